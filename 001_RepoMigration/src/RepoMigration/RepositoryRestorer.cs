@@ -1,0 +1,112 @@
+namespace RepoMigration {
+    public partial class RepositoryRestorer {
+        /// <summary>
+        /// A top-level item with this name is skipped during unzip unless it is a folder.
+        /// </summary>
+        private const string BINARIES_DIR_NAME = "binaries";
+        private const string REPOSITORIES_DIR_NAME = "Repositories";
+        private const string DATABASE_NAME = "obnofen.adb";
+        private const string IDENTIFIER_NAME = "Identifier";
+        private const string BACKUP_EXTENSION = ".bak";
+        private const string NAME_EXTENSION = ".name";
+        private const string LOCAL_CONFIG_FILE = "LocalRepositories.cfg";
+        private const string DEFAULT_USERNAME = "default user";
+        private static readonly string IDENTITY_VALUE_PREFIX;
+        private const string IDENTITY_VALUE_SUFFIX = ")";
+        private const int MAX_INDEX = 20;
+        public RepositoryRestorer() {
+        }
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;System/Exception;")]
+        public static void restoreRepository(object archiveLocation) {
+            restoreRepository(com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(archiveLocation));
+        }
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;System/Exception;")]
+        public static void restoreRepository(string archiveLocation) {
+            string repositoriesPath = new java.lang.StringBuffer().append(com.renvonix.utils.ApplicationContext.getLocalProfileProductDataPath()).append(System.IO.Path.DirectorySeparatorChar).append(DEFAULT_USERNAME).append(System.IO.Path.DirectorySeparatorChar).append(REPOSITORIES_DIR_NAME).ToString();
+            restoreRepository(archiveLocation, repositoriesPath);
+        }
+        /// <summary>
+        /// Copies the archive's top-level items into the destination using the Windows shell. It
+        /// returns false on any exception and true otherwise.
+        /// </summary>
+        private static bool tryWindowsUnzip(string source, string destination) {
+            try {
+                Shell32.ShellClass shell = new Shell32.ShellClass();
+                Shell32.Folder sourceFolder = shell.NameSpace((object)source);
+                Shell32.Folder destinationFolder = shell.NameSpace((object)destination);
+                Shell32.FolderItems items = sourceFolder.Items();
+                System.Collections.IEnumerator itemEnum = items.GetEnumerator();
+                while (itemEnum.MoveNext()) {
+                    Shell32.FolderItem item = (Shell32.FolderItem)itemEnum.Current;
+                    // Copies every item except a file named "binaries" (case-insensitive). A
+                    // folder with that name is still copied.
+                    if (!item.Name.Equals(BINARIES_DIR_NAME, System.StringComparison.CurrentCultureIgnoreCase) || item.IsFolder) {
+                        // 1556 is a combination of shell copy option flags passed to CopyHere.
+                        destinationFolder.CopyHere((object)item, (object)1556);
+                    }
+                }
+                // CopyHere can return before copying is done, so there is a fixed two-second wait.
+                // Large archives may still be incomplete after it.
+                System.Threading.Thread.Sleep(2000);
+            }
+            catch (System.Exception) {
+                return false;
+            }
+            return true;
+        }
+        /// <summary>
+        /// Creates a new, randomly named folder under the system temp path. Each call gives a
+        /// distinct folder.
+        /// </summary>
+        private static System.IO.DirectoryInfo getTempFolder() {
+            return System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName()));
+        }
+        /// <summary>
+        /// Deletes the file only if it still exists after Refresh. Null is treated as success; any
+        /// exception gives false.
+        /// </summary>
+        private static bool tryDelete(System.IO.FileInfo file) {
+            try {
+                if (file != null) {
+                    file.Refresh();
+                    if (file.Exists) {
+                        file.Delete();
+                    }
+                }
+            }
+            catch (System.Exception) {
+                return false;
+            }
+            return true;
+        }
+        /// <summary>
+        /// Deletes the folder recursively if it exists. Null is treated as success; any exception
+        /// gives false.
+        /// </summary>
+        private static bool tryDelete(System.IO.DirectoryInfo dir) {
+            try {
+                if (dir != null) {
+                    dir.Refresh();
+                    if (dir.Exists) {
+                        dir.Delete(true);
+                    }
+                }
+            }
+            catch (System.Exception) {
+                return false;
+            }
+            return true;
+        }
+        [com.ms.vjsharp.cor.JavaFlags(4227077)]
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        public virtual object MemberwiseClone() {
+            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            return base.MemberwiseClone();
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override string ToString() {
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+        }
+    }
+}

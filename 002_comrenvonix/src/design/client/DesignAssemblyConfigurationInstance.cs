@@ -1,0 +1,26 @@
+using com.renvonix.server;
+using com.renvonix.utils;
+using com.renvonix.add_on;
+
+namespace com.renvonix.design.client
+{
+	/// <summary>
+	/// Configuration list item for an assembly that also keeps the assembly-typed configuration.
+	/// </summary>
+	public class DesignAssemblyConfigurationInstance: DesignConfigurationInstance
+	{
+		AssemblyInstance assemblyInstance;
+		IDesignAssemblyConfiguration assemblyConfiguration;
+
+		public DesignAssemblyConfigurationInstance(AssemblyInstance parentAssemblyInstance, IDesignAssemblyConfiguration sourceConfiguration):
+			base(parentAssemblyInstance, sourceConfiguration)
+		{
+			this.assemblyInstance = parentAssemblyInstance;
+			this.assemblyConfiguration = sourceConfiguration;
+		}
+		public virtual IDesignAssemblyConfiguration getAssemblyConfiguration()
+		{
+			return assemblyConfiguration;
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using com.renvonix.design.server;
+using Object = java.lang.Object;
+
+namespace com.renvonix.design.client
+{
+	/// <summary>
+	/// Configuration instance that keeps the part instance and part configuration it was built
+	/// from, in their specific types.
+	/// </summary>
+	public class DesignPartConfigurationInstance : DesignConfigurationInstance
+	{
+		private PartInstance partInstance;
+		private IDesignPartConfiguration partConfiguration;
+
+		public DesignPartConfigurationInstance(PartInstance parentPartInstance, IDesignPartConfiguration sourceConfiguration) : base(parentPartInstance, sourceConfiguration)
+		{
+			// Both fields repeat what the base receives, so callers get the part types without
+			// casting.
+			partInstance = parentPartInstance;
+			partConfiguration = sourceConfiguration;
+		}
+
+		public virtual IDesignPartConfiguration getPartConfiguration()
+		{
+			return partConfiguration;
+		}
+	}
+}

@@ -1,0 +1,409 @@
+using System;
+using om = com.ms.vjsharp;
+using com.renvonix.design;
+using com.renvonix.engineering;
+using com.renvonix.geometry;
+using com.renvonix.repository;
+using com.renvonix.topology;
+using com.renvonix.utils;
+using com.renvonix.utils.GenericModel;
+using com.fenvovio.jgl;
+using java.lang;
+using java.util;
+using Array = com.fenvovio.jgl.Array;
+namespace com.renvonix.design.client {
+    /// <summary>
+    /// Holds the options, report and conversion log behind the import report screens, plus the
+    /// selected problem spot. It starts with the changed flag set, so the first view builds from
+    /// the report.
+    /// </summary>
+    public class ImportFileReportMediator : DesignMediator {
+
+        /// <summary>
+        /// Interest areas used to ask that a given report tab be shown.
+        /// </summary>
+        public static readonly InterestArea SELECT_IMPORT_ADVISOR_TAB;
+        
+        public static readonly InterestArea SELECT_CHECK_BODY_TAB;
+        
+        public static readonly InterestArea SELECT_HEAL_ANALYSIS_TAB;
+        
+        public static readonly InterestArea SELECT_CONVERSION_TAB;
+        
+        private ImportFileOperationOptions importFileOptions = null;
+        
+        private ImportFileOperationReport importFileReport = null;
+        
+        private StringBuffer conversionLogBuffer = null;
+        
+        private bool importFileReportChanged = true;
+        
+        /// <summary>
+        /// -1 means no problem spot is selected; indexes into getUniqueBadTopologyObjects of the
+        /// current report.
+        /// </summary>
+        private int currentProbTopologyIndex = -1;
+
+        public ImportFileReportMediator(DesignContext context, ImportFileOperationOptions importFileOptions, ImportFileOperationReport importFileReport, StringBuffer conversionLogBuffer) : base(context) {
+            this.importFileOptions = importFileOptions;
+            this.importFileReport = importFileReport;
+            this.conversionLogBuffer = conversionLogBuffer;
+        }
+        
+        /// <summary>
+        /// Options and report stay null until set; subclasses fill them in after construction.
+        /// </summary>
+        public ImportFileReportMediator(DesignContext context, StringBuffer conversionLogBuffer) : base(context) {
+            this.conversionLogBuffer = conversionLogBuffer;
+        }
+        
+        public virtual ImportFileOperationOptions getImportFileOptions() {
+            return this.importFileOptions;
+        }
+        
+        public virtual void setImportFileOptions(ImportFileOperationOptions value) {
+            this.importFileOptions = value;
+        }
+        
+        public virtual ImportFileOperationReport getImportFileReport() {
+            return this.importFileReport;
+        }
+        
+        public virtual void setImportFileReport(ImportFileOperationReport value) {
+            this.importFileReport = value;
+        }
+        
+        public virtual PartInstance getCurrentPartInstance() {
+            DesignInstance di = this.getContext().getCurrentDesign();
+            // Valid only while the context's current design is a part instance.
+            ErrorHandling.assert(di is PartInstance);
+            PartInstance pi = (PartInstance)di;
+            return pi;
+        }
+        
+        public virtual Sequence getCurrentPartInstances() {
+            Sequence seq = new Array();
+            seq.add(this.getCurrentPartInstance());
+            return seq;
+        }
+        
+        public virtual bool getFileReportChanged() {
+            return this.importFileReportChanged;
+        }
+        
+        public virtual void setFileReportChanged(bool value) {
+            this.importFileReportChanged = value;
+        }
+        
+        public virtual StringBuffer getConversionLogBuffer() {
+            return this.conversionLogBuffer;
+        }
+        
+        public virtual int getCurrentProblemTopologyIndex() {
+            return this.currentProbTopologyIndex;
+        }
+        
+        public virtual void setCurrentProblemTopologyIndex(int value) {
+            this.currentProbTopologyIndex = value;
+            // Listeners are told even when the index does not change, and nothing checks its range
+            // here; getCurrentProblemTopologyObject returns null when it is out of range.
+            this.noteChanges();
+        }
+        
+        public virtual ITopologyObject getCurrentProblemTopologyObject() {
+            if (this.importFileReport == null) {
+                return null;
+            }
+            else {
+                Sequence seq = this.importFileReport.getUniqueBadTopologyObjects();
+                // With 3 bad objects, indexes 0 to 2 are accepted; -1 or 3 gives null.
+                if (this.currentProbTopologyIndex < 0 || seq.size() - 1 < this.currentProbTopologyIndex) {
+                    return null;
+                }
+                else {
+                    ForwardIterator iter = seq.start();
+                    // Reaches the element by position from the start of the sequence.
+                    ITopologyObject probTopologyrObject = (ITopologyObject)iter.get(this.currentProbTopologyIndex);
+                    return probTopologyrObject;
+                }
+            }
+        }
+        static ImportFileReportMediator() {
+            SELECT_IMPORT_ADVISOR_TAB = new InterestArea("SELECT_IMPORT_ADVISOR_TAB");
+            SELECT_CHECK_BODY_TAB = new InterestArea("SELECT_CHECK_BODY_TAB");
+            SELECT_HEAL_ANALYSIS_TAB = new InterestArea("SELECT_HEAL_ANALYSIS_TAB");
+            SELECT_CONVERSION_TAB = new InterestArea("SELECT_CONVERSION_TAB");
+        }
+    }
+}
+
+namespace com.renvonix.design.client {
+
+
+    using com.renvonix.design;
+    using com.renvonix.repository;
+    using com.renvonix.geometry;
+    using com.ms.vjsharp.cor;
+    using com.renvonix.utils;
+    using java.lang;
+
+	/// <summary>
+	/// Wraps one inclusion of a design inside an owning assembly instance, with the included
+	/// design's instance, cached configuration id, suppression and colour.
+	/// </summary>
+	[JavaInterfaces("1;com/renvonix/utils/IAdapter;")]
+	public class InclusionInstance : IAdapter {
+		
+		private DesignContext context;
+		
+		private AssemblyInstance owner;
+		
+		private IDesignInclusion inclusion;
+		
+		private DesignInstance design;
+		
+		private bool topLevel;
+		
+		private int color;
+		
+		private int index = -1;
+		
+		private Integer inclusionConfigurationID;
+
+		
+		[JavaFlags(0)]
+		public InclusionInstance(DesignContext context, AssemblyInstance owner, IDesignInclusion inclusion) {
+			this.context = context;
+			this.owner = owner;
+			this.inclusion = inclusion;
+			IDesign includedDesign = inclusion.getIncludedDesign();
+			if (includedDesign != (IDesign) null) {
+				// A null included design leaves design null; update then skips the configuration
+				// and suppression work.
+				this.design = DesignInstance.newInstance(context, this, includedDesign);
+			}
+		}
+
+		public virtual object getSource() {
+			object result = this.inclusion;
+			return result;
+		}
+		
+		public virtual String getText() {
+			String result = null;
+			return result;
+		}
+		
+		
+		public virtual Integer getDesignConfigurationId() {
+			// The id is cached until clearInclusionCache runs, so it must be cleared when the
+			// assembly configuration changes.
+			if (this.inclusionConfigurationID != null) {
+				return this.inclusionConfigurationID;
+			}
+			else {
+				DesignInstance included = this.getIncludedDesign();
+				// When the included design is the one being edited, its own active configuration
+				// wins over what the owner assembly assigns.
+				if (included == this.context.getCurrentDesign()) {
+					this.inclusionConfigurationID = included.getDesign().getActiveConfiguration().getId();
+					return this.inclusionConfigurationID;
+				}
+				else {
+					this.inclusionConfigurationID = owner.getConfigurationID(this);
+					return this.inclusionConfigurationID;
+				}
+			}
+		}
+		
+		public virtual void clearInclusionCache() {
+			this.inclusionConfigurationID = null;
+		}
+		
+		public virtual Integer getDesignConfigurationId(Integer assemblyConfigID) {
+			Integer result = this.owner.getConfigurationID(this, assemblyConfigID);
+			return result;
+		}
+		
+		public virtual String getDeletedDesignConfigurationName() {
+			String result = this.owner.getDeletedConfigurationName(this);
+			return result;
+		}
+		
+		public virtual DesignInstance getIncludedDesign() {
+			DesignInstance result = this.design;
+			return result;
+		}
+		
+		public virtual IDesignInclusion getInclusion() {
+			IDesignInclusion result = this.inclusion;
+			return result;
+		}
+		
+		public virtual int getIncludedDesignIndex() {
+			int result = this.index;
+			return result;
+		}
+		
+		public virtual AssemblyInstance getOwner() {
+			AssemblyInstance result = this.owner;
+			return result;
+		}
+		
+		public virtual InclusionInstance getRoot() {
+			InclusionInstance result = isRoot()
+					? this
+					: (InclusionInstance) ((AssemblyInstance) this.owner).getOwner().getRoot();
+			return result;
+		}
+		
+		public virtual int getRootColor() {
+			// Children share the colour of their root inclusion; only the root sets color in
+			// update.
+			int result = this.getRoot().color;
+			return result;
+		}
+		
+		public virtual IDesignInclusion getRootInclusion() {
+			IDesignInclusion result = this.getRoot().getInclusion();
+			return result;
+		}
+		
+		public virtual TransformXYZ getTransform() {
+			TransformXYZ inclusionTransform = this.inclusion != (IDesignInclusion) null
+					? ((IDesignInclusion) this.inclusion).getTransform()
+					: TransformXYZ.IDENTITY_TRANSFORM;
+			TransformXYZ unitTransform = this.inclusion != (IDesignInclusion) null
+					? ((IDesignInclusion) this.inclusion).getUnitTransform()
+					: TransformXYZ.IDENTITY_TRANSFORM;
+			// Order is unit transform, then inclusion transform, then the owner's full transform,
+			// placing the part in top-level coordinates.
+			TransformXYZ result = this.owner != (AssemblyInstance) null
+					? TransformXYZ.newConcatenation(new TransformXYZ[] {
+										 unitTransform,
+										 inclusionTransform,
+										 this.owner.getTransform()})
+					: inclusionTransform;
+			return result;
+		}
+
+        public virtual RepositoryVersionReference getVersion() {
+			RepositoryVersionReference ownerRef = ((IDesignInclusion)this.inclusion).getVersion();
+			return ownerRef;
+		}
+		
+		public virtual bool isInUse() {
+			bool result = this.owner.getAssembly().isInclusionInUse((IDesignInclusion)this.inclusion);
+			return result;
+		}
+		
+		public virtual bool isRoot() {
+			bool result = ((AssemblyInstance) this.owner).getOwner() == (InclusionInstance) null
+					? true
+					: false;
+			return result;
+		}
+		
+		public virtual bool isConfigurationAvailable() {
+			bool result = this.isConfigurationAvailable((Integer) null);
+			return result;
+		}
+		
+		public virtual bool isConfigurationAvailable(Integer includedDesignConfigID) {
+			if (this.design != (DesignInstance) null) {
+				if (includedDesignConfigID == (Integer) null) {
+					includedDesignConfigID = this.getDesignConfigurationId();
+				}
+				if (includedDesignConfigID != (Integer) null) {
+					IDesignConfiguration result = null;
+					result = (IDesignConfiguration)this.design.getDesign().getConfigurationById(includedDesignConfigID);
+					if (result != (IDesignConfiguration) null) {
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+		
+		public virtual bool isCurrent() {
+			bool result = this.owner != (AssemblyInstance) null
+					&& ((AssemblyInstance) this.owner).Equals(this.design.getContext().getCurrentDesign())
+					? true
+					: false;
+			return result;
+		}
+		
+		[JavaFlags(0)]
+		public virtual void terminate() {
+			if (this.design != (DesignInstance) null) {
+				this.design.terminate();
+			}
+			this.context = (DesignContext) null;
+			this.owner = (AssemblyInstance) null;
+			this.inclusion = (IDesignInclusion) null;
+		}
+		
+		[JavaFlags(0)]
+		public virtual void update(Integer assemblyConfigurationID, bool inputSuppression, bool isPartOfCurrent, bool forceUpdate, DesignContext.ChangeRecorder changeRecorder) {
+			bool configChanged = true;
+			if (this.inclusion != (IDesignInclusion) null && this.design != (DesignInstance) null) {
+				Integer includedDesignConfID = this.getDesignConfigurationId(assemblyConfigurationID);
+				bool configAvailable = this.isConfigurationAvailable(includedDesignConfID);
+				bool inclusionSuppression = (bool) false;
+				bool updateConfigInfo = forceUpdate
+						? forceUpdate
+						: !changeRecorder.isAvailable() || changeRecorder.reinitializeInclusions();
+				if (updateConfigInfo) {
+					// The inclusion's own suppression is only read when the parent is not
+					// suppressed and the configuration exists; otherwise the design is suppressed
+					// anyway.
+					if (configAvailable && !inputSuppression) {
+						inclusionSuppression = this.inclusion.isSuppressed(assemblyConfigurationID);
+					}
+					this.design.setIsMissingConfiguration(!configAvailable);
+					this.design.setSuppressed(!inputSuppression && !inclusionSuppression && configAvailable
+							? (bool) false
+							: (bool) true);
+					// Reset so the included design index is read again below after the refresh.
+					this.index = -1;
+				}
+				else {
+					configAvailable = !this.design.isMissingConfiguration();
+					inclusionSuppression = this.design.isSuppressed();
+				}
+				// The included design is suppressed if the parent is, the inclusion is, or its
+				// configuration is missing.
+				this.design.updateAll(includedDesignConfID, !inputSuppression && !inclusionSuppression && configAvailable
+						? (bool) false
+						: (bool) true, isPartOfCurrent, forceUpdate, changeRecorder);
+			}
+			if (this.inclusion != (IDesignInclusion) null) {
+				if (this.index == -1) {
+					this.index = this.inclusion.getIncludedDesignIndex();
+				}
+			}
+			// Non-root inclusions keep 0 and use getRootColor instead.
+			this.color = 0;
+			if (this.isRoot()) {
+				IDesignConfiguration activeConfig = ((IDesignConfiguration)this.owner.getDesign().getActiveConfiguration());
+				if (activeConfig != (IDesignConfiguration) null) {
+					this.color = activeConfig.getDefaultColor();
+				}
+			}
+		}
+		
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+		public virtual object MemberwiseClone() {
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+		
+		[JavaFlags(4227073)]
+		public override String ToString() {
+			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return result;
+		}
+		
+	}
+}

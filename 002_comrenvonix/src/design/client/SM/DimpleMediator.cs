@@ -1,0 +1,336 @@
+using com.renvonix.geometry;
+using com.renvonix.parametrics;
+using com.renvonix.topology;
+using com.renvonix.utils;
+using renvonix;
+
+using com.renvonix.design;
+using com.renvonix.design.client;
+using com.renvonix.design.client.SM;
+using com.renvonix.design.SM;
+namespace com.renvonix.design.client.SM
+{
+	/// <summary>
+	/// Mediator for the dimple operation: it holds the parameters and flags shown in the dialog,
+	/// decides when they form a committable dimple, and hands them to the sheet metal operation
+	/// factory.
+	/// </summary>
+	public class DimpleMediator: SketchOperationMediator
+	{
+		public static readonly com.renvonix.utils.InterestArea SET_DIMPLE_DEPTH;
+		private com.renvonix.parametrics.IDoubleParameter depthParameter;
+		private com.renvonix.parametrics.IAngleParameter draftAngleParameter;
+		private com.renvonix.parametrics.IDoubleParameter dieRadiusParameter;
+		private com.renvonix.parametrics.IDoubleParameter punchRadiusParameter;
+		private com.renvonix.parametrics.IDoubleParameter profileRadiusParameter;
+		private bool isMaterialCutOut;
+		private bool includeRounding;
+		private bool roundProfileCorners;
+		private bool alignmentInside;
+
+		public DimpleMediator(com.renvonix.design.client.DesignContext context): base(context, java.lang.Class.FromType(typeof(IDimpleOperation)))
+		{
+		}
+
+		public override bool canCommit()
+		{
+			IDesignSketch sketch = base.getSketch();
+			bool result;
+			if (sketch == null)
+			{
+				result = false;
+			}
+			else
+			{
+				// A face plane producer must be a flat layer face off any bend; a catalog feature
+				// producer must lie on a local face; any other producer is accepted only when the
+				// workspace subType is 16 or 8.
+				com.renvonix.geometry.IRemotePlaneProducerXYZ planeProducerXYZ = sketch.getPlaneProducer();
+				bool flag = true;
+				bool flag2 = !(planeProducerXYZ is com.renvonix.topology.IFace);
+				if (flag2)
+				{
+					flag = false;
+					bool flag3 = planeProducerXYZ is com.renvonix.design.client.ICatalogFeaturePlaneProducer;
+					if (flag3)
+					{
+						com.renvonix.design.client.ICatalogFeaturePlaneProducer catalogFeaturePlaneProducer = (com.renvonix.design.client.ICatalogFeaturePlaneProducer)planeProducerXYZ;
+						bool flag4 = !catalogFeaturePlaneProducer.isOnLocalFace();
+						if (flag4)
+						{
+							result = false;
+							return result;
+						}
+					}
+					else
+					{
+						// The property is cast to java.lang.Integer without a null or type check,
+						// so the workspace must always carry an integer subType here.
+						object property = base.getSession().getWorkspace().getProperty("subType");
+						bool flag5 = ((java.lang.Integer)property).intValue() != 16 && ((java.lang.Integer)property).intValue() != 8;
+						if (flag5)
+						{
+							result = false;
+							return result;
+						}
+					}
+				}
+				// Only true plane producers that are faces reach the layer and bend checks;
+				// catalog and subType-approved producers skip them.
+				bool flag6 = flag;
+				if (flag6)
+				{
+					com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)planeProducerXYZ;
+					bool flag7 = !face.isLayerFace();
+					if (flag7)
+					{
+						result = false;
+						return result;
+					}
+					bool flag8 = face.isOnBend();
+					if (flag8)
+					{
+						result = false;
+						return result;
+					}
+				}
+				// Depth is checked for existence and validity here, but its positivity only at the
+				// end, after the base checks, so a zero or negative depth still fails commit.
+				bool flag9 = this.depthParameter == null || !this.depthParameter.isValid();
+				if (flag9)
+				{
+					result = false;
+				}
+				else
+				{
+					// A draft angle of exactly zero is allowed; only negative angles are rejected.
+					bool flag10 = this.draftAngleParameter == null || !this.draftAngleParameter.isValid() || this.draftAngleParameter.getAngle().isLessThan(com.renvonix.geometry.AngleUV.ZERO);
+					if (flag10)
+					{
+						result = false;
+					}
+					else
+					{
+						bool flag11 = this.includeRounding;
+						if (flag11)
+						{
+							// With rounding on, the die radius must be strictly positive. The
+							// punch radius is required only when the material is not cut out, so a
+							// cut-out dimple commits with any punch radius.
+							bool flag12 = this.dieRadiusParameter == null || !this.dieRadiusParameter.isValid() || this.dieRadiusParameter.getDoubleValue() <= 0.0;
+							if (flag12)
+							{
+								result = false;
+								return result;
+							}
+							bool flag13 = !this.isMaterialCutOut;
+							if (flag13)
+							{
+								bool flag14 = this.punchRadiusParameter == null || !this.punchRadiusParameter.isValid() || this.punchRadiusParameter.getDoubleValue() <= 0.0;
+								if (flag14)
+								{
+									result = false;
+									return result;
+								}
+							}
+						}
+						bool flag15 = this.roundProfileCorners;
+						if (flag15)
+						{
+							// The profile corner radius is validated only while profile corners
+							// are rounded; otherwise its value is ignored.
+							bool flag16 = this.profileRadiusParameter == null || !this.profileRadiusParameter.isValid() || this.profileRadiusParameter.getDoubleValue() <= 0.0;
+							if (flag16)
+							{
+								result = false;
+								return result;
+							}
+						}
+						bool flag17 = !base.canCommit() || !(this.depthParameter.getDoubleValue() > 0.0);
+						result = !flag17;
+					}
+				}
+			}
+			return result;
+		}
+
+		public virtual bool getAlignmentInside()
+		{
+			bool result = this.alignmentInside;
+			return result;
+		}
+
+		public virtual com.renvonix.parametrics.IDoubleParameter getDieRadius()
+		{
+			com.renvonix.parametrics.IDoubleParameter result = this.dieRadiusParameter;
+			return result;
+		}
+
+		public virtual com.renvonix.parametrics.IAngleParameter getDraftAngle()
+		{
+			com.renvonix.parametrics.IAngleParameter result = this.draftAngleParameter;
+			return result;
+		}
+
+		public virtual com.renvonix.parametrics.IDoubleParameter getDepth()
+		{
+			com.renvonix.parametrics.IDoubleParameter result = this.depthParameter;
+			return result;
+		}
+
+		public virtual bool getIncludeRounding()
+		{
+			bool result = this.includeRounding;
+			return result;
+		}
+
+		public virtual bool getMaterialCutOut()
+		{
+			bool result = this.isMaterialCutOut;
+			return result;
+		}
+
+		public virtual com.renvonix.parametrics.IDoubleParameter getProfileRadius()
+		{
+			com.renvonix.parametrics.IDoubleParameter result = this.profileRadiusParameter;
+			return result;
+		}
+
+		public virtual com.renvonix.parametrics.IDoubleParameter getPunchRadius()
+		{
+			com.renvonix.parametrics.IDoubleParameter result = this.punchRadiusParameter;
+			return result;
+		}
+
+		public virtual bool getRoundProfileCorners()
+		{
+			bool result = this.roundProfileCorners;
+			return result;
+		}
+
+		public virtual void setAlignmentInside(bool alignmentInside)
+		{
+			this.alignmentInside = alignmentInside;
+			// Flag setters call noteChanges directly, whereas parameter setters go through
+			// modifyParameterValue.
+			base.noteChanges();
+		}
+
+		public virtual void setDieRadius(object value)
+		{
+			base.modifyParameterValue(this.dieRadiusParameter, value);
+		}
+
+		public virtual void setDraftAngle(object value)
+		{
+			base.modifyParameterValue(this.draftAngleParameter, value);
+		}
+
+		public override void setDepth(object value)
+		{
+			base.modifyParameterValue(this.depthParameter, value);
+		}
+
+		public virtual void setIncludeRounding(bool includeRounding)
+		{
+			this.includeRounding = includeRounding;
+			base.noteChanges();
+		}
+
+		public virtual void setMaterialCutOut(bool isMaterialCutOut)
+		{
+			this.isMaterialCutOut = isMaterialCutOut;
+			base.noteChanges();
+		}
+
+		public virtual void setProfileRadius(object value)
+		{
+			base.modifyParameterValue(this.profileRadiusParameter, value);
+		}
+
+		public virtual void setPunchRadius(object value)
+		{
+			base.modifyParameterValue(this.punchRadiusParameter, value);
+		}
+
+		public virtual void setRoundProfileCorners(bool roundProfileCorners)
+		{
+			this.roundProfileCorners = roundProfileCorners;
+			base.noteChanges();
+		}
+
+		public override void onActivate()
+		{
+			// The base activation runs first so the current operation and session are available to
+			// the code below.
+			base.onActivate();
+			com.renvonix.design.ISheetMetalAnchor anchor = ((com.renvonix.design.IDesignSession)getContext().getEngineeringSession()).getSheetMetalAnchor();
+			com.renvonix.design.SM.IDimpleOperation dimpleOperation = (com.renvonix.design.SM.IDimpleOperation)getCurrentOperation();
+			// Editing an existing dimple copies its parameters and flags; creating a new one
+			// builds default parameters from the sheet metal anchor.
+			bool flag = dimpleOperation != null;
+			if (flag)
+			{
+				this.depthParameter = dimpleOperation.getDepth();
+				this.draftAngleParameter = dimpleOperation.getDraftAngle();
+				this.dieRadiusParameter = dimpleOperation.getDieRadius();
+				this.punchRadiusParameter = dimpleOperation.getPunchRadius();
+				this.profileRadiusParameter = dimpleOperation.getProfileRadius();
+				this.alignmentInside = dimpleOperation.getSketchAlignmentInside();
+				this.isMaterialCutOut = dimpleOperation.getMaterialCutOut();
+				this.includeRounding = dimpleOperation.getIncludeRounding();
+				this.roundProfileCorners = dimpleOperation.getRoundProfileCorners();
+			}
+			else
+			{
+				// Parameter creation and defaulting run inside recording, and the finally block
+				// always stops it, even when a default expression fails.
+				base.getSession().startRecordingAndObserving();
+				try
+				{
+					this.depthParameter = base.newDoubleParameter(0.0);
+					// Defaults are expressions on the anchor's named parameters, so they follow
+					// later material changes. For example, with a thickness of 1.5 the depth
+					// becomes 3.0 and the profile radius 6.0, while the die and punch radii take
+					// the minimum bend radius.
+					base.modifyParameterValue(this.depthParameter, new com.fenvovio.jgl.Pair(anchor.getThickness().getName() + " * 2", anchor.getThickness().getName() + " * 2"));
+					this.draftAngleParameter = base.newAngleParameter(com.renvonix.geometry.AngleUV.ZERO);
+					this.dieRadiusParameter = base.newDoubleParameter(0.0);
+					base.modifyParameterValue(this.dieRadiusParameter, new com.fenvovio.jgl.Pair(anchor.getMinimumBendRadius().getName(), anchor.getMinimumBendRadius().getName()));
+					this.punchRadiusParameter = base.newDoubleParameter(0.0);
+					base.modifyParameterValue(this.punchRadiusParameter, new com.fenvovio.jgl.Pair(anchor.getMinimumBendRadius().getName(), anchor.getMinimumBendRadius().getName()));
+					this.profileRadiusParameter = base.newDoubleParameter(0.0);
+					base.modifyParameterValue(this.profileRadiusParameter, new com.fenvovio.jgl.Pair(anchor.getThickness().getName() + " * 4", anchor.getThickness().getName() + " * 4"));
+				}
+				finally
+				{
+					base.getSession().stopRecordingAndObserving();
+				}
+				// New dimples start with rounding on and corners unrounded, so die and punch radii
+				// are checked at commit but the profile radius is not.
+				this.isMaterialCutOut = false;
+				this.includeRounding = true;
+				this.roundProfileCorners = false;
+				this.alignmentInside = true;
+			}
+		}
+
+		public override com.renvonix.topology.ITopologyOperation newOperation()
+		{
+			com.renvonix.design.IDesignSketch sketch = base.getSketch();
+			// The factory receives the live parameter objects, so later edits through the setters
+			// reach the built operation.
+			com.renvonix.topology.ITopologyOperation topologyOperation = getContext().getSheetMetalOperationFactory().newDimpleOperation(sketch, this.depthParameter, this.draftAngleParameter, this.alignmentInside, this.isMaterialCutOut, this.includeRounding, this.dieRadiusParameter, this.punchRadiusParameter, this.roundProfileCorners, this.profileRadiusParameter);
+			com.renvonix.topology.ITopologyOperation result = topologyOperation;
+			return result;
+		}
+
+		public override void updateCurrentOperation()
+		{
+			com.renvonix.design.SM.IDimpleOperation dimpleOperation = (com.renvonix.design.SM.IDimpleOperation)getCurrentOperation();
+			// Reselecting the operation's own sketches keeps the selection in step with the edited
+			// dimple.
+			selectAll((com.fenvovio.jgl.Container)dimpleOperation.getSketches());
+		}
+	}
+}

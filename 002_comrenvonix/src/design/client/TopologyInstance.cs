@@ -1,0 +1,124 @@
+using com.renvonix.core;
+using com.renvonix.doc;
+using com.renvonix.edrawing;
+using com.renvonix.edrawing.model;
+using com.renvonix.geometry;
+using com.renvonix.metamodel;
+using com.renvonix.net;
+using com.renvonix.parametrics;
+using com.renvonix.server;
+using com.renvonix.topology;
+using com.renvonix.topology.model;
+using com.renvonix.utils;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+using vjslang;
+
+/// <summary>
+/// TopologyInstance
+/// </summary>
+/// 
+namespace com.renvonix.design.client
+{
+    /// <summary>
+    /// Base for a part's selectable topology item; its source and target are both the topology
+    /// object from getTopology.
+    /// </summary>
+    public abstract class TopologyInstance : MatingInstance
+    {
+
+        public TopologyInstance(PartInstance part, string text)
+            : base(part, text)
+        {
+            this.part = part;
+            this.text = text;
+        }
+
+        public TopologyInstance(PartInstance part, SurfaceInstance surface, string text)
+            : base(part, text)
+        {
+            this.part = part;
+            this.surface = surface;
+            this.text = text;
+        }
+
+        public abstract ITopologyObject getTopology();
+
+        public abstract bool updateSiblings();
+
+        public override object getSource()
+        {
+            object obj = getTopology();
+            return obj;
+        }
+
+        public override string getText()
+        {
+            string s = text;
+            return s;
+        }
+
+        public virtual string[] getProperties()
+        {
+            int i = 0;
+            // No properties by default; subclasses override this.
+            string[] properties = new string[i];
+            return properties;
+        }
+
+        public virtual bool isVisible()
+        {
+            // Visibility follows the owning part, so this needs the part, which terminate sets to
+            // null.
+            bool flag = getPart().isVisible();
+            return flag;
+        }
+
+        public virtual PartInstance getPart()
+        {
+            PartInstance partinstance = part;
+            return partinstance;
+        }
+
+        public virtual SurfaceInstance getSurface()
+        {
+            SurfaceInstance surfaceinstance = surface;
+            return surfaceinstance;
+        }
+
+        /// <summary>
+        /// Holds the state ID captured at the last update; comparing it with the topology's current
+        /// ID tells whether this instance is out of date.
+        /// </summary>
+        public virtual int getStateID()
+        {
+            int i = stateID;
+            return i;
+        }
+
+        public override IRemote getTarget()
+        {
+            IRemote iremote = getTopology();
+            return iremote;
+        }
+
+        public virtual void update()
+        {
+            stateID = getTopology().getStateID();
+        }
+
+        [JavaFlags(0)]
+        public override void terminate()
+        {
+            // Only the part reference is released here; the surface and text are kept.
+            part = null;
+            base.terminate();
+        }
+
+        private PartInstance part;
+        private SurfaceInstance surface;
+        private string text;
+        private int stateID;
+    }
+}

@@ -1,0 +1,519 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.renvonix.geometry;
+using com.renvonix.topology;
+using com.renvonix.utils;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+using com.fenvovio.jgl.algorithms;
+using Array = com.fenvovio.jgl.Array;
+using Enumeration = java.util.Enumeration;
+
+
+namespace com.renvonix.design.client
+{
+	/// <summary>
+	/// Holds the pattern feature state being edited: one seed face, the faces the pattern may not
+	/// cross, and the bump faces and edges computed from them. The bump results are caches rebuilt
+	/// on demand and dropped whenever the seed changes.
+	/// </summary>
+	public abstract class TopologyPatternMediator : DesignStateMediator
+	{
+		public static readonly InterestArea NO_CROSS_FACES;
+
+		public static InterestArea SEED_FACE;
+
+		public static InterestArea UNSPECIFIED_AREA;
+
+		private FaceInstance seedFaceInstance;
+
+		private Sequence bumpFaces;
+
+		private Sequence bumpFaceInstances;
+
+		private Sequence bumpEdges;
+
+		private Sequence noCrossFaceInstances = new Array();
+
+		private bool checkResults = true;
+
+		private HashMap edgeMap = null;
+
+		private UnaryPredicate rolloverCallback;
+
+		private bool changed = true;
+
+		public TopologyPatternMediator(DesignContext context, java.lang.Class validClass) : base(context, validClass)
+		{
+			rolloverCallback = new TopologyPatternMediator.RolloverFilter(this);
+		}
+
+		/// <summary>
+		/// Committing needs only a seed face; an empty no-cross list is accepted.
+		/// </summary>
+		public override bool canCommit()
+		{
+			bool result;
+			if (seedFaceInstance == null)
+			{
+				result = false;
+			}
+			else
+			{
+				result = true;
+			}
+			return result;
+		}
+
+		public virtual MatingInstance getSeedFace()
+		{
+			return seedFaceInstance;
+		}
+
+
+		public virtual Sequence getNoCrossFaceInstances()
+		{
+			// The caller gets a shallow copy of the list object, so adding to or removing from it
+			// leaves this mediator's list unchanged, though the face instances inside are shared.
+			object clone = noCrossFaceInstances.MemberwiseClone();
+			return (Sequence)clone;
+		}
+
+		public virtual bool getCheckResults()
+		{
+			return checkResults;
+		}
+
+		public virtual void setCheckResults(bool bTarget)
+		{
+			checkResults = bTarget;
+		}
+
+		/// <summary>
+		/// Sums the extents of every bump edge; with no seed face the edge list is empty and the
+		/// result is a fresh empty extent.
+		/// </summary>
+		public virtual ExtentXYZ getFeatureExtents()
+		{
+			Sequence bumpEdges = getBumpEdges();
+			ExtentXYZ extentXYZ = new ExtentXYZ();
+			ForwardIterator forwardIterator = ((Container)bumpEdges).start();
+			while (!((InputIterator)forwardIterator).atEnd())
+			{
+				extentXYZ = extentXYZ.add(((IEdge)((InputIterator)forwardIterator).get()).getExtents());
+				((InputIterator)forwardIterator).advance();
+			}
+			return extentXYZ;
+		}
+
+		/// <summary>
+		/// Maps each mating instance to its source in the same order; an empty input gives an empty
+		/// result.
+		/// </summary>
+		public static Sequence getSourceFromInstances(Sequence matingInstances)
+		{
+			Sequence sequence = new Array();
+			ForwardIterator forwardIterator = ((Container)matingInstances).start();
+			while (((Enumeration)forwardIterator).hasMoreElements())
+			{
+				MatingInstance matingInstance = (MatingInstance)((InputIterator)forwardIterator).get();
+				((Container)sequence).add(matingInstance.getSource());
+				((InputIterator)forwardIterator).advance();
+			}
+			return sequence;
+		}
+
+		/// <summary>
+		/// With no seed face this returns a new empty list each call without filling the cache, so
+		/// the cache is only built once a seed exists.
+		/// </summary>
+		public virtual Sequence getBumpEdges()
+		{
+			if (seedFaceInstance == null)
+				return new Array();
+			else if (bumpEdges == null)
+			{
+				generateBumpTopology();
+				return bumpEdges;
+			}
+			else
+				return bumpEdges;
+		}
+
+		public virtual int getNumberBumpFaces()
+		{
+			return ((Container)getBumpFaces()).size();
+		}
+
+		/// <summary>
+		/// Unlike getBumpEdges this builds the cache even with no seed, which leaves both bump
+		/// lists empty but non-null.
+		/// </summary>
+		public virtual Sequence getBumpFaces()
+		{
+			if (bumpFaces == null)
+			{
+				generateBumpTopology();
+				return bumpFaces;
+			}
+			else
+				return bumpFaces;
+		}
+
+		/// <summary>
+		/// Builds the instance list once and caches it; bump faces with no matching instance in the
+		/// context are skipped, so this list can be shorter than getBumpFaces.
+		/// </summary>
+		public virtual Sequence getBumpFaceInstances()
+		{
+			Sequence sequence;
+			if (bumpFaceInstances != null)
+			{
+				sequence = bumpFaceInstances;
+			}
+			else
+			{
+				bumpFaceInstances = new Array();
+				getBumpFaces();
+				ForwardIterator forwardIterator = ((Container)bumpFaces).start();
+				while (((Enumeration)forwardIterator).hasMoreElements())
+				{
+					IFace face = (IFace)((InputIterator)forwardIterator).get();
+					FaceInstance faceInstance = (FaceInstance)findTargetInstance(null, face);
+					if (faceInstance != null)
+					{
+						((Container)bumpFaceInstances).add(faceInstance);
+					}
+					((InputIterator)forwardIterator).advance();
+				}
+				sequence = bumpFaceInstances;
+			}
+			return sequence;
+		}
+
+		/// <summary>
+		/// Always replaces both bump lists, so a seed with no source face yields empty results
+		/// rather than stale ones. The no-cross faces are passed as sources, not instances.
+		/// </summary>
+		private void generateBumpTopology()
+		{
+			bumpFaces = new Array();
+			bumpEdges = new Array();
+			if (seedFaceInstance != null)
+			{
+				IFace face = (IFace)((TopologyInstance)seedFaceInstance).getSource();
+				if (face != null)
+				{
+					Sequence sourceFromInstances = getSourceFromInstances(noCrossFaceInstances);
+					bumpFaces = face.getPatternBump(sourceFromInstances);
+					ForwardIterator forwardIterator = ((Container)bumpFaces).start();
+					while (((Enumeration)forwardIterator).hasMoreElements())
+					{
+						IFace face2 = (IFace)((InputIterator)forwardIterator).get();
+						Sequence edges = ((IEdgeSource)face2).getEdges();
+						ForwardIterator forwardIterator2 = ((Container)edges).start();
+						while (((Enumeration)forwardIterator2).hasMoreElements())
+						{
+							IEdge edge = (IEdge)((InputIterator)forwardIterator2).get();
+							// Neighbouring bump faces share edges, so each edge is kept once; the
+							// contains check makes this quadratic in the edge count.
+							if (!bumpEdges.contains(edge))
+							{
+								((Container)bumpEdges).add(edge);
+							}
+							((InputIterator)forwardIterator2).advance();
+						}
+						((InputIterator)forwardIterator).advance();
+					}
+				}
+			}
+		}
+
+		[JavaFlags(4)]
+		public virtual void clearNoCrossFaceInstances()
+		{
+			((Container)noCrossFaceInstances).clear();
+			changed = true;
+		}
+
+		public virtual void clearSeed()
+		{
+			setSeedFaceInstance(null);
+			changed = true;
+		}
+
+		/// <summary>
+		/// Only a real change of seed drops the cached bump faces, edges and instances, so
+		/// selecting the same face again keeps the cached results.
+		/// </summary>
+		private void setSeedFaceInstance(FaceInstance targetFaceInstance)
+		{
+			if (targetFaceInstance != seedFaceInstance)
+			{
+				seedFaceInstance = targetFaceInstance;
+				bumpFaces = null;
+				bumpEdges = null;
+				bumpFaceInstances = null;
+			}
+		}
+
+		/// <summary>
+		/// Unlike clearNoCrossFaceInstances and clearSeed, this does not set the changed flag.
+		/// </summary>
+		[JavaFlags(4)]
+		public virtual void clearData()
+		{
+			setSeedFaceInstance(null);
+			((Container)noCrossFaceInstances).clear();
+			if (edgeMap != null)
+			{
+				((Container)edgeMap).clear();
+			}
+			edgeMap = null;
+		}
+
+		[JavaFlags(4)]
+		public override void onActivate()
+		{
+			base.onActivate();
+			DesignContext context = getContext();
+			context.addSelectionFilterCallback(rolloverCallback);
+			changed = true;
+		}
+
+		[JavaFlags(4)]
+		public override void onDeactivate()
+		{
+			clearData();
+			changed = true;
+			getContext().removeSelectionFilterCallback(rolloverCallback);
+			base.onDeactivate();
+		}
+
+		public override void removeAll()
+		{
+			base.removeAll();
+		}
+
+		[JavaFlags(4)]
+		public virtual void setNoCrossFaceInstances(Sequence faceInstances)
+		{
+			clearNoCrossFaceInstances();
+			Copying.copy((Container)faceInstances, (Container)noCrossFaceInstances);
+		}
+
+		public virtual bool featuresChanged()
+		{
+			return changed;
+		}
+
+		/// <summary>
+		/// Lazily builds a map from edge state ID to edge for the current part's solid body. It
+		/// stays null, and is retried next call, when the design is not a part or has no solid
+		/// body.
+		/// </summary>
+		private HashMap getEdgeMap()
+		{
+			if (edgeMap != null)
+			{
+				return edgeMap;
+			}
+			else
+			{
+				IDesign design = getContext().getCurrentDesign().getDesign();
+				if (design is IDesignPart)
+				{
+					IDesignPart iDesignPart = (IDesignPart)design;
+					ISolidBody solidBody = iDesignPart.getSolidBody();
+					if (solidBody != null)
+					{
+						Sequence sequence = ((IEdgeSource)solidBody).getEdges();
+						edgeMap = new HashMap(true);
+						ForwardIterator forwardIterator = ((Container)sequence).start();
+						while (!((InputIterator)forwardIterator).atEnd())
+						{
+							// nextElement both returns the element and advances, so no separate
+							// advance is needed here.
+							IEdge edge = (IEdge)((Enumeration)forwardIterator).nextElement();
+							edgeMap.add(new java.lang.Integer(((ITopologyObject)edge).getStateID()), edge);
+						}
+					}
+				}
+				return edgeMap;
+			}
+		}
+
+		/// <summary>
+		/// The seed area reports the bump face instances, not only the seed. An empty no-cross
+		/// list, or any other area, gives a list holding a single null rather than an empty list.
+		/// </summary>
+		public virtual Sequence getSelectedItems(InterestArea targetInterestArea)
+		{
+			Sequence sequence = new Array();
+			if (targetInterestArea == SEED_FACE)
+			{
+				sequence = new Array((Array)getBumpFaceInstances());
+			}
+			else if (targetInterestArea == NO_CROSS_FACES)
+			{
+				if (((Container)noCrossFaceInstances).size() == 0)
+				{
+					((Container)sequence).add(null);
+				}
+				else
+				{
+					Copying.copy((Container)noCrossFaceInstances, (Container)sequence);
+				}
+			}
+			else
+			{
+				((Container)sequence).add(null);
+			}
+			return sequence;
+		}
+
+		[JavaFlags(4)]
+		public virtual MatingInstance findTargetInstance(IDesignMember designMember, object target)
+		{
+			MatingInstance matingInstance = null;
+			if (target != null)
+			{
+				DesignContext context = getContext();
+				matingInstance = (MatingInstance)context.findTarget(designMember, target);
+			}
+			MatingInstance matingInstance2 = matingInstance;
+			return matingInstance2;
+		}
+
+		[JavaFlags(4)]
+		public override void updateCurrentOperation()
+		{
+			TopologyPatternMediator topologyPatternMediator = this;
+			// Pulls the stored operation's values into the editor: check flag, seed face and
+			// no-cross faces.
+			ITopologyPatternOperation iTopologyPatternOperation = (ITopologyPatternOperation)topologyPatternMediator.getCurrentOperation();
+			checkResults = iTopologyPatternOperation.getCheckResults();
+			java.lang.System.@out.println("updateCurrentOperation()");
+			if (checkResults)
+			{
+				java.lang.System.@out.println("  checkResults = true");
+			}
+			else
+			{
+				java.lang.System.@out.println("  checkResults = false");
+			}
+			IFace iFace = iTopologyPatternOperation.getSeedFace();
+			topologyPatternMediator.setSeedFaceInstance((FaceInstance)findTargetInstance(null, iFace));
+			topologyPatternMediator.getContext().select((object)seedFaceInstance);
+			Sequence noCrossFaces = iTopologyPatternOperation.getNoCrossFaces();
+			ForwardIterator forwardIterator = ((Container)noCrossFaces).start();
+			// Adds to the current no-cross list without clearing it first, and lookups that find
+			// nothing add null entries.
+			while (((Enumeration)forwardIterator).hasMoreElements())
+			{
+				object obj = ((InputIterator)forwardIterator).get();
+				MatingInstance matingInstance = findTargetInstance(null, obj);
+				((Container)noCrossFaceInstances).add((object)matingInstance);
+				((InputIterator)forwardIterator).advance();
+			}
+		}
+
+		/// <summary>
+		/// An empty seed selection clears the seed, but a non-face first object leaves it as it
+		/// was. An empty no-cross selection keeps the old list; otherwise the list is replaced by
+		/// the face instances selected.
+		/// </summary>
+		public virtual void processSelectedObjects(Sequence selectedObjects, InterestArea interestArea)
+		{
+			TopologyPatternMediator topologyPatternMediator = this;
+			if (interestArea == SEED_FACE)
+			{
+				if (selectedObjects == null || ((Container)selectedObjects).isEmpty())
+				{
+					topologyPatternMediator.setSeedFaceInstance(null);
+					return;
+				}
+				object obj = ((Sequence)selectedObjects).front();
+				if (obj is FaceInstance)
+				{
+					topologyPatternMediator.setSeedFaceInstance((FaceInstance)((Sequence)selectedObjects).front());
+				}
+			}
+			if (interestArea == NO_CROSS_FACES)
+			{
+				if (selectedObjects == null)
+					return;
+				if (((Container)selectedObjects).isEmpty())
+					return;
+				((Container)noCrossFaceInstances).clear();
+				ForwardIterator forwardIterator = ((Container)selectedObjects).start();
+				while (((Enumeration)forwardIterator).hasMoreElements())
+				{
+					object obj2 = ((InputIterator)forwardIterator).get();
+					if (obj2 is FaceInstance)
+					{
+						((Container)noCrossFaceInstances).add(obj2);
+					}
+					((InputIterator)forwardIterator).advance();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Selection filter used while this mediator is active: outside the seed and no-cross areas
+		/// it rejects mating instances owned by anything other than the current design.
+		/// </summary>
+		[InnerAttribute]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryPredicate;")]
+		[JavaFlags(32)]
+		public class RolloverFilter : UnaryPredicate
+		{
+			[JavaFlags(32770)]
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private TopologyPatternMediator mediator;
+
+			public virtual bool execute(object candidate)
+			{
+				TopologyPatternMediator topologyPatternMediator = mediator;
+				InterestArea interestArea = topologyPatternMediator.getCurrentInterestArea();
+				if (interestArea != NO_CROSS_FACES && interestArea != SEED_FACE && candidate is MatingInstance)
+				{
+					MatingInstance matingInstance = (MatingInstance)candidate;
+					object owner = matingInstance.getOwner();
+					DesignInstance currentDesign = topologyPatternMediator.getContext().getCurrentDesign();
+					if (owner != (object)currentDesign)
+					{
+						return false;
+					}
+				}
+				return true;
+			}
+
+			public RolloverFilter(TopologyPatternMediator u)
+			{
+				mediator = u;
+				if (u == null)
+				{
+					ObjectImpl.getClass(u);
+				}
+			}
+
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object memberwiseClone = base.MemberwiseClone();
+				return memberwiseClone;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+	}
+}

@@ -1,0 +1,143 @@
+namespace com.renvonix.drawing.client
+{
+    /// <summary>
+    /// Base for part and assembly nodes in a view tree. A node with no owner is the root.
+    /// </summary>
+    public abstract class ViewDesignInstance
+    {
+        
+        private com.renvonix.utils.AdapterSelector selector;
+        private DrawingContext context;
+        private ViewInclusionInstance owner;
+        private com.renvonix.design.IDesign design;
+        private IDrawingView view;
+        public ViewDesignInstance(DrawingContext context, ViewInclusionInstance owner, com.renvonix.design.IDesign design, IDrawingView view)
+        {
+            selector = new com.renvonix.utils.AdapterSelector();
+            
+            this.context = context;
+            this.owner = owner;
+            this.design = design;
+            this.view = view;
+        }
+        
+        /// <summary>
+        /// Returns null for designs that are neither part nor assembly, so callers must check for
+        /// null.
+        /// </summary>
+        public static ViewDesignInstance newInstance(DrawingContext context, ViewInclusionInstance owner, com.renvonix.design.IDesign design, IDrawingView view)
+        {
+            ViewDesignInstance result;
+            if (design is com.renvonix.design.IDesignPart)
+            {
+                result=new ViewPartInstance(context, owner, (com.renvonix.design.IDesignPart) design, view);
+            }
+            else if (design is com.renvonix.design.IDesignAssembly)
+            {
+                result=new ViewAssemblyInstance(context, owner, (com.renvonix.design.IDesignAssembly) design, view);
+            }
+            else
+            {
+                result=null;
+            }
+            
+            return result;
+        }
+        
+        virtual public DrawingContext getContext()
+        {
+            DrawingContext result;
+            result = context;
+            return result;
+        }
+        
+        virtual public com.renvonix.design.IDesign getDesign()
+        {
+            com.renvonix.design.IDesign result=this.design;
+            return result;
+        }
+        
+        virtual public com.renvonix.design.IDesignInclusion getInclusion()
+        {
+            com.renvonix.design.IDesignInclusion result=this.owner == null?null:this.owner.getInclusion();
+            return result;
+        }
+        
+        virtual public ViewInclusionInstance getOwner()
+        {
+            ViewInclusionInstance result;
+            result = owner;
+            return result;
+        }
+        
+        /// <summary>
+        /// Root nodes have no owner and therefore report no root inclusion.
+        /// </summary>
+        virtual public com.renvonix.design.IDesignInclusion getRootInclusion()
+        {
+            com.renvonix.design.IDesignInclusion result=this.owner == null?null:this.owner.getRootInclusion();
+            return result;
+        }
+        
+        virtual public IDrawingView getView()
+        {
+            IDrawingView result;
+            result = view;
+            return result;
+        }
+        
+        virtual public bool isAssembly()
+        {
+            bool result=false;
+            return result;
+        }
+        
+        virtual public bool isPart()
+        {
+            bool result=false;
+            return result;
+        }
+        
+        virtual public bool isRoot()
+        {
+            bool result=this.owner == null;
+            return result;
+        }
+        
+        /// <summary>
+        /// Drops every reference, which makes the node unusable. Any later call to getSelector
+        /// returns null.
+        /// </summary>
+        virtual public void  terminate()
+        {
+            this.selector.clearAdapters();
+            this.selector = null;
+            this.owner = null;
+            this.design = null;
+            this.view = null;
+            this.context = null;
+        }
+        
+        virtual public void  updateAll()
+        {
+        }
+        
+        virtual public void  setDesign(com.renvonix.design.IDesign design)
+        {
+            this.design = design;
+        }
+        
+        virtual public com.renvonix.utils.AdapterSelector getSelector()
+        {
+            com.renvonix.utils.AdapterSelector result;
+            result = selector;
+            return result;
+        }
+        
+        public abstract void  collectAllSubParts(com.fenvovio.jgl.Container subParts);
+        public abstract com.renvonix.design.IDesignMember getMember();
+        public abstract com.renvonix.geometry.TransformXYZ getTransform();
+        abstract public bool isVisible();
+        abstract public bool canSectionCut();
+    }
+}

@@ -1,0 +1,663 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.geometry;
+using com.renvonix.constraint;
+using com.renvonix.engineering;
+
+namespace com.renvonix.engineering.client
+{
+
+	/// <summary>
+	/// Works out constraint marker placement for B-spline curves in both 2D (UV) and 3D (XYZ)
+	/// sketches. State is kept in static fields for the primitive currently being processed and is
+	/// cleared by reInitialize at the end of each processPrimitive call.
+	/// </summary>
+	[JavaFlags(0x30), JavaInterfaces("1;com/renvonix/engineering/IConstraintSymbolConstants;")]
+	public sealed class ConstraintSymbolBSplineConsort : ConstraintSymbolFigureConsort, IConstraintSymbolConstants
+	{
+		/// <summary>
+		/// This is set at the start of each processPrimitive call because every process and submit
+		/// method below reads it. It is set back to null afterwards.
+		/// </summary>
+		private static ConstraintSymbolConsort consort;
+
+		/// <summary>
+		/// This counts markers already placed in the start zone (16) of the current curve.
+		/// getLocation refuses the start parameter once this reaches 3, so at most three start-zone
+		/// markers are shown.
+		/// </summary>
+		private static int startPointPlacementParameter;
+
+		/// <summary>
+		/// This is the end-zone (32) counterpart of startPointPlacementParameter, with the same
+		/// limit of 3.
+		/// </summary>
+		private static int endPointPlacementParameter;
+
+		public ConstraintSymbolBSplineConsort() : base()
+		{
+		}
+
+		/// <summary>
+		/// Zone 8 anchors at the curve point for placementParameter. Zones 16 and 32 anchor at the
+		/// start or end point, and only on open curves. Any other zone gives null, which means
+		/// there is no anchor.
+		/// </summary>
+		public override PointUV getAnchorPoint(ConstraintSymbolConsort consort, FigureUV figure, double offset, double placementParameter, bool flipNormal, int placementZone)
+		{
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)figure;
+			ConstraintSymbolNodeConsort constraintSymbolNodeConsort = new ConstraintSymbolNodeConsort();
+			switch (placementZone)
+			{
+				case 8:
+				{
+					// A null point for the parameter gives no anchor. Otherwise the parameter has
+					// already been turned into a point, so the node consort receives 0.0 in its
+					// place.
+					PointUV parametricPoint = bSplineCurveUV.getParametricPoint(placementParameter);
+					return (parametricPoint == null) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, parametricPoint, offset, 0.0, flipNormal, placementZone);
+				}
+				case 16:
+				{
+					// A closed curve has no distinct start point to mark, so null is returned.
+					return (!bSplineCurveUV.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveUV.getStart(), offset, placementParameter, flipNormal, placementZone);
+				}
+				case 32:
+				{
+					return (!bSplineCurveUV.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveUV.getEnd(), offset, placementParameter, flipNormal, placementZone);
+				}
+				default:
+				{
+					return null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// This is the 3D version of the UV overload, with the same zone rules.
+		/// </summary>
+		public override PointXYZ getAnchorPoint(ConstraintSymbolConsort consort, FigureXYZ figure, double offset, double placementParameter, bool flipNormal, int placementZone)
+		{
+			BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)figure;
+			ConstraintSymbolNodeConsort constraintSymbolNodeConsort = new ConstraintSymbolNodeConsort();
+			switch (placementZone)
+			{
+				case 8:
+				{
+					PointXYZ parametricPoint = bSplineCurveXYZ.getParametricPoint(placementParameter);
+					return (parametricPoint == null) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, parametricPoint, offset, 0.0, flipNormal, placementZone);
+				}
+				case 16:
+				{
+					return (!bSplineCurveXYZ.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveXYZ.getStart(), offset, placementParameter, flipNormal, placementZone);
+				}
+				case 32:
+				{
+					return (!bSplineCurveXYZ.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveXYZ.getEnd(), offset, placementParameter, flipNormal, placementZone);
+				}
+				default:
+				{
+					return null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// B-splines supply no fixed placement parameters, so this always returns null.
+		/// </summary>
+		public override double[] getPlacementParameters()
+		{
+			double[] ps = null;
+			return ps;
+		}
+
+		/// <summary>
+		/// The order matters. The association and fixed markers are submitted first, so fixed end
+		/// markers use up the end-zone slots before the other constraint kinds are placed.
+		/// reInitialize runs even when constraints is empty, so the counters never carry over to
+		/// the next primitive.
+		/// </summary>
+		public override void processPrimitive(ConstraintSymbolConsort symbolConsort, IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			ConstraintSymbolBSplineConsort.consort = symbolConsort;
+			cs.processAssociationConstraint(primitive);
+			cs.processFixedConstraint(primitive);
+			if (!constraints.isEmpty())
+			{
+				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence array2 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence array3 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence array4 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence array5 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
+				while (!forwardIterator.atEnd())
+				{
+					IConstraintUV constraintUV = (IConstraintUV)forwardIterator.nextElement();
+					int type = constraintUV.getType();
+					// Horizontal/vertical is tested before the type codes, so a constraint it
+					// recognises is never also put into another group. Types that match no branch
+					// get no marker from this class.
+					if (consort.getHorizontalVerticalContraint(constraintUV) != -1)
+					{
+						array.add(constraintUV);
+					}
+					else if (type == 18)
+					{
+						array2.add(constraintUV);
+					}
+					else if (type == 7)
+					{
+						array3.add(constraintUV);
+					}
+					else if (type == 20)
+					{
+						array4.add(constraintUV);
+					}
+					else if (type == 9)
+					{
+						array5.add(constraintUV);
+					}
+				}
+				cs.processHorizontalVerticalConstraints(primitive, array);
+				cs.processNormalConstraints(primitive, array2);
+				cs.processTangentConstraints(primitive, array3);
+				cs.processIntersectionConstraints(primitive, array4);
+				cs.processSymmetricConstraints(primitive, array5);
+			}
+			cs.reInitialize();
+		}
+
+		/// <summary>
+		/// The 3D version handles only tangent (7) and tangent-continuous (1003) constraints. It
+		/// keeps the same ordering and reset rules as the 2D version.
+		/// </summary>
+		public override void processPrimitive(ConstraintSymbolConsort symbolConsort, com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			ConstraintSymbolBSplineConsort.consort = symbolConsort;
+			cs.processAssociationConstraint(primitive);
+			cs.processFixedConstraint(primitive);
+			if (!constraints.isEmpty())
+			{
+				com.fenvovio.jgl.Sequence array = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.Sequence array2 = new com.fenvovio.jgl.Array();
+				com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
+				while (!forwardIterator.atEnd())
+				{
+					IConstraintXYZ constraintXYZ = (IConstraintXYZ)forwardIterator.nextElement();
+					int type = constraintXYZ.getType();
+					if (type == 7)
+					{
+						array.add(constraintXYZ);
+					}
+					else if (type == 1003)
+					{
+						array2.add(constraintXYZ);
+					}
+				}
+				cs.processTangentConstraints(primitive, array);
+				cs.processTangentContinuousConstraints(primitive, array2);
+			}
+			cs.reInitialize();
+		}
+
+		/// <summary>
+		/// This returns the curve point for the parameter, or null when no marker should be placed
+		/// there. Parameters outside [start, end] give null, so -1 gives null whenever the range
+		/// begins at or above zero. The exact endpoint parameters give null once three markers
+		/// already sit on that end. Exact equality is used, so a value only close to an end is
+		/// treated as interior.
+		/// </summary>
+		private PointUV getLocation(BSplineCurveUV spline, double parameter)
+		{
+			PointUV result;
+			double[] range = spline.getParametricRange();
+			double num = range[0];
+			double num2 = range[1];
+			if (parameter == num)
+			{
+				if (ConstraintSymbolBSplineConsort.startPointPlacementParameter != 3)
+				{
+					result = spline.getParametricPoint(parameter);
+					return result;
+				}
+			}
+			else if (parameter == num2)
+			{
+				if (ConstraintSymbolBSplineConsort.endPointPlacementParameter != 3)
+				{
+					result = spline.getParametricPoint(parameter);
+					return result;
+				}
+			}
+			else if (parameter > num && parameter < num2)
+			{
+				result = spline.getParametricPoint(parameter);
+				return result;
+			}
+			result = null;
+			return result;
+		}
+
+		/// <summary>
+		/// This is the 3D version of the UV getLocation, with the same limits.
+		/// </summary>
+		private PointXYZ getLocation(BSplineCurveXYZ spline, double parameter)
+		{
+			PointXYZ result;
+			double[] range = spline.getParametricRange();
+			double num = range[0];
+			double num2 = range[1];
+			if (parameter == num)
+			{
+				if (ConstraintSymbolBSplineConsort.startPointPlacementParameter != 3)
+				{
+					result = spline.getParametricPoint(parameter);
+					return result;
+				}
+			}
+			else if (parameter == num2)
+			{
+				if (ConstraintSymbolBSplineConsort.endPointPlacementParameter != 3)
+				{
+					result = spline.getParametricPoint(parameter);
+					return result;
+				}
+			}
+			else if (parameter > num && parameter < num2)
+			{
+				result = spline.getParametricPoint(parameter);
+				return result;
+			}
+			result = null;
+			return result;
+		}
+
+		/// <summary>
+		/// A driven, non-helper curve gets one marker at its parametric midpoint. For example, a
+		/// range of [0, 4] places it at 2.0.
+		/// </summary>
+		private void processAssociationConstraint(IBlockPrimitive primitive)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			if (primitive.isDriven() && !primitive.isHelper())
+			{
+				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+				double[] range = bSplineCurveUV.getParametricRange();
+				double num = range[0];
+				double num2 = range[1];
+				cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 32768, 2);
+			}
+		}
+
+		private void processAssociationConstraint(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			if (primitive.isDriven() && !primitive.isHelper())
+			{
+				BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
+				double[] range = bSplineCurveXYZ.getParametricRange();
+				double num = range[0];
+				double num2 = range[1];
+				cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 4194304, 2);
+			}
+		}
+
+		/// <summary>
+		/// A fixed curve gets a single midpoint marker. Otherwise each fixed end point of an open
+		/// curve gets its own marker in zone 16 or 32, and each of these counts toward that end's
+		/// limit of 3.
+		/// </summary>
+		private void processFixedConstraint(IBlockPrimitive primitive)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			if (!primitive.isDriven() && !primitive.isHelper())
+			{
+				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+				double[] range = bSplineCurveUV.getParametricRange();
+				double num = range[0];
+				double num2 = range[1];
+				if (primitive.getPrimaryReferenceFigure().isFixed())
+				{
+					cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 8192, 2);
+				}
+				else
+				{
+					// getReferencePoint is tested for null before isFixed is called on the result.
+					if (bSplineCurveUV.isOpen() && primitive.getReferencePoint(bSplineCurveUV.getStart()) != null && primitive.getReferencePoint(bSplineCurveUV.getStart()).isFixed())
+					{
+						cs.submitConstraint(primitive, null, null, num, 16, 8192, 0);
+					}
+					if (bSplineCurveUV.isOpen() && primitive.getReferencePoint(bSplineCurveUV.getEnd()) != null && primitive.getReferencePoint(bSplineCurveUV.getEnd()).isFixed())
+					{
+						cs.submitConstraint(primitive, null, null, num2, 32, 8192, 0);
+					}
+				}
+			}
+		}
+
+		private void processHorizontalVerticalConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort ms = this;
+			// These start at -1, so while no earlier constraint has matched an end, an unmatched
+			// constraint gets zone -1. submitConstraint then drops it, because only zone 4
+			// survives a null location.
+			int placementZone = -1;
+			double placementParameter = -1.0;
+			FigureUV figure = ((IBlockComponent)primitive).getFigure();
+			IReferencePointUV referencePoint = primitive.getReferencePoint(figure.getStart());
+			IReferencePointUV referencePoint2 = primitive.getReferencePoint(figure.getEnd());
+			double[] range = figure.getParametricRange();
+			com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
+			while (!forwardIterator.atEnd())
+			{
+				IConstraintUV constraintUV = (IConstraintUV)forwardIterator.nextElement();
+				com.fenvovio.jgl.Sequence referenceFigures = constraintUV.getReferenceFigures();
+				com.fenvovio.jgl.ForwardIterator forwardIterator2 = referenceFigures.start();
+				while (!forwardIterator2.atEnd())
+				{
+					IReferenceFigureUV referenceFigureUV = (IReferenceFigureUV)forwardIterator2.nextElement();
+					// The start point is tested first, so a reference that equals both ends is
+					// placed at the start.
+					if (referencePoint != null && referenceFigureUV.Equals(referencePoint))
+					{
+						placementParameter = range[0];
+						placementZone = 16;
+						break;
+					}
+					if (referencePoint2 != null && referenceFigureUV.Equals(referencePoint2))
+					{
+						placementParameter = range[1];
+						placementZone = 32;
+						break;
+					}
+				}
+				ms.submitConstraint(primitive, constraintUV, constraintUV, placementParameter, placementZone, consort.getHorizontalVerticalContraint(constraintUV), 2);
+			}
+		}
+
+		private void processIntersectionConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
+			while (!forwardIterator.atEnd())
+			{
+				IConstraintUV constraintUV = (IConstraintUV)forwardIterator.nextElement();
+				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+				IReferencePointUV referencePointUV = (!bSplineCurveUV.isOpen()) ? null : primitive.getReferencePoint(((IBlockComponent)primitive).getFigure().getStart());
+				IReferencePointUV referencePointUV2 = (!bSplineCurveUV.isOpen()) ? null : primitive.getReferencePoint(((IBlockComponent)primitive).getFigure().getEnd());
+				// Only the last reference figure is looked at, and it is cast to a reference
+				// point.
+				IReferencePointUV referenceFigureUV = (IReferencePointUV)constraintUV.getReferenceFigures().back();
+				// On a closed curve the end references are null. In that case, or when the
+				// reference is not at either end, the marker goes to zone 4 with parameter -1.
+				// Zone 4 is submitted even though getLocation gives null.
+				if (bSplineCurveUV.isClosed() || (!referenceFigureUV.Equals(referencePointUV) && !referenceFigureUV.Equals(referencePointUV2)))
+				{
+					cs.submitConstraint(primitive, constraintUV, constraintUV, -1.0, 4, 2048, 1);
+				}
+				else
+				{
+					double[] range = bSplineCurveUV.getParametricRange();
+					double num = range[0];
+					double num2 = range[1];
+					if (referenceFigureUV.Equals(referencePointUV))
+					{
+						cs.submitConstraint(primitive, constraintUV, constraintUV, num, 16, 2048, 0);
+					}
+					else if (referenceFigureUV.Equals(referencePointUV2))
+					{
+						cs.submitConstraint(primitive, constraintUV, constraintUV, num2, 32, 2048, 0);
+					}
+				}
+			}
+		}
+
+		private void processNormalConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort ms = this;
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+			double[] range = bSplineCurveUV.getParametricRange();
+			double num = range[0];
+			double num2 = range[1];
+			java.util.Enumeration enumeration = constraints.elements();
+			while (enumeration.hasMoreElements())
+			{
+				IConstraintPairUV constraintPairUV = (IConstraintPairUV)enumeration.nextElement();
+				IBlockPrimitive otherPrimitiveInConstraintPair = consort.getOtherPrimitiveInConstraintPair(constraintPairUV, primitive);
+				if (otherPrimitiveInConstraintPair != null)
+				{
+					// When the help data's first value is null, the marker goes at the midpoint of
+					// the parametric range.
+					java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairUV.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+					double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
+					ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num3, 8, 16384, 2);
+				}
+			}
+		}
+
+		private void processSymmetricConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
+			while (!forwardIterator.atEnd())
+			{
+				IConstraintUV symbolConstraint = (IConstraintUV)forwardIterator.nextElement();
+				cs.submitConstraint(primitive, symbolConstraint, symbolConstraint, -1.0, 4, 4096, 1);
+			}
+		}
+
+		private void processSymmetricConstraints(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			com.fenvovio.jgl.ForwardIterator forwardIterator = constraints.start();
+			while (!forwardIterator.atEnd())
+			{
+				IConstraintXYZ symbolConstraint = (IConstraintXYZ)forwardIterator.nextElement();
+				cs.submitConstraint(primitive, symbolConstraint, symbolConstraint, -1.0, 4, 131072, 1);
+			}
+		}
+
+		private void processTangentConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort ms = this;
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+			double[] range = bSplineCurveUV.getParametricRange();
+			double num = range[0];
+			double num2 = range[1];
+			java.util.Enumeration enumeration = constraints.elements();
+			while (enumeration.hasMoreElements())
+			{
+				IConstraintPairUV constraintPairUV = (IConstraintPairUV)enumeration.nextElement();
+				IBlockPrimitive otherPrimitiveInConstraintPair = consort.getOtherPrimitiveInConstraintPair(constraintPairUV, primitive);
+				if (otherPrimitiveInConstraintPair != null)
+				{
+					FigureUV figure = ((IBlockComponent)otherPrimitiveInConstraintPair).getFigure();
+					// These other-figure kinds are checked for contact at this spline's ends. The
+					// start is tested before the end, so contact at both places the marker at the
+					// start. Any other figure kind, or contact away from the ends, uses the
+					// help-data parameter or falls back to the midpoint. End placements use zone
+					// 8, so they pass through the end limit in getLocation but do not increase the
+					// counters.
+					if (figure is LineUV || figure is CircularArcUV || figure is EllipticalArcUV || (figure is BSplineCurveUV && figure.isOpen()))
+					{
+						if (consort.isPointAtExtremityOfFigure(bSplineCurveUV.getStart(), figure))
+						{
+							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num, 8, 256, 0);
+						}
+						else if (consort.isPointAtExtremityOfFigure(bSplineCurveUV.getEnd(), figure))
+						{
+							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num2, 8, 256, 0);
+						}
+						else
+						{
+							java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairUV.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+							double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
+							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num3, 8, 256, 2);
+						}
+					}
+					else
+					{
+						java.lang.Double d2 = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairUV.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+						double num4 = d2 == null ? (num + num2) / 2.0 : d2.doubleValue();
+						ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num4, 8, 256, 2);
+					}
+				}
+			}
+		}
+
+		private void processTangentConstraints(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort ms = this;
+			BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
+			double[] range = bSplineCurveXYZ.getParametricRange();
+			double num = range[0];
+			double num2 = range[1];
+			java.util.Enumeration enumeration = constraints.elements();
+			while (enumeration.hasMoreElements())
+			{
+				IConstraintPairXYZ constraintPairXYZ = (IConstraintPairXYZ)enumeration.nextElement();
+				com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ otherPrimitiveInConstraintPair = consort.getOtherPrimitiveInConstraintPair(constraintPairXYZ, primitive);
+				if (otherPrimitiveInConstraintPair != null)
+				{
+					FigureXYZ figure = otherPrimitiveInConstraintPair.getFigure();
+					if (figure is LineXYZ || figure is CircularArcXYZ || (figure is BSplineCurveXYZ && figure.isOpen()))
+					{
+						if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getStart(), figure))
+						{
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num, 8, 128, 0);
+						}
+						else if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getEnd(), figure))
+						{
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num2, 8, 128, 0);
+						}
+						else
+						{
+							java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+							double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num3, 8, 128, 2);
+						}
+					}
+					else
+					{
+						java.lang.Double d2 = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+						double num4 = d2 == null ? (num + num2) / 2.0 : d2.doubleValue();
+						ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num4, 8, 128, 2);
+					}
+				}
+			}
+		}
+
+		private void processTangentContinuousConstraints(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive, com.fenvovio.jgl.Sequence constraints)
+		{
+			ConstraintSymbolBSplineConsort ms = this;
+			BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
+			double[] range = bSplineCurveXYZ.getParametricRange();
+			double num = range[0];
+			double num2 = range[1];
+			java.util.Enumeration enumeration = constraints.elements();
+			while (enumeration.hasMoreElements())
+			{
+				IConstraintPairXYZ constraintPairXYZ = (IConstraintPairXYZ)enumeration.nextElement();
+				com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ otherPrimitiveInConstraintPair = consort.getOtherPrimitiveInConstraintPair(constraintPairXYZ, primitive);
+				if (otherPrimitiveInConstraintPair != null)
+				{
+					FigureXYZ figure = otherPrimitiveInConstraintPair.getFigure();
+					if (figure is LineXYZ || figure is CircularArcXYZ || (figure is BSplineCurveXYZ && figure.isOpen()))
+					{
+						if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getStart(), figure))
+						{
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num, 8, 67108864, 0);
+						}
+						else if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getEnd(), figure))
+						{
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num2, 8, 67108864, 0);
+						}
+						else
+						{
+							java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+							double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num3, 8, 67108864, 2);
+						}
+					}
+					else
+					{
+						java.lang.Double d2 = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
+						double num4 = d2 == null ? (num + num2) / 2.0 : d2.doubleValue();
+						ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num4, 8, 67108864, 2);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Clears the static state so the next primitive starts with no consort and zero markers on
+		/// each end.
+		/// </summary>
+		private void reInitialize()
+		{
+			ConstraintSymbolBSplineConsort.consort = null;
+			ConstraintSymbolBSplineConsort.startPointPlacementParameter = 0;
+			ConstraintSymbolBSplineConsort.endPointPlacementParameter = 0;
+		}
+
+		/// <summary>
+		/// Markers in zones 16 and 32 increase the end counters only when a location exists. A null
+		/// location drops the marker, except in zone 4, where the position is left to the consort.
+		/// flipNormal is always false here.
+		/// </summary>
+		private void submitConstraint(IBlockPrimitive primitive, IConstraintUV keyConstraint, IConstraintUV symbolConstraint, double placementParameter, int placementZone, int constraintType, int visualPreference)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			bool flipNormal = false;
+			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
+			PointUV location = cs.getLocation(bSplineCurveUV, placementParameter);
+			if (location != null)
+			{
+				if (placementZone == 16)
+				{
+					ConstraintSymbolBSplineConsort.startPointPlacementParameter = ConstraintSymbolBSplineConsort.startPointPlacementParameter + 1;
+				}
+				else if (placementZone == 32)
+				{
+					ConstraintSymbolBSplineConsort.endPointPlacementParameter = ConstraintSymbolBSplineConsort.endPointPlacementParameter + 1;
+				}
+			}
+			else if (placementZone != 4)
+			{
+				return;
+			}
+			ConstraintSymbol constraintSymbol = consort.newConstraintSymbol(primitive, -1, keyConstraint, symbolConstraint, placementParameter, flipNormal, placementZone, constraintType);
+			consort.processConstraintSymbol(constraintSymbol, visualPreference);
+		}
+
+		/// <summary>
+		/// This is the 3D version of the UV submitConstraint, with the same counting and zone 4
+		/// exception.
+		/// </summary>
+		private void submitConstraint(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive, IConstraintXYZ keyConstraint, IConstraintXYZ symbolConstraint, double placementParameter, int placementZone, int constraintType, int visualPreference)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			bool flipNormal = false;
+			BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
+			PointXYZ location = cs.getLocation(bSplineCurveXYZ, placementParameter);
+			if (location != null)
+			{
+				if (placementZone == 16)
+				{
+					ConstraintSymbolBSplineConsort.startPointPlacementParameter = ConstraintSymbolBSplineConsort.startPointPlacementParameter + 1;
+				}
+				else if (placementZone == 32)
+				{
+					ConstraintSymbolBSplineConsort.endPointPlacementParameter = ConstraintSymbolBSplineConsort.endPointPlacementParameter + 1;
+				}
+			}
+			else if (placementZone != 4)
+			{
+				return;
+			}
+			ConstraintSymbol constraintSymbol = consort.newConstraintSymbol(primitive, -1, keyConstraint, symbolConstraint, placementParameter, flipNormal, placementZone, constraintType);
+			consort.processConstraintSymbol(constraintSymbol, visualPreference);
+		}
+	}
+}

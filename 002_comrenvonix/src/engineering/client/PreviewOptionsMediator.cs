@@ -1,0 +1,82 @@
+namespace com.renvonix.engineering.client {
+    
+    
+    /**
+     * Options mediator for the display of the thumbnail preview in the open and save as dialogs.
+     */
+    public class PreviewOptionsMediator : com.renvonix.client.ProfileMediator {
+        
+        public static string PREVIEW_PROFILE_KEY;
+        
+        public static string SHOW_PREVIEW_OPTION;
+        
+        /**
+         * Original value of the show preview option
+         */
+        private bool originalSetting;
+        
+        /**
+         * The current setting to be applied within the server
+         */
+        private bool showPreview;
+        
+        public PreviewOptionsMediator() : 
+                base(PREVIEW_PROFILE_KEY) {
+            // The key passed to the base constructor is the static PREVIEW_PROFILE_KEY, which must
+            // be assigned before the first instance is created.
+            PreviewOptionsMediator previewOptionsMediator = this;
+            previewOptionsMediator.initializeMediatorVariables();
+        }
+        
+        /**
+         * Gets the option to show a thumbnail preview
+         * 
+         * @return showPreview
+         */
+        public virtual bool getShowPreview() {
+            return showPreview;
+        }
+        
+        /**
+         * Sets the option to show a thumbnail preview
+         * 
+         * @param showPreview New value for showPreview
+         */
+        public virtual void setShowPreview(bool showPreview) {
+            this.showPreview = showPreview;
+        }
+        
+        /**
+         * Determines whether the mediator can commit changes.
+         * 
+         * @return True if the show preview option can be changed.
+         */
+        public override bool canCommit() {
+            return true;
+        }
+        
+        public override void commitPendingChanges() {
+            // The profile is written and changes are noted only when the value differs from the
+            // one loaded at construction. Toggling the option and toggling it back writes nothing.
+            if ((showPreview != originalSetting)) {
+                ((com.renvonix.utils.Profile)this.getValue()).setValue(SHOW_PREVIEW_OPTION, ((object)new java.lang.Boolean(showPreview)));
+                base.commitPendingChanges();
+                noteChanges();
+            }
+        }
+        
+        private void initializeMediatorVariables() {
+            java.lang.Boolean showPreviewObject = ((java.lang.Boolean)((com.renvonix.utils.Profile)this.getValue()).getValue(SHOW_PREVIEW_OPTION));
+            // A missing profile entry means the preview is shown by default.
+            if ((showPreviewObject == null)) {
+                showPreview = true;
+            }
+            else {
+                showPreview = showPreviewObject.booleanValue();
+            }
+            // This baseline is never updated after a commit, so later comparisons still use the
+            // value read at construction.
+            originalSetting = showPreview;
+        }
+    }
+}

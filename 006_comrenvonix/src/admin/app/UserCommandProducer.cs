@@ -1,0 +1,666 @@
+namespace com.renvonix.admin.app {
+    using System.Windows.Forms;
+    using com.renvonix.ui;
+    using com.renvonix.executive.locale;
+    
+    
+    [com.ms.vjsharp.cor.JavaInterfaces("2;com/renvonix/admin/ui/IUserCommandProducer;com/renvonix/executive/locale/resour" +
+        "ces/IStrings;")]
+    public partial class UserCommandProducer : com.renvonix.admin.ui.IUserCommandProducer, com.renvonix.executive.locale.resources.IStrings {
+        /// <summary>
+        /// commandIDsWanted limits which of the command entries appear in a menu, and the consumer
+        /// provides the current selection that the commands act on.
+        /// </summary>
+        public UserCommandProducer(com.renvonix.app.ClientShell shell, com.renvonix.admin.ui.IUserCommandConsumer consumer, string[] commandIDsWanted, com.renvonix.utils.IBusyBodyContextObject busyBodyObjectContext) {
+            this.shell = shell;
+            this.consumer = consumer;
+            this.requestedCommands = commandIDsWanted;
+            this.busyBodyObjectContext = busyBodyObjectContext;
+        }
+        
+        /// <summary>
+        /// Creates the popup menu
+        /// </summary>
+        /// <returns> the popup menu
+        /// </returns>
+        public virtual com.ms.wfc.ui.ContextMenu getContextMenu() {
+            // Builds the menu from the cached adapters, so its items always follow the order of
+            // the command entries and never the order of the requested IDs.
+            com.ms.wfc.ui.ContextMenu popupMenu = new com.renvonix.ui.PopupMenu(getRequiredAdapters());
+            return popupMenu;
+        }
+        
+        /// <summary>
+        /// Create an array of MenuCommmandAdapters for the commnands required by the
+        /// producer.
+        /// </summary>
+        /// <returns> array of MenuCommandAdapters for command producer actions
+        /// </returns>
+        public virtual com.renvonix.ui.MenuCommandAdapter[] getMenuCommandAdapters() {
+            com.renvonix.ui.MenuCommandAdapter[] menuCommandAdapters = this.getRequiredAdapters();
+            return menuCommandAdapters;
+        }
+        
+        public virtual com.renvonix.app.ClientShell getShell() {
+            com.renvonix.app.ClientShell temp_shell = this.shell;
+            return temp_shell;
+        }
+        
+        public virtual com.renvonix.ui.MenuCommand getCommand(System.String commandID) {
+            com.renvonix.ui.MenuCommand command = this.getCommandMap().getCommand(commandID);
+            return command;
+        }
+        
+        /// <summary>
+        /// Returns the shared command table, and an ID listed in commandIDsWanted gets no adapter
+        /// unless it also has an entry here.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual UserCommandProducer.CommandEntry[] getCommandEntries() {
+            UserCommandProducer.CommandEntry[] temp_commandEntries = this.commandEntries;
+            return temp_commandEntries;
+        }
+        
+        /// <summary>
+        /// The map is built once on first use, and after that every adapter resolves its command
+        /// from this same instance.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual UserCommandProducer.UserCommandMap getCommandMap() {
+            if (this.commandMap == null) {
+                this.commandMap = new UserCommandProducer.UserCommandMap(this);
+            }
+            UserCommandProducer.UserCommandMap temp_commandMap = this.commandMap;
+            return temp_commandMap;
+        }
+        
+        /// <summary>
+        /// Built once and then cached, so a later change to requestedCommands or to the entries
+        /// will not change the menu.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual com.renvonix.ui.MenuCommandAdapter[] getRequiredAdapters() {
+            if (this.requiredAdapters == null) {
+                com.fenvovio.jgl.Array requiredAdaptersVector = new com.fenvovio.jgl.Array();
+                com.fenvovio.jgl.adapters.ObjectArray requestedCommandIDs = new com.fenvovio.jgl.adapters.ObjectArray(((object[])(requestedCommands)));
+                UserCommandProducer.CommandEntry[] entries = getCommandEntries();
+                // A requested ID with no matching entry is dropped without notice, and an empty
+                // request produces an array of length zero.
+                for (int i = 0; (i < entries.Length); i++) {
+                    if (requestedCommandIDs.contains(entries[i].commandID)) {
+                        requiredAdaptersVector.add(new UserCommandProducer.UserListCommandAdapter(this, entries[i].commandID, this));
+                    }
+                }
+                int size = requiredAdaptersVector.size();
+                this.requiredAdapters = new UserCommandProducer.UserListCommandAdapter[size];
+                requiredAdaptersVector.copyTo(((object[])(this.requiredAdapters)));
+            }
+            com.renvonix.ui.MenuCommandAdapter[] temp_requiredAdapters = this.requiredAdapters;
+            return temp_requiredAdapters;
+        }
+        
+        private static com.renvonix.ui.MenuCommand newSendEmailCommand(UserCommandProducer commandProducer) {
+            com.renvonix.ui.MenuCommand aCommand = new SendEmailCommand(commandProducer);
+            return aCommand;
+        }
+        
+        private static com.renvonix.ui.MenuCommand newPublishRepositoryCommand(UserCommandProducer commandProducer) {
+            com.renvonix.ui.MenuCommand aCommand = new PublishRepositoryCommand(commandProducer);
+            return aCommand;
+        }
+        
+        /// <summary>
+        /// Each bit in conditions adds one rule, and the result is true only when the selection and
+        /// client state pass every rule that is set. Any exception is reported and counts as
+        /// unavailable.
+        /// </summary>
+        private static bool checkRequiredConditions(UserCommandProducer commandProducer, int conditions) {
+            try {
+                System.Object[] selectedObjects = null;
+                // The selection is fetched only when the mask includes a bit that needs it. If a
+                // selection check runs while no bit in FAIL_SELECTED_MASK is set, selectedObjects
+                // stays null and the check throws, which the catch turns into false.
+                if ((conditions & FAIL_SELECTED_MASK) != 0) {
+                    if (((commandProducer == null) 
+                                || (commandProducer.consumer == null))) {
+                        return false;
+                    }
+                    selectedObjects = commandProducer.consumer.getSelectedObjects();
+                }
+                com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
+                com.renvonix.admin.client.UserStatusContext userStatusContext = com.renvonix.admin.client.UserStatusContext.getSingleton();
+                // Bit 1 rejects a selection that contains the signed-in user.
+                if ((conditions & 1) != 0) {
+                    com.renvonix.server.BoundUser currentUser = clientContext.getUserContext().getUser();
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if (currentUser.Equals(selectedObjects[i])) {
+                            return false;
+                        }
+                    }
+                }
+                // Bit 2 requires every selected BoundUser to be online. A user whose extended
+                // status carries the assistant-self bit also passes only when the local user is an
+                // assistant.
+                if ((conditions & 2) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if ((selectedObjects[i] is com.renvonix.server.BoundUser)) {
+                            com.renvonix.server.BoundUser user = ((com.renvonix.server.BoundUser)(selectedObjects[i]));
+                            com.renvonix.admin.client.UserStatus userStatus = userStatusContext.getUserStatus(user, false);
+                            if (!userStatus.isOnline()) {
+                                return false;
+                            }
+                            int extendedStatus = userStatus.getExtendedStatus();
+                            bool selfAssistant = userStatusContext.amIAnRenvonixAssistant((com.renvonix.server.RenvonixAssistant)null);
+                            if ((extendedStatus & FAIL_SELECTED_ASSISTANT_SELF) != 0) {
+                                if (!selfAssistant) {
+                                    return false;
+                                }
+                            }
+                        }
+                    }
+                }
+                // Bit 4 allows at most one selected item, while bit 8 requires exactly one.
+                if (((conditions & 4) != 0) 
+                            && (selectedObjects.Length > 1)) {
+                    return false;
+                }
+                if (((conditions & 8) != 0) 
+                            && (selectedObjects.Length != 1)) {
+                    return false;
+                }
+                if ((conditions & FAIL_SELECTED_ASSISTANT) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                            return false;
+                        }
+                    }
+                }
+                if ((conditions & FAIL_SELECTED_NOT_ASSISTANT) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if (!(selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                            return false;
+                        }
+                    }
+                }
+                if ((conditions & FAIL_SELECTED_ASSISTANT_SELF) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                            com.renvonix.server.RenvonixAssistant ass = ((com.renvonix.server.RenvonixAssistant)(selectedObjects[i]));
+                            if (userStatusContext.amIAnRenvonixAssistant(ass)) {
+                                return false;
+                            }
+                        }
+                    }
+                }
+                if ((conditions & FAIL_SELECTED_ASSISTANT_NOT_SELF) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                            com.renvonix.server.RenvonixAssistant ass = ((com.renvonix.server.RenvonixAssistant)(selectedObjects[i]));
+                            if (!userStatusContext.amIAnRenvonixAssistant(ass)) {
+                                return false;
+                            }
+                        }
+                    }
+                }
+                if ((conditions & FAIL_SELECTED_ASSISTANT_NOT_ASSIGNED) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                            com.renvonix.server.RenvonixAssistant ass = ((com.renvonix.server.RenvonixAssistant)(selectedObjects[i]));
+                            if (!userStatusContext.isRenvonixAssistantAssigned(ass)) {
+                                return false;
+                            }
+                        }
+                    }
+                }
+                // A non-BoundUser item fails both blocking checks, so a selection that mixes in
+                // roles or teams is never accepted by either one.
+                if ((conditions & FAIL_SELECTED_BLOCKED) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if (!(selectedObjects[i] is com.renvonix.server.BoundUser)) {
+                            return false;
+                        }
+                        com.renvonix.server.BoundUser user = ((com.renvonix.server.BoundUser)(selectedObjects[i]));
+                        com.renvonix.admin.client.UserStatus status = userStatusContext.getUserStatus(user, false);
+                        // The status word is tested with the same bit as the condition, so the
+                        // condition flag and the blocked status flag must keep the same value.
+                        if ((status.status & FAIL_SELECTED_BLOCKED) != 0) {
+                            return false;
+                        }
+                    }
+                }
+                if ((conditions & FAIL_SELECTED_NOT_BLOCKED) != 0) {
+                    for (int i = 0; (i < selectedObjects.Length); i++) {
+                        if (!(selectedObjects[i] is com.renvonix.server.BoundUser)) {
+                            return false;
+                        }
+                        com.renvonix.server.BoundUser user = ((com.renvonix.server.BoundUser)(selectedObjects[i]));
+                        com.renvonix.admin.client.UserStatus status = userStatusContext.getUserStatus(user, false);
+                        if ((status.status & FAIL_SELECTED_BLOCKED) == 0) {
+                            return false;
+                        }
+                    }
+                }
+                // The client-level checks come last and do not depend on the selection.
+                if (((conditions & FAIL_SELF_OFFLINE) != 0) 
+                            && !clientContext.isOnline()) {
+                    return false;
+                }
+                if (((conditions & FAIL_NOT_PRO) != 0) 
+                            && !clientContext.isPro()) {
+                    return false;
+                }
+                if (((conditions & FAIL_IS_BASIC) != 0) 
+                            && clientContext.isBasic()) {
+                    return false;
+                }
+                return true;
+            }
+            catch (System.Exception exception) {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception), false, false);
+                return false;
+            }
+        }
+        
+        private static com.renvonix.server.BoundUser getCurrentUser() {
+            com.renvonix.server.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
+            return currentUser;
+        }
+        
+        /// <summary>
+        /// Opens the publishing dialog with the saved policy already filled in. It returns null if
+        /// the dialog is not confirmed, and returns the edited policy otherwise. The policy is
+        /// saved to the profile only when the user asks for that.
+        /// </summary>
+        private PublishingPolicy getPublishingPolicy() {
+            com.renvonix.utils.Profile clientProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
+            PublishingPolicy policy = ((PublishingPolicy)(clientProfile.getValue("Collaboration.lastPublishingPolicy")));
+            com.renvonix.admin.ui.PublishingDialog policyPage = new com.renvonix.admin.ui.PublishingDialog((com.ms.wfc.ui.Form)null, policy, com.renvonix.executive.locale.LString.getLocalizedString("DLG_PUBLISHING"), new UserCommandBinder(this.shell, new string[] {
+                                "GET_USER_INFO"}));
+            policyPage.setBaseHelpID("PUBLISHING");
+            // A modal result of 1 is the only case treated as confirmation.
+            if ((policyPage.showPageModal() == 1)) {
+                policy = policyPage.getPublishingPolicy();
+                if (policyPage.wantToSavePublishingPolicy()) {
+                    clientProfile.setValue("Collaboration.lastPublishingPolicy", policy);
+                }
+                return policy;
+            }
+            else {
+                return null;
+            }
+        }
+        
+        /// <summary>
+        /// Builds a policy owned by the current user from the selection, placing each item by its
+        /// runtime type. Items of any other type are skipped, and a failure is reported and yields
+        /// null.
+        /// </summary>
+        private PublishingPolicy getPublishingPolicyForSelectedPrincipals() {
+            try {
+                com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
+                com.renvonix.utils.Profile clientProfile = clientContext.getUserProfile();
+                PublishingPolicy policy = new PublishingPolicy(clientContext.getUserContext().getUser());
+                System.Object[] selectedObjects;
+                if ((consumer == null)) {
+                    selectedObjects = new System.Object[0];
+                }
+                else {
+                    selectedObjects = consumer.getSelectedObjects();
+                }
+                for (int i = 0; (i < selectedObjects.Length); i++) {
+                    System.Object selectedObject = selectedObjects[i];
+                    if ((selectedObject is Role)) {
+                        policy.addRole(((Role)(selectedObject)));
+                    }
+                    else if ((selectedObject is System.String)) {
+                        policy.addTeamName(((System.String)(selectedObject)));
+                    }
+                    else if ((selectedObject is com.renvonix.server.RenvonixAssistant)) {
+                        com.renvonix.server.BoundUser user = com.renvonix.admin.client.UserStatusContext.getSingleton().assignRenvonixAssistantUser(((com.renvonix.server.RenvonixAssistant)(selectedObject)));
+                        policy.addUser(user);
+                    }
+                    else if ((selectedObject is com.renvonix.server.BoundUser)) {
+                        policy.addUser(((com.renvonix.server.BoundUser)(selectedObject)));
+                    }
+                }
+                return policy;
+            }
+            catch (System.Exception exception) {
+                java.lang.Throwable thr = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
+                com.renvonix.utils.ApplicationContext.report(thr);
+                return null;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        [com.ms.vjsharp.cor.JavaFlags(4227077)]
+        public virtual System.Object MemberwiseClone() {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            System.Object mc = base.MemberwiseClone();
+            return mc;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override string ToString() {
+            System.String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return str;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(44)]
+        public partial class CommandEntry {
+            public CommandEntry(string commandID, com.fenvovio.jgl.UnaryFunction commandFunction) {
+                this.commandID = commandID;
+                this.commandFunction = commandFunction;
+            }
+            
+            [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+            [com.ms.vjsharp.cor.JavaFlags(4227077)]
+            public virtual System.Object MemberwiseClone() {
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
+                System.Object mc = base.MemberwiseClone();
+                return mc;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4227073)]
+            public override string ToString() {
+                System.String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return str;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(42)]
+        public class UserCommandMap : com.fenvovio.jgl.HashMap {
+            [com.ms.vjsharp.cor.JavaFlags(0)]
+            public UserCommandMap(UserCommandProducer commandProducer) {
+                UserCommandProducer.CommandEntry[] entries = commandProducer.getCommandEntries();
+                for (int i = 0; (i < entries.Length); i++) {
+                    if ((entries[i].commandFunction != null)) {
+                        this.put(entries[i].commandID, entries[i].commandFunction.execute(commandProducer));
+                    }
+                }
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(0)]
+            public virtual com.renvonix.ui.MenuCommand getCommand(string commandID) {
+                com.renvonix.ui.MenuCommand command = ((com.renvonix.ui.MenuCommand)(this.get(commandID)));
+                return command;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(34)]
+        [com.ms.vjsharp.cor.InnerAttribute()]
+        private partial class UserListCommandAdapter : com.renvonix.ui.MenuCommandAdapter {
+            private UserCommandProducer owner;
+            
+            /// <summary>
+            /// The owner stands in for the producer in both constructors, so the command map that
+            /// gets resolved is always this owner's.
+            /// </summary>
+            public UserListCommandAdapter(UserCommandProducer owner, string resourceID, UserCommandProducer commandProducer) 
+                    : this(owner, resourceID, commandProducer, ((UserCommandProducer.UserListCommandAdapter[])(null))) {
+                this.owner = owner;
+                if ((owner == null)) {
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
+                }
+            }
+            
+            public UserListCommandAdapter(UserCommandProducer owner, string resourceID, UserCommandProducer commandProducer, UserCommandProducer.UserListCommandAdapter[] subAdapters) {
+                this.owner = owner;
+                if ((owner == null)) {
+                    com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
+                }
+                this.commandProducer = commandProducer;
+                this.initialize(resourceID, subAdapters);
+            }
+            
+            /// <summary>
+            /// Menu items take their commands from the shared map, so every adapter for a given ID
+            /// uses the same command instance.
+            /// </summary>
+            public override com.renvonix.ui.MenuCommand newCommand(string resourceID) {
+                com.renvonix.ui.MenuCommand command;
+                command = this.owner.getCommandMap().getCommand(resourceID);
+                return command;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override int getShortcut(string resourceID) {
+                int p = 0;
+                return p;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.InnerAttribute()]
+        [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+        public class SendEmailCommandFactory : com.fenvovio.jgl.UnaryFunction {
+            /// <summary>
+            /// The argument must be a UserCommandProducer, or the cast throws.
+            /// </summary>
+            public virtual object execute(object @object) {
+                object p = UserCommandProducer.newSendEmailCommand(((UserCommandProducer)(@object)));
+                return p;
+            }
+            
+            public SendEmailCommandFactory() {
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4227077)]
+            [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+            public virtual object MemberwiseClone() {
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
+                object mc = base.MemberwiseClone();
+                return mc;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4227073)]
+            public override string ToString() {
+                string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return str;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.InnerAttribute()]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+        public class PublishRepositoryCommandFactory : com.fenvovio.jgl.UnaryFunction {
+            public virtual object execute(object @object) {
+                object p = UserCommandProducer.newPublishRepositoryCommand(((UserCommandProducer)(@object)));
+                return p;
+            }
+            
+            public PublishRepositoryCommandFactory() {
+            }
+            
+            [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+            [com.ms.vjsharp.cor.JavaFlags(4227077)]
+            public virtual object MemberwiseClone() {
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
+                object mc = base.MemberwiseClone();
+                return mc;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4227073)]
+            public override string ToString() {
+                string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return str;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.InnerAttribute()]
+        public class SendEmailCommand : com.renvonix.ui.MenuCommand {
+            private UserCommandProducer producer;
+            
+            /// <summary>
+            /// Opens a mail draft addressed to every selected user who has a valid email. When any
+            /// assistant was selected, the shared assistant address is added as a copy recipient.
+            /// Users without a valid address are listed in a warning, but the draft opens anyway,
+            /// even with no recipients.
+            /// </summary>
+            public override void execute() {
+                try {
+                    bool isAnyAssistant = false;
+                    com.renvonix.email.Email addresses = new com.renvonix.email.Email();
+                    com.renvonix.server.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
+                    System.Text.StringBuilder addressesTextBuilder = new System.Text.StringBuilder();
+                    if (this.producer.consumer != null && this.producer.consumer.getSelectedObjects().Length > 0) {
+                        System.Object[] selectedObjects = this.producer.consumer.getSelectedObjects();
+                        System.Text.StringBuilder incompleteUsersTextBuilder = null;
+                        for (int i = 0; (i < selectedObjects.Length); i++) {
+                            System.Object userOrAssitant = selectedObjects[i];
+                            // An assistant is swapped for the user assigned to it before the email
+                            // lookup, so that the assigned user's address is the one used.
+                            if ((userOrAssitant is com.renvonix.server.RenvonixAssistant)) {
+                                userOrAssitant = com.renvonix.admin.client.UserStatusContext.getSingleton().assignRenvonixAssistantUser(((com.renvonix.server.RenvonixAssistant)(userOrAssitant)));
+                                isAnyAssistant = true;
+                            }
+                            if ((userOrAssitant is com.renvonix.server.BoundUser)) {
+                                com.renvonix.utils.UserProperties userProperties = com.renvonix.admin.client.UserStatusContext.getSingleton().getUserStatus(((com.renvonix.server.BoundUser)(userOrAssitant)), true).userProperties;
+                                com.renvonix.utils.UserProperty email = userProperties.getProperty(com.renvonix.utils.UserPropertyDefinition.PROPERTY_EMAIL);
+                                // An address counts only when attribute bit 2 is set, and having a
+                                // value alone is not enough.
+                                bool validEmailAddress = ((email != null) 
+                                            && ((email.attributes 
+                                            & 2) 
+                                            != 0));
+                                if (validEmailAddress) {
+                                    addressesTextBuilder.Append(new System.Text.StringBuilder().Append(email.value).Append(';').ToString());
+                                    addresses.addRecipient(new com.renvonix.email.Entity(new com.renvonix.email.EmailAddress(email.value)));
+                                }
+                                else {
+                                    if ((incompleteUsersTextBuilder == null)) {
+                                        incompleteUsersTextBuilder = new System.Text.StringBuilder();
+                                    }
+                                    incompleteUsersTextBuilder.Append(new System.Text.StringBuilder().Append(((com.renvonix.server.BoundUser)(userOrAssitant)).toShortestString()).Append(", ").ToString());
+                                }
+                            }
+                        }
+                        if ((incompleteUsersTextBuilder != null)) {
+                            // The length minus 2 removes the trailing ", " added after the last
+                            // name.
+                            com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("ERR_NO_EMAIL_ADDRESS_TEXT_END", (incompleteUsersTextBuilder.ToString(0, ((incompleteUsersTextBuilder.Length - 2))) + "")), com.renvonix.executive.locale.LString.getLocalizedString("ERR_NO_EMAIL_ADDRESS_CAPTION"), 48);
+                        }
+                    }
+                    if (isAnyAssistant) {
+                        string assistantAddress = com.renvonix.client.ClientContext.getSingleton().getCommonRenvonixAssistantEmailAddress();
+                        addresses.addCopyRecipient(new com.renvonix.email.Entity(new com.renvonix.email.EmailAddress(assistantAddress)));
+                    }
+                    com.renvonix.os.OSAdapter.getSingleton().sendEmail(addresses, true, this.producer.getShell());
+                }
+                catch (com.renvonix.os.EmailException emailException) {
+                    // Error code 1 is skipped without a message, and every other email failure is
+                    // shown to the user.
+                    if (emailException.errorCode != 1) {
+                        string caption = com.renvonix.executive.locale.LString.getLocalizedString("ERROR_SENDING_EMAIL");
+                        string text = com.renvonix.executive.locale.LString.getLocalizedString("SEND_EMAIL_PAGE_EMAIL_ERROR", emailException.getMessage());
+                        com.renvonix.ui.FlatMessageBox.show(text, caption, FAIL_SELECTED_ASSISTANT);
+                    }
+                }
+                catch (System.Exception e) {
+                    com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e), true, false);
+                }
+            }
+            
+            /// <summary>
+            /// A mask of 0 sets no rule bits, so this command is available whenever the checks do
+            /// not throw.
+            /// </summary>
+            public override bool isAvailable() {
+                bool available = UserCommandProducer.checkRequiredConditions(this.producer, 0);
+                return available;
+            }
+            
+            public SendEmailCommand(UserCommandProducer producer) {
+                this.producer = producer;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.InnerAttribute()]
+        public class PublishRepositoryCommand : com.renvonix.ui.MenuCommand {
+            private UserCommandProducer producer;
+            
+            /// <summary>
+            /// With a selection, the policy comes straight from the selected principals and no
+            /// dialog is shown. With no selection, the user picks a policy in the dialog, and
+            /// cancelling there ends the command.
+            /// </summary>
+            public override void execute() {
+                try {
+                    PublishingPolicy policy = (producer.consumer != null && producer.consumer.getSelectedObjects().Length != 0) ? producer.getPublishingPolicyForSelectedPrincipals() : producer.getPublishingPolicy();
+                    if (policy != null) {
+                        com.renvonix.repository.ui.SelectRepositoryPage selectRepFolderPage = new com.renvonix.repository.ui.SelectRepositoryPage(producer.getShell(), new PublishRepositoryCommand.PublishToFolderPredicate(this, policy));
+                        selectRepFolderPage.showPage();
+                    }
+                }
+                catch (System.Exception publishException) {
+                    com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(publishException));
+                }
+            }
+            
+            public override bool isAvailable() {
+                // 65553 is 65536 + 16 + 1. Bit 1 keeps the signed-in user out of the selection,
+                // and the other two bits refer to named conditions that are not shown here.
+                bool available = UserCommandProducer.checkRequiredConditions(this.producer, 65553);
+                return available;
+            }
+            
+            public PublishRepositoryCommand(UserCommandProducer producer) {
+                this.producer = producer;
+            }
+            
+            [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/repository/IFolderThumbnailPredicate;")]
+            [com.ms.vjsharp.cor.JavaFlags(32)]
+            [com.ms.vjsharp.cor.InnerAttribute()]
+            public class PublishToFolderPredicate : com.renvonix.repository.IFolderThumbnailPredicate {
+                private PublishRepositoryCommand owner;
+                private PublishingPolicy policy;
+                
+                public virtual void beginExecution() {
+                }
+                
+                public virtual void endExecution() {
+                }
+                
+                /// <summary>
+                /// Publishes the chosen folder under the captured policy. A failure is reported and
+                /// returns false, and success returns true.
+                /// </summary>
+                public virtual bool execute(com.renvonix.repository.FolderThumbnail thumbnail) {
+                    try {
+                        com.renvonix.ui.MenuCommand publishCommand = com.renvonix.ui.BrowserCommandFactory.newPublishByPolicy(this.owner.producer.getShell(), this.policy, thumbnail);
+                        publishCommand.execute();
+                    }
+                    catch (System.Exception publishException) {
+                        com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(publishException));
+                        return false;
+                    }
+                    return true;
+                }
+                
+                public PublishToFolderPredicate(PublishRepositoryCommand owner, PublishingPolicy policy) {
+                    this.owner = owner;
+                    if ((owner == null)) {
+                        com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
+                    }
+                    this.policy = policy;
+                }
+                
+                [com.ms.vjsharp.cor.JavaFlags(4227077)]
+                [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+                public virtual object MemberwiseClone() {
+                    com.ms.vjsharp.lang.ObjectImpl.clone(this);
+                    object mc = base.MemberwiseClone();
+                    return mc;
+                }
+                
+                [com.ms.vjsharp.cor.JavaFlags(4227073)]
+                public override string ToString() {
+                    string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                    return str;
+                }
+            }
+        }
+    }
+}

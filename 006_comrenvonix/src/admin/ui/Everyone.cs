@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using com.renvonix.app;
+using com.renvonix.ui;
+using com.renvonix.admin.ui;
+using com.renvonix.client;
+using com.renvonix.admin.client;
+using com.renvonix.utils;
+using com.renvonix.executive.locale;
+using com.renvonix.admin.utility;
+
+namespace com.renvonix.admin.ui
+{
+	/// <summary>
+	/// All instances are equal and share one hash code, so in sets and maps it behaves as a single
+	/// value; ToString gives the localized display name.
+	/// </summary>
+	public class Everyone
+	{
+		public Everyone()
+		{
+		}
+		
+		public override bool Equals(Object that)
+		{
+			bool result = that is Everyone;
+			return result;
+		}
+		
+		public override int GetHashCode()
+		{
+			int result = 1;
+			return result;
+		}
+		
+		public override System.String ToString()
+		{
+			System.String result = LString.getLocalizedString("DLG_SecureObjectPolicyPage_88");
+			return result;
+		}
+	}
+}

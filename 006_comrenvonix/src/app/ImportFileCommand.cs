@@ -1,0 +1,81 @@
+namespace com.renvonix.app{
+	/// <summary>
+	/// Menu command for importing a file; it is always available.
+	/// </summary>
+	public class ImportFileCommand:com.renvonix.ui.MenuCommand
+	{
+		private CommandCenter editor;
+		public ImportFileCommand(CommandCenter editor):base()
+			{
+			this.editor=editor;
+			return ;
+		}
+		public override bool isAvailable()
+		{
+			bool available=true;
+			return (bool)available;
+		}
+		[com.ms.vjsharp.cor.JavaFlags(41)][com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/ui/IPropertyAdapter;")]
+		public class PropertyAdapter:com.renvonix.ui.IPropertyAdapter
+		{
+			[com.ms.vjsharp.cor.JavaFlags(0)]
+			public com.fenvovio.jgl.Sequence strings=null;
+			private string titleString;
+			/// <summary>
+			/// Without a title argument, the title is the localized RENVONIX_MESSAGES_1 string.
+			/// </summary>
+			public PropertyAdapter(com.fenvovio.jgl.Sequence strings):base()
+			{
+				this.strings=strings;
+				this.titleString=(string)com.ms.vjsharp.lang.StringImpl.createString(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_MESSAGES_1"));
+				return ;
+			}
+			public PropertyAdapter(com.fenvovio.jgl.Sequence strings,string newTitle):base()
+			{
+				this.strings=strings;
+				this.titleString=newTitle;
+				return ;
+			}
+			public virtual com.renvonix.utils.ErrorState[] getErrors()
+			{
+				return (com.renvonix.utils.ErrorState[])null;
+			}
+			/// <summary>
+			/// Each entry is taken as a resource key; when no localization exists the key text
+			/// itself is returned. An empty sequence yields an empty array.
+			/// </summary>
+			public virtual string[] getProperties()
+			{
+				string[] stringList=(string[])new string[this.strings.size()];
+				for(int i=0;i<this.strings.size();i++)
+					{
+					// Every element must be a string or the cast throws.
+					string str=(string)((string)(object)this.strings.at(i));
+					string localizedStr=com.renvonix.executive.locale.LString.getLocalizedString(str);
+					stringList[i]=(string)((localizedStr==null)?str:localizedStr);
+					}
+				return (string[])stringList;
+			}
+			public virtual object getSource()
+			{
+				return (object)null;
+			}
+			public virtual string getText()
+			{
+				return (string)this.titleString;
+			}
+			[com.ms.vjsharp.cor.JavaFlags(4227077)]
+			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+				return (object)base.MemberwiseClone();
+			}
+			[com.ms.vjsharp.cor.JavaFlags(4227073)]
+			public override string ToString()
+			{
+				return (string)com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			}
+		}
+	}
+}

@@ -1,0 +1,46 @@
+namespace com.renvonix.design.app
+{
+    /// <summary>
+    /// Application module for assembly designs; getOrdinal and AssemblyPlugin.getType both return
+    /// 2.
+    /// </summary>
+    public class AssemblyModule : com.renvonix.engineering.ui.IApplicationModule
+    {
+        public virtual com.renvonix.engineering.ui.EditorPlugin getEditorPlugin(com.renvonix.utils.Profile userProfile)
+        {
+            // The prototype must be in the profile before the plugin is built, because the plugin
+            // constructor reads its menu and shortcut values from it.
+            addProfilePrototype(userProfile);
+            com.renvonix.engineering.ui.EditorPlugin editorPlugin = new AssemblyPlugin(userProfile);
+            return editorPlugin;
+        }
+
+        public virtual com.renvonix.ui.MenuCommandAdapter getFileNewMenuAdapter()
+        {
+            com.renvonix.ui.MenuCommandAdapter result = null;
+            return result;
+        }
+
+        public virtual com.renvonix.ui.ToolbarCommandAdapter getNewToolbarAdapter()
+        {
+            com.renvonix.ui.ToolbarCommandAdapter result = null;
+            return result;
+        }
+
+        public virtual void addProfilePrototype(com.renvonix.utils.Profile userProfile)
+        {
+            // The present-key marks an earlier registration, so repeated calls add the prototype
+            // only once.
+            if ((object)userProfile.getValue(IAssemblyProfileKeys.ASSEMBLY_PROTOTYPE_PRESENT) == null)
+            {
+                userProfile.addPrototype((com.renvonix.utils.Profile)AssemblyProfilePrototype.getSingleton());
+            }
+        }
+
+        public virtual int getOrdinal()
+        {
+            int result = 2;
+            return result;
+        }
+    }
+}

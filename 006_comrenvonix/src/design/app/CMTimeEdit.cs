@@ -1,0 +1,211 @@
+using System;
+using com.renvonix.ui;
+using com.renvonix.executive.locale;
+
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
+using EventHandler = com.ms.wfc.core.EventHandler;
+
+namespace com.renvonix.design.app
+{
+	/// <summary>
+	/// Summary description for CMTimeEdit.
+	/// </summary>
+	public class CMTimeEdit : LocalizableUserControl
+	{
+        public delegate void IntegerEventHandler (Object sender, IntegerEvent e);
+
+		/// <summary>
+		/// The owner argument is not stored; only the value reaches handlers.
+		/// </summary>
+		public class IntegerEvent : Event
+		{
+			int value;
+
+			public IntegerEvent(CMTimeEdit owner, int value)
+			{
+				this.value = value;
+			}
+
+			public virtual int getValue()
+			{
+				return value;
+			}
+
+		}
+        int maxInt;
+        IntegerEventHandler valueChangedEventHandler;
+        private com.ms.wfc.core.Container components;
+        private FlatEdit flatEdit1;
+        private com.renvonix.ui.UpDown upDown1;
+        private FlatLabel captionLabel;
+
+		/// <summary>
+		/// This method is required to describe events and properties for the component
+		/// </summary>
+		public class ClassInfo : LocalizableUserControl.ClassInfo
+		{
+
+			public static readonly EventInfo valueChanged = new EventInfo("valueChanged", 1, typeof(IntegerEvent));
+
+			public override void getEvents(IEvents events)
+			{
+				base.getEvents(events);
+
+				events.add(valueChanged);
+				events.add(new EventInfo(Edit.ClassInfo.textChanged, BrowsableAttribute.NO));
+			}
+
+		} // end ClassInfo
+
+		public CMTimeEdit()
+		{
+            components = new com.ms.wfc.core.Container();
+            flatEdit1 = new FlatEdit();
+            upDown1 = new com.renvonix.ui.UpDown();
+            
+            captionLabel = null;
+            this.InitForm();
+		}
+
+
+
+		public virtual void addOnValueChanged(IntegerEventHandler eventHandler)
+		{
+			// Handlers are chained, so several listeners can register and each is called once per
+			// change.
+			valueChangedEventHandler =
+                    (IntegerEventHandler)Delegate.Combine(valueChangedEventHandler,
+				                                              eventHandler);
+		}
+
+
+
+
+		public virtual int getValue()
+		{
+
+			// Parses the edit text as an int; text that is not a number throws instead of
+			// returning a default.
+			int value_Renamed = new java.lang.Integer(flatEdit1.getText()).intValue();
+
+			return value_Renamed;
+
+		}
+
+
+
+		public virtual void removeOnValueChanged(IntegerEventHandler eventHandler)
+		{
+			valueChangedEventHandler =
+                    (IntegerEventHandler)Delegate.Remove(valueChangedEventHandler,
+				                                                eventHandler);
+		}
+
+
+		public virtual void setCaptionLabel(FlatLabel label)
+		{
+			this.captionLabel = label;
+		}
+
+		public virtual void setValue(int value)
+		{
+			String sValue = new java.lang.Integer(value).ToString();
+
+
+			flatEdit1.setText(sValue);
+
+		}
+
+        public virtual void setEnable(Boolean @bool)
+        {
+            flatEdit1.setEnabled(@bool);
+            upDown1.setEnabled(@bool);
+        }
+        
+        public virtual void setMaxInt(int maxInt)
+        {
+            this.maxInt = maxInt;
+        }
+
+		void onTextChanged(Object source, com.ms.wfc.core.Event e)
+		{
+			String s = flatEdit1.getText();
+
+                // Runs on lost focus, not on each keystroke, so a half-typed value is not
+                // validated.
+                int intEntry = (new java.lang.Integer(s)).intValue();
+                // Accepts 0 through maxInt inclusive here, while the spinner wraps at maxInt,
+                // treating it as exclusive.
+                if (intEntry > maxInt || intEntry < 0)
+                {
+                    FlatMessageBox.show(LString.getLocalizedString("DLG_CMTimeEdit_395", new java.lang.Integer(maxInt)),
+                                        LString.getLocalizedString("DLG_CMTimeEdit_396"),
+                                        48);
+                    
+                }
+                else onValueChanged(new IntegerEvent(this, intEntry));
+
+            // Focus has left the field, so the caption returns to the normal font even when the
+            // value was rejected.
+            if (captionLabel != null)
+			{
+				captionLabel.setFont(StandardPage.NORMAL_FONT);
+			}
+
+		}
+
+		void onGotFocus(Object source, com.ms.wfc.core.Event e)
+		{
+			if (captionLabel != null)
+			{
+				captionLabel.setFont(StandardPage.BOLD_FONT);
+			}
+		}
+
+        public virtual void onValueChanged(IntegerEvent e)
+		{
+			if (valueChangedEventHandler != null)
+			{
+				valueChangedEventHandler(this, e);
+			}
+
+		}
+
+		private void onSpinnerChanged(Object source, UpDownChangedEvent e)
+		{
+				// The spinner wraps: stepping up from maxInt - 1 gives 0, and down from 0 gives
+				// maxInt - 1, e.g. with maxInt 60, 59 + 1 shows 0.
+				int value = getValue() + e.delta; 
+
+				if (value >= maxInt) value = 0; 
+
+				if (value < 0) value = maxInt - 1; 
+
+				setValue(value);
+
+
+				onValueChanged(new IntegerEvent(this, value));
+		}
+
+		private void InitForm()
+		{
+			setSize(new Point(44, 21));
+            this.setText("Control1");
+
+            this.flatEdit1.setSize(new Point (24, 20));
+            this.flatEdit1.setTabIndex(0);
+            this.flatEdit1.setText("0");
+            this.flatEdit1.addOnLostFocus(new EventHandler(this, "onTextChanged"));
+            this.flatEdit1.addOnGotFocus(new EventHandler(this, "onGotFocus"));
+            
+            this.upDown1.setLocation(new Point (24, 0));
+            this.upDown1.setSize(new Point (16, 21));
+            this.upDown1.setTabIndex(1);
+            this.upDown1.addOnUpDownChanged(new UpDownChangedEventHandler(this, "onSpinnerChanged"));
+
+            this.setNewControls(new Control[] { upDown1, flatEdit1});
+            
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using com.renvonix.controls;
+using com.renvonix.design.client;
+using com.renvonix.design.ui;
+using com.renvonix.drawingsheet;
+using com.renvonix.engineering;
+using com.renvonix.engineering.client;
+using com.renvonix.executive.locale;
+using com.renvonix.gdi;
+using com.renvonix.geometry;
+using com.renvonix.utils;
+using com.renvonix.ui.directX;
+using com.renvonix.ui.gdi;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
+using com.ms.win32;
+using com.ms.vjsharp.cor;
+using ViewsControl;
+namespace com.renvonix.design.app
+{
+	/// <summary>
+	/// Default tool for the design view: parts can be dragged except while an exploded view session
+	/// exists.
+	/// </summary>
+	public sealed class DefaultDesignListener : PartInstanceListener
+	{
+		public DefaultDesignListener(DesignSceneViewer viewer) : base(viewer, null)
+		{
+			{
+				activate();
+			}
+		}
+		
+		[JavaFlags(4)]
+		public override System.Boolean  isPartDragging()
+		{
+			// True only when no exploded view session is open, since dragging would conflict with
+			// exploded positions.
+			System.Boolean result = !(getContext().getAssemblyExplodedViewSession() != null) ? true : false;
+			return result;
+		}
+	}
+}

@@ -1,0 +1,6326 @@
+using System;
+using com.fenvovio.jgl;
+using com.ms.wfc.ui;
+using com.renvonix.utils;
+using com.renvonix.app;
+using com.renvonix.client;
+using com.renvonix.executive.locale;
+using com.renvonix.net.collaboration;
+using com.renvonix.collaboration.ui;
+using com.renvonix.repository;
+using com.renvonix.ui;
+using com.renvonix.ui.directX;
+using com.renvonix.design.client;
+using com.renvonix.design.ui;
+using com.renvonix.engineering;
+using com.renvonix.engineering.app;
+using com.renvonix.engineering.client;
+using com.renvonix.engineering.ui;
+
+namespace com.renvonix.design.app
+{
+  public partial class DesignCommandFactory
+  {
+    public static MenuCommand newAutoExplosion(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new AutoExplosionCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Adds an automatic explosion to the exploded view being edited. It is only available while an
+    /// exploded view is open and that view has not been auto-exploded yet.
+    /// </summary>
+    public class AutoExplosionCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        IAssemblyExplodedViewSession session;
+        AssemblyInstance tempInstance;
+        // Nothing happens outside exploded-view editing. Within it, both alerters fire even when
+        // there is no session, so menus refresh either way.
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
+          if ((Object)session != null)
+          {
+            ((IAssemblyExplodedViewSessionReplicated)session).addExplosionToExplodedView();
+            // Recomputes the zoom so the newly spread-out parts stay in frame.
+            editor.getActiveSceneViewer().getDesignSceneBuilder().updateZoom();
+          }
+          ((Notable)((EngineeringBrowser)editor).getChangeAlerter()).noteChanges();
+          ((Notable)editor.getSelectionAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      /// <summary>
+      /// This is a one-shot action with no checked state, so it is never shown as active.
+      /// </summary>
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        flag = 0 != 0;
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        IAssemblyExplodedViewSession session;
+        // Becomes unavailable once the view is auto-exploded, which stops a second automatic
+        // explosion being stacked on the first.
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          if ((Object)session == null)
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            flag = !session.getAssemblyExplodedView().isAutoExploded();
+          }
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public AutoExplosionCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newBigAssemblyMode(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new BigAssemblyModeCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Toggles big-assembly mode on the root session. The checked state comes from the active scene
+    /// viewer.
+    /// </summary>
+    public class BigAssemblyModeCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Boolean getValue;
+        // The new value is the opposite of what the viewer reports now, so one click always flips
+        // the mode.
+        getValue = isActive();
+        ((IDesignSessionReplicated)editor.getContext().getRootSession()).setBamActive(!getValue);
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        flag = editor.getActiveSceneViewer().isBamActive();
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        flag = editor.hasDesignLoaded();
+        return flag;
+      }
+
+      public BigAssemblyModeCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newCircularComponentPattern(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new CircularComponentPatternCommand(editorIn);
+      return command;
+    }
+
+    public class CircularComponentPatternCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        new CircularComponentPatternListener(editor.getActiveSceneViewer());
+        new CircularComponentPatternPage(editor).showPage();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public CircularComponentPatternCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newLinearComponentPattern(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new LinearComponentPatternCommand(editorIn);
+      return command;
+    }
+
+    public class LinearComponentPatternCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        new LinearComponentPatternListener(editor.getActiveSceneViewer());
+        new LinearComponentPatternPage(editor).showPage();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public LinearComponentPatternCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newMinimumMoveMode(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new MinimumMoveModeCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Toggles minimum-move mode in the design context. It only applies to assemblies.
+    /// </summary>
+    public class MinimumMoveModeCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Boolean minimumMoveMode;
+        minimumMoveMode = editor.getContext().getMinimumMoveMode();
+        editor.getContext().setMinimumMoveMode(!minimumMoveMode);
+        ((Notable)editor.getEditAlerter()).noteChanges();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getEditAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        flag = editor.getContext().getMinimumMoveMode();
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public MinimumMoveModeCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newManualExplodeMode(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ManualExplodeModeCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Switches the viewer into manual explode mode while an exploded view is being edited.
+    /// </summary>
+    public class ManualExplodeModeCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          // If the exploded-view listener is already current, activateLast switches back to the
+          // previous listener. Running the command twice therefore leaves the mode again.
+          if ((Object)editor.getViewer().getCurrentListener() is AssemblyExplodedViewListener)
+          {
+            editor.getViewer().getCurrentListener().activateLast();
+          }
+          else
+          {
+            AssemblyExplodedViewListener listener = editor.getAssemblyExplodedViewListener();
+            // The editor may have no exploded-view listener. In that case nothing is activated,
+            // but the change alerter still fires.
+            if (listener != null)
+            {
+              listener.activate();
+            }
+          }
+          ((Notable)editor.getChangeAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        flag = editor.getAssemblyExplodedViewListener() != null && editor.getAssemblyExplodedViewListener().isActive();
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = editor.isEditingAssemblyExplodedView();
+        return result;
+      }
+
+      public ManualExplodeModeCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newScaleExplosion(DesignEditor editorIn, Boolean expandFlag)
+    {
+      MenuCommand command;
+      command = new ScaleExplosionCommand(editorIn, expandFlag);
+      return command;
+    }
+
+    /// <summary>
+    /// Grows or shrinks the current explosion. expandFlag picks the direction and is passed
+    /// straight to scaleExplosion.
+    /// </summary>
+    public class ScaleExplosionCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+      public readonly Boolean expandFlag;
+
+      public override void execute()
+      {
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          IAssemblyExplodedViewSession session;
+          AssemblyInstance tempInstance;
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
+          if ((Object)session != null)
+          {
+            ((IAssemblyExplodedViewSessionReplicated)session).scaleExplosion(expandFlag);
+            editor.getActiveSceneViewer().getDesignSceneBuilder().updateZoom();
+          }
+          ((Notable)((EngineeringBrowser)editor).getChangeAlerter()).noteChanges();
+          ((Notable)editor.getSelectionAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        flag = 0 != 0;
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      /// <summary>
+      /// Only available while an exploded view is being edited and is actually exploded. It is
+      /// disabled while the edit-steps listener is running, so scaling cannot change steps that are
+      /// open for editing.
+      /// </summary>
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        IAssemblyExplodedViewSession session;
+        IAssemblyExplodedView ratView;
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          if ((Object)session == null)
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            ratView = session.getAssemblyExplodedView();
+            if ((Object)ratView == null)
+            {
+              flag = 0 != 0;
+            }
+            else if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
+            {
+              flag = 0 != 0;
+            }
+            else
+            {
+              flag = ratView.isExploded();
+            }
+          }
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public ScaleExplosionCommand(DesignEditor editor, Boolean expandFlag)
+      {
+        this.editor = editor;
+        this.expandFlag = expandFlag;
+      }
+    }
+
+    public static MenuCommand newToggleTriadVisibility(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ToggleTriadVisibilityCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Toggles the triad shown on part instances. The selection is cleared on every toggle.
+    /// </summary>
+    public class ToggleTriadVisibilityCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Boolean triadVisibility;
+        triadVisibility = !editor.getContext().getTriadVisibility();
+        editor.getContext().setTriadVisibility(triadVisibility);
+        ((EngineeringContext)editor.getContext()).clearSelection();
+        // When the triad is turned off, any triad the part-instance listener is showing is hidden
+        // at once instead of waiting for a redraw.
+        if (!triadVisibility)
+        {
+          GeometryListener listener = editor.getViewer().getCurrentListener();
+          if ((Object)listener is PartInstanceListener)
+          {
+            ((PartInstanceListener)(Object)listener).hideTriad();
+          }
+        }
+        ((Notable)editor.getEditAlerter()).noteChanges();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getEditAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean triadVisibility;
+        triadVisibility = editor.getContext().getTriadVisibility();
+        return triadVisibility;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public ToggleTriadVisibilityCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newToggleTrailVisibility(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ToggleTrailVisibilityCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Shows or hides motion trails for the selected parts in an exploded view. allVisible and
+    /// allInvisible hold the state of the selection; processSelection recomputes them on each
+    /// query.
+    /// </summary>
+    public class ToggleTrailVisibilityCommand : MenuCommand
+    {
+      private Boolean allVisible;
+      private Boolean allInvisible;
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          DesignContext context;
+          IAssemblyExplodedViewSession session;
+          AssemblyInstance tempInstance;
+          context = editor.getContext();
+          session = context.getAssemblyExplodedViewSession();
+          tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
+          // Topology selections are mapped to the member of their owning part, so picking a face
+          // acts on the whole part.
+          Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          Sequence members = new com.fenvovio.jgl.Array();
+          ForwardIterator fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+            if (selectedObject is PartInstance)
+            {
+              ((Container)members).add((Object)((PartInstance)selectedObject).getMember());
+            }
+            else if (selectedObject is TopologyInstance)
+            {
+              ((Container)members).add((Object)((TopologyInstance)selectedObject).getPart().getMember());
+            }
+          }
+          // execute depends on isActive or isAvailable having run first to set the flags. If every
+          // trail is visible they are all hidden; if every trail is hidden they are all shown. A
+          // mixed selection changes nothing.
+          if (allVisible)
+          {
+            ((IAssemblyExplodedViewSessionReplicated)session).setTrailVisibility(members, 0 != 0);
+          }
+          else if (allInvisible)
+          {
+            ((IAssemblyExplodedViewSessionReplicated)session).setTrailVisibility(members, 1 != 0);
+          }
+          ((Notable)editor.getChangeAlerter()).noteChanges();
+          ((Notable)editor.getSelectionAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      /// <summary>
+      /// Shown as checked only when every selected trail is hidden. The menu item therefore means
+      /// "show trails", which execute then applies.
+      /// </summary>
+      public override Boolean isActive()
+      {
+        Boolean hasValidSelection;
+        hasValidSelection = this.processSelection();
+        if (hasValidSelection)
+        {
+          if (allVisible)
+          {
+            return 0 != 0;
+          }
+          if (allInvisible)
+          {
+            return 1 != 0;
+          }
+        }
+        return 0 != 0;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      /// <summary>
+      /// Available only when the selection is uniform: all trails visible or all hidden.
+      /// </summary>
+      public override Boolean isAvailable()
+      {
+        Boolean hasValidSelection;
+        hasValidSelection = this.processSelection();
+        if (hasValidSelection && (allVisible || allInvisible))
+        {
+          return 1 != 0;
+        }
+        return 0 != 0;
+      }
+
+      /// <summary>
+      /// Scans the selection and sets allVisible and allInvisible. It returns false for an empty
+      /// selection, for suppressed or member-less parts, and for objects other than parts, topology
+      /// and display axes. Display axes are skipped without invalidating the selection. Both flags
+      /// start true and each visible or hidden trail clears the opposite one. For example, one
+      /// visible and one hidden trail leave both false.
+      /// </summary>
+      private Boolean processSelection()
+      {
+        IAssemblyExplodedViewSession session;
+        IAssemblyExplodedView ratView;
+        Sequence selected;
+        Boolean returnValue;
+        ForwardIterator fit;
+        Object selectedObject;
+        IDesignMember partMember;
+        IDesignMemberExplodedViewInfoHolder partInfo;
+        ITrailDefinition trailDef;
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          if ((Object)session == null)
+          {
+            return 0 != 0;
+          }
+          ratView = session.getAssemblyExplodedView();
+          selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+          returnValue = 1 != 0;
+          // An empty selection returns here, before the flags are reset, so they keep the values
+          // from the previous scan.
+          if (((Container)selected).size() == 0)
+          {
+            return 0 != 0;
+          }
+          allVisible = 1 != 0;
+          allInvisible = 1 != 0;
+          fit = ((Container)selected).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            selectedObject = ((java.util.Enumeration)fit).nextElement();
+            if (selectedObject is PartInstance || selectedObject is TopologyInstance)
+            {
+              partMember = null;
+              if (selectedObject is PartInstance)
+              {
+                partMember = ((PartInstance)selectedObject).getMember();
+              }
+              else
+              {
+                // TopologyInstance is read through MatingInstance to get the member. execute, by
+                // contrast, goes through getPart().
+                partMember = ((MatingInstance)(TopologyInstance)selectedObject).getMember();
+              }
+              if ((Object)partMember == null)
+              {
+                returnValue = 0 != 0;
+              }
+              else if (((ISuppressible)partMember).isSuppressed())
+              {
+                returnValue = 0 != 0;
+              }
+              else
+              {
+                partInfo = ratView.getMemberInfoHolder(partMember);
+                trailDef = partInfo.getTrailDefinition();
+                if ((Object)trailDef != null)
+                {
+                  if (trailDef.getVisible())
+                  {
+                    allInvisible = 0 != 0;
+                  }
+                  else
+                  {
+                    allVisible = 0 != 0;
+                  }
+                }
+                else if (((Container)selected).size() == 1)
+                {
+                  returnValue = 0 != 0;
+                }
+              }
+            }
+            else if (!(selectedObject is DisplayAxis))
+            {
+              returnValue = 0 != 0;
+            }
+          }
+          if (returnValue && (allInvisible || allVisible))
+          {
+            return 1 != 0;
+          }
+        }
+        return 0 != 0;
+      }
+
+      public ToggleTrailVisibilityCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+        allVisible = 1 != 0;
+        allInvisible = 1 != 0;
+      }
+    }
+
+    public static MenuCommand newRestoreParts(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new RestorePartsCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Moves the selected parts in the exploded view back to their unexploded positions.
+    /// </summary>
+    public class RestorePartsCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          Sequence members;
+          DesignContext context;
+          IAssemblyExplodedViewSession session;
+          AssemblyInstance tempInstance;
+          context = editor.getContext();
+          session = context.getAssemblyExplodedViewSession();
+          tempInstance = (AssemblyInstance)(Object)editor.getCurrentDesign();
+          Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          members = new com.fenvovio.jgl.Array();
+          ForwardIterator fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+            if (selectedObject is PartInstance)
+            {
+              ((Container)members).add((Object)((PartInstance)selectedObject).getMember());
+            }
+            else if (selectedObject is TopologyInstance)
+            {
+              ((Container)members).add((Object)((TopologyInstance)selectedObject).getPart().getMember());
+            }
+          }
+          ((IAssemblyExplodedViewSessionReplicated)session).restoreParts(members);
+          ((Notable)editor.getChangeAlerter()).noteChanges();
+          ((Notable)editor.getSelectionAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        flag = 0 != 0;
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      /// <summary>
+      /// Every selected item must be an unsuppressed part or a piece of topology. Each must already
+      /// have a trail with at least one segment, so there is something to undo. The command is also
+      /// blocked while exploded steps are being edited.
+      /// </summary>
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        IAssemblyExplodedViewSession session;
+        Sequence selected;
+        ForwardIterator fit;
+        Object selectedObject;
+        IDesignMember partMember;
+        IDesignMemberExplodedViewInfoHolder partInfo;
+        ITrailDefinition trailDef;
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          if ((Object)session == null)
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+            if (((Container)selected).size() <= 0)
+            {
+              flag = 0 != 0;
+            }
+            else
+            {
+              Boolean canRestore;
+              canRestore = 1 != 0;
+              fit = ((Container)selected).start();
+              while (!((InputIterator)fit).atEnd())
+              {
+                selectedObject = ((java.util.Enumeration)fit).nextElement();
+                if (!(selectedObject is PartInstance) && !(selectedObject is TopologyInstance))
+                {
+                  canRestore = 0 != 0;
+                  continue;
+                }
+                partMember = null;
+                if (selectedObject is PartInstance)
+                {
+                  partMember = ((PartInstance)selectedObject).getMember();
+                }
+                else
+                {
+                  partMember = ((MatingInstance)(TopologyInstance)selectedObject).getMember();
+                }
+                if ((Object)partMember == null || ((ISuppressible)partMember).isSuppressed())
+                {
+                  canRestore = 0 != 0;
+                  continue;
+                }
+                partInfo = session.getAssemblyExplodedView().getMemberInfoHolder(partMember);
+                trailDef = partInfo.getTrailDefinition();
+                if ((Object)trailDef != null)
+                {
+                  if ((Object)trailDef.getSegments() == null || ((Container)trailDef.getSegments()).size() <= 0)
+                  {
+                    canRestore = 0 != 0;
+                  }
+                }
+                else
+                {
+                  canRestore = 0 != 0;
+                }
+              }
+              if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
+              {
+                canRestore = 0 != 0;
+              }
+              flag = canRestore;
+            }
+          }
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public RestorePartsCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newShowComponentGeometry(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ShowComponentGeometryCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Toggles geometry visibility for the selected instances that belong to the current edit.
+    /// Topology selections act on their part.
+    /// </summary>
+    public class ShowComponentGeometryCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        Boolean geometryVisible;
+        // All eligible items are set to the same value. If any one is visible, all of them are
+        // hidden, rather than each being flipped separately.
+        geometryVisible = isActive();
+        ForwardIterator fit = ((Container)selectedElements).start();
+        while (!((InputIterator)fit).atEnd())
+        {
+          Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+          DesignInstance obj = null;
+          if (selectedObject is DesignInstance)
+          {
+            obj = (DesignInstance)selectedObject;
+          }
+          else if (selectedObject is TopologyInstance)
+          {
+            obj = ((TopologyInstance)selectedObject).getPart();
+          }
+          if ((Object)obj != null && DesignContext.isPartOfCurrentEdit((Object)obj))
+          {
+            obj.setGeometryVisible(!geometryVisible);
+          }
+        }
+        // A single visibility update on the root session runs after the loop, not once per
+        // instance.
+        context.getRootSession().updateGeometryVisibility();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Sequence selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        Boolean flag;
+        flag = false;
+        ForwardIterator fit = ((Container)selectedElements).start();
+        Object selectedObject;
+        DesignInstance obj;
+        while (!((InputIterator)fit).atEnd())
+        {
+          selectedObject = ((java.util.Enumeration)fit).nextElement();
+          obj = null;
+          if (selectedObject is DesignInstance)
+          {
+            obj = (DesignInstance)selectedObject;
+          }
+          else if (selectedObject is TopologyInstance)
+          {
+            obj = ((TopologyInstance)selectedObject).getPart();
+          }
+          if ((Object)obj != null && DesignContext.isPartOfCurrentEdit((Object)obj) && obj.isGeometryVisible())
+          {
+            flag = true;
+            break;
+          }
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        DesignContext context;
+        Sequence selectedElements;
+        Boolean result;
+        ForwardIterator fit;
+        Object selectedObject;
+        DesignInstance obj;
+        if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+        {
+          flag = 0 != 0;
+        }
+        else if (!editor.hasDesignLoaded())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          context = editor.getContext();
+          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          result = 0 != 0;
+          fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            selectedObject = ((java.util.Enumeration)fit).nextElement();
+            obj = null;
+            if (selectedObject is DesignInstance)
+            {
+              obj = (DesignInstance)selectedObject;
+            }
+            else if (selectedObject is TopologyInstance)
+            {
+              obj = ((TopologyInstance)selectedObject).getPart();
+            }
+            if ((Object)obj != null)
+            {
+              // Any selected instance whose configuration is missing disables the command for the
+              // whole selection.
+              if (obj.isMissingConfiguration())
+              {
+                return 0 != 0;
+              }
+              if (DesignContext.isPartOfCurrentEdit((Object)obj))
+              {
+                result = 1 != 0;
+              }
+            }
+          }
+          flag = result;
+        }
+        return flag;
+      }
+
+      public ShowComponentGeometryCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newToggleGlobalTrailVisibility(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ToggleGlobalTrailVisibilityCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Toggles trail visibility for the whole exploded view, independent of the per-part trail
+    /// settings.
+    /// </summary>
+    public class ToggleGlobalTrailVisibilityCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          IAssemblyExplodedViewSession session;
+          IAssemblyExplodedView ratView;
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          if ((Object)session != null)
+          {
+            ratView = session.getAssemblyExplodedView();
+            Boolean trailVisibility;
+            trailVisibility = !ratView.getGlobalTrailVisibility();
+            ((IAssemblyExplodedViewSessionReplicated)session).setGlobalTrailVisibility(trailVisibility);
+          }
+          ((Notable)editor.getChangeAlerter()).noteChanges();
+          ((Notable)editor.getSelectionAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getChangeAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        IAssemblyExplodedViewSession session;
+        IAssemblyExplodedView ratView;
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          session = editor.getContext().getAssemblyExplodedViewSession();
+          if ((Object)session != null)
+          {
+            ratView = session.getAssemblyExplodedView();
+            return ratView.getGlobalTrailVisibility();
+          }
+        }
+        return 0 != 0;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = editor.isEditingAssemblyExplodedView();
+        return result;
+      }
+
+      public ToggleGlobalTrailVisibilityCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    /// <summary>
+    /// Reads a member's colour settings into a fixed-order array. The order is: 0 hide feature
+    /// colours, 1 use part colour, 2-3 member face and edge colour, 4 member reflectivity, 5 member
+    /// opacity, 6-7 part face and edge colour, 8 part reflectivity, 9 part opacity. Callers read
+    /// the entries by these positions, so the order must not change.
+    /// </summary>
+    private static com.fenvovio.jgl.Array getMemberColorProps(IDesignMember member)
+    {
+      Boolean hideFeatureColors;
+      // A null Integer is passed as the argument to each of these getters.
+      hideFeatureColors = member.getMemberHideFeatureColors((java.lang.Integer)null);
+      Boolean usePartColor;
+      usePartColor = member.getMemberUsePartColor((java.lang.Integer)null);
+      Int32[] partColorProperties;
+      partColorProperties = member.getPartColorProperties((java.lang.Integer)null);
+      Int32 partColor = partColorProperties[0];
+      Int32 partEdgeColor = partColorProperties[1];
+      Int32 partReflectivity = partColorProperties[2];
+      Int32 memberColor = member.getMemberColor().intValue();
+      Int32 memberEdgeColor = member.getMemberEdgeColor().intValue();
+      Int32 memberReflectivity = member.getMemberReflectivity().intValue();
+      Color memberFaceColor = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(memberColor);
+      // Opacity is taken from the same ABGR integer as the face colour, so face colour and opacity
+      // are stored together.
+      Int32 memberOpacity = com.renvonix.utils.ColorScheme.getPercentOpacity(memberColor);
+      Color memberEdgeWfcColor = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(memberEdgeColor);
+      Color partFaceColor = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(partColor);
+      Int32 partOpacity = com.renvonix.utils.ColorScheme.getPercentOpacity(partColor);
+      Color partEdgeWfcColor = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(partEdgeColor);
+      com.fenvovio.jgl.Array props = new com.fenvovio.jgl.Array();
+      props.pushBack((Object)new java.lang.Boolean(hideFeatureColors));
+      props.pushBack((Object)new java.lang.Boolean(usePartColor));
+      props.pushBack((Object)memberFaceColor);
+      props.pushBack((Object)memberEdgeWfcColor);
+      props.pushBack((Object)new java.lang.Integer(memberReflectivity));
+      props.pushBack((Object)new java.lang.Integer(memberOpacity));
+      props.pushBack((Object)partFaceColor);
+      props.pushBack((Object)partEdgeWfcColor);
+      props.pushBack((Object)new java.lang.Integer(partReflectivity));
+      props.pushBack((Object)new java.lang.Integer(partOpacity));
+      return props;
+    }
+
+    public static MenuCommand newMemberColor(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new MemberColorCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Opens the colour picker and applies the chosen colours. In a part document it sets the
+    /// design colours. In an assembly it sets the design colours of any current part and
+    /// member-level overrides for the other selected parts, with assemblies expanded into their
+    /// parts.
+    /// </summary>
+    public class MemberColorCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Sequence selectedElements;
+        selectedElements = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+        Object singleSelection;
+        singleSelection = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        com.renvonix.utils.ColorScheme colorScheme;
+        colorScheme = editor.getColorScheme();
+        Boolean isPartScope;
+        isPartScope = editor.getRootDesign().isPart();
+        // In a design-boolean context the assembly path is always used, even if the root design is
+        // a part.
+        if (editor.getContext().getIsDesignBooleanContext())
+        {
+          isPartScope = 0 != 0;
+        }
+        Int32 pickerMode;
+        // pickerMode 3 is the default for member overrides. 0 and 1 are set below when a design is
+        // edited directly. A context is only given to the picker in mode 0.
+        pickerMode = 3;
+        Color overrideColorFromMember;
+        overrideColorFromMember = null;
+        Color overrideEdgeColorFromMember;
+        overrideEdgeColorFromMember = null;
+        Int32 overrideOpacityFromMember;
+        overrideOpacityFromMember = (Int32)0;
+        Int32 overrideReflectivityFromMember;
+        overrideReflectivityFromMember = (Int32)0;
+        Color originalColorFromMember;
+        originalColorFromMember = null;
+        Color originalEdgeColorFromMember;
+        originalEdgeColorFromMember = null;
+        Int32 originalOpacityFromMember;
+        originalOpacityFromMember = (Int32)0;
+        Int32 originalReflectivityFromMember;
+        originalReflectivityFromMember = (Int32)0;
+        Boolean overrideFromMember;
+        overrideFromMember = 0 != 0;
+        Boolean hideFeatureColorsFromMember;
+        hideFeatureColorsFromMember = 0 != 0;
+        PartInstance partInstance;
+        partInstance = null;
+        AssemblyInstance assemblyInstance;
+        assemblyInstance = null;
+        if (isPartScope)
+        {
+          partInstance = !((Object)editor.getRootDesign() is PartInstance) ? null : (PartInstance)(Object)editor.getRootDesign();
+        }
+        else if (singleSelection is TopologyInstance)
+        {
+          partInstance = ((TopologyInstance)singleSelection).getPart();
+        }
+        else if (singleSelection is PartInstance)
+        {
+          partInstance = (PartInstance)singleSelection;
+        }
+        else if (singleSelection is AssemblyInstance)
+        {
+          assemblyInstance = (AssemblyInstance)singleSelection;
+        }
+        if ((Object)partInstance == null && (Object)assemblyInstance == null)
+        {
+          java.lang.System.@out.println("Unexpected selection for DesignCommandFactory.newMemberColor()!");
+          // Only part, topology and assembly selections are handled. Anything else logs a message
+          // and does nothing.
+          return;
+        }
+        if ((Object)partInstance != null)
+        {
+          // A part that is not current is coloured through its member override, so the picker
+          // opens with the member's override values. A current part is coloured at design level.
+          if (!((DesignInstance)partInstance).isCurrent())
+          {
+            pickerMode = 3;
+            IDesignMember partMem;
+            partMem = partInstance.getMember();
+            com.fenvovio.jgl.Array colorProps;
+            colorProps = DesignCommandFactory.getMemberColorProps(partMem);
+            hideFeatureColorsFromMember = ((java.lang.Boolean)colorProps.at(0)).booleanValue();
+            overrideFromMember = ((java.lang.Boolean)colorProps.at(1)).booleanValue();
+            originalColorFromMember = (Color)colorProps.at(6);
+            originalEdgeColorFromMember = (Color)colorProps.at(7);
+            originalReflectivityFromMember = ((java.lang.Integer)colorProps.at(8)).intValue();
+            originalOpacityFromMember = ((java.lang.Integer)colorProps.at(9)).intValue();
+            overrideColorFromMember = (Color)colorProps.at(2);
+            overrideEdgeColorFromMember = (Color)colorProps.at(3);
+            overrideReflectivityFromMember = ((java.lang.Integer)colorProps.at(4)).intValue();
+            overrideOpacityFromMember = ((java.lang.Integer)colorProps.at(5)).intValue();
+          }
+          else
+          {
+            if (isPartScope)
+            {
+              pickerMode = 0;
+            }
+            else
+            {
+              pickerMode = 1;
+            }
+            IDesign design;
+            design = ((DesignInstance)partInstance).getDesign();
+            IDesignPart p;
+            p = (IDesignPart)(Object)design;
+            hideFeatureColorsFromMember = p.isHidingFeatureColors((java.lang.Integer)null);
+            Int32 primaryColorInt;
+            primaryColorInt = design.getColor();
+            Int32 edgeColorInt;
+            edgeColorInt = design.getEdgeColor();
+            originalReflectivityFromMember = design.getReflectivity();
+            originalColorFromMember = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(primaryColorInt);
+            originalOpacityFromMember = com.renvonix.utils.ColorScheme.getPercentOpacity(primaryColorInt);
+            originalEdgeColorFromMember = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(edgeColorInt);
+            // Editing a design directly has no separate override, so the override values start
+            // equal to the design's own colours.
+            overrideColorFromMember = originalColorFromMember;
+            overrideOpacityFromMember = originalOpacityFromMember;
+            overrideEdgeColorFromMember = originalEdgeColorFromMember;
+            overrideReflectivityFromMember = originalReflectivityFromMember;
+          }
+        }
+        else
+        {
+          Sequence members;
+          members = new com.fenvovio.jgl.SList();
+          assemblyInstance.collectAllSubParts((Container)members);
+          PartInstance pi;
+          pi = null;
+          if (!((Container)members).isEmpty())
+          {
+            // An assembly opens with the colours of its first sub-part, as a representative value
+            // for the group.
+            pi = (PartInstance)(Object)members.front();
+          }
+          if ((Object)pi != null)
+          {
+            IDesignMember pim;
+            pim = pi.getMember();
+            com.fenvovio.jgl.Array pColorProps;
+            pColorProps = DesignCommandFactory.getMemberColorProps(pim);
+            hideFeatureColorsFromMember = ((java.lang.Boolean)pColorProps.at(0)).booleanValue();
+            overrideFromMember = ((java.lang.Boolean)pColorProps.at(1)).booleanValue();
+            originalColorFromMember = (Color)pColorProps.at(6);
+            originalEdgeColorFromMember = (Color)pColorProps.at(7);
+            originalReflectivityFromMember = ((java.lang.Integer)pColorProps.at(8)).intValue();
+            originalOpacityFromMember = ((java.lang.Integer)pColorProps.at(9)).intValue();
+            overrideColorFromMember = (Color)pColorProps.at(2);
+            overrideEdgeColorFromMember = (Color)pColorProps.at(3);
+            overrideReflectivityFromMember = ((java.lang.Integer)pColorProps.at(4)).intValue();
+            overrideOpacityFromMember = ((java.lang.Integer)pColorProps.at(5)).intValue();
+          }
+          else
+          {
+            IDesign assemblyDesign;
+            assemblyDesign = ((DesignInstance)assemblyInstance).getDesign();
+            Object workspaceProp;
+            // An assembly with no parts falls back to the workspace colour properties. Missing or
+            // non-integer values use the engineering-workspace defaults.
+            workspaceProp = ((IWorkspace)((IDesignComponent)assemblyDesign).getOwner()).getProperty("Face Color");
+            java.lang.Integer designColor;
+            designColor = !(workspaceProp is java.lang.Integer) ? IEngineeringWorkspace.DEFAULT_FACE_COLOR : (java.lang.Integer)workspaceProp;
+            workspaceProp = ((IWorkspace)((IDesignComponent)assemblyDesign).getOwner()).getProperty("Edge Color");
+            java.lang.Integer designEdgeColor;
+            designEdgeColor = !(workspaceProp is java.lang.Integer) ? IEngineeringWorkspace.DEFAULT_EDGE_COLOR : (java.lang.Integer)workspaceProp;
+            workspaceProp = ((IWorkspace)((IDesignComponent)assemblyDesign).getOwner()).getProperty("Face Reflectivity");
+            originalReflectivityFromMember = !(workspaceProp is java.lang.Integer) ? IEngineeringWorkspace.DEFAULT_FACE_REFLECTIVITY.intValue() : ((java.lang.Integer)workspaceProp).intValue();
+            originalColorFromMember = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(designColor.intValue());
+            originalOpacityFromMember = com.renvonix.utils.ColorScheme.getPercentOpacity(designColor.intValue());
+            originalEdgeColorFromMember = com.renvonix.utils.ColorScheme.convertABGRColorIntToWFCColor(designEdgeColor.intValue());
+            overrideColorFromMember = originalColorFromMember;
+            overrideOpacityFromMember = originalOpacityFromMember;
+            overrideEdgeColorFromMember = originalEdgeColorFromMember;
+            overrideReflectivityFromMember = originalReflectivityFromMember;
+          }
+        }
+        ColorPickerPage colorPicker;
+        colorPicker = new ColorPickerPage(colorScheme, pickerMode, pickerMode != 0 ? null : editor.getContext(), !overrideFromMember, !hideFeatureColorsFromMember, overrideColorFromMember, overrideEdgeColorFromMember, overrideOpacityFromMember, overrideReflectivityFromMember, originalColorFromMember, originalEdgeColorFromMember, originalOpacityFromMember, originalReflectivityFromMember);
+        ColorDialogHelper.setCustomColors(colorPicker.getColorDialog());
+        StandardDialog dialog;
+        dialog = new StandardDialog((Form)editor, (StandardPage)colorPicker, (IDialogObserver)colorPicker);
+        Int32 result;
+        result = dialog.showDialog();
+        // Any result other than 1 cancels without changes. 1 is taken as OK here.
+        if (result != 1)
+        {
+          return;
+        }
+        Color overrideFaceColor;
+        overrideFaceColor = colorPicker.getOverrideFaceColor();
+        Color overrideEdgeColor;
+        Int32 overrideOpacity;
+        Int32 overrideReflectivity;
+        Boolean useOverrideColor;
+        Boolean userChoiceHideFeatureColors;
+        Boolean hideFeatureColorsChanged;
+        Boolean useOverrideColorChanged;
+        Boolean faceColorChanged;
+        Boolean edgeColorChanged;
+        Boolean reflectivityChanged;
+        overrideEdgeColor = colorPicker.getOverrideEdgeColor();
+        overrideOpacity = colorPicker.getOverrideOpacity();
+        overrideReflectivity = colorPicker.getOverrideReflectivity();
+        // The picker's flags are negated back to the member's meaning: its "use override" is the
+        // opposite of usePartColor, and its "show feature colours" is the opposite of hide. This
+        // matches the negated values passed to the picker above.
+        useOverrideColor = !colorPicker.getUseOverrideColor();
+        userChoiceHideFeatureColors = !colorPicker.getShowFeatureColors();
+        faceColorChanged = 0 != 0;
+        edgeColorChanged = 0 != 0;
+        reflectivityChanged = 0 != 0;
+        hideFeatureColorsChanged = userChoiceHideFeatureColors != hideFeatureColorsFromMember;
+        useOverrideColorChanged = useOverrideColor != overrideFromMember;
+        // A change of opacity marks both face and edge as changed, because opacity is packed into
+        // both ABGR values written below.
+        if (overrideOpacityFromMember != overrideOpacity)
+        {
+          faceColorChanged = 1 != 0;
+          edgeColorChanged = 1 != 0;
+        }
+        // Equals is called on the starting colour, so this relies on every branch above having set
+        // overrideColorFromMember to a non-null value.
+        if (!overrideColorFromMember.Equals((Object)overrideFaceColor))
+        {
+          faceColorChanged = 1 != 0;
+        }
+        if (!overrideEdgeColorFromMember.Equals((Object)overrideEdgeColor))
+        {
+          edgeColorChanged = 1 != 0;
+        }
+        if (overrideReflectivityFromMember != overrideReflectivity)
+        {
+          reflectivityChanged = 1 != 0;
+        }
+        if (isPartScope)
+        {
+          IDesignSession partSession;
+          partSession = editor.getCurrentSession();
+          ((IEngineeringSessionReplicated)partSession).startChangingSession();
+          Int32 colorInt;
+          if (faceColorChanged)
+          {
+            colorInt = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideFaceColor, overrideOpacity);
+            ((IDesignSessionReplicated)partSession).setDesignColor(colorInt);
+          }
+          Int32 edgeColorInt_1;
+          if (edgeColorChanged)
+          {
+            edgeColorInt_1 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideEdgeColor, overrideOpacity);
+            ((IDesignSessionReplicated)partSession).setDesignEdgeColor(edgeColorInt_1);
+          }
+          if (reflectivityChanged)
+          {
+            ((IDesignSessionReplicated)partSession).setDesignReflectivity(overrideReflectivity);
+          }
+          if (hideFeatureColorsChanged)
+          {
+            ((IDesignSessionReplicated)partSession).setDesignHideFeatureColors(userChoiceHideFeatureColors);
+          }
+          ((IEngineeringSessionReplicated)partSession).stopChangingSession();
+        }
+        else
+        {
+          Sequence memList;
+          memList = new com.fenvovio.jgl.Array();
+          ForwardIterator fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            Object selectedObject = ((java.util.Enumeration)fit).nextElement();
+            if (selectedObject is TopologyInstance)
+            {
+              selectedObject = ((TopologyInstance)selectedObject).getPart();
+            }
+            if (selectedObject is PartInstance)
+            {
+              InclusionInstance inclusion;
+              inclusion = ((DesignInstance)(PartInstance)selectedObject).getOwner();
+              // Blank parts of a design-boolean inclusion are skipped, so they keep their colour.
+              if ((Object)inclusion != null && inclusion.getInclusion().isBlankPart())
+              {
+                continue;
+              }
+              // A current part gets design-level colours inside its own change block. Other parts
+              // in the current edit are collected and changed as members together below.
+              if (((DesignInstance)(PartInstance)selectedObject).isCurrent())
+              {
+                Int32 colorInt_1;
+                IDesignSession session;
+                session = editor.getCurrentSession();
+                ((IEngineeringSessionReplicated)session).startChangingSession();
+                if (faceColorChanged)
+                {
+                  colorInt_1 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideFaceColor, overrideOpacity);
+                  ((IDesignSessionReplicated)session).setDesignColor(colorInt_1);
+                }
+                Int32 edgeColorInt_2;
+                if (edgeColorChanged)
+                {
+                  edgeColorInt_2 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideEdgeColor, overrideOpacity);
+                  ((IDesignSessionReplicated)session).setDesignEdgeColor(edgeColorInt_2);
+                }
+                if (reflectivityChanged)
+                {
+                  ((IDesignSessionReplicated)session).setDesignReflectivity(overrideReflectivity);
+                }
+                if (hideFeatureColorsChanged)
+                {
+                  ((IDesignSessionReplicated)session).setDesignHideFeatureColors(userChoiceHideFeatureColors);
+                }
+                ((IEngineeringSessionReplicated)session).stopChangingSession();
+              }
+              else if (((DesignInstance)(PartInstance)selectedObject).isPartofCurrentEdit())
+              {
+                ((Container)memList).add((Object)((PartInstance)selectedObject).getMember());
+              }
+            }
+            else if (selectedObject is AssemblyInstance)
+            {
+              this.addAssemblyMembers((AssemblyInstance)selectedObject, memList);
+            }
+          }
+          if (!((Container)memList).isEmpty())
+          {
+            IDesignSession session_1;
+            session_1 = editor.getCurrentSession();
+            ((IEngineeringSessionReplicated)session_1).startChangingSession();
+            Boolean switchedToPartColor;
+            Boolean colorChanged;
+            // When the user switches to using the part colour, the member override values are left
+            // alone instead of being overwritten.
+            switchedToPartColor = useOverrideColorChanged && useOverrideColor;
+            colorChanged = faceColorChanged || edgeColorChanged || reflectivityChanged;
+            // usePartColor is also rewritten whenever a colour changed, so that a new override
+            // colour takes effect.
+            if (useOverrideColorChanged || colorChanged)
+            {
+              ((IDesignSessionReplicated)session_1).setMemberUsePartColor(memList, useOverrideColor);
+            }
+            if (!switchedToPartColor)
+            {
+              if (faceColorChanged)
+              {
+                Int32 colorInt_2;
+                colorInt_2 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideFaceColor, overrideOpacity);
+                ((IDesignSessionReplicated)session_1).setMemberColor(memList, colorInt_2);
+              }
+              if (edgeColorChanged)
+              {
+                Int32 edgeColorInt_3;
+                edgeColorInt_3 = com.renvonix.utils.ColorScheme.convertWFCColorToABGRInt(overrideEdgeColor, overrideOpacity);
+                ((IDesignSessionReplicated)session_1).setMemberEdgeColor(memList, edgeColorInt_3);
+              }
+              if (reflectivityChanged)
+              {
+                ((IDesignSessionReplicated)session_1).setMemberReflectivity(memList, overrideReflectivity);
+              }
+            }
+            if (hideFeatureColorsChanged)
+            {
+              ((IDesignSessionReplicated)session_1).setMemberHideFeatureColors(memList, userChoiceHideFeatureColors);
+            }
+            ((IEngineeringSessionReplicated)session_1).stopChangingSession();
+          }
+        }
+      }
+
+      /// <summary>
+      /// Adds the members of every sub-part of the assembly that is in the current edit, skipping
+      /// blank parts.
+      /// </summary>
+      public virtual void addAssemblyMembers(AssemblyInstance tempInstance, Sequence memberList)
+      {
+        Sequence subParts;
+        subParts = new com.fenvovio.jgl.SList();
+        tempInstance.collectAllSubParts((Container)subParts);
+        ForwardIterator it;
+        it = ((Container)subParts).start();
+        while (!((InputIterator)it).atEnd())
+        {
+          PartInstance ratPi;
+          ratPi = (PartInstance)(Object)((java.util.Enumeration)it).nextElement();
+          InclusionInstance owner;
+          owner = ((DesignInstance)ratPi).getOwner();
+          if ((Object)owner != null && owner.getInclusion().isBlankPart())
+          {
+            continue;
+          }
+          if (((DesignInstance)ratPi).isPartofCurrentEdit())
+          {
+            ((Container)memberList).add((Object)ratPi.getMember());
+          }
+        }
+      }
+
+      /// <summary>
+      /// Disabled in the design-boolean view, on blank boolean parts, on boolean selections outside
+      /// the current design, and on instances with a missing configuration. In a part document it
+      /// is always available.
+      /// </summary>
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        PartInstance part;
+        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        {
+          flag = 0 != 0;
+        }
+        else if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
+        {
+          flag = 0 != 0;
+        }
+        else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+        {
+          flag = 0 != 0;
+        }
+        else if (editor.getRootDesign().isPart())
+        {
+          flag = 1 != 0;
+        }
+        else if (selected is DesignInstance)
+        {
+          if (((DesignInstance)selected).isMissingConfiguration())
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            flag = 1 != 0;
+          }
+        }
+        else if (selected is TopologyInstance)
+        {
+          part = ((TopologyInstance)selected).getPart();
+          if ((Object)part == null || ((DesignInstance)part).isMissingConfiguration())
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            flag = 1 != 0;
+          }
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignInstance selectedDesign;
+        // An inclusion is resolved to the design it includes. Dedicated assemblies hide the
+        // command.
+        selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
+        if ((Object)selectedDesign != null && selectedDesign.isDedicatedAssembly())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public MemberColorCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newEditEquation(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditEquationCommand(editorIn);
+      return command;
+    }
+
+    public class EditEquationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      /// <summary>
+      /// The equation editor attaches to whichever editing mode is running: a 2D sketch, an XYZ
+      /// sketch, or the part itself. Each mode has its own mediator.
+      /// </summary>
+      public override void execute()
+      {
+        if (editor.isSketching())
+        {
+          BlockListener blockListener;
+          blockListener = editor.getBlockListener();
+          blockListener.setPlugin((BlockDefinitionPlugin)new com.renvonix.engineering.app.EquationEditorPlugin(blockListener.getEquationEditorMediator()));
+          new com.renvonix.engineering.ui.EquationEditorPage((IEngineeringWorkspaceEditor)editor, blockListener.getEquationEditorMediator()).showEditorPage(0 != 0);
+        }
+        else if (editor.isSketchingXYZ())
+        {
+          com.renvonix.design.app.sketchXYZ.SketchXYZListener sketchListener;
+          sketchListener = editor.getSketchXYZListener();
+          sketchListener.setPlugin((com.renvonix.design.app.sketchXYZ.SketchXYZPlugin)new com.renvonix.design.app.sketchXYZ.EquationEditorPlugin(sketchListener.getEquationEditorMediator()));
+          new com.renvonix.engineering.ui.EquationEditorPage((IEngineeringWorkspaceEditor)editor, sketchListener.getEquationEditorMediator()).showEditorPage(0 != 0);
+        }
+        else
+        {
+          new EquationEditorListener(editor.getActiveSceneViewer());
+          new com.renvonix.engineering.ui.EquationEditorPage((IEngineeringWorkspaceEditor)editor, editor.getContext().getEquationEditorMediator()).showEditorPage(0 != 0);
+        }
+      }
+
+      public EditEquationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newFixMember(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new FixMemberCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Toggles whether the selected component is fixed in its assembly. Part members and assembly
+    /// instances are both resolved to their inclusion.
+    /// </summary>
+    public class FixMemberCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Object singleSelection;
+        singleSelection = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        IDesignInclusion inclusion;
+        inclusion = null;
+        if (singleSelection is TopologyInstance)
+        {
+          singleSelection = ((TopologyInstance)singleSelection).getPart();
+        }
+        if (singleSelection is DesignInstance)
+        {
+          if (singleSelection is PartInstance)
+          {
+            inclusion = ((IMember)((PartInstance)singleSelection).getMember()).getInclusion();
+          }
+          else if (singleSelection is AssemblyInstance)
+          {
+            inclusion = ((DesignInstance)(AssemblyInstance)singleSelection).getInclusion();
+          }
+          if ((Object)inclusion != null)
+          {
+            ((IDesignSessionReplicated)editor.getCurrentSession()).fixInclusion(inclusion, !inclusion.isFixed());
+          }
+        }
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Object selected;
+        Boolean flag;
+        if (!editor.getCurrentDesign().isAssembly())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+          if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
+          {
+            flag = 0 != 0;
+          }
+          else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            if (selected is TopologyInstance)
+            {
+              selected = ((TopologyInstance)selected).getPart();
+            }
+            if (selected is PartInstance)
+            {
+              if (((DesignInstance)(PartInstance)selected).isMissingConfiguration())
+              {
+                flag = 0 != 0;
+              }
+              else
+              {
+                // Only components placed directly in the design being edited can be fixed. The
+                // owner's owner must be the current design.
+                flag = ((DesignInstance)((DesignInstance)(PartInstance)selected).getOwner().getOwner()).isCurrent();
+              }
+            }
+            else if (selected is AssemblyInstance)
+            {
+              if (((DesignInstance)(AssemblyInstance)selected).isMissingConfiguration())
+              {
+                flag = 0 != 0;
+              }
+              else
+              {
+                // The root assembly has no inclusion that could be fixed, so it is excluded.
+                flag = !((DesignInstance)(AssemblyInstance)selected).isRoot() && ((DesignInstance)((DesignInstance)(AssemblyInstance)selected).getOwner().getOwner()).isCurrent();
+              }
+            }
+            else
+            {
+              flag = 0 != 0;
+            }
+          }
+        }
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        Object selected;
+        if (!editor.getCurrentDesign().isAssembly())
+        {
+          flag = 0 != 0;
+        }
+        else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+          if (selected is TopologyInstance)
+          {
+            selected = ((TopologyInstance)selected).getPart();
+          }
+          if (selected is PartInstance)
+          {
+            InclusionInstance partInclusion;
+            partInclusion = ((DesignInstance)(PartInstance)selected).getOwner();
+            if ((Object)partInclusion != null)
+            {
+              return partInclusion.getInclusion().isFixed();
+            }
+          }
+          if (selected is AssemblyInstance)
+          {
+            InclusionInstance owningInclusion;
+            // For an assembly, the inclusion holding it inside the current design is looked up
+            // first. The design's root inclusion is used as a fallback.
+            owningInclusion = DesignContext.findInclusionWhichHoldsDesign(editor.getCurrentDesign(), (DesignInstance)selected, 1 != 0);
+            if ((Object)owningInclusion == null)
+            {
+              if ((Object)((DesignInstance)selected).getRootInclusion() != null)
+              {
+                flag = ((DesignInstance)selected).getRootInclusion().isFixed();
+              }
+              else
+              {
+                flag = 0 != 0;
+              }
+            }
+            else
+            {
+              flag = owningInclusion.getInclusion().isFixed();
+            }
+          }
+          else
+          {
+            flag = 0 != 0;
+          }
+        }
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      public FixMemberCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newExitAssemblyExplodedView(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ExitAssemblyExplodedViewCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Leaves exploded-view editing by setting the edited view to null.
+    /// </summary>
+    public class ExitAssemblyExplodedViewCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        if ((Object)context.getCurrentDesign() is AssemblyInstance)
+        {
+          IDesignSession session;
+          session = context.getCurrentSession();
+          ((IDesignSessionReplicated)session).editAssemblyExplodedView((IAssemblyExplodedView)null, 1 != 0);
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        IAssemblyExplodedView selectedRat;
+        IAssemblyExplodedView curentRat;
+        Object selected;
+        selectedRat = null;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected is IAssemblyExplodedView)
+        {
+          selectedRat = (IAssemblyExplodedView)selected;
+        }
+        curentRat = editor.getContext().getAssemblyExplodedView();
+        Boolean flag;
+        // With no exploded view selected, exiting is allowed while any view is being edited. With
+        // one selected, it is allowed only if that view is the one being edited, compared by id.
+        if ((Object)curentRat != null && (Object)selectedRat == null)
+        {
+          flag = 1 != 0;
+        }
+        else if ((Object)curentRat == null)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = curentRat.getId().Equals((Object)selectedRat.getId());
+        }
+        return flag;
+      }
+
+      public ExitAssemblyExplodedViewCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newEditAssemblyExplodedView(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditAssemblyExplodedViewCommand(editorIn);
+      return command;
+    }
+
+    public class EditAssemblyExplodedViewCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Object selected;
+        selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+        if ((Object)context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
+        {
+          IAssemblyExplodedView ratView;
+          IDesignSession session;
+          ratView = (IAssemblyExplodedView)selected;
+          session = editor.getContext().getCurrentSession();
+          ((IDesignSessionReplicated)session).editAssemblyExplodedView(ratView, 1 != 0);
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        DesignContext context;
+        Boolean notRoot;
+        IAssemblyExplodedView curentRat;
+        Object selected;
+        IAssemblyExplodedView selectedRat;
+        context = editor.getContext();
+        notRoot = !context.getCurrentDesign().isRoot();
+        if (notRoot)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+          if ((Object)context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
+          {
+            curentRat = editor.getCurrentSession().getCurrentAssemblyExplodedView();
+            selectedRat = (IAssemblyExplodedView)selected;
+            if ((Object)curentRat == null)
+            {
+              return 1 != 0;
+            }
+            // Ids are compared by reference here, while the exit command uses Equals. Whether the
+            // ids are the same object or equal values can therefore change the result.
+            if ((Object)curentRat.getId() != (Object)selectedRat.getId())
+            {
+              return 1 != 0;
+            }
+          }
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = this.isAvailable();
+        return result;
+      }
+
+      public EditAssemblyExplodedViewCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newEditExplodedStepsCommand(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditExplodedStepsCommand(editorIn);
+      return command;
+    }
+
+    public class EditExplodedStepsCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        if (editor.isEditingAssemblyExplodedView())
+        {
+          IAssemblyExplodedView origView;
+          origView = editor.getCurrentSession().getCurrentAssemblyExplodedView();
+          new AssemblyExplodedViewEditStepsListener(editor, editor.getActiveSceneViewer(), "ACTION_AssemblyExplodedViewEditStepsListener", origView);
+          new AssemblyExplodedViewEditStepsPage(editor).showPage();
+          ((Notable)editor.getChangeAlerter()).noteChanges();
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        IDesignSession session;
+        session = (IDesignSession)(Object)((EngineeringBrowser)editor).getEngineeringContext().getEngineeringSession();
+        IAssemblyExplodedView origView;
+        // The exploded view is read through the engineering context's session, which may be
+        // different from getCurrentSession.
+        origView = session.getCurrentAssemblyExplodedView();
+        Boolean flag;
+        if ((Object)origView != null && origView.isExploded())
+        {
+          if ((Object)editor.getActiveSceneViewer().getCurrentListener() is AssemblyExplodedViewEditStepsListener)
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            DesignContext context;
+            Object selected;
+            IAssemblyExplodedView curentRat;
+            IAssemblyExplodedView selectedRat;
+            context = editor.getContext();
+            selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+            // If the tree has an exploded view selected, it must be the view being edited. Any
+            // other selection falls back to the view currently in the session.
+            if (selected is IAssemblyExplodedView)
+            {
+              curentRat = editor.getCurrentSession().getCurrentAssemblyExplodedView();
+              selectedRat = (IAssemblyExplodedView)selected;
+              if ((Object)curentRat == null)
+              {
+                flag = 0 != 0;
+              }
+              else if ((Object)curentRat.getId() != (Object)selectedRat.getId())
+              {
+                flag = 0 != 0;
+              }
+              else
+              {
+                flag = 1 != 0;
+              }
+            }
+            else
+            {
+              flag = 1 != 0;
+            }
+          }
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public EditExplodedStepsCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newInsertAssemblyExplodedView(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new InsertAssemblyExplodedViewCommand(editorIn);
+      return command;
+    }
+
+    public class InsertAssemblyExplodedViewCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        IAssemblyExplodedView newRat;
+        DesignContext context;
+        context = editor.getContext();
+        if ((Object)context.getCurrentDesign() is AssemblyInstance)
+        {
+          String nextNameCheck;
+          nextNameCheck = ((ClientShell)(Object)editor.getCommandShell()).getNextNewExplodedViewName();
+          // A null name means no view name was produced. The counter is then stepped back so the
+          // number is not used up.
+          if (nextNameCheck != null)
+          {
+            newRat = ((IDesignSessionReplicated)editor.getCurrentSession()).newAssemblyExplodedView(nextNameCheck, (IAssemblyExplodedView)null);
+            ((IDesignSessionReplicated)context.getCurrentSession()).editAssemblyExplodedView(newRat, 1 != 0);
+          }
+          else
+          {
+            ((ClientShell)(Object)editor.getCommandShell()).decrementNextNewExplodedViewNumber();
+          }
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        DesignContext context;
+        context = editor.getContext();
+        Boolean notRoot;
+        notRoot = !context.getCurrentDesign().isRoot();
+        if (notRoot)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = (Object)context.getCurrentDesign() is AssemblyInstance;
+        }
+        return flag;
+      }
+
+      public InsertAssemblyExplodedViewCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newCopyAssemblyExplodedView(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new CopyAssemblyExplodedViewCommand(editorIn);
+      return command;
+    }
+
+    public class CopyAssemblyExplodedViewCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Object selected;
+        selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+        if ((Object)context.getCurrentDesign() is AssemblyInstance && selected is IAssemblyExplodedView)
+        {
+          ((IDesignSessionReplicated)editor.getCurrentSession()).newCopyOfAssemblyExplodedView((IAssemblyExplodedView)selected);
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        DesignContext context;
+        Object selected;
+        context = editor.getContext();
+        selected = ((EngineeringContext)context).getCurrentFirstSelectedElement();
+        if (selected is IAssemblyExplodedView)
+        {
+          flag = 1 != 0;
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean flag;
+        DesignContext context;
+        context = editor.getContext();
+        if ((Object)context.getCurrentDesign() is AssemblyInstance)
+        {
+          flag = 1 != 0;
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public CopyAssemblyExplodedViewCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newInsertRedlineEllipse(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new InsertRedlineEllipseCommand(editorIn);
+      return command;
+    }
+
+    public class InsertRedlineEllipseCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GeometryListener currentListener;
+        currentListener = editor.getActiveSceneViewer().getCurrentListener();
+        // Redline insert commands reuse the redline listener that is already active and only swap
+        // its plugin. Switching shapes therefore keeps the markup session going.
+        if (!((Object)currentListener is DesignRedlineListener))
+        {
+          currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
+        }
+        ((RedlineListener)(Object)currentListener).setPlugin(new RedlineEllipsePlugin());
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        GeometryListener theListener;
+        theListener = editor.getActiveSceneViewer().getCurrentListener();
+        Boolean flag;
+        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineEllipsePlugin;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Int32 collaborativeSketch;
+        // collaborativeSketch is 1 only while sketching during a collaboration, and XOR with 1
+        // inverts it. The result is: 2D or XYZ sketching during collaboration turns markup off;
+        // otherwise markup is available.
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        {
+          collaborativeSketch = 0;
+        }
+        else
+        {
+          collaborativeSketch = 1;
+        }
+        flag = (collaborativeSketch ^ 1) != 0;
+        return flag;
+      }
+
+      public InsertRedlineEllipseCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newInsertRedlineRectangle(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new InsertRedlineRectangleCommand(editorIn);
+      return command;
+    }
+
+    public class InsertRedlineRectangleCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GeometryListener currentListener;
+        currentListener = editor.getActiveSceneViewer().getCurrentListener();
+        if (!((Object)currentListener is DesignRedlineListener))
+        {
+          currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
+        }
+        ((RedlineListener)(Object)currentListener).setPlugin(new RedlineRectanglePlugin());
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        GeometryListener theListener;
+        theListener = editor.getActiveSceneViewer().getCurrentListener();
+        Boolean flag;
+        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineRectanglePlugin;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Int32 collaborativeSketch;
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        {
+          collaborativeSketch = 0;
+        }
+        else
+        {
+          collaborativeSketch = 1;
+        }
+        flag = (collaborativeSketch ^ 1) != 0;
+        return flag;
+      }
+
+      public InsertRedlineRectangleCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newInsertRedlineFreehand(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new InsertRedlineFreehandCommand(editorIn);
+      return command;
+    }
+
+    public class InsertRedlineFreehandCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GeometryListener currentListener;
+        currentListener = editor.getActiveSceneViewer().getCurrentListener();
+        if (!((Object)currentListener is DesignRedlineListener))
+        {
+          currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
+        }
+        ((RedlineListener)(Object)currentListener).setPlugin(new RedlineFreehandPlugin());
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        GeometryListener theListener;
+        theListener = editor.getActiveSceneViewer().getCurrentListener();
+        Boolean flag;
+        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineFreehandPlugin;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Int32 collaborativeSketch;
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        {
+          collaborativeSketch = 0;
+        }
+        else
+        {
+          collaborativeSketch = 1;
+        }
+        flag = (collaborativeSketch ^ 1) != 0;
+        return flag;
+      }
+
+      public InsertRedlineFreehandCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newInsertRedlineNote(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new InsertRedlineNoteCommand(editorIn);
+      return command;
+    }
+
+    public class InsertRedlineNoteCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GeometryListener currentListener;
+        currentListener = editor.getActiveSceneViewer().getCurrentListener();
+        if (!((Object)currentListener is DesignRedlineListener))
+        {
+          currentListener = new DesignRedlineListener(editor.getActiveSceneViewer(), (DesignRedlineMediator)(Object)editor.getContext().getRedlineMediator());
+        }
+        ((RedlineListener)(Object)currentListener).setPlugin(new RedlineNotePlugin());
+        RedlineNotePage.showPage(editor);
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        GeometryListener theListener;
+        theListener = editor.getActiveSceneViewer().getCurrentListener();
+        Boolean flag;
+        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineNotePlugin;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Int32 collaborativeSketch;
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        {
+          collaborativeSketch = 0;
+        }
+        else
+        {
+          collaborativeSketch = 1;
+        }
+        flag = (collaborativeSketch ^ 1) != 0;
+        return flag;
+      }
+
+      public InsertRedlineNoteCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newMakeSubAssemblyFlexible(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new MakeSubAssemblyFlexibleCommand(editorIn);
+      return command;
+    }
+
+    public class MakeSubAssemblyFlexibleCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      /// <summary>
+      /// Makes the selected sub-assemblies flexible or rigid together. The direction comes from
+      /// isActive: if all are already flexible, they become rigid.
+      /// </summary>
+      public override void execute()
+      {
+        Boolean makeFlexible;
+        DesignContext context;
+        context = editor.getContext();
+        Sequence selectedElements;
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        makeFlexible = !isActive();
+        Sequence inclusionsToFlex;
+        inclusionsToFlex = new com.fenvovio.jgl.Array();
+        ForwardIterator fit = ((Container)selectedElements).start();
+        while (!((InputIterator)fit).atEnd())
+        {
+          Object obj = ((java.util.Enumeration)fit).nextElement();
+          if (obj is InclusionInstance)
+          {
+            InclusionInstance inclInst;
+            DesignInstance design;
+            inclInst = (InclusionInstance)obj;
+            design = ((InclusionInstance)obj).getIncludedDesign();
+            if ((Object)design is AssemblyInstance)
+            {
+              ((Container)inclusionsToFlex).add((Object)inclInst.getInclusion());
+            }
+          }
+          else if (obj is AssemblyInstance)
+          {
+            InclusionInstance inclusionInst;
+            // An assembly instance is changed through its owning inclusion. Unlike isActive, this
+            // line does not check the owner for null.
+            inclusionInst = ((DesignInstance)(AssemblyInstance)obj).getOwner();
+            ((Container)inclusionsToFlex).add((Object)inclusionInst.getInclusion());
+          }
+        }
+        if (!((Container)inclusionsToFlex).isEmpty())
+        {
+          IDesignSession session;
+          session = context.getCurrentSession();
+          ((IDesignSessionReplicated)session).setInclusionFlexibility(inclusionsToFlex, makeFlexible);
+        }
+        ((Notable)editor.getChangeAlerter()).noteChanges();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      /// <summary>
+      /// Reports active only when every selected sub-assembly inclusion is flexible. Any element
+      /// that is not a direct child of the current design gives false.
+      /// </summary>
+      public override Boolean isActive()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Sequence selectedElements;
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        Boolean flag;
+        flag = 1 != 0;
+        ForwardIterator fit = ((Container)selectedElements).start();
+        while (!((InputIterator)fit).atEnd())
+        {
+          InclusionInstance incIns;
+          DesignInstance idsn;
+          AssemblyInstance asm;
+          InclusionInstance ownerIncl;
+          Object obj;
+          obj = ((java.util.Enumeration)fit).nextElement();
+          if (obj is InclusionInstance)
+          {
+            incIns = (InclusionInstance)obj;
+            idsn = ((InclusionInstance)obj).getIncludedDesign();
+            if (!((Object)idsn is AssemblyInstance))
+            {
+              return 0 != 0;
+            }
+            asm = (AssemblyInstance)(Object)idsn;
+            if (!((DesignInstance)((DesignInstance)asm).getOwner().getOwner()).isCurrent())
+            {
+              return 0 != 0;
+            }
+            if (!incIns.getInclusion().isFlexible())
+            {
+              flag = 0 != 0;
+            }
+          }
+          else if (obj is AssemblyInstance)
+          {
+            ownerIncl = ((DesignInstance)(AssemblyInstance)obj).getOwner();
+            if ((Object)ownerIncl == null)
+            {
+              return 0 != 0;
+            }
+            if (!((DesignInstance)ownerIncl.getOwner()).isCurrent())
+            {
+              return 0 != 0;
+            }
+            if (!ownerIncl.getInclusion().isFlexible())
+            {
+              flag = 0 != 0;
+            }
+          }
+        }
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        DesignContext context;
+        Sequence selectedElements;
+        Boolean hasOne;
+        Boolean hasOther;
+        ForwardIterator fit;
+        Object obj;
+        InclusionInstance incIns;
+        DesignInstance idsn;
+        AssemblyInstance asm;
+        Boolean flag;
+        if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          context = editor.getContext();
+          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          hasOne = 0 != 0;
+          hasOther = 0 != 0;
+          fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            obj = ((java.util.Enumeration)fit).nextElement();
+            incIns = null;
+            idsn = null;
+            asm = null;
+            if (obj is InclusionInstance)
+            {
+              incIns = (InclusionInstance)obj;
+              idsn = ((InclusionInstance)obj).getIncludedDesign();
+              if (!idsn.isAssembly() || idsn.isMissingConfiguration())
+              {
+                return 0 != 0;
+              }
+              asm = (AssemblyInstance)(Object)idsn;
+            }
+            else if (obj is AssemblyInstance)
+            {
+              asm = (AssemblyInstance)obj;
+              if (((DesignInstance)asm).isMissingConfiguration())
+              {
+                return 0 != 0;
+              }
+              incIns = ((DesignInstance)asm).getOwner();
+            }
+            else
+            {
+              return 0 != 0;
+            }
+            if ((Object)incIns == null)
+            {
+              return 0 != 0;
+            }
+            if (!((DesignInstance)incIns.getOwner()).isCurrent())
+            {
+              return 0 != 0;
+            }
+            if (this.checkForMastersOrPatterns(incIns))
+            {
+              return 0 != 0;
+            }
+            hasOne |= !incIns.getInclusion().isFlexible();
+            hasOther |= incIns.getInclusion().isFlexible();
+          }
+          // hasOne means some are rigid and hasOther means some are flexible. XOR allows the
+          // command only for a uniform, non-empty selection; a mixed or empty selection is
+          // refused.
+          flag = hasOne ^ hasOther;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getContext().getCurrentDesign().isAssembly();
+        return result;
+      }
+
+      /// <summary>
+      /// Searches the inclusion and its whole sub-tree, breadth-first, for patterns, master links
+      /// or designs with slaves. Any of these blocks changing flexibility.
+      /// </summary>
+      private Boolean checkForMastersOrPatterns(InclusionInstance inputInclusion)
+      {
+        com.fenvovio.jgl.Queue inclusionsToSearch;
+        inclusionsToSearch = new com.fenvovio.jgl.Queue();
+        inclusionsToSearch.add((Object)inputInclusion);
+        while (!inclusionsToSearch.isEmpty())
+        {
+          InclusionInstance ii;
+          DesignInstance id;
+          ii = (InclusionInstance)(Object)inclusionsToSearch.pop();
+          id = ii.getIncludedDesign();
+          if (ii.getInclusion().isPatternInclusion())
+          {
+            return 1 != 0;
+          }
+          if (!((Container)ii.getInclusion().getMasters()).isEmpty())
+          {
+            return 1 != 0;
+          }
+          if ((Object)id != null && id.getDesign().hasSlaves())
+          {
+            return 1 != 0;
+          }
+          if ((Object)id != null && id.isAssembly())
+          {
+            Sequence subIncs;
+            subIncs = ((AssemblyInstance)(Object)id).getSubInclusions();
+            ForwardIterator subIncsIT;
+            subIncsIT = ((Container)subIncs).start();
+            while (!((InputIterator)subIncsIT).atEnd())
+            {
+              inclusionsToSearch.push(((java.util.Enumeration)subIncsIT).nextElement());
+            }
+          }
+        }
+        return 0 != 0;
+      }
+
+      public MakeSubAssemblyFlexibleCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newPrintDesign(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new PrintDesignCommand(editorIn);
+      return command;
+    }
+
+    public class PrintDesignCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      /// <summary>
+      /// Prints the active 3D view onto one page of the printer chosen in the dialog.
+      /// </summary>
+      public override void execute()
+      {
+        DesignPrintDialog dlg;
+        dlg = new DesignPrintDialog();
+        Int32 result;
+        result = dlg.showDialog(editor);
+        if (result == 1)
+        {
+          Cursor oldCurs;
+          oldCurs = ((Control)editor).getCursor();
+          try
+          {
+            ((Control)editor).setCursor(Cursor.WAIT);
+            Int32 printerDC;
+            printerDC = dlg.getPrinterDC();
+            Boolean whiteBackground;
+            whiteBackground = dlg.getPrintWhiteBackground();
+            // From here on, result holds the Win32 return value: StartDoc and StartPage succeed
+            // with a value above zero, and an error is shown when the value is zero or less.
+            result = 0;
+            Graphics graphics;
+            graphics = new Graphics(printerDC);
+            graphics.setOpaque(0 != 0);
+            com.ms.win32.DOCINFO doc;
+            doc = new com.ms.win32.DOCINFO();
+            doc.lpszDocName = editor.getTitleString();
+            result = com.ms.wfc.win32.Windows.StartDoc(printerDC, doc);
+            if (result > 0)
+            {
+              result = com.ms.wfc.win32.Windows.StartPage(printerDC);
+              if (result > 0)
+              {
+                Int32 printerWidth;
+                Int32 printerHeight;
+                // GetDeviceCaps indexes 8 and 10 are HORZRES and VERTRES, the printable width and
+                // height in pixels.
+                printerWidth = com.ms.wfc.win32.Windows.GetDeviceCaps(printerDC, 8);
+                printerHeight = com.ms.wfc.win32.Windows.GetDeviceCaps(printerDC, 10);
+                editor.getActiveSceneViewer().getActiveCanvas().print3D(graphics, printerWidth, printerHeight, whiteBackground);
+                com.ms.wfc.win32.Windows.EndPage(printerDC);
+              }
+              // EndDoc is called whenever StartDoc succeeded, even if StartPage failed, so the
+              // print job is closed.
+              com.ms.wfc.win32.Windows.EndDoc(printerDC);
+            }
+            if (result <= 0)
+            {
+              FlatMessageBox.show(com.ms.wfc.util.Utils.getSystemErrorMessage(com.ms.dll.DllLib.getLastWin32Error()), LString.getLocalizedString("RENVONIX_ERROR_WHILE_PRINTING"), 16);
+            }
+            graphics.dispose();
+          }
+          finally
+          {
+            ((Control)editor).setCursor(oldCurs);
+          }
+        }
+      }
+
+      public PrintDesignCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newPrintDesignPreview(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new PrintDesignPreviewCommand(editorIn);
+      return command;
+    }
+
+    public class PrintDesignPreviewCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Profile prefs;
+        prefs = ClientContext.getSingleton().getUserProfile();
+        Profile generalOptions;
+        generalOptions = (Profile)(Object)prefs.getValue(IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY);
+        Boolean whiteBackground;
+        // Only a stored Boolean true turns on the white background. A missing value means the
+        // normal background.
+        whiteBackground = java.lang.Boolean.TRUE.Equals((Object)generalOptions.getValue("Use white background"));
+        editor.getActiveSceneViewer().getActiveCanvas().printPreview3D(whiteBackground);
+      }
+
+      public PrintDesignPreviewCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newRedlineColor(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new RedlineColorCommand(editorIn);
+      return command;
+    }
+
+    public partial class RedlineColorCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        RedlineMediator mediator;
+        mediator = editor.getContext().getRedlineMediator();
+        ColorDialog colorDialog;
+        colorDialog = new ColorDialog();
+        // The colour is limited to solid colours. mediator.getColor and setColor use colour
+        // references, converted by the partial class's helpers.
+        colorDialog.setAllowFullOpen(1 != 0);
+        colorDialog.setSolidColorOnly(1 != 0);
+        colorDialog.setColor(this.getColor(mediator.getColor()));
+        ColorDialogHelper.setCustomColors(colorDialog);
+        Int32 result;
+        result = ((CommonDialog)colorDialog).showDialog();
+        if (result == 1)
+        {
+          Color redlineColor;
+          redlineColor = colorDialog.getColor();
+          mediator.setColor(this.getColorRef(redlineColor));
+          ColorDialogHelper.saveCustomColors(colorDialog);
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Int32 collaborativeSketch;
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        {
+          collaborativeSketch = 0;
+        }
+        else
+        {
+          collaborativeSketch = 1;
+        }
+        flag = (collaborativeSketch ^ 1) != 0;
+        return flag;
+      }
+
+      public RedlineColorCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newRedlineWidth(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new RedlineWidthCommand(editorIn);
+      return command;
+    }
+
+    public class RedlineWidthCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        RedlineMediator mediator;
+        mediator = editor.getContext().getRedlineMediator();
+        RedlineWidthPage page;
+        page = new RedlineWidthPage(editor, mediator);
+        page.showPageModel();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Int32 collaborativeSketch;
+        if (!editor.isSketching() && !editor.isSketchingXYZ() || !((EngineeringContext)editor.getContext()).isCollaborating())
+        {
+          collaborativeSketch = 0;
+        }
+        else
+        {
+          collaborativeSketch = 1;
+        }
+        flag = (collaborativeSketch ^ 1) != 0;
+        return flag;
+      }
+
+      public RedlineWidthCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    /// <summary>
+    /// Convenience overload that opens the design in the same window.
+    /// </summary>
+    public static MenuCommand newLaunchEditPart(DesignEditor editorIn, Boolean executeSearch)
+    {
+      MenuCommand command;
+      command = DesignCommandFactory.newLaunchEditPart(editorIn, executeSearch, 0 != 0);
+      return command;
+    }
+
+    public static MenuCommand newLaunchEditPart(DesignEditor editorIn, Boolean executeSearch, Boolean openInNewWindow)
+    {
+      MenuCommand command;
+      // The constructor takes openInNewWindow before executeSearch, which is the reverse of the
+      // factory's parameter order.
+      command = new LaunchEditPartCommand(editorIn, openInNewWindow, executeSearch);
+      return command;
+    }
+
+    public partial class LaunchEditPartCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+      public readonly Boolean executeSearch;
+      public readonly Boolean openInNewWindow;
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        DesignContext context;
+        DesignInstance editedDesign;
+        Boolean flag;
+        context = editor.getContext();
+        Object csfe;
+        csfe = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        editedDesign = !(csfe is DesignInstance) ? !(csfe is InclusionInstance) ? null : ((InclusionInstance)csfe).getIncludedDesign() : (DesignInstance)csfe;
+        // Shown as checked when the selected sub-design is already the design being edited in
+        // place.
+        if ((Object)editedDesign != null && ((Object)editedDesign).Equals((Object)context.getCurrentDesign()) && !editedDesign.isRoot())
+        {
+          flag = 1 != 0;
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignContext context;
+        context = editor.getContext();
+        DesignInstance selectedDesign;
+        if (selected is DesignInstance)
+        {
+          selectedDesign = (DesignInstance)selected;
+        }
+        else if (selected is InclusionInstance)
+        {
+          selectedDesign = ((InclusionInstance)selected).getIncludedDesign();
+        }
+        else if (selected is TopologyInstance)
+        {
+          selectedDesign = ((TopologyInstance)selected).getPart();
+        }
+        else
+        {
+          selectedDesign = null;
+        }
+        DesignInstance editedDesign;
+        editedDesign = selectedDesign;
+        InclusionInstance inclusion;
+        DesignInstance cd;
+        if ((Object)editedDesign == null || editedDesign.isSuppressed() || editedDesign.isMissingConfiguration())
+        {
+          flag = 0 != 0;
+        }
+        else if (editor.getContext().getIsDesignBooleanContext())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          inclusion = editedDesign.getOwner();
+          if ((Object)inclusion != null && inclusion.getInclusion().isPatternInclusion())
+          {
+            flag = 0 != 0;
+          }
+          else if (editedDesign.isSheetMetal() && !ClientContext.getSingleton().mayUseSheetMetal())
+          {
+            flag = 0 != 0;
+          }
+          else if (editedDesign.isAssembly() && !ClientContext.getSingleton().mayUseAssemblies())
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            cd = context.getCurrentDesign();
+            Boolean editedIsRoot;
+            editedIsRoot = editedDesign.isRoot();
+            // When editing the root, any selected sub-design except the root can be opened. When
+            // already inside a sub-design, opening is always allowed, including returning to the
+            // root.
+            if (cd.isRoot())
+            {
+              flag = !editedIsRoot;
+            }
+            else
+            {
+              flag = 1 != 0;
+            }
+          }
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignContext context;
+        context = editor.getContext();
+        Boolean required;
+        if (context.isChangingEditContext())
+        {
+          required = 1 != 0;
+        }
+        else
+        {
+          DesignInstance selectedDesign;
+          if (selected is DesignInstance)
+          {
+            selectedDesign = (DesignInstance)selected;
+          }
+          else if (selected is InclusionInstance)
+          {
+            selectedDesign = ((InclusionInstance)selected).getIncludedDesign();
+          }
+          else if (selected is TopologyInstance)
+          {
+            selectedDesign = ((TopologyInstance)selected).getPart();
+          }
+          else
+          {
+            selectedDesign = null;
+          }
+          DesignInstance editedDesign;
+          editedDesign = selectedDesign;
+          if ((Object)editedDesign == null)
+          {
+            required = 0 != 0;
+          }
+          else if (editedDesign.isSheetMetal() && !ClientContext.getSingleton().mayUseSheetMetal())
+          {
+            required = 0 != 0;
+          }
+          else if (editedDesign.isAssembly() && !ClientContext.getSingleton().mayUseAssemblies())
+          {
+            required = 0 != 0;
+          }
+          else if (editedDesign.isDedicatedAssembly())
+          {
+            required = 0 != 0;
+          }
+          else if (editedDesign.isRoot() || !editedDesign.isRoot() && !editedDesign.isCurrent())
+          {
+            required = 1 != 0;
+          }
+          else
+          {
+            required = 0 != 0;
+          }
+        }
+        return required;
+      }
+
+      public LaunchEditPartCommand(DesignEditor editor, Boolean openInNewWindow, Boolean executeSearch)
+      {
+        this.editor = editor;
+        this.openInNewWindow = openInNewWindow;
+        this.executeSearch = executeSearch;
+      }
+    }
+
+    public static MenuCommand newEditRootAssembly(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditRootAssemblyCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Goes back to editing the root assembly by running the launch-edit command on the current
+    /// selection.
+    /// </summary>
+    public class EditRootAssemblyCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignCommandFactory.newLaunchEditPart(editor, 0 != 0).execute();
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = this.isRequired();
+        return result;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignInstance editedDesign;
+        editedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
+        if ((Object)editedDesign != null && editedDesign.isDedicatedAssembly())
+        {
+          flag = 0 != 0;
+        }
+        else if ((Object)editedDesign != null && editedDesign.isCurrent() && editor.getRootDesign().isAssembly() && !editedDesign.isRoot())
+        {
+          flag = 1 != 0;
+        }
+        else
+        {
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public EditRootAssemblyCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newMakeDrawing(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new MakeDrawingCommand(editorIn);
+      return command;
+    }
+
+    public class MakeDrawingCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Int32 result;
+        // A drawing is made from the saved version, so unsaved changes are confirmed first. Result
+        // 6 is IDYES; any other answer stops.
+        if (((IEngineeringSession)editor.getCurrentSession()).isDirty())
+        {
+          result = FlatMessageBox.show(LString.getLocalizedString("SAVE_DESIGN_BEFORE_DRAWING"), LString.getLocalizedString("SAVE_DESIGN_BEFORE_DRAWING_TITLE"), 4);
+          if (result != 6)
+          {
+            return;
+          }
+        }
+        ClientShell clShell;
+        clShell = (ClientShell)(Object)editor.getCommandShell();
+        clShell.launchEmptyDrawingBrowser(this.getSelectedDesignVersion(), editor.getBusyBodyContextObject(), null);
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        RepositoryVersionReference version;
+        version = this.getSelectedDesignVersion();
+        // Temporary version references are not saved versions, so they cannot be used to make a
+        // drawing.
+        if ((Object)version == null || version.isTemporaryReference())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          DesignInstance design;
+          design = this.getSelectedDesign();
+          if ((Object)design == null || design.isSuppressed() || design.isMissingConfiguration())
+          {
+            flag = 0 != 0;
+          }
+          else if (design.isDedicatedAssembly())
+          {
+            flag = 0 != 0;
+          }
+          else
+          {
+            flag = 1 != 0;
+          }
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = ClientContext.getSingleton().mayUseDrawings();
+        return result;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      private DesignInstance getSelectedDesign()
+      {
+        Object selected;
+        DesignInstance selectedDesign;
+        selectedDesign = null;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected is DesignInstance)
+        {
+          selectedDesign = (DesignInstance)selected;
+        }
+        else if (selected is InclusionInstance)
+        {
+          selectedDesign = ((InclusionInstance)selected).getIncludedDesign();
+        }
+        return selectedDesign;
+      }
+
+      private RepositoryVersionReference getSelectedDesignVersion()
+      {
+        DesignInstance design;
+        design = this.getSelectedDesign();
+        RepositoryVersionReference version;
+        if ((Object)design != null)
+        {
+          if (design.isRoot())
+          {
+            // The root design uses the root session's current version. A sub-design carries its
+            // own version.
+            version = ((IEngineeringSession)editor.getContext().getRootSession()).getCurrentVersion();
+          }
+          else
+          {
+            version = design.getVersion();
+          }
+        }
+        else
+        {
+          version = null;
+        }
+        return version;
+      }
+
+      public MakeDrawingCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newCommitDesignBooleanOperationCommand(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new CommitDesignBooleanOperationCommand(editorIn);
+      return command;
+    }
+
+    public class CommitDesignBooleanOperationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        try
+        {
+          // The default listener is restored and the selection cleared before leaving, so no tool
+          // is left pointing at the dedicated assembly. The first flag, true, keeps the boolean
+          // result.
+          editor.getActiveSceneViewer().activateDefaultListener();
+          ((EngineeringContext)editor.getContext()).clearSelection();
+          ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(1 != 0, 0 != 0);
+        }
+        catch (Exception e1)
+        {
+          java.lang.Throwable exc;
+          exc = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e1);
+          ApplicationContext.report(exc);
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = 1 != 0;
+        return result;
+      }
+
+      public CommitDesignBooleanOperationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newCommitDesignBooleanOperationCommand2(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new CommitDesignBooleanOperationCommand2(editorIn);
+      return command;
+    }
+
+    public class CommitDesignBooleanOperationCommand2 : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        try
+        {
+          editor.getActiveSceneViewer().activateDefaultListener();
+          ((EngineeringContext)editor.getContext()).clearSelection();
+          ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(1 != 0, 0 != 0);
+        }
+        catch (Exception e1)
+        {
+          java.lang.Throwable exc;
+          exc = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e1);
+          ApplicationContext.report(exc);
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignInstance selectedDesign;
+        selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
+        // Required unless a design that is not a dedicated assembly is selected. This is the
+        // alternate form of the commit entry.
+        if ((Object)selectedDesign != null && !selectedDesign.isDedicatedAssembly())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public CommitDesignBooleanOperationCommand2(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newDiscardDesignBooleanOperationCommand(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new DiscardDesignBooleanOperationCommand(editorIn);
+      return command;
+    }
+
+    public class DiscardDesignBooleanOperationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        try
+        {
+          editor.getActiveSceneViewer().activateDefaultListener();
+          Int32 answer;
+          if (((IEngineeringSession)editor.getCurrentSession()).isDirty())
+          {
+            String message;
+            Int32 flags;
+            message = LString.getLocalizedString("DLG_DISCARD_OPERATION_ARE_YOU_SURE");
+            // 52 is MB_YESNO plus MB_ICONEXCLAMATION. 6 is IDYES, and it is used as the default
+            // when there are no changes to lose.
+            flags = 52;
+            answer = FlatMessageBox.show(message, LString.getLocalizedString("DLG_DISCARD_OPERATION_TITLE"), flags);
+          }
+          else
+          {
+            answer = 6;
+          }
+          if (answer == 6)
+          {
+            ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(0 != 0, 0 != 0);
+          }
+        }
+        catch (Exception e1)
+        {
+          java.lang.Throwable exc;
+          exc = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e1);
+          ApplicationContext.report(exc);
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = 1 != 0;
+        return result;
+      }
+
+      public DiscardDesignBooleanOperationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newDiscardDesignBooleanOperationCommand2(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new DiscardDesignBooleanOperationCommand2(editorIn);
+      return command;
+    }
+
+    public class DiscardDesignBooleanOperationCommand2 : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        try
+        {
+          editor.getActiveSceneViewer().activateDefaultListener();
+          Int32 answer;
+          if (((IEngineeringSession)editor.getCurrentSession()).isDirty())
+          {
+            String message;
+            Int32 flags;
+            message = LString.getLocalizedString("DLG_DISCARD_OPERATION_ARE_YOU_SURE");
+            flags = 52;
+            answer = FlatMessageBox.show(message, LString.getLocalizedString("DLG_DISCARD_OPERATION_TITLE"), flags);
+          }
+          else
+          {
+            answer = 6;
+          }
+          if (answer == 6)
+          {
+            ((IDesignSessionReplicated)editor.getCurrentSession()).exitDedicatedAssemblySession(0 != 0, 0 != 0);
+          }
+        }
+        catch (Exception e1)
+        {
+          java.lang.Throwable exc;
+          exc = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e1);
+          ApplicationContext.report(exc);
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if ((Object)editor.getCommandMap() is DesignBooleanViewCommandMap)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignInstance selectedDesign;
+        selectedDesign = !(selected is DesignInstance) ? !(selected is InclusionInstance) ? null : ((InclusionInstance)selected).getIncludedDesign() : (DesignInstance)selected;
+        if ((Object)selectedDesign != null && !selectedDesign.isDedicatedAssembly())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public DiscardDesignBooleanOperationCommand2(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newDesignProperties(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new DesignPropertiesCommand(editorIn);
+      return command;
+    }
+
+    public class DesignPropertiesCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        // The default listener is activated first for sheet metal, before the properties page
+        // opens.
+        if (editor.getContext().isSheetMetal())
+        {
+          editor.getViewer().activateDefaultListener();
+        }
+        DesignPropertiesPage page;
+        page = new DesignPropertiesPage(editor);
+        page.setSelectedTab(0);
+        page.show(editor);
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        result = !editor.getContext().getIsDesignBooleanContext();
+        return result;
+      }
+
+      public DesignPropertiesCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newPhysicalProperties(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new PhysicalPropertiesCommand(editorIn);
+      return command;
+    }
+
+    public class PhysicalPropertiesCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        PhysicalPropertiesPage.show(editor);
+      }
+
+      public PhysicalPropertiesCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newCustomOrientation(IDesignSceneOwner editorIn)
+    {
+      MenuCommand command;
+      command = new CustomOrientationCommand(editorIn);
+      return command;
+    }
+
+    public class CustomOrientationCommand : MenuCommand
+    {
+      public readonly IDesignSceneOwner sceneOwner;
+
+      public override void execute()
+      {
+        sceneOwner.showOrientationDialog(!sceneOwner.isOrientationDialogShowing());
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean orientationDialogShowing;
+        orientationDialogShowing = sceneOwner.isOrientationDialogShowing();
+        return orientationDialogShowing;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = sceneOwner.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public CustomOrientationCommand(IDesignSceneOwner editor)
+      {
+        sceneOwner = editor;
+      }
+    }
+
+    public static MenuCommand newRegenerate(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = DesignCommandFactory.newRegenerate(editorIn, 0 != 0);
+      return command;
+    }
+
+    public static MenuCommand newRegenerate(DesignEditor editorIn, Boolean deepRegenerate)
+    {
+      MenuCommand command;
+      command = new RegenerateCommand(editorIn, deepRegenerate);
+      return command;
+    }
+
+    public class RegenerateCommand : MenuCommand
+    {
+      public readonly Boolean deepRegenerate;
+      public readonly DesignEditor editor;
+
+      /// <summary>
+      /// Regenerates the current design at its last state and marks the session dirty. Elapsed
+      /// seconds are logged at log level 3 and above.
+      /// </summary>
+      public override void execute()
+      {
+        Int64 currentTime;
+        currentTime = java.lang.System.currentTimeMillis();
+        ((EngineeringContext)editor.getContext()).clearSelection();
+        IDesignSession session;
+        session = editor.getCurrentSession();
+        DesignInstance cd;
+        cd = editor.getCurrentDesign();
+        Sequence posStates;
+        posStates = cd.getDesign().getStates();
+        editor.getContext().noteStartChange();
+        editor.getActiveSceneViewer().activateDefaultListener();
+        // Rolling back to the last state before regenerating makes the whole feature history
+        // rebuild.
+        if (!((Container)posStates).isEmpty())
+        {
+          ((IDesignSessionReplicated)session).setCurrentState((IDesignState)(Object)posStates.back());
+        }
+        ((IDesignSessionReplicated)session).regenerateDesign(deepRegenerate);
+        ((IEngineeringSession)session).makeDirty();
+        editor.getContext().noteStopChange();
+        ((Notable)editor.getChangeAlerter()).noteChanges();
+        String prefix;
+        Int64 elapsed;
+        prefix = !deepRegenerate ? "" : "Deep ";
+        elapsed = java.lang.System.currentTimeMillis() - currentTime;
+        if (ApplicationContext.getSingleton().getLogLevel() >= 3)
+        {
+          java.lang.System.@out.println(new java.lang.StringBuffer().append("[").append(prefix).append("Regenerate Time]... Elapsed Time: ").append(elapsed / 1000L).append(" seconds").ToString());
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        // A deep regenerate of a part that is not the root is refused.
+        if (deepRegenerate && (Object)editor.getCurrentDesign() is PartInstance && (Object)editor.getRootDesign() != (Object)editor.getCurrentDesign())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          CollaborationContext cc;
+          cc = ((CollaborationBrowser)editor).getCollaborationContext();
+          // With no collaboration, or while holding the baton, this is allowed. A collaborator
+          // without the baton cannot regenerate.
+          flag = (Object)cc == null || cc.isBatonHolder();
+        }
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = ((CollaborationBrowser)editor).getCollaborationAlerter();
+        return alerter;
+      }
+
+      public RegenerateCommand(DesignEditor editor, Boolean deepRegenerate)
+      {
+        this.editor = editor;
+        this.deepRegenerate = deepRegenerate;
+      }
+    }
+
+    public static MenuCommand newGenerateToEnd(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new GenerateToEndCommand(editorIn);
+      return command;
+    }
+
+    /// <summary>
+    /// Same steps as Regenerate, without the regenerate call: it moves to the last state and marks
+    /// the session dirty.
+    /// </summary>
+    public class GenerateToEndCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Int64 currentTime;
+        currentTime = java.lang.System.currentTimeMillis();
+        ((EngineeringContext)editor.getContext()).clearSelection();
+        IDesignSession session;
+        session = editor.getCurrentSession();
+        DesignInstance cd;
+        cd = editor.getCurrentDesign();
+        Sequence posStates;
+        posStates = cd.getDesign().getStates();
+        editor.getContext().noteStartChange();
+        editor.getActiveSceneViewer().activateDefaultListener();
+        if (!((Container)posStates).isEmpty())
+        {
+          ((IDesignSessionReplicated)session).setCurrentState((IDesignState)(Object)posStates.back());
+        }
+        ((IEngineeringSession)session).makeDirty();
+        editor.getContext().noteStopChange();
+        ((Notable)editor.getChangeAlerter()).noteChanges();
+        Int64 elapsed;
+        elapsed = java.lang.System.currentTimeMillis() - currentTime;
+        if (ApplicationContext.getSingleton().getLogLevel() >= 3)
+        {
+          java.lang.System.@out.println(new java.lang.StringBuffer().append("[Generate To End Time]... Elapsed Time: ").append(elapsed / 1000L).append(" seconds").ToString());
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        CollaborationContext cc;
+        Boolean flag;
+        cc = ((CollaborationBrowser)editor).getCollaborationContext();
+        flag = (Object)cc == null || cc.isBatonHolder();
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = ((CollaborationBrowser)editor).getCollaborationAlerter();
+        return alerter;
+      }
+
+      public GenerateToEndCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newSelectionFilter(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new SelectionFilterCommand(editorIn);
+      return command;
+    }
+
+    public class SelectionFilterCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        editor.showSelectionFilterDialog(!editor.isSelectionFilterDialogShowing());
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean selectionFilterDialogShowing;
+        selectionFilterDialogShowing = editor.isSelectionFilterDialogShowing();
+        return selectionFilterDialogShowing;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public SelectionFilterCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newSketchDwg(DesignEditor designEditorIn, Boolean isConstruction)
+    {
+      // isConstruction is not used. The editor is passed both as the browser and as the editor.
+      MenuCommand command;
+      command = new SketchDwgCommand(designEditorIn, designEditorIn);
+      return command;
+    }
+
+    public class SketchDwgCommand : SketchCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute(Object argument)
+      {
+        InsertDwgSketchHelper helper;
+        helper = new InsertDwgSketchHelper(editor);
+        helper.insertDwgSketch();
+      }
+
+      public SketchDwgCommand(EngineeringBrowser browser, DesignEditor editor)
+        : base(browser)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newSnapToGrid(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new SnapToGridCommand(editorIn);
+      return command;
+    }
+
+    public class SnapToGridCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GridOptionsMediator options;
+        // Each call builds a new mediator over the user grid options. The value is saved to the
+        // profile by commit, which is why the alerter is the user profile.
+        options = new GridOptionsMediator(0 != 0);
+        Boolean value;
+        value = options.snapToGrid();
+        options.setSnapToGrid(!value);
+        ((Mediator)options).commit();
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        flag = editor.isSketching();
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        GridOptionsMediator options;
+        options = new GridOptionsMediator(0 != 0);
+        flag = options.snapToGrid();
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = ClientContext.getSingleton().getUserProfile();
+        return alerter;
+      }
+
+      public SnapToGridCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newToggleSelectionFilter(DesignEditor editorIn, Int32 filter)
+    {
+      MenuCommand command;
+      command = new ToggleSelectionFilterCommand(editorIn, filter);
+      return command;
+    }
+
+    public class ToggleSelectionFilterCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+      public readonly Int32 selectionFlag;
+
+      public override void execute()
+      {
+        DesignSceneViewer sceneViewer;
+        sceneViewer = editor.getActiveSceneViewer();
+        Int32 filter;
+        filter = ((SceneViewer)sceneViewer).getSelectionFilter();
+        if ((filter & selectionFlag) == selectionFlag)
+        {
+          Int32 notFilter;
+          // XOR with -1 is a bitwise NOT, so only the bits of selectionFlag are cleared.
+          notFilter = selectionFlag ^ -1;
+          sceneViewer.setSelectionFilter(filter & notFilter);
+        }
+        else
+        {
+          sceneViewer.setSelectionFilter(filter | selectionFlag);
+        }
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        // Active only when all bits of selectionFlag are set, not when just some are.
+        flag = (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & selectionFlag) == selectionFlag;
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public ToggleSelectionFilterCommand(DesignEditor editor, Int32 filter)
+      {
+        this.editor = editor;
+        selectionFlag = filter;
+      }
+    }
+
+    public static MenuCommand newSetTopologySelectionFilter(DesignEditor editorIn, Int32 filter)
+    {
+      MenuCommand command;
+      command = new SetTopologySelectionFilterCommand(editorIn, filter);
+      return command;
+    }
+
+    public class SetTopologySelectionFilterCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+      public readonly Int32 topologyFilter;
+
+      public override void execute()
+      {
+        editor.getActiveSceneViewer().setTopologySelectionFilter(topologyFilter);
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        // The mask selects the topology bits of the filter. The item is active when those bits
+        // equal this command's filter exactly, and inSet makes the items behave as one choice.
+        flag = (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 622637) == topologyFilter;
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean inSet()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public SetTopologySelectionFilterCommand(DesignEditor editor, Int32 filter)
+      {
+        this.editor = editor;
+        topologyFilter = filter;
+      }
+    }
+
+    public static MenuCommand newSetSurfaceSelectionFilter(DesignEditor editorIn, Int32 filter)
+    {
+      MenuCommand command;
+      command = new SetSurfaceSelectionFilterCommand(editorIn, filter);
+      return command;
+    }
+
+    public class SetSurfaceSelectionFilterCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+      public readonly Int32 surfaceFilter;
+
+      public override void execute()
+      {
+        editor.getActiveSceneViewer().setSurfaceSelectionFilter(surfaceFilter);
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        // As above, using the surface bits of the filter.
+        flag = (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 278546) == surfaceFilter;
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Boolean inSet()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public SetSurfaceSelectionFilterCommand(DesignEditor editor, Int32 filter)
+      {
+        this.editor = editor;
+        surfaceFilter = filter;
+      }
+    }
+
+    public static MenuCommand newCustomRotation(IDesignSceneOwner editorIn)
+    {
+      MenuCommand command;
+      command = new CustomRotationCommand(editorIn);
+      return command;
+    }
+
+    public class CustomRotationCommand : MenuCommand
+    {
+      public readonly IDesignSceneOwner sceneOwner;
+
+      public override void execute()
+      {
+        sceneOwner.showRotationDialog(!sceneOwner.isRotationDialogShowing());
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean rotationDialogShowing;
+        rotationDialogShowing = sceneOwner.isRotationDialogShowing();
+        return rotationDialogShowing;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = sceneOwner.getActiveSceneViewer().getAlerter();
+        return alerter;
+      }
+
+      public CustomRotationCommand(IDesignSceneOwner editor)
+      {
+        sceneOwner = editor;
+      }
+    }
+
+    public static MenuCommand newEditLayers(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditLayersCommand(editorIn);
+      return command;
+    }
+
+    public class EditLayersCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        new ConfigurationListener(editor.getActiveSceneViewer());
+        new ConfigurationPage(editor, editor.getContext().getConfigurationMediator()).showPage();
+      }
+
+      public override Boolean isAvailable()
+      {
+        CollaborationContext cc;
+        Boolean flag;
+        cc = ((CollaborationBrowser)editor).getCollaborationContext();
+        if ((Object)cc != null)
+        {
+          flag = cc.isBatonHolder();
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public EditLayersCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newToggleArrowStatus(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ToggleArrowStatusCommand(editorIn);
+      return command;
+    }
+
+    public class ToggleArrowStatusCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GeometryListener currentListener;
+        currentListener = editor.getActiveSceneViewer().getCurrentListener();
+        // An active arrow tool is closed before the arrows are toggled.
+        if (currentListener != null && (Object)currentListener is ArrowListener)
+        {
+          currentListener.activateLast();
+        }
+        try
+        {
+          editor.showArrows(!editor.areArrowsVisible());
+          ((Notable)((CollaborationBrowser)editor).getCollaborationAlerter()).noteChanges((Object)null);
+        }
+        catch (Exception e1)
+        {
+          java.lang.Throwable exc;
+          exc = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e1);
+          ApplicationContext.getSingleton().getProblemReporter().report(exc);
+        }
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = ((CollaborationBrowser)editor).getCollaborationAlerter();
+        return alerter;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean arrowsVisible;
+        arrowsVisible = editor.areArrowsVisible();
+        return arrowsVisible;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        flag = (Object)((CollaborationBrowser)editor).getCollaborationContext() != null && !editor.isSketching();
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public ToggleArrowStatusCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newToggleGrid(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ToggleGridCommand(editorIn);
+      return command;
+    }
+
+    public class ToggleGridCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        GridOptionsMediator options;
+        options = new GridOptionsMediator(0 != 0);
+        Boolean isVisible;
+        isVisible = !options.isVisible();
+        options.setVisible(isVisible);
+        if (!isVisible)
+        {
+          options.setSnapToGrid(0 != 0);
+        }
+        ((Mediator)options).commit();
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        flag = editor.isSketching();
+        return flag;
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean flag;
+        GridOptionsMediator options;
+        options = new GridOptionsMediator(0 != 0);
+        flag = options.isVisible();
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = ClientContext.getSingleton().getUserProfile();
+        return alerter;
+      }
+
+      public ToggleGridCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand hideSelection(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new HideSelectionCommand(editorIn);
+      return command;
+    }
+
+    public class HideSelectionCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      /// <summary>
+      /// Hides the selected items, or shows them again when all are already hidden. Parts are
+      /// changed through their members, reference geometry and surfaces through their states, and
+      /// other adapters through their own visibility.
+      /// </summary>
+      public override void execute()
+      {
+        ForwardIterator it;
+        it = ((Container)((EngineeringContext)editor.getContext()).getCurrentSelectedElements()).start();
+        Boolean makeVisible;
+        makeVisible = this.isActive();
+        editor.setDirty(1 != 0);
+        ((Notable)editor.getChangeAlerter()).noteChanges();
+        IDesignSession session;
+        session = editor.getContext().getCurrentSession();
+        ((IEngineeringSessionReplicated)session).noteStartChange();
+        ((IEngineeringSessionReplicated)session).startChangingSession();
+        try
+        {
+          Sequence deletableMembers;
+          Sequence surfaces;
+          deletableMembers = new com.fenvovio.jgl.SList();
+          surfaces = new com.fenvovio.jgl.SList();
+          while (((java.util.Enumeration)it).hasMoreElements())
+          {
+            Object sel;
+            sel = ((java.util.Enumeration)it).nextElement();
+            // Surface instances are TopologyInstance but are left out here, so hiding a surface
+            // does not hide its part.
+            if (sel is TopologyInstance && !(sel is SurfaceInstance))
+            {
+              IDesignMember member;
+              member = ((TopologyInstance)sel).getPart().getMember();
+              if ((Object)member != null)
+              {
+                IDesignInclusion inclusion;
+                inclusion = ((IMember)member).getInclusion();
+                if ((Object)inclusion == null || !inclusion.isBlankPart())
+                {
+                  ((Container)deletableMembers).add((Object)member);
+                }
+              }
+            }
+            else if (sel is DesignInstance)
+            {
+              Sequence subParts;
+              subParts = new com.fenvovio.jgl.SList();
+              ((DesignInstance)sel).collectAllSubParts((Container)subParts);
+              ForwardIterator pit;
+              pit = ((Container)subParts).start();
+              while (((java.util.Enumeration)pit).hasMoreElements())
+              {
+                IDesignMember member_1;
+                PartInstance pi;
+                pi = (PartInstance)(Object)((java.util.Enumeration)pit).nextElement();
+                member_1 = pi.getMember();
+                if ((Object)member_1 != null)
+                {
+                  IDesignInclusion inclusion_1;
+                  inclusion_1 = ((IMember)member_1).getInclusion();
+                  if ((Object)inclusion_1 != null && inclusion_1.isBlankPart())
+                  {
+                    continue;
+                  }
+                  ((Container)deletableMembers).add((Object)member_1);
+                }
+              }
+            }
+            else if (sel is IAdapter)
+            {
+              Object vsource;
+              vsource = ((IAdapter)sel).getSource();
+              if (vsource is IVisible)
+              {
+                if (vsource is IDesignReferenceGeometry)
+                {
+                  IDesignReferenceGeometry refGeomIn;
+                  IDesign oDes;
+                  IDesignState refGeomState;
+                  refGeomIn = (IDesignReferenceGeometry)vsource;
+                  oDes = ((IDesignComponent)refGeomIn).getOwner().getOwnedDesign();
+                  refGeomState = oDes.findReferenceGeometryState(refGeomIn);
+                  ((Container)surfaces).add((Object)refGeomState);
+                }
+                else if (vsource is IDesignSurface)
+                {
+                  IDesignSurface surfIn;
+                  IDesign oDes_1;
+                  IDesignState surfState;
+                  surfIn = (IDesignSurface)vsource;
+                  oDes_1 = ((IDesignComponent)surfIn).getOwner().getOwnedDesign();
+                  surfState = oDes_1.findDesignSurfaceState(surfIn);
+                  ((Container)surfaces).add((Object)surfState);
+                }
+                else
+                {
+                  ((IDesignSessionReplicated)session).setVisibility((IVisible)vsource, makeVisible);
+                }
+              }
+            }
+            // A selected plane also becomes the current plane.
+            if (sel is PlaneInstance)
+            {
+              editor.getContext().setCurrentPlane((PlaneInstance)sel);
+            }
+          }
+          if (((Container)deletableMembers).size() > 0)
+          {
+            ((IDesignSessionReplicated)session).setMemberVisibility(deletableMembers, makeVisible);
+          }
+          if (((Container)surfaces).size() > 0)
+          {
+            ((IDesignSessionReplicated)session).setReferenceGeometryVisibility(surfaces, makeVisible);
+          }
+        }
+        finally
+        {
+          ((IEngineeringSessionReplicated)session).stopChangingSession();
+          ((IEngineeringSessionReplicated)session).noteStopChange();
+        }
+        ((EngineeringContext)editor.getContext()).clearSelection();
+      }
+
+      public override Boolean isActive()
+      {
+        ForwardIterator fit;
+        fit = ((Container)((EngineeringContext)editor.getContext()).getCurrentSelectedElements()).start();
+        Boolean allHidden;
+        // An empty selection is never "all hidden", so execute hides it.
+        allHidden = ((java.util.Enumeration)fit).hasMoreElements();
+        while (((java.util.Enumeration)fit).hasMoreElements() && allHidden)
+        {
+          Object selected;
+          selected = ((java.util.Enumeration)fit).nextElement();
+          if (selected is DesignInstance)
+          {
+            allHidden &= !((DesignInstance)selected).isVisible();
+          }
+          else if (selected is SurfaceInstance)
+          {
+            allHidden &= !((SurfaceInstance)selected).isVisible();
+          }
+          else if (selected is TopologyInstance)
+          {
+            allHidden &= !((TopologyInstance)selected).isVisible();
+          }
+          else if (selected is IAdapter && ((IAdapter)selected).getSource() is IVisible)
+          {
+            allHidden &= !((IVisible)(Object)((IAdapter)selected).getSource()).isVisible();
+          }
+          else
+          {
+            allHidden = 0 != 0;
+          }
+        }
+        return allHidden;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        CollaborationContext cc;
+        Object selected;
+        DesignInstance owner;
+        cc = ((CollaborationBrowser)editor).getCollaborationContext();
+        if ((Object)cc != null && !cc.isBatonHolder())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+          if (editor.getContext().getIsDesignBooleanContext() && DesignCommandFactory.isDesignBooleanBlankInclusionSelected(selected))
+          {
+            flag = 0 != 0;
+          }
+          else if (selected is DesignInstance)
+          {
+            if (((DesignInstance)selected).isDedicatedAssembly())
+            {
+              flag = 0 != 0;
+            }
+            else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+            {
+              flag = 0 != 0;
+            }
+            else if (((DesignInstance)selected).isMissingConfiguration())
+            {
+              flag = 0 != 0;
+            }
+            else
+            {
+              flag = 1 != 0;
+            }
+          }
+          else if (selected is SurfaceInstance)
+          {
+            owner = ((MatingInstance)(SurfaceInstance)selected).getOwner();
+            if (!owner.isCurrent())
+            {
+              flag = 0 != 0;
+            }
+            else
+            {
+              // A surface can only be hidden if its feature state has been applied and surfaces
+              // are currently shown.
+              flag = editor.getCurrentDesign().getDesign().getStateForID(((SurfaceInstance)selected).getDesignSurface().getStateID()).isApplied() && ((EngineeringContext)editor.getContext()).getShowStatus("Show Surfaces");
+            }
+          }
+          else if (selected is TopologyInstance)
+          {
+            if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+            {
+              flag = 0 != 0;
+            }
+            else
+            {
+              flag = (Object)((TopologyInstance)selected).getPart().getMember() != null;
+            }
+          }
+          else if (selected is ReferenceGeometryInstance)
+          {
+            owner = ((MatingInstance)(ReferenceGeometryInstance)selected).getOwner();
+            if (!owner.isCurrent())
+            {
+              flag = 0 != 0;
+            }
+            else if (selected is PlaneInstance)
+            {
+              flag = ((EngineeringContext)editor.getContext()).getShowStatus("Show Planes");
+            }
+            else if (selected is AxisInstance)
+            {
+              flag = ((EngineeringContext)editor.getContext()).getShowStatus("Show Axes");
+            }
+            else if (selected is PointInstance)
+            {
+              flag = ((EngineeringContext)editor.getContext()).getShowStatus("Show Points");
+            }
+            else
+            {
+              flag = 0 != 0;
+            }
+          }
+          else
+          {
+            flag = 0 != 0;
+          }
+        }
+        return flag;
+      }
+
+      public override Boolean isStateful()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = editor.getSelectionAlerter();
+        return alerter;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean flag;
+        flag = 1 != 0;
+        return flag;
+      }
+
+      public HideSelectionCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newLocateNode(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new LocateNodeCommand(editorIn);
+      return command;
+    }
+
+    public class LocateNodeCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected is TopologyInstance)
+        {
+          selected = ((TopologyInstance)selected).getPart();
+        }
+        if (selected is PartInstance)
+        {
+          InclusionInstance inclusion;
+          DesignExplorer featureBrowser;
+          inclusion = ((DesignInstance)(PartInstance)selected).getOwner();
+          featureBrowser = editor.getFeatureViewer();
+          if ((Object)inclusion != null)
+          {
+            featureBrowser.locateAndShowThisDesign(inclusion);
+          }
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        flag = selected is PartInstance || selected is TopologyInstance;
+        return flag;
+      }
+
+      public LocateNodeCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newShowProperties(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ShowPropertiesCommand(editorIn);
+      return command;
+    }
+
+    public class ShowPropertiesCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected != null)
+        {
+          IPropertyAdapter adapter;
+          PropertiesPage page;
+          adapter = (IPropertyAdapter)(Object)editor.getAdapterSelector().getAdapter(selected);
+          page = new PropertiesPage((StandardBrowser)editor, adapter);
+          page.showPage();
+        }
+      }
+
+      public ShowPropertiesCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newShowFeature(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ShowFeatureCommand(editorIn);
+      return command;
+    }
+
+    public class ShowFeatureCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected is TopologyInstance)
+        {
+          Int32 stateID;
+          Sequence myStates;
+          ForwardIterator it;
+          stateID = ((TopologyInstance)selected).getStateID();
+          myStates = editor.getCurrentDesign().getDesign().getStates();
+          it = ((Container)myStates).start();
+          // Finds the state whose id matches the selected topology. An inserted surface selects
+          // its surface instance; anything else selects the state.
+          while (!((InputIterator)it).atEnd())
+          {
+            IDesignState candidateState;
+            candidateState = (IDesignState)(Object)((java.util.Enumeration)it).nextElement();
+            if (candidateState.getStateID() == stateID)
+            {
+              if ((Object)candidateState.getOperation() is IInsertSurfaceOperation)
+              {
+                IInsertSurfaceOperation isOp;
+                PartInstance pint;
+                SurfaceInstance surface;
+                isOp = (IInsertSurfaceOperation)(Object)candidateState.getOperation();
+                pint = ((TopologyInstance)selected).getPart();
+                surface = pint.findSurfaceInstance(isOp.getSurface());
+                ((EngineeringContext)editor.getContext()).select((Object)surface);
+              }
+              else
+              {
+                ((EngineeringContext)editor.getContext()).select((Object)candidateState);
+              }
+              break;
+            }
+          }
+        }
+      }
+
+      public ShowFeatureCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newEditFeature(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditFeatureCommand(editorIn);
+      return command;
+    }
+
+    public class EditFeatureCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected is TopologyInstance)
+        {
+          Int32 stateID;
+          Sequence myStates;
+          ForwardIterator it;
+          stateID = ((TopologyInstance)selected).getStateID();
+          myStates = editor.getCurrentDesign().getDesign().getStates();
+          it = ((Container)myStates).start();
+          while (!((InputIterator)it).atEnd())
+          {
+            IDesignState candidateState;
+            candidateState = (IDesignState)(Object)((java.util.Enumeration)it).nextElement();
+            if (candidateState.getStateID() == stateID)
+            {
+              ((EngineeringContext)editor.getContext()).clearSelection();
+              ((EngineeringContext)editor.getContext()).editObject((Object)candidateState, 1 != 0);
+              break;
+            }
+          }
+        }
+      }
+
+      public EditFeatureCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newEditFeatureSketch(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new EditFeatureSketchCommand(editorIn);
+      return command;
+    }
+
+    public class EditFeatureSketchCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        IDesignOperation operation;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        if (selected is TopologyInstance)
+        {
+          Int32 stateID;
+          Sequence myStates;
+          ForwardIterator it;
+          stateID = ((TopologyInstance)selected).getStateID();
+          myStates = editor.getCurrentDesign().getDesign().getStates();
+          it = ((Container)myStates).start();
+          while (!((InputIterator)it).atEnd())
+          {
+            IDesignState currState;
+            currState = (IDesignState)(Object)((java.util.Enumeration)it).nextElement();
+            if (currState.getStateID() == stateID)
+            {
+              operation = currState.getOperation();
+              if ((Object)operation is ITopologyOperation)
+              {
+                Sequence origSketches;
+                origSketches = ((ITopologyOperation)(Object)operation).getSketches();
+                // Only the first sketch of the feature is opened. A feature without sketches does
+                // nothing, and in both cases the search stops.
+                if (!((Container)origSketches).isEmpty())
+                {
+                  ((EngineeringContext)editor.getContext()).clearSelection();
+                  ((EngineeringContext)editor.getContext()).editObject((Object)origSketches.front(), 1 != 0);
+                }
+                break;
+              }
+            }
+          }
+        }
+      }
+
+      public EditFeatureSketchCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newDelete(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new DeleteCommand(editorIn);
+      return command;
+    }
+
+    public class DeleteCommand : MenuCommand
+    {
+      private StandardEditAlerter alerter;
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Sequence delObj;
+        java.util.Enumeration it;
+        Object obj;
+        delObj = this.alerter.getDeletableObjects();
+        if ((Object)delObj != null)
+        {
+          it = ((Container)delObj).elements();
+          while (it.hasMoreElements())
+          {
+            obj = it.nextElement();
+            // Deleting helper primitives asks once, at the first one found. 7 (IDNO) cancels the
+            // whole delete.
+            if (obj is IPrimitive && ((IPrimitive)obj).isHelper())
+            {
+              if (FlatMessageBox.show((Form)editor, LString.getLocalizedString("MSG_DELETE_HELPER_PRIMITIVE"), LString.getLocalizedString("MSG_DELETE_CAPTION"), 52) == 7)
+              {
+                return;
+              }
+              break;
+            }
+          }
+        }
+        this.alerter.delete();
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        Sequence deletableObjects;
+        if (editor.getContext().getIsDesignBooleanContext())
+        {
+          deletableObjects = alerter.getDeletableObjects();
+          if ((Object)deletableObjects == null || ((Container)deletableObjects).size() == 0)
+          {
+            return 0 != 0;
+          }
+          java.util.Enumeration objects = ((Container)deletableObjects).elements();
+          while (objects.hasMoreElements())
+          {
+            Object currObj;
+            currObj = objects.nextElement();
+            // In a boolean context, the first inclusion among the deletable objects decides: it
+            // can be deleted only if it is not a blank part.
+            if (currObj is IDesignInclusion)
+            {
+              return !((IDesignInclusion)currObj).isBlankPart();
+            }
+          }
+        }
+        if (!editor.isSketching() && !((DesignBrowser)editor).getEngineeringContext().isAllowingConcurrentFeatureEdit())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          // A collaborator without the baton can only delete a redline they created. This is
+          // checked on the first deletable object.
+          if (((DesignBrowser)editor).getEngineeringContext().isCollaborating() && !((DesignBrowser)editor).getEngineeringContext().isBatonHolder())
+          {
+            Sequence clColl;
+            clColl = alerter.getDeletableObjects();
+            if ((Object)clColl != null && clColl.front() is IRedlineHolder)
+            {
+              Redline redline;
+              redline = ((IRedlineHolder)(Object)clColl.front()).getRedline();
+              if (!redline.getCreator().Equals((Object)ClientContext.getSingleton().getUserContext().getUser().getUserName()))
+              {
+                return 0 != 0;
+              }
+            }
+            else
+            {
+              return 0 != 0;
+            }
+          }
+          flag = alerter.canDelete();
+        }
+        return flag;
+      }
+
+      public override Alerter getAlerter()
+      {
+        Alerter alerter;
+        alerter = this.alerter;
+        return alerter;
+      }
+
+      public DeleteCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+        alerter = ((DesignBrowser)editor).getEngineeringContext().getEditAlerter();
+      }
+    }
+
+    public static MenuCommand newDeleteMissingInclusion(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new DeleteMissingInclusionCommand(editorIn);
+      return command;
+    }
+
+    public class DeleteMissingInclusionCommand : MenuCommand
+    {
+      private StandardEditAlerter alerter;
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        InclusionInstance inclusionToDelete;
+        inclusionToDelete = this.getSelectedPartLessInclusion();
+        if ((Object)inclusionToDelete != null)
+        {
+          Boolean noteStopChange;
+          // noteStopChange is only called when this command started the change, so a change
+          // already open outside it is not ended here.
+          noteStopChange = context.noteStartChange();
+          try
+          {
+            Sequence objectsToDelete;
+            objectsToDelete = new com.fenvovio.jgl.Array();
+            ((Container)objectsToDelete).add((Object)inclusionToDelete.getInclusion());
+            ((IStandardEditHandler)context.getCurrentSession()).deleteObjects((Container)objectsToDelete);
+          }
+          finally
+          {
+            if (noteStopChange)
+            {
+              context.noteStopChange();
+            }
+          }
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if (!editor.isInSubMode() && !((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
+        {
+          flag = 0 != 0;
+        }
+        else if (DesignCommandFactory.isNonDesignBooleanInclusionSelected(editor))
+        {
+          flag = 0 != 0;
+        }
+        else if ((Object)this.getSelectedPartLessInclusion() == null)
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = 1 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = this.isAvailable();
+        return result;
+      }
+
+      /// <summary>
+      /// Returns the inclusion selected in the feature tree when it has no included design.
+      /// Otherwise it returns null.
+      /// </summary>
+      public virtual InclusionInstance getSelectedPartLessInclusion()
+      {
+        InclusionInstance partLessInclusion;
+        DesignExplorer explorer;
+        TreeNode selTreeNode;
+        partLessInclusion = null;
+        explorer = editor.getFeatureViewer();
+        selTreeNode = explorer.getTree().getSelectedNode();
+        if ((Object)selTreeNode is AdaptedTreeNode)
+        {
+          IAdapter adapter;
+          adapter = ((AdaptedTreeNode)(Object)selTreeNode).getAdapter();
+          if ((Object)adapter is TreeAdapter && adapter.getSource() is InclusionInstance)
+          {
+            InclusionInstance inclusion;
+            inclusion = (InclusionInstance)(Object)adapter.getSource();
+            if ((Object)inclusion.getIncludedDesign() == null)
+            {
+              partLessInclusion = inclusion;
+            }
+          }
+        }
+        return partLessInclusion;
+      }
+
+      public DeleteMissingInclusionCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+        alerter = editor.getEditAlerter();
+      }
+    }
+
+    public static MenuCommand newSuppressFeature(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new SuppressFeatureCommand(editorIn);
+      return command;
+    }
+
+    public class SuppressFeatureCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Sequence selectedElements;
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        if ((Object)selectedElements != null && ((Container)selectedElements).size() > 0)
+        {
+          Sequence selected;
+          Boolean[] containsConsumedSketches;
+          Sequence stSeqs;
+          Boolean suppressAll;
+          IDesignSession session;
+          Boolean noteStopChange;
+          selected = ((EngineeringContext)context).getCurrentSelectedElements();
+          containsConsumedSketches = new Boolean[1];
+          stSeqs = this.getDesignStatesFromSelection(selected, containsConsumedSketches);
+          // The first state decides the direction. isAvailable ensures the states are all
+          // suppressed or all unsuppressed.
+          suppressAll = !((ISuppressible)(IDesignState)(Object)stSeqs.front()).isSuppressed();
+          session = editor.getCurrentSession();
+          noteStopChange = context.noteStartChange();
+          try
+          {
+            ((IDesignSessionReplicated)session).suppressStates(stSeqs, suppressAll);
+          }
+          finally
+          {
+            if (noteStopChange)
+            {
+              context.noteStopChange();
+            }
+          }
+        }
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean isSuppressed;
+        Object selected;
+        IDesignState selState;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selState = this.getDesignStateFromSelectedObject(selected);
+        isSuppressed = (Object)selState != null && ((ISuppressible)selState).isSuppressed();
+        return isSuppressed;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean[] containsConsumedSketches;
+        Sequence selected;
+        Sequence stSeqs;
+        ForwardIterator fit;
+        IDesignState state;
+        Boolean result;
+        Boolean allSuppressed;
+        Boolean allUnsuppressed;
+        if (!((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
+        {
+          result = 0 != 0;
+        }
+        else if (editor.getContext().getIsDesignBooleanContext())
+        {
+          result = 0 != 0;
+        }
+        else
+        {
+          selected = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+          containsConsumedSketches = new Boolean[1];
+          stSeqs = this.getDesignStatesFromSelection(selected, containsConsumedSketches);
+          // Every selected item must map to a state; the sizes are compared to check this.
+          // Sketches consumed by a feature are refused.
+          if (((Container)selected).size() != ((Container)stSeqs).size() || containsConsumedSketches[0])
+          {
+            result = 0 != 0;
+          }
+          else
+          {
+            allSuppressed = 1 != 0;
+            allUnsuppressed = 1 != 0;
+            fit = ((Container)stSeqs).start();
+            while (((java.util.Enumeration)fit).hasMoreElements())
+            {
+              state = (IDesignState)(Object)((InputIterator)fit).get();
+              if (!state.canSuppress())
+              {
+                return 0 != 0;
+              }
+              if (((ISuppressible)state).isSuppressed())
+              {
+                allUnsuppressed = 0 != 0;
+              }
+              else
+              {
+                allSuppressed = 0 != 0;
+              }
+              fit.advance();
+            }
+            result = allSuppressed || allUnsuppressed;
+          }
+        }
+        return result;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        Object selected;
+        IDesignState selState;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selState = this.getDesignStateFromSelectedObject(selected);
+        if ((Object)selState != null)
+        {
+          result = 1 != 0;
+        }
+        else
+        {
+          result = 0 != 0;
+        }
+        return result;
+      }
+
+      /// <summary>
+      /// Returns the states behind the selected items. Only components in the current design are
+      /// included. containsConsumedSketches[0] is set when a sketch belongs to an operation other
+      /// than its own define-sketch operation.
+      /// </summary>
+      private Sequence getDesignStatesFromSelection(Sequence selectedItems, Boolean[] containsConsumedSketches)
+      {
+        containsConsumedSketches[0] = 0 != 0;
+        Sequence origStates;
+        origStates = new com.fenvovio.jgl.Array();
+        ForwardIterator it;
+        it = ((Container)selectedItems).start();
+        while (((java.util.Enumeration)it).hasMoreElements())
+        {
+          Object item;
+          item = ((InputIterator)it).get();
+          if (item is IDesignState)
+          {
+            ((Container)origStates).add(item);
+          }
+          else if (item is ReferenceGeometryInstance)
+          {
+            DesignInstance owner;
+            owner = ((MatingInstance)(ReferenceGeometryInstance)item).getOwner();
+            if (owner.isCurrent())
+            {
+              ((Container)origStates).add((Object)((ReferenceGeometryInstance)item).getDesignState());
+            }
+          }
+          else if (item is SurfaceInstance)
+          {
+            SurfaceInstance surfaceInstance;
+            DesignInstance surfParentOwner;
+            IDesignState surfaceState;
+            surfaceInstance = (SurfaceInstance)item;
+            surfParentOwner = ((MatingInstance)surfaceInstance).getOwner();
+            if (surfParentOwner.isCurrent())
+            {
+              surfaceState = ((DesignInstance)((TopologyInstance)surfaceInstance).getPart()).getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
+              ((Container)origStates).add((Object)surfaceState);
+            }
+          }
+          if (item is IDesignSketch)
+          {
+            IDesignOperation unSupOp;
+            IDesignState unSupSt;
+            unSupOp = ((IDesignSketch)item).getOperation();
+            unSupSt = unSupOp.getState();
+            ((Container)origStates).add((Object)unSupSt);
+            if (!((Object)unSupOp is IDefineSketchOperation))
+            {
+              containsConsumedSketches[0] = 1 != 0;
+            }
+          }
+          if (item is com.renvonix.design.sketchXYZ.IDesignSketchXYZ)
+          {
+            IDesignOperation unSupXYZOp;
+            IDesignState unSupXYZSt;
+            unSupXYZOp = ((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)item).getOperation();
+            unSupXYZSt = unSupXYZOp.getState();
+            ((Container)origStates).add((Object)unSupXYZSt);
+            if (!((Object)unSupXYZOp is IDefineSketchXYZOperation))
+            {
+              containsConsumedSketches[0] = 1 != 0;
+            }
+          }
+          it.advance();
+        }
+        return origStates;
+      }
+
+      private IDesignState getDesignStateFromSelectedObject(Object selectedObject)
+      {
+        IDesignState ds;
+        if (selectedObject is IDesignState)
+        {
+          ds = (IDesignState)selectedObject;
+        }
+        else if (selectedObject is ReferenceGeometryInstance)
+        {
+          ds = ((ReferenceGeometryInstance)selectedObject).getDesignState();
+        }
+        else if (selectedObject is IDesignSketch)
+        {
+          ds = ((IDesignOperation)((IDesignSketch)selectedObject).getOperation()).getState();
+        }
+        else if (selectedObject is com.renvonix.design.sketchXYZ.IDesignSketchXYZ)
+        {
+          ds = ((IDesignOperation)((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)selectedObject).getOperation()).getState();
+        }
+        else if (selectedObject is SurfaceInstance)
+        {
+          SurfaceInstance surfaceInstance;
+          surfaceInstance = (SurfaceInstance)selectedObject;
+          ds = ((DesignInstance)((TopologyInstance)surfaceInstance).getPart()).getDesign().findDesignSurfaceState(surfaceInstance.getDesignSurface());
+        }
+        else
+        {
+          ds = null;
+        }
+        return ds;
+      }
+
+      public SuppressFeatureCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newExplodeState(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new ExplodeStateCommand(editorIn);
+      return command;
+    }
+
+    public class ExplodeStateCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        Sequence selectedElements;
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        if ((Object)selectedElements != null && ((Container)selectedElements).size() > 0)
+        {
+          Sequence selected;
+          Sequence nodesToExplode;
+          IDesignSession session;
+          Boolean noteStopChange;
+          selected = ((EngineeringContext)context).getCurrentSelectedElements();
+          nodesToExplode = this.getDesignStatesFromSelection(selected);
+          session = editor.getCurrentSession();
+          noteStopChange = context.noteStartChange();
+          try
+          {
+            session.explodeStates(nodesToExplode);
+          }
+          finally
+          {
+            if (noteStopChange)
+            {
+              context.noteStopChange();
+            }
+          }
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        DesignContext context;
+        Sequence selectedElements;
+        Sequence selected;
+        Boolean result;
+        context = editor.getContext();
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selected = this.getDesignStatesFromSelection(selectedElements);
+        // Only states that have child states can be exploded. Any other selected item disables the
+        // command.
+        if (((Container)selectedElements).size() != ((Container)selected).size())
+        {
+          result = 0 != 0;
+        }
+        else
+        {
+          result = 1 != 0;
+        }
+        return result;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = this.isAvailable();
+        return result;
+      }
+
+      private Sequence getDesignStatesFromSelection(Sequence selectedItems)
+      {
+        Sequence origStates;
+        origStates = new com.fenvovio.jgl.Array();
+        ForwardIterator it;
+        it = ((Container)selectedItems).start();
+        while (((java.util.Enumeration)it).hasMoreElements())
+        {
+          Object item;
+          item = ((InputIterator)it).get();
+          if (item is IDesignState && ((IDesignState)item).hasChildStates())
+          {
+            ((Container)origStates).add(item);
+          }
+          it.advance();
+        }
+        return origStates;
+      }
+
+      public ExplodeStateCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newColorFeatures(DesignEditor editorIn, Boolean isRequiredForInvalidSelection, Boolean isAvailableForInvalidLastSelected)
+    {
+      MenuCommand command;
+      command = new FeatureColorMenuCommand(editorIn, isRequiredForInvalidSelection, isAvailableForInvalidLastSelected);
+      return command;
+    }
+
+    public static MenuCommand newPartConfiguration(DesignEditor editor)
+    {
+      MenuCommand command;
+      command = new PartConfigurationCommand(editor);
+      return command;
+    }
+
+    public static MenuCommand newAssemblyConfiguration(DesignEditor editor, Boolean usedInExplorerPopup)
+    {
+      MenuCommand command;
+      command = new AssemblyConfigurationCommand(editor, usedInExplorerPopup);
+      return command;
+    }
+
+    public class PartConfigurationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        new DesignPartConfigurationPage(editor).showPage();
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        result = editor.getCurrentDesign().isPart() || editor.getCurrentDesign().isSheetMetal();
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if (editor.getContext().isFlattened())
+        {
+          flag = 0 != 0;
+        }
+        else if (!ClientContext.getSingleton().mayUseDesignConfigurations())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = base.isAvailable();
+        }
+        return flag;
+      }
+
+      public PartConfigurationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public class AssemblyConfigurationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+      public readonly Boolean usedInExplorerPopup;
+
+      public override void execute()
+      {
+        new DesignAssemblyConfigurationPage(editor).showPage();
+      }
+
+      public override Boolean isRequired()
+      {
+        DesignExplorer ddb;
+        TreeNode selectedTreeNode;
+        Boolean result;
+        if (!usedInExplorerPopup)
+        {
+          result = 1 != 0;
+        }
+        else
+        {
+          ddb = editor.getFeatureViewer();
+          selectedTreeNode = ddb.getTree().getSelectedNode();
+          if ((Object)selectedTreeNode is AdaptedTreeNode)
+          {
+            Object obj;
+            obj = ((AdaptedTreeNode)(Object)selectedTreeNode).getAdapter().getSource();
+            if (obj is DesignAdapterSponsorFactory.ConfigurationCategory)
+            {
+              return ((DesignAdapterSponsorFactory.ConfigurationCategory)obj).isOnCurrentDesign();
+            }
+          }
+          result = 0 != 0;
+        }
+        return result;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        if (editor.getContext().isFlattened())
+        {
+          flag = 0 != 0;
+        }
+        else if (!ClientContext.getSingleton().mayUseDesignConfigurations())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          flag = base.isAvailable();
+        }
+        return flag;
+      }
+
+      public AssemblyConfigurationCommand(DesignEditor editor, Boolean usedInExplorerPopup)
+      {
+        this.editor = editor;
+        this.usedInExplorerPopup = usedInExplorerPopup;
+      }
+    }
+
+    public static MenuCommand activateConfiguration(DesignEditor editor)
+    {
+      MenuCommand command;
+      command = new ActivateConfigurationCommand(editor);
+      return command;
+    }
+
+    public class ActivateConfigurationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      /// <summary>
+      /// A configuration of the current design is activated at once, and the method returns.
+      /// Configurations of sub-components are applied to their inclusion, at most once per
+      /// inclusion.
+      /// </summary>
+      public override void execute()
+      {
+        DesignContext context;
+        context = editor.getContext();
+        com.fenvovio.jgl.HashSet visitedComponents;
+        visitedComponents = new com.fenvovio.jgl.HashSet();
+        IDesignSession session;
+        session = context.getCurrentSession();
+        ((IEngineeringSessionReplicated)session).startChangingSession();
+        try
+        {
+          Sequence selectedElements;
+          ForwardIterator it;
+          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          it = ((Container)selectedElements).start();
+          while (((java.util.Enumeration)it).hasMoreElements())
+          {
+            Object activeConfigCandidate;
+            activeConfigCandidate = ((java.util.Enumeration)it).nextElement();
+            if (activeConfigCandidate is DesignConfigurationInstance)
+            {
+              IDesignInclusion owningInclusion;
+              owningInclusion = null;
+              if (((DesignConfigurationInstance)activeConfigCandidate).getDesignInstance().isCurrent())
+              {
+                IDesignConfiguration newConfig;
+                newConfig = ((DesignConfigurationInstance)activeConfigCandidate).getDesignConfiguration();
+                editor.getActiveSceneViewer().activateDefaultListener();
+                session = context.getCurrentSession();
+                ((IDesignSessionReplicated)session).setActiveDesignConfiguration(newConfig);
+                editor.displayMissingConfigurationWarning(session, owningInclusion);
+                return;
+              }
+              IDesignConfiguration componentConfig;
+              java.lang.Integer configId;
+              InclusionInstance tempOwningInclusion;
+              componentConfig = ((DesignConfigurationInstance)activeConfigCandidate).getDesignConfiguration();
+              configId = componentConfig.getId();
+              tempOwningInclusion = ((DesignConfigurationInstance)activeConfigCandidate).getDesignInstance().getOwner();
+              if ((Object)tempOwningInclusion != null && visitedComponents.get((Object)tempOwningInclusion) == null)
+              {
+                owningInclusion = tempOwningInclusion.getInclusion();
+                ((IDesignSessionReplicated)session).setComponentConfiguration(owningInclusion, configId);
+                visitedComponents.add((Object)tempOwningInclusion);
+              }
+              editor.displayMissingConfigurationWarning(session, owningInclusion);
+              ((Notable)editor.getChangeAlerter()).noteChanges();
+            }
+          }
+        }
+        finally
+        {
+          ((IEngineeringSessionReplicated)session).stopChangingSession();
+        }
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean flag;
+        DesignContext context;
+        if (editor.getContext().isFlattened())
+        {
+          flag = 0 != 0;
+        }
+        else
+        {
+          context = editor.getContext();
+          Sequence selectedElements;
+          selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+          ForwardIterator it;
+          it = ((Container)selectedElements).start();
+          while (((java.util.Enumeration)it).hasMoreElements())
+          {
+            Object tmpObj;
+            tmpObj = ((java.util.Enumeration)it).nextElement();
+            if (tmpObj is DesignConfigurationInstance && !((DesignConfigurationInstance)tmpObj).isActive())
+            {
+              // The first inactive configuration in the selection decides. Collaborators without
+              // the baton are refused.
+              if (((EngineeringContext)context).isCollaborating() && !((EngineeringContext)context).isBatonHolder())
+              {
+                return 0 != 0;
+              }
+              return 1 != 0;
+            }
+          }
+          flag = 0 != 0;
+        }
+        return flag;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean required;
+        DesignContext context;
+        Object element;
+        context = editor.getContext();
+        if ((Object)context.getCurrentSession().getCurrentAssemblyExplodedViewSession() == null)
+        {
+          required = 1 != 0;
+        }
+        else
+        {
+          // front on an empty selection is not guarded here.
+          element = ((EngineeringContext)context).getCurrentSelectedElements().front();
+          required = element is DesignConfigurationInstance && ((DesignConfigurationInstance)element).getDesignInstance().isCurrent();
+        }
+        return required;
+      }
+
+      public ActivateConfigurationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand lockConfiguration(DesignEditor editor)
+    {
+      MenuCommand command;
+      command = new LockConfigurationCommand(editor);
+      return command;
+    }
+
+    public class LockConfigurationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        Sequence selectedConfigs;
+        Sequence selectedElements;
+        ForwardIterator it;
+        Object selectedElement;
+        IDesignConfiguration selectedDesignConfiguration;
+        IDesignSession session;
+        context = editor.getContext();
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedConfigs = new com.fenvovio.jgl.Array();
+        it = ((Container)selectedElements).start();
+        while (((java.util.Enumeration)it).hasMoreElements())
+        {
+          selectedElement = ((InputIterator)it).get();
+          if (selectedElement is DesignConfigurationInstance)
+          {
+            selectedDesignConfiguration = ((DesignConfigurationInstance)selectedElement).getDesignConfiguration();
+            if ((Object)selectedDesignConfiguration != null)
+            {
+              ((Container)selectedConfigs).add((Object)selectedDesignConfiguration);
+            }
+          }
+          it.advance();
+        }
+        session = context.getCurrentSession();
+        session.lockConfiguration((Object)selectedConfigs);
+        ((Notable)editor.getChangeAlerter()).noteChanges();
+      }
+
+      public override Boolean isRequired()
+      {
+        DesignContext context;
+        Sequence selectedElements;
+        ForwardIterator fit;
+        Object element;
+        IDesignConfiguration config;
+        context = editor.getContext();
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        fit = ((Container)selectedElements).start();
+        while (((java.util.Enumeration)fit).hasMoreElements())
+        {
+          element = ((InputIterator)fit).get();
+          if (element is DesignConfigurationInstance)
+          {
+            if (((DesignConfigurationInstance)element).getDesignInstance().isCurrent())
+            {
+              config = ((DesignConfigurationInstance)element).getDesignConfiguration();
+              if (!config.isLocked())
+              {
+                // Required when a configuration of the current design is not yet locked. A
+                // configuration of another design hides the command.
+                return 1 != 0;
+              }
+            }
+            else
+            {
+              return 0 != 0;
+            }
+          }
+          fit.advance();
+        }
+        return 0 != 0;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        if (editor.getContext().isFlattened())
+        {
+          result = 0 != 0;
+        }
+        else if (!ClientContext.getSingleton().mayUseDesignConfigurations())
+        {
+          result = 0 != 0;
+        }
+        else
+        {
+          result = base.isAvailable();
+        }
+        return result;
+      }
+
+      public LockConfigurationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand unlockConfiguration(DesignEditor editor)
+    {
+      MenuCommand command;
+      command = new UnlockConfigurationCommand(editor);
+      return command;
+    }
+
+    public class UnlockConfigurationCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        DesignContext context;
+        Sequence selectedConfigs;
+        Sequence selectedElements;
+        ForwardIterator it;
+        Object selectedElement;
+        IDesignConfiguration selectedDesignConfiguration;
+        IDesignSession session;
+        context = editor.getContext();
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        selectedConfigs = new com.fenvovio.jgl.Array();
+        it = ((Container)selectedElements).start();
+        while (((java.util.Enumeration)it).hasMoreElements())
+        {
+          selectedElement = ((InputIterator)it).get();
+          if (selectedElement is DesignConfigurationInstance)
+          {
+            selectedDesignConfiguration = ((DesignConfigurationInstance)selectedElement).getDesignConfiguration();
+            if ((Object)selectedDesignConfiguration != null)
+            {
+              ((Container)selectedConfigs).add((Object)selectedDesignConfiguration);
+            }
+          }
+          it.advance();
+        }
+        session = context.getCurrentSession();
+        session.unlockConfiguration((Object)selectedConfigs);
+        ((Notable)editor.getChangeAlerter()).noteChanges();
+      }
+
+      public override Boolean isRequired()
+      {
+        DesignContext context;
+        Sequence selectedElements;
+        ForwardIterator fit;
+        Object element;
+        IDesignConfiguration config;
+        context = editor.getContext();
+        selectedElements = ((EngineeringContext)context).getCurrentSelectedElements();
+        fit = ((Container)selectedElements).start();
+        while (((java.util.Enumeration)fit).hasMoreElements())
+        {
+          element = ((InputIterator)fit).get();
+          if (element is DesignConfigurationInstance)
+          {
+            if (((DesignConfigurationInstance)element).getDesignInstance().isCurrent())
+            {
+              config = ((DesignConfigurationInstance)element).getDesignConfiguration();
+              if (!config.isLocked())
+              {
+                return 0 != 0;
+              }
+            }
+            else
+            {
+              return 0 != 0;
+            }
+          }
+          fit.advance();
+        }
+        // Required only when every selected configuration of the current design is locked.
+        return 1 != 0;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Boolean result;
+        if (editor.getContext().isFlattened())
+        {
+          result = 0 != 0;
+        }
+        else if (!ClientContext.getSingleton().mayUseDesignConfigurations())
+        {
+          result = 0 != 0;
+        }
+        else
+        {
+          result = base.isAvailable();
+        }
+        return result;
+      }
+
+      public UnlockConfigurationCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    public static MenuCommand newSuppressSelection(DesignEditor editorIn)
+    {
+      MenuCommand command;
+      command = new SuppressSelectionCommand(editorIn);
+      return command;
+    }
+
+    public class SuppressSelectionCommand : MenuCommand
+    {
+      public readonly DesignEditor editor;
+
+      public override void execute()
+      {
+        Sequence selectedElements;
+        IDesignSession session;
+        selectedElements = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+        session = editor.getContext().getCurrentSession();
+        ((IEngineeringSessionReplicated)session).noteStartChange();
+        ((IEngineeringSessionReplicated)session).startChangingSession();
+        try
+        {
+          Sequence suppressParents;
+          ForwardIterator fit;
+          suppressParents = new com.fenvovio.jgl.Array();
+          fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            ISuppressible sa;
+            Object sel;
+            sel = ((java.util.Enumeration)fit).nextElement();
+            sel = this.preprocessObject(sel);
+            if (sel is ISuppressible)
+            {
+              sa = (ISuppressible)sel;
+              ((Container)suppressParents).add((Object)sa);
+            }
+          }
+          Boolean suppress;
+          // The first suppressible item decides the direction. isAvailable ensures they all match.
+          suppress = !((ISuppressible)(Object)suppressParents.front()).isSuppressed();
+          ((IDesignSessionReplicated)session).suppressObjects(suppressParents, suppress);
+        }
+        finally
+        {
+          ((IEngineeringSessionReplicated)session).stopChangingSession();
+          ((IEngineeringSessionReplicated)session).noteStopChange();
+        }
+      }
+
+      public override Boolean isActive()
+      {
+        Boolean isSuppressed;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = this.preprocessObject(selected);
+        isSuppressed = selected is ISuppressible && ((ISuppressible)selected).isSuppressed();
+        return isSuppressed;
+      }
+
+      public override Boolean isAvailable()
+      {
+        Sequence selectedElements;
+        Sequence suppressParents;
+        ForwardIterator fit;
+        Object sel;
+        Boolean allUnsuppressed;
+        Boolean allSuppressed;
+        ForwardIterator suppFIt;
+        Object suppSel;
+        Boolean result;
+        if (!((EngineeringContext)editor.getContext()).isAllowingConcurrentFeatureEdit())
+        {
+          result = 0 != 0;
+        }
+        else
+        {
+          selectedElements = ((EngineeringContext)editor.getContext()).getCurrentSelectedElements();
+          suppressParents = new com.fenvovio.jgl.Array();
+          fit = ((Container)selectedElements).start();
+          while (!((InputIterator)fit).atEnd())
+          {
+            sel = ((java.util.Enumeration)fit).nextElement();
+            if (!this.isTopLevelObject(sel))
+            {
+              return 0 != 0;
+            }
+            sel = this.preprocessObject(sel);
+            ((Container)suppressParents).add(sel);
+          }
+          allUnsuppressed = 1 != 0;
+          allSuppressed = 1 != 0;
+          suppFIt = ((Container)suppressParents).start();
+          while ((allUnsuppressed || allSuppressed) && !((InputIterator)suppFIt).atEnd())
+          {
+            suppSel = ((java.util.Enumeration)suppFIt).nextElement();
+            if (!(suppSel is ISuppressible))
+            {
+              return 0 != 0;
+            }
+            if (((ISuppressible)suppSel).isSuppressed())
+            {
+              allUnsuppressed = 0 != 0;
+            }
+            else
+            {
+              allSuppressed = 0 != 0;
+            }
+          }
+          result = allSuppressed || allUnsuppressed;
+        }
+        return result;
+      }
+
+      public override Boolean isRequired()
+      {
+        Boolean result;
+        Object selected;
+        selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        selected = this.preprocessObject(selected);
+        result = selected is ISuppressible;
+        return result;
+      }
+
+      /// <summary>
+      /// Only components placed directly in the current design with a valid configuration qualify.
+      /// Pattern matings never qualify.
+      /// </summary>
+      private Boolean isTopLevelObject(Object inputObject)
+      {
+        if (inputObject is TopologyInstance)
+        {
+          inputObject = ((MatingInstance)(TopologyInstance)inputObject).getOwner();
+        }
+        if (inputObject is DesignInstance)
+        {
+          if ((Object)((DesignInstance)inputObject).getOwner() == null)
+          {
+            return 0 != 0;
+          }
+          if (!((DesignInstance)((DesignInstance)inputObject).getOwner().getOwner()).isCurrent())
+          {
+            return 0 != 0;
+          }
+          if (((DesignInstance)inputObject).isMissingConfiguration())
+          {
+            return 0 != 0;
+          }
+        }
+        else if (inputObject is InclusionInstance)
+        {
+          if (!((DesignInstance)((InclusionInstance)inputObject).getOwner()).isCurrent())
+          {
+            return 0 != 0;
+          }
+          if ((Object)((InclusionInstance)inputObject).getIncludedDesign() == null)
+          {
+            return 0 != 0;
+          }
+          if (((InclusionInstance)inputObject).getIncludedDesign().isMissingConfiguration())
+          {
+            return 0 != 0;
+          }
+        }
+        else if (inputObject is IPatternMating)
+        {
+          return 0 != 0;
+        }
+        return 1 != 0;
+      }
+
+      /// <summary>
+      /// Maps components and topology to the inclusion that holds them, because suppression applies
+      /// to the inclusion. The root and other objects are returned unchanged.
+      /// </summary>
+      private Object preprocessObject(Object inputObject)
+      {
+        Object pOb;
+        if (inputObject is InclusionInstance)
+        {
+          pOb = ((InclusionInstance)inputObject).getInclusion();
+        }
+        else if (inputObject is DesignInstance)
+        {
+          if ((Object)((DesignInstance)inputObject).getOwner() != null)
+          {
+            pOb = ((DesignInstance)inputObject).getOwner().getInclusion();
+          }
+          else
+          {
+            pOb = inputObject;
+          }
+        }
+        else if (inputObject is TopologyInstance)
+        {
+          DesignInstance execDesign;
+          execDesign = ((MatingInstance)(TopologyInstance)inputObject).getOwner();
+          if ((Object)execDesign.getOwner() != null)
+          {
+            pOb = execDesign.getOwner().getInclusion();
+          }
+          else
+          {
+            pOb = inputObject;
+          }
+        }
+        else
+        {
+          pOb = inputObject;
+        }
+        return pOb;
+      }
+
+      public SuppressSelectionCommand(DesignEditor editor)
+      {
+        this.editor = editor;
+      }
+    }
+
+    private static Boolean isDesignBooleanBlankInclusionSelected(Object selectedObject)
+    {
+      IDesignMember member;
+      member = null;
+      if (selectedObject is PartInstance)
+      {
+        member = ((PartInstance)selectedObject).getMember();
+      }
+      else if (selectedObject is TopologyInstance)
+      {
+        member = ((TopologyInstance)selectedObject).getPart().getMember();
+      }
+      if ((Object)member != null)
+      {
+        IDesignInclusion inclusionCheck;
+        inclusionCheck = ((IMember)member).getInclusion();
+        // getInclusion is assumed non-null here.
+        if (inclusionCheck.isBlankPart())
+        {
+          return 1 != 0;
+        }
+      }
+      return 0 != 0;
+    }
+
+    /// <summary>
+    /// In a boolean context, returns true unless the selection lies under an inclusion whose root
+    /// belongs to the current design. Outside a boolean context it is always false.
+    /// </summary>
+    private static Boolean isNonDesignBooleanInclusionSelected(DesignEditor editorIn)
+    {
+      Boolean isTreePartLess;
+      if (!editorIn.getContext().getIsDesignBooleanContext())
+      {
+        isTreePartLess = 0 != 0;
+      }
+      else
+      {
+        Object selection;
+        selection = ((EngineeringContext)editorIn.getContext()).getCurrentFirstSelectedElement();
+        DesignInstance selectedDesign;
+        selectedDesign = null;
+        if (selection is DesignInstance)
+        {
+          selectedDesign = (DesignInstance)selection;
+        }
+        else if (selection is TopologyInstance)
+        {
+          selectedDesign = ((TopologyInstance)selection).getPart();
+        }
+        if ((Object)selectedDesign != null)
+        {
+          InclusionInstance inclusion;
+          inclusion = selectedDesign.getOwner();
+          if ((Object)inclusion != null)
+          {
+            InclusionInstance rootInclusionOfSelectedDesign;
+            rootInclusionOfSelectedDesign = inclusion.getRoot();
+            if ((Object)rootInclusionOfSelectedDesign != null)
+            {
+              return (Object)rootInclusionOfSelectedDesign.getOwner() != (Object)editorIn.getCurrentDesign();
+            }
+          }
+        }
+        isTreePartLess = 1 != 0;
+      }
+      return isTreePartLess;
+    }
+  }
+}

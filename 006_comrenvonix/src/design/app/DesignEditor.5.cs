@@ -1,0 +1,441 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+using com.renvonix.addon;
+using com.renvonix.addon.IFileDex;
+using com.renvonix.addon.server;
+using com.renvonix.controls.smartpart;
+using com.renvonix.design.client;
+using com.renvonix.design.ui;
+using com.renvonix.executive;
+using com.ms.com;
+using com.renvonix.ui.directX;
+using com.renvonix.tutorial;
+using com.renvonix.ui;
+using com.renvonix.net.collaboration;
+using com.renvonix.collaboration.ui;
+using com.renvonix.collaboration.utils;
+using com.renvonix.commandbar;
+using com.renvonix.design.sketch;
+using com.renvonix.jdom;
+using com.renvonix.net.client;
+using com.renvonix.utils;
+using com.fenvovio.jgl;
+using com.renvonix.design.sketchXYZ;
+using com.renvonix.design.bend;
+using com.renvonix.design.assembly;
+using com.renvonix.executive.filedialog;
+using com.ms.win32;
+using com.ms.wfc.ui;
+
+namespace com.renvonix.design.app {
+	public partial class DesignEditor : DesignBrowser, IDesignSceneOwner {
+		public partial class xf : com.renvonix.utils.IRouteConnector {
+			/// <summary>
+			/// Activates the opened configuration in the editor.
+			/// </summary>
+			public virtual void execute(object instance, object argument) {
+				com.renvonix.net.collaboration.CollaborationContext collaborationContext = ((com.renvonix.collaboration.ui.CollaborationBrowser)ezj).getCollaborationContext();
+				// A configuration is switched only when there is no collaboration session or this
+				// client holds the baton; otherwise the open request is dropped silently.
+				if (collaborationContext == null || collaborationContext.isBatonHolder()) {
+					// Deleted configuration entries are skipped; only live configuration instances
+					// are activated.
+					if (!(instance is com.renvonix.design.client.DesignInstance.DeletedDesignConfigurationInstance)) {
+						com.renvonix.design.client.DesignConfigurationInstance configurationInstance = (com.renvonix.design.client.DesignConfigurationInstance) instance;
+						IDesignConfiguration designConfiguration = configurationInstance.getDesignConfiguration();
+						ezj.activateConfiguration(configurationInstance, designConfiguration);
+					}
+				}
+			}
+			public xf(DesignEditor editor) : base() {
+				this.ezj = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+			}
+		}
+		public class xg : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			/// <summary>
+			/// Opens a mate for editing; argument TRUE is passed on as the edit flag, anything else
+			/// (including null) as false.
+			/// </summary>
+			public virtual void execute(object instance, object argument) {
+				IDesignMating mating = (IDesignMating) instance;
+				context.clearSelection();
+				// An active auto-assembly listener is deactivated before the edit starts so it
+				// does not keep reacting to picks while the mate's operation is edited.
+				com.renvonix.ui.directX.GeometryListener currentListener = editor.getActiveSceneViewer().getCurrentListener();
+				if (currentListener is AutoAssemblyListener) {
+					((com.renvonix.ui.directX.GeometryListener) currentListener).deactivate();
+				}
+				context.editObject(((IMating) mating).getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+			}
+			public xg(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xh : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			/// <summary>
+			/// Opens a pattern mate, with the same selection clearing and auto-assembly listener
+			/// shutdown as ordinary mates.
+			/// </summary>
+			public virtual void execute(object instance, object argument) {
+				IPatternMating mating = (IPatternMating) instance;
+				context.clearSelection();
+				com.renvonix.ui.directX.GeometryListener currentListener = editor.getActiveSceneViewer().getCurrentListener();
+				if (currentListener is AutoAssemblyListener) {
+					((com.renvonix.ui.directX.GeometryListener) currentListener).deactivate();
+				}
+				context.editObject(((IMating) mating).getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+			}
+			public xh(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xi : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			/// <summary>
+			/// Mates between designs are not edited here; the selection is cleared and an
+			/// information box is shown instead.
+			/// </summary>
+			public virtual void execute(object instance, object argument) {
+				IInterDesignMating mating = (IInterDesignMating) instance;
+				context.clearSelection();
+				FlatMessageBox.show((com.ms.wfc.ui.Form) null, com.renvonix.executive.locale.LString.getLocalizedString("MSG_INTERDESIGN_MATING_MODIFY_WARNING"), com.renvonix.executive.locale.LString.getLocalizedString("INFORMATION"), 64);
+			}
+			public xi(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xj : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			/// <summary>
+			/// Opens a design tree state. Geometry operations edit their geometry directly and
+			/// never change the current state.
+			/// </summary>
+			public virtual void execute(object instance, object argument) {
+				IDesignState designState = (IDesignState) instance;
+				IDesignOperation operation = designState.getOperation();
+				if (operation is IDesignGeometryOperation) {
+					context.editObject((object) ((IDesignGeometryOperation) ((IDesignOperation) operation)).getGeometry(), java.lang.Boolean.TRUE.Equals(argument));
+				}
+				else if (designState.isChildState()) {
+					IDesignState parent = designState.getParent();
+					if (!parent.isCurrent()) {
+						((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(parent);
+					}
+					IDesignOperation parentOperation = parent.getOperation();
+					context.editChildState(operation, parentOperation);
+				}
+				else {
+					// The session is moved to this state before editing so the edit applies at
+					// that point in the history.
+					if (!designState.isCurrent()) {
+						((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+					}
+					context.editObject(operation, java.lang.Boolean.TRUE.Equals(argument));
+				}
+			}
+			public xj(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xk : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			public virtual void execute(object instance, object argument) {
+				IDesignSketch sketch = (IDesignSketch) instance;
+				IDesignState state;
+				// With argument TRUE the session rolls back to the state before the sketch so it
+				// can be reopened for editing; otherwise it moves to the sketch operation's own
+				// state and nothing is opened.
+				if (java.lang.Boolean.TRUE.Equals(argument)) {
+					state = DesignEditor.getRollbackDesignStateForSketch(sketch);
+				}
+				else {
+					state = ((IDesignOperation) sketch.getOperation()).getState();
+				}
+				if (!state.isCurrent()) {
+					((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+				}
+				// The sketch must be selected before SELECT_SKETCH runs, since the command opens
+				// the selected sketch; setQueryEdit(false) runs it without asking the user first.
+				if (java.lang.Boolean.TRUE.Equals(argument)) {
+					context.select(instance);
+					com.renvonix.engineering.app.SketchPluginCommand sketchPluginCommand = (com.renvonix.engineering.app.SketchPluginCommand) (object) editor.getCommandMap().getCommand(editor, "SELECT_SKETCH");
+					sketchPluginCommand.setQueryEdit(false);
+					sketchPluginCommand.execute();
+				}
+			}
+			public xk(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xl : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			public virtual void execute(object instance, object argument) {
+				IDesignSketchXYZ designSketchXYZ = (IDesignSketchXYZ) instance;
+				IDesignState state;
+				// Same rollback rule as 2D sketches: TRUE rolls back before the 3D sketch and
+				// opens it with CMD_SKETCH3D_EDIT, other arguments only move to its state.
+				if (java.lang.Boolean.TRUE.Equals(argument)) {
+					state = DesignEditor.getRollbackDesignStateForSketch(designSketchXYZ);
+				}
+				else {
+					state = ((IDesignOperation) designSketchXYZ.getOperation()).getState();
+				}
+				if (!state.isCurrent()) {
+					((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+				}
+				if (java.lang.Boolean.TRUE.Equals(argument)) {
+					context.select(instance);
+					editor.getCommandMap().getCommand(editor, "CMD_SKETCH3D_EDIT").execute();
+				}
+			}
+			public xl(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xm : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			public virtual void execute(object instance, object argument) {
+				// Plane, axis and point instances are unwrapped to their design object and edited
+				// directly without changing the current state.
+				IDesignPlane designPlane = ((PlaneInstance) instance).getDesignPlane();
+				context.editObject(designPlane, java.lang.Boolean.TRUE.Equals(argument));
+			}
+			public xm(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xn : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			public virtual void execute(object instance, object argument) {
+				IDesignPlane designPlane = (IDesignPlane) instance;
+				// Only associated planes are edited, through the operation of the state that
+				// created them; other planes are ignored.
+				if (designPlane is IDesignAssociatedPlane) {
+					IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designPlane);
+					// The state is selected and made current before its operation is opened for
+					// editing.
+					context.select(designState);
+					if (!designState.isCurrent()) {
+						((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+					}
+					context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+				}
+			}
+			public xn(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xo : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			public virtual void execute(object instance, object argument) {
+				IDesignAxis designAxis = ((AxisInstance) instance).getDesignAxis();
+				context.editObject(designAxis, java.lang.Boolean.TRUE.Equals(argument));
+			}
+			public xo(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xp : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+
+			public class xq : com.fenvovio.jgl.BinaryFunction {
+				[EditorBrowsable(EditorBrowsableState.Never)]
+				private DesignEditor.xp owner;
+				/// <summary>
+				/// Callback run on the update thread; the mediator argument must be a
+				/// SketchAxisSpecificationMediator. Always returns null.
+				/// </summary>
+				public virtual object execute(object axis, object mediator) {
+					((com.renvonix.engineering.client.SketchGeometrySpecificationMediator) ((com.renvonix.engineering.client.SketchAxisSpecificationMediator) mediator)).setCurrentGeometry((IDesignAssociatedGeometry) axis);
+					return null;
+				}
+				public xq(DesignEditor.xp owner) : base() {
+					this.owner = owner;
+					if (owner == null) {
+						com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
+					}
+				}
+			}
+			public virtual void execute(object instance, object argument) {
+				IDesignAxis designAxis = (IDesignAxis) instance;
+				// Non-associated axes are ignored.
+				if (designAxis is IDesignAssociatedAxis) {
+					IDesignAssociatedAxis designAssociatedAxis = (IDesignAssociatedAxis) designAxis;
+					// The sketch-driven path needs both a sketch geometry producer and argument
+					// equal to Boolean.TRUE; any other argument, including null, falls through to
+					// editing the reference geometry's own operation.
+					if (((IDesignAssociatedGeometry) designAssociatedAxis).getGeometryProducer() is ISketchGeometryProducer && java.lang.Boolean.TRUE.Equals(argument)) {
+						ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer) ((IDesignAssociatedGeometry) designAssociatedAxis).getGeometryProducer();
+						IDesignSketch sketch = sketchGeometryProducer.getSketch();
+						// The rollback and selection happen only when the sketch belongs to the
+						// current design; a sketch from another design still opens the
+						// specification page but leaves the current state and selection untouched.
+						if (context.getCurrentDesign().hasSketch(sketch)) {
+							IDesignState state = DesignEditor.getRollbackDesignStateForSketch(sketch);
+							if (!state.isCurrent()) {
+								((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+							}
+							context.select(sketch);
+						}
+						new com.renvonix.engineering.app.SketchPluginCommand((com.renvonix.engineering.app.EngineeringBrowser) editor, java.lang.Class.FromType(typeof(com.renvonix.engineering.app.SketchAxisSpecificationPlugin)), false).execute();
+						com.renvonix.engineering.app.SketchAxisSpecificationPage.show(editor, editor.getBlockListener(), editor.getBlockDefinitionContext());
+						if (DesignEditor.isWin9x) {
+							// On Windows 9x only, pumps pending messages limited to the registered
+							// "UIThreadNegotiator.TipOff" message id (min and max both num) before
+							// the async geometry update is queued, so the UI thread has handled
+							// that message before the mediator work starts.
+							int num = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
+							com.ms.wfc.app.Application.doEvents(num, num);
+						}
+						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.xp.xq(this), designAssociatedAxis, editor.getBlockDefinitionContext().getAxisSpecificationMediator());
+					}
+					else {
+						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designAssociatedAxis);
+						context.select(designState);
+						if (!designState.isCurrent()) {
+							((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+						}
+						context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+					}
+				}
+			}
+			public xp(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public class xr : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+			public virtual void execute(object instance, object argument) {
+				IDesignPoint designPoint = ((PointInstance) instance).getDesignPoint();
+				context.editObject(designPoint, java.lang.Boolean.TRUE.Equals(argument));
+			}
+			public xr(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+		public partial class xs : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public readonly com.renvonix.design.client.DesignContext context;
+
+			public virtual void execute(object instance, object argument) {
+				IDesignPoint designPoint = (IDesignPoint) instance;
+				// Points that are not associated points are ignored.
+				if (designPoint is IDesignAssociatedPoint) {
+					IDesignAssociatedPoint designAssociatedPoint = (IDesignAssociatedPoint) designPoint;
+					// Only a sketch-produced point opened with argument TRUE goes to the sketch
+					// point specification page; all other associated points edit their reference
+					// geometry state.
+					if (((IDesignAssociatedGeometry) designAssociatedPoint).getGeometryProducer() is ISketchGeometryProducer && java.lang.Boolean.TRUE.Equals(argument)) {
+						ISketchGeometryProducer sketchGeometryProducer = (ISketchGeometryProducer) ((IDesignAssociatedGeometry) designAssociatedPoint).getGeometryProducer();
+						IDesignSketch sketch = sketchGeometryProducer.getSketch();
+						if (context.getCurrentDesign().hasSketch(sketch)) {
+							IDesignState state = DesignEditor.getRollbackDesignStateForSketch(sketch);
+							if (!state.isCurrent()) {
+								((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(state);
+							}
+							context.select(sketch);
+						}
+						new com.renvonix.engineering.app.SketchPluginCommand((com.renvonix.engineering.app.EngineeringBrowser) editor, java.lang.Class.FromType(typeof(com.renvonix.engineering.app.SketchPointSpecificationPlugin)), false).execute();
+						com.renvonix.engineering.app.SketchPointSpecificationPage.show(editor, editor.getBlockListener(), editor.getBlockDefinitionContext());
+						if (DesignEditor.isWin9x) {
+							// Same Windows 9x message pump as the axis handler, done before the
+							// point specification mediator update is queued.
+							int num = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
+							com.ms.wfc.app.Application.doEvents(num, num);
+						}
+						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.xs.xt(this), designAssociatedPoint, editor.getBlockDefinitionContext().getPointSpecificationMediator());
+					}
+					else {
+						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designAssociatedPoint);
+						context.select(designState);
+						if (!designState.isCurrent()) {
+							((IDesignSessionReplicated) context.getCurrentSession()).setCurrentState(designState);
+						}
+						context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
+					}
+				}
+			}
+			public xs(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+				this.editor = editor;
+				if (editor == null) {
+					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
+				}
+				this.context = context;
+			}
+		}
+	}
+} //end of root namespace unit

@@ -1,0 +1,349 @@
+using com.renvonix.addon;
+using com.renvonix.addon.app;
+using com.renvonix.addon.client;
+using com.renvonix.addon.support;
+using com.renvonix.client;
+using com.renvonix.creation.client;
+using com.renvonix.data;
+using com.renvonix.design.app.exception;
+using com.renvonix.design.client;
+using com.renvonix.design.client.control;
+using com.renvonix.design.client.exception;
+using com.renvonix.design.client.information;
+using com.renvonix.design.client.support;
+using com.renvonix.design.support;
+using com.renvonix.design.ui;
+using com.renvonix.dom;
+using com.renvonix.engineering.api;
+using com.renvonix.engineering.client;
+using com.renvonix.executive.locale;
+using System.ComponentModel;
+using com.renvonix.gdom;
+using com.renvonix.net;
+using com.renvonix.ocx;
+using com.renvonix.server.client;
+using com.renvonix.ui;
+using com.renvonix.utils;
+using com.fenvovio.jgl;
+using java.io;
+using java.util;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.wfc.app;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
+using Application = com.ms.wfc.app.Application;
+using Control = com.ms.wfc.ui.Control;
+using Cursor = com.ms.wfc.ui.Cursor;
+using Form = com.ms.wfc.ui.Form;
+using HatchStyle = com.ms.wfc.ui.HatchStyle;
+using Point = com.ms.wfc.ui.Point;
+using Rectangle = com.ms.wfc.ui.Rectangle;
+
+namespace com.renvonix.design.app
+{
+		public partial class DesignEditor : DesignBrowser, IDesignSceneOwner
+		{
+				public partial class yj : IRouteConnector
+				{
+						/// <summary>
+						/// Keeps the editor and context it is built with; it has no other state.
+						/// </summary>
+						public yj(DesignEditor outer, DesignContext context)
+						{
+								this.fbm = outer;
+								// A null outer makes the getClass call fail at once, so the inner
+								// object is never built without an editor.
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+
+								this.fbn = context;
+						}
+
+						/// <summary>
+						/// Runs the Java clone check before the shallow copy, so a clone copies the
+						/// outer reference and does not make a new editor.
+						/// </summary>
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+				}
+
+				/// <summary>
+				/// Turns a menu text into a SelectionTextMenuAdapter tied to this editor; yl, ym
+				/// and yn do exactly the same and differ only in type.
+				/// </summary>
+				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
+				public class yk : UnaryFunction
+				{
+						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+						private DesignEditor editor;
+
+						// The argument is cast to a string for the menu text, so a non-string
+						// argument fails in the cast and no adapter is built.
+						public virtual object execute(object argument)
+						{
+								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								return result;
+						}
+
+						// The outer editor must not be null; the getClass call below fails before
+						// the function can be used.
+						public yk(DesignEditor outer)
+						{
+								this.editor = outer;
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+						}
+
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+				}
+
+				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
+				public class yl : UnaryFunction
+				{
+						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+						private DesignEditor editor;
+
+						public virtual object execute(object argument)
+						{
+								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								return result;
+						}
+
+						public yl(DesignEditor outer)
+						{
+								this.editor = outer;
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+						}
+
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+				}
+
+				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
+				public class ym : UnaryFunction
+				{
+						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+						private DesignEditor editor;
+
+						public virtual object execute(object argument)
+						{
+								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								return result;
+						}
+
+						public ym(DesignEditor outer)
+						{
+								this.editor = outer;
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+						}
+
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+				}
+
+				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
+				public class yn : UnaryFunction
+				{
+						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+						private DesignEditor editor;
+
+						public virtual object execute(object argument)
+						{
+								object result = new DesignEditor.SelectionTextMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								return result;
+						}
+
+						public yn(DesignEditor outer)
+						{
+								this.editor = outer;
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+						}
+
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+				}
+
+				/// <summary>
+				/// Builds a SuppressMenuAdapter for the menu text, unlike the selection-text
+				/// adapters above.
+				/// </summary>
+				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
+				public class yo : UnaryFunction
+				{
+						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+						private DesignEditor editor;
+
+						public virtual object execute(object argument)
+						{
+								object result = new DesignEditor.SuppressMenuAdapter(this.editor, __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								return result;
+						}
+
+						public yo(DesignEditor outer)
+						{
+								this.editor = outer;
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+						}
+
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+				}
+
+				/// <summary>
+				/// Builds a PartAddOnMenuAdapter that lists only add-ons meant to be shown for
+				/// parts.
+				/// </summary>
+				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
+				public class yp : UnaryFunction
+				{
+						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+						private DesignEditor editor;
+
+						// The editor's context is read on every call, so each adapter gets the
+						// context current at that time and not the one from when this function was
+						// made.
+						public virtual object execute(object argument)
+						{
+								object result = new DesignEditor.yp.PartAddOnMenuAdapter(this, this.editor, this.editor.getContext(), __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								return result;
+						}
+
+						public yp(DesignEditor outer)
+						{
+								this.editor = outer;
+								if (outer == null) {
+										ObjectImpl.getClass(outer);
+								}
+						}
+
+						[JavaThrownExceptions(new object[] {"1;java/lang/CloneNotSupportedException;"}), JavaFlags(4227077)]
+						public virtual object MemberwiseClone()
+						{
+								ObjectImpl.clone(this);
+								object result = base.MemberwiseClone();
+								return result;
+						}
+
+						[JavaFlags(4227073)]
+						public override string ToString()
+						{
+								string result = ObjectImpl.jloToString(this);
+								return result;
+						}
+
+						[JavaFlags(32), InnerAttribute]
+						public class PartAddOnMenuAdapter : LoadedAddOnMenuAdapter
+						{
+								[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+								private DesignEditor.yp owner;
+
+								/// <summary>
+								/// Filter used by the base adapter: only add-ons whose showInPart
+								/// is true appear in the part menu.
+								/// </summary>
+								[JavaFlags(4)]
+								public override bool mustShowAddOn(AddOn addOn)
+								{
+										bool result = addOn.showInPart();
+										return result;
+								}
+
+								/// <summary>
+								/// Passes the editor as the browser and keeps the enclosing
+								/// function as owner; the outer must not be null.
+								/// </summary>
+								public PartAddOnMenuAdapter(DesignEditor.yp outer, StandardBrowser browser, EngineeringContext context, string text) : base(browser, context, text)
+								{
+										this.owner = outer;
+										if (outer == null) {
+												ObjectImpl.getClass(outer);
+										}
+								}
+						}
+				}
+		}
+}

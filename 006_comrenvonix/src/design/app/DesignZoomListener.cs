@@ -1,0 +1,172 @@
+using com.renvonix.designer.document.client;
+using com.renvonix.ui.directX;
+using com.renvonix.designer.document.server;
+using com.renvonix.ui.directX.adapter;
+using com.ms.wfc.ui;
+using com.renvonix.geometry.directX;
+using com.renvonix.designer.document;
+using com.renvonix.geometry;
+using com.renvonix.ui;
+using com.renvonix.designer.shapes.text;
+using com.renvonix.designer.util;
+using com.renvonix.executive;
+using com.renvonix.designer.shapes;
+using com.renvonix.designer.shapes.plato;
+using com.renvonix.designer.shapes.adapter;
+using com.renvonix.designer.client;
+using com.renvonix.plato.imodeler.Topology;
+using com.renvonix.designer.ui.client;
+using com.renvonix.designer.client.commands;
+using com.renvonix.minimodel;
+using com.renvonix.designer.colorcenter;
+using com.renvonix.designer.shapes.dimension;
+using com.renvonix.designer.ui;
+using com.renvonix.intellishape.imodel;
+using com.renvonix.jgl.server;
+using com.renvonix.modeller;
+using AppUtils = com.renvonix.ui.AppUtils;
+using com.renvonix.designer.document.stream;
+using System.Runtime.CompilerServices;
+using com.ms.vjsharp.cor;
+using com.renvonix.designer.client.commands.dimension;
+using com.renvonix.designer.document.shapes;
+using com.renvonix.jgl;
+using com.renvonix.ui.directX.tools;
+using com.renvonix.design.client;
+using com.renvonix.design.ui;
+using com.renvonix.design.ui.directX;
+using com.renvonix.design.ui.directX.adapter;
+using com.renvonix.design.ui.directX.tools;
+using com.renvonix.design.ui.adapter;
+using com.renvonix.client.api;
+using com.renvonix.mass;
+using com.renvonix.designer.shapes.mesh;
+using com.renvonix.designer.shapes.mesh.mass;
+
+namespace com.renvonix.design.app
+{
+    /// <summary>
+    /// Zoom tool: dragging vertically scales the view about the rotation point.
+    /// </summary>
+    public sealed class DesignZoomListener : DesignListener
+    {
+        private Cursor previousCursor;
+        private bool wasRemedialRendering;
+
+        public DesignZoomListener(DesignSceneViewer viewer)
+            : base(viewer, "ACTION_DesignZoomListener")
+        {
+            activate();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override bool isStackable()
+        {
+            bool rtnValue = true;
+            return rtnValue;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override bool executePopupMenuCommand(int currentX, int currentY)
+        {
+            bool rtnValue = false;
+            return rtnValue;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void cancelDragging()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void executeClickCommand(int currentX, int currentY)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override Cursor getCurrentCursor()
+        {
+            Cursor rtnValue = SceneListener.ZOOM_CURSOR;
+            return rtnValue;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void onActivate()
+        {
+            base.onActivate();
+
+            // Remember whether remedial rendering was on so that onDeactivate can restore it; the
+            // tool keeps it off while it is active.
+            wasRemedialRendering = getActiveCanvas().isRemedialRenderingEnabled();
+            getActiveCanvas().enableRemedialRendering(false);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void onDeactivate()
+        {
+            base.onDeactivate();
+
+            // Restore the state saved in onActivate, whatever stopDragging switched on in the
+            // meantime.
+            getActiveCanvas().enableRemedialRendering(wasRemedialRendering);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void startDragging(int currentX, int currentY)
+        {
+            // Remedial rendering and mesh refinement are held off for the whole drag; stopDragging
+            // undoes each step in reverse order.
+            getActiveCanvas().enableRemedialRendering(false);
+            getActiveCanvas().setWantRemedial(false);
+            getViewer().startChangingView(true);
+            getActiveCanvas().suspendMeshRefinements();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void updateMoveLocation(int currentX, int currentY)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void updateDragLocation(int currentX, int currentY)
+        {
+            //location the orientation center point to zoom to it
+            if (recomputeRotationPoint)
+            {
+                // The zoom centre is fetched once per drag and reused for every move after that,
+                // until stopDragging sets the flag again.
+                origin = (PointXYZ)getSceneBuilder().getRotationPoint();
+                recomputeRotationPoint = false;
+            }
+
+            // Each step zooms by the vertical movement since the last event, at 1% per pixel. For
+            // example, a move of 10 px down gives a factor of 1.1, and 10 px up gives 0.9. A move
+            // of 100 px up in one event gives a factor of 0.
+            int deltaY = currentY - getLastLocation().y;
+            getViewer().zoom(1.0 + deltaY / 100.0, origin);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [JavaFlags(4)]
+        public override void stopDragging(int currentX, int currentY)
+        {
+            getActiveCanvas().resumeMeshRefinements();
+            getViewer().stopChangingView();
+            // Turns remedial rendering on even if it was off when the tool was activated;
+            // onDeactivate later puts back the saved state.
+            getActiveCanvas().enableRemedialRendering(true);
+            getActiveCanvas().setWantRemedial(true);
+            // Makes the next drag pick up the current rotation point again.
+            recomputeRotationPoint = true;
+        }
+    }
+}

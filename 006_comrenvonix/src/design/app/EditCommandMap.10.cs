@@ -1,0 +1,709 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+namespace com.renvonix.design.app {
+	public partial class EditCommandMap : ViewCommandMap {
+		#region age
+		public partial class age : UnaryFunction {
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agf
+		/// <summary>
+		/// Each nested class here adapts one editor command to the JGL UnaryFunction shape, so a
+		/// command table can build an edit action from whatever design editor is active when the
+		/// command runs.
+		/// </summary>
+		[JavaFlags(32), Inner, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class agf : UnaryFunction {
+			/// <summary>
+			/// The argument must be a DesignEditor or null. Any other type fails the cast with an
+			/// InvalidCastException before the factory is reached. A null passes the cast and goes
+			/// on to the factory unchanged.
+			/// </summary>
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // The returned object comes straight from the factory, so this wrapper adds no
+			    // state of its own to the edit action.
+			    res = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DesignEditor)obj);
+			    return res;
+			}
+			/// <summary>
+			/// This is the enclosing command map, kept for the inner-class link. execute never
+			/// reads it, so the action built does not depend on which map created this function.
+			/// </summary>
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agf(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    // A null enclosing map is meant to fail here, at construction, through the
+			    // getClass call on the null reference, not later when the function is first
+			    // executed.
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			/// <summary>
+			/// The clone keeps Java semantics, so CloneNotSupportedException is declared for
+			/// callers that follow the Java contract.
+			/// </summary>
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    // The Java clone rules are applied before the shallow copy is taken. Their result
+			    // is not used; only the copy below is returned.
+			    ObjectImpl.clone(this);
+			    // The copy is shallow, so it shares the same enclosing map as the original.
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			/// <summary>
+			/// The text form uses the Java Object convention, not the .NET default, so any log or
+			/// lookup that relies on the string sees the same format as other Java-side objects.
+			/// </summary>
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agg
+		[JavaFlags(32), Inner, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class agg : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This passes true to the regenerate factory. agh makes the identical call, so
+			    // both table entries produce the same kind of action.
+			    res = DesignCommandFactory.newRegenerate((DesignEditor)obj, true);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agg(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agh
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agh : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This is the same call and flag as agg. Changing one of the two does not change
+			    // the other, so keep both in step if both entries should behave alike.
+			    res = DesignCommandFactory.newRegenerate((DesignEditor)obj, true);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agh(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agi
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agi : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // The circular pattern takes only the editor. Any pattern settings must come from
+			    // the editor's own state at the time execute runs.
+			    res = DesignCommandFactory.newCircularComponentPattern((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agi(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agj
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agj : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This is the linear counterpart of agi, and it also takes no parameters beyond
+			    // the editor.
+			    res = DesignCommandFactory.newLinearComponentPattern((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agj(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agk
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agk : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    // This works on the editor's current selection as it is at execute time, not at
+			    // construction time, because the function holds no selection of its own.
+			    Object res = DesignCommandFactory.hideSelection((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agk(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agl
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agl : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // As with every wrapper here, the editor cast is the only check made before the
+			    // factory is called.
+			    res = DesignCommandFactory.newMakeSubAssemblyFlexible((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agl(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agm
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agm : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This is an assembly-level boolean built from the editor alone. The wrapper
+			    // passes no operands.
+			    res = FeatureCommandFactory.newAssemblyBoolean((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agm(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agn
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agn : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    // Trim and thicken (ago) both come from FeatureCommandFactory, like the assembly
+			    // boolean, while the sketch commands below use SketchXYZCommandFactory.
+			    Object res = FeatureCommandFactory.newTrimModel((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agn(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region ago
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class ago : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res = FeatureCommandFactory.newThickenSurface((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public ago(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agp
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agp : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This enters 3D sketch mode. agq builds the edit-sketch action from the same
+			    // factory with the same single argument.
+			    res = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchMode((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agp(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agq
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agq : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agq(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agr
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agr : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // The constraint wrappers agr through agy all differ only in the factory method
+			    // they call. Each one takes just the editor, so the entities to constrain are not
+			    // passed in by the wrapper.
+			    res = sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agr(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region ags
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class ags : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public ags(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agt
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agt : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // The tangent-continuous constraint and the plain tangent constraint in agu are
+			    // separate factory calls, so swapping them changes which constraint is created.
+			    res = sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agt(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agu
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agu : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agu(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agv
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agv : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agv(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agw
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agw : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agw(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agx
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agx : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agx(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agy
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agy : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    res = sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)obj);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agy(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region agz
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class agz : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This passes false for the second argument. aha makes the same call with true,
+			    // and that flag is the only difference between the two line commands.
+			    res = sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)obj, false);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public agz(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+		#region aha
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
+		public class aha : UnaryFunction {
+			public virtual Object execute(Object obj) {
+			    Object res;
+			    // This passes true, the counterpart of agz.
+			    res = sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)obj, true);
+			    return res;
+			}
+			[JavaFlags(32770)]
+			private EditCommandMap outer;
+			public aha(EditCommandMap editCommandMap) {
+			    outer = editCommandMap;
+			    if (editCommandMap == null) {
+			        ObjectImpl.getClass(editCommandMap);
+			    }
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			new public virtual Object MemberwiseClone() {
+			    ObjectImpl.clone(this);
+			    Object res = base.MemberwiseClone();
+			    return res;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString() {
+			    String res = ObjectImpl.jloToString(this);
+			    return res;
+			}
+		}
+		#endregion
+	}
+}

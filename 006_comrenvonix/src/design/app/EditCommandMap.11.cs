@@ -1,0 +1,834 @@
+using com.renvonix.design.app.sketchXYZ;
+using com.renvonix.engineering.app;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+using System.ComponentModel;
+namespace com.renvonix.design.app
+{
+	public partial class EditCommandMap : ViewCommandMap
+	{
+		/// <summary>
+		/// Function object that, given a DesignEditor, returns a new interpolated-spline sketch
+		/// command. Each call builds a fresh command, and the editor is the only input it reads.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahb : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				// The argument must be a DesignEditor or null. Any other type throws
+				// InvalidCastException at this cast, before the factory runs. A null argument
+				// passes the cast and reaches the factory as null.
+				object command = SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor) @object, false);
+				return command;
+			}
+			public ahb(EditCommandMap owner)
+			{
+				// The owner is stored before the null test, so the field is assigned even when
+				// owner is null.
+				this.outer = owner;
+				if (owner == null)
+				{
+					// Runs only when owner is null, and the call's result is discarded. A non-null
+					// owner skips this branch entirely.
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				// This call comes before the shallow copy, so if it throws, no copy is made. Its
+				// return value is discarded, and the copy returned is the one from the next line.
+				ObjectImpl.clone(this);
+				// Shallow copy: the clone shares the same outer map reference as this instance.
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				// The text comes from the runtime helper, not from the command this object
+				// creates.
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new circle-arc sketch command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahc : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				// The cast rule is the same as in ahb. Only DesignEditor or null gets past it.
+				object command = SketchXYZCommandFactory.newSketchCircleArc((DesignEditor) @object, false);
+				return command;
+			}
+			public ahc(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new tangent circle-arc sketch command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahd : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				// The false argument matches the one passed by the spline and other arc tools.
+				object command = SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor) @object, false);
+				return command;
+			}
+			public ahd(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new arc command defined by start, end and
+		/// radius.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahe : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor) @object, false);
+				return command;
+			}
+			public ahe(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new sketch-node command. This factory
+		/// takes the editor alone, with no boolean flag.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahf : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newSketchNode((DesignEditor) @object);
+				return command;
+			}
+			public ahf(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new command that builds a sketch from a
+		/// file. It takes the editor only.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahg : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newSketchFromFile((DesignEditor) @object);
+				return command;
+			}
+			public ahg(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new fillet sketch command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahh : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newSketchFillet((DesignEditor) @object);
+				return command;
+			}
+			public ahh(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new command that inserts an interpolation
+		/// point into a spline.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahi : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor) @object);
+				return command;
+			}
+			public ahi(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new sketch-dimension command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahj : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newSketchDimension((DesignEditor) @object);
+				return command;
+			}
+			public ahj(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new direct coordinate-entry command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahk : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
+				return command;
+			}
+			public ahk(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to the command from newDefineCCS. The name is
+		/// used as the factory gives it.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahl : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newDefineCCS((DesignEditor) @object);
+				return command;
+			}
+			public ahl(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new rotate-plane command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahm : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newRotatePlane((DesignEditor) @object);
+				return command;
+			}
+			public ahm(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new elevation-mode command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahn : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newElevationMode((DesignEditor) @object);
+				return command;
+			}
+			public ahn(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new direct elevation-entry command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class aho : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newElevationDirectEntry((DesignEditor) @object);
+				return command;
+			}
+			public aho(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new show-guide-lines command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahp : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = SketchXYZCommandFactory.newShowGuideLines((DesignEditor) @object);
+				return command;
+			}
+			public ahp(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new suppress-selection command. Unlike the
+		/// sketch entries above, it is built by DesignCommandFactory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahq : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				// The factory class differs here, so a change to the sketch factory's signatures
+				// does not reach this entry.
+				object command = DesignCommandFactory.newSuppressSelection((DesignEditor) @object);
+				return command;
+			}
+			public ahq(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new round-hole sketch command. This and
+		/// the hole entries after it come from EngineeringCommandFactory and pass false as the
+		/// second argument.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahr : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				// The cast rule is the same as in ahb. A wrong argument type fails here, not
+				// inside the engineering factory.
+				object command = EngineeringCommandFactory.newSketchHoleRound((DesignEditor) @object, false);
+				return command;
+			}
+			public ahr(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new square-hole sketch command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahs : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = EngineeringCommandFactory.newSketchHoleSquare((DesignEditor) @object, false);
+				return command;
+			}
+			public ahs(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new command from newSketchHoleObRound.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class aht : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = EngineeringCommandFactory.newSketchHoleObRound((DesignEditor) @object, false);
+				return command;
+			}
+			public aht(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new rectangular-hole sketch command.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahu : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = EngineeringCommandFactory.newSketchHoleRectangle((DesignEditor) @object, false);
+				return command;
+			}
+			public ahu(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new command for a rectangular hole with
+		/// rounded corners.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahv : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				object command = EngineeringCommandFactory.newSketchHoleRectangleWithRCorner((DesignEditor) @object, false);
+				return command;
+			}
+			public ahv(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+		/// <summary>
+		/// Function object that maps a DesignEditor to a new command from newSketchHoleSingleD.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ahw : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap outer;
+			
+			public virtual object execute(object @object)
+			{
+				// The false flag here matches the other hole entries. Changing it in one place
+				// leaves the others as they are.
+				object command = EngineeringCommandFactory.newSketchHoleSingleD((DesignEditor) @object, false);
+				return command;
+			}
+			public ahw(EditCommandMap owner)
+			{
+				this.outer = owner;
+				if (owner == null)
+				{
+					ObjectImpl.getClass(owner);
+				}
+			}
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object the_clone = base.MemberwiseClone();
+				return the_clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+	}
+}

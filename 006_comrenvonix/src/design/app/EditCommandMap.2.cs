@@ -1,0 +1,950 @@
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.win32;
+using com.fenvovio.jgl;
+using com.renvonix.ui;
+namespace com.renvonix.design.app
+{
+	public partial class EditCommandMap : ViewCommandMap
+	{
+		public partial class zf : UnaryFunction
+		{
+			/// <summary>
+			/// Takes the active design editor and returns a new paste-stamp command for it. The
+			/// argument is typed as object only to fit the UnaryFunction contract.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				// The cast throws InvalidCastException for anything that is not a DesignEditor. A
+				// null argument passes the cast and goes to the factory unchanged.
+				object command = com.renvonix.ui.RoutedCommandFactory.newPasteStamper((DesignEditor)@object);
+				return command;
+			}
+			
+			/// <summary>
+			/// Keeps a reference to the enclosing map so this function object stays tied to the map
+			/// that created it.
+			/// </summary>
+			public zf(EditCommandMap pThis)
+			{
+				fck = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			/// <summary>
+			/// The attribute declares CloneNotSupportedException to Java callers, so code written
+			/// against the Java clone contract sees the same signature here.
+			/// </summary>
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				// Runs before the copy is made, so if it throws, no clone is produced or returned.
+				ObjectImpl.clone(this);
+				// A shallow copy: the clone shares the same enclosing map reference rather than
+				// getting its own.
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				// Uses the Java-style object text rather than the .NET default, so callers that
+				// log or compare these strings see the Java format.
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Each nested class below follows one pattern: execute casts its argument to DesignEditor
+		/// and hands it to a single factory method. Only the factory method differs between them.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class SelectAllFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Produces a select-all command for the given editor. A non-editor argument fails at
+			/// the cast before the factory is reached.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = com.renvonix.ui.RoutedCommandFactory.newSelectAll((DesignEditor)@object);
+				return command;
+			}
+			
+			/// <summary>
+			/// The same constructor shape is used by every function in this map. Keep it in step if
+			/// one of them changes.
+			/// </summary>
+			public SelectAllFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				// Must stay ahead of base.MemberwiseClone so a refused clone never leaves a
+				// half-made copy behind.
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BossExtrudeFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Boss extrude: the cast to DesignEditor is the only check on the argument here.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBossExtrude((DesignEditor)@object);
+				return command;
+			}
+			
+			public BossExtrudeFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BossRevolveFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Boss revolve. Same contract as the other feature functions: one editor in, one
+			/// command object out.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBossRevolve((DesignEditor)@object);
+				return command;
+			}
+			
+			public BossRevolveFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BossSweepFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Boss sweep. Passing null reaches the factory, so any null handling is up to
+			/// newBossSweep.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBossSweep((DesignEditor)@object);
+				return command;
+			}
+			
+			public BossSweepFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BossLoftFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Boss loft, built from the editor passed in.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBossLoft((DesignEditor)@object);
+				return command;
+			}
+			
+			public BossLoftFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BossHelixFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Boss helix, built from the editor passed in.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBossHelix((DesignEditor)@object);
+				return command;
+			}
+			
+			public BossHelixFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class CutExtrudeFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Cut extrude: the cut counterpart of BossExtrudeFunction, differing only in the
+			/// factory call.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newCutExtrude((DesignEditor)@object);
+				return command;
+			}
+			
+			public CutExtrudeFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class CutRevolveFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Cut revolve: the cut counterpart of BossRevolveFunction.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newCutRevolve((DesignEditor)@object);
+				return command;
+			}
+			
+			public CutRevolveFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class CutSweepFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Cut sweep: the cut counterpart of BossSweepFunction.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newCutSweep((DesignEditor)@object);
+				return command;
+			}
+			
+			public CutSweepFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class CutLoftFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Cut loft: the cut counterpart of BossLoftFunction.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newCutLoft((DesignEditor)@object);
+				return command;
+			}
+			
+			public CutLoftFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class CutHelixFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Cut helix: the cut counterpart of BossHelixFunction.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newCutHelix((DesignEditor)@object);
+				return command;
+			}
+			
+			public CutHelixFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Thin variants exist only for extrude, revolve and sweep (boss and cut). No thin loft or
+		/// thin helix function is defined in this map.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ThinBossExtrudeFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Thin boss extrude, created through its own factory method.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newThinBossExtrude((DesignEditor)@object);
+				return command;
+			}
+			
+			public ThinBossExtrudeFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ThinBossRevolveFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Thin boss revolve, created through its own factory method.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newThinBossRevolve((DesignEditor)@object);
+				return command;
+			}
+			
+			public ThinBossRevolveFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ThinBossSweepFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Thin boss sweep, created through its own factory method.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newThinBossSweep((DesignEditor)@object);
+				return command;
+			}
+			
+			public ThinBossSweepFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ThinCutExtrudeFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Thin cut extrude, created through its own factory method.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newThinCutExtrude((DesignEditor)@object);
+				return command;
+			}
+			
+			public ThinCutExtrudeFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ThinCutRevolveFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Thin cut revolve, created through its own factory method.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newThinCutRevolve((DesignEditor)@object);
+				return command;
+			}
+			
+			public ThinCutRevolveFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ThinCutSweepFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Thin cut sweep, created through its own factory method.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newThinCutSweep((DesignEditor)@object);
+				return command;
+			}
+			
+			public ThinCutSweepFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// The three boolean functions differ only in the operation they request: unite, subtract
+		/// or intersect.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BooleanUniteFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Builds a unite command. Which bodies take part is decided by the factory from the
+			/// editor, not by this function.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBooleanUnite((DesignEditor)@object);
+				return command;
+			}
+			
+			public BooleanUniteFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BooleanSubtractFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Builds a subtract command. The order of the bodies is decided by the factory from
+			/// the editor, not here.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBooleanSubtract((DesignEditor)@object);
+				return command;
+			}
+			
+			public BooleanSubtractFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class BooleanIntersectFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Builds an intersect command. As with the other two boolean functions, the editor is
+			/// the only input.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newBooleanIntersect((DesignEditor)@object);
+				return command;
+			}
+			
+			public BooleanIntersectFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class CutShellFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Builds a shell command through newCutShell. As with every function here, the editor
+			/// is the sole input.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newCutShell((DesignEditor)@object);
+				return command;
+			}
+			
+			public CutShellFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
+		public class ScaleFunction : UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private EditCommandMap owner;
+
+			/// <summary>
+			/// Builds a scale command. No scale factor is passed here, so any factor has to come
+			/// from the editor or be set later on the returned command.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = FeatureCommandFactory.newScale((DesignEditor)@object);
+				return command;
+			}
+			
+			public ScaleFunction(EditCommandMap pThis)
+			{
+				owner = pThis;
+				if(pThis == null)
+				{
+					ObjectImpl.getClass(pThis);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				// Each function's clone keeps the same two-step order: the Java clone check first,
+				// then the shallow CLR copy.
+				ObjectImpl.clone(this);
+				object clone = base.MemberwiseClone();
+				return clone;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				// All functions in this map share this text form, so the strings differ only by
+				// class and instance.
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+	}
+}

@@ -1,0 +1,1089 @@
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using System.ComponentModel;
+using com.renvonix.engineering.app;
+
+namespace com.renvonix.design.app {
+public partial class EditCommandMap : ViewCommandMap
+{
+	public partial class adp : com.fenvovio.jgl.UnaryFunction
+	{
+		/// <summary>
+		/// Stores the owning map before the null test, so fgs is already set, possibly to null,
+		/// when the test below runs.
+		/// </summary>
+		public adp(EditCommandMap map)
+			:base()
+		{
+			fgs = map;
+			// The branch runs only for a null map, and its one call is made on that null
+			// reference.
+			if (map == null)
+			{
+				
+					// The return value is discarded; only the call itself matters here.
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		/// <summary>
+		/// The attributes declare CloneNotSupportedException, so callers must allow for a failed
+		/// copy.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			// Runs before the copy and its result is discarded, so any exception it raises stops
+			// the clone before a copy exists.
+			ObjectImpl.clone(this);
+			// Shallow copy: the copy shares the same fgs reference as this instance.
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			// Text comes from jloToString rather than the .NET default, so callers see the same
+			// format on every class in this map.
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Wraps the interpolation-point B-spline command so the map can build it from the active
+	/// editor as a UnaryFunction.
+	/// </summary>
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public class BSplineFromInterpolationPointsFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		/// <summary>
+		/// The argument must be a DesignEditor. Any other type throws InvalidCastException at the
+		/// cast, and null passes the cast as null.
+		/// </summary>
+		public virtual object execute(object @object)
+		{
+			// The true flag is fixed here. The reference-point spline passes the same value, so
+			// both spline entries build with one setting.
+			object result = EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)@object, true);
+			return result;
+		}
+
+		/// <summary>
+		/// The map is stored before the null test, so commandMap holds null when the branch below
+		/// runs.
+		/// </summary>
+		public BSplineFromInterpolationPointsFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			// The branch runs only when map is null and exists only to make a call on that null
+			// reference.
+			if (map == null)
+			{
+				
+					// The return value is discarded.
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			// The result is discarded; this call runs first so a failure here comes before any
+			// copy is made.
+			ObjectImpl.clone(this);
+			// Shallow copy: the clone shares commandMap with this instance.
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			// Uses jloToString so the text matches the other functions in this map.
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the spline-through-reference-points command from the editor passed to execute.
+	/// </summary>
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[Inner]
+	[JavaFlags(32)]
+	public class SplineFromReferencePointsFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// The cast needs a DesignEditor; null gets through the cast unchanged. The true flag
+			// matches the B-spline entry above.
+			object result = EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)@object, true);
+			return result;
+		}
+
+		/// <summary>
+		/// Same constructor rule as the other functions: the field is assigned before the null
+		/// branch.
+		/// </summary>
+		public SplineFromReferencePointsFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the coordinate-entry command. Unlike the spline entries, this one passes no flag.
+	/// </summary>
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public class DirectCoordinateEntryFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// The factory result is returned unchanged; this function adds no state of its own to
+			// the command.
+			object result = EngineeringCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)@object);
+			return result;
+		}
+
+		public DirectCoordinateEntryFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the move command for the editor passed to execute.
+	/// </summary>
+	[Inner]
+	[JavaFlags(32)]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	public class TranslationFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// A non-DesignEditor argument throws at the cast before the factory is reached.
+			object result = EngineeringCommandFactory.newSketchTranslation((DesignEditor)@object);
+			return result;
+		}
+
+		public TranslationFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the rotate command for the editor passed to execute.
+	/// </summary>
+	[Inner]
+	[JavaFlags(32)]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	public class RotationFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// The cast is the only check on the argument; null reaches the factory as null.
+			object result = EngineeringCommandFactory.newSketchRotation((DesignEditor)@object);
+			return result;
+		}
+
+		public RotationFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the regular-primitive conversion command. Its construction-primitive counterpart
+	/// follows, and the two differ only by factory method.
+	/// </summary>
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class ConvertRegularPrimitivesFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchConvertRegularPrimitives((DesignEditor)@object);
+			return result;
+		}
+
+		public ConvertRegularPrimitivesFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the construction-primitive conversion command; it is paired with the
+	/// regular-primitive function above.
+	/// </summary>
+	[Inner]
+	[JavaFlags(32)]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	public class ConvertConstructionPrimitivesFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchConvertConstructionPrimitives((DesignEditor)@object);
+			return result;
+		}
+
+		public ConvertConstructionPrimitivesFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the extend command for the editor passed to execute.
+	/// </summary>
+	[Inner]
+	[JavaFlags(32)]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	public class ExtendFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchExtend((DesignEditor)@object);
+			return result;
+		}
+
+		public ExtendFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the trim command for the editor passed to execute.
+	/// </summary>
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public class TrimFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchTrim((DesignEditor)@object);
+			return result;
+		}
+
+		public TrimFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the offset command for the editor passed to execute.
+	/// </summary>
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public class OffsetFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchOffset((DesignEditor)@object);
+			return result;
+		}
+
+		public OffsetFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the mirror command for the editor passed to execute.
+	/// </summary>
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public class MirrorFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchMirror((DesignEditor)@object);
+			return result;
+		}
+
+		public MirrorFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the fillet command; the chamfer function further down follows the same pattern.
+	/// </summary>
+	[JavaFlags(32)]
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	public class FilletFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchFillet((DesignEditor)@object);
+			return result;
+		}
+
+		public FilletFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Project, insert-axis and insert-point use SketchCommandFactory, not
+	/// EngineeringCommandFactory, so changes to one factory do not reach these three.
+	/// </summary>
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public class ProjectFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// The argument goes to SketchCommandFactory unchanged after the cast.
+			object result = SketchCommandFactory.newSketchProject((DesignEditor)@object);
+			return result;
+		}
+
+		public ProjectFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the insert-axis command through SketchCommandFactory.
+	/// </summary>
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class InsertAxisFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = SketchCommandFactory.newSketchInsertAxis((DesignEditor)@object);
+			return result;
+		}
+
+		public InsertAxisFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the insert-point command through SketchCommandFactory.
+	/// </summary>
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class InsertPointFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = SketchCommandFactory.newSketchInsertPoint((DesignEditor)@object);
+			return result;
+		}
+
+		public InsertPointFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the chamfer command through EngineeringCommandFactory.
+	/// </summary>
+	[JavaFlags(32)]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[Inner]
+	public class ChamferFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchChamfer((DesignEditor)@object);
+			return result;
+		}
+
+		public ChamferFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the linear-pattern command. The circular pattern below uses the same shape with a
+	/// different factory method.
+	/// </summary>
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class LinearPatternFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32770)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchLinearPattern((DesignEditor)@object);
+			return result;
+		}
+
+		public LinearPatternFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// Builds the circular-pattern command for the editor passed to execute.
+	/// </summary>
+	[JavaFlags(32)]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[Inner]
+	public class CircularPatternFunction : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			object result = EngineeringCommandFactory.newSketchCircularPattern((DesignEditor)@object);
+			return result;
+		}
+
+		public CircularPatternFunction(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	/// <summary>
+	/// The four B-spline modify functions share one factory method and differ only in the integer
+	/// they pass: 1, 2, 3 here and below, and 4 in ael.
+	/// </summary>
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class ModifyBSplineCurveMode1Function : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// Passes 1 and no other value, so each mode class keeps one fixed number. Reusing a
+			// number would map two commands to the same mode.
+			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 1);
+			return result;
+		}
+
+		public ModifyBSplineCurveMode1Function(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class ModifyBSplineCurveMode2Function : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// Passes 2, the next value after the mode 1 class.
+			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 2);
+			return result;
+		}
+
+		public ModifyBSplineCurveMode2Function(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	[Inner]
+	public class ModifyBSplineCurveMode3Function : com.fenvovio.jgl.UnaryFunction
+	{
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// Passes 3. Together with 1, 2 and 4 this gives four distinct values, one per class.
+			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 3);
+			return result;
+		}
+
+		public ModifyBSplineCurveMode3Function(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+
+	[Inner]
+	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+	[JavaFlags(32)]
+	public partial class ael : com.fenvovio.jgl.UnaryFunction
+	{
+		/// <summary>
+		/// Set by the constructor to the map passed in, which can be null.
+		/// </summary>
+		[JavaFlags(32770)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private EditCommandMap commandMap;
+
+		public virtual object execute(object @object)
+		{
+			// Passes 4 to the same factory method as the three mode classes above.
+			object result = EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor)@object, 4);
+			return result;
+		}
+
+		/// <summary>
+		/// Same construction rule as the other functions: the field is assigned first, then the
+		/// null branch runs.
+		/// </summary>
+		public ael(EditCommandMap map)
+			:base()
+		{
+			commandMap = map;
+			// Reached only when map is null.
+			if (map == null)
+			{
+				
+					ObjectImpl.getClass(map);
+			}
+		}
+	}
+}
+}

@@ -1,0 +1,971 @@
+using System;
+using System.ComponentModel;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+
+namespace com.renvonix.design.app
+{
+	public partial class EditCommandMap : com.renvonix.design.app.ViewCommandMap
+	{
+		/// <summary>
+		/// This function object has only clone and text support in this file. It holds no enclosing
+		/// map and takes no constructor argument, unlike the entries below.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class ael : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				// The result of ObjectImpl.clone is discarded. Because it runs first, a throw from
+				// it means no copy is made, and the copy returned is the shallow one from
+				// base.MemberwiseClone.
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				// The text comes from ObjectImpl.jloToString, not from the base Object.ToString,
+				// so overriding ToString in a subclass is the only way to change it.
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Turns the editor given to execute into a sketch-analysis command through the engineering
+		/// factory. This is the only entry here whose argument must satisfy two types.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aem : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			/// <summary>
+			/// Precondition: the argument is a DesignEditor that is also an EngineeringBrowser.
+			/// </summary>
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				// The argument is cast to DesignEditor and then to EngineeringBrowser, so it must
+				// be an instance of both types. An editor that is only a DesignEditor raises
+				// InvalidCastException here, before the factory is reached. A null argument passes
+				// both casts and reaches the factory as null.
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) (DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aem(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				// This branch runs only for a null enclosing map, and only after the field has
+				// already been assigned. Nothing later in the constructor depends on what getClass
+				// does with it.
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				// The copy is shallow, so it shares the enclosingMap reference with the original
+				// rather than holding a map of its own.
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Turns the editor into an auto-dimension command for the sketch, built by the engineering
+		/// factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aen : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				// Any argument that is not a DesignEditor fails the cast with
+				// InvalidCastException. A null argument is handed to the factory unchanged, and so
+				// it is in every entry below.
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAutoDimension(
+				(DesignEditor) object_Renamed);
+				
+				return o;
+			}
+			
+			/// <summary>
+			/// The map is stored even when null, so a null map never stops construction here.
+			/// </summary>
+			public aen(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the polar snap and constraint settings command for the given editor.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aeo : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aeo(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the command that toggles real-time dimensions for the given editor.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aep : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aep(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		
+		/// <summary>
+		/// Builds the grid toggle through the design factory rather than the engineering one.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aeq : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newToggleGrid((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aeq(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds a named block command for the given editor through the engineering factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aer : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aer(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds a smart-note command for the given editor.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aes : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aes(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds a label-text command for the given editor.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aet : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aet(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the mate command through the feature factory, the only entry here that uses it.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aeu : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.FeatureCommandFactory.newMateDesigns((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aeu(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds an edit-selection command for the given editor.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aev : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newEditSelection((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aev(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the delete command through the engineering factory. The missing-inclusion delete
+		/// in aex is a separate entry built by the design factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aew : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.engineering.app.EngineeringCommandFactory.newDelete((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aew(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the command that deletes a missing inclusion, through the design factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aex : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newDeleteMissingInclusion((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aex(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the suppress-feature command through the design factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aey : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newSuppressFeature((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aey(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the snap-to-grid command. It is separate from the grid toggle in aeq, which goes
+		/// through a different factory method.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aez : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aez(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the edit-dimension command through the sketch factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afa : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.SketchCommandFactory.newEditDimension((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public afa(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the explode-block command through the sketch factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afb : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.SketchCommandFactory.newExplodeBlock((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public afb(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the layer editing command through the design factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afc : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newEditLayers((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public afc(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the rename command through the view factory in the ui package.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afd : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.ui.ViewCommandFactory.newRename((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public afd(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the quick-constraint mode command through the view factory in the ui package.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afe : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.ui.ViewCommandFactory.newQuickConstraintMode((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public afe(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the member colour command through the design factory.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class aff : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public aff(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the member colour command through the design factory, exactly as aff does.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afg : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				// This is the same factory call with the same argument as in aff. The two classes
+				// differ only in name.
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newMemberColor((DesignEditor) object_Renamed);
+				return o;
+			}
+			
+			public afg(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+		/// <summary>
+		/// Builds the feature colouring command with a fixed pair of flags.
+		/// </summary>
+		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
+		public class afh : com.fenvovio.jgl.UnaryFunction
+		{
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private EditCommandMap enclosingMap;
+			
+			public virtual System.Object execute(System.Object object_Renamed)
+			{
+				// Both flags are fixed, so this entry always passes true and then false. Any other
+				// combination needs its own function object.
+				System.Object o = com.renvonix.design.app.DesignCommandFactory.newColorFeatures((DesignEditor) object_Renamed, true, false);
+				
+				return o;
+			}
+			
+			public afh(EditCommandMap enclosing_instance)
+			{
+				enclosingMap = enclosing_instance;
+				if (enclosing_instance == null)
+				{
+					ObjectImpl.getClass(enclosing_instance);
+				}
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				System.Object o = base.MemberwiseClone();
+				return o;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String s = ObjectImpl.jloToString(this);
+				return s;
+			}
+			
+		}
+	}
+}

@@ -1,0 +1,74 @@
+namespace com.renvonix.design.app
+{
+	using DesignMediator = com.renvonix.design.client.DesignMediator;
+	
+	using FaceInstance = com.renvonix.design.client.FaceInstance;
+	using PlaneInstance = com.renvonix.design.client.PlaneInstance;
+	using SketchContext = com.renvonix.design.client.SketchContext;
+	using TopologyInstance = com.renvonix.design.client.TopologyInstance;
+	using EngineeringContext = com.renvonix.engineering.client.EngineeringContext;
+	using IRouteConnector = com.renvonix.utils.IRouteConnector;
+	using Selection = com.renvonix.utils.Selection;
+	using SelectionConnector = com.renvonix.utils.SelectionConnector;
+	
+	/// <summary>
+	/// Sketch context for the hole tool. While it is open, selecting a plane also makes it the
+	/// current plane of the design context.
+	/// </summary>
+	public class HoleContext : SketchContext
+	{
+		
+		public HoleContext(com.renvonix.design.client.DesignContext context, bool queryEdit) : base(context, queryEdit)
+		{
+		}
+		
+		override protected internal void  onFirstTime()
+		{
+			base.onFirstTime();
+			((EngineeringContext) this).registerSelectionConnector(java.lang.Class.FromType(typeof(IDesignState)), new SelectionConnector((Selection) ((EngineeringContext) this).getCurrentSelection(), false));
+			((EngineeringContext) this).registerSelectionConnector(java.lang.Class.FromType(typeof(PlaneInstance)), new PlaneSelectionConnector(this, (Selection) ((EngineeringContext) this).getCurrentSelection(), false));
+		}
+		
+		/// <summary>
+		/// Committing only pops this context; the base class commit is not called.
+		/// </summary>
+		public override void  commit()
+		{
+			((EngineeringContext) this).popContext();
+		}
+		
+		override protected internal void  onPushContext()
+		{
+			com.renvonix.design.client.DesignContext context = ((com.renvonix.design.client.DesignContext) getDesignContext());
+			// Only a single selected element is checked; with several selected, nothing is
+			// cleared.
+			if (((EngineeringContext) context).countCurrentSelectedElements() == 1)
+			{
+				System.Object selectedObject = ((EngineeringContext) context).getCurrentFirstSelectedElement();
+				// can't reference sketches...
+				if (selectedObject is IDesignSketch)
+				{
+					((EngineeringContext) context).clearSelection();
+				}
+			}
+			// The selection is cleaned before the base push so the base never sees a selected
+			// sketch.
+			base.onPushContext();
+		}
+		
+		public class PlaneSelectionConnector:SelectionConnector
+		{
+			private HoleContext owner;
+			override protected internal void  routeSelect(Selection selection, System.Object instance, bool clearFirst)
+			{
+				base.routeSelect(selection, instance, clearFirst);
+				// The cast assumes this connector is only registered for PlaneInstance.
+				owner.getDesignContext().setCurrentPlane((PlaneInstance) instance);
+			}
+			public PlaneSelectionConnector(HoleContext owner, Selection selection, bool option) : base((Selection) selection, option)
+			{
+				this.owner = owner;
+			}
+		}
+	}
+}

@@ -1,0 +1,904 @@
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+using java.lang;
+using com.renvonix.ui;
+using com.renvonix.engineering.app;
+namespace com.renvonix.design.app
+{
+	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
+	{
+		public partial class asu : com.fenvovio.jgl.UnaryFunction
+		{
+			/// <summary>
+			/// Same runtime formatting as the other functors in this map.
+			/// </summary>
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for the punch command. It turns the editor it is given into a punch command
+		/// through SheetMetalCommandFactory. Every other functor in this map has the same shape and
+		/// differs only in the call made in execute.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class asv : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// The argument must be the DesignEditor the command is for. Any other type throws
+			/// InvalidCastException at the cast. Null passes the cast unchanged and reaches the
+			/// factory as null.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object newPunch = SheetMetalCommandFactory.newPunch((DesignEditor)@object);
+				return newPunch;
+			}
+
+			public asv(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				// Only a null map takes this branch, and only after the field has been assigned.
+				// The getClass call on null matches the null check Java makes when an inner class
+				// is given its enclosing instance.
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				// ObjectImpl.clone runs before the copy is made, so if it throws the declared
+				// CloneNotSupportedException, no copy exists. The copy itself is shallow and
+				// shares commandMap with the original.
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				// Formatting goes through the J# runtime, so these functors print the same way as
+				// other Java-side objects.
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for unbend. It has the same shape as asv and is built through
+		/// SheetMetalCommandFactory.newUnbend.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class asw : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newUnbend = SheetMetalCommandFactory.newUnbend((DesignEditor)@object);
+				return newUnbend;
+			}
+
+			public asw(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for rebend, built through SheetMetalCommandFactory.newRebend.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class asx : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newRebend = SheetMetalCommandFactory.newRebend((DesignEditor)@object);
+				return newRebend;
+			}
+
+			public asx(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for flatten, built through SheetMetalCommandFactory.newFlatten.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class asy : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newFlatten = SheetMetalCommandFactory.newFlatten((DesignEditor)@object);
+				return newFlatten;
+			}
+
+			public asy(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for the contour base flange, built through
+		/// SheetMetalCommandFactory.newContourBaseFlange.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class asz : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newContourBaseFlange = SheetMetalCommandFactory.newContourBaseFlange((DesignEditor)@object);
+				return newContourBaseFlange;
+			}
+
+			public asz(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for the lofted flange, built through SheetMetalCommandFactory.newLoftedFlange.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class ata : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newLoftedFlange = SheetMetalCommandFactory.newLoftedFlange((DesignEditor)@object);
+				return newLoftedFlange;
+			}
+
+			public ata(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for the exploded-view state. It is one of the general commands, so it comes from
+		/// DesignCommandFactory rather than the sheet-metal factory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atb : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newExplodeState = DesignCommandFactory.newExplodeState((DesignEditor)@object);
+				return newExplodeState;
+			}
+
+			public atb(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for making a drawing. It is a general command built through
+		/// DesignCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atc : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newMakeDrawing = DesignCommandFactory.newMakeDrawing((DesignEditor)@object);
+				return newMakeDrawing;
+			}
+
+			public atc(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for save. Unlike the others, it calls a constructor directly, so every call
+		/// yields a new SaveDesignCommand and no command state carries over between saves.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atd : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				// Both flags are fixed to false. This entry gives callers no way to vary them per
+				// call.
+				object saveDesignCommand = new SaveDesignCommand((DesignEditor)@object, false, false);
+				return saveDesignCommand;
+			}
+
+			public atd(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for undo, built through RoutedCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class ate : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newUndo = RoutedCommandFactory.newUndo((DesignEditor)@object);
+				return newUndo;
+			}
+
+			public ate(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for redo, built through RoutedCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atf : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newRedo = RoutedCommandFactory.newRedo((DesignEditor)@object);
+				return newRedo;
+			}
+
+			public atf(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for cut, built through RoutedCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atg : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newCut = RoutedCommandFactory.newCut((DesignEditor)@object);
+				return newCut;
+			}
+
+			public atg(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for plain paste. It is kept apart from ati, which builds through
+		/// newPasteStamper, so the two entries must not be merged or swapped.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class ath : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newPaste = RoutedCommandFactory.newPaste((DesignEditor)@object);
+				return newPaste;
+			}
+
+			public ath(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for the paste-stamper variant, built through
+		/// RoutedCommandFactory.newPasteStamper.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class ati : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newPasteStamper = RoutedCommandFactory.newPasteStamper((DesignEditor)@object);
+				return newPasteStamper;
+			}
+
+			public ati(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for delete. It comes from EngineeringCommandFactory rather than the routed or
+		/// design factories.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atj : com.fenvovio.jgl.UnaryFunction
+		{
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object newDelete = EngineeringCommandFactory.newDelete((DesignEditor)@object);
+				return newDelete;
+			}
+
+			public atj(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object object2 = base.MemberwiseClone();
+				return object2;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for select all, built through RoutedCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atk : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				return RoutedCommandFactory.newSelectAll((DesignEditor)@object);
+			}
+
+			public atk(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for editing the selection, built through EngineeringCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atl : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				object result = EngineeringCommandFactory.newEditSelection((DesignEditor)@object);
+				return result;
+			}
+
+			public atl(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for hiding the selection. The factory method is named hideSelection rather than
+		/// new..., but the shape is the same: the editor goes in and the command comes out.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atm : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				return DesignCommandFactory.hideSelection((DesignEditor)@object);
+			}
+
+			public atm(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for suppressing a feature, built through DesignCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atn : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				return DesignCommandFactory.newSuppressFeature((DesignEditor)@object);
+			}
+
+			public atn(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for member colour, built through DesignCommandFactory.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class ato : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				return DesignCommandFactory.newMemberColor((DesignEditor)@object);
+			}
+
+			public ato(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for colouring features with the flags set to true, false.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atp : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				// atq calls the same factory with the two flags reversed. If the pair ever
+				// matched, both entries would build the same command.
+				return DesignCommandFactory.newColorFeatures((DesignEditor)@object, true, false);
+			}
+
+			public atp(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		/// <summary>
+		/// Functor for colouring features with the flags set to false, true.
+		/// </summary>
+		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
+		public class atq : com.fenvovio.jgl.UnaryFunction
+		{
+			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object)
+			{
+				// Mirror of atp's call, so the two flags must stay the reverse of atp's.
+				return DesignCommandFactory.newColorFeatures((DesignEditor)@object, false, true);
+			}
+
+			public atq(SheetMetalEditCommandMap this0)
+			{
+				this.commandMap = this0;
+				if (this0 == null)
+				{
+					ObjectImpl.getClass(this0);
+				}
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+	}
+}

@@ -1,0 +1,1099 @@
+using System.ComponentModel;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+
+namespace com.renvonix.design.app
+{
+	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
+	{
+		public partial class aun : UnaryFunction
+		{
+			/// <summary>
+			/// Stores the enclosing map before the null test, so the field is assigned even when
+			/// the test then fails.
+			/// </summary>
+			public aun(SheetMetalEditCommandMap b)
+			{
+				this.fxw = b;
+				// This mirrors Java's outer-instance check for inner classes. A null owner is
+				// meant to fail here at construction, not later when the function runs.
+				if (b == null)
+				{
+					// The call is made only to dereference the null reference; its result is
+					// discarded.
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			/// <summary>
+			/// This declares a new virtual member that hides object.MemberwiseClone instead of
+			/// overriding it. Callers typed as object still reach the runtime's protected version.
+			/// </summary>
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				// Runs the Java-side clone check first, so a CloneNotSupportedException is raised
+				// before any copy is made.
+				ObjectImpl.clone(this);
+				// This is a shallow copy, so the clone shares the same owner map reference.
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			/// <summary>
+			/// Uses Java-style object formatting rather than the .NET default type name.
+			/// </summary>
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is a function object that the command table calls with the active editor. It turns
+		/// the editor into a fillet-edge command.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class auo : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			/// <summary>
+			/// The argument must be a DesignEditor, or the cast throws InvalidCastException. A null
+			/// argument passes the cast and is handed to the factory as it is.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				// Returns whatever the factory builds, typed as object so the result fits the
+				// UnaryFunction contract.
+				object obj = FeatureCommandFactory.newFilletEdge((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			/// <summary>
+			/// Same owner rule as the other command functions: a null map is rejected at
+			/// construction.
+			/// </summary>
+			public auo(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is the fillet-edge variant for the popup menu. It is kept apart from the main-menu
+		/// entry because the factory builds a different command for each.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class aup : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			/// <summary>
+			/// Same cast rule as the other functions: the argument must be a DesignEditor or null.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newFilletEdgeForPopupMenu((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public aup(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a chamfer-edge command for the active editor.
+		/// </summary>
+		[InnerAttribute]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		public class auq : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newChamferEdge((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public auq(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is the popup-menu counterpart of the chamfer-edge function.
+		/// </summary>
+		[InnerAttribute]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		public class aur : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newChamferEdgeForPopupMenu((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public aur(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a chamfer-vertex command, which works on vertices rather than edges.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class aus : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newChamferVertex((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public aus(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is the popup-menu counterpart of the chamfer-vertex function.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class aut : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newChamferVertexForPopupMenu((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public aut(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a linear pattern command.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		[InnerAttribute]
+		public class auu : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newLinearPattern((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public auu(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a circular pattern command.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		[InnerAttribute]
+		public class auv : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newCircularPattern((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public auv(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is the topology form of the linear pattern. It uses a separate factory method from
+		/// the feature pattern in auu.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		[InnerAttribute]
+		public class auw : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newTopologyLinearPattern((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public auw(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is the topology form of the circular pattern, the counterpart of auv.
+		/// </summary>
+		[InnerAttribute]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		public class aux : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newTopologyCircularPattern((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public aux(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a mirror pattern command.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class auy : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newMirrorPattern((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public auy(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a remove-face command.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class auz : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newRemoveFace((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public auz(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds an offset-face command.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class ava : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newOffsetFace((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public ava(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a move-face command.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class avb : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newMoveFace((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avb(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a command that inserts a catalog feature into the part.
+		/// </summary>
+		[InnerAttribute]
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class avc : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newInsertCatalogFeature((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avc(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a command that exports a catalog feature.
+		/// </summary>
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		public class avd : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newExportCatalogFeature((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avd(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds a face-and-edge taper command.
+		/// </summary>
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		public class ave : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newFaceAndEdgeTaper((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public ave(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// This is the popup-menu counterpart of the face-and-edge taper function.
+		/// </summary>
+		[JavaFlags(32)]
+		[InnerAttribute]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class avf : UnaryFunction
+		{
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newFaceAndEdgeTaperForPopupMenu((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avf(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Unlike the feature entries, this one uses DesignCommandFactory to build the edit-layers
+		/// command.
+		/// </summary>
+		[JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		public class avg : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = DesignCommandFactory.newEditLayers((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avg(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds the command that toggles automatic regeneration. Each call produces a new command
+		/// object.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class avh : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newToggleAutoRegeneration((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avh(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		/// <summary>
+		/// Builds the command that toggles updating when a configuration is activated.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		[InnerAttribute]
+		public class avi : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap owner;
+
+			public virtual object execute(object @object)
+			{
+				object obj = FeatureCommandFactory.newToggleUpdateOnActivateConfiguration((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			public avi(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str = ObjectImpl.jloToString(this);
+				return str;
+			}
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32)]
+		[InnerAttribute]
+		public partial class avj : UnaryFunction
+		{
+			/// <summary>
+			/// Like the other entries, this holds the enclosing map, set once in the constructor.
+			/// </summary>
+			[JavaFlags(32770)]
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap owner;
+
+			/// <summary>
+			/// Uses DesignCommandFactory, as the layers entry does, to build an explicit regenerate
+			/// command.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object obj = DesignCommandFactory.newRegenerate((DesignEditor)@object);
+				return obj;
+			}
+
+			
+			/// <summary>
+			/// The same null-owner check applies here as in every other command function.
+			/// </summary>
+			public avj(SheetMetalEditCommandMap b)
+			{
+				this.owner = b;
+				if (b == null)
+				{
+					ObjectImpl.getClass(b);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,901 @@
+using System.ComponentModel;
+using com.fenvovio.jgl;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+
+namespace com.renvonix.design.app
+{
+    public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
+    {
+		public partial class awf : UnaryFunction
+		{
+			/// <summary>
+			/// Hides Object.MemberwiseClone with a Java-style clone entry point; ObjectImpl.clone
+			/// runs first so a non-cloneable instance can fail before any shallow copy is made.
+			/// </summary>
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				// Called only for its checks, its result is discarded; the returned copy comes
+				// from base.MemberwiseClone on the next line.
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			/// <summary>
+			/// Routes ToString through the Java runtime so the text matches what
+			/// java.lang.Object.toString would give for this instance.
+			/// </summary>
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		/// <summary>
+		/// Each nested class below is a UnaryFunction that turns the active DesignEditor into one
+		/// command object, so a caller can keep the factory and invoke it later through execute.
+		/// </summary>
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awg : UnaryFunction
+		{
+			/// <summary>
+			/// Holds the enclosing command map. execute never reads it, but it keeps the map
+			/// reachable for as long as this function object lives.
+			/// </summary>
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			/// <summary>
+			/// The argument must be a DesignEditor. Any other type throws InvalidCastException, and
+			/// null passes the cast and reaches the factory unchanged.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				// A new horizontal constraint command is built on every call; nothing is cached,
+				// so two calls give two separate commands.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal((DesignEditor)@object);
+				return result;
+			}
+			
+			/// <summary>
+			/// The outer map is required. A null map is caught here in the constructor instead of
+			/// later when the function runs.
+			/// </summary>
+			public awg(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				// Dereferences map purely to raise the null reference error for a missing outer
+				// instance, so assigning the field first does not leave a usable object behind.
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				// Same clone contract as above: the runtime check comes before the shallow copy,
+				// and the copy shares the same commandMap reference.
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awh : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			/// <summary>
+			/// Same cast rule as the horizontal factory: the argument must be a DesignEditor or
+			/// null.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh vertical constraint command for the given editor on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical((DesignEditor)@object);
+				return result;
+			}
+			
+			public awh(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				// A null outer map is rejected at construction time, just as in the other
+				// factories.
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awi : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh parallel constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel((DesignEditor)@object);
+				return result;
+			}
+			
+			public awi(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awj : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh perpendicular constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular((DesignEditor)@object);
+				return result;
+			}
+			
+			public awj(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awk : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh tangent constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent((DesignEditor)@object);
+				return result;
+			}
+			
+			public awk(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awl : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh equal constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual((DesignEditor)@object);
+				return result;
+			}
+			
+			public awl(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awm : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh collinear constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear((DesignEditor)@object);
+				return result;
+			}
+			
+			public awm(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awn : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh concentric constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintConcentric((DesignEditor)@object);
+				return result;
+			}
+			
+			public awn(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awo : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh coradial constraint command; the kind is chosen only by which
+				// factory method is called.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoradial((DesignEditor)@object);
+				return result;
+			}
+			
+			public awo(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awp : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh midpoint constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintMidpoint((DesignEditor)@object);
+				return result;
+			}
+			
+			public awp(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awq : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh symmetric constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintSymmetric((DesignEditor)@object);
+				return result;
+			}
+			
+			public awq(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awr : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh intersection constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintIntersection((DesignEditor)@object);
+				return result;
+			}
+			
+			public awr(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class aws : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh coincident constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCoincident((DesignEditor)@object);
+				return result;
+			}
+			
+			public aws(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awt : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Builds a fresh fixed constraint command on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintFixed((DesignEditor)@object);
+				return result;
+			}
+			
+			public awt(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awu : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Dimension factory: creates a quick dimension command, not a constraint. The cast
+				// rule on the argument is the same.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchQuickDimension((DesignEditor)@object);
+				return result;
+			}
+			
+			public awu(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awv : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Creates an ordinate dimension command for the editor on each call.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOrdinateDimension((DesignEditor)@object);
+				return result;
+			}
+			
+			public awv(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class aww : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Creates a sketch edit command. Like every factory here it ignores commandMap and
+				// depends only on the editor passed in.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchEdit((DesignEditor)@object);
+				return result;
+			}
+			
+			public aww(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awx : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Creates a sketch mode command for the given editor.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode((DesignEditor)@object);
+				return result;
+			}
+			
+			public awx(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awy : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			public virtual object execute(object @object)
+			{
+				// Creates a sketch node command for the given editor.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode((DesignEditor)@object);
+				return result;
+			}
+			
+			public awy(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class awz : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			/// <summary>
+			/// The two-point and three-point rectangle factories are the only ones that pass an
+			/// extra argument.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				// The second argument is fixed at false here, so this map never asks for the true
+				// variant of the two-point rectangle.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)@object, false);
+				return result;
+			}
+			
+			public awz(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+		[InnerAttribute]
+        [JavaFlags(32)]
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		public class axa : UnaryFunction
+		{
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			
+			/// <summary>
+			/// Mirrors the two-point factory but uses three points; it also always passes false.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				// Keep this flag in step with the two-point rectangle, because both entries fix it
+				// at false.
+				object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)@object, false);
+				return result;
+			}
+			
+			/// <summary>
+			/// Same constructor rule as the other factories: a null outer map fails here during
+			/// construction.
+			/// </summary>
+			public axa(SheetMetalEditCommandMap map)
+			{
+				commandMap = map;
+				if (map == null)
+					ObjectImpl.getClass(map);
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public new virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string result = ObjectImpl.jloToString(this);
+				return result;
+			}
+		}
+	}
+}

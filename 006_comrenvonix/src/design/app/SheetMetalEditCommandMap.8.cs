@@ -1,0 +1,1021 @@
+using System;
+using System.ComponentModel;
+using com.fenvovio.jgl;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+namespace com.renvonix.design.app
+{
+	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
+	{
+		/// <summary>
+		/// Adapts the linear sketch pattern command to the UnaryFunction shape, so the map can
+		/// build it from whatever editor it is handed.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ays : UnaryFunction
+		{
+			/// <summary>
+			/// The argument must be a DesignEditor. Anything else throws InvalidCastException here,
+			/// before the factory is reached. A null passes the cast and goes on to the factory.
+			/// </summary>
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern((DesignEditor) @object);
+				return result;
+			}
+			
+			/// <summary>
+			/// Every function object in this map has this same constructor. The reference is stored
+			/// first, so the field is set before the null check runs.
+			/// </summary>
+			public ays(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				// The check runs only when no enclosing map is given. It is the one step here that
+				// reacts to a null map, so keep it after the assignment and keep its call as
+				// written.
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			/// <summary>
+			/// The clone contract is declared through the attribute rather than a C# throws clause,
+			/// so callers see CloneNotSupportedException only through the J# runtime.
+			/// </summary>
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				// The result is discarded. The call is kept because it runs before the shallow
+				// copy, so anything it raises stops the copy from being made.
+				ObjectImpl.clone((System.Object) this);
+				// The copy is shallow, so the clone shares the same enclosing command map
+				// reference.
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				// The text comes from the J# object helper, so it follows the Java style of naming
+				// an object rather than the .NET default.
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the circular sketch pattern command. It is shaped like the linear pattern object,
+		/// and only the factory call differs.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayt : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				// Same cast rule as the other entries: the argument must be a DesignEditor or
+				// null.
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern((DesignEditor) @object);
+				return result;
+			}
+			
+			public ayt(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the sketch analyze block command. Unlike the other entries, this one needs the
+		/// editor to be an engineering browser as well.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayu : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				// Two casts apply in turn. The argument must be a DesignEditor, and that same
+				// object must also be an EngineeringBrowser. Failing either cast throws
+				// InvalidCastException. A null passes both casts.
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAnalyzeBlock((com.renvonix.engineering.app.EngineeringBrowser) ((DesignEditor) @object));
+				return result;
+			}
+			
+			public ayu(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the automatic dimensioning command for the sketch in the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayv : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchAutoDimension((DesignEditor) @object);
+				return result;
+			}
+			
+			public ayv(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the polar snap and constraint settings command for the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayw : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newPolarSnapAndConstraintSettings((DesignEditor) @object);
+				return result;
+			}
+			
+			public ayw(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the B-spline reshaping command for mode 1. This class and the next three differ
+		/// only in the integer passed to the factory.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayx : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				// The mode is fixed per class, so each menu entry keeps its own function object.
+				// Changing this literal silently swaps which reshaping action the entry triggers.
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 1);
+				return result;
+			}
+			
+			public ayx(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the B-spline reshaping command for mode 2.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayy : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				// Mode 2 must stay distinct from the 1, 3 and 4 used by the neighbouring classes,
+				// or two entries would run the same action.
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 2);
+				return result;
+			}
+			
+			public ayy(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the B-spline reshaping command for mode 3.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ayz : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				// Mode 3 is passed as a literal; the neighbouring classes cover 1, 2 and 4.
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 3);
+				return result;
+			}
+			
+			public ayz(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the B-spline reshaping command for mode 4, the last of the four reshaping
+		/// entries.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class aza : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				// Mode 4 is passed as a literal; it completes the set 1 to 4 used by this map.
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchModifyBSplineCurve((DesignEditor) @object, 4);
+				return result;
+			}
+			
+			public aza(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the equation editing command. It comes from the design factory, not the
+		/// engineering factory used by most entries.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azb : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.design.app.DesignCommandFactory.newEditEquation((DesignEditor) @object);
+				return result;
+			}
+			
+			public azb(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the direct coordinate entry command for sketching.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azc : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
+				return result;
+			}
+			
+			public azc(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the sketch translation command, which moves the selection.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azd : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTranslation((DesignEditor) @object);
+				return result;
+			}
+			
+			public azd(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the sketch rotation command, which turns the selection.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class aze : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchRotation((DesignEditor) @object);
+				return result;
+			}
+			
+			public aze(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the edit dimension command from the sketch factory. This is the only entry here
+		/// that uses that factory.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azf : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = SketchCommandFactory.newEditDimension((DesignEditor) @object);
+				return result;
+			}
+			
+			public azf(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the show properties command for the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azg : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newShowProperties((DesignEditor) @object);
+				return result;
+			}
+			
+			public azg(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the layer selection command for the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azh : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSetLayerSelection((DesignEditor) @object);
+				return result;
+			}
+			
+			public azh(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the real time dimension toggle. Each call produces a new command from the
+		/// factory.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azi : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newToggleRealTimeDimension((DesignEditor) @object);
+				return result;
+			}
+			
+			public azi(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the snap to grid command from the design factory.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azj : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.design.app.DesignCommandFactory.newSnapToGrid((DesignEditor) @object);
+				return result;
+			}
+			
+			public azj(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the named block command for the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azk : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newNamedBlock((DesignEditor) @object);
+				return result;
+			}
+			
+			public azk(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the label text command for the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azl : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newLabelText((DesignEditor) @object);
+				return result;
+			}
+			
+			public azl(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			[JavaFlags(4227077)]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		/// <summary>
+		/// Builds the smart note command for the given editor.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class azm : UnaryFunction
+		{
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.engineering.app.EngineeringCommandFactory.newSmartNote((DesignEditor) @object);
+				return result;
+			}
+			
+			public azm(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			
+			[JavaFlags(4227073)]
+			public override System.String ToString()
+			{
+				System.String result = ObjectImpl.jloToString((System.Object) this);
+				return result;
+			}
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+		
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public partial class azn : UnaryFunction
+		{
+			/// <summary>
+			/// Switches the editor into 3D sketch mode through the XYZ sketch factory. The argument
+			/// must be a DesignEditor or null.
+			/// </summary>
+			public virtual System.Object execute(System.Object @object)
+			{
+				System.Object result = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchMode((DesignEditor) @object);
+				return result;
+			}
+			
+			/// <summary>
+			/// Same constructor rule as the other entries: the reference is stored first, then a
+			/// null map is checked.
+			/// </summary>
+			public azn(SheetMetalEditCommandMap enclosingInstance)
+			{
+				this.commandMap = enclosingInstance;
+				if (enclosingInstance == null)
+				{
+					ObjectImpl.getClass((System.Object) enclosingInstance);
+				}
+				return ;
+			}
+			
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual System.Object MemberwiseClone()
+			{
+				// As in the other entries, this call runs before the shallow copy and its result
+				// is not used.
+				ObjectImpl.clone((System.Object) this);
+				System.Object result = base.MemberwiseClone();
+				return result;
+			}
+			/// <summary>
+			/// The field is set only in the constructor, and a clone shares it with the original.
+			/// </summary>
+			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+		}
+	}
+}

@@ -1,0 +1,789 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+using com.ms.vjsharp.cor;
+using com.fenvovio.jgl;
+using com.ms.vjsharp.lang;
+namespace com.renvonix.design.app {
+	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap {
+		public partial class azn : UnaryFunction {
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				// Uses the runtime's default object text rather than any command name.
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		/// <summary>
+		/// Each nested class below wraps one factory call as a JGL UnaryFunction. The classes
+		/// differ only in the factory method called and, for the line, spline and arc commands, a
+		/// boolean flag.
+		/// </summary>
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azo : UnaryFunction {
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Turns the object passed in by the command map into a new sketch-edit command. The
+			/// argument must be a DesignEditor: any other type fails the cast with an
+			/// InvalidCastException before the factory is reached, and null reaches the factory as
+			/// a null editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)(@object));
+				return b;
+			}
+
+			/// <summary>
+			/// Stores the enclosing command map before the null test, so the field is set even when
+			/// the test then runs with a null argument.
+			/// </summary>
+			public azo(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				// The test runs only for a null map. The getClass call then receives that null
+				// reference and is not used for a result.
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azp : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a parallel constraint command. Like every execute in this map, it casts its
+			/// argument to DesignEditor and returns the factory's result unchanged as an object.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newParallelConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azp(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azq : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a perpendicular constraint command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azq(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azr : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a tangent-continuous constraint command. This is a different factory method
+			/// from the plain tangent constraint in azs.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentContinuousConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azr(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azs : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a plain tangent constraint command. The tangent-continuous variant is in azr.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azs(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azt : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a collinear constraint command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azt(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azu : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a fixed constraint command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azu(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azv : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a direction constraint command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azv(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azw : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a coincident constraint command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)(@object));
+				return b;
+			}
+
+			public azw(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azx : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object) {
+				// Same factory call as azy except for the final flag, which is false here and true
+				// there. Keep the two classes paired if the flag's meaning changes.
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), false);
+				return b;
+			}
+
+			public azx(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azy : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			public virtual object execute(object @object) {
+				// Passes true where azx passes false; otherwise the two commands are built the
+				// same way.
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchLine((DesignEditor)(@object), true);
+				return b;
+			}
+
+			public azy(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class azz : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds an interpolated spline command with the flag set to false.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor)(@object), false);
+				return b;
+			}
+
+			public azz(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class baa : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a circle-arc command with the flag set to false.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArc((DesignEditor)(@object), false);
+				return b;
+			}
+
+			public baa(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bab : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a tangent circle-arc command with the flag set to false.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor)(@object), false);
+				return b;
+			}
+
+			public bab(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bac : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a start-end-radius circle-arc command with the flag set to false.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor)(@object), false);
+				return b;
+			}
+
+			public bac(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bad : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a sketch node command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchNode((DesignEditor)(@object));
+				return b;
+			}
+
+			public bad(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bae : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a sketch fillet command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchFillet((DesignEditor)(@object));
+				return b;
+			}
+
+			public bae(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class baf : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds the command that inserts an interpolation point into a spline.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor)(@object));
+				return b;
+			}
+
+			public baf(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bag : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds a sketch dimension command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDimension((DesignEditor)(@object));
+				return b;
+			}
+
+			public bag(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bah : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds the direct coordinate entry command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor)(@object));
+				return b;
+			}
+
+			public bah(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
+		[JavaFlags(32), InnerAttribute()]
+		public class bai : UnaryFunction {
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private SheetMetalEditCommandMap commandMap;
+			/// <summary>
+			/// Builds the newDefineCCS command for the given editor.
+			/// </summary>
+			public virtual object execute(object @object) {
+				object b = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newDefineCCS((DesignEditor)(@object));
+				return b;
+			}
+
+			public bai(SheetMetalEditCommandMap b) :  base() {
+				this.commandMap = b;
+				if (b == null) {
+					ObjectImpl.getClass(b);
+				}
+				return;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone() {
+				ObjectImpl.clone(this);
+				object b = base.MemberwiseClone();
+				return b;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString() {
+				string b = ObjectImpl.jloToString(this);
+				return b;
+			}
+
+		}
+
+	}
+}

@@ -1,0 +1,55 @@
+using com.renvonix.ui;
+using com.renvonix.engineering.ui;
+
+namespace com.renvonix.design.app
+{
+    public class SheetMetalModule : IApplicationModule
+    {
+        public SheetMetalModule()
+        {
+        }
+
+        public virtual com.renvonix.engineering.ui.EditorPlugin getEditorPlugin(com.renvonix.utils.Profile userProfile)
+        {
+            // The prototype is added before the plugin is constructed, so the sheet-metal defaults
+            // are already in the profile when SheetMetalPlugin receives it.
+            addProfilePrototype(userProfile);
+            com.renvonix.engineering.ui.EditorPlugin editorPlugin = ((com.renvonix.engineering.ui.EditorPlugin)new SheetMetalPlugin(userProfile));
+            return editorPlugin;
+        }
+
+        public virtual com.renvonix.ui.MenuCommandAdapter getFileNewMenuAdapter()
+        {
+            // Returning null means this module adds no entry to the File New menu.
+            MenuCommandAdapter ret = null;
+            return ret;
+        }
+
+        public virtual com.renvonix.ui.ToolbarCommandAdapter getNewToolbarAdapter()
+        {
+            // Likewise null, so no toolbar button for creating a new document.
+            ToolbarCommandAdapter ret = null;
+            return ret;
+        }
+
+        /**
+         *	Create prototype for SheetMetal settings
+         */
+        public virtual void addProfilePrototype(com.renvonix.utils.Profile userProfile)
+        {
+            // check for existing prototype
+            if (null == (object)userProfile.getValue(ISheetMetalProfileKeys.SHEET_METAL_PROTOTYPE_PRESENT))
+            {
+                // add the SheetMetal prototype
+                userProfile.addPrototype((com.renvonix.utils.Profile)SheetMetalProfilePrototype.getSingleton());
+            }
+        }
+
+        public virtual int getOrdinal()
+        {
+            // Fixed value 1 for every instance.
+            int rc = 1;
+            return rc;
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using java.util;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.renvonix.design.client;
+using com.renvonix.design.client.sketchXYZ;
+using com.renvonix.design.sketchXYZ;
+using com.renvonix.executive.locale;
+using com.renvonix.utils;
+using com.ms.wfc.app;
+using com.fenvovio.jgl;
+
+namespace com.renvonix.design.app.sketchXYZ
+{
+	/// <summary>
+	/// Tool that fixes the picked figures in place. Any non-empty selection can be applied.
+	/// </summary>
+	public class FixedConstraintXYZPlugin : ConstraintXYZPlugin
+	{
+		private static readonly InterestArea PICK_FIRST;
+
+		/// <summary>
+		/// It always goes back to the first-pick state, so the tool can be reused for another set
+		/// of figures.
+		/// </summary>
+		public override bool reInitialize()
+		{
+			base.reInitialize();
+			base.setCurrentInterestArea(FixedConstraintXYZPlugin.PICK_FIRST);
+			bool flag = true;
+			return flag;
+		}
+
+		[JavaFlags(0)]
+		public override string getDefaultCursorID()
+		{
+			string text = "FIXED_CURSOR";
+			return text;
+		}
+
+		[JavaFlags(4)]
+		public override bool canApply()
+		{
+			bool flag = this.getEntities().size() > 0;
+			bool flag2 = flag;
+			return flag2;
+		}
+
+		[JavaFlags(4)]
+		public override int getConstraintType()
+		{
+			int num = 2097152;
+			return num;
+		}
+
+		[JavaFlags(4)]
+		public override void initialize(SketchXYZListener listener)
+		{
+			base.initialize(listener, "ACTION_FixedBlockConstraintsPlugin");
+		}
+
+		[JavaFlags(4)]
+		public override void initHints()
+		{
+			base.initHints();
+			SketchXYZListener listener = this.getListener();
+			listener.@addHintString(FixedConstraintXYZPlugin.PICK_FIRST, LString.getLocalizedString("DLG_FixedBlockConstraintsPlugin_1"));
+			base.setCurrentInterestArea(FixedConstraintXYZPlugin.PICK_FIRST);
+		}
+
+		[JavaFlags(4)]
+		public override bool isValidSelection(object entity, Sequence collection)
+		{
+			bool flag = true;
+			return flag;
+		}
+
+		[JavaFlags(4)]
+		public override bool isValidRollover(object entity)
+		{
+			// Block primitives and plane instances are never highlighted, even though
+			// isValidSelection accepts any entity.
+			bool result;
+			bool flag = entity is SketchBlockPrimitive;
+			if (flag)
+			{
+				result = false;
+			}
+			else
+			{
+				bool flag2 = entity is PlaneInstance;
+				if (flag2)
+				{
+					result = false;
+				}
+				else
+				{
+					result = base.isValidRollover(entity);
+				}
+			}
+			return result;
+		}
+
+		[JavaFlags(4)]
+		public override void updateHint()
+		{
+			base.setCurrentInterestArea(FixedConstraintXYZPlugin.PICK_FIRST);
+		}
+	}
+}

@@ -1,0 +1,76 @@
+namespace com.renvonix.design.app.sketchXYZ
+{
+	using Interop.TUTORIALUTILSLib;
+
+	using Interop.DXUTILSLib;
+
+	using com.renvonix.basic;
+
+	using com.renvonix.ole;
+	using com.renvonix.alibreaddon;
+	using com.renvonix.engineering.app;
+	using com.renvonix.executive.app;
+
+	using com.renvonix.utils;
+
+	using InteractionFlags = com.renvonix.engineering.client.EngineeringContext.InteractionFlags;
+
+	using UnaryPredicate = com.fenvovio.jgl.UnaryPredicate;
+
+	using AddOnEvent = com.renvonix.basic.AddOnEvent;
+	
+	using com.renvonix.design.sketchXYZ;
+	using com.renvonix.ui.directX;
+	
+	/// <summary>
+	/// Selection plugin that narrows picks to sketch primitives whose figure is a B-spline curve,
+	/// via a filter registered on the engineering context.
+	/// </summary>
+	public class InsertSplineInterpolationPntPlugin : SelectionPlugin
+	{
+		public override void initialize(SketchXYZListener listener)
+		{
+			// Base initialization runs first so getContext() is available before the filter is
+			// registered.
+			base.initialize(listener);
+			((com.renvonix.engineering.client.EngineeringContext)getContext()).addSelectionFilterCallback(selectionFilterCallback);
+		}
+
+		public override void terminate()
+		{
+			((com.renvonix.engineering.client.EngineeringContext)getContext()).removeSelectionFilterCallback(selectionFilterCallback);
+			// The filter is removed before base teardown, while the context is still reachable, so
+			// it does not outlive the plugin.
+			base.terminate();
+		}
+
+		private UnaryPredicate selectionFilterCallback;
+
+		/// <summary>
+		/// Accepts a candidate only when it is an IFigurePrimitiveXYZ whose figure is a
+		/// BSplineCurveXYZ; anything else, including null, is rejected.
+		/// </summary>
+		public class BSplineSelectionFilter : UnaryPredicate
+		{
+			public virtual bool execute(object candidate)
+			{
+				int c;
+				if ((!((candidate) is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)) || (!(((com.renvonix.design.sketchXYZ.ISketchXYZComponent)((com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)candidate)).getFigure()) is com.renvonix.geometry.BSplineCurveXYZ))
+				{
+					c = 0;
+				}
+				else
+				{
+					c = 1;
+				}
+				bool b = c != 0;
+				return b;
+			}
+		}
+		public InsertSplineInterpolationPntPlugin()
+		{
+			selectionFilterCallback = new InsertSplineInterpolationPntPlugin.BSplineSelectionFilter();
+		}
+	}
+
+}

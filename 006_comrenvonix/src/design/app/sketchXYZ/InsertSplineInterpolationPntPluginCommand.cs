@@ -1,0 +1,44 @@
+namespace com.renvonix.design.app.sketchXYZ
+{
+	using SketchXYZListener = com.renvonix.design.app.sketchXYZ.SketchXYZListener;
+
+	using Interop.TUTORIALUTILSLib;
+
+	using com.renvonix.executive.app;
+
+
+public class InsertSplineInterpolationPntPluginCommand : SketchXYZPluginCommand
+{
+
+	public InsertSplineInterpolationPntPluginCommand(DesignEditor editor) : base(editor, java.lang.Class.FromType(typeof(InsertSplineInterpolationPntPlugin)))
+	{
+	}
+
+	/// <summary>
+	/// Offered only while XYZ sketching is active and the sketch already holds normal B-spline
+	/// primitives.
+	/// </summary>
+	public override bool isAvailable()
+	{
+		bool b;
+		if (!editor.isSketchingXYZ())
+		{
+			b = false;
+		}
+		else
+		{
+			b = editor.getSketchXYZListener().sketchHasNormalBSplinePrimitives();
+		}
+		return b;
+	}
+
+	/// <summary>
+	/// At least one primitive must be selected before the command can run.
+	/// </summary>
+	public override int getMinPrimitiveCount()
+	{
+		int b = 1;
+		return b;
+	}
+}
+}

@@ -1,0 +1,133 @@
+using System;
+
+namespace com.renvonix.design.ui
+{
+	using com.renvonix.engineering.client;
+	using com.renvonix.engineering.ui;
+	using com.renvonix.executive.locale;
+	using com.fenvovio.jgl;
+	
+	/// <summary>
+	/// Tree category listing the assembly constraints (matings) that use the inclusion owning this
+	/// design. The category node itself can never be selected.
+	/// </summary>
+	public class AssociatedMatingsCategory:Category
+	{
+		
+		private com.renvonix.design.client.DesignInstance design;
+		private com.renvonix.design.client.AssemblyInstance parent;
+		
+		public AssociatedMatingsCategory(com.renvonix.design.client.DesignInstance designInstance, com.renvonix.design.client.AssemblyInstance parentInstance)
+		{
+			this.design = designInstance;
+			parent = parentInstance;
+		}
+		public override System.String ToString()
+		{
+			System.String label = LString.getLocalizedString("CONSTRAINTS");
+			return label;
+		}
+		public override bool Equals(System.Object that)
+		{
+			if (!(that is AssociatedMatingsCategory))
+				return false;
+			else
+			{
+				AssociatedMatingsCategory thatCategory = (AssociatedMatingsCategory) that;
+				// Compares by reference the sequences built by two calls. Each call builds a new
+				// SList, so this is false even for the same instance.
+				return (System.Object) getAssociatedMatings() == (System.Object) thatCategory.getAssociatedMatings();
+			}
+		}
+		public virtual Sequence getAssociatedMatings()
+		{
+			bool showSuppressed = true;
+			// The initial true is overwritten here. The context's "Show suppressed assm
+			// constraints" status decides whether suppressed matings are included.
+			showSuppressed = ((EngineeringContext) this.design.getContext()).getShowStatus("Show suppressed assm constraints");
+			
+			Sequence allMatings = this.parent.getAssembly().getMatingsToDisplay(showSuppressed);
+			Sequence assocMatings = associatedMatings(allMatings);
+			return assocMatings;
+		}
+		public override bool hasSubSources()
+		{
+			bool showSuppressed = true;
+			showSuppressed = ((EngineeringContext) this.design.getContext()).getShowStatus("Show suppressed assm constraints");
+			
+			Sequence allMatings = this.parent.getAssembly().getMatingsToDisplay(showSuppressed);
+			// Stops at the first match, so asking whether the node has children costs no more than
+			// building the full list.
+			bool anyMatings = hasAnyAssociatedMatings(allMatings);
+			return anyMatings;
+		}
+		public override Container getSubSources()
+		{
+			Container cont = getAssociatedMatings();
+			return cont;
+		}
+		public override bool canSelect()
+		{
+			bool canSelect_Renamed = false;
+			return canSelect_Renamed;
+		}
+		
+		
+		
+		/// <summary>
+		/// Returns the matings that use the inclusion owning this design, in the order they were
+		/// given. A null input or a design with no owner gives an empty list, not null.
+		/// </summary>
+		private Sequence associatedMatings(Sequence allMatings)
+		{
+			if (allMatings == null)
+				return new SList(); // "empty" sequence
+			
+			com.renvonix.design.client.InclusionInstance parentInclusionInstance = this.design.getOwner();
+			if (parentInclusionInstance == null)
+				return new SList(); // "empty" sequence
+			
+			com.renvonix.design.client.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
+			
+			SList associatedSeq = new SList();
+			ForwardIterator iter = ((Container) allMatings).start();
+			while (!iter.atEnd())
+			{
+				// Check each mating to see if it uses the parent inclusion.
+				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) iter.nextElement();
+				if (mating.usesInclusion(parentInclusion))
+				{
+					associatedSeq.add(mating);
+				}
+			}
+			return associatedSeq;
+		}
+		/// <summary>
+		/// Same filter as associatedMatings but returns true on the first match. The two methods
+		/// must stay in step, or the tree may show an expander with no children.
+		/// </summary>
+		private bool hasAnyAssociatedMatings(Sequence allMatings)
+		{
+			if (allMatings == null)
+				return false;
+			
+			com.renvonix.design.client.InclusionInstance parentInclusionInstance = this.design.getOwner();
+			if (parentInclusionInstance == null)
+				return false;
+			
+			com.renvonix.design.client.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
+			
+			ForwardIterator iter = ((Container) allMatings).start();
+			while (!iter.atEnd())
+			{
+				// Check each mating to see if it uses the parent inclusion.
+				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) iter.nextElement();
+				if (mating.usesInclusion(parentInclusion))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+}

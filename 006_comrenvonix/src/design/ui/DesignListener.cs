@@ -1,0 +1,164 @@
+using com.renvonix.design.client;
+using com.renvonix.engineering;
+using com.renvonix.engineering.app;
+using com.renvonix.design.app;
+using com.renvonix.geometry;
+using com.renvonix.ui.directX;
+using com.ms.wfc.app;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
+namespace com.renvonix.design.ui
+{
+    /// <summary>
+    /// Base listener for design views. Rotation, movement and zoom are on from construction, and
+    /// section picking is off each time the listener activates.
+    /// </summary>
+    public abstract class DesignListener : PropertyAnnotationListener
+    {
+        private DesignSceneViewer viewer;
+
+
+        public DesignListener(DesignSceneViewer viewer, string actionTextResourceID) 
+            : base(viewer,actionTextResourceID)
+        {		
+            this.viewer = viewer;
+            enableRotation();
+            enableMovement();
+            enableZoom();
+        }
+
+        public override void cancel()
+        {
+            // Cancelling leaves this listener by switching the viewer back to its default
+            // listener.
+            activateDefault();
+        }
+
+        public virtual DesignContext getContext()
+        {
+            DesignContext designContext = (DesignContext)viewer.getContext();
+            return designContext;
+        }
+
+        public virtual DesignInstance getDesign()
+        {
+            DesignInstance instance = (DesignInstance)getContext().getCurrentDesign();
+            return instance;
+        }
+
+        public virtual IDesignSession getSession()
+        {
+            IDesignSession session = (IDesignSession)getContext().getCurrentSession();
+            return session;
+        }
+
+        public virtual DesignSceneViewer getViewer()
+        {
+            DesignSceneViewer sceneViewer = (DesignSceneViewer)viewer;
+            return sceneViewer;
+        }
+
+        public void disableSectionPicking()
+        {
+            viewer.setCanPickSectionedTopology(false);
+        }
+
+        public void enableSectionPicking()
+        {
+            viewer.setCanPickSectionedTopology(true);
+        }
+
+        public override void executeSpaceBallButtonClick(SpaceBallController.SpaceBallEvent @event)
+        {
+            int buttonID = @event.getButtonID();
+
+            // Only this second read of the button ID picks the action. Buttons 16, 1024, 2048 and
+            // 31 are fully handled here and never reach the base handler.
+            int num = @event.getButtonID();
+            switch (num)
+            {
+                default:
+                    break;
+                case 16:
+                    DesignEditor designEditor = (DesignEditor)getViewer().getBrowser();
+                    // Rotating the part needs the editor's edit permission. Without it the press
+                    // is used up with no effect.
+                    if (designEditor.canEdit())
+                    {
+                        ViewCommandFactory.newRotatePart(designEditor).execute();
+                    }
+                    return;
+                case 1024:                  
+                    viewer.previousView();
+                    return;
+                case 2048:                  
+                    viewer.nextView();
+                    return;
+                case 31:                
+                    viewer.zoomToFit();
+                    return;
+            }
+            base.executeSpaceBallButtonClick(@event);
+        }
+
+        public virtual PointXYZ getAnnotationAnchorPoint(Annotation annotation, int currentX, int currentY)
+        {
+            // Only the first leader's target point anchors the annotation, so the annotation must
+            // have at least one leader.
+            Leader leader = (Leader)annotation.getLeaders().front();
+            IPointProducerXYZ toPoint = leader.getToPoint();
+            PointXYZ point = toPoint.getPoint();
+            PointXYZ pointXYZ = getAnnotationAnchorPoint(point, currentX, currentY);
+            return pointXYZ;
+        }
+
+        public virtual PointXYZ getAnnotationAnchorPoint(PointXYZ root, int currentX, int currentY)
+        {
+            RayXYZ ray = getRay(currentX, currentY);
+            // The plane passes through the root and is normal to the view ray, so the anchor moves
+            // in a plane facing the viewer at the root's depth.
+            PlaneXYZ planeXYZ = new PlaneXYZ(root, ray.getVector());
+            PointXYZ rayIntersectXYZ = planeXYZ.getRayIntersectXYZ(ray);
+            PointXYZ pointXYZ = rayIntersectXYZ;
+            return pointXYZ;
+        }
+
+        public virtual ExtentXYZ getPreviewExtents()
+        {
+            // Returning null here means no preview extents; subclasses override this to supply
+            // them.
+            ExtentXYZ extentXYZ = null;
+            return extentXYZ;
+        }
+
+        public override void onActivate()
+        {
+            base.onActivate();
+            // This runs after the base activation, so section picking stays off even if the base
+            // turns it on.
+            disableSectionPicking();
+        }
+
+        public override bool rotateViewAroundPickedPoint()
+        {
+            bool flag = true;
+            return flag;
+        }
+
+        public override void wheelRoll(double delta)
+        {
+            // Both wheel overloads put the base zoom between start and stop calls, so the viewer
+            // treats the roll as one view change.
+            getViewer().startChangingView();
+            base.wheelRoll(delta);
+            getViewer().stopChangingView();
+        }
+
+        public override void wheelRoll(double delta, int currentX, int currentY)
+        {
+            getViewer().startChangingView();
+            base.wheelRoll(delta, currentX, currentY);
+            getViewer().stopChangingView();
+        }
+    }
+}

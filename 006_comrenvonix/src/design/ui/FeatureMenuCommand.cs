@@ -1,0 +1,29 @@
+using com.renvonix.design.app;
+using com.renvonix.ui;
+
+namespace com.renvonix.design.ui
+{
+	/// <summary>
+	/// Holds the editor with the page and listener classes for a feature command.
+	/// </summary>
+	public class FeatureMenuCommand : MenuCommand
+	{
+		private DesignEditor editorIn;
+		private java.lang.Class pageClass;
+		private java.lang.Class listenerClass;
+		
+		public FeatureMenuCommand( DesignEditor editor , java.lang.Class pageClass , java.lang.Class listenerClass )
+		{
+			this.editorIn = editor;
+			this.pageClass = pageClass;
+			this.listenerClass = listenerClass;
+		}
+
+		/// <summary>
+		/// Leaves every field unset; subclasses using it must keep their own editor.
+		/// </summary>
+		protected FeatureMenuCommand()
+		{
+		}
+	}
+}

@@ -1,0 +1,2358 @@
+using com.renvonix.client;
+using com.renvonix.client.client;
+using com.renvonix.design.app;
+using com.renvonix.design.client;
+using com.renvonix.design.sketchXYZ;
+using com.renvonix.engineering;
+using com.renvonix.engineering.app;
+using com.renvonix.engineering.client;
+using com.renvonix.engineering.ui;
+using com.renvonix.geometry;
+using com.renvonix.ui;
+using com.renvonix.ui.directX;
+using com.renvonix.utils;
+using com.fenvovio.jgl;
+using TreeNode = com.ms.wfc.ui.TreeNode;
+using SketchBlockPrimitive = com.renvonix.design.client.sketchXYZ.SketchBlockPrimitive;
+
+namespace com.renvonix.design.ui
+{
+	public class ViewCommandFactory
+	{
+		private static bool currentToggleWireframe;
+
+		public static MenuCommand newAutoAssemblyMode(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new AutoAssemblyModeCommand(editorIn, owner);
+			return command;
+		}
+
+		private class AutoAssemblyModeCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public AutoAssemblyModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				owner.getActiveSceneViewer().toggleAutoAssemblyMode();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return owner.getActiveSceneViewer().inAutoAssemblyMode();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				// Auto assembly is offered only while parts may be repositioned and no reference
+				// surface pick is in progress.
+				return owner.getActiveSceneViewer().mayRepositionParts() && !owner.getActiveSceneViewer().isPickingReferenceSurfaces();
+			}
+		}
+
+		public static MenuCommand newQuickConstraintMode(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new QuickConstraintModeCommand(editorIn, owner);
+			return command;
+		}
+
+		private class QuickConstraintModeCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public QuickConstraintModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				owner.getActiveSceneViewer().toggleQuickConstraintMode();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return owner.getActiveSceneViewer().inQuickConstraintMode();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				// Quick constraint mode needs permission to create matings and no reference
+				// surface pick in progress.
+				return owner.getActiveSceneViewer().mayCreateMatings() && !owner.getActiveSceneViewer().isPickingReferenceSurfaces();
+			}
+		}
+
+		public static MenuCommand newCollapseChildren(DesignEditor editorIn, bool expandFlag)
+		{
+			MenuCommand command = new CollapseChildrenCommand(editorIn, expandFlag);
+			return command;
+		}
+
+		private class CollapseChildrenCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+			private readonly bool expandFlag;
+
+			public CollapseChildrenCommand(DesignEditor editorIn, bool expandFlag)
+			{
+				this.editorIn = editorIn;
+				this.expandFlag = expandFlag;
+			}
+
+			public override void execute()
+			{
+				DesignExplorer designExplorer = editorIn.getFeatureViewer();
+				TreeNode parent = designExplorer.getTree().getSelectedNode();
+				// Runs only when the selected tree node has children and is an adapted node. Leaf
+				// nodes and other node kinds are ignored.
+				if ((parent.getNodeCount() > 0) && (parent is AdaptedTreeNode))
+				{
+					// if the selected node is a category, propagate the expansion flag to all its descendants
+					IAdapter adapter = ((AdaptedTreeNode)parent).getAdapter();
+					// For a category, the expansion flag is written to every descendant adapter
+					// first, so the nodes rebuilt by updateExpansion reflect it.
+					if ((adapter is TreeAdapter) && (adapter.getSource() is Category))
+					{
+						TreeAdapter selectedAdapter = (TreeAdapter)adapter;
+						Container descendants = selectedAdapter.getDescendants();
+						ForwardIterator iter = descendants.start();
+						while (!iter.atEnd())
+						{
+							TreeAdapter treeAdapter = (TreeAdapter)iter.nextElement();
+							treeAdapter.setExpanded(expandFlag);
+						}
+					}
+
+					((AdaptedTreeNode)parent).updateExpansion();
+					TreeNode[] nodes = parent.getNodes();
+					for (int i = 0; i < nodes.Length; i++)
+					{
+						if (expandFlag)
+						{
+							if (!nodes[i].isExpanded())
+								nodes[i].expand();
+						}
+						else if (nodes[i].isExpanded())
+							nodes[i].collapse();
+					}
+				}
+			}
+
+			public override bool isAvailable()
+			{
+				DesignExplorer designExplorer = editorIn.getFeatureViewer();
+				TreeNode parent = designExplorer.getTree().getSelectedNode();
+				// Available only for a selected adapted node with children whose adapter source is
+				// a category.
+				if ((parent.getNodeCount() > 0) && (parent is AdaptedTreeNode))
+				{
+					//becomes available when selected item is category
+					IAdapter adapter = ((AdaptedTreeNode)parent).getAdapter();
+					return (adapter.getSource() is Category);
+				}
+				return false;
+			}
+
+			public override Alerter getAlerter()
+			{
+				return getViewer(editorIn).getAlerter();
+			}
+		}
+
+		public static MenuCommand newRollCamera(IDesignSceneOwner editorIn, bool clockWise)
+		{
+			MenuCommand command = new RollCameraCommand(editorIn, clockWise);
+			return command;
+		}
+
+		private class RollCameraCommand : MenuCommand
+		{
+			private readonly IDesignSceneOwner editorIn;
+			private readonly bool clockWise;
+
+			public RollCameraCommand(IDesignSceneOwner editorIn, bool clockWise)
+			{
+				this.editorIn = editorIn;
+				this.clockWise = clockWise;
+			}
+
+			public override void execute()
+			{
+				DesignSceneViewer lastViewer = getViewer(editorIn);
+
+				// Rolls the camera by exactly a quarter turn per invocation, bracketed as a single
+				// view change.
+				lastViewer.startChangingView();
+				lastViewer.rollCameraByAngle(90.0, clockWise);
+				lastViewer.stopChangingView();
+			}
+		}
+
+		public static MenuCommand newOrientView(IDesignSceneOwner editorIn, string orientation)
+		{
+			MenuCommand command = new OrientViewCommand(editorIn, orientation);
+			return command;
+		}
+
+		private class OrientViewCommand : MenuCommand
+		{
+			private readonly IDesignSceneOwner editorIn;
+			private readonly string orientation;
+
+			public OrientViewCommand(IDesignSceneOwner editorIn, string orientation)
+			{
+				this.editorIn = editorIn;
+				this.orientation = orientation;
+			}
+
+			public override void execute()
+			{
+				// The orientation pair's first element is used as a transform only when it is a
+				// TransformXYZ; otherwise the transform stays null. When the second element is an
+				// ExtentUV, the view is zoomed to that extent; otherwise it is zoomed to fit. An
+				// unknown orientation name returns null, and the view is left untouched.
+				Pair viewDescription = editorIn.getContext().getCustomOrientationMediator().getOrientation(orientation);
+				TransformXYZ transform = null;
+				ExtentUV bounds = null;
+
+				if (viewDescription != null)
+				{
+					// View changes are bracketed by start and stop, so the viewer treats the
+					// rotation and zoom as one view change.
+					getViewer(editorIn).startChangingView();
+
+					if (viewDescription.first is TransformXYZ)
+						transform = (TransformXYZ)viewDescription.first;
+					if (viewDescription.second is ExtentUV)
+					{
+						bounds = (ExtentUV)viewDescription.second;
+						getViewer(editorIn).setViewRotationAndZoomToExtent(transform, bounds);
+					}
+					else
+					{
+						getViewer(editorIn).setViewRotationAndZoomToFit(transform);
+					}
+					getViewer(editorIn).stopChangingView();
+				}
+			}
+		}
+
+		public static MenuCommand newSetDefaultListener(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new SetDefaultListenerCommand(editorIn, owner);
+			return command;
+		}
+
+		private class SetDefaultListenerCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public SetDefaultListenerCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				owner.getActiveSceneViewer().setDefaultPlugin();
+			}
+		}
+
+		public static MenuCommand newSplitViewerFourWays(DesignEditor editorIn)
+		{
+			return new SplitCommand(editorIn, 3);
+		}
+
+		public static MenuCommand newSplitViewerHorizontally(DesignEditor editorIn)
+		{
+			return new SplitCommand(editorIn, 1);
+		}
+
+		public static MenuCommand newSplitViewerVertically(DesignEditor editorIn)
+		{
+			return new SplitCommand(editorIn, 2);
+		}
+
+		public static MenuCommand newEditGridOptions(DesignEditor editorIn)
+		{
+			MenuCommand command = new EditGridOptionsCommand(editorIn);
+			return command;
+		}
+
+		private class EditGridOptionsCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public EditGridOptionsCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				DesignOptionsPage.show(editorIn, true);
+			}
+
+			public override bool isAvailable()
+			{
+				// The grid options page is offered only while sketching. The true argument selects
+				// the grid page, and false selects the profile page.
+				return editorIn.isSketching();
+			}
+		}
+
+		public static MenuCommand newEditProfileOptions(DesignEditor editorIn)
+		{
+			MenuCommand command = new EditProfileOptionsCommand(editorIn);
+			return command;
+		}
+
+		private class EditProfileOptionsCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public EditProfileOptionsCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				DesignOptionsPage.show(editorIn, false);
+			}
+		}
+
+		public static MenuCommand newToggleDesignExplorer(DesignEditor editorIn)
+		{
+			editorIn.getDesignExplorer();
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleDesignExplorerCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleDesignExplorerCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleDesignExplorerCommand(DesignEditor editorIn, IDesignSceneOwner owner)
+			{
+				this.editorIn = editorIn;
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				editorIn.toggleDesignExplorer();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				// In sketch and 3D-sketch contexts the design explorer is checked; otherwise the
+				// model explorer is checked. A missing explorer counts as hidden.
+				_DesignExplorer explorer = ((owner.getContext() is SketchContext) ||
+					(owner.getContext() is com.renvonix.design.client.sketchXYZ.SketchXYZContext)) ?
+					owner.getDesignExplorer() : editorIn.getModelExplorer();
+				return (explorer != null) && explorer.isVisible();
+			}
+
+			public override bool isAvailable()
+			{
+				bool visible = base.isActive();
+				bool designOpen = editorIn.isDesignOpen();
+				return !visible && designOpen && editorIn.mayDisplaySelectableAssemblyElements();
+			}
+		}
+
+		public static MenuCommand newRename(DesignEditor editorIn)
+		{
+			MenuCommand command = new RenameCommand(editorIn);
+			return command;
+		}
+
+		private class RenameCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public RenameCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				SelectableAssemblyChildren selectElements = (SelectableAssemblyChildren)getViewer(editorIn).getContext().getCurrentSelectedElements();
+				// An empty selection does nothing. Otherwise the user is prompted to name only the
+				// first nameable element.
+				if (selectElements.size() > 0)
+				{
+					string newName = null;
+
+					{
+						NameableSelection names = getObjectsInNameableSelection(selectElements);
+						TreeNode node = null;
+						if (names.size() > 0)
+						{
+							Selectable admin = (Selectable)names.exposeElement(0);
+							newName = promptForNewName(admin);
+
+							DesignExplorer designExplorer = editorIn.getFeatureViewer();
+							DesignExplorerTree tree = designExplorer.getTree();
+							node = names.getTarget(tree.getFeatureManager());
+						}
+
+						// A cancelled prompt (null) or an empty name sends no rename changes and
+						// leaves the tree text unchanged.
+						if (newName != null && newName != "")
+						{
+							Selection radioSelections = editorIn.getContext().getCurrentRadioSelections();
+							// The radio selections are captured now so RenameRadioChanges can
+							// clear them while sending and restore them afterwards.
+							ChangeAndPostChangesToTarget radioChanges = new RenameRadioChanges(editorIn, radioSelections);
+							radioChanges.markAndSend();
+						}
+
+						if ((newName != null) && (node != null))
+						{
+							if (newName != "")
+							{
+								node.setText(newName);
+							}
+						}
+					}
+				}
+			}
+
+			public override bool isAvailable()
+			{
+				bool available;
+				// Renaming is never available in a design context while the pushpull mediator is
+				// active.
+				if (editorIn.getContext() is DesignContext && editorIn.getContext().isMediatorPushpull())
+				{
+					available = false;
+				}
+				else
+				{
+					Sequence nameableElements = ((EngineeringContext)editorIn.getContext()).getCurrentSelectedElements();
+					// Available only with at least one selected element, and only when every
+					// selected element passes its type's check. The first failing element makes
+					// the whole command unavailable.
+					if (nameableElements.size() > 0)
+					{
+						ForwardIterator iter = nameableElements.start();
+						while (!iter.atEnd())
+						{
+							object selectedProtocol = iter.nextElement();
+							if (selectedProtocol is ReferenceGeometryInstance)
+							{
+								DesignInstance owner = ((MatingInstance)selectedProtocol).getOwner();
+								if (!owner.isCurrent())
+								{
+									available = false;
+									return available;
+								}
+							}
+							else if (selectedProtocol is SurfaceInstance)
+							{
+								DesignInstance owner = ((MatingInstance)selectedProtocol).getOwner();
+								if (!owner.isCurrent())
+								{
+									available = false;
+									return available;
+								}
+							}
+							else if (selectedProtocol is IDesignSketch)
+							{
+								// Sketches cannot be renamed in a design-boolean context, or when
+								// the sketch belongs to a workspace other than the current
+								// design's.
+								if (editorIn.getContext().getIsDesignBooleanContext())
+								{
+									available = false;
+									return available;
+								}
+								IDesignWorkspace sketchOwner = ((IDesignComponent)selectedProtocol).getOwner();
+								IDesignWorkspace currentOwner = ((IDesignComponent)editorIn.getContext().getCurrentDesign().getDesign()).getOwner();
+								if ((object)sketchOwner != (object)currentOwner)
+								{
+									available = false;
+									return available;
+								}
+							}
+							else if (selectedProtocol is IDesignSketchXYZ)
+							{
+								if (editorIn.getContext().getIsDesignBooleanContext())
+								{
+									available = false;
+									return available;
+								}
+							}
+							else if (selectedProtocol is IDesignState)
+							{
+								if (editorIn.getContext().getIsDesignBooleanContext())
+								{
+									available = false;
+									return available;
+								}
+							}
+							else if (selectedProtocol is DesignConfigurationInstance)
+							{
+								// Configuration instances can be renamed only when the client
+								// permits design configurations.
+								if (!ClientContext.getSingleton().mayUseDesignConfigurations())
+								{
+									available = false;
+									return available;
+								}
+							}
+						}
+					}
+					else
+					{
+						available = false;
+						return available;
+					}
+					available = true;
+					return available;
+				}
+				return available;
+			}
+
+			public override bool isRequired()
+			{
+				// A configuration instance at the top of the selection is required only when its
+				// design instance is current. Every other selection is always required.
+				object topObject = editorIn.getContext().getCurrentFirstSelectedElement();
+				if (topObject is DesignConfigurationInstance)
+				{
+					return ((DesignConfigurationInstance)topObject).getDesignInstance().isCurrent();
+				}
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Clears the context's radio selections while changes are sent and puts the saved ones
+		/// back after, so the sent changes do not carry them.
+		/// </summary>
+		private class RenameRadioChanges : ChangeAndPostChangesToTarget
+		{
+			private readonly DesignEditor editorIn;
+			private readonly Selection radioSelections;
+
+			public RenameRadioChanges(DesignEditor editorIn, Selection radioSelections)
+			{
+				this.editorIn = editorIn;
+				this.radioSelections = radioSelections;
+			}
+
+			public override void preSend()
+			{
+				editorIn.getContext().setCurrentRadioSelections(null);
+			}
+
+			public override void postSend()
+			{
+				editorIn.getContext().setCurrentRadioSelections(radioSelections);
+			}
+		}
+
+		public static MenuCommand newCustomToolbars(DesignEditor editorIn)
+		{
+			MenuCommand command = new CustomToolbarsCommand(editorIn);
+			return command;
+		}
+
+		private class CustomToolbarsCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public CustomToolbarsCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				string prefix = editorIn.getToolbarProfilePrefix();
+				CustomToolbarsPage page = new CustomToolbarsPage(editorIn);
+				// The page is disposed as soon as the modal dialog closes.
+				page.ShowDialog();
+				page.Dispose();
+			}
+		}
+
+		public static MenuCommand newSelectToolbars(DesignEditor editorIn)
+		{
+			MenuCommand command = new SelectToolbarsCommand(editorIn);
+			return command;
+		}
+
+		private class SelectToolbarsCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public SelectToolbarsCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				string prefix = editorIn.getToolbarProfilePrefix();
+				SelectToolbarsPage page = new SelectToolbarsPage(editorIn, new CustomToolbarsMediator(prefix.Substring(0, prefix.Length - 1)));
+				page.showPage();
+			}
+		}
+
+		public static MenuCommand newUnSplitViewer(DesignEditor editorIn)
+		{
+			return new SplitCommand(editorIn, 0);
+		}
+
+		public static MenuCommand newPanMode(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new PanModeCommand(editorIn, owner);
+			return command;
+		}
+
+		private class PanModeCommand : ModalCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public PanModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				// Switches the viewer into pan mode and notifies this command so its checked state
+				// updates.
+				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.PAN);
+				notifyThisChanged(getName());
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getCurrentListener().isPanning();
+			}
+		}
+
+		public static MenuCommand newRotateMode(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new RotateModeCommand(editorIn, owner);
+			return command;
+		}
+
+		private class RotateModeCommand : ModalCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public RotateModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ROTATE);
+				notifyThisChanged(getName());
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getCurrentListener().isRotating();
+			}
+		}
+
+		public static MenuCommand newSaveJPGSnapshot(IDesignSceneOwner editorIn)
+		{
+			MenuCommand command = new SaveJPGSnapshotCommand(editorIn);
+			return command;
+		}
+
+		private class SaveJPGSnapshotCommand : MenuCommand
+		{
+			private readonly IDesignSceneOwner editorIn;
+
+			public SaveJPGSnapshotCommand(IDesignSceneOwner editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				getViewer(editorIn).savePicture();
+			}
+
+			public override bool isAvailable()
+			{
+				return editorIn.getContext().isDesignOpen();
+			}
+		}
+
+		public static MenuCommand newSetOrthographic(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new SetOrthographicCommand(editorIn, owner);
+			return command;
+		}
+
+		private class SetOrthographicCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public SetOrthographicCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				IDesignSceneOwner tmp = owner;
+				// Commits the current selection against the first transient before the camera
+				// projection changes. The context must expose at least one transient, or the index
+				// throws.
+				Exposer.commitSelections(tmp.getContext(), tmp.getContext().getCurrentSelectedElements(), tmp.getContext().getTransients()[0]);
+				getViewer(owner).setOrthographic();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).isOrthographicCamera();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				// The non-short-circuit OR evaluates both force checks. The command is unavailable
+				// only when the viewer forces both orthographic and perspective.
+				return !getViewer(owner).forceOrthographic() | !getViewer(owner).forcePerspective();
+			}
+		}
+
+		public static MenuCommand newSetPerspective(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new SetPerspectiveCommand(editorIn, owner);
+			return command;
+		}
+
+		private class SetPerspectiveCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public SetPerspectiveCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				IDesignSceneOwner tmp = owner;
+				Exposer.commitSelections(tmp.getContext(), tmp.getContext().getCurrentSelectedElements(), tmp.getContext().getTransients()[0]);
+				getViewer(owner).setPerspective();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).isPerspectiveCamera();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				return !getViewer(owner).forceOrthographic() | !getViewer(owner).forcePerspective();
+			}
+		}
+
+		public static MenuCommand newToggleAllReferences(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleAllReferencesCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleAllReferencesCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleAllReferencesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleReferenceGeometry();
+				// Toggling all references also changes the state of the planes, axes and points
+				// commands. All three are notified along with this one so their checks refresh.
+				notifyChanged(new string[] {getName(),
+											IDesignSceneOwner.PLANESCOMMAND,
+											IDesignSceneOwner.AXESCOMMAND,
+											IDesignSceneOwner.POINTSCOMMAND});
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.displayingAllReferences();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.mayDisplayAnyReference();
+			}
+		}
+
+		public static MenuCommand newTogglePlanes(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new TogglePlanesCommand(editorIn, owner);
+			return command;
+		}
+
+		private class TogglePlanesCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public TogglePlanesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).togglePlanes();
+				// A single reference type changing can alter the "all references" state, so that
+				// command is notified too.
+				notifyChanged(new string[] {getName(), IDesignSceneOwner.REFERENCESALLCOMMAND});
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.displayingPlanes();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.mayDisplayPlanes();
+			}
+		}
+
+		public static MenuCommand newToggleSurfaces(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleSurfacesCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleSurfacesCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleSurfacesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleSurfaces();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.isDisplayingSurfaces();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.mayDisplayReferenceSurfaces();
+			}
+		}
+
+		public static MenuCommand newToggleAxes(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleAxesCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleAxesCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleAxesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleAxes();
+				notifyChanged(new string[] {getName(), IDesignSceneOwner.REFERENCESALLCOMMAND});
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.displayingAxes();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.mayDisplayAxes();
+			}
+		}
+
+		public static MenuCommand newTogglePoints(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new TogglePointsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class TogglePointsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public TogglePointsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).togglePoints();
+				notifyChanged(new string[] {getName(), IDesignSceneOwner.REFERENCESALLCOMMAND});
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.displayingPoints();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				DXSwapChain chain = getViewer(owner).getSwapChain();
+				return chain.mayDisplayPoints();
+			}
+		}
+
+		public static MenuCommand newToggleMatingsAll(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleMatingsAllCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleMatingsAllCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleMatingsAllCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleMatings();
+				// The "all" and "by constituent" constraint displays affect each other, so each
+				// notifies the other's command.
+				notifyChanged(new string[] {getName(), IDesignSceneOwner.TOGGLEMATINGSCONSTITUENTFIRSTCOMMAND});
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getContext().getCurrentMateSuppression().getShowMatesAll();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).getContext().mayDisplayDOFMatings();
+			}
+		}
+
+		public static MenuCommand newToggleMatingsByConstituent(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleMatingsByConstituentCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleMatingsByConstituentCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleMatingsByConstituentCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleMatingsByConstituent();
+				// Notifies the "all" constraints command because its active state can change with
+				// this toggle.
+				notifyChanged(new string[] {getName(), IDesignSceneOwner.TOGGLEMATINGSALLCOMMAND});
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getContext().getCurrentMateSuppression().getShowMatesFirst();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).getContext().mayDisplayDOFMatings();
+			}
+		}
+
+		public static MenuCommand newToggleSuppressedAssmConstraints(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleSuppressedAssmConstraintsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleSuppressedAssmConstraintsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleSuppressedAssmConstraintsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				// No change notification is sent here; state refresh relies on the viewer's
+				// alerter.
+				getViewer(owner).toggleSuppressedAssmConstraints();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getContext().getCurrentMateSuppression().getShowMatesSuppressed();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).mayDisplaySuppressedAssmConstraints();
+			}
+		}
+
+		public static MenuCommand newToggleSuppressedAssmComponents(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleSuppressedAssmComponentsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleSuppressedAssmComponentsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleSuppressedAssmComponentsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleSuppressedAssmComponents();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getContext().getCurrentSuppression().getShowPartSuppression();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).mayDisplaySuppressedAssmComponents();
+			}
+		}
+
+		public static MenuCommand newToggleSuppressedFeatures(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleSuppressedFeaturesCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleSuppressedFeaturesCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleSuppressedFeaturesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleSuppressedFeatures();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getContext().getCurrentSuppression().getShowFeatSuppression();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).mayDisplaySuppressedFeatures();
+			}
+		}
+
+		public static MenuCommand newSetViewMode(IDesignSceneOwner editorIn, int viewMode)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new SetViewModeCommand(editorIn, owner, viewMode);
+			return command;
+		}
+
+		private class SetViewModeCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+			private readonly int viewMode;
+
+			public SetViewModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner, int viewMode) : base(editorIn)
+			{
+				this.owner = owner;
+				this.viewMode = viewMode;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).setViewMode(viewMode);
+			}
+
+			public override bool inSet()
+			{
+				// Only modes not above SHADE_FLAT are treated as part of the radio set and offered
+				// to the user. Any larger combined value yields a command that is never available.
+				return viewMode <= DXSwapChain.SHADE_FLAT;
+			}
+
+			public override bool isAvailable()
+			{
+				return viewMode <= DXSwapChain.SHADE_FLAT;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getSwapChain().getViewMode() == viewMode;
+			}
+		}
+
+		public static MenuCommand newSetViewModeForParts(IDesignSceneOwner editorIn, int viewMode)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new SetViewModeForPartsCommand(editorIn, owner, viewMode);
+			return command;
+		}
+
+		private class SetViewModeForPartsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+			private readonly int viewMode;
+
+			public SetViewModeForPartsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner, int viewMode) : base(editorIn)
+			{
+				this.owner = owner;
+				this.viewMode = viewMode;
+			}
+
+			public override void execute()
+			{
+				// The extra true argument routes the mode to the parts panel. isActive therefore
+				// reads getPartsPanelShadingMode rather than the swap chain.
+				getViewer(owner).setViewMode(viewMode, true);
+			}
+
+			public override bool inSet()
+			{
+				// Uses the same SHADE_FLAT ceiling as SetViewModeCommand, but this command applies
+				// to the parts panel shading.
+				return viewMode <= DXSwapChain.SHADE_FLAT;
+			}
+
+			public override bool isAvailable()
+			{
+				return viewMode <= DXSwapChain.SHADE_FLAT;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getPartsPanelShadingMode().getViewMode() == viewMode;
+			}
+		}
+
+		public static MenuCommand newSetFlatShading(IDesignSceneOwner editorIn)
+		{
+			// The view mode is a bit set. Flat or Gouraud shading is combined with SHADE_PLAIN,
+			// and isActive compares the whole combined value with the swap chain's mode.
+			return newSetViewMode(editorIn, DXSwapChain.SHADE_FLAT | DXSwapChain.SHADE_PLAIN);
+		}
+
+		public static MenuCommand newSetSilhouetteEdges(IDesignSceneOwner editorIn)
+		{
+			return newSetViewMode(editorIn, DXSwapChain.SILHOUETTE);
+		}
+
+		public static MenuCommand newSetGoraudShading(IDesignSceneOwner editorIn)
+		{
+			return newSetViewMode(editorIn, DXSwapChain.SHADE_GORAUD | DXSwapChain.SHADE_PLAIN);
+		}
+
+		public static MenuCommand newToggle3DAnnotations(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new Toggle3DAnnotationsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class Toggle3DAnnotationsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public Toggle3DAnnotationsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggle3DAnnotations();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).get3DAnnotationsAreVisible();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).getContext().mayDisplay3DAnnotations();
+			}
+		}
+
+		public static MenuCommand newToggleConstraints(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleConstraintsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleConstraintsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleConstraintsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleMateArrowsVisible();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getMateArrowsVisible();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).getContext().mayDisplayMateArrows();
+			}
+		}
+
+		public static MenuCommand newToggleCoordinatSystem(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleCoordinateSystemCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleCoordinateSystemCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleCoordinateSystemCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				// Toggles whether the mouse snaps to the coordinate system, and notifies this
+				// command so its check state updates.
+				getViewer(owner).toggleMouseShouldSnapCoordSystem();
+				notifyThisChanged(getName());
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getMouseShouldSnapCoordSystem();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).mayDisplayCoordinateSystem();
+			}
+		}
+
+		public static MenuCommand newToggleDOFCallouts(DesignEditor editorIn)
+		{
+			MenuCommand command = new ToggleDOFCalloutsCommand(editorIn);
+			return command;
+		}
+
+		private class ToggleDOFCalloutsCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public ToggleDOFCalloutsCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				BlockDefinitionContext context = editorIn.getBlockDefinitionContext();
+				IBlockDefinitionSession session = context.getSession();
+
+				if (context.showDOFCallouts())
+				{
+					Selection selection = context.getCurrentSelection();
+					Sequence annotations = session.getDefinition().getAnnotations();
+					ForwardIterator iter = annotations.start();
+					while (!iter.atEnd())
+					{
+						IAbstractAnnotationHolder next = (IAbstractAnnotationHolder)iter.nextElement();
+						if (next.getAbstractAnnotation() is DOFPropertyAnnotation)
+						{
+							selection.remove(next);
+						}
+					}
+				}
+
+				// The DOF annotations are removed from the selection before the flag flips.
+				// Removal runs only while callouts are still shown, so it happens only when
+				// turning them off. This way no hidden callout stays selected.
+				context.setShowDOFCallouts(!context.showDOFCallouts());
+
+				// Reads the flag after the flip, so this branch runs only when callouts have just
+				// been turned on.
+				if (context.showDOFCallouts())
+				{
+					GeometryListener listener = getViewer(editorIn).getCurrentListener();
+					if (listener is BlockListener)
+					{
+						BlockListener blockListener = (BlockListener)listener;
+						// If the active block plugin is waiting for a pick start, it is reset to
+						// the default plugin once callouts appear.
+						if (blockListener.getActivePlugin().isInPickStartMode())
+						{
+							blockListener.setDefaultPlugin();
+						}
+					}
+				}
+
+				// Both the block context and the editor's edit alerter are told about the change,
+				// so the sketch view and command states refresh.
+				context.noteChanges();
+				editorIn.getEditAlerter().noteChanges();
+			}
+
+			public override bool isAvailable()
+			{
+				return editorIn.isSketching();
+			}
+
+			public override bool isActive()
+			{
+				// Reports active only while sketching, so the check state is off outside a sketch
+				// even if the flag is set.
+				return editorIn.isSketching() && editorIn.getBlockDefinitionContext().showDOFCallouts() ? true : false;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override Alerter getAlerter()
+			{
+				return editorIn.getEditAlerter();
+			}
+		}
+
+		public static MenuCommand newToggleDOFColor(DesignEditor editorIn)
+		{
+			MenuCommand command = new ToggleDOFColorCommand(editorIn);
+			return command;
+		}
+
+		private class ToggleDOFColorCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public ToggleDOFColorCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				BlockDefinitionContext context = editorIn.getBlockDefinitionContext();
+				context.setShowDOFColor(!context.showDOFColor());
+
+				context.noteChanges();
+				editorIn.getEditAlerter().noteChanges();
+			}
+
+			public override bool isAvailable()
+			{
+				return editorIn.isSketching();
+			}
+
+			public override bool isActive()
+			{
+				// Like the DOF callouts command, this reads the flag only while sketching.
+				return editorIn.isSketching() && editorIn.getBlockDefinitionContext().showDOFColor() ? true : false;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override Alerter getAlerter()
+			{
+				return editorIn.getEditAlerter();
+			}
+		}
+
+		public static MenuCommand newToggleMarkups(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleMarkupsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleMarkupsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleMarkupsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleMarkups();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				// Drops the last character of the toolbar profile prefix before handing it to the
+				// mediator. For example, a prefix "abc." becomes "abc". An empty prefix would make
+				// Substring throw, so the prefix must hold at least one character.
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getMarkupsAreVisible();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).getContext().mayDisplayMarkups();
+			}
+		}
+
+		public static MenuCommand newToggleOrientationGlyph(IDesignSceneOwner editorIn)
+		{
+			MenuCommand command = new ToggleOrientationGlyphCommand(editorIn);
+			return command;
+		}
+
+		private class ToggleOrientationGlyphCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner editorIn;
+
+			public ToggleOrientationGlyphCommand(IDesignSceneOwner editorIn) : base(editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				editorIn.toggleOrientationGlyphVisible();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return editorIn.mayDisplayOrientationGlyph();
+			}
+
+			public override bool isAvailable()
+			{
+				return editorIn.mayDisplayOrientationGlyph();
+			}
+		}
+
+		public static MenuCommand newToggleSketches(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleSketchesCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleSketchesCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleSketchesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleSketches();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getSketchesAreVisible();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).getContext().maySketch();
+			}
+		}
+
+		public static MenuCommand newToggleSketchDimensions(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ToggleSketchDimensionsCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ToggleSketchDimensionsCommand : ViewerCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ToggleSketchDimensionsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).toggleSketchDimensions();
+			}
+
+			public override bool inSet()
+			{
+				// Sketch dimensions join the radio set only inside a sketch context. They are
+				// available there only when the viewer has sketch dimensions.
+				return getViewer(owner).getContext() is SketchContext;
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getImportedDimensionsAreVisible();
+			}
+
+			public override bool isAvailable()
+			{
+				return (getViewer(owner).getContext() is SketchContext) && getViewer(owner).hasSketchDimensions();
+			}
+		}
+
+		public static MenuCommand newToggleWireframeShaded(IDesignSceneOwner editorIn)
+		{
+			MenuCommand command = new ToggleWireframeShadedCommand(editorIn);
+			return command;
+		}
+
+		private class ToggleWireframeShadedCommand : ViewerCommand
+		{
+			public ToggleWireframeShadedCommand(IDesignSceneOwner editorIn) : base(editorIn)
+			{
+			}
+
+			public override void execute()
+			{
+				// The wireframe toggle state lives on the active scene viewer. The editor's
+				// context is marked changed so the view redraws.
+				bool current = editor.getActiveSceneViewer().getCurrentToggleWireframe();
+				editor.getActiveSceneViewer().setCurrentToggleWireframe(!current);
+				editor.noteContextChanged();
+				notifyThisChanged(getName());
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+
+			public override bool isActive()
+			{
+				return editor.getActiveSceneViewer().getCurrentToggleWireframe();
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				DXSwapChain chain = editor.getActiveSceneViewer().getSwapChain();
+				// Offered only when surface rendering is on, solids can be displayed, a design is
+				// open and surfaces may be shown.
+				return editor.getActiveSceneViewer().getSurfaceRenderSetting() && chain.mayDisplaySolids() && editor.isDesignOpen() && editor.getActiveSceneViewer().mayUseShowSurfaces();
+			}
+		}
+
+		public static MenuCommand newZoomMode(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ZoomModeCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ZoomModeCommand : ModalCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ZoomModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ZOOM);
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getCurrentListener().isZooming();
+			}
+
+			public override bool isAvailable()
+			{
+				// Zoom mode is offered only while zoom is the viewer's default action.
+				return getViewer(owner).getDefaultAction() == DXSwapChain.ZOOM;
+			}
+		}
+
+		public static MenuCommand newZoomToFit(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ZoomToFitCommand(owner);
+			return command;
+		}
+
+		private class ZoomToFitCommand : MenuCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ZoomToFitCommand(IDesignSceneOwner owner)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				// Bracketed as one view change, like the other zoom commands.
+				getViewer(owner).startChangingView();
+				getViewer(owner).zoomToFit();
+				getViewer(owner).stopChangingView();
+			}
+		}
+
+		public static MenuCommand newZoomToSelection(DesignEditor editorIn)
+		{
+			MenuCommand command = new ZoomToSelectionCommand(editorIn);
+			return command;
+		}
+
+		private class ZoomToSelectionCommand : MenuCommand
+		{
+			private readonly DesignEditor editorIn;
+
+			public ZoomToSelectionCommand(DesignEditor editorIn)
+			{
+				this.editorIn = editorIn;
+			}
+
+			public override void execute()
+			{
+				// Does nothing when nothing is selected. Otherwise it unions the world-space
+				// extents of every selected element whose type is handled here. Unhandled types
+				// add nothing. If no element yields an extent, the view is left as is.
+				int count = editorIn.getContext().countCurrentSelectedElements();
+
+				if (count > 0)
+				{
+					Sequence selection = editorIn.getContext().getCurrentSelectedElements();
+					ExtentXYZ extent = null;
+
+					ForwardIterator iter = selection.start();
+					while (!iter.atEnd())
+					{
+						object next = iter.nextElement();
+						ExtentXYZ elementExtent = null;
+						if (next is FaceInstance)
+						{
+							FaceInstance face = (FaceInstance)next;
+							// Face, edge and surface extents are stored in part space and are
+							// mapped through the owning part's transform into world space.
+							elementExtent = face.getPart().getTransform().transform(face.getFace().getExtents());
+						}
+						else if (next is com.renvonix.design.client.EdgeInstance)
+						{
+							com.renvonix.design.client.EdgeInstance edge = (com.renvonix.design.client.EdgeInstance)next;
+							elementExtent = edge.getPart().getTransform().transform(edge.getEdge().getExtents());
+						}
+						else if (next is SurfaceInstance)
+						{
+							SurfaceInstance surface = (SurfaceInstance)next;
+							elementExtent = surface.getPart().getTransform().transform(surface.getSolidBody().getExtents());
+						}
+						else if (next is PartInstance)
+						{
+							PartInstance part = (PartInstance)next;
+							elementExtent = part.getTransform().transform(part.getDesign().getExtentsAll(null));
+						}
+						else if (next is IDesignState)
+						{
+							// A state ID of 0 contributes nothing. Any other ID gathers the
+							// untransformed extents of every face of the current part that carries
+							// that state ID.
+							int stateID = ((IDesignState)next).getStateID();
+							if (stateID != 0)
+							{
+								DesignInstance instance = getViewer(editorIn).getContext().getCurrentDesign();
+								if (instance is PartInstance)
+								{
+									ForwardIterator itr = ((PartInstance)instance).getFaces().start();
+									while (!itr.atEnd())
+									{
+										FaceInstance face = (FaceInstance)itr.nextElement();
+										if (face.getStateID() == stateID)
+										{
+											if (elementExtent == null)
+											{
+												elementExtent = face.getFace().getExtents();
+											}
+											else
+											{
+												elementExtent = elementExtent.add(face.getFace().getExtents());
+											}
+										}
+									}
+								}
+							}
+						}
+						else if (next is IBlockPrimitive)
+						{
+							IBlockPrimitive primitive = (IBlockPrimitive)next;
+							// A block primitive's 2D bounds are lifted into 3D through the sketch
+							// display plane. Only the lower and upper corners are mapped. For
+							// example, UV bounds from (0,0) to (2,1) become the box spanning the
+							// two mapped corner points.
+							SketchContext context = (SketchContext)(object)editorIn.getBlockDefinitionContext();
+							if (context != null)
+							{
+								PlaneXYZ plane = context.getDisplayPlane();
+								ExtentUV bounds = primitive.getFigure().getExtents();
+								elementExtent = new ExtentXYZ(plane.mapUVtoXYZ(bounds.lower), plane.mapUVtoXYZ(bounds.upper));
+							}
+						}
+						else if (next is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)
+						{
+							com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive = (com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)next;
+							com.renvonix.design.client.sketchXYZ.SketchXYZContext context = (com.renvonix.design.client.sketchXYZ.SketchXYZContext)editorIn.getSketchXYZContext();
+							if (context != null)
+							{
+								ExtentXYZ bounds = primitive.getFigure().getExtents();
+								elementExtent = new ExtentXYZ(bounds.lower, bounds.upper);
+							}
+						}
+						else if (next is SketchBlockPrimitive)
+						{
+							SketchBlockPrimitive primitive = (SketchBlockPrimitive)next;
+							// Sketch block primitives use their own sketch's plane, not the
+							// editor's display plane.
+							PlaneXYZ plane = primitive.sketch.getPlane();
+							ExtentUV bounds = primitive.sketch.getFigure().getExtents();
+							elementExtent = new ExtentXYZ(plane.mapUVtoXYZ(bounds.lower), plane.mapUVtoXYZ(bounds.upper));
+						}
+
+						// The first found extent starts the union, and later ones are added to it.
+						if (elementExtent != null)
+						{
+							if (extent == null)
+								extent = elementExtent;
+							else
+								extent = extent.add(elementExtent);
+						}
+					}
+
+					if (extent != null)
+					{
+						getViewer(editorIn).startChangingView();
+						getViewer(editorIn).zoomToExtents(extent);
+						getViewer(editorIn).stopChangingView();
+					}
+				}
+			}
+		}
+
+		public static MenuCommand newZoomToRectangle(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new ZoomToRectangleCommand(editorIn, owner);
+			return command;
+		}
+
+		private class ZoomToRectangleCommand : ModalCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public ZoomToRectangleCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ZOOM_2D);
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getCurrentListener().isZooming();
+			}
+
+			public override bool isAvailable()
+			{
+				// Rectangle zoom is offered only while ZOOM_2D is the default action. It shares
+				// the isZooming check with plain zoom mode, so both may appear active together.
+				return getViewer(owner).getDefaultAction() == DXSwapChain.ZOOM_2D;
+			}
+		}
+
+		public static MenuCommand newPreviousView(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new PreviousViewCommand(owner);
+			return command;
+		}
+
+		private class PreviousViewCommand : MenuCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public PreviousViewCommand(IDesignSceneOwner owner)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				// Availability and refresh follow the viewer's change alerter, so the command
+				// re-enables as view history changes.
+				getViewer(owner).previousView();
+			}
+
+			public override Alerter getAlerter()
+			{
+				return getViewer(owner).getChangeAlerter();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).canPreviousView();
+			}
+		}
+
+		public static MenuCommand newNextView(IDesignSceneOwner editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new NextViewCommand(owner);
+			return command;
+		}
+
+		private class NextViewCommand : MenuCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public NextViewCommand(IDesignSceneOwner owner)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).nextView();
+			}
+
+			public override Alerter getAlerter()
+			{
+				return getViewer(owner).getChangeAlerter();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).canNextView();
+			}
+		}
+
+		public static MenuCommand newRotatePart(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new RotatePartCommand(editorIn, owner);
+			return command;
+		}
+
+		private class RotatePartCommand : ModalCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public RotatePartCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ROTATE_PART);
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getCurrentListener().isRotatingPart();
+			}
+
+			public override bool isAvailable()
+			{
+				return getViewer(owner).mayRotateParts();
+			}
+		}
+
+		public static MenuCommand newMeasurement(DesignEditor editorIn)
+		{
+			IDesignSceneOwner owner = editorIn;
+			MenuCommand command = new MeasurementCommand(editorIn, owner);
+			return command;
+		}
+
+		private class MeasurementCommand : ModalCommand
+		{
+			private readonly IDesignSceneOwner owner;
+
+			public MeasurementCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
+			{
+				this.owner = owner;
+			}
+
+			public override void execute()
+			{
+				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.MEASURE);
+			}
+
+			public override bool isActive()
+			{
+				return getViewer(owner).getCurrentListener().isMeasuring();
+			}
+		}
+
+		/// <summary>
+		/// Always resolves to the viewer that is active at call time; the viewer is never cached.
+		/// </summary>
+		public static DesignSceneViewer getViewer(IDesignSceneOwner editorIn)
+		{
+			return editorIn.getActiveSceneViewer();
+		}
+
+		public virtual bool getCurrentoggleWireframe()
+		{
+			return currentToggleWireframe;
+		}
+
+		/// <summary>
+		/// Returns true only in a design-boolean context, when the first selected element resolves
+		/// to a design instance that is not part of the current design. A design instance resolves
+		/// either directly or through a topology instance's part. "Not part of" means one of two
+		/// things. Either its inclusion chain's root is owned by something other than the current
+		/// design. Or it has no inclusion and is not a dedicated assembly.
+		/// </summary>
+		private static bool isNonDesignBooleanInclusionSelected(IDesignSceneOwner editorIn)
+		{
+			if (editorIn.getContext().getIsDesignBooleanContext())
+			{
+				object firstObject = ((EngineeringContext)editorIn.getContext()).getCurrentFirstSelectedElement();
+				DesignInstance associatedDesignInstance = null;
+				if (firstObject is DesignInstance)
+				{
+					associatedDesignInstance = (DesignInstance)firstObject;
+				}
+				else if (firstObject is TopologyInstance)
+				{
+					associatedDesignInstance = ((TopologyInstance)firstObject).getPart();
+				}
+				if (associatedDesignInstance != null)
+				{
+					InclusionInstance inclusion = associatedDesignInstance.getOwner();
+					if (inclusion != null)
+					{
+						InclusionInstance root = inclusion.getRoot();
+						if (root != null)
+						{
+							// Compares references, not values, so only the identical
+							// current-design object counts as a match.
+							if ((object)root.getOwner() != (object)editorIn.getContext().getCurrentDesign())
+							{
+								return true;
+							}
+						}
+					}
+					else if (!associatedDesignInstance.isDedicatedAssembly())
+					{
+						return true;
+					}
+				}
+			}
+			return false;
+		}
+
+		private class SplitCommand : ViewerCommand
+		{
+			private int orientation;
+
+			public SplitCommand(DesignEditor editor, int orientation) : base(editor)
+			{
+				this.orientation = orientation;
+			}
+
+			public override void execute()
+			{
+				getViewer(editor).split(orientation);
+			}
+
+			public override bool isActive()
+			{
+				// Split orientation values are 0 for unsplit, 1 for horizontal, 2 for vertical and
+				// 3 for four ways. The command whose value matches the current splitter shows as
+				// active.
+				return (getViewer(editor).getSplitterOrientation() == orientation);
+			}
+
+			public override bool inSet()
+			{
+				return true;
+			}
+
+			public override bool isAvailable()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Base for modes that hold the viewer in a mouse interaction. These are always stateful,
+		/// so the UI shows which mode is on.
+		/// </summary>
+		private abstract class ModalCommand : ViewerCommand
+		{
+			public ModalCommand(IDesignSceneOwner editor) : base(editor)
+			{
+			}
+
+			public override bool isStateful()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
+		/// Base for commands acting on the owner's active scene viewer. Its alerter is the viewer's
+		/// alerter, so state refreshes follow that viewer. The viewer is looked up on each call, so
+		/// these commands follow whichever viewer is currently active.
+		/// </summary>
+		private abstract class ViewerCommand : MenuCommand
+		{
+			public IDesignSceneOwner editor;
+
+			public ViewerCommand(IDesignSceneOwner editor)
+			{
+				this.editor = editor;
+			}
+
+			public override Alerter getAlerter()
+			{
+				return getViewer(editor).getAlerter();
+			}
+		}
+	}
+}

@@ -1,0 +1,802 @@
+using System.ComponentModel;
+using com.renvonix.commandus;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+using com.renvonix.connector;
+using com.renvonix.controller.geometry.model;
+using com.renvonix.addon;
+using com.renvonix.controller.command.buttons;
+using com.renvonix.drawing.app;
+using com.renvonix.connection;
+using com.renvonix.engineering.app;
+
+namespace com.renvonix.drawing.app
+{
+    public partial class EditDrawingCommandMap : ViewDrawingCommandMap
+    {
+		public partial class cbb : com.fenvovio.jgl.UnaryFunction
+		{
+			/// <summary>
+			/// Builds a new sketch line command for the given browser on each call. The argument
+			/// must be a DrawingBrowser, or the cast throws InvalidCastException. A null argument
+			/// passes the cast and reaches the factory unchanged.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLine(((DrawingBrowser)@object), false);
+				return command;
+			}
+			/// <summary>
+			/// Every function object in this map follows the same shape as this one: the
+			/// constructor stores the map, execute casts its argument to DrawingBrowser and asks
+			/// EngineeringCommandFactory for a new command, and clone and ToString follow the Java
+			/// object conventions.
+			/// </summary>
+			public cbb(EditDrawingCommandMap map)
+			{
+				hib = map;
+				// The map is stored before this check, so the field is set even when map is null.
+				// The getClass call runs only in that case.
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				// The Java clone check runs first and its result is dropped. If it throws
+				// CloneNotSupportedException, no copy is made.
+				ObjectImpl.clone((object)this);
+				// The copy is shallow, so it shares the same owning map reference as this
+				// instance.
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				// Uses the Java-style string form of the object rather than the .NET default.
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+		}
+		public class cbc : com.fenvovio.jgl.UnaryFunction
+		{
+			/// <summary>
+			/// Builds a new sketch node command. Unlike the line, spline and other flagged tools,
+			/// this factory call takes no boolean argument.
+			/// </summary>
+			public virtual object execute(object @object)
+			{
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchNode(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbc(EditDrawingCommandMap map)
+			{
+				// The owner is stored before the null check, so it is assigned even when map is
+				// null.
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				// If the Java clone check throws, the shallow copy on the next line never happens.
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbd : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a spline command from control points. The false flag is passed as the
+				// line tool passes it.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromControlPoints(((DrawingBrowser)@object), false);
+				return command;
+			}
+			public cbd(EditDrawingCommandMap map)
+			{
+				// The owner is stored first; the getClass call below runs only for a null map.
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				// The clone check must stay ahead of the shallow copy so that an object that
+				// refuses cloning is never copied.
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbe : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a spline command from interpolation points, which is a different factory
+				// entry from the control point variant above.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints(((DrawingBrowser)@object), false);
+				return command;
+			}
+			public cbe(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				// The result of the clone check is dropped; only the copy from the next line is
+				// returned.
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbf : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a spline command from reference points, again with the false flag.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchSplineFromReferencePoints(((DrawingBrowser)@object), false);
+				return command;
+			}
+			public cbf(EditDrawingCommandMap map)
+			{
+				// The owner is stored first; the check below runs only for a null map.
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbg : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a sketch offset command for the browser. The argument must be a
+				// DrawingBrowser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchOffset(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbg(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbh : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a sketch mirror command for the browser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMirror(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbh(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbi : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a linear pattern command. This is separate from the circular pattern,
+				// which uses its own factory entry.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchLinearPattern(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbi(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbj : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a circular pattern command for the browser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchCircularPattern(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbj(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbk : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Converts the selection to regular primitives. The next class converts it to
+				// construction primitives instead.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertRegularPrimitives(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbk(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbl : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Converts the selection to construction primitives, the opposite of the regular
+				// conversion.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConvertConstructionPrimitives(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbl(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbm : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a sketch extend command for the browser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchExtend(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbm(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbn : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a sketch trim command for the browser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchTrim(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbn(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbo : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a sketch fillet command for the browser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchFillet(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbo(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbp : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a sketch chamfer command for the browser.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchChamfer(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbp(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbq : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a horizontal constraint command. The constraint tools from here on each
+				// map to one factory entry.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintHorizontal(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbq(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbr : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a vertical constraint command.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintVertical(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbr(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbs : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a parallel constraint command.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintParallel(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbs(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbt : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a perpendicular constraint command.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintPerpendicular(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbt(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbu : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a tangent constraint command.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintTangent(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbu(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbv : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds an equal constraint command.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintEqual(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbv(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+		public class cbw : com.fenvovio.jgl.UnaryFunction
+		{
+			public virtual object execute(object @object)
+			{
+				// Builds a collinear constraint command.
+				object command = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchConstraintCollinear(((DrawingBrowser)@object));
+				return command;
+			}
+			public cbw(EditDrawingCommandMap map)
+			{
+				owner = map;
+				if (map == null)
+				{
+					ObjectImpl.getClass((object)map);
+				}
+			}
+			[JavaFlags(4227077)]
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone((object)this);
+				object copy = base.MemberwiseClone();
+				// The returned copy still refers to the same owning map, because the copy is
+				// shallow.
+				return copy;
+			}
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string text = ObjectImpl.jloToString((object)this);
+				return text;
+			}
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			[JavaFlags(32770)]
+			private EditDrawingCommandMap owner;
+		}
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using com.renvonix.comutils;
+using com.renvonix.ui.directX;
+using com.renvonix.utils;
+
+namespace com.renvonix.engineering.app
+{
+	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly"), System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]
+	public partial class ConstraintSymbolFrameSponsor : FactorySponsor
+	{
+		/// <summary>
+		/// Factory that creates a ConstraintSymbolFrameAdapter for each ConstraintSymbol source.
+		/// </summary>
+		public ConstraintSymbolFrameSponsor(GeometryCanvas canvas) : base(java.lang.Class.FromType(typeof(ConstraintSymbol)))
+		{
+			this.canvas = canvas;
+		}
+		
+		public override System.Object newInstance(System.Object source)
+		{
+			// The source must be a ConstraintSymbol or the cast throws.
+			System.Object frame = new ConstraintSymbolFrameAdapter(canvas, (ConstraintSymbol) source);
+			return frame;
+		}
+		
+		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA1804:RemoveUnusedLocals")]
+		[return : System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.Interface)]
+		public override object MemberwiseClone()
+		{
+			// Runs the J# clone hook before the shallow copy so Java clone semantics hold.
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			object tempVar = base.MemberwiseClone();
+			return tempVar;
+		}
+		
+		public override System.String ToString()
+		{
+			// Delegates to the J# runtime so the string matches Java's Object.toString form.
+			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return s;
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using com.renvonix.task;
+using com.renvonix.cadcam;
+using com.renvonix.design.model;using com.ms.com;
+
+namespace com.renvonix.engineering.app
+{
+	/// <summary>
+	/// Registers the rectangle hole pattern; all behaviour comes from SketchPatternPlugin.
+	/// </summary>
+	public sealed class HoleRectanglePlugin : SketchPatternPlugin
+	{
+		public HoleRectanglePlugin() {
+
+		}
+	}
+}

@@ -1,0 +1,130 @@
+using System.Windows.Forms;
+using com.renvonix.bridge.interfaces;
+using com.renvonix.client.api;
+using com.renvonix.controller.directXPlugins;
+using com.renvonix.engineering.client;
+using com.renvonix.executive.locale;
+using com.renvonix.geometry;
+using com.renvonix.interfaces.client;
+using com.renvonix.interfaces.client.data;
+using com.renvonix.interfaces.client.utils;
+using com.renvonix.ui;
+using com.renvonix.ui.directX;
+using com.renvonix.ui.dom;
+using com.ms.com;
+using com.ms.wfc.core;
+using com.ms.wfc.data;
+using com.ms.wfc.html;
+using com.ms.wfc.ui;
+using com.ms.win32;
+
+namespace com.renvonix.engineering.app
+{
+	/// <summary>
+	/// Reports whether a sketch tool of a given plugin class is active or available in the
+	/// engineering browser.
+	/// </summary>
+	public class SketchPluginCommand : SketchCommand
+	{
+		private EngineeringBrowser engineeringBrowser;
+		private java.lang.Class pluginClass;
+		private bool isConstructionPlugin;
+		private BlockDefinitionContext context;
+
+		/// <summary>
+		/// Defaults: queryEdit is true and the tool is not a construction plugin.
+		/// </summary>
+		public SketchPluginCommand(EngineeringBrowser engineeringBrowser, java.lang.Class pluginClass) : this(engineeringBrowser, pluginClass, true, false)
+		{
+		}
+
+		public SketchPluginCommand(EngineeringBrowser engineeringBrowser, java.lang.Class pluginClass, bool queryEdit) : this(engineeringBrowser, pluginClass, queryEdit, false)
+		{
+		}
+
+		public SketchPluginCommand(EngineeringBrowser engineeringBrowser, java.lang.Class pluginClass, bool queryEdit, bool isConstructionPlugin) : base(engineeringBrowser)
+		{
+			this.engineeringBrowser = engineeringBrowser;
+			this.pluginClass = pluginClass;
+			this.queryEdit = queryEdit;
+			this.isConstructionPlugin = isConstructionPlugin;
+		}
+
+		public override bool isActive()
+		{
+			bool active;
+			if (engineeringBrowser.isSketching())
+			{
+				BlockListener listener = (BlockListener)engineeringBrowser.getViewer().getCurrentListener();
+				BlockDefinitionPlugin plugin = listener.getActivePlugin();
+				active = (plugin != null) && pluginClass.isInstance(plugin);
+				if (active && (plugin is BlockPrimitivePlugin))
+				{
+					// if is construction mode on, wouldn't be in construction plugin, and vice versa
+					bool inConstructionMode = ((BlockPrimitivePlugin) plugin).isInConstructionMode();
+					// isConstructionPlugin ^ inConstructionMode ^ true is true only when the two
+					// flags agree. Example: true ^ true ^ true is true, and false ^ true ^ true is
+					// false.
+					active  &= isConstructionPlugin ^ inConstructionMode ^ true; 
+				}
+			}
+			else
+				active = false;
+			return active;
+		}
+		
+		public override bool isAvailable()
+		{
+            bool available;
+            // Never available while sketching XYZ.
+            if (engineeringBrowser.isSketchingXYZ())
+            {
+                available = false;
+            }
+            else
+            {
+                GeometryListener trackingListener;
+                BlockListener listener;
+                trackingListener = engineeringBrowser.getViewer().getCurrentListener();
+                listener = null;
+                if (trackingListener is BlockListener)
+                    listener = (BlockListener)trackingListener;
+                // If the current listener can switch to this plugin, only the primitive count
+                // matters.
+                if (listener != null && listener.isPluginAvailable(pluginClass) && listener.canSwitchToSketchPlugin(pluginClass))
+                    available = engineeringBrowser.getPrimitiveCount() >= getMinPrimitiveCount();
+                else if (listener == null || listener.isPluginAvailable(pluginClass))
+                {
+                    if (engineeringBrowser.isSelectingSketchPlane())
+                        available = false;
+                    else
+                    {
+                        available = (engineeringBrowser.getPrimitiveCount() >= getMinPrimitiveCount()) && engineeringBrowser.isSketchPluginAvailable(pluginClass);
+                    }
+                }
+                else
+                    available = false;
+            }
+			return available;
+		}
+
+		public override bool isRequired()
+		{
+			bool isRequired = engineeringBrowser.isRequired();
+			return isRequired;
+		}
+ 
+		public virtual BlockDefinitionContext getBlockDefinitionContext()
+		{
+			BlockDefinitionContext ret = context;
+			return ret;
+		}
+
+		//we add getMinPrimitiveCount() here
+		public virtual int getMinPrimitiveCount()
+		{
+			int ret = 0;
+			return ret;
+		}
+	}
+}

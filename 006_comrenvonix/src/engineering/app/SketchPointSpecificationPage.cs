@@ -1,0 +1,63 @@
+using System;
+using System.Windows.Forms;
+
+using com.ms.wfc.data;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
+using com.ms.wfc.html;
+
+using com.renvonix.geometry;
+using com.renvonix.graphics;
+using com.renvonix.constraint;
+using com.renvonix.utils;
+using com.renvonix.executive;
+using com.renvonix.server;
+using com.renvonix.ui;
+using com.renvonix.ui.html;
+using com.renvonix.ui.directX;
+
+using com.renvonix.engineering.client;
+using com.renvonix.engineering.ui;
+using com.renvonix.engineering.directXPlugins;
+ 
+namespace com.renvonix.engineering.app
+{
+    /// <summary>
+    /// Dialog page where the user enters sketch points. The point values come from the context's
+    /// point specification mediator.
+    /// </summary>
+    public class SketchPointSpecificationPage : SketchGeometrySpecificationPage
+    {
+		public SketchPointSpecificationPage(BlockListener listener) : base(listener)
+        {
+        }
+
+        /// <summary>
+        /// The last argument, 67, is passed on to PageHelper.showPageInDialog unchanged. context is
+        /// not used here. owner must be a StandardBrowser, or the cast fails.
+        /// </summary>
+        public new static void show(IEngineeringWorkspaceEditor owner, BlockListener listener, BlockDefinitionContext context) 
+		{
+            SketchPointSpecificationPage page = new SketchPointSpecificationPage(listener);
+            PageHelper.showPageInDialog(
+                (com.ms.wfc.ui.Form)(StandardBrowser)owner,
+                (StandardPage)page,
+                page.getPageHelper(),
+                67);
+        }
+
+        public override SketchGeometrySpecificationMediator getGeometryMediator()
+        {
+            SketchGeometrySpecificationMediator pointMediator = getListener().getContext().getPointSpecificationMediator();
+            return pointMediator;
+        }
+		/// <summary>
+		/// Key of the help topic for this page.
+		/// </summary>
+		public override String getHelpString()
+		{
+			String result = "DLG_INSERT_POINT";
+			return result;
+		}
+   }
+}

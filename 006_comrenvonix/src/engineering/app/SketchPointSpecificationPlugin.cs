@@ -1,0 +1,46 @@
+using com.ms.wfc.core;
+using com.ms.win32;
+
+using com.renvonix.geometry;
+using com.renvonix.controls;
+using com.renvonix.math;
+using com.renvonix.ui.directX;
+using com.renvonix.ui.dom;
+using com.renvonix.ui.drawing;
+using com.renvonix.engineering.client;
+using com.renvonix.interfaces.client;
+using com.renvonix.graphics;
+using com.renvonix.constraint;
+using com.renvonix.utils;
+using com.renvonix.engineering.directXPlugins;
+
+namespace com.renvonix.engineering.app
+{
+    /// <summary>
+    /// Sketch tool for specifying points that allows several points to be selected at once.
+    /// </summary>
+    public class SketchPointSpecificationPlugin : SketchGeometrySpecificationPlugin
+    {
+		public override bool getMultiSelect()
+		{
+			bool ret = true;
+			return ret;
+		}
+
+		public override void initialize(BlockListener listener)
+		{
+			base.initialize(listener);
+
+		}
+
+		/// <summary>
+		/// Uses the same point mediator as the page, so the tool and the dialog share one state.
+		/// </summary>
+		public override SketchGeometrySpecificationMediator getGeometryMediator()
+		{
+			SketchGeometrySpecificationMediator ret;
+			ret = getContext().getPointSpecificationMediator();
+			return ret;
+		}
+    }
+}

@@ -1,0 +1,148 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.splash;
+using com.ms.vjsharp.util;
+using jlInteger = java.lang.Integer;
+using jlException = java.lang.Exception;
+using com.renvonix.engineering.client;
+
+namespace com.renvonix.engineering.ui
+{
+    /// <summary>
+    /// Measurement field holding a java.lang.Integer; any other value reads as 0.
+    /// </summary>
+    public class IntegerEdit : com.renvonix.engineering.ui.MeasurementEdit {
+        private static com.renvonix.engineering.ui.MeasurementFactory integerFactory;
+        private static com.renvonix.engineering.ui.MeasurementParser integerParser;
+        
+        public override double getDoubleValue() {
+            double returnDouble;
+            object value = this.getValue();
+            returnDouble = (!(value is jlInteger)) ? (double)0.0 : 
+                ((jlInteger)this.getValue()).doubleValue();
+            return returnDouble;
+        }
+        
+        public virtual int getIntValue() {
+            int returnInt;
+            object value = this.getValue();
+            returnInt = (!(value is jlInteger)) ? 0 : 
+                ((jlInteger)this.getValue()).intValue();
+            return returnInt;
+        }
+        
+        public override double getSpinnerIncrement() {
+            double increment = (double)1.0;
+            return increment;
+        }
+        
+        /// <summary>
+        /// When both negatives and zero are allowed, any value passes, including a non-integer one.
+        /// If either is disallowed, a value that is not an Integer fails.
+        /// </summary>
+        public override bool isChangedValueValid() {
+            if ((!this.getAllowNegativeValues()) || (!this.getAllowZeroValues())) {
+                object value = this.getValue();
+                if (value is jlInteger) {
+                    int intValue = ((jlInteger)value).intValue();
+                    if ((intValue < 0) && (!this.getAllowNegativeValues())) {
+                        return false;
+                    }
+                    if ((intValue == 0) && (!this.getAllowZeroValues())) {
+                        return false;
+                    }
+                }
+                else {
+                    return false;
+                }
+            }
+            return true;
+        }
+        
+        /// <summary>
+        /// Stores the double converted to an int through doubleToInt, so the field always holds an
+        /// Integer.
+        /// </summary>
+        public override void setValue(double value) {
+            base.setValue(new jlInteger(com.ms.vjsharp.util.Utilities.doubleToInt(value)));
+        }
+        
+        [JavaFlags(4)]
+        public override com.renvonix.engineering.ui.MeasurementParser getParser(IParserProvider parserProvider) {
+            // All instances share the one static parser, whatever provider is passed.
+            return com.renvonix.engineering.ui.IntegerEdit.integerParser;
+        }
+        
+        public IntegerEdit() {
+        }
+        
+        [JavaFlags(41)]
+        public class ClassInfo : MeasurementEdit.ClassInfo {
+            
+            public ClassInfo() {
+            }
+        }
+        
+        [JavaFlags(41)]
+        public class IntegerDelimiterSet : com.renvonix.engineering.ui.DelimiterSet {
+            /// <summary>
+            /// Starts with no delimiters; initializeSet adds the default unit with factor 1.0.
+            /// </summary>
+            [JavaFlags(0)]
+            public IntegerDelimiterSet():base("") {
+                this.resetDelimiters(null);
+            }
+            
+            [JavaFlags(4)]
+            public override void initializeSet(string defaultUnitString) {
+                this.addDelimiter(defaultUnitString, 1.0);
+            }
+            
+            /// <summary>
+            /// Returns a fresh set rather than a copy of the current delimiters.
+            /// </summary>
+            public override com.renvonix.engineering.ui.DelimiterSet copy() {
+                com.renvonix.engineering.ui.DelimiterSet delimiterSet = new com.renvonix.engineering.ui.IntegerEdit.IntegerDelimiterSet();
+                return delimiterSet;
+            }
+            [JavaFlags(4227077)]
+            [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+            public override object MemberwiseClone() {
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
+                object obj = base.MemberwiseClone();
+                return obj;
+            }
+            [JavaFlags(4227073)]
+            public override System.String ToString() {
+                System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return description;
+            }
+        }
+        [InnerAttribute]
+        [JavaFlags(32)]
+        public class IntegerMeasurementParser : com.renvonix.engineering.ui.MeasurementParser {
+            public override com.renvonix.engineering.ui.MeasurementFactory getFactory() {
+                // Forces zero decimal places on the shared factory each time it is fetched, since
+                // other code may have changed its precision.
+                com.renvonix.engineering.ui.IntegerEdit.integerFactory.setCurrentPrecision(0);
+                com.renvonix.engineering.ui.MeasurementFactory measurementFactory = com.renvonix.engineering.ui.IntegerEdit.integerFactory;
+                return measurementFactory;
+            }
+            [JavaFlags(4227077)]
+            [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+            public override object MemberwiseClone() {
+                com.ms.vjsharp.lang.ObjectImpl.clone(this);
+                object obj = base.MemberwiseClone();
+                return obj;
+            }
+            [JavaFlags(4227073)]
+            public override System.String ToString() {
+                System.String description = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                return description;
+            }
+            public IntegerMeasurementParser() {
+            }
+        }
+    }
+}

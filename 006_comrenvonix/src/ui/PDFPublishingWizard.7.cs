@@ -1,0 +1,316 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.ComponentModel;
+using com.ms.wfc.app;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
+using com.ms.wfc.html;
+using com.ms.win32;
+using com.fenvovio.jgl;
+
+using com.renvonix.utils;
+using com.renvonix.engineering;
+using com.renvonix.executive.locale;
+
+namespace com.renvonix.ui
+{
+	public partial class PDFPublishingWizard : StandardPage
+	{
+		public class WizardPageHelper : PageHelper
+		{
+		    [EditorBrowsable(EditorBrowsableState.Never)]
+			private PDFPublishingWizard wizard;
+			public override void updatePageHelper(object argument)
+			{
+			}
+			public WizardPageHelper(PDFPublishingWizard b, UserControl HOST, Mediator MEDIATOR) : base(HOST, MEDIATOR)
+			{
+				wizard = b;
+				// Dereferencing b when it is null throws NullReferenceException at once, so the
+				// helper is never built without an owning wizard.
+				if (b == null)
+					b.GetType();
+			}
+		}
+		public class PublishTask : java.lang.Runnable
+		{
+			public readonly PDFPublishItem publishItem;
+			public readonly string targetPath;
+			public readonly bool publishFlag;
+		    [EditorBrowsable(EditorBrowsableState.Never)]
+			private PDFPublishingWizard wizard;
+			/// <summary>
+			/// Holds only the item, target path and flag for a publish run; no run method is shown
+			/// here.
+			/// </summary>
+			public PublishTask(PDFPublishingWizard b, PDFPublishItem c, string e, bool g)
+			{
+				wizard = b;
+				if (b == null)
+					b.GetType();
+				publishItem = c;
+				targetPath = e;
+				publishFlag = g;
+			}
+		}
+		public class MessagesAdapter : IPropertyAdapter
+		{
+            public readonly com.fenvovio.jgl.Array items;
+		    private String titleString;
+            [EditorBrowsable(EditorBrowsableState.Never)]
+            private PDFPublishingWizard wizard;
+            public virtual ErrorState[] getErrors()
+            {
+                ErrorState[] text = null;
+                return text;
+            }
+            public virtual string[] getProperties()
+            {
+                // Slot 0 always holds the defective part list message, so the result has one more
+                // entry than items, and with no items it holds that message alone.
+                string[] array = new string[items.size() + 1];
+                array[0] = DEFECTIVE_PARTLIST_ERROR_MESSAGE;
+                int num = 1;
+                ForwardIterator enumeration = items.start();
+                while (!enumeration.atEnd())
+                {
+                    string text = null;
+                    // Each element is cast to string, so a non-string item in the list throws
+                    // InvalidCastException.
+                    object obj = ((java.util.Enumeration)enumeration).nextElement();
+                    text = (string) obj;
+                    array[num++] = text;
+                }
+                return array;
+            }
+            public virtual object getSource()
+            {
+                return null;
+            }
+            public virtual string getText()
+            {
+                string typeName = titleString;
+                return typeName;
+            }
+            /// <summary>
+            /// The title is looked up once at construction, so a later locale change does not alter
+            /// getText.
+            /// </summary>
+            public MessagesAdapter(PDFPublishingWizard b, com.fenvovio.jgl.Array c)
+            {
+                wizard = b;
+                if (b == null)
+                    b.GetType();
+                items = c;
+                titleString = LString.getLocalizedString("RENVONIX_MESSAGES");
+            }
+		}
+        private partial class PublishToHTMLPage : StepPage
+		{
+    		/// <summary>
+    		/// Every control is configured and placed before setNewControls adds them as one batch;
+    		/// positions and sizes are in pixels relative to the page.
+    		/// </summary>
+    		public virtual void initStepPage()
+    		{
+    			chooseLocationLabel.setControlID("chooseLocationLabel");
+    			((com.ms.wfc.ui.Control) chooseLocationLabel).setEnabled(true);
+    			setControlLocation(chooseLocationLabel, new com.ms.wfc.ui.Point(12, 18));
+    			setControlSize(chooseLocationLabel, new com.ms.wfc.ui.Point(250, 13));
+    			((com.ms.wfc.ui.Control) chooseLocationLabel).setVisible(true);
+    			((com.ms.wfc.ui.Control) chooseLocationLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Choose_Location"));
+    			saveLocationLabel.setControlID("saveLocationLabel");
+    			((com.ms.wfc.ui.Control) saveLocationLabel).setEnabled(true);
+    			setControlLocation(saveLocationLabel, new com.ms.wfc.ui.Point(12, 57));
+    			setControlSize(saveLocationLabel, new com.ms.wfc.ui.Point(89, 13));
+    			((com.ms.wfc.ui.Control) saveLocationLabel).setVisible(true);
+    			((com.ms.wfc.ui.Control) saveLocationLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_SaveLocation"));
+    			directoryEdit.setControlID("directoryEdit");
+    			((com.ms.wfc.ui.Control) directoryEdit).setEnabled(true);
+    			directoryEdit.setAutoSize(false);
+    			setControlLocation(directoryEdit, new com.ms.wfc.ui.Point(12, 83));
+    			setControlSize(directoryEdit, new com.ms.wfc.ui.Point(246, 25));
+    			((com.ms.wfc.ui.Control) directoryEdit).setVisible(true);
+    			directoryEdit.setMultiline(false);
+    			directoryEdit.setReadOnly(false);
+    			((com.ms.wfc.ui.Control) directoryEdit).setText("");
+    			// Handlers are bound by method name through reflection, so renaming
+    			// onDirectoryTextChanged or the other handlers breaks the binding at run time, not
+    			// at compile time.
+    			directoryEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onDirectoryTextChanged"));
+    			browseButton.setControlID("browseButton");
+    			((com.ms.wfc.ui.Control) browseButton).setEnabled(true);
+    			setControlLocation(browseButton, new com.ms.wfc.ui.Point(267, 83));
+    			setControlSize(browseButton, new com.ms.wfc.ui.Point(85, 25));
+    			((com.ms.wfc.ui.Control) browseButton).setVisible(true);
+    			((com.ms.wfc.ui.Control) browseButton).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Browse"));
+    			((com.ms.wfc.ui.Control) browseButton).addOnClick(new com.ms.wfc.core.EventHandler(this, "onBrowseClicked"));
+    			fileNamesLabel.setControlID("fileNamesLabel");
+    			((com.ms.wfc.ui.Control) fileNamesLabel).setEnabled(true);
+    			setControlLocation(fileNamesLabel, new com.ms.wfc.ui.Point(12, 132));
+    			setControlSize(fileNamesLabel, new com.ms.wfc.ui.Point(69, 13));
+    			((com.ms.wfc.ui.Control) fileNamesLabel).setVisible(true);
+    			((com.ms.wfc.ui.Control) fileNamesLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_FileNames"));
+    			PDFFileNameEdit.setControlID("PDFFileNameEdit");
+    			((com.ms.wfc.ui.Control) PDFFileNameEdit).setEnabled(true);
+    			PDFFileNameEdit.setAutoSize(false);
+    			setControlLocation(PDFFileNameEdit, new com.ms.wfc.ui.Point(12, 161));
+    			setControlSize(PDFFileNameEdit, new com.ms.wfc.ui.Point(112, 24));
+    			((com.ms.wfc.ui.Control) PDFFileNameEdit).setVisible(true);
+    			PDFFileNameEdit.setMultiline(false);
+    			PDFFileNameEdit.setReadOnly(false);
+    			((com.ms.wfc.ui.Control) PDFFileNameEdit).setText("");
+    			PDFFileNameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onPDFNameChanged"));
+    			((com.ms.wfc.ui.Control) PDFFileNameEdit).addOnLostFocus(new com.ms.wfc.core.EventHandler(this, "onPDFNameEditLostFocus"));
+    			PDFExtensionLabel.setControlID("PDFExtensionLabel");
+    			((com.ms.wfc.ui.Control) PDFExtensionLabel).setEnabled(true);
+    			setControlLocation(PDFExtensionLabel, new com.ms.wfc.ui.Point(130, 172));
+    			setControlSize(PDFExtensionLabel, new com.ms.wfc.ui.Point(29, 13));
+    			((com.ms.wfc.ui.Control) PDFExtensionLabel).setVisible(true);
+    			((com.ms.wfc.ui.Control) PDFExtensionLabel).setText(".pdf");
+    			HTMLFileNameEdit.setControlID("HTMLFileNameEdit");
+    			((com.ms.wfc.ui.Control) HTMLFileNameEdit).setEnabled(true);
+    			HTMLFileNameEdit.setAutoSize(false);
+    			setControlLocation(HTMLFileNameEdit, new com.ms.wfc.ui.Point(12, 205));
+    			setControlSize(HTMLFileNameEdit, new com.ms.wfc.ui.Point(112, 24));
+    			((com.ms.wfc.ui.Control) HTMLFileNameEdit).setVisible(true);
+    			HTMLFileNameEdit.setMultiline(false);
+    			HTMLFileNameEdit.setReadOnly(false);
+    			((com.ms.wfc.ui.Control) HTMLFileNameEdit).setText("");
+    			HTMLFileNameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onHTMLNameChanged"));
+    			HTMLExtensionLabel.setControlID("HTMLExtensionLabel");
+    			((com.ms.wfc.ui.Control) HTMLExtensionLabel).setEnabled(true);
+    			setControlLocation(HTMLExtensionLabel, new com.ms.wfc.ui.Point(130, 216));
+    			setControlSize(HTMLExtensionLabel, new com.ms.wfc.ui.Point(34, 13));
+    			((com.ms.wfc.ui.Control) HTMLExtensionLabel).setVisible(true);
+    			((com.ms.wfc.ui.Control) HTMLExtensionLabel).setText(".html");
+    			noteLabel.setControlID("noteLabel");
+    			((com.ms.wfc.ui.Control) noteLabel).setEnabled(true);
+    			setControlLocation(noteLabel, new com.ms.wfc.ui.Point(12, 258));
+    			setControlSize(noteLabel, new com.ms.wfc.ui.Point(351, 41));
+    			((com.ms.wfc.ui.Control) noteLabel).setVisible(true);
+    			((com.ms.wfc.ui.Control) noteLabel).setText(LString.getLocalizedString("DLG_PDFPublishingWizard_HTML_Note"));
+    			setNewControls((new com.ms.wfc.ui.Control[] {
+    				(com.ms.wfc.ui.Control) chooseLocationLabel,
+    				(com.ms.wfc.ui.Control) saveLocationLabel,
+    				(com.ms.wfc.ui.Control) directoryEdit,
+    				(com.ms.wfc.ui.Control) browseButton,
+    				(com.ms.wfc.ui.Control) fileNamesLabel,
+    				(com.ms.wfc.ui.Control) PDFFileNameEdit,
+    				(com.ms.wfc.ui.Control) PDFExtensionLabel,
+    				(com.ms.wfc.ui.Control) HTMLFileNameEdit,
+    				(com.ms.wfc.ui.Control) HTMLExtensionLabel,
+    				(com.ms.wfc.ui.Control) noteLabel }));
+    		}
+            private void onBrowseClicked(object source, Event e)
+            {
+                DirectoryDialog renvonixDirectoryDialog = new DirectoryDialog();
+                // The starting folder is chosen in order: the folder picked earlier on this page,
+                // then the last HTML path remembered by dzs, then My Documents.
+                if (folderPath == null || folderPath.Length <= 0)
+                {
+                    string lastHTMLFolderPath = dzs.getLastHTMLFilePath();
+                    if (lastHTMLFolderPath == null || lastHTMLFolderPath.Length <= 0)
+                    {
+                        lastHTMLFolderPath = ApplicationContext.getMyDocumentsDirectoryPath();
+                    }
+                    renvonixDirectoryDialog.setPath(lastHTMLFolderPath);
+                }
+                else
+                {
+                    renvonixDirectoryDialog.setPath(folderPath);
+                }
+                // Only a result of 1 is taken as acceptance; any other result leaves folderPath
+                // and the edit unchanged.
+                if (renvonixDirectoryDialog.showDialog() == 1)
+                {
+                    string renvonixDirectoryDialogPath = renvonixDirectoryDialog.getPath();
+                    // The dialog path is used as a directory prefix, so it must end in a
+                    // backslash; later code builds paths as folderPath + name + ".pdf" with no
+                    // separator of its own. An empty path returned here would throw on index -1.
+                    if (renvonixDirectoryDialogPath[renvonixDirectoryDialogPath.Length - 1] == '\\')
+                    {
+                        folderPath = renvonixDirectoryDialogPath;
+                    }
+                    else
+                    {
+                        folderPath =  renvonixDirectoryDialogPath + "\\";
+                    }
+                    // Setting the text raises onDirectoryTextChanged, which recomputes the PDF
+                    // location from the new folder.
+                    directoryEdit.setText(folderPath);
+                }
+            }
+            private void onPDFNameChanged(object source, Event e)
+            {
+                string pdfName = PDFFileNameEdit.getText();
+                // The counter is zero only until the PDF edit first loses focus, so the HTML name
+                // mirrors the PDF name while the user is still typing it and stops mirroring once
+                // they move on.
+                if (pdfNamechangedCounter == 0 && pdfName != null &&  pdfName.Length >  0)
+                {
+                    HTMLFileNameEdit.setText(pdfName);
+                }
+                // Falls back to the typed directory when no folder has been chosen through the
+                // browse dialog.
+                if (folderPath == null || folderPath.Length <= 0)
+                {
+                    folderPath = directoryEdit.getText();
+                }
+                bool bo = false;
+                bo  = com.ms.wfc.io.File.isDirectory(folderPath);
+               
+                // Three outcomes: a valid directory and a name give a full path, for example
+                // "C:\Out\" + "plan" gives "C:\Out\plan.pdf"; a valid directory with no name
+                // clears the location; a name with no valid directory keeps just "plan.pdf". With
+                // neither, the previous value is left unchanged.
+                if (folderPath != null && folderPath.Length >  0 && pdfName != null && pdfName.Length >  0 && bo != false)
+                {
+                    dzs.pdfSaveLocation = folderPath + pdfName + ".pdf" ;
+                }
+                else if (folderPath != null && folderPath.Length >  0 && bo != false)
+                {
+                    dzs.pdfSaveLocation = null;
+                }
+                else if (pdfName != null && pdfName.Length >  0)
+                {
+                    dzs.pdfSaveLocation = pdfName + ".pdf";
+                } 
+            
+            }
+            private void onPDFNameEditLostFocus(object source, Event e)
+            {
+                // Setting -1 ends the copying of the PDF name into the HTML name for the rest of
+                // this page's life; nothing shown resets it to zero.
+                pdfNamechangedCounter = -1;
+            }
+            private void onHTMLNameChanged(object source, Event e)
+            {
+                dzs.htmlName = HTMLFileNameEdit.getText();
+                string pdfName = PDFFileNameEdit.getText();
+                // An empty PDF name clears the PDF location even though an HTML name may still be
+                // set.
+                if (pdfName == null || pdfName.Length <= 0)
+                {
+                    dzs.pdfSaveLocation = null;
+                }
+            }
+            private void onDirectoryTextChanged(object source, Event e)
+            {
+                folderPath = directoryEdit.getText();
+                if (folderPath != null && folderPath.Length >  0)
+                {
+                    // Unlike the PDF name handler, this does not check that the text is an
+                    // existing directory and appends no separator, so a typed "C:\Out" with "plan"
+                    // gives "C:\Outplan.pdf".
+                    dzs.pdfSaveLocation = folderPath + PDFFileNameEdit.getText() + ".pdf";
+                }
+                else
+                {
+                    dzs.pdfSaveLocation = null;
+                }
+            }
+    	}
+	}
+}

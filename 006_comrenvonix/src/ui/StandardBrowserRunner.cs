@@ -1,0 +1,51 @@
+namespace com.renvonix.ui {
+    /// <summary>
+    /// Implements java.lang.Runnable so the runner can be handed to a thread; setup state is
+    /// published back through the volatile fields below.
+    /// </summary>
+    [com.ms.vjsharp.cor.JavaInterfaces("1;java/lang/Runnable;")]
+    public class StandardBrowserRunner : java.lang.Runnable {
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public com.renvonix.app.ClientShell shell;
+        private StandardBrowser thisBrowser;
+        private java.lang.Class browserType;
+        /// <summary>
+        /// Volatile so a thread polling for completion sees the flag once the worker sets it.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(64)]
+        public volatile bool isInitializationComplete;
+        [com.ms.vjsharp.cor.JavaFlags(64)]
+        public volatile java.lang.RuntimeException runtimeException;
+        [com.ms.vjsharp.cor.JavaFlags(64)]
+        public volatile java.lang.Error error;
+
+        public StandardBrowserRunner(com.renvonix.app.ClientShell shell)
+            : this(shell, (java.lang.Class[]) null) {
+        }
+
+        /// <summary>
+        /// Only the first element of browserType is kept; a null array leaves browserType unset,
+        /// and an empty array throws.
+        /// </summary>
+        public StandardBrowserRunner(com.renvonix.app.ClientShell shell, java.lang.Class[] browserType) {
+            thisBrowser = null;
+            isInitializationComplete = false;
+            this.shell = shell;
+            if (browserType != null) {
+                this.browserType = browserType[0];
+            }
+        }
+
+        public virtual StandardBrowser createBrowser() {
+            StandardBrowser b = null;
+            return b;
+        }
+
+        public virtual void postCreateBrowser(StandardBrowser browser) {
+            // Acts on thisBrowser, not the browser argument.
+            thisBrowser.setCommandShell(shell);
+            thisBrowser.setVisible(true);
+            ((com.ms.wfc.ui.Control)thisBrowser).bringToFront();
+        }
+    }
+}

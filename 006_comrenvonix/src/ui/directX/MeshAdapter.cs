@@ -1,0 +1,355 @@
+using java.lang;
+using System.Collections;
+
+using com.ms.vjsharp.cor;
+
+using com.renvonix.utils;
+using com.renvonix.geometry;
+
+namespace com.renvonix.ui.directX
+{
+
+[JavaInterfaces("1;com/renvonix/ui/directX/IVisualAdapter;")]
+public partial class MeshAdapter:IVisualAdapter
+{
+    /// <summary>
+    /// Wraps a DirectX mesh handle with its source object, app ID, visibility and geometry read
+    /// from the mesh on demand.
+    /// </summary>
+    public             const int        PICK_DELTA =              4;
+    public             const int        PERSPECTIVE_PICK_DELTA = 80;
+    static public bool overrideRemedial_;
+    private object                      source;
+    private DXUTILSLib.IDXContext       dxContext;
+    private int                         ID;
+    private int                         handle;
+    private int[]                       faceData;
+    private PointXYZ[]                  vertices;
+    private com.ms.wfc.ui.Point[]       screenPoints;
+    private int[]                       screenFaceData;
+    private bool                        possiblyRemedial;
+    private bool                        visible = true;
+    private bool                        primaryWrapper;
+    private bool                        updateMeshData = false;
+    [JavaFlags(0)]
+    public    MeshAdapter(GeometryCanvas canvas, object source, object[] vertexMeshData)
+    {
+        this.canvas     = canvas;
+        this.source     = source;
+
+        dxContext       = canvas.getContext().getInterface();
+        // vertexMeshData holds the handle at 0, vertices at 1 and face data at 2.
+        handle          = ((Integer) vertexMeshData[0]).intValue();
+        faceData        = (int[]) vertexMeshData[2];
+
+	vertices        = (PointXYZ[]) vertexMeshData[1];
+    }
+    [JavaFlags(4)]
+    public    MeshAdapter(GeometryCanvas canvas, object source, int meshHandle)
+    {
+        this.canvas     = canvas;
+        this.source     = source;
+
+        dxContext       = canvas.getContext().getInterface();
+        handle          = meshHandle;
+        // Geometry is left null here so that getFaceData fetches it from the mesh when it is first
+        // needed.
+        faceData        = null;
+        vertices        = null;
+    }
+
+	public     static MeshAdapter newConsolidatedMeshAdapter(GeometryCanvas canvas,
+				ConsolidatedMeshIdentifier meshIdentifier)
+	{
+		MeshAdapter newAdapter = new MeshAdapter(canvas, meshIdentifier,
+		meshIdentifier.getConsolidatedMeshHandle());
+		return newAdapter;
+	}
+    [JavaFlags(4)]
+    public    MeshAdapter(GeometryCanvas canvas, object source, IMeshProducer producer, int vertexMeshType):this(canvas, source, canvas.newVertexMeshData(producer, vertexMeshType))
+    {
+    }
+    [JavaFlags(4)]
+    public    MeshAdapter(GeometryCanvas canvas, object source, com.ms.wfc.ui.Bitmap decalBitmap, int anchorX, int anchorY):this(canvas, source, canvas.newDecalMeshData(decalBitmap, anchorX, anchorY))
+    {
+    }
+    [JavaFlags(4)]
+    public    MeshAdapter(GeometryCanvas canvas, object source, com.ms.wfc.ui.Bitmap decalBitmap, ExtentUV extents):this(canvas, source, canvas.newDecalMeshData(decalBitmap, extents))
+    {
+    }
+
+    [JavaFlags(0x11)]
+    public    void             release()
+    {
+        onMeshRelease(false);
+    }
+    [JavaFlags(0x11)]
+    public    void             release(bool deferComCalls)
+    {
+        onMeshRelease(deferComCalls);
+    }
+	virtual public object getSource()
+	{
+		object result = this.source;
+		return result;
+	}
+	virtual public System.String getText()
+	{
+		System.String result = "MeshAdapter:" + this.source.ToString();
+		return result;
+	}
+	public virtual void  updateSource()
+	{
+	}
+	virtual public void  setUpdateMeshData(bool updateMeshData)
+	{
+		this.updateMeshData = updateMeshData;
+	}
+	/// <summary>
+	/// Equality and hash use only the handle, so two adapters over the same mesh count as equal.
+	/// </summary>
+	public override bool Equals(System.Object that)
+	{
+		bool result = (that is MeshAdapter)?((MeshAdapter) that).handle == this.handle:false;
+		return result;
+	}
+	virtual public int getID()
+	{
+		int result = this.ID;
+		return result;
+	}
+	public override int GetHashCode()
+	{
+		int result = this.handle;
+		return result;
+	}
+	virtual public bool getVisible()
+	{
+		bool result = this.visible;
+		return result;
+	}
+	public virtual void refresh()
+	{
+		this.refresh(false);
+	}
+	public virtual void refresh(bool offsetForOcclusion)
+	{
+		// A zero handle means no mesh exists, so the DirectX calls are skipped.
+		if (this.handle != 0)
+		{
+			this.dxContext.refreshMesh(this.handle, offsetForOcclusion?1:0);
+		}
+	}
+	public virtual void  setID(int ID)
+	{
+		// With a zero handle the ID is not stored either, and getID keeps returning the old value.
+		if (this.handle != 0)
+		{
+			this.dxContext.setAppData(this.handle, this.ID = ID);
+		}
+	}
+	virtual public void  setPossiblyRemedial(bool possiblyRemedial)
+	{
+		this.possiblyRemedial = possiblyRemedial;
+	}
+    [JavaFlags(0x4)]
+	virtual public void  setPrimaryWrapper(bool primaryWrapper)
+	{
+		this.primaryWrapper = primaryWrapper;
+	}
+	virtual public void  setVisible(bool visible)
+	{
+		// The DirectX call is made only when the value changes.
+		if (this.visible != visible)
+		{
+			this.dxContext.setVisible(this.handle, this.visible = visible);
+		}
+	}
+	public override System.String ToString()
+	{
+		System.String result = "Mesh<" + getID().ToString() + ">: " + (this.source == null ? "null" : this.source.ToString());
+		return result;
+	}
+	
+    [JavaFlags(0x8)]
+    public    static void      overrideRemedial(bool @override)
+    {
+        overrideRemedial_ = @override;
+    }
+    [JavaFlags(0x0)]
+    virtual public int getMesh()
+    {
+        int result = this.handle;
+        return result;
+    }
+    [JavaFlags(0x0)]
+    virtual public bool isPrimaryWrapper()
+    {
+        bool result = this.primaryWrapper;
+        return result;
+    }
+	virtual public void debugGraph(System.String prefix, int contentBits, int levelLimit, int parentLevel)
+	{
+		parentLevel++;
+		// Stops once the depth passes levelLimit; parentLevel counts this level.
+		if (parentLevel>levelLimit) return;
+		if (prefix == null)
+		{
+			prefix = "|";
+		}
+		java.lang.System.@out.print(prefix + "-" + ApplicationContext.getShortClassName(this));
+		// contentBits selects what to print: 8 identity hash, 2 handle, 512 source, 128 ID.
+		if ((contentBits&8) == 8)
+		{
+			java.lang.System.@out.print(" IH=" + java.lang.System.identityHashCode(this));
+		}
+		if ((contentBits&2) == 2)
+		{
+			java.lang.System.@out.print(" HNDL=" + this.handle);
+		}
+		java.lang.System.@out.println("");
+		System.String innerPrefix = prefix + " |";
+		if ((contentBits&512) == 512)
+		{
+			java.lang.System.@out.println(innerPrefix + "-source=" + ApplicationContext.getShortClassNameAndHash(this.source));
+		}
+		if ((contentBits&128) == 128)
+		{
+			java.lang.System.@out.println(innerPrefix + "-ID=" + GeometryCanvas.debugMeshAdapterID(this.ID, true));
+		}
+	}
+	virtual public void  debugDump(System.String offsetPrefix)
+	{
+		if (offsetPrefix == null)
+		{
+			offsetPrefix = " ";
+		}
+		java.lang.System.@out.println(offsetPrefix + ApplicationContext.getShortClassNameAndHash(this));
+		java.lang.System.@out.println(offsetPrefix + "   visible = " + (this.visible ? "true" : "false"));
+		java.lang.System.@out.println(offsetPrefix + "   source  = " + ApplicationContext.getShortClassNameAndHash(this.source));
+		java.lang.System.@out.println(offsetPrefix + "   ID      = " + GeometryCanvas.debugMeshAdapterID(this.ID, true));
+	}
+	
+
+    [JavaFlags(0x0)]
+    public virtual int getHandle()
+    {
+        int result = this.handle;
+        return result;
+    }
+    [JavaFlags(0x4)]
+    public virtual GeometryCanvas getCanvas()
+    {
+        GeometryCanvas result = this.canvas;
+        return result;
+    }
+    [JavaFlags(0x4)]
+    public virtual bool getOverrideRemedial()
+    {
+        bool result = overrideRemedial_;
+        return result;
+    }
+    [JavaFlags(0x4)]
+    public virtual PointXYZ[] getVertices(TransformXYZ visualTransform)
+    {
+        PointXYZ[] result = this.vertices;
+        return result;
+    }
+    [JavaFlags(0x4)]
+    public virtual int[] getFaceData(TransformXYZ visualTransform)
+    {
+        int[] result;
+
+        // Face data and vertices are read from the mesh once and cached; visualTransform is not
+        // used.
+        if (this.faceData == null && this.handle != 0)
+        {
+			System.Array array1, array2;
+			float[] floatArray;
+			array1 = new float[0];
+			array2 = new int[0];
+			this.dxContext.getMeshData(this.handle, ref array1, ref array2);
+			floatArray = (float[])array1;
+			// With no vertex data, empty arrays are cached so the mesh is not queried again.
+			if (floatArray == null)
+			{
+			    this.faceData = new int[0];
+			    this.vertices = new PointXYZ[0];
+			}
+			else
+			{
+			    this.vertices	= GeometryContext.floatsAsPointXYZs(floatArray);
+			    // The face data is copied before the temporary arrays are cleared below.
+			    this.faceData   = array2 != null ? (int[])array2.Clone() : null;
+			}
+
+			if (array1 != null)
+			{
+			    ((System.Collections.IList) array1).Clear();
+			}
+			if (array2 != null)
+			{
+			    ((System.Collections.IList) array2).Clear();
+			}
+
+        }
+        result = this.faceData;
+        return result;
+    }
+
+    [JavaFlags(0x4)]
+    public virtual void onRender()
+    {
+    }
+
+    private PointXYZ getTargetPoint(TransformXYZ transform, int startIndex, int stopIndex)
+    {
+        PointXYZ startPoint = transform.transform(vertices[startIndex]);
+        PointXYZ stopPoint = transform.transform(vertices[stopIndex]);
+        LineXYZ lineXYZ = new LineXYZ(startPoint, stopPoint);
+        PointXYZ targetPoint = lineXYZ.getCentroid(); 
+        return targetPoint;
+    }
+
+    private com.ms.wfc.ui.Point[] intArrayToPointArray(int[] integers)
+    {
+        // Integers are read as x,y pairs; an odd last value is dropped, so 5 integers give 2
+        // points.
+        com.ms.wfc.ui.Point[] points = new com.ms.wfc.ui.Point[integers.Length / 2];
+        int count;
+        for (count = 0; count < points.Length; count++)
+        {
+            points[count] = new com.ms.wfc.ui.Point(integers[count * 2], integers[count * 2 + 1]);
+        }
+        return points;
+    }
+
+    private double max(double first, double second)
+    {
+        double result;
+        if (first > second)
+        {
+            result = first;
+        }
+        else
+        {
+            result = second;
+        }
+        return result;
+    }
+
+    private double min(double first, double second)
+    {
+        double result;
+        if (first < second)
+        {
+            result = first;
+        }
+        else
+        {
+            result = second;
+        }
+        return result;
+    }
+}
+}

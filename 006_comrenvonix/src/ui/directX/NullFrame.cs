@@ -1,0 +1,41 @@
+using java.lang;
+
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.util;
+
+using com.renvonix.geometry;
+
+namespace com.renvonix.ui.directX
+{
+
+/// <summary>
+/// Stands in for a missing frame: children are ignored and plane coordinates pass straight to
+/// screen.
+/// </summary>
+public class NullFrame:FrameAdapter
+{
+	public override void addChild(FrameAdapter child)
+	{
+	}
+	public override bool isNull()
+	{
+		bool result = true;
+		return result;
+	}
+	public override com.ms.wfc.ui.Point planeToScreen(PointUV point)
+	{
+		// Adding 0.5 rounds to the nearest pixel, for example u = 2.6 gives 3.
+		com.ms.wfc.ui.Point result = new com.ms.wfc.ui.Point(Utilities.doubleToInt(point.u + 0.5), Utilities.doubleToInt(point.v + 0.5));
+		return result;
+	}
+
+	[JavaFlags(4)]
+	public override void onFrameRemove(bool deferComCalls)
+	{
+	}
+
+    public NullFrame()
+    {
+    }
+}
+}

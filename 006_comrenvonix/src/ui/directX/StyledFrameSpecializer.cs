@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.renvonix.drawing;
+using com.renvonix.engineering;
+using com.renvonix.engineering.primitives;
+using com.renvonix.geometry;
+using com.renvonix.identification;
+using com.renvonix.mt1;
+using com.renvonix.presentation;
+using com.renvonix.ps1;
+using com.renvonix.ps2;
+using com.renvonix.referencegeometry;
+using com.renvonix.ui;
+using com.renvonix.ui.presentation;
+using com.ms.wfc.app;
+using com.ms.wfc.core;
+using com.ms.wfc.data;
+using com.ms.wfc.draw;
+using com.ms.wfc.html;
+using com.ms.wfc.ui;
+using com.fenvovio.jgl;
+using Microsoft.VisualBasic;
+
+namespace com.renvonix.ui.directX
+{
+	/// <summary>
+	/// Frame specializer whose subclasses supply the line style used to draw each source object.
+	/// </summary>
+	public abstract class StyledFrameSpecializer : FrameSpecializer
+	{
+		/// <summary>
+		/// Called once per source object, so the style can differ between objects in the same
+		/// frame.
+		/// </summary>
+		public abstract LineStyle getLineStyle(global::System.Object source);
+        public StyledFrameSpecializer():base()
+        {            
+        }
+    }
+}

@@ -1,0 +1,125 @@
+using System;
+using com.ms.vjsharp.cor;
+using System.Diagnostics.CodeAnalysis;
+using com.renvonix.utils;
+using com.renvonix.web.ui;
+using com.ms.vjsharp.lang;
+using com.renvonix.app;
+using com.renvonix.ui;
+namespace com.renvonix.web.app
+{
+	/// <summary>
+	/// Static creators for the commands that WebControlCommandMap registers under their link IDs.
+	/// </summary>
+	public class WebCommandFactory
+	{
+		private const String HTTP_STRING = "http";
+
+		public static WebCommand newActivateHomeTab()
+		{
+			WebCommand cmd = new ActivateHomeTabCommand();
+			return cmd;
+		}
+
+		public static WebCommand newImportFile()
+		{
+			WebCommand cmd = new ImportFileCommand();
+			return cmd;
+		}
+
+		public static WebCommand newLaunchHelpBrowser()
+		{
+			WebCommand cmd = new LaunchHelpBrowserCommand();
+			return cmd;
+		}
+
+		public static WebCommand newShowRepository()
+		{
+			WebCommand cmd = new ShowRepositoryCommand();
+			return cmd;
+		}
+
+		/// <summary>
+		/// Any occurrence of "http" counts, not only a leading scheme, so "c:/http_data/x" also
+		/// matches; null gives false.
+		/// </summary>
+		private static Boolean isWebData(String fileLocation)
+		{
+			int isWeb;
+			if (fileLocation != null && StringImpl.indexOf(fileLocation,HTTP_STRING) != -1)
+			{
+				isWeb = 1;
+			}
+			else
+			{
+				isWeb = 0;
+			}
+			Boolean result = isWeb != 0;
+			return result;
+		}
+
+		public WebCommandFactory()
+		{
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual Object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			Object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override String ToString()
+		{
+			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return result;
+		}
+
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ActivateHomeTabCommand : WebCommand
+		{
+			/// <summary>
+			/// Left empty, so the "activate_home_tab" link is accepted and cancelled but has no
+			/// visible effect.
+			/// </summary>
+			public override void execute(WebControlEvent @event)
+			{
+			}
+		}
+
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public partial class ImportFileCommand : WebCommand
+		{
+		}
+
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class LaunchHelpBrowserCommand : WebCommand
+		{
+			public override void execute(WebControlEvent @event)
+			{
+				// Needs an event built with an info provider; the one-argument WebControlEvent
+				// constructor leaves it null.
+				StandardBrowser browser = @event.getInfoProvider().getBrowser();
+				// The event object is cast to String; WebPageControl passes the query value after
+				// "=", such as the help topic.
+				CommandCenter.getSingleton().activateHelpBrowser(browser.getBusyBodyContextObject(), (String)@event.getEventObject(), true);
+			}
+		}
+
+		[InnerAttribute]
+		[JavaFlags(32)]
+		public class ShowRepositoryCommand : WebCommand
+		{
+			public override void execute(WebControlEvent @event)
+			{
+				BrowserCommandFactory.newOpenRepositoryBrowser(@event.getInfoProvider().getBrowser()).execute();
+			}
+		}
+	}
+}

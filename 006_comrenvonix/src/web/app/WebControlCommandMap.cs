@@ -1,0 +1,53 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.fenvovio.jgl;
+using com.renvonix.executive.locale.resources;
+using com.ms.vjsharp.lang;
+using com.renvonix.web.ui;
+using com.renvonix.ui;
+using com.renvonix.app;
+namespace com.renvonix.web.app
+{
+	/// <summary>
+	/// Maps link IDs to shared command instances, one per ID, created once in the constructor.
+	/// </summary>
+	[JavaInterfaces("1;com/renvonix/executive/locale/resources/IStrings;")]
+	public class WebControlCommandMap : IStrings
+	{
+		private HashMap commandMap;
+
+		public WebControlCommandMap()
+		{
+			commandMap = new HashMap();
+			// Keys must be lower case, because getCommand lowers the lookup ID before searching.
+			commandMap.put("help_file", WebCommandFactory.newLaunchHelpBrowser());
+			commandMap.put("step_file", WebCommandFactory.newImportFile());
+			commandMap.put("activate_home_tab", WebCommandFactory.newActivateHomeTab());
+			commandMap.put("open_repository", WebCommandFactory.newShowRepository());
+		}
+
+		public virtual WebCommand getCommand(String commandID)
+		{
+			// Returns null for an unknown ID, and callers such as WebPageControl.addEventHandler
+			// then register nothing.
+			WebCommand result = (WebCommand)commandMap.get(StringImpl.toLowerCase(commandID));
+			return result;
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual Object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			Object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override String ToString()
+		{
+			String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using System;
+using com.renvonix.xml;
+using com.ms.vjsharp.cor;
+
+namespace com.renvonix.admin
+{
+	/// <summary>
+	/// Holds a bound user as plain name and alias properties for XML serialization.
+	/// </summary>
+	public class BoundUserXmlWrapper:XmlWrapperBase
+	{
+		private System.String userName;
+		private System.String serverAlias;
+
+		public BoundUserXmlWrapper(BoundUser boundUser)
+		{
+			// This stores the display name, which for the default user is the localized text.
+			// Rebuilding turns it back into the token only if the localized text is "default
+			// user".
+			userName = boundUser.getUserName();
+			serverAlias = boundUser.serverAlias;
+		}
+		public BoundUserXmlWrapper()
+		{
+		}
+		virtual public System.String ServerAlias
+		{
+			set
+			{
+				serverAlias = value;
+			}
+			
+			get
+			{
+				return serverAlias;
+			}
+			
+		}
+		virtual public System.String UserName
+		{
+			set
+			{
+				userName = value;
+			}
+			
+			get
+			{
+				return userName;
+			}
+			
+		}
+		public virtual BoundUser toWrappedObject()
+		{
+			// The name is re-processed and the alias lower-cased again, so a round trip gives the
+			// same alias case.
+			return new BoundUser(userName, serverAlias);
+		}
+
+        [JavaFlags(4227077)]
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            return base.MemberwiseClone();
+        }
+        [JavaFlags(4227073)]
+		public override System.String  ToString()
+        {
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+        }
+	}
+}

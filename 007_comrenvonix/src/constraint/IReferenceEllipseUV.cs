@@ -1,0 +1,21 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.constraint;
+namespace com.renvonix.constraint
+{
+using System.Runtime.CompilerServices;
+using com.ms.vj;
+
+using com.renvonix.geometry;
+using com.renvonix.parametrics;
+
+
+/// <summary>
+/// This is a 2D reference figure wrapping an ellipse.
+/// </summary>
+[JavaInterfaces("1;com/renvonix/constraint/IReferenceFigureUV;")]
+[JavaInterface()]
+public interface IReferenceEllipseUV : IReferenceFigureUV
+{
+	EllipseUV getEllipse();
+}
+} //end of namespace com.renvonix.constraint

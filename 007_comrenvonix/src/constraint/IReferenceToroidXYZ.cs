@@ -1,0 +1,21 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.constraint;
+namespace com.renvonix.constraint
+{
+using System.Runtime.CompilerServices;
+using com.ms.vj;
+
+using com.renvonix.geometry;
+using com.renvonix.parametrics;
+
+
+/// <summary>
+/// This is a 3D reference figure wrapping a toroid.
+/// </summary>
+[JavaInterfaces("1;com/renvonix/constraint/IReferenceFigureXYZ;")]
+[JavaInterface()]
+public interface IReferenceToroidXYZ : IReferenceFigureXYZ
+{
+	ToroidXYZ getToroid();
+}
+} //end of namespace com.renvonix.constraint

@@ -1,0 +1,18 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.constraint;
+namespace com.renvonix.constraint
+{
+using System.Runtime.CompilerServices;
+using com.ms.vj;
+
+
+
+/// <summary>
+/// getDataMask returns an int bit mask.
+/// </summary>
+[JavaInterface()]
+public interface ISplineData
+{
+	int getDataMask();
+}
+} //end of namespace com.renvonix.constraint

@@ -1,0 +1,118 @@
+namespace com.renvonix.design {
+    /// <summary>
+    /// Summary description for GeometryInfoHolder.
+    ///
+    /// </summary>
+    public abstract class GeometryInfoHolder {
+        private com.renvonix.parametrics.IDoubleParameter distanceOffset;
+        
+        private com.renvonix.parametrics.IAngleParameter angle;
+
+        [com.ms.vjsharp.cor.JavaFlags(28)]
+        public const int CALCULATION_OPTIONS = 0;
+
+        public abstract bool canCommit();
+
+        public abstract bool isAngleVisible();
+
+        public abstract bool isDistanceVisible();
+        
+        public virtual com.renvonix.parametrics.IAngleParameter getAngle() {
+            com.renvonix.parametrics.IAngleParameter returnValue = angle;
+            return returnValue;
+        }
+        
+        public virtual com.renvonix.parametrics.IDoubleParameter getDistanceOffset() {
+            com.renvonix.parametrics.IDoubleParameter returnValue = distanceOffset;
+            return returnValue;
+        }
+        
+        /// <summary>
+        /// No helper figures by default; subclasses that draw previews override this.
+        /// </summary>
+        public virtual com.renvonix.geometry.CompositeFigureXYZ getPreviewHelperFigures(double extent) {
+            com.renvonix.geometry.CompositeFigureXYZ returnValue = null;
+            return returnValue;
+        }
+        
+        public virtual bool isDirectionVisible() {
+            bool returnValue = false;
+            return returnValue;
+        }
+        
+        public virtual bool isCoordinateOptionVisible() {
+            bool returnValue = false;
+            return returnValue;
+        }
+        
+        public virtual bool isReverseVisible() {
+            bool returnValue = false;
+            return returnValue;
+        }
+        
+        public virtual bool isNull() {
+            bool returnValue = false;
+            return returnValue;
+        }
+        
+        public virtual bool isProjectionOptionVisible() {
+            bool returnValue = false;
+            return returnValue;
+        }
+
+        public virtual bool isRatioOptionVisible() {
+            bool returnValue = false;
+            return returnValue;
+        }
+
+        public virtual void  setAngle(com.renvonix.parametrics.IAngleParameter angle) {
+            this.angle = angle;
+        }
+        
+        public virtual void  setDistanceOffset(com.renvonix.parametrics.IDoubleParameter distanceOffset) {
+            this.distanceOffset = distanceOffset;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual com.renvonix.geometry.AxisXYZ makeAxis(com.renvonix.net.IRemote @object) {
+            com.renvonix.geometry.AxisXYZ returnValue = null;
+            if (@object is com.renvonix.geometry.IRemoteAxisProducerXYZ)
+                returnValue = ((com.renvonix.geometry.IAxisProducerXYZ)(com.renvonix.geometry.IRemoteAxisProducerXYZ)(@object)).getAxis();
+            com.renvonix.geometry.AxisXYZ returnValue2 = returnValue;
+            return returnValue2;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual com.renvonix.geometry.PlaneXYZ makePlane(com.renvonix.net.IRemote @object) {
+            com.renvonix.geometry.PlaneXYZ returnValue = null;
+            if (@object is com.renvonix.geometry.IRemotePlaneProducerXYZ)
+                returnValue = ((com.renvonix.geometry.IPlaneProducerXYZ)(com.renvonix.geometry.IRemotePlaneProducerXYZ)(@object)).getPlane();
+            com.renvonix.geometry.PlaneXYZ returnValue2 = returnValue;
+            return returnValue2;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual com.renvonix.geometry.PointXYZ makePoint(com.renvonix.net.IRemote @object) {
+            com.renvonix.geometry.PointXYZ returnValue = null;
+            if (@object is com.renvonix.geometry.IRemotePointProducerXYZ)
+                returnValue = ((com.renvonix.geometry.IPointProducerXYZ)(com.renvonix.geometry.IRemotePointProducerXYZ)(@object)).getPoint();
+            com.renvonix.geometry.PointXYZ returnValue2 = returnValue;
+            return returnValue2;
+        }
+
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[com.ms.vjsharp.cor.JavaFlags(4227077)]
+        public virtual object MemberwiseClone() {
+			object returnValue;
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			returnValue = base.MemberwiseClone();
+			return returnValue;
+		}
+
+		[com.ms.vjsharp.cor.JavaFlags(4227073)]
+		public override string ToString() {
+			string returnValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return returnValue;
+		}
+    }
+}

@@ -1,0 +1,24 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.design;
+namespace com.renvonix.design
+{
+using System.Runtime.CompilerServices;
+using com.ms.vj;
+
+using com.renvonix.topology;
+using com.renvonix.presenters;
+
+/// <summary>
+/// This places a point on an edge at a ratio.
+/// </summary>
+[JavaInterfaces("1;com/renvonix/design/IGeometryProducer;")]
+[JavaInterface()]
+public interface IAtEdgeParameterPointProducer : IGeometryProducer
+{
+	IEdge getSourceEdge();
+
+	IMember getEdgeMember();
+
+	double getRatio();
+}
+} //end of namespace com.renvonix.design

@@ -1,0 +1,34 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.design;
+namespace com.renvonix.design
+{
+using System.Runtime.CompilerServices;
+using com.ms.vj;
+
+using com.renvonix.geometry;
+using com.renvonix.parametrics;
+using com.renvonix.presenters;
+
+/// <summary>
+/// This is a circular pattern about an axis.
+/// </summary>
+[JavaInterfaces("1;com/renvonix/design/IPatternOperation;")]
+[JavaInterface()]
+public interface ICircularPatternOperation : IPatternOperation
+{
+	IRemoteAxisProducerXYZ getAxis();
+
+	IDesignMember getAxisMember();
+
+	IIntegerParameter getPatternNo();
+
+	IAngleParameter getSpacing();
+
+	/// <summary>
+	/// The spacing is also returned as an AngleUV.
+	/// </summary>
+	AngleUV getSpacingAngle();
+
+	bool isReverse();
+}
+} //end of namespace com.renvonix.design

@@ -1,0 +1,7 @@
+namespace com.renvonix.design
+{
+	public interface IDesignAssemblyOperation : IDesignOperation
+	{
+		IMating getMating();
+	}
+}

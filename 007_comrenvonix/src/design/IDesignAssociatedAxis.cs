@@ -1,0 +1,7 @@
+namespace com.renvonix.design
+{
+	public interface IDesignAssociatedAxis : IDesignAxis, IDesignAssociatedGeometry
+	{
+		com.fenvovio.jgl.Sequence getParameters();
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.renvonix.design
+{
+	public interface IDesignAssociatedPoint : IDesignPoint, IDesignAssociatedGeometry
+	{
+		com.fenvovio.jgl.Sequence getParameters();
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.renvonix.design
+{
+	public interface IDesignAxisOperation : IDesignGeometryOperation
+	{
+		IDesignAxis getAxis();
+	}
+}

@@ -1,0 +1,7 @@
+namespace com.renvonix.design
+{
+	public interface IDesignEvent
+	{
+		com.renvonix.utils.ObservationSummary getObservations();
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using com.renvonix.net;
+using com.renvonix.geometry;
+
+namespace com.renvonix.design
+{
+	public class MidRatioPointInfoHolder : RatioInfoHolder
+	{
+		private IMember point1Member;
+		private IMember point2Member;
+		private IRemotePointProducerXYZ point1Remote;
+		private IRemotePointProducerXYZ point2Remote;
+		
+		public MidRatioPointInfoHolder(IMember point1Member, IRemote point1, IMember point2Member, IRemote point2, double ratio):base(ratio)
+		{
+			this.point1Member = point1Member;
+			this.point2Member = point2Member;
+			this.point1Remote = (IRemotePointProducerXYZ) point1;
+			this.point2Remote = (IRemotePointProducerXYZ) point2;
+		}
+
+		public override bool isCoordinateOptionVisible()
+		{
+			return false;
+		}
+		
+		/// <summary>
+		/// Needs both ends set by a remote or a member, and two distinct points.
+		/// </summary>
+		public override bool canCommit()
+		{
+			if ((this.point1Remote == null && this.point1Member == null) || (this.point2Remote == null && this.point2Member == null))
+			{
+				return false;
+			}
+            // This uses the remotes even when only a member was supplied, so a null remote with a
+            // non-null member throws here.
+            return !(point1Remote.getPoint().Equals(point2Remote.getPoint()));
+		}
+		
+		public virtual IRemotePointProducerXYZ getPoint1()
+		{
+			return this.point1Remote;
+		}
+		
+		public virtual IRemotePointProducerXYZ getPoint2()
+		{
+			return this.point2Remote;
+		}
+
+        public virtual IMember getMember1()
+        {
+            return point1Member;
+        }
+
+        public virtual IMember getMember2()
+        {
+            return point2Member;
+        }
+	}
+}

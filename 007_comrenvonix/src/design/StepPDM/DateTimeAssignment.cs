@@ -1,0 +1,77 @@
+namespace com.renvonix.design.StepPDM
+{
+	
+	/// <summary>
+	/// Links a date role to a date and time.
+	/// </summary>
+	[System.Serializable]
+	public class DateTimeAssignment:System.ICloneable
+	{
+		
+		private DateTimeRole role;
+		private DateTime dateTime;
+		
+		public DateTimeAssignment(DateTimeRole role, DateTime dateTime)
+		{
+			this.role = role;
+			this.dateTime = dateTime;
+		}
+		
+		public static DateTimeAssignment newDateTimeAssignment()
+		{
+			// A new assignment has the role "sign_off_date" and the current time.
+			DateTimeAssignment __dummyScrutVar34 = new DateTimeAssignment(new DateTimeRole("sign_off_date"), DateTime.newDateTime());
+			return __dummyScrutVar34;
+		}
+		
+		/// <summary>
+		/// The role is copied only when present. The dateTime must not be null.
+		/// </summary>
+		public virtual System.Object MemberwiseClone()
+		{
+			try
+			{
+				DateTimeAssignment clone = (DateTimeAssignment) base.MemberwiseClone();
+				if (this.role != null)
+				{
+					clone.role = (DateTimeRole) this.role.MemberwiseClone();
+				}
+				clone.dateTime = (DateTime) this.dateTime.MemberwiseClone();
+				return clone;
+			}
+			catch (java.lang.CloneNotSupportedException e)
+			{
+				throw new java.lang.InternalError(e.ToString());
+			}
+		}
+		
+		public virtual DateTimeRole getRole()
+		{
+			DateTimeRole __dummyScrutVar35 = role;
+			return __dummyScrutVar35;
+		}
+		
+		public virtual DateTime getDateTime()
+		{
+			DateTime __dummyScrutVar36 = dateTime;
+			return __dummyScrutVar36;
+		}
+		
+		public virtual void  setDateTime(DateTime dateTime)
+		{
+			this.dateTime = dateTime;
+		}
+		
+		public virtual void  setRole(DateTimeRole role)
+		{
+			this.role = role;
+		}
+		
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public override System.String ToString()
+		{
+			System.String __dummyScrutVar37 = base.ToString();
+			return __dummyScrutVar37;
+		}
+	}
+}

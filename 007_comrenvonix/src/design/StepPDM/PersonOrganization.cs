@@ -1,0 +1,62 @@
+namespace com.renvonix.design.StepPDM
+{
+	/// <summary>
+	/// Pairs one person with one organization.
+	/// </summary>
+	[System.Serializable]
+	public class PersonOrganization:System.ICloneable
+	{
+		private Person person;
+		private Organization organization;
+		
+		public PersonOrganization(Person person, Organization organization)
+		{
+			this.person = person;
+			this.organization = organization;
+		}
+		
+		public static PersonOrganization newPersonOrganization()
+		{
+			// Both members are placeholder defaults, so their ids are "personID" and null.
+			PersonOrganization __dummyScrutVar51 = new PersonOrganization(new Person(), new Organization());
+			return __dummyScrutVar51;
+		}
+		
+		/// <summary>
+		/// Deep copy of both members. Either one being null throws.
+		/// </summary>
+		public virtual System.Object MemberwiseClone()
+		{
+			try
+			{
+				PersonOrganization clone = (PersonOrganization) base.MemberwiseClone();
+				clone.person = (Person) this.person.MemberwiseClone();
+				clone.organization = (Organization) this.organization.MemberwiseClone();
+				return clone;
+			}
+			catch (java.lang.CloneNotSupportedException e)
+			{
+				throw new java.lang.InternalError(e.ToString());
+			}
+		}
+		
+		public virtual Person getPerson()
+		{
+			Person __dummyScrutVar52 = person;
+			return __dummyScrutVar52;
+		}
+		
+		public virtual Organization getOrganization()
+		{
+			Organization __dummyScrutVar53 = organization;
+			return __dummyScrutVar53;
+		}
+		
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public override System.String ToString()
+		{
+			System.String __dummyScrutVar54 = base.ToString();
+			return __dummyScrutVar54;
+		}
+	}
+}

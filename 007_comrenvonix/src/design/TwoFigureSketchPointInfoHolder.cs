@@ -1,0 +1,34 @@
+namespace com.renvonix.design
+{
+	public class TwoFigureSketchPointInfoHolder:SketchPointInfoHolder
+	{
+		private com.renvonix.engineering.IBlockPrimitive primitive1;
+		private com.renvonix.engineering.IBlockPrimitive primitive2;
+		
+		public TwoFigureSketchPointInfoHolder(IDesignSketch sketch, com.renvonix.geometry.PlaneXYZ sketchPlane, com.renvonix.engineering.IBlockPrimitive primitive1, com.renvonix.engineering.IBlockPrimitive primitive2):base(sketch, sketchPlane)
+		{
+			this.primitive1 = primitive1;
+			this.primitive2 = primitive2;
+		}
+		public override bool canCommit()
+		{
+			// Both primitives must be block components, or the casts throw.
+			com.renvonix.geometry.FigureUV f1 = ((com.renvonix.engineering.IBlockComponent) primitive1).getFigure();
+			com.renvonix.geometry.FigureUV f2 = ((com.renvonix.engineering.IBlockComponent) primitive2).getFigure();
+			// Neither should be NodeUV and they should intersect
+			return !((object) f1 is com.renvonix.geometry.NodeUV) && !((object) f2 is com.renvonix.geometry.NodeUV) && !(((com.fenvovio.jgl.Container) f1.getIntersections(f2)).isEmpty());
+		}
+		/// <returns> com.renvonix.engineering.IBlockPrimitive
+		/// </returns>
+		public  virtual com.renvonix.engineering.IBlockPrimitive getPrimitive1()
+		{
+			return primitive1;
+		}
+		/// <returns> com.renvonix.engineering.IBlockPrimitive
+		/// </returns>
+		public  virtual com.renvonix.engineering.IBlockPrimitive getPrimitive2()
+		{
+			return primitive2;
+		}
+	}
+}

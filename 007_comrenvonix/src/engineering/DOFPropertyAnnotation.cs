@@ -1,0 +1,135 @@
+using System;
+
+namespace com.renvonix.engineering
+{
+	using Pair = com.fenvovio.jgl.Pair;
+	using Sequence = com.fenvovio.jgl.Sequence;
+	using CircleUV = com.renvonix.geometry.CircleUV;
+	using CircularArcUV = com.renvonix.geometry.CircularArcUV;
+	using CompositeFigureUV = com.renvonix.geometry.CompositeFigureUV;
+	using EllipticalFigureUV = com.renvonix.geometry.EllipticalFigureUV;
+	using FigureUV = com.renvonix.geometry.FigureUV;
+	using LineUV = com.renvonix.geometry.LineUV;
+	using PointXYZ = com.renvonix.geometry.PointXYZ;
+	using LString = com.renvonix.executive.locale.LString;
+	
+	/// <summary>
+	/// Annotation shown on a primitive whose size is not yet fully constrained, naming which
+	/// measure is missing.
+	/// </summary>
+	public class DOFPropertyAnnotation:PropertyAnnotation
+	{
+		private static readonly System.String DIM_TEXT = "squari";
+		
+		private const double LINE_LENGTH = 15.0;
+		private const double EXT_LENGTH = 10.0;
+		private const double DIM_DISTANCE = 6.0;
+		private const double ARROW_HEAD_LENGTH = 2.5;
+		private const double LEADER_GAP = 2.0;
+		private const double EXT_GAP = 1.0;
+		
+		private const double CIRCLE_RADIUS = 7.0;
+		private const double CIRCLE_ARROW_HEAD_LENGTH = 3.5;
+		private const double CIRCLE_DIM_DISTANCE = 3.0;
+		private const double CIRCLE_EXT_LENGTH = 7.0;
+		
+		private const double ARC_RADIUS = 10.0;
+		
+		private const double MAJOR_RADIUS = 10;
+		private const double MINOR_RADIUS = 5;
+		private const double ELLIPSE_MAJOR_DIM_DIST = 8;
+		private const double ELLIPSE_MINOR_DIM_DIST = 14;
+		private const double ELLIPSE_MAJOR_EXT_LENGTH = 11;
+		private const double ELLIPSE_MINOR_EXT_LENGTH = 16;
+		
+		private IBlockPrimitive primitive;
+		private CompositeFigureUV annotationFigure;
+		
+		public DOFPropertyAnnotation(IBlockPrimitive primitive, int propertyType, AnnotationOptions annotationOptions, EntityHeaderProperties headerProperties):base(propertyType, annotationOptions, headerProperties)
+		{
+			this.annotationFigure = null;
+			this.primitive = primitive;
+			ArrowHead s = annotationOptions.annotationArrowHead;
+			// The shared arrow head from the options is changed here, so every user of those
+			// options sees style 12.
+			s.setArrowStyle(12);
+
+			addLeader(new Leader(s));
+			setHasLeader(true);
+			
+			setBentLeader(false);
+		}
+		
+		public override Annotation copyTransform(Sequence roots, PointXYZ shoulder)
+		{
+			// A new instance is built from the header copy and then superCopy copies the base
+			// state; the shared primitive is not copied, and roots and shoulder are unused.
+			DOFPropertyAnnotation st = new DOFPropertyAnnotation(primitive, getPropertyType(), getAnnotationOptions(), getHeaderProperties().copy());
+			superCopy(st);
+			st.setAttachmentPointIndex(getAttachmentPointIndex());
+			Annotation returnValue = st;
+			return returnValue;
+		}
+		public virtual IBlockPrimitive getPrimitive()
+		{
+			IBlockPrimitive p = primitive;
+			return p;
+		}
+		public override Pair getPropertyDetails()
+		{
+			System.String name = null, imageName = null;	// Default
+			// The primitive must also implement IBlockComponent, or this cast throws.
+			FigureUV figure = ((IBlockComponent) primitive).getFigure();
+			if (figure is LineUV)
+			{
+				name = LString.getLocalizedString("LENGTH_UNDEFINED");
+				imageName = "LENGTH_NOT_DEFINED_IMAGE";
+			}
+			else if (figure is CircleUV)
+			{
+				name = LString.getLocalizedString("DIAMETER_UNDEFINED");
+				imageName = "RADIUS_NOT_DEFINED_IMAGE";
+			}
+			else if (figure is CircularArcUV)
+			{
+				name = LString.getLocalizedString("RADIUS_UNDEFINED");
+				imageName = "RADIUS_NOT_DEFINED_IMAGE";
+			}
+			else if (figure is EllipticalFigureUV)
+			{
+				// For ellipses, status 3 reports the major radius as missing; every other status
+				// reports the minor radius.
+				name = (getStatus() != 3)?LString.getLocalizedString("MINOR_RADIUS_UNDEFINED"):LString.getLocalizedString("MAJOR_RADIUS_UNDEFINED");
+				imageName = (getStatus() != 3)?"MINOR_RADIUS_NOT_DEFINED_IMAGE":"MAJOR_RADIUS_NOT_DEFINED_IMAGE";
+			}
+			// Figures of any other type yield null rather than a pair with empty names.
+			Pair returnValue = (name == null)?null:new Pair(name, imageName);
+			return returnValue;
+		}
+		public override System.String ToString()
+		{
+			System.String returnValue = LString.getLocalizedString("DOF_PROPERTY_ANNOTATION");
+			return returnValue;
+		}
+		[global::com.ms.vjsharp.cor.JavaFlags(4)]
+		public override Sequence createTextObjects()
+		{
+			// No text objects are drawn; the leader and image carry the information.
+			Sequence retVal = new global::com.fenvovio.jgl.Array();
+			Sequence returnType = retVal;
+			return returnType;
+		}
+		[global::com.ms.vjsharp.cor.JavaFlags(4)]
+		public override FigureUV getAnnotationFigure()
+		{
+			FigureUV annotationFigure = this.annotationFigure;
+			return annotationFigure;
+		}
+		[global::com.ms.vjsharp.cor.JavaFlags(4)]
+		public override bool updateLeaderWithAnchorPt()
+		{
+			bool returnType = false;
+			return returnType;
+		}
+	}
+}

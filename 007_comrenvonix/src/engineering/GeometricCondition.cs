@@ -1,0 +1,28 @@
+namespace com.renvonix.engineering
+{
+	using System;
+	/// <summary>
+	/// Holds no state of its own, so a clone shares nothing mutable with the source.
+	/// </summary>
+	public class GeometricCondition
+	{
+		public GeometricCondition()
+		{
+		}
+		[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			// This runs before the shallow copy so the clone check can throw
+			// CloneNotSupportedException first.
+			com.ms.vjsharp.lang.ObjectImpl.clone((object) this);
+			object v = base.MemberwiseClone();
+			return v;
+		}
+		[com.ms.vjsharp.cor.JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			System.String v = com.ms.vjsharp.lang.ObjectImpl.jloToString((object) this);
+			return v;
+		}
+	}
+}

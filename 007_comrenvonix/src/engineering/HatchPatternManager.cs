@@ -1,0 +1,144 @@
+namespace com.renvonix.engineering
+{
+	using System;
+	using com.renvonix.executive.locale;
+	using com.renvonix.geometry;
+	using com.renvonix.utils;
+	using com.ms.vjsharp;
+	using com.ms.vjsharp.lang;
+	using com.fenvovio.jgl;
+	public partial class HatchPatternManager
+	{
+		/// <summary>
+		/// The default pattern name used in metric mode.
+		/// </summary>
+		private const System.String ISO_STEEL_PATTERN = "ISO (Steel), ISO Steel";
+		static HatchPatternManager()
+		{
+			DEFAULT_PATTERN_FILE = "renvonix_unicode.pat";
+		}
+		private const System.String PATTERN_FILE_NAME = "renvonix_unicode.pat";
+		
+		private static readonly System.String DEFAULT_PATTERN_FILE;
+		private const int NEW_HATCHPATTERN = 0;
+		private const int VALID_HATCHSEGMENT = 1;
+		private const int INVALID_HATCHSEGMENT = 2;
+		
+		/// <summary>
+		/// Shared by every manager instance, so patterns added through one manager are seen by all.
+		/// </summary>
+		private static Sequence hatchPatterns;
+		
+		public HatchPatternManager()
+		{
+			// The file is loaded only when the shared list is missing or empty, so later managers
+			// reuse the list already loaded.
+			if (HatchPatternManager.hatchPatterns == null || HatchPatternManager.hatchPatterns.isEmpty())
+			{
+				readHatchFile(false);
+			}
+		}
+		
+		public virtual void  addPattern(HatchPattern hatchPattern)
+		{
+			HatchPatternManager.hatchPatterns.add(hatchPattern);
+		}
+		
+		public virtual Sequence getHatchPatterns()
+		{
+			Sequence v = HatchPatternManager.hatchPatterns;
+			return v;
+		}
+		/// <summary>
+		/// Linear search by exact name. Returns the first match, or null if none matches.
+		/// </summary>
+		public virtual HatchPattern getPattern(System.String patternName)
+		{
+			java.util.Enumeration patterns = HatchPatternManager.hatchPatterns.elements();
+			while (patterns.hasMoreElements())
+			{
+				HatchPattern pattern = (HatchPattern) patterns.nextElement();
+				if (com.ms.vjsharp.lang.StringImpl.equals(pattern.getName(), patternName))
+				{
+					HatchPattern v = pattern;
+					return v;
+				}
+			}
+			
+			HatchPattern v_1 = null;
+			return v_1;
+		}
+		
+		
+		public virtual HatchPattern getDefaultPattern()
+		{
+			HatchPattern defaultPattern;
+			bool isMetric = Localizer.useMetric();
+			if (isMetric)
+			{
+				// The metric default is looked up by a fixed name, and the imperial default by a
+				// localized name.
+				defaultPattern = getPattern(ISO_STEEL_PATTERN);
+			}
+			else
+			{
+				defaultPattern = getPattern(LString.getLocalizedString("DOM_ANSI31_IRON_BRICKSTONE"));
+			}
+			
+			// Falls back to the first loaded pattern if the named one is absent. Returns null only
+			// when no patterns are loaded.
+			if (defaultPattern == null && HatchPatternManager.hatchPatterns != null && HatchPatternManager.hatchPatterns.size() > 0)
+			{
+				defaultPattern = (HatchPattern) HatchPatternManager.hatchPatterns.at(0);
+			}
+			
+			HatchPattern v = defaultPattern;
+			return v;
+		}
+		
+		/// <summary>
+		/// Prefers the pattern file in the system files directory. If that file is missing or
+		/// unreadable, or forceDefault is set, the embedded resource copy is used instead.
+		/// </summary>
+		private byte[] getHatchInputStreamAsBytes(bool forceDefault)
+		{
+			System.String systemDirectory = null;
+			if (!forceDefault)
+			{
+				systemDirectory = new System.Text.StringBuilder().Append(ApplicationContext.getSystemFilesDirectoryPath()).Append("\\").Append(HatchPatternManager.PATTERN_FILE_NAME).ToString();
+
+				if (System.IO.File.Exists(systemDirectory))
+				{
+					try
+					{
+						return FileHelper.fileToUByteArray(systemDirectory);
+					}
+					catch (System.IO.FileNotFoundException e)
+					{
+					}
+					catch (System.IO.IOException e)
+					{
+					}
+				}
+			}
+
+			byte[] v = bratenia.Properties.Resources.renvonix_unicode_pat;
+			return v;
+		}
+		
+		
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
+		public virtual System.Object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object) this);
+			System.Object v = base.MemberwiseClone();
+			return v;
+		}
+		[com.ms.vjsharp.cor.JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			System.String v = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object) this);
+			return v;
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using com.ms.lang;
+using com.microsoft.visualj.runtimehelper;
+using com.microsoft.visualj.reftype;
+namespace com.renvonix.engineering
+{
+	using Mediator = com.renvonix.utils.Mediator;
+	/// <summary>
+	/// Visitor that commits changes to a given mediator.
+	/// </summary>
+	[com.ms.vjsharp.cor.JavaInterface]
+	public interface IMediatorCommitVisitor
+	{
+		void commit(Mediator mediator);
+	}
+}

@@ -1,0 +1,20 @@
+using com.ms.lang;
+using com.microsoft.visualj.runtimehelper;
+using com.microsoft.visualj.reftype;
+namespace com.renvonix.engineering
+{
+	using PropertyBag = com.renvonix.utils.PropertyBag;
+	/// <summary>
+	/// Shared values for property annotations; -1 marks an undefined property.
+	/// </summary>
+	[com.ms.vjsharp.cor.JavaInterface]
+	public interface IPropertyAnnotation
+	{
+		public const int NOT_DEFINED = -1;
+		public const int DEGREES_OF_FREEDOM_STATUS = 0;
+		/// <summary>
+		/// Gap between the annotation text and its leader.
+		/// </summary>
+		public const double ANNOTATION_DIST_FROM_LEADER = 2.0D;
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+namespace com.renvonix.engineering
+{
+	/// <summary> This is the basic structure for all the option dialogs. Since all the 
+	/// properties dialogs are client responsible for maintaining their own
+	/// copy of the properties, one does not need to persist and close the dialogs; instead,
+	/// on the save assign this structure copy's to their own copies.
+	/// 
+	/// equals and clone are not overridden to be generally useful.
+	/// </summary>
+	[Serializable]
+	public abstract class OptionsStructure : System.ICloneable
+	{
+		public abstract void  initialize(com.renvonix.utils.Profile properties);
+		/// <summary>
+		/// Values closer than 0.000001 count as equal, so stored doubles can be compared without
+		/// exact match.
+		/// </summary>
+		public bool equalsDoubleValues(double first, double second)
+		{
+			bool retValue = System.Math.Abs(first - second) < 0.000001;
+			return retValue;
+		}
+		/// <summary>
+		/// These readers return the default both when the key is absent and when the stored value
+		/// has another type; no conversion is tried.
+		/// </summary>
+		public bool getWorkspacePropertyBooleanValue(com.renvonix.utils.Profile properties, System.String key, bool defaultValue)
+		{
+			object oValue = properties.getValue(key);
+			bool retValue = oValue is java.lang.Boolean?((java.lang.Boolean) oValue).booleanValue():defaultValue;
+			return retValue;
+		}
+		public double getWorkspacePropertyDoubleValue(com.renvonix.utils.Profile properties, System.String key, double defaultValue)
+		{
+			object oValue = properties.getValue(key);
+			double retValue = oValue is java.lang.Double?((java.lang.Double) oValue).doubleValue():defaultValue;
+			return retValue;
+		}
+		public com.renvonix.utils.FontDescription getWorkspacePropertyFontDescriptionValue(com.renvonix.utils.Profile properties, System.String key, com.renvonix.utils.FontDescription defaultValue)
+		{
+			object oValue = properties.getValue(key);
+			com.renvonix.utils.FontDescription retValue = oValue is com.renvonix.utils.FontDescription?((com.renvonix.utils.FontDescription) oValue):defaultValue;
+			return retValue;
+		}
+		public int getWorkspacePropertyIntValue(com.renvonix.utils.Profile properties, System.String key, int defaultValue)
+		{
+			object oValue = properties.getValue(key);
+			int retValue = oValue is java.lang.Integer?((java.lang.Integer) oValue).intValue():defaultValue;
+			return retValue;
+		}
+		public com.fenvovio.jgl.Sequence getWorkspacePropertySequenceValue(com.renvonix.utils.Profile properties, System.String key, com.fenvovio.jgl.Sequence defaultValue)
+		{
+			object oValue = properties.getValue(key);
+			com.fenvovio.jgl.Sequence retValue = oValue is com.fenvovio.jgl.Sequence?((com.fenvovio.jgl.Sequence) oValue):defaultValue;
+			return retValue;
+		}
+		public System.String getWorkspacePropertyStringValue(com.renvonix.utils.Profile properties, System.String key, System.String defaultValue)
+		{
+			object oValue = properties.getValue(key);
+			System.String retValue = !(oValue is System.String)?defaultValue:((System.String) oValue);
+			return retValue;
+		}
+		#region ICloneable Members
+
+		object ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,70 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+
+namespace com.renvonix.engineering {
+    [Serializable()]
+    public class PhysicalMaterial {
+        private string name;
+        private double density;
+        private int massUnitIndex;
+        private int distanceUnitIndex;
+
+        public PhysicalMaterial(string name, double density, int massUnitIndex, 
+            int distanceUnitIndex) {
+            this.name = name;
+            this.density = density;
+            this.massUnitIndex = massUnitIndex;
+            this.distanceUnitIndex = distanceUnitIndex;
+        }
+
+        /// <summary>
+        /// The name and both unit indexes must match exactly. The densities may differ by at most
+        /// densityTolerance, inclusive. that must be non-null.
+        /// </summary>
+        public virtual bool equals(PhysicalMaterial that, double densityTolerance) {
+            if ((((that.distanceUnitIndex == this.distanceUnitIndex) && 
+                    (that.massUnitIndex == this.massUnitIndex)) 
+                    && ((java.lang.Math.abs((that.density - this.density)) <= 
+                        densityTolerance) && StringImpl.equals(that.name, this.name)))) {
+                return true;
+            }
+            else {
+                return false;
+            }
+        }
+        
+        public virtual string getName() {
+            string name = this.name;
+            return name;
+        }
+        
+        public virtual double getDensity() {
+            double density = this.density;
+            return density;
+        }
+        
+        public virtual int getMassUnitIndex() {
+            int massUnitIndex = this.massUnitIndex;
+            return massUnitIndex;
+        }
+        
+        public virtual int getDistanceUnitIndex() {
+            int distanceUnitIndex = this.distanceUnitIndex;
+            return distanceUnitIndex;
+        }
+        
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+        public virtual object MemberwiseClone() {
+            object obj = ((object) (this));
+            ObjectImpl.clone(obj);
+            return base.MemberwiseClone();
+        }
+        
+        [JavaFlags(4227073)]
+        public override string ToString() {
+            string s = ObjectImpl.jloToString(((object) (this)));
+            return s;
+        }
+    }
+}

@@ -1,0 +1,252 @@
+using System;
+using Renvonix.Collections;
+using Renvonix.Diagnostics;
+using com.renvonix.geometry;
+using com.renvonix.utils;
+using com.fenvovio.jgl;
+using com.ms.vjsharp.cor;
+using Array = com.fenvovio.jgl.Array;
+
+namespace com.renvonix.engineering
+{
+    public class TextNote : Annotation
+    {
+        /// <summary>
+        /// Flag bit kept above the alignment bits, so it can be combined with them by OR.
+        /// </summary>
+        public const int OVERRIDE_ALIGNMENT = 0x10000;
+        private static readonly string[] attachmentOptions;
+        /// <summary>
+        /// Ratio used when scaling extents. It is not referenced in this file.
+        /// </summary>
+        private double EXTENT_SCALE_RATIO = 0.87;
+        private string richTextString;
+        private double wrapWidth;
+        private int verticalAlignment = 16;
+        [NonSerialized]
+        [JavaFlags(0x82)]
+        private PointUV[] attachmentPoints = null;
+        public TextNote(AnnotationOptions annotationOptions, EntityHeaderProperties headerProperties, string richTextString, PlaneXYZ plane, PointUV anchorPoint)
+            : this(annotationOptions, headerProperties, richTextString, new PointHolderXYZ(plane.mapUVtoXYZ(anchorPoint)))
+        {
+        }
+        public TextNote(AnnotationOptions annotationOptions, EntityHeaderProperties headerProperties)
+            : this(annotationOptions, headerProperties, null, new PointHolderXYZ(PointXYZ.ORIGIN_XYZ))
+        {
+        }
+        public TextNote(AnnotationOptions annotationOptions, EntityHeaderProperties headerProperties, string richTextString, IPointProducerXYZ anchorPoint)
+            : base(annotationOptions, headerProperties)
+        {
+            this.setAnchorPoint(anchorPoint);
+            this.richTextString = richTextString;
+            // Index 1 is the left middle attachment point.
+            this.setAttachmentPointIndex(1);
+        }
+        public override int containsRichText()
+        {
+            int RNTRNTRNT_92 = 2;
+            return RNTRNTRNT_92;
+        }
+        public override Annotation copyTransform(Sequence roots, PointXYZ shoulder)
+        {
+            TextNote copy = new TextNote(this.getAnnotationOptions(), this.getHeaderProperties().copy(), this.getRichTextString(), new PointHolderXYZ(shoulder));
+            superCopy(copy);
+            // The anchor is set again after superCopy, presumably so that the copied state does
+            // not bring back the source's anchor point.
+            copy.setAnchorPoint(new PointHolderXYZ(shoulder));
+            copy.setLeaders(this.leadersCopyTransform(roots, shoulder));
+            copy.setAttachmentPointIndex(this.getAttachmentPointIndex());
+            TextNote RNTRNTRNT_93 = copy;
+			return RNTRNTRNT_93;
+        }
+        public override PointUV getAttachmentPoint()
+        {
+            TextNote tn = this;
+            int index = this.getAttachmentPointIndex();
+            PointUV RNTRNTRNT_94 = null;
+            // Valid indices are 0 to 5: indices 0 to 2 are on the left side and 3 to 5 on the
+            // right. Without a leader, or with empty text, the result is null.
+            if (this.hasLeader() && index > -1 && index < 6)
+            {
+                PointUV[] points = tn.getAttachmentPointsArray();
+                if (points != null)
+                {
+                    RNTRNTRNT_94 = TransformUV.newRotation(this.getRotationAngle()).transform(points[index]);
+                }
+            }
+			return RNTRNTRNT_94;
+        }
+        public override ExtentUV getHighlightExtents()
+        {
+            TextNote t = this;
+            ExtentUV RNTRNTRNT_95 = t.adjustExtents(this.getExtentsInMillimetersWithoutLeader());
+			return RNTRNTRNT_95;
+        }
+        public override ExtentUV getHighlightExtents(ExtentUV extentsInMillimetersWithoutLeader)
+        {
+            TextNote t = this;
+            ExtentUV RNTRNTRNT_96 = t.adjustExtents(extentsInMillimetersWithoutLeader);
+			return RNTRNTRNT_96;
+        }
+        public override string[] getPossibleAttachmentPoints()
+        {
+            string[] RNTRNTRNT_97 = TextNote.attachmentOptions;
+			return RNTRNTRNT_97;
+        }
+        public virtual string getRichTextString()
+        {
+            string RNTRNTRNT_98 = this.richTextString;
+			return RNTRNTRNT_98;
+        }
+        public virtual int getVerticalAlignment()
+        {
+            int RNTRNTRNT_99 = this.verticalAlignment;
+			return RNTRNTRNT_99;
+        }
+        public virtual double getWordWrapWidth()
+        {
+            double RNTRNTRNT_100 = this.wrapWidth;
+			return RNTRNTRNT_100;
+        }
+        public override PointXYZ getSmartPoint(PlaneXYZ annotationPlane, bool attachToRight)
+        {
+            TextNote a = this;
+            PointXYZ RNTRNTRNT_101;
+            if (annotationPlane == null)
+            {
+                RNTRNTRNT_101 = null;
+            }
+            else
+            {
+                PointUV anchor = annotationPlane.mapXYZtoUV(getAnchorPoint().getPoint());
+                PointUV offset = PointUV.ORIGIN_UV;
+                if (a.getAttachmentPointsArray() != null)
+                {
+                    // This getter changes state: it selects attachment point 4, right middle, or
+                    // 1, left middle.
+                    setAttachmentPointIndex((!attachToRight) ? 1 : 4);
+                    offset = a.getAttachmentPointsArray()[getAttachmentPointIndex()];
+                }
+                RNTRNTRNT_101 = annotationPlane.mapUVtoXYZ(anchor.add(offset));
+            }
+			return RNTRNTRNT_101;
+        }
+        public virtual void setRichTextString(string richTextString)
+        {
+            this.richTextString = richTextString;
+            this.attachmentPoints = null;
+            this.resetCachedData();
+        }
+        public virtual void setVerticalAlignment(int verticalAlignment)
+        {
+            if (this.getVerticalAlignment() != verticalAlignment)
+            {
+                this.verticalAlignment = verticalAlignment;
+                this.resetCachedData();
+            }
+        }
+        public virtual void setWordWrapWidth(double wordWrapWidth)
+        {
+            if (Math.Abs(this.wrapWidth - wordWrapWidth) > 1e-06)
+            {
+                this.wrapWidth = wordWrapWidth;
+                this.resetCachedData();
+            }
+        }
+        public override bool isLeaderToTheRight()
+        {
+            // Indices 3 to 5 are on the right side.
+            bool RNTRNTRNT_102 = this.getAttachmentPointIndex() > 2 ? true : false;
+			return RNTRNTRNT_102;
+        }
+        public override string ToString()
+        {
+            string RNTRNTRNT_103 = "Note";
+			return RNTRNTRNT_103;
+        }
+        [JavaFlags(4)]
+        public override Sequence createTextObjects()
+        {
+            Sequence textObjects = new Array();
+            if (this.richTextString == null)
+            {
+                Sequence RNTRNTRNT_104 = textObjects;
+				return RNTRNTRNT_104;
+            }
+            double textScale = this.getScale();
+            // Only the vertical alignment bits are passed as the format. Word wrap width and
+            // textScale are not applied here.
+            TextBundle bundle = new TextBundle(this.getFont(), (0 | this.getVerticalAlignment()));
+            textObjects.add(new Text(PointUV.ORIGIN_UV, bundle, this.getRichTextString()));
+            Sequence RNTRNTRNT_105 = textObjects;
+			return RNTRNTRNT_105;
+        }
+        [JavaFlags(4)]
+        public override FigureUV getAnnotationFigure()
+        {
+            FigureUV RNTRNTRNT_106 = null;
+			return RNTRNTRNT_106;
+        }
+        private ExtentUV adjustExtents(ExtentUV input)
+        {
+            ExtentUV  extents = input;
+            // An edge lying on the anchor (u near zero) is pushed out by widening 1 mm and
+            // shifting 0.25 mm away. For example, [0,10] becomes [-0.75,11.25], leaving a small
+            // margin on the side next to the leader.
+            if (Math.Abs(extents.lower.u) < 1e-06)
+            {
+                extents = extents.expand(1.0, 0.0);
+                extents = extents.offset(0.25, 0.0);
+            }
+            if (Math.Abs(extents.upper.u) < 1e-06)
+            {
+                extents = extents.expand(1.0, 0.0);
+                extents = extents.offset(-0.25, 0.0);
+            }
+            ExtentUV RNTRNTRNT_107 = extents;
+			return RNTRNTRNT_107;
+        }
+        private PointUV[] getAttachmentPointsArray()
+        {
+            TextNote ds = this;
+            PointUV[] RNTRNTRNT_108;
+            if (this.attachmentPoints != null)
+            {
+                RNTRNTRNT_108 = this.attachmentPoints;
+            }
+            else
+            {
+                ExtentUV extents = ds.adjustExtents(this.getExtentsInMillimetersWithoutLeader());
+                if (extents.isEmpty())
+                {
+                    RNTRNTRNT_108 = null;
+                }
+                else
+                {
+                    int[] lineHeights = RichTextHelper.getLineHeightsInPixels(this.richTextString);
+                    int len = lineHeights.Length;
+                    // Line heights are in pixels and are scaled below by MILLIMETER_PER_POINTS.
+                    // The side points are at the middle, first line and last line. For example,
+                    // heights [12,12] give topOffset 0 and bottomOffset 12 - 0 - 6 = 6.
+                    double lastLineCenter = 0.5 * (double)lineHeights[len - 1];
+                    double topOffset = (len < 2) ? 0 : (lastLineCenter - 0.5 * (double)lineHeights[0]);
+                    double bottomOffset = (len < 2) ? 0 : (lineHeights[len - 1] - 0.5 * (double)(lineHeights[len - 1] - lineHeights[len - 2]) - lastLineCenter);
+                    double delta = 0.5;
+                    PointUV[] corners = extents.getCorners();
+                    this.attachmentPoints = new PointUV[6];
+                    // Left side points are moved a further 0.5 mm outward. Right side points are
+                    // not.
+                    this.attachmentPoints[1] = PointUV.midPoint(corners[0], corners[1]).offset(-delta, 0.0);
+                    this.attachmentPoints[0] = this.attachmentPoints[1].offset(0.0, -bottomOffset * MILLIMETER_PER_POINTS);
+                    this.attachmentPoints[2] = this.attachmentPoints[1].offset(0.0, topOffset * MILLIMETER_PER_POINTS);
+                    this.attachmentPoints[4] = PointUV.midPoint(corners[2], corners[3]);
+                    this.attachmentPoints[3] = this.attachmentPoints[4].offset(0.0, -bottomOffset * MILLIMETER_PER_POINTS);
+                    this.attachmentPoints[5] = this.attachmentPoints[4].offset(0.0, topOffset * MILLIMETER_PER_POINTS);
+                    RNTRNTRNT_108 = this.attachmentPoints;
+                }
+            }
+            PointUV[] RNTRNTRNT_109 = RNTRNTRNT_108;
+			return RNTRNTRNT_109;
+        }
+    }
+}

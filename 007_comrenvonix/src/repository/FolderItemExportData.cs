@@ -1,0 +1,124 @@
+using System;
+using com.renvonix.utils;
+using com.renvonix.os;
+using com.ms.vjsharp.cor;
+
+namespace com.renvonix.repository
+{
+
+    /// <summary>
+    /// Export record for one folder item: its pin state, notes, identity guid and version history.
+    /// </summary>
+    [Serializable]
+    public class FolderItemExportData
+    {
+        private bool isPinned;
+        private int pinnedVersionNumber;
+        private com.renvonix.repository.NoteHistory noteHistory;
+        private com.renvonix.repository.VersionHistoryExportData versionHistoryData;
+        private com.renvonix.utils.Guid guid;
+        private com.renvonix.utils.Guid copyGuid;
+
+        public FolderItemExportData(bool isPinned, int pinnedVersionNumber, com.renvonix.repository.NoteHistory noteHistory, com.renvonix.utils.Guid guid, com.renvonix.repository.VersionHistoryExportData versionHistoryData)
+            : base()
+        {
+
+            this.isPinned = isPinned;
+            this.pinnedVersionNumber = pinnedVersionNumber;
+            this.noteHistory = noteHistory;
+            this.versionHistoryData = versionHistoryData;
+            this.guid = guid;
+        }
+
+        /// <summary>
+        /// Creates the copy guid on first request and caches it, so every later call returns the
+        /// same guid unless setCopyGuid replaces it.
+        /// </summary>
+        public virtual com.renvonix.utils.Guid getCopyGuid()
+        {
+
+            com.renvonix.os.OSAdapter oSAdapter;
+            com.renvonix.utils.Guid guid;
+            if (copyGuid == null)
+            {
+
+                oSAdapter = com.renvonix.os.OSAdapter.getSingleton();
+                guid = oSAdapter.createNewGuid();
+                copyGuid = guid;
+            }
+            com.renvonix.utils.Guid guid_0_ = copyGuid;
+            return guid_0_;
+        }
+
+        public virtual bool getIsPinned()
+        {
+
+            bool result = isPinned;
+            return result;
+        }
+
+        public virtual com.renvonix.repository.NoteHistory getNoteHistory()
+        {
+
+            com.renvonix.repository.NoteHistory result = noteHistory;
+            return result;
+        }
+
+        public virtual System.Int32 getPinnedVersionNumber()
+        {
+
+            System.Int32 result = pinnedVersionNumber;
+            return result;
+        }
+
+        public virtual com.renvonix.utils.Guid getGuid()
+        {
+
+            com.renvonix.utils.Guid result = guid;
+            return result;
+        }
+
+        public virtual com.renvonix.repository.VersionHistoryExportData getVersionHistoryData()
+        {
+
+            com.renvonix.repository.VersionHistoryExportData result = versionHistoryData;
+            return result;
+        }
+
+        /// <summary>
+        /// Passes straight through to the version history data, which must not be null here.
+        /// </summary>
+        public virtual com.renvonix.utils.ISerializedWorkspace getWorkspace()
+        {
+
+            com.renvonix.utils.ISerializedWorkspace serializedWorkspace = versionHistoryData.getWorkspace();
+            com.renvonix.utils.ISerializedWorkspace result = serializedWorkspace;
+            return result;
+        }
+
+        public virtual void setCopyGuid(com.renvonix.utils.Guid guid)
+        {
+
+            copyGuid = guid;
+        }
+
+        /// <java-throws>
+        /// java.lang.CloneNotSupportedException
+        /// </java-throws>
+        public virtual System.Object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            System.Object @object = base.MemberwiseClone();
+            System.Object result = @object;
+            return result;
+        }
+
+        public override System.String ToString()
+        {
+
+            System.String result;
+            result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,173 @@
+using System;
+using com.renvonix.utils;
+
+namespace com.renvonix.repository
+{
+
+    /// <summary>
+    /// Adds and removes typed suffixes on item references. Each suffix is a type extension followed
+    /// by MANGLE.
+    /// </summary>
+    public sealed class ItemReferenceManipulator
+    {
+
+        private static System.String SEPERATOR;
+
+        private static System.String SYMBOL_EXTENSION;
+
+        private static System.String ASSM_EXTENSION;
+
+        private static System.String PART_EXTENSION;
+
+        private static System.String DRAWING_EXTENSION;
+
+        private static System.String UNKNOWN_EXTENSION;
+
+        private static System.String MANGLE;
+
+        public ItemReferenceManipulator()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// Returns what extendedItemReference has beyond the length of itemReference. The first
+        /// must be at least as long as the second, or Substring throws.
+        /// </summary>
+        public static System.String getDifference(System.String extendedItemReference, System.String itemReference)
+        {
+
+            System.Int32 num = itemReference.Length;
+            System.Int32 num_0_ = extendedItemReference.Length;
+            System.String result = extendedItemReference.Substring(num, num_0_ - num);
+            return result;
+        }
+
+        /// <summary>
+        /// secureObjectType 4 is drawing, 8 symbol, 32 unknown, and 2 is assembly when subType is 2
+        /// and part otherwise. Any other value, or a missing one, gives an empty string.
+        /// </summary>
+        public static System.String getExtension(com.renvonix.utils.Profile properties)
+        {
+
+            java.lang.Integer integer = (java.lang.Integer)properties.getValue("secureObjectType");
+            System.String string0 = "";
+
+            if (integer != null)
+            {
+
+                int num = integer.intValue();
+                if (num == 4)
+                {
+
+                    string0 = new java.lang.StringBuffer().append(DRAWING_EXTENSION).append(MANGLE).ToString();
+                }
+                else if (num == 8)
+                {
+
+                    string0 = new java.lang.StringBuffer().append(SYMBOL_EXTENSION).append(MANGLE).ToString();
+                }
+                else if (num == 32)
+                {
+
+                    string0 = new java.lang.StringBuffer().append(UNKNOWN_EXTENSION).append(MANGLE).ToString();
+                }
+                else if (num == 2)
+                {
+
+                    java.lang.Integer integer_1_ = (java.lang.Integer)properties.getValue("subType");
+                    if (integer_1_ != null && integer_1_.intValue() == 2)
+                    {
+
+                        string0 = new java.lang.StringBuffer().append(ASSM_EXTENSION).append(MANGLE).ToString();
+                    }
+                    else
+                    {
+
+                        string0 = new java.lang.StringBuffer().append(PART_EXTENSION).append(MANGLE).ToString();
+                    }
+                }
+            }
+            System.String result = string0;
+            return result;
+        }
+
+        public static System.String getItemType(com.renvonix.utils.Profile properties)
+        {
+
+            System.String result = getExtension(properties);
+            return result;
+        }
+
+        /// <summary>
+        /// Cuts at the last SEPERATOR only when the string ends with MANGLE, so a reference with no
+        /// suffix comes back unchanged.
+        /// </summary>
+        public static System.String getItemReference(System.String extendedItemReference)
+        {
+
+            System.String string0;
+            if (!isMangled(extendedItemReference))
+            {
+
+                string0 = extendedItemReference;
+            }
+            else
+            {
+
+                System.Int32 num = extendedItemReference.LastIndexOf(SEPERATOR);
+                System.String string_1_ = extendedItemReference.Substring(0, num);
+                string0 = string_1_;
+            }
+            return string0;
+        }
+
+        private static bool isMangled(System.String extendedItemReference)
+        {
+
+            System.Int32 num = extendedItemReference.Length;
+
+            bool result;
+            // A string no longer than MANGLE cannot hold both a name and the suffix.
+            if (num <= MANGLE.Length)
+            {
+
+                result = false;
+            }
+            else
+            {
+                System.String string1_ = extendedItemReference.Substring(num - MANGLE.Length, MANGLE.Length);
+                if (com.ms.vjsharp.lang.StringImpl.equals(string1_, MANGLE))
+                {
+
+                    result = true;
+                }
+                else
+                {
+
+                    result = false;
+                }
+            }
+            return result;
+        }
+
+        /// <java-throws>
+        /// java.lang.CloneNotSupportedException
+        /// </java-throws>
+        public System.Object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            System.Object @object = base.MemberwiseClone();
+            System.Object result = @object;
+            return result;
+        }
+
+        public override System.String ToString()
+        {
+
+            System.String result;
+            result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return result;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using com.fenvovio.jgl;
+namespace com.renvonix.repository {
+    [Serializable]
+    public class RepositoryTransferData {
+        SList workspaceList;
+        SList userIDList;
+        SList commentList;
+        SList timestampList;
+        public RepositoryTransferData() {
+            workspaceList = new SList();
+            userIDList = new SList();
+            commentList = new SList();
+            timestampList = new SList();
+        }
+        public virtual void addComment(string comment) {
+            commentList.add(comment);
+        }
+        public virtual void addTimestamp(java.util.Date timestamp) {
+            timestampList.add(timestamp);
+        }
+        public virtual void addUserID(string userID) {
+            userIDList.add(userID);
+        }
+        public virtual void addWorkspace(com.renvonix.utils.ISerializedWorkspace workspace) {
+            workspaceList.add(workspace);
+        }
+        /// <summary>
+        /// Counts workspaces only, which matches the other lists only while they are kept aligned.
+        /// </summary>
+        public virtual int getCount() {
+            int n = workspaceList.size();
+            return n;
+        }
+        /// <summary>
+        /// Items come out in the order they were added.
+        /// </summary>
+        public virtual string popComment() {
+            string s = (string) (commentList.popFront());
+            return s;
+        }
+        public virtual java.util.Date popTimestamp() {
+            java.util.Date ts = (java.util.Date) (timestampList.popFront());
+            return ts;
+        }
+        public virtual string popUserID() {
+            string id = (string) (userIDList.popFront());
+            return id;
+        }
+        public virtual com.renvonix.utils.ISerializedWorkspace popWorkspace() {
+            com.renvonix.utils.ISerializedWorkspace sw = (com.renvonix.utils.ISerializedWorkspace) (workspaceList.popFront());
+            return sw;
+        }
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using java.lang;
+namespace com.renvonix.topology
+{
+	
+	
+	[Serializable, JavaInterfaces("1;com/renvonix/topology/IBooleanOperator;")]
+public sealed class BooleanOperator:IBooleanOperator
+	{
+		public static BooleanOperator INTERSECTION_OPERATOR;
+		public static BooleanOperator SUBTRACTION_OPERATOR;
+		public static BooleanOperator UNION_OPERATOR;
+		public readonly int operationCode;
+
+		private BooleanOperator(int operationCode)
+		{
+			
+			this.operationCode = operationCode;
+		}
+
+		/// <summary>
+		/// Equality and hashing use only operationCode. A deserialized copy therefore equals the
+		/// static instance that has the same code.
+		/// </summary>
+		public  override bool Equals(System.Object @object)
+		{
+            bool tempAux;
+			if (!(@object is BooleanOperator) || operationCode != ((BooleanOperator) @object).operationCode)
+			{
+				tempAux = false;
+			}
+			else
+			{
+				tempAux = true;
+			}
+			bool tempAux2 = tempAux;
+			return tempAux2;
+		}
+		
+		public  override int GetHashCode()
+		{
+			int tempAux = operationCode;
+			return tempAux;
+		}
+		
+		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object obj = base.MemberwiseClone();
+			return obj;
+		}
+		[JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			return ObjectImpl.jloToString(this);
+		}
+	}
+}

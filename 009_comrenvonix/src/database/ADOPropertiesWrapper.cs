@@ -1,0 +1,22 @@
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.lang.reflect;
+using System;
+namespace com.renvonix.database {
+    public class ADOPropertiesWrapper : IADOProperties {
+        private com.ms.wfc.data.AdoProperties adoProperties;
+        public ADOPropertiesWrapper(com.ms.wfc.data.AdoProperties adoProperties) {
+            this.adoProperties = adoProperties;
+        }
+        public virtual int getCount() {
+            return this.adoProperties.getCount();
+        }
+        public virtual IADOProperty getItem(int index) {
+            IADOProperty retType = new ADOPropertyWrapper(this.adoProperties.getItem(index));
+            return retType;
+        }
+        public virtual IADOProperty getItem(System.String index) {
+            IADOProperty retType = new ADOPropertyWrapper(this.adoProperties.getItem(index));
+            return retType;
+        }
+    }
+}

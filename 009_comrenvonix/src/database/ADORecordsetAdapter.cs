@@ -1,0 +1,47 @@
+using com.ms.vjsharp.cor;
+using System.Runtime;
+namespace com.renvonix.database {
+    public class ADORecordsetAdapter : IADORecordset {
+        private com.renvonix.database.RowSet rows;
+        private int current;
+        [JavaFlags(0)]
+        public ADORecordsetAdapter() {
+        }
+        [JavaFlags(0)]
+        public ADORecordsetAdapter(RowSet rows) {
+            this.rows = rows;
+        }
+        public virtual void addNew() {
+        }
+        public virtual void close() {
+            if (rows != null) {
+                rows.close();
+                rows = null;
+            }
+        }
+        public virtual bool getEOF() {
+            return this.current == rows.getRowCount() ? true : false;
+        }
+        public virtual IADOProperties getProperties() {
+            return null;
+        }
+        public virtual int getRecordCount() {
+            return this.rows.getRowCount();
+        }
+        public virtual void moveNext() {
+            this.current++;
+        }
+        public virtual void requery() {
+        }
+        public virtual void setCacheSize(int size) {
+        }
+        public virtual void setCursorType(int cursorType) {
+        }
+        public virtual void setLockType(int lockType) {
+        }
+        public virtual void updateBatch() {
+        }
+        public virtual void update() {
+        }
+    }
+}

@@ -1,0 +1,859 @@
+using System;
+using System.Diagnostics;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using com.ms.vjsharp.cor;
+using com.ms.win32;
+namespace com.renvonix.database
+{
+	public sealed partial class TransactingFile
+	{
+		public const int FLAG_READONLY = 1;
+
+		public const int FLAG_ENABLE_RECOVERY = 2;
+
+		public const int FLAG_DONT_FLUSH = 4;
+
+		private const int COPY_BLOCK_SIZE = 10000;
+
+		private const int WRITE_BUFFER_SIZE = 30;
+
+		private const string RECOVERY_FILE_EXTENSION = ".recovery";
+
+		private readonly java.io.File dataFile;
+
+		private readonly int flags;
+
+		private readonly FileIO fileIO = new FileIO();
+
+		private readonly Recovery recovery;
+
+		private int hDataFile = -1;
+
+		private bool hasChanged;
+
+		private long currentDataFileSize;
+
+		private long currentDataFilePosition;
+
+		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="CloseHandle")]
+		public static extern bool CloseHandle(int hObject);
+
+		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="FlushFileBuffers")]
+		public static extern bool FlushFileBuffers(int hFile);
+
+		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="GetFileSize")]
+		public static extern int GetFileSize(int hFile, [In, Out] int[] lpFileSizeHigh);
+
+		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="SetEndOfFile")]
+		public static extern bool SetEndOfFile(int hFile);
+
+		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="SetFilePointer")]
+		public static extern int SetFilePointer(int hFile, int lDistanceToMove, [In, Out] int[] lpDistanceToMoveHigh, int dwMoveMethod);
+
+		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="CreateFile")]
+		private static extern int CreateFileNative(string lpFileName, int dwDesiredAccess, int dwShareMode, [In, Out]SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile);
+
+		[JavaFlags(265), PInvokeHelperName("CreateFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
+		public static int CreateFile(string lpFileName, int dwDesiredAccess, int dwShareMode, SECURITY_ATTRIBUTES lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile)
+		{
+			string lpFileName2 = lpFileName;
+			int dwDesiredAccess2 = (int) dwDesiredAccess;
+			int dwShareMode2 = (int) dwShareMode;
+			SECURITY_ATTRIBUTES lpSecurityAttributes2 = lpSecurityAttributes;
+			SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes3 = lpSecurityAttributes == null ? null : (SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper) lpSecurityAttributes2.getUrtStruct();
+			int dwCreationDisposition3 = (int) dwCreationDisposition;
+			int dwFlagsAndAttributes2 = (int) dwFlagsAndAttributes;
+			int hTemplateFile2 = (int) hTemplateFile;
+			int primitive = CreateFileNative(lpFileName2, dwDesiredAccess2, dwShareMode2, lpSecurityAttributes3, dwCreationDisposition3, dwFlagsAndAttributes2, hTemplateFile2);
+			if (( lpSecurityAttributes == null ) == false)
+				lpSecurityAttributes.copyToJavaStruct((SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper) lpSecurityAttributes3);
+			int JavaRetVal;
+			
+			JavaRetVal = (int) primitive;
+			return JavaRetVal;
+		}
+
+		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="ReadFile")]
+		private static extern bool ReadFileNative(int hFile, int pBuffer, int nNumberOfBytesToRead, [In, Out]int[] lpNumberOfBytesRead, [In, Out]OVERLAPPED.OVERLAPPEDHelper lpOverlapped);
+
+		[JavaFlags(265), PInvokeHelperName("ReadFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
+		public static bool ReadFile(int hFile, int pBuffer, int nNumberOfBytesToRead, [In, Out]int[] lpNumberOfBytesRead, OVERLAPPED lpOverlapped)
+		{
+			int hFile2 = (int) hFile;
+			int pBuffer2 = (int) pBuffer;
+			int nNumberOfBytesToRead2 = (int) nNumberOfBytesToRead;
+			int[] lpNumberOfBytesRead2 = lpNumberOfBytesRead;
+			OVERLAPPED lpOverlapped2 = lpOverlapped;
+			OVERLAPPED.OVERLAPPEDHelper lpOverlapped3 = lpOverlapped == null ? null : (OVERLAPPED.OVERLAPPEDHelper) lpOverlapped2.getUrtStruct();
+			bool primitive = ReadFileNative(hFile2, pBuffer2, nNumberOfBytesToRead2, lpNumberOfBytesRead2, lpOverlapped3);
+			if (( lpOverlapped == null ) == false)
+				lpOverlapped.copyToJavaStruct((OVERLAPPED.OVERLAPPEDHelper) lpOverlapped3);
+			bool JavaRetVal;
+			
+			JavaRetVal = (bool) primitive;
+			return JavaRetVal;
+		}
+
+		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="WriteFile")]
+		private static extern bool WriteFileNative(int hFile, int pBuffer, int nNumberOfBytesToWrite, [In, Out]int[] lpNumberOfBytesWritten, [In, Out]OVERLAPPED.OVERLAPPEDHelper lpOverlapped);
+
+		[JavaFlags(265), PInvokeHelperName("WriteFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
+		public static bool WriteFile(int hFile, int pBuffer, int nNumberOfBytesToWrite, [In, Out]int[] lpNumberOfBytesWritten, OVERLAPPED lpOverlapped)
+		{
+			int hFile2 = (int) hFile;
+			int pBuffer2 = (int) pBuffer;
+			int nNumberOfBytesToWrite2 = (int) nNumberOfBytesToWrite;
+			int[] lpNumberOfBytesWritten2 = lpNumberOfBytesWritten;
+			OVERLAPPED lpOverlapped2 = lpOverlapped;
+			OVERLAPPED.OVERLAPPEDHelper lpOverlapped3 = lpOverlapped == null ? null : (OVERLAPPED.OVERLAPPEDHelper) lpOverlapped2.getUrtStruct();
+			bool primitive = WriteFileNative(hFile2, pBuffer2, nNumberOfBytesToWrite2, lpNumberOfBytesWritten2, lpOverlapped3);
+			if (( lpOverlapped == null ) == false)
+				lpOverlapped.copyToJavaStruct((OVERLAPPED.OVERLAPPEDHelper) lpOverlapped3);
+			bool JavaRetVal;
+			
+			JavaRetVal = (bool) primitive;
+			return JavaRetVal;
+		}
+
+		[JavaFlags(0)]
+		public TransactingFile(java.io.File dataFile, int flags)
+		{
+			this.dataFile = dataFile;
+			this.flags = flags;
+			int recoveryMask = 3;
+			// The recovery file exists only when FLAG_ENABLE_RECOVERY is set and FLAG_READONLY is
+			// clear; masking with 3 rejects the read-only case. With a null recovery file,
+			// transactions still track state but writes go straight to disk.
+			java.io.File recoveryFile = (flags & recoveryMask) != 2 ? null : new java.io.File(new java.lang.StringBuffer().append(dataFile.getAbsolutePath()).append(RECOVERY_FILE_EXTENSION).ToString());
+			this.recovery = new Recovery(recoveryFile, this.fileIO);
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public bool backup(com.renvonix.utils.IBackupArchive archive)
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				this.assertNotInTransaction("TransactingFile.backup: cannot backup while in a transaction");
+				java.io.OutputStream fileOut = archive.createFileStream(this.dataFile.getName(), this.currentDataFileSize);
+				// Pending changes are flushed before copying so the archive sees what is on disk.
+				// The copy drives the file pointer directly, which is harmless because read and
+				// write always seek first.
+				this.flush();
+				var buffer = new sbyte[COPY_BLOCK_SIZE];
+				// The native block size matches COPY_BLOCK_SIZE; the two must change together.
+				var hBuffer = com.ms.dll.DllLib.allocHGlobal(10000);
+				try
+				{
+					this.fileIO.fileSeek(this.dataFile, this.hDataFile, 0L);
+					var lpNumberOfBytesRead = new int[1];
+					while (true)
+					{
+						if (!TransactingFile.ReadFile(this.hDataFile, hBuffer, 10000, lpNumberOfBytesRead, null))
+							TransactingFile.raiseFileException(this.dataFile, "read");
+						var numRead = lpNumberOfBytesRead[0];
+						// ReadFile reporting zero bytes marks the end of the file.
+						if (numRead == 0)
+							break;
+						com.ms.dll.DllLib.copy(hBuffer, buffer, 0, numRead);
+						((java.io.OutputStream)fileOut).write(buffer, 0, numRead);
+					}
+				}
+				finally
+				{
+					com.ms.dll.DllLib.freeHGlobal(hBuffer);
+					// The stream is closed even when a read fails, so the archive entry is always
+					// released.
+					com.renvonix.utils.FileHelper.closeStream(fileOut);
+				}
+				bool JavaRetVal;
+				
+				JavaRetVal = true;
+				return JavaRetVal;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void beginTransaction()
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				this.assertNotReadOnly();
+				this.assertNotInTransaction("TransactingFile.beginTransaction: already in a transaction");
+				// The data file is flushed at commit unless FLAG_DONT_FLUSH is set.
+				var flushDataFile = (this.flags & 4) == 0;
+				this.recovery.beginTransaction(this.dataFile, this.hDataFile, flushDataFile, this.currentDataFileSize);
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void close()
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				this.assertNotInTransaction("TransactingFile.close: in a transaction");
+				this.fileIO.fileClose(this.dataFile, this.hDataFile);
+				this.hDataFile = -1;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void endTransaction()
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				this.assertInTransaction("TransactingFile.endTransaction: not in a transaction");
+				this.recovery.endTransaction();
+				this.hasChanged = false;
+			}
+		}
+
+		public bool exists()
+		{
+			lock (this)
+			{
+				var returnValue = this.dataFile.exists();
+				return returnValue;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void flush()
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				// While buffering, changes live in memory and the recovery file, so there is
+				// nothing on the data file to flush yet.
+				if (this.hasChanged && !this.recovery.isBuffering())
+				{
+					// FLAG_DONT_FLUSH skips the OS flush but still clears the changed mark.
+					if ((this.flags & 4) == 0)
+						this.fileIO.fileFlush(this.dataFile, this.hDataFile);
+					this.hasChanged = false;
+				}
+			}
+		}
+
+		public bool isReadOnly()
+		{
+			var returnValue = (this.flags & 1) != 0;
+			return returnValue;
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void open()
+		{
+			lock (this)
+			{
+				this.assertNotOpen();
+				// Read-only opens ask only for generic read and share reads with others; writable
+				// opens ask for read and write and share nothing. Disposition 4 opens the file or
+				// creates it when absent, so a missing data file starts at size zero.
+				var hDataFileTemp = TransactingFile.CreateFile(this.dataFile.getAbsolutePath(), !this.isReadOnly() ? -1073741824 : -2147483648, !this.isReadOnly() ? 0 : 1, null, 4, 268435584, 0);
+				if (hDataFileTemp == -1)
+					TransactingFile.raiseFileException(this.dataFile, "open");
+				this.hDataFile = hDataFileTemp;
+				this.currentDataFileSize = this.fileIO.fileGetSize(this.dataFile, hDataFileTemp);
+				this.currentDataFilePosition = 0L;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void read(sbyte[] buffer)
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				if (!this.recovery.isBuffering())
+				{
+					this.fileIO.fileSeek(this.dataFile, this.hDataFile, this.currentDataFilePosition);
+					this.fileIO.fileRead(this.dataFile, this.hDataFile, buffer, buffer.Length);
+				}
+				else
+				{
+					var length = buffer.Length;
+					var posEnd = this.currentDataFilePosition + buffer.Length;
+					// While buffering, the disk holds only the bytes that existed when the
+					// transaction began. A read past that size reads the disk only up to it. For
+					// example, position 90, a 20-byte buffer and a size of 100 give an overshoot
+					// of 10, so 10 bytes come from disk and the rest come from the write buffers.
+					var xLength = posEnd - this.recovery.getRecoveryDataFileSize();
+					if (xLength > 0L)
+						length -= (int) xLength;
+					// The whole request can lie past the old end, so the disk read is skipped when
+					// nothing remains.
+					if (length > 0)
+					{
+						this.fileIO.fileSeek(this.dataFile, this.hDataFile, this.currentDataFilePosition);
+						this.fileIO.fileRead(this.dataFile, this.hDataFile, buffer, length);
+					}
+					// Buffered writes are laid over the disk bytes afterwards, so uncommitted
+					// changes win over file content.
+					this.recovery.read(this.currentDataFilePosition, buffer);
+				}
+				this.currentDataFilePosition += buffer.Length;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public short recover(short oldRecoveryID)
+		{
+			lock (this)
+			{
+				// The data file must already be open; the returned size replaces the cached one
+				// because rollback may truncate the file.
+				this.currentDataFileSize = this.recovery.recover(this.dataFile, this.hDataFile, this.currentDataFileSize, oldRecoveryID);
+				this.flush();
+				var returnValue = this.recovery.recoveryID;
+				return returnValue;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void seek(long position)
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				// Seeking only moves the logical position. It may pass the end of the file, and a
+				// later write there extends the size.
+				this.currentDataFilePosition = position;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public long size()
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				var returnValue = this.currentDataFileSize;
+				return returnValue;
+			}
+		}
+
+		public override string ToString()
+		{
+			lock (this)
+			{
+				var returnValue = this.dataFile.ToString();
+				return returnValue;
+			}
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void write(sbyte[] buffer)
+		{
+			lock (this)
+				this.write(buffer, 0, buffer.Length);
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void write(sbyte[] buffer, int startAt, int length)
+		{
+			lock (this)
+			{
+				this.assertOpen();
+				this.assertNotReadOnly();
+				if (this.recovery.isBuffering())
+					this.recovery.write(this.currentDataFilePosition, buffer, startAt, length);
+				else
+				{
+					this.fileIO.fileSeek(this.dataFile, this.hDataFile, this.currentDataFilePosition);
+					this.fileIO.fileWrite(this.dataFile, this.hDataFile, buffer, startAt, length);
+				}
+				// The logical size grows whenever a write ends past it, even while the write is
+				// only buffered.
+				this.currentDataFilePosition += length;
+				if (this.currentDataFilePosition > this.currentDataFileSize)
+					this.currentDataFileSize = this.currentDataFilePosition;
+				this.hasChanged = true;
+			}
+		}
+
+		private void assertInTransaction(string message)
+		{
+			if (!this.recovery.inTransaction())
+				throw new java.lang.RuntimeException(message);
+		}
+
+		private void assertNotInTransaction(string message)
+		{
+			if (this.recovery.inTransaction())
+				throw new java.lang.RuntimeException(message);
+		}
+
+		private void assertNotOpen()
+		{
+			if (this.hDataFile != -1)
+				throw new java.lang.RuntimeException("TransactingFile: already open");
+		}
+
+		private void assertNotReadOnly()
+		{
+			if (this.isReadOnly())
+				throw new java.lang.RuntimeException("TransactingFile.assertNotReadOnly: is readonly");
+		}
+
+		private void assertOpen()
+		{
+			if (this.hDataFile == -1)
+				throw new java.lang.RuntimeException("TransactingFile: not open");
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		private static void raiseFileException(java.io.File file, string operation)
+		{
+			var lastWin32Error = com.ms.dll.DllLib.getLastWin32Error();
+			switch (lastWin32Error)
+			{
+				// Win32 error 32 is a sharing violation and error 5 is access denied. Each gets
+				// its own exception type; any other error is reported with its code.
+				case 32:
+					throw new com.renvonix.utils.SharingViolationException(file);
+				case 5:
+					throw new com.renvonix.utils.AccessDeniedException(file);
+				default:
+					throw new java.io.IOException(com.renvonix.executive.locale.LString.getLocalizedString("ERROR_ON_PARAM_OPERATION_ON_FILE", operation, new java.lang.Integer(lastWin32Error)));
+			}
+		}
+
+		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			var clone = base.MemberwiseClone();
+			return clone;
+		}
+
+		[JavaFlags(42)]
+		private partial class Recovery
+		{
+			[JavaFlags(16)]
+			public readonly short recoveryID;
+
+			private readonly java.io.File recoveryFile;
+
+			private readonly TransactingFile.FileIO fileIO;
+
+			private readonly sbyte[][] writeBuffers;
+
+			private readonly long[] writeBufferOffsets;
+
+			private int hRecoveryFile = -1;
+
+			private int nextWriteBuffer;
+
+			private java.io.ByteArrayOutputStream byteStream;
+
+			private java.io.DataOutputStream dataStream;
+
+			private bool transactionActive;
+
+			private java.io.File dataFile;
+
+			private int hDataFile = -1;
+
+			private bool flushDataFile;
+
+			private long currentDataFileSize;
+
+			private bool haveChangesBeenMadeToTheDataFile;
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void endTransaction()
+			{
+				if (!this.transactionActive)
+					throw new java.lang.RuntimeException("TransactingFile.Recovery.endTransaction: not in a transaction");
+				// The flag is cleared first, so a failure during commit leaves the object out of
+				// the transaction.
+				this.transactionActive = false;
+				if ((object)this.recoveryFile == null)
+					return;
+				if (this.hRecoveryFile == -1)
+					throw new java.lang.RuntimeException("TransactingFile.Recovery.endTransaction: recovery file not open");
+				// Buffered writes are pushed out first, and only then is the recovery file
+				// removed, so a crash between the two steps still leaves a journal to roll back
+				// from.
+				this.flushTransaction();
+				this.deleteRecoveryFile();
+				this.haveChangesBeenMadeToTheDataFile = false;
+				if (this.flushDataFile)
+					this.fileIO.fileFlush(this.dataFile, this.hDataFile);
+			}
+
+			[JavaFlags(0)]
+			public virtual long getRecoveryDataFileSize()
+			{
+				var returnValue = this.currentDataFileSize;
+				return returnValue;
+			}
+
+			[JavaFlags(0)]
+			public virtual bool inTransaction()
+			{
+				var returnValue = this.transactionActive;
+				return returnValue;
+			}
+
+			[JavaFlags(0)]
+			public virtual bool isBuffering()
+			{
+				var returnValue = (object)this.recoveryFile != (object)null && this.transactionActive;
+				return returnValue;
+			}
+
+			[JavaFlags(0)]
+			public virtual void read(long offset, sbyte[] buffer)
+			{
+				if (!this.transactionActive)
+					throw new java.lang.RuntimeException("TransactingFile.Recovery.read: not in a transaction");
+				var posEnd = offset + buffer.Length;
+				var thisOffset = 0;
+				var otherOffset = 0;
+				var i = 0;
+				// Buffers are applied in the order they were written, so a later write to the same
+				// bytes overwrites an earlier one in the result.
+				while (i < this.nextWriteBuffer)
+				{
+					var writeBufferOffset = this.writeBufferOffsets[i];
+					var writeBuffer = this.writeBuffers[i];
+					var writeBufferEnd = writeBufferOffset + writeBuffer.Length;
+					if (offset < writeBufferEnd && posEnd > writeBufferOffset)
+					{
+						var copyLength = 0;
+						// This case covers a buffer that starts inside or after the requested
+						// range. For example, with offset 100, a 10-byte request and a buffer at
+						// 105 of length 8, 5 bytes are copied into positions 5 to 9.
+						if (offset <= writeBufferOffset)
+						{
+							thisOffset = (int) (writeBufferOffset - offset);
+							otherOffset = 0;
+							copyLength = buffer.Length - thisOffset;
+							if (copyLength > writeBuffer.Length)
+								copyLength = writeBuffer.Length;
+						}
+						else
+						{
+							// This case covers a buffer that starts before the requested range.
+							// Copying begins at the request offset inside the buffer and is capped
+							// by the request length.
+							thisOffset = 0;
+							otherOffset = (int) (offset - writeBufferOffset);
+							copyLength = writeBuffer.Length - otherOffset;
+							if (copyLength > buffer.Length)
+								copyLength = buffer.Length;
+						}
+						for (var j = 0; j < copyLength; ++j)
+							buffer[thisOffset + j] = writeBuffer[otherOffset + j];
+					}
+					++i;
+				}
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual long recover(java.io.File dataFile, int hDataFile, long currentDataFileSize, short oldRecoveryID)
+			{
+				long validDataLength = 0L;
+				if (this.recoveryFile != null)
+					if (this.recoveryFile.exists())
+					{
+						com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Recovery started for file ").append(dataFile).ToString());
+						java.io.FileInputStream stream = null;
+						java.io.DataInputStream dataIn = null;
+						var buffersList = new com.fenvovio.jgl.SList();
+						try
+						{
+							stream = new java.io.FileInputStream(this.recoveryFile);
+							dataIn = new java.io.DataInputStream(stream);
+							while (((java.io.FilterInputStream)dataIn).available() > 0)
+							{
+								var record = TransactingFile.RecoveryRecord.fromStream(dataIn);
+								if (record.recoveryID != oldRecoveryID)
+									throw new java.lang.Exception("TransactingFile.recover: recovery ID mismatch");
+								// The first record must carry no data; its position is the data
+								// length to truncate back to. Every later record must carry data.
+								if (validDataLength == 0L)
+								{
+									if (record.buffer != null)
+										throw new java.lang.Exception("TransactingFile.recover: Invalid recovery file (1)");
+									validDataLength = record.position;
+								}
+								else
+								{
+									if (record.buffer == null)
+										throw new java.lang.Exception("TransactingFile.recover: Invalid recovery file (2)");
+									// Records are pushed to the front, so they come back out in
+									// reverse of file order. The earliest record for any byte is
+									// therefore written last and determines the restored content.
+									buffersList.pushFront(record);
+								}
+							}
+						}
+						catch (java.io.EOFException)
+						{
+						}
+						finally
+						{
+							com.renvonix.utils.FileHelper.closeStream((java.io.InputStream)dataIn);
+							com.renvonix.utils.FileHelper.closeStream((java.io.InputStream)stream);
+						}
+						try
+						{
+							// When no header record was read, the data file is left untouched,
+							// although the recovery file is still deleted.
+							if (validDataLength > 0L)
+							{
+								this.fileIO.fileSeek(dataFile, hDataFile, validDataLength);
+								this.fileIO.fileSetEndOfFile(dataFile, hDataFile);
+								currentDataFileSize = validDataLength;
+								while (!buffersList.isEmpty())
+								{
+									var record = (TransactingFile.RecoveryRecord) buffersList.popFront();
+									this.fileIO.fileSeek(dataFile, hDataFile, record.position);
+									// Bytes beyond the restored length were cut off by the
+									// truncation, so writes past it are skipped or clipped to end
+									// there.
+									if (record.position < currentDataFileSize)
+									{
+										var writeLength = record.buffer.Length;
+										var posEnd = record.position + writeLength;
+										if (posEnd > currentDataFileSize)
+											writeLength -= (int) (posEnd - currentDataFileSize);
+										this.fileIO.fileWrite(dataFile, hDataFile, record.buffer, 0, writeLength);
+									}
+								}
+							}
+							((java.io.File)this.recoveryFile).delete();
+							com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Recovery succeeded for file ").append(dataFile).ToString());
+						}
+						catch (System.Exception ex)
+						{
+							var throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+							com.renvonix.utils.ApplicationContext.logException((java.lang.Throwable)throwable);
+							com.renvonix.utils.ApplicationContext.advise(new java.lang.StringBuffer().append("Recovery failed for file ").append(dataFile).ToString());
+						}
+					}
+				var returnValue = currentDataFileSize;
+				return returnValue;
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void write(long offset, sbyte[] buffer, int startAt, int length)
+			{
+				if (!this.transactionActive)
+					throw new java.lang.RuntimeException("TransactingFile.Recovery.write: not in a transaction");
+				// When all 30 slots are full, they are flushed through the recovery path before
+				// the new write takes slot 0 again.
+				if (this.nextWriteBuffer == WRITE_BUFFER_SIZE)
+					this.flushTransaction();
+				this.writeBufferOffsets[this.nextWriteBuffer] = offset;
+				if (length < 0)
+					throw new java.lang.NegativeArraySizeException();
+				// The caller's bytes are copied, so the caller may reuse its array after the call
+				// returns.
+				var bytes = new sbyte[length];
+				for (int i = 0; i < length; i++)
+					bytes[i] = buffer[startAt + i];
+				this.writeBuffers[this.nextWriteBuffer++] = bytes;
+			}
+
+			[JavaThrownExceptions("1;java/lang/Exception;")]
+			private void deleteRecoveryFile()
+			{
+				// The journal is truncated to empty before it is closed and deleted. If the delete
+				// fails, a leftover file holds no records and recover restores nothing.
+				this.fileIO.fileSeek(this.recoveryFile, this.hRecoveryFile, 0L);
+				this.fileIO.fileSetEndOfFile(this.recoveryFile, this.hRecoveryFile);
+				this.fileIO.fileClose(this.recoveryFile, this.hRecoveryFile);
+				this.hRecoveryFile = -1;
+				((java.io.File)this.recoveryFile).delete();
+				((java.io.FilterOutputStream)this.dataStream).close();
+				((java.io.OutputStream)this.byteStream).close();
+				this.dataStream = null;
+				this.byteStream = null;
+			}
+
+			private static short assignRecoveryID()
+			{
+				// Only the low 16 bits of the clock are kept. Zero is replaced with 1, so a valid
+				// ID is never zero.
+				var id = (short) java.lang.System.currentTimeMillis();
+				var returnValue = (short) (id != 0 ? id : 1);
+				return returnValue;
+			}
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				var clone = base.MemberwiseClone();
+				return clone;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				var text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(42)]
+		private class RecoveryRecord
+		{
+			[JavaFlags(16)]
+			public readonly short recoveryID;
+
+			[JavaFlags(16)]
+			public readonly long position;
+
+			[JavaFlags(16)]
+			public readonly sbyte[] buffer;
+
+			[JavaFlags(0)]
+			public RecoveryRecord(short recoveryID, long position, sbyte[] buffer)
+			{
+				this.recoveryID = recoveryID;
+				this.position = position;
+				this.buffer = buffer;
+			}
+
+			[JavaFlags(8), JavaThrownExceptions("1;java/io/IOException;")]
+			public static TransactingFile.RecoveryRecord fromStream(java.io.DataInputStream stream)
+			{
+				var recoveryID = stream.readShort();
+				var position = stream.readLong();
+				var bufferLength = stream.readInt();
+				sbyte[] buffer = null;
+				if (bufferLength > 0)
+				{
+					buffer = new sbyte[bufferLength];
+					stream.readFully(buffer);
+				}
+				var record = new TransactingFile.RecoveryRecord(recoveryID, position, buffer);
+				return record;
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/io/IOException;")]
+			public virtual void toStream(java.io.DataOutputStream stream)
+			{
+				stream.writeShort(this.recoveryID);
+				stream.writeLong(this.position);
+				// A null buffer is written with length -1, and fromStream reads any length of zero
+				// or less back as null. An empty buffer therefore cannot be told apart from a
+				// header record.
+				stream.writeInt(this.buffer != null ? this.buffer.Length : -1);
+				if (this.buffer != null)
+					((java.io.FilterOutputStream)stream).write(this.buffer);
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				var clone = base.MemberwiseClone();
+				return clone;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				var text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+
+		[JavaFlags(42)]
+		private partial class FileIO
+		{
+			private int pBuffer;
+
+			private int bufferSize;
+
+			[JavaFlags(2)]
+			public FileIO()
+			{
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void fileClose(java.io.File file, int hFile)
+			{
+				if (!TransactingFile.CloseHandle(hFile))
+					TransactingFile.raiseFileException(file, "close");
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void fileFlush(java.io.File file, int hFile)
+			{
+				if (!TransactingFile.FlushFileBuffers(hFile))
+					TransactingFile.raiseFileException(file, "flush");
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void fileRead(java.io.File file, int hFile, sbyte[] buffer, int length)
+			{
+				this.pBuffer = this.getBuffer(length);
+				var lpNumberOfBytesRead = new int[1];
+				// A short read counts as an error, so callers must not read past the end of the
+				// file.
+				if (!TransactingFile.ReadFile(hFile, this.pBuffer, length, lpNumberOfBytesRead, null) || lpNumberOfBytesRead[0] != length)
+					TransactingFile.raiseFileException(file, "read");
+				com.ms.dll.DllLib.copy(this.pBuffer, buffer, 0, length);
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void fileSetEndOfFile(java.io.File file, int hFile)
+			{
+				if (!TransactingFile.SetEndOfFile(hFile))
+					TransactingFile.raiseFileException(file, "setEndOfFile");
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void fileWrite(java.io.File file, int hFile, sbyte[] buffer, int startAt, int length)
+			{
+				this.pBuffer = this.getBuffer(length);
+				com.ms.dll.DllLib.copy(buffer, startAt, this.pBuffer, length);
+				var lpNumberOfBytesWritten = new int[1];
+				// A partial write is raised as an error, the same as a failed call.
+				if (!TransactingFile.WriteFile(hFile, this.pBuffer, length, lpNumberOfBytesWritten, null) || lpNumberOfBytesWritten[0] != length)
+					TransactingFile.raiseFileException(file, "write");
+			}
+
+			private int getBuffer(int size)
+			{
+				// The native buffer only grows; it is reused for any smaller request and is never
+				// freed by this class.
+				if (this.bufferSize < size)
+				{
+					if (this.bufferSize != 0)
+						com.ms.dll.DllLib.freeHGlobal(this.pBuffer);
+					this.pBuffer = com.ms.dll.DllLib.allocHGlobal(size);
+					this.bufferSize = size;
+				}
+				var returnValue = this.pBuffer;
+				return returnValue;
+			}
+
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				com.ms.vjsharp.lang.ObjectImpl.clone(this);
+				var clone = base.MemberwiseClone();
+				return clone;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				var text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				return text;
+			}
+		}
+	}
+}

@@ -1,0 +1,342 @@
+using System;
+using System.Runtime.CompilerServices;
+using Object = System.Object;
+
+namespace com.renvonix.geometry
+{
+  [Serializable] public sealed class AngleUV
+  {
+    public static readonly AngleUV ZERO;
+    public static readonly AngleUV PI;
+    public static readonly AngleUV HALF_PI;
+    public static readonly AngleUV QUARTER_PI;
+    public static readonly AngleUV TWO_PI;
+    public static readonly AngleUV QUADRANT_I;
+    public static readonly AngleUV QUADRANT_II;
+    public static readonly AngleUV QUADRANT_III;
+    public static readonly AngleUV QUADRANT_IV;
+    private const double DEGREES_PER_RADIAN = 57.29577951308232;
+    private const double TWO_PI_Radians = 6.283185307179586;
+    public readonly double radians;
+    [NonSerialized] private bool isCosineReady;
+    [NonSerialized] private bool isSineReady;
+    [NonSerialized] private bool isTangentReady;
+    [NonSerialized] private double cosine;
+    [NonSerialized] private double sine;
+    [NonSerialized] private double tangent;
+    
+    /// <summary>
+    /// Stores the angle folded by normalizeRadians, so radians stays within [-2π, 2π] and may be
+    /// negative; later comparisons and getDegrees see that folded value.
+    /// </summary>
+    private AngleUV(double radians)
+    {
+      this.radians = normalizeRadians(radians);
+    }
+    
+    public AngleUV add(AngleUV that)
+    {
+      AngleUV angleUV = fromRadians(radians + that.radians);
+      return angleUV;
+    }
+    
+    public VectorUV asVector()
+    {
+      VectorUV vectorUV1 = new VectorUV(getCosine(), getSine());
+      VectorUV vectorUV2 = vectorUV1;
+      return vectorUV2;
+    }
+    
+    public AngleUV divideBy(double divisor)
+    {
+      AngleUV angleUV = fromRadians(radians / divisor);
+      return angleUV;
+    }
+    
+    public override bool Equals(Object @object)
+    {
+      // Tolerance double.Epsilon makes this near-exact equality: only angles whose stored radians
+      // differ by less than the smallest positive double compare equal.
+      bool flag = equals(@object, double.Epsilon);
+      return flag;
+    }
+    
+    public bool equals(Object @object, double tolerance)
+    {
+      bool flag;
+      if (!(@object is AngleUV) || !(Math.Abs(((AngleUV) @object).radians - radians) < tolerance))
+        flag = false;
+      else
+        flag = true;
+      bool flag1 = flag;
+      return flag1;
+    }
+    
+    public static AngleUV fromCosine(double value)
+    {
+      AngleUV angleUV1 = new AngleUV(Math.Acos(value));
+      AngleUV angleUV2 = angleUV1;
+      return angleUV2;
+    }
+    
+    public static AngleUV fromDegrees(double degrees)
+    {
+      AngleUV angleUV = fromRadians(degrees / 57.29577951308232);
+      return angleUV;
+    }
+    
+    public static AngleUV fromRadians(double radians)
+    {
+      AngleUV angleUV = new AngleUV(radians);
+      return angleUV;
+    }
+    
+    public static AngleUV fromSine(double value)
+    {
+      AngleUV angleUV1 = new AngleUV(Math.Asin(value));
+      AngleUV angleUV2 = angleUV1;
+      return angleUV2;
+    }
+    
+    public static AngleUV fromTangent(double value)
+    {
+      AngleUV angleUV1 = new AngleUV(Math.Atan(value));
+      AngleUV angleUV2 = angleUV1;
+      return angleUV2;
+    }
+    
+    public double getRadians()
+    {
+      double num = radians;
+      return num;
+    }
+    
+    public double getDegrees()
+    {
+      double num = radians * 57.29577951308232;
+      return num;
+    }
+    
+    public double getNormalizedDegrees()
+    {
+      // Shifts a negative angle into [0, 2π) before converting, e.g. -π/2 becomes 3π/2, giving 270
+      // degrees.
+      double num1 = radians;
+      double num2;
+      if (num1 < 0.0)
+        num1 += 6.283185307179586;
+      num2 = num1 * 57.29577951308232;
+      double num3 = num2;
+      return num3;
+    }
+    
+    /// <summary>
+    /// The trigonometric results are computed once and cached; the fields are not serialized, so a
+    /// deserialized angle recomputes them on first use.
+    /// </summary>
+    public double getCosine()
+    {
+      if (!isCosineReady)
+      {
+        cosine = Math.Cos(radians);
+        isCosineReady = true;
+      }
+      double num = cosine;
+      return num;
+    }
+    
+    public int getQuadrant()
+    {
+      double num1 = getDegrees();
+      // Adds whole turns until the degree value is non-negative, e.g. -90 becomes 270, which falls
+      // in quadrant 4.
+      for (; num1 < 0.0; num1 += 360.0)
+        ;
+      int num2;
+      // Exactly 0 or 360 degrees counts as quadrant 1; a value outside every range, such as NaN,
+      // gives -1.
+      if (num1 == 0.0 || num1 == 360.0)
+        num2 = 1;
+      else if (num1 >= 0.0 && num1 < 90.0)
+        num2 = 1;
+      else if (num1 >= 90.0 && num1 < 180.0)
+        num2 = 2;
+      else if (num1 >= 180.0 && num1 < 270.0)
+        num2 = 3;
+      else if (num1 >= 270.0 && num1 < 360.0)
+        num2 = 4;
+      else
+        num2 = -1;
+      return num2;
+    }
+    
+    public double getSine()
+    {
+      if (!isSineReady)
+      {
+        sine = Math.Sin(radians);
+        isSineReady = true;
+      }
+      double num = sine;
+      return num;
+    }
+    
+    public double getTangent()
+    {
+      if (!isTangentReady)
+      {
+        tangent = Math.Tan(radians);
+        isTangentReady = true;
+      }
+      double num = tangent;
+      return num;
+    }
+    
+    /// <summary>
+    /// Hashes milliradians truncated to int, so angles that Equals treats as different can share a
+    /// hash code.
+    /// </summary>
+    public override int GetHashCode()
+    {
+      int num = com.ms.vjsharp.util.Utilities.doubleToInt(radians * 1000.0);
+      return num;
+    }
+    
+    public bool isGreaterThan(AngleUV angle)
+    {
+      bool flag = (radians > angle.getRadians() ? 1 : 0) != 0;
+      return flag;
+    }
+    
+    public bool isInThirdOrFourthQuadrant()
+    {
+      bool flag;
+      // Compares the stored radians directly, so a negative angle in the lower half-plane such as
+      // -π/2 is not reported here; only values strictly between π and 2π pass.
+      if (!isGreaterThan(PI) || !isLessThan(TWO_PI))
+        flag = false;
+      else
+        flag = true;
+      bool flag1 = flag;
+      return flag1;
+    }
+    
+    public bool isLessThan(AngleUV angle)
+    {
+      bool num = (radians < angle.getRadians() ? 1 : 0) != 0;
+      return num;
+    }
+    
+    /// <summary>
+    /// Returns false for any figure that is not a circular or elliptical arc.
+    /// </summary>
+    public bool isWithinArc(FigureUV arc)
+    {
+      bool flag;
+      AngleUV angleUV1;
+      AngleUV angleUV2;
+      AngleUV angleUV3;
+      AngleUV angleUV4;
+      AngleUV angleUV5;
+      AngleUV angleUV6;
+      bool flag1;
+      if (!(arc is CircularArcUV) && !(arc is EllipticalArcUV))
+        flag1 = false;
+      else
+      {
+        if (arc is CircularArcUV)
+          angleUV1 = ((CircularArcUV) arc).getCenter().findAngle(arc.getStart());
+        else
+          angleUV1 = ((EllipticalArcUV) arc).getCenter().findAngle(arc.getStart());
+        // Brings the start angle into [0, 2π) so the rotation below is measured from a
+        // non-negative start.
+        if (angleUV1.getRadians() < 0.0)
+          angleUV1 = angleUV1.add(TWO_PI);
+        // Rotating every angle by (2π - start) moves the arc start to zero, so the end and this
+        // angle can be compared as offsets from the start.
+        angleUV2 = TWO_PI.subtract(angleUV1);
+        if (arc is CircularArcUV)
+          angleUV3 = ((CircularArcUV) arc).getCenter().findAngle(arc.getEnd());
+        else
+          angleUV3 = ((EllipticalArcUV) arc).getCenter().findAngle(arc.getEnd());
+        if (angleUV3.getRadians() < 0.0)
+          angleUV3 = angleUV3.add(TWO_PI);
+        angleUV4 = angleUV3.add(angleUV2);
+        angleUV5 = add(angleUV2);
+        angleUV6 = arc.getIncludedAngle();
+        // A negative included angle means the arc runs clockwise, so the comparison is reversed:
+        // inside means at or beyond the rotated end.
+        if (angleUV6.getRadians() < 0.0)
+        {
+          if (angleUV5.getDegrees() >= angleUV4.getDegrees())
+            flag1 = true;
+          else
+            flag1 = false;
+        }
+        else
+        {
+          if (angleUV5.getDegrees() >= angleUV4.getDegrees())
+            flag = false;
+          else
+            flag = true;
+          flag1 = flag;
+        }
+      }
+      return flag1;
+    }
+    
+    public AngleUV reverse()
+    {
+      AngleUV angleUV = fromRadians(-radians);
+      return angleUV;
+    }
+    
+    public AngleUV subtract(AngleUV that)
+    {
+      AngleUV angleUV = fromRadians(radians - that.radians);
+      return angleUV;
+    }
+    
+    public override string ToString()
+    {
+      int num1 = com.ms.vjsharp.util.Utilities.doubleToInt(getDegrees() * 10.0);
+      // Truncates to tenths of a degree for display, e.g. 45.678 degrees prints as 45.6.
+      string text1 = new java.lang.StringBuffer().append("AngleUV(").append((double) num1 / 10.0).append(")").ToString();
+      string text2 = text1;
+      return text2;
+    }
+    
+    public static double normalizeRadians(double radians)
+    {
+      int num1;
+      double num2;
+      // Values already in [-2π, 2π] are kept as they are, so both 2π and -2π stay un-folded.
+      if (radians >= -6.283185307179586 && radians <= 6.283185307179586)
+        num2 = radians;
+      else
+      {
+        if (radians < 0.0)
+          num1 = -1;
+        else
+          num1 = 1;
+        // The C# remainder keeps the sign of the dividend; an exact multiple of 2π becomes ±2π
+        // rather than 0, so a full turn stays distinct from zero.
+        radians %= 6.283185307179586;
+        if (radians == 0.0)
+          num2 = (double) num1 * 6.283185307179586;
+        else
+          num2 = radians;
+      }
+      return num2;
+    }
+    
+    [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+    [com.ms.vjsharp.cor.JavaFlags(4227077)]
+    public Object MemberwiseClone()
+    {
+      com.ms.vjsharp.lang.ObjectImpl.clone(this);
+      Object obj = base.MemberwiseClone();
+      return obj;
+    }
+  }
+}

@@ -1,0 +1,166 @@
+using System;
+using com.renvonix.@interface;
+using com.renvonix.mesh;
+
+namespace com.renvonix.geometry
+{
+  /// <summary>
+  /// A rectangular grid of copies of a source figure, rotated by patternAngle and built lazily as a
+  /// composite.
+  /// </summary>
+  public sealed class ArrayFigureUV : ComplexFigureUV
+  {
+    private AngleUV patternAngle;
+    private int uNumber;
+    private int vNumber;
+    private double uSpacing;
+    private double vSpacing;
+    private FigureUV sourceFigure;
+    private PointUV patternOrigin;
+    private PointUV sourceOrigin;
+    [NonSerialized] private CompositeFigureUV arrayedFigure;
+    
+    public ArrayFigureUV(FigureUV sourceFigure, PointUV sourceOrigin, PointUV patternOrigin, double uSpacing, double vSpacing, int uNumber, int vNumber, AngleUV patternAngle)
+    {
+      modifyArray(sourceFigure, sourceOrigin, patternOrigin, uSpacing, vSpacing, uNumber, vNumber, patternAngle);
+    }
+    
+    /// <summary>
+    /// The transform is not applied to any stored field; it only drops the cached grid so it is
+    /// rebuilt from the current source and origins.
+    /// </summary>
+    public override void applyTransform(TransformUV transform)
+    {
+      resetCachedData();
+    }
+    
+    public override FigureUV copy()
+    {
+      FigureUV figureUV = getArrayedFigure().copy();
+      return figureUV;
+    }
+    
+    /// <summary>
+    /// Length is the count of copies times the source length, e.g. a 3 by 2 grid of a 10-unit
+    /// figure gives 60; a zero count gives 0.
+    /// </summary>
+    public override double getLength()
+    {
+      double num = (double) (uNumber * vNumber) * sourceFigure.getLength();
+      return num;
+    }
+    
+    public FigureUV getArrayedFigure()
+    {
+      FigureUV figureUV;
+      AngleUV angleUV1;
+      double num1;
+      double num2;
+      double num3;
+      double num4;
+      TransformUV transformUV;
+      double num5;
+      double num6;
+      int num7;
+      int num8;
+      if (arrayedFigure == null)
+      {
+        arrayedFigure = new CompositeFigureUV();
+        // Rows advance along the direction 90 degrees counter-clockwise from the pattern angle.
+        angleUV1 = patternAngle.add(AngleUV.HALF_PI);
+        num1 = patternAngle.getCosine() * uSpacing;
+        num2 = patternAngle.getSine() * uSpacing;
+        num3 = angleUV1.getCosine() * vSpacing;
+        num4 = angleUV1.getSine() * vSpacing;
+        // The first copy is offset so sourceOrigin lands on patternOrigin; later copies step by
+        // the spacing vectors.
+        num5 = patternOrigin.u - sourceOrigin.u;
+        num6 = patternOrigin.v - sourceOrigin.v;
+        for (num7 = 0; num7 < vNumber; ++num7)
+        {
+          for (num8 = 0; num8 < uNumber; ++num8)
+          {
+            // Each copy is a pure translation; the pattern angle sets where copies go but does not
+            // rotate them.
+            transformUV = new TransformUV(1.0, 0.0, 0.0, 1.0, num5, num6);
+            figureUV = sourceFigure.copy();
+            figureUV.applyTransform(transformUV);
+            arrayedFigure.addFigure(figureUV);
+            num5 += num1;
+            num6 += num2;
+          }
+          // Resets to the start of the next row instead of continuing from the end of the current
+          // one, so row k starts at the origin offset plus k row steps.
+          num5 = patternOrigin.u - sourceOrigin.u + num3 * (double) (num7 + 1);
+          num6 = patternOrigin.v - sourceOrigin.v + num4 * (double) (num7 + 1);
+        }
+      }
+      FigureUV figureUV1 = arrayedFigure;
+      return figureUV1;
+    }
+    
+    public override PointUV getCentroid()
+    {
+      PointUV pointUV = getArrayedFigure().getCentroid();
+      return pointUV;
+    }
+    
+    public override FigureUV getOffsetFigure(double distance, bool isOutside)
+    {
+      FigureUV figureUV = getArrayedFigure().getOffsetFigure(distance, isOutside);
+      return figureUV;
+    }
+    
+    public FigureUV getSourceFigure()
+    {
+      FigureUV figureUV = sourceFigure;
+      return figureUV;
+    }
+    
+    public override bool isDegenerate()
+    {
+      bool flag = getArrayedFigure().isDegenerate();
+      return flag;
+    }
+    
+    public void modifyArray(FigureUV sourceFigure, PointUV sourceOrigin, PointUV patternOrigin, double uSpacing, double vSpacing, int uNumber, int vNumber, AngleUV patternAngle)
+    {
+      this.uSpacing = uSpacing;
+      this.vSpacing = vSpacing;
+      this.uNumber = uNumber;
+      this.vNumber = vNumber;
+      this.patternAngle = patternAngle;
+      this.sourceOrigin = sourceOrigin;
+      this.patternOrigin = patternOrigin;
+      this.sourceFigure = sourceFigure;
+      resetCachedData();
+    }
+    
+    public override void processPrimitives(IFigureFunctionUV function)
+    {
+      getArrayedFigure().processPrimitives(function);
+    }
+    
+    /// <summary>
+    /// Clearing the cache forces the next getArrayedFigure call to rebuild the grid from the
+    /// current fields.
+    /// </summary>
+    public override void resetCachedData()
+    {
+      base.resetCachedData();
+      arrayedFigure = null;
+    }
+    
+    public void setSourceFigure(FigureUV sourceFigure)
+    {
+      this.sourceFigure = sourceFigure;
+      resetCachedData();
+    }
+    
+    [com.ms.vjsharp.cor.JavaFlags(4)]
+    public override void generateMeshData()
+    {
+      setMeshData(getArrayedFigure().getVertexData().get(), getArrayedFigure().getFaceData().get());
+    }
+  }
+}

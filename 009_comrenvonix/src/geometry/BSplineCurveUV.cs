@@ -1,0 +1,1577 @@
+using System;
+using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
+
+namespace com.renvonix.geometry
+{
+	public partial class BSplineCurveUV : SimpleFigureUV
+	{
+
+		public int degree;
+		public bool periodic;
+		public bool closed;
+		int numControlPoints;
+		public bool rational;
+		public double[] controlPoints;
+		public double[] weights;
+		public double[] knotVector;
+
+		public BSplineCurveUV()
+		{
+		}
+
+		public BSplineCurveUV(int degree, bool closed, int numControlPoints, double[] controlPoints, double[] weights)
+			: this(degree, false, closed, numControlPoints, controlPoints, weights, null)
+		{
+		}
+
+		public BSplineCurveUV(int degree, bool periodic, bool closed, int numControlPoints, double[] controlPoints, double[] weights, double[] knotVector)
+		{
+			// Control points are stored flat as u,v pairs, so controlPoints holds 2 *
+			// numControlPoints values. The knot vector must hold numControlPoints + degree + 1
+			// values.
+			var _this = this;
+			this.degree = degree;
+			this.periodic = periodic;
+			this.closed = closed;
+			this.numControlPoints = numControlPoints;
+			this.controlPoints = controlPoints;
+			// With no knot vector given, a clamped uniform one is built from the degree and point
+			// count.
+			if (knotVector == null)
+			{
+				this.knotVector = _this.computeKnotVector(degree, numControlPoints, controlPoints, weights);
+			}
+			else
+			{
+				this.knotVector = knotVector;
+			}
+			// Weights count only when there is exactly one per control point; otherwise the curve
+			// is treated as polynomial and the weights array is not kept.
+			if (weights == null || weights.Length != numControlPoints)
+			{
+				rational = false;
+			}
+			else
+			{
+				rational = true;
+				this.weights = weights;
+			}
+		}
+
+		/// <summary>
+		/// Returns the degree + 1 nonzero basis values on the span that holds param, using the
+		/// triangular recurrence. array2 holds param minus the left knots and array3 holds the
+		/// right knots minus param. For degree 1 the result is {1 - t, t}, where t is the fraction
+		/// of the span.
+		/// </summary>
+		public virtual double[] allBasisFunctionsAtParam(double param)
+		{
+			var num = findSpan(param);
+			var array = new double[degree + 1];
+			var array2 = new double[degree + 1];
+			var array3 = new double[degree + 1];
+			array[0] = 1.0;
+			
+			for (var i = 1; i <= degree; i++)
+			{
+				array2[i] = param - knotVector[num + 1 - i];
+				array3[i] = knotVector[num + i] - param;
+				double num2 = 0.0;
+				for (var j = 0; j < i; j++)
+				{
+					// The denominator is the width of a knot interval that the span covers. A
+					// repeated knot inside the span would make it zero.
+					var num3 = array[j] / (array3[j + 1] + array2[i - j]);
+					array[j] = num2 + array3[j + 1] * num3;
+					num2 = array2[i - j] * num3;
+				}
+				array[i] = num2;
+			}
+			double[] result = array;
+			return result;
+		}
+
+		public override void applyTransform(TransformUV transform)
+		{
+			// Control points are lifted into PointUV objects so the transform can act on them all
+			// at once, then written back into the flat array.
+			var pointUVs = new PointUV[numControlPoints];
+			
+			int i = 0;
+			var num = 0;
+			while (i < numControlPoints)
+			{
+				pointUVs[i] = new PointUV(controlPoints[num], controlPoints[num + 1]);
+				i++;
+				num += 2;
+			}
+			pointUVs = transform.transform(pointUVs);
+			var j = 0;
+			var num2 = 0;
+			while (j < numControlPoints)
+			{
+				controlPoints[num2] = pointUVs[j].u;
+				controlPoints[num2 + 1] = pointUVs[j].v;
+				j++;
+				num2 += 2;
+			}
+			pointUVs = null;
+			// A mesh that is already built is transformed in place instead of being rebuilt.
+			// Vertices are stored as x,y,z floats, so the stride is 3 and z is left unchanged.
+			if (isMeshReady())
+			{
+				var array = getFaceData().get();
+				var array2 = getVertexData().get();
+				// The face and vertex arrays are read before the cache is reset and handed back
+				// through setMeshData afterwards.
+				resetCachedData();
+				pointUVs = new PointUV[getVertexCount()];
+				var k = 0;
+				var num3 = 0;
+				while (k < getVertexCount())
+				{
+					pointUVs[k] = new PointUV(array2[num3], array2[num3 + 1]);
+					k++;
+					num3 += 3;
+				}
+				pointUVs = transform.transform(pointUVs);
+				var l = 0;
+				var num4 = 0;
+				while (l < getVertexCount())
+				{
+					array2[num4] = (float)pointUVs[l].u;
+					array2[num4 + 1] = (float)pointUVs[l].v;
+					l++;
+					num4 += 3;
+				}
+				setMeshData(array2, array);
+			}
+		}
+
+		/// <summary>
+		/// Evaluates one basis function N(index, degree) at param with the Cox-de Boor triangle.
+		/// Local support makes it zero outside [knot[index], knot[index + degree + 1]).
+		/// </summary>
+		public virtual double basisFunctionAtParam(int index, double param)
+		{
+			var num = numControlPoints + degree;
+			// The first and last functions are 1 at the clamped ends. The half-open span test
+			// below would otherwise give 0 at the very last knot.
+			if (index == 0 && param == knotVector[0] || (index == num - degree - 1 && param == knotVector[num]))
+			{
+				return 1.0;
+			}
+			if (param < knotVector[index] || param >= knotVector[index + degree + 1])
+			{
+				return 0.0;
+			}
+			var array = new double[degree + 1];
+			for (var i = 0; i <= degree; i++)
+			{
+				if (param >= knotVector[index + i] && param < knotVector[index + i + 1])
+				{
+					array[i] = 1.0;
+				}
+				else
+				{
+					array[i] = 0.0;
+				}
+			}
+			double num2 = 0.0;
+			
+			for (var j = 1; j <= degree; j++)
+			{
+				// A zero entry is skipped so that repeated knots, which have zero-width intervals,
+				// never cause a division by zero.
+				if (array[0] == 0.0)
+				{
+					num2 = 0.0;
+				}
+				else
+				{
+					num2 = (param - knotVector[index]) * array[0] / (knotVector[index + j] - knotVector[index]);
+				}
+				for (var k = 0; k < degree - j + 1; k++)
+				{
+					var num3 = knotVector[index + k + 1];
+					var num4 = knotVector[index + k + j + 1];
+					if (array[k + 1] == 0.0)
+					{
+						array[k] = num2;
+						num2 = 0.0;
+					}
+					else
+					{
+						var num5 = array[k + 1] / (num4 - num3);
+						array[k] = num2 + (num4 - param) * num5;
+						num2 = (param - num3) * num5;
+					}
+				}
+			}
+			return array[0];
+		}
+
+		public override FigureUV copy()
+		{
+			var controlPoints = (double[]) this.controlPoints.Clone();
+			var knotVector = (double[]) this.knotVector.Clone();
+			// The arrays are cloned so the copy shares no storage with this curve. Weights are
+			// copied only when the curve is rational.
+			double[] array = rational ? (double[]) weights.Clone() : null;
+			FigureUV result = new BSplineCurveUV(degree, periodic, closed, numControlPoints, controlPoints, array, knotVector);
+			return result;
+		}
+
+		public override void dump()
+		{
+			Console.WriteLine("\n***BSpline\t" + this);
+			Console.WriteLine("Degree\t\t" + degree);
+			Console.WriteLine("Periodic\t" + periodic);
+			Console.WriteLine("Rational\t" + rational);
+			Console.WriteLine("Closed\t\t" + closed);
+			var num = controlPoints != null ? controlPoints.Length / 2 : 0;
+			Console.WriteLine("CtrlPts Sz\t" + num);
+			var num2 = knotVector != null ? knotVector.Length : 0;
+			Console.WriteLine("KnotVector Sz\t" + num2);
+			var num3 = weights != null ? weights.Length : 0;
+			Console.WriteLine("Weights Sz\t" + num3);
+			if (num > 0)
+			{
+				Console.Write("CtrlPts :\t");
+				for (var i = 0; i < num; i++)
+				{
+					Console.Write("(" + controlPoints[2 * i] + " , " + controlPoints[2 * i + 1] + ")  ");
+				}
+			}
+			if (num2 > 0)
+			{
+				Console.Write("\nKnotVector\t :\t(");
+				for (var j = 0; j < num2; j++)
+				{
+					Console.Write(knotVector[j] + ",");
+				}
+				Console.Write(")");
+			}
+			if (num3 > 0)
+			{
+				Console.Write("\nWeights\t :\t(");
+				for (var k = 0; k < num3; k++)
+				{
+					Console.Write(weights[k] + ",");
+				}
+				Console.Write(")");
+			}
+			Console.WriteLine("\n");
+		}
+
+		/// <summary>
+		/// Returns {span, multiplicity}, where the multiplicity is how many knots equal param
+		/// exactly. The span moves right across equal knots but stays at most numControlPoints - 1.
+		/// A result of 0 means param is not a knot.
+		/// </summary>
+		public virtual int[] findSpanAndMultiplicity(double param)
+		{
+			var array = new int[2];
+			var num = findSpan(param);
+			var num2 = 0;
+			for (var i = num; i >= 0 && knotVector[i] == param; i--)
+			{
+				num2++;
+			}
+			for (var j = num + 1; j <= numControlPoints + degree && knotVector[j] == param; j++)
+			{
+				num2++;
+				if (num < numControlPoints - 1)
+				{
+					num++;
+				}
+			}
+			array[0] = num;
+			array[1] = num2;
+			int[] result = array;
+			return result;
+		}
+
+		/// <summary>
+		/// Binary search for the index i with knot[i] &lt;= param &lt; knot[i + 1], kept within
+		/// [degree, numControlPoints]. The end of the domain, knot[numControlPoints], maps to the
+		/// last span numControlPoints - 1.
+		/// </summary>
+		public virtual int findSpan(double param)
+		{
+			int num;
+			if (param == knotVector[numControlPoints])
+			{
+				num = numControlPoints - 1;
+			}
+			else
+			{
+				var num2 = degree;
+				var num3 = numControlPoints;
+				var i = (num2 + num3) / 2;
+				while (param < knotVector[i] || param >= knotVector[i + 1])
+				{
+					if (param < knotVector[i])
+					{
+						num3 = i;
+					}
+					else
+					{
+						num2 = i;
+					}
+					var num4 = (num2 + num3) / 2;
+					// The loop stops when the bounds stop moving. Without this, a param outside
+					// the domain would loop forever; in that case the nearest end span is
+					// returned.
+					if (i == num4)
+					{
+						break;
+					}
+					i = num4;
+				}
+				num = i;
+			}
+			return num;
+		}
+
+		public override double getLength()
+		{
+			double result = 0.0;
+			return result;
+		}
+
+		public override Sequence getClosedFigures()
+		{
+			Sequence iSequence = new Array();
+			if (closed)
+			{
+				iSequence.add(this);
+			}
+			Sequence result = iSequence;
+			return result;
+		}
+
+		public override Sequence getIntersections(FigureUV that)
+		{
+			var intersections = getIntersections(that, new Array(), new Array());
+			return intersections;
+		}
+
+		public override Sequence getOpenFigures()
+		{
+			Sequence iSequence = new Array();
+			if (!closed)
+			{
+				iSequence.add(this);
+			}
+			Sequence result = iSequence;
+			return result;
+		}
+
+		public override PointUV getParametricPoint(double param)
+		{
+			var num = knotVector[0];
+			var num2 = knotVector[numControlPoints + degree];
+			PointUV result;
+			// Returns null when param is outside [knot[0], knot[last]] or when evaluation fails.
+			if (param >= num && param <= num2)
+			{
+				var array = new double[2];
+				if (evaluate(param, 0, false, array))
+				{
+					var pointUV = new PointUV(array[0], array[1]);
+					result = pointUV;
+					return result;
+				}
+			}
+			result = null;
+			return result;
+		}
+
+		public override double[] getParametricRange()
+		{
+			var array = new double[2];
+			array[0] = knotVector[0];
+			array[1] = knotVector[numControlPoints + degree];
+			double[] result = array;
+			return result;
+		}
+
+		public override Sequence getSelfIntersections()
+		{
+			Sequence iSequence = new Array();
+			return iSequence;
+		}
+
+		/// <summary>
+		/// Returns the first control point. It lies on the curve only when the knot vector is
+		/// clamped.
+		/// </summary>
+		public override PointUV getStart()
+		{
+			var pointUV = new PointUV(controlPoints[0], controlPoints[1]);
+			return pointUV;
+		}
+
+		public override PointUV getEnd()
+		{
+			// A closed curve reports its start as its end.
+			PointUV pointUV;
+			if (closed)
+			{
+				pointUV = getStart();
+			}
+			else
+			{
+				pointUV = new PointUV(controlPoints[2 * (numControlPoints - 1)], controlPoints[2 * (numControlPoints - 1) + 1]);
+			}
+			return pointUV;
+		}
+
+		public override Sequence getEndPoints()
+		{
+			Sequence iSequence = new Array();
+			iSequence.add(getStart());
+			iSequence.add(getEnd());
+			Sequence result = iSequence;
+			return result;
+		}
+
+		public virtual int getControlPolygonSize()
+		{
+			var num = numControlPoints;
+			return num;
+		}
+
+		public virtual int getDegree()
+		{
+			var num = degree;
+			return num;
+		}
+
+		public virtual int getKnotVectorSize()
+		{
+			var num = numControlPoints + degree + 1;
+			return num;
+		}
+
+		public virtual bool getClosed()
+		{
+			bool result = closed;
+			return result;
+		}
+
+		public virtual bool getPeriodic()
+		{
+			bool result = periodic;
+			return result;
+		}
+
+		public virtual bool getRational()
+		{
+			bool result = rational;
+			return result;
+		}
+
+		public override PointUV getReferencePoint()
+		{
+			PointUV pointUV = (PointUV)getControlPointUVs().front();
+			return pointUV;
+		}
+
+		public virtual double[] getControlPoints()
+		{
+			double[] result = (double[])controlPoints.Clone();
+			return result;
+		}
+
+		public virtual Sequence getControlPointUVs()
+		{
+			var array = new Array();
+			for (var i = 0; i < numControlPoints; i++)
+			{
+				array.add(new PointUV(controlPoints[i * 2], controlPoints[i * 2 + 1]));
+			}
+			Sequence result = array;
+			return result;
+		}
+
+		/// <summary>
+		/// Node i is the average of the degree knots knot[i + 1] through knot[i + degree], which is
+		/// the parameter most tied to control point i. With degree 0 this divides by zero.
+		/// </summary>
+		public virtual double[] getNodes()
+		{
+			var array = new double[numControlPoints];
+			for (var i = 0; i < numControlPoints; i++)
+			{
+				array[i] = 0.0;
+				for (var j = 1; j <= degree; j++)
+				{
+					array[i] = array[i] + knotVector[i + j];
+				}
+				array[i] = array[i] / degree;
+			}
+			double[] result = array;
+			return result;
+		}
+
+		public virtual double[] getKnotVector()
+		{
+			double[] result = (double[])knotVector.Clone();
+			return result;
+		}
+
+		public virtual double[] getWeights()
+		{
+			double[] array;
+			if (rational)
+			{
+				array = (double[])weights.Clone();
+			}
+			else
+			{
+				array = null;
+			}
+			double[] result = array;
+			return result;
+		}
+
+		/// <summary>
+		/// A polynomial B-spline lies inside the convex hull of its control points, so their
+		/// bounding box contains the curve. For rational curves that bound is not used, and
+		/// getExtents is called instead.
+		/// </summary>
+		public override ExtentUV getExtentsFromAnalyticalData()
+		{
+			if (rational)
+			{
+				var result = getExtents();
+				return result;
+			}
+			var num = controlPoints[0];
+			var num2 = controlPoints[1];
+			var num3 = controlPoints[0];
+			var num4 = controlPoints[1];
+			for (var i = 1; i < numControlPoints; i++)
+			{
+				var num5 = controlPoints[i * 2];
+				var num6 = controlPoints[i * 2 + 1];
+				if (num5 < num)
+				{
+					num = num5;
+				}
+				if (num6 < num2)
+				{
+					num2 = num6;
+				}
+				if (num5 > num3)
+				{
+					num3 = num5;
+				}
+				if (num6 > num4)
+				{
+					num4 = num6;
+				}
+			}
+			var extentUV = new ExtentUV(num, num2, num3, num4);
+			return extentUV;
+		}
+
+		public override bool isClosed()
+		{
+			bool result = getClosed();
+			return result;
+		}
+
+		/// <summary>
+		/// Inserts numKnots knots at once by refining the knot vector. The knots must be sorted
+		/// ascending and numKnots must be at least 1, because knots[0] is read. Points outside the
+		/// affected spans l through k are copied unchanged; the rest are rebuilt from right to
+		/// left.
+		/// </summary>
+		public virtual void insertKnots(int numKnots, double[] knots)
+		{
+			var i = 0;
+			var j = 0;
+			var num = 0;
+			var num2 = 0;
+			var num3 = numControlPoints + degree;
+			var array = new double[num3 + 1 + numKnots];
+			var array2 = new double[2 * (numControlPoints + numKnots)];
+			double[] array3;
+			if (rational)
+			{
+				array3 = new double[numControlPoints + numKnots];
+			}
+			else
+			{
+				array3 = null;
+			}
+			var array4 = array3;
+			// l is the span of the first new knot and k is one past the span of the last. Only the
+			// control points from l - degree to k - 1 change.
+			var l = findSpan(knots[0]);
+			var k = findSpan(knots[numKnots - 1]);
+			k++;
+			for (var m = 0; m <= l - degree; m++)
+			{
+				array2[2 * m] = controlPoints[2 * m];
+				array2[2 * m + 1] = controlPoints[2 * m + 1];
+				if (rational)
+				{
+					array4[m] = weights[m];
+				}
+			}
+			for (var m = k - 1; m <= numControlPoints - 1; m++)
+			{
+				i = m + numKnots;
+				j = 2 * i;
+				num = 2 * m;
+				array2[j] = controlPoints[num];
+				array2[j + 1] = controlPoints[num + 1];
+				if (rational)
+				{
+					array4[i] = weights[m];
+				}
+			}
+			for (var m = 0; m <= l; m++)
+			{
+				array[m] = knotVector[m];
+			}
+			for (var m = k + degree; m <= num3; m++)
+			{
+				array[m + numKnots] = knotVector[m];
+			}
+			var n = k + degree - 1;
+			var n2 = k + degree + numKnots - 1;
+			for (var m = numKnots - 1; m >= 0; m--)
+			{
+				// Old knots larger than the current new knot are shifted right, together with
+				// their control points, before the new knot is placed.
+				while (knots[m] <= knotVector[n] && n > l)
+				{
+					i = n2 - degree - 1;
+					var num4 = n - degree - 1;
+					j = 2 * i;
+					num = 2 * num4;
+					array2[j] = controlPoints[num];
+					array2[j + 1] = controlPoints[num + 1];
+					if (rational)
+					{
+						array4[i] = weights[num4];
+					}
+					array[n2] = knotVector[n];
+					n2--;
+					n--;
+				}
+				i = n2 - degree - 1;
+				num2 = n2 - degree;
+				j = 2 * i;
+				num = 2 * num2;
+				array2[j] = array2[num];
+				array2[j + 1] = array2[num + 1];
+				if (rational)
+				{
+					array4[i] = array4[num2];
+				}
+				for (var i2 = 1; i2 <= degree; i2++)
+				{
+					i = n2 - degree + i2;
+					var num5 = array[n2 + i2] - knots[m];
+					// A zero alpha means the new knot matches an existing knot at this position,
+					// so the neighbouring point is copied instead of blended.
+					if (num5 == 0.0)
+					{
+						j = 2 * (i - 1);
+						num = 2 * i;
+						array2[j] = array2[num];
+						array2[j + 1] = array2[num + 1];
+						if (rational)
+						{
+							array4[i - 1] = array4[i];
+						}
+					}
+					else
+					{
+						// For rational curves the blend runs on weighted coordinates (x * w), and
+						// the result is divided by the new weight to go back to plain coordinates.
+						var num6 = !rational ? 1.0 : array4[i - 1];
+						var num7 = !rational ? 1.0 : array4[i];
+						num5 /= array[n2 + i2] - knotVector[n - degree + i2];
+						j = 2 * (i - 1);
+						num = 2 * i;
+						array2[j] = num5 * array2[j] * num6 + (1.0 - num5) * array2[num] * num7;
+						array2[j + 1] = num5 * array2[j + 1] * num6 + (1.0 - num5) * array2[num + 1] * num7;
+						if (rational)
+						{
+							array4[i - 1] = num5 * array4[i - 1] + (1.0 - num5) * array4[i];
+							var num4 = 2 * (i - 1);
+							array2[num4] = array2[num4] / array4[i - 1];
+							array2[num4 + 1] = array2[num4 + 1] / array4[i - 1];
+						}
+					}
+				}
+				array[n2] = knots[m];
+				n2--;
+			}
+			numControlPoints += numKnots;
+			controlPoints = array2;
+			knotVector = array;
+			if (rational)
+			{
+				weights = array4;
+			}
+		}
+
+		public override bool isDegenerate()
+		{
+			bool result = false;
+			return result;
+		}
+
+		public override bool isEquivalent(FigureUV figure)
+		{
+			bool result;
+			if (!(figure is BSplineCurveUV))
+			{
+				result = false;
+				return result;
+			}
+			var bSplineCurveUV = (BSplineCurveUV)figure;
+			if (numControlPoints != bSplineCurveUV.numControlPoints)
+			{
+				result = false;
+				return result;
+			}
+			var controlPointUVs = getControlPointUVs();
+			var controlPointUVs2 = bSplineCurveUV.getControlPointUVs();
+			var num = controlPointUVs.size();
+			var i = 0;
+			var num2 = num - 1;
+			var flag = true;
+			var flag2 = true;
+			// Control points are compared in the same order and in reverse order, so a reversed
+			// copy also counts as equivalent. Degree, knots and weights are not compared.
+			while (i < num)
+			{
+				var pointUV = (PointUV)controlPointUVs.at(i);
+				var pointUV2 = (PointUV)controlPointUVs2.at(i);
+				var pointUV3 = (PointUV)controlPointUVs2.at(num2);
+				if (!pointUV.Equals(pointUV2))
+				{
+					flag = false;
+				}
+				if (!pointUV.Equals(pointUV3))
+				{
+					flag2 = false;
+				}
+				i++;
+				num2--;
+			}
+			int num3;
+			if (!flag && !flag2)
+			{
+				num3 = 0;
+			}
+			else
+			{
+				num3 = 1;
+			}
+			var flag3 = num3 != 0;
+			result = flag3;
+			return result;
+		}
+
+		public override FigureXYZ mapToFigureXYZ(PlaneXYZ figurePlane)
+		{
+			FigureXYZ result = new BSplineCurveXYZ(this, figurePlane);
+			return result;
+		}
+
+		public virtual void modifyBSplineCurve(int degree, bool periodic, bool closed, int numControlPoints, double[] controlPoints, double[] weights, double[] knotVector)
+		{
+			this.degree = degree;
+			this.periodic = periodic;
+			this.closed = closed;
+			this.numControlPoints = numControlPoints;
+			this.controlPoints = controlPoints;
+			this.knotVector = knotVector;
+			// This resets only the parameter. this.weights keeps its old array while rational is
+			// false.
+			if (weights == null || weights.Length != numControlPoints)
+			{
+				rational = false;
+				weights = null;
+			}
+			else
+			{
+				rational = true;
+				this.weights = weights;
+			}
+			resetCachedData();
+		}
+
+		public override void modifyFigure(PointUV referencePoint)
+		{
+			var array = new Array();
+			var controlPointUVs = getControlPointUVs();
+			VectorUV offsetVector;
+
+			// The shape is moved so that the first control point lands on referencePoint, while
+			// every point keeps its offset from the first.
+			for (int i = 0; i < numControlPoints; i++)
+			{
+				var pointUV = (PointUV)controlPointUVs.at(i);
+				offsetVector = new VectorUV((PointUV)controlPointUVs.front(), pointUV);
+				array.add(referencePoint.offset(offsetVector));
+			}
+			var array2 = new double[2 * numControlPoints];
+			for (var j = 0; j < numControlPoints; j++)
+			{
+				array2[2 * j] = ((PointUV)array.at(j)).u;
+				array2[2 * j + 1] = ((PointUV)array.at(j)).v;
+			}
+			modifyBSplineCurve(degree, periodic, closed, numControlPoints, array2, weights, knotVector);
+		}
+
+		/// <summary>
+		/// Pulls the curve at param toward toPt by changing only the control point whose node is
+		/// closest to param. A move of 1e-6 or less does nothing.
+		/// </summary>
+		public virtual void movePoint(double param, PointUV toPt)
+		{
+			var array = new double[2];
+			var flag = evaluate(param, 0, false, array);
+			VectorUV vector = new VectorUV(new PointUV(array[0], array[1]), toPt);
+			var length = vector.getLength();
+			if (length <= 1e-06)
+			{
+				return;
+			}
+			vector = vector.normalize();
+			var nodes = getNodes();
+			var num = Math.Abs(param - nodes[0]);
+			var num2 = 0;
+			
+			for (int i = 1; i < numControlPoints; i++)
+			{
+				var num3 = Math.Abs(param - nodes[i]);
+				if (num3 < num)
+				{
+					num = num3;
+					num2 = i;
+				}
+			}
+			// The shift is divided by the basis value, so that a point with small influence moves
+			// further to give the same change on the curve.
+			var num4 = length / basisFunctionAtParam(num2, param);
+			var num5 = 1.0;
+			if (rational)
+			{
+				num5 = weights[num2];
+				weights[num2] = num5 + num4;
+			}
+			controlPoints[2 * num2] = controlPoints[2 * num2] * num5 + num4 * vector.u;
+			if (rational)
+			{
+				// This reads weights[num2 + 1], the next point's weight, for the v coordinate, so
+				// on the last control point the index goes past the end of the array.
+				num5 = weights[num2 + 1];
+				weights[num2 + 1] = num5 + num4;
+			}
+			controlPoints[2 * num2 + 1] = controlPoints[2 * num2 + 1] * num5 + num4 * vector.v;
+			resetCachedData();
+		}
+
+		/// <summary>
+		/// Every failure of the search, such as no convergence or a failed evaluation, gives
+		/// parameter 0.
+		/// </summary>
+		public override double getParameterAtPoint(PointUV point)
+		{
+			try
+			{
+				var result = parameterNearPoint(point);
+				return result;
+			}
+			catch (Exception)
+			{
+				return 0.0;
+			}
+		}
+
+		/// <summary>
+		/// Start and end points are matched exactly first. Otherwise the curve is sampled 10 times
+		/// per span for the nearest sample, then refined by Newton iteration on (C(t) - P)·C'(t) =
+		/// 0.
+		/// </summary>
+		public virtual double parameterNearPoint(PointUV point)
+		{
+			var startPoint = getStart();
+			VectorUV vectorUV2 = new VectorUV(startPoint, point);
+			double result;
+			if (vectorUV2.getLengthSquared() <= 1E-12)
+			{
+				result = knotVector[0];
+			}
+			else
+			{
+				// If we are not closed, check the end
+				if (!closed)
+				{
+					var endPoint = getEnd();
+					var vectorUV3 = new VectorUV(endPoint, point);
+					if (vectorUV3.getLengthSquared() <= 1E-12)
+					{
+						result = knotVector[numControlPoints + degree];
+						return result;
+					}
+				}
+				var num = knotVector[degree];
+				// This starts at double.MaxValue, so the first successful sample always wins.
+				var num2 = 1.7976931348623157E+308;
+				var array = new double[2];
+				for (var i = degree; i <= numControlPoints - 1; i++)
+				{
+					var num3 = knotVector[i + 1] - knotVector[i];
+					var num4 = num3 / 10.0;
+					// Always check the start point (knot = degree)
+					int j = (i == degree) ? 0 : 1;
+					
+					for (; j <= 10; j++)
+					{
+						var num5 = knotVector[i] + j * num4;
+						var flag = evaluate(num5, 0, false, array);
+						if (flag)
+						{
+							var num6 = (point.u - array[0]) * (point.u - array[0]) + ((point.v - array[1]) * (point.v - array[1]));
+							if (num6 >= num2)
+							{
+								continue;
+							}
+							num = num5;
+							num2 = num6;
+						}
+					}
+				}
+				var num7 = 0;
+				var array2 = new double[6];
+				var array3 = new double[2];
+				// The evaluate output holds the point, then the first derivative, then the second,
+				// as u,v pairs. A curve below degree 2 has no second derivative, so those slots
+				// are set to zero.
+				var flag2 = evaluate(num, (degree >= 2) ? 2 : 1, false, array2);
+				if (!flag2)
+				{
+					throw new Exception("Failed to evaluate bspline at parameter = " + num);
+				}
+				if (degree < 2)
+				{
+					array2[4] = array2[5] = 0.0;
+				}
+				while (true)
+				{
+					array3[0] = array2[0] - point.u;
+					array3[1] = array2[1] - point.v;
+					double num8 = Math.Sqrt(array3[0] * array3[0] + array3[1] * array3[1]);
+					if (num8 <= 1e-06)
+					{
+						break;
+					}
+					var num9 = Math.Sqrt(array2[2] * array2[2] + array2[3] * array2[3]);
+					var num10 = array2[2] * array3[0] + array2[3] * array3[1];
+					// The search stops when the tangent is perpendicular to the offset, which is
+					// the condition for a nearest point.
+					if (Math.Abs(num10) / (num9 * num8) < double.Epsilon)
+					{
+						break;
+					}
+					// The Newton denominator is C''·(C - P) + |C'|². A zero value would give an
+					// infinite step.
+					var num11 = array2[4] * array3[0] + array2[5] * array3[1] + num9 * num9;
+					var num12 = num - num10 / num11;
+					// On a closed curve a step past either end wraps around the domain. On an open
+					// curve it is clamped to the end.
+					if (closed)
+					{
+						if (num12 < knotVector[0])
+						{
+							num12 = knotVector[numControlPoints + degree] - (knotVector[0] - num12);
+						}
+						else if (num12 > knotVector[numControlPoints + degree])
+						{
+							num12 = knotVector[0] + (num12 - knotVector[numControlPoints + degree]);
+						}
+					}
+					else if (num12 < knotVector[0])
+					{
+						num12 = knotVector[0];
+					}
+					else if (num12 > knotVector[numControlPoints + degree])
+					{
+						num12 = knotVector[numControlPoints + degree];
+					}
+					// Convergence is judged by the distance moved along the curve, which is the
+					// step times the speed.
+					if (Math.Abs(num12 - num) * num9 <= 1e-06)
+					{
+						break;
+					}
+					num = num12;
+					flag2 = evaluate(num, (degree >= 2) ? 2 : 1, false, array2);
+					if (!flag2)
+					{
+						throw new Exception("Failed to evaluate bspline at parameter = " + num);
+					}
+					if (++num7 > 100)
+					{
+						throw new Exception("Solution failed to converge");
+					}
+				}
+				result = num;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Tries to remove the interior knot knotParam up to numRemovals times, and stops at the
+		/// first removal that would move the curve by more than 1e-6. It returns how many removals
+		/// were done. End knots and values that are not knots give 0.
+		/// </summary>
+		public virtual int removeKnots(double knotParam, int numRemovals)
+		{
+			if (knotParam == knotVector[0] || knotParam == knotVector[getKnotVectorSize() - 1])
+			{
+				return 0;
+			}
+			var array = findSpanAndMultiplicity(knotParam);
+			var num = array[1];
+			if (num == 0)
+			{
+				return 0;
+			}
+			var num2 = array[0];
+			var num3 = 1E-06;
+			var num4 = numControlPoints + degree;
+			var num5 = degree + 1;
+			// num6 is the first control point index removed in the final compaction.
+			var num6 = (2 * num2 - num - degree) / 2;
+			var array2 = new double[2 * (numRemovals + num5)];
+			double[] array3;
+			if (rational)
+			{
+				array3 = new double[numRemovals + num5];
+			}
+			else
+			{
+				array3 = null;
+			}
+			var array4 = array3;
+			var num7 = num2 - num;
+			var num8 = num2 - degree;
+			var num9 = 0;
+			while (num9 < numRemovals)
+			{
+				var num10 = num8 - 1;
+				array2[0] = controlPoints[2 * num10];
+				array2[1] = controlPoints[2 * num10 + 1];
+				array2[2 * (num7 + 1 - num10)] = controlPoints[2 * (num7 + 1)];
+				array2[2 * (num7 + 1 - num10) + 1] = controlPoints[2 * (num7 + 1) + 1];
+				if (rational)
+				{
+					array4[0] = weights[num10];
+					array4[num7 + 1 - num10] = weights[num7 + 1];
+				}
+				var i = num8;
+				var j = num7;
+				var k = 1;
+				var num12 = num7 - num10;
+				var flag = false;
+				// Temporary points are solved from both ends toward the middle. array2 is indexed
+				// relative to num10, the first control point left untouched.
+				while (j - i > num9)
+				{
+					var num13 = (knotParam - knotVector[i]) / (knotVector[i + num5 + num9] - knotVector[i]);
+					var num14 = (knotParam - knotVector[j - num9]) / (knotVector[j + num5] - knotVector[j - num9]);
+					var num15 = !rational ? 1.0 : weights[i];
+					var num16 = !rational ? 1.0 : array4[k - 1];
+					array2[2 * k] = (num15 * controlPoints[2 * i] - (1.0 - num13) * num16 * array2[2 * (k - 1)]) / num13;
+					array2[2 * k + 1] = (num15 * controlPoints[2 * i + 1] - (1.0 - num13) * num16 * array2[2 * (k - 1) + 1]) / num13;
+					if (rational)
+					{
+						array4[k] = (num15 - (1.0 - num13) * num16) / num13;
+						array2[2 * k] = array2[2 * k] / array4[k];
+						array2[2 * k + 1] = array2[2 * k + 1] / array4[k];
+					}
+					num15 = !rational ? 1.0 : weights[j];
+					var num17 = !rational ? 1.0 : array4[num12 + 1];
+					array2[2 * num12] = (num15 * controlPoints[2 * j] - num14 * num17 * array2[2 * (num12 + 1)]) / (1.0 - num14);
+					array2[2 * num12 + 1] = (num15 * controlPoints[2 * j + 1] - num14 * num17 * array2[2 * (num12 + 1) + 1]) / (1.0 - num14);
+					if (rational)
+					{
+						array4[num12] = (num15 - num14 * num17) / (1.0 - num14);
+						array2[2 * num12] = array2[2 * num12] / array4[num12];
+						array2[2 * num12 + 1] = array2[2 * num12 + 1] / array4[num12];
+					}
+					i++;
+					k++;
+					j--;
+					num12--;
+				}
+				// The two ends of the solve either meet, and their gap is tested, or overlap by
+				// one point, which is tested against its blend. The knot is removed only when that
+				// error is within the tolerance.
+				if (j - i < num9)
+				{
+					// The distance is measured in homogeneous coordinates, including the weight
+					// difference, so rational curves are compared in projective space.
+					double num18 = weightedDistanceSquare(array2[2 * (k - 1)], array2[2 * (k - 1) + 1], !rational ? 1.0 : array4[k - 1], array2[2 * (num12 + 1)], array2[2 * (num12 + 1) + 1], !rational ? 1.0 : array4[num12 + 1]);
+					if (num18 <= num3 * num3)
+					{
+						flag = true;
+					}
+				}
+				else
+				{
+					var num19 = (knotParam - knotVector[i]) / (knotVector[i + num5 + num9] - knotVector[i]);
+					var num17 = !rational ? 1.0 : array4[k + num9 + 1];
+					var num16 = !rational ? 1.0 : array4[k - 1];
+					var num20 = num19 * num17 * array2[2 * (k + num9 + 1)] + (1.0 - num19) * num16 * array2[2 * (k - 1)];
+					var num21 = num19 * num17 * array2[2 * (k + num9 + 1) + 1] + (1.0 - num19) * num16 * array2[2 * (k - 1) + 1];
+					var num22 = !rational ? 1.0 : num19 * num17 + (1.0 - num19) * num16;
+					if (rational)
+					{
+						num20 /= num22;
+						num21 /= num22;
+					}
+					if (weightedDistanceSquare(controlPoints[2 * i], controlPoints[2 * i + 1], !rational ? 1.0 : weights[i], num20, num21, num22) <= num3 * num3)
+					{
+						flag = true;
+					}
+				}
+				if (!flag)
+				{
+					break;
+				}
+				i = num8;
+				j = num7;
+				// The new points are written into controlPoints only after the tolerance check
+				// passes, so a rejected removal leaves the curve unchanged.
+				while (j - i > num9)
+				{
+					controlPoints[2 * i] = array2[2 * (i - num10)];
+					controlPoints[2 * i + 1] = array2[2 * (i - num10) + 1];
+					controlPoints[2 * j] = array2[2 * (j - num10)];
+					controlPoints[2 * j + 1] = array2[2 * (j - num10) + 1];
+					if (rational)
+					{
+						weights[i] = array4[i - num10];
+						weights[j] = array4[j - num10];
+					}
+					i++;
+					j--;
+				}
+				num8--;
+				num7++;
+				num9++;
+			}
+			if (num9 == 0)
+			{
+				return num9;
+			}
+			for (var l = num2 + 1; l <= num4; l++)
+			{
+				knotVector[l - num9] = knotVector[l];
+			}
+			var num23 = num6;
+			var num24 = num23;
+			// Each later removal widens the removed range, alternately to the right and to the
+			// left.
+			for (var m = 1; m < num9; m++)
+			{
+				if (m % 2 == 1)
+				{
+					num24++;
+				}
+				else
+				{
+					num23--;
+				}
+			}
+			for (var n = num24 + 1; n < numControlPoints; n++)
+			{
+				controlPoints[2 * num23] = controlPoints[2 * n];
+				controlPoints[2 * num23 + 1] = controlPoints[2 * n + 1];
+				if (rational)
+				{
+					weights[num23] = weights[n];
+				}
+				num23++;
+			}
+			numControlPoints -= num9;
+			if (num9 > 0)
+			{
+				// The control point array is trimmed to the new count. The knot and weight arrays
+				// keep their old length and their tail is stale.
+				var array5 = (double[])controlPoints.Clone();
+				var _this = this;
+				var num25 = 2 * numControlPoints;
+				_this.controlPoints = new double[num25];
+				for (var num26 = 0; num26 < numControlPoints; num26++)
+				{
+					controlPoints[2 * num26] = array5[2 * num26];
+					controlPoints[2 * num26 + 1] = array5[2 * num26 + 1];
+				}
+			}
+			resetCachedData();
+			return num9;
+		}
+
+		/// <summary>
+		/// Runs through the knot vector, removes every run of equal knots it can, and restarts from
+		/// the beginning after each success because the indices shift. It returns the total number
+		/// removed.
+		/// </summary>
+		public virtual int removeRedundantKnots()
+		{
+			var num = 0;
+			var num2 = knotVector[0];
+			var num3 = 1;
+			for (var i = 1; i < getKnotVectorSize(); i++)
+			{
+				var num4 = knotVector[i];
+				if (num2 == num4)
+				{
+					num3++;
+					continue;
+				}
+				var num5 = removeKnots(num2, num3);
+				if (num5 > 0)
+				{
+					num += num5;
+					// i is reset to 1 rather than 0 because the loop starts comparing from index
+					// 1.
+					i = 1;
+					num2 = knotVector[0];
+					num3 = 1;
+				}
+				else
+				{
+					num2 = num4;
+					num3 = 1;
+				}
+			}
+			int result = num;
+			return result;
+		}
+
+		public override void reverse()
+		{
+			var array = new double[2 * numControlPoints];
+			double[] array2;
+			if (rational)
+			{
+				array2 = new double[numControlPoints];
+			}
+			else
+			{
+				array2 = null;
+			}
+			var array3 = array2;
+			var array4 = new double[numControlPoints + degree + 1];
+			// The new knots are range - old[n - j], which reverses them. For knots 0,0,1,2,2 this
+			// gives 2,2,1,0,0 minus... that is 0,0,1,2,2. The result starts at zero only when
+			// knot[0] is 0.
+			var num = knotVector[numControlPoints + degree] - knotVector[0];
+			var num2 = numControlPoints - 1;
+			var i = 0;
+			while (i < numControlPoints)
+			{
+				array[2 * i] = controlPoints[2 * num2];
+				array[2 * i + 1] = controlPoints[2 * num2 + 1];
+				if (rational)
+				{
+					array3[i] = weights[num2];
+				}
+				i++;
+				num2--;
+			}
+			num2 = numControlPoints + degree;
+			var j = 0;
+			while (j <= numControlPoints + degree)
+			{
+				array4[j] = num - knotVector[num2];
+				j++;
+				num2--;
+			}
+			knotVector = array4;
+			controlPoints = array;
+			weights = array3;
+			resetCachedData();
+		}
+
+		public virtual void setClosed(bool closed)
+		{
+			if (this.closed != closed)
+			{
+				this.closed = closed;
+				resetCachedData();
+			}
+		}
+
+		/// <summary>
+		/// The point count is taken from the array length, and closed is set by comparing the first
+		/// and last points. The knot vector is not rebuilt here.
+		/// </summary>
+		public virtual void setControlPoints(double[] controlPoints)
+		{
+			this.controlPoints = controlPoints;
+			if (controlPoints != null)
+			{
+				numControlPoints = controlPoints.Length / 2;
+				var pointUV = new PointUV(controlPoints[0], controlPoints[1]);
+				var pointUV2 = new PointUV(controlPoints[(numControlPoints - 1) * 2], controlPoints[(numControlPoints - 1) * 2 + 1]);
+				closed = pointUV.Equals(pointUV2);
+			}
+			else
+			{
+				numControlPoints = 0;
+			}
+			resetCachedData();
+		}
+
+		public virtual void setDegree(int degree)
+		{
+			if (this.degree != degree)
+			{
+				this.degree = degree;
+				resetCachedData();
+			}
+		}
+
+		public virtual void setKnotVector(double[] knotVector)
+		{
+			var _this = this;
+			this.knotVector = knotVector;
+			if (knotVector == null)
+			{
+				this.knotVector = _this.computeKnotVector(degree, numControlPoints, controlPoints, weights);
+			}
+			resetCachedData();
+		}
+
+		public virtual void setPeriodic(bool periodic)
+		{
+			if (this.periodic != periodic)
+			{
+				this.periodic = periodic;
+				resetCachedData();
+			}
+		}
+
+		public virtual void setWeights(double[] weights)
+		{
+			this.weights = weights;
+			if (weights == null || weights.Length != numControlPoints)
+			{
+				rational = false;
+			}
+			else
+			{
+				rational = true;
+			}
+			resetCachedData();
+		}
+
+		/// <summary>
+		/// Splits by raising the multiplicity at param to degree so that the curve passes through
+		/// that point. One side is then kept and the curve becomes open. It returns false, with no
+		/// change, when param already has multiplicity degree or more.
+		/// </summary>
+		public virtual bool split(double param, bool keepLeft)
+		{
+			var array = findSpanAndMultiplicity(param);
+			var num = array[0];
+			var num2 = array[1];
+			if (num2 < degree)
+			{
+				var num3 = degree - num2;
+				var array2 = new double[num3];
+				for (var i = 0; i < num3; i++)
+				{
+					array2[i] = param;
+				}
+				insertKnots(num3, array2);
+				// After insertion, num is the index of the last control point of the left part.
+				num -= num2;
+				if (keepLeft)
+				{
+					var array3 = new double[2 * (num + 1)];
+					double[] array4;
+					if (rational)
+					{
+						array4 = new double[num + 1];
+					}
+					else
+					{
+						array4 = null;
+					}
+					var array5 = array4;
+					// The left knots are the old ones up to num followed by degree + 1 copies of
+					// param, which clamps the new end.
+					var array6 = new double[num + 1 + (degree + 1)];
+					var j = 0;
+					while (j <= num)
+					{
+						array3[2 * j] = controlPoints[2 * j];
+						array3[2 * j + 1] = controlPoints[2 * j + 1];
+						if (rational)
+						{
+							array5[j] = weights[j];
+						}
+						array6[j] = knotVector[j];
+						j++;
+					}
+					var k = 1;
+					while (k <= degree + 1)
+					{
+						array6[num + k] = param;
+						k++;
+					}
+					numControlPoints = num + 1;
+					controlPoints = array3;
+					knotVector = array6;
+					weights = array5;
+					closed = false;
+				}
+				else
+				{
+					var array7 = new double[2 * (numControlPoints - num)];
+					double[] array8;
+					if (rational)
+					{
+						array8 = new double[numControlPoints - num];
+					}
+					else
+					{
+						array8 = null;
+					}
+					var array9 = array8;
+					var array10 = new double[numControlPoints + degree + 1 - (num + 1) + 1];
+					var l = 0;
+					while (l <= degree)
+					{
+						array10[l] = param;
+						l++;
+					}
+					var m = 0;
+					while (m < numControlPoints - num)
+					{
+						array7[2 * m] = controlPoints[2 * (m + num)];
+						array7[2 * m + 1] = controlPoints[2 * (m + num) + 1];
+						if (rational)
+						{
+							array9[m] = weights[m + num];
+						}
+						array10[degree + 1 + m] = knotVector[m + num + degree + 1];
+						m++;
+					}
+					numControlPoints -= num;
+					controlPoints = array7;
+					knotVector = array10;
+					weights = array9;
+					closed = false;
+				}
+				resetCachedData();
+				return true;
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Builds a polyline by inserting segmentCount - 1 knots into each span of a copy. This
+		/// curve is left untouched. The refined control points, with z = 0, become the mesh
+		/// vertices, since they get close to the curve.
+		/// </summary>
+		public override void generateMeshData()
+		{
+			var x = (BSplineCurveUV)copy();
+			var num = numControlPoints - degree;
+			var num2 = getSegmentCount() * num;
+			var array = new double[num2];
+			var num3 = 0;
+			for (var i = degree; i <= numControlPoints - 1; i++)
+			{
+				var num4 = knotVector[i + 1] - knotVector[i];
+				var num5 = getSegmentCount();
+				var num6 = num4 / num5;
+				for (var j = 1; j < num5; j++)
+				{
+					array[num3++] = knotVector[i] + j * num6;
+				}
+			}
+			x.insertKnots(num3, array);
+			var controlPolygonSize = x.getControlPolygonSize();
+			var array2 = x.getControlPoints();
+			num2 = controlPolygonSize * 3;
+			var array3 = new float[num2];
+			var k = 0;
+			var num7 = 0;
+			while (k < controlPolygonSize)
+			{
+				array3[num7++] = (float)array2[2 * k];
+				array3[num7++] = (float)array2[2 * k + 1];
+				array3[num7++] = 0f;
+				k++;
+			}
+			buildSingleFaceMesh(array3);
+			x = null;
+			array2 = null;
+		}
+
+		/// <summary>
+		/// Builds a clamped uniform knot vector with degree + 1 zeros, then integer steps, then
+		/// degree + 1 copies of numControlPoints - degree. For degree 2 with 5 points this gives
+		/// 0,0,0,1,2,3,3,3.
+		/// </summary>
+		double[] computeKnotVector(int degree, int numControlPoints, double[] controlPoints, double[] weights)
+		{
+			var array = new double[numControlPoints + degree + 1];
+			var i = 0;
+
+			while (i <= degree)
+			{
+				array[i] = 0.0;
+				i++;
+			}
+
+			var j = degree + 1;
+			while (j < numControlPoints)
+			{
+				array[j] = array[j - 1] + 1.0;
+				j++;
+			}
+
+			var k = numControlPoints;
+			while (k <= numControlPoints + degree)
+			{
+				array[k] = numControlPoints - degree;
+				k++;
+			}
+			double[] result = array;
+			return result;
+		}
+
+		static double weightedDistanceSquare(double x1, double y1, double w1, double x2, double y2, double w2)
+		{
+			x1 *= w1;
+			y1 *= w1;
+			x2 *= w2;
+			y2 *= w2;
+			var num = (x2 - x1) * (x2 - x1) + ((y2 - y1) * (y2 - y1)) + (((w2 - w1) * (w2 - w1)));
+			return num;
+		}
+	}
+}

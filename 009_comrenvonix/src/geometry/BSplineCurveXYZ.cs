@@ -1,0 +1,978 @@
+using System;
+namespace com.renvonix.geometry
+{
+	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/geometry/IBSplineCurve;")]
+	public class BSplineCurveXYZ : FigureXYZ, IBSplineCurve
+	{
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public int degree;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public bool periodic;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public bool closed;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public int numControlPoints;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public bool rational;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public double[] controlPoints;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public double[] weights;
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public double[] knotVector;
+
+		public BSplineCurveXYZ()
+		{
+		}
+
+		public BSplineCurveXYZ(int degree)
+		{
+			//Parameters are: degree,
+			this.degree = degree;
+		}
+
+		public BSplineCurveXYZ(int degree, bool closed, int numControlPoints, double[] controlPoints, double[] weights) : this(degree, false, closed, numControlPoints, controlPoints, weights, null)
+		{
+		}
+
+		/// <summary>
+		/// Weights count only when their length equals numControlPoints. Otherwise the curve is
+		/// non-rational and the weights field is left unset. A null knotVector is replaced by a
+		/// computed one.
+		/// </summary>
+		public BSplineCurveXYZ(int degree, bool periodic, bool closed, int numControlPoints, double[] controlPoints, double[] weights, double[] knotVector)
+		{
+			var bSplineCurveXYZ = this;
+			this.degree = degree;
+			this.periodic = periodic;
+			this.closed = closed;
+			this.numControlPoints = numControlPoints;
+			this.controlPoints = controlPoints;
+			if (knotVector == null)
+			{
+				this.knotVector = bSplineCurveXYZ.computeKnotVector(degree, numControlPoints, controlPoints, weights);
+			}
+			else
+			{
+				this.knotVector = knotVector;
+			}
+			// Any length mismatch, not just null, makes the curve non-rational.
+			if (weights == null || ((Array)weights).Length != numControlPoints)
+			{
+				rational = false;
+			}
+			else
+			{
+				rational = true;
+				this.weights = weights;
+			}
+		}
+
+		/// <summary>
+		/// Builds a 3D curve from a 2D spline by mapping each UV control point onto the plane.
+		/// Knots and weights are taken as the 2D spline returns them.
+		/// </summary>
+		public BSplineCurveXYZ(BSplineCurveUV splineUV, PlaneXYZ figurePlane)
+		{
+			degree = splineUV.getDegree();
+			periodic = splineUV.getPeriodic();
+			closed = splineUV.getClosed();
+			knotVector = splineUV.getKnotVector();
+			rational = splineUV.getRational();
+			weights = splineUV.getWeights();
+			var sequence = splineUV.getControlPointUVs();
+			numControlPoints = ((com.fenvovio.jgl.Container)sequence).size();
+			BSplineCurveXYZ obj = this;
+			int num = numControlPoints * 3;
+			if (num >= 0)
+			{
+				var array = new double[num];
+				((BSplineCurveXYZ)obj).controlPoints = array;
+				num = 0;
+				var enumeration = ((com.fenvovio.jgl.Container)sequence).elements();
+				while (enumeration.hasMoreElements())
+				{
+					var uv = (PointUV)(object)enumeration.nextElement();
+					var pointXYZ = figurePlane.mapUVtoXYZ(uv);
+					controlPoints[num] = pointXYZ.x;
+					controlPoints[num + 1] = pointXYZ.y;
+					controlPoints[num + 2] = pointXYZ.z;
+					num += 3;
+				}
+				return;
+			}
+			throw new java.lang.NegativeArraySizeException();
+		}
+
+		public virtual double[] allBasisFunctionsAtParam(double param)
+		{
+			double[] array = BSplineHelper.allBasisFunctionsAtParam(param, this);
+			return array;
+		}
+
+		/// <summary>
+		/// Transforms the control points in place. If a mesh is already built, its vertices are
+		/// transformed the same way, so no regeneration is needed.
+		/// </summary>
+		public override void applyTransform(TransformXYZ transform)
+		{
+			//Parameters are: transform
+			int num1 = numControlPoints;
+			if (num1 >= 0)
+			{
+				var points1 = new PointXYZ[num1];
+				for (int index = 0; index < numControlPoints; ++index)
+					points1[index] = new PointXYZ(controlPoints[3*index], controlPoints[3*index + 1], controlPoints[3*index + 2]);
+				PointXYZ[] points2 = transform.transform(points1);
+				for (int index = 0; index < numControlPoints; ++index)
+				{
+					controlPoints[3*index] = points2[index].x;
+					controlPoints[3*index + 1] = points2[index].y;
+					controlPoints[3*index + 2] = points2[index].z;
+				}
+				if (isMeshReady())
+				{
+					// Face and vertex data are fetched before resetCachedData. setMeshData then
+					// reinstalls the transformed vertices with the original faces.
+					var faceData = getFaceData().get();
+					var vertexData = getVertexData().get();
+					((FigureXYZ)this).resetCachedData();
+					int num2 = getVertexCount();
+					if (num2 < 0)
+						throw new java.lang.NegativeArraySizeException();
+					PointXYZ[] array = new PointXYZ[num2];
+					int index1 = 0;
+					for (int index2 = 0; index2 < getVertexCount(); ++index2)
+					{
+						array[index2] = new PointXYZ((double)vertexData[index1], (double)vertexData[index1 + 1], (double)vertexData[index1 + 2]);
+						index1 += 3;
+					}
+					PointXYZ[] pointXYZArray = transform.transform(array);
+					int index3 = 0;
+					for (int index2 = 0; index2 < getVertexCount(); ++index2)
+					{
+						vertexData[index3] = (float)pointXYZArray[index2].x;
+						vertexData[index3 + 1] = (float)pointXYZArray[index2].y;
+						vertexData[index3 + 2] = (float)pointXYZArray[index2].z;
+						index3 += 3;
+					}
+					setMeshData(vertexData, faceData);
+				}
+				return;
+			}
+			throw new java.lang.NegativeArraySizeException();
+		}
+
+		public virtual double basisFunctionAtParam(int index, double param)
+		{
+			//Parameters are: index, param
+			double num = BSplineHelper.basisFunctionAtParam(index, param, this);
+			return num;
+		}
+
+		/// <summary>
+		/// Deep copy: control points, knots and weights are cloned, so the copy can be edited (as
+		/// generateMeshData does) without touching this curve.
+		/// </summary>
+		public override FigureXYZ copy()
+		{
+			var array1 = (double[])controlPoints.Clone();
+			var array2 = (double[])knotVector.Clone();
+			double[] weights = !rational ? null : (double[])this.weights.Clone();
+			FigureXYZ figureXyz = new BSplineCurveXYZ(degree, periodic, closed, numControlPoints, array1, weights, array2);
+			return figureXyz;
+		}
+
+		public virtual void dump()
+		{
+			java.lang.System.@out.println("\n***BSpline\t" + this);
+			java.lang.System.@out.println("Degree\t\t" + degree);
+			java.lang.System.@out.println(new java.lang.StringBuffer().append("Periodic\t").append(periodic).ToString());
+			java.lang.System.@out.println(new java.lang.StringBuffer().append("Rational\t").append(rational).ToString());
+			java.lang.System.@out.println(new java.lang.StringBuffer().append("Closed\t\t").append(closed).ToString());
+			int num1 = controlPoints != null ? ((Array)controlPoints).Length/3 : 0;
+			java.lang.System.@out.println("CtrlPts Sz\t" + num1);
+			int num2 = knotVector != null ? ((Array)knotVector).Length : 0;
+			java.lang.System.@out.println("KnotVector Sz\t" + num2);
+			int num3 = weights != null ? ((Array)weights).Length : 0;
+			java.lang.System.@out.println("Weights Sz\t" + num3);
+			if (num1 > 0)
+			{
+				java.lang.System.@out.print("CtrlPts :\t");
+				for (var index = 0; index < num1; ++index)
+					java.lang.System.@out.print(new java.lang.StringBuffer().append("(").append(controlPoints[3*index]).append(" , ")
+						.append(controlPoints[3*index + 1]).append(" , ").append(controlPoints[3*index + 2]).append(")  ").ToString());
+			}
+			if (num2 > 0)
+			{
+				java.lang.System.@out.print("\nKnotVector\t :\t(");
+				for (var index = 0; index < num2; ++index)
+					java.lang.System.@out.print(new java.lang.StringBuffer().append(knotVector[index]).append(",").ToString());
+				java.lang.System.@out.print(")");
+			}
+			if (num3 > 0)
+			{
+				java.lang.System.@out.print("\nWeights\t :\t(");
+				for (var index = 0; index < num3; ++index)
+					java.lang.System.@out.print(new java.lang.StringBuffer().append(weights[index]).append(",").ToString());
+				java.lang.System.@out.print(")");
+			}
+			java.lang.System.@out.println("\n");
+		}
+
+		public virtual int[] findSpanAndMultiplicity(double param)
+		{
+			//Parameters are: param
+			int[] array = BSplineHelper.findSpanAndMultiplicity(param, this);
+			return array;
+		}
+
+		public virtual int findSpan(double param)
+		{
+			//Parameters are: param
+			int num = BSplineHelper.findSpan(param, this);
+			return num;
+		}
+
+		public virtual double getLength()
+		{
+			double num;
+			num = 0.0;
+			return num;
+		}
+
+		public override PointXYZ getCentroid()
+		{
+			return PointXYZ.ORIGIN_XYZ;
+		}
+
+		/// <summary>
+		/// A closed curve appears only in the closed list and an open curve only in the open list.
+		/// The two lists never both contain this curve.
+		/// </summary>
+		public override com.fenvovio.jgl.Sequence getClosedFigures()
+		{
+			var sequence = new com.fenvovio.jgl.Array();
+			if (closed)
+				((com.fenvovio.jgl.Container)sequence).@add(this);
+			com.fenvovio.jgl.Sequence sequence2 = sequence;
+			return sequence2;
+		}
+
+		public virtual com.fenvovio.jgl.Sequence getIntersections(FigureXYZ that)
+		{
+			com.fenvovio.jgl.Sequence sequence = getIntersections(that, (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array(), (com.fenvovio.jgl.Sequence)new com.fenvovio.jgl.Array());
+			return sequence;
+		}
+
+		public virtual com.fenvovio.jgl.Sequence getIntersections(FigureXYZ that, com.fenvovio.jgl.Sequence thisParams, com.fenvovio.jgl.Sequence thatParams)
+		{
+			com.fenvovio.jgl.Sequence sequence = null;
+			return sequence;
+		}
+
+		public override com.fenvovio.jgl.Sequence getOpenFigures()
+		{
+			var sequence = new com.fenvovio.jgl.Array();
+			if (!closed)
+				((com.fenvovio.jgl.Container)sequence).@add(this);
+			com.fenvovio.jgl.Sequence sequence2 = sequence;
+			return sequence2;
+		}
+
+		public override PointXYZ getParametricPoint(double param)
+		{
+			//Parameters are: param
+			PointXYZ pointXYZ = BSplineHelper.getParametricPointXYZ(param, this);
+			return pointXYZ;
+		}
+
+		public virtual double[] getParametricRange()
+		{
+			double[] array = BSplineHelper.getParametricRange(degree, numControlPoints, knotVector);
+			return array;
+		}
+
+		public virtual com.fenvovio.jgl.Sequence getSelfIntersections()
+		{
+			com.fenvovio.jgl.Sequence sequence = new com.fenvovio.jgl.Array();
+			return sequence;
+		}
+
+		public override PointXYZ getStart()
+		{
+			var pointXYZ = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
+			return pointXYZ;
+		}
+
+		/// <summary>
+		/// The start tangent is the direction of the first control leg. It needs at least 2 control
+		/// points.
+		/// </summary>
+		public override AxisXYZ getStartTangent()
+		{
+			var start = getStart();
+			var pt2 = new PointXYZ(controlPoints[3], controlPoints[4], controlPoints[5]);
+			var axisXYZ = new AxisXYZ(start, pt2.subtract(start).asVector().normalize());
+			return axisXYZ;
+		}
+
+		/// <summary>
+		/// A closed curve reports its start point as its end.
+		/// </summary>
+		public override PointXYZ getEnd()
+		{
+			PointXYZ pointXYZ;
+			if (closed)
+			{
+				pointXYZ = getStart();
+			}
+			else
+			{
+				pointXYZ = new PointXYZ(controlPoints[3*(numControlPoints - 1)],
+					controlPoints[3*(numControlPoints - 1) + 1], controlPoints[3*(numControlPoints - 1) + 2]);
+			}
+			return pointXYZ;
+		}
+
+		/// <summary>
+		/// The end tangent points from the second-to-last control point toward the end point. On a
+		/// closed curve that end point is the start.
+		/// </summary>
+		public override AxisXYZ getEndTangent()
+		{
+			var end = getEnd();
+			var pt2 = new PointXYZ(controlPoints[3*(numControlPoints - 2)],
+				controlPoints[3*(numControlPoints - 2) + 1], controlPoints[3*(numControlPoints - 2) + 2]);
+			var axisXYZ = new AxisXYZ(end, end.subtract(pt2).asVector().normalize());
+			return axisXYZ;
+		}
+
+		public virtual int getControlPolygonSize()
+		{
+			int num;
+			num = numControlPoints;
+			return num;
+		}
+
+		public virtual int getDegree()
+		{
+			int num;
+			num = degree;
+			return num;
+		}
+
+		/// <summary>
+		/// Knot count is numControlPoints + degree + 1. For example, 5 points of degree 3 give 9
+		/// knots.
+		/// </summary>
+		public virtual int getKnotVectorSize()
+		{
+			int num;
+			num = numControlPoints + degree + 1;
+			return num;
+		}
+
+		public virtual bool getClosed()
+		{
+			bool flag1;
+			flag1 = closed;
+			return flag1;
+		}
+
+		public virtual bool getPeriodic()
+		{
+			bool flag1;
+			flag1 = periodic;
+			return flag1;
+		}
+
+		public virtual int getNumControlPoints()
+		{
+			int num;
+			num = numControlPoints;
+			return num;
+		}
+
+		public virtual bool getRational()
+		{
+			bool flag1;
+			flag1 = rational;
+			return flag1;
+		}
+
+		/// <summary>
+		/// Returns a clone, so callers cannot change the curve's points through the result.
+		/// </summary>
+		public virtual double[] getControlPoints()
+		{
+			double[] array;
+			array = (double[])controlPoints.Clone();
+			return array;
+		}
+
+		public virtual double[] getNodes()
+		{
+			double[] array = BSplineHelper.getNodes(this);
+			return array;
+		}
+
+		public virtual double[] getKnotVector()
+		{
+			double[] array = (double[])knotVector.Clone();
+			return array;
+		}
+
+		public virtual double[] getWeights()
+		{
+			double[] array;
+			if (rational)
+			{
+				array = (double[])weights.Clone();
+			}
+			else
+			{
+				array = (double[])null;
+			}
+			return array;
+		}
+
+		public override bool isClosed()
+		{
+			bool flag;
+			flag = getClosed();
+			return flag;
+		}
+
+		public virtual void insertKnots(int numKnots, double[] knots)
+		{
+			//Parameters are: numKnots, knots
+			BSplineHelper.insertKnots(numKnots, knots, this);
+		}
+
+		public virtual bool isDegenerate()
+		{
+			bool flag;
+			flag = false;
+			return flag;
+		}
+
+		/// <summary>
+		/// Replaces the whole definition. The arrays are stored as given, not copied. Weights are
+		/// kept only when their length matches numControlPoints.
+		/// </summary>
+		public virtual void modifyBSplineCurve(int degree, bool periodic, bool closed, int numControlPoints, double[] controlPoints, double[] weights, double[] knotVector)
+		{
+			//Parameters are: degree, periodic, closed, numControlPoints, controlPoints, weights, knotVector
+			this.degree = degree;
+			this.periodic = periodic;
+			this.closed = closed;
+			this.numControlPoints = numControlPoints;
+			this.controlPoints = controlPoints;
+			this.knotVector = knotVector;
+			if (weights == null || ((Array)weights).Length != numControlPoints)
+			{
+				rational = false;
+				weights = null;
+			}
+			else
+			{
+				rational = true;
+				this.weights = weights;
+			}
+			((FigureXYZ)this).resetCachedData();
+		}
+
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+		public virtual void movePoint(double param, PointXYZ toPt)
+		{
+		}
+
+		/// <summary>
+		/// Finds the parameter of the curve point nearest to the given point. It first returns the
+		/// end knots directly when the point is within 1e-6 of the start (or, on an open curve, the
+		/// end). Otherwise it seeds Newton's method from a coarse sample and refines it. It throws
+		/// if evaluation fails or if there is no convergence within 100 steps.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+		public virtual double parameterNearPoint(PointXYZ point)
+		{
+			//Parameters are: point
+			var pointXYZ1 = getStart();
+			var vectorXYZ = new VectorXYZ(pointXYZ1, point);
+			double num1;
+			// Squared length is compared against 1e-12, so the tolerance here is 1e-6 in real
+			// distance.
+			if (vectorXYZ.getLengthSquared() <= 1e-12)
+			{
+				num1 = knotVector[0];
+			}
+			else
+			{
+				if (!closed)
+				{
+					var pointXYZ2 = getEnd();
+					vectorXYZ = new VectorXYZ(pointXYZ2, point);
+					if (vectorXYZ.getLengthSquared() <= 1e-12)
+					{
+						// The index numControlPoints + degree is the last knot, since the knot
+						// vector holds numControlPoints + degree + 1 entries.
+						num1 = knotVector[numControlPoints + degree];
+						return num1;
+					}
+				}
+				var num2 = knotVector[degree];
+				var num3 = System.Double.MaxValue;
+				const int num4 = 3;
+				if (num4 >= 0)
+				{
+					var numArray1 = new double[num4];
+					// Coarse search: each active span [knot[degree], knot[numControlPoints]) is
+					// sampled at 11 evenly spaced parameters, and the closest sample becomes the
+					// Newton seed.
+					for (var index = degree; index <= numControlPoints - 1; ++index)
+					{
+						var num5 = knotVector[index + 1] - knotVector[index];
+						var num6 = num5/10.0;
+						// After the first span, sample 0 is skipped because it equals the last
+						// sample of the previous span.
+						var num7 = index == degree ? 0 : 1;
+						for (var num8 = num7; num8 <= 10; ++num8)
+						{
+							var num9 = knotVector[index] + num8*num6;
+							// Judging by the reads below, evaluate fills the point in slots 0..2.
+							// With derivative order 1 it adds C' in 3..5, and with order 2 it adds
+							// C'' in 6..8.
+							var flag = evaluate(num9, 0, false, numArray1);
+							if (flag)
+							{
+								var num10 = (point.x - numArray1[0])*(point.x - numArray1[0]) +
+								            (point.y - numArray1[1])*(point.y - numArray1[1]) +
+								            (point.z - numArray1[2])*(point.z - numArray1[2]);
+								// Samples whose evaluation fails are ignored. If all fail, the
+								// seed stays at knot[degree].
+								if (num10 < num3)
+								{
+									num2 = num9;
+									num3 = num10;
+								}
+							}
+						}
+					}
+					var num11 = 0;
+					const int num12 = 9;
+					if (num12 >= 0)
+					{
+						var array1 = new double[num12];
+						const int num13 = 3;
+						if (num13 >= 0)
+						{
+							var numArray2 = new double[num13];
+							// Second derivatives are only requested for degree 2 or more. A lower
+							// degree curve has no second derivative.
+							var flag = evaluate(num2, degree >= 2 ? 2 : 1, false, array1);
+							if (!flag)
+							{
+								throw new java.lang.Exception(new java.lang.StringBuffer().append("Failed to evaluate bspline at parameter = ").append(num2).ToString());
+							}
+							if (degree < 2)
+							{
+								// For degree 0 or 1, C'' is treated as zero, so the Newton
+								// denominator below reduces to |C'|^2.
+								array1[6] = array1[7] = array1[8] = 0.0;
+							}
+							while (true)
+							{
+								numArray2[0] = array1[0] - point.x;
+								numArray2[1] = array1[1] - point.y;
+								numArray2[2] = array1[2] - point.z;
+								var num5 = java.lang.Math.sqrt(numArray2[0]*numArray2[0] + numArray2[1]*numArray2[1] +
+								                               numArray2[2]*numArray2[2]);
+								// Converged when the curve point is within 1e-6 of the target.
+								if (num5 <= 1e-6)
+								{
+									break;
+								}
+								var num6 =
+									java.lang.Math.sqrt(array1[3]*array1[3] + array1[4]*array1[4] + array1[5]*array1[5]);
+								var num7 = array1[3]*numArray2[0] + array1[4]*numArray2[1] + array1[5]*numArray2[2];
+								// Stops when C' is perpendicular to C - P, which is the
+								// nearest-point condition. This ratio is the cosine of the angle
+								// between them.
+								if (java.lang.Math.abs(num7)/(num6*num5) < java.lang.Double.MIN_VALUE)
+								{
+									break;
+								}
+								// Newton on f(t) = C'(t)·(C(t) - P). The derivative is f'(t) =
+								// C''·(C - P) + |C'|^2, and the next step is t - f/f'.
+								var num8 = array1[6]*numArray2[0] + array1[7]*numArray2[1] + array1[8]*numArray2[2] +
+								           num6*num6;
+								var num9 = num2 - num7/num8;
+								// On a closed curve a step past either end wraps around by the
+								// overflow. For example, with knots 0..4 a step to -0.5 becomes
+								// 3.5. An open curve clamps to the end knots instead.
+								if (closed)
+								{
+									if (num9 < knotVector[0])
+									{
+										num9 = knotVector[numControlPoints + degree] - (knotVector[0] - num9);
+									}
+									else if (num9 > knotVector[numControlPoints + degree])
+									{
+										num9 = knotVector[0] + (num9 - knotVector[numControlPoints + degree]);
+									}
+								}
+								else if (num9 < knotVector[0])
+								{
+									num9 = knotVector[0];
+								}
+								else if (num9 > knotVector[numControlPoints + degree])
+								{
+									num9 = knotVector[numControlPoints + degree];
+								}
+								// The parameter change is scaled by |C'| to approximate the
+								// distance moved along the curve. The loop stops once that is at
+								// most 1e-6.
+								if (java.lang.Math.abs(num9 - num2)*num6 <= 1e-6)
+								{
+									break;
+								}
+								num2 = num9;
+								flag = evaluate(num2, degree >= 2 ? 2 : 1, false, array1);
+								if (!flag)
+								{
+									throw new java.lang.Exception(new java.lang.StringBuffer().append("Failed to evaluate bspline at parameter = ").append(num2).ToString());
+								}
+								// Caps the refinement at 100 Newton steps.
+								if (++num11 > 100)
+								{
+									throw new java.lang.Exception("Solution failed to converge");
+								}
+							}
+							num1 = num2;
+							return num1;
+						}
+					}
+					throw new java.lang.NegativeArraySizeException();
+				}
+				throw new java.lang.NegativeArraySizeException();
+			}
+			return num1;
+		}
+
+		public virtual int removeKnots(double knotParam, int numRemovals)
+		{
+			//Parameters are: knotParam, numRemovals
+			int num = BSplineHelper.removeKnots(knotParam, numRemovals, this);
+			return num;
+		}
+
+		public virtual int removeRedundantKnots()
+		{
+			int num;
+			num = BSplineHelper.removeRedundantKnots(this);
+			return num;
+		}
+
+		public override void reverse()
+		{
+			BSplineHelper.reverse(this);
+		}
+
+		/// <summary>
+		/// The cache is reset only on a real change.
+		/// </summary>
+		public virtual void setClosed(bool closed)
+		{
+			//Parameters are: closed
+			if (this.closed != closed)
+			{
+				this.closed = closed;
+				((FigureXYZ)this).resetCachedData();
+			}
+		}
+
+		/// <summary>
+		/// The *Internal setters only assign the field. They do not reset cached data or recompute
+		/// derived fields.
+		/// </summary>
+		public virtual void setClosedInternal(bool newClosed)
+		{
+			closed = newClosed;
+		}
+
+		/// <summary>
+		/// The control point count is Length / 3, truncated. closed is inferred from whether the
+		/// first and last points are equal, so a caller's earlier setClosed is overwritten. A
+		/// non-null array needs at least one point.
+		/// </summary>
+		public virtual void setControlPoints(double[] controlPoints)
+		{
+			//Parameters are: controlPoints
+			this.controlPoints = controlPoints;
+			if (((BSplineCurveXYZ)this).controlPoints != null)
+			{
+				numControlPoints = ((Array)controlPoints).Length/3;
+				var pointXYZ1 = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
+				var pointXYZ2 = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
+					controlPoints[(numControlPoints - 1)*3 + 1], controlPoints[(numControlPoints - 1)*3 + 2]);
+				closed = pointXYZ1.Equals(pointXYZ2);
+			}
+			else
+			{
+				numControlPoints = 0;
+			}
+			((FigureXYZ)this).resetCachedData();
+		}
+
+		public virtual void setControlPointsInternal(double[] newControlPoints)
+		{
+			controlPoints = newControlPoints;
+		}
+
+		public virtual void setDegree(int degree)
+		{
+			//Parameters are: degree
+			if (this.degree != degree)
+			{
+				this.degree = degree;
+				((FigureXYZ)this).resetCachedData();
+			}
+		}
+
+		/// <summary>
+		/// A null knot vector is replaced by one computed from the current degree, points and
+		/// weights.
+		/// </summary>
+		public virtual void setKnotVector(double[] knotVector)
+		{
+			//Parameters are: knotVector
+			var bSplineCurveXYZ = this;
+			this.knotVector = knotVector;
+			if (knotVector == null)
+			{
+				this.knotVector = bSplineCurveXYZ.computeKnotVector(degree, numControlPoints, controlPoints, weights);
+			}
+			((FigureXYZ)this).resetCachedData();
+		}
+
+		public virtual void setKnotVectorInternal(double[] newKnotVector)
+		{
+			knotVector = newKnotVector;
+		}
+
+		public virtual void setNumControlPointsInternal(int newNumControlPoints)
+		{
+			numControlPoints = newNumControlPoints;
+		}
+
+		public virtual void setPeriodic(bool periodic)
+		{
+			//Parameters are: periodic
+			if (this.periodic != periodic)
+			{
+				this.periodic = periodic;
+				((FigureXYZ)this).resetCachedData();
+			}
+		}
+
+		/// <summary>
+		/// Unlike the constructor, the weights array is stored even when the curve is marked
+		/// non-rational.
+		/// </summary>
+		public virtual void setWeights(double[] weights)
+		{
+			//Parameters are: weights
+			this.weights = weights;
+			if (weights == null || ((Array)weights).Length != numControlPoints)
+			{
+				rational = false;
+			}
+			else
+			{
+				rational = true;
+			}
+			((FigureXYZ)this).resetCachedData();
+		}
+
+		public virtual void setWeightsInternal(double[] newWeights)
+		{
+			weights = newWeights;
+		}
+
+		/// <summary>
+		/// Only takes effect for a BSplineCurveXYZ source. Other IBSplineCurve implementations are
+		/// ignored. Periodic is not copied.
+		/// </summary>
+		public virtual void setDefinition(IBSplineCurve definingSpline)
+		{
+			//Parameters are: definingSpline
+			if (!((object)definingSpline is BSplineCurveXYZ))
+			{
+			}
+			else
+			{
+				degree = definingSpline.getDegree();
+				controlPoints = definingSpline.getControlPoints();
+				numControlPoints = definingSpline.getNumControlPoints();
+				var pointXYZ1 = new PointXYZ(controlPoints[0], controlPoints[1], controlPoints[2]);
+				var pointXYZ2 = new PointXYZ(controlPoints[(numControlPoints - 1)*3],
+					controlPoints[(numControlPoints - 1)*3 + 1], controlPoints[(numControlPoints - 1)*3 + 2]);
+				closed = pointXYZ1.Equals(pointXYZ2);
+				knotVector = definingSpline.getKnotVector();
+				weights = definingSpline.getWeights();
+				if (weights == null || ((Array)weights).Length != numControlPoints)
+				{
+					rational = false;
+				}
+				else
+				{
+					rational = true;
+				}
+				((FigureXYZ)this).resetCachedData();
+			}
+		}
+
+		public virtual bool split(double param, bool keepLeft)
+		{
+			//Parameters are: param  , keepLeft
+			bool flag = BSplineHelper.split(param, keepLeft, this);
+			return flag;
+		}
+
+		public override string ToString()
+		{
+			string str1 = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			string str2 = "\n Data :";
+			string str3 = str2 + ("\n   degree           : " + degree);
+			string str4 = new java.lang.StringBuffer().append(str3).append("\n   periodic         : ").append(periodic).ToString();
+			string str5 = new java.lang.StringBuffer().append(str4).append("\n   closed           : ").append(closed).ToString();
+			string str6 = new java.lang.StringBuffer().append(str5).append("\n   rational         : ").append(rational).ToString();
+			string str7 = str6 + ("\n   numControlPoints : " + numControlPoints);
+			int index;
+			for (index = 0; index < numControlPoints; ++index)
+			{
+				string str8 = new java.lang.StringBuffer().append(str7).append("\n    CntrlPnt[").append(index).append("] = {")
+					.append(controlPoints[index*3]).append(", ").append(controlPoints[index*3 + 1]).append(", ")
+					.append(controlPoints[index*3 + 2]).append("}").ToString();
+				str7 = str8;
+			}
+			string str9 = str7 + "\n";
+			for (index = 0; index < ((Array)knotVector).Length; ++index)
+			{
+				string str8 = new java.lang.StringBuffer().append(str9).append("\n        Knot[").append(index).append("] = ")
+					.append(knotVector[index]).ToString();
+				str9 = str8;
+			}
+			string str10 = str1 + str9;
+			return str10;
+		}
+
+		public virtual int getDimension()
+		{
+			int num;
+			num = 3;
+			return num;
+		}
+
+		public virtual double getKnot(int knotIndex)
+		{
+			double num;
+			// Returns 1.0 when the index lies past the end of the knot vector or there is no knot
+			// vector. A negative index still throws.
+			if (knotVector != null && ((Array)knotVector).Length > knotIndex)
+			{
+				num = knotVector[knotIndex];
+			}
+			else
+			{
+				num = 1.0;
+			}
+			return num;
+		}
+
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public override void generateMeshData()
+		{
+			var bSplineCurveXYZ = (BSplineCurveXYZ)copy();
+			int num1 = numControlPoints - degree;
+			// The buffer is sized at segmentCount per span, but only segmentCount - 1 slots per
+			// span are filled. index1 carries the real count to insertKnots. For example, degree
+			// 3, 5 control points and 4 segments give 2 spans, an 8-slot buffer, and 6 inserted
+			// knots.
+			int num2 = getSegmentCount()*num1;
+			if (num2 >= 0)
+			{
+				var numArray1 = new double[num2];
+				int index1 = 0;
+				for (var index2 = degree; index2 <= numControlPoints - 1; ++index2)
+				{
+					var num3 = knotVector[index2 + 1] - knotVector[index2];
+					int segmentCount = getSegmentCount();
+					var num4 = num3/segmentCount;
+					for (var index3 = 1; index3 < segmentCount; ++index3)
+					{
+						var numArray2 = numArray1;
+						int index4 = index1;
+						index1 = index4 + 1;
+						var num6 = knotVector[index2] + index3*num4;
+						numArray2[index4] = num6;
+					}
+				}
+				bSplineCurveXYZ.insertKnots(index1, numArray1);
+				int controlPolygonSize = bSplineCurveXYZ.getControlPolygonSize();
+				var controlPoints = bSplineCurveXYZ.getControlPoints();
+				num2 = controlPolygonSize*3;
+				if (num2 >= 0)
+				{
+					// Mesh vertices are floats, so coordinates lose precision here.
+					var singleArray = new float[num2];
+					int index2 = 0;
+					int index3 = 0;
+					for (; index2 < controlPolygonSize; ++index2)
+					{
+						var singleArray2 = singleArray;
+						int index4 = index3;
+						int index5 = index4 + 1;
+						var num3 = (float) controlPoints[3*index2];
+						singleArray2[index4] = num3;
+						var singleArray3 = singleArray;
+						int index6 = index5;
+						int dest2 = index6 + 1;
+						var num4 = (float)controlPoints[3 * index2 + 1];
+						singleArray3[index6] = num4;
+						var singleArray4 = singleArray;
+						int index7 = dest2;
+						index3 = index7 + 1;
+						var num5 = (float)controlPoints[3 * index2 + 2];
+						singleArray4[index7] = num5;
+					}
+					buildSingleFaceMesh(singleArray);
+					bSplineCurveXYZ = (BSplineCurveXYZ)null;
+					controlPoints = (double[])null;
+					return;
+				}
+				throw new java.lang.NegativeArraySizeException();
+			}
+			throw new java.lang.NegativeArraySizeException();
+		}
+
+		private double[] computeKnotVector(int degree, int numControlPoints, double[] controlPoints, double[] weights)
+		{
+			double[] array = BSplineHelper.computeKnotVector(degree, numControlPoints, controlPoints, weights);
+			return array;
+		}
+
+		private static void processEndIntersections(com.fenvovio.jgl.Sequence approxIntersections, FigureXYZ figure1, BSplineCurveXYZ figure2, bool checkFigure1Ends, PointXYZ[] endPoints, bool[] addEnds, double[] startParams, double[] endParams)
+		{
+
+		}
+	}
+}

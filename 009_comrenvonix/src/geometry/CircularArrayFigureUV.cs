@@ -1,0 +1,143 @@
+namespace com.renvonix.geometry {
+    using System;
+
+    /// <summary>
+    /// Circular pattern of copies of a source figure around patternCenter; the expanded composite
+    /// is built lazily and cached.
+    /// </summary>
+    public sealed class CircularArrayFigureUV : ComplexFigureUV {
+        private FigureUV sourceFigure;
+        private PointUV sourceOrigin;
+        private PointUV patternCenter;
+        private PointUV patternSeed;
+        private int numberCopies;
+        private AngleUV includedAngle;
+        [NonSerialized]
+        private CompositeFigureUV arrayedFigure;
+        public CircularArrayFigureUV(FigureUV sourceFigure, PointUV sourceOrigin, PointUV patternCenter, PointUV patternSeed, AngleUV includeAngle, int numberCopies) {
+            this.modifyCircularArray(sourceFigure, sourceOrigin, patternCenter, patternSeed, includeAngle, numberCopies);
+        }
+        /// <summary>
+        /// Only the cache is cleared; the stored pattern points and source figure are left as they
+        /// are.
+        /// </summary>
+        public override void applyTransform(TransformUV transform) {
+            this.arrayedFigure = null;
+            this.resetCachedData();
+        }
+        /// <summary>
+        /// A copy is the expanded composite, not another pattern object.
+        /// </summary>
+        public override FigureUV
+            copy() {
+            FigureUV result = this.getCircularArrayedFigure().copy();
+            return result;
+        }
+        public FigureUV getSourceFigure() {
+            FigureUV result = this.sourceFigure;
+            return result;
+        }
+        public PointUV getPatternSeed() {
+            PointUV result = this.patternSeed;
+            return result;
+        }
+        public override AngleUV
+            getIncludedAngle() {
+            AngleUV result = this.includedAngle;
+            return result;
+        }
+        public int getNumberCopies() {
+            int result = this.numberCopies;
+            return result;
+        }
+        public PointUV getPatternCenter() {
+            PointUV result = this.patternCenter;
+            return result;
+        }
+        /// <summary>
+        /// Counts every copy at the source figure's length; zero copies gives zero.
+        /// </summary>
+        public override double getLength() {
+            double result = this.numberCopies * this.sourceFigure.getLength();
+            return result;
+        }
+        public override PointUV
+            getCentroid() {
+            PointUV result = this.getCircularArrayedFigure().getCentroid();
+            return result;
+        }
+        public FigureUV getCircularArrayedFigure() {
+            FigureUV result;
+            if (this.arrayedFigure == null) {
+                this.arrayedFigure = new CompositeFigureUV();
+                AngleUV zero = AngleUV.ZERO;
+                // Moves the source from sourceOrigin to the seed, expressed relative to
+                // patternCenter, so the rotation that follows turns it about the origin.
+                TransformUV transformUV = new TransformUV(1.0, 0.0, 0.0, 1.0, this.patternSeed.u - this.sourceOrigin.u - this.patternCenter.u, this.patternSeed.v - this.sourceOrigin.v - this.patternCenter.v);
+                // Shifts the rotated copy back to patternCenter.
+                TransformUV transformUV2 = new TransformUV(1.0, 0.0, 0.0, 1.0, this.patternCenter.u, this.patternCenter.v);
+                // includedAngle is used as the step between successive copies, not as the total
+                // span.
+                AngleUV angleUV = AngleUV.fromRadians(this.includedAngle.getRadians());
+                for (int i = 0; i < this.numberCopies; i++) {
+                    TransformUV transformUV3 = transformUV;
+                    // Rotation by the running angle; the first copy has angle zero and is not
+                    // rotated.
+                    TransformUV other = new TransformUV(zero.getCosine(), zero.getSine(), -zero.getSine(), zero.getCosine(), 0.0, 0.0);
+                    transformUV3 = transformUV3.multiply(other);
+                    transformUV3 = transformUV3.multiply(transformUV2);
+                    // Each copy is made from sourceFigure, so the source itself is never changed.
+                    FigureUV figureUV = this.sourceFigure.copy();
+                    figureUV.applyTransform(transformUV3);
+                    this.arrayedFigure.addFigure(figureUV);
+                    zero = zero.add(angleUV);
+                }
+            }
+            result = this.arrayedFigure;
+            return result;
+        }
+        public override PointUV
+            getEnd() {
+            PointUV result = this.getCircularArrayedFigure().getEnd();
+            return result;
+        }
+        public override FigureUV getOffsetFigure(double distance, bool isOutside) {
+            FigureUV result = this.getCircularArrayedFigure().getOffsetFigure(distance, isOutside);
+            return result;
+        }
+        public override PointUV
+            getStart() {
+            PointUV result = this.getCircularArrayedFigure().getStart();
+            return result;
+        }
+        public override bool isDegenerate() {
+            bool result = this.getCircularArrayedFigure().isDegenerate();
+            return result;
+        }
+        /// <summary>
+        /// Any change to the pattern clears the cache so the next query rebuilds the copies.
+        /// </summary>
+        public void modifyCircularArray(FigureUV sourceFigure, PointUV sourceOrigin, PointUV patternCenter, PointUV patternSeed, AngleUV includedAngle, int numberCopies) {
+            this.sourceFigure = sourceFigure;
+            this.sourceOrigin = sourceOrigin;
+            this.patternCenter = patternCenter;
+            this.patternSeed = patternSeed;
+            this.includedAngle = includedAngle;
+            this.numberCopies = numberCopies;
+            this.arrayedFigure = null;
+            this.resetCachedData();
+        }
+        public override void processPrimitives(IFigureFunctionUV function) {
+            this.getCircularArrayedFigure().processPrimitives(function);
+        }
+        public void setSourceFigure(FigureUV sourceFigure) {
+            this.sourceFigure = sourceFigure;
+            this.arrayedFigure = null;
+            this.resetCachedData();
+        }
+        public override void generateMeshData() {
+            this.setMeshData(this.getCircularArrayedFigure().getVertexData().get(), this.getCircularArrayedFigure().getFaceData().get());
+        }        
+     
+     }
+}

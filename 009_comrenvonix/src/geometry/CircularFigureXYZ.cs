@@ -1,0 +1,125 @@
+namespace com.renvonix.geometry {
+    using com.fenvovio.jgl;
+
+    /// <summary>
+    /// 3D counterpart of CircularFigureUV that lies in a base plane; the center and radius live in
+    /// owned holders.
+    /// </summary>
+    public abstract class CircularFigureXYZ : PlanarFigureXYZ {
+        private OwnedPointHolderXYZ centerHolder;
+        private OwnedDoubleValueHolder radiusHolder;
+        public CircularFigureXYZ(PlaneXYZ basePlane, double radius) : base(basePlane) {
+            this.centerHolder = new OwnedPointHolderXYZ(this);
+            this.radiusHolder = new OwnedDoubleValueHolder(this);
+            // The center starts at the base plane's origin.
+            this.setRadius(radius);
+            this.setCenter(basePlane.origin);
+        }
+        public CircularFigureXYZ() {
+            this.centerHolder = new OwnedPointHolderXYZ(this);
+            this.radiusHolder = new OwnedDoubleValueHolder(this);
+        }
+        /// <summary>
+        /// The plane is transformed first; the radius is then measured along world +x from the new
+        /// center, so non-uniform scales change it by that axis only.
+        /// </summary>
+        public override void applyTransform(TransformXYZ transform) {
+            base.applyTransform(transform);
+            this.modifyCircularFigure(transform.transform(this.getCenter()), transform.transform(this.getRadiusPoint()));
+        }
+        public PointXYZ getCenter() {
+            PointXYZ result = this.centerHolder.getPoint();
+            return result;
+        }
+        public IPointHolderXYZ getCenterHolder() {
+            IPointHolderXYZ result = this.centerHolder;
+            return result;
+        }
+        public virtual Sequence getPointHolders() {
+            Sequence sequence = new Array(1, this.centerHolder);
+            return sequence;
+        }
+        public virtual Sequence getDoubleValueHolders() {
+            Sequence sequence = new Array(1, this.radiusHolder);
+            return sequence;
+        }
+        public override PointXYZ getParametricPoint(double param) {
+            PointXYZ result;
+            if (param < 0.0 || param > 1.0) {
+                result = null;
+            } else {
+                double num = 0.0;
+                // Any open figure that is not a CircleXYZ is cast to CircularArcXYZ, so another
+                // open subclass would fail here.
+                if (this.isClosed() || this is CircleXYZ) {
+                    num = AngleUV.TWO_PI.getRadians() * param;
+                } else {
+                    num = ((CircularArcXYZ)this).getStartAngle().getRadians() + ((CircularArcXYZ)this).getIncludedAngle().getRadians() * param;
+                }
+                // Computed in the plane's UV coordinates and mapped back, so the angle is measured
+                // from the plane's u axis.
+                PointUV pointUV = this.getBasePlane().mapXYZtoUV(this.getCenter());
+                PointUV pointUV2 = new PointUV(pointUV.u + this.getRadius() * java.lang.Math.cos(num), pointUV.v + this.getRadius() * java.lang.Math.sin(num));
+                result = this.getBasePlane().mapUVtoXYZ(pointUV2);
+            }
+            return result;
+        }
+        public virtual double[]
+             getParametricRange() {
+            double[] range = new double[2];
+            range[0] = 0.0;
+            range[1] = 1.0;
+            double[] result = range;
+            return result;
+        }
+        public double getRadius() {
+            double result = this.radiusHolder.getValue();
+            return result;
+        }
+        public PointXYZ getRadiusPoint() {
+            PointXYZ result = this.centerHolder.getPoint().add(new PointXYZ(this.getRadius(), 0.0, 0.0));
+            return result;
+        }
+        public IDoubleValueHolder getRadiusHolder() {
+            IDoubleValueHolder result = this.radiusHolder;
+            return result;
+        }
+        public virtual Sequence getSelfIntersections() {
+            Sequence sequence = new Array();
+            return sequence;
+        }
+        /// <summary>
+        /// Radius under 1e-6 is treated as a point.
+        /// </summary>
+        public virtual bool
+             isDegenerate() {
+            bool result = this.radiusHolder.getValue() < 0.000001;
+            return result;
+        }
+        public void modifyCircularFigure(PointXYZ center, PointXYZ start) {
+            this.modifyCircularFigure(center, center.distance(start));
+        }
+        public void modifyCircularFigure(PointXYZ center, double radius) {
+            this.centerHolder.setPoint(center);
+            this.radiusHolder.setValue(radius);
+        }
+        public void setCenter(PointXYZ centerPoint) {
+            this.centerHolder.setPoint(centerPoint);
+            this.resetCachedData();
+        }
+        public void setCenterHolder(OwnedPointHolderXYZ centerHolder) {
+            this.centerHolder = centerHolder;
+            centerHolder.setOwner(this);
+            this.resetCachedData();
+        }
+        public void setRadius(double radius) {
+            this.radiusHolder.setValue(radius);
+            this.resetCachedData();
+        }
+        public void setRadiusHolder(OwnedDoubleValueHolder radiusHolder) {
+            this.radiusHolder = radiusHolder;
+            radiusHolder.setOwner(this);
+            this.resetCachedData();
+        }        
+     }
+}

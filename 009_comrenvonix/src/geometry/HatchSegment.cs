@@ -1,0 +1,167 @@
+using System;
+
+namespace com.renvonix.geometry 
+{
+    /// <summary>
+    /// <CODE>HatchSegment</CODE> is like a <EM>dashed</EM>
+    /// line through the origin. The <CODE>linePattern</CODE>
+    /// contains a <CODE>Sequence</CODE> of <EM>ON/OFF</EM>
+    /// <CODE>double</CODE> lengths, which may be negative for
+    /// reversed lines<P>
+    /// 
+    /// The <EM>dashing</EM> is periodic with the <CODE>deltaX</CODE>
+    /// and <CODE>deltaY</CODE> parameters that are essentially the
+    /// lengths of the sides of a virtual rectangle which surrounds
+    /// the HatchSegment and within which the origin of this HatchSegment
+    /// can be located. The couple of numbers (<CODE>deltaX</CODE>,
+    /// <CODE>deltaY</CODE>) might be a <EM>unique</EM> description
+    /// of the repetition period of a HachSegment.<P>
+    /// 
+    /// If (<CODE>deltaX</CODE> equals <CODE>0.0</CODE>) then the rectangle
+    /// reduces to a <EM>parallel</EM> line passing through the <CODE>origin</CODE>.
+    /// The length of this virtual line is <CODE>deltaY</CODE. Similarly,
+    /// if (<CODE>deltaY</CODE> equals <CODE>0.0</CODE>) then the rectangle
+    /// is reduced to a <EM>perpendicular</EM> line passing through the
+    /// <CODE>origin</CODE>. The length of this virtual <CODE>line</CODE>
+    /// is <CODE>deltaX</CODE><P>
+    /// 
+    /// The whole point of this re-think is that the specification of a
+    /// hatch pattern as sequence of HatchSegments is no longer bound
+    /// to the physical geometry of the surrounding entities since the
+    /// position of the origin of each HatchSegment has no relevance as
+    /// long as the <CODE>deltaX</CODE> and <CODE>deltaY</CODE> parameters
+    /// have been properly defined. The relationships between the collection
+    /// HatchSegments is now purely logical.
+    /// </summary>
+    [Serializable]
+    public class HatchSegment 
+    {
+        private AngleUV angle;
+        private PointUV startPoint;
+        private double deltaX, deltaY;
+        private LinePattern linePattern;
+        private bool dashedLines;
+
+        /// <summary>
+        /// The default constructor leaves linePattern null and dashedLines false until
+        /// setLinePattern is called.
+        /// </summary>
+        public HatchSegment() 
+        {
+        }
+
+        /// <summary>
+        /// linePattern must not be null. A pattern with more than one length counts as dashed,
+        /// while a single length counts as solid.
+        /// </summary>
+        public HatchSegment(AngleUV angle, PointUV startPoint, double deltaX, double deltaY, LinePattern linePattern) 
+        {
+            this.angle = angle;
+            this.startPoint = startPoint;
+            this.deltaX = deltaX;
+            this.deltaY = deltaY;
+            this.linePattern = linePattern;
+            this.dashedLines = linePattern.getLengthSegments().size() > 1;
+        }
+
+        public virtual AngleUV getAngle() 
+        {
+            AngleUV angle = this.angle;
+            return angle;
+        }
+
+        public virtual double getDeltaX() 
+        {
+            double deltaX = this.deltaX;
+            return deltaX;
+        }
+
+        public virtual double getDeltaY() 
+        {
+            double deltaY = this.deltaY;
+            return deltaY;
+        }
+
+        public virtual LinePattern getLinePattern() 
+        {
+            LinePattern linePattern = this.linePattern;
+            return linePattern;
+        }
+
+        public virtual PointUV getStartPoint() 
+        {
+            PointUV startPoint = this.startPoint;
+            return startPoint;
+        }
+
+        public virtual bool hasDashedLines() 
+        {
+            bool dashedLines = this.dashedLines;
+            return dashedLines;
+        }
+
+        public virtual void setAngle(AngleUV angle) 
+        {
+            this.angle = angle;
+        }
+
+        /// <summary>
+        /// The delta setters keep no link with the pattern: HatchPattern.getSpacing reads deltaY of
+        /// the first segment directly.
+        /// </summary>
+        public virtual void setDeltaX(double deltaX) 
+        {
+            this.deltaX = deltaX;
+        }
+
+        public virtual void setDeltaY(double deltaY) 
+        {
+            this.deltaY = deltaY;
+        }
+
+        /// <summary>
+        /// The dashed flag is recomputed here so it always matches the current pattern. Passing
+        /// null throws.
+        /// </summary>
+        public virtual void setLinePattern(LinePattern linePattern) 
+        {
+            this.linePattern = linePattern;
+            this.dashedLines = linePattern.getLengthSegments().size() > 1;
+        }
+
+        public virtual void setStartPoint(PointUV point) 
+        {
+            startPoint = point;
+        }
+
+        #region Java class Object
+
+        #region Method ToString
+        public override String ToString()
+        {
+            String str = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+
+            str = new System.Text.StringBuilder(str).Append("\n").ToString();
+            str = new System.Text.StringBuilder(str).Append("         .angle          = ").Append((object)this.angle ?? "null").Append("\n").ToString();
+            str = new System.Text.StringBuilder(str).Append("         .startPoint     = ").Append((object)this.startPoint ?? "null").Append("\n").ToString();
+            str = new System.Text.StringBuilder(str).Append("         .deltaX         = ").Append(java.lang.Double.toString(this.deltaX)).Append("\n").ToString();
+            str = new System.Text.StringBuilder(str).Append("         .deltaY         = ").Append(java.lang.Double.toString(this.deltaY)).Append("\n").ToString();
+            str = new System.Text.StringBuilder(str).Append("         .hasDashedLines = ").Append(this.dashedLines ? "true" : "false").Append("\n").ToString();
+            str = new System.Text.StringBuilder(str).Append("         .linePattern    = ").Append((object)this.linePattern ?? "null").Append("\n").ToString();
+            return str;
+        }
+        #endregion
+
+        #region Method MemberwiseClone
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
+        public virtual object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            object o = base.MemberwiseClone();
+            return o;
+        }
+        #endregion
+
+        #endregion
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+
+namespace com.renvonix.geometry
+{
+	/// <summary>
+	/// A negative length marks a gap in a LinePattern; its absolute value is the distance covered.
+	/// </summary>
+	[Serializable]
+	public class LengthSegment
+	{
+		/// <summary>
+		/// Length stays 0.0 until set.
+		/// </summary>
+		public LengthSegment()
+		{
+		}
+
+		public LengthSegment(System.Double length)
+		{
+			this.length = length;
+		}
+
+		public virtual System.Double getLength()
+		{
+			System.Double returnValue = length;
+			return returnValue;
+		}
+
+		public virtual void setLength(System.Double length)
+		{
+			this.length = length;
+		}
+
+
+		public virtual Object MemberwiseClone()
+		{
+			base.MemberwiseClone();
+			Object returnValue = base.MemberwiseClone();
+			return returnValue;
+		}
+
+
+		public override System.String ToString()
+		{
+			System.String returnValue = GetType().FullName + "@" + GetHashCode().ToString("x");
+			return returnValue;
+		}
+
+		private System.Double length;
+	}
+}

@@ -1,0 +1,386 @@
+using System;
+using com.fenvovio.jgl;
+using com.fenvovio.jgl.algorithms;
+using com.renvonix.util;
+using Array = com.fenvovio.jgl.Array;
+
+namespace com.renvonix.geometry
+{
+	/// <summary>
+	/// Stored as start corner, width along the rotation angle, height along the angle plus a right
+	/// angle. The corners are derived from these each time.
+	/// </summary>
+	public class RectangleUV : SimpleFigureUV
+	{
+		private OwnedPointHolderUV startHolder;
+
+		private OwnedAngleHolderUV angleHolder;
+
+		private OwnedDoubleValueHolder heightHolder;
+
+		private OwnedDoubleValueHolder widthHolder;
+
+		/// <summary>
+		/// Cache of angle + HALF_PI. It must be recomputed whenever the angle holder or its angle
+		/// changes, and after deserialization, because asPoints and generateMeshData read it.
+		/// </summary>
+		[NonSerialized]
+		private AngleUV perpendicularAngle;
+
+		public RectangleUV()
+		{
+			startHolder = new OwnedPointHolderUV(this);
+			angleHolder = new OwnedAngleHolderUV(this);
+			heightHolder = new OwnedDoubleValueHolder(this);
+			widthHolder = new OwnedDoubleValueHolder(this);
+		}
+
+		public RectangleUV(ExtentUV extents)
+			: this(extents.lower, extents.getWidth(), extents.getHeight(), AngleUV.ZERO)
+		{
+		}
+
+		public RectangleUV(PointUV start, double width, double height, AngleUV rotation)
+		{
+			startHolder = new OwnedPointHolderUV(this);
+			angleHolder = new OwnedAngleHolderUV(this);
+			heightHolder = new OwnedDoubleValueHolder(this);
+			widthHolder = new OwnedDoubleValueHolder(this);
+			modifyRectangle(start, width, height, rotation);
+		}
+
+		public override double getLength()
+		{
+			return 2 * (getHeight() + getWidth());
+		}
+
+		public RectangleUV(PointUV start, PointUV widthPoint, PointUV heightPoint)
+		{
+			startHolder = new OwnedPointHolderUV(this);
+			angleHolder = new OwnedAngleHolderUV(this);
+			heightHolder = new OwnedDoubleValueHolder(this);
+			widthHolder = new OwnedDoubleValueHolder(this);
+			modifyRectangle(start, widthPoint, heightPoint);
+		}
+
+		/// <summary>
+		/// Corners 0, 1 and 3 are the start, width and height corners. A mirroring transform yields
+		/// a negative height, which normalize then repairs.
+		/// </summary>
+		public override void applyTransform(TransformUV transform)
+		{
+			PointUV[] pointUV = asPoints();
+			modifyRectangle(transform.transform(pointUV[0]), transform.transform(pointUV[1]), transform.transform(pointUV[3]));
+		}
+
+		public virtual PointUV[] asPoints()
+		{
+			AngleUV angle = angleHolder.getAngle();
+			PointUV point = startHolder.getPoint();
+			double num = widthHolder.getValue();
+			double num2 = heightHolder.getValue();
+			PointUV pointUV = new PointUV(point.u + angle.getCosine() * num, point.v + angle.getSine() * num);
+			PointUV[] array = new PointUV[4] { point, pointUV, null, null };
+			double num3 = pointUV.u + perpendicularAngle.getCosine() * num2;
+			double num4 = pointUV.v + perpendicularAngle.getSine() * num2;
+			array[2] = new PointUV(num3, num4);
+			double u = point.u + perpendicularAngle.getCosine() * num2;
+			double v = point.v + perpendicularAngle.getSine() * num2;
+			array[3] = new PointUV(u, v);
+			return array;
+		}
+
+		public virtual PointUV[] asPointsClosed()
+		{
+			AngleUV angle = angleHolder.getAngle();
+			PointUV point = startHolder.getPoint();
+			double num = widthHolder.getValue();
+			double num2 = heightHolder.getValue();
+			PointUV pointUV = new PointUV(point.u + angle.getCosine() * num, point.v + angle.getSine() * num);
+			PointUV[] array = new PointUV[5] { point, pointUV, null, null, null };
+			double num3 = pointUV.u + perpendicularAngle.getCosine() * num2;
+			double num4 = pointUV.v + perpendicularAngle.getSine() * num2;
+			array[2] = new PointUV(num3, num4);
+			double u = point.u + perpendicularAngle.getCosine() * num2;
+			double v = point.v + perpendicularAngle.getSine() * num2;
+			array[3] = new PointUV(u, v);
+			array[4] = point;
+			return array;
+		}
+
+		public override FigureUV copy()
+		{
+			return new RectangleUV(startHolder.getPoint(), widthHolder.getValue(), heightHolder.getValue(), angleHolder.getAngle());
+		}
+
+		public override void dump()
+		{
+			Console.WriteLine("RectangleUV.dump()");
+			Console.WriteLine("===============");
+			Console.WriteLine(new java.lang.StringBuffer().append("      startHolder.getPoint() = ").append((object)startHolder.getPoint()).ToString());
+			Console.WriteLine(new java.lang.StringBuffer().append("      anlgeHolder.getAngle().getDegrees() = ").append(angleHolder.getAngle().getDegrees()).ToString());
+			Console.WriteLine(new java.lang.StringBuffer().append("      heightHolder.getValue() = ").append(heightHolder.getValue()).ToString());
+			Console.WriteLine(new java.lang.StringBuffer().append("      widthHolder.getValue()  = ").append(widthHolder.getValue()).ToString());
+		}
+
+		public virtual AngleUV getAngle()
+		{
+			return angleHolder.getAngle();
+		}
+
+		public virtual IAngleHolderUV getAngleHolder()
+		{
+			return angleHolder;
+		}
+
+		/// <summary>
+		/// Midpoint of the diagonal from corner 0 to corner 2.
+		/// </summary>
+		public override PointUV getCentroid()
+		{
+			PointUV[] array = asPoints();
+			double u = array[0].u + (array[2].u - array[0].u) / 2.0;
+			double v = array[0].v + (array[2].v - array[0].v) / 2.0;
+			return new PointUV(u, v);
+		}
+
+		public override Sequence getClosedFigures()
+		{
+			return new Array(1, this);
+		}
+
+		public override IPointHolderUV getStartHolder()
+		{
+			return startHolder;
+		}
+
+		public virtual double getHeight()
+		{
+			return heightHolder.getValue();
+		}
+
+		public virtual IDoubleValueHolder getHeightHolder()
+		{
+			return heightHolder;
+		}
+
+		/// <summary>
+		/// Moves the start corner by d·√2 along angle+45°. That shifts it d back along both edges,
+		/// while each side grows by 2d. For example, at angle 0 with d=1, start (0,0) and size 4x3
+		/// become start (-1,-1) and size 6x5. With isOutside false both signs flip and the
+		/// rectangle shrinks by the same amounts.
+		/// </summary>
+		public override FigureUV getOffsetFigure(double distance, bool isOutside)
+		{
+			AngleUV angle = angleHolder.getAngle();
+			PointUV point = startHolder.getPoint();
+			double value = widthHolder.getValue();
+			double value2 = heightHolder.getValue();
+			AngleUV angleUV = angle.add(AngleUV.QUARTER_PI);
+			double num = -java.lang.Math.sqrt(2.0 * (distance * distance));
+			if (!isOutside)
+			{
+				distance = 0.0 - distance;
+				num = 0.0 - num;
+			}
+
+			double num2 = num * angleUV.getCosine();
+			double num3 = num * angleUV.getSine();
+			PointUV start = new PointUV(point.u + num2, point.v + num3);
+			return new RectangleUV(start, value + 2.0 * distance, value2 + 2.0 * distance, angle);
+		}
+
+		/// <summary>
+		/// Only the start point is a point holder. Width, height and angle have their own holders.
+		/// </summary>
+		public override Sequence getPointHolders()
+		{
+			return new Array(1, startHolder);
+		}
+
+		public override Sequence getSelfIntersections()
+		{
+			return new Array();
+		}
+
+		public override PointUV getStart()
+		{
+			return startHolder.getPoint();
+		}
+
+		public virtual double getWidth()
+		{
+			return widthHolder.getValue();
+		}
+
+		public virtual IDoubleValueHolder getWidthHolder()
+		{
+			return widthHolder;
+		}
+
+		public override bool isDegenerate()
+		{
+			return getWidth() < 1e-06 && getHeight() < 1e-06;
+		}
+
+		public override FigureXYZ mapToFigureXYZ(PlaneXYZ figurePlane)
+		{
+			FigureXYZ result = null;
+			return result;
+		}
+
+		/// <summary>
+		/// Width is the distance to widthPoint. Height is the signed distance of heightPoint from
+		/// the width edge, positive on the left. For example start (0,0), widthPoint (4,0),
+		/// heightPoint (1,3) gives width 4, height 3, angle 0. A heightPoint to the right of the
+		/// edge gives a negative height.
+		/// </summary>
+		public virtual void modifyRectangle(PointUV start, PointUV widthPoint, PointUV heightPoint)
+		{
+			AngleUV angleUV = start.findAngle(widthPoint);
+			AngleUV angleUV2 = angleUV.subtract(start.findAngle(heightPoint));
+			double num = start.distance(heightPoint);
+			double height = 0.0 - angleUV2.getSine() * num;
+			double width = start.distance(widthPoint);
+			modifyRectangle(start, width, height, angleUV);
+		}
+
+		/// <summary>
+		/// The perpendicular angle must be updated before normalize, because normalize calls
+		/// asPoints, which reads it.
+		/// </summary>
+		public virtual void modifyRectangle(PointUV start, double width, double height, AngleUV rotation)
+		{
+			RectangleUV rectangleUV = this;
+			startHolder.setPoint(start);
+			widthHolder.setValue(width);
+			heightHolder.setValue(height);
+			angleHolder.setAngle(rotation);
+			rectangleUV.calculatePerpendicularAngle();
+			normalize();
+		}
+
+		/// <summary>
+		/// With a negative height, the start moves to corner 1, the angle is turned to point back
+		/// toward corner 0, and the height becomes positive. The same area is covered, but the
+		/// corners are numbered in the other direction.
+		/// </summary>
+		public override void normalize()
+		{
+			RectangleUV rectangleUV = this;
+			if (heightHolder.getValue() < 0.0)
+			{
+				PointUV[] array = asPoints();
+				angleHolder.setAngle(array[1].findAngle(array[0]));
+				rectangleUV.calculatePerpendicularAngle();
+				startHolder.setPoint(array[1]);
+				widthHolder.setValue(array[0].distance(array[1]));
+				heightHolder.setValue(array[0].distance(array[3]));
+			}
+		}
+
+		public virtual void setAngle(AngleUV rotation)
+		{
+			RectangleUV rectangleUV = this;
+			angleHolder.setAngle(rotation);
+			rectangleUV.calculatePerpendicularAngle();
+			resetCachedData();
+		}
+
+		public virtual void setAngleHolder(OwnedAngleHolderUV angleHolder)
+		{
+			RectangleUV rectangleUV = this;
+			this.angleHolder = angleHolder;
+			angleHolder.setOwner(this);
+			rectangleUV.calculatePerpendicularAngle();
+			resetCachedData();
+		}
+
+		public virtual void setHeight(double height)
+		{
+			heightHolder.setValue(height);
+			resetCachedData();
+		}
+
+		public virtual void setHeightHolder(OwnedDoubleValueHolder heightHolder)
+		{
+			this.heightHolder = heightHolder;
+			resetCachedData();
+		}
+
+		public virtual void setWidth(double width)
+		{
+			widthHolder.setValue(width);
+			resetCachedData();
+		}
+
+		public virtual void setWidthHolder(OwnedDoubleValueHolder widthHolder)
+		{
+			this.widthHolder = widthHolder;
+			resetCachedData();
+		}
+
+		public virtual void setStartPoint(PointUV start)
+		{
+			startHolder.setPoint(start);
+			resetCachedData();
+		}
+
+		public virtual void setStartHolder(OwnedPointHolderUV startHolder)
+		{
+			this.startHolder = startHolder;
+			startHolder.setOwner(this);
+			resetCachedData();
+		}
+
+		/// <summary>
+		/// Five vertices of (u, v, 0), 15 floats. The fifth repeats the start so the outline is
+		/// closed.
+		/// </summary>
+		public override void generateMeshData()
+		{
+			AngleUV angle = angleHolder.getAngle();
+			PointUV point = startHolder.getPoint();
+			double num = widthHolder.getValue();
+			double num2 = heightHolder.getValue();
+			float[] array = new float[15];
+			array[0] = (float)point.u;
+			array[1] = (float)point.v;
+			array[2] = 0f;
+			float num3 = (float)point.u + (float)(angle.getCosine() * num);
+			float num4 = (float)point.v + (float)(angle.getSine() * num);
+			array[3] = num3;
+			array[4] = num4;
+			array[5] = 0f;
+			float num5 = array[3] + (float)(perpendicularAngle.getCosine() * num2);
+			float num6 = array[4] + (float)(perpendicularAngle.getSine() * num2);
+			array[6] = num5;
+			array[7] = num6;
+			array[8] = 0f;
+			float num7 = (float)point.u + (float)(perpendicularAngle.getCosine() * num2);
+			float num8 = (float)point.v + (float)(perpendicularAngle.getSine() * num2);
+			array[9] = num7;
+			array[10] = num8;
+			array[11] = 0f;
+			array[12] = (float)point.u;
+			array[13] = (float)point.v;
+			array[14] = 0f;
+			buildSingleFaceMesh(array);
+		}
+
+		private void calculatePerpendicularAngle()
+		{
+			perpendicularAngle = angleHolder.getAngle().add(AngleUV.HALF_PI);
+		}
+
+		/// <summary>
+		/// The perpendicular angle is not serialized, so it is rebuilt after reading.
+		/// </summary>
+		private void readObject(java.io.ObjectInputStream stream)
+		{
+			RectangleUV rectangleUV = this;
+			stream.defaultReadObject();
+			rectangleUV.calculatePerpendicularAngle();
+		}
+	}
+}

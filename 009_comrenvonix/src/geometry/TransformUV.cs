@@ -1,0 +1,445 @@
+using System;
+using System.Runtime.CompilerServices;
+using com.renvonix.utils;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.util;
+
+namespace com.renvonix.geometry
+{
+    /// <summary>
+    /// Immutable 2D affine transform in row-vector form: a point (u, v) maps to (u*m00 + v*m10 +
+    /// m20, u*m01 + v*m11 + m21). Rows m20 and m21 hold the translation.
+    /// </summary>
+    [Serializable]
+    public sealed class TransformUV
+    {
+        /// <summary>
+        /// Tolerance used both by Equals and for the singular-matrix test in invert.
+        /// </summary>
+        public const double EPSILON = 1E-06;
+
+        public static readonly TransformUV IDENTITY_TRANSFORM;
+
+        public readonly double m00;
+
+        public readonly double m01;
+
+        public readonly double m10;
+
+        public readonly double m11;
+
+        public readonly double m20;
+
+        public readonly double m21;
+
+        /// <summary>
+        /// Lazily built cache for asFloats; it stays valid because every matrix field is readonly.
+        /// </summary>
+        [NonSerialized]
+        private float[] floats;
+
+        public TransformUV(double m00, double m01, double m10, double m11, double m20, double m21)
+        {
+            this.m00 = m00;
+            this.m01 = m01;
+            this.m10 = m10;
+            this.m11 = m11;
+            this.m20 = m20;
+            this.m21 = m21;
+        }
+
+        /// <summary>
+        /// Creates the all-zero matrix, which maps every point to the origin and cannot be
+        /// inverted.
+        /// </summary>
+        public TransformUV()
+        {
+            m00 = 0;
+            m01 = 0;
+            m10 = 0;
+            m11 = 0;
+            m20 = 0;
+            m21 = 0;
+        }
+
+        public void dump()
+        {
+            java.lang.System.@out.println(string.Concat(java.lang.Double.toString(m00), " ", java.lang.Double.toString(m01)));
+            java.lang.System.@out.println(string.Concat(java.lang.Double.toString(m10), " ", java.lang.Double.toString(m11)));
+            java.lang.System.@out.println(string.Concat(java.lang.Double.toString(m20), " ", java.lang.Double.toString(m21)));
+        }
+
+        /// <summary>
+        /// Returns m00 only, which equals the u scale only when there is no rotation or shear.
+        /// </summary>
+        public double getUScale()
+        {
+            double d = m00;
+            return d;
+        }
+
+        public double getVScale()
+        {
+            double d = m11;
+            return d;
+        }
+
+        /// <summary>
+        /// Composes in array order, so array[0] is applied to a point first. An empty array yields
+        /// the identity. The loop body computes the same product as multiply.
+        /// </summary>
+        public static TransformUV newConcatenation(TransformUV[] array)
+        {
+            double num = IDENTITY_TRANSFORM.m00;
+            double num1 = IDENTITY_TRANSFORM.m01;
+            double num2 = IDENTITY_TRANSFORM.m10;
+            double num3 = IDENTITY_TRANSFORM.m11;
+            double num4 = IDENTITY_TRANSFORM.m20;
+            double num5 = IDENTITY_TRANSFORM.m21;
+            for (int i = 0; i < (int)array.Length; i++)
+            {
+                TransformUV transformUV = array[i];
+                double num6 = num * transformUV.m00 + num1 * transformUV.m10;
+                double num7 = num * transformUV.m01 + num1 * transformUV.m11;
+                double num8 = num2 * transformUV.m00 + num3 * transformUV.m10;
+                double num9 = num2 * transformUV.m01 + num3 * transformUV.m11;
+                double num10 = num4 * transformUV.m00 + num5 * transformUV.m10 + transformUV.m20;
+                double num11 = num4 * transformUV.m01 + num5 * transformUV.m11 + transformUV.m21;
+                num = num6;
+                num1 = num7;
+                num2 = num8;
+                num3 = num9;
+                num4 = num10;
+                num5 = num11;
+            }
+            TransformUV transformUV1 = new TransformUV(num, num1, num2, num3, num4, num5);
+            return transformUV1;
+        }
+
+        /// <summary>
+        /// Returns a reflection across the line through the axis. A vertical axis (infinite or NaN
+        /// slope) uses u' = 2*u0 - u. Otherwise, with slope d and v-intercept b, the standard line
+        /// reflection is used. Returns null when no intercept is found.
+        /// </summary>
+        public static TransformUV newReflection(AxisUV axis)
+        {
+            double num;
+            double num1;
+            double num2;
+            double num3;
+            double num4;
+            double num5;
+            LineUV lineUV = axis.asLine();
+            PointUV start = lineUV.getStart();
+            PointUV end = lineUV.getEnd();
+            // The slope is NaN when start and end coincide and infinite when the axis is vertical;
+            // both take the vertical branch.
+            double d = (end.v - start.v) / (end.u - start.u);
+            if (double.IsNaN(d) || double.IsInfinity(d))
+            {
+                double d1 = start.u;
+                double num6 = 2 * d1;
+                num2 = num6;
+                num5 = 0;
+                num1 = 0;
+                num4 = 0;
+                num = -1;
+                num3 = 1;
+            }
+            else
+            {
+                // The v-intercept b comes from intersecting the axis with the line u = 0.
+                PointUV pointUV = lineUV.findIntersection(new LineUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_V));
+                if (pointUV == null)
+                {
+                    TransformUV transformUV = null;
+                    return transformUV;
+                }
+                else
+                {
+                    double num7 = pointUV.v;
+                    // With d = 1 and b = 0 this gives m00 = 0, m01 = 1, m10 = 1, m11 = 0, swapping
+                    // u and v, which is a reflection across v = u.
+                    num = (1 - d * d) / (1 + d * d);
+                    num1 = 2 * d / (d * d + 1);
+                    double num8 = -2 * num7 * d / (d * d + 1);
+                    num2 = num8;
+                    num4 = 2 * d / (d * d + 1);
+                    num3 = (d * d - 1) / (d * d + 1);
+                    num5 = 2 * num7 / (d * d + 1);
+                }
+            }
+            // Argument order differs from the local names: num4 becomes m01, num1 becomes m10, and
+            // num2 becomes m20.
+            TransformUV transformUV1 = new TransformUV(num, num4, num1, num3, num2, num5);
+            return transformUV1;
+        }
+
+        public static TransformUV newRotation(AngleUV angle)
+        {
+            double cosine = angle.getCosine();
+            double sine = angle.getSine();
+            // Counter-clockwise for a positive angle under the row-vector form: at 90 degrees, (1,
+            // 0) maps to (0, 1).
+            TransformUV transformUV = new TransformUV(cosine, sine, -sine, cosine, 0, 0);
+            return transformUV;
+        }
+
+        /// <summary>
+        /// The point is moved to the origin, rotated, then moved back, so the given point stays
+        /// fixed.
+        /// </summary>
+        public static TransformUV newRotationAboutPoint(AngleUV angle, PointUV point)
+        {
+            TransformUV[] transformUV = new TransformUV[]
+            {
+                newTranslation(-point.u, -point.v), 
+                newRotation(angle), 
+                newTranslation(point.u, point.v)
+            };
+            TransformUV transformUV1 = newConcatenation(transformUV);
+            return transformUV1;
+        }
+
+        public static TransformUV newScale(double scale)
+        {
+            TransformUV transformUV = new TransformUV(scale, 0, 0, scale, 0, 0);
+            return transformUV;
+        }
+
+        public static TransformUV newScale(double scaleX, double scaleY)
+        {
+            TransformUV transformUV = new TransformUV(scaleX, 0, 0, scaleY, 0, 0);
+            return transformUV;
+        }
+
+        /// <summary>
+        /// The same move-out, transform, move-back order as rotation, so the given point is the
+        /// fixed point of the scaling.
+        /// </summary>
+        public static TransformUV newScaleAboutPoint(double scale, PointUV point)
+        {
+            TransformUV[] transformUV = new TransformUV[]
+            {
+                newTranslation(-point.u, -point.v), 
+                newScale(scale), 
+                newTranslation(point.u, point.v)
+            };
+            TransformUV transformUV1 = newConcatenation(transformUV);
+            return transformUV1;
+        }
+
+        public static TransformUV newScaleAboutPoint(double scaleX, double scaleY, PointUV point)
+        {
+            TransformUV[] transformUV = new TransformUV[]
+            {
+                newTranslation(-point.u, -point.v), 
+                newScale(scaleX, scaleY), 
+                newTranslation(point.u, point.v)
+            };
+            TransformUV transformUV1 = newConcatenation(transformUV);
+            return transformUV1;
+        }
+
+        public static TransformUV newTranslation(double moveX, double moveY)
+        {
+            TransformUV transformUV = new TransformUV(1, 0, 0, 1, moveX, moveY);
+            return transformUV;
+        }
+
+        public static TransformUV newTranslation(PointUV point)
+        {
+            TransformUV transformUV = newTranslation(point.u, point.v);
+            return transformUV;
+        }
+
+        /// <summary>
+        /// Column-major 4x4 matrix for a row-vector 3D pipeline: translation in slots 12 and 13, Z
+        /// passed through unchanged. The cached array is returned directly, so writes to it persist
+        /// in the cache.
+        /// </summary>
+        public float[] asFloats()
+        {
+            if (floats == null)
+            {
+                TransformUV transformUV = this;
+                float[] singleArray = new float[] { (float)m00, (float)m01, 0f, 0f, (float)m10, (float)m11, 0f, 0f, 0f, 0f, 1f, 0f, (float)m20, (float)m21, 0f, 1f };
+                transformUV.floats = singleArray;
+            }
+            return floats;
+        }
+
+        public TransformXYZ asXYZ()
+        {
+            TransformXYZ transformXYZ = asXYZ(false);
+            return transformXYZ;
+        }
+
+        /// <summary>
+        /// With applyScaleZ the Z factor is sqrt(m00^2 + m11^2); for a uniform scale of 2 that is
+        /// sqrt(8), about 2.83. Otherwise Z is left at 1.
+        /// </summary>
+        public TransformXYZ asXYZ(bool applyScaleZ)
+        {
+            double num = 1;
+            if (applyScaleZ)
+            {
+                num = Math.Pow(m00 * m00 + m11 * m11, 0.5);
+            }
+            TransformXYZ transformXYZ = new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, num, m20, m21, 0);
+            return transformXYZ;
+        }
+
+        public override bool Equals(object @object)
+        {
+            bool flag;
+            if (@object is TransformUV)
+            {
+                TransformUV transformUV = (TransformUV)@object;
+                // Each entry must agree within EPSILON, so two transforms can be equal while their
+                // hash codes differ.
+                flag = Math.Abs(m00 - transformUV.m00) < EPSILON && Math.Abs(m01 - transformUV.m01) < EPSILON && Math.Abs(m10 - transformUV.m10) < EPSILON && Math.Abs(m11 - transformUV.m11) < EPSILON && Math.Abs(m20 - transformUV.m20) < EPSILON && Math.Abs(m21 - transformUV.m21) < EPSILON;
+            }
+            else
+            {
+                flag = false;
+            }
+            return flag;
+        }
+
+        public override int GetHashCode()
+        {
+            // Hashes the scaled sum of all six entries, so different matrices with the same sum
+            // collide.
+            int num = Utilities.doubleToInt((m00 + m01 + m10 + m11 + m20 + m21) * 1000);
+            return num;
+        }
+
+        /// <summary>
+        /// Determinants smaller in magnitude than EPSILON are treated as singular: the call asserts
+        /// and returns null. Example: scaling by 2 with translation (4, 0) inverts to scaling by
+        /// 0.5 with translation (-2, 0).
+        /// </summary>
+        public TransformUV invert()
+        {
+            double num = m00 * m11 - m10 * m01;
+            if (Math.Abs(num) < EPSILON)
+            {
+                TransformUV transformUV = null;
+                ErrorHandling.assert(false);
+                return transformUV;
+            }
+            else
+            {
+                double num1 = m11 / num;
+                double num2 = -m01 / num;
+                double num3 = -m10 / num;
+                double num4 = m00 / num;
+                double num5 = (m10 * m21 - m20 * m11) / num;
+                double num6 = (m01 * m20 - m00 * m21) / num;
+                TransformUV transformUV1 = new TransformUV(num1, num2, num3, num4, num5, num6);
+                return transformUV1;
+            }
+        }
+
+        /// <summary>
+        /// The result applies this transform first and then that one, matching
+        /// newConcatenation([this, that]).
+        /// </summary>
+        public TransformUV multiply(TransformUV that)
+        {
+            TransformUV transformUV = new TransformUV(m00 * that.m00 + m01 * that.m10, m00 * that.m01 + m01 * that.m11, m10 * that.m00 + m11 * that.m10, m10 * that.m01 + m11 * that.m11, m20 * that.m00 + m21 * that.m10 + that.m20, m20 * that.m01 + m21 * that.m11 + that.m21);
+            return transformUV;
+        }
+
+        public AxisUV transform(AxisUV axis)
+        {
+            // The direction is mapped as a vector, so translation moves the origin but not the
+            // direction.
+            AxisUV axisUV = new AxisUV(transform(axis.origin), transform(axis.direction));
+            return axisUV;
+        }
+
+        public PointUV transform(PointUV point)
+        {
+            PointUV pointUV = new PointUV(point.u * m00 + point.v * m10 + m20, point.u * m01 + point.v * m11 + m21);
+            return pointUV;
+        }
+
+        public ExtentUV transform(ExtentUV extents)
+        {
+            // Maps the corners and takes a new extent around them, so after rotation the result
+            // bounds the turned box rather than matching it.
+            ExtentUV extentUV = new ExtentUV(transform(extents.getCorners()));
+            return extentUV;
+        }
+
+        /// <summary>
+        /// Handles lines, arcs and rectangles only and returns null for any other figure. Arcs keep
+        /// their original rotation sense even under a mirroring transform.
+        /// </summary>
+        public FigureUV transform(FigureUV figure)
+        {
+            if (figure is LineUV)
+            {
+                LineUV lineUV = (LineUV)figure;
+                FigureUV figureUV = new LineUV(transform(lineUV.getStart()), transform(lineUV.getEnd()));
+                return figureUV;
+            }
+            else if (figure is CircularArcUV)
+            {
+                CircularArcUV circularArcUV = (CircularArcUV)figure;
+                FigureUV figureUV1 = new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule());
+                return figureUV1;
+            }
+            else if (!(figure is RectangleUV))
+            {
+                FigureUV figureUV2 = null;
+                return figureUV2;
+            }
+            else
+            {
+                // A rectangle is rebuilt from its transformed extent, so it stays axis-aligned.
+                FigureUV figureUV3 = new RectangleUV(transform(figure.getExtents()));
+                return figureUV3;
+            }
+        }
+
+        public override string ToString()
+        {
+            string str = ObjectImpl.jloToString(this);
+            str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m00), ", ", java.lang.Double.toString(m01), ", ", ", 0 ]" });
+            str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m10), ", ", java.lang.Double.toString(m11), ", ", ", 0 ]" });
+            str = String.Concat(new string[] { str, "\n", " [ ", java.lang.Double.toString(m20), ", ", java.lang.Double.toString(m21), ", ", ", 1 ]" });
+            string str1 = str;
+            return str1;
+        }
+
+        public PointUV[] transform(PointUV[] points)
+        {
+            PointUV[] pointUVArray = new PointUV[points.Length];
+            for (int i = 0; i < (int)pointUVArray.Length; i++)
+            {
+                pointUVArray[i] = transform(points[i]);
+            }
+            return pointUVArray;
+        }
+
+        /// <summary>
+        /// Vectors ignore m20 and m21, so translation never changes a direction.
+        /// </summary>
+        public VectorUV transform(VectorUV vector)
+        {
+            VectorUV vectorUV = new VectorUV(vector.u * m00 + vector.v * m10, vector.u * m01 + vector.v * m11);
+            return vectorUV;
+        }
+
+        public new object MemberwiseClone()
+        {
+            ObjectImpl.clone(this);
+            object clone = base.MemberwiseClone();
+            return clone;
+        }
+    }
+}

@@ -1,0 +1,53 @@
+#pragma warning disable 108
+namespace com.renvonix.geometry {
+    /// <summary>
+    /// Wraps a single vector so it can be passed where an IVectorHolderXYZ is expected; the held
+    /// vector may be replaced and may be null.
+    /// </summary>
+    [System.Serializable, com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/geometry/IVectorHolderXYZ;")]
+    public class VectorHolderXYZ : com.renvonix.geometry.IVectorHolderXYZ {
+        private com.renvonix.geometry.VectorXYZ vector;
+
+        public VectorHolderXYZ(com.renvonix.geometry.VectorXYZ vector) {
+
+            this.vector = vector;
+        }
+
+        public virtual void setVector(com.renvonix.geometry.VectorXYZ vector) {
+            this.vector = vector;
+        }
+
+        public virtual com.renvonix.geometry.VectorXYZ getVector() {
+            com.renvonix.geometry.VectorXYZ result = vector;
+            return result;
+        }
+
+        /// <summary>
+        /// Returns a new holder and leaves this one unchanged. A null transform copies the current
+        /// vector as is, which makes the call a plain copy.
+        /// </summary>
+        public virtual com.renvonix.geometry.IVectorProducerXYZ copyTransform(com.renvonix.geometry.TransformXYZ transform) {
+            com.renvonix.geometry.VectorXYZ transformed = getVector();
+            if (transform != (com.renvonix.geometry.TransformXYZ)null) {
+                transformed = transform.transform(transformed);
+            }
+
+            com.renvonix.geometry.IVectorProducerXYZ result = new com.renvonix.geometry.VectorHolderXYZ(transformed);
+            return result;
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(4227077)]
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        public virtual object MemberwiseClone() {
+            com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+            object clone = base.MemberwiseClone();
+            return clone;
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override string ToString() {
+            string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+            return result;
+        }
+    }
+}

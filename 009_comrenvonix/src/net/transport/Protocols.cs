@@ -1,0 +1,21 @@
+namespace com.renvonix.net.transport
+{
+	using System;
+	using StringImpl = com.ms.vjsharp.lang.StringImpl;
+
+	public sealed class Protocols
+	{
+		public static System.String STREAM;
+		public static System.String HTTP;
+
+		public static bool isValidProtocol(System.String protocol)
+		{
+			bool result = StringImpl.equalsIgnoreCase(protocol, STREAM) || StringImpl.equalsIgnoreCase(protocol, HTTP);
+			return result;
+		}
+
+		public Protocols()
+		{
+		}
+	}
+}

@@ -1,0 +1,229 @@
+namespace com.renvonix.objectWeb
+{
+	using System;
+	/// <summary>
+	/// Holds every sublink between one ordered pair of objects, one row per link class and
+	/// direction, each row carrying a qualifier.
+	/// </summary>
+	public sealed class ObjectLink:ObjectWebComponent
+	{
+		public const int TO = (int) (0);
+		public const int FROM = (int) (1);
+		[com.ms.vjsharp.cor.JavaFlags(24)]
+		public const int A_TO_B = (int) (0);
+		[com.ms.vjsharp.cor.JavaFlags(24)]
+		public const int B_TO_A = (int) (1);
+		private const int INDEX_CLASS = (int) (0);
+		private const int INDEX_DIRECTION = (int) (1);
+		private const int INDEX_QUALIFIER = (int) (2);
+		[com.ms.vjsharp.cor.JavaFlags(16)]
+		public readonly WebObject objectA;
+		[com.ms.vjsharp.cor.JavaFlags(16)]
+		public readonly WebObject objectB;
+		/// <summary>
+		/// Shared by all links and raised under a class-wide lock; read only for profiling output.
+		/// </summary>
+		private static int instanceCount = (int) (0);
+		private readonly com.renvonix.utils.IntMatrix sublinks;
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public ObjectLink(WebObject objectA, WebObject objectB)
+		{
+			// The matrix starts with no rows and four columns, though only the class, direction
+			// and qualifier columns are used.
+			int num = (int) (2);
+			if (num < 0)
+				throw new java.lang.NegativeArraySizeException();
+			int[] is_Renamed = new int[num];
+			is_Renamed[(int) (0)] = (int) (0);
+			is_Renamed[(int) (1)] = (int) (3);
+			sublinks = new com.renvonix.utils.IntMatrix(is_Renamed, (int) (4));
+			{
+				lock (java.lang.Class.FromType(typeof(ObjectLink)))
+				{
+					ObjectLink.instanceCount++;
+				}
+			}
+			this.objectA = objectA;
+			this.objectB = objectB;
+		}
+		public static int getInstanceCount()
+		{
+			int temp = (int) (instanceCount);
+			return (int) (temp);
+		}
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public bool doesLinkExist(int linkClassID, int direction)
+		{
+			bool temp = (bool) (indexOfSublink(linkClassID, direction) != (int) (-1));
+			return (bool) (temp);
+		}
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public void fillInSubLinks(WebObject withRespectTo, int[] linkClassIDs, int[] linkDirections, int[] linkQualifiers)
+		{
+			// The side is chosen by Equals on objectA, so any object other than objectA is treated
+			// as objectB.
+			int parms = (withRespectTo.Equals(objectA)) ? ObjectLink.A_TO_B : ObjectLink.B_TO_A;
+			
+			// The caller's arrays set how many rows are copied; they must be no longer than
+			// getSublinkCount or at() goes past the last row.
+			for (int i = 0; i < linkClassIDs.Length; i++)
+			{
+				{
+					linkClassIDs[i] = sublinks.at(i, INDEX_CLASS); // Never varies.
+					// Direction is 0 when the class column equals the side constant, otherwise 1.
+					linkDirections[i] = (sublinks.at(i, INDEX_CLASS) == parms) ? 0 : 1;
+					linkQualifiers[i] = sublinks.at(i, INDEX_QUALIFIER);
+				}
+			}
+		}
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public int getSublinkCount()
+		{
+			int temp = (int) (sublinks.length());
+			return (int) (temp);
+		}
+
+        [com.ms.vjsharp.cor.JavaFlags(0)]
+		public int[] getABLinkClassIDs()
+		{
+			// Two passes: first gather the matching class IDs into a buffer as long as the matrix,
+			// then copy only the filled part so the result has no trailing zeros. Example: three
+			// rows, two A_TO_B, gives a length-2 array.
+			int numLinks = (int) 0;
+			int[] links1;
+			int i0 = (int) 0;
+			int length0 = sublinks.length();
+			if (length0 < 0)
+				throw new java.lang.NegativeArraySizeException();
+			links1 = new int[length0];
+			while (i0 < sublinks.length())
+			{
+				if (sublinks.at(i0, INDEX_DIRECTION) == A_TO_B)
+				{
+                    links1[numLinks] = sublinks.at(i0, INDEX_CLASS);
+                    numLinks++;
+				}
+				i0++;
+			}
+			int[] links2;
+			int i1 = (int) 0;
+			int length1 = numLinks;
+			if (length1 < 0)
+				throw new java.lang.NegativeArraySizeException();
+			links2 = new int[length1];
+			while (i1 < numLinks)
+			{
+				links2[i1] = links1[i1];
+				i1++;
+			}
+			int[] temp = links2; 
+			return (int[]) temp;
+		}
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public int[] getBALinkClassIDs()
+		{
+			// Same as getABLinkClassIDs, but keeps only rows whose direction is B_TO_A.
+			int numLinks = (int) 0;
+			int[] links1;
+			int i0 = (int) 0;
+			int length0 = sublinks.length();
+			if (length0 < 0)
+				throw new java.lang.NegativeArraySizeException();
+			links1 = new int[length0];
+			while (i0 < sublinks.length())
+			{
+				if (sublinks.at(i0, INDEX_DIRECTION) == B_TO_A)
+				{
+                    links1[numLinks] = sublinks.at(i0, INDEX_CLASS);
+                    numLinks++;
+				}
+				i0++;
+			}
+			int[] links2;
+			int i1 = (int) 0;
+			int length1 = numLinks;
+			if (length1 < 0)
+				throw new java.lang.NegativeArraySizeException();
+			links2 = new int[length1];
+			while (i1 < numLinks)
+			{
+				links2[i1] = links1[i1];
+				i1++;
+			}
+			int[] temp = links2; 
+			return (int[]) temp;
+		}
+
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
+		public int getLinkQualifier(int linkClassID, int direction)
+		{
+			int index = (int) indexOfSublink(linkClassID, direction);
+			// A missing class and direction pair throws ObjectWebException with error 3 instead of
+			// returning a default.
+			assert(index != (int) (-1), "getLinkQualifier", (int) (3));
+			int qualifier = (int) (sublinks.at(index, INDEX_QUALIFIER));
+			return (int) (qualifier);
+		}
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
+		public int removeLink(int linkClassID, int direction)
+		{
+			int index = (int) indexOfSublink(linkClassID, direction);
+			assert(index != (int) (-1), "removeLink", (int) (3));
+			int oldQualifier = (int) (sublinks.at(index, INDEX_QUALIFIER));
+			// Removing shifts later rows, so indexes taken before this call no longer hold.
+			sublinks.remove(index);
+			return (int) (oldQualifier);
+		}
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public void setLink(int linkClassID, int direction, int linkQualifier)
+		{
+			// Acts as an upsert: an existing class and direction pair is overwritten, otherwise
+			// one row is appended, so duplicate pairs never arise here.
+			int index = (int) indexOfSublink(linkClassID, direction);
+			if (index == (int) (-1))
+			{
+				index = (int) (sublinks.length());
+				sublinks.setLength(index + (int) ((int) 1));
+			}
+			sublinks.set(index, INDEX_CLASS, linkClassID);
+			sublinks.set(index, INDEX_DIRECTION, direction);
+			sublinks.set(index, INDEX_QUALIFIER, linkQualifier);
+		}
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
+		public int setLinkQualifier(int linkClassID, int direction, int mask, int value)
+		{
+			int index = (int) indexOfSublink(linkClassID, direction);
+			assert(index != (int) (-1), "setLinkQualifier", (int) (3));
+			int newQualifier = (int) (sublinks.at(index, INDEX_QUALIFIER));
+			// Only bits inside mask change. Example: old 0b1100, mask 0b0110, value 0b0011 gives
+			// (0b1100 & ~0b0110) | 0b0010 = 0b1010.
+			value &= (int) (mask);
+			newQualifier &= (int) (mask ^ (int) (-1));
+			newQualifier |= (int) (value);
+			sublinks.set(index, INDEX_QUALIFIER, newQualifier);
+			return (int) (newQualifier);
+		}
+		/// <summary>
+		/// Linear scan returning the first row that matches both class and direction, or -1 when
+		/// none does.
+		/// </summary>
+		private int indexOfSublink(int linkClassID, int direction)
+		{
+			int temp;
+			for (int i = (int) 0; i < sublinks.length(); i++)
+			{
+				if (sublinks.at(i, INDEX_CLASS) == linkClassID && sublinks.at(i, INDEX_DIRECTION) == direction)
+				{
+					temp = (int) (i);
+					return (int) (temp);
+				}
+			}
+			temp = (int) (-1);
+			return (int) (temp);
+		}
+	}
+}

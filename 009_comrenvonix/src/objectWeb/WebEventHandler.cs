@@ -1,0 +1,60 @@
+namespace com.renvonix.objectWeb
+{
+	using com.renvonix.objectWeb;
+	using System;
+	using System.ComponentModel;
+	using System.Runtime.CompilerServices;
+	using System.Runtime.InteropServices;
+	using com.ms.vjsharp.cor;
+	using com.ms.vjsharp.lang;
+	using com.ms.wfc.core;
+
+	/// <summary>
+	/// Delegate wrapper for object-level event handlers. The target method must take one WebEvent.
+	/// </summary>
+	public sealed class WebEventHandler : com.ms.lang.Delegate
+	{
+		public WebEventHandler(object @object, string method) : base(@object, method, "()V")
+		{
+		}
+
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void invoke(WebEvent @event)
+		{
+			((Callback) this.__sysDelegate).Invoke(@event);
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string objString = ObjectImpl.jloToString(this);
+			return objString;
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32769)]
+		public override System.Delegate createDelegateHelper(object @object, string method)
+		{
+			if (method == null)
+			{
+				throw new java.lang.NullPointerException();
+			}
+			System.Delegate delegate2 = System.Delegate.CreateDelegate(base.GetType().Assembly.GetType("com.renvonix.objectWeb.WebEventHandler+_$WebEventHandler$_Helper"), @object, method);
+			return delegate2;
+		}
+
+		/// <summary>
+		/// Only the first argument is copied, because the callback takes a single event.
+		/// </summary>
+		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32769)]
+		public override object dynamicInvokeHelper(object[] args)
+		{
+			object[] parameters = new object[args.Length];
+			parameters[0] = args[0];
+			object obj2 = ((Callback) this.__sysDelegate).DynamicInvoke(parameters);
+			return obj2;
+		}
+
+		[JavaFlags(32818), EditorBrowsable(EditorBrowsableState.Never), Inner]
+		private delegate void Callback(WebEvent @event);
+	}
+}

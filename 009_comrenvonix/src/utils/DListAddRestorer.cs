@@ -1,0 +1,28 @@
+namespace com.renvonix.utils
+{
+	public class DListAddRestorer
+		: com.renvonix.utils.Restorer
+	{
+		private com.fenvovio.jgl.DList collection;
+		private object target;
+		public DListAddRestorer(com.fenvovio.jgl.DList collection, object target)
+		{
+			this.collection = collection;
+			this.target = target;
+			if ((object)collection != null)
+			{
+				collection.add(target);
+			}
+		}
+		
+		public override void restore()
+		{
+			if ((object)collection != null && collection.indexOf(target) >= 0)
+			{
+				collection.remove(target);
+				collection = null;
+				target = null;
+			}
+		}
+	}
+}

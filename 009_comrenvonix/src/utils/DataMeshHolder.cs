@@ -1,0 +1,125 @@
+using System;
+namespace com.renvonix.utils
+{
+	[com.ms.vjsharp.cor.JavaInterfaces(@"1;com/renvonix/utils/IDataMeshProducer;")]
+	public class DataMeshHolder
+		: com.renvonix.utils.IDataMeshProducer
+	{
+		[NonSerialized(), com.ms.vjsharp.cor.JavaFlags((uint)130)]
+		private com.fenvovio.jgl.adapters.IntArray faceData;
+		
+		[NonSerialized(), com.ms.vjsharp.cor.JavaFlags((uint)130)]
+		private com.fenvovio.jgl.adapters.FloatArray normalData;
+		
+		[NonSerialized(), com.ms.vjsharp.cor.JavaFlags((uint)130)]
+		private com.fenvovio.jgl.adapters.FloatArray vertexData;
+		
+		public DataMeshHolder(com.fenvovio.jgl.adapters.IntArray faceData, com.fenvovio.jgl.adapters.FloatArray normalData, com.fenvovio.jgl.adapters.FloatArray vertexData)
+		{
+			this.faceData = faceData;
+			this.normalData = normalData;
+			this.vertexData = vertexData;
+		}
+		public virtual com.fenvovio.jgl.adapters.IntArray getFaceData()
+		{
+			com.fenvovio.jgl.adapters.IntArray result = faceData;
+			return result;
+		}
+		
+		public virtual int getFaceDataSize()
+		{
+			int result = faceData.size();
+			return result;
+		}
+		
+		public virtual int getNormalCount()
+		{
+			int result = normalData.size();
+			return result;
+		}
+		
+		public virtual com.fenvovio.jgl.adapters.FloatArray getNormalData()
+		{
+			com.fenvovio.jgl.adapters.FloatArray result = normalData;
+			return result;
+		}
+		
+		public virtual float[] getTriangleMeshCoordinates()
+		{
+			int numberOfTriangles = (int)(0);
+			int index, faceIndex;
+			if (faceData.size() > 0)
+			{
+				for (index = 0 , faceIndex = faceData.intAt(index); faceIndex > 0; index = index + faceIndex * 2 + 1 , faceIndex = faceData.intAt(index))
+				{
+					if (faceIndex == 3)
+					{
+						numberOfTriangles++;
+					}
+				}
+			}
+			float[] meshCoords = new float[numberOfTriangles * 3 * 3];
+			if (numberOfTriangles > 0)
+			{
+				int count = (int)(0);
+				int vertexIndex = (int)(0);
+				for (index = 0 , faceIndex = faceData.intAt(index); faceIndex > 0; index = index + faceIndex * 2 + 1 , faceIndex = faceData.intAt(index))
+				{
+					if (faceIndex == 3)
+					{
+						vertexIndex = 3 * faceData.intAt(index + 1);
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 0);
+						count++;
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 1);
+						count++;
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 2);
+						count++;
+						vertexIndex = 3 * faceData.intAt(index + 3);
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 0);
+						count++;
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 1);
+						count++;
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 2);
+						count++;
+						vertexIndex = 3 * faceData.intAt(index + 5);
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 0);
+						count++;
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 1);
+						count++;
+						meshCoords[count] = vertexData.floatAt(vertexIndex + 2);
+						count++;
+					}
+				}
+			}
+			float[] result = meshCoords;
+			return result;
+		}
+		
+		public virtual int getVertexCount()
+		{
+			int result = vertexData.size();
+			return result;
+		}
+		
+		public virtual com.fenvovio.jgl.adapters.FloatArray getVertexData()
+		{
+			com.fenvovio.jgl.adapters.FloatArray result = vertexData;
+			return result;
+		}
+		
+		[com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags((uint)4227077)]
+		public virtual object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+		
+		[com.ms.vjsharp.cor.JavaFlags((uint)4227073)]
+		public override string ToString()
+		{
+			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return result;
+		}
+	}
+}

@@ -1,0 +1,56 @@
+namespace com.renvonix.utils
+{
+	public class ElapsedTime
+	{
+		private long startTime;
+		private long stopTime;
+		private bool running;
+		public ElapsedTime()
+		{
+			start();
+		}
+		
+		public virtual long getInterval()
+		{
+			long result = stopTime - startTime;
+			return result;
+		}
+		
+		public virtual bool isRunning()
+		{
+			bool result = running;
+			return result;
+		}
+		
+		public virtual void start()
+		{
+			startTime = (long)java.lang.System.currentTimeMillis();
+			stopTime = startTime;
+			running = true;
+		}
+		
+		public virtual void stop()
+		{
+			if (running)
+			{
+				stopTime = (long)java.lang.System.currentTimeMillis();
+				running = false;
+			}
+		}
+		
+		public override string ToString()
+		{
+			this.stop();
+			string result = new java.lang.StringBuffer().append(this.getInterval() / 1000).append("s (").append(this.getInterval()).append(")").ToString();
+			return result;
+		}
+		
+		[com.ms.vjsharp.cor.JavaFlags((uint)4227077), com.ms.vjsharp.cor.JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
+		public virtual object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+	}
+}

@@ -1,0 +1,78 @@
+using System.Runtime.CompilerServices;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+
+namespace com.renvonix.utils
+{
+	public partial class EventNotifier
+	{
+		public EventNotifier(bool isInterruptable)
+		{
+			this.isInterruptable = isInterruptable;
+		}
+
+		public EventNotifier() : this(false)
+		{
+		}
+
+		/// <summary>
+		/// Synchronized so the read sees the latest value written by signalEvent.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual int getEventMarker()
+		{
+			int outerInstance = counter;
+			return outerInstance;
+		}
+
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual void signalEvent()
+		{
+			// Post-increment returns the old value, so when it was int.MaxValue the counter has
+			// already overflowed to int.MinValue and is reset here; the marker thus runs 0 through
+			// int.MaxValue, then back to 0.
+			int outerInstance = counter++;
+			if (outerInstance == int.MaxValue)
+			{
+				counter = 0;
+			}
+			// Called while holding this object's lock, so waiting threads wake only after the new
+			// marker is in place.
+			global::com.ms.vjsharp.lang.ObjectImpl.notifyAll(this);
+		}
+
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual int waitForEvent()
+		{
+			// Reads the current marker under the lock, so only a later signal ends the wait.
+			int outerInstance = waitForEvent(counter);
+			return outerInstance;
+		}
+
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual int waitForEvent(long timeout)
+		{
+			int outerInstance = waitForEvent(counter, timeout);
+			return outerInstance;
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public new virtual object MemberwiseClone()
+		{
+			global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			object outerInstance = base.MemberwiseClone();
+			return outerInstance;
+		}
+
+		public override string ToString()
+		{
+			string outerInstance = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return outerInstance;
+		}
+
+		private readonly bool isInterruptable;
+
+		private int counter;
+	}
+
+}

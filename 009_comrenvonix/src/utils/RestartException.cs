@@ -1,0 +1,23 @@
+using System;
+
+namespace com.renvonix.utils
+{
+	
+	public class RestartException : com.renvonix.executive.locale.LException
+	{
+		/// <summary>
+		/// The text is looked up already, then passed as a resource ID because of the true flag.
+		/// </summary>
+		public RestartException():base(com.renvonix.executive.locale.LString.getLocalizedString("CORE_THE_APPLICATIO_IS"), true)
+		{
+		}
+		
+		[com.ms.vjsharp.cor.JavaFlags(4227077), com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			System.Object tempObject = base.MemberwiseClone();
+			return tempObject;
+		}
+	}
+}

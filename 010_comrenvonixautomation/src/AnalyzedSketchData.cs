@@ -1,0 +1,157 @@
+using System;
+using System.Runtime.InteropServices;
+
+using com.ms.com;
+using com.ms.vjsharp.cor;
+using ValreVo;
+using com.ms.vjsharp.lang;
+using com.fenvovio.jgl;
+
+using com.renvonix.engineering.client;
+
+namespace com.renvonix.automation
+{
+
+[ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+public class AnalyzedSketchData : IAnalyzedSketchData
+{
+	//  The automation wrapper around the sketch analysis data container
+	// (from <c>SketchBlock</c>). This container will contain one or more
+	// of <c>DisjointEndsAnalysisData</c>, <c>OverlapAnalysisData</c>, 
+	// <c>IntersectionAnalysisData</c>, <c>DegenerateFigureAnalysisData</c>.
+	// This object is returned by IADDocSketch's <c>get_Analysis</c> method
+	/// <exclude />
+	public AnalyzedSketchData(RenvonixRoot root, RenvonixSession session, RenvonixSketch sketch, com.fenvovio.jgl.Sequence data)
+	{
+		AnalyzedSketchData enclosingInstance = this;
+		
+		this.listOfAnalyzedData = new com.fenvovio.jgl.Array();
+		this.listOfDisjointEndsData = new ObjectCollector();
+		this.listOfOpenLoopsData = new ObjectCollector();
+		this.listOfOverLapsData = new ObjectCollector();
+		this.listOfIntersectionsData = new ObjectCollector();
+		this.listOfDegenerateFiguresData = new ObjectCollector();
+		this.root = null;
+		this.session = null;
+		this.sketch = null;
+		this.root = root;
+		this.session = session;
+		this.sketch = sketch;
+		
+		this.listOfAnalyzedData = data;
+		enclosingInstance.processData();
+	}
+	
+	public AnalyzedSketchData()
+	{
+		this.listOfAnalyzedData = new com.fenvovio.jgl.Array();
+		this.listOfDisjointEndsData = new ObjectCollector();
+		this.listOfOpenLoopsData = new ObjectCollector();
+		this.listOfOverLapsData = new ObjectCollector();
+		this.listOfIntersectionsData = new ObjectCollector();
+		this.listOfDegenerateFiguresData = new ObjectCollector();
+		this.root = null;
+		this.session = null;
+		this.sketch = null;
+	}
+	
+	public virtual IObjectCollector get_DisjointEnds()
+	{
+		IObjectCollector DisjointEnds = listOfDisjointEndsData;
+		return DisjointEnds;
+	}
+	
+	public virtual IObjectCollector get_OpenLoops()
+	{
+		IObjectCollector OpenLoops = listOfOpenLoopsData;
+		return OpenLoops;
+	}
+	
+	public virtual IObjectCollector get_OverLaps()
+	{
+		IObjectCollector OverLaps = listOfOverLapsData;
+		return OverLaps;
+	}
+	
+	public virtual IObjectCollector get_Intersections()
+	{
+		IObjectCollector Intersections = listOfIntersectionsData;
+		return Intersections;
+	}
+	
+	public virtual IObjectCollector get_DegenerateFigures()
+	{
+		IObjectCollector DegenerateFigures = listOfDegenerateFiguresData;
+		return DegenerateFigures;
+	}
+	
+	// Iterate through the sequence, create our automation objects 
+	// and stick them into our own specific data containers
+	private void  processData()
+	{
+		if (listOfAnalyzedData == null)
+			return ;
+		ForwardIterator ite = listOfAnalyzedData.start();
+		while (!ite.atEnd())
+		{
+			
+			BlockAnalysisMediator.BlockAnalysisData BAD = (BlockAnalysisMediator.BlockAnalysisData) ite.nextElement();
+			if (BAD is BlockAnalysisMediator.DisjointEndsAnalysisData)
+			{
+				listOfDisjointEndsData.Add(new SketchFigureDisjointEnd(root, session, sketch, (BlockAnalysisMediator.DisjointEndsAnalysisData) BAD));
+			}
+			else if (BAD is BlockAnalysisMediator.OpenLoopAnalysisData)
+			{
+				listOfOpenLoopsData.Add(new SketchFigureOpenLoop(root, session, sketch, (BlockAnalysisMediator.OpenLoopAnalysisData) BAD));
+			}
+			else if (BAD is BlockAnalysisMediator.OverlapAnalysisData)
+			{
+				listOfOverLapsData.Add(new SketchFigureOverlap(root, session, sketch, (BlockAnalysisMediator.OverlapAnalysisData) BAD));
+			}
+			else if (BAD is BlockAnalysisMediator.IntersectionAnalysisData)
+			{
+				listOfIntersectionsData.Add(new SketchFigureIntersection(root, session, sketch, (BlockAnalysisMediator.IntersectionAnalysisData) BAD));
+			}
+			else if (BAD is BlockAnalysisMediator.DegenerateAnalysisData)
+			{
+				listOfDegenerateFiguresData.Add(new SketchFigureDegenerate(root, session, sketch, (BlockAnalysisMediator.DegenerateAnalysisData) BAD));
+			}
+		}
+	}
+	
+	/// <exclude />
+	[JavaFlags(4)]
+	public virtual RenvonixSketch getLocalSketch()
+	{
+		RenvonixSketch localSketch = sketch;
+		return localSketch;
+	}
+	
+	/// <exclude />
+	[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+	public virtual System.Object MemberwiseClone()
+	{
+		ObjectImpl.clone(this);
+		System.Object clone = base.MemberwiseClone();
+		return clone;
+	}
+	
+	/// <exclude />
+	public override System.String ToString()
+	{
+		System.String jlo_toString = ObjectImpl.jloToString(this);
+		return jlo_toString;
+	}
+	
+	private com.fenvovio.jgl.Sequence listOfAnalyzedData;
+	private ObjectCollector listOfDisjointEndsData;
+	private ObjectCollector listOfOpenLoopsData;
+	private ObjectCollector listOfOverLapsData;
+	private ObjectCollector listOfIntersectionsData;
+	private ObjectCollector listOfDegenerateFiguresData;
+	private RenvonixRoot root;
+	private RenvonixSession session;
+	private RenvonixSketch sketch;
+} // end of class
+
+}

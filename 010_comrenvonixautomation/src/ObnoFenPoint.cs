@@ -1,0 +1,1013 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using com.ms.com;
+using com.ms.vjsharp.com;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+using java.lang;
+using java.util;
+using com.fenvovio.jgl;
+using com.renvonix.utils;
+using ValreVo;
+using com.renvonix.geometry;
+using com.renvonix.design;
+using com.renvonix.engineering;
+using com.renvonix.parametrics;
+
+namespace com.renvonix.automation
+{
+	/// <summary>
+	/// A wrapper for Renvonix design point.
+	/// Acts as a COM callable wrapper for Renvonix design point.
+	/// </summary>
+	[JavaInterfaces("4;com/ms/com/IUnknown;ValreVo/IADDesignPoint;com/renvonix/utils/IAdapter;com/ms/vjsharp/com/ICOMAccessable;"),
+	ClassInterface(ClassInterfaceType.None),
+	ComVisible(true)]
+	public class ObnoFenPoint : IUnknown, IADDesignPoint, IAdapter, ICOMAccessable
+	{
+		/// <summary>
+		/// The root object.
+		/// </summary>
+		private RenvonixRoot root; // RenvonixRoot
+		/// <summary>
+		/// The session object.
+		/// </summary>
+		private RenvonixSession session; // RenvonixSession
+		/// <summary>
+		/// The point object. 
+		/// </summary>
+		private IDesignPoint point; // IDesignPoint
+		/// <summary>
+		/// The source router.
+		/// </summary>
+		private static Router sourceRouter = new Router(); // com.renvonix.utils.Router
+
+		[NonSerialized, JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never)]
+		private object _ncw_obj;
+
+		/// <summary>
+		/// Constructor.
+		/// </summary>
+		public ObnoFenPoint(RenvonixRoot root, RenvonixSession session, IDesignPoint point) 
+		{
+			
+			this.root = root;
+			this.session = session;
+			this.point = point;
+			
+			// The router is static, so every instance shares these connectors. Each registration
+			// keys a connector on a producer interface, and each connector holds the session
+			// passed in here.
+			sourceRouter.registerConnector(Class.FromType(typeof(IOffsetPointProducer)),
+				new ObnoFenPoint.ah(this, session));
+			sourceRouter.registerConnector(Class.FromType(typeof(ICenterPointProducer)),
+				new ObnoFenPoint.ai(this, session));
+			sourceRouter.registerConnector(Class.FromType(typeof(IToroidPointProducer)),
+				new ObnoFenPoint.aj(this, session) );
+			sourceRouter.registerConnector(Class.FromType(typeof(ITwoAxisPointProducer)),
+				new ObnoFenPoint.ak(this, session) );
+			sourceRouter.registerConnector(Class.FromType(typeof(IMidRatioPointProducer)),
+				new ObnoFenPoint.al(this, session) );
+			sourceRouter.registerConnector(Class.FromType(typeof(IThreePlanePointProducer)),
+				new ObnoFenPoint.am(this, session) );
+			sourceRouter.registerConnector(Class.FromType(typeof(IPlaneAxisPointProducer)),
+				new ObnoFenPoint.an(this, session));
+			sourceRouter.registerConnector(Class.FromType(typeof(IAlongEdgePointProducer)),
+				new ObnoFenPoint.ao(this, session));
+			sourceRouter.registerConnector(Class.FromType(typeof(IAtEdgeParameterPointProducer)),
+				new ObnoFenPoint.ap(this, session));
+			sourceRouter.registerConnector(Class.FromType(typeof(IPlaneProjectedPointProducer)),
+				new ObnoFenPoint.aq(this, session) );
+		}
+
+		// ValreVo interfaces
+
+		/// <summary>
+		/// Get the point parameters.
+		/// </summary>
+		public virtual IObjectCollector get_Parameters()
+		{
+			try{
+				// Only associated points have driving parameters. Primary points and invalid
+				// objects fall through and return null.
+				if (isObjectValid() && ((object) point is IDesignAssociatedPoint)){
+					com.fenvovio.jgl.Sequence parameters = ((com.renvonix.design.IDesignAssociatedPoint) ((object) point)).getParameters();
+					Enumeration e = parameters.elements();
+					ObjectCollector res = new ObjectCollector();
+					while(e.hasMoreElements()){
+						// Each engine parameter is swapped for its automation wrapper from the
+						// session, so callers only ever see COM-facing objects.
+						com.renvonix.parametrics.IParameter spo = (com.renvonix.parametrics.IParameter)e.nextElement();
+						RenvonixParameter op = ((RenvonixParameter)session.getAutomationWrapper(spo));
+						res.Add(op); 					
+					}
+					return res;
+                }
+			}catch(System.Exception exception){
+				// A .NET exception is wrapped as a J# Throwable so ExceptionMap can turn it into
+				// an automation error. If handleException returns, the method goes on to return
+				// null.
+				Throwable vjsharpException;
+				vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(vjsharpException);
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Get the source objects.
+		/// </summary>
+		public virtual IObjectCollector get_SourceObjects()
+		{
+			try{
+                if (isObjectValid() && ((object) point is IDesignAssociatedGeometry)){
+					com.renvonix.design.IDesignAssociatedGeometry aop = ((IDesignAssociatedGeometry) (object) point);
+					com.renvonix.design.IGeometryProducer gProducer = aop.getGeometryProducer();
+					ObjectCollector res = new ObjectCollector(); 
+					// The router picks the connector by the producer's interface, and that
+					// connector adds the source proxies to res. Producers with no registered
+					// connector here, such as direct-entry or sketch producers, have no connector
+					// of their own in this class.
+					sourceRouter.execute(gProducer, res);
+					return res; 
+                }
+			}catch(System.Exception exception){
+				Throwable vjsharpException;
+				vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(vjsharpException);
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Get the type of this object.
+		/// </summary>
+		public virtual ADObjectType get_Type()
+		{
+			ADObjectType type = ADObjectType.ADObjectTypeDesignPoint;
+			return type;
+
+		}
+
+		/// <summary>
+		/// Delete this object. Tries to delete if possible.
+		/// </summary>
+		public virtual void Delete()
+		{
+            try
+            {
+				// The point is cast to IDeletable before canDelete is checked. Deletion goes
+				// through the engineering session's edit handler, which takes a collection, here
+				// holding just this point.
+				if (isObjectValid() && ((com.renvonix.utils.IDeletable) point).canDelete()){
+					com.fenvovio.jgl.Array objectsToDelete = new com.fenvovio.jgl.Array(); 
+					objectsToDelete.add(this.point); 
+					com.renvonix.utils.IStandardEditHandler deleteHandler = (com.renvonix.utils.IStandardEditHandler)
+						session.getEngineeringSession();
+					deleteHandler.deleteObjects(objectsToDelete);
+				}else{
+					// Both an invalid object and a point that refuses deletion report this same
+					// custom error code, through the catch below.
+					throw ExceptionMap.getSingleton().getCustomException(unchecked((int)0x80040229));
+				}
+			}catch(System.Exception exception){
+				Throwable vjsharpException;
+				vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(vjsharpException);
+			}
+		}
+
+		/// <summary>
+		/// Get the root object.
+		/// </summary>
+		public virtual IADRoot get_Root()
+		{
+			IADRoot helper = root; 
+			return helper;
+		}
+
+		/// <summary>
+		/// Get the session object.
+		/// </summary>
+		public virtual IADDesignSession get_Session()
+		{ 
+			IADDesignSession returnSession; 
+			// When the session is no longer valid this returns null rather than a stale session.
+			if (session.isSessionValid()){
+				returnSession = ((IADDesignSession) (object) session); 
+			}else{
+				returnSession = null; 
+			}
+			return returnSession; 
+		}
+
+		/// <summary>
+		/// Get the point object.
+		/// </summary>
+		public virtual IDesignPoint get_Point(){
+			IDesignPoint spo = point; 
+			return spo;
+		}
+
+		/// <summary>
+		/// Get the type of this point.
+		/// </summary>
+		public virtual ADDesignGeometryType get_PointType()
+		{
+			// This method has no try block, so exceptions from the producer calls reach the caller
+			// unmapped. Primary points are checked only after associated points.
+			if (isObjectValid() && ((object) point is IDesignAssociatedPoint)){
+				IGeometryProducer gProducer = ((com.renvonix.design.IDesignAssociatedGeometry) ((IDesignAssociatedPoint) ((object) point))).getGeometryProducer();
+				// The checks run in order and the first matching interface wins. A producer that
+				// implements several of these interfaces gets the earliest type listed, so
+				// reordering changes results. An associated point whose producer matches none of
+				// them reports ADDesignPointUnknown.
+				if ((object) gProducer is IDirectEntryPointProducer){
+					return ADDesignGeometryType.ADDesignPoint;
+				}else if ((object) gProducer is ICenterPointProducer){
+					return ADDesignGeometryType.ADDesignCenterPointAtEdge;
+				}else if ((object) gProducer is IOffsetPointProducer){
+					return ADDesignGeometryType.ADDesignOffsetOrthogonalPoint;
+				}else if ((object) gProducer is IToroidPointProducer){
+					return ADDesignGeometryType.ADDesignToroidIntersectionPoint;
+                }else if ((object) gProducer is ITwoAxisPointProducer){
+					return ADDesignGeometryType.ADDesignAxesIntersectionPoint;
+				}else if ((object) gProducer is IMidRatioPointProducer){
+					return ADDesignGeometryType.ADDesignMidRatioPoint;
+				}else if ((object) gProducer is IThreePlanePointProducer){
+					return ADDesignGeometryType.ADDesignThreePlaneIntersectionPoint;
+				}else if ((object) gProducer is IPlaneAxisPointProducer){
+					return ADDesignGeometryType.ADDesignPlaneAxisIntersectionPoint;
+				}else if ((object) gProducer is IAlongEdgePointProducer){
+					return ADDesignGeometryType.ADDesignPointAtEdgeLocation;
+				}else if ((object) gProducer is com.renvonix.design.IAtEdgeParameterPointProducer){
+					return ADDesignGeometryType.ADDesignPointAtEdgeParameter;
+				}else if ((object) gProducer is com.renvonix.design.IPlaneProjectedPointProducer){
+					return ADDesignGeometryType.ADDesignPlaneProjectedPoint;
+				}else if ((object) gProducer is com.renvonix.design.IPointSketchPointProducer){
+					return ADDesignGeometryType.ADDesignPointSketchPoint;
+                }else if ((object) gProducer is com.renvonix.design.ITwoFigureSketchPointProducer){
+					return ADDesignGeometryType.ADDesignTwoFigureSketchPoint;
+				}
+				return ADDesignGeometryType.ADDesignPointUnknown;
+			}else if ((object) point is IDesignPrimaryPoint){
+				return ADDesignGeometryType.ADDesignPrimaryPoint;
+			}
+			return ADDesignGeometryType.ADDesignPointUnknown; 
+		}
+
+		/// <summary>
+		/// Get the geometry of this point.
+		/// </summary>
+		public virtual IADPoint get_Geometry()
+		{
+            try
+            {
+				if (isObjectValid()){
+					// The point is cast to IPointProducerXYZ. Its coordinates are copied into a
+					// new automation point from the session's geometry factory, so later edits to
+					// the model don't change the returned object.
+					com.renvonix.geometry.PointXYZ p = ((IPointProducerXYZ)point).getPoint();
+					IADPoint res = session.get_GeometryFactory().CreatePoint(p.x, p.y, p.z);
+					return res;
+				}
+			}catch(System.Exception exception){
+				Throwable vjsharpException;
+				vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(vjsharpException);
+			}
+			return null; 
+		}
+
+		/// <summary>
+		/// Get the name of the object.
+		/// </summary>
+		public virtual string get_Name()
+		{
+			// There is no try block here, unlike the setter, so a failed cast or a failed call
+			// surfaces directly. An invalid object yields null.
+			if (isObjectValid()){
+				string res = ((INameProducer)point).getName(); 
+				return res;
+			}
+			return null; 
+		}
+
+		/// <summary>
+		/// Set the name of the object.
+		/// </summary>
+		public virtual void set_Name(string pName)
+		{
+            try
+            {
+				if (isObjectValid()){
+					// Renaming goes through the engineering session with the point cast to
+					// IRemoteNameProducer instead of changing the point directly.
+					IEngineeringSessionReplicated sessionHelper = (IEngineeringSessionReplicated) session.getEngineeringSession(); 
+					sessionHelper.setName(((IRemoteNameProducer) point), pName);
+				}
+			}catch(System.Exception exception){
+				Throwable vjsharpException;
+				vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+				ExceptionMap.getSingleton().handleException(vjsharpException);
+			}
+		}
+
+		// IAdapter interface
+
+		/// <summary>
+		/// Get the source object.
+		/// </summary>
+		public virtual object getSource()
+		{
+			// This returns the wrapped engine point, whether or not it is still valid.
+			return point; 
+		}
+
+		/// <summary>
+		/// Get the Text.
+		/// </summary>
+		public virtual System.String getText() {
+			// This always returns null.
+			System.String res = null;
+			return res; 
+		} 
+
+		/// <summary>
+		/// Get the session object.
+		/// </summary>
+		public virtual RenvonixSession getRenvonixSession(){
+			return session; 
+		}
+
+		// Private member functions
+
+		private bool isPointSupported()
+		{
+			// This is true only for associated points built by a direct-entry or center-point
+			// producer.
+			if ((object) point is IDesignAssociatedPoint){
+				IDesignAssociatedGeometry aop = ((com.renvonix.design.IDesignAssociatedGeometry) (object) point);
+				IGeometryProducer gProducer = aop.getGeometryProducer();
+				if ((object) gProducer is IDirectEntryPointProducer || (object) gProducer is ICenterPointProducer){
+					return true; 
+				}
+			}
+			return false; 
+		}
+
+		/// <summary>
+		/// Determines whether the specified specified object is valid.
+		/// </summary>
+		[JavaFlags(0)]
+		public virtual bool isObjectValid()
+		{
+			// Validity is decided by the session for this wrapper. Every guarded member depends on
+			// it.
+			bool valid = session.isObjectValid(this);
+			return valid; 
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			// The runtime's clone check runs first, so a class that is not cloneable raises
+			// CloneNotSupportedException before any copy is made. Its return value is not used.
+			ObjectImpl.clone(this);
+			object obj;
+			obj = base.MemberwiseClone();
+			return obj;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string str;
+			// The text comes from the J# runtime's Java-style toString, not from the point's name.
+			str = ObjectImpl.jloToString(this);
+			return str;
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32769)]
+		public virtual object getNETCallableWrapper()
+		{
+			// The .NET callable wrapper is created on first request and cached, so later calls
+			// return the same object.
+			if (this._ncw_obj == null)
+				this._ncw_obj = new ObnoFenPoint_NCW(this);
+			object obj;
+			obj = this._ncw_obj;
+			return obj;
+		}
+
+
+		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
+		public class ah : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{
+				try {					
+					// This connector reports one source, the point that the offset is taken from.
+					IOffsetPointProducer actual = (IOffsetPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					// The session is cast to ObnoFenSession because only that type builds
+					// target proxies from a member and a source entity.
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember(), actual.getSourcePoint());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public ah(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				// This runs only for a null outer instance. It touches the null reference so that
+				// construction fails there, following the J# inner-class pattern.
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			/// <summary>
+			/// Clone this object.
+			/// </summary>
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			/// <summary>
+			/// Returns a string that represents this object.
+			/// </summary>
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
+		public class ai : IRouteConnector
+		{
+
+			public virtual void execute(object instance, object argument)
+			{				
+				
+				try {					
+					// A center point has a single source, the edge it is centered on.
+					ICenterPointProducer actual = (ICenterPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 			
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public ai(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
+		public class aj : IRouteConnector
+		{
+
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// This connector reports one source, the face used for the toroid point.
+					IToroidPointProducer actual = (IToroidPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getFaceMember(), actual.getSourceFace());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public aj(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+			
+		
+		
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+
+		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
+		public class ak : IRouteConnector
+		{
+
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// This adds two proxies in order, axis 1 then axis 2.
+					ITwoAxisPointProducer actual = (ITwoAxisPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getAxisMember1(), actual.getSourceAxis1());
+					sourceObjects.Add(sourceObj); 
+					// If resolving the second axis fails, the first proxy stays in the collection,
+					// because the catch below does not remove it.
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getAxisMember2(), actual.getSourceAxis2());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public ak(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+		[InnerAttribute, JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32)]
+		public class al : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// This adds two proxies in order, point 1 then point 2. A failure on the
+					// second leaves the first in place.
+					IMidRatioPointProducer actual = (IMidRatioPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember1(), actual.getSourcePoint1());
+					sourceObjects.Add(sourceObj); 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember2(), actual.getSourcePoint2());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public al(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+		[InnerAttribute, JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32)]
+		public class am : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{				
+				
+				try {					
+					// This adds three proxies in the order of the planes, 1, 2, 3. If a later
+					// plane fails, the earlier proxies stay added.
+					IThreePlanePointProducer actual = (IThreePlanePointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember1(), actual.getSourcePlane1());
+					sourceObjects.Add(sourceObj); 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember2(), actual.getSourcePlane2());
+					sourceObjects.Add(sourceObj); 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember3(), actual.getSourcePlane3());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public am(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+
+		[InnerAttribute, JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), JavaFlags(32)]
+		public class an : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// The plane proxy is added first and the axis second. Callers that index the
+					// collection rely on this order.
+					IPlaneAxisPointProducer actual = (IPlaneAxisPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember(), actual.getSourcePlane());
+					sourceObjects.Add(sourceObj); 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getAxisMember(), actual.getSourceAxis());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);				
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public an(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+	
+		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
+		public class ao : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// This connector reports one source, the edge the point lies along.
+					IAlongEdgePointProducer actual = (IAlongEdgePointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public ao(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+
+		[JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), InnerAttribute]
+		public class ap : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// This connector reports one source, the edge that carries the parameter.
+					IAtEdgeParameterPointProducer actual = (IAtEdgeParameterPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getEdgeMember(), actual.getSourceEdge());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public ap(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+			
+		
+		
+			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+			
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+			
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+
+		
+		[InnerAttribute, JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
+		public class aq : IRouteConnector
+		{
+			/// <summary>
+			/// Execute the connector.
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{				
+				try {					
+					// The plane is added before the point being projected, so the plane is at
+					// index 0.
+					IPlaneProjectedPointProducer actual = (IPlaneProjectedPointProducer) instance;
+					ObjectCollector sourceObjects = (ObjectCollector) argument; 
+					RenvonixTargetProxy sourceObj = null; 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPlaneMember(), actual.getSourcePlane());
+					sourceObjects.Add(sourceObj); 
+					sourceObj = ((ObnoFenSession) ((RenvonixSession) session)).getRenvonixTargetProxy(actual.getPointMember(), actual.getSourcePoint());
+					sourceObjects.Add(sourceObj); 
+                }catch (System.Exception exception){
+					Throwable vjsharpException;
+					vjsharpException = ThrowableWrapper.wrapThrowable(exception);
+					ExceptionMap.getSingleton().handleException(vjsharpException);
+				}; 	
+			}
+
+			public aq(ObnoFenPoint paramThis, RenvonixSession paramRenvonixSession)
+			{
+				this.this_0 = paramThis;
+				if (paramThis == null)
+					ObjectImpl.getClass(paramThis);
+				session = paramRenvonixSession;
+			}
+
+			
+		
+		
+
+			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+			public virtual object MemberwiseClone()
+			{
+				ObjectImpl.clone(this);
+				object obj;
+				obj = base.MemberwiseClone();
+				return obj;
+			}
+
+			[JavaFlags(4227073)]
+			public override string ToString()
+			{
+				string str;
+				str = ObjectImpl.jloToString(this);
+				return str;
+			}
+
+			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
+			private ObnoFenPoint this_0;
+			[JavaFlags(16)]
+			public readonly RenvonixSession session;
+
+		}
+		
+	}
+}

@@ -1,0 +1,171 @@
+#region Using directives
+
+using System;
+using com.ms.win32;
+using com.ms.wfc.app;
+using com.ms.wfc.core;
+using com.ms.wfc.data;
+using com.ms.wfc.ui;
+using com.ms.wfc.html;
+using System.Collections;
+using System.Runtime.InteropServices;
+using com.renvonix.mapping.com;
+using com.renvonix.mapping.vjs;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.com;
+#endregion
+
+namespace com.renvonix.automation
+{
+	/// <summary>
+	/// COM-visible collection of the solid bodies in one part session. Members go through
+	/// session.getAutomationWrapper, so clients get automation wrappers rather than the raw
+	/// topology objects.
+	/// </summary>
+	[System.Runtime.InteropServices.ComVisibleAttribute(true)]
+	[ClassInterfaceAttribute(ClassInterfaceType.None)]
+	[JavaInterfacesAttribute("1;ValreVo/IADBodies;")]
+	public class RenvonixBodies : ValreVo.IADBodies
+	{
+
+		private RenvonixRoot root;
+
+		private RenvonixPartSession session;
+
+		private com.fenvovio.jgl.Sequence bodies;
+
+		[JavaFlags(0)]
+		public RenvonixBodies(RenvonixRoot root, RenvonixPartSession session, com.fenvovio.jgl.Sequence bodies)
+		{
+			this.root = root;
+			this.session = session;
+			this.bodies = bodies;
+		}
+
+		/// <summary>
+		/// Returns the same enumerator that get_Enum builds, as an IUnknown for COM clients that
+		/// iterate with For Each.
+		/// </summary>
+		public virtual com.ms.com.IUnknown get_NewEnum()
+		{
+			RenvonixBodies renvonixBody = this;
+			return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(renvonixBody.getAutoEnum());
+		}
+
+		/// <summary>
+		/// Takes a snapshot: every body is wrapped up front, so a later change to the sequence does
+		/// not affect an enumeration already in progress.
+		/// </summary>
+		public virtual IEnumerator GetEnumerator()
+		{
+			ArrayList arrayList = new ArrayList(bodies.size());
+			java.util.Enumeration enumeration = bodies.elements();
+			while (enumeration.hasMoreElements())
+			{
+				arrayList.Add(session.getAutomationWrapper(enumeration.nextElement()));
+			}
+			IEnumerator enumerator = arrayList.GetEnumerator();
+			return enumerator;
+		}
+
+		/// <summary>
+		/// A null sequence counts as empty, so the result is never negative.
+		/// </summary>
+		public virtual int get_Count()
+		{
+			int num;
+			if (bodies == null)
+			{
+				num = 0;
+			}
+			else
+			{
+				num = bodies.size();
+			}
+			return num;
+		}
+
+		public virtual ValreVo.DIEnum get_Enum()
+		{
+			RenvonixBodies renvonixBody = this;
+			return renvonixBody.getAutoEnum();
+		}
+
+		/// <summary>
+		/// The index is zero-based and must be in the range 0 to Count - 1; any other value throws
+		/// a custom COM error. The index is checked only while the session is valid.
+		/// </summary>
+		public virtual ValreVo.IADBody Item(int index)
+		{
+			RenvonixBody renvonixBody = null;
+			if (session.isSessionValid())
+			{
+				if ((index < 0) || (index >= bodies.size()))
+				{
+					throw ExceptionMap.getSingleton().getCustomException(-2147220986);
+				}
+				// A failure in wrapping is handed to ExceptionMap rather than passed on raw. If
+				// that call returns, the null check below still raises an error.
+				try
+				{
+					renvonixBody = (RenvonixBody)session.getAutomationWrapper(bodies.at(index));
+				}
+				catch (Exception throwable)
+				{
+					java.lang.Throwable throwable1 = ThrowableWrapper.wrapThrowable(throwable);
+					ExceptionMap.getSingleton().handleException(throwable1);
+				}
+				if (renvonixBody == null)
+				{
+					throw ExceptionMap.getSingleton().getCustomException(-2147220976);
+				}
+			}
+			ValreVo.IADBody body = renvonixBody;
+			return body;
+		}
+
+		public virtual ValreVo.IADPartSession get_Session()
+		{
+			ValreVo.IADPartSession partSession = session;
+			return partSession;
+		}
+
+		/// <summary>
+		/// Builds a fresh snapshot of wrapped bodies on each call. Two enumerators taken from the
+		/// same collection therefore never share state.
+		/// </summary>
+		private EnumVariant getAutoEnum()
+		{
+			com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+			java.util.Enumeration enumeration = bodies.elements();
+			while (enumeration.hasMoreElements())
+			{
+				array.add(session.getAutomationWrapper(enumeration.nextElement()));
+			}
+			EnumVariant enumVariant = new EnumVariant(array);
+			return enumVariant;
+		}
+
+		/// <summary>
+		/// Calls the J# runtime clone hook before the CLR memberwise copy, which keeps Java clone
+		/// semantics. The copy is shallow, so it shares root, session and the bodies sequence with
+		/// the original.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		[JavaFlags(4227077)]
+		public virtual object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object obj = base.MemberwiseClone();
+			return obj;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string str = ObjectImpl.jloToString(this);
+			return str;
+		}
+	}
+}

@@ -1,0 +1,49 @@
+namespace com.renvonix.automation
+{
+    #region Imports
+    using System.Runtime.InteropServices;
+    using com.renvonix.geometry;
+    using ValreVo;
+    #endregion
+
+    /// <summary>
+    /// Straight-edge curve. Its start point and direction are read from the edge each call and are
+    /// null when the object is no longer valid or the edge reports none.
+    /// </summary>
+    [ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+	public class RenvonixLine : RenvonixCurve, IADLine
+	{
+		private RenvonixEdge edge;
+		
+        // Constructor
+        public RenvonixLine(RenvonixEdge edge)
+			: base(edge)
+		{
+			this.edge = edge;
+		}
+		public override ADGeometryType get_CurveType()
+		{
+			ADGeometryType zero = ADGeometryType.ADGeometryType_Line;
+			return zero;
+		}
+		virtual public IADPoint get_StartPoint()
+		{
+			PointXYZ p = null;
+			if (isObjectValid())
+			{
+				p = getEdge().getLineStartPoint();
+			}
+			return p == (PointXYZ)null?null:new RenvonixPoint(p);
+		}
+		virtual public IADVector get_DirectionVector()
+		{
+			VectorXYZ dirVec = null;
+			if (isObjectValid())
+			{
+				dirVec = getEdge().getLineDirection();
+			}
+			return dirVec == (VectorXYZ)null?null:new RenvonixVector(dirVec);
+		}
+		
+	} //  end of class RenvonixLine
+} // end of namespace com.renvonix.automation

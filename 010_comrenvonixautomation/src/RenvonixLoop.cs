@@ -1,0 +1,196 @@
+using System;
+
+namespace com.renvonix.automation
+{
+    using System;
+    using System.ComponentModel;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using ValreVo;
+    using com.renvonix.automation;
+    using com.renvonix.design;
+    using com.renvonix.topology;
+    using com.renvonix.utils;
+    using com.fenvovio.jgl;
+    using com.ms.com;
+    using com.ms.vjsharp.com;
+    using com.ms.vjsharp.cor;
+    using com.ms.vjsharp.lang;
+    using java.lang;
+    using java.util;
+    /// <summary>
+    /// COM wrapper for a topology loop; most queries first check that the session still treats this
+    /// object as valid.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None), JavaInterfaces("4;com/ms/com/IUnknown;ValreVo/IADLoop;com/renvonix/utils/IAdapter;com/ms/vjsharp/com/ICOMAccessable;"), ComVisible(true)]
+    public class RenvonixLoop : IUnknown, IADLoop, IAdapter, ICOMAccessable
+    {
+        private RenvonixRoot root;
+        private RenvonixPartSession session;
+        private ILoop loop;
+        [EditorBrowsable(EditorBrowsableState.Never), NonSerialized, JavaFlags(0x8082)]
+        private object _ncw_obj;
+
+        [JavaFlags(0)]
+        public RenvonixLoop(RenvonixRoot root, RenvonixPartSession session, ILoop loop)
+        {
+            this.root = root;
+            this.session = session;
+            this.loop = loop;
+        }
+
+        public virtual ADObjectType get_Type()
+        {
+            ADObjectType type = ADObjectType.adObjectTopolgy;
+            return type;
+        }
+
+        public virtual ADTopologyType get_TopologyType()
+        {
+            ADTopologyType type = ADTopologyType.adTopoLoop;
+            return type;
+        }
+
+        /// <summary>
+        /// Loops have no reference string; this property always fails with a COM error.
+        /// </summary>
+        public virtual string get_Reference()
+        {
+            throw new ComFailException(-2147467263);
+        }
+
+        public virtual IADPartSession get_Part()
+        {
+            IADPartSession session = this.session;
+            return session;
+        }
+
+        public virtual IADBody get_Body()
+        {
+            try
+            {
+                // If the object is no longer valid, this returns null without raising an error.
+                if (isObjectValid())
+                {
+                    return (RenvonixBody) this.session.getAutomationWrapper(this.loop.getOwningBody());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual IADFace get_Face()
+        {
+            try
+            {
+                if (isObjectValid())
+                {
+                    return (RenvonixFace) this.session.getAutomationWrapper(this.loop.getFace());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual IADEdges get_Edges()
+        {
+            try
+            {
+                if (isObjectValid())
+                {
+                    // A new edges collection is built on each call, over the loop's current edges.
+                    return new RenvonixEdges(this.root, this.session, this.loop.getEdges());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual IADCoedges get_Coedges()
+        {
+            try
+            {
+                if (isObjectValid())
+                {
+                    // Coedges are built from the loop's edge references, not from the edges
+                    // themselves.
+                    return new RenvonixCoedges(this.root, this.session, this.loop.getEdgeReferences());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual bool get_IsOuter()
+        {
+            // Unlike the other queries, this calls the loop directly, with no validity check and
+            // no exception mapping.
+            bool flag = this.loop.isOuter();
+            return flag;
+        }
+
+        public virtual object getSource()
+        {
+            object loop = this.loop;
+            return loop;
+        }
+
+        public virtual string getText()
+        {
+            string str = null;
+            return str;
+        }
+
+        [JavaFlags(0)]
+        public virtual bool isObjectValid()
+        {
+            bool flag = this.session.isObjectValid(this);
+            return flag;
+        }
+
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
+        public virtual object MemberwiseClone()
+        {
+            // The call is made first so that it can raise CloneNotSupportedException before the
+            // shallow copy is taken.
+            ObjectImpl.clone(this);
+            object obj2 = base.MemberwiseClone();
+            return obj2;
+        }
+
+        [JavaFlags(0x408001)]
+        public override string ToString()
+        {
+            string str = ObjectImpl.jloToString(this);
+            return str;
+        }
+
+        [JavaFlags(0x8001), EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual object getNETCallableWrapper()
+        {
+            // Lazily creates the wrapper once and then reuses the cached instance.
+            if (this._ncw_obj == null)
+            {
+                this._ncw_obj = new RenvonixLoop_NCW(this);
+            }
+            object ncw_obj = this._ncw_obj;
+            return ncw_obj;
+        }
+    }
+}

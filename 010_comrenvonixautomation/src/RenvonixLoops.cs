@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+namespace com.renvonix.automation
+{
+    using System;
+    using System.Collections;
+    using System.Runtime.InteropServices;
+    using ValreVo;
+    using com.renvonix.automation;
+    using com.fenvovio.jgl;
+    using com.ms.com;
+    using com.ms.vjsharp.com;
+    using com.ms.vjsharp.cor;
+    using com.ms.vjsharp.lang;
+    using java.util;
+    /// <summary>
+    /// COM collection of loops; the items are wrapped through the session each time they are
+    /// accessed.
+    /// </summary>
+    [ComVisible(true), JavaInterfaces("1;ValreVo/IADLoops;"), ClassInterface(ClassInterfaceType.None)]
+    public class RenvonixLoops : IADLoops
+    {
+        private RenvonixRoot root;
+        private RenvonixPartSession session;
+        private Sequence loops;
+
+        [JavaFlags(0)]
+        public RenvonixLoops(RenvonixRoot root, RenvonixPartSession session, Sequence loops)
+        {
+            this.root = root;
+            this.session = session;
+            this.loops = loops;
+        }
+
+        /// <summary>
+        /// Takes a snapshot of wrappers, so later changes to the sequence do not affect an
+        /// enumeration already in progress.
+        /// </summary>
+        public virtual IEnumerator GetEnumerator()
+        {
+            ArrayList arrayList = new ArrayList(this.loops.size());
+            Enumeration enumeration = this.loops.elements();
+            while (enumeration.hasMoreElements())
+            {
+                arrayList.Add(this.session.getAutomationWrapper(enumeration.nextElement()));
+            }
+            IEnumerator enumerator = arrayList.GetEnumerator();
+            return enumerator;
+        }
+
+        public virtual IUnknown get_NewEnum()
+        {
+            RenvonixLoops loops = this;
+            IUnknown unknown = JCW.__IUnknown_Helper.AttemptQI(loops.getAutoEnum());
+            return unknown;
+        }
+
+        public virtual int get_Count()
+        {
+            // A null sequence counts as empty here, but the enumerators and Item would fail on it.
+            int num = (this.loops != null) ? this.loops.size() : 0;
+            return num;
+        }
+
+        public virtual DIEnum get_Enum()
+        {
+            RenvonixLoops loops = this;
+            DIEnum enum2 = loops.getAutoEnum();
+            return enum2;
+        }
+
+        public virtual IADLoop Item(int index)
+        {
+            RenvonixLoop loop = null;
+            // When the session is invalid, no checks run and null is returned.
+            if (this.session.isSessionValid())
+            {
+                // Indexes are zero-based; for example, with 3 loops the valid values are 0 to 2.
+                if ((index < 0) || (index >= this.loops.size()))
+                {
+                    throw ExceptionMap.getSingleton().getCustomException(-2147220986);
+                }
+                try
+                {
+                    loop = (RenvonixLoop) this.session.getAutomationWrapper(this.loops.at(index));
+                }
+                catch (System.Exception exception)
+                {
+                    java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                    ExceptionMap.getSingleton().handleException(throwable);
+                }
+                // A failed or null wrap raises a custom error instead of returning null.
+                if (loop == null)
+                {
+                    throw ExceptionMap.getSingleton().getCustomException(-2147220976);
+                }
+            }
+            IADLoop loop2 = loop;
+            return loop2;
+        }
+
+        public virtual IADPartSession get_Session()
+        {
+            IADPartSession session = this.session;
+            return session;
+        }
+
+        /// <summary>
+        /// Builds the wrapper array that is exposed to COM as a variant enumerator.
+        /// </summary>
+        private EnumVariant getAutoEnum()
+        {
+            com.fenvovio.jgl.Array con = new com.fenvovio.jgl.Array();
+            Enumeration enumeration = this.loops.elements();
+            while (enumeration.hasMoreElements())
+            {
+                con.@add(this.session.getAutomationWrapper(enumeration.nextElement()));
+            }
+            EnumVariant variant = new EnumVariant(con);
+            return variant;
+        }
+
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
+        public virtual object MemberwiseClone()
+        {
+            ObjectImpl.clone(this);
+            object obj2 = base.MemberwiseClone();
+            return obj2;
+        }
+
+        [JavaFlags(0x408001)]
+        public override string ToString()
+        {
+            string str = ObjectImpl.jloToString(this);
+            return str;
+        }
+    }
+}

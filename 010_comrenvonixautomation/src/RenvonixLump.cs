@@ -1,0 +1,185 @@
+using System;
+
+namespace com.renvonix.automation
+{
+    using System;
+    using System.ComponentModel;
+    using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
+    using ValreVo;
+    using com.renvonix.automation;
+    using com.renvonix.topology;
+    using com.renvonix.utils;
+    using com.fenvovio.jgl;
+    using com.ms.com;
+    using com.ms.vjsharp.com;
+    using com.ms.vjsharp.cor;
+    using com.ms.vjsharp.lang;
+    using java.lang;
+    using java.util;
+    /// <summary>
+    /// COM wrapper for a topology lump, giving its shells, faces and edges.
+    /// </summary>
+    [ClassInterface(ClassInterfaceType.None), ComVisible(true), JavaInterfaces("4;com/ms/com/IUnknown;ValreVo/IADLump;com/renvonix/utils/IAdapter;com/ms/vjsharp/com/ICOMAccessable;")]
+    public class RenvonixLump : IUnknown, IADLump, IAdapter, ICOMAccessable
+    {
+        private RenvonixRoot root;
+        private RenvonixPartSession session;
+        private ILump lump;
+        [EditorBrowsable(EditorBrowsableState.Never), NonSerialized, JavaFlags(0x8082)]
+        private object _ncw_obj;
+
+        [JavaFlags(0)]
+        public RenvonixLump(RenvonixRoot root, RenvonixPartSession session, ILump lump)
+        {
+            this.root = root;
+            this.session = session;
+            this.lump = lump;
+        }
+
+        public virtual ADObjectType get_Type()
+        {
+            ADObjectType type = ADObjectType.adObjectTopolgy;
+            return type;
+        }
+
+        public virtual ADTopologyType get_TopologyType()
+        {
+            ADTopologyType type = ADTopologyType.adTopoLump;
+            return type;
+        }
+
+        /// <summary>
+        /// Lumps have no reference string; this property always fails with a COM error.
+        /// </summary>
+        public virtual string get_Reference()
+        {
+            throw new ComFailException(-2147467263);
+        }
+
+        public virtual IADPartSession get_Part()
+        {
+            IADPartSession session = this.session;
+            return session;
+        }
+
+        public virtual IADBody get_Body()
+        {
+            try
+            {
+                // If the object is no longer valid, this returns null without raising an error.
+                if (isObjectValid())
+                {
+                    return (RenvonixBody) this.session.getAutomationWrapper(this.lump.getOwningBody());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual IADShells get_Shells()
+        {
+            try
+            {
+                if (isObjectValid())
+                {
+                    // A new shells collection is created on every call.
+                    return new RenvonixShells(this.root, this.session, this.lump.getShells());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual IADFaces get_Faces()
+        {
+            try
+            {
+                if (isObjectValid())
+                {
+                    // Faces are read from the lump as a whole, across all of its shells.
+                    return new RenvonixFaces(this.root, this.session, this.lump.getFaces());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual IADEdges get_Edges()
+        {
+            try
+            {
+                if (isObjectValid())
+                {
+                    return new RenvonixEdges(this.root, this.session, this.lump.getEdges());
+                }
+            }
+            catch (System.Exception exception)
+            {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
+                ExceptionMap.getSingleton().handleException(throwable);
+            }
+            return null;
+        }
+
+        public virtual object getSource()
+        {
+            object lump = this.lump;
+            return lump;
+        }
+
+        public virtual string getText()
+        {
+            string str = null;
+            return str;
+        }
+
+        [JavaFlags(0)]
+        public virtual bool isObjectValid()
+        {
+            bool flag = this.session.isObjectValid(this);
+            return flag;
+        }
+
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(0x408005)]
+        public virtual object MemberwiseClone()
+        {
+            // The call is made first so that it can raise CloneNotSupportedException before the
+            // shallow copy is taken.
+            ObjectImpl.clone(this);
+            object obj2 = base.MemberwiseClone();
+            return obj2;
+        }
+
+        [JavaFlags(0x408001)]
+        public override string ToString()
+        {
+            string str = ObjectImpl.jloToString(this);
+            return str;
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8001)]
+        public virtual object getNETCallableWrapper()
+        {
+            // Lazily creates the wrapper once and then reuses the cached instance.
+            if (this._ncw_obj == null)
+            {
+                this._ncw_obj = new RenvonixLump_NCW(this);
+            }
+            object ncw_obj = this._ncw_obj;
+            return ncw_obj;
+        }
+    }
+}

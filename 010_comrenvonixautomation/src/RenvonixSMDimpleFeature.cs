@@ -1,0 +1,21 @@
+namespace com.renvonix.automation {
+	/// <summary>
+	/// Dimple sheet-metal feature; it adds only its feature type code to the common sheet-metal
+	/// behaviour.
+	/// </summary>
+	[com.ms.vjsharp.cor.JavaInterfaces("1;ValreVo/IADSMDimpleFeature;")]
+	[System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
+	[System.Runtime.InteropServices.ComVisible(true)]
+	public class RenvonixSMDimpleFeature : com.renvonix.automation.RenvonixSMFeature, ValreVo.IADSMDimpleFeature {
+		public RenvonixSMDimpleFeature(com.renvonix.automation.RenvonixRoot root, com.renvonix.automation.RenvonixPartSession session, com.renvonix.design.IDesignState state) : 
+				base(root, session, state) {
+		}
+		
+		/// <summary>
+		/// Feature type code 15; each sheet-metal kind must keep a distinct code.
+		/// </summary>
+		public override ValreVo.ADPartFeatureType get_FeatureType() {
+			return ((ValreVo.ADPartFeatureType)(15));
+		}
+	}
+}

@@ -1,0 +1,200 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using com.ms.vjsharp;
+using com.ms.vjsharp.cor;
+using com.ms.com;
+
+namespace com.renvonix.automation
+{
+	/// <summary>
+	/// COM wrapper for a part's scale feature. Every getter checks first that the session still
+	/// considers this feature valid, and returns false or null when it does not.
+	/// </summary>
+	[ComVisible(true)]
+	[ClassInterface(ClassInterfaceType.None)]
+	[JavaInterfaces("4;com/ms/com/IUnknown;ValreVo/IADScaleFeature;com/renvonix/utils/IAdapter;com/ms/vjsharp/com/ICOMAccessable;")]
+	public class RenvonixScaleFeature : com.renvonix.automation.RenvonixPartFeature, com.ms.com.IUnknown, ValreVo.IADScaleFeature, com.renvonix.utils.IAdapter, com.ms.vjsharp.com.ICOMAccessable
+	{
+		private com.renvonix.automation.RenvonixRoot root;
+		private com.renvonix.automation.RenvonixPartSession session;
+		private com.renvonix.design.IDesignState state;
+		[NonSerialized()]
+		[JavaFlags(32898)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private object _ncw_obj;
+
+		/// <summary>
+		/// The misspelled name is part of the exposed interface and is kept as it stands.
+		/// </summary>
+		public virtual bool get_ScaleAboutCenteroid()
+		{
+			bool _retval;
+			if (this.isObjectValid())
+			{
+				_retval = this.getOperation().isAboutCentroid();
+			}
+			else
+			{
+				_retval = false;
+			}
+			return _retval;
+		}
+
+		public virtual bool get_IsUniformScaling()
+		{
+			bool _retval;
+			if (this.isObjectValid())
+			{
+				_retval = this.getOperation().isUniform();
+			}
+			else
+			{
+				_retval = false;
+			}
+			return _retval;
+		}
+
+		/// <summary>
+		/// Returns the X factor parameter, the same one that UniformScaleFactorX returns.
+		/// </summary>
+		public virtual ValreVo.IADParameter get_UniformScaleFactor()
+		{
+			if (this.isObjectValid())
+			{
+				try
+				{
+					com.renvonix.parametrics.IDoubleParameter scaleFactorX = this.getOperation().getScaleFactorX();
+					// A missing factor parameter gives null rather than a wrapper. The session
+					// provides the parameter wrapper, and the result is cast to RenvonixParameter.
+					return (ValreVo.IADParameter)((scaleFactorX == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorX));
+				}
+				catch (System.Exception e)
+				{
+					java.lang.Throwable wrap = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+					com.renvonix.automation.ExceptionMap.getSingleton().handleException(wrap);
+				}
+			}
+			return null;
+		}
+
+		public virtual ValreVo.IADParameter get_UniformScaleFactorX()
+		{
+			if (this.isObjectValid())
+			{
+				try
+				{
+					com.renvonix.parametrics.IDoubleParameter scaleFactorX = this.getOperation().getScaleFactorX();
+					return (ValreVo.IADParameter)((scaleFactorX == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorX));
+				}
+				catch (System.Exception e)
+				{
+					java.lang.Throwable wrap = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+					com.renvonix.automation.ExceptionMap.getSingleton().handleException(wrap);
+				}
+			}
+			return null;
+		}
+
+		public virtual ValreVo.IADParameter get_UniformScaleFactorY()
+		{
+			if (this.isObjectValid())
+			{
+				try
+				{
+					com.renvonix.parametrics.IDoubleParameter scaleFactorY = this.getOperation().getScaleFactorY();
+					return (ValreVo.IADParameter)((scaleFactorY == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorY));
+				}
+				catch (System.Exception e)
+				{
+					java.lang.Throwable wrap = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+					com.renvonix.automation.ExceptionMap.getSingleton().handleException(wrap);
+				}
+			}
+			return null;
+		}
+
+		public virtual ValreVo.IADParameter get_UniformScaleFactorZ()
+		{
+			if (this.isObjectValid())
+			{
+				try
+				{
+					com.renvonix.parametrics.IDoubleParameter scaleFactorZ = this.getOperation().getScaleFactorZ();
+					return (ValreVo.IADParameter)((scaleFactorZ == null) ? null : (RenvonixParameter)this.session.getAutomationWrapper(scaleFactorZ));
+				}
+				catch (System.Exception e)
+				{
+					java.lang.Throwable wrap = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+					com.renvonix.automation.ExceptionMap.getSingleton().handleException(wrap);
+				}
+			}
+			return null;
+		}
+
+		public RenvonixScaleFeature(RenvonixRoot root, RenvonixPartSession session, com.renvonix.design.IDesignState state)
+			: base(root, (RenvonixSession)session, state)
+		{
+			this.root = root;
+			this.session = session;
+			this.state = state;
+		}
+
+		public override ValreVo.ADPartFeatureType get_FeatureType()
+		{
+			ValreVo.ADPartFeatureType _retval = ValreVo.ADPartFeatureType.AD_PART_SCALE_FEATURE;
+			return _retval;
+		}
+
+		private bool isObjectValid()
+		{
+			bool _retval = this.session.isObjectValid((com.renvonix.utils.IAdapter)this);
+			return _retval;
+		}
+
+		/// <summary>
+		/// The state's operation is cast without a check, so the state must hold a scale operation
+		/// or this throws.
+		/// </summary>
+		private com.renvonix.design.IScaleOperation getOperation()
+		{
+			com.renvonix.design.IScaleOperation _retval;
+			if (this.isObjectValid())
+			{
+				_retval = (com.renvonix.design.IScaleOperation)this.state.getOperation();
+			}
+			else
+			{
+				_retval = null;
+			}
+			return _retval;
+		}
+
+		public override System.Object getSource()
+		{
+			System.Object _retval = this.state;
+			return _retval;
+		}
+
+		/// <summary>
+		/// This feature supplies no text and always returns null.
+		/// </summary>
+		public override System.String getText()
+		{
+			System.String _retval = null;
+			return _retval;
+		}
+
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		[JavaFlags(32769)]
+		public override System.Object getNETCallableWrapper()
+		{
+			if (this._ncw_obj == null)
+			{
+				this._ncw_obj = new RenvonixScaleFeature_NCW(this);
+			}
+			System.Object _retval = this._ncw_obj;
+			return _retval;
+		}
+	}
+}

@@ -1,0 +1,134 @@
+namespace com.renvonix.automation
+{
+    [System.Runtime.InteropServices.ComVisible(true)]
+    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [com.ms.vjsharp.cor.JavaInterfaces("1;ValreVo/IADShells;")]
+    public class RenvonixShells : ValreVo.IADShells
+    {        
+        private RenvonixRoot root;
+        private RenvonixPartSession session;
+        private com.fenvovio.jgl.Sequence shells;
+
+        [com.ms.vjsharp.cor.JavaFlags(0)]
+        public RenvonixShells(RenvonixRoot root, RenvonixPartSession session, com.fenvovio.jgl.Sequence shells)
+        {
+            this.root = root;
+            this.session = session;
+            this.shells = shells;
+        }
+        
+        public virtual com.ms.com.IUnknown get_NewEnum()
+        {
+            RenvonixShells _this = this;
+            com.ms.com.IUnknown val = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(_this.getAutoEnum());
+            return val;
+        }
+        
+        public virtual System.Collections.IEnumerator GetEnumerator()
+        {
+            System.Collections.ArrayList arrayList = new System.Collections.ArrayList(((com.fenvovio.jgl.Container) this.shells).size());
+            java.util.Enumeration enumerator = ((com.fenvovio.jgl.Container) this.shells).elements();
+            while (enumerator.hasMoreElements())
+            {
+                System.Collections.ArrayList items = arrayList;
+                // Each raw shell is wrapped through the session, so enumeration yields the same
+                // cached wrappers as Item.
+                object wrapper = this.session.getAutomationWrapper((object) enumerator.nextElement());
+                items.Add(wrapper);
+            }
+            System.Collections.IEnumerator result = arrayList.GetEnumerator();
+            return result;
+        }
+        
+        public virtual int get_Count()
+        {
+            // A null shell sequence counts as zero here. The other members dereference it without
+            // that check.
+            int result = (shells != null) ? ((com.fenvovio.jgl.Container) shells).size() : 0;
+            return result;
+        }
+
+        public virtual ValreVo.DIEnum get_Enum()
+        {
+            RenvonixShells _this = this;
+            ValreVo.DIEnum val = _this.getAutoEnum();
+            return val;
+        }
+        
+        public virtual ValreVo.IADShell Item(int index)
+        {
+            RenvonixShell wrapper = null;
+            // When the part session is no longer valid, no range check or lookup runs, and the
+            // result is null rather than an error.
+            if (session.isSessionValid())
+            {
+                // Indexes run from 0 to size minus 1. With 3 shells, 3 is rejected with the
+                // out-of-range error.
+                if ((index < 0) || (index >= ((com.fenvovio.jgl.Container) shells).size()))
+                {
+                    throw ExceptionMap.getSingleton().getCustomException(-2147220986);
+                }
+                try
+                {
+                    // The wrapper comes from the session cache and must be a RenvonixShell. A
+                    // failed cast is handled and reported as not found below.
+                    wrapper = (RenvonixShell) session.getAutomationWrapper((object) shells.at(index));
+                }
+                catch (System.Exception throwable)
+                {
+                    java.lang.Throwable ex = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+                    ExceptionMap.getSingleton().handleException(ex);
+                }
+                if (wrapper == null)
+                {
+                    throw ExceptionMap.getSingleton().getCustomException(-2147220976);
+                }
+            }
+            ValreVo.IADShell result = wrapper;
+            return result;
+        }
+
+        public virtual ValreVo.IADPartSession get_Session()
+        {
+            // Returns the part session these shells were taken from, not a copy.
+            ValreVo.IADPartSession result = this.session;
+            return result;
+        }
+        
+        /// <summary>
+        /// Builds a fresh snapshot of wrapped shells each time it is called, so later topology
+        /// changes do not alter an enumerator already returned.
+        /// </summary>
+        private EnumVariant getAutoEnum()
+        {
+            EnumVariant result = null;
+            com.fenvovio.jgl.Array arr = new com.fenvovio.jgl.Array();
+            java.util.Enumeration enumerator = ((com.fenvovio.jgl.Container) shells).elements();
+            while (enumerator.hasMoreElements())
+            {
+                com.fenvovio.jgl.Array items = arr;
+                RenvonixPartSession owner = session;
+                object wrapper = owner.getAutomationWrapper(enumerator.nextElement());
+                items.add(wrapper);
+            }
+            result = new EnumVariant(arr);
+            return result;
+        }
+
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        [com.ms.vjsharp.cor.JavaFlags(4227077)]
+        public virtual object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            object result = base.MemberwiseClone();
+            return result;
+        }
+
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override string ToString()
+        {
+            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return str;
+        }
+    }
+}

@@ -1,0 +1,244 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+
+using com.ms.com;
+using com.ms.vjsharp.com;
+using com.ms.vjsharp.cor;
+using com.renvonix.topology;
+using com.renvonix.geometry;
+using com.renvonix.utils;
+using ValreVo;
+
+namespace com.renvonix.automation
+{
+
+[ComVisible(true), ClassInterface(ClassInterfaceType.None)]
+public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
+{
+	/// <exclude />
+	public RenvonixVertex(RenvonixRoot root, RenvonixPartSession session, IVertex vertex)
+	{
+		this.root = root;
+		this.session = session;
+		this.vertex = vertex;
+	}
+	
+	public virtual ADObjectType get_Type()
+	{
+		ADObjectType type = ADObjectType.AD_OBJECT_VERTEX;
+		return type;
+	}
+	
+	public virtual ADTopologyType get_TopologyType()
+	{
+		ADTopologyType type = ADTopologyType.AD_TOPOLOGY_TYPE_VERTEX;
+		return type;
+	}
+	
+	public virtual String get_Reference()
+	{
+		throw new ComFailException(-2147467263);
+	}
+	
+	public virtual IADPartSession get_Part()
+	{
+		IADPartSession part = this.session;
+		return part;
+	}
+	
+	public virtual IADBody get_Body()
+	{
+		IADBody body;
+		try
+		{
+			if (isObjectValid())
+			{
+				if (((ITopologyObject)vertex).belongsToSurface())
+				{
+					/// ComFailException is thrown
+					/// <br>Exception is "E_FAIL - Unspecified error" 
+					throw new ComFailException(-2147467263);
+				}
+				body = (RenvonixBody)this.session.getAutomationWrapper(vertex.getOwningBody());
+			}
+			else
+				body = null;
+		}
+		catch (System.Exception throwable)
+		{
+			java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+			ExceptionMap.getSingleton().handleException(t);
+			body = null;
+		}
+		return body;
+	}
+	
+	public virtual IADEdges get_Edges()
+	{
+		IADEdges edges;
+		try
+		{
+			if (isObjectValid())
+			{
+				edges = new RenvonixEdges(this.root, this.session, ((IEdgeSource) this.vertex).getEdges());
+			}
+			else
+				edges = null;
+		}
+		catch (System.Exception throwable)
+		{
+			java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+			ExceptionMap.getSingleton().handleException(t);
+			edges = null;
+		}
+		return edges;
+	}
+	
+	public virtual IADFaces get_Faces()
+	{
+		IADFaces faces;
+		try
+		{
+			if (isObjectValid())
+			{
+				faces = new RenvonixFaces(this.root, this.session, ((IFaceSource) vertex).getFaces());
+			}
+			else
+				faces = null;
+		}
+		catch (System.Exception throwable)
+		{
+			java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+			ExceptionMap.getSingleton().handleException(t);
+			faces = null;
+		}
+		return faces;
+	}
+	
+	public virtual IADPoint get_Point()
+	{
+		IADPoint point;
+		try
+		{
+			if (isObjectValid())
+			{
+				PointXYZ xyz = vertex.getPoint();
+				point = new RenvonixGeometryFactory().CreatePoint(xyz.x, xyz.y, xyz.z);
+			}
+			else
+				point = null;
+		}
+		catch (System.Exception throwable)
+		{
+			java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+			ExceptionMap.getSingleton().handleException(t);
+			point = null;
+		}
+		return point;
+	}
+	
+	public virtual System.Array get_Key()
+	{
+		System.Array key;
+		try
+		{
+			key = null;
+			if (isObjectValid())
+			{
+				// The fullautograph is a string of numbers and commas.  
+				// It can be very long (200+ chars).
+				String fullAutograph = ((ITopologyObject)vertex).getFullAutograph();
+				// A vertex can either belong to a body or to a surface body.  If the
+				// vertex belongs to a surface body, we have to encode the state ID 
+				// else the vertex & edges will have the same "fullautograph"
+				// Since a surface body can never have a state ID of -1, this is a valid token
+				String stateID = "-1";
+				if (((ITopologyObject)vertex).belongsToSurface())
+				{
+					//    The body is a surfacebody, so get the stateID token.
+					stateID = System.Convert.ToString(((ITopologyObject)vertex).getStateID());
+				}
+				fullAutograph = stateID + "_" + fullAutograph;
+				ItemKey itemKey = new ItemKey(7, fullAutograph);
+				// Get the compressed version of the fullAutograph
+				sbyte[] theKey = itemKey.toCompressedByteArray();
+				byte[] itemKeyBytes = null;
+				// Convert the compressed sbyte[] to the ubyte[] for use with this
+				// variant creation...
+				itemKeyBytes = FileHelper.byteToUbyte(theKey);
+				// assign the created array
+				key = itemKeyBytes;
+			}
+			else
+				key = null;
+		}
+		catch (System.Exception throwable)
+		{
+			java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+			ExceptionMap.getSingleton().handleException(t);
+			key = null;
+		}
+		return key;
+	}
+	
+	/// <exclude />
+	public virtual Object getSource()
+	{
+		Object source = vertex;
+		return source;
+	}
+	
+	/// <exclude />
+	public virtual String getText()
+	{
+		String text = null;
+		return text;
+	}
+	
+	/// <exclude />
+	public virtual bool isObjectValid()
+	{
+		bool valid = session.isObjectValid(this);
+		return valid;
+	}
+	
+	/// <exclude />
+	public virtual System.Object MemberwiseClone()
+	{
+		com.ms.vjsharp.lang.ObjectImpl.clone(this);
+		System.Object clone = base.MemberwiseClone();
+		return clone;
+	}
+	
+	/// <exclude />
+	public override System.String ToString()
+	{
+		System.String jlo_toString = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+		return jlo_toString;
+	}
+	
+	/// <exclude />
+	[NonSerialized]
+	[JavaFlags(32898)]
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	private System.Object _ncw_obj;
+	private RenvonixRoot root;
+	private RenvonixPartSession session;
+	private com.renvonix.topology.IVertex vertex;
+	
+	/// <exclude />
+	[JavaFlags(32769)]
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	public virtual System.Object getNETCallableWrapper()
+	{
+		if (_ncw_obj == null)
+		{
+			_ncw_obj = new com.renvonix.automation.RenvonixVertex_NCW(this);
+		}
+		
+		return _ncw_obj;
+	}
+} // end of class
+
+}

@@ -1,0 +1,133 @@
+using System;
+using System.Runtime.InteropServices;
+
+using com.ms.com;
+using ValreVo;
+
+using java.lang;
+using java.util;
+
+using com.fenvovio.jgl;
+
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.com;
+using com.ms.vjsharp.cor;
+
+using com.renvonix.topology;
+using com.renvonix.utils;
+
+namespace com.renvonix.automation
+{
+
+[ClassInterface(ClassInterfaceType.None), ComVisible(true)]
+public class RenvonixVertices : IADVertices
+{
+	/// <exclude />
+	public RenvonixVertices(RenvonixRoot root, RenvonixPartSession session, Sequence vertices)
+	{
+		this.root = root;
+		this.session = session;
+		this.vertices = vertices;
+	}
+	
+	public virtual IUnknown get_NewEnum()
+	{
+		IUnknown _new = JCW.__IUnknown_Helper.AttemptQI(getAutoEnum());
+		return _new;
+	}
+	
+	
+	
+	public virtual System.Collections.IEnumerator GetEnumerator()
+	{
+		System.Collections.ArrayList al = new System.Collections.ArrayList(vertices.size());
+		Enumeration enumeration = vertices.elements();
+		while (enumeration.hasMoreElements())
+		{
+			al.Add(session.getAutomationWrapper(enumeration.nextElement()));
+		}
+		System.Collections.IEnumerator Enumerator = al.GetEnumerator();
+		return Enumerator;
+	}
+	
+	public virtual int get_Count()
+	{
+		int count = vertices != null?vertices.size():0;
+		return count;
+	}
+	
+	/// <exclude />
+	public virtual DIEnum get_Enum()
+	{
+		DIEnum diEnum = getAutoEnum();
+		return diEnum;
+	}
+	
+	/// <group>Methods</group>
+	public virtual IADVertex Item(int index)
+	{
+		RenvonixVertex vertex = null;
+		if (this.session.isSessionValid())
+		{
+			if (index < 0 || index >= vertices.size())
+			{
+				throw ExceptionMap.getSingleton().getCustomException(-2147220986);
+			}
+			try
+			{
+				vertex = (RenvonixVertex) this.session.getAutomationWrapper((System.Object) vertices.at(index));
+			}
+			catch (System.Exception throwable)
+			{
+				Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
+				ExceptionMap.getSingleton().handleException(t);
+			}
+			if (vertex == null)
+			{
+				throw ExceptionMap.getSingleton().getCustomException(-2147220976);
+			}
+		}
+		
+		IADVertex Item = vertex;
+		return Item;
+	}
+	
+	public virtual IADPartSession get_Session()
+	{
+		IADPartSession Session = session;
+		return Session;
+	}
+	
+	private EnumVariant getAutoEnum()
+	{
+		com.fenvovio.jgl.Array array = new com.fenvovio.jgl.Array();
+		Enumeration enumeration = vertices.elements();
+		while (enumeration.hasMoreElements())
+		{
+			array.add(session.getAutomationWrapper(enumeration.nextElement()));
+		}
+		EnumVariant enumVarient = new EnumVariant(array);
+		return enumVarient;
+	}
+	
+	/// <exclude />
+	public virtual System.Object MemberwiseClone()
+	{
+		ObjectImpl.clone(this);
+		System.Object clone = base.MemberwiseClone();
+		return clone;
+	}
+	
+	/// <exclude />
+	public override System.String ToString()
+	{
+		System.String jlo_toString = ObjectImpl.jloToString(this);
+		return jlo_toString;
+	}
+	
+	private RenvonixRoot root;
+	private RenvonixPartSession session;
+	private com.fenvovio.jgl.Sequence vertices;
+} // end of class
+
+}

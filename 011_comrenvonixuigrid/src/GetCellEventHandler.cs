@@ -1,0 +1,48 @@
+using System;
+using System.ComponentModel;
+using com.renvonix.ui.grid;
+using com.ms.lang;
+using com.ms.vjsharp.lang;
+
+namespace com.renvonix.ui.grid
+{
+	
+	/// <summary>
+	/// Delegate for handlers taking (source, GetCellEvent).
+	/// </summary>
+	public sealed class GetCellEventHandler : com.ms.lang.MulticastDelegate
+	{
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 
+		private delegate void Callback(System.Object source, GetCellEvent _event);
+	
+		public GetCellEventHandler(System.Object _object, string method):
+			  base(_object, method, "()V") {
+		}
+
+	    public void invoke(System.Object source, GetCellEvent _event) {
+	    	((Callback) __sysDelegate).Invoke(source, _event);
+		}
+
+		public override string ToString() {
+		    return ObjectImpl.jloToString(this);
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 
+		public override System.Delegate createDelegateHelper(System.Object _object, System.String method) {
+			if (method == null) {
+				throw new java.lang.NullPointerException();
+			}
+			// The helper type name must match this class name exactly.
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.GetCellEventHandler+_$GetCellEventHandler$_Helper"), _object, method);
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 
+		public override System.Object dynamicInvokeHelper(System.Object[] args) {
+		    // Only source and event are forwarded; args must hold at least two elements.
+		    System.Object[] invokeArgs = new System.Object[args.Length];
+		    invokeArgs[0] = args[0];
+		    invokeArgs[1] = args[1];
+	    	return ((Callback)__sysDelegate).DynamicInvoke( (System.Object[]) invokeArgs);
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace com.renvonix.executive.setup
+{
+	/// <summary>
+	/// Thrown to signal that the user cancelled setup; carries no data.
+	/// </summary>
+	public class SetupCancelledException : java.lang.Exception, com.renvonix.executive.IUserCancelled
+	{
+		public override object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			object obj=base.MemberwiseClone();
+			return obj;
+		}
+
+		public SetupCancelledException()
+		{
+		}
+	}
+}

@@ -1,0 +1,84 @@
+using System;
+using System.IO ;
+using java.awt;
+using java.lang;
+using com.ms.wfc.ui;
+using com.ms.wfc.core;
+using com.ms.wfc.util;
+using com.ms.wfc.html;
+using com.ms.wfc.data;
+using com.renvonix.ui;
+using com.renvonix.utils;
+using com.renvonix.controls;
+using com.renvonix.controls.table;
+using com.renvonix.client.executive.data;
+using com.renvonix.executive;
+using com.renvonix.resources ;
+using com.ms.wfc.io;
+using com.renvonix.client.graphics;
+using com.renvonix.ui.utils;
+using com.renvonix.executive.locale;
+
+using com.ms.wfc.ui.design;
+
+using com.renvonix.tools;
+
+namespace com.renvonix.resources.editor
+{
+	public class SaveCommand :  com.renvonix.ui.MenuCommand
+	{
+		private static System.String TEMP_EXTENSION ;
+		private readonly StringEditor stringEditor;
+		private readonly DialogEditor dialogEditor;
+		
+		public SaveCommand(StringEditor stringEditor):base()
+		{
+			this.stringEditor = stringEditor;
+			this.dialogEditor = stringEditor.getDialogEditor();
+		}
+		
+		public override com.renvonix.utils.Alerter getAlerter()
+		{
+			com.renvonix.utils.Alerter tempAlerter;
+			tempAlerter = stringEditor.getTable().getStandardChangeAlerter();
+			return tempAlerter;
+		}
+		
+		public override bool isAvailable()
+		{
+			bool tempBoolean;
+			// Saving is offered when either the string table or the dialog layouts have unsaved
+			// changes; clean on both means unavailable.
+			tempBoolean = (stringEditor.isDirty() || dialogEditor.isDirty()) != false;
+			return tempBoolean;
+		}
+		
+		private bool isFileWritable(System.String filename)
+		{
+			bool tempBoolean = true;
+			System.Boolean tryExists;
+			com.ms.wfc.io.File tempStream = null ;
+			try
+			{
+				tryExists = com.ms.wfc.io.File.exists(filename) ;
+				// OPEN_OR_CREATE with write access probes writability, so a missing file gets
+				// created empty by the check itself.
+				tempStream = new com.ms.wfc.io.File(filename, com.ms.wfc.io.FileMode.OPEN_OR_CREATE, com.ms.wfc.io.FileAccess.WRITE);
+				{
+					// The handle is closed at once; it only tests access and must not stay open
+					// while the real save writes.
+					tempStream.close() ;
+				}
+			}
+			catch (com.ms.wfc.io.WinIOException)
+			{
+				// Any WinIOException, whatever its cause, is reported as an access problem and the
+				// method returns false.
+				com.renvonix.ui.FlatMessageBox.show(stringEditor, "Unable to write to " + filename + ".\nPlease check your access rights and retry.", "Renvonix Design"
+									, com.ms.wfc.ui.MessageBox.OK | com.ms.wfc.ui.MessageBox.ICONERROR);
+				tempBoolean = false;
+			}
+			return tempBoolean;
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System;using com.renvonix.design.rose;using com.renvonix.rose;using com.renvonix.server;using com.ms.vjsharp.cor;
+using com.renvonix.core.rose;
+using com.renvonix.BOM.server;
+using com.renvonix.repository;
+using com.renvonix.distribution.server;
+namespace com.renvonix.BOM.rose{
+public sealed class BOMTableWorkspaceSponsor:  EngineeringWorkspaceSponsor {
+public BOMTableWorkspace bomWorkspace= null;
+public  bool amc= false;//if this is for a template
+private RepositoryVersionReference nextVersion;
+
+public BOMTableWorkspaceSponsor(STEPConverter converter):
+  base(converter,java.lang.Class.FromType(typeof(BOMTableWorkspace)),"BOMTableWorkspace"){}
+
+public void setNextWorkspaceVersion(RepositoryVersionReference nextVersion)
+{this.nextVersion=nextVersion;}
+public BOMTableWorkspace getBOMTableWorkspace()
+{BOMTableWorkspace rval=this.bomWorkspace;return rval;}
+//returns true if this is for a template
+public  bool template()
+{bool rval=this.amc;return rval;}
+
+/// <summary>
+/// Returns 0 when no workspace is set or its codepage property is missing or not an Integer.
+/// </summary>
+public override int getWorkspaceCodepage()
+{int rval=0;if(bomWorkspace!=null)
+{Object o=bomWorkspace.getProperty("codepage");if(o is java.lang.Integer){rval=((java.lang.Integer)o).intValue();}}
+ return rval;}
+
+
+[JavaFlags(4)]public  override void exportObject(RoseObject entity,System.Object source)
+{BOMTableWorkspace workspace=(BOMTableWorkspace)source;
+entity.putObject(getExportObject(workspace.getOwnedBOMLocal()),"bomTable");
+entity.putObject(getExportObject(workspace.getProperties()),"properties");	
+RepositoryVersionReference target=workspace.getRestoreTarget();
+// The restore target is written only when present, so readers must treat the attribute as
+// optional.
+if (target!=null){entity.putString(target.toArchivableString(),"restoreTarget");}}}}

@@ -1,0 +1,39 @@
+using com.renvonix.jni;
+using com.renvonix.executive.locale;
+using com.renvonix.topology;
+using com.renvonix.topology.server;
+using ACISUTILSLib;
+using SMACISCONTEXTSERVERLib;
+
+namespace com.renvonix.acis
+{
+    /// <summary>
+    /// Factory that gives each workspace a new part context backed by the process-wide ACIS
+    /// package; the constructor is private, so no instance is created here.
+    /// </summary>
+    public sealed class ACISPartAdapterFactory : TopologyContextFactory
+    {
+        private ACISPartAdapterFactory()
+        {
+        }
+
+        public override TopologyContext newInstance(int workspaceID)
+        {
+            ACISPackage acisPackage = ACISPackage.getSingleton();
+            IACISContext context = acisPackage.getContext();
+            // A new kernel part is requested on every call, so each returned adapter wraps its own
+            // part for the given workspace ID.
+            IACISPart part = context.newPart(workspaceID);
+            TopologyContext result = new ACISPartAdapter(part);
+            return result;
+        }
+
+        /// <summary>
+        /// Empty on purpose: calling it only forces the class to be loaded and its static
+        /// initialization to run.
+        /// </summary>
+        public static void forceClassInitialization()
+        {
+        }
+    }
+}

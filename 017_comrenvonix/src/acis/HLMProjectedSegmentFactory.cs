@@ -1,0 +1,52 @@
+namespace com.renvonix.acis
+{
+    using com.renvonix.drawing.server;
+    using com.renvonix.utils;
+    using com.ms.vjsharp.cor;
+    using com.ms.vjsharp.lang;
+    
+    /// <summary>
+    /// Singleton that stays null until initializeClass sets it; getSingleton returns null before
+    /// then.
+    /// </summary>
+    sealed public class HLMProjectedSegmentFactory
+    {
+        private static HLMProjectedSegmentFactory singleton;
+        
+        private HLMProjectedSegmentFactory()
+        {
+        }
+
+        public static HLMProjectedSegmentFactory getSingleton()
+        {
+            HLMProjectedSegmentFactory hLMProjectedSegmentFactory = singleton;
+            return hLMProjectedSegmentFactory;
+        }
+        
+        public static void forceClassInitialization()
+        {
+        }
+        
+        [JavaFlags(12)]
+        public static void initializeClass(HLMProjectedSegmentFactory singleton)
+        {
+            HLMProjectedSegmentFactory.singleton = singleton;
+        }
+        
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        [JavaFlags(4227077)]
+        public object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            object obj = base.MemberwiseClone();
+            return obj;
+        }
+        
+        [JavaFlags(4227073)]
+        public override string ToString()
+        {
+            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return str;
+        }
+    }
+}

@@ -1,0 +1,50 @@
+namespace com.renvonix.acis
+{
+    using com.ms.vjsharp.cor;
+    using com.ms.vjsharp.lang;
+    
+    /// <summary>
+    /// Singleton that stays null until initializeClass sets it; getSingleton returns null before
+    /// then.
+    /// </summary>
+    sealed public class ProjectedVertexFactory
+    {
+        private static ProjectedVertexFactory singleton;
+        
+        private ProjectedVertexFactory()
+        {
+        }
+        
+        public static ProjectedVertexFactory getSingleton()
+        {
+            ProjectedVertexFactory projectedVertexFactory = singleton;
+            return projectedVertexFactory;
+        }
+        
+        public static void forceClassInitialization()
+        {
+        }
+        
+        [JavaFlags(12)]
+        public static void initializeClass(ProjectedVertexFactory singleton)
+        {
+            ProjectedVertexFactory.singleton = singleton;
+        }
+        
+        [JavaFlags(4227077)]
+        [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        public object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            object obj = base.MemberwiseClone();
+            return obj;
+        }
+        
+        [JavaFlags(4227073)]
+        public override string ToString()
+        {
+            string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return str;
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.objectWeb;
+
+namespace com.renvonix.admin.server
+{
+	public sealed class AssignRenvonixAssistantSpider : WebSpider
+	{
+		[JavaFlags(0)]
+		public BoundUser getRenvonixAssistant()
+		{
+			BoundUser result = null;
+			if (candidateSession != null)
+			{
+				candidateSession.setRenvonixAssistantSequence(maxSequence + 1);
+				result = candidateSession.getUser();
+			}
+			return result;
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return result;
+		}
+
+		public AssignRenvonixAssistantSpider()
+		{
+		}
+
+		private int maxSequence;
+		private IClientSessionSynchronous candidateSession;
+		private int candidateValue;
+	}
+}

@@ -1,0 +1,41 @@
+namespace com.renvonix.admin.server
+{
+	
+	/// <summary>
+	/// Event raised when a client is ready; the name and id passed to the base must stay equal to
+	/// the two constants below.
+	/// </summary>
+	public class ClientIsReadyEventClass : com.renvonix.objectWeb.WebEventClass
+	{
+		[com.ms.vjsharp.cor.JavaFlags(24)]
+		public const System.String EVENT_CLASS_NAME = "Client is ready";
+		[com.ms.vjsharp.cor.JavaFlags(24)]
+		public const int EVENT_CLASS_ID = 102;
+		
+		/// <summary>
+		/// Passes the literal values rather than the constants, so changing a constant alone leaves
+		/// the event unchanged.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public ClientIsReadyEventClass() : base("Client is ready", 102)
+		{
+		}
+		
+		[com.ms.vjsharp.cor.JavaFlags(4227077)]
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+		{
+			System.Object temp_ojb;
+			temp_ojb = com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			return base.MemberwiseClone();
+		}
+		
+		[com.ms.vjsharp.cor.JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			System.String temp_string;
+			temp_string = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			return temp_string;
+		}
+	}
+}

@@ -1,0 +1,109 @@
+namespace com.renvonix.admin.server {
+    using System;
+    /// <summary>
+    /// Object class that routes session lifecycle, status and user property events to the single
+    /// notifier component (ID 0).
+    /// </summary>
+    public class ClientSessionNotifierObjectClass : com.renvonix.objectWeb.WebObjectClass {
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const string OBJECT_CLASS_NAME = "Client Session Notifier";
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const int OBJECT_CLASS_ID = 12;
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const string COMPONENT_SINGLETON_NAME = "Singleton";
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const int COMPONENT_SINGLETON_ID = 0;
+        /// <summary>
+        /// A new session marks its user online. Every handler reports exceptions instead of
+        /// throwing, so one bad event does not stop event delivery.
+        /// </summary>
+        private void onClientSessionAdded(com.renvonix.objectWeb.WebEvent event_Renamed) {
+            com.renvonix.utils.ApplicationContext.trace("ClientSessionNotifierObjectClass.onClientSessionAdded");
+            try {
+                com.renvonix.admin.server.ClientSessionNotifier clientSessionNotifier = ((com.renvonix.admin.server.ClientSessionNotifier)(event_Renamed.getObjectComponent(0)));
+                com.renvonix.admin.server.IClientSessionSynchronous iClientSessionSynchronous = ((com.renvonix.admin.server.IClientSessionSynchronous)(event_Renamed.getPeerComponent(0)));
+                clientSessionNotifier.onUserOnline(iClientSessionSynchronous.getUser());
+            }
+            catch (System.Exception t) {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t), false, false);
+            }
+        }
+        
+        /// <summary>
+        /// The low four bits of the originator qualifier give the status: 1 busy, 2 away, 3
+        /// appear-offline, and anything else plain online. Example: qualifier 0x23 gives 0x23 &amp;
+        /// 15 = 3, which becomes 64 (appear-offline).
+        /// </summary>
+        private void onClientSessionQualifierChange(com.renvonix.objectWeb.WebEvent event_Renamed) {
+            com.renvonix.utils.ApplicationContext.trace("ClientSessionNotifierObjectClass.onClientSessionQualifierChange");
+            try {
+                com.renvonix.admin.server.ClientSessionNotifier clientSessionNotifier = ((com.renvonix.admin.server.ClientSessionNotifier)(event_Renamed.getObjectComponent(0)));
+                com.renvonix.admin.server.IClientSessionSynchronous iClientSessionSynchronous = ((com.renvonix.admin.server.IClientSessionSynchronous)(event_Renamed.getOriginatorComponent(0)));
+                int qualifier = event_Renamed.getOriginatorQualifier();
+                int extStatus = (qualifier 
+                            & 15);
+                // Converts to the 16, 32 and 64 codes that onUserExtendedStatusChange expects; 0
+                // falls through to plain online.
+                switch (extStatus) {
+                    case 1:
+                        extStatus = 16;
+                        break;
+                    case 2:
+                        extStatus = 32;
+                        break;
+                    case 3:
+                        extStatus = 64;
+                        break;
+                    default:
+                        extStatus = 0;
+                        break;
+                }
+                clientSessionNotifier.onUserExtendedStatusChange(iClientSessionSynchronous.getUser(), extStatus);
+            }
+            catch (System.Exception t) {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t), false, false);
+            }
+        }
+        
+        /// <summary>
+        /// The user is marked offline when any of their sessions is removed; there is no count of
+        /// sessions per user.
+        /// </summary>
+        private void onClientSessionRemoved(com.renvonix.objectWeb.WebEvent event_Renamed) {
+            com.renvonix.utils.ApplicationContext.trace("ClientSessionNotifierObjectClass.onClientSessionRemoved");
+            try {
+                com.renvonix.admin.server.ClientSessionNotifier clientSessionNotifier = ((com.renvonix.admin.server.ClientSessionNotifier)(event_Renamed.getObjectComponent(0)));
+                com.renvonix.admin.server.IClientSessionSynchronous iClientSessionSynchronous = ((com.renvonix.admin.server.IClientSessionSynchronous)(event_Renamed.getPeerComponent(0)));
+                clientSessionNotifier.onUserOffline(iClientSessionSynchronous.getUser());
+            }
+            catch (System.Exception t) {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t), false, false);
+            }
+        }
+        
+        private void onUserPropertiesChange(com.renvonix.objectWeb.WebEvent event_Renamed) {
+            com.renvonix.utils.ApplicationContext.trace("ClientSessionNotifierObjectClass.onUserPropertiesChange");
+            try {
+                com.renvonix.admin.server.ClientSessionNotifier clientSessionNotifier = ((com.renvonix.admin.server.ClientSessionNotifier)(event_Renamed.getObjectComponent(0)));
+                com.renvonix.admin.server.UserPropertiesEventClass.EventData eventData = ((com.renvonix.admin.server.UserPropertiesEventClass.EventData)(event_Renamed.eventData));
+                clientSessionNotifier.onUserPropertiesChange(eventData.user);
+            }
+            catch (System.Exception t) {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t), false, false);
+            }
+        }
+        [com.ms.vjsharp.cor.JavaThrownExceptions(
+            "1;java/lang/CloneNotSupportedException;")]
+        [com.ms.vjsharp.cor.JavaFlags(4227077)]
+        public override object MemberwiseClone() {
+            object obj = com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            object __dummyScopeID_444 = base.MemberwiseClone();
+            return __dummyScopeID_444;
+        }
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override string ToString() {
+            string toStringResult = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return toStringResult;
+        }
+    }
+}

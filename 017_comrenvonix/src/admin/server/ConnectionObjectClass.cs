@@ -1,0 +1,43 @@
+namespace com.renvonix.admin.server
+{
+    using System;
+    using java.lang;
+
+    
+    /// <summary>
+    /// Object-web class for a network connection. Its only component is the peer end point, at id
+    /// 0.
+    /// </summary>
+    public sealed class ConnectionObjectClass : com.renvonix.objectWeb.WebObjectClass
+    {
+
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const System.String OBJECT_CLASS_NAME = "Connection";
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const int OBJECT_CLASS_ID = 7;
+        /// <summary>
+        /// Component names and ids must stay paired with how the objects are registered, or lookups
+        /// by id will return the wrong component.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const System.String COMPONENT_PEER_END_POINT_NAME = "Peer end point";
+        [com.ms.vjsharp.cor.JavaFlags(24)]
+        public const int COMPONENT_PEER_END_POINT_ID = 0;
+        
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+        [com.ms.vjsharp.cor.JavaFlags(4227077)]
+        public override System.Object MemberwiseClone()
+        {
+            com.ms.vjsharp.lang.ObjectImpl.clone(this);
+            System.Object tempObject0R8 = base.MemberwiseClone();
+            return tempObject0R8;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4227073)]
+        public override System.String ToString()
+        {
+            System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            return tempString0R7;
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+
+
+using WebLinkClass = com.renvonix.objectWeb.WebLinkClass;
+
+namespace com.renvonix.admin.server{
+	/// <summary>
+	/// Link kind registered as "Monitored" with id 5; both constants go to the base constructor and
+	/// identify this link kind in the store.
+	/// </summary>
+	public class MonitoredLinkClass:WebLinkClass
+	{
+		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
+		/*package*/public MonitoredLinkClass():base(LINK_CLASS_NAME, LINK_CLASS_ID)
+		{
+		}
+		/*package*/ 
+		public static readonly System.String LINK_CLASS_NAME = "Monitored";
+		public static readonly int LINK_CLASS_ID = 5;
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			System.Object clone = base.MemberwiseClone();
+			return clone;
+		}
+		public override System.String ToString()
+		{
+			System.String thisAsString = ObjectImpl.jloToString(this);
+			return thisAsString;
+		}
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+
+
+using WebObjectClass = com.renvonix.objectWeb.WebObjectClass;
+using com.renvonix.objectWeb;
+
+namespace com.renvonix.admin.server
+
+{
+	/// <summary>
+	/// Object kind "Non-serviced repository" with id 13, holding an Identifier component at 0 and a
+	/// Repository component at 1.
+	/// </summary>
+	public class NonServicedRepositoryObjectClass:WebObjectClass
+	{
+		/*package*/public NonServicedRepositoryObjectClass():base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID)
+		{
+			// Literal names and ids here must match the COMPONENT constants declared below.
+			createComponent("Identifier", 0);
+			createComponent("Repository", 1);
+		}
+		
+		/*package*/ 
+		public static readonly System.String OBJECT_CLASS_NAME = "Non-serviced repository";
+		public static readonly int OBJECT_CLASS_ID = 13;
+		
+		/*package*/ 
+		public static readonly System.String COMPONENT_IDENTIFIER_NAME = "Identifier";
+		public static readonly int COMPONENT_IDENTIFIER_ID = 0;
+		
+		/*package*/ 
+		public static readonly System.String COMPONENT_REPOSITORY_NAME = "Repository";
+		public static readonly int COMPONENT_REPOSITORY_ID = 1;
+		
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		/*package*/
+		private void  onOwnerRemoved(WebEvent _event)
+		{
+			// When the owner is removed, this object is removed with it.
+			_event.removeCurrentObject();
+		}
+		
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+
+		public override System.Object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			System.Object clone = base.MemberwiseClone();
+			return clone;
+		}
+		public override System.String ToString()
+		{
+			System.String thisAsString = ObjectImpl.jloToString(this);
+			return thisAsString;
+		}
+	}
+}

@@ -1,0 +1,38 @@
+using System;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+
+
+using WebLinkClass = com.renvonix.objectWeb.WebLinkClass;
+using com.renvonix.objectWeb;
+
+namespace com.renvonix.admin.server{
+	/// <summary>
+	/// Link kind registered as "Owner" with id 1; both constants go to the base constructor and
+	/// identify this link kind in the store.
+	/// </summary>
+	public sealed class OwnerLinkClass:WebLinkClass
+	{
+		
+		[JavaThrownExceptions("1;com/renvonix/objectWeb/ObjectWebException;")]
+		/*package*/public OwnerLinkClass():base(LINK_CLASS_NAME, LINK_CLASS_ID)
+		{
+		}
+		/*package*/ 
+		public static readonly System.String LINK_CLASS_NAME = "Owner";
+		public static readonly int LINK_CLASS_ID = 1;
+		
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			System.Object clone = base.MemberwiseClone();
+			return clone;
+		}
+		public override System.String ToString()
+		{
+			System.String thisAsString = ObjectImpl.jloToString(this);
+			return thisAsString;
+		}
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.cor;
+
+
+using WebObjectClass = com.renvonix.objectWeb.WebObjectClass;
+using com.renvonix.objectWeb;
+
+namespace com.renvonix.admin.server{
+	/// <summary>
+	/// Object kind "Permiscuous Teams" with id 6, holding one component named "Singleton" at id 0.
+	/// </summary>
+	public class PermiscuousTeamsObjectClass:WebObjectClass
+	{
+		/*package*/public PermiscuousTeamsObjectClass():base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID)
+		{
+			// Literal must match COMPONENT_SINGLETON_NAME and COMPONENT_SINGLETON_ID below.
+			createComponent("Singleton", 0);
+		}
+		/*package*/ 
+		public static readonly System.String OBJECT_CLASS_NAME = "Permiscuous Teams";
+		public static readonly int OBJECT_CLASS_ID = 6;
+		
+		/*package*/ 
+		public static readonly System.String COMPONENT_SINGLETON_NAME = "Singleton";
+		public static readonly int COMPONENT_SINGLETON_ID = 0;
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			System.Object clone = base.MemberwiseClone();
+			return clone;
+		}
+		public override System.String ToString()
+		{
+			System.String thisAsString = ObjectImpl.jloToString(this);
+			return thisAsString;
+		}
+	}
+}

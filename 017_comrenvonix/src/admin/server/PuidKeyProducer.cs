@@ -1,0 +1,43 @@
+#if NET
+using System.Runtime.CompilerServices;
+#endif
+using com;
+using com.renvonix.objectWeb;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using java.lang;
+
+namespace com.renvonix.admin.server
+{
+	public sealed class PuidKeyProducer : WebObjectKeyProducer
+	{
+		[JavaFlags(0)]
+		public PuidKeyProducer()
+			:base(Class.FromType(typeof(Puid)))
+		{
+		}
+
+		public override WebObjectKey makeKeyFor(object @object)
+		{
+			Puid puid = (Puid) @object;
+			WebObjectKey result = new WebObjectKey(keyClass, puid);
+			return result;
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+		public override object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object clone = base.MemberwiseClone();
+			return clone;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string s = ObjectImpl.jloToString(this);
+			return s;
+		}
+
+	}
+}

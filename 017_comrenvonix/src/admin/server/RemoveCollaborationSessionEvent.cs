@@ -1,0 +1,43 @@
+#if NET
+using System.Runtime.CompilerServices;
+#endif
+using com;
+using com.renvonix.collaboration;
+using com.renvonix.ksn;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.ms.vjsharp.util;
+using java.io;
+using java.lang;
+using java.util;
+using jgl=com.fenvovio.jgl;
+
+namespace com.renvonix.admin.server
+{
+	public sealed class RemoveCollaborationSessionEvent
+	{
+		public readonly CollaborationSessionThumbnail thumbnail;
+
+		public RemoveCollaborationSessionEvent(CollaborationSessionThumbnail thumbnail)
+		{
+			this.thumbnail = thumbnail;
+		}
+
+		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public new object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object clone = base.MemberwiseClone();
+			return clone;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string s = ObjectImpl.jloToString(this);
+			return s;
+		}
+
+
+	}
+}

@@ -1,0 +1,32 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.objectWeb;
+
+namespace com.renvonix.admin.server
+{
+	public sealed class RenvonixAssistantObjectClass : WebObjectClass
+	{
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone((object)this);
+			object result = base.MemberwiseClone();
+			return result;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string result = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
+			return result;
+		}
+
+		public const string OBJECT_CLASS_NAME = "Renvonix Assistant";
+
+		public const int OBJECT_CLASS_ID = 11;
+
+		public const string COMPONENT_GROUP_NAME = "Group";
+
+		public const int COMPONENT_GROUP_ID = 0;
+	}
+}

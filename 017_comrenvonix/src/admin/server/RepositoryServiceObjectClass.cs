@@ -1,0 +1,62 @@
+#if NET
+using System.Runtime.CompilerServices;
+#endif
+using com;
+using com.renvonix.objectWeb;
+using com.renvonix.repository;
+using com.renvonix.utils;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using java.lang;
+using java.util;
+
+namespace com.renvonix.admin.server
+{
+	public class RepositoryServiceObjectClass : WebObjectClass
+	{
+		[JavaFlags(24)]
+		public const string OBJECT_CLASS_NAME = "Repository Service";
+		[JavaFlags(24)]
+		public const int OBJECT_CLASS_ID = 8;
+		[JavaFlags(24)]
+		public const string COMPONENT_SERVICE_NAME = "Service";
+		[JavaFlags(24)]
+		public const int COMPONENT_SERVICE_ID = 0;
+		[JavaFlags(24)]
+		public const string COMPONENT_SHELL_NAME = "Repository Service Shell";
+		[JavaFlags(24)]
+		public const int COMPONENT_SHELL_ID = 1;
+		private void  onDisconnect(WebEvent @event)
+		{
+			ApplicationContext.trace("RepositoryServiceObjectClass.onDisconnect");
+			try
+			{
+				RepositoryServiceShell shell = (RepositoryServiceShell) @event.getObjectComponent(1);
+				shell.terminate(false);
+				@event.removeCurrentObject();
+			}
+			catch (System.Exception cause)
+			{
+				Throwable t = ThrowableWrapper.wrapThrowable(cause);
+				ApplicationContext.report(t, false, false);
+			}
+			return ;
+		}
+
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
+		public override object MemberwiseClone()
+		{
+			ObjectImpl.clone(this);
+			object clone = base.MemberwiseClone();
+			return clone;
+		}
+
+		[JavaFlags(4227073)]
+		public override string ToString()
+		{
+			string s = ObjectImpl.jloToString(this);
+			return s;
+		}
+
+	}
+}

@@ -1,0 +1,28 @@
+using com.renvonix.objectWeb;
+
+namespace com.renvonix.admin.server
+{
+    public sealed class UserObjectClass : WebObjectClass
+    {
+        public const string OBJECT_CLASS_NAME = "User";
+        public const int OBJECT_CLASS_ID = 0x0;
+        public const string COMPONENT_USER_NAME = "User";
+        public const int COMPONENT_USER_ID = 0x0;
+        public const string COMPONENT_PRINCIPAL_ID_NAME = "Principal ID";
+        public const int COMPONENT_PRINCIPAL_ID_ID = 0x1;
+        public const string COMPONENT_PUID_NAME = "PUID";
+        public const int COMPONENT_PUID_ID = 0x2;
+
+        /// <summary>
+        /// Qualifier values are bit flags. The forward mode sits in the bits of
+        /// QUALIFIER_FORWARD_MASK (0x6), so test it as (q &amp; 0x6) against NEVER, ALWAYS or
+        /// OFFLINE, never by a single bit.
+        /// </summary>
+        public const int QUALIFIER_ENABLED = 0x1;
+        public const int QUALIFIER_FORWARD_NEVER = 0x0;
+        public const int QUALIFIER_FORWARD_ALWAYS = 0x2;
+        public const int QUALIFIER_FORWARD_OFFLINE = 0x4;
+        public const int QUALIFIER_FORWARD_MASK = 0x6;
+        public const int QUALIFIER_HAS_CALENDAR_EVENTS = 0x10000;
+    }
+}

@@ -1,0 +1,35 @@
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using com.renvonix.geometry;
+using com.renvonix.enums;
+using com.renvonix.utils;
+using Microsoft.VJSharp;
+
+
+namespace com.renvonix.constraint.server
+{
+	/// <summary>
+	/// Fixes the minor radius of an ellipse figure.
+	/// </summary>
+	[JavaInterfaces("1;com/renvonix/constraint/IConstraintEllipticalMinorRadiusUV;")]	
+	public abstract class ConstraintEllipticalMinorRadiusUV:ConstraintUV, IConstraintEllipticalMinorRadiusUV 
+
+	{
+		/// <summary>
+		/// Expects an ellipse reference figure.
+		/// </summary>
+		public abstract void  constrain(ReferenceFigureUV figure);
+		
+		public abstract void  setRadius(double radius);
+
+		public abstract override int  check(IReferenceFigureUV p0);
+
+		public abstract override double  getRadius();
+
+		public abstract override double  getValue();
+
+        public ConstraintEllipticalMinorRadiusUV()
+		{
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+
+using com.renvonix.constraint;
+using com.renvonix.constraint.server;
+using com.renvonix.executive;
+using com.renvonix.geometry;
+using com.fenvovio.jgl;
+using com.renvonix.utils;
+
+
+namespace com.renvonix.dcm
+{
+
+	/// <summary>
+	/// Diameter constraint on a circular 2D figure; the base class stores a radius, so values are
+	/// halved on construction.
+	/// </summary>
+	public class DCMConstraintDiameterUV : DCMConstraintCircularUV,
+		IConstraintDiameterUV
+	{
+		public DCMConstraintDiameterUV(DimensionSystemAdapterUV context,
+			double diameter) : base(context, diameter / 2.0)
+		{
+		}
+
+		public override double getValue()
+		{
+			double retVal = getDiameter();
+			return retVal;
+		}
+
+		public override bool isDiameter()
+		{
+			bool retVal = true;
+			return retVal;
+		}
+
+		public override ConstraintUV copy(ConstraintContextUV target)
+		{
+			ConstraintUV retVal = target.newDiameterConstraint(getDiameter());
+			return retVal;
+		}
+
+		public override void setValue(Object value)
+		{
+			// Only boxed java.lang.Double values are accepted.
+			ErrorHandling.assert(value is java.lang.Double);
+
+			setDiameter(((java.lang.Double)value).doubleValue());
+		}
+	}
+}

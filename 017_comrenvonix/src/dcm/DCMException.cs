@@ -1,0 +1,29 @@
+namespace com.renvonix.dcm
+{
+	using System;
+	
+	using com.ms.vjsharp.cor;
+	using java.lang;
+	
+	using com.renvonix.executive.locale;
+	
+	/// <summary>
+	/// Exception for the dimension adapter. The string is a message or a resource ID, depending on
+	/// the flag.
+	/// </summary>
+	public class DCMException : LException
+	{
+		public DCMException(System.String messageOrResourceID, bool isResourceID):base(messageOrResourceID, isResourceID)
+		{
+		}
+
+		[JavaFlags(4227077)]
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public override System.Object MemberwiseClone()
+		{
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
+			System.Object tempObject6 = base.MemberwiseClone();
+			return tempObject6;
+		}
+	}
+}

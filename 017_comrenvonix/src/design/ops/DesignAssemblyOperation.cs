@@ -1,0 +1,115 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using System.Runtime.CompilerServices;
+using java;
+using Object = System.Object;
+using Exception = System.Exception;
+using AppDomain = System.AppDomain;
+using Activator = System.Activator;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Http;
+using System.Runtime.Remoting.Lifetime;
+using System.Runtime.Serialization.Formatters.Binary;
+
+using com.fenvovio.jgl;
+
+using renvonix.interopServices;
+using com.renvonix.utils;
+using com.renvonix.abstraction;
+using com.renvonix.ib.comcallbacks;
+using com.renvonix.executive;
+using com.renvonix.executive.renvonixObjects;
+using com.renvonix.common;
+using werkzeugbau.generics.dictionary;
+using com.renvonix.arm.server;
+using com.renvonix.arm;
+using com.renvonix.arm.impl;
+using com.renvonix.arm.generated;
+using com.renvonix.arm.server.events;
+using com.renvonix.arm.server.impl;
+
+using com.renvonix.design;
+using com.renvonix.design.ops;
+using com.renvonix.design.server;
+using com.renvonix.design.server.comcallbacks;
+
+namespace com.renvonix.design.ops
+{
+    /// <summary>
+    /// Base for operations run by a Mating, which sets the owner through setMating and clears it on
+    /// terminate.
+    /// </summary>
+    [JavaInterfaces("1;com/renvonix/design/IDesignAssemblyOperation;")]
+    public abstract class DesignAssemblyOperation : DesignOperation, IDesignAssemblyOperation
+    {
+
+        /// <summary> <p>Property field for "wasExecuted".</p> </summary>
+        [JavaFlags(4)]
+        public bool wasExecuted;
+
+        /// <summary> <p>Property field for "mating".  Maintained so that the operation can
+        /// be asked about its Mating.</p> </summary>
+        private Mating mating;
+
+        /// <summary>
+        /// wasExecuted starts false; subclasses are left to set it.
+        /// </summary>
+        public DesignAssemblyOperation(DesignWorkspace workspace)
+            : base(workspace)
+        {
+            this.wasExecuted = false;
+        }
+
+        public abstract void checkStatus();
+
+        /// <summary>
+        /// refreshFlag is passed through to subclasses; its meaning is theirs to define.
+        /// </summary>
+        public abstract void execute(Mating owner, bool refreshFlag);
+
+        public override IMating getMating()
+        {
+            IMating matingF = (IMating)mating;
+            return matingF;
+        }
+
+        public virtual Mating getMatingLocal()
+        {
+            Mating matingF = (Mating)mating;
+            return matingF;
+        }
+
+        /// <summary>
+        /// Default is never out of date; subclasses that track their target override this.
+        /// </summary>
+        public virtual bool targetOutOfDate()
+        {
+            bool outOfDate = false;
+            return outOfDate;
+        }
+
+        /// <summary> <p>Sets the Mating that owns this operation.</p> </summary>
+        public virtual void setMating(Mating mating)
+        {
+            this.mating = mating;
+        }
+
+        public abstract Sequence getInclusionsAndMembers();
+
+        public abstract void reset();
+
+        public abstract bool usesInclusion(DesignInclusion inputInclusion);
+
+        /// <summary>
+        /// The mating reference is dropped before base termination, so no link back to the owner
+        /// survives.
+        /// </summary>
+        public override void terminate()
+        {
+            mating = (Mating)null;
+            base.terminate();
+        }
+    }
+} /* class */

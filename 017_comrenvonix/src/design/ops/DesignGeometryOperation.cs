@@ -1,0 +1,108 @@
+using System;
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+using System.Runtime.CompilerServices;
+using java;
+using Object = System.Object;
+using Exception = System.Exception;
+using AppDomain = System.AppDomain;
+using Activator = System.Activator;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Http;
+using System.Runtime.Remoting.Lifetime;
+using System.Runtime.Serialization.Formatters.Binary;
+
+using com.fenvovio.jgl;
+
+using renvonix.interopServices;
+using com.renvonix.utils;
+using com.renvonix.abstraction;
+using com.renvonix.ib.comcallbacks;
+using com.renvonix.executive;
+using com.renvonix.executive.renvonixObjects;
+using com.renvonix.common;
+using werkzeugbau.generics.dictionary;
+using com.renvonix.arm.server;
+using com.renvonix.arm;
+using com.renvonix.arm.impl;
+using com.renvonix.arm.generated;
+using com.renvonix.arm.server.events;
+using com.renvonix.arm.server.impl;
+
+using com.renvonix.design;
+using com.renvonix.design.ops;
+using com.renvonix.design.server;
+using com.renvonix.design.server.comcallbacks;
+
+namespace com.renvonix.design.ops
+{
+    /// <summary>
+    /// Base for reference-geometry operations; executing one recomputes its geometry.
+    /// </summary>
+    [JavaInterfaces("1;com/renvonix/design/IDesignGeometryOperation;")]
+    public abstract class DesignGeometryOperation : DesignOperation, IDesignGeometryOperation
+    {
+
+        /// <summary> <p>Class constructor for superclasses that do not know their
+        /// owning Design.</p> </summary>
+        public DesignGeometryOperation(DesignWorkspace workspace)
+            : base(workspace)
+        {
+        }
+
+        public override void debugDump()
+        {
+            // Diagnostic output only; nothing is printed when there are no proxies.
+            Sequence proxies = this.getTargetProxies();
+            if ((proxies != null) && (proxies.size() > 0))
+            {
+                java.lang.System.@out.println(" : Proxies used by DesignGeometryOperation = " +
+                    proxies.size());
+                InputIterator iter = proxies.start();
+                while (!(iter.atEnd()))
+                {
+                    java.lang.System.@out.println("OperationTargetProxy = " + (Object)iter.nextElement());
+                }
+            }
+        }
+
+        public abstract void updateGeometry();
+
+        public abstract override void setGeometryName(string name);
+        
+        public abstract override IDesignReferenceGeometry getGeometry();
+
+        /// <summary> <p>Execute the operation.</p> </summary>
+        [JavaFlags(17)]
+        public sealed override void execute()
+        {
+            // A trace line is printed on every execute, before the geometry is updated.
+            java.lang.System.@out.println(((INameProducer)getState()).getName() + ".execute()");
+            this.updateGeometry();
+        }
+
+        /// <summary> <p>This method returns the OperationTargetProxy for any fields that
+        /// are geometry producers for geometry fields.</p> </summary>
+        public override Sequence getTargetProxies()
+        {
+            Sequence targetProxies = base.getTargetProxies();
+            IDesignReferenceGeometry geom = 
+                this.getGeometry();
+            // Only associated geometry brings in its producer's proxies; these are appended
+            // without removing duplicates.
+            if (geom is IDesignAssociatedGeometry)
+            {
+                Sequence proxies = 
+                    ((IDesignAssociatedGeometry)geom).getGeometryProducer().getAllProxies();
+                InputIterator iter = proxies.start();
+                while (!(iter.atEnd()))
+                {
+                    targetProxies.add(iter.nextElement());
+                }
+            }
+            Sequence g_targetProxies = targetProxies;
+            return g_targetProxies;
+        }
+    }
+} /* class */

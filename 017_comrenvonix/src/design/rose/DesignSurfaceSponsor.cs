@@ -1,0 +1,47 @@
+using System;
+
+using com.ms.com;
+using com.fenvovio.jgl;
+using com.ms.win32;
+
+using com.renvonix.rose;
+using com.renvonix.utils;
+using com.renvonix.geometry;
+using com.renvonix.executive;
+using com.renvonix.design.server;
+using com.renvonix.topology.server;
+
+namespace com.renvonix.design.rose
+{
+	/// <summary>
+	/// Summary description for DesignSurfaceSponsor.
+	/// </summary>
+	public sealed class DesignSurfaceSponsor : ConversionSponsor
+	{
+		public DesignSurfaceSponsor(STEPConverter converter) : base(converter, typeof(DesignSurface), "DesignSurface")
+		{
+		}
+
+		/// <summary>
+		/// The surface is bound to the workspace currently being imported, so this must run during
+		/// a workspace import.
+		/// </summary>
+		protected sealed override Object importObject(RoseObject entity)
+		{
+			DesignWorkspaceSponsor wspSponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
+			DesignWorkspace workspace = wspSponsor.getCurrentImportWorkspace(); 
+
+			String sabData = entity.getString("sabDataString");
+			TransformXYZ xform = (TransformXYZ)getImportObject(entity.getObject("transformXYZ"));
+			// An absent transform is read as identity.
+			if(xform == null)
+				xform = TransformXYZ.IDENTITY_TRANSFORM;
+
+			String name = entity.getString("name");
+			EntityStringWrapper sabResource = new EntityStringWrapper(sabData);
+			DesignSurface surface = new DesignSurface(workspace, sabResource, xform);
+			surface.setNameInternal(name);
+			return (Object)surface;
+		}
+	}
+}

@@ -1,0 +1,42 @@
+using System;
+using vjnet = com.ms.vjsharp;
+using com.renvonix.rose;
+using com.renvonix.dcm;
+
+namespace com.renvonix.design.rose.v1
+{	
+	/// <summary> V1 : LinearDimensionUV Importer</summary>
+	
+	public sealed class LinearDimensionSponsorUVV1 : DimensionSponsorUVV1
+	{		
+		public LinearDimensionSponsorUVV1(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.LinearDimensionUV)), "LinearDimension")
+		{
+		}
+		
+		[vjnet.cor.JavaFlags(4)]
+		public override void  exportObject(RoseObject entity, System.Object source)
+		{
+		}
+
+		[vjnet.cor.JavaFlags(4)]
+		public override System.Object importObject(RoseObject entity)
+		{
+			// This local copy of the style is used for the dimension itself, and importDimension
+			// makes another copy for the annotation.
+			com.renvonix.engineering.DimensionStyle baseDimensionStyle = getDimensionStyle();
+			com.renvonix.engineering.DimensionStyle dimStyle = new com.renvonix.engineering.DimensionStyle((java.lang.Integer) null, "localDimStyle");
+			dimStyle.setEqualTo(baseDimensionStyle);
+			
+			com.renvonix.engineering.LinearDimensionUV linear = new com.renvonix.engineering.LinearDimensionUV(dimStyle, new com.renvonix.engineering.EntityHeaderProperties(0, (com.renvonix.engineering.EntityHeaderProperties) null));
+			importDimension(entity, linear);
+			
+			((com.renvonix.engineering.CartesianDimensionUV) linear).setStartHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("startHolder")));
+			((com.renvonix.engineering.CartesianDimensionUV) linear).setEndHolder((com.renvonix.geometry.OwnedPointHolderUV) getImportObject(entity.getObject("endHolder")));
+			((com.renvonix.engineering.CartesianDimensionUV) linear).setAxisHolder((com.renvonix.geometry.OwnedAxisHolderUV) getImportObject(entity.getObject("axisHolder")));
+			((com.renvonix.engineering.CartesianDimensionUV) linear).setTextPoint((com.renvonix.geometry.PointUV) getImportObject(entity.getObject("textPoint")));
+			
+			System.Object return_ = linear;
+			return return_;
+		}
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Xml.Serialization;
+
+using com.renvonix.geometry;
+using com.renvonix.graphics;
+using com.renvonix.parametrics;
+using com.renvonix.parametrics.server;
+using com.renvonix.topology;
+using com.renvonix.utils;
+using com.fenvovio.jgl;
+
+using com.renvonix.parametrics.modelshare.resources;
+using com.renvonix.executive.locale;
+
+namespace com.renvonix.design.server
+{
+/// <summary>
+/// Reference point whose cached position belongs to the active configuration.
+/// </summary>
+public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
+{
+  private PointXYZ point = PointXYZ.ORIGIN_XYZ;
+
+	public abstract void		updatePoint();
+
+	public DesignPoint(DesignWorkspace workspace, PointXYZ point, string name)
+		: base(workspace, name)
+	{
+		this.point		=	point;
+	}
+
+	public override bool canDelete()
+	{
+		bool	a	= true;
+		bool	b	= hasDependencies();
+		bool	c	= !b && a;
+		return		c;
+	}
+
+	/// <summary>
+	/// Invalidates every state that proxies this point, then recomputes the point.
+	/// </summary>
+	sealed public override  void resetCachedData()
+	{
+		DesignWorkspace		workspace		= getWorkspace();
+		Design ownedDesign	= workspace.getOwnedDesignLocal();
+
+		for (ForwardIterator it = ownedDesign.getStates().start(); !it.atEnd(); )
+		{
+			DesignState state = (DesignState) it.nextElement();
+			if (state.usesProxiedObject(this))
+			{
+				// This is a serious assumption; that nobody
+				// else is proxying us inside their state.
+				// May be wrong in this case but will see..
+				state.invalidate();
+			}
+		}
+
+		updatePoint();
+	}
+
+	sealed public override  PointXYZ getPoint()
+	{
+		return point;
+	}
+
+	/// <summary>
+	/// The active configuration returns the cached point; others return stored geometry for the
+	/// owning state, or null when it is missing or not a point.
+	/// </summary>
+	sealed public override  PointXYZ getPoint(java.lang.Integer configurationID)
+	{
+		IDesignState state = getOwningDesignOperation().getState();
+		IDesign ownedDesign	= state.getOwner().getOwnedDesign();
+
+		if(ownedDesign.getActiveConfiguration().getId().Equals(configurationID) == true)
+			return point;
+		else
+		{
+			DesignConfiguration confg = (DesignConfiguration)ownedDesign.getConfigurationById(configurationID);
+			if(confg != null)
+			{
+				IGeometryXYZ geoXyz = confg.getGeometryXYZForState(state);
+
+				if(geoXyz is PointXYZ)
+					return (PointXYZ)geoXyz;
+			}
+			return null;
+		}
+	}
+
+	sealed public override  bool hasDependencies()
+	{
+		bool	result	= getWorkspace().getOwnedDesignLocal().isInUse(this);
+		return	result;
+	}
+
+	public override bool isEditable()
+	{
+		return true;
+	}
+
+  // NOTE: We currently only scale primitive object.  So we expect this method should not get called.
+  // Should be used in the future if DesignPoint is defined by multiple objects
+  public virtual void applyScale(ParameterTransaction transaction, ScaleFactor scaleFactor)
+  {
+    point = scaleFactor.transformXYZ.transform(point) as PointXYZ;
+  }
+
+
+  /// <summary>
+  /// An identity transform returns this instance itself, so callers must not assume they got a
+  /// copy.
+  /// </summary>
+  public virtual DesignPoint copyTransform(TransformXYZ transform)
+  {
+    DesignPoint   result;
+    if (transform.isIdentity())
+    {
+      result = this;
+    }
+    else
+    {
+      result = new DesignPrimaryPoint(getWorkspace(), transform.transform(this.point) as PointXYZ, null);
+    }
+    
+    return result;
+  }
+
+  public virtual DesignPoint mirror(PlaneXYZ mirrorPlane)
+  {
+    // Goes through copyTransform, so a mirror transform that is the identity returns this same
+    // point.
+    DesignPoint		result	= copyTransform(mirrorPlane.mirrorAbout());
+    return	result;
+  }
+
+  public void setPoint(PointXYZ point)
+  {
+    this.point		=	point;
+  }
+}
+}

@@ -1,0 +1,101 @@
+using java = com.ms.vjsharp.lang;
+using com.renvonix.net;
+using com.renvonix.geometry;
+using com.renvonix.design;
+using com.renvonix.parametrics;
+using com.renvonix.design.ops;
+using com.renvonix.design.server;
+using com.ms.vjsharp.cor;
+using com.fenvovio.jgl;
+namespace com.renvonix.design.server
+{
+	// OffsetAngleProfileProducer is the abstract base class of a number of concrete lofted FlangeProfileProducer types.
+	// getProfilePlane() uses an OffsetAnglePlaneProducer built from the base plane, the offset, the center offsets and the angle.
+	[System.Serializable, JavaInterfaces("1;com/renvonix/design/IOffsetAngleProfileProducer;")]
+	public abstract class OffsetAngleProfileProducer:LoftedFlangeProfileProducer, IOffsetAngleProfileProducer
+	{
+		/// <summary>
+		/// planeProducer is built lazily on first use of getProfilePlane.
+		/// </summary>
+		public OffsetAngleProfileProducer(OperationTargetProxy basePlaneProxy, IDoubleParameter offset, IDoubleParameter centerOffsetU, IDoubleParameter centerOffsetV, IAngleParameter angle):base(basePlaneProxy)
+		{
+			planeProducer = null;
+			this.offset = offset;
+			this.centerOffsetU = centerOffsetU;
+			this.centerOffsetV = centerOffsetV;
+			this.angle = angle;
+		}
+		/// <summary>
+		/// Always null: these profiles report no extents.
+		/// </summary>
+		public override ExtentUV getExtents()
+		{
+			ExtentUV retval = null;
+			return retval;
+		}
+		public virtual IAngleParameter getAngle()
+		{
+			IAngleParameter retval = (IAngleParameter) Orb.getSingleton().narrow(angle);
+			return retval;
+		}
+		public virtual IDoubleParameter getOffset()
+		{
+			IDoubleParameter retval = offset;
+			return retval;
+		}
+		public virtual IDoubleParameter getCenterOffsetU()
+		{
+			IDoubleParameter retval = centerOffsetU;
+			return retval;
+		}
+		public virtual IDoubleParameter getCenterOffsetV()
+		{
+			IDoubleParameter retval = centerOffsetV;
+			return retval;
+		}
+		public override void  setbasePlaneProxy(OperationTargetProxy newbasePlaneProxy)
+		{
+			base.setbasePlaneProxy(newbasePlaneProxy);
+			// make sure this gets recreated;
+			this.planeProducer = null;
+		}
+		public virtual void  setAngle(IAngleParameter newAngle)
+		{
+			this.angle = (com.renvonix.parametrics.server.AngleParameter)Orb.getSingleton().narrow(newAngle);
+		}
+		public virtual void  setOffset(IDoubleParameter newOffset)
+		{
+			this.offset = (com.renvonix.parametrics.server.DoubleParameter)Orb.getSingleton().narrow(newOffset);
+		}
+		public virtual void  setCenterOffsetU(IDoubleParameter newOffsetU)
+		{
+			this.centerOffsetU = (com.renvonix.parametrics.server.DoubleParameter)Orb.getSingleton().narrow(newOffsetU);
+		}
+		public virtual void  setCenterOffsetV(IDoubleParameter newOffsetV)
+		{
+			this.centerOffsetV = (com.renvonix.parametrics.server.DoubleParameter)Orb.getSingleton().narrow(newOffsetV);
+		}
+		public override PlaneXYZ getProfilePlane()
+		{
+
+			// The producer is built once from the current parameters and base plane proxy. Only
+			// setbasePlaneProxy clears it, so later parameter setters do not reach an existing
+			// producer.
+			if (planeProducer == null)
+			{
+				planeProducer = new OffsetAnglePlaneProducer(getbasePlaneProxy(), offset, angle, centerOffsetU, centerOffsetV);
+				// The workspace is set before getPlane is first called.
+				planeProducer.setWorkspace(getWorkspace());
+			}
+			PlaneXYZ retval = planeProducer.getPlane();
+			return retval;
+		}
+		
+		[JavaFlags(0)]
+		public OffsetAnglePlaneProducer planeProducer;
+		private IDoubleParameter offset;
+		private IAngleParameter angle;
+		private IDoubleParameter centerOffsetU;
+		private IDoubleParameter centerOffsetV;
+	}
+}

@@ -1,0 +1,289 @@
+using System;
+using System.Runtime.CompilerServices;
+
+using com.ms.vjsharp.cor;
+using com.ms.vjsharp.lang;
+
+using com.fenvovio.jgl;
+using com.renvonix.constraint;
+using com.renvonix.design;
+using com.renvonix.design.sketch;
+using com.renvonix.design.ops;
+using com.renvonix.@internal.solvesystem;
+using com.renvonix.@internal.solvesystem.nonplanar;
+using com.renvonix.@internal.solvesystem.nl;
+using com.renvonix.parametrics;
+using com.renvonix.geometry;
+using com.renvonix.topology;
+using com.renvonix.design.server.topology;
+using com.renvonix.utils;
+
+using com.renvonix.design.server.sketchXYZ;
+
+using Array = com.fenvovio.jgl.Array;
+
+namespace com.renvonix.design.server
+{
+	/// <summary>
+	/// Base for producers that derive reference geometry from proxied targets resolved against a
+	/// workspace, and that track whether natural extents apply.
+	/// </summary>
+	[Serializable]
+	[JavaInterfaces( "1;System/ICloneable;")]
+	public abstract class ReferenceGeometryProducer : System.ICloneable
+	{
+		private IDesignWorkspace workspace;
+		private bool naturalExtents;
+		
+		public ReferenceGeometryProducer()
+		{
+			// New producers start with natural extents on.
+			this.naturalExtents = true;
+		}
+		
+		public abstract string getAttributeName();
+		
+		[JavaFlags(4227073)]
+		public override System.String ToString()
+		{
+			System.String jPROverloadLift0 = ObjectImpl.jloToString(this);
+			return jPROverloadLift0;
+		}
+		
+		[JavaThrownExceptions(
+			 "1;com/renvonix/topology/TopologyException;")]
+		public abstract IGeometryXYZ calculateGeometry();
+		
+		/// <summary>
+		/// Turns a TopologyException into null; other exceptions still propagate.
+		/// </summary>
+		public virtual IGeometryXYZ calculateValidGeometry()
+		{
+			{
+				try
+				{
+					return this.calculateGeometry();
+				}
+				catch (TopologyException te)
+				{
+					TopologyException t = te;
+					TopologyException jPROverloadLift0 = te;
+					return null;
+				}
+			}
+		}
+		public abstract Sequence getParameters();
+		public virtual object MemberwiseClone()
+		{
+			try
+			{
+				// Called only for its CloneNotSupportedException check; a failure is reported and
+				// null is returned.
+				ObjectImpl.clone(this);
+				return (ReferenceGeometryProducer) base.MemberwiseClone();
+			}
+			catch (java.lang.CloneNotSupportedException e)
+			{
+				java.lang.CloneNotSupportedException jPROverloadLift1 = e;
+				ApplicationContext.getSingleton().getProblemReporter().report(e);
+			}
+			return null;
+		}
+		
+		public virtual Sequence getAllProxies()
+		{
+			Sequence jPROverloadLift3 = new Array();
+			return jPROverloadLift3;
+		}
+		
+		public virtual IAngleParameter getAngle()
+		{
+			IAngleParameter jPROverloadLift4 = null;
+			return jPROverloadLift4;
+		}
+		
+		public virtual IDoubleParameter getOffset()
+		{
+			IDoubleParameter jPROverloadLift5 = null;
+			return jPROverloadLift5;
+		}
+		
+		public virtual ExtentUV getExtents()
+		{
+			ExtentUV jPROverloadLift6 = null;
+			return jPROverloadLift6;
+		}
+		public virtual bool hasNaturalExtents()
+		{
+			bool jPROverloadLift7 = naturalExtents;
+			return jPROverloadLift7;
+		}
+		public virtual void setHasNaturalExtents(bool hasNaturalExtents)
+		{
+			this.naturalExtents = hasNaturalExtents;
+		}
+		/// <summary>
+		/// The cast to DesignPartState assumes that every sketch operation state belongs to a part
+		/// design.
+		/// </summary>
+		public static bool designSketchExists(DesignSketch designSketch)
+		{
+            bool ret;
+
+            if (designSketch == null)
+            {
+                ret = false;
+            }
+            else
+            {
+                ITopologyOperation op = designSketch.getOperation();
+
+                if (op == null)
+                {
+                    ret = false;
+                }
+                else
+                {
+                    IDesignState state = op.getState();
+
+                    if (state == null)
+                    {
+                        ret = false;
+                    }
+                    else
+                    {
+                        Design design = ((DesignPartState)state).getDesign();
+
+                        ret = design.containsState(state);
+                    }
+                }
+            }
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Applies the same existence rule as designSketchExists, but to XYZ sketches.
+        /// </summary>
+        public static bool designSketchXYZExists(DesignSketchXYZ designSketch)
+        {
+            bool ret;
+
+            if (designSketch == null)
+            {
+                ret = false;
+            }
+            else
+            {
+                ITopologyOperation op = designSketch.getOperation();
+
+                if (op == null)
+                {
+                    ret = false;
+                }
+                else
+                {
+                    IDesignState state = op.getState();
+
+                    if (state == null)
+                    {
+                        ret = false;
+                    }
+                    else
+                    {
+                        Design design = ((DesignPartState)state).getDesign();
+
+                        ret = design.containsState(state);
+                    }
+                }
+            }
+
+            return ret;
+        }
+
+        public virtual LineXYZ getLine()
+		{
+			LineXYZ jPROverloadLift8 = null;
+			return jPROverloadLift8;
+		}
+		
+		/// <summary>
+		/// Compares by reference against each proxy's target, so only the identical slave object
+		/// counts.
+		/// </summary>
+		public virtual bool isAffectedBySlave(DesignSlave inputSlave)
+		{
+			Sequence proxySequence = this.getAllProxies();
+			ForwardIterator iter = proxySequence.start();
+			while (!iter.atEnd())
+			{
+				OperationTargetProxy proxy = (OperationTargetProxy) iter.nextElement();
+				
+				if (proxy.getProxiedTarget() == inputSlave)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+		
+		public virtual void setWorkspace(IDesignWorkspace workspace)
+		{
+			this.workspace = workspace;
+		}
+		
+		[JavaThrownExceptions(
+			 "1;com/renvonix/topology/TopologyException;")]
+		[JavaFlags(4)]
+		public virtual IRemoteAxisProducerXYZ getAxisProducer(OperationTargetProxy proxy)
+		{
+			// These lookups need the workspace set through setWorkspace first; the ray/face and
+			// sketch producers handle that themselves.
+			IRemoteAxisProducerXYZ jPROverloadLift9 = proxy.findAxisTarget(this.workspace);
+			return jPROverloadLift9;
+		}
+		
+		[JavaThrownExceptions(
+			 "1;com/renvonix/topology/TopologyException;")]
+		[JavaFlags(4)]
+		public virtual IFace getFaceProducer(OperationTargetProxy proxy)
+		{
+			IFace jPROverloadLift10 = (IFace) proxy.findTopologyTarget(this.workspace);
+			return jPROverloadLift10;
+		}
+		
+		[JavaThrownExceptions(
+			 "1;com/renvonix/topology/TopologyException;")]
+		[JavaFlags(4)]
+		public virtual IEdge getEdgeProducer(OperationTargetProxy proxy)
+		{
+			IEdge jPROverloadLift11 = (IEdge) proxy.findTopologyTarget(this.workspace);
+			return jPROverloadLift11;
+		}
+		
+		[JavaThrownExceptions(
+			 "1;com/renvonix/topology/TopologyException;")]
+		[JavaFlags(4)]
+		public virtual IRemotePlaneProducerXYZ getPlaneProducer(OperationTargetProxy proxy)
+		{
+			IRemotePlaneProducerXYZ jPROverloadLift12 = proxy.findPlanarTarget(this.workspace);
+			return jPROverloadLift12;
+		}
+		
+		[JavaThrownExceptions(
+			 "1;com/renvonix/topology/TopologyException;")]
+		[JavaFlags(4)]
+		public virtual IRemotePointProducerXYZ getPointProducer(OperationTargetProxy proxy)
+		{
+			IRemotePointProducerXYZ jPROverloadLift13 = proxy.findPointTarget(this.workspace);
+			return jPROverloadLift13;
+		}
+		
+		[JavaFlags(4)]
+		public virtual IDesignWorkspace getWorkspace()
+		{
+			IDesignWorkspace jPROverloadLift14 = this.workspace;
+			return jPROverloadLift14;
+		}
+	}
+}

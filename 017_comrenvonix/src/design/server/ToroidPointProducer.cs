@@ -1,0 +1,100 @@
+using System;
+using System.Runtime.Remoting;
+using com.renvonix.business;
+using com.renvonix.design;
+using com.renvonix.design.ops;
+using com.renvonix.information;
+using com.renvonix.geometry;
+using renvonix.dom;
+using com.fenvovio.jgl;
+using com.renvonix.topology;
+using com.renvonix.topology.server;
+using Array = com.fenvovio.jgl.Array;
+
+namespace com.renvonix.design.server
+{
+	/// <summary>
+	/// Produces the centre of the toroidal face behind faceProxy, placed into workspace coordinates
+	/// by the proxy's transform.
+	/// </summary>
+	[Serializable]
+	public class ToroidPointProducer : ReferenceGeometryProducer, IToroidPointProducer
+	{
+		private OperationTargetProxy faceProxy = null;
+
+		public ToroidPointProducer(OperationTargetProxy faceProxy)
+			: base()
+		{
+			this.faceProxy = faceProxy;
+		}
+
+		public override IGeometryXYZ calculateGeometry()
+		{
+			{
+				TransformXYZ transform = faceProxy.getTransform();
+				// Unlike getSourceFace, a TopologyException here is not caught and reaches the
+				// caller.
+				ToroidXYZ originRef = this.getFaceProducer(faceProxy).getToroid();
+				IGeometryXYZ newOrigin = transform.transform(originRef.getCenter());
+				return newOrigin;
+			}
+		}
+
+		public override Sequence getAllProxies()
+		{
+			{
+				Array returnable = new Array();
+				returnable.add(faceProxy);
+				return returnable;
+			}
+		}
+
+		public override string getAttributeName()
+		{
+			{
+				string returnable = "_ToroidPointProducer";
+				return returnable;
+			}
+		}
+
+		/// <summary>
+		/// This producer has no numeric parameters, so an empty sequence is returned.
+		/// </summary>
+		public override Sequence getParameters()
+		{
+			{
+				Sequence returnable = new Array();
+				return returnable;
+			}
+		}
+
+		public virtual OperationTargetProxy getFaceProxy()
+		{
+			OperationTargetProxy returnable = this.faceProxy;
+			return returnable;
+		}
+
+		/// <summary>
+		/// Returns null when the face can no longer be resolved.
+		/// </summary>
+		public virtual IFace getSourceFace()
+		{
+			try
+			{
+				IFace returnable = this.getFaceProducer(faceProxy);
+				return returnable;
+			}
+			catch (TopologyException)
+			{
+			}
+
+			return null;
+		}
+
+		public virtual IMember getFaceMember()
+		{
+			IMember retVal = this.faceProxy.getMemberOriginal();
+			return retVal;
+		}
+	}
+}

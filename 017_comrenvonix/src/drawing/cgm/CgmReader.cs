@@ -1,0 +1,111 @@
+namespace com.renvonix.drawing.cgm {
+    using System;
+    using System.IO;
+
+    public abstract partial class CgmReader : java.lang.Runnable {
+        public CgmContext cgm;
+        public java.io.DataInput @in;
+        public java.awt.Color[] ColorTable;
+        public java.lang.Thread ReaderThread;
+        public Cgm ContextOrPicture;
+
+        /// <summary>
+        /// Enable debug messages.
+        /// </summary>
+        public const bool DebugOutput = false;
+
+        public const int COLOR_MODE_DIRECT = 0;
+
+        /**
+         * One of multiple selectable color modes, in this mode five elements of
+         * direct color definition are (red, green, blue, percent, opacity).
+         */
+        public const int COLOR_MODE_DIRECT_ALPHA = 1;
+
+        /**
+         * Indexed color mode, where the value corresponds to an index into a
+         * color table.
+         */
+        public const int COLOR_MODE_INDEXED = 2;
+
+        public int ColorMode;
+        public int colr1;
+        public int colg1;
+        public int colb1;
+        public double colr2;
+        public double colg2;
+        public double colb2;
+
+
+        public CgmReader() {
+            cgm = null;
+            @in = null;
+            // The colour table has 257 slots.
+            ColorTable = new java.awt.Color[257];
+            ReaderThread = null;
+
+            // Direct colour with alpha is the default until a mode is read.
+            ColorMode = COLOR_MODE_DIRECT_ALPHA;
+            colr1 = 0;
+            colg1 = 0;
+            colb1 = 0;
+            // Component range starts as 0..1 for each channel.
+            colr2 = 1.0;
+            colg2 = 1.0;
+            colb2 = 1.0;
+        }
+
+        public abstract double readColorComp();
+
+        public virtual java.awt.Color readColor() {
+            java.awt.Color a = readColor(ColorMode);
+            return a;
+        }
+
+        public abstract void readElement();
+
+        public abstract int readInt();
+
+        /// <summary>
+        /// Thread entry point. IO errors are printed and end the read; other exceptions propagate.
+        /// </summary>
+        public virtual void run() {
+            try {
+                readElement();
+            } catch (java.io.IOException e) {
+                Console.WriteLine("Error reading CGM:" + e);
+            }
+        }
+
+        /// <summary>
+        /// Returns an angle only in -π/2..π for the axes; off-axis results come from Atan alone, so
+        /// quadrants II and III are not distinguished.
+        /// </summary>
+        public static double toAngle(double x, double y) {
+            double d;
+            if (y == 0.0)
+                d = (x < 0.0) ? Math.PI : 0.0;
+            else if (x == 0.0)
+                d = (y < 0.0) ? -Math.PI / 2 : Math.PI / 2;
+            else {
+                d = Math.Atan(y / x);
+            }
+            return d;
+        }
+
+        /// <summary>
+        /// Blocks until the reader thread ends, polling each second and ignoring interrupts.
+        /// ReaderThread must be set first.
+        /// </summary>
+        public virtual void waitFor() {
+            while (ReaderThread.isAlive()) {
+                try {
+                    if (ReaderThread.isAlive()) {
+                        ReaderThread.join(1000L);
+                    }
+                } catch (java.lang.InterruptedException) {
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+using com.renvonix.drawing.rose;
+
+namespace com.renvonix.drawing.rose {
+ public class TableDataCellSponsor : TableCellSponsor {
+  [com.ms.vjsharp.cor.JavaFlags(0)]
+  public TableDataCellSponsor(com.renvonix.rose.STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(com.renvonix.drawing.server.TableDataCell)), "TableDataCell") {
+  }
+
+  [com.ms.vjsharp.cor.JavaFlags(4)]
+  public override void exportObject(com.renvonix.rose.RoseObject entity, System.Object source) {
+   base.exportObject(entity, source);
+  }
+
+  [com.ms.vjsharp.cor.JavaFlags(4)]
+  public override System.Object makeObject(com.renvonix.rose.RoseObject entity) {
+   object target = new com.renvonix.drawing.server.TableDataCell( getContent(entity), getMergedBorders(entity));
+   return target;
+  }
+ }
+}

@@ -1,0 +1,13 @@
+    namespace com.renvonix.drawing.server
+    {
+
+        /// <summary>
+        /// Empty class with no members.
+        /// </summary>
+        public class Value
+        {
+            public Value()
+            {
+            }
+        }
+    }

@@ -1,0 +1,74 @@
+using com.ms.vjsharp.cor;
+using com.renvonix.engineering.server;
+using com.renvonix.WorkingData;
+using com.renvonix.WorkingData.server;
+using com.renvonix.drawing;
+using com.renvonix.drawing.server;
+using com.renvonix.core;
+
+namespace com.renvonix.engineering.server
+{
+	/// <summary>
+	/// Holder for a concrete Annotation; the stored abstract annotation is cast back to Annotation
+	/// on every access.
+	/// </summary>
+	[JavaInterfaces("1;com/renvonix/engineering/IAnnotationHolder;")]
+	public class AnnotationHolder : AbstractAnnotationHolder, IAnnotationHolder
+	{
+
+		public AnnotationHolder(Annotation	annotation)  : base(annotation)
+		{
+			return ;
+		} //AnnotationHolder
+
+		/// <summary>
+		/// True only for text notes, datum targets, GDT, finish and weld annotations; any other
+		/// annotation type, or none held, gives false.
+		/// </summary>
+		public virtual bool canCutorCopy()
+		{
+			Annotation localAnnotation = this.getAnnotation();
+			// The non-short-circuit | evaluates every type test; with a null annotation each test
+			// is false, so no exception is raised.
+			return (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.TextNote | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.DatumTargetAnnotation | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.GDTAnnotation | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.FinishAnnotation | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.WeldAnnotation;
+		} //canCutorCopy
+
+		public virtual com.renvonix.WorkingData.Annotation getAnnotation()
+		{
+			// Throws an invalid cast if setAbstractAnnotation was given an abstract annotation
+			// that is not an Annotation.
+			Annotation localAnnotation = (com.renvonix.WorkingData.Annotation)this.getAbstractAnnotation();
+			return localAnnotation;
+		} //getAnnotation
+
+		/// <summary>
+		/// Requires a held annotation; with none, the call on the result of getAnnotation fails.
+		/// </summary>
+		public virtual com.renvonix.drawing.EntityHeaderProperties getHeaderProperties()
+		{
+			EntityHeaderProperties localEntityHeaderProperties = this.getAnnotation().getHeaderProperties();
+			return localEntityHeaderProperties;
+		} //getHeaderProperties
+
+		public virtual void setAnnotation(com.renvonix.WorkingData.Annotation	annotation)
+		{
+			this.setAbstractAnnotation(annotation);
+			return ;
+		} //setAnnotation
+
+		public virtual void setHeaderProperties(com.renvonix.drawing.EntityHeaderProperties	headerProperties)
+		{
+			this.getAnnotation().setHeaderProperties(headerProperties);
+			return ;
+		} //setHeaderProperties
+
+		/// <summary>
+		/// Fails when no annotation is held, since the null result is dereferenced.
+		/// </summary>
+		public override string ToString()
+		{
+			return ((object)this.getAnnotation()).ToString();
+		} //toString
+
+	} //AnnotationHolder
+}

@@ -1,0 +1,28 @@
+/// <summary> Class BlockPrimitive</summary>
+namespace com.renvonix.engineering.server
+{
+	/// <summary> Class BlockPrimitive</summary>
+	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/IBlockPrimitive;")]
+	public class BlockPrimitive:Primitive, IBlockPrimitive
+	{
+        public BlockPrimitive(com.renvonix.geometry.FigureUV figure, EntityHeaderProperties headerProperties):base(figure, headerProperties)
+		{
+		}
+		
+		/// <summary> Returns a copy of this primitive with the transform applied.
+		/// 
+		/// </summary>
+		public virtual IBlockPrimitive getTransformedCopy(com.renvonix.geometry.TransformUV transform)
+		{
+			// The figure is copied before the transform is applied, so this primitive's own
+			// geometry is left unchanged.
+			com.renvonix.geometry.FigureUV figure = (com.renvonix.geometry.FigureUV) getFigure().copy();
+			figure.applyTransform(transform);
+			// The header properties are copied too, so the new primitive does not share them with
+			// this one.
+			EntityHeaderProperties headerProperties = (EntityHeaderProperties) getHeaderProperties().copy();
+			IBlockPrimitive temp_IBlockPrimitive = new BlockPrimitive(figure, headerProperties);
+			return temp_IBlockPrimitive;
+		}
+	}
+}

@@ -1,0 +1,2710 @@
+namespace com.renvonix.engineering.server {
+    using System;
+    using com.renvonix.utils;
+    using com.renvonix.net;
+    using com.renvonix.net.collaboration;
+    using com.fenvovio.jgl;
+    using com.ms.vjsharp.lang;
+    using com.renvonix.engineering;
+    using com.renvonix.parametrics;
+    using com.renvonix.parametrics.server;
+    using com.renvonix.geometry;
+    using com.renvonix.repository;
+    using com.renvonix.admin;
+    using com.renvonix.BOM;
+    using com.renvonix.topology;
+    using com.renvonix.topology.server;
+    using com.renvonix.server;
+    using com.renvonix.design;
+    using Array = com.fenvovio.jgl.Array;
+    using Class = java.lang.Class;
+    using Enumeration = java.util.Enumeration;
+    using Runnable = java.lang.Runnable;
+    using Throwable = java.lang.Throwable;
+    
+    [com.ms.vjsharp.cor.JavaInterfaces("2;com/renvonix/engineering/server/IEngineeringSessionServerOnly;com/renvonix/engineering/server/IEngineeringSessionObserver;")]
+    public abstract partial class EngineeringSession : com.renvonix.net.collaboration.ReplicatingSession, IEngineeringSessionServerOnly, IEngineeringSessionObserver {
+        [com.ms.vjsharp.cor.JavaFlags(20)]
+        public readonly IEngineeringSessionBroker broker;
+        private static readonly int[] INVALID_DATUM_NOTATIONS;
+        private HashSet obsoleteVersionSet;
+        private HashMap constituentChangeMap;
+        private EngineeringSessionFactory sessionFactory;
+        private Orb orb;
+        private Sequence childSessions;
+        private ChangeContext changes;
+        private EngineeringBridgeObserver subSessionObserver;
+        private UserContext userContext;
+        private EngineeringWorkspace workspace;
+        private ParameterTable table;
+        private ConfigurationContext configurations;
+        private ObservationContext observations;
+        private RepositoryVersionReference previousVersion;
+        private ParameterTransaction currentTransaction;
+        private bool dirty;
+        private bool dirtyAfterAutosave;
+        private bool loading;
+        private bool shouldUpdateAllVersions;
+        private bool anyConstituentsChanged;
+        private HashMap failedConstituents;
+        private HashMap replacedReferencesMap;
+        private int sessionType;
+        private bool repositoryIOInProgress;
+        [com.ms.vjsharp.cor.JavaFlags(66)]
+        private volatile bool modelLocked;
+        private readonly Synchronizer @lock;
+        private ConstituentMap constituentMap;
+        private Sequence arrayOfRVRToWorkspaceMap;
+        private int numberOfSerializedWorkspaces;
+        private int loadedWorkspaces;
+        private HashMap failedLoadingIntimatedMap;
+        private bool closeOnZeroObservers;
+        private RepositoryVersionReferenceTracker rvrTracker;
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public bool isAutosaving;
+        
+        [com.ms.vjsharp.cor.JavaFlags(1028)]
+        public abstract void updateCurrentInhabitants();
+        
+        [com.ms.vjsharp.cor.JavaFlags(1028)]
+        public abstract void updateParameterChanges(ParameterTransaction transaction);
+        
+        public abstract override void addAnnotation(Annotation p0, Sequence p1, com.renvonix.geometry.IPointProducerXYZ p2, bool p3);
+        
+        public abstract override void addRedline(Redline p0);
+        
+        public abstract override IEngineeringSession createEmptyDesignSubSession();
+        
+        public abstract override void deleteObjects(Container p0);
+        
+        public abstract override void deleteObjects(Container p0, IBusyBodyContextObject p1);
+        
+        public abstract override void getConstituentsMissingConfigMessages(Sequence p0);
+        
+        public abstract override Class[] getDeleteTypes();
+        
+        public abstract override Sequence getExistingDatums();
+        
+        public abstract override bool isDeletionValid(Object p0);
+        
+        public abstract override void removeAnnotation(IAnnotationHolder p0);
+        
+        public abstract override void removeAnnotation(IAnnotationHolder p0, bool p1);
+        
+        public abstract override void removeAnnotation(IAnnotationHolder p0, bool p1, bool p2);
+        
+        public abstract override void removeRedline(IRedlineHolder p0);
+        
+        public abstract override void setCurrentDimensionEntityLayerId(int p0);
+        
+        public abstract override void setCurrentEntityLayerId(int p0);
+        
+        public abstract override void setEntityLayers(Sequence p0);
+        
+        public EngineeringSession(EngineeringSessionFactory sessionFactory, UserContext userContext, IEngineeringSession parentSession, int targetObjectType, int replicationFlags) 
+                : this(((IEngineeringSessionServerOnly)parentSession)!=null?
+                    ((IEngineeringSessionServerOnly)((IEngineeringSessionServerOnly)parentSession)).getSessionBroker():new EngineeringSessionBroker(targetObjectType, replicationFlags), 
+                    sessionFactory, userContext, replicationFlags) {
+        }
+        
+        private EngineeringSession(IEngineeringSessionBroker broker, EngineeringSessionFactory sessionFactory, UserContext userContext, int replicationFlags) : 
+                base(broker, replicationFlags) {
+            this.obsoleteVersionSet = null;
+            this.constituentChangeMap = new HashMap();
+            this.orb = Orb.getSingleton();
+            this.childSessions = new Array();
+            this.changes = new ChangeContext();
+            this.subSessionObserver = new EngineeringBridgeObserver(this);
+            this.loading = false;
+            this.shouldUpdateAllVersions = true;
+            this.anyConstituentsChanged = false;
+            this.failedConstituents = new HashMap();
+            this.replacedReferencesMap = new HashMap();
+            this.sessionType = 1;
+            this.repositoryIOInProgress = false;
+            this.modelLocked = false;
+            this.@lock = new Synchronizer();
+            this.failedLoadingIntimatedMap = new HashMap();
+            this.closeOnZeroObservers = true;
+            this.isAutosaving = false;
+            this.sessionFactory = sessionFactory;
+            this.userContext = userContext;
+            this.broker = broker;
+            broker.registerSession(this);
+        }
+        
+        public override void addFailedReference(RepositoryVersionReference reference) {
+            // Failures are keyed by item, so a later failure or warning for the same item replaces
+            // the earlier message.
+            failedConstituents.put(((RepositoryReference)(reference)).getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_ERROR_FAILED_LOADING_FROM_REPOSITORY, ((RepositoryReference)(reference)).toDisplayString()));
+            registerFailedReference(reference);
+        }
+        
+        public virtual void addConstituentProfile(Profile constituentProfile) {
+            // The tracker is created on first use. findMatchingRVR returns null until a profile
+            // has been added.
+            if ((rvrTracker == null)) {
+                rvrTracker = new RepositoryVersionReferenceTracker(true);
+            }
+            rvrTracker.addProfile(constituentProfile);
+        }
+        
+        public override void addProblematicReference(RepositoryVersionReference reference) {
+            failedConstituents.put(((RepositoryReference)(reference)).getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_WARNING_PROBLEMS_LOADING_FROM_REPOSITORY, ((RepositoryReference)(reference)).toDisplayString()));
+        }
+        
+        public override void addException(Throwable newThrowable) {
+            // Exceptions key themselves, so each throwable is listed once.
+            failedConstituents.put(newThrowable, newThrowable);
+        }
+        
+        public virtual bool areDoubleValuesEqual(double a, double b) {
+            // Values closer than UnitOptions.EPSILON count as equal.
+            bool ad = System.Math.Abs(a - b) < UnitOptions.EPSILON;
+            return ad;
+        }
+        
+        public override Object copyObjects(System.String format, Container collection) {
+            Object result = null;
+            return result;
+        }
+        
+        /// <summary>
+        /// copyObjects always returns null here, so nothing is ever deleted unless a subclass
+        /// returns a copy.
+        /// </summary>
+        public override Object cutObjects(System.String format, Container collection) {
+            Object copyResult = copyObjects(format, collection);
+            if ((copyResult != null)) {
+                deleteObjects(collection);
+            }
+            return copyResult;
+        }
+        
+        public override Class[] getCutCopyTypes() {
+            Class[] result = null;
+            return result;
+        }
+        
+        public override System.String[] getPasteFormats() {
+            System.String[] result = null;
+            return result;
+        }
+        
+        public override void pasteObject(Object @object) {
+        }
+        
+        public override bool canRedo() {
+            bool dh = changes.canRedo();
+            return dh;
+        }
+        
+        public override bool canUndo() {
+            bool di = changes.canUndo();
+            return di;
+        }
+        
+        public override void resetChanges() {
+            resetChangesInternal();
+        }
+        
+        public override void redoChange() {
+            redoChangeInternal();
+        }
+        
+        public override void undoChange() {
+            undoChangeInternal();
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(17)]
+        public void undoChangeWithoutRedo() {
+            // stopObserving is not in a finally block. handleException always throws, so a failed
+            // undo leaves observation open.
+            observations.startObserving();
+            try {
+                if (changes.canUndo()) {
+                    changes.undoWithoutRedo();
+                }
+            }
+            catch (System.Exception e) {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(e);
+                handleException(throwable);
+            }
+            observations.stopObserving();
+        }
+        
+        public override void addChildSession(IEngineeringSession childSession) {
+            childSessions.add(childSession);
+        }
+        
+        public override void cancelChangeTransaction() {
+            try {
+                changes.cancelTransaction();
+            }
+            catch (System.Exception e) {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(e);
+                handleException(throwable);
+            }
+        }
+        
+        public override void clearDirty() {
+            if (isDirty())
+                clearDirtyInternal();
+        }
+        
+        public override void clearDirtyAfterAutosave() {
+            dirtyAfterAutosave = false;
+            changes.clearDirtyAfterAutosave();
+        }
+        
+        /// <summary>
+        /// Observers are detached from every sub-session before the fields are cleared. After this,
+        /// the other members of the session fail with null references.
+        /// </summary>
+        public override void closeSession() {
+            if ((sessionFactory != null)) {
+                sessionFactory.removeSession(this);
+            }
+            if ((subSessionObserver != null)) {
+                ForwardIterator iter;
+                iter = broker.getSubSessions().start();
+                while (iter.hasMoreElements()) {
+                    IEngineeringSession session = (IEngineeringSession)iter.nextElement();
+                    session.deleteObserver(subSessionObserver);
+                }
+                subSessionObserver = null;
+            }
+            // The session is unregistered from the broker before the workspace loses its
+            // back-reference and before the base class closes.
+            this.broker.unregisterSessionForWorkspace(this);
+            if ((childSessions != null)) {
+                childSessions.clear();
+            }
+            if ((workspace != null)) {
+                workspace.setSession(null);
+            }
+            base.closeSession();
+            sessionFactory = null;
+            orb = null;
+            childSessions = null;
+            this.changes = null;
+            this.subSessionObserver = null;
+            userContext = null;
+            workspace = null;
+            table = null;
+            configurations = null;
+            observations = null;
+            previousVersion = null;
+            currentTransaction = null;
+            failedConstituents = null;
+            replacedReferencesMap = null;
+            constituentMap = null;
+            arrayOfRVRToWorkspaceMap = null;
+            failedLoadingIntimatedMap = null;
+            rvrTracker = null;
+        }
+        
+        public override IParameter findParameter(System.String name) {
+            IParameter result = this.table.findParameter(name);
+            return result;
+        }
+        
+        public virtual RepositoryVersionReference findMatchingRVR(RepositoryReference repoReference) {
+            RepositoryVersionReference result;
+            if (((repoReference != null) 
+                        && (rvrTracker != null))) {
+                result = rvrTracker.getRelatedRVR(repoReference);
+            }
+            else {
+                result = null;
+            }
+            return result;
+        }
+        
+        public override AnnotationOptions getAnnotationOptions() {
+            AnnotationOptions result = getEngineeringWorkspace().getAnnotationOptions();
+            return result;
+        }
+        
+        public override Container getAllVersions() {
+            Container result = workspace.getAllVersions();
+            return result;
+        }
+        
+        public override Container getAllToolVersions() {
+            Container result = workspace.getAllToolVersions();
+            return result;
+        }
+        
+        public override Sequence getChildSessions() {
+            Sequence result = childSessions;
+            return result;
+        }
+        
+        public override Sequence getConfigurations() {
+            Sequence result = configurations.getConfigurations();
+            return result;
+        }
+        
+        public override Sequence getConstituentsFailedLoading() {
+            Array temp_Array = new Array();
+            ForwardIterator iter = failedConstituents.start();
+            while ((!iter.atEnd())) {
+                temp_Array.add(iter.nextElement());
+            }
+            Sequence result = temp_Array;
+            return result;
+        }
+        
+        public override IConfiguration getCurrentConfiguration() {
+            IConfiguration result = configurations.getCurrentConfiguration();
+            return result;
+        }
+        
+        public override IParameterTransaction getCurrentParameterTransaction() {
+            IParameterTransaction result = currentTransaction;
+            return result;
+        }
+        
+        public override RepositoryVersionReference getCurrentVersion() {
+            RepositoryVersionReference result = workspace.getCurrentVersion();
+            return result;
+        }
+        
+        public override IConfiguration getDefaultConfiguration() {
+            IConfiguration result = configurations.getDefaultConfiguration();
+            return result;
+        }
+        
+        public override DimensionStyle getDefaultDimensionStyle() {
+            DimensionStyle result = getEngineeringWorkspace().getDefaultDimStyle();
+            return result;
+        }
+        
+        public override IEngineeringWorkspace getEngineeringWorkspace() {
+            IEngineeringWorkspace result = workspace;
+            return result;
+        }
+        
+        public virtual EntityLayerManager getEntityLayerManager() {
+            EntityLayerManager result = null;
+            return result;
+        }
+        
+        public override IEquationPreprocessor getEquationPreprocessor(System.Int32 parameterType, System.String inputString, MeasurementFormat measurementFormat, DelimiterSet currentDelimiterSet) {
+            IEquationPreprocessor result = new EquationPreprocessor(parameterType, (EngineeringWorkspace)getEngineeringWorkspace(), inputString, measurementFormat, currentDelimiterSet);
+            return result;
+        }
+        
+        public override System.String getHostname() {
+            System.String result = this.sessionFactory.getHostname();
+            return result;
+        }
+        
+        public override System.String getNextDatumNotation() {
+            System.String result = getNextNotation(getExistingDatums(), INVALID_DATUM_NOTATIONS);
+            return result;
+        }
+        
+        public override bool isDatumNotationValid(System.String notation) {
+            System.String trimmed;
+            System.Int32 index;
+            bool doRetVal;
+            if (((notation == null) 
+                        || (notation.Length == 0))) {
+                doRetVal = true;
+                return doRetVal;
+            }
+            // Hyphens are treated as spaces and then trimmed, so a notation made only of hyphens
+            // or blanks counts as valid, just like an empty one.
+            trimmed = notation.Replace('-', ' ');
+            trimmed = StringImpl.trim(trimmed);
+            if (((trimmed == null) 
+                        || (trimmed.Length == 0))) {
+                doRetVal = true;
+                return doRetVal;
+            }
+            index = this.getNotationIndex(trimmed);
+            doRetVal = isDatumNotationValid(index, getExistingDatums(), INVALID_DATUM_NOTATIONS);
+            return doRetVal;
+        }
+        
+        public virtual bool getConstituentChange(RepositoryVersionReference childRvr, RepositoryVersionReference parentRvr) {
+            bool doRetVal = getConstituentChangeFromMap(constituentChangeMap, childRvr, parentRvr);
+            return doRetVal;
+        }
+        
+        public virtual bool getConstituentChangeFromMap(HashMap inputConstituentChangeMap, RepositoryVersionReference childRvr, RepositoryVersionReference parentRvr) {
+            bool doRetVal;
+            if (((inputConstituentChangeMap == null) 
+                        || ((childRvr == null) || (parentRvr == null)))) {
+                doRetVal = false;
+                return doRetVal;
+            }
+            HashSet parents = ((HashSet)inputConstituentChangeMap.get(childRvr));
+            if ((parents == null)) {
+                doRetVal = false;
+                return doRetVal;
+            }
+            doRetVal = (parents.get(parentRvr)!=null)?true:false;
+            return doRetVal;
+        }
+        
+        public override System.Int32 getParameterCount() {
+            System.Int32 result = table.getParameterCount();
+            return result;
+        }
+        
+        public override Sequence getParameters() {
+            Sequence result = table.getParameters();
+            return result;
+        }
+        
+        public override RepositoryVersionReference getPreviousVersion() {
+            RepositoryVersionReference result = previousVersion;
+            return result;
+        }
+        
+        public override RepositoryVersionReference getReplacedReference(RepositoryVersionReference oldReference) {
+            // This overload ignores the parent set and returns the replacement whenever one is
+            // registered.
+            Pair toRVYParentRVRPair = ((Pair)replacedReferencesMap.get(oldReference));
+            RepositoryVersionReference result;
+            if ((toRVYParentRVRPair == null)) {
+                result = oldReference;
+            }
+            else {
+                RepositoryVersionReference newRVR = ((RepositoryVersionReference)toRVYParentRVRPair.first);
+                result = newRVR;
+            }
+            return result;
+        }
+        
+        public override RepositoryVersionReference getReplacedReference(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
+            RepositoryVersionReference result = getReplacedReferenceFromMap(replacedReferencesMap, parentReference, oldReference);
+            return result;
+        }
+        
+        /// <summary>
+        /// Each entry maps an old reference to a Pair of (new reference, set of parent references
+        /// allowed to use the replacement). A parent that is not in the set keeps the old
+        /// reference.
+        /// </summary>
+        public override RepositoryVersionReference getReplacedReferenceFromMap(HashMap inputRreplacedReferencesMap, RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
+            Pair toRVYParentRVRPair = ((Pair)inputRreplacedReferencesMap.get(oldReference));
+            RepositoryVersionReference result;
+            if ((toRVYParentRVRPair == null)) {
+                result = oldReference;
+            }
+            else {
+                HashSet eligibleParents = ((HashSet)toRVYParentRVRPair.second);
+                System.Int32 numEligible = eligibleParents.count(parentReference);
+                if ((numEligible == 0)) {
+                    result = oldReference;
+                }
+                else {
+                    RepositoryVersionReference newRVR = ((RepositoryVersionReference)toRVYParentRVRPair.first);
+                    result = newRVR;
+                }
+            }
+            return result;
+        }
+        
+        public override IEngineeringSession getRootSession() {
+            IEngineeringSession result = broker.getRootSession();
+            return result;
+        }
+        
+        public override IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version) {
+            IEngineeringSession result = getSubSessionForVersion(version, true, false, null);
+            return result;
+        }
+        
+        public override IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version, bool createIfNotFound) {
+            IEngineeringSession result = getSubSessionForVersion(version, createIfNotFound, false, null);
+            return result;
+        }
+        
+        public virtual IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version, bool createIfNotFound, bool reloadDesignSession, java.lang.Integer subSessionConfigID) {
+            bool hasParent = true;
+            IEngineeringSession session = broker.findSessionForVersion(version);
+            if (((session == null) 
+                        && createIfNotFound)) {
+                // An already loaded workspace gets a session built around it. Only otherwise is
+                // the version loaded from the repository. The broker is queried again afterwards
+                // because both creators register the session there rather than return it.
+                IEngineeringWorkspace workspace = broker.findWorkspaceForVersion(version);
+                if ((workspace != null)) {
+                    newSubSessionForWorkspace(workspace);
+                }
+                else {
+                    newSubSessionForVersion(version, subSessionConfigID, reloadDesignSession);
+                }
+                session = broker.findSessionForVersion(version);
+            }
+            // hasParent is always true, so this observes the sub-session only when this session is
+            // not already among its child sessions.
+            if (((session != null) 
+                        && (!session.getChildSessions().contains(this) == hasParent))) {
+                observeSubSession(session);
+            }
+            IEngineeringSession result = session;
+            return result;
+        }
+        
+        public override UserContext getRepositoryUserContext(RepositoryIdentifier repositoryIdentifier) {
+            UserContext result = this.broker.getRepositoryUserContext(repositoryIdentifier);
+            return result;
+        }
+        
+        public override UserContext getUserContext() {
+            UserContext result = userContext;
+            return result;
+        }
+        
+        public override UnitOptions getUnitOptions() {
+            UnitOptions result = this.workspace.getUnitOptions();
+            return result;
+        }
+        
+        public override bool isObsoleteVersion(RepositoryVersionReference candidateVersion) {
+            bool result;
+            if ((obsoleteVersionSet == null)) {
+                result = false;
+            }
+            else {
+                RepositoryVersionReference rvr = ((RepositoryVersionReference)obsoleteVersionSet.get(candidateVersion));
+                // The set lookup alone is not enough. The stored reference must also be the same
+                // item as the candidate.
+                result = (rvr != null && rvr.isSameItem(candidateVersion))?true:false;
+            }
+            return result;
+        }
+        
+        public override void implementRegisterConstituentChange(RepositoryVersionReference parentRvr, RepositoryVersionReference childRvr) {
+            // The session becomes dirty even when either reference is null and nothing is
+            // recorded.
+            makeDirty();
+            if (((parentRvr != null) 
+                        && (childRvr != null))) {
+                if ((constituentChangeMap == null)) {
+                    constituentChangeMap = new HashMap();
+                }
+                HashSet parents = ((HashSet)constituentChangeMap.get(childRvr));
+                if ((parents == null)) {
+                    parents = new HashSet();
+                    constituentChangeMap.put(childRvr, parents);
+                }
+                // The parent set is keyed by reference, so recording the same parent twice keeps
+                // one entry.
+                if ((parents.get(parentRvr) == null)) {
+                    parents.put(parentRvr);
+                }
+            }
+        }
+        
+        public override bool isDirty() {
+            // The session is dirty if either the recorded change history or the direct flag says
+            // so. clearDirtyInternal clears both.
+            bool result = ((changes.isDirty() || dirty))?
+                    true:false;
+            return result;
+        }
+        
+        public override bool isDirtyAfterAutosave() {
+            bool result = ((changes.isDirtyAfterAutosave() || dirtyAfterAutosave))?
+                    true:false;
+            return result;
+        }
+        
+        public override IBlockDefinition loadBlockDefinition(ISerializedWorkspace serializedWorkspace) {
+            try {
+                IWorkspace adoWorkspace = SerializedWorkspaceFactory.getWorkspace(this, newTemporaryVersion(""), serializedWorkspace);
+                IBlockDefinition definition = null;
+                if ((adoWorkspace is com.renvonix.drawing.server.DrawingWorkspace)) {
+                    definition = ((com.renvonix.drawing.server.DrawingWorkspace)adoWorkspace).getOwnedDrawing().getSheetByIndex(0).getBlockDefinition();
+                }
+                else {
+                    definition = ((BlockWorkspace)adoWorkspace).getOwnedBlock();
+                }
+                return definition;
+            }
+            catch (System.Exception t) {
+                Throwable exception = ThrowableWrapper.wrapThrowable(t);
+                handleException(exception);
+                return null;
+            }
+        }
+        
+        public override IWorkspace loadWorkspace(ISerializedWorkspace serializedWorkspace) {
+            IWorkspace workspace = null;
+            try {
+                workspace = SerializedWorkspaceFactory.getWorkspace(this, newTemporaryVersion(""), serializedWorkspace);
+            }
+            catch (System.Exception t) {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(t);
+                handleException(throwable);
+            }
+            IWorkspace result = workspace;
+            return result;
+        }
+        
+        public override void lockModelUpdate() {
+            this.@lock.lockWrite();
+        }
+        
+        public virtual void observeSubSession(IEngineeringSession subSession) {
+            subSession.addObserver(subSessionObserver);
+        }
+        
+        public override void removeAllObservers() {
+            this.deleteObservers();
+        }
+        
+        public override void unlockModelUpdate() {
+            this.@lock.unlock();
+        }
+        
+        public override System.String getName() {
+            System.String result;
+            if ((workspace == null)) {
+                result = "";
+            }
+            else {
+                result = workspace.getName();
+            }
+            return result;
+        }
+        
+        /// <summary>
+        /// A non-null map triggers remapping of local file-system references to remote ones.
+        /// </summary>
+        public override void setConstituentMapLocal(ConstituentMap constituentMap) {
+            EngineeringSession _this = this;
+            this.constituentMap = constituentMap;
+            if ((constituentMap != null)) {
+                _this.mapLocalToRemoteFileSystemReferences();
+            }
+        }
+        
+        public override ConstituentMap getConstituentMapLocal() {
+            ConstituentMap result = constituentMap;
+            return result;
+        }
+        
+        public override bool areAnyConstituentsChanged() {
+            bool result = this.anyConstituentsChanged;
+            return result;
+        }
+        
+        public override void setAnyConstituentsChanged(bool anyConstituentsChanged) {
+            this.anyConstituentsChanged = anyConstituentsChanged;
+        }
+        
+        public override void setBusyBodyContextOnBroker(IBusyBodyContextObject newBusyBodyObject) {
+            broker.setBusyBodyContext(newBusyBodyObject);
+        }
+        
+        public override void cancelParameterTransaction() {
+            // Cancelling with no open transaction trips the assert and does nothing else.
+            ErrorHandling.assert(currentTransaction != null);
+            if ((currentTransaction != null)) {
+                currentTransaction.cancel();
+                currentTransaction = null;
+            }
+        }
+        
+        public override void evaluateParameterTable() {
+            table.evaluateAll(false);
+            updateParameterChanges(null);
+            table.cancelOwnerUpdates();
+        }
+        
+        public override void closeParameterTransaction() {
+            ParameterTransaction transaction = currentTransaction;
+            // The local variable shadows the field. Only a non-empty transaction is pushed onto
+            // the session history, as one undoable item.
+            ChangeContext changes = applyParameterChanges(transaction);
+            if (((changes != null) 
+                        && changes.canUndo())) {
+                recordSessionChange(new ParameterTransactionChange(this, changes, transaction));
+            }
+        }
+        
+        public override void makeDirty() {
+            // makeDirtyInternal runs only on the transition to dirty, but the after-autosave flag
+            // is set on every call.
+            if ((dirty
+                        == false)) {
+                makeDirtyInternal();
+            }
+            dirtyAfterAutosave = true;
+        }
+        
+        public override void modifyConfiguration(IConfiguration configuration, System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+            // The old attributes are captured before the change is recorded so that undo can
+            // restore them.
+            Configuration oldConfiguration = ((Configuration)(orb.narrow(configuration)));
+            System.String oldName = oldConfiguration.getName();
+            bool oldIsHidden = oldConfiguration.isHidden();
+            bool oldIsLocked = oldConfiguration.isLocked();
+            System.Int32 oldColor = oldConfiguration.getColor();
+            LinePattern oldLinePattern = oldConfiguration.getLinePattern();
+            System.String oldComment = oldConfiguration.getComment();
+            recordSessionChange(new ModifyConfigurationChange(this, oldConfiguration, name, isHidden, isLocked, color, linePattern, comment, oldName, oldIsHidden, oldIsLocked, oldColor, oldLinePattern, oldComment));
+        }
+        
+        public override void modifyCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+            // The locked flag passed in is ignored and the current configuration is always set
+            // locked.
+            modifyConfiguration(configurations.getCurrentConfiguration(), name, isHidden, true, color, linePattern, comment);
+        }
+        
+        public override void removeInhabitants(Sequence inhabitants) {
+            removeInhabitants(inhabitants, configurations.getSuppressedConfiguration());
+        }
+        
+        public virtual void removeInhabitants(Sequence inhabitants, Configuration configuration) {
+            // A null configuration, for example when there is no suppressed configuration, makes
+            // this a no-op.
+            if ((configuration == null)) {
+                return;
+            }
+            Sequence unstubbedInhabitants = ((Sequence)orb.narrowContainer(inhabitants));
+            changes.openTransaction();
+            recordSessionChange(new RemoveInhabitantsChange(this, configuration, unstubbedInhabitants));
+            changes.closeTransaction();
+        }
+        
+        public override void resetLoadingStatus() {
+            failedConstituents.clear();
+            loading = false;
+        }
+        
+        public override void resetConstituentChangeMap() {
+            replacedReferencesMap.clear();
+            constituentChangeMap.clear();
+            if ((obsoleteVersionSet != null)) {
+                obsoleteVersionSet.clear();
+            }
+        }
+        
+        /// <summary>
+        /// The old annotations, styles, suppress bits and, for circular dimensions only, the
+        /// diametric options are captured in the same order as editedBlockDimensions so undo can
+        /// restore them by position.
+        /// </summary>
+        public static void modifyDimension(Sequence editedBlockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, OrderedMap addedDimensionStyles, IModifyDimensionSessionInternal modDimSessionInternal, EngineeringWorkspace engineeringWorkspace) {
+            Sequence anns = new Array();
+            Sequence dualAnns = new Array();
+            Sequence dimStyles = new Array();
+            Sequence suppLineBits = new Array();
+            Sequence localDiametricOptions = new Array();
+            ForwardIterator iter = editedBlockDimensions.start();
+            while (iter.hasMoreElements()) {
+                BlockDimension d = ((BlockDimension)iter.get());
+                DimensionUV dim = d.getDimension();
+                if ((dim is CircularDimensionUV)) {
+                    // This list gets an entry only for circular dimensions, and undo reads from it
+                    // only for circular dimensions, which keeps the two in step.
+                    localDiametricOptions.add(new java.lang.Integer(((CircularDimensionUV)dim).getLocalDiametricOption()));
+                }
+                anns.add(dim.getMeasurementAnnotation());
+                dualAnns.add(dim.getDualMeasurementAnnotation());
+                dimStyles.add(dim.getDimensionStyle());
+                suppLineBits.add(new java.lang.Integer(dim.getSuppressLineBits()));
+                iter.advance();
+            }
+            Enumeration enum_1 = newPrimaryAnnotations.elements();
+            Enumeration enum2 = newDualAnnotations.elements();
+            while (enum_1.hasMoreElements()) {
+                DimensionAnnotation ann = ((DimensionAnnotation)enum_1.nextElement());
+                // There may be fewer dual annotations than primary ones. The missing ones are
+                // taken as null.
+                DimensionAnnotation dual = enum2.hasMoreElements() ? ((DimensionAnnotation)enum2.nextElement()) : null;
+                ann.setUnitOptions(engineeringWorkspace.getUnitOptions(), false);
+                if ((dual != null)) {
+                    dual.setUnitOptions(engineeringWorkspace.getUnitOptions(), false);
+                }
+            }
+            modDimSessionInternal.recordSessionChange(new ModifyDimensionChange(engineeringWorkspace, addedDimensionStyles, editedBlockDimensions, newPrimaryAnnotations, newDualAnnotations, dualAnns, newDimensionStyles, newSuppressLineBits, modDimSessionInternal, anns, dimStyles, suppLineBits, localDiametricOptions));
+            ((ReplicatingSession)modDimSessionInternal).getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__MODIFY_6"));
+        }
+        
+        public override void moveInhabitants(Sequence inhabitantsToMove) {
+            bool hiddenStateChanged = false;
+            Configuration currentConfiguration = configurations.getCurrentConfiguration();
+            HashMap sorter = new HashMap();
+            Sequence unstubbedInhabitantsToMove = ((Sequence)orb.narrowContainer(inhabitantsToMove));
+            ForwardIterator iter = unstubbedInhabitantsToMove.start();
+            while ((!iter.atEnd())) {
+                IRemote inhabitant = ((IRemote)iter.nextElement());
+                // Inhabitants without a configuration are treated as belonging to the default one.
+                Configuration acConfig = configurations.findConfigurationForInhabitant(inhabitant);
+                if ((acConfig == null)) {
+                    acConfig = configurations.getDefaultConfiguration();
+                }
+                Sequence seq = ((Sequence)sorter.get(acConfig));
+                if ((seq == null)) {
+                    Array treeSeq = new Array();
+                    seq = treeSeq;
+                    sorter.add(acConfig, treeSeq);
+                }
+                seq.add(inhabitant);
+                // A hidden-state difference from the current configuration triggers a refresh of
+                // the current inhabitants on apply and undo.
+                if ((acConfig.isHidden()
+                            != currentConfiguration.isHidden())) {
+                    hiddenStateChanged = true;
+                }
+            }
+            Sequence configInhabitants = ((Sequence)sorter.get(currentConfiguration));
+            if ((configInhabitants != null)) {
+                // Inhabitants already in the current configuration are dropped from the undo map.
+                // If that leaves it empty, nothing is recorded.
+                sorter.remove(currentConfiguration);
+            }
+            if ((sorter.size() > 0)) {
+                changes.openTransaction();
+                bool finalHiddenStateChanged = hiddenStateChanged;
+                recordSessionChange(new MoveInhabitantsChange(this, currentConfiguration, unstubbedInhabitantsToMove, sorter, finalHiddenStateChanged));
+                changes.closeTransaction();
+            }
+        }
+        
+        /// <summary>
+        /// While a parameter transaction is open, new parameters go into it and are committed when
+        /// it closes. Otherwise they go straight into the table.
+        /// </summary>
+        public override IAngleParameter newAngleParameter(System.String name, AngleUV value) {
+            IAngleParameter result = ((currentTransaction == null)?table.newAngleParameter(name, null, value, true):currentTransaction.newAngleParameter(name, null, value));
+            return result;
+        }
+        
+        public override IAngleParameter newAngleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+            IAngleParameter result = ((currentTransaction == null)?table.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true):currentTransaction.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true));
+            return result;
+        }
+        
+        public override void newCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+            Configuration current = configurations.getCurrentConfiguration();
+            Configuration newConfiguration = new CustomConfiguration(name, isHidden, isLocked, color, linePattern, comment);
+            recordSessionChange(new NewConfigurationChange(this, newConfiguration, current));
+        }
+        
+        /// <summary>
+        /// This always writes to the table, even while a transaction is open.
+        /// </summary>
+        public virtual IDoubleParameter newDoubleParameterNonReplicated(System.String name, java.lang.Double value) {
+            IDoubleParameter result = this.table.newDistanceParameter(name, null, value, true);
+            return result;
+        }
+        
+        public override IDoubleParameter newDistanceParameter(System.String name, java.lang.Double value) {
+            IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
+            return result;
+        }
+        
+        public override IDoubleParameter newDistanceParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+            IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
+            return result;
+        }
+        
+        /// <summary>
+        /// Double parameters are created as distance parameters.
+        /// </summary>
+        public override IDoubleParameter newDoubleParameter(System.String name, java.lang.Double value) {
+            IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
+            return result;
+        }
+        
+        public override IIntegerParameter newIntegerParameter(System.String name, java.lang.Integer value) {
+            IIntegerParameter result = ((currentTransaction == null)?table.newIntegerParameter(name, null, value, true):currentTransaction.newIntegerParameter(name, null, value));
+            return result;
+        }
+        
+        public override IIntegerParameter newIntegerParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+            IIntegerParameter result = ((currentTransaction == null)?table.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true):currentTransaction.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true));
+            return result;
+        }
+        
+        public override IDoubleParameter newScaleParameter(System.String name, java.lang.Double value) {
+            IDoubleParameter result = ((currentTransaction == null)?table.newScaleParameter(name, null, value, true):currentTransaction.newScaleParameter(name, null, value));
+            return result;
+        }
+        
+        public override IDoubleParameter newScaleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+            IDoubleParameter result = ((currentTransaction == null)?table.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
+            return result;
+        }
+        
+        public override void noteStartChange() {
+            EngineeringWorkspace workspace = ((EngineeringWorkspace)(getEngineeringWorkspace()));
+            getObservationContext().startChangeNote(workspace, this);
+        }
+        
+        public override void noteStopChange() {
+            EngineeringWorkspace workspace = ((EngineeringWorkspace)(getEngineeringWorkspace()));
+            getObservationContext().stopChangeNote(workspace, this);
+        }
+        
+        /// <summary>
+        /// At most one parameter transaction is open at a time. A second open hands back the
+        /// existing one after the assert.
+        /// </summary>
+        public override IParameterTransaction openParameterTransaction() {
+            ErrorHandling.assert(currentTransaction == null);
+            ParameterTransaction temp_ParameterTransaction;
+            ParameterTransaction result;
+            if ((currentTransaction != null)) {
+                result = currentTransaction;
+            }
+            else {
+                currentTransaction = temp_ParameterTransaction = new ParameterTransaction(table);
+                result = temp_ParameterTransaction;
+            }
+            return result;
+        }
+        
+        /// <summary>
+        /// Constituent changes are always kept on the root session, so any sub-session records into
+        /// one shared map.
+        /// </summary>
+        public override void registerConstituentChange(RepositoryVersionReference parentRvr, RepositoryVersionReference childRvr) {
+            IEngineeringSession rootSession = getRootSession();
+            rootSession.implementRegisterConstituentChange(parentRvr, childRvr);
+        }
+        
+        public virtual bool registerFailedReference(RepositoryVersionReference reference) {
+            bool retVal;
+            if ((failedLoadingIntimatedMap.get(reference) == null)) {
+                failedLoadingIntimatedMap.put(reference, reference);
+                retVal = true;
+            }
+            else {
+                retVal = false;
+            }
+            return retVal;
+        }
+        
+        public override void registerOldAndReplacedVersions(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference, RepositoryVersionReference newReference) {
+            // With no parent, registration falls back to the overload that only adds an entry when
+            // none exists, with an empty parent set.
+            if ((parentReference == null)) {
+                registerOldAndReplacedVersions(oldReference, newReference);
+                return;
+            }
+            // The existing parent set is reused, so parents registered earlier stay eligible while
+            // the target is overwritten with the newest reference.
+            HashSet eligibleParents = new HashSet();
+            Pair toRVYParentRVRPair = ((Pair)replacedReferencesMap.get(oldReference));
+            if ((toRVYParentRVRPair != null)) {
+                eligibleParents = ((HashSet)toRVYParentRVRPair.second);
+            }
+            eligibleParents.add(parentReference);
+            Pair newPair = new Pair(newReference, eligibleParents);
+            replacedReferencesMap.put(oldReference, newPair);
+        }
+        
+        public override void registerOldAndReplacedVersions(RepositoryVersionReference oldReference, RepositoryVersionReference newReference) {
+            Pair toRVYParentRVRPair = ((Pair)replacedReferencesMap.get(oldReference));
+            // An existing entry is never overwritten here. The first replacement registered for an
+            // old reference wins.
+            if ((toRVYParentRVRPair == null)) {
+                HashSet eligibleParents = new HashSet();
+                Pair newPair = new Pair(newReference, eligibleParents);
+                replacedReferencesMap.add(oldReference, newPair);
+            }
+        }
+        
+        public override void registerNewVersionToBeLoaded(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion, bool isDefaultUpdate) {
+            implementRegisterNewVersionToBeLoaded(parentVersion, oldVersion, newVersion, isDefaultUpdate);
+        }
+        
+        public override void removeConfiguration(IConfiguration configuration) {
+            // The default configuration is never removed.
+            if (!configuration.isDefault()) {
+                Configuration oldConfiguration = ((Configuration)(orb.narrow(configuration)));
+                bool oldCurrentStatus = ((oldConfiguration 
+                                == configurations.getCurrentConfiguration())?true:false);
+                recordSessionChange(new RemoveConfigurationChange(this, oldConfiguration, oldCurrentStatus));
+            }
+        }
+        
+        /// <summary>
+        /// Inside a transaction the removal is deferred and no Restorer is returned. Outside, the
+        /// table's Restorer can undo it.
+        /// </summary>
+        public override Restorer removeParameter(IParameter parameter) {
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            Restorer result;
+            if ((currentTransaction != null)) {
+                currentTransaction.removeParameter(unstubbedParameter);
+                result = null;
+            }
+            else {
+                result = table.removeParameter(unstubbedParameter);
+            }
+            return result;
+        }
+        
+        public override void setConstituentMap(ConstituentMap constituentMap) {
+            setConstituentMapLocal(constituentMap);
+        }
+        
+        public override void setObsoleteVersionSet(HashSet obsoleteVersionSet) {
+            this.obsoleteVersionSet = obsoleteVersionSet;
+        }
+        
+        /// <summary>
+        /// Returns a map from each source parameter to its new copy. An empty input gives an empty
+        /// map.
+        /// </summary>
+        public override HashMap mapParameters(Sequence fromParameters) {
+            EngineeringSession _this = this;
+            HashMap retVal = new HashMap();
+            if ((fromParameters.size() <= 0)) {
+                HashMap doRetVal = retVal;
+                return doRetVal;
+            }
+            Parameter anyParameter = ((Parameter)fromParameters.front());
+            if ((anyParameter != null)) {
+                ParameterTable fromDesignParamTable = null;
+                fromDesignParamTable = anyParameter.getTable();
+                // Add the suffix to all parameters in the fromTable
+                fromDesignParamTable.addSuffixToAllParameters(table.getParameterCount());
+                ForwardIterator iter = fromParameters.start();
+                while (iter.hasMoreElements()) {
+                    Parameter fromParameter = ((Parameter)iter.nextElement());
+                    Parameter parameter = _this.newParameterFromParameter(fromParameter, false, true);
+                    retVal.add(fromParameter, parameter);
+                }
+                // Remove the suffix from the fromDesignParameters
+                fromDesignParamTable.removeSuffixFromAllParameters();
+                
+                // allow for fixup of parameter references
+                table.setParameterEquations();
+            }
+            HashMap result = retVal;
+            return result;
+        }
+        
+        public virtual HashMap mapParametersNonReplicated(Sequence fromParameters, bool clearParameterTable) {
+            HashMap retVal = this.table.populate(fromParameters, clearParameterTable);
+            return retVal;
+        }
+        
+        private Parameter newParameterFromParameter(Parameter fromParameter, bool evaluate, bool replicate) {
+            if ((fromParameter is DoubleParameter)) {
+                // Only double types 0 and 3 are copied. Any other type, and any parameter that is
+                // not a double, angle or integer parameter, maps to null.
+                switch (((DoubleParameter)fromParameter).getType()) {
+                    case 0:
+                        // A transaction is used only when one is open and replication is
+                        // requested. Otherwise the parameter goes straight into the table.
+                        if ((((currentTransaction != null)) 
+                                    && replicate)) {
+                            return currentTransaction.newDistanceParameter(((DoubleParameter)fromParameter).getName(), ((DoubleParameter)fromParameter).getEquation(), ((java.lang.Double)((DoubleParameter)fromParameter).getValue()), evaluate);
+                        }
+                        else {
+                            return this.table.newDistanceParameter(((DoubleParameter)fromParameter).getName(), ((DoubleParameter)fromParameter).getEquation(), ((java.lang.Double)((DoubleParameter)fromParameter).getValue()), evaluate);
+                        }
+                    case 3:
+                        if ((((currentTransaction != null)) 
+                                    && replicate)) {
+                            return currentTransaction.newScaleParameter(((DoubleParameter)fromParameter).getName(), ((DoubleParameter)fromParameter).getEquation(), ((java.lang.Double)((DoubleParameter)fromParameter).getValue()), evaluate);
+                        }
+                        else {
+                            return this.table.newScaleParameter(((DoubleParameter)fromParameter).getName(), ((DoubleParameter)fromParameter).getEquation(), ((java.lang.Double)((DoubleParameter)fromParameter).getValue()), evaluate);
+                        }
+                    default:
+                        return null;
+                }
+            }
+            else {
+                if ((fromParameter is AngleParameter)) {
+                    if ((((currentTransaction != null)) 
+                                && replicate)) {
+                        return currentTransaction.newAngleParameter(((AngleParameter)fromParameter).getName(), ((AngleParameter)fromParameter).getEquation(), ((AngleUV)((AngleParameter)fromParameter).getValue()), evaluate);
+                    }
+                    else {
+                        return this.table.newAngleParameter(((AngleParameter)fromParameter).getName(), ((AngleParameter)fromParameter).getEquation(), ((AngleUV)((AngleParameter)fromParameter).getValue()), evaluate);
+                    }
+                }
+                else {
+                    if ((fromParameter is IntegerParameter)) {
+                        if ((((currentTransaction != null)) 
+                                    && replicate)) {
+                            return currentTransaction.newIntegerParameter(((IntegerParameter)fromParameter).getName(), ((IntegerParameter)fromParameter).getEquation(), ((java.lang.Integer)((IntegerParameter)fromParameter).getValue()), evaluate);
+                        }
+                        else {
+                            return this.table.newIntegerParameter(((IntegerParameter)fromParameter).getName(), ((IntegerParameter)fromParameter).getEquation(), ((java.lang.Integer)((IntegerParameter)fromParameter).getValue()), evaluate);
+                        }
+                    }
+                    else {
+                        return null;
+                    }
+                }
+            }
+        }
+        
+        public override void printTransactionCount() {
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual Sequence getCompleteSubSessions() {
+            Sequence result = broker.getSubSessions();
+            return result;
+        }
+        
+        public override void replaceVersion(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
+            workspace.replaceVersion(parentVersion, oldVersion, newVersion);
+        }
+        
+        public override void replaceVersion(RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
+            workspace.replaceVersion(oldVersion, newVersion);
+        }
+        
+        public override void restoreParameter(IParameter parameter) {
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            // Restoring writes straight to the table, so it must not happen while a transaction is
+            // open.
+            ErrorHandling.assert(currentTransaction == null);
+            table.restoreParameter(unstubbedParameter);
+        }
+        
+        public override bool sessionLoading() {
+            bool result = this.loading;
+            return result;
+        }
+        
+        public override void setCurrentConfiguration(IConfiguration configuration) {
+            Configuration oldConfiguration = ((Configuration)(orb.narrow(configuration)));
+            Configuration previousConfiguration = configurations.getCurrentConfiguration();
+            recordSessionChange(new SetCurrentConfigurationChange(this, oldConfiguration, previousConfiguration));
+        }
+        
+        public override void setCurrentVersion(RepositoryVersionReference version) {
+            // The previous version is captured before the switch. The old version is removed from
+            // the broker's map only when it differs from the new one, so setting the same version
+            // again keeps its mapping.
+            this.previousVersion = workspace.getCurrentVersion();
+            workspace.setCurrentVersion(version);
+            broker.registerWorkspaceForVersion(version, workspace);
+            if (((this.previousVersion != null) 
+                        && (!version.Equals(this.previousVersion)))) {
+                broker.removeVersionFromVersionMap(this.previousVersion);
+            }
+        }
+        
+        public override void setSessionLoadingStatus(bool sessionLoading) {
+            loading = sessionLoading;
+        }
+        
+        public override void setUpdateAllVersions(bool updateAllVersions) {
+            shouldUpdateAllVersions = updateAllVersions;
+        }
+        
+        public override void setName(IRemoteNameProducer target, System.String name) {
+            setName(target, name, true);
+        }
+        
+        public virtual void setName(IRemoteNameProducer target, System.String name, bool sendNotification) {
+            INameHolder namedHolder = ((INameHolder)(orb.narrow(target)));
+            System.String oldName = namedHolder.getName();
+            // This is a reference comparison, so an equal string in a different object still
+            // records a change. The collaboration message is posted only when both old and new
+            // names are non-empty.
+            if ((name != oldName)) {
+                recordSessionChange(new SetNameChange(this, namedHolder, name, sendNotification, oldName));
+                if (((oldName != null) 
+                            && ((oldName.Length > 0) 
+                            && ((name != null) 
+                            && (name.Length > 0))))) {
+                    getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_CHANGE_NAME", oldName, name));
+                }
+            }
+        }
+        
+        public override void setParameterAsExternal(IParameter parameter, bool flag) {
+            startRecordingAndObserving();
+            observations.newModifyNote(parameter, null);
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            if ((unstubbedParameter != null)) {
+                if ((currentTransaction != null)) {
+                    currentTransaction.setExternallyDriven(unstubbedParameter, flag);
+                }
+                else {
+                    unstubbedParameter.setExternallyDriven(flag);
+                }
+                makeDirty();
+            }
+            stopRecordingAndObserving();
+        }
+        
+        public override void setParameterComment(IParameter parameter, System.String comment) {
+            startRecordingAndObserving();
+            observations.newModifyNote(parameter, null);
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            if ((unstubbedParameter != null)) {
+                if ((currentTransaction != null)) {
+                    currentTransaction.setComment(unstubbedParameter, comment);
+                }
+                else {
+                    unstubbedParameter.setComment(comment);
+                }
+                makeDirty();
+            }
+            stopRecordingAndObserving();
+        }
+        
+        public override void setParameterDriver(IParameter parameter, ExternalParameterDriver driver) {
+            startRecordingAndObserving();
+            observations.newModifyNote(parameter, null);
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            if ((unstubbedParameter != null)) {
+                if ((currentTransaction != null)) {
+                    currentTransaction.setExternalDriver(unstubbedParameter, driver);
+                }
+                else {
+                    unstubbedParameter.setExternalDriver(driver);
+                }
+                makeDirty();
+            }
+            stopRecordingAndObserving();
+        }
+        
+        public override void setParameterName(IParameter parameter, System.String name) {
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            if ((currentTransaction != null)) {
+                currentTransaction.setName(unstubbedParameter, name);
+            }
+            else {
+                table.setParameterName(unstubbedParameter, name);
+            }
+        }
+        
+        public override void setParameterUnits(IParameter parameter, System.Int32 units) {
+            startRecordingAndObserving();
+            observations.newModifyNote(parameter, null);
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            if ((unstubbedParameter != null)) {
+                if ((currentTransaction != null)) {
+                    currentTransaction.setUnits(unstubbedParameter, units);
+                }
+                else {
+                    unstubbedParameter.setUnits(units);
+                }
+                makeDirty();
+            }
+            stopRecordingAndObserving();
+        }
+        
+        public override void setParameterUserExpression(IParameter parameter, System.String expression) {
+            startRecordingAndObserving();
+            observations.newModifyNote(parameter, null);
+            Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
+            if ((unstubbedParameter != null)) {
+                if ((currentTransaction != null)) {
+                    currentTransaction.setUserExpression(unstubbedParameter, expression);
+                }
+                else {
+                    unstubbedParameter.setUserExpression(expression);
+                }
+                makeDirty();
+            }
+            stopRecordingAndObserving();
+        }
+        
+        public override void setParameterValue(IParameter parameter, Object value) {
+            setParameterValue(parameter, value, true);
+        }
+        
+        public override void setParameterValue(IParameter parameter, Object value, bool sendNotification) {
+            startRecordingAndObserving();
+            if (sendNotification) {
+                observations.newModifyNote(parameter, null);
+            }
+            // This is a direct cast, with no narrowing as in the other setters, so a stub
+            // parameter causes an invalid cast.
+            Parameter unstubbedParameter = ((Parameter)parameter);
+            if ((unstubbedParameter != null)) {
+                if ((currentTransaction != null)) {
+                    currentTransaction.setValue(unstubbedParameter, value);
+                }
+                else {
+                    // Outside a transaction, the owner, or failing that the owning design's
+                    // configuration context, is notified before the value changes.
+                    ErrorHandling.assert(false, "Setting parameter value without transaction. Only acceptable case is sheet metal global properties");
+                    IParameterOwner owner = parameter.getOwner();
+                    if ((owner != null)) {
+                        owner.onParameterChanging(parameter, value);
+                    }
+                    else {
+                        if (table.getOwningDesign() != null)
+                            table.getOwningDesign().getConfigurationContext().onParameterChanging(parameter, value);
+                    }
+                    // The user expression is cleared first. A Pair value carries (value string,
+                    // expression), and a blank expression leaves it cleared.
+                    unstubbedParameter.setUserExpression(null);
+                    if ((value is Pair)) {
+                        System.String stringValue = ((System.String)((Pair)value).first);
+                        System.String exp = ((System.String)((Pair)value).second);
+                        if ((((exp != null) 
+                                    && (StringImpl.trim(exp).Length > 0)))) {
+                            unstubbedParameter.setUserExpression(exp);
+                        }
+                        unstubbedParameter.setValue(stringValue);
+                    }
+                    else {
+                        unstubbedParameter.setValue(value);
+                    }
+                }
+                makeDirty();
+            }
+            stopRecordingAndObserving();
+        }
+        
+        public override System.Int32 getsessionType() {
+            System.Int32 result = sessionType;
+            return result;
+        }
+        
+        public override void setSessionType(System.Int32 sessionType) {
+            this.sessionType = sessionType;
+        }
+        
+        public override void setWorkspaceProperties(Profile properties) {
+            workspace.setProperties(properties);
+            updateProperties(properties);
+        }
+        
+        public virtual void setWorkspacePropertiesWithoutUpdateAllFormats(Profile properties) {
+            workspace.setPropertiesWithoutUpdateAllFormats(properties);
+            updateProperties(properties);
+        }
+        
+        public override void setWorkspaceProperty(System.String key, Object value) {
+            workspace.setProperty(key, value);
+            updateProperties(workspace.getProperties());
+        }
+        
+        public override void startChangingSession() {
+            openChangeTransaction();
+        }
+        
+        public override void stopChangingSession() {
+            closeChangeTransaction();
+        }
+        
+        public virtual void startRecording() {
+            openChangeTransaction();
+        }
+        
+        public virtual void stopRecording() {
+            closeChangeTransaction();
+        }
+        
+        public override void updateAllVersions() {
+            updateAllVersions(false);
+        }
+        
+        public override void updateAllVersions(bool deepUpdate) {
+            updateAllVersions(deepUpdate, null);
+        }
+        
+        public override void updateAllVersions(bool deepUpdate, java.lang.Integer configID) {
+            workspace.updateAllVersions(deepUpdate, configID);
+        }
+        
+        public override void updateConstituents() {
+            workspace.updateConstituents();
+        }
+        
+        public override void updateConstituentsMinorVersions(HashMap versionToMinorVersionMap) {
+            workspace.updateConstituentsMinorVersions(versionToMinorVersionMap);
+        }
+        
+        public override void updateProperties(Profile properties) {
+            observations.newModifyNote(properties, null);
+            this.clearChanged();
+            // Property updates set the flag directly, skipping makeDirtyInternal and leaving the
+            // after-autosave flag as it is.
+            dirty = true;
+        }
+        
+        public override IEngineeringSessionBroker getSessionBroker() {
+            IEngineeringSessionBroker result = broker;
+            return result;
+        }
+        
+        /// <summary>
+        /// This also clears the autosave flags, so a clean session never counts as changed since
+        /// the last autosave.
+        /// </summary>
+        public override void clearDirtyInternal() {
+            changes.clearDirty();
+            dirty = false;
+            clearDirtyAfterAutosave();
+        }
+        
+        public override void makeDirtyInternal() {
+            dirty = true;
+        }
+        
+        public override void newSubSessionForVersion(RepositoryVersionReference version, java.lang.Integer subSessionConfigID, bool reloadDesignSession) {
+            IBusyBodyContextObject obj = this.broker.getBusyBodyKey();
+            if ((obj == null)) {
+                obj = ((com.renvonix.net.collaboration.IReplicatingSession)(getRootSession())).getBusyBodyContext();
+            }
+            BusyBodyItem currentBody = BusyBodyManager.get(obj);
+            EngineeringSession rootSession;
+            RepositoryVersionReference actualRVR;
+            ISerializedWorkspace serializedWorkspace;
+            RepositoryVersionReference requestedRVR;
+            Pair fullSWPair;
+            IEngineeringSession engineeringSession;
+            try {
+                rootSession = ((EngineeringSession)(getRootSession()));
+                requestedRVR = version;
+                serializedWorkspace = null;
+                actualRVR = null;
+                fullSWPair = getSerializedWorkspace(version, reloadDesignSession);
+                if ((fullSWPair != null)) {
+                    serializedWorkspace = ((ISerializedWorkspace)(fullSWPair.first));
+                    actualRVR = ((RepositoryVersionReference)(fullSWPair.second));
+                }
+                else {
+                    return;
+                }
+                engineeringSession = null;
+                // The workspace properties "secureObjectType" and "subType" are unboxed without a
+                // null check. If one is missing, the exception goes to the catch below.
+                if ((((java.lang.Integer)serializedWorkspace.getProperty("secureObjectType")).intValue() 
+                            == 64)) {
+                    // 64 is secure object ID bom table
+                    IBOMTableSessionFactory bomTableSessionFactory = ServerContext.getSingleton().allocateBOMTableSessionFactory(userContext);
+                    if ((currentBody != null)) {
+                        System.Int32[] progressVal = getRootSession().getLoadingProgress();
+                        if ((progressVal == null)) {
+                            currentBody.setProgressText(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_LOADING_PROGRESS", serializedWorkspace.getProperty("name")));
+                        }
+                        else {
+                            currentBody.setProgressText(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_LOADING_PROGRESS_OF", serializedWorkspace.getProperty("name"), new java.lang.Integer(progressVal[0]), new java.lang.Integer(progressVal[1])));
+                        }
+                    }
+                    // create a BOMTableSession and register for the workspace
+                    engineeringSession = bomTableSessionFactory.newRepositorySession(userContext, actualRVR, serializedWorkspace, rootSession, this.broker.getBusyBodyKey());
+                    broker.registerSessionForWorkspace(engineeringSession);
+                }
+                else {
+                    IDesignSessionFactory designSessionFactory = ServerContext.getSingleton().allocateDesignSessionFactory(userContext);
+                    System.Int32 serSubType = ((java.lang.Integer)serializedWorkspace.getProperty("subType")).intValue();
+                    IEngineeringSession root = getRootSession();
+                    bool isCADSession;
+                    switch (serSubType) {
+                        case 1:
+                        case 4:
+                            isCADSession = true;
+                            break;
+                        default:
+                            isCADSession = false;
+                            break;
+                    }
+                    // A drawing session never builds a light part for a CAD sub-type. Every other
+                    // session tries the light part first and falls back to a full repository
+                    // session only when the factory returns null.
+                    bool doCreateLightPart = (((this is com.renvonix.drawing.IDrawingSession) && isCADSession))?false:true;
+                    if ((isCADSession && doCreateLightPart)) {
+                        engineeringSession = designSessionFactory.newLightPartSession(userContext, actualRVR, serializedWorkspace, rootSession);
+                    }
+                    if ((engineeringSession == null)) {
+                        if ((currentBody != null)) {
+                            System.Int32[] progressVal = root.getLoadingProgress();
+                            if ((progressVal == null)) {
+                                currentBody.setProgressText(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_LOADING_PROGRESS", serializedWorkspace.getProperty("name")));
+                            }
+                            else {
+                                currentBody.setProgressText(com.renvonix.executive.locale.LString.getLocalizedString("SERVER_LOADING_PROGRESS_OF", serializedWorkspace.getProperty("name"), new java.lang.Integer(progressVal[0]), new java.lang.Integer(progressVal[1])));
+                            }
+                        }
+                        engineeringSession = designSessionFactory.newRepositorySession(userContext, actualRVR, serializedWorkspace, rootSession, this.broker.getBusyBodyKey());
+                    }
+                }
+                // When the repository resolved the request to a different version, the requested
+                // reference is also mapped to the loaded workspace. Later lookups by the requested
+                // reference then find it without reloading.
+                if (actualRVR != requestedRVR) {
+                    broker.registerWorkspaceForVersion(requestedRVR, engineeringSession.getEngineeringWorkspace());
+                }
+                if (shouldUpdateAllVersions) {
+                    ((IEngineeringSessionReplicated)engineeringSession).updateAllVersions(false, subSessionConfigID);
+                }
+            }
+            catch (UserCanceledOperationException) {
+                throw;
+            }
+            catch (System.Exception t) {
+                Throwable exception = ThrowableWrapper.wrapThrowable(t);
+                // For drawings, a failure outside loading is fatal. During loading, failures are
+                // collected on the root session so that loading can go on.
+                if (((this is com.renvonix.drawing.IDrawingSession) 
+                            || (getRootSession() is com.renvonix.drawing.IDrawingSession))) {
+                    if (getRootSession().sessionLoading()) {
+                        getRootSession().addFailedReference(version);
+                        getRootSession().addException(exception);
+                    }
+                    else {
+                        throw new RepositoryVersionReferenceNotFoundException("SERVER_UNABLE_TO_CREATE_1", true);
+                    }
+                }
+                else {
+                    if (!getRootSession().sessionLoading()) {
+                        // Outside loading, a version is reported only the first time it fails.
+                        // registerFailedReference returns false for repeats, so the same failure
+                        // is not raised twice.
+                        if ((((version != null) 
+                                    && ((EngineeringSession)(getRootSession())).registerFailedReference(version)))) {
+                            handleException(exception);
+                        }
+                    }
+                    else {
+                        getRootSession().addFailedReference(version);
+                        getRootSession().addException(exception);
+                    }
+                }
+            }
+        }
+        
+        public override void newSubSessionForWorkspace(IEngineeringWorkspace workspace) {
+            try {
+                // Workspaces that are neither design nor BOM table get no session, so
+                // getSessionForWorkspace then returns the broker's null.
+                if ((workspace is IDesignWorkspace)) {
+                    IEngineeringSession rootSession = broker.getRootSession();
+                    UserContext userContext = rootSession.getUserContext();
+                    IDesignSessionFactory designSessionFactory = ServerContext.getSingleton().allocateDesignSessionFactory(userContext);
+                    designSessionFactory.newSubSession(((IDesignWorkspace)workspace), rootSession);
+                }
+                if ((workspace is IBOMTableWorkspace)) {
+                    IEngineeringSession rootSession = broker.getRootSession();
+                    UserContext userContext = rootSession.getUserContext();
+                    IBOMTableSessionFactory bomTableSessionFactory = ServerContext.getSingleton().allocateBOMTableSessionFactory(userContext);
+                    bomTableSessionFactory.newSubSession(((IBOMTableWorkspace)workspace), rootSession);
+                    // newSubSession is called twice here, and only the second session is
+                    // registered with the broker.
+                    broker.registerSessionForWorkspace(bomTableSessionFactory.newSubSession(((IBOMTableWorkspace)workspace), rootSession));
+                }
+            }
+            catch (System.Exception t) {
+                Throwable exception = ThrowableWrapper.wrapThrowable(t);
+                handleException(exception);
+            }
+        }
+        
+        public override void redoChangeInternal() {
+            observations.startObserving();
+            try {
+                if (changes.canRedo()) {
+                    changes.redo();
+                }
+            }
+            catch (System.Exception e) {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(e);
+                handleException(throwable);
+            }
+            observations.stopObserving();
+        }
+        
+        public override void resetChangesInternal() {
+            if ((changes != null)) {
+                changes.reset();
+            }
+        }
+        
+        public override void undoChangeInternal() {
+            observations.startObserving();
+            try {
+                if (changes.canUndo()) {
+                    changes.undo();
+                }
+            }
+            catch (System.Exception e) {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(e);
+                handleException(throwable);
+            }
+            observations.stopObserving();
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(17)]
+        public sealed override void updateEngineeringSession(IEngineeringSession subSession, Object argument) {
+            // When a thread broker exists, the sub-session update runs through it. Otherwise it
+            // runs on the calling thread.
+            IThreadBroker threadBroker = getUpdateThreadBroker();
+            if ((threadBroker == null)) {
+                updateSubSession(subSession, argument);
+            }
+            else {
+                threadBroker.execute(null, new UpdateSubSessionFunction(this), subSession, argument);
+            }
+        }
+        
+        public virtual void closeChangeTransaction() {
+            changes.closeTransaction();
+        }
+        
+        public virtual System.Int32 countCurrentChangeTransactions() {
+            System.Int32 result = changes.countTransactions();
+            return result;
+        }
+        
+        public override HashMap getConstituentChangeMap() {
+            // This returns a shallow copy, so callers can add or remove keys without touching this
+            // session's map. The HashSet values are still shared.
+            HashMap result = ((HashMap)(constituentChangeMap.MemberwiseClone()));
+            return result;
+        }
+        
+        public override System.Int32[] getLoadingProgress() {
+            loadedWorkspaces++;
+            System.Int32[] retValArray;
+            // Each call counts one more loaded workspace. Once the count goes past the total it
+            // returns null, and the callers then show progress text without the "n of m" numbers.
+            // For example, with 3 workspaces, calls return {1,3}, {2,3}, {3,3}, then null.
+            if ((loadedWorkspaces > numberOfSerializedWorkspaces)) {
+                retValArray = null;
+            }
+            else {
+                int[] temp_int_array1 = {
+                        loadedWorkspaces,
+                        numberOfSerializedWorkspaces};
+                retValArray = temp_int_array1;
+            }
+            return retValArray;
+        }
+        
+        public virtual ObservationContext getObservationContext() {
+            ObservationContext result = this.observations;
+            return result;
+        }
+        
+        public override HashSet getObsoleteVersionSet() {
+            HashSet result = obsoleteVersionSet;
+            return result;
+        }
+        
+        public virtual System.Int32 getReplacedReferencesCount() {
+            System.Int32 result = this.replacedReferencesMap.size();
+            return result;
+        }
+        
+        public virtual HashMapIterator getReplacedReferences() {
+            HashMapIterator result = this.replacedReferencesMap.begin();
+            return result;
+        }
+        
+        public override HashMap getReplacedReferencesMap() {
+            // This is a shallow copy. The Pair values and their parent sets stay shared with this
+            // session.
+            HashMap result = ((HashMap)(replacedReferencesMap.MemberwiseClone()));
+            return result;
+        }
+        
+        public override void setReplacedReferencesMap(HashMap replacedReferencesMap) {
+            this.replacedReferencesMap = replacedReferencesMap;
+        }
+        
+        public virtual IEngineeringSession getSessionForWorkspace(IEngineeringWorkspace workspace) {
+            IEngineeringSession theSession = broker.findSessionForWorkspace(workspace);
+            IEngineeringSession result;
+            if ((theSession != null)) {
+                result = theSession;
+            }
+            else {
+                newSubSessionForWorkspace(workspace);
+                result = broker.findSessionForWorkspace(workspace);
+            }
+            return result;
+        }
+        
+        public override IThreadBroker getUpdateThreadBroker() {
+            IThreadBroker result = sessionFactory.getUpdateThreadBroker();
+            return result;
+        }
+        
+        public virtual void registerWorkspace(EngineeringWorkspace workspace) {
+            broker.registerWorkspaceForVersion(workspace.getOriginalVersion(), workspace);
+            broker.registerWorkspaceForVersion(workspace.getCurrentVersion(), workspace);
+        }
+        
+        public virtual void openChangeTransaction() {
+            changes.openTransaction();
+        }
+        
+        /// <summary>
+        /// Observation stays open while the change is recorded and is closed even on failure.
+        /// handleException always throws, so errors still reach the caller.
+        /// </summary>
+        public virtual void recordSessionChange(ChangeItem change) {
+            observations.startObserving();
+            try {
+                changes.recordChange(change);
+            }
+            catch (System.Exception t) {
+                Throwable throwable = ThrowableWrapper.wrapThrowable(t);
+                handleException(throwable);
+            }
+            finally {
+                observations.stopObserving();
+            }
+        }
+        
+        public override bool repositoryIOOperation() {
+            bool retVal = this.repositoryIOInProgress;
+            return retVal;
+        }
+        
+        public override void setRepositoryIOOperation(bool repositoryIOOperation) {
+            this.repositoryIOInProgress = repositoryIOOperation;
+        }
+        
+        public override void startObserving() {
+            observations.startObserving();
+        }
+        
+        /// <summary>
+        /// Observation opens before the change transaction, and stopRecordingAndObserving closes
+        /// them in the reverse order.
+        /// </summary>
+        public override void startRecordingAndObserving() {
+            observations.startObserving();
+            changes.openTransaction();
+        }
+        
+        public override void stopObserving() {
+            observations.stopObserving();
+        }
+        
+        public override void stopObserving(bool noteSummary) {
+            observations.stopObserving(noteSummary);
+        }
+        
+        public override void stopRecordingAndObserving() {
+            changes.closeTransaction();
+            observations.stopObserving();
+        }
+        
+        public override IHelperXYZ getHelperXYZ() {
+            IHelperXYZ result = HelperXYZ.getSingleton();
+            return result;
+        }
+        
+        public override IBusyBodyContextObject getBusyBodyContext() {
+            IBusyBodyContextObject result = getBusyBodyContext(true);
+            return result;
+        }
+        
+        public override IBusyBodyContextObject getBusyBodyContext(bool useRoot) {
+            IBusyBodyContextObject context = base.getBusyBodyContext();
+            if ((useRoot && (BusyBodyManager.get(context, false) == null))) {
+                IEngineeringSession rootSession = getRootSession();
+                if ((this != rootSession)) {
+                    context = ((com.renvonix.net.collaboration.IReplicatingSession)(rootSession)).getBusyBodyContext();
+                }
+            }
+            IBusyBodyContextObject result = context;
+            return result;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(0)]
+        public virtual void getSessionProperties(PropertyTree properties) {
+        }
+        
+        /// <summary>
+        /// The current transaction is closed and cleared before its changes are read. This returns
+        /// null when the transaction is null or holds nothing to undo, and then no change is
+        /// recorded.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(20)]
+        public ChangeContext applyParameterChanges(IParameterTransaction transaction) {
+            ParameterTransaction unstubbedTransaction = ((ParameterTransaction)(orb.narrow(transaction)));
+            ChangeContext result;
+            if ((unstubbedTransaction != null)) {
+                if ((currentTransaction != null)) {
+                    ErrorHandling.assert(unstubbedTransaction == currentTransaction);
+                    currentTransaction.close();
+                    currentTransaction = null;
+                }
+                ChangeContext changes = unstubbedTransaction.getChanges();
+                if (changes.canUndo()) {
+                    result = changes;
+                    return result;
+                }
+            }
+            result = null;
+            return result;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual System.String getNextNotation(Sequence notations, System.Int32[] excludingLetters) {
+            EngineeringSession _this = this;
+            // 702 is 26 one-letter plus 26*26 two-letter notations, so the search covers "A"
+            // through "ZZ" in order and returns the first free, non-excluded one. It returns null
+            // when all are used.
+            for (System.Int32 i = 0; i < 702; i++) {
+                if (isDatumNotationValid(i, notations, excludingLetters)) {
+                    return _this.getNotationFromIndex(i);
+                }
+            }
+            return null;
+        }
+        
+        /// <summary>
+        /// Every exception other than user cancellation is reported and then rethrown wrapped.
+        /// Callers that "handle" an exception through this still end abruptly.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(20)]
+        public void handleException(Throwable exception) {
+            // User cancellation is rethrown as it is, without being reported.
+            if ((exception is UserCanceledOperationException)) {
+                throw ((UserCanceledOperationException)exception);
+            }
+            ApplicationContext.report(exception, false, false);
+            throw new WrappedException(exception);
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual void implementRegisterNewVersionToBeLoaded(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion, bool isDefaultUpdate) {
+            getRootSession().registerOldAndReplacedVersions(parentVersion, oldVersion, newVersion);
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual bool isDatumNotationValid(System.Int32 index, Sequence notations, System.Int32[] excludingLetters) {
+            // Datum letters are indexed base-26: 0..25 map to "A".."Z", and 26..701 to two letters
+            // whose first letter is index/26 and second is index%26. For example, index 27 gives
+            // high 65 'A' and low 66 'B', so "AB". Both letters are checked against the excluded
+            // character codes.
+            System.Int32 lowOrder = ((index % 26) + 65);
+            // For one-letter indices (below 26) highOrder is 64, which no excluded uppercase
+            // letter code matches, so only the low letter can exclude them.
+            System.Int32 highOrder = ((index / 26) + 64);
+            for (System.Int32 i = 0; i < excludingLetters.Length; i++) {
+                if (((lowOrder == excludingLetters[i]) 
+                            || (highOrder == excludingLetters[i]))) {
+                    bool doRetVal = false;
+                    return doRetVal;
+                }
+            }
+            ForwardIterator iter = notations.start();
+            while ((!iter.atEnd())) {
+                // A notation that is already in use makes the index invalid. Existing notations go
+                // through the same index mapping, so "-A-" and "A" collide.
+                if ((index == getNotationIndex(((System.String)iter.nextElement())))) {
+                    bool doRetVal = false;
+                    return doRetVal;
+                }
+            }
+            bool result = true;
+            return result;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual System.Int32 getNotationIndex(System.String notation) {
+            System.String trimmed;
+            System.Int32 retVal;
+            if (((notation == null) 
+                        || (notation.Length == 0))) {
+                // An empty or null notation maps to index 0, the same as "A".
+                retVal = 0;
+                return retVal;
+            }
+            trimmed = notation.Replace('-', ' ');
+            trimmed = StringImpl.trim(trimmed);
+            if (((trimmed == null) 
+                        || (trimmed.Length == 0))) {
+                retVal = 0;
+            }
+            else {
+                if ((trimmed.Length == 1)) {
+                    // A single letter maps to its offset from 'A', so "C" gives 2.
+                    retVal = (trimmed[0] - 65);
+                }
+                else {
+                    // Inverse of the index encoding for two letters: "AB" gives (65-64)*26 + 66 -
+                    // 65 = 27. Only the first two characters are read, and lowercase or non-letter
+                    // input gives indices outside 0..701.
+                    retVal = ((((trimmed[0] - 64) * 26) + trimmed[1]) - 65);
+                }
+            }
+            return retVal;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(20)]
+        public void initializeEngineeringSession(EngineeringWorkspace workspace, ParameterTable table, ConfigurationContext configurations, ObservationContext observations) {
+            this.workspace = workspace;
+            this.table = table;
+            this.configurations = configurations;
+            this.observations = observations;
+            broker.registerSessionForWorkspace(this);
+            workspace.setSession(this);
+        }
+        
+        public override void enableOnZeroObservers(bool enable) {
+            closeOnZeroObservers = enable;
+        }
+        
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual ConstituentMap getConstituentMap(RepositoryVersionReference versionRef) {
+            RepositoryIdentifier repoIdentifier = versionRef.getRepositoryIdentifier();
+            UserContext connectionContext = getRepositoryUserContext(repoIdentifier);
+            // The constituent map is fetched from the repository once per reference and then
+            // served from recorded data.
+            ConstituentMap retVal = ((ConstituentMap)(this.getRecordedData("constituentMap", versionRef)));
+            if ((retVal == null)) {
+                IRepository srcRepository = RepositoryProviderManager.getSingleton().getRepository(connectionContext, repoIdentifier);
+                retVal = srcRepository.getConstituentMap(connectionContext, versionRef);
+                this.recordData("constituentMap", versionRef, retVal);
+            }
+            ConstituentMap doRetVal = retVal;
+            return doRetVal;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(20)]
+        public System.Threading.Thread runThreadInCurrentContext(
+                System.String threadName, 
+                bool isLowPriority, 
+                Runnable runnable) {
+            System.Threading.Thread thread = 
+                    new System.Threading.Thread(new System.Threading.ThreadStart(runnable.run));
+            // The thread is started at once. Low priority means Lowest, otherwise Normal.
+            thread.ApartmentState = System.Threading.ApartmentState.MTA;
+            thread.Name = threadName;
+            thread.Priority = ((isLowPriority)?System.Threading.ThreadPriority.Lowest:System.Threading.ThreadPriority.Normal);
+            thread.Start();
+            System.Threading.Thread result = thread;
+            return result;
+        }
+        
+        public virtual Pair getCachedSerializedWorkspace(RepositoryVersionReference rvr) {
+            // first see if we have the workspace serialization available through the cache
+            if ((this.arrayOfRVRToWorkspaceMap == null)) {
+                return null;
+            }
+            ForwardIterator cacheIterator = this.arrayOfRVRToWorkspaceMap.start();
+            while ((!cacheIterator.atEnd())) {
+                HashMap map = ((HashMap)cacheIterator.nextElement());
+                // The first cache map containing the reference wins. A cached pair may still have
+                // a null workspace, and getSerializedWorkspace then ignores it.
+                Pair firstLevel = ((Pair)map.get(rvr));
+                if ((firstLevel != null)) {
+                    return firstLevel;
+                }
+            }
+            return null;
+        }
+        
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual Pair getSerializedWorkspace(RepositoryVersionReference version) {
+            Pair result = getSerializedWorkspace(version, false);
+            return result;
+        }
+        
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual Pair getSerializedWorkspace(RepositoryVersionReference version, bool reloadDesignSession) {
+            // The batch fetch runs first, presumably filling the root cache that is checked just
+            // below. Temporary references always give null.
+            getBatchSerializedWorkspace(version, reloadDesignSession);
+            if ((version.isTemporaryReference() == false)) {
+                UserContext connectionContext = getRepositoryUserContext(version.getRepositoryIdentifier());
+                ISerializedWorkspace serializedWorkspace = null;
+                // Lookups go first to the root session's cache, then to data recorded on this
+                // session, and only then to the repository. A repository result is recorded so the
+                // next call skips the fetch.
+                Pair cached = ((EngineeringSession)getRootSession()).getCachedSerializedWorkspace(version);
+                if (((cached != null) 
+                            && (cached.first != null))) {
+                    Pair result = cached;
+                    return result;
+                }
+                else {
+                    serializedWorkspace = ((ISerializedWorkspace)(getRecordedData("workspace", version)));
+                    if ((serializedWorkspace == null)) {
+                        IRepository srcRepository = RepositoryProviderManager.getSingleton().getRepository(connectionContext, version.getRepositoryIdentifier());
+                        serializedWorkspace = srcRepository.getItemVersionWorkspace(connectionContext, (RepositoryReference)version, version.getVersionNumber(), false);
+                        this.recordData("workspace", version, serializedWorkspace);
+                    }
+                    // The Pair holds (workspace, version actually used). newSubSessionForVersion
+                    // compares that version with the requested one.
+                    if ((serializedWorkspace != null)) {
+                        Pair used = new Pair(serializedWorkspace, version);
+                        Pair result = used;
+                        return result;
+                    }
+                }
+            }
+            Pair noResult = null;
+            return noResult;
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public override void onZeroObservers() {
+            // When closing on zero observers is disabled, the session stays open after its last
+            // observer leaves.
+            if (closeOnZeroObservers) {
+                closeSession();
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual void sortNotations(Sequence notations) {
+            com.fenvovio.jgl.algorithms.Sorting.sort(notations, new NotationComparator(this));
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual void updateSubSession(IEngineeringSession subSession, Object argument) {
+            // A dirty sub-session makes this session dirty too. Clean sub-sessions never clear
+            // this session's flag.
+            if (subSession.isDirty()) {
+                makeDirty();
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public virtual Sequence updateRecordingParameterOwners(Sequence newRestorers) {
+            Sequence result = null;
+            return result;
+        }
+        
+        private System.String getNotationFromIndex(System.Int32 index) {
+            System.String notation;
+            // Indices outside 0..701 have no one- or two-letter notation and give null.
+            if (((index < 0) || (index > 701))) {
+                notation = null;
+            }
+            else {
+                System.Int32 lowOrder = ((index % 26) + 65);
+                System.Int32 highOrder = ((index / 26) + 64);
+                // highOrder is below 65 only for indices 0..25, which get a single letter.
+                if ((highOrder < 65)) {
+                    notation = ((char)lowOrder).ToString();
+                }
+                else {
+                    notation = ((char)highOrder).ToString() + ((char)lowOrder).ToString();
+                }
+            }
+            return notation;
+        }
+        
+        private void implementAddConfiguration(Configuration configuration, bool makeCurrent) {
+            configurations.addConfiguration(configuration);
+            if (makeCurrent) {
+                configurations.setCurrentConfiguration(configuration);
+            }
+            observations.newAddNote(configuration, null);
+        }
+        
+        private void implementModifyConfiguration(Configuration configuration, System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+            bool wasHidden = configuration.isHidden();
+            configuration.modifyAttributes(name, isHidden, isLocked, color, linePattern, comment);
+            observations.startObserving();
+            observations.newModifyNote(configuration, null);
+            // Current inhabitants are refreshed only when the hidden state actually changed.
+            if ((wasHidden != configuration.isHidden())) {
+                updateCurrentInhabitants();
+            }
+            observations.stopObserving();
+        }
+        
+        private void implementMoveInhabitants(Configuration targetConfiguration, Sequence inhabitants) {
+            // Inhabitants are added to whichever configuration is current, so the target is made
+            // current for the loop and the previous one is restored afterwards.
+            Configuration previousCurrent = configurations.getCurrentConfiguration();
+            configurations.setCurrentConfiguration(targetConfiguration);
+            ForwardIterator iter = inhabitants.start();
+            while ((!iter.atEnd())) {
+                configurations.addInhabitant(((IRemote)iter.nextElement()));
+            }
+            configurations.setCurrentConfiguration(previousCurrent);
+            observations.newModifyNote(targetConfiguration, null);
+        }
+        
+        private void implementRemoveInhabitants(Configuration targetConfiguration, Sequence inhabitants) {
+            ForwardIterator iter = inhabitants.start();
+            while ((!iter.atEnd())) {
+                targetConfiguration.removeInhabitant(((IRemote)iter.nextElement()));
+            }
+            observations.newModifyNote(targetConfiguration, null);
+        }
+        
+        private void implementRemoveConfiguration(Configuration oldConfiguration, Configuration currentConfiguration) {
+            if ((currentConfiguration != null)) {
+                configurations.setCurrentConfiguration(currentConfiguration);
+            }
+            configurations.removeConfiguration(oldConfiguration);
+            observations.newRemoveNote(oldConfiguration, null);
+        }
+        
+        private void implementSetCurrentConfiguration(Configuration configuration) {
+            configurations.setCurrentConfiguration(configuration);
+            observations.newSelectNote(configuration);
+            getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__SET_5_0", configuration.getName()));
+        }
+        
+        private void implementSetName(INameHolder target, System.String name, bool sendNotification) {
+            target.setName(name);
+            if (sendNotification) {
+                observations.newModifyNote(target, null, IEngineeringSession.RENAME);
+            }
+        }
+        
+        private void observeChangedConfigurations(Enumeration changedConfigurations) {
+            while (changedConfigurations.hasMoreElements()) {
+                observations.newModifyNote(changedConfigurations.nextElement(), null);
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        public class ParameterTransactionChange : ChangeItem {
+            [com.ms.vjsharp.cor.JavaFlags(0)]
+            public Sequence previousRestorers;
+            private bool mustRedo;
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly ChangeContext changes;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly ParameterTransaction transaction;
+            
+            [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                // The first apply uses changes that are already in place. After an undo, the
+                // sub-changes must be redone before owners are updated.
+                if (mustRedo) {
+                    changes.redo();
+                }
+                session.table.updateOwners();
+                previousRestorers = session.updateRecordingParameterOwners(previousRestorers);
+                session.updateParameterChanges(transaction);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                this.mustRedo = true;
+                changes.undo();
+                session.table.updateOwners();
+                previousRestorers = session.updateRecordingParameterOwners(previousRestorers);
+                session.updateParameterChanges(transaction);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public ParameterTransactionChange(EngineeringSession session, ChangeContext changes, ParameterTransaction transaction) {
+                this.session = session;
+                this.changes = changes;
+                this.transaction = transaction;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        public class ModifyConfigurationChange : ChangeItem {
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.Int32 newColor;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.String newComment;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool newIsHidden;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool newIsLocked;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly LinePattern newLinePattern;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration configuration;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.String newName;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.Int32 oldColor;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.String oldComment;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly LinePattern oldLinePattern;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.String oldName;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool oldIsHidden;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool oldIsLocked;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                session.implementModifyConfiguration(this.configuration, this.newName, this.newIsHidden, this.newIsLocked, this.newColor, this.newLinePattern, this.newComment);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                session.implementModifyConfiguration(this.configuration, this.oldName, this.oldIsHidden, this.oldIsLocked, this.oldColor, this.oldLinePattern, this.oldComment);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public ModifyConfigurationChange(EngineeringSession session, Configuration configuration, System.String newName, bool newIsHidden, bool newIsLocked, System.Int32 newColor, LinePattern newLinePattern, System.String newComment, System.String oldName, bool oldIsHidden, bool oldIsLocked, System.Int32 oldColor, LinePattern oldLinePattern, System.String oldComment) {
+                this.session = session;
+                this.configuration = configuration;
+                this.newName = newName;
+                this.newIsHidden = newIsHidden;
+                this.newIsLocked = newIsLocked;
+                this.newColor = newColor;
+                this.newLinePattern = newLinePattern;
+                this.newComment = newComment;
+                this.oldName = oldName;
+                this.oldIsHidden = oldIsHidden;
+                this.oldIsLocked = oldIsLocked;
+                this.oldColor = oldColor;
+                this.oldLinePattern = oldLinePattern;
+                this.oldComment = oldComment;
+            }
+        }
+        
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        public class RemoveInhabitantsChange : ChangeItem {
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration configuration;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence inhabitants;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                session.implementRemoveInhabitants(this.configuration, this.inhabitants);
+                session.updateCurrentInhabitants();
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                session.implementMoveInhabitants(this.configuration, this.inhabitants);
+                session.updateCurrentInhabitants();
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public RemoveInhabitantsChange(EngineeringSession session, Configuration configuration, Sequence inhabitants) {
+                this.session = session;
+                this.configuration = configuration;
+                this.inhabitants = inhabitants;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public class ModifyDimensionChange : ChangeItem {
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly OrderedMap addedDimensionStyles;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence blockDimensions;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly EngineeringWorkspace engineeringWorkspace;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly IModifyDimensionSessionInternal dimensionSession;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence newDimensionStyles;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence newDualAnnotations;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence newPrimaryAnnotations;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence newSuppressLineBits;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence oldDimensionStyles;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence oldDualAnnotations;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence oldLocalDiametricOptions;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence oldPrimaryAnnotations;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence oldSuppressLineBits;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                // Added styles are registered before the dimensions refer to them, and undo
+                // removes them only after the dimensions are restored.
+                engineeringWorkspace.addDimensionStyles(this.addedDimensionStyles);
+                Enumeration enum_1 = this.blockDimensions.elements();
+                Enumeration primaryValueEnum = this.newPrimaryAnnotations.elements();
+                Enumeration dualValueEnum = this.newDualAnnotations.elements();
+                Enumeration oldDualValueEnum = this.oldDualAnnotations.elements();
+                Enumeration dimsValueEnum = this.newDimensionStyles.elements();
+                Enumeration suppressEnum = this.newSuppressLineBits.elements();
+                while (enum_1.hasMoreElements()) {
+                    BlockDimension bd = ((BlockDimension)enum_1.nextElement());
+                    DimensionAnnotation priVVal = ((DimensionAnnotation)primaryValueEnum.nextElement());
+                    DimensionAnnotation dualVVal = ((DimensionAnnotation)dualValueEnum.nextElement());
+                    DimensionAnnotation oldDualVVal = ((DimensionAnnotation)oldDualValueEnum.nextElement());
+                    DimensionStyle dimsVVal = ((DimensionStyle)dimsValueEnum.nextElement());
+                    java.lang.Integer supBits = ((java.lang.Integer)suppressEnum.nextElement());
+                    // A style with a non-negative id is replaced by the workspace's own style with
+                    // that id. A null or negative id means the style object is used as it is.
+                    java.lang.Integer selID = dimsVVal.getId();
+                    DimensionStyle newStyleToSet = dimsVVal;
+                    if (((selID != null) 
+                                && (selID.intValue() >= 0))) {
+                        newStyleToSet = engineeringWorkspace.getDimStyleByID(selID);
+                    }
+                    bd.getDimension().setSuppressLineBooleans(supBits.intValue());
+                    bd.getDimension().setDimensionStyle(newStyleToSet);
+                    bd.getDimension().setMeasurementAnnotation(priVVal);
+                    // The dual annotation is written only when a dual exists before or after the
+                    // edit, which leaves dimensions without duals alone.
+                    if (((oldDualVVal != null) 
+                                || (dualVVal != null))) {
+                        bd.getDimension().setDualAnnotation(dualVVal);
+                    }
+                    bd.getDimension().syncAnnotationDimStyles();
+                    if ((bd.getDimension() is CircularDimensionUV)) {
+                        ((CircularDimensionUV)bd.getDimension()).synchronizeLocalDiametricOption();
+                    }
+                    dimensionSession.getObservationContext().newModifyNote(bd, bd.getDefinition().getOwner());
+                }
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                Enumeration bdValuesEnum = this.blockDimensions.elements();
+                Enumeration oldPriValueEnum = this.oldPrimaryAnnotations.elements();
+                Enumeration newDualValueEnum = this.newDualAnnotations.elements();
+                Enumeration oldDualValueEnum = this.oldDualAnnotations.elements();
+                Enumeration oldDimsValueEnum = this.oldDimensionStyles.elements();
+                Enumeration oldSupBits = this.oldSuppressLineBits.elements();
+                Enumeration oldCircSupOptions = this.oldLocalDiametricOptions.elements();
+                while (bdValuesEnum.hasMoreElements()) {
+                    BlockDimension bd = ((BlockDimension)bdValuesEnum.nextElement());
+                    DimensionAnnotation priVVal = ((DimensionAnnotation)oldPriValueEnum.nextElement());
+                    DimensionAnnotation newDualVVal = ((DimensionAnnotation)newDualValueEnum.nextElement());
+                    DimensionAnnotation oldDualVVal = ((DimensionAnnotation)oldDualValueEnum.nextElement());
+                    DimensionStyle dimsVVal = ((DimensionStyle)oldDimsValueEnum.nextElement());
+                    java.lang.Integer supBits = ((java.lang.Integer)oldSupBits.nextElement());
+                    bd.getDimension().setSuppressLineBooleans(supBits.intValue());
+                    bd.getDimension().setDimensionStyle(dimsVVal);
+                    bd.getDimension().setMeasurementAnnotation(priVVal);
+                    if (((oldDualVVal != null) 
+                                || (newDualVVal != null))) {
+                        bd.getDimension().setDualAnnotation(oldDualVVal);
+                    }
+                    bd.getDimension().syncAnnotationDimStyles();
+                    if ((bd.getDimension() is CircularDimensionUV)) {
+                        System.Int32 suppressValue = ((java.lang.Integer)oldCircSupOptions.nextElement()).intValue();
+                        ((CircularDimensionUV)bd.getDimension()).resetLocalDiametricOption(suppressValue);
+                    }
+                    dimensionSession.getObservationContext().newModifyNote(bd, bd.getDefinition().getOwner());
+                }
+                engineeringWorkspace.removeDimensionStyles(this.addedDimensionStyles);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public ModifyDimensionChange(EngineeringWorkspace engineeringWorkspace, OrderedMap addedDimensionStyles, Sequence blockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence oldDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, IModifyDimensionSessionInternal dimensionSession, Sequence oldPrimaryAnnotations, Sequence oldDimensionStyles, Sequence oldSuppressLineBits, Sequence oldLocalDiametricOptions) {
+                this.engineeringWorkspace = engineeringWorkspace;
+                this.addedDimensionStyles = addedDimensionStyles;
+                this.blockDimensions = blockDimensions;
+                this.newPrimaryAnnotations = newPrimaryAnnotations;
+                this.newDualAnnotations = newDualAnnotations;
+                this.oldDualAnnotations = oldDualAnnotations;
+                this.newDimensionStyles = newDimensionStyles;
+                this.newSuppressLineBits = newSuppressLineBits;
+                this.dimensionSession = dimensionSession;
+                this.oldPrimaryAnnotations = oldPrimaryAnnotations;
+                this.oldDimensionStyles = oldDimensionStyles;
+                this.oldSuppressLineBits = oldSuppressLineBits;
+                this.oldLocalDiametricOptions = oldLocalDiametricOptions;
+            }
+        }
+        
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        public class MoveInhabitantsChange : ChangeItem {
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly HashMap previousConfigurations;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration targetConfiguration;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Sequence inhabitants;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool hiddenStateChanged;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                session.implementMoveInhabitants(targetConfiguration, inhabitants);
+                session.observeChangedConfigurations(previousConfigurations.keys());
+                if (hiddenStateChanged) {
+                    session.updateCurrentInhabitants();
+                }
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                // Undo moves each group back to the configuration it came from. The map entries
+                // are (configuration, inhabitants) pairs.
+                ForwardIterator iter = previousConfigurations.start();
+                while ((!iter.atEnd())) {
+                    Pair historyPair = ((Pair)iter.nextElement());
+                    session.implementMoveInhabitants(((Configuration)historyPair.first), ((Sequence)historyPair.second));
+                }
+                session.observeChangedConfigurations(new Array(1, targetConfiguration).elements());
+                if (hiddenStateChanged) {
+                    session.updateCurrentInhabitants();
+                }
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public MoveInhabitantsChange(EngineeringSession session, Configuration targetConfiguration, Sequence inhabitants, HashMap previousConfigurations, bool hiddenStateChanged) {
+                this.session = session;
+                this.targetConfiguration = targetConfiguration;
+                this.inhabitants = inhabitants;
+                this.previousConfigurations = previousConfigurations;
+                this.hiddenStateChanged = hiddenStateChanged;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public class NewConfigurationChange : ChangeItem {
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration previousConfiguration;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration newConfiguration;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                session.implementAddConfiguration(this.newConfiguration, true);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                session.implementRemoveConfiguration(this.newConfiguration, this.previousConfiguration);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public NewConfigurationChange(EngineeringSession session, Configuration newConfiguration, Configuration previousConfiguration) {
+                this.session = session;
+                this.newConfiguration = newConfiguration;
+                this.previousConfiguration = previousConfiguration;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public class RemoveConfigurationChange : ChangeItem {
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool wasCurrent;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration configuration;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                // If the removed configuration was current, the default becomes current first.
+                // Undo re-adds it and makes it current again only if it was current before.
+                session.implementRemoveConfiguration(this.configuration, ((wasCurrent == true)?session.configurations.getDefaultConfiguration():null));
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                session.implementAddConfiguration(this.configuration, this.wasCurrent);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public RemoveConfigurationChange(EngineeringSession session, Configuration configuration, bool wasCurrent) {
+                this.session = session;
+                this.configuration = configuration;
+                this.wasCurrent = wasCurrent;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        public class SetCurrentConfigurationChange : ChangeItem {
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration configuration;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly Configuration previousConfiguration;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                session.implementSetCurrentConfiguration(this.configuration);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                session.implementSetCurrentConfiguration(this.previousConfiguration);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public SetCurrentConfigurationChange(EngineeringSession session, Configuration configuration, Configuration previousConfiguration) {
+                this.session = session;
+                this.configuration = configuration;
+                this.previousConfiguration = previousConfiguration;
+            }
+        }
+        
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        public class SetNameChange : ChangeItem {
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            private EngineeringSession session;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly INameHolder target;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.String newName;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly System.String oldName;
+            [com.ms.vjsharp.cor.JavaFlags(16)]
+            public readonly bool sendNotification;
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementApply() {
+                session.implementSetName(this.target, this.newName, this.sendNotification);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override System.Object implementUnapply() {
+                session.implementSetName(this.target, this.oldName, this.sendNotification);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public SetNameChange(EngineeringSession session, INameHolder target, System.String newName, bool sendNotification, System.String oldName) {
+                this.session = session;
+                this.target = target;
+                this.newName = newName;
+                this.sendNotification = sendNotification;
+                this.oldName = oldName;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.InnerAttribute]
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;")]
+        public class UpdateSubSessionFunction : com.fenvovio.jgl.BinaryFunction {
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            
+            public virtual System.Object execute(System.Object first, System.Object second) {
+                session.updateSubSession(((IEngineeringSession)first), second);
+                System.Object retVal = null;
+                return retVal;
+            }
+            
+            public UpdateSubSessionFunction(EngineeringSession session) {
+                this.session = session;
+            }
+        }
+        
+        [com.ms.vjsharp.cor.JavaFlags(32)]
+        [com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/BinaryPredicate;")]
+        [com.ms.vjsharp.cor.InnerAttribute]
+        public class NotationComparator : com.fenvovio.jgl.BinaryPredicate {
+            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [com.ms.vjsharp.cor.JavaFlags(32770)]
+            private EngineeringSession session;
+            
+            public virtual bool execute(System.Object first, System.Object second) {
+                System.Int32 firstVal = session.getNotationIndex(((System.String)first));
+                System.Int32 secondVal = session.getNotationIndex(((System.String)second));
+                bool doRetVal = ((firstVal < secondVal))?true:false;
+                return doRetVal;
+            }
+            
+            public NotationComparator(EngineeringSession session) {
+                this.session = session;
+            }
+        }
+        
+        public virtual ParameterTable getParameterTable() {
+            ParameterTable result = this.table;
+            return result;
+        }
+        
+        public override bool canAutosave() {
+            bool retVal = true;
+            // Autosave is refused while any change transaction is open or a parameter transaction
+            // is still open, so a half-recorded edit is never saved.
+            if ((changes.countTransactions() > 0)) {
+                retVal = false;
+            }
+            if ((retVal == true)) {
+                if ((((currentTransaction != null)) && currentTransaction.isOpen())) {
+                    retVal = false;
+                }
+            }
+            bool doRetVal = retVal;
+            return doRetVal;
+        }
+        
+        public override void beginAutoSave() {
+            this.isAutosaving = true;
+            // The version current when autosave starts is kept as the restore target until
+            // endAutoSave clears it.
+            RepositoryVersionReference currentSafeVersion = this.getCurrentVersion();
+            workspace.setRestoreTarget(currentSafeVersion);
+        }
+        
+        public override void endAutoSave() {
+            this.isAutosaving = false;
+            workspace.setRestoreTarget(null);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace com.renvonix.engineering.server
+{
+	#region Imports
+
+
+	#endregion
+
+	public class ShapePatternHelper
+	{
+		public ShapePatternHelper()
+		{
+		}
+	}
+}

@@ -1,0 +1,609 @@
+using System;
+using renvonix.server;
+using com.renvonix.admin;
+using com.renvonix.admin.server;
+using com.renvonix.bridge;
+using com.renvonix.constructs;
+using com.renvonix.econstructcommon;
+    using com.renvonix.core;
+using com.renvonix.dcm;
+using com.renvonix.document;
+using com.renvonix.executive;
+using com.renvonix.executive.locale;
+    using com.renvonix.lcs;
+using com.renvonix.net;
+using com.renvonix.repository.store;
+using com.renvonix.server.core;
+using com.renvonix.server.core.db;
+using com.renvonix.server.core.db.hibernate;
+using com.renvonix.server.core.db.nhibernate;
+using com.renvonix.services;
+using com.renvonix.utils;
+using com.fenvovio.jgl;
+
+namespace com.renvonix.repository.server
+{
+    public partial class Repository : RemoteObservable, IRepository, IOrbEventSubscriber
+    {
+	[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private bool getFolderProperties(UserContext userContext, StoreCollectionReference collectionRef, FolderProperties folderProperties)
+        {
+            Repository repository = this;
+            string text1 = collectionRef.getFolderPath();
+            StoreCollection collection;
+            ForwardIterator forwardIterator;
+            StoreProperty property;
+            StoreCollection collection2;
+            bool flag;
+            if (text1.IndexOf(IRepository.RECYCLE_BIN_FOLDER, StringComparison.Ordinal) == -1)
+            {
+                collection = this.store.getCollection(collectionRef, 1, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE);
+                Sequence all = collection.getItems();
+                forwardIterator = all.start();
+                while (((InputIterator)forwardIterator).atEnd() == false)
+                {
+                    StoreItem item = (StoreItem)((java.util.Enumeration)forwardIterator).nextElement();
+                    folderProperties.addItemType(item.getItemReference().getItemType());
+                    property = item.getProperty("TotalSize");
+                    if (property != null)
+                    {
+                        folderProperties.addToSize(java.lang.Long.parseLong((string)property.getValue()));
+                    }
+                }
+                Sequence subCollections = collection.getSubCollections();
+                forwardIterator = subCollections.start();
+                while (((InputIterator)forwardIterator).atEnd() == false)
+                {
+                    collection2 = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
+                    StoreCollectionReference collectionReference = collection2.getCollectionReference();
+                    SecureObjectLock3 folderLock = repository.getFolderLock(collectionReference);
+                    if ((repository.checkAccess(folderLock, userContext, 1L) && repository.getFolderProperties(userContext, collectionReference, folderProperties)) != false)
+                    {
+                        folderProperties.incrementFolderCount();
+                    }
+                }
+                flag = true;
+            }
+            else
+            {
+                flag = false;
+            }
+            return flag;
+        }
+
+	[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private long getFolderSize(string folderReference)
+        {
+            Repository repository = this;
+            long num1 = 0L;
+            StoreCollectionReference reference;
+            StoreCollection collection;
+            ForwardIterator forwardIterator;
+            StoreProperty property;
+            StoreCollection collection2;
+            ReferenceParser parser;
+            long num2;
+            if (folderReference.IndexOf(IRepository.RECYCLE_BIN_FOLDER, StringComparison.Ordinal) == -1)
+            {
+                reference = this.createStoreCollectionReference(folderReference);
+                collection = this.store.getCollection(reference, 1, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.NONE, StoreWhere.NONE, StoreWhere.ALL, StoreWhere.NONE);
+                Sequence all = collection.getItems();
+                forwardIterator = all.start();
+                while (((InputIterator)forwardIterator).atEnd() == false)
+                {
+                    StoreItem item = (StoreItem)((java.util.Enumeration)forwardIterator).nextElement();
+                    property = item.getProperty("TotalSize");
+                    if (property != null)
+                    {
+                        num1 += java.lang.Long.parseLong((string)property.getValue());
+                    }
+                }
+                Sequence subCollections = collection.getSubCollections();
+                forwardIterator = subCollections.start();
+                while (((InputIterator)forwardIterator).atEnd() == false)
+                {
+                    collection2 = (StoreCollection)((java.util.Enumeration)forwardIterator).nextElement();
+                    parser = ReferenceParser.createParser(this.identifier.ToString());
+                    parser.setFolderPath(collection2.getCollectionReference().getFolderPath());
+                    string text1 = parser.getFolderReference();
+                    num1 += repository.getFolderSize(text1);
+                }
+            }
+            num2 = num1;
+            return num2;
+        }
+
+        private string getItemDisplayName(StoreItemReference itemReference)
+        {
+            Repository repository = this;
+            StoreCollectionReference reference;
+            bool flag;
+            ReferenceParser parser;
+            string text2 = null;
+            string text3;
+            try
+            {
+                reference = itemReference.getCollectionReference();
+                if (reference == null)
+                {
+                    return null;
+                }
+                flag = repository.isInRecycleBin(itemReference);
+                parser = ReferenceParser.createParser(this.identifier.ToString());
+                parser.setFolderPath((flag != false) ? reference.getCollectionPath() : reference.getFolderPath());
+                parser.setItemName(itemReference.getName());
+                text3 = parser.getReferenceForDisplay();
+                return (flag == false) ? text3 : text3.Substring(0, text3.Length - 13);
+            }
+            catch (RepositoryException)
+            {
+                text2 = itemReference.getName();
+                flag = repository.isInRecycleBin(itemReference);
+                return (flag == false) ? text2 : text2.Substring(0, text2.Length - 13);
+            }
+        }
+	
+	[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private SecureObjectLock3 getItemLock(StoreItemReference storeItemRef)
+        {
+            Repository repository = this;
+            StoreMapping mapping = this.store.getObjectProperties(storeItemRef, StoreWhere.where().isInGroup(6));
+            Sequence properties = mapping.getProperties();
+            SecureObjectLock3 itemLock = repository.propertiesToLock(properties);
+            if (itemLock != null)
+            {
+                return itemLock;
+            }
+            int itemType = storeItemRef.getItemType();
+            if ((((itemType != 2) && (itemType != 1)) && (itemType != 7)) && ((itemType != 9) && (itemType != 8)))
+            {
+                if (itemType == 3)
+                {
+                    return SecureObjectLock3.createDefaultLock(4);
+                }
+                if (itemType == 6)
+                {
+                    return SecureObjectLock3.createDefaultLock(0x40);
+                }
+                if (itemType == 4)
+                {
+                    return SecureObjectLock3.createDefaultLock(8);
+                }
+                return SecureObjectLock3.createDefaultLock(0x20);
+            }
+            return SecureObjectLock3.createDefaultLock(2);
+        }
+
+        [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private SecureObjectLock3 getItemLock(StoreItem storeItem)
+        {
+            Repository repository = this;
+            Sequence groupProperties = storeItem.getPropertyGroup(6);
+            SecureObjectLock3 itemLock = repository.propertiesToLock(groupProperties);
+            if (itemLock != null)
+            {
+                return itemLock;
+            }
+            int itemType = storeItem.getItemReference().getItemType();
+            if ((((itemType != 2) && (itemType != 1)) && (itemType != 7)) && ((itemType != 9) && (itemType != 8)))
+            {
+                if (itemType == 3)
+                {
+                    return SecureObjectLock3.createDefaultLock(4);
+                }
+                if (itemType == 6)
+                {
+                    return SecureObjectLock3.createDefaultLock(0x40);
+                }
+                if (itemType == 4)
+                {
+                    return SecureObjectLock3.createDefaultLock(8);
+                }
+                return SecureObjectLock3.createDefaultLock(0x20);
+            }
+            return SecureObjectLock3.createDefaultLock(2);
+        }
+
+	[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
+        private SecureObjectLock3 getLockFromSecurityMap(Map lockMap, StoreCollectionReference collectionRef)
+        {
+            Repository repository = this;
+            SecureObjectLock3 locks = (SecureObjectLock3)lockMap.get(collectionRef);
+            if (locks == null)
+            {
+                if (collectionRef.isRootReference() != false)
+                {
+                    return null;
+                }
+                StoreCollectionReference parentReference = collectionRef.getParentReference();
+                locks = repository.getLockFromSecurityMap(lockMap, parentReference);
+            }
+            return locks;
+        }
+
+        private Sequence getNoteHistoryProperties(Sequence noteHistory)
+        {
+            Sequence properties = null;
+            StoreProperty idProp = null;
+            StoreProperty textProp = null;
+            StoreProperty subjectProp = null;
+            StoreProperty timestampProp = null;
+            StoreProperty authorProp = null;
+
+            if (noteHistory.size() > 0)
+            {
+                for (int i = 0; i < noteHistory.size(); i++)
+                {
+                    Note note = (Note)noteHistory.at(i);
+                    if (idProp == null)
+                    {
+                        idProp = new StoreProperty("Note_ID", 5, note.getID().ToString());
+                        textProp = new StoreProperty("Note_Text", 5, note.getNote());
+                        subjectProp = new StoreProperty("Note_Subject", 5, note.getSubject());
+                        timestampProp = new StoreProperty("Note_Timestamp", 5, note.getDate().toGMTString());
+                        authorProp = new StoreProperty("Note_Author", 5, note.getAuthor());
+                    }
+                    else
+                    {
+                        idProp = StoreProperty.addValue(idProp, note.getID().ToString());
+                        textProp = StoreProperty.addValue(textProp, note.getNote());
+                        subjectProp = StoreProperty.addValue(subjectProp, note.getSubject());
+                        timestampProp = StoreProperty.addValue(timestampProp, note.getDate().toGMTString());
+                        authorProp = StoreProperty.addValue(authorProp, note.getAuthor());
+                    }
+                }
+                properties = new SList();
+                properties.add(idProp);
+                properties.add(textProp);
+                properties.add(subjectProp);
+                properties.add(timestampProp);
+                properties.add(authorProp);
+            }
+            return properties;
+        }
+
+	private SList getPropertiesFromProfile(Profile profile, Profile constituentsProfile)
+        {
+            SList list = new SList();
+            StoreProperty property;
+            if (constituentsProfile != null)
+            {
+                property = this.createConstituentsProperty(constituentsProfile);
+                if (property != null)
+                {
+                    list.add(property);
+                }
+            }
+            java.util.Enumeration keys = profile.getKeys();
+            while (keys.hasMoreElements())
+            {
+                string propName = (string)keys.nextElement();
+                if ("name".Equals(propName))
+                {
+                    continue;
+                }
+                object valueObj = profile.getValue(propName);
+                if (valueObj != null)
+                {
+                    if (propName.Equals("constituents") != false)
+                    {
+                        if (constituentsProfile == null)
+                        {
+                            list.add(this.createConstituentsProperty((Profile)valueObj));
+                        }
+                    }
+                    else if (propName.Equals("__ConstituentMinorVersions") != false)
+                    {
+                        list.add(this.createConstituentsMinorVersionProperty((Profile)valueObj));
+                    }
+                    else if ((propName.Equals("snapshot") == false) || (valueObj is string) == false)
+                    {
+                        list.add(new StoreProperty(propName, 1, valueObj));
+                    }
+                }
+            }
+            return list;
+        }
+
+	[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private Sequence getSecurityProperties(Map lockMap, Sequence foldersAndItems)
+        {
+            Repository repository = this;
+            SList list = new SList();
+            ForwardIterator iterator = foldersAndItems.start();
+            while (iterator.atEnd() == false)
+            {
+                Object obj2 = ((java.util.Enumeration)iterator).nextElement();
+                if (obj2 is StoreCollectionReference)
+                {
+                    StoreCollectionReference destFolderRef = (StoreCollectionReference)obj2;
+                    SecureObjectLock3 parentLock = repository.getLockFromSecurityMap(lockMap, destFolderRef);
+                    if (parentLock != null)
+                    {
+                        Sequence propList = repository.lockToProperties(parentLock);
+                        list.add(new Pair(destFolderRef, propList));
+                    }
+                }
+                else if (obj2 is StoreItemReference)
+                {
+                    StoreItemReference itemRef = (StoreItemReference)obj2;
+                    SecureObjectLock3 parentLock2 = repository.getLockFromSecurityMap(lockMap, itemRef.getCollectionReference());
+                    if (parentLock2 != null)
+                    {
+                        int itemType = itemRef.getItemType();
+                        SecureObjectLock3 childLock = null;
+                        if ((((itemType != 2) && (itemType != 1)) && (itemType != 7)) && ((itemType != 9) && (itemType != 8)))
+                        {
+                            if (itemType == 3)
+                            {
+                                childLock = parentLock2.getChildDefaultLock(4);
+                            }
+                            else if (itemType == 6)
+                            {
+                                childLock = parentLock2.getChildDefaultLock(0x40);
+                            }
+                            else if (itemType == 5)
+                            {
+                                childLock = parentLock2.getChildDefaultLock(0x20);
+                            }
+                            else if (itemType == 4)
+                            {
+                                childLock = parentLock2.getChildDefaultLock(8);
+                            }
+                        }
+                        else
+                        {
+                            childLock = parentLock2.getChildDefaultLock(2);
+                        }
+                        if (childLock != null)
+                        {
+                            Sequence locks = repository.lockToProperties(childLock);
+                            list.add(new Pair(itemRef, locks));
+                        }
+                    }
+                }
+            }
+            return list;
+        }
+
+	[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private Sequence getVersionsConstituents(Sequence list)
+        {
+            SList newList = new SList();
+            for (int i = 0; i < list.size(); i++)
+            {
+                Pair pair1 = (Pair)list.at(i);
+                StoreVersion version2 = (StoreVersion)pair1.first;
+                Pair pair2 = (Pair)pair1.second;
+                RepositoryVersionReference[] references = (RepositoryVersionReference[])pair2.first;
+                RepositoryVersionReference[] referenceArray2 = (RepositoryVersionReference[])pair2.second;
+                StoreProperty property1 = version2.getProperty("constituents");
+                Profile profile1 = this.createConstituentsProfile(property1);
+                StoreProperty property2 = version2.getProperty("__ConstituentMinorVersions");
+                Profile profile2 = (property2 != null) ? this.createConstituentsMinorVersionProfile(property2) : null;
+                Profile profile3 = (property2 != null) ? new Profile() : null;
+                for (int j = 0; j < references.Length; j++)
+                {
+                    string archString = references[j].toArchivableString();
+                    object valueObj = profile1.getValue(archString);
+                    if (valueObj != null)
+                    {
+                        profile1.setValue(archString, referenceArray2[j].toArchivableString());
+                    }
+                    else
+                    {
+                        bool flag1 = false;
+                        Sequence flattenedProfile = profile1.getFlattenedProfile();
+                        for (int k = 0; k < flattenedProfile.size() && flag1 == false; k++)
+                        {
+                            NameValuePair pair3 = (NameValuePair)flattenedProfile.at(k);
+                            string text2 = ((((string)pair3.getValue()).Length <= 0) ? pair3.getName() : ((string)pair3.getValue()));
+                            RepositoryVersionReference version = RepositoryVersionReference.fromString(text2);
+                            if (version.Equals(references[j]))
+                            {
+                                profile1.setValue(pair3.getName(), referenceArray2[j].toArchivableString());
+                                flag1 = true;
+                            }
+                        }
+                    }
+                    if (profile2 != null)
+                    {
+                        object obj3 = profile2.getValue(archString);
+                        if (obj3 != null)
+                        {
+                            profile3.setValue(referenceArray2[j].toArchivableString(), obj3);
+                        }
+                    }
+                }
+                SList list2 = new SList();
+                list2.add(this.createConstituentsProperty(profile1));
+                if (profile3 != null)
+                {
+                    list2.add(this.createConstituentsMinorVersionProperty(profile3));
+                }
+                newList.add(new Pair(version2.getVersionReference(), list2));
+            }
+            return newList;
+        }
+
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
+        private bool isAnyItemCheckedOutToOther(BoundUser user, Sequence objectList)
+        {
+            Repository repository = this;
+            ForwardIterator iterator = objectList.start();
+            while (iterator.atEnd() == false)
+            {
+                Object obj2 = ((java.util.Enumeration)iterator).nextElement();
+                if (obj2 is StoreItem)
+                {
+                    StoreItem item = (StoreItem)obj2;
+                    BoundUser user1 = repository.isItemLocked(item);
+                    if ((user1 != null) && (user1.Equals(user) == false))
+                    {
+                        return true;
+                    }
+                }
+                else if (obj2 is StoreCollection)
+                {
+                    StoreCollection collection = (StoreCollection)obj2;
+                    Sequence sequence1 = collection.getItems();
+                    ForwardIterator iterator2 = sequence1.start();
+                    while (iterator2.atEnd() == false)
+                    {
+                        StoreItem item2 = (StoreItem)((java.util.Enumeration)iterator2).nextElement();
+                        BoundUser user2 = repository.isItemLocked(item2);
+                        if ((user2 != null) && (user2.Equals(user) == false))
+                        {
+                            return true;
+                        }
+                    }
+                    Sequence sequence2 = collection.getSubCollections();
+                    if (((sequence2.size() > 0) && (repository.isAnyItemCheckedOutToOther(user, sequence2) != false)))
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        private bool isInRecycleBin(StoreItemReference storeItemRef)
+        {
+            StoreCollectionReference reference1 = storeItemRef.getCollectionReference();
+            string text1;
+            bool flag1;
+            if (reference1 == null)
+            {
+                flag1 = false;
+            }
+            else
+            {
+                text1 = reference1.getCollectionPath();
+                if (text1 == null)
+                {
+                    flag1 = false;
+                }
+                else
+                {
+                    int num1;
+                    if (text1.IndexOf("RecycleBin", StringComparison.Ordinal) == -1)
+                    {
+                        num1 = 0;
+                    }
+                    else
+                    {
+                        num1 = 1;
+                    }
+                    flag1 = num1 != 0;
+                }
+            }
+            return flag1;
+        }
+
+	[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
+        private BoundUser isItemLocked(StoreItem storeItem)
+        {
+            StoreProperty property1 = storeItem.getProperty("LockUserID");
+            BoundUser user1 = (property1 != null) ? new BoundUser((string)property1.getValue()) : null;
+            return user1;
+        }
+
+	[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
+        private BoundUser isItemLocked(StoreItemReference storeItemRef)
+        {
+            StoreMapping mapping = this.store.getObjectProperties(storeItemRef, StoreWhere.where().nameEquals("LockUserID"));
+            StoreProperty property = mapping.getProperty("LockUserID");
+            BoundUser user = (property != null) ? new BoundUser((string)property.getValue()) : null;
+            return user;
+        }
+
+        private bool isOwner(UserContext userContext)
+        {
+            bool flag1 = this.owner.Equals(userContext.getUser());
+            return flag1;
+        }
+
+        [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private void loadManyChildReferences(UserContext userContext, Sequence dataList, CopyManifest manifest, SList itemsToBeCopiedToTemp, RepositoryProgress progress)
+        {
+            Repository repository = this;
+            if (dataList.size() > 0)
+            {
+                HashMap map1 = new HashMap();
+                SList list1 = new SList();
+                for (int i = 0; i < dataList.size(); i++)
+                {
+                    Pair pair1 = (Pair)dataList.at(i);
+                    list1.add(pair1.first);
+                    map1.put(pair1.first, pair1.second);
+                }
+                if (list1.size() > 0)
+                {
+                    RepositoryReference reference = (RepositoryReference)list1.at(0);
+                    progress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_COPY_MANIFEST_1", reference.getItemName()));
+                }
+                Sequence references = repository.getManyChildReferences(userContext, manifest, list1);
+                for (int j = 0; j < references.size(); j++)
+                {
+                    SList postCopyManifest = new SList();
+                    Pair loadedRefList = (Pair)references.at(j);
+                    RepositoryReference loadedRef = (RepositoryReference)loadedRefList.first;
+                    if ((itemsToBeCopiedToTemp != null) && (itemsToBeCopiedToTemp.contains(loadedRef) == false))
+                    {
+                        itemsToBeCopiedToTemp.add(loadedRef);
+                    }
+                    manifest.updateReference(loadedRef);
+                    RepositoryReference[] references1 = (RepositoryReference[])loadedRefList.second;
+                    string str = ((string)map1.get(loadedRef));
+                    if (references1.Length > 0)
+                    {
+                        for (int k = 0; k < references1.Length; k++)
+                        {
+                            RepositoryReference reference3 = references1[k];
+                            if (reference3.getRepositoryIdentifier().Equals(this.identifier) != false)
+                            {
+                                manifest.addLoadedConstItem(reference3, str);
+                                postCopyManifest.add(new Pair(reference3, str));
+                            }
+                            else
+                            {
+                                manifest.addUnloadedConstItem(reference3, str);
+                            }
+                        }
+                        repository.loadManyChildReferences(userContext, postCopyManifest, manifest, itemsToBeCopiedToTemp, progress);
+                    }
+                }
+            }
+        }
+
+        [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
+        private void loadCollectionItems(UserContext userContext, CopyManifest manifest, StoreCollection collection, string folderPath, SList itemsToBeCopiedToTemp, RepositoryProgress progress)
+        {
+            Repository repository = this;
+            string folder = folderPath + @"/" + collection.getName();
+            Sequence subCollections = collection.getSubCollections();
+
+            for (int i = 0; i < subCollections.size(); i++)
+            {
+                StoreCollection subCollection = (StoreCollection)subCollections.at(i);
+                progress.setProgressTextInternal(LString.getLocalizedString("SERVER_LOADING_COPY_MANIFEST_1", subCollection.getName()));
+                subCollection = this.store.getCollection(subCollection.getCollectionReference(), 1, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL);
+                if (repository.doesUserHaveReadAccess(userContext, subCollection) != false)
+                {
+                    manifest.addSubfolder(folder + "/" + subCollection.getName());
+                    repository.loadCollectionItems(userContext, manifest, subCollection, folder, itemsToBeCopiedToTemp, progress);
+                }
+            }
+            SList childrenRefs = new SList();
+            Sequence items = collection.getItems();
+            for (int j = 0; j < items.size(); j++)
+            {
+                StoreItem item = (StoreItem)items.at(j);
+                RepositoryReference reference = this.createRepositoryReference(item.getItemReference());
+                manifest.addLoadedChildItem(reference, folder);
+                childrenRefs.add(new Pair(reference, folder));
+            }
+            repository.loadManyChildReferences(userContext, childrenRefs, manifest, itemsToBeCopiedToTemp, progress);
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+
+namespace com.renvonix.topology.server
+{
+	/// <summary>
+	/// Identifies a hidden-line silhouette by its face proxy and index, and keeps the two bounding
+	/// edges as separate proxies.
+	/// </summary>
+	public class ProjectedFHLSilhouetteEdgeIdentifier : com.renvonix.topology.server.ProjectedTopologyIdentifier
+	{
+		
+		private com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge cachedProjectedSilhouetteEdge;
+		private com.renvonix.design.ops.OperationTargetProxy silhouetteFaceProxy;
+		
+		private int identifierIndex;
+		
+		private com.renvonix.design.ops.OperationTargetProxy primaryAdjacentEdgeProxy;
+		private com.renvonix.design.ops.OperationTargetProxy secondaryAdjacentEdgeProxy;
+		
+		public ProjectedFHLSilhouetteEdgeIdentifier(com.renvonix.drawing.IProjectedFHLSilhouetteEdge projectedFHLSilhouetteEdge)
+		{
+			primaryAdjacentEdgeProxy = null;
+			secondaryAdjacentEdgeProxy = null;
+			identifierIndex = projectedFHLSilhouetteEdge.getIdentifierIndex();
+			com.renvonix.topology.ISilhouetteEdge silhouetteEdge;
+			silhouetteEdge = projectedFHLSilhouetteEdge.getSilhouetteEdge();
+			// Without a silhouette edge every proxy stays null and only the index is set.
+			if (silhouetteEdge != null)
+			{
+				// The face is wrapped without a null check, unlike the two adjacent edges, which
+				// are optional.
+				silhouetteFaceProxy = new com.renvonix.design.ops.OperationTargetProxy(silhouetteEdge.getSilhouetteFace());
+				com.renvonix.topology.IEdge primaryAdjacentEdge;
+				primaryAdjacentEdge = silhouetteEdge.getPrimaryAdjacentEdge();
+				if (primaryAdjacentEdge != null)
+				{
+					primaryAdjacentEdgeProxy = new com.renvonix.design.ops.OperationTargetProxy(primaryAdjacentEdge);
+				}
+				com.renvonix.topology.IEdge secondaryAdjacentEdge;
+				secondaryAdjacentEdge = silhouetteEdge.getSecondaryAdjacentEdge();
+				if (secondaryAdjacentEdge != null)
+				{
+					secondaryAdjacentEdgeProxy = new com.renvonix.design.ops.OperationTargetProxy(secondaryAdjacentEdge);
+				}
+			}
+		}
+		
+		public ProjectedFHLSilhouetteEdgeIdentifier()
+		{
+			primaryAdjacentEdgeProxy = null;
+			secondaryAdjacentEdgeProxy = null;
+		}
+		
+		/// <summary>
+		/// Used only by fromProjectedEdgeIdentifier; assigns stored proxies directly and does not
+		/// rebuild them from topology.
+		/// </summary>
+		private ProjectedFHLSilhouetteEdgeIdentifier(com.renvonix.design.ops.OperationTargetProxy targetSilhouetteFaceProxy, com.renvonix.design.ops.OperationTargetProxy targetPrimaryAdjacentEdgeProxy, com.renvonix.design.ops.OperationTargetProxy targetSecondaryAdjacentEdgeProxy, int targetIdentifierIndex)
+		{
+			primaryAdjacentEdgeProxy = null;
+			secondaryAdjacentEdgeProxy = null;
+			silhouetteFaceProxy = targetSilhouetteFaceProxy;
+			identifierIndex = targetIdentifierIndex;
+			primaryAdjacentEdgeProxy = targetPrimaryAdjacentEdgeProxy;
+			secondaryAdjacentEdgeProxy = targetSecondaryAdjacentEdgeProxy;
+		}
+		
+		/// <summary>
+		/// Converts a silhouette ProjectedEdgeIdentifier: its topology proxy holds the face in that
+		/// case, so it becomes the face proxy here. The proxies are shared, not copied.
+		/// </summary>
+		public static com.renvonix.topology.server.ProjectedFHLSilhouetteEdgeIdentifier fromProjectedEdgeIdentifier(com.renvonix.topology.server.ProjectedEdgeIdentifier sourceIdentifier)
+		{
+			com.renvonix.topology.server.ProjectedFHLSilhouetteEdgeIdentifier newIdentifier;
+			com.renvonix.design.ops.OperationTargetProxy faceProxy;
+			faceProxy = sourceIdentifier.getProxy();
+			com.renvonix.design.ops.OperationTargetProxy primaryAdjacentEdgeProxy;
+			primaryAdjacentEdgeProxy = sourceIdentifier.getPrimaryAdjacentEdgeProxy();
+			com.renvonix.design.ops.OperationTargetProxy secondaryAdjacentEdgeProxy;
+			secondaryAdjacentEdgeProxy = sourceIdentifier.getSecondaryAdjacentEdgeProxy();
+			int identifierIndex;
+			identifierIndex = sourceIdentifier.getIndex();
+			newIdentifier = new com.renvonix.topology.server.ProjectedFHLSilhouetteEdgeIdentifier(faceProxy, primaryAdjacentEdgeProxy, secondaryAdjacentEdgeProxy, identifierIndex);
+			return newIdentifier;
+		}
+		
+		/// <summary>
+		/// Equal when the face proxies match, with null equal to null, and the indexes match;
+		/// adjacent edges are ignored.
+		/// </summary>
+		public override bool Equals(System.Object @object)
+		{
+			bool equals = false;
+			if (@object is com.renvonix.topology.server.ProjectedFHLSilhouetteEdgeIdentifier)
+			{
+				com.renvonix.topology.server.ProjectedFHLSilhouetteEdgeIdentifier rtId;
+				rtId = (com.renvonix.topology.server.ProjectedFHLSilhouetteEdgeIdentifier) @object;
+				if (this.silhouetteFaceProxy == rtId.silhouetteFaceProxy || this.silhouetteFaceProxy != null && this.silhouetteFaceProxy.Equals(rtId.silhouetteFaceProxy))
+				{
+					if (this.identifierIndex == rtId.identifierIndex)
+					{
+						equals = true;
+					}
+				}
+			}	// end of if
+			return equals;
+		}
+		
+		public virtual com.renvonix.design.ops.OperationTargetProxy getFaceProxy()
+		{
+			com.renvonix.design.ops.OperationTargetProxy proxy = silhouetteFaceProxy;
+			return proxy;
+		}
+		
+		public virtual int getIdentifierIndex()
+		{
+			int value = identifierIndex;
+			return value;
+		}
+		
+		public virtual com.renvonix.design.ops.OperationTargetProxy getPrimaryAdjacentEdgeProxy()
+		{
+			com.renvonix.design.ops.OperationTargetProxy primaryProxy = primaryAdjacentEdgeProxy;
+			return primaryProxy;
+		}
+		
+		public virtual com.renvonix.design.ops.OperationTargetProxy getSecondaryAdjacentEdgeProxy()
+		{
+			com.renvonix.design.ops.OperationTargetProxy secondaryProxy = secondaryAdjacentEdgeProxy;
+			return secondaryProxy;
+		}
+		
+		public virtual void  setCachedProjectedEdge(com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge inputEdge)
+		{
+			cachedProjectedSilhouetteEdge = inputEdge;
+		}
+		
+		public virtual void  setFaceProxy(com.renvonix.design.ops.OperationTargetProxy target)
+		{
+			silhouetteFaceProxy = target;
+		}
+		
+		public virtual void  setIdentifierIndex(int target)
+		{
+			identifierIndex = target;
+		}
+		
+		public virtual void  setPrimaryAdjacentEdgeProxy(com.renvonix.design.ops.OperationTargetProxy target)
+		{
+			primaryAdjacentEdgeProxy = target;
+		}
+		
+		public virtual void  setSecondaryAdjacentEdgeProxy(com.renvonix.design.ops.OperationTargetProxy target)
+		{
+			secondaryAdjacentEdgeProxy = target;
+		}
+	}
+}

@@ -1,0 +1,107 @@
+using System;
+
+namespace com.renvonix.topology.server
+{
+	/// <summary>
+	/// Identifies a projected vertex by a proxy to its model vertex, or, when the vertex is a
+	/// pseudo-vertex, by its edge identifier and end-point flag.
+	/// </summary>
+	public class ProjectedVertexIdentifier : com.renvonix.topology.server.ProjectedTopologyIdentifier
+	{
+		
+		private com.renvonix.drawing.server.ProjectedVertex cachedProjectedVertex;
+		private com.renvonix.design.ops.OperationTargetProxy topologyProxy;
+		
+		private com.renvonix.topology.server.ProjectedEdgeIdentifier projectedEdgeIdentifier;
+		/// <summary>
+		/// Meaningful only for pseudo-vertices; otherwise it stays false.
+		/// </summary>
+		private bool avf;
+		
+		public ProjectedVertexIdentifier(com.renvonix.drawing.server.ProjectedVertex projectedVertex)
+		{
+			com.renvonix.topology.IVertex vertex;
+			vertex = projectedVertex.getVertex();
+			if (vertex != null)
+			{
+				topologyProxy = new com.renvonix.design.ops.OperationTargetProxy(vertex);
+			}
+			else
+			{
+				// otherwise this is a pseudo-vertex, and we want to create a projected edge identifier
+				com.renvonix.drawing.IProjectedEdge projectedEdge;
+				projectedEdge = projectedVertex.getProjectedEdge();
+				projectedEdgeIdentifier = new com.renvonix.topology.server.ProjectedEdgeIdentifier((com.renvonix.drawing.server.ProjectedEdge) projectedEdge);
+				avf = projectedVertex.isEndPoint();
+			}
+		}
+		
+		public ProjectedVertexIdentifier()
+		{
+		}
+		
+		/// <summary>
+		/// Compares only the vertex proxy. Pseudo-vertices have a null proxy, so any two of them
+		/// compare equal.
+		/// </summary>
+		public override bool Equals(System.Object @object)
+		{
+			bool equals = false;
+			if (@object is com.renvonix.topology.server.ProjectedVertexIdentifier)
+			{
+				com.renvonix.topology.server.ProjectedVertexIdentifier pvId;
+				pvId = (com.renvonix.topology.server.ProjectedVertexIdentifier) @object;
+				if (this.topologyProxy == pvId.topologyProxy || this.topologyProxy != null && this.topologyProxy.Equals(pvId.topologyProxy))
+				{
+					equals = true;
+				}
+			}	// end of if
+			return equals;
+		}
+		
+		public virtual com.renvonix.design.ops.OperationTargetProxy getProxy()
+		{
+			com.renvonix.design.ops.OperationTargetProxy proxy = topologyProxy;
+			return proxy;
+		}
+		
+		public virtual com.renvonix.topology.server.ProjectedEdgeIdentifier getProjectedEdgeIdentifier()
+		{
+			com.renvonix.topology.server.ProjectedEdgeIdentifier pei = projectedEdgeIdentifier;
+			return pei;
+		}
+		
+		public virtual bool isEndPoint()
+		{
+			bool end = avf;
+			return end;
+		}
+		
+		public virtual void  setCachedProjectedVertex(com.renvonix.drawing.server.ProjectedVertex inputVertex)
+		{
+			cachedProjectedVertex = inputVertex;
+		}
+		
+		public virtual void  setIsEndPoint(bool isEndPoint)
+		{
+			avf = isEndPoint;
+		}
+		
+		public virtual void  setProxy(com.renvonix.design.ops.OperationTargetProxy proxy)
+		{
+			topologyProxy = proxy;
+		}
+		
+		public virtual void  setProjectedEdgeIdentifier(com.renvonix.topology.server.ProjectedEdgeIdentifier projectedEdgeIdentifier)
+		{
+			this.projectedEdgeIdentifier = projectedEdgeIdentifier;
+		}
+		
+		public override System.String ToString()
+		{
+			System.String retVal;
+			retVal = new java.lang.StringBuffer().append("ProjectedVertexIdentifier: topologyProxy = ").append((object) topologyProxy).append("; projectedEdgeIdentifier = ").append((object) projectedEdgeIdentifier).append("; isEndPoint = ").append(avf).ToString();
+			return retVal;
+		}
+	}
+}
