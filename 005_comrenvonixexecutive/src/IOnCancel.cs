@@ -14,6 +14,9 @@ namespace com.renvonix.executive
 		
 		void  execute();
 		
+		/// <summary>A cancel handler that does nothing.</summary>
+		public static readonly IOnCancel NULL_ON_CANCEL = new NullOnCancel();
+		
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/executive/IOnCancel;")]
 		[com.ms.vjsharp.cor.JavaFlags(42)]
 		private class NullOnCancel : com.renvonix.executive.IOnCancel

@@ -56,8 +56,8 @@ namespace com.renvonix.executive
     private const int MF_GRAYED = 1;
     private const int SC_CLOSE = 0xF060;
 
-    private static int[] BUTTON_IDS;
-    private static string[] BUTTON_TEXT_IDS;
+    private static int[] BUTTON_IDS = { BUTTON_OK, BUTTON_CANCEL, BUTTON_YES, BUTTON_NO, BUTTON_RETRY, BUTTON_OFFLINE, BUTTON_CONNECT, BUTTON_CONTINUE, BUTTON_ONLINE, BUTTON_EXIT, BUTTON_RESTART };
+    private static string[] BUTTON_TEXT_IDS = { ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_OK, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_CANCEL, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_YES, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_NO, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_RETRY, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_OFFLINE, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_CONNECT, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_CONTINUE, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_ONLINE, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_EXIT, ExecutiveStrings.EXECUTIVE_BUTTON_TEXT_RESTART };
     #endregion
 
     #region Fields

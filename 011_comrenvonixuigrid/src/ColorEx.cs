@@ -14,6 +14,21 @@ namespace com.renvonix.ui.grid
 			return (color & 0xFF);
 		}
 		
+		/// <summary>
+		/// Mixes two RGB values channel by channel: ratio 0 gives the first, 1 the second.
+		/// </summary>
+		public static int getBlendedColor(int color1, int color2, float ratio)
+		{
+			int result = 0;
+			for (int shift = 0; shift <= 16; shift += 8)
+			{
+				int a = (color1 >> shift) & 0xFF;
+				int b = (color2 >> shift) & 0xFF;
+				result |= ((int) (a + (b - a) * ratio) & 0xFF) << shift;
+			}
+			return result;
+		}
+		
 		public static com.ms.wfc.ui.Color randomColor()
 		{
 			return new com.ms.wfc.ui.Color((int) (MathEx.random(256)), (int) (MathEx.random(256)), (int) (MathEx.random(256)));

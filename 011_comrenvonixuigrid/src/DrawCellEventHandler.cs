@@ -36,7 +36,7 @@ namespace com.renvonix.ui.grid
 			}
 			// Binds through the nested helper type looked up by name; renaming the class breaks
 			// this lookup.
-			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.DrawCellEventHandler+_$DrawCellEventHandler$_Helper"), _object, method);
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.DrawCellEventHandler+Callback"), _object, method);
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 

@@ -13,10 +13,13 @@ namespace com.renvonix.ui.grid
 	public sealed class EnterCellEventHandler : com.ms.lang.MulticastDelegate
 	{
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 
-		private delegate void Callback(System.Object source, EnterCellEvent _event);
+		public delegate void Callback(System.Object source, EnterCellEvent _event);
 	
 		public EnterCellEventHandler(System.Object _object, string method):
 			  base(_object, method, "()V") {
+		}
+
+		public EnterCellEventHandler(Callback method) : base(method) {
 		}
 
 	    public  void invoke(System.Object source, EnterCellEvent _event) {
@@ -33,7 +36,7 @@ namespace com.renvonix.ui.grid
 				throw new java.lang.NullPointerException();
 			}
 			// The helper type name must match this class name exactly.
-			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.EnterCellEventHandler+_$EnterCellEventHandler$_Helper"), _object, method);
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.EnterCellEventHandler+Callback"), _object, method);
 		}
 		
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 

@@ -1,7 +1,6 @@
 using System;
 using com.ms.win32;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
 using com.ms.vjsharp.lang;

@@ -33,7 +33,7 @@ namespace com.renvonix.ui.grid
 				throw new java.lang.NullPointerException();
 			}
 			// The helper type name must match this class name exactly.
-			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.GetCellEventHandler+_$GetCellEventHandler$_Helper"), _object, method);
+			return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.GetCellEventHandler+Callback"), _object, method);
 		}
 
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)] 

@@ -125,7 +125,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (afterEditEH != null)
 			{
-				afterEditEH(this, event_);
+				afterEditEH.invoke(this, event_);
 			}
 			if (event_.ok && gridPresenter != null)
 			{
@@ -147,7 +147,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (afterSortEH != null)
 			{
-				afterSortEH(this, event_);
+				afterSortEH.invoke(this, event_);
 			}
 		}
 
@@ -165,7 +165,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (beforeEditEH != null)
 			{
-				beforeEditEH(this, event_);
+				beforeEditEH.invoke(this, event_);
 			}
 		}
 
@@ -183,7 +183,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (beforeSortEH != null)
 			{
-				beforeSortEH(this, event_);
+				beforeSortEH.invoke(this, event_);
 			}
 			if (event_.ok && gridPresenter != null)
 			{
@@ -205,7 +205,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (colResizeEH != null)
 			{
-				colResizeEH(this, event_);
+				colResizeEH.invoke(this, event_);
 			}
 		}
 
@@ -223,7 +223,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (colResizedEH != null)
 			{
-				colResizedEH(this, event_);
+				colResizedEH.invoke(this, event_);
 			}
 		}
 
@@ -241,7 +241,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (drawCellEH != null)
 			{
-				drawCellEH(this, event_);
+				drawCellEH.invoke(this, event_);
 			}
 		}
 
@@ -259,7 +259,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (enterCellEH != null)
 			{
-				enterCellEH(this, event_);
+				enterCellEH.invoke(this, event_);
 			}
 		}
 
@@ -285,7 +285,7 @@ namespace com.renvonix.ui.grid
 			}
 			if (getCellEH != null)
 			{
-				getCellEH(this, event_);
+				getCellEH.invoke(this, event_);
 			}
 		}
 
@@ -303,7 +303,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (hitCellEH != null)
 			{
-				hitCellEH(this, event_);
+				hitCellEH.invoke(this, event_);
 			}
 		}
 
@@ -321,7 +321,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (hoverCellEH != null)
 			{
-				hoverCellEH(this, event_);
+				hoverCellEH.invoke(this, event_);
 			}
 		}
 
@@ -339,7 +339,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (insertRowEH != null)
 			{
-				insertRowEH(this, event_);
+				insertRowEH.invoke(this, event_);
 			}
 			if (event_.ok && gridPresenter != null)
 			{
@@ -361,7 +361,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (removeRowEH != null)
 			{
-				removeRowEH(this, event_);
+				removeRowEH.invoke(this, event_);
 			}
 			if (event_.ok && gridPresenter != null)
 			{
@@ -383,7 +383,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (rowResizeEH != null)
 			{
-				rowResizeEH(this, event_);
+				rowResizeEH.invoke(this, event_);
 			}
 		}
 
@@ -401,7 +401,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (rowResizedEH != null)
 			{
-				rowResizedEH(this, event_);
+				rowResizedEH.invoke(this, event_);
 			}
 		}
 
@@ -419,7 +419,7 @@ namespace com.renvonix.ui.grid
 		{
 			if (scrollEH != null)
 			{
-				scrollEH(this, event_);
+				scrollEH.invoke(this, event_);
 			}
 		}
 

@@ -156,6 +156,17 @@ namespace com.renvonix.ui.grid{
             e.cell.setText((e.cell.col.getFormatString() != null) ? com.ms.wfc.util.Value.format(col.getValue(), e.cell.col.getFormatString()) : col.getString());
         }
 
+        /// <summary>
+        /// Binds the column to the recordset field of that name on the clone, which getCell reads.
+        /// </summary>
+        public virtual void setField(string fieldName, Column col, int colPos){
+            if (fieldName == null || rsClone == null) {
+                col.setField(null);
+                return;
+            }
+            col.setField(rsClone.getField(fieldName));
+        }
+
         public virtual void afterEdit(com.renvonix.ui.grid.AfterEditEvent e){
             com.ms.wfc.data.Field currentField = rs.getField(this.grid.getCurCol().getFieldName());
             // Field type 11 takes the edit as a boolean; an empty or null text is stored as

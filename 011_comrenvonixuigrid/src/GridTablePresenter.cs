@@ -37,6 +37,21 @@ namespace com.renvonix.ui.grid{
             return alignment;
         }
 
+        /// <summary>
+        /// Binds the column to the table field of that name, numbered and aligned after it. A column
+        /// without a field name shows no table data.
+        /// </summary>
+        public virtual void setField(string fieldName, Column col, int colPos){
+            if (fieldName == null) {
+                col.setField(null);
+                return;
+            }
+            FieldInfo fieldInfo = table.getFieldInfo(fieldName);
+            col.setField(fieldInfo);
+            col.setFieldNum(fieldInfo.getFieldNum());
+            col.setTextAlignment(this.getTextAlignment(fieldInfo));
+        }
+
         public virtual void getCell(com.renvonix.ui.grid.GetCellEvent e){
             // Table index is the grid row minus the fixed rows, for example grid row 3 with 1
             // fixed row reads entry 2.

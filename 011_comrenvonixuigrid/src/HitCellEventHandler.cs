@@ -10,6 +10,9 @@ namespace com.renvonix.ui.grid{
         public HitCellEventHandler(object @object, string method) : base( @object, method, "()V") {
         }
 
+        public HitCellEventHandler(Helper method) : base(method) {
+        }
+
         public void invoke(object source, HitCellEvent e){
             ((Helper)__sysDelegate).Invoke(source, e);
         }
@@ -48,7 +51,7 @@ namespace com.renvonix.ui.grid{
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never),
             com.ms.vjsharp.cor.JavaFlags(32818)]
         [com.ms.vjsharp.cor.InnerAttribute]
-        private delegate void Helper(object source, HitCellEvent e);
+        public delegate void Helper(object source, HitCellEvent e);
 
     }
 }

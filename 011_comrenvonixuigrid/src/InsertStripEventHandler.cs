@@ -27,9 +27,9 @@ namespace com.renvonix.ui.grid
     }
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     [JavaFlags(32769)]
-    public override Delegate  createDelegateHelper(Object @object, String method)
+    public override System.Delegate  createDelegateHelper(Object @object, String method)
     {
-        return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.InsertStripEventHandler+_$InsertStripEventHandler$_Helper"), @object, method);
+        return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.grid.InsertStripEventHandler+Callback"), @object, method);
     }
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     [JavaFlags(32769)]

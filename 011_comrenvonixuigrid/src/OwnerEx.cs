@@ -10,5 +10,13 @@ namespace com.renvonix.ui.grid
 	[JavaFlags(32)]
 	public class OwnerEx
 	{
+		/// <summary>
+		/// The licensee of the named component, or "" when it has none. No licence record of the
+		/// component ships with the program, so none is found.
+		/// </summary>
+		public static string getName(string component)
+		{
+			return "";
+		}
 	}
 }

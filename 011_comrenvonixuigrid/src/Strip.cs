@@ -18,7 +18,7 @@ namespace com.renvonix.ui.grid
 		/// derived strip classes.  This is used when updating the property
 		/// frame.
 		/// </summary>
-		public sealed class ClassInfo:com.ms.wfc.core.ClassInfo
+		public class ClassInfo:com.ms.wfc.core.ClassInfo
 		{
 			/// <summary>
 			/// canEdit is declared here but is not added in getProperties.

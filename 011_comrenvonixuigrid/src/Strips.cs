@@ -780,6 +780,21 @@ namespace com.renvonix.ui.grid
 		}
 		
 		/**
+		 * Sets the strip sizes from the text that getStripSizes gives: one size per strip,
+		 * "-" for the default size.
+		 */
+		[JavaFlags(0)]
+		public virtual void  setStripSizes(string value)
+		{
+			string[] sizes = value.Split(',');
+			for (int i = 0; i < sizes.Length && i < strips.Length; i++)
+			{
+				string size = sizes[i].Trim();
+				strips[i].setSize(size.Equals("-") ? -1 : Integer.parseInt(size));
+			}
+		}
+		
+		/**
 		 * Changes the number of strips.
 		 *
 		 * @param size how many strips the array can hold from now on.

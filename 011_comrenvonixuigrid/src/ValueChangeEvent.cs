@@ -3,7 +3,6 @@ using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 
 namespace com.renvonix.ui.grid
@@ -54,7 +53,7 @@ namespace com.renvonix.ui.grid
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(0x8001)]
 		public override System.Delegate createDelegateHelper(Object @object, String method)
 		{
-			Type helperType = this.GetType().Assembly.GetType("com.renvonix.ui.grid.ValueChangeEventHandler+_$ValueChangeEventHandler$_Helper");
+			Type helperType = this.GetType().Assembly.GetType("com.renvonix.ui.grid.ValueChangeEventHandler+Callback");
 			if (method == null)
 			{
 				throw new java.lang.NullPointerException();

@@ -48,6 +48,15 @@ namespace COMCallbackWrappers.dcm
 			return new ApplicationDimensionXYZCallback(callBackHandler);
 		}
 
+		/// <summary>
+		/// The application object behind this adapter, for code that gets the adapter back from the
+		/// solver, as ApplicationGeometryUVCallback.getHandler does for the 2D side.
+		/// </summary>
+		public IApplicationDimensionXYZCallback getHandler()
+		{
+			return m_callbackHandler;
+		}
+
         public int getAlignment()
         {
             return m_callbackHandler.getAlignment();

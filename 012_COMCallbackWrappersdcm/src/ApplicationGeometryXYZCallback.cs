@@ -61,6 +61,15 @@ namespace COMCallbackWrappers.dcm
 
 			return new ApplicationGeometryXYZCallback(callBackHandler);
 		}
+
+		/// <summary>
+		/// The application object behind this adapter, for code that gets the adapter back from the
+		/// solver, as ApplicationGeometryUVCallback.getHandler does for the 2D side.
+		/// </summary>
+		public IApplicationGeometryXYZCallback getHandler()
+		{
+			return m_callbackHandler;
+		}
 		/// <summary>
 		/// Arrays left unwritten by the handler yield 0.0 for the matching coordinate.
 		/// </summary>

@@ -116,9 +116,9 @@ namespace com.renvonix.executive.setup
 			}
 		}
 		
-		public virtual void  preUninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
-			if (excludeElements.indexOf(this) != -1)
+			if (excludeElements.IndexOf(this) != -1)
 			{
 				// excluded from uninstall (another component is using this)
 				return ;
@@ -130,10 +130,10 @@ namespace com.renvonix.executive.setup
 			this.installedByInstaller = byInstaller;
 		}
 		
-		public virtual void  uninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  uninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
 			java.io.File f = new java.io.File(destination + java.io.File.separator + name);
-			if (excludeElements.indexOf(this) != -1)
+			if (excludeElements.IndexOf(this) != -1)
 			{
 				// excluded from uninstall (another component is using this)
 				return ;
@@ -350,9 +350,9 @@ namespace com.renvonix.executive.setup
 			}
 		}
 		
-		public virtual void  preUninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
-			if (excludeElements.indexOf(this) != -1)
+			if (excludeElements.IndexOf(this) != -1)
 			{
 				// excluded from uninstall (another component is using this)
 				return ;
@@ -364,10 +364,10 @@ namespace com.renvonix.executive.setup
 			this.installedByInstaller = byInstaller;
 		}
 		
-		public virtual void  uninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  uninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
 			java.io.File f = new java.io.File(destination + java.io.File.separator + name);
-			if (excludeElements.indexOf(this) != -1)
+			if (excludeElements.IndexOf(this) != -1)
 				// excluded from uninstall (another component is using this)
 				return ;
 			// The attributes are cleared only for a file that exists and is about to be deleted.

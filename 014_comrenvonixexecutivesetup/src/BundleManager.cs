@@ -388,11 +388,11 @@ namespace com.renvonix.executive.setup
 			}
 			
 			// Process update.
-			Array bundlesInstalledAfterUpdate = (Array) installedBundlesArray.Clone();
-			if (manager.executeUpdate(System.Collections.ArrayList.Adapter(installedBundlesArray), desiredUpdateSteps, desiredInstallSize, System.Collections.ArrayList.Adapter(bundlesInstalledAfterUpdate), addedVersionStep, true))
+			System.Collections.ArrayList bundlesInstalledAfterUpdate = new System.Collections.ArrayList(installedBundlesArray);
+			if (manager.executeUpdate(System.Collections.ArrayList.Adapter(installedBundlesArray), desiredUpdateSteps, desiredInstallSize, bundlesInstalledAfterUpdate, addedVersionStep, true))
 			{
 				// Set database updates.
-				setup.getDatabase().storeObject(DBID_INSTALLED_BUNDLES, new ArrayObject(bundlesInstalledAfterUpdate));
+				setup.getDatabase().storeObject(DBID_INSTALLED_BUNDLES, new ArrayObject(bundlesInstalledAfterUpdate.ToArray(typeof(Bundle))));
 				setup.getDatabase().storeObject(DBID_INSTALLED_VERSION, new VersionObject(setupScript.currentVersion));
 				return true;
 			}
@@ -448,9 +448,8 @@ namespace com.renvonix.executive.setup
 				for (int i = 0; i < requiredBundles.Length; i++)
 				{
 					
-					// BinarySearch assumes the installed array is sorted in Bundle order. A result
-					// of -1 is reported as not installed.
-					int index = System.Array.BinarySearch(installedBundlesArray, requiredBundles[i]);
+					// A result of -1 is reported as not installed.
+					int index = ((System.Collections.IList) installedBundlesArray).IndexOf(requiredBundles[i]);
 					if (index == - 1)
 					{
 						list.addElement("ERROR: Bundle " + requiredBundles[i] + " is not installed.");
@@ -985,8 +984,9 @@ namespace com.renvonix.executive.setup
 						updatedBundles.Add(bundle);
 				}
 				
-				// Record updated bundle set.
-				bundlesInstalledAfterUpdate = (System.Collections.ArrayList) updatedBundles.Clone();
+				// Record updated bundle set in the caller's list.
+				bundlesInstalledAfterUpdate.Clear();
+				bundlesInstalledAfterUpdate.AddRange(updatedBundles);
 				System.Collections.IEnumerator uninstalledBundles = versionStep.bundlesToBeUninstalled.GetEnumerator();
 				while (uninstalledBundles.MoveNext())
 				{

@@ -70,11 +70,11 @@ namespace com.renvonix.executive.setup
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Throwable;")]
-		public virtual void  postUninstall(com.renvonix.executive.setup.BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  postUninstall(com.renvonix.executive.setup.BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
 			// Elements in the exclude list are left alone, so keys that another bundle still needs
 			// are kept.
-			if (excludeElements.indexOf(this) != - 1)
+			if (excludeElements.IndexOf(this) != - 1)
 			{
 				return ;
 			}

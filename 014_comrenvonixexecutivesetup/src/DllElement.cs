@@ -181,9 +181,9 @@ namespace com.renvonix.executive.setup
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Throwable;")]
-		public virtual void  preUninstall(com.renvonix.executive.setup.BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  preUninstall(com.renvonix.executive.setup.BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
-			if (excludeElements.indexOf(this) != - 1)
+			if (excludeElements.IndexOf(this) != - 1)
 			{
 				return ;
 			}
@@ -203,9 +203,9 @@ namespace com.renvonix.executive.setup
 		}
 		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Throwable;")]
-		public virtual void  uninstall(com.renvonix.executive.setup.BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  uninstall(com.renvonix.executive.setup.BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
-			if (excludeElements.indexOf(this) != - 1)
+			if (excludeElements.IndexOf(this) != - 1)
 			{
 				return ;
 			}

@@ -353,11 +353,11 @@ public class DllElementOsVersion : BundleElement
 	}
 	
 	
-	public virtual void  preUninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+	public override void  preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 	{
 		// indexOf compares with Equals, so any element with the same name and originaldestination
 		// counts as excluded, not just this instance.
-		if (excludeElements.indexOf(this) != - 1)
+		if (excludeElements.IndexOf(this) != - 1)
 			return ;
 		if (register)
 		{
@@ -369,9 +369,9 @@ public class DllElementOsVersion : BundleElement
 				Registrar.unregisterServer(file.getAbsolutePath());
 		}
 	}
-	public virtual void  uninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+	public override void  uninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 	{
-		if (excludeElements.indexOf(this) != - 1)
+		if (excludeElements.IndexOf(this) != - 1)
 			return ;
 		// Files whose raw destination held $SYSTEM$ are left in place whatever the flag says.
 		if (!isSystem)

@@ -3,6 +3,7 @@ namespace com.renvonix.executive.setup
 	
 	using System;
 	
+	[System.Serializable]
 	public partial class ExcelAddinElement:BundleElement
 	{
 		public const string ATTRIBUTE_NAME = "name";
@@ -81,7 +82,7 @@ namespace com.renvonix.executive.setup
 			return ;
 		}
 		
-		public virtual void  preUninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
 			unregisterExcelAddin();
 			
@@ -138,6 +139,48 @@ namespace com.renvonix.executive.setup
 				success = false;
 			}
 			return success;
+		}
+		
+		/// <summary>
+		/// Runs UnregisterExcelAddin.exe, which lies beside the add-in, on the add-in and waits for
+		/// it; nothing happens when the helper is not there.
+		/// </summary>
+		private void  unregisterExcelAddin()
+		{
+			java.io.File helper = new java.io.File(destination, UNREGISTER_EXE_FILE_NAME);
+			if (!helper.exists())
+				return ;
+			com.ms.win32.STARTUPINFO startupInfo = new com.ms.win32.STARTUPINFO();
+			com.ms.win32.PROCESS_INFORMATION processInfo = new com.ms.win32.PROCESS_INFORMATION();
+			if (com.ms.win32.Kernel32.CreateProcess(null, "\"" + helper.getAbsolutePath() + "\" \"" + new java.io.File(destination, name).getAbsolutePath() + "\"", null, null, false, 0x20, 0, null, startupInfo, processInfo))
+				com.ms.win32.Kernel32.WaitForSingleObject(processInfo.hProcess, - 1);
+		}
+		
+		/// <summary>
+		/// Deletes, under the Excel\Options key of every Office version below officeKey, the values
+		/// named valuePrefix... (OPEN, OPEN1, ...) that load the file at filePath.
+		/// </summary>
+		private void  deleteRegistryValue(com.ms.wfc.app.RegistryKey rootKey, System.String officeKey, System.String valuePrefix, System.String filePath)
+		{
+			com.ms.wfc.app.RegistryKey office = rootKey.getSubKey(officeKey, true);
+			if (office == null)
+				return ;
+			System.String[] versions = office.getSubKeyNames();
+			for (int i = 0; i < versions.Length; i++)
+			{
+				com.ms.wfc.app.RegistryKey options = rootKey.getSubKey(officeKey + versions[i] + "\\Excel\\Options", false);
+				if (options == null)
+					continue;
+				System.String[] names = options.getValueNames();
+				for (int j = 0; j < names.Length; j++)
+				{
+					System.Object value = options.getValue(names[j]);
+					if (names[j].ToUpper().StartsWith(valuePrefix) && value is System.String && ((System.String) value).Trim('"').Equals(filePath, System.StringComparison.OrdinalIgnoreCase))
+						options.deleteValue(names[j]);
+				}
+				options.close();
+			}
+			office.close();
 		}
 	}
 }

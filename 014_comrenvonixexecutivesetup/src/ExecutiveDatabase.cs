@@ -71,6 +71,31 @@ namespace com.renvonix.executive.setup
 			return ;
 		}
 		
+		/// <summary>
+		/// The map that writeMapToFile stored, its types found among the loaded assemblies; an empty
+		/// map when there is no file or it can't be read.
+		/// </summary>
+		private System.Collections.Hashtable readMapFromFile()
+		{
+			System.IO.FileStream stream = null;
+			try
+			{
+				stream = new System.IO.FileStream(databaseFile.FullName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+				BinaryFormatter input = new BinaryFormatter();
+				input.Binder = new Binder(this);
+				return (System.Collections.Hashtable) input.Deserialize(stream);
+			}
+			catch (System.Exception)
+			{
+				return new System.Collections.Hashtable();
+			}
+			finally
+			{
+				if (stream != null)
+					stream.Close();
+			}
+		}
+		
 		private void  writeMapToFile()
 		{
 			System.IO.FileStream stream = null;

@@ -20,8 +20,8 @@ namespace com.renvonix.executive.setup
 		private const System.String DLL_EXTENSION = ".dll";
 		private const System.String EXECUTIVE_NAME = "executive";
 		private const System.String RENVONIX_EXECUTIVE_NAME = "renvonix-executive";
-		private static readonly System.String RENVONIX_EXECUTIVE_FILE;
-		private static readonly System.String EXECUTIVE_DLL_FILE;
+		private static readonly System.String RENVONIX_EXECUTIVE_FILE = RENVONIX_EXECUTIVE_NAME + DLL_EXTENSION;
+		private static readonly System.String EXECUTIVE_DLL_FILE = EXECUTIVE_NAME + DLL_EXTENSION;
 
 		private const int NORMAL_PRIORITY_CLASS = 0x20;
 

@@ -147,12 +147,12 @@ namespace com.renvonix.executive.setup
         }
 
         /// <exception cref="Exception"/>
-        public virtual void uninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+        public override void uninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
         {
             FolderFileElement element = this;
             // Exclusion here is found with a linear indexOf, which uses Equals and so matches by
             // name alone.
-            if (excludeElements.indexOf(this) != -1)
+            if (excludeElements.IndexOf(this) != -1)
             {
                 return;
             }
@@ -209,9 +209,10 @@ namespace com.renvonix.executive.setup
         private string getDestination()
         {
             // This assumes the parent is always a FolderElement. Any other parent type makes the
-            // cast throw InvalidCastException.
+            // cast throw InvalidCastException. The file lies in the folder itself, which is
+            // destination\name as FolderElement makes it.
             FolderElement folder = (FolderElement)parent;
-            string folderDest = folder.destination;
+            string folderDest = folder.destination + java.io.File.separator + folder.name;
             return folderDest;
         }
     }

@@ -178,10 +178,10 @@ namespace com.renvonix.executive.setup
         }
 
         /// <exception cref="Exception"/>
-        public virtual void preUninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+        public override void preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
         {
             FontElement element = this;
-            if (excludeElements.indexOf(this) != -1)
+            if (excludeElements.IndexOf(this) != -1)
             {
                 return;
             }
@@ -288,6 +288,16 @@ namespace com.renvonix.executive.setup
                 throw new java.lang.Exception("Invalid font file name " + value + ".");
             }
             return value;
+        }
+
+        /// <summary>
+        /// Leaves the font in use to the run-once step after the reboot: the copy in the home
+        /// folder (destination) is to replace the one at actualDestination.
+        /// </summary>
+        private void updateRenvonixBatchFile(BundleManager bundleManager)
+        {
+            bundleManager.setup.addToRunOnce(destination + java.io.File.separator + name, actualDestination + java.io.File.separator + name);
+            bundleManager.setup.noteRebootNeeded(false);
         }
 
         [DllImport("Gdi32", EntryPoint = "RemoveFontResource", CharSet = CharSet.Auto)]

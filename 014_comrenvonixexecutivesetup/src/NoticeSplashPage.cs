@@ -3,7 +3,6 @@ namespace com.renvonix.executive.setup
 	using System.Resources;
 	using com.ms.vjsharp.cor;
 	using com.ms.wfc.app;
-	using com.ms.wfc.html;
 	using com.ms.wfc.core;
 	using com.ms.wfc.ui;
 	using com.renvonix;

@@ -118,6 +118,16 @@ namespace com.renvonix.executive.setup
         }
 
         /// <summary>
+        /// The file version of a DLL or EXE as major, minor, build and private part; all 0 for a
+        /// file that carries no version.
+        /// </summary>
+        public static int[] getFileVersionQuad(string dllPath)
+        {
+            System.Diagnostics.FileVersionInfo info = System.Diagnostics.FileVersionInfo.GetVersionInfo(dllPath);
+            return new int[] { info.FileMajorPart, info.FileMinorPart, info.FileBuildPart, info.FilePrivatePart };
+        }
+
+        /// <summary>
         /// Needs at least four comma-separated integers. Fewer tokens make nextToken throw, a
         /// non-numeric part makes parseInt throw, and any tokens past the fourth are ignored.
         /// </summary>

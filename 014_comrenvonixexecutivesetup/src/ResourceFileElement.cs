@@ -73,18 +73,18 @@ namespace com.renvonix.executive.setup
 		{
 			installedByInstaller = byInstaller;
 		}
-		public virtual void  preUninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  preUninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
-			if (excludeElements.indexOf((ResourceFileElement) this) != - 1)
+			if (excludeElements.IndexOf((ResourceFileElement) this) != - 1)
 				return ;
 		}
 		/// <summary>Uninstalls the file if it exists. If installedByInstaller is true, leave
 		/// the file in place. Called from Install.uninstall()</summary>
-		public virtual void  uninstall(BundleManager bundleManager, java.util.Vector excludeElements)
+		public override void  uninstall(BundleManager bundleManager, System.Collections.ArrayList excludeElements)
 		{
 			// Elements listed in excludeElements are left untouched. Matching goes through Equals,
 			// so any element with the same name and destination also counts.
-			if (excludeElements.indexOf((ResourceFileElement) this) != - 1)
+			if (excludeElements.IndexOf((ResourceFileElement) this) != - 1)
 				return ;
 			java.io.File resourceFileFile = new java.io.File(destination, name);
 			if (resourceFileFile.exists())

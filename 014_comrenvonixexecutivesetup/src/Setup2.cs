@@ -1133,7 +1133,7 @@ namespace com.renvonix.executive.setup
 			
 			try
 			{
-				file = new java.io.File(com.renvonix.executive.setup.Executive.getSingleton().programDir, ADDON_DIR_NAME);
+				file = new java.io.File(com.renvonix.executive.Executive.getSingleton().programDir, ADDON_DIR_NAME);
 			}
 			catch (Exception)
 			{
@@ -1187,7 +1187,7 @@ namespace com.renvonix.executive.setup
 			
 			try
 			{
-				file = new java.io.File(com.renvonix.executive.setup.Executive.getSingleton().homeDir, HTML_DIR_NAME);
+				file = new java.io.File(com.renvonix.executive.Executive.getSingleton().homeDir, HTML_DIR_NAME);
 			}
 			catch (Exception)
 			{
@@ -1272,7 +1272,7 @@ namespace com.renvonix.executive.setup
 			{
 				try
 				{
-					file = new java.io.File(com.renvonix.executive.setup.Executive.getSingleton().homeDir, SYSTEM_FILES_DIR_NAME );
+					file = new java.io.File(com.renvonix.executive.Executive.getSingleton().homeDir, SYSTEM_FILES_DIR_NAME );
 				}
 				catch (Exception)
 				{
@@ -1297,7 +1297,7 @@ namespace com.renvonix.executive.setup
 			
 			if (file == null)
 			{
-				file = new java.io.File(com.renvonix.executive.setup.Executive.getSingleton().homeDir, TUTORIALS_DIR_NAME);
+				file = new java.io.File(com.renvonix.executive.Executive.getSingleton().homeDir, TUTORIALS_DIR_NAME);
 			}
 			
 			java.io.File result = file;

@@ -8,6 +8,7 @@ namespace com.renvonix.executive.setup
 	/// Bundle element that appends a text fragment to one registry value on install, cuts it out
 	/// again on uninstall, and checks that the value still contains it.
 	/// </summary>
+	[System.Serializable]
 	public class UpdateRegistryKeyValueElement:BundleElement
 	{
 		/// <summary> Name of the attribute which is the name to the registry root key.</summary>

@@ -79,7 +79,7 @@ namespace com.fenvovio.jgl
             hashMap.ratio = info.GetSingle("Ratio");
             // The bucket array takes the saved Length. A negative value throws instead of
             // allocating.
-            hashMap.buckets = new HashMap.HashMapNode[((hashMap.length >= 0) ? hashMap.length : (throw new NegativeArraySizeException()))];
+            hashMap.buckets = new HashMap.HashMapNode[(hashMap.length >= 0) ? hashMap.length : throw new NegativeArraySizeException()];
             int iNode = info.GetInt32("Size");
             SerializationInfoEnumerator oEnumerator = null;
             oEnumerator = info.GetEnumerator();

@@ -58,6 +58,14 @@ public abstract class LCustom : IPersistable
         com.ms.vjsharp.lang.ObjectImpl.clone(this);
         return base.MemberwiseClone();
     }
+
+    /// <summary>
+    /// System.ICloneable's copy for the subclasses that declare it: their clone.
+    /// </summary>
+    public System.Object Clone()
+    {
+        return MemberwiseClone();
+    }
 }
 
 }

@@ -67,7 +67,7 @@ namespace com.renvonix.admin
 
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object MemberwiseClone()
+		public new virtual System.Object MemberwiseClone()
 		{
 			System.Object tempObject;
 			object tempObject2;

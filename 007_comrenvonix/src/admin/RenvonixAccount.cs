@@ -138,5 +138,10 @@ namespace com.renvonix.admin
 			dummy8 = result;
 			return dummy8;
 		} //method toUserAccount
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	} //class RenvonixAccount
 } //namespace com.renvonix.admin

@@ -137,5 +137,10 @@ namespace com.renvonix.admin
         {
             return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -3,7 +3,6 @@ using com.renvonix.constraint;
 namespace com.renvonix.constraint
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 
 using com.renvonix.net;

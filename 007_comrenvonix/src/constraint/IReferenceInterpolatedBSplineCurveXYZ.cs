@@ -5,7 +5,6 @@ using com.renvonix.constraint;
 namespace com.renvonix.constraint
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 
 /// <summary>

@@ -355,5 +355,10 @@ namespace com.renvonix.design
             System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return result;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	} // end class Hole
 } // end namespace com.renvonix.design

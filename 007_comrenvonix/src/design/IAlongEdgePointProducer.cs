@@ -3,10 +3,8 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 using com.renvonix.topology;
-using com.renvonix.presenters;
 
 /// <summary>
 /// This produces a point on an edge at the given ratio.

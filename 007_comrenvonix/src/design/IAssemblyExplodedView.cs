@@ -4,13 +4,11 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 using com.fenvovio.jgl;
 
 using com.renvonix.design;
 using com.renvonix.utils;
-using com.renvonix.presenters;
 using com.renvonix.geometry;
 
 /// <summary>

@@ -4,7 +4,6 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 
 using com.renvonix.net.collaboration;

@@ -3,7 +3,6 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 using com.renvonix.geometry;
 

@@ -3,14 +3,12 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 
 using com.renvonix.net;
 
 using com.renvonix.parametrics;
 using com.renvonix.geometry;
-using com.renvonix.assemblage;
 
 /// <summary>
 /// This calculates an axis from an offset and an angle.

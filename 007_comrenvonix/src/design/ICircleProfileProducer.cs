@@ -3,10 +3,8 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 using com.renvonix.parametrics;
-using com.renvonix.presenters;
 using com.renvonix.geometry;
 
 /// <summary>

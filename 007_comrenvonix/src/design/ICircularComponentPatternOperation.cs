@@ -4,10 +4,8 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 using com.renvonix.parametrics;
-using com.renvonix.presenters;
 
 /// <summary>
 /// This is a circular component pattern with optional layers. The reversal flags are kept apart

@@ -3,11 +3,9 @@ using com.renvonix.design;
 namespace com.renvonix.design
 {
 using System.Runtime.CompilerServices;
-using com.ms.vj;
 
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
-using com.renvonix.presenters;
 
 /// <summary>
 /// This is a circular pattern about an axis.

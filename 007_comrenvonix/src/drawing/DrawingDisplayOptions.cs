@@ -80,6 +80,17 @@ namespace com.renvonix.drawing {
 			}
 		}
 
+		/// <summary>
+		/// Reads the fields from the profile keys that setPrototypeDefaults writes.
+		/// </summary>
+		public override void initialize(Profile properties) {
+			optimizeSegmentation = getWorkspacePropertyBooleanValue(properties, "Display_Optimize", true);
+			enableFHL = getWorkspacePropertyBooleanValue(properties, "Enable_FHL", false);
+
+			// version 12 beta additions
+			showReferenceNodes = getWorkspacePropertyBooleanValue(properties, "Show Reference Nodes", true);
+		}
+
 		public override object MemberwiseClone() {
 			// Builds a new instance rather than calling the base clone, so every field has to be
 			// copied by hand below.

@@ -1,6 +1,5 @@
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
-using com.renvonix.interfaces;
 using com.renvonix.utils;
 using com.renvonix.engineering;
 using com.renvonix.drawing;

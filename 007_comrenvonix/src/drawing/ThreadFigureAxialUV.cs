@@ -1,5 +1,4 @@
 using com.renvonix.geometry;
-using com.renvonix.interfaces;
 using com.renvonix.drawing;
 
 namespace com.renvonix.drawing

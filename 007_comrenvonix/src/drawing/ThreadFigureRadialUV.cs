@@ -5,12 +5,9 @@ using jmath = java.math;
 using jio = java.io;
 using jnet = java.net;
 using jsecurity = java.security;
-using jsecuritycert = java.security.cert;
-using jsql = java.sql;
 using jutil = java.util;
 using jzip = java.util.zip;
 using com.renvonix.geometry;
-using com.renvonix.interop;
 
 using com.fenvovio.jgl;
 

@@ -6,12 +6,9 @@ using jmath = java.math;
 using jio = java.io;
 using jnet = java.net;
 using jsecurity = java.security;
-using jsecuritycert = java.security.cert;
-using jsql = java.sql;
 using jutil = java.util;
 using jzip = java.util.zip;
 using com.renvonix.geometry;
-using com.renvonix.interop;
 
 namespace com.renvonix.drawing
 {
@@ -62,7 +59,7 @@ namespace com.renvonix.drawing
             return t;
         }
     
-        public override FigureUV getLocator() {
+        public virtual FigureUV getLocator() {
             return locator;
         }
         
@@ -73,13 +70,13 @@ namespace com.renvonix.drawing
         /// <summary>
         /// Left empty, so the figure keeps its UV size at any paper scale.
         /// </summary>
-        public override void setPaperSpaceScale(double paperScale) {
+        public virtual void setPaperSpaceScale(double paperScale) {
             // do nothing
         }
 
         [vjcor.JavaFlags(4227077)]
         [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-        public override System.Object MemberwiseClone()
+        public new virtual System.Object MemberwiseClone()
         {
             vjlang.ObjectImpl.clone(this);
             System.Object generatedAux = base.MemberwiseClone();

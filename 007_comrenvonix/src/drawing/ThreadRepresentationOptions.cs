@@ -6,12 +6,9 @@ using jmath = java.math;
 using jio = java.io;
 using jnet = java.net;
 using jsecurity = java.security;
-using jsecuritycert = java.security.cert;
-using jsql = java.sql;
 using jutil = java.util;
 using jzip = java.util.zip;
 using com.renvonix.geometry;
-using com.renvonix.interop;
 using com.renvonix.engineering;
 using utils = com.renvonix.utils;
 
@@ -115,6 +112,23 @@ namespace com.renvonix.drawing
             }
         }
         
+        /// <summary>
+        /// Reads every field from the profile keys that setPrototypeDefaults writes; an absent key
+        /// gives the default.
+        /// </summary>
+        public override void initialize(utils.Profile properties) {
+            externalMinorDiaRadialLayerID = getWorkspacePropertyIntValue(properties, ThreadRepresentationConstants.EXT_MINOR_DIA_RADIAL_LAYER_ID_KEY, ThreadRepresentationConstants.DEFAULT_EXT_MINOR_DIA_RADIAL_LAYER_ID);
+            externalMinorDiaAxialLayerID = getWorkspacePropertyIntValue(properties, ThreadRepresentationConstants.EXT_MINOR_DIA_AXIAL_LAYER_ID_KEY, ThreadRepresentationConstants.DEFAULT_EXT_MINOR_DIA_AXIAL_LAYER_ID);
+            externalThreadEndLayerID = getWorkspacePropertyIntValue(properties, ThreadRepresentationConstants.EXT_THREAD_END_LAYER_ID_KEY, ThreadRepresentationConstants.DEFAULT_EXT_THREAD_END_LAYER_ID);
+            externalRunoutVisible = getWorkspacePropertyBooleanValue(properties, ThreadRepresentationConstants.EXT_RUNOUT_VISIBLE_KEY, ThreadRepresentationConstants.DEFAULT_EXT_RUNOUT_VISIBLE);
+            externalStartAngle = getWorkspacePropertyDoubleValue(properties, ThreadRepresentationConstants.EXT_START_ANGLE_KEY, ThreadRepresentationConstants.DEFAULT_EXT_START_ANGLE);
+            externalEmptyAngle = getWorkspacePropertyDoubleValue(properties, ThreadRepresentationConstants.EXT_EMPTY_ANGLE_KEY, ThreadRepresentationConstants.DEFAULT_EXT_EMPTY_ANGLE);
+            internalMinorDiaRadialLayerID = getWorkspacePropertyIntValue(properties, ThreadRepresentationConstants.INT_MINOR_DIA_RADIAL_LAYER_ID_KEY, ThreadRepresentationConstants.DEFAULT_INT_MINOR_DIA_RADIAL_LAYER_ID);
+            internalMinorDiaAxialLayerID = getWorkspacePropertyIntValue(properties, ThreadRepresentationConstants.INT_MINOR_DIA_AXIAL_LAYER_ID_KEY, ThreadRepresentationConstants.DEFAULT_INT_MINOR_DIA_AXIAL_LAYER_ID);
+            internalStartAngle = getWorkspacePropertyDoubleValue(properties, ThreadRepresentationConstants.INT_START_ANGLE_KEY, ThreadRepresentationConstants.DEFAULT_INT_START_ANGLE);
+            internalEmptyAngle = getWorkspacePropertyDoubleValue(properties, ThreadRepresentationConstants.INT_EMPTY_ANGLE_KEY, ThreadRepresentationConstants.DEFAULT_INT_EMPTY_ANGLE);
+        }
+
         /// <summary>
         /// Copies each field by hand into a new instance; a new field must be added here too or
         /// clones get its constructor default.

@@ -6,8 +6,6 @@ using jmath = java.math;
 using jio = java.io;
 using jnet = java.net;
 using jsecurity = java.security;
-using jsecuritycert = java.security.cert;
-using jsql = java.sql;
 using jutil = java.util;
 using jzip = java.util.zip;
 
@@ -115,7 +113,7 @@ namespace com.renvonix.drawing
 		/// <returns> the figure in the specified scale.
 		/// 
 		/// </returns>
-		public override com.renvonix.geometry.CompositeFigureUV  getTransformedFigure(com.renvonix.geometry.TransformUV figureTransform)
+		public virtual com.renvonix.geometry.CompositeFigureUV  getTransformedFigure(com.renvonix.geometry.TransformUV figureTransform)
 		{
 			// A fresh figure is built on each call, so the transform never touches the stored
 			// viewDefinitionFigure.

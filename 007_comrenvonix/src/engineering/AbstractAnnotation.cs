@@ -6,8 +6,6 @@ using jmath = java.math;
 using jio = java.io;
 using jnet = java.net;
 using jsecurity = java.security;
-using jsecuritycert = java.security.cert;
-using jsql = java.sql;
 using jutil = java.util;
 using jzip = java.util.zip;
 
@@ -464,5 +462,10 @@ namespace com.renvonix.engineering
             System.String generatedAux = vjlang.ObjectImpl.jloToString(this);
             return generatedAux;
         }
+
+    	object System.ICloneable.Clone()
+    	{
+    		return MemberwiseClone();
+    	}
     } // AbstractAnnotation
 } // com.renvonix.engineering

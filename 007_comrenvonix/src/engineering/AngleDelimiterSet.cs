@@ -29,7 +29,7 @@ namespace com.renvonix.engineering
 		public const double RADIANS_PER_QUADRANT = 1.5707963267948966;
 		public const double RADIANS_PER_REVOLUTION = 6.283185307179586;
 		public const double RADIANS_PER_SEXTANT = 1.0471975511965976;
-		public static readonly AngleDelimiterSet DEFAULT_SET;
+		public static readonly AngleDelimiterSet DEFAULT_SET = new AngleDelimiterSet(DelimiterSet.RADIANS_STRING);
 		private static DelimiterSet.DelimiterEntry[] unitTable;
 
 		/// <summary>

@@ -93,7 +93,7 @@ namespace com.renvonix.engineering
 			setPlane(dimensionPlane);
 		}
 		
-		protected internal override void  updatePlane()
+		public override void  updatePlane()
 		{
 			// updatePlane may run while the base constructor executes, before these fields are
 			// assigned, so null holders mean nothing to update yet.

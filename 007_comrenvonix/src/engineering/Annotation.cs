@@ -48,7 +48,7 @@ namespace com.renvonix.engineering
 		
 		public abstract Annotation copyTransform(com.fenvovio.jgl.Sequence roots, PointXYZ shoulder);
 		
-		protected internal abstract FigureUV getAnnotationFigure();
+		public abstract FigureUV getAnnotationFigure();
 		
 		public Annotation(AnnotationOptions defaultAnnotationOptions, EntityHeaderProperties headerProperties)
 		{
@@ -706,7 +706,7 @@ namespace com.renvonix.engineering
 			return leaderDependentAnnotationLeaders;
 		}
 		
-		protected internal override void  newScale(double scale)
+		public override void  newScale(double scale)
 		{
 			FigureUV origFigure = getFigure();
 			if (origFigure == null)
@@ -729,7 +729,7 @@ namespace com.renvonix.engineering
 			overrideFlags |= overrideBits;
 		}
 		
-		protected internal virtual bool updateLeaderWithAnchorPt()
+		public virtual bool updateLeaderWithAnchorPt()
 		{
 			bool result = true;
 			return result;

@@ -51,6 +51,29 @@ namespace com.renvonix.engineering
 		}
 
 		/// <summary>
+		/// Reads the fields from the profile keys that setPrototypeDefaults writes; an absent key
+		/// keeps the current value. The datum arrow head is rebuilt from the datum width and
+		/// style as the constructor builds it.
+		/// </summary>
+		public override void initialize(Profile properties)
+		{
+			annotationArrowHead.setLength(getWorkspacePropertyDoubleValue(properties, AnnotationConstants.ANNOTATION_ARROW_LENGTH_KEY, annotationArrowHead.getLength()));
+			annotationArrowHead.setArrowStyle(getWorkspacePropertyIntValue(properties, AnnotationConstants.ANNOTATION_ARROW_STYLE_KEY, annotationArrowHead.getArrowStyle()));
+			annotationArrowHead.setWidth(getWorkspacePropertyDoubleValue(properties, AnnotationConstants.ANNOTATION_ARROW_WIDTH_KEY, annotationArrowHead.getWidth()));
+			annotationBentLeader = getWorkspacePropertyBooleanValue(properties, AnnotationConstants.ANNOTATION_BENT_LEADER_KEY, annotationBentLeader);
+			annotationFont = getWorkspacePropertyFontDescriptionValue(properties, AnnotationConstants.ANNOTATION_FONT_DESCRIPTION_KEY, annotationFont);
+			bomFont = getWorkspacePropertyFontDescriptionValue(properties, AnnotationConstants.BOM_FONT_DESCRIPTION_KEY, bomFont);
+			bomShape = getWorkspacePropertyIntValue(properties, AnnotationConstants.BOM_SHAPE_KEY, bomShape);
+			bomSize = getWorkspacePropertyDoubleValue(properties, AnnotationConstants.BOM_SIZE_KEY, bomSize);
+			datumArrowStyle = getWorkspacePropertyIntValue(properties, AnnotationConstants.DATUM_ARROW_STYLE_KEY, datumArrowStyle);
+			datumArrowWidth = getWorkspacePropertyDoubleValue(properties, AnnotationConstants.DATUM_ARROW_WIDTH_KEY, datumArrowWidth);
+			datumArrowHead = new ArrowHead(datumArrowWidth, datumArrowWidth / 0.866, datumArrowStyle);
+			datumTargetPointSize = getWorkspacePropertyDoubleValue(properties, AnnotationConstants.DATUM_TARGET_POINT_SIZE_KEY, datumTargetPointSize);
+			datumTargetColor = getWorkspacePropertyIntValue(properties, AnnotationConstants.DATUM_TARGET_COLOR_KEY, datumTargetColor);
+			datumTargetDrawArrowhead = getWorkspacePropertyBooleanValue(properties, AnnotationConstants.DATUM_TARGET_DRAW_ARROWHEAD_KEY, datumTargetDrawArrowhead);
+		}
+
+		/// <summary>
 		/// Arrow heads are cloned so edits to the copy leave this instance alone; fonts are shared
 		/// by reference, which Equals relies on since it compares fonts by identity.
 		/// </summary>

@@ -1396,8 +1396,8 @@ namespace com.renvonix.engineering {
             com.renvonix.constraint.IReferenceFigureUV sourceRef1 = source.getReferencePoint(sourceFigure.getStart());
             com.renvonix.constraint.IReferenceFigureUV sourceRef2 = source.getReferencePoint(sourceFigure.getEnd());
             com.renvonix.constraint.IReferenceFigureUV refAxis = primitiveAxis.getPrimaryReferenceFigure();
-            LineUV sline = ((LineUV) sourceFigure).asAxis();
-            LineUV tline = ((LineUV) targetFigure).asAxis();
+            AxisUV sline = ((LineUV) sourceFigure).asAxis();
+            AxisUV tline = ((LineUV) targetFigure).asAxis();
 
             // A positive dot product means the two line axes point the same way, so start is
             // paired with start and end with end. Otherwise the target's ends are swapped, so each

@@ -2,7 +2,6 @@ using System;
 
 using com.renvonix.utils;
 using com.renvonix.geometry;
-using com.renvonix.primitive;
 
 using com.fenvovio.jgl;
 

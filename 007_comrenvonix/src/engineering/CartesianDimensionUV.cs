@@ -165,7 +165,7 @@ namespace com.renvonix.engineering{
 			// dimension line. It is rebuilt here, so the text follows when the end point moves or
 			// the line rotates. Example: end (10,0), line angle 0, offset 3 and relative angle 90
 			// degrees give (10,3). Moving the end to (20,0) gives (20,3).
-			textPoint = getEndPoint().getRadialPoint(getDimensionLineAngle().add(textPointDimensionRelativeAngle), textPointEndPointOffset);
+			this.textPoint = getEndPoint().getRadialPoint(getDimensionLineAngle().add(textPointDimensionRelativeAngle), textPointEndPointOffset);
 
 			PointUV textPoint = this.textPoint;
 			return textPoint;

@@ -136,7 +136,7 @@ namespace com.renvonix.engineering
 			/* bridge */
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public new virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(((object)(this)));
 				System.Object clone = base.MemberwiseClone();

@@ -90,5 +90,10 @@ namespace com.renvonix.engineering
 			System.String text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return text;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -196,6 +196,68 @@ namespace com.renvonix.engineering
         }
 
         //***********************************************************************************
+        /// <summary>
+        /// The factor to the internal base unit (millimetres, radians or kilograms) from the
+        /// default set of the unit's kind, or -1.0 for an unknown index.
+        /// </summary>
+        public static double getUnitConversionFactor(int internalUnitIndex)
+        {
+            DelimiterSet set = isValidDistanceUnits(internalUnitIndex) ? (DelimiterSet)DistanceDelimiterSet.DEFAULT_SET
+                : isValidAngleUnits(internalUnitIndex) ? (DelimiterSet)AngleDelimiterSet.DEFAULT_SET
+                : isValidMassUnits(internalUnitIndex) ? (DelimiterSet)MassDelimiterSet.DEFAULT_SET : null;
+            Delimiter d = set == null ? null : set.findDelimiter(internalUnitIndex);
+            return (d == null ? -1.0 : d.getConversionFactor());
+        }
+
+        //***********************************************************************************
+        /// <summary>
+        /// The standard unit string of an internal unit index, the one that getInternalUnitIndex
+        /// reads back; a compound unit gives its first part, and an unknown index null.
+        /// </summary>
+        public static String getUnitString(int internalUnitIndex)
+        {
+            switch(internalUnitIndex)
+            {
+                case DEGREES:
+                case DEGREE_MINUTES:
+                case DEGREES_MINUTES_SECONDS:
+                    return (STANDARD_DEGREES_STRING);
+                case RADIANS: return (RADIANS_STRING);
+                case MINUTES: return (STANDARD_MINUTES_STRING);
+                case SECONDS: return (STANDARD_SECONDS_STRING);
+                case CIRCLES: return (CIRCLES_STRING);
+                case GRADES: return (GRADES_STRING);
+                case OCTANTS: return (OCTANTS_STRING);
+                case QUADRANTS: return (QUADRANTS_STRING);
+                case REVOLUTIONS: return (REVOLUTIONS_STRING);
+                case SEXTANTS: return (SEXTANTS_STRING);
+                case MILLIMETERS: return (MILLIMETERS_STRING);
+                case CENTIMETERS: return (CENTIMETERS_STRING);
+                case METERS: return (METERS_STRING);
+                case INCHES: return (STANDARD_INCHES_STRING);
+                case FEET:
+                case FEET_AND_INCHES:
+                    return (STANDARD_FEET_STRING);
+                case POINTS: return (POINTS_UNIT_STRING);
+                case MILES: return (MILES_STRING);
+                case MILS: return (MILS_STRING);
+                case MICROMETERS: return (MICROMETERS_STRING);
+                case DECIMETERS: return (DECIMETERS_STRING);
+                case DEKAMETERS: return (DEKAMETERS_STRING);
+                case HECTOMETERS: return (HECTOMETERS_STRING);
+                case KILOMETERS: return (KILOMETERS_STRING);
+                case NANOMETERS: return (NANOMETERS_STRING);
+                case NAUTICALMILES: return (NAUTICALMILES_STRING);
+                case YARDS: return (YARDS_STRING);
+                case FURLONGS: return (FURLONGS_STRING);
+                case KILOGRAMS: return (KILOGRAMS_STRING);
+                case GRAMS: return (GRAMS_STRING);
+                case LBM: return (LBM_STRING);
+            }
+            return (null);
+        }
+
+        //***********************************************************************************
         public static double getUnitConversionFactor(String unitString)
         {
             // An unknown string becomes -1, which goes on to the index overload.

@@ -66,6 +66,44 @@ namespace com.renvonix.engineering
             profile.setValue(DetailingConstants.USE_THIRD_ANGLE_PROJECTIONS_KEY, DetailingConstants.DEFAULT_USE_THIRD_ANGLE_PROJECTIONS);
         }
 				
+        /// <summary>
+        /// Reads the fields from the profile keys that setPrototypeDefaults writes; an absent key
+        /// keeps the current value.
+        /// </summary>
+        public override void initialize(Profile properties)
+        {
+            autoCreateBendCenters = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_CREATE_BEND_CENTERS_KEY, autoCreateBendCenters);
+            autoCreateCenterLines = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_CREATE_CENTER_LINES_KEY, autoCreateCenterLines);
+            autoCreateCenterMarks = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_CREATE_CENTER_MARKS_KEY, autoCreateCenterMarks);
+            autoCreateCosmeticThreads = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_CREATE_COSMETIC_THREADS_KEY, autoCreateCosmeticThreads);
+            autoProjectDesignDimensions = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_PROJECT_DESIGN_DIMENSIONS_KEY, autoProjectDesignDimensions);
+            autoCreateHoleCallouts = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_CREATE_HOLE_CALLOUTS_KEY, autoCreateHoleCallouts);
+            autoCreateExternalThreadCallouts = getWorkspacePropertyBooleanValue(properties, DetailingConstants.AUTO_CREATE_EXTERNAL_THREAD_CALLOUTS_KEY, autoCreateExternalThreadCallouts);
+            centerLineBundle = new CenterLineBundle(
+                getWorkspacePropertyIntValue(properties, DetailingConstants.CENTER_MARKS_STYLE_KEY, DetailingConstants.DEFAULT_CENTER_MARKS_STYLE),
+                AngleUV.ZERO,
+                getWorkspacePropertyDoubleValue(properties, DetailingConstants.CENTER_LINES_EXTENSION_KEY, DetailingConstants.DEFAULT_CENTER_LINES_EXTENSION),
+                getWorkspacePropertyDoubleValue(properties, DetailingConstants.CENTER_LINES_GAP_KEY, DetailingConstants.DEFAULT_CENTER_LINES_GAP),
+                1.0);
+            object pattern = properties.getValue(DetailingConstants.HATCH_PATTERN_KEY);
+            if (pattern is HatchPattern)
+                hatch.setHatchPattern((HatchPattern) pattern);
+            hatch.setHatchingScale(getWorkspacePropertyDoubleValue(properties, DetailingConstants.HATCHING_SCALE_KEY, hatch.getHatchingScale()));
+            hatch.setHatchingAngle(getWorkspacePropertyDoubleValue(properties, DetailingConstants.HATCHING_ANGLE_KEY, hatch.getHatchingAngle()));
+            hatch.setHatchingColor(getWorkspacePropertyIntValue(properties, DetailingConstants.HATCHING_COLOR_KEY, hatch.getHatchingColor()));
+            hatch.setHatchingWeight(getWorkspacePropertyIntValue(properties, DetailingConstants.HATCHING_WEIGHT_KEY, hatch.getHatchingWeight()));
+            hatch.setTweakDistance(getWorkspacePropertyDoubleValue(properties, DetailingConstants.HATCHING_START_OFFSET_KEY, hatch.getTweakDistance()));
+            autoOffsetHatchAngle = getWorkspacePropertyBooleanValue(properties, DetailingConstants.HATCH_AUTO_OFFSET_ANGLE_KEY, autoOffsetHatchAngle);
+            hatchingAngleOffset = AngleUV.fromDegrees(getWorkspacePropertyDoubleValue(properties, DetailingConstants.HATCHING_ANGLE_OFFSET_KEY, DetailingConstants.DEFAULT_HATCHING_ANGLE_OFFSET));
+            detailViewLayerId = getWorkspacePropertyIntValue(properties, DetailingConstants.DETAIL_VIEW_LAYER_ID_KEY, detailViewLayerId);
+            detailViewFont = getWorkspacePropertyFontDescriptionValue(properties, DetailingConstants.DETAIL_VIEW_FONT_KEY, detailViewFont);
+            detailViewName = getWorkspacePropertyStringValue(properties, DetailingConstants.DETAIL_VIEW_NAME_KEY, detailViewName);
+            sectionViewStyle = getWorkspacePropertyIntValue(properties, DetailingConstants.SECTION_VIEW_STYLE_KEY, sectionViewStyle);
+            sectionViewFont = getWorkspacePropertyFontDescriptionValue(properties, DetailingConstants.SECTION_VIEW_FONT_KEY, sectionViewFont);
+            sectionViewName = getWorkspacePropertyStringValue(properties, DetailingConstants.SECTION_VIEW_NAME_KEY, sectionViewName);
+            useThirdAngleProjection = getWorkspacePropertyBooleanValue(properties, DetailingConstants.USE_THIRD_ANGLE_PROJECTIONS_KEY, useThirdAngleProjection);
+        }
+
         //***********************************************************************************
         public override Object MemberwiseClone() 
         {

@@ -259,5 +259,10 @@ public class DimensionBundle:ICloneable
  {
   return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
  }
+
+	object System.ICloneable.Clone()
+	{
+		return MemberwiseClone();
+	}
 } //EOC
 } //EON

@@ -8,6 +8,14 @@ namespace com.renvonix.engineering
 	/// </summary>
 	public class DimensionStyle : OptionsStructure
 	{
+		/// <summary>
+		/// The older names of the annotation and dimension line placements.
+		/// </summary>
+		public const int ANNOTATE_HORIZONTAL = DimensionConstants.ANNOTATION_PLACEMENT_HORIZONTAL;
+		public const int ANNOTATE_CENTERED = DimensionConstants.ANNOTATION_PLACEMENT_PARALLEL;
+		public const int VERTICAL_LINES_AT_TOP = DimensionConstants.DIMENSION_LINE_PLACEMENT_INSIDE;
+		public const int HORIZONTAL_LINES_AT_BOTTOM = DimensionConstants.DIMENSION_LINE_PLACEMENT_OUTSIDE;
+
 		private java.lang.Integer id;
 		/// <summary>
 		/// The name and id are not part of any property mask. They are written unconditionally and

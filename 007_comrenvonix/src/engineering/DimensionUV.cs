@@ -3,7 +3,6 @@ using System.ComponentModel;
 using com.renvonix.geometry;
 using com.renvonix.constraint;
 using com.renvonix.parametrics;
-using com.renvonix.functions;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;

@@ -3,7 +3,6 @@ using System;
 namespace com.renvonix.engineering
 {
 	using IParameter = com.renvonix.parametrics.IParameter;
-	using AxisHolderXYZ = com.renvonix.geometry.AxisHolderXYZ;
 	using AxisXYZ = com.renvonix.geometry.AxisXYZ;
 	using FigureUV = com.renvonix.geometry.FigureUV;
 	using ICachedData = com.renvonix.geometry.ICachedData;
@@ -207,7 +206,7 @@ namespace com.renvonix.engineering
 			
 			[global::com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[global::com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public new virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object returnType = base.MemberwiseClone();
@@ -261,7 +260,7 @@ namespace com.renvonix.engineering
 			
 			[global::com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[global::com.ms.vjsharp.cor.JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public new virtual object MemberwiseClone()
 			{
 				global::com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object returnType = base.MemberwiseClone();

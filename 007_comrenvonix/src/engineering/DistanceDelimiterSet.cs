@@ -31,7 +31,7 @@ namespace com.renvonix.engineering
 		/// </summary>
 		public const double MM_PER_POINT = 0.352777777;
 
-		public static readonly DistanceDelimiterSet DEFAULT_SET;
+		public static readonly DistanceDelimiterSet DEFAULT_SET = new DistanceDelimiterSet(DelimiterSet.MILLIMETERS_STRING);
 		private static DelimiterSet.DelimiterEntry[] unitTable = null;
 		/// <summary>
 		/// The base is always built in millimetres; resetDelimiters then switches to the requested

@@ -66,6 +66,17 @@ namespace com.renvonix.engineering {
 			}
 		}
 
+		/**
+		 * Reads the fields from the profile keys that setPrototypeDefaults writes.
+		 */
+		public override void initialize(Profile properties) {
+			drawingTableFontDesc = getWorkspacePropertyFontDescriptionValue(properties, DrawingTableConstants.DRAWING_TABLE_FONT_DESC_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_DESC);
+			drawingTableFontColor = getWorkspacePropertyIntValue(properties, DrawingTableConstants.DRAWING_TABLE_FONT_COLOR_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_FONT_COLOR);
+			drawingTableBorder = getWorkspacePropertyIntValue(properties, DrawingTableConstants.DRAWING_TABLE_BORDER_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_BORDER);
+			drawingTableHorzAlignment = getWorkspacePropertyIntValue(properties, DrawingTableConstants.DRAWING_TABLE_HORZ_ALIGNMENT_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_HORZ_ALIGNMENT);
+			drawingTableVertAlignment = getWorkspacePropertyIntValue(properties, DrawingTableConstants.DRAWING_TABLE_VERT_ALIGNMENT_KEY, DrawingTableConstants.DEFAULT_DRAWING_TABLE_VERT_ALIGNMENT);
+		}
+
 		public override object MemberwiseClone() {
 			DrawingTableOptions dto = new DrawingTableOptions();
 		

@@ -113,5 +113,10 @@ namespace com.renvonix.engineering
 			string returnType = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return returnType;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

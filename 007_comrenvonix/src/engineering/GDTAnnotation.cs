@@ -1,7 +1,6 @@
 using System;
 using System.Security.Permissions;
 using com.ms.vjsharp;
-using com.renvonix.analysis;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.utils;

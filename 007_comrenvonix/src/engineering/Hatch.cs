@@ -493,5 +493,10 @@ namespace com.renvonix.engineering
 			}
 			return v;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

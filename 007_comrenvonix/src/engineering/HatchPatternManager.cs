@@ -127,6 +127,61 @@ namespace com.renvonix.engineering
 		}
 		
 		
+		/// <summary>
+		/// Reads the hatch pattern file into the shared list: "*name" starts a pattern (its ID is
+		/// the text up to the first comma) and each "angle, x, y, delta-x, delta-y [, dashes]"
+		/// line adds a segment; lines starting with ';' are comments and other lines are
+		/// skipped. A file that gives no pattern is replaced by the copy built into the program.
+		/// </summary>
+		private void readHatchFile(bool forceDefault)
+		{
+			HatchPatternManager.hatchPatterns = new com.fenvovio.jgl.Array();
+			System.IO.StreamReader reader = new System.IO.StreamReader(new System.IO.MemoryStream(getHatchInputStreamAsBytes(forceDefault)), System.Text.Encoding.UTF8, true);
+			HatchPattern hatchPattern = null;
+			System.String line;
+			while ((line = reader.ReadLine()) != null)
+			{
+				line = line.Trim();
+				double[] values = null;
+				int lineType = line.StartsWith("*") ? NEW_HATCHPATTERN : hatchPattern != null && (values = parseHatchSegment(line)) != null ? VALID_HATCHSEGMENT : INVALID_HATCHSEGMENT;
+				if (lineType == NEW_HATCHPATTERN)
+				{
+					System.String name = line.Substring(1).Trim();
+					int comma = name.IndexOf(',');
+					hatchPattern = new HatchPattern(name, comma < 0 ? name : name.Substring(0, comma).Trim(), new com.fenvovio.jgl.Array());
+					HatchPatternManager.hatchPatterns.add(hatchPattern);
+				}
+				else if (lineType == VALID_HATCHSEGMENT)
+				{
+					LinePattern dashes = LinePattern.newLinePattern();
+					for (int i = 5; i < values.Length; i++)
+						dashes.addLengthSegment(new LengthSegment(values[i]));
+					hatchPattern.addHatchSegment(new HatchSegment(AngleUV.fromDegrees(values[0]), new PointUV(values[1], values[2]), values[3], values[4], dashes));
+				}
+			}
+			if (HatchPatternManager.hatchPatterns.isEmpty() && !forceDefault)
+				readHatchFile(true);
+		}
+
+		/// <summary>
+		/// The numbers of a segment line, or null when it is a comment or has fewer than five.
+		/// </summary>
+		private static double[] parseHatchSegment(System.String line)
+		{
+			if (line.Length == 0 || line.StartsWith(";"))
+				return null;
+			System.String[] fields = line.Split(',');
+			if (fields.Length < 5)
+				return null;
+			double[] values = new double[fields.Length];
+			for (int i = 0; i < fields.Length; i++)
+			{
+				if (!System.Double.TryParse(fields[i].Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out values[i]))
+					return null;
+			}
+			return values;
+		}
+
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
 		public virtual System.Object MemberwiseClone()
 		{

@@ -1,23 +1,9 @@
 using System;
 using com.ms.lang;
-using com.microsoft.visualj.runtimehelper;
-using com.microsoft.visualj.reftype;
 namespace com.renvonix.engineering
 {
-	using DALSecurity = com.renvonix.security.DALSecurity;
-	using DataAccessLayer = com.renvonix.repository.DataAccessLayer;
-	using Document = com.renvonix.net.Document;
 	using IWorkspace = com.renvonix.utils.IWorkspace;
-	using Look = com.renvonix.ui.Look;
-	using LonghandString = com.renvonix.repository.LonghandString;
-	using PrimaryKey = com.renvonix.repository.PrimaryKey;
-	using PropertyBag = com.renvonix.utils.PropertyBag;
-	using RepositoryManager = com.renvonix.repository.RepositoryManager;
-	using RepositoryObject = com.renvonix.repository.RepositoryObject;
-	using RepositoryResponse = com.renvonix.repository.RepositoryResponse;
-	using RepositoryResponseList = com.renvonix.repository.RepositoryResponseList;
 	using RepositoryVersionReference = com.renvonix.repository.RepositoryVersionReference;
-	using RyoAdapter = com.renvonix.repository.RyoAdapter;
 	/// <summary>
 	/// Contract for a design workspace: property-bag keys, model-setting keys, measurement
 	/// factories, dimension styles, units and PDF publishing. Key strings are stored values, so

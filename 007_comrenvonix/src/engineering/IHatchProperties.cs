@@ -1,6 +1,4 @@
 using com.ms.lang;
-using com.microsoft.visualj.runtimehelper;
-using com.microsoft.visualj.reftype;
 namespace com.renvonix.engineering
 {
 	/// <summary>

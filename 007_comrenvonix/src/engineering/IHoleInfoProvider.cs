@@ -1,7 +1,5 @@
 using System;
 using com.ms.lang;
-using com.microsoft.visualj.runtimehelper;
-using com.microsoft.visualj.reftype;
 namespace com.renvonix.engineering
 {
 	using AngleUV = com.renvonix.geometry.AngleUV;

@@ -1,9 +1,6 @@
 using com.ms.lang;
-using com.microsoft.visualj.runtimehelper;
-using com.microsoft.visualj.reftype;
 namespace com.renvonix.engineering
 {
-	using PropertyBag = com.renvonix.utils.PropertyBag;
 	/// <summary>
 	/// Shared values for property annotations; -1 marks an undefined property.
 	/// </summary>

@@ -1,8 +1,8 @@
 namespace com.renvonix.engineering
 {
 	
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
 	
 	[com.ms.vjsharp.cor.JavaInterface()]
 	public interface IRenvonixUnitsConstants

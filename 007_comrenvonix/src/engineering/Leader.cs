@@ -143,5 +143,10 @@ namespace com.renvonix.engineering
 			System.String s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return s;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -3,12 +3,10 @@ using java.awt;
 using java.util;
 
 using com.renvonix.geometry;
-using com.renvonix.solver;
 using com.renvonix.utils;
 
 using com.fenvovio.jgl;
 
-using com.renvonix.exception;
 
 namespace com.renvonix.engineering {
 	

@@ -1,7 +1,6 @@
 namespace com.renvonix.engineering
 {
 	using System;
-	using PointUV = com.renvonix.geometry.PointUV;
 	using java.lang;
 	/// <summary>
 	/// Measurement utility. Returns "smart" Measurement objects given pairs of
@@ -244,7 +243,7 @@ namespace com.renvonix.engineering
 		{
 			// if dst axis is perpendicular to the src plane's normal, then return the distance
 			// from the plane to the axis since they are parallel in this case
-			if (System.Math.Abs(src.normal.dotProduct(dst.direction)) <= 1e-6)
+			if (global::System.Math.Abs(src.normal.dotProduct(dst.direction)) <= 1e-6)
 			{
 				setPlanePointMeasurement(src, dst.origin);
 			}

@@ -61,6 +61,14 @@ namespace com.renvonix.engineering
 			System.String retValue = !(oValue is System.String)?defaultValue:((System.String) oValue);
 			return retValue;
 		}
+		/// <summary>
+		/// Java's clone: each options class copies its own fields.
+		/// </summary>
+		public new virtual object MemberwiseClone()
+		{
+			return base.MemberwiseClone();
+		}
+
 		#region ICloneable Members
 
 		object ICloneable.Clone()

@@ -1,6 +1,5 @@
 using System;
 
-using PInvokeUtils;
 using com.ms.vjsharp.cor;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

@@ -1,5 +1,3 @@
-using java.awt.geom;
-using com.renvonix.observation;
 using com.renvonix.parametrics;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;

@@ -2,7 +2,6 @@ using System;
 using java.lang.reflect;
 using java.text;
 using java.util;
-using com.renvonix.units;
 using com.renvonix.utils;
 
 namespace com.renvonix.engineering

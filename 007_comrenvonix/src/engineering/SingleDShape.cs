@@ -1,7 +1,5 @@
 using System;
-using java.awt.geom;
 using com.renvonix.geometry;
-using com.renvonix.observation;
 using com.renvonix.parametrics;
 using com.fenvovio.jgl;
 

@@ -1,6 +1,4 @@
-using java.awt.geom;
 using com.renvonix.geometry;
-using com.renvonix.observation;
 using com.renvonix.parametrics;
 using com.fenvovio.jgl;
 

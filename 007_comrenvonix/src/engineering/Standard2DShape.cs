@@ -222,5 +222,10 @@ namespace com.renvonix.engineering
 		{
 			return ObjectImpl.jloToString((object) this);
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -7,7 +7,6 @@ using com.ms.vjsharp.lang;
 using com.renvonix.parametrics;
 using com.fenvovio.jgl;
 using com.renvonix.repository;
-using com.renvonix.math;
 
 namespace com.renvonix.engineering
 {

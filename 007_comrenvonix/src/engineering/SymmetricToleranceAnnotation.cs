@@ -5,7 +5,6 @@ using com.ms.vjsharp.lang;
 using com.renvonix.parametrics;
 using com.fenvovio.jgl;
 using com.renvonix.utils;
-using com.renvonix.math;
 
 namespace com.renvonix.engineering
 {

@@ -1,7 +1,4 @@
 using System;
-using Renvonix.Collections;
-using Renvonix.Diagnostics;
-using Renvonix.IO;
 using bratenia.Properties;
 using com.renvonix.geometry;
 using com.renvonix.utils;

@@ -1,9 +1,5 @@
 using System;
-using Renvonix.Collections;
-using Renvonix.Diagnostics;
-using Renvonix.IO;
 using com.renvonix.geometry;
-using com.renvonix.presentation;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;

@@ -1,6 +1,4 @@
 using System;
-using Renvonix.Collections;
-using Renvonix.Diagnostics;
 using com.renvonix.geometry;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

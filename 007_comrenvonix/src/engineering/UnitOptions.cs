@@ -123,11 +123,11 @@ namespace com.renvonix.engineering{
 		public const int MIN_DENOMINATOR = 2;
 		public const int MAX_DENOMINATOR = 256;
 		public static readonly double EPSILON;
-		private com.renvonix.MeasurementFactory currentDistanceFactory;
-		private com.renvonix.MeasurementFactory currentDualDistanceFactory;
-		private com.renvonix.MeasurementFactory currentVolumeFactory;
-		private com.renvonix.MeasurementFactory currentAngleFactory;
-		private com.renvonix.MeasurementFactory currentMassFactory;
+		private MeasurementFactory currentDistanceFactory;
+		private MeasurementFactory currentDualDistanceFactory;
+		private MeasurementFactory currentVolumeFactory;
+		private MeasurementFactory currentAngleFactory;
+		private MeasurementFactory currentMassFactory;
 		private double defaultAngleIncrement;
 		private double defaultDistanceIncrement;
 		private double defaultTextSize;
@@ -208,8 +208,8 @@ namespace com.renvonix.engineering{
 				inputProfile.setValue("Default Dimension Style Id", 0);
 				inputProfile.setValue("Default Dimension Style Name", com.renvonix.engineering.DimensionConstants.DEFAULT_DEFAULT_DIMENSION_STYLE_NAME);
 				System.Object measurementFormatObj = inputProfile.getValue(com.renvonix.engineering.UnitOptions.DISTANCE_FORMAT);
-				if (measurementFormatObj is com.renvonix.MeasurementFormat) {
-				    com.renvonix.MeasurementFormat measurementFormat = ((com.renvonix.MeasurementFormat) measurementFormatObj);
+				if (measurementFormatObj is MeasurementFormat) {
+				    MeasurementFormat measurementFormat = ((MeasurementFormat) measurementFormatObj);
 				    int priPrecision = measurementFormat.getPrimaryPrecision();
 				    int priSegType = measurementFormat.getPrimarySegmentType();
 				    bool priParens = measurementFormat.getShowParenthesis();
@@ -219,14 +219,14 @@ namespace com.renvonix.engineering{
 				    inputProfile.setValue("Dimension Show Parenthesis", priParens);
 				}
 				measurementFormatObj = inputProfile.getValue(com.renvonix.engineering.UnitOptions.ANGLE_FORMAT);
-				if (measurementFormatObj is com.renvonix.MeasurementFormat) {
-				    com.renvonix.MeasurementFormat measurementFormat = ((com.renvonix.MeasurementFormat) measurementFormatObj);
+				if (measurementFormatObj is MeasurementFormat) {
+				    MeasurementFormat measurementFormat = ((MeasurementFormat) measurementFormatObj);
 				    int priPrecision = measurementFormat.getPrimaryPrecision();
 				    inputProfile.setValue(com.renvonix.engineering.UnitOptions.ANGLE_PRECISION_KEY, priPrecision);
 				}
 				measurementFormatObj = inputProfile.getValue(com.renvonix.engineering.UnitOptions.DUAL_DISTANCE_FORMAT);
-				if (measurementFormatObj is com.renvonix.MeasurementFormat) {
-				    com.renvonix.MeasurementFormat measurementFormat = ((com.renvonix.MeasurementFormat) measurementFormatObj);
+				if (measurementFormatObj is MeasurementFormat) {
+				    MeasurementFormat measurementFormat = ((MeasurementFormat) measurementFormatObj);
 				    int priPrecision = measurementFormat.getPrimaryPrecision();
 				    int priSegType = measurementFormat.getPrimarySegmentType();
 				    inputProfile.setValue(com.renvonix.engineering.UnitOptions.DUAL_DISTANCE_PRECISION_KEY, priPrecision);
@@ -299,11 +299,11 @@ namespace com.renvonix.engineering{
 				        return ;
 				    }
 				    double newDistanceIncrement = distanceIncrementDouble.doubleValue();
-				    int currentLocalUnitIndex = com.renvonix.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(distanceUnitInt.intValue());
-				    int defaultLocalUnitIndex = com.renvonix.DelimiterSet.getInternalUnitIndex(defaultUnits);
+				    int currentLocalUnitIndex = DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(distanceUnitInt.intValue());
+				    int defaultLocalUnitIndex = DelimiterSet.getInternalUnitIndex(defaultUnits);
 				    // Factor from the display unit to the model unit, so an increment of 1 in feet
 				    // becomes 12 when the model is in inches.
-				    double conversionFactor = com.renvonix.DelimiterSet.getConversionFactor(currentLocalUnitIndex, defaultLocalUnitIndex);
+				    double conversionFactor = DelimiterSet.getConversionFactor(currentLocalUnitIndex, defaultLocalUnitIndex);
 				    newDistanceIncrement *= conversionFactor;
 				    java.lang.Double newDistanceIncrementDouble = new java.lang.Double(newDistanceIncrement);
 				    inputProfile.setValue(DISTANCE_INCREMENTS_V7, newDistanceIncrementDouble);
@@ -315,7 +315,7 @@ namespace com.renvonix.engineering{
 
 		/// <summary>Get Angle Factory.</summary>
 		/// <returns>MeasurementFactory for angle</returns>
-		public virtual com.renvonix.MeasurementFactory getCurrentAngleFactory(){
+		public virtual MeasurementFactory getCurrentAngleFactory(){
 			return currentAngleFactory;
 		}
 
@@ -329,25 +329,25 @@ namespace com.renvonix.engineering{
 
 		/// <summary>Get Distance Factory.</summary>
 		/// <returns>MeasurementFactory for distance</returns>
-		public virtual com.renvonix.MeasurementFactory getCurrentDistanceFactory(){
+		public virtual MeasurementFactory getCurrentDistanceFactory(){
 			return currentDistanceFactory;
 		}
 
 		/// <summary>Get Dual Distance Factory.</summary>
 		/// <returns>MeasurementFactory for dual distance</returns>
-		public virtual com.renvonix.MeasurementFactory getCurrentDualDistanceFactory(){
+		public virtual MeasurementFactory getCurrentDualDistanceFactory(){
 			return currentDualDistanceFactory;
 		}
 
 		/// <summary>Get Volume Factory.</summary>
 		/// <returns>MeasurementFactory for volume</returns>
-		public virtual com.renvonix.MeasurementFactory getCurrentVolumeFactory(){
+		public virtual MeasurementFactory getCurrentVolumeFactory(){
 			return currentVolumeFactory;
 		}
 
 		/// <summary>Get Mass Factory.</summary>
 		/// <returns>MeasurementFactory for mass</returns>
-		public virtual com.renvonix.MeasurementFactory getCurrentMassFactory(){
+		public virtual MeasurementFactory getCurrentMassFactory(){
 			return currentMassFactory;
 		}
 
@@ -479,17 +479,17 @@ namespace com.renvonix.engineering{
 			switch (units) {
 				case MILLIMETERS:
 					{
-						return com.renvonix.DelimiterSet.MILLIMETERS_STRING;
+						return DelimiterSet.MILLIMETERS_STRING;
 					}
 
 				case CENTIMETERS:
 					{
-						return com.renvonix.DelimiterSet.CENTIMETERS_STRING;
+						return DelimiterSet.CENTIMETERS_STRING;
 					}
 
 				case METERS:
 					{
-						return com.renvonix.DelimiterSet.METERS_STRING;
+						return DelimiterSet.METERS_STRING;
 					}
 
 				case INCHES:
@@ -593,18 +593,18 @@ namespace com.renvonix.engineering{
 			currentVolumeFactory.resetDelimiters(defaultUnits);
 			currentDualDistanceFactory.resetDelimiters(defaultUnits);
 			int distanceUnits = localWorkspaceDefaultDimStyle.getExternalLengthUnits(false);
-			int distanceLocalUnitIndex = com.renvonix.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(distanceUnits);
+			int distanceLocalUnitIndex = DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(distanceUnits);
 			currentDistanceFactory.setCurrentFormat(distanceLocalUnitIndex);
 			currentVolumeFactory.setCurrentFormat(distanceLocalUnitIndex);
 			int dualDistanceUnits = localWorkspaceDefaultDimStyle.getExternalLengthUnits(true);
-			int dualDistanceLocalUnitIndex = com.renvonix.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(dualDistanceUnits);
+			int dualDistanceLocalUnitIndex = DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(dualDistanceUnits);
 			currentDualDistanceFactory.setCurrentFormat(dualDistanceLocalUnitIndex);
 			defaultAngleIncrement = getWorkspacePropertyDoubleValue(profile, ANGLE_INCREMENTS, com.renvonix.engineering.UnitOptions.DEFAULT_ANGLE_INCREMENT);
-			int defaultLocalUnitIndex = com.renvonix.DelimiterSet.getInternalUnitIndex(defaultUnits);
+			int defaultLocalUnitIndex = DelimiterSet.getInternalUnitIndex(defaultUnits);
 			// The model-to-display factor turns the 0.1 display-unit default into model units:
 			// with inch model units and millimeter display, 0.1 mm is about 0.0039 in. It is only
 			// used when the profile has no V7 increment.
-			double conversionFactor = com.renvonix.DelimiterSet.getConversionFactor(defaultLocalUnitIndex, distanceLocalUnitIndex);
+			double conversionFactor = DelimiterSet.getConversionFactor(defaultLocalUnitIndex, distanceLocalUnitIndex);
 			double currentIncrement = UnitOptions.DEFAULT_DISTANCE_INCREMENT / conversionFactor;
 			defaultDistanceIncrement = getWorkspacePropertyDoubleValue(profile, DISTANCE_INCREMENTS_V7, currentIncrement);
 			currentMassUnits = getWorkspacePropertyIntValue(profile, MASS_UNIT, DEFAULT_MASS_UNIT);
@@ -613,42 +613,42 @@ namespace com.renvonix.engineering{
 			showEquations = getWorkspacePropertyBooleanValue(profile, "Show Equations", false);
 			//Set current values in factories...
 			model = profile.getValue(ANGLE_FORMAT);
-			if (model is com.renvonix.MeasurementFormat) {
+			if (model is MeasurementFormat) {
 			    // The stored format is copied so the factory never shares the profile's object.
 			    // Delimiters are then reset and the unit index set again, because the copied
 			    // format may hold another unit. The same order repeats for each format below.
-			    currentAngleFactory.setCurrentFormat(((com.renvonix.MeasurementFormat) model).exactCopy());
+			    currentAngleFactory.setCurrentFormat(((MeasurementFormat) model).exactCopy());
 			    // Angle delimiters are always based on radians, whatever the model units.
-			    currentAngleFactory.resetDelimiters(com.renvonix.DelimiterSet.RADIANS_STRING);
+			    currentAngleFactory.resetDelimiters(DelimiterSet.RADIANS_STRING);
 			    int angleUnits = localWorkspaceDefaultDimStyle.getExternalAngleUnits(false);
-			    int angleLocalUnitIndex = com.renvonix.AngleDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(angleUnits);
+			    int angleLocalUnitIndex = AngleDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(angleUnits);
 			    currentAngleFactory.setCurrentFormat(angleLocalUnitIndex);
 			}
 			model = profile.getValue(DISTANCE_FORMAT);
-			if (model is com.renvonix.MeasurementFormat) {
-			    currentDistanceFactory.setCurrentFormat(((com.renvonix.MeasurementFormat) model).exactCopy());
+			if (model is MeasurementFormat) {
+			    currentDistanceFactory.setCurrentFormat(((MeasurementFormat) model).exactCopy());
 			    currentDistanceFactory.resetDelimiters(defaultUnits);
 			    currentDistanceFactory.setCurrentFormat(distanceLocalUnitIndex);
 			}
 			model = profile.getValue(VOLUME_FORMAT);
-			if (model is com.renvonix.MeasurementFormat) {
-			    currentVolumeFactory.setCurrentFormat(((com.renvonix.MeasurementFormat) model).exactCopy());
+			if (model is MeasurementFormat) {
+			    currentVolumeFactory.setCurrentFormat(((MeasurementFormat) model).exactCopy());
 			    currentVolumeFactory.resetDelimiters(defaultUnits);
 			    currentVolumeFactory.setCurrentFormat(distanceLocalUnitIndex);
 			}
 			model = profile.getValue(DUAL_DISTANCE_FORMAT);
-			if (model is com.renvonix.MeasurementFormat) {
-			    currentDualDistanceFactory.setCurrentFormat(((com.renvonix.MeasurementFormat) model).exactCopy());
+			if (model is MeasurementFormat) {
+			    currentDualDistanceFactory.setCurrentFormat(((MeasurementFormat) model).exactCopy());
 			    currentDualDistanceFactory.resetDelimiters(defaultUnits);
 			    currentDualDistanceFactory.setCurrentFormat(dualDistanceLocalUnitIndex);
 			}
 			model = profile.getValue(MASS_FORMAT);
-			if (model is com.renvonix.MeasurementFormat) {
-			    currentMassFactory.setCurrentFormat(((com.renvonix.MeasurementFormat) model).exactCopy());
+			if (model is MeasurementFormat) {
+			    currentMassFactory.setCurrentFormat(((MeasurementFormat) model).exactCopy());
 			    // The mass base is always the default mass unit, kilograms. The display unit comes
 			    // from the profile's Mass Units value.
-			    currentMassFactory.resetDelimiters(com.renvonix.MassDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(DEFAULT_MASS_UNIT));
-			    defaultUnitIndex = com.renvonix.MassDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(currentMassUnits);
+			    currentMassFactory.resetDelimiters(MassDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(DEFAULT_MASS_UNIT));
+			    defaultUnitIndex = MassDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(currentMassUnits);
 			    currentMassFactory.setCurrentFormat(defaultUnitIndex);
 			}
 		}
@@ -659,19 +659,19 @@ namespace com.renvonix.engineering{
 			if (value == null) {
 				return com.renvonix.engineering.UnitOptions.MILLIMETERS;
 			}
-			else if ((value.Equals(com.renvonix.DelimiterSet.MILLIMETERS_STRING))) {
+			else if ((value.Equals(DelimiterSet.MILLIMETERS_STRING))) {
 				return com.renvonix.engineering.UnitOptions.MILLIMETERS;
 			}
-			else if ((value.Equals(com.renvonix.DelimiterSet.CENTIMETERS_STRING))) {
+			else if ((value.Equals(DelimiterSet.CENTIMETERS_STRING))) {
 				return com.renvonix.engineering.UnitOptions.CENTIMETERS;
 			}
-			else if ((value.Equals(com.renvonix.DelimiterSet.METERS_STRING))) {
+			else if ((value.Equals(DelimiterSet.METERS_STRING))) {
 				return com.renvonix.engineering.UnitOptions.METERS;
 			}
-			else if ((value.Equals(com.renvonix.DelimiterSet.STANDARD_INCHES_STRING)) || (value.Equals("\""))) {
+			else if ((value.Equals(DelimiterSet.STANDARD_INCHES_STRING)) || (value.Equals("\""))) {
 				return com.renvonix.engineering.UnitOptions.INCHES;
 			}
-			else if ((value.Equals(com.renvonix.DelimiterSet.STANDARD_FEET_STRING)) || (value.Equals("'"))) {
+			else if ((value.Equals(DelimiterSet.STANDARD_FEET_STRING)) || (value.Equals("'"))) {
 				return com.renvonix.engineering.UnitOptions.FEET;
 			}
 			else {
@@ -748,13 +748,13 @@ namespace com.renvonix.engineering{
 
 		/// <summary>Set Distance Factory</summary>
 		/// <param name="currentDistance">distance Factory passed in</param>
-		public virtual void  setCurrentDistanceFactory(com.renvonix.MeasurementFactory currentDistanceFactory){
+		public virtual void  setCurrentDistanceFactory(MeasurementFactory currentDistanceFactory){
 			this.currentDistanceFactory = currentDistanceFactory;
 		}
 
 		/// <summary>Set Dual Distance Factory</summary>
 		/// <param name="currentDistance">Dual Distance Factory passed in</param>
-		public virtual void  setCurrentDualDistanceFactory(com.renvonix.MeasurementFactory currentDualDistanceFactory){
+		public virtual void  setCurrentDualDistanceFactory(MeasurementFactory currentDualDistanceFactory){
 			this.currentDualDistanceFactory = currentDualDistanceFactory;
 		}
 
@@ -775,28 +775,28 @@ namespace com.renvonix.engineering{
 			// written first so it always matches the formats built below.
 			System.String modelUnits = (overrideModelUnits != null ? overrideModelUnits : RENVONIX_STARTUP_MODEL_UNITS);
 			profile.setValue(DEFAULT_UNITS, modelUnits);
-			int currentLocalIndex = com.renvonix.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(RENVONIX_STARTUP_DISPLAY_UNITS);
-			int defaultLocalIndex = com.renvonix.DelimiterSet.getInternalUnitIndex(modelUnits);
-			double conversionFactor = com.renvonix.DelimiterSet.getConversionFactor(defaultLocalIndex, currentLocalIndex);
+			int currentLocalIndex = DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(RENVONIX_STARTUP_DISPLAY_UNITS);
+			int defaultLocalIndex = DelimiterSet.getInternalUnitIndex(modelUnits);
+			double conversionFactor = DelimiterSet.getConversionFactor(defaultLocalIndex, currentLocalIndex);
 			// Same derivation as in initialize: the display-unit increment of 0.1 is divided into
 			// model units.
 			double newDistanceIncrement = UnitOptions.DEFAULT_DISTANCE_INCREMENT / conversionFactor;
 			profile.setValue(DISTANCE_INCREMENTS_V7, newDistanceIncrement);
-			com.renvonix.MeasurementFactory tempMeasurementFactory = new com.renvonix.MeasurementFactory(new com.renvonix.DistanceDelimiterSet(modelUnits));
-			tempMeasurementFactory.setCurrentFormat(com.renvonix.DelimiterSet.getInternalUnitIndex(RENVONIX_STARTUP_DISPLAY_UNITS_STRING), DEFAULT_SEGMENT_FORMAT, DEFAULT_DISTANCE_PRECISION, DEFAULT_TRAILING_ZEROS_STATUS, DEFAULT_SHOW_LEADING_ZERO);
+			MeasurementFactory tempMeasurementFactory = new MeasurementFactory(new DistanceDelimiterSet(modelUnits));
+			tempMeasurementFactory.setCurrentFormat(DelimiterSet.getInternalUnitIndex(RENVONIX_STARTUP_DISPLAY_UNITS_STRING), DEFAULT_SEGMENT_FORMAT, DEFAULT_DISTANCE_PRECISION, DEFAULT_TRAILING_ZEROS_STATUS, DEFAULT_SHOW_LEADING_ZERO);
 			profile.setValue(DISTANCE_FORMAT, tempMeasurementFactory.newFormat());
-			tempMeasurementFactory = new com.renvonix.MeasurementFactory(new com.renvonix.VolumeDelimiterSet(modelUnits));
-			tempMeasurementFactory.setCurrentFormat(com.renvonix.DelimiterSet.getInternalUnitIndex(RENVONIX_STARTUP_DISPLAY_UNITS_STRING), DEFAULT_SEGMENT_FORMAT, DEFAULT_DISTANCE_PRECISION, DEFAULT_TRAILING_ZEROS_STATUS, DEFAULT_SHOW_LEADING_ZERO);
+			tempMeasurementFactory = new MeasurementFactory(new VolumeDelimiterSet(modelUnits));
+			tempMeasurementFactory.setCurrentFormat(DelimiterSet.getInternalUnitIndex(RENVONIX_STARTUP_DISPLAY_UNITS_STRING), DEFAULT_SEGMENT_FORMAT, DEFAULT_DISTANCE_PRECISION, DEFAULT_TRAILING_ZEROS_STATUS, DEFAULT_SHOW_LEADING_ZERO);
 			profile.setValue(VOLUME_FORMAT, tempMeasurementFactory.newFormat());
-			tempMeasurementFactory = new com.renvonix.MeasurementFactory(new com.renvonix.DistanceDelimiterSet(modelUnits));
-			tempMeasurementFactory.setCurrentFormat(com.renvonix.DelimiterSet.getInternalUnitIndex(RENVONIX_STARTUP_DUAL_DISPLAY_UNITS_STRING), DEFAULT_SEGMENT_FORMAT, DEFAULT_DISTANCE_PRECISION, DEFAULT_DUAL_TRAILING_ZEROS_STATUS, DEFAULT_SHOW_DUAL_LEADING_ZERO);
+			tempMeasurementFactory = new MeasurementFactory(new DistanceDelimiterSet(modelUnits));
+			tempMeasurementFactory.setCurrentFormat(DelimiterSet.getInternalUnitIndex(RENVONIX_STARTUP_DUAL_DISPLAY_UNITS_STRING), DEFAULT_SEGMENT_FORMAT, DEFAULT_DISTANCE_PRECISION, DEFAULT_DUAL_TRAILING_ZEROS_STATUS, DEFAULT_SHOW_DUAL_LEADING_ZERO);
 			profile.setValue(DUAL_DISTANCE_FORMAT, tempMeasurementFactory.newFormat());
 			profile.setValue(ANGLE_INCREMENTS, DEFAULT_ANGLE_INCREMENT);
 			// Angle formats are always built on a radians base and shown in degrees by default.
-			tempMeasurementFactory = new com.renvonix.MeasurementFactory(new com.renvonix.AngleDelimiterSet(com.renvonix.DelimiterSet.RADIANS_STRING));
-			tempMeasurementFactory.setCurrentFormat(com.renvonix.DelimiterSet.getInternalUnitIndex(com.renvonix.DelimiterSet.STANDARD_DEGREES_STRING));
+			tempMeasurementFactory = new MeasurementFactory(new AngleDelimiterSet(DelimiterSet.RADIANS_STRING));
+			tempMeasurementFactory.setCurrentFormat(DelimiterSet.getInternalUnitIndex(DelimiterSet.STANDARD_DEGREES_STRING));
 			tempMeasurementFactory.setCurrentTrailingZerosStatus(DEFAULT_TRAILING_ZEROS_STATUS);
-			com.renvonix.MeasurementFormat tempMeasurementFormat = tempMeasurementFactory.newFormat();
+			MeasurementFormat tempMeasurementFormat = tempMeasurementFactory.newFormat();
 			profile.setValue(ANGLE_FORMAT, tempMeasurementFormat);
 			profile.setValue(MASS_UNIT, DEFAULT_MASS_UNIT);
 			profile.setValue(DENSITY, DEFAULT_DENSITY);
@@ -836,19 +836,19 @@ namespace com.renvonix.engineering{
 
 		/// <summary>Set Volume Factory</summary>
 		/// <param name="volumeFactory">Measurement Factory for volume</param>
-		public virtual void  setCurrentVolumeFactory(com.renvonix.MeasurementFactory currentVolumeFactory){
+		public virtual void  setCurrentVolumeFactory(MeasurementFactory currentVolumeFactory){
 			this.currentVolumeFactory = currentVolumeFactory;
 		}
 
 		/// <summary>Set Angle Factory.</summary>
 		/// <param name="currentAngle">currentAngle passed in</param>
-		public virtual void  setCurrentAngleFactory(com.renvonix.MeasurementFactory currentAngleFactory){
+		public virtual void  setCurrentAngleFactory(MeasurementFactory currentAngleFactory){
 			this.currentAngleFactory = currentAngleFactory;
 		}
 
 		/// <summary>Set Mass Factory</summary>
 		/// <param name="volumeFactory">Measurement Factory for mass</param>
-		public virtual void  setCurrentMassFactory(com.renvonix.MeasurementFactory currentMassFactory){
+		public virtual void  setCurrentMassFactory(MeasurementFactory currentMassFactory){
 			this.currentMassFactory = currentMassFactory;
 		}
 
@@ -929,7 +929,7 @@ namespace com.renvonix.engineering{
 			bool metric = com.renvonix.executive.locale.Localizer.useMetric();
 			if (metric) {
 				RENVONIX_STARTUP_DISPLAY_UNITS = com.renvonix.engineering.UnitOptions.MILLIMETERS;
-				RENVONIX_STARTUP_DISPLAY_UNITS_STRING = com.renvonix.DelimiterSet.MILLIMETERS_STRING;
+				RENVONIX_STARTUP_DISPLAY_UNITS_STRING = DelimiterSet.MILLIMETERS_STRING;
 				// On metric locales primary and dual swap: primary becomes millimeters and dual
 				// becomes inches.
 				RENVONIX_STARTUP_DUAL_DISPLAY_UNITS = com.renvonix.engineering.UnitOptions.INCHES;
@@ -945,11 +945,11 @@ namespace com.renvonix.engineering{
 			: base() {
 			// Each factory starts with null delimiters and stays that way until initialize resets
 			// them to the model units.
-			currentDistanceFactory = new com.renvonix.MeasurementFactory(new com.renvonix.DistanceDelimiterSet(null));
-			currentDualDistanceFactory = new com.renvonix.MeasurementFactory(new com.renvonix.DistanceDelimiterSet(null));
-			currentVolumeFactory = new com.renvonix.MeasurementFactory(new com.renvonix.DistanceDelimiterSet(null));
-			currentAngleFactory = new com.renvonix.MeasurementFactory(new com.renvonix.AngleDelimiterSet(null));
-			currentMassFactory = new com.renvonix.MeasurementFactory(new com.renvonix.MassDelimiterSet(null));
+			currentDistanceFactory = new MeasurementFactory(new DistanceDelimiterSet(null));
+			currentDualDistanceFactory = new MeasurementFactory(new DistanceDelimiterSet(null));
+			currentVolumeFactory = new MeasurementFactory(new DistanceDelimiterSet(null));
+			currentAngleFactory = new MeasurementFactory(new AngleDelimiterSet(null));
+			currentMassFactory = new MeasurementFactory(new MassDelimiterSet(null));
 			defaultAngleIncrement = DEFAULT_ANGLE_INCREMENT;
 			defaultDistanceIncrement = DEFAULT_DISTANCE_INCREMENT;
 			defaultTextSize = DEFAULT_TEXT_SIZE;
@@ -958,14 +958,14 @@ namespace com.renvonix.engineering{
 			currentMassUnits = 0;
 		}
 		static UnitOptions() {
-			RENVONIX_STARTUP_MODEL_UNITS = com.renvonix.DelimiterSet.INCHES_STRING;
-			RENVONIX_STARTUP_DRAWING_UNITS = com.renvonix.DelimiterSet.MILLIMETERS_STRING;
+			RENVONIX_STARTUP_MODEL_UNITS = DelimiterSet.STANDARD_INCHES_STRING;
+			RENVONIX_STARTUP_DRAWING_UNITS = DelimiterSet.MILLIMETERS_STRING;
 			RENVONIX_STARTUP_DISPLAY_UNITS = com.renvonix.engineering.UnitOptions.INCHES;
-			RENVONIX_STARTUP_DISPLAY_UNITS_STRING = com.renvonix.DelimiterSet.STANDARD_INCHES_STRING;
+			RENVONIX_STARTUP_DISPLAY_UNITS_STRING = DelimiterSet.STANDARD_INCHES_STRING;
 			RENVONIX_STARTUP_ANGLE_UNITS = com.renvonix.engineering.UnitOptions.DEGREES;
 			RENVONIX_STARTUP_DUAL_ANGLE_UNITS = com.renvonix.engineering.UnitOptions.DEGREES;
 			RENVONIX_STARTUP_DUAL_DISPLAY_UNITS = com.renvonix.engineering.UnitOptions.MILLIMETERS;
-			RENVONIX_STARTUP_DUAL_DISPLAY_UNITS_STRING = com.renvonix.DelimiterSet.MILLIMETERS_STRING;
+			RENVONIX_STARTUP_DUAL_DISPLAY_UNITS_STRING = DelimiterSet.MILLIMETERS_STRING;
 			// The text size default is 0.0 and it is written into the profile by
 			// setPrototypeDefaults.
 			DEFAULT_TEXT_SIZE = 0.0;

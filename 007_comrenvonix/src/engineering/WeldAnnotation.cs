@@ -1,8 +1,6 @@
 using System;
-using Renvonix.Runtime;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
-using com.renvonix.exception;
 using com.renvonix.utils;
 namespace com.renvonix.engineering {
     /// <summary>
@@ -85,6 +83,13 @@ namespace com.renvonix.engineering {
 
         public override int containsRichText() {
             return 1;
+        }
+
+        /// <summary>
+        /// A copy of the text that the copied annotation owns, or null.
+        /// </summary>
+        private static string stringCopy(string text) {
+            return text == null ? null : new string(text.ToCharArray());
         }
 
         public override Annotation copyTransform(Sequence roots, PointXYZ shoulder) {

@@ -2,6 +2,7 @@
 
 using System;
 using System.IO;
+using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
@@ -10,7 +11,7 @@ using java.util;
 
 #endregion
 
-namespace com.renvonix.geometry
+namespace com.renvonix.engineering
 {
     public partial class LineManager
     {
@@ -137,6 +138,43 @@ namespace com.renvonix.geometry
             if (missingDefaults != null && missingDefaults.size() > 0)
             {
                 readLinePatternFile(true, missingDefaults);
+            }
+        }
+
+        /// <summary>
+        /// Reads the line pattern file: "*ID,name" starts a pattern and an "A,on,off,..." line
+        /// gives its dash lengths; lines starting with ';' are comments. With forceDefault the
+        /// copy built into the program is read, and when onlyPatternIDs is given only the
+        /// patterns it names are added.
+        /// </summary>
+        public virtual void readLinePatternFile(bool forceDefault, Sequence onlyPatternIDs)
+        {
+            if (linePatterns == null)
+                linePatterns = new com.fenvovio.jgl.Array();
+            StreamReader reader = new StreamReader(new MemoryStream(getLinePatternInputStreamAsBytes(forceDefault)), System.Text.Encoding.UTF8, true);
+            LinePattern linePattern = null;
+            String line;
+            while ((line = reader.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.StartsWith("*"))
+                {
+                    int comma = line.IndexOf(',');
+                    linePattern = LinePattern.newLinePattern();
+                    linePattern.setID((comma < 0 ? line.Substring(1) : line.Substring(1, comma - 1)).Trim());
+                    linePattern.setName((comma < 0 ? line.Substring(1) : line.Substring(comma + 1)).Trim());
+                    if (onlyPatternIDs == null || isLinePatternMissing(linePattern, onlyPatternIDs))
+                        linePatterns.add(linePattern);
+                }
+                else if (linePattern != null && line.Length > 0 && !line.StartsWith(";"))
+                {
+                    String[] fields = line.Split(',');
+                    for (int i = 0; i < fields.Length; i++)
+                    {
+                        if (isNumber(fields[i].Trim()))
+                            linePattern.addLengthSegment(new LengthSegment(System.Double.Parse(fields[i].Trim(), System.Globalization.CultureInfo.InvariantCulture)));
+                    }
+                }
             }
         }
 

@@ -1,12 +1,13 @@
 #region
 
+using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.fenvovio.jgl;
 using java.lang;
 
 #endregion
 
-namespace com.renvonix.geometry
+namespace com.renvonix.engineering
 {
     /// <summary>
     /// Lays copies of a shape out in one row, a pitch apart, along the pattern angle.

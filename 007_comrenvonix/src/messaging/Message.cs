@@ -105,6 +105,30 @@ namespace com.renvonix.messaging
 			attachmentList = attachments;
 		}
 		
+		/// <summary>
+		/// Reads what writeExternal writes, in the same order; a zero time stands for no
+		/// timestamp, and the sender comes back from its "name@alias" text.
+		/// </summary>
+		[JavaThrownExceptions("2;java/io/IOException;java/lang/ClassNotFoundException;")] 
+		public virtual void readExternal(java.io.ObjectInput @in)
+		{
+			@in.readInt();
+			messageId = @in.readLong();
+			long time = @in.readLong();
+			timestamp = (time == 0L) ? null : new java.util.Date(time);
+			secureObjectType = @in.readInt();
+			messageMask = @in.readLong();
+			sender = new BoundUser(@in.readUTF());
+			subject = @in.readUTF();
+			textMessage = @in.readUTF();
+			userRecipients = (com.fenvovio.jgl.Array) @in.readObject();
+			teamRecipients = (com.fenvovio.jgl.Array) @in.readObject();
+			roleRecipients = (com.fenvovio.jgl.Array) @in.readObject();
+			repositoryReference = (RepositoryReference) @in.readObject();
+			voiceMessage = (AudioTrack) @in.readObject();
+			attachmentList = (Sequence) @in.readObject();
+		}
+		
 		[JavaThrownExceptions("1;java/io/IOException;")] 
 		public virtual void writeExternal(java.io.ObjectOutput @out)
 		{
@@ -290,6 +314,51 @@ namespace com.renvonix.messaging
 		{
 			Sequence retValue = userRecipients;
 			return retValue;
+		}
+		
+		/// <summary>
+		/// Every user the message reaches, each once: the user recipients the provider knows, the
+		/// members of each team recipient and the members of each role recipient's team who hold
+		/// that role. Teams the provider does not find add nobody.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")] 
+		public virtual Sequence getUniqueRecipients(Message.PrincipalProvider principalProvider)
+		{
+			com.fenvovio.jgl.Array recipients = new com.fenvovio.jgl.Array();
+			java.util.Enumeration userEnum = userRecipients.elements();
+			while (userEnum.hasMoreElements())
+			{
+				BoundUser user = (BoundUser)userEnum.nextElement();
+				if (principalProvider.userExists(user) && !recipients.contains(user))
+					recipients.add(user);
+			}
+			java.util.Enumeration teamEnum = teamRecipients.elements();
+			while (teamEnum.hasMoreElements())
+			{
+				Team3 team = principalProvider.getTeamForName((string)teamEnum.nextElement());
+				if (team != null)
+					addUniqueRecipients(recipients, team.getMembers());
+			}
+			java.util.Enumeration roleEnum = roleRecipients.elements();
+			while (roleEnum.hasMoreElements())
+			{
+				Role role = (Role)roleEnum.nextElement();
+				Team3 team = principalProvider.getTeamForName(role.teamName);
+				if (team != null)
+					addUniqueRecipients(recipients, team.getMembersOfRole(role.roleName));
+			}
+			return recipients;
+		}
+
+		private static void addUniqueRecipients(Sequence recipients, Sequence users)
+		{
+			java.util.Enumeration userEnum = users.elements();
+			while (userEnum.hasMoreElements())
+			{
+				object user = userEnum.nextElement();
+				if (!recipients.contains(user))
+					recipients.add(user);
+			}
 		}
 		
 		[JavaThrownExceptions("1;java/lang/Exception;")] 
@@ -675,6 +744,11 @@ namespace com.renvonix.messaging
 			
 			[JavaThrownExceptions("1;java/lang/Exception;")] 
 			bool userExists(com.renvonix.utils.User user);
+		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
 		}
 	}
 }

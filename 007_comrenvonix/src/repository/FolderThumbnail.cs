@@ -147,7 +147,7 @@ namespace com.renvonix.repository
         /// duplicate checks run again. The copy's prepath, load flags and read flag are not carried
         /// over. Any RepositoryException makes the whole clone null.
         /// </summary>
-        public override System.Object MemberwiseClone()
+        public new virtual System.Object MemberwiseClone()
         {
 
             try
@@ -426,5 +426,10 @@ namespace com.renvonix.repository
                 }
             }
         }
+
+    	object System.ICloneable.Clone()
+    	{
+    		return MemberwiseClone();
+    	}
     }
 }

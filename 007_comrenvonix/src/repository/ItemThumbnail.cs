@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using com.renvonix.admin;
-using com.renvonix.exception;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using java.util;
@@ -168,7 +167,7 @@ namespace com.renvonix.repository
             history.add(historyItem);
         }
 
-        public override object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             try
             {
@@ -368,5 +367,10 @@ namespace com.renvonix.repository
                 }
             }
         }
+
+    	object System.ICloneable.Clone()
+    	{
+    		return MemberwiseClone();
+    	}
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.admin;
-using com.renvonix.exception;
 using java.util;
 using String = System.String;
 

@@ -1,5 +1,4 @@
 using com.renvonix.admin;
-using com.renvonix.exception;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.repository

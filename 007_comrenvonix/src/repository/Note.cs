@@ -4,7 +4,6 @@ namespace com.renvonix.repository
 {
 	using com.renvonix.admin;
 
-	using Repository = com.renvonix.repository.Repository;
     /// <summary>
     /// Serialized with a fixed version id, so field changes must stay compatible with stored notes.
     /// </summary>

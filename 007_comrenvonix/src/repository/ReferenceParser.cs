@@ -328,5 +328,15 @@ public partial class ReferenceParser {
 	   )
 	    throw new RepositoryException("ERR_REPO_INVALID_REF_BAD_ITEM_NAME", true);
     }
+    /// <summary>
+    /// A version is written as decimal digits only, as in "doc?3".
+    /// </summary>
+    public static void validateVersionID(string versionID) {
+	bool digitsOnly = versionID.Length > 0;
+	foreach(char c in versionID)
+	    digitsOnly &= c >= '0' && c <= '9';
+	if(!digitsOnly)
+	    throw new RepositoryException("ERR_REPO_INVALID_REF_BAD_VERSION_ID", true);
+    }
 }
 }

@@ -79,6 +79,23 @@ namespace com.renvonix.repository
         {
             return fileSystemGuid;
         } //getGuidForFileSytem
+
+        /// <summary>
+        /// The file system repository for the identifier: the one made earlier, or a new one from
+        /// the registered file repository provider, kept for later calls and for
+        /// registerFileRepositories. Null when there is no such provider or it declines.
+        /// </summary>
+        private IRepository getFileSystemRepository(UserContext userContext, RepositoryIdentifier identifier)
+        {
+            IRepository repository = (IRepository) fileSystemRepositories.get(identifier);
+            if (repository == null && fileRepositoryProvider != null)
+            {
+                repository = fileRepositoryProvider.getRepository(userContext, identifier);
+                if (repository != null)
+                    fileSystemRepositories.add(identifier, repository);
+            }
+            return repository;
+        } //getFileSystemRepository
         
 		/// <summary> Uses the registered providers, in sequence, to create
 		/// a repository for the input identifier

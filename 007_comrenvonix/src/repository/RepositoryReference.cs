@@ -15,10 +15,11 @@ namespace com.renvonix.repository {
         public const int TYPE_CATALOG_FEATURE = 8;
         public const int TYPE_SHEET_METAL_CATALOG_FEATURE = 9;
         const long serialVersionUID = 6761406258235152747;
-        static string DELIMINATOR;
-        static string DELIMINATOR_ITEMTYPE;
-        static string DELIMINATOR_RELPATH;
-        static string OLD_DELIMINATOR;
+        // Single characters that no repository identifier, path or guid holds.
+        internal static readonly string DELIMINATOR = "|";
+        internal static readonly string DELIMINATOR_ITEMTYPE = "|T";
+        internal static readonly string DELIMINATOR_RELPATH = "|R";
+        internal static readonly string OLD_DELIMINATOR = "#";
         readonly Guid guid;
         string itemReference;
         int itemType;
@@ -445,6 +446,13 @@ namespace com.renvonix.repository {
             else {
                 return guid.GetHashCode();
             }
+        }
+        /// <summary>
+        /// True for a reference into a file system repository (a drive, a share or a vault
+        /// folder) rather than into a repository store.
+        /// </summary>
+        public virtual bool isFileReference() {
+            return !isTemporaryReference() && getRepositoryIdentifier().type == RepositoryIdentifier.TYPE_FILE_SYSTEM;
         }
         public virtual bool isTemporaryReference() {
             bool temp = false;

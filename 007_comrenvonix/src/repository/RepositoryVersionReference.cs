@@ -110,6 +110,16 @@ namespace com.renvonix.repository {
 		}
 		
 		
+		/// <summary>
+		/// Reads back what toArchivableString writes: the item's archived form, then the version
+		/// after the last delimiter.
+		/// </summary>
+		public static RepositoryVersionReference fromString(System.String archivedString)
+		{
+			int versionIndex = archivedString.LastIndexOf(DELIMINATOR);
+			return new RepositoryVersionReference(archivedString.Substring(0, versionIndex), int.Parse(archivedString.Substring(versionIndex + DELIMINATOR.Length)));
+		}
+
 		/// <summary> Get remote file reference.  Usefull for build file create. 
 		/// 
 		/// </summary>
@@ -132,7 +142,7 @@ namespace com.renvonix.repository {
 		/// 
 		/// </returns>
 		public static RepositoryVersionReference getRvrFromFilePath(System.String filePath, Guid inputGuid, int versionNumber, int inputType) {
-			Reference inputRef = null;
+			RepositoryReference inputRef = null;
 			
 			System.String repoId = null;
 			System.String itemRef = null;
@@ -178,6 +188,18 @@ namespace com.renvonix.repository {
 			return (RepositoryVersionReference) inputRef;
 		}
 
+
+		/// <summary>
+		/// A reference to a file item of the file system repository with the given id (a drive or
+		/// a server share); the path relative to the parent folder is set when one is given.
+		/// </summary>
+		private static RepositoryVersionReference newFileReference(System.String repositoryId, System.String itemReference, System.String pathRelativeToParent, Guid itemGuid, int versionNumber)
+		{
+			RepositoryVersionReference reference = new RepositoryVersionReference(RepositoryIdentifier.newFileRepositoryIdentifier(repositoryId), itemReference, itemGuid, versionNumber);
+			if (pathRelativeToParent != null)
+				reference.setFolderPathRelativeToParent(pathRelativeToParent);
+			return reference;
+		}
 
         public virtual System.String getName()
         {

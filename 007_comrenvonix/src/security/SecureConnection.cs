@@ -180,7 +180,7 @@ namespace com.renvonix.security
 		/// <exception cref="java.lang.CloneNotSupportedException"></exception>
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override object MemberwiseClone()
+		public new virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
 			object s = base.MemberwiseClone();

@@ -3,7 +3,6 @@ using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
 using com.renvonix.net;
-using com.renvonix.session;
 
 namespace com.renvonix.topology
 {

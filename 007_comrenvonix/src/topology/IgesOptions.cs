@@ -366,5 +366,10 @@ public partial class IgesOptions:System.ICloneable
 			object obj = base.MemberwiseClone();
 			return obj;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

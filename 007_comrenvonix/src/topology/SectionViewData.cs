@@ -71,6 +71,11 @@ namespace com.renvonix.topology
 			System.String result_Renamed = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return result_Renamed;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 	
 	/// <summary>

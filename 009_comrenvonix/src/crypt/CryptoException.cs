@@ -2,7 +2,6 @@ using com.renvonix.executive.locale;
 using com.ms.dll;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.reflect;
 using System;
 using System.Runtime;
 namespace com.renvonix.crypt {

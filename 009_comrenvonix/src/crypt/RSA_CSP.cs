@@ -1,6 +1,5 @@
 using com.ms.dll;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.reflect;
 using com.ms.win32;
 using com.ms.wfc.core;
 using System.Runtime;

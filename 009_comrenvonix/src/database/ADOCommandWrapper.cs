@@ -1,6 +1,5 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.reflect;
 using com.ms.wfc.data;
 using System;
 namespace com.renvonix.database {

@@ -1,6 +1,5 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.reflect;
 using System;
 namespace com.renvonix.database {
     public class ADOFieldAdapter : IADOField {

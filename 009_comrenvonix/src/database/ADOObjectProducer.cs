@@ -1,5 +1,4 @@
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.reflect;
 using System.Runtime;
 namespace com.renvonix.database {
     public sealed class ADOObjectProducer {

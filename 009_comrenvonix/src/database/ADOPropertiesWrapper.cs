@@ -1,5 +1,4 @@
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.lang.reflect;
 using System;
 namespace com.renvonix.database {
     public class ADOPropertiesWrapper : IADOProperties {

@@ -3,7 +3,6 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.util;
-using com.ms.vjsharp.util.zip;
 
 namespace com.renvonix.database
 {

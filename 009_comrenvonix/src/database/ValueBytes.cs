@@ -6,6 +6,8 @@ namespace com.renvonix.database
     /// </summary>
     public class ValueBytes : System.ICloneable, com.renvonix.utils.IComparable
     {
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
         public int type;
         public sbyte[] buffer;
         public int startsAt;

@@ -1,6 +1,4 @@
 using System;
-using com.renvonix.@interface;
-using com.renvonix.mesh;
 
 namespace com.renvonix.geometry
 {

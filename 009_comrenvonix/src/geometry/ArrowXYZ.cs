@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.mesh;
 
 namespace com.renvonix.geometry
 {

@@ -6,6 +6,28 @@ namespace com.renvonix.geometry
 {
 	public partial class BSplineCurveUV : SimpleFigureUV
 	{
+		/// <summary>
+		/// Writes the point, then the requested derivatives, as u,v pairs into results.
+		/// </summary>
+		public virtual bool evaluate(double parameter, int numDerivatives, bool evaluateAtUpperSide, double[] results)
+		{
+			return BSplineHelper.evaluate(parameter, numDerivatives, evaluateAtUpperSide, results, 2, degree, numControlPoints, knotVector, controlPoints, rational ? weights : null);
+		}
+
+		/// <summary>
+		/// The mean of the control points.
+		/// </summary>
+		public override PointUV getCentroid()
+		{
+			double u = 0, v = 0;
+			for (int i = 0; i < numControlPoints; i++)
+			{
+				u += controlPoints[2 * i];
+				v += controlPoints[2 * i + 1];
+			}
+			return new PointUV(u / numControlPoints, v / numControlPoints);
+		}
+
 
 		public int degree;
 		public bool periodic;

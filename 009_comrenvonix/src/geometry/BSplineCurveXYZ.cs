@@ -4,6 +4,11 @@ namespace com.renvonix.geometry
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/geometry/IBSplineCurve;")]
 	public class BSplineCurveXYZ : FigureXYZ, IBSplineCurve
 	{
+		public virtual bool evaluate(double parameter, int numDerivatives, bool evaluateAtUpperSide, double[] results)
+		{
+			return BSplineHelper.evaluate(parameter, numDerivatives, evaluateAtUpperSide, results, 3, degree, numControlPoints, knotVector, controlPoints, rational ? weights : null);
+		}
+
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public int degree;
 

@@ -893,5 +893,120 @@ namespace com.renvonix.geometry
 
     			return (x2-x1)*(x2-x1) + (y2-y1)*(y2-y1) + (w2-w1)*(w2-w1);  
 		} 
-	}
+	
+		/// <summary>
+		/// Writes the point and its first numDerivatives derivatives into results, dimension values
+		/// each (point, then C', then C''). Rational curves are evaluated in homogeneous form and
+		/// divided back. At a knot, evaluateAtUpperSide takes the span above it, otherwise the one
+		/// below. Returns false when param lies outside the knot range.
+		/// </summary>
+		public static bool evaluate(double param, int numDerivatives, bool evaluateAtUpperSide, double[] results,
+			int dimension, int degree, int numControlPoints, double[] knots, double[] controlPoints, double[] weights)
+		{
+			if (param < knots[0] || param > knots[numControlPoints + degree])
+				return false;
+			int span = findSpanLocal(numControlPoints, degree, param, knots);
+			while (!evaluateAtUpperSide && span > degree && knots[span] == param)
+				span--;
+			int n = System.Math.Min(numDerivatives, degree);
+			double[,] ders = derivativeBasisFunctions(span, param, degree, n, knots);
+			double[,] a = new double[numDerivatives + 1, dimension];
+			double[] w = new double[numDerivatives + 1];
+			for (int k = 0; k <= n; k++)
+			{
+				for (int j = 0; j <= degree; j++)
+				{
+					int index = span - degree + j;
+					double weight = weights != null ? weights[index] : 1.0;
+					for (int d = 0; d < dimension; d++)
+						a[k, d] += ders[k, j] * weight * controlPoints[index * dimension + d];
+					w[k] += ders[k, j] * weight;
+				}
+			}
+			if (w[0] == 0.0)
+				return false;
+			for (int k = 0; k <= numDerivatives; k++)
+			{
+				for (int d = 0; d < dimension; d++)
+				{
+					double v = a[k, d];
+					double binomial = 1;
+					for (int i = 1; i <= k; i++)
+					{
+						binomial = binomial * (k - i + 1) / i;
+						v -= binomial * w[i] * results[(k - i) * dimension + d];
+					}
+					results[k * dimension + d] = v / w[0];
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// The nonzero basis functions on the span and their derivatives up to order n:
+		/// result[k, j] is the k-th derivative of N(span - degree + j).
+		/// </summary>
+		private static double[,] derivativeBasisFunctions(int span, double param, int degree, int n, double[] knots)
+		{
+			double[,] ndu = new double[degree + 1, degree + 1];
+			double[] left = new double[degree + 1];
+			double[] right = new double[degree + 1];
+			ndu[0, 0] = 1.0;
+			for (int j = 1; j <= degree; j++)
+			{
+				left[j] = param - knots[span + 1 - j];
+				right[j] = knots[span + j] - param;
+				double saved = 0.0;
+				for (int r = 0; r < j; r++)
+				{
+					ndu[j, r] = right[r + 1] + left[j - r];
+					double temp = ndu[j, r] == 0.0 ? 0.0 : ndu[r, j - 1] / ndu[j, r];
+					ndu[r, j] = saved + right[r + 1] * temp;
+					saved = left[j - r] * temp;
+				}
+				ndu[j, j] = saved;
+			}
+			double[,] ders = new double[n + 1, degree + 1];
+			for (int j = 0; j <= degree; j++)
+				ders[0, j] = ndu[j, degree];
+			double[,] a = new double[2, degree + 1];
+			for (int r = 0; r <= degree; r++)
+			{
+				int s1 = 0, s2 = 1;
+				a[0, 0] = 1.0;
+				for (int k = 1; k <= n; k++)
+				{
+					double d = 0.0;
+					int rk = r - k, pk = degree - k;
+					if (r >= k)
+					{
+						a[s2, 0] = ndu[pk + 1, rk] == 0.0 ? 0.0 : a[s1, 0] / ndu[pk + 1, rk];
+						d = a[s2, 0] * ndu[rk, pk];
+					}
+					int j1 = rk >= -1 ? 1 : -rk;
+					int j2 = (r - 1 <= pk) ? k - 1 : degree - r;
+					for (int j = j1; j <= j2; j++)
+					{
+						a[s2, j] = ndu[pk + 1, rk + j] == 0.0 ? 0.0 : (a[s1, j] - a[s1, j - 1]) / ndu[pk + 1, rk + j];
+						d += a[s2, j] * ndu[rk + j, pk];
+					}
+					if (r <= pk)
+					{
+						a[s2, k] = ndu[pk + 1, r] == 0.0 ? 0.0 : -a[s1, k - 1] / ndu[pk + 1, r];
+						d += a[s2, k] * ndu[r, pk];
+					}
+					ders[k, r] = d;
+					int t = s1; s1 = s2; s2 = t;
+				}
+			}
+			int factor = degree;
+			for (int k = 1; k <= n; k++)
+			{
+				for (int j = 0; j <= degree; j++)
+					ders[k, j] *= factor;
+				factor *= degree - k;
+			}
+			return ders;
+		}
+}
 }

@@ -1,5 +1,3 @@
-using com.renvonix.@interface;
-using com.renvonix.transport;
 
 namespace com.renvonix.geometry
 {

@@ -4,6 +4,8 @@ namespace com.renvonix.geometry
 	[Serializable]
 	public partial class CenterLineBundle : ICloneable
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		public const int CENTER_MARKS_MARKS = 1;
 		public const int CENTER_MARKS_LINES = 2;
 		public const string CENTER_MARK = "CENTER_MARK";

@@ -2,17 +2,12 @@ using System;
 
 namespace com.renvonix.geometry
 {
-	using ExtentUV = com.renvonix.geometry.ExtentUV;
-	using IHandedness = com.renvonix.geometry.IHandedness;
-	using PointUV = com.renvonix.geometry.PointUV;
-	using TransformUV = com.renvonix.geometry.TransformUV;
-	using VectorUV = com.renvonix.geometry.VectorUV;
 	using Array = com.fenvovio.jgl.Array;
 	using Container = com.fenvovio.jgl.Container;
 	using Pair = com.fenvovio.jgl.Pair;
 	using Sequence = com.fenvovio.jgl.Sequence;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 
 	[JavaInterfaces("1;com/renvonix/geometry/IHandedness;")]
 	public class EllipticalArcUV:EllipticalFigureUV, IHandedness

@@ -2,9 +2,8 @@ using System;
 
 namespace com.renvonix.geometry
 {
-	using IHandedness = com.renvonix.geometry.IHandedness;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 	using Array = com.fenvovio.jgl.Array;
 	using Container = com.fenvovio.jgl.Container;
 	using Sequence = com.fenvovio.jgl.Sequence;

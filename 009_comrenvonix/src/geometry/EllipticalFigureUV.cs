@@ -1,5 +1,4 @@
 using com.fenvovio.jgl;
-using com.renvonix.utility;
 
 namespace com.renvonix.geometry
 {

@@ -13,6 +13,8 @@ using java;
 namespace com.renvonix.geometry {
     [Serializable, JavaInterfaces("4;com/renvonix/geometry/ICachedData;com/renvonix/utils/IDataMeshProducer;com/renvonix/geometry/IFigure;System/ICloneable;")]
     public abstract partial class Figure : ICachedData, IDataMeshProducer, IFigure, ICloneable {
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
         public const int STANDARD_SEGMENT_COUNT = 36;
 
         public const int FLOATS_PER_VERTEX = 3;

@@ -5,6 +5,7 @@ namespace com.renvonix.geometry
 	/// getValue.
 	/// </summary>
 	[ComExtensions.JavaInterface]
+	[System.Runtime.InteropServices.Guid("ff77589c-a5d0-11d5-9af5-000021f334de")]
 	public interface IDoubleValueHolder : IDoubleValueProducer
 	{
 		void setValue(double value);

@@ -17,6 +17,8 @@ namespace com.renvonix.geometry
     [Serializable]
     public partial class LinePattern : ILinePattern, ICloneable
     {
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 
         // // //
         //

@@ -2,13 +2,6 @@ using System;
 namespace com.renvonix.geometry
 {
 	
-	[System.Runtime.InteropServices.Guid("88D707C8-BC70-4855-8875-67FF8EF2AB80")]
-	public interface IAngleHolderUV
-	{
-		void  setAngle(AngleUV angle);
-		
-		AngleUV getAngle();
-	}
 	
 	/// <summary>
 	/// Angle holder that starts at AngleUV.ZERO and resets its owner's cache on every set.

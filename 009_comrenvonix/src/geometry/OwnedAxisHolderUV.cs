@@ -1,17 +1,6 @@
 using System;
 namespace com.renvonix.geometry
 {
-	[System.Runtime.InteropServices.Guid("727C60AE-48B9-4d34-9617-B622621682E9")]
-	public interface IAxisHolderUV
-	{
-		void  setAxis(AxisUV axis);
-		
-		AxisUV getAxis();
-		
-		void  setPerpendicular(bool isPerpendicular);
-		
-		bool isPerpendicular();
-	}
 
 	/// <summary>
 	/// Axis holder that starts at AxisUV.AXIS_U and can store the perpendicular of each axis it is

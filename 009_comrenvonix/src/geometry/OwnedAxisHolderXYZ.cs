@@ -1,13 +1,6 @@
 using System;
 namespace com.renvonix.geometry
 {
-	[System.Runtime.InteropServices.Guid("fdaf6e52-a61b-11d5-9af5-000021f334de")]
-	public interface IAxisHolderXYZ
-	{
-		void  setAxis(AxisXYZ axis);
-		
-		AxisXYZ getAxis();
-	}
 
 	/// <summary>
 	/// Axis holder that starts at AxisXYZ.AXIS_X and resets its owner's cache on every set.

@@ -2,13 +2,6 @@ using System;
 namespace com.renvonix.geometry
 {
 	
-	[System.Runtime.InteropServices.Guid("999F6A1A-740E-4196-A889-C51E72553F4C")]
-	public interface IPointHolderUV
-	{
-		void  setPoint(PointUV point);
-		
-		PointUV getPoint();
-	}
 	
 	/// <summary>
 	/// UV point holder that starts at the UV origin and resets its owner's cache on every set.

@@ -2,13 +2,6 @@ using System;
 namespace com.renvonix.geometry
 {
 	
-	[System.Runtime.InteropServices.Guid("fddf095c-a61b-11d5-9af5-000021f334de")]
-	public interface IPointHolderXYZ
-	{
-		void  setPoint(PointXYZ point);
-		
-		PointXYZ getPoint();
-	}
 	
 	/// <summary>
 	/// XYZ point holder that starts at the XYZ origin and resets its owner's cache on every set.

@@ -1,13 +1,6 @@
 using System;
 namespace com.renvonix.geometry
 {
-	[System.Runtime.InteropServices.Guid("fddf095e-a61b-11d5-9af5-000021f334de")]
-	public interface IPlaneHolderXYZ
-	{
-		void  setPlane(PlaneXYZ plane);
-		
-		PlaneXYZ getPlane();
-	}
 	
 	[System.Serializable]
 	public class PlaneHolderXYZ:OwnedValue, IPlaneHolderXYZ

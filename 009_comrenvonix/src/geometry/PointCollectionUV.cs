@@ -7,8 +7,8 @@ namespace com.renvonix.geometry
 	using Sequence = com.fenvovio.jgl.Sequence;
 	using Enumeration = java.util.Enumeration;
 	using ObjectImpl = com.ms.vjsharp.lang.ObjectImpl;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	
 	/// <summary>
 	/// Holds PointUV values in a JGL Array. getPoints returns the live sequence, not a copy.

@@ -2,9 +2,9 @@ namespace com.renvonix.geometry
 {
 	using System;
 	using ObjectImpl = com.ms.vjsharp.lang.ObjectImpl;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	
 	[Serializable]
 	[JavaInterfaces("1;com/renvonix/geometry/IPointHolderXYZ;")]

@@ -1,6 +1,5 @@
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
-using com.renvonix.util;
 
 namespace com.renvonix.geometry
 {

@@ -1,7 +1,6 @@
 using System;
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
-using com.renvonix.util;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.geometry

@@ -5,6 +5,11 @@ namespace com.renvonix.geometry
 {
     public partial class SplineUV : PolyPointUV
     {
+		public override void generateMeshData()
+		{
+			prepareMesh();
+		}
+
         /// <summary>
         /// POINT_INSERT_INTERVAL is the same 0.0618 step that the location searches use for
         /// sampling.

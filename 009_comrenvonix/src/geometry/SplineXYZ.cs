@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.math;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;
@@ -10,6 +9,11 @@ namespace com.renvonix.geometry {
  /// arrays are not serialized, so they must be rebuilt before any evaluation after deserialization.
  /// </summary>
  public class SplineXYZ : PolyPointXYZ {
+		public override void generateMeshData()
+		{
+			prepareMesh();
+		}
+
 		
 		[NonSerialized]
 		[JavaFlags(130)]

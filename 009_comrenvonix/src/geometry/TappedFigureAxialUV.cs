@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.math;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;
 

@@ -1,4 +1,3 @@
-using com.renvonix.math;
 using com.renvonix.geometry;
 
 namespace com.renvonix.geometry {

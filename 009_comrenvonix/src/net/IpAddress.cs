@@ -11,6 +11,8 @@ namespace com.renvonix.net
 	[Serializable()]
 	public class IpAddress : NetStreamable, ICloneable
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		public const System.String LOCALHOST = "LocalHost";
 		
 		private static readonly sbyte[] NULL_ADDRESS_ARRAY = new sbyte[]{System.Convert.ToSByte((System.Byte) (0 & 255)), System.Convert.ToSByte((System.Byte) (0 & 255)), System.Convert.ToSByte((System.Byte) (0 & 255)), System.Convert.ToSByte((System.Byte) (0 & 255))};
@@ -130,7 +132,7 @@ namespace com.renvonix.net
 			}
 		}
 		
-		public override System.Object MemberwiseClone()
+		public new System.Object MemberwiseClone()
 		{
 			// We make it safe for subclasses to clone as us.
 			IpAddress theClone = new IpAddress(this);

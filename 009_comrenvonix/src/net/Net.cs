@@ -1,10 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using JGLObject = com.fenvovio.jgl.JGLObject;
 namespace com.renvonix.net
 {
-public sealed class Net : com.renvonix.net.core.NetComponent
+public sealed class Net : com.renvonix.net.NetComponent
 {
     public const System.String TCP = "TCP";
     public const System.String SSL = "SSL";
@@ -53,14 +52,14 @@ public sealed class Net : com.renvonix.net.core.NetComponent
                 // flag 8192 set. Failure to open it is logged at debug level and ignored, so
                 // startup continues with the secure socket only.
                 if (useSSL && bindProcessEndPoint.port == 443 && useHTTP && (flags & 8192) != 0) {
-                    com.renvonix.net.core.NetComponent.logAdvisory("Net", "<init>", "Starting second server on port 80");
+                    com.renvonix.net.NetComponent.logAdvisory("Net", "<init>", "Starting second server on port 80");
                     insecureServerSocket = new com.renvonix.net.transport.NetServerSocket(80, backlog, bindProcessEndPoint.getInetAddress());
                 }
             }
             catch (System.Exception throwable) {
 
                 java.lang.Throwable _e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable);
-                com.renvonix.net.core.NetComponent.logDebug("Net", "<init>", _e as System.Exception);
+                com.renvonix.net.NetComponent.logDebug("Net", "<init>", _e as System.Exception);
             }
             // The advertised contact endpoint always carries the port actually bound, which
             // matters when port 0 was requested. Only its address may come from the caller. With
@@ -92,7 +91,7 @@ public sealed class Net : com.renvonix.net.core.NetComponent
             if (!(throwable2 is com.renvonix.net.NetException)) {
                 com.renvonix.utils.ApplicationContext.logException(throwable2);
             }
-            NetException throwable3 = com.renvonix.net.core.NetComponent.standardException(throwable2);
+            NetException throwable3 = com.renvonix.net.NetComponent.standardException(throwable2);
             terminate(throwable3);
             throw throwable3;
         }
@@ -243,7 +242,7 @@ public sealed class Net : com.renvonix.net.core.NetComponent
         context.performanceCounter.setRoutedMessageCounter(counter);
     }
     public override System.String ToString() {
-        System.String result = new java.lang.StringBuffer().append(com.renvonix.net.core.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
+        System.String result = new java.lang.StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
         return result;
     }
     public PeerEndPoint translatePeerEndPoint(ProcessUrl processUrl) {
@@ -309,7 +308,7 @@ public sealed class Net : com.renvonix.net.core.NetComponent
                     }
                     try {
                         bindProcessEndPoint = new ProcessEndPoint(inetAddresses[index].getAddress(), originalPort);
-                        com.renvonix.net.core.NetComponent.logAdvisory("Net", "createNet", new java.lang.StringBuffer().append("Attempting Net startup on ").append(bindProcessEndPoint).ToString());
+                        com.renvonix.net.NetComponent.logAdvisory("Net", "createNet", new java.lang.StringBuffer().append("Attempting Net startup on ").append(bindProcessEndPoint).ToString());
                         Net candidateNet = new Net(threadPool, bindProcessEndPoint, bindProcessEndPoint, domainProcessUrl, flags, quickSecret, connectTimeout, proxyUserName, proxyPassword, connectStatusHandler);
                         // Fallback rule for clients: a candidate whose domain link is one-way or
                         // can connect directly wins at once and ends the search, terminating any
@@ -347,7 +346,7 @@ public sealed class Net : com.renvonix.net.core.NetComponent
                 // outgoing connections and its contact endpoint is the null endpoint.
                 if (result == null) {
                     try {
-                        com.renvonix.net.core.NetComponent.logAdvisory("Net", "createNet", "Attempting Net startup without bind.");
+                        com.renvonix.net.NetComponent.logAdvisory("Net", "createNet", "Attempting Net startup without bind.");
                         result = new Net(threadPool, ProcessEndPoint.NULL_PROCESS_END_POINT, ProcessEndPoint.NULL_PROCESS_END_POINT, domainProcessUrl, flags, quickSecret, connectTimeout, proxyUserName, proxyPassword, connectStatusHandler);
                     }
                     catch (com.renvonix.net.ConnectionRejectedException) {
@@ -373,7 +372,7 @@ public sealed class Net : com.renvonix.net.core.NetComponent
             if (!(cause is com.renvonix.net.NetException)) {
                 com.renvonix.utils.ApplicationContext.logException(cause);
             }
-            throw com.renvonix.net.core.NetComponent.standardException(cause);
+            throw com.renvonix.net.NetComponent.standardException(cause);
         }
     }
     public class TerminatedEventConnector : com.renvonix.utils.IRouteConnector {
@@ -428,6 +427,12 @@ public sealed class NetClock:com.renvonix.utils.ExtendedObservable, com.renvonix
     public bool wantUpdate(com.renvonix.utils.ExtendedObservable observable, System.Object argument) {
         bool result = observable is com.renvonix.utils.Clock;
         return result;
+    }
+    /// <summary>
+    /// Hands each clock tick on to the wrapped observers, whose own intervals throttle it.
+    /// </summary>
+    public void update(com.renvonix.utils.ExtendedObservable observable, System.Object argument) {
+        noteChanges(argument);
     }
     /// <summary>
     /// The caller's observer is wrapped so each one gets its own interval. Adding the same observer

@@ -7,7 +7,6 @@ using com.renvonix.utils;
 using com.fenvovio.jgl;
 
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.ms.wfc.data;
 

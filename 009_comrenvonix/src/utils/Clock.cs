@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;
-using com.ms.util;
 
 namespace com.renvonix.utils
 {

@@ -4,7 +4,6 @@ namespace com.renvonix.utils
 	using System.ComponentModel;
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;
-	using com.ms.vjsharp.lang.reflect;
 	using com.ms.vjsharp.util;
 	
 	

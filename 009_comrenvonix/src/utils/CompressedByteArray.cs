@@ -5,7 +5,6 @@ namespace com.renvonix.utils
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;
 	using com.ms.vjsharp.util;
-	using com.ms.vjsharp.lang.reflect;
 	/// <summary>
 	/// Holds gzip-compressed bytes together with the uncompressed length and an Adler-32 checksum
 	/// of the uncompressed data. Each toByteArray call inflates a new array.

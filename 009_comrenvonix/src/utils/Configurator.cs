@@ -7,7 +7,6 @@ namespace com.renvonix.utils
 	using com.renvonix.executive.locale;
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;
-	using com.ms.vjsharp.lang.reflect;
 	using com.ms.vjsharp.util;
 	
 	

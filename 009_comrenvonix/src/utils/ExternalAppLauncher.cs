@@ -6,7 +6,6 @@ using com.renvonix.os;
 using System.Resources;
 using com.renvonix.executive.locale;
 using com.ms.dll;
-using com.renvonix.utils.winplatform.viewer;
 using com.ms.wfc.io;
 using com.ms.wfc.app;
 using com.ms.win32;

@@ -27,7 +27,7 @@ namespace com.renvonix.utils
         /// <summary>
         /// Polled by wait; isDone may throw, and the exception reaches wait's caller.
         /// </summary>
-        [ComExtensions.JavaInterface, ComExtensions.JavaFlags(1545)]
+        [ComExtensions.JavaInterface, com.ms.vjsharp.cor.JavaFlags(1545)]
 		public interface IWaitUntilProvider
 		{
 			[ComExtensions.JavaThrownExceptions("1;java/lang/Exception;")]

@@ -9,6 +9,8 @@ using com.fenvovio.jgl;
 namespace com.renvonix.utils {
     
     public partial class Profile : com.renvonix.utils.Alerter, System.ICloneable, IXmlSerializable {
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
         /// <summary>
         /// Separator for nested key paths such as "a\b\c"; getValue searches for the same backslash
         /// by its character code 92, so both must change together.

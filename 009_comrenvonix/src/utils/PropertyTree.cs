@@ -10,6 +10,8 @@ namespace com.renvonix.utils
 	[System.Serializable(), com.ms.vjsharp.cor.JavaInterfaces("1;System/ICloneable;")]
 	public class PropertyTree : System.ICloneable
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		/// <summary>
 		/// Mode is a bit set; each test masks the bit, so one tree can hold both flags.
 		/// </summary>

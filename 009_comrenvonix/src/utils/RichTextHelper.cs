@@ -1,6 +1,5 @@
 using System;
 
-using com.fenvovio;
 using com.fenvovio.jgl;
 using com.ms.wfc.app;
 using com.ms.win32;
@@ -9,7 +8,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.util;
 
 using com.renvonix.geometry;
-using com.renvonix.internationalization;
 using com.renvonix.utils;
 using Object = System.Object;
 using Integer = java.lang.Integer;

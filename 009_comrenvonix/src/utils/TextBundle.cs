@@ -5,6 +5,8 @@ namespace com.renvonix.utils
     [Serializable]
 	public partial class TextBundle:System.ICloneable
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		/// <summary>
 		/// Horizontal values sit in the low four bits and vertical ones in the next four, so a
 		/// format is a vertical value plus a horizontal one, as in TOP_RIGHT = 16 + 1 = 17.

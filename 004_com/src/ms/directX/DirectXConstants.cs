@@ -45,6 +45,15 @@ namespace com.ms.directX
 				return hr;
 			}
 
+			/// <summary>
+			/// Packs severity, facility and code into an HRESULT, as the Windows macro does.
+			/// </summary>
+			[JavaFlags(8)]
+			public static int MAKE_HRESULT(int severity, int facility, int code)
+			{
+				return (severity << 31) | (facility << 16) | code;
+			}
+
 			private Helper()
 			{
 			}

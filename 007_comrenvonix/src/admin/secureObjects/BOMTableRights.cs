@@ -6,7 +6,7 @@ namespace com.renvonix.admin.secureObjects
 {
     public class BOMTableRights : SecureObjectRights
     {
-        private static readonly Right[] rights;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
 
         public BOMTableRights()
             : base(SecureObjectTypes.BOMTABLE, LString.getLocalizedString("DOM_BILL_OF_MATERIALS"), BOMTableRights.rights, null)

@@ -6,7 +6,7 @@ namespace com.renvonix.admin.secureObjects
 {
     public class DesignRights : SecureObjectRights
     {
-        private static readonly Right[] rights;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
 
         public DesignRights()
             : base(SecureObjectTypes.DESIGN, LString.getLocalizedString("DOM_DESIGNS"), DesignRights.rights, null)

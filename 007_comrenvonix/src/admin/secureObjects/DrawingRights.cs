@@ -6,7 +6,7 @@ namespace com.renvonix.admin.secureObjects
 {
     public class DrawingRights : SecureObjectRights
     {
-        private static readonly Right[] rights;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
 
         public DrawingRights()
             : base(SecureObjectTypes.DRAWING, LString.getLocalizedString("DOM_DRAWINGS"), DrawingRights.rights, null)

@@ -6,7 +6,7 @@ namespace com.renvonix.admin.secureObjects
 {
     public class FeatureRights : SecureObjectRights
     {
-        private static readonly Right[] rights;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
 
         public FeatureRights()
             : base(SecureObjectTypes.FEATURE, LString.getLocalizedString("DOM_FEATURES"), FeatureRights.rights, null)

@@ -14,8 +14,8 @@ namespace com.renvonix.admin.secureObjects
         public const int WRITE = 2;
         public const int DELETE = 4;
         public const int ADMIN = 8;
-        private static readonly Right[] rights;
-        private static readonly int[] childTypes;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
+        private static readonly int[] childTypes = {SecureObjectTypes.DESIGN, SecureObjectTypes.DRAWING, SecureObjectTypes.SYMBOL, SecureObjectTypes.FEATURE, SecureObjectTypes.UNKNOWN, SecureObjectTypes.BOMTABLE};
 
         public RepositoryFolderRights()
             : base(SecureObjectTypes.FOLDER, LString.getLocalizedString("DOM_FOLDERS"), RepositoryFolderRights.rights, RepositoryFolderRights.childTypes)

@@ -21,5 +21,20 @@ namespace com.renvonix.admin.secureObjects
         public RepositoryItemRights()
         {
         }
+
+        /// <summary>
+        /// The read, write, delete and admin rights that each secure object type offers; a change
+        /// by writing or deleting can be notified.
+        /// </summary>
+        internal static com.renvonix.admin.Right[] newStandardRights()
+        {
+            return new com.renvonix.admin.Right[]
+            {
+                new com.renvonix.admin.Right("Read", com.renvonix.executive.locale.LString.getLocalizedString("DOM_RIGHT_READ"), null, READ),
+                new com.renvonix.admin.Right("Write", com.renvonix.executive.locale.LString.getLocalizedString("DOM_RIGHT_WRITE"), com.renvonix.executive.locale.LString.getLocalizedString("DOM_NOTIFY_WRITE"), WRITE),
+                new com.renvonix.admin.Right("Delete", com.renvonix.executive.locale.LString.getLocalizedString("DOM_RIGHT_DELETE"), com.renvonix.executive.locale.LString.getLocalizedString("DOM_NOTIFY_DELETE"), DELETE),
+                new com.renvonix.admin.Right("Admin", com.renvonix.executive.locale.LString.getLocalizedString("DOM_RIGHT_ADMIN"), null, ADMIN)
+            };
+        }
     }
 }

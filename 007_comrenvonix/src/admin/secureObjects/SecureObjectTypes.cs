@@ -14,7 +14,7 @@ namespace com.renvonix.admin.secureObjects
         public const int FEATURE = 16;
         public const int UNKNOWN = 32;
         public const int BOMTABLE = 64;
-        private static readonly SecureObjectRights[] secureObjects;
+        private static readonly SecureObjectRights[] secureObjects = {new RepositoryFolderRights(), new DesignRights(), new DrawingRights(), new SymbolRights(), new FeatureRights(), new UnknownRights(), new BOMTableRights()};
 
         /// <summary>
         /// Linear search of the registered types; returns null for an unregistered code, and

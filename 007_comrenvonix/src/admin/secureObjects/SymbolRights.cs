@@ -6,7 +6,7 @@ namespace com.renvonix.admin.secureObjects
 {
     public class SymbolRights : SecureObjectRights
     {
-        private static readonly Right[] rights;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
 
         public SymbolRights()
             : base(SecureObjectTypes.SYMBOL, LString.getLocalizedString("DOM_SYMBOLS"), SymbolRights.rights, null)

@@ -6,7 +6,7 @@ namespace com.renvonix.admin.secureObjects
 {
     public class UnknownRights : SecureObjectRights
     {
-        private static readonly Right[] rights;
+        private static readonly Right[] rights = RepositoryItemRights.newStandardRights();
 
         public UnknownRights()
             : base(SecureObjectTypes.UNKNOWN, LString.getLocalizedString("DOM_OTHER_ITEMS"), UnknownRights.rights, null)

@@ -126,5 +126,9 @@ namespace com.renvonix.design.StepPDM
 			}
 		}
 
+        	object System.ICloneable.Clone()
+        	{
+        		return MemberwiseClone();
+        	}
         }
 } // end of namespace com.renvonix.design.StepPDM

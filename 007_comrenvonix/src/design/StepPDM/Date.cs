@@ -78,5 +78,10 @@ namespace com.renvonix.design.StepPDM
 		{
 			this.year = year;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -94,5 +94,10 @@ namespace com.renvonix.design.StepPDM
 			System.String __dummyScrutVar33 = base.ToString();
 			return __dummyScrutVar33;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -73,5 +73,10 @@ namespace com.renvonix.design.StepPDM
 			System.String __dummyScrutVar37 = base.ToString();
 			return __dummyScrutVar37;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

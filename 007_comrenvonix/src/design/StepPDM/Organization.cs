@@ -111,5 +111,10 @@ namespace com.renvonix.design.StepPDM
 			System.String __dummyScrutVar42 = base.ToString();
 			return __dummyScrutVar42;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -167,5 +167,10 @@ namespace com.renvonix.design.StepPDM
 			System.String __dummyScrutVar50 = base.ToString();
 			return __dummyScrutVar50;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

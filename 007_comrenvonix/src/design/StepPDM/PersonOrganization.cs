@@ -58,5 +58,10 @@ namespace com.renvonix.design.StepPDM
 			System.String __dummyScrutVar54 = base.ToString();
 			return __dummyScrutVar54;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

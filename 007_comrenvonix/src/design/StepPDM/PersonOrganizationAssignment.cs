@@ -69,5 +69,10 @@ namespace com.renvonix.design.StepPDM
 			System.String __dummyScrutVar58 = base.ToString();
 			return __dummyScrutVar58;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

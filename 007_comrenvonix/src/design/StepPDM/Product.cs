@@ -590,5 +590,10 @@ namespace com.renvonix.design.StepPDM
 		private Sequence versions;
 		private Sequence productCategories;
 		private Sequence personOrgAssignments;
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -118,5 +118,10 @@ namespace com.renvonix.design.StepPDM
 		private System.String description;
 		private ProductCategory parent;
 		private Sequence linksToSubcategory;
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -45,5 +45,10 @@ namespace com.renvonix.design.StepPDM
 		private System.String name;
 		private System.String description;
 		private ProductCategory subcategory;
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -281,5 +281,10 @@ namespace com.renvonix.design.StepPDM
 				return result;
 			}
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

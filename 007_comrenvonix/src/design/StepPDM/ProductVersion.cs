@@ -351,5 +351,10 @@ namespace com.renvonix.design.StepPDM
 				return result;
 			}
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

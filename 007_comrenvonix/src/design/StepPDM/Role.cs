@@ -50,5 +50,10 @@ namespace com.renvonix.design.StepPDM
 			string result = global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return result;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

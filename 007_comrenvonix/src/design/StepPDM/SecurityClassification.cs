@@ -266,5 +266,10 @@ namespace com.renvonix.design.StepPDM
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), cor.JavaFlags(32770)]
 			private SecurityClassification enclosing;
 		}
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -109,5 +109,10 @@ namespace com.renvonix.design.StepPDM
 		private int minute;
 		private int hour;
 		private TimeZone zone;
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

@@ -101,5 +101,10 @@ namespace com.renvonix.design.StepPDM
 		private int hourOffset;
 		private int minuteOffset;
 		private System.String sense;
+
+		object System.ICloneable.Clone()
+		{
+			return MemberwiseClone();
+		}
 	}
 }

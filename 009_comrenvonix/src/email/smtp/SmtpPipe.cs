@@ -1,10 +1,8 @@
 using System;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;
-using com.ms.vjsharp.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.ms.wfc.util;
 namespace com.renvonix.email.smtp

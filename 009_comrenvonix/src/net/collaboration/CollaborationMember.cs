@@ -10,6 +10,8 @@ namespace com.renvonix.net.collaboration
 {
 	// COMMENT-net_public_V2.1.1 01
 	[Serializable()] public abstract partial class CollaborationMember:ICloneable {
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		/// <summary>
 		/// Bit flags that are combined in one attributes int; for example ATTRIBUTE_LEADER |
 		/// ATTRIBUTE_CAN_EDIT is 0x000C.

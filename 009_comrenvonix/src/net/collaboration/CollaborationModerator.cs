@@ -82,6 +82,35 @@ namespace com.renvonix.net.collaboration
 			noteStateChange();
 			return channel;
 		}
+		/// <summary>
+		/// Adds a participant's agent to an open channel and starts it from the leader's history of
+		/// updates, so it catches up before new updates reach it.
+		/// </summary>
+		public virtual void joinChannel(ICollaborationContext collaborationContext, ICollaborationSessionAgent agent, CollaborationChannel channel, User user)
+		{
+			this.synchronizer.lockWrite();
+			try
+			{
+				checkParticipant(collaborationContext, 0, AND, "CORE_ATTEMPT_TO_REQUEST_NOT_PARTICIPANT");
+				ICollaborationSessionAgent leader = channelManager.getLeaderSessionAgent(channel);
+				com.renvonix.net.Out checksum = new com.renvonix.net.Out();
+				com.renvonix.net.Out size = new com.renvonix.net.Out();
+				Sequence history = leader.getReplicationHistory(checksum, size);
+				channelManager.addAgentToChannel(agent, channel, user);
+				agent.startCollaborating(this, channel, history, toLong(checksum.getArgument()), toLong(size.getArgument()));
+			}
+			finally
+			{
+				this.synchronizer.unlock();
+			}
+			noteStateChange();
+		}
+
+		private static long toLong(object value)
+		{
+			return value is java.lang.Long ? ((java.lang.Long)value).longValue() : (value is long ? (long)value : 0L);
+		}
+
 		public virtual void addMonitor(ICollaborationMonitor monitor)
 		{
 			this.contextObservable.addObserver((IRemoteObserver) monitor);

@@ -24,9 +24,9 @@ namespace com.renvonix.net.collaboration
 	public abstract class CollaborationSessionAgent : ICollaborationSessionAgent
 	{
 		
-		private readonly System.Object updateMethodSynchronizer = new System.Object();
+		private readonly global::System.Object updateMethodSynchronizer = new global::System.Object();
 		
-		private readonly System.Object updateHistorySynchronizer = new System.Object();
+		private readonly global::System.Object updateHistorySynchronizer = new global::System.Object();
 		
 		private readonly CollaborationSessionAgent.SessionManager sessionManager = new CollaborationSessionAgent.SessionManager();
 		
@@ -62,26 +62,26 @@ namespace com.renvonix.net.collaboration
 		
 		private EventPlayer player;
 		
-		private System.Object updateOrigin;
+		private global::System.Object updateOrigin;
 		
 		private long currentSequenceNumber;
 		
 		private bool collaborationInProgress;
 		
-		public const System.String ORIGIN_THREAD_ID = "CollaborationSessionAgent.OriginThreadID";
+		public const global::System.String ORIGIN_THREAD_ID = "CollaborationSessionAgent.OriginThreadID";
 		
 		
 		[JavaFlags(24)]
-		public const System.String CONDITION_UPDATE_DESERIALIZATION = "update deserialization";
+		public const global::System.String CONDITION_UPDATE_DESERIALIZATION = "update deserialization";
 		
 		
 		[JavaFlags(24)]
-		public const System.String CONDITION_UPDATE_SERIALIZATION = "update serialization";
+		public const global::System.String CONDITION_UPDATE_SERIALIZATION = "update serialization";
 		
 		[JavaFlags(24)]
-		public const System.String CONDITION_OBJECT_CONSTRUCTION = "object construction";
+		public const global::System.String CONDITION_OBJECT_CONSTRUCTION = "object construction";
 		
-		private static readonly System.Object SUSPENDED = new System.Object();
+		private static readonly global::System.Object SUSPENDED = new global::System.Object();
 		
 		private static readonly com.fenvovio.jgl.HashMap threadToSessionMap = new com.fenvovio.jgl.HashMap();
 		
@@ -107,7 +107,7 @@ namespace com.renvonix.net.collaboration
 		}
 		
 		[JavaFlags(17)]
-		public void update(IRemoteObservable observable, System.Object argument)
+		public void update(IRemoteObservable observable, global::System.Object argument)
 		{
 			// Holding updateMethodSynchronizer across the whole batch keeps two incoming batches
 			// from interleaving, so updates are applied in the order they arrive.
@@ -158,7 +158,7 @@ namespace com.renvonix.net.collaboration
 			}
 		}
 		
-		public virtual bool notify(IRemoteObserver observer, IRemoteObservable observable, System.Object argument)
+		public virtual bool notify(IRemoteObserver observer, IRemoteObservable observable, global::System.Object argument)
 		{
 			try
 			{
@@ -302,7 +302,7 @@ namespace com.renvonix.net.collaboration
 				clearReplicating();
 				if (replicationLevel == 0)
 				{
-					ApplicationContext.logReplication(new StringBuffer().append("----- Origin (channel=").append((System.Object) channel).append(",session=").append((System.Object) session).append(") ---------------").ToString());
+					ApplicationContext.logReplication(new StringBuffer().append("----- Origin (channel=").append((global::System.Object) channel).append(",session=").append((global::System.Object) session).append(") ---------------").ToString());
 				}
 			}
 			finally
@@ -323,12 +323,12 @@ namespace com.renvonix.net.collaboration
 			catch (System.Exception exception)
 			{
 				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
-				ApplicationContext.advise(new StringBuffer().append("postSessionMessage: ").append((System.Object) throwable).ToString());
+				ApplicationContext.advise(new StringBuffer().append("postSessionMessage: ").append((global::System.Object) throwable).ToString());
 			}
 		}
 		
 		[JavaFlags(17)]
-		public void preReplicateInvocation(ReplicatingSession session, System.String methodName, Class[] argumentClasses, System.Object[] arguments)
+		public void preReplicateInvocation(ReplicatingSession session, global::System.String methodName, Class[] argumentClasses, global::System.Object[] arguments)
 		{
 			// A sequence number is allocated only for the outermost call. Nested calls made while
 			// replicating get 0 and keep currentSequenceNumber unchanged.
@@ -339,7 +339,7 @@ namespace com.renvonix.net.collaboration
 			}
 			if (replicationLevel == 0)
 			{
-				ApplicationContext.logReplication(new StringBuffer().append("+++++ Origin (sequence=").append(currentSequenceNumber).append(",channel=").append((System.Object) channel).append(",session=").append((System.Object) session).append(") ++++++++++++++++").ToString());
+				ApplicationContext.logReplication(new StringBuffer().append("+++++ Origin (sequence=").append(currentSequenceNumber).append(",channel=").append((global::System.Object) channel).append(",session=").append((global::System.Object) session).append(") ++++++++++++++++").ToString());
 			}
 			logInvocation("preReplicateInvocation", methodName, argumentClasses, arguments);
 			// This lock is held until the matching postReplicateInvocation. The catch below does
@@ -347,7 +347,7 @@ namespace com.renvonix.net.collaboration
 			threadNegotiator.@lock();
 			try
 			{
-				System.Object origin;
+				global::System.Object origin;
 				// While an incoming update is being invoked, updateOrigin holds its origin. That
 				// way nested calls are credited to the remote instance rather than to this one.
 				if (updateOrigin != null)
@@ -383,7 +383,7 @@ namespace com.renvonix.net.collaboration
 		[JavaFlags(17), JavaThrownExceptions("1;com/renvonix/net/collaboration/ReplicationException;")]
 		public void removeSession(int sessionID)
 		{
-			ApplicationContext.logReplication(new StringBuffer().append("removeSession: channel=").append((System.Object) channel).append(",sessionID=").append(sessionID).ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("removeSession: channel=").append((global::System.Object) channel).append(",sessionID=").append(sessionID).ToString());
 			sessionManager.removeSession(sessionID);
 			
 			// Session 0 is the first one the manager hands out. Removing it also takes this agent
@@ -394,20 +394,53 @@ namespace com.renvonix.net.collaboration
 			}
 		}
 		
-		public virtual void runThreadInCurrentContext(ReplicatingSession session, System.String threadName, bool isLowPriority, Runnable runnable)
+		public virtual void runThreadInCurrentContext(ReplicatingSession session, global::System.String threadName, bool isLowPriority, Runnable runnable)
 		{
-			ApplicationContext.logReplication(new StringBuffer().append("runThreadInCurrentContext: channel=").append((System.Object) channel).append(",threadName=").append(threadName).ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("runThreadInCurrentContext: channel=").append((global::System.Object) channel).append(",threadName=").append(threadName).ToString());
 			
 			// The origin is taken now, while any incoming update is still active, because the
 			// thread runs later, after updateOrigin has been cleared.
-			System.Object origin = (updateOrigin == null)?Executive.getInstanceID():updateOrigin;
+			global::System.Object origin = (updateOrigin == null)?Executive.getInstanceID():updateOrigin;
 			replicatedThreadQueue.push(new CollaborationSessionAgent.ReplicatedThread(this, threadName, isLowPriority, runnable, session, origin));
 		}
 		
-		public virtual void  setContextData(System.Object contextData)
+		public virtual void  setContextData(global::System.Object contextData)
 		{
 		}
 		
+		/// <summary>
+		/// Joins the moderator's channel. The leader starts with no pending updates; a follower
+		/// first applies the leader's history and keeps later updates in order after it.
+		/// </summary>
+		public void startCollaborating(ICollaborationModerator moderator, CollaborationChannel channel, Sequence pendingUpdates, long checksum, long size)
+		{
+			ApplicationContext.debug("startCollaborating");
+			this.moderator = moderator;
+			this.channel = channel;
+			isLeader = pendingUpdates == null;
+			lock (updateHistorySynchronizer)
+			{
+				preInitializationUpdateList = null;
+				updateHistoryList = isLeader ? null : new SList();
+			}
+			onStartCollaborating();
+			if (pendingUpdates != null && pendingUpdates.size() > 0)
+			{
+				ReplicationUpdate[] updates = new ReplicationUpdate[pendingUpdates.size()];
+				for (int i = 0; i < updates.Length; i++)
+				{
+					updates[i] = (ReplicationUpdate)pendingUpdates.at(i);
+				}
+				lock (updateMethodSynchronizer)
+				{
+					for (int i = 0; i < updates.Length; i++)
+					{
+						invokeReplicationUpdate(updates[i]);
+					}
+				}
+			}
+		}
+
 		[JavaFlags(17)]
 		public void stopCollaborating()
 		{
@@ -433,22 +466,22 @@ namespace com.renvonix.net.collaboration
 			return remoteFileCallback;
 		}
 		
-		public override System.String ToString()
+		public override global::System.String ToString()
 		{
-			System.String className = Utils.stripClassName(ObjectImpl.getClass(this).getName());
-			System.String str = new StringBuffer().append(className).append('(').append(ObjectImpl.hashCode(this)).append(')').ToString();
+			global::System.String className = Utils.stripClassName(ObjectImpl.getClass(this).getName());
+			global::System.String str = new StringBuffer().append(className).append('(').append(ObjectImpl.hashCode(this)).append(')').ToString();
 			return str;
 		}
 		
 		[JavaFlags(8)]
-		public static void  onStoreObject(ReplicatingSession session, ReplicatableObject @object, System.String condition)
+		public static void  onStoreObject(ReplicatingSession session, ReplicatableObject @object, global::System.String condition)
 		{
 			ReplicationToken token = new ReplicationToken(session.sessionID, @object.getTokenValue());
-			System.String className = Utils.stripClassName(ObjectImpl.getClass(@object).getName());
-			ApplicationContext.logReplication(new StringBuffer().append("assigned token (").append((System.Object) token).append(") to a ").append(className).append(" during ").append(condition).ToString());
+			global::System.String className = Utils.stripClassName(ObjectImpl.getClass(@object).getName());
+			ApplicationContext.logReplication(new StringBuffer().append("assigned token (").append((global::System.Object) token).append(") to a ").append(className).append(" during ").append(condition).ToString());
 		}
 		
-		public abstract ICollaborationModerator hostCollaborationModerator(ICollaborationContext leaderCollaborationContext, User leaderUser, System.String name, com.fenvovio.jgl.HashMap properties, Sequence chatHistory);
+		public abstract ICollaborationModerator hostCollaborationModerator(ICollaborationContext leaderCollaborationContext, User leaderUser, global::System.String name, com.fenvovio.jgl.HashMap properties, Sequence chatHistory);
 		
 		[JavaFlags(4)]
 		public virtual ICollaborationModerator getModerator()
@@ -470,14 +503,14 @@ namespace com.renvonix.net.collaboration
 		}
 		
 		[JavaFlags(16)]
-		public System.Object getRecordedData(System.Object key1, System.Object key2)
+		public global::System.Object getRecordedData(global::System.Object key1, global::System.Object key2)
 		{
-			System.Object recordedData = (player != null)?player.getRecordedData(key1, key2):null;
+			global::System.Object recordedData = (player != null)?player.getRecordedData(key1, key2):null;
 			return recordedData;
 		}
 		
 		[JavaFlags(16)]
-		public void  recordData(System.Object key1, System.Object key2, System.Object data)
+		public void  recordData(global::System.Object key1, global::System.Object key2, global::System.Object data)
 		{
 			if (recorder != null)
 			{
@@ -504,7 +537,7 @@ namespace com.renvonix.net.collaboration
 		/// in order. A thread's entry is removed once its stack empties.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		private static void  captureObjectsForSession(System.Object caller, ReplicatingSession session, System.Object origin)
+		private static void  captureObjectsForSession(global::System.Object caller, ReplicatingSession session, global::System.Object origin)
 		{
 			ApplicationContext.logReplication(new StringBuffer().append("captureObjectsForSession (").append(caller).append(")").ToString());
 			Thread currentThread = Thread.currentThread();
@@ -527,7 +560,7 @@ namespace com.renvonix.net.collaboration
 			}
 			else
 			{
-				System.Object top = captureContextStack.top();
+				global::System.Object top = captureContextStack.top();
 				// A SUSPENDED marker on top hides the enclosing context, so no capture happens
 				// until resumeCapturingObjects pops it.
 				return (top != SUSPENDED)?(CollaborationSessionAgent.CaptureContext) top:null;
@@ -544,7 +577,7 @@ namespace com.renvonix.net.collaboration
 			{
 				// Pops whatever is on top. If that was not the marker, the error is only logged
 				// and the context is lost.
-				System.Object top = captureContextStack.pop();
+				global::System.Object top = captureContextStack.pop();
 				if (top != SUSPENDED)
 				{
 					ApplicationContext.logReplication("suspendCapturingObjects: ERROR not suspended");
@@ -557,7 +590,7 @@ namespace com.renvonix.net.collaboration
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		private static void  stopCapturingObjects(System.Object caller)
+		private static void  stopCapturingObjects(global::System.Object caller)
 		{
 			ApplicationContext.logReplication(new StringBuffer().append("stopCapturingObjects (").append(caller).append(")").ToString());
 			Thread currentThread = Thread.currentThread();
@@ -616,7 +649,7 @@ namespace com.renvonix.net.collaboration
 			// Adopts the sender's number, so log lines and nested calls line up with the
 			// originating peer.
 			currentSequenceNumber = replicationUpdate.sequenceNumber;
-			ApplicationContext.logReplication(new StringBuffer().append("+++++ Update (sequence=").append(currentSequenceNumber).append(",channel=").append((System.Object) channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") +++++++++++++++").ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("+++++ Update (sequence=").append(currentSequenceNumber).append(",channel=").append((global::System.Object) channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") +++++++++++++++").ToString());
 			threadNegotiator.@lock();
 			setReplicating();
 			ReplicatingSession session = null;
@@ -737,10 +770,10 @@ namespace com.renvonix.net.collaboration
 				clearReplicating();
 				threadNegotiator.unlock();
 			}
-			ApplicationContext.logReplication(new StringBuffer().append("----- Update (channel=").append((System.Object) channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") ---------------").ToString());
+			ApplicationContext.logReplication(new StringBuffer().append("----- Update (channel=").append((global::System.Object) channel).append(",sessionID=").append(replicationUpdate.sessionID).append(") ---------------").ToString());
 		}
 		
-		private void  logInvocation(System.String caller, System.String methodName, Class[] argumentClasses, System.Object[] arguments)
+		private void  logInvocation(global::System.String caller, global::System.String methodName, Class[] argumentClasses, global::System.Object[] arguments)
 		{
 			StringBuffer buffer = new StringBuffer(caller);
 			buffer.append(": ");
@@ -758,7 +791,7 @@ namespace com.renvonix.net.collaboration
 				}
 				else
 				{
-					System.String className = Utils.stripClassName(ObjectImpl.getClass(arguments[i]).getName());
+					global::System.String className = Utils.stripClassName(ObjectImpl.getClass(arguments[i]).getName());
 					buffer.append(className);
 				}
 			}
@@ -780,7 +813,7 @@ namespace com.renvonix.net.collaboration
 		
 		private void  setReplicating()
 		{
-			System.String oldLevel = new StringBuffer().append("setReplicating: level changing ").append(replicationLevel).append(" -> ").append(replicationLevel + 1).ToString();
+			global::System.String oldLevel = new StringBuffer().append("setReplicating: level changing ").append(replicationLevel).append(" -> ").append(replicationLevel + 1).ToString();
 			oldLevel = new StringBuffer().append(oldLevel).append(", threads: replication=").append(replicationThreadID).append(",current=").append(Kernel32.GetCurrentThreadId()).ToString();
 			ApplicationContext.logReplication(oldLevel);
 			
@@ -1017,9 +1050,9 @@ namespace com.renvonix.net.collaboration
 			[JavaFlags(16)]
 			public readonly ReplicatingSession session;
 			[JavaFlags(16)]
-			public readonly System.Object origin;
+			public readonly global::System.Object origin;
 			[JavaFlags(0)]
-			public CaptureContext(ReplicatingSession session, System.Object origin):base()
+			public CaptureContext(ReplicatingSession session, global::System.Object origin):base()
 			{
 				this.session = session;
 				this.origin = origin;
@@ -1029,7 +1062,7 @@ namespace com.renvonix.net.collaboration
 		private class ReplicatedThread
 		{
 			[JavaFlags(16)]
-			public readonly System.String name;
+			public readonly global::System.String name;
 			[JavaFlags(16)]
 			public readonly bool isLowPriority;
 			[JavaFlags(16)]
@@ -1037,11 +1070,11 @@ namespace com.renvonix.net.collaboration
 			[JavaFlags(16)]
 			public readonly ReplicatingSession session;
 			[JavaFlags(16)]
-			public readonly System.Object origin;
+			public readonly global::System.Object origin;
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private CollaborationSessionAgent agent;
 			[JavaFlags(0)]
-			public ReplicatedThread(CollaborationSessionAgent agent, System.String name, bool isLowPriority, Runnable runnable, ReplicatingSession session, System.Object origin):base()
+			public ReplicatedThread(CollaborationSessionAgent agent, global::System.String name, bool isLowPriority, Runnable runnable, ReplicatingSession session, global::System.Object origin):base()
 			{
 				this.agent = agent;
 				this.name = name;
@@ -1069,7 +1102,7 @@ namespace com.renvonix.net.collaboration
 					while (!agent.replicatedThreadQueue.isEmpty())
 					{
 						ReplicatedThread replicatedThread = (ReplicatedThread) agent.replicatedThreadQueue.pop();
-						System.String threadName = new StringBuffer().append("ReplicatedThread (").append(replicatedThread.name).append(")").ToString();
+						global::System.String threadName = new StringBuffer().append("ReplicatedThread (").append(replicatedThread.name).append(")").ToString();
 						Thread.currentThread().setName(threadName);
 						// Every item after the first accepts the same handoff number again,
 						// because the lock is released after each one.

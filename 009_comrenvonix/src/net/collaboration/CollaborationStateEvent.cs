@@ -5,7 +5,6 @@ using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
-using com.renvonix.net.session.server;
 using com.ms.vjsharp;
 using com.ms.win32;
 

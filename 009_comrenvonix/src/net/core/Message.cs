@@ -9,6 +9,8 @@ namespace com.renvonix.net.core
 {
 	public abstract class Message : NetStreamable, ICloneable
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32778)]
 		private static Class messageClass;
 
@@ -32,7 +34,7 @@ namespace com.renvonix.net.core
 				return result;
 			}
 		}
-		public override object MemberwiseClone()
+		public new object MemberwiseClone()
 		{
 			object result = null;
 			try

@@ -19,6 +19,8 @@ public sealed class DistributedObjectManager : NetSubComponent
 	private readonly HashMap remoteProcessProxyMap = new HashMap();
 	private readonly SynchronizerFactory synchronizerFactory = new SynchronizerFactory();
 	private readonly Transport transport;
+	private readonly HashMap boundObjectMap = new HashMap();
+	private readonly HashMap referencedObjectMap = new HashMap();
 
 	private const string PROPERTY_LOCAL_PROCESS_PROXY    = "Local Process Proxy";
 	private const string PROPERTY_REMOTE_PROCESS_PROXIES = "Remote Process Proxies";
@@ -42,6 +44,10 @@ public DistributedObjectManager(NetContext context, Transport transport, IExtend
  */
 public void bindObject(IRemote @object, string marker)
 {
+	lock (boundObjectMap)
+	{
+		boundObjectMap.put(marker, @object);
+	}
 }
 
 /**
@@ -93,6 +99,21 @@ public bool isLocalObject(IRemote @object)
 public IRemote getObjectForMarker(PeerEndPoint peerEndPoint, string marker)
 {
 	IRemote remote = null;
+	if (peerEndPoint == null || peerEndPoint.Equals(context.getLocalPeerEndPoint()))
+	{
+		lock (boundObjectMap)
+		{
+			remote = (IRemote)boundObjectMap.get(marker);
+		}
+	}
+	else
+	{
+		ProcessProxy processProxy = getProcessProxy(peerEndPoint);
+		if (processProxy != null)
+		{
+			remote = processProxy.getObjectForMarker(marker);
+		}
+	}
 	return remote;
 }
 
@@ -101,6 +122,12 @@ public IRemote getObjectForMarker(PeerEndPoint peerEndPoint, string marker)
  */
 public void moveObjectLocal(IRemote @object)
 {
+	// A proxy stands for an object in another process; narrowing fetches the object the proxy
+	// refers to, so afterwards calls reach it here.
+	if (!isLocalObject(@object))
+	{
+		narrowObject(@object);
+	}
 }
 
 /**
@@ -130,6 +157,10 @@ public override string ToString()
  */
 public void unbindObject(string marker)
 {
+	lock (boundObjectMap)
+	{
+		boundObjectMap.remove(marker);
+	}
 }
 
 //--- package protected DOM helpers
@@ -148,7 +179,33 @@ internal Connection acquireConnection(PeerEndPoint peerEndPoint)
 internal IRemote getObjectForReference(ObjectReference objectReference, bool acceptProxy)
 {
 	IRemote remote = null;
+	if (objectReference.peerEndPoint.Equals(context.getLocalPeerEndPoint()))
+	{
+		lock (referencedObjectMap)
+		{
+			remote = (IRemote)referencedObjectMap.get(new java.lang.Integer(objectReference.objectId));
+		}
+	}
+	else
+	{
+		ProcessProxy processProxy = getProcessProxy(objectReference.peerEndPoint);
+		if (processProxy != null)
+		{
+			remote = processProxy.getObjectForReference(objectReference, acceptProxy);
+		}
+	}
 	return remote;
+}
+
+/**
+ * getProcessProxy method: the proxy of the peer's process, or null when there is none.
+ */
+private ProcessProxy getProcessProxy(PeerEndPoint peerEndPoint)
+{
+	lock (remoteProcessProxyMap)
+	{
+		return (ProcessProxy)remoteProcessProxyMap.get(peerEndPoint.peerProcessEndPoint);
+	}
 }
 
 /**
@@ -156,7 +213,15 @@ internal IRemote getObjectForReference(ObjectReference objectReference, bool acc
  */
 internal ObjectReference getReferenceForObject(IRemote @object)
 {
-	ObjectReference objectReference = null;
+	if (@object is Proxy)
+	{
+		return ((Proxy)@object).getObjectReference();
+	}
+	ObjectReference objectReference = new ObjectReference(context, @object);
+	lock (referencedObjectMap)
+	{
+		referencedObjectMap.put(new java.lang.Integer(objectReference.objectId), @object);
+	}
 	return objectReference;
 }
 

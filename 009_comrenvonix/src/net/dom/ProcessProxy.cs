@@ -69,7 +69,7 @@ namespace com.renvonix.net.dom
 			base.getProperties(propertyTree);
 			PropertyTree propertyTree2 = propertyTree.addSubtree("Proxy Connectors", "Proxy Connectors");
 			// Iterates over a copy so connectors can be added or removed while the tree is built.
-			foreach (ProxyConnector proxyConnector in com.renvonix.net.core.NetComponent.copyElements(proxyConnectorMap))
+			foreach (ProxyConnector proxyConnector in com.renvonix.net.NetComponent.copyElements(proxyConnectorMap))
 			{
 				PropertyTree propertyTree3 = propertyTree2.addSubtree(PropertyTree.getKeyForObject(proxyConnector), proxyConnector.ToString());
 				proxyConnector.getProperties(propertyTree3);
@@ -81,7 +81,7 @@ namespace com.renvonix.net.dom
 		}
 		public override string ToString()
 		{
-			return new StringBuffer().append(com.renvonix.net.core.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": peerEndPoint=").append((object)connection.peerEndPoint).ToString();
+			return new StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": peerEndPoint=").append((object)connection.peerEndPoint).ToString();
 		}
 		public virtual void setProxyConnector(ProxyConnector proxyConnector)
 		{
@@ -106,7 +106,7 @@ namespace com.renvonix.net.dom
 		{
 			// Works on a copy because each connector's termination calls back and removes itself
 			// from the map.
-			foreach (ProxyConnector proxyConnector in com.renvonix.net.core.NetComponent.copyElements(proxyConnectorMap))
+			foreach (ProxyConnector proxyConnector in com.renvonix.net.NetComponent.copyElements(proxyConnectorMap))
 			{
 				proxyConnector.terminate(@event);
 			}

@@ -222,7 +222,7 @@ namespace com.renvonix.net.transport {
             catch (System.Exception exception) {
                 // Every failure, including the corrupt-stream checks above, is wrapped into the
                 // standard network exception before it reaches the caller.
-                throw com.renvonix.net.core.NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
+                throw com.renvonix.net.NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
             }
         }
         
@@ -328,7 +328,7 @@ namespace com.renvonix.net.transport {
                 return managedByteArrayStream.getByteArray();
             }
             catch (System.Exception exception) {
-                throw com.renvonix.net.core.NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
+                throw com.renvonix.net.NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
             }
         }
         
@@ -363,7 +363,7 @@ namespace com.renvonix.net.transport {
                 return ((Pipe.IdentityMessage)message);
             }
             catch (System.Exception exception) {
-                throw com.renvonix.net.core.NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
+                throw com.renvonix.net.NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
             }
         }
 
@@ -479,7 +479,7 @@ namespace com.renvonix.net.transport {
         /// Every request still queued is failed with the event's exception, or with a closed-pipe
         /// exception if none is given. This releases threads blocked in waitUntilSent.
         /// </summary>
-        public override void onTerminated(Pipe.TerminatedEvent @event) {
+        public override void onTerminated(TerminatedEvent @event) {
             base.onTerminated(@event);
             object monitorTarget = this.pendingSendRequests;
             System.Threading.Monitor.Enter(monitorTarget);
@@ -498,7 +498,7 @@ namespace com.renvonix.net.transport {
         /// Tries to send a termination message before shutting down, waiting at most 2000 ms. Any
         /// failure is ignored so termination always continues.
         /// </summary>
-        public override void onTerminating(Pipe.TerminatingEvent @event) {
+        public override void onTerminating(TerminatingEvent @event) {
             try {
                 com.renvonix.net.core.Message terminationMessage = this.getTerminationMessage();
                 if ((terminationMessage != null)) {

@@ -5,7 +5,7 @@ namespace com.renvonix.net.transport
 	using com.renvonix.crypt;
 	using com.renvonix.net.core;
 	using com.renvonix.utils;
-	using PerformanceCounter = com.renvonix.net.core.PerformanceCounter;
+	using PerformanceCounter = com.renvonix.net.PerformanceCounter;
 	using com.fenvovio.jgl;
 	using com.ms.vjsharp.lang;
 	

@@ -48,7 +48,7 @@ namespace com.renvonix.net.transport
 			{
 				java.lang.Throwable je;
 				je = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-				throw com.renvonix.net.core.NetComponent.standardException(je);
+				throw com.renvonix.net.NetComponent.standardException(je);
 			}
 		}
 		

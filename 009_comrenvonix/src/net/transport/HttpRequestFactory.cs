@@ -111,7 +111,7 @@ namespace com.renvonix.net.transport
 			}
 		} //selfDestruct/0
 		
-		public com.renvonix.net.transport.HttpRequest  allocateRequest(System.String method, com.renvonix.net.core.IProcessUrl processUrl, System.String targetUrl, bool noUI, bool secure, int connectTimeout, bool ignoreCertificateErrors, System.String proxyUserName, System.String proxyPassword)
+		public com.renvonix.net.transport.HttpRequest  allocateRequest(System.String method, com.renvonix.net.IProcessUrl processUrl, System.String targetUrl, bool noUI, bool secure, int connectTimeout, bool ignoreCertificateErrors, System.String proxyUserName, System.String proxyPassword)
 		{
 			int safetyBuffer = 0;
 			int safetyBuffer2 = 0;

@@ -460,6 +460,13 @@ namespace com.renvonix.net.transport
 			registerEventConnector(java.lang.Class.FromType(typeof(PeerTerminatingMessage)), new PeerTerminatingMessageConnector(this));
 		}
 
+		/// <summary>
+		/// Marks the messages that only the peers themselves exchange.
+		/// </summary>
+		public interface IPeerMessage
+		{
+		}
+
 		[JavaFlags(41)]
 		[JavaInterfaces("1;com/renvonix/net/transport/Peer+IPeerMessage;")]
 		public class ConnectTestRequest : RequestMessage, IPeerMessage

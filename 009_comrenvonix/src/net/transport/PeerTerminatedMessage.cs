@@ -3,8 +3,8 @@ namespace com.renvonix.net.transport
 	using com.renvonix.utils;
 	using NetDataInputStream = com.renvonix.net.core.NetDataInputStream;
 	using NetDataOutputStream = com.renvonix.net.core.NetDataOutputStream;
-	using NetComponent = com.renvonix.net.core.NetComponent;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using NetComponent = com.renvonix.net.NetComponent;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 	using StringBuffer = java.lang.StringBuffer;
 
 	/// 

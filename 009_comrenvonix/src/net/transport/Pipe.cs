@@ -126,6 +126,13 @@ namespace com.renvonix.net.transport
 			}
 		}
 
+		/// <summary>
+		/// Marks the messages that are only meaningful at the pipe protocol level.
+		/// </summary>
+		public interface IPipeMessage
+		{
+		}
+
 		[JavaInterfaces("1;com/renvonix/net/transport/Pipe+IPipeMessage;")] public class IdentityMessage : com.renvonix.net.core.Message, IPipeMessage
 		{
 			public readonly int[] codeVersion;

@@ -3,7 +3,7 @@ namespace com.renvonix.net.transport
 	using com.renvonix.utils;
 	using NetDataInputStream = com.renvonix.net.core.NetDataInputStream;
 	using NetDataOutputStream = com.renvonix.net.core.NetDataOutputStream;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 
 	/// 
 	/// <summary>*

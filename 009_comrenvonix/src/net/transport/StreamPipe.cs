@@ -3,7 +3,6 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using com.renvonix.utils;
 using com.renvonix.net.core;
-using com.renvonix.net.events;
 
 namespace com.renvonix.net.transport
 {

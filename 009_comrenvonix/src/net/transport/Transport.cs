@@ -229,7 +229,7 @@ namespace com.renvonix.net.transport {
             com.renvonix.utils.PropertyTree connectionsTree = propertyTree.addSubtree(com.renvonix.utils.PropertyTree.getKeyForObject(connectionMap), "Connections");
             // Iterates over a copy, so connections that end during the walk do not disturb the
             // enumeration.
-            foreach (Connection connection in com.renvonix.net.core.NetComponent.copyElements(connectionMap)) {
+            foreach (Connection connection in com.renvonix.net.NetComponent.copyElements(connectionMap)) {
                 com.renvonix.utils.PropertyTree connectionTree = connectionsTree.addSubtree(com.renvonix.utils.PropertyTree.getKeyForObject(connection), connection.ToString());
                 connection.getProperties(connectionTree);
             }
@@ -251,7 +251,7 @@ namespace com.renvonix.net.transport {
         }
         
         public override string ToString() {
-            string theString = new java.lang.StringBuffer().append(com.renvonix.net.core.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
+            string theString = new java.lang.StringBuffer().append(com.renvonix.net.NetComponent.getShortClassName(com.ms.vjsharp.lang.ObjectImpl.getClass(this))).append(": ").append(context.getLocalPeerEndPoint()).ToString();
             return theString;
         }
         
@@ -289,7 +289,7 @@ namespace com.renvonix.net.transport {
                         catch (System.Exception e) {
                             // A failed direct domain dial is not fatal; the closest known domain
                             // peer is tried next.
-                            com.renvonix.net.core.NetComponent.logDebug("Transport", "acquirePeerForConnection", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                            com.renvonix.net.NetComponent.logDebug("Transport", "acquirePeerForConnection", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
                         }
                         if ((peer == null)) {
                             peer = peerManager.getClosestDomainPeer(remotePeerEndPoint);
@@ -329,7 +329,7 @@ namespace com.renvonix.net.transport {
             if ((server2 != null)) {
                 server2.terminate(@event);
             }
-            foreach (Connection connection in com.renvonix.net.core.NetComponent.copyElements(connectionMap)) {
+            foreach (Connection connection in com.renvonix.net.NetComponent.copyElements(connectionMap)) {
                 connection.terminate(@event);
             }
             if ((peerManager != null)) {
@@ -357,7 +357,7 @@ namespace com.renvonix.net.transport {
                         }
                     }
                     catch (System.Exception e) {
-                        com.renvonix.net.core.NetComponent.logDebug("Transport", "broadcastForeignDomains", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                        com.renvonix.net.NetComponent.logDebug("Transport", "broadcastForeignDomains", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
                     }
                 }
             }
@@ -379,7 +379,7 @@ namespace com.renvonix.net.transport {
                         }
                     }
                     catch (System.Exception e) {
-                        com.renvonix.net.core.NetComponent.logDebug("Transport", "broadcastPeerTermination", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                        com.renvonix.net.NetComponent.logDebug("Transport", "broadcastPeerTermination", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
                     }
                 }
             }
@@ -572,7 +572,7 @@ namespace com.renvonix.net.transport {
                 }
             }
             catch (System.Exception e) {
-                com.renvonix.net.core.NetComponent.logDebug("Transport", "onConnectionTerminatedEvent", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                com.renvonix.net.NetComponent.logDebug("Transport", "onConnectionTerminatedEvent", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
             }
             this.noteChanges(new PeerEndPointTerminatedEvent(connection.peerEndPoint, @event.reason), 1);
         }
@@ -600,7 +600,7 @@ namespace com.renvonix.net.transport {
                 peer.send(new ConnectTypeResponse(request, suggestedConnectType));
             }
             catch (System.Exception e) {
-                com.renvonix.net.core.NetComponent.logDebug("Transport", "onConnectTypeRequest", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                com.renvonix.net.NetComponent.logDebug("Transport", "onConnectTypeRequest", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
             }
         }
         
@@ -660,7 +660,7 @@ namespace com.renvonix.net.transport {
                 }
             }
             catch (System.Exception e) {
-                com.renvonix.net.core.NetComponent.logDebug("Transport", "onMessage", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                com.renvonix.net.NetComponent.logDebug("Transport", "onMessage", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
             }
         }
         
@@ -686,7 +686,7 @@ namespace com.renvonix.net.transport {
                             }
                         }
                         catch (NetException e) {
-                            com.renvonix.net.core.NetComponent.logDebug("Transport", "onPeerTerminationNotifications", e);
+                            com.renvonix.net.NetComponent.logDebug("Transport", "onPeerTerminationNotifications", e);
                         }
                     }
                 }
@@ -752,7 +752,7 @@ namespace com.renvonix.net.transport {
                 peer.send(response);
             }
             catch (System.Exception e) {
-                com.renvonix.net.core.NetComponent.logDebug("Transport", "onRequestMessage", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                com.renvonix.net.NetComponent.logDebug("Transport", "onRequestMessage", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
             }
         }
         
@@ -829,7 +829,7 @@ namespace com.renvonix.net.transport {
                 com.renvonix.utils.Tracer.setThreadExtra(originalThreadExtra, "Transport.onServerAcceptPipe:exit");
             }
             catch (NetException e) {
-                com.renvonix.net.core.NetComponent.logDebug("Transport", "onServerAcceptPipe", e);
+                com.renvonix.net.NetComponent.logDebug("Transport", "onServerAcceptPipe", e);
             }
             finally {
                 com.renvonix.utils.Tracer.removeThreadExtra(originalThreadExtra);
@@ -865,7 +865,7 @@ namespace com.renvonix.net.transport {
                 }
             }
             catch (System.Exception e) {
-                com.renvonix.net.core.NetComponent.logDebug("Transport", "onTerminatePeerRequest", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                com.renvonix.net.NetComponent.logDebug("Transport", "onTerminatePeerRequest", com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
             }
             finally {
                 synchronizer.unlock();
@@ -1150,7 +1150,7 @@ namespace com.renvonix.net.transport {
                             }
                         }
                         catch (NetException e) {
-                            com.renvonix.net.core.NetComponent.logDebug("Transport", "terminateStaleClientToClientPeers", e);
+                            com.renvonix.net.NetComponent.logDebug("Transport", "terminateStaleClientToClientPeers", e);
                         }
                     }
                 }

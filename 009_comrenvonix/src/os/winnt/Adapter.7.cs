@@ -7,7 +7,6 @@ namespace com.renvonix.os.winnt {
 
     using com.ms.vjsharp.cor;
     using com.ms.vjsharp.lang;
-    using com.ms.vjsharp.net;
     using com.ms.vjsharp.@struct;
     using java.io;
     using java.lang;

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace ValreVo
+{
+	[Description("Data type of a BOM column")]
+	public enum ADBOMDataType
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace ValreVo
+{
+	[Description("How imported faces are processed")]
+	public enum ADFaceProcessingType
+	{
+		adFaceProcessingStitch = 0,
+		adFaceProcessingHeal = 1
+	}
+}

@@ -1,0 +1,11 @@
+namespace com.renvonix.geometry
+{
+	/// <summary>
+	/// Source of an XYZ point that a remote caller reaches through the Orb.
+	/// </summary>
+	[com.ms.vjsharp.cor.JavaInterface]
+	[com.ms.vjsharp.cor.JavaInterfaces("2;com/renvonix/net/IRemote;com/renvonix/geometry/IPointProducerXYZ;")]
+	public interface IRemotePointProducerXYZ : com.renvonix.net.IRemote, IPointProducerXYZ
+	{
+	}
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace com.renvonix.utils
+{
+	/// <summary>
+	/// The structured storage functions of ole32.
+	/// </summary>
+	public sealed class Ole32API
+	{
+		private Ole32API()
+		{
+		}
+
+		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
+		public static extern int StgOpenStorage(string pwcsName, IStorage pstgPriority, STGM grfMode, IntPtr snbExclude, uint reserved, ref IStorage ppstgOpen);
+
+		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
+		public static extern int StgCreateDocfile(string pwcsName, STGM grfMode, uint reserved, ref IStorage ppstgOpen);
+
+		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
+		public static extern int StgIsStorageFile(string pwcsName);
+	}
+}

@@ -1,0 +1,33 @@
+namespace com.renvonix.utils
+{
+	/// <summary>
+	/// Access and share modes of a structured storage (compound) file, as ole32 takes them. Both the
+	/// short names and the STGM_ prefixed names are used by callers.
+	/// </summary>
+	[System.Flags]
+	public enum STGM : uint
+	{
+		DIRECT = 0x00000000,
+		READ = 0x00000000,
+		WRITE = 0x00000001,
+		READWRITE = 0x00000002,
+		SHARE_EXCLUSIVE = 0x00000010,
+		SHARE_DENY_WRITE = 0x00000020,
+		SHARE_DENY_READ = 0x00000030,
+		SHARE_DENY_NONE = 0x00000040,
+		CREATE = 0x00001000,
+		TRANSACTED = 0x00010000,
+		READ_WRITE_SHARE_EXCLUSIVE = READWRITE | SHARE_EXCLUSIVE,
+
+		STGM_DIRECT = DIRECT,
+		STGM_READ = READ,
+		STGM_WRITE = WRITE,
+		STGM_READWRITE = READWRITE,
+		STGM_SHARE_EXCLUSIVE = SHARE_EXCLUSIVE,
+		STGM_SHARE_DENY_WRITE = SHARE_DENY_WRITE,
+		STGM_SHARE_DENY_READ = SHARE_DENY_READ,
+		STGM_SHARE_DENY_NONE = SHARE_DENY_NONE,
+		STGM_CREATE = CREATE,
+		STGM_TRANSACTED = TRANSACTED
+	}
+}

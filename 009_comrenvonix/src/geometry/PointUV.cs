@@ -1,0 +1,152 @@
+using System;
+
+namespace com.renvonix.geometry
+{
+    /// <summary>
+    /// Immutable 2D point in sketch (u, v) space.
+    /// </summary>
+    [Serializable]
+    public sealed class PointUV
+    {
+        public static readonly PointUV ORIGIN_UV = new PointUV(0, 0);
+
+        public readonly double u;
+
+        public readonly double v;
+
+        public PointUV(double u, double v)
+        {
+            this.u = u;
+            this.v = v;
+        }
+
+        public PointUV(PointUV copy) : this(copy.u, copy.v)
+        {
+        }
+
+        public PointUV add(PointUV that)
+        {
+            return new PointUV(u + that.u, v + that.v);
+        }
+
+        public PointXYZ asXYZ()
+        {
+            return new PointXYZ(u, v, 0);
+        }
+
+        public VectorUV asVector()
+        {
+            return new VectorUV(u, v);
+        }
+
+        public double distance(PointUV that)
+        {
+            double du = u - that.u;
+            double dv = v - that.v;
+            return Math.Sqrt(du * du + dv * dv);
+        }
+
+        public double dotProduct(PointUV that)
+        {
+            return u * that.u + v * that.v;
+        }
+
+        public override bool Equals(object @object)
+        {
+            return equals(@object, VectorUV.UV_EPSILON);
+        }
+
+        public bool equals(object @object, double tolerance)
+        {
+            if (!(@object is PointUV))
+            {
+                return false;
+            }
+            PointUV that = (PointUV)@object;
+            return Math.Abs(u - that.u) <= tolerance && Math.Abs(v - that.v) <= tolerance;
+        }
+
+        /// <summary>
+        /// The direction from this point to that point.
+        /// </summary>
+        public AngleUV findAngle(PointUV that)
+        {
+            return new VectorUV(this, that).asAngle();
+        }
+
+        public override int GetHashCode()
+        {
+            return (int)((long)Math.Round(u * 1000) * 31 + (long)Math.Round(v * 1000));
+        }
+
+        /// <summary>
+        /// The point at the given distance from this one in the direction of the angle.
+        /// </summary>
+        public PointUV getRadialPoint(AngleUV angle, double radius)
+        {
+            return new PointUV(u + radius * angle.getCosine(), v + radius * angle.getSine());
+        }
+
+        public bool isWithinDistance(FigureUV figure, double distance)
+        {
+            ExtentUV extents = figure.getExtents();
+            if (figure is LineUV)
+            {
+                LineUV line = (LineUV)figure;
+                PointUV projection = new AxisUV(line.getStart(), line.getEnd()).nearest(this);
+                if (!projection.isWithinLine(line))
+                {
+                    projection = this.distance(line.getStart()) < this.distance(line.getEnd()) ? line.getStart() : line.getEnd();
+                }
+                return this.distance(projection) <= distance;
+            }
+            return u >= extents.lower.u - distance && u <= extents.upper.u + distance && v >= extents.lower.v - distance && v <= extents.upper.v + distance;
+        }
+
+        /// <summary>
+        /// True when this point lies on the segment, its ends included.
+        /// </summary>
+        public bool isWithinLine(LineUV line)
+        {
+            PointUV start = line.getStart();
+            PointUV end = line.getEnd();
+            double length = start.distance(end);
+            return Math.Abs(start.distance(this) + distance(end) - length) <= VectorUV.UV_EPSILON * Math.Max(1, length);
+        }
+
+        public PointUV midPoint(PointUV that)
+        {
+            return midPoint(this, that);
+        }
+
+        public static PointUV midPoint(PointUV first, PointUV second)
+        {
+            return new PointUV((first.u + second.u) / 2, (first.v + second.v) / 2);
+        }
+
+        public PointUV offset(VectorUV vector)
+        {
+            return new PointUV(u + vector.u, v + vector.v);
+        }
+
+        public PointUV offset(double du, double dv)
+        {
+            return new PointUV(u + du, v + dv);
+        }
+
+        public PointUV scale(double scaleFactor)
+        {
+            return new PointUV(u * scaleFactor, v * scaleFactor);
+        }
+
+        public PointUV subtract(PointUV that)
+        {
+            return new PointUV(u - that.u, v - that.v);
+        }
+
+        public override string ToString()
+        {
+            return "PointUV(" + java.lang.Double.toString(u) + "," + java.lang.Double.toString(v) + ")";
+        }
+    }
+}

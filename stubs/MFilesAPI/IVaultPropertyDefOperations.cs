@@ -1,0 +1,9 @@
+// Stand-in for the M-Files client API (MFilesAPI), written for this project: a vault server that keeps its objects in memory and their files on disk.
+namespace MFilesAPI
+{
+	/// <summary>The property definitions of a vault.</summary>
+	public interface IVaultPropertyDefOperations
+	{
+		PropertyDef GetPropertyDef(int propertyDef);
+	}
+}

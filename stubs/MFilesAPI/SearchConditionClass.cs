@@ -1,0 +1,9 @@
+// Stand-in for the M-Files client API (MFilesAPI), written for this project: a vault server that keeps its objects in memory and their files on disk.
+namespace MFilesAPI
+{
+	/// <summary>A search condition that the caller creates.</summary>
+	public class SearchConditionClass : SearchCondition
+	{
+
+	}
+}

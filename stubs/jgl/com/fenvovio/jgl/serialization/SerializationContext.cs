@@ -1,0 +1,33 @@
+// Stand-in for the JGL collections (com.fenvovio.jgl), written for this project.
+namespace com.fenvovio.jgl.serialization
+{
+	/// <summary>Holds the program's surrogate manager, set once at start-up with initializeClass.</summary>
+	public sealed class SerializationContext
+	{
+		private static SerializationContext singleton;
+
+		private readonly ISerializationSurrogateManager manager;
+
+		private SerializationContext(ISerializationSurrogateManager manager)
+		{
+			this.manager = manager;
+		}
+
+		public static void initializeClass(ISerializationSurrogateManager manager)
+		{
+			singleton = new SerializationContext(manager);
+		}
+
+		/// <summary>The context set by initializeClass.</summary>
+		public static SerializationContext getSingleton()
+		{
+			if (singleton == null)
+			{
+				throw new java.lang.IllegalStateException("SerializationContext.initializeClass has not been called");
+			}
+			return singleton;
+		}
+
+		public ISerializationSurrogateManager getSerializationSurrogateManager() => manager;
+	}
+}

@@ -1,0 +1,213 @@
+// Stand-in for the J# runtime (com.ms.win32), written for this project: the Kernel32 calls of the code,
+// answered by the .NET runtime.
+namespace com.ms.win32
+{
+	public class Kernel32
+	{
+		/// <summary>Writes the Windows directory (here the system's root folder) into the buffer, at most <paramref name="size"/> characters.</summary>
+		public static int GetWindowsDirectory(java.lang.StringBuffer buffer, int size)
+		{
+			string dir = System.Environment.GetEnvironmentVariable("windir");
+			if (string.IsNullOrEmpty(dir))
+			{
+				dir = System.IO.Path.GetPathRoot(System.Environment.SystemDirectory);
+				if (string.IsNullOrEmpty(dir))
+				{
+					dir = "/";
+				}
+			}
+			if (dir.Length >= size)
+			{
+				return dir.Length + 1;
+			}
+			buffer.setLength(0);
+			buffer.append(dir);
+			return dir.Length;
+		}
+
+		/// <summary>Writes the system directory (the runtime's, else the Windows directory) into the buffer, at most <paramref name="size"/> characters.</summary>
+		public static int GetSystemDirectory(java.lang.StringBuffer buffer, int size)
+		{
+			string dir = System.Environment.SystemDirectory;
+			if (string.IsNullOrEmpty(dir))
+			{
+				return GetWindowsDirectory(buffer, size);
+			}
+			if (dir.Length >= size)
+			{
+				return dir.Length + 1;
+			}
+			buffer.setLength(0);
+			buffer.append(dir);
+			return dir.Length;
+		}
+
+		[System.ThreadStatic]
+		private static int lastError;
+
+		/// <summary>The error code that the last failing call of these stand-ins left.</summary>
+		public static int GetLastError()
+		{
+			return lastError;
+		}
+
+		internal static bool Fail(int error)
+		{
+			lastError = error;
+			return false;
+		}
+
+		/// <summary>The NT family (high bit clear): major version in the low byte, minor in the next, build in the high word.</summary>
+		public static int GetVersion()
+		{
+			System.Version v = System.Environment.OSVersion.Version;
+			return ((v.Build & 0x7FFF) << 16) | ((v.Minor & 0xFF) << 8) | (v.Major & 0xFF);
+		}
+
+		public static bool GetVersionEx(OSVERSIONINFO info)
+		{
+			System.Version v = System.Environment.OSVersion.Version;
+			info.dwMajorVersion = v.Major;
+			info.dwMinorVersion = v.Minor;
+			info.dwBuildNumber = v.Build;
+			info.dwPlatformId = 2;
+			info.szCSDVersion = "";
+			return true;
+		}
+
+		public static bool SetCurrentDirectory(string path)
+		{
+			try
+			{
+				System.IO.Directory.SetCurrentDirectory(path);
+				return true;
+			}
+			catch (System.Exception)
+			{
+				return Fail(3);
+			}
+		}
+
+		/// <summary>Windows libraries can't be loaded here: 0, with "file not found" (2) or "bad format" (193).</summary>
+		public static int LoadLibrary(string path)
+		{
+			Fail(System.IO.File.Exists(path) ? 193 : 2);
+			return 0;
+		}
+
+		public static int GetProcAddress(int module, string name)
+		{
+			Fail(6);
+			return 0;
+		}
+
+		public static bool FreeLibrary(int module)
+		{
+			return module == 0 ? Fail(6) : true;
+		}
+
+		public static bool DeleteFile(string path)
+		{
+			if (!System.IO.File.Exists(path))
+			{
+				return Fail(2);
+			}
+			System.IO.File.Delete(path);
+			return true;
+		}
+
+		/// <summary>Free and total space of the drive holding the path, in 4096-byte clusters of 8 sectors.</summary>
+		public static bool GetDiskFreeSpace(string root, int[] sectorsPerCluster, int[] bytesPerSector, int[] freeClusters, int[] totalClusters)
+		{
+			try
+			{
+				System.IO.DriveInfo drive = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(System.IO.Path.GetFullPath(root)));
+				sectorsPerCluster[0] = 8;
+				bytesPerSector[0] = 512;
+				freeClusters[0] = (int)System.Math.Min(drive.AvailableFreeSpace / 4096, int.MaxValue);
+				totalClusters[0] = (int)System.Math.Min(drive.TotalSize / 4096, int.MaxValue);
+				return true;
+			}
+			catch (System.Exception)
+			{
+				return Fail(3);
+			}
+		}
+
+		/// <summary>Waits for a process started by CreateProcess (its id is the handle); -1 waits without end. 0 when it ended, 258 on time-out.</summary>
+		public static int WaitForSingleObject(int handle, int milliseconds)
+		{
+			try
+			{
+				return System.Diagnostics.Process.GetProcessById(handle).WaitForExit(milliseconds) ? 0 : 258;
+			}
+			catch (System.ArgumentException)
+			{
+				return 0;
+			}
+		}
+
+		/// <summary>
+		/// Starts the command line's program (a .exe through mono); the process id stands for both
+		/// handles.
+		/// </summary>
+		public static bool CreateProcess(string applicationName, string commandLine, SECURITY_ATTRIBUTES processAttributes, SECURITY_ATTRIBUTES threadAttributes, bool inheritHandles, int creationFlags, int environment, string currentDirectory, STARTUPINFO startupInfo, PROCESS_INFORMATION processInformation)
+		{
+			string line = (commandLine ?? applicationName).Trim();
+			string file, arguments;
+			if (line.StartsWith("\""))
+			{
+				int end = line.IndexOf('"', 1);
+				file = line.Substring(1, end - 1);
+				arguments = line.Substring(end + 1).Trim();
+			}
+			else
+			{
+				int end = line.IndexOf(' ');
+				file = end < 0 ? line : line.Substring(0, end);
+				arguments = end < 0 ? "" : line.Substring(end + 1).Trim();
+			}
+			if (applicationName != null)
+			{
+				file = applicationName;
+			}
+			// The whole path names the program when nothing else does: "C:\Program Files\x.exe" unquoted.
+			if (!System.IO.File.Exists(file) && System.IO.File.Exists(line))
+			{
+				file = line;
+				arguments = "";
+			}
+			System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(file, arguments);
+			if (file.EndsWith(".exe", System.StringComparison.OrdinalIgnoreCase) && System.Environment.OSVersion.Platform == System.PlatformID.Unix)
+			{
+				if (!System.IO.File.Exists(file))
+				{
+					return Fail(2);
+				}
+				start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + file + "\" " + arguments);
+			}
+			start.UseShellExecute = false;
+			if (currentDirectory != null)
+			{
+				start.WorkingDirectory = currentDirectory;
+			}
+			try
+			{
+				System.Diagnostics.Process process = System.Diagnostics.Process.Start(start);
+				processInformation.hProcess = processInformation.hThread = process.Id;
+				processInformation.dwProcessId = processInformation.dwThreadId = process.Id;
+				return true;
+			}
+			catch (System.Exception)
+			{
+				return Fail(2);
+			}
+		}
+
+		/// <summary>The id of the calling thread.</summary>
+		public static int GetCurrentThreadId()
+		{
+			return System.Threading.Thread.CurrentThread.ManagedThreadId;
+		}
+	}
+}

@@ -1,0 +1,8 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.io
+{
+	public class InvalidObjectException : ObjectStreamException
+	{
+		public InvalidObjectException(string message) : base(message) { }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.lang
+{
+	public class CloneNotSupportedException : Exception
+	{
+		public CloneNotSupportedException() { }
+
+		public CloneNotSupportedException(string message) : base(message) { }
+	}
+}

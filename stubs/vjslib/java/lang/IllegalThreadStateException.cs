@@ -1,0 +1,10 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.lang
+{
+	public class IllegalThreadStateException : IllegalArgumentException
+	{
+		public IllegalThreadStateException() { }
+
+		public IllegalThreadStateException(string message) : base(message) { }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.lang
+{
+	public class InstantiationException : Exception
+	{
+		public InstantiationException() { }
+
+		public InstantiationException(string message) : base(message) { }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.lang
+{
+	public class NegativeArraySizeException : RuntimeException
+	{
+		public NegativeArraySizeException() { }
+
+		public NegativeArraySizeException(string message) : base(message) { }
+	}
+}

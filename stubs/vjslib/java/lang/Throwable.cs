@@ -1,0 +1,64 @@
+// Stand-in for the J# runtime (vjslib), written for this project: java.lang.Throwable, a global::System.Exception as in J#.
+namespace java.lang
+{
+	public class Throwable : global::System.Exception
+	{
+		private readonly string detailMessage;
+
+		private Throwable cause;
+
+		public Throwable() { }
+
+		public Throwable(string message) : base(message) => detailMessage = message;
+
+		public Throwable(string message, Throwable cause) : base(message, cause)
+		{
+			detailMessage = message;
+			this.cause = cause;
+		}
+
+		/// <summary>A throwable whose cause is a .NET exception.</summary>
+		public Throwable(string message, global::System.Exception cause) : base(message, cause)
+		{
+			detailMessage = message;
+			this.cause = cause == null ? null : global::com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(cause);
+		}
+
+		public Throwable(Throwable cause) : base(cause?.ToString(), cause)
+		{
+			detailMessage = cause?.ToString();
+			this.cause = cause;
+		}
+
+		public virtual string getMessage() => detailMessage;
+
+		public virtual string getLocalizedMessage() => getMessage();
+
+		public virtual Throwable getCause() => cause;
+
+		public virtual Throwable initCause(Throwable cause)
+		{
+			this.cause = cause;
+			return this;
+		}
+
+		public virtual void printStackTrace(global::java.io.PrintStream s) => s.println(ToString() + global::System.Environment.NewLine + StackTrace);
+
+		public virtual void printStackTrace(global::java.io.PrintWriter s) => s.println(ToString() + global::System.Environment.NewLine + StackTrace);
+
+		public virtual void printStackTrace() => global::System.Console.Error.WriteLine(ToString() + global::System.Environment.NewLine + StackTrace);
+
+		public virtual string toString()
+		{
+			string message = getLocalizedMessage();
+			return message != null ? GetType().FullName + ": " + message : GetType().FullName;
+		}
+
+		public override string ToString() => toString();
+
+		/// <summary>J#'s Object.clone(), which exception classes override.</summary>
+		public new virtual object MemberwiseClone() => base.MemberwiseClone();
+
+		public override string Message => detailMessage ?? GetType().FullName;
+	}
+}

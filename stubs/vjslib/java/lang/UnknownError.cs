@@ -1,0 +1,10 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.lang
+{
+	public class UnknownError : VirtualMachineError
+	{
+		public UnknownError() { }
+
+		public UnknownError(string message) : base(message) { }
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.net
+{
+	public class MalformedURLException : java.io.IOException
+	{
+		public MalformedURLException() { }
+
+		public MalformedURLException(string message) : base(message) { }
+	}
+}

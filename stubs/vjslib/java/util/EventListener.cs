@@ -1,0 +1,7 @@
+// Stand-in for the J# runtime (com.ms.dll, com.ms.com, com.ms.util), written for this project.
+namespace java.util
+{
+	public interface EventListener
+	{
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for the J# runtime (vjslib), written for this project.
+namespace java.util
+{
+	public interface Iterator
+	{
+		bool hasNext();
+
+		object next();
+
+		void remove();
+	}
+}

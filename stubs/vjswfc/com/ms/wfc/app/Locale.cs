@@ -1,0 +1,81 @@
+// Stand-in for WFC (com.ms.wfc.app) written for this project: a locale over System.Globalization.CultureInfo.
+namespace com.ms.wfc.app
+{
+	public class Locale
+	{
+		private readonly System.Globalization.CultureInfo culture;
+
+		public Locale(System.Globalization.CultureInfo culture)
+		{
+			this.culture = culture;
+		}
+
+		public static Locale getUserDefaultLocale()
+		{
+			return new Locale(System.Globalization.CultureInfo.CurrentCulture);
+		}
+
+		/// <summary>The System.Globalization culture of this locale.</summary>
+		public virtual System.Globalization.CultureInfo toCulture()
+		{
+			return culture;
+		}
+
+		public virtual string getListSeparator()
+		{
+			return culture.TextInfo.ListSeparator;
+		}
+
+		/// <summary>The locale of a Windows locale id (LCID).</summary>
+		public Locale(int localeID) : this(System.Globalization.CultureInfo.GetCultureInfo(localeID))
+		{
+		}
+
+		/// <summary>The Windows language id: the low 16 bits of the locale id.</summary>
+		public virtual int getLanguageId()
+		{
+			return culture.LCID & 0xFFFF;
+		}
+
+		/// <summary>The locale one step more general (de-DE gives de), or null for a neutral one.</summary>
+		public virtual Locale getParentLocale()
+		{
+			System.Globalization.CultureInfo parent = culture.Parent;
+			return parent == null || parent.Equals(System.Globalization.CultureInfo.InvariantCulture) ? null : new Locale(parent);
+		}
+
+		public virtual string getDecimalSeparator()
+		{
+			return culture.NumberFormat.NumberDecimalSeparator;
+		}
+
+		/// <summary>One of MeasurementSystem's values.</summary>
+		public virtual int getMeasurementSystem()
+		{
+			return new System.Globalization.RegionInfo(culture.IsNeutralCulture ? System.Globalization.CultureInfo.CreateSpecificCulture(culture.Name).Name : culture.Name).IsMetric ? MeasurementSystem.METRIC : MeasurementSystem.US;
+		}
+
+		public override bool Equals(object obj)
+		{
+			Locale other = obj as Locale;
+			return other != null && other.culture.Equals(culture);
+		}
+
+		/// <summary>The Windows locale id (LCID).</summary>
+		public override int GetHashCode()
+		{
+			return culture.LCID;
+		}
+
+		/// <summary>The systems of measurement that getMeasurementSystem tells.</summary>
+		public sealed class MeasurementSystem
+		{
+			public const int METRIC = 0;
+			public const int US = 1;
+
+			private MeasurementSystem()
+			{
+			}
+		}
+	}
+}

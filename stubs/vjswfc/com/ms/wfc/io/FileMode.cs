@@ -1,0 +1,13 @@
+// Stand-in for WFC (com.ms.wfc.io) written for this project: how com.ms.wfc.io.File opens a file,
+// numbered as System.IO.FileMode.
+namespace com.ms.wfc.io
+{
+    public sealed class FileMode
+    {
+        public const int TRUNCATE = (int)System.IO.FileMode.Truncate;
+
+        private FileMode()
+        {
+        }
+    }
+}

@@ -1,0 +1,62 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a bitmap over System.Drawing.Bitmap.
+namespace com.ms.wfc.ui
+{
+	public class Bitmap : Image
+	{
+		private readonly System.Drawing.Bitmap value;
+
+		private Graphics graphics;
+
+		public Bitmap(System.Drawing.Bitmap value)
+		{
+			this.value = value;
+		}
+
+		/// <summary>A blank bitmap; like a Win32 bitmap, it is at least 1 by 1 pixel.</summary>
+		public Bitmap(int width, int height)
+		{
+			value = new System.Drawing.Bitmap(System.Math.Max(1, width), System.Math.Max(1, height));
+		}
+
+		/// <summary>A blank bitmap for drawing on <paramref name="compatible"/>'s device.</summary>
+		public Bitmap(int width, int height, Graphics compatible)
+		{
+			value = new System.Drawing.Bitmap(System.Math.Max(1, width), System.Math.Max(1, height), compatible.toSystem());
+		}
+
+		public Bitmap(string fileName)
+		{
+			value = new System.Drawing.Bitmap(fileName);
+		}
+
+		public override System.Drawing.Image toSystem()
+		{
+			return value;
+		}
+
+		/// <summary>The graphics that draws on this bitmap.</summary>
+		public virtual Graphics getGraphics()
+		{
+			if (graphics == null)
+			{
+				graphics = new Graphics(System.Drawing.Graphics.FromImage(value));
+			}
+			return graphics;
+		}
+
+		public override void dispose()
+		{
+			if (graphics != null)
+			{
+				graphics.dispose();
+				graphics = null;
+			}
+			value.Dispose();
+		}
+
+		/// <summary>Reads a bitmap from the rest of a stream of image file bytes.</summary>
+		public Bitmap(global::com.ms.wfc.io.IDataStream stream) : this(new System.Drawing.Bitmap(global::com.ms.wfc.io.DataStream.toSystemStream(stream)))
+		{
+		}
+	}
+}

@@ -1,0 +1,31 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a brush for filling; HOLLOW fills nothing.
+namespace com.ms.wfc.ui
+{
+	public class Brush
+	{
+		public static readonly Brush HOLLOW = new Brush(null);
+
+		private readonly Color color;
+
+		public Brush(Color color)
+		{
+			this.color = color;
+		}
+
+		public virtual Color getColor()
+		{
+			return color;
+		}
+
+		/// <summary>The fill, or null for a hollow brush.</summary>
+		public virtual System.Drawing.Brush toSystem()
+		{
+			return color == null ? null : new System.Drawing.SolidBrush(color.toSystem());
+		}
+
+		/// <summary>A brush holds no system resources here; nothing to free.</summary>
+		public virtual void dispose()
+		{
+		}
+	}
+}

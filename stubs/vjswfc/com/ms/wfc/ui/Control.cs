@@ -1,0 +1,852 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a WFC control over a System.Windows.Forms
+// control (its peer). The peer's events reach the WFC on... methods, which call the WFC handlers.
+namespace com.ms.wfc.ui
+{
+	using WF = System.Windows.Forms;
+
+	public class Control : global::com.ms.wfc.core.Component
+	{
+		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<WF.Control, Control> owners = new System.Runtime.CompilerServices.ConditionalWeakTable<WF.Control, Control>();
+
+		private readonly WF.Control peer;
+
+		private Cursor cursor;
+
+		private Font font;
+
+		private int handle;
+
+		private global::com.ms.wfc.core.EventHandler clickHandler;
+
+		private global::com.ms.wfc.core.EventHandler doubleClickHandler;
+
+		private KeyEventHandler keyDownHandler;
+
+		private global::com.ms.wfc.core.EventHandler resizeHandler;
+
+		public Control() : this(null)
+		{
+		}
+
+		/// <summary>A WFC control driving <paramref name="existing"/>, or a new peer when it is null.</summary>
+		protected Control(WF.Control existing)
+		{
+			peer = existing ?? createPeer();
+			owners.Add(peer, this);
+			hookPeer();
+		}
+
+		/// <summary>The System.Windows.Forms control that this control drives; subclasses give their own kind.</summary>
+		protected virtual WF.Control createPeer()
+		{
+			return new Peer(this);
+		}
+
+		public WF.Control getPeer()
+		{
+			return peer;
+		}
+
+		/// <summary>The WFC control that drives <paramref name="c"/>, or null.</summary>
+		public static Control fromPeer(WF.Control c)
+		{
+			Control result = null;
+			if (c != null)
+			{
+				owners.TryGetValue(c, out result);
+			}
+			return result;
+		}
+
+		private void hookPeer()
+		{
+			peer.Paint += (s, e) =>
+			{
+				Graphics g = new Graphics(e.Graphics);
+				try
+				{
+					onPaint(new PaintEvent(g, new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, e.ClipRectangle.Height)));
+				}
+				finally
+				{
+					g.release();
+				}
+			};
+			peer.MouseDown += (s, e) => onMouseDown(new MouseEvent(e));
+			peer.MouseMove += (s, e) => onMouseMove(new MouseEvent(e));
+			peer.MouseUp += (s, e) => onMouseUp(new MouseEvent(e));
+			peer.MouseWheel += (s, e) => onMouseWheel(new MouseEvent(e));
+			peer.Click += (s, e) => onClick(global::com.ms.wfc.core.Event.EMPTY);
+			peer.MouseEnter += (s, e) => onMouseEnter(global::com.ms.wfc.core.Event.EMPTY);
+			peer.MouseLeave += (s, e) => onMouseLeave(global::com.ms.wfc.core.Event.EMPTY);
+			peer.TextChanged += (s, e) => onTextChanged(global::com.ms.wfc.core.Event.EMPTY);
+			peer.DoubleClick += (s, e) => onDoubleClick(global::com.ms.wfc.core.Event.EMPTY);
+			peer.KeyDown += (s, e) =>
+			{
+				KeyEvent k = new KeyEvent((int)e.KeyData);
+				onKeyDown(k);
+				e.Handled = k.handled;
+			};
+			peer.KeyPress += (s, e) =>
+			{
+				KeyPressEvent k = new KeyPressEvent(e.KeyChar);
+				onKeyPress(k);
+				e.Handled = k.handled;
+			};
+			peer.Resize += (s, e) => onResize(global::com.ms.wfc.core.Event.EMPTY);
+			peer.Layout += (s, e) => onLayout(new LayoutEvent());
+			peer.GotFocus += (s, e) => onGotFocus(global::com.ms.wfc.core.Event.EMPTY);
+			peer.LostFocus += (s, e) => onLostFocus(global::com.ms.wfc.core.Event.EMPTY);
+		}
+
+		// ---- static state of the keyboard and mouse
+
+		/// <summary>The pressed modifier keys (Shift 0x10000, Control 0x20000, Alt 0x40000).</summary>
+		public static int getModifierKeys()
+		{
+			return (int)WF.Control.ModifierKeys;
+		}
+
+		/// <summary>The pressed mouse buttons (left 0x100000, right 0x200000, middle 0x400000).</summary>
+		public static int getMouseButtons()
+		{
+			return (int)WF.Control.MouseButtons;
+		}
+
+		public static Point getMousePosition()
+		{
+			System.Drawing.Point p = WF.Control.MousePosition;
+			return new Point(p.X, p.Y);
+		}
+
+		// ---- children and parent
+
+		public virtual void add(Control c)
+		{
+			peer.Controls.Add(c.peer);
+		}
+
+		public virtual bool contains(Control c)
+		{
+			return c != null && peer.Contains(c.peer);
+		}
+
+		public virtual void setNewControls(Control[] controls)
+		{
+			peer.Controls.Clear();
+			foreach (Control c in controls)
+			{
+				peer.Controls.Add(c.peer);
+			}
+		}
+
+		public virtual int getControlCount()
+		{
+			return peer.Controls.Count;
+		}
+
+		public virtual Control getControl(int index)
+		{
+			return fromPeer(peer.Controls[index]);
+		}
+
+		public virtual Control[] getControls()
+		{
+			Control[] result = new Control[peer.Controls.Count];
+			for (int i = 0; i < result.Length; i++)
+			{
+				result[i] = fromPeer(peer.Controls[i]);
+			}
+			return result;
+		}
+
+		public virtual Control getParent()
+		{
+			return fromPeer(peer.Parent);
+		}
+
+		public virtual void setParent(Control parent)
+		{
+			peer.Parent = parent == null ? null : parent.peer;
+		}
+
+		public virtual bool getAcceptsChildren()
+		{
+			return true;
+		}
+
+		public virtual bool selectNextControl(Control ctl, bool forward, bool tabStopOnly, bool nested, bool wrap)
+		{
+			return peer.SelectNextControl(ctl == null ? null : ctl.peer, forward, tabStopOnly, nested, wrap);
+		}
+
+		// ---- bounds
+
+		public virtual void setBounds(int x, int y, int width, int height)
+		{
+			peer.SetBounds(x, y, width, height);
+		}
+
+		public virtual void setBounds(Rectangle r)
+		{
+			peer.SetBounds(r.x, r.y, r.width, r.height);
+		}
+
+		public virtual Rectangle getBounds()
+		{
+			return new Rectangle(peer.Left, peer.Top, peer.Width, peer.Height);
+		}
+
+		public virtual void setLocation(int x, int y)
+		{
+			peer.Location = new System.Drawing.Point(x, y);
+		}
+
+		public virtual void setSize(int width, int height)
+		{
+			peer.Size = new System.Drawing.Size(width, height);
+		}
+
+		public virtual Point getSize()
+		{
+			return new Point(peer.Width, peer.Height);
+		}
+
+		public virtual int getLeft()
+		{
+			return peer.Left;
+		}
+
+		public virtual int getTop()
+		{
+			return peer.Top;
+		}
+
+		public virtual int getWidth()
+		{
+			return peer.Width;
+		}
+
+		public virtual void setWidth(int value)
+		{
+			peer.Width = value;
+		}
+
+		public virtual int getHeight()
+		{
+			return peer.Height;
+		}
+
+		public virtual void setHeight(int value)
+		{
+			peer.Height = value;
+		}
+
+		public virtual Point getClientSize()
+		{
+			return new Point(peer.ClientSize.Width, peer.ClientSize.Height);
+		}
+
+		public virtual void setClientSize(int width, int height)
+		{
+			peer.ClientSize = new System.Drawing.Size(width, height);
+		}
+
+		public virtual Rectangle getClientRect()
+		{
+			return new Rectangle(0, 0, peer.ClientSize.Width, peer.ClientSize.Height);
+		}
+
+		/// <summary>WFC DockStyle values equal System.Windows.Forms.DockStyle's.</summary>
+		public virtual void setDock(int value)
+		{
+			peer.Dock = (WF.DockStyle)value;
+		}
+
+		public virtual int getDock()
+		{
+			return (int)peer.Dock;
+		}
+
+		public virtual Point pointToClient(Point p)
+		{
+			System.Drawing.Point r = peer.PointToClient(new System.Drawing.Point(p.x, p.y));
+			return new Point(r.X, r.Y);
+		}
+
+		public virtual Point pointToScreen(Point p)
+		{
+			System.Drawing.Point r = peer.PointToScreen(new System.Drawing.Point(p.x, p.y));
+			return new Point(r.X, r.Y);
+		}
+
+		// ---- look and state
+
+		public virtual string getText()
+		{
+			return peer.Text;
+		}
+
+		public virtual void setText(string value)
+		{
+			peer.Text = value;
+		}
+
+		public virtual Color getBackColor()
+		{
+			return new Color(peer.BackColor);
+		}
+
+		/// <summary>A null colour goes back to the inherited one.</summary>
+		public virtual void setBackColor(Color value)
+		{
+			if (value == null)
+			{
+				peer.ResetBackColor();
+			}
+			else
+			{
+				peer.BackColor = value.toSystem();
+			}
+		}
+
+		public virtual Color getForeColor()
+		{
+			return new Color(peer.ForeColor);
+		}
+
+		public virtual void setForeColor(Color value)
+		{
+			if (value == null)
+			{
+				peer.ResetForeColor();
+			}
+			else
+			{
+				peer.ForeColor = value.toSystem();
+			}
+		}
+
+		public virtual Font getFont()
+		{
+			if (font == null || !object.ReferenceEquals(font.toSystem(), peer.Font))
+			{
+				font = new Font(peer.Font);
+			}
+			return font;
+		}
+
+		public virtual void setFont(Font value)
+		{
+			font = value;
+			if (value == null)
+			{
+				peer.ResetFont();
+			}
+			else
+			{
+				peer.Font = value.toSystem();
+			}
+		}
+
+		public virtual Cursor getCursor()
+		{
+			return cursor ?? Cursor.DEFAULT;
+		}
+
+		private ContextMenu contextMenu;
+
+		public virtual ContextMenu getContextMenu()
+		{
+			return contextMenu;
+		}
+
+		public virtual void setContextMenu(ContextMenu value)
+		{
+			contextMenu = value;
+			peer.ContextMenu = value == null ? null : value.toSystem();
+		}
+
+		public virtual void setCursor(Cursor value)
+		{
+			cursor = value;
+			peer.Cursor = value == null ? WF.Cursors.Default : value.toSystem();
+		}
+
+		public virtual bool getVisible()
+		{
+			return peer.Visible;
+		}
+
+		public virtual void setVisible(bool value)
+		{
+			peer.Visible = value;
+		}
+
+		public virtual void show()
+		{
+			peer.Show();
+		}
+
+		public virtual void hide()
+		{
+			peer.Hide();
+		}
+
+		public virtual bool getEnabled()
+		{
+			return peer.Enabled;
+		}
+
+		public virtual void setEnabled(bool value)
+		{
+			peer.Enabled = value;
+		}
+
+		public virtual bool getTabStop()
+		{
+			return peer.TabStop;
+		}
+
+		public virtual void setTabStop(bool value)
+		{
+			peer.TabStop = value;
+		}
+
+		public virtual int getTabIndex()
+		{
+			return peer.TabIndex;
+		}
+
+		public virtual void setTabIndex(int value)
+		{
+			peer.TabIndex = value;
+		}
+
+		public virtual bool getFocused()
+		{
+			return peer.Focused;
+		}
+
+		public virtual bool focus()
+		{
+			return peer.Focus();
+		}
+
+		/// <summary>WFC ControlStyle values equal System.Windows.Forms.ControlStyles'.</summary>
+		public virtual void setStyle(int flag, bool value)
+		{
+			Peer p = peer as Peer;
+			if (p != null)
+			{
+				p.setStyle(flag, value);
+			}
+		}
+
+		// ---- painting
+
+		public virtual void invalidate()
+		{
+			peer.Invalidate();
+		}
+
+		public virtual void invalidate(Rectangle r)
+		{
+			if (r != null)
+			{
+				peer.Invalidate(r.toSystem());
+			}
+		}
+
+		public virtual void invalidate(Region r)
+		{
+			if (r != null)
+			{
+				peer.Invalidate(r.toSystem());
+			}
+		}
+
+		public virtual void update()
+		{
+			peer.Update();
+		}
+
+		public virtual void refresh()
+		{
+			peer.Refresh();
+		}
+
+		public virtual void performLayout()
+		{
+			peer.PerformLayout();
+		}
+
+		public virtual Graphics createGraphics()
+		{
+			return new Graphics(peer.CreateGraphics());
+		}
+
+		// ---- window
+
+		/// <summary>A handle of this control in the stand-in's handle table (com.ms.wfc.win32.Windows); the window is created first.</summary>
+		public virtual int getHandle()
+		{
+			System.IntPtr h = peer.Handle;
+			if (handle == 0)
+			{
+				handle = global::com.ms.wfc.win32.Windows.register(this);
+			}
+			return handle;
+		}
+
+		public virtual void recreateHandle()
+		{
+			Peer p = peer as Peer;
+			if (p != null)
+			{
+				p.recreate();
+			}
+		}
+
+		/// <summary>Delivers a window message to the control's window procedure.</summary>
+		public virtual int sendMessage(int msg, int wParam, int lParam)
+		{
+			// WM_ERASEBKGND with a stand-in device context: the background is painted into that graphics.
+			Graphics g = global::com.ms.wfc.win32.Windows.fromHandle(wParam) as Graphics;
+			if (msg == 0x14 && g != null)
+			{
+				Color old = g.getBackColor();
+				g.setBackColor(getBackColor());
+				g.clearRect(getClientRect());
+				g.setBackColor(old);
+				return 1;
+			}
+			WF.Message m = WF.Message.Create(peer.Handle, msg, new System.IntPtr(wParam), new System.IntPtr(lParam));
+			object[] args = new object[] { m };
+			typeof(WF.Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(peer, args);
+			return ((WF.Message)args[0]).Result.ToInt32();
+		}
+
+		public virtual CreateParams getCreateParams()
+		{
+			Peer p = peer as Peer;
+			return p != null ? new CreateParams(p.baseCreateParams()) : new CreateParams(new WF.CreateParams());
+		}
+
+		public virtual void wndProc(global::com.ms.wfc.app.Message m)
+		{
+			Peer p = peer as Peer;
+			if (p != null)
+			{
+				p.defWndProc(m);
+			}
+		}
+
+		public virtual bool processDialogKey(int keyData)
+		{
+			Peer p = peer as Peer;
+			return p != null && p.defProcessDialogKey(keyData);
+		}
+
+		public virtual bool isInputChar(char c)
+		{
+			Peer p = peer as Peer;
+			return p != null && p.defIsInputChar(c);
+		}
+
+		public override void dispose()
+		{
+			peer.Dispose();
+			if (handle != 0)
+			{
+				global::com.ms.wfc.win32.Windows.unregister(handle);
+				handle = 0;
+			}
+		}
+
+		// ---- events
+
+		public virtual void addOnClick(global::com.ms.wfc.core.EventHandler value)
+		{
+			clickHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(clickHandler, value);
+		}
+
+		public virtual void removeOnClick(global::com.ms.wfc.core.EventHandler value)
+		{
+			clickHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(clickHandler, value);
+		}
+
+		public virtual void addOnDoubleClick(global::com.ms.wfc.core.EventHandler value)
+		{
+			doubleClickHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(doubleClickHandler, value);
+		}
+
+		public virtual void removeOnDoubleClick(global::com.ms.wfc.core.EventHandler value)
+		{
+			doubleClickHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(doubleClickHandler, value);
+		}
+
+		public virtual void addOnKeyDown(KeyEventHandler value)
+		{
+			keyDownHandler = (KeyEventHandler)global::com.ms.lang.Delegate.combine(keyDownHandler, value);
+		}
+
+		public virtual void removeOnKeyDown(KeyEventHandler value)
+		{
+			keyDownHandler = (KeyEventHandler)global::com.ms.lang.Delegate.remove(keyDownHandler, value);
+		}
+
+		public virtual void addOnResize(global::com.ms.wfc.core.EventHandler value)
+		{
+			resizeHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(resizeHandler, value);
+		}
+
+		public virtual void removeOnResize(global::com.ms.wfc.core.EventHandler value)
+		{
+			resizeHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(resizeHandler, value);
+		}
+
+		public virtual void onClick(global::com.ms.wfc.core.Event e)
+		{
+			if (clickHandler != null)
+			{
+				clickHandler.invoke(this, e);
+			}
+		}
+
+		public virtual void onDoubleClick(global::com.ms.wfc.core.Event e)
+		{
+			if (doubleClickHandler != null)
+			{
+				doubleClickHandler.invoke(this, e);
+			}
+		}
+
+		public virtual void onKeyDown(KeyEvent e)
+		{
+			if (keyDownHandler != null)
+			{
+				keyDownHandler.invoke(this, e);
+			}
+		}
+
+		public virtual void onKeyPress(KeyPressEvent e)
+		{
+		}
+
+		public virtual void onMouseDown(MouseEvent e)
+		{
+		}
+
+		public virtual void onMouseMove(MouseEvent e)
+		{
+		}
+
+		public virtual void onMouseUp(MouseEvent e)
+		{
+		}
+
+		public virtual void onMouseWheel(MouseEvent e)
+		{
+		}
+
+		public virtual void onPaint(PaintEvent e)
+		{
+		}
+
+		public virtual void onResize(global::com.ms.wfc.core.Event e)
+		{
+			if (resizeHandler != null)
+			{
+				resizeHandler.invoke(this, e);
+			}
+		}
+
+		public virtual void onLayout(LayoutEvent e)
+		{
+		}
+
+		public virtual void onGotFocus(global::com.ms.wfc.core.Event e)
+		{
+		}
+
+		public virtual void onLostFocus(global::com.ms.wfc.core.Event e)
+		{
+		}
+
+		// ---- added for the executive's splash pages
+
+		public virtual Point getLocation()
+		{
+			return new Point(peer.Left, peer.Top);
+		}
+
+		public virtual void setLocation(Point p)
+		{
+			setLocation(p.x, p.y);
+		}
+
+		public virtual void setSize(Point size)
+		{
+			setSize(size.x, size.y);
+		}
+
+		public virtual void setClientSize(Point size)
+		{
+			setClientSize(size.x, size.y);
+		}
+
+		public virtual void remove(Control c)
+		{
+			if (c != null)
+			{
+				peer.Controls.Remove(c.peer);
+			}
+		}
+
+		public virtual void addOnMouseEnter(global::com.ms.wfc.core.EventHandler value)
+		{
+			mouseEnterHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(mouseEnterHandler, value);
+		}
+
+		public virtual void addOnMouseLeave(global::com.ms.wfc.core.EventHandler value)
+		{
+			mouseLeaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(mouseLeaveHandler, value);
+		}
+
+		public virtual void addOnTextChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			textChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(textChangedHandler, value);
+		}
+
+		public virtual void removeOnTextChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			textChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(textChangedHandler, value);
+		}
+
+		public virtual void onMouseEnter(global::com.ms.wfc.core.Event e)
+		{
+			if (mouseEnterHandler != null)
+			{
+				mouseEnterHandler.invoke(this, e);
+			}
+		}
+
+		public virtual void onMouseLeave(global::com.ms.wfc.core.Event e)
+		{
+			if (mouseLeaveHandler != null)
+			{
+				mouseLeaveHandler.invoke(this, e);
+			}
+		}
+
+		public virtual void onTextChanged(global::com.ms.wfc.core.Event e)
+		{
+			if (textChangedHandler != null)
+			{
+				textChangedHandler.invoke(this, e);
+			}
+		}
+
+		/// <summary>J#'s Object.clone(), which controls override.</summary>
+		public new virtual object MemberwiseClone()
+		{
+			return base.MemberwiseClone();
+		}
+
+		private global::com.ms.wfc.core.EventHandler mouseEnterHandler;
+
+		private global::com.ms.wfc.core.EventHandler mouseLeaveHandler;
+
+		private global::com.ms.wfc.core.EventHandler textChangedHandler;
+
+		/// <summary>The peer of a plain WFC control: a user-painted System.Windows.Forms control whose
+		/// window procedure, dialog keys, input characters and create parameters go through the WFC control.</summary>
+		public class Peer : WF.Control
+		{
+			private readonly Control owner;
+
+			public Peer(Control owner)
+			{
+				this.owner = owner;
+			}
+
+			internal void setStyle(int flag, bool value)
+			{
+				SetStyle((WF.ControlStyles)flag, value);
+			}
+
+			internal void recreate()
+			{
+				RecreateHandle();
+			}
+
+			internal WF.CreateParams baseCreateParams()
+			{
+				return base.CreateParams;
+			}
+
+			protected override WF.CreateParams CreateParams
+			{
+				get
+				{
+					// Read while the peer is still being made: the WFC control is not ready yet.
+					if (owner == null || owner.peer == null)
+					{
+						return base.CreateParams;
+					}
+					return owner.getCreateParams().toSystem();
+				}
+			}
+
+			internal void defWndProc(global::com.ms.wfc.app.Message m)
+			{
+				WF.Message raw = m.toSystem();
+				base.WndProc(ref raw);
+				m.setHandled(raw);
+			}
+
+			protected override void WndProc(ref WF.Message m)
+			{
+				if (owner == null || owner.peer == null)
+				{
+					base.WndProc(ref m);
+					return;
+				}
+				global::com.ms.wfc.app.Message wm = new global::com.ms.wfc.app.Message(m);
+				owner.wndProc(wm);
+				m = wm.toSystem();
+			}
+
+			internal bool defProcessDialogKey(int keyData)
+			{
+				return base.ProcessDialogKey((WF.Keys)keyData);
+			}
+
+			protected override bool ProcessDialogKey(WF.Keys keyData)
+			{
+				return owner.processDialogKey((int)keyData);
+			}
+
+			internal bool defIsInputChar(char c)
+			{
+				return base.IsInputChar(c);
+			}
+
+			protected override bool IsInputChar(char c)
+			{
+				return owner.isInputChar(c);
+			}
+		}
+
+		/// <summary>The designer's description of a control.</summary>
+		public class ClassInfo : global::com.ms.wfc.core.ClassInfo
+		{
+		}
+
+		public virtual bool getHandleCreated()
+		{
+			return peer.IsHandleCreated;
+		}
+	}
+}

@@ -1,0 +1,79 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a font over System.Drawing.Font.
+namespace com.ms.wfc.ui
+{
+	public class Font
+	{
+		public static readonly Font DEFAULT_GUI = new Font(System.Drawing.SystemFonts.DefaultFont);
+
+		private readonly System.Drawing.Font value;
+
+		private int handle;
+
+		public Font(System.Drawing.Font value)
+		{
+			this.value = value;
+		}
+
+		public Font(string name, float size)
+		{
+			value = new System.Drawing.Font(name, size);
+		}
+
+		public virtual System.Drawing.Font toSystem()
+		{
+			return value;
+		}
+
+		public virtual string getName()
+		{
+			return value.Name;
+		}
+
+		public virtual float getSize()
+		{
+			return value.Size;
+		}
+
+		/// <summary>A handle of this font in the stand-in's handle table (com.ms.wfc.win32.Windows), for SelectObject.</summary>
+		public virtual int getHandle(Graphics g)
+		{
+			if (handle == 0)
+			{
+				handle = global::com.ms.wfc.win32.Windows.register(this);
+			}
+			return handle;
+		}
+
+		public override bool Equals(object obj)
+		{
+			Font f = obj as Font;
+			return f != null && f.value.Equals(value);
+		}
+
+		public override int GetHashCode()
+		{
+			return value.GetHashCode();
+		}
+
+		/// <summary>The system's fixed-pitch font.</summary>
+		public static readonly Font SYSTEM_FIXED = new Font(new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 9f));
+
+		/// <summary>A font of a size in <paramref name="units"/> (FontSize's values: POINTS, or PIXELS, else points), a Win32 weight (700 and more is bold) and the given italic, underline and strikeout; character set and pitch are left to the family.</summary>
+		public Font(string name, float size, int units, int weight, bool italic, bool underline, bool strikeout, int charSet, int pitch)
+		{
+			System.Drawing.FontStyle style = (weight >= FontWeight.BOLD ? System.Drawing.FontStyle.Bold : 0) | (italic ? System.Drawing.FontStyle.Italic : 0) | (underline ? System.Drawing.FontStyle.Underline : 0) | (strikeout ? System.Drawing.FontStyle.Strikeout : 0);
+			value = new System.Drawing.Font(name, size, style, units == FontSize.PIXELS ? System.Drawing.GraphicsUnit.Pixel : System.Drawing.GraphicsUnit.Point);
+		}
+
+		/// <summary>A font of a size in points with FontStyle's bits.</summary>
+		public Font(string name, float size, int style)
+		{
+			value = new System.Drawing.Font(name, size, (System.Drawing.FontStyle)style);
+		}
+
+		public virtual FontMetrics getFontMetrics()
+		{
+			return new FontMetrics(value);
+		}
+	}
+}

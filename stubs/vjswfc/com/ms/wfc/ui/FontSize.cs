@@ -1,0 +1,12 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: the unit of a font's size.
+namespace com.ms.wfc.ui
+{
+	public class FontSize : global::com.ms.wfc.core.Enum
+	{
+		public const int CELLHEIGHT = 0;
+		public const int CHARACTERHEIGHT = 1;
+		public const int PIXELS = 2;
+		public const int EM = 4;
+		public const int POINTS = 8;
+	}
+}

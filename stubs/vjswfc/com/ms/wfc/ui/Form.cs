@@ -1,0 +1,242 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a top-level window over System.Windows.Forms.Form.
+namespace com.ms.wfc.ui
+{
+	using WF = System.Windows.Forms;
+
+	public class Form : Control
+	{
+		private global::com.ms.wfc.core.CancelEventHandler closingHandler;
+
+		public Form()
+		{
+			form().FormClosing += (s, e) =>
+			{
+				global::com.ms.wfc.core.CancelEvent c = new global::com.ms.wfc.core.CancelEvent(e.Cancel);
+				onClosing(c);
+				e.Cancel = c.cancel;
+			};
+		}
+
+		protected override WF.Control createPeer()
+		{
+			return new FormPeer(this);
+		}
+
+		private MainMenu menu;
+
+		public virtual MainMenu getMenu()
+		{
+			return menu;
+		}
+
+		public virtual void setMenu(MainMenu value)
+		{
+			menu = value;
+			((WF.Form)getPeer()).Menu = value == null ? null : value.toSystem();
+		}
+
+		public virtual void setShowInTaskbar(bool value)
+		{
+			form().ShowInTaskbar = value;
+		}
+
+		public virtual bool getTopMost()
+		{
+			return form().TopMost;
+		}
+
+		public virtual void setTopMost(bool value)
+		{
+			form().TopMost = value;
+		}
+
+		/// <summary>The button that Enter presses; null for none.</summary>
+		public virtual void setAcceptButton(Button button)
+		{
+			form().AcceptButton = button == null ? null : (WF.IButtonControl)button.getPeer();
+		}
+
+		/// <summary>The button that Escape presses; null for none.</summary>
+		/// <summary>Any IButtonControl: a WFC control whose peer is a System.Windows.Forms button control serves directly.</summary>
+		public virtual void setAcceptButton(IButtonControl button)
+		{
+			Control c = button as Control;
+			form().AcceptButton = c == null ? null : c.getPeer() as WF.IButtonControl;
+		}
+
+		public virtual void setCancelButton(IButtonControl button)
+		{
+			Control c = button as Control;
+			form().CancelButton = c == null ? null : c.getPeer() as WF.IButtonControl;
+		}
+
+		public virtual void setCancelButton(Button button)
+		{
+			form().CancelButton = button == null ? null : (WF.IButtonControl)button.getPeer();
+		}
+
+		/// <summary>One of FormBorderStyle's values.</summary>
+		public virtual void setBorderStyle(int value)
+		{
+			form().FormBorderStyle = (WF.FormBorderStyle)value;
+		}
+
+		/// <summary>One of FormStartPosition's values.</summary>
+		public virtual void setStartPosition(int value)
+		{
+			form().StartPosition = (WF.FormStartPosition)value;
+		}
+
+		public virtual void setMinimizeBox(bool value)
+		{
+			form().MinimizeBox = value;
+		}
+
+		public virtual void setMaximizeBox(bool value)
+		{
+			form().MaximizeBox = value;
+		}
+
+		public virtual void setControlBox(bool value)
+		{
+			form().ControlBox = value;
+		}
+
+		public virtual void setIcon(Icon icon)
+		{
+			form().Icon = icon == null ? null : icon.toSystemIcon();
+		}
+
+		public virtual Form getOwner()
+		{
+			return fromPeer(form().Owner) as Form;
+		}
+
+		public virtual void setOwner(Form owner)
+		{
+			form().Owner = owner == null ? null : (WF.Form)owner.getPeer();
+		}
+
+		public virtual void activate()
+		{
+			form().Activate();
+		}
+
+		public virtual void addOnClosing(global::com.ms.wfc.core.CancelEventHandler value)
+		{
+			closingHandler = (global::com.ms.wfc.core.CancelEventHandler)global::com.ms.lang.Delegate.combine(closingHandler, value);
+		}
+
+		/// <summary>Called before the form closes; setting the event's cancel keeps it open.</summary>
+		public virtual void onClosing(global::com.ms.wfc.core.CancelEvent e)
+		{
+			if (closingHandler != null)
+			{
+				closingHandler.invoke(this, e);
+			}
+		}
+
+		/// <summary>Paints the background: by default the back colour.</summary>
+		public virtual void onEraseBackground(PaintEvent e)
+		{
+			((FormPeer)getPeer()).paintBackground(e.graphics.toSystem(), e.clipRect);
+		}
+
+		/// <summary>Hands a window message to the window's default procedure.</summary>
+		public virtual void defWndProc(global::com.ms.wfc.app.Message m)
+		{
+			WF.Message raw = m.toSystem();
+			object[] args = new object[] { raw };
+			typeof(WF.Control).GetMethod("DefWndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(getPeer(), args);
+			m.result = ((WF.Message)args[0]).Result.ToInt32();
+		}
+
+		/// <summary>The form's window, whose background the WFC form paints through onEraseBackground.</summary>
+		private class FormPeer : WF.Form
+		{
+			private readonly Form owner;
+
+			public FormPeer(Form owner)
+			{
+				this.owner = owner;
+			}
+
+			internal void paintBackground(System.Drawing.Graphics g, Rectangle clip)
+			{
+				base.OnPaintBackground(new WF.PaintEventArgs(g, new System.Drawing.Rectangle(clip.x, clip.y, clip.width, clip.height)));
+			}
+
+			protected override void OnPaintBackground(WF.PaintEventArgs e)
+			{
+				if (owner.getPeer() == null)
+				{
+					base.OnPaintBackground(e);
+					return;
+				}
+				Graphics g = new Graphics(e.Graphics);
+				try
+				{
+					owner.onEraseBackground(new PaintEvent(g, new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, e.ClipRectangle.Height)));
+				}
+				finally
+				{
+					g.release();
+				}
+			}
+		}
+
+		private WF.Form form()
+		{
+			return (WF.Form)getPeer();
+		}
+
+		public virtual bool getIsMDIContainer()
+		{
+			return form().IsMdiContainer;
+		}
+
+		public virtual void setIsMDIContainer(bool value)
+		{
+			form().IsMdiContainer = value;
+		}
+
+		/// <summary>The control that holds the MDI children.</summary>
+		public virtual Control getMDIClient()
+		{
+			foreach (WF.Control c in form().Controls)
+			{
+				if (c is WF.MdiClient)
+				{
+					Control result = fromPeer(c);
+					return result ?? new MdiClientControl((WF.MdiClient)c);
+				}
+			}
+			return null;
+		}
+
+		public virtual void close()
+		{
+			form().Close();
+		}
+
+		/// <summary>Shows the form as a modal dialog; the DialogResult (System.Windows.Forms numbering) that ended it.</summary>
+		public virtual int showDialog()
+		{
+			return (int)form().ShowDialog();
+		}
+
+		/// <summary>The font size that the layout was made for; System.Windows.Forms scales from its own font.</summary>
+		public virtual void setAutoScaleBaseSize(Point size)
+		{
+			form().AutoScaleBaseSize = new System.Drawing.Size(size.x, size.y);
+		}
+
+		/// <summary>The WFC face of a System.Windows.Forms.MdiClient that the form made itself.</summary>
+		private class MdiClientControl : Control
+		{
+			public MdiClientControl(WF.MdiClient client) : base(client)
+			{
+			}
+		}
+	}
+}

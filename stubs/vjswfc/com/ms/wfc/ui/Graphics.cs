@@ -1,0 +1,301 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: drawing over System.Drawing.Graphics, with
+// the device-context state (back colour, text colour, pen, brush, font, origin) that WFC keeps.
+namespace com.ms.wfc.ui
+{
+	public class Graphics
+	{
+		private readonly System.Drawing.Graphics value;
+
+		private Color backColor = Color.WHITE;
+
+		private Color textColor = Color.BLACK;
+
+		private Pen pen = new Pen(Color.BLACK);
+
+		private Brush brush = new Brush(Color.WHITE);
+
+		private Font font = Font.DEFAULT_GUI;
+
+		private bool opaque = true;
+
+		private int originX;
+
+		private int originY;
+
+		private int handle;
+
+		public Graphics(System.Drawing.Graphics value)
+		{
+			this.value = value;
+		}
+
+		public virtual System.Drawing.Graphics toSystem()
+		{
+			return value;
+		}
+
+		/// <summary>A handle of this graphics (its "device context") in the stand-in's handle table (com.ms.wfc.win32.Windows).</summary>
+		public virtual int getHandle()
+		{
+			if (handle == 0)
+			{
+				handle = global::com.ms.wfc.win32.Windows.register(this);
+			}
+			return handle;
+		}
+
+		/// <summary>Frees the handle; the System.Drawing.Graphics stays with its owner.</summary>
+		public virtual void release()
+		{
+			if (handle != 0)
+			{
+				global::com.ms.wfc.win32.Windows.unregister(handle);
+				handle = 0;
+			}
+		}
+
+		public virtual void dispose()
+		{
+			release();
+			value.Dispose();
+		}
+
+		public virtual Color getBackColor()
+		{
+			return backColor;
+		}
+
+		public virtual void setBackColor(Color value)
+		{
+			backColor = value;
+		}
+
+		public virtual Color getTextColor()
+		{
+			return textColor;
+		}
+
+		public virtual void setTextColor(Color value)
+		{
+			textColor = value;
+		}
+
+		public virtual void setPen(Pen value)
+		{
+			pen = value;
+		}
+
+		public virtual void setBrush(Brush value)
+		{
+			brush = value;
+		}
+
+		public virtual Font getFont()
+		{
+			return font;
+		}
+
+		public virtual void setFont(Font value)
+		{
+			font = value;
+		}
+
+		public virtual bool getOpaque()
+		{
+			return opaque;
+		}
+
+		/// <summary>Whether text is drawn on the back colour.</summary>
+		public virtual void setOpaque(bool value)
+		{
+			opaque = value;
+		}
+
+		/// <summary>Moves the logical origin (Win32 SetWindowOrgEx): logical point (x, y) lands on the device's (0, 0).</summary>
+		public virtual void setOrigin(int x, int y)
+		{
+			value.TranslateTransform(originX - x, originY - y);
+			originX = x;
+			originY = y;
+		}
+
+		public virtual Point getOrigin()
+		{
+			return new Point(originX, originY);
+		}
+
+		/// <summary>Fills the rectangle with the back colour.</summary>
+		public virtual void clearRect(Rectangle r)
+		{
+			clearRect(r.x, r.y, r.width, r.height);
+		}
+
+		public virtual void clearRect(int x, int y, int width, int height)
+		{
+			if (width <= 0 || height <= 0)
+			{
+				return;
+			}
+			using (System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(backColor.toSystem()))
+			{
+				value.FillRectangle(b, x, y, width, height);
+			}
+		}
+
+		/// <summary>Fills the rectangle with the brush and outlines it with the pen inside its bounds (Win32 Rectangle).</summary>
+		public virtual void drawRect(Rectangle r)
+		{
+			if (r.width <= 0 || r.height <= 0)
+			{
+				return;
+			}
+			System.Drawing.Brush b = brush.toSystem();
+			if (b != null)
+			{
+				value.FillRectangle(b, r.x, r.y, r.width, r.height);
+				b.Dispose();
+			}
+			using (System.Drawing.Pen p = pen.toSystem())
+			{
+				value.DrawRectangle(p, r.x, r.y, r.width - 1, r.height - 1);
+			}
+		}
+
+		public virtual void drawLine(int x1, int y1, int x2, int y2)
+		{
+			using (System.Drawing.Pen p = pen.toSystem())
+			{
+				value.DrawLine(p, x1, y1, x2, y2);
+			}
+		}
+
+		public virtual void drawString(string s, int x, int y)
+		{
+			drawString(s, new Rectangle(x, y, 32767, 32767), 0);
+		}
+
+		/// <summary>Draws text in the rectangle in the text colour; <paramref name="format"/> takes the Win32 DT_ flags.</summary>
+		public virtual void drawString(string s, Rectangle r, int format)
+		{
+			System.Windows.Forms.TextFormatFlags flags = (System.Windows.Forms.TextFormatFlags)format;
+			if (opaque)
+			{
+				System.Windows.Forms.TextRenderer.DrawText(value, s, font.toSystem(), r.toSystem(), textColor.toSystem(), backColor.toSystem(), flags);
+			}
+			else
+			{
+				System.Windows.Forms.TextRenderer.DrawText(value, s, font.toSystem(), r.toSystem(), textColor.toSystem(), flags);
+			}
+		}
+
+		/// <summary>The size of the text in the current font.</summary>
+		public virtual Point getTextSize(string s)
+		{
+			System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(value, s, font.toSystem(), System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding);
+			return new Point(size.Width, size.Height);
+		}
+
+		/// <summary>Draws the image at the rectangle's corner, or stretched over it when <paramref name="scale"/> is set.</summary>
+		public virtual void drawImage(Image image, Rectangle r, bool scale)
+		{
+			if (scale)
+			{
+				value.DrawImage(image.toSystem(), r.toSystem());
+			}
+			else
+			{
+				value.DrawImageUnscaled(image.toSystem(), r.x, r.y);
+			}
+		}
+
+		/// <summary>Draws the image at its own size with its top left corner at (x, y).</summary>
+		public virtual void drawImage(Image image, int x, int y)
+		{
+			value.DrawImageUnscaled(image.toSystem(), x, y);
+		}
+
+		/// <summary>Copies the part <paramref name="src"/> of the image onto <paramref name="dest"/>.</summary>
+		public virtual void drawImage(Image image, Rectangle dest, Rectangle src, bool scale)
+		{
+			value.DrawImage(image.toSystem(), dest.toSystem(), src.toSystem(), System.Drawing.GraphicsUnit.Pixel);
+		}
+
+		/// <summary>A check box; <paramref name="state"/> takes the WFC ButtonState bits (CHECKED 1024, INACTIVE 256, FLAT 16384).</summary>
+		public virtual void drawCheckBox(Rectangle r, int state)
+		{
+			if (r.width <= 0 || r.height <= 0)
+			{
+				return;
+			}
+			System.Windows.Forms.ControlPaint.DrawCheckBox(value, r.toSystem(), (System.Windows.Forms.ButtonState)state);
+		}
+
+		/// <summary>A 3D border inside the rectangle; <paramref name="style"/> takes the Win32 BDR_ bits (the values of System.Windows.Forms.Border3DStyle).</summary>
+		public virtual void drawBorder3D(Rectangle r, int style)
+		{
+			System.Windows.Forms.ControlPaint.DrawBorder3D(value, r.toSystem(), (System.Windows.Forms.Border3DStyle)style);
+		}
+
+		public virtual void excludeFromClip(Rectangle r)
+		{
+			value.ExcludeClip(r.toSystem());
+		}
+
+		public virtual void setClip(Rectangle r)
+		{
+			value.SetClip(r.toSystem());
+		}
+
+		public virtual void clearClip()
+		{
+			value.ResetClip();
+		}
+
+		public virtual Pen getPen()
+		{
+			return pen;
+		}
+
+		public virtual Brush getBrush()
+		{
+			return brush;
+		}
+
+		/// <summary>The size of the text in the current font laid out in <paramref name="width"/> pixels; <paramref name="format"/> takes the Win32 DT_ flags (16 breaks words).</summary>
+		public virtual Point getTextSize(string s, int width, int format)
+		{
+			System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(value, s, font.toSystem(), new System.Drawing.Size(width, int.MaxValue), (System.Windows.Forms.TextFormatFlags)format | System.Windows.Forms.TextFormatFlags.NoPadding);
+			return new Point(size.Width, size.Height);
+		}
+
+		/// <summary>Fills the rectangle with the brush and outlines it with the pen, its corners rounded by <paramref name="radius"/>.</summary>
+		public virtual void drawRoundedRect(Rectangle r, int radius)
+		{
+			if (r.width <= 0 || r.height <= 0)
+			{
+				return;
+			}
+			int d = System.Math.Max(1, 2 * radius);
+			using (System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath())
+			{
+				int right = r.x + r.width - 1;
+				int bottom = r.y + r.height - 1;
+				path.AddArc(r.x, r.y, d, d, 180, 90);
+				path.AddArc(right - d, r.y, d, d, 270, 90);
+				path.AddArc(right - d, bottom - d, d, d, 0, 90);
+				path.AddArc(r.x, bottom - d, d, d, 90, 90);
+				path.CloseFigure();
+				System.Drawing.Brush b = brush.toSystem();
+				if (b != null)
+				{
+					value.FillPath(b, path);
+					b.Dispose();
+				}
+				using (System.Drawing.Pen p = pen.toSystem())
+				{
+					value.DrawPath(p, path);
+				}
+			}
+		}
+	}
+}

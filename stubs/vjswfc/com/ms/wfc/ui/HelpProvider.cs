@@ -1,0 +1,27 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project.
+namespace com.ms.wfc.ui
+{
+	/// <summary>A WFC help provider over a System.Windows.Forms.HelpProvider (a help file, and per-control help strings).</summary>
+	public class HelpProvider : global::com.ms.wfc.core.Component
+	{
+		private readonly System.Windows.Forms.HelpProvider provider = new System.Windows.Forms.HelpProvider();
+
+		public virtual string getHelpFile() => provider.HelpNamespace;
+
+		public virtual void setHelpFile(string value) => provider.HelpNamespace = value;
+
+		public virtual string getHelpString(Control c) => provider.GetHelpString(c.getPeer());
+
+		public virtual void setHelpString(Control c, string value) => provider.SetHelpString(c.getPeer(), value);
+
+		public virtual string getHelpKeyword(Control c) => provider.GetHelpKeyword(c.getPeer());
+
+		public virtual void setHelpKeyword(Control c, string value) => provider.SetHelpKeyword(c.getPeer(), value);
+
+		public virtual bool getShowHelp(Control c) => provider.GetShowHelp(c.getPeer());
+
+		public virtual void setShowHelp(Control c, bool value) => provider.SetShowHelp(c.getPeer(), value);
+
+		public override void dispose() => provider.Dispose();
+	}
+}

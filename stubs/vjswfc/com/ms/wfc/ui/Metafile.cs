@@ -1,0 +1,72 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project.
+namespace com.ms.wfc.ui
+{
+	/// <summary>
+	/// A WFC metafile: a picture recorded by drawing into its Graphics. libgdiplus (Mono) cannot record
+	/// enhanced metafiles, so this one records into a 32-bit bitmap of the metafile's frame, whose
+	/// size is given in HIMETRIC units (0.01 mm) as in WFC and kept at 96 dots per inch.
+	/// </summary>
+	public class Metafile : Image
+	{
+		private const double HimetricPerPixel = 2540.0 / 96.0;
+
+		private readonly Rectangle frame;
+
+		private System.Drawing.Bitmap bitmap;
+
+		private System.Drawing.Graphics graphics;
+
+		public Metafile() : this(new Rectangle(0, 0, (int)(640 * HimetricPerPixel), (int)(480 * HimetricPerPixel))) { }
+
+		public Metafile(Rectangle frame)
+		{
+			this.frame = frame;
+			bitmap = new System.Drawing.Bitmap(System.Math.Max(1, (int)System.Math.Ceiling(frame.width / HimetricPerPixel)), System.Math.Max(1, (int)System.Math.Ceiling(frame.height / HimetricPerPixel)), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+		}
+
+		public Metafile(Point size) : this(new Rectangle(0, 0, size.x, size.y)) { }
+
+		public Metafile(string fileName) => bitmap = new System.Drawing.Bitmap(System.Drawing.Image.FromFile(fileName));
+
+		public override System.Drawing.Image toSystem()
+		{
+			if (graphics != null)
+			{
+				graphics.Flush();
+			}
+			return bitmap;
+		}
+
+		/// <summary>A Graphics drawing into the picture (the same one on each call).</summary>
+		public virtual Graphics getGraphics()
+		{
+			if (graphics == null)
+			{
+				graphics = System.Drawing.Graphics.FromImage(bitmap);
+			}
+			return new Graphics(graphics);
+		}
+
+		/// <summary>The frame size in HIMETRIC units.</summary>
+		public override Point getSize() => new Point((int)(bitmap.Width * HimetricPerPixel), (int)(bitmap.Height * HimetricPerPixel));
+
+		public virtual Point getRenderedSize() => new Point(bitmap.Width, bitmap.Height);
+
+		public virtual Rectangle getFrame() => frame;
+
+		public virtual int getHandle() => bitmap.GetHbitmap().ToInt32();
+
+		/// <summary>Writes the picture as a PNG file.</summary>
+		public virtual void save(string fileName) => toSystem().Save(fileName, System.Drawing.Imaging.ImageFormat.Png);
+
+		public override void dispose()
+		{
+			if (graphics != null)
+			{
+				graphics.Dispose();
+				graphics = null;
+			}
+			bitmap.Dispose();
+		}
+	}
+}

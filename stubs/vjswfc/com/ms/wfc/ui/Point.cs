@@ -1,0 +1,51 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a point or a size (x, y).
+namespace com.ms.wfc.ui
+{
+	public class Point
+	{
+		public int x;
+
+		public int y;
+
+		public Point()
+		{
+		}
+
+		public Point(int x, int y)
+		{
+			this.x = x;
+			this.y = y;
+		}
+
+		public override bool Equals(object obj)
+		{
+			Point p = obj as Point;
+			return p != null && p.x == x && p.y == y;
+		}
+
+		public override int GetHashCode()
+		{
+			return x ^ (y << 16);
+		}
+
+		public override string ToString()
+		{
+			return "{x=" + x + ", y=" + y + "}";
+		}
+
+		public Point(Point p) : this(p.x, p.y)
+		{
+		}
+
+		/// <summary>Reads a point that save wrote.</summary>
+		public Point(global::com.ms.wfc.io.IDataStream stream) : this(stream.readInt(), stream.readInt())
+		{
+		}
+
+		public virtual void save(global::com.ms.wfc.io.IDataStream stream)
+		{
+			stream.writeInt(x);
+			stream.writeInt(y);
+		}
+	}
+}

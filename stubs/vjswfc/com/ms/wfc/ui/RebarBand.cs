@@ -1,0 +1,86 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project.
+namespace com.ms.wfc.ui
+{
+	/// <summary>A band of a Rebar: one child control (a tool bar) with its width, minimum width and whether it starts a new row.</summary>
+	public class RebarBand : global::com.ms.wfc.core.Component
+	{
+		internal readonly System.Windows.Forms.Panel holder = new System.Windows.Forms.Panel();
+
+		private Control child;
+
+		private int minChildWidth;
+
+		private bool bandBreak;
+
+		private int index;
+
+		private string text = "";
+
+		internal Rebar owner;
+
+		public RebarBand()
+		{
+			holder.Margin = new System.Windows.Forms.Padding(0, 0, 2, 2);
+			holder.Width = 100;
+		}
+
+		public virtual Control getChildControl() => child;
+
+		public virtual void setChildControl(Control value)
+		{
+			holder.Controls.Clear();
+			child = value;
+			if (value != null)
+			{
+				holder.Controls.Add(value.getPeer());
+				holder.Height = System.Math.Max(1, value.getPeer().Height);
+			}
+			owner?.relayout();
+		}
+
+		public virtual int getWidth() => holder.Width;
+
+		public virtual void setWidth(int value)
+		{
+			holder.Width = System.Math.Max(value, minChildWidth);
+			owner?.relayout();
+		}
+
+		public virtual int getMinChildWidth() => minChildWidth;
+
+		public virtual void setMinChildWidth(int value)
+		{
+			minChildWidth = value;
+			if (holder.Width < value)
+			{
+				holder.Width = value;
+			}
+		}
+
+		public virtual bool getBandBreak() => bandBreak;
+
+		public virtual void setBandBreak(bool value)
+		{
+			bandBreak = value;
+			owner?.relayout();
+		}
+
+		public virtual int getIndex() => index;
+
+		public virtual void setIndex(int value) => index = value;
+
+		public virtual bool getVisible() => holder.Visible;
+
+		public virtual void setVisible(bool value) => holder.Visible = value;
+
+		public virtual Color getBackColor() => new Color(holder.BackColor);
+
+		public virtual void setBackColor(Color value) => holder.BackColor = value.toSystem();
+
+		public virtual string getText() => text;
+
+		public virtual void setText(string value) => text = value ?? "";
+
+		public virtual Rebar getRebar() => owner;
+	}
+}

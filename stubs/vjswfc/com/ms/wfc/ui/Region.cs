@@ -1,0 +1,69 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: a region over System.Drawing.Region;
+// a new region is empty.
+namespace com.ms.wfc.ui
+{
+	public class Region
+	{
+		private static readonly System.Drawing.Graphics measure = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1));
+
+		private System.Drawing.Region value;
+
+		private int handle;
+
+		public Region()
+		{
+			value = new System.Drawing.Region();
+			value.MakeEmpty();
+		}
+
+		public Region(Rectangle r)
+		{
+			value = new System.Drawing.Region(r.toSystem());
+		}
+
+		public virtual System.Drawing.Region toSystem()
+		{
+			return value;
+		}
+
+		/// <summary>Makes the region the given rectangle.</summary>
+		public virtual void setRect(Rectangle r)
+		{
+			value = new System.Drawing.Region(r.toSystem());
+		}
+
+		public virtual bool contains(int x, int y)
+		{
+			return value.IsVisible(x, y);
+		}
+
+		/// <summary>Whether any part of the rectangle is in the region.</summary>
+		public virtual bool contains(Rectangle r)
+		{
+			lock (measure)
+			{
+				return value.IsVisible(r.toSystem(), measure);
+			}
+		}
+
+		public virtual Rectangle getBounds()
+		{
+			System.Drawing.RectangleF b;
+			lock (measure)
+			{
+				b = value.GetBounds(measure);
+			}
+			return new Rectangle((int)b.X, (int)b.Y, (int)b.Width, (int)b.Height);
+		}
+
+		/// <summary>A handle of this region in the stand-in's handle table (com.ms.wfc.win32.Windows).</summary>
+		public virtual int getHandle()
+		{
+			if (handle == 0)
+			{
+				handle = global::com.ms.wfc.win32.Windows.register(this);
+			}
+			return handle;
+		}
+	}
+}

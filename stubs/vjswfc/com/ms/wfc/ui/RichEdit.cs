@@ -1,0 +1,95 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project.
+namespace com.ms.wfc.ui
+{
+	using WF = System.Windows.Forms;
+
+	/// <summary>A WFC rich text box over a System.Windows.Forms.RichTextBox.</summary>
+	public class RichEdit : Control
+	{
+		protected override WF.Control createPeer() => new WF.RichTextBox();
+
+		private WF.RichTextBox box() => (WF.RichTextBox)getPeer();
+
+		public virtual string getRTF() => box().Rtf;
+
+		public virtual void setRTF(string value)
+		{
+			try
+			{
+				box().Rtf = value;
+			}
+			catch (System.ArgumentException)
+			{
+				box().Text = value;
+			}
+		}
+
+		public virtual string getSelRTF() => box().SelectedRtf;
+
+		public virtual void setSelRTF(string value) => box().SelectedRtf = value;
+
+		public virtual string getSelText() => box().SelectedText;
+
+		public virtual void setSelText(string value) => box().SelectedText = value;
+
+		public virtual void setSelectedText(string value) => box().SelectedText = value;
+
+		public virtual int getSelectionStart() => box().SelectionStart;
+
+		public virtual void setSelectionStart(int value) => box().SelectionStart = value;
+
+		public virtual int getSelectionLength() => box().SelectionLength;
+
+		public virtual void setSelectionLength(int value) => box().SelectionLength = value;
+
+		public virtual int getSelectionEnd() => box().SelectionStart + box().SelectionLength;
+
+		public virtual void setSelectionEnd(int value) => box().SelectionLength = System.Math.Max(0, value - box().SelectionStart);
+
+		public virtual void select(int start, int length) => box().Select(start, length);
+
+		public virtual void selectAll() => box().SelectAll();
+
+		public virtual Color getSelColor() => new Color(box().SelectionColor);
+
+		public virtual void setSelColor(Color value) => box().SelectionColor = value.toSystem();
+
+		public virtual Font getSelFont() => box().SelectionFont == null ? null : new Font(box().SelectionFont);
+
+		public virtual void setSelFont(Font value) => box().SelectionFont = value.toSystem();
+
+		/// <summary>HorizontalAlignment values.</summary>
+		public virtual int getSelAlignment() => (int)box().SelectionAlignment;
+
+		public virtual void setSelAlignment(int value) => box().SelectionAlignment = (WF.HorizontalAlignment)value;
+
+		public virtual bool getReadOnly() => box().ReadOnly;
+
+		public virtual void setReadOnly(bool value) => box().ReadOnly = value;
+
+		public virtual void setMultiline(bool value) => box().Multiline = value;
+
+		public virtual void setWordWrap(bool value) => box().WordWrap = value;
+
+		/// <summary>RichEditScrollBars values (NONE 0, HORIZONTAL 1, VERTICAL 2, BOTH 3, as System.Windows.Forms).</summary>
+		public virtual void setScrollBars(int value) => box().ScrollBars = (WF.RichTextBoxScrollBars)value;
+
+		public virtual void setBorderStyle(int value) => box().BorderStyle = (WF.BorderStyle)value;
+
+		public virtual void setMaxLength(int value) => box().MaxLength = value;
+
+		public virtual int getTextLength() => box().TextLength;
+
+		public virtual void clear() => box().Clear();
+
+		public virtual void appendText(string text) => box().AppendText(text);
+
+		public virtual void scrollToCaret() => box().ScrollToCaret();
+
+		public virtual int find(string text) => box().Find(text);
+
+		public virtual void loadFile(string path) => box().LoadFile(path);
+
+		public virtual void saveFile(string path) => box().SaveFile(path);
+	}
+}

@@ -1,0 +1,63 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project.
+namespace com.ms.wfc.ui
+{
+	using WF = System.Windows.Forms;
+
+	/// <summary>A WFC tab control over a System.Windows.Forms.TabControl; its pages are TabPages added as children.</summary>
+	public class TabControl : Control
+	{
+		private global::com.ms.wfc.core.EventHandler selectedIndexChanged;
+
+		private ImageList imageList;
+
+		public TabControl()
+		{
+			tabs().SelectedIndexChanged += (s, e) => onSelectedIndexChanged(global::com.ms.wfc.core.Event.EMPTY);
+		}
+
+		protected override WF.Control createPeer() => new WF.TabControl();
+
+		private WF.TabControl tabs() => (WF.TabControl)getPeer();
+
+		public virtual int getSelectedIndex() => tabs().SelectedIndex;
+
+		public virtual void setSelectedIndex(int value) => tabs().SelectedIndex = value;
+
+		public virtual TabPage getSelectedTab() => (TabPage)Control.fromPeer(tabs().SelectedTab);
+
+		public virtual void setSelectedTab(TabPage value) => tabs().SelectedTab = value == null ? null : (WF.TabPage)value.getPeer();
+
+		public virtual int getTabCount() => tabs().TabCount;
+
+		public virtual TabPage getTabPage(int index) => (TabPage)Control.fromPeer(tabs().TabPages[index]);
+
+		public virtual void setImageList(ImageList value)
+		{
+			imageList = value;
+			tabs().ImageList = value == null ? null : value.toSystem();
+		}
+
+		public virtual ImageList getImageList() => imageList;
+
+		public virtual void setMultiline(bool value) => tabs().Multiline = value;
+
+		public virtual void setHotTrack(bool value) => tabs().HotTrack = value;
+
+		public virtual void setShowToolTips(bool value) => tabs().ShowToolTips = value;
+
+		/// <summary>TabAlignment values (TOP 0, BOTTOM 1, LEFT 2, RIGHT 3, as System.Windows.Forms).</summary>
+		public virtual void setAlignment(int value) => tabs().Alignment = (WF.TabAlignment)value;
+
+		public virtual Rectangle getTabRect(int index)
+		{
+			System.Drawing.Rectangle r = tabs().GetTabRect(index);
+			return new Rectangle(r.X, r.Y, r.Width, r.Height);
+		}
+
+		public virtual void addOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler h) => selectedIndexChanged = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(selectedIndexChanged, h);
+
+		public virtual void removeOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler h) => selectedIndexChanged = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(selectedIndexChanged, h);
+
+		protected virtual void onSelectedIndexChanged(global::com.ms.wfc.core.Event e) => selectedIndexChanged?.invoke(this, e);
+	}
+}
