@@ -68,6 +68,12 @@ namespace com.renvonix.executive
 			return Marshal.GetLastWin32Error();
 		}
 
+		/// <summary>The address that a DllLib pointer stands for; 0 stays null.</summary>
+		private static System.IntPtr address(int pointer)
+		{
+			return pointer == 0 ? System.IntPtr.Zero : com.ms.dll.DllLib.toIntPtr(pointer);
+		}
+
 		/// <summary>The system's text for an error code.</summary>
 		public static string formatMessage(int errorCode)
 		{
@@ -84,31 +90,61 @@ namespace com.renvonix.executive
 		public static extern int HttpOpenRequest(int hConnect, string verb, string objectName, string version, string referrer, int acceptTypes, int flags, int context);
 
 		[DllImport("wininet", EntryPoint = "HttpSendRequestA", CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern bool HttpSendRequest(int hRequest, string headers, int headersLength, int optional, int optionalLength);
+		private static extern bool HttpSendRequest(int hRequest, string headers, int headersLength, System.IntPtr optional, int optionalLength);
+
+		/// <summary>Sends the request with the optional data at a DllLib pointer (0 for none).</summary>
+		public static bool HttpSendRequest(int hRequest, string headers, int headersLength, int optional, int optionalLength)
+		{
+			return HttpSendRequest(hRequest, headers, headersLength, address(optional), optionalLength);
+		}
 
 		[DllImport("wininet", EntryPoint = "HttpAddRequestHeadersA", CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern bool HttpAddRequestHeaders(int hRequest, string headers, int headersLength, int modifiers);
 
 		[DllImport("wininet", EntryPoint = "HttpQueryInfoA", CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern bool HttpQueryInfo(int hRequest, int infoLevel, int buffer, [In, Out] int[] bufferLength, [In, Out] int[] index);
+		private static extern bool HttpQueryInfo(int hRequest, int infoLevel, System.IntPtr buffer, [In, Out] int[] bufferLength, [In, Out] int[] index);
+
+		/// <summary>Reads a header into the buffer at a DllLib pointer (0 asks only for its length).</summary>
+		public static bool HttpQueryInfo(int hRequest, int infoLevel, int buffer, int[] bufferLength, int[] index)
+		{
+			return HttpQueryInfo(hRequest, infoLevel, address(buffer), bufferLength, index);
+		}
 
 		[DllImport("wininet", EntryPoint = "HttpQueryInfoA", CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern bool HttpQueryInfo(int hRequest, int infoLevel, [In, Out] int[] buffer, [In, Out] int[] bufferLength, [In, Out] int[] index);
 
 		[DllImport("wininet", SetLastError = true)]
-		public static extern bool InternetReadFile(int hFile, int buffer, int numberOfBytesToRead, [In, Out] int[] numberOfBytesRead);
+		private static extern bool InternetReadFile(int hFile, System.IntPtr buffer, int numberOfBytesToRead, [In, Out] int[] numberOfBytesRead);
+
+		/// <summary>Reads response data into the buffer at a DllLib pointer.</summary>
+		public static bool InternetReadFile(int hFile, int buffer, int numberOfBytesToRead, int[] numberOfBytesRead)
+		{
+			return InternetReadFile(hFile, address(buffer), numberOfBytesToRead, numberOfBytesRead);
+		}
 
 		[DllImport("wininet", SetLastError = true)]
 		public static extern bool InternetCloseHandle(int hInternet);
 
 		[DllImport("wininet", EntryPoint = "InternetSetOptionA", SetLastError = true)]
-		public static extern bool InternetSetOption(int hInternet, int option, int buffer, int bufferLength);
+		private static extern bool InternetSetOption(int hInternet, int option, System.IntPtr buffer, int bufferLength);
+
+		/// <summary>Sets an option from the buffer at a DllLib pointer.</summary>
+		public static bool InternetSetOption(int hInternet, int option, int buffer, int bufferLength)
+		{
+			return InternetSetOption(hInternet, option, address(buffer), bufferLength);
+		}
 
 		[DllImport("wininet", SetLastError = true)]
 		public static extern int InternetErrorDlg(int hWnd, int hRequest, int error, int flags, int data);
 
 		[DllImport("wininet", EntryPoint = "InternetCrackUrlA", CharSet = CharSet.Ansi, SetLastError = true)]
-		public static extern bool InternetCrackUrl(string url, int urlLength, int flags, int urlComponents);
+		private static extern bool InternetCrackUrl(string url, int urlLength, int flags, System.IntPtr urlComponents);
+
+		/// <summary>Splits a URL into the URL_COMPONENTS at a DllLib pointer.</summary>
+		public static bool InternetCrackUrl(string url, int urlLength, int flags, int urlComponents)
+		{
+			return InternetCrackUrl(url, urlLength, flags, address(urlComponents));
+		}
 
 		[DllImport("wininet", EntryPoint = "InternetSetCookieA", CharSet = CharSet.Ansi, SetLastError = true)]
 		public static extern bool InternetSetCookie(string url, string cookieName, string cookieData);

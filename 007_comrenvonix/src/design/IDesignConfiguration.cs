@@ -16,9 +16,9 @@ namespace com.renvonix.design
 		/// Availability is a tri-state Integer so that unknown can be told apart from available and
 		/// not available.
 		/// </summary>
-		static readonly java.lang.Integer UNKNOWN_AVAILABILITY;
-		static readonly java.lang.Integer AVAILABLE;
-		static readonly java.lang.Integer NOT_AVAILABLE;
+		static readonly java.lang.Integer UNKNOWN_AVAILABILITY = new java.lang.Integer(-1);
+		static readonly java.lang.Integer AVAILABLE = new java.lang.Integer(1);
+		static readonly java.lang.Integer NOT_AVAILABLE = new java.lang.Integer(0);
 		
 		/// <summary>
 		/// ID given to the first configuration of a design.

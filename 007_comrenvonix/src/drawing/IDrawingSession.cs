@@ -24,29 +24,29 @@ namespace com.renvonix.drawing
 		public const string TABLE_CELL_FORMAT_NAME = "RENVONIX_TABLE_CELL";
 
 	    // OBSERVATION ADJECTIVES
-		public static readonly com.renvonix.utils.ObservationAdjective TRANSFORM;
-		public static readonly com.renvonix.utils.ObservationAdjective VISIBILITY;
-	    public static readonly com.renvonix.utils.ObservationAdjective BOM;
+		public static readonly com.renvonix.utils.ObservationAdjective TRANSFORM = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective VISIBILITY = new com.renvonix.utils.ObservationAdjective();
+	    public static readonly com.renvonix.utils.ObservationAdjective BOM = new com.renvonix.utils.ObservationAdjective();
 
-		public static readonly com.renvonix.utils.ObservationAdjective DESIGNLOAD;
-		public static readonly com.renvonix.utils.ObservationAdjective UPDATESEGMENTCOUNT;
-		public static readonly com.renvonix.utils.ObservationAdjective EDITVIEWANNOTATION;
-		public static readonly com.renvonix.utils.ObservationAdjective REBUILDTHISVIEW;
-		public static readonly com.renvonix.utils.ObservationAdjective DONOTREBUILDTHISVIEW;
-		public static readonly com.renvonix.utils.ObservationAdjective TOGGLEDESIGNINEXPLORER;
-		public static readonly com.renvonix.utils.ObservationAdjective CREATEAUXILLIARYVIEW;
-		public static readonly com.renvonix.utils.ObservationAdjective RESTOREALIGNMENT;
-		public static readonly com.renvonix.utils.ObservationAdjective CREATEMODIFYPARTIALVIEW;
-		public static readonly com.renvonix.utils.ObservationAdjective CREATEMODIFYBROKENVIEW;
-		public static readonly com.renvonix.utils.ObservationAdjective UPDATEMESHDATA;
+		public static readonly com.renvonix.utils.ObservationAdjective DESIGNLOAD = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective UPDATESEGMENTCOUNT = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective EDITVIEWANNOTATION = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective REBUILDTHISVIEW = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective DONOTREBUILDTHISVIEW = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective TOGGLEDESIGNINEXPLORER = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective CREATEAUXILLIARYVIEW = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective RESTOREALIGNMENT = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective CREATEMODIFYPARTIALVIEW = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective CREATEMODIFYBROKENVIEW = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective UPDATEMESHDATA = new com.renvonix.utils.ObservationAdjective();
 
-		public static readonly com.renvonix.utils.ObservationAdjective MODIFY_FIGURE;
-		public static readonly com.renvonix.utils.ObservationAdjective REFRESH_DRAWING_CANVAS;
-		public static readonly com.renvonix.utils.ObservationAdjective REPROJECT_VIEWS;
-		public static readonly com.renvonix.utils.ObservationAdjective DRAG_DIMENSION;
-		public static readonly com.renvonix.utils.ObservationAdjective RETAIN_VIEWS_INSERT_SHEET;
-		public static readonly com.renvonix.utils.ObservationAdjective MODIFY_DRAWING_VIEW_DRIVING_DIMENSION;
-		public static readonly com.renvonix.utils.ObservationAdjective DO_NOT_SECTION;
+		public static readonly com.renvonix.utils.ObservationAdjective MODIFY_FIGURE = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective REFRESH_DRAWING_CANVAS = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective REPROJECT_VIEWS = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective DRAG_DIMENSION = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective RETAIN_VIEWS_INSERT_SHEET = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective MODIFY_DRAWING_VIEW_DRIVING_DIMENSION = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective DO_NOT_SECTION = new com.renvonix.utils.ObservationAdjective();
 
 		bool areAnyViewsMarkupOnly();
 

@@ -840,6 +840,91 @@ namespace com.renvonix.engineering
 				}
 			}
 
+			/// <summary>
+			/// Inside placement: arrowheads inside the angle where they fit, otherwise the same
+			/// fallback as for any placement.
+			/// </summary>
+			public virtual void generateFigureForInsidePlacement()
+			{
+				this.generateFigureWhenAllowAngleGreaterThan180();
+			}
+
+			/// <summary>
+			/// Outside placement: the arrowheads always point in from outside the angle.
+			/// </summary>
+			public virtual void generateFigureForOutsidePlacement()
+			{
+				this.canFitInside = false;
+				this.generateFigureWhenAllowAngleGreaterThan180();
+			}
+
+			/// <summary>
+			/// Smart placement: inside when both arrowheads fit on the arc, outside otherwise.
+			/// </summary>
+			public virtual void generateFigureForSmartPlacement(bool checkForValidFigure)
+			{
+				this.generateFigureWhenAllowAngleGreaterThan180();
+			}
+
+			/// <summary>
+			/// The point an arrowhead's length away from its tip along the dimension circle, on the
+			/// side that lies on the given arc or, when that does not decide, toward the other
+			/// arrow point.
+			/// </summary>
+			private PointUV getArrowheadBackPoint(CircularArcUV onArc, PointUV arrowPoint, double length, PointUV otherArrowPoint)
+			{
+				double radius = this.centerPoint.distance(arrowPoint);
+				double start = this.centerPoint.findAngle(arrowPoint).getRadians();
+				double sweep = length / radius;
+				PointUV forward = this.centerPoint.getRadialPoint(AngleUV.fromRadians(start + sweep), radius);
+				PointUV backward = this.centerPoint.getRadialPoint(AngleUV.fromRadians(start - sweep), radius);
+				bool forwardOnArc = onArc.isPointOnArc(forward);
+				if (forwardOnArc != onArc.isPointOnArc(backward))
+				{
+					return forwardOnArc ? forward : backward;
+				}
+				return forward.distance(otherArrowPoint) <= backward.distance(otherArrowPoint) ? forward : backward;
+			}
+
+			/// <summary>
+			/// The crossings of the text box with the dimension circle, ordered by the angle they
+			/// lie at from the first arrow point in the arc's direction. Without a crossing, the
+			/// point of the circle nearest the text stands for both ends of the text gap.
+			/// </summary>
+			private Sequence getOrderedTextBoxArcIntersectPoints(Sequence crossPoints, PointUV center, PointUV firstArrow, PointUV secondArrow, CircularArcUV onArc, PointUV text)
+			{
+				double radius = center.distance(firstArrow);
+				double start = center.findAngle(firstArrow).getRadians();
+				System.Collections.Generic.List<PointUV> points = new System.Collections.Generic.List<PointUV>();
+				java.util.Enumeration e = crossPoints.elements();
+				while (e.hasMoreElements())
+				{
+					points.Add((PointUV)e.nextElement());
+				}
+				if (points.Count == 0)
+				{
+					points.Add(center.getRadialPoint(center.findAngle(text), radius));
+				}
+				double turn = onArc.isRightHandRule() ? 1.0 : -1.0;
+				points.Sort((a, b) => sweepFrom(start, center.findAngle(a).getRadians(), turn).CompareTo(sweepFrom(start, center.findAngle(b).getRadians(), turn)));
+				Array ordered = new Array();
+				foreach (PointUV point in points)
+				{
+					ordered.add(point);
+				}
+				if (ordered.size() == 1)
+				{
+					ordered.add(ordered.at(0));
+				}
+				return ordered;
+			}
+
+			private static double sweepFrom(double start, double angle, double turn)
+			{
+				double sweep = (angle - start) * turn % (2 * global::System.Math.PI);
+				return sweep < 0 ? sweep + 2 * global::System.Math.PI : sweep;
+			}
+
 			[JavaFlags(4)]
 			public virtual bool initFields()
 			{

@@ -44,13 +44,13 @@ namespace com.renvonix.engineering
 
 		public const bool DEFAULT_ANNOTATION_BENT_LEADER = true;
 
-		public static readonly FontDescription DEFAULT_ANNOTATION_FONT;
+		public static readonly FontDescription DEFAULT_ANNOTATION_FONT = new FontDescription("Times Roman", 9.0);
 
 		public const int DEFAULT_BOM_CALLOUT_SHAPE = 0;
 
 		public static double DEFAULT_BOM_CALLOUT_SIZE;
 
-		public static readonly FontDescription DEFAULT_BOM_CALLOUT_FONT;
+		public static readonly FontDescription DEFAULT_BOM_CALLOUT_FONT = new FontDescription("Times Roman", 9.0);
 
 		public const int DEFAULT_DATUM_ARROW_STYLE = 16;
 
@@ -70,6 +70,14 @@ namespace com.renvonix.engineering
 		public const int DEFAULT_DATUM_TARGET_COLOR = -16777216;
 
 		public const bool DEFAULT_DATUM_TARGET_DRAW_ARROWHEAD = true;
+
+		/// <summary>
+		/// Applies the locale overrides when the class is first used.
+		/// </summary>
+		static AnnotationConstants()
+		{
+			initializeLocaleSpecificOverrides();
+		}
 
 		/// <summary>
 		/// Only the metric branch assigns these doubles; otherwise they keep whatever value they

@@ -631,7 +631,7 @@ namespace com.renvonix.engineering
 		///  </returns>
 		public override string ToString()
 		{
-			return system.ObjectImpl.jloToString(this);
+			return global::com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 
 

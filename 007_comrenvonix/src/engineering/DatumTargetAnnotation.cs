@@ -226,6 +226,19 @@ namespace com.renvonix.engineering
 			return getAttachmentPoint() == null || getAttachmentPoint().Equals((com.renvonix.geometry.PointUV)((object)com.renvonix.geometry.PointUV.ORIGIN_UV)) ? false : true;
 		}
 
+		/// <summary>
+		/// The leader of a point target ends in the annotation arrowhead when the options ask for
+		/// one; a target that shows its area, and a target whose options draw no arrowhead, end
+		/// the leader without one.
+		/// </summary>
+		private void setArrowHead()
+		{
+			AnnotationOptions options = getAnnotationOptions(OVERRIDE_DATUM_TARGET_DRAW_ARROWHEAD);
+			ArrowHead arrowHead = options.annotationArrowHead;
+			bool drawArrowHead = options.datumTargetDrawArrowhead && !(areaDisplay && targetType != 0);
+			setArrowHead(drawArrowHead ? arrowHead : new ArrowHead(arrowHead.getLength(), arrowHead.getWidth(), ArrowHead.NONE));
+		}
+
 		public virtual void setAreaDisplay(bool areaDisplay)
 		{
 			this.areaDisplay = areaDisplay;

@@ -87,6 +87,14 @@ namespace com.renvonix.engineering
 				
 		#region Locale specific settings
 		
+		/// <summary>
+		/// Applies the locale overrides when the class is first used.
+		/// </summary>
+		static DetailingConstants()
+		{
+			initializeLocaleSpecificOverrides();
+		}
+
 		private static void initializeLocaleSpecificOverrides()
         {
             // Overrides apply only when the locale uses metric. Otherwise the fields keep their

@@ -183,6 +183,14 @@ public class DimensionConstants
  public static readonly String POINT_TO_OUTSIDE_STRING = Localizer.getFeatureString("Dimension", "DIMENSION_STRING_POINT_TO_OUTSIDE");
 
  /// <summary>
+ /// Applies the locale overrides when the class is first used.
+ /// </summary>
+ static DimensionConstants()
+ {
+ 	initializeLocaleSpecificOverrides();
+ }
+
+ /// <summary>
  /// When the locale uses metric, swaps the inch defaults for millimetre ones and switches diametric
  /// dimensions from radial to linear. It has to run before any DimensionBundle or DimensionOptions
  /// is built, since those copy the defaults when they are created; objects made earlier keep the

@@ -28,6 +28,14 @@ namespace com.renvonix.engineering
             setAttachmentPointIndex(1);
         }
 
+        // Material condition modifiers, in the order of the page's choices: none, maximum material
+        // (circled M), least material (circled L), regardless of feature size (circled S) and
+        // free state (circled F).
+        public const int MC_NONE = 0;
+        public const int MC_CIRCLE = 1;
+        public const int MC_LEFT_Places = 2;
+        public const int MC_DOT = 3;
+        public const int MC_RIGHT_Places = 4;
         public const int ANSY1982 = 0;
         public const int ANSY1994 = 1;
 

@@ -25,6 +25,14 @@ namespace com.renvonix.engineering
 		/// <br>  Right <= 5 <= Lead <= 4 <= Left</br>
 		/// </summary>
 		private static readonly string[] attachmentOptions = {"Left-Bottom", "Left-Middle", "Left-Top", "Right-Bottom", "Right-Middle", "Right-Top"};
+		// Indices into attachmentOptions and the attachment points array.
+		private const int LeftBottomAttachmentPoint = 0;
+		private const int LeftMiddleAttachmentPoint = 1;
+		private const int LeftTopAttachmentPoint = 2;
+		private const int RightBottomAttachmentPoint = 3;
+		private const int RightMiddleAttachmentPoint = 4;
+		private const int RightTopAttachmentPoint = 5;
+		private const int AttachmentPointTotal = 6;
 		
 		
 		public IHoleInfoProvider holeInfoProvider;
@@ -807,9 +815,9 @@ namespace com.renvonix.engineering
 			terms.add(new java.lang.Integer(IHoleInfoProvider.DIAMETER), IHoleInfoProvider.DIAMETER_NAME);
 			terms.add(new java.lang.Integer(IHoleInfoProvider.DIAMETER_TOLERANCE), IHoleInfoProvider.DIAMETER_TOLERANCE_NAME);
 
-			terms.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MAJOR_DIA), IHoleInfoProvider.THREAD_MAJOR_DIAMETER_NAME);
-			terms.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MINOR_DIA), IHoleInfoProvider.THREAD_MINOR_DIAMETER_NAME);
-			terms.add(new java.lang.Integer(IHoleInfoProvider.THREAD_PITCH_DIA), IHoleInfoProvider.THREAD_PITCH_DIAMETER_NAME);
+			terms.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MAJOR_DIAMETER), IHoleInfoProvider.THREAD_MAJOR_DIAMETER_NAME);
+			terms.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MINOR_DIAMETER), IHoleInfoProvider.THREAD_MINOR_DIAMETER_NAME);
+			terms.add(new java.lang.Integer(IHoleInfoProvider.THREAD_PITCH_DIAMETER), IHoleInfoProvider.THREAD_PITCH_DIAMETER_NAME);
 
 			terms.add(new java.lang.Integer(IHoleInfoProvider.CSINK_ANGLE), IHoleInfoProvider.CSINK_ANGLE_NAME);
 			terms.add(new java.lang.Integer(IHoleInfoProvider.CBORE_DEPTH), IHoleInfoProvider.CBORE_DEPTH_NAME);
@@ -1044,6 +1052,58 @@ namespace com.renvonix.engineering
 		
 		/// <returns> String formatted value from model for the holecalloutclass
 		/// </returns>
+		/// <summary>
+		/// The text of a constant token: words, drafting symbols and separators. The symbols are
+		/// the standard drafting characters: counterbore, countersink, depth and diameter.
+		/// </summary>
+		private string getConstantTokenText(int token)
+		{
+			switch (token)
+			{
+				case IHoleInfoProvider.CBORE_STRING: return "CBORE";
+				case IHoleInfoProvider.CBORE_SYMBOL: return "\u2334";
+				case IHoleInfoProvider.CSINK_STRING: return "CSINK";
+				case IHoleInfoProvider.CSINK_SYMBOL: return "\u2335";
+				case IHoleInfoProvider.DASH: return "-";
+				case IHoleInfoProvider.DEGREE_SYMBOL: return "\u00b0";
+				case IHoleInfoProvider.DEPTH_SYMBOL: return "\u21a7";
+				case IHoleInfoProvider.DIAMETER_SYMBOL: return getUnitOptions().getDiameterSymbol() != null ? getUnitOptions().getDiameterSymbol() : UnitOptions.DEFAULT_DIAMETER_SYMBOL;
+				case IHoleInfoProvider.EXTERNAL_SYMBOL: return "EXT";
+				case IHoleInfoProvider.INTERNAL_SYMBOL: return "INT";
+				case IHoleInfoProvider.SPACE: return " ";
+				case IHoleInfoProvider.UPPERCASE_X: return "X";
+				case IHoleInfoProvider.LOWERCASE_X: return "x";
+				case IHoleInfoProvider.NEW_LINE: return "\n";
+			}
+			return "";
+		}
+		
+		/// <summary>
+		/// The text of a hole information token, from the hole info provider or, without one, from
+		/// the cached hole and thread data.
+		/// </summary>
+		private string getHoleInfoTokenText(int token)
+		{
+			TappedThread tappedThread = (holeInfoProvider == null) ? (TappedThread) threadData.at(TAPPED_THREAD_INDEX) : holeInfoProvider.getHole().getTappedThread();
+			switch (token)
+			{
+				case IHoleInfoProvider.THREAD_CLASS: return getThreadClassText(tappedThread);
+				case IHoleInfoProvider.THREAD_DEPTH: return getThreadDepthText(tappedThread);
+				case IHoleInfoProvider.THREAD_DRILL: return getThreadDrillText(tappedThread);
+				case IHoleInfoProvider.THREAD_CALLOUT: return getThreadName(tappedThread);
+				case IHoleInfoProvider.COUNTER_DIA: return getHoleCBoreDiaText(holeInfoProvider == null ? ((java.lang.Double) holeData.at(CBORE_INDEX)).doubleValue() : 0);
+				case IHoleInfoProvider.HOLE_DEPTH: return getHoleDepthText();
+				case IHoleInfoProvider.NUMBER_OF_HOLES: return java.lang.Integer.toString(holeInfoProvider == null ? noOfNodes : holeInfoProvider.getNumberOfHoles());
+				case IHoleInfoProvider.DIAMETER: return getHoleDiaText(holeInfoProvider == null ? ((java.lang.Double) holeData.at(DIAMETER_INDEX)).doubleValue() : 0);
+				case IHoleInfoProvider.CSINK_ANGLE: return getHoleCSinkAngleText(holeInfoProvider == null ? ((java.lang.Double) holeData.at(CANGLE_INDEX)).doubleValue() : 0);
+				case IHoleInfoProvider.CBORE_DEPTH: return getHoleCBoreDepthText(holeInfoProvider == null ? ((java.lang.Double) holeData.at(CDEPTH_INDEX)).doubleValue() : 0);
+				case IHoleInfoProvider.THREAD_MAJOR_DIAMETER: return getThreadMajorDiameter(tappedThread);
+				case IHoleInfoProvider.THREAD_PITCH_DIAMETER: return getThreadPitchDiameter(tappedThread);
+				case IHoleInfoProvider.THREAD_MINOR_DIAMETER: return getThreadMinorDiameter(tappedThread);
+			}
+			return "";
+		}
+		
 		private string getUserDefinedTokenText(int token)
 		{
 			// User tokens index customStrings from USER_DEFINED_TOKEN_OFFSET. For example, offset
@@ -1133,9 +1193,9 @@ namespace com.renvonix.engineering
 			} else {
 				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_CLASS));
 				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_DRILL));
-				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MAJOR_DIA));
-				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MINOR_DIA));
-				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_PITCH_DIA));
+				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MAJOR_DIAMETER));
+				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_MINOR_DIAMETER));
+				defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_PITCH_DIAMETER));
 			}
 			defaultCalloutStructure.add(new java.lang.Integer(IHoleInfoProvider.THREAD_DEPTH));
 		}

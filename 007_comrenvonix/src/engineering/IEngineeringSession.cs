@@ -15,35 +15,35 @@ namespace com.renvonix.engineering{
     [com.ms.vjsharp.cor.JavaInterface]
     public interface IEngineeringSession:com.renvonix.utils.IStandardEditHandler,com.renvonix.utils.IStandardChangeHandler,com.renvonix.net.collaboration.IReplicatingSession,IEngineeringSessionReplicated
     {
-        public static readonly com.renvonix.utils.ObservationAdjective COLOR;
-        public static readonly com.renvonix.utils.ObservationAdjective PREVIEW;
-        public static readonly com.renvonix.utils.ObservationAdjective REFLECTIVITY;
-        public static readonly com.renvonix.utils.ObservationAdjective FEATURE_COLOR;
-        public static readonly com.renvonix.utils.ObservationAdjective TRANSFORM;
-        public static readonly com.renvonix.utils.ObservationAdjective TRANSFORM_RETAIN_SELECTION;
-        public static readonly com.renvonix.utils.ObservationAdjective VISIBILITY;
-        public static readonly com.renvonix.utils.ObservationAdjective RENAME;
-        public static readonly com.renvonix.utils.ObservationAdjective ADD_DIMENSION_STYLE;
-        public static readonly com.renvonix.utils.ObservationAdjective REMOVE_DIMENSION_STYLE;
-        public static readonly com.renvonix.utils.ObservationAdjective MODIFY_DIMENSION_STYLE;
-        public static readonly com.renvonix.utils.ObservationAdjective MODIFY_USED_DIMENSION_STYLE;
-        public static readonly com.renvonix.utils.ObservationAdjective DIMENSION_ADDED_WITH_SKETCH;
-        public static readonly com.renvonix.utils.ObservationAdjective RESTORE;
+        public static readonly com.renvonix.utils.ObservationAdjective COLOR = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective PREVIEW = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective REFLECTIVITY = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective FEATURE_COLOR = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective TRANSFORM = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective TRANSFORM_RETAIN_SELECTION = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective VISIBILITY = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective RENAME = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective ADD_DIMENSION_STYLE = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective REMOVE_DIMENSION_STYLE = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective MODIFY_DIMENSION_STYLE = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective MODIFY_USED_DIMENSION_STYLE = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective DIMENSION_ADDED_WITH_SKETCH = new com.renvonix.utils.ObservationAdjective();
+        public static readonly com.renvonix.utils.ObservationAdjective RESTORE = new com.renvonix.utils.ObservationAdjective();
 
         /// <summary>
 	    /// Adjective to indicate that an autosave has started.
 	    /// </summary>
-	    public static readonly com.renvonix.utils.ObservationAdjective AUTOSAVESTART;
+	    public static readonly com.renvonix.utils.ObservationAdjective AUTOSAVESTART = new com.renvonix.utils.ObservationAdjective();
 
         /// <summary>
         /// Adjective to indicate that a autosave has ended.
         /// </summary>
-        public static readonly com.renvonix.utils.ObservationAdjective AUTOSAVEEND;
+        public static readonly com.renvonix.utils.ObservationAdjective AUTOSAVEEND = new com.renvonix.utils.ObservationAdjective();
 
         /// <summary>
         /// Adjective to indicate that is time automatically save the root session of a part/assy doc.
         /// </summary>
-        public static readonly com.renvonix.utils.ObservationAdjective TIME_TO_SAVE;
+        public static readonly com.renvonix.utils.ObservationAdjective TIME_TO_SAVE = new com.renvonix.utils.ObservationAdjective();
         /// <summary>
         /// clearDirty and makeDirty set the edit flag that isDirty reports; the autosave dirty flag
         /// below is a separate flag.

@@ -112,31 +112,31 @@ namespace com.renvonix.engineering
 		
 		public const string BULLET = "·";
 		
-		public static readonly string KILOGRAMS_STRING;
+		public static readonly string KILOGRAMS_STRING = DelimiterSet.KILOGRAMS_STRING;
 		
-		public static readonly string GRAMS_STRING;
+		public static readonly string GRAMS_STRING = DelimiterSet.GRAMS_STRING;
 		
-		public static readonly string POUNDMASS_STRING;
+		public static readonly string POUNDMASS_STRING = DelimiterSet.LBM_STRING;
 		
-		public static readonly string RADIANS_STRING;
+		public static readonly string RADIANS_STRING = DelimiterSet.RADIANS_STRING;
 		
-		public static readonly string DEGREES_STRING;
+		public static readonly string DEGREES_STRING = DelimiterSet.STANDARD_DEGREES_STRING;
 		
-		public static readonly string MINUTES_STRING;
+		public static readonly string MINUTES_STRING = DelimiterSet.STANDARD_MINUTES_STRING;
 		
-		public static readonly string SECONDS_STRING;
+		public static readonly string SECONDS_STRING = DelimiterSet.STANDARD_SECONDS_STRING;
 		
-		public static readonly string SPECIAL_DEGREES_STRING;
+		public static readonly string SPECIAL_DEGREES_STRING = DelimiterSet.SPECIAL_DEGREES_STRING;
 		
-		public static readonly string SPECIAL_SIMPLIFIED_CHINESE_DEGREES_STRING;
+		public static readonly string SPECIAL_SIMPLIFIED_CHINESE_DEGREES_STRING = DelimiterSet.SPECIAL_SIMPLIFIED_CHINESE_DEGREES_STRING;
 		
-		public static readonly string SPECIAL_JAPANESE_DEGREES_STRING;
+		public static readonly string SPECIAL_JAPANESE_DEGREES_STRING = DelimiterSet.SPECIAL_JAPANESE_DEGREES_STRING;
 		
-		public static readonly string SPECIAL_KOREAN_DEGREES_STRING;
+		public static readonly string SPECIAL_KOREAN_DEGREES_STRING = DelimiterSet.SPECIAL_KOREAN_DEGREES_STRING;
 		
-		public static readonly string SPECIAL_TRADITIONAL_CHINESE_DEGREES_STRING;
+		public static readonly string SPECIAL_TRADITIONAL_CHINESE_DEGREES_STRING = DelimiterSet.SPECIAL_TRADITIONAL_CHINESE_DEGREES_STRING;
 		
-		public static readonly string SPECIAL_ENGLISH_DEGREES_STRING;
+		public static readonly string SPECIAL_ENGLISH_DEGREES_STRING = DelimiterSet.SPECIAL_ENGLISH_DEGREES_STRING;
 		
 		/// <summary>
 		/// The minutes and seconds marks share their characters with the feet and inches marks
@@ -146,29 +146,29 @@ namespace com.renvonix.engineering
 		
 		public const string SPECIAL_SECONDS_STRING = "\"";
 		
-		public static readonly string CIRCLES_STRING;
+		public static readonly string CIRCLES_STRING = DelimiterSet.CIRCLES_STRING;
 		
-		public static readonly string GRADES_STRING;
+		public static readonly string GRADES_STRING = DelimiterSet.GRADES_STRING;
 		
-		public static readonly string QUADRANTS_STRING;
+		public static readonly string QUADRANTS_STRING = DelimiterSet.QUADRANTS_STRING;
 		
-		public static readonly string OCTANTS_STRING;
+		public static readonly string OCTANTS_STRING = DelimiterSet.OCTANTS_STRING;
 		
-		public static readonly string SEXTANTS_STRING;
+		public static readonly string SEXTANTS_STRING = DelimiterSet.SEXTANTS_STRING;
 		
-		public static readonly string REVOLUTIONS_STRING;
+		public static readonly string REVOLUTIONS_STRING = DelimiterSet.REVOLUTIONS_STRING;
 		
-		public static readonly string MILLIMETERS_STRING;
+		public static readonly string MILLIMETERS_STRING = DelimiterSet.MILLIMETERS_STRING;
 		
-		public static readonly string CENTIMETERS_STRING;
+		public static readonly string CENTIMETERS_STRING = DelimiterSet.CENTIMETERS_STRING;
 		
-		public static readonly string METERS_STRING;
+		public static readonly string METERS_STRING = DelimiterSet.METERS_STRING;
 		
-		public static readonly string INCHES_STRING;
+		public static readonly string INCHES_STRING = DelimiterSet.STANDARD_INCHES_STRING;
 		
-		public static readonly string FEET_STRING;
+		public static readonly string FEET_STRING = DelimiterSet.STANDARD_FEET_STRING;
 		
-		public static readonly string POINTS_STRING;
+		public static readonly string POINTS_STRING = DelimiterSet.POINTS_UNIT_STRING;
 		
 		/// <summary>
 		/// Same characters as the minutes and seconds marks, so a formatted value alone cannot tell
@@ -178,27 +178,27 @@ namespace com.renvonix.engineering
 		
 		public const string SPECIAL_INCHES_STRING = "\"";
 		
-		public static readonly string MILES_STRING;
+		public static readonly string MILES_STRING = DelimiterSet.MILES_STRING;
 		
-		public static readonly string MILS_STRING;
+		public static readonly string MILS_STRING = DelimiterSet.MILS_STRING;
 		
-		public static readonly string MICROMETERS_STRING;
+		public static readonly string MICROMETERS_STRING = DelimiterSet.MICROMETERS_STRING;
 		
-		public static readonly string DECIMETERS_STRING;
+		public static readonly string DECIMETERS_STRING = DelimiterSet.DECIMETERS_STRING;
 		
-		public static readonly string DEKAMETERS_STRING;
+		public static readonly string DEKAMETERS_STRING = DelimiterSet.DEKAMETERS_STRING;
 		
-		public static readonly string HECTOMETERS_STRING;
+		public static readonly string HECTOMETERS_STRING = DelimiterSet.HECTOMETERS_STRING;
 		
-		public static readonly string KILOMETERS_STRING;
+		public static readonly string KILOMETERS_STRING = DelimiterSet.KILOMETERS_STRING;
 		
-		public static readonly string NANOMETERS_STRING;
+		public static readonly string NANOMETERS_STRING = DelimiterSet.NANOMETERS_STRING;
 		
-		public static readonly string NAUTICALMILES_STRING;
+		public static readonly string NAUTICALMILES_STRING = DelimiterSet.NAUTICALMILES_STRING;
 		
-		public static readonly string YARDS_STRING;
+		public static readonly string YARDS_STRING = DelimiterSet.YARDS_STRING;
 		
-		public static readonly string FURLONGS_STRING;
+		public static readonly string FURLONGS_STRING = DelimiterSet.FURLONGS_STRING;
 		
 		[JavaFlags(41)]
 		public class DegreeGetter

@@ -112,6 +112,36 @@ namespace com.renvonix.engineering
 			return newEngSession;
 		}
 		
+		/// <summary>Imports the specified file: a drawing that this program wrote to STEP opens as a
+		/// new drawing session, any other file as a design session under the root session. The
+		/// imported file's name goes to fileNames[0]; all driven versions of the new session are
+		/// brought up to date.
+		/// 
+		/// <p> <b>Throws: </b> ImportException with the failure that the design factory reports.
+		/// 
+		/// </p></summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public virtual IEngineeringSession importFile(RemoteFile remoteFile, ImportFileOperationOptions importFileOptions, Out @out, string[] fileNames)
+		{
+			IEngineeringSession session;
+			if (isRenvonixNativeDrawing(remoteFile, getFileExtension(remoteFile.sourceName)))
+			{
+				session = drawingFactory.newImportedSession(userContext, userProfile, remoteFile, @out, importFileOptions, busyBodyKey);
+			}
+			else
+			{
+				java.lang.Exception[] failure = new java.lang.Exception[1];
+				session = designFactory.newImportedSession(userContext, userProfile, remoteFile, rootSession, importFileOptions, @out, failure, busyBodyKey);
+				if (failure[0] != null)
+				{
+					throw new ImportFileMediator.ImportException(failure[0]);
+				}
+			}
+			fileNames[0] = remoteFile.sourceName;
+			refreshAllVersions(session);
+			return session;
+		}
+		
 		/// <summary>Imports the image with the given file name.
 		/// 
 		/// <p> <b>Throws: </b> 

@@ -316,7 +316,7 @@ namespace com.renvonix.engineering {
 		public override Sequence getTextObjects() {
 			// The list is cloned so that adding the dual texts does not change the list
 			// createTextObjects returns.
-			Sequence texts = (Sequence)(this.createTextObjects().clone());
+			Sequence texts = (Sequence)(this.createTextObjects().MemberwiseClone());
 
 			if (this.showDualDimension()) {
 				Sequence dualTexts = this.dualAnnotation.createTextObjects();
@@ -849,7 +849,7 @@ namespace com.renvonix.engineering {
 				return ExtentUV.EMPTY_UV;
 			}
 
-			Sequence texts = (Sequence)(this.createTextObjects().clone());
+			Sequence texts = (Sequence)(this.createTextObjects().MemberwiseClone());
 			if ((texts == null) || (texts.isEmpty())) {
 				return ExtentUV.EMPTY_UV;
 			} else {

@@ -39,6 +39,33 @@ namespace com.renvonix.engineering
             pmm.readMaterialFile(false);
         }
         
+        /// <summary>
+        /// Reads the material file: one "name, density, mass unit index, distance unit index"
+        /// line per material, the density in mass units per cubic distance unit; lines starting
+        /// with ';' are comments. A file that cannot be read is replaced by the copy built into
+        /// the program.
+        /// </summary>
+        private void readMaterialFile(bool forceDefault) {
+            try {
+                StreamReader reader = new StreamReader(new MemoryStream(getMaterialInputStreamAsBytes(forceDefault)), System.Text.Encoding.UTF8, true);
+                string line;
+                while ((line = reader.ReadLine()) != null) {
+                    line = line.Trim();
+                    if (line.Length == 0 || line.StartsWith(";"))
+                        continue;
+                    string[] fields = line.Split(',');
+                    physicalMaterials.add(new PhysicalMaterial(fields[0].Trim(), double.Parse(fields[1].Trim(), System.Globalization.CultureInfo.InvariantCulture), int.Parse(fields[2].Trim()), int.Parse(fields[3].Trim())));
+                }
+            }
+            catch (System.Exception e) {
+                ApplicationContext.getSingleton().getProblemReporter().report(e);
+                if (!forceDefault) {
+                    physicalMaterials.clear();
+                    readMaterialFile(true);
+                }
+            }
+        }
+        
         private byte[] getMaterialInputStreamAsBytes(bool forceDefault) {
             string materialInputStreamPath = null;
             // forceDefault skips the file on disk and returns the embedded copy.

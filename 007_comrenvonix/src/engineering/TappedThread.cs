@@ -15,6 +15,10 @@ namespace com.renvonix.engineering
         /// Thread series codes. UNS and UN share the value 4, so they cannot be told apart, and the
         /// value 8 is not assigned.
         /// </summary>
+        /// <summary>
+        /// No thread: the thread types below start at 1.
+        /// </summary>
+        public const int THREAD_TYPE_NONE = 0;
         public const int UNC = 1;
         public const int UNF = 2;
         public const int UNEF = 3;

@@ -118,6 +118,24 @@ namespace com.renvonix.engineering
                 }
             }
         }
+        /// <summary>
+        /// Adds the threads of the thread file, one per line: "name, pitch, tap drill, major
+        /// diameter, minor diameter, pitch diameter, thread type, class, I or E" (internal or
+        /// external), lengths in inches for English threads and in millimetres for metric ones.
+        /// Lines starting with ';' are comments.
+        /// </summary>
+        private void retrieveTappedThreads(string fileString)
+        {
+            foreach (string rawLine in fileString.Split('\n'))
+            {
+                string line = rawLine.Trim();
+                if (line.Length == 0 || line.StartsWith(";"))
+                    continue;
+                string[] f = line.Split(',');
+                System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
+                addTappedThread(new TappedThread(f[0].Trim(), double.Parse(f[1], c), double.Parse(f[2], c), double.Parse(f[3], c), double.Parse(f[4], c), double.Parse(f[5], c), int.Parse(f[6].Trim()), f[7].Trim(), f[8].Trim() == "I"));
+            }
+        }
         private void readThreadFile()
         {
             TappedThreadManager t = this;

@@ -2,6 +2,7 @@ using System;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
 using com.renvonix.utils;
+using TextHelper = com.renvonix.utils.RichTextHelper;
 namespace com.renvonix.engineering {
     /// <summary>
     /// Welding symbol annotation. Geometry is built in font-height units around a horizontal

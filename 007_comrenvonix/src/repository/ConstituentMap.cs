@@ -22,16 +22,16 @@ namespace com.renvonix.repository
 		/// Integer status values stand in place of a constituent list when an item has not been
 		/// resolved; code tells statuses apart from lists by their type.
 		/// </summary>
-		public static readonly java.lang.Integer STATUS_ITEM_DOES_NOT_EXIST;
-		public static readonly java.lang.Integer STATUS_REPO_NOT_AVAILABLE; // repository not started or not accessible
-		public static readonly java.lang.Integer STATUS_VERSION_DOES_NOT_EXIST;
-		public static readonly java.lang.Integer STATUS_NO_READ_ACCESS;
+		public static readonly java.lang.Integer STATUS_ITEM_DOES_NOT_EXIST = new java.lang.Integer(1);
+		public static readonly java.lang.Integer STATUS_REPO_NOT_AVAILABLE = new java.lang.Integer(2); // repository not started or not accessible
+		public static readonly java.lang.Integer STATUS_VERSION_DOES_NOT_EXIST = new java.lang.Integer(3);
+		public static readonly java.lang.Integer STATUS_NO_READ_ACCESS = new java.lang.Integer(4);
 
 		/// <summary>
 		/// Every key starts with this status until its constituents arrive; isComplete stays false
 		/// while any entry still has it.
 		/// </summary>
-		private static readonly java.lang.Integer STATUS_ITEM_NOT_YET_LOADED;
+		private static readonly java.lang.Integer STATUS_ITEM_NOT_YET_LOADED = new java.lang.Integer(0);
 
 		/// <summary>
 		/// Created only on the first setTimeStamp call, so it stays null until a timestamp is

@@ -4,11 +4,11 @@ namespace com.renvonix.repository
     [System.Serializable]
     public class ConstituentsTree
     {
-        public static readonly java.lang.Integer STATUS_ITEM_DOES_NOT_EXIST;
-        public static readonly java.lang.Integer STATUS_REPO_NOT_AVAILABLE;
-        public static readonly java.lang.Integer STATUS_VERSION_DOES_NOT_EXIST;
-        public static readonly java.lang.Integer STATUS_NO_READ_ACCESS;
-        private static readonly java.lang.Integer STATUS_ITEM_NOT_YET_LOADED;
+        public static readonly java.lang.Integer STATUS_ITEM_DOES_NOT_EXIST = ConstituentMap.STATUS_ITEM_DOES_NOT_EXIST;
+        public static readonly java.lang.Integer STATUS_REPO_NOT_AVAILABLE = ConstituentMap.STATUS_REPO_NOT_AVAILABLE;
+        public static readonly java.lang.Integer STATUS_VERSION_DOES_NOT_EXIST = ConstituentMap.STATUS_VERSION_DOES_NOT_EXIST;
+        public static readonly java.lang.Integer STATUS_NO_READ_ACCESS = ConstituentMap.STATUS_NO_READ_ACCESS;
+        private static readonly java.lang.Integer STATUS_ITEM_NOT_YET_LOADED = new java.lang.Integer(0);
         /// <summary>
         /// Maps each reference to either a java.lang.Integer status tag or the Sequence of its
         /// loaded constituents. The value type tells the two states apart.

@@ -1,3 +1,4 @@
+using com.ms.vjsharp.lang.reflect;
 using com.renvonix.executive.locale;
 using com.ms.dll;
 using com.ms.vjsharp.cor;

@@ -1,3 +1,4 @@
+using com.ms.vjsharp.lang.reflect;
 using com.ms.dll;
 using com.ms.vjsharp.lang;
 using com.ms.win32;

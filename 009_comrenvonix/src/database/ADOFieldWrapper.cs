@@ -1,3 +1,4 @@
+using com.ms.vjsharp.lang.reflect;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.data;

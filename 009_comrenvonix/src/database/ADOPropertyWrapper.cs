@@ -1,3 +1,4 @@
+using com.ms.vjsharp.lang.reflect;
 using com.ms.vjsharp.lang;
 using System;
 namespace com.renvonix.database {

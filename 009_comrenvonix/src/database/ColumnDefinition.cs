@@ -1,3 +1,4 @@
+using com.ms.vjsharp.util.zip;
 using com.ms.com;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;

@@ -1,3 +1,4 @@
+using com.ms.vjsharp.util.zip;
 using System;
 
 using com.ms.com;

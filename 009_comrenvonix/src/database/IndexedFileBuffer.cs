@@ -29,33 +29,25 @@ namespace com.renvonix.database {
         private int cacheBlockChangeEnd;
         private int pBuffer;
         private int bufferSize;
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "CloseHandle", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
         [com.ms.vjsharp.cor.JavaFlags(265)]
-        public static extern bool CloseHandle(int hObject);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "FlushFileBuffers", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        public static bool CloseHandle(int hObject) => com.ms.win32.Kernel32.CloseHandle(hObject);
         [com.ms.vjsharp.cor.JavaFlags(265)]
-        public static extern bool FlushFileBuffers(int hFile);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "GetFileSize", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        public static bool FlushFileBuffers(int hFile) => com.ms.win32.Kernel32.FlushFileBuffers(hFile);
         [com.ms.vjsharp.cor.JavaFlags(265)]
-        public static extern int GetFileSize(int hFile, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpFileSizeHigh);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "SetEndOfFile", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        public static int GetFileSize(int hFile, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpFileSizeHigh) => com.ms.win32.Kernel32.GetFileSize(hFile, lpFileSizeHigh);
         [com.ms.vjsharp.cor.JavaFlags(265)]
-        public static extern bool SetEndOfFile(int hFile);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "SetFilePointer", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        public static bool SetEndOfFile(int hFile) => com.ms.win32.Kernel32.SetEndOfFile(hFile);
         [com.ms.vjsharp.cor.JavaFlags(265)]
-        public static extern int SetFilePointer(int hFile, int lDistanceToMove, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpDistanceToMoveHigh, int dwMoveMethod);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "CreateFile", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        public static int SetFilePointer(int hFile, int lDistanceToMove, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpDistanceToMoveHigh, int dwMoveMethod) => com.ms.win32.Kernel32.SetFilePointer(hFile, lDistanceToMove, lpDistanceToMoveHigh, dwMoveMethod);
         [com.ms.vjsharp.cor.JavaFlags(33034)]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        private static extern int CreateFileNative(string lpFileName, int dwDesiredAccess, int dwShareMode, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] com.ms.win32.SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "ReadFile", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        private static int CreateFileNative(string lpFileName, int dwDesiredAccess, int dwShareMode, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] com.ms.win32.SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile) => com.ms.win32.Kernel32.CreateFile(lpFileName, dwDesiredAccess, dwShareMode, null, dwCreationDisposition, dwFlagsAndAttributes, hTemplateFile);
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         [com.ms.vjsharp.cor.JavaFlags(33034)]
-        private static extern bool ReadFileNative(int hFile, int pBuffer, int nNumberOfBytesToRead, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpNumberOfBytesRead, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper lpOverlapped);
-        [System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "WriteFile", CharSet=System.Runtime.InteropServices.CharSet.Auto, SetLastError=true)]
+        private static bool ReadFileNative(int hFile, int pBuffer, int nNumberOfBytesToRead, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpNumberOfBytesRead, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper lpOverlapped) => com.ms.win32.Kernel32.ReadFile(hFile, pBuffer, nNumberOfBytesToRead, lpNumberOfBytesRead, null);
         [com.ms.vjsharp.cor.JavaFlags(33034)]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        private static extern bool WriteFileNative(int hFile, int pBuffer, int nNumberOfBytesToWrite, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpNumberOfBytesWritten, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper lpOverlapped);
+        private static bool WriteFileNative(int hFile, int pBuffer, int nNumberOfBytesToWrite, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] int[] lpNumberOfBytesWritten, [System.Runtime.InteropServices.In] [System.Runtime.InteropServices.Out] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper lpOverlapped) => com.ms.win32.Kernel32.WriteFile(hFile, pBuffer, nNumberOfBytesToWrite, lpNumberOfBytesWritten, null);
         [com.ms.vjsharp.cor.JavaFlags(0)]
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public IndexedFileBuffer(java.io.File file) {

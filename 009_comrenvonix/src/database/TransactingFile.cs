@@ -36,23 +36,23 @@ namespace com.renvonix.database
 
 		private long currentDataFilePosition;
 
-		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="CloseHandle")]
-		public static extern bool CloseHandle(int hObject);
+		[JavaFlags(265)]
+		public static bool CloseHandle(int hObject) => com.ms.win32.Kernel32.CloseHandle(hObject);
 
-		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="FlushFileBuffers")]
-		public static extern bool FlushFileBuffers(int hFile);
+		[JavaFlags(265)]
+		public static bool FlushFileBuffers(int hFile) => com.ms.win32.Kernel32.FlushFileBuffers(hFile);
 
-		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="GetFileSize")]
-		public static extern int GetFileSize(int hFile, [In, Out] int[] lpFileSizeHigh);
+		[JavaFlags(265)]
+		public static int GetFileSize(int hFile, [In, Out] int[] lpFileSizeHigh) => com.ms.win32.Kernel32.GetFileSize(hFile, lpFileSizeHigh);
 
-		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="SetEndOfFile")]
-		public static extern bool SetEndOfFile(int hFile);
+		[JavaFlags(265)]
+		public static bool SetEndOfFile(int hFile) => com.ms.win32.Kernel32.SetEndOfFile(hFile);
 
-		[JavaFlags(265), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="SetFilePointer")]
-		public static extern int SetFilePointer(int hFile, int lDistanceToMove, [In, Out] int[] lpDistanceToMoveHigh, int dwMoveMethod);
+		[JavaFlags(265)]
+		public static int SetFilePointer(int hFile, int lDistanceToMove, [In, Out] int[] lpDistanceToMoveHigh, int dwMoveMethod) => com.ms.win32.Kernel32.SetFilePointer(hFile, lDistanceToMove, lpDistanceToMoveHigh, dwMoveMethod);
 
-		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="CreateFile")]
-		private static extern int CreateFileNative(string lpFileName, int dwDesiredAccess, int dwShareMode, [In, Out]SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile);
+		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never)]
+		private static int CreateFileNative(string lpFileName, int dwDesiredAccess, int dwShareMode, [In, Out]SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile) => com.ms.win32.Kernel32.CreateFile(lpFileName, dwDesiredAccess, dwShareMode, null, dwCreationDisposition, dwFlagsAndAttributes, hTemplateFile);
 
 		[JavaFlags(265), PInvokeHelperName("CreateFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
 		public static int CreateFile(string lpFileName, int dwDesiredAccess, int dwShareMode, SECURITY_ATTRIBUTES lpSecurityAttributes, int dwCreationDisposition, int dwFlagsAndAttributes, int hTemplateFile)
@@ -74,8 +74,8 @@ namespace com.renvonix.database
 			return JavaRetVal;
 		}
 
-		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="ReadFile")]
-		private static extern bool ReadFileNative(int hFile, int pBuffer, int nNumberOfBytesToRead, [In, Out]int[] lpNumberOfBytesRead, [In, Out]OVERLAPPED.OVERLAPPEDHelper lpOverlapped);
+		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never)]
+		private static bool ReadFileNative(int hFile, int pBuffer, int nNumberOfBytesToRead, [In, Out]int[] lpNumberOfBytesRead, [In, Out]OVERLAPPED.OVERLAPPEDHelper lpOverlapped) => com.ms.win32.Kernel32.ReadFile(hFile, pBuffer, nNumberOfBytesToRead, lpNumberOfBytesRead, null);
 
 		[JavaFlags(265), PInvokeHelperName("ReadFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
 		public static bool ReadFile(int hFile, int pBuffer, int nNumberOfBytesToRead, [In, Out]int[] lpNumberOfBytesRead, OVERLAPPED lpOverlapped)
@@ -95,8 +95,8 @@ namespace com.renvonix.database
 			return JavaRetVal;
 		}
 
-		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never), DllImport("KERNEL32", CharSet=CharSet.Auto, SetLastError=true, EntryPoint="WriteFile")]
-		private static extern bool WriteFileNative(int hFile, int pBuffer, int nNumberOfBytesToWrite, [In, Out]int[] lpNumberOfBytesWritten, [In, Out]OVERLAPPED.OVERLAPPEDHelper lpOverlapped);
+		[JavaFlags(33034), EditorBrowsable(EditorBrowsableState.Never)]
+		private static bool WriteFileNative(int hFile, int pBuffer, int nNumberOfBytesToWrite, [In, Out]int[] lpNumberOfBytesWritten, [In, Out]OVERLAPPED.OVERLAPPEDHelper lpOverlapped) => com.ms.win32.Kernel32.WriteFile(hFile, pBuffer, nNumberOfBytesToWrite, lpNumberOfBytesWritten, null);
 
 		[JavaFlags(265), PInvokeHelperName("WriteFile<PInvokeHelper>KERNEL32"), DebuggerHidden]
 		public static bool WriteFile(int hFile, int pBuffer, int nNumberOfBytesToWrite, [In, Out]int[] lpNumberOfBytesWritten, OVERLAPPED lpOverlapped)

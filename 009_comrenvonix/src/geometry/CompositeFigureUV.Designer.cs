@@ -1,3 +1,4 @@
+using com.ms.vjsharp.lang.reflect;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -132,7 +132,7 @@ namespace com.renvonix.net
 			}
 		}
 		
-		public new System.Object MemberwiseClone()
+		public virtual new System.Object MemberwiseClone()
 		{
 			// We make it safe for subclasses to clone as us.
 			IpAddress theClone = new IpAddress(this);

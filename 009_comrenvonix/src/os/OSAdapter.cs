@@ -1,3 +1,4 @@
+using com.ms.wfc.html;
 using System;
 using System.Diagnostics;
 using com.ms.win32;

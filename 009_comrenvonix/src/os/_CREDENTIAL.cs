@@ -6,6 +6,7 @@ using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.@struct;
 using com.ms.win32;
+using FILETIME = com.ms.win32.FILETIME;
 
 namespace com.renvonix.os
 {

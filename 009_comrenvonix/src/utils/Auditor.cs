@@ -11,8 +11,7 @@ namespace com.renvonix.utils
 {
 	public sealed class Auditor:IExtendedObserver
 	{
-		[System.Runtime.InteropServices.DllImport("KERNEL32", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, EntryPoint = "CloseHandle")]
-		public static extern bool CloseHandle(int hObject);
+		public static bool CloseHandle(int hObject) => com.ms.win32.Kernel32.CloseHandle(hObject);
 		[com.ms.vjsharp.cor.PInvokeHelperName("CreateFile<PInvokeHelper>KERNEL32")]
 		[System.Diagnostics.DebuggerHidden()]
 		[com.ms.vjsharp.cor.JavaFlags(265)]
@@ -27,12 +26,9 @@ namespace com.renvonix.utils
 			return HresultVar;
 		}
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		[System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "CreateFile", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-		private static extern int CreateFile_PInvoke(System.String @lpFileName, int @dwDesiredAccess, int @dwShareMode, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] com.ms.win32.SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper @lpSecurityAttributes, int @dwCreationDisposition, int @dwFlagsAndAttributes, int @hTemplateFile);
-		[System.Runtime.InteropServices.DllImport("KERNEL32", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, EntryPoint = "FlushFileBuffers")]
-		public static extern bool FlushFileBuffers(int @hFile);
-		[System.Runtime.InteropServices.DllImport("KERNEL32", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, EntryPoint = "GetFileSize")]
-		public static extern int GetFileSize(int @hFile, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpFileSizeHigh);
+		private static int CreateFile_PInvoke(System.String @lpFileName, int @dwDesiredAccess, int @dwShareMode, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] com.ms.win32.SECURITY_ATTRIBUTES.SECURITY_ATTRIBUTESHelper @lpSecurityAttributes, int @dwCreationDisposition, int @dwFlagsAndAttributes, int @hTemplateFile) => com.ms.win32.Kernel32.CreateFile(@lpFileName, @dwDesiredAccess, @dwShareMode, null, @dwCreationDisposition, @dwFlagsAndAttributes, @hTemplateFile);
+		public static bool FlushFileBuffers(int @hFile) => com.ms.win32.Kernel32.FlushFileBuffers(@hFile);
+		public static int GetFileSize(int @hFile, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpFileSizeHigh) => com.ms.win32.Kernel32.GetFileSize(@hFile, @lpFileSizeHigh);
 		[com.ms.vjsharp.cor.PInvokeHelperName("ReadFile<PInvokeHelper>KERNEL32")]
 		[System.Diagnostics.DebuggerHidden()]
 		[com.ms.vjsharp.cor.JavaFlags(265)]
@@ -47,12 +43,9 @@ namespace com.renvonix.utils
 			return HresultVar;
 		}
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		[System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "ReadFile", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-		private static extern bool ReadFile_PInvoke(int @hFile, int @pBuffer, int @nNumberOfBytesToRead, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpNumberOfBytesRead, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper @lpOverlapped);
-		[System.Runtime.InteropServices.DllImport("KERNEL32", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, EntryPoint = "SetEndOfFile")]
-		public static extern bool SetEndOfFile(int @hFile);
-		[System.Runtime.InteropServices.DllImport("KERNEL32", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto, EntryPoint = "SetFilePointer")]
-		public static extern int SetFilePointer(int @hFile, int @lDistanceToMove, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpDistanceToMoveHigh, int @dwMoveMethod);
+		private static bool ReadFile_PInvoke(int @hFile, int @pBuffer, int @nNumberOfBytesToRead, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpNumberOfBytesRead, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper @lpOverlapped) => com.ms.win32.Kernel32.ReadFile(@hFile, @pBuffer, @nNumberOfBytesToRead, @lpNumberOfBytesRead, null);
+		public static bool SetEndOfFile(int @hFile) => com.ms.win32.Kernel32.SetEndOfFile(@hFile);
+		public static int SetFilePointer(int @hFile, int @lDistanceToMove, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpDistanceToMoveHigh, int @dwMoveMethod) => com.ms.win32.Kernel32.SetFilePointer(@hFile, @lDistanceToMove, @lpDistanceToMoveHigh, @dwMoveMethod);
 		[com.ms.vjsharp.cor.PInvokeHelperName("WriteFile<PInvokeHelper>KERNEL32")]
 		[System.Diagnostics.DebuggerHidden()]
 		[com.ms.vjsharp.cor.JavaFlags(265)]
@@ -67,8 +60,7 @@ namespace com.renvonix.utils
 			return HresultVar;
 		}
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		[System.Runtime.InteropServices.DllImport("KERNEL32", EntryPoint = "WriteFile", SetLastError = true, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-		private static extern bool WriteFile_PInvoke(int @hFile, int @pBuffer, int @nNumberOfBytesToWrite, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpNumberOfBytesWritten, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper @lpOverlapped);
+		private static bool WriteFile_PInvoke(int @hFile, int @pBuffer, int @nNumberOfBytesToWrite, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] int[] @lpNumberOfBytesWritten, [System.Runtime.InteropServices.Out()] [System.Runtime.InteropServices.In()] com.ms.win32.OVERLAPPED.OVERLAPPEDHelper @lpOverlapped) => com.ms.win32.Kernel32.WriteFile(@hFile, @pBuffer, @nNumberOfBytesToWrite, @lpNumberOfBytesWritten, null);
 		
 		public void  update(ExtendedObservable observable, System.Object argument)
 		{

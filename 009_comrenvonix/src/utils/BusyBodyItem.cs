@@ -465,6 +465,45 @@ namespace com.renvonix.utils
             }
         }
 
+        /// <summary>
+        /// Starts a block whose units are not of equal size: each entry is the percentage of the
+        /// block that one unit stands for, and the entries must total 100.
+        /// </summary>
+        [JavaFlags(17)]
+        public void startInternal(int[] percentIncrements)
+        {
+            bool started = false;
+            try
+            {
+                Monitor.Enter(this);
+                if (canceled)
+                {
+                    throw new UserCanceledOperationException();
+                }
+                float percentBlock = 100.0f;
+                if (workStack.isEmpty())
+                {
+                    started = true;
+                }
+                else
+                {
+                    percentBlock = ((Work)workStack.back()).getSubPercentage();
+                }
+                workStack.add(new UnequalWork(this, percentIncrements, percentBlock));
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+            if (!(delayed))
+            {
+                if (started)
+                {
+                    onStart();
+                }
+            }
+        }
+
         /// <summary> Delays the "start" of a unit consumer.</summary>
         /// <param name="maxUnits">a number to represent the maximum units of consumption
         /// </param>
@@ -1189,6 +1228,16 @@ namespace com.renvonix.utils
                 // Smaller nested blocks never trigger a redraw.
                 bool isMajor = (percentBlock >= 1) ? true : false;
                 return isMajor;
+            }
+
+            /// <summary>
+            /// A nested block covers the next unit, which is its own share of this block.
+            /// </summary>
+            public override float getSubPercentage()
+            {
+                int next = java.lang.Math.min(consumedUnits, unitIncrements.Length - 1);
+                float percent = (unitIncrements[next] / 100.0f) * percentBlock;
+                return percent;
             }
 
             public override float getPercentConsumed()

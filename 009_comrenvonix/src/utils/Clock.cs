@@ -1,3 +1,4 @@
+using com.ms.util;
 using System;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;

@@ -18,6 +18,44 @@ namespace com.renvonix.utils
 			{
 				this.host = host;
 			}
+
+			/// <summary>
+			/// Creates the root object on this thread, reports that setup is done, then serves this
+			/// thread's messages until terminate posts WM_QUIT, and lets the root object go.
+			/// </summary>
+			public virtual void run()
+			{
+				host.threadId = com.ms.win32.Kernel32.GetCurrentThreadId();
+				try
+				{
+					try
+					{
+						host.initializeRootObject();
+					}
+					catch (java.lang.RuntimeException exception)
+					{
+						runtimeException = exception;
+					}
+					catch (java.lang.Error exception)
+					{
+						error = exception;
+					}
+					isInitializationComplete = true;
+					host.notifier.signalEvent();
+					if (runtimeException == null && error == null)
+					{
+						com.ms.win32.MSG msg = new com.ms.win32.MSG();
+						while (com.ms.win32.User32.GetMessage(msg, 0, 0, 0))
+						{
+						}
+						host.terminateRootObject();
+					}
+				}
+				finally
+				{
+					host.threadId = 0;
+				}
+			}
 		}
 		
 		/// <summary>

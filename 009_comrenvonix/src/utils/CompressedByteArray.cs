@@ -1,6 +1,7 @@
 namespace com.renvonix.utils
 {
 	
+	using com.ms.vjsharp.lang.reflect;
 	using System;
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;

@@ -1,6 +1,7 @@
 namespace com.renvonix.utils
 {
 	
+	using com.ms.vjsharp.lang.reflect;
 	using System;
 	using System.ComponentModel;
 	using System.Threading;

@@ -14,6 +14,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		private static int nextID = 0;
 		private int ID;
+		private string name;
 
 
 	    public override bool Equals(System.Object that)
@@ -30,6 +31,33 @@ namespace com.renvonix.utils
 		public ObservationAdjective()
 		{
 			ID = nextID++;
+		}
+
+		/// <summary>
+		/// A new adjective whose name tells it apart in logs.
+		/// </summary>
+		public ObservationAdjective(string name) : this()
+		{
+			this.name = name;
+		}
+
+		public override string ToString()
+		{
+			return name != null ? name : base.ToString();
+		}
+
+		private ObservationAdjective(int id)
+		{
+			ID = id;
+		}
+
+		/// <summary>
+		/// An adjective with a fixed ID, the same in every process, for notes that travel between
+		/// collaborating sessions.
+		/// </summary>
+		public static ObservationAdjective buildObservationAdjective(int id)
+		{
+			return new ObservationAdjective(id);
 		}
 	}
 }

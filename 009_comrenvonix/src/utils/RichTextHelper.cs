@@ -406,6 +406,14 @@ namespace com.renvonix.utils
 			return alignedUV;
 		}
 
+		/// <summary>
+		/// The length of the text without its rich text markup.
+		/// </summary>
+		public static int length(string text)
+		{
+			return getTextFromRTF(text).Length;
+		}
+
 		public static string getTextFromRTF(string rtfString)
 		{
 			// Non-RTF input is returned as is; a null input throws here.

@@ -2584,6 +2584,8 @@ namespace com.renvonix.utils
 
 		internal partial class Format : System.ICloneable
 		{
+			object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 			public  int mode;
 			public  Font font;
 			public  Color foregroundColor;

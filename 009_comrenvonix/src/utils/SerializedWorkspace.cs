@@ -51,6 +51,10 @@ namespace com.renvonix.utils{
             this.callback = callback;
         }
         
+        public virtual object getProperty(string key) {
+            return this.properties.getValue(key);
+        }
+        
         public virtual void setProperty(string key, object value) {
             this.properties.setValue(key, value);
         }

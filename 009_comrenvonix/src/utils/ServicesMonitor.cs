@@ -166,6 +166,66 @@ namespace com.renvonix.utils
         /// until the UI requests updates.
         /// </summary>
         /// <param name="sequence">The sequence number to set </param>
+        /// <summary>
+        /// Starts the monitor at the sequence given: builds the tree from the Orb's hosts and
+        /// services, queues it as the first snapshot and listens for further Orb events.
+        /// </summary>
+        public void initialize(long sequence)
+        {
+            lock (eventQueue)
+            {
+                this.sequence = sequence;
+            }
+            lock (this)
+            {
+                initializePropertyTree();
+                addEvent((PropertyTree) servicesPropertyTree.MemberwiseClone());
+            }
+            com.renvonix.net.Orb.getSingleton().subscribeToEvents(this, -1, null);
+        }
+
+        /// <summary>
+        /// A service reports its property changes as a ServiceEvent; they go into the service's
+        /// host subtree and are queued as a change.
+        /// </summary>
+        public void update(com.renvonix.net.IRemoteObservable observable, System.Object argument)
+        {
+            if (!(argument is com.renvonix.net.ServiceEvent))
+            {
+                return;
+            }
+            com.renvonix.net.ServiceEvent serviceEvent = (com.renvonix.net.ServiceEvent) argument;
+            lock (this)
+            {
+                try
+                {
+                    System.String host = serviceEvent.getServiceHostnameUrl();
+                    PropertyTree hostTree = servicesPropertyTree.getSubTree(host);
+                    if (hostTree == null)
+                    {
+                        hostTree = servicesPropertyTree.addSubtree(host, host);
+                    }
+                    if (serviceEvent.getServiceEventArgument() is PropertyTreeChanges)
+                    {
+                        hostTree.applyPropertyTreeChanges((PropertyTreeChanges) serviceEvent.getServiceEventArgument());
+                    }
+                    addEvent(servicesPropertyTree.getPropertyTreeChanges());
+                }
+                catch (System.Exception exception)
+                {
+                    ApplicationContext.advise("ServicesMonitor.update: " + exception);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Asks the service to send all its monitored properties, which come back through update.
+        /// </summary>
+        private void requestServiceProperties(com.renvonix.net.IServiceAdapter serviceAdapter)
+        {
+            serviceAdapter.notifyAllMonitoredProperties();
+        }
+
         public void update(long sequence)
         {
             lock (eventQueue)

@@ -1,3 +1,4 @@
+using com.ms.wfc.html;
 using java.io;
 using com.renvonix.utils;
 using com.renvonix.executive;

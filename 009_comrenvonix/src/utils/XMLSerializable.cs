@@ -1,3 +1,4 @@
+using com.ms.wfc.html;
 using System;
 
 using java.io;

@@ -17,8 +17,8 @@ namespace com.renvonix.design.sketchXYZ
 		public const int DESIGN_FAILURE = 2;
 
 		/// Observation Adjectives
-		public static readonly com.renvonix.utils.ObservationAdjective FIX_GEOMETRY;
-		public static readonly com.renvonix.utils.ObservationAdjective UNFIX_GEOMETRY;
+		public static readonly com.renvonix.utils.ObservationAdjective FIX_GEOMETRY = new com.renvonix.utils.ObservationAdjective();
+		public static readonly com.renvonix.utils.ObservationAdjective UNFIX_GEOMETRY = new com.renvonix.utils.ObservationAdjective();
 
 		/// <summary>
 		/// Query only; it lets a caller test whether an angle constraint between two axes is

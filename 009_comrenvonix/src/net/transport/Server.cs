@@ -323,6 +323,40 @@ namespace com.renvonix.net.transport
 				this.socket = socket;
 				context.threadPool.assignThreadTo(this, "Acceptor");
 			}
+
+			/// <summary>
+			/// Offers the socket to each protocol's acceptor in turn; the first pipe made is counted
+			/// and announced to the server's observers. A socket no acceptor takes is closed.
+			/// </summary>
+			public virtual void run()
+			{
+				try
+				{
+					Pipe.AcceptorCriteria criteria = new Pipe.AcceptorCriteria(server.minimumAcceptCodeVersion, server.maximumAcceptCodeVersion, server.blockedPeerEndPointMap, server.acceptDomainMap);
+					for (int index = 0; index < server.pipeAcceptors.Length; index++)
+					{
+						Pipe pipe = server.pipeAcceptors[index].accept(context, socket, criteria);
+						if (pipe != null)
+						{
+							server.pipeAcceptCounts[index]++;
+							server.noteChanges(new AcceptPipeEvent(server, pipe));
+							return;
+						}
+					}
+					socket.close();
+				}
+				catch (System.Exception exception)
+				{
+					com.renvonix.net.NetComponent.logDebug("Server.Acceptor", "run", exception);
+					try
+					{
+						socket.close();
+					}
+					catch (System.Exception)
+					{
+					}
+				}
+			}
 		}
 		
 		

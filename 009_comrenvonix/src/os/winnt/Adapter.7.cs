@@ -1,4 +1,5 @@
 namespace com.renvonix.os.winnt {
+    using com.ms.vjsharp.net;
     using System;
     using System.ComponentModel;
     using System.Runtime.InteropServices;

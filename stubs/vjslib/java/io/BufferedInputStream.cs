@@ -47,7 +47,7 @@ namespace java.io
 					{
 						nb = new sbyte[buf.Length * 2];
 					}
-					global::System.Array.Copy(buf, markPos, nb, 0, keep);
+					global::System.Buffer.BlockCopy(buf, markPos, nb, 0, keep);
 					buf = nb;
 					pos = keep;
 					count = keep;
@@ -99,7 +99,7 @@ namespace java.io
 					}
 				}
 				int n = global::System.Math.Min(len, count - pos);
-				global::System.Array.Copy(buf, pos, b, off, n);
+				global::System.Buffer.BlockCopy(buf, pos, b, off, n);
 				pos += n;
 				return n;
 			}

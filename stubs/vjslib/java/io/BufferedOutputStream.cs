@@ -46,7 +46,7 @@ namespace java.io
 				{
 					flushBuffer();
 				}
-				global::System.Array.Copy(b, off, buf, count, len);
+				global::System.Buffer.BlockCopy(b, off, buf, count, len);
 				count += len;
 			}
 		}

@@ -42,7 +42,7 @@ namespace java.io
 					return -1;
 				}
 				int n = global::System.Math.Min(len, count - pos);
-				global::System.Array.Copy(buf, pos, b, off, n);
+				global::System.Buffer.BlockCopy(buf, pos, b, off, n);
 				pos += n;
 				return n;
 			}

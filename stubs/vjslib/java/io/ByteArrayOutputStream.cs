@@ -23,7 +23,7 @@ namespace java.io
 			if (needed > buf.Length)
 			{
 				sbyte[] n = new sbyte[global::System.Math.Max(buf.Length << 1, needed)];
-				global::System.Array.Copy(buf, n, count);
+				global::System.Buffer.BlockCopy(buf, 0, n, 0, count);
 				buf = n;
 			}
 		}
@@ -46,7 +46,7 @@ namespace java.io
 			lock (this)
 			{
 				grow(count + len);
-				global::System.Array.Copy(b, off, buf, count, len);
+				global::System.Buffer.BlockCopy(b, off, buf, count, len);
 				count += len;
 			}
 		}
@@ -58,7 +58,7 @@ namespace java.io
 		public sbyte[] toByteArray()
 		{
 			sbyte[] r = new sbyte[count];
-			global::System.Array.Copy(buf, r, count);
+			global::System.Buffer.BlockCopy(buf, 0, r, 0, count);
 			return r;
 		}
 

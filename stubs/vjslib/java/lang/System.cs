@@ -39,6 +39,13 @@ namespace java.lang
 			{
 				throw new ArrayIndexOutOfBoundsException();
 			}
+			global::System.Type se = s.GetType().GetElementType(), de = d.GetType().GetElementType();
+			if (se != de && (se == typeof(sbyte) || se == typeof(byte)) && (de == typeof(sbyte) || de == typeof(byte)))
+			{
+				// J# byte[] (sbyte[]) and .NET byte[] are the same bytes: copy them as such.
+				global::System.Buffer.BlockCopy(s, srcPos, d, destPos, length);
+				return;
+			}
 			global::System.Array.Copy(s, srcPos, d, destPos, length);
 		}
 

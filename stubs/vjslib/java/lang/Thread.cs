@@ -179,6 +179,11 @@ namespace java.lang
 			}
 		}
 
+		/// <summary>Destroys the thread without cleanup; the base thread has nothing to do (as in Java), subclasses may stop themselves.</summary>
+		public virtual void destroy()
+		{
+		}
+
 		public void setDaemon(bool on)
 		{
 			daemon = on;

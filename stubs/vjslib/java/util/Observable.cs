@@ -70,7 +70,7 @@ namespace java.util
 			}
 		}
 
-		protected virtual void setChanged()
+		public virtual void setChanged()
 		{
 			lock (this)
 			{
@@ -78,7 +78,7 @@ namespace java.util
 			}
 		}
 
-		protected virtual void clearChanged()
+		public virtual void clearChanged()
 		{
 			lock (this)
 			{

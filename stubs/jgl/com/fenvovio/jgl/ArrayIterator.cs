@@ -105,11 +105,6 @@ namespace com.fenvovio.jgl
 			return position;
 		}
 
-		public virtual bool less(RandomAccessIterator iterator)
-		{
-			return position < iterator.index();
-		}
-
 		public virtual int distance(ForwardIterator iterator)
 		{
 			return ((ArrayIterator)iterator).position - position;
@@ -118,11 +113,6 @@ namespace com.fenvovio.jgl
 		public virtual Container getContainer()
 		{
 			return array;
-		}
-
-		public virtual bool isCompatibleWith(InputIterator iterator)
-		{
-			return iterator is ArrayIterator other && other.array == array;
 		}
 
 		public override bool Equals(object @object)

@@ -95,8 +95,6 @@ namespace com.fenvovio.jgl
 
 		public virtual bool expansionAllowed() => expandActive;
 
-		public virtual void allowExpansion(bool allow) => expandActive = allow;
-
 		public virtual float getLoadRatio() => ratio;
 
 		public override int size() => pairs;

@@ -128,8 +128,6 @@ namespace com.fenvovio.jgl
 
 		public virtual Container getContainer() => map;
 
-		public virtual bool isCompatibleWith(InputIterator iterator) => iterator is HashMapIterator other && other.map == map;
-
 		public override bool Equals(object @object) => @object is HashMapIterator other && other.map == map && other.node == node;
 
 		public override int GetHashCode() => node == null ? 0 : node.GetHashCode();

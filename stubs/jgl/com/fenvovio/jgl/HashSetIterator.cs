@@ -45,8 +45,6 @@ namespace com.fenvovio.jgl
 
 		public virtual Container getContainer() => set;
 
-		public virtual bool isCompatibleWith(InputIterator iterator) => iterator is HashSetIterator other && position.isCompatibleWith(other.position);
-
 		public override bool Equals(object @object) => @object is HashSetIterator other && position.Equals(other.position);
 
 		public override int GetHashCode() => position.GetHashCode();

@@ -14,8 +14,6 @@ namespace com.fenvovio.jgl
 
 		void advance(int n);
 
-		bool isCompatibleWith(InputIterator iterator);
-
 		Container getContainer();
 
 		object clone();

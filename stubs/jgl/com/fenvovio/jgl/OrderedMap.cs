@@ -97,12 +97,6 @@ namespace com.fenvovio.jgl
 
 		public virtual OrderedMapIterator find(object key) => new OrderedMapIterator(this, findNode(key) ?? chain.end, OrderedMapIterator.PAIRS);
 
-		public virtual OrderedMapIterator lowerBound(object key) => new OrderedMapIterator(this, chain.lowerBound(key, comparator, keyOf), OrderedMapIterator.PAIRS);
-
-		public virtual OrderedMapIterator upperBound(object key) => new OrderedMapIterator(this, chain.upperBound(key, comparator, keyOf), OrderedMapIterator.PAIRS);
-
-		public virtual Range equalRange(object key) => new Range(lowerBound(key), upperBound(key));
-
 		public override int count(object key)
 		{
 			int n = 0;

@@ -106,8 +106,6 @@ namespace com.fenvovio.jgl
 
 		public virtual Container getContainer() => map;
 
-		public virtual bool isCompatibleWith(InputIterator iterator) => iterator is OrderedMapIterator other && other.map == map;
-
 		public override bool Equals(object @object) => @object is OrderedMapIterator other && other.map == map && other.node == node;
 
 		public override int GetHashCode() => node.GetHashCode();

@@ -87,10 +87,6 @@ namespace com.fenvovio.jgl
 
 		public virtual OrderedSetIterator find(object @object) => new OrderedSetIterator(this, findNode(@object) ?? chain.end);
 
-		public virtual OrderedSetIterator lowerBound(object @object) => new OrderedSetIterator(this, chain.lowerBound(@object, comparator, same));
-
-		public virtual OrderedSetIterator upperBound(object @object) => new OrderedSetIterator(this, chain.upperBound(@object, comparator, same));
-
 		public virtual int count(object @object)
 		{
 			int n = 0;

@@ -89,8 +89,6 @@ namespace com.fenvovio.jgl
 
 		public virtual Container getContainer() => set;
 
-		public virtual bool isCompatibleWith(InputIterator iterator) => iterator is OrderedSetIterator other && other.set == set;
-
 		public override bool Equals(object @object) => @object is OrderedSetIterator other && other.set == set && other.node == node;
 
 		public override int GetHashCode() => node.GetHashCode();

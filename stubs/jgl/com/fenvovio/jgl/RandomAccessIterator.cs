@@ -5,7 +5,5 @@ namespace com.fenvovio.jgl
 	public interface RandomAccessIterator : BidirectionalIterator
 	{
 		int index();
-
-		bool less(RandomAccessIterator iterator);
 	}
 }

@@ -108,8 +108,6 @@ namespace com.fenvovio.jgl
 
 		public virtual Container getContainer() => list;
 
-		public virtual bool isCompatibleWith(InputIterator iterator) => iterator is SListIterator other && other.list == list;
-
 		public override bool Equals(object @object) => @object is SListIterator other && other.list == list && other.node == node;
 
 		public override int GetHashCode() => node.GetHashCode();

@@ -204,6 +204,182 @@ namespace com.ms.win32
 			}
 		}
 
+		private static readonly System.Collections.Generic.Dictionary<int, System.IO.FileStream> files = new System.Collections.Generic.Dictionary<int, System.IO.FileStream>();
+
+		private static int lastFileHandle = 0x1000;
+
+		private static System.IO.FileStream fileOf(int handle)
+		{
+			lock (files)
+			{
+				System.IO.FileStream stream;
+				files.TryGetValue(handle, out stream);
+				return stream;
+			}
+		}
+
+		/// <summary>
+		/// Opens a file as a handle of this stand-in (INVALID_HANDLE_VALUE, -1, on failure). Access
+		/// GENERIC_READ (0x80000000) and GENERIC_WRITE (0x40000000); share 1 read, 2 write;
+		/// disposition 1 CREATE_NEW, 2 CREATE_ALWAYS, 3 OPEN_EXISTING, 4 OPEN_ALWAYS, 5 TRUNCATE_EXISTING.
+		/// </summary>
+		public static int CreateFile(string fileName, int desiredAccess, int shareMode, SECURITY_ATTRIBUTES securityAttributes, int creationDisposition, int flagsAndAttributes, int templateFile)
+		{
+			System.IO.FileAccess access = (desiredAccess & 0x40000000) != 0
+				? ((desiredAccess & unchecked((int)0x80000000)) != 0 ? System.IO.FileAccess.ReadWrite : System.IO.FileAccess.Write)
+				: System.IO.FileAccess.Read;
+			System.IO.FileShare share = (System.IO.FileShare)(shareMode & 3);
+			System.IO.FileMode mode;
+			switch (creationDisposition)
+			{
+				case 1: mode = System.IO.FileMode.CreateNew; break;
+				case 2: mode = System.IO.FileMode.Create; break;
+				case 3: mode = System.IO.FileMode.Open; break;
+				case 5: mode = System.IO.FileMode.Truncate; break;
+				default: mode = access == System.IO.FileAccess.Read ? System.IO.FileMode.Open : System.IO.FileMode.OpenOrCreate; break;
+			}
+			try
+			{
+				System.IO.FileStream stream = new System.IO.FileStream(fileName, mode, access, share);
+				lock (files)
+				{
+					files[++lastFileHandle] = stream;
+					return lastFileHandle;
+				}
+			}
+			catch (System.IO.FileNotFoundException)
+			{
+				Fail(2);
+			}
+			catch (System.IO.DirectoryNotFoundException)
+			{
+				Fail(3);
+			}
+			catch (System.UnauthorizedAccessException)
+			{
+				Fail(5);
+			}
+			catch (System.IO.IOException)
+			{
+				Fail(mode == System.IO.FileMode.CreateNew ? 80 : 32);
+			}
+			return -1;
+		}
+
+		public static bool CloseHandle(int handle)
+		{
+			System.IO.FileStream stream;
+			lock (files)
+			{
+				if (!files.TryGetValue(handle, out stream))
+				{
+					return Fail(6);
+				}
+				files.Remove(handle);
+			}
+			stream.Dispose();
+			return true;
+		}
+
+		public static bool FlushFileBuffers(int handle)
+		{
+			System.IO.FileStream stream = fileOf(handle);
+			if (stream == null)
+			{
+				return Fail(6);
+			}
+			stream.Flush(true);
+			return true;
+		}
+
+		/// <summary>The low 32 bits of the size; the high ones go to sizeHigh[0] when it is given.</summary>
+		public static int GetFileSize(int handle, int[] sizeHigh)
+		{
+			System.IO.FileStream stream = fileOf(handle);
+			if (stream == null)
+			{
+				Fail(6);
+				return -1;
+			}
+			long length = stream.Length;
+			if (sizeHigh != null)
+			{
+				sizeHigh[0] = (int)(length >> 32);
+			}
+			return (int)length;
+		}
+
+		/// <summary>Moves the file pointer (method 0 from the start, 1 from the current place, 2 from the end); returns the low 32 bits of the new place.</summary>
+		public static int SetFilePointer(int handle, int distanceToMove, int[] distanceToMoveHigh, int moveMethod)
+		{
+			System.IO.FileStream stream = fileOf(handle);
+			if (stream == null)
+			{
+				Fail(6);
+				return -1;
+			}
+			long distance = distanceToMoveHigh != null ? ((long)distanceToMoveHigh[0] << 32) | (uint)distanceToMove : distanceToMove;
+			long position = stream.Seek(distance, moveMethod == 2 ? System.IO.SeekOrigin.End : (moveMethod == 1 ? System.IO.SeekOrigin.Current : System.IO.SeekOrigin.Begin));
+			if (distanceToMoveHigh != null)
+			{
+				distanceToMoveHigh[0] = (int)(position >> 32);
+			}
+			return (int)position;
+		}
+
+		/// <summary>Cuts or extends the file at the file pointer.</summary>
+		public static bool SetEndOfFile(int handle)
+		{
+			System.IO.FileStream stream = fileOf(handle);
+			if (stream == null)
+			{
+				return Fail(6);
+			}
+			stream.SetLength(stream.Position);
+			return true;
+		}
+
+		/// <summary>Reads into a block of com.ms.dll.DllLib; bytesRead[0] gets the count (0 at the end).</summary>
+		public static bool ReadFile(int handle, int buffer, int bytesToRead, int[] bytesRead, OVERLAPPED overlapped)
+		{
+			System.IO.FileStream stream = fileOf(handle);
+			if (stream == null)
+			{
+				return Fail(6);
+			}
+			byte[] bytes = new byte[bytesToRead];
+			int done = 0;
+			int n;
+			while (done < bytesToRead && (n = stream.Read(bytes, done, bytesToRead - done)) > 0)
+			{
+				done += n;
+			}
+			System.Runtime.InteropServices.Marshal.Copy(bytes, 0, global::com.ms.dll.DllLib.toIntPtr(buffer), done);
+			if (bytesRead != null)
+			{
+				bytesRead[0] = done;
+			}
+			return true;
+		}
+
+		/// <summary>Writes from a block of com.ms.dll.DllLib; bytesWritten[0] gets the count.</summary>
+		public static bool WriteFile(int handle, int buffer, int bytesToWrite, int[] bytesWritten, OVERLAPPED overlapped)
+		{
+			System.IO.FileStream stream = fileOf(handle);
+			if (stream == null)
+			{
+				return Fail(6);
+			}
+			byte[] bytes = new byte[bytesToWrite];
+			System.Runtime.InteropServices.Marshal.Copy(global::com.ms.dll.DllLib.toIntPtr(buffer), bytes, 0, bytesToWrite);
+			stream.Write(bytes, 0, bytesToWrite);
+			if (bytesWritten != null)
+			{
+				bytesWritten[0] = bytesToWrite;
+			}
+			return true;
+		}
+
 		/// <summary>The id of the calling thread.</summary>
 		public static int GetCurrentThreadId()
 		{

@@ -4,5 +4,13 @@ namespace com.ms.vjsharp.cor
 	[System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = true, Inherited = false)]
 	public sealed class InnerAttribute : System.Attribute
 	{
+		public InnerAttribute()
+		{
+		}
+
+		/// <summary>With the inner class's Java access flags.</summary>
+		public InnerAttribute(int flags)
+		{
+		}
 	}
 }

@@ -4,5 +4,13 @@ namespace com.ms.vjsharp.cor
 	[System.AttributeUsage(System.AttributeTargets.All, AllowMultiple = true, Inherited = false)]
 	public sealed class JavaInterfaceAttribute : System.Attribute
 	{
+		public JavaInterfaceAttribute()
+		{
+		}
+
+		/// <summary>With the interface's slashed Java name.</summary>
+		public JavaInterfaceAttribute(string name)
+		{
+		}
 	}
 }

@@ -9,5 +9,7 @@ namespace com.ms.vjsharp.cor
 		public JavaThrownExceptionsAttribute(int count, string[] exceptions) { }
 
 		public JavaThrownExceptionsAttribute(object[] exceptions) { }
+
+		public JavaThrownExceptionsAttribute(string[] exceptions) { }
 	}
 }

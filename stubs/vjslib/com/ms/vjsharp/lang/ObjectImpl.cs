@@ -35,6 +35,70 @@ namespace com.ms.vjsharp.lang
 			return java.lang.Class.FromType(obj.GetType());
 		}
 
+		/// <summary>Object.wait(): the caller holds obj's monitor (lock); waits until notified.</summary>
+		public static void wait(object obj)
+		{
+			wait(obj, 0L);
+		}
+
+		/// <summary>Object.wait(timeout): as wait(), for at most timeout milliseconds (0 is no limit).</summary>
+		public static void wait(object obj, long timeout)
+		{
+			if (timeout < 0)
+			{
+				throw new java.lang.IllegalArgumentException("timeout value is negative");
+			}
+			try
+			{
+				if (timeout == 0)
+				{
+					System.Threading.Monitor.Wait(obj);
+				}
+				else
+				{
+					System.Threading.Monitor.Wait(obj, System.TimeSpan.FromMilliseconds(timeout));
+				}
+			}
+			catch (System.Threading.SynchronizationLockException)
+			{
+				throw new java.lang.IllegalMonitorStateException("current thread not owner");
+			}
+			catch (System.Threading.ThreadInterruptedException)
+			{
+				throw new java.lang.InterruptedException();
+			}
+		}
+
+		public static void notify(object obj)
+		{
+			try
+			{
+				System.Threading.Monitor.Pulse(obj);
+			}
+			catch (System.Threading.SynchronizationLockException)
+			{
+				throw new java.lang.IllegalMonitorStateException("current thread not owner");
+			}
+		}
+
+		public static void notifyAll(object obj)
+		{
+			try
+			{
+				System.Threading.Monitor.PulseAll(obj);
+			}
+			catch (System.Threading.SynchronizationLockException)
+			{
+				throw new java.lang.IllegalMonitorStateException("current thread not owner");
+			}
+		}
+
+		/// <summary>The object whose monitor a J# synchronized block on obj takes: obj itself.</summary>
+		public static object Lock(object obj)
+		{
+			return obj;
+		}
+
 		public static int hashCode(object obj)
 		{
 			return obj.GetHashCode();

@@ -189,5 +189,134 @@ namespace com.ms.vjsharp.lang
 		{
 			return c.ToString();
 		}
+
+		public static string toUpperCase(string s)
+		{
+			return s.ToUpperInvariant();
+		}
+
+		public static char[] toCharArray(string s)
+		{
+			return s.ToCharArray();
+		}
+
+		/// <summary>Copies the chars srcBegin..srcEnd-1 into dst at dstBegin.</summary>
+		public static void getChars(string s, int srcBegin, int srcEnd, char[] dst, int dstBegin)
+		{
+			if (srcBegin < 0 || srcBegin > srcEnd || srcEnd > s.Length)
+			{
+				throw new java.lang.StringIndexOutOfBoundsException("String index out of range: " + (srcBegin < 0 ? srcBegin : srcEnd));
+			}
+			s.CopyTo(srcBegin, dst, dstBegin, srcEnd - srcBegin);
+		}
+
+		public static sbyte[] getBytes(string s, string enc)
+		{
+			return (sbyte[])(System.Array)java.io.Encodings.get(enc).GetBytes(s);
+		}
+
+		public static string createString(char[] chars)
+		{
+			return new string(chars);
+		}
+
+		public static string createString(char[] chars, int offset, int count)
+		{
+			return new string(chars, offset, count);
+		}
+
+		public static string createString(sbyte[] bytes, int offset, int length)
+		{
+			return System.Text.Encoding.Default.GetString((byte[])(System.Array)bytes, offset, length);
+		}
+
+		public static string createString(sbyte[] bytes, string enc)
+		{
+			return java.io.Encodings.get(enc).GetString((byte[])(System.Array)bytes);
+		}
+
+		public static string createString(sbyte[] bytes, int offset, int length, string enc)
+		{
+			return java.io.Encodings.get(enc).GetString((byte[])(System.Array)bytes, offset, length);
+		}
+
+		public static string createString(java.lang.StringBuffer buffer)
+		{
+			return buffer.ToString();
+		}
+
+		/// <summary>String.valueOf(Object): "null" for null, else its text.</summary>
+		public static string valueOf(object o)
+		{
+			return o == null ? "null" : o.ToString();
+		}
+
+		public static string valueOf(bool b)
+		{
+			return b ? "true" : "false";
+		}
+
+		public static string valueOf(long l)
+		{
+			return java.lang.Long.toString(l);
+		}
+
+		public static string valueOf(float f)
+		{
+			return java.lang.Float.toString(f);
+		}
+
+		public static string valueOf(double d)
+		{
+			return java.lang.Double.toString(d);
+		}
+
+		public static string valueOf(char[] chars)
+		{
+			return new string(chars);
+		}
+
+		public static string copyValueOf(char[] chars)
+		{
+			return new string(chars);
+		}
+
+		public static int compareToIgnoreCase(string s, string other)
+		{
+			return string.CompareOrdinal(s.ToUpperInvariant().ToLowerInvariant(), other.ToUpperInvariant().ToLowerInvariant());
+		}
+
+		public static bool startsWith(string s, string prefix, int offset)
+		{
+			return offset >= 0 && offset <= s.Length && string.CompareOrdinal(s, offset, prefix, 0, prefix.Length) == 0 && offset + prefix.Length <= s.Length;
+		}
+
+		public static int lastIndexOf(string s, string str, int fromIndex)
+		{
+			if (fromIndex < 0)
+			{
+				return -1;
+			}
+			return s.LastIndexOf(str, System.Math.Min(fromIndex + str.Length - 1, s.Length - 1) < 0 ? 0 : System.Math.Min(fromIndex + str.Length - 1, s.Length - 1), System.StringComparison.Ordinal);
+		}
+
+		public static bool regionMatches(string s, int toffset, string other, int ooffset, int len)
+		{
+			return regionMatches(s, false, toffset, other, ooffset, len);
+		}
+
+		public static bool regionMatches(string s, bool ignoreCase, int toffset, string other, int ooffset, int len)
+		{
+			if (toffset < 0 || ooffset < 0 || toffset + len > s.Length || ooffset + len > other.Length)
+			{
+				return false;
+			}
+			return string.Compare(s, toffset, other, ooffset, len, ignoreCase ? System.StringComparison.OrdinalIgnoreCase : System.StringComparison.Ordinal) == 0;
+		}
+
+		public static string intern(string s)
+		{
+			return string.Intern(s);
+		}
 	}
 }

@@ -47,6 +47,30 @@ namespace com.ms.vjsharp.util
 		}
 
 		/// <summary>Keeps a throwable's stack trace before it is thrown again; .NET keeps it by itself.</summary>
+		/// <summary>Java's (long) cast of a double: NaN is 0, out-of-range values saturate.</summary>
+		public static long doubleToLong(double value)
+		{
+			if (double.IsNaN(value))
+			{
+				return 0;
+			}
+			if (value >= long.MaxValue)
+			{
+				return long.MaxValue;
+			}
+			if (value <= long.MinValue)
+			{
+				return long.MinValue;
+			}
+			return (long)value;
+		}
+
+		/// <summary>Java's (long) cast of a float.</summary>
+		public static long floatToLong(float value)
+		{
+			return doubleToLong(value);
+		}
+
 		public static void cacheStackTrace(java.lang.Throwable throwable)
 		{
 		}

@@ -15,5 +15,77 @@ namespace com.ms.wfc.app
 		public static void exit() => System.Windows.Forms.Application.Exit();
 
 		public static void exitThread() => System.Windows.Forms.Application.ExitThread();
+
+		private static global::com.ms.wfc.core.EventHandler idle, settingChange;
+
+		private static bool hooked;
+
+		private static void hook()
+		{
+			if (!hooked)
+			{
+				hooked = true;
+				System.Windows.Forms.Application.Idle += (s, e) => idle?.invoke(null, global::com.ms.wfc.core.Event.EMPTY);
+				Microsoft.Win32.SystemEvents.UserPreferenceChanged += (s, e) => settingChange?.invoke(null, global::com.ms.wfc.core.Event.EMPTY);
+			}
+		}
+
+		/// <summary>Calls the handler each time the message loop runs out of messages.</summary>
+		public static void addOnIdle(global::com.ms.wfc.core.EventHandler h)
+		{
+			hook();
+			idle = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(idle, h);
+		}
+
+		public static void removeOnIdle(global::com.ms.wfc.core.EventHandler h) => idle = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(idle, h);
+
+		/// <summary>Calls the handler when a system setting (colors, fonts, metrics) changes.</summary>
+		public static void addOnSettingChange(global::com.ms.wfc.core.EventHandler h)
+		{
+			try
+			{
+				hook();
+			}
+			catch (System.Exception)
+			{
+				// No system event source on this platform: setting changes are never reported.
+			}
+			settingChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(settingChange, h);
+		}
+
+		public static void removeOnSettingChange(global::com.ms.wfc.core.EventHandler h) => settingChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(settingChange, h);
+
+		/// <summary>The WFC form that is active, or null.</summary>
+		public static global::com.ms.wfc.ui.Form getActiveForm() => global::com.ms.wfc.ui.Control.fromPeer(System.Windows.Forms.Form.ActiveForm) as global::com.ms.wfc.ui.Form;
+
+		public static Locale getCurrentLocale() => new Locale(System.Globalization.CultureInfo.CurrentCulture);
+
+		private sealed class Filter : System.Windows.Forms.IMessageFilter
+		{
+			internal readonly IMessageFilter target;
+
+			internal Filter(IMessageFilter target) => this.target = target;
+
+			public bool PreFilterMessage(ref System.Windows.Forms.Message m) => target.preFilterMessage(new Message(m));
+		}
+
+		private static readonly System.Collections.Generic.List<Filter> filters = new System.Collections.Generic.List<Filter>();
+
+		public static void addMessageFilter(IMessageFilter f)
+		{
+			Filter w = new Filter(f);
+			filters.Add(w);
+			System.Windows.Forms.Application.AddMessageFilter(w);
+		}
+
+		public static void removeMessageFilter(IMessageFilter f)
+		{
+			Filter w = filters.Find(x => x.target == f);
+			if (w != null)
+			{
+				filters.Remove(w);
+				System.Windows.Forms.Application.RemoveMessageFilter(w);
+			}
+		}
 	}
 }

@@ -4,11 +4,11 @@ namespace com.ms.wfc.app
 {
 	public class Clipboard
 	{
-		/// <summary>What the clipboard holds, or null when it cannot be read.</summary>
+		/// <summary>What the clipboard holds; an empty data object when it holds nothing.</summary>
 		public static IDataObject getDataObject()
 		{
 			System.Windows.Forms.IDataObject data = System.Windows.Forms.Clipboard.GetDataObject();
-			return data == null ? null : new DataObject(data);
+			return data == null ? new DataObject() : new DataObject(data);
 		}
 
 		public static void setDataObject(object data) => System.Windows.Forms.Clipboard.SetDataObject(data is DataObject d ? d.toSystem() : data, true);

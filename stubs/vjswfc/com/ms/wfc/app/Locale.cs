@@ -21,6 +21,12 @@ namespace com.ms.wfc.app
 			return culture;
 		}
 
+		/// <summary>The ANSI code page of the locale (1252 for English).</summary>
+		public virtual int getDefaultAnsiCodePage()
+		{
+			return culture.TextInfo.ANSICodePage;
+		}
+
 		public virtual string getListSeparator()
 		{
 			return culture.TextInfo.ListSeparator;

@@ -38,5 +38,67 @@ namespace com.ms.wfc.ui
 				checkedChangedHandler.invoke(this, e);
 			}
 		}
+
+		private global::com.ms.wfc.core.EventHandler checkStateChangedHandler;
+
+		private bool checkStateHooked;
+
+		/// <summary>The CheckState value.</summary>
+		public virtual int getCheckState()
+		{
+			return (int)((WF.CheckBox)getPeer()).CheckState;
+		}
+
+		public virtual void setCheckState(int value)
+		{
+			((WF.CheckBox)getPeer()).CheckState = (WF.CheckState)value;
+		}
+
+		public virtual bool getThreeState()
+		{
+			return ((WF.CheckBox)getPeer()).ThreeState;
+		}
+
+		public virtual void setThreeState(bool value)
+		{
+			((WF.CheckBox)getPeer()).ThreeState = value;
+		}
+
+		public virtual void setAutoCheck(bool value)
+		{
+			((WF.CheckBox)getPeer()).AutoCheck = value;
+		}
+
+		/// <summary>An Appearance value (NORMAL or BUTTON).</summary>
+		public virtual void setAppearance(int value)
+		{
+			((WF.CheckBox)getPeer()).Appearance = (WF.Appearance)value;
+		}
+
+		public virtual void setTextAlign(int value)
+		{
+			((WF.CheckBox)getPeer()).TextAlign = (System.Drawing.ContentAlignment)value;
+		}
+
+		public virtual void addOnCheckStateChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			if (!checkStateHooked)
+			{
+				checkStateHooked = true;
+				((WF.CheckBox)getPeer()).CheckStateChanged += (s, e) => onCheckStateChanged(global::com.ms.wfc.core.Event.EMPTY);
+			}
+			checkStateChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(checkStateChangedHandler, value);
+		}
+
+		public virtual void removeOnCheckStateChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			checkStateChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(checkStateChangedHandler, value);
+		}
+
+		public virtual void onCheckStateChanged(global::com.ms.wfc.core.Event e)
+		{
+			checkStateChangedHandler?.invoke(this, e);
+		}
+
 	}
 }

@@ -66,6 +66,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnItemCheck(ItemCheckEventHandler h) => itemCheck = (ItemCheckEventHandler)global::com.ms.lang.Delegate.remove(itemCheck, h);
 
-		protected virtual void onItemCheck(ItemCheckEvent e) => itemCheck?.invoke(this, e);
+		public virtual void onItemCheck(ItemCheckEvent e) => itemCheck?.invoke(this, e);
 	}
 }

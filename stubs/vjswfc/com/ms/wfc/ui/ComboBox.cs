@@ -77,5 +77,217 @@ namespace com.ms.wfc.ui
 				selectedIndexChangedHandler.invoke(this, e);
 			}
 		}
+
+		private WF.ComboBox list()
+		{
+			return (WF.ComboBox)getPeer();
+		}
+
+		/// <summary>A ComboBoxStyle value.</summary>
+		public virtual void setStyle(int value)
+		{
+			list().DropDownStyle = (WF.ComboBoxStyle)value;
+		}
+
+		public virtual int getStyle()
+		{
+			return (int)list().DropDownStyle;
+		}
+
+		public virtual void setMaxDropDownItems(int value)
+		{
+			list().MaxDropDownItems = value;
+		}
+
+		public virtual void setDropDownWidth(int value)
+		{
+			list().DropDownWidth = value;
+		}
+
+		public virtual void setMaxLength(int value)
+		{
+			list().MaxLength = value;
+		}
+
+		public virtual void setSorted(bool value)
+		{
+			list().Sorted = value;
+		}
+
+		public virtual void setIntegralHeight(bool value)
+		{
+			list().IntegralHeight = value;
+		}
+
+		public virtual object getSelectedItem()
+		{
+			return list().SelectedItem;
+		}
+
+		public virtual void setSelectedItem(object value)
+		{
+			list().SelectedItem = value;
+		}
+
+		public virtual object getItem(int index)
+		{
+			return list().Items[index];
+		}
+
+		public virtual int getItemCount()
+		{
+			return list().Items.Count;
+		}
+
+		public virtual object[] getItems()
+		{
+			object[] r = new object[list().Items.Count];
+			list().Items.CopyTo(r, 0);
+			return r;
+		}
+
+		public virtual void setItems(object[] items)
+		{
+			list().Items.Clear();
+			list().Items.AddRange(items);
+		}
+
+		public virtual void insertItem(int index, object item)
+		{
+			list().Items.Insert(index, item);
+		}
+
+		public virtual void removeItem(int index)
+		{
+			list().Items.RemoveAt(index);
+		}
+
+		public virtual void removeAll()
+		{
+			list().Items.Clear();
+		}
+
+		public virtual int indexOf(object item)
+		{
+			return list().Items.IndexOf(item);
+		}
+
+		public virtual int findString(string s)
+		{
+			return list().FindString(s);
+		}
+
+		public virtual int findStringExact(string s)
+		{
+			return list().FindStringExact(s);
+		}
+
+		public virtual void selectAll()
+		{
+			list().SelectAll();
+		}
+
+		public virtual int getSelectionStart()
+		{
+			return list().SelectionStart;
+		}
+
+		public virtual void setSelectionStart(int value)
+		{
+			list().SelectionStart = value;
+		}
+
+		public virtual int getSelectionLength()
+		{
+			return list().SelectionLength;
+		}
+
+		public virtual void setSelectionLength(int value)
+		{
+			list().SelectionLength = value;
+		}
+
+		public virtual void beginUpdate()
+		{
+			list().BeginUpdate();
+		}
+
+		public virtual void endUpdate()
+		{
+			list().EndUpdate();
+		}
+
+		private DrawItemEventHandler drawItemHandler;
+
+		private MeasureItemEventHandler measureItemHandler;
+
+		private bool drawHooked;
+
+		private void hookDraw()
+		{
+			if (drawHooked)
+			{
+				return;
+			}
+			drawHooked = true;
+			list().DrawItem += (s, e) =>
+			{
+				Graphics g = new Graphics(e.Graphics);
+				onDrawItem(new DrawItemEvent(e, g));
+			};
+			list().MeasureItem += (s, e) =>
+			{
+				MeasureItemEvent m = new MeasureItemEvent(new Graphics(e.Graphics), e.Index, e.ItemHeight);
+				m.itemWidth = e.ItemWidth;
+				onMeasureItem(m);
+				e.ItemHeight = m.itemHeight;
+				e.ItemWidth = m.itemWidth;
+			};
+		}
+
+		/// <summary>A DrawMode value; owner-drawn lists raise onDrawItem (and onMeasureItem when variable).</summary>
+		public virtual void setDrawMode(int value)
+		{
+			hookDraw();
+			list().DrawMode = (WF.DrawMode)value;
+		}
+
+		public virtual int getDrawMode()
+		{
+			return (int)list().DrawMode;
+		}
+
+		public virtual void addOnDrawItem(DrawItemEventHandler value)
+		{
+			hookDraw();
+			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.combine(drawItemHandler, value);
+		}
+
+		public virtual void removeOnDrawItem(DrawItemEventHandler value)
+		{
+			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.remove(drawItemHandler, value);
+		}
+
+		public virtual void addOnMeasureItem(MeasureItemEventHandler value)
+		{
+			hookDraw();
+			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.combine(measureItemHandler, value);
+		}
+
+		public virtual void removeOnMeasureItem(MeasureItemEventHandler value)
+		{
+			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.remove(measureItemHandler, value);
+		}
+
+		public virtual void onDrawItem(DrawItemEvent e)
+		{
+			drawItemHandler?.invoke(this, e);
+		}
+
+		public virtual void onMeasureItem(MeasureItemEvent e)
+		{
+			measureItemHandler?.invoke(this, e);
+		}
+
 	}
 }

@@ -28,6 +28,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnPopup(global::com.ms.wfc.core.EventHandler h) => popup = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(popup, h);
 
-		protected virtual void onPopup(global::com.ms.wfc.core.Event e) => popup?.invoke(this, e);
+		public virtual void onPopup(global::com.ms.wfc.core.Event e) => popup?.invoke(this, e);
 	}
 }

@@ -97,6 +97,43 @@ namespace com.ms.wfc.ui
 			peer.Layout += (s, e) => onLayout(new LayoutEvent());
 			peer.GotFocus += (s, e) => onGotFocus(global::com.ms.wfc.core.Event.EMPTY);
 			peer.LostFocus += (s, e) => onLostFocus(global::com.ms.wfc.core.Event.EMPTY);
+			peer.KeyUp += (s, e) =>
+			{
+				KeyEvent k = new KeyEvent((int)e.KeyData);
+				onKeyUp(k);
+				e.Handled = k.handled;
+			};
+			peer.Enter += (s, e) => onEnter(global::com.ms.wfc.core.Event.EMPTY);
+			peer.Leave += (s, e) => onLeave(global::com.ms.wfc.core.Event.EMPTY);
+			peer.Move += (s, e) => onMove(global::com.ms.wfc.core.Event.EMPTY);
+			peer.VisibleChanged += (s, e) => onVisibleChanged(global::com.ms.wfc.core.Event.EMPTY);
+			peer.EnabledChanged += (s, e) => onEnabledChanged(global::com.ms.wfc.core.Event.EMPTY);
+			peer.HandleCreated += (s, e) =>
+			{
+				onCreateHandle(global::com.ms.wfc.core.Event.EMPTY);
+				if (!controlCreated)
+				{
+					controlCreated = true;
+					onCreateControl();
+				}
+			};
+			peer.HandleDestroyed += (s, e) => onDestroyHandle(global::com.ms.wfc.core.Event.EMPTY);
+			peer.Disposed += (s, e) => onDispose(global::com.ms.wfc.core.Event.EMPTY);
+			peer.DragDrop += (s, e) => fireDrag(e, 0);
+			peer.DragEnter += (s, e) => fireDrag(e, 1);
+			peer.DragOver += (s, e) => fireDrag(e, 2);
+			peer.DragLeave += (s, e) => onDragLeave(global::com.ms.wfc.core.Event.EMPTY);
+		}
+
+		private bool controlCreated;
+
+		private void fireDrag(WF.DragEventArgs e, int kind)
+		{
+			DragEvent d = new DragEvent(e.Data == null ? null : new global::com.ms.wfc.app.DataObject(e.Data), e.KeyState, e.X, e.Y, (int)e.AllowedEffect, (int)e.Effect);
+			if (kind == 0) onDragDrop(d);
+			else if (kind == 1) onDragEnter(d);
+			else onDragOver(d);
+			e.Effect = (WF.DragDropEffects)d.effect;
 		}
 
 		// ---- static state of the keyboard and mouse
@@ -632,26 +669,32 @@ namespace com.ms.wfc.ui
 
 		public virtual void onKeyPress(KeyPressEvent e)
 		{
+			keyPressHandler?.invoke(this, e);
 		}
 
 		public virtual void onMouseDown(MouseEvent e)
 		{
+			mouseDownHandler?.invoke(this, e);
 		}
 
 		public virtual void onMouseMove(MouseEvent e)
 		{
+			mouseMoveHandler?.invoke(this, e);
 		}
 
 		public virtual void onMouseUp(MouseEvent e)
 		{
+			mouseUpHandler?.invoke(this, e);
 		}
 
 		public virtual void onMouseWheel(MouseEvent e)
 		{
+			mouseWheelHandler?.invoke(this, e);
 		}
 
 		public virtual void onPaint(PaintEvent e)
 		{
+			paintHandler?.invoke(this, e);
 		}
 
 		public virtual void onResize(global::com.ms.wfc.core.Event e)
@@ -668,10 +711,12 @@ namespace com.ms.wfc.ui
 
 		public virtual void onGotFocus(global::com.ms.wfc.core.Event e)
 		{
+			gotFocusHandler?.invoke(this, e);
 		}
 
 		public virtual void onLostFocus(global::com.ms.wfc.core.Event e)
 		{
+			lostFocusHandler?.invoke(this, e);
 		}
 
 		// ---- added for the executive's splash pages
@@ -747,6 +792,463 @@ namespace com.ms.wfc.ui
 				textChangedHandler.invoke(this, e);
 			}
 		}
+
+		private KeyPressEventHandler keyPressHandler;
+
+		public virtual void addOnKeyPress(KeyPressEventHandler value)
+		{
+			keyPressHandler = (KeyPressEventHandler)global::com.ms.lang.Delegate.combine(keyPressHandler, value);
+		}
+
+		public virtual void removeOnKeyPress(KeyPressEventHandler value)
+		{
+			keyPressHandler = (KeyPressEventHandler)global::com.ms.lang.Delegate.remove(keyPressHandler, value);
+		}
+
+		private KeyEventHandler keyUpHandler;
+
+		public virtual void addOnKeyUp(KeyEventHandler value)
+		{
+			keyUpHandler = (KeyEventHandler)global::com.ms.lang.Delegate.combine(keyUpHandler, value);
+		}
+
+		public virtual void removeOnKeyUp(KeyEventHandler value)
+		{
+			keyUpHandler = (KeyEventHandler)global::com.ms.lang.Delegate.remove(keyUpHandler, value);
+		}
+
+		private MouseEventHandler mouseDownHandler;
+
+		public virtual void addOnMouseDown(MouseEventHandler value)
+		{
+			mouseDownHandler = (MouseEventHandler)global::com.ms.lang.Delegate.combine(mouseDownHandler, value);
+		}
+
+		public virtual void removeOnMouseDown(MouseEventHandler value)
+		{
+			mouseDownHandler = (MouseEventHandler)global::com.ms.lang.Delegate.remove(mouseDownHandler, value);
+		}
+
+		private MouseEventHandler mouseMoveHandler;
+
+		public virtual void addOnMouseMove(MouseEventHandler value)
+		{
+			mouseMoveHandler = (MouseEventHandler)global::com.ms.lang.Delegate.combine(mouseMoveHandler, value);
+		}
+
+		public virtual void removeOnMouseMove(MouseEventHandler value)
+		{
+			mouseMoveHandler = (MouseEventHandler)global::com.ms.lang.Delegate.remove(mouseMoveHandler, value);
+		}
+
+		private MouseEventHandler mouseUpHandler;
+
+		public virtual void addOnMouseUp(MouseEventHandler value)
+		{
+			mouseUpHandler = (MouseEventHandler)global::com.ms.lang.Delegate.combine(mouseUpHandler, value);
+		}
+
+		public virtual void removeOnMouseUp(MouseEventHandler value)
+		{
+			mouseUpHandler = (MouseEventHandler)global::com.ms.lang.Delegate.remove(mouseUpHandler, value);
+		}
+
+		private MouseEventHandler mouseWheelHandler;
+
+		public virtual void addOnMouseWheel(MouseEventHandler value)
+		{
+			mouseWheelHandler = (MouseEventHandler)global::com.ms.lang.Delegate.combine(mouseWheelHandler, value);
+		}
+
+		public virtual void removeOnMouseWheel(MouseEventHandler value)
+		{
+			mouseWheelHandler = (MouseEventHandler)global::com.ms.lang.Delegate.remove(mouseWheelHandler, value);
+		}
+
+		private PaintEventHandler paintHandler;
+
+		public virtual void addOnPaint(PaintEventHandler value)
+		{
+			paintHandler = (PaintEventHandler)global::com.ms.lang.Delegate.combine(paintHandler, value);
+		}
+
+		public virtual void removeOnPaint(PaintEventHandler value)
+		{
+			paintHandler = (PaintEventHandler)global::com.ms.lang.Delegate.remove(paintHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler gotFocusHandler;
+
+		public virtual void addOnGotFocus(global::com.ms.wfc.core.EventHandler value)
+		{
+			gotFocusHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(gotFocusHandler, value);
+		}
+
+		public virtual void removeOnGotFocus(global::com.ms.wfc.core.EventHandler value)
+		{
+			gotFocusHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(gotFocusHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler lostFocusHandler;
+
+		public virtual void addOnLostFocus(global::com.ms.wfc.core.EventHandler value)
+		{
+			lostFocusHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(lostFocusHandler, value);
+		}
+
+		public virtual void removeOnLostFocus(global::com.ms.wfc.core.EventHandler value)
+		{
+			lostFocusHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(lostFocusHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler enterHandler;
+
+		public virtual void addOnEnter(global::com.ms.wfc.core.EventHandler value)
+		{
+			enterHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(enterHandler, value);
+		}
+
+		public virtual void removeOnEnter(global::com.ms.wfc.core.EventHandler value)
+		{
+			enterHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(enterHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler leaveHandler;
+
+		public virtual void addOnLeave(global::com.ms.wfc.core.EventHandler value)
+		{
+			leaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(leaveHandler, value);
+		}
+
+		public virtual void removeOnLeave(global::com.ms.wfc.core.EventHandler value)
+		{
+			leaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(leaveHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler moveHandler;
+
+		public virtual void addOnMove(global::com.ms.wfc.core.EventHandler value)
+		{
+			moveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(moveHandler, value);
+		}
+
+		public virtual void removeOnMove(global::com.ms.wfc.core.EventHandler value)
+		{
+			moveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(moveHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler visibleChangedHandler;
+
+		public virtual void addOnVisibleChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			visibleChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(visibleChangedHandler, value);
+		}
+
+		public virtual void removeOnVisibleChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			visibleChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(visibleChangedHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler enabledChangedHandler;
+
+		public virtual void addOnEnabledChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			enabledChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(enabledChangedHandler, value);
+		}
+
+		public virtual void removeOnEnabledChanged(global::com.ms.wfc.core.EventHandler value)
+		{
+			enabledChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(enabledChangedHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler createHandleHandler;
+
+		public virtual void addOnCreateHandle(global::com.ms.wfc.core.EventHandler value)
+		{
+			createHandleHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(createHandleHandler, value);
+		}
+
+		public virtual void removeOnCreateHandle(global::com.ms.wfc.core.EventHandler value)
+		{
+			createHandleHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(createHandleHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler destroyHandleHandler;
+
+		public virtual void addOnDestroyHandle(global::com.ms.wfc.core.EventHandler value)
+		{
+			destroyHandleHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(destroyHandleHandler, value);
+		}
+
+		public virtual void removeOnDestroyHandle(global::com.ms.wfc.core.EventHandler value)
+		{
+			destroyHandleHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(destroyHandleHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler disposeHandler;
+
+		public virtual void addOnDispose(global::com.ms.wfc.core.EventHandler value)
+		{
+			disposeHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(disposeHandler, value);
+		}
+
+		public virtual void removeOnDispose(global::com.ms.wfc.core.EventHandler value)
+		{
+			disposeHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(disposeHandler, value);
+		}
+
+		private DragEventHandler dragDropHandler;
+
+		public virtual void addOnDragDrop(DragEventHandler value)
+		{
+			dragDropHandler = (DragEventHandler)global::com.ms.lang.Delegate.combine(dragDropHandler, value);
+		}
+
+		public virtual void removeOnDragDrop(DragEventHandler value)
+		{
+			dragDropHandler = (DragEventHandler)global::com.ms.lang.Delegate.remove(dragDropHandler, value);
+		}
+
+		private DragEventHandler dragEnterHandler;
+
+		public virtual void addOnDragEnter(DragEventHandler value)
+		{
+			dragEnterHandler = (DragEventHandler)global::com.ms.lang.Delegate.combine(dragEnterHandler, value);
+		}
+
+		public virtual void removeOnDragEnter(DragEventHandler value)
+		{
+			dragEnterHandler = (DragEventHandler)global::com.ms.lang.Delegate.remove(dragEnterHandler, value);
+		}
+
+		private DragEventHandler dragOverHandler;
+
+		public virtual void addOnDragOver(DragEventHandler value)
+		{
+			dragOverHandler = (DragEventHandler)global::com.ms.lang.Delegate.combine(dragOverHandler, value);
+		}
+
+		public virtual void removeOnDragOver(DragEventHandler value)
+		{
+			dragOverHandler = (DragEventHandler)global::com.ms.lang.Delegate.remove(dragOverHandler, value);
+		}
+
+		private global::com.ms.wfc.core.EventHandler dragLeaveHandler;
+
+		public virtual void addOnDragLeave(global::com.ms.wfc.core.EventHandler value)
+		{
+			dragLeaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(dragLeaveHandler, value);
+		}
+
+		public virtual void removeOnDragLeave(global::com.ms.wfc.core.EventHandler value)
+		{
+			dragLeaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(dragLeaveHandler, value);
+		}
+
+		public virtual void onKeyUp(KeyEvent e)
+		{
+			keyUpHandler?.invoke(this, e);
+		}
+
+		public virtual void onEnter(global::com.ms.wfc.core.Event e)
+		{
+			enterHandler?.invoke(this, e);
+		}
+
+		public virtual void onLeave(global::com.ms.wfc.core.Event e)
+		{
+			leaveHandler?.invoke(this, e);
+		}
+
+		public virtual void onMove(global::com.ms.wfc.core.Event e)
+		{
+			moveHandler?.invoke(this, e);
+		}
+
+		public virtual void onVisibleChanged(global::com.ms.wfc.core.Event e)
+		{
+			visibleChangedHandler?.invoke(this, e);
+		}
+
+		public virtual void onEnabledChanged(global::com.ms.wfc.core.Event e)
+		{
+			enabledChangedHandler?.invoke(this, e);
+		}
+
+		public virtual void onCreateHandle(global::com.ms.wfc.core.Event e)
+		{
+			createHandleHandler?.invoke(this, e);
+		}
+
+		public virtual void onDestroyHandle(global::com.ms.wfc.core.Event e)
+		{
+			destroyHandleHandler?.invoke(this, e);
+		}
+
+		public virtual void onDispose(global::com.ms.wfc.core.Event e)
+		{
+			disposeHandler?.invoke(this, e);
+		}
+
+		public virtual void onDragDrop(DragEvent e)
+		{
+			dragDropHandler?.invoke(this, e);
+		}
+
+		public virtual void onDragEnter(DragEvent e)
+		{
+			dragEnterHandler?.invoke(this, e);
+		}
+
+		public virtual void onDragOver(DragEvent e)
+		{
+			dragOverHandler?.invoke(this, e);
+		}
+
+		public virtual void onDragLeave(global::com.ms.wfc.core.Event e)
+		{
+			dragLeaveHandler?.invoke(this, e);
+		}
+
+		/// <summary>Called once, when the control's window is first made.</summary>
+		public virtual void onCreateControl()
+		{
+		}
+
+		/// <summary>Whether the key (with modifiers) goes to the control rather than to dialog navigation.</summary>
+		public virtual bool isInputKey(int keyData)
+		{
+			Peer p = peer as Peer;
+			return p != null && p.defIsInputKey(keyData);
+		}
+
+		/// <summary>Makes the window now (WFC's createControl/createHandle).</summary>
+		public virtual void createControl()
+		{
+			peer.CreateControl();
+		}
+
+		public virtual void createHandle()
+		{
+			if (!peer.IsHandleCreated)
+			{
+				peer.CreateControl();
+				System.IntPtr h = peer.Handle;
+			}
+		}
+
+		public virtual void bringToFront()
+		{
+			peer.BringToFront();
+		}
+
+		public virtual void sendToBack()
+		{
+			peer.SendToBack();
+		}
+
+		public virtual bool getAllowDrop()
+		{
+			return peer.AllowDrop;
+		}
+
+		public virtual void setAllowDrop(bool value)
+		{
+			peer.AllowDrop = value;
+		}
+
+		public virtual bool getCapture()
+		{
+			return peer.Capture;
+		}
+
+		public virtual void setCapture(bool value)
+		{
+			peer.Capture = value;
+		}
+
+		public virtual void setLeft(int value)
+		{
+			peer.Left = value;
+		}
+
+		public virtual void setTop(int value)
+		{
+			peer.Top = value;
+		}
+
+		public virtual int getRight()
+		{
+			return peer.Right;
+		}
+
+		public virtual int getBottom()
+		{
+			return peer.Bottom;
+		}
+
+		/// <summary>The edges of the parent this control keeps its distance to (ControlAnchor bits).</summary>
+		public virtual int getAnchor()
+		{
+			return (int)peer.Anchor;
+		}
+
+		public virtual void setAnchor(int value)
+		{
+			peer.Anchor = (WF.AnchorStyles)value;
+		}
+
+		private int controlID;
+
+		/// <summary>The numeric ID the designer gave the control (kept, not used by the window).</summary>
+		public virtual int getControlID()
+		{
+			return controlID;
+		}
+
+		public virtual void setControlID(int value)
+		{
+			controlID = value;
+		}
+
+		public virtual bool getInvokeRequired()
+		{
+			return peer.InvokeRequired;
+		}
+
+		/// <summary>Runs the J# delegate on the control's thread and waits for it.</summary>
+		public virtual object invoke(global::com.ms.lang.Delegate method)
+		{
+			return invoke(method, null);
+		}
+
+		public virtual object invoke(global::com.ms.lang.Delegate method, object[] args)
+		{
+			System.Func<object> call = () => method.dynamicInvoke(args ?? new object[0]);
+			return peer.IsHandleCreated && peer.InvokeRequired ? peer.Invoke(call) : call();
+		}
+
+		/// <summary>Queues the J# delegate to run on the control's thread and returns at once.</summary>
+		public virtual void invokeAsync(global::com.ms.lang.Delegate method)
+		{
+			invokeAsync(method, null);
+		}
+
+		public virtual void invokeAsync(global::com.ms.lang.Delegate method, object[] args)
+		{
+			System.Action call = () => method.dynamicInvoke(args ?? new object[0]);
+			if (!peer.IsHandleCreated)
+			{
+				createHandle();
+			}
+			peer.BeginInvoke(call);
+		}
+
+		public virtual void doDragDrop(object data, int allowedEffects)
+		{
+			peer.DoDragDrop(data, (WF.DragDropEffects)allowedEffects);
+		}
+
 
 		/// <summary>J#'s Object.clone(), which controls override.</summary>
 		public new virtual object MemberwiseClone()
@@ -836,6 +1338,16 @@ namespace com.ms.wfc.ui
 			protected override bool IsInputChar(char c)
 			{
 				return owner.isInputChar(c);
+			}
+
+			internal bool defIsInputKey(int keyData)
+			{
+				return base.IsInputKey((WF.Keys)keyData);
+			}
+
+			protected override bool IsInputKey(WF.Keys keyData)
+			{
+				return owner == null || owner.peer == null ? base.IsInputKey(keyData) : owner.isInputKey((int)keyData);
 			}
 		}
 

@@ -98,5 +98,86 @@ namespace com.ms.wfc.ui
 		{
 			((WF.TextBox)getPeer()).CharacterCasing = (WF.CharacterCasing)value;
 		}
+
+		public virtual void setAcceptsReturn(bool value)
+		{
+			box().AcceptsReturn = value;
+		}
+
+		public virtual bool getAcceptsReturn()
+		{
+			return box().AcceptsReturn;
+		}
+
+		public virtual void setAcceptsTab(bool value)
+		{
+			box().AcceptsTab = value;
+		}
+
+		public virtual void setPasswordChar(char value)
+		{
+			box().PasswordChar = value;
+		}
+
+		public virtual char getPasswordChar()
+		{
+			return box().PasswordChar;
+		}
+
+		public virtual void setWordWrap(bool value)
+		{
+			box().WordWrap = value;
+		}
+
+		public virtual void setHideSelection(bool value)
+		{
+			box().HideSelection = value;
+		}
+
+		public virtual string getSelectedText()
+		{
+			return box().SelectedText;
+		}
+
+		public virtual void setSelectedText(string value)
+		{
+			box().SelectedText = value;
+		}
+
+		public virtual void select(int start, int length)
+		{
+			box().Select(start, length);
+		}
+
+		public virtual int getTextLength()
+		{
+			return box().TextLength;
+		}
+
+		public virtual void appendText(string value)
+		{
+			box().AppendText(value);
+		}
+
+		public virtual void clear()
+		{
+			box().Clear();
+		}
+
+		public virtual bool getModified()
+		{
+			return box().Modified;
+		}
+
+		public virtual void setModified(bool value)
+		{
+			box().Modified = value;
+		}
+
+		public virtual void scrollToCaret()
+		{
+			box().ScrollToCaret();
+		}
+
 	}
 }

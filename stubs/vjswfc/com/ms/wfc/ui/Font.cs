@@ -75,5 +75,66 @@ namespace com.ms.wfc.ui
 		{
 			return new FontMetrics(value);
 		}
+
+		/// <summary>The same face at another size, in units (FontSize's values: PIXELS, else points).</summary>
+		public Font(Font font, float size, int units)
+		{
+			value = new System.Drawing.Font(font.value.FontFamily, size, font.value.Style, units == FontSize.PIXELS ? System.Drawing.GraphicsUnit.Pixel : System.Drawing.GraphicsUnit.Point);
+		}
+
+		/// <summary>The same face and size with another Win32 weight (700 and more is bold), italic, underline and strikeout.</summary>
+		public Font(Font font, int weight, bool italic, bool underline, bool strikeout)
+		{
+			System.Drawing.FontStyle style = (weight >= FontWeight.BOLD ? System.Drawing.FontStyle.Bold : 0) | (italic ? System.Drawing.FontStyle.Italic : 0) | (underline ? System.Drawing.FontStyle.Underline : 0) | (strikeout ? System.Drawing.FontStyle.Strikeout : 0);
+			value = new System.Drawing.Font(font.value.FontFamily, font.value.Size, style, font.value.Unit);
+		}
+
+		public virtual bool getBold()
+		{
+			return value.Bold;
+		}
+
+		public virtual bool getItalic()
+		{
+			return value.Italic;
+		}
+
+		public virtual bool getUnderline()
+		{
+			return value.Underline;
+		}
+
+		public virtual bool getStrikeout()
+		{
+			return value.Strikeout;
+		}
+
+		/// <summary>The Win32 weight: BOLD or NORMAL.</summary>
+		public virtual int getWeight()
+		{
+			return value.Bold ? FontWeight.BOLD : FontWeight.NORMAL;
+		}
+
+		/// <summary>The units of getSize(): FontSize.PIXELS or FontSize.POINTS.</summary>
+		public virtual int getUnits()
+		{
+			return value.Unit == System.Drawing.GraphicsUnit.Pixel ? FontSize.PIXELS : FontSize.POINTS;
+		}
+
+		public virtual string getFamily()
+		{
+			return value.FontFamily.Name;
+		}
+
+		public virtual int getCharacterSet()
+		{
+			return value.GdiCharSet;
+		}
+
+		public virtual float getSizeInPoints()
+		{
+			return value.SizeInPoints;
+		}
+
 	}
 }

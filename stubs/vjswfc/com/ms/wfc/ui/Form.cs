@@ -15,6 +15,7 @@ namespace com.ms.wfc.ui
 				onClosing(c);
 				e.Cancel = c.cancel;
 			};
+			hookForm();
 		}
 
 		protected override WF.Control createPeer()
@@ -238,5 +239,135 @@ namespace com.ms.wfc.ui
 			{
 			}
 		}
+
+		private global::com.ms.wfc.core.EventHandler closedHandler, activateHandler, deactivateHandler;
+
+		private bool closedHooked;
+
+		private void hookForm()
+		{
+			if (!closedHooked)
+			{
+				closedHooked = true;
+				form().FormClosed += (s, e) => onClosed(global::com.ms.wfc.core.Event.EMPTY);
+				form().Activated += (s, e) => onActivate(global::com.ms.wfc.core.Event.EMPTY);
+				form().Deactivate += (s, e) => onDeactivate(global::com.ms.wfc.core.Event.EMPTY);
+			}
+		}
+
+		public virtual void addOnClosed(global::com.ms.wfc.core.EventHandler value)
+		{
+			hookForm();
+			closedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(closedHandler, value);
+		}
+
+		public virtual void removeOnClosed(global::com.ms.wfc.core.EventHandler value)
+		{
+			closedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(closedHandler, value);
+		}
+
+		public virtual void addOnActivate(global::com.ms.wfc.core.EventHandler value)
+		{
+			hookForm();
+			activateHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(activateHandler, value);
+		}
+
+		public virtual void removeOnActivate(global::com.ms.wfc.core.EventHandler value)
+		{
+			activateHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(activateHandler, value);
+		}
+
+		public virtual void addOnDeactivate(global::com.ms.wfc.core.EventHandler value)
+		{
+			hookForm();
+			deactivateHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(deactivateHandler, value);
+		}
+
+		public virtual void removeOnDeactivate(global::com.ms.wfc.core.EventHandler value)
+		{
+			deactivateHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(deactivateHandler, value);
+		}
+
+		public virtual void onClosed(global::com.ms.wfc.core.Event e)
+		{
+			closedHandler?.invoke(this, e);
+		}
+
+		public virtual void onActivate(global::com.ms.wfc.core.Event e)
+		{
+			activateHandler?.invoke(this, e);
+		}
+
+		public virtual void onDeactivate(global::com.ms.wfc.core.Event e)
+		{
+			deactivateHandler?.invoke(this, e);
+		}
+
+		/// <summary>A FormWindowState value.</summary>
+		public virtual int getWindowState()
+		{
+			return (int)form().WindowState;
+		}
+
+		public virtual void setWindowState(int value)
+		{
+			form().WindowState = (WF.FormWindowState)value;
+		}
+
+		public virtual int getDialogResult()
+		{
+			return (int)form().DialogResult;
+		}
+
+		public virtual void setDialogResult(int value)
+		{
+			form().DialogResult = (WF.DialogResult)value;
+		}
+
+		public virtual void setMinTrackSize(Point value)
+		{
+			form().MinimumSize = new System.Drawing.Size(value.x, value.y);
+		}
+
+		public virtual void setMaxTrackSize(Point value)
+		{
+			form().MaximumSize = new System.Drawing.Size(value.x, value.y);
+		}
+
+		public virtual bool getKeyPreview()
+		{
+			return form().KeyPreview;
+		}
+
+		public virtual void setKeyPreview(bool value)
+		{
+			form().KeyPreview = value;
+		}
+
+		public virtual void setOpacity(double value)
+		{
+			form().Opacity = value;
+		}
+
+		public virtual void setAutoScroll(bool value)
+		{
+			form().AutoScroll = value;
+		}
+
+		public virtual Control getActiveControl()
+		{
+			return fromPeer(form().ActiveControl);
+		}
+
+		public virtual void setActiveControl(Control value)
+		{
+			form().ActiveControl = value == null ? null : value.getPeer();
+		}
+
+		public virtual int showDialog(Form owner)
+		{
+			return (int)form().ShowDialog(owner == null ? null : owner.getPeer());
+		}
+
 	}
 }

@@ -108,5 +108,195 @@ namespace com.ms.wfc.ui
 				selectedIndexChanged.invoke(this, e);
 			}
 		}
+
+		private WF.ListBox list()
+		{
+			return (WF.ListBox)getPeer();
+		}
+
+		public virtual void setUseTabStops(bool value)
+		{
+			list().UseTabStops = value;
+		}
+
+		/// <summary>A SelectionMode value.</summary>
+		public virtual void setSelectionMode(int value)
+		{
+			list().SelectionMode = (WF.SelectionMode)value;
+		}
+
+		public virtual int getSelectionMode()
+		{
+			return (int)list().SelectionMode;
+		}
+
+		public virtual int[] getSelectedIndices()
+		{
+			int[] r = new int[list().SelectedIndices.Count];
+			list().SelectedIndices.CopyTo(r, 0);
+			return r;
+		}
+
+		public virtual object[] getSelectedItems()
+		{
+			object[] r = new object[list().SelectedItems.Count];
+			list().SelectedItems.CopyTo(r, 0);
+			return r;
+		}
+
+		public virtual bool getSelected(int index)
+		{
+			return list().GetSelected(index);
+		}
+
+		public virtual void setSelected(int index, bool value)
+		{
+			list().SetSelected(index, value);
+		}
+
+		public virtual void clearSelected()
+		{
+			list().ClearSelected();
+		}
+
+		public virtual int getTopIndex()
+		{
+			return list().TopIndex;
+		}
+
+		public virtual void setTopIndex(int value)
+		{
+			list().TopIndex = value;
+		}
+
+		public virtual int indexFromPoint(int x, int y)
+		{
+			return list().IndexFromPoint(x, y);
+		}
+
+		public virtual Rectangle getItemRect(int index)
+		{
+			System.Drawing.Rectangle r = list().GetItemRectangle(index);
+			return new Rectangle(r.X, r.Y, r.Width, r.Height);
+		}
+
+		public virtual int getItemHeight()
+		{
+			return list().ItemHeight;
+		}
+
+		public virtual void setItemHeight(int value)
+		{
+			list().ItemHeight = value;
+		}
+
+		public virtual void setItems(object[] items)
+		{
+			list().Items.Clear();
+			list().Items.AddRange(items);
+		}
+
+		public virtual void setItem(int index, object item)
+		{
+			list().Items[index] = item;
+		}
+
+		public virtual int indexOf(object item)
+		{
+			return list().Items.IndexOf(item);
+		}
+
+		public virtual void beginUpdate()
+		{
+			list().BeginUpdate();
+		}
+
+		public virtual void endUpdate()
+		{
+			list().EndUpdate();
+		}
+
+		public virtual void setMultiColumn(bool value)
+		{
+			list().MultiColumn = value;
+		}
+
+		public virtual void setHorizontalScrollbar(bool value)
+		{
+			list().HorizontalScrollbar = value;
+		}
+
+		private DrawItemEventHandler drawItemHandler;
+
+		private MeasureItemEventHandler measureItemHandler;
+
+		private bool drawHooked;
+
+		private void hookDraw()
+		{
+			if (drawHooked)
+			{
+				return;
+			}
+			drawHooked = true;
+			list().DrawItem += (s, e) =>
+			{
+				Graphics g = new Graphics(e.Graphics);
+				onDrawItem(new DrawItemEvent(e, g));
+			};
+			list().MeasureItem += (s, e) =>
+			{
+				MeasureItemEvent m = new MeasureItemEvent(new Graphics(e.Graphics), e.Index, e.ItemHeight);
+				m.itemWidth = e.ItemWidth;
+				onMeasureItem(m);
+				e.ItemHeight = m.itemHeight;
+				e.ItemWidth = m.itemWidth;
+			};
+		}
+
+		/// <summary>A DrawMode value; owner-drawn lists raise onDrawItem (and onMeasureItem when variable).</summary>
+		public virtual void setDrawMode(int value)
+		{
+			hookDraw();
+			list().DrawMode = (WF.DrawMode)value;
+		}
+
+		public virtual int getDrawMode()
+		{
+			return (int)list().DrawMode;
+		}
+
+		public virtual void addOnDrawItem(DrawItemEventHandler value)
+		{
+			hookDraw();
+			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.combine(drawItemHandler, value);
+		}
+
+		public virtual void removeOnDrawItem(DrawItemEventHandler value)
+		{
+			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.remove(drawItemHandler, value);
+		}
+
+		public virtual void addOnMeasureItem(MeasureItemEventHandler value)
+		{
+			hookDraw();
+			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.combine(measureItemHandler, value);
+		}
+
+		public virtual void removeOnMeasureItem(MeasureItemEventHandler value)
+		{
+			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.remove(measureItemHandler, value);
+		}
+
+		public virtual void onDrawItem(DrawItemEvent e)
+		{
+			drawItemHandler?.invoke(this, e);
+		}
+
+		public virtual void onMeasureItem(MeasureItemEvent e)
+		{
+			measureItemHandler?.invoke(this, e);
+		}
+
 	}
 }

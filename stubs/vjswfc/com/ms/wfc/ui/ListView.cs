@@ -248,14 +248,14 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnItemDrag(ItemDragEventHandler h) => itemDrag = (ItemDragEventHandler)global::com.ms.lang.Delegate.remove(itemDrag, h);
 
-		protected virtual void onColumnClick(ColumnClickEvent e) => columnClick?.invoke(this, e);
+		public virtual void onColumnClick(ColumnClickEvent e) => columnClick?.invoke(this, e);
 
-		protected virtual void onItemCheck(ItemCheckEvent e) => itemCheck?.invoke(this, e);
+		public virtual void onItemCheck(ItemCheckEvent e) => itemCheck?.invoke(this, e);
 
-		protected virtual void onSelectedIndexChanged(global::com.ms.wfc.core.Event e) => selectedIndexChanged?.invoke(this, e);
+		public virtual void onSelectedIndexChanged(global::com.ms.wfc.core.Event e) => selectedIndexChanged?.invoke(this, e);
 
-		protected virtual void onItemActivate(global::com.ms.wfc.core.Event e) => itemActivate?.invoke(this, e);
+		public virtual void onItemActivate(global::com.ms.wfc.core.Event e) => itemActivate?.invoke(this, e);
 
-		protected virtual void onItemDrag(ItemDragEvent e) => itemDrag?.invoke(this, e);
+		public virtual void onItemDrag(ItemDragEvent e) => itemDrag?.invoke(this, e);
 	}
 }

@@ -106,11 +106,11 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnSelect(global::com.ms.wfc.core.EventHandler h) => select = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(select, h);
 
-		protected virtual void onClick(global::com.ms.wfc.core.Event e) => click?.invoke(this, e);
+		public virtual void onClick(global::com.ms.wfc.core.Event e) => click?.invoke(this, e);
 
-		protected virtual void onPopup(global::com.ms.wfc.core.Event e) => popup?.invoke(this, e);
+		public virtual void onPopup(global::com.ms.wfc.core.Event e) => popup?.invoke(this, e);
 
-		protected virtual void onSelect(global::com.ms.wfc.core.Event e) => select?.invoke(this, e);
+		public virtual void onSelect(global::com.ms.wfc.core.Event e) => select?.invoke(this, e);
 
 		public override string ToString() => "MenuItem: " + item.Text;
 	}

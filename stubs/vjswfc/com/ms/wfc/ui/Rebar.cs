@@ -106,8 +106,8 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnLayoutChange(global::com.ms.wfc.core.EventHandler h) => layoutChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(layoutChange, h);
 
-		protected virtual void onHeightChange(global::com.ms.wfc.core.Event e) => heightChange?.invoke(this, e);
+		public virtual void onHeightChange(global::com.ms.wfc.core.Event e) => heightChange?.invoke(this, e);
 
-		protected virtual void onLayoutChange(global::com.ms.wfc.core.Event e) => layoutChange?.invoke(this, e);
+		public virtual void onLayoutChange(global::com.ms.wfc.core.Event e) => layoutChange?.invoke(this, e);
 	}
 }

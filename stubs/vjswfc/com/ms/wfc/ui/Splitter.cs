@@ -25,9 +25,9 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnSplitterMoving(SplitterEventHandler h) => splitterMoving = (SplitterEventHandler)global::com.ms.lang.Delegate.remove(splitterMoving, h);
 
-		protected virtual void onSplitterMoved(SplitterEvent e) => splitterMoved?.invoke(this, e);
+		public virtual void onSplitterMoved(SplitterEvent e) => splitterMoved?.invoke(this, e);
 
-		protected virtual void onSplitterMoving(SplitterEvent e) => splitterMoving?.invoke(this, e);
+		public virtual void onSplitterMoving(SplitterEvent e) => splitterMoving?.invoke(this, e);
 
 		public virtual void setMinExtra(int value) => ((WF.Splitter)getPeer()).MinExtra = value;
 

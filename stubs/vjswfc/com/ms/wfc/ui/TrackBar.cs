@@ -58,8 +58,8 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnScroll(global::com.ms.wfc.core.EventHandler h) => scroll = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(scroll, h);
 
-		protected virtual void onValueChanged(global::com.ms.wfc.core.Event e) => valueChanged?.invoke(this, e);
+		public virtual void onValueChanged(global::com.ms.wfc.core.Event e) => valueChanged?.invoke(this, e);
 
-		protected virtual void onScroll(global::com.ms.wfc.core.Event e) => scroll?.invoke(this, e);
+		public virtual void onScroll(global::com.ms.wfc.core.Event e) => scroll?.invoke(this, e);
 	}
 }

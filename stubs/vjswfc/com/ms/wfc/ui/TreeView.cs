@@ -191,26 +191,26 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeOnItemDrag(ItemDragEventHandler h) => itemDrag = (ItemDragEventHandler)global::com.ms.lang.Delegate.remove(itemDrag, h);
 
-		protected virtual void onAfterSelect(TreeViewEvent e) => afterSelect?.invoke(this, e);
+		public virtual void onAfterSelect(TreeViewEvent e) => afterSelect?.invoke(this, e);
 
-		protected virtual void onAfterExpand(TreeViewEvent e) => afterExpand?.invoke(this, e);
+		public virtual void onAfterExpand(TreeViewEvent e) => afterExpand?.invoke(this, e);
 
-		protected virtual void onAfterCollapse(TreeViewEvent e) => afterCollapse?.invoke(this, e);
+		public virtual void onAfterCollapse(TreeViewEvent e) => afterCollapse?.invoke(this, e);
 
-		protected virtual void onAfterCheck(TreeViewEvent e) => afterCheck?.invoke(this, e);
+		public virtual void onAfterCheck(TreeViewEvent e) => afterCheck?.invoke(this, e);
 
-		protected virtual void onBeforeSelect(TreeViewCancelEvent e) => beforeSelect?.invoke(this, e);
+		public virtual void onBeforeSelect(TreeViewCancelEvent e) => beforeSelect?.invoke(this, e);
 
-		protected virtual void onBeforeExpand(TreeViewCancelEvent e) => beforeExpand?.invoke(this, e);
+		public virtual void onBeforeExpand(TreeViewCancelEvent e) => beforeExpand?.invoke(this, e);
 
-		protected virtual void onBeforeCollapse(TreeViewCancelEvent e) => beforeCollapse?.invoke(this, e);
+		public virtual void onBeforeCollapse(TreeViewCancelEvent e) => beforeCollapse?.invoke(this, e);
 
-		protected virtual void onBeforeCheck(TreeViewCancelEvent e) => beforeCheck?.invoke(this, e);
+		public virtual void onBeforeCheck(TreeViewCancelEvent e) => beforeCheck?.invoke(this, e);
 
-		protected virtual void onBeforeLabelEdit(NodeLabelEditEvent e) => beforeLabelEdit?.invoke(this, e);
+		public virtual void onBeforeLabelEdit(NodeLabelEditEvent e) => beforeLabelEdit?.invoke(this, e);
 
-		protected virtual void onAfterLabelEdit(NodeLabelEditEvent e) => afterLabelEdit?.invoke(this, e);
+		public virtual void onAfterLabelEdit(NodeLabelEditEvent e) => afterLabelEdit?.invoke(this, e);
 
-		protected virtual void onItemDrag(ItemDragEvent e) => itemDrag?.invoke(this, e);
+		public virtual void onItemDrag(ItemDragEvent e) => itemDrag?.invoke(this, e);
 	}
 }

@@ -1,0 +1,84 @@
+// Stand-in for the DirectX renderer's COM interop library (DXUTILSLib), written for this project: the renderer context: devices, viewports, frames, meshes, lights and cameras by handle.
+namespace DXUTILSLib
+{
+	public interface IDXContext
+	{
+		void addFrameRotation(int handle, int rotationAxisDX, double refAxisX, double refAxisY, double refAxisZ, double theta);
+		void clearViewport(int viewport);
+		void consolidateFrameMeshes(int handle, int handle_1, int viewportHandle, int p3, ref System.Array meshIDs);
+		object enumerateDeviceNames();
+		void frameSetLineWidth(int handle, int p1);
+		void frameSetOverrideRender(int handle, bool p1);
+		void frameSetReflectivity(int handle, float reflectivity);
+		int getAppData(int handle);
+		void getCameraPosition(int viewport, ref double x, ref double y, ref double z);
+		object getCameraTransform(int viewport);
+		int getFrameColor(int handle);
+		void getMeshData(int handle, ref System.Array array1, ref System.Array array2);
+		int getRenvonixMeshProvider();
+		int getSurfaceDC(int viewport);
+		double getViewportField(int viewport);
+		double getViewportFront(int viewport);
+		bool getViewportPerspective(int viewport);
+		void getViewportPlane(int viewport, ref double leftClippingValue, ref double rightClippingValue, ref double bottomClippingValue, ref double topClippingValue);
+		void inverseViewportTransform(int viewport, double fourDVectorX, double fourDVectorY, double fourDVectorZ, double fourDVectorW, ref double threeDOutX, ref double threeDOutY, ref double threeDOutZ);
+		object lockDisplay();
+		int newBillboard(int handle, int anchorX, int anchorY);
+		int newDecal(int handle, double lowerU, double upperV, double upperU, double lowerV);
+		int newDotMesh(ref System.Array vertexDataCopy);
+		int newFrame(int parent);
+		int newGrillMesh(float lowerU, float upperV, float upperU, float lowerV, float spacingU, float offsetU, float spacingV, float offsetV);
+		int newPreloadedBillboard(PreloadedTextureIDs imageID, int anchorX, int anchorY);
+		void newSilhouetteWireMeshesFromHandles(double viewVectorX, double viewVectorY, double viewVectorZ, int shortFaceHandle, ref System.Array tempFaceHandles, ref System.Array ownerFeatureHandles, ref System.Array edgeIndexes, ref System.Array surfaceIndexes, ref System.Array meshData);
+		int newSolidMesh(ref System.Array vertexDataCopy, ref System.Array normalDataCopy, ref System.Array faceDataCopy, bool isDoubleSided);
+		int newSolidMeshFromHandle(int handle, int meshFactoryHandle);
+		int newViewport(int handle, bool p1, bool displayViewport, int width, int height);
+		int newWireMesh(ref System.Array vertexDataCopy, ref System.Array faceDataCopy);
+		int newWireMeshFromHandle(int handle, int meshFactoryHandle);
+		void preferredDevice(int mK_HardwareAccelerated, string deviceName);
+		void preferredDeviceData(string enumConstString, bool p1);
+		void pruneAndDeleteVisuals(ref System.Array deleteHandles, ref System.Array disconnectAllChildrenHandles, ref System.Array disconnectAllVisualsHandles, ref System.Array disconnectParentHandles, ref System.Array disconnectVisualOwnerHandles, ref System.Array disconnectVisualHandles);
+		void refreshMesh(int handle, int offsetForOcclusion);
+		void releaseHandle(int viewport);
+		void releaseHandles(ref System.Array handlesArray);
+		void releaseSurfaceDC(int viewport, int offscreenDC);
+		void render(int viewport, int frame, bool renderHidden, bool preserveDepthBuffer);
+		void rotateCamera(int viewport, double originX, double originY, double originZ, double directionX, double directionY, double directionZ, double theta);
+		void saveFHLImage(int viewport, int frame, string fileName, ref double l, ref double r, ref double b, ref double t, ref int width, ref int height);
+		void saveSnapshotJPG(int viewport, string filename, int width, int height);
+		void setAppData(int handle, int value);
+		void setCameraTransform(int viewport, ref System.Array camData);
+		void setDebugLevel(int p0);
+		void setDisregardRenderOverride(int viewport, bool remedialEnabled);
+		void setFrameBoundingBox(int handle, float upperX, float upperY, float upperZ, float lowerX, float lowerY, float lowerZ);
+		void setFrameColor(int handle, int color);
+		void setFrameContentType(int handle, int contentType);
+		void setFrameZBufferMode(int handle, ZBufferDXTypeConstants alwaysZBufferDX);
+		void setFront(int viewport, double cameraSetback);
+		void setManualRefinementLevel(int viewport, int segmentsPerCircle, bool inheritContextSegmentsPerCircle);
+		bool setMinimumRefinementLevel(int viewport);
+		void setTexture(int handle, int handle_1);
+		void setViewportBackground(int viewport, int pRINT3D_BACKGROUND_COLOR, int pRINT3D_BACKGROUND_COLOR_2);
+		void setViewportMode(int viewport, int shadeMode);
+		void setViewportPerspective(int viewport, bool usePerspective);
+		void setViewportPlane(int viewport, double left, double right, double bottom, double top);
+		void setViewportQuality(int viewport, int useFlat);
+		void setVisible(int handle, bool visible);
+		void setWorldTransform(int viewport, ref System.Array transformData);
+		void showViewTriad(int viewport, bool showTriad);
+		void suspendMeshRefinements(bool p0);
+		void unlockDisplay();
+		void validateCurrentDisplay(string deviceName);
+		void viewportAddAmbientLight(int viewport, int diffuseColor);
+		int viewportAddDirectionalLight(int hViewport, int diffuseColor, int specularColor, float directionX, float directionY, float directionZ, bool isPositionRelativeToCamera);
+		void viewportAddPointLight(int viewport, int diffuseColor, int specularColor, float pointX, float pointY, float pointZ, float range, float att0, float att1, float att2, bool locateRelativeToCamera);
+		void viewportAddSpotLight(int viewport, int diffuseColor, int specularColor, float pointX, float pointY, float pointZ, float vectorX, float vectorY, float vectorZ, float range, float fallOff, float att0, float att1, float att2, float theta, float phi, bool locateRelativeToCamera);
+		void viewportFlip(int viewport, bool flipToCache);
+		void viewportPresent(int viewport, int clipRectangleX, int clipRectangleY, int right, int bottom);
+		void viewportRemoveAllLights(int viewport);
+		void viewportSetHideTopologyEdges(int viewport, bool hideEdges);
+		void viewportSetNoReflectivity(int viewport, bool noReflectivity);
+		void viewportSetReduceDetails(int viewport, bool reduceDetails);
+		void viewportTransform(int viewport, double p1, double p2, double p3, ref double screenX, ref double screenY, ref double screenZ, ref double differential);
+	}
+}
