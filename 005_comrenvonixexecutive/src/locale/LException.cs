@@ -46,6 +46,11 @@ public class LException : java.lang.Exception, ILThrowable
     {
     }
     
+    public LException(System.String resourceID, System.Object positionalArgument)
+        : this(resourceID, new System.Object[] { positionalArgument })
+    {
+    }
+    
     /// <summary>
     /// With isResourceID false, the text is kept as a literal message. Otherwise it is used as a
     /// resource ID with no arguments. The base message is left empty here.

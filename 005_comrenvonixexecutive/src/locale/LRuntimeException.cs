@@ -46,6 +46,11 @@ namespace com.renvonix.executive.locale
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
+		public LRuntimeException(System.String resourceID, System.Object positionalArgument):this(resourceID, new System.Object[] { positionalArgument })
+		{
+		}
+		//--------------------------------------------------------------------------------------------------------
+		
 		public LRuntimeException(System.String messageOrResourceID, bool isResourceID)
 		{
 			// With isResourceID true the string is looked up as a resource; otherwise it is kept

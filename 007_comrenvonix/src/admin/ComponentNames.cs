@@ -22,8 +22,8 @@ namespace com.renvonix.admin
 		private const char REPOSITORY_TYPE_SEPARATOR_CHAR = '=';
 		private const char REPOSITORY_LEFT_SEPARATOR_CHAR = '[';
 		private const char REPOSITORY_RIGHT_SEPARATOR_CHAR = ']';
-		private static readonly System.String CURRENT_LOCAL_REPOSITORY_SUBSTRING;
-		private static readonly System.String CURRENT_SERVER_REPOSITORY_SUBSTRING;
+		private static readonly System.String CURRENT_LOCAL_REPOSITORY_SUBSTRING = "[" + REPOSITORY_TYPE_LOCAL;
+		private static readonly System.String CURRENT_SERVER_REPOSITORY_SUBSTRING = "[" + REPOSITORY_TYPE_SERVER;
 		private const char V2_REPOSITORY_SEPERATOR_CHAR = '@';
 
 		public static System.String buildRepositoryName(BoundUser owner, System.String repositoryType, System.String hostName)

@@ -5,10 +5,10 @@ namespace com.renvonix.design
 	public class DraftSketchConstants
 	{
 		/// <summary>
-		/// These limits are never assigned here, so they stay null unless set elsewhere.
+		/// A draft angle must lie strictly between these limits.
 		/// </summary>
-		public static readonly com.renvonix.geometry.AngleUV MAX_DRAFT_ANGLE;
-		public static readonly com.renvonix.geometry.AngleUV MIN_DRAFT_ANGLE;
+		public static readonly com.renvonix.geometry.AngleUV MAX_DRAFT_ANGLE = com.renvonix.geometry.AngleUV.fromDegrees(90.0);
+		public static readonly com.renvonix.geometry.AngleUV MIN_DRAFT_ANGLE = com.renvonix.geometry.AngleUV.fromDegrees(-90.0);
 		
 		public DraftSketchConstants()
 		{

@@ -11,7 +11,7 @@ namespace com.renvonix.engineering
 		/// Label options for the attachment positions, indexed by the same 0-7 attachment point
 		/// index.
 		/// </summary>
-		private static readonly System.String[] attachmentOptions;
+		private static readonly System.String[] attachmentOptions = {"Left-Bottom", "Left-Middle", "Left-Top", "Right-Bottom", "Right-Middle", "Right-Top", "Bottom-Middle", "Top-Middle"};
 		
 		private System.String name;
 		private int standard;

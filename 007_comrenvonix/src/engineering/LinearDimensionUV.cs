@@ -436,7 +436,7 @@ public sealed class LinearDimensionUV : CartesianDimensionUV
                 // dimension line segment shrinks to zero length so that it does not cross the
                 // text.
                 clearanceLineFig = new LineUV (newStart1.getRadialPoint (dimLineAngle, -(xOption+getGappedTextBox().getHeight())), startArrowPoint);
-		if (sfinder.getDomain (clearanceLineFig, startArrowSecondPoint) == DomainFinder.INSIDE)
+		if (sfinder.getDomain (clearanceLineFig, startArrowSecondPoint) == DomainFinder.DOMAIN_WITHIN)
 		  {
 		    startArrowSecondPoint = startArrowPoint;
 		  }
@@ -444,7 +444,7 @@ public sealed class LinearDimensionUV : CartesianDimensionUV
                 endLinePoint = endArrowSecondPoint.getClosestPoint (lineBreaks);
 		// Mirror of the start-side clearance check for the end arrow.
 		clearanceLineFig = new LineUV (endArrowPoint.getRadialPoint (dimLineAngle, xOption+getGappedTextBox().getHeight()), endArrowSecondPoint);
-		if (sfinder.getDomain (clearanceLineFig, endLinePoint) == DomainFinder.INSIDE)
+		if (sfinder.getDomain (clearanceLineFig, endLinePoint) == DomainFinder.DOMAIN_WITHIN)
 		  {
 		    endLinePoint = endArrowSecondPoint;
 		  }
@@ -490,12 +490,12 @@ public sealed class LinearDimensionUV : CartesianDimensionUV
                 endArrowSecondPoint = endArrowPoint.getRadialPoint (dimLineAngle, -xOption);
                 endLinePoint = endArrowSecondPoint.getClosestPoint (lineBreaks);
                 clearanceLineFig = new LineUV (newStart1.getRadialPoint (dimLineAngle, -(xOption+getGappedTextBox().getHeight())), startArrowPoint);
-		if (sfinder.getDomain (clearanceLineFig, startArrowSecondPoint) == DomainFinder.INSIDE)
+		if (sfinder.getDomain (clearanceLineFig, startArrowSecondPoint) == DomainFinder.DOMAIN_WITHIN)
 		  {
 		    startArrowSecondPoint = startArrowPoint;
 		  }
 		clearanceLineFig = new LineUV (endArrowPoint.getRadialPoint (dimLineAngle, xOption+getGappedTextBox().getHeight()), endArrowSecondPoint);
-		if (sfinder.getDomain (clearanceLineFig, endLinePoint) == DomainFinder.INSIDE)
+		if (sfinder.getDomain (clearanceLineFig, endLinePoint) == DomainFinder.DOMAIN_WITHIN)
 		  {
 		    endLinePoint = endArrowSecondPoint;
 		  }
@@ -836,7 +836,7 @@ public sealed class LinearDimensionUV : CartesianDimensionUV
 
     DomainFinder df = new DomainFinder();
 
-    if (df.getDomain (line, textPoint) != DomainFinder.INSIDE)
+    if (df.getDomain (line, textPoint) != DomainFinder.DOMAIN_WITHIN)
       return false;
     else
       return true;

@@ -86,7 +86,7 @@ namespace com.renvonix.engineering {
         public const int DEFAULT_PAGE_MARGIN_TOP = 36;
         public const int DEFAULT_PAGE_MARGIN_RIGHT = 36;
         public const int DEFAULT_PAGE_MARGIN_BOTTOM = 36;
-        public static readonly Font DEFAULT_TEXT_FONT;
+        public static readonly Font DEFAULT_TEXT_FONT = Font.DEFAULT_GUI;
         
         public PDFPublishItem() {
             this.model3DLeft = ((double) 0);

@@ -13,7 +13,7 @@ namespace com.renvonix.engineering
         /// Flag bit kept above the alignment bits, so it can be combined with them by OR.
         /// </summary>
         public const int OVERRIDE_ALIGNMENT = 0x10000;
-        private static readonly string[] attachmentOptions;
+        private static readonly string[] attachmentOptions = {"Left-Bottom", "Left-Middle", "Left-Top", "Right-Bottom", "Right-Middle", "Right-Top"};
         /// <summary>
         /// Ratio used when scaling extents. It is not referenced in this file.
         /// </summary>

@@ -19,7 +19,7 @@ namespace com.renvonix.messaging
 		public const string SENT_MAILBOX_NAME = "Sent Items";
 		const long serialVersionUID = 1L;
 		private const string invalidCharacterString = "\\ / : * ? \" < > |";
-		private static readonly char[] invalidCharacters;
+		private static readonly char[] invalidCharacters = {'\\', '/', ':', '*', '?', '"', '<', '>', '|'};
 		[JavaFlags(4)] 
 		public Mailbox parent;
 		[JavaFlags(4)] 

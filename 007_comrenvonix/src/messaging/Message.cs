@@ -30,7 +30,7 @@ namespace com.renvonix.messaging
 		/// </summary>
 		const int SCHEMA_4030 = 1;
 		const int SCHEMA_4034 = 2;
-		private static readonly string RECIPIENT_ERROR_MESSAGE;
+		private static readonly string RECIPIENT_ERROR_MESSAGE = "A recipient must be a user or a team name.";
 		const sbyte RECIPIENT_TEAM = 0;
 		const sbyte RECIPIENT_USER = 1;
 		[JavaFlags(4)] 

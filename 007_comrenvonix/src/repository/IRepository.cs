@@ -142,7 +142,7 @@ namespace com.renvonix.repository
 		/// <summary>
 		/// special folder constants
 		/// </summary>
-		public static readonly String RECYCLE_BIN_FOLDER;
+		public static readonly String RECYCLE_BIN_FOLDER = "/Recycle Bin/";
 
 		/// <summary>
 		/// Attaches a note with subject and text to the referenced item and returns the created

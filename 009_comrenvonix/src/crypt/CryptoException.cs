@@ -1,4 +1,3 @@
-using com.ms.vjsharp.lang.reflect;
 using com.renvonix.executive.locale;
 using com.ms.dll;
 using com.ms.vjsharp.cor;

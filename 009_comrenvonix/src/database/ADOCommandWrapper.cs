@@ -1,4 +1,3 @@
-using com.ms.vjsharp.lang.reflect;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.data;

@@ -1,4 +1,3 @@
-using com.ms.vjsharp.lang.reflect;
 using com.ms.vjsharp.lang;
 using System;
 namespace com.renvonix.database {

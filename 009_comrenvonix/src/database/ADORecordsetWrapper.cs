@@ -1,4 +1,3 @@
-using com.ms.vjsharp.util.zip;
 using com.ms.com;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;

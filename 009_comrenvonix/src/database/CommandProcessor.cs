@@ -1,4 +1,3 @@
-using com.ms.vjsharp.util.zip;
 using System;
 
 using com.ms.com;

@@ -1,4 +1,3 @@
-using com.ms.vjsharp.lang.reflect;
 using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

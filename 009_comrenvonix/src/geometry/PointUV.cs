@@ -144,6 +144,11 @@ namespace com.renvonix.geometry
             return new PointUV(u - that.u, v - that.v);
         }
 
+        public string toString()
+        {
+            return ToString();
+        }
+
         public override string ToString()
         {
             return "PointUV(" + java.lang.Double.toString(u) + "," + java.lang.Double.toString(v) + ")";

@@ -34,7 +34,10 @@ namespace com.renvonix.geometry
             return new PointXYZ(x + that.x, y + that.y, z + that.z);
         }
 
-        public PointUV asUV()
+        /// <summary>
+        /// The point seen from above: x and y as u and v, z dropped.
+        /// </summary>
+        public PointUV get2DPoint()
         {
             return new PointUV(x, y);
         }
@@ -118,6 +121,11 @@ namespace com.renvonix.geometry
         public PointXYZ subtract(PointXYZ that)
         {
             return new PointXYZ(x - that.x, y - that.y, z - that.z);
+        }
+
+        public string toString()
+        {
+            return ToString();
         }
 
         public override string ToString()

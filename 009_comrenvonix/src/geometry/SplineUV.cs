@@ -5,6 +5,20 @@ namespace com.renvonix.geometry
 {
     public partial class SplineUV : PolyPointUV
     {
+        private double POINT_INSERT_INTERVAL;
+        private SplineUV.DisplayInterval displayInterval;
+        private com.fenvovio.jgl.Sequence meshPoints;
+        // Per segment: the chord (a), the start tangent (b) and the end tangent (c), and the
+        // ratio of each chord to the next (k); matrix holds the tridiagonal system's three bands.
+        private double[] aX;
+        private double[] aY;
+        private double[] bX;
+        private double[] bY;
+        private double[] cX;
+        private double[] cY;
+        private double[] k;
+        private double[][] matrix;
+
 		public override void generateMeshData()
 		{
 			prepareMesh();
@@ -347,6 +361,18 @@ namespace com.renvonix.geometry
             {
                 return;
             }
+            aX = new double[size];
+            aY = new double[size];
+            bX = new double[size];
+            bY = new double[size];
+            cX = new double[size];
+            cY = new double[size];
+            k = new double[size];
+            matrix = new double[size][];
+            for (int i = 0; i < size; i++)
+            {
+                matrix[i] = new double[3];
+            }
             PointUV p0 = (PointUV) meshPoints.at(0);
             for (int i = 0; i <= size - 2; i++)
             {
@@ -593,6 +619,13 @@ namespace com.renvonix.geometry
             com.ms.vjsharp.cor.JavaFlags(34)]
         public partial class DisplayInterval
         {
+            private readonly SplineUV owner;
+            private bool hasIntervalDefined;
+            private int index0;
+            private int index1;
+            private PointUV point0;
+            private PointUV point1;
+
             public DisplayInterval(SplineUV owner)
             {
                 this.owner = owner;

@@ -1,5 +1,6 @@
 using System;
 using com.renvonix.utils;
+using com.ms.vjsharp.util;
 
 namespace com.renvonix.geometry
 {

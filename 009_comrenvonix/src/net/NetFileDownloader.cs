@@ -63,7 +63,7 @@ namespace com.renvonix.net {
                     fileOutStream = new FileOutputStream(downloadFile);
                     checkedOutStream = new CheckedOutputStream(fileOutStream, new Adler32());
                 }
-                catch (System.Exception) {
+                catch (global::System.Exception) {
                     throw new Exception(("Exception while creating FileOutputStream: " + downloadFile.getAbsolutePath()));
                 }
                 progressOutStream = new NetFileDownloader.DownloadProgressOutputStream(this, checkedOutStream, this.request.progressCallBack);
@@ -97,7 +97,7 @@ namespace com.renvonix.net {
                     }
                     objectName = StringImpl.substring(url, (indexOfSlash + 1));
                 }
-                catch (System.Exception) {
+                catch (global::System.Exception) {
                     throw new Exception(("Invalid URL: " + url));
                 }
                 #region connect http session
@@ -224,7 +224,7 @@ namespace com.renvonix.net {
 				{
 					throw;
 				}
-            } catch (System.Exception e) {
+            } catch (global::System.Exception e) {
                 Throwable wrapped = ThrowableWrapper.wrapThrowable(e);
                 {
                     throw new NetFileDownloader.DownloadException(wrapped);
@@ -256,7 +256,7 @@ namespace com.renvonix.net {
                 if (stream != null) {
                     stream.close();
                 }
-            } catch (System.Exception) {
+            } catch (global::System.Exception) {
                 // closing is best effort
             }
         }
@@ -266,7 +266,7 @@ namespace com.renvonix.net {
                 if (stream != null) {
                     stream.close();
                 }
-            } catch (System.Exception) {
+            } catch (global::System.Exception) {
                 // closing is best effort
             }
         }

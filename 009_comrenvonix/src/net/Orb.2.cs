@@ -49,6 +49,23 @@ namespace com.renvonix.net
 		}
 
 		/// <summary>
+		/// Connects on the caller's thread, as configured, and returns once connected; a failure is
+		/// thrown to the caller.
+		/// </summary>
+		private void connectForeground()
+		{
+			connectInternal();
+		}
+
+		/// <summary>
+		/// Takes the Orb offline, closing its Net; the caller then drops the singleton.
+		/// </summary>
+		private void destruct()
+		{
+			configureForOffline();
+		}
+
+		/// <summary>
 		/// Finds the object bound under the marker: in this process when the peer end point is
 		/// null or this process's own, otherwise through the Net at that peer. Gives null when
 		/// nothing is bound there.

@@ -275,7 +275,7 @@ namespace com.renvonix.net
 					eventPublisher.fireEvent(serviceEvent);
 				}
 				
-				OrbEvent connectedEvent = new OrbEvent(OrbEvent.CONNECTED, peerEndPoint, peerOrbInfo.hostnameUrl, peerOrbInfo.flags, peerOrb, null, null, null);
+				OrbEvent connectedEvent = new OrbEvent(OrbEvent.TYPE_URL_CONNECT, peerEndPoint, peerOrbInfo.hostnameUrl, peerOrbInfo.flags, peerOrb, null, null, null);
 				// Adding the peer to the travel log keeps CONNECTED from being sent back to the
 				// peer it describes.
 				connectedEvent.addUrlToTravelLog(peerEndPoint);
@@ -325,7 +325,7 @@ namespace com.renvonix.net
 				switch (orbEvent.type)
 				{
 					
-					case OrbEvent.BIND: 
+					case OrbEvent.TYPE_ADD_SERVICE: 
 						// BIND and UNBIND for a peer that has not registered are still forwarded.
 						// They just are not recorded.
 						urlInfo = (UrlInfo) peerOrbInfoMap.get(orbEvent.originPeerEndPoint.peerProcessEndPoint);
@@ -335,7 +335,7 @@ namespace com.renvonix.net
 						}
 						break;
 					
-					case OrbEvent.UNBIND: 
+					case OrbEvent.TYPE_REMOVE_SERVICE: 
 						urlInfo = (UrlInfo) peerOrbInfoMap.get(orbEvent.originPeerEndPoint.peerProcessEndPoint);
 						if (urlInfo != null)
 						{
@@ -381,7 +381,7 @@ namespace com.renvonix.net
 					// getServices().
 					if (serviceAdapter.getPublic())
 					{
-						eventPublisher.fireEvent(new OrbEvent(OrbEvent.BIND, selfPeerEndPoint, selfHostnameUrl, flags, this, marker, serviceAdapter, null));
+						eventPublisher.fireEvent(new OrbEvent(OrbEvent.TYPE_ADD_SERVICE, selfPeerEndPoint, selfHostnameUrl, flags, this, marker, serviceAdapter, null));
 					}
 				}
 			}
@@ -689,7 +689,7 @@ namespace com.renvonix.net
 				// start ping
 				if (progressCallback != null)
 				{
-					progressCallback.onProgress(IPeerEffectiveTransferRateProgress.PROGRESS_STARTING, 0, numberCycles);
+					progressCallback.onProgress(IPeerEffectiveTransferRateProgress.STATE_GETTING_PEER, 0, numberCycles);
 				}
 				
 				peerOrb = (IOrb) net.lookupObject(peerEndPoint, ORB_MARKER);
@@ -697,7 +697,7 @@ namespace com.renvonix.net
 				// begin pings
 				if (progressCallback != null)
 				{
-					progressCallback.onProgress(IPeerEffectiveTransferRateProgress.PROGRESS_ING, 0, numberCycles);
+					progressCallback.onProgress(IPeerEffectiveTransferRateProgress.STATE_TESTING, 0, numberCycles);
 				}
 				
 				// Ten pings of 1000 bytes each, 10 000 bytes in all, are sent before the rate is
@@ -712,7 +712,7 @@ namespace com.renvonix.net
 				{
 					if (progressCallback != null)
 					{
-						progressCallback.onProgress(IPeerEffectiveTransferRateProgress.PROGRESS_ING, i, numberCycles);
+						progressCallback.onProgress(IPeerEffectiveTransferRateProgress.STATE_TESTING, i, numberCycles);
 					}
 					peerOrb.ping(data);
 				}
@@ -727,7 +727,7 @@ namespace com.renvonix.net
 			}
 			if (progressCallback != null)
 			{
-				progressCallback.onProgress(IPeerEffectiveTransferRateProgress.PROGRESS_DONE, progress, numberCycles);
+				progressCallback.onProgress(IPeerEffectiveTransferRateProgress.STATE_COMPLETE, progress, numberCycles);
 			}
 			
 			return transferRate;
@@ -896,7 +896,7 @@ namespace com.renvonix.net
 					
 					if (serviceAdapter.getPublic())
 					{
-						eventPublisher.fireEvent(new OrbEvent(OrbEvent.UNBIND, selfPeerEndPoint, selfHostnameUrl, flags, this, marker, serviceAdapter, null));
+						eventPublisher.fireEvent(new OrbEvent(OrbEvent.TYPE_REMOVE_SERVICE, selfPeerEndPoint, selfHostnameUrl, flags, this, marker, serviceAdapter, null));
 					}
 				}
 			}
@@ -1092,7 +1092,7 @@ namespace com.renvonix.net
 					// them back to us.
 					IOrb.PeerOrbInfo peerOrbInfo = domainOrb.registerClient(this, new IOrb.PeerOrbInfo(flags, selfHostnameUrl, serviceEvents));
 					
-					OrbEvent connectedEvent = new OrbEvent(OrbEvent.CONNECTED, domainPeerEndPoint, peerOrbInfo.hostnameUrl, peerOrbInfo.flags, domainOrb, null, null, null);
+					OrbEvent connectedEvent = new OrbEvent(OrbEvent.TYPE_URL_CONNECT, domainPeerEndPoint, peerOrbInfo.hostnameUrl, peerOrbInfo.flags, domainOrb, null, null, null);
 					connectedEvent.addUrlToTravelLog(domainPeerEndPoint);
 					eventPublisher.fireEvent(connectedEvent);
 					
@@ -1124,7 +1124,7 @@ namespace com.renvonix.net
 					// RECONFIGURED is created here but fired in finally, after the write lock is
 					// released. Subscribers that call back into the Orb then do not wait on this
 					// thread.
-					notifyEvent = new OrbEvent(OrbEvent.RECONFIGURED, selfPeerEndPoint, selfHostnameUrl, flags, this, null, null, null);
+					notifyEvent = new OrbEvent(OrbEvent.TYPE_MODE_CHANGE, selfPeerEndPoint, selfHostnameUrl, flags, this, null, null, null);
 					ApplicationContext.trace("Orb.configure: I am " + selfPeerEndPoint + " (client)");
 					
 					connectState.setIsConnecting(false, null);
@@ -1263,7 +1263,7 @@ namespace com.renvonix.net
 				{
 					reason = new java.lang.Integer(terminatedEvent.reason);
 				}
-				notifyEvent = new OrbEvent(OrbEvent.RECONFIGURED, selfPeerEndPoint, selfHostnameUrl, flags, this, null, null, reason);
+				notifyEvent = new OrbEvent(OrbEvent.TYPE_MODE_CHANGE, selfPeerEndPoint, selfHostnameUrl, flags, this, null, null, reason);
 				
 				ApplicationContext.trace("Orb.configure: I am " + selfPeerEndPoint + " (offline)");
 			}
@@ -1333,7 +1333,7 @@ namespace com.renvonix.net
 				// subscribes with -1, which means all bits.
 				eventPublisher.subscribeToEvents(this, -116, null);
 				
-				notifyEvent = new OrbEvent(OrbEvent.RECONFIGURED, selfPeerEndPoint, selfHostnameUrl, flags, this, null, null, null);
+				notifyEvent = new OrbEvent(OrbEvent.TYPE_MODE_CHANGE, selfPeerEndPoint, selfHostnameUrl, flags, this, null, null, null);
 				ApplicationContext.trace("Orb.configure: I am " + selfPeerEndPoint + " (server)");
 			}
 			catch (System.Exception exception)
@@ -1421,11 +1421,11 @@ namespace com.renvonix.net
 			// an empty host name and flags 0.
 			if (urlInfo == null)
 			{
-				eventPublisher.fireEvent(new OrbEvent(OrbEvent.DISCONNECTED, closedPeerEndPoint, "", 0, null, null, null, null));
+				eventPublisher.fireEvent(new OrbEvent(OrbEvent.TYPE_URL_DISCONNECT, closedPeerEndPoint, "", 0, null, null, null, null));
 			}
 			else
 			{
-				eventPublisher.fireEvent(new OrbEvent(OrbEvent.DISCONNECTED, urlInfo.peerEndPoint, urlInfo.hostnameUrl, urlInfo.flags, null, null, null, null));
+				eventPublisher.fireEvent(new OrbEvent(OrbEvent.TYPE_URL_DISCONNECT, urlInfo.peerEndPoint, urlInfo.hostnameUrl, urlInfo.flags, null, null, null, null));
 			}
 			
 			// The list is cloned so observables may register or unregister while observers are
@@ -1969,7 +1969,7 @@ namespace com.renvonix.net
 					IServiceAdapter service = (IServiceAdapter) pair.second;
 					if (service.getPublic())
 					{
-						OrbEvent orbEvent = new OrbEvent(OrbEvent.BIND, peerEndPoint, hostnameUrl, flags, orb, marker, service, null);
+						OrbEvent orbEvent = new OrbEvent(OrbEvent.TYPE_ADD_SERVICE, peerEndPoint, hostnameUrl, flags, orb, marker, service, null);
 						// Adding our own end point keeps these BIND events from being echoed back
 						// to us when they are sent during registration.
 						orbEvent.addUrlToTravelLog(owner.selfPeerEndPoint);
@@ -2061,7 +2061,7 @@ namespace com.renvonix.net
 					
 					// RECONNECT_PENDING is reported when the last disconnect was not abnormal, and
 					// RECONNECT_ERROR otherwise.
-					int type = (!owner.connectState.getWasDisconnectedAbnormally())?OrbEvent.RECONNECT_PENDING:OrbEvent.RECONNECT_ERROR;
+					int type = (!owner.connectState.getWasDisconnectedAbnormally())?OrbEvent.TYPE_CONNECT_FAILURE:OrbEvent.TYPE_RECONNECT_FAILURE;
 					OrbEvent ev = new OrbEvent(type, owner.selfPeerEndPoint, owner.selfHostnameUrl, owner.flags, owner, null, null, throwable);
 					owner.eventPublisher.fireEvent(ev);
 					

@@ -1,4 +1,3 @@
-using com.ms.wfc.html;
 using System;
 using System.Diagnostics;
 using com.ms.win32;

@@ -2,7 +2,7 @@ namespace com.renvonix.utils
 {
 	using System;
 	using System.ComponentModel;
-	using System.Runtime.CompilerServices;
+	using global::System.Runtime.CompilerServices;
 	using com.renvonix.executive.locale;
 	using com.renvonix.os;
 	using com.ms.vjsharp.cor;
@@ -151,7 +151,7 @@ namespace com.renvonix.utils
 					{
 						monitorable.update(sequence);
 					}
-					catch (System.Exception trowable)
+					catch (global::System.Exception trowable)
 					{
 						Throwable exception = ThrowableWrapper.wrapThrowable(trowable);
 						ApplicationContext.report(exception, false, false);
@@ -224,7 +224,7 @@ namespace com.renvonix.utils
 						{
 							monitorable.query(update, lastSequence, sequence, extended);
 						}
-						catch (System.Exception trowable)
+						catch (global::System.Exception trowable)
 						{
 							Throwable exception = ThrowableWrapper.wrapThrowable(trowable);
 							ApplicationContext.report(exception, false, false);
@@ -312,7 +312,7 @@ namespace com.renvonix.utils
 						// otherwise the cast throws and the error is reported.
 						systemInfo.addExtendedInfo(key, (java.io.Serializable)provider.execute(null));
 					}
-					catch (System.Exception trowable)
+					catch (global::System.Exception trowable)
 					{
 						Throwable exception = ThrowableWrapper.wrapThrowable(trowable);
 						ApplicationContext.report(exception, false, false);

@@ -1,6 +1,5 @@
 namespace com.renvonix.utils
 {
-	using com.ms.vjsharp.lang.reflect;
 	using System;
 	using System.ComponentModel;
 	using com.ms.vjsharp.cor;

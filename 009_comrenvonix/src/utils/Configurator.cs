@@ -1,7 +1,6 @@
 namespace com.renvonix.utils
 {
 	
-	using com.ms.vjsharp.lang.reflect;
 	using System;
 	using System.ComponentModel;
 	using System.Threading;

@@ -1,3 +1,4 @@
+using com.ms.wfc.html;
 using com.renvonix.executive.locale;
 using com.renvonix.os;
 using com.ms.wfc.core;

@@ -44,7 +44,7 @@ namespace com.renvonix.utils
         {
             switch (orbEvent.type)
             {
-                case com.renvonix.net.OrbEventType.ORB_RESET:
+                case com.renvonix.net.OrbEvent.TYPE_MODE_CHANGE:
                 {
                     // Rebuilding the tree and queuing its copy under one lock keeps another ORB
                     // event from changing the tree in between.
@@ -56,7 +56,7 @@ namespace com.renvonix.utils
                     }
                     break;
                 }
-                case com.renvonix.net.OrbEventType.HOST_ADDED:
+                case com.renvonix.net.OrbEvent.TYPE_URL_CONNECT:
                 {
                     lock (this) {
                         try
@@ -83,7 +83,7 @@ namespace com.renvonix.utils
                     }
                     break;
                 }
-                case com.renvonix.net.OrbEventType.HOST_REMOVED:
+                case com.renvonix.net.OrbEvent.TYPE_URL_DISCONNECT:
                     lock (this) {
                         try
                         {
@@ -101,7 +101,7 @@ namespace com.renvonix.utils
                         }
                     }
                     break;
-				case com.renvonix.net.OrbEventType.SERVICE_ADDED:
+				case com.renvonix.net.OrbEvent.TYPE_ADD_SERVICE:
                 {
                     // No lock is taken here; the adapter calls back into this observer once its
                     // properties arrive.

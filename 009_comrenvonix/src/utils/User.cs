@@ -1,4 +1,3 @@
-using com.ms.wfc.html;
 using System;
 
 using java.io;

@@ -1,4 +1,3 @@
-using com.ms.wfc.html;
 using java.io;
 using com.renvonix.utils;
 using com.renvonix.executive;

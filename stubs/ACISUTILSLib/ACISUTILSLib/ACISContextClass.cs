@@ -283,7 +283,7 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
-		public virtual int makeEdgesWire(int acisEntityListAdapter, bool @null)
+		public virtual int makeEdgesWire(int edgeList, bool hasTransaction)
 		{
 			return 0;
 		}
@@ -313,7 +313,7 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
-		public virtual int makePointWire(double pointXYZX, double pointXYZY, double pointXYZZ, bool @null)
+		public virtual int makePointWire(double x, double y, double z, bool hasTransaction)
 		{
 			return 0;
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the handles that the kernel hands out for lists, options and parts.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the handles that the kernel hands out for entity lists and sweep options.
 namespace ACISUTILSLib
 {
 	internal static class Handles
@@ -10,6 +10,5 @@ namespace ACISUTILSLib
 		{
 			return System.Threading.Interlocked.Increment(ref lastHandle);
 		}
-
 	}
 }

@@ -58,13 +58,13 @@ namespace ACISUTILSLib
 		System.Array listSaveToMemory(int entities, int unitsCode, bool saveAllAttributes, bool saveAutographs, ACISPart part);
 		int makeBodyCopiesAndCombine(ACISPart part, int hToolEntityList, ref System.Array bodyTransformMappingRef, ref System.Array pTransformBuf, ref System.Array guidArrayRef, int numTransforms, int options);
 		int makeCuboid(double upperCornerX, double upperCornerY, double upperCornerZ, double lowerCornerX, double lowerCornerY, double lowerCornerZ);
-		int makeEdgesWire(int acisEntityListAdapter, bool @null);
+		int makeEdgesWire(int edgeList, bool hasTransaction);
 		int makeHelicalBody(ACISPart part, double axisPointX, double axisPointY, double axisPointZ, double axisVectorX, double axisVectorY, double axisVectorZ, bool handedness, bool reversed, int inputType, double height, double revolutions, int pitchType, double startPitch, double endPitch, double pitchRatio, double taperAngle, int startConditionType, double startTransitionAngle, double startFlatAngle, int endConditionType, double endTransitionAngle, double endFlatAngle, int planarBody, bool parallelOrientation, ref System.Array loopIdArray, ref System.Array curveIdArray);
 		System.Array makeHelicalEdgeData(double axisPointX, double axisPointY, double axisPointZ, double axisVectorX, double axisVectorY, double axisVectorZ, double startPointX, double startPointY, double startPointZ, bool handedness, bool reversed, int inputType, double height, double revolutions, int pitchType, double startPitch, double endPitch, double pitchRatio, double taperAngle, int startConditionType, double startTransitionAngle, double startFlatAngle, int endConditionType, double endTransitionAngle, double endFlatAngle);
 		object makeLumpsToIndividualSolids(int body);
 		int makePlanarBody(ACISPart acisPart, ref System.Array asmSeqPointersRef, int y, bool unRegister, bool createTimeStamps);
 		int makePlanarCompositeFace(int edgeList);
-		int makePointWire(double pointXYZX, double pointXYZY, double pointXYZZ, bool @null);
+		int makePointWire(double x, double y, double z, bool hasTransaction);
 		int makeThinWallPlanarBody(ACISPart part, int wire, double outsideOffset, double insideOffset, double normalX, double normalY, double normalZ, int gapType);
 		object meshGetFaceData(int mesh);
 		object meshGetNormalData(int mesh);

@@ -1,11 +1,11 @@
-// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back, the database settings are kept, and no file is read or written, so reading finds no block or entity.
+// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back, the dimension text and arrow sizes set on it are handed back, and no file is read or written, so reading finds no block or entity.
 namespace DWGUTILSLib
 {
 	public class DWGDrawingClass : IDWGDrawing
 	{
 		private readonly DWGPlaceHolderClass modelSpace = new DWGPlaceHolderClass();
 		private DwgProgressReporter progressReporter;
-		private int version, insertionUnits, measurement;
+		private bool dimensionSizesSet;
 		private double dimensionTextSize, dimensionArrowSize;
 
 		public virtual IDWGPlaceHolder addAngularDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder dimensionLayerHandle, DWGPlaceHolder dimOverrideLineTypeHandle, int dimOverrideColor, double dimLnTypeScaleToApply, string dimText, int p6, double endPtOfStartAxisScaledU, double endPtOfStartAxisScaledV, double startPtScaledU, double startPtScaledV, double endPtOfEndAxisScaledU, double endPtOfEndAxisScaledV, double endPtScaledU, double endPtScaledV, double midPtScaledU, double midPtScaledV)
@@ -119,9 +119,8 @@ namespace DWGUTILSLib
 
 		public virtual void getDatabaseData(ref int db_version, ref int db_insunits, ref int db_measurement, ref double db_dimtxt, ref double db_dimasz, ref int db_codepage)
 		{
-			db_version = version;
-			db_insunits = insertionUnits;
-			db_measurement = measurement;
+			if (!dimensionSizesSet)
+				return;
 			db_dimtxt = dimensionTextSize;
 			db_dimasz = dimensionArrowSize;
 		}
@@ -236,9 +235,7 @@ namespace DWGUTILSLib
 
 		public virtual void setDatabaseData(int angleUnit, int linearUnit, int dwUnit, double dimTxtSize, double dimArrowSize)
 		{
-			version = angleUnit;
-			insertionUnits = linearUnit;
-			measurement = dwUnit;
+			dimensionSizesSet = true;
 			dimensionTextSize = dimTxtSize;
 			dimensionArrowSize = dimArrowSize;
 		}

@@ -283,7 +283,7 @@ namespace DXUTILSLib
 		{
 		}
 
-		public virtual void setViewportBackground(int viewport, int pRINT3D_BACKGROUND_COLOR, int pRINT3D_BACKGROUND_COLOR_2)
+		public virtual void setViewportBackground(int viewport, int topColor, int bottomColor)
 		{
 		}
 

@@ -58,7 +58,7 @@ namespace DXUTILSLib
 		void setManualRefinementLevel(int viewport, int segmentsPerCircle, bool inheritContextSegmentsPerCircle);
 		bool setMinimumRefinementLevel(int viewport);
 		void setTexture(int handle, int handle_1);
-		void setViewportBackground(int viewport, int pRINT3D_BACKGROUND_COLOR, int pRINT3D_BACKGROUND_COLOR_2);
+		void setViewportBackground(int viewport, int topColor, int bottomColor);
 		void setViewportMode(int viewport, int shadeMode);
 		void setViewportPerspective(int viewport, bool usePerspective);
 		void setViewportPlane(int viewport, double left, double right, double bottom, double top);

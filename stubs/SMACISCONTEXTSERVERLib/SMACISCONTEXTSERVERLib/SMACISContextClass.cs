@@ -7,14 +7,14 @@ namespace SMACISCONTEXTSERVERLib
 	{
 		private readonly Dictionary<int, string> persistantAttributes = new Dictionary<int, string>();
 
-		public virtual void GetCoolLineEndPts(int hEdge, int nBendAlignment, double dblBendAngle, double dblBendRadius, double dblThickness, bool bUseUnFoldLength, double dblKfactor, double dblUnFoldLength, bool bIsMatchTaper, bool bIsTrimSideBends, bool bIsCoolPoint, out double pStartPoint, out double pStartPoint_12, out double pStartPoint_13, out double pEndPoint, out double pEndPoint_15, out double pEndPoint_16)
+		public virtual void GetCoolLineEndPts(int hEdge, int nBendAlignment, double dblBendAngle, double dblBendRadius, double dblThickness, bool bUseUnFoldLength, double dblKfactor, double dblUnFoldLength, bool bIsMatchTaper, bool bIsTrimSideBends, bool bIsCoolPoint, out double startPointX, out double startPointY, out double startPointZ, out double endPointX, out double endPointY, out double endPointZ)
 		{
-			pStartPoint = default(double);
-			pStartPoint_12 = default(double);
-			pStartPoint_13 = default(double);
-			pEndPoint = default(double);
-			pEndPoint_15 = default(double);
-			pEndPoint_16 = default(double);
+			startPointX = default(double);
+			startPointY = default(double);
+			startPointZ = default(double);
+			endPointX = default(double);
+			endPointY = default(double);
+			endPointZ = default(double);
 		}
 
 		public virtual bool GetSMFaceIDs(int face, ref int pThisFaceID, ref int pOtherFaceID)
@@ -34,20 +34,20 @@ namespace SMACISCONTEXTSERVERLib
 		{
 		}
 
-		public virtual void computeCoolPointsAndEndPoints(int hEdgeForFlange, double dThickness, double dLegLength, int nLengthType, double dBendRadius, double dBendAngle, int bendAlignmentType, bool bReversed, bool bMatchTaper, bool bUseUnfoldLength, double dKFactor, double dUnfoldLength, int bendReliefType, double dBendReliefDepth, double dBendReliefWidth, bool bTrimSidebends, out double pCoolStart, out double pCoolStart_17, out double pCoolStart_18, out double pCoolEnd, out double pCoolEnd_20, out double pCoolEnd_21, out double pSkEndStart, out double pSkEndStart_23, out double pSkEndStart_24, out double pSkEndEnd, out double pSkEndEnd_26, out double pSkEndEnd_27, bool isFlangePreV91)
+		public virtual void computeCoolPointsAndEndPoints(int hEdgeForFlange, double dThickness, double dLegLength, int nLengthType, double dBendRadius, double dBendAngle, int bendAlignmentType, bool bReversed, bool bMatchTaper, bool bUseUnfoldLength, double dKFactor, double dUnfoldLength, int bendReliefType, double dBendReliefDepth, double dBendReliefWidth, bool bTrimSidebends, out double coolStartX, out double coolStartY, out double coolStartZ, out double coolEndX, out double coolEndY, out double coolEndZ, out double skEndStartX, out double skEndStartY, out double skEndStartZ, out double skEndEndX, out double skEndEndY, out double skEndEndZ, bool isFlangePreV91)
 		{
-			pCoolStart = default(double);
-			pCoolStart_17 = default(double);
-			pCoolStart_18 = default(double);
-			pCoolEnd = default(double);
-			pCoolEnd_20 = default(double);
-			pCoolEnd_21 = default(double);
-			pSkEndStart = default(double);
-			pSkEndStart_23 = default(double);
-			pSkEndStart_24 = default(double);
-			pSkEndEnd = default(double);
-			pSkEndEnd_26 = default(double);
-			pSkEndEnd_27 = default(double);
+			coolStartX = default(double);
+			coolStartY = default(double);
+			coolStartZ = default(double);
+			coolEndX = default(double);
+			coolEndY = default(double);
+			coolEndZ = default(double);
+			skEndStartX = default(double);
+			skEndStartY = default(double);
+			skEndStartZ = default(double);
+			skEndEndX = default(double);
+			skEndEndY = default(double);
+			skEndEndZ = default(double);
 		}
 
 		public virtual int createCornerSeamToolBody(ACISUTILSLib.ACISPart part, int seamEdge, int nJointType)

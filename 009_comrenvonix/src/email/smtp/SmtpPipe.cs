@@ -1,5 +1,3 @@
-using com.ms.wfc.html;
-using com.ms.vjsharp.win32;
 using System;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;

@@ -2,7 +2,7 @@ namespace com.renvonix.net.collaboration
 {
 	using System;
 	using System.ComponentModel;
-	using System.Runtime.CompilerServices;
+	using global::System.Runtime.CompilerServices;
 	using com.renvonix.executive;
 	using com.renvonix.executive.locale;
 	using com.renvonix.utils;
@@ -180,7 +180,7 @@ namespace com.renvonix.net.collaboration
 					}
 				}
 			}
-			catch (System.Exception exception)
+			catch (global::System.Exception exception)
 			{
 				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 				ApplicationContext.report(throwable, false, false);
@@ -320,7 +320,7 @@ namespace com.renvonix.net.collaboration
 			{
 				recordSessionMessage(message);
 			}
-			catch (System.Exception exception)
+			catch (global::System.Exception exception)
 			{
 				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 				ApplicationContext.advise(new StringBuffer().append("postSessionMessage: ").append((global::System.Object) throwable).ToString());
@@ -373,7 +373,7 @@ namespace com.renvonix.net.collaboration
 				// postReplicateInvocation's clearReplicating always has a matching increment.
 				setReplicating();
 			}
-			catch (System.Exception exception)
+			catch (global::System.Exception exception)
 			{
 				Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
 				ApplicationContext.report(throwable, false, false);
@@ -449,7 +449,7 @@ namespace com.renvonix.net.collaboration
 			{
 				onStopCollaborating();
 			}
-			catch (System.Exception throwable)
+			catch (global::System.Exception throwable)
 			{
 				// Failures in onStopCollaborating are wrapped but not reported, and the moderator
 				// and leader state are cleared anyway.
@@ -704,7 +704,7 @@ namespace com.renvonix.net.collaboration
 				{
 					throw;
 				}
-				catch (System.Exception exception)
+				catch (global::System.Exception exception)
 				{
 					throwable = ThrowableWrapper.wrapThrowable(exception);
 					ApplicationContext.report(throwable, false, false);
@@ -738,7 +738,7 @@ namespace com.renvonix.net.collaboration
 				{
 					throw;
 				}
-				catch (System.Exception exception_6)
+				catch (global::System.Exception exception_6)
 				{
 					throwable = ThrowableWrapper.wrapThrowable(exception_6);
 					ApplicationContext.report(throwable, false, false);
@@ -1119,7 +1119,7 @@ namespace com.renvonix.net.collaboration
 							ApplicationContext.logReplication(new StringBuffer().append("runQueuedThreads: running ").append(replicatedThread.name).ToString());
 							replicatedThread.runnable.run();
 						}
-						catch (System.Exception throwable)
+						catch (global::System.Exception throwable)
 						{
 							Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
 							ApplicationContext.getSingleton();

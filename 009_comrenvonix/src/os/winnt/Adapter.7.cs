@@ -1,5 +1,4 @@
 namespace com.renvonix.os.winnt {
-    using com.ms.vjsharp.net;
     using System;
     using System.ComponentModel;
     using System.Runtime.InteropServices;

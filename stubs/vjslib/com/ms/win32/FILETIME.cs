@@ -25,8 +25,9 @@ namespace com.ms.win32
 		}
 
 		/// <summary>Takes back the values that a platform-invoke call left in the helper.</summary>
-		public void copyToJavaStruct(FILETIMEHelper helper)
+		public void copyToJavaStruct(object urtStruct)
 		{
+			FILETIMEHelper helper = (FILETIMEHelper)urtStruct;
 			dwLowDateTime = helper.dwLowDateTime;
 			dwHighDateTime = helper.dwHighDateTime;
 		}

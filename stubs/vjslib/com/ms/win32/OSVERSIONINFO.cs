@@ -39,8 +39,9 @@ namespace com.ms.win32
 		}
 
 		/// <summary>Takes back the values that a platform-invoke call left in the helper.</summary>
-		public void copyToJavaStruct(OSVERSIONINFOHelper helper)
+		public void copyToJavaStruct(object urtStruct)
 		{
+			OSVERSIONINFOHelper helper = (OSVERSIONINFOHelper)urtStruct;
 			dwOSVersionInfoSize = helper.dwOSVersionInfoSize;
 			dwMajorVersion = helper.dwMajorVersion;
 			dwMinorVersion = helper.dwMinorVersion;

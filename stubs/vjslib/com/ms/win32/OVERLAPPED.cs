@@ -34,8 +34,9 @@ namespace com.ms.win32
 		}
 
 		/// <summary>Takes back the values that a platform-invoke call left in the helper.</summary>
-		public void copyToJavaStruct(OVERLAPPEDHelper helper)
+		public void copyToJavaStruct(object urtStruct)
 		{
+			OVERLAPPEDHelper helper = (OVERLAPPEDHelper)urtStruct;
 			Internal = helper.Internal;
 			InternalHigh = helper.InternalHigh;
 			Offset = helper.Offset;

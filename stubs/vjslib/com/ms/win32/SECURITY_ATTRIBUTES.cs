@@ -28,8 +28,9 @@ namespace com.ms.win32
 		}
 
 		/// <summary>Takes back the values that a platform-invoke call left in the helper.</summary>
-		public void copyToJavaStruct(SECURITY_ATTRIBUTESHelper helper)
+		public void copyToJavaStruct(object urtStruct)
 		{
+			SECURITY_ATTRIBUTESHelper helper = (SECURITY_ATTRIBUTESHelper)urtStruct;
 			nLength = helper.nLength;
 			lpSecurityDescriptor = helper.lpSecurityDescriptor;
 			bInheritHandle = helper.bInheritHandle;

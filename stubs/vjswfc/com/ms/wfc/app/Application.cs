@@ -30,6 +30,20 @@ namespace com.ms.wfc.app
 			}
 		}
 
+		private static ThreadExceptionEventHandler threadException;
+
+		/// <summary>Calls the handler with each exception that a UI thread leaves unhandled, instead of the default dialog.</summary>
+		public static void addOnThreadException(ThreadExceptionEventHandler h)
+		{
+			if (threadException == null)
+			{
+				System.Windows.Forms.Application.ThreadException += (s, e) => threadException?.invoke(s, new ThreadExceptionEvent(e.Exception));
+			}
+			threadException = (ThreadExceptionEventHandler)global::com.ms.lang.Delegate.combine(threadException, h);
+		}
+
+		public static void removeOnThreadException(ThreadExceptionEventHandler h) => threadException = (ThreadExceptionEventHandler)global::com.ms.lang.Delegate.remove(threadException, h);
+
 		/// <summary>Calls the handler each time the message loop runs out of messages.</summary>
 		public static void addOnIdle(global::com.ms.wfc.core.EventHandler h)
 		{
