@@ -32,6 +32,7 @@ namespace com.renvonix.executive
 		public const int INTERNET_OPTION_PROXY_USERNAME = 43;
 		public const int INTERNET_OPTION_PROXY_PASSWORD = 44;
 		public const int INTERNET_OPTION_MAX_CONNS_PER_SERVER = 73;
+		public const int INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER = 74;
 
 		public const int INTERNET_FLAG_SECURE = 0x00800000;
 		public const int INTERNET_FLAG_KEEP_CONNECTION = 0x00400000;
@@ -132,6 +133,27 @@ namespace com.renvonix.executive
 		public static bool InternetSetOption(int hInternet, int option, int buffer, int bufferLength)
 		{
 			return InternetSetOption(hInternet, option, address(buffer), bufferLength);
+		}
+
+		[DllImport("wininet", EntryPoint = "InternetQueryOptionA", SetLastError = true)]
+		private static extern bool InternetQueryOption(int hInternet, int option, System.IntPtr buffer, [In, Out] int[] bufferLength);
+
+		/// <summary>Reads an option into the buffer at a DllLib pointer; bufferLength[0] gives its size and gets the length used.</summary>
+		public static bool InternetQueryOption(int hInternet, int option, int buffer, int[] bufferLength)
+		{
+			return InternetQueryOption(hInternet, option, address(buffer), bufferLength);
+		}
+
+		/// <summary>
+		/// Splits a URL: scheme[0] gets its scheme name, schemeNumber[0] WinINet's number for it
+		/// (1 FTP, 3 HTTP, 4 HTTPS, 0 other) and path[0] the path with its query.
+		/// </summary>
+		public static void parseURL(string url, string[] scheme, int[] schemeNumber, string[] path)
+		{
+			System.Uri uri = new System.Uri(url);
+			scheme[0] = uri.Scheme;
+			schemeNumber[0] = uri.Scheme == "ftp" ? 1 : (uri.Scheme == "http" ? 3 : (uri.Scheme == "https" ? 4 : 0));
+			path[0] = uri.PathAndQuery;
 		}
 
 		[DllImport("wininet", SetLastError = true)]

@@ -2,7 +2,6 @@
 
 using com.renvonix.net;
 using com.renvonix.executive;
-using com.renvonix.utils.http;
 
 using System;
 using com.ms.wfc.core;

@@ -6,7 +6,6 @@ using com.ms.wfc.util;
 using com.ms.win32;
 
 using com.renvonix.admin;
-using com.renvonix.papi;
 using com.renvonix.client;
 using com.renvonix.ui;
 using com.renvonix.utils;

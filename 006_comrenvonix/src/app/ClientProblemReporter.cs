@@ -2,15 +2,9 @@ namespace com.renvonix.app
 {
 	using System;
 	using System.Runtime.CompilerServices;
-	using com.renvonix.executive.device;
-	using com.renvonix.executive.dialog;
 	using com.renvonix.executive.locale;
-	using com.renvonix.executive.setting;
-	using com.renvonix.executive.utils;
 	using com.renvonix.os;
-	using com.renvonix.preview;
 	using com.renvonix.server;
-	using com.renvonix.server.exception;
 	using com.renvonix.utils;
 	using com.fenvovio.jgl;
 	using com.ms.vjsharp.cor;
@@ -19,10 +13,6 @@ namespace com.renvonix.app
 	using com.ms.wfc.ui;
 	using com.ms.win32;
 	using java.util;
-	using Document = com.renvonix.doc.Document;
-	using ExecResult = com.renvonix.executive.result.ExecResult;
-	using ILatestDocumentsList = com.renvonix.executive.setting.ILatestDocumentsList;
-	using User = com.renvonix.auth.User;
 	
 	/// <summary> Title: ClientProblemReporter
 	/// Description: Logs client exceptions and counts

@@ -2162,7 +2162,7 @@ namespace com.renvonix.app {
         [com.ms.vjsharp.cor.JavaInterfaces("1;java/lang/Runnable;")]
         [com.ms.vjsharp.cor.JavaFlags(1058)]
         [com.ms.vjsharp.cor.InnerAttribute()]
-        private abstract class ThreadWorker : com.renvonix.utils.TraceableObject, java.lang.Runnable {
+        public abstract class ThreadWorker : com.renvonix.utils.TraceableObject, java.lang.Runnable {
             
             public readonly bool canEdit;
             

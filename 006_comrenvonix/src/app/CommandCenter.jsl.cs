@@ -483,7 +483,7 @@ namespace com.renvonix.app
 			}
 		}
 		
-		public override com.renvonix.ui.ProfilePrototype getProfilePrototype()
+		public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
 		{
 			return CommandCenterProfilePrototype.getSingleton();
 		}

@@ -4,7 +4,7 @@ namespace com.renvonix.app{
 	/// table and display options.
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/app/ICommandCenterProfileKeys;")]
-	public class CommandCenterProfilePrototype:com.renvonix.ui.ProfilePrototype,ICommandCenterProfileKeys
+	public class CommandCenterProfilePrototype:com.renvonix.utils.ProfilePrototype,ICommandCenterProfileKeys
 	{
 
 		public const string MENU_PROFILE_KEY="CommandCenterBrowser.Menu" ;

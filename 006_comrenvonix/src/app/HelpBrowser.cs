@@ -62,7 +62,7 @@ namespace com.renvonix.app{
 			this.currentUrl=url;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public override com.renvonix.ui.ProfilePrototype  getProfilePrototype()
+		public override com.renvonix.utils.ProfilePrototype  getProfilePrototype()
 		{
 			return (com.renvonix.ui.ProfilePrototype)new HelpBrowser.HelpProfilePrototype(this);
 		}
@@ -154,7 +154,7 @@ namespace com.renvonix.app{
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(32)][com.ms.vjsharp.cor.InnerAttribute()]
-		public class HelpProfilePrototype:com.renvonix.ui.ProfilePrototype
+		public class HelpProfilePrototype:com.renvonix.utils.ProfilePrototype
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)][System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private HelpBrowser browser;

@@ -12,7 +12,6 @@ using com.renvonix.admin;
 using com.renvonix.admin.server;
 using com.renvonix.utils;
 using com.renvonix.client;
-using com.renvonix.config;
 
 namespace com.renvonix.app
 {

@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
-using com.renvonix.ui.styleguide;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 using com.ms.win32;

@@ -1,5 +1,4 @@
 using com.ms.wfc.ui;
-using com.renvonix.controls;
 
 namespace com.renvonix.ui
 {

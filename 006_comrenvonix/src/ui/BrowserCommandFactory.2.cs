@@ -1,17 +1,13 @@
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
 using com.ms.wfc.ui;
-using com.renvonix.executive.session;
 using com.renvonix.drawing.app;
-using com.renvonix.drawing.persistence;
 using com.renvonix.drawing.ui;
 using com.renvonix.ui.directX;
 using com.renvonix.utils;
 using com.renvonix.drawing.client;
 using com.renvonix.engineering.client;
-using com.renvonix.widgets;
 using com.renvonix.executive;
-using com.renvonix.executive.exceptions;
 
 namespace com.renvonix.ui
 {

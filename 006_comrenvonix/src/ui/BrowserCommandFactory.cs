@@ -25,9 +25,7 @@ using com.renvonix.repository;
 using com.renvonix.repository.client;
 using com.renvonix.repository.ui;
 using com.renvonix.utils;
-using com.renvonix.logging;
 using com.renvonix.executive.locale;
-using com.renvonix.config;
 using Throwable = java.lang.Throwable;
 
 namespace com.renvonix.ui
@@ -390,7 +388,7 @@ namespace com.renvonix.ui
         }
 
         [JavaFlags( 1066 )]
-        private abstract class HelpMenuCommand : MenuCommand
+        public abstract class HelpMenuCommand : MenuCommand
         {
         }
 

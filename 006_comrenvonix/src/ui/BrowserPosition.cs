@@ -7,9 +7,7 @@ using com.ms.wfc.ui;
 using com.ms.wfc.util;
 
 using com.renvonix.client;
-using com.renvonix.control;
 using com.renvonix.executive.locale;
-using com.renvonix.util;
 using com.renvonix.utils;
 using com.renvonix.xml;
 

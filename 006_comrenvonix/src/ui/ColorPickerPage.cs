@@ -24,8 +24,8 @@ namespace com.renvonix.ui
 	using Profile = com.renvonix.utils.Profile;
 	using ColorScheme = com.renvonix.utils.ColorScheme;
 	using IMeshProducer = com.renvonix.utils.IMeshProducer;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 	using Integer = java.lang.Integer;
 	using Array = com.fenvovio.jgl.Array;
 	using Sequence = com.fenvovio.jgl.Sequence;

@@ -3,7 +3,6 @@ using com.renvonix.client;
 using com.renvonix.design;
 using com.renvonix.design.app;
 using com.renvonix.design.client;
-using com.renvonix.designer;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
@@ -14,8 +13,6 @@ using com.renvonix.utils;
 using com.ms.wfc.ui;
 using com.ms.vjsharp.lang;
 using com.ms.win32;
-using com.renvonix.PInvokeUtils;
-using com.renvonix.ui.controls;
 
 namespace com.renvonix.ui
 {	

@@ -7,7 +7,6 @@ using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.ui.directX;
 using com.renvonix.topology;
-using com.renvonix.interfaces.api;
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.adapters;
 using com.ms.win32;

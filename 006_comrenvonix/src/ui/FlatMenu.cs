@@ -4,7 +4,6 @@ using com.ms.lang;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using com.renvonix.utility;
 using com.renvonix.utils;
 
 namespace com.renvonix.ui

@@ -1,14 +1,12 @@
 using com.ms.win32;
 using com.ms.com;
 using com.ms.dll;
-using com.ms.activeX;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.html;
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
-using com.ms.wfc.web;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.util;
 namespace com.renvonix.ui

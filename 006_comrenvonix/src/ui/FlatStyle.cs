@@ -2,7 +2,6 @@ using System;
 using com.ms.win32;
 using com.ms.com;
 using com.ms.dll;
-using com.ms.activeX;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
@@ -11,7 +10,6 @@ using com.ms.wfc.html;
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
 using com.ms.wfc.util;
-using com.ms.wfc.web;
 using com.ms.wfc.win32;
 using com.ms.vjsharp.util;
 namespace com.renvonix.ui

@@ -1,18 +1,12 @@
 #pragma warning disable 109
 namespace com.renvonix.ui
 {
-	using ActiveX = com.ms.win32.ActiveX;
-	using Calendar = com.ms.wfc.app.Calendar;
-	using SystemTime = com.ms.wfc.app.SystemTime;
+	using Calendar = java.util.Calendar;
 	using Time = com.ms.wfc.app.Time;
 	using Control = com.ms.wfc.ui.Control;
-	using DateRange = com.ms.wfc.ui.DateRange;
 	using DateRangeEventHandler = com.ms.wfc.ui.DateRangeEventHandler;
 	using Dimensions = com.ms.wfc.ui.Dimensions;
-	using FontEx = com.ms.wfc.ui.FontEx;
 	using List = com.ms.wfc.util.List;
-	using Root = com.ms.wfc.util.Root;
-	using UIMetric = com.ms.wfc.util.UIMetric;
 	using Color = com.ms.wfc.ui.Color;
 	using Windows = com.ms.wfc.win32.Windows;
 

@@ -1,11 +1,9 @@
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.renvonix.controls;
 using com.renvonix.engineering;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.ui.common;
 using com.renvonix.utils;
 
 namespace com.renvonix.ui

@@ -1,9 +1,7 @@
 using System;
-using com.ms.VisualJ;
 
 using com.ms.wfc.ui;
 
-using Renvonix.Controls;
 using com.renvonix.engineering.ui;//for MeasurementEdit
 using com.renvonix.executive.locale;//for LString
 

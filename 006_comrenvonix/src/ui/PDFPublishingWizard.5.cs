@@ -3,9 +3,7 @@ using com.ms.wfc.core;
 using com.ms.wfc.ui;
 
 using EventHandler = com.ms.wfc.core.EventHandler;
-using com.renvonix.display;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.utilities;
 namespace com.renvonix.ui { 
     public partial class PDFPublishingWizard : StandardPage {
 

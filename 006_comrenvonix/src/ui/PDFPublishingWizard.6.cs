@@ -8,7 +8,6 @@ using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.server;
-using com.renvonix.util;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

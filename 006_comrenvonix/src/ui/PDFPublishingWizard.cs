@@ -1,11 +1,8 @@
 using System;
 using com.renvonix.executive.locale;
-using com.renvonix.argus;
 using com.renvonix.executive;
 using com.renvonix.ui;
 using com.renvonix.client;
-using com.renvonix.design.application;
-using our.Util;
 using com.renvonix.design.app;
 using com.renvonix.drawing.app;
 using java.io;
@@ -16,7 +13,6 @@ using com.renvonix.engineering;
 using com.renvonix.design;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.app;
-using com.renvonix.BOM.application;
 using com.ms.win32;
 using com.ms.wfc.ui;
 

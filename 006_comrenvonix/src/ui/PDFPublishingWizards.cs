@@ -1,8 +1,6 @@
 using com.renvonix.executive.locale;
-using com.renvonix.interfaces.dzl;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using iclient.control;
 using Control = com.ms.wfc.ui.Control;
 
 namespace com.renvonix.ui

@@ -1,13 +1,8 @@
 using System;
-using vjdotnet.java.lang;
-using vjdotnet.java.util;
+using com.ms.vjsharp.cor;
 
-using com.renvonix.generated;
 using com.renvonix.utils;
-using vjdotnet.operators.com.ms.lang;
-using vjdotnet.operators.System;
 using System.Windows.Forms;
-using vjdotnet.operators;
 namespace com.renvonix.ui
 {
 	// ---------------------------------------------------------

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Security.Permissions;
 
-using ms.win32;
-using vjs.lang;
 using com.ms.vjsharp.util;
 using com.ms.util;
 

@@ -4,7 +4,6 @@ namespace com.renvonix.ui
 	using com.renvonix.executive.locale;
 	using com.renvonix.utils;
 	using com.ms.wfc.app;
-	using com.ms.wfc.app.delegates;
 	using com.ms.wfc.core;
 	using com.ms.wfc.data;
 	using com.ms.wfc.html;

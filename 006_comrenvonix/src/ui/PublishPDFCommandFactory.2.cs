@@ -1,7 +1,6 @@
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
 using com.renvonix.utils;
-using com.renvonix.executive.persistence;
 
 namespace com.renvonix.ui
 {

@@ -50,7 +50,7 @@ namespace com.renvonix.ui
 		public const int CONTINUE_PUBLISHING     = 1;
 		public const int PUBLISH_TO_HTML         = 2;
 
-		abstract private class BasePDFPublishCommand : MenuCommand {
+		abstract public class BasePDFPublishCommand : MenuCommand {
 			/// <summary>
 			/// Only the three publish entry points check for an empty model; any other executedFrom
 			/// value goes straight to the wizard.

@@ -11,11 +11,9 @@ using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.html;
 using com.renvonix.client;
-using com.renvonix.controls;
 using com.renvonix.executive.locale;
 using com.renvonix.app;
 using com.renvonix.utils;
-using com.renvonix.ipc;
 using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.ui{

@@ -5,18 +5,13 @@ using com.fenvovio.jgl;
 using com.ms.wfc.app;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
-using com.renvonix.comm;
 using com.renvonix.client;
 using com.renvonix.net;
 using com.renvonix.messaging;
-using com.renvonix.services;
 using com.renvonix.admin;
 using com.renvonix.admin.client;
-using com.renvonix.presentation;
 using com.renvonix.utils;
-using com.renvonix.data;
 using com.renvonix.messaging.client;
-using com.renvonix.robot.dm;
 using Math = java.lang.Math;
 
 namespace com.renvonix.ui

@@ -3,13 +3,7 @@ using com.ms.wfc.app;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.renvonix.comm;
-using com.renvonix.ui.help;
-using com.renvonix.api.help;
 using com.renvonix.utils;
-using com.renvonix.slib;
-using com.renvonix.services;
-using com.renvonix.presentation;
 using Math = java.lang.Math;
 
 namespace com.renvonix.ui {

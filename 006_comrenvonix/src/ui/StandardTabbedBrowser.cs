@@ -4,12 +4,7 @@ using com.ms.wfc.ui;
 using com.ms.wfc.core;
 using com.ms.win32;
 using com.ms.com;
-using com.renvonix.comm;
-using com.renvonix.ui.help;
-using com.renvonix.api.help;
 using com.renvonix.utils;
-using com.renvonix.slib;
-using com.renvonix.services;
 
 using TabPage = com.ms.wfc.ui.TabPage;
 

@@ -1,11 +1,6 @@
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
-using com.renvonix.comm;
-using com.renvonix.ui.help;
-using com.renvonix.api.help;
 using com.renvonix.utils;
-using com.renvonix.slib;
-using com.renvonix.services;
 using com.ms.wfc.data;
 
 namespace com.renvonix.ui {

@@ -4,7 +4,6 @@ using com.fenvovio.jgl;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
 using com.ms.vjsharp.lang;
-using Queue=com.fenvovio.jgl.ArrayQueue;
 using StringBuffer=java.lang.StringBuffer;
 using Hashtable=java.util.Hashtable;
 using com.ms.wfc.app;

@@ -1,4 +1,3 @@
-using com.renvonix.core;
 using com.renvonix.utils;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;

@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.ole;
 using com.renvonix.utils;
 using com.ms.wfc.app;
 using com.ms.wfc.core;

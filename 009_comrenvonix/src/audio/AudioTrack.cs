@@ -200,6 +200,23 @@ namespace com.renvonix.audio
         /// Maps each signed byte straight to a char, so only plain ASCII tags such as "RIFF"
         /// compare as expected.
         /// </summary>
+        /// <summary>
+        /// Swaps the byte order of a 32-bit value, turning little-endian WAV fields read big-endian
+        /// into their value.
+        /// </summary>
+        private int reverseIntBytes(int value)
+        {
+            return (int)(((uint)value >> 24) | (((uint)value >> 8) & 0xff00) | (((uint)value << 8) & 0xff0000) | ((uint)value << 24));
+        }
+
+        /// <summary>
+        /// Swaps the byte order of a 16-bit value; the result is the unsigned field value.
+        /// </summary>
+        private int reverseShortBytes(short value)
+        {
+            return ((value >> 8) & 0xff) | ((value & 0xff) << 8);
+        }
+
         private System.String byteArrayToString(sbyte[] byteArray)
         {
             java.lang.StringBuffer s;

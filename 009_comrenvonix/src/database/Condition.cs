@@ -62,16 +62,16 @@ public abstract class Condition : SQLParser {
         if(parentLogicalCondition.getParent() is LogicalCondition)
             {
             LogicalCondition gparentLogicalCondition = (LogicalCondition)parentLogicalCondition.getParent();
-            if(gparentLogicalCondition.logical.enumValue == Operator.Java_Chars_OR &&
-               parentLogicalCondition.logical.enumValue == Operator.Java_Chars_AND &&
-               logical.enumValue == Operator.Java_Chars_OR)
+            if(gparentLogicalCondition.logical.enumValue == Operator.OR &&
+               parentLogicalCondition.logical.enumValue == Operator.AND &&
+               logical.enumValue == Operator.OR)
                 return gparentLogicalCondition;
             }
 
         // An OR after an AND chain lifts the whole AND node under a new OR node, so "a AND b OR c"
         // groups as (a AND b) OR c.
-        if(parentLogicalCondition.logical.enumValue == Operator.Java_Chars_AND &&
-           logical.enumValue == Operator.Java_Chars_OR)
+        if(parentLogicalCondition.logical.enumValue == Operator.AND &&
+           logical.enumValue == Operator.OR)
             {
             LogicalCondition condition = new LogicalCondition(connection, tableFactory, commandText, logical);
             parentLogicalCondition.getParent().replaceChild(parentLogicalCondition, condition);

@@ -95,13 +95,13 @@ public class CreateTableCommand : SQLCommand {
             {
         switch(state) {
             case STATE_NULL:
-                if(keyword.enumValue == Keyword.Java_Chars_CREATE)
+                if(keyword.enumValue == Keyword.CREATE)
                     state = STATE_CREATE;
                 else
                     throwInvalid(keyword);
                 break;
             case STATE_CREATE:
-                if(keyword.enumValue == Keyword.Java_Chars_TABLE)
+                if(keyword.enumValue == Keyword.TABLE)
                     state = STATE_TABLE;
                 else
                     throwInvalid(keyword);
@@ -110,18 +110,18 @@ public class CreateTableCommand : SQLCommand {
                 switch(keyword.enumValue) {
                     // VARCHAR, INT and CHAR all map to TYPE_CHAR, so INT columns are stored as
                     // character data.
-                    case Keyword.Java_Chars_VARCHAR:
-                    case Keyword.Java_Chars_INT:
-                    case Keyword.Java_Chars_CHAR:
-                        currentColumnType = ColumnDefinition.TYPE_CHAR;
+                    case Keyword.VARCHAR:
+                    case Keyword.INT:
+                    case Keyword.TEXT:
+                        currentColumnType = ColumnDefinition.TYPE_STRING;
                         state = STATE_COLUMN_TYPE;
                         break;
-                    case Keyword.Java_Chars_DATE:
-                        currentColumnType = ColumnDefinition.TYPE_DATE;
+                    case Keyword.UNIQUEIDENTIFIER:
+                        currentColumnType = ColumnDefinition.TYPE_STRING;
                         state = STATE_COLUMN_TYPE;
                         break;
-                    case Keyword.Java_Chars_NUMERIC:
-                        currentColumnType = ColumnDefinition.TYPE_NUMERIC;
+                    case Keyword.FLOAT:
+                        currentColumnType = ColumnDefinition.TYPE_DOUBLE;
                         state = STATE_COLUMN_TYPE;
                         break;
                     default:
@@ -130,7 +130,7 @@ public class CreateTableCommand : SQLCommand {
                     }
                 break;
             case STATE_NOT:
-                if(keyword.enumValue == Keyword.Java_Chars_NULL) {
+                if(keyword.enumValue == Keyword.NULL) {
                     currentColumnAttributes |= ColumnDefinition.ATTRIBUTE_NOT_NULL;
                     state = STATE_NOT_NULL;
                     }
@@ -141,10 +141,10 @@ public class CreateTableCommand : SQLCommand {
             // must be followed by KEY.
             case STATE_NOT_NULL:
                 switch(keyword.enumValue) {
-                    case Keyword.Java_Chars_PRIMARY:
+                    case Keyword.PRIMARY:
                         state = STATE_PRIMARY;
                         break;
-                    case Keyword.Java_Chars_UNIQUE:
+                    case Keyword.UNIQUE:
                         currentColumnAttributes |= ColumnDefinition.ATTRIBUTE_UNIQUE;
                         break;
                     default:
@@ -153,7 +153,7 @@ public class CreateTableCommand : SQLCommand {
                     }
                 break;
             case STATE_PRIMARY:
-                if(keyword.enumValue == Keyword.Java_Chars_KEY) {
+                if(keyword.enumValue == Keyword.KEY) {
                     currentColumnAttributes |= ColumnDefinition.ATTRIBUTE_PRIMARY_KEY;
                     state = STATE_PRIMARY_KEY;
                     }
@@ -164,7 +164,7 @@ public class CreateTableCommand : SQLCommand {
             case STATE_COLUMN_LENGTH_RIGHT:
                 // PRIMARY KEY without NOT NULL is also accepted, and in that case the NOT_NULL
                 // attribute is not set.
-                if(keyword.enumValue == Keyword.Java_Chars_PRIMARY) {
+                if(keyword.enumValue == Keyword.PRIMARY) {
                     state = STATE_PRIMARY;
                     }
                 else
@@ -172,8 +172,8 @@ public class CreateTableCommand : SQLCommand {
                 break;
             case STATE_COLUMN_SEPARATOR:
                 switch(keyword.enumValue) {
-                    case Keyword.Java_Chars_UNIQUE:
-                    case Keyword.Java_Chars_INDEX:
+                    case Keyword.UNIQUE:
+                    case Keyword.KEY:
                         state = STATE_IGNORE_REMAINDER;
                         break;
                     default:
@@ -208,7 +208,7 @@ public class CreateTableCommand : SQLCommand {
         switch(state) {
             case STATE_COLUMN_TYPE:
             case STATE_COLUMN_LENGTH_RIGHT:
-                if(@operator.enumValue == Operator.Java_Chars_NOT) {
+                if(@operator.enumValue == Operator.NOT) {
                     state = STATE_NOT;
                     }
                 else
@@ -225,17 +225,17 @@ public class CreateTableCommand : SQLCommand {
             {
         switch(state) {
             case STATE_TABLE_NAME:
-                if(separator.enumValue == Separator.Java_Chars_LEFT_PARENTHESIS)
+                if(separator.enumValue == Separator.LEFT_PAREN)
                     state = STATE_COLUMN_LEFT;
                 else
                     throwInvalid(separator);
                 break;
             case STATE_COLUMN_TYPE:
                 switch(separator.enumValue) {
-                    case Separator.Java_Chars_LEFT_PARENTHESIS:
+                    case Separator.LEFT_PAREN:
                         state = STATE_COLUMN_LENGTH_LEFT;
                         break;
-                    case Separator.Java_Chars_RIGHT_PARENTHESIS:
+                    case Separator.RIGHT_PAREN:
                         // Each path that finishes a column adds it, then resets name, type and
                         // attributes, so the flags cannot leak into the next column.
                         columnDefinitionBuffer.add(new ColumnDefinition(currentColumnName, currentColumnType, currentColumnAttributes));
@@ -243,7 +243,7 @@ public class CreateTableCommand : SQLCommand {
                         currentColumnType = currentColumnAttributes = 0;
                         state = STATE_COLUMN_RIGHT;
                         break;
-                    case Separator.Java_Chars_COMMA:
+                    case Separator.COMMA:
                         columnDefinitionBuffer.add(new ColumnDefinition(currentColumnName, currentColumnType, currentColumnAttributes));
                         currentColumnName = null;
                         currentColumnType = currentColumnAttributes = 0;
@@ -255,7 +255,7 @@ public class CreateTableCommand : SQLCommand {
                     }
                 break;
             case STATE_COLUMN_LENGTH:
-                if(separator.enumValue == Separator.Java_Chars_RIGHT_PARENTHESIS)
+                if(separator.enumValue == Separator.RIGHT_PAREN)
                     state = STATE_COLUMN_LENGTH_RIGHT;
                 else
                     throwInvalid(separator);
@@ -264,13 +264,13 @@ public class CreateTableCommand : SQLCommand {
             case STATE_NOT_NULL:
             case STATE_PRIMARY_KEY:
                 switch(separator.enumValue) {
-                    case Separator.Java_Chars_RIGHT_PARENTHESIS:
+                    case Separator.RIGHT_PAREN:
                         state = STATE_COLUMN_RIGHT;
                         columnDefinitionBuffer.add(new ColumnDefinition(currentColumnName, currentColumnType, currentColumnAttributes));
                         currentColumnName = null;
                         currentColumnType = currentColumnAttributes = 0;
                         break;
-                    case Separator.Java_Chars_COMMA:
+                    case Separator.COMMA:
                         columnDefinitionBuffer.add(new ColumnDefinition(currentColumnName, currentColumnType, currentColumnAttributes));
                         currentColumnName = null;
                         currentColumnType = currentColumnAttributes = 0;
@@ -278,7 +278,7 @@ public class CreateTableCommand : SQLCommand {
                         break;
                     // ';' ends the statement here without adding the column in progress; that
                     // column is only added by ')' or ','.
-                    case Separator.Java_Chars_SEMICOLON:
+                    case Separator.SEMICOLON:
                         state = STATE_TERMINATED;
                         break;
                     default:
@@ -288,7 +288,7 @@ public class CreateTableCommand : SQLCommand {
                 break;
             case STATE_IGNORE_REMAINDER:
                 // In the ignore state, every token other than ';' is skipped, including ')'.
-                if(separator.enumValue == Separator.Java_Chars_SEMICOLON) {
+                if(separator.enumValue == Separator.SEMICOLON) {
                     state = STATE_TERMINATED;
                     }
                 break;

@@ -200,7 +200,7 @@ namespace com.renvonix.database
 						
 						// A semicolon ends the command; any token after it lands in the default
 						// branch and is rejected.
-						case Separator.SEMI: 
+						case Separator.SEMICOLON: 
 							state = STATE_TERMINATED;
 							break;
 						

@@ -222,6 +222,13 @@ namespace com.renvonix.database {
             throw new java.io.IOException(com.renvonix.executive.locale.LString.getLocalizedString("ERROR_ON_PARAM_OPERATION_ON_FILE", (object)operation, (object)new java.lang.Integer(errCode)));
         }
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+        private void seek(long position) {
+            int[] positionHigh = new int[] { (int)(position >> 32) };
+            if (SetFilePointer(this.hFile, (int)position, positionHigh, 0) == -1 && com.ms.win32.Kernel32.GetLastError() != 0) {
+                this.raiseFileException("seek");
+            }
+        }
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         private void read(sbyte[] buffer, int length) {
             int[] len = new int[1];
             this.pBuffer = this.getBuffer(buffer.Length);

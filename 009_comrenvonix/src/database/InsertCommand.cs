@@ -59,10 +59,10 @@ public class InsertCommand : SQLCommand {
 			if (fieldValue == null) {
 			value1 = null;
 			} else switch (column.type) {
-			case ColumnDefinition.TYPE_CHAR:  
+			case ColumnDefinition.TYPE_STRING:  
 			value1 = (string)fieldValue; 
 				break;
-			case ColumnDefinition.TYPE_BIGINT:
+			case ColumnDefinition.TYPE_LONG:
 			java.lang.Long longValue = new java.lang.Long((string)fieldValue); 
 			value1 = longValue;
 			// A stored maximum of -1 means no maximum is tracked for this field. Otherwise it is

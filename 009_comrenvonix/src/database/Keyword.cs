@@ -89,7 +89,7 @@ public sealed class Keyword : Symbol {
 	/// Declared after all keyword fields. Static initializers run in text order, so the keywords
 	/// already exist when this map is built.
 	/// </summary>
-	private static readonly SymbolMap symbolMap = new SymbolMap();
+	private static readonly SymbolMap symbolMap = new SymbolMap(new Symbol[] { insertKeyword, intoKeyword, valuesKeyword, deleteKeyword, fromKeyword, whereKeyword, updateKeyword, setKeyword, selectKeyword, beginKeyword, transactionKeyword, commitKeyword, rollbackKeyword, maxKeyword, inKeyword, createKeyword, tableKeyword, varcharKeyword, intKeyword, nullKeyword, textKeyword, floatKeyword, uniqueIdentifierKeyword, primaryKeyword, keyKeyword, uniqueKeyword, referencesKeyword, foreignKeyword, distinctKeyword });
 
 	public readonly bool isFunction;
 

@@ -50,10 +50,25 @@ public sealed class Literal {
 		return (valueBytes);
 	}
 	
+	/// <summary>
+	/// The literal's characters as UTF-8 bytes, the form string fields are stored in. Cached like
+	/// the other forms.
+	/// </summary>
+	public ValueBytes toStringValueBytes() {
+		if (valueBytes == null) {
+			valueBytes = new ValueBytes();
+			valueBytes.type = ColumnDefinition.TYPE_STRING;
+			valueBytes.startsAt = 0;
+			valueBytes.buffer = (sbyte[])(System.Array)System.Text.Encoding.UTF8.GetBytes(literal);
+			valueBytes.length = valueBytes.buffer.Length;
+		}
+		return (valueBytes);
+	}
+	
 	public ValueBytes toLongValueBytes() {
 		if (valueBytes == null) {
 			valueBytes = new ValueBytes();
-			valueBytes.type = ColumnDefinition.TYPE_BIGINT;
+			valueBytes.type = ColumnDefinition.TYPE_LONG;
 			valueBytes.startsAt = 0;
 			java.lang.Long longValue = new java.lang.Long(literal);
 			valueBytes.buffer = new sbyte[8];

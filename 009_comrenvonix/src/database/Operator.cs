@@ -23,7 +23,7 @@ public sealed class Operator : Symbol {
 	private static readonly Operator orOperator = new Operator("OR", OR, true);
 	private static readonly Operator notOperator = new Operator("NOT", NOT, true);
 
-	private static readonly SymbolMap symbolMap = new SymbolMap();
+	private static readonly SymbolMap symbolMap = new SymbolMap(new Symbol[] { notEqualOperator, greaterEqualOperator, lessEqualOperator, equalOperator, greaterOperator, lessOperator, andOperator, orOperator, notOperator });
 	
 	/// <summary>
 	/// The order matters for getEmbeddedOperator. Two-character operators must come before "=",

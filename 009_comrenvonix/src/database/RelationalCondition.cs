@@ -131,19 +131,19 @@ namespace com.renvonix.database {
 
 			// Second, cache any Literal values.
 			switch (type) {
-				case ColumnDefinition.STRING:
+				case ColumnDefinition.TYPE_STRING:
 					leftOperandValueBytes = (leftOperand is Literal)
 						? ((Literal) leftOperand).toStringValueBytes() : null;
 					rightOperandValueBytes = (rightOperand is Literal)
 						? ((Literal) rightOperand).toStringValueBytes() : null;
 					break;
-				case ColumnDefinition.LONG:
+				case ColumnDefinition.TYPE_LONG:
 					leftOperandValueBytes = (leftOperand is Literal)
 						? ((Literal) leftOperand).toLongValueBytes() : null;
 					rightOperandValueBytes = (rightOperand is Literal)
 						? ((Literal) rightOperand).toLongValueBytes() : null;
 					break;
-				case ColumnDefinition.DOUBLE:
+				case ColumnDefinition.TYPE_DOUBLE:
 					leftOperandValueBytes = (leftOperand is Literal)
 						? ((Literal) leftOperand).toDoubleValueBytes() : null;
 					rightOperandValueBytes = (rightOperand is Literal)
@@ -232,15 +232,15 @@ namespace com.renvonix.database {
 					// not test rows on several threads at once.
 					row.getFieldBytes(leftColumnIndex, leftValueBytes);
 					switch (type) {
-						case ColumnDefinition.STRING:
+						case ColumnDefinition.TYPE_STRING:
 							result = this.compareStringValueBytes(leftValueBytes,
 									(rightOperand != null) ? rightOperandValueBytes : NULL_STRING_VALUE_BYTES, equalOut);
 							break;
-						case ColumnDefinition.LONG:
+						case ColumnDefinition.TYPE_LONG:
 							result = this.compareLongValueBytes(leftValueBytes,
 									(rightOperand != null) ? rightOperandValueBytes : NULL_LONG_VALUE_BYTES, equalOut);
 							break;
-						case ColumnDefinition.DOUBLE:
+						case ColumnDefinition.TYPE_DOUBLE:
 							result = this.compareDoubleValueBytes(leftValueBytes,
 									(rightOperand != null) ? rightOperandValueBytes : NULL_DOUBLE_VALUE_BYTES,
 									equalOut);
@@ -250,15 +250,15 @@ namespace com.renvonix.database {
 				case LITERAL_COLUMN:
 					row.getFieldBytes(rightColumnIndex, rightValueBytes);
 					switch (type) {
-						case ColumnDefinition.STRING:
+						case ColumnDefinition.TYPE_STRING:
 							result = this.compareStringValueBytes((leftOperand != null) ? leftOperandValueBytes : NULL_STRING_VALUE_BYTES,
 									rightValueBytes, equalOut);
 							break;
-						case ColumnDefinition.LONG:
+						case ColumnDefinition.TYPE_LONG:
 							result = this.compareLongValueBytes((leftOperand != null) ? leftOperandValueBytes : NULL_LONG_VALUE_BYTES,
 									rightValueBytes, equalOut);
 							break;
-						case ColumnDefinition.DOUBLE:
+						case ColumnDefinition.TYPE_DOUBLE:
 							result = this.compareDoubleValueBytes((leftOperand != null) ? leftOperandValueBytes : NULL_DOUBLE_VALUE_BYTES,
 									rightValueBytes, equalOut);
 							break;
@@ -268,13 +268,13 @@ namespace com.renvonix.database {
 					row.getFieldBytes(leftColumnIndex, leftValueBytes);
 					row.getFieldBytes(rightColumnIndex, rightValueBytes);
 					switch (type) {
-						case ColumnDefinition.STRING:
+						case ColumnDefinition.TYPE_STRING:
 							result = this.compareStringValueBytes(leftValueBytes, rightValueBytes, equalOut);
 							break;
-						case ColumnDefinition.LONG:
+						case ColumnDefinition.TYPE_LONG:
 							result = compareLongValueBytes(leftValueBytes, rightValueBytes, equalOut);
 							break;
-						case ColumnDefinition.DOUBLE:
+						case ColumnDefinition.TYPE_DOUBLE:
 							result = compareDoubleValueBytes(leftValueBytes, rightValueBytes, equalOut);
 							break;
 					}
@@ -409,9 +409,9 @@ namespace com.renvonix.database {
 						}
 						break;
 					case Operator.LESS:
-					case Operator.LESS_OR_EQUAL:
+					case Operator.LESS_EQUAL:
 					case Operator.GREATER:
-					case Operator.GREATER_OR_EQUAL:
+					case Operator.GREATER_EQUAL:
 						throw new java.lang.RuntimeException("RelationalCondition.compareDoubleValueBytes: unsupported relationship");
 					case Operator.NOT_EQUAL:
 						// Inside NOT_EQUAL, "equal" means the relation holds, i.e. some byte
@@ -462,7 +462,7 @@ namespace com.renvonix.database {
 						equal = (this.compareLongBytes(left.buffer, left.startsAt,
 								right.buffer, right.startsAt, 8) < 0);
 						break;
-					case Operator.LESS_OR_EQUAL:
+					case Operator.LESS_EQUAL:
 						equal = (this.compareLongBytes(left.buffer, left.startsAt,
 								right.buffer, right.startsAt, 8) <= 0);
 						break;
@@ -470,7 +470,7 @@ namespace com.renvonix.database {
 						equal = (this.compareLongBytes(left.buffer, left.startsAt,
 								right.buffer, right.startsAt, 8) > 0);
 						break;
-					case Operator.GREATER_OR_EQUAL:
+					case Operator.GREATER_EQUAL:
 						equal = (this.compareLongBytes(left.buffer, left.startsAt,
 								right.buffer, right.startsAt, 8) >= 0);
 						break;
@@ -525,9 +525,9 @@ namespace com.renvonix.database {
 						}
 						break;
 					case Operator.LESS:
-					case Operator.LESS_OR_EQUAL:
+					case Operator.LESS_EQUAL:
 					case Operator.GREATER:
-					case Operator.GREATER_OR_EQUAL:
+					case Operator.GREATER_EQUAL:
 						throw new java.lang.RuntimeException("RelationalCondition.compareStringValueBytes: unsupported relationship");
 					case Operator.NOT_EQUAL:
 						if (left.length != right.length) {

@@ -54,7 +54,18 @@ namespace com.renvonix.database {
 			this.identifierInBuffer = true;
 		}
 
-		public Row(TableDefinition tableDefinition) {
+		/// <summary>
+		/// A row of a result: column i takes the source row's column columnMap[i].
+		/// </summary>
+		public Row(TableDefinition tableDefinition, Row source, int[] columnMap) {
+			this.tableDefinition = tableDefinition;
+			this.fields = new object[tableDefinition.getColumnCount()];
+			this.identifier = source.getIdentifier();
+			for (int i = 0; i < fields.Length; i++) {
+				fields[i] = source.getField(columnMap[i]);
+			}
+		}
+				public Row(TableDefinition tableDefinition) {
 			this.tableDefinition = tableDefinition;
 			this.fields = new object[tableDefinition.getColumnCount()];
 			this.identifier = UNASSIGNED;
@@ -211,17 +222,17 @@ namespace com.renvonix.database {
 			}
 			else {
 				switch (columnDefinition.type) {
-					case ColumnDefinition.STRING:
+					case ColumnDefinition.TYPE_STRING:
 						if (!(value is string)) {
 							throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 						}
 						break;
-					case ColumnDefinition.LONG:
+					case ColumnDefinition.TYPE_LONG:
 						if (!(value is java.lang.Long)) {
 							throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 						}
 						break;
-					case ColumnDefinition.DOUBLE:
+					case ColumnDefinition.TYPE_DOUBLE:
 						if (!(value is java.lang.Double)) {
 							throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 						}
@@ -238,17 +249,17 @@ namespace com.renvonix.database {
 			ColumnDefinition columnDefinition = tableDefinition.getColumnDefinition(column);
 			switch (type) {
 				case STRING:
-					if (columnDefinition.type != ColumnDefinition.STRING) {
+					if (columnDefinition.type != ColumnDefinition.TYPE_STRING) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 					}
 					break;
 				case LONG:
-					if (columnDefinition.type != ColumnDefinition.LONG) {
+					if (columnDefinition.type != ColumnDefinition.TYPE_LONG) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 					}
 					break;
 				case DOUBLE:
-					if (columnDefinition.type != ColumnDefinition.DOUBLE) {
+					if (columnDefinition.type != ColumnDefinition.TYPE_DOUBLE) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 					}
 					break;
@@ -256,7 +267,7 @@ namespace com.renvonix.database {
 					if (!columnDefinition.canBeNull()) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue (STRING_NULL): invalid NULL");
 					}
-					if (columnDefinition.type != ColumnDefinition.STRING) {
+					if (columnDefinition.type != ColumnDefinition.TYPE_STRING) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 					}
 					break;
@@ -264,7 +275,7 @@ namespace com.renvonix.database {
 					if (!columnDefinition.canBeNull()) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue (LONG_NULL): invalid NULL");
 					}
-					if (columnDefinition.type != ColumnDefinition.LONG) {
+					if (columnDefinition.type != ColumnDefinition.TYPE_LONG) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 					}
 					break;
@@ -272,11 +283,170 @@ namespace com.renvonix.database {
 					if (!columnDefinition.canBeNull()) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue (DOUBLE_NULL): invalid NULL");
 					}
-					if (columnDefinition.type != ColumnDefinition.DOUBLE) {
+					if (columnDefinition.type != ColumnDefinition.TYPE_DOUBLE) {
 						throw new java.lang.RuntimeException("Row.checkFieldValue: type mismatch");
 					}
 					break;
 			}
+		}
+
+		/// <summary>
+		/// The value of the column: null, a string, a java.lang.Long or a java.lang.Double. A row
+		/// read from a record decodes it from the record bytes.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public object getField(int column) {
+			if (recordBuffer == null) {
+				return fields[column];
+			}
+			int offset = findField(column);
+			sbyte type = recordBuffer[offset];
+			checkFieldValue(column, type);
+			object value;
+			switch (type) {
+				case STRING:
+					value = System.Text.Encoding.UTF8.GetString((byte[])(System.Array)recordBuffer, offset + 3, readShort(offset + 1));
+					break;
+				case LONG:
+					value = new java.lang.Long(readLong(offset + 1));
+					break;
+				case DOUBLE:
+					value = new java.lang.Double(java.lang.Double.longBitsToDouble(readLong(offset + 1)));
+					break;
+				default:
+					value = null;
+					break;
+			}
+			fields[column] = value;
+			return value;
+		}
+
+		/// <summary>
+		/// Points the value bytes at the column's stored value, in the form Literal makes: UTF-8
+		/// for a string, eight bytes most significant first for a long or a double's bits. A NULL
+		/// field gives a null buffer.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public void getFieldBytes(int column, ValueBytes valueBytes) {
+			if (recordBuffer == null) {
+				toByteArray(false);
+			}
+			int offset = findField(column);
+			sbyte type = recordBuffer[offset];
+			valueBytes.type = tableDefinition.getColumnDefinition(column).type;
+			switch (type) {
+				case STRING:
+					valueBytes.buffer = recordBuffer;
+					valueBytes.startsAt = offset + 3;
+					valueBytes.length = readShort(offset + 1);
+					break;
+				case LONG:
+				case DOUBLE:
+					valueBytes.buffer = recordBuffer;
+					valueBytes.startsAt = offset + 1;
+					valueBytes.length = 8;
+					break;
+				default:
+					valueBytes.buffer = null;
+					valueBytes.startsAt = 0;
+					valueBytes.length = 0;
+					break;
+			}
+		}
+
+		/// <summary>
+		/// The record bytes: per column a type code (negative for NULL), then a string as a two
+		/// byte length and its UTF-8 bytes, or a long or a double's bits as eight bytes, most
+		/// significant first. With includeIdentifier the row's identifier follows in eight bytes,
+		/// where the constructor that takes only a buffer reads it.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public sbyte[] toByteArray(bool includeIdentifier) {
+			if (recordBuffer == null) {
+				java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
+				java.io.DataOutputStream stream = new java.io.DataOutputStream(bytes);
+				for (int i = 0; i < fields.Length; i++) {
+					object value = fields[i];
+					int type = tableDefinition.getColumnDefinition(i).type;
+					switch (type) {
+						case ColumnDefinition.TYPE_STRING:
+							if (value == null) {
+								stream.writeByte(STRING_NULL);
+							}
+							else {
+								byte[] utf8 = System.Text.Encoding.UTF8.GetBytes((string)value);
+								stream.writeByte(STRING);
+								stream.writeShort(utf8.Length);
+								stream.write((sbyte[])(System.Array)utf8, 0, utf8.Length);
+							}
+							break;
+						case ColumnDefinition.TYPE_LONG:
+							if (value == null) {
+								stream.writeByte(LONG_NULL);
+							}
+							else {
+								stream.writeByte(LONG);
+								stream.writeLong(((java.lang.Long)value).longValue());
+							}
+							break;
+						default:
+							if (value == null) {
+								stream.writeByte(DOUBLE_NULL);
+							}
+							else {
+								stream.writeByte(DOUBLE);
+								stream.writeLong(java.lang.Double.doubleToLongBits(((java.lang.Double)value).doubleValue()));
+							}
+							break;
+					}
+				}
+				stream.flush();
+				recordBuffer = bytes.toByteArray();
+				identifierInBuffer = false;
+			}
+			int length = recordBuffer.Length - (identifierInBuffer ? 8 : 0);
+			sbyte[] result = new sbyte[length + (includeIdentifier ? 8 : 0)];
+			System.Array.Copy(recordBuffer, result, length);
+			if (includeIdentifier) {
+				for (int i = 0; i < 8; i++) {
+					result[length + i] = (sbyte)(identifier >> (56 - 8 * i));
+				}
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// The offset of the column's type code in the record bytes.
+		/// </summary>
+		private int findField(int column) {
+			int offset = 0;
+			for (int i = 0; i < column; i++) {
+				switch (recordBuffer[offset]) {
+					case STRING:
+						offset += 3 + readShort(offset + 1);
+						break;
+					case LONG:
+					case DOUBLE:
+						offset += 9;
+						break;
+					default:
+						offset += 1;
+						break;
+				}
+			}
+			return offset;
+		}
+
+		private int readShort(int offset) {
+			return ((recordBuffer[offset] & 0xff) << 8) | (recordBuffer[offset + 1] & 0xff);
+		}
+
+		private long readLong(int offset) {
+			long value = 0;
+			for (int i = 0; i < 8; i++) {
+				value = (value << 8) | (recordBuffer[offset + i] & 0xffL);
+			}
+			return value;
 		}
 
 		/// <summary>

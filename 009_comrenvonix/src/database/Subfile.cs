@@ -83,6 +83,17 @@ namespace com.renvonix.database
 			return this.compoundFile.read(this, position, buffer);
 		}
 
+		/// <summary>
+		/// Reads a short stored most significant byte first.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public short readShort(long position)
+		{
+			sbyte[] buffer = new sbyte[2];
+			this.read(position, buffer);
+			return (short)(((buffer[0] & 0xff) << 8) | (buffer[1] & 0xff));
+		}
+
 		public override string ToString()
 		{
 			return this.name;
@@ -92,6 +103,15 @@ namespace com.renvonix.database
 		public void write(long position, sbyte[] buffer)
 		{
 			this.compoundFile.write(this, position, buffer);
+		}
+
+		/// <summary>
+		/// Writes the low 16 bits of the value, most significant byte first.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public void writeShort(long position, int value)
+		{
+			this.write(position, new sbyte[] { (sbyte)(value >> 8), (sbyte)value });
 		}
 	}
 }

@@ -94,6 +94,32 @@ namespace com.renvonix.database
 		{
 		}
 		
+		/// <summary>
+		/// Garbage collection: a new database file holding only the live rows of each table of
+		/// the source, in the source's order. Rows get new identifiers in the copy.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+		public TableFactory(Database database, string fileName, TableFactory source)
+			: this(database, fileName, 0x02)
+		{
+			java.util.Enumeration names = source.getTableNames().elements();
+			while (names.hasMoreElements())
+			{
+				TableManager sourceTable = source.getTableManager((string)names.nextElement());
+				TableManager copyTable = createTable(sourceTable.tableDefinition);
+				RowIterator rowIterator = sourceTable.newRowIterator(source, false);
+				for (Row row = rowIterator.getNextRow(); row != null; row = rowIterator.getNextRow())
+				{
+					Row copy = new Row(sourceTable.tableDefinition);
+					for (int column = 0; column < sourceTable.tableDefinition.getColumnCount(); column++)
+					{
+						copy.setField(column, row.getField(column));
+					}
+					copyTable.insertRow(this, copy);
+				}
+			}
+		}
+		
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public TableFactory(string fileName)
@@ -413,6 +439,46 @@ namespace com.renvonix.database
 			public TableRecord(TableDefinition tableDefinition)
 			{
 				this.tableDefinition = tableDefinition;
+			}
+
+			/// <summary>
+			/// Reads a record written by toByteArray.
+			/// </summary>
+			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
+			public TableRecord(sbyte[] recordBytes)
+			{
+				java.io.DataInputStream stream = new java.io.DataInputStream(new java.io.ByteArrayInputStream(recordBytes));
+				string name = stream.readUTF();
+				ColumnDefinition[] columnDefinitions = new ColumnDefinition[stream.readShort()];
+				for (int i = 0; i < columnDefinitions.Length; i++)
+				{
+					string columnName = stream.readUTF();
+					int type = stream.readByte();
+					int attributes = stream.readInt();
+					columnDefinitions[i] = new ColumnDefinition(columnName, type, attributes);
+				}
+				this.tableDefinition = new TableDefinition(name, columnDefinitions);
+			}
+
+			/// <summary>
+			/// The table's name, then its column count and each column's name, type and attributes.
+			/// </summary>
+			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/io/IOException;")]
+			public virtual sbyte[] toByteArray()
+			{
+				java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
+				java.io.DataOutputStream stream = new java.io.DataOutputStream(bytes);
+				stream.writeUTF(tableDefinition.name);
+				stream.writeShort(tableDefinition.columnDefinitions.Length);
+				for (int i = 0; i < tableDefinition.columnDefinitions.Length; i++)
+				{
+					ColumnDefinition column = tableDefinition.columnDefinitions[i];
+					stream.writeUTF(column.name);
+					stream.writeByte(column.type);
+					stream.writeInt(column.attributes);
+				}
+				stream.flush();
+				return bytes.toByteArray();
 			}
 			
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

@@ -465,6 +465,95 @@ namespace com.renvonix.database
 
 			private bool haveChangesBeenMadeToTheDataFile;
 
+			/// <summary>
+			/// Without a recovery file, transactions only track their state and writes go straight
+			/// to the data file.
+			/// </summary>
+			public Recovery(java.io.File recoveryFile, TransactingFile.FileIO fileIO)
+			{
+				this.recoveryFile = recoveryFile;
+				this.fileIO = fileIO;
+				this.recoveryID = assignRecoveryID();
+				this.writeBuffers = new sbyte[WRITE_BUFFER_SIZE][];
+				this.writeBufferOffsets = new long[WRITE_BUFFER_SIZE];
+			}
+
+			/// <summary>
+			/// Starts buffering writes. The recovery file is created and begins with a record of the
+			/// data file's size, which recovery cuts the file back to.
+			/// </summary>
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void beginTransaction(java.io.File dataFile, int hDataFile, bool flushDataFile, long currentDataFileSize)
+			{
+				if (this.transactionActive)
+					throw new java.lang.RuntimeException("TransactingFile.Recovery.beginTransaction: already in a transaction");
+				this.dataFile = dataFile;
+				this.hDataFile = hDataFile;
+				this.flushDataFile = flushDataFile;
+				this.currentDataFileSize = currentDataFileSize;
+				this.nextWriteBuffer = 0;
+				this.haveChangesBeenMadeToTheDataFile = false;
+				this.transactionActive = true;
+				if ((object)this.recoveryFile == null)
+					return;
+				// Read and write access, no sharing, always created anew.
+				this.hRecoveryFile = TransactingFile.CreateFile(this.recoveryFile.getAbsolutePath(), -1073741824, 0, null, 2, 128, 0);
+				if (this.hRecoveryFile == -1)
+					TransactingFile.raiseFileException(this.recoveryFile, "open");
+				this.byteStream = new java.io.ByteArrayOutputStream();
+				this.dataStream = new java.io.DataOutputStream(this.byteStream);
+				new TransactingFile.RecoveryRecord(this.recoveryID, currentDataFileSize, null).toStream(this.dataStream);
+				this.writeRecoveryRecords();
+			}
+
+			/// <summary>
+			/// Writes the buffered writes to the data file. Before each one, the bytes it replaces
+			/// within the size the data file had when the transaction began are saved in the
+			/// recovery file, and that file is flushed, so a failed transaction can be undone.
+			/// </summary>
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void flushTransaction()
+			{
+				if (this.nextWriteBuffer == 0)
+					return;
+				if ((object)this.recoveryFile != null)
+				{
+					for (int i = 0; i < this.nextWriteBuffer; i++)
+					{
+						long offset = this.writeBufferOffsets[i];
+						if (offset >= this.currentDataFileSize)
+							continue;
+						int length = (int) java.lang.Math.min((long) this.writeBuffers[i].Length, this.currentDataFileSize - offset);
+						sbyte[] before = new sbyte[length];
+						this.fileIO.fileSeek(this.dataFile, this.hDataFile, offset);
+						this.fileIO.fileRead(this.dataFile, this.hDataFile, before, length);
+						new TransactingFile.RecoveryRecord(this.recoveryID, offset, before).toStream(this.dataStream);
+					}
+					this.writeRecoveryRecords();
+				}
+				for (int i = 0; i < this.nextWriteBuffer; i++)
+				{
+					this.fileIO.fileSeek(this.dataFile, this.hDataFile, this.writeBufferOffsets[i]);
+					this.fileIO.fileWrite(this.dataFile, this.hDataFile, this.writeBuffers[i], 0, this.writeBuffers[i].Length);
+					this.writeBuffers[i] = null;
+				}
+				this.nextWriteBuffer = 0;
+				this.haveChangesBeenMadeToTheDataFile = true;
+			}
+
+			/// <summary>
+			/// Appends the records collected in the byte stream to the recovery file and flushes it.
+			/// </summary>
+			private void writeRecoveryRecords()
+			{
+				this.dataStream.flush();
+				sbyte[] records = this.byteStream.toByteArray();
+				this.byteStream.reset();
+				this.fileIO.fileSeek(this.recoveryFile, this.hRecoveryFile, this.fileIO.fileGetSize(this.recoveryFile, this.hRecoveryFile));
+				this.fileIO.fileWrite(this.recoveryFile, this.hRecoveryFile, records, 0, records.Length);
+				this.fileIO.fileFlush(this.recoveryFile, this.hRecoveryFile);
+			}
+
 			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 			public virtual void endTransaction()
 			{
@@ -793,6 +882,24 @@ namespace com.renvonix.database
 			{
 				if (!TransactingFile.FlushFileBuffers(hFile))
 					TransactingFile.raiseFileException(file, "flush");
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual long fileGetSize(java.io.File file, int hFile)
+			{
+				var sizeHigh = new int[1];
+				int sizeLow = TransactingFile.GetFileSize(hFile, sizeHigh);
+				if (sizeLow == -1 && com.ms.win32.Kernel32.GetLastError() != 0)
+					TransactingFile.raiseFileException(file, "getSize");
+				return ((long) sizeHigh[0] << 32) | (sizeLow & 0xffffffffL);
+			}
+
+			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
+			public virtual void fileSeek(java.io.File file, int hFile, long position)
+			{
+				var positionHigh = new int[] { (int) (position >> 32) };
+				if (TransactingFile.SetFilePointer(hFile, (int) position, positionHigh, 0) == -1 && com.ms.win32.Kernel32.GetLastError() != 0)
+					TransactingFile.raiseFileException(file, "seek");
 			}
 
 			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]

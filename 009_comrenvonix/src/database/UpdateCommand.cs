@@ -74,15 +74,15 @@ namespace com.renvonix.database
 
                     switch ( var_columnDescription.type )
                     {
-                        case ColumnDefinition.COLUMN_VARCHAR:
+                        case ColumnDefinition.TYPE_STRING:
                             var_columnValue = (string)this.fieldValues.at(var_columnIndex);
                             break;
 
-                        case ColumnDefinition.COLUMN_INTEGER:
+                        case ColumnDefinition.TYPE_LONG:
                             var_columnValue = new java.lang.Long((string)this.fieldValues.at(var_columnIndex));
                             break;
 
-                        case ColumnDefinition.COLUMN_BIG_DECIMAL:
+                        case ColumnDefinition.TYPE_DOUBLE:
                             var_columnValue = new java.lang.Double((string)this.fieldValues.at(var_columnIndex));
                             break;
                     }
@@ -234,7 +234,7 @@ namespace com.renvonix.database
                 case STATE_SET_COLUMN:
                     switch ( @operator.enumValue )
                     {
-                        case Operator.ASSIGN:
+                        case Operator.EQUAL:
                             this.state = STATE_SET_ASSIGN;
                             break;
 
@@ -276,7 +276,7 @@ namespace com.renvonix.database
                     {
                         // The terminator ends the statement, and any token after it falls to the
                         // default branch and is rejected.
-                        case Separator.TERMINATE:
+                        case Separator.SEMICOLON:
                             this.state = STATE_TERMINATED;
                             break;
 

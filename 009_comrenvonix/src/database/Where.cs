@@ -124,14 +124,14 @@ namespace com.renvonix.database
             {
                 switch ( separator.enumValue )
                 {
-                    case Separator.OPEN_PARAMETERS:
+                    case Separator.LEFT_PAREN:
                         // The pending NOT is taken by the new group and then cleared. A NOT before
                         // a plain comparison is cleared only when a group is opened.
                         this.currentCondition = this.currentCondition.beginGroup(this.not);
                         this.not = false;
                         break;
 
-                    case Separator.CLOSE_PARAMETERS:
+                    case Separator.RIGHT_PAREN:
                         this.currentCondition = this.currentCondition.endGroup();
                         break;
 
@@ -215,9 +215,9 @@ namespace com.renvonix.database
                     this.symbolBuffer.at(1) is Keyword &&
                     ((Keyword)this.symbolBuffer.at(1)).enumValue == Keyword.IN &&
                     this.symbolBuffer.at(2) is Separator &&
-                    ((Separator)this.symbolBuffer.at(2)).enumValue == Separator.OPEN_PARAMETERS &&
+                    ((Separator)this.symbolBuffer.at(2)).enumValue == Separator.LEFT_PAREN &&
                     this.symbolBuffer.at(this.symbolBuffer.size()-1) is Separator &&
-                    ((Separator)this.symbolBuffer.at(this.symbolBuffer.size()-1)).enumValue == Separator.CLOSE_PARAMETERS )
+                    ((Separator)this.symbolBuffer.at(this.symbolBuffer.size()-1)).enumValue == Separator.RIGHT_PAREN )
                 {
                     com.fenvovio.jgl.Array var_data = new com.fenvovio.jgl.Array();
 
@@ -234,11 +234,11 @@ namespace com.renvonix.database
                             Separator var_separator = (Separator)this.symbolBuffer.at(var_index);
                             switch ( var_separator.enumValue )
                             {
-                                case Separator.OPEN_PARAMETERS:
+                                case Separator.LEFT_PAREN:
                                     ++var_parameterLevel;
                                     break;
 
-                                case Separator.CLOSE_PARAMETERS:
+                                case Separator.RIGHT_PAREN:
                                     --var_parameterLevel;
                                     break;
                             }

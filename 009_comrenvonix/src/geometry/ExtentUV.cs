@@ -335,8 +335,8 @@ namespace com.renvonix.geometry
 			java.lang.System.@out.println(prefix + com.renvonix.utils.ApplicationContext.getShortClassNameAndHash(this));
 			java.lang.System.@out.println(prefix + "   lower  = " + this.lower);
 			java.lang.System.@out.println(prefix + "   upper  = " + this.upper);
-			java.lang.System.@out.println(prefix + "   width  = " + java.lang.String.valueOf(this.getWidth()));
-			java.lang.System.@out.println(prefix + "   height = " + java.lang.String.valueOf(this.getHeight()));
+			java.lang.System.@out.println(prefix + "   width  = " + java.lang.Double.toString(this.getWidth()));
+			java.lang.System.@out.println(prefix + "   height = " + java.lang.Double.toString(this.getHeight()));
 		}
 		public virtual bool verticallyIncludes(PointUV point)
 		{

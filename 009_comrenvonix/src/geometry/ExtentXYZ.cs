@@ -236,7 +236,7 @@ namespace com.renvonix.geometry
 		{
 			string text = "ExtentXYZ :\n\tlower: " + this.lower + "\n";
 			text = text + "\tupper: " + this.upper + "\n";
-			return text + "\tdiagonal: " + java.lang.String.valueOf(this.lower.distance(this.upper));
+			return text + "\tdiagonal: " + java.lang.Double.toString(this.lower.distance(this.upper));
 		}
 		/// <summary>
 		/// Null checks guard against corners never set. Abs keeps the volume positive for an

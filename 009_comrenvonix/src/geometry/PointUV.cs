@@ -46,6 +46,24 @@ namespace com.renvonix.geometry
             return Math.Sqrt(du * du + dv * dv);
         }
 
+        /// <summary>
+        /// The signed distance to the infinite line through the segment: positive to the left of
+        /// its direction from start to end.
+        /// </summary>
+        public double distance(LineUV line)
+        {
+            PointUV start = line.getStart();
+            PointUV end = line.getEnd();
+            double du = end.u - start.u;
+            double dv = end.v - start.v;
+            double length = Math.Sqrt(du * du + dv * dv);
+            if (length == 0)
+            {
+                return distance(start);
+            }
+            return (du * (v - start.v) - dv * (u - start.u)) / length;
+        }
+
         public double dotProduct(PointUV that)
         {
             return u * that.u + v * that.v;
@@ -104,6 +122,14 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
+        /// True when this point lies on the infinite line through the segment.
+        /// </summary>
+        public bool isOnLine(LineUV line)
+        {
+            return Math.Abs(distance(line)) <= VectorUV.UV_EPSILON;
+        }
+
+        /// <summary>
         /// True when this point lies on the segment, its ends included.
         /// </summary>
         public bool isWithinLine(LineUV line)
@@ -142,6 +168,15 @@ namespace com.renvonix.geometry
         public PointUV subtract(PointUV that)
         {
             return new PointUV(u - that.u, v - that.v);
+        }
+
+        /// <summary>
+        /// "(u, v)" with each value right-aligned in the width and rounded to the decimals.
+        /// </summary>
+        public string toString(int width, int decimals)
+        {
+            string format = "{0," + width + ":F" + decimals + "}";
+            return "(" + string.Format(System.Globalization.CultureInfo.InvariantCulture, format, u) + ", " + string.Format(System.Globalization.CultureInfo.InvariantCulture, format, v) + ")";
         }
 
         public string toString()

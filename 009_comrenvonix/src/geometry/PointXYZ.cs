@@ -123,6 +123,16 @@ namespace com.renvonix.geometry
             return new PointXYZ(x - that.x, y - that.y, z - that.z);
         }
 
+        /// <summary>
+        /// "(x, y, z)" with each value right-aligned in the width and rounded to the decimals.
+        /// </summary>
+        public string toString(int width, int decimals)
+        {
+            string format = "{0," + width + ":F" + decimals + "}";
+            System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+            return "(" + string.Format(invariant, format, x) + ", " + string.Format(invariant, format, y) + ", " + string.Format(invariant, format, z) + ")";
+        }
+
         public string toString()
         {
             return ToString();

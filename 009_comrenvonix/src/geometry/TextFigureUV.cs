@@ -439,7 +439,7 @@ namespace com.renvonix.geometry
 
             // Vertical flip for the flipped orientation
             TransformUV textTweakTransform = TransformUV.IDENTITY_TRANSFORM;
-            if (getTextOrientation() == FontDescription.FONT_ORIENTATION_VERT_FLIPPED)
+            if (getTextOrientation() == FontDescription.ORIENTATION_MIRRORED)
             {
                 textTweakTransform = TransformUV.newReflection(new AxisUV(new PointUV(0, 0), new VectorUV(0, 1)));
             }
@@ -820,7 +820,7 @@ namespace com.renvonix.geometry
             TransformUV basicScaleToBasePlanar = TransformUV.newScale(scaleFactor);
 
             TransformUV textTweakTransform = TransformUV.IDENTITY_TRANSFORM;
-            if (getTextOrientation() == FontDescription.FONT_ORIENTATION_VERT_FLIPPED)
+            if (getTextOrientation() == FontDescription.ORIENTATION_MIRRORED)
             {
                 textTweakTransform = TransformUV.newReflection(new AxisUV(new PointUV(0, 0), new VectorUV(0, 1)));
             }
@@ -1016,7 +1016,7 @@ namespace com.renvonix.geometry
             TransformUV basicScaleToBasePlanar = TransformUV.newScale(charHeightScale);
 
             TransformUV textTweakTransform = TransformUV.IDENTITY_TRANSFORM;
-            if (getTextOrientation() == FontDescription.FONT_ORIENTATION_VERT_FLIPPED)
+            if (getTextOrientation() == FontDescription.ORIENTATION_MIRRORED)
             {
                 textTweakTransform = TransformUV.newReflection(new AxisUV(new PointUV(0, 0), new VectorUV(0, 1)));
             }

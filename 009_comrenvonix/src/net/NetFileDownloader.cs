@@ -68,10 +68,10 @@ namespace com.renvonix.net {
                 }
                 progressOutStream = new NetFileDownloader.DownloadProgressOutputStream(this, checkedOutStream, this.request.progressCallBack);
                 
-                wininetSession = com.renvonix.net.transport.Wininet.InternetOpen("Microsoft Internet Explorer"
+                wininetSession = com.renvonix.executive.Wininet.InternetOpen("Microsoft Internet Explorer"
                             , 0, null, null, 0);
                 if (wininetSession == 0) {
-                    int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                    int errorCode = com.renvonix.executive.Wininet.GetLastError();
                     
                     throw new Exception(("InternetOpen failed, error code = " + errorCode));
                 }
@@ -101,10 +101,10 @@ namespace com.renvonix.net {
                     throw new Exception(("Invalid URL: " + url));
                 }
                 #region connect http session
-                httpSession = com.renvonix.net.transport.Wininet.InternetConnect(wininetSession, 
+                httpSession = com.renvonix.executive.Wininet.InternetConnect(wininetSession, 
                         server, port, null, null, 3, 0, 0);
                 if (httpSession == 0) {
-                    int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                    int errorCode = com.renvonix.executive.Wininet.GetLastError();
                     
                     throw new Exception(("InternetConnect failed, error code = " + errorCode));
                 }
@@ -123,18 +123,18 @@ namespace com.renvonix.net {
                                     | 256
                                     | 4194304;
                     
-                    httpRequest = com.renvonix.net.transport.Wininet.HttpOpenRequest(httpSession, 
+                    httpRequest = com.renvonix.executive.Wininet.HttpOpenRequest(httpSession, 
                                 "GET", objectName, null, null, 0, 
                                 httpRequestFlags, 0);
                     if (httpRequest == 0) {
-                        int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                        int errorCode = com.renvonix.executive.Wininet.GetLastError();
                         
                         throw new Exception(("HttpOpenRequest failed, error code = " + errorCode));
                     }
 
-                    bool success = com.renvonix.net.transport.Wininet.HttpSendRequest(httpRequest, null, 0, 0, 0);
+                    bool success = com.renvonix.executive.Wininet.HttpSendRequest(httpRequest, null, 0, 0, 0);
                     if (!success) {
-                        int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                        int errorCode = com.renvonix.executive.Wininet.GetLastError();
                         if ((errorCode == 12029) || 
                             (errorCode == 12002) || 
                             (errorCode == 12004)) {
@@ -143,9 +143,9 @@ namespace com.renvonix.net {
                         throw new Exception(("HttpSendRequest failed, error code = " + errorCode));
                     }
                     // query the status code as a number
-                    success = com.renvonix.net.transport.Wininet.HttpQueryInfo(httpRequest, 536870931, httpStatusCode, httpStatusSize, null);
+                    success = com.renvonix.executive.Wininet.HttpQueryInfo(httpRequest, 536870931, httpStatusCode, httpStatusSize, null);
                     if (!success) {
-                        int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                        int errorCode = com.renvonix.executive.Wininet.GetLastError();
                         
                         throw new Exception(("HttpQueryInfo failed, error code = " + errorCode));
                     }
@@ -157,10 +157,10 @@ namespace com.renvonix.net {
                         case 407:
                             // credential required: authenticating either to the proxy server (407) or host server (401), 
                             // give the user a chance to input the userName/password/domainName using the system UI
-                            int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                            int errorCode = com.renvonix.executive.Wininet.GetLastError();
                             // Fix for bug ID: VALREVO-540, we need to pass a non null parent handle else the operation will timeout!
                             Form parentForm = new Form(); 
-                            int status = com.renvonix.net.transport.Wininet.InternetErrorDlg(parentForm.getHandle(), httpRequest, 
+                            int status = com.renvonix.executive.Wininet.InternetErrorDlg(parentForm.getHandle(), httpRequest, 
                                 errorCode, 7, 0);
                             parentForm.close();
                             
@@ -194,10 +194,10 @@ namespace com.renvonix.net {
                     int errorCount = 0;
                     while ((actualSize[0] != 0) && (errorCount < 3)) {
                         // read from the stream using a WinINet call
-                        bool success = com.renvonix.net.transport.Wininet.InternetReadFile(httpRequest, 
+                        bool success = com.renvonix.executive.Wininet.InternetReadFile(httpRequest, 
                                 readBuffer, READ_BLOCK_SIZE, actualSize);
                         if (!success) {
-                            int errorCode = com.renvonix.net.transport.Wininet.GetLastError();
+                            int errorCode = com.renvonix.executive.Wininet.GetLastError();
                             
                             throw new Exception(("InternetReadFile returned false, error code = " + errorCode));
                         }
@@ -234,13 +234,13 @@ namespace com.renvonix.net {
                     DllLib.freeHGlobal(readBuffer);
                 }
                 if (httpRequest != 0) {
-                    com.renvonix.net.transport.Wininet.InternetCloseHandle(httpRequest);
+                    com.renvonix.executive.Wininet.InternetCloseHandle(httpRequest);
                 }
                 if (httpSession != 0) {
-                    com.renvonix.net.transport.Wininet.InternetCloseHandle(httpSession);
+                    com.renvonix.executive.Wininet.InternetCloseHandle(httpSession);
                 }
                 if (wininetSession != 0) {
-                    com.renvonix.net.transport.Wininet.InternetCloseHandle(wininetSession);
+                    com.renvonix.executive.Wininet.InternetCloseHandle(wininetSession);
                 }
                 vj.closeStream(progressOutStream);
                 vj.closeStream(checkedOutStream);

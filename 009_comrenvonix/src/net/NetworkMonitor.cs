@@ -43,7 +43,7 @@ namespace com.renvonix.net {
             global::com.renvonix.net.NetworkMonitor vj = this;
             
             int[] connectionFlags = new int[1];
-            vj.networkAvailable = global::com.renvonix.net.transport.Wininet.InternetGetConnectedState(connectionFlags, 0);
+            vj.networkAvailable = global::com.renvonix.executive.Wininet.InternetGetConnectedState(connectionFlags, 0);
             ApplicationContext.getSingleton().registerAutoSingleton(this);
             this.update(null, null);
             ApplicationContext.getSingleton().getClock15().addObserver(this);
@@ -77,7 +77,7 @@ namespace com.renvonix.net {
             
             bool wasAvailable = this.networkAvailable;
             int[] connectionFlags = new int[1];
-            bool network_avail_check = global::com.renvonix.net.transport.Wininet.InternetGetConnectedState(connectionFlags
+            bool network_avail_check = global::com.renvonix.executive.Wininet.InternetGetConnectedState(connectionFlags
                     , 0);
             if (!global::com.renvonix.net.NetworkMonitor.isWin9xOrNT || (global::com.renvonix.net.NetworkMonitor.isWin9xOrNT 
                         && !network_avail_check)) {

@@ -17,6 +17,15 @@ namespace com.renvonix.os
 		public readonly int errorCode;
 
 		/// <summary>
+		/// Error codes besides MAPI's return codes; they share MAPI's numbering, where 2 is a
+		/// general failure.
+		/// </summary>
+		public sealed class ErrorType
+		{
+			public const int SEND_FAILED = 2;
+		}
+
+		/// <summary>
 		/// The isResourceID argument decides whether the text is used as a literal message or as a
 		/// resource key.
 		/// </summary>

@@ -32,9 +32,9 @@ namespace com.renvonix.utils
 		const Int32 CSIDL_COMMON_APPDATA = 0x0023;
 
 		private const System.String RENVONIX_INC_KEY_PATH = @"Software\Renvonix, Inc.\";
-		private static readonly System.String DEFAULT_HTML_DIRECTORY_PATH;
+		private static readonly System.String DEFAULT_HTML_DIRECTORY_PATH = DEFAULT_HOME_DIRECTORY_PATH + @"\Html";
 		private const System.String DEFAULT_HOME_DIRECTORY_PATH = @"c:\Renvonix";
-		private static readonly System.String DEFAULT_RENVONIX_REG_KEY_PATH;
+		private static readonly System.String DEFAULT_RENVONIX_REG_KEY_PATH = RENVONIX_INC_KEY_PATH + "Renvonix Design";
 
 		private const System.String DIR_PROGRAM = "Program";
 
@@ -52,10 +52,10 @@ namespace com.renvonix.utils
 		private const System.Int32 PERFORMANCE_EVENT_INTERVAL = 3000;
 		private const System.Int32 GC_INTERVAL = 20;
 
-		private static readonly ProblemReporter defaultProblemReporter;
+		private static readonly ProblemReporter defaultProblemReporter = new ProblemReporter();
 
-		private static readonly System.String RENVONIX_HELP_REGISTRY_KEY_PATH;
-		private static System.String  RENVONIX_REGISTRY_KEY_PATH;
+		private static readonly System.String RENVONIX_HELP_REGISTRY_KEY_PATH = DEFAULT_RENVONIX_REG_KEY_PATH + @"\Help";
+		private static System.String  RENVONIX_REGISTRY_KEY_PATH = DEFAULT_RENVONIX_REG_KEY_PATH;
 
 		private static ApplicationContext singleton;
 
@@ -615,6 +615,38 @@ namespace com.renvonix.utils
 				commonAppDataDirectoryPath = checkDirectory(commonAppDataDirectoryPath);
 			}
 			return commonAppDataDirectoryPath;
+		}
+
+		/// <summary>The installation's home folder, from the HomeDirectory value of the program's
+		/// local machine key, or c:\Renvonix when it is not set.</summary>
+		public static System.String getHomeDirectoryPath()
+		{
+			lock (typeof(ApplicationContext))
+			{
+				if (homeDirectoryPath == null)
+				{
+					RegistryKey key = Registry.LOCAL_MACHINE.getSubKey(DEFAULT_RENVONIX_REG_KEY_PATH, true);
+					object home = (key != null) ? key.getValue("HomeDirectory") : null;
+					homeDirectoryPath = (home != null) ? home.ToString() : DEFAULT_HOME_DIRECTORY_PATH;
+				}
+				return homeDirectoryPath;
+			}
+		}
+
+		/// <summary>The help folder named by the Path value of the help key, or null when help is
+		/// not installed.</summary>
+		public static System.String getHelpDirectoryPath()
+		{
+			lock (typeof(ApplicationContext))
+			{
+				if (helpDirectoryPath == null)
+				{
+					RegistryKey key = getRenvonixHelpRegistryKeyFromLocalMachine(true);
+					object path = (key != null) ? key.getValue("Path") : null;
+					helpDirectoryPath = (path != null) ? path.ToString() : null;
+				}
+				return helpDirectoryPath;
+			}
 		}
 
 		/// <summary>Returns the directory where the language properties are located.  This is

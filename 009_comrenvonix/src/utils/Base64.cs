@@ -48,6 +48,50 @@ namespace com.renvonix.utils{
 			return ret;
 		}
 		
+		/// <summary> Encodes the bytes, three to four characters, padding the last group with '='.
+		/// </summary>
+		public static System.String encode(sbyte[] data)
+		{
+			System.Text.StringBuilder ret = new System.Text.StringBuilder((data.Length + 2) / 3 * 4);
+			for (int i = 0; i < data.Length; i += 3)
+			{
+				int b0 = data[i] & 0xff;
+				int b1 = i + 1 < data.Length ? data[i + 1] & 0xff : 0;
+				int b2 = i + 2 < data.Length ? data[i + 2] & 0xff : 0;
+				ret.Append(alphabet[b0 >> 2]);
+				ret.Append(alphabet[((b0 & 0x03) << 4) | (b1 >> 4)]);
+				ret.Append(i + 1 < data.Length ? alphabet[((b1 & 0x0f) << 2) | (b2 >> 6)] : (char)fillchar);
+				ret.Append(i + 2 < data.Length ? alphabet[b2 & 0x3f] : (char)fillchar);
+			}
+			return ret.ToString();
+		}
+		
+		/// <summary> Decodes Base64 text given as bytes; characters outside the alphabet, such as
+		/// line breaks, are skipped, and decoding stops at the first '='.
+		/// </summary>
+		public static sbyte[] decode(sbyte[] data)
+		{
+			System.IO.MemoryStream ret = new System.IO.MemoryStream(data.Length * 3 / 4);
+			int bits = 0;
+			int count = 0;
+			for (int i = 0; i < data.Length && data[i] != fillchar; i++)
+			{
+				int value = alphabet.IndexOf((char)(data[i] & 0xff));
+				if (value < 0)
+				{
+					continue;
+				}
+				bits = (bits << 6) | value;
+				count += 6;
+				if (count >= 8)
+				{
+					count -= 8;
+					ret.WriteByte((byte)(bits >> count));
+				}
+			}
+			return (sbyte[])(System.Array)ret.ToArray();
+		}
+		
 		/// <summary> Tester
 		/// 
 		/// </summary>

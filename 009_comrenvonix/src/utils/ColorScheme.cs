@@ -162,7 +162,7 @@ namespace com.renvonix.utils
 			}
 			// The very dark scheme goes first because getColor reads front() for indices missing
 			// from short arrays; reordering these adds changes that fallback.
-			defaultSchemes = new SLList();
+			defaultSchemes = new SList();
 			defaultSchemes.add(new NameValuePair(VERY_DARK_BACKGROUND_SCHEME, new ColorScheme(VERY_DARK_BACKGROUND_ARRAY)));
 			defaultSchemes.add(new NameValuePair(DARK_BACKGROUND_SCHEME, new ColorScheme(DARK_BACKGROUND_ARRAY)));
 			defaultSchemes.add(new NameValuePair(LIGHT_BACKGROUND_SCHEME, new ColorScheme(LIGHT_BACKGROUND_ARRAY)));
@@ -757,6 +757,14 @@ namespace com.renvonix.utils
 		/// Each call wraps the shared DEFAULT_ARRAY, so edits through setColor show up in later
 		/// default schemes too. Use copy() before editing.
 		/// </summary>
+		/// <summary>
+		/// Splits a 0xAARRGGBB color into { alpha, red, green, blue }.
+		/// </summary>
+		public static int[] getARGBComponentsFromInt(int argb)
+		{
+			return new int[] { (argb >> 24) & 0xff, (argb >> 16) & 0xff, (argb >> 8) & 0xff, argb & 0xff };
+		}
+
 		public static ColorScheme getDefaultScheme()
 		{
 			return new ColorScheme(DEFAULT_ARRAY);

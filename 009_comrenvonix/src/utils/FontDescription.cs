@@ -21,6 +21,11 @@ namespace com.renvonix.utils
 		/// </summary>
 		
 		public const int ORIENTATION_MIRRORED = 2;
+
+		/// <summary> GDI font weights: regular (400) and bold (700).
+		/// </summary>
+		public const int WEIGHT_REGULAR = 400;
+		public const int WEIGHT_BOLD = 700;
 		
 		private const long serialVersionUID = -4448313177969433612L;
 		/// <summary>

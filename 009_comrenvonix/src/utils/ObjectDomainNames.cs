@@ -50,6 +50,31 @@ namespace com.renvonix.utils
 		}
 		
 		/// <summary>
+		/// When the name is the format filled with a number at or above lowestIndex, the index
+		/// moves past that number; any other name leaves it as it is.
+		/// </summary>
+		private static int getLowestUniqueIndex(System.String name, System.String format, int lowestIndex)
+		{
+			int token = format.IndexOf("{0}");
+			if (name == null || token < 0)
+			{
+				return lowestIndex;
+			}
+			System.String prefix = format.Substring(0, token);
+			System.String suffix = format.Substring(token + 3);
+			if (name.Length <= prefix.Length + suffix.Length || !name.StartsWith(prefix) || !name.EndsWith(suffix))
+			{
+				return lowestIndex;
+			}
+			int index;
+			if (System.Int32.TryParse(name.Substring(prefix.Length, name.Length - prefix.Length - suffix.Length), out index) && index >= lowestIndex)
+			{
+				return index + 1;
+			}
+			return lowestIndex;
+		}
+
+		/// <summary>
 		/// Each name is recorded as it is handed out, so later calls on this instance skip it.
 		/// </summary>
 		public virtual System.String getNewDomainName(System.String prefix)

@@ -278,6 +278,32 @@ namespace com.renvonix.utils {
             modified = true;
             return result;
         }
+        /// <summary>
+        /// Sets the value under its key. A key with backslashes names nested profiles, which are
+        /// made when missing; each component passed is added to currentPath.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+        private void setValueAndPath(NameValuePair nvp, SList currentPath) {
+            System.String path = nvp.getName();
+            int indexOfPathSeparator = com.ms.vjsharp.lang.StringImpl.indexOf(path, (int) PATH_SEPARATOR);
+            if (indexOfPathSeparator == -1) {
+                currentPath.pushBack(path);
+                mapping.put(path, nvp.getValue());
+            }
+            else {
+                System.String currentComponent = com.ms.vjsharp.lang.StringImpl.substring(path, 0, indexOfPathSeparator);
+                System.String nextPath = com.ms.vjsharp.lang.StringImpl.substring(path, indexOfPathSeparator + 1);
+                currentPath.pushBack(currentComponent);
+                com.renvonix.utils.Profile subProfile = mapping.get(currentComponent) as com.renvonix.utils.Profile;
+                if (subProfile == null) {
+                    subProfile = new com.renvonix.utils.Profile();
+                    mapping.put(currentComponent, subProfile);
+                }
+                subProfile.setValueAndPath(new NameValuePair(nextPath, nvp.getValue()), currentPath);
+            }
+            modified = true;
+            noteChanges((System.Object) null);
+        }
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void resetEntry(System.String key) {
             resetEntry(key, true);

@@ -12,26 +12,30 @@ namespace com.renvonix.utils {
     public partial class Profiling {
         [EditorBrowsable(EditorBrowsableState.Never)]
         [JavaFlags(32778)]
-        private static java.lang.Class profilingClass;
+        private static java.lang.Class profilingClass = java.lang.Class.FromType(typeof(Profiling));
         /// <summary>
         /// When false, pushMethod and popMethod do nothing. Method switches are read from
         /// profilingKey, one registry value per method ID.
         /// </summary>
         private static bool isProfilingEnabled;
         private static RegistryKey profilingKey;
-        private static System.String PROFILING_KEY;
-        private static System.String PROFILING_STATUS_KEY;
+        /// <summary>
+        /// The token popMethod() passes for the top entry, whatever method it is.
+        /// </summary>
+        public static readonly System.Object DEFAULT_PLACE_HOLDER = new System.Object();
+        private static System.String PROFILING_KEY = "Profiling";
+        private static System.String PROFILING_STATUS_KEY = "Status";
         /// <summary>
         /// Holds one MethodStack per thread; an entry is removed when that thread's outermost
         /// profiled method pops.
         /// </summary>
-        private static HashMap threadMap;
+        private static HashMap threadMap = new HashMap();
         /// <summary>
         /// Time each method spent in its own body, excluding its profiled callees, summed over all
         /// threads.
         /// </summary>
-        private static HashMap methodTotalTimeMap;
-        private static HashMap methodAndDescendantTotalTimeMap;
+        private static HashMap methodTotalTimeMap = new HashMap();
+        private static HashMap methodAndDescendantTotalTimeMap = new HashMap();
         /// <summary>
         /// Holds both the method monitor and the profilingClass monitor, so this and the other
         /// entry points run one at a time across all threads.

@@ -273,7 +273,7 @@ namespace com.renvonix.utils
         /// </summary>
         private void initializePropertyTree()
         {
-            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.TYPE_APPLICATIONS);
+            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.REPLICATOR);
                 
             com.fenvovio.jgl.Sequence peerHosts = com.renvonix.net.Orb.getSingleton().getAllPeerHostNames();
             com.fenvovio.jgl.ForwardIterator it = peerHosts.start();
@@ -301,7 +301,7 @@ namespace com.renvonix.utils
         {
             eventQueue = new com.fenvovio.jgl.Queue();
             // The tree starts with no hosts until an ORB_RESET fills it.
-            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.TYPE_APPLICATIONS);
+            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.REPLICATOR);
         }
 	}
 }

@@ -59,6 +59,17 @@ namespace com.renvonix.utils
                 }
                 return (((int)result) != 0);
             }
+            public virtual int getRed()
+            {
+                // The third byte of color is red; for example 0x336699 gives 51.
+                int result = ((this.color >> 16) & 255);
+                return result;
+            }
+            public virtual int getGreen()
+            {
+                int result = ((this.color >> 8) & 255);
+                return result;
+            }
             public virtual int getBlue()
             {
                 // The low byte of color is blue; for example 0x336699 gives 102.

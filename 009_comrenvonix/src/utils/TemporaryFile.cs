@@ -28,6 +28,19 @@ namespace com.renvonix.utils
 		/// Takes the text between the first and last underscore, so "ad_123_7.tmp" gives "123"; a
 		/// name with a single underscore gives an empty string.
 		/// </summary>
+		/// <summary>
+		/// This process's id as text, taken once; temporary file names carry it so that files of
+		/// dead processes can be told apart.
+		/// </summary>
+		private static System.String getProcessID()
+		{
+			if (processID == null)
+			{
+				processID = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+			}
+			return processID;
+		}
+
 		private static System.String getPIDFromFileName(System.String fileName)
 		{
 			int i;

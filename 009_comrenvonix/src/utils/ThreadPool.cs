@@ -83,6 +83,16 @@ namespace com.renvonix.utils
 				createdAt = java.lang.System.currentTimeMillis();
 				this.parentThreadPool = parentThreadPool;
 			}
+			/// <summary>
+			/// A snapshot of this thread for the pool's listing; time is how long its current job
+			/// has run, in milliseconds, or 0 when it is idle.
+			/// </summary>
+			public virtual ThreadPool.PooledThreadInfo getInfo()
+			{
+				java.lang.Runnable current = runnable;
+				int time = current == null ? 0 : (int)(java.lang.System.currentTimeMillis() - ranAt);
+				return new ThreadPool.PooledThreadInfo(threadID, getName(), createdAt, ranAt, useCount, time);
+			}
 			public override void destroy()
 			{
 				this.stop();

@@ -4,18 +4,13 @@ namespace com.renvonix.acis
 {
 	using com.renvonix.geometry;
 	using com.renvonix.utils;
-	using com.renvonix.utils.PInvoke;
 	using com.renvonix.topology;
 	using com.renvonix.topology.server;
 	using com.renvonix.engineering;
 	using com.fenvovio.jgl;
 	using com.fenvovio.jgl.adapters;
 	using com.ms.com;
-	using PartUtilitiesDotNetCom;
 	using com.renvonix.executive;
-	using com.renvonix.bridge.messaging.server;
-	using com.renvonix.bridge;
-	using SRLib;
 	using System.Collections;
 
 	/// <summary> Wrap ACIS solid bodies.  One instance per unique ACIS handle, to make

@@ -1,12 +1,10 @@
 using System;
 using System.IO;
 using com.renvonix.os;
-using com.renvonix.morph;
 using com.renvonix.utils;
 using com.renvonix.topology;
 using com.renvonix.geometry;
 using com.renvonix.engineering;
-using com.renvonix.io.pnnio;
 using com.renvonix.topology.server;
 using com.fenvovio.jgl;
 using com.renvonix.executive.locale;

@@ -252,7 +252,7 @@ namespace com.renvonix.acis
 			
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(0x408005)]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				System.Object _t = base.MemberwiseClone();

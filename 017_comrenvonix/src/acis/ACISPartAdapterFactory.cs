@@ -1,4 +1,3 @@
-using com.renvonix.jni;
 using com.renvonix.executive.locale;
 using com.renvonix.topology;
 using com.renvonix.topology.server;

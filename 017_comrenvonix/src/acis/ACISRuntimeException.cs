@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.jni;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.acis

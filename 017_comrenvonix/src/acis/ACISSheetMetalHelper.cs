@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.jni;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
 using SMACISCONTEXTSERVERLib;

@@ -1,6 +1,5 @@
 using jgl = com.fenvovio.jgl;
 using com.renvonix.executive.locale;
-using com.renvonix.jni;
 using com.renvonix.topology;
 
 using com.renvonix.topology.server;

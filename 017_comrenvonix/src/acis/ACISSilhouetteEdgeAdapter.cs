@@ -1,4 +1,3 @@
-using com.renvonix.jni;
 using com.renvonix.topology;
 
 namespace com.renvonix.acis

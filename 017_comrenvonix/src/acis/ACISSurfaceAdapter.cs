@@ -6,7 +6,6 @@ namespace com.renvonix.acis
     using com.renvonix.utils;
     using com.ms.vjsharp.cor;
     using com.ms.vjsharp.lang;
-    using com.strangeberry.jove;
     using java.lang;
     
     /// <summary>

@@ -7,7 +7,6 @@ namespace com.renvonix.acis
     using com.ms.vjsharp.cor;
     using com.ms.vjsharp.lang;
     using com.fenvovio.jgl;
-    using com.strangeberry.jove;
     using java.lang;
     
     /// <summary>

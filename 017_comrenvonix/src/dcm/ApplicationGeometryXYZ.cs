@@ -2,15 +2,11 @@ using System;
 
 namespace com.renvonix.dcm
 {
-	using renvonix.dom.geometry;
-	using JglComparer = com.fenvovio.jgl.KeyCompare;
 	using PointXYZ = com.renvonix.geometry.PointXYZ;
 	using VectorXYZ = com.renvonix.geometry.VectorXYZ;
 	using BSplineCurveXYZ = com.renvonix.geometry.BSplineCurveXYZ;
-	using CartesianPointXYZ = COMCallbackWrappers.dcm.CartesianPointXYZ;
 	using ApplicationGeometryXYZCallback = COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback;
 	using IApplicationGeometryXYZCallback = COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback;
-	using DimensionSystemExceptions = com.renvonix.dimensionsystem.DimensionSystemExceptions;
 	using IReferenceFigureXYZ = com.renvonix.constraint.IReferenceFigureXYZ;
 	using ISplineData = com.renvonix.constraint.ISplineData;
 	using IReferencePointXYZ = com.renvonix.constraint.IReferencePointXYZ;
@@ -25,8 +21,7 @@ namespace com.renvonix.dcm
 	using SphereXYZ = com.renvonix.geometry.SphereXYZ;
 	using ToroidXYZ = com.renvonix.geometry.ToroidXYZ;
 	using ReplicatableObject = com.renvonix.net.collaboration.ReplicatableObject;
-	using ManagedQuantity = com.renvonix.utils.ManagedQuantity;
-	using Base64 = com.renvonix.utils.coding.Base64;
+	using Base64 = com.renvonix.utils.Base64;
 	using TransformXYZ = com.renvonix.geometry.TransformXYZ;
 	using ApplicationContext = com.renvonix.utils.ApplicationContext;
     using Container = com.fenvovio.jgl.Container;
@@ -141,7 +136,7 @@ namespace com.renvonix.dcm
         /* (non-Javadoc)
         * @see com.renvonix.constraint.IReferenceFigureXYZ#isEqual(com.renvonix.constraint.IReferenceFigureXYZ)
         */
-        public override bool isEqual(IReferenceFigureXYZ other)
+        public virtual bool isEqual(IReferenceFigureXYZ other)
         {
             // Equality is the object's own Equals, so two distinct wrappers of identical geometry
             // compare unequal unless a subclass overrides Equals.
@@ -153,7 +148,7 @@ namespace com.renvonix.dcm
 		/// Fix the geometry in the current solution.
 		/// </summary>
 		/// <seealso cref= DCMUTILSLib.IApplicationGeometryXYZ#fix() </seealso>
-		public override void fix()
+		public virtual void fix()
 		{
 			// The parameterless form always adds the geometry to the solution, taking a reference
 			// and telling the solver.
@@ -165,7 +160,7 @@ namespace com.renvonix.dcm
 	/// <seealso cref="DCMUTILSLib.IApplicationGeometryXYZ"/>
     /// </summary>
     /// <param name="addToSolution"> if true, also include this geometry in the solution </param>
-    public override void fix(bool addToSolution)
+    public virtual void fix(bool addToSolution)
     {
       // Only a change from unfixed to fixed does anything, so repeated calls never add more than
       // one reference for the fixed state.
@@ -193,7 +188,7 @@ namespace com.renvonix.dcm
         /// </summary>
         /// <returns> the own information about state of the geometry </returns>
 		/// <seealso cref= DCMUTILSLib.IApplicationGeometryXYZ#getStatus() </seealso>
-        public override int getStatus()
+        public virtual int getStatus()
         {
             return this.status;
         }
@@ -203,7 +198,7 @@ namespace com.renvonix.dcm
         /// </summary>
         /// <returns> <tt>true</tt> if our geometry fixed  </returns>
 		/// <seealso cref= DCMUTILSLib.IApplicationGeometryXYZ#isFixed() </seealso>
-        public override bool isFixed()
+        public virtual bool isFixed()
         {
             return this.fixed_Renamed;
         }
@@ -212,7 +207,7 @@ namespace com.renvonix.dcm
         /// Checks if our geometry is constrained.
         /// </summary>
         /// <returns> <tt>true</tt> if our geometry constrained </returns>
-        public override bool isConstrained()
+        public virtual bool isConstrained()
         {
             // Any reference counts, including those taken by fix() and includeInSolution(), not
             // only references from constraints.
@@ -232,7 +227,7 @@ namespace com.renvonix.dcm
         /// Unfix the geometry in the current solution.
         /// <seealso cref="DCMUTILSLib.IApplicationGeometryXYZ"/>
         /// </summary>
-        public override void unfix()
+        public virtual void unfix()
         {
             // Only a fixed geometry is unfixed, so this pairs with the one reference fix(true)
             // took.
@@ -262,7 +257,7 @@ namespace com.renvonix.dcm
         /// Gets a number for a reference e
         /// </summary>
         /// <returns> reference </returns>
-        public sealed override int getReference()
+        public int getReference()
         {
             return this.reference;
         }
@@ -271,7 +266,7 @@ namespace com.renvonix.dcm
         /// Sets a number for a reference
         /// </summary>
         /// <param name="reference"> target reference </param>
-        public sealed override void setReference(int reference)
+        public void setReference(int reference)
         {
             this.reference = reference;
         }
@@ -280,7 +275,7 @@ namespace com.renvonix.dcm
         /// Retrieves point type
         /// </summary>
         /// <returns> point type </returns>
-        public sealed override int getType()
+        public int getType()
         {
             return this.type;
         }
@@ -291,7 +286,7 @@ namespace com.renvonix.dcm
 		/// style circle. Note that owner can only be a circle (internal error otherwise).
 		/// </summary>
 		/// <returns> The corresponding radius. </returns>
-		public sealed override double getCircleRadius()
+		public double getCircleRadius()
 		{
 			return this.implementGetCircleRadius();
 		}
@@ -302,7 +297,7 @@ namespace com.renvonix.dcm
 		/// dimension style circle . Note that owner can only be a circle (internal error otherwise).
 		/// </summary>
 		/// <returns> The circle radius. </returns>
-		public sealed override double getCylinderRadius()
+		public double getCylinderRadius()
 		{
 			return this.implementGetCylinderRadius();
 		}
@@ -325,7 +320,7 @@ namespace com.renvonix.dcm
 		/// measurement. Note that owner could only be a circle (internal error otherwise).
 		/// </summary>
 		/// <param name="radius">  The new radius. </param>
-		public sealed override void setCylinderRadius(double radius)
+		public void setCylinderRadius(double radius)
 		{
 			this.implementSetCylinderRadius(radius);
 		}
@@ -336,7 +331,7 @@ namespace com.renvonix.dcm
 		/// measurement. Note that owner could only be a circle (internal error otherwise).
 		/// </summary>
 		/// <param name="radius">  The new radius. </param>
-		public sealed override void setSphereRadius(double radius)
+		public void setSphereRadius(double radius)
 		{
 			this.implementSetSphereRadius(radius);
 		}
@@ -347,7 +342,7 @@ namespace com.renvonix.dcm
 		/// measurement. Note that owner could only be a circle (internal error otherwise).
 		/// </summary>
 		/// <param name="radius">  The new radius. </param>
-		public sealed override void setCircleRadius(double radius)
+		public void setCircleRadius(double radius)
 		{
 			this.implementSetCircleRadius(radius);
 		}
@@ -357,7 +352,7 @@ namespace com.renvonix.dcm
 		/// update of any geometry outside the module. This is NOT intended for application
 		/// consumption.
 		/// </summary>
-		public sealed override void setSplineGeometryChanged()
+		public void setSplineGeometryChanged()
 		{
 			this.implementSplineChanged();
 		}
@@ -368,7 +363,7 @@ namespace com.renvonix.dcm
 		/// updated. This method will cause that to happen for external (DOM solver) splines. This
 		/// method is not for general consumption.
 		/// </summary>
-		public sealed override void setSplineStatusChanged()
+		public void setSplineStatusChanged()
 		{
 			this.implementSplineStatusChanged();
 		}
@@ -380,7 +375,7 @@ namespace com.renvonix.dcm
 		/// <param name="dataMask"> The first N elements of the dataMask will be updated in the
 		/// spline geometry element where N is the total number of elements of spline geometry.
 		/// </param>
-		public sealed override void setUpdateSpline(int dataMask)
+		public void setUpdateSpline(int dataMask)
 		{
 			this.implementSetUpdateSpline(dataMask);
 		}
@@ -388,7 +383,7 @@ namespace com.renvonix.dcm
 		/// <summary>
 		/// Get the number of degrees of freedom this geometry represents.
 		/// </summary>
-		public sealed override int getDOF()
+		public int getDOF()
 		{
 			// Every geometry in this hierarchy reports six degrees of freedom; this method is
 			// sealed, so subclasses cannot change it.
@@ -402,7 +397,7 @@ namespace com.renvonix.dcm
 		/// otherwise).
 		/// </summary>
 		/// <returns> The sphere radius. </returns>
-		public sealed override double getSphereRadius()
+		public double getSphereRadius()
 		{
 			return this.implementGetSphereRadius();
 		}
@@ -413,7 +408,7 @@ namespace com.renvonix.dcm
 		/// requirement
 		/// onto the reference counting mechanism used by the solver.
 		/// </summary>
-		public override void includeInSolution()
+		public virtual void includeInSolution()
 		{
 			// This is compared with deferedFix below, so the deferred solver call happens only
 			// when fix(false) ran before.
@@ -441,7 +436,7 @@ namespace com.renvonix.dcm
 		/// characterized geometry collection.
 		/// <seealso cref="ApplicationGeometryXYZ#includeInSolution()"/>
 		/// </summary>
-		public override void removeFromSolution()
+		public virtual void removeFromSolution()
 		{
 			// Only a reference taken by includeInSolution() is released, so repeated calls cannot
 			// drive the count down twice.
@@ -466,7 +461,7 @@ namespace com.renvonix.dcm
 		/// <seealso cref= DCM3Constants#Cylinder_Solution </seealso>
 		/// <seealso cref= DCM3Constants#NumericalSpline_Solution </seealso>
 		/// <seealso cref= DCM3Constants#AlgebraicSpline_Solution </seealso>
-		public sealed override void setNewUnderdefinedStatus(int oldStatus, int newStatus)
+		public void setNewUnderdefinedStatus(int oldStatus, int newStatus)
 		{
 			// The old status is not used; only the new one is stored, and the underdefined flag is
 			// set.
@@ -488,7 +483,7 @@ namespace com.renvonix.dcm
 		/// <seealso cref= DCM3Constants#Cylinder_Solution </seealso>
 		/// <seealso cref= DCM3Constants#NumericalSpline_Solution </seealso>
 		/// <seealso cref= DCM3Constants#AlgebraicSpline_Solution </seealso>
-		public sealed override void setStatus(int oldStatus, int newStatus)
+		public void setStatus(int oldStatus, int newStatus)
 		{
 			// Same as setNewUnderdefinedStatus except that the geometry is marked as no longer
 			// underdefined.
@@ -533,7 +528,7 @@ namespace com.renvonix.dcm
 		/// return whether our geometry is in a solution forcibly
 		/// </summary>
 		/// <returns> <tt>true</tt> if our geometry is fixed forcibly, <tt>false</tt> otherwise  </returns>
-		public sealed override bool isForcedInSolution()
+		public bool isForcedInSolution()
 		{
 			return this.forceInSolution;
 		}

@@ -5,7 +5,6 @@ namespace com.renvonix.dcm
 	using IReferenceInterpolatedBSplineCurveXYZ = com.renvonix.constraint.IReferenceInterpolatedBSplineCurveXYZ;
 	using IReferencePointXYZ = com.renvonix.constraint.IReferencePointXYZ;
 	using Array = com.fenvovio.jgl.Array;
-	using ForEachFunctor = com.fenvovio.jgl.ForEachFunctor;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
 	using Sequence = com.fenvovio.jgl.Sequence;
 	using Copying = com.fenvovio.jgl.algorithms.Copying;

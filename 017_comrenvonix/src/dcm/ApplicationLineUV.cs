@@ -7,13 +7,7 @@ namespace com.renvonix.dcm
 	using TransformUV = com.renvonix.geometry.TransformUV;
 	using VectorUV = com.renvonix.geometry.VectorUV;
 	using IReferenceLineUV = com.renvonix.constraint.IReferenceLineUV;
-	using IApplicationMath = com.renvonix.equationsolver.IApplicationMath;
-	using IApplicationEquationList = com.renvonix.equationsolver.IApplicationEquationList;
-	using IApplicationExternalReferencePointUV = com.renvonix.equationsolver.IApplicationExternalReferencePointUV;
-	using IApplicationExternalVariableUV = com.renvonix.equationsolver.IApplicationExternalVariableUV;
-	using IApplicationInternalReferencePointUV = com.renvonix.equationsolver.IApplicationInternalReferencePointUV;
-	using IApplicationInternalVariableUV = com.renvonix.equationsolver.IApplicationInternalVariableUV;
-	using IApplicationVariableUV = com.renvonix.equationsolver.IApplicationVariableUV;
+	using IApplicationVariableUV = DCMUTILSLib.IApplicationVariableUV;
 	using ApplicationContext = com.renvonix.utils.ApplicationContext;
 
 	/// <summary>

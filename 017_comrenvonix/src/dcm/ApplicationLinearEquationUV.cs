@@ -4,12 +4,9 @@ namespace com.renvonix.dcm
 	using ApplicationContext = com.renvonix.utils.ApplicationContext;
 	using IApplicationEquationUV = DCMUTILSLib.IApplicationEquationUV;
 	using IApplicationVariableUV = DCMUTILSLib.IApplicationVariableUV;
-	using IApplicationMathUV = com.renvonix.equationsolver.IApplicationMathUV;
-	using IApplicationEquationListUV = com.renvonix.equationsolver.IApplicationEquationListUV;
 	using Sequence = com.fenvovio.jgl.Sequence;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
 	using Array = com.fenvovio.jgl.Array;
-	using ForEachFunctor = com.fenvovio.jgl.ForEachFunctor;
 
 	/// <summary>
 	/// Handle a linear equation in terms of <seealso cref="ApplicationVariableUV"/>.

@@ -2,7 +2,7 @@ using System;
 
 namespace com.renvonix.dcm
 {
-	using Cloneable = com.renvonix.utils.Cloneable;
+	using Cloneable = java.lang.Cloneable;
 
 	/// <summary>
 	/// Application Lists<p>

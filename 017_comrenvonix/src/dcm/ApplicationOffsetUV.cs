@@ -1,6 +1,5 @@
 namespace com.renvonix.dcm {
     using com.renvonix.constraint;
-    using com.renvonix.constraint.geometry;
     using com.renvonix.constraint.server;
     using com.renvonix.geometry;
     using com.fenvovio.jgl;

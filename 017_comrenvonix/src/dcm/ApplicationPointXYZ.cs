@@ -1,7 +1,6 @@
 namespace com.renvonix.dcm {
     using System;
     using com.renvonix.constraint;
-    using com.renvonix.constraint.geometry;
     using com.renvonix.constraint.server;
     using com.renvonix.geometry;
     using com.fenvovio.jgl;

@@ -78,14 +78,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
-			public virtual System.Object  MemberwiseClone()
+			public virtual object  MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
-			public override System.String  ToString()
+			public override string  ToString()
 			{
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
 			}
@@ -141,14 +141,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public virtual System.Object  MemberwiseClone()
+			public virtual object  MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
-			public override System.String  ToString()
+			public override string  ToString()
 			{
 				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
 			}
@@ -270,14 +270,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public virtual System.Object  MemberwiseClone()
+		public virtual object  MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
-		public override System.String  ToString()
+		public override string  ToString()
 		{
 			return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
 		}

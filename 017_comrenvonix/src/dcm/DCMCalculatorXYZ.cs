@@ -405,7 +405,7 @@ namespace com.renvonix.dcm
 		{
 		}
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override object MemberwiseClone()
+		public virtual object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
 			object result = base.MemberwiseClone();

@@ -2,7 +2,6 @@ using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.dcm;
 using com.renvonix.geometry;
-using com.renvonix.persist;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

@@ -3,9 +3,7 @@ using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.dcm;
 using com.renvonix.geometry;
-using com.renvonix.impl;
 using com.renvonix.net;
-using com.renvonix.persist;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

@@ -174,7 +174,7 @@ namespace com.renvonix.dcm
 			return result;
 		}
 
-		public override System.Object getHelpData(IReferenceFigureXYZ figure)
+		public override object getHelpData(IReferenceFigureXYZ figure)
 		{
 			System.Object result = this.tangentOrParallelPair.getHelpData(figure);
 			return result;
@@ -196,7 +196,7 @@ namespace com.renvonix.dcm
 		/// parameter is 1.0. Any other figure uses the coincident point itself. helpPoint is not
 		/// read.
 		/// </summary>
-		private System.Object generateTangentHelpData(IReferenceFigureXYZ refFigure, PointXYZ helpPoint, IReferencePointXYZ coincidentRefPoint)
+		private object generateTangentHelpData(IReferenceFigureXYZ refFigure, PointXYZ helpPoint, IReferencePointXYZ coincidentRefPoint)
 		{
 			System.Object result;
 
@@ -355,7 +355,7 @@ namespace com.renvonix.dcm
 			this.tangentOrParallelPair.setFirstHalfspace(halfspace);
 		}
 
-		public override void setHelpData(IReferenceFigureXYZ refFigure1, System.Object helpData1, IReferenceFigureXYZ refFigure2, System.Object helpData2)
+		public override void setHelpData(IReferenceFigureXYZ refFigure1, object helpData1, IReferenceFigureXYZ refFigure2, object helpData2)
 		{
 			this.tangentOrParallelPair.setHelpData(refFigure1, helpData1, refFigure2, helpData2);
 		}

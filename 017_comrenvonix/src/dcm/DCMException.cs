@@ -13,13 +13,13 @@ namespace com.renvonix.dcm
 	/// </summary>
 	public class DCMException : LException
 	{
-		public DCMException(System.String messageOrResourceID, bool isResourceID):base(messageOrResourceID, isResourceID)
+		public DCMException(string messageOrResourceID, bool isResourceID):base(messageOrResourceID, isResourceID)
 		{
 		}
 
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object MemberwiseClone()
+		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			System.Object tempObject6 = base.MemberwiseClone();

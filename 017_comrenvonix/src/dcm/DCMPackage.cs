@@ -19,7 +19,7 @@ namespace com.renvonix.dcm
 	public sealed class DCMPackage : com.renvonix.utils.Package, IAutoSingleton
 	{
 		[JavaFlags(32778)]
-		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		private static java.lang.Class classLock;
 		/// <summary>
 		/// Registers with the application context before the members are forced to initialize, so
@@ -159,7 +159,7 @@ namespace com.renvonix.dcm
 		
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object MemberwiseClone()
+		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			System.Object tempObject5 = base.MemberwiseClone();
@@ -167,7 +167,7 @@ namespace com.renvonix.dcm
 		}
 		
 		[JavaFlags(4227073)]
-		public override System.String ToString()
+		public override string ToString()
 		{
 			System.String tempString6 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return tempString6;
@@ -178,7 +178,7 @@ namespace com.renvonix.dcm
 		public class DCMPackageComHost:ComHost
 		{
 			[JavaFlags(32770)]
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private DCMPackage outer;
 			[JavaFlags(4)]
 			public override void initializeRootObject()
@@ -201,7 +201,7 @@ namespace com.renvonix.dcm
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tempObject7 = base.MemberwiseClone();
@@ -209,7 +209,7 @@ namespace com.renvonix.dcm
 			}
 			
 			[JavaFlags(4227073)]
-			public override System.String ToString()
+			public override string ToString()
 			{
 				System.String tempString8 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return tempString8;

@@ -692,7 +692,8 @@ namespace com.renvonix.dcm
 			int[] referenceHolder = new int[1];
 			referenceHolder[0] = reference;
 			DCMUTILSLib.IApplicationDimensionXYZ appDim = system.getApplicationPointerOfDimension(ref referenceHolder[0]);
-			return (com.renvonix.constraint.IConstraintXYZ) appDim;
+			// The solver holds the callback wrappers; the application constraint is behind the wrapper.
+			return appDim == null ? null : (com.renvonix.constraint.IConstraintXYZ)(object)((COMCallbackWrappers.dcm.ApplicationDimensionXYZCallback)(object)appDim).getHandler();
 		}
 		
 		public override com.renvonix.constraint.IReferenceFigureXYZ getApplicationPointerOfGeometry(int reference)
@@ -700,7 +701,7 @@ namespace com.renvonix.dcm
 			int[] referenceHolder = new int[1];
 			referenceHolder[0] = reference;
 			DCMUTILSLib.IApplicationGeometryXYZ appGeo = system.getApplicationPointerOfGeometry(ref referenceHolder[0]);
-			return (com.renvonix.constraint.IReferenceFigureXYZ) appGeo;
+			return appGeo == null ? null : (com.renvonix.constraint.IReferenceFigureXYZ)(object)((COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback)(object)appGeo).getHandler();
 		}
 		
 		public override int getConstraintBalance()
@@ -950,9 +951,10 @@ namespace com.renvonix.dcm
 				return null;
 			}
 			DCMUTILSLib.IApplicationGeometryXYZ applicationGeometry = system.getSetForGeometry((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) figure));
-			if (applicationGeometry is com.renvonix.constraint.IReferenceSetXYZ)
+			object setHandler = applicationGeometry is COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback ? (object)((COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback)(object)applicationGeometry).getHandler() : null;
+			if (setHandler is com.renvonix.constraint.IReferenceSetXYZ)
 			{
-				return (com.renvonix.constraint.IReferenceSetXYZ) applicationGeometry;
+				return (com.renvonix.constraint.IReferenceSetXYZ) setHandler;
 			}
 			return null;
 		}

@@ -8,8 +8,6 @@ using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;
 using DWGUTILSLib;
-using com.renvonix.bridge;
-using com.renvonix.bridge.interfaces;
 namespace com.renvonix.dwg
 {
 	/// <summary>

@@ -1,10 +1,7 @@
 using com.ms.win32;
 using com.ms.wfc.ui;
 
-using com.renvonix.Logger;
 using com.renvonix.utils;
-using com.renvonix.interfaces;
-using com.renvonix.ole;
 
 using java.lang;
 using com.fenvovio.jgl;

@@ -1,5 +1,3 @@
-using com.renvonix.Logger;
-using com.renvonix.dwg.classes;
 
 using java.lang;
 using java.io;

@@ -1,4 +1,3 @@
-using com.renvonix.Logger;
 
 namespace com.renvonix.dwg
 {

@@ -4,14 +4,9 @@ namespace com.renvonix.dwg
 	using EllipticalArcUV = com.renvonix.geometry.EllipticalArcUV;
 	using EllipticalFigureUV = com.renvonix.geometry.EllipticalFigureUV;
 	using AngleUV = com.renvonix.geometry.AngleUV;
-	using ArcUV = com.renvonix.geometry.ArcUV;
-	using ArcXY = com.renvonix.geometry.ArcXY;
 	using FigureUV = com.renvonix.geometry.FigureUV;
-	using FigureXY = com.renvonix.geometry.FigureXY;
-	using LUV = com.renvonix.geometry.LUV;
 	using PlaneXYZ = com.renvonix.geometry.PlaneXYZ;
 	using PointUV = com.renvonix.geometry.PointUV;
-	using PointXY = com.renvonix.geometry.PointXY;
 	using PointXYZ = com.renvonix.geometry.PointXYZ;
 	using TransformUV = com.renvonix.geometry.TransformUV;
 	using Class = java.lang.Class;

@@ -3,14 +3,9 @@ namespace com.renvonix.dwg
 	using EllipseUV = com.renvonix.geometry.EllipseUV;
 	using EllipticalArcUV = com.renvonix.geometry.EllipticalArcUV;
 	using AngleUV = com.renvonix.geometry.AngleUV;
-	using ArcUV = com.renvonix.geometry.ArcUV;
-	using ArcXY = com.renvonix.geometry.ArcXY;
 	using FigureUV = com.renvonix.geometry.FigureUV;
-	using FigureXY = com.renvonix.geometry.FigureXY;
-	using LUV = com.renvonix.geometry.LUV;
 	using PlaneXYZ = com.renvonix.geometry.PlaneXYZ;
 	using PointUV = com.renvonix.geometry.PointUV;
-	using PointXY = com.renvonix.geometry.PointXY;
 	using PointXYZ = com.renvonix.geometry.PointXYZ;
 	using TransformUV = com.renvonix.geometry.TransformUV;
 	using Math = java.lang.Math;

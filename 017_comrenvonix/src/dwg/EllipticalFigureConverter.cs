@@ -3,10 +3,7 @@ using DWGUTILSLib;
 using com.renvonix.geometry;
 using com.renvonix.engineering;
 using com.renvonix.constraint;
-using com.renvonix.lightspeed;
-using com.renvonix.implementation;
 using com.renvonix.drawing;
-using com.renvonix.CAD;
 
 namespace com.renvonix.dwg
 {

@@ -2,7 +2,6 @@ using System;
 using com.ms.wfc.ui;
 using DWGUTILSLib;
 using com.renvonix.drawing;
-using com.renvonix.dom;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
 using com.renvonix.utils;

@@ -2,9 +2,7 @@ using System;
 using DWGUTILSLib;
 using com.ms.com;
 using com.ms.vjsharp.util;
-using com.renvonix.dom;
 using com.renvonix.geometry;
-using com.renvonix.promptmgr;
 using com.renvonix.engineering;
 using com.renvonix.drawing;
 

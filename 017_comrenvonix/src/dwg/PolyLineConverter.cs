@@ -2,7 +2,6 @@ using System;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;
-using com.renvonix.dwg.entities;
 using DWGUTILSLib;
 
 namespace com.renvonix.dwg

@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.geometry;
-using com.renvonix.dwg.entities;
 
 namespace com.renvonix.dwg
 {

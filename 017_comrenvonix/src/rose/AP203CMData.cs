@@ -1,6 +1,5 @@
 using System;
-using RoseAdapter = com.renvonix.rose.adapters.RoseAdapter;
-using JavaCast = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b;
+using RoseAdapter = com.renvonix.rose.RoseAdapter;
 using com.renvonix.design.server;
 namespace com.renvonix.rose
 {
@@ -92,9 +91,9 @@ namespace com.renvonix.rose
 			product = roseDesign.newInstance("product", null);
 			// The product's id, name and description come from the workspace's number, name and
 			// description properties.
-			product.putString(JavaCast.genCastToString(workspace.getProperty("number")), "id");
-			product.putString(JavaCast.genCastToString(workspace.getProperty("name")), "name");
-			product.putString(JavaCast.genCastToString(workspace.getProperty("description")), "description");
+			product.putString(((string)(workspace.getProperty("number"))), "id");
+			product.putString(((string)(workspace.getProperty("name"))), "name");
+			product.putString(((string)(workspace.getProperty("description"))), "description");
 			RoseObject mechanicalContext = roseDesign.newInstance("mechanical_context", null);
 			product.putObject(roseDesign.newInstance("SetOfproduct_context", null), "frame_of_reference");
 			product.getAggregate("frame_of_reference").addObject(mechanicalContext);

@@ -4,7 +4,6 @@ using com.renvonix.rose;
 using com.renvonix.topology;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.rose;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.design;

@@ -16,7 +16,6 @@ using com.renvonix.design.rose;
 using com.renvonix.repository;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.dialogs;
 using com.renvonix.geometry;
 
 namespace com.renvonix.rose

@@ -6,7 +6,6 @@ using System;
 using com.renvonix.ui;
 using com.renvonix.BOM;
 using com.renvonix.executive.locale;
-using com.renvonix.transaction.client;
 using com.renvonix.utils;
 using com.ms.win32;
 using com.ms.wfc.app;

@@ -1568,7 +1568,7 @@ namespace com.renvonix.BOM.app
 			}
 		}
 		
-		private abstract partial class PrintCommand:MenuCommand
+		public abstract partial class PrintCommand:MenuCommand
 		{
 			public static bool checkResult(int result) 
 			{

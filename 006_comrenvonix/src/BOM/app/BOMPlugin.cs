@@ -112,7 +112,7 @@ namespace com.renvonix.BOM.app
     return result;
   }
 
-  public override com.renvonix.ui.ProfilePrototype getProfilePrototype()
+  public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
   {
     com.renvonix.ui.ProfilePrototype result;
     result = com.renvonix.BOM.app.BOMProfilePrototype.getSingleton();

@@ -2,7 +2,7 @@ using System;
 
 namespace com.renvonix.BOM.app
 {
-	public class BOMProfilePrototype : com.renvonix.ui.ProfilePrototype, IBOMProfileKeys
+	public class BOMProfilePrototype : com.renvonix.utils.ProfilePrototype, IBOMProfileKeys
 	{
 		private static BOMProfilePrototype singleton;
 		

@@ -3,7 +3,6 @@ using com.ms.vjsharp.lang;
 using com.ms.win32;
 using com.fenvovio.jgl;
 using com.ms.com;
-using netjava.io;
 namespace com.renvonix.BOM.app
 {
 	/// <summary>

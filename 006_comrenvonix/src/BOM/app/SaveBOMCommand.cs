@@ -1,33 +1,14 @@
 using System.Windows.Forms;
 
 using com.renvonix.utils;
-using com.renvonix.vecmath;
 using com.renvonix;
 
 using com.renvonix.client;
-using com.renvonix.client.init;
-using com.renvonix.controls;
-using com.renvonix.controls.tree;
-using com.renvonix.core;
-using com.renvonix.core.listeners;
-using com.renvonix.core.reflect;
-using com.renvonix.core.services;
 
-using com.renvonix.cad;
 using com.renvonix.drawing;
 using com.renvonix.drawing.app;
-using com.renvonix.drawing.client.init;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;
-using com.renvonix.engineering.controls;
-using com.renvonix.engineering.udm;
-using com.renvonix.labs.notetaker;
-using com.renvonix.locale;
-using com.renvonix.model;
-using com.renvonix.sketch;
-using com.renvonix.model.collection;
-using com.renvonix.notification;
-using com.renvonix.sketchplane;
 
 using com.renvonix.ui;
 using com.ms.wfc.ui;

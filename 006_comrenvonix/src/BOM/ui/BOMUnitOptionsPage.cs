@@ -1,6 +1,5 @@
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.ui.resources;
 using com.renvonix.BOM.client;
 using com.renvonix.client;
 using com.renvonix.utils;

@@ -1,6 +1,5 @@
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.ui.resources;
 using com.renvonix.drawing.app;
 using com.renvonix.engineering.ui;
 using com.renvonix.engineering;

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using generics_NET;
 using com.renvonix.addon.client;
-using RenvonixAddOn;
 using com.renvonix.engineering.ui;
 using com.renvonix.geometry;
 using com.renvonix.ui;

@@ -2,7 +2,6 @@ using System;
 
 using com.renvonix.addon.client;
 using com.renvonix.engineering.ui;
-using RenvonixAddOn;
 using com.renvonix.utils;
 using com.ms.wfc.ui;
 using com.ms.vjsharp.lang;

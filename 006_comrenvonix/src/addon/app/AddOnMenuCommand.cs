@@ -1,4 +1,3 @@
-using RenvonixAddOn;
 using com.renvonix.ui;
 using com.renvonix.engineering.client;
 using com.renvonix.addon.client;

@@ -1,7 +1,6 @@
 using System;
 
 using com.renvonix.utils;
-using com.renvonix.win32;
 using com.renvonix.executive;
 using com.renvonix.executive.license;
 using com.renvonix.executive.locale;

@@ -261,7 +261,7 @@ namespace com.renvonix.admin.app {
             }
         }
         
-        private static com.renvonix.server.BoundUser getCurrentUser() {
+        private static com.renvonix.admin.BoundUser getCurrentUser() {
             com.renvonix.server.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
             return currentUser;
         }

@@ -7,7 +7,6 @@ using com.renvonix.client;
 using com.renvonix.admin.client;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
-using com.renvonix.admin.utility;
 
 namespace com.renvonix.admin.ui
 {

@@ -5,7 +5,6 @@ using com.renvonix.ui;
 using com.renvonix.client;
 using com.renvonix.admin.client;
 using com.renvonix.executive.locale;
-using com.renvonix.admin.utility;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.ui;
 

@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.admin.client;
-using com.renvonix.admin.utility;
 using com.renvonix.app;
 using com.renvonix.client;
 using com.renvonix.ui;

@@ -14,11 +14,11 @@ namespace com.renvonix.admin.ui
 	
 	public class PublishingDialog:com.renvonix.ui.StandardPage, com.renvonix.ui.IDialogObserver, com.renvonix.utils.IExtendedObserver
 	{
-		public PublishingDialog(com.ms.wfc.ui.Form owner,com.renvonix.admin.ui.PublishingPolicy currentPolicy,string caption,com.renvonix.admin.ui.IUserCommandBinder userCommandBinder):this(owner,currentPolicy,caption,userCommandBinder,SHOW_USERS|SHOW_TEAMS,com.renvonix.executive.locale.LString.getLocalizedString("DLG_PublishingDialog_111"),com.renvonix.executive.locale.LString.getLocalizedString("DLG_PublishingDialog_112"),true)
+		public PublishingDialog(com.ms.wfc.ui.Form owner,com.renvonix.admin.PublishingPolicy currentPolicy,string caption,com.renvonix.admin.ui.IUserCommandBinder userCommandBinder):this(owner,currentPolicy,caption,userCommandBinder,SHOW_USERS|SHOW_TEAMS,com.renvonix.executive.locale.LString.getLocalizedString("DLG_PublishingDialog_111"),com.renvonix.executive.locale.LString.getLocalizedString("DLG_PublishingDialog_112"),true)
 		{
 		}
 		
-		public PublishingDialog(com.ms.wfc.ui.Form owner,com.renvonix.admin.ui.PublishingPolicy currentPolicy,string caption,com.renvonix.admin.ui.IUserCommandBinder userCommandBinder,int showTypes,string publishToTeamsLabel,string publishToMembersLabel,bool showSave):this(owner,currentPolicy,caption,userCommandBinder,showTypes,publishToTeamsLabel,publishToMembersLabel,showSave,false)
+		public PublishingDialog(com.ms.wfc.ui.Form owner,com.renvonix.admin.PublishingPolicy currentPolicy,string caption,com.renvonix.admin.ui.IUserCommandBinder userCommandBinder,int showTypes,string publishToTeamsLabel,string publishToMembersLabel,bool showSave):this(owner,currentPolicy,caption,userCommandBinder,showTypes,publishToTeamsLabel,publishToMembersLabel,showSave,false)
 		{
 		}
 		
@@ -27,7 +27,7 @@ namespace com.renvonix.admin.ui
 		/// so the buttons match the empty edits and selections. Loading failures are reported and
 		/// leave the page usable with whatever was loaded.
 		/// </summary>
-		public PublishingDialog(com.ms.wfc.ui.Form owner,com.renvonix.admin.ui.PublishingPolicy currentPolicy,string caption,com.renvonix.admin.ui.IUserCommandBinder userCommandBinder,int showTypes,string publishToTeamsLabel,string publishToMembersLabel,bool showSave,bool allowSelectSelf)
+		public PublishingDialog(com.ms.wfc.ui.Form owner,com.renvonix.admin.PublishingPolicy currentPolicy,string caption,com.renvonix.admin.ui.IUserCommandBinder userCommandBinder,int showTypes,string publishToTeamsLabel,string publishToMembersLabel,bool showSave,bool allowSelectSelf)
 		{
 			this.cannotRemoveSet = new com.fenvovio.jgl.HashSet();
 			this.cannotAddSet = new com.fenvovio.jgl.HashSet();
@@ -363,7 +363,7 @@ namespace com.renvonix.admin.ui
 			components.dispose();
 		}
 		
-		public virtual com.renvonix.admin.ui.PublishingPolicy getPublishingPolicy()
+		public virtual com.renvonix.admin.PublishingPolicy getPublishingPolicy()
 		{
 			return policy;
 		}
@@ -606,7 +606,7 @@ namespace com.renvonix.admin.ui
 			updateControls();
 		}
 		
-		private bool selectedUserListContains(com.renvonix.admin.ui.BoundUser user)
+		private bool selectedUserListContains(com.renvonix.admin.BoundUser user)
 		{
 			com.ms.wfc.ui.ListItem[] items = selectedUserList.getItems();
 			if (items != null)
@@ -859,8 +859,8 @@ namespace com.renvonix.admin.ui
 		private com.renvonix.ui.StandardDialog dialog;
 
 		private com.renvonix.client.ClientContext clientContext;
-		private com.renvonix.admin.ui.IAdmin admin;
-		private com.renvonix.admin.ui.PublishingPolicy policy;
+		private com.renvonix.admin.IAdmin admin;
+		private com.renvonix.admin.PublishingPolicy policy;
 
         private readonly com.fenvovio.jgl.HashSet cannotRemoveSet;
         private readonly com.fenvovio.jgl.HashSet cannotAddSet;

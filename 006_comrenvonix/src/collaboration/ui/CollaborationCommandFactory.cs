@@ -4,7 +4,6 @@ using System;
 
 
 using com.renvonix.collaboration.client;
-using com.renvonix.depository;
 using com.renvonix.utils;
 using com.ms.win32;
 using com.ms.wfc.app;

@@ -4,7 +4,6 @@ using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.admin;
 using com.renvonix.app;
-using com.renvonix.controller;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
 namespace com.renvonix.collaboration.ui {
@@ -23,7 +22,7 @@ namespace com.renvonix.collaboration.ui {
               /// Base for collaboration menu commands: alerts go through the browser's
               /// collaboration alerter rather than a per-command one.
               /// </summary>
-              abstract  class CollaborationCommand : MenuCommand {
+              public abstract  class CollaborationCommand : MenuCommand {
                  public ICollaborationBrowser browser;
          
                  public CollaborationCommand(ICollaborationBrowser browser) {

@@ -1,7 +1,6 @@
 using com.renvonix.collaboration;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
-using com.renvonix.design.ui.validators;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui.SceneBuilder;
 using com.renvonix.executive.locale;

@@ -6,7 +6,7 @@ namespace com.renvonix.design.app
 	/// list holds command keys as strings, and a null entry sits between groups of commands.
 	/// </summary>
 	public class AssemblyExplodedViewProfilePrototype
-		: com.renvonix.ui.ProfilePrototype
+		: com.renvonix.utils.ProfilePrototype
 		, IAssemblyExplodedViewProfileKeys
 	{
 		public const string MENU_PROFILE_KEY = "DesignAssembly.Menu";

@@ -116,7 +116,7 @@ namespace com.renvonix.design.app
             return result;
         }
 
-        public override com.renvonix.ui.ProfilePrototype getProfilePrototype()
+        public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
         {
             com.renvonix.ui.ProfilePrototype result = AssemblyProfilePrototype.getSingleton();
             return result;

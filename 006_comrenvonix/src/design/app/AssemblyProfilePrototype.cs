@@ -11,11 +11,8 @@ using com.ms.wfc.ui;
 using com.ms.wfc.util;
 using com.ms.com;
 
-using com.renvonix.core;
 
-using com.renvonix.bridge;
 using com.renvonix.client;
-using com.renvonix.dom;
 using com.renvonix.server;
 
 using com.renvonix.design;
@@ -23,9 +20,6 @@ using com.renvonix.design.client;
 using com.renvonix.design.server;
 
 using com.renvonix.utils;
-using com.renvonix.controls;
-using com.renvonix.controls.client;
-using com.renvonix.controls.tree;
 using com.renvonix.executive;
 using com.renvonix.ui;
 

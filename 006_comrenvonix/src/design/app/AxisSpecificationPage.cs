@@ -1,11 +1,6 @@
 namespace com.renvonix.design.app {
     using com.renvonix.design.client;
-    using com.renvonix.design.client.commands;
-    using com.renvonix.design.config;
-    using com.renvonix.design.plugin;
-    using com.renvonix.design.server.commandlibrary;
     using com.renvonix.executive;
-    using com.renvonix.executive.errors;
     using com.renvonix.executive.locale;
     using com.renvonix.parametrics;
     using com.renvonix.engineering.ui;

@@ -1,6 +1,4 @@
 using System;
-using com.renvonix.ServiceObjects;
-using com.renvonix.UI.DirectX;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.renvonix.design.ui;

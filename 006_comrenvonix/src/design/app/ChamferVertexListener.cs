@@ -1,5 +1,3 @@
-using com.renvonix.ServiceObjects;
-using com.renvonix.UI.DirectX;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.renvonix.design.ui;

@@ -1,7 +1,6 @@
 using com.renvonix.engineering.ui;
 using com.renvonix.parametrics;
 using com.renvonix.ui;
-using com.renvonix.utils.edit;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
 using com.renvonix.executive;

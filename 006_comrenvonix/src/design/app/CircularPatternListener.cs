@@ -6,16 +6,13 @@ using cor_application_awt = com.ms.vjsharp.cor;
 using lang_wfc = com.ms.vjsharp.lang;
 using WFC = com.ms.wfc;
 using vjsharp = com.ms.vjsharp;
-using com.renvonix.portal.common;
 using com.renvonix.utils;
 using com.renvonix.ui.directX;
 using com.renvonix.executive.locale;
-using com.renvonix.exceptions;
 using com.renvonix.topology;
 using com.renvonix.design.ui;
 using com.renvonix.engineering.ui;
 using com.renvonix.ui;
-using com.renvonix.design.util.formatting;
 
 
 namespace com.renvonix.design.app

@@ -1,24 +1,19 @@
 using System;
 using System.ComponentModel;
-using com.renvonix.controls;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
-using com.renvonix.drawingsheet;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.gdi;
 using com.renvonix.geometry;
 using com.renvonix.utils;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.gdi;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.ms.win32;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using ViewsControl;
 namespace com.renvonix.design.app
 {
 	/// <summary>

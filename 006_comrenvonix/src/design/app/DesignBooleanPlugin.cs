@@ -87,7 +87,7 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
         return s;
     }
 
-    public override com.renvonix.ui.ProfilePrototype getProfilePrototype()
+    public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
     {
         com.renvonix.ui.ProfilePrototype profileprototype = DesignBooleanProfilePrototype.getSingleton();
         return profileprototype;

@@ -8,7 +8,7 @@ namespace com.renvonix.design.app
     /// list below.
     /// </summary>
     [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/design/app/IDesignBooleanProfileKeys;")]
-    public class DesignBooleanProfilePrototype : com.renvonix.ui.ProfilePrototype, IDesignBooleanProfileKeys
+    public class DesignBooleanProfilePrototype : com.renvonix.utils.ProfilePrototype, IDesignBooleanProfileKeys
     {
         /// <summary>
         /// Public constant naming this profile's menu key; nothing in this class reads it.

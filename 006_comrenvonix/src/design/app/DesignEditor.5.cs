@@ -3,9 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using com.renvonix.addon;
-using com.renvonix.addon.IFileDex;
-using com.renvonix.addon.server;
-using com.renvonix.controls.smartpart;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
 using com.renvonix.executive;
@@ -15,17 +12,9 @@ using com.renvonix.tutorial;
 using com.renvonix.ui;
 using com.renvonix.net.collaboration;
 using com.renvonix.collaboration.ui;
-using com.renvonix.collaboration.utils;
-using com.renvonix.commandbar;
-using com.renvonix.design.sketch;
-using com.renvonix.jdom;
-using com.renvonix.net.client;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.bend;
-using com.renvonix.design.assembly;
-using com.renvonix.executive.filedialog;
 using com.ms.win32;
 using com.ms.wfc.ui;
 

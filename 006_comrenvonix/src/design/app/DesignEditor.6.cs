@@ -1,7 +1,6 @@
 namespace com.renvonix.design.app
 {
 	using System;
-	using JavaNetUtil = com.ms.vjsharp.JavaNetUtil;
 	using com.ms.wfc.ui;
 	using com.renvonix.design.ui;
 	using com.renvonix.ui;
@@ -9,15 +8,11 @@ namespace com.renvonix.design.app
 	using com.renvonix.design.client;
 	using com.renvonix.engineering.client;
 	using com.renvonix.engineering;
-	using com.renvonix.design.geometry;
 	using com.renvonix.collaboration.ui;
 	using com.renvonix.design.client.SM;
 	using com.renvonix.design.SM;
 	using com.renvonix.design.app.SM;
 	using System.Windows.Forms;
-	using com.renvonix.robot;
-	using com.renvonix.addon.utils;
-	using com.renvonix.ao.utils;
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;
 	using com.fenvovio.jgl;

@@ -1,11 +1,7 @@
 using com.renvonix.design.client;
-using com.renvonix.design.client.information;
-using com.renvonix.engineering.api;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
-using com.renvonix.executive.I18n;
 using com.renvonix.executive.locale;
-using com.renvonix.ocx;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using java.io;
@@ -21,7 +17,6 @@ using FormBorderStyle = com.ms.wfc.ui.FormBorderStyle;
 using Menu = com.ms.wfc.ui.Menu;
 using MenuItem = com.ms.wfc.ui.MenuItem;
 using Point = com.ms.wfc.ui.Point;
-using Size = com.ms.wfc.ui.Size;
 
 namespace com.renvonix.design.app
 {

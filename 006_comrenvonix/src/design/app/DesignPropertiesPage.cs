@@ -1,16 +1,11 @@
-using com.renvonix.axio.PMI;
 using com.renvonix.client;
 using com.renvonix.collaboration.ui;
-using com.renvonix.common;
 using com.renvonix.design.client;
 using com.renvonix.design.StepPDM;
 using com.renvonix.design.ui;
-using com.renvonix.design.util;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;
-using com.renvonix.engineering.assembly;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.model;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
 using com.renvonix.repository;
@@ -24,7 +19,6 @@ using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using com.ms.win32;
 using com.ms.vjsharp.cor;
-using com.ms.vjsharp.io;
 using com.ms.vjsharp.lang;
 
 namespace com.renvonix.design.app

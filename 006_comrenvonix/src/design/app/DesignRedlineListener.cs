@@ -1,26 +1,16 @@
 using System;
-using com.renvonix.ui.directX.adapter;
 using com.renvonix.ui.directX;
 using com.renvonix.parametrics;
 using com.renvonix.design.ui;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.geometry.directX;
 using com.renvonix.utils;
-using com.renvonix.design.ui.directX;
-using com.renvonix.design.ui.directX.adapter;
 using com.renvonix.design.client;
-using com.renvonix.ui.directX.tools;
 using com.renvonix.ui;
-using com.renvonix.design.ui.directX.tools;
-using com.renvonix.design.ui.adapter;
-using com.renvonix.client.api;
-using AppUtils = com.renvonix.ui.AppUtils;
 using com.renvonix.engineering.app;
 using System.Runtime.CompilerServices;
 using com.ms.vjsharp.cor;
-using com.renvonix.minimodel;
 
 namespace com.renvonix.design.app
 {

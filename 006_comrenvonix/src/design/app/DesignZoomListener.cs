@@ -1,47 +1,12 @@
-using com.renvonix.designer.document.client;
 using com.renvonix.ui.directX;
-using com.renvonix.designer.document.server;
-using com.renvonix.ui.directX.adapter;
 using com.ms.wfc.ui;
-using com.renvonix.geometry.directX;
-using com.renvonix.designer.document;
 using com.renvonix.geometry;
 using com.renvonix.ui;
-using com.renvonix.designer.shapes.text;
-using com.renvonix.designer.util;
 using com.renvonix.executive;
-using com.renvonix.designer.shapes;
-using com.renvonix.designer.shapes.plato;
-using com.renvonix.designer.shapes.adapter;
-using com.renvonix.designer.client;
-using com.renvonix.plato.imodeler.Topology;
-using com.renvonix.designer.ui.client;
-using com.renvonix.designer.client.commands;
-using com.renvonix.minimodel;
-using com.renvonix.designer.colorcenter;
-using com.renvonix.designer.shapes.dimension;
-using com.renvonix.designer.ui;
-using com.renvonix.intellishape.imodel;
-using com.renvonix.jgl.server;
-using com.renvonix.modeller;
-using AppUtils = com.renvonix.ui.AppUtils;
-using com.renvonix.designer.document.stream;
 using System.Runtime.CompilerServices;
 using com.ms.vjsharp.cor;
-using com.renvonix.designer.client.commands.dimension;
-using com.renvonix.designer.document.shapes;
-using com.renvonix.jgl;
-using com.renvonix.ui.directX.tools;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
-using com.renvonix.design.ui.directX;
-using com.renvonix.design.ui.directX.adapter;
-using com.renvonix.design.ui.directX.tools;
-using com.renvonix.design.ui.adapter;
-using com.renvonix.client.api;
-using com.renvonix.mass;
-using com.renvonix.designer.shapes.mesh;
-using com.renvonix.designer.shapes.mesh.mass;
 
 namespace com.renvonix.design.app
 {

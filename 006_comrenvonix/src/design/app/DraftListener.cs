@@ -1,42 +1,10 @@
-using com.renvonix.designer.document.client;
-using com.renvonix.designer.ui.client;
 using com.renvonix.ui.directX;
-using com.renvonix.designer.colorcenter;
 using com.renvonix.geometry;
-using com.renvonix.geometry.directX;
-using com.renvonix.designer.document;
-using com.renvonix.plato.imodeler.Topology;
-using com.renvonix.designer.shapes.adapter;
-using com.renvonix.designer.application;
-using com.renvonix.designer.application.plato;
-using com.renvonix.designer.client;
-using com.renvonix.intellishape.controler;
-using com.renvonix.designer.shapes.plato;
-using com.renvonix.intellishape.relation;
-using com.renvonix.designer.shapes.dimension;
-using com.renvonix.plato;
-using com.renvonix.designer.relation;
-using com.renvonix.designer.application.plato.controlers;
-using com.renvonix.jgl.server;
-using com.renvonix.designer.shapes.canvas;
-using com.renvonix.designer.application.plato.filters;
-using com.renvonix.designer.shapes.edge;
-using com.renvonix.designer.document.shapes;
-using com.renvonix.ui.directX.adapter;
-using com.renvonix.designer.document.stream;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
-using com.renvonix.design.ui.directX;
-using com.renvonix.design.ui.directX.adapter;
-using com.renvonix.design.ui.directX.tools;
-using com.renvonix.design.ui.adapter;
-using com.renvonix.client.api;
 using System.Runtime.CompilerServices;
-using com.renvonix.mass;
 using com.renvonix.executive;
 using com.ms.vjsharp.cor;
-using com.renvonix.minimodel;
-using TopologyHelper = com.renvonix.design.ui.TopologyHelper;
 
 namespace com.renvonix.design.app
 {

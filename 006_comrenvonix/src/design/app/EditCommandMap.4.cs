@@ -1,7 +1,6 @@
 using com.fenvovio.jgl;
 using java.util;
 using com.renvonix.design;
-using com.renvonix.techdata;
 
 namespace com.renvonix.design.app
 {

@@ -1,11 +1,6 @@
 using com.renvonix.app;
 using com.renvonix.client;
-using com.renvonix.design.ui.panel;
-using com.renvonix.design.util;
 using com.renvonix.engineering.app;
-using com.renvonix.partdoc.ui.panel;
-using com.renvonix.support.app;
-using com.renvonix.util;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;

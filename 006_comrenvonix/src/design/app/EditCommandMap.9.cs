@@ -3,11 +3,6 @@ using System.Resources;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using com.renvonix.controls;
-using com.renvonix.controls.command;
-using com.renvonix.controls.command.tree;
-using com.renvonix.controls.interfaces;
-using com.renvonix.design.app.design;
 
 namespace com.renvonix.design.app
 {

@@ -2,23 +2,10 @@ namespace com.renvonix.design.app
 {
     using System;
     using ValreVo;
-    using ApplicationInterop;
-    using com.renvonix.application;
-    using com.renvonix.application.add;
-    using com.renvonix.controls;
-    using com.renvonix.controls.glyph;
-    using com.renvonix.controls.layer;
-    using com.renvonix.controls.model;
-    using com.renvonix.controls.model.filter;
-    using com.renvonix.design.app.commands;
     using com.renvonix.engineering.app;
-    using com.renvonix.engineering.app.property;
     using com.renvonix.ui;
-    using com.renvonix.ui.commands;
-    using com.renvonix.ui.glyph;
     using com.fenvovio.jgl;
     using com.ms.lang;
-    using com.renvonix.ui.converter;
 
     public partial class EditCommandMap : ViewCommandMap
     {

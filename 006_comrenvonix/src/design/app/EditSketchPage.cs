@@ -1,7 +1,6 @@
 namespace com.renvonix.design.app
 {
 	using ClientContext = com.renvonix.client.ClientContext;
-	using UserProfile = com.renvonix.prefs.UserProfile;
 	using LString = com.renvonix.executive.locale.LString;
 	using DialogResultHandler = com.renvonix.ui.DialogResultHandler;
 	using FlatCheckBox = com.renvonix.ui.FlatCheckBox;

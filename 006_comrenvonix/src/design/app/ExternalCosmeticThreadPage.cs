@@ -13,7 +13,6 @@ using com.fenvovio.jgl;
 using com.renvonix.design;
 using com.renvonix.ui;
 using com.renvonix.executive;
-using com.renvonix.ext;
 using com.renvonix.utils;
 using com.renvonix.design.client;
 using com.renvonix.engineering.app;

@@ -9,17 +9,13 @@ using com.ms.win32;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.editor;
-using com.renvonix.editor.explorer;
 using com.renvonix.design.app;
 using com.renvonix.design.client;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
-using com.renvonix.server.nms;
 using com.renvonix.topology;
 using com.renvonix.client;
 using java.util;
-using com.renvonix.modeling;
 using com.fenvovio.jgl;
 using com.renvonix.engineering.ui;
 

@@ -1,11 +1,7 @@
 using System;
 using com.renvonix.geometry;
 using com.renvonix.client;
-using com.renvonix.util;
 using com.renvonix.utils;
-using com.renvonix.session;
-using com.renvonix.designServer;
-using com.renvonix.exec;
 using com.renvonix.executive.locale;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;

@@ -1,17 +1,12 @@
 using System;
 using java.lang;
 using com.renvonix.ui;
-using com.renvonix.controls;
-using com.renvonix.controls.standard;
-using com.renvonix.presentation;
 using com.renvonix.server;
 using com.renvonix.utils;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using System.Runtime.CompilerServices;
 using com.renvonix.client;
-using com.renvonix.datasets;
-using com.renvonix.adapters;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;

@@ -1,11 +1,9 @@
 using System;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
-using com.renvonix.presentation;
 using com.renvonix.utils;
 using com.renvonix.executive;
 using com.renvonix.client;
-using com.renvonix.bridge.client;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.ms.win32;
@@ -17,10 +15,6 @@ using com.ms.wfc.ui;
 using System.ComponentModel;
 using com.ms.wfc.util;
 using com.ms.vjsharp.cor;
-using com.renvonix.output.client;
-using com.renvonix.output.platform;
-using com.renvonix.cae.client;
-using com.renvonix.cae;
 using com.renvonix.topology.client;
 using EventHandler = com.ms.wfc.core.EventHandler;
 

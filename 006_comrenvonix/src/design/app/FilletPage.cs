@@ -248,7 +248,7 @@ namespace com.renvonix.design.app
 			com.fenvovio.jgl.ForwardIterator it = topology.start();
 			while (!it.atEnd())
 			{
-				Object ti = it.retrieve();
+				Object ti = it.get();
 				bool toBeIncluded = false;
 				for (int j = 0; j < selectedDisplayItems.Length; j++)
 				{

@@ -10,12 +10,7 @@ namespace com.renvonix.design.app {
 	using com.renvonix.engineering.client;
 	using com.renvonix.messaging;
 	using com.renvonix.system;
-	using com.renvonix.administration.client;
 	using com.renvonix.executive.locale;
-	using com.renvonix.ui.resources;
-	using com.renvonix.edit;
-	using com.renvonix.ui.menu;
-	using com.renvonix.ui.actionButton;
 	using System.Diagnostics.CodeAnalysis;
 
 	/// <summary>

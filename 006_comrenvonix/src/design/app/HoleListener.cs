@@ -1,19 +1,14 @@
 namespace com.renvonix.design.app
 {
-	using Canvas = com.renvonix.ui.Canvas;
 	using FrameAdapter = com.renvonix.ui.directX.FrameAdapter;
-	using ProductUI = com.renvonix.ui.ProductUI;
 	using DesignMediator = com.renvonix.design.client.DesignMediator;
 	using DesignInstance = com.renvonix.design.client.DesignInstance;
-	using DisplayPrimitivesMediatorObserver = com.renvonix.design.client.DisplayPrimitivesMediatorObserver;
 	using FaceInstance = com.renvonix.design.client.FaceInstance;
 	using HoleMediator = com.renvonix.design.client.HoleMediator;
 	using MatingInstance = com.renvonix.design.client.MatingInstance;
 	using PartInstance = com.renvonix.design.client.PartInstance;
-	using RootPointProducerMediatorObserver = com.renvonix.design.client.RootPointProducerMediatorObserver;
 	using TopologyInstance = com.renvonix.design.client.TopologyInstance;
 	using BlockDefinitionContext = com.renvonix.engineering.client.BlockDefinitionContext;
-	using BooleanMediator = com.renvonix.engineering.client.BooleanMediator;
 	using EngineeringContext = com.renvonix.engineering.client.EngineeringContext;
 	using IBlockComponent = com.renvonix.engineering.IBlockComponent;
 	using IBlockDefinition = com.renvonix.engineering.IBlockDefinition;

@@ -2,22 +2,21 @@ using System;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 
-using com.renvonix.design.app.controller;
-using SimpleHole = com.renvonix.occ.domain.SimpleHole;
-using TaperedHole = com.renvonix.occ.domain.TaperedHole;
-using CounterBoredHole = com.renvonix.occ.domain.CounterBoredHole;
-using CounterSunkHole = com.renvonix.occ.domain.CounterSunkHole;
-using CounterDrilledHole = com.renvonix.occ.domain.CounterDrilledHole;
-using CounterBoredDrilledHole = com.renvonix.occ.domain.CounterBoredDrilledHole;
-using CounterSunkDrilledHole = com.renvonix.occ.domain.CounterSunkDrilledHole;
-using CounterDrilledDrilledHole = com.renvonix.occ.domain.CounterDrilledDrilledHole;
-using SimpleDrilledHole = com.renvonix.occ.domain.SimpleDrilledHole;
-using TaperedDrilledHole = com.renvonix.occ.domain.TaperedDrilledHole;
-using Hole = com.renvonix.occ.domain.Hole;
-using CommonCounterBoredHole = com.renvonix.occ.domain.CommonCounterBoredHole;
-using CommonCounterDrilledHole = com.renvonix.occ.domain.CommonCounterDrilledHole;
-using CommonCounterSunkHole = com.renvonix.occ.domain.CommonCounterSunkHole;
-using CommonTaperedHole = com.renvonix.occ.domain.CommonTaperedHole;
+using SimpleHole = com.renvonix.design.SimpleHole;
+using TaperedHole = com.renvonix.design.TaperedHole;
+using CounterBoredHole = com.renvonix.design.CounterBoredHole;
+using CounterSunkHole = com.renvonix.design.CounterSunkHole;
+using CounterDrilledHole = com.renvonix.design.CounterDrilledHole;
+using CounterBoredDrilledHole = com.renvonix.design.CounterBoredDrilledHole;
+using CounterSunkDrilledHole = com.renvonix.design.CounterSunkDrilledHole;
+using CounterDrilledDrilledHole = com.renvonix.design.CounterDrilledDrilledHole;
+using SimpleDrilledHole = com.renvonix.design.SimpleDrilledHole;
+using TaperedDrilledHole = com.renvonix.design.TaperedDrilledHole;
+using Hole = com.renvonix.design.Hole;
+using CommonCounterBoredHole = com.renvonix.design.CommonCounterBoredHole;
+using CommonCounterDrilledHole = com.renvonix.design.CommonCounterDrilledHole;
+using CommonCounterSunkHole = com.renvonix.design.CommonCounterSunkHole;
+using CommonTaperedHole = com.renvonix.design.CommonTaperedHole;
 
 namespace com.renvonix.design.app
 {

@@ -1,12 +1,10 @@
 namespace com.renvonix.design.app{
 	using com.renvonix.utils;
 	using com.renvonix.ui;
-	using com.renvonix.catalog;
 	using System;
 	using com.renvonix.engineering.ui;
 	using com.renvonix.engineering;
 	using com.renvonix.design.client;
-	using com.renvonix.feature;
 	using com.renvonix.geometry;
 	using com.renvonix.topology;
 	public partial class HolePage : com.renvonix.ui.StandardPage{

@@ -2,21 +2,14 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using com.renvonix.RenvonixAddOn;
 using com.renvonix.executive;
 using com.renvonix.client;
-using com.renvonix.client.interprocess;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
-using com.renvonix.ui.view;
-using com.renvonix.util.html;
 
 using com.ms.com;
 using com.ms.win32;
 
-using Renvonix.Interop.DXUTILS;
-using Renvonix.Interop.TUTORIALUTILS;
-using Renvonix.Interop.GDIPLUSUTILS;
 
 namespace com.renvonix.design.app
 {

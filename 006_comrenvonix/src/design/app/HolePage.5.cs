@@ -1,13 +1,9 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using com.renvonix.addin.session;
-using com.renvonix.middleware;
 using com.renvonix.parametrics;
-using com.renvonix.solid;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.geometry;
-using com.renvonix.design.command.sm;
 using com.renvonix.engineering.ui;
 
 namespace com.renvonix.design.app

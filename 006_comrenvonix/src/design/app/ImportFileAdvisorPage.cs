@@ -3,13 +3,10 @@ using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.renvonix.ui;
 using com.renvonix.ui.grid;
-using com.renvonix.ui.treeview;
-using com.renvonix.ui.reports;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.design.client;
 using com.renvonix.utils;
-using com.ms.vjsharp.io;
 using com.ms.vjsharp.util;
 using java.io;
 

@@ -1,28 +1,20 @@
 using System;
 
-using vjs.runtime;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.ms.wfc.util;
 using com.renvonix.addon;
-using com.renvonix.addon.design;
-using com.renvonix.controls;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.engineering;
-using com.renvonix.engineering.collaboration;
 using com.renvonix.engineering.client;
-using com.renvonix.executive.collaboration;
-using com.renvonix.engineering.step;
-using com.renvonix.host;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
 using com.renvonix.geometry;
 using com.renvonix.utils;
-using com.renvonix.threed;
 
 namespace com.renvonix.design.app
 {

@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
-using com.renvonix.designconfigurations;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.geometry;

@@ -20,7 +20,6 @@ using com.renvonix.net.dom;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.extensions;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

@@ -16,7 +16,6 @@ using com.renvonix.engineering;
 using com.renvonix.engineering.app;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.ui.extensions;
 using com.renvonix.net.dom;
 using com.renvonix.net;
 using com.fenvovio.jgl;

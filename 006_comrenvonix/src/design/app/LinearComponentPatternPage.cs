@@ -8,7 +8,6 @@ using com.renvonix.engineering.ui;
 
 using com.renvonix.design.app;
 using com.renvonix.design.client;
-using com.renvonix.design.core;
 using com.renvonix.parametrics;
 using com.renvonix.executive.locale;
 using com.fenvovio.jgl;

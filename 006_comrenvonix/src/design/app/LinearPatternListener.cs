@@ -1,17 +1,13 @@
 using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.widgets;
-using com.renvonix.ui.widgets.stationaryImpl;
 using com.fenvovio.jgl;
 using System;
 using com.renvonix.utils;
 using com.renvonix.design.ui;
 using com.renvonix.engineering.ui;
 using com.renvonix.design.client;
-using com.renvonix.ui.control;
 using com.renvonix.ui;
-using com.renvonix.core;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;
 using com.ms.win32;

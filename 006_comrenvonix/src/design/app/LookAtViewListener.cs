@@ -2,21 +2,11 @@ namespace com.renvonix.design.app
 {
 	using System;
 
-    using com.renvonix.Cursors;
-    using com.renvonix.Images;
-	using com.renvonix.types;
-	using com.renvonix.RenvonixExpressContainer;
 	using com.renvonix.executive;
 	using com.renvonix.executive.locale;
-	using com.renvonix.locale;
-	using com.renvonix.parts;
 	using com.renvonix.ui;
 	using com.renvonix;
-	using com.renvonix.features;
-	using com.renvonix.edit;
-	using com.renvonix.edge;
 	using com.renvonix.geometry;
-	using com.renvonix.graph;
 	using com.renvonix.utils;
 	using com.ms.wfc.core;
 	using com.ms.wfc.html;
@@ -26,7 +16,6 @@ namespace com.renvonix.design.app
 
 	using com.renvonix.design.ui;
 	using com.renvonix.design.client;
-	using com.renvonix.design.features;
 
 
 	/// <summary>

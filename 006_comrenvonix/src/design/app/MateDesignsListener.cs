@@ -2,21 +2,11 @@ namespace com.renvonix.design.app
 {
 	using System;
 
-	using com.renvonix.types;
 	using com.renvonix.geometry;
-	using com.renvonix.parts;
-	using com.renvonix.edge;
-	using com.renvonix.guidance;
     using com.renvonix.utils;
-	using com.renvonix.business;
-	using com.renvonix.transfer;
-	using com.renvonix.edit;
-	using com.renvonix.graph;
 	using com.renvonix.ui;
-	using com.renvonix.locale;
 
 	using com.renvonix.design.client;
-    using com.renvonix.design.features;
     using com.renvonix.design.ui;
 
 

@@ -12,18 +12,11 @@ using com.ms.wfc.app;
 
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.directX.selectors;
-using com.renvonix.ui.directX.selectors.decorators;
 using com.renvonix.engineering.ui;
-using com.renvonix.controls;
 using com.renvonix.engineering.client;
 using com.renvonix.design.client;
 using com.renvonix.executive.locale;
-using com.renvonix.objectmodel.massproperties;
-using com.renvonix.units;
 using com.renvonix.tools;
-using com.renvonix.tools.mesh;
-using com.renvonix.solid.feature.shell;
 using com.renvonix.utils;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
@@ -757,7 +750,7 @@ namespace com.renvonix.design.app
     /* Equation decorator base for the offset and angle edits of the MateDesignsPage class.
          */
             [JavaFlags(1058)]
-		private abstract class MateDesignEquationDecorator : EquationDecorator
+		public abstract class MateDesignEquationDecorator : EquationDecorator
 		{
                 /** 
          * 

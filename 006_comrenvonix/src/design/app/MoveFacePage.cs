@@ -1,20 +1,12 @@
 using System;
 using System.Runtime.CompilerServices;
-using Microsoft.VisualJSharp;
 using com.renvonix.client;
-using com.renvonix.controls;
 using com.renvonix.design.client;
-using com.renvonix.design.client.command;
-using com.renvonix.design.container.desktop;
-using com.renvonix.design.core;
-using com.renvonix.design.util;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.ids;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
-using com.ms.vjcom;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.win32;
@@ -22,7 +14,6 @@ using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
-using Renvonix.Client.Distribution;
 using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.design.app

@@ -2,7 +2,6 @@ using com.renvonix.parametrics;
 using com.renvonix.engineering.ui;
 using com.renvonix.utils;
 using com.renvonix.ui;
-using com.renvonix.client.impl;
 using com.renvonix.design.client;
 
 
@@ -12,8 +11,7 @@ using com.renvonix.design.app;
 using com.renvonix.executive.locale;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
-using Selection = com.renvonix.client.Selection;
-using SelectionSet = com.renvonix.client.SelectionSet;
+using Selection = com.renvonix.utils.Selection;
 using EventHandler = com.ms.wfc.core.EventHandler;
 using com.fenvovio.jgl;
 

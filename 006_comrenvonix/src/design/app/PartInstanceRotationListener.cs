@@ -1,5 +1,3 @@
-using com.renvonix.ui.viewer3d;
-using com.renvonix.geom;
 using ValreVo;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
@@ -8,12 +6,10 @@ using com.renvonix.engineering.@base;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
 using com.renvonix.ui;
-using com.renvonix.ui.dlgbase;
 using com.renvonix.executive;
 using com.renvonix.design.app;
 using com.renvonix.design.ui;
 using com.renvonix.design.client;
-using com.renvonix.canvas;
 namespace com.renvonix.design.app
 {
 	/// <summary>

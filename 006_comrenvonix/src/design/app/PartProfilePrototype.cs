@@ -7,7 +7,7 @@ namespace com.renvonix.design.app
     /// constants are used throughout as IPartProfileKeys_Fields.
     /// </summary>
     [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/design/app/IPartProfileKeys;")]
-    public class PartProfilePrototype : com.renvonix.ui.ProfilePrototype, IPartProfileKeys
+    public class PartProfilePrototype : com.renvonix.utils.ProfilePrototype, IPartProfileKeys
     {
         /// <summary>
         /// This key names the menu profile of this workspace. The "Design Part." prefix keeps it

@@ -1,6 +1,5 @@
 namespace com.renvonix.design.app
 {
-	using com.renvonix.addOn;
 	using com.renvonix.ui;
 	using com.renvonix.executive.locale;
 	using com.ms.vjsharp;

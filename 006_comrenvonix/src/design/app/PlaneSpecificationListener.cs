@@ -2,12 +2,10 @@ namespace com.renvonix.design.app
 {
 	using System;
 	using com.renvonix.geometry;
-	using com.renvonix.ui.soft;
 	using com.renvonix.utils;
 	using com.ms.vjsharp;
 	using com.ms.vjsharp.cor;
 	using com.renvonix.client;
-	using com.renvonix.client.utils;
 	using com.renvonix.design.ui;
 	using com.renvonix.ui;
 	using com.renvonix.ui.directX;

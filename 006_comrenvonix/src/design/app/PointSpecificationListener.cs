@@ -6,7 +6,6 @@ using com.renvonix.design.client;
 using com.renvonix.design.ui;
 using com.renvonix.parametrics;
 using com.renvonix.geometry;
-using com.renvonix.presentation;
 
 namespace com.renvonix.design.app
 {

@@ -1,8 +1,6 @@
 using com.renvonix.design.client;
-using com.renvonix.design.model;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.model;
 using com.renvonix.parametrics;
 using com.renvonix.ui;
 using com.renvonix.utils;

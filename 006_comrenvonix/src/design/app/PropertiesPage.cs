@@ -1,17 +1,7 @@
 using System;
-using System.util;
-using com.renvonix.client.path;
 using com.renvonix.design.client;
-using com.renvonix.desktop;
-using com.renvonix.designutils;
-using com.renvonix.designutils.expressions;
-using com.renvonix.executive.communication;
-using com.renvonix.executive.expression;
 using com.renvonix.executive.locale;
-using com.renvonix.export;
-using com.renvonix.library;
 using com.renvonix.ui;
-using com.renvonix.ui.predicate;
 using com.renvonix.utils;
 using System.ComponentModel;
 using com.ms.vjsharp.lang;
@@ -28,9 +18,6 @@ using com.renvonix.engineering.ui;
 using com.renvonix.client;
 using com.renvonix.executive;
 using com.renvonix.design.ui;
-using com.renvonix.RenvonixAddOn;
-using com.renvonix.expression;
-using com.renvonix.executive.publish;
 
 namespace com.renvonix.design.app
 {

@@ -1,27 +1,16 @@
 using System;
-using System.util;
 using com.renvonix.engineering;
-using com.renvonix.desktop;
-using com.renvonix.designutils;
-using com.renvonix.designutils.expressions;
 using com.renvonix.design.ui;
 using com.renvonix.utils;
-using com.renvonix.predicate;
-using com.renvonix.library;
 using com.renvonix.client;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.design.client;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.predicate;
-using com.renvonix.expression;
-using com.renvonix.executive.publish;
 using com.renvonix.executive;
 using com.renvonix.engineering.client;
 using com.renvonix.topology;
-using com.renvonix.client.path;
-using com.renvonix.design.profilelibrary;
 using com.renvonix.engineering.ui;
 using vjsharp = com.ms.vjsharp;
 

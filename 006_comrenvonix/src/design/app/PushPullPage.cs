@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.core;
 using com.renvonix.client;
 using com.renvonix.executive;
 using com.renvonix.server;

@@ -5,7 +5,6 @@ using System;
 
 using com.renvonix.engineering.client;
 using com.renvonix.parametrics;
-using com.renvonix.transaction.client;
 using com.renvonix.utils;
 using com.ms.vjsharp.util;
 using com.ms.wfc.ui;

@@ -926,7 +926,7 @@ namespace com.renvonix.design.app
 	}
 
 	// Custom classes
-	private abstract class MateDesignEquationDecorator
+	public abstract class MateDesignEquationDecorator
 			: com.renvonix.engineering.ui.EquationDecorator {
 
 		private QuickConstraintsPage page;

@@ -29,7 +29,7 @@ namespace com.renvonix.design.app
 	using ResourceControl = com.renvonix.ui.ResourceControl;
 	using StandardOverlay = com.renvonix.ui.StandardOverlay;
 	using StandardPage = com.renvonix.ui.StandardPage;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	using Control = com.ms.wfc.ui.Control;
 
 	[JavaFlags(32)]

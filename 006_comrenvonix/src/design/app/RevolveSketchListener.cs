@@ -18,7 +18,7 @@ namespace com.renvonix.design.app
 	using Figure = com.renvonix.geometry.FigureUV;
 	using Plane = com.renvonix.geometry.PlaneXYZ;
 	using Transform = com.renvonix.geometry.TransformXYZ;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	using Utilities = com.ms.vjsharp.util.Utilities;
 
 	public sealed class RevolveSketchListener : PreviewTopologyListener

@@ -1,7 +1,7 @@
 /* A preview listener for scale actions */
 namespace com.renvonix.design.app
 {
-	public sealed class ScaleListener : com.renvonix.design.ui.PreviewTopologyListener
+	public sealed class ScaleListener : com.renvonix.design.app.PreviewTopologyListener
 	{
 		public ScaleListener(com.renvonix.design.ui.DesignSceneViewer viewer) : this(viewer, viewer.getContext().getScaleMediator())
 		{

@@ -4,7 +4,7 @@ using java.lang;
 /* A preview listener for sectioning actions */
 namespace com.renvonix.design.app
 {
-	public sealed class SectioningListener : com.renvonix.design.ui.PreviewTopologyListener
+	public sealed class SectioningListener : com.renvonix.design.app.PreviewTopologyListener
 	{
 		public SectioningListener(com.renvonix.design.ui.DesignSceneViewer viewer) : this(viewer, viewer.getContext().getSectioningMediator())
 		{

@@ -7,18 +7,13 @@ using com.ms.wfc.ui;
 using com.ms.win32;
 using com.renvonix.client;
 using com.renvonix.design.client;
-using com.renvonix.design.data;
-using com.renvonix.engineering.integration;
 using com.renvonix.engineering.ui;
-using com.renvonix.engineering.ui.tutorial;
 using com.renvonix.executive.locale;
 using com.renvonix.parametrics;
 using com.renvonix.ui;
 using com.renvonix.utils;
 
-using Renvonix.Bridge;
 using com.fenvovio.jgl;
-using Renvonix.Executive;
 
 namespace com.renvonix.design.app
 {

@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.utils;
-using com.renvonix.labels;
 using com.renvonix.client;
 using com.renvonix.design.client;
 using com.renvonix.design.app;
@@ -107,7 +106,7 @@ public partial class SheetMetalCommandFactory {
         /// Base for flange commands. It holds the editor plus the page and listener classes that
         /// the command opens, and it only enables itself on an unflattened part.
         /// </summary>
-        abstract class FlangeMenuCommand: MenuCommand {
+        public abstract class FlangeMenuCommand: MenuCommand {
                 private DesignEditor editor;
                 private Class pageClass;
                 private Class listenerClass;

@@ -4,14 +4,10 @@ using com.ms.com;
 using com.ms.vjsharp.util;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using com.renvonix.id;
-using com.renvonix.common;
 using com.renvonix.client;
-using com.renvonix.gui;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;
 using com.renvonix.app;
-using com.renvonix.graph2d;
 
 namespace com.renvonix.design.app
 {

@@ -2,8 +2,6 @@ using com.renvonix.client;
 using com.renvonix.design.client;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
-using com.renvonix.executive.commands;
-using com.renvonix.executive.common;
 using com.renvonix.executive.locale;
 using com.renvonix.server;
 using com.renvonix.ui;

@@ -9,7 +9,7 @@ namespace com.renvonix.design.app {
     /// the standard-profile ones.
     /// </summary>
     public class SheetMetalProfilePrototype : 
-            com.renvonix.ui.ProfilePrototype, ISheetMetalProfileKeys {
+            com.renvonix.utils.ProfilePrototype, ISheetMetalProfileKeys {
         
         private static SheetMetalProfilePrototype singleton;
         

@@ -4,7 +4,6 @@ using com.ms.wfc.data;
 using com.ms.wfc.app;
 using com.ms.wfc.html;
 using com.renvonix.utils;
-using com.renvonix.utils.transactions;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
 using com.renvonix.engineering.client;

@@ -3,7 +3,6 @@ namespace com.renvonix.design.app
     using System;
     using com.renvonix.design.client;
     using com.renvonix.design.ui;
-    using com.renvonix.design.ui.directX;
     using com.renvonix.engineering.app;
     using com.renvonix.engineering.client;
     using com.renvonix.engineering.ui;

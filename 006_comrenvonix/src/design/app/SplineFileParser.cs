@@ -3,8 +3,6 @@ using java.io;
 
 namespace com.renvonix.design.app
 {
-	using Point2D = com.renvonix.geometry.Point2D;
-	using Point3D = com.renvonix.geometry.Point3D;
 	using SplineXYZ = com.renvonix.geometry.SplineXYZ;
 	using StreamTokenizer = java.io.StreamTokenizer;
 

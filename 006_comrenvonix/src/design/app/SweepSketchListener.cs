@@ -2,16 +2,10 @@ namespace com.renvonix.design.app
 {
 	using DesignSceneViewer = com.renvonix.design.ui.DesignSceneViewer;
 	using SweepSketchMediator = com.renvonix.design.client.SweepSketchMediator;
-	using TopologyListenerExceptions = com.renvonix.design.exceptions.TopologyListenerExceptions;
-	using ViewerExceptions = com.renvonix.design.exceptions.ViewerExceptions;
 	using MeshAdapter = com.renvonix.ui.directX.MeshAdapter;
 	using FrameAdapter = com.renvonix.ui.directX.FrameAdapter;
-	using DesignExceptions = com.renvonix.exceptions.DesignExceptions;
 	using IMeshProducer = com.renvonix.utils.IMeshProducer;
 	using InterestArea = com.renvonix.utils.InterestArea;
-	using MediatorEvent = com.renvonix.utils.MediatorEvent;
-	using MediatorException = com.renvonix.utils.MediatorException;
-	using MediatorNotActiveException = com.renvonix.utils.MediatorNotActiveException;
 	using MediatorObserver = com.renvonix.utils.MediatorObserver;
 	using SceneViewer = com.renvonix.engineering.ui.SceneViewer;
 	using FigureXYZ = com.renvonix.geometry.FigureXYZ;

@@ -3,18 +3,13 @@ using System;
 using com.renvonix.ui.directX;
 using com.renvonix.ui;
 
-using com.renvonix.math;
 using com.renvonix.geometry;
-using com.renvonix.core;
 using com.renvonix.topology;
 
-using com.renvonix.directX;
 using com.renvonix.engineering;
 using com.renvonix.engineering.ui;
-using com.renvonix.designCommands;
 using com.renvonix.design.ui;
 using com.renvonix.utils;
-using com.renvonix.design.graphic;
 using com.fenvovio.jgl;
 using Boolean = System.Boolean;
 using com.renvonix.design.client;

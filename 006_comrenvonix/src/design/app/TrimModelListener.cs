@@ -5,7 +5,6 @@ using com.fenvovio.jgl;
 
 using com.renvonix.utils;
 using com.renvonix.geometry;
-using com.renvonix.designMgr;
 
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

@@ -5,7 +5,6 @@ using com.renvonix.ui;
 using com.renvonix.ui.directX;
 
 using com.renvonix.geometry;
-using com.renvonix.designMgr;
 using com.renvonix.utils;
 
 using com.renvonix.executive.locale;

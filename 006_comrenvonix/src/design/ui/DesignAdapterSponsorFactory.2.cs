@@ -761,7 +761,7 @@ public partial class DesignAdapterSponsorFactory
 			private const int TOOL_LINEAR_PATTERN = 4;
 
 			private ToolInfoSponsor parent;
-			private com.renvonix.design.SM.ToolInfoHolder tih;
+			private com.renvonix.design.ToolInfoHolder tih;
 			private com.fenvovio.jgl.Sequence toolInfoHolders;
 			public virtual bool canSelect(){
 				System.Boolean x
@@ -899,7 +899,7 @@ public partial class DesignAdapterSponsorFactory
 				}
 				return x;
 			}
-			public ToolInfoTreeAdapter(ToolInfoSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector, System.Object source, System.String text, int imageIndex, int selectedImageIndex, bool flag1, bool flag2, com.renvonix.design.SM.ToolInfoHolder tool):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){
+			public ToolInfoTreeAdapter(ToolInfoSponsor parent, com.renvonix.utils.AdapterSelector adapterSelector, System.Object source, System.String text, int imageIndex, int selectedImageIndex, bool flag1, bool flag2, com.renvonix.design.ToolInfoHolder tool):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1,flag2){
 				this.parent=parent;
 				this.tih=tool;}
 		}

@@ -806,7 +806,7 @@ namespace com.renvonix.design.ui
 			}
 		}
 
-		private abstract class AdapterSponsor : com.renvonix.utils.FactorySponsor
+		public abstract class AdapterSponsor : com.renvonix.utils.FactorySponsor
 		{
 			public int imageIndex;
 			public AdapterSponsor(java.lang.Class sponsorClass) : base(sponsorClass)

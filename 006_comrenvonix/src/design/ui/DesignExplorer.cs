@@ -12,8 +12,6 @@ using com.renvonix.ui;
 using com.renvonix.client;
 using com.renvonix.executive;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.client.ui;
-using com.renvonix.engineering.ui.action;
 using com.renvonix.engineering.ui;
 
 using com.renvonix.design.client;

@@ -1,6 +1,5 @@
 namespace com.renvonix.design.ui {
     using System;
-    using com.renvonix.cad.model;
     using com.renvonix.client;
     using com.renvonix.collaboration;
     using com.renvonix.design.app;
@@ -8,25 +7,15 @@ namespace com.renvonix.design.ui {
     using com.renvonix.design.client;
     using com.renvonix.design.client.sketchXYZ;
     using com.renvonix.design.sketchXYZ;
-    using com.renvonix.design.styling;
-    using com.renvonix.design.ui.directX;
-    using com.renvonix.display;
     using com.renvonix.engineering;
     using com.renvonix.engineering.app;
     using com.renvonix.engineering.ui.SceneBuilder;
     using com.renvonix.geometry;
-    using com.renvonix.kernel;
-    using com.renvonix.math;
     using com.renvonix.parametrics;
-    using com.renvonix.parametrics.tuples;
     using com.renvonix.platform.@event;
-    using com.renvonix.platform.property;
-    using com.renvonix.platform.structure;
     using com.renvonix.topology;
-    using com.renvonix.topology.styling;
     using com.renvonix.ui;
     using com.renvonix.ui.directX;
-    using com.renvonix.ui.structure;
     using com.fenvovio.jgl;
     using Array = com.fenvovio.jgl.Array;
 

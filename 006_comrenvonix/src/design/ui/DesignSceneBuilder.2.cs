@@ -1,95 +1,22 @@
 using com.renvonix.utils;
-using com.renvonix.utils.multivalue;
 using com.renvonix.executive.locale;
-using com.renvonix.owner;
-using com.renvonix.interfaces;
-using com.renvonix.client.requests;
-using com.renvonix.client.tags;
 using com.renvonix.client;
-using com.renvonix.owner.constraints;
-using com.renvonix.owner.formulas;
 using com.renvonix.database;
 using com.renvonix.net;
-using com.renvonix.net.devrequest;
 using com.renvonix.net.transport;
 using com.renvonix.net.collaboration;
-using java.rmi;
 using java.net;
-using com.renvonix.rmi_bridge_server;
 using com.fenvovio.jgl;
 using com.ms.wfc.core;
 using com.renvonix.executive;
-using com.renvonix.executive.app;
-using com.renvonix.executive.dom;
-using com.renvonix.executive.dom.selection;
-using com.renvonix.executive.dom.visitor;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.dlm;
-using com.renvonix.ui.controls;
-using com.renvonix.dialogs;
-using com.renvonix.dialogs.graphical;
-using com.renvonix.dialogs.graphical.library;
 using com.renvonix.engineering;
-using com.renvonix.ui.controls.customdraw;
-using com.renvonix.ui.controls.dialogs;
-using com.renvonix.ui.print;
-using com.renvonix.ui.prefs;
-using com.renvonix.dialogs.samples.examplePropTab;
-using com.renvonix.dialogs.samples.exampleVarPropPage;
-using com.renvonix.dialogs.graphical.viewer;
 using com.renvonix.topology;
 using com.renvonix.app;
-using com.renvonix.dialogs.samples.sampleControlTab;
-using com.renvonix.design.app.geometry.plane;
-using com.renvonix.dialogs.graphical.viewer.local;
-using com.renvonix.tutorial.locale;
-using com.renvonix.design.exec;
-using com.renvonix.electronics.app;
-using com.renvonix.dialogs.dim;
-using com.renvonix.dim.app;
 using com.renvonix.engineering.ui;
-using com.renvonix.design.app.sketch.guidedline;
-using com.renvonix.design.app.sketch.guidedspline;
-using com.renvonix.core.dom;
-using com.renvonix.design.app.article.articleX;
-using com.renvonix.design.app.geometry.line;
-using com.renvonix.dialogs.graphical.viewer.blocks;
-using com.renvonix.dialogs.graphical.viewer.custom;
-using com.renvonix.design.app.overlay;
-using com.renvonix.design.app.option;
-using com.renvonix.design.app.library.feature;
-using com.renvonix.dialogs.multivalue;
-using com.renvonix.dialogs.errorChecking.utils;
 using com.renvonix.design.client;
-using com.renvonix.design.app.library.component;
-using com.renvonix.dialogs.samples.dialogs.resourceDeferral;
-using com.renvonix.client.mechanics;
-using com.renvonix.client.mechanics.permanentAttributes;
-using com.renvonix.client.mechanics.permanentAttributes.sweeps;
-using com.renvonix.client.mechanics.permanentAttributes.sweeps.localSweep;
 using com.renvonix.engineering.client;
-using com.renvonix.app.ocx;
-using com.renvonix.dim.client;
-using com.renvonix.dim.client.generator;
-using com.renvonix.dim.client.generator.model;
-using com.renvonix.dim.client.requests;
-using com.renvonix.electronics.app.attribute.progression.equation;
-using com.renvonix.dim.app.annotation;
-using com.renvonix.dialogs.graphical.viewer.tween;
-using com.renvonix.dialogs.graphical.viewer.complexRelationship;
-using com.renvonix.dialogs.graphical.viewer.blocks.graphics;
-using com.renvonix.dialogs.overlay;
-using com.renvonix.techdrawings.client;
-using com.renvonix.techdrawings.app;
-using com.renvonix.dialogs.errorChecking;
-using com.renvonix.design.client.feature;
-using com.renvonix.client.blocks;
-using com.renvonix.dialogs.importmessage;
-using com.renvonix.client.blocks.snapin;
-using com.renvonix.design.client.sweeps;
-using com.renvonix.topology.directX;
-using com.renvonix.dialogs.help.aligner;
 using com.renvonix.geometry;
 
 namespace com.renvonix.design.ui
@@ -164,7 +91,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         // descriptor scale with respect to units ( currentUnitScaleFactor)
         while ( !iter.atEnd())
         {
-            FrameAdapter nextArrowFrame = (  FrameAdapter) iter.next();
+            FrameAdapter nextArrowFrame = (  FrameAdapter) iter.nextElement();
             nextArrowFrame.setTransform( TransformXYZ.newScale( canvasSpan));
         }
     }//end private void updatePlaneNormalArrows
@@ -177,7 +104,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
        
         while ( !iter.atEnd())
         {
-            nextDesign = (  DesignInstance) iter.next();
+            nextDesign = (  DesignInstance) iter.nextElement();
 
             if ( nextDesign.isGeometryVisible()  ||  nextDesign.isCurrent())
             {
@@ -211,7 +138,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         FrameAdapter designFA;
         while ( !iter.atEnd())
         {
-            nextPoint = ( PointInstance) iter.next();
+            nextPoint = ( PointInstance) iter.nextElement();
 
             if ( (( IDesignReferenceGeometry) nextPoint.getDesignPoint()).isVisible())
             {
@@ -233,7 +160,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
        
         while ( !iter.atEnd())
         {
-            nextDesign = (  DesignInstance) iter.next();
+            nextDesign = (  DesignInstance) iter.nextElement();
 
             if ( nextDesign.isGeometryVisible()  ||  nextDesign.isCurrent())
             {
@@ -263,7 +190,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             ForwardIterator  dsi = designSequence.start();
             while ( !dsi.atEnd())
             {
-                DesignInstance nextDesign = ( DesignInstance) dsi.next();
+                DesignInstance nextDesign = ( DesignInstance) dsi.nextElement();
                 // The same visibility rule as the drawing loop below is used here, so a body
                 // counts as current exactly when it would be drawn.
                 if ( nextDesign.isGeometryVisible()  ||  nextDesign.isCurrent())
@@ -280,7 +207,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                         ForwardIterator  si = surfaces.start();
                         while ( !si.atEnd())
                         {
-                            SurfaceInstance surface = ( SurfaceInstance) si.next();
+                            SurfaceInstance surface = ( SurfaceInstance) si.nextElement();
                             currSurfaceBodies.add( surface.getSolidBody());
                         }
                     }
@@ -294,7 +221,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             ForwardIterator  csi = previousSurfaceBodies.start();
             while ( !csi.atEnd())
             {
-                ISolidBody  sb = ( ISolidBody) csi.next();
+                ISolidBody  sb = ( ISolidBody) csi.nextElement();
                 if ( ! currSurfaceBodies.contains( sb))
                 {
                     toRemove.add( sb);
@@ -304,7 +231,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             ForwardIterator  ri = toRemove.start();
             while ( !ri.atEnd())
             {
-                ISolidBody  sb = ( ISolidBody) ri.next();
+                ISolidBody  sb = ( ISolidBody) ri.nextElement();
                 topologyBuilder.removeSolidBodyReference( sb);
                 previousSurfaceBodies.remove( sb);
             }
@@ -314,7 +241,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
        
         while ( !iter.atEnd())
         {
-            DesignInstance nextDesign = ( DesignInstance) iter.next();
+            DesignInstance nextDesign = ( DesignInstance) iter.nextElement();
 
             if ( nextDesign.isGeometryVisible()  ||  nextDesign.isCurrent())
             {
@@ -338,7 +265,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         ForwardIterator  iter = surfaceList.start();
         while ( !iter.atEnd())
         {
-            SurfaceInstance surfaceInst = ( SurfaceInstance) iter.next();
+            SurfaceInstance surfaceInst = ( SurfaceInstance) iter.nextElement();
             if ( surfaceInst.isVisible())
             {
                 SurfaceInstanceWrapper surfaceWrapper = ( SurfaceInstanceWrapper) getCanvas().forceVisualForObject( surfaceInst);
@@ -483,7 +410,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         ForwardIterator iter = currentDimensions.start();
         while ( !iter.atEnd())
         {
-            DimensionXYZ dimXYZ = ( DimensionXYZ) iter.next();
+            DimensionXYZ dimXYZ = ( DimensionXYZ) iter.nextElement();
             (( EngineeringContext) context).updateDimensionFormat( dimXYZ.getDimension());
         }//end while -- each Dimension
         return currentDimensions;
@@ -552,7 +479,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 ForwardIterator segmentIterator = trailSegments.start();
                 while ( !segmentIterator.atEnd())
                 {
-                    ITrailSegment nextSegment = ( ITrailSegment) segmentIterator.next();
+                    ITrailSegment nextSegment = ( ITrailSegment) segmentIterator.nextElement();
 
                     // Each segment starts where the previous one ended, so the trail stays joined;
                     // the point returned by setStartPoint becomes the start of the next segment,
@@ -592,7 +519,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         ForwardIterator  iter = geometryList.start();
         while ( !iter.atEnd())
         {
-            ReferenceGeometryInstance geo = ( ReferenceGeometryInstance) iter.next();
+            ReferenceGeometryInstance geo = ( ReferenceGeometryInstance) iter.nextElement();
             bool isSuppressed =  geo.isSuppressed();
             // Reference geometry is drawn only when it is marked visible and is not suppressed.
             if ( (( IDesignReferenceGeometry) geo.getDesignReferenceGeometry()).isVisible() 
@@ -754,7 +681,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             ForwardIterator iter = designSequence.start();
             while ( !iter.atEnd())
             {
-                DesignInstance instance = ( DesignInstance) iter.next();
+                DesignInstance instance = ( DesignInstance) iter.nextElement();
                 // A design is kept when it is visible and part of the current edit, and the
                 // current design is always kept even if hidden.
                 if ((  instance.isVisible()  &&  instance.isPartofCurrentEdit())  ||  instance.isCurrent())

@@ -6,8 +6,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.fenvovio.jgl;
-using com.renvonix.renvonixAddOn;
-using com.renvonix.PInvokeUtils;
 using com.renvonix.utils;
 using com.renvonix.ui.directX;
 using com.renvonix.geometry;

@@ -13,13 +13,11 @@ using com.renvonix.executive.locale;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.constraint;
-using com.renvonix.controls.directX;
 using com.renvonix.topology;
 using com.renvonix.ui.directX;
 
 namespace com.renvonix.design.ui
 {
-	using com.renvonix.client.data;
 	using com.ms.wfc.ui;
 	using com.renvonix.net.collaboration;
 	

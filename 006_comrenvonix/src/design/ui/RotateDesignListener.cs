@@ -1,40 +1,27 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using generics_NET;
 using java.awt;
 using java.util;
 using java.io;
 using java.net;
-using javax.swing;
-using Microsoft.VJSharp;
 using com.ms.vjsharp.cor;
 
-using JUne04Module;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
 using com.ms.wfc.app;
 using com.renvonix.ui;
-using com.renvonix.ui.controls;
-using com.renvonix.ui.preferences;
-using com.renvonix.util;
 using com.renvonix.design.app;
 
 using com.renvonix.design.app;
 using com.renvonix.design.client;
-using com.renvonix.design.ui.dxBridge;
-using com.renvonix.design.util;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
-using com.renvonix.engineering.utils;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.math;
 using com.renvonix.repository;
-using com.renvonix.sketching.client;
-using com.renvonix.sketching.utils;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

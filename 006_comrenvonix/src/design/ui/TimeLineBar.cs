@@ -3,7 +3,6 @@ using java.awt.@event;
 using com.ms.wfc.ui;
 using java.lang;
 using java.util;
-using com.renvonix.locale;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.ms.wfc.core;

@@ -1,8 +1,6 @@
 using System;
 using java.awt.@event;
-using com.renvonix.addonservices;
 using com.renvonix.geometry;
-using com.renvonix.geometry.extensions;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.ms.wfc.app;

@@ -1,5 +1,4 @@
 using com.renvonix.client;
-using com.renvonix.client.client;
 using com.renvonix.design.app;
 using com.renvonix.design.client;
 using com.renvonix.design.sketchXYZ;
@@ -2323,7 +2322,7 @@ namespace com.renvonix.design.ui
 		/// Base for modes that hold the viewer in a mouse interaction. These are always stateful,
 		/// so the UI shows which mode is on.
 		/// </summary>
-		private abstract class ModalCommand : ViewerCommand
+		public abstract class ModalCommand : ViewerCommand
 		{
 			public ModalCommand(IDesignSceneOwner editor) : base(editor)
 			{
@@ -2340,7 +2339,7 @@ namespace com.renvonix.design.ui
 		/// alerter, so state refreshes follow that viewer. The viewer is looked up on each call, so
 		/// these commands follow whichever viewer is currently active.
 		/// </summary>
-		private abstract class ViewerCommand : MenuCommand
+		public abstract class ViewerCommand : MenuCommand
 		{
 			public IDesignSceneOwner editor;
 

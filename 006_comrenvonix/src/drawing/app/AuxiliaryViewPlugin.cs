@@ -14,7 +14,6 @@ namespace com.renvonix.drawing.app
 	using LString = com.renvonix.executive.locale.LString;
 	using LineUV = com.renvonix.geometry.LineUV;
 	using AngleUV = com.renvonix.geometry.AngleUV;
-	using PlaneUV = com.renvonix.geometry.PlaneUV;
 	using TransformUV = com.renvonix.geometry.TransformUV;
 	using TransformXYZ = com.renvonix.geometry.TransformXYZ;
 	using VectorUV = com.renvonix.geometry.VectorUV;
@@ -33,7 +32,6 @@ namespace com.renvonix.drawing.app
 	using Pair = com.fenvovio.jgl.Pair;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
 	using Sequence = com.fenvovio.jgl.Sequence;
-	using VectorSet = com.fenvovio.jgl.VectorSet;
 	using Cursor = com.ms.wfc.ui.Cursor;
 	using Control = com.ms.wfc.ui.Control;
 	using IDraftingComponent = com.renvonix.drawing.IDraftingComponent;

@@ -23,7 +23,6 @@ namespace com.renvonix.drawing.app
 	using Array = com.fenvovio.jgl.Array;
 	using Pair = com.fenvovio.jgl.Pair;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
-	using VectorSet = com.fenvovio.jgl.VectorSet;
 	using Integer = java.lang.Integer;
 	
 	/// <summary>

@@ -6,7 +6,6 @@ namespace com.renvonix.drawing.app
 	using DrawingSceneBuilder = com.renvonix.drawing.ui.DrawingSceneBuilder;
 	using DrawingListener = com.renvonix.drawing.ui.DrawingListener;
 	using CursorSponsor = com.renvonix.ui.CursorSponsor;
-	using CanvasAdapter = com.renvonix.ui.directX.CanvasAdapter;
 	using FrameAdapter = com.renvonix.ui.directX.FrameAdapter;
 	using SceneViewer = com.renvonix.engineering.ui.SceneViewer;
 	using EngineeringContext = com.renvonix.engineering.client.EngineeringContext;

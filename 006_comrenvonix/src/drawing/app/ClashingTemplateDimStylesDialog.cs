@@ -7,15 +7,12 @@ using com.ms.wfc.data;
 using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.renvonix.ui;
-using com.renvonix.ui.views;
 using com.renvonix.utils;
 using com.renvonix.engineering;
 using com.renvonix.drawing;
 using com.renvonix.drawing.ui;
 using com.renvonix.drawing.client;
-using com.renvonix.interop;
 using com.fenvovio.jgl;
-using owl.lang;
 using com.renvonix.executive.locale;
 namespace com.renvonix.drawing.app
 {

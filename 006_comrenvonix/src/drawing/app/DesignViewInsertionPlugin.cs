@@ -7,8 +7,6 @@ using com.renvonix.drawing.client;
 using com.renvonix.drawing;
 using com.renvonix.geometry;
 using com.renvonix.utils;
-using com.renvonix.math;
-using com.renvonix.interop;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.drawing.app

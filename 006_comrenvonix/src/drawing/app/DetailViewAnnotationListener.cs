@@ -1,8 +1,6 @@
-using com.renvonix.measure;
 using com.renvonix.drawing.client;
 using com.renvonix.utils;
 using com.renvonix.engineering;
-using com.renvonix.engine;
 using com.renvonix.engineering.app;
 using com.renvonix.geometry;
 using com.renvonix.drawing.app;

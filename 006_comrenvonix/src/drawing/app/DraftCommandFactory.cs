@@ -3,7 +3,6 @@ using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.app;
 using com.renvonix.drawing.client;
-using com.renvonix.engine;
 using com.renvonix.utils;
 using com.renvonix.repository;
 using com.renvonix.repository.client;

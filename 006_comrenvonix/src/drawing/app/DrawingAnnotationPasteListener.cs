@@ -5,7 +5,6 @@ namespace com.renvonix.drawing.app
     using com.ms.vjsharp.cor;
     using com.renvonix.drawing;
     using com.renvonix.drawing.ui;
-    using com.renvonix.drawing.ui.svll;
     using com.renvonix.engineering;
     using com.renvonix.engineering.ui;
     using com.renvonix.executive.locale;

@@ -403,7 +403,7 @@ namespace com.renvonix.drawing.app{
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public class but:com.renvonix.ui.MenuCommand{
 			
-			private com.renvonix.drawing.ui.DrawingTableListener listener;
+			private com.renvonix.drawing.app.DrawingTableListener listener;
 			private com.fenvovio.jgl.HashSet selectedCells;
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;

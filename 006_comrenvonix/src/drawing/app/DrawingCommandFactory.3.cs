@@ -1,46 +1,19 @@
 using System;
 
 using java.util;
-using Microsoft.VisualJ.Runtime;
 
-using com.renvonix.renvonixAddOn;
-using com.renvonix.collab;
-using com.renvonix.controls;
-using com.renvonix.controls.protocols;
-using com.renvonix.dom;
-using com.renvonix.dom.events;
 using com.renvonix.drawing;
-using com.renvonix.drawing.shared;
 using com.renvonix.drawing.client;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering;
 using com.renvonix.executive;
-using com.renvonix.file;
-using com.renvonix.identity;
-using com.renvonix.io;
-using com.renvonix.itg;
-using com.renvonix.mechanical.client;
-using com.renvonix.mechanical;
-using com.renvonix.mgmt;
 using com.renvonix.models.@base;
-using com.renvonix.models.general;
-using com.renvonix.models.mainframe;
-using com.renvonix.models;
-using com.renvonix.netlist;
 using com.renvonix.net;
-using com.renvonix.presentation;
-using com.renvonix.protocols;
-using com.renvonix.scripting.api.protocols;
 using com.renvonix.server;
-using com.renvonix.tables;
-using com.renvonix.ui.alertMessage;
 using com.renvonix.ui.@base;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.vnd.sheetMetal.client;
-using com.renvonix.vnd.sheetMetal;
 
-using AddOnType=com.renvonix.renvonixAddOn.ItemInfoType;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.drawing.app

@@ -4,18 +4,12 @@ using System.Windows.Forms;
 
 using com.renvonix;
 using com.renvonix.app;
-using com.renvonix.ass;
-using com.renvonix.core;
 using com.renvonix.design;
 using com.renvonix.drawing.client;
-using com.renvonix.drawing.core;
-using com.renvonix.drawing.core.editor;
-using com.renvonix.drawing.core.view;
 using com.renvonix.repository;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.geometry;
-using com.renvonix.proxy;
 
 using com.fenvovio.jgl;
 

@@ -10,7 +10,7 @@ namespace com.renvonix.drawing.app
 	/// getSingleton.
 	/// </summary>
 	[JavaInterfaces("1;com/renvonix/drawing/app/IDrawingProfileKeys;")]
-	public class DrawingProfilePrototype : com.renvonix.ui.ProfilePrototype, IDrawingProfileKeys
+	public class DrawingProfilePrototype : com.renvonix.utils.ProfilePrototype, IDrawingProfileKeys
 	{
 		/// <summary>
 		/// The constructor is private, so getSingleton is the only way to reach an instance. Every

@@ -1,14 +1,9 @@
 using System.ComponentModel;
-using com.renvonix.commandus;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using com.renvonix.connector;
-using com.renvonix.controller.geometry.model;
 using com.renvonix.addon;
-using com.renvonix.controller.command.buttons;
 using com.renvonix.drawing.app;
-using com.renvonix.connection;
 using com.renvonix.engineering.app;
 
 namespace com.renvonix.drawing.app

@@ -8,16 +8,8 @@ using com.ms.com;
 using com.fenvovio.jgl;
 
 using com.renvonix;
-using com.renvonix.act;
 using com.renvonix.addon;
-using com.renvonix.alt;
 using com.renvonix.utils;
-using com.renvonix.annotation;
-using com.renvonix.cst;
-using com.renvonix.ext;
-using com.renvonix.ole;
-using com.renvonix.sut;
-using com.renvonix.task;
 
 namespace com.renvonix.drawing.app
 {

@@ -1,7 +1,4 @@
 using com.renvonix.@interface;
-using com.renvonix.drawing.exception_Renamed;
-using com.renvonix.drawing.interfaceRenamed;
-using com.renvonix.util;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.win32;

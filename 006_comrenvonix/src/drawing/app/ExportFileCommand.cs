@@ -6,7 +6,6 @@ using com.renvonix.ui.directX;
 using com.renvonix.utils;
 using com.renvonix.collaboration.ui;
 using com.renvonix.client;
-using com.renvonix.container;
 using com.renvonix.engineering.client;
 using com.renvonix.geometry;
 using com.renvonix.net.collaboration;

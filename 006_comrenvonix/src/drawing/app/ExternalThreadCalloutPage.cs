@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.client;
-using com.renvonix.container;
 using com.renvonix.drawing.client;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.app;

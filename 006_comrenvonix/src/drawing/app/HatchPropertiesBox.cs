@@ -6,12 +6,9 @@ using com.ms.wfc.core;
 using com.ms.win32;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
-using com.renvonix.executive.ddg;
 using com.renvonix.engineering;
-using com.renvonix.engineering.ddg;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.ddg.controls;
 using com.renvonix.engineering.client;
 using com.ms.wfc.ui;
 

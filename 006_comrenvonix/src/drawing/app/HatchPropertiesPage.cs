@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.drawing.client;
-using com.renvonix.drawing.session;
 using com.renvonix.drawing.ui;
 using com.renvonix.engineering;
 using com.renvonix.engineering.ui;

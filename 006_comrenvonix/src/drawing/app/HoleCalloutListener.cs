@@ -1,11 +1,9 @@
 using System;
 using com.renvonix.drawing.client;
 using com.renvonix.drawing.ui;
-using com.renvonix.drawing.ui.commandtools;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.app;
-using com.renvonix.engineering.rendering;
 using com.renvonix.engineering.ui;
 using com.renvonix.geometry;
 using com.renvonix.utils;

@@ -1,8 +1,6 @@
 using System;
 using com.renvonix.drawing.client;
 using com.renvonix.drawing.ui;
-using com.renvonix.drawing.session;
-using com.renvonix.drawing.ui.replicated;
 using com.renvonix.utils;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering;

@@ -19,7 +19,6 @@ using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using System;
-using com.renvonix.exceptions;
 using Container = com.ms.wfc.core.Container;
 using EventHandler = com.ms.wfc.core.EventHandler;
 using Integer = java.lang.Integer;

@@ -2,10 +2,6 @@ using System;
 
 using java.lang;
 using java.util;
-using javax.swing;
-using javax.swing.border;
-using com.sun.java.swing;
-using com.sun.java.swing.border;
 
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
@@ -22,17 +18,11 @@ using com.renvonix.engineering.client;
 using com.renvonix.drawing.client;
 using com.renvonix.drawing.ui;
 using com.renvonix.constraint;
-using com.renvonix.host;
-using com.renvonix.host.interfaces;
 using com.ms.win32;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
 using com.renvonix.executive;
-using com.renvonix.graphics;
-using com.renvonix.media;
-using com.renvonix.geometry.annotations;
-using com.renvonix.constraints;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.drawing.app

@@ -18,65 +18,45 @@ namespace com.renvonix.drawing.app
 
     using com.ms.vjsharp.lang;
 
-    using com.renvonix.uisupport.app;
 
-    using com.renvonix.common;
 
     using com.renvonix.utils;
 
-    using com.renvonix.seeker;
 
     using com.fenvovio.jgl;
 
     using com.renvonix.geometry;
 
-    using com.renvonix.executive.hid;
 
     using com.renvonix.executive.locale;
 
-    using com.renvonix.transform;
 
-    using com.renvonix.geometry.transform;
 
-    using com.renvonix.assembly;
 
     using com.renvonix.executive;
 
-    using com.renvonix.units;
 
-    using com.renvonix.datum;
 
-    using com.renvonix.messages;
 
-    using com.renvonix.firewall;
 
     using com.renvonix.messaging;
 
-    using com.renvonix.protocols;
 
-    using com.renvonix.serverside;
 
-    using com.renvonix.executive.core;
 
-    using com.renvonix.datamanagement;
 
     using com.renvonix.drawing;
 
-    using com.renvonix.datumsupport;
 
-    using com.renvonix.interchange;
 
     using com.renvonix.engineering;
 
-    using com.renvonix.drawingmgtsupport;
 
     using com.renvonix.engineering.client;
 
     using com.renvonix.drawing.client;
 
-    using com.renvonix.engineering.parts;
 
-    using com.renvonix.datumsupport.app;
 
     using com.renvonix.engineering.app;
 

@@ -1,8 +1,6 @@
 namespace com.renvonix.drawing.app {
     using System;
     using System.ComponentModel;
-    using renvonix.core;
-    using renvonix.server;
     using renvonix.ui;
     using com.renvonix;
     using com.renvonix.drawing;

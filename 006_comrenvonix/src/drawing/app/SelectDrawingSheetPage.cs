@@ -2,8 +2,6 @@ namespace com.renvonix.drawing.app
 {
 	using System;
 	using System.Drawing;
-	using renvonix.core;
-	using renvonix.server;
 	using renvonix.ui;
 	using com.renvonix;
 	using com.renvonix.drawing;
@@ -11,7 +9,6 @@ namespace com.renvonix.drawing.app
 	using com.renvonix.engineering.client;
 	using com.renvonix.executive;
 	using com.renvonix.executive.locale;
-	using com.renvonix.executive.swing;
 	using com.renvonix.geometry;
 	using com.renvonix.ui;
 	using com.renvonix.ui.directX;

@@ -13,7 +13,6 @@ using com.renvonix.utils;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.ui.events;
 using com.ms.wfc.util;
 using EventHandler = com.ms.wfc.core.EventHandler;
 

@@ -1,10 +1,7 @@
 using System.Windows.Forms;
-using com.renvonix.library;
-using com.renvonix.types;
 using com.renvonix.ui;
 using com.renvonix.drawing.ui;
 using com.fenvovio.jgl;
-using RenvonixAddOn;
 namespace com.renvonix.drawing.app {
 /**
  * This is the drawing command map for the drawing viewer.

@@ -1,9 +1,5 @@
 using java.lang;
 using java.util;
-using javax.swing;
-using javax.swing.border;
-using com.sun.java.swing;
-using com.sun.java.swing.border;
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
@@ -15,7 +11,6 @@ using com.ms.win32;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
-using com.renvonix.geometry.annotations;
 using com.renvonix.executive;
 using com.renvonix.drawing.ui;
 

@@ -8,12 +8,12 @@ namespace com.renvonix.drawing.ui {
         com.renvonix.drawing.ui.DrawingPartInstanceIdentifier {
 
         private java.lang.Integer configId;
-        private com.renvonix.drawing.app.IDrawingView specializedView;
+        private com.renvonix.drawing.IDrawingView specializedView;
 
         public ConfiguredPartInstanceIdentifier(
             com.renvonix.design.IDesignMember designMember,
             java.lang.Integer configId,
-            com.renvonix.drawing.app.IDrawingView drawingView)
+            com.renvonix.drawing.IDrawingView drawingView)
             : base(designMember, drawingView.getActiveConfigurationID()) {
             this.configId = configId;
             // The base class gets the view's active configuration, while configId is kept on its
@@ -34,7 +34,7 @@ namespace com.renvonix.drawing.ui {
         }
 
         public ConfiguredPartInstanceIdentifier(com.renvonix.design.IDesignPart designPart,
-            java.lang.Integer configId, com.renvonix.drawing.app.IDrawingView drawingView) :
+            java.lang.Integer configId, com.renvonix.drawing.IDrawingView drawingView) :
             base(designPart, drawingView.getActiveConfigurationID()) {
             this.configId = configId;
             if (drawingView is com.renvonix.drawing.app.ISectionView || 
@@ -68,7 +68,7 @@ namespace com.renvonix.drawing.ui {
             return id;
         }
 
-        public override com.renvonix.drawing.app.IDrawingView getDrawingView() {
+        public override com.renvonix.drawing.IDrawingView getDrawingView() {
             com.renvonix.drawing.app.IDrawingView iDrawingView = 
                this.specializedView;
             return iDrawingView;

@@ -1,5 +1,4 @@
 using com.renvonix.client;
-using com.renvonix.common.data;
 using com.renvonix.design;
 using com.renvonix.drawing.client;
 using com.renvonix.engineering;
@@ -1020,7 +1019,7 @@ namespace com.renvonix.drawing.ui
 		/// <summary>
 		/// This class is constructed as an instance containing slots for the creation of new adapters.
 		/// </summary>
-        private abstract class AdapterSponsor : FactorySponsor
+        public abstract class AdapterSponsor : FactorySponsor
 		{
 			public int imageIndex;
 			/// <summary>

@@ -1,15 +1,12 @@
 namespace com.renvonix.drawing.ui
 {
 	
-	using NullString = com.ms.vjsharp.cor.NullString;
-	using sys = com.ms.vjsharp.cor.cloak.classlib.Class;
 	using Array = com.fenvovio.jgl.Array;
 	using Container = com.fenvovio.jgl.Container;
 	using InputIterator = com.fenvovio.jgl.InputIterator;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
 	using Pair = com.fenvovio.jgl.Pair;
 	using Sequence = com.fenvovio.jgl.Sequence;
-	using ClippingRegion = com.renvonix.geometry.ClippingRegion;
 	using PlaneXYZ = com.renvonix.geometry.PlaneXYZ;
 	using PointUV = com.renvonix.geometry.PointUV;
 	using TransformUV = com.renvonix.geometry.TransformUV;
@@ -26,7 +23,6 @@ namespace com.renvonix.drawing.ui
 	using ComponentFrameAdapter = com.renvonix.engineering.ui.ComponentFrameAdapter;
 	using TaggedFieldAdapter = com.renvonix.engineering.ui.TaggedFieldAdapter;
 	using TaggedFieldInstanceAdapter = com.renvonix.engineering.ui.TaggedFieldInstanceAdapter;
-	using VisibilityProperties = com.renvonix.drawing.app.VisibilityProperties;
 	using IDrawingSheet = com.renvonix.drawing.IDrawingSheet;
 	using IDrawingView = com.renvonix.drawing.IDrawingView;
 	using IImageView = com.renvonix.drawing.IImageView;
@@ -43,7 +39,7 @@ namespace com.renvonix.drawing.ui
 	using ViewPartInstance = com.renvonix.drawing.client.ViewPartInstance;
 	using ViewTopologyInstance = com.renvonix.drawing.client.ViewTopologyInstance;
 	using FrameAdapter = com.renvonix.ui.directX.FrameAdapter;
-	using Synchronizer = com.renvonix.ui.directX.Synchronizer;
+	using Synchronizer = com.renvonix.utils.Synchronizer;
 	using SheetViewer = com.renvonix.drawing.ui.SheetViewer;
 	using DrawingSceneBuilder = com.renvonix.drawing.ui.DrawingSceneBuilder;
 	using IAnnotationHolder = com.renvonix.engineering.IAnnotationHolder;
@@ -61,9 +57,6 @@ namespace com.renvonix.drawing.ui
 	using FramedObserver = com.renvonix.ui.directX.FramedObserver;
 	using IParameter = com.renvonix.parametrics.IParameter;
 	using IDraftingComponent = com.renvonix.drawing.IDraftingComponent;
-	using TransformUVAssociation = com.renvonix.geometry.TransformUVAssociation;
-	using AnnotationDimension = com.renvonix.engineering.ui.AnnotationDimension;
-	using XYZ = com.renvonix.geometry.XYZ;
 	public sealed partial class DrawingFramedObserver : com.renvonix.ui.directX.FramedObserver
 	{
 		public DrawingFramedObserver(SheetViewer viewer, com.renvonix.ui.directX.GeometryCanvas canvas, int selectionPriority, int selectionColor) : base(canvas, selectionPriority, selectionColor)

@@ -2,13 +2,11 @@ using System;
 using com.renvonix.printing;
 using com.renvonix.ui.directX;
 using com.ms.win32;
-using com.renvonix.callback;
 using com.renvonix.drawing.client;
 using com.ms.com;
 using com.renvonix.drawing.app;
 using com.renvonix.geometry;
 using com.ms.dll;
-using com.ms.mso;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
@@ -16,7 +14,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.util;
 using com.fenvovio.jgl;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.actions;
 namespace com.renvonix.drawing.ui {
 	
 	

@@ -218,7 +218,7 @@ namespace com.renvonix.drawing.ui
         public partial class DrawingViewWrapper : com.renvonix.ui.directX.FrameAdapter
         {
             [JavaFlags(0)]
-            public DrawingViewWrapper(DrawingSceneBuilder sceneBuilder, com.renvonix.drawing.ui.IDrawingView view) : base(sceneBuilder.getCanvas(), (System.Object)(view), (com.renvonix.ui.directX.FrameAdapter)(null))
+            public DrawingViewWrapper(DrawingSceneBuilder sceneBuilder, com.renvonix.drawing.IDrawingView view) : base(sceneBuilder.getCanvas(), (System.Object)(view), (com.renvonix.ui.directX.FrameAdapter)(null))
             {
                 this.sceneBuilder = sceneBuilder;
                 // Calling getClass on null throws, so a null scene builder is rejected here.

@@ -6,14 +6,10 @@ using com.renvonix.engineering;
 using com.renvonix.engineering.ui;
 using com.renvonix.geometry;
 using com.renvonix.utils;
-using com.renvonix.curvature;
 using com.renvonix.topology;
-using com.renvonix.design.feature;
 using com.renvonix.design.ui;
 using com.renvonix.drawing.client;
 using com.renvonix.ui.directX;
-using com.renvonix.unroll;
-using com.renvonix.sketcher.ui;
 
 namespace com.renvonix.drawing.ui
 {

@@ -1,11 +1,9 @@
-using com.renvonix.executive.command;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.ui;
 using GeometryCanvas = com.renvonix.ui.directX.GeometryCanvas;
-using ExecutiveCommand = com.renvonix.executive.command.ExecutiveCommand;
 namespace com.renvonix.drawing.ui {
 	public sealed class DrawingZoomListener:DrawingListener {
 		private bool wasRemedialRendering;

@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.executive.command;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.ui;
@@ -8,7 +7,6 @@ using com.ms.vjsharp.cor;
 using com.ms.vjsharp.util;
 using com.ms.wfc.ui;
 using GeometryCanvas = com.renvonix.ui.directX.GeometryCanvas;
-using ExecutiveCommand = com.renvonix.executive.command.ExecutiveCommand;
 namespace com.renvonix.drawing.ui {
 	
 	public sealed class DrawingZoomRectangleListener:DrawingListener {

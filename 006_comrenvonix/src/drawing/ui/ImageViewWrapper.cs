@@ -3,7 +3,6 @@ using com.ms.wfc.ui;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.design;
-using com.renvonix.comutils;
 using com.renvonix.ui.directX;
 
 namespace com.renvonix.drawing.ui

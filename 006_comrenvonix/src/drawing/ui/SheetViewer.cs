@@ -1,11 +1,9 @@
 using com.renvonix.app;
 using com.renvonix.client;
 using com.renvonix.collaboration;
-using com.renvonix.controls;
 using com.renvonix.design.ui;
 using com.renvonix.drawing.app;
 using com.renvonix.drawing.client;
-using com.renvonix.edm.client;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;

@@ -2,7 +2,6 @@ using com.renvonix.ui;
 using com.renvonix.drawing.app;
 using com.renvonix.executive.locale;
 using com.renvonix.ui.directX;
-using com.renvonix.widgets;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.app;
 

@@ -182,7 +182,7 @@ namespace com.renvonix.drawing.ui
 				this.orientation = orientation;
 			}
 		}
-		abstract private class ModalCommand:ViewerCommand
+		abstract public class ModalCommand:ViewerCommand
 		{
 			
 			public override bool isStateful()
@@ -194,7 +194,7 @@ namespace com.renvonix.drawing.ui
 			{
 			}
 		}
-		abstract private class ViewerCommand:MenuCommand
+		abstract public class ViewerCommand:MenuCommand
 		{
 			
 			public override Alerter getAlerter()

@@ -1,22 +1,17 @@
 namespace com.renvonix.engineering.app
 {
 	
-	using RenvonixAddOn;
 	
 	using renvonix.engineering;
 	using com.renvonix.engineering.client;
 	
 	using com.renvonix.engineering.ui;
 	
-	using com.renvonix.executive.client;
 	
 	using com.renvonix.executive.locale;
 	
-	using com.renvonix.executive.types;
 	
-	using com.renvonix.labeledmenulayout;
 	
-	using com.renvonix.parsers;
 	
 	using com.renvonix.ui;
 	

@@ -10,7 +10,7 @@ namespace com.renvonix.engineering.app
 	using FigureUV = com.renvonix.geometry.FigureUV;
 	using PointUV = com.renvonix.geometry.PointUV;
 	using PolyLineUV = com.renvonix.geometry.PolyLineUV;
-	using SceneBuilder = com.renvonix.scene.SceneBuilder;
+	using SceneBuilder = com.renvonix.engineering.ui.SceneBuilder;
 	using CursorSponsor = com.renvonix.ui.CursorSponsor;
 	using FlatMessageBox = com.renvonix.ui.FlatMessageBox;
 	using HotSpotUV = com.renvonix.ui.directX.HotSpotUV;

@@ -2,12 +2,9 @@ using System.Windows.Forms;
 using com.renvonix.constraint;
 using com.renvonix.utils;
 using com.renvonix.ui;
-using com.renvonix.control;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
 using com.fenvovio.jgl;
-using com.renvonix.script;
-using com.renvonix.client.person;
 namespace com.renvonix.engineering.app{
 /// <summary>
 /// Captures the B-spline selected under the previous mode before base.execute switches plugins,

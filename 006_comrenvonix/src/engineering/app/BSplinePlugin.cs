@@ -6,12 +6,9 @@ using com.renvonix.geometry;
 using com.renvonix.ui.directX;
 using com.renvonix.utils;
 using com.renvonix.ui;
-using com.renvonix.control;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
 using com.fenvovio.jgl;
-using com.renvonix.script;
-using com.renvonix.client.person;
 using Array=com.fenvovio.jgl.Array;
 namespace com.renvonix.engineering.app{
 /// <summary>

@@ -580,7 +580,7 @@ namespace com.renvonix.engineering.app
 				int listNumber = 1;
 				for (ForwardIterator it = listItems.start(); !(it.atEnd()); it.advance())
 				{
-					BlockAnalysisMediator.BlockAnalysisData blockData = (BlockAnalysisMediator.BlockAnalysisData) it.value();
+					BlockAnalysisMediator.BlockAnalysisData blockData = (BlockAnalysisMediator.BlockAnalysisData) it.get();
 					String number = Convert.ToString(listNumber);
 					String type = blockData.getName();
 					dataList.addItem(number, 0, new String[] {type});

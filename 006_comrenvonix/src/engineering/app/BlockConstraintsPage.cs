@@ -11,7 +11,6 @@ using com.ms.win32;
 using com.fenvovio.jgl;
 
 using com.renvonix.constraint;
-using com.renvonix.interfaces;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.client;

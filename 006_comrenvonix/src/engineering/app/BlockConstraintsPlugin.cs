@@ -1,13 +1,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RenvonixAddOn;
 using com.renvonix.engineering.client;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.runtime;
-using PInvokeUtils;
 namespace com.renvonix.engineering.app
 {
     public class BlockConstraintsPlugin : SelectionPlugin

@@ -3,7 +3,6 @@ namespace com.renvonix.engineering.app
 
 
 using System;
-using Microsoft.VisualJSharp;
 [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/constraint/IConstraintTypesUV;")]
 public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
 {

@@ -6,14 +6,11 @@ using com.renvonix.drawing.client;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
-using com.renvonix.executive.cursors;
 using com.renvonix.executive.locale;
-using com.renvonix.expression;
 using com.renvonix.geometry;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
 using com.renvonix.utils;
-using com.renvonix.widget;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.ui;
 using java.lang;
@@ -22,14 +19,11 @@ using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
 using java.lang.reflect;
 using java.io;
-using javax.xml.parsers;
-using com.renvonix.executive.icons;
 
 namespace com.renvonix.engineering.app
 {
 	public abstract partial class BlockListener : PropertyAnnotationListener, ISketchListener
 	{
-		[Modifiers()]
 		public override void  executeDoubleClickCommand(int currentX, int currentY)
 		{
 			// During collaboration only the baton holder may act on double-clicks; other
@@ -62,7 +56,6 @@ namespace com.renvonix.engineering.app
 				}
 			}
 		}
-		[Modifiers()]
 		public override bool executePopupMenuCommand(int currentX, int currentY)
 		{
 			// The popup command is always reported as handled. A plugin that returns to default on
@@ -95,11 +88,9 @@ namespace com.renvonix.engineering.app
 			}
 			return true;
 		}
-		[Modifiers()]
 		public override void  executePropertiesCommand(int currentX, int currentY)
 		{
 		}
-		[Modifiers()]
 		public override void  executeSelectCommand(object @object)
 		{
 			BlockListener localThis = this;
@@ -117,12 +108,10 @@ namespace com.renvonix.engineering.app
 				}
 			}
 		}
-		[Modifiers()]
 		public override AdapterSelector getAdapterSelector()
 		{
 			return selector;
 		}
-		[Modifiers()]
 		public virtual double getArrowScaleFactor()
 		{
 			// Once setArrowScaleFactor has been called, the stored value overrides the canvas
@@ -130,24 +119,20 @@ namespace com.renvonix.engineering.app
 			// not clear the override.
 			return overrideArrowScale ? arrowScaleFactor : getSceneBuilderForCanvas(getActiveCanvas()).getDimensionArrowScale();
 		}
-		[Modifiers()]
 		public override Sequence getClipperSet()
 		{
 			Sequence clipset = base.getClipperSet();
 			return clipset;
 		}
-		[Modifiers()]
 		public override Cursor getCurrentCursor()
 		{
 			return (Cursor)LImage.getLocalizedImage(
 			getCurrentCursorId() != null ? getCurrentCursorId() : "EDITSKETCH_CURSOR");
 		}
-		[Modifiers()]
 		public virtual System.String getCurrentCursorId()
 		{
 			return currentCursorId;
 		}
-		[Modifiers()]
 		public virtual Sequence getDimensionsWithUpdatedFormats(IBlockDefinition definition)
 		{
 			Sequence dimensions = definition.getDimensions();
@@ -159,39 +144,32 @@ namespace com.renvonix.engineering.app
 			}
 			return dimensions;
 		}
-		[Modifiers()]
 		public virtual System.String getProfileOptionsKey()
 		{
 			return IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY;
 		}
-		[Modifiers()]
 		public override RolloverHelper getRolloverHelper()
 		{
 			rolloverHelper.setSceneBuilder(getSceneBuilderForCanvas(getLastCanvas()));
 			return rolloverHelper;
 		}
-		[Modifiers()]
 		public virtual FrameAdapter getSubScenePreviewFrame()
 		{
 			return getSubSceneForCanvas(getActiveCanvas()).previewFrame;
 		}
-		[Modifiers()]
 		public virtual TransformXYZ getTransform()
 		{
 			return transform;
 		}
-		[Modifiers()]
 		public virtual TransformUV getViewToSheetTransform()
 		{
 			return TransformUV.IDENTITY_TRANSFORM;
 		}
-		[Modifiers()]
 		public override void  onActivate()
 		{
 			
 			this.onActivate(true);
 		}
-		[Modifiers()]
 		public virtual void  onActivate(bool clearViewport)
 		{
 			BlockListener localThis = this;
@@ -230,13 +208,11 @@ namespace com.renvonix.engineering.app
 			owner.insertDOFTextPanel();
 			owner.insertCoordinatesTextPanel();
 		}
-		[Modifiers()]
 		public virtual BlockDefinitionPlugin getInitialPlugin()
 		{
 			BlockDefinitionPlugin definition = new DefaultPlugin();
 			return definition;
 		}
-		[Modifiers()]
 		public override bool handleKeyDown(KeyEvent @event)
 		{
 			if (activePlugin != null && activePlugin.processKeyPress(@event))
@@ -245,17 +221,14 @@ namespace com.renvonix.engineering.app
 			}
 			return base.handleKeyDown(@event);
 		}
-		[Modifiers()]
 		public virtual bool isBlockEvent(object @event)
 		{
 			return @event is IBlockEvent;
 		}
-		[Modifiers()]
 		public override void  onActiveCanvasChanged()
 		{
 			rolloverHelper.setSceneBuilder(getSceneBuilder());
 		}
-		[Modifiers()]
 		public override void  onDeactivate()
 		{
 			BlockListener localThis = this;
@@ -297,7 +270,6 @@ namespace com.renvonix.engineering.app
 			isinSilentPluginMode = false;
 			base.onDeactivate();
 		}
-		[Modifiers()]
 		public override void  onEscape()
 		{
 			// Escape while picking a relative point only leaves that mode and notifies observers;
@@ -317,14 +289,12 @@ namespace com.renvonix.engineering.app
 				update();
 			}
 		}
-		[Modifiers()]
 		public override void  onSuspend()
 		{
 			update();
 			removeAlignmentVisuals();
 			base.onSuspend();
 		}
-		[Modifiers()]
 		public virtual void  processSelectionArea(PointUV startPoint, PointUV endPoint, bool checkOnlyForContainment)
 		{
 			// Candidates from every primitive kind are collected into one sequence and handed to
@@ -354,23 +324,19 @@ namespace com.renvonix.engineering.app
 			// plain area drag gives true and a shift drag gives false.
 			context.selectAll(sequence, (isShifting() ^ disjoint));
 		}
-		[Modifiers()]
 		public virtual void  setArrowScaleFactor(double arrowScaleFactor)
 		{
 			this.arrowScaleFactor = arrowScaleFactor;
 			overrideArrowScale = true;
 		}
-		[Modifiers()]
 		public virtual void  setSession(IBlockDefinitionSession newSession)
 		{
 			setSession(newSession, false);
 		}
-		[Modifiers()]
 		public virtual void  setSession(IBlockDefinitionSession newSession, bool suppressUpdateAll)
 		{
 			setSession(newSession, suppressUpdateAll, true);
 		}
-		[Modifiers()]
 		public virtual void  setSession(IBlockDefinitionSession newSession, bool suppressUpdateAll, bool clearViewport)
 		{
 			// With suppressUpdateAll, only the grid and preview are refreshed, not a full update;
@@ -392,12 +358,10 @@ namespace com.renvonix.engineering.app
 			updatePickThreshold();
 			updateAngleSnapThreshold();
 		}
-		[Modifiers()]
 		public virtual void  setSilentSelection(object silentSelection)
 		{
 			this.silentSelection = silentSelection;
 		}
-		[Modifiers()]
 		public override void  startDragging(int currentX, int currentY)
 		{
 			BlockListener localThis = this;
@@ -410,7 +374,6 @@ namespace com.renvonix.engineering.app
 				activePlugin.startDragging(currentX, currentY);
 			}
 		}
-		[Modifiers()]
 		public override void  stopDragging(int currentX, int currentY)
 		{
 			if (activePlugin != null && isValidOrientationForDragging)
@@ -424,19 +387,16 @@ namespace com.renvonix.engineering.app
 				shutdownSilentPlugin();
 			}
 		}
-		[Modifiers()]
 		public virtual void  updateAllWithGridChange()
 		{
 			updateAllWithGridChange(true);
 		}
-		[Modifiers()]
 		public virtual void  updateAllWithGridChange(bool clearViewport)
 		{
 			updateGrid();
 			clearPreview();
 			updateAll(true, null, clearViewport, false);
 		}
-		[Modifiers()]
 		public override void  updateCamera()
 		{
 			BlockListener localThis = this;
@@ -448,7 +408,6 @@ namespace com.renvonix.engineering.app
 			}
 			localThis.updateDOFLegend();
 		}
-		[Modifiers()]
 		public override void  updateDragLocation(int currentX, int currentY)
 		{
 			BlockListener localThis = this;
@@ -459,12 +418,10 @@ namespace com.renvonix.engineering.app
 			}
 			localThis.useDesiredCursor();
 		}
-		[Modifiers()]
 		public virtual void  updateDefinition()
 		{
 			updateAll();
 		}
-		[Modifiers()]
 		public virtual void  updateGrid()
 		{
 			BlockListener localThis = this;
@@ -474,7 +431,6 @@ namespace com.renvonix.engineering.app
 			transform = context.getTransform();
 			localThis.processAllSubScenes(new coz(this));
 		}
-		[Modifiers()]
 		public override void  updateMoveLocation(int currentX, int currentY)
 		{
 			BlockListener localThis = this;
@@ -489,7 +445,6 @@ namespace com.renvonix.engineering.app
 			localThis.useDesiredCursor();
 			positionAlerter.noteChanges(localThis.getPoint(currentX, currentY));
 		}
-		[Modifiers()]
 		public virtual void  updateSelectionRestriction(bool restrictPick)
 		{
 		}
@@ -732,7 +687,6 @@ namespace com.renvonix.engineering.app
 			}
 			return lineScreenHelper;
 		}
-		[Modifiers()]
 		public virtual BlockListener.BlockSubScene getSubSceneForCanvas(GeometryCanvas canvas)
 		{
 			BlockListener.BlockSubScene scene = (BlockListener.BlockSubScene)

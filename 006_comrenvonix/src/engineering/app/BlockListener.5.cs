@@ -5,28 +5,16 @@ using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.ms.win32;
-using renvonix.bridge.plugin;
-using com.renvonix.alibreaddon;
-using com.renvonix.alibreaddon.executor;
 using com.renvonix.constraint;
-using com.renvonix.editor;
 using com.renvonix.engineering;
 using com.renvonix.executive;
 using com.renvonix.client;
-using com.renvonix.controls;
-using com.renvonix.dom;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.script;
 using com.renvonix.engineering.ui;
 using com.renvonix.geometry;
-using com.renvonix.math;
-using com.renvonix.pdm;
-using com.renvonix.server.interfaces;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.gdi;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
-using com.fenvovio.jgl.algs;
 
 namespace com.renvonix.engineering.app
 {

@@ -7,14 +7,12 @@ using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
-using com.renvonix.generics;
 using com.renvonix.client;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
 using com.renvonix.utils;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
-using com.renvonix.generics_ui;
 
 namespace com.renvonix.engineering.app
 {
@@ -113,7 +111,7 @@ namespace com.renvonix.engineering.app
 
 		private com.renvonix.engineering.ui.RolloverHelper rolloverHelper;
 
-		private com.renvonix.engineering.client.IBlockDefinitionSession session;
+		private com.renvonix.engineering.IBlockDefinitionSession session;
 
 		private com.renvonix.engineering.client.BlockDefinitionContext context;
 
@@ -157,7 +155,7 @@ namespace com.renvonix.engineering.app
 
 		private string desiredCursorId;
 
-		private com.renvonix.engineering.app.LineManager lineManager;
+		private com.renvonix.engineering.LineManager lineManager;
 
 		private com.fenvovio.jgl.HashMap blockSubSceneMap;
 
@@ -183,7 +181,7 @@ namespace com.renvonix.engineering.app
 
 		private double displayUnitConversionFactorInListener;
 
-		private com.renvonix.engineering.client.Measurement statusBarDistanceFormat;
+		private com.renvonix.engineering.Measurement statusBarDistanceFormat;
 
 		private object substituteObject;
 
@@ -210,7 +208,7 @@ namespace com.renvonix.engineering.app
 		public abstract bool displayGuidePrimitives();
 
 		[com.ms.vjsharp.cor.JavaFlags(1028)]
-		public abstract com.renvonix.engineering.app.EntityLayerManager getEntityLayerManager();
+		public abstract com.renvonix.engineering.EntityLayerManager getEntityLayerManager();
 
 		[com.ms.vjsharp.cor.JavaFlags(1028)]
 		public abstract int getPrimitivePenWidth();
@@ -649,7 +647,7 @@ namespace com.renvonix.engineering.app
 		{
 			// Returns a copy, so callers can iterate or change the result without altering the
 			// listener's own hot-spot list.
-			com.fenvovio.jgl.Sequence result = (com.fenvovio.jgl.Sequence)this.constraintHotSpots.clone();
+			com.fenvovio.jgl.Sequence result = (com.fenvovio.jgl.Sequence)this.constraintHotSpots.MemberwiseClone();
 			return result;
 		}
 
@@ -684,7 +682,7 @@ namespace com.renvonix.engineering.app
 		public virtual com.fenvovio.jgl.Sequence getHintLines()
 		{
 			// A copy for the same reason: the internal hint-line list stays owned by the listener.
-			com.fenvovio.jgl.Sequence result = (com.fenvovio.jgl.Sequence)this.hintLines.clone();
+			com.fenvovio.jgl.Sequence result = (com.fenvovio.jgl.Sequence)this.hintLines.MemberwiseClone();
 			return result;
 		}
 
@@ -739,7 +737,7 @@ namespace com.renvonix.engineering.app
 		/// With no dimension being edited, the general parameter session is returned. Otherwise the
 		/// session for that dimension is returned.
 		/// </summary>
-		public virtual com.renvonix.engineering.client.IEngineeringSession getParameterSession()
+		public virtual com.renvonix.engineering.IEngineeringSession getParameterSession()
 		{
 			com.renvonix.engineering.client.IBlockDimension selectedDim = this.getEditingDimension();
 			com.renvonix.engineering.client.IEngineeringSession result;
@@ -999,7 +997,7 @@ namespace com.renvonix.engineering.app
 		/// runs from refLine's end to the existing start point of that line, on the current entity
 		/// layer.
 		/// </summary>
-		public virtual com.renvonix.engineering.client.IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, com.renvonix.geometry.LineUV refLine)
+		public virtual com.renvonix.engineering.IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, com.renvonix.geometry.LineUV refLine)
 		{
 			com.renvonix.geometry.LineUV line = (com.renvonix.geometry.LineUV)primitive.getFigure();
 			com.renvonix.engineering.client.IBlockPrimitive result = ((com.renvonix.engineering.client.IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.client.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.client.EntityHeaderProperties)null));
@@ -1034,7 +1032,7 @@ namespace com.renvonix.engineering.app
 			return filter;
 		}
 
-		public virtual com.renvonix.engineering.client.IBlockDefinitionSession getSession()
+		public virtual com.renvonix.engineering.IBlockDefinitionSession getSession()
 		{
 			return this.session;
 		}

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.ComponentModel.Design;
-using PInvokeUtils;
 
 
 

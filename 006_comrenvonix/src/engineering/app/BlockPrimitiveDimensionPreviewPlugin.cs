@@ -168,7 +168,7 @@ namespace com.renvonix.engineering.app
 		/// LINE_ANGLE consort must exist in that case.
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public virtual void createAngularDimension(com.renvonix.engineering.app.IBlockPrimitive primitive, com.renvonix.engineering.app.IBlockPrimitive refPrimitive, com.fenvovio.jgl.Pair parameterValue, java.lang.Integer parameter)
+		public virtual void createAngularDimension(com.renvonix.engineering.IBlockPrimitive primitive, com.renvonix.engineering.IBlockPrimitive refPrimitive, com.fenvovio.jgl.Pair parameterValue, java.lang.Integer parameter)
 		{
 			bool constrained = true;
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin _dst = this;
@@ -221,7 +221,7 @@ namespace com.renvonix.engineering.app
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public virtual void createCircularDimension(com.renvonix.engineering.app.IBlockPrimitive primitive, com.fenvovio.jgl.Pair parameterValue, java.lang.Integer parameter)
+		public virtual void createCircularDimension(com.renvonix.engineering.IBlockPrimitive primitive, com.fenvovio.jgl.Pair parameterValue, java.lang.Integer parameter)
 		{
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort previewConsort = this.getPreviewConsort(parameter);
 			// With no diameter consort, the listener picks a location, using -1 as its index
@@ -231,7 +231,7 @@ namespace com.renvonix.engineering.app
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public virtual void createLinearDimension(com.renvonix.engineering.app.IBlockPrimitive primitive, com.fenvovio.jgl.Pair parameterValue, java.lang.Integer parameter)
+		public virtual void createLinearDimension(com.renvonix.engineering.IBlockPrimitive primitive, com.fenvovio.jgl.Pair parameterValue, java.lang.Integer parameter)
 		{
 			// Requires a consort for the parameter; a missing one throws here.
 			com.renvonix.geometry.PointUV dimensionLocation = this.getPreviewConsort(parameter).getDimensionLocation();
@@ -248,7 +248,7 @@ namespace com.renvonix.engineering.app
 		/// New header on the current dimension layer, used for both the annotation and the angular
 		/// dimension.
 		/// </summary>
-		private com.renvonix.engineering.app.EntityHeaderProperties getHeaderProperties()
+		private com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
 			com.renvonix.engineering.app.EntityHeaderProperties props = new com.renvonix.engineering.app.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) this.getListener().getContext()).getCurrentDimensionEntityLayerId(), (com.renvonix.engineering.app.EntityHeaderProperties) null);
 			return props;
@@ -940,7 +940,7 @@ namespace com.renvonix.engineering.app
 					}
 				}
 				
-				public ParameterDecorator(com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort _outer, com.renvonix.engineering.ui.IEngineeringWorkspaceEditor dummy0, com.renvonix.engineering.ui.MeasurementEdit dummy1, com.renvonix.engineering.app.IBlockDefinitionSession dummy2):base(dummy0, dummy1)
+				public ParameterDecorator(com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort _outer, com.renvonix.engineering.ui.IEngineeringWorkspaceEditor dummy0, com.renvonix.engineering.ui.MeasurementEdit dummy1, com.renvonix.engineering.IBlockDefinitionSession dummy2):base(dummy0, dummy1)
 				{
 					this.consort = _outer;
 					if (_outer == null)
@@ -948,7 +948,7 @@ namespace com.renvonix.engineering.app
 					this.session = dummy2;
 				}
 				[com.ms.vjsharp.cor.JavaFlags(16)]
-				public readonly com.renvonix.engineering.app.IBlockDefinitionSession session;
+				public readonly com.renvonix.engineering.IBlockDefinitionSession session;
 			}
 		}
 		

@@ -3,7 +3,6 @@ using com.renvonix.design;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive;
-using com.renvonix.executive.core;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.ui;

@@ -1,6 +1,5 @@
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
-using com.renvonix.executive.core;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

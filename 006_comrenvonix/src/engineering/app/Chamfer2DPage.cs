@@ -1,15 +1,12 @@
 using System;
 using System.ComponentModel;
 using com.ms.wfc.ui;
-using com.renvonix.auth.core;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
 using com.renvonix.utils;
-using com.renvonix.client.person;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
 using com.renvonix.executive.locale;
-using com.renvonix.adapter;
 using com.fenvovio.jgl;
 namespace com.renvonix.engineering.app{
 /// <summary>

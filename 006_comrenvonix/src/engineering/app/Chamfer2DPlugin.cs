@@ -3,7 +3,6 @@ using com.renvonix.geometry;
 using com.renvonix.engineering.client;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
-using com.renvonix.client.person;
 namespace com.renvonix.engineering.app{
 /// <summary>
 /// Selection tool that picks the figures to chamfer. Ctrl+Shift click picks extended; otherwise a

@@ -3,13 +3,8 @@ using com.ms.wfc.ui;
 using java.lang;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.ow;
-using com.renvonix.locale;
-using com.renvonix.client.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.ui;
 using com.renvonix.engineering.ui;
-using com.renvonix.dom;
 using com.renvonix.engineering.client;
 using com.fenvovio.jgl;
 namespace com.renvonix.engineering.app{

@@ -1,9 +1,6 @@
 using System;
 using com.renvonix.geometry;
-using com.renvonix.ow;
 using com.renvonix.utils;
-using com.renvonix.locale;
-using com.renvonix.client.ui;
 using com.renvonix.executive.locale;
 using com.renvonix.engineering.client;
 using com.fenvovio.jgl;

@@ -1,9 +1,6 @@
 using System;
 using com.renvonix.geometry;
-using com.renvonix.locale;
-using com.renvonix.ow;
 using com.renvonix.utils;
-using com.renvonix.engineering.constraint;
 using com.renvonix.constraint;
 using com.ms.wfc.core;
 using com.renvonix.executive.locale;

@@ -1,4 +1,5 @@
 using com.renvonix.ui.directX;
+using com.ms.vjsharp.cor;
 using com.ms.wfc.ui;
 using com.renvonix.engineering.app;
 namespace com.renvonix.engineering.app

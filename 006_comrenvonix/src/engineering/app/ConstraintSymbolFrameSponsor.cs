@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.comutils;
 using com.renvonix.ui.directX;
 using com.renvonix.utils;
 

@@ -1,4 +1,5 @@
 using System;
+using com.ms.vjsharp.cor;
 using System.ComponentModel;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

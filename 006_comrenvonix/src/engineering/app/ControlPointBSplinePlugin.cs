@@ -6,18 +6,8 @@ using com.renvonix.ui;
 using com.ms.com;
 using com.renvonix.admin;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.gdiPlus;
 using com.renvonix.constraint;
 using com.renvonix.executive.locale;
-using com.renvonix.constraint.standard;
-using com.renvonix.transform;
-using com.renvonix.asm;
-using com.renvonix.events.application;
-using com.renvonix.events;
-using com.renvonix.engineering.document;
-using com.renvonix.ui.flat;
-using com.renvonix.utils.styleManager;
-using com.renvonix.feature.exception;
 using com.renvonix.engineering.client;
 
 namespace com.renvonix.engineering.app

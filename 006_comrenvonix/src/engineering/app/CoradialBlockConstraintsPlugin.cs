@@ -11,42 +11,11 @@ using com.ms.vjsharp.cor;
 
 using com.renvonix;
 using com.renvonix.utils;
-using com.renvonix.util;
-using com.renvonix.resource;
 using com.renvonix.geometry;
 using com.renvonix.client;
-using com.renvonix.testing;
-using com.renvonix.displaylist;
 using com.renvonix.engineering.app;
-using com.renvonix.block;
-using com.renvonix.block.client;
-using com.renvonix.block.client.parti;
-using com.renvonix.block.client.component;
-using com.renvonix.block.client.component.options;
-using com.renvonix.block.client.component.options.coradial;
-using com.renvonix.block.client.constraint;
-using com.renvonix.block.client.constraint.dimension;
-using com.renvonix.block.client.editor;
-using com.renvonix.block.client.blockEditor;
-using com.renvonix.block.client.dialog;
-using com.renvonix.block.client.options;
-using com.renvonix.block.displaylist;
-using com.renvonix.block.displaylist.nodeText;
-using com.renvonix.block.displaylist.node;
-using com.renvonix.block.displaylist.drawer;
-using com.renvonix.block.displaylist.writer;
-using com.renvonix.block.engine;
-using com.renvonix.block.geometry;
-using com.renvonix.block.importfx;
-using com.renvonix.block.importfx.client;
-using com.renvonix.block.math3d;
-using com.renvonix.block.owrapper;
-using com.renvonix.block.selection;
-using com.renvonix.block.units;
-using com.renvonix.editor;
 using com.renvonix.executive.locale;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.client.scheme;
 
 namespace com.renvonix.engineering.app
 {

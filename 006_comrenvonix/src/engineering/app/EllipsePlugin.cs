@@ -1,17 +1,13 @@
 using System;
-using com.renvonix.dom;
 using com.renvonix.constraint;
 using com.renvonix.geometry;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.viewport;
 using com.renvonix.utils;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.client.dom;
 using com.renvonix.executive.locale;
 
 using java.lang;
 using java.util;
-using javax.swing;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.engineering.app

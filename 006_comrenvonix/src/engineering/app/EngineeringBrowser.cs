@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using com.renvonix.tutorial.ui;
-using Microsoft.VisualJ.Runtime;
 using com.ms.com;
 using com.ms.dll;
 using com.ms.vjsharp.cor;
@@ -10,8 +9,6 @@ using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.ms.wfc.util;
 using com.fenvovio.jgl;
-using com.renvonix.access;
-using com.renvonix.addOn;
 using com.renvonix.admin;
 using com.renvonix.app;
 using com.renvonix.client;
@@ -19,26 +16,16 @@ using com.renvonix.collaboration;
 using com.renvonix.collaboration.ui;
 using com.renvonix.drawing;
 using com.renvonix.drawing.client;
-using com.renvonix.edit;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.markups;
-using com.renvonix.engineering.profile;
-using com.renvonix.engineering.tools;
 using com.renvonix.engineering.ui;
-using com.renvonix.graphics;
 using com.renvonix.net.collaboration;
 using com.renvonix.parametrics;
 using com.renvonix.repository;
 using com.renvonix.repository.client;
 using com.renvonix.server;
-using com.renvonix.server.collaboration;
-using com.renvonix.server.exposure;
-using com.renvonix.server.report.email;
-using com.renvonix.task;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.drawing;
 using com.renvonix.utils;
 using java.lang;
 using java.util;
@@ -731,7 +718,7 @@ namespace com.renvonix.engineering.app
 		}
 
 		[JavaFlags(4)]
-        public override com.renvonix.ui.ProfilePrototype getProfilePrototype()
+        public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
 		{
 			com.renvonix.ui.ProfilePrototype profile = getCurrentEditorPlugin().getProfilePrototype();
 

@@ -1,12 +1,6 @@
 using System;
-using com.renvonix.alibreapi.site;
 using com.renvonix.executive;
-using com.renvonix.executive.eplib;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.plmui;
-using com.renvonix.ipmlib;
-using com.renvonix.ipmnotelib;
-using com.renvonix.progress;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
@@ -15,8 +9,6 @@ using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
-using Manager = com.renvonix.executive.service.Manager;
-using NString = com.renvonix.ipmnotelib.NString;
 using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.engineering.app

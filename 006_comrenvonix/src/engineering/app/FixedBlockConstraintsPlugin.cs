@@ -1,8 +1,5 @@
 using System;
-using com.renvonix.alibreapi.site;
-using com.renvonix.constraint.app.plugin.constrainblock;
 using com.renvonix.executive.locale;
-using com.renvonix.ipmlib;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

@@ -1,9 +1,5 @@
-using com.renvonix.cadcam;
 using com.renvonix.design.app;
-using com.renvonix.design.model;
-using com.renvonix.design.support;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.pattern;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;

@@ -1,5 +1,3 @@
-using com.renvonix.task;
-using com.renvonix.cadcam;
 using com.renvonix.design.model;using com.ms.com;
 
 namespace com.renvonix.engineering.app

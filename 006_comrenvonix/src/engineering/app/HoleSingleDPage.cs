@@ -4,7 +4,6 @@ using System.Resources;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 
-using com.renvonix.core;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.design.app;
@@ -13,7 +12,6 @@ using com.renvonix.engineering.ui;
 using com.renvonix.engineering.client;
 using com.renvonix.parametrics;
 using com.renvonix.ui;
-using com.renvonix.engineering.exceptions;
 
 
 

@@ -4,7 +4,6 @@ using com.ms.wfc.ui;
 using com.renvonix.design.app;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
-using com.renvonix.core;
 using com.renvonix.executive;
 
 

@@ -12,7 +12,6 @@ using com.renvonix.engineering.ui;
 using com.renvonix.engineering.client;
 using com.renvonix.parametrics;
 using com.renvonix.ui;
-using com.renvonix.engineering.exceptions;
 
 
 

@@ -1,5 +1,4 @@
 using com.renvonix.constraint;
-using com.renvonix.engineering.constraints;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.utils;

@@ -15,7 +15,6 @@ using com.renvonix.app;
 using com.renvonix.design.client;
 using com.renvonix.client;
 using com.ms.vjsharp;
-using Microsoft.VisualJ;
 namespace com.renvonix.engineering.app
 {
 	/// <summary>

@@ -1,15 +1,11 @@
 using System;
 using com.renvonix.app;
-using com.renvonix.auditing;
 using com.renvonix.client;
-using com.renvonix.constants;
 using com.renvonix.design;
 using com.renvonix.design.app;
 using com.renvonix.design.client;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
-using com.renvonix.interfaces;
-using com.renvonix.model;
 using com.renvonix.net;
 using com.renvonix.server;
 using com.renvonix.ui;

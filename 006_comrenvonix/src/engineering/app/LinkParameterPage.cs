@@ -7,10 +7,7 @@ using EventHandler = com.ms.wfc.core.EventHandler;
 
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.interfaces.os;
 using com.renvonix.parametrics;
-using com.renvonix.parametrics.controller;
-using com.renvonix.parametrics.dialog;
 using com.renvonix.repository;
 using com.renvonix.engineering;
 using com.renvonix.engineering.ui;

@@ -5,28 +5,11 @@ using com.renvonix.engineering.client;
 using com.renvonix.dcm;
 using com.renvonix.executive;
 using com.ms.wfc.ui;
-using Matrix4x4 = com.renvonix.math.Matrix4x4;
-using com.renvonix.synch;
-using com.renvonix.native.symbols;
 using java.util;
-using com.renvonix.sketching.block;
 
 using com.fenvovio.jgl;
 using Math=System.Math;
 using Array=com.fenvovio.jgl.Array;
-using Point2DBase=com.renvonix.synch.Point2DBase;
-using Line2DBase=com.renvonix.synch.Line2DBase;
-using Circle2DBase=com.renvonix.synch.Circle2DBase;
-using Arc2DBase=com.renvonix.synch.Arc2DBase;
-using Polyline2DBase=com.renvonix.synch.Polyline2DBase;
-using Point3DBase=com.renvonix.synch.Point3DBase;
-using Line3DBase=com.renvonix.synch.Line3DBase;
-using Circle3DBase=com.renvonix.synch.Circle3DBase;
-using Arc3DBase=com.renvonix.synch.Arc3DBase;
-using Ellipse2DBase=com.renvonix.synch.Ellipse2DBase;
-using Ellipse3DBase=com.renvonix.synch.Ellipse3DBase;
-using com.renvonix.dom;
-using PrimitiveContext=com.renvonix.dcm.PrimitiveContext;
 
 namespace com.renvonix.engineering.app
 {

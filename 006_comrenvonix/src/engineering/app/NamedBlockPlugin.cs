@@ -1,13 +1,10 @@
 using System.ComponentModel;
 using java.util;
 using com.renvonix.constraint;
-using com.renvonix.engineering.app.Action;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
-using com.renvonix.model;
-using com.renvonix.solid;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.ms.wfc.ui;

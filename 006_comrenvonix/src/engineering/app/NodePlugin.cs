@@ -1,9 +1,7 @@
 using com.renvonix.constraint;
-using com.renvonix.engineering.app.Action;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
-using com.renvonix.model;
 
 
 namespace com.renvonix.engineering.app {

@@ -1,16 +1,13 @@
 using System;
-using com.renvonix.drawing.constraint;
 using com.renvonix.constraint;
 using com.renvonix.design.client;
 using com.renvonix.drawing.client;
 using com.renvonix.engineering.client;
 using com.renvonix.geometry;
-using com.renvonix.drawing.geometry;
 using com.renvonix.drawing.app;
 using com.renvonix.app;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
-using com.renvonix.ui.editor;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.ms.win32;

@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.ui;
-using com.renvonix.ui.editor;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;

@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.drawing.constraint;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.constraint;

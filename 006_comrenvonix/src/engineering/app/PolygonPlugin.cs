@@ -12,7 +12,7 @@ namespace com.renvonix.engineering.app
 		private com.renvonix.engineering.client.PolygonMediator mediator;
 		private com.renvonix.utils.MediatorObserver helper;
 		[com.ms.vjsharp.cor.JavaFlags(0)]
-		public override com.renvonix.geometry.PointUV inferRelations(com.renvonix.geometry.PointUV pickPoint, double worldThreshold, com.renvonix.engineering.app.IBlockPrimitive coincidencePrimitive, com.fenvovio.jgl.Sequence alignmentHints)
+		public override com.renvonix.geometry.PointUV inferRelations(com.renvonix.geometry.PointUV pickPoint, double worldThreshold, com.renvonix.engineering.IBlockPrimitive coincidencePrimitive, com.fenvovio.jgl.Sequence alignmentHints)
 		{
 			com.renvonix.engineering.app.BlockInferenceConsort consort = this.getListener().getInferenceConsort();
 			if (this.getCurrentInterestArea() == PICK_RADIUS_POINT)
@@ -87,7 +87,7 @@ namespace com.renvonix.engineering.app
 			bool useCrosshairs = true;
 			return useCrosshairs;
 		}
-		public void  processInferences(com.renvonix.engineering.app.IBlockPrimitive circlePrimitive)
+		public void  processInferences(com.renvonix.engineering.IBlockPrimitive circlePrimitive)
 		{
 			if (circlePrimitive != null)
 			{

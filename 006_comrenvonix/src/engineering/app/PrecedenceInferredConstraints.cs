@@ -1,10 +1,7 @@
 using System;
 
-using com.renvonix.op;
-using com.renvonix.engineering.model;
 using com.renvonix.utils;
 using com.renvonix.executive;
-using com.renvonix.functions;
 
 using com.fenvovio.jgl;
 

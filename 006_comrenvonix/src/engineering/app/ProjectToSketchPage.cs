@@ -7,15 +7,11 @@ using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using com.ms.wfc.util;
-using com.ms.wfc.client;
 using com.ms.wfc.io;
-using com.ms.wfc.activex;
-using com.ms.wfc.offline;
 
 using com.renvonix.ui;
 using com.renvonix.client;
 using com.renvonix.utils;
-using com.renvonix.io;
 using com.renvonix.drawing;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;

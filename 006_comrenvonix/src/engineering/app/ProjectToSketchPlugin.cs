@@ -5,12 +5,10 @@ using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.html;
 using com.ms.wfc.ui;
-using com.ms.wfc.offline;
 
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.drawing;
-using com.renvonix.op;
 using com.renvonix.ui;
 using com.renvonix.utils;
 

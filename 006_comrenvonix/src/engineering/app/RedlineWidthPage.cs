@@ -1,6 +1,5 @@
 using System;
 
-using com.microsoft;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;

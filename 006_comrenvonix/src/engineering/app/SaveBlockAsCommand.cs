@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using com.renvonix.threading;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.admin;
@@ -13,7 +12,6 @@ using com.renvonix.repository.ui;
 using com.ms.wfc.ui;
 using com.renvonix.repository.client;
 using com.renvonix.client;
-using com.renvonix.repository.enterprise;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.engineering.app

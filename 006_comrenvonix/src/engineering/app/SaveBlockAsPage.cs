@@ -10,23 +10,17 @@ using com.renvonix.engineering.client;
 using com.renvonix.engineering.app;
 
 using com.renvonix.executive;
-using com.renvonix.executive.action;
 
 using com.renvonix.executive.locale;
 
 using com.renvonix.client;
 
 using com.renvonix.ui;
-using com.renvonix.ui.controls;
-using com.renvonix.ui.mapper;
 
-using com.renvonix.commands;
 using com.renvonix.repository;
 using com.renvonix.repository.app;
 using com.renvonix.repository.client;
-using com.renvonix.repository.files;
 using com.renvonix.utils;
-using com.renvonix.utils.io;
 
 namespace com.renvonix.engineering.app
 {

@@ -5,17 +5,13 @@ using com.renvonix.app;
 using com.renvonix.executive;
 using com.renvonix.tutorial;
 using com.renvonix.repository.app;
-using com.renvonix.executive.manifest;
 using com.renvonix.engineering;
-using com.renvonix.engineering.locale;
 using com.renvonix.executive.locale;
 using com.renvonix.engineering.client;
 using com.renvonix.ui;
 using com.renvonix.client;
 using com.renvonix.utils;
-using com.renvonix.net.ws;
 using com.renvonix.net;
-using com.renvonix.client.view;
 namespace com.renvonix.engineering.app{
 	/// <summary>
 	/// Page for saving an existing item: shows its details for editing while keeping the name and

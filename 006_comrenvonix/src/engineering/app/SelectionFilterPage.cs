@@ -1,4 +1,3 @@
-using com.renvonix.client.singleuser;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
@@ -7,9 +6,7 @@ using com.fenvovio.jgl;
 using com.ms.wfc.app;
 using com.ms.wfc.ui;
 using java.util;
-using com.ms.wfc.app.Delegates;
 using com.ms.wfc.core;
-using renvonix.bridge;
 
 namespace com.renvonix.engineering.app
 {

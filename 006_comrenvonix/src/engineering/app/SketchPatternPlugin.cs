@@ -8,18 +8,13 @@ using com.ms.wfc.ui;
 using com.ms.wfc.html;
 
 using com.renvonix.geometry;
-using com.renvonix.graphics;
 using com.renvonix.constraint;
 using com.renvonix.utils;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.server;
-using com.renvonix.controller.client;
-using com.renvonix.controls;
 using com.renvonix.ui.directX;
-using com.renvonix.bridge.interfaces.messagecodes;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.directXPlugins;
  
 namespace com.renvonix.engineering.app
 {

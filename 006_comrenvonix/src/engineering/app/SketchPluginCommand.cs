@@ -1,16 +1,9 @@
 using System.Windows.Forms;
-using com.renvonix.bridge.interfaces;
-using com.renvonix.client.api;
-using com.renvonix.controller.directXPlugins;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.interfaces.client;
-using com.renvonix.interfaces.client.data;
-using com.renvonix.interfaces.client.utils;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.dom;
 using com.ms.com;
 using com.ms.wfc.core;
 using com.ms.wfc.data;

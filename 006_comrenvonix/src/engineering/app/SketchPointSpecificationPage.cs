@@ -7,18 +7,15 @@ using com.ms.wfc.ui;
 using com.ms.wfc.html;
 
 using com.renvonix.geometry;
-using com.renvonix.graphics;
 using com.renvonix.constraint;
 using com.renvonix.utils;
 using com.renvonix.executive;
 using com.renvonix.server;
 using com.renvonix.ui;
-using com.renvonix.ui.html;
 using com.renvonix.ui.directX;
 
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
-using com.renvonix.engineering.directXPlugins;
  
 namespace com.renvonix.engineering.app
 {

@@ -2,17 +2,10 @@ using com.ms.wfc.core;
 using com.ms.win32;
 
 using com.renvonix.geometry;
-using com.renvonix.controls;
-using com.renvonix.math;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.dom;
-using com.renvonix.ui.drawing;
 using com.renvonix.engineering.client;
-using com.renvonix.interfaces.client;
-using com.renvonix.graphics;
 using com.renvonix.constraint;
 using com.renvonix.utils;
-using com.renvonix.engineering.directXPlugins;
 
 namespace com.renvonix.engineering.app
 {

@@ -1,7 +1,6 @@
 namespace com.renvonix.engineering.app
 {
 	using System;
-	using com.renvonix.bridge;
 	using com.renvonix.client;
 	using com.renvonix.engineering.client;
 	using com.renvonix.engineering.ui;

@@ -1,12 +1,9 @@
 using System;
 using com.renvonix;
-using com.renvonix.util;
 using com.renvonix.utils;
 using com.renvonix.engineering;
-using com.renvonix.engineering.events;
 using com.renvonix.engineering.ui;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.client.session;
 using com.renvonix.geometry;
 using com.renvonix.constraint;
 using com.renvonix.executive.locale;

@@ -10,16 +10,12 @@ namespace com.renvonix.engineering.app
     using com.ms.wfc.ui;
 
     using com.renvonix.engineering.client;
-    using com.renvonix.externalbridge;
-    using com.renvonix.anyCAD.wcf.client;
     using com.renvonix.geometry;
     using com.renvonix.utils;
     using com.renvonix.ui;
     using com.renvonix.executive;
     using com.renvonix.executive.locale;
     using com.renvonix.client;
-    using com.renvonix.commands;
-    using com.renvonix.utils.security;
 
     using EventHandler = com.ms.wfc.core.EventHandler;
 

@@ -2,8 +2,6 @@ namespace com.renvonix.engineering.app
 {
 	using System;
 	using com.renvonix.constraint;
-	using com.renvonix.editor;
-	using com.renvonix.editor.app.plugin.edit;
 	using com.renvonix.geometry;
 	using com.renvonix.utils;
 	using com.fenvovio.jgl;

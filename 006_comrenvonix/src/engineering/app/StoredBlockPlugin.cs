@@ -2,8 +2,6 @@ namespace com.renvonix.engineering.app
 {
 	using System;
 	using System.ComponentModel;
-	using com.renvonix.editor;
-	using com.renvonix.editor.app.plugin.edit;
 	using com.renvonix.engineering.client;
 	using com.renvonix.geometry;
 	using com.renvonix.utils;

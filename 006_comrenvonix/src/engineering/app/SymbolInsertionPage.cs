@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.contextmenu;
 using com.renvonix.geometry;
 using com.renvonix.ui;
 using com.ms.wfc.app;

@@ -11,34 +11,15 @@ using com.ms.wfc.html;
 using java.util;
 using java.io;
 using java.lang;
-using com.renvonix.client.api;
-using com.renvonix.dom.api;
-using com.renvonix.addon.im;
-using com.renvonix.addon.api;
-using com.renvonix.engineering.client.annotations;
-using com.renvonix.engineering.client.annotations.jvc;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.drawing.app;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.model;
-using com.renvonix.device.utils;
 using com.renvonix.geometry;
-using com.renvonix.geometry.jgl;
-using com.renvonix.executive.communications;
 using com.renvonix.executive.locale;
 using com.renvonix.executive;
-using com.renvonix.server.api;
-using com.renvonix.server.api.util;
-using com.renvonix.server.api.mathengine;
 using com.renvonix.database;
-using com.renvonix.browserinterop;
-using com.renvonix.addon.io;
-using com.renvonix.gateway.api;
 using com.renvonix.ui.directX;
-using com.renvonix.callout;
-using com.renvonix.io;
-using com.renvonix.enterpriseprojectmanager;
 /// <summary>
 /// Dialog page that edits one text field of a block definition through a
 /// TaggedFieldDefinitionMediator. Every control change is written straight back into the mediator.

@@ -4,8 +4,6 @@ using com.renvonix.ui;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
-using com.renvonix.explodedview.client;
-using com.renvonix.explodedview.ui;
 using com.renvonix.engineering.ui;
 using com.renvonix.utils;
 using System;

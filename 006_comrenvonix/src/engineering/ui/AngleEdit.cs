@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 	using com.renvonix;
 	using com.renvonix.automation;
-	using com.renvonix.dom;
 	using com.renvonix.engineering;
 	using com.renvonix.engineering.app;
 	using com.renvonix.engineering.client;

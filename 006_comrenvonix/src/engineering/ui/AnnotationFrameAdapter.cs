@@ -1,7 +1,6 @@
 namespace com.renvonix.engineering.ui
 {
 	using com.renvonix.drawing;
-	using com.renvonix.dom;
 	using com.renvonix.geometry;
 	using com.renvonix.ui.directX;
 	using JGL = com.fenvovio.jgl;

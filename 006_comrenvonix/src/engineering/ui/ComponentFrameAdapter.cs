@@ -1,7 +1,6 @@
 namespace com.renvonix.engineering.ui
 {
 	using com.renvonix;
-	using com.renvonix.dom;
 	using com.renvonix.engineering.app;
 	using com.renvonix.engineering.client;
 

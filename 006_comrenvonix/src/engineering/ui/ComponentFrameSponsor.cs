@@ -4,7 +4,6 @@ using com.renvonix.geometry;
 using com.renvonix.utils;
 using com.renvonix.ui.directX;
 using com.renvonix.engineering.app;
-using com.renvonix.comutils;
 
 namespace com.renvonix.engineering.ui
 {

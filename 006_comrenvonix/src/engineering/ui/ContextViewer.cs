@@ -5,7 +5,6 @@ namespace com.renvonix.engineering.ui
    using com.renvonix.geometry;
    using com.renvonix.ui.directX;
    using com.renvonix.utils;
-   using com.ms.directx;
    using com.ms.wfc.ui;
    using com.ms.win32;
    using com.fenvovio.jgl;

@@ -1,8 +1,6 @@
 using System;
 using com.renvonix.engineering.app;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.engineering.notes;
-using com.renvonix.executive.engineering;
 using com.renvonix.geometry;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

@@ -5,7 +5,6 @@ using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.ui.directX;
 using com.renvonix.ui;
-using com.renvonix.comutils;
 
 namespace com.renvonix.engineering.ui
 {

@@ -6,7 +6,6 @@ namespace com.renvonix.engineering.ui
    using com.renvonix.ui;
    using com.renvonix.ui.directX;
    using com.renvonix.utils;
-   using com.ms.directx;
    using com.ms.wfc.core;
    using com.ms.wfc.ui;
    using com.ms.win32;

@@ -1,6 +1,5 @@
 using System;
 using com.ms.wfc.ui;
-using com.renvonix.comutils;
 using com.renvonix.design;
 using com.renvonix.engineering;
 using com.renvonix.geometry;

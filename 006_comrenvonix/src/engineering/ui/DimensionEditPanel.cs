@@ -9,7 +9,6 @@ using com.renvonix.parametrics;
 using com.renvonix.engineering.app;
 using com.renvonix.design.client.SM;
 using com.renvonix.design.app.SM;
-using com.renvonix.engineering.locale;
 using com.renvonix.design.app;
 using com.renvonix.executive.locale;
 

@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.ui.directX;
 using com.fenvovio.jgl;
-using RenvonixInterop_DXUTILSLib;
 
 namespace com.renvonix.engineering.ui
 {

@@ -4,7 +4,6 @@ namespace com.renvonix.engineering.ui
 {
 	using System;
 	using com.ms.win32;
-	using com.renvonix.win32;
 	using com.renvonix.ui;
 	using vjg = com.ms.wfc.ui;
 	using vjf = com.ms.wfc.util;

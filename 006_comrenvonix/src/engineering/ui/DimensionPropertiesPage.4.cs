@@ -1,6 +1,5 @@
 namespace com.renvonix.engineering.ui
 {
-	using RenvonixClient;
 	using renvonix.ui;
 	using com.renvonix.engineering.app;
 	using com.renvonix.utils;
@@ -12,7 +11,6 @@ namespace com.renvonix.engineering.ui
 	using com.ms.wfc.ui;
 	using java.lang;
 	using System;
-	using unwrapped;
 
 	public partial class DimensionPropertiesPage : SymbolInsertionPage
 	{

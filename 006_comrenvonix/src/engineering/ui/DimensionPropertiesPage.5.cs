@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;

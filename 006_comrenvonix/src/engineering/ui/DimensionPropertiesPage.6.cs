@@ -1,8 +1,6 @@
 namespace com.renvonix.engineering.ui
 {
     using com.renvonix.client;
-    using com.renvonix.core;
-    using com.renvonix.dom;
     using com.renvonix.engineering.app;
     using com.renvonix.executive.locale;
     using com.renvonix.ui;

@@ -1,7 +1,6 @@
 namespace com.renvonix.engineering.ui
 {
     using com.renvonix.engineering.client;
-    using com.renvonix.engineering.controls;
     using com.renvonix.executive.locale;
     using com.renvonix.ui;
     using com.renvonix.utils;

@@ -7,12 +7,7 @@ using com.ms.com;
 using com.renvonix.client;
 using com.renvonix.ui;
 using com.renvonix.server;
-using com.renvonix.bridge;
-using com.renvonix.controls;
 using com.renvonix.executive.locale;
-using com.renvonix.drawing.external3D;
-using com.renvonix.drawing.drawing2D.graphics;
-using com.renvonix.graphics.preview.localized;
 using com.renvonix.executive;
 using com.renvonix.utils;
 

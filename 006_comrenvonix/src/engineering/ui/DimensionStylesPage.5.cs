@@ -5,12 +5,10 @@ using com.renvonix.ui;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
-using com.renvonix.executive.engineering;
 using com.renvonix.executive.locale;
 using com.renvonix.utils;
 using com.ms.wfc.ui;
 using com.ms.wfc.data;
-using com.ms.wfc.data.sql;
 using com.ms.com;
 using com.ms.vjsharp.cor;
 

@@ -10,11 +10,8 @@ using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
 using com.renvonix.server;
-using com.renvonix.host;
 using com.renvonix.ui;
-using com.renvonix.ui.common;
 using com.renvonix.utils;
-using com.renvonix.utils.Win32;
 
 
 

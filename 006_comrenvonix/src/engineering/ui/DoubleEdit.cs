@@ -5,7 +5,6 @@ using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
 using com.ms.wfc.core;
 using com.ms.vjsharp.cor;
-using com.renvonix.executive.engineering;
 
 namespace com.renvonix.engineering.ui
 {

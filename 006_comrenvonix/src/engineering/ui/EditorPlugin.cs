@@ -1,7 +1,6 @@
 using System;
 
 using com.renvonix.engineering.client;
-using com.renvonix.executive.app;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.ms.wfc.ui;

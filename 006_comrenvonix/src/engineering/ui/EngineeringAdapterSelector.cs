@@ -3,7 +3,6 @@ using System;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.executive.engineering;
 using com.ms.vjsharp.cor;
 
 namespace com.renvonix.engineering.ui

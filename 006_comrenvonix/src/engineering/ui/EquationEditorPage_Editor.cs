@@ -8,7 +8,6 @@ namespace com.renvonix.engineering.ui
 	using com.renvonix.client;
 	using com.renvonix.collaboration.ui;
 	using com.renvonix.parametrics;
-	using com.renvonix.executive.facade;
 	using com.renvonix.executive.locale;
 	using com.renvonix.geometry;
 	using com.renvonix.utils;
@@ -16,7 +15,6 @@ namespace com.renvonix.engineering.ui
 	using com.renvonix.engineering.app;
 	using com.renvonix.ui;
 	using com.renvonix.ui.grid;
-	using com.renvonix.ui.layout;
 	using com.ms.win32;
 	using com.ms.wfc.app;
 	using com.ms.wfc.core;
@@ -54,8 +52,8 @@ namespace com.renvonix.engineering.ui
 		private IEngineeringSession session;
 		private MeasurementFormat distanceFormat;
 		private MeasurementFormat angleFormat;
-		private com.renvonix.utils.Measurement distanceMeasurement;
-		private com.renvonix.utils.Measurement angleMeasurement;
+		private com.renvonix.engineering.Measurement distanceMeasurement;
+		private com.renvonix.engineering.Measurement angleMeasurement;
 		private ParameterPresenter presenter;
 		private AddModifyPage addModifyPage;
 		private bool isAddModifyDialogVisible = false;

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.splash;
 using com.ms.vjsharp.util;
 using com.ms.wfc.ui;
 using System.Drawing;

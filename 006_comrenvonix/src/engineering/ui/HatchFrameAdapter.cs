@@ -1,14 +1,12 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.splash;
 using com.ms.vjsharp.util;
 using System.Windows.Forms;
 using System.Drawing;
 using com.renvonix.geometry;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
-using com.renvonix.ui.directX.model;
 
 namespace com.renvonix.engineering.ui
 {

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.ms.vjsharp.splash;
 using com.ms.vjsharp.util;
 using jlInteger = java.lang.Integer;
 using jlException = java.lang.Exception;
@@ -13,8 +12,8 @@ namespace com.renvonix.engineering.ui
     /// Measurement field holding a java.lang.Integer; any other value reads as 0.
     /// </summary>
     public class IntegerEdit : com.renvonix.engineering.ui.MeasurementEdit {
-        private static com.renvonix.engineering.ui.MeasurementFactory integerFactory;
-        private static com.renvonix.engineering.ui.MeasurementParser integerParser;
+        private static com.renvonix.engineering.MeasurementFactory integerFactory;
+        private static com.renvonix.engineering.MeasurementParser integerParser;
         
         public override double getDoubleValue() {
             double returnDouble;
@@ -69,7 +68,7 @@ namespace com.renvonix.engineering.ui
         }
         
         [JavaFlags(4)]
-        public override com.renvonix.engineering.ui.MeasurementParser getParser(IParserProvider parserProvider) {
+        public override com.renvonix.engineering.MeasurementParser getParser(IParserProvider parserProvider) {
             // All instances share the one static parser, whatever provider is passed.
             return com.renvonix.engineering.ui.IntegerEdit.integerParser;
         }
@@ -85,7 +84,7 @@ namespace com.renvonix.engineering.ui
         }
         
         [JavaFlags(41)]
-        public class IntegerDelimiterSet : com.renvonix.engineering.ui.DelimiterSet {
+        public class IntegerDelimiterSet : com.renvonix.engineering.DelimiterSet {
             /// <summary>
             /// Starts with no delimiters; initializeSet adds the default unit with factor 1.0.
             /// </summary>
@@ -102,7 +101,7 @@ namespace com.renvonix.engineering.ui
             /// <summary>
             /// Returns a fresh set rather than a copy of the current delimiters.
             /// </summary>
-            public override com.renvonix.engineering.ui.DelimiterSet copy() {
+            public override com.renvonix.engineering.DelimiterSet copy() {
                 com.renvonix.engineering.ui.DelimiterSet delimiterSet = new com.renvonix.engineering.ui.IntegerEdit.IntegerDelimiterSet();
                 return delimiterSet;
             }
@@ -121,8 +120,8 @@ namespace com.renvonix.engineering.ui
         }
         [InnerAttribute]
         [JavaFlags(32)]
-        public class IntegerMeasurementParser : com.renvonix.engineering.ui.MeasurementParser {
-            public override com.renvonix.engineering.ui.MeasurementFactory getFactory() {
+        public class IntegerMeasurementParser : com.renvonix.engineering.MeasurementParser {
+            public override com.renvonix.engineering.MeasurementFactory getFactory() {
                 // Forces zero decimal places on the shared factory each time it is fetched, since
                 // other code may have changed its precision.
                 com.renvonix.engineering.ui.IntegerEdit.integerFactory.setCurrentPrecision(0);

@@ -9,16 +9,10 @@ namespace com.renvonix.engineering.ui
   using com.ms.wfc.html;
   using com.renvonix.ui;
   using com.renvonix.utils;
-  using com.renvonix.common.transactions;
   using java.util;
 
   using com.renvonix.engineering.client;
-  using com.renvonix.engineering.parts;
-  using com.renvonix.engineering.parts.drawing;
   using com.renvonix.engineering.app;
-  using com.renvonix.ui.image;
-  using com.renvonix.engineering.ui.dims;
-  using com.renvonix.engineering.client.drawing;
   using com.renvonix.addon;
   /// <summary> A UI page for the Drawing Editor's dimension properties
   /// dialog.

@@ -5,7 +5,6 @@ namespace com.renvonix.home.app {
     using com.renvonix.web.ui;
     using com.ms.wfc.ui;
     using com.renvonix.web.app;
-    using com.ms.wfc.html.om.shdocvw.WebBrowser;
     using com.ms.wfc.core;
     using com.fenvovio.jgl;
     using com.renvonix.executive.locale;

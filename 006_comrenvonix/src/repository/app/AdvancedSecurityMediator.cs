@@ -1,7 +1,6 @@
 using System;
 using com.fenvovio.jgl;
 using com.renvonix.admin;
-using com.renvonix.identity;
 
 namespace com.renvonix.repository.app
 {

@@ -8,7 +8,6 @@ namespace com.renvonix.repository.app
     using com.renvonix.admin;
     using com.renvonix.client;
     using com.renvonix.executive.locale;
-    using com.renvonix.presentation.thinclient;
     using com.renvonix.repository;
     using com.renvonix.ui;
     using com.renvonix.utils;

@@ -25,9 +25,9 @@ namespace com.renvonix.repository.app {
         private String folderReference;
         private com.renvonix.repository.IRepository repository;
         private com.renvonix.repository.client.RepositoryContext repositoryContext;
-        private com.renvonix.repository.app.RecycledFolderThumbnail recycledThumbnail;
+        private com.renvonix.repository.RecycledFolderThumbnail recycledThumbnail;
         private String recycledParentReference;
-        private com.renvonix.repository.app.FolderThumbnail originalFolder;
+        private com.renvonix.repository.FolderThumbnail originalFolder;
         private String originalParentReference;
         private bool isFirstApply;
         private com.renvonix.utils.Guid browserID;

@@ -18,7 +18,7 @@ namespace com.renvonix.repository.app {
     /// Undoable deletion of a set of items into the recycle bin, mirrored in the local cached view.
     /// </summary>
     public class DeleteItemChangeItem : com.renvonix.utils.RepositoryChangeItem {
-        private com.renvonix.utils.RepositoryReference[] repoReferences;
+        private com.renvonix.repository.RepositoryReference[] repoReferences;
         private com.renvonix.repository.IRepository repository;
         private com.renvonix.repository.client.RepositoryContext repositoryContext;
         private String recycledParentReference;
@@ -29,7 +29,7 @@ namespace com.renvonix.repository.app {
 
         [JavaFlags(0)]
         [JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
-        public DeleteItemChangeItem(com.renvonix.utils.Guid browserID, String undoText, String redoText, com.renvonix.utils.RepositoryReference[] repoReferences, String parentFolderReference, com.renvonix.repository.IRepository repository) : 
+        public DeleteItemChangeItem(com.renvonix.utils.Guid browserID, String undoText, String redoText, com.renvonix.repository.RepositoryReference[] repoReferences, String parentFolderReference, com.renvonix.repository.IRepository repository) : 
                 base(undoText, redoText, true) {
             this.isFirstApply = true;
             this.repoReferences = repoReferences;

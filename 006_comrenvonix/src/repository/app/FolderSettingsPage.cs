@@ -2,15 +2,11 @@
 
 using System;
 
-using com.renvonix.automation.files;
 using com.renvonix.automation;
-using com.renvonix.automation.utils;
 using com.renvonix.client;
-using com.renvonix.dom;
 using com.renvonix.executive.locale;
 using com.renvonix.repository.ui;
 using com.renvonix.ui;
-using com.renvonix.widgets;
 
 using com.ms.wfc.core;
 using com.ms.wfc.ui;

@@ -1,13 +1,10 @@
 using System;
 
-using com.renvonix.automation.files;
 using com.renvonix.automation;
-using com.renvonix.automation.utils;
 using com.renvonix.executive.locale;
 using com.renvonix.repository.ui;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.widgets;
 
 using com.ms.wfc.core;
 using com.ms.wfc.data;

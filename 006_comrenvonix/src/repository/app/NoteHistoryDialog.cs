@@ -9,7 +9,6 @@ using com.renvonix.client;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.security;
 using com.renvonix.server;
 
 namespace com.renvonix.repository.app {

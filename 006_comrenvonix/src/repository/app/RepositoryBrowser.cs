@@ -85,7 +85,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the current repository identifier
 		/// </returns>
-		public virtual com.renvonix.repository.app.RepositoryIdentifier getCurrentRepositoryIdentifier()
+		public virtual com.renvonix.repository.RepositoryIdentifier getCurrentRepositoryIdentifier()
 		{
 			return (folderViewer.getCurrentRepositoryIdentifier());
 		}
@@ -194,7 +194,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the selected folder
 		/// </returns>
-		public virtual com.renvonix.repository.app.FolderThumbnail getSelectedFolder()
+		public virtual com.renvonix.repository.FolderThumbnail getSelectedFolder()
 		{
 			return (folderViewer.getSelectedFolder());
 		}
@@ -215,7 +215,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the selected item
 		/// </returns>
-		public virtual com.renvonix.repository.app.ItemThumbnail getSelectedItem()
+		public virtual com.renvonix.repository.ItemThumbnail getSelectedItem()
 		{
 			return (itemViewer.getSelectedItem());
 		}
@@ -225,7 +225,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// all selected items
 		/// </returns>
-		public virtual com.renvonix.repository.app.ItemThumbnail[] getSelectedItems()
+		public virtual com.renvonix.repository.ItemThumbnail[] getSelectedItems()
 		{
 			return (itemViewer.getSelectedItems());
 		}
@@ -235,7 +235,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the selected recycled item
 		/// </returns>
-		public virtual com.renvonix.repository.app.Thumbnail getSelectedRecyledItem()
+		public virtual com.renvonix.repository.Thumbnail getSelectedRecyledItem()
 		{
 			return (itemViewer.getSelectedRecycledItem());
 		}
@@ -245,7 +245,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// all selected recycled items
 		/// </returns>
-		public virtual com.renvonix.repository.app.Thumbnail[] getSelectedRecycledItems()
+		public virtual com.renvonix.repository.Thumbnail[] getSelectedRecycledItems()
 		{
 			return (itemViewer.getSelectedRecycledItems());
 		}
@@ -255,7 +255,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the selected version
 		/// </returns>
-		public virtual com.renvonix.repository.app.HistoryThumbnail getSelectedVersion()
+		public virtual com.renvonix.repository.HistoryThumbnail getSelectedVersion()
 		{
 			return (itemViewer.getSelectedVersion());
 		}
@@ -478,7 +478,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the profile prototype
 		/// </returns>
-		protected internal override com.renvonix.ui.ProfilePrototype getProfilePrototype()
+		protected internal override com.renvonix.utils.ProfilePrototype getProfilePrototype()
 		{
 			return (RepositoryProfilePrototype.getSingleton());
 		}

@@ -6,7 +6,6 @@ namespace com.renvonix.repository.app
 	
 	using com.fenvovio.jgl;
 	
-	using ApplicationCommand = com.renvonix.app.ApplicationCommand;
 	using ClientShell = com.renvonix.app.ClientShell;
 	using RenvonixClientProfile = com.renvonix.client.RenvonixClientProfile;
 	using ClientContext = com.renvonix.client.ClientContext;
@@ -28,7 +27,6 @@ namespace com.renvonix.repository.app
 	using ui = com.renvonix.repository.ui;
 	using client = com.renvonix.repository.client;
 	
-	using CommandShortcut = com.renvonix.ui.CommandShortcut;
 	using FlatMessageBox = com.renvonix.ui.FlatMessageBox;
 	using MenuCommand = com.renvonix.ui.MenuCommand;
 	using StandardBrowser = com.renvonix.ui.StandardBrowser;
@@ -38,10 +36,8 @@ namespace com.renvonix.repository.app
 	using Alerter = com.renvonix.utils.Alerter;
 	using ApplicationContext = com.renvonix.utils.ApplicationContext;
 	using IBusyBodyContextObject = com.renvonix.utils.IBusyBodyContextObject;
-	using IProblemReporter = com.renvonix.utils.IProblemReporter;
 	using ISerializedWorkspace = com.renvonix.utils.ISerializedWorkspace;
 	using SerializedWorkspace = com.renvonix.utils.SerializedWorkspace;
-	using SimpleValue = com.renvonix.utils.SimpleValue;
 	using TemporaryFile = com.renvonix.utils.TemporaryFile;
 	
 	using UserContext = com.renvonix.admin.UserContext;
@@ -51,22 +47,20 @@ namespace com.renvonix.repository.app
 	using File = com.ms.wfc.io.File;
 	using Form = com.ms.wfc.ui.Form;
 	
-	using IRepository = com.renvonix.repository.client.IRepository;
-	using ItemThumbnail = com.renvonix.repository.client.ItemThumbnail;
-	using FolderThumbnail = com.renvonix.repository.client.FolderThumbnail;
-	using RepositoryIdentifier = com.renvonix.repository.client.RepositoryIdentifier;
-	using RepositoryReference = com.renvonix.repository.client.RepositoryReference;
-	using RepositoryVersionReference = com.renvonix.repository.client.RepositoryVersionReference;
-	using DesignRepositoryThumbnail = com.renvonix.repository.client.DesignRepositoryThumbnail;
-	using Thumbnail = com.renvonix.repository.client.Thumbnail;
+	using IRepository = com.renvonix.repository.IRepository;
+	using ItemThumbnail = com.renvonix.repository.ItemThumbnail;
+	using FolderThumbnail = com.renvonix.repository.FolderThumbnail;
+	using RepositoryIdentifier = com.renvonix.repository.RepositoryIdentifier;
+	using RepositoryReference = com.renvonix.repository.RepositoryReference;
+	using RepositoryVersionReference = com.renvonix.repository.RepositoryVersionReference;
+	using DesignRepositoryThumbnail = com.renvonix.repository.DesignRepositoryThumbnail;
+	using Thumbnail = com.renvonix.repository.Thumbnail;
 	
-	using RepositoryBrowser = com.renvonix.repository.ui.RepositoryBrowser;
+	using RepositoryBrowser = com.renvonix.repository.app.RepositoryBrowser;
 	using RepositorySearchItemViewer = com.renvonix.repository.ui.RepositorySearchItemViewer;
 	using RepositorySearchPage = com.renvonix.repository.ui.RepositorySearchPage;
-	using DoNotHaveAdminPermissionException = com.renvonix.repository.client.DoNotHaveAdminPermissionException;
-	using DoNotHaveWritePermissionException = com.renvonix.repository.client.DoNotHaveWritePermissionException;
-	using IllegalParameterValueException = com.renvonix.repository.client.IllegalParameterValueException;
-	using LockedByOtherUserException = com.renvonix.repository.client.LockedByOtherUserException;
+	using DoNotHaveWritePermissionException = com.renvonix.repository.DoNotHaveWritePermissionException;
+	using LockedByOtherUserException = com.renvonix.repository.LockedByOtherUserException;
 	using RepositoryAppLauncher = com.renvonix.repository.client.RepositoryAppLauncher;
 	using RepositoryCacheManager = com.renvonix.repository.client.RepositoryCacheManager;
 	using CacheFolderSettings = com.renvonix.repository.client.CacheFolderSettings;

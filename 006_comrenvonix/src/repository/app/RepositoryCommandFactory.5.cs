@@ -2,8 +2,8 @@ namespace com.renvonix.repository.app
 {
 
 	using ClientContext = com.renvonix.client.ClientContext;
-	using DoNotHaveWritePermissionException = com.renvonix.client.DoNotHaveWritePermissionException;
-	using LockedByOtherUserException = com.renvonix.client.LockedByOtherUserException;
+	using DoNotHaveWritePermissionException = com.renvonix.repository.DoNotHaveWritePermissionException;
+	using LockedByOtherUserException = com.renvonix.repository.LockedByOtherUserException;
 	using Profile = com.renvonix.utils.Profile;
 	using UserContext = com.renvonix.admin.UserContext;
 	using ClientShell = com.renvonix.app.ClientShell;
@@ -13,7 +13,7 @@ namespace com.renvonix.repository.app
 	using UnaryPredicate = com.fenvovio.jgl.UnaryPredicate;
 	using RepositoryAppLauncher = com.renvonix.repository.client.RepositoryAppLauncher;
 	using RepositoryContext = com.renvonix.repository.client.RepositoryContext;
-	using SharedRepositoryCommand = com.renvonix.repository.client.SharedRepositoryCommand;
+	using SharedRepositoryCommand = com.renvonix.repository.app.SharedRepositoryCommand;
 	using CreateRepositoryPage = com.renvonix.repository.ui.CreateRepositoryPage;
 	using LString = com.renvonix.executive.locale.LString;
 	using DialogResultHandler = com.renvonix.ui.DialogResultHandler;

@@ -5,16 +5,12 @@ using com.renvonix.addon;
 using com.renvonix.repository.client;
 using com.renvonix.repository.app;
 using com.renvonix.client;
-using com.renvonix.client.adss;
 using com.renvonix.admin;
-using com.renvonix.controls;
 using com.renvonix.executive.locale;
 using com.fenvovio.jgl;
 using com.ms.wfc.app;
-using com.renvonix.alibreaddon;
-using com.renvonix.addon.menu;
 using com.ms.wfc.ui;
-using Thumbnail = com.renvonix.repository.client.Thumbnail;
+using Thumbnail = com.renvonix.repository.Thumbnail;
 
 namespace com.renvonix.repository.app
 {

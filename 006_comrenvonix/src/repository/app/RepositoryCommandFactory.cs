@@ -4,8 +4,6 @@ namespace com.renvonix.repository.app
      using System.Windows.Forms;
      using com.renvonix.app;
      using com.renvonix.admin;
-     using com.renvonix.asm;
-     using com.renvonix.common;
      using com.renvonix.client;
      using com.renvonix.drawing;
      using com.renvonix.design;
@@ -22,7 +20,6 @@ namespace com.renvonix.repository.app
      using com.ms.win32;
      using com.ms.com;
      using com.ms.wfc.ui;
-     using com.renvonix.executive.config;
      using com.fenvovio.jgl;
 
      public abstract partial class RepositoryCommandFactory

@@ -12,7 +12,6 @@ using com.renvonix.ui;
 using com.renvonix.client;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.repository.Constants;
 using com.renvonix.repository.client;
 using java.io;
 using java.lang;

@@ -2,7 +2,6 @@ using com.ms.vjsharp.lang;
 
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.renvonix.repository.Constants;
 using com.renvonix.repository.client;
 using com.renvonix.admin;
 using com.renvonix.admin.ui;

@@ -4,7 +4,6 @@ using com.renvonix.utils;
 using com.renvonix.admin;
 using com.renvonix.repository;
 using com.renvonix.repository.client;
-using com.renvonix.product.client;
 
 namespace com.renvonix.repository.app
 {

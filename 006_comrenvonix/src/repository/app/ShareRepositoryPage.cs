@@ -20,7 +20,6 @@ namespace com.renvonix.repository.app
 	using UserContext = com.renvonix.admin.UserContext;
 	using ClientContext = com.renvonix.client.ClientContext;
 	using ClientShell = com.renvonix.app.ClientShell;
-	using CommandShell = com.renvonix.app.CommandShell;
 	using FlatButton = com.renvonix.ui.FlatButton;
 	using FlatCheckBox = com.renvonix.ui.FlatCheckBox;
 	using FlatListView = com.renvonix.ui.FlatListView;

@@ -14,7 +14,6 @@ using com.ms.wfc.ui;
 using java.io;
 using java.lang;
 
-using RenvonixAddOn;
 
 
 namespace com.renvonix.repository.ui

@@ -1,6 +1,5 @@
 using com.renvonix.admin;
 using com.renvonix.admin.secureObjects;
-using com.renvonix.admin.users;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.repository;

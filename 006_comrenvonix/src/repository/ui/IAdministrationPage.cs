@@ -8,8 +8,6 @@ using Microsoft.Win32;
 
 using com.renvonix.admin;
 using com.renvonix.admin.ui;
-using com.renvonix.app.db;
-using com.renvonix.app.ui;
 using com.renvonix.net;
 using com.renvonix.utils; 
 using com.renvonix.ui;
@@ -19,7 +17,6 @@ using com.fenvovio.jgl;
 namespace com.renvonix.repository.ui
 {
 	using BinaryPredicate = com.fenvovio.jgl.BinaryPredicate;
-	using Session = com.renvonix.admin.Session;
 	using BoundUser = com.renvonix.admin.BoundUser;
 	using Role = com.renvonix.admin.Role;
 	using Everyone = com.renvonix.admin.ui.Everyone;

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using com.renvonix;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.maps;
 using com.renvonix.client;
 using com.renvonix.executive.locale;
 

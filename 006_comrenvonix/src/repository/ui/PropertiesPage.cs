@@ -3,12 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using com.fenvovio.jgl;
-using com.renvonix.jgl;
-using com.renvonix.executive.model;
 using com.renvonix.client;
-using com.renvonix.layout;
 using com.renvonix.executive;
-using com.renvonix.repository.coreobjects;
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using com.fenvovio.jgl;
 using com.renvonix.ui;
 using com.renvonix.client;
-using com.renvonix.executive.model;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 

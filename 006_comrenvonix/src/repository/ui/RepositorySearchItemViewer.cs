@@ -20,7 +20,6 @@ namespace com.renvonix.repository.ui
     using com.renvonix.admin;
     using com.renvonix.repository.ui;
     using com.fenvovio.jgl;
-    using new_renvonix.properties;
 
     using Array = com.fenvovio.jgl.Array;
     using EventHandler = com.ms.wfc.core.EventHandler;

@@ -7,7 +7,6 @@ using com.renvonix.executive.locale;
 using com.renvonix.repository.client;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.ms.io;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
@@ -15,7 +14,6 @@ using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using renvonix = com.renvonix;
 using jlang = com.ms.vjsharp.lang;
-using jsIO = com.ms.io;
 using wfc = com.ms.wfc;
 using wu = com.ms.wfc.ui;
 

@@ -9,7 +9,6 @@ using com.ms.wfc.app;
 
 using com.fenvovio.jgl;
 
-using com.renvonix.executive.dom;
 using com.renvonix.repository;
 
 using com.renvonix.utils;

@@ -3,7 +3,7 @@ namespace com.renvonix.ui.directX
 	using System;
 	using com.renvonix.executive.locale;
 	using com.fenvovio.jgl;
-	using Guid = com.ms.com.Guid;
+	using Guid = com.renvonix.utils.Guid;
 	using com.ms.vjsharp.lang;
 	using IEvent = System.EventHandler;
 	using IEventHandler = System.EventHandler;

@@ -3,24 +3,10 @@ using System.Runtime.CompilerServices;
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
 using com.ms.wfc.ui;
-using com.renvonix.debug;
 using com.renvonix.executive;
 using com.renvonix.geometry;
-using com.renvonix.geometry.nurbs;
 using com.renvonix.utils;
-using com.renvonix.ui.adapters;
-using com.renvonix.ui.adapters.model;
-using com.renvonix.ui.adapters.directX;
-using com.renvonix.ui.adapters.imageView;
-using com.renvonix.ui.controls;
 using com.renvonix.client;
-using com.renvonix.client.executive;
-using com.renvonix.model;
-using com.renvonix.util;
-using com.renvonix.addIn.sketchAssist;
-using com.renvonix.controls.sketchAssist;
-using com.renvonix.addIn;
-using com.renvonix.ui.plugin;
 using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.ui.directX

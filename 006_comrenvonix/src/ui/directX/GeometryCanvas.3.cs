@@ -8,16 +8,12 @@ namespace com.renvonix.ui.directX {
     using com.ms.wfc.core;
     using com.ms.wfc.html;
     using com.ms.wfc.util;
-    using PInvokeUtils;
     using com.renvonix.utils;
     using com.renvonix.os;
     
-    using com.renvonix.presentation;
     using com.renvonix.geometry;
-    using com.renvonix.controls;
     using com.renvonix.client;
     using com.renvonix.server;
-    using com.renvonix.bridge;
     
     using com.renvonix;
     using com.renvonix.ui.directX;

@@ -13,7 +13,6 @@ namespace com.renvonix.ui.directX
 	using com.fenvovio.jgl;
 	using com.renvonix.geometry;
 	using com.renvonix.topology;
-	using com.renvonix.util;
 	using com.renvonix.utils;
 	using com.renvonix.engineering;
 

@@ -13,7 +13,6 @@ using com.renvonix.geometry;
 using com.fenvovio.jgl.algorithms;
 using com.renvonix.ui;
 using com.renvonix.executive.locale;
-using com.renvonix.geometry.mesh;
 using com.renvonix.engineering.app;
 
 using Array = com.fenvovio.jgl.Array;

@@ -1,8 +1,5 @@
 using System;
-using com.renvonix.ui.geometry;
-using com.renvonix.ui.GUI;
 using com.renvonix.utils;
-using com.renvonix.utils.swing;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;
 

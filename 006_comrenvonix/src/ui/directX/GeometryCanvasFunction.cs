@@ -6,6 +6,9 @@ namespace com.renvonix.ui.directX
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 	abstract public partial class GeometryCanvasFunction : com.fenvovio.jgl.UnaryFunction
 	{
+		/// <summary>What the function does to each canvas it is applied to.</summary>
+		public abstract void executeCanvas(GeometryCanvas canvas);
+
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public System.Object execute(System.Object @object)
 		{

@@ -3,7 +3,6 @@ using java.util;
 
 using com.ms.vjsharp.cor;
 
-using com.renvonix.reference;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;

@@ -5,7 +5,6 @@ using com.renvonix.ui;
 using com.fenvovio.jgl;
 using com.ms.wfc.ui;
 using com.ms.wfc.html;
-using com.ms.wfc.html.om.shdocvw.WebBrowser;
 using com.ms.wfc.core;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.io;

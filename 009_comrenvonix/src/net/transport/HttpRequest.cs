@@ -57,13 +57,13 @@ namespace com.renvonix.net.transport
 		{
 			if (this.handleRequest == 0)
 			{
-				int flags = this.ignoreCertificateErrors?com.renvonix.net.transport.Wininet.INTERNET_FLAG_IGNORE_CERT_CN_INVALID | com.renvonix.net.transport.Wininet.INTERNET_FLAG_IGNORE_CERT_DATE_INVALID:0;
-				int iFlags_ = !this.secure ? 71352576 : flags | 71352576 | com.renvonix.net.transport.Wininet.INTERNET_FLAG_SECURE;
-				this.handleRequest = com.renvonix.net.transport.Wininet.HttpOpenRequest(this.handleConnect, method, targetUrl, com.renvonix.net.transport.HttpRequest.HTTP_VERSION, (System.String) null, 0, iFlags_, 0);
+				int flags = this.ignoreCertificateErrors?com.renvonix.executive.Wininet.INTERNET_FLAG_IGNORE_CERT_CN_INVALID | com.renvonix.executive.Wininet.INTERNET_FLAG_IGNORE_CERT_DATE_INVALID:0;
+				int iFlags_ = !this.secure ? 71352576 : flags | 71352576 | com.renvonix.executive.Wininet.INTERNET_FLAG_SECURE;
+				this.handleRequest = com.renvonix.executive.Wininet.HttpOpenRequest(this.handleConnect, method, targetUrl, com.renvonix.net.transport.HttpRequest.HTTP_VERSION, (System.String) null, 0, iFlags_, 0);
 				if (this.handleRequest == 0)
 				{
-					int err = com.renvonix.net.transport.Wininet.GetLastError();
-					throw new com.renvonix.net.transport.NetException("CORE_COULD_NOT_OPEN", true, err);
+					int err = com.renvonix.executive.Wininet.GetLastError();
+					throw new com.renvonix.net.NetException("CORE_COULD_NOT_OPEN", true, err);
 				}
 			}
 		} //open/2
@@ -73,7 +73,7 @@ namespace com.renvonix.net.transport
 		{
 			if (this.handleRequest != 0)
 			{
-				com.renvonix.net.transport.Wininet.InternetCloseHandle(this.handleRequest);
+				com.renvonix.executive.Wininet.InternetCloseHandle(this.handleRequest);
 				this.handleRequest = 0;
 			}
 		} //close/0
@@ -88,18 +88,18 @@ namespace com.renvonix.net.transport
 				contentLengthBuffer = com.ms.dll.DllLib.allocHGlobal(4);
 				if (contentLengthBuffer == 0)
 				{
-					throw new com.renvonix.net.transport.NetException("Error allocating content-length buffer", false);
+					throw new com.renvonix.net.NetException("Error allocating content-length buffer", false);
 				}
 				com.renvonix.utils.ManagedByteArrayOutputStream data = new com.renvonix.utils.ManagedByteArrayOutputStream();
 				contentBuffer = com.ms.dll.DllLib.allocHGlobal(com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE);
 				System.SByte[] bytes = new System.SByte[com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE];
 				if (contentBuffer == 0)
 				{
-					throw new com.renvonix.net.transport.NetException("Error allocating content buffer", false);
+					throw new com.renvonix.net.NetException("Error allocating content buffer", false);
 				}
 				int contentLength = - 1;
 				int[] bytesRead = new int[]{(int) (4)};
-				if (com.renvonix.net.transport.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.net.transport.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.net.transport.Wininet.HTTP_QUERY_CONTENT_LENGTH, contentLengthBuffer, bytesRead, (int[]) null))
+				if (com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.executive.Wininet.HTTP_QUERY_CONTENT_LENGTH, contentLengthBuffer, bytesRead, (int[]) null))
 				{
 					contentLength = com.ms.dll.DllLib.read4(contentLengthBuffer);
 				}
@@ -109,10 +109,10 @@ namespace com.renvonix.net.transport
 					for (int remaining = contentLength; remaining > 0; )
 					{
 						int chunkSize = java.lang.Math.min(com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE, remaining);
-						if (!com.renvonix.net.transport.Wininet.InternetReadFile(this.handleRequest, contentBuffer, chunkSize, lpdwNumberOfBytesRead))
+						if (!com.renvonix.executive.Wininet.InternetReadFile(this.handleRequest, contentBuffer, chunkSize, lpdwNumberOfBytesRead))
 						{
-							int err = com.renvonix.net.transport.Wininet.GetLastError();
-							throw new com.renvonix.net.transport.NetException(("InternetReadFile failed, error code = " + err), false, err);
+							int err = com.renvonix.executive.Wininet.GetLastError();
+							throw new com.renvonix.net.NetException(("InternetReadFile failed, error code = " + err), false, err);
 						}
 						if (lpdwNumberOfBytesRead[0] != 0)
 						{
@@ -121,10 +121,10 @@ namespace com.renvonix.net.transport
 							remaining -= lpdwNumberOfBytesRead[0];
 						}
 					}
-					if (!com.renvonix.net.transport.Wininet.InternetReadFile(this.handleRequest, contentBuffer, 1, lpdwNumberOfBytesRead) || lpdwNumberOfBytesRead[0] != 0)
+					if (!com.renvonix.executive.Wininet.InternetReadFile(this.handleRequest, contentBuffer, 1, lpdwNumberOfBytesRead) || lpdwNumberOfBytesRead[0] != 0)
 					{
-						int err = com.renvonix.net.transport.Wininet.GetLastError();
-						throw new com.renvonix.net.transport.NetException(("InternetReadFile failed (2), error code = " + err), false, err);
+						int err = com.renvonix.executive.Wininet.GetLastError();
+						throw new com.renvonix.net.NetException(("InternetReadFile failed (2), error code = " + err), false, err);
 					}
 				}
 				else
@@ -132,20 +132,20 @@ namespace com.renvonix.net.transport
 					int[] lpdwNumberOfBytesRead = new int[]{(int) (0)};
 					while (true)
 					{
-						if (!com.renvonix.net.transport.Wininet.InternetReadFile(this.handleRequest, contentBuffer, com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE, lpdwNumberOfBytesRead))
+						if (!com.renvonix.executive.Wininet.InternetReadFile(this.handleRequest, contentBuffer, com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE, lpdwNumberOfBytesRead))
 						{
-							int err = com.renvonix.net.transport.Wininet.GetLastError();
-							throw new com.renvonix.net.transport.NetException(("InternetReadFile failed, error code = " + err), false, err);
+							int err = com.renvonix.executive.Wininet.GetLastError();
+							throw new com.renvonix.net.NetException(("InternetReadFile failed, error code = " + err), false, err);
 						}
 						if (lpdwNumberOfBytesRead[0] == 0)
 							break;
 						com.ms.dll.DllLib.copy(contentBuffer, bytes, 0, lpdwNumberOfBytesRead[0]);
 						data.write(bytes, 0, lpdwNumberOfBytesRead[0]);
 					}
-					if (!com.renvonix.net.transport.Wininet.InternetReadFile(this.handleRequest, contentBuffer, 1, lpdwNumberOfBytesRead) || lpdwNumberOfBytesRead[0] != 0)
+					if (!com.renvonix.executive.Wininet.InternetReadFile(this.handleRequest, contentBuffer, 1, lpdwNumberOfBytesRead) || lpdwNumberOfBytesRead[0] != 0)
 					{
-						int err = com.renvonix.net.transport.Wininet.GetLastError();
-						throw new com.renvonix.net.transport.NetException(("InternetReadFile failed (2), error code = " + err), false, err);
+						int err = com.renvonix.executive.Wininet.GetLastError();
+						throw new com.renvonix.net.NetException(("InternetReadFile failed (2), error code = " + err), false, err);
 					}
 				}
 				com.renvonix.utils.ManagedByteArray responseContent = data.getByteArray();
@@ -174,13 +174,13 @@ namespace com.renvonix.net.transport
 				headerBuffer = com.ms.dll.DllLib.allocHGlobal(com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE);
 				if (headerBuffer == 0)
 				{
-					throw new com.renvonix.net.transport.NetException("Error allocating content buffer", false);
+					throw new com.renvonix.net.NetException("Error allocating content buffer", false);
 				}
 				int[] lpdwBufferLength = new int[]{(int) (com.renvonix.net.transport.HttpRequest.READ_BLOCK_SIZE)};
-				if (!com.renvonix.net.transport.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.net.transport.Wininet.HTTP_QUERY_RAW_HEADERS_CRLF, headerBuffer, lpdwBufferLength, (int[]) null))
+				if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_RAW_HEADERS_CRLF, headerBuffer, lpdwBufferLength, (int[]) null))
 				{
-					int err = com.renvonix.net.transport.Wininet.GetLastError();
-					throw new com.renvonix.net.transport.NetException(("HttpQueryInfo failed (2), error code = " + err), false, err);
+					int err = com.renvonix.executive.Wininet.GetLastError();
+					throw new com.renvonix.net.NetException(("HttpQueryInfo failed (2), error code = " + err), false, err);
 				}
 				int headerLength = lpdwBufferLength[0];
 				System.SByte[] bytes = new System.SByte[headerLength];
@@ -208,7 +208,7 @@ namespace com.renvonix.net.transport
 				contentBuffer = com.ms.dll.DllLib.allocHGlobal(contentLength);
 				if (contentBuffer == 0)
 				{
-					throw new com.renvonix.net.transport.NetException("Error allocating content buffer", false);
+					throw new com.renvonix.net.NetException("Error allocating content buffer", false);
 				}
 				com.ms.dll.DllLib.copy(content.getByteArray(), 0, contentBuffer, contentLength);
 				this.setContentLength(contentLength);
@@ -218,56 +218,56 @@ namespace com.renvonix.net.transport
 				System.Boolean invalidSSLCert_ = false;
 				while (statusCode[0] != (Int32) 200)
 				{
-					if (!com.renvonix.net.transport.Wininet.HttpSendRequest(this.handleRequest, (System.String) null, 0, contentBuffer, contentLength))
+					if (!com.renvonix.executive.Wininet.HttpSendRequest(this.handleRequest, (System.String) null, 0, contentBuffer, contentLength))
 					{
-						int err_ = com.renvonix.net.transport.Wininet.GetLastError();
-						if (err_ == com.renvonix.net.transport.Wininet.ERROR_INTERNET_INVALID_CA && this.ignoreCertificateErrors && !invalidSSLCert_)
+						int err_ = com.renvonix.executive.Wininet.GetLastError();
+						if (err_ == com.renvonix.executive.Wininet.ERROR_INTERNET_INVALID_CA && this.ignoreCertificateErrors && !invalidSSLCert_)
 						{
 							invalidSSLCert_ = true;
 							int safetyBuff_ = com.ms.dll.DllLib.allocHGlobal(4);
 							com.ms.dll.DllLib.write4(safetyBuff_, 256);
-							com.renvonix.net.transport.Wininet.InternetSetOption(this.handleRequest, 31, safetyBuff_, 4);
+							com.renvonix.executive.Wininet.InternetSetOption(this.handleRequest, 31, safetyBuff_, 4);
 							com.ms.dll.DllLib.freeHGlobal(safetyBuff_);
 						}
 						else
 						{
-							if (!this.noUI && this.secure && (err_ == com.renvonix.net.transport.Wininet.ERROR_INTERNET_SEC_CERT_DATE_INVALID || err_ == com.renvonix.net.transport.Wininet.ERROR_INTERNET_SEC_CERT_CN_INVALID || err_ == com.renvonix.net.transport.Wininet.ERROR_INTERNET_INVALID_CA || err_ == 12055 || err_ == 12056 || err_ == 12057 || err_ == 12044))
+							if (!this.noUI && this.secure && (err_ == com.renvonix.executive.Wininet.ERROR_INTERNET_SEC_CERT_DATE_INVALID || err_ == com.renvonix.executive.Wininet.ERROR_INTERNET_SEC_CERT_CN_INVALID || err_ == com.renvonix.executive.Wininet.ERROR_INTERNET_INVALID_CA || err_ == 12055 || err_ == 12056 || err_ == 12057 || err_ == 12044))
 							{
 								com.ms.wfc.ui.Form form = new com.ms.wfc.ui.Form();
 								form.setTopMost(true);
-								int status_ = com.renvonix.net.transport.Wininet.InternetErrorDlg(form.getHandle(), this.handleRequest, err_, com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FILTER_FOR_ERRORS | com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FLAGS_CHANGE_OPTIONS | com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FLAGS_GENERATE_DATA, 0);
+								int status_ = com.renvonix.executive.Wininet.InternetErrorDlg(form.getHandle(), this.handleRequest, err_, com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FILTER_FOR_ERRORS | com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FLAGS_CHANGE_OPTIONS | com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FLAGS_GENERATE_DATA, 0);
 								form.dispose();
 								switch (status_)
 								{
 									
-									case com.renvonix.net.transport.Wininet.ERROR_SUCCESS: 
+									case com.renvonix.executive.Wininet.ERROR_SUCCESS: 
 										
 									case 12032: 
 										
 										continue;
 									
-									case com.renvonix.net.transport.Wininet.ERROR_CANCELLED: 
+									case com.renvonix.executive.Wininet.ERROR_CANCELLED: 
 										
 										throw new NetCancelledException("CORE_USER_REJECTED_AN", true);
 									
 									default: 
 										
-										throw new com.renvonix.net.transport.NetException(("HttpSendRequest failed, error code = " + err_), false, err_);
+										throw new com.renvonix.net.NetException(("HttpSendRequest failed, error code = " + err_), false, err_);
 									
 								}
 							}
 							else
 							{
-								throw new com.renvonix.net.transport.NetException(("HttpSendRequest failed, error code = " + err_), false, err_);
+								throw new com.renvonix.net.NetException(("HttpSendRequest failed, error code = " + err_), false, err_);
 							}
 						}
 					}
 					else
 					{
-						if (!com.renvonix.net.transport.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.net.transport.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.net.transport.Wininet.HTTP_QUERY_STATUS_CODE, statusCode, lpdwBufferLength, (int[]) null))
+						if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, com.renvonix.executive.Wininet.HTTP_QUERY_FLAG_NUMBER | com.renvonix.executive.Wininet.HTTP_QUERY_STATUS_CODE, statusCode, lpdwBufferLength, (int[]) null))
 						{
-							int err = com.renvonix.net.transport.Wininet.GetLastError();
-							throw new com.renvonix.net.transport.NetException(("HttpQueryInfo failed (3), error code = " + err), false, err);
+							int err = com.renvonix.executive.Wininet.GetLastError();
+							throw new com.renvonix.net.NetException(("HttpQueryInfo failed (3), error code = " + err), false, err);
 						}
 						switch (statusCode[0])
 						{
@@ -280,7 +280,7 @@ namespace com.renvonix.net.transport
 								
 								if (!this.authorizeUser())
 								{
-									throw new com.renvonix.net.transport.NetCancelledException("Not authorized.", false);
+									throw new com.renvonix.net.NetCancelledException("Not authorized.", false);
 								}
 								continue;
 							
@@ -299,14 +299,14 @@ namespace com.renvonix.net.transport
 										System.String[] protocolScheme = new System.String[1];
 										int[] nScheme = new int[1];
 										System.String[] urlPath = new System.String[1];
-										com.renvonix.net.transport.Wininet.parseURL(location, protocolScheme, nScheme, urlPath);
+										com.renvonix.executive.Wininet.parseURL(location, protocolScheme, nScheme, urlPath);
 										targetUrl = urlPath[0];
 									}
 									catch (System.Exception orex)
 									{
 										java.lang.Throwable ex;
 										ex = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(orex);
-										throw new com.renvonix.net.transport.NetException(ex);
+										throw new com.renvonix.net.NetException(ex);
 									}
 									this.close();
 									this.open(method, targetUrl);
@@ -320,21 +320,21 @@ namespace com.renvonix.net.transport
 							case 407: 
 								
 							{
-								int error = com.renvonix.net.transport.Wininet.GetLastError();
+								int error = com.renvonix.executive.Wininet.GetLastError();
 								com.ms.wfc.ui.Form form = new com.ms.wfc.ui.Form();
-								int status = com.renvonix.net.transport.Wininet.InternetErrorDlg(form.getHandle(), this.handleRequest, error, com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FILTER_FOR_ERRORS | com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FLAGS_CHANGE_OPTIONS | com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FLAGS_GENERATE_DATA, 0);
+								int status = com.renvonix.executive.Wininet.InternetErrorDlg(form.getHandle(), this.handleRequest, error, com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FILTER_FOR_ERRORS | com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FLAGS_CHANGE_OPTIONS | com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FLAGS_GENERATE_DATA, 0);
 								form.close();
 								switch (status)
 								{
 									
-									case com.renvonix.net.transport.Wininet.ERROR_SUCCESS: 
+									case com.renvonix.executive.Wininet.ERROR_SUCCESS: 
 										
 										statusCode[0] = 200;
 										break;
 									
-									case com.renvonix.net.transport.Wininet.ERROR_CANCELLED: 
+									case com.renvonix.executive.Wininet.ERROR_CANCELLED: 
 										
-										throw new com.renvonix.net.transport.NetException("CORE_PROXY_AUTHENTICA_CANCELLED", true);
+										throw new com.renvonix.net.NetException("CORE_PROXY_AUTHENTICA_CANCELLED", true);
 									
 									case 12032: 
 										
@@ -342,13 +342,13 @@ namespace com.renvonix.net.transport
 									
 									default: 
 										
-										throw new com.renvonix.net.transport.NetException("CORE_PROXY_AUTHENTICA_FAILED_2", new java.lang.Integer(error), error);
+										throw new com.renvonix.net.NetException("CORE_PROXY_AUTHENTICA_FAILED_2", new java.lang.Integer(error), error);
 									
 								}
 							}
 								continue;
 						}
-						throw new com.renvonix.net.transport.NetException("CORE_HTTP_REQUEST_FAILED", new java.lang.Integer(statusCode[0]), statusCode[0]);
+						throw new com.renvonix.net.NetException("CORE_HTTP_REQUEST_FAILED", new java.lang.Integer(statusCode[0]), statusCode[0]);
 					}
 				}
 			}
@@ -381,13 +381,13 @@ namespace com.renvonix.net.transport
 				safetyBuffer = com.ms.dll.DllLib.allocHGlobal(4);
 				com.ms.dll.DllLib.write4(safetyBuffer, 0, connectTimeout);
 				int[] lpdwBufferLength = new int[]{(int) (4)};
-				if (!com.renvonix.net.transport.Wininet.InternetSetOption(0, com.renvonix.net.transport.Wininet.INTERNET_OPTION_CONNECT_TIMEOUT, safetyBuffer, 4))
+				if (!com.renvonix.executive.Wininet.InternetSetOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_CONNECT_TIMEOUT, safetyBuffer, 4))
 				{
-					com.renvonix.utils.ApplicationContext.advise("HttpRequest: " + "InternetSetOption(INTERNET_OPTION_CONNECT_TIMEOUT) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+					com.renvonix.utils.ApplicationContext.advise("HttpRequest: " + "InternetSetOption(INTERNET_OPTION_CONNECT_TIMEOUT) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 				}
-				else if (!com.renvonix.net.transport.Wininet.InternetQueryOption(0, com.renvonix.net.transport.Wininet.INTERNET_OPTION_CONNECT_TIMEOUT, safetyBuffer, lpdwBufferLength))
+				else if (!com.renvonix.executive.Wininet.InternetQueryOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_CONNECT_TIMEOUT, safetyBuffer, lpdwBufferLength))
 				{
-					com.renvonix.utils.ApplicationContext.advise("HttpRequest: " + "InternetGetOption(INTERNET_OPTION_CONNECT_TIMEOUT) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+					com.renvonix.utils.ApplicationContext.advise("HttpRequest: " + "InternetGetOption(INTERNET_OPTION_CONNECT_TIMEOUT) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 				}
 				else if (com.ms.dll.DllLib.read4(safetyBuffer) != connectTimeout)
 				{
@@ -405,16 +405,16 @@ namespace com.renvonix.net.transport
 		
 		public void  addHeader(System.String header)
 		{
-			if (!com.renvonix.net.transport.Wininet.HttpAddRequestHeaders(this.handleRequest, header, com.ms.vjsharp.lang.StringImpl.length(header), com.renvonix.net.transport.Wininet.HTTP_ADDREQ_FLAG_ADD | com.renvonix.net.transport.Wininet.HTTP_ADDREQ_FLAG_REPLACE))
+			if (!com.renvonix.executive.Wininet.HttpAddRequestHeaders(this.handleRequest, header, com.ms.vjsharp.lang.StringImpl.length(header), com.renvonix.executive.Wininet.HTTP_ADDREQ_FLAG_ADD | com.renvonix.executive.Wininet.HTTP_ADDREQ_FLAG_REPLACE))
 			{
-				int error = com.renvonix.net.transport.Wininet.GetLastError();
+				int error = com.renvonix.executive.Wininet.GetLastError();
 				throw new com.ms.wfc.core.WFCWin32Exception(error, ("Unable to add HTTP header " + header));
 			}
 		} //addHeader/1
 		
 		public System.String  getLocation()
 		{
-			System.String location = this.getHeader(com.renvonix.net.transport.Wininet.HTTP_QUERY_LOCATION);
+			System.String location = this.getHeader(com.renvonix.executive.Wininet.HTTP_QUERY_LOCATION);
 			
 			return location;
 		} //getLocation/0
@@ -424,17 +424,17 @@ namespace com.renvonix.net.transport
 			System.String header = null;
 			int[] lpdwBufferLength = new int[]{(int) (0)};
 			int[] lpdwIndex = new int[]{(int) (0)};
-			if (!com.renvonix.net.transport.Wininet.HttpQueryInfo(this.handleRequest, headerNumber, 0, lpdwBufferLength, lpdwIndex))
+			if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, headerNumber, 0, lpdwBufferLength, lpdwIndex))
 			{
-				int err = com.renvonix.net.transport.Wininet.GetLastError();
+				int err = com.renvonix.executive.Wininet.GetLastError();
 				switch (err)
 				{
 					
-					case com.renvonix.net.transport.Wininet.ERROR_HTTP_HEADER_NOT_FOUND: 
+					case com.renvonix.executive.Wininet.ERROR_HTTP_HEADER_NOT_FOUND: 
 						
-						throw new com.renvonix.net.transport.NetException("Http request failed: the server sent a redirect response without specifying the new location.", false);
+						throw new com.renvonix.net.NetException("Http request failed: the server sent a redirect response without specifying the new location.", false);
 					
-					case com.renvonix.net.transport.Wininet.ERROR_INSUFFICIENT_BUFFER: 
+					case com.renvonix.executive.Wininet.ERROR_INSUFFICIENT_BUFFER: 
 						
 						int headerBuffer = 0;
 						try
@@ -445,9 +445,9 @@ namespace com.renvonix.net.transport
 							{
 								throw new java.lang.OutOfMemoryError("Error allocating HTTP header buffer");
 							}
-							if (!com.renvonix.net.transport.Wininet.HttpQueryInfo(this.handleRequest, headerNumber, headerBuffer, lpdwBufferLength, lpdwIndex))
+							if (!com.renvonix.executive.Wininet.HttpQueryInfo(this.handleRequest, headerNumber, headerBuffer, lpdwBufferLength, lpdwIndex))
 							{
-								int err2 = com.renvonix.net.transport.Wininet.GetLastError();
+								int err2 = com.renvonix.executive.Wininet.GetLastError();
 								throw new com.ms.wfc.core.WFCWin32Exception(err2);
 							}
 							System.SByte[] bytes = new System.SByte[bufferLength];
@@ -483,7 +483,7 @@ namespace com.renvonix.net.transport
 		private bool  authorizeUser()
 		{
 			com.ms.wfc.ui.Form form = new com.ms.wfc.ui.Form();
-			int status_ = com.renvonix.net.transport.Wininet.InternetErrorDlg(form.getHandle(), this.handleRequest, com.renvonix.net.transport.Wininet.ERROR_INTERNET_INCORRECT_PASSWORD, com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FILTER_FOR_ERRORS | com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FLAGS_CHANGE_OPTIONS | com.renvonix.net.transport.Wininet.FLAGS_ERROR_UI_FLAGS_GENERATE_DATA, 0);
+			int status_ = com.renvonix.executive.Wininet.InternetErrorDlg(form.getHandle(), this.handleRequest, com.renvonix.executive.Wininet.ERROR_INTERNET_INCORRECT_PASSWORD, com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FILTER_FOR_ERRORS | com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FLAGS_CHANGE_OPTIONS | com.renvonix.executive.Wininet.FLAGS_ERROR_UI_FLAGS_GENERATE_DATA, 0);
 			form.close();
 			switch (status_)
 			{

@@ -26,13 +26,13 @@ namespace com.renvonix.net.transport
 			int safetyBuffer = com.ms.dll.DllLib.allocHGlobal(4);
 			com.ms.dll.DllLib.write4(safetyBuffer, maxConnectionsDesired);
 			int[] lpdwBufferLength = new int[]{(int) (4)};
-			if (!com.renvonix.net.transport.Wininet.InternetSetOption(0, com.renvonix.net.transport.Wininet.INTERNET_OPTION_MAX_CONNS_PER_SERVER, safetyBuffer, 4))
+			if (!com.renvonix.executive.Wininet.InternetSetOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_MAX_CONNS_PER_SERVER, safetyBuffer, 4))
 			{
-				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetSetOption(INTERNET_OPTION_MAX_CONNS_PER_SERVER) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetSetOption(INTERNET_OPTION_MAX_CONNS_PER_SERVER) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 			}
-			else if (!com.renvonix.net.transport.Wininet.InternetQueryOption(0, com.renvonix.net.transport.Wininet.INTERNET_OPTION_MAX_CONNS_PER_SERVER, safetyBuffer, lpdwBufferLength))
+			else if (!com.renvonix.executive.Wininet.InternetQueryOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_MAX_CONNS_PER_SERVER, safetyBuffer, lpdwBufferLength))
 			{
-				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetGetOption(INTERNET_OPTION_MAX_CONNS_PER_SERVER) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetGetOption(INTERNET_OPTION_MAX_CONNS_PER_SERVER) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 			}
 			else if (com.ms.dll.DllLib.read4(safetyBuffer) != maxConnectionsDesired)
 			{
@@ -45,13 +45,13 @@ namespace com.renvonix.net.transport
 			com.ms.dll.DllLib.write4(safetyBuffer, maxConnectionsDesired);
 			lpdwBufferLength[0] = 4;
 			int maxConnections_ = 2;
-			if (!com.renvonix.net.transport.Wininet.InternetSetOption(0, com.renvonix.net.transport.Wininet.INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER, safetyBuffer, 4))
+			if (!com.renvonix.executive.Wininet.InternetSetOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER, safetyBuffer, 4))
 			{
-				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetSetOption(INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetSetOption(INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 			}
-			else if (!com.renvonix.net.transport.Wininet.InternetQueryOption(0, com.renvonix.net.transport.Wininet.INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER, safetyBuffer, lpdwBufferLength))
+			else if (!com.renvonix.executive.Wininet.InternetQueryOption(0, com.renvonix.executive.Wininet.INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER, safetyBuffer, lpdwBufferLength))
 			{
-				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetGetOption(INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+				com.renvonix.utils.ApplicationContext.advise("HttpRequestFactory: " + "InternetGetOption(INTERNET_OPTION_MAX_CONNS_PER_1_0_SERVER) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 			}
 			else
 			{
@@ -67,11 +67,11 @@ namespace com.renvonix.net.transport
 			}
 			this.maxConnections = java.lang.Math.max(maxConnections_, 2);
 			com.ms.dll.DllLib.freeHGlobal(safetyBuffer);
-			this.handleInternet = com.renvonix.net.transport.Wininet.InternetOpen(BROWSER_AGENT, 0, (System.String) null, (System.String) null, 0);
+			this.handleInternet = com.renvonix.executive.Wininet.InternetOpen(BROWSER_AGENT, 0, (System.String) null, (System.String) null, 0);
 			if (this.handleInternet == 0)
 			{
-				int err = com.renvonix.net.transport.Wininet.GetLastError();
-				throw new com.renvonix.net.transport.NetException("HttpPipe.Connector.connect: " + "InternetOpen failed, error code = " + err, false);
+				int err = com.renvonix.executive.Wininet.GetLastError();
+				throw new com.renvonix.net.NetException("HttpPipe.Connector.connect: " + "InternetOpen failed, error code = " + err, false);
 			}
 		}
 		
@@ -117,23 +117,23 @@ namespace com.renvonix.net.transport
 			int safetyBuffer2 = 0;
 			try
 			{
-				int handleConnect = com.renvonix.net.transport.Wininet.InternetConnect(this.handleInternet, processUrl.getName(), processUrl.getPort(), (System.String) null, (System.String) null, com.renvonix.net.transport.Wininet.INTERNET_SERVICE_HTTP, 0, 0);
+				int handleConnect = com.renvonix.executive.Wininet.InternetConnect(this.handleInternet, processUrl.getName(), processUrl.getPort(), (System.String) null, (System.String) null, com.renvonix.executive.Wininet.INTERNET_SERVICE_HTTP, 0, 0);
 				if (handleConnect == 0)
 				{
-					int err = com.renvonix.net.transport.Wininet.GetLastError();
-					throw new com.renvonix.net.transport.NetException("InternetConnect failed, error code = " + err, false);
+					int err = com.renvonix.executive.Wininet.GetLastError();
+					throw new com.renvonix.net.NetException("InternetConnect failed, error code = " + err, false);
 				}
 				if (proxyUserName != null && com.ms.vjsharp.lang.StringImpl.length(proxyUserName) > 0)
 				{
 					safetyBuffer = com.ms.dll.DllLib.stringToHGlobalAnsi(proxyUserName);
-					if (!com.renvonix.net.transport.Wininet.InternetSetOption(handleConnect, com.renvonix.net.transport.Wininet.INTERNET_OPTION_PROXY_USERNAME, safetyBuffer, com.ms.vjsharp.lang.StringImpl.length(proxyUserName)))
+					if (!com.renvonix.executive.Wininet.InternetSetOption(handleConnect, com.renvonix.executive.Wininet.INTERNET_OPTION_PROXY_USERNAME, safetyBuffer, com.ms.vjsharp.lang.StringImpl.length(proxyUserName)))
 					{
-						com.renvonix.utils.ApplicationContext.advise("HttpRequest.allocateRequest: " + "InternetSetOption(INTERNET_OPTION_PROXY_USERNAME) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+						com.renvonix.utils.ApplicationContext.advise("HttpRequest.allocateRequest: " + "InternetSetOption(INTERNET_OPTION_PROXY_USERNAME) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 					}
 					safetyBuffer2 = com.ms.dll.DllLib.stringToHGlobalAnsi(proxyPassword);
-					if (!com.renvonix.net.transport.Wininet.InternetSetOption(handleConnect, com.renvonix.net.transport.Wininet.INTERNET_OPTION_PROXY_PASSWORD, safetyBuffer2, com.ms.vjsharp.lang.StringImpl.length(proxyPassword)))
+					if (!com.renvonix.executive.Wininet.InternetSetOption(handleConnect, com.renvonix.executive.Wininet.INTERNET_OPTION_PROXY_PASSWORD, safetyBuffer2, com.ms.vjsharp.lang.StringImpl.length(proxyPassword)))
 					{
-						com.renvonix.utils.ApplicationContext.advise("HttpRequest.allocateRequest: " + "InternetSetOption(INTERNET_OPTION_PROXY_PASSWORD) failed, error code = " + com.renvonix.net.transport.Wininet.GetLastError());
+						com.renvonix.utils.ApplicationContext.advise("HttpRequest.allocateRequest: " + "InternetSetOption(INTERNET_OPTION_PROXY_PASSWORD) failed, error code = " + com.renvonix.executive.Wininet.GetLastError());
 					}
 				}
 				return new com.renvonix.net.transport.HttpRequest(handleConnect, method, targetUrl, noUI, secure, connectTimeout, ignoreCertificateErrors);
@@ -154,14 +154,14 @@ namespace com.renvonix.net.transport
 		public void  freeRequest(com.renvonix.net.transport.HttpRequest request)
 		{
 			request.close();
-			com.renvonix.net.transport.Wininet.InternetCloseHandle(request.handleConnect);
+			com.renvonix.executive.Wininet.InternetCloseHandle(request.handleConnect);
 		} //freeRequest/1
 		
 		private void  destruct()
 		{
 			if (this.handleInternet != 0)
 			{
-				com.renvonix.net.transport.Wininet.InternetCloseHandle(this.handleInternet);
+				com.renvonix.executive.Wininet.InternetCloseHandle(this.handleInternet);
 			}
 		} //destruct/0
 		

@@ -1,4 +1,4 @@
-using System;using com.renvonix.design.rose;using com.renvonix.assembly.rose;using com.ms.vjsharp.cor;using com.renvonix.BOM.server;using com.renvonix.engineering.server;using com.renvonix.rose;
+using System;using com.renvonix.design.rose;using com.ms.vjsharp.cor;using com.renvonix.BOM.server;using com.renvonix.engineering.server;using com.renvonix.rose;
 using com.renvonix.utils;
 using com.renvonix.repository;
 namespace com.renvonix.BOM.rose{

@@ -1,8 +1,6 @@
 using System;using com.renvonix.design.rose;using com.renvonix.rose;using com.renvonix.server;using com.ms.vjsharp.cor;
-using com.renvonix.core.rose;
 using com.renvonix.BOM.server;
 using com.renvonix.repository;
-using com.renvonix.distribution.server;
 namespace com.renvonix.BOM.rose{
 public sealed class BOMTableWorkspaceSponsor:  EngineeringWorkspaceSponsor {
 public BOMTableWorkspace bomWorkspace= null;

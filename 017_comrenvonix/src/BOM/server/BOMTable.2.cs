@@ -1,4 +1,4 @@
-using com.ms.vjsharp.cor;using com.ms.vjsharp.lang;using com.ms.vjlangproxy;
+using com.ms.vjsharp.cor;using com.ms.vjsharp.lang;
 
 namespace com.renvonix.BOM.server
 {

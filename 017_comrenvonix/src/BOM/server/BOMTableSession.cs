@@ -175,7 +175,7 @@ namespace com.renvonix.BOM.server
         /// header is read back immediately after recordSessionChange, so the change must have been
         /// applied by the time that call returns.
         /// </summary>
-        public virtual com.renvonix.BOM.server.IBOMColumnHeader appendColumn(com.renvonix.engineering.EngineeringProperty property, string displayName, double width)
+        public virtual com.renvonix.BOM.IBOMColumnHeader appendColumn(com.renvonix.engineering.EngineeringProperty property, string displayName, double width)
         {
             com.renvonix.engineering.IEngineeringSession engineeringSession = this;
             int count = bomTable.getColumnHeaderCount();
@@ -189,7 +189,7 @@ namespace com.renvonix.BOM.server
         /// The same pattern as appendColumn: the new record's index is the record count before the
         /// append. That index is stored in the change, so undo deletes the row at that position.
         /// </summary>
-        public virtual com.renvonix.BOM.server.IBOMRecord appendNewUserRecord()
+        public virtual com.renvonix.BOM.IBOMRecord appendNewUserRecord()
         {
             int index = bomTable.getRecordCount();
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.AppendRecordChange(this, index));
@@ -237,7 +237,7 @@ namespace com.renvonix.BOM.server
             return result;
         }
 
-        public virtual com.renvonix.BOM.server.IBOMColumnHeader insertNewColumn(int columnIndex, com.renvonix.engineering.EngineeringProperty property, string displayName, double width)
+        public virtual com.renvonix.BOM.IBOMColumnHeader insertNewColumn(int columnIndex, com.renvonix.engineering.EngineeringProperty property, string displayName, double width)
         {
             com.renvonix.engineering.IEngineeringSession engineeringSession = this;
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.InsertColumnChange(this, columnIndex, property, displayName, width, engineeringSession));
@@ -833,7 +833,7 @@ namespace com.renvonix.BOM.server
         /// </summary>
         public class AppendColumnChange : com.renvonix.utils.StandardNewItem
         {
-            private com.renvonix.BOM.server.IBOMColumnHeader result;
+            private com.renvonix.BOM.IBOMColumnHeader result;
 
             private BOMTableSession session;
 
@@ -914,7 +914,7 @@ namespace com.renvonix.BOM.server
         /// </summary>
         public class AppendRecordChange : com.renvonix.utils.StandardNewItem
         {
-            private com.renvonix.BOM.server.IBOMRecord result;
+            private com.renvonix.BOM.IBOMRecord result;
 
             private BOMTableSession session;
 
@@ -1162,7 +1162,7 @@ namespace com.renvonix.BOM.server
         /// </summary>
         public class InsertColumnChange : com.renvonix.utils.StandardNewItem
         {
-            private com.renvonix.BOM.server.IBOMColumnHeader result;
+            private com.renvonix.BOM.IBOMColumnHeader result;
 
             private BOMTableSession session;
 

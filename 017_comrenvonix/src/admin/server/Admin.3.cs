@@ -6,17 +6,14 @@ using com.fenvovio.jgl;
 using com.renvonix.net;
 using com.renvonix.utils;
 using com.renvonix;
-using com.renvonix.diagnostics;
 using com.renvonix.repository;
-using com.renvonix.projects;
-using com.renvonix.equations;
 namespace com.renvonix.admin.server
 {
 	public sealed partial class Admin : ServiceAdapter, IAdmin, IServerAdmin, IUserAdmin, IOrbEventSubscriber, IServerSecurityHandler, IRepositoryRenameHandler, CollaborationSessionShell.CollaborationSessionShell_ICallback, RepositoryServiceShell.RepositoryServiceShell_ICallback, MailboxManager.MailboxManager_ICallback, CalendarManager.CalendarManager_ICallback, BackupManager.BackupManager_ICallback, UserAdminWebService.UserAdminWebService_ICallback
 	{
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public com.renvonix.messaging.Message[] readMessages(com.renvonix.utils.UserContext userContext, string mailboxName, long[] messageIDs)
+		public com.renvonix.messaging.Message[] readMessages(com.renvonix.admin.UserContext userContext, string mailboxName, long[] messageIDs)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, mailboxName};
@@ -34,7 +31,7 @@ namespace com.renvonix.admin.server
 		/// <param name="identifier"> : com.renvonix.utils.Guid</param>
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  removeCalendarEvent(com.renvonix.utils.UserContext userContext, com.renvonix.utils.Guid identifier)
+		public void  removeCalendarEvent(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid identifier)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, identifier};
@@ -58,7 +55,7 @@ namespace com.renvonix.admin.server
 
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  renameMailbox(com.renvonix.utils.UserContext userContext, string oldMailboxName, string newMailboxName)
+		public void  renameMailbox(com.renvonix.admin.UserContext userContext, string oldMailboxName, string newMailboxName)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, oldMailboxName, newMailboxName};
@@ -75,7 +72,7 @@ namespace com.renvonix.admin.server
 
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  saveUserProfile(com.renvonix.utils.UserContext userContext, com.renvonix.utils.Profile userProfile)
+		public void  saveUserProfile(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Profile userProfile)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, userProfile};
@@ -113,7 +110,7 @@ namespace com.renvonix.admin.server
 		/// <returns> : Sequence.  Sequence of SearchUsersMatch</returns>
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public com.fenvovio.jgl.Sequence  searchUsers(com.renvonix.utils.UserContext userContext, string fullNameFilter, string emailAddressFilter)
+		public com.fenvovio.jgl.Sequence  searchUsers(com.renvonix.admin.UserContext userContext, string fullNameFilter, string emailAddressFilter)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, fullNameFilter, emailAddressFilter};
@@ -287,7 +284,7 @@ namespace com.renvonix.admin.server
 		/// <returns> message id</returns>
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public long  sendUserMessage(com.renvonix.utils.UserContext userContext, com.renvonix.messaging.Message newMessage)
+		public long  sendUserMessage(com.renvonix.admin.UserContext userContext, com.renvonix.messaging.Message newMessage)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, newMessage};
@@ -305,7 +302,7 @@ namespace com.renvonix.admin.server
 		/// <throw>  AdminException </throw>
 		/// <throw>  PrincipalsNotFoundException </throw>
 		[JavaThrownExceptions("2;com/renvonix/admin/AdminException;com/renvonix/admin/PrincipalsNotFoundException;")]
-		public void  setContacts(com.renvonix.utils.UserContext userContext, com.fenvovio.jgl.Sequence contactUsers)
+		public void  setContacts(com.renvonix.admin.UserContext userContext, com.fenvovio.jgl.Sequence contactUsers)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, contactUsers};
@@ -353,7 +350,7 @@ namespace com.renvonix.admin.server
 
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  setRepositoryPublishingPolicy(com.renvonix.utils.UserContext userContext, com.renvonix.repository.RepositoryIdentifier repositoryIdentifier, com.renvonix.admin.server.PublishingPolicy policy)
+		public void  setRepositoryPublishingPolicy(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryIdentifier repositoryIdentifier, com.renvonix.admin.PublishingPolicy policy)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, repositoryIdentifier, policy};
@@ -380,7 +377,7 @@ namespace com.renvonix.admin.server
 
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  setTeamPublishingPolicy(com.renvonix.utils.UserContext userContext, string teamName, com.renvonix.admin.server.PublishingPolicy policy)
+		public void  setTeamPublishingPolicy(com.renvonix.admin.UserContext userContext, string teamName, com.renvonix.admin.PublishingPolicy policy)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, teamName, policy};
@@ -406,7 +403,7 @@ namespace com.renvonix.admin.server
 			}
 		}
 
-		public void  setUserProperties(com.renvonix.utils.UserContext userContext, com.renvonix.utils.UserProperties userProperties)
+		public void  setUserProperties(com.renvonix.admin.UserContext userContext, com.renvonix.admin.UserProperties userProperties)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, userProperties};
@@ -433,7 +430,7 @@ namespace com.renvonix.admin.server
 
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  setUserExtendedStatus(com.renvonix.utils.UserContext userContext, System.Int32 status)
+		public void  setUserExtendedStatus(com.renvonix.admin.UserContext userContext, System.Int32 status)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, new java.lang.Integer(status)};
@@ -458,7 +455,7 @@ namespace com.renvonix.admin.server
 
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public void  updateTeam(com.renvonix.utils.UserContext userContext, com.renvonix.repository.Team3 team)
+		public void  updateTeam(com.renvonix.admin.UserContext userContext, com.renvonix.admin.Team3 team)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, team};
@@ -515,7 +512,7 @@ namespace com.renvonix.admin.server
 		/// <throw>  PrincipalsNotFoundException </throw>
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("2;com/renvonix/admin/PrincipalsNotFoundException;com/renvonix/admin/AdminException;")]
-		public void  verifyPublishing(com.renvonix.admin.server.PublishingPolicy publishing)
+		public void  verifyPublishing(com.renvonix.admin.PublishingPolicy publishing)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{publishing};
@@ -541,7 +538,7 @@ namespace com.renvonix.admin.server
 		/// <summary> IAdmin Methods </summary>
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public object executeAuxiliaryFunction(com.renvonix.utils.UserContext userContext, com.renvonix.admin.IAdminAuxiliaryFunction function)
+		public object executeAuxiliaryFunction(com.renvonix.admin.UserContext userContext, com.renvonix.admin.IAdminAuxiliaryFunction function)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, function};
@@ -630,7 +627,7 @@ namespace com.renvonix.admin.server
 		}
 
 		/// <summary> Collaboration or IServerAdmin ...</summary>
-		public com.renvonix.utils.Guid getPrincipalIDForUser(com.renvonix.utils.BoundUser user)
+		public com.renvonix.utils.Guid getPrincipalIDForUser(com.renvonix.admin.BoundUser user)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{user};
@@ -664,7 +661,7 @@ namespace com.renvonix.admin.server
 		/// <returns> Repository or null if not available </returns>
 		/// <throw>  AdminException </throw>
 		[JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-		public com.renvonix.repository.IRepository getRepository(com.renvonix.utils.UserContext userContext, com.renvonix.repository.RepositoryIdentifier identifier)
+		public com.renvonix.repository.IRepository getRepository(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryIdentifier identifier)
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{userContext, identifier};
@@ -756,7 +753,7 @@ namespace com.renvonix.admin.server
 		}
 
 		/// <returns> SystemUser </returns>
-		public com.renvonix.utils.BoundUser getSystemUser()
+		public com.renvonix.admin.BoundUser getSystemUser()
 		{
 			Admin self = this;
 			System.Object[] arguments = new System.Object[]{};

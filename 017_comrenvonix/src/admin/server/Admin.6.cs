@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using com.renvonix.admin;
 using com.renvonix.admin.server;
-using com.renvonix.identity;
 using com.renvonix.net;
 using com.renvonix.os;
 using com.renvonix.repository.server;

@@ -538,7 +538,7 @@ finally{com.renvonix.utils.Tracer.pop(trace);}}
 
 /** @throws AdminException */
 [JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-private void  createServerRepository(com.renvonix.admin.server.BoundUser owner)
+private void  createServerRepository(com.renvonix.admin.BoundUser owner)
 {
 long started;
 string repositoryName;
@@ -587,7 +587,7 @@ finally{com.renvonix.utils.Tracer.pop(trace);}}
 
 /** @throws AdminException */
 [JavaThrownExceptions("1;com/renvonix/admin/AdminException;")]
-private com.renvonix.admin.server.BoundUser  createUserAccount(com.renvonix.os.UserAccount userAccount, bool isRenvonixAdministrator, bool publishToAll, bool createServerRepository)
+private com.renvonix.admin.BoundUser  createUserAccount(com.renvonix.os.UserAccount userAccount, bool isRenvonixAdministrator, bool publishToAll, bool createServerRepository)
 {
 object trace=com.renvonix.utils.Tracer.push(this,"createUserAccount",new object [] {userAccount,new java.lang.Boolean(isRenvonixAdministrator),new java.lang.Boolean(publishToAll),new java.lang.Boolean(createServerRepository)});try{
 

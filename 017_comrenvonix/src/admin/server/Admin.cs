@@ -282,9 +282,9 @@ namespace com.renvonix.admin.server
         
         [com.ms.vjsharp.cor.JavaThrownExceptions
 	     ("1;com/renvonix/admin/AdminException;")]
-        public com.renvonix.admin.server.BoundUser assignRenvonixAssistantToUser
+        public com.renvonix.admin.BoundUser assignRenvonixAssistantToUser
 	    (com.renvonix.admin.UserContext userContext,
-	     com.renvonix.admin.server.RenvonixAssistant renvonixAssistant) {
+	     com.renvonix.admin.RenvonixAssistant renvonixAssistant) {
             object traceToken
 		= com.renvonix.utils.Tracer.push(this, "assignRenvonixAssistantToUser",
 					       new object[]
@@ -443,7 +443,7 @@ namespace com.renvonix.admin.server
         
         [com.ms.vjsharp.cor.JavaThrownExceptions
 	     ("1;com/renvonix/admin/AdminException;")]
-        public com.renvonix.admin.server.TeamThumbnail createTeam
+        public com.renvonix.admin.TeamThumbnail createTeam
 	    (com.renvonix.admin.UserContext userContext,
 	     string teamName) {
             object traceToken
@@ -561,9 +561,9 @@ namespace com.renvonix.admin.server
 	     ("1;com/renvonix/admin/AdminException;")]
         public void disconnectRenvonixAssistantAssistee
 	    (com.renvonix.admin.UserContext userContext,
-	     com.renvonix.admin.server.BoundUser assistee,
-	     com.renvonix.admin.server.RenvonixAssistant assistantGroup,
-	     com.renvonix.admin.server.BoundUser assistant) {
+	     com.renvonix.admin.BoundUser assistee,
+	     com.renvonix.admin.RenvonixAssistant assistantGroup,
+	     com.renvonix.admin.BoundUser assistant) {
             object traceToken
 		= com.renvonix.utils.Tracer.push(this, "disconnectRenvonixAssistantAssistee",
 					       new object[]

@@ -3,7 +3,7 @@ namespace com.renvonix.admin.server
     /// <summary>
     /// Routes statements to named connectors and falls back to the default connector.
     /// </summary>
-    public class AdminDatabaseADO : com.renvonix.admin.IAdminDatabase
+    public class AdminDatabaseADO : com.renvonix.admin.server.IAdminDatabase
     {
         public const long   TERMINATE_CHECK_INTERVAL = 60000;
 

@@ -29,7 +29,7 @@ namespace com.renvonix.admin.server
 		private readonly com.renvonix.utils.EventNotifier notifier = new com.renvonix.utils.EventNotifier();
 		private readonly IAdminDatabaseConnector connector;
 		private IAdminDatabaseTransaction transaction;
-		private com.ms.wfc.data.Connection databaseConnection;
+		private com.renvonix.net.transport.Connection databaseConnection;
 		private volatile bool isClosed;
 		private int usageCount;
 

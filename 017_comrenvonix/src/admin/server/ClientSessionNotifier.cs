@@ -110,7 +110,7 @@ namespace com.renvonix.admin.server {
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual int getStatus(com.renvonix.admin.server.BoundUser user) {
+        public virtual int getStatus(com.renvonix.admin.BoundUser user) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "getStatus", 
                 new object[] {
@@ -169,7 +169,7 @@ namespace com.renvonix.admin.server {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual void onUserDisabled(com.renvonix.admin.server.BoundUser user) {
+        public virtual void onUserDisabled(com.renvonix.admin.BoundUser user) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "onUserDisabled", 
                 new object[] {
@@ -182,7 +182,7 @@ namespace com.renvonix.admin.server {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual void onUserEnabled(com.renvonix.admin.server.BoundUser user) {
+        public virtual void onUserEnabled(com.renvonix.admin.BoundUser user) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "onUserEnabled", 
                 new object[] {
@@ -195,7 +195,7 @@ namespace com.renvonix.admin.server {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual void onUserExtendedStatusChange(com.renvonix.admin.server.BoundUser user, 
+        public virtual void onUserExtendedStatusChange(com.renvonix.admin.BoundUser user, 
                     int extendedStatus) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "onUserExtendedStatusChange", 
@@ -224,7 +224,7 @@ namespace com.renvonix.admin.server {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual void onUserOffline(com.renvonix.admin.server.BoundUser user) {
+        public virtual void onUserOffline(com.renvonix.admin.BoundUser user) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "onUserOffline", 
                 new object[] {
@@ -241,7 +241,7 @@ namespace com.renvonix.admin.server {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual void onUserOnline(com.renvonix.admin.server.BoundUser user) {
+        public virtual void onUserOnline(com.renvonix.admin.BoundUser user) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "onUserOnline", 
                 new object[] {
@@ -256,7 +256,7 @@ namespace com.renvonix.admin.server {
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [com.ms.vjsharp.cor.JavaFlags(32)]
-        public virtual void onUserPropertiesChange(com.renvonix.admin.server.BoundUser user) {
+        public virtual void onUserPropertiesChange(com.renvonix.admin.BoundUser user) {
             ClientSessionNotifier that = this;
             object tracer = com.renvonix.utils.Tracer.push(that, "onUserPropertiesChange", 
                 new object[] {
@@ -355,11 +355,11 @@ namespace com.renvonix.admin.server {
         [com.ms.vjsharp.cor.JavaFlags(41)]
         public class Update {
             [com.ms.vjsharp.cor.JavaFlags(16)]
-            public readonly com.renvonix.admin.server.BoundUser user;
+            public readonly com.renvonix.admin.BoundUser user;
             [com.ms.vjsharp.cor.JavaFlags(16)]
             public readonly int type;
             [com.ms.vjsharp.cor.JavaFlags(0)]
-            public Update(com.renvonix.admin.server.BoundUser user, int type) {
+            public Update(com.renvonix.admin.BoundUser user, int type) {
                 this.user = user;
                 this.type = type;
             }

@@ -11,11 +11,11 @@ namespace com.renvonix.admin.server
     {
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String OBJECT_CLASS_NAME = "Client Session";
+        public const string OBJECT_CLASS_NAME = "Client Session";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int OBJECT_CLASS_ID = 9;
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String COMPONENT_SESSION_NAME = "Session";
+        public const string COMPONENT_SESSION_NAME = "Session";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int COMPONENT_SESSION_ID = 0;
         /// <summary>
@@ -437,7 +437,7 @@ namespace com.renvonix.admin.server
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
-        public override System.Object MemberwiseClone()
+        public override object MemberwiseClone()
         {
             // Applies the Java clone rules first, which may throw CloneNotSupportedException,
             // before the shallow copy is made.
@@ -447,7 +447,7 @@ namespace com.renvonix.admin.server
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
-        public override System.String ToString()
+        public override string ToString()
         {
             // Gives Java-style Object.toString output instead of the .NET default.
             System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);

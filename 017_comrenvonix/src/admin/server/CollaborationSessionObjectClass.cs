@@ -12,15 +12,15 @@ namespace com.renvonix.admin.server
     {
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String OBJECT_CLASS_NAME = "Collaboration Session";
+        public const string OBJECT_CLASS_NAME = "Collaboration Session";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int OBJECT_CLASS_ID = 10;
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String COMPONENT_THUMBNAIL_NAME = "Collaboration Session Thumbnail";
+        public const string COMPONENT_THUMBNAIL_NAME = "Collaboration Session Thumbnail";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int COMPONENT_THUMBNAIL_ID = 0;
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String COMPONENT_SHELL_NAME = "Collaboration Session Shell";
+        public const string COMPONENT_SHELL_NAME = "Collaboration Session Shell";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int COMPONENT_SHELL_ID = 1;
         
@@ -46,7 +46,7 @@ namespace com.renvonix.admin.server
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
-        public override System.Object MemberwiseClone()
+        public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object tempObject0R8 = base.MemberwiseClone();
@@ -54,7 +54,7 @@ namespace com.renvonix.admin.server
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
-        public override System.String ToString()
+        public override string ToString()
         {
             System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;

@@ -48,7 +48,7 @@ namespace com.renvonix.admin.server
         /// Events that are not CollaborationModeratorEvent, or whose type is neither 0 nor 1, are
         /// ignored.
         /// </summary>
-        public virtual void  update(IRemoteObservable observable, System.Object argument)
+        public virtual void  update(IRemoteObservable observable, object argument)
         {
             if (argument is CollaborationModeratorEvent)
             {
@@ -117,7 +117,7 @@ namespace com.renvonix.admin.server
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
-        public new virtual System.Object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object tempObject0R8 = base.MemberwiseClone();
@@ -125,7 +125,7 @@ namespace com.renvonix.admin.server
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
-        public override System.String ToString()
+        public override string ToString()
         {
             System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;
@@ -161,7 +161,7 @@ namespace com.renvonix.admin.server
 
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
-            public new virtual System.Object MemberwiseClone()
+            public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject0R8 = base.MemberwiseClone();
@@ -169,7 +169,7 @@ namespace com.renvonix.admin.server
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
-            public override System.String ToString()
+            public override string ToString()
             {
                 System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 return tempString0R7;

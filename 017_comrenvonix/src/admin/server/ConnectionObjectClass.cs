@@ -12,7 +12,7 @@ namespace com.renvonix.admin.server
     {
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String OBJECT_CLASS_NAME = "Connection";
+        public const string OBJECT_CLASS_NAME = "Connection";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int OBJECT_CLASS_ID = 7;
         /// <summary>
@@ -20,13 +20,13 @@ namespace com.renvonix.admin.server
         /// by id will return the wrong component.
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String COMPONENT_PEER_END_POINT_NAME = "Peer end point";
+        public const string COMPONENT_PEER_END_POINT_NAME = "Peer end point";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int COMPONENT_PEER_END_POINT_ID = 0;
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
-        public override System.Object MemberwiseClone()
+        public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object tempObject0R8 = base.MemberwiseClone();
@@ -34,7 +34,7 @@ namespace com.renvonix.admin.server
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
-        public override System.String ToString()
+        public override string ToString()
         {
             System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;

@@ -12,7 +12,7 @@ namespace com.renvonix.admin.server
     {
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public const System.String LINK_CLASS_NAME = "Contact";
+        public const string LINK_CLASS_NAME = "Contact";
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const int LINK_CLASS_ID = 2;
         /// <summary>
@@ -29,7 +29,7 @@ namespace com.renvonix.admin.server
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [com.ms.vjsharp.cor.JavaFlags(4227077)]
-        public override System.Object MemberwiseClone()
+        public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             System.Object tempObject0R8 = base.MemberwiseClone();
@@ -37,7 +37,7 @@ namespace com.renvonix.admin.server
         }
 
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
-        public override System.String ToString()
+        public override string ToString()
         {
             System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;

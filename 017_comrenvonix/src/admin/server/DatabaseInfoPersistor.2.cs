@@ -12,7 +12,7 @@ namespace com.renvonix.admin.server
         /// queued. Any failure is logged and swallowed, so callers never see an exception from this
         /// method.
         /// </summary>
-        public void writeTeam(com.renvonix.server.security.BoundUser owner, com.renvonix.server.security.TeamThumbnail teamThumbnail, com.renvonix.server.security.Team3 team, com.renvonix.admin.TeamSystemInfo teamSystemInfo, com.fenvovio.jgl.HashSet oldRolesGuidSet)
+        public void writeTeam(com.renvonix.admin.BoundUser owner, com.renvonix.admin.TeamThumbnail teamThumbnail, com.renvonix.admin.Team3 team, com.renvonix.admin.server.TeamSystemInfo teamSystemInfo, com.fenvovio.jgl.HashSet oldRolesGuidSet)
         {
             object traceContext = com.renvonix.utils.Tracer.push(this, "writeTeam", new object[] { owner, teamThumbnail, team });
             try
@@ -122,7 +122,7 @@ namespace com.renvonix.admin.server
         /// <summary>
         /// Stores publishing for a team under the team's ID. Failures are logged, not thrown.
         /// </summary>
-        public void writeTeamPublishing(com.renvonix.server.security.BoundUser owner, com.renvonix.server.security.TeamThumbnail teamThumbnail, com.renvonix.server.security.Publishing3 publishing)
+        public void writeTeamPublishing(com.renvonix.admin.BoundUser owner, com.renvonix.admin.TeamThumbnail teamThumbnail, com.renvonix.admin.server.Publishing3 publishing)
         {
             object traceContext = com.renvonix.utils.Tracer.push(this, "writeTeamPublishing", new object[] { owner, teamThumbnail, publishing });
             try
@@ -148,7 +148,7 @@ namespace com.renvonix.admin.server
         /// <summary>
         /// Stores publishing for a user under the user's ID. Failures are logged, not thrown.
         /// </summary>
-        public void writeUserPublishing(com.renvonix.server.security.BoundUser owner, com.renvonix.server.security.Publishing3 publishing)
+        public void writeUserPublishing(com.renvonix.admin.BoundUser owner, com.renvonix.admin.server.Publishing3 publishing)
         {
             object traceContext = com.renvonix.utils.Tracer.push(this, "writeUserPublishing", new object[] { owner, publishing });
             try
@@ -176,7 +176,7 @@ namespace com.renvonix.admin.server
         /// Each half falls back independently, so a failed repository write does not stop the
         /// publishing write.
         /// </summary>
-        public void addOwnedRepository(com.renvonix.server.security.BoundUser owner, com.renvonix.repository.RepositoryIdentifier identifier, com.renvonix.server.security.Publishing3 publishing)
+        public void addOwnedRepository(com.renvonix.admin.BoundUser owner, com.renvonix.repository.RepositoryIdentifier identifier, com.renvonix.admin.server.Publishing3 publishing)
         {
             object traceContext = com.renvonix.utils.Tracer.push(this, "addOwnedRepository", new object[] { owner, identifier, publishing });
             try
@@ -485,7 +485,7 @@ namespace com.renvonix.admin.server
         /// Inserts publishing for a repository and never updates it. Any failure is taken to mean
         /// publishing already exists and is only logged, so the stored publishing stays as it was.
         /// </summary>
-        public void insertRepositoryPublishing(com.renvonix.server.security.BoundUser owner, com.renvonix.repository.RepositoryIdentifier repositoryIdentifier, com.renvonix.server.security.Publishing3 publishing)
+        public void insertRepositoryPublishing(com.renvonix.admin.BoundUser owner, com.renvonix.repository.RepositoryIdentifier repositoryIdentifier, com.renvonix.admin.server.Publishing3 publishing)
         {
             object traceContext = com.renvonix.utils.Tracer.push(this, "insertRepositoryPublishing", new object[] { owner, repositoryIdentifier, publishing });
             try

@@ -6,7 +6,7 @@ namespace com.renvonix.admin.server
     
     public sealed partial class DatabaseInfoPersistor : IDatabaseInfoPersistor, IDatabaseInfoConstants
     {
-        public void insertTeam(com.renvonix.admin.server.BoundUser owner, com.renvonix.admin.server.TeamThumbnail teamThumbnail, com.renvonix.admin.server.Team3 team, com.renvonix.admin.server.TeamSystemInfo teamSystemInfo)
+        public void insertTeam(com.renvonix.admin.BoundUser owner, com.renvonix.admin.TeamThumbnail teamThumbnail, com.renvonix.admin.Team3 team, com.renvonix.admin.server.TeamSystemInfo teamSystemInfo)
         {
             // Every public method follows the same pattern. Tracer.push is paired with pop in the
             // outer finally, and the inner catch logs the error, so no exception reaches the
@@ -117,7 +117,7 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public void insertTeamPublishing(com.renvonix.admin.server.BoundUser owner, com.renvonix.admin.server.TeamThumbnail teamThumbnail, com.renvonix.admin.server.Publishing3 publishing)
+        public void insertTeamPublishing(com.renvonix.admin.BoundUser owner, com.renvonix.admin.TeamThumbnail teamThumbnail, com.renvonix.admin.server.Publishing3 publishing)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "insertTeamPublishing", new object[] {owner, teamThumbnail, publishing});
             try
@@ -143,7 +143,7 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public void insertUserPublishing(com.renvonix.admin.server.BoundUser owner, com.renvonix.admin.server.Publishing3 publishing)
+        public void insertUserPublishing(com.renvonix.admin.BoundUser owner, com.renvonix.admin.server.Publishing3 publishing)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "insertUserPublishing", new object[] {owner, publishing});
             try
@@ -166,7 +166,7 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public void insertUserSystemInfo(com.renvonix.admin.server.BoundUser owner, com.renvonix.admin.server.UserSystemInfo userSystemInfo)
+        public void insertUserSystemInfo(com.renvonix.admin.BoundUser owner, com.renvonix.admin.server.UserSystemInfo userSystemInfo)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "insertUserSystemInfo", new object[] {owner, userSystemInfo});
             try
@@ -317,7 +317,7 @@ namespace com.renvonix.admin.server
             java.lang.System.@out.println("DatabaseInfoPersistor::eventIDToStatusArrayMap.size    = " + this.eventIDToStatusArrayMap.size());
         }
 
-        public void removeOwnedRepository(com.renvonix.admin.server.BoundUser owner, com.renvonix.repository.RepositoryIdentifier repositoryIdentifier)
+        public void removeOwnedRepository(com.renvonix.admin.BoundUser owner, com.renvonix.repository.RepositoryIdentifier repositoryIdentifier)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "removeOwnedRepository", new object[] {owner, repositoryIdentifier});
             try
@@ -342,7 +342,7 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public void renameRepository(com.renvonix.admin.server.BoundUser owner, com.renvonix.repository.RepositoryIdentifier currentIdentifier, com.renvonix.repository.RepositoryIdentifier newIdentifier)
+        public void renameRepository(com.renvonix.admin.BoundUser owner, com.renvonix.repository.RepositoryIdentifier currentIdentifier, com.renvonix.repository.RepositoryIdentifier newIdentifier)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "renameRepository", new object[] {owner, currentIdentifier, newIdentifier});
             try
@@ -367,7 +367,7 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public void setCalendar(com.renvonix.admin.server.BoundUser owner, com.renvonix.admin.server.SystemUserCalendar calendar)
+        public void setCalendar(com.renvonix.admin.BoundUser owner, com.renvonix.admin.server.SystemUserCalendar calendar)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "setCalendar", new object[] {owner, calendar});
             try
@@ -446,7 +446,7 @@ namespace com.renvonix.admin.server
             }
         }
 
-        public void setUserAddedToContactSet(com.renvonix.admin.server.BoundUser owner, com.fenvovio.jgl.HashSet addedToContactSet)
+        public void setUserAddedToContactSet(com.renvonix.admin.BoundUser owner, com.fenvovio.jgl.HashSet addedToContactSet)
         {
             object traceToken = com.renvonix.utils.Tracer.push(this, "setUserAddedToContactSet", new object[] {owner, addedToContactSet});
             try

@@ -2,13 +2,10 @@ namespace com.renvonix.admin.server {
 using System;
 using com.ms.wfc.io;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.app;
 using com.ms.wfc.ui;
 using com.ms.wfc.data;
 using com.ms.wfc.util;
-using com.ms.xml.Om;
-using com.renvonix.server.licensing;
 using com.renvonix.admin;
 using com.fenvovio.jgl;
 using java.util;
@@ -16,9 +13,6 @@ using java.lang;
 using java.math;
 
 using com.renvonix.utils;
-using com.renvonix.dom.stubs;
-using com.renvonix.alws;
-using com.renvonix.alws.adminmessages;
 
 using Array = com.fenvovio.jgl.Array;
 using HashMap = com.fenvovio.jgl.HashMap;

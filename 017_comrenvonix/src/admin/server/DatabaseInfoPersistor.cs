@@ -2,16 +2,9 @@ namespace com.renvonix.admin.server
 {
 	using com.renvonix.acis;
 	using com.renvonix.server;
-	using com.renvonix.server.password;
-	using com.renvonix.server.smet;
-	using com.renvonix.server.spop;
 	using com.renvonix.admin;
 	using com.renvonix.repository;
 	using com.renvonix.utils;
-	using com.renvonix.admin.server.dwg;
-	using com.renvonix.admin.server.mesh;
-	using com.renvonix.admin.server.offline;
-	using com.renvonix.admin.server.pdf;
 	using com.ms.vjsharp.cor;
    using com.ms.vjsharp.lang;
 

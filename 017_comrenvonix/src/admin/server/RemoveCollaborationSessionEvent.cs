@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 #endif
 using com;
 using com.renvonix.collaboration;
-using com.renvonix.ksn;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.util;

@@ -2,27 +2,12 @@ using System;
 using java.lang;
 using com.renvonix.admin;
 using com.renvonix.admin.server;
-using com.renvonix.admin.server2;
-using com.renvonix.admin.session;
-using com.renvonix.admin.session2;
-using com.renvonix.admin.feature.artwork;
-using com.renvonix.admin.feature.asset;
-using com.renvonix.admin.feature.chat;
-using com.renvonix.admin.feature.collaboration;
-using com.renvonix.admin.feature.team;
-using com.renvonix.admin.feature.version;
-using com.renvonix.admin.mirror2;
 using com.renvonix.messaging;
 using com.renvonix.utils;
 using com.renvonix.repository;
-using com.renvonix.repository.transaction;
 using com.renvonix.executive;
-using com.renvonix.integration;
 using com.renvonix.os;
-using com.renvonix.bricks.Substitution;
 using com.fenvovio.jgl;
-using com.renvonix.admin.feature.team;
-using com.renvonix.admin.feature.folder;
 
 namespace com.renvonix.admin.server
 {

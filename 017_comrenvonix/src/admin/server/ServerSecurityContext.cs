@@ -1,6 +1,5 @@
 using System;
 using java.lang;
-using com.renvonix.admin.session;
 using com.renvonix.crypt;
 using com.renvonix.net;
 using com.renvonix.net.core;

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using com.renvonix.admin.server;
-using com.renvonix.admin.session.calendar;
 using com.renvonix.utils;
 
 namespace com.renvonix.admin.server

@@ -5,7 +5,6 @@ namespace com.renvonix.admin.server{
 	using com.ms.vjsharp.lang;
 	using com.fenvovio.jgl;
 	using com.renvonix.server;
-	using com.renvonix.server.container;
 	/// <summary>
 	/// Immutable notice of a team change; type is one of TYPE_ADD, TYPE_REMOVE or TYPE_UPDATE, and
 	/// the constructor does not check that it falls in that range.

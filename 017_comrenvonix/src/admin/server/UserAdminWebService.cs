@@ -7,7 +7,6 @@ using com.ms.vjsharp.lang;
 
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 
 using java.lang;
 

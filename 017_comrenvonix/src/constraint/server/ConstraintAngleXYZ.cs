@@ -1,15 +1,11 @@
 namespace com.renvonix.constraint.server
 {
-	using XYZ                   = com.renvonix.geometry.XYZ;
-	using UV                    = com.renvonix.geometry.UV;
 	using PointXYZ              = com.renvonix.geometry.PointXYZ;
 	using VectorXYZ             = com.renvonix.geometry.VectorXYZ;
-	using AngleXYZ              = com.renvonix.geometry.AngleXYZ;
 	using AngleUV               = com.renvonix.geometry.AngleUV;
 	using CircleXYZ             = com.renvonix.geometry.CircleXYZ;
 	using LineXYZ               = com.renvonix.geometry.LineXYZ;
 	using PlaneXYZ              = com.renvonix.geometry.PlaneXYZ;
-	using GeomMath              = com.renvonix.geometry.GeomMath;
 	
 	using ApplicationGeometryXYZ    = com.renvonix.dcm.ApplicationGeometryXYZ;
 	using ApplicationGeometryUV     = com.renvonix.dcm.ApplicationGeometryUV;

@@ -1,13 +1,9 @@
 namespace com.renvonix.constraint.server
 {
-	using XYZ                   = com.renvonix.geometry.XYZ;
-	using UV                    = com.renvonix.geometry.UV;
 	using PointXYZ              = com.renvonix.geometry.PointXYZ;
 	using VectorXYZ             = com.renvonix.geometry.VectorXYZ;
-	using AngleXYZ              = com.renvonix.geometry.AngleXYZ;
 	using CircleXYZ             = com.renvonix.geometry.CircleXYZ;
 	using LineXYZ               = com.renvonix.geometry.LineXYZ;
-	using GeomMath              = com.renvonix.geometry.GeomMath;
 	
 	using ApplicationGeometryUV     = com.renvonix.dcm.ApplicationGeometryUV;
 	using ApplicationDimensionXYZ   = com.renvonix.dcm.ApplicationDimensionXYZ;
@@ -21,7 +17,7 @@ namespace com.renvonix.constraint.server
 		/// <summary> Indicates whether this constraint is a Diameter type</summary>
 		/// <returns> false
 		/// </returns>
-		public override bool isDiameter()
+		public virtual bool isDiameter()
 		{
 			// Defaults to false; a diameter subclass must override this.
 			return false;
@@ -30,7 +26,7 @@ namespace com.renvonix.constraint.server
 		/// <summary> Indicates whether this constraint is a Radius type</summary>
 		/// <returns> false
 		/// </returns>
-		public override bool isRadius()
+		public virtual bool isRadius()
 		{
 			// Defaults to false; a radius subclass must override this.
 			return false;
@@ -46,12 +42,12 @@ namespace com.renvonix.constraint.server
         /// Checks whether the figure can take this constraint; the meaning of the result codes is
         /// left to implementations.
         /// </summary>
-        public abstract override int check(IReferenceFigureUV p0);
-        public abstract override double getDiameter();
-        public abstract override double getRadius();
+        public abstract int check(IReferenceFigureUV p0);
+        public abstract double getDiameter();
+        public abstract double getRadius();
         /// <summary>
         /// The single driving value; implementations decide whether it is a radius or a diameter.
         /// </summary>
-        public abstract override double getValue();
+        public abstract double getValue();
 	}
 }

@@ -1,14 +1,10 @@
 namespace com.renvonix.constraint.server
 {
-	using XYZ                   = com.renvonix.geometry.XYZ;
-	using UV                    = com.renvonix.geometry.UV;
 	using PointXYZ              = com.renvonix.geometry.PointXYZ;
 	using VectorXYZ             = com.renvonix.geometry.VectorXYZ;
-	using AngleXYZ              = com.renvonix.geometry.AngleXYZ;
 	using CircleXYZ             = com.renvonix.geometry.CircleXYZ;
 	using LineXYZ               = com.renvonix.geometry.LineXYZ;
 	using PlaneXYZ              = com.renvonix.geometry.PlaneXYZ;
-	using GeomMath              = com.renvonix.geometry.GeomMath;
 	
 	using ApplicationGeometryXYZ    = com.renvonix.dcm.ApplicationGeometryXYZ;
 	using ApplicationGeometryUV     = com.renvonix.dcm.ApplicationGeometryUV;
@@ -29,7 +25,7 @@ namespace com.renvonix.constraint.server
         /// Checks whether the figure can take a radius constraint; the meaning of the result codes
         /// is left to implementations.
         /// </summary>
-        public abstract override int check(IReferenceFigureXYZ p0);
-        public abstract override double getRadius();
+        public abstract int check(IReferenceFigureXYZ p0);
+        public abstract double getRadius();
 	}
 }

@@ -1,13 +1,10 @@
 namespace com.renvonix.constraint.server
 {
-	using XYZ                   = com.renvonix.geometry.XYZ;
-	using UV                    = com.renvonix.geometry.UV;
 	using PointUV               = com.renvonix.geometry.PointUV;
 	using VectorUV              = com.renvonix.geometry.VectorUV;
 	using AngleUV               = com.renvonix.geometry.AngleUV;
 	using CircleUV              = com.renvonix.geometry.CircleUV;
 	using LineUV                = com.renvonix.geometry.LineUV;
-	using GeomMath              = com.renvonix.geometry.GeomMath;
 	
 	using ApplicationGeometryUV     = com.renvonix.dcm.ApplicationGeometryUV;
 	using ApplicationDimensionXYZ   = com.renvonix.dcm.ApplicationDimensionXYZ;

@@ -1,7 +1,6 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using Microsoft.VJSharp;
 
 namespace com.renvonix.constraint.server
 {

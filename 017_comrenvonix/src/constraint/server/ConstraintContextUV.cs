@@ -2,9 +2,7 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using Microsoft.VJSharp;
 using DCMUTILSLib;
-using com.renvonix.enums;
 
 namespace com.renvonix.constraint.server
 {

@@ -3,9 +3,7 @@ using com.renvonix.geometry;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using Microsoft.VJSharp;
 using DCMUTILSLib;
-using com.renvonix.enums;
 using com.renvonix.utils;
 
 namespace com.renvonix.constraint.server

@@ -1,10 +1,8 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.geometry;
-using com.renvonix.enums;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -17,7 +15,7 @@ namespace com.renvonix.constraint.server
 	{
 		public abstract void  constrain(ReferenceFigureUV figure);
 		
-		public abstract override int  check(IReferenceFigureUV p0);
+		public abstract int  check(IReferenceFigureUV p0);
 
         public ConstraintDependenceUV()
 		{

@@ -1,8 +1,6 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.geometry;
-using com.renvonix.enums;
-using Microsoft.VJSharp;
 
 namespace com.renvonix.constraint.server
 {

@@ -1,9 +1,7 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using Microsoft.VJSharp;
 
 using com.renvonix.geometry;
-using com.renvonix.enums;
 using com.renvonix.utils;
 
 
@@ -18,14 +16,14 @@ namespace com.renvonix.constraint.server
 		/// </summary>
 		public abstract void  setDistance(double distance);
 
-		public abstract override VectorUV  getDirection();
+		public abstract VectorUV  getDirection();
 		
-		public abstract override double  getDistance();
+		public abstract double  getDistance();
 
 		/// <summary>
 		/// For a distance constraint the value is the distance itself.
 		/// </summary>
-		public abstract override double  getValue();
+		public abstract double  getValue();
 
         public ConstraintDistanceUV()
 		{

@@ -1,9 +1,7 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.geometry;
-using com.renvonix.enums;
 using com.renvonix.utils;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -22,11 +20,11 @@ namespace com.renvonix.constraint.server
 		
 		public abstract void  setRadius(double radius);
 
-		public abstract override int  check(IReferenceFigureUV p0);
+		public abstract int  check(IReferenceFigureUV p0);
 
-		public abstract override double  getRadius();
+		public abstract double  getRadius();
 
-		public abstract override double  getValue();
+		public abstract double  getValue();
 
         public ConstraintEllipticalMinorRadiusUV()
 		{

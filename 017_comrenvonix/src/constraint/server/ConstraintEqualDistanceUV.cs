@@ -1,7 +1,6 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -18,18 +17,18 @@ namespace com.renvonix.constraint.server
 		/// </summary>
 		public abstract void  constrain(ReferenceFigureUV geometryA, ReferenceFigureUV geometryB, ReferenceFigureUV geometryC, ReferenceFigureUV geometryD);
 		
-		public abstract override bool  matches(Sequence figures);
+		public abstract bool  matches(Sequence figures);
 
-		public abstract override int  check(Sequence p0);
+		public abstract int  check(Sequence p0);
 
-		public abstract override int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
+		public abstract int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
 
 		/// <summary>
 		/// Returns the figuresType given to newEqualDistanceConstraint.
 		/// </summary>
-		public abstract override int  getFiguresType();
+		public abstract int  getFiguresType();
 
-		public abstract override object  getHelpData(IReferenceFigureUV p0);
+		public abstract object  getHelpData(IReferenceFigureUV p0);
 
 		public abstract override bool  matches(IReferenceFigureUV p0);
 

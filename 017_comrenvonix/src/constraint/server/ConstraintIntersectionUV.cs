@@ -1,6 +1,5 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -17,11 +16,11 @@ namespace com.renvonix.constraint.server
 		/// </summary>
 		public abstract void  constrain(ReferenceFigureUV geometryA, ReferenceFigureUV geometryB, ReferencePointUV point);
 		
-		public abstract override int  check(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferencePointUV p2);
+		public abstract int  check(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferencePointUV p2);
 
-		public abstract override int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
+		public abstract int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
 
-		public abstract override object  getHelpData(IReferenceFigureUV p0);
+		public abstract object  getHelpData(IReferenceFigureUV p0);
 
 		public abstract override bool  matches(IReferenceFigureUV p0, IReferenceFigureUV p1);
 

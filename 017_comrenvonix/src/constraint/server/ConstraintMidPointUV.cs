@@ -1,9 +1,7 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.renvonix.enums;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -19,14 +17,14 @@ namespace com.renvonix.constraint.server
 		/// </summary>
 		public abstract void  constrain(ReferenceFigureUV figureA, ReferenceFigureUV figureB, ReferenceFigureUV figureC);
 		
-		public abstract override int  check(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
+		public abstract int  check(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
 
-		public abstract override int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
+		public abstract int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
 
-		public abstract override object  getHelpData(IReferenceFigureUV p0);
+		public abstract object  getHelpData(IReferenceFigureUV p0);
 
 
-        public abstract override bool  matches(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
+        public abstract bool  matches(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
 
 		public abstract override bool  matches(IReferenceFigureUV p0, IReferenceFigureUV p1);
 

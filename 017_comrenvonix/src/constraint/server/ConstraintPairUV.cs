@@ -2,9 +2,7 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.geometry;
-using com.renvonix.enums;
 using com.renvonix.utils;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -15,7 +13,7 @@ namespace com.renvonix.constraint.server
 	{
 		public abstract void  constrain(ReferenceFigureUV geometryA, ReferenceFigureUV geometryB);
 		
-		public abstract override int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
+		public abstract int  check(IReferenceFigureUV p0, IReferenceFigureUV p1);
 
 		public abstract override bool  matches(IReferenceFigureUV p0, IReferenceFigureUV p1);
 
@@ -33,7 +31,7 @@ namespace com.renvonix.constraint.server
 		/// <summary>
 		/// Returns null unless a subclass keeps help data.
 		/// </summary>
-		public override object  getHelpData(IReferenceFigureUV figure)
+		public virtual object  getHelpData(IReferenceFigureUV figure)
 		{
 			object result = null;
 			return result;

@@ -2,8 +2,6 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.geometry;
-using com.renvonix.enums;
-using Microsoft.VJSharp;
 
 
 namespace com.renvonix.constraint.server
@@ -33,34 +31,34 @@ namespace com.renvonix.constraint.server
         
 		public abstract void setUnspecified();
 		
-		public abstract override int check(IReferenceFigureXYZ p0, IReferenceFigureXYZ p1);
+		public abstract int check(IReferenceFigureXYZ p0, IReferenceFigureXYZ p1);
 
-		public abstract override com.renvonix.geometry.AngleUV getAngle();
+		public abstract com.renvonix.geometry.AngleUV getAngle();
 		
-		public abstract override IReferenceFigureXYZ getAngleAxis();
+		public abstract IReferenceFigureXYZ getAngleAxis();
 
-		public abstract override double getDistance();
+		public abstract double getDistance();
 
-		public abstract override int getFirstHalfspace();
+		public abstract int getFirstHalfspace();
 		
-		public abstract override int getOrientation();
+		public abstract int getOrientation();
 
-		public abstract override int getSecondHalfspace();
+		public abstract int getSecondHalfspace();
 		
-		public abstract override bool isAligned();
+		public abstract bool isAligned();
 		
-		public abstract override bool isAntiAligned();
+		public abstract bool isAntiAligned();
 		
 		/// <summary>
 		/// True once setUnspecified has cleared the orientation choice.
 		/// </summary>
-		public abstract override bool isUnspecified();
+		public abstract bool isUnspecified();
 		
 		public abstract override bool matches(IReferenceFigureXYZ p0, IReferenceFigureXYZ p1);
 
 		public abstract override bool matches(IReferenceFigureXYZ p0);
 
-		public abstract override void setAngleAxis(IReferenceFigureXYZ p0);
+		public abstract void setAngleAxis(IReferenceFigureXYZ p0);
 
 		/// <summary>
 		/// Returns false unless a subclass supports fixing help parameters.
@@ -71,7 +69,7 @@ namespace com.renvonix.constraint.server
 			return (bool)result;
 		}
 
-		public override object getHelpData(IReferenceFigureXYZ figure)
+		public virtual object getHelpData(IReferenceFigureXYZ figure)
 		{
 			object result = null;
 			return result;

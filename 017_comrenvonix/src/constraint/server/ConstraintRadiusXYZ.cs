@@ -8,7 +8,7 @@ namespace com.renvonix.constraint.server
 	{
 		public abstract void constrain(IReferenceFigureXYZ figure);
 		public abstract void setRadius(double radius);
-		public abstract override int check(IReferenceFigureXYZ p0);
-		public abstract override double getRadius();
+		public abstract int check(IReferenceFigureXYZ p0);
+		public abstract double getRadius();
 	}
 }

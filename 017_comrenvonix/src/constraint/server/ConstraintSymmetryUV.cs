@@ -11,10 +11,10 @@ namespace com.renvonix.constraint.server
 		/// <summary>
 		/// The three- and two-figure check and matches overloads are all abstract here.
 		/// </summary>
-		public abstract override int check(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
-		public abstract override int check(IReferenceFigureUV p0, IReferenceFigureUV p1);
-		public abstract override object getHelpData(IReferenceFigureUV p0);
-		public abstract override bool matches(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
+		public abstract int check(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
+		public abstract int check(IReferenceFigureUV p0, IReferenceFigureUV p1);
+		public abstract object getHelpData(IReferenceFigureUV p0);
+		public abstract bool matches(IReferenceFigureUV p0, IReferenceFigureUV p1, IReferenceFigureUV p2);
 		public abstract override bool matches(IReferenceFigureUV p0, IReferenceFigureUV p1);
 		public abstract override bool matches(IReferenceFigureUV p0);
 	}

@@ -20,12 +20,12 @@ namespace com.renvonix.constraint.server
 		public abstract void remove();
 		/// <java-flags>1028</java-flags>
 		public abstract Sequence internalReApply(ConstraintContextUV context);
-		public abstract override Sequence getReferenceFigures();
-		public abstract override int getStatus();
-		public abstract override int getType();
-		public abstract override bool isApplied();
-		public abstract override bool matches(IReferenceFigureUV p0);
-		public abstract override bool matches(IReferenceFigureUV p0, IReferenceFigureUV p1);
+		public abstract Sequence getReferenceFigures();
+		public abstract int getStatus();
+		public abstract int getType();
+		public abstract bool isApplied();
+		public abstract bool matches(IReferenceFigureUV p0);
+		public abstract bool matches(IReferenceFigureUV p0, IReferenceFigureUV p1);
 		/// <summary>
 		/// Always returns null after flagging the call as not implemented, so callers get no copy.
 		/// </summary>

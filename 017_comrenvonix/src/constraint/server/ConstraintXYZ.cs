@@ -18,15 +18,15 @@ namespace com.renvonix.constraint.server
 		public abstract void constrain(Sequence refFigures);
 		public abstract ConstraintContextXYZ getContext();
 		public abstract com.renvonix.dcm.ApplicationDimensionXYZ getDimension();
-		public abstract override Sequence getReferenceFigures();
-		public abstract override bool matches(IReferenceFigureXYZ geometryA, IReferenceFigureXYZ geometryB);
+		public abstract Sequence getReferenceFigures();
+		public abstract bool matches(IReferenceFigureXYZ geometryA, IReferenceFigureXYZ geometryB);
 		public abstract void remove();
 		/// <java-flags>1028</java-flags>
 		public abstract Sequence internalReApply(ConstraintContextXYZ context);
-		public abstract override int getStatus();
-		public abstract override int getType();
-		public abstract override bool isApplied();
-		public abstract override bool matches(IReferenceFigureXYZ p0);
+		public abstract int getStatus();
+		public abstract int getType();
+		public abstract bool isApplied();
+		public abstract bool matches(IReferenceFigureXYZ p0);
 		/// <summary>
 		/// Same flow as the UV form: a null result from internalReApply leaves the constraint
 		/// unconstrained.

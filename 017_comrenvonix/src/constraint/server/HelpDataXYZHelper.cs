@@ -16,7 +16,7 @@ namespace com.renvonix.constraint.server
 		
 		private com.renvonix.geometry.PointXYZ point;
 		
-		private com.renvonix.constraint.server.IReferenceFigureXYZ referenceFigure;
+		private com.renvonix.constraint.IReferenceFigureXYZ referenceFigure;
 		
 		private bool fixedParameter;
 		
@@ -24,7 +24,7 @@ namespace com.renvonix.constraint.server
 		/// Holds its values unchanged and has no setters, so every getter returns what was passed
 		/// in here. Point and reference figure are stored as given, not copied.
 		/// </summary>
-		public HelpDataXYZHelper(double parameter, com.renvonix.geometry.PointXYZ point, com.renvonix.constraint.server.IReferenceFigureXYZ referenceFigure, bool fixedParameter)
+		public HelpDataXYZHelper(double parameter, com.renvonix.geometry.PointXYZ point, com.renvonix.constraint.IReferenceFigureXYZ referenceFigure, bool fixedParameter)
 		{
 			
 			this.parameter = parameter;
@@ -50,7 +50,7 @@ namespace com.renvonix.constraint.server
 		{
 			return fixedParameter;
 		}
-		public com.renvonix.constraint.server.IReferenceFigureXYZ getReferenceFigure()
+		public com.renvonix.constraint.IReferenceFigureXYZ getReferenceFigure()
 		{
 			return referenceFigure;
 		}

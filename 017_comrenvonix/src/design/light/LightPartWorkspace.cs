@@ -3,7 +3,6 @@ using java.lang;
 using java.util;
 using com.renvonix.utils;
 using com.renvonix.design.server;
-using com.renvonix.math;
 using com.renvonix.geometry;
 using System.Runtime.InteropServices;
 using com.fenvovio.jgl;
@@ -16,7 +15,6 @@ using com.renvonix.net;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.repository;
-using com.renvonix.decoder;
 using com.renvonix.engineering.server;
 using Array = com.fenvovio.jgl.Array;
 using HashMap = com.fenvovio.jgl.HashMap;
@@ -514,7 +512,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		// exportBOMData
 		//------------------------------------------------------------------------
-		public override bool exportBOMData(string filename)
+		public virtual bool exportBOMData(string filename)
 		{
 			ApplicationContext.getSingleton().getProblemReporter().report(new java.lang.Exception("exportBOMData not supported by LightPartWorkspace"));
 			bool result = false;
@@ -537,7 +535,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		// exportToIGESByteArray
 		//------------------------------------------------------------------------
-		public override sbyte[] exportToIGESByteArray(IgesOptions igesOptions)
+		public virtual sbyte[] exportToIGESByteArray(IgesOptions igesOptions)
 		{
 			sbyte[] result;
 			// Geometry exports need at least load state 1. Otherwise the problem is reported and

@@ -127,7 +127,7 @@ namespace com.renvonix.design.ops
 			}
 		}
 
-        public override IDesignAssociatedGeometry getAssociatedGeometry()
+        public virtual IDesignAssociatedGeometry getAssociatedGeometry()
 		{
 			IDesignAssociatedGeometry result = ownerGeometry;
 			return result;

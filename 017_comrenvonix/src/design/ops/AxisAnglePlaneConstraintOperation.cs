@@ -6,9 +6,7 @@ namespace com.renvonix.design.ops
 	using com.renvonix.constraint;
 
 	using ConstraintException = com.renvonix.constraint.ConstraintException;
-	using AngleFigure = com.renvonix.constraint.IAngleFigureXYZ;
 	using Constraint = com.renvonix.constraint.IConstraintXYZ;
-	using DistanceFigure = com.renvonix.constraint.IDistancePointFigureXYZ;
 	using ReferenceFigure = com.renvonix.constraint.IReferenceFigureXYZ;
 	using com.renvonix.design.server;
 	using com.renvonix.geometry;
@@ -29,7 +27,7 @@ namespace com.renvonix.design.ops
 		}
 		
 		/// <exception cref="ConstraintException" />
-		protected internal override com.fenvovio.jgl.Sequence  newConstraints()
+		public override com.fenvovio.jgl.Sequence  newConstraints()
 		{
 			TransformXYZ dependentTransform, secondTransform;
 			AxisXYZ axis;
@@ -105,7 +103,7 @@ namespace com.renvonix.design.ops
 		}
 		
 		/// <exception cref="ConstraintException" />
-		protected internal override com.fenvovio.jgl.Sequence  newReferenceFigures()
+		public override com.fenvovio.jgl.Sequence  newReferenceFigures()
 		{
 			OperationTargetProxy refProxy = this.getStartProxyFromRemote();
 			com.fenvovio.jgl.Array referenceFigures = new com.fenvovio.jgl.Array();

@@ -7,9 +7,9 @@ namespace com.renvonix.design.ops
 	
 	using TopologyTransaction = com.renvonix.topology.server.TopologyTransaction;
 	using com.renvonix.utils;
-	using Logger = com.renvonix.utils.Logger;
 	using com.renvonix.design;
 	using com.renvonix.design.server;
+	using com.renvonix.design.SM;
 	
 	/// <summary> This class defines the base operation for a new catalog based
 	/// part.  This base operation instantiates a UV box for an arbitrary
@@ -139,7 +139,7 @@ namespace com.renvonix.design.ops
 			}
 			
 			/// <exception cref="CloneNotSupportedException"> </exception>
-			protected internal override System.Object MemberwiseClone()
+			public override System.Object MemberwiseClone()
 			{
 				return base.MemberwiseClone();
 			}

@@ -42,7 +42,7 @@ namespace com.renvonix.design.ops
             this.@operator = @operator;
         }
 
-        public override BooleanOperator getOperator()
+        public virtual BooleanOperator getOperator()
         {
             BooleanOperator op = this.@operator;
 
@@ -50,7 +50,7 @@ namespace com.renvonix.design.ops
         }
 
         /// <exception cref="TopologyException">  </exception>
-        protected internal override void executePart(DesignPartState state, TopologyTransaction transaction)
+        public override void executePart(DesignPartState state, TopologyTransaction transaction)
         {
             try
             {
@@ -115,7 +115,7 @@ namespace com.renvonix.design.ops
             {
             }
 
-            protected internal override Object MemberwiseClone()
+            public override Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -127,7 +127,7 @@ namespace com.renvonix.design.ops
             public ComplexFigureSketchsNotSupportedException() : base("Sketches containing text figures not supported", false)
             {
             }
-            protected internal override Object MemberwiseClone()
+            public override Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }

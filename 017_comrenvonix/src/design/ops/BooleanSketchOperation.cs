@@ -2,6 +2,7 @@ using System;
 
 using com.renvonix.topology;
 using com.renvonix.design.server;
+using com.renvonix.design.SM;
 using com.renvonix.geometry;
 using com.renvonix.topology.server;
 using Sequence = com.fenvovio.jgl.Sequence;
@@ -44,7 +45,7 @@ namespace com.renvonix.design.ops
 		/// operation.
 		/// </returns>
 		
-		public override IDesignSketch getSketch()
+		public virtual IDesignSketch getSketch()
 		{
 			IDesignSketch sketch = this.sketch;
 			
@@ -200,7 +201,7 @@ namespace com.renvonix.design.ops
             }
 
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -217,7 +218,7 @@ namespace com.renvonix.design.ops
                 this.operation.GetType();
             }
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -235,7 +236,7 @@ namespace com.renvonix.design.ops
                 this.operation.GetType();
             }
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -253,7 +254,7 @@ namespace com.renvonix.design.ops
                 this.operation.GetType();
             }
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -272,7 +273,7 @@ namespace com.renvonix.design.ops
             }
 
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -289,7 +290,7 @@ namespace com.renvonix.design.ops
                 this.operation.GetType();
             }
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }
@@ -306,7 +307,7 @@ namespace com.renvonix.design.ops
             }
 
             /// <exception cref="CloneNotSupportedException"> </exception>
-            protected internal override System.Object MemberwiseClone()
+            public override System.Object MemberwiseClone()
             {
                 return base.MemberwiseClone();
             }

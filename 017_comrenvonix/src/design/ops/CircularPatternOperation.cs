@@ -1,5 +1,6 @@
 using com.renvonix.geometry;
 using com.renvonix.parametrics.server;
+using com.renvonix.parametrics;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.renvonix.topology;

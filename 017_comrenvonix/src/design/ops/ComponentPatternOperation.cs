@@ -15,15 +15,15 @@ namespace com.renvonix.design.ops
 		public static int CIRCULARPATTERNTYPE = 0;
 		public static int LINEARPATTERNTYPE = 1;
 
-		public abstract override Restorer executeWithRecord(Restorer previousRestorer);
+		public abstract Restorer executeWithRecord(Restorer previousRestorer);
 
 		public abstract Sequence getPatternDimensionsForAllConfigs();
 
-		public abstract override Sequence getInclusionsForActiveConfig();
+		public abstract Sequence getInclusionsForActiveConfig();
 
-		public abstract override Sequence getInclusionsForConfiguration(java.lang.Integer configID);
+		public abstract Sequence getInclusionsForConfiguration(java.lang.Integer configID);
 
-		public abstract override int getNumberOfElements();
+		public abstract int getNumberOfElements();
 
 		public abstract TransformXYZ getTransform(int dim0, int dim1, int dim2);
 
@@ -44,7 +44,7 @@ namespace com.renvonix.design.ops
 		{
 		}
 
-		public override void applyTransform(TransformXYZ newTransform)
+		public virtual void applyTransform(TransformXYZ newTransform)
 		{
 			// An identity transform changes nothing, so nothing is invalidated and no regen is
 			// forced.
@@ -113,7 +113,7 @@ namespace com.renvonix.design.ops
 		/** 
 		 * Returns an Array of TransformXYZ transforms used throughout the PatternOperation.  
 		 */
-		public override Array getTransforms()
+		public virtual Array getTransforms()
 		{
 			Array transforms = new Array();
 			Sequence components = getPatternElements();
@@ -126,7 +126,7 @@ namespace com.renvonix.design.ops
 			return result;
 		}
 
-		public override Sequence getInclusionsForAllConfigurations()
+		public virtual Sequence getInclusionsForAllConfigurations()
 		{
 			Sequence allInclusions = patternHolder.getInclusions();
 			return allInclusions;
@@ -152,7 +152,7 @@ namespace com.renvonix.design.ops
 			return result;
 		}
 
-		public override IDesignInclusion getSeedInclusion()
+		public virtual IDesignInclusion getSeedInclusion()
 		{
 			IDesignInclusion result;
 			if (patternSeed != null)
@@ -166,19 +166,19 @@ namespace com.renvonix.design.ops
 			return result;
 		}
 
-		public override Sequence getPatternElements()
+		public virtual Sequence getPatternElements()
 		{
 			Sequence components = patternHolder.getPatternElements();
 			return components;
 		}
 
-		public override IReferenceSetXYZ getReferenceSet()
+		public virtual IReferenceSetXYZ getReferenceSet()
 		{
 			IReferenceSetXYZ refs = patternSeed.getReferenceSet();
 			return refs;
 		}
 
-		public override IPatternable getPatternSeed()
+		public virtual IPatternable getPatternSeed()
 		{
 			IPatternable seed = patternSeed;
 			return seed;
@@ -219,7 +219,7 @@ namespace com.renvonix.design.ops
 			}
 		}
 
-		public override void registerTransformListener(ITransformListenerXYZ listener)
+		public virtual void registerTransformListener(ITransformListenerXYZ listener)
 		{
 		}
 
@@ -265,7 +265,7 @@ namespace com.renvonix.design.ops
 		/// The listener moves from the old seed to the new one, so only the current seed sends
 		/// transform changes. A null seed leaves nothing registered.
 		/// </summary>
-		public override void setPatternSeed(IPatternable newPatternSeed)
+		public virtual void setPatternSeed(IPatternable newPatternSeed)
 		{
 			if (patternSeed != null)
 			{
@@ -289,7 +289,7 @@ namespace com.renvonix.design.ops
 			base.terminate();
 		}
 
-		public override void unRegisterTransformListener(ITransformListenerXYZ listener)
+		public virtual void unRegisterTransformListener(ITransformListenerXYZ listener)
 		{
 		}
 

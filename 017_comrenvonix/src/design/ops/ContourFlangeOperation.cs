@@ -315,7 +315,7 @@ namespace com.renvonix.design.ops
             return false;
         }
         
-        public virtual com.renvonix.design.ops.ITopologyOperation getChildOperationForPrimitive(java.lang.Integer primitiveID)
+        public virtual com.renvonix.design.ITopologyOperation getChildOperationForPrimitive(java.lang.Integer primitiveID)
         {
             com.renvonix.design.ops.ITopologyOperation result;
             java.lang.Integer childStateID;

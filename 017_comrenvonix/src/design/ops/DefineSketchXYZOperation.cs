@@ -16,28 +16,14 @@ using System.Runtime.Serialization.Formatters.Binary;
 using com.fenvovio.jgl;
 using Array = com.fenvovio.jgl.Array;
 
-using renvonix.interopServices;
 using com.renvonix.utils;
-using com.renvonix.abstraction;
-using com.renvonix.ib.comcallbacks;
 using com.renvonix.executive;
-using com.renvonix.executive.renvonixObjects;
-using com.renvonix.common;
-using werkzeugbau.generics.dictionary;
-using com.renvonix.arm.server;
-using com.renvonix.arm;
-using com.renvonix.arm.impl;
-using com.renvonix.arm.generated;
-using com.renvonix.arm.server.events;
-using com.renvonix.arm.server.impl;
 
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.design.server.sketchXYZ;
-using com.renvonix.design.server.comcallbacks;
-using com.renvonix.solvespace._bridge.server;
 
 namespace com.renvonix.design.ops
 {

@@ -15,25 +15,12 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using com.fenvovio.jgl;
 
-using renvonix.interopServices;
 using com.renvonix.utils;
-using com.renvonix.abstraction;
-using com.renvonix.ib.comcallbacks;
 using com.renvonix.executive;
-using com.renvonix.executive.renvonixObjects;
-using com.renvonix.common;
-using werkzeugbau.generics.dictionary;
-using com.renvonix.arm.server;
-using com.renvonix.arm;
-using com.renvonix.arm.impl;
-using com.renvonix.arm.generated;
-using com.renvonix.arm.server.events;
-using com.renvonix.arm.server.impl;
 
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
-using com.renvonix.design.server.comcallbacks;
 
 namespace com.renvonix.design.ops
 {

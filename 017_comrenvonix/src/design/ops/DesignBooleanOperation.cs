@@ -21,25 +21,12 @@ using Container = com.fenvovio.jgl.Container;
 using HashSet = com.fenvovio.jgl.HashSet;
 using Guid = com.renvonix.utils.Guid;
 
-using renvonix.interopServices;
 using com.renvonix.utils;
-using com.renvonix.abstraction;
-using com.renvonix.ib.comcallbacks;
 using com.renvonix.executive;
-using com.renvonix.executive.renvonixObjects;
-using com.renvonix.common;
-using werkzeugbau.generics.dictionary;
-using com.renvonix.arm.server;
-using com.renvonix.arm;
-using com.renvonix.arm.impl;
-using com.renvonix.arm.generated;
-using com.renvonix.arm.server.events;
-using com.renvonix.arm.server.impl;
 
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
-using com.renvonix.design.server.comcallbacks;
 
 using com.renvonix.executive.locale;
 using com.renvonix.topology;
@@ -240,7 +227,7 @@ namespace com.renvonix.design.ops
         /// to the part.</p> </summary>
         [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
         [JavaFlags(4)]
-        public override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction)
+        protected internal override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction)
         {
             DesignAssembly assembly = getDedicatedDesignAssembly();
             // The tool assembly takes on the active configuration of the target part before

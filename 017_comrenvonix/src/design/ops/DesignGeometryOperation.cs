@@ -15,25 +15,12 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using com.fenvovio.jgl;
 
-using renvonix.interopServices;
 using com.renvonix.utils;
-using com.renvonix.abstraction;
-using com.renvonix.ib.comcallbacks;
 using com.renvonix.executive;
-using com.renvonix.executive.renvonixObjects;
-using com.renvonix.common;
-using werkzeugbau.generics.dictionary;
-using com.renvonix.arm.server;
-using com.renvonix.arm;
-using com.renvonix.arm.impl;
-using com.renvonix.arm.generated;
-using com.renvonix.arm.server.events;
-using com.renvonix.arm.server.impl;
 
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
-using com.renvonix.design.server.comcallbacks;
 
 namespace com.renvonix.design.ops
 {
@@ -69,9 +56,9 @@ namespace com.renvonix.design.ops
 
         public abstract void updateGeometry();
 
-        public abstract override void setGeometryName(string name);
+        public abstract void setGeometryName(string name);
         
-        public abstract override IDesignReferenceGeometry getGeometry();
+        public abstract IDesignReferenceGeometry getGeometry();
 
         /// <summary> <p>Execute the operation.</p> </summary>
         [JavaFlags(17)]

@@ -55,13 +55,13 @@ namespace com.renvonix.design.ops {
 
         #region MateOperation methods
 
-        public override bool getAligned() { return aligned; }
-        public override IAngleParameter getAngle() { return null; }
-        public override IDoubleParameter getDistance() { return null; }
+        public virtual bool getAligned() { return aligned; }
+        public virtual IAngleParameter getAngle() { return null; }
+        public virtual IDoubleParameter getDistance() { return null; }
         
-        public override bool getNonSpecified() { return nonspecified; }
-        public override bool getOriented() { return oriented; }
-        public override int getType() { return type; }
+        public virtual bool getNonSpecified() { return nonspecified; }
+        public virtual bool getOriented() { return oriented; }
+        public virtual int getType() { return type; }
 
         public virtual VectorXYZ getAngleAxisDirection() { return angleAxisDirection; }
         public virtual bool getPreferTargetAxis() { return preferTargetAxis; }

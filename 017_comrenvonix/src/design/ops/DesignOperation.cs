@@ -52,20 +52,20 @@ namespace com.renvonix.design.ops {
         /// operation's list, but the DesignDimension objects are shared.
         /// </summary>
         [JavaFlags(0x11)]
-        public sealed override Sequence getDimensions() { return (Sequence)dimensions.MemberwiseClone(); }
-        public override Sequence getParameters() { return new Array(); }
+        public Sequence getDimensions() { return (Sequence)dimensions.MemberwiseClone(); }
+        public virtual Sequence getParameters() { return new Array(); }
 
         /// <summary>
         /// XOR with true negates isEmpty(): true when at least one dimension exists.
         /// </summary>
         [JavaFlags(0x11)]
-        public sealed override bool hasDimensions() { bool z = true; return dimensions.isEmpty() ^ z; }
+        public bool hasDimensions() { bool z = true; return dimensions.isEmpty() ^ z; }
 
         [JavaFlags(0x11)]
-        public sealed override bool hasParameters() { bool z = true; return getParameters().isEmpty() ^ z; }
+        public bool hasParameters() { bool z = true; return getParameters().isEmpty() ^ z; }
         
-        public override bool isVisible() { return visible; }       
-        public override void setVisible(bool isVisible) {visible = isVisible;}
+        public virtual bool isVisible() { return visible; }       
+        public virtual void setVisible(bool isVisible) {visible = isVisible;}
         #endregion
 
         //  all operations have a Design...
@@ -178,7 +178,7 @@ namespace com.renvonix.design.ops {
         }
 
 
-        public override void debugDump() {
+        public virtual void debugDump() {
 
             System.Console.WriteLine("Proxy references..");
             var p = getTargetProxies().start();
@@ -225,8 +225,8 @@ namespace com.renvonix.design.ops {
         }
                 
 
-        public override bool isCurrentlyEditing() { return isInEditMode;  }
-        public override void setCurrentlyEditing(bool isInEditMode) { this.isInEditMode = isInEditMode; }
+        public virtual bool isCurrentlyEditing() { return isInEditMode;  }
+        public virtual void setCurrentlyEditing(bool isInEditMode) { this.isInEditMode = isInEditMode; }
 
 
         public override void terminate() { dimensions.clear();  base.terminate(); }
@@ -243,7 +243,7 @@ namespace com.renvonix.design.ops {
         public virtual void setFutureState (DesignState state) { futureState = state;  }
 
         [JavaFlags(0x11)]
-        public sealed override IDesignState getState() { return state; }
+        public IDesignState getState() { return state; }
 
         [JavaFlags(0x11)]
         public DesignState getStateLocal() { return state; }
@@ -258,7 +258,7 @@ namespace com.renvonix.design.ops {
         /// With no state yet, a pending part future state is reported instead; a non-part future
         /// state does nothing.
         /// </summary>
-        public override void resetCachedData() {          
+        public virtual void resetCachedData() {          
 
             if (state != null) {
                 state.invalidate();
@@ -278,12 +278,12 @@ namespace com.renvonix.design.ops {
             }
         }
 
-        public override Restorer onParameterChanging (IParameter parameter, Object newValue) {            
+        public virtual Restorer onParameterChanging (IParameter parameter, Object newValue) {            
             var pc = getDesign().getConfigurationContext();
             return pc.onParameterChanging (parameter, newValue);
         }
 
-        public override Restorer onParameterRemoved (IParameter parameter) {
+        public virtual Restorer onParameterRemoved (IParameter parameter) {
             var pc = getDesign().getConfigurationContext();
             return pc.onDelete (parameter);
         }
@@ -291,19 +291,19 @@ namespace com.renvonix.design.ops {
         /// <summary>
         /// Derived from the state alone, so any operation with a state set counts as executed.
         /// </summary>
-        public override bool wasExecuted() { return state != null;  }
+        public virtual bool wasExecuted() { return state != null;  }
 
         public virtual void execute() {}
-        public override void setIsPatternable(bool isPatternable)  {this.isPatternable = isPatternable;}
-        public override bool getIsPatternable()  {return isPatternable;}
+        public virtual void setIsPatternable(bool isPatternable)  {this.isPatternable = isPatternable;}
+        public virtual bool getIsPatternable()  {return isPatternable;}
 
-        public override int getColor()  {return color;}
-        public override int getEdgeColor()  {return edgeColor;}
+        public virtual int getColor()  {return color;}
+        public virtual int getEdgeColor()  {return edgeColor;}
 
-        public override void setColor(int newColor)  {color = newColor;}
-        public override void setEdgeColor(int newEdgeColor)  {edgeColor = newEdgeColor;}
+        public virtual void setColor(int newColor)  {color = newColor;}
+        public virtual void setEdgeColor(int newEdgeColor)  {edgeColor = newEdgeColor;}
 
-        public override int getReflectivity()  {return reflectivity;}
-        public override void setReflectivity(int reflectivity)  {this.reflectivity = reflectivity;}
+        public virtual int getReflectivity()  {return reflectivity;}
+        public virtual void setReflectivity(int reflectivity)  {this.reflectivity = reflectivity;}
     }
 }

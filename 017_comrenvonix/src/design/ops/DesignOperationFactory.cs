@@ -63,7 +63,7 @@ namespace com.renvonix.design.ops
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				// This runs the Java clone check first, which can throw the declared
 				// CloneNotSupportedException before any shallow copy is made.
@@ -956,7 +956,7 @@ namespace com.renvonix.design.ops
 		}
 
 
-		public com.renvonix.design.ops.IDesignMateOperation newAngleMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IAngleParameter angle, com.renvonix.geometry.VectorXYZ angleAxisDirection)
+		public com.renvonix.design.IDesignMateOperation newAngleMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IAngleParameter angle, com.renvonix.geometry.VectorXYZ angleAxisDirection)
 		{
 			// The angle is narrowed to the server parameter so the operation binds to the live
 			// server object, not a remote stub. The direction vector is passed through as is.
@@ -965,7 +965,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IAssociateMateOperation newAssociateMateOperation(com.renvonix.design.ops.IDesignAssociatedGeometry geometry)
+		public com.renvonix.design.IAssociateMateOperation newAssociateMateOperation(com.renvonix.design.IDesignAssociatedGeometry geometry)
 		{
 			// The cast throws if the sponsor built an operation that is not an
 			// IAssociateMateOperation. A null result, meaning no sponsor or non-associated
@@ -974,7 +974,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newBaseCatalogFeatureOperation(com.renvonix.geometry.PointXYZ upperCorner, com.renvonix.geometry.PointXYZ lowerCorner)
+		public com.renvonix.design.ITopologyOperation newBaseCatalogFeatureOperation(com.renvonix.geometry.PointXYZ upperCorner, com.renvonix.geometry.PointXYZ lowerCorner)
 		{
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.BaseCatalogFeatureOperation(this.workspace, upperCorner, lowerCorner);
 			return retValue;
@@ -1029,7 +1029,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newChamferDDOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter leftSetback, com.renvonix.parametrics.IDoubleParameter rightSetback, bool tangentPropagate)
+		public com.renvonix.design.ITopologyOperation newChamferDDOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter leftSetback, com.renvonix.parametrics.IDoubleParameter rightSetback, bool tangentPropagate)
 		{
 			// Sketches in the selection are dropped here, because allowSketches is false and
 			// newProxiesForTargets discards null proxies.
@@ -1044,7 +1044,7 @@ namespace com.renvonix.design.ops
 		/// This overload defines the chamfer by a setback and an angle, unlike the two-setback form
 		/// above.
 		/// </summary>
-		public com.renvonix.design.ops.ITopologyOperation newChamferDDOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter leftSetback, com.renvonix.parametrics.IAngleParameter angle, bool tangentPropagate)
+		public com.renvonix.design.ITopologyOperation newChamferDDOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter leftSetback, com.renvonix.parametrics.IAngleParameter angle, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter setback = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(leftSetback);
@@ -1056,7 +1056,7 @@ namespace com.renvonix.design.ops
 		/// <summary>
 		/// This is the single-setback form: one distance applies to both sides.
 		/// </summary>
-		public com.renvonix.design.ops.ITopologyOperation newChamferDDOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback, bool tangentPropagate)
+		public com.renvonix.design.ITopologyOperation newChamferDDOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter left = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback);
@@ -1064,7 +1064,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newExternalCosmeticThreadOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter minorDiameter, com.renvonix.parametrics.IDoubleParameter threadLength, bool createChamfer, string calloutString)
+		public com.renvonix.design.ITopologyOperation newExternalCosmeticThreadOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter minorDiameter, com.renvonix.parametrics.IDoubleParameter threadLength, bool createChamfer, string calloutString)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			// The parameters are cast directly, not narrowed through the Orb, so callers must
@@ -1073,7 +1073,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newChamferVertexOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback1, com.renvonix.parametrics.IDoubleParameter setback2, com.renvonix.parametrics.IDoubleParameter setback3, int version)
+		public com.renvonix.design.ITopologyOperation newChamferVertexOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback1, com.renvonix.parametrics.IDoubleParameter setback2, com.renvonix.parametrics.IDoubleParameter setback3, int version)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter sb1 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback1);
@@ -1084,7 +1084,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ICircularComponentPatternOperation newCircularComponentPatternOperation(com.renvonix.design.ops.IPatternable patternSeed, com.renvonix.design.IMember axisMember, com.renvonix.net.IRemote axisTarget, com.renvonix.parametrics.IAngleParameter iAngleParam, com.renvonix.parametrics.IIntegerParameter iCircularNumber, com.renvonix.parametrics.IIntegerParameter iLayerNumber, com.renvonix.parametrics.IDoubleParameter iLayerSpacing, com.renvonix.parametrics.IAngleParameter iLayerTwist, bool angleDirectionReversed, bool layerDirectionReversed)
+		public com.renvonix.design.ICircularComponentPatternOperation newCircularComponentPatternOperation(com.renvonix.design.IPatternable patternSeed, com.renvonix.design.IMember axisMember, com.renvonix.net.IRemote axisTarget, com.renvonix.parametrics.IAngleParameter iAngleParam, com.renvonix.parametrics.IIntegerParameter iCircularNumber, com.renvonix.parametrics.IIntegerParameter iLayerNumber, com.renvonix.parametrics.IDoubleParameter iLayerSpacing, com.renvonix.parametrics.IAngleParameter iLayerTwist, bool angleDirectionReversed, bool layerDirectionReversed)
 		{
 			com.renvonix.parametrics.server.AngleParameter angle = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(iAngleParam);
 			com.renvonix.parametrics.server.IntegerParameter circular = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(iCircularNumber);
@@ -1096,19 +1096,19 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newCoincidentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
+		public com.renvonix.design.IDesignMateOperation newCoincidentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.CoincidentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newConcentricMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
+		public com.renvonix.design.IDesignMateOperation newConcentricMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.ConcentricMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
+		public com.renvonix.design.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			// This delegates with createdBeforeV11 set to false, so new mates take the current
 			// behaviour.
@@ -1116,21 +1116,21 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis, bool createdBeforeV11)
+		public com.renvonix.design.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis, bool createdBeforeV11)
 		{
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.DistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis, createdBeforeV11);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newParallelDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
+		public com.renvonix.design.IDesignMateOperation newParallelDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelDistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newEdgeDraftOperation(com.fenvovio.jgl.Sequence faceProxies, com.fenvovio.jgl.Sequence edgeProxies, object directionPlane, com.renvonix.parametrics.IAngleParameter draftAngle)
+		public com.renvonix.design.ITopologyOperation newEdgeDraftOperation(com.fenvovio.jgl.Sequence faceProxies, com.fenvovio.jgl.Sequence edgeProxies, object directionPlane, com.renvonix.parametrics.IAngleParameter draftAngle)
 		{
 			// directionPlane is proxied even if it already is a proxy. If it is a sketch it
 			// becomes null, because allowSketches is false.
@@ -1142,7 +1142,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newExtrudeSketchOperation(IDesignSketch sketch, com.renvonix.design.IBoundaryCondition boundaryCondition, com.renvonix.parametrics.IAngleParameter draftAngle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, bool isInward, int gapType, com.renvonix.topology.BooleanOperator @operator)
+		public com.renvonix.design.ITopologyOperation newExtrudeSketchOperation(IDesignSketch sketch, com.renvonix.design.IBoundaryCondition boundaryCondition, com.renvonix.parametrics.IAngleParameter draftAngle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, bool isInward, int gapType, com.renvonix.topology.BooleanOperator @operator)
 		{
 			com.renvonix.design.server.DesignSketch dsptr = (com.renvonix.design.server.DesignSketch) this.orb.narrow(sketch);
 			com.renvonix.parametrics.server.AngleParameter angle = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(draftAngle);
@@ -1155,7 +1155,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		private com.renvonix.design.ops.ITopologyOperation newExtrudeSketchOperation(com.renvonix.design.ops.IExtrudeSketchOperation extrudeInterface, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
+		private com.renvonix.design.ITopologyOperation newExtrudeSketchOperation(com.renvonix.design.IExtrudeSketchOperation extrudeInterface, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
 		{
 			// This casts to the concrete ExtrudeSketchOperation to reach its getters, so other
 			// IExtrudeSketchOperation implementations throw here.
@@ -1194,7 +1194,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newFaceDraftOperation(com.fenvovio.jgl.Sequence faceProxies, object draftNeutralPlane, com.renvonix.parametrics.IAngleParameter draftAngle, bool isDraftReversed)
+		public com.renvonix.design.ITopologyOperation newFaceDraftOperation(com.fenvovio.jgl.Sequence faceProxies, object draftNeutralPlane, com.renvonix.parametrics.IAngleParameter draftAngle, bool isDraftReversed)
 		{
 			// An existing proxy is kept as is, to avoid wrapping a proxy inside another proxy.
 			if (!(draftNeutralPlane is com.renvonix.design.ops.OperationTargetProxy))
@@ -1207,7 +1207,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback, bool tangentPropagate)
+		public com.renvonix.design.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter setback, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter fpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback);
@@ -1220,14 +1220,14 @@ namespace com.renvonix.design.ops
 		/// The radius sequences go to FilletOperation without narrowing or proxying. This is the
 		/// variable-radius form.
 		/// </summary>
-		public com.renvonix.design.ops.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.fenvovio.jgl.Sequence startRadiuses, com.fenvovio.jgl.Sequence endRadiuses, bool tangentPropagate)
+		public com.renvonix.design.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.fenvovio.jgl.Sequence startRadiuses, com.fenvovio.jgl.Sequence endRadiuses, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, startRadiuses, endRadiuses, tangentPropagate);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newHelixOperation(com.renvonix.topology.BooleanOperator @operator, IDesignSketch sketch, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IDoubleParameter height, com.renvonix.parametrics.IDoubleParameter pitch, com.renvonix.parametrics.IDoubleParameter revolutions, com.renvonix.parametrics.IDoubleParameter pitchRatio, com.renvonix.parametrics.IDoubleParameter pitchEnd, com.renvonix.parametrics.IAngleParameter taper, com.renvonix.parametrics.IAngleParameter startTransitionAngle, com.renvonix.parametrics.IAngleParameter startFlatAngle, com.renvonix.parametrics.IAngleParameter endTransitionAngle, com.renvonix.parametrics.IAngleParameter endFlatAngle, bool clockwise, bool reverse, bool parallelOrientation, int helixType, int pitchType, int startConditionType, int endConditionType)
+		public com.renvonix.design.ITopologyOperation newHelixOperation(com.renvonix.topology.BooleanOperator @operator, IDesignSketch sketch, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IDoubleParameter height, com.renvonix.parametrics.IDoubleParameter pitch, com.renvonix.parametrics.IDoubleParameter revolutions, com.renvonix.parametrics.IDoubleParameter pitchRatio, com.renvonix.parametrics.IDoubleParameter pitchEnd, com.renvonix.parametrics.IAngleParameter taper, com.renvonix.parametrics.IAngleParameter startTransitionAngle, com.renvonix.parametrics.IAngleParameter startFlatAngle, com.renvonix.parametrics.IAngleParameter endTransitionAngle, com.renvonix.parametrics.IAngleParameter endFlatAngle, bool clockwise, bool reverse, bool parallelOrientation, int helixType, int pitchType, int startConditionType, int endConditionType)
 		{
 			com.renvonix.design.server.DesignSketch dsptr = (com.renvonix.design.server.DesignSketch) this.orb.narrow(sketch);
 			com.renvonix.parametrics.server.DoubleParameter hptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(height);
@@ -1246,7 +1246,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newHoleOperation(IDesignSketch holeLocatingSketch, com.renvonix.design.ops.Hole hole)
+		public com.renvonix.design.ITopologyOperation newHoleOperation(IDesignSketch holeLocatingSketch, com.renvonix.design.Hole hole)
 		{
 			com.renvonix.design.server.BoundaryCondition clientBC;
 			// The caller's Hole is changed in place. Its boundary condition is swapped for the
@@ -1261,7 +1261,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		private com.renvonix.design.ops.ITopologyOperation newHoleOperation(com.renvonix.design.ops.IHoleOperation holeInterface, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
+		private com.renvonix.design.ITopologyOperation newHoleOperation(com.renvonix.design.IHoleOperation holeInterface, com.fenvovio.jgl.HashMap sketchMap, com.fenvovio.jgl.HashMap parameterMap, com.renvonix.geometry.TransformXYZ oldSCStoNewSCS)
 		{
 			// This casts to the concrete HoleOperation, so other IHoleOperation implementations
 			// throw here.
@@ -1282,7 +1282,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newCircularPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.parametrics.IAngleParameter patternSpacing, com.renvonix.parametrics.IIntegerParameter patternCount, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.design.IDesignMember axisMember, bool isReverse, bool patternGeometry)
+		public com.renvonix.design.ITopologyOperation newCircularPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.parametrics.IAngleParameter patternSpacing, com.renvonix.parametrics.IIntegerParameter patternCount, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.design.IDesignMember axisMember, bool isReverse, bool patternGeometry)
 		{
 			// Features are narrowed as a container, not proxied. Patterns refer to features
 			// directly.
@@ -1300,7 +1300,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newTopologyCircularPatternOperation(com.renvonix.topology.IFace seedFace, com.fenvovio.jgl.Sequence noCrossFaces, bool checkResults, com.renvonix.parametrics.IAngleParameter patternSpacing, com.renvonix.parametrics.IIntegerParameter patternCount, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.design.IDesignMember axisMember, bool isReverse)
+		public com.renvonix.design.ITopologyOperation newTopologyCircularPatternOperation(com.renvonix.topology.IFace seedFace, com.fenvovio.jgl.Sequence noCrossFaces, bool checkResults, com.renvonix.parametrics.IAngleParameter patternSpacing, com.renvonix.parametrics.IIntegerParameter patternCount, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.design.IDesignMember axisMember, bool isReverse)
 		{
 			// A sketch given as the seed face becomes null here, because sketches are not allowed.
 			com.renvonix.design.ops.OperationTargetProxy otpptr1 = (com.renvonix.design.ops.OperationTargetProxy) this.newProxyForTarget(seedFace, false);
@@ -1316,7 +1316,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newLinearPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.parametrics.IDoubleParameter patternSpacing1, com.renvonix.parametrics.IDoubleParameter patternSpacing2, com.renvonix.parametrics.IIntegerParameter patternCount1, com.renvonix.parametrics.IIntegerParameter patternCount2, com.renvonix.geometry.IRemoteAxisProducerXYZ axis1, com.renvonix.design.IDesignMember axis1Member, com.renvonix.geometry.IRemoteAxisProducerXYZ axis2, com.renvonix.design.IDesignMember axis2Member, bool isReverse1, bool isReverse2, bool patternGeometry)
+		public com.renvonix.design.ITopologyOperation newLinearPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.parametrics.IDoubleParameter patternSpacing1, com.renvonix.parametrics.IDoubleParameter patternSpacing2, com.renvonix.parametrics.IIntegerParameter patternCount1, com.renvonix.parametrics.IIntegerParameter patternCount2, com.renvonix.geometry.IRemoteAxisProducerXYZ axis1, com.renvonix.design.IDesignMember axis1Member, com.renvonix.geometry.IRemoteAxisProducerXYZ axis2, com.renvonix.design.IDesignMember axis2Member, bool isReverse1, bool isReverse2, bool patternGeometry)
 		{
 			features = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(features);
 			com.renvonix.parametrics.server.DoubleParameter span1 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(patternSpacing1);
@@ -1329,7 +1329,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newTopologyLinearPatternOperation(com.renvonix.topology.IFace seedFace, com.fenvovio.jgl.Sequence noCrossFaces, bool checkResults, com.renvonix.parametrics.IDoubleParameter patternSpacing1, com.renvonix.parametrics.IDoubleParameter patternSpacing2, com.renvonix.parametrics.IIntegerParameter patternCount1, com.renvonix.parametrics.IIntegerParameter patternCount2, com.renvonix.geometry.IRemoteAxisProducerXYZ axis1, com.renvonix.design.IDesignMember axis1Member, com.renvonix.geometry.IRemoteAxisProducerXYZ axis2, com.renvonix.design.IDesignMember axis2Member, bool isReverse1, bool isReverse2)
+		public com.renvonix.design.ITopologyOperation newTopologyLinearPatternOperation(com.renvonix.topology.IFace seedFace, com.fenvovio.jgl.Sequence noCrossFaces, bool checkResults, com.renvonix.parametrics.IDoubleParameter patternSpacing1, com.renvonix.parametrics.IDoubleParameter patternSpacing2, com.renvonix.parametrics.IIntegerParameter patternCount1, com.renvonix.parametrics.IIntegerParameter patternCount2, com.renvonix.geometry.IRemoteAxisProducerXYZ axis1, com.renvonix.design.IDesignMember axis1Member, com.renvonix.geometry.IRemoteAxisProducerXYZ axis2, com.renvonix.design.IDesignMember axis2Member, bool isReverse1, bool isReverse2)
 		{
 			com.renvonix.design.ops.OperationTargetProxy otpptr1 = (com.renvonix.design.ops.OperationTargetProxy) this.newProxyForTarget(seedFace, false);
 			com.fenvovio.jgl.Sequence proxies = this.newProxiesForTargets(noCrossFaces, false);
@@ -1343,7 +1343,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ILinearComponentPatternOperation newLinearComponentPatternOperation(com.renvonix.design.ops.IPatternable patternSeed, com.renvonix.design.IMember rowDirectionMember, com.renvonix.net.IRemote rowDirectionTarget, com.renvonix.design.IMember columnDirectionMember, com.renvonix.net.IRemote columnDirectionTarget, com.renvonix.design.IMember layerDirectionMember, com.renvonix.net.IRemote layerDirectionTarget, com.renvonix.parametrics.IIntegerParameter iRowNumber, com.renvonix.parametrics.IIntegerParameter iColumnNumber, com.renvonix.parametrics.IIntegerParameter iLayerNumber, com.renvonix.parametrics.IDoubleParameter iRowSpacing, com.renvonix.parametrics.IDoubleParameter iColumnSpacing, com.renvonix.parametrics.IDoubleParameter iLayerSpacing, bool rowDirectionReversed, bool columnDirectionReversed, bool layerDirectionReversed)
+		public com.renvonix.design.ILinearComponentPatternOperation newLinearComponentPatternOperation(com.renvonix.design.IPatternable patternSeed, com.renvonix.design.IMember rowDirectionMember, com.renvonix.net.IRemote rowDirectionTarget, com.renvonix.design.IMember columnDirectionMember, com.renvonix.net.IRemote columnDirectionTarget, com.renvonix.design.IMember layerDirectionMember, com.renvonix.net.IRemote layerDirectionTarget, com.renvonix.parametrics.IIntegerParameter iRowNumber, com.renvonix.parametrics.IIntegerParameter iColumnNumber, com.renvonix.parametrics.IIntegerParameter iLayerNumber, com.renvonix.parametrics.IDoubleParameter iRowSpacing, com.renvonix.parametrics.IDoubleParameter iColumnSpacing, com.renvonix.parametrics.IDoubleParameter iLayerSpacing, bool rowDirectionReversed, bool columnDirectionReversed, bool layerDirectionReversed)
 		{
 			com.renvonix.parametrics.server.IntegerParameter row = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(iRowNumber);
 			com.renvonix.parametrics.server.IntegerParameter column = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(iColumnNumber);
@@ -1357,14 +1357,14 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newMirrorPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.design.IDesignMember planeMember, bool patternGeometry)
+		public com.renvonix.design.ITopologyOperation newMirrorPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.design.IDesignMember planeMember, bool patternGeometry)
 		{
 			features = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(features);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MirrorPatternOperation(this.workspace, features, this.session.newTargetProxy(planeMember, plane), patternGeometry);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newLoftOperation(com.fenvovio.jgl.Sequence targets, com.fenvovio.jgl.Sequence SelectedGuideCurveElements, com.fenvovio.jgl.Sequence tangencyControlArray, com.fenvovio.jgl.Sequence takeOffAngleArray, com.fenvovio.jgl.Sequence takeOffFactorArray, bool isSimplified, bool isMinTwisting, bool isClosedBody, bool isMinimizeCurvature, int guideCurveType, com.renvonix.topology.BooleanOperator Operator)
+		public com.renvonix.design.ITopologyOperation newLoftOperation(com.fenvovio.jgl.Sequence targets, com.fenvovio.jgl.Sequence SelectedGuideCurveElements, com.fenvovio.jgl.Sequence tangencyControlArray, com.fenvovio.jgl.Sequence takeOffAngleArray, com.fenvovio.jgl.Sequence takeOffFactorArray, bool isSimplified, bool isMinTwisting, bool isClosedBody, bool isMinimizeCurvature, int guideCurveType, com.renvonix.topology.BooleanOperator Operator)
 		{
 			// Loft is the only caller that allows sketches. Sketch targets and guide curves are
 			// narrowed instead of proxied.
@@ -1374,13 +1374,13 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newDesignBooleanOperation(com.renvonix.design.IDesignWorkspace assemblyWorkspace, com.renvonix.topology.BooleanOperator Operator)
+		public com.renvonix.design.ITopologyOperation newDesignBooleanOperation(com.renvonix.design.IDesignWorkspace assemblyWorkspace, com.renvonix.topology.BooleanOperator Operator)
 		{
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.DesignBooleanOperation(this.workspace, (com.renvonix.design.server.DesignWorkspace) assemblyWorkspace, Operator);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newMoldCavityOperation(com.fenvovio.jgl.Sequence plugs, com.fenvovio.jgl.Sequence blanks)
+		public com.renvonix.design.ITopologyOperation newMoldCavityOperation(com.fenvovio.jgl.Sequence plugs, com.fenvovio.jgl.Sequence blanks)
 		{
 			plugs = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(plugs);
 			blanks = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(blanks);
@@ -1390,26 +1390,26 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newParallelMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
+		public com.renvonix.design.IDesignMateOperation newParallelMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newPerpendicularMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget)
+		public com.renvonix.design.IDesignMateOperation newPerpendicularMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget)
 		{
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.PerpendicularMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget));
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newRemoveFaceOperation(com.fenvovio.jgl.Sequence selection)
+		public com.renvonix.design.ITopologyOperation newRemoveFaceOperation(com.fenvovio.jgl.Sequence selection)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.RemoveFaceOperation(this.workspace, selection);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newOffsetFaceOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter offset)
+		public com.renvonix.design.ITopologyOperation newOffsetFaceOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.OffsetFaceOperation(this.workspace, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
@@ -1417,14 +1417,14 @@ namespace com.renvonix.design.ops
 		}
 
 
-		public com.renvonix.design.ops.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter moveX, com.renvonix.parametrics.IDoubleParameter moveY, com.renvonix.parametrics.IDoubleParameter moveZ)
+		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter moveX, com.renvonix.parametrics.IDoubleParameter moveY, com.renvonix.parametrics.IDoubleParameter moveZ)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveX), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveY), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveZ));
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IDoubleParameter offset)
+		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			// The axis proxy has no member.
@@ -1433,14 +1433,14 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.TransformXYZ directMoveTransform, com.renvonix.geometry.VectorXYZ directMoveVector)
+		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.TransformXYZ directMoveTransform, com.renvonix.geometry.VectorXYZ directMoveVector)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, directMoveTransform, directMoveVector);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.geometry.IRemotePointProducerXYZ fromPoint, com.renvonix.geometry.IRemotePointProducerXYZ toPoint)
+		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.geometry.IRemotePointProducerXYZ fromPoint, com.renvonix.geometry.IRemotePointProducerXYZ toPoint)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.OperationTargetProxy planeProxy = this.session.newTargetProxy(null, plane);
@@ -1450,14 +1450,14 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter offset)
+		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newRevolveSketchOperation(IDesignSketch sketch, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IAngleParameter angle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, int gapType, com.renvonix.topology.BooleanOperator @operator)
+		public com.renvonix.design.ITopologyOperation newRevolveSketchOperation(IDesignSketch sketch, com.renvonix.geometry.IRemoteAxisProducerXYZ axis, com.renvonix.parametrics.IAngleParameter angle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, int gapType, com.renvonix.topology.BooleanOperator @operator)
 		{
 			com.renvonix.design.server.DesignSketch dsptr = (com.renvonix.design.server.DesignSketch) this.orb.narrow(sketch);
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(angle);
@@ -1468,7 +1468,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newShellOperation(com.fenvovio.jgl.Sequence removedFaces, com.renvonix.parametrics.IDoubleParameter thickness, com.fenvovio.jgl.Sequence multiThickFaces, com.fenvovio.jgl.adapters.DoubleArray thicknesses, bool shellInside)
+		public com.renvonix.design.ITopologyOperation newShellOperation(com.fenvovio.jgl.Sequence removedFaces, com.renvonix.parametrics.IDoubleParameter thickness, com.fenvovio.jgl.Sequence multiThickFaces, com.fenvovio.jgl.adapters.DoubleArray thicknesses, bool shellInside)
 		{
 			removedFaces = this.newProxiesForTargets(removedFaces, false);
 			com.renvonix.parametrics.server.DoubleParameter dptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(thickness);
@@ -1477,14 +1477,14 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactor, bool isAboutCentroid)
+		public com.renvonix.design.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactor, bool isAboutCentroid)
 		{
 			com.renvonix.parametrics.server.DoubleParameter scale = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactor);
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, scale, isAboutCentroid);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactorX, com.renvonix.parametrics.IDoubleParameter scaleFactorY, com.renvonix.parametrics.IDoubleParameter scaleFactorZ, bool isAboutCentroid)
+		public com.renvonix.design.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactorX, com.renvonix.parametrics.IDoubleParameter scaleFactorY, com.renvonix.parametrics.IDoubleParameter scaleFactorZ, bool isAboutCentroid)
 		{
 			com.renvonix.parametrics.server.DoubleParameter sx = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorX);
 			com.renvonix.parametrics.server.DoubleParameter sy = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorY);
@@ -1493,13 +1493,13 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newSolidPrimitiveOperation(com.renvonix.geometry.FigureXYZ figure, com.renvonix.topology.BooleanOperator @operator)
+		public com.renvonix.design.ITopologyOperation newSolidPrimitiveOperation(com.renvonix.geometry.FigureXYZ figure, com.renvonix.topology.BooleanOperator @operator)
 		{
 			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.SolidPrimitiveOperation(this.workspace, figure, @operator);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newSweepSketchOperation(IDesignSketch sketch, com.fenvovio.jgl.Sequence pathObjects, com.renvonix.parametrics.IAngleParameter draftAngle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, bool isRigid, int gapType, com.renvonix.topology.BooleanOperator @operator, int sweepType, com.renvonix.design.IDesignMember toGeometryMember, com.renvonix.net.IRemote toGeometryTarget, double toGeometryOffset)
+		public com.renvonix.design.ITopologyOperation newSweepSketchOperation(IDesignSketch sketch, com.fenvovio.jgl.Sequence pathObjects, com.renvonix.parametrics.IAngleParameter draftAngle, com.renvonix.parametrics.IDoubleParameter outsideOffset, com.renvonix.parametrics.IDoubleParameter insideOffset, bool isRigid, int gapType, com.renvonix.topology.BooleanOperator @operator, int sweepType, com.renvonix.design.IDesignMember toGeometryMember, com.renvonix.net.IRemote toGeometryTarget, double toGeometryOffset)
 		{
 			com.renvonix.design.server.DesignSketch dsptr = (com.renvonix.design.server.DesignSketch) this.orb.narrow(sketch);
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(draftAngle);
@@ -1550,13 +1550,13 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, bool aligned, bool oriented, bool nonspecified)
+		public com.renvonix.design.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, bool aligned, bool oriented, bool nonspecified)
 		{
 			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, aligned, oriented, nonspecified);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, com.renvonix.parametrics.IDoubleParameter distance, double tangentOffset, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
+		public com.renvonix.design.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, com.renvonix.parametrics.IDoubleParameter distance, double tangentOffset, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			// This form adds a distance parameter and a plain tangentOffset to the basic tangent
 			// mate.
@@ -1565,7 +1565,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IDesignGeometryOperation newDesignGeometryOperation(com.renvonix.design.ops.IDesignAssociatedGeometry geometry, com.renvonix.design.ops.IGeometryProducer geometryProducer)
+		public com.renvonix.design.IDesignGeometryOperation newDesignGeometryOperation(com.renvonix.design.IDesignAssociatedGeometry geometry, com.renvonix.design.IGeometryProducer geometryProducer)
 		{
 			com.renvonix.design.server.NamedDesignInhabitant named = null;
 			// A non-null geometry must be a NamedDesignInhabitant, or the cast throws. It is
@@ -1580,7 +1580,7 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITopologyOperation newInsertSurfaceOperation(com.renvonix.design.IDesignSurface surface, com.renvonix.topology.IEntityStringWrapper entityStringWrapper, com.renvonix.geometry.TransformXYZ transform)
+		public com.renvonix.design.ITopologyOperation newInsertSurfaceOperation(com.renvonix.design.IDesignSurface surface, com.renvonix.topology.IEntityStringWrapper entityStringWrapper, com.renvonix.geometry.TransformXYZ transform)
 		{
 			// An existing surface is transformed in place, while null creates one from the entity
 			// string. The cast below requires a server DesignSurface either way.
@@ -1592,14 +1592,14 @@ namespace com.renvonix.design.ops
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.ITrimModelOperation newTrimModelOperation(com.renvonix.design.IDesignSurface surface, bool isReversed)
+		public com.renvonix.design.ITrimModelOperation newTrimModelOperation(com.renvonix.design.IDesignSurface surface, bool isReversed)
 		{
 			com.renvonix.design.ops.OperationTargetProxy surfaceProxy = this.session.newTargetProxy(null, surface);
 			com.renvonix.design.ops.ITrimModelOperation retValue = new com.renvonix.design.ops.TrimModelOperation(this.workspace, surfaceProxy, isReversed);
 			return retValue;
 		}
 
-		public com.renvonix.design.ops.IThickenSurfaceOperation newThickenSurfaceOperation(com.renvonix.design.IDesignSurface surface, bool isReversed, bool isBothSides, com.renvonix.parametrics.IDoubleParameter dThickness, com.renvonix.topology.BooleanOperator @operator)
+		public com.renvonix.design.IThickenSurfaceOperation newThickenSurfaceOperation(com.renvonix.design.IDesignSurface surface, bool isReversed, bool isBothSides, com.renvonix.parametrics.IDoubleParameter dThickness, com.renvonix.topology.BooleanOperator @operator)
 		{
 			com.renvonix.design.ops.OperationTargetProxy surfaceProxy = this.session.newTargetProxy(null, surface);
 			// dThickness is cast directly without narrowing, so it must already be a server

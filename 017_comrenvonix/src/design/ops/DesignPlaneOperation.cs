@@ -6,11 +6,9 @@ namespace com.renvonix.design.ops
     using com.fenvovio.jgl;
     using com.ms.vjsharp.cor;
     using com.renvonix.design.server;
-    using com.renvonix.generics;
     using com.renvonix.geometry;
     using com.renvonix.parametrics.server;
     using com.renvonix.parametrics;
-    using com.renvonix.legacy.generics;
     using com.renvonix.topology;
     using com.renvonix.topology.server;
     using com.renvonix.constraint.server;

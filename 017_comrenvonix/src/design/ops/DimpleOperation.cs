@@ -6,11 +6,9 @@ namespace com.renvonix.design.ops
     using com.fenvovio.jgl;
     using com.ms.vjsharp.cor;
     using com.renvonix.design.server;
-    using com.renvonix.generics;
     using com.renvonix.geometry;
     using com.renvonix.parametrics.server;
     using com.renvonix.parametrics;
-    using com.renvonix.legacy.generics;
     using com.renvonix.topology;
     using com.renvonix.topology.server;
     using com.renvonix.constraint.server;
@@ -40,7 +38,7 @@ namespace com.renvonix.design.ops
     /// face, the tool, the base part or the result is unusable.
     /// </summary>
     [JavaFlags (4)]
-    [JavaThrownExceptions ("1;com/renvonix/topology/TopologyException;")] public override SolidBody newClosedFigureToolBody (TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
+    [JavaThrownExceptions ("1;com/renvonix/topology/TopologyException;")] protected internal override SolidBody newClosedFigureToolBody (TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
     {
 
         IFace sketchFace = null;
@@ -297,7 +295,7 @@ namespace com.renvonix.design.ops
     /// </summary>
     [JavaFlags( 4 )]
     [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
-    public override void applyToolToPart(DesignPartState state, TopologyTransaction transaction, SolidBody tool)
+    protected internal override void applyToolToPart(DesignPartState state, TopologyTransaction transaction, SolidBody tool)
     {
         SolidBody targetStateBody = state.getSolidBody();
         if (targetStateBody != null)

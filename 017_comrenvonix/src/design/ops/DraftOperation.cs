@@ -5,9 +5,8 @@ namespace com.renvonix.design.ops
     using com.ms.vjsharp.lang;
     using com.fenvovio.jgl;
     using com.ms.vjsharp.cor;
-    using com.renvonix.generics;
     using com.renvonix.parametrics;
-    using com.renvonix.legacy.generics;
+    using com.renvonix.geometry;
     using com.renvonix.design.server;
     using com.renvonix.parametrics.server;
     using com.renvonix.topology;

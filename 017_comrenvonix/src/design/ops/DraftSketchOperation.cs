@@ -6,10 +6,9 @@ namespace com.renvonix.design.ops
     using com.fenvovio.jgl;
     using com.ms.vjsharp.cor;
     using com.renvonix.design.server;
-    using com.renvonix.generics;
-    using com.renvonix.legacy.generics;
     using com.renvonix.geometry;
     using com.renvonix.parametrics.server;
+    using com.renvonix.parametrics;
     using com.renvonix.topology;
     using com.renvonix.topology.server;
 
@@ -44,7 +43,7 @@ namespace com.renvonix.design.ops
         /// Yields zero when there is no parameter and otherwise clamps the stored angle into the
         /// MIN..MAX draft range; the stored parameter itself is not changed.
         /// </summary>
-        public override AngleUV getActualDraftAngle()
+        public virtual AngleUV getActualDraftAngle()
         {
             AngleUV local;
             if (draftAngle == null)

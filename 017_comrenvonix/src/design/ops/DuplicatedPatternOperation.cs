@@ -5,7 +5,6 @@ namespace com.renvonix.design.ops
     using com.ms.vjsharp.lang;
     using com.fenvovio.jgl;
     using com.ms.vjsharp.cor;
-    using com.renvonix.generics;
     using com.renvonix.design.server;
     using com.renvonix.topology;
     using com.renvonix.topology.server;

@@ -6,7 +6,6 @@ namespace com.renvonix.design.ops
     using com.fenvovio.jgl;
     using com.ms.vjsharp.cor;
     using com.fenvovio.jgl.algorithms;
-    using com.renvonix.generics;
     using com.renvonix.geometry;
     using com.renvonix.parametrics.server;
     using com.renvonix.design.server;

@@ -153,7 +153,7 @@ public sealed class ExtrudeSketchOperation : DraftSketchOperation, IExtrudeSketc
         double o = java.lang.Math.max( designDepth, offsetDepth );
     	return o;
     }
-    public override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap) {
+    protected internal override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap) {
         ExtrudeSketchOperation self = this;
         bool throughAll = boundaryCondition is ThroughAllEndCondition;
         bool midPlane = boundaryCondition is  MidPlaneCondition;

@@ -1,9 +1,6 @@
 using System;
-using com.renvonix.core;
 using com.renvonix.design;
 using com.renvonix.design.server;
-using com.renvonix.dom;
-using com.renvonix.edm;
 using com.renvonix.executive;
 using com.renvonix.geometry;
 using com.renvonix.topology;

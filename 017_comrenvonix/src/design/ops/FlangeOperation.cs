@@ -436,7 +436,7 @@ namespace com.renvonix.design.ops
             return result;
         }
 
-        public override void applyBooleanToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction) 
+        protected internal override void applyBooleanToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction) 
         {
             FlangeOperation fgOp = this;
             validateSketchForComplexFigurePrimitives();
@@ -513,7 +513,7 @@ namespace com.renvonix.design.ops
 
 
         /// <exception cref="com.renvonix.topology.TopologyException"></exception>
-        public override com.renvonix.topology.server.SolidBody newClosedFigureToolBody(com.renvonix.topology.server.TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, com.fenvovio.jgl.HashMap loopIdMap) 
+        protected internal override com.renvonix.topology.server.SolidBody newClosedFigureToolBody(com.renvonix.topology.server.TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, com.fenvovio.jgl.HashMap loopIdMap) 
         {
             FlangeOperation fl = this;
             com.renvonix.topology.server.SolidBody retval = com.renvonix.topology.server.SolidBodyFactory.getSingleton().newPlanarBodyByFigures(transaction, plane, figure.getClosedFigures());
@@ -556,7 +556,7 @@ namespace com.renvonix.design.ops
             return retval;
         }
 
-        public override void applyToolToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction, com.renvonix.topology.server.SolidBody tool) 
+        protected internal override void applyToolToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction, com.renvonix.topology.server.SolidBody tool) 
         {
             com.renvonix.topology.server.SolidBody solidBody = state.getSolidBody();
             if (solidBody != null)

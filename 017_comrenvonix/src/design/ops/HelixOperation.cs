@@ -265,7 +265,7 @@ namespace com.renvonix.design.ops
         }
 
         
-        public override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
+        protected internal override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
         { 
             SolidBody       toolBody ;
             

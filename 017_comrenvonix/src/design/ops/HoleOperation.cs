@@ -2,7 +2,6 @@ namespace com.renvonix.design.ops
 {
     using System;
     using com.renvonix.design.server;
-    using com.renvonix.ee.jedi;
     using com.renvonix.engineering;
     using com.renvonix.engineering.server;
     using com.renvonix.geometry;

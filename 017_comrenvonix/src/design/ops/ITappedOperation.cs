@@ -1,15 +1,10 @@
 using com.fenvovio.jgl;
 using com.renvonix.topology;
 using com.renvonix.geometry;
-using com.renvonix.health;
 using com.renvonix.constraint;
-using com.renvonix.level;
 using com.renvonix.rose;
-using com.renvonix.memento;
-using com.renvonix.containment;
 using com.renvonix.engineering;
 using com.renvonix.server;
-using Renvonix.Rose;
 
 namespace com.renvonix.design.ops
 {

@@ -17,7 +17,7 @@ namespace com.renvonix.design.ops
 	/// Summary description for ImportFileOperation.
 	/// </summary>
 	[Serializable]
-	public abstract class ImportFileOperation : TopologyOperation, com.renvonix.design.ops.IImportFileOperation
+	public abstract class ImportFileOperation : TopologyOperation, com.renvonix.design.IImportFileOperation
 	{
 		/// <summary>
 		/// Holds the raw exchange file data; when null, getSolidBody falls back to the cached SAB
@@ -119,13 +119,13 @@ namespace com.renvonix.design.ops
 			importFileOptions.setHealOnImport(false);
 		}
 
-		public override ImportFileOperationOptions getImportFileOperationOptions()
+		public virtual ImportFileOperationOptions getImportFileOperationOptions()
 		{
 			ImportFileOperationOptions tmp = importFileOptions;
 			return tmp;
 		}
 
-		public override ImportFileOperationReport getImportFileOperationReport()
+		public virtual ImportFileOperationReport getImportFileOperationReport()
 		{
 			ImportFileOperationReport tmp = importFileReport;
 			return tmp;
@@ -135,7 +135,7 @@ namespace com.renvonix.design.ops
 		/// True only when at least one report or the advisor was requested and the report has not
 		/// yet been marked shown, so it is shown at most once.
 		/// </summary>
-		public override bool importFileReportShowable()
+		public virtual bool importFileReportShowable()
 		{
 			if (importFileOptions == null || importFileReport == null)
 			return false;
@@ -149,7 +149,7 @@ namespace com.renvonix.design.ops
 			return false;
 		}
 
-		public override void setImportFileReportUnshownable()
+		public virtual void setImportFileReportUnshownable()
 		{
 			if ((importFileReport != null)) 
 			{

@@ -4,7 +4,6 @@ using com.renvonix.design.server;
 using com.renvonix.engineering;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
-using com.renvonix.rm;
 using com.renvonix.geometry;
 
 
@@ -14,7 +13,7 @@ namespace com.renvonix.design.ops
 	/// Summary description for InsertSurfaceOperation.
 	/// </summary>
 	[Serializable]
-	public class InsertSurfaceOperation : TopologyOperation, com.renvonix.design.ops.IInsertSurfaceOperation
+	public class InsertSurfaceOperation : TopologyOperation, com.renvonix.design.IInsertSurfaceOperation
 	{
 		[Serializable]
 		public class TopologyIOException : TopologyException

@@ -37,7 +37,7 @@ namespace com.renvonix.design.ops{
 			this.dependantSlaveGuid = originalSlaveGuid;
 			firstTarget.setTargetRemote(true);
 		}
-		public override void  fixTransformErrors()
+		public virtual void  fixTransformErrors()
 		{
 			com.renvonix.design.server.DesignAssembly asm = (com.renvonix.design.server.DesignAssembly) getWorkspace().getOwnedDesignLocal();
 			com.renvonix.design.server.DesignMember firstMember = (com.renvonix.design.server.DesignMember) getFirstMemberLocal();
@@ -59,7 +59,7 @@ namespace com.renvonix.design.ops{
 				asm.fixTransformErrors(this.secondTargetInclusion);
 			}
 		}
-		public override com.renvonix.utils.Guid getDependantGuid()
+		public virtual com.renvonix.utils.Guid getDependantGuid()
 		{
 			return this.dependantGuid;
 		}
@@ -71,7 +71,7 @@ namespace com.renvonix.design.ops{
 		{
 			return this.firstTargetInclusion;
 		}
-		public override com.fenvovio.jgl.Sequence getInclusionGuidPathToSlaveDesign()
+		public virtual com.fenvovio.jgl.Sequence getInclusionGuidPathToSlaveDesign()
 		{
 			// Turns the stored master GUID path into a path of inclusion GUIDs, descending one
 			// assembly level per master GUID.

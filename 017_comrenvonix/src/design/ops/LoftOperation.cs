@@ -446,7 +446,7 @@ namespace com.renvonix.design.ops
         /// rejected, and so are open figures whose extent diagonal is a finite length of at least
         /// 1e-6. Open figures below that size, or with a NaN or infinite extent, are let through.
         /// </summary>
-        public override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction)
+        protected internal override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction)
         {
             Sequence loftStages = getLoftStages();
             if (loftStages != null && !(loftStages.isEmpty()))

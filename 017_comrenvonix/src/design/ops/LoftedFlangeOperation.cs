@@ -72,7 +72,7 @@ namespace com.renvonix.design.ops
 		}
 
 		/// <exception cref="com.renvonix.topology.TopologyException"/>
-		public override void applyBooleanToPart(com.renvonix.design.server.DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction)
+		protected internal override void applyBooleanToPart(com.renvonix.design.server.DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction)
 		{
 			// Only the front transition builds the tool body. An empty list means there is no
 			// front element to read.

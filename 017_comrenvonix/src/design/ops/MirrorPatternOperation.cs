@@ -1,4 +1,3 @@
-using Microsoft.VisualC;
 using vjco = com.ms.vjsharp.cor;
 
 using com.renvonix.geometry;

@@ -1,6 +1,5 @@
 using System;
 
-using Microsoft.VisualC;
 using vjco = com.ms.vjsharp.cor;
 
 using com.fenvovio.jgl;
@@ -37,7 +36,7 @@ namespace com.renvonix.design.ops
 
 		}
 
-		public override void applyBooleanToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction)
+		protected internal override void applyBooleanToPart(DesignPartState state, com.renvonix.topology.server.TopologyTransaction transaction)
 		{
 			MockFlangeOperation thisOperation = this;
 			DesignPart part = (DesignPart) getWorkspace().getOwnedDesignLocal();

@@ -1,6 +1,5 @@
 using System;
 
-using Microsoft.VisualC;
 using com.fenvovio.jgl;
 using Array = com.fenvovio.jgl.Array;
 

@@ -1,6 +1,5 @@
 using System;
 
-using Microsoft.VisualC;
 using vjco = com.ms.vjsharp.cor;
 
 using com.fenvovio.jgl;
@@ -13,8 +12,6 @@ using com.renvonix.design.server;
 using com.renvonix.parametrics.server;
 using com.renvonix.geometry;
 using com.renvonix.topology;
-using com.renvonix.reference;
-using com.renvonix.reference.server;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.design.ops

@@ -9,7 +9,7 @@ namespace com.renvonix.design.ops
 /// <summary>
 /// Mates a local offset plane with a remote plane.
 /// </summary>
-public class OffsetPlaneConstraintOperation : com.renvonix.design.InterDesignOperation
+public class OffsetPlaneConstraintOperation : com.renvonix.design.ops.InterDesignOperation
 {
 public OffsetPlaneConstraintOperation(DesignWorkspace workspace, int type, OperationTargetProxy firstTarget, OperationTargetProxy secondTarget, DesignInclusion firstTargetInclusion, DesignInclusion secondTargetInclusion, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis, Guid currentSlaveGuid)
 	: base(workspace, type, firstTarget, secondTarget, aligned, oriented, nonspecified, preferTargetAxis, firstTargetInclusion, secondTargetInclusion, currentSlaveGuid)

@@ -10,7 +10,7 @@ namespace com.renvonix.design.ops
 /// Mates a plane defined by a plane and a point with a remote target. Which of the two the remote
 /// side starts from decides the constraints.
 /// </summary>
-public class OffsetPointPlaneConstraintOperation : com.renvonix.design.InterDesignOperation
+public class OffsetPointPlaneConstraintOperation : com.renvonix.design.ops.InterDesignOperation
 {
 public OffsetPointPlaneConstraintOperation(DesignWorkspace workspace, int type, OperationTargetProxy firstTarget, OperationTargetProxy secondTarget, DesignInclusion firstTargetInclusion, DesignInclusion secondTargetInclusion, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis, Guid currentSlaveGuid)
 	: base(workspace, type, firstTarget, secondTarget, aligned, oriented, nonspecified, preferTargetAxis, firstTargetInclusion, secondTargetInclusion, currentSlaveGuid)

@@ -79,14 +79,14 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
     
     
     [java::JavaFlags(17)]
-    public sealed override Sequence getFeatures()
+    public Sequence getFeatures()
     {
         // A shallow clone: the list can be changed freely, but its elements are shared.
         return (Sequence) originals.MemberwiseClone();
     } //getFeatures
     
     
-    public override bool getPatternGeometry()
+    public virtual bool getPatternGeometry()
     {
         return patternGeometry;
     } //getPatternGeometry
@@ -364,7 +364,7 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
     
     
     [java::JavaFlags(17)]
-    public override sealed bool isNotExecuted()
+    public bool isNotExecuted()
     {
         return executedOperations.isEmpty();
     } //isNotExecuted

@@ -6,10 +6,10 @@ namespace com.renvonix.design.ops
 	using DesignPart = com.renvonix.design.server.DesignPart;
 	using DesignSketch = com.renvonix.design.server.DesignSketch;
 	using FigureUV = com.renvonix.geometry.FigureUV;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
 	using InnerAttribute = com.ms.vjsharp.cor.InnerAttribute;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	using ObjectImpl = com.ms.vjsharp.lang.ObjectImpl;
 	using SolidBody = com.renvonix.topology.server.SolidBody;
 
@@ -78,7 +78,7 @@ namespace com.renvonix.design.ops
 			return supports;
 		}
 		[JavaFlags(4), JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
-		public override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
+		protected internal override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
 		{
 			// Only the closed figures of the sketch become the planar face that is extruded; a
 			// null result means there was no usable closed geometry.

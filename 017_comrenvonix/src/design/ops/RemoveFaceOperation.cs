@@ -6,9 +6,9 @@ namespace com.renvonix.design.ops
 	using DesignWorkspace = com.renvonix.design.server.DesignWorkspace;
 	using TransformXYZ = com.renvonix.geometry.TransformXYZ;
 	using PlaneXYZ = com.renvonix.geometry.PlaneXYZ;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	using SolidBody = com.renvonix.topology.server.SolidBody;
 	using TopologyTransaction = com.renvonix.topology.server.TopologyTransaction;
 

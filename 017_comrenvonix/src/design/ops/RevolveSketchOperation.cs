@@ -15,17 +15,17 @@ namespace com.renvonix.design.ops
 	using PointXYZ = com.renvonix.geometry.PointXYZ;
 	using TransformXYZ = com.renvonix.geometry.TransformXYZ;
 	using VectorXYZ = com.renvonix.geometry.VectorXYZ;
-	using IRevolveSketchProducer = com.renvonix.parametrics.IRevolveSketchProducer;
+	using IRevolveSketchProducer = com.renvonix.design.IRevolveSketchProducer;
 	using AngleParameter = com.renvonix.parametrics.server.AngleParameter;
 	using DoubleParameter = com.renvonix.parametrics.server.DoubleParameter;
-	using RevolveSketchConsort = com.renvonix.parametrics.server.RevolveSketchConsort;
+	using RevolveSketchConsort = com.renvonix.design.RevolveSketchConsort;
 	using ErrorHandling = com.renvonix.utils.ErrorHandling;
 	using ProductVersion = com.renvonix.utils.ProductVersion;
 	using TopologyException = com.renvonix.topology.TopologyException;
 	using BooleanOperator = com.renvonix.topology.BooleanOperator;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	using ObjectImpl = com.ms.vjsharp.lang.ObjectImpl;
 	using TopologyTransaction = com.renvonix.topology.server.TopologyTransaction;
 
@@ -282,7 +282,7 @@ namespace com.renvonix.design.ops
 			this.setDimensions(newRevolveSketchConsort.getAllDimensions());
 		}
 		[JavaFlags(4), JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
-		public override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
+		protected internal override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure, HashMap loopIdMap)
 		{
 			SolidBody body = this.createPlanarBody(transaction, plane, figure);
 			AxisXYZ revolveAxis = null;

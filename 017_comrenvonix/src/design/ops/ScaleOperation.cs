@@ -3,9 +3,9 @@ namespace com.renvonix.design.ops
 	using System;
 	using DesignWorkspace = com.renvonix.design.server.DesignWorkspace;
 	using DoubleParameter = com.renvonix.parametrics.server.DoubleParameter;
-	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	using ObjectImpl = com.ms.vjsharp.lang.ObjectImpl;
 	using TopologyException = com.renvonix.topology.TopologyException;
 	using TopologyTransaction = com.renvonix.topology.server.TopologyTransaction;

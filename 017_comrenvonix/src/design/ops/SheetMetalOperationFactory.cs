@@ -4,7 +4,6 @@ using com.renvonix.design.server;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
 using com.renvonix.geometry;
-using com.renvonix.geometry.@internal;
 using com.renvonix.net;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;

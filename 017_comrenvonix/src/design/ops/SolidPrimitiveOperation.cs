@@ -52,7 +52,7 @@ namespace com.renvonix.design.ops
       /// <exception cref="ACISException">Provides information about an error according to parts and topology containers.</exception>
       [JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
       [JavaFlags(4)]
-      public override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction)
+      protected internal override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction)
       {
          // A new tool body is built from the figure on each apply and then combined with the part
          // using the operator given at construction.

@@ -3,6 +3,7 @@ using com.renvonix.design.server;
 using com.renvonix.design.server.sketchXYZ;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
+using com.renvonix.parametrics.server;
 using com.renvonix.net;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
@@ -376,7 +377,7 @@ namespace com.renvonix.design.ops
 		/// <exception cref="ACISException">Provides information about an error with a topology container containing parts.</exception>
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		[JavaFlags(4)]
-		public override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure,
+		protected internal override SolidBody newClosedFigureToolBody(TopologyTransaction transaction, PlaneXYZ plane, FigureUV figure,
 			HashMap loopIdMap)
 		{
 			// The profile is first made a planar body, which is then swept.

@@ -166,13 +166,13 @@ namespace com.renvonix.design.ops
 		/// The base owns no sketches. setState, terminate and updateDependencies iterate these
 		/// lists, so a subclass with sketches must override them.
 		/// </summary>
-		public override fenvovio.jgl.Sequence getSketches()
+		public virtual fenvovio.jgl.Sequence getSketches()
 		{
 			fenvovio.jgl.Sequence sketches = new fenvovio.jgl.Array();
 			return sketches;
 		}
 		
-		public override fenvovio.jgl.Sequence getSketchXYZs()
+		public virtual fenvovio.jgl.Sequence getSketchXYZs()
 		{
 			fenvovio.jgl.Sequence sketchXYZs = new fenvovio.jgl.Array();
 			return sketchXYZs;
@@ -182,7 +182,7 @@ namespace com.renvonix.design.ops
 		/// Proxies are resolved on every call, and any that fail to resolve are left out (see
 		/// getTargetsFromProxies).
 		/// </summary>
-		public override fenvovio.jgl.Sequence getTargets()
+		public virtual fenvovio.jgl.Sequence getTargets()
 		{
 			fenvovio.jgl.Sequence targets = this.getTargetsFromProxies(this.getTargetProxies());
 			return targets;

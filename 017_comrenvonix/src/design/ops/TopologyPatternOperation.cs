@@ -56,7 +56,7 @@ namespace com.renvonix.design.ops
 		/// <summary>
 		/// Returns null instead of throwing when the seed face cannot be resolved.
 		/// </summary>
-		public override topology.IFace getSeedFace()
+		public virtual topology.IFace getSeedFace()
 		{
 			try
 			{
@@ -74,7 +74,7 @@ namespace com.renvonix.design.ops
 		/// No-cross faces that fail to resolve are skipped without notice, so the result can be
 		/// shorter than the proxy list.
 		/// </summary>
-		public override fenvovio.jgl.Sequence getNoCrossFaces()
+		public virtual fenvovio.jgl.Sequence getNoCrossFaces()
 		{
 			fenvovio.jgl.Sequence noCrossFaces = new fenvovio.jgl.Array();
 			fenvovio.jgl.ForwardIterator noCrossFaceProxiesi = (fenvovio.jgl.ForwardIterator) this.noCrossFaceProxies.start();
@@ -95,7 +95,7 @@ namespace com.renvonix.design.ops
 			return noCrossFaces;
 		}
 		
-		public override bool getCheckResults()
+		public virtual bool getCheckResults()
 		{
 			bool check = (bool) this.checkResults;
 			return check;

@@ -59,12 +59,12 @@ namespace com.renvonix.design.ops
       return copy;
     }
 
-    public override com.renvonix.design.IMember getFirstMember()
+    public virtual com.renvonix.design.IMember getFirstMember()
     {
       return getFirstMemberLocal();
     }
 
-    public override System.Object getFirstTarget(System.Boolean refreshProxyTimeStamp)
+    public virtual System.Object getFirstTarget(System.Boolean refreshProxyTimeStamp)
     {
       try
       {
@@ -111,7 +111,7 @@ namespace com.renvonix.design.ops
       return result;
     }
 
-    public override com.renvonix.design.IMember getSecondMember()
+    public virtual com.renvonix.design.IMember getSecondMember()
     {
       return getSecondMemberLocal();
     }
@@ -131,7 +131,7 @@ namespace com.renvonix.design.ops
       return second;
     }
 
-    public override System.Object getSecondTarget(System.Boolean refreshProxyTimeStamp)
+    public virtual System.Object getSecondTarget(System.Boolean refreshProxyTimeStamp)
     {
       try
       {
@@ -203,7 +203,7 @@ namespace com.renvonix.design.ops
       return first != null ? first.getMemberLocal() : null;
     }
 
-    public override com.renvonix.design.IMember getFirstMemberOriginal()
+    public virtual com.renvonix.design.IMember getFirstMemberOriginal()
     {
       return first != null ? first.getMemberOriginal() : null;
     }
@@ -264,7 +264,7 @@ namespace com.renvonix.design.ops
       return array;
     }
 
-    public override com.renvonix.design.IMember getSecondMemberOriginal()
+    public virtual com.renvonix.design.IMember getSecondMemberOriginal()
     {
       return getSecond() != null ? getSecond().getMemberOriginal() : null;
     }

@@ -2,7 +2,6 @@ using System;
 using com.renvonix.rose;
 using com.renvonix.design.StepPDM;
 using com.renvonix.utils;
-using Debug = com.renvonix.utils.Debug;
 using TimeZone = com.renvonix.design.StepPDM.TimeZone;
 
 namespace com.renvonix.design.rose {    

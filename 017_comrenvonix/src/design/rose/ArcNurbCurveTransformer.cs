@@ -1,7 +1,6 @@
 using System;
-using com.renvonix.rose.RoseUtility;
+using static com.renvonix.rose.RoseUtility;
 using com.renvonix.geometry;
-using com.renvonix.math;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using Array = com.fenvovio.jgl.Array;

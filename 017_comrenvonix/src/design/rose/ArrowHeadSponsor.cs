@@ -4,11 +4,9 @@ using System;
 using com.renvonix.rose;
 using com.renvonix.engineering;
 using com.renvonix.utils;
-using com.renvonix.math;
 using com.fenvovio.jgl;
-using com.renvonix.rose.RoseUtility;
+using static com.renvonix.rose.RoseUtility;
 using com.renvonix.geometry;
-using com.renvonix.document;
 
 namespace com.renvonix.design.rose
 {

@@ -1,33 +1,19 @@
 using System;
-using com.renvonix.Commands;
 using com.renvonix.constraint;
-using com.renvonix.core;
-using com.renvonix.core.BooleanOperations;
-using com.renvonix.core.Infrastructure.Primitives;
-using com.renvonix.cutils;
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.typebuilders.ex;
-using com.renvonix.exceptions;
 using com.renvonix.executive;
 using com.renvonix.geometry;
-using com.renvonix.geometry.curves;
-using com.renvonix.math;
 using com.renvonix.parametrics.server;
-using com.renvonix.parametrics.style;
 using com.renvonix.repository;
 using com.renvonix.rose;
-using com.renvonix.stream.skf;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
-using com.renvonix.bridge;
-using com.renvonix.bridge.server.engineering;
-using com.renvonix.bridge.engineering;
 
 namespace com.renvonix.design.rose
 {

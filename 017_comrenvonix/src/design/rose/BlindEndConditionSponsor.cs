@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.rose;
-using com.renvonix.declarative.rose;
 
 
 

@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.core.BooleanOperations;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.rose;

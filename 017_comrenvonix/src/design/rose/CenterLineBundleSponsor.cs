@@ -18,7 +18,7 @@ namespace com.renvonix.design.rose {
         {
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             CenterLineBundle bundle = (CenterLineBundle)source;
 
             entity.putInteger    ( bundle.getCenterMarkStyle(), "centermarkStyle" );
@@ -32,7 +32,7 @@ namespace com.renvonix.design.rose {
         /// Reads back the attribute names written by exportObject; renaming one on either side
         /// breaks round trips of existing files.
         /// </summary>
-        protected override Object importObject( RoseObject entity ) {
+        public override Object importObject( RoseObject entity ) {
             int       style    = entity.getInteger("centermarkStyle");
             // The direction is a nested entity, so it goes through the converter rather than being
             // read as a plain value.

@@ -18,7 +18,7 @@ namespace com.renvonix.design.rose {
         {
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             CenterFigureUV sketchFigure = (CenterFigureUV)source;
 
             entity.putObject     ( getExportObject( sketchFigure.getCenterlineBundle() ), "centerLineBundle" );
@@ -30,7 +30,7 @@ namespace com.renvonix.design.rose {
         /// The bundle and locator are nested entities resolved through the converter before the
         /// figure is built.
         /// </summary>
-        protected override Object importObject( RoseObject entity ) {
+        public override Object importObject( RoseObject entity ) {
             CenterLineBundle  centerLineBundle     = (CenterLineBundle)getImportObject( entity.getObject("centerLineBundle") );
             FigureUV          locator              = (FigureUV)getImportObject( entity.getObject("locator") );
             double            paperScale           = entity.getDouble ("paperScale");

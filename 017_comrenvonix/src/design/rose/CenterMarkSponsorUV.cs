@@ -18,7 +18,7 @@ namespace com.renvonix.design.rose {
         {
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             CenterFigureUV figure = (CenterFigureUV)source;
 
             entity.putObject     ( getExportObject( figure.getCenterlineBundle() ), "centerLineBundle" );
@@ -30,7 +30,7 @@ namespace com.renvonix.design.rose {
         /// The locator is cast to FigureUV, so any figure sponsor's import result can serve as the
         /// locator.
         /// </summary>
-        protected override Object importObject( RoseObject entity ) {
+        public override Object importObject( RoseObject entity ) {
             CenterLineBundle  centerLineBundle     = (CenterLineBundle)getImportObject( entity.getObject("centerLineBundle") );
             FigureUV          locator              = (FigureUV)getImportObject( entity.getObject("locator") );
             double            paperScale           = entity.getDouble ("paperScale");

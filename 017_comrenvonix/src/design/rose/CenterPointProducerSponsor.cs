@@ -4,7 +4,6 @@ using java = com.ms.vjsharp;
 
 using com.renvonix.rose;
 
-using com.renvonix.server.utility;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 
@@ -20,7 +19,7 @@ namespace com.renvonix.design.rose {
         {
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             CenterPointProducer producer = (CenterPointProducer)source;
             OperationTargetProxy targetProxy = producer.getEdgeProxy();
 
@@ -32,7 +31,7 @@ namespace com.renvonix.design.rose {
         /// The workspace comes from the DesignWorkspace sponsor, so this import relies on that
         /// sponsor having a current import workspace.
         /// </summary>
-        protected sealed override Object importObject( RoseObject entity ) {
+        public sealed override Object importObject( RoseObject entity ) {
             DesignWorkspaceSponsor wsSponsor = (DesignWorkspaceSponsor)getConversionSponsor( "DesignWorkspace" );
             DesignWorkspace workspace = wsSponsor.getCurrentImportWorkspace();
 

@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose {
         public ChamferDDOperationSponsor( STEPConverter converter ) : base( converter, java.lang.Class.FromType( typeof( ChamferDDOperation ) ), "ChamferDDOperation" ) {
         }
 
-        protected override sealed void exportObject( RoseObject entity, Object source) {
+        public override sealed void exportObject( RoseObject entity, Object source) {
             // The base attributes are written first, then the chamfer-specific ones.
             base.exportObject( entity, source );
 
@@ -34,12 +34,12 @@ namespace com.renvonix.design.rose {
         /// The left setback is handed to the base class as its setback, so the base stores it under
         /// its own attribute.
         /// </summary>
-        protected override sealed DoubleParameter getSetbackOverride(Object source) {
+        public override sealed DoubleParameter getSetbackOverride(Object source) {
             ChamferDDOperation op = (ChamferDDOperation)source;
             return (DoubleParameter)op.getLeftSetback();
         }
 
-        protected override sealed MultipleEdgeOperation newImportMultipleEdgeOperation( RoseObject entity, DoubleParameter setback, Sequence targetProxies ) {
+        public override sealed MultipleEdgeOperation newImportMultipleEdgeOperation( RoseObject entity, DoubleParameter setback, Sequence targetProxies ) {
 
             DoubleParameter     rightSetback     = (DoubleParameter)getImportObject ( entity.getObject ("rightSetback") );
             AngleParameter      angle            = (AngleParameter)getImportObject ( entity.getObject ("angle") );

@@ -17,7 +17,7 @@ namespace com.renvonix.design.rose {
         public ChamferVertexOperationSponsor( STEPConverter converter ) : base( converter, java.lang.Class.FromType( typeof( ChamferVertexOperation ) ), "ChamferVertexOperation" ) {
         }
 
-        protected override void exportObject( RoseObject entity, Object source) {
+        public override void exportObject( RoseObject entity, Object source) {
             base.exportObject( entity, source );
 
             ChamferVertexOperation op = (ChamferVertexOperation)source;
@@ -34,7 +34,7 @@ namespace com.renvonix.design.rose {
             entity.putInteger( op.getVersion(), "version" );
         }
 
-        protected override TopologyOperation newImportTopologyOperation( RoseObject entity ) {
+        public override TopologyOperation newImportTopologyOperation( RoseObject entity ) {
             DesignWorkspaceSponsor wsSponsor = (DesignWorkspaceSponsor)getConversionSponsor( "DesignWorkspace" );
             com.renvonix.design.server.DesignWorkspace workspace = wsSponsor.getCurrentImportWorkspace();
 

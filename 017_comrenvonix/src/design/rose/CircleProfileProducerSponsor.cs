@@ -5,7 +5,6 @@ using java = com.ms.vjsharp;
 using com.renvonix.rose;
 
 using com.renvonix.geometry;
-using com.renvonix.server.utility;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 
@@ -22,14 +21,14 @@ namespace com.renvonix.design.rose {
 
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             base.exportObject( entity, source );
             CircleProfileProducer producer = (CircleProfileProducer)source;
             
             entity.putObject     ( getExportObject( producer.getDiameter() ), "diameter" );
         }
 
-        protected sealed override Object importOffsetAngleProfileProducer( RoseObject entity ) {
+        public sealed override Object importOffsetAngleProfileProducer( RoseObject entity ) {
 
             com.renvonix.parametrics.server.DoubleParameter diameter = (com.renvonix.parametrics.server.DoubleParameter)getImportObject ( entity.getObject ("diameter") );
 

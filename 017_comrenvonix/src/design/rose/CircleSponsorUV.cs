@@ -53,7 +53,7 @@ namespace com.renvonix.design.rose {
             }
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             CircleUV circle = (CircleUV)source;
 
             com.renvonix.rose.RoseDesign design = getConverter().getRoseDesign();
@@ -66,7 +66,7 @@ namespace com.renvonix.design.rose {
             entity.putDouble( circle.getRadius(), "radius" );
         }
 
-        protected override Object importObject( com.renvonix.rose.RoseObject entity ) {
+        public override Object importObject( com.renvonix.rose.RoseObject entity ) {
 
             double            radius         = entity.getDouble ("radius");
             com.renvonix.rose.RoseObject    center         = entity.getObject ("position");

@@ -63,11 +63,11 @@ namespace com.renvonix.design.rose {
             }
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             base.exportObject( entity, source );
         }
 
-        protected override CircularFigureXYZ newImportCircularFigure(RoseObject entity, PlaneXYZ basePlane, PointXYZ center, double radius ) {
+        public override CircularFigureXYZ newImportCircularFigure(RoseObject entity, PlaneXYZ basePlane, PointXYZ center, double radius ) {
 
             CircleXYZ circle =  new CircleXYZ( basePlane, radius );
             // The center is set after construction because the constructor only takes the plane

@@ -79,7 +79,7 @@ namespace com.renvonix.design.rose {
             }
         }
 
-        protected override void exportObject( RoseObject entity, Object source) {
+        public override void exportObject( RoseObject entity, Object source) {
 
             CircularArcUV arc = (CircularArcUV)source;
 
@@ -90,7 +90,7 @@ namespace com.renvonix.design.rose {
             RoseUtility.fillNurBCurve2D( getConverter().getRoseDesign(), entity, ArcNurbCurveTransformer.newNurbCurveUV( arc ) );
         }
 
-        protected override Object importObject( RoseObject entity ) {
+        public override Object importObject( RoseObject entity ) {
            object result= new ArcImportHelper().importObject(entity);
 
            return result;

@@ -90,7 +90,7 @@ namespace com.renvonix.design.rose {
             }
         }
 
-        protected override void exportObject( RoseObject entity, Object source ) {
+        public override void exportObject( RoseObject entity, Object source ) {
             base.exportObject( entity, source );
 
             CircularArcXYZ arc = (CircularArcXYZ)source;
@@ -104,7 +104,7 @@ namespace com.renvonix.design.rose {
             entity.putBoolean( arc.isRightHandRule(), "rightHandRule" );
         }
 
-        protected override CircularFigureXYZ newImportCircularFigure( RoseObject entity, PlaneXYZ basePlane, PointXYZ center, double radius ) {
+        public override CircularFigureXYZ newImportCircularFigure( RoseObject entity, PlaneXYZ basePlane, PointXYZ center, double radius ) {
 
             importCircularArcData(entity);
 

@@ -1,4 +1,3 @@
-using com.renvonix.db.model;
 
 namespace com.renvonix.design.rose
 {

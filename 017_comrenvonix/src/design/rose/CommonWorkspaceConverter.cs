@@ -2,20 +2,15 @@ using System;
 using com.renvonix.rose;
 using com.renvonix.parametrics.rose;
 using com.renvonix.parametrics;
-using com.renvonix.rose.ddf;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
 using com.renvonix.design;
 using com.renvonix.design.server;
-using com.renvonix.design.version.rose;
-using com.renvonix.master.rose;
 using com.renvonix.BOM.rose;
 using com.renvonix.repository;
-using com.renvonix.repository.rose;
 using com.renvonix.utils;
-using ACIS41;
 
 namespace com.renvonix.design.rose
 {

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJSharp;
 using com.renvonix.rose;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

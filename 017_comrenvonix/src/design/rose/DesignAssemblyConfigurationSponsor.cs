@@ -1,6 +1,5 @@
 using System;
 
-using Microsoft.VisualJSharp;
 
 using com.renvonix.geometry;
 using com.renvonix.rose; 

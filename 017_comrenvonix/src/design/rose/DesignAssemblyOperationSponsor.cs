@@ -1,6 +1,5 @@
 using System;
 
-using Microsoft.VisualJSharp;
 
 using com.renvonix.rose;
 using com.renvonix.utils;

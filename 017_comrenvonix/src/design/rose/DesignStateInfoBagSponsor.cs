@@ -9,7 +9,7 @@ using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.executive;
 using com.renvonix.design.server;
-using com.renvonix.design.server.DesignConfiguration;
+using static com.renvonix.design.server.DesignConfiguration;
 
 using Array = com.fenvovio.jgl.Array;
 
@@ -23,7 +23,7 @@ namespace com.renvonix.design.rose
 	{
 		public DesignStateInfoBagSponsor(STEPConverter converter) : base(converter, typeof(DesignStateInfoBag), "DesignStateInfoBag"){}
 
-		protected override void exportObject(RoseObject entity, Object source)
+		public override void exportObject(RoseObject entity, Object source)
 		{
 			DesignStateInfoBag bag = (DesignStateInfoBag)source;
 			// Only the first error is written; any further errors in the bag are not exported, so
@@ -100,7 +100,7 @@ namespace com.renvonix.design.rose
 		/// Rebuilds the bag from the entity; absent attributes become null fields, or empty lists
 		/// for errors and warnings.
 		/// </summary>
-		protected override Object importObject(RoseObject entity)
+		public override Object importObject(RoseObject entity)
 		{
 			// The errors and warnings lists are always created, even when empty, while the
 			// aggregate fields below stay null when absent.

@@ -6,7 +6,6 @@ using com.ms.win32;
 
 using com.renvonix.rose;
 using com.renvonix.utils;
-using com.renvonix.module.loader;
 using com.renvonix.executive.locale;
 
 using com.renvonix.design.ops;
@@ -24,7 +23,7 @@ namespace com.renvonix.design.rose
 
 		public DesignStateSponsor(STEPConverter converter) : base(converter, typeof(DesignState), "DesignState"){}
 
-		protected override void exportObject(RoseObject entity, Object source)
+		public override void exportObject(RoseObject entity, Object source)
 		{
 			DesignState state = (DesignState)source;
 			entity.putString(state.getName(),"name");
@@ -44,7 +43,7 @@ namespace com.renvonix.design.rose
 		/// Children are created with newCurrentState under addTo before recursing, so the tree is
 		/// rebuilt depth first in stored order.
 		/// </summary>
-		protected override void doForceAssociation(RoseObject stateEntity, Object target) 
+		public override void doForceAssociation(RoseObject stateEntity, Object target) 
 		{
 			DesignState addTo = (DesignState)target;
 			if (stateEntity.getBoolean("isApplied")) {
@@ -103,7 +102,7 @@ namespace com.renvonix.design.rose
 		/// <summary>
 		/// Direct import is rejected; states must be rebuilt via doForceAssociation.
 		/// </summary>
-		protected override Object importObject(RoseObject entity)
+		public override Object importObject(RoseObject entity)
 		{
 			throw new RoseException(entity.getString("name") + LString.getLocalizedString("SERVER_WAS_NOT_IMPORTED"), false);
 		}

@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 	{
 		public DesignSubAssemblyMemberSponsor(STEPConverter converter) : base(converter, typeof(DesignSubAssemblyMember), "DesignSubAssemblyMember"){}
 
-		protected override void exportObject(RoseObject entity, Object source)
+		public override void exportObject(RoseObject entity, Object source)
 		{
 			DesignSubAssemblyMember member = (DesignSubAssemblyMember)source;
 			Sequence path = member.getPath();
@@ -28,7 +28,7 @@ namespace com.renvonix.design.rose
 			entity.putString(member.getGuid().ToString(), "guid");
 		}
 
-		protected override Object importObject(RoseObject entity)
+		public override Object importObject(RoseObject entity)
 		{
 			Sequence path = new Array();
 			RoseAggregate agg = entity.getAggregate("guidPath");

@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
 		/// The surface is bound to the workspace currently being imported, so this must run during
 		/// a workspace import.
 		/// </summary>
-		protected sealed override Object importObject(RoseObject entity)
+		public sealed override Object importObject(RoseObject entity)
 		{
 			DesignWorkspaceSponsor wspSponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
 			DesignWorkspace workspace = wspSponsor.getCurrentImportWorkspace(); 

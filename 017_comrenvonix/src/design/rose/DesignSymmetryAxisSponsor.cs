@@ -16,7 +16,7 @@ namespace com.renvonix.design.rose
 	{
 		public DesignSymmetryAxisSponsor(STEPConverter converter) : base(converter, typeof(DesignSymmetryAxis), "DesignSymmetryAxis") {}
 
-		protected override void exportObject(RoseObject entity, Object source)
+		public override void exportObject(RoseObject entity, Object source)
 		{
 			base.exportObject(entity, source);
 			DesignSymmetryAxis axis = (DesignSymmetryAxis)source;
@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
 		/// <summary>
 		/// The base sponsor reads the name and axis geometry, and this adds the symmetry proxy.
 		/// </summary>
-		protected override DesignAxis importDesignAxis(RoseObject entity, String name, com.renvonix.geometry.AxisXYZ axis)
+		public override DesignAxis importDesignAxis(RoseObject entity, String name, com.renvonix.geometry.AxisXYZ axis)
 		{
 			DesignWorkspaceSponsor wspSponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
 			DesignWorkspace workspace = wspSponsor.getCurrentImportWorkspace(); 

@@ -16,7 +16,7 @@ namespace com.renvonix.design.rose
 	{
 		public DesignVertexAxisSponsor(STEPConverter converter) : base(converter, typeof(DesignVertexAxis), "DesignVertexAxis") {}
 
-		protected override void exportObject(RoseObject entity, Object source)
+		public override void exportObject(RoseObject entity, Object source)
 		{
 			base.exportObject(entity, source);
 			DesignVertexAxis axis = (DesignVertexAxis)source;
@@ -28,7 +28,7 @@ namespace com.renvonix.design.rose
 		/// Both vertex proxies are read back under the names written by exportObject; either may
 		/// come back null if absent.
 		/// </summary>
-		protected override DesignAxis importDesignAxis(RoseObject entity, String name, com.renvonix.geometry.AxisXYZ axis)
+		public override DesignAxis importDesignAxis(RoseObject entity, String name, com.renvonix.geometry.AxisXYZ axis)
 		{
 			DesignWorkspaceSponsor wspSponsor = (DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace");
 			DesignWorkspace workspace = wspSponsor.getCurrentImportWorkspace(); 

@@ -6,11 +6,9 @@ using com.fenvovio.jgl;
 using com.renvonix.rose;
 using com.renvonix.utils;
 using com.renvonix.repository;
-using com.renvonix.module.loader;
-using com.renvonix.module.workspace;
 using com.renvonix.engineering.server;
 using com.renvonix.design.server;
-using com.renvonix.design.server.DesignConfiguration;
+using static com.renvonix.design.server.DesignConfiguration;
 
 namespace com.renvonix.design.rose
 {
@@ -119,7 +117,7 @@ namespace com.renvonix.design.rose
 		/// <summary>
 		/// Switches the inclusion and ACIS surface sponsors into export mode.
 		/// </summary>
-		protected override void setExportMode()
+		public override void setExportMode()
 		{
 			DesignInclusionSponsor dis = (DesignInclusionSponsor)getCurrentConversionSponsor("DesignInclusion");
 			dis.setExportMode();

@@ -5,8 +5,6 @@ using com.renvonix.engineering;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.identifier;
-using com.renvonix.ipc;
 using com.renvonix.repository;
 using com.renvonix.rose;
 using com.renvonix.utils;

@@ -1,5 +1,4 @@
 using System;
-using renvonix.core.debug;
 using com.renvonix.rose;
 using com.renvonix.design.server;
 using com.renvonix.parametrics.server;

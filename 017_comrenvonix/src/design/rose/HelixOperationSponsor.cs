@@ -7,12 +7,10 @@ using com.renvonix.design.server;
 using com.renvonix.design.ops;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.design.serverglobal;
 using com.renvonix.utils;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
 using com.renvonix.geometry;
-using com.renvonix.design.feature.rules.server;
  		
 namespace com.renvonix.design.rose
 {

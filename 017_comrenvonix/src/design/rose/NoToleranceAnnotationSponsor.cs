@@ -2,12 +2,10 @@ using System;
 using com.renvonix.rose;
 using com.renvonix.executive;
 using com.renvonix.utils;
-using com.renvonix.utils.ros;
 using com.renvonix.engineering;
 
 using com.renvonix.design.server;
 using com.fenvovio.jgl;
-using com.renvonix.math;
 using com.fenvovio.jgl.algorithms;
 
 

@@ -1,8 +1,6 @@
 using System;
 using com.renvonix.rose;
 using com.renvonix.geometry;
-using com.renvonix.math.vector3d;
-using com.renvonix.math.node;
 
 using com.renvonix.design.server;
 using com.renvonix.constraint;

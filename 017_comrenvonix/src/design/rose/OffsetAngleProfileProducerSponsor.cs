@@ -4,8 +4,6 @@ using com.renvonix.rose;
 using com.renvonix.design.server;
 using com.fenvovio.jgl;
 using com.renvonix.parametrics.server;
-using com.renvonix.math;
-using com.renvonix.utils.ros;
 using com.renvonix.geometry;
 using java.io;
 using com.fenvovio.jgl.algorithms;

@@ -3,31 +3,17 @@ namespace com.renvonix.design.rose
 {
 	using com.renvonix.design.server;
 	using com.renvonix.design.ops;
-	using com.renvonix.design.common;
-	using com.renvonix.design.common.graphics;
-	using com.renvonix.design.common.graphics.image;
-	using com.renvonix.design.common.graphics.physical;
-	using com.renvonix.design.common.graphics.font;
-	using com.renvonix.design.common.fileio;
-	using com.renvonix.scripting;
-	using com.renvonix.document;
 	using com.renvonix.geometry;
 	using com.renvonix.dcm;
 	using com.renvonix.constraint;
 	using com.renvonix.constraint.server;
 	using com.renvonix.design;
 	using com.renvonix.design.StepPDM;
-	using com.renvonix.design.context;
-	using com.renvonix.geojava;
 	using com.renvonix.rose;
 	using com.renvonix.parametrics;
 	using com.renvonix.parametrics.server;
 	using com.renvonix.utils;
-	using com.renvonix.routing;
-	using com.renvonix.utils.logging;
 	using com.renvonix.topology;
-	using bridge.services;
-	using bridge.services.server;
 	using com.fenvovio.jgl;
 
 	/// <summary>

@@ -25,7 +25,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  doForceAssociation(RoseObject entity, System.Object target)
+		override public void  doForceAssociation(RoseObject entity, object target)
 		{
 			
 			ReferenceAxisSponsorXYZ sponsor = this;
@@ -42,7 +42,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			base.exportObject(entity, source);

@@ -15,12 +15,12 @@ namespace com.renvonix.design.rose
 	public abstract class ReferenceBSplineCurveSponsorXYZ : ReferenceFigureSponsorXYZ
 	{
 		[JavaFlags(0)]
-		public ReferenceBSplineCurveSponsorXYZ(STEPConverter converter, Class sponsorClass, System.String entityName): base(converter, sponsorClass, entityName)
+		public ReferenceBSplineCurveSponsorXYZ(STEPConverter converter, Class sponsorClass, string entityName): base(converter, sponsorClass, entityName)
 		{
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			base.exportObject(entity, source);

@@ -25,7 +25,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			base.exportObject(entity, source);
@@ -82,7 +82,7 @@ namespace com.renvonix.design.rose
 			throw new RoseException("SERVER_REFERENCEC_WAS_NOT", true);
 		}
         [JavaFlags(0x4)]
-		override public void  doForceAssociation(RoseObject entity, System.Object target)
+		override public void  doForceAssociation(RoseObject entity, object target)
 		{
 			
 			DCMReferenceCircleUV arc = (DCMReferenceCircleUV) target;
@@ -112,7 +112,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public System.Object makeObject(RoseObject entity)
+		override public object makeObject(RoseObject entity)
 		{
 			
 			// Only the circle geometry is read here; context, dependents and fixed state are left

@@ -25,7 +25,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			base.exportObject(entity, source);
@@ -86,7 +86,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  doForceAssociation(RoseObject entity, System.Object target)
+		override public void  doForceAssociation(RoseObject entity, object target)
 		{
 			
 			ApplicationCircleXYZ acirXYZ = (ApplicationCircleXYZ) target;
@@ -115,7 +115,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public System.Object makeObject(RoseObject entity)
+		override public object makeObject(RoseObject entity)
 		{
 			
 			CircleXYZ cirFigure = (CircleXYZ) getImportObject(entity.getObject("circle"));

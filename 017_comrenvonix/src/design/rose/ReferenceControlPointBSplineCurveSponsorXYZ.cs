@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			base.exportObject(entity, source);

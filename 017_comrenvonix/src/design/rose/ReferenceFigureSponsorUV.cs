@@ -16,12 +16,12 @@ namespace com.renvonix.design.rose
 	public abstract class ReferenceFigureSponsorUV : ConversionSponsor
 	{
 		[JavaFlags(0)]
-		public ReferenceFigureSponsorUV(STEPConverter converter, Class sponsorClass, System.String entityName): base(converter, sponsorClass, entityName)
+		public ReferenceFigureSponsorUV(STEPConverter converter, Class sponsorClass, string entityName): base(converter, sponsorClass, entityName)
 		{
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			// Subclasses call this first, so the fixed flag and context are written before their
@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x14)]
-		sealed override public System.Object importObject(RoseObject entity)
+		sealed override public object importObject(RoseObject entity)
 		{
 			
 			// The result must also implement IApplicationGeometryHolderUV, or the cast below

@@ -15,12 +15,12 @@ namespace com.renvonix.design.rose
 	public abstract class ReferenceFigureSponsorXYZ : ConversionSponsor
 	{
 		[JavaFlags(0)]
-		public ReferenceFigureSponsorXYZ(STEPConverter converter, Class sponsorClass, System.String entityName): base(converter, sponsorClass, entityName)
+		public ReferenceFigureSponsorXYZ(STEPConverter converter, Class sponsorClass, string entityName): base(converter, sponsorClass, entityName)
 		{
 		}
 		
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			ApplicationGeometryXYZ refFigure = (ApplicationGeometryXYZ) source;
@@ -30,7 +30,7 @@ namespace com.renvonix.design.rose
 		}
 		
 		[JavaFlags(0x14)]
-		sealed override public System.Object importObject(RoseObject entity)
+		sealed override public object importObject(RoseObject entity)
 		{
 			
 			ApplicationGeometryXYZ refFigure = importReferenceFigure(entity);

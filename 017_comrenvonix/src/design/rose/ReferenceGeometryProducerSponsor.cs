@@ -11,7 +11,7 @@ namespace com.renvonix.design.rose
 	public abstract class ReferenceGeometryProducerSponsor : ConversionSponsor
 	{
 		[JavaFlags(0)]
-		public ReferenceGeometryProducerSponsor(STEPConverter converter, Class sponsorClass, System.String entityName): base(converter, sponsorClass, entityName)
+		public ReferenceGeometryProducerSponsor(STEPConverter converter, Class sponsorClass, string entityName): base(converter, sponsorClass, entityName)
 		{
 		}
 	}

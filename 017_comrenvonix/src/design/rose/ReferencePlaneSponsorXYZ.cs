@@ -22,7 +22,7 @@ namespace com.renvonix.design.rose
 		{
 		}
 		[JavaFlags(0x4)]
-		override public void  doForceAssociation(RoseObject entity, System.Object target)
+		override public void  doForceAssociation(RoseObject entity, object target)
 		{
 			
 			ReferencePlaneSponsorXYZ sponsor = this;
@@ -36,7 +36,7 @@ namespace com.renvonix.design.rose
 			refPlane.preApplyFixed(entity.getBoolean("isFixed"));
 		}
 		[JavaFlags(0x4)]
-		override public void  exportObject(RoseObject entity, System.Object source)
+		override public void  exportObject(RoseObject entity, object source)
 		{
 			
 			base.exportObject(entity, source);

@@ -1,11 +1,8 @@
 using System;
 using com.renvonix.rose;
 using com.renvonix.dcm;
-using com.renvonix.dcm.server;
 using com.renvonix.geometry;
-using com.renvonix.geometry.server;
 using com.renvonix.constraint.server;
-using com.renvonix.report;
 using com.renvonix.utils;
 using com.renvonix.engineering.server;
 

@@ -1,7 +1,6 @@
 // standard imports
 using System;
 using com.renvonix.repository;
-using com.renvonix.presentation;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

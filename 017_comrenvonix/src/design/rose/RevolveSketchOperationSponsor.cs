@@ -5,7 +5,6 @@ using com.renvonix.design.server;
 using com.renvonix.geometry;
 using com.renvonix.rose;
 using com.renvonix.topology;
-using com.renvonix.identity;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 

@@ -1,7 +1,6 @@
 using com.renvonix.rose;
 using com.renvonix.design.server;
 using com.renvonix.geometry;
-using com.renvonix.geometry.server;
 using com.renvonix.utils;
 
 namespace com.renvonix.design.rose

@@ -1,7 +1,6 @@
 using System;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
-using com.renvonix.identity;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.rose;

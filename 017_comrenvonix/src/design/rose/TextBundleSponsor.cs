@@ -3,7 +3,6 @@ using System.Runtime.Remoting;
 using com.ms.wfc.ui;
 using com.renvonix.design.server;
 using com.renvonix.geometry;
-using com.renvonix.geometry.server;
 using com.renvonix.rose;
 using com.renvonix.utils;
 namespace com.renvonix.design.rose

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Remoting;
 using com.renvonix.design.server;
 using com.renvonix.geometry;
-using com.renvonix.geometry.server;
 using com.renvonix.rose;
 using com.ms.wfc.ui;
 using System.ComponentModel;

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Remoting;
 using com.renvonix.design.server;
-using com.renvonix.geometry.server;
 using com.renvonix.topology.server;
 using com.renvonix.constraint;
 using com.renvonix.engineering.server;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Remoting;
 using com.fenvovio.jgl;
 using com.renvonix.design.server;
-using com.renvonix.geometry.server;
 using com.renvonix.topology;
 using com.renvonix.constraint.server;
 using com.renvonix.parametrics.server;

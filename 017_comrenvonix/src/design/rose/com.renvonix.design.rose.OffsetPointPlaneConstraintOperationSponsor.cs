@@ -6,7 +6,6 @@ using com.renvonix.utils;
 using com.renvonix.parametrics.server;
 using com.renvonix.constraint;
 using com.renvonix.geometry;
-using com.renvonix.dims;
 using com.renvonix.engineering;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;

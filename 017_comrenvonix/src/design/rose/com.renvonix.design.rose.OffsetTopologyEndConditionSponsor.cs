@@ -5,11 +5,9 @@ using com.ms.vjsharp.lang;
 using com.renvonix.rose;
 using com.renvonix.utils;
 using com.renvonix.parametrics.server;
-using com.renvonix.parametrics.opconds;
 using com.renvonix.geometry;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
-using com.renvonix.design.server.bc;
 
 namespace com.renvonix.design.rose
 {

@@ -3,7 +3,6 @@ using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
-using com.renvonix.design.server.bc;
 using com.renvonix.design.server.sketchXYZ;
 using com.renvonix.geometry;
 using com.renvonix.constraint.server;

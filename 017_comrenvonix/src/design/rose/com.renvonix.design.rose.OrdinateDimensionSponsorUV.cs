@@ -6,7 +6,6 @@ using com.renvonix.rose;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
 using com.renvonix.constraint;
-using com.renvonix.dims;
 using com.renvonix.constraint.server;
 
 namespace com.renvonix.design.rose

@@ -536,7 +536,7 @@ namespace com.renvonix.design.server
 			{
                 enclosing = enclosing_Renamed;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -576,7 +576,7 @@ namespace com.renvonix.design.server
 				enclosing = enclosing_Renamed;
 				redoMemberList = memberList;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -625,7 +625,7 @@ namespace com.renvonix.design.server
 				this.visibility = newVisibility;
 				this.oldVisibility = oldVisibility;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -672,7 +672,7 @@ namespace com.renvonix.design.server
 				this.newVisibility = newVisibility;
 				this.oldVisibility = oldVisibility;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -720,7 +720,7 @@ namespace com.renvonix.design.server
 				this.undoMoveVector = redoVector;
 				this.redoMoveVector = undoVector;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -761,7 +761,7 @@ namespace com.renvonix.design.server
 				this.scaleFactor = scaleFactor;
 				this.oldFactor = oldFactor;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -803,7 +803,7 @@ namespace com.renvonix.design.server
                 this.oldStepHolders = oldHolders;
                 
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();
@@ -848,7 +848,7 @@ namespace com.renvonix.design.server
 				stepNames = steps;
 				stepInfoHolders = holders;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 System.Object tempObject = base.MemberwiseClone();

@@ -1,7 +1,6 @@
 namespace com.renvonix.design.server
 {
 	using System;
-	using Name = com.renvonix.util.Name;
 
 	using Assembly = System.Reflection.Assembly;
 

@@ -2,7 +2,6 @@ namespace com.renvonix.design.server
 {
 	using System;
 
-	using Name = com.renvonix.util.Name;
 
 	/// <summary>
 	/// Vector producer giving the unit direction of an axis target, in the axis proxy's transformed

@@ -4,7 +4,6 @@ namespace com.renvonix.design.server
 	using com.renvonix.parametrics;
 	using com.renvonix.parametrics.server;
 
-	using Name = com.renvonix.util.Name;
 
 	using Assembly = System.Reflection.Assembly;
 

@@ -4,7 +4,7 @@ using com.renvonix.utils;
 using com.renvonix.design;
 namespace com.renvonix.design.server{
 	[JavaInterfaces("1;com/renvonix/design/IGeometryProducerFactory;")]
-	public class AxisProducerFactory:System.Object, com.renvonix.design.server.IGeometryProducerFactory
+	public class AxisProducerFactory:System.Object, com.renvonix.design.IGeometryProducerFactory
 	{
 		public AxisProducerFactory(DesignSession session)
 		{
@@ -653,7 +653,7 @@ namespace com.renvonix.design.server{
 		private com.renvonix.design.server.DesignSession session;
 		private com.renvonix.design.IDesignWorkspace workspace;
 		private com.renvonix.utils.Router router;
-		private com.renvonix.design.server.IGeometryProducer axisProducer;
+		private com.renvonix.design.IGeometryProducer axisProducer;
 		private com.renvonix.utils.IRouteConnector twoPlaneAxisProducer;
 		private com.renvonix.utils.IRouteConnector oneEdgeAxisProducer;
 		private com.renvonix.utils.IRouteConnector edgeEndAxisProducer;

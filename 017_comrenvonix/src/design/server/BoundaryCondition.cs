@@ -59,17 +59,17 @@ namespace com.renvonix.design.server
             this.isDepthNegative = isDepthNegative;
         }
 
-        public abstract override IBoundaryCondition copyTransform(TransformXYZ transform, bool keepProducers);
+        public abstract IBoundaryCondition copyTransform(TransformXYZ transform, bool keepProducers);
 
-        public abstract override double getActualDepth();
+        public abstract double getActualDepth();
 
-        public abstract override bool isValid();
+        public abstract bool isValid();
 
         /// <summary>
         /// Only the copy is marked as a pattern instance. It keeps the same transform it was copied
         /// with, and a null copy is passed back unchanged.
         /// </summary>
-        public override IBoundaryCondition copyTransform(TransformXYZ transform, bool keepProducers, bool isGeometryPatternInstance)
+        public virtual IBoundaryCondition copyTransform(TransformXYZ transform, bool keepProducers, bool isGeometryPatternInstance)
         {
             IBoundaryCondition result = copyTransform(transform, keepProducers);
             if (result != null)
@@ -84,7 +84,7 @@ namespace com.renvonix.design.server
             return result;
         }
 
-        public sealed override IDoubleParameter getDepth()
+        public IDoubleParameter getDepth()
         {
             IDoubleParameter result = getDepthLocal();
             return result;
@@ -95,7 +95,7 @@ namespace com.renvonix.design.server
         /// is kept, and with no vector at all the result is unit X. The depth sign flips only a
         /// real direction, never that default.
         /// </summary>
-        public sealed override VectorXYZ getDirection()
+        public VectorXYZ getDirection()
         {
             VectorXYZ result;
             if (directionProducer != null)
@@ -117,7 +117,7 @@ namespace com.renvonix.design.server
             return result;
         }
 
-        public sealed override IVectorProducerXYZ getDirectionProducer()
+        public IVectorProducerXYZ getDirectionProducer()
         {
             IVectorProducerXYZ result = directionProducer;
             return result;
@@ -126,7 +126,7 @@ namespace com.renvonix.design.server
         /// <summary>
         /// Same caching rule as getDirection: the producer wins, then the cache, then the origin.
         /// </summary>
-        public sealed override PointXYZ getRootPoint()
+        public PointXYZ getRootPoint()
         {
             if (rootPointProducer != null)
             {
@@ -144,7 +144,7 @@ namespace com.renvonix.design.server
             return result;
         }
 
-        public sealed override IPointProducerXYZ getRootPointProducer()
+        public IPointProducerXYZ getRootPointProducer()
         {
             IPointProducerXYZ result = rootPointProducer;
             return result;
@@ -160,7 +160,7 @@ namespace com.renvonix.design.server
             this.direction = null;
         }
 
-        public sealed override void setRootPointProducer(IPointProducerXYZ rootPointProducer)
+        public void setRootPointProducer(IPointProducerXYZ rootPointProducer)
         {
             this.rootPointProducer = rootPointProducer;
             this.rootPoint = null;
@@ -187,13 +187,13 @@ namespace com.renvonix.design.server
             isDepthNegative ^= ON;
         }
 
-        public override bool getIsDepthNegative()
+        public virtual bool getIsDepthNegative()
         {
             bool result = isDepthNegative;
             return result;
         }
 
-        public override void setIsDepthNegative(bool isDepthNegative)
+        public virtual void setIsDepthNegative(bool isDepthNegative)
         {
             this.isDepthNegative = isDepthNegative;
         }
@@ -202,7 +202,7 @@ namespace com.renvonix.design.server
         /// Only topology and axis direction producers carry a proxy. Any other producer, or none,
         /// gives null.
         /// </summary>
-        public override IDesignMember getDirectionMember()
+        public virtual IDesignMember getDirectionMember()
         {
             IDesignMember result = null;
             OperationTargetProxy proxy = null;
@@ -225,7 +225,7 @@ namespace com.renvonix.design.server
             return result;
         }
 
-        public override IRemote getDirectionTarget()
+        public virtual IRemote getDirectionTarget()
         {
             IRemote result = null;
             OperationTargetProxy proxy = null;

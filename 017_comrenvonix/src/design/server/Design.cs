@@ -17,7 +17,6 @@ using com.renvonix.os;
 using com.renvonix.repository;
 using com.renvonix.database;
 using com.renvonix.design.ops;
-using com.renvonix.evaluators;
 using com.renvonix.net;
 using com.renvonix.design;
 using com.fenvovio.jgl;
@@ -93,7 +92,7 @@ namespace com.renvonix.design.server
 			solidCount = 0;
 		}
 
-		public override Sequence activateParametersForConfiguration(java.lang.Integer configurationId, Sequence ownerUpdateRequiredValues)
+		public virtual Sequence activateParametersForConfiguration(java.lang.Integer configurationId, Sequence ownerUpdateRequiredValues)
 		{
 			Sequence newUpdateRequiredParms = getConfigurationContext().activateParametersForConfiguration(configurationId, ownerUpdateRequiredValues);
 			return newUpdateRequiredParms;
@@ -124,7 +123,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		public override int countSectionViews()
+		public virtual int countSectionViews()
 		{
 			int count = sectionViews.size();
 			return count;
@@ -135,7 +134,7 @@ namespace com.renvonix.design.server
 		/// dimension, or null when none does. The dimension is narrowed first so that comparison
 		/// happens against the local DesignDimension object.
 		/// </summary>
-		public override IRemote findDimensionSource(IDesignDimension dimension)
+		public virtual IRemote findDimensionSource(IDesignDimension dimension)
 		{
 			DesignDimension targetDimension = ((DesignDimension)(Orb.getSingleton().narrow((IRemote)dimension)));
 			ForwardIterator iterator = states.start();
@@ -152,25 +151,25 @@ namespace com.renvonix.design.server
 			return candidateSource1;
 		}
 
-		public override Sequence getAnnotationHolders()
+		public virtual Sequence getAnnotationHolders()
 		{
 			Sequence result = getVisibleDesignInhabitants(annotations);
 			return result;
 		}
 
-		public override Sequence getAxes()
+		public virtual Sequence getAxes()
 		{
 			Sequence result = getAxesFromStates();
 			return result;
 		}
 
-		public override Sequence getAxesAndStates()
+		public virtual Sequence getAxesAndStates()
 		{
 			Sequence result = getAxesFromStates(true);
 			return result;
 		}
 
-		public override IDesignConfiguration getActiveConfiguration()
+		public virtual IDesignConfiguration getActiveConfiguration()
 		{
 			IDesignConfiguration result = getConfigurationContext().getActiveConfiguration();
 			return result;
@@ -182,73 +181,73 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override Sequence getConfigurations()
+		public virtual Sequence getConfigurations()
 		{
 			Sequence result = getConfigurationContext().getConfigurations();
 			return result;
 		}
 
-		public override int getConfigurationCount()
+		public virtual int getConfigurationCount()
 		{
 			int result = getConfigurationContext().getConfigurationCount();
 			return result;
 		}
 
-		public override IDesignConfiguration getConfigurationById(java.lang.Integer configurationID)
+		public virtual IDesignConfiguration getConfigurationById(java.lang.Integer configurationID)
 		{
 			IDesignConfiguration result = getConfigurationContext().findConfigurationById(configurationID);
 			return result;
 		}
 
-		public override int getColor()
+		public virtual int getColor()
 		{
 			int result = NOCOLOR;
 			return result;
 		}
 
-		public override int getColor(java.lang.Integer configurationID)
+		public virtual int getColor(java.lang.Integer configurationID)
 		{
 			int result = NOCOLOR;
 			return result;
 		}
 
-		public override int getConfigurationsControlMode()
+		public virtual int getConfigurationsControlMode()
 		{
 			int result = getConfigurationContext().getGlobalControlSetting();
 			return result;
 		}
 
-		public override int getReflectivity()
+		public virtual int getReflectivity()
 		{
 			int result = NOCOLOR;
 			return result;
 		}
 
-		public override int getReflectivity(java.lang.Integer configurationID)
+		public virtual int getReflectivity(java.lang.Integer configurationID)
 		{
 			int result = NOCOLOR;
 			return result;
 		}
 
-		public override int getEdgeColor()
+		public virtual int getEdgeColor()
 		{
 			int result = NOCOLOR;
 			return result;
 		}
 
-		public override int getEdgeColor(java.lang.Integer configurationID)
+		public virtual int getEdgeColor(java.lang.Integer configurationID)
 		{
 			int result = NOCOLOR;
 			return result;
 		}
 
-		public override bool isHidingFeatureColors(java.lang.Integer configurationID)
+		public virtual bool isHidingFeatureColors(java.lang.Integer configurationID)
 		{
 			bool result = false;
 			return result;
 		}
 
-		public override IDesignState getCurrentState()
+		public virtual IDesignState getCurrentState()
 		{
 			IDesignState result = getCurrentStateLocal();
 			return result;
@@ -258,7 +257,7 @@ namespace com.renvonix.design.server
 		/// Computed lazily: while no ID has been set, this takes the active configuration's ID and
 		/// caches it. From then on it stays fixed until setDeclassifiedConfigurationID changes it.
 		/// </summary>
-		public override java.lang.Integer getDeclassifiedConfigurationID()
+		public virtual java.lang.Integer getDeclassifiedConfigurationID()
 		{
 			if (((java.lang.Object)declassifiedConfigurationID) == null)
 			{
@@ -273,13 +272,13 @@ namespace com.renvonix.design.server
 			declassifiedConfigurationID = targetID;
 		}
 
-		public override IBlockDefinitionLibrary getDefinitions()
+		public virtual IBlockDefinitionLibrary getDefinitions()
 		{
 			IBlockDefinitionLibrary result = library;
 			return result;
 		}
 
-		public override Sequence getRedlineHolders()
+		public virtual Sequence getRedlineHolders()
 		{
 			Sequence result = getVisibleDesignInhabitants(redlines);
 			return result;
@@ -293,13 +292,13 @@ namespace com.renvonix.design.server
 
 		public abstract DesignState newState(DesignOperation operation, int designStateID);
 
-		public override object getHatchFigures(object sectionBodiesContainer, VectorXYZ viewDirection, PlaneXYZ projectionPlane, bool getMemberInfo)
+		public virtual object getHatchFigures(object sectionBodiesContainer, VectorXYZ viewDirection, PlaneXYZ projectionPlane, bool getMemberInfo)
 		{
 			object result = getWorkspace().getTopologyContext().getHatchFigures(((TopologyContainer)(sectionBodiesContainer)), viewDirection, projectionPlane, getMemberInfo);
 			return result;
 		}
 
-		public override Sequence getSectionViews()
+		public virtual Sequence getSectionViews()
 		{
 			// A shallow copy, so callers can change the returned list without touching
 			// sectionViews. The views themselves are shared.
@@ -311,7 +310,7 @@ namespace com.renvonix.design.server
 		/// Collects dimensions only from states that are available, applied, error-free,
 		/// unsuppressed and not pending.
 		/// </summary>
-		public override Sequence getDimensions()
+		public virtual Sequence getDimensions()
 		{
 			Sequence result = new Array();
 			ForwardIterator stateIterator = states.start();
@@ -327,7 +326,7 @@ namespace com.renvonix.design.server
 			return result1;
 		}
 
-		public override com.renvonix.geometry.ExtentXYZ getExtentForSketches()
+		public virtual com.renvonix.geometry.ExtentXYZ getExtentForSketches()
 		{
 			com.renvonix.geometry.ExtentXYZ result = getExtentForSketches(true, true, true, true);
 			return result;
@@ -421,13 +420,13 @@ namespace com.renvonix.design.server
 			return result1;
 		}
 		
-		public override MassProperties getImportedFileMassProperties()
+		public virtual MassProperties getImportedFileMassProperties()
 		{
 			MassProperties result = fileMassProperties;
 			return result;
 		}
 		
-		public override int getImportedFileSolidCount()
+		public virtual int getImportedFileSolidCount()
 		{
 			int result = solidCount;
 			return result;
@@ -437,7 +436,7 @@ namespace com.renvonix.design.server
 		/// Post-increment: the caller gets the current counter value, and the counter moves on.
 		/// With a fresh design the first ID is 0.
 		/// </summary>
-		public override java.lang.Integer getNextAvailableConfigurationId()
+		public virtual java.lang.Integer getNextAvailableConfigurationId()
 		{
 			int intValue = configurationIDCounter++;
 			java.lang.Integer result = new java.lang.Integer(intValue);
@@ -466,31 +465,31 @@ namespace com.renvonix.design.server
 			sectionViewIDCounter = targetVal;
 		}
 
-		public override Sequence getParameters()
+		public virtual Sequence getParameters()
 		{
 			Sequence result = parameters.getParameters();
 			return result;
 		}
 
-		public override Sequence getPlanes()
+		public virtual Sequence getPlanes()
 		{
 			Sequence result = getPlanesFromStates();
 			return result;
 		}
 
-		public override Sequence getPlanesAndStates()
+		public virtual Sequence getPlanesAndStates()
 		{
 			Sequence result = getPlanesFromStates(true);
 			return result;
 		}
 
-		public override Sequence getPoints()
+		public virtual Sequence getPoints()
 		{
 			Sequence result = getPointsFromStates();
 			return result;
 		}
 
-		public override Sequence getPointsAndStates()
+		public virtual Sequence getPointsAndStates()
 		{
 			Sequence result = getPointsFromStates(true);
 			return result;
@@ -500,7 +499,7 @@ namespace com.renvonix.design.server
 		/// The product is created lazily from the workspace "name" property on first access and
 		/// then cached. Later name changes do not update it.
 		/// </summary>
-		public override com.renvonix.design.StepPDM.Product getProduct()
+		public virtual com.renvonix.design.StepPDM.Product getProduct()
 		{
 			Product result;
 			if (((java.lang.Object)product) == null)
@@ -516,7 +515,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override Sequence getSketches()
+		public virtual Sequence getSketches()
 		{
 			Sequence sketches = new Array();
 			ForwardIterator iterator = ((Container)(getStates())).start();
@@ -533,7 +532,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 		
-		public override Sequence getSketchXYZs()
+		public virtual Sequence getSketchXYZs()
 		{
 			Sequence sketchXYZs = new Array();
 			ForwardIterator iterator = ((Container)(getStates())).start();
@@ -555,7 +554,7 @@ namespace com.renvonix.design.server
 		/// priorOrEqualToDesignState has been checked, so that state is included; if it is null or
 		/// absent, every state is scanned.
 		/// </summary>
-		public override Sequence getOperations(java.lang.Class targetClassType, bool includedSuppressed, bool includedUnapplied, IDesignState priorOrEqualToDesignState)
+		public virtual Sequence getOperations(java.lang.Class targetClassType, bool includedSuppressed, bool includedUnapplied, IDesignState priorOrEqualToDesignState)
 		{
 			Sequence foundFeatures = new Array();
 			ForwardIterator iterator = ((Container)(getStates())).start();
@@ -582,7 +581,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override int getStateCount()
+		public virtual int getStateCount()
 		{
 			int result = states.size();
 			return result;
@@ -618,7 +617,7 @@ namespace com.renvonix.design.server
 			return result1;
 		}
 
-		public override Sequence getStates()
+		public virtual Sequence getStates()
 		{
 			Sequence states = getStates(false);
 			return states;
@@ -662,7 +661,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override IDesignState getStateForID(int stateID)
+		public virtual IDesignState getStateForID(int stateID)
 		{
 			IDesignState result = findStateForID(stateID);
 			return result;
@@ -686,7 +685,7 @@ namespace com.renvonix.design.server
 		/// Debug output to standard out: one row per state, with a marker line under the current
 		/// state. The argument is not used.
 		/// </summary>
-		public override void dump(bool forFutureUse)
+		public virtual void dump(bool forFutureUse)
 		{
 			java.lang.System.@out.println("\n" +
 			                              "-------------------------------------------------------" + java.lang.System.getProperty("line.separator") +
@@ -773,13 +772,13 @@ namespace com.renvonix.design.server
 			                              "-------------------------------------------------------\n");
 		}
 
-		public override bool hasComponentLayerNames()
+		public virtual bool hasComponentLayerNames()
 		{
 			bool result = false;
 			return result;
 		}
 
-		public override bool hasSlaves()
+		public virtual bool hasSlaves()
 		{
 			bool result = slaves.size() > 0;
 			return result;
@@ -790,7 +789,7 @@ namespace com.renvonix.design.server
 		/// given assembly. This is a triple nested loop, so the cost grows with slaves × members ×
 		/// masters.
 		/// </summary>
-		public override bool hasValidSlaves(IDesignAssembly assembly)
+		public virtual bool hasValidSlaves(IDesignAssembly assembly)
 		{
 			bool result;
 			if (((java.lang.Object)assembly) == null)
@@ -824,7 +823,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override void resetCachedData()
+		public virtual void resetCachedData()
 		{
 		
 		}
@@ -833,13 +832,13 @@ namespace com.renvonix.design.server
 		/// These delegate to the configuration context, which owns the per-configuration parameter
 		/// values. The restorer it returns undoes the change.
 		/// </summary>
-		public override com.renvonix.utils.Restorer onParameterChanging(IParameter parameter, System.Object newValue)
+		public virtual com.renvonix.utils.Restorer onParameterChanging(IParameter parameter, System.Object newValue)
 		{
 			com.renvonix.utils.Restorer restorer = configurations.onParameterChanging(parameter, newValue);
 			return restorer;
 		}
 
-		public override com.renvonix.utils.Restorer onParameterRemoved(IParameter parameter)
+		public virtual com.renvonix.utils.Restorer onParameterRemoved(IParameter parameter)
 		{
 			com.renvonix.utils.Restorer restorer = configurations.onDelete(parameter);
 			return restorer;
@@ -974,7 +973,7 @@ namespace com.renvonix.design.server
 		/// The table maps a remote to a GUID, so this is a reverse lookup by value. If several
 		/// remotes share a GUID, only the first one found is returned.
 		/// </summary>
-		public override IRemote findInGuidTable(com.renvonix.utils.Guid guid)
+		public virtual IRemote findInGuidTable(com.renvonix.utils.Guid guid)
 		{
 			java.util.Enumeration results = guidTable.keys(guid);
 			IRemote result;
@@ -985,7 +984,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override com.renvonix.utils.Guid findGuidForRemote(IRemote remote)
+		public virtual com.renvonix.utils.Guid findGuidForRemote(IRemote remote)
 		{
 			System.Object results = guidTable.get(remote);
 			com.renvonix.utils.Guid result = (com.renvonix.utils.Guid)results;
@@ -1186,7 +1185,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override int getStateCountWithErrors()
+		public virtual int getStateCountWithErrors()
 		{
 			int count = 0;
 			ForwardIterator iterator = ((Container)(getAllStates())).start();
@@ -1309,7 +1308,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override HashSet getSlaves()
+		public virtual HashSet getSlaves()
 		{
 			HashSet result = slaves;
 			return result;
@@ -1925,7 +1924,7 @@ namespace com.renvonix.design.server
 		
 		}
 
-		public override bool getIsSectioning()
+		public virtual bool getIsSectioning()
 		{
 			bool temp;
 			if (((java.lang.Object)currentDesignSectionView) == null)
@@ -1936,7 +1935,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override DesignSectionView getCurrentSectionView()
+		public virtual DesignSectionView getCurrentSectionView()
 		{
 			DesignSectionView result = getCurrentSectionView(false);
 			return result;
@@ -2046,7 +2045,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override IDesignState findReferenceGeometryState(IDesignReferenceGeometry geometry)
+		public virtual IDesignState findReferenceGeometryState(IDesignReferenceGeometry geometry)
 		{
 			ForwardIterator iterator = states.start();
 			while (((java.util.Enumeration)iterator).hasMoreElements())
@@ -2063,7 +2062,7 @@ namespace com.renvonix.design.server
 			return result1;
 		}
 
-		public override IDesignState findDesignSurfaceState(IDesignSurface surface)
+		public virtual IDesignState findDesignSurfaceState(IDesignSurface surface)
 		{
 			ForwardIterator iterator = states.start();
 			while (((java.util.Enumeration)iterator).hasMoreElements())
@@ -2331,7 +2330,7 @@ namespace com.renvonix.design.server
 		/// state of any availability has that name. For example, with 3 features it tries
 		/// prefix&lt;4&gt;, then prefix&lt;5&gt;, and so on.
 		/// </summary>
-		public override System.String getIndexedNewStateName(System.String prefix)
+		public virtual System.String getIndexedNewStateName(System.String prefix)
 		{
 			int stepCount = 1;
 			ForwardIterator iterator = ((Container)(getStates())).start();
@@ -2377,7 +2376,7 @@ namespace com.renvonix.design.server
 		/// This only previews the number. It does not advance the counter, so two calls made before
 		/// getNextAvailableConfigurationId return the same name.
 		/// </summary>
-		public override System.String getIndexedNewConfigurationName(System.String prefix)
+		public virtual System.String getIndexedNewConfigurationName(System.String prefix)
 		{
 			int temp = (new java.lang.Integer(configurationIDCounter)).intValue();
 			int index = temp + 1;
@@ -2385,7 +2384,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public override System.String getIndexedNewSectionViewName(System.String prefix)
+		public virtual System.String getIndexedNewSectionViewName(System.String prefix)
 		{
 			int temp = (new java.lang.Integer(sectionViewIDCounter)).intValue();
 			int index = temp;
@@ -2711,17 +2710,17 @@ namespace com.renvonix.design.server
 			return result;
 		}
 
-		public abstract override com.renvonix.geometry.ExtentXYZ getExtents();
+		public abstract com.renvonix.geometry.ExtentXYZ getExtents();
 
-		public abstract override com.renvonix.geometry.ExtentXYZ getExtentsAll(com.renvonix.design.server.IAssemblyExplodedView explodedView);
+		public abstract com.renvonix.geometry.ExtentXYZ getExtentsAll(com.renvonix.design.IAssemblyExplodedView explodedView);
 
-		public abstract override Sequence getInclusionsWithMissingConfig(java.lang.Integer configurationId, bool isRecursive);
+		public abstract Sequence getInclusionsWithMissingConfig(java.lang.Integer configurationId, bool isRecursive);
 
-		public abstract override MassProperties getMassProperties(double res, java.lang.Integer configId);
+		public abstract MassProperties getMassProperties(double res, java.lang.Integer configId);
 
-		public abstract override void getTopologyData(java.lang.Integer actionConfigurationId, int[] vertices, int[] edgeVertices, int[] edgeFaces, int[] faceData, int[] members);
+		public abstract void getTopologyData(java.lang.Integer actionConfigurationId, int[] vertices, int[] edgeVertices, int[] edgeFaces, int[] faceData, int[] members);
 
-		public abstract override bool hasInclusionsWithMissingConfig(java.lang.Integer configurationId, bool isRecursive);
+		public abstract bool hasInclusionsWithMissingConfig(java.lang.Integer configurationId, bool isRecursive);
 		
 		public virtual Sequence getVisibleDesignInhabitants(Sequence originals)
 		{

@@ -4,7 +4,6 @@ using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 using com.renvonix.design.ops;
-using com.renvonix.interfaces.server.ontology;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.design.server

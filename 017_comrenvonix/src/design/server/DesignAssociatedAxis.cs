@@ -4,7 +4,6 @@ namespace com.renvonix.design.server
 	using com.renvonix.design;
 	using com.renvonix.design.ops;
 	using com.renvonix.geometry;
-	using com.renvonix.parameters;
 	using com.renvonix.parametrics;
 	using com.renvonix.parametrics.server;
 	using com.renvonix.utils;

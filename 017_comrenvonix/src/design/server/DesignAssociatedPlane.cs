@@ -7,7 +7,6 @@ using com.renvonix.parametrics.server;
 using com.renvonix.net.collaboration;
 using com.fenvovio.jgl;
 using com.renvonix.utils;
-using com.renvonix.design.ext;
 using com.renvonix.constraint;
 using com.renvonix.geometry;
 
@@ -26,7 +25,7 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 	/// </summary>
 	private bool unHealthy;
 
-	private com.renvonix.design.server.IGeometryProducer geometryProducer;
+	private com.renvonix.design.IGeometryProducer geometryProducer;
 
 	private com.renvonix.constraint.IReferenceSetXYZ referenceSet;
 
@@ -34,10 +33,10 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 	/// The producer is asked for its geometry before construction, so it must already be able to
 	/// compute a plane; the new plane starts out healthy.
 	/// </summary>
-	public DesignAssociatedPlane(com.renvonix.design.server.DesignWorkspace workspace, string name, com.renvonix.design.server.IGeometryProducer geometryProducer) : this(workspace, name, geometryProducer.calculateValidGeometry(), geometryProducer, false)
+	public DesignAssociatedPlane(com.renvonix.design.server.DesignWorkspace workspace, string name, com.renvonix.design.IGeometryProducer geometryProducer) : this(workspace, name, geometryProducer.calculateValidGeometry(), geometryProducer, false)
 	{}
 
-	public DesignAssociatedPlane(com.renvonix.design.server.DesignWorkspace workspace, string name, com.renvonix.geometry.IGeometryXYZ geometry, com.renvonix.design.server.IGeometryProducer geometryProducer, bool isUnHealthy) : base(workspace, (com.renvonix.geometry.PlaneXYZ)geometry, name)
+	public DesignAssociatedPlane(com.renvonix.design.server.DesignWorkspace workspace, string name, com.renvonix.geometry.IGeometryXYZ geometry, com.renvonix.design.IGeometryProducer geometryProducer, bool isUnHealthy) : base(workspace, (com.renvonix.geometry.PlaneXYZ)geometry, name)
 	{
 		unHealthy = isUnHealthy;
 		setPlaneProducer(geometryProducer);
@@ -108,7 +107,7 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 		return result;
 	}
 
-	public virtual com.renvonix.design.server.IGeometryProducer getGeometryProducer()
+	public virtual com.renvonix.design.IGeometryProducer getGeometryProducer()
 	{
 		com.renvonix.design.server.IGeometryProducer result = geometryProducer;
 		return result;
@@ -196,7 +195,7 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 	/// Takes ownership of every Parameter the producer exposes so changes to them reach this plane;
 	/// non-Parameter entries are skipped.
 	/// </summary>
-	public virtual void setPlaneProducer(com.renvonix.design.server.IGeometryProducer geometryProducer)
+	public virtual void setPlaneProducer(com.renvonix.design.IGeometryProducer geometryProducer)
 	{
 		this.geometryProducer = geometryProducer;
 		ForwardIterator it = geometryProducer.getParameters().start();

@@ -7,7 +7,6 @@ using com.renvonix.parametrics.server;
 using com.renvonix.net.collaboration;
 using com.fenvovio.jgl;
 using com.renvonix.utils;
-using com.renvonix.design.ext;
 using com.renvonix.constraint;
 using com.renvonix.geometry;
 
@@ -22,7 +21,7 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 {
 	private bool unHealthy;
 
-	private com.renvonix.design.server.IGeometryProducer geometryProducer;
+	private com.renvonix.design.IGeometryProducer geometryProducer;
 
 	private com.renvonix.constraint.IReferenceSetXYZ referenceSet;
 
@@ -30,10 +29,10 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 	/// The producer must be able to compute a point before construction; the new point starts out
 	/// healthy.
 	/// </summary>
-	public DesignAssociatedPoint(com.renvonix.design.server.DesignWorkspace workspace, string name, com.renvonix.design.server.IGeometryProducer geometryProducer) : this(workspace, geometryProducer.calculateValidGeometry(), name, geometryProducer, false)
+	public DesignAssociatedPoint(com.renvonix.design.server.DesignWorkspace workspace, string name, com.renvonix.design.IGeometryProducer geometryProducer) : this(workspace, geometryProducer.calculateValidGeometry(), name, geometryProducer, false)
 	{}
 
-	public DesignAssociatedPoint(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.geometry.IGeometryXYZ geometry, string name, com.renvonix.design.server.IGeometryProducer geometryProducer, bool isUnHealthy) : base(workspace, (com.renvonix.geometry.PointXYZ)geometry, name)
+	public DesignAssociatedPoint(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.geometry.IGeometryXYZ geometry, string name, com.renvonix.design.IGeometryProducer geometryProducer, bool isUnHealthy) : base(workspace, (com.renvonix.geometry.PointXYZ)geometry, name)
 	{
 		unHealthy = isUnHealthy;
 		setPointProducer(geometryProducer);
@@ -82,7 +81,7 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 		}
 	}
 
-	public virtual com.renvonix.design.server.IGeometryProducer getGeometryProducer()
+	public virtual com.renvonix.design.IGeometryProducer getGeometryProducer()
 	{
 		com.renvonix.design.server.IGeometryProducer result = geometryProducer;
 		return result;
@@ -175,7 +174,7 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 	/// <summary>
 	/// Takes ownership of the producer's Parameter entries so their changes reach this point.
 	/// </summary>
-	public virtual void setPointProducer(com.renvonix.design.server.IGeometryProducer geometryProducer)
+	public virtual void setPointProducer(com.renvonix.design.IGeometryProducer geometryProducer)
 	{
 		this.geometryProducer = geometryProducer;
 		ForwardIterator it = geometryProducer.getParameters().start();

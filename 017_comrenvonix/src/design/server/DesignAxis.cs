@@ -48,7 +48,7 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 	}
 
 	[com.ms.vjsharp.cor.JavaFlags(17)]
-	public sealed override com.renvonix.geometry.AxisXYZ getAxis()
+	public com.renvonix.geometry.AxisXYZ getAxis()
 	{
 		com.renvonix.geometry.AxisXYZ result = axis;
 		return result;
@@ -59,7 +59,7 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 	/// stored for this operation's state, and null if it is absent or not an axis.
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaFlags(17)]
-	public sealed override com.renvonix.geometry.AxisXYZ getAxis(java.lang.Integer configurationID)
+	public com.renvonix.geometry.AxisXYZ getAxis(java.lang.Integer configurationID)
 	{
 		IDesignState state = getOwningDesignOperation().getState();
 		IDesign workingDesign = state.getOwner().getOwnedDesign();
@@ -129,7 +129,7 @@ public abstract class DesignAxis : DesignReferenceGeometry, IDesignAxis
 		return result;
 	}
 
-	public override com.renvonix.geometry.LineXYZ getLine()
+	public virtual com.renvonix.geometry.LineXYZ getLine()
 	{
 		com.renvonix.geometry.LineXYZ result = line;
 		return result;

@@ -21,13 +21,13 @@ public abstract class DesignComponent : com.renvonix.net.collaboration.Replicata
 		this.workspace = workspace;
 	}
 
-	public override bool canSuppress()
+	public virtual bool canSuppress()
 	{
 		bool result = false;
 		return result;
 	}
 
-	public override IDesignWorkspace getOwner()
+	public virtual IDesignWorkspace getOwner()
 	{
 		IDesignWorkspace result = workspace;
 		return result;
@@ -36,13 +36,13 @@ public abstract class DesignComponent : com.renvonix.net.collaboration.Replicata
 	/// <summary>
 	/// Throws if called after terminate, because the workspace field is then null.
 	/// </summary>
-	public override bool isOwnedBy(IDesignWorkspace workspace)
+	public virtual bool isOwnedBy(IDesignWorkspace workspace)
 	{
 		bool result = this.workspace.Equals(workspace);
 		return result;
 	}
 
-	public override bool isSuppressed()
+	public virtual bool isSuppressed()
 	{
 		bool result = false;
 		return result;

@@ -38,9 +38,9 @@ namespace com.renvonix.design.server
 		private com.fenvovio.jgl.HashMap stateInfoBagMap;
 		
 		private com.fenvovio.jgl.HashMap slaveInfoBagMap;
-		public abstract override bool isLocked();
+		public abstract bool isLocked();
 		
-		public abstract override bool isUnlocked();
+		public abstract bool isUnlocked();
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public DesignConfiguration(System.String name, java.lang.Integer configurationId, Design design, bool isInDesignTable, int controlSetting, int customLocks, int defaultColor) : this(name, configurationId, design, isInDesignTable, controlSetting, customLocks, defaultColor, (IDesignConfiguration) null, 0)
@@ -100,7 +100,7 @@ namespace com.renvonix.design.server
 			}
 		}
 		
-		public override bool canDelete()
+		public virtual bool canDelete()
 		{
 			// The active configuration cannot be deleted.
 			bool result = !isActive();
@@ -119,7 +119,7 @@ namespace com.renvonix.design.server
 			return (DesignState) result;
 		}
 		
-		public override DesignSectionView getCurrentSectionView()
+		public virtual DesignSectionView getCurrentSectionView()
 		{
 			DesignSectionView result = currentDesignSectionView;
 			return (DesignSectionView) result;
@@ -185,7 +185,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 		
-		public override bool isDeclassifiedWithPeers()
+		public virtual bool isDeclassifiedWithPeers()
 		{
 			bool result;
 			// A design with only one configuration never reports itself as declassified with
@@ -397,7 +397,7 @@ namespace com.renvonix.design.server
 			inSyncWithActiveConfig = targetVal;
 		}
 		
-		public override void  setName(System.String target)
+		public virtual void  setName(System.String target)
 		{
 			if (name != null && com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(name, target))
 				return ;
@@ -857,7 +857,7 @@ namespace com.renvonix.design.server
 			}
 		}
 		
-		public override java.lang.Integer getColor(System.Object member)
+		public virtual java.lang.Integer getColor(System.Object member)
 		{
 			if (member == null)
 			{
@@ -873,7 +873,7 @@ namespace com.renvonix.design.server
 			return color;
 		}
 		
-		public override java.lang.Integer getEdgeColor(System.Object member)
+		public virtual java.lang.Integer getEdgeColor(System.Object member)
 		{
 			if (member == null)
 			{
@@ -889,7 +889,7 @@ namespace com.renvonix.design.server
 			return color;
 		}
 		
-		public override com.fenvovio.jgl.Array getFeatureColor(java.lang.Integer stateID)
+		public virtual com.fenvovio.jgl.Array getFeatureColor(java.lang.Integer stateID)
 		{
 			com.fenvovio.jgl.Pair data = (com.fenvovio.jgl.Pair) overridenColorMap.get(stateID);
 			if (data != null)
@@ -993,19 +993,19 @@ namespace com.renvonix.design.server
 			}
 		}
 		
-		public override int getControlSetting()
+		public virtual int getControlSetting()
 		{
 			int result = localControlSetting;
 			return (int) result;
 		}
 		
-		public override int getCustomLocks()
+		public virtual int getCustomLocks()
 		{
 			int result = customLocks;
 			return (int) result;
 		}
 		
-		public override int getDefaultColor()
+		public virtual int getDefaultColor()
 		{
 			int result = defaultColor;
 			return (int) result;
@@ -1126,13 +1126,13 @@ namespace com.renvonix.design.server
 			stateInfoBagMap.remove(targetState);
 		}
 		
-		public override java.lang.Integer getId()
+		public virtual java.lang.Integer getId()
 		{
 			java.lang.Integer result = id;
 			return (java.lang.Integer) result;
 		}
 		
-		public override java.lang.Integer getInclusionConfiguration(IDesignInclusion inclusion)
+		public virtual java.lang.Integer getInclusionConfiguration(IDesignInclusion inclusion)
 		{
 			com.fenvovio.jgl.Pair configData = (com.fenvovio.jgl.Pair) overridenInclusionsMap.get(inclusion);
 			java.lang.Integer result;
@@ -1153,7 +1153,7 @@ namespace com.renvonix.design.server
 			return (System.Object) result;
 		}
 		
-		public override System.String getInclusionConfigName(IDesignInclusion inclusion)
+		public virtual System.String getInclusionConfigName(IDesignInclusion inclusion)
 		{
 			com.fenvovio.jgl.Pair configData = (com.fenvovio.jgl.Pair) overridenInclusionsMap.get(inclusion);
 			System.String result;
@@ -1168,13 +1168,13 @@ namespace com.renvonix.design.server
 			return (System.String) result;
 		}
 		
-		public override System.String getName()
+		public virtual System.String getName()
 		{
 			System.String result = name;
 			return (System.String) result;
 		}
 		
-		public override System.Object getParameterExpression(IParameter parameter)
+		public virtual System.Object getParameterExpression(IParameter parameter)
 		{
 			System.Object result = overridenParamsMap.get(parameter);
 			// With no override stored, the current value is described from the parameter itself.
@@ -1201,7 +1201,7 @@ namespace com.renvonix.design.server
 			return (System.Object) result;
 		}
 		
-		public override Profile getStandardDesignProperties()
+		public virtual Profile getStandardDesignProperties()
 		{
 			// determine the current set of design properties as contained in the overriden properties table
 			Profile props = (Profile) ((IWorkspace) ((DesignComponent) design).getOwner()).getProperty("standardDesignProperties");
@@ -1238,7 +1238,7 @@ namespace com.renvonix.design.server
 			return (Profile) returnProps;
 		}
 		
-		public override java.lang.Integer getReflectivity(System.Object member)
+		public virtual java.lang.Integer getReflectivity(System.Object member)
 		{
 			if (member == null)
 			{
@@ -1304,7 +1304,7 @@ namespace com.renvonix.design.server
 			return false;
 		}
 		
-		public override bool isActive()
+		public virtual bool isActive()
 		{
 			bool result;
 			if (this.design == null)
@@ -1318,13 +1318,13 @@ namespace com.renvonix.design.server
 			return result;
 		}
 		
-		public override bool isInDesignTable()
+		public virtual bool isInDesignTable()
 		{
 			bool result = inDesignTable;
 			return result;
 		}
 		
-		public override bool isObjectSuppressed(System.Object @object)
+		public virtual bool isObjectSuppressed(System.Object @object)
 		{
 			bool result;
 			if (suppressedItems.get(@object) != null)
@@ -1334,7 +1334,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 		
-		public override bool isObjectHidden(System.Object @object)
+		public virtual bool isObjectHidden(System.Object @object)
 		{
 			bool result;
 			if (hiddenItems.get(@object) != null)
@@ -1378,7 +1378,7 @@ namespace com.renvonix.design.server
 			return result;
 		}
 		
-		public override bool isColorOverriden(System.Object member)
+		public virtual bool isColorOverriden(System.Object member)
 		{
 			com.fenvovio.jgl.Pair data = (com.fenvovio.jgl.Pair) overridenColorMap.get(member);
 			if (data == null)
@@ -1423,19 +1423,19 @@ namespace com.renvonix.design.server
 			}
 		}
 		
-		public override bool isInclusionOverriden(IDesignInclusion inclusion)
+		public virtual bool isInclusionOverriden(IDesignInclusion inclusion)
 		{
 			bool result = (overridenInclusionsMap.get(inclusion) != null)?true:false;
 			return (bool) result;
 		}
 		
-		public override bool isParameterOverriden(IParameter parameter)
+		public virtual bool isParameterOverriden(IParameter parameter)
 		{
 			bool result = (overridenParamsMap.get(parameter) != null)?true:false;
 			return (bool) result;
 		}
 		
-		public override bool isPropertyOverriden(System.String property)
+		public virtual bool isPropertyOverriden(System.String property)
 		{
 			bool result = (overridenPropertiesMap.get(property) != null)?true:false;
 			return (bool) result;
@@ -1512,7 +1512,7 @@ namespace com.renvonix.design.server
 			return target;
 		}
 		
-		public override void  debugDump()
+		public virtual void  debugDump()
 		{
 			java.lang.System.@out.println("                         id = " + id);
 			java.lang.System.@out.println("                       name = " + name);

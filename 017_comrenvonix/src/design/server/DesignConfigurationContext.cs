@@ -1,16 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using com.renvonix.features;
 using com.renvonix.engineering.server;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.design.ops;
-using com.renvonix.design.reference;
 using com.renvonix.parametrics.server;
 using com.fenvovio.jgl;
-using com.renvonix.measurement;
 
 using Array = com.fenvovio.jgl.Array;
 using Boolean = java.lang.Boolean;

@@ -1,12 +1,10 @@
 using System;
 
-using com.renvonix.features;
 using com.renvonix.engineering.server;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.design.ops;
-using com.renvonix.design.reference;
 using com.renvonix.parametrics.server;
 using com.fenvovio.jgl;
 

@@ -2,7 +2,6 @@ using System;
 using com.fenvovio.jgl;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.transaction;
 using com.renvonix.design.ops;
 
 namespace com.renvonix.design.server

@@ -11,10 +11,8 @@ using com.renvonix.design.ops;
 
 using com.fenvovio.jgl;
 
-using com.renvonix.graphics;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
-using com.renvonix.parametrics.modelshare.resources;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.design.server

@@ -9,8 +9,6 @@ using com.renvonix.parametrics.server;
 using com.renvonix.utils;
 using com.renvonix.topology;
 
-using com.renvonix.graphics;
-using com.renvonix.parametrics.modelshare.resources;
 using com.renvonix.executive.locale;
 using com.renvonix.executive;
 
@@ -63,7 +61,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
     updatePlane();
   }
 
-  sealed public override  PlaneXYZ getPlane()
+  sealed public virtual  PlaneXYZ getPlane()
   {
     return plane;
   }
@@ -72,7 +70,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
   /// The active configuration returns the cached plane; other configurations return their stored
   /// geometry for the owning state, or null if it is missing or not a plane.
   /// </summary>
-  sealed public override  PlaneXYZ getPlane(java.lang.Integer configurationID)
+  sealed public virtual  PlaneXYZ getPlane(java.lang.Integer configurationID)
   {
     IDesignState state = getOwningDesignOperation().getState();
     IDesign ownedDesign = state.getOwner().getOwnedDesign();
@@ -143,7 +141,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
     this.extents = extents;
   }
 
-  public override ExtentUV getExtents()
+  public virtual ExtentUV getExtents()
   {
     ExtentUV result = extents;
     return result;

@@ -2,14 +2,12 @@ using System;
 using System.Xml.Serialization;
 
 using com.renvonix.geometry;
-using com.renvonix.graphics;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 
-using com.renvonix.parametrics.modelshare.resources;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.design.server
@@ -60,7 +58,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
 		updatePoint();
 	}
 
-	sealed public override  PointXYZ getPoint()
+	sealed public virtual  PointXYZ getPoint()
 	{
 		return point;
 	}
@@ -69,7 +67,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
 	/// The active configuration returns the cached point; others return stored geometry for the
 	/// owning state, or null when it is missing or not a point.
 	/// </summary>
-	sealed public override  PointXYZ getPoint(java.lang.Integer configurationID)
+	sealed public virtual  PointXYZ getPoint(java.lang.Integer configurationID)
 	{
 		IDesignState state = getOwningDesignOperation().getState();
 		IDesign ownedDesign	= state.getOwner().getOwnedDesign();

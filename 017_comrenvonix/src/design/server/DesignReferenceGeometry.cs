@@ -2,13 +2,13 @@ using System;
 using System.Xml.Serialization;
 
 using com.renvonix.geometry;
+using com.renvonix.design.ops;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 using com.renvonix.utils;
 
 using com.fenvovio.jgl;
 
-using com.renvonix.parametrics.modelshare.resources;
 using com.renvonix.executive.locale;
 using com.renvonix.executive;
 
@@ -32,9 +32,9 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 
   private  DesignOperation		owningDesignOperation;
 
-	public abstract override bool hasDependencies();
-	public abstract override bool isEditable();
-	public abstract override void    resetCachedData();
+	public abstract bool hasDependencies();
+	public abstract bool isEditable();
+	public abstract void    resetCachedData();
 
   public DesignReferenceGeometry(DesignWorkspace workspace, String name)
       : base(workspace)
@@ -46,7 +46,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	/// <summary>
 	/// Deletable only when no dependency exists.
 	/// </summary>
-	public override bool canDelete()
+	public virtual bool canDelete()
 	{
 		bool	a	= true;
 		bool	b	= this.hasDependencies();
@@ -54,7 +54,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 		return		c;
 	}
 
-	public override bool dependsOnSketch(IDesignSketch designSketch)
+	public virtual bool dependsOnSketch(IDesignSketch designSketch)
 	{
 		bool	result	= false;
 		return	result;
@@ -86,7 +86,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
   /// Parameter changes are sent to the configuration context so per-configuration values can be
   /// recorded and later restored.
   /// </summary>
-  public override   Restorer    onParameterChanging(IParameter parameter, Object newValue)
+  public virtual   Restorer    onParameterChanging(IParameter parameter, Object newValue)
   {
     DesignWorkspace workspace = getWorkspace();
     Design designLocal = workspace.getOwnedDesignLocal();
@@ -94,7 +94,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
     return restorer;
   }
 
-  public override   Restorer    onParameterRemoved(IParameter parameter)
+  public virtual   Restorer    onParameterRemoved(IParameter parameter)
   {
     DesignWorkspace workspace = getWorkspace();
     Design designLocal = workspace.getOwnedDesignLocal();
@@ -131,7 +131,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	}
 
     // Inhabitant impelmentation
-	public override IDesignReferenceGeometry getDesignReferenceGeometry()
+	public virtual IDesignReferenceGeometry getDesignReferenceGeometry()
 	{
 		IDesignReferenceGeometry	result	= this;
 		return	result;
@@ -147,7 +147,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 		return result;
 	}
 
-	public override bool isVisible()
+	public virtual bool isVisible()
 	{
     bool result = this.isVisible(null);
     return result;
@@ -157,7 +157,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	/// A null configID means the active configuration. An unknown configuration id counts as
 	/// hidden.
 	/// </summary>
-	public override bool isVisible(java.lang.Integer configID)
+	public virtual bool isVisible(java.lang.Integer configID)
 	{
     bool result;
     DesignComponent owner = this.getOwner();
@@ -183,7 +183,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	/// <summary>
 	/// Changes only the legacy flag; the configuration's hidden set is left untouched.
 	/// </summary>
-	public override void setVisible(bool isVisible)
+	public virtual void setVisible(bool isVisible)
 	{
 		legacyVisibility = isVisible;
 	}

@@ -2,15 +2,9 @@ namespace com.renvonix.design.server
 {
     using System;
     using com.renvonix.admin;
-    using com.renvonix.broker;
-    using com.renvonix.broker.dom;
     using com.renvonix.constraint;
     using com.renvonix.constraint.server;
-    using com.renvonix.constraint.utils;
-    using com.renvonix.constraint.utils.server;
-    using com.renvonix.dll.externals;
     using com.renvonix.engineering;
-    using com.renvonix.evaluator;
     using com.renvonix.executive.locale;
     using com.renvonix.geometry;
     using com.renvonix.net;
@@ -19,15 +13,12 @@ namespace com.renvonix.design.server
     using com.renvonix.repository;
     using com.renvonix.topology;
     using com.renvonix.topology.server;
-    using com.renvonix.topology.images;
     using com.fenvovio.jgl;
     using com.renvonix.utils;
     using com.renvonix.engineering.server;
     using com.renvonix.design.server;
     using com.renvonix.design.ops;
-    using com.renvonix.datum;
     using com.renvonix.design.light;
-    using com.renvonix.notes;
 
     public partial class DesignSession : EngineeringSession, IDesignSessionServerOnly
     {

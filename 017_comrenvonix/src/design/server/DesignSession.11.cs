@@ -2,10 +2,8 @@ using System;
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.engineering.server;
-using com.renvonix.property;
 using com.renvonix.net;
 using com.fenvovio.jgl;
-using com.renvonix.server.jnet;
 using System.Collections.Generic;
 using com.renvonix.executive.locale;
 

@@ -114,7 +114,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -175,7 +175,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -238,7 +238,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -294,7 +294,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -350,7 +350,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -499,7 +499,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -578,7 +578,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -688,7 +688,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -751,7 +751,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();
@@ -912,7 +912,7 @@ namespace com.renvonix.design.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				System.Object javaThisCloned = com.ms.vjsharp.lang.ObjectImpl.clone( this);
 				System.Object localResultsCloned = base.MemberwiseClone();

@@ -46,7 +46,7 @@ namespace com.renvonix.design.server
 		
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -87,7 +87,7 @@ namespace com.renvonix.design.server
 		public readonly DesignPoint point;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -160,7 +160,7 @@ namespace com.renvonix.design.server
 		public readonly DesignSectionView sectionView;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -221,7 +221,7 @@ namespace com.renvonix.design.server
 		public readonly DesignState state;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -273,7 +273,7 @@ namespace com.renvonix.design.server
 		public readonly DesignConfiguration previousConfiguration;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -327,7 +327,7 @@ namespace com.renvonix.design.server
 		public readonly bool autoRegenerate;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -381,7 +381,7 @@ namespace com.renvonix.design.server
 		public readonly bool updateActivated;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -499,7 +499,7 @@ namespace com.renvonix.design.server
 		public readonly java.lang.Integer newConfigurationId;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -565,7 +565,7 @@ namespace com.renvonix.design.server
 		public readonly int oldStateIndex;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -634,7 +634,7 @@ namespace com.renvonix.design.server
 		public readonly bool flexible;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -699,7 +699,7 @@ namespace com.renvonix.design.server
 		public readonly int color;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -758,7 +758,7 @@ namespace com.renvonix.design.server
 		public readonly int edgeColor;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -817,7 +817,7 @@ namespace com.renvonix.design.server
 		public readonly int reflectivity;
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -876,7 +876,7 @@ namespace com.renvonix.design.server
 		public readonly bool hideFeatureColors;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();
@@ -951,7 +951,7 @@ namespace com.renvonix.design.server
 		public readonly java.lang.Integer reflectivity;
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags(4227077)]
-		public override Object MemberwiseClone() 
+		public virtual Object MemberwiseClone() 
 		{
 			  ObjectImpl.clone(this);
               Object clone = base.MemberwiseClone();

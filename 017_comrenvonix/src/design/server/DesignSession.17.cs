@@ -6,7 +6,7 @@ using com.fenvovio.jgl;
 namespace com.renvonix.design.server {
     public partial class DesignSession: com.renvonix.engineering.server.EngineeringSession, com.renvonix.design.server.IDesignSessionServerOnly {
         public partial class SessionChange: com.renvonix.utils.ChangeItem  {
-            public override object MemberwiseClone() {
+            public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }
             public override string ToString() {
@@ -117,7 +117,7 @@ namespace com.renvonix.design.server {
                 togglingRestorers = null;
                 flexibleInclusions = null;
             }
-            public override object MemberwiseClone() {
+            public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }
             public override string ToString() {
@@ -190,7 +190,7 @@ namespace com.renvonix.design.server {
                 assembly = ownerAssembly;
                 inverse = null;
             }
-            public override object MemberwiseClone() {
+            public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }
             public override string ToString() {
@@ -282,7 +282,7 @@ namespace com.renvonix.design.server {
                 sketchName = name;
                 isVisible = visible;
             }
-            public override object MemberwiseClone() {
+            public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }
             public override string ToString() {
@@ -325,7 +325,7 @@ namespace com.renvonix.design.server {
                 sketch = sketchxyz;
                 sketchName = name;
             }
-            public override object MemberwiseClone() {
+            public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }
             public override string ToString() {
@@ -364,7 +364,7 @@ namespace com.renvonix.design.server {
                 }
                 targetState = st;
             }
-            public override object MemberwiseClone() {
+            public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }
             public override string ToString() {

@@ -1,4 +1,3 @@
-using com.renvonix.collaboration.server;
 using com.renvonix.design;
 using com.renvonix.design.dwg;
 using com.renvonix.design.ops;

@@ -1,60 +1,31 @@
 namespace com.renvonix.design.server
 {
-	using DesignMaster = com.renvonix.design.inclusion.DesignMaster;
-	using com.renvonix.design.inclusion;
-	using DesignWorkspace = com.renvonix.design.workspace.DesignWorkspace;
-	using com.renvonix.design.workspace;
-	using DesignConfiguration = com.renvonix.design.parametrics.DesignConfiguration;
-	using com.renvonix.design.parametrics;
-	using com.renvonix.design.design;
-	using com.renvonix.design.part;
-	using com.renvonix.design.assembly;
-	using com.renvonix.design.drawing;
-	using com.renvonix.design.sketch;
+	using DesignMaster = com.renvonix.design.server.DesignMaster;
+	using DesignWorkspace = com.renvonix.design.server.DesignWorkspace;
+	using DesignConfiguration = com.renvonix.design.server.DesignConfiguration;
 	using com.renvonix.design.sketchXYZ;
-	using com.renvonix.design.sheetmetal;
-	using com.renvonix.design.state;
 	using com.renvonix.design.light;
 	using com.renvonix.topology;
 	using com.renvonix.design.ops;
-	using com.renvonix.design.license;
 	using com.renvonix.engineering.server;
-	using Command = com.renvonix.design.ops.Command;
-	using CommandFactory = com.renvonix.design.ops.CommandFactory;
 	using DesignOperationFactory = com.renvonix.design.ops.DesignOperationFactory;
 	using SheetMetalOperationFactory = com.renvonix.design.ops.SheetMetalOperationFactory;
-	using com.renvonix.design.resources;
 	using com.renvonix.design.server.sketchXYZ;
 	using Restorer = com.renvonix.utils.Restorer;
-	using TableData = com.renvonix.utils.TableData;
 	using ErrorHandling = com.renvonix.utils.ErrorHandling;
 	using Guid = com.renvonix.utils.Guid;
 	using Base64 = com.renvonix.utils.Base64;
 	using SerializedWorkspace = com.renvonix.utils.SerializedWorkspace;
-	using SerializedInhabitant = com.renvonix.utils.SerializedInhabitant;
 	using PropertyTree = com.renvonix.utils.PropertyTree;
 	using PlaneXYZ = com.renvonix.geometry.PlaneXYZ;
 	using RemotePlaneProducerXYZ = com.renvonix.geometry.IRemotePlaneProducerXYZ;
-	using ViewOrientation = com.renvonix.direct3d.ViewOrientation;
-	using BitmapImage = com.renvonix.graphics.BitmapImage;
-	using p3d.shared;
-	using SystemFactoryRemote = p3d.shared.SystemFactoryRemote;
-	using Context = com.renvonix.context.Context;
-	using TBDBAdapter = com.renvonix.context.TBDBAdapter;
-	using PersistentContextImplServer = com.renvonix.context.PersistentContextImplServer;
-	using com.renvonix.engineering.licensing;
-	using com.renvonix.executive.database;
-	using com.renvonix.executive.resources;
 	using com.renvonix.executive.license;
 	using com.renvonix.constraint;
 	using com.renvonix.net;
 	using LStringWithArguments = com.renvonix.executive.locale.LStringWithArguments;
-	using Observation = com.renvonix.executive.observation.Observation;
-	using ObservationNote = com.renvonix.executive.observation.ObservationNote;
-	using com.renvonix.executive.platform;
+	using ObservationNote = com.renvonix.utils.ObservationNote;
 	using com.renvonix.parametrics;
 	using com.renvonix.parametrics.server;
-	using QuotaException = com.renvonix.executive.license.QuotaException;
 
 	public partial class DesignSession : EngineeringSession, IDesignSessionServerOnly
 	{

@@ -1,31 +1,19 @@
 using System;
 using System.Net.Sockets;
 
-using com.renvonix.acisutils;
-using com.renvonix.bridge.server;
-using com.renvonix.bridge;
-using com.renvonix.bridge.utils;
-using com.renvonix.comm;
 using com.renvonix.constraint;
-using com.renvonix.constraint.util;
 using com.renvonix.dcm;
 using com.renvonix.design.ops;
-using com.renvonix.design.ops.geometry;
-using com.renvonix.design.ops.member;
-using com.renvonix.design.server.constraint;
 using com.renvonix.design.server.sketchXYZ;
-using com.renvonix.driver;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
 using com.renvonix.geometry;
-using com.renvonix.license;
 using com.renvonix.net;
 using com.renvonix.repository;
 using com.renvonix.rose;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.ms.win32;
-using com.ms.vjvfw;
 
 using Microsoft.Win32;
 
@@ -270,7 +258,7 @@ namespace com.renvonix.design.server
             }
         }
 
-        [ThrownExceptions(typeof(System.Exception))]
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         private DesignInclusion implementNewVersionInclusion(RepositoryVersionReference version, java.lang.Integer configID,
                                                    TransformXYZ transformMatrix)
         {

@@ -6,26 +6,18 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.renvonix.admin;
 using com.renvonix.utils;
-using com.renvonix.tse;
-using com.renvonix.utils.activelog;
 using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
-using com.renvonix.design.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.light;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.events;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.parametrics;
-using com.renvonix.engineering.parametrics.server;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 using com.renvonix.repository;
-using com.renvonix.security.acis;
-using com.renvonix.bridge;
 using Array = com.fenvovio.jgl.Array;
 using Guid = com.renvonix.utils.Guid;
 
@@ -65,7 +57,7 @@ namespace com.renvonix.design.server
 
         private readonly DesignSessionFactory sessionFactory;
 
-        private com.renvonix.design.server.DesignSectionView unappliedSectionView = null;
+        private com.renvonix.design.DesignSectionView unappliedSectionView = null;
 
         private Orb orb;
         private DesignWorkspace workspace;

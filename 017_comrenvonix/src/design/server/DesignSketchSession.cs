@@ -13,7 +13,6 @@ using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
 using java;
 using java.awt;
-using java.awt.image;
 using java.io;
 using java.lang;
 using java.text;

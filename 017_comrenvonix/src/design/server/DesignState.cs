@@ -6,20 +6,17 @@ namespace com.renvonix.design.server
 	using com.ms.vjsharp.cor;
 	using ErrorState = com.renvonix.utils.ErrorState;
 	using IBusyBodyContextObject = com.renvonix.utils.IBusyBodyContextObject;
-	using IProgressable = com.renvonix.utils.IProgressable;
-	using IWorkProgressParent = com.renvonix.utils.IWorkProgressParent;
 	using ProductVersion = com.renvonix.utils.ProductVersion;
-	using IErrorMessageCreator = com.renvonix.design.local.IErrorMessageCreator;
 	using IDesignState = com.renvonix.design.IDesignState;
 	using DesignOperation = com.renvonix.design.ops.DesignOperation;
 	using DefineSketchOperation = com.renvonix.design.ops.DefineSketchOperation;
 	using TopologyOperation = com.renvonix.design.ops.TopologyOperation;
-	using IDesignOperation = com.renvonix.design.ops.IDesignOperation;
-	using IDefineSketchOperation = com.renvonix.design.ops.IDefineSketchOperation;
+	using IDesignOperation = com.renvonix.design.IDesignOperation;
+	using IDefineSketchOperation = com.renvonix.design.IDefineSketchOperation;
 	using DesignGeometryOperation = com.renvonix.design.ops.DesignGeometryOperation;
 	using MultiFeatureOperation = com.renvonix.design.ops.MultiFeatureOperation;
 	using DefineSketchXYZOperation = com.renvonix.design.ops.DefineSketchXYZOperation;
-	using IDefineSketchXYZOperation = com.renvonix.design.ops.IDefineSketchXYZOperation;
+	using IDefineSketchXYZOperation = com.renvonix.design.IDefineSketchXYZOperation;
 	using IDesignSketchXYZ = com.renvonix.design.sketchXYZ.IDesignSketchXYZ;
 	using TopologyState = com.renvonix.topology.server.TopologyState;
 	using TopologyTransaction = com.renvonix.topology.server.TopologyTransaction;
@@ -74,7 +71,7 @@ namespace com.renvonix.design.server
 		/// Determines whether the current operation can be deleted from the design.
 		/// </summary>
 		/// <returns>True - the operation can be deleted; false - the operation cannot be deleted</returns>
-		public override bool canDelete()
+		public virtual bool canDelete()
 		{
 			// A state cannot be deleted if it is a child, part of a pattern, still being edited,
 			// or if it holds reference geometry that something else depends on.
@@ -195,7 +192,7 @@ namespace com.renvonix.design.server
 		/// Tells you if the DesignState defines a sketch
 		/// </summary>
 		/// <returns>t/f</returns>
-		public override bool definesSketch()
+		public virtual bool definesSketch()
 		{
 			return operation is DefineSketchOperation;
 		}
@@ -204,7 +201,7 @@ namespace com.renvonix.design.server
 		/// Tells you if the DesignState defines a SketchXYZ
 		/// </summary>
 		/// <returns>t/f</returns>
-		public override bool definesSketchXYZ()
+		public virtual bool definesSketchXYZ()
 		{
 			return operation is DefineSketchXYZOperation;
 		}
@@ -213,7 +210,7 @@ namespace com.renvonix.design.server
 		/// Tells you if the DesignState defines a consumable ReferenceGeometry object
 		/// </summary>
 		/// <returns>t/f</returns>
-		public override bool definesRefGeometry()
+		public virtual bool definesRefGeometry()
 		{
 			return operation is DesignGeometryOperation;
 		}
@@ -227,13 +224,13 @@ namespace com.renvonix.design.server
 			return operation is IInsertSurfaceOperation;
 		}
 
-		public override IDesignSketch getDefinedSketch()
+		public virtual IDesignSketch getDefinedSketch()
 		{
 			IDesignSketch result = getDefinedSketchLocal();
 			return result;
 		}
 
-		public override com.renvonix.design.sketchXYZ.IDesignSketchXYZ getDefinedSketchXYZ()
+		public virtual com.renvonix.design.sketchXYZ.IDesignSketchXYZ getDefinedSketchXYZ()
 		{
 			IDesignSketchXYZ result = operation is DefineSketchXYZOperation ? ((DefineSketchXYZOperation)operation).getDefinedSketchXYZ() : null;
 			return result;
@@ -243,7 +240,7 @@ namespace com.renvonix.design.server
 		/// Returns a Sequence of UniqueErrorStates associated with this Designstate
 		/// </summary>
 		/// <returns>a sequence of error states</returns>
-		public override Sequence getErrors()
+		public virtual Sequence getErrors()
 		{
 			// A shallow copy is returned, so callers can change the list without touching this
 			// state's errors. The ErrorState objects themselves are shared.
@@ -256,7 +253,7 @@ namespace com.renvonix.design.server
 		/// current State
 		/// </summary>
 		/// <returns>next state or null</returns>
-		public override IDesignState getNext()
+		public virtual IDesignState getNext()
 		{
 			Design design = getDesign();
 			int stateIndex = design.findStateIndex(this);
@@ -265,7 +262,7 @@ namespace com.renvonix.design.server
 			return null;
 		}
 
-		public override IDesignOperation getOperation()
+		public virtual IDesignOperation getOperation()
 		{
 			IDesignOperation operation = this.operation;
 			return operation;
@@ -278,7 +275,7 @@ namespace com.renvonix.design.server
 		/// in lieu of the original first state.
 		/// </summary>
 		/// <returns></returns>
-		public override IDesignState getPrevious()
+		public virtual IDesignState getPrevious()
 		{
 			Design design = getDesign();
 			int stateIndex = design.findStateIndex(this);
@@ -291,7 +288,7 @@ namespace com.renvonix.design.server
 		/// building the model)
 		/// </summary>
 		/// <returns>the removed bodies</returns>
-		public override Sequence getScrap()
+		public virtual Sequence getScrap()
 		{
 			Sequence scrap = this.scrap;
 			return scrap;
@@ -301,7 +298,7 @@ namespace com.renvonix.design.server
 		/// Returns the State's ID
 		/// </summary>
 		/// <returns>the id</returns>
-		public override int getStateID()
+		public virtual int getStateID()
 		{
 			// When a topology state is present, its ID takes precedence, unless it is the import
 			// ID. In that case the design-assigned ID is used.
@@ -320,13 +317,13 @@ namespace com.renvonix.design.server
 		/// Returns a Sequence of UniqueErrorStates associated with this Designstate
 		/// </summary>
 		/// <returns>a sequence of error states</returns>
-		public override Sequence getWarnings()
+		public virtual Sequence getWarnings()
 		{
 			Sequence warnings = (Sequence)this.warnings.MemberwiseClone();
 			return warnings;
 		}
 		
-		public override bool hasErrors()
+		public virtual bool hasErrors()
 		{
 			return errors.size() > 0;
 		}
@@ -335,13 +332,13 @@ namespace com.renvonix.design.server
 		/// Returns true if there is any Scrap in this State
 		/// </summary>
 		/// <returns>true if the state has scrap</returns>
-		public override bool hasScrap()
+		public virtual bool hasScrap()
 		{
 			bool isThereScrap = scrap != null && scrap.size() > 0;
 			return (isThereScrap);
 		}
 		
-		public override bool hasWarnings()
+		public virtual bool hasWarnings()
 		{
 			return warnings.size() > 0;
 		}
@@ -350,7 +347,7 @@ namespace com.renvonix.design.server
 		/// Returns true if this state has already been applied to the Design
 		/// </summary>
 		/// <returns>true if applied</returns>
-		public override bool isApplied()
+		public virtual bool isApplied()
 		{
 			bool applied = this.applied;
 			return applied;
@@ -359,7 +356,7 @@ namespace com.renvonix.design.server
 		/// <summary>
 		/// Returns true if the state is current and has not been undone
 		/// </summary>
-		public override bool isCurrent()
+		public virtual bool isCurrent()
 		{
 			bool current = (this == getDesign().getCurrentStateLocal());
 			return current;
@@ -369,7 +366,7 @@ namespace com.renvonix.design.server
 		/// Will return true if this DesignState is the first operation in a sequential
 		/// list of operations, false otherwise.  Possibly not the best way to do this.
 		/// </summary>
-		public override bool isFirst()
+		public virtual bool isFirst()
 		{
 			bool isFirst = getDesign().findStateIndex(this) == 0;
 			return isFirst;
@@ -381,7 +378,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		/// <returns>true if the op is in a pattern</returns>
 		[JavaFlags(0x11)]
-		public sealed override bool isInPattern()
+		public bool isInPattern()
 		{
 			bool inPattern = getDesign().isStateInPattern(this);
 			return inPattern;
@@ -391,7 +388,7 @@ namespace com.renvonix.design.server
 		/// Will return true if this DesignState is the last operation (i.e. the
 		/// tail of the list), false otherwise.  Possibly not the best way to do this.
 		/// </summary>
-		public override bool isLast()
+		public virtual bool isLast()
 		{
 			Design design = getDesign();
 			int sequenceLength = design.countStates();
@@ -406,7 +403,7 @@ namespace com.renvonix.design.server
 		///    none-sketch state
 		/// 2. unapply operation sets the current state to a none-sketch state
 		/// </summary>
-		public override bool isPending()
+		public virtual bool isPending()
 		{
 			// A child state is pending whenever its parent is pending. Its own index in the design
 			// is not used.
@@ -421,7 +418,7 @@ namespace com.renvonix.design.server
 			return pending;
 		}
 
-		public override bool isSketchAvailable(IDesignSketch sketch)
+		public virtual bool isSketchAvailable(IDesignSketch sketch)
 		{
 			DesignSketch designSketch = (DesignSketch) (Orb.getSingleton().narrow(sketch));
 			DesignState sketchState = ((TopologyOperation) (designSketch.getOperation())).getStateLocal();
@@ -436,7 +433,7 @@ namespace com.renvonix.design.server
 			return ((designSketch.getOperation() is IDefineSketchOperation) && (design.findStateIndex(this) >= design.findStateIndex(sketchState)));
 		}
 
-		public override bool isSketchAvailable(com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch)
+		public virtual bool isSketchAvailable(com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch)
 		{
 			com.renvonix.design.server.sketchXYZ.DesignSketchXYZ designSketchXYZ = (com.renvonix.design.server.sketchXYZ.DesignSketchXYZ)Orb.getSingleton().narrow(sketch);
 			DesignState sketchState = ((TopologyOperation)designSketchXYZ.getOperation()).getStateLocal();
@@ -453,7 +450,7 @@ namespace com.renvonix.design.server
 		/// Check to see if the State has been validated before
 		/// </summary>
 		/// <returns>true if the state has been validated</returns>
-		public override bool isValidated()
+		public virtual bool isValidated()
 		{
 			return state != null;
 		}
@@ -555,7 +552,7 @@ namespace com.renvonix.design.server
 			this.state = state;
 		}
 
-		public override ProductVersion getVersion()
+		public virtual ProductVersion getVersion()
 		{
 			ProductVersion version = stateVersion;
 			return version;
@@ -876,7 +873,7 @@ namespace com.renvonix.design.server
 		/// isChildState
 		/// </summary>
 		/// <returns></returns>
-		public override bool isChildState()
+		public virtual bool isChildState()
 		{
 			bool result = (parent != null);
 			return result;
@@ -886,7 +883,7 @@ namespace com.renvonix.design.server
 		/// getParent
 		/// </summary>
 		/// <returns></returns>
-		public override IDesignState getParent()
+		public virtual IDesignState getParent()
 		{
 			IDesignState parent = this.parent;
 			return parent;
@@ -899,7 +896,7 @@ namespace com.renvonix.design.server
 		/// True - this state has child states;
 		/// False - this state has no child states.
 		/// </returns>
-		public override bool hasChildStates()
+		public virtual bool hasChildStates()
 		{
 			// A null list is treated as having no children.
 			return (childStates != null && childStates.size() > 0);
@@ -912,7 +909,7 @@ namespace com.renvonix.design.server
 		/// True - all child states are applied.
 		/// False - there is at least one child state that is not applied.
 		/// </returns>
-		public override bool areChildStatesApplied()
+		public virtual bool areChildStatesApplied()
 		{
 			ForwardIterator listIterator;
 			if (hasChildStates())
@@ -936,7 +933,7 @@ namespace com.renvonix.design.server
 		// Returns the child states that do not define a sketch.
 		//
 
-		public override Sequence getChildStates()
+		public virtual Sequence getChildStates()
 		{
 			Sequence resultChildStates = new com.fenvovio.jgl.Array();
 			ForwardIterator listIterator = childStates.start();
@@ -1087,7 +1084,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		/// <param name="id"></param>
 		/// <returns></returns>
-		public override IDesignState getChildStateWithID(int id)
+		public virtual IDesignState getChildStateWithID(int id)
 		{
 			IDesignState childState = null;
 			if (id >= 0)

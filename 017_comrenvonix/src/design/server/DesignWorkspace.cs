@@ -11,28 +11,18 @@ using System.Runtime.InteropServices.ComTypes;
 using com.renvonix.security;
 using com.renvonix.utils;
 using com.renvonix.net;
-using com.renvonix.constrainer;
 using com.renvonix.geometry;
-using com.renvonix.isectutils;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
 using com.renvonix.design;
-using com.renvonix.assembly;
 using com.renvonix.design.ops;
 using com.renvonix.design.rose;
-using com.renvonix.parts;
-using com.renvonix.design.sketch;
-using com.renvonix.design.features;
-using com.renvonix.design.specialtools;
-using com.renvonix.design.specialtools.sheetmetal;
 using com.renvonix.repository;
-using com.renvonix.design.actions;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
 using com.renvonix.executive.locale;
 using com.renvonix.parametrics.server;
 using com.renvonix.parametrics;
-using com.renvonix.dom;
 using com.renvonix.os;
 
 namespace com.renvonix.design.server
@@ -78,7 +68,7 @@ namespace com.renvonix.design.server
 		private int timeStamp;
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public com.renvonix.design.Design design;
+		public com.renvonix.design.server.Design design;
 
 		public DesignWorkspace(RepositoryVersionReference originalVersion):base(originalVersion, true)
 		{
@@ -879,7 +869,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private void initialize(com.renvonix.design.Design design, Profile userProfile, System.String defaultName)
+		private void initialize(com.renvonix.design.server.Design design, Profile userProfile, System.String defaultName)
 		{
 			initialize(design, userProfile, defaultName, true, null);
 		}
@@ -889,7 +879,7 @@ namespace com.renvonix.design.server
 		/// each primary datum is built against this workspace. The origin, the three axes and the
 		/// three planes are then added and applied in a fixed order.
 		/// </summary>
-		private void initialize(com.renvonix.design.Design design, Profile userProfile, System.String defaultName, bool resetModelUnits, System.String modelUnitsString)
+		private void initialize(com.renvonix.design.server.Design design, Profile userProfile, System.String defaultName, bool resetModelUnits, System.String modelUnitsString)
 		{
 			Profile profile = EngineeringWorkspace.newEngineeringDefaults(userProfile, defaultName!=null?defaultName:LString.getLocalizedString("SERVER_UNKNOWN_1"), 2, "Design Workspace");
 
@@ -937,7 +927,7 @@ namespace com.renvonix.design.server
 			state.makeApplied();
 		}
 
-		private void setOwnedDesign(com.renvonix.design.Design design)
+		private void setOwnedDesign(com.renvonix.design.server.Design design)
 		{
 			this.design = design;
 		}

@@ -16,7 +16,6 @@ using com.renvonix.os;
 using com.renvonix.repository;
 using com.renvonix.database;
 using com.renvonix.design.ops;
-using com.renvonix.evaluators;
 using com.renvonix.net;
 using com.renvonix.design;
 using com.fenvovio.jgl;

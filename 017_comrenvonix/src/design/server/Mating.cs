@@ -4,7 +4,6 @@ namespace com.renvonix.design.server
 	using Container = com.fenvovio.jgl.Container;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
 	using InputIterator = com.fenvovio.jgl.InputIterator;
-	using MoveToFrontMap = com.fenvovio.jgl.MoveToFrontMap;
 	using Pair = com.fenvovio.jgl.Pair;
 	using Sequence = com.fenvovio.jgl.Sequence;
 	using com.renvonix.design.ops;
@@ -29,8 +28,8 @@ namespace com.renvonix.design.server
 			bool tmp = true;
 			return tmp;
 		}
-		public abstract override bool isConstraintMating();
-		public abstract override bool isInterDesignMating();
+		public abstract bool isConstraintMating();
+		public abstract bool isInterDesignMating();
 		public abstract void  apply(bool evaluate);
 		public abstract void  reApply();
 		public abstract void  unApply();
@@ -44,12 +43,12 @@ namespace com.renvonix.design.server
 		private com.renvonix.design.ops.DesignAssemblyOperation operation;
 		private System.String error;
 		private bool previewMating;
-		public override IDesignAssembly getAssembly()
+		public virtual IDesignAssembly getAssembly()
 		{
 			IDesignAssembly tmp = assembly;
 			return tmp;
 		}
-		public override com.fenvovio.jgl.Sequence getErrors()
+		public virtual com.fenvovio.jgl.Sequence getErrors()
 		{
 			// Always one element, which is null when there is no error.
 			com.fenvovio.jgl.Sequence tmp = new com.fenvovio.jgl.Array();
@@ -62,18 +61,18 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.Sequence tmp = operation.getInclusionsAndMembers();
 			return tmp;
 		}
-		public override IDesignAssemblyOperation getOperation()
+		public virtual IDesignAssemblyOperation getOperation()
 		{
 			IDesignAssemblyOperation tmp = operation;
 			return tmp;
 		}
-		public override bool hasErrors()
+		public virtual bool hasErrors()
 		{
 			// Only one error is held at a time.
 			bool tmp = ((error == null)?false:true);
 			return tmp;
 		}
-		public override bool isApplied()
+		public virtual bool isApplied()
 		{
 			// Applied only when the operation executed and the mating is neither hidden nor
 			// obsolete.
@@ -247,7 +246,7 @@ namespace com.renvonix.design.server
 			assembly = null;
 			base.terminate();
 		}
-		public override bool usesInclusion(IDesignInclusion inclusion)
+		public virtual bool usesInclusion(IDesignInclusion inclusion)
 		{
 			return usesInclusion((DesignInclusion) inclusion);
 		}
@@ -260,7 +259,7 @@ namespace com.renvonix.design.server
 		{
 			previewMating = value;
 		}
-		public override bool isPreviewMating()
+		public virtual bool isPreviewMating()
 		{
 			bool tmp = previewMating;
 			return tmp;

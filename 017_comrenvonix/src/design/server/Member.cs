@@ -6,7 +6,6 @@ using com.renvonix.constraint;
 using com.renvonix.drawing;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
-using com.renvonix.interfaces;
 using com.renvonix.design;
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
@@ -44,12 +43,12 @@ namespace com.renvonix.design.server
 			Copying.copy(path, this.path);
 			guid = OSAdapter.getSingleton().createNewGuid();
 		}
-		public override IDesignInclusion getInclusion()
+		public virtual IDesignInclusion getInclusion()
 		{
 			IDesignInclusion retval = getInclusionLocal();
 			return retval;
 		}
-		public override Guid getGuid()
+		public virtual Guid getGuid()
 		{
 			Guid retval = guid;
 			return retval;
@@ -61,7 +60,7 @@ namespace com.renvonix.design.server
 			Sequence retval = (Sequence) path.MemberwiseClone();
 			return retval;
 		}
-		public override TransformXYZ getUnitTransform()
+		public virtual TransformXYZ getUnitTransform()
 		{
 			// With no inclusion, the member is treated as unplaced and uses the identity
 			// transform.
@@ -94,8 +93,8 @@ namespace com.renvonix.design.server
 			inclusion = null;
 			base.terminate();
 		}
-		public abstract override TransformXYZ getTransform();
-		public abstract override IReferenceSetXYZ getReferenceSet();
+		public abstract TransformXYZ getTransform();
+		public abstract IReferenceSetXYZ getReferenceSet();
 		public abstract bool getMemberConfigurationIsAvailable(java.lang.Integer owningAssemblyConfigID);
 		public abstract bool getMemberConfigurationIsAvailable(java.lang.Integer owningAssemblyConfigID, bool checkForSuppress);
 		

@@ -17,12 +17,12 @@ namespace com.renvonix.design.server
 		public NamedDesignComponent(DesignWorkspace workspace):base(workspace)
 		{
 		}
-		public override System.String getName()
+		public virtual System.String getName()
 		{
 			System.String retval = name;
 			return retval;
 		}
-		public override void  setName(System.String name)
+		public virtual void  setName(System.String name)
 		{
 			this.name = name;
 		}

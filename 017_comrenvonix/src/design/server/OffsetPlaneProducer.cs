@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.ace;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.geometry;
@@ -7,10 +6,7 @@ using com.renvonix.topology;
 using com.renvonix.utils;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
-using com.renvonix.language;
 using com.fenvovio.jgl;
-using com.renvonix.utils.sos;
-using com.renvonix.mesh_processing;
 using Array = com.fenvovio.jgl.Array;
 namespace com.renvonix.design.server{
 	/// <summary>

@@ -1,18 +1,13 @@
 using System;
-using com.renvonix.ace;
 using com.renvonix.design;
 using com.renvonix.design.server;
 using com.renvonix.design.ops;
-using com.renvonix.language;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
-using com.renvonix.utils.sos;
 using com.renvonix.net;
 using com.fenvovio.jgl;
-using com.renvonix.mesh_processing;
-using com.renvonix.design.ops.curve;
 
 namespace com.renvonix.design.server
 {

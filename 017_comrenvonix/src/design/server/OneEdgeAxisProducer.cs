@@ -1,12 +1,9 @@
 using System;
-using com.renvonix.ace;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.renvonix.utils;
-using com.renvonix.utils.sos;
-using com.renvonix.language;
 using com.fenvovio.jgl;
 using Array = com.fenvovio.jgl.Array;
 

@@ -1,14 +1,10 @@
 using System;
-using com.renvonix.ace;
 using com.renvonix.design.server;
 using com.renvonix.design.ops;
 using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.renvonix.engineering;
-using com.renvonix.utils.sos;
-using com.renvonix.mesh_processing;
-using com.renvonix.language;
 using com.fenvovio.jgl;
 using com.renvonix.parametrics;
 using Array = com.fenvovio.jgl.Array;

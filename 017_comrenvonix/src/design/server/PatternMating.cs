@@ -1,12 +1,9 @@
-using com.renvonix.ace;
 using com.renvonix.geometry;
 using com.renvonix.design.ops;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
-using com.renvonix.language;
-using com.renvonix.utils.sos;
 using com.fenvovio.jgl;
 namespace com.renvonix.design.server{
     /******* PatternMating *******/

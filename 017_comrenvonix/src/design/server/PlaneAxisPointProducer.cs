@@ -4,15 +4,9 @@ using IID = ACISUTILSLib.IID;
 using CID = ACISUTILSLib.CID;
 using System.Runtime.Serialization.Formatters.Binary;
 using com.renvonix;
-using com.renvonix.sketch;
 using com.renvonix.topology;
-using com.renvonix.link.domutil;
-using QSHelpers.Trace;
-using Helpers.Trace;
 using ME = System.Diagnostics.Debug;
 using IP = com.renvonix.design.IPlaneAxisPointProducer;
-using VG = com.renvonix.design.server.VectorGeometry;
-using MP = com.renvonix.ace.PointIDMapping2;
 namespace com.renvonix.design.server
 {
 	/*

@@ -3,16 +3,9 @@ using System.Windows;
 using IID = ACISUTILSLib.IID;
 using CID = ACISUTILSLib.CID;
 using System.Runtime.Serialization.Formatters.Binary;
-using com.renvonix.link.domutil;
 using com.renvonix;
-using com.renvonix.ace;
-using com.renvonix.assemblyfeature;
-using com.renvonix.sketch;
 using com.renvonix.topology;
-using QSHelpers.Trace;
-using Helpers.Trace;
 using ME = System.Diagnostics.Debug;
-using VGeom = com.renvonix.design.server.VectorGeometry;
 namespace com.renvonix.design.server
 {
 	[Serializable]

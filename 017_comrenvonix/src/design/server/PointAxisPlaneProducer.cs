@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.design.ops;
-using com.renvonix.design.util;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.topology;

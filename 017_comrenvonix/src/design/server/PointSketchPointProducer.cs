@@ -3,17 +3,12 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 
-using generics;
 
 using com.fenvovio.jgl;
 using com.renvonix.acis;
 using com.renvonix.constraint;
 using com.renvonix.design;
 using com.renvonix.design.ops;
-using com.renvonix.design.server.topology;
-using com.renvonix.design.sketch;
-using com.renvonix.@internal.solvesystem;
-using com.renvonix.@internal.solvesystem.nl;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;

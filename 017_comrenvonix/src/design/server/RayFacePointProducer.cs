@@ -9,16 +9,9 @@ using com.renvonix.acis;
 using com.renvonix.constraint;
 using com.renvonix.design;
 using com.renvonix.design.ops;
-using com.renvonix.design.server.topology;
-using com.renvonix.@internal.solvesystem;
-using com.renvonix.@internal.solvesystem.nonplanar;
-using com.renvonix.generic;
 using com.renvonix.geometry;
-using com.renvonix.midtier;
 using com.renvonix.parametrics;
-using com.renvonix.persist;
 using com.renvonix.topology;
-using com.renvonix.transform;
 using com.renvonix.utils;
 
 namespace com.renvonix.design.server

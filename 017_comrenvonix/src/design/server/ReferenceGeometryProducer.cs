@@ -7,15 +7,10 @@ using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
 using com.renvonix.constraint;
 using com.renvonix.design;
-using com.renvonix.design.sketch;
 using com.renvonix.design.ops;
-using com.renvonix.@internal.solvesystem;
-using com.renvonix.@internal.solvesystem.nonplanar;
-using com.renvonix.@internal.solvesystem.nl;
 using com.renvonix.parametrics;
 using com.renvonix.geometry;
 using com.renvonix.topology;
-using com.renvonix.design.server.topology;
 using com.renvonix.utils;
 
 using com.renvonix.design.server.sketchXYZ;

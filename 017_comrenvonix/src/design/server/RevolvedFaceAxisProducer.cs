@@ -6,8 +6,6 @@ using com.ms.vjsharp.lang;
 
 using com.fenvovio.jgl;
 using com.renvonix.design.ops;
-using com.renvonix.@internal.solvesystem;
-using com.renvonix.@internal.solvesystem.nl;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.topology;

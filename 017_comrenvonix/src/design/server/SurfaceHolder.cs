@@ -1,29 +1,12 @@
 using System;
-using com.renvonix.aoi;
-using com.renvonix.collections;
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
-using com.renvonix.design.server.sketcher;
-using com.renvonix.design.server.sketcher.geomPattern;
 using com.renvonix.design.server.sketchXYZ;
-using com.renvonix.dom.server;
-using com.renvonix.ent.server;
 using com.renvonix.engineering.server;
-using com.renvonix.feature;
-using com.renvonix.featureref;
-using com.renvonix.features.server;
 using com.renvonix.geometry;
-using com.renvonix.layer.server;
-using com.renvonix.userade;
-using com.renvonix.dom;
 using com.renvonix.design;
-using com.renvonix.design.server.sketcherui;
 using com.renvonix.engineering;
 using com.renvonix.net;
-using com.renvonix.server.cad;
-using com.renvonix.server.sketch;
-using com.renvonix.svg;
-using com.renvonix.userade.client;
 using com.renvonix.topology.server;
 
 

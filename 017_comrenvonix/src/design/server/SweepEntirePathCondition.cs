@@ -1,24 +1,7 @@
 using System;
-using com.renvonix.collections;
-using com.renvonix.ent;
-using com.renvonix.ent.server;
 using com.renvonix.geometry;
-using com.renvonix.dom.server;
 using com.renvonix.design;
-using com.renvonix.featureref;
 using com.renvonix.net;
-using com.renvonix.userade;
-using com.renvonix.nativ;
-using com.renvonix.userade.client;
-using com.renvonix.features.server;
-using com.renvonix.layer.server;
-using com.renvonix.feature;
-using com.renvonix.aoi;
-using com.renvonix.server.cad;
-using com.renvonix.server.sketch;
-using com.renvonix.utils.monitor;
-using com.renvonix.design.server.sketcher;
-using com.renvonix.document;
 
 namespace com.renvonix.design.server
 {

@@ -1,11 +1,8 @@
 using System;
 using System.Runtime.Remoting;
-using com.renvonix.business;
 using com.renvonix.design;
 using com.renvonix.design.ops;
-using com.renvonix.information;
 using com.renvonix.geometry;
-using renvonix.dom;
 using com.fenvovio.jgl;
 using com.renvonix.topology;
 using com.renvonix.topology.server;

@@ -1,12 +1,8 @@
 using System.Runtime.Remoting;
-using renvonix.core;
-using renvonix.dom;
 using com.fenvovio.jgl;
 using com.renvonix.design;
 using com.renvonix.design.ops;
-using com.renvonix.economics;
 using com.renvonix.geometry;
-using com.renvonix.script;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
 using com.renvonix.net.collaboration;
@@ -39,13 +35,13 @@ namespace com.renvonix.design.server
 		/// <summary>
 		/// Same object as getParent, exposed through the remote interface type.
 		/// </summary>
-		public override ITrailDefinition getRemoteParent()
+		public virtual ITrailDefinition getRemoteParent()
 		{
 			ITrailDefinition returnable = (ITrailDefinition)(this.parent);
 			return returnable;
 		}
 
-		public override bool isVisible()
+		public virtual bool isVisible()
 		{
 			bool returnable = this.are;
 			return returnable;
@@ -55,7 +51,7 @@ namespace com.renvonix.design.server
 		/// The base class only records the point and returns null; subclasses return the segment's
 		/// end point so that calls can be chained.
 		/// </summary>
-		public override PointXYZ setStartPoint(PointXYZ startPoint)
+		public virtual PointXYZ setStartPoint(PointXYZ startPoint)
 		{
 			this.startPoint = startPoint;
 			PointXYZ returnable = null;
@@ -81,12 +77,12 @@ namespace com.renvonix.design.server
 		// Methods that have to be implemented by derived classes
 		public abstract override object MemberwiseClone();
 
-		public abstract override FigureXYZ getFigure();
+		public abstract FigureXYZ getFigure();
 
-		public abstract override FigureUV getProjectedFigure(PlaneXYZ projectionPlane);
+		public abstract FigureUV getProjectedFigure(PlaneXYZ projectionPlane);
 
-		public abstract override TransformXYZ getTransform();
+		public abstract TransformXYZ getTransform();
 
-		public abstract override void scale(double inputScale);
+		public abstract void scale(double inputScale);
 	}
 }

@@ -1,12 +1,8 @@
 using System.Runtime.Remoting;
-using renvonix.core;
-using renvonix.dom;
 using com.fenvovio.jgl;
 using com.renvonix.design;
 using com.renvonix.design.ops;
-using com.renvonix.economics;
 using com.renvonix.geometry;
-using com.renvonix.script;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
 

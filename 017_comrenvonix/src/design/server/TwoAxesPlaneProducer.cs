@@ -1,14 +1,11 @@
 using System;
 using System.Runtime.Remoting;
-using com.renvonix.business;
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.geometry;
-using com.renvonix.information;
 using com.renvonix.topology;
 using com.renvonix.topology.server;
 using com.fenvovio.jgl;
-using com.renvonix.dom;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.design.server

@@ -2,8 +2,6 @@ using System;
 using com.renvonix.design.server;
 using com.renvonix.rose;
 using com.renvonix.drawing.server;
-using com.renvonix.design.session;
-using com.renvonix.design.repository;
 using com.renvonix.utils;
 using com.renvonix.engineering;
 namespace com.renvonix.drawing.rose

@@ -56,7 +56,7 @@ namespace com.renvonix.drawing.server
             this.transform = transform;
         }
 
-        public override bool isAligned() 
+        public virtual bool isAligned() 
         {
             bool returnValue = alignment;
                   
@@ -108,7 +108,7 @@ namespace com.renvonix.drawing.server
             return returnValue;
         }
                 
-        public override TransformXYZ getTransform() 
+        public virtual TransformXYZ getTransform() 
         {
             TransformXYZ returnValue = transform;
             return returnValue;

@@ -1,12 +1,10 @@
 using com.renvonix.net.collaboration;
-using com.renvonix.math;
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.utils;
 using com.renvonix.topology;
 using com.renvonix.design;
 using com.renvonix.engineering;
-using com.renvonix.interfaces.geometry;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;

@@ -1,6 +1,5 @@
 using com.renvonix.geometry;
 using com.renvonix.engineering;
-using com.renvonix.interfaces.geometry;
 using com.renvonix.net.collaboration;
 using com.ms.vjsharp.cor;
 

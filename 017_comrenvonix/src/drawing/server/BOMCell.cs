@@ -2,7 +2,6 @@ using java;
 using java.lang;
 using com.renvonix.utils;
 using com.renvonix.geometry;
-using com.renvonix.interfaces.geometry;
 using com.renvonix.BOM;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;

@@ -5,7 +5,6 @@ namespace com.renvonix.drawing.server
 	using com.renvonix.geometry;
 	using com.renvonix.os;
 	using com.renvonix.repository;
-	using com.renvonix.repository.rmi;
 	using com.renvonix.utils;
 	using com.ms.dll;
 	using com.ms.vjsharp.lang;

@@ -14,7 +14,7 @@ namespace com.renvonix.drawing.server {
     /// hatch, and whether it may be cut by a section. A new adapter starts visible and
     /// section-cuttable with no hatch.
     /// </summary>
-    [System.Serializable()]
+    [global::System.Serializable()]
     public abstract class DesignInstancePropertyAdapter {
         
         private MemberSlave memberSlave;

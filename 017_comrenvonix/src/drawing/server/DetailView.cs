@@ -3,9 +3,7 @@ namespace com.renvonix.drawing.server {
     using com.renvonix.design;
     using com.renvonix.topology;
     using com.renvonix.engineering;
-    using com.renvonix.enums;
     using com.renvonix.geometry;
-    using com.renvonix.logging;
     using com.renvonix.topology.server;
     using com.renvonix.utils;
     using com.ms.wfc.util;
@@ -235,7 +233,7 @@ namespace com.renvonix.drawing.server {
             return getNumberClippingBodies;
         }
         
-        public override com.renvonix.drawing.server.BrokenViewAnnotation getBrokenViewAnnotationForClipping() {
+        public override com.renvonix.drawing.BrokenViewAnnotation getBrokenViewAnnotationForClipping() {
             com.renvonix.drawing.server.BrokenViewAnnotation annotation = this.getReferenceView().getBrokenViewAnnotationForClipping();
             return annotation;
         }
@@ -281,7 +279,7 @@ namespace com.renvonix.drawing.server {
         }
         
         [JavaFlags(4)]
-        public override com.renvonix.geometry.ExtentUV calculateEdgeExtents() {
+        public virtual com.renvonix.geometry.ExtentUV calculateEdgeExtents() {
             // A copy is made so the transform to sheet space does not change the cached clipping
             // figure.
             com.renvonix.geometry.FigureUV drawingViewClipFigure = this.getClippingFigure().copy();

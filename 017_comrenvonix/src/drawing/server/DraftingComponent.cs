@@ -15,14 +15,14 @@ namespace com.renvonix.drawing.server
 	
 	public abstract class DraftingComponent : NamedDrawingComponent, IDraftingComponent, IBlockDefinitionOwner
 	{
-		public abstract override IDrawingSheet getSheet();
-		public abstract override double getDesignUnitAdjustedScale();
-		public abstract override com.renvonix.geometry.ExtentUV getExtents();
-		public abstract override com.renvonix.geometry.ExtentUV getExtents(bool useTolerance);
-		public abstract override double getScale();
-		public abstract override double getScaleDenominator();
-		public abstract override double getScaleNumerator();
-		public abstract override com.renvonix.geometry.ExtentUV getTightExtents();
+		public abstract IDrawingSheet getSheet();
+		public abstract double getDesignUnitAdjustedScale();
+		public abstract com.renvonix.geometry.ExtentUV getExtents();
+		public abstract com.renvonix.geometry.ExtentUV getExtents(bool useTolerance);
+		public abstract double getScale();
+		public abstract double getScaleDenominator();
+		public abstract double getScaleNumerator();
+		public abstract com.renvonix.geometry.ExtentUV getTightExtents();
 		private BlockDefinition blockDefinition;
 		
 		private com.fenvovio.jgl.DList annotations;
@@ -35,7 +35,7 @@ namespace com.renvonix.drawing.server
 			// The new block definition is owned by this view; terminate later ends it.
 			blockDefinition.setOwner(this);
 		}
-		public override IBlockDefinition getBlockDefinition()
+		public virtual IBlockDefinition getBlockDefinition()
 		{
 			IBlockDefinition block = blockDefinition;
 			return block;
@@ -84,7 +84,7 @@ namespace com.renvonix.drawing.server
 			return null;
 		}
 		
-		public override Sequence getAnnotationHolders()
+		public virtual Sequence getAnnotationHolders()
 		{
 			// MemberwiseClone copies only the list object, so callers get their own DList but
 			// share the holder objects; holders are not copied.
@@ -121,7 +121,7 @@ namespace com.renvonix.drawing.server
 			return blockDefinition;
 		}
 		
-		public override Sequence getRedlineHolders()
+		public virtual Sequence getRedlineHolders()
 		{
 			Sequence seq = (Sequence) redlines.MemberwiseClone();
 			return seq;

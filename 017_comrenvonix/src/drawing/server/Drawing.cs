@@ -18,7 +18,6 @@ using com.fenvovio.jgl.predicates;
 using java.util;
 using Array = com.fenvovio.jgl.Array;
 using Container = com.fenvovio.jgl.Container;
-using Double = com.ms.vjsharp.lang.DoubleImpl;
 using Int32 = System.Int32;
 using String = com.ms.vjsharp.lang.StringImpl;
 

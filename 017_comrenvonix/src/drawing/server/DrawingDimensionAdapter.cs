@@ -1,14 +1,11 @@
 using System;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.util;
-using com.ms.vjsharp.io;
 using com.ms.vjsharp.cor;
-using com.renvonix.client;
 using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.design;
 using com.renvonix.engineering;
-using com.renvonix.openGL;
 using com.fenvovio.jgl;
 
 using com.renvonix.drawing;

@@ -362,7 +362,7 @@ namespace com.renvonix.drawing.server
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();
@@ -392,7 +392,7 @@ namespace com.renvonix.drawing.server
             
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();
@@ -455,7 +455,7 @@ namespace com.renvonix.drawing.server
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();
@@ -512,7 +512,7 @@ namespace com.renvonix.drawing.server
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();
@@ -567,7 +567,7 @@ namespace com.renvonix.drawing.server
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();
@@ -686,7 +686,7 @@ namespace com.renvonix.drawing.server
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();
@@ -736,7 +736,7 @@ namespace com.renvonix.drawing.server
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
-            public override Object MemberwiseClone()
+            public virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 Object newObject = base.MemberwiseClone();

@@ -8,7 +8,7 @@ namespace com.renvonix.drawing.server
 		{
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -110,7 +110,7 @@ namespace com.renvonix.drawing.server
 
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -256,7 +256,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -277,7 +277,7 @@ namespace com.renvonix.drawing.server
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private DrawingSession theOuter;
 			[com.ms.vjsharp.cor.JavaFlags(0x10)]
-			public readonly com.renvonix.drawing.TableCellContent tableCell;
+			public readonly com.renvonix.drawing.server.TableCellContent tableCell;
 			[com.ms.vjsharp.cor.JavaFlags(0x10)]
 			public readonly com.renvonix.drawing.IDrawingTable table;
 			[com.ms.vjsharp.cor.JavaFlags(0x10)]
@@ -297,7 +297,7 @@ namespace com.renvonix.drawing.server
 				return null;
 			}
 			
-			public xd(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.TableCellContent _cell, string _oldText)
+			public xd(com.renvonix.drawing.server.DrawingSession _outer, com.renvonix.drawing.IDrawingTable _table, com.renvonix.drawing.server.TableCellContent _cell, string _oldText)
 			{
 				theOuter = _outer;
 				if (_outer == null)
@@ -309,7 +309,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -363,7 +363,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -416,7 +416,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -468,7 +468,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -518,7 +518,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -575,7 +575,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;
@@ -632,7 +632,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone() as object;

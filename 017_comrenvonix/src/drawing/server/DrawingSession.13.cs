@@ -26,7 +26,7 @@ namespace com.renvonix.drawing.server
 				csl = table;
 				csm = cellsToUnmerge;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -71,7 +71,7 @@ namespace com.renvonix.drawing.server
 				this.newBundle = newBundle;
 				this.oldBundle = oldBundle;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -182,7 +182,7 @@ namespace com.renvonix.drawing.server
 				this.oldRadialHeader = oldRadialHeader;
 				this.oldIsDefault = oldIsDefault;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -271,7 +271,7 @@ namespace com.renvonix.drawing.server
 				this.oldRadialHeader = oldRadialHeader;
 				this.oldIsDefault = oldIsDefault;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -312,7 +312,7 @@ namespace com.renvonix.drawing.server
 				this.richText = richText;
 				this.property = property;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -353,7 +353,7 @@ namespace com.renvonix.drawing.server
 				this.richText = richText;
 				this.font = font;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();
@@ -394,7 +394,7 @@ namespace com.renvonix.drawing.server
 				this.newAlignment = newAlignment;
 				this.oldAlignment = oldAlignment;
 			}
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				return base.MemberwiseClone();

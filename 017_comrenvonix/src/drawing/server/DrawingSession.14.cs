@@ -1,36 +1,17 @@
 using System.ComponentModel;
 using java.lang;
-using java.util.concurrent;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.admin;
-using com.renvonix.brep;
 using com.renvonix.drawing;
-using com.renvonix.content.management;
 using com.renvonix.engineering;
-using com.renvonix.engineering.dependency;
 using com.renvonix.engineering.server;
-using com.renvonix.export;
-using com.renvonix.export.graphics;
-using com.renvonix.export.vector;
-using com.renvonix.export.vector.cad;
-using com.renvonix.export.vector.data;
-using com.renvonix.export.vector.document;
-using com.renvonix.export.vector.drafting;
-using com.renvonix.export.vector.pdf;
-using com.renvonix.format.red;
 using com.renvonix.geometry;
 using com.renvonix.repository;
 using com.renvonix.utils;
-using com.renvonix.engineering.datamodel;
-using com.renvonix.entinfo;
 using com.fenvovio.jgl;
-using com.fenvovio.jgl.wrappers;
 using com.fenvovio.jgl.predicates;
 using com.fenvovio.jgl.algorithms;
-using java.util.concurrent;
-using com.renvonix.utils.concurrent;
-using com.fenvovio.jgl.@delegate;
 using System.Collections.Generic;
 using Enumeration = java.util.Enumeration;
 
@@ -326,7 +307,7 @@ namespace com.renvonix.drawing.server{
             }
 
             [JavaFlags(0xfc0005), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 return base.MemberwiseClone();
@@ -457,7 +438,7 @@ namespace com.renvonix.drawing.server{
             }
 
             [JavaFlags(0xfc0005), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 return base.MemberwiseClone();
@@ -661,7 +642,7 @@ namespace com.renvonix.drawing.server{
             }
 
             [JavaFlags(0xfc0005), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 return base.MemberwiseClone();
@@ -716,7 +697,7 @@ namespace com.renvonix.drawing.server{
             }
 
             [JavaFlags(0xfc0005), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 return base.MemberwiseClone();
@@ -772,7 +753,7 @@ namespace com.renvonix.drawing.server{
             }
 
             [JavaFlags(0xfc0005), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 return base.MemberwiseClone();

@@ -1,21 +1,11 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.renvonix.utils;
-using com.renvonix.assemblyDom;
-using com.renvonix.server.repository;
 using com.fenvovio.jgl;
-using com.renvonix.maintenance;
 using com.renvonix.engineering.server;
 using com.renvonix.engineering;
 using java.lang;
 using java.util;
-using com.renvonix.ase;
-using com.renvonix.drawing.standard;
-using com.renvonix.drawing.output;
-using com.renvonix.drawing.mfg;
-using com.renvonix.drawing.external;
-using com.renvonix.math;
-using com.renvonix.user.util;
 namespace com.renvonix.drawing.server {
 public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDrawingSessionReplicatedInternal, com.renvonix.engineering.server.IEngineeringSessionServerOnly, com.renvonix.engineering.IModifyDimensionSession, com.renvonix.engineering.server.IModifyDimensionSessionInternal
 {
@@ -34,7 +24,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 		/// </summary>
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -110,7 +100,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -188,7 +178,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -284,7 +274,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -356,7 +346,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -462,7 +452,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -525,7 +515,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -589,7 +579,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -654,7 +644,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -714,7 +704,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -782,7 +772,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -868,7 +858,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -944,7 +934,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;
@@ -1018,7 +1008,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[JavaFlags( 4227077)]
-		 public override object MemberwiseClone()
+		 public virtual object MemberwiseClone()
 		{com.ms.vjsharp.lang.ObjectImpl.clone ( this );
 			object tmp = base.MemberwiseClone();
 			return tmp;

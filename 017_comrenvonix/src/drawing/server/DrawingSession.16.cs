@@ -3,33 +3,13 @@ using System.Resources;
 
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.foundimage.util;
-using com.foundimage.location;
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.predicates;
-using com.renvonix.core;
-using com.renvonix.configuration;
-using com.renvonix.dom;
-using com.renvonix.dom.anchorposition;
-using com.renvonix.dom.dim;
-using com.renvonix.dom.graphicelem;
-using com.renvonix.dom.render;
-using com.renvonix.dom.sketchelem;
-using com.renvonix.dom.util;
-using com.renvonix.dom.viewspec;
-using com.renvonix.dom.wiring;
 using com.renvonix.drawing;
-using com.renvonix.drawing.bom;
-using com.renvonix.drawing.line;
-using com.renvonix.drawing.style;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.inventor;
-using com.renvonix.math;
-using com.renvonix.media;
 using com.renvonix.repository;
 using com.renvonix.server;
-using com.renvonix.server.handles;
 using com.renvonix.utils;
 using com.renvonix.drawing.server;
 
@@ -88,7 +68,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -150,7 +130,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -268,7 +248,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -375,7 +355,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -478,7 +458,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -552,7 +532,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -624,7 +604,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -722,7 +702,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -780,7 +760,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();
@@ -849,7 +829,7 @@ namespace com.renvonix.drawing.server
 
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object obj = base.MemberwiseClone();

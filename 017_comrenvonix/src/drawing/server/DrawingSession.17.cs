@@ -52,7 +52,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -113,7 +113,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -172,7 +172,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -257,7 +257,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -330,7 +330,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -401,7 +401,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -466,7 +466,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();
@@ -553,7 +553,7 @@ namespace com.renvonix.drawing.server
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override  object MemberwiseClone()
+			public virtual  object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				object result = base.MemberwiseClone();

@@ -5,37 +5,25 @@ using System.Runtime.InteropServices;
 using com.renvonix.admin;
 using com.renvonix.BOM;
 using com.renvonix.collaboration;
-using com.renvonix.comm;
-using com.renvonix.comm.collaboration;
-using com.renvonix.exceptions;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
 using com.renvonix.design;
 using com.renvonix.design.server;
 using com.renvonix.drawing;
-using com.renvonix.drawing.physical;
 using com.renvonix.drawing.server;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.replication;
-using com.renvonix.exceptions;
-using com.renvonix.graphics;
-using com.renvonix.graphics.rexgen;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
 using com.renvonix.repository;
 using com.renvonix.server;
 using com.renvonix.utils;
-using com.renvonix.utils.launcher;
-using com.renvonix.utils.licensing;
-using com.renvonix.utils.localization;
 
 using com.fenvovio.jgl;
 
 using com.fenvovio.jgl;
 
-using com.renvonix.baseserver;
 
 namespace com.renvonix.drawing.server
 {

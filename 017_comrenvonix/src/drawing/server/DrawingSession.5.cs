@@ -7,7 +7,6 @@ using java.lang;
 using com.renvonix.admin;
 using com.renvonix.design;
 using com.renvonix.design.ops;
-using com.renvonix.drawing.ops;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
 using com.renvonix.geometry;
@@ -17,7 +16,6 @@ using com.renvonix.server;
 using com.renvonix.utils;
 
 using com.fenvovio.jgl;
-using com.fenvovio.jgl.algs;
 
 namespace com.renvonix.drawing.server
 {

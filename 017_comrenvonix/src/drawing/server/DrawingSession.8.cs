@@ -2,27 +2,18 @@ using System;
 
 using com.renvonix;
 using com.renvonix.BOM;
-using com.renvonix.commands;
-using com.renvonix.commands.drg;
 using com.renvonix.drawing;
-using com.renvonix.drawing.commands.drg;
 using com.renvonix.engineering;
-using com.renvonix.engineering.commands;
-using com.renvonix.engineering.parameterize;
-using com.renvonix.engineering.model;
 using com.renvonix.engineering.server;
-using com.renvonix.executive.legacy;
 using com.renvonix.executive.locale;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
 using com.renvonix.repository;
-using com.renvonix.drawing.view;
 using com.renvonix.geometry;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.renvonix.drawing.server;
 
-using com.renvonix.drawing.commands.drg;
 
 using Array = com.fenvovio.jgl.Array;
 

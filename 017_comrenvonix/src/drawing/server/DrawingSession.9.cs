@@ -1,23 +1,11 @@
 using System;
 
 using com.renvonix.BOM;
-using com.renvonix.commands;
-using com.renvonix.data;
-using com.renvonix.data.xcse;
 using com.renvonix.drawing;
-using com.renvonix.drawing.dtm;
-using com.renvonix.drawing.util;
 using com.renvonix.engineering;
-using com.renvonix.engineering.validation;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.server.automation;
 using com.renvonix.geometry;
-using com.renvonix.interfaces_vjsharp;
-using com.renvonix.iterators;
-using com.renvonix.memento;
 using com.renvonix.net;
-using com.renvonix.net.io;
-using com.renvonix.obs;
 using com.renvonix.repository;
 using com.renvonix.repository.server;
 using com.renvonix.utils;

@@ -4,7 +4,6 @@ namespace com.renvonix.drawing.server
     using System.Runtime.InteropServices;
     using com.renvonix.admin;
     using com.renvonix.BOM;
-    using com.renvonix.dom;
     using com.renvonix.drawing;
     using com.renvonix.engineering;
     using com.renvonix.engineering.server;
@@ -58,10 +57,10 @@ namespace com.renvonix.drawing.server
         private HashMap repoIdentifierMinorVersionMap;
         [NonSerialized, JavaFlags(130)]
         private HashSet outdatedRvrs;
-        [JavaFlags(33034), DllImport("OLE32", EntryPoint = "StgOpenStorage", CharSet=CharSet.Auto), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [JavaFlags(33034), DllImport("OLE32", EntryPoint = "StgOpenStorage", CharSet=CharSet.Auto), global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         private static extern int openStorage([MarshalAs(UnmanagedType.BStr)] string name, int priorityStorage, int mode, int snbPtr, int reserved, out IStorage dummy);
         [NonSerialized, JavaFlags(130)]
-        private System.Threading.Thread designLoadingThread;
+        private global::System.Threading.Thread designLoadingThread;
         [JavaFlags(4)]
         public DrawingSession(DrawingSessionFactory sessionFactory, UserContext userContext, int replicationFlags) : base(sessionFactory, userContext, null, 4, replicationFlags)
         {

@@ -1,44 +1,26 @@
 using System;  
 
-using renvonix.infrastructure;  
-using com.renvonix.identity;  
 using com.renvonix.constraint;  
 using com.renvonix.constraint.server;  
 using com.renvonix.design;  
 using com.renvonix.design.ops;  
 using com.renvonix.design.server;  
 using com.renvonix.design.light;  
-using com.renvonix.design.server.HoleWizard.Spec;  
-using com.renvonix.design.server.selection;  
-using com.renvonix.design.server.selection.topology;  
-using com.renvonix.design.server.selection.uv;  
 using com.renvonix.drawing;  
 using com.renvonix.engineering;  
 using com.renvonix.engineering.server;  
 using com.renvonix.geometry;  
-using com.renvonix.mcad.operation;  
-using com.renvonix.mcad.operation.impl;  
 using com.renvonix.net;  
 using com.renvonix.parametrics;  
 using com.renvonix.parametrics.server;  
 using com.renvonix.repository;  
-using com.renvonix.scene;  
 using com.renvonix.topology;  
 using com.renvonix.topology.server;  
 using com.renvonix.utils;  
-using com.renvonix.web;  
 using com.fenvovio.jgl;  
 using com.ms.com;  
 using com.ms.vjsharp.cor;
-using PInvokeUtils.Native;  
 using COMCallbackWrappers;  
-using COMCallbackWrappers.Utils;  
-using COMCallbackWrappers.Selection;  
-using com.renvonix.drawing.locate;  
-using com.renvonix.drawing.locate.impl;  
-using com.renvonix.design.content;  
-using com.renvonix.mesh;
-using com.renvonix.drawing.flatpattern;
 using Interop.ACISUTILSLib;
 using Interop.MESHPERSISTUTILSLib;
 using Interop.PDFPublishUtilsLib;
@@ -299,7 +281,7 @@ namespace com.renvonix.drawing.server
             return format;
         }
 
-        public override bool isFlatViewOfSheetMetalPart()
+        public virtual bool isFlatViewOfSheetMetalPart()
         {
             IDesign design = getDesign();
             // All three conditions must hold: flat-pattern display, a part rather than an

@@ -4,7 +4,7 @@ namespace com.renvonix.drawing.server
 {
 	public abstract partial class DrawingView : SheetInhabitant, com.renvonix.drawing.IDrawingView, com.renvonix.geometry.IPlaneProducerXYZ
 	{
-		public override com.renvonix.design.IDesign getDesign()
+		public virtual com.renvonix.design.IDesign getDesign()
 		{
 			DrawingView dealias = this;
 			com.renvonix.design.IDesign return_217 = dealias.getDesignInternal(false);
@@ -81,7 +81,7 @@ namespace com.renvonix.drawing.server
 			return return_220;
 		}
 		
-		public override com.renvonix.design.IDesignMember getMember(com.renvonix.utils.Guid memberGuid)
+		public virtual com.renvonix.design.IDesignMember getMember(com.renvonix.utils.Guid memberGuid)
 		{
 			com.renvonix.design.IDesign design = this.getDesign();
 			com.renvonix.design.IDesignMember member, return_221;
@@ -111,7 +111,7 @@ namespace com.renvonix.drawing.server
 			return return_222;
 		}
 		
-		public override com.renvonix.repository.RepositoryVersionReference getDesignVersion()
+		public virtual com.renvonix.repository.RepositoryVersionReference getDesignVersion()
 		{
 			com.renvonix.repository.RepositoryVersionReference return_223 = this.getSourceVersion();
 			return return_223;
@@ -123,7 +123,7 @@ namespace com.renvonix.drawing.server
 			return return_224;
 		}
 		
-		public override com.renvonix.geometry.ExtentUV getEdgeExtents()
+		public virtual com.renvonix.geometry.ExtentUV getEdgeExtents()
 		{
 			com.renvonix.geometry.ExtentUV return_225 = this.getTightExtents();
 			return return_225;
@@ -189,7 +189,7 @@ namespace com.renvonix.drawing.server
 			return return_229;
 		}
 		
-		public override com.renvonix.engineering.Hatch getRootHatch()
+		public virtual com.renvonix.engineering.Hatch getRootHatch()
 		{
 			com.renvonix.engineering.Hatch hatch = this.defaultDetailingOptions.hatch;
 			com.renvonix.engineering.Hatch hatch2 = this.getDetailingOptions(1).hatch;
@@ -211,7 +211,7 @@ namespace com.renvonix.drawing.server
 			return return_230;
 		}
 		
-		public override com.fenvovio.jgl.Sequence getHatches()
+		public virtual com.fenvovio.jgl.Sequence getHatches()
 		{
 			com.fenvovio.jgl.Sequence return_231 = null;
 			return return_231;
@@ -236,7 +236,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> The IAnnotationHolder that is IFigureProducer. Returns null by default.
 		/// </returns>
-		public override com.renvonix.engineering.IAnnotationHolder getIFigureProducerHolder()
+		public virtual com.renvonix.engineering.IAnnotationHolder getIFigureProducerHolder()
 		{
 			com.renvonix.engineering.IAnnotationHolder return_233 = null;
 			return return_233;
@@ -247,7 +247,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true when this view is generated through projection.
 		/// </returns>
-		public override bool getIsProjected()
+		public virtual bool getIsProjected()
 		{
 			lock (this)
 			{
@@ -354,7 +354,7 @@ namespace com.renvonix.drawing.server
 		/// <remarks> Cannot override.
 		/// </remarks>
 		[JavaFlags(49)]
-		public sealed override com.fenvovio.jgl.Sequence getProjectedEdges()
+		public com.fenvovio.jgl.Sequence getProjectedEdges()
 		{
 			lock (this)
 			{
@@ -382,7 +382,7 @@ namespace com.renvonix.drawing.server
 		/// <remarks> Cannot override.
 		/// </remarks>
 		[JavaFlags(49)]
-		public sealed override com.fenvovio.jgl.Pair getPHLProjectedData()
+		public com.fenvovio.jgl.Pair getPHLProjectedData()
 		{
 			lock (this)
 			{
@@ -406,7 +406,7 @@ namespace com.renvonix.drawing.server
 		/// <remarks> Cannot override.
 		/// </remarks>
 		[JavaFlags(49)]
-		public sealed override int getProjectedEdgeCount()
+		public int getProjectedEdgeCount()
 		{
 			lock (this)
 			{
@@ -416,7 +416,7 @@ namespace com.renvonix.drawing.server
 			}
 		}
 		
-		public override com.renvonix.geometry.TransformXYZ getProjectedMemberTransform(com.renvonix.design.IDesignMember member)
+		public virtual com.renvonix.geometry.TransformXYZ getProjectedMemberTransform(com.renvonix.design.IDesignMember member)
 		{
 			com.renvonix.design.IAssemblyExplodedView assemblyExplodedView = this.getAssemblyExplodedView();
 			com.renvonix.geometry.TransformXYZ return_245;
@@ -499,7 +499,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> A clone of projectedVertices(IProjectedVertex). If DrawingView wasn't projected, returns null.
 		/// </returns>
-		public override com.fenvovio.jgl.Sequence getProjectedVertices()
+		public virtual com.fenvovio.jgl.Sequence getProjectedVertices()
 		{
 			lock (this)
 			{
@@ -536,14 +536,14 @@ namespace com.renvonix.drawing.server
 		/// <returns> a drawing view that seems to have created this sheet inhabitant in other words the planeProducer of this sheetInhabitant.
 		/// </returns>
 		[JavaFlags(17)]
-		public sealed override com.renvonix.drawing.IDrawingView getReferenceView()
+		public com.renvonix.drawing.IDrawingView getReferenceView()
 		{
 			com.renvonix.drawing.IDrawingView referenceViewLocal = this.getReferenceViewLocal();
 			com.renvonix.drawing.IDrawingView return_250 = referenceViewLocal;
 			return return_250;
 		}
 		
-		public override com.renvonix.geometry.VectorXYZ getViewVector(com.renvonix.design.IDesignMember targetMember)
+		public virtual com.renvonix.geometry.VectorXYZ getViewVector(com.renvonix.design.IDesignMember targetMember)
 		{
 			com.renvonix.geometry.TransformXYZ identity, inverseTransform;
 			com.renvonix.geometry.VectorXYZ return_254;
@@ -591,7 +591,7 @@ namespace com.renvonix.drawing.server
 		/// </param>
 		/// <returns> A Sequence of ProjectedFHLSilhouetteEdges
 		/// </returns>
-		public override com.fenvovio.jgl.Sequence getProjectedFHLSilhouetteEdges(com.renvonix.utils.Guid memberGuid)
+		public virtual com.fenvovio.jgl.Sequence getProjectedFHLSilhouetteEdges(com.renvonix.utils.Guid memberGuid)
 		{
 			com.fenvovio.jgl.Array silhouetteEdges = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.HashMap targetSilhouetteEdgesByMember = (com.fenvovio.jgl.HashMap) this.memberToProjectedSilhouetteEdgesMap.get(memberGuid);
@@ -607,7 +607,7 @@ namespace com.renvonix.drawing.server
 			return return_312;
 		}
 
-		public override double getUnitConvertedScale()
+		public virtual double getUnitConvertedScale()
 		{
 			// The millimetre conversion factor divided by the unit-adjusted scale. A factor of 1
 			// and an adjusted scale of 12.7 give about 0.0787.
@@ -767,7 +767,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <param name="hasCheckedLoadedDesigns"> true if the instance has checked its dependents for loaded designs, false otherwise.
 		/// </param>
-		public override void setHasCheckedLoadedDesigns(bool hasCheckedLoadedDesigns)
+		public virtual void setHasCheckedLoadedDesigns(bool hasCheckedLoadedDesigns)
 		{
 			this.hasCheckedLoadedDesigns = hasCheckedLoadedDesigns;
 		}
@@ -791,7 +791,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true current drawing view set to show folded flatpattern.
 		/// </returns>
-		public override bool showAsFlatPattern()
+		public virtual bool showAsFlatPattern()
 		{
 			bool return_316 = this.art;
 			return return_316;
@@ -802,7 +802,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true if view is to be displayed as exploded.
 		/// </returns>
-		public override bool showExploded()
+		public virtual bool showExploded()
 		{
 			bool return_317 = this.ars;
 			return return_317;
@@ -813,7 +813,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true if auxiliary data is to be drawn
 		/// </returns>
-		public override bool showExplodedViewAuxData()
+		public virtual bool showExplodedViewAuxData()
 		{
 			bool return_318 = this.arv;
 			return return_318;
@@ -830,7 +830,7 @@ namespace com.renvonix.drawing.server
 		/// drawing view such as center lines and holes annotations.
 		/// When setting this to false, it is important to also setShowTangentEdges to false.
 		/// </remarks>
-		public override bool showHiddenLines()
+		public virtual bool showHiddenLines()
 		{
 			bool return_319 = this.aro;
 			return return_319;
@@ -841,7 +841,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true if scale associated with detail view should be shown in workspace.
 		/// </returns>
-		public override bool showScale()
+		public virtual bool showScale()
 		{
 			bool return_320 = this.aru;
 			return return_320;
@@ -852,7 +852,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true if tangent edges are drawn.
 		/// </returns>
-		public override bool showTangentEdges()
+		public virtual bool showTangentEdges()
 		{
 			bool return_321 = this.arp;
 			return return_321;
@@ -863,7 +863,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> true if view title should be shown in workspace.
 		/// </returns>
-		public override bool showViewTitle()
+		public virtual bool showViewTitle()
 		{
 			bool return_322 = this.arr;
 			return return_322;
@@ -877,7 +877,7 @@ namespace com.renvonix.drawing.server
 		/// <remarks> When projection in perspective is supported, this method should
 		/// be overridden
 		/// </remarks>
-		public override bool showWithPerspective()
+		public virtual bool showWithPerspective()
 		{
 			bool return_323 = this.arq;
 			return return_323;
@@ -888,7 +888,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		/// <returns> Integer value of active configuration id for design part.
 		/// </returns>
-		public override int getActiveConfigurationID()
+		public virtual int getActiveConfigurationID()
 		{
 			int return_324 = this.activeConfigurationID.intValue();
 			return return_324;
@@ -993,7 +993,7 @@ namespace com.renvonix.drawing.server
 			dealias.transformAnnotations(com.renvonix.geometry.TransformUV.newScaleAboutPoint(unitScale, this.getProjectedWorldOrigin()), true);
 		}
 		
-		public override bool canBreakView()
+		public virtual bool canBreakView()
 		{
 			// Only a view with no clippers can be broken.
 			bool return_325 = this.getClipperSet().isEmpty();

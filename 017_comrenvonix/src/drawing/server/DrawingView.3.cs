@@ -75,7 +75,7 @@ namespace com.renvonix.drawing.server
 			}
 			return null;
 		}
-		public override double getAutoExplodeDistance()
+		public virtual double getAutoExplodeDistance()
 		{
 			return this.autoExplodeDistance;
 		}
@@ -139,7 +139,7 @@ namespace com.renvonix.drawing.server
 			}
 			return null;
 		}
-		public override com.renvonix.engineering.IDecoratorPrimitive findCenterDecorativePrimitiveForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual com.renvonix.engineering.IDecoratorPrimitive findCenterDecorativePrimitiveForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -218,7 +218,7 @@ namespace com.renvonix.drawing.server
 			}
 			return null;
 		}
-		public override bool canCreateCenterDecorator(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual bool canCreateCenterDecorator(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -233,7 +233,7 @@ namespace com.renvonix.drawing.server
 			}
 			return false;
 		}
-		public override com.fenvovio.jgl.Sequence findInternalThreadForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual com.fenvovio.jgl.Sequence findInternalThreadForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -289,7 +289,7 @@ namespace com.renvonix.drawing.server
 			}
 			return null;
 		}
-		public override bool canCreateInternalThread(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual bool canCreateInternalThread(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -303,7 +303,7 @@ namespace com.renvonix.drawing.server
 			}
 			return false;
 		}
-		public override bool canCreateExternalThread(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual bool canCreateExternalThread(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -320,7 +320,7 @@ namespace com.renvonix.drawing.server
 			}
 			return false;
 		}
-		public override com.fenvovio.jgl.Sequence findExternalThreadForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual com.fenvovio.jgl.Sequence findExternalThreadForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			// Created outside the try, so an exception returns the matches gathered so far instead
 			// of null.
@@ -374,7 +374,7 @@ namespace com.renvonix.drawing.server
 			}
 			return all;
 		}
-		public override com.renvonix.engineering.IAnnotationHolder findHoleAnnotationForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual com.renvonix.engineering.IAnnotationHolder findHoleAnnotationForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -432,7 +432,7 @@ namespace com.renvonix.drawing.server
 			}
 			return null;
 		}
-		public override bool canCreateHoleAnnotation(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual bool canCreateHoleAnnotation(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			try
 			{
@@ -456,7 +456,7 @@ namespace com.renvonix.drawing.server
 			}
 			return false;
 		}
-		public override bool canCreateExternalThreadCallout(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual bool canCreateExternalThreadCallout(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			com.renvonix.design.server.DesignPart part = null;
 			java.lang.Integer configID = null;

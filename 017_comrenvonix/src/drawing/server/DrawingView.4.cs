@@ -6,47 +6,31 @@ namespace com.renvonix.drawing.server
 	using com.ms.win32;
 
 	using Integer = java.lang.Integer;
-	using java.beans;
 	using java.net;
-	using java.rmi;
-	using java.rmi.server;
 	using java.io;
 
-	using javax.swing;
-	using javax.swing.@event;
-	using javax.swing.table;
 
 	using com.renvonix;
-	using com.renvonix.convert;
-	using com.renvonix.cosmetic;
 	using com.renvonix.drawing;
 	using com.renvonix.engineering;
 	using com.renvonix.engineering.server;
 	using com.renvonix.geometry;
-	using com.renvonix.paper;
 	using com.renvonix.server;
 	using com.renvonix.net;
-	using com.renvonix.text;
 	using com.renvonix.design;
 	using com.renvonix.design.server;
 	using com.renvonix.design.ops;
-	using com.renvonix.relationship;
-	using com.renvonix.relationship.server;
 	using com.renvonix.repository;
 	using com.renvonix.repository.server;
-	using com.renvonix.util;
 	using com.renvonix.utils;
 	using com.renvonix.topology;
 	using com.renvonix.topology.server;
-	using com.renvonix.module.server;
-	using com.renvonix.module;
-	using com.renvonix.cad.motif;
 
 	//JGL imports
 	using com.fenvovio.jgl;
 	public abstract partial class DrawingView : SheetInhabitant, com.renvonix.drawing.IDrawingView, com.renvonix.geometry.IPlaneProducerXYZ
 	{
-		public override Sequence findExternalThreadCalloutsForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
+		public virtual Sequence findExternalThreadCalloutsForEdge(com.renvonix.topology.IEdge edgeTarget, com.renvonix.topology.IFace faceTarget, com.renvonix.utils.Guid sourceMemberGuid)
 		{
 			DrawingView thisDrawingView = this;
 			Sequence seqExistingCallouts = new Array();
@@ -585,7 +569,7 @@ namespace com.renvonix.drawing.server
 			return threadCalloutHolders;
 		}
 		
-		public override IDesignDimension getDesignDimension(DimensionUV dimension)
+		public virtual IDesignDimension getDesignDimension(DimensionUV dimension)
 		{
 			// Always null on this view.
 			IDesignDimension returnDimension = null;
@@ -612,7 +596,7 @@ namespace com.renvonix.drawing.server
 		//       the way in which it is called from within Part may result in it being called before view has all of its
 		//       state set properly.  Since there is no way to know such a priori, the check is here guarding against nulls
 		//       because on some platforms there is a race condition.
-		public override Sequence getEdgeSegmentsByLineStyle(com.renvonix.geometry.LineStyle lineStyle, EntityLayerManager layerManager)
+		public virtual Sequence getEdgeSegmentsByLineStyle(com.renvonix.geometry.LineStyle lineStyle, EntityLayerManager layerManager)
 		{
 			DrawingView thisDrawingView = this;
 			Sequence segments = new Array();
@@ -640,7 +624,7 @@ namespace com.renvonix.drawing.server
 		//       the way in which it is called from within Part may result in it being called before view has all of its
 		//       state set properly.  Since there is no way to know such a priori, the check is here guarding against nulls
 		//       because on some platforms there is a race condition.
-		public override Sequence getEdgeSegmentLineStyles(EntityLayerManager layerManager)
+		public virtual Sequence getEdgeSegmentLineStyles(EntityLayerManager layerManager)
 		{
 			DrawingView thisDrawingView = this;
 			HashSet lineStyles = new HashSet();

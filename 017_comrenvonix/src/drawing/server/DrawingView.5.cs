@@ -2,7 +2,7 @@ namespace com.renvonix.drawing.server
 {
 public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInhabitant, com.renvonix.drawing.IDrawingView, com.renvonix.geometry.IPlaneProducerXYZ
 {
-    public override bool getMemberCanSectionCut(com.renvonix.utils.Guid memberGuid)
+    public virtual bool getMemberCanSectionCut(com.renvonix.utils.Guid memberGuid)
     {
         getInstancePropertyAdapterMap();
         DesignInstancePropertyAdapter designMemberInstanceAdapter = (DesignInstancePropertyAdapter)(object)getInstancePropertyAdapterMap().get(memberGuid);
@@ -63,14 +63,14 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         return viewConfiguratioName;
     }
     
-    public override com.renvonix.engineering.Annotation getViewDefinitionAnnotation()
+    public virtual com.renvonix.engineering.Annotation getViewDefinitionAnnotation()
     {
         // Always returns null.
         com.renvonix.engineering.Annotation viewDefinitionAnnotation = null;
         return viewDefinitionAnnotation;
     }
     
-    public sealed override string getViewTitle()
+    public string getViewTitle()
     {
         return viewTitle;
     }

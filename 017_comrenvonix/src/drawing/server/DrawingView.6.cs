@@ -7,17 +7,8 @@ using java.util;
 
 
 using com.renvonix.utils;
-using com.renvonix.concurrency;
-using com.renvonix.concurrency.operations;
-using com.renvonix.storage;
 using com.renvonix.design.server;
-using com.renvonix.engineering.dom;
-using com.renvonix.design.dom;
-using com.renvonix.presentation.dom;
 
-using com.renvonix.mesh;
-using com.renvonix.math;
-using com.renvonix.persistence.dom;
 
 namespace com.renvonix.drawing.server
 {
@@ -552,7 +543,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
    /// Returns null if this view is not a exploded view
    /// </summary>
    [com.ms.vjsharp.cor.JavaFlags(17)]
-   public sealed override com.renvonix.design.IAssemblyExplodedView getAssemblyExplodedView()
+   public com.renvonix.design.IAssemblyExplodedView getAssemblyExplodedView()
    {
        com.renvonix.utils.Guid guid_local = this.getAssemblyExplodedViewID();
        com.renvonix.design.IAssemblyExplodedView iAssemblyExplodedView = null;
@@ -636,13 +627,13 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
        return returnVal;
    }
 
-   public override com.fenvovio.jgl.Sequence getBoundaryClipperSet()
+   public virtual com.fenvovio.jgl.Sequence getBoundaryClipperSet()
    {
 	   com.fenvovio.jgl.Sequence ret = this.getBoundaryClipperSet(true);
 	   return ret;
    }
 
-   public override com.fenvovio.jgl.Sequence getBoundaryClipperSet(bool includeDetailViewClipper)
+   public virtual com.fenvovio.jgl.Sequence getBoundaryClipperSet(bool includeDetailViewClipper)
    {
 	   // there really is a difference between what we consider the clipper set and the boundary clipper set.
 	   com.fenvovio.jgl.Sequence ret = getTransformedClipperSet();
@@ -658,13 +649,13 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 	   return ret;
    }
 
-   public override com.renvonix.geometry.FigureUV getClippingFigure()
+   public virtual com.renvonix.geometry.FigureUV getClippingFigure()
    {
 	   com.renvonix.geometry.FigureUV returnable = this.clippingFigure;
 	   return returnable;
    }
 
-   public override com.fenvovio.jgl.Sequence getClipperSet()
+   public virtual com.fenvovio.jgl.Sequence getClipperSet()
    {
 	com.fenvovio.jgl.Sequence buildSet = new com.fenvovio.jgl.Array();
 	com.fenvovio.jgl.ForwardIterator e = ((com.fenvovio.jgl.Container)this.viewBreakerSet).start();
@@ -680,7 +671,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 	return buildSet;
    }
 
-   public override com.fenvovio.jgl.Sequence getTransformedClipperSet()
+   public virtual com.fenvovio.jgl.Sequence getTransformedClipperSet()
    {
 	com.fenvovio.jgl.Sequence set = new com.fenvovio.jgl.Array();
 	com.renvonix.geometry.TransformUV xfrm = this.viewToSheet().invert();

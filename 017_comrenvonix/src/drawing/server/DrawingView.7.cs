@@ -5,7 +5,7 @@ namespace com.renvonix.drawing.server
 	{
 		
 		/// <summary> Collects the design members of the part instances that are hidden in this view </summary>
-		public sealed override com.fenvovio.jgl.Sequence getHiddenMembers()
+		public com.fenvovio.jgl.Sequence getHiddenMembers()
 		{
 			// Only part instances whose adapter says hidden are collected; the design is cast to
 			// an assembly, so this assumes an assembly design whenever a hidden part adapter

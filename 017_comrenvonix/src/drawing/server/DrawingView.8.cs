@@ -4,25 +4,17 @@ namespace com.renvonix.drawing.server {
     using java.util;
     using java.awt;
     using com.renvonix.design.ops;
-    using com.renvonix.ops;
     using System.Runtime.InteropServices;
     using com.fenvovio.jgl;
     using com.renvonix.design.server;
     using com.renvonix.design;
     using com.renvonix.geometry;
     using com.renvonix.engineering.server;
-    using com.renvonix.core;
     using com.renvonix.utils;
     using com.renvonix.drawing;
-    using com.renvonix.ops.Dxf;
     using com.renvonix.repository;
     using com.renvonix.topology;
     using com.renvonix.topology.server;
-    using com.renvonix.design.query;
-    using com.renvonix.uxp;
-    using com.renvonix.uxp.server;
-    using com.renvonix.business;
-    using com.renvonix.drawing.client;
 
     public abstract partial class DrawingView : SheetInhabitant, IDrawingView, IPlaneProducerXYZ {
 

@@ -1,12 +1,7 @@
 using com.ms.vjsharp;
 using com.renvonix.drawing;
-using com.renvonix.tools;
 using com.fenvovio.jgl;
-using com.renvonix.math;
 using com.ms.wfc.ui;
-using com.renvonix.editor;
-using com.renvonix.ifc;
-using com.renvonix.ipc;
 
 using System;
 using System.Windows.Forms;

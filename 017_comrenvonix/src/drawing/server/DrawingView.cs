@@ -11,13 +11,11 @@ using com.renvonix.admin;
 using com.renvonix.repository;
 using com.renvonix.design.server;
 using com.renvonix.server;
-using com.renvonix.predicates;
 using com.renvonix.engineering;
-using com.renvonix.bridge;
 using com.renvonix.drawing.server;
 using com.renvonix.engineering.server;
 
-using Math=com.renvonix.utils.Math;
+using Math=java.lang.Math;
 using Array=com.fenvovio.jgl.Array;
 using Guid=com.renvonix.utils.Guid;
 
@@ -331,18 +329,18 @@ namespace com.renvonix.drawing.server
 		/// <summary>
 		/// Override this function in concrete subclasses
 		/// </summary>
-		public override abstract int getDesignModelUnits();
+		public abstract int getDesignModelUnits();
 
 		/// <summary>
 		/// Override this function in concrete subclasses
 		/// </summary>
-		public override abstract bool mayHaveSectionedFaces();
+		public abstract bool mayHaveSectionedFaces();
 
 		// ************************************************************************
 		// 	Concrete methods
 		// ************************************************************************
 
-		public override void activateViewConfiguration(bool toSetActiveConfiguration)
+		public virtual void activateViewConfiguration(bool toSetActiveConfiguration)
 		{
 			// The value returned by setViewActiveConfiguration is kept in testTestTest, so a call
 			// with true records the configuration that was active before, and a later call with
@@ -732,7 +730,7 @@ namespace com.renvonix.drawing.server
 			planarClippingBodies.put(0, (object)null);
 		}
 
-		public override void removePlanarClippingBody(int indexId, ISolidBody targetBody)
+		public virtual void removePlanarClippingBody(int indexId, ISolidBody targetBody)
 		{
 			// A slot is cleared only when it still holds the given body, so a body that has
 			// already been replaced in that slot is left alone.
@@ -740,7 +738,7 @@ namespace com.renvonix.drawing.server
 				planarClippingBodies.put(indexId, null);
 		}
 
-		public override int getNumberClippingBodies()
+		public virtual int getNumberClippingBodies()
 		{
 			// With any view breaker there are two clipping bodies, one for each side of the break;
 			// a clipping figure alone gives one; otherwise there are none.
@@ -765,7 +763,7 @@ namespace com.renvonix.drawing.server
 				return (BrokenViewAnnotation) viewBreakerSet.front(); 
 		}
 
-		public override ISolidBody getPlanarClippingBody(int indexId)
+		public virtual ISolidBody getPlanarClippingBody(int indexId)
 		{
 			ISolidBody clippingBody = null;
 
@@ -865,7 +863,7 @@ namespace com.renvonix.drawing.server
 			return null;
 		}
 
-		public override TransformXYZ getClippedModelTransform(int indexId)
+		public virtual TransformXYZ getClippedModelTransform(int indexId)
 		{
 			BrokenViewAnnotation brokenViewAnnotation = getBrokenViewAnnotationForClipping();
 			if (brokenViewAnnotation == null)
@@ -911,25 +909,25 @@ namespace com.renvonix.drawing.server
 			return translation2;
 		}
 
-		public override IAssemblyExplodedViewAdapter getAssemblyExplodedViewAdapter()
+		public virtual IAssemblyExplodedViewAdapter getAssemblyExplodedViewAdapter()
 		{
 			IAssemblyExplodedViewAdapter rval = assemblyExplodedViewAdapter;
 			return rval;
 		}
 
-		public override Sequence getDecoratingFigures()
+		public virtual Sequence getDecoratingFigures()
 		{
 			Sequence viewDecoratingFigures = null;
 			
 			return viewDecoratingFigures;
 		}
 
-		public override ExtentUV getDefinitionExtents()
+		public virtual ExtentUV getDefinitionExtents()
 		{
 			return definitionExtents;
 		}
 
-		public sealed override Sequence getDependentViews()
+		public Sequence getDependentViews()
 		{
 			Sequence dependentInhabitants = base.getDependentInhabitants();
 			return dependentInhabitants;

@@ -1,7 +1,6 @@
 namespace com.renvonix.drawing.server
 {
 	using com.renvonix.admin;
-	using com.renvonix.bridge;
 	using com.renvonix.drawing;
 	using com.renvonix.drawing.cgm;
 	using com.renvonix.drawing.dwg;

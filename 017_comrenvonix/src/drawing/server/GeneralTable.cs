@@ -1,18 +1,13 @@
 using System;
-using com.renvonix.analysis;
 using com.renvonix.design;
-using com.renvonix.design.sketch;
 using com.renvonix.drawing;
 using com.renvonix.engineering;
-using com.renvonix.engineering.solid;
 using com.renvonix.geometry;
-using com.renvonix.misc;
 using com.renvonix.repository;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.predicates;
-using generics_NET;
 using java.lang;
 using java.util;
 using Boolean = System.Boolean;

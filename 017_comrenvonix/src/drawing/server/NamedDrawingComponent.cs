@@ -7,7 +7,6 @@ using com.renvonix.repository;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
 using com.renvonix.design;
-using com.renvonix.design.sketch;
 using String = System.String;
 
 namespace com.renvonix.drawing.server
@@ -25,13 +24,13 @@ namespace com.renvonix.drawing.server
 		{
 		}
 
-		public override String getName()
+		public virtual String getName()
 		{
 			String result = name;
 			return result;
 		}
 
-		public override void setName(String name)
+		public virtual void setName(String name)
 		{
 			this.name = name;
 		}

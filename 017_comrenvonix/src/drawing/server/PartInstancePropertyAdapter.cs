@@ -2,10 +2,8 @@ using System;
 using com.renvonix.design.server;
 using com.renvonix.net;
 using com.ms.vjsharp.cor;
-using generics_NET;
 using java.lang;
 using Boolean = System.Boolean;
-using Class = Class_Replicated;
 
 namespace com.renvonix.drawing.server
 {

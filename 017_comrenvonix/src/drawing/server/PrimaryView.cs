@@ -1,16 +1,12 @@
 using System;
-using com.renvonix.analysis;
 using com.renvonix.design;
-using com.renvonix.design.sketch;
 using com.renvonix.drawing;
 using com.renvonix.engineering;
-using com.renvonix.engineering.solid;
 using com.renvonix.geometry;
 using com.renvonix.repository;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.ui;
-using generics_NET;
 using java.lang;
 using Boolean = System.Boolean;
 using Guid = com.renvonix.utils.Guid;

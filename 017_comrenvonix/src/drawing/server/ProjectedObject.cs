@@ -1,20 +1,16 @@
 using System;
 using System.Windows.Forms;
 
-using com.ms.directx;
-using com.ms.directx.ValreVo;
 using com.ms.win32;
 using java.awt;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
-using java.awt.image;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.util;
 
 using com.fenvovio.jgl;
 
 using com.renvonix;
-using com.renvonix.bridge;
 
 using com.renvonix.drawing;
 

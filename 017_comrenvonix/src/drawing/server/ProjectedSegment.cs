@@ -3,9 +3,7 @@ using System.Windows.Forms;
 
 using com.ms.com;
 using com.ms.win32;
-using com.ms.directx;
 using com.ms.dll;
-using com.ms.directx.ValreVo;
 using java.awt;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
@@ -15,7 +13,6 @@ using com.ms.vjsharp.util;
 using com.fenvovio.jgl;
 
 using com.renvonix;
-using com.renvonix.bridge;
 
 using com.renvonix.drawing;
 

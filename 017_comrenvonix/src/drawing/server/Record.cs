@@ -1,14 +1,12 @@
 using System;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.app;
 using com.ms.wfc.util;
 using com.ms.wfc.io;
 using com.ms.win32;
-using com.ms.wfc.data.util;
 
 namespace com.renvonix.drawing.server
 {

@@ -1,8 +1,6 @@
 using System;
 using com.fenvovio.jgl;
 using com.renvonix.utils;
-using com.renvonix.task;
-using com.renvonix.threading;
 using com.renvonix.design;
 using com.renvonix.design.server;
 using com.renvonix.topology;
@@ -855,7 +853,7 @@ namespace com.renvonix.drawing.server
         /// 
         //@@OriginalName : doDesignProjection
         [com.ms.vjsharp.cor.JavaFlags ( 4 /*Synchronized*/ )]
-		public override DrawingView.DesignProjectionData doDesignProjection(Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
+		public virtual DrawingView.DesignProjectionData doDesignProjection(Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
 		{
 			return doDesignProjection(this, hiddenMembers, memberGuidToSectionBodyMap, sectionBodiesContainer, this, showWithPerspective, showHiddenLines, showTangentEdges, inSeparateThread, projectView, busyBodyContextObject);
 		}

@@ -2,7 +2,6 @@ using System;
 
 using com.renvonix.repository;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.props;
 using com.renvonix.geometry;
 
 using com.fenvovio.jgl;
@@ -94,11 +93,11 @@ namespace com.renvonix.drawing.server
         public abstract void onConstituentChanged(RepositoryVersionReference parentVersion, RepositoryVersionReference childVersion, bool isDefaultUpdate);
         public abstract void setupExtents();
         #endregion
-        public override bool canOffsetWithParent()
+        public virtual bool canOffsetWithParent()
         {
             return true;
         } // canOffsetWithParent
-        public override void commitPendingVersionUpdate()
+        public virtual void commitPendingVersionUpdate()
         {
             // A pending version is set only by a default update in replaceVersion; committing it
             // marks the source changed so the view reprojects.
@@ -130,7 +129,7 @@ namespace com.renvonix.drawing.server
                 sheet.addInhabitant(this);
             }
         } // initialize
-        public sealed override Sequence getAllRecursiveDependentViews()
+        public Sequence getAllRecursiveDependentViews()
         {
             // getDependentInhabitants returns a fresh clone, so appending descendants to it leaves
             // the real dependent list untouched.
@@ -146,7 +145,7 @@ namespace com.renvonix.drawing.server
             } // while
             return result;
         } // getAllRecursiveDependentViews
-        public sealed override void getAllAlignedRecursiveDependentViews(
+        public void getAllAlignedRecursiveDependentViews(
             Sequence alignedDependentViews)
         {
             ForwardIterator pos = getDependentInhabitants().start();
@@ -168,11 +167,11 @@ namespace com.renvonix.drawing.server
                 } // if
             } // while
         } // getAllAlignedRecursiveDependentViews
-        public override bool getCandidateForReprojection()
+        public virtual bool getCandidateForReprojection()
         {
             return candidateForReprojection;
         } // getCandidateForReprojection
-        public override Sequence getDependentInhabitants()
+        public virtual Sequence getDependentInhabitants()
         {
             // A shallow clone, so callers may add to or iterate the result while the original list
             // is changed, but the views inside are shared.
@@ -195,7 +194,7 @@ namespace com.renvonix.drawing.server
         {
             return tightExtents.lower;
         } // getLowerLeftCorner
-        public override VectorUV getMovementVector(VectorUV rawMovement)
+        public virtual VectorUV getMovementVector(VectorUV rawMovement)
         {
             return rawMovement;
         } // getMovementVector
@@ -203,15 +202,15 @@ namespace com.renvonix.drawing.server
         {
             return pendingVersion;
         } // getPendingVersion
-        public override PlaneXYZ getPlane()
+        public virtual PlaneXYZ getPlane()
         {
             return planeProducer.getPlane();
         } // getPlane
-        public sealed override PointUV getProjectedWorldOrigin()
+        public PointUV getProjectedWorldOrigin()
         {
             return projectedWorldOrigin;
         } // getProjectedWorldOrigin
-        public override ISheetInhabitant getReferenceInhabitant()
+        public virtual ISheetInhabitant getReferenceInhabitant()
         {
             return getReferenceInhabitantLocal(); 
         } // getReferenceInhabitant
@@ -242,7 +241,7 @@ namespace com.renvonix.drawing.server
         {
             return sheet;
         } // getSheet
-        public override RepositoryVersionReference getSourceVersion()
+        public virtual RepositoryVersionReference getSourceVersion()
         {
             return version;
         } // getSourceVersion
@@ -333,7 +332,7 @@ namespace com.renvonix.drawing.server
         {
             return tightExtents;
         } // getTightExtents
-        public override TransformXYZ getViewTransform()
+        public virtual TransformXYZ getViewTransform()
         {
             return TransformXYZ.newConcatenation(
                 new TransformXYZ[]
@@ -342,7 +341,7 @@ namespace com.renvonix.drawing.server
                     TransformXYZ.newScale(getDesignUnitAdjustedScale())
                 });
         } // getViewTransform
-        public override bool isMarkupOnly()
+        public virtual bool isMarkupOnly()
         {
             return markupOnly;
         } // isMarkupOnly
@@ -567,11 +566,11 @@ namespace com.renvonix.drawing.server
             } // if
             return constituentsObsoleteState == OBSOLETE_TRUE;
         } // anyConstituentsObsolete
-        public override bool getVisible()
+        public virtual bool getVisible()
         {
             return visible;
         } // getVisible
-        public override bool getHasMissingConfiguration()
+        public virtual bool getHasMissingConfiguration()
         {
             return hasMissingConfiguration;
         }
@@ -579,7 +578,7 @@ namespace com.renvonix.drawing.server
         {
             return false;
         } // getHasProjectedLatestDesign
-        public override bool getHasObsoleteConstituentRvr()
+        public virtual bool getHasObsoleteConstituentRvr()
         {
             return false;
         } // getHasObsoleteConstituentRvr
@@ -654,14 +653,14 @@ namespace com.renvonix.drawing.server
         public virtual void updateFormatHolders()
         {
         }
-        public sealed override TransformUV viewToSheet()
+        public TransformUV viewToSheet()
         {
             PointUV projectedOrigin = getProjectedWorldOrigin();
             // Scale times translation by the projected origin maps view coordinates onto the
             // sheet.
             return TransformUV.newScale(getDesignUnitAdjustedScale()).multiply(TransformUV.newTranslation(projectedOrigin.u, projectedOrigin.v));
         } // viewToSheet
-        public sealed override bool wasDefaultUpdateChosen()
+        public bool wasDefaultUpdateChosen()
         {
             return defaultUpdateChosen;
         } // wasDefaultUpdateChosen

@@ -2,12 +2,10 @@ using System;
 
 using com.renvonix.drawing;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.parms;
 using com.renvonix.geometry;
 
 using com.fenvovio.jgl;
 
-using com.renvonix.interfaces.core;
 using com.renvonix.server;
 using com.renvonix.utils;
 

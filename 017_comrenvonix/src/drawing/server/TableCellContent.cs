@@ -2,11 +2,9 @@ using System;
 
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.engineering.parms;
 using com.renvonix.geometry;
 
 using com.fenvovio.jgl;
-using com.fenvovio.jgl.keys;
 using com.fenvovio.jgl.predicates;
 
 using com.renvonix.server;

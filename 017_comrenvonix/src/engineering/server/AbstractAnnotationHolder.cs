@@ -2,10 +2,8 @@ using System;
 using com.ms.vjsharp.cor;
 using com.renvonix.engineering.server;
 using com.renvonix.geometry;
-using com.renvonix.core;
 using com.renvonix.drawing;
 using com.renvonix.drawing.server;
-using com.renvonix.WorkingData;
 
 namespace com.renvonix.engineering.server
 {
@@ -31,9 +29,9 @@ namespace com.renvonix.engineering.server
 			return ;
 		} //AbstractAnnotationHolder
 
-		public virtual com.renvonix.WorkingData.AbstractAnnotation getAbstractAnnotation()
+		public virtual com.renvonix.engineering.AbstractAnnotation getAbstractAnnotation()
 		{
-			com.renvonix.WorkingData.AbstractAnnotation localAbstractAnnotation = this.abstractAnnotation;
+			com.renvonix.engineering.AbstractAnnotation localAbstractAnnotation = this.abstractAnnotation;
 			return localAbstractAnnotation;
 		} //getAbstractAnnotation
 
@@ -53,7 +51,7 @@ namespace com.renvonix.engineering.server
 			return localOwner;
 		} //getOwner
 
-		public virtual void setAbstractAnnotation(com.renvonix.WorkingData.AbstractAnnotation	abstractAnnotation)
+		public virtual void setAbstractAnnotation(com.renvonix.engineering.AbstractAnnotation	abstractAnnotation)
 		{
 			this.abstractAnnotation = abstractAnnotation;
 			return ;

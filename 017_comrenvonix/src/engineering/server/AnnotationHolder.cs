@@ -1,10 +1,7 @@
 using com.ms.vjsharp.cor;
 using com.renvonix.engineering.server;
-using com.renvonix.WorkingData;
-using com.renvonix.WorkingData.server;
 using com.renvonix.drawing;
 using com.renvonix.drawing.server;
-using com.renvonix.core;
 
 namespace com.renvonix.engineering.server
 {
@@ -30,33 +27,33 @@ namespace com.renvonix.engineering.server
 			Annotation localAnnotation = this.getAnnotation();
 			// The non-short-circuit | evaluates every type test; with a null annotation each test
 			// is false, so no exception is raised.
-			return (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.TextNote | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.DatumTargetAnnotation | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.GDTAnnotation | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.FinishAnnotation | (com.renvonix.WorkingData.Annotation)localAnnotation is com.renvonix.WorkingData.WeldAnnotation;
+			return (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.TextNote | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.DatumTargetAnnotation | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.GDTAnnotation | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.FinishAnnotation | (com.renvonix.engineering.Annotation)localAnnotation is com.renvonix.engineering.WeldAnnotation;
 		} //canCutorCopy
 
-		public virtual com.renvonix.WorkingData.Annotation getAnnotation()
+		public virtual com.renvonix.engineering.Annotation getAnnotation()
 		{
 			// Throws an invalid cast if setAbstractAnnotation was given an abstract annotation
 			// that is not an Annotation.
-			Annotation localAnnotation = (com.renvonix.WorkingData.Annotation)this.getAbstractAnnotation();
+			Annotation localAnnotation = (com.renvonix.engineering.Annotation)this.getAbstractAnnotation();
 			return localAnnotation;
 		} //getAnnotation
 
 		/// <summary>
 		/// Requires a held annotation; with none, the call on the result of getAnnotation fails.
 		/// </summary>
-		public virtual com.renvonix.drawing.EntityHeaderProperties getHeaderProperties()
+		public virtual com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
 			EntityHeaderProperties localEntityHeaderProperties = this.getAnnotation().getHeaderProperties();
 			return localEntityHeaderProperties;
 		} //getHeaderProperties
 
-		public virtual void setAnnotation(com.renvonix.WorkingData.Annotation	annotation)
+		public virtual void setAnnotation(com.renvonix.engineering.Annotation	annotation)
 		{
 			this.setAbstractAnnotation(annotation);
 			return ;
 		} //setAnnotation
 
-		public virtual void setHeaderProperties(com.renvonix.drawing.EntityHeaderProperties	headerProperties)
+		public virtual void setHeaderProperties(com.renvonix.engineering.EntityHeaderProperties	headerProperties)
 		{
 			this.getAnnotation().setHeaderProperties(headerProperties);
 			return ;

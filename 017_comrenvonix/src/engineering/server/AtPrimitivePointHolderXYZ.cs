@@ -2,8 +2,6 @@ using java.lang;
 using com.ms.vjsharp.cor;
 using com.renvonix.engineering.server;
 using com.renvonix.geometry;
-using com.renvonix.core;
-using com.renvonix.WorkingData;
 using com.renvonix.drawing.server;
 
 namespace com.renvonix.engineering.server

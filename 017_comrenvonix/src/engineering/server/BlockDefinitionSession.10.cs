@@ -2,7 +2,6 @@ namespace com.renvonix.engineering.server
 {
     using System;
     using System.ComponentModel;
-    using com.renvonix.minisolver;
     using com.renvonix.geometry;
     using java.lang;
     using java.util;
@@ -10,7 +9,6 @@ namespace com.renvonix.engineering.server
     using com.renvonix.constraint.server;
 
     using com.renvonix.utils;
-    using ComCallback.Units;
 
 
 	public abstract partial class BlockDefinitionSession : com.renvonix.net.collaboration.ReplicatingSession, com.renvonix.engineering.IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
@@ -97,10 +95,10 @@ namespace com.renvonix.engineering.server
             }
 
 
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -129,10 +127,10 @@ namespace com.renvonix.engineering.server
                 this.session = enclosingInstance;
             }
 
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -152,7 +150,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class IncludeReferenceFiguresFunction : UnaryFunction
         {
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
 
             public virtual object execute(object @object)
@@ -197,7 +195,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class ChangeInstanceVisibility : ChangeItem
         {
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly bool isDisplay;
             public readonly bool isDisplayAfter;
@@ -264,7 +262,7 @@ namespace com.renvonix.engineering.server
                 this.index = index;
             }
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -289,7 +287,7 @@ namespace com.renvonix.engineering.server
             /// </summary>
             public bool wasLocked;
             public bool isLocked;
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly EntityHeaderPropertiesDelta delta;
             public readonly IHeaderPropertiesOwner target;
@@ -357,7 +355,7 @@ namespace com.renvonix.engineering.server
             }
 
           
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -376,14 +374,14 @@ namespace com.renvonix.engineering.server
         public class ChangeDimensionTextPoint : com.renvonix.utils.ChangeItem
         {
             
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private com.renvonix.engineering.server.BlockDefinitionSession session;
 
 
             public readonly com.renvonix.engineering.IBlockDimension blockDimension;
 
 
-            public readonly com.renvonix.engineering.server.DimensionUV dimension;
+            public readonly com.renvonix.engineering.DimensionUV dimension;
 
 
             public readonly bool skipSolution;
@@ -394,7 +392,7 @@ namespace com.renvonix.engineering.server
 
             public readonly com.renvonix.geometry.PointUV oldTextPoint;
 
-            public override System.Object implementApply()
+            public override object implementApply()
             {
 
                 dimension.setTextPoint(textPoint);
@@ -406,7 +404,7 @@ namespace com.renvonix.engineering.server
                 return null;
             }
 
-            public override System.Object implementUnapply()
+            public override object implementUnapply()
             {
                 dimension.setTextPoint(oldTextPoint);
                 session.getObservationContext().newModifyNote(blockDimension,session.getObservationNoteParent(), !skipSolution ? com.renvonix.engineering.IEngineeringSession.TRANSFORM : com.renvonix.drawing.IDrawingSession.DRAG_DIMENSION);
@@ -414,7 +412,7 @@ namespace com.renvonix.engineering.server
                 return null;
             }
 
-            public ChangeDimensionTextPoint(com.renvonix.engineering.server.BlockDefinitionSession enclosingInstance, com.renvonix.engineering.server.DimensionUV dim, com.renvonix.geometry.PointUV textPoint, com.renvonix.engineering.IBlockDimension bdim, bool skipSolution, com.renvonix.geometry.PointUV oldTextPoint)
+            public ChangeDimensionTextPoint(com.renvonix.engineering.server.BlockDefinitionSession enclosingInstance, com.renvonix.engineering.DimensionUV dim, com.renvonix.geometry.PointUV textPoint, com.renvonix.engineering.IBlockDimension bdim, bool skipSolution, com.renvonix.geometry.PointUV oldTextPoint)
             {
                 this.session = enclosingInstance;
                 this.dimension = dim;
@@ -424,13 +422,13 @@ namespace com.renvonix.engineering.server
                 this.oldTextPoint = oldTextPoint;
             }
 
-            public override System.Object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
             }
 
-            public override System.String ToString()
+            public override string ToString()
             {
                 return base.ToString();
             }
@@ -446,7 +444,7 @@ namespace com.renvonix.engineering.server
             public double oldYScale;
             public AngleUV oldRotationAngle;
             public Sequence oldTaggedFieldInstances;
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly BlockInstance instance;
             public readonly AngleUV newRotationAngle;
@@ -494,7 +492,7 @@ namespace com.renvonix.engineering.server
                 this.newTaggedFieldInstances = taggedInstances;
             }
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -512,7 +510,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class ChangeInstanceOrigin : ChangeItem
         {
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly BlockInstance instance;
             public readonly PointUV newOrigin;
@@ -540,7 +538,7 @@ namespace com.renvonix.engineering.server
                 this.oldOrigin = o;
             }
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -558,7 +556,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class ChangeInstancceFieldValue : ChangeItem
         {
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly com.renvonix.drawing.IDraftingComponent part;
             public readonly BlockInstance instance;
@@ -588,7 +586,7 @@ namespace com.renvonix.engineering.server
                 this.oldTaggedFieldInstances = oldTis;
             }
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -614,7 +612,7 @@ namespace com.renvonix.engineering.server
         {
             private object oldValue;
 
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly BlockDimension dimension;
             public readonly object newValue;
@@ -665,7 +663,7 @@ namespace com.renvonix.engineering.server
                 this.newValue = newValue;
             }
 
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 base.MemberwiseClone();
                 return base.MemberwiseClone();
@@ -685,7 +683,7 @@ namespace com.renvonix.engineering.server
 
         public partial class NewPatternPrimitiveImpl : FigureRouter
         {
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly bool primaryFlag;
             public readonly com.fenvovio.jgl.HashMap endPointMap;

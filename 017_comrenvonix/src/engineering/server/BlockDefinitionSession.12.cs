@@ -53,7 +53,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -119,7 +119,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -179,7 +179,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -247,7 +247,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -311,7 +311,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -382,7 +382,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -438,7 +438,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -502,7 +502,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -577,7 +577,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -636,7 +636,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -692,7 +692,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -752,7 +752,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -815,7 +815,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -877,7 +877,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();
@@ -945,7 +945,7 @@ namespace com.renvonix.engineering.server
 
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			public override object MemberwiseClone()
+			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				object clone = base.MemberwiseClone();

@@ -11,7 +11,7 @@ namespace com.renvonix.engineering.server
 {
 	public abstract partial class BlockDefinitionSession : com.renvonix.net.collaboration.ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
 	{
-		public override IDecoratorPrimitive getConstrainedDecoratorPrimitive(IDecoratorPrimitive decoratorPrimitive, PointUV pickedPoint)
+		public virtual IDecoratorPrimitive getConstrainedDecoratorPrimitive(IDecoratorPrimitive decoratorPrimitive, PointUV pickedPoint)
 		{
 			// Constraints are only created for center marks or for decorators that have no
 			// reference figures yet. Otherwise the decorator is assumed to be already attached and
@@ -31,20 +31,20 @@ namespace com.renvonix.engineering.server
 			return decoratorPrimitive;
 		}
 
-		public override Sequence getConstraints()
+		public virtual Sequence getConstraints()
 		{
 			// An absent definition or constraint context yields an empty array rather than null.
 			return this.definition == null || this.definition.getConstraintContext() == null ? new com.fenvovio.jgl.Array() : this.definition.getConstraintContext().getConstraints();
 		}
 
-		public override int getConstraintBalance()
+		public virtual int getConstraintBalance()
 		{
 			// Reports 0 when there is no constraint context, which is the same value a balanced
 			// sketch gives.
 			return this.definition == null || this.definition.getConstraintContext() == null ? 0 : this.definition.getConstraintContext().getConstraintBalance();
 		}
 
-		public override IBlockDefinition getDefinition()
+		public virtual IBlockDefinition getDefinition()
 		{
 			return this.definition;
 		}
@@ -67,12 +67,12 @@ namespace com.renvonix.engineering.server
 			return style;
 		}
 
-		public override Sequence getDisplayPrimitives()
+		public virtual Sequence getDisplayPrimitives()
 		{
 			return this.getBlockDefinition().getDisplayPrimitives();
 		}
 
-		public override IReferencePointUV getSnapReferencePoint()
+		public virtual IReferencePointUV getSnapReferencePoint()
 		{
 			return this.definition.getSnapReferencePoint();
 		}
@@ -82,7 +82,7 @@ namespace com.renvonix.engineering.server
 			return null;
 		}
 
-		public override int getGeometryStatus()
+		public virtual int getGeometryStatus()
 		{
 			ConstraintContextUV constraintContext = this.definition.getConstraintContext();
 			Sequence displayPrimitives = this.definition.getDisplayPrimitives();
@@ -106,13 +106,13 @@ namespace com.renvonix.engineering.server
 			return 0;
 		}
 
-		public override string getGeometryStatus(IReferenceFigureUV figure)
+		public virtual string getGeometryStatus(IReferenceFigureUV figure)
 		{
 			string statusString = this.getGeometryStatusString(figure);
 			return statusString;
 		}
 
-		public override Sequence getGuidePrimitives()
+		public virtual Sequence getGuidePrimitives()
 		{
 			return this.getBlockDefinition().getGuidePrimitives();
 		}
@@ -136,18 +136,18 @@ namespace com.renvonix.engineering.server
 			return headerProperties;
 		}
 
-		public override IEngineeringSession getParameterSession()
+		public virtual IEngineeringSession getParameterSession()
 		{
 			return this.parameterSession;
 		}
 
-		public override IEngineeringSession getParameterSession(IBlockDimension dimension)
+		public virtual IEngineeringSession getParameterSession(IBlockDimension dimension)
 		{
 			// Returns null for a null dimension, so callers can tell when there is no dimension.
 			return dimension == null ? null : this.parameterSession;
 		}
 
-		public override IReferencePointUV getReferencePoint(PointUV point)
+		public virtual IReferencePointUV getReferencePoint(PointUV point)
 		{
 			Sequence ptList = this.definition.getConstraintContext().getReferencePoints();
 			ForwardIterator it = ptList.start();
@@ -164,7 +164,7 @@ namespace com.renvonix.engineering.server
 			return null;
 		}
 
-		public override Sequence getReferencePoints()
+		public virtual Sequence getReferencePoints()
 		{
 			Sequence referencePoints = this.definition.getConstraintContext().getReferencePoints();
 			// The internal center and helper points are removed from the returned sequence, so
@@ -180,7 +180,7 @@ namespace com.renvonix.engineering.server
 			return referencePoints;
 		}
 
-		public override Sequence getNodeReferencePoints()
+		public virtual Sequence getNodeReferencePoints()
 		{
 			Sequence referencePoints = this.definition.getDisplayNodeReferencePoints();
 			if (centerRefPoint != null)
@@ -204,12 +204,12 @@ namespace com.renvonix.engineering.server
 			return this.definition.getHatches();
 		}
 
-		public override IReferenceAxisUV getSystemHorizontalReferenceAxis()
+		public virtual IReferenceAxisUV getSystemHorizontalReferenceAxis()
 		{
 			return this.definition.getSystemHorizontalReferenceAxis();
 		}
 
-		public override IReferenceAxisUV getSystemVerticalReferenceAxis()
+		public virtual IReferenceAxisUV getSystemVerticalReferenceAxis()
 		{
 			return this.definition.getSystemVerticalReferenceAxis();
 		}
@@ -219,17 +219,17 @@ namespace com.renvonix.engineering.server
 			return parameterSession.getUnitOptions();
 		}
 
-		public override IBlockWorkspace getWorkspace()
+		public virtual IBlockWorkspace getWorkspace()
 		{
 			return this.workspace;
 		}
 
-		public override bool hasDisplayPrimitiveChanged(int index)
+		public virtual bool hasDisplayPrimitiveChanged(int index)
 		{
 			return ((BlockPrimitive)definition.getDisplayPrimitives().at(index)).getFigure().isCachedDataReset();
 		}
 
-		public override bool hasEqualSizeConstraint(IBlockPrimitive blockPrimitive)
+		public virtual bool hasEqualSizeConstraint(IBlockPrimitive blockPrimitive)
 		{
 			// Type 13 on any external constraint is enough; the first match ends the search.
 			Sequence externalConstraints = this.findExternalConstraints((IPrimitive)blockPrimitive);
@@ -249,7 +249,7 @@ namespace com.renvonix.engineering.server
 			return seen;
 		}
 
-		public override bool hasMidPointConstraint(IBlockPrimitive blockPrimitive)
+		public virtual bool hasMidPointConstraint(IBlockPrimitive blockPrimitive)
 		{
 			Sequence externalConstraints = this.findExternalConstraints((IPrimitive)blockPrimitive);
 			bool our = false;
@@ -273,22 +273,22 @@ namespace com.renvonix.engineering.server
 			return our && their;
 		}
 
-		public override IReferenceAxisUV newReferenceAxis(PointUV start, PointUV end)
+		public virtual IReferenceAxisUV newReferenceAxis(PointUV start, PointUV end)
 		{
 			return (IReferenceAxisUV)this.newReferenceAxisLocal(start, end);
 		}
 
-		public override IReferenceAxisUV newReferenceAxis(AxisUV axis)
+		public virtual IReferenceAxisUV newReferenceAxis(AxisUV axis)
 		{
 			return (IReferenceAxisUV)this.newReferenceAxisLocal(axis);
 		}
 
-		public override IReferencePointUV newReferencePoint(PointUV point)
+		public virtual IReferencePointUV newReferencePoint(PointUV point)
 		{
 			return (IReferencePointUV)this.newReferencePointLocal(point);
 		}
 
-		public override ISerializedWorkspace newSerializedWorkspace()
+		public virtual ISerializedWorkspace newSerializedWorkspace()
 		{
 			// Any failure is swallowed and reported as null, so callers must check for null.
 			try
@@ -301,7 +301,7 @@ namespace com.renvonix.engineering.server
 			return null;
 		}
 
-		public override ISerializedWorkspace newSerializedWorkspaceForPrimitives(Container primitives, Container definitions, PointUV snapPoint)
+		public virtual ISerializedWorkspace newSerializedWorkspaceForPrimitives(Container primitives, Container definitions, PointUV snapPoint)
 		{
 			try
 			{
@@ -331,13 +331,13 @@ namespace com.renvonix.engineering.server
 			deleteBlockRelations(8192, layerPrimitives);
 		}
 
-		public override bool addBlockRelations(int type, Sequence items, bool checkFirst)
+		public virtual bool addBlockRelations(int type, Sequence items, bool checkFirst)
 		{
 			bool ret = this.addBlockRelations(type, items, null, false, checkFirst);
 			return ret;
 		}
 
-		public override bool addBlockRelations(int type, Sequence items, Sequence helpPoints, bool fixHelpParam, bool checkFirst)
+		public virtual bool addBlockRelations(int type, Sequence items, Sequence helpPoints, bool fixHelpParam, bool checkFirst)
 		{
 			int result = addConstraint(type, items, helpPoints, fixHelpParam, checkFirst);
 			// Only a result of 32 counts as success. Every other code, including 16 from a refused
@@ -346,7 +346,7 @@ namespace com.renvonix.engineering.server
 			return ret;
 		}
 
-		public override int addConstraint(int type, Sequence items, Sequence helpPoints, bool fixHelpParam, bool checkFirst)
+		public virtual int addConstraint(int type, Sequence items, Sequence helpPoints, bool fixHelpParam, bool checkFirst)
 		{
 			// When checkFirst is set, a failed precheck returns 16 before any transaction is
 			// opened.
@@ -391,7 +391,7 @@ namespace com.renvonix.engineering.server
 			return ret;
 		}
 
-		public override void addChamfer(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, double distance, EntityHeaderProperties headerProperties)
+		public virtual void addChamfer(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, double distance, EntityHeaderProperties headerProperties)
 		{
 			this.setHeaderProperties(headerProperties);
 			BlockPrimitive primitive1_2 = (BlockPrimitive)orb.narrow((com.renvonix.net.IRemote)primitive1);
@@ -412,7 +412,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_15"));
 		}
 
-		public override void addBlockPattern(Standard2DShapePattern pattern, HashMap parameters, java.lang.Integer primitiveID, bool addAsGuidePrimitive, HashMap existingRefFigures, Sequence existingExternalConstraints, Sequence existingDimensionsToRemove)
+		public virtual void addBlockPattern(Standard2DShapePattern pattern, HashMap parameters, java.lang.Integer primitiveID, bool addAsGuidePrimitive, HashMap existingRefFigures, Sequence existingExternalConstraints, Sequence existingDimensionsToRemove)
 		{
 			bool isGuidePrimitive = true;
 			this.setHeaderProperties(headerProperties);
@@ -447,7 +447,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_34"));
 		}
 
-		public override void addTextPrimitive(PointUV textLocationPoint, IAngleParameter textAngleParam, IDoubleParameter lineSpacingParam, IDoubleParameter charHeightParam, TextFigureUV textFigure, java.lang.Integer primitiveID, bool addAsGuidePrimitive, HashMap existingRefFigures, Sequence existingExternalConstraints)
+		public virtual void addTextPrimitive(PointUV textLocationPoint, IAngleParameter textAngleParam, IDoubleParameter lineSpacingParam, IDoubleParameter charHeightParam, TextFigureUV textFigure, java.lang.Integer primitiveID, bool addAsGuidePrimitive, HashMap existingRefFigures, Sequence existingExternalConstraints)
 		{
 			bool isGuidePrimitive = true;
 			this.setHeaderProperties(headerProperties);
@@ -472,7 +472,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_34"));
 		}
 
-		public override void addCircularArray(Sequence primitives, int number, AngleUV angle, PointUV centerPoint)
+		public virtual void addCircularArray(Sequence primitives, int number, AngleUV angle, PointUV centerPoint)
 		{
 			BlockDefinitionSession.BlockPaster processor = new BlockDefinitionSession.BlockPaster(this, definition);
 			openChangeTransaction();
@@ -498,13 +498,13 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_16"));
 		}
 
-		public override void addDecoratorPrimitive(IDecoratorPrimitive decorator)
+		public virtual void addDecoratorPrimitive(IDecoratorPrimitive decorator)
 		{
 			DecoratorPrimitive newDecorator = (DecoratorPrimitive)Orb.getSingleton().narrow((com.renvonix.net.IRemote)decorator);
 			recordAddDecoratorPrimitive(newDecorator);
 		}
 
-		public override void addExtension(IBlockPrimitive source, IBlockPrimitive target, PointUV intersection, int indicator)
+		public virtual void addExtension(IBlockPrimitive source, IBlockPrimitive target, PointUV intersection, int indicator)
 		{
 			openChangeTransaction();
 			// The target is joined to its neighbours first, so the extension moves connected ends
@@ -515,7 +515,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_17"));
 		}
 
-		public override IBlockPrimitive addFirstFillet(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, IDoubleParameter radius, DimensionAnnotation measurementAnnotation, EntityHeaderProperties headerProperties)
+		public virtual IBlockPrimitive addFirstFillet(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, IDoubleParameter radius, DimensionAnnotation measurementAnnotation, EntityHeaderProperties headerProperties)
 		{
 			setHeaderProperties(headerProperties);
 			openChangeTransaction();
@@ -576,7 +576,7 @@ namespace com.renvonix.engineering.server
 			return null;
 		}
 
-		public override void addLinearArray(Sequence primitives, int firstPatternNo, int secondPatternNo, VectorUV firstDirVector, VectorUV secondDirVector)
+		public virtual void addLinearArray(Sequence primitives, int firstPatternNo, int secondPatternNo, VectorUV firstDirVector, VectorUV secondDirVector)
 		{
 			BlockDefinitionSession.BlockPaster processor = new BlockDefinitionSession.BlockPaster(this, definition);
 			openChangeTransaction();
@@ -602,7 +602,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_19"));
 		}
 
-		public override void addMirror(IBlockPrimitive mirrorAxis, Sequence sourcePrimitives)
+		public virtual void addMirror(IBlockPrimitive mirrorAxis, Sequence sourcePrimitives)
 		{
 			BlockDefinitionSession.BlockPaster processor = new BlockDefinitionSession.BlockPaster(this, definition);
 			openChangeTransaction();
@@ -627,7 +627,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_20"));
 		}
 
-		public override IBlockPrimitive addNextFillet(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, IReferenceCircleUV previousCircle, EntityHeaderProperties headerProperties)
+		public virtual IBlockPrimitive addNextFillet(IBlockPrimitive primitive1, IBlockPrimitive primitive2, Sequence intersections, PointUV indicator1, PointUV indicator2, IReferenceCircleUV previousCircle, EntityHeaderProperties headerProperties)
 		{
 			setHeaderProperties(headerProperties);
 			BlockPrimitive primitive1_2 = (BlockPrimitive)orb.narrow((com.renvonix.net.IRemote)primitive1);
@@ -647,7 +647,7 @@ namespace com.renvonix.engineering.server
 			return newFillet;
 		}
 
-		public override void addOffset(Sequence offsetFigures, EntityHeaderProperties headerProperties)
+		public virtual void addOffset(Sequence offsetFigures, EntityHeaderProperties headerProperties)
 		{
 			setHeaderProperties(headerProperties);
 			openChangeTransaction();
@@ -656,7 +656,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_21"));
 		}
 
-		public override IBlockPrimitive addPolygon(IReferencePointUV refCenter, IReferencePointUV refRadius, int sides, bool circumscribed, bool display, bool @fixed, EntityHeaderProperties headerProperties)
+		public virtual IBlockPrimitive addPolygon(IReferencePointUV refCenter, IReferencePointUV refRadius, int sides, bool circumscribed, bool display, bool @fixed, EntityHeaderProperties headerProperties)
 		{
 			IBlockPrimitive ret = null;
 			// Refuses a degenerate polygon: a radius point closer than 1e-6 to the center, or
@@ -671,7 +671,7 @@ namespace com.renvonix.engineering.server
 			return ret;
 		}
 
-		public override Sequence addRectangle(IReferencePointUV refPoint0, IReferencePointUV refPoint1, bool display, bool @fixed, EntityHeaderProperties headerProperties)
+		public virtual Sequence addRectangle(IReferencePointUV refPoint0, IReferencePointUV refPoint1, bool display, bool @fixed, EntityHeaderProperties headerProperties)
 		{
 			Sequence ret = null;
 			// Both corners must differ in u and in v. Otherwise the rectangle would have zero

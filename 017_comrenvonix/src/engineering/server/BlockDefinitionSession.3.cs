@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
-using com.renvonix.dom;
 using com.renvonix.drawing;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
@@ -14,7 +13,7 @@ namespace com.renvonix.engineering.server
 {
 	public abstract partial class BlockDefinitionSession : ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
 	{
-		public override Sequence addRectangle(IReferencePointUV refPoint0, IReferencePointUV refPoint1, IReferencePointUV refPoint2, IReferencePointUV refPoint3, bool display, bool @fixed, EntityHeaderProperties headerProperties)
+		public virtual Sequence addRectangle(IReferencePointUV refPoint0, IReferencePointUV refPoint1, IReferencePointUV refPoint2, IReferencePointUV refPoint3, bool display, bool @fixed, EntityHeaderProperties headerProperties)
 		{
 			Sequence returnValue = null;
 			// The header properties are set before recording, so the rectangle's primitives use
@@ -24,7 +23,7 @@ namespace com.renvonix.engineering.server
 			this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_22"));
 			return returnValue;
 		}
-		public override void addTrim(IBlockPrimitive source, Sequence intersections, Sequence indexes, Sequence parameters, PointUV indicator, int caseNumber)
+		public virtual void addTrim(IBlockPrimitive source, Sequence intersections, Sequence indexes, Sequence parameters, PointUV indicator, int caseNumber)
 		{
 			openChangeTransaction();
 			Sequence primitives = new Array();
@@ -97,7 +96,7 @@ namespace com.renvonix.engineering.server
 			}
 			return false;
 		}
-		public override void cancelReferenceFigureTransform()
+		public virtual void cancelReferenceFigureTransform()
 		{
 			// This does nothing unless a reference-figure transform is pending. Otherwise the open
 			// transform transaction is cancelled.
@@ -173,7 +172,7 @@ namespace com.renvonix.engineering.server
 			}
 			setSuppressObserverNotification(false);
 		}
-		public override void buildPrimitiveReferenceFigures(Sequence primitives)
+		public virtual void buildPrimitiveReferenceFigures(Sequence primitives)
 		{
 			openChangeTransaction();
 			ForwardIterator e = primitives.start();
@@ -183,11 +182,11 @@ namespace com.renvonix.engineering.server
 			}
 			closeChangeTransaction();
 		}
-		public override void connectDisjointEnds(Sequence primitives)
+		public virtual void connectDisjointEnds(Sequence primitives)
 		{
 			connectDisjointEnds(primitives, true);
 		}
-		public override void connectDisjointEnds(Sequence primitives, bool checkForExternalConstraints)
+		public virtual void connectDisjointEnds(Sequence primitives, bool checkForExternalConstraints)
 		{
 			Sequence metaRefPoints = new Array();
 			ForwardIterator primIter = primitives.start();
@@ -286,7 +285,7 @@ namespace com.renvonix.engineering.server
 			evaluateDefinition();
 			closeChangeTransaction();
 		}
-		public override void convertBlockPrimitives(Sequence selectedElements, int conversionType)
+		public virtual void convertBlockPrimitives(Sequence selectedElements, int conversionType)
 		{
 			openChangeTransaction();
 			Sequence displayPrims = this.definition.getDisplayPrimitives();
@@ -309,7 +308,7 @@ namespace com.renvonix.engineering.server
 			closeChangeTransaction();
 			this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__CONVERT"));
 		}
-		public override void deleteBlockRelations(int constraintType, Sequence items)
+		public virtual void deleteBlockRelations(int constraintType, Sequence items)
 		{
 			this.openChangeTransaction();
 			Sequence localCopy = (Sequence) orb.narrowContainer(items);
@@ -317,7 +316,7 @@ namespace com.renvonix.engineering.server
 			this.evaluateDefinition();
 			this.closeChangeTransaction();
 		}
-		public override void explodeBlock(IBlockInstance blockInstance)
+		public virtual void explodeBlock(IBlockInstance blockInstance)
 		{
 			BlockInstance localBlockInst = (BlockInstance) orb.narrow(blockInstance);
 			AngleUV instRotAngle = localBlockInst.getRotationAngle();
@@ -381,7 +380,7 @@ namespace com.renvonix.engineering.server
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_24"));
 		}
-		public override void fixReferenceFigure(IReferenceFigureUV refFigure)
+		public virtual void fixReferenceFigure(IReferenceFigureUV refFigure)
 		{
 			ReferenceFigureUV localRefFigure = (ReferenceFigureUV) orb.narrow(refFigure);
 			// A figure that is already fixed records no change.
@@ -390,7 +389,7 @@ namespace com.renvonix.engineering.server
 				recordFixGeometry(localRefFigure);
 			}
 		}
-		public override void modifyHeaderProperties(Container collection, EntityHeaderPropertiesDelta headerPropertiesDelta)
+		public virtual void modifyHeaderProperties(Container collection, EntityHeaderPropertiesDelta headerPropertiesDelta)
 		{
 			collection = this.orb.narrowContainer(collection);
 			openChangeTransaction();
@@ -415,18 +414,18 @@ namespace com.renvonix.engineering.server
 			EntityHeaderProperties oldHeaderProperties = localHeaderPropertiesOwner.getHeaderProperties();
 			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_6(this, localHeaderPropertiesOwner, headerPropertiesDelta, oldHeaderProperties));
 		}
-		public override void modifyDimensionTextPoint(IBlockDimension blockDimension, PointUV oldTextPoint, PointUV newTextPoint, bool forDrawings)
+		public virtual void modifyDimensionTextPoint(IBlockDimension blockDimension, PointUV oldTextPoint, PointUV newTextPoint, bool forDrawings)
 		{
 			BlockDimension localBlockDimension = (BlockDimension) orb.narrow((IRemote) blockDimension);
 			DimensionUV dim = localBlockDimension.getDimension();
 			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_7(this, dim, newTextPoint, blockDimension, forDrawings, oldTextPoint));
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_5"));
 		}
-		public override void modifyDimension(Sequence editedBlockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, OrderedMap addedDimensionStyles)
+		public virtual void modifyDimension(Sequence editedBlockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, OrderedMap addedDimensionStyles)
 		{
 			EngineeringSession.modifyDimension(editedBlockDimensions, newPrimaryAnnotations, newDualAnnotations, newDimensionStyles, newSuppressLineBits, addedDimensionStyles, this, (EngineeringWorkspace) ((IEngineeringSession) this.parameterSession).getEngineeringWorkspace());
 		}
-		public override void modifyBlockInstance(IBlockInstance blockInstance, double xScale, double yScale, AngleUV rotationAngle, Sequence taggedFieldInstances)
+		public virtual void modifyBlockInstance(IBlockInstance blockInstance, double xScale, double yScale, AngleUV rotationAngle, Sequence taggedFieldInstances)
 		{
 			BlockInstance localBlockInstance = (BlockInstance) orb.narrow(blockInstance);
 			openChangeTransaction();
@@ -434,7 +433,7 @@ namespace com.renvonix.engineering.server
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_7"));
 		}
-		public override void modifyBlockInstancePositionPoint(IBlockInstance blockInstance, PointUV newPositionPoint)
+		public virtual void modifyBlockInstancePositionPoint(IBlockInstance blockInstance, PointUV newPositionPoint)
 		{
 			BlockInstance localBlockInstance = (BlockInstance) orb.narrow(blockInstance);
 			PointUV oldPositionPoint = localBlockInstance.getPositionPoint();
@@ -454,7 +453,7 @@ namespace com.renvonix.engineering.server
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_9"));
 		}
-		public override bool modifyBSplineControlPoint(IBlockPrimitive bsplinePrimitive, int controlPointIndex, PointUV newPoint)
+		public virtual bool modifyBSplineControlPoint(IBlockPrimitive bsplinePrimitive, int controlPointIndex, PointUV newPoint)
 		{
 			bool returnValue;
 			BlockPrimitive blockPrim = (BlockPrimitive) orb.narrow(bsplinePrimitive);
@@ -560,7 +559,7 @@ namespace com.renvonix.engineering.server
 			}
 			return returnValue;
 		}
-		public override bool modifyBSplineCurvePoint(IBlockPrimitive bsplinePrimitive, double curveParameter, PointUV newPoint)
+		public virtual bool modifyBSplineCurvePoint(IBlockPrimitive bsplinePrimitive, double curveParameter, PointUV newPoint)
 		{
 			BlockPrimitive blockPrim = (BlockPrimitive) orb.narrow(bsplinePrimitive);
 			BSplineCurveUV origBSpline = (BSplineCurveUV) blockPrim.getFigure();
@@ -642,7 +641,7 @@ namespace com.renvonix.engineering.server
 			}
 			return succeeded;
 		}
-		public override bool modifyBSplineSlope(IBlockPrimitive bsplinePrimitive, double curveParameter, VectorUV slopeVector)
+		public virtual bool modifyBSplineSlope(IBlockPrimitive bsplinePrimitive, double curveParameter, VectorUV slopeVector)
 		{
 			bool succeeded = true;
 			BlockPrimitive blockPrim = (BlockPrimitive) orb.narrow(bsplinePrimitive);
@@ -703,7 +702,7 @@ namespace com.renvonix.engineering.server
 			}
 			return succeeded;
 		}
-		public override bool insertBSplineKnots(IBlockPrimitive bsplinePrimitive, double[] knots, int[] multiplicities)
+		public virtual bool insertBSplineKnots(IBlockPrimitive bsplinePrimitive, double[] knots, int[] multiplicities)
 		{
 			bool returnValue;
 			BlockPrimitive blockPrim = (BlockPrimitive) orb.narrow(bsplinePrimitive);

@@ -1,11 +1,5 @@
 namespace com.renvonix.engineering.server
 {
-	using CompoundSnapAndPositionDatum = com.renvonix.engineering.positioning.CompoundSnapAndPositionDatum;
-	using IPositioningDatum = com.renvonix.engineering.positioning.IPositioningDatum;
-	using ISnapAndPositionDatumStorage = com.renvonix.engineering.positioning.ISnapAndPositionDatumStorage;
-	using PointDatum = com.renvonix.engineering.positioning.PointDatum;
-	using SnapAndPositionDatum = com.renvonix.engineering.positioning.SnapAndPositionDatum;
-	using SnapAndPositionLink = com.renvonix.engineering.positioning.SnapAndPositionLink;
     
     
 	/// <summary>  Abstract class to encapsulate <b>IBlockDefinitionSession</b> protocol
@@ -30,7 +24,7 @@ namespace com.renvonix.engineering.server
 	/// </seealso>
 	public abstract partial class BlockDefinitionSession : com.renvonix.net.collaboration.ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, com.renvonix.engineering.ISketchConstraintSession, com.renvonix.engineering.server.IModifyDimensionSessionInternal
 	{
-		public override com.renvonix.engineering.ITaggedFieldDefinition newTaggedFieldDefinition(bool isPreset, System.String defaultValue, com.renvonix.geometry.PointUV positionPoint, System.String prompt, System.String tag, System.String designTag, int designTagType, com.renvonix.utils.TextBundle textBundle, com.renvonix.geometry.AngleUV rotationAngle, EntityHeaderProperties headerProperties)
+		public virtual com.renvonix.engineering.ITaggedFieldDefinition newTaggedFieldDefinition(bool isPreset, System.String defaultValue, com.renvonix.geometry.PointUV positionPoint, System.String prompt, System.String tag, System.String designTag, int designTagType, com.renvonix.utils.TextBundle textBundle, com.renvonix.geometry.AngleUV rotationAngle, EntityHeaderProperties headerProperties)
 		{
 			setHeaderProperties(headerProperties);
 			TaggedFieldDefinition result = null;
@@ -42,7 +36,7 @@ namespace com.renvonix.engineering.server
 			getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_33"));
 			return result;
 		}
-		public override void  changeTaggedFieldDefinition(com.renvonix.engineering.ITaggedFieldDefinition taggedDefinition, bool isPreset, System.String defaultValue, com.renvonix.geometry.PointUV positionPoint, System.String prompt, System.String tag, System.String designTag, int designTagType, com.renvonix.utils.TextBundle textBundle, com.renvonix.geometry.AngleUV rotationAngle)
+		public virtual void  changeTaggedFieldDefinition(com.renvonix.engineering.ITaggedFieldDefinition taggedDefinition, bool isPreset, System.String defaultValue, com.renvonix.geometry.PointUV positionPoint, System.String prompt, System.String tag, System.String designTag, int designTagType, com.renvonix.utils.TextBundle textBundle, com.renvonix.geometry.AngleUV rotationAngle)
 		{
 			com.fenvovio.jgl.Array oldTaggedFieldDefinition = new com.fenvovio.jgl.Array();
 			// Remove old definition.
@@ -57,7 +51,7 @@ namespace com.renvonix.engineering.server
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__MODIFY_11"));
 		}
-		public override com.renvonix.constraint.IReferencePointUV pasteSketch(System.Object @object, com.renvonix.geometry.TransformUV transform, com.renvonix.constraint.IReferencePointUV clickedPoint, double conversionFactor)
+		public virtual com.renvonix.constraint.IReferencePointUV pasteSketch(System.Object @object, com.renvonix.geometry.TransformUV transform, com.renvonix.constraint.IReferencePointUV clickedPoint, double conversionFactor)
 		{
 			com.renvonix.constraint.IReferencePointUV result = null;
 			if (@object is BlockClipboardWorkspace)
@@ -126,7 +120,7 @@ namespace com.renvonix.engineering.server
 			}
 			return result;
 		}
-		public override void  removeConstraint(com.renvonix.constraint.IConstraintUV constraint)
+		public virtual void  removeConstraint(com.renvonix.constraint.IConstraintUV constraint)
 		{
 			{
 				com.renvonix.constraint.server.ConstraintUV constraintUV = (com.renvonix.constraint.server.ConstraintUV) orb.narrow((com.renvonix.net.IRemote) constraint);
@@ -203,14 +197,14 @@ namespace com.renvonix.engineering.server
 				}
 			}
 		}
-		public override void  removePrimitives(com.fenvovio.jgl.Container primitives, bool removeDimensions, bool notifyObservers)
+		public virtual void  removePrimitives(com.fenvovio.jgl.Container primitives, bool removeDimensions, bool notifyObservers)
 		{
 			// The shorter overloads fill in the defaults: outdated primitives are not removed, no
 			// dimensions are collected for the caller, and driver constraints of dimensions are
 			// filtered out.
 			removePrimitives(primitives, removeDimensions, notifyObservers, null);
 		}
-		public override void  removePrimitives(com.fenvovio.jgl.Container primitives, bool removeDimensions, bool removeDimensionConstraints, com.fenvovio.jgl.Sequence affectedDimensions, bool notifyObservers)
+		public virtual void  removePrimitives(com.fenvovio.jgl.Container primitives, bool removeDimensions, bool removeDimensionConstraints, com.fenvovio.jgl.Sequence affectedDimensions, bool notifyObservers)
 		{
 			removePrimitives(primitives, removeDimensions, false, affectedDimensions, removeDimensionConstraints, notifyObservers, null);
 		}
@@ -387,7 +381,7 @@ namespace com.renvonix.engineering.server
 				closeChangeTransaction();
 			}
 		}
-		public override void  setShowDOFCallouts(bool showDOFCallouts)
+		public virtual void  setShowDOFCallouts(bool showDOFCallouts)
 		{
 			this.showDOFCallouts = showDOFCallouts;
 			updateDOFStatus();
@@ -398,7 +392,7 @@ namespace com.renvonix.engineering.server
 				definition.clearAnnotationHolders();
 			}
 		}
-		public override void  setShowDOFColor(bool showDOFColor)
+		public virtual void  setShowDOFColor(bool showDOFColor)
 		{
 			this.showDOFColor = showDOFColor;
 			updateDOFStatus();
@@ -407,7 +401,7 @@ namespace com.renvonix.engineering.server
 		{
 			this.headerProperties = headerProperties;
 		}
-		public override void  setPrimitiveSource(IBlockPrimitive primitive, System.Object source, bool rememberAssociation, bool isHelper)
+		public virtual void  setPrimitiveSource(IBlockPrimitive primitive, System.Object source, bool rememberAssociation, bool isHelper)
 		{
 			{
 				BlockPrimitive blockPrimitive = (BlockPrimitive) com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote) primitive);
@@ -427,7 +421,7 @@ namespace com.renvonix.engineering.server
 				blockPrimitive.setIsHelper(isHelper);
 			}
 		}
-		public override void  setReferencePoint(com.renvonix.constraint.IReferencePointUV refPoint, com.renvonix.geometry.PointUV point)
+		public virtual void  setReferencePoint(com.renvonix.constraint.IReferencePointUV refPoint, com.renvonix.geometry.PointUV point)
 		{
 			{
 				// Only the point is set here. That marks the reference point dirty, so the next
@@ -445,7 +439,7 @@ namespace com.renvonix.engineering.server
 				referencePoint.setPoint(point);
 			}
 		}
-		public override bool switchBlockReferenceFigure(IBlockPrimitive primitive, com.renvonix.constraint.IReferenceFigureUV oldFigure, com.renvonix.constraint.IReferenceFigureUV newFigure)
+		public virtual bool switchBlockReferenceFigure(IBlockPrimitive primitive, com.renvonix.constraint.IReferenceFigureUV oldFigure, com.renvonix.constraint.IReferenceFigureUV newFigure)
 		{
 			com.renvonix.constraint.server.ReferenceFigureUV refFigOld = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) oldFigure);
 			com.renvonix.constraint.server.ReferenceFigureUV refFigNew = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) newFigure);
@@ -507,13 +501,13 @@ namespace com.renvonix.engineering.server
 			openChangeTransaction();
 		}
 		
-		public override void  startRecordingDefinitionSnapshot()
+		public virtual void  startRecordingDefinitionSnapshot()
 		{
 			// This must be paired with stopRecordingDefinitionSnapshot so the before and after
 			// snapshots form one change.
 			recordDefinitionSnapshotBeforeChange();
 		}
-		public override void  startReferenceFigureTransform(com.renvonix.constraint.IReferenceFigureUV refFigure, com.renvonix.geometry.PointUV startPoint)
+		public virtual void  startReferenceFigureTransform(com.renvonix.constraint.IReferenceFigureUV refFigure, com.renvonix.geometry.PointUV startPoint)
 		{
 			//  Start recording a transform on a reference figure.  When
 			//  the block definition is evaluated for drag movement the
@@ -540,11 +534,11 @@ namespace com.renvonix.engineering.server
 		/// <summary>  Recording is done, collect the elements after the change
 		/// for the transaction element collection.
 		/// </summary>
-		public override void  stopRecordingDefinitionSnapshot()
+		public virtual void  stopRecordingDefinitionSnapshot()
 		{
 			recordDefinitionSnapshotAfterChange();
 		}
-		public override void  stopReferenceFigureTransform()
+		public virtual void  stopReferenceFigureTransform()
 		{
 			//  Stop the transform being recorded for this definition.
 			
@@ -577,7 +571,7 @@ namespace com.renvonix.engineering.server
 		/// <returns>          Whether or not new solids are available after
 		/// the transform (<b>boolean</b>)
 		/// </returns>
-		public override bool transformPrimitivesGeneral(com.fenvovio.jgl.Sequence primitives, com.renvonix.geometry.TransformUV transform)
+		public virtual bool transformPrimitivesGeneral(com.fenvovio.jgl.Sequence primitives, com.renvonix.geometry.TransformUV transform)
 		{
 			bool result = false;
 			
@@ -620,7 +614,7 @@ namespace com.renvonix.engineering.server
 		/// <returns>          Whether or not new solids are available after
 		/// the transform (<b>boolean</b>)
 		/// </returns>
-		public override bool transformPrimitivesTranslation(com.fenvovio.jgl.Sequence primitives, com.renvonix.geometry.TransformUV transform, bool isDraggingTextOnly, bool isDraggingAnnotationOnly, bool transformOnlyShoulderEnd)
+		public virtual bool transformPrimitivesTranslation(com.fenvovio.jgl.Sequence primitives, com.renvonix.geometry.TransformUV transform, bool isDraggingTextOnly, bool isDraggingAnnotationOnly, bool transformOnlyShoulderEnd)
 		{
 			bool result = false;
 			// Text-only and annotation-only drags are recorded without their own transaction and
@@ -652,11 +646,11 @@ namespace com.renvonix.engineering.server
 			
 			return result;
 		}
-		public override void  undoEvaluation(int undoMode)
+		public virtual void  undoEvaluation(int undoMode)
 		{
 			definition.getConstraintContext().undoEvaluation(undoMode);
 		}
-		public override void  unfixReferenceFigure(com.renvonix.constraint.IReferenceFigureUV refFigure)
+		public virtual void  unfixReferenceFigure(com.renvonix.constraint.IReferenceFigureUV refFigure)
 		{
 			com.renvonix.constraint.server.ReferenceFigureUV refFig = (com.renvonix.constraint.server.ReferenceFigureUV) orb.narrow((com.renvonix.net.IRemote) refFigure);
 			
@@ -666,7 +660,7 @@ namespace com.renvonix.engineering.server
 				recordUnfixGeometry(refFig);
 			}
 		}
-		public override void  updateReferenceFigureTransform(com.renvonix.geometry.PointUV stopPoint)
+		public virtual void  updateReferenceFigureTransform(com.renvonix.geometry.PointUV stopPoint)
 		{
 			//  Update the transform from the reference figure to the provided
 			//  point.  This simulates mouse drag and merely dynamically
@@ -715,7 +709,7 @@ namespace com.renvonix.engineering.server
 			// add the hatch to the definition.
 			definition.addHatch(hatch);
 		}
-		public override void  connectAdjacentEnds(IBlockPrimitive blockPrimitive, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObj, bool updateOnlyReferenceNodes)
+		public virtual void  connectAdjacentEnds(IBlockPrimitive blockPrimitive, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObj, bool updateOnlyReferenceNodes)
 		{
 			// The three progress steps match the three consume calls below.
 			com.renvonix.utils.BusyBodyManager.start(busyBodyContextObj, 3);
@@ -770,7 +764,7 @@ namespace com.renvonix.engineering.server
 				com.renvonix.utils.BusyBodyManager.stop(busyBodyContextObj);
 			}
 		}
-		public override void  connectAdjacentPrimitives(com.fenvovio.jgl.Sequence primitives)
+		public virtual void  connectAdjacentPrimitives(com.fenvovio.jgl.Sequence primitives)
 		{
 			// create ref figs on the primitives
 			openChangeTransaction();
@@ -808,7 +802,7 @@ namespace com.renvonix.engineering.server
 				updateDOFStatus();
 			}
 		}
-		public override void  evaluateMinimumDefinition()
+		public virtual void  evaluateMinimumDefinition()
 		{
 			// Like evaluateDefinition, this is skipped while evaluation is suppressed. The DOF
 			// status is refreshed only when an evaluation actually runs.

@@ -1,7 +1,6 @@
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.geometry;
-using com.renvonix.identity;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
 using com.renvonix.parametrics;

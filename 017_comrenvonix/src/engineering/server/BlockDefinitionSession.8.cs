@@ -149,7 +149,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 
 
 	[com.ms.vjsharp.cor.JavaFlags(0)]
-	public virtual com.renvonix.constraint.server.ReferenceAxisUV recordConstrainLine(com.renvonix.parametrics.server.Primitive primitive, com.renvonix.geometry.LineUV line, com.renvonix.constraint.server.ReferencePointUV refStart, com.renvonix.constraint.server.ReferencePointUV refEnd)
+	public virtual com.renvonix.constraint.server.ReferenceAxisUV recordConstrainLine(com.renvonix.engineering.server.Primitive primitive, com.renvonix.geometry.LineUV line, com.renvonix.constraint.server.ReferencePointUV refStart, com.renvonix.constraint.server.ReferencePointUV refEnd)
 	{
 		ReferenceAxisUV axisRef=null;
 
@@ -167,7 +167,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	}
 
 
-	private void recordConstrainNode(com.renvonix.parametrics.server.Primitive primitive, com.renvonix.geometry.NodeUV node, com.renvonix.constraint.server.ReferencePointUV refPoint)
+	private void recordConstrainNode(com.renvonix.engineering.server.Primitive primitive, com.renvonix.geometry.NodeUV node, com.renvonix.constraint.server.ReferencePointUV refPoint)
 	{
 		this.recordAddDependentPoint(refPoint,node.getNodeHolder());
 		// A node has no other figure tying it down, so its point is forced into the solution.

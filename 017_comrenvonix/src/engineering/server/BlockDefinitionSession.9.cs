@@ -4,13 +4,11 @@ using com.ms.vjsharp.lang;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
 using com.renvonix.net;
-using com.renvonix.net.persista;
 using com.renvonix.net.collaboration;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
-using com.renvonix.rosetta;
 using com.renvonix.geometry;
 using System.Collections.Generic;
 using com.fenvovio.jgl;
@@ -882,7 +880,7 @@ namespace com.renvonix.engineering.server
         /// <summary>
         /// Autosave is always allowed for this session.
         /// </summary>
-        public override bool canAutosave()
+        public virtual bool canAutosave()
         {
             bool result = true;
             return result;

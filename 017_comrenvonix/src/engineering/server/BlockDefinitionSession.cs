@@ -4,13 +4,8 @@ using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.design.localization;
-using com.renvonix.design.session;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.localization;
-using com.renvonix.primitive.sketchXYZ.server;
 using com.renvonix.executive;
-using com.renvonix.geometry.parameter;
 using com.renvonix.net;
 using com.renvonix.utils;
 
@@ -92,7 +87,7 @@ namespace com.renvonix.engineering.server {
 			return result;
 		}
 
-		public override Object copyObjects(string format, com.fenvovio.jgl.Container collection) {
+		public virtual Object copyObjects(string format, com.fenvovio.jgl.Container collection) {
 			if (!com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(SKETCH_FORMAT_NAME, format)) {
 				return null;
 			}
@@ -110,7 +105,7 @@ namespace com.renvonix.engineering.server {
 		/// same server objects; nothing is deleted when the format is not the sketch format, since
 		/// the copy then returns null.
 		/// </summary>
-		public override Object cutObjects(string format, com.fenvovio.jgl.Container collection) {
+		public virtual Object cutObjects(string format, com.fenvovio.jgl.Container collection) {
 			collection = orb.narrowContainer(collection);
 			Object result = copyObjects(format, collection);
 			if (result != null) {
@@ -119,22 +114,22 @@ namespace com.renvonix.engineering.server {
 			return result;
 		}
 
-		public override java.lang.Class[] getCutCopyTypes() {
+		public virtual java.lang.Class[] getCutCopyTypes() {
 			java.lang.Class[] result = new java.lang.Class[3] {java.lang.Class.FromType(typeof(IBlockPrimitive)), java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), java.lang.Class.FromType(typeof(IBlockInstance))};
 			return result;
 		}
 
-		public override java.lang.Class[] getDeleteTypes() {
+		public virtual java.lang.Class[] getDeleteTypes() {
 			java.lang.Class[] result = new java.lang.Class[4] {java.lang.Class.FromType(typeof(IBlockComponent)), java.lang.Class.FromType(typeof(IBlockDimension)), java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), java.lang.Class.FromType(typeof(ConstraintSymbol))};
 			return result;
 		}
 
-		public override string[] getPasteFormats() {
+		public virtual string[] getPasteFormats() {
 			string[] result = new string[1] {SKETCH_FORMAT_NAME};
 			return result;
 		}
 
-		public override void deleteObjects(com.fenvovio.jgl.Container collection) {
+		public virtual void deleteObjects(com.fenvovio.jgl.Container collection) {
 			deleteObjects(collection, null);
 		}
 
@@ -143,7 +138,7 @@ namespace com.renvonix.engineering.server {
 		/// gathered primitives, and the definition is evaluated before the transaction closes so
 		/// observers see a consistent state.
 		/// </summary>
-		public override void deleteObjects(com.fenvovio.jgl.Container collection, IBusyBodyContextObject busyBodyContextObj) {
+		public virtual void deleteObjects(com.fenvovio.jgl.Container collection, IBusyBodyContextObject busyBodyContextObj) {
 			BlockDefinitionSession p = this;
 			collection = orb.narrowContainer(collection);
 			com.fenvovio.jgl.Sequence primitivesToRemove = new com.fenvovio.jgl.Array();
@@ -204,11 +199,11 @@ namespace com.renvonix.engineering.server {
 			}
 		}
 
-		public override void pasteObject(Object @object) {
+		public virtual void pasteObject(Object @object) {
 			pasteObject(@object, true);
 		}
 
-		public override void pasteObject(Object @object, bool pasteWithinSameWorkspace) {
+		public virtual void pasteObject(Object @object, bool pasteWithinSameWorkspace) {
 			if ((@object is BlockClipboardWorkspace)) {
 				TransformUV xformUV = TransformUV.IDENTITY_TRANSFORM;
 				if (pasteWithinSameWorkspace) {
@@ -226,7 +221,7 @@ namespace com.renvonix.engineering.server {
 		/// The type values match the consort constants above; each consort created is also kept in
 		/// its field, replacing any earlier one, and an unknown type returns null.
 		/// </summary>
-		public override Object createConstraintConsort(int type) {
+		public virtual Object createConstraintConsort(int type) {
 			switch (type) {
 			case 0: 
 				{
@@ -260,7 +255,7 @@ namespace com.renvonix.engineering.server {
 		/// Adjacent display primitives are connected before the automatic dimensions are added, and
 		/// the definition snapshot is recorded around the whole change.
 		/// </summary>
-		public override void addAutoDimensions(com.fenvovio.jgl.Sequence items, MeasurementFormat distanceFormat, MeasurementFormat angularFormat, MeasurementFormat radialFormat, MeasurementFormat diametricFormat) {
+		public virtual void addAutoDimensions(com.fenvovio.jgl.Sequence items, MeasurementFormat distanceFormat, MeasurementFormat angularFormat, MeasurementFormat radialFormat, MeasurementFormat diametricFormat) {
 			openChangeTransaction();
 			startRecordingDefinitionSnapshot();
 			connectAdjacentPrimitives(getDefinition().getDisplayPrimitives());
@@ -275,7 +270,7 @@ namespace com.renvonix.engineering.server {
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__AUTOMATIC"));
 		}
 
-		public override bool canConstrainAngle(IReferenceAxisUV refStart, IReferenceAxisUV refEnd) {
+		public virtual bool canConstrainAngle(IReferenceAxisUV refStart, IReferenceAxisUV refEnd) {
 			ConstraintContextUV constraintContext = definition.getConstraintContext();
 			com.fenvovio.jgl.Sequence constrainedFigures = new com.fenvovio.jgl.Array();
 			constrainedFigures.add(refStart);
@@ -297,7 +292,7 @@ namespace com.renvonix.engineering.server {
 		/// direction passed in is replaced by the perpendicular from the point to the axis when the
 		/// two lines intersect.
 		/// </summary>
-		public override bool canConstrainDistance(IReferenceFigureUV refStart, IReferenceFigureUV refEnd, VectorUV direction) {
+		public virtual bool canConstrainDistance(IReferenceFigureUV refStart, IReferenceFigureUV refEnd, VectorUV direction) {
 			ReferenceFigureUV serverRefStart = (ReferenceFigureUV) orb.narrow(refStart);
 			ReferenceFigureUV serverRefEnd = (ReferenceFigureUV) orb.narrow(refEnd);
 			ConstraintContextUV constraintContext = definition.getConstraintContext();
@@ -379,7 +374,7 @@ namespace com.renvonix.engineering.server {
 			}
 		}
 
-		public override bool canConstrainRadius(IReferenceCircleUV refCircle) {
+		public virtual bool canConstrainRadius(IReferenceCircleUV refCircle) {
 			refCircle = (IReferenceCircleUV) orb.narrow(refCircle);
 			ConstraintContextUV constraintContext = definition.getConstraintContext();
 			// The radius constraint is built from the circle's current radius, so the check asks
@@ -395,12 +390,12 @@ namespace com.renvonix.engineering.server {
 			return result;
 		}
 
-		public override bool checkBlockRelations(int type, com.fenvovio.jgl.Sequence items) {
+		public virtual bool checkBlockRelations(int type, com.fenvovio.jgl.Sequence items) {
 			bool result = checkBlockRelations(type, items, null);
 			return result;
 		}
 
-		public override bool checkBlockRelations(int type, com.fenvovio.jgl.Sequence items, com.fenvovio.jgl.Sequence helpPoints) {
+		public virtual bool checkBlockRelations(int type, com.fenvovio.jgl.Sequence items, com.fenvovio.jgl.Sequence helpPoints) {
 			// When the constraint balance is negative no relation check is run and the answer is
 			// false.
 			bool result = getConstraintBalance() >= 0 ? getBlockRelationsConsort().checkRelations(type, (com.fenvovio.jgl.Sequence) orb.narrowContainer(items), helpPoints) : false;
@@ -427,7 +422,7 @@ namespace com.renvonix.engineering.server {
 		/// its outside constraints to their other figures, and referenceFiguresChecked stops
 		/// revisiting a figure, which keeps cycles of constraints from recursing without end.
 		/// </summary>
-		public override void findAllPrimitivesRelatedTo(IReferenceFigureUV referenceFigure, com.fenvovio.jgl.HashSet allRelatedPrimitives, com.fenvovio.jgl.HashSet referenceFiguresChecked) {
+		public virtual void findAllPrimitivesRelatedTo(IReferenceFigureUV referenceFigure, com.fenvovio.jgl.HashSet allRelatedPrimitives, com.fenvovio.jgl.HashSet referenceFiguresChecked) {
 			com.fenvovio.jgl.Sequence primitives = findPrimitivesRelatedTo(referenceFigure);
 			referenceFiguresChecked.add(referenceFigure);
 			com.fenvovio.jgl.ForwardIterator primitive = primitives.start();
@@ -453,17 +448,17 @@ namespace com.renvonix.engineering.server {
 			}
 		}
 
-		public override com.fenvovio.jgl.Sequence findConstraints(IReferenceFigureUV figureA) {
+		public virtual com.fenvovio.jgl.Sequence findConstraints(IReferenceFigureUV figureA) {
 			com.fenvovio.jgl.Sequence constraints = definition.getConstraintContext().findConstraints((ReferenceFigureUV) orb.narrow(figureA));
 			return constraints;
 		}
 
-		public override com.fenvovio.jgl.Sequence findConstraints(IReferenceFigureUV figureA, IReferenceFigureUV figureB) {
+		public virtual com.fenvovio.jgl.Sequence findConstraints(IReferenceFigureUV figureA, IReferenceFigureUV figureB) {
 			com.fenvovio.jgl.Sequence constraints = definition.getConstraintContext().findConstraints((ReferenceFigureUV) orb.narrow(figureA), (ReferenceFigureUV) orb.narrow(figureB));
 			return constraints;
 		}
 
-		public override com.fenvovio.jgl.Sequence findExternalConstraints(com.renvonix.net.IRemote figure) {
+		public virtual com.fenvovio.jgl.Sequence findExternalConstraints(com.renvonix.net.IRemote figure) {
 			com.fenvovio.jgl.Sequence constraints = findExternalConstraints((IReferenceFigureUV) figure);
 			return constraints;
 		}
@@ -472,7 +467,7 @@ namespace com.renvonix.engineering.server {
 		/// Returns an empty sequence when the figure has no constraints at all; otherwise excludes
 		/// constraints that belong to the primitives using this figure.
 		/// </summary>
-		public override com.fenvovio.jgl.Sequence findExternalConstraints(IReferenceFigureUV figure) {
+		public virtual com.fenvovio.jgl.Sequence findExternalConstraints(IReferenceFigureUV figure) {
 			com.fenvovio.jgl.Sequence constraints = new com.fenvovio.jgl.Array();
 			ReferenceFigureUV serverRef = (ReferenceFigureUV) orb.narrow(figure);
 			com.fenvovio.jgl.Sequence associatedConstraints = findConstraints(serverRef);
@@ -498,7 +493,7 @@ namespace com.renvonix.engineering.server {
 		/// relations consort reports as internal to the primitive; only the remainder counts as
 		/// outside constraints.
 		/// </summary>
-		public override com.fenvovio.jgl.Sequence findExternalConstraints(IPrimitive primitive) {
+		public virtual com.fenvovio.jgl.Sequence findExternalConstraints(IPrimitive primitive) {
 			com.fenvovio.jgl.Sequence constraints = new com.fenvovio.jgl.Array();
 			com.fenvovio.jgl.Sequence allConstraints = new com.fenvovio.jgl.Array();
 			IReferenceFigureUV lastPtFig = null;
@@ -579,12 +574,12 @@ namespace com.renvonix.engineering.server {
 			return constraints;
 		}
 
-		public override com.fenvovio.jgl.Sequence findExternalConstraints(IPrimitiveXYZ primitive) {
+		public virtual com.fenvovio.jgl.Sequence findExternalConstraints(IPrimitiveXYZ primitive) {
 			com.fenvovio.jgl.Sequence constraints = null;
 			return constraints;
 		}
 
-		public override IBlockPrimitive findNodePrimitive(IReferencePointUV refPoint) {
+		public virtual IBlockPrimitive findNodePrimitive(IReferencePointUV refPoint) {
 			com.fenvovio.jgl.ForwardIterator primitives = findPrimitivesRelatedTo((IReferenceFigureUV) refPoint).start();
 			while (primitives.hasMoreElements()) {
 				BlockPrimitive prim = (BlockPrimitive) primitives.nextElement();
@@ -595,12 +590,12 @@ namespace com.renvonix.engineering.server {
 			return null;
 		}
 
-		public override com.fenvovio.jgl.Sequence findPrimitivesRelatedTo(com.renvonix.net.IRemote referenceFigure) {
+		public virtual com.fenvovio.jgl.Sequence findPrimitivesRelatedTo(com.renvonix.net.IRemote referenceFigure) {
 			com.fenvovio.jgl.Sequence primitives = findPrimitivesRelatedTo((IReferenceFigureUV) referenceFigure);
 			return primitives;
 		}
 
-		public override com.fenvovio.jgl.Sequence findPrimitivesRelatedTo(IReferenceFigureUV referenceFigure) {
+		public virtual com.fenvovio.jgl.Sequence findPrimitivesRelatedTo(IReferenceFigureUV referenceFigure) {
 			com.fenvovio.jgl.Sequence primitives = new com.fenvovio.jgl.Array();
 			// The list returned by getDisplayPrimitives is extended in place with the guide
 			// primitives, so the search covers both display and guide primitives.
@@ -632,28 +627,28 @@ namespace com.renvonix.engineering.server {
 		}
 
 		public abstract int countCurrentChangeTransactions();
-		public override abstract IBlockPrimitive findPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper);
+		public abstract IBlockPrimitive findPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper);
 		public abstract BlockDefinitionLibrary getLibrary();
-		public override abstract double getModelUnitConversionFactor();
-		public override abstract IBlockPrimitive newPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper);
+		public abstract double getModelUnitConversionFactor();
+		public abstract IBlockPrimitive newPrimitiveForObject(IRemote context, IRemote source, bool display, bool rememberAssociation, bool isHelper);
 		public abstract Object getObservationNoteParent();
-		public override abstract bool canRedo();
-		public override abstract bool canUndo();
-		public override abstract void cancel();
-		public override abstract void cancelChangeTransaction();
-		public override abstract void closeChangeTransaction();
-		public override abstract void commit();
-		public override abstract void commit(bool notify);
-		public override abstract int getModelUnitsIndex();
-		public override abstract ObservationContext getObservationContext();
-		public override abstract TransformXYZ getTransform();
-		public override abstract bool isDeletionValid(Object @object);
-		public override abstract IBlockPrimitive newPrimitiveForObject(IRemote context, IRemote source, IRemote holder, com.renvonix.utils.Guid debugGuid, bool display, bool rememberAssociation, bool isHelper);
-		public override abstract void openChangeTransaction();
-		public override abstract void recordSessionChange(ChangeItem change);
-		public override abstract void redoChange();
-		public override abstract void resetChanges();
-		public override abstract void setAnnotationOwner(Object annotationOwner);
-		public override abstract void undoChange();
+		public abstract bool canRedo();
+		public abstract bool canUndo();
+		public abstract void cancel();
+		public abstract void cancelChangeTransaction();
+		public abstract void closeChangeTransaction();
+		public abstract void commit();
+		public abstract void commit(bool notify);
+		public abstract int getModelUnitsIndex();
+		public abstract ObservationContext getObservationContext();
+		public abstract TransformXYZ getTransform();
+		public abstract bool isDeletionValid(Object @object);
+		public abstract IBlockPrimitive newPrimitiveForObject(IRemote context, IRemote source, IRemote holder, com.renvonix.utils.Guid debugGuid, bool display, bool rememberAssociation, bool isHelper);
+		public abstract void openChangeTransaction();
+		public abstract void recordSessionChange(ChangeItem change);
+		public abstract void redoChange();
+		public abstract void resetChanges();
+		public abstract void setAnnotationOwner(Object annotationOwner);
+		public abstract void undoChange();
 	}
 }

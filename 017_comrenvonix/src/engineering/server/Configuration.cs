@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(1024)]
 		public abstract void modifyAttributes(string name, bool isHidden, bool isLocked, int color, LinePattern linePattern, string comment);
 
-		public override Guid getID()
+		public virtual Guid getID()
 		{
 			Guid __retVal = id;
 			return __retVal;
@@ -61,31 +61,31 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(1024)]
 		public abstract void modifyInhabitants(Sequence inhabitants);
 
-		public abstract override string getComment();
+		public abstract string getComment();
 
-		public abstract override Sequence getInhabitants();
+		public abstract Sequence getInhabitants();
 
-		public abstract override string getName();
+		public abstract string getName();
 
-		public override int getColor()
+		public virtual int getColor()
 		{
 			int __retVal = color;
 			return __retVal;
 		}
 
-		public override LinePattern getLinePattern()
+		public virtual LinePattern getLinePattern()
 		{
 			LinePattern __retVal = linePattern;
 			return __retVal;
 		}
 
-		public abstract override bool includesInhabitant(IRemote p0);
+		public abstract bool includesInhabitant(IRemote p0);
 
-		public abstract override bool isDefault();
+		public abstract bool isDefault();
 
-		public abstract override bool isHidden();
+		public abstract bool isHidden();
 
-		public abstract override bool isLocked();
+		public abstract bool isLocked();
 
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 		public override object MemberwiseClone()

@@ -1,9 +1,6 @@
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
-using com.renvonix.expression;
 using com.renvonix.geometry;
-using com.renvonix.interfaces;
-using com.renvonix.math;
 using com.renvonix.net;
 using com.renvonix.utils;
 using java.lang;

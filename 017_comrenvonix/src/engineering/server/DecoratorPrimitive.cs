@@ -1,10 +1,6 @@
-using com.renvonix.interfaces;
 using com.renvonix.constraint;
 using com.renvonix.design.ops;
 using com.renvonix.geometry;
-using com.renvonix.interfaces.constraint;
-using com.renvonix.math;
-using com.renvonix.acislib;
 using com.fenvovio.jgl;
 
 using Boolean = java.lang.Boolean;

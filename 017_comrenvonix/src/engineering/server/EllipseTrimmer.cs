@@ -1,7 +1,6 @@
 using com.renvonix.constraint.server;
 using com.renvonix.geometry;
 using com.renvonix.engineering;
-using com.renvonix.interfaces;
 using com.fenvovio.jgl;
 
 using java.util;

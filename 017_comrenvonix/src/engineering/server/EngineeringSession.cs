@@ -69,37 +69,37 @@ namespace com.renvonix.engineering.server {
         [com.ms.vjsharp.cor.JavaFlags(1028)]
         public abstract void updateParameterChanges(ParameterTransaction transaction);
         
-        public abstract override void addAnnotation(Annotation p0, Sequence p1, com.renvonix.geometry.IPointProducerXYZ p2, bool p3);
+        public abstract void addAnnotation(Annotation p0, Sequence p1, com.renvonix.geometry.IPointProducerXYZ p2, bool p3);
         
-        public abstract override void addRedline(Redline p0);
+        public abstract void addRedline(Redline p0);
         
-        public abstract override IEngineeringSession createEmptyDesignSubSession();
+        public abstract IEngineeringSession createEmptyDesignSubSession();
         
-        public abstract override void deleteObjects(Container p0);
+        public abstract void deleteObjects(Container p0);
         
-        public abstract override void deleteObjects(Container p0, IBusyBodyContextObject p1);
+        public abstract void deleteObjects(Container p0, IBusyBodyContextObject p1);
         
-        public abstract override void getConstituentsMissingConfigMessages(Sequence p0);
+        public abstract void getConstituentsMissingConfigMessages(Sequence p0);
         
-        public abstract override Class[] getDeleteTypes();
+        public abstract Class[] getDeleteTypes();
         
-        public abstract override Sequence getExistingDatums();
+        public abstract Sequence getExistingDatums();
         
-        public abstract override bool isDeletionValid(Object p0);
+        public abstract bool isDeletionValid(Object p0);
         
-        public abstract override void removeAnnotation(IAnnotationHolder p0);
+        public abstract void removeAnnotation(IAnnotationHolder p0);
         
-        public abstract override void removeAnnotation(IAnnotationHolder p0, bool p1);
+        public abstract void removeAnnotation(IAnnotationHolder p0, bool p1);
         
-        public abstract override void removeAnnotation(IAnnotationHolder p0, bool p1, bool p2);
+        public abstract void removeAnnotation(IAnnotationHolder p0, bool p1, bool p2);
         
-        public abstract override void removeRedline(IRedlineHolder p0);
+        public abstract void removeRedline(IRedlineHolder p0);
         
-        public abstract override void setCurrentDimensionEntityLayerId(int p0);
+        public abstract void setCurrentDimensionEntityLayerId(int p0);
         
-        public abstract override void setCurrentEntityLayerId(int p0);
+        public abstract void setCurrentEntityLayerId(int p0);
         
-        public abstract override void setEntityLayers(Sequence p0);
+        public abstract void setEntityLayers(Sequence p0);
         
         public EngineeringSession(EngineeringSessionFactory sessionFactory, UserContext userContext, IEngineeringSession parentSession, int targetObjectType, int replicationFlags) 
                 : this(((IEngineeringSessionServerOnly)parentSession)!=null?
@@ -133,7 +133,7 @@ namespace com.renvonix.engineering.server {
             broker.registerSession(this);
         }
         
-        public override void addFailedReference(RepositoryVersionReference reference) {
+        public virtual void addFailedReference(RepositoryVersionReference reference) {
             // Failures are keyed by item, so a later failure or warning for the same item replaces
             // the earlier message.
             failedConstituents.put(((RepositoryReference)(reference)).getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_ERROR_FAILED_LOADING_FROM_REPOSITORY, ((RepositoryReference)(reference)).toDisplayString()));
@@ -149,11 +149,11 @@ namespace com.renvonix.engineering.server {
             rvrTracker.addProfile(constituentProfile);
         }
         
-        public override void addProblematicReference(RepositoryVersionReference reference) {
+        public virtual void addProblematicReference(RepositoryVersionReference reference) {
             failedConstituents.put(((RepositoryReference)(reference)).getItemReference(), new MessageHelper(IInteroperabilityConstants.MSG_WARNING_PROBLEMS_LOADING_FROM_REPOSITORY, ((RepositoryReference)(reference)).toDisplayString()));
         }
         
-        public override void addException(Throwable newThrowable) {
+        public virtual void addException(Throwable newThrowable) {
             // Exceptions key themselves, so each throwable is listed once.
             failedConstituents.put(newThrowable, newThrowable);
         }
@@ -164,7 +164,7 @@ namespace com.renvonix.engineering.server {
             return ad;
         }
         
-        public override Object copyObjects(System.String format, Container collection) {
+        public virtual Object copyObjects(System.String format, Container collection) {
             Object result = null;
             return result;
         }
@@ -173,7 +173,7 @@ namespace com.renvonix.engineering.server {
         /// copyObjects always returns null here, so nothing is ever deleted unless a subclass
         /// returns a copy.
         /// </summary>
-        public override Object cutObjects(System.String format, Container collection) {
+        public virtual Object cutObjects(System.String format, Container collection) {
             Object copyResult = copyObjects(format, collection);
             if ((copyResult != null)) {
                 deleteObjects(collection);
@@ -181,38 +181,38 @@ namespace com.renvonix.engineering.server {
             return copyResult;
         }
         
-        public override Class[] getCutCopyTypes() {
+        public virtual Class[] getCutCopyTypes() {
             Class[] result = null;
             return result;
         }
         
-        public override System.String[] getPasteFormats() {
+        public virtual System.String[] getPasteFormats() {
             System.String[] result = null;
             return result;
         }
         
-        public override void pasteObject(Object @object) {
+        public virtual void pasteObject(Object @object) {
         }
         
-        public override bool canRedo() {
+        public virtual bool canRedo() {
             bool dh = changes.canRedo();
             return dh;
         }
         
-        public override bool canUndo() {
+        public virtual bool canUndo() {
             bool di = changes.canUndo();
             return di;
         }
         
-        public override void resetChanges() {
+        public virtual void resetChanges() {
             resetChangesInternal();
         }
         
-        public override void redoChange() {
+        public virtual void redoChange() {
             redoChangeInternal();
         }
         
-        public override void undoChange() {
+        public virtual void undoChange() {
             undoChangeInternal();
         }
         
@@ -233,11 +233,11 @@ namespace com.renvonix.engineering.server {
             observations.stopObserving();
         }
         
-        public override void addChildSession(IEngineeringSession childSession) {
+        public virtual void addChildSession(IEngineeringSession childSession) {
             childSessions.add(childSession);
         }
         
-        public override void cancelChangeTransaction() {
+        public virtual void cancelChangeTransaction() {
             try {
                 changes.cancelTransaction();
             }
@@ -247,12 +247,12 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void clearDirty() {
+        public virtual void clearDirty() {
             if (isDirty())
                 clearDirtyInternal();
         }
         
-        public override void clearDirtyAfterAutosave() {
+        public virtual void clearDirtyAfterAutosave() {
             dirtyAfterAutosave = false;
             changes.clearDirtyAfterAutosave();
         }
@@ -304,7 +304,7 @@ namespace com.renvonix.engineering.server {
             rvrTracker = null;
         }
         
-        public override IParameter findParameter(System.String name) {
+        public virtual IParameter findParameter(System.String name) {
             IParameter result = this.table.findParameter(name);
             return result;
         }
@@ -321,32 +321,32 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override AnnotationOptions getAnnotationOptions() {
+        public virtual AnnotationOptions getAnnotationOptions() {
             AnnotationOptions result = getEngineeringWorkspace().getAnnotationOptions();
             return result;
         }
         
-        public override Container getAllVersions() {
+        public virtual Container getAllVersions() {
             Container result = workspace.getAllVersions();
             return result;
         }
         
-        public override Container getAllToolVersions() {
+        public virtual Container getAllToolVersions() {
             Container result = workspace.getAllToolVersions();
             return result;
         }
         
-        public override Sequence getChildSessions() {
+        public virtual Sequence getChildSessions() {
             Sequence result = childSessions;
             return result;
         }
         
-        public override Sequence getConfigurations() {
+        public virtual Sequence getConfigurations() {
             Sequence result = configurations.getConfigurations();
             return result;
         }
         
-        public override Sequence getConstituentsFailedLoading() {
+        public virtual Sequence getConstituentsFailedLoading() {
             Array temp_Array = new Array();
             ForwardIterator iter = failedConstituents.start();
             while ((!iter.atEnd())) {
@@ -356,32 +356,32 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override IConfiguration getCurrentConfiguration() {
+        public virtual IConfiguration getCurrentConfiguration() {
             IConfiguration result = configurations.getCurrentConfiguration();
             return result;
         }
         
-        public override IParameterTransaction getCurrentParameterTransaction() {
+        public virtual IParameterTransaction getCurrentParameterTransaction() {
             IParameterTransaction result = currentTransaction;
             return result;
         }
         
-        public override RepositoryVersionReference getCurrentVersion() {
+        public virtual RepositoryVersionReference getCurrentVersion() {
             RepositoryVersionReference result = workspace.getCurrentVersion();
             return result;
         }
         
-        public override IConfiguration getDefaultConfiguration() {
+        public virtual IConfiguration getDefaultConfiguration() {
             IConfiguration result = configurations.getDefaultConfiguration();
             return result;
         }
         
-        public override DimensionStyle getDefaultDimensionStyle() {
+        public virtual DimensionStyle getDefaultDimensionStyle() {
             DimensionStyle result = getEngineeringWorkspace().getDefaultDimStyle();
             return result;
         }
         
-        public override IEngineeringWorkspace getEngineeringWorkspace() {
+        public virtual IEngineeringWorkspace getEngineeringWorkspace() {
             IEngineeringWorkspace result = workspace;
             return result;
         }
@@ -391,22 +391,22 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override IEquationPreprocessor getEquationPreprocessor(System.Int32 parameterType, System.String inputString, MeasurementFormat measurementFormat, DelimiterSet currentDelimiterSet) {
+        public virtual IEquationPreprocessor getEquationPreprocessor(System.Int32 parameterType, System.String inputString, MeasurementFormat measurementFormat, DelimiterSet currentDelimiterSet) {
             IEquationPreprocessor result = new EquationPreprocessor(parameterType, (EngineeringWorkspace)getEngineeringWorkspace(), inputString, measurementFormat, currentDelimiterSet);
             return result;
         }
         
-        public override System.String getHostname() {
+        public virtual System.String getHostname() {
             System.String result = this.sessionFactory.getHostname();
             return result;
         }
         
-        public override System.String getNextDatumNotation() {
+        public virtual System.String getNextDatumNotation() {
             System.String result = getNextNotation(getExistingDatums(), INVALID_DATUM_NOTATIONS);
             return result;
         }
         
-        public override bool isDatumNotationValid(System.String notation) {
+        public virtual bool isDatumNotationValid(System.String notation) {
             System.String trimmed;
             System.Int32 index;
             bool doRetVal;
@@ -450,22 +450,22 @@ namespace com.renvonix.engineering.server {
             return doRetVal;
         }
         
-        public override System.Int32 getParameterCount() {
+        public virtual System.Int32 getParameterCount() {
             System.Int32 result = table.getParameterCount();
             return result;
         }
         
-        public override Sequence getParameters() {
+        public virtual Sequence getParameters() {
             Sequence result = table.getParameters();
             return result;
         }
         
-        public override RepositoryVersionReference getPreviousVersion() {
+        public virtual RepositoryVersionReference getPreviousVersion() {
             RepositoryVersionReference result = previousVersion;
             return result;
         }
         
-        public override RepositoryVersionReference getReplacedReference(RepositoryVersionReference oldReference) {
+        public virtual RepositoryVersionReference getReplacedReference(RepositoryVersionReference oldReference) {
             // This overload ignores the parent set and returns the replacement whenever one is
             // registered.
             Pair toRVYParentRVRPair = ((Pair)replacedReferencesMap.get(oldReference));
@@ -480,7 +480,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override RepositoryVersionReference getReplacedReference(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
+        public virtual RepositoryVersionReference getReplacedReference(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
             RepositoryVersionReference result = getReplacedReferenceFromMap(replacedReferencesMap, parentReference, oldReference);
             return result;
         }
@@ -490,7 +490,7 @@ namespace com.renvonix.engineering.server {
         /// allowed to use the replacement). A parent that is not in the set keeps the old
         /// reference.
         /// </summary>
-        public override RepositoryVersionReference getReplacedReferenceFromMap(HashMap inputRreplacedReferencesMap, RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
+        public virtual RepositoryVersionReference getReplacedReferenceFromMap(HashMap inputRreplacedReferencesMap, RepositoryVersionReference parentReference, RepositoryVersionReference oldReference) {
             Pair toRVYParentRVRPair = ((Pair)inputRreplacedReferencesMap.get(oldReference));
             RepositoryVersionReference result;
             if ((toRVYParentRVRPair == null)) {
@@ -510,17 +510,17 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override IEngineeringSession getRootSession() {
+        public virtual IEngineeringSession getRootSession() {
             IEngineeringSession result = broker.getRootSession();
             return result;
         }
         
-        public override IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version) {
+        public virtual IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version) {
             IEngineeringSession result = getSubSessionForVersion(version, true, false, null);
             return result;
         }
         
-        public override IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version, bool createIfNotFound) {
+        public virtual IEngineeringSession getSubSessionForVersion(RepositoryVersionReference version, bool createIfNotFound) {
             IEngineeringSession result = getSubSessionForVersion(version, createIfNotFound, false, null);
             return result;
         }
@@ -552,22 +552,22 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override UserContext getRepositoryUserContext(RepositoryIdentifier repositoryIdentifier) {
+        public virtual UserContext getRepositoryUserContext(RepositoryIdentifier repositoryIdentifier) {
             UserContext result = this.broker.getRepositoryUserContext(repositoryIdentifier);
             return result;
         }
         
-        public override UserContext getUserContext() {
+        public virtual UserContext getUserContext() {
             UserContext result = userContext;
             return result;
         }
         
-        public override UnitOptions getUnitOptions() {
+        public virtual UnitOptions getUnitOptions() {
             UnitOptions result = this.workspace.getUnitOptions();
             return result;
         }
         
-        public override bool isObsoleteVersion(RepositoryVersionReference candidateVersion) {
+        public virtual bool isObsoleteVersion(RepositoryVersionReference candidateVersion) {
             bool result;
             if ((obsoleteVersionSet == null)) {
                 result = false;
@@ -581,7 +581,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override void implementRegisterConstituentChange(RepositoryVersionReference parentRvr, RepositoryVersionReference childRvr) {
+        public virtual void implementRegisterConstituentChange(RepositoryVersionReference parentRvr, RepositoryVersionReference childRvr) {
             // The session becomes dirty even when either reference is null and nothing is
             // recorded.
             makeDirty();
@@ -603,7 +603,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override bool isDirty() {
+        public virtual bool isDirty() {
             // The session is dirty if either the recorded change history or the direct flag says
             // so. clearDirtyInternal clears both.
             bool result = ((changes.isDirty() || dirty))?
@@ -611,13 +611,13 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override bool isDirtyAfterAutosave() {
+        public virtual bool isDirtyAfterAutosave() {
             bool result = ((changes.isDirtyAfterAutosave() || dirtyAfterAutosave))?
                     true:false;
             return result;
         }
         
-        public override IBlockDefinition loadBlockDefinition(ISerializedWorkspace serializedWorkspace) {
+        public virtual IBlockDefinition loadBlockDefinition(ISerializedWorkspace serializedWorkspace) {
             try {
                 IWorkspace adoWorkspace = SerializedWorkspaceFactory.getWorkspace(this, newTemporaryVersion(""), serializedWorkspace);
                 IBlockDefinition definition = null;
@@ -636,7 +636,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override IWorkspace loadWorkspace(ISerializedWorkspace serializedWorkspace) {
+        public virtual IWorkspace loadWorkspace(ISerializedWorkspace serializedWorkspace) {
             IWorkspace workspace = null;
             try {
                 workspace = SerializedWorkspaceFactory.getWorkspace(this, newTemporaryVersion(""), serializedWorkspace);
@@ -649,7 +649,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override void lockModelUpdate() {
+        public virtual void lockModelUpdate() {
             this.@lock.lockWrite();
         }
         
@@ -657,15 +657,15 @@ namespace com.renvonix.engineering.server {
             subSession.addObserver(subSessionObserver);
         }
         
-        public override void removeAllObservers() {
+        public virtual void removeAllObservers() {
             this.deleteObservers();
         }
         
-        public override void unlockModelUpdate() {
+        public virtual void unlockModelUpdate() {
             this.@lock.unlock();
         }
         
-        public override System.String getName() {
+        public virtual System.String getName() {
             System.String result;
             if ((workspace == null)) {
                 result = "";
@@ -679,7 +679,7 @@ namespace com.renvonix.engineering.server {
         /// <summary>
         /// A non-null map triggers remapping of local file-system references to remote ones.
         /// </summary>
-        public override void setConstituentMapLocal(ConstituentMap constituentMap) {
+        public virtual void setConstituentMapLocal(ConstituentMap constituentMap) {
             EngineeringSession _this = this;
             this.constituentMap = constituentMap;
             if ((constituentMap != null)) {
@@ -687,25 +687,25 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override ConstituentMap getConstituentMapLocal() {
+        public virtual ConstituentMap getConstituentMapLocal() {
             ConstituentMap result = constituentMap;
             return result;
         }
         
-        public override bool areAnyConstituentsChanged() {
+        public virtual bool areAnyConstituentsChanged() {
             bool result = this.anyConstituentsChanged;
             return result;
         }
         
-        public override void setAnyConstituentsChanged(bool anyConstituentsChanged) {
+        public virtual void setAnyConstituentsChanged(bool anyConstituentsChanged) {
             this.anyConstituentsChanged = anyConstituentsChanged;
         }
         
-        public override void setBusyBodyContextOnBroker(IBusyBodyContextObject newBusyBodyObject) {
+        public virtual void setBusyBodyContextOnBroker(IBusyBodyContextObject newBusyBodyObject) {
             broker.setBusyBodyContext(newBusyBodyObject);
         }
         
-        public override void cancelParameterTransaction() {
+        public virtual void cancelParameterTransaction() {
             // Cancelling with no open transaction trips the assert and does nothing else.
             ErrorHandling.assert(currentTransaction != null);
             if ((currentTransaction != null)) {
@@ -714,13 +714,13 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void evaluateParameterTable() {
+        public virtual void evaluateParameterTable() {
             table.evaluateAll(false);
             updateParameterChanges(null);
             table.cancelOwnerUpdates();
         }
         
-        public override void closeParameterTransaction() {
+        public virtual void closeParameterTransaction() {
             ParameterTransaction transaction = currentTransaction;
             // The local variable shadows the field. Only a non-empty transaction is pushed onto
             // the session history, as one undoable item.
@@ -731,7 +731,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void makeDirty() {
+        public virtual void makeDirty() {
             // makeDirtyInternal runs only on the transition to dirty, but the after-autosave flag
             // is set on every call.
             if ((dirty
@@ -741,7 +741,7 @@ namespace com.renvonix.engineering.server {
             dirtyAfterAutosave = true;
         }
         
-        public override void modifyConfiguration(IConfiguration configuration, System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+        public virtual void modifyConfiguration(IConfiguration configuration, System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
             // The old attributes are captured before the change is recorded so that undo can
             // restore them.
             Configuration oldConfiguration = ((Configuration)(orb.narrow(configuration)));
@@ -754,13 +754,13 @@ namespace com.renvonix.engineering.server {
             recordSessionChange(new ModifyConfigurationChange(this, oldConfiguration, name, isHidden, isLocked, color, linePattern, comment, oldName, oldIsHidden, oldIsLocked, oldColor, oldLinePattern, oldComment));
         }
         
-        public override void modifyCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+        public virtual void modifyCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
             // The locked flag passed in is ignored and the current configuration is always set
             // locked.
             modifyConfiguration(configurations.getCurrentConfiguration(), name, isHidden, true, color, linePattern, comment);
         }
         
-        public override void removeInhabitants(Sequence inhabitants) {
+        public virtual void removeInhabitants(Sequence inhabitants) {
             removeInhabitants(inhabitants, configurations.getSuppressedConfiguration());
         }
         
@@ -776,12 +776,12 @@ namespace com.renvonix.engineering.server {
             changes.closeTransaction();
         }
         
-        public override void resetLoadingStatus() {
+        public virtual void resetLoadingStatus() {
             failedConstituents.clear();
             loading = false;
         }
         
-        public override void resetConstituentChangeMap() {
+        public virtual void resetConstituentChangeMap() {
             replacedReferencesMap.clear();
             constituentChangeMap.clear();
             if ((obsoleteVersionSet != null)) {
@@ -831,7 +831,7 @@ namespace com.renvonix.engineering.server {
             ((ReplicatingSession)modDimSessionInternal).getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__MODIFY_6"));
         }
         
-        public override void moveInhabitants(Sequence inhabitantsToMove) {
+        public virtual void moveInhabitants(Sequence inhabitantsToMove) {
             bool hiddenStateChanged = false;
             Configuration currentConfiguration = configurations.getCurrentConfiguration();
             HashMap sorter = new HashMap();
@@ -876,17 +876,17 @@ namespace com.renvonix.engineering.server {
         /// While a parameter transaction is open, new parameters go into it and are committed when
         /// it closes. Otherwise they go straight into the table.
         /// </summary>
-        public override IAngleParameter newAngleParameter(System.String name, AngleUV value) {
+        public virtual IAngleParameter newAngleParameter(System.String name, AngleUV value) {
             IAngleParameter result = ((currentTransaction == null)?table.newAngleParameter(name, null, value, true):currentTransaction.newAngleParameter(name, null, value));
             return result;
         }
         
-        public override IAngleParameter newAngleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+        public virtual IAngleParameter newAngleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
             IAngleParameter result = ((currentTransaction == null)?table.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true):currentTransaction.newAngleParameter(name, normalizedEquation, AngleUV.ZERO, expressionEnteredByUser, true));
             return result;
         }
         
-        public override void newCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
+        public virtual void newCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
             Configuration current = configurations.getCurrentConfiguration();
             Configuration newConfiguration = new CustomConfiguration(name, isHidden, isLocked, color, linePattern, comment);
             recordSessionChange(new NewConfigurationChange(this, newConfiguration, current));
@@ -900,12 +900,12 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override IDoubleParameter newDistanceParameter(System.String name, java.lang.Double value) {
+        public virtual IDoubleParameter newDistanceParameter(System.String name, java.lang.Double value) {
             IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
             return result;
         }
         
-        public override IDoubleParameter newDistanceParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+        public virtual IDoubleParameter newDistanceParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
             IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newDistanceParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
             return result;
         }
@@ -913,37 +913,37 @@ namespace com.renvonix.engineering.server {
         /// <summary>
         /// Double parameters are created as distance parameters.
         /// </summary>
-        public override IDoubleParameter newDoubleParameter(System.String name, java.lang.Double value) {
+        public virtual IDoubleParameter newDoubleParameter(System.String name, java.lang.Double value) {
             IDoubleParameter result = ((currentTransaction == null)?table.newDistanceParameter(name, null, value, true):currentTransaction.newDistanceParameter(name, null, value));
             return result;
         }
         
-        public override IIntegerParameter newIntegerParameter(System.String name, java.lang.Integer value) {
+        public virtual IIntegerParameter newIntegerParameter(System.String name, java.lang.Integer value) {
             IIntegerParameter result = ((currentTransaction == null)?table.newIntegerParameter(name, null, value, true):currentTransaction.newIntegerParameter(name, null, value));
             return result;
         }
         
-        public override IIntegerParameter newIntegerParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+        public virtual IIntegerParameter newIntegerParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
             IIntegerParameter result = ((currentTransaction == null)?table.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true):currentTransaction.newIntegerParameter(name, normalizedEquation, new java.lang.Integer(0), expressionEnteredByUser, true));
             return result;
         }
         
-        public override IDoubleParameter newScaleParameter(System.String name, java.lang.Double value) {
+        public virtual IDoubleParameter newScaleParameter(System.String name, java.lang.Double value) {
             IDoubleParameter result = ((currentTransaction == null)?table.newScaleParameter(name, null, value, true):currentTransaction.newScaleParameter(name, null, value));
             return result;
         }
         
-        public override IDoubleParameter newScaleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
+        public virtual IDoubleParameter newScaleParameter(System.String name, System.String normalizedEquation, System.String expressionEnteredByUser) {
             IDoubleParameter result = ((currentTransaction == null)?table.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true):currentTransaction.newScaleParameter(name, normalizedEquation, new java.lang.Double(0d), expressionEnteredByUser, true));
             return result;
         }
         
-        public override void noteStartChange() {
+        public virtual void noteStartChange() {
             EngineeringWorkspace workspace = ((EngineeringWorkspace)(getEngineeringWorkspace()));
             getObservationContext().startChangeNote(workspace, this);
         }
         
-        public override void noteStopChange() {
+        public virtual void noteStopChange() {
             EngineeringWorkspace workspace = ((EngineeringWorkspace)(getEngineeringWorkspace()));
             getObservationContext().stopChangeNote(workspace, this);
         }
@@ -952,7 +952,7 @@ namespace com.renvonix.engineering.server {
         /// At most one parameter transaction is open at a time. A second open hands back the
         /// existing one after the assert.
         /// </summary>
-        public override IParameterTransaction openParameterTransaction() {
+        public virtual IParameterTransaction openParameterTransaction() {
             ErrorHandling.assert(currentTransaction == null);
             ParameterTransaction temp_ParameterTransaction;
             ParameterTransaction result;
@@ -970,7 +970,7 @@ namespace com.renvonix.engineering.server {
         /// Constituent changes are always kept on the root session, so any sub-session records into
         /// one shared map.
         /// </summary>
-        public override void registerConstituentChange(RepositoryVersionReference parentRvr, RepositoryVersionReference childRvr) {
+        public virtual void registerConstituentChange(RepositoryVersionReference parentRvr, RepositoryVersionReference childRvr) {
             IEngineeringSession rootSession = getRootSession();
             rootSession.implementRegisterConstituentChange(parentRvr, childRvr);
         }
@@ -987,7 +987,7 @@ namespace com.renvonix.engineering.server {
             return retVal;
         }
         
-        public override void registerOldAndReplacedVersions(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference, RepositoryVersionReference newReference) {
+        public virtual void registerOldAndReplacedVersions(RepositoryVersionReference parentReference, RepositoryVersionReference oldReference, RepositoryVersionReference newReference) {
             // With no parent, registration falls back to the overload that only adds an entry when
             // none exists, with an empty parent set.
             if ((parentReference == null)) {
@@ -1006,7 +1006,7 @@ namespace com.renvonix.engineering.server {
             replacedReferencesMap.put(oldReference, newPair);
         }
         
-        public override void registerOldAndReplacedVersions(RepositoryVersionReference oldReference, RepositoryVersionReference newReference) {
+        public virtual void registerOldAndReplacedVersions(RepositoryVersionReference oldReference, RepositoryVersionReference newReference) {
             Pair toRVYParentRVRPair = ((Pair)replacedReferencesMap.get(oldReference));
             // An existing entry is never overwritten here. The first replacement registered for an
             // old reference wins.
@@ -1017,11 +1017,11 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void registerNewVersionToBeLoaded(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion, bool isDefaultUpdate) {
+        public virtual void registerNewVersionToBeLoaded(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion, bool isDefaultUpdate) {
             implementRegisterNewVersionToBeLoaded(parentVersion, oldVersion, newVersion, isDefaultUpdate);
         }
         
-        public override void removeConfiguration(IConfiguration configuration) {
+        public virtual void removeConfiguration(IConfiguration configuration) {
             // The default configuration is never removed.
             if (!configuration.isDefault()) {
                 Configuration oldConfiguration = ((Configuration)(orb.narrow(configuration)));
@@ -1035,7 +1035,7 @@ namespace com.renvonix.engineering.server {
         /// Inside a transaction the removal is deferred and no Restorer is returned. Outside, the
         /// table's Restorer can undo it.
         /// </summary>
-        public override Restorer removeParameter(IParameter parameter) {
+        public virtual Restorer removeParameter(IParameter parameter) {
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
             Restorer result;
             if ((currentTransaction != null)) {
@@ -1048,11 +1048,11 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override void setConstituentMap(ConstituentMap constituentMap) {
+        public virtual void setConstituentMap(ConstituentMap constituentMap) {
             setConstituentMapLocal(constituentMap);
         }
         
-        public override void setObsoleteVersionSet(HashSet obsoleteVersionSet) {
+        public virtual void setObsoleteVersionSet(HashSet obsoleteVersionSet) {
             this.obsoleteVersionSet = obsoleteVersionSet;
         }
         
@@ -1060,7 +1060,7 @@ namespace com.renvonix.engineering.server {
         /// Returns a map from each source parameter to its new copy. An empty input gives an empty
         /// map.
         /// </summary>
-        public override HashMap mapParameters(Sequence fromParameters) {
+        public virtual HashMap mapParameters(Sequence fromParameters) {
             EngineeringSession _this = this;
             HashMap retVal = new HashMap();
             if ((fromParameters.size() <= 0)) {
@@ -1148,7 +1148,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void printTransactionCount() {
+        public virtual void printTransactionCount() {
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4)]
@@ -1157,15 +1157,15 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override void replaceVersion(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
+        public virtual void replaceVersion(RepositoryVersionReference parentVersion, RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
             workspace.replaceVersion(parentVersion, oldVersion, newVersion);
         }
         
-        public override void replaceVersion(RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
+        public virtual void replaceVersion(RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion) {
             workspace.replaceVersion(oldVersion, newVersion);
         }
         
-        public override void restoreParameter(IParameter parameter) {
+        public virtual void restoreParameter(IParameter parameter) {
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
             // Restoring writes straight to the table, so it must not happen while a transaction is
             // open.
@@ -1173,18 +1173,18 @@ namespace com.renvonix.engineering.server {
             table.restoreParameter(unstubbedParameter);
         }
         
-        public override bool sessionLoading() {
+        public virtual bool sessionLoading() {
             bool result = this.loading;
             return result;
         }
         
-        public override void setCurrentConfiguration(IConfiguration configuration) {
+        public virtual void setCurrentConfiguration(IConfiguration configuration) {
             Configuration oldConfiguration = ((Configuration)(orb.narrow(configuration)));
             Configuration previousConfiguration = configurations.getCurrentConfiguration();
             recordSessionChange(new SetCurrentConfigurationChange(this, oldConfiguration, previousConfiguration));
         }
         
-        public override void setCurrentVersion(RepositoryVersionReference version) {
+        public virtual void setCurrentVersion(RepositoryVersionReference version) {
             // The previous version is captured before the switch. The old version is removed from
             // the broker's map only when it differs from the new one, so setting the same version
             // again keeps its mapping.
@@ -1197,15 +1197,15 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void setSessionLoadingStatus(bool sessionLoading) {
+        public virtual void setSessionLoadingStatus(bool sessionLoading) {
             loading = sessionLoading;
         }
         
-        public override void setUpdateAllVersions(bool updateAllVersions) {
+        public virtual void setUpdateAllVersions(bool updateAllVersions) {
             shouldUpdateAllVersions = updateAllVersions;
         }
         
-        public override void setName(IRemoteNameProducer target, System.String name) {
+        public virtual void setName(IRemoteNameProducer target, System.String name) {
             setName(target, name, true);
         }
         
@@ -1226,7 +1226,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void setParameterAsExternal(IParameter parameter, bool flag) {
+        public virtual void setParameterAsExternal(IParameter parameter, bool flag) {
             startRecordingAndObserving();
             observations.newModifyNote(parameter, null);
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
@@ -1242,7 +1242,7 @@ namespace com.renvonix.engineering.server {
             stopRecordingAndObserving();
         }
         
-        public override void setParameterComment(IParameter parameter, System.String comment) {
+        public virtual void setParameterComment(IParameter parameter, System.String comment) {
             startRecordingAndObserving();
             observations.newModifyNote(parameter, null);
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
@@ -1258,7 +1258,7 @@ namespace com.renvonix.engineering.server {
             stopRecordingAndObserving();
         }
         
-        public override void setParameterDriver(IParameter parameter, ExternalParameterDriver driver) {
+        public virtual void setParameterDriver(IParameter parameter, ExternalParameterDriver driver) {
             startRecordingAndObserving();
             observations.newModifyNote(parameter, null);
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
@@ -1274,7 +1274,7 @@ namespace com.renvonix.engineering.server {
             stopRecordingAndObserving();
         }
         
-        public override void setParameterName(IParameter parameter, System.String name) {
+        public virtual void setParameterName(IParameter parameter, System.String name) {
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
             if ((currentTransaction != null)) {
                 currentTransaction.setName(unstubbedParameter, name);
@@ -1284,7 +1284,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void setParameterUnits(IParameter parameter, System.Int32 units) {
+        public virtual void setParameterUnits(IParameter parameter, System.Int32 units) {
             startRecordingAndObserving();
             observations.newModifyNote(parameter, null);
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
@@ -1300,7 +1300,7 @@ namespace com.renvonix.engineering.server {
             stopRecordingAndObserving();
         }
         
-        public override void setParameterUserExpression(IParameter parameter, System.String expression) {
+        public virtual void setParameterUserExpression(IParameter parameter, System.String expression) {
             startRecordingAndObserving();
             observations.newModifyNote(parameter, null);
             Parameter unstubbedParameter = ((Parameter)(Orb.getSingleton().narrow(parameter)));
@@ -1316,11 +1316,11 @@ namespace com.renvonix.engineering.server {
             stopRecordingAndObserving();
         }
         
-        public override void setParameterValue(IParameter parameter, Object value) {
+        public virtual void setParameterValue(IParameter parameter, Object value) {
             setParameterValue(parameter, value, true);
         }
         
-        public override void setParameterValue(IParameter parameter, Object value, bool sendNotification) {
+        public virtual void setParameterValue(IParameter parameter, Object value, bool sendNotification) {
             startRecordingAndObserving();
             if (sendNotification) {
                 observations.newModifyNote(parameter, null);
@@ -1365,16 +1365,16 @@ namespace com.renvonix.engineering.server {
             stopRecordingAndObserving();
         }
         
-        public override System.Int32 getsessionType() {
+        public virtual System.Int32 getsessionType() {
             System.Int32 result = sessionType;
             return result;
         }
         
-        public override void setSessionType(System.Int32 sessionType) {
+        public virtual void setSessionType(System.Int32 sessionType) {
             this.sessionType = sessionType;
         }
         
-        public override void setWorkspaceProperties(Profile properties) {
+        public virtual void setWorkspaceProperties(Profile properties) {
             workspace.setProperties(properties);
             updateProperties(properties);
         }
@@ -1384,16 +1384,16 @@ namespace com.renvonix.engineering.server {
             updateProperties(properties);
         }
         
-        public override void setWorkspaceProperty(System.String key, Object value) {
+        public virtual void setWorkspaceProperty(System.String key, Object value) {
             workspace.setProperty(key, value);
             updateProperties(workspace.getProperties());
         }
         
-        public override void startChangingSession() {
+        public virtual void startChangingSession() {
             openChangeTransaction();
         }
         
-        public override void stopChangingSession() {
+        public virtual void stopChangingSession() {
             closeChangeTransaction();
         }
         
@@ -1405,27 +1405,27 @@ namespace com.renvonix.engineering.server {
             closeChangeTransaction();
         }
         
-        public override void updateAllVersions() {
+        public virtual void updateAllVersions() {
             updateAllVersions(false);
         }
         
-        public override void updateAllVersions(bool deepUpdate) {
+        public virtual void updateAllVersions(bool deepUpdate) {
             updateAllVersions(deepUpdate, null);
         }
         
-        public override void updateAllVersions(bool deepUpdate, java.lang.Integer configID) {
+        public virtual void updateAllVersions(bool deepUpdate, java.lang.Integer configID) {
             workspace.updateAllVersions(deepUpdate, configID);
         }
         
-        public override void updateConstituents() {
+        public virtual void updateConstituents() {
             workspace.updateConstituents();
         }
         
-        public override void updateConstituentsMinorVersions(HashMap versionToMinorVersionMap) {
+        public virtual void updateConstituentsMinorVersions(HashMap versionToMinorVersionMap) {
             workspace.updateConstituentsMinorVersions(versionToMinorVersionMap);
         }
         
-        public override void updateProperties(Profile properties) {
+        public virtual void updateProperties(Profile properties) {
             observations.newModifyNote(properties, null);
             this.clearChanged();
             // Property updates set the flag directly, skipping makeDirtyInternal and leaving the
@@ -1433,7 +1433,7 @@ namespace com.renvonix.engineering.server {
             dirty = true;
         }
         
-        public override IEngineeringSessionBroker getSessionBroker() {
+        public virtual IEngineeringSessionBroker getSessionBroker() {
             IEngineeringSessionBroker result = broker;
             return result;
         }
@@ -1442,17 +1442,17 @@ namespace com.renvonix.engineering.server {
         /// This also clears the autosave flags, so a clean session never counts as changed since
         /// the last autosave.
         /// </summary>
-        public override void clearDirtyInternal() {
+        public virtual void clearDirtyInternal() {
             changes.clearDirty();
             dirty = false;
             clearDirtyAfterAutosave();
         }
         
-        public override void makeDirtyInternal() {
+        public virtual void makeDirtyInternal() {
             dirty = true;
         }
         
-        public override void newSubSessionForVersion(RepositoryVersionReference version, java.lang.Integer subSessionConfigID, bool reloadDesignSession) {
+        public virtual void newSubSessionForVersion(RepositoryVersionReference version, java.lang.Integer subSessionConfigID, bool reloadDesignSession) {
             IBusyBodyContextObject obj = this.broker.getBusyBodyKey();
             if ((obj == null)) {
                 obj = ((com.renvonix.net.collaboration.IReplicatingSession)(getRootSession())).getBusyBodyContext();
@@ -1576,7 +1576,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void newSubSessionForWorkspace(IEngineeringWorkspace workspace) {
+        public virtual void newSubSessionForWorkspace(IEngineeringWorkspace workspace) {
             try {
                 // Workspaces that are neither design nor BOM table get no session, so
                 // getSessionForWorkspace then returns the broker's null.
@@ -1602,7 +1602,7 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override void redoChangeInternal() {
+        public virtual void redoChangeInternal() {
             observations.startObserving();
             try {
                 if (changes.canRedo()) {
@@ -1616,13 +1616,13 @@ namespace com.renvonix.engineering.server {
             observations.stopObserving();
         }
         
-        public override void resetChangesInternal() {
+        public virtual void resetChangesInternal() {
             if ((changes != null)) {
                 changes.reset();
             }
         }
         
-        public override void undoChangeInternal() {
+        public virtual void undoChangeInternal() {
             observations.startObserving();
             try {
                 if (changes.canUndo()) {
@@ -1637,7 +1637,7 @@ namespace com.renvonix.engineering.server {
         }
         
         [com.ms.vjsharp.cor.JavaFlags(17)]
-        public sealed override void updateEngineeringSession(IEngineeringSession subSession, Object argument) {
+        public void updateEngineeringSession(IEngineeringSession subSession, Object argument) {
             // When a thread broker exists, the sub-session update runs through it. Otherwise it
             // runs on the calling thread.
             IThreadBroker threadBroker = getUpdateThreadBroker();
@@ -1658,14 +1658,14 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override HashMap getConstituentChangeMap() {
+        public virtual HashMap getConstituentChangeMap() {
             // This returns a shallow copy, so callers can add or remove keys without touching this
             // session's map. The HashSet values are still shared.
             HashMap result = ((HashMap)(constituentChangeMap.MemberwiseClone()));
             return result;
         }
         
-        public override System.Int32[] getLoadingProgress() {
+        public virtual System.Int32[] getLoadingProgress() {
             loadedWorkspaces++;
             System.Int32[] retValArray;
             // Each call counts one more loaded workspace. Once the count goes past the total it
@@ -1688,7 +1688,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override HashSet getObsoleteVersionSet() {
+        public virtual HashSet getObsoleteVersionSet() {
             HashSet result = obsoleteVersionSet;
             return result;
         }
@@ -1703,14 +1703,14 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override HashMap getReplacedReferencesMap() {
+        public virtual HashMap getReplacedReferencesMap() {
             // This is a shallow copy. The Pair values and their parent sets stay shared with this
             // session.
             HashMap result = ((HashMap)(replacedReferencesMap.MemberwiseClone()));
             return result;
         }
         
-        public override void setReplacedReferencesMap(HashMap replacedReferencesMap) {
+        public virtual void setReplacedReferencesMap(HashMap replacedReferencesMap) {
             this.replacedReferencesMap = replacedReferencesMap;
         }
         
@@ -1727,7 +1727,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override IThreadBroker getUpdateThreadBroker() {
+        public virtual IThreadBroker getUpdateThreadBroker() {
             IThreadBroker result = sessionFactory.getUpdateThreadBroker();
             return result;
         }
@@ -1759,16 +1759,16 @@ namespace com.renvonix.engineering.server {
             }
         }
         
-        public override bool repositoryIOOperation() {
+        public virtual bool repositoryIOOperation() {
             bool retVal = this.repositoryIOInProgress;
             return retVal;
         }
         
-        public override void setRepositoryIOOperation(bool repositoryIOOperation) {
+        public virtual void setRepositoryIOOperation(bool repositoryIOOperation) {
             this.repositoryIOInProgress = repositoryIOOperation;
         }
         
-        public override void startObserving() {
+        public virtual void startObserving() {
             observations.startObserving();
         }
         
@@ -1776,25 +1776,25 @@ namespace com.renvonix.engineering.server {
         /// Observation opens before the change transaction, and stopRecordingAndObserving closes
         /// them in the reverse order.
         /// </summary>
-        public override void startRecordingAndObserving() {
+        public virtual void startRecordingAndObserving() {
             observations.startObserving();
             changes.openTransaction();
         }
         
-        public override void stopObserving() {
+        public virtual void stopObserving() {
             observations.stopObserving();
         }
         
-        public override void stopObserving(bool noteSummary) {
+        public virtual void stopObserving(bool noteSummary) {
             observations.stopObserving(noteSummary);
         }
         
-        public override void stopRecordingAndObserving() {
+        public virtual void stopRecordingAndObserving() {
             changes.closeTransaction();
             observations.stopObserving();
         }
         
-        public override IHelperXYZ getHelperXYZ() {
+        public virtual IHelperXYZ getHelperXYZ() {
             IHelperXYZ result = HelperXYZ.getSingleton();
             return result;
         }
@@ -1804,7 +1804,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override IBusyBodyContextObject getBusyBodyContext(bool useRoot) {
+        public virtual IBusyBodyContextObject getBusyBodyContext(bool useRoot) {
             IBusyBodyContextObject context = base.getBusyBodyContext();
             if ((useRoot && (BusyBodyManager.get(context, false) == null))) {
                 IEngineeringSession rootSession = getRootSession();
@@ -1949,7 +1949,7 @@ namespace com.renvonix.engineering.server {
             workspace.setSession(this);
         }
         
-        public override void enableOnZeroObservers(bool enable) {
+        public virtual void enableOnZeroObservers(bool enable) {
             closeOnZeroObservers = enable;
         }
         
@@ -2678,7 +2678,7 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
-        public override bool canAutosave() {
+        public virtual bool canAutosave() {
             bool retVal = true;
             // Autosave is refused while any change transaction is open or a parameter transaction
             // is still open, so a half-recorded edit is never saved.
@@ -2694,7 +2694,7 @@ namespace com.renvonix.engineering.server {
             return doRetVal;
         }
         
-        public override void beginAutoSave() {
+        public virtual void beginAutoSave() {
             this.isAutosaving = true;
             // The version current when autosave starts is kept as the restore target until
             // endAutoSave clears it.
@@ -2702,7 +2702,7 @@ namespace com.renvonix.engineering.server {
             workspace.setRestoreTarget(currentSafeVersion);
         }
         
-        public override void endAutoSave() {
+        public virtual void endAutoSave() {
             this.isAutosaving = false;
             workspace.setRestoreTarget(null);
         }

@@ -32,7 +32,7 @@ namespace com.renvonix.engineering.server
 		/// with other code that locks the list.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.Synchronized)]
-		public override Sequence getActiveSessions()
+		public virtual Sequence getActiveSessions()
 		{
 			
 			com.fenvovio.jgl.Array thumbnails = new com.fenvovio.jgl.Array();

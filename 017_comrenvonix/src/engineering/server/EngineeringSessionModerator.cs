@@ -3,11 +3,9 @@ namespace com.renvonix.engineering.server
 	
 	using System;
 	using CollaborationSessionThumbnail = com.renvonix.collaboration.CollaborationSessionThumbnail;
-	using PersistenceException = com.renvonix.admin.PersistenceException;
 	using PublishingPolicy = com.renvonix.admin.PublishingPolicy;
 	using CollaborationChannel = com.renvonix.net.collaboration.CollaborationChannel;
 	using CollaborationModerator = com.renvonix.net.collaboration.CollaborationModerator;
-	using CollaborationSessionAgentID = com.renvonix.net.collaboration.CollaborationSessionAgentID;
 	using ICollaborationContext = com.renvonix.net.collaboration.ICollaborationContext;
 	using Sequence = com.fenvovio.jgl.Sequence;
 	using java.lang;
@@ -23,7 +21,7 @@ namespace com.renvonix.engineering.server
 	/// </summary>
 	public class EngineeringSessionModerator:CollaborationModerator, IEngineeringSessionModerator
 	{
-		public EngineeringSessionModerator(ICollaborationContext leaderCollaborationContext, User leaderUser, System.String name, com.fenvovio.jgl.HashMap properties, Sequence chatHistory):base(leaderCollaborationContext, leaderUser, name, properties, chatHistory)
+		public EngineeringSessionModerator(ICollaborationContext leaderCollaborationContext, User leaderUser, string name, com.fenvovio.jgl.HashMap properties, Sequence chatHistory):base(leaderCollaborationContext, leaderUser, name, properties, chatHistory)
 		{
 			registerAsynchronousReplicatedMethod("addRedline");
 		}

@@ -558,7 +558,7 @@ namespace com.renvonix.engineering.server
 				this.argumentRouter = argumentRouter;
 			}
 			
-			public virtual void  execute(System.Object figure, System.Object argument)
+			public virtual void  execute(object figure, object argument)
 			{
 				// The swap is deliberate. The next router must see figure2 first so that it
 				// dispatches on it.
@@ -574,7 +574,7 @@ namespace com.renvonix.engineering.server
 			/// Unwraps the reference axis and dispatches on figure2's type through axisRouter. The
 			/// pair then follows the same path as a plain axis.
 			/// </summary>
-			public virtual void  execute(System.Object figure, System.Object argument)
+			public virtual void  execute(object figure, object argument)
 			{
 				_enclosing.axisRouter.execute(argument, ((IReferenceAxisUV) figure).getAxis());
 			}
@@ -589,7 +589,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object argument)
+			public virtual void  execute(object figure, object argument)
 			{
 				// Unwraps the reference circle and dispatches through circleRouter, the same path
 				// a plain circle takes.
@@ -606,7 +606,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedAxis)
+			public virtual void  execute(object figure, object assumedAxis)
 			{
 				_enclosing.calculateHelpPoints((CircleUV) figure, (AxisUV) assumedAxis);
 			}
@@ -620,7 +620,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedAxis)
+			public virtual void  execute(object figure, object assumedAxis)
 			{
 				_enclosing.calculateHelpPoints((CircularArcUV) figure, (AxisUV) assumedAxis);
 			}
@@ -634,7 +634,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedAxis)
+			public virtual void  execute(object figure, object assumedAxis)
 			{
 				_enclosing.calculateHelpPoints((EllipseUV) figure, (AxisUV) assumedAxis);
 			}
@@ -648,7 +648,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedAxis)
+			public virtual void  execute(object figure, object assumedAxis)
 			{
 				_enclosing.calculateHelpPoints((EllipticalArcUV) figure, (AxisUV) assumedAxis);
 			}
@@ -662,7 +662,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedAxis)
+			public virtual void  execute(object figure, object assumedAxis)
 			{
 				// The reference circle is unwrapped before the call, so the calculation only ever
 				// sees a plain CircleUV.
@@ -678,7 +678,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints((AxisUV) figure, (CircleUV) assumedCircle);
 			}
@@ -692,7 +692,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints((LineUV) figure, (CircleUV) assumedCircle);
 			}
@@ -706,7 +706,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints((CircleUV) figure, (CircleUV) assumedCircle);
 			}
@@ -720,7 +720,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints((CircularArcUV) figure, (CircleUV) assumedCircle);
 			}
@@ -734,7 +734,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints((EllipseUV) figure, (CircleUV) assumedCircle);
 			}
@@ -748,7 +748,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints((EllipticalArcUV) figure, (CircleUV) assumedCircle);
 			}
@@ -762,7 +762,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				// The reference axis is unwrapped to its AxisUV. The result then matches a plain
 				// axis paired with a circle.
@@ -778,7 +778,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircle)
+			public virtual void  execute(object figure, object assumedCircle)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceCircleUV) figure).getCircle(), (CircleUV) assumedCircle);
 			}
@@ -792,7 +792,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints((AxisUV) figure, (CircularArcUV) assumedCircularArc);
 			}
@@ -806,7 +806,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints((LineUV) figure, (CircularArcUV) assumedCircularArc);
 			}
@@ -820,7 +820,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints((CircleUV) figure, (CircularArcUV) assumedCircularArc);
 			}
@@ -834,7 +834,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints((CircularArcUV) figure, (CircularArcUV) assumedCircularArc);
 			}
@@ -848,7 +848,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints((EllipseUV) figure, (CircularArcUV) assumedCircularArc);
 			}
@@ -862,7 +862,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints((EllipticalArcUV) figure, (CircularArcUV) assumedCircularArc);
 			}
@@ -876,7 +876,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceAxisUV) figure).getAxis(), (CircularArcUV) assumedCircularArc);
 			}
@@ -890,7 +890,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedCircularArc)
+			public virtual void  execute(object figure, object assumedCircularArc)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceCircleUV) figure).getCircle(), (CircularArcUV) assumedCircularArc);
 			}
@@ -904,7 +904,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints((AxisUV) figure, (EllipseUV) assumedEllipse);
 			}
@@ -918,7 +918,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints((LineUV) figure, (EllipseUV) assumedEllipse);
 			}
@@ -932,7 +932,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints((CircleUV) figure, (EllipseUV) assumedEllipse);
 			}
@@ -946,7 +946,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints((CircularArcUV) figure, (EllipseUV) assumedEllipse);
 			}
@@ -960,7 +960,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints((EllipseUV) figure, (EllipseUV) assumedEllipse);
 			}
@@ -974,7 +974,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints((EllipticalArcUV) figure, (EllipseUV) assumedEllipse);
 			}
@@ -988,7 +988,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceAxisUV) figure).getAxis(), (EllipseUV) assumedEllipse);
 			}
@@ -1002,7 +1002,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipse)
+			public virtual void  execute(object figure, object assumedEllipse)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceCircleUV) figure).getCircle(), (EllipseUV) assumedEllipse);
 			}
@@ -1016,7 +1016,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints((AxisUV) figure, (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1030,7 +1030,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints((LineUV) figure, (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1044,7 +1044,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints((CircleUV) figure, (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1058,7 +1058,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints((CircularArcUV) figure, (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1072,7 +1072,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints((EllipseUV) figure, (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1086,7 +1086,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints((EllipticalArcUV) figure, (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1100,7 +1100,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceAxisUV) figure).getAxis(), (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1114,7 +1114,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedEllipticalArc)
+			public virtual void  execute(object figure, object assumedEllipticalArc)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceCircleUV) figure).getCircle(), (EllipticalArcUV) assumedEllipticalArc);
 			}
@@ -1128,7 +1128,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedLine)
+			public virtual void  execute(object figure, object assumedLine)
 			{
 				_enclosing.calculateHelpPoints((CircleUV) figure, (LineUV) assumedLine);
 			}
@@ -1142,7 +1142,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedLine)
+			public virtual void  execute(object figure, object assumedLine)
 			{
 				_enclosing.calculateHelpPoints((CircularArcUV) figure, (LineUV) assumedLine);
 			}
@@ -1156,7 +1156,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedLine)
+			public virtual void  execute(object figure, object assumedLine)
 			{
 				_enclosing.calculateHelpPoints((EllipseUV) figure, (LineUV) assumedLine);
 			}
@@ -1170,7 +1170,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedLine)
+			public virtual void  execute(object figure, object assumedLine)
 			{
 				_enclosing.calculateHelpPoints((EllipticalArcUV) figure, (LineUV) assumedLine);
 			}
@@ -1184,7 +1184,7 @@ namespace com.renvonix.engineering.server
 		{
 			private HelpPoint _enclosing;
 
-			public virtual void  execute(System.Object figure, System.Object assumedLine)
+			public virtual void  execute(object figure, object assumedLine)
 			{
 				_enclosing.calculateHelpPoints(((IReferenceCircleUV) figure).getCircle(), (LineUV) assumedLine);
 			}

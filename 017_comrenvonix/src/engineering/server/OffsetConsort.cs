@@ -2,10 +2,8 @@ namespace com.renvonix.engineering.server
 {
 	#region Imports
 
-	using GeometryVector = com.renvonix.geometry.GeometryVector;
 	using PointUV = com.renvonix.geometry.PointUV;
 	using FigureUV = com.renvonix.geometry.FigureUV;
-	using CommonUtils = com.renvonix.utils.CommonUtils;
 
 	#endregion
 

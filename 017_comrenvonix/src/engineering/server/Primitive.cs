@@ -9,7 +9,6 @@ namespace com.renvonix.engineering.server
 	using ReferenceAxisUV = com.renvonix.constraint.server.ReferenceAxisUV;
 	using ReferenceFigureUV = com.renvonix.constraint.server.ReferenceFigureUV;
 	using ReferencePointUV = com.renvonix.constraint.server.ReferencePointUV;
-	using BoundedPlaneXYZ = com.renvonix.geometry.BoundedPlaneXYZ;
 	using CircularFigureUV = com.renvonix.geometry.CircularFigureUV;
 	using EllipticalFigureUV = com.renvonix.geometry.EllipticalFigureUV;
 	using FigureUV = com.renvonix.geometry.FigureUV;
@@ -18,7 +17,6 @@ namespace com.renvonix.engineering.server
 	using PlaneXYZ = com.renvonix.geometry.PlaneXYZ;
 	using PointUV = com.renvonix.geometry.PointUV;
 	using ApplicationContext = com.renvonix.utils.ApplicationContext;
-	using CommonUtils = com.renvonix.utils.CommonUtils;
 	using HashMap = com.fenvovio.jgl.HashMap;
 	using Sequence = com.fenvovio.jgl.Sequence;
 
@@ -58,7 +56,7 @@ namespace com.renvonix.engineering.server
 	 
 
 		/// <returns> the figure in UV space sent in via the constructor.  </returns>
-		public override FigureUV getFigure()
+		public virtual FigureUV getFigure()
 		{
 			return figure;
 		}
@@ -66,7 +64,7 @@ namespace com.renvonix.engineering.server
 		/// <summary>
 		/// Gets the full figure of the primitive. </summary>
 		/// <returns> the figure of the primitive. </returns>
-		public sealed override FigureUV getFullFigure()
+		public FigureUV getFullFigure()
 		{
 			return figure;
 		}
@@ -79,7 +77,7 @@ namespace com.renvonix.engineering.server
 		/// <param name="plane"> the plane to which the primitive figure should be projected
 		/// </param>
 		/// <returns>  the 2D figure from the perspective of the plane </returns>
-		public override FigureUV getPlanarFigure(PlaneXYZ plane)
+		public virtual FigureUV getPlanarFigure(PlaneXYZ plane)
 		{
 			return getFigure();
 		}
@@ -90,13 +88,13 @@ namespace com.renvonix.engineering.server
 		}
 
 		/// <returns> reference axis closest to the given point in UV space.  </returns>
-		public override IReferenceAxisUV findNearestReferenceAxis(PointUV point)
+		public virtual IReferenceAxisUV findNearestReferenceAxis(PointUV point)
 		{
 			return findNearestReferenceAxisLocal(point);
 		}
 
 		/// <returns> reference point closest to the given point in UV space.  </returns>
-		public override IReferencePointUV findNearestReferencePoint(PointUV point)
+		public virtual IReferencePointUV findNearestReferencePoint(PointUV point)
 		{
 			return findNearestReferencePoint(point, referenceFigures);
 		}
@@ -105,27 +103,27 @@ namespace com.renvonix.engineering.server
 		/// <param name="pickedPoint"> the point from the user's perspective
 		/// </param>
 		/// <returns> reference point closest to the given point in UV space.  </returns>
-		public override IReferencePointUV findNearestReferencePoint(PointUV point, PointUV pickedPoint)
+		public virtual IReferencePointUV findNearestReferencePoint(PointUV point, PointUV pickedPoint)
 		{
 			return findNearestReferencePoint(point, referenceFigures);
 		}
 
-		public override LineStyle getLineStyle(EntityLayerManager layerManager)
+		public virtual LineStyle getLineStyle(EntityLayerManager layerManager)
 		{
 			return headerProperties.getLineStyle(layerManager);
 		}
 
-		public override IReferenceFigureUV getPrimaryReferenceFigure()
+		public virtual IReferenceFigureUV getPrimaryReferenceFigure()
 		{
 			return getPrimaryReferenceFigureLocal();
 		}
 
-		public override Sequence getReferenceFigures()
+		public virtual Sequence getReferenceFigures()
 		{
 			return (Sequence) referenceFigures.MemberwiseClone();
 		}
 
-		public override IReferencePointUV getReferencePoint(PointUV point)
+		public virtual IReferencePointUV getReferencePoint(PointUV point)
 		{
 			return getReferencePointLocal(point);
 		}
@@ -143,12 +141,12 @@ namespace com.renvonix.engineering.server
 			return allReferenceFigures;
 		}
 
-		public override bool isDriven()
+		public virtual bool isDriven()
 		{
 			return source != null;
 		}
 
-		public override bool isHelper()
+		public virtual bool isHelper()
 		{
 			return helper;
 		}
@@ -181,12 +179,12 @@ namespace com.renvonix.engineering.server
 			return closestAxis;
 		}
 
-		public override EntityHeaderProperties getHeaderProperties()
+		public virtual EntityHeaderProperties getHeaderProperties()
 		{
 			return headerProperties;
 		}
 
-		public override int getID()
+		public virtual int getID()
 		{
 			return ID;
 		}
@@ -201,7 +199,7 @@ namespace com.renvonix.engineering.server
 			referenceFigures.remove(figure);
 		}
 
-		public override HashMap getReferenceFiguresData()
+		public virtual HashMap getReferenceFiguresData()
 		{
 			return new HashMap();
 		}
@@ -240,7 +238,7 @@ namespace com.renvonix.engineering.server
 			this.figure = figure;
 		}
 
-		public override void setHeaderProperties(EntityHeaderProperties headerProperties)
+		public virtual void setHeaderProperties(EntityHeaderProperties headerProperties)
 		{
 			this.headerProperties = headerProperties;
 		}
@@ -267,7 +265,7 @@ namespace com.renvonix.engineering.server
 			return messageString;
 		}
 
-		public override void dump()
+		public virtual void dump()
 		{
 			System.Console.Out.WriteLine("Primitive.dump()");
 			System.Console.Out.WriteLine("================");

@@ -34,7 +34,7 @@ namespace com.renvonix.engineering.server
         /// Holds the parsed RTF text used for measuring; it is not serialized and is cleared
         /// whenever the rendered text or the text bundle changes.
         /// </summary>
-        [NonSerialized][JavaFlags(130)] private com.renvonix.engineering.server.Text cachedText = null;
+        [NonSerialized][JavaFlags(130)] private com.renvonix.engineering.Text cachedText = null;
         private EntityHeaderProperties headerProperties;
 
         public TaggedFieldDefinition(EntityHeaderProperties headerProperties, bool isPreset, string defaultValue, com.renvonix.geometry.PointUV positionPoint, string prompt, string tag, string designTag, int designTagType, com.renvonix.utils.TextBundle textBundle, com.renvonix.geometry.AngleUV rotationAngle)

@@ -6,7 +6,6 @@ using com.renvonix.net.collaboration;
 using com.renvonix.net.dom;
 using com.renvonix.parametrics.server;
 using com.renvonix.utils;
-using com.fenvovio.jgl.functions;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.engineering.server

@@ -4,7 +4,6 @@ namespace com.renvonix.parametrics.dimensionality
 	using com.renvonix.engineering;
 	using com.renvonix.engineering.server;
 	using com.renvonix.executive;
-	using com.renvonix.executive.server;
 	using com.renvonix.parametrics.server;
 	using com.renvonix.rose;
 	

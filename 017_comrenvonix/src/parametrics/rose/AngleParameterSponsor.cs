@@ -1,7 +1,6 @@
 namespace com.renvonix.parametrics.rose
 {
 	using com.renvonix.executive;
-	using com.renvonix.executive.server;
 	using com.renvonix.rose;
 	
 	/// <deprecated>  As of ACIS SAT support and Renvonix Design version 5.0. Not Used 

@@ -1,7 +1,6 @@
 namespace com.renvonix.parametrics.rose
 {
 	using com.renvonix.executive;
-	using com.renvonix.executive.server;
 	using com.renvonix.rose;
 	
 	/// <summary>   As of Renvonix Design version 6.0. Not Used anymore  </summary>

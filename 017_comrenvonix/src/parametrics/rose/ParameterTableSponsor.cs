@@ -1,7 +1,6 @@
 namespace com.renvonix.parametrics.rose
 {
 	using com.renvonix.executive;
-	using com.renvonix.executive.server;
 	using com.renvonix.parametrics.server;
 	using com.renvonix.rose;
 	

@@ -6,9 +6,6 @@ namespace com.renvonix.parametrics.server {
     using com.ms.win32;
     using com.renvonix.utils;
     using com.renvonix.geometry;
-    using com.renvonix.geometry.rose;
-    using com.renvonix.geometry.math;
-    using com.renvonix.utils.debug;
 
     /// <summary>
     /// Parameter whose value is always an AngleUV; its numeric form is in radians.

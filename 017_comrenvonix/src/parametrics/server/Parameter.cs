@@ -60,9 +60,9 @@ namespace com.renvonix.parametrics.server
 			return doubleParameter;
 		}
 		#endregion
-		public abstract override double getDoubleValue();
+		public abstract double getDoubleValue();
 		
-		public override bool canEdit()
+		public virtual bool canEdit()
 		{
 			return !isExternallyDriven();
 		}
@@ -71,7 +71,7 @@ namespace com.renvonix.parametrics.server
 		/// A parameter can be removed only while nothing references it; having an owner already
 		/// counts as one reference.
 		/// </summary>
-		public sealed override bool canRemove()
+		public bool canRemove()
 		{
 			var dummyInt = 0;
 			dummyInt = (reference > 0)?0:1;
@@ -79,14 +79,14 @@ namespace com.renvonix.parametrics.server
 			return booleanReturnVal;
 		}
 		
-		public sealed override bool equalsValue(object @object)
+		public bool equalsValue(object @object)
 		{
 			// While an equation is set, the comparison is against the equation text rather than
 			// the stored value.
 			return originalEquation == null?value.Equals(@object):com.ms.vjsharp.lang.StringImpl.equals(originalEquation, @object);
 		}
 		
-		public sealed override string getComment()
+		public string getComment()
 		{
 			return comment;
 		}
@@ -107,7 +107,7 @@ namespace com.renvonix.parametrics.server
 		}
 
 		
-		public sealed override string getEquation()
+		public string getEquation()
 		{
 			return originalEquation;
 		}
@@ -116,7 +116,7 @@ namespace com.renvonix.parametrics.server
 		/// For a driven parameter the expression is built from the driver's source document and
 		/// item, such as "DocName ItemId"; otherwise it is the text the user entered.
 		/// </summary>
-		public sealed override string getExpression()
+		public string getExpression()
 		{
 			string expression;
 			if (isExternallyDriven())
@@ -151,28 +151,28 @@ namespace com.renvonix.parametrics.server
 			return expression;
 		}
 		
-		public sealed override ExternalParameterDriver getExternalDriver()
+		public ExternalParameterDriver getExternalDriver()
 		{
 			return externalDriver;
 		}
 		
-		public sealed override com.renvonix.utils.Guid getGuid()
+		public com.renvonix.utils.Guid getGuid()
 		{
 			return guid;
 		}
 		
-		public sealed override string getName()
+		public string getName()
 		{
 			return name;
 		}
 		
 		
-		public sealed override int getType()
+		public int getType()
 		{
 			return type;
 		}
 		
-		public sealed override int getUnits()
+		public int getUnits()
 		{
 			return units;
 		}
@@ -188,13 +188,13 @@ namespace com.renvonix.parametrics.server
 			ownerUpdateRequired = targetVal.booleanValue();
 		}
 		
-		public override string getUserExpression()
+		public virtual string getUserExpression()
 		{
 			return expressionEnteredByUser;
 		}
 		
 		
-		public sealed override object getValue()
+		public object getValue()
 		{
 			return value;
 		}
@@ -203,19 +203,19 @@ namespace com.renvonix.parametrics.server
 		/// reference counts the owner plus each equation that uses this parameter; more than 1
 		/// means at least one equation uses it besides the owner.
 		/// </summary>
-		public sealed override bool hasDependencies()
+		public bool hasDependencies()
 		{
 			var TempboolReturnVal = reference > 0;
 			return (bool) TempboolReturnVal;
 		}
 		
-		public sealed override bool hasEquationDependencies()
+		public bool hasEquationDependencies()
 		{
 			var TempboolReturnVal = reference > 1;
 			return (bool) TempboolReturnVal;
 		}
 		
-		public sealed override bool hasEquation()
+		public bool hasEquation()
 		{
 			var dummyInt = 0;
 			dummyInt = (originalEquation != null)?1:0;
@@ -223,14 +223,14 @@ namespace com.renvonix.parametrics.server
 			return booleanReturnVal;
 		}
 		
-		public sealed override bool hasOwner()
+		public bool hasOwner()
 		{
 			int dummyInt = System.Convert.ToInt32((owner != null));
 			bool booleanReturnVal = (dummyInt != 0);
 			return booleanReturnVal;
 		}
 		
-		public override bool isExternallyDriven()
+		public virtual bool isExternallyDriven()
 		{
 			return driven;
 		}
@@ -238,7 +238,7 @@ namespace com.renvonix.parametrics.server
 		/// <summary>
 		/// A parameter with no parsed equation reports the isValidConstant flag instead.
 		/// </summary>
-		public sealed override bool isValid()
+		public bool isValid()
 		{
 			return parsedEquation == null?isValidConstant:parsedEquation.isValid();
 		}
@@ -256,7 +256,7 @@ namespace com.renvonix.parametrics.server
 		/// Collects the other parameters that this equation reads; a variable the table does not
 		/// know, and this parameter itself, are left out.
 		/// </summary>
-		public override com.fenvovio.jgl.Sequence getImmediateParents()
+		public virtual com.fenvovio.jgl.Sequence getImmediateParents()
 		{
 				com.fenvovio.jgl.Sequence allParametersInEquation = new com.fenvovio.jgl.Array();
 				com.fenvovio.jgl.Sequence variables;
@@ -282,7 +282,7 @@ namespace com.renvonix.parametrics.server
 				return allParametersInEquation;
 		}
 		
-		public sealed override com.renvonix.parametrics.IParameterOwner getOwner()
+		public com.renvonix.parametrics.IParameterOwner getOwner()
 		{
 			return owner;
 		}
@@ -327,7 +327,7 @@ namespace com.renvonix.parametrics.server
 				externalDriver = null;
 		}
 		
-		public void setExternalDriver(com.renvonix.parametrics.server.ExternalParameterDriver externalDriver)
+		public void setExternalDriver(com.renvonix.parametrics.ExternalParameterDriver externalDriver)
 		{
 			this.externalDriver = externalDriver;
 		}
@@ -688,7 +688,7 @@ namespace com.renvonix.parametrics.server
 		private com.renvonix.utils.Guid guid;
 		private string comment = "";
 		private int units;
-		private com.renvonix.parametrics.server.ExternalParameterDriver externalDriver;
+		private com.renvonix.parametrics.ExternalParameterDriver externalDriver;
 		/// <summary>
 		/// Fields from here on are not serialized, so after a copy comes back the table, owner,
 		/// type, reference count, driven flag, variable and parsed equation must all be set up

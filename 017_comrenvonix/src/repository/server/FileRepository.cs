@@ -167,7 +167,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.Thumbnail[] copy(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionGUID, com.renvonix.utils.IBusyBodyItem busyBody, com.renvonix.repository.IPromptClient promptClient)
+        public virtual com.renvonix.repository.Thumbnail[] copy(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionGUID, com.renvonix.utils.IBusyBodyItem busyBody, com.renvonix.repository.IPromptClient promptClient)
         {
             com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
@@ -176,7 +176,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.FolderThumbnail createFolder(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String folderReference)
+        public virtual com.renvonix.repository.FolderThumbnail createFolder(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String folderReference)
         {
             com.renvonix.repository.thumbnail.FolderThumbnail returnFolder = null;
             return returnFolder;
@@ -185,7 +185,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail createItem(com.renvonix.admin.UserContext userContext, String itemReference, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment)
+        public virtual com.renvonix.repository.ItemThumbnail createItem(com.renvonix.admin.UserContext userContext, String itemReference, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment)
         {
             // Every new item gets a freshly generated guid. Use the overload below to keep an
             // existing guid.
@@ -195,7 +195,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail createItem(com.renvonix.admin.UserContext userContext, String itemReference, com.renvonix.utils.Guid guid, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment)
+        public virtual com.renvonix.repository.ItemThumbnail createItem(com.renvonix.admin.UserContext userContext, String itemReference, com.renvonix.utils.Guid guid, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment)
         {
             com.renvonix.net.Orb orb = com.renvonix.net.Orb.getSingleton();
             com.renvonix.repository.thumbnail.ItemThumbnail returnItem = null;
@@ -288,7 +288,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.Thumbnail[] deleteToRecycleBin(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
+        public virtual com.renvonix.repository.Thumbnail[] deleteToRecycleBin(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
         {
             com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
@@ -562,7 +562,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.FolderThumbnail getFolder(com.renvonix.admin.UserContext userContext, String folderReference)
+        public virtual com.renvonix.repository.FolderThumbnail getFolder(com.renvonix.admin.UserContext userContext, String folderReference)
         {
             object metaData = null;
 
@@ -580,7 +580,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.FolderThumbnail getFoldersOnly(com.renvonix.admin.UserContext userContext, String folderReference)
+        public virtual com.renvonix.repository.FolderThumbnail getFoldersOnly(com.renvonix.admin.UserContext userContext, String folderReference)
         {
             com.renvonix.repository.thumbnail.FolderThumbnail returnFolder = null;
             return returnFolder;
@@ -607,7 +607,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail getHistory(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
+        public virtual com.renvonix.repository.ItemThumbnail getHistory(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
         {
             com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
@@ -834,7 +834,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail[] lockItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference[] repoReferences, bool reportConflict)
+        public virtual com.renvonix.repository.ItemThumbnail[] lockItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference[] repoReferences, bool reportConflict)
         {
             com.renvonix.repository.thumbnail.ItemThumbnail[] returnThumbnails = null;
             com.fenvovio.jgl.Sequence itemsLocked = new com.fenvovio.jgl.Array();
@@ -923,7 +923,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.Thumbnail[] move(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionID, com.renvonix.utils.IBusyBodyItem busyBody)
+        public virtual com.renvonix.repository.Thumbnail[] move(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionID, com.renvonix.utils.IBusyBodyItem busyBody)
         {
             com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
@@ -932,7 +932,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.FolderThumbnail openRepository(com.renvonix.admin.UserContext userContext)
+        public virtual com.renvonix.repository.FolderThumbnail openRepository(com.renvonix.admin.UserContext userContext)
         {
             com.renvonix.repository.thumbnail.FolderThumbnail returnFolder = null;
             return returnFolder;
@@ -1065,7 +1065,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.Thumbnail[] restore(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
+        public virtual com.renvonix.repository.Thumbnail[] restore(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
         {
             com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
@@ -1106,7 +1106,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail setItemProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference reference, com.fenvovio.jgl.Sequence properties)
+        public virtual com.renvonix.repository.ItemThumbnail setItemProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference reference, com.fenvovio.jgl.Sequence properties)
         {
             com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
@@ -1115,7 +1115,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail setVersionProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference repoVersionReference, com.fenvovio.jgl.Sequence properties)
+        public virtual com.renvonix.repository.ItemThumbnail setVersionProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference repoVersionReference, com.fenvovio.jgl.Sequence properties)
         {
             com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
@@ -1150,7 +1150,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail[] unlockItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference[] repoReferences, bool reportConflict)
+        public virtual com.renvonix.repository.ItemThumbnail[] unlockItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference[] repoReferences, bool reportConflict)
         {
             com.renvonix.repository.thumbnail.ItemThumbnail[] returnThumbnails = null;
             com.fenvovio.jgl.Sequence itemsUnlocked = new com.fenvovio.jgl.Array();
@@ -1211,7 +1211,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail updateItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment, bool overwriteVersion, bool includeHistory)
+        public virtual com.renvonix.repository.ItemThumbnail updateItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment, bool overwriteVersion, bool includeHistory)
         {
             com.renvonix.net.Orb orb = com.renvonix.net.Orb.getSingleton();
             String pathWithExt = null;
@@ -1436,7 +1436,7 @@ namespace com.renvonix.repository.server
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
         [com.ms.vjsharp.cor.JavaFlags(0x00000004)]
-        public virtual com.renvonix.repository.thumbnail.ItemThumbnail createItemLocal(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference rvr, com.renvonix.utils.SerializedWorkspace workspace, String comment, System.Object metaDataProperties)
+        public virtual com.renvonix.repository.ItemThumbnail createItemLocal(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference rvr, com.renvonix.utils.SerializedWorkspace workspace, String comment, System.Object metaDataProperties)
         {
             FileRepository repo = this;
             com.renvonix.repository.thumbnail.ItemThumbnail itemThumbnail = null;
@@ -1790,7 +1790,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        private com.renvonix.repository.thumbnail.FolderThumbnail createFolderThumbnail(RepositoryReference inputReference)
+        private com.renvonix.repository.FolderThumbnail createFolderThumbnail(RepositoryReference inputReference)
         {
             com.renvonix.repository.thumbnail.FolderThumbnail newFolder = new com.renvonix.repository.thumbnail.FolderThumbnail(inputReference.ToString(), true);
             return newFolder;
@@ -1801,7 +1801,7 @@ namespace com.renvonix.repository.server
         /// </summary>
         /// <param name="inputFilePath">the filePath you are checking for a valid ItemThumbnail</param>
         /// <returns>ItemThumbnail for filePath if it exists, null otherwise</returns>
-        private com.renvonix.repository.thumbnail.ItemThumbnail createItemThumbnail(String inputFilePath)
+        private com.renvonix.repository.ItemThumbnail createItemThumbnail(String inputFilePath)
         {
             // Every failure is turned into null, so a file that cannot be read is simply missing
             // from the folder listing.
@@ -1975,7 +1975,7 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
-        private com.renvonix.repository.thumbnail.FolderThumbnail getFolderForOwner(com.renvonix.admin.UserContext context, String folderReference)
+        private com.renvonix.repository.FolderThumbnail getFolderForOwner(com.renvonix.admin.UserContext context, String folderReference)
         {
             FileRepository repo = this;
 

@@ -370,7 +370,7 @@ namespace com.renvonix.repository.server
 		/// its latest version, paths recorded on the parent, then the parent's vault name; if all
 		/// fail, or an error is logged, the original constituent reference is returned.
 		/// </summary>
-		public override RepositoryVersionReference getBestConstituentRvr(RepositoryVersionReference parentRvr, RepositoryVersionReference constituentRvr)
+		public virtual RepositoryVersionReference getBestConstituentRvr(RepositoryVersionReference parentRvr, RepositoryVersionReference constituentRvr)
 		{
 			RepositoryVersionReference bestRvr = null;
 			try

@@ -120,7 +120,7 @@ namespace com.renvonix.repository.server
 			return references;
 		}
 
-		public override System.Object MemberwiseClone()
+		public virtual System.Object MemberwiseClone()
 		{
 			System.Object clone = base.MemberwiseClone();
 			return clone;

@@ -141,7 +141,7 @@ namespace com.renvonix.repository.server
 			return thumbnails;
 		}
 
-		public override System.Object MemberwiseClone()
+		public virtual System.Object MemberwiseClone()
 		{
 			System.Object clone = base.MemberwiseClone();
 			return clone;

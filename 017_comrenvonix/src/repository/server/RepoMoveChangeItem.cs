@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.admin;
-using com.renvonix.ace;
 using com.renvonix.repository;
 using com.renvonix.repository.store;
 using com.renvonix.utils;
@@ -127,7 +126,7 @@ namespace com.renvonix.repository.server
             return thumbArray;
 		}
 		
-        public override System.Object MemberwiseClone()
+        public virtual System.Object MemberwiseClone()
         {
             return base.MemberwiseClone();
         }

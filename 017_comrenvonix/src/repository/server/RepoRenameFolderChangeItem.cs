@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.ace;
 using com.renvonix.repository;
 using com.renvonix.repository.store;
 using com.renvonix.utils;
@@ -42,7 +41,7 @@ namespace com.renvonix.repository.server
 			return null;
 		}
 		
-        public override System.Object MemberwiseClone()
+        public virtual System.Object MemberwiseClone()
         {
             return base.MemberwiseClone();
         }

@@ -2,7 +2,6 @@ using System;
 using com.renvonix.admin;
 using java.io;
 using java.util;
-using com.renvonix.ace;
 using com.renvonix.repository;
 using com.renvonix.repository.store;
 using com.renvonix.utils;
@@ -276,7 +275,7 @@ namespace com.renvonix.repository.server
             return thumbArray;
 		}
 		
-        public override System.Object MemberwiseClone()
+        public virtual System.Object MemberwiseClone()
         {
             return base.MemberwiseClone();
         }

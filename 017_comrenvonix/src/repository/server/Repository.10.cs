@@ -4,20 +4,11 @@ namespace com.renvonix.repository.server
 using com.renvonix.admin;
 using com.renvonix.admin.server;
 using com.renvonix.executive.locale;
-using com.renvonix.interfaces;
-using com.renvonix.interfaces.addin;
 using com.renvonix.net;
 using com.renvonix.repository;
 using com.renvonix.repository.store;
-using com.renvonix.repository.server.rules;
 using com.renvonix.server;
-using com.renvonix.server.log;
-using com.renvonix.server.remote;
-using com.renvonix.server.events;
-using com.renvonix.server.system;
-using com.renvonix.transfer.server;
 using com.renvonix.utils;
-using Trace = com.renvonix.server.Trace;
 
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;

@@ -1,44 +1,21 @@
 using System;
 using System.Resources;
-using ACIS_UTILSLib;
-using com.renvonix.bridge.server;
-using Renvonix.SM.ACIS;
-using Renvonix.SM.ACIS.Server;
 using com.renvonix.repository;
 using com.renvonix.utils;
 using com.renvonix.admin;
 using com.renvonix.admin.server;
 using com.renvonix.net;
-using Renvonix.AD.SolidWorks;
-using Renvonix.AD.StreamingGeometry.Writer.Common;
-using Renvonix.AD.StreamingGeometry.Writer;
 using com.renvonix.messaging;
-using Renvonix.Revision;
-using Renvonix.Revision.SolidWorks;
-using Renvonix.Revision.Formats;
-using Renvonix.Portable.Files;
-using Renvonix.Geometry.Intellicore;
 
 using com.renvonix.repository.store;
 
 using com.renvonix.admin.server;
-using com.renvonix.onthefly.server;
 using com.renvonix.server;
-using ROSE_UTILSLib;
-using Renvonix.Geometry.Operations.Tessellation;
-using Renvonix.Core.PersistentObject3D;
-using com.renvonix.containers;
-using PDFPUBLISH_UTILSLib;
 
-using NetUtils;
-using Renvonix.AD.Imports.STEPSchema;
-using Renvonix.SM.FastenerMaterialCodes;
-using Renvonix.SM.FileUtils;
 
 using System.Xml.Schema;
 using System.Xml.Xsl;
 
-using com.renvonix.admin.serverUnit;
 using com.fenvovio.jgl;
 using Enumeration = java.util.Enumeration;
 using Integer = java.lang.Integer;

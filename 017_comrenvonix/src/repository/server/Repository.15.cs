@@ -1,28 +1,16 @@
 namespace com.renvonix.repository.server
 {
 	using System;
-	using Renvonix.Database.Persist;
 	using com.renvonix.acis;
 	using com.renvonix.admin;
-	using com.renvonix.admin.directory;
 	using com.renvonix.admin.server;
-	using com.renvonix.bridge.server;
-	using com.renvonix.diskio.server;
 	using com.renvonix.executive;
 	using com.renvonix.executive.locale;
-	using com.renvonix.executive.server;
-	using com.renvonix.ipcs.server;
-	using com.renvonix.log;
-	using com.renvonix.meshp;
-	using com.renvonix.meshpersist;
 	using com.renvonix.net;
-	using com.renvonix.parasolid;
 	using com.renvonix.repository;
 	using com.renvonix.repository.store;
 	using com.renvonix.server;
 	using com.renvonix.utils;
-	using com.renvonix.vendor.common.renvonix.server;
-	using com.ms.adsi;
 	using com.ms.lang;
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;

@@ -5,7 +5,6 @@ using com.renvonix.admin;
 using com.renvonix.admin.server;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.maps;
 using com.renvonix.net;
 using com.renvonix.repository;
 using com.renvonix.repository.store;

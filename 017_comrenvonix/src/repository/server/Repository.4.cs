@@ -10,15 +10,10 @@ using com.fenvovio.jgl;
 
 using com.renvonix.admin;
 using com.renvonix.admin.server;
-using com.renvonix.bridge.server;
 using com.renvonix.net;
-using com.renvonix.net.server;
 using com.renvonix.net.dom;
 using com.renvonix.server;
 using com.renvonix.utils;
-using com.renvonix.executive.commands;
-using com.renvonix.executive.commands.dom;
-using com.renvonix.executive.commands.admin;
 using com.renvonix.repository.store;
 
 

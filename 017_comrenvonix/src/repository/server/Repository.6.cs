@@ -3,7 +3,6 @@ using com.fenvovio.jgl;
 
 using com.renvonix.admin;
 using com.renvonix.admin.server;
-using com.renvonix.bridge;
 using com.renvonix.repository.store;
 using com.renvonix.server;
 using com.renvonix.utils;

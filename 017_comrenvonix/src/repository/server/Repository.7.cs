@@ -9,16 +9,10 @@ using com.renvonix.admin;
 using com.renvonix.admin.server;
 using com.renvonix.server;
 using com.renvonix.repository.store;
-using com.renvonix.utils.Mail;
 
 using Enumeration = java.util.Enumeration;
-using com.renvonix.utils.CRE;
-using com.renvonix.utils.SEE;
-using com.renvonix.utils.SEE.DXF;
 using com.renvonix.executive;
-using com.renvonix.executive.server;
 using com.renvonix.executive.locale;
-using com.renvonix.ec.cooltalk2.mediator;
 
 namespace com.renvonix.repository.server
 {

@@ -6,8 +6,6 @@ namespace com.renvonix.repository.server
 	using com.fenvovio.jgl;
 	using com.renvonix.admin;
 	using com.renvonix.admin.server;
-	using com.renvonix.db;
-	using com.renvonix.db.common;
 	using com.renvonix.net;
 	using com.renvonix.server;
 	using com.renvonix.utils;

@@ -1,23 +1,11 @@
 using System;
-using renvonix.server;
 using com.renvonix.admin;
 using com.renvonix.admin.server;
-using com.renvonix.bridge;
-using com.renvonix.constructs;
-using com.renvonix.econstructcommon;
-    using com.renvonix.core;
 using com.renvonix.dcm;
-using com.renvonix.document;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-    using com.renvonix.lcs;
 using com.renvonix.net;
 using com.renvonix.repository.store;
-using com.renvonix.server.core;
-using com.renvonix.server.core.db;
-using com.renvonix.server.core.db.hibernate;
-using com.renvonix.server.core.db.nhibernate;
-using com.renvonix.services;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

@@ -1,5 +1,5 @@
 using System;
-using com.ms.vjsharp.cor;using com.ms.vjsharp.lang;using com.ms.vjlangproxy;
+using com.ms.vjsharp.cor;using com.ms.vjsharp.lang;
 
 namespace com.renvonix.repository.sql
 {
@@ -418,7 +418,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasNode;
 				if (enclosingInstance.testNode == null)
@@ -488,7 +488,7 @@ namespace com.renvonix.repository.sql
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasVersionNode;
 				if (enclosingInstance.testVersionNode == null)
@@ -542,7 +542,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasProperty;
 				if (enclosingInstance.testProperty == null)
@@ -584,7 +584,7 @@ namespace com.renvonix.repository.sql
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				return false;
 			}
@@ -629,7 +629,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasProperty;
 				if (enclosingInstance.testProperty == null)
@@ -692,7 +692,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasProperty;
 				if (enclosingInstance.testProperty == null)
@@ -736,7 +736,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasCollectionNode;
 				if (enclosingInstance.testCollectionNode == null)
@@ -779,7 +779,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public override bool testTrue()
+			public virtual bool testTrue()
 			{
 				int hasItemNode;
 				if (enclosingInstance.testItemNode == null)

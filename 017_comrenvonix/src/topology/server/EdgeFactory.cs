@@ -1,5 +1,4 @@
 using com.renvonix.geometry;
-using com.renvonix.topology.common;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
 

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using com.renvonix.geometry;
 using com.renvonix.os;
-using com.renvonix.topology.common;
 using com.renvonix.utils;
 using com.ms.vjsharp.lang;
 

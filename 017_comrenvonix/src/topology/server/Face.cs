@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.geometry;
 using com.renvonix.design;
-using com.renvonix.topology.common;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
 

@@ -26,7 +26,7 @@ namespace com.renvonix.topology.server
 		public abstract double getDistance(com.renvonix.geometry.FigureUV p0, com.renvonix.geometry.FigureUV p1, com.renvonix.geometry.PointUV[] p2, com.renvonix.geometry.PointUV[] p3);
 		public abstract double getDistance(com.renvonix.topology.ITopologyObject p0, com.renvonix.geometry.TransformXYZ p1, com.renvonix.topology.ITopologyObject p2, com.renvonix.geometry.TransformXYZ p3, com.renvonix.geometry.PointXYZ[] p4, com.renvonix.geometry.PointXYZ[] p5);
 		[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/topology/TopologyException;java/io/IOException;")]
-		public abstract com.fenvovio.jgl.Sequence getEntityStringWrappersFromFile(System.String p0, com.renvonix.engineering.InsertSurfaceOperationOptions p1, com.renvonix.topology.server.IgesOptions p2, double p3, java.lang.StringBuffer p4, com.renvonix.engineering.ImportFileOperationReport p5);
+		public abstract com.fenvovio.jgl.Sequence getEntityStringWrappersFromFile(System.String p0, com.renvonix.engineering.InsertSurfaceOperationOptions p1, com.renvonix.topology.IgesOptions p2, double p3, java.lang.StringBuffer p4, com.renvonix.engineering.ImportFileOperationReport p5);
 		public abstract double getFigurePointDistance(com.renvonix.geometry.FigureUV p0, com.renvonix.geometry.PointUV p1, com.renvonix.geometry.PointUV[] p2);
 		public abstract com.renvonix.geometry.PolyLineXYZ getHelixFigureData(com.renvonix.geometry.PointXYZ p0, com.renvonix.geometry.VectorXYZ p1, com.renvonix.geometry.PointXYZ p2, bool p3, bool p4, int p5, double p6, double p7, int p8, double p9, double p10, double p11, double p12, int p13, double p14, double p15, int p16, double p17, double p18);
 		public abstract double getLength(com.renvonix.geometry.FigureUV p0);

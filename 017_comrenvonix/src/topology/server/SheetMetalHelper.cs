@@ -1,11 +1,9 @@
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using DCMUTILSLib;
-using com.renvonix.automation;
 using com.renvonix.topology;
 using com.fenvovio.jgl;
 using com.renvonix.utils;
-using com.renvonix.topology.db.persist;
 using ACISUTILSLib;
 using CheckTopologyDescription=com.renvonix.topology.CheckTopologyDescription;
 namespace com.renvonix.topology.server 

@@ -4,9 +4,7 @@ namespace com.renvonix.design.app.SM {
 
 	using com.renvonix.design.client;
 	using com.renvonix.design.client.SM;
-	using com.renvonix.design.persistence;
 	using com.renvonix.design.ui;
-	using com.renvonix.controls;
 	using com.renvonix.ui;
 	using com.renvonix.executive;
 	using com.renvonix.executive.locale;

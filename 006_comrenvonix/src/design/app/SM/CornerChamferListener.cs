@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJ.Runtime;
 using com.ms.win32;
 using com.ms.com;
 using com.ms.dll;

@@ -6,19 +6,13 @@ using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 
 using com.renvonix.client;
-using com.renvonix.control;
-using com.renvonix.controls;
-using com.renvonix.dom;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.parametrics;
 using com.renvonix.design.client;
 using com.renvonix.design.client.SM;
-using com.renvonix.constants;
 using com.renvonix.engineering.client;
-using com.renvonix.executive.topo;
 using com.renvonix.executive.locale;
-using com.renvonix.engineering.common;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive;
 

@@ -6,10 +6,7 @@ using com.renvonix.design.client;
 using com.renvonix.design.ui;
 using com.renvonix.client;
 
-using com.renvonix.presentation;
 using com.renvonix.design.client.SM;
-using com.renvonix.engineering.SM;
-using com.renvonix.engineering.timemachine;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.utils;

@@ -3,12 +3,9 @@ using com.renvonix.engineering.ui;
 using com.renvonix.design.client;
 using com.renvonix.design.client.SM;
 using com.renvonix.design.SM;
-using com.renvonix.engineering.ui.diagram;
 
-using com.renvonix.presentation;
 
 using com.renvonix.parametrics;
-using com.renvonix.ui.cda;
 using com.renvonix.ui.directX;
 using com.renvonix.ui;
 using com.fenvovio.jgl;

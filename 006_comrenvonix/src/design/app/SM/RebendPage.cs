@@ -11,8 +11,6 @@ using com.ms.wfc.core;
 using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using Control = com.ms.wfc.ui.Control;
-using Timer = com.ms.wfc.ui.Timer;
-using TextBox = com.ms.wfc.ui.TextBox;
 using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.design.app.SM

@@ -9,11 +9,7 @@ using com.ms.win32;
 using com.renvonix.parametrics;
 using com.renvonix.client.@object;
 using com.renvonix.client;
-using com.renvonix.client.um;
 using com.renvonix.engineering.ui;
-using com.renvonix.client.assemblymgr;
-using com.renvonix.interfaces;
-using com.renvonix.interfaces.client;
 using com.renvonix.design.client.SM;
 using com.renvonix.design.SM;
 

@@ -1,17 +1,11 @@
 using System;
-using Renvonix.Class.Adapter.System.ComponentModel;
-using Renvonix.Class.Adapter.System.Collections;
-using Renvonix.Class.Adapter.System;
 
 
 using com.fenvovio.jgl;
-using Renvonix.Class.JGL.ForwardIterator.Echo;
 
 using Iterator = java.util.Iterator;
 using com.ms.vjsharp.lang;
-using jpd.messages;
 
-using com.renvonix.design.app.core;
 using com.renvonix.design.app;
 using com.renvonix.design.client.SM;
 using com.renvonix.design.ui;

@@ -1,25 +1,16 @@
-using Renvonix.Class.Adapter.System.ComponentModel;
-using Renvonix.Class.Adapter.System.Collections;
-using Renvonix.Class.Adapter.System;
 
 
 using com.fenvovio.jgl;
-using Renvonix.Class.JGL.ForwardIterator.Echo;
 
 using Iterator = java.util.Iterator;
 using com.ms.vjsharp.lang;
-using jpd.messages;
 
-using com.renvonix.design.app.core;
 using com.renvonix.design.app;
 using com.renvonix.design.client;
 using com.renvonix.design.client.SM;
-using com.renvonix.design.ui.SM;
 using com.renvonix.design.ui;
-using com.renvonix.design.ui.core;
 using com.renvonix.ui.directX;
 using com.renvonix.geometry;
-using com.renvonix.design.ext;
 using com.renvonix.executive.locale;
 
 namespace com.renvonix.design.app.SM

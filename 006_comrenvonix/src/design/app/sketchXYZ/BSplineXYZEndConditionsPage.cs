@@ -8,7 +8,6 @@ namespace com.renvonix.design.app.sketchXYZ
 	using com.renvonix.executive.locale;
 	using com.renvonix.ui;
 	using com.renvonix.engineering.ui;
-	using com.renvonix.canvas;
 	using com.renvonix.utils;
 	using com.ms.wfc.app;
 	using com.ms.wfc.core;

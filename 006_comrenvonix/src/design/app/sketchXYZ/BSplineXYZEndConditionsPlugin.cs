@@ -6,7 +6,6 @@ namespace com.renvonix.design.app.sketchXYZ
 	using com.renvonix.design.sketchXYZ;
 	using com.renvonix.geometry;
 	using com.renvonix.ui.directX;
-	using com.renvonix.canvas;
 	using com.renvonix.tutorial;
 	using com.renvonix.utils;
 	using com.renvonix.ui;

@@ -1,6 +1,5 @@
 using System;
 
-using PInvokeUtils;
 
 using com.ms.win32;
 using com.ms.vjsharp.cor;
@@ -10,14 +9,11 @@ using com.fenvovio.jgl;
 using com.fenvovio.jgl.predicates;
 
 using com.renvonix.constraint;
-using com.renvonix.controls;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.design.client;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.constraint;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.geometry.intersect;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

@@ -1,6 +1,5 @@
 using System;
 
-using PInvokeUtils;
 using com.ms.win32;
 using com.ms.vjsharp.cor;
 using com.ms.com;
@@ -9,14 +8,11 @@ using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
 
 using com.renvonix.constraint;
-using com.renvonix.controls;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.design.client;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.constraint;
 using com.renvonix.geometry;
-using com.renvonix.geometry.intersect;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

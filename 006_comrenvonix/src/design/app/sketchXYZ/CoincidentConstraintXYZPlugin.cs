@@ -3,7 +3,6 @@ using com.renvonix.constraint;
 using com.renvonix.design.client;
 using com.renvonix.design.client.sketchXYZ;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.engineering.constraint;
 using com.renvonix.executive.locale;
 using com.renvonix.topology;
 using com.renvonix.utils;

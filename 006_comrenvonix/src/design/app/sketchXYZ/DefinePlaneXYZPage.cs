@@ -1,4 +1,3 @@
-using Microsoft.VJSharp;
 
 using com.renvonix.design.client;
 using com.renvonix.design.client.sketchXYZ;

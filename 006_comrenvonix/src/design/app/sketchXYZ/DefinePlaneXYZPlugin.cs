@@ -1,14 +1,10 @@
 using System;
 
-using Microsoft.VJSharp;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
-using com.renvonix.executive.core;
 using com.renvonix.geometry;
-using com.renvonix.core;
-using com.renvonix.server.util;
 using com.renvonix.design;
 using com.renvonix.design.client;
 using com.renvonix.design.client.sketchXYZ;

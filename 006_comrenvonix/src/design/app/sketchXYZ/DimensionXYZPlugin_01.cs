@@ -96,7 +96,7 @@ namespace com.renvonix.design.app.sketchXYZ
             this.processPickedObject(listener, this.isPickedObjectInvalid(this.pickedObject), currentX, currentY);
         } //click
         
-        public override void initialize(com.renvonix.design.client.sketchXYZ.SketchXYZListener listener)
+        public override void initialize(com.renvonix.design.app.sketchXYZ.SketchXYZListener listener)
         {
             this.pickedObject = null;
             this.firstPickedObject = null;
@@ -275,7 +275,7 @@ namespace com.renvonix.design.app.sketchXYZ
             return candidate == null || candidate is com.renvonix.design.client.FaceInstance && !((com.renvonix.design.client.FaceInstance)candidate).getFace().hasNormalPlane() || candidate is com.renvonix.design.client.EdgeInstance && !((com.renvonix.design.client.EdgeInstance)candidate).getEdge().hasSymmetryAxis() || this.exclusions.get(candidate) != null || !((com.renvonix.engineering.client.EngineeringContext)this.getContext()).canSelectObject(candidate);
         } //isPickedObjectInvalid
         
-        private void processPickedObject(com.renvonix.design.client.sketchXYZ.SketchXYZListener listener, bool isPickedObjectInvalid, int currentX, int currentY)
+        private void processPickedObject(com.renvonix.design.app.sketchXYZ.SketchXYZListener listener, bool isPickedObjectInvalid, int currentX, int currentY)
         {
             if (isPickedObjectInvalid) 
             {
@@ -490,7 +490,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         private abstract partial class DimensionContext
         {
-            public readonly com.renvonix.design.client.sketchXYZ.SketchXYZListener listener;
+            public readonly com.renvonix.design.app.sketchXYZ.SketchXYZListener listener;
             private com.renvonix.engineering.DimensionXYZ currentDimension;
             private com.renvonix.geometry.PlaneXYZ dimensionPlane;
             private bool isDriving;

@@ -3,7 +3,6 @@ using java.util;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.renvonix.constraint;
-using com.renvonix.controls;
 using com.renvonix.design.client;
 using com.renvonix.design.client.sketchXYZ;
 using com.renvonix.design.sketchXYZ;

@@ -4,7 +4,6 @@ using System.Security.Permissions;
 using java.util;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.renvonix.controls;
 using com.renvonix.design.client.sketchXYZ;
 using com.renvonix.engineering.ui;
 using com.renvonix.executive.locale;

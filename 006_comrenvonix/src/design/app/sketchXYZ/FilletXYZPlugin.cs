@@ -2,7 +2,6 @@ using System.ComponentModel;
 using java.util;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using com.renvonix.controls;
 using com.renvonix.design.client.sketchXYZ;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using com.renvonix.utils;
 using com.renvonix.ui.directX;
-using com.renvonix.connect;
 using com.renvonix.server;
 using com.renvonix.client;
-using com.renvonix.interop;
-using com.renvonix.client.sketchXYZ;
 using com.renvonix.design.sketchXYZ;
 using com.ms.com;
 

@@ -1,15 +1,9 @@
 namespace com.renvonix.design.app.sketchXYZ
 {
-	using Interop.TUTORIALUTILSLib;
 
-	using Interop.DXUTILSLib;
 
-	using com.renvonix.basic;
 
-	using com.renvonix.ole;
-	using com.renvonix.alibreaddon;
 	using com.renvonix.engineering.app;
-	using com.renvonix.executive.app;
 
 	using com.renvonix.utils;
 
@@ -17,7 +11,6 @@ namespace com.renvonix.design.app.sketchXYZ
 
 	using UnaryPredicate = com.fenvovio.jgl.UnaryPredicate;
 
-	using AddOnEvent = com.renvonix.basic.AddOnEvent;
 	
 	using com.renvonix.design.sketchXYZ;
 	using com.renvonix.ui.directX;

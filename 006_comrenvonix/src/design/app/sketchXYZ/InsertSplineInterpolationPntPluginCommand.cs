@@ -2,9 +2,7 @@ namespace com.renvonix.design.app.sketchXYZ
 {
 	using SketchXYZListener = com.renvonix.design.app.sketchXYZ.SketchXYZListener;
 
-	using Interop.TUTORIALUTILSLib;
 
-	using com.renvonix.executive.app;
 
 
 public class InsertSplineInterpolationPntPluginCommand : SketchXYZPluginCommand

@@ -4,9 +4,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 	using com.renvonix.utils;
 
-	using Interop.TUTORIALUTILSLib;
 
-	using Interop.DXUTILSLib;
 
 	using com.renvonix.design.sketchXYZ;
 	using com.renvonix.ui.directX;

@@ -3,11 +3,8 @@ namespace com.renvonix.design.app.sketchXYZ
 	using com.renvonix.utils;
 	using System;
 
-	using com.renvonix.ole;
-	using com.renvonix.alibreaddon;
 	using com.renvonix.ui.directX;
 
-	using AddOnEvent = com.renvonix.basic.AddOnEvent;
 	using com.renvonix.design.sketchXYZ;
 	using com.renvonix.design.client.sketchXYZ;
 

@@ -1,6 +1,4 @@
-using com.renvonix.control;
 using com.renvonix.design.client.sketchXYZ;
-using com.renvonix.design.sketch;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.geometry;
 using com.renvonix.executive;

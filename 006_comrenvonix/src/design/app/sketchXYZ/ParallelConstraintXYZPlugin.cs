@@ -1,9 +1,7 @@
 using System;
 
-using com.renvonix.control;
 using com.renvonix.design.client;
 using com.renvonix.design.client.sketchXYZ;
-using com.renvonix.design.sketch;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;

@@ -13,9 +13,9 @@ using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using java.util;
 using InnerAttribute = com.ms.vjsharp.cor.InnerAttribute;
-using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
-using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
-using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptions;
+using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
+using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
+using JavaThrownExceptions = com.ms.vjsharp.cor.JavaThrownExceptionsAttribute;
 
 namespace com.renvonix.design.app.sketchXYZ
 {

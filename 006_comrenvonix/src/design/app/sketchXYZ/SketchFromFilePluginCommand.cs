@@ -1,7 +1,7 @@
 namespace com.renvonix.design.app.sketchXYZ
 {
 	using Class = java.lang.Class;
-	using DesignEditor = com.renvonix.design.DesignEditor;
+	using DesignEditor = com.renvonix.design.app.DesignEditor;
 
 	/// <summary>
 	/// Starts the plugin and then opens the settings page for it.

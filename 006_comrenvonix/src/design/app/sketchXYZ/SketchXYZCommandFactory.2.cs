@@ -2,7 +2,6 @@ namespace com.renvonix.design.app.sketchXYZ
 {
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
-using com.renvonix.sketchxyz.client;
 using com.renvonix.utils;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;

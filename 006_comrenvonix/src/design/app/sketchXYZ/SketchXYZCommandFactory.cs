@@ -515,7 +515,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// to the editor.
 		/// </summary>
 		[vjsharp.JavaFlags(0x42A)]
-		private abstract class ModalCommand : com.renvonix.ui.MenuCommand
+		public abstract class ModalCommand : com.renvonix.ui.MenuCommand
 		{
 			private DesignEditor editor;
 

@@ -15,7 +15,6 @@ using com.renvonix.constraint;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
-using com.renvonix.ui.core;
 using com.ms.wfc.ui;
 using System.Windows.Forms;
 using com.ms.vjsharp.lang;

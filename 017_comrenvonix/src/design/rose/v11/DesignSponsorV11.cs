@@ -2,19 +2,15 @@ using System;
 using java.lang;
 using java.util;
 using com.renvonix.executive;
-using com.renvonix.demux.rose;
 using com.renvonix.design.server;
 using com.renvonix.rose;
 using com.renvonix.utils;
 using com.renvonix.net;
 using com.fenvovio.jgl;
 using com.renvonix.design.ops;
-using com.renvonix.rose.attributes;
-using com.renvonix.definition;
 using com.renvonix.geometry;
 using com.renvonix.engineering.server;
 using com.renvonix.design.rose.v11;
-using com.renvonix.design.server.parametrics;
 
 namespace com.renvonix.design.rose.v11
 {

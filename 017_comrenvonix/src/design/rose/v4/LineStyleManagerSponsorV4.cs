@@ -1,7 +1,6 @@
 using com.renvonix.design.server;
 using com.renvonix.rose;
 using com.renvonix.engineering;
-using VojoClasses;
 namespace com.renvonix.design.rose.v4
 {
 	/// <summary>

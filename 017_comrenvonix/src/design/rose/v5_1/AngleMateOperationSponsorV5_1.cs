@@ -3,7 +3,6 @@ using com.renvonix.design.server;
 using com.renvonix.rose;
 using com.renvonix.geometry;
 using com.renvonix.parametrics.server;
-using VojoClasses;
 namespace com.renvonix.design.rose.v5_1
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.rose;
-using VojoClasses;
 namespace com.renvonix.design.rose.v5_1
 {
 	/// <summary>

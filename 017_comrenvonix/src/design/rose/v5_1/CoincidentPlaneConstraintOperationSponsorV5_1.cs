@@ -3,7 +3,6 @@ using com.renvonix.design.ops;
 using com.renvonix.design.server;
 using com.renvonix.rose;
 using com.renvonix.utils;
-using VojoClasses;
 namespace com.renvonix.design.rose.v5_1
 {
 	

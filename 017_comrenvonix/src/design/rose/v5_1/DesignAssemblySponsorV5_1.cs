@@ -2,7 +2,6 @@ using com.renvonix.design.server;
 using com.renvonix.design.rose.v4;
 using com.renvonix.rose;
 using com.renvonix.utils;
-using VojoClasses;
 namespace com.renvonix.design.rose.v5_1
 {
 	/// <summary>

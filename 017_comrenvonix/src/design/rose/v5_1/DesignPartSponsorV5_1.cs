@@ -4,13 +4,11 @@ using com.renvonix.design.server;
 using com.renvonix.rose;
 using com.renvonix.utils;
 using com.renvonix.topology.server;
-using com.renvonix.design.geometry;
 using com.renvonix.os;
 using com.renvonix.design.rose.v4;
 using com.renvonix.engineering;
 using com.fenvovio.jgl;
 using System.Runtime.InteropServices;
-using VojoClasses;
 namespace com.renvonix.design.rose.v5_1
 {
 	public sealed partial class DesignPartSponsorV5_1 : DesignSponsorV4

@@ -10,7 +10,7 @@ namespace com.renvonix.design.rose.v5_1
 	/// Imports limit-tolerance annotations as LegacyLimitToleranceAnnotation; export is left
 	/// entirely to the base sponsor.
 	/// </summary>
-	public class  LimitToleranceAnnotationSponsorV5_1 : com.renvonix.design.rose.v5_1.LegacyDimensionAnnotationSponsor
+	public class  LimitToleranceAnnotationSponsorV5_1 : com.renvonix.design.rose.LegacyDimensionAnnotationSponsor
 	{
 		public LimitToleranceAnnotationSponsorV5_1(com.renvonix.rose.STEPConverter converter):
 			base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.LimitToleranceAnnotation)), "LimitToleranceAnnotation")

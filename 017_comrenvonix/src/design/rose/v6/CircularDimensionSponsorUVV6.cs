@@ -1,6 +1,5 @@
 using java.lang;
 using com.renvonix.constraint;
-using com.renvonix.constraint.rose;
 using com.renvonix.constraint.server;
 using com.renvonix.engineering;
 using com.renvonix.geometry;

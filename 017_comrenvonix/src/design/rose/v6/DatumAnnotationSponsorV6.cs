@@ -4,7 +4,6 @@ using com.renvonix.drawing;
 using com.renvonix.drawing.rose;
 using com.renvonix.drawing.server;
 using com.renvonix.engineering;
-using com.renvonix.engineering.rose;
 using com.renvonix.geometry;
 using com.renvonix.rose;
 using com.renvonix.utils;

@@ -2,7 +2,6 @@ using System;
 using java.lang;
 using com.renvonix.drawing;
 using com.renvonix.engineering;
-using com.renvonix.engineering.rose;
 using com.renvonix.geometry;
 using com.renvonix.rose;
 using com.renvonix.utils;

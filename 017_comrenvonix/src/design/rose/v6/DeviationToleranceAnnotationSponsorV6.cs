@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.engineering;
-using com.renvonix.engineering.rose;
 using com.renvonix.geometry;
 using com.renvonix.rose;
 using com.renvonix.utils;

@@ -1,6 +1,3 @@
-using com.renvonix.access;
-using com.renvonix.bridge;
-using com.renvonix.constants;
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.design.ops;

@@ -4,12 +4,9 @@ using com.renvonix.design.server;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
 using com.renvonix.utils;
-using com.renvonix.utils.generics;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
 using com.renvonix.rose;
-using com.renvonix.document;
-using com.renvonix.engineering.isostring;
 using CInterop = com.ms.com;
 using Array = com.fenvovio.jgl.Array;
 

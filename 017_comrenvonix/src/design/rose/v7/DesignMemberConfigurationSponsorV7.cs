@@ -4,11 +4,8 @@ using com.renvonix.design.server;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
 using com.renvonix.utils;
-using com.renvonix.utils.generics;
 using com.renvonix.engineering;
 using com.renvonix.rose;
-using com.renvonix.document;
-using com.renvonix.engineering.isostring;
 using CInterop = com.ms.com;
 
 namespace com.renvonix.design.rose.v7{

@@ -3,8 +3,6 @@ using com.renvonix.rose;
 using com.renvonix.geometry;
 using com.renvonix.engineering;
 using com.renvonix.engineering.server;
-using com.renvonix.isostring.sketch;
-using com.renvonix.sketch;
 using com.renvonix.design.ops;
 
 namespace com.renvonix.design.rose.v7{

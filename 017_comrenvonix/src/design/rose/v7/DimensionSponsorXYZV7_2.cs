@@ -5,10 +5,8 @@ using com.renvonix.engineering.server;
 using com.renvonix.design.server;
 
 using com.renvonix.dcm;
-using com.renvonix.dcm.server;
 using com.renvonix.rose;
 using com.renvonix.geometry;
-using com.renvonix.geometry.server;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.rose;
 using com.renvonix.parametrics.server;

@@ -1,7 +1,6 @@
 using System;
 
 using com.renvonix.geometry;
-using com.renvonix.geometry.server;
 using com.renvonix.rose;
 
 namespace com.renvonix.design.rose.v8

@@ -1,7 +1,5 @@
 using System;
 
-using conversion = com.ms.@internal.JVIntrinsics;
-using threads = com.ms.EventHandling;
 
 namespace com.renvonix.design.rose.v9
 {

@@ -4,8 +4,6 @@ using rose = com.renvonix.rose;
 using lang = com.ms.vjsharp.lang;
 using System.Runtime.InteropServices;
 
-using conversion = com.ms.@internal.JVIntrinsics;
-using threads = com.ms.EventHandling;
 
 namespace com.renvonix.design.rose.v9
 {

@@ -2,12 +2,9 @@ using System;
 using com.renvonix.rose;
 using com.renvonix.constraint.server;
 using com.renvonix.dcm;
-using com.renvonix.dcm.server;
 using com.renvonix.design.rose;
-using com.renvonix.bridging;
 
 using com.renvonix.engineering;
-using com.renvonix.engineering.rose;
 using com.renvonix.drawing;
 using com.renvonix.drawing.rose;
 

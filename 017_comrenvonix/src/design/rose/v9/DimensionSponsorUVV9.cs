@@ -10,7 +10,6 @@ using com.renvonix.drawing;
 
 using com.renvonix.rose;
 using com.renvonix.design.rose;
-using com.renvonix.engineering.rose;
 using com.renvonix.drawing.rose;
 
 namespace com.renvonix.design.rose.v9

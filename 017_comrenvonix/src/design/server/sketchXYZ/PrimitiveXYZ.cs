@@ -72,7 +72,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			this.figure = figure;
 			this.headerProperties = headerProperties;
 		}
-		public override com.renvonix.geometry.FigureXYZ getFigure()
+		public virtual com.renvonix.geometry.FigureXYZ getFigure()
 		{
 			return figure;
 		}
@@ -87,7 +87,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		/// must check the result. The centre, start and end are mapped one by one, and the winding
 		/// flag is carried over unchanged.
 		/// </summary>
-		public override com.renvonix.geometry.FigureUV getPlanarFigure(com.renvonix.geometry.PlaneXYZ plane)
+		public virtual com.renvonix.geometry.FigureUV getPlanarFigure(com.renvonix.geometry.PlaneXYZ plane)
 		{
 			com.renvonix.geometry.FigureXYZ psrcfigure = getFigure();
 
@@ -128,7 +128,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			return findNearestReferencePointLocal(point);
 		}
 		
-		public override com.renvonix.geometry.LineStyle getLineStyle(com.renvonix.engineering.EntityLayerManager layerManager)
+		public virtual com.renvonix.geometry.LineStyle getLineStyle(com.renvonix.engineering.EntityLayerManager layerManager)
 		{
 			return headerProperties.getLineStyle(layerManager);
 		}
@@ -160,7 +160,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			return (com.fenvovio.jgl.Sequence) secondaryReferenceFigures.MemberwiseClone();
 		}
 		
-		public override bool isDriven()
+		public virtual bool isDriven()
 		{
 			// A primitive counts as driven exactly when a source object has been set.
 			return source != null?true:false;
@@ -230,7 +230,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		}
 		
 		
-		public override com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
+		public virtual com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
 			return headerProperties;
 		}
@@ -297,7 +297,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			this.figure = figure;
 		}
-		public override void setHeaderProperties(com.renvonix.engineering.EntityHeaderProperties headerProperties)
+		public virtual void setHeaderProperties(com.renvonix.engineering.EntityHeaderProperties headerProperties)
 		{
 			this.headerProperties = headerProperties;
 		}

@@ -593,7 +593,7 @@ namespace com.renvonix.design.server.sketchXYZ
             this.name = name;
         }
 
-public virtual com.renvonix.utils.Restorer removeDimensionPrimitive(com.renvonix.design.sketchXYZ.DimensionPrimitiveXYZ primitive) {
+public virtual com.renvonix.utils.Restorer removeDimensionPrimitive(com.renvonix.design.server.sketchXYZ.DimensionPrimitiveXYZ primitive) {
         int index = dimensionPrimitives.indexOf (primitive);
         dimensionPrimitives.@remove((System.Object) primitive);
 		DimensionPrimitiveRestorer memento = index < 0 ? null : (new SketchXYZ.DimensionPrimitiveRestorer(this, index, primitive));

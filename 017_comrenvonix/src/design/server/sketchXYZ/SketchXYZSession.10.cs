@@ -5,16 +5,11 @@ using Double = System.Double;
 using com.ms.vjsharp.lang;
 
 using com.renvonix.utils;
-using com.renvonix.utils.entity;
-using com.renvonix.math;
-using com.renvonix.persistence;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
-using com.renvonix.streaming;
 using com.renvonix.security;
 using com.ms.vjsharp.cor;
 using Int16 = System.Int16;
-using ConcreteFactory = com.renvonix.streaming.ConcreteFactory;
 
 namespace com.renvonix.design.server.sketchXYZ
 {
@@ -93,7 +88,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -154,7 +149,7 @@ namespace com.renvonix.design.server.sketchXYZ
             }
 
             [JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -289,7 +284,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -359,7 +354,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -456,7 +451,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -530,7 +525,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -599,7 +594,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -670,7 +665,7 @@ namespace com.renvonix.design.server.sketchXYZ
             }
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -733,7 +728,7 @@ namespace com.renvonix.design.server.sketchXYZ
             }
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -804,7 +799,7 @@ namespace com.renvonix.design.server.sketchXYZ
             }
 
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -873,7 +868,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();
@@ -943,7 +938,7 @@ namespace com.renvonix.design.server.sketchXYZ
              * is not; therefore, the original object and its clone refer to the same object.
              */
 			[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override System.Object MemberwiseClone()
+            public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone((System.Object) this);
                 System.Object result = base.MemberwiseClone();

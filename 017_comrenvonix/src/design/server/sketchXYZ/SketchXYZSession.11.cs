@@ -1,5 +1,5 @@
 using System;
-using com.ms.vjsharp.cor;using com.ms.vjsharp.lang;using com.ms.vjlangproxy;
+using com.ms.vjsharp.cor;using com.ms.vjsharp.lang;
 
 namespace com.renvonix.design.server.sketchXYZ
 {

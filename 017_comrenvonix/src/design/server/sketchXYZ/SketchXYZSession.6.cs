@@ -6,46 +6,19 @@ using com.fenvovio.jgl;
 using java.util;
 using java.text;
 
-using com.renvonix.valreVodesign;
-using com.renvonix.apps.imagerender;
-using com.renvonix.apps.model;
-using com.renvonix.bridge.client;
-using com.renvonix.bridge.server;
-using com.renvonix.common;
-using com.renvonix.common.pdf;
-using com.renvonix.common.dxf;
-using com.renvonix.common.indigo;
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.dcm;
 using com.renvonix.design;
-using com.renvonix.design.file;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.sketchXYZ.undo;
-using com.renvonix.design.utils;
-using com.renvonix.document.common;
-using com.renvonix.document.common.model;
-using com.renvonix.document.common.model.xml;
 using com.renvonix.engineering;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
-using com.renvonix.geometry.char2d;
-using com.renvonix.mcae.MCAE;
-using com.renvonix.nativeUI.file;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
-using com.renvonix.operations;
 using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
-using com.renvonix.persistence.file;
 using com.renvonix.server;
-using com.renvonix.server.design;
-using com.renvonix.server.executive;
-using com.renvonix.design.server.file;
-using com.renvonix.sketch.server;
-using com.renvonix.server.util;
-using com.renvonix.studio.sketchy;
-using com.renvonix.util;
 
 namespace com.renvonix.design.server.sketchXYZ
 {

@@ -440,7 +440,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 Object o = base.MemberwiseClone();
@@ -569,7 +569,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 Object o = base.MemberwiseClone();
@@ -602,7 +602,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 Object o = base.MemberwiseClone();
@@ -691,7 +691,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone()
+            public virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 Object o = base.MemberwiseClone();

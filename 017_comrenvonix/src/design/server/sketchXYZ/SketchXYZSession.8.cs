@@ -59,7 +59,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -119,7 +119,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -302,7 +302,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -355,7 +355,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -408,7 +408,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -461,7 +461,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -514,7 +514,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -567,7 +567,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -620,7 +620,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();
@@ -798,7 +798,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-			override public System.Object MemberwiseClone()
+			virtual public System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object tmpObj = base.MemberwiseClone();

@@ -1,14 +1,8 @@
 using System;
-using com.renvonix.collections;
 using com.renvonix.constraint;
 using com.renvonix.constraint.server;
-using com.renvonix.ent.server;
-using com.renvonix.feature;
-using com.renvonix.features.server;
 using com.renvonix.geometry;
-using com.renvonix.server.sketch;
 using com.renvonix.topology.server;
-using com.renvonix.utils.monitor;
 using com.renvonix.engineering.server;
 using com.renvonix.utils;
 

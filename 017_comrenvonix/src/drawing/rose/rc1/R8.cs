@@ -16,7 +16,6 @@ namespace com.renvonix.drawing.rose.rc1 {
 	using CircleUV = com.renvonix.geometry.CircleUV;
 	using AngleUV = com.renvonix.geometry.AngleUV;
 	using PrincipalView = com.renvonix.drawing.server.PrincipalView;
-	using RoseObjectWrapper = com.renvonix.rose.RoseObjectWrapper;
 	using RepositoryVersionReference = com.renvonix.repository.RepositoryVersionReference;
 	using HashMap = com.fenvovio.jgl.HashMap;
 

@@ -2,7 +2,6 @@ namespace com.renvonix.parametrics.rose.v6
 {
 	using com.renvonix.engineering.server;
 	using com.renvonix.executive;
-	using com.renvonix.executive.server;
 	using com.renvonix.rose;
 	
 	using com.renvonix.parametrics.server;

@@ -15,7 +15,6 @@ namespace com.renvonix.parametrics.rose.v6 {
     using com.renvonix.rose;
     using com.renvonix.parametrics.rose;
     using com.renvonix.utils;
-    using com.renvonix.utils.debug;
 
     /// <summary>
     /// Imports integer parameters only; export is a no-op, so a round trip through this sponsor

@@ -15,7 +15,6 @@ namespace com.renvonix.parametrics.rose.v6 {
     using com.renvonix.rose;
     using com.renvonix.parametrics.rose;
     using com.renvonix.utils;
-    using com.renvonix.utils.debug;
     using com.renvonix.engineering.server;
     using com.renvonix.engineering;
     using com.renvonix.design.rose;

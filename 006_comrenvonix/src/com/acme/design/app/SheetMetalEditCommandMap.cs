@@ -1,4 +1,3 @@
-using com.acme.engineering.app;
 using com.fenvovio.jgl;
 
 namespace com.acme.design.app

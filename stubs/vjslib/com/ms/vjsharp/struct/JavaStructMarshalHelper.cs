@@ -16,13 +16,13 @@ namespace com.ms.vjsharp.@struct
 		}
 
 		/// <summary>A string field read from a struct's helper: J# strings are System.String.</summary>
-		public static object marshalToJavaString(string value)
+		public static string marshalToJavaString(string value)
 		{
 			return value;
 		}
 
 		/// <summary>A string field written to a struct's helper.</summary>
-		public static object marshalToSystemString(string value)
+		public static string marshalToSystemString(string value)
 		{
 			return value;
 		}

@@ -58,6 +58,11 @@ namespace com.ms.wfc.app
 		/// <summary>One of MeasurementSystem's values.</summary>
 		public virtual int getMeasurementSystem()
 		{
+			// The invariant culture has no region of its own; its measures are metric.
+			if (culture.Name.Length == 0)
+			{
+				return MeasurementSystem.METRIC;
+			}
 			return new System.Globalization.RegionInfo(culture.IsNeutralCulture ? System.Globalization.CultureInfo.CreateSpecificCulture(culture.Name).Name : culture.Name).IsMetric ? MeasurementSystem.METRIC : MeasurementSystem.US;
 		}
 

@@ -46,6 +46,12 @@ namespace com.ms.wfc.app
 
 		public static string getComputerName() => System.Environment.MachineName;
 
+		public static global::com.ms.wfc.ui.Point get3DBorderSize()
+		{
+			System.Drawing.Size s = System.Windows.Forms.SystemInformation.Border3DSize;
+			return new global::com.ms.wfc.ui.Point(s.Width, s.Height);
+		}
+
 		public static int getMouseWheelScrollLines()
 		{
 			return System.Windows.Forms.SystemInformation.MouseWheelScrollLines;

@@ -86,6 +86,12 @@ namespace com.ms.wfc.io
             return System.IO.Path.HasExtension(path);
         }
 
+        /// <summary>A file's attribute bits, those of System.IO.FileAttributes (0x20 is the archive bit).</summary>
+        public static int getAttributes(string path)
+        {
+            return (int)System.IO.File.GetAttributes(path);
+        }
+
         /// <summary>Sets a file's attribute bits (those of System.IO.FileAttributes); 0 clears them all.</summary>
         public static void setAttributes(string path, int attributes)
         {

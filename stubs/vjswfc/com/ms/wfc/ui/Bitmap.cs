@@ -58,5 +58,59 @@ namespace com.ms.wfc.ui
 		public Bitmap(global::com.ms.wfc.io.IDataStream stream) : this(new System.Drawing.Bitmap(global::com.ms.wfc.io.DataStream.toSystemStream(stream)))
 		{
 		}
+
+		private bool transparent;
+
+		private Color transparentColor;
+
+		/// <summary>Draw with the transparent color (set, else the bottom-left pixel's) left out.</summary>
+		public virtual void setTransparent(bool value)
+		{
+			transparent = value;
+			if (value)
+			{
+				this.value.MakeTransparent(transparentColor != null ? transparentColor.toSystem() : this.value.GetPixel(0, this.value.Height - 1));
+			}
+		}
+
+		public virtual bool getTransparent()
+		{
+			return transparent;
+		}
+
+		public virtual void setTransparentColor(Color color)
+		{
+			transparentColor = color;
+			if (transparent)
+			{
+				value.MakeTransparent(color.toSystem());
+			}
+		}
+
+		public virtual Color getTransparentColor()
+		{
+			return transparentColor ?? new Color(value.GetPixel(0, value.Height - 1));
+		}
+
+		/// <summary>Writes the bitmap as a .bmp file.</summary>
+		public virtual void save(string fileName)
+		{
+			value.Save(fileName, System.Drawing.Imaging.ImageFormat.Bmp);
+		}
+
+		public virtual Color getPixel(int x, int y)
+		{
+			return new Color(value.GetPixel(x, y));
+		}
+
+		public virtual void setPixel(int x, int y, Color color)
+		{
+			if (graphics != null)
+			{
+				graphics.toSystem().Flush();
+			}
+			value.SetPixel(x, y, color.toSystem());
+		}
+
 	}
 }

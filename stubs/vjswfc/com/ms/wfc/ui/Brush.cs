@@ -5,6 +5,9 @@ namespace com.ms.wfc.ui
 	{
 		public static readonly Brush HOLLOW = new Brush(null);
 
+		/// <summary>Fills nothing (the Win32 NULL_BRUSH, as HOLLOW).</summary>
+		public static readonly Brush NULL = HOLLOW;
+
 		private readonly Color color;
 
 		public Brush(Color color)

@@ -27,6 +27,13 @@ namespace com.ms.wfc.ui
 		public static readonly Color RED = new Color(System.Drawing.Color.Red);
 		public static readonly Color WHITE = new Color(System.Drawing.Color.White);
 		public static readonly Color YELLOW = new Color(System.Drawing.Color.Yellow);
+		public static readonly Color AQUA = new Color(System.Drawing.Color.Aqua);
+		public static readonly Color CYAN = new Color(System.Drawing.Color.Cyan);
+		public static readonly Color LIME = new Color(System.Drawing.Color.Lime);
+		public static readonly Color MAGENTA = new Color(System.Drawing.Color.Magenta);
+		public static readonly Color PURPLE = new Color(System.Drawing.Color.Purple);
+		public static readonly Color WHITESMOKE = new Color(System.Drawing.Color.WhiteSmoke);
+		public static readonly Color TRANSPARENT = new Color(System.Drawing.Color.Transparent);
 
 		private readonly System.Drawing.Color value;
 

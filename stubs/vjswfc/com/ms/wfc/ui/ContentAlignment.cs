@@ -10,6 +10,9 @@ namespace com.ms.wfc.ui
 		public const int MIDDLE_LEFT = 33;
 		public const int MIDDLE_CENTER = 34;
 		public const int MIDDLE_RIGHT = 36;
+		public const int MIDDLELEFT = MIDDLE_LEFT;
+		public const int MIDDLECENTER = MIDDLE_CENTER;
+		public const int MIDDLERIGHT = MIDDLE_RIGHT;
 		public const int BOTTOM_LEFT = 65;
 		public const int BOTTOM_CENTER = 66;
 		public const int BOTTOM_RIGHT = 68;

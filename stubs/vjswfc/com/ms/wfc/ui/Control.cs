@@ -1110,6 +1110,25 @@ namespace com.ms.wfc.ui
 			dragLeaveHandler?.invoke(this, e);
 		}
 
+		/// <summary>Paints the background (WM_ERASEBKGND): by default the control's back colour.</summary>
+		public virtual void onEraseBackground(PaintEvent e)
+		{
+			Peer p = peer as Peer;
+			if (p != null)
+			{
+				p.paintBackground(e.graphics.toSystem(), e.clipRect);
+			}
+		}
+
+		/// <summary>Hands a window message to the window's default procedure.</summary>
+		public virtual void defWndProc(global::com.ms.wfc.app.Message m)
+		{
+			WF.Message raw = m.toSystem();
+			object[] args = new object[] { raw };
+			typeof(WF.Control).GetMethod("DefWndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(peer, args);
+			m.result = ((WF.Message)args[0]).Result.ToInt32();
+		}
+
 		/// <summary>Called once, when the control's window is first made.</summary>
 		public virtual void onCreateControl()
 		{
@@ -1338,6 +1357,29 @@ namespace com.ms.wfc.ui
 			protected override bool IsInputChar(char c)
 			{
 				return owner.isInputChar(c);
+			}
+
+			internal void paintBackground(System.Drawing.Graphics g, Rectangle clip)
+			{
+				base.OnPaintBackground(new WF.PaintEventArgs(g, new System.Drawing.Rectangle(clip.x, clip.y, clip.width, clip.height)));
+			}
+
+			protected override void OnPaintBackground(WF.PaintEventArgs e)
+			{
+				if (owner == null || owner.peer == null)
+				{
+					base.OnPaintBackground(e);
+					return;
+				}
+				Graphics g = new Graphics(e.Graphics);
+				try
+				{
+					owner.onEraseBackground(new PaintEvent(g, new Rectangle(e.ClipRectangle.X, e.ClipRectangle.Y, e.ClipRectangle.Width, e.ClipRectangle.Height)));
+				}
+				finally
+				{
+					g.release();
+				}
 			}
 
 			internal bool defIsInputKey(int keyData)

@@ -10,6 +10,29 @@ namespace com.ms.wfc.ui
 		public static readonly Cursor HSPLIT = new Cursor(System.Windows.Forms.Cursors.HSplit);
 		public static readonly Cursor VSPLIT = new Cursor(System.Windows.Forms.Cursors.VSplit);
 		public static readonly Cursor IBEAM = new Cursor(System.Windows.Forms.Cursors.IBeam);
+		public static readonly Cursor SIZEALL = new Cursor(System.Windows.Forms.Cursors.SizeAll);
+		public static readonly Cursor SIZEWE = new Cursor(System.Windows.Forms.Cursors.SizeWE);
+		public static readonly Cursor SIZENS = new Cursor(System.Windows.Forms.Cursors.SizeNS);
+		public static readonly Cursor SIZENWSE = new Cursor(System.Windows.Forms.Cursors.SizeNWSE);
+		public static readonly Cursor SIZENESW = new Cursor(System.Windows.Forms.Cursors.SizeNESW);
+		public static readonly Cursor APPSTARTING = new Cursor(System.Windows.Forms.Cursors.AppStarting);
+
+		/// <summary>The mouse pointer's position on the screen.</summary>
+		public static Point getPosition()
+		{
+			System.Drawing.Point p = System.Windows.Forms.Cursor.Position;
+			return new Point(p.X, p.Y);
+		}
+
+		public static void setPosition(Point p)
+		{
+			System.Windows.Forms.Cursor.Position = new System.Drawing.Point(p.x, p.y);
+		}
+
+		public static void setPosition(int x, int y)
+		{
+			System.Windows.Forms.Cursor.Position = new System.Drawing.Point(x, y);
+		}
 
 		private readonly System.Windows.Forms.Cursor value;
 

@@ -25,5 +25,21 @@ namespace com.ms.wfc.ui
 		public virtual void setMaxSize(int value) => chooser.MaxSize = value;
 
 		public virtual void setFontMustExist(bool value) => chooser.FontMustExist = value;
+
+		/// <summary>GDI+ lists only TrueType and OpenType fonts, which all scale: the list already is what this asks for.</summary>
+		public virtual void setScalableOnly(bool value)
+		{
+		}
+
+		public virtual void setShowHelp(bool value)
+		{
+			chooser.ShowHelp = value;
+		}
+
+		public virtual void setAllowScriptChange(bool value)
+		{
+			chooser.AllowScriptChange = value;
+		}
+
 	}
 }

@@ -138,13 +138,13 @@ namespace com.ms.wfc.ui
 		}
 
 		/// <summary>Paints the background: by default the back colour.</summary>
-		public virtual void onEraseBackground(PaintEvent e)
+		public override void onEraseBackground(PaintEvent e)
 		{
 			((FormPeer)getPeer()).paintBackground(e.graphics.toSystem(), e.clipRect);
 		}
 
 		/// <summary>Hands a window message to the window's default procedure.</summary>
-		public virtual void defWndProc(global::com.ms.wfc.app.Message m)
+		public override void defWndProc(global::com.ms.wfc.app.Message m)
 		{
 			WF.Message raw = m.toSystem();
 			object[] args = new object[] { raw };

@@ -37,5 +37,13 @@ namespace com.ms.wfc.ui
 		{
 			return (keyData & 0x40000) != 0;
 		}
+
+		/// <summary>The character of the key, as the key code's low byte (letters upper case unless Shift is up).</summary>
+		public virtual char getKeyChar()
+		{
+			char c = (char)(keyData & 0xFF);
+			return char.IsLetter(c) && (keyData & 0x10000) == 0 ? char.ToLowerInvariant(c) : c;
+		}
+
 	}
 }

@@ -22,9 +22,43 @@ namespace com.ms.wfc.ui
 			return color;
 		}
 
+		/// <summary>Draws nothing.</summary>
+		public static readonly Pen NULL = new Pen(null, PenStyle.NULL, 0);
+
+		private readonly int style;
+
+		/// <summary>A pen of a PenStyle (SOLID, DASH, DOT, DASHDOT, DASHDOTDOT, NULL, INSIDEFRAME).</summary>
+		public Pen(Color color, int style, int width) : this(color, width)
+		{
+			this.style = style;
+		}
+
+		public virtual int getStyle()
+		{
+			return style;
+		}
+
+		public virtual int getWidth()
+		{
+			return width;
+		}
+
 		public virtual System.Drawing.Pen toSystem()
 		{
-			return new System.Drawing.Pen(color.toSystem(), width);
+			if (color == null || style == PenStyle.NULL)
+			{
+				return new System.Drawing.Pen(System.Drawing.Color.Transparent, 0);
+			}
+			System.Drawing.Pen p = new System.Drawing.Pen(color.toSystem(), width);
+			switch (style)
+			{
+				case PenStyle.DASH: p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash; break;
+				case PenStyle.DOT: p.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot; break;
+				case PenStyle.DASHDOT: p.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDot; break;
+				case PenStyle.DASHDOTDOT: p.DashStyle = System.Drawing.Drawing2D.DashStyle.DashDotDot; break;
+				case PenStyle.INSIDEFRAME: p.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset; break;
+			}
+			return p;
 		}
 
 		/// <summary>A pen holds no system resources here; nothing to free.</summary>

@@ -59,5 +59,16 @@ namespace com.ms.wfc.ui
 		public virtual void removeOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler h) => selectedIndexChanged = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(selectedIndexChanged, h);
 
 		public virtual void onSelectedIndexChanged(global::com.ms.wfc.core.Event e) => selectedIndexChanged?.invoke(this, e);
+
+		public virtual TabPage[] getTabs()
+		{
+			TabPage[] r = new TabPage[tabs().TabPages.Count];
+			for (int i = 0; i < r.Length; i++)
+			{
+				r[i] = (TabPage)Control.fromPeer(tabs().TabPages[i]);
+			}
+			return r;
+		}
+
 	}
 }

@@ -1,0 +1,7 @@
+namespace com.renvonix.acis
+{
+    /// <summary>Interface of ACISShellAdapter; it names what callers use through it.</summary>
+    public interface IACISShellAdapter
+    {
+    }
+}

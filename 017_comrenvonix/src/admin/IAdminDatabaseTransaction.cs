@@ -1,0 +1,7 @@
+namespace com.renvonix.admin
+{
+    /// <summary>Interface of AdminDatabaseBlockTransaction, AdminDatabaseDiscreteTransaction; it names what callers use through it.</summary>
+    public interface IAdminDatabaseTransaction
+    {
+    }
+}

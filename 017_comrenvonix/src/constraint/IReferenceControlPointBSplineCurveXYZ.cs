@@ -1,0 +1,7 @@
+namespace com.renvonix.constraint
+{
+    /// <summary>Interface of ApplicationControlPointBSplineCurveXYZ; it names what callers use through it.</summary>
+    public interface IReferenceControlPointBSplineCurveXYZ
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.renvonix.dcm
+{
+    /// <summary>Interface of ApplicationLineUV; it names what callers use through it.</summary>
+    public interface IApplicationLineUV
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.renvonix.design.server
+{
+    /// <summary>Interface of DesignSketchSession; it names what callers use through it.</summary>
+    public interface IDesignSketchSessionReplicatedInternal
+    {
+    }
+}

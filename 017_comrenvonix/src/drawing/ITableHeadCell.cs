@@ -1,0 +1,7 @@
+namespace com.renvonix.drawing
+{
+    /// <summary>Interface of TableHeadCell; it names what callers use through it.</summary>
+    public interface ITableHeadCell
+    {
+    }
+}
