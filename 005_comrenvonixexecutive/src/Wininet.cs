@@ -145,6 +145,20 @@ namespace com.renvonix.executive
 		}
 
 		/// <summary>
+		/// Whether this machine has a working network connection; flags[0] gets 0x02 (LAN) when it
+		/// has, 0 otherwise.
+		/// </summary>
+		public static bool InternetGetConnectedState(int[] flags, int reserved)
+		{
+			bool connected = System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable();
+			if (flags != null)
+			{
+				flags[0] = connected ? 0x02 : 0;
+			}
+			return connected;
+		}
+
+		/// <summary>
 		/// Splits a URL: scheme[0] gets its scheme name, schemeNumber[0] WinINet's number for it
 		/// (1 FTP, 3 HTTP, 4 HTTPS, 0 other) and path[0] the path with its query.
 		/// </summary>

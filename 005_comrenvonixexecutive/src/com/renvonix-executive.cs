@@ -519,6 +519,11 @@ namespace com
 
 					public const int SCHEMA_V3 = 3;
 
+					// The names the licence feature adapter (part 007) reads the same values by.
+					public const int VERSION_1 = V1, VERSION_2 = V2, VERSION_3 = V3;
+
+					public const int APPDATA_SCHEMA_V0 = SCHEMA_V0, APPDATA_SCHEMA_V1 = SCHEMA_V1, APPDATA_SCHEMA_V2 = SCHEMA_V2;
+
 					/// <summary>
 					/// Version 1 and 2 keys stop being valid after this instant, whatever expiry
 					/// date they hold.

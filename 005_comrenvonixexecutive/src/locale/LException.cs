@@ -50,6 +50,16 @@ public class LException : java.lang.Exception, ILThrowable
         : this(resourceID, new System.Object[] { positionalArgument })
     {
     }
+
+    public LException(System.String resourceID, System.Object positionalArgument1, System.Object positionalArgument2)
+        : this(resourceID, new System.Object[] { positionalArgument1, positionalArgument2 })
+    {
+    }
+
+    public LException(System.String resourceID, System.Object positionalArgument1, System.Object positionalArgument2, System.Object positionalArgument3)
+        : this(resourceID, new System.Object[] { positionalArgument1, positionalArgument2, positionalArgument3 })
+    {
+    }
     
     /// <summary>
     /// With isResourceID false, the text is kept as a literal message. Otherwise it is used as a

@@ -32,6 +32,10 @@ namespace com.renvonix.executive.locale
 		public LStringWithArguments(System.String resourceID, System.Object[] positionalArguments):this(LString.getLString(resourceID), positionalArguments)
 		{
 		}
+
+		public LStringWithArguments(System.String resourceID, System.Object positionalArgument):this(resourceID, new System.Object[] { positionalArgument })
+		{
+		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public virtual System.String toDefaultString()

@@ -960,6 +960,15 @@ namespace com.renvonix.executive.locale {
         }
 
         /// <summary>
+        /// A feature's string (for example the "Dimension" texts) is kept under its resource ID in
+        /// the same string files as every other string, and is found the same way.
+        /// </summary>
+        [JavaFlags(0x8)]
+        public static string getFeatureString(string feature, string resourceID) {
+            return getLString(resourceID).toLocalizedString();
+        }
+
+        /// <summary>
         /// Adds the locale's file and then each parent locale's file, most specific first; the
         /// managers are searched in this order.
         /// </summary>

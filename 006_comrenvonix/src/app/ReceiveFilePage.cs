@@ -11,6 +11,7 @@ using com.renvonix.executive.locale;
 using com.renvonix.utils;
 using com.ms.vjsharp.lang;
 using File = java.io.File;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.app
 {

@@ -4,7 +4,6 @@ using com.ms.dll;
 using com.ms.win32;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 
 namespace com.renvonix.printing {

@@ -27,6 +27,7 @@ using com.renvonix.repository.ui;
 using com.renvonix.utils;
 using com.renvonix.executive.locale;
 using Throwable = java.lang.Throwable;
+using Container = com.fenvovio.jgl.Container;
 
 namespace com.renvonix.ui
 {

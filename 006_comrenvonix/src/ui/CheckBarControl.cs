@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using com.ms.win32;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;

@@ -113,7 +113,7 @@ namespace com.renvonix.ui {
 		}
 
 		//*********************************************************************
-		protected override CreateParams getCreateParams() {
+		public override CreateParams getCreateParams() {
 			CreateParams createParams = base.getCreateParams();
 			// Adds the button styles 4096 and 64 (BS_PUSHLIKE and BS_ICON) to the base style.
 			createParams.style |= 4096 + 64;
@@ -122,21 +122,21 @@ namespace com.renvonix.ui {
 		}
 
 		//*********************************************************************
-		protected override void onGotFocus(Event @event) {
+		public override void onGotFocus(Event @event) {
 			base.onGotFocus(@event);
 			if (captionLabel != null)
 				captionLabel.setFont(StandardPage.BOLD_FONT);
 		}
 
 		//*********************************************************************
-		protected override void onLostFocus(Event @event) {
+		public override void onLostFocus(Event @event) {
 			base.onLostFocus(@event);
 			if (captionLabel != null)
 				captionLabel.setFont(StandardPage.NORMAL_FONT);
 		}
 
 		//*********************************************************************
-		protected override void onMouseEnter(Event @event) {
+		public override void onMouseEnter(Event @event) {
 			base.onMouseEnter(@event);
 			if (tooltip != null) {
 				tooltip.setActivate(true);
@@ -144,7 +144,7 @@ namespace com.renvonix.ui {
 		}
 
 		//*********************************************************************
-		protected override void onMouseLeave(Event @event) {
+		public override void onMouseLeave(Event @event) {
 			base.onMouseLeave(@event);
 			if (tooltip != null) {
 				tooltip.setActivate(false);

@@ -118,7 +118,7 @@ namespace com.renvonix.ui {
 		/// Swallowing the left button release keeps the native button from doing its own click
 		/// handling. onClick remains the only path that toggles the state.
 		/// </summary>
-		protected override void defWndProc(Message message) {
+		public override void defWndProc(Message message) {
 			switch (message.msg) {
 				case WM_LBUTTONUP:
 					return;
@@ -221,12 +221,12 @@ namespace com.renvonix.ui {
 		//                               Events
 		//**********************************************************************
 
-		protected override void onGotFocus(Event @event) {
+		public override void onGotFocus(Event @event) {
 			base.onGotFocus(@event);
 			setBold(true);
 		}
 		
-		protected override void onLostFocus(Event @event) {
+		public override void onLostFocus(Event @event) {
 			base.onLostFocus(@event);
 			setBold(false);
 		}
@@ -235,7 +235,7 @@ namespace com.renvonix.ui {
 		/// Toggles between 0 and 1 regardless of autoCheck or threeState. Indeterminate goes to
 		/// unchecked, since its value plus one is even.
 		/// </summary>
-		protected override void onClick(Event @event) {
+		public override void onClick(Event @event) {
 			int state = getCheckState();
 			state++;
 			state = state % 2;
@@ -254,7 +254,7 @@ namespace com.renvonix.ui {
 		/** 
 		 * Overridden. Creates an owner-drawn button.
 		 */
-		protected override CreateParams getCreateParams() {
+		public override CreateParams getCreateParams() {
 			CreateParams createParams = base.getCreateParams();
 
 			// Owner-drawn BUTTON, so all painting is done by the paint methods below.
@@ -264,7 +264,7 @@ namespace com.renvonix.ui {
 			return createParams;
 		}
 
-		protected override bool processMnemonic(char c) {
+		public override bool processMnemonic(char c) {
 			if (isMnemonic(c, getText()) && canSelect()) {
 				// A mnemonic clicks only if the control could take focus. It still counts as
 				// handled either way, so the key is not passed on.
@@ -377,10 +377,10 @@ namespace com.renvonix.ui {
 			border.dispose();
 		}
 
-		protected override void paintRaised(Graphics graphics) {
+		public override void paintRaised(Graphics graphics) {
 		}
 
-		protected override void paintFlat(Graphics graphics) {
+		public override void paintFlat(Graphics graphics) {
 			Rectangle rect = getClientRect();
 			rect = drawCheckBox(graphics, rect, true);
 			// The back colour is set after the box is drawn here, but before it in
@@ -391,7 +391,7 @@ namespace com.renvonix.ui {
 			drawFocus(graphics, Rectangle.inflate(getTextRect(graphics, rect), 1, 1));
 		}
 
-		protected override void paintSuperFlatUp(Graphics graphics) {
+		public override void paintSuperFlatUp(Graphics graphics) {
 			Rectangle rect = getClientRect();
 			graphics.setBackColor(getBackColor());
 			rect = drawCheckBox(graphics, rect, true);
@@ -400,7 +400,7 @@ namespace com.renvonix.ui {
 			drawFocus(graphics, Rectangle.inflate(getTextRect(graphics, rect), 1, 1));
 		}
 
-		protected override void paintSuperFlatDown(Graphics graphics) {
+		public override void paintSuperFlatDown(Graphics graphics) {
 			Rectangle rect = getClientRect();
 			rect = drawCheckBox(graphics, rect, true);
 			graphics.setTextColor(TEXT_COLOR);
@@ -408,7 +408,7 @@ namespace com.renvonix.ui {
 			drawFocus(graphics, Rectangle.inflate(getTextRect(graphics, rect), 1, 1));
 		}
 
-		protected override void paintDown(Graphics graphics) {
+		public override void paintDown(Graphics graphics) {
 		}
 
 		public void addOnCheckedChanged(EventHandler handler) {

@@ -8,7 +8,6 @@ namespace com.renvonix.ui {
    using com.ms.wfc;
    using com.ms.wfc.app;
    using com.ms.wfc.core;
-   using com.ms.wfc.html;
    using com.ms.wfc.ui;
    using com.ms.wfc.util;
    using com.ms.wfc.win32;

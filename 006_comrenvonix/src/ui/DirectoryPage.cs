@@ -5,7 +5,6 @@ using System.Text;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.ms.wfc.util;
 using com.fenvovio.jgl;

@@ -9,7 +9,6 @@ using com.ms.vjsharp.util;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using Microsoft.VisualBasic;

@@ -4,7 +4,6 @@ using com.ms.com;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 
 using com.renvonix.executive.locale;

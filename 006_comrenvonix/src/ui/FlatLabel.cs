@@ -5,7 +5,6 @@ using com.ms.com;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 
 namespace com.renvonix.ui

@@ -4,7 +4,6 @@ using com.ms.dll;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.io;
 using com.ms.wfc.ui;
 using com.ms.vjsharp.cor;

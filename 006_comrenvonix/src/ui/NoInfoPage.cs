@@ -1,6 +1,5 @@
 namespace com.renvonix.ui
 {
-	using com.ms.wfc.html;
 	using com.ms.wfc.app;
 	using System.ComponentModel;
 	using com.ms.wfc.core;

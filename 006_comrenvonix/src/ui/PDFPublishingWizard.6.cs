@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.win32;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.win32;
 using com.fenvovio.jgl;
 

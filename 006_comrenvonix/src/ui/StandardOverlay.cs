@@ -9,7 +9,6 @@ using com.ms.wfc.util;
 using com.ms.wfc.ui;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.renvonix.client;
 using com.renvonix.executive.locale;
 using com.renvonix.app;

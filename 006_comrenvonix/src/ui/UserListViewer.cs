@@ -6,6 +6,7 @@ using com.ms.wfc.ui;
 using com.ms.win32;
 using com.fenvovio.jgl;
 using java.io;
+using EventHandler = com.ms.wfc.core.EventHandler;
 namespace com.renvonix.ui
 {
 	public partial class UserListViewer:LocalizableControl

@@ -3,6 +3,7 @@ using com.renvonix.client;
 using com.renvonix.executive.locale;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
+using EventHandler = com.ms.wfc.core.EventHandler;
 namespace com.renvonix.ui
 {
 	public class WarningPage:StandardPage

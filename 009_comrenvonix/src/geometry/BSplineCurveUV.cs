@@ -374,6 +374,22 @@ namespace com.renvonix.geometry
 			return result;
 		}
 
+		/// <summary>
+		/// The points where the figures' meshes cross, with this curve's parameter of each point
+		/// added to thisParams and the other figure's to thatParams.
+		/// </summary>
+		public virtual Sequence getIntersections(FigureUV that, Sequence thisParams, Sequence thatParams)
+		{
+			Sequence points = base.getIntersections(that);
+			for (int i = 0; i < points.size(); i++)
+			{
+				PointUV point = (PointUV)points.at(i);
+				thisParams.add(new java.lang.Double(getParameterAtPoint(point)));
+				thatParams.add(new java.lang.Double(that.getParameterAtPoint(point)));
+			}
+			return points;
+		}
+
 		public override Sequence getIntersections(FigureUV that)
 		{
 			var intersections = getIntersections(that, new Array(), new Array());

@@ -489,6 +489,21 @@ public class CompositeFigureUV : ComplexFigureUV
     }
 
     // -----------------------------------------------------------------------
+    /// <summary>
+    /// Numbers the closed loops of this figure, starting at nextLoopIdRef[0], which is left at
+    /// the next free number; the map takes each loop figure to its java.lang.Integer number.
+    /// </summary>
+    public virtual com.fenvovio.jgl.HashMap getLoopIdMap(int[] nextLoopIdRef)
+    {
+        com.fenvovio.jgl.HashMap loopIds = new com.fenvovio.jgl.HashMap();
+        com.fenvovio.jgl.Sequence loops = getClosedFigures();
+        for (int i = 0; i < loops.size(); i++)
+        {
+            loopIds.add(loops.at(i), new java.lang.Integer(nextLoopIdRef[0]++));
+        }
+        return loopIds;
+    }
+
     public virtual FigureUV getAt(int p)
     {
         FigureUV _r__value;

@@ -68,7 +68,7 @@ namespace com.renvonix.geometry {
 
         public override ExtentUV getExtentsFromAnalyticalData()
         {
-	    ExtentUV extentUv = new ExtentUV((Sequence) this.getBoundingPoints());
+	    ExtentUV extentUv = new ExtentUV(this.getBoundingPoints());
 	    return extentUv;
         }
 

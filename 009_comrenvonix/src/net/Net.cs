@@ -568,6 +568,8 @@ public class NetException:com.renvonix.executive.locale.LRuntimeException {
     public NetException(java.lang.Throwable exception):base(exception) {
         errorCode = NO_ERROR_CODE;
     }
+    public NetException(System.Exception exception):this(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception)) {
+    }
     public override System.String ToString() {
         System.String result = new java.lang.StringBuffer().append("NetException: ").append(getMessage()).append(errorCode == NO_ERROR_CODE? "":new java.lang.StringBuffer().append(", error code = ").append(errorCode).ToString()).ToString();
         return result;

@@ -114,6 +114,16 @@ namespace com.renvonix.os {
 		 
 		public abstract  void sendEmail(Email email, bool showUI, Control parent);
 		//throws EmailException
+		/// <summary>
+		/// The adapter of this operating system, loaded by name: the Windows 95 family's, or the
+		/// NT family's for every other system.
+		/// </summary>
+		private static OSAdapter loadAdapter() {
+			String className = (System.Environment.OSVersion.Platform == System.PlatformID.Win32Windows) ?
+				"com.renvonix.os.win95.Adapter" : "com.renvonix.os.winnt.Adapter";
+			return (OSAdapter) java.lang.Class.forName(className).newInstance();
+		}
+
 		public static OSAdapter getSingleton() {
 			// The adapter is created on the first call and the same instance is returned
 			// afterwards.

@@ -894,10 +894,10 @@ namespace com.renvonix.utils
 			{
 				int[] newarray = new int[NUMBER_OF_COLORS];
 				int tlen = colors.Length;
-				Array.Copy(colors, 0, newarray, 0, tlen);
+				global::System.Array.Copy(colors, 0, newarray, 0, tlen);
 				// New slots come from the dark palette. With a 35-entry save, indices 35 to 43 are
 				// copied from DARK_BACKGROUND_ARRAY.
-				Array.Copy(DARK_BACKGROUND_ARRAY, tlen, newarray, tlen, NUMBER_OF_COLORS - tlen);
+				global::System.Array.Copy(DARK_BACKGROUND_ARRAY, tlen, newarray, tlen, NUMBER_OF_COLORS - tlen);
 				colors = newarray;
 				// The bottom background would otherwise take the dark palette's value, so it is
 				// set to the saved background to keep the old single-colour look.

@@ -288,6 +288,27 @@ public virtual void  addRuntimeProperty(string nameValue)
         }
 		
 		
+		/// <summary> Returns every property as "key=value" lines, the values of the keys listed in
+		/// encodedKeys Base64-encoded so that they stay on one line and are not read at a glance.
+		/// </summary>
+        public virtual string getAllPropertiesFormatted(string[] encodedKeys)
+        {
+            java.lang.StringBuffer formatted = new java.lang.StringBuffer();
+            java.util.Enumeration names = runtimeProperties.propertyNames();
+            while (names.hasMoreElements())
+            {
+                string name = (string) names.nextElement();
+                string value = runtimeProperties.getProperty(name);
+                if (value != null && global::System.Array.Exists(encodedKeys, key => string.Equals(key, name, global::System.StringComparison.OrdinalIgnoreCase)))
+                {
+                    value = Base64.encode(value);
+                }
+                formatted.append(name).append('=').append(value).append(global::System.Environment.NewLine);
+            }
+            return formatted.ToString();
+        }
+		
+		
 		/// <summary> This method retrieves a multi-value property, meaning that several key=value
 		/// pairs are used to store information.  Each value is separated by a ','.  This
 		/// method takes the value corresponding to the given key and builds the String[]

@@ -56,6 +56,56 @@ namespace com.renvonix.utils
 			return outerInstance;
 		}
 
+		/// <summary>
+		/// Waits until an event is signalled after the given marker and returns the new marker.
+		/// An interrupt ends the wait with InterruptedException when the notifier is interruptable
+		/// and is otherwise ignored.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual int waitForEvent(int eventMarker)
+		{
+			while (counter == eventMarker)
+			{
+				waitOnce(0L);
+			}
+			return counter;
+		}
+
+		/// <summary>
+		/// As waitForEvent(int), but gives up after timeout milliseconds and then returns -1.
+		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual int waitForEvent(int eventMarker, long timeout)
+		{
+			long deadline = java.lang.System.currentTimeMillis() + timeout;
+			while (counter == eventMarker)
+			{
+				long remaining = deadline - java.lang.System.currentTimeMillis();
+				if (remaining <= 0L)
+				{
+					return -1;
+				}
+				waitOnce(remaining);
+			}
+			return counter;
+		}
+
+		private void waitOnce(long timeout)
+		{
+			try
+			{
+				if (timeout > 0L)
+					global::com.ms.vjsharp.lang.ObjectImpl.wait(this, timeout);
+				else
+					global::com.ms.vjsharp.lang.ObjectImpl.wait(this);
+			}
+			catch (java.lang.InterruptedException)
+			{
+				if (isInterruptable)
+					throw;
+			}
+		}
+
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public new virtual object MemberwiseClone()
 		{

@@ -655,6 +655,28 @@ using _System = System;
             this.enabled = enabled;
         }
 
+        /// <summary>
+        /// Hands the argument to the observer, through its thread broker when it has one (waiting
+        /// for it, or not when updates are asynchronous), else on this thread. A collected
+        /// observer gets nothing.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(0)]
+        public virtual void updateObserver(System.Object argument) {
+            IExtendedObserver observer = getObserver();
+            if (observer == null) {
+                return;
+            }
+            if (threadBroker == null) {
+                new UpdateFunctionA(this, observer, argument).execute(null, null);
+            }
+            else if (asyncUpdates) {
+                threadBroker.executeAsync(observer, new UpdateFunctionB(this, observer, argument), null, null);
+            }
+            else {
+                threadBroker.execute(observer, new UpdateFunctionA(this, observer, argument), null, null);
+            }
+        }
+
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public virtual IExtendedObserver getObserver() {
             IExtendedObserver result;

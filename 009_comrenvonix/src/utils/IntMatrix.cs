@@ -69,7 +69,7 @@ namespace com.renvonix.utils
 		{
 			if (row < 0 || row >= rows)
 			{
-				throw new java.lang.ArrayIndexOutOfBoundsException(row);
+				throw new java.lang.ArrayIndexOutOfBoundsException("Row " + row);
 			}
 		}
 	}

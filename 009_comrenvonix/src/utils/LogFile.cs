@@ -51,7 +51,7 @@ namespace com.renvonix.utils
 				return s;
 			}
 		}
-		public static readonly java.lang.Integer EVENT_OPEN;
+		public static readonly java.lang.Integer EVENT_OPEN = new java.lang.Integer(1);
 		/// <summary>
 		/// 900000 ms is 15 minutes.
 		/// </summary>
@@ -61,6 +61,17 @@ namespace com.renvonix.utils
 		private readonly int backLog;
 		private com.ms.wfc.io.File todaysLogFile;
 		private int todaysDay;
+		/// <summary>
+		/// Opens today's log at basePath, rolling an older or oversized file over to numbered
+		/// copies of which backLog are kept, and has the clock check for a new day.
+		/// </summary>
+		public LogFile(string basePath, int backLog)
+		{
+			this.basePath = basePath;
+			this.backLog = backLog;
+			openLogFile();
+			registerLogFile(this);
+		}
 		public override bool Equals(object that)
 		{
 			bool result;

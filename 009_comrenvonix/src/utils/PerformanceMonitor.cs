@@ -115,6 +115,10 @@ namespace com.renvonix.utils
 		[DllImport("pdh", EntryPoint = "PdhCollectQueryData", CharSet = CharSet.Unicode, SetLastError = true)]
 		private static extern int PdhCollectQueryData(int hQuery);
 
+		[DllImport("pdh", EntryPoint = "PdhGetFormattedCounterValue", CharSet = CharSet.Unicode, SetLastError = true)]
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		private static extern int md(int hCounter, int dwFormat, [In][Out] int[] lpdwType, [In][Out] PDH_FMT_COUNTERVALUE.PDH_FMT_COUNTERVALUEHelper pValue);
+
 		[DllImport("MSVCRT", EntryPoint = "setlocale", CharSet = CharSet.Ansi)]
 		private static extern int setlocale(int i, int locale);
 

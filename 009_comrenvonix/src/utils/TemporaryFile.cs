@@ -25,10 +25,6 @@ namespace com.renvonix.utils
 		}
 		
 		/// <summary>
-		/// Takes the text between the first and last underscore, so "ad_123_7.tmp" gives "123"; a
-		/// name with a single underscore gives an empty string.
-		/// </summary>
-		/// <summary>
 		/// This process's id as text, taken once; temporary file names carry it so that files of
 		/// dead processes can be told apart.
 		/// </summary>
@@ -41,6 +37,10 @@ namespace com.renvonix.utils
 			return processID;
 		}
 
+		/// <summary>
+		/// Takes the text between the first and last underscore, so "ad_123_7.tmp" gives "123"; a
+		/// name with a single underscore gives an empty string.
+		/// </summary>
 		private static System.String getPIDFromFileName(System.String fileName)
 		{
 			int i;

@@ -31,6 +31,8 @@ namespace com.renvonix.utils
 		    /// </summary>
 		    public UserNotFoundException(System.String userName):this(new User(userName)) { }
 
+		    public UserNotFoundException(User user):base("User not found: " + user, false) { this.user = user; }
+
 
 		/// <exception cref="CloneNotSupportedException">
 		/// </exception>

@@ -29,15 +29,15 @@ ApplicationBSplineCurveXYZ
 		setBSpline(curve);
 	}
 	// return the underlying bspline curve
-	public override BSplineCurveXYZ
+	public virtual BSplineCurveXYZ
 	getBSpline() {
 		return curve;
 	}
-	public override void
+	public virtual void
 	addDependentBSplineCurveXYZ( IBSplineCurve bSplineCurve ) {
 		addDependent(bSplineCurve);
 	}
-	public override bool
+	public virtual bool
 	removeDependentBSplineCurveXYZ( IBSplineCurve bSplineCurve ) {
 		return removeDependent(bSplineCurve);
 	}

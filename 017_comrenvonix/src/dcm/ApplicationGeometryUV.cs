@@ -117,6 +117,77 @@ namespace com.renvonix.dcm
 			return result;
 		}
 
+		// The solver's queries: each hands the implement method's answer back through the
+		// one-element arrays.
+		public void getBasePoint(double[] pU, double[] pV)
+		{
+			com.renvonix.geometry.PointUV point = implementGetBasePoint();
+			pU[0] = point.u;
+			pV[0] = point.v;
+		}
+
+		public void getCircleCenter(double[] pU, double[] pV)
+		{
+			com.renvonix.geometry.PointUV center = implementGetCircleCenter();
+			pU[0] = center.u;
+			pV[0] = center.v;
+		}
+
+		public void getEllipseCenter(double[] u, double[] v)
+		{
+			com.renvonix.geometry.PointUV center = implementGetEllipseCenter();
+			u[0] = center.u;
+			v[0] = center.v;
+		}
+
+		/// <summary>The unit direction of the major axis.</summary>
+		public void getEllipseDirection(double[] u, double[] v)
+		{
+			com.renvonix.geometry.AngleUV angle = implementGetEllipseMajorAxisAngle();
+			u[0] = angle.getCosine();
+			v[0] = angle.getSine();
+		}
+
+		public void getLineDirection(double[] pU, double[] pV)
+		{
+			com.renvonix.geometry.VectorUV direction = implementGetLineDirection();
+			pU[0] = direction.u;
+			pV[0] = direction.v;
+		}
+
+		public void getPointPoint(double[] pU, double[] pV)
+		{
+			com.renvonix.geometry.PointUV point = implementGetPointPoint();
+			pU[0] = point.u;
+			pV[0] = point.v;
+		}
+
+		public void getOffsetDistance(int parentReference, double[] distance)
+		{
+			implementGetOffsetDistance(parentReference, distance);
+		}
+
+		public void getOffsetOrientation(int parentReference, int[] orientation)
+		{
+			implementGetOffsetOrientation(parentReference, orientation);
+		}
+
+		public void getParametricNDiscon(int[] ncondis)
+		{
+			implementGetParametricNDiscon(ncondis);
+		}
+
+		public void updateOffsetData(int parentReference, int side, double distance, int mask)
+		{
+			implementUpdateOffsetData(parentReference, side, distance, mask);
+		}
+
+		/// <summary>The solver moved the geometry by this transform.</summary>
+		public void transform(double m00, double m01, double m10, double m11, double m20, double m21)
+		{
+			implementTransform(new com.renvonix.geometry.TransformUV(m00, m01, m10, m11, m20, m21));
+		}
+
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public double getCircleRadius()
 		{

@@ -291,6 +291,110 @@ namespace com.renvonix.dcm
 			return this.implementGetCircleRadius();
 		}
 
+		// The solver's queries: each hands the implement method's answer back through the
+		// one-element arrays.
+		public void getBasePoint(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetBasePoint(), pX, pY, pZ);
+		}
+
+		public void getCircleAxis(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetCircleAxis(), pX, pY, pZ);
+		}
+
+		public void getCircleCenter(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetCircleCenter(), pX, pY, pZ);
+		}
+
+		/// <summary>The axis origin and direction, then the radius, sine and cosine of the cone.</summary>
+		public void getConeData(double[] pX, double[] pY, double[] pZ, double[] aX, double[] aY, double[] aZ, double[] r, double[] s, double[] c)
+		{
+			ConeXYZ cone = implementGetConeData();
+			put(cone.getAxis().origin, pX, pY, pZ);
+			put(cone.getAxis().direction, aX, aY, aZ);
+			r[0] = cone.getRadius();
+			s[0] = cone.getSine();
+			c[0] = cone.getCosine();
+		}
+
+		public void getCylinderAxis(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetCylinderAxis(), pX, pY, pZ);
+		}
+
+		public void getCylinderCenter(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetCylinderCenter(), pX, pY, pZ);
+		}
+
+		/// <summary>The center, the normal of the ellipse's plane, the major axis direction and both radii.</summary>
+		public void getEllipseData(double[] pX, double[] pY, double[] pZ, double[] aX, double[] aY, double[] aZ, double[] major_RadiusX, double[] major_RadiusY, double[] major_RadiusZ, double[] majorRadius, double[] minorRadius)
+		{
+			EllipticalFigureXYZ ellipse = implementGetEllipseData();
+			put(ellipse.getCenter(), pX, pY, pZ);
+			put(ellipse.getBasePlane().normal, aX, aY, aZ);
+			put(ellipse.getMajorAxis().getLineDirection(), major_RadiusX, major_RadiusY, major_RadiusZ);
+			majorRadius[0] = ellipse.getMajorRadius();
+			minorRadius[0] = ellipse.getMinorRadius();
+		}
+
+		public void getLineDirection(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetLineDirection(), pX, pY, pZ);
+		}
+
+		public void getPlaneNormal(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetPlaneNormal(), pX, pY, pZ);
+		}
+
+		public void getPlanePoint(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetPlanePoint(), pX, pY, pZ);
+		}
+
+		public void getPointPoint(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetPointPoint(), pX, pY, pZ);
+		}
+
+		public void getSphereCenter(double[] pX, double[] pY, double[] pZ)
+		{
+			put(implementGetSphereCenter(), pX, pY, pZ);
+		}
+
+		/// <summary>The center, the normal and both radii; the torus type is left as it is.</summary>
+		public void getToroidData(double[] pX, double[] pY, double[] pZ, double[] aX, double[] aY, double[] aZ, double[] majorRadius, double[] minorRadius, int[] torusType)
+		{
+			ToroidXYZ toroid = implementGetToroidData();
+			put(toroid.getCenter(), pX, pY, pZ);
+			put(toroid.getNormal(), aX, aY, aZ);
+			majorRadius[0] = toroid.getMajorRadius();
+			minorRadius[0] = toroid.getMinorRadius();
+		}
+
+		/// <summary>The solver moved the geometry; its 4x4 matrix is read as DimensionSystemAdapterXYZ.getTransform reads it.</summary>
+		public void transform(double m00, double m01, double m02, double m03, double m10, double m11, double m12, double m13, double m20, double m21, double m22, double m23, double m30, double m31, double m32, double m33)
+		{
+			implementTransform(new TransformXYZ(m00, m10, m20, m01, m11, m21, m02, m12, m22, m03, m13, m23));
+		}
+
+		private static void put(PointXYZ point, double[] x, double[] y, double[] z)
+		{
+			x[0] = point.x;
+			y[0] = point.y;
+			z[0] = point.z;
+		}
+
+		private static void put(VectorXYZ vector, double[] x, double[] y, double[] z)
+		{
+			x[0] = vector.x;
+			y[0] = vector.y;
+			z[0] = vector.z;
+		}
+
 		/// <summary>
 		/// Retrieve the radius for any cylinder (or cone)  involved in the solution. This could either
 		/// be adjusted radius to match a (natural) model value or it could be the radius of a mere

@@ -19,7 +19,7 @@ namespace com.renvonix.dcm
 	/// any handlers registered. Every other router is left empty, and most handlers add no points,
 	/// so most pairs return an empty holder.
 	/// </summary>
-	public sealed class DCMCalculatorXYZ : CalculatorXYZ
+	public sealed partial class DCMCalculatorXYZ : CalculatorXYZ
 	{
 		private static readonly double EPSILON;
 		private const string CONSTANT_EXPRESSION_NAME = "CALCULATEDCONSTANTVALUE";
@@ -405,7 +405,7 @@ namespace com.renvonix.dcm
 		{
 		}
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public virtual object MemberwiseClone()
+		public object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
 			object result = base.MemberwiseClone();

@@ -19,7 +19,7 @@ namespace com.renvonix.dcm
 	public sealed class DCMPackage : com.renvonix.utils.Package, IAutoSingleton
 	{
 		[JavaFlags(32778)]
-		[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		private static java.lang.Class classLock;
 		/// <summary>
 		/// Registers with the application context before the members are forced to initialize, so
@@ -178,7 +178,7 @@ namespace com.renvonix.dcm
 		public class DCMPackageComHost:ComHost
 		{
 			[JavaFlags(32770)]
-			[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			private DCMPackage outer;
 			[JavaFlags(4)]
 			public override void initializeRootObject()

@@ -60,6 +60,94 @@ namespace DCMUTILSLib
 		public int enquireSplineProperties(IApplicationGeometryUV spline, ref int controlPointCount, ref int degree, ref int rationality, ref int periodicity, ref int knotCount) { return NOT_SUPPORTED; }
 		public int enquireSplineData(IApplicationGeometryUV spline, int controlPointCount, int startIndex, int endIndex, int degree, int rationality, int periodicity, int knotCount, ref System.Array weights, ref System.Array controlPoints, ref System.Array knots, ref System.Array ids) { return NOT_SUPPORTED; }
 
+		private readonly System.Collections.Generic.Dictionary<int, IApplicationGeometryUV> sets = new System.Collections.Generic.Dictionary<int, IApplicationGeometryUV>();
+		private readonly System.Collections.Generic.Dictionary<IApplicationGeometryList, System.Collections.Generic.List<IApplicationGeometryUV>> lists = new System.Collections.Generic.Dictionary<IApplicationGeometryList, System.Collections.Generic.List<IApplicationGeometryUV>>();
+
+		public void initialize() { }
+		public void terminate() { }
+
+		public void reset()
+		{
+			sets.Clear();
+			lists.Clear();
+		}
+
+		public void setResolution(double linear, double size) { }
+		public void setOption(int option) { }
+		public void addGeometryNode(IApplicationGeometryUV geometry) { geometry.setReference(nodes.add(geometry)); }
+
+		public void eraseGeometryNode(IApplicationGeometryUV geometry)
+		{
+			nodes.remove(geometry.getReference());
+			sets.Remove(geometry.getReference());
+		}
+
+		public int getGeometryNodeStatus(IApplicationGeometryUV geometry) { return 0; }
+
+		public IApplicationGeometryUV getSetForGeometry(IApplicationGeometryUV geometry)
+		{
+			IApplicationGeometryUV set;
+			sets.TryGetValue(geometry.getReference(), out set);
+			return set;
+		}
+
+		public int check(IApplicationDimensionUV dimension, IApplicationGeometryUV geometryA, IApplicationGeometryUV geometryB, IApplicationGeometryUV geometryC, IApplicationGeometryUV geometryD) { return 0; }
+		public int checkDirectedDistance(IApplicationGeometryUV geometryA, IApplicationGeometryUV geometryB, double directionU, double directionV) { return 0; }
+		public bool changeChirality(IApplicationDimensionUV dimension) { return false; }
+		public System.Array getDimensionsForGeometry(IApplicationGeometryUV geometry) { return nodes.linkedTo(geometry.getReference()); }
+		public System.Array getGeometriesForDimension(IApplicationDimensionUV dimension) { return nodes.linksOf(dimension.getReference()); }
+
+		/// <summary>The geometries that share a dimension with the given one.</summary>
+		public System.Array getGeometriesForGeometry(IApplicationGeometryUV geometry)
+		{
+			System.Collections.Generic.List<int> result = new System.Collections.Generic.List<int>();
+			foreach (int dimension in nodes.linkedTo(geometry.getReference()))
+				foreach (int other in nodes.linksOf(dimension))
+					if (other != geometry.getReference() && !result.Contains(other))
+						result.Add(other);
+			return result.ToArray();
+		}
+
+		public void addGeometryList(IApplicationGeometryList list, IApplicationGeometryUV geometry)
+		{
+			System.Collections.Generic.List<IApplicationGeometryUV> members;
+			if (!lists.TryGetValue(list, out members))
+				lists[list] = members = new System.Collections.Generic.List<IApplicationGeometryUV>();
+			members.Add(geometry);
+		}
+
+		public void removeGeometryList(IApplicationGeometryList list) { lists.Remove(list); }
+		public void evaluate(IApplicationGeometryList list, int solvingMode) { }
+		public bool reEvaluate(IApplicationGeometryList list, bool status, int solvingMode) { return true; }
+		public void undoEvaluation(int undoMode) { }
+		public void dynamicEvaluateDrag1(IApplicationGeometryUV geometry, double m00, double m01, double m10, double m11, double m20, double m21, int dragTransformType, int dragOptionType, ref int constraintIssue) { constraintIssue = 0; }
+
+		/// <summary>Nothing is solved, so every geometry's transform is the identity.</summary>
+		public void transform(IApplicationGeometryUV geometry, ref double m00, ref double m01, ref double m10, ref double m11, ref double m20, ref double m21)
+		{
+			m00 = m11 = 1.0;
+			m01 = m10 = m20 = m21 = 0.0;
+		}
+
+		public int getConstraintBalance(ref int dofs, ref int constraints, ref int rigidBody)
+		{
+			dofs = constraints = rigidBody = 0;
+			return 0;
+		}
+
+		public int getUnderdefinedStatus(IApplicationGeometryUV geometry) { return 0; }
+		public void addAutoDimensionOption(int geometryType1, int geometryType2, int dimensionType, int maskOption, ref System.Array geometries1, ref System.Array geometries2, double directionU, double directionV) { }
+
+		/// <summary>Nothing is solved, so no dimension is proposed to the manager.</summary>
+		public int autoDimension(IApplicationAutoDimManagerUV manager) { return 0; }
+
+		public int addSpline(IApplicationGeometryUV spline, int controlPointCount, int degree, int periodicity, int rationality, int rigidity, ref System.Array knots, ref System.Array controlPoints, ref System.Array weights) { return NOT_SUPPORTED; }
+		public int updateSpline(IApplicationGeometryUV spline, int controlPointCount, int degree, int periodicity, int rationality, int rigidity, ref System.Array knots, ref System.Array controlPoints, ref System.Array weights) { return NOT_SUPPORTED; }
+		public int updateSplineRigidity(IApplicationGeometryUV spline, int rigidity) { return NOT_SUPPORTED; }
+		public int updateSplineSlope(IApplicationGeometryUV spline, double parameter, double slopeU, double slopeV) { return NOT_SUPPORTED; }
+		public void writeDebugFile(string fileName) { }
+		public bool writeJournal(string fileName, int options) { return false; }
+
 		private static int referenceOf(IApplicationGeometryUV geometry)
 		{
 			return geometry == null ? 0 : geometry.getReference();

@@ -15,7 +15,6 @@ using com.ms.wfc.ui;
 using com.ms.com;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.util;
 using com.ms.win32;
 using com.ms.wfc.data;

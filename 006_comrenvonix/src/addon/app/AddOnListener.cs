@@ -345,7 +345,7 @@ namespace com.renvonix.addon.app
 		
 		
 		override
-		public void  startChording(int currentX, int currentY)
+		protected void  startChording(int currentX, int currentY)
 		{
 			try
 			{
@@ -368,7 +368,7 @@ namespace com.renvonix.addon.app
 		
 		
 		override
-		public void  updateChordLocation(int currentX, int currentY)
+		protected void  updateChordLocation(int currentX, int currentY)
 		{
 			try
 			{
@@ -391,7 +391,7 @@ namespace com.renvonix.addon.app
 		
 		
 		override
-		public void  stopChording(int currentX, int currentY)
+		protected void  stopChording(int currentX, int currentY)
 		{
 			try
 			{
@@ -418,7 +418,7 @@ namespace com.renvonix.addon.app
 		/// exception reports it as unhandled.
 		/// </summary>
 		override
-		public bool handleKeyDown(com.ms.wfc.ui.KeyEvent @event)
+		protected bool handleKeyDown(com.ms.wfc.ui.KeyEvent @event)
 		{
 			try
 			{
@@ -443,7 +443,7 @@ namespace com.renvonix.addon.app
 		}
 		
 		override
-		public bool handleKeyUp(com.ms.wfc.ui.KeyEvent @event)
+		protected bool handleKeyUp(com.ms.wfc.ui.KeyEvent @event)
 		{
 			try
 			{

@@ -186,7 +186,7 @@ public class AssemblyExplodedViewListener : PartInstanceListener
         return false;
     }
     //--------------------------------------------------------------------------
-    public override void startChording(int currentX, int currentY)
+    protected override void startChording(int currentX, int currentY)
     {
         // The viewer is told a view change has started before the base chording begins, and
         // stopChording tells it to stop after the base finishes, keeping the two calls nested.
@@ -194,7 +194,7 @@ public class AssemblyExplodedViewListener : PartInstanceListener
         base.startChording(currentX, currentY);
     }
     //--------------------------------------------------------------------------
-    public override void stopChording(int currentX, int currentY)
+    protected override void stopChording(int currentX, int currentY)
     {
         base.stopChording(currentX, currentY);
         getViewer().stopChangingView();
@@ -273,7 +273,7 @@ public class AssemblyExplodedViewListener : PartInstanceListener
     /**
      * @see PartInstanceListener#updateChordLocation(int,int)
      */
-    public override void updateChordLocation(int currentX, int currentY)
+    protected override void updateChordLocation(int currentX, int currentY)
     {
         // During chording no part is treated as dragged, so chording changes the view without
         // moving parts.

@@ -12,6 +12,7 @@ namespace com.renvonix.design.app {
     using com.renvonix.design.StepPDM;
     using com.renvonix.executive;
     using com.renvonix.executive.locale;
+    using EventHandler = com.ms.wfc.core.EventHandler;
 
     public class CMPersonPage : StandardPage {
         

@@ -11,6 +11,7 @@ using com.renvonix.parametrics;
 using com.renvonix.geometry;
 using com.renvonix.engineering.client;
 using com.renvonix.utils;
+using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.design.app
 {

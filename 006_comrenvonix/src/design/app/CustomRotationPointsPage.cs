@@ -234,7 +234,7 @@ namespace com.renvonix.design.app
         /// Overridden to create this page's controls.
         /// </summary>
         /// <see cref="StandardPage.onCreateHandle"/>
-        protected override void onCreateHandle(Event @event)
+        public override void onCreateHandle(Event @event)
         {
             base.onCreateHandle(@event);
         }
@@ -683,7 +683,7 @@ namespace com.renvonix.design.app
                     InitBlock(enclosingInstance);
                 }
 
-                protected override void onClosed(Event @event)
+                public override void onClosed(Event @event)
                 {
                     base.onClosed(@event);
                     // Add is enabled again however the add dialog closes, whether by OK or by
@@ -773,7 +773,7 @@ namespace com.renvonix.design.app
                 return true;
             }
 
-            protected override void onClosed(Event @event)
+            public override void onClosed(Event @event)
             {
                 base.onClosed(@event);
                 // The observer is removed on close so that it stops calling checkOk on a closed

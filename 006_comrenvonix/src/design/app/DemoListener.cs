@@ -56,7 +56,7 @@ namespace com.renvonix.design.app
 		}
 		
 		[JavaFlags(4)]
-		public override void  updateChordLocation(int currentX, int currentY)
+		protected override void  updateChordLocation(int currentX, int currentY)
 		{
 			System.Object renderingThread = getRenderingThread();
 			// Scene changes lock on the rendering thread object so they do not interleave with a

@@ -7,7 +7,6 @@ using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 
 using com.fenvovio.jgl;
 using com.renvonix.design;

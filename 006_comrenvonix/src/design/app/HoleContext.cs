@@ -22,7 +22,7 @@ namespace com.renvonix.design.app
 		{
 		}
 		
-		override protected internal void  onFirstTime()
+		override public void  onFirstTime()
 		{
 			base.onFirstTime();
 			((EngineeringContext) this).registerSelectionConnector(java.lang.Class.FromType(typeof(IDesignState)), new SelectionConnector((Selection) ((EngineeringContext) this).getCurrentSelection(), false));
@@ -37,7 +37,7 @@ namespace com.renvonix.design.app
 			((EngineeringContext) this).popContext();
 		}
 		
-		override protected internal void  onPushContext()
+		override public void  onPushContext()
 		{
 			com.renvonix.design.client.DesignContext context = ((com.renvonix.design.client.DesignContext) getDesignContext());
 			// Only a single selected element is checked; with several selected, nothing is
@@ -59,7 +59,7 @@ namespace com.renvonix.design.app
 		public class PlaneSelectionConnector:SelectionConnector
 		{
 			private HoleContext owner;
-			override protected internal void  routeSelect(Selection selection, System.Object instance, bool clearFirst)
+			override public void  routeSelect(Selection selection, System.Object instance, bool clearFirst)
 			{
 				base.routeSelect(selection, instance, clearFirst);
 				// The cast assumes this connector is only registered for PlaneInstance.

@@ -86,7 +86,7 @@ namespace com.renvonix.design.app
 		
 		//--------IPickListener------------------------------------------
 		
-		override protected internal void  onActivate()
+		override public void  onActivate()
 		{
 			HoleListener l = this;
 			// The mediator may notify observers while activating, so updateBasePlane has to know
@@ -106,7 +106,7 @@ namespace com.renvonix.design.app
 			isActivating = false;
 		}
 		
-		override protected internal void  onActiveCanvasChanged()
+		override public void  onActiveCanvasChanged()
 		{
 			HoleListener l = this;
 			// There are cases when this method is called before onActivate.
@@ -122,7 +122,7 @@ namespace com.renvonix.design.app
 		}
 		
 		
-		override protected internal void  onDeactivate()
+		override public void  onDeactivate()
 		{
 			erasePreview();
 			previewCanvas.invalidate();
@@ -152,7 +152,7 @@ namespace com.renvonix.design.app
 			base.onDeactivate();
 		}
 		
-		override protected internal BlockDefinitionPlugin getInitialPlugin()
+		override public BlockDefinitionPlugin getInitialPlugin()
 		{
 			// Node points can only be edited when something is already selected; otherwise a click
 			// places a new point.
@@ -173,7 +173,7 @@ namespace com.renvonix.design.app
 			}
 		}
 		
-		override protected internal void  executeClickCommand(int currentX, int currentY)
+		override public void  executeClickCommand(int currentX, int currentY)
 		{
 			HoleListener l = this;
 			// In SET_TOPOLOGY a click picks the end face; otherwise a DefaultPlugin click stores
@@ -249,7 +249,7 @@ namespace com.renvonix.design.app
 			}
 		}
 		
-		override protected internal bool orientViewOnActivate()
+		override public bool orientViewOnActivate()
 		{
 			// The view is turned to the plane in updateBasePlane once the base plane is known, not
 			// on activation.

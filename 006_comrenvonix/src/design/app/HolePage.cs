@@ -7,6 +7,7 @@ using com.renvonix.utils;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.design.app
 {

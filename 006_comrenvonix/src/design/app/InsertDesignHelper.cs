@@ -9,6 +9,7 @@ using com.fenvovio.jgl;
 using com.ms.wfc.ui;
 using com.ms.vjsharp.lang;
 using java.util;
+using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.design.app
 {

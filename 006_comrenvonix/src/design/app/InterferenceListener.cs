@@ -6,6 +6,7 @@ using com.renvonix.topology;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 namespace com.renvonix.design.app
 {
 	/// <summary> Interference preview listener.

@@ -9,7 +9,6 @@ namespace com.renvonix.design.app
 	using com.renvonix.geometry;
 	using com.renvonix.utils;
 	using com.ms.wfc.core;
-	using com.ms.wfc.html;
 	using com.ms.wfc.io;
 	using com.ms.wfc.ui;
 	using com.ms.win32;

@@ -276,7 +276,7 @@ namespace com.renvonix.design.app
         /// <summary>
         /// Responds to the Form Load event.
         /// </summary>
-        protected override void onCreateHandle( Event e )
+        public override void onCreateHandle( Event e )
         {
             base.onCreateHandle( e );
             this.helper.checkDialogOk();
@@ -287,7 +287,7 @@ namespace com.renvonix.design.app
         /// Stores the current interest area for this panel page.
         /// </summary>
         /// <param name="child">The control that received the focus.</param>
-        protected override void childGotFocus( Control child )
+        public override void childGotFocus( Control child )
         {
             // This starts from the current area, so focus moving to a control that is not a pick
             // list keeps the current area.
@@ -322,7 +322,7 @@ namespace com.renvonix.design.app
         /// interest area based on the GotFocus processing if their controls.        
         /// </summary>
         /// <param name="e">Arguments associated with the event.</param>       
-        protected override void onLeave( Event e )
+        public override void onLeave( Event e )
         {
             base.onLeave( e );
             // The page itself matches none of the lists, so the current interest area is set again

@@ -981,7 +981,7 @@ namespace com.renvonix.design.app
    }
   }
 
-  /*final*/public override void  updateTransform(SpaceBallController.SpaceBallEvent event_Renamed)
+  /*final*/protected override void  updateTransform(SpaceBallController.SpaceBallEvent event_Renamed)
   {
    bool relativeToOriginal;
    bool isCollaborating;

@@ -10,6 +10,7 @@ using com.renvonix.executive;
 using com.renvonix.executive.locale;
 
 using ValreVo;
+using Icon = com.ms.wfc.ui.Icon;
 namespace com.renvonix.design.app {
 public class PartPlugin : EditorPlugin {
 /// <summary>

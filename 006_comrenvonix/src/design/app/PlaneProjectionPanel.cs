@@ -8,7 +8,6 @@ namespace com.renvonix.design.app
 	using com.ms.wfc.app;
 	using com.ms.wfc.core;
 	using com.ms.wfc.data;
-	using com.ms.wfc.html;
 	using com.ms.wfc.ui;
 	using com.renvonix.engineering.ui;
 	

@@ -81,7 +81,7 @@ namespace com.renvonix.design.app
 		/// The preview is erased on the old canvas before the canvas is switched, then rebuilt and
 		/// redrawn on the new one.
 		/// </summary>
-		public override void onActiveCanvasChanged()
+		protected override void onActiveCanvasChanged()
 		{
 			this.erasePreview( previewBase );
 			this.previewCanvas = getViewer().getActiveCanvas();

@@ -14,10 +14,10 @@ using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 using com.ms.vjsharp.cor;
+using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.design.app 
 {

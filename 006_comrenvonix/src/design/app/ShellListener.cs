@@ -2,7 +2,6 @@ using com.ms.com;
 using com.ms.wfc.ui;
 using com.ms.wfc.data;
 using com.ms.wfc.app;
-using com.ms.wfc.html;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

@@ -4,7 +4,6 @@ using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.ms.wfc.data;
 using com.ms.wfc.app;
-using com.ms.wfc.html;
 using com.renvonix.utils;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
@@ -15,6 +14,7 @@ using com.renvonix.engineering;
 using com.renvonix.design.client;
 using com.fenvovio.jgl;
 using com.renvonix.parametrics;
+using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.design.app{
 /// <summary>

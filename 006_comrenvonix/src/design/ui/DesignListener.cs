@@ -68,7 +68,7 @@ namespace com.renvonix.design.ui
             viewer.setCanPickSectionedTopology(true);
         }
 
-        public override void executeSpaceBallButtonClick(SpaceBallController.SpaceBallEvent @event)
+        protected override void executeSpaceBallButtonClick(SpaceBallController.SpaceBallEvent @event)
         {
             int buttonID = @event.getButtonID();
 

@@ -28,6 +28,7 @@ using com.renvonix.repository;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
+using ApplicationContext = com.renvonix.utils.ApplicationContext;
 
 namespace com.renvonix.design.ui 
 {

@@ -106,7 +106,7 @@ namespace com.renvonix.drawing.app {
         /// <summary>
         /// The dialog OK state is checked only once the window handle exists.
         /// </summary>
-        protected override void onCreateHandle(com.ms.wfc.core.Event e) {
+        public override void onCreateHandle(com.ms.wfc.core.Event e) {
             base.onCreateHandle(e);
             helper.checkDialogOk();
         }

@@ -22,6 +22,7 @@ using com.fenvovio.jgl ;
 using java.lang ;
 
 using Cursor = com.ms.wfc.ui.Cursor ;
+using Container = com.fenvovio.jgl.Container;
 
 namespace com.renvonix.drawing.app
 {

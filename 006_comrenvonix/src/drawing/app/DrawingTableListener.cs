@@ -556,7 +556,7 @@ namespace com.renvonix.drawing.app
             }
         }
 
-        public override void processClickCommand(bool onKeyPress)
+        protected override void processClickCommand(bool onKeyPress)
         {
             // A click anywhere closes any open size edit boxes first.
             removeEditBoxes();
@@ -608,7 +608,7 @@ namespace com.renvonix.drawing.app
             }
         }
 
-        public override void processDoubleClickCommand(bool onKeyPress)
+        protected override void processDoubleClickCommand(bool onKeyPress)
         {
             int currentX = getCurrentX();
             int currentY = getCurrentY();
@@ -832,7 +832,7 @@ namespace com.renvonix.drawing.app
             }
         }
 
-        public override bool updateMoveAfterDrag()
+        protected override bool updateMoveAfterDrag()
         {
             bool result = false;
             return result;

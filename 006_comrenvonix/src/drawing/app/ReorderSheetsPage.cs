@@ -9,10 +9,10 @@ using com.renvonix.utils;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.fenvovio.jgl;
 
 using EventHandler = com.ms.wfc.core.EventHandler;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.drawing.app
 {

@@ -4,12 +4,12 @@
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.fenvovio.jgl;
 
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
 using com.renvonix.engineering.ui;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.drawing.app
 {
@@ -72,7 +72,7 @@ namespace com.renvonix.drawing.app
 		/// The label is bold only while it has focus itself. Any other child getting focus sets it
 		/// back to the normal font.
 		/// </summary>
-		protected override void childGotFocus(Control child)
+		public override void childGotFocus(Control child)
 		{
 			base.childGotFocus(child);
 			

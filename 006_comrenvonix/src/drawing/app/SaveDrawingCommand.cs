@@ -45,7 +45,7 @@ namespace com.renvonix.drawing.app
         /// The snapshot is stored only when the base pre-processing succeeds. A false result skips
         /// it and is passed on unchanged.
         /// </summary>
-        protected override bool savePreProcess()
+        public override bool savePreProcess()
 		{
             // store the snapshot in the document as its thumbnail
 			if (base.savePreProcess())

@@ -5,7 +5,6 @@ using System;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.win32;
 using com.fenvovio.jgl;
 
@@ -13,6 +12,7 @@ using com.renvonix.executive.locale;
 using com.renvonix.ui;
 
 using EventHandler = com.ms.wfc.core.EventHandler;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.drawing.app
 {
@@ -111,7 +111,7 @@ namespace com.renvonix.drawing.app
 		/// Focus is set after the base call, because the edit needs a window handle first. The
 		/// caret starts in the denominator field.
 		/// </summary>
-		protected override void onCreateControl()
+		public override void onCreateControl()
 		{
 			base.onCreateControl();
 			

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using com.ms.vjsharp.lang;
 using com.ms.wfc.app;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 
 using com.renvonix.engineering;

@@ -299,7 +299,7 @@ namespace com.renvonix.drawing.ui
 			
 		}  //  end of override 'executeDoubleClickCommand'.
 		
-		public override void  executeSpaceBallButtonClick(SpaceBallController.SpaceBallEvent @event)
+		protected override void  executeSpaceBallButtonClick(SpaceBallController.SpaceBallEvent @event)
 		{
 			int id = @event.getButtonID();
 			switch (id)

@@ -8,6 +8,7 @@ using com.ms.vjsharp.lang;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.engineering.app
 {

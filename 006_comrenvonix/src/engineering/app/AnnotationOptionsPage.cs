@@ -26,6 +26,7 @@ namespace com.renvonix.engineering.app
 	using com.ms.wfc.ui;
 	
 	using System.ComponentModel;
+	using Container = com.ms.wfc.core.Container;
 	
 	[JavaInterfaces("1;com/renvonix/ui/IOptionsPage;")]
 	public class AnnotationOptionsPage :  StandardPage, IOptionsPage

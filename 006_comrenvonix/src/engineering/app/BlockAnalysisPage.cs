@@ -9,6 +9,7 @@ using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
+using EventHandler = com.ms.wfc.core.EventHandler;
 namespace com.renvonix.engineering.app
 {
 	public class BlockAnalysisPage : StandardPage

@@ -19,6 +19,7 @@ using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
 using java.lang.reflect;
 using java.io;
+using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.engineering.app
 {
@@ -213,7 +214,7 @@ namespace com.renvonix.engineering.app
 			BlockDefinitionPlugin definition = new DefaultPlugin();
 			return definition;
 		}
-		public override bool handleKeyDown(KeyEvent @event)
+		protected override bool handleKeyDown(KeyEvent @event)
 		{
 			if (activePlugin != null && activePlugin.processKeyPress(@event))
 			{
@@ -225,7 +226,7 @@ namespace com.renvonix.engineering.app
 		{
 			return @event is IBlockEvent;
 		}
-		public override void  onActiveCanvasChanged()
+		protected override void  onActiveCanvasChanged()
 		{
 			rolloverHelper.setSceneBuilder(getSceneBuilder());
 		}

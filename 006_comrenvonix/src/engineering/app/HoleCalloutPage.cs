@@ -75,12 +75,12 @@ namespace com.renvonix.engineering.app
 			components.dispose();
 		}
 
-		protected override void childGotFocus(Control child)
+		public override void childGotFocus(Control child)
 		{
 			base.childGotFocus(child);
 		}
 
-		protected override void onCreateHandle(Event @event)
+		public override void onCreateHandle(Event @event)
 		{
 			base.onCreateHandle(@event);
 			leaderBox.populateBox(mediator);
@@ -94,7 +94,7 @@ namespace com.renvonix.engineering.app
 			com.ms.wfc.win32.Windows.SystemParametersInfo( SPI_SETBEEP, 0, (com.ms.win32.RECT)null, 0  );
 		}
 
-		protected override void onInsertSymbolButtonClicked(object source, Event @event)
+		public override void onInsertSymbolButtonClicked(object source, Event @event)
 		{
 			// Widening before the base handler inserts the symbol keeps it from being placed
 			// inside a token.

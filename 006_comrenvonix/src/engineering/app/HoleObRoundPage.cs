@@ -8,7 +8,6 @@ using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.wfc.data;
 using com.ms.wfc.app;
 using com.ms.wfc.core;

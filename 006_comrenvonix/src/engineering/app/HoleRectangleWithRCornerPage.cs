@@ -3,7 +3,6 @@ using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.ms.wfc.util;
 using com.renvonix.engineering.ui;

@@ -15,6 +15,7 @@ using com.renvonix.app;
 using com.renvonix.design.client;
 using com.renvonix.client;
 using com.ms.vjsharp;
+using ApplicationContext = com.renvonix.utils.ApplicationContext;
 namespace com.renvonix.engineering.app
 {
 	/// <summary>

@@ -3,7 +3,6 @@ using com.ms.wfc.app;
 using com.ms.wfc.ui;
 using com.renvonix.ui;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.renvonix.utils;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;

@@ -184,13 +184,13 @@ namespace com.renvonix.engineering.app
 			return reInitialize;
 		}
 
-		protected internal override bool checkForObjectsAtLocation()
+		public override bool checkForObjectsAtLocation()
 		{
 			bool val = this.getCurrentInterestArea() == PICK_NEXT_POINT;
 			return val;
 		}
 
-		protected internal override void click(int currentX, int currentY)
+		public override void click(int currentX, int currentY)
 		{
 			InterpolationPointBSplinePlugin thisPlugin = this;
 			// Cleared on every click so a reference point found on an earlier pick cannot be
@@ -227,7 +227,7 @@ namespace com.renvonix.engineering.app
 			}
 		}
 
-		protected internal override IReferencePointUV getBestPickPoint(IReferencePointUV refPoint)
+		public override IReferencePointUV getBestPickPoint(IReferencePointUV refPoint)
 		{
 			PointUV point = refPoint.getPoint();
 			double pickThreshold = getListener().getPickThreshold();
@@ -245,7 +245,7 @@ namespace com.renvonix.engineering.app
 			return refPoint;
 		}
 
-		protected internal override void initHints()
+		public override void initHints()
 		{
 			base.initHints();
 			getListener().addHintString(PICK_NEXT_POINT, LString.getLocalizedString("DLG_BSplinePlugin_Interp_NextPoint"));
@@ -256,7 +256,7 @@ namespace com.renvonix.engineering.app
 			addInterestAreaHint(PICK_END_VECTOR, LString.getLocalizedString("SketchPluginActionHint_Vector_End"));
 		}
 
-		protected internal override void previewPoint(PointUV point)
+		public override void previewPoint(PointUV point)
 		{
 			InterpolationPointBSplinePlugin thisPlugin = this;
 			InterestArea interestArea = getCurrentInterestArea();
@@ -289,7 +289,7 @@ namespace com.renvonix.engineering.app
 			updatePreview();
 		}
 
-		protected internal override void processPoint(PointUV point)
+		public override void processPoint(PointUV point)
 		{
 			InterpolationPointBSplinePlugin thisPlugin = this;
 			InterestArea interestArea = getCurrentInterestArea();
@@ -320,7 +320,7 @@ namespace com.renvonix.engineering.app
 			}
 		}
 
-		protected internal override void setCurrentInterestArea(InterestArea currentInterestArea)
+		public override void setCurrentInterestArea(InterestArea currentInterestArea)
 		{
 			// Records the start and end reference points as the state moves on, before base
 			// changes the current area.
@@ -351,7 +351,7 @@ namespace com.renvonix.engineering.app
 			}
 		}
 
-		protected internal override void submitSpline()
+		public override void submitSpline()
 		{
 			InterpolationPointBSplinePlugin thisPlugin = this;
 			if (invokedDirectEntry)
@@ -389,7 +389,7 @@ namespace com.renvonix.engineering.app
 			base.submitSpline();
 		}
 
-		protected internal override void terminate()
+		public override void terminate()
 		{
 			// Whatever is in progress is submitted rather than thrown away when the tool ends.
 			submitSpline();
@@ -400,7 +400,7 @@ namespace com.renvonix.engineering.app
 			base.terminate();
 		}
 
-		protected internal override void updatePreview()
+		public override void updatePreview()
 		{
 			erasePreview();
 			if (interpolationPoints.size() > 1)

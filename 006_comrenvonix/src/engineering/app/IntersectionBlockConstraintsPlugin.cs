@@ -30,7 +30,7 @@ namespace com.renvonix.engineering.app
 		/// <summary>
 		/// Applies only once two figures and then a point have been picked.
 		/// </summary>
-		protected internal override bool canApply()
+		public override bool canApply()
 		{
 			if (getEntities().size() == 3)
 			{
@@ -39,19 +39,19 @@ namespace com.renvonix.engineering.app
 			return false;
 		}
 
-		protected internal override int getConstraintType()
+		public override int getConstraintType()
 		{
 			// Constraint type code used for the intersection constraint.
 			int cType = 2048;
 			return cType;
 		}
 
-		protected internal override void initialize(BlockListener listener)
+		public override void initialize(BlockListener listener)
 		{
 			base.initialize(listener, "ACTION_IntersectionBlockConstraintsPlugin");
 		}
 
-		protected internal override void initHints()
+		public override void initHints()
 		{
 			base.initHints();
 			BlockListener listener = getListener();
@@ -61,7 +61,7 @@ namespace com.renvonix.engineering.app
 			 base.setCurrentInterestArea(PICK_FIRST);
 		}
 
-		protected internal override bool isValidSelection(object entity, Sequence collection)
+		public override bool isValidSelection(object entity, Sequence collection)
 		{
 			// Only the third pick, when two entities are already held, must be a reference point
 			// or a node primitive. The first two picks are always accepted.
@@ -69,7 +69,7 @@ namespace com.renvonix.engineering.app
 			return collection.size() == 2 ? isValidSelection : true;
 		}
 
-		protected internal override void updateHint()
+		public override void updateHint()
 		{
 			// The hint stage follows the number of selected entities. At three or more the area is
 			// left unchanged.

@@ -3,7 +3,6 @@ using com.ms.wfc.app;
 using com.ms.wfc.data;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.win32;
 using com.ms.vjsharp;
 using Microsoft.Win32;
@@ -16,6 +15,7 @@ using com.renvonix.utils;
 using com.renvonix.geometry;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;
+using EventHandler = com.ms.wfc.core.EventHandler;
 namespace com.renvonix.engineering.app
 {
 	public class PointPage : StandardPage, java.util.Observer
@@ -224,7 +224,7 @@ namespace com.renvonix.engineering.app
 				this.updateLastRelativeInfo();
 			}
 		}
-		protected override void onCreateControl()
+		public override void onCreateControl()
 		{
 			base.onCreateControl();
 		}
@@ -243,7 +243,7 @@ namespace com.renvonix.engineering.app
 			}
 			return base.processCmdKey(msg, keyData);
 		}
-		protected override void childGotFocus(Control child)
+		public override void childGotFocus(Control child)
 		{ // do nothing
 		}
 		private BlockListener getBlockListener()

@@ -3,7 +3,6 @@ using System;
 using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 
 using com.renvonix.executive;

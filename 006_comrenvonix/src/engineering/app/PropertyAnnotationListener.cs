@@ -293,7 +293,7 @@ namespace com.renvonix.engineering.app
             return editingDimension;
         }
 
-        public override void processClickCommand()
+        protected override void processClickCommand()
         {
             // Clicks are ignored while dragging, so the end of a drag cannot also trigger a
             // command.

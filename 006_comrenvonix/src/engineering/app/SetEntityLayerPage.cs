@@ -200,7 +200,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 	/// Highlighting waits until the control is created, because the grid rows exist only then.
 	/// Passing -1 as the previous row means no earlier highlight is cleared.
 	/// </summary>
-	protected override void onCreateControl() {
+	public override void onCreateControl() {
 		base.onCreateControl();	
 		highlightCurrentLayer(entityLayerPresenter.getRowIndexForCurrentLayer(), -1);	
 		intializeOverrideControls();

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using com.ms.wfc.data;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 
 using com.renvonix.geometry;
 using com.renvonix.constraint;

@@ -7,7 +7,6 @@ using com.renvonix.ui.directX;
 using com.ms.com;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.ms.win32;
 

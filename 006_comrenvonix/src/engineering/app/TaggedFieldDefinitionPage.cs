@@ -7,7 +7,6 @@ using com.ms.win32;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using java.util;
 using java.io;
 using java.lang;

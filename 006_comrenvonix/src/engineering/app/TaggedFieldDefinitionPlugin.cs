@@ -15,7 +15,6 @@ namespace com.renvonix.engineering.app
 	using java.awt;
 	using java.awt.@event;
 	using com.ms.wfc.core;
-	using com.ms.wfc.html;
 	using com.ms.wfc.io;
 	using com.ms.wfc.ui;
 	

@@ -247,7 +247,7 @@ namespace com.renvonix.engineering.app
 	   		massGroupBox.setVisible(false);
 		}
 		
-		override protected void onCreateHandle( com.ms.wfc.core.Event e )
+		override public void onCreateHandle( com.ms.wfc.core.Event e )
 		{
 			base.onCreateHandle(e);
 			// Re-evaluates the dialog's OK state once the page has a window handle.
@@ -951,7 +951,7 @@ namespace com.renvonix.engineering.app
             insideChange = false;
         }
 
-        override protected void childGotFocus(com.ms.wfc.ui.Control child)
+        override public void childGotFocus(com.ms.wfc.ui.Control child)
         {
         }
 

@@ -9,6 +9,8 @@ namespace com.renvonix.engineering.ui
 	[Serializable()]
 	public abstract partial class SceneBuilderFunction : UnaryFunction
 	{
+		/// <summary>What the function does to each scene builder it is applied to.</summary>
+		public abstract void executeBuilder(SceneBuilder builder);
 
 		/// <summary>
 		/// Lets a scene builder action run as a JGL unary function; the argument must be a

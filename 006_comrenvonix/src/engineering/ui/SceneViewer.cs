@@ -14,15 +14,22 @@ namespace com.renvonix.engineering.ui
         
         public abstract void invalidate();
         
-        public abstract override com.renvonix.utils.AdapterSelector getAdapterSelector();
+        /// <summary>The scene builder of the viewer's main canvas.</summary>
+        public abstract SceneBuilder getSceneBuilder();
         
-        public abstract override RolloverHelper getRolloverHelper();
+        public abstract SceneBuilder getSceneBuilderForCanvas(com.renvonix.ui.directX.GeometryCanvas canvas);
         
-        public abstract override void setViewPoint(com.renvonix.collaboration.ViewPoint @event, bool force);
+        public abstract com.renvonix.ui.directX.GeometryCanvas getActiveCanvas();
         
-        public abstract override void setViewPoint(com.renvonix.collaboration.ViewPoint @event, bool force, bool animate);
+        public abstract com.renvonix.utils.AdapterSelector getAdapterSelector();
         
-        public abstract override void startChangingView(bool allowDetailReduction);
+        public abstract RolloverHelper getRolloverHelper();
+        
+        public abstract void setViewPoint(com.renvonix.collaboration.ViewPoint @event, bool force);
+        
+        public abstract void setViewPoint(com.renvonix.collaboration.ViewPoint @event, bool force, bool animate);
+        
+        public abstract void startChangingView(bool allowDetailReduction);
         
         private com.renvonix.collaboration.ViewPoint beforeChangingView;
         
@@ -61,19 +68,19 @@ namespace com.renvonix.engineering.ui
             return b;
         }
         
-        public override int getSelectionFilter()
+        public virtual int getSelectionFilter()
         {
             int b = this.selectionFilter;
             return b;
         }
         
-        public override com.fenvovio.jgl.Sequence getSelectionFilters()
+        public virtual com.fenvovio.jgl.Sequence getSelectionFilters()
         {
             com.fenvovio.jgl.Sequence b = this.getSceneBuilder().getSelectionFilters();
             return b;
         }
         
-        public override void setSelectionFilter(int filter)
+        public virtual void setSelectionFilter(int filter)
         {
             this.selectionFilter = filter;
             // Store the filter first, because every canvas's scene builder reads
@@ -83,7 +90,7 @@ namespace com.renvonix.engineering.ui
             ((com.renvonix.utils.Notable)this.getAlerter()).noteChanges();
         }
         
-        public override void startChangingView()
+        public virtual void startChangingView()
         {
             this.beforeChangingView = this.getViewPoint();
         }
@@ -93,7 +100,7 @@ namespace com.renvonix.engineering.ui
         /// null. It is never cleared here, so a later stop without a new start records from the
         /// same old view again.
         /// </summary>
-        public override void stopChangingView()
+        public virtual void stopChangingView()
         {
             if ((object)this.beforeChangingView != null)
             {

@@ -58,11 +58,11 @@ namespace com.renvonix.home.app {
       base.dispose();
     }
 
-    protected override void onCreateControl() {
+    public override void onCreateControl() {
       base.onCreateControl();
     }
 
-    protected override void onCreateHandle(com.ms.wfc.core.Event @event) {
+    public override void onCreateHandle(com.ms.wfc.core.Event @event) {
       base.onCreateHandle(@event);
 
       // Layout needs the parent's size, which is only known once a handle exists, so positions and
@@ -71,7 +71,7 @@ namespace com.renvonix.home.app {
       setBackgroundPainter(pageBackgroundPainter);
     }
 
-    protected override void onMouseMove(com.ms.wfc.ui.MouseEvent @event) {
+    public override void onMouseMove(com.ms.wfc.ui.MouseEvent @event) {
       // Button handlers only set onButton on mouse enter; the first move over the page itself
       // restores the default hint and clears the flag, so later moves go to the base class without
       // repainting.
@@ -86,7 +86,7 @@ namespace com.renvonix.home.app {
       }
     }
 
-    protected override void onPaint(com.ms.wfc.ui.PaintEvent e) {
+    public override void onPaint(com.ms.wfc.ui.PaintEvent e) {
       com.ms.wfc.ui.Rectangle clipRect = e.clipRect;
       // Width and height are taken as clip right and bottom minus the origin, so source and
       // destination are the same region of the watermark and it lines up with the page.

@@ -3,6 +3,7 @@ using com.renvonix.ui;
 using com.renvonix.executive.locale;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
+using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.repository.app
 {

@@ -847,7 +847,7 @@ namespace com.renvonix.repository.app
 				this.icon = icon;
 			}
 
-			protected override void onPaint(PaintEvent @event)
+			public override void onPaint(PaintEvent @event)
 			{
 				Point sz = icon.getSize();
 				Rectangle rc = getClientRect();

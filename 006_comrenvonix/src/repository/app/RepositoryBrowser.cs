@@ -443,7 +443,7 @@ namespace com.renvonix.repository.app
 		/// <summary>
 		/// Callback method that will be called by the system when the window is created.
 		/// </summary>
-		protected override void onCreateControl()
+		public override void onCreateControl()
 		{
 			// The command map must exist before rebuildToolbars, because toolbar and menu adapters
 			// resolve their commands through getCommandMap.
@@ -478,7 +478,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the profile prototype
 		/// </returns>
-		protected internal override com.renvonix.utils.ProfilePrototype getProfilePrototype()
+		public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
 		{
 			return (RepositoryProfilePrototype.getSingleton());
 		}
@@ -1180,7 +1180,7 @@ namespace com.renvonix.repository.app
 			/// <returns>
 			/// the shortcut
 			/// </returns>
-			protected internal override int getShortcut(String resourceID)
+			public override int getShortcut(String resourceID)
 			{
 				// The resourceID argument is ignored; each adapter answers with the single
 				// shortcut read when it was built.

@@ -5,7 +5,6 @@ using com.ms.vjsharp.lang;
 
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using com.renvonix.utils;
 using com.renvonix.ui;

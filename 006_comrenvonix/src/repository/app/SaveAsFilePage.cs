@@ -10,6 +10,7 @@ using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using java.io;
+using Container = com.ms.wfc.core.Container;
 
 namespace com.renvonix.repository.app
 {

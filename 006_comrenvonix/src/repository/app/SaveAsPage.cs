@@ -310,7 +310,7 @@ namespace com.renvonix.repository.app
 			/// off for that call, and the caller's previous setting is restored afterwards.
 			/// </summary>
 			[JavaFlags(0x4)]
-			public override void setFocus()
+			protected override void setFocus()
 			{
 				bool disableFolderSelection = this.disableFolderSelection;
 				this.disableFolderSelection = true;

@@ -5,6 +5,7 @@ using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.client;
 using com.renvonix.executive.locale;
+using ApplicationContext = com.renvonix.utils.ApplicationContext;
 
 namespace com.renvonix.repository.ui
 {

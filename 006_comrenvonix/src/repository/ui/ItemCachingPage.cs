@@ -8,6 +8,7 @@ using com.renvonix.executive.locale;
 using com.renvonix.repository.client;
 using com.renvonix.ui;
 using com.renvonix.repository.ui;
+using EventHandler = com.ms.wfc.core.EventHandler;
 namespace com.renvonix.repository.ui
 {
 	/// <summary>

@@ -8,6 +8,7 @@ using com.renvonix.executive.locale;
 
 
 using com.renvonix.ui;
+using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.repository.ui
 {

@@ -805,13 +805,13 @@ namespace com.renvonix.repository.ui
 		/*******************************
 		 |      PROTECTED METHODS
 		 *******************************/
-		protected override void onCreateHandle(Event e)
+		public override void onCreateHandle(Event e)
 		{
 			base.onCreateHandle(e);
 			repositoryContext.addFolderObserver(this, new UIThreadBroker());
 		}
 
-		protected override void onDestroyHandle(Event e)
+		public override void onDestroyHandle(Event e)
 		{
 			base.onDestroyHandle(e);
 			repositoryContext.deleteFolderObserver(this);

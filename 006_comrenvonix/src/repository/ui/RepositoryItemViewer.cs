@@ -18,6 +18,7 @@ using Guid = com.renvonix.utils.Guid;
 using Enumeration = java.util.Enumeration;
 using Integer = java.lang.Integer;
 using Throwable = java.lang.Throwable;
+using ApplicationContext = com.renvonix.utils.ApplicationContext;
 
 namespace com.renvonix.repository.ui
 {

@@ -6,7 +6,6 @@ namespace com.renvonix.ui.directX {
     using com.ms.wfc.ui;
     using com.ms.wfc.app;
     using com.ms.wfc.core;
-    using com.ms.wfc.html;
     using com.ms.wfc.util;
     using com.renvonix.utils;
     using com.renvonix.os;

@@ -12,7 +12,6 @@ using com.renvonix.utils;
 using com.ms.wfc.app;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.wfc.core;
 
 namespace com.renvonix.ui.directX

@@ -498,6 +498,46 @@ namespace com.renvonix.ui.directX
 		}
 
 		/// <summary>
+		/// Called by the context when the listener is set on a canvas, after its handlers are added.
+		/// </summary>
+		virtual public void addCanvas(GeometryCanvas canvas, bool clearViewport)
+		{
+			addCanvas(canvas);
+		}
+
+		virtual public void addCanvas(GeometryCanvas canvas)
+		{
+		}
+
+		/// <summary>
+		/// The view commands show themselves checked while the current listener is theirs.
+		/// </summary>
+		virtual public bool isZooming()
+		{
+			return false;
+		}
+
+		virtual public bool isPanning()
+		{
+			return false;
+		}
+
+		virtual public bool isRotating()
+		{
+			return false;
+		}
+
+		virtual public bool isRotatingPart()
+		{
+			return false;
+		}
+
+		virtual public bool isMeasuring()
+		{
+			return false;
+		}
+
+		/// <summary>
 		/// Visit all the canvases known by this GeometryListenerContext.
 		/// </summary>
 		public void processAllCanvases(GeometryCanvasFunction function)

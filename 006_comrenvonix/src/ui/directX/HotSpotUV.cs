@@ -1,7 +1,6 @@
 using System;
 using com.ms.wfc.ui;
 using com.renvonix.geometry;
-using com.ms.wfc.html;
 using com.ms.wfc.data;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

@@ -2,7 +2,6 @@ using System;
 using com.ms.wfc.ui;
 using com.renvonix.utils;
 using com.renvonix.geometry;
-using com.ms.wfc.html;
 using com.ms.wfc.data;
 using com.fenvovio.jgl.adapters;
 using com.fenvovio.jgl;

@@ -79,6 +79,38 @@ namespace com.renvonix.net.collaboration
 			}
 		}
 
+		/// <summary>
+		/// Plays the next recorded event: an update is applied through the session's agent and
+		/// logged as an invocation, or as an exception when it fails; a session message is logged.
+		/// Returns the index of the next update.
+		/// </summary>
+		public int executeNextUpdate()
+		{
+			if (eventIndex < events.size())
+			{
+				Object recorded = events.at(eventIndex++);
+				if (recorded is ReplicationUpdate)
+				{
+					try
+					{
+						agent.update(null, new ReplicationUpdate[] { (ReplicationUpdate)recorded });
+						replayEvents.add(new ReplayEvent(ReplayEvent.TYPE_INVOCATION, updateIndex, recorded.ToString()));
+					}
+					catch (Exception exception)
+					{
+						replayEvents.add(new ReplayEvent(ReplayEvent.TYPE_EXCEPTION, updateIndex, com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception).ToString()));
+					}
+					updateIndex++;
+				}
+				else if (recorded is EventRecorder.SessionMessage)
+				{
+					replayEvents.add(new ReplayEvent(ReplayEvent.TYPE_SESSION, updateIndex, ((EventRecorder.SessionMessage)recorded).message.ToString()));
+				}
+				noteChanges(null);
+			}
+			return updateIndex;
+		}
+
 		public Sequence getReplayEvents() { return replayEvents; }
 
 		public int getNextUpdateIndex() { return updateIndex; }

@@ -60,7 +60,22 @@ namespace com.renvonix.net.collaboration {
 		[com.ms.vjsharp.cor.JavaFlags(130)]
 		private object[] arguments;
 		
-		public override bool Equals(object that) {
+		/// <summary>
+		/// The record of one replicated call on the session: the method's name, its argument
+		/// classes by name and the arguments, kept as they are for invoking here.
+		/// </summary>
+		public ReplicationUpdate(ReplicatingSession session, string methodName, java.lang.Class[] argumentClasses, object[] arguments, long sequenceNumber) {
+			this.sequenceNumber = sequenceNumber;
+			this.origin = null;
+			this.methodName = methodName;
+			this.sessionID = session.getSessionID();
+			this.argumentClassNames = new string[argumentClasses.Length];
+			for (int index = 0; index < argumentClasses.Length; index++) {
+				this.argumentClassNames[index] = argumentClasses[index].getName();
+			}
+			this.arguments = arguments;
+		}
+				public override bool Equals(object that) {
 			ReplicationUpdate rr;
 			bool RET;
 			if (!(that is ReplicationUpdate)) {

@@ -115,6 +115,17 @@ namespace com.renvonix.net.dom
 		{
 			return new StringBuffer().append((fields != null) ? fields.ToString() : "Not deserialized").append(",size=").append(serializedFields.Length).ToString();
 		}
+		/// <summary>
+		/// An invocation read from a stream keeps its fields serialized until it is run; they are
+		/// read back here, once, resolving object references through the manager.
+		/// </summary>
+		private void checkDeserialized(DistributedObjectManager dom)
+		{
+			if (fields == null)
+			{
+				fields = (Fields)readObject(dom, serializedFields);
+			}
+		}
 		public string getMethodName()
 		{
 			return (fields != null) ? fields.methodName : "?????";

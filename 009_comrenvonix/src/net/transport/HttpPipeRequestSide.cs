@@ -255,7 +255,7 @@ namespace com.renvonix.net.transport
 							onReceivedMessage((Message) responseMessages.popFront());
 						}
 						
-						transactionCounter.add((System.Object) 1L);
+						transactionCounter.add(1L);
 						
 						context.performanceCounter.reportHttpTransaction(responsePeerEndPoint.peerProcessEndPoint, beginMs, numberSent, requestBytes, java.lang.System.currentTimeMillis(), numberReceived, responseBytes);
 						

@@ -2648,7 +2648,7 @@ namespace com.renvonix.BOM.server
 
 		[InnerAttribute]
 		[JavaFlags(1058)]
-		private abstract class VersionCheckPredicate
+		public abstract class VersionCheckPredicate
 		{
 			[JavaFlags(16)]
 			public readonly int RETURN_TRUE;

@@ -1,7 +1,6 @@
 namespace com.renvonix.admin.server
 {
 	using IAdmin = com.renvonix.admin.IAdmin;
-	using IServerAdmin = com.renvonix.admin.server.IServerAdmin;
 	using IUserAdmin = com.renvonix.admin.IUserAdmin;
 	using Mailbox = com.renvonix.messaging.Mailbox;
 	using Message = com.renvonix.messaging.Message;

@@ -6,6 +6,7 @@ using com.renvonix.net.core;
 using com.renvonix.os;
 using com.renvonix.security;
 using com.renvonix.utils;
+using Credential = com.renvonix.security.Credential;
 
 namespace com.renvonix.admin.server
 {

@@ -58,7 +58,7 @@ namespace com.renvonix.design.ops
 		{
 			hasExecuteErrors = false;
 			bool evalFlag = false;
-			wasExecuted = true;
+			wasExecutedFlag = true;
 			setMating(mating);
 			if (constraints.size() == 0)
 			{

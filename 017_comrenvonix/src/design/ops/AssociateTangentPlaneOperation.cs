@@ -20,7 +20,7 @@ namespace com.renvonix.design.ops
 		{
 			bool associated;
 			associated = false;
-			this.wasExecuted = true;
+			this.wasExecutedFlag = true;
 			this.setMating(mating);
 			if (this.constraints.size() == 0)
 			{

@@ -330,7 +330,7 @@ namespace com.renvonix.design.ops
 			{
 				currentAxis = toTransform.transform(from);
 			}
-			wasExecuted = true;
+			wasExecutedFlag = true;
 			patternHolder.transformElements();
 			
 			return thisRestorer;

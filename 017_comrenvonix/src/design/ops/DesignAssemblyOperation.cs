@@ -32,9 +32,9 @@ namespace com.renvonix.design.ops
     public abstract class DesignAssemblyOperation : DesignOperation, IDesignAssemblyOperation
     {
 
-        /// <summary> <p>Property field for "wasExecuted".</p> </summary>
+        /// <summary> <p>Property field behind wasExecuted().</p> </summary>
         [JavaFlags(4)]
-        public bool wasExecuted;
+        public bool wasExecutedFlag;
 
         /// <summary> <p>Property field for "mating".  Maintained so that the operation can
         /// be asked about its Mating.</p> </summary>
@@ -46,7 +46,7 @@ namespace com.renvonix.design.ops
         public DesignAssemblyOperation(DesignWorkspace workspace)
             : base(workspace)
         {
-            this.wasExecuted = false;
+            this.wasExecutedFlag = false;
         }
 
         public abstract void checkStatus();

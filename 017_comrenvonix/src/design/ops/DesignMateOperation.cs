@@ -75,7 +75,7 @@ namespace com.renvonix.design.ops {
             hasExecuteErrors = false;
             bool constrained = false;
             
-            wasExecuted = true;
+            wasExecutedFlag = true;
             setMating(mating);
 
             // A mate that already has a constraint pair is not rebuilt; only the status check

@@ -57,7 +57,7 @@ namespace com.renvonix.design.ops
             }
             return local;
         }
-        public override IAngleParameter getDraftAngle()
+        public virtual IAngleParameter getDraftAngle()
         {
             IAngleParameter local = draftAngle;
             return local;

@@ -263,7 +263,7 @@ public sealed class ExtrudeSketchOperation : DraftSketchOperation, IExtrudeSketc
     	}
     	return extrudedBody;
     }
-    public override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction) {
+    protected internal override void applyBooleanToPart(DesignPartState state, TopologyTransaction transaction) {
         ExtrudeSketchOperation self = this;
 
         // An offset-to-topology end condition with no target cannot be built, so it fails before

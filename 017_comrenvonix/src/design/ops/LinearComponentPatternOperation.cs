@@ -418,7 +418,7 @@ namespace com.renvonix.design.ops {
 
 	      // This must follow the axis update so that getTransform reads the current directions.
 	      patternHolder.transformElements();
-         wasExecuted = true;
+         wasExecutedFlag = true;
          return restorer;
       }
 

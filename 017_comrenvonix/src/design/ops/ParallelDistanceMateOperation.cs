@@ -75,7 +75,7 @@ public class ParallelDistanceMateOperation : DesignMateOperation, IParallelDista
         // Flags are reset first so a rerun never reports errors left from an earlier call.
         hasExecuteErrors = false;
         bool contextEvaluated = false;
-        wasExecuted = true;
+        wasExecutedFlag = true;
 
         // The mating passed in replaces any earlier one, so errors and evaluation go to the
         // current assembly.

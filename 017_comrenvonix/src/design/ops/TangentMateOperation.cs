@@ -12,7 +12,6 @@ namespace com.renvonix.design.ops
         "nstants;")]
     public class TangentMateOperation : DesignMateOperation
         , ITangentMateOperation
-        , IRenvonixMatingsConstants
     {
 
         private com.renvonix.parametrics.server.DoubleParameter distance;

@@ -357,7 +357,7 @@ namespace com.renvonix.design.ops
     public virtual void reset(System.Boolean evaluate, System.Boolean resetToOldPosition)
     {
       // The operation counts as not executed from here on, whether or not the later steps succeed.
-      base.wasExecuted = false;
+      base.wasExecutedFlag = false;
       if (resetToOldPosition)
         getContext().undoEvaluation();
 
@@ -405,7 +405,7 @@ namespace com.renvonix.design.ops
 
     public override System.Boolean wasExecuted()
     {
-      return base.wasExecuted;
+      return base.wasExecutedFlag;
     }
 
     /// <summary>

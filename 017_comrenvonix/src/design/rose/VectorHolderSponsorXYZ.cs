@@ -17,7 +17,7 @@ namespace com.renvonix.design.rose
         {
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void exportObject(RoseObject entity, object source)
         {
             // The cast is to the concrete VectorHolderXYZ although the sponsored type is the
@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
             entity.putObject(getExportObject(holder.getVector()), "VectorHolder");
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override object importObject(RoseObject entity)
         {
             // Import always builds a new holder around the imported vector.

@@ -33,7 +33,7 @@ namespace com.renvonix.design.rose
         /// Splits the vector into a unit direction and its length. For example, (3,4) is stored as
         /// ratios (0.6,0.8) with magnitude 5.
         /// </summary>
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void exportObject(RoseObject entity, object source)
         {
             double m;
@@ -67,7 +67,7 @@ namespace com.renvonix.design.rose
         /// Rebuilds the vector as magnitude times the direction ratios. With ratios (0.6,0.8) and
         /// magnitude 5 this gives (3,4).
         /// </summary>
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override object importObject(RoseObject entity)
         {
             double magnitude = entity.getDouble("magnitude");

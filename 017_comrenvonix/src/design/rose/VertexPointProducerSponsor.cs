@@ -18,7 +18,7 @@ namespace com.renvonix.design.rose
         {
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void exportObject(RoseObject entity, object source)
         {
             VertexPointProducer vertexPointProducer = (VertexPointProducer)source;
@@ -26,7 +26,7 @@ namespace com.renvonix.design.rose
             entity.putObject(getExportObject(pt1), "point1Proxy");
         }
 
-        [JavaFlags(LocalFlag.PROTECTED | LocalFlag.FINAL)]
+        [JavaFlags(4 | 16)]
         public sealed override object importObject(RoseObject entity)
         {
             // The new producer is bound to the workspace being imported at that moment, so this

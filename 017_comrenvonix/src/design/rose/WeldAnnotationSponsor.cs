@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
         {
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void exportObject(RoseObject entity, object source)
         {
             // The base export writes the shared annotation attributes first.
@@ -55,7 +55,7 @@ namespace com.renvonix.design.rose
             entity.putObject(getExportObject(ann.getSpacer()), "spacer");
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override object importObject(RoseObject entity)
         {
             // The stored visible flag is XORed with true, so the imported visibility is the

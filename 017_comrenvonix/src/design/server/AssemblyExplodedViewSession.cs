@@ -253,6 +253,22 @@ namespace com.renvonix.design.server
         {
             undoChangeInternal();
         }
+
+        public virtual void undoChangeInternal()
+        {
+            if (changes.canUndo())
+            {
+                changes.undo();
+            }
+        }
+
+        public virtual void redoChangeInternal()
+        {
+            if (changes.canRedo())
+            {
+                changes.redo();
+            }
+        }
 		
 		/// <summary>
 		/// Adds an automatic explosion to the assembly's current exploded view, which may differ

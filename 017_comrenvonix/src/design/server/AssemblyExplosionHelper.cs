@@ -4,12 +4,12 @@ using com.renvonix.constraint;
 using com.renvonix.constraint.server;
 using com.renvonix.security;
 using com.renvonix.utils;
+using com.ms.util;
 using com.renvonix.executive;
 using com.renvonix.design;
 using com.renvonix.geometry;
 using com.renvonix.net;
 using com.fenvovio.jgl;
-using com.ms.util;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.design.server

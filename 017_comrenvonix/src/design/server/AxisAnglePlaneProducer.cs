@@ -43,6 +43,12 @@ namespace com.renvonix.design.server
 		/// </summary>
 		/// <returns>Remote IGeometryXYZ object.</returns>
 		/// <exception cref="com.renvonix.topology.TopologyException">Thrown when a topological error occurs.</exception>
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual com.renvonix.geometry.PlaneXYZ getPlane()
+		{
+		    return (com.renvonix.geometry.PlaneXYZ)calculateGeometry();
+		}
+
 		public override com.renvonix.geometry.IGeometryXYZ calculateGeometry()
 		{
 			// Constant true, used as the required value for face flags and compared against

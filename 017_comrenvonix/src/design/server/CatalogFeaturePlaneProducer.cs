@@ -63,6 +63,12 @@ namespace com.renvonix.design.server
         /// Return a plane of infinite size based on the creation plane,
         /// the projectionAxis, and the angle.
         /// </summary>
+        /// <summary>The plane that calculateGeometry produces.</summary>
+        public virtual PlaneXYZ getPlane()
+        {
+            return (PlaneXYZ)calculateGeometry();
+        }
+
         public override IGeometryXYZ calculateGeometry()
         {
             PlaneXYZ plane = planeProxy.getTransform().transform(((IPlaneProducerXYZ)getPlaneProducer(planeProxy)).getPlane());

@@ -20,6 +20,7 @@ using com.fenvovio.jgl.algorithms;
 using Array = com.fenvovio.jgl.Array;
 using HashMap = com.fenvovio.jgl.HashMap;
 using HashSet = com.fenvovio.jgl.HashSet;
+using Container = com.fenvovio.jgl.Container;
 namespace com.renvonix.design.server
 {
 	[JavaInterfaces("1;com/renvonix/design/IDesignPart;")]

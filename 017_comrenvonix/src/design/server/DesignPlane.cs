@@ -61,7 +61,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
     updatePlane();
   }
 
-  sealed public virtual  PlaneXYZ getPlane()
+  public PlaneXYZ getPlane()
   {
     return plane;
   }
@@ -70,7 +70,7 @@ public abstract class DesignPlane : DesignReferenceGeometry, IDesignPlane
   /// The active configuration returns the cached plane; other configurations return their stored
   /// geometry for the owning state, or null if it is missing or not a plane.
   /// </summary>
-  sealed public virtual  PlaneXYZ getPlane(java.lang.Integer configurationID)
+  public PlaneXYZ getPlane(java.lang.Integer configurationID)
   {
     IDesignState state = getOwningDesignOperation().getState();
     IDesign ownedDesign = state.getOwner().getOwnedDesign();

@@ -58,7 +58,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
 		updatePoint();
 	}
 
-	sealed public virtual  PointXYZ getPoint()
+	public PointXYZ getPoint()
 	{
 		return point;
 	}
@@ -67,7 +67,7 @@ public abstract class DesignPoint : DesignReferenceGeometry, IDesignPoint
 	/// The active configuration returns the cached point; others return stored geometry for the
 	/// owning state, or null when it is missing or not a point.
 	/// </summary>
-	sealed public virtual  PointXYZ getPoint(java.lang.Integer configurationID)
+	public PointXYZ getPoint(java.lang.Integer configurationID)
 	{
 		IDesignState state = getOwningDesignOperation().getState();
 		IDesign ownedDesign	= state.getOwner().getOwnedDesign();

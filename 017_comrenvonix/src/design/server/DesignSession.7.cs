@@ -1,7 +1,5 @@
 namespace com.renvonix.design.server
 {
-	using DesignMaster = com.renvonix.design.server.DesignMaster;
-	using DesignWorkspace = com.renvonix.design.server.DesignWorkspace;
 	using DesignConfiguration = com.renvonix.design.server.DesignConfiguration;
 	using com.renvonix.design.sketchXYZ;
 	using com.renvonix.design.light;

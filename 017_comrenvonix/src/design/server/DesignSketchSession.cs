@@ -475,6 +475,69 @@ namespace com.renvonix.design.server
             changes.openTransaction();
         }
 
+        /// <summary>Close the transaction that openChangeTransaction opened, ending its observation.</summary>
+        public override void closeChangeTransaction()
+        {
+            try
+            {
+                changes.closeTransaction();
+            }
+            finally
+            {
+                observations.stopObserving();
+            }
+        }
+
+        /// <summary>Cancel the transaction that openChangeTransaction opened, undoing what was recorded in it.</summary>
+        public override void cancelChangeTransaction()
+        {
+            try
+            {
+                changes.cancelTransaction();
+            }
+            finally
+            {
+                observations.stopObserving();
+            }
+        }
+
+        public override void recordSessionChange(ChangeItem change)
+        {
+            changes.recordChange(change);
+        }
+
+        public override void undoChange()
+        {
+            observations.startObserving();
+            try
+            {
+                if (changes.canUndo())
+                {
+                    changes.undo();
+                }
+            }
+            finally
+            {
+                observations.stopObserving();
+            }
+        }
+
+        public override void redoChange()
+        {
+            observations.startObserving();
+            try
+            {
+                if (changes.canRedo())
+                {
+                    changes.redo();
+                }
+            }
+            finally
+            {
+                observations.stopObserving();
+            }
+        }
+
         public override void setAnnotationOwner(object owner)
         {
         }

@@ -40,6 +40,12 @@ namespace com.renvonix.design.server{
             return list;
         }
 
+        /// <summary>The plane that calculateGeometry produces.</summary>
+        public virtual PlaneXYZ getPlane()
+        {
+            return (PlaneXYZ)calculateGeometry();
+        }
+
         public override IGeometryXYZ calculateGeometry()  {
             IRemotePlaneProducerXYZ sourcePlane = getPlaneProducer(planeProxy);
             // The source plane is in its own member's space, so the proxy transform must be

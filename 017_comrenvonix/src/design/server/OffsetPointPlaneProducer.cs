@@ -28,6 +28,12 @@ namespace com.renvonix.design.server {
 
         //********* Overrides *********
 
+        /// <summary>The plane that calculateGeometry produces.</summary>
+        public virtual PlaneXYZ getPlane()
+        {
+            return (PlaneXYZ)calculateGeometry();
+        }
+
         public override IGeometryXYZ calculateGeometry()
         {
             IRemotePlaneProducerXYZ sourcePlane = getPlaneProducer(planeProxy);

@@ -33,6 +33,12 @@ namespace com.renvonix.design.server
 		}
 		
 		
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual PlaneXYZ getPlane()
+		{
+		    return (PlaneXYZ)calculateGeometry();
+		}
+
 		public override IGeometryXYZ calculateGeometry()
 		{
 			TransformXYZ axisTransform = axisProxy.getTransform();

@@ -84,6 +84,12 @@ namespace com.renvonix.design.server
 			}
 			return null;
 		}
+
+		/// <summary>System.ICloneable's copy is the same as MemberwiseClone's.</summary>
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
 		
 		public virtual Sequence getAllProxies()
 		{

@@ -40,6 +40,12 @@ namespace com.renvonix.design.server
 			return reversePlane;
 		} //end getPlaneReverseRequired
 		
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual PlaneXYZ getPlane()
+		{
+		    return (PlaneXYZ)calculateGeometry();
+		}
+
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public override IGeometryXYZ calculateGeometry()
 		{

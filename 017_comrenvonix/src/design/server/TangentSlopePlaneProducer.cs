@@ -44,6 +44,12 @@ namespace com.renvonix.design.server
 			this.versionID = (versionID >= 0) ? versionID : CURRENT_PRODUCER_VERSION;
 		}
 		
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual PlaneXYZ getPlane()
+		{
+		    return (PlaneXYZ)calculateGeometry();
+		}
+
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public override IGeometryXYZ calculateGeometry()
 		{

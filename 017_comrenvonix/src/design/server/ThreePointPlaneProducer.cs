@@ -32,6 +32,12 @@ namespace com.renvonix.design.server
 			this.point3Proxy = point3Proxy;
 		}
 		
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual PlaneXYZ getPlane()
+		{
+		    return (PlaneXYZ)calculateGeometry();
+		}
+
 		[JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public override IGeometryXYZ calculateGeometry()
 		{

@@ -28,6 +28,12 @@ namespace com.renvonix.design.server
 			this.axis2Proxy = axis2Proxy;
 		}
 
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual PlaneXYZ getPlane()
+		{
+		    return (PlaneXYZ)calculateGeometry();
+		}
+
 		public override IGeometryXYZ calculateGeometry()
 		{
 			{

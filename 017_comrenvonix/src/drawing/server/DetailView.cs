@@ -279,7 +279,7 @@ namespace com.renvonix.drawing.server {
         }
         
         [JavaFlags(4)]
-        public virtual com.renvonix.geometry.ExtentUV calculateEdgeExtents() {
+        public com.renvonix.geometry.ExtentUV calculateEdgeExtents() {
             // A copy is made so the transform to sheet space does not change the cached clipping
             // figure.
             com.renvonix.geometry.FigureUV drawingViewClipFigure = this.getClippingFigure().copy();

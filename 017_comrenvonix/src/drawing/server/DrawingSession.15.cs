@@ -15,7 +15,7 @@ public partial class  DrawingSession : EngineeringSession, IDrawingSession, IDra
 	/// </summary>
 	[JavaFlags( 32)]
 	
-	public class  xz : ChangeItem   {
+	public partial class  xz : ChangeItem   {
 
 		
 		/// <summary>

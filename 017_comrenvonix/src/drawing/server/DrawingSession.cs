@@ -57,7 +57,7 @@ namespace com.renvonix.drawing.server
         private HashMap repoIdentifierMinorVersionMap;
         [NonSerialized, JavaFlags(130)]
         private HashSet outdatedRvrs;
-        [JavaFlags(33034), DllImport("OLE32", EntryPoint = "StgOpenStorage", CharSet=CharSet.Auto), global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        [JavaFlags(33034), DllImport("OLE32", EntryPoint = "StgOpenStorage", CharSet=CharSet.Auto), global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
         private static extern int openStorage([MarshalAs(UnmanagedType.BStr)] string name, int priorityStorage, int mode, int snbPtr, int reserved, out IStorage dummy);
         [NonSerialized, JavaFlags(130)]
         private global::System.Threading.Thread designLoadingThread;

@@ -21,11 +21,6 @@ using com.fenvovio.jgl;
 using com.ms.com;  
 using com.ms.vjsharp.cor;
 using COMCallbackWrappers;  
-using Interop.ACISUTILSLib;
-using Interop.MESHPERSISTUTILSLib;
-using Interop.PDFPublishUtilsLib;
-using Interop.ROSEUTILSLib;
-using Interop.DWGUTILSLib;
 using Array = com.fenvovio.jgl.Array;
 using Guid = com.renvonix.utils.Guid;
 

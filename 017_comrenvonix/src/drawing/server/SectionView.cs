@@ -853,7 +853,7 @@ namespace com.renvonix.drawing.server
         /// 
         //@@OriginalName : doDesignProjection
         [com.ms.vjsharp.cor.JavaFlags ( 4 /*Synchronized*/ )]
-		public virtual DrawingView.DesignProjectionData doDesignProjection(Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
+		public DrawingView.DesignProjectionData doDesignProjection(Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
 		{
 			return doDesignProjection(this, hiddenMembers, memberGuidToSectionBodyMap, sectionBodiesContainer, this, showWithPerspective, showHiddenLines, showTangentEdges, inSeparateThread, projectView, busyBodyContextObject);
 		}

@@ -665,7 +665,7 @@ namespace com.renvonix.drawing.server
             return defaultUpdateChosen;
         } // wasDefaultUpdateChosen
 
-        private abstract class VersionCheckPredicate
+        public abstract class VersionCheckPredicate
         {
             /// <summary>
             /// Note RETURN_TRUE is 0; the traversal stops only on that value, treating every other

@@ -85,7 +85,7 @@ namespace com.renvonix.engineering.server
         /// Base for change steps that transform a block. transform_succeeded is left for subclasses
         /// to set, so callers can tell whether the transform took effect.
         /// </summary>
-        private abstract class BlockTransformationChangeItem : ChangeItem
+        public abstract class BlockTransformationChangeItem : ChangeItem
         {
             public bool transform_succeeded;
 
@@ -95,7 +95,7 @@ namespace com.renvonix.engineering.server
             }
 
 
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
 
             public virtual object MemberwiseClone()
@@ -118,7 +118,7 @@ namespace com.renvonix.engineering.server
         /// Base for change steps that modify a B-spline. modification_succeeded is left for
         /// subclasses to set, so callers can tell whether the modification took effect.
         /// </summary>
-        private abstract class BSplineModificationChangeItem : ChangeItem
+        public abstract class BSplineModificationChangeItem : ChangeItem
         {
             public bool modification_succeeded;
 
@@ -127,7 +127,7 @@ namespace com.renvonix.engineering.server
                 this.session = enclosingInstance;
             }
 
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
 
             public virtual object MemberwiseClone()
@@ -150,7 +150,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class IncludeReferenceFiguresFunction : UnaryFunction
         {
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
 
             public virtual object execute(object @object)
@@ -195,7 +195,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class ChangeInstanceVisibility : ChangeItem
         {
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly bool isDisplay;
             public readonly bool isDisplayAfter;
@@ -287,7 +287,7 @@ namespace com.renvonix.engineering.server
             /// </summary>
             public bool wasLocked;
             public bool isLocked;
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly EntityHeaderPropertiesDelta delta;
             public readonly IHeaderPropertiesOwner target;
@@ -374,7 +374,7 @@ namespace com.renvonix.engineering.server
         public class ChangeDimensionTextPoint : com.renvonix.utils.ChangeItem
         {
             
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private com.renvonix.engineering.server.BlockDefinitionSession session;
 
 
@@ -444,7 +444,7 @@ namespace com.renvonix.engineering.server
             public double oldYScale;
             public AngleUV oldRotationAngle;
             public Sequence oldTaggedFieldInstances;
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly BlockInstance instance;
             public readonly AngleUV newRotationAngle;
@@ -510,7 +510,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class ChangeInstanceOrigin : ChangeItem
         {
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly BlockInstance instance;
             public readonly PointUV newOrigin;
@@ -556,7 +556,7 @@ namespace com.renvonix.engineering.server
         /// </summary>
         public class ChangeInstancceFieldValue : ChangeItem
         {
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly com.renvonix.drawing.IDraftingComponent part;
             public readonly BlockInstance instance;
@@ -612,7 +612,7 @@ namespace com.renvonix.engineering.server
         {
             private object oldValue;
 
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly BlockDimension dimension;
             public readonly object newValue;
@@ -683,7 +683,7 @@ namespace com.renvonix.engineering.server
 
         public partial class NewPatternPrimitiveImpl : FigureRouter
         {
-            [global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private BlockDefinitionSession session;
             public readonly bool primaryFlag;
             public readonly com.fenvovio.jgl.HashMap endPointMap;

@@ -280,7 +280,7 @@ namespace com.renvonix.engineering.server
 				string jreturn = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return jreturn;
 			}
-			[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private ExtensionConsort owner;
 		}
@@ -314,7 +314,7 @@ namespace com.renvonix.engineering.server
 				string jreturn = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return jreturn;
 			}
-			[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private ExtensionConsort owner;
 		}
@@ -348,7 +348,7 @@ namespace com.renvonix.engineering.server
 				string jreturn = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return jreturn;
 			}
-			[global::System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+			[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private ExtensionConsort owner;
 		}

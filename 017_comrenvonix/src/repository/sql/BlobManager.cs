@@ -403,8 +403,7 @@ namespace com.renvonix.repository.sql {
         }
         
         [JavaFlags(32)]
-        [JavaInterfaces(new string[] {
-                    "1;java/io/FilenameFilter;"})]
+        [JavaInterfaces("1;java/io/FilenameFilter;")]
         [InnerAttribute()]
         public class InnerBlobNameFilter : java.io.FilenameFilter {
             [EditorBrowsable(EditorBrowsableState.Never)]
@@ -449,8 +448,7 @@ namespace com.renvonix.repository.sql {
         }
         
         [JavaFlags(32)]
-        [JavaInterfaces(new string[] {
-                    "1;java/io/FilenameFilter;"})]
+        [JavaInterfaces("1;java/io/FilenameFilter;")]
         [InnerAttribute()]
         public class InnerBlobNameExtractor : java.io.FilenameFilter {
             [EditorBrowsable(EditorBrowsableState.Never)]

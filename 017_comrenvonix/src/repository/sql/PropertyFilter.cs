@@ -229,7 +229,7 @@ namespace com.renvonix.repository.sql
 		
 		[com.ms.vjsharp.cor.JavaFlags(1058)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		private abstract class Condition : com.renvonix.repository.sql.SQLStoreComponent
+		public abstract class Condition : com.renvonix.repository.sql.SQLStoreComponent
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]

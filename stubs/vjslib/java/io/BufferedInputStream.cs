@@ -5,11 +5,19 @@ namespace java.io
 	{
 		private sbyte[] buf;
 
-		private int count;
+		/// <summary>Java's protected count: how many bytes of buf are valid.</summary>
+		protected int count;
 
 		private int pos;
 
 		private int markPos = -1;
+
+		/// <summary>Java's protected markpos: the place of the mark in buf, -1 when there is none.</summary>
+		protected int markpos
+		{
+			get { return markPos; }
+			set { markPos = value; }
+		}
 
 		private int markLimit;
 

@@ -10,6 +10,9 @@ namespace java.lang
 
 		public virtual Class loadClass(string name) => Class.forName(name);
 
+		/// <summary>A resource found the way getSystemResourceAsStream finds it; null when there is none.</summary>
+		public virtual global::java.io.InputStream getResourceAsStream(string name) => getSystemResourceAsStream(name);
+
 		/// <summary>A resource of that name in the program's folder, or null.</summary>
 		public static global::java.io.InputStream getSystemResourceAsStream(string name)
 		{

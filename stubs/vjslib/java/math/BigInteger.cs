@@ -72,6 +72,79 @@ namespace java.math
 			value = signum < 0 ? -v : v;
 		}
 
+		/// <summary>A random number from 0 to 2^numBits - 1.</summary>
+		public BigInteger(int numBits, global::java.util.Random rnd)
+		{
+			value = randomBits(numBits, rnd);
+		}
+
+		/// <summary>A random number of exactly bitLength bits that is prime with a probability of at least 1 - 2^-certainty.</summary>
+		public BigInteger(int bitLength, int certainty, global::java.util.Random rnd)
+		{
+			if (bitLength < 2)
+			{
+				throw new global::java.lang.ArithmeticException("bitLength < 2");
+			}
+			global::System.Numerics.BigInteger top = global::System.Numerics.BigInteger.One << (bitLength - 1);
+			global::System.Numerics.BigInteger candidate;
+			do
+			{
+				candidate = randomBits(bitLength - 1, rnd) | top | global::System.Numerics.BigInteger.One;
+			}
+			while (!isPrime(candidate, certainty, rnd));
+			value = candidate;
+		}
+
+		private static global::System.Numerics.BigInteger randomBits(int numBits, global::java.util.Random rnd)
+		{
+			sbyte[] bytes = new sbyte[(numBits + 7) / 8 + 1];
+			rnd.nextBytes(bytes);
+			bytes[bytes.Length - 1] = 0;
+			global::System.Numerics.BigInteger result = new global::System.Numerics.BigInteger((byte[])(global::System.Array)bytes);
+			return result & ((global::System.Numerics.BigInteger.One << numBits) - 1);
+		}
+
+		/// <summary>Miller-Rabin with (certainty + 1) / 2 rounds of random bases.</summary>
+		private static bool isPrime(global::System.Numerics.BigInteger n, int certainty, global::java.util.Random rnd)
+		{
+			if (n < 4)
+			{
+				return n == 2 || n == 3;
+			}
+			if (n.IsEven)
+			{
+				return false;
+			}
+			global::System.Numerics.BigInteger d = n - 1;
+			int r = 0;
+			while (d.IsEven)
+			{
+				d >>= 1;
+				r++;
+			}
+			int rounds = global::System.Math.Max(1, (certainty + 1) / 2);
+			for (int i = 0; i < rounds; i++)
+			{
+				global::System.Numerics.BigInteger a = 2 + global::System.Numerics.BigInteger.Remainder(randomBits((int)global::System.Math.Min(64, n.ToByteArray().Length * 8), rnd), n - 3);
+				global::System.Numerics.BigInteger x = global::System.Numerics.BigInteger.ModPow(a, d, n);
+				if (x == 1 || x == n - 1)
+				{
+					continue;
+				}
+				bool composite = true;
+				for (int j = 1; j < r && composite; j++)
+				{
+					x = global::System.Numerics.BigInteger.ModPow(x, 2, n);
+					composite = x != n - 1;
+				}
+				if (composite)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
 		public static BigInteger valueOf(long val) => new BigInteger(new global::System.Numerics.BigInteger(val));
 
 		public BigInteger add(BigInteger val) => new BigInteger(value + val.value);

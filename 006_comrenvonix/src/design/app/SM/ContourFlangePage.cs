@@ -12,6 +12,7 @@ namespace com.renvonix.design.app.SM
    using com.renvonix.ui;
    using com.renvonix.utils;
    using com.renvonix.parametrics;
+   using EventHandler = com.ms.wfc.core.EventHandler;
    
    /// <summary>
    /// Settings page for a contour flange. Every edit is forwarded to the mediator, and the page is

@@ -29,6 +29,7 @@ using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 
 using java.lang;
+using Container = com.fenvovio.jgl.Container;
 
 namespace com.renvonix.design.app.SM
 {

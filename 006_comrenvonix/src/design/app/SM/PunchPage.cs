@@ -7,7 +7,6 @@ using com.renvonix.ui;
 using com.renvonix.utils;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using Control = com.ms.wfc.ui.Control;
 using EventHandler = com.ms.wfc.core.EventHandler;

@@ -8,7 +8,6 @@ using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 using Control = com.ms.wfc.ui.Control;
 using EventHandler = com.ms.wfc.core.EventHandler;

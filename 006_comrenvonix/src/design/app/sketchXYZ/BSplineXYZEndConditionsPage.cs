@@ -11,9 +11,9 @@ namespace com.renvonix.design.app.sketchXYZ
 	using com.renvonix.utils;
 	using com.ms.wfc.app;
 	using com.ms.wfc.core;
-	using com.ms.wfc.html;
 	using com.ms.wfc.ui;
 	using com.fenvovio.jgl;
+	using EventHandler = com.ms.wfc.core.EventHandler;
 	
 	/// <summary>
 	/// Dialog page for the end conditions of a spline: a curve list plus, for each end, a check box

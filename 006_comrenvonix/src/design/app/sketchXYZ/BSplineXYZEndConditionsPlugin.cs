@@ -11,7 +11,6 @@ namespace com.renvonix.design.app.sketchXYZ
 	using com.renvonix.ui;
 	using com.ms.wfc.app;
 	using com.ms.wfc.core;
-	using com.ms.wfc.html;
 	using com.ms.wfc.ui;
 	using com.fenvovio.jgl;
 	

@@ -4,7 +4,6 @@ namespace com.renvonix.design.app.sketchXYZ
 	using com.renvonix.engineering.ui;
 	using com.ms.wfc.app;
 	using com.ms.wfc.core;
-	using com.ms.wfc.html;
 	using com.ms.wfc.ui;
 	
 	public class BSplineXYZEndConditionsPluginCommand:SketchXYZPluginCommand

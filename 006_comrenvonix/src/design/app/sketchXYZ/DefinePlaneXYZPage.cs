@@ -7,7 +7,6 @@ using com.renvonix.utils;
 using com.ms.wfc.app;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
-using com.ms.wfc.html;
 using com.ms.wfc.ui;
 namespace com.renvonix.design.app.sketchXYZ
 {
@@ -68,7 +67,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			form.helper.updatePageHelper(null);
 		} //show
 
-		protected override void onCreateHandle(Event e)
+		public override void onCreateHandle(Event e)
 		{
 			base.onCreateHandle(e);
 			// The OK state is checked again once the window handle exists, so the dialog's buttons
@@ -76,7 +75,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			helper.checkDialogOk();
 		} //onCreateHandle
 
-		protected override void onDispose(Event e)
+		public override void onDispose(Event e)
 		{
 			base.onDispose(e);
 
@@ -209,7 +208,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		} //updateLabelFocus
 
 		// Keep track of the current interest area
-		protected override void childGotFocus(Control child)
+		public override void childGotFocus(Control child)
 		{
 			base.childGotFocus(child);
 			InterestArea ia = mediator.getCurrentInterestArea();

@@ -8,7 +8,6 @@ using com.renvonix.geometry;
 using com.renvonix.design;
 using com.renvonix.design.client;
 using com.renvonix.design.client.sketchXYZ;
-using com.ms.wfc.html;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
 using com.ms.wfc.data;
@@ -51,7 +50,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// Returns a filter to be used to select objects from the scene.  Filter is based on
 		/// YappPrimitive interface
 		/// </summary>
-		protected override  int getSelectionFilter()
+		public override  int getSelectionFilter()
 		{
 			// This is the selection filter bit mask, which is passed through unchanged.
 			int result = 990888370;
@@ -67,7 +66,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			return result;
 		} // isSelectAllAllowed
 
-		protected override  void  initialize(SketchXYZListener listener)
+		public override  void  initialize(SketchXYZListener listener)
 		{
 			// Carry out generic initializations
 			base.initialize(listener, "ACTION_DefinePlanePlugin");
@@ -76,7 +75,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			initMediator();
 		} // initialize
 
-		protected override  void  initHints()
+		public override  void  initHints()
 		{
 			SketchXYZListener listener = this.getListener();
 			if (listener == null)
@@ -104,7 +103,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// Defined so that we can specify precomputed objects
 		/// </summary>
 		#region Methods
-		protected override  void  postInitialize()
+		public override  void  postInitialize()
 		{
 			SketchXYZContext context = this.getContext();
 			Selection precomputedSelection = null;
@@ -117,13 +116,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		} // postInitialize
 
 		// Previews remain on screen after termination
-		protected override  bool  clearPreviewOnTerminate()
+		public override  bool  clearPreviewOnTerminate()
 		{
 			bool result = false;
 			return result;
 		} // clearPreviewOnTerminate
 		
-		protected override  void  terminate()
+		public override  void  terminate()
 		{
 			// The observer is detached before cancelling. Otherwise cancel would notify this
 			// observer with an inactive mediator, and it would call setPlugin while termination is
@@ -137,7 +136,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// <summary>
 		/// Redirect the call to the mediator
 		/// </summary>
-		protected override  void  setCurrentInterestArea(InterestArea currentInterestArea)
+		public override  void  setCurrentInterestArea(InterestArea currentInterestArea)
 		{
 			mediator.setCurrentInterestArea(currentInterestArea);
 		} // setCurrentInterestArea

@@ -2019,7 +2019,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 
 		[JavaFlags(4)]
-		public override bool handleKeyDown(KeyEvent @event)
+		protected override bool handleKeyDown(KeyEvent @event)
 		{
 			bool flag;
 			if (activePlugin != null && activePlugin.processKeyPress(@event))
@@ -2055,7 +2055,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 
 		[JavaFlags(4)]
-		public override bool handleKeyUp(KeyEvent @event)
+		protected override bool handleKeyUp(KeyEvent @event)
 		{
 			int keyCode = @event.keyData;
 			bool flag;
@@ -2124,7 +2124,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 
 		[JavaFlags(4)]
-		public override void onActiveCanvasChanged()
+		protected override void onActiveCanvasChanged()
 		{
 			SketchXYZListener sketchXyzListener = this;
 			sketchXyzListener.processAllSubScenes(new ClearGuideLinesFunction(this));
@@ -2316,7 +2316,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 
 		[JavaFlags(4)]
-		public override void updateTransform(SpaceBallController.SpaceBallEvent @event)
+		protected override void updateTransform(SpaceBallController.SpaceBallEvent @event)
 		{
 			base.updateTransform(@event);
 			int currentX = getCurrentX();
@@ -3555,6 +3555,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 			    this.listener = listener;
 			}
+		}
+
+		/// <summary>An action run on the sketch sub-scene of each canvas (see processAllSubScenes).</summary>
+		public interface ISketchXYZSubSceneFunction
+		{
+			void execute(SketchXYZSubScene subScene);
 		}
 
 		[InnerAttribute]

@@ -7,7 +7,6 @@ using com.fenvovio.jgl;
 using com.renvonix.os;
 using com.renvonix.repository;
 using CInterop = com.ms.com;
-using InitialPositionTransformCustomizer = com.renvonix.design.server.DesignMemberExplodedViewInfoHolder.InitialPositionTransformCustomizer;
 using com.renvonix.geometry;
 
 namespace com.renvonix.design.rose.v7{

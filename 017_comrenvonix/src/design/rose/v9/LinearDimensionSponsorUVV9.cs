@@ -91,7 +91,7 @@ namespace com.renvonix.design.rose.v9
         /// Sets the points before calling base.importObjectLocal, so the base import sees a
         /// dimension that is already filled.
         /// </summary>
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void doForceAssociation(RoseObject entity, object target)
         {
             LinearDimensionUV dim = (LinearDimensionUV)target;
@@ -102,12 +102,12 @@ namespace com.renvonix.design.rose.v9
             base.importObjectLocal(entity, dim);
         }
 
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void exportObject(RoseObject entity, object source)
         {
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override object makeObject(RoseObject source)
         {
             // Header properties are null at creation; any header comes from the base import.

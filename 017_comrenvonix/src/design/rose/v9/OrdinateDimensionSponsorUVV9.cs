@@ -88,7 +88,7 @@ namespace com.renvonix.design.rose.v9
         /// The start, end, axis and text point are set before base.importObjectLocal, so the base
         /// step works on complete geometry.
         /// </summary>
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void doForceAssociation(RoseObject entity, object target)
         {
             OrdinateDimensionUV dim = (OrdinateDimensionUV)target;
@@ -99,12 +99,12 @@ namespace com.renvonix.design.rose.v9
             base.importObjectLocal(entity, dim);
         }
 
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override void exportObject(RoseObject entity, object source)
         {
         }
       
-        [JavaFlags(LocalFlag.PROTECTED)]
+        [JavaFlags(4)]
         public override object makeObject(RoseObject source)
         {
             // Created with a null header; header data is applied later by the base import.

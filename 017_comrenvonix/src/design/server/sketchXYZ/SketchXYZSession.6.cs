@@ -3,6 +3,7 @@ using System.ComponentModel;
 
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
+using Container = com.fenvovio.jgl.Container;
 using java.util;
 using java.text;
 

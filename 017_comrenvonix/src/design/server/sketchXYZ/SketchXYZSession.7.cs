@@ -586,7 +586,7 @@ namespace com.renvonix.design.server.sketchXYZ
         
         [com.ms.vjsharp.cor.JavaFlags(1058)]
         [com.ms.vjsharp.cor.InnerAttribute()]
-        private abstract class BSplineModificationChangeItem : com.renvonix.utils.ChangeItem
+        public abstract class BSplineModificationChangeItem : com.renvonix.utils.ChangeItem
         {
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public bool modification_succeeded = false;

@@ -441,6 +441,69 @@ namespace com.renvonix.design.server.sketchXYZ
 			observations.startObserving();
 			changes.openTransaction();
 		}
+
+		/// <summary>Close the transaction that openChangeTransaction opened, ending its observation.</summary>
+		public virtual void closeChangeTransaction()
+		{
+			try
+			{
+				changes.closeTransaction();
+			}
+			finally
+			{
+				observations.stopObserving();
+			}
+		}
+
+		/// <summary>Cancel the transaction that openChangeTransaction opened, undoing what was recorded in it.</summary>
+		public virtual void cancelChangeTransaction()
+		{
+			try
+			{
+				changes.cancelTransaction();
+			}
+			finally
+			{
+				observations.stopObserving();
+			}
+		}
+
+		public virtual void recordSessionChange(com.renvonix.utils.ChangeItem change)
+		{
+			changes.recordChange(change);
+		}
+
+		public virtual void undoChange()
+		{
+			observations.startObserving();
+			try
+			{
+				if (changes.canUndo())
+				{
+					changes.undo();
+				}
+			}
+			finally
+			{
+				observations.stopObserving();
+			}
+		}
+
+		public virtual void redoChange()
+		{
+			observations.startObserving();
+			try
+			{
+				if (changes.canRedo())
+				{
+					changes.redo();
+				}
+			}
+			finally
+			{
+				observations.stopObserving();
+			}
+		}
 		
 		public virtual void setAnnotationOwner(object owner)
 		{

@@ -10,6 +10,23 @@ namespace com.ms.com
 			guid = new System.Guid(text);
 		}
 
+		/// <summary>A new, unique GUID.</summary>
+		public _Guid()
+		{
+			guid = System.Guid.NewGuid();
+		}
+
+		/// <summary>The GUID of 16 bytes in the order toByteArray gives.</summary>
+		public _Guid(sbyte[] bytes)
+		{
+			guid = new System.Guid((byte[])(System.Array)bytes);
+		}
+
+		public virtual sbyte[] toByteArray()
+		{
+			return (sbyte[])(System.Array)guid.ToByteArray();
+		}
+
 		public override bool Equals(object other)
 		{
 			return other is _Guid && ((_Guid)other).guid == guid;

@@ -123,6 +123,28 @@ namespace com.ms.dll
 		}
 
 		/// <summary>The string as ANSI characters with a terminating zero in new native memory (freed with freeHGlobal).</summary>
+		/// <summary>The NUL-ended string of UTF-16 characters that the pointer's block holds.</summary>
+		public static string ptrToString(int ptr)
+		{
+			return System.Runtime.InteropServices.Marshal.PtrToStringUni(toIntPtr(ptr));
+		}
+
+		/// <summary>A copy of the string in a new block, as NUL-ended UTF-16 characters.</summary>
+		public static int stringToHGlobalUni(string s)
+		{
+			System.IntPtr address = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(s);
+			lock (blocks)
+			{
+				blocks[++lastBlock] = address;
+				return lastBlock;
+			}
+		}
+
+		public static long read8(int ptr, int offset)
+		{
+			return System.Runtime.InteropServices.Marshal.ReadInt64(toIntPtr(ptr), offset);
+		}
+
 		public static int stringToHGlobalAnsi(string s)
 		{
 			System.IntPtr address = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(s);

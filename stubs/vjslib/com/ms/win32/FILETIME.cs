@@ -15,6 +15,14 @@ namespace com.ms.win32
 			public int dwHighDateTime;
 		}
 
+		/// <summary>A new FILETIME holding the helper's values.</summary>
+		public static object toJavaStruct(object urtStruct)
+		{
+			FILETIME fileTime = new FILETIME();
+			fileTime.copyToJavaStruct(urtStruct);
+			return fileTime;
+		}
+
 		/// <summary>A helper holding this structure's values, for a platform-invoke call.</summary>
 		public object getUrtStruct()
 		{

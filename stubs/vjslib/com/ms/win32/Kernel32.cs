@@ -380,6 +380,238 @@ namespace com.ms.win32
 			return true;
 		}
 
+		/// <summary>The command line as a com.ms.dll.DllLib block of a UTF-16 string.</summary>
+		public static int GetCommandLine()
+		{
+			return global::com.ms.dll.DllLib.stringToHGlobalUni(System.Environment.CommandLine);
+		}
+
+		public static int GetCurrentProcessId()
+		{
+			return System.Diagnostics.Process.GetCurrentProcess().Id;
+		}
+
+		/// <summary>Memory figures of this machine as far as the runtime knows them; sizes are clamped to int.</summary>
+		public static void GlobalMemoryStatus(MEMORYSTATUS status)
+		{
+			System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
+			long used = process.WorkingSet64;
+			long total = System.Math.Max(used, System.GC.GetTotalMemory(false) + used);
+			status.dwLength = 32;
+			status.dwTotalPhys = (int)System.Math.Min(int.MaxValue, total);
+			status.dwAvailPhys = (int)System.Math.Min(int.MaxValue, total - used);
+			status.dwMemoryLoad = total == 0 ? 0 : (int)(100 * used / total);
+			status.dwTotalVirtual = (int)System.Math.Min(int.MaxValue, process.VirtualMemorySize64);
+			status.dwAvailVirtual = 0;
+			status.dwTotalPageFile = status.dwTotalPhys;
+			status.dwAvailPageFile = status.dwAvailPhys;
+		}
+
+		/// <summary>The roots of the drives, each ended by a NUL, the list by another; returns the length, or the size needed when the buffer is too small.</summary>
+		public static int GetLogicalDriveStrings(int bufferLength, char[] buffer)
+		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			foreach (string drive in System.IO.Directory.GetLogicalDrives())
+			{
+				text.Append(drive).Append('\0');
+			}
+			if (text.Length + 1 > bufferLength)
+			{
+				return text.Length + 1;
+			}
+			text.CopyTo(0, buffer, 0, text.Length);
+			buffer[text.Length] = '\0';
+			return text.Length;
+		}
+
+		/// <summary>2 removable, 3 fixed, 4 network, 5 CD-ROM, 6 RAM disk, 1 when the root does not exist.</summary>
+		public static int GetDriveType(string rootPathName)
+		{
+			try
+			{
+				switch (new System.IO.DriveInfo(rootPathName).DriveType)
+				{
+					case System.IO.DriveType.Removable: return 2;
+					case System.IO.DriveType.Fixed: return 3;
+					case System.IO.DriveType.Network: return 4;
+					case System.IO.DriveType.CDRom: return 5;
+					case System.IO.DriveType.Ram: return 6;
+					default: return 0;
+				}
+			}
+			catch (System.Exception)
+			{
+				return 1;
+			}
+		}
+
+		public static bool GetDiskFreeSpaceEx(string directoryName, long[] freeBytesAvailable, long[] totalNumberOfBytes, long[] totalNumberOfFreeBytes)
+		{
+			try
+			{
+				System.IO.DriveInfo drive = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(System.IO.Path.GetFullPath(directoryName)));
+				freeBytesAvailable[0] = drive.AvailableFreeSpace;
+				totalNumberOfBytes[0] = drive.TotalSize;
+				totalNumberOfFreeBytes[0] = drive.TotalFreeSpace;
+				return true;
+			}
+			catch (System.Exception)
+			{
+				return Fail(3);
+			}
+		}
+
+		private static readonly System.Collections.Generic.Dictionary<int, System.Diagnostics.Process> processes = new System.Collections.Generic.Dictionary<int, System.Diagnostics.Process>();
+
+		/// <summary>A handle of this stand-in for the running process, 0 when there is none.</summary>
+		public static int OpenProcess(int desiredAccess, bool inheritHandle, int processId)
+		{
+			try
+			{
+				System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(processId);
+				lock (processes)
+				{
+					processes[processId] = process;
+				}
+				return processId;
+			}
+			catch (System.ArgumentException)
+			{
+				Fail(87);
+				return 0;
+			}
+		}
+
+		/// <summary>exitCode[0] gets the exit code, or STILL_ACTIVE (0x103) while the process runs.</summary>
+		public static bool GetExitCodeProcess(int processHandle, int[] exitCode)
+		{
+			System.Diagnostics.Process process;
+			lock (processes)
+			{
+				if (!processes.TryGetValue(processHandle, out process))
+				{
+					return Fail(6);
+				}
+			}
+			exitCode[0] = process.HasExited ? process.ExitCode : 0x103;
+			return true;
+		}
+
+		/// <summary>Turns a file time (100-nanosecond units since 1601, UTC) into its date and time parts.</summary>
+		public static bool FileTimeToSystemTime(FILETIME fileTime, SYSTEMTIME systemTime)
+		{
+			long ticks = ((long)fileTime.dwHighDateTime << 32) | (uint)fileTime.dwLowDateTime;
+			System.DateTime time = System.DateTime.FromFileTimeUtc(ticks);
+			systemTime.wYear = (short)time.Year;
+			systemTime.wMonth = (short)time.Month;
+			systemTime.wDayOfWeek = (short)time.DayOfWeek;
+			systemTime.wDay = (short)time.Day;
+			systemTime.wHour = (short)time.Hour;
+			systemTime.wMinute = (short)time.Minute;
+			systemTime.wSecond = (short)time.Second;
+			systemTime.wMilliseconds = (short)time.Millisecond;
+			return true;
+		}
+
+		/// <summary>The temporary folder, ending with a separator; returns its length, or the size needed when the buffer is too small.</summary>
+		public static int GetTempPath(int bufferLength, java.lang.StringBuffer buffer)
+		{
+			string path = System.IO.Path.GetTempPath();
+			if (path.Length + 1 > bufferLength)
+			{
+				return path.Length + 1;
+			}
+			buffer.setLength(0);
+			buffer.append(path);
+			return path.Length;
+		}
+
+		/// <summary>The pseudo handle of the calling process, as Windows gives it.</summary>
+		public static int GetCurrentProcess()
+		{
+			return -1;
+		}
+
+		/// <summary>A handle of a loaded module: for null the program itself, as Windows gives it; 0 when the module is not loaded.</summary>
+		public static int GetModuleHandle(string moduleName)
+		{
+			if (moduleName == null)
+			{
+				return 0x400000;
+			}
+			foreach (System.Diagnostics.ProcessModule module in System.Diagnostics.Process.GetCurrentProcess().Modules)
+			{
+				if (string.Equals(module.ModuleName, moduleName, System.StringComparison.OrdinalIgnoreCase))
+				{
+					return module.BaseAddress.ToInt32();
+				}
+			}
+			Fail(126);
+			return 0;
+		}
+
+		/// <summary>Whether the byte starts a two-byte character in a Far East code page (932, 936, 949, 950).</summary>
+		public static bool IsDBCSLeadByteEx(int codePage, sbyte testChar)
+		{
+			int b = testChar & 0xff;
+			switch (codePage)
+			{
+				case 932: return (b >= 0x81 && b <= 0x9f) || (b >= 0xe0 && b <= 0xfc);
+				case 936:
+				case 949:
+				case 950: return b >= 0x81 && b <= 0xfe;
+				default: return false;
+			}
+		}
+
+		/// <summary>Compares in the locale's order: 1 less, 2 equal, 3 greater (flag 1 ignores case).</summary>
+		public static int CompareString(int locale, int flags, string first, int firstLength, string second, int secondLength)
+		{
+			System.Globalization.CultureInfo culture = cultureOf(locale);
+			string a = firstLength < 0 ? first : first.Substring(0, firstLength);
+			string b = secondLength < 0 ? second : second.Substring(0, secondLength);
+			int result = string.Compare(a, b, culture, (flags & 1) != 0 ? System.Globalization.CompareOptions.IgnoreCase : System.Globalization.CompareOptions.None);
+			return result < 0 ? 1 : (result == 0 ? 2 : 3);
+		}
+
+		/// <summary>The date in the picture (d, dd, ddd, dddd, M, MM, MMM, MMMM, yy, yyyy), or the locale's short date when it is null; returns the length.</summary>
+		public static int GetDateFormat(int locale, int flags, SYSTEMTIME date, string format, java.lang.StringBuffer buffer, int bufferLength)
+		{
+			System.DateTime time = new System.DateTime(date.wYear, date.wMonth, date.wDay);
+			return putFormatted(time.ToString(format ?? "d", cultureOf(locale)), buffer, bufferLength);
+		}
+
+		/// <summary>The time in the picture (h, hh, H, HH, m, mm, s, ss, t, tt), or the locale's long time when it is null; returns the length.</summary>
+		public static int GetTimeFormat(int locale, int flags, SYSTEMTIME time, string format, java.lang.StringBuffer buffer, int bufferLength)
+		{
+			System.DateTime value = new System.DateTime(2000, 1, 1, time.wHour, time.wMinute, time.wSecond, time.wMilliseconds);
+			return putFormatted(value.ToString(format ?? "T", cultureOf(locale)), buffer, bufferLength);
+		}
+
+		private static int putFormatted(string text, java.lang.StringBuffer buffer, int bufferLength)
+		{
+			if (text.Length + 1 > bufferLength)
+			{
+				Fail(122);
+				return 0;
+			}
+			buffer.setLength(0);
+			buffer.append(text);
+			return text.Length + 1;
+		}
+
+		private static System.Globalization.CultureInfo cultureOf(int locale)
+		{
+			try
+			{
+				return locale == 0 || locale == 0x400 || locale == 0x800 ? System.Globalization.CultureInfo.CurrentCulture : new System.Globalization.CultureInfo(locale);
+			}
+			catch (System.ArgumentException)
+			{
+				return System.Globalization.CultureInfo.CurrentCulture;
+			}
+		}
+
 		/// <summary>The id of the calling thread.</summary>
 		public static int GetCurrentThreadId()
 		{

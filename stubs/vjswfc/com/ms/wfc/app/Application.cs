@@ -7,6 +7,9 @@ namespace com.ms.wfc.app
 		/// <summary>Handles the window messages that are waiting, then returns.</summary>
 		public static void doEvents() => System.Windows.Forms.Application.DoEvents();
 
+		/// <summary>As doEvents(); the message number that the caller expects is not told apart here.</summary>
+		public static void doEvents(int message) => System.Windows.Forms.Application.DoEvents();
+
 		/// <summary>Runs the message loop until the form closes.</summary>
 		public static void run(global::com.ms.wfc.ui.Form form) => System.Windows.Forms.Application.Run((System.Windows.Forms.Form)form.getPeer());
 

@@ -88,5 +88,17 @@ namespace com.ms.wfc.app
 			{
 			}
 		}
-	}
+	
+		/// <summary>The Windows locale id of the culture.</summary>
+		public virtual int getLCID()
+		{
+			return culture.LCID;
+		}
+
+		/// <summary>The culture's long time pattern.</summary>
+		public virtual string getTimeFormatString()
+		{
+			return culture.DateTimeFormat.LongTimePattern;
+		}
+}
 }

@@ -110,5 +110,11 @@ namespace com.ms.wfc.app
 		{
 			return key.Name;
 		}
-	}
+	
+		/// <summary>How many values the key holds.</summary>
+		public virtual int getValueCount()
+		{
+			return getValueNames().Length;
+		}
+}
 }

@@ -32,6 +32,11 @@ namespace com.ms.wfc.app
 			value = new System.DateTime(year, month, day, hour, minute, second, millis);
 		}
 
+		/// <summary>The date and time of a Win32 SYSTEMTIME.</summary>
+		public Time(global::com.ms.win32.SYSTEMTIME time) : this(new System.DateTime(time.wYear, time.wMonth, time.wDay, time.wHour, time.wMinute, time.wSecond, time.wMilliseconds))
+		{
+		}
+
 		public Time(System.DateTime value)
 		{
 			this.value = value;
@@ -93,5 +98,20 @@ namespace com.ms.wfc.app
 		public override int GetHashCode() => value.GetHashCode();
 
 		public override string ToString() => value.ToString("g");
-	}
+	
+		/// <summary>The date and time as a Win32 SYSTEMTIME.</summary>
+		public virtual global::com.ms.win32.SYSTEMTIME toSystemTime()
+		{
+			global::com.ms.win32.SYSTEMTIME time = new global::com.ms.win32.SYSTEMTIME();
+			time.wYear = (short)value.Year;
+			time.wMonth = (short)value.Month;
+			time.wDayOfWeek = (short)value.DayOfWeek;
+			time.wDay = (short)value.Day;
+			time.wHour = (short)value.Hour;
+			time.wMinute = (short)value.Minute;
+			time.wSecond = (short)value.Second;
+			time.wMilliseconds = (short)value.Millisecond;
+			return time;
+		}
+}
 }

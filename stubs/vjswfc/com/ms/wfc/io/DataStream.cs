@@ -140,5 +140,16 @@ namespace com.ms.wfc.io
 			System.Buffer.BlockCopy(buffer, 0, b, 0, done);
 			return new System.IO.MemoryStream(b);
 		}
-	}
+	
+		/// <summary>Writes the string's characters as UTF-16 code units, without a length.</summary>
+		public virtual void writeStringChars(string value)
+		{
+			write(System.Text.Encoding.Unicode.GetBytes(value));
+		}
+
+		public virtual void write(sbyte[] buffer, int offset, int count)
+		{
+			writeBytes(buffer, offset, count);
+		}
+}
 }

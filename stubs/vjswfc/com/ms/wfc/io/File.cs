@@ -17,6 +17,11 @@ namespace com.ms.wfc.io
             stream.Close();
         }
 
+        /// <summary>Opens the file with a FileMode and a FileAccess value, sharing it for reading.</summary>
+        public File(string name, int mode, int access) : this(name, mode, access, (int)System.IO.FileShare.Read)
+        {
+        }
+
         /// <summary>Opens the file with a FileMode, a FileAccess and a FileShare value (those of System.IO; int.MinValue asks to read).</summary>
         public File(string name, int mode, int access, int share)
         {
@@ -177,5 +182,34 @@ namespace com.ms.wfc.io
                 throw new WinIOException(e.Message);
             }
         }
-    }
+    
+        /// <summary>When the file was made, from the open file's path.</summary>
+        public virtual global::com.ms.wfc.app.Time getCreationTime()
+        {
+            return new global::com.ms.wfc.app.Time(System.IO.File.GetCreationTime(stream.Name));
+        }
+
+        public virtual void setCreationTime(global::com.ms.wfc.app.Time time)
+        {
+            System.IO.File.SetCreationTime(stream.Name, time.toDateTime());
+        }
+
+        public virtual global::com.ms.wfc.app.Time getLastWriteTime()
+        {
+            stream.Flush();
+            return new global::com.ms.wfc.app.Time(System.IO.File.GetLastWriteTime(stream.Name));
+        }
+
+        /// <summary>Moves a file to a new name.</summary>
+        public static void rename(string source, string target)
+        {
+            System.IO.File.Move(source, target);
+        }
+
+        /// <summary>The folder part of a path.</summary>
+        public static string getDirectory(string path)
+        {
+            return System.IO.Path.GetDirectoryName(path);
+        }
+}
 }

@@ -6,6 +6,8 @@ namespace com.ms.wfc.io
     {
         public const int TRUNCATE = (int)System.IO.FileMode.Truncate;
 
+        public const int OPEN = (int)System.IO.FileMode.Open;
+
         private FileMode()
         {
         }

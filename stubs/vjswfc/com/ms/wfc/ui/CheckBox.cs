@@ -10,6 +10,8 @@ namespace com.ms.wfc.ui
 			return new WF.CheckBox();
 		}
 
+		public bool Checked { get => getChecked(); set => setChecked(value); }
+
 		public virtual bool getChecked()
 		{
 			return ((WF.CheckBox)getPeer()).Checked;

@@ -1217,18 +1217,57 @@ namespace com.ms.wfc.ui
 			peer.Anchor = (WF.AnchorStyles)value;
 		}
 
-		private int controlID;
+		private string controlID;
 
-		/// <summary>The numeric ID the designer gave the control (kept, not used by the window).</summary>
-		public virtual int getControlID()
+		/// <summary>The ID the designer gave the control, its field name (kept, not used by the window).</summary>
+		public virtual string getControlID()
 		{
 			return controlID;
 		}
 
-		public virtual void setControlID(int value)
+		public virtual void setControlID(string value)
 		{
 			controlID = value;
 		}
+
+		public virtual string getName()
+		{
+			return peer.Name;
+		}
+
+		public virtual void setName(string value)
+		{
+			peer.Name = value;
+		}
+
+		// The designer code of the program sets controls through property syntax: each property hands
+		// on to the WFC accessors, so that subclasses overriding those still see the calls.
+
+		public string Text { get => getText(); set => setText(value); }
+
+		public Point Size { get => getSize(); set => setSize(value); }
+
+		public Point Location { get => getLocation(); set => setLocation(value); }
+
+		public int TabIndex { get => getTabIndex(); set => setTabIndex(value); }
+
+		public bool TabStop { get => getTabStop(); set => setTabStop(value); }
+
+		public string Name { get => getName(); set => setName(value); }
+
+		public bool Enabled { get => getEnabled(); set => setEnabled(value); }
+
+		public bool Visible { get => getVisible(); set => setVisible(value); }
+
+		public Font Font { get => getFont(); set => setFont(value); }
+
+		public Color BackColor { get => getBackColor(); set => setBackColor(value); }
+
+		public Color ForeColor { get => getForeColor(); set => setForeColor(value); }
+
+		public int Dock { get => getDock(); set => setDock(value); }
+
+		public string ControlID { get => getControlID(); set => setControlID(value); }
 
 		public virtual bool getInvokeRequired()
 		{

@@ -65,6 +65,30 @@ namespace com.ms.wfc.ui
 			value = new System.Drawing.Font(name, size, style, units == FontSize.PIXELS ? System.Drawing.GraphicsUnit.Pixel : System.Drawing.GraphicsUnit.Point);
 		}
 
+		/// <summary>As the nine-argument form, with the default character set and pitch.</summary>
+		public Font(string name, float size, int units, int weight, bool italic, bool underline, bool strikeout)
+			: this(name, size, units, weight, italic, underline, strikeout, 1, 0)
+		{
+		}
+
+		/// <summary>The size in the given units (FontSize.PIXELS or FontSize.POINTS), converted at 96 pixels an inch.</summary>
+		public virtual float getSize(int units)
+		{
+			float points = value.SizeInPoints;
+			return units == FontSize.PIXELS ? points * 96f / 72f : points;
+		}
+
+		/// <summary>Turning of the text in tenths of a degree; System.Drawing fonts are never turned.</summary>
+		public virtual int getOrientation()
+		{
+			return 0;
+		}
+
+		public virtual void dispose()
+		{
+			value.Dispose();
+		}
+
 		/// <summary>A font of a size in points with FontStyle's bits.</summary>
 		public Font(string name, float size, int style)
 		{

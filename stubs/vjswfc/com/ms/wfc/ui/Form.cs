@@ -334,6 +334,16 @@ namespace com.ms.wfc.ui
 			form().MaximumSize = new System.Drawing.Size(value.x, value.y);
 		}
 
+		public virtual Point getMinTrackSize()
+		{
+			return new Point(form().MinimumSize.Width, form().MinimumSize.Height);
+		}
+
+		public virtual Point getMaxTrackSize()
+		{
+			return new Point(form().MaximumSize.Width, form().MaximumSize.Height);
+		}
+
 		public virtual bool getKeyPreview()
 		{
 			return form().KeyPreview;

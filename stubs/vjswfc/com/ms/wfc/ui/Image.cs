@@ -10,6 +10,17 @@ namespace com.ms.wfc.ui
 			return new Point(toSystem().Width, toSystem().Height);
 		}
 
+		/// <summary>Writes the image to the stream in PNG form.</summary>
+		public virtual void save(global::com.ms.wfc.io.IByteStream stream)
+		{
+			using (System.IO.MemoryStream bytes = new System.IO.MemoryStream())
+			{
+				toSystem().Save(bytes, System.Drawing.Imaging.ImageFormat.Png);
+				byte[] data = bytes.ToArray();
+				stream.writeBytes((sbyte[])(System.Array)data, 0, data.Length);
+			}
+		}
+
 		public virtual void dispose()
 		{
 			toSystem().Dispose();

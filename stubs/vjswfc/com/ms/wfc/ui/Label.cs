@@ -16,6 +16,8 @@ namespace com.ms.wfc.ui
 			((WF.Label)getPeer()).TextAlign = value == 2 ? System.Drawing.ContentAlignment.TopCenter : value == 1 ? System.Drawing.ContentAlignment.TopRight : System.Drawing.ContentAlignment.TopLeft;
 		}
 
+		public int TextAlign { get => getTextAlign(); set => setTextAlign(value); }
+
 		public virtual int getTextAlign()
 		{
 			System.Drawing.ContentAlignment a = ((WF.Label)getPeer()).TextAlign;

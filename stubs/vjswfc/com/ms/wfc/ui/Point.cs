@@ -17,6 +17,11 @@ namespace com.ms.wfc.ui
 			this.y = y;
 		}
 
+		// Some of the program's designer code builds its locations and sizes as System.Drawing values.
+		public static implicit operator Point(System.Drawing.Point p) => new Point(p.X, p.Y);
+
+		public static implicit operator Point(System.Drawing.Size s) => new Point(s.Width, s.Height);
+
 		public override bool Equals(object obj)
 		{
 			Point p = obj as Point;

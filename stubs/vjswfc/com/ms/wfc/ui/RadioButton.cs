@@ -17,6 +17,8 @@ namespace com.ms.wfc.ui
 			return new WF.RadioButton();
 		}
 
+		public bool Checked { get => getChecked(); set => setChecked(value); }
+
 		public virtual bool getChecked()
 		{
 			return ((WF.RadioButton)getPeer()).Checked;

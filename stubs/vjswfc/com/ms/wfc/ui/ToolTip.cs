@@ -30,6 +30,11 @@ namespace com.ms.wfc.ui
 
 		public virtual void removeAll() => tip.RemoveAll();
 
+		public virtual int getInitialDelay() => tip.InitialDelay;
+
+		/// <summary>The System.Windows.Forms tool tip that shows the tips.</summary>
+		public System.Windows.Forms.ToolTip getPeer() => tip;
+
 		public override void dispose() => tip.Dispose();
 	}
 }

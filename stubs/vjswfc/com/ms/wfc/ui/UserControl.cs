@@ -17,5 +17,55 @@ namespace com.ms.wfc.ui
 		public virtual void setActiveControl(Control value) => ((WF.ContainerControl)getPeer()).ActiveControl = value == null ? null : value.getPeer();
 
 		public virtual void setBorderStyle(int value) => ((WF.UserControl)getPeer()).BorderStyle = (WF.BorderStyle)value;
+
+		public UserControl()
+		{
+			watchChildren(getPeer());
+		}
+
+		/// <summary>Every control added below this one, at any depth, reports its focus to childGotFocus.</summary>
+		private void watchChildren(WF.Control parent)
+		{
+			parent.ControlAdded += (sender, e) => watch(e.Control);
+			foreach (WF.Control c in parent.Controls)
+			{
+				watch(c);
+			}
+		}
+
+		private void watch(WF.Control c)
+		{
+			c.GotFocus += (sender, e) =>
+			{
+				Control child = Control.fromPeer((WF.Control)sender);
+				if (child != null)
+				{
+					childGotFocus(child);
+				}
+			};
+			watchChildren(c);
+		}
+
+		/// <summary>Called when a control inside this one gets the focus.</summary>
+		public virtual void childGotFocus(Control child)
+		{
+		}
+
+		/// <summary>The smallest size a window holding this control may be tracked to.</summary>
+		public virtual Point getMinTrackSize()
+		{
+			System.Drawing.Size s = getPeer().MinimumSize;
+			return new Point(s.Width, s.Height);
+		}
+
+		/// <summary>Called by the window holding this control before it closes; the event may cancel.</summary>
+		public virtual void onClosing(global::com.ms.wfc.core.CancelEvent e)
+		{
+		}
+
+		/// <summary>Called by the window holding this control after it closed.</summary>
+		public virtual void onClosed(global::com.ms.wfc.core.Event e)
+		{
+		}
 	}
 }

@@ -18,5 +18,11 @@ namespace com.ms.wfc.util
 		{
 			return className.Substring(className.LastIndexOf('.') + 1);
 		}
-	}
+	
+		/// <summary>The number in upper-case hexadecimal, padded with zeros to the given digits.</summary>
+		public static string intToHex(int value, int digits)
+		{
+			return value.ToString("X" + digits);
+		}
+}
 }
