@@ -3,14 +3,12 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using com.renvonix;
 using com.renvonix.client;
-using com.renvonix.ole;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
 using java;
 using java.awt;
-using java.awt.image;
 using java.io;
 using java.lang;
 using java.util;
@@ -28,11 +26,11 @@ namespace com.renvonix.automation
 		[JavaFlags(0x800A)]
 		private static java.lang.Class classObject;
 
-		public static Guid hookClsid;
+		public static System.Guid hookClsid;
 
-		public static Guid IID_IUnknown;
+		public static System.Guid IID_IUnknown;
 
-		public static Guid hookIid;
+		public static System.Guid hookIid;
 
 		private static AutomationContext singleton;
 

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using com.renvonix.engineering;
-using com.renvonix.io;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
@@ -8,8 +7,6 @@ using com.fenvovio.jgl;
 using java;
 using java.io;
 using java.lang;
-using java.nio;
-using java.nio.channels;
 using java.util;
 using java.util.zip;
 

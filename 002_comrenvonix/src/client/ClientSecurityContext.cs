@@ -11,8 +11,6 @@ using com.renvonix.crypt;
 using com.renvonix.net;
 using com.renvonix.net.core;
 using com.renvonix.admin;
-using com.renvonix.executive.command;
-using com.renvonix.executive.context;
 using com.renvonix.utils;
 using com.renvonix.security;
 using com.renvonix.net;

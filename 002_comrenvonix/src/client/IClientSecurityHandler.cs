@@ -1,7 +1,5 @@
 using com.ms.vjsharp.cor;
-using javakit.math;
-using vrml;
-using com.renvonix.valrevo; /* SystemProbe */
+ /* SystemProbe */
 using com.renvonix.client;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

@@ -1,8 +1,7 @@
 using System;
 using com.ms.vjsharp.cor;
-using com.renvonix.valrevo; /* SystemProbe */
+ /* SystemProbe */
 using com.renvonix.client;
-using com.renvonix.sketchconstraint;
 
 namespace com.renvonix.client
 {

@@ -2209,7 +2209,7 @@ namespace com.renvonix.app {
             /// the exception is posted instead, so the UI thread reports it.
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(17)]
-            public sealed override void run() {
+            public sealed virtual void run() {
                 try {
                     this.onRun();
                     this.shell.update(this);

@@ -17,7 +17,7 @@ namespace com.renvonix.ui {
 		/// <summary>
 		/// Always reports attribute value 2, independent of the aggregate.
 		/// </summary>
-		public override int getAttributes() {
+		public virtual int getAttributes() {
 			int aggregateResult = 2;
 			return aggregateResult;
 		}
@@ -34,7 +34,7 @@ namespace com.renvonix.ui {
 		/// Ignores background painters, so this control's background is not replaced by a supplied
 		/// handler.
 		/// </summary>
-		public override void setBackgroundPainter(com.ms.wfc.ui.PaintEventHandler handler) {
+		public virtual void setBackgroundPainter(com.ms.wfc.ui.PaintEventHandler handler) {
 			/*
 			 * Intentionally left blank.
 			 */

@@ -52,7 +52,7 @@ namespace com.renvonix.ui
 			// The aggregate is built with this control and is never replaced afterwards.
 			aggregate = new LocalizableControlAggregate(this);
 		}
-		override public int getAttributes()
+		virtual public int getAttributes()
 		{
 			// Every instance reports the fixed attribute value 2; subclasses must override to
 			// report anything else.
@@ -67,7 +67,7 @@ namespace com.renvonix.ui
 		/// <summary>
 		/// Left empty, so a background painter passed in here has no effect on this control.
 		/// </summary>
-		override public void  setBackgroundPainter(com.ms.wfc.ui.PaintEventHandler handler)
+		virtual public void  setBackgroundPainter(com.ms.wfc.ui.PaintEventHandler handler)
 		{
 		}
 		override public void  setControlID(System.String controlID)

@@ -40,7 +40,7 @@ namespace com.renvonix.ui
         /// Runs on the worker thread. The loop retries once after a failure when a monitor had to
         /// be looked up. If no monitor can be found, it gives up until the next timer tick.
         /// </summary>
-        public override void run()
+        public virtual void run()
         {
             try
             {

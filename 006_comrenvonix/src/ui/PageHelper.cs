@@ -117,14 +117,14 @@ namespace com.renvonix.ui
 		// ----------------------------------------------
 		// --For StandardDialog--------------------------
 
-		public override bool canEnableOk(StandardDialog dialog)
+		public virtual bool canEnableOk(StandardDialog dialog)
 		{
 			// Unlike the Cancel and Apply checks, this one does not handle a null mediator, so OK
 			// needs a mediator.
 			return getMediator().canCommit();
 		}
 		
-		public override void  processCancel(StandardDialog dialog)
+		public virtual void  processCancel(StandardDialog dialog)
 		{
             // The helper stops observing before cancel so that updates raised by the mediator
             // while reverting are not forwarded to a page that is about to close.
@@ -140,7 +140,7 @@ namespace com.renvonix.ui
 				dialog.close();
 		}
 		
-		public override bool processOk(StandardDialog dialog)
+		public virtual bool processOk(StandardDialog dialog)
 		{
             Cursor dialogCursor;
             dialogCursor = dialog.Cursor;
@@ -166,18 +166,18 @@ namespace com.renvonix.ui
 			return true;
 		}
 		
-		public override bool canEnableCancel(StandardDialog dialog)
+		public virtual bool canEnableCancel(StandardDialog dialog)
 		{
             // With no mediator, Cancel stays enabled so the window can still be dismissed.
             return (getMediator() == null || getMediator().canCancel());
 		}
 		
-		public override bool canEnableApply(StandardDialog dialog)
+		public virtual bool canEnableApply(StandardDialog dialog)
 		{
             return (getMediator() == null || getMediator().canApply());
 		}
 		
-		public override bool processApply(StandardDialog dialog)
+		public virtual bool processApply(StandardDialog dialog)
 		{
 			
 			
@@ -202,7 +202,7 @@ namespace com.renvonix.ui
 		// -----------------------------------------------
 		// --For StandardOverlay --------------------------
 		
-		public override void  processCancel(StandardOverlay overlay)
+		public virtual void  processCancel(StandardOverlay overlay)
 		{
 			// Subclasses get a hook here that runs before observation ends and before the mediator
 			// cancels.
@@ -217,7 +217,7 @@ namespace com.renvonix.ui
 				overlay.closeOverlay(true);
 		}
 		
-		public override void  processCancelStay(StandardOverlay overlay)
+		public virtual void  processCancelStay(StandardOverlay overlay)
 		{
 		}
 
@@ -238,7 +238,7 @@ namespace com.renvonix.ui
 
         }
 
-		public override bool processOk(StandardOverlay overlay)
+		public virtual bool processOk(StandardOverlay overlay)
 		{
 			try
 			{
@@ -255,7 +255,7 @@ namespace com.renvonix.ui
 			return true;
 		}
 		
-		public override bool processApply(StandardOverlay overlay)
+		public virtual bool processApply(StandardOverlay overlay)
 		{
 			try
 			{
@@ -271,39 +271,39 @@ namespace com.renvonix.ui
 		
 		
 		
-		public override bool canEnableOk(StandardOverlay overlay)
+		public virtual bool canEnableOk(StandardOverlay overlay)
 		{
 			return getMediator().canCommit();
 		}
 
-        public override bool canEnableCancel(StandardOverlay overlay)
+        public virtual bool canEnableCancel(StandardOverlay overlay)
         {
             return (getMediator() == null || getMediator().canCancel());
         }
 		
-		public override bool canEnableCancelStay(StandardOverlay overlay)
+		public virtual bool canEnableCancelStay(StandardOverlay overlay)
 		{
             return (getMediator() == null || getMediator().canCancel());
 		}
 
-        public override bool canEnableApply(StandardOverlay overlay)
+        public virtual bool canEnableApply(StandardOverlay overlay)
         {
             // For overlays, Apply depends on canCommit, not canApply as it does for dialogs.
             return (getMediator() == null || getMediator().canCommit());
         }
 		
-		public override bool canEnableAutoApply(StandardOverlay overlay)
+		public virtual bool canEnableAutoApply(StandardOverlay overlay)
 		{
 			return true;
 		}
-		public override void  processAutoApply(bool autoApply)
+		public virtual void  processAutoApply(bool autoApply)
 		{
 		}
-		public override bool canEnableRefresh(StandardOverlay overlay)
+		public virtual bool canEnableRefresh(StandardOverlay overlay)
 		{
 			return true;
 		}
-		public override void  processRefresh(StandardOverlay overlay)
+		public virtual void  processRefresh(StandardOverlay overlay)
 		{
 
             

@@ -43,29 +43,29 @@ namespace com.renvonix.ui {
 			this.aggregate = new LocalizableDialogAggregate(this);
 		}
 		
-		public override int getLayout() {
+		public virtual int getLayout() {
 			int retValue = aggregate.getLayout();
 			return retValue;
 		}
 		
-		public override int getLocalizationMode() {
+		public virtual int getLocalizationMode() {
 			int retValue = aggregate.getLocalizationMode();
 			return retValue;
 		}
 		
-		public override void noteEdited() {
+		public virtual void noteEdited() {
 			aggregate.noteEdited();
 		}
 		
-		public override void setBackgroundPainter(ms.wfc.ui.PaintEventHandler handler) {
+		public virtual void setBackgroundPainter(ms.wfc.ui.PaintEventHandler handler) {
 			this.backgroundPainterHandler = handler;
 		}
 		
-		public override void setLayout(int layoutID) {
+		public virtual void setLayout(int layoutID) {
 			aggregate.setLayout(layoutID);
 		}
 		
-		public override void setLocalizationMode(int localizationMode) {
+		public virtual void setLocalizationMode(int localizationMode) {
 			aggregate.setLocalizationMode(localizationMode);
 		}
 

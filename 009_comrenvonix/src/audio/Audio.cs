@@ -27,7 +27,7 @@ namespace com.renvonix.audio
 
         public const int BUFFER_COUNT = 4;
 
-        public static readonly int SIZEOF_WAVEHDR;
+        public static readonly int SIZEOF_WAVEHDR = 32;
 
         /// <summary>
         /// Bytes per wave buffer. At one byte per sample this is also samples per buffer.
@@ -39,7 +39,23 @@ namespace com.renvonix.audio
         /// </summary>
         public const double MAX_SECONDS_PER_BLOCK = (double) WAVE_BLOCK_SIZE / SAMPLES_PER_SECOND;
 
-        public static readonly WAVEFORMATEX WAVE_FORMAT;
+        public static readonly WAVEFORMATEX WAVE_FORMAT = newWaveFormat();
+
+        /// <summary>
+        /// PCM, one channel of 8-bit samples at SAMPLES_PER_SECOND.
+        /// </summary>
+        private static WAVEFORMATEX newWaveFormat()
+        {
+            WAVEFORMATEX format = new WAVEFORMATEX();
+            format.wFormatTag = 1;
+            format.nChannels = NUMBER_OF_CHANNELS;
+            format.nSamplesPerSec = SAMPLES_PER_SECOND;
+            format.wBitsPerSample = BITS_PER_SAMPLE;
+            format.nBlockAlign = (short)(NUMBER_OF_CHANNELS * BITS_PER_SAMPLE / 8);
+            format.nAvgBytesPerSec = SAMPLES_PER_SECOND * format.nBlockAlign;
+            format.cbSize = 0;
+            return format;
+        }
 
         public const int MAX_SAMPLES_PER_SEGMENT = 4096;
 

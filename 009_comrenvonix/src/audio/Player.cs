@@ -183,7 +183,7 @@ while (!this.availablePlayBuffers.isEmpty()) {
 WAVEHDR playWaveHeader = (WAVEHDR) this.availablePlayBuffers.popFront();
 int status = Win32.waveOutUnprepareHeader(this.hWaveOutDevice, playWaveHeader, Audio.SIZEOF_WAVEHDR);
 if (status != MMSYSERR_NOERROR) {
-ApplicationContext.advise(new java.lang.StringBuffer("waveOutUnprepareHeader failed, error = ").append(com.ms.win32.Win32.GetLastError()).ToString());
+ApplicationContext.advise(new java.lang.StringBuffer("waveOutUnprepareHeader failed, error = ").append(Win32.GetLastError()).ToString());
 }
 com.ms.dll.DllLib.freeHGlobal(playWaveHeader.lpData);
 }
@@ -291,6 +291,40 @@ private readonly EventNotifier notifier;
 [com.ms.vjsharp.cor.JavaFlags(66)]
 private volatile int hWaveOutDevice;
 private int averageVolumeInPercent;
+/// <summary>
+/// Opens the default wave output device with this object as its callback, makes BUFFER_COUNT
+/// play buffers and starts the playing thread. Fails with an AudioException when the device
+/// cannot be opened.
+/// </summary>
+public Player(com.renvonix.utils.ThreadPool threadPool, AudioProcessor audioProcessor) {
+mixingPlayQueues = new com.fenvovio.jgl.Array();
+donePlayQueues = new com.fenvovio.jgl.SList();
+mixedBuffer = new sbyte[Audio.WAVE_BLOCK_SIZE];
+availablePlayBuffers = new com.fenvovio.jgl.SList();
+inUsePlayBuffers = new com.fenvovio.jgl.HashMap();
+streamToQueueMap = new com.fenvovio.jgl.HashMap();
+mixerMap = new com.fenvovio.jgl.HashMap();
+playedMixers = new com.fenvovio.jgl.SList();
+notifier = new EventNotifier();
+observable = new PlayerObservable(threadPool, this);
+observable.addObserver(audioProcessor);
+callbackDelegate = createCallbackHelper();
+int[] handle = new int[1];
+int status = Win32.waveOutOpen(handle, Win32.WAVE_MAPPER, Audio.WAVE_FORMAT, System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(callbackDelegate).ToInt32(), 0, Win32.CALLBACK_FUNCTION);
+if (status != MMSYSERR_NOERROR) {
+throw new AudioException("waveOutOpen failed, error = " + status, false);
+}
+hWaveOutDevice = handle[0];
+for (int i = 0; i < Audio.BUFFER_COUNT; i++) {
+WAVEHDR header = new WAVEHDR();
+header.lpData = com.ms.dll.DllLib.allocHGlobal(Audio.WAVE_BLOCK_SIZE);
+header.dwBufferLength = Audio.WAVE_BLOCK_SIZE;
+availablePlayBuffers.pushBack(header);
+}
+threadPool.assignThreadTo(this, "Player");
+}
+// Kept so the delegate that the driver calls is not collected while the device is open.
+private System.Delegate callbackDelegate;
 public static void forceClassInitialization() {
 }
 

@@ -235,6 +235,40 @@ namespace com.renvonix.audio {
 		public class TerminatedEvent {
 		}
 		
+		/// <summary>
+		/// Opens the default wave input device with this object as its callback, hands it
+		/// BUFFER_COUNT record buffers and starts the recording thread; each filled segment goes to
+		/// the callback. Fails with an AudioException when the device cannot be opened.
+		/// </summary>
+		public Recorder(com.renvonix.utils.ThreadPool threadPool, IRecordedSegmentCallback recordedSegmentCallback, AudioProcessor audioProcessor)
+		{
+			notifier = new com.renvonix.utils.EventNotifier();
+			availableRecordBuffers = new com.fenvovio.jgl.SList();
+			inUseRecordBuffers = new com.fenvovio.jgl.HashMap();
+			recordedSegments = new com.fenvovio.jgl.SList();
+			currentSegment = new AudioSegment();
+			this.recordedSegmentCallback = recordedSegmentCallback;
+			observable = new Recorder.RecorderObservable(threadPool, this);
+			observable.addObserver(audioProcessor);
+			callbackDelegate = createCallbackHelper();
+			int[] handle = new int[1];
+			int status = Win32.waveInOpen(handle, Win32.WAVE_MAPPER, Audio.WAVE_FORMAT, System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(callbackDelegate).ToInt32(), 0, Win32.CALLBACK_FUNCTION);
+			if (status != MMSYSERR_NOERROR)
+				throw new AudioException("waveInOpen failed, error = " + status, false);
+			hWaveInDevice = handle[0];
+			for (int i = 0; i < Audio.BUFFER_COUNT; i++)
+			{
+				com.ms.win32.WAVEHDR header = new com.ms.win32.WAVEHDR();
+				header.lpData = com.ms.dll.DllLib.allocHGlobal(Audio.WAVE_BLOCK_SIZE);
+				header.dwBufferLength = Audio.WAVE_BLOCK_SIZE;
+				availableRecordBuffers.pushBack(header);
+			}
+			threadPool.assignThreadTo(this, "Recorder");
+		}
+
+		// Kept so the delegate that the driver calls is not collected while the device is open.
+		private System.Delegate callbackDelegate;
+
 		// the device handle that is set to non-zero when we are recording
 		private int hWaveInDevice;
 		

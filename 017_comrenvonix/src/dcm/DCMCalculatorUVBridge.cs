@@ -22,9 +22,9 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		public SplineSolutionHolder(DCMCalculatorUV outer, double delta)
 		{
 			ana = outer;
-			if ((System.Object)outer == null)
+			if ((global::System.Object)outer == null)
 			{
-				com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)outer);
+				com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)outer);
 			}
 			candidates = new com.fenvovio.jgl.Array();
 			this.delta = delta;
@@ -43,7 +43,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				anb = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
 				}
 				this.segment = segment;
 				this.parameter = parameter;
@@ -80,14 +80,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
 			}
 		}
 		
@@ -100,7 +100,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				anc = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
 				}
 				this.segment = segment;
 				this.b0 = b0;
@@ -143,21 +143,21 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
 			}
 		}
 		
 		public virtual void  Add(int segment, double parameter, Interval interval, PointUV point)
 		{
 			DCMCalculatorUV.SplineSolutionHolder.Identifier candidate = new DCMCalculatorUV.SplineSolutionHolder.Identifier(this, segment, parameter, interval, point);
-			candidates.@add((System.Object) candidate);
+			candidates.@add((global::System.Object) candidate);
 		}
 
 		/// <summary>
@@ -183,7 +183,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				}
 				if (!found)
 				{
-					missing.@add((System.Object) new java.lang.Integer(candidate.getSegmentIndex()));
+					missing.@add((global::System.Object) new java.lang.Integer(candidate.getSegmentIndex()));
 				}
 				iterator.advance();
 			}
@@ -205,7 +205,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				if (segment == candidate.getSegmentIndex())
 				{
 					result = candidate.getPoint();
-					candidates.@remove((System.Object) candidate);
+					candidates.@remove((global::System.Object) candidate);
 					break;
 				}
 				iterator.advance();
@@ -226,7 +226,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 				if (segment == candidate.getSegmentIndex())
 				{
 					result = new com.renvonix.geometry.IntersectionTriplet(candidate.getPoint(), candidate.getSegmentIndex(), candidate.getParameter());
-					candidates.@remove((System.Object) candidate);
+					candidates.@remove((global::System.Object) candidate);
 					break;
 				}
 				iterator.advance();
@@ -252,7 +252,7 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 					// never replaced, so the initial coarse entries stay.
 					if (candidate.getInterval().isIntersected(interval) && candidate.getIntervalValue() < PARAMETRIC_SPACE_INITIAL_INTERVAL)
 					{
-						overlapped.@add((System.Object) candidate);
+						overlapped.@add((global::System.Object) candidate);
 					}
 					iterator.advance();
 				}
@@ -272,14 +272,14 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object  MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string  ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
 		}
 	}
 }

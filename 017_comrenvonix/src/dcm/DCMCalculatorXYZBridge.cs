@@ -20,9 +20,9 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		public SplineSolutionHolder(DCMCalculatorXYZ outer, double delta)
 		{
 			ang = outer;
-			if ((System.Object)outer == null)
+			if ((global::System.Object)outer == null)
 			{
-				com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)outer);
+				com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)outer);
 			}
 			candidates = new com.fenvovio.jgl.Array();
 			this.delta = delta;
@@ -40,7 +40,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				anh = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
 				}
 				this.segment = segment;
 				this.parameter = parameter;
@@ -77,14 +77,14 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
 			}
 		}
 
@@ -97,7 +97,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				ani = holder;
 				if (holder == null)
 				{
-					com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)holder);
+					com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)holder);
 				}
 				this.segment = segment;
 				this.b0 = b0;
@@ -139,21 +139,21 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			public virtual object  MemberwiseClone()
 			{
-				com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+				com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
 				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string  ToString()
 			{
-				return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
 			}
 		}
 		
 		public virtual void  Add(int segment, double parameter, Interval interval, PointXYZ point)
 		{
 			DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = new DCMCalculatorXYZ.SplineSolutionHolder.Identifier(this, segment, parameter, interval, point);
-			candidates.@add((System.Object) candidate);
+			candidates.@add((global::System.Object) candidate);
 		}
 
 		/// <summary>
@@ -180,7 +180,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				}
 				if (!found)
 				{
-					missing.@add((System.Object) new java.lang.Integer(candidate.getSegmentIndex()));
+					missing.@add((global::System.Object) new java.lang.Integer(candidate.getSegmentIndex()));
 				}
 				iterator.advance();
 			}
@@ -201,7 +201,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 				if (segment == candidate.getSegmentIndex())
 				{
 					result = candidate.getPoint();
-					candidates.@remove((System.Object) candidate);
+					candidates.@remove((global::System.Object) candidate);
 					break;
 				}
 				iterator.advance();
@@ -233,7 +233,7 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 					DCMCalculatorXYZ.SplineSolutionHolder.Identifier candidate = (DCMCalculatorXYZ.SplineSolutionHolder.Identifier) ((InputIterator) iterator).@get();
 					if (candidate.getInterval().isIntersected(interval) && candidate.getIntervalValue() < PARAMETRIC_SPACE_INITIAL_INTERVAL)
 					{
-						overlapped.@add((System.Object) candidate);
+						overlapped.@add((global::System.Object) candidate);
 					}
 					iterator.advance();
 				}
@@ -252,14 +252,14 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object  MemberwiseClone()
 		{
-			com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
+			com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
 			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string  ToString()
 		{
-			return com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
 		}
 	}
 }

@@ -169,14 +169,14 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public override int check(IReferenceFigureXYZ tangentFigureA, IReferenceFigureXYZ tangentFigureB)
 		{
-			ErrorHandling.errorFound(new System.String("Invalid Invocation of Check on DCMConstraintTangentContinuous".ToCharArray()));
+			ErrorHandling.errorFound(new global::System.String("Invalid Invocation of Check on DCMConstraintTangentContinuous".ToCharArray()));
 			int result = 2;
 			return result;
 		}
 
 		public override object getHelpData(IReferenceFigureXYZ figure)
 		{
-			System.Object result = this.tangentOrParallelPair.getHelpData(figure);
+			global::System.Object result = this.tangentOrParallelPair.getHelpData(figure);
 			return result;
 		}
 
@@ -198,7 +198,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		private object generateTangentHelpData(IReferenceFigureXYZ refFigure, PointXYZ helpPoint, IReferencePointXYZ coincidentRefPoint)
 		{
-			System.Object result;
+			global::System.Object result;
 
 			if (refFigure is IReferenceBSplineCurveXYZ)
 			{
@@ -231,8 +231,8 @@ namespace com.renvonix.dcm
 		public override void constrain(IReferenceFigureXYZ figureA, PointXYZ helpPointA, IReferencePointXYZ endPointA, IReferenceFigureXYZ figureB, PointXYZ helpPointB, IReferencePointXYZ endPointB)
 		{
 			DCMConstraintTangentContinuousXYZ _this = this;
-			System.Object helpDataA = _this.generateTangentHelpData(figureA, helpPointA, endPointA);
-			System.Object helpDataB = _this.generateTangentHelpData(figureB, helpPointB, endPointB);
+			global::System.Object helpDataA = _this.generateTangentHelpData(figureA, helpPointA, endPointA);
+			global::System.Object helpDataB = _this.generateTangentHelpData(figureB, helpPointB, endPointB);
 
 			// Help data must be set before primitiveConstrain, so the tangent pair is applied with
 			// the end hints in place.

@@ -22,7 +22,7 @@ namespace com.renvonix.dcm
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempObject6 = base.MemberwiseClone();
+			global::System.Object tempObject6 = base.MemberwiseClone();
 			return tempObject6;
 		}
 	}

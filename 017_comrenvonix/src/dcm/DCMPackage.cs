@@ -45,13 +45,13 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public void selfDestruct()
 		{
-			if ((System.Object) (singleton) != null)
+			if ((global::System.Object) (singleton) != null)
 			{
 				try
 				{
 					terminate();
 				}
-				catch (System.Exception __e)
+				catch (global::System.Exception __e)
 				{
 					java.lang.Throwable throwable, exception;
 					throwable = exception = ThrowableWrapper.wrapThrowable(__e);
@@ -73,8 +73,8 @@ namespace com.renvonix.dcm
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static DCMPackage getSingleton()
 		{
-			System.Object tempObject2 = classLock;
-			System.Threading.Monitor.Enter(tempObject2);
+			global::System.Object tempObject2 = classLock;
+			global::System.Threading.Monitor.Enter(tempObject2);
 			try
 			{
 				ErrorHandling.assert(isClassInitialized());
@@ -83,7 +83,7 @@ namespace com.renvonix.dcm
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(tempObject2);
+				global::System.Threading.Monitor.Exit(tempObject2);
 			}
 		}
 		
@@ -93,8 +93,8 @@ namespace com.renvonix.dcm
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static void initializeClass()
 		{
-			System.Object tempObject3 = classLock;
-			System.Threading.Monitor.Enter(tempObject3);
+			global::System.Object tempObject3 = classLock;
+			global::System.Threading.Monitor.Enter(tempObject3);
 			try
 			{
 				if (DCMPackage.isClassInitialized() == false)
@@ -108,22 +108,22 @@ namespace com.renvonix.dcm
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(tempObject3);
+				global::System.Threading.Monitor.Exit(tempObject3);
 			}
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public static bool isClassInitialized()
 		{
-			System.Object tempObject4 = classLock;
-			System.Threading.Monitor.Enter(tempObject4);
+			global::System.Object tempObject4 = classLock;
+			global::System.Threading.Monitor.Enter(tempObject4);
 			try
 			{
-				return ((System.Object) (DCMPackage.singleton) != null?1:0) != 0;
+				return ((global::System.Object) (DCMPackage.singleton) != null?1:0) != 0;
 			}
 			finally
 			{
-				System.Threading.Monitor.Exit(tempObject4);
+				global::System.Threading.Monitor.Exit(tempObject4);
 			}
 		}
 		
@@ -133,7 +133,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public static void terminate()
 		{
-			if ((System.Object) (singleton) != null)
+			if ((global::System.Object) (singleton) != null)
 			{
 				singleton.host.terminate();
 				singleton = null;
@@ -162,14 +162,14 @@ namespace com.renvonix.dcm
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object tempObject5 = base.MemberwiseClone();
+			global::System.Object tempObject5 = base.MemberwiseClone();
 			return tempObject5;
 		}
 		
 		[JavaFlags(4227073)]
 		public override string ToString()
 		{
-			System.String tempString6 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+			global::System.String tempString6 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return tempString6;
 		}
 
@@ -204,14 +204,14 @@ namespace com.renvonix.dcm
 			public virtual object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object tempObject7 = base.MemberwiseClone();
+				global::System.Object tempObject7 = base.MemberwiseClone();
 				return tempObject7;
 			}
 			
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				System.String tempString8 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+				global::System.String tempString8 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return tempString8;
 			}
 		}

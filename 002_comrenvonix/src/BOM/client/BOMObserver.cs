@@ -3,17 +3,11 @@ using com.renvonix;
 using com.renvonix.automation;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
-using com.renvonix.manipulationStructs;
-using com.renvonix.ole;
-using com.renvonix.reports;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using java;
 using java.awt;
-using java.awt.borders;
-using java.awt.datatransfer;
-using java.awt.image;
 using java.lang;
 using java.util;
 

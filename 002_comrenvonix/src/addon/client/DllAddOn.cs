@@ -11,7 +11,6 @@ namespace com.renvonix.addon.client
     using com.ms.dll;
     using com.ms.win32;
     using com.ms.wfc.ui;
-    using RenvonixAddOn;
 
     public partial class DllAddOn : AddOn
     {
@@ -25,7 +24,7 @@ namespace com.renvonix.addon.client
         public delegate void AddOnUnloadInvoker(System.IntPtr hwnd, System.Boolean forceUnload, ref System.Boolean cancel, System.Int32 reserved1, System.Int32 reserved2);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-        public delegate IUnknown GetAddOnInterfaceInvoker();
+        public delegate com.ms.com.IUnknown GetAddOnInterfaceInvoker();
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void AddOnImportFileInvoker([MarshalAs(UnmanagedType.LPWStr)] System.String strFilePath, [MarshalAs(UnmanagedType.LPWStr)] System.String strFileDescription, System.String sessionName, System.Int32 reserved1, System.Int32 reserved2);

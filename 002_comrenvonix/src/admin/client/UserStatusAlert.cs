@@ -5,7 +5,6 @@ namespace com.renvonix.admin.client
 
 	using com.renvonix.utils;
 	using com.renvonix.client;
-	using com.renvonix.securecontext;
 	using com.renvonix.collaboration.client;
 
 	public class UserStatusAlert : ClientAlert

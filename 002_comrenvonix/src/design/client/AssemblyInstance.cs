@@ -1,7 +1,6 @@
 using System;
 namespace com.renvonix.design.client
 {
-	using DesignException = com.renvonix.design.DesignException;
 	using IDesignAssembly = com.renvonix.design.IDesignAssembly;
 	using IDesignAssemblyOperation = com.renvonix.design.IDesignAssemblyOperation;
 	using IDesignComponent = com.renvonix.design.IDesignComponent;
@@ -15,8 +14,8 @@ namespace com.renvonix.design.client
 	using IEngineeringSession = com.renvonix.engineering.IEngineeringSession;
 	using IEngineeringSessionReplicated = com.renvonix.engineering.IEngineeringSessionReplicated;
 	using Guid = com.renvonix.utils.Guid;
-	using IMember = com.renvonix.presentation.IMember;
-	using IMating = com.renvonix.assembly.IMating;
+	using IMember = com.renvonix.design.IMember;
+	using IMating = com.renvonix.design.IMating;
 	using TransformXYZ = com.renvonix.geometry.TransformXYZ;
 	using IRemoteNameProducer = com.renvonix.utils.IRemoteNameProducer;
 	using RepositoryVersionReference = com.renvonix.repository.RepositoryVersionReference;

@@ -1,6 +1,5 @@
 namespace com.renvonix.design.client
 {
-	using ISketchGeometryPointer = com.renvonix.design.client.ISketchGeometryPointer;
 	using IDesignAxisOperation = com.renvonix.design.IDesignAxisOperation;
 	using SketchGeometrySpecificationMediator = com.renvonix.engineering.client.SketchGeometrySpecificationMediator;
 	using com.ms.vjsharp.lang;

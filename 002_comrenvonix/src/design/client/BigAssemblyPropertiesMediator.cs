@@ -152,6 +152,15 @@ namespace com.renvonix.design.client
             }
         }
 
+        public override void updateProperties()
+        {
+            this.coarseDisplay = this.getWorkspaceCoarseDisplay();
+            this.removeDetails = this.getWorkspaceRemoveDetails();
+            this.removeEdges = this.getWorkspaceRemoveEdges();
+            this.mousePause = this.getWorkspaceMousePause();
+            this.pauseLength = this.getWorkspaceMousePauseLength();
+        }
+
         /// <summary>
         /// Pending edits are dropped by reloading the properties rather than by restoring the
         /// fields one at a time.

@@ -1,13 +1,8 @@
-using NetScope.UI;
 
 using com.fenvovio.jgl;
-using com.renvonix.assemblies;
 using com.renvonix.executive;
-using com.renvonix.features;
-using com.renvonix.features.operations;
 using com.renvonix.net;
 using com.renvonix.parametrics;
-using com.renvonix.parts;
 using com.renvonix.utils;
 
 namespace com.renvonix.design.client

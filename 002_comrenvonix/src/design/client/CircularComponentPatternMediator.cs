@@ -145,7 +145,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		
 		[JavaFlags(0)]
-		public CircularComponentPatternMediator(DesignContext context) : base(context, java.lang.Class.FromType(typeof(com.renvonix.design.client.ICircularComponentPatternOperation)))
+		public CircularComponentPatternMediator(DesignContext context) : base(context, java.lang.Class.FromType(typeof(com.renvonix.design.ICircularComponentPatternOperation)))
 		{
 		}
 		

@@ -1,7 +1,5 @@
 using System;
 
-using Renvonix.Client.Common;
-using Renvonix.Addon.Model;
 
 using com.renvonix.utils;
 using com.fenvovio.jgl;

@@ -5,12 +5,10 @@ using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 
 using com.renvonix.server;
-using com.renvonix.define;
 using com.renvonix.utils;
 using com.fenvovio.jgl.predicates;
 using com.fenvovio.jgl.algorithms;
 
-using Renvonix.Client.Common;
 
 using com.fenvovio.jgl;
 using com.ms.vjsharp;

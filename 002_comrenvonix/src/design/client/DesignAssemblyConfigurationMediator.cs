@@ -1,6 +1,5 @@
 using com.renvonix.server;
 using com.renvonix.utils;
-using com.renvonix.define;
 
 namespace com.renvonix.design.client
 {

@@ -4,15 +4,10 @@ using com.fenvovio.jgl;
 using com.ms.vjsharp.util;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.ui;
-using com.ms.wfc.html;
 using com.ms.wfc.core;
 using com.ms.vjsharp;
-using com.renvonix.remoting;
 using com.renvonix.client;
-using com.renvonix.client.userinterface;
-using com.renvonix.client.utilities;
 using com.renvonix.engineering.client;
-using com.renvonix.userinterface.resources;
 
 
 namespace com.renvonix.design.client

@@ -1,5 +1,4 @@
 using System;
-using java.beans;
 using java.io;
 using java.lang;
 using java.util;
@@ -16,7 +15,6 @@ using com.renvonix.net;
 using com.renvonix.net.collaboration;
 using com.renvonix.parametrics;
 using com.renvonix.utils;
-using PInvokeUtils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
@@ -25,11 +23,9 @@ using com.renvonix.client;
 using com.renvonix.design.client.SM;
 
 using com.renvonix.design.client;
-using com.renvonix.design.creo;
 using com.renvonix.engineering.client;
 using com.renvonix.executive.locale;
 using com.renvonix.repository.client;
-using com.renvonix.client.settings;
 
 using Array = com.fenvovio.jgl.Array;
 using HashMap = com.fenvovio.jgl.HashMap;
@@ -1965,7 +1961,7 @@ namespace com.renvonix.design.client
                 {
                     ObservationNote observationNote = (ObservationNote)iter.nextElement();
                     object observationObject = observationNote.getObject();
-                    if (observationNote.type == ObservationNote_Fields.ADD &&
+                    if (observationNote.type == ObservationNote.ADD &&
                         observationObject is IDesignState &&
                         ((IDesignState)observationObject).getOperation() is IInsertSurfaceOperation)
                     {
@@ -2115,7 +2111,7 @@ namespace com.renvonix.design.client
 							// ADD notes make the added object the candidate for re-selection.
 							// Added insert-surface states are also queued into pendingSelections,
 							// so every inserted surface ends up selected.
-							case ObservationNote_Fields.ADD: 
+							case ObservationNote.ADD: 
                                 if (eventObject is IDesignState && ((IDesignState)eventObject).getOperation() is IFlattenOperation)
 								{
 									isFlattenChangedNotified = true;
@@ -2140,8 +2136,8 @@ namespace com.renvonix.design.client
 								}
 								break;
 
-							case ObservationNote_Fields.MODIFY :
-                            case ObservationNote_Fields.SYNC : 
+							case ObservationNote.MODIFY :
+                            case ObservationNote.SELECT : 
                                 IDesign targetDesign = currentDesign.getDesign();
 								
 								if(eventObject is IDesignConfiguration && IDesignSession.CHANGEACTIVECONFIGURATON.Equals(adjective))
@@ -2166,7 +2162,7 @@ namespace com.renvonix.design.client
 								}
 								// Transforms that keep the selection are treated like a mating
 								// preview: the selection is left as it is after the refresh.
-								if (note.type == ObservationNote_Fields.SYNC && IEngineeringSession.TRANSFORM_RETAIN_SELECTION.Equals(adjective))
+								if (note.type == ObservationNote.SELECT && IEngineeringSession.TRANSFORM_RETAIN_SELECTION.Equals(adjective))
 								{
 									isMatingPreviewNotified = true;
 								}
@@ -2204,7 +2200,7 @@ namespace com.renvonix.design.client
 								break;
 							
 							// Removed objects cannot be re-selected, so the candidate is cleared.
-							case ObservationNote_Fields.REMOVE :
+							case ObservationNote.REMOVE :
                                 if (eventObject is IDesignState && ((IDesignState) eventObject).getOperation() is IFlattenOperation)
 								{
 									isFlattenChangedNotified = true;
@@ -2215,12 +2211,12 @@ namespace com.renvonix.design.client
 							
 							// A START or STOP inside the batch stops the summary from being
 							// re-broadcast to local observers.
-							case ObservationNote_Fields.START :
-							case ObservationNote_Fields.STOP :
+							case ObservationNote.START_CHANGE :
+							case ObservationNote.STOP_CHANGE :
 								keepExecuting = false;
 								break;
 
-							case ObservationNote_Fields.NOTIFY :
+							case ObservationNote.LOADING_COMPLETE :
 								if (IDesignSession.REPLACELIGHTPARTWITHPART.Equals(adjective) && eventObject is IDesignPart && source is IDesignPart)
 								{
 									me.replaceLightPartWithPart((IDesignPart) eventObject, (IDesignPart) source);
@@ -2339,13 +2335,13 @@ namespace com.renvonix.design.client
 		private bool changeStarted(object argument)
 		{
 	        ObservationNote firstNote = (ObservationNote)((IDesignEvent)argument).getObservations().getAllNotes().at(0);
-	        return firstNote.type == ObservationNote_Fields.START;
+	        return firstNote.type == ObservationNote.START_CHANGE;
 		}
 
         private bool changeStopped(object argument)
         {
             ObservationNote firstNote = (ObservationNote)((IDesignEvent)argument).getObservations().getAllNotes().at(0);
-            return firstNote.type == ObservationNote_Fields.STOP;
+            return firstNote.type == ObservationNote.STOP_CHANGE;
         }
 		
 		/// <summary>
@@ -3334,19 +3330,19 @@ namespace com.renvonix.design.client
 					// may belong to the configuration being replaced.
 					this.recorder.context.clearSelection();
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.ADD)
+					if (note.type == ObservationNote.ADD)
 					{
 						recorder.addedConfiguration = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						recorder.modifiedConfiguration = true;
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.removedConfiguration = true;
 					}
-					else if (note.type == ObservationNote_Fields.SYNC && note.adjective == IDesignSession.CHANGEACTIVECONFIGURATON)
+					else if (note.type == ObservationNote.SELECT && note.adjective == IDesignSession.CHANGEACTIVECONFIGURATON)
 					{
 						recorder.changedActiveConfiguration = true;
 					}
@@ -3383,15 +3379,15 @@ namespace com.renvonix.design.client
 					}
 					if (design != null)
 					{
-			            if (note.type == ObservationNote_Fields.ADD)
+			            if (note.type == ObservationNote.ADD)
 						{
 							recorder.designsWithAddedState.add(design);
 						}
-						else if (note.type == ObservationNote_Fields.MODIFY || note.type == ObservationNote_Fields.SYNC)
+						else if (note.type == ObservationNote.MODIFY || note.type == ObservationNote.SELECT)
 						{
 							recorder.designsWithModifiedState.add(design);
 						}
-						else if (note.type == ObservationNote_Fields.REMOVE)
+						else if (note.type == ObservationNote.REMOVE)
 						{
 							recorder.designsWithRemovedState.add(design);
 						}
@@ -3413,15 +3409,15 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-	                if (note.type == ObservationNote_Fields.ADD)
+	                if (note.type == ObservationNote.ADD)
 					{
 						recorder.addedSurface = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						recorder.modifiedSurface = true;
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.removedSurface = true;
 					}
@@ -3442,11 +3438,11 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.ADD)
+					if (note.type == ObservationNote.ADD)
 					{
 						recorder.addedSketch = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						recorder.modifiedSketch = true;
 						IDesignSketch sketch = (IDesignSketch) instance;
@@ -3457,7 +3453,7 @@ namespace com.renvonix.design.client
 							recorder.designsWithModifiedState.add((IDesign) note.getParent());
 						}
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.context.clearSelection();
 						recorder.removedSketch = true;
@@ -3479,11 +3475,11 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.ADD)
+					if (note.type == ObservationNote.ADD)
 					{
 						recorder.addedSketchXYZ = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						recorder.modifiedSketchXYZ = true;
 						IDesignSketchXYZ sketch = (IDesignSketchXYZ) instance;
@@ -3492,7 +3488,7 @@ namespace com.renvonix.design.client
 							recorder.designsWithModifiedState.add((IDesign) note.getParent());
 						}
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.context.clearSelection();
 						recorder.removedSketchXYZ = true;
@@ -3514,15 +3510,15 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.ADD)
+					if (note.type == ObservationNote.ADD)
 					{
 						recorder.addedConstraintMating = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						recorder.modifiedConstraintMating = true;
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.removedConstraintMating = true;
 					}
@@ -3543,15 +3539,15 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.ADD)
+					if (note.type == ObservationNote.ADD)
 					{
 						recorder.addedPatternMating = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						recorder.modifiedPatternMating = true;
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.removedPatternMating = true;
 					}
@@ -3572,7 +3568,7 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.MODIFY || note.type == ObservationNote_Fields.SYNC)
+					if (note.type == ObservationNote.MODIFY || note.type == ObservationNote.SELECT)
 					{
 						recorder.modifiedExplodedView = true;
 					}
@@ -3657,7 +3653,7 @@ namespace com.renvonix.design.client
 					}
 					// After a plane is removed, the design's first plane becomes the current
 					// plane.
-					if (note.type == ObservationNote_Fields.REMOVE)
+					if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.context.setCurrentPlane((PlaneInstance) recorder.context.currentDesign.getPlanes().front());
 					}
@@ -3704,12 +3700,12 @@ namespace com.renvonix.design.client
 				public virtual void  execute(System.Object instance, System.Object argument)
 				{
 					ObservationNote note = (ObservationNote) argument;
-					if (note.type == ObservationNote_Fields.ADD)
+					if (note.type == ObservationNote.ADD)
 					{
 						recorder.context.clearSelection();
 						recorder.addedDesignInclusion = true;
 					}
-					else if (note.type == ObservationNote_Fields.MODIFY)
+					else if (note.type == ObservationNote.MODIFY)
 					{
 						// Notes on inclusions are split by adjective. RESTORE is treated as an
 						// add, so the inclusion lists are rebuilt.
@@ -3730,7 +3726,7 @@ namespace com.renvonix.design.client
 							recorder.modifiedDesignInclusion = true;
 						}
 					}
-					else if (note.type == ObservationNote_Fields.REMOVE)
+					else if (note.type == ObservationNote.REMOVE)
 					{
 						recorder.removedDesignInclusion = true;
 					}
@@ -3751,7 +3747,7 @@ namespace com.renvonix.design.client
 	            public virtual void execute(System.Object instance, System.Object argument)
 	            {
 	                ObservationNote note = (ObservationNote)argument;
-	                if (note.type == ObservationNote_Fields.MODIFY)
+	                if (note.type == ObservationNote.MODIFY)
 	                {
 	                    // Properties are refreshed on every profile change. Only a change that
 	                    // carries Default Units also marks the profile as changed.
@@ -3782,7 +3778,7 @@ namespace com.renvonix.design.client
 	            public virtual void execute(object instance, object argument)
 	            {
 	                ObservationNote note = (ObservationNote)argument;
-	                if (note.type == ObservationNote_Fields.MODIFY && note.adjective == IDesignSession.CHANGEGEOMETRYVISIBILITY)
+	                if (note.type == ObservationNote.MODIFY && note.adjective == IDesignSession.CHANGEGEOMETRYVISIBILITY)
 	                {
 	                    recorder.modifiedInclusionRefGeomVisibility = true;
 	                }

@@ -5,8 +5,8 @@ using com.fenvovio.jgl;
 
 namespace com.renvonix.design.client
 {
-	using MediatorContext = com.renvonix.client.MediatorContext;
 	using ClientContext = com.renvonix.client.ClientContext;
+	using Container = com.fenvovio.jgl.Container;
 
 	/// <summary>
 	/// Base mediator for design dialogs; holds the design context and converts distances between

@@ -1,5 +1,4 @@
 using com.renvonix.design.server;
-using Object = java.lang.Object;
 
 namespace com.renvonix.design.client
 {

@@ -1,11 +1,9 @@
-using Object = java.lang.Object;
 using java.util;
 using com.renvonix.engineering.server;
 using com.renvonix.engineering;
 using com.renvonix.utils;
 using com.renvonix.engineering.client;
 using com.renvonix.client;
-using com.renvonix.branding;
 using com.renvonix.design.server;
 
 namespace com.renvonix.design.client

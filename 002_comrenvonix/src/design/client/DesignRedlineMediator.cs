@@ -2,7 +2,6 @@ using com.renvonix.engineering.client;
 
 namespace com.renvonix.design.client
 {
-	using MediatorContext = com.renvonix.client.MediatorContext;
 
 	/// <summary>
 	/// Redline mediator that can also store the redline's view orientation as a named custom

@@ -1,16 +1,12 @@
 using System.ComponentModel;
-using com.renvonix.design.operations;
 using com.renvonix.design.server;
 using com.renvonix.design.ops;
 using com.renvonix.engineering.server;
-using com.renvonix.entity;
-using com.renvonix.identifiers;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.engineering;
-using Object = java.lang.Object;
 
 namespace com.renvonix.design.client
 {
@@ -762,6 +758,11 @@ namespace com.renvonix.design.client
 			public override System.String ToString()
 			{
 				return com.ms.vjsharp.@lang.ObjectImpl.jloToString(this);
+			}
+
+			public override void updateSelectionObserver(Selection selection, object argument)
+			{
+				rt.observeSelection(selection, argument);
 			}
 
 			public DesignStateMediatorSelectionObserver(DesignStateMediator p0)

@@ -97,10 +97,10 @@ namespace  com.renvonix.design.client{
 			}else if (candidateOperation is IHoleOperation){
 				isTransform = true;
 			}
-                        else if (candidateOperation is SM.IPunchOperation){
+                        else if (candidateOperation is com.renvonix.design.SM.IPunchOperation){
                                 isTransform = true;
                         }
-                        else if (candidateOperation is SM.IDimpleOperation){
+                        else if (candidateOperation is com.renvonix.design.SM.IDimpleOperation){
                                 isTransform = true;
                         }
 			else if (candidateOperation is ITabOperation){
@@ -151,7 +151,7 @@ namespace  com.renvonix.design.client{
                         {
                                 com.renvonix.design.IDesignState candidate = (com.renvonix.design.IDesignState)exportedDesignStatesIter.get();
                                 IDesignOperation candidateOperation = candidate.getOperation();
-                                if (candidateOperation is SM.IDimpleOperation || (candidateOperation is SM.IPunchOperation || candidateOperation is ITabOperation))
+                                if (candidateOperation is com.renvonix.design.SM.IDimpleOperation || (candidateOperation is com.renvonix.design.SM.IPunchOperation || candidateOperation is ITabOperation))
                                 {
                                         isSM = true;
                                         break;

@@ -4,7 +4,6 @@ namespace com.renvonix.design.client
 	using System.ComponentModel;
 	using System.Runtime.CompilerServices;
 	using com.renvonix;
-	using com.renvonix.core;
 	using com.renvonix.design;
 	using com.renvonix.design.client;
 	using com.renvonix.engineering;

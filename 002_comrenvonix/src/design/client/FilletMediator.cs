@@ -1,12 +1,6 @@
-using com.renvonix.ag.modules;
-using com.renvonix.ag.operations;
-using com.renvonix.bridge.client;
-using com.renvonix.core;
 using com.renvonix.design;
-using com.renvonix.design.core;
 using com.renvonix.engineering;
 using com.renvonix.parametrics;
-using com.renvonix.schema;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
 

@@ -1,24 +1,15 @@
 using com.renvonix.parametrics;
-using ms.win32;
 using com.ms.com;
 using java.awt;
-using java.awt.image;
-using java.beans;
 using java.io;
 using java.lang;
-using com.renvonix.topology.asmimpl;
 using com.renvonix.utils;
 using java.util;
 using java.util.zip;
-using com.renvonix.relations.distance;
 using com.renvonix.geometry;
-using com.renvonix.topology.asmimpl.dr;
 using com.fenvovio.jgl;
 using java.text;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.implementation;
-using com.renvonix.assembly;
-using com.renvonix.@base;
 using com.renvonix.topology;
 namespace com.renvonix.design.client
 {

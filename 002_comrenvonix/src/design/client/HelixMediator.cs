@@ -1,7 +1,6 @@
 using System;
 using com.fenvovio.jgl;
 using com.renvonix.executive;
-using com.renvonix.core;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.utils;

@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.desktop;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
 using com.renvonix.topology;

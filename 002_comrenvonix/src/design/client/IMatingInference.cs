@@ -2,11 +2,8 @@ using System;
 using com.ms.vjsharp.cor;
 using java.lang;
 using com.renvonix.client;
-using com.renvonix.logic;
 using com.fenvovio.jgl;
-using vrml;
-using javakit.math;
-using com.renvonix.valrevo; /* SystemProbe */
+ /* SystemProbe */
 
 namespace com.renvonix.design.client
 {

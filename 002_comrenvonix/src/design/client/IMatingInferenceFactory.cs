@@ -1,10 +1,8 @@
 using com.ms.vjsharp.cor;
 using java.lang;
 using com.renvonix.client;
-using com.renvonix.logic;
 using com.fenvovio.jgl;
-using vrml;
-using com.renvonix.valrevo; /* SystemProbe */
+ /* SystemProbe */
 
 namespace com.renvonix.design.client
 {

@@ -6,7 +6,6 @@ using com.renvonix.geometry;
 using com.renvonix.repository;
 using com.renvonix.topology;
 using com.renvonix.utils;
-using com.renvonix.utils.GenericModel;
 using com.fenvovio.jgl;
 using java.lang;
 using java.util;

@@ -7,14 +7,12 @@ namespace com.renvonix.design.client {
     using java.lang;
     using java.net;
     using java.util;
-    using com.renvonix.cs.peer;
     using com.renvonix.dcm;
     using com.renvonix.design;
     using com.renvonix.engineering;
     using com.renvonix.design.server;
     using com.fenvovio.jgl;
     using com.renvonix.parametrics;
-    using com.renvonix.design.uidesign.editequations;
     using com.renvonix.geometry;
     
     

@@ -9,7 +9,7 @@ namespace com.renvonix.design.client
 		public static readonly com.renvonix.utils.InterestArea SELECT_U_VECTOR_ENTITY;
 		private bool reversed;
 		private bool applied;
-		private com.renvonix.design.MatingInstance uDirectionSourceInstance;
+		private com.renvonix.design.client.MatingInstance uDirectionSourceInstance;
 		private object normalSourceInstance;
 		private com.renvonix.geometry.PlaneXYZ viewPlane;
 		private com.renvonix.utils.SelectionRebroadcaster selectionObserver;
@@ -38,15 +38,15 @@ namespace com.renvonix.design.client
 			else
 			{
 				this.viewPlane = null;
-				if (this.normalSourceInstance is com.renvonix.design.PlaneInstance)
+				if (this.normalSourceInstance is com.renvonix.design.client.PlaneInstance)
 				{
-					this.viewPlane = ((com.renvonix.design.PlaneInstance)this.normalSourceInstance).getPlane();
+					this.viewPlane = ((com.renvonix.design.client.PlaneInstance)this.normalSourceInstance).getPlane();
 				}
 				else
 				{
-					if (this.normalSourceInstance is com.renvonix.design.FaceInstance)
+					if (this.normalSourceInstance is com.renvonix.design.client.FaceInstance)
 					{
-						this.viewPlane = ((com.renvonix.design.FaceInstance)this.normalSourceInstance).getFace().getNormalPlane();
+						this.viewPlane = ((com.renvonix.design.client.FaceInstance)this.normalSourceInstance).getFace().getNormalPlane();
 					}
 					else
 					{
@@ -58,19 +58,19 @@ namespace com.renvonix.design.client
 				}
 				// Plane, face and sketch geometry is in the owning member's local space, so the
 				// plane is moved into assembly space before any u direction is compared with it.
-				if (this.normalSourceInstance is com.renvonix.design.MatingInstance && ((com.renvonix.design.MatingInstance)this.normalSourceInstance).getMember() != null)
+				if (this.normalSourceInstance is com.renvonix.design.client.MatingInstance && ((com.renvonix.design.client.MatingInstance)this.normalSourceInstance).getMember() != null)
 				{
-					this.viewPlane = ((com.renvonix.design.MatingInstance)this.normalSourceInstance).getMember().getTransform().transform(this.viewPlane);
+					this.viewPlane = ((com.renvonix.design.client.MatingInstance)this.normalSourceInstance).getMember().getTransform().transform(this.viewPlane);
 				}
 				// Without a u entity the plane keeps whatever in-plane axes its source gave it.
 				if (this.uDirectionSourceInstance != null)
 				{
 					vectorXYZ = null;
 					pointXYZ = null;
-					if (this.uDirectionSourceInstance is com.renvonix.design.AxisInstance)
+					if (this.uDirectionSourceInstance is com.renvonix.design.client.AxisInstance)
 					{
-						vectorXYZ = ((com.renvonix.design.AxisInstance)this.uDirectionSourceInstance).getAxis().direction;
-						pointXYZ = ((com.renvonix.design.AxisInstance)this.uDirectionSourceInstance).getAxis().origin;
+						vectorXYZ = ((com.renvonix.design.client.AxisInstance)this.uDirectionSourceInstance).getAxis().direction;
+						pointXYZ = ((com.renvonix.design.client.AxisInstance)this.uDirectionSourceInstance).getAxis().origin;
 						if (this.uDirectionSourceInstance.getMember() != null)
 						{
 							vectorXYZ = this.uDirectionSourceInstance.getMember().getTransform().transform(vectorXYZ);
@@ -79,10 +79,10 @@ namespace com.renvonix.design.client
 					}
 					else
 					{
-						if (this.uDirectionSourceInstance is com.renvonix.design.EdgeInstance)
+						if (this.uDirectionSourceInstance is com.renvonix.design.client.EdgeInstance)
 						{
-							vectorXYZ = ((com.renvonix.design.EdgeInstance)this.uDirectionSourceInstance).getEdge().getDirection();
-							pointXYZ = ((com.renvonix.design.EdgeInstance)this.uDirectionSourceInstance).getEdge().getStartPoint();
+							vectorXYZ = ((com.renvonix.design.client.EdgeInstance)this.uDirectionSourceInstance).getEdge().getDirection();
+							pointXYZ = ((com.renvonix.design.client.EdgeInstance)this.uDirectionSourceInstance).getEdge().getStartPoint();
 							if (this.uDirectionSourceInstance.getMember() != null)
 							{
 								vectorXYZ = this.uDirectionSourceInstance.getMember().getTransform().transform(vectorXYZ);
@@ -91,16 +91,16 @@ namespace com.renvonix.design.client
 						}
 						else
 						{
-							if (this.uDirectionSourceInstance is com.renvonix.design.FaceInstance || this.uDirectionSourceInstance is com.renvonix.design.PlaneInstance)
+							if (this.uDirectionSourceInstance is com.renvonix.design.client.FaceInstance || this.uDirectionSourceInstance is com.renvonix.design.client.PlaneInstance)
 							{
 								com.renvonix.geometry.PlaneXYZ planeXYZ = null;
-								if (this.uDirectionSourceInstance is com.renvonix.design.PlaneInstance)
+								if (this.uDirectionSourceInstance is com.renvonix.design.client.PlaneInstance)
 								{
-									planeXYZ = ((com.renvonix.design.PlaneInstance)this.uDirectionSourceInstance).getPlane();
+									planeXYZ = ((com.renvonix.design.client.PlaneInstance)this.uDirectionSourceInstance).getPlane();
 								}
 								else
 								{
-									planeXYZ = ((com.renvonix.design.FaceInstance)this.uDirectionSourceInstance).getFace().getNormalPlane();
+									planeXYZ = ((com.renvonix.design.client.FaceInstance)this.uDirectionSourceInstance).getFace().getNormalPlane();
 								}
 								if (planeXYZ != null)
 								{
@@ -230,7 +230,7 @@ namespace com.renvonix.design.client
 			this.getContext().clearSelection();
 			this.noteChanges();
 		}
-		public com.renvonix.design.MatingInstance getuVectorEntity()
+		public com.renvonix.design.client.MatingInstance getuVectorEntity()
 		{
 			return this.uDirectionSourceInstance;
 		}
@@ -252,9 +252,9 @@ namespace com.renvonix.design.client
 		public com.renvonix.geometry.PointXYZ getViewCenter()
 		{
 			com.renvonix.geometry.PointXYZ pointXYZ = null;
-			if (this.normalSourceInstance is com.renvonix.design.FaceInstance)
+			if (this.normalSourceInstance is com.renvonix.design.client.FaceInstance)
 			{
-				com.renvonix.design.FaceInstance faceInstance = (com.renvonix.design.FaceInstance)this.normalSourceInstance;
+				com.renvonix.design.client.FaceInstance faceInstance = (com.renvonix.design.client.FaceInstance)this.normalSourceInstance;
 				pointXYZ = faceInstance.getFace().getCenter();
 				if (faceInstance.getMember() != null)
 				{
@@ -263,9 +263,9 @@ namespace com.renvonix.design.client
 			}
 			else
 			{
-				if (this.normalSourceInstance is com.renvonix.design.PlaneInstance)
+				if (this.normalSourceInstance is com.renvonix.design.client.PlaneInstance)
 				{
-					com.renvonix.design.PlaneInstance planeInstance = (com.renvonix.design.PlaneInstance)this.normalSourceInstance;
+					com.renvonix.design.client.PlaneInstance planeInstance = (com.renvonix.design.client.PlaneInstance)this.normalSourceInstance;
 					com.renvonix.design.IDesignPlane designPlane = planeInstance.getDesignPlane();
 					com.renvonix.geometry.PlaneXYZ plane = planeInstance.getPlane();
 					com.renvonix.geometry.ExtentUV extentUV = null;
@@ -279,7 +279,7 @@ namespace com.renvonix.design.client
 					}
 					else
 					{
-						com.renvonix.design.DesignInstance designInstance = planeInstance.getOwner();
+						com.renvonix.design.client.DesignInstance designInstance = planeInstance.getOwner();
 						com.renvonix.design.IDesign design = designInstance.getDesign();
 						com.renvonix.geometry.ExtentXYZ extents = design.getExtents();
 						if (extents != null)
@@ -325,11 +325,11 @@ namespace com.renvonix.design.client
 				if (this.mediator.getCurrentInterestArea() == com.renvonix.design.client.LookAtViewMediator.SELECT_PLANAR_ENTITY)
 				{
 					flag = false;
-					if (candidate is com.renvonix.design.MatingInstance)
+					if (candidate is com.renvonix.design.client.MatingInstance)
 					{
 						// Only faces that have a normal plane are accepted, because canCommit
 						// takes its view plane from getNormalPlane.
-						flag = (candidate is com.renvonix.design.PlaneInstance || (candidate is com.renvonix.design.FaceInstance && ((com.renvonix.design.FaceInstance)candidate).getFace().hasNormalPlane()));
+						flag = (candidate is com.renvonix.design.client.PlaneInstance || (candidate is com.renvonix.design.client.FaceInstance && ((com.renvonix.design.client.FaceInstance)candidate).getFace().hasNormalPlane()));
 					}
 					else
 					{
@@ -350,10 +350,10 @@ namespace com.renvonix.design.client
 					// A curved edge has no single direction, so only straight edges qualify; faces
 					// and planes are accepted here even when parallel to the view, which canCommit
 					// then rejects.
-					bool flag2 = candidate is com.renvonix.design.AxisInstance || candidate is com.renvonix.design.FaceInstance || candidate is com.renvonix.design.PlaneInstance || (candidate is com.renvonix.design.EdgeInstance && ((com.renvonix.design.EdgeInstance)candidate).getEdge().isStraight());
+					bool flag2 = candidate is com.renvonix.design.client.AxisInstance || candidate is com.renvonix.design.client.FaceInstance || candidate is com.renvonix.design.client.PlaneInstance || (candidate is com.renvonix.design.client.EdgeInstance && ((com.renvonix.design.client.EdgeInstance)candidate).getEdge().isStraight());
 					if (flag2)
 					{
-						this.mediator.uDirectionSourceInstance = (com.renvonix.design.MatingInstance)candidate;
+						this.mediator.uDirectionSourceInstance = (com.renvonix.design.client.MatingInstance)candidate;
 						result = candidate;
 						return result;
 					}

@@ -33,15 +33,15 @@ namespace com.renvonix.design.client
 		{
 			bool flag = true;
 			com.renvonix.design.client.MateInferenceConsort mateInferenceConsort = this;
-			com.renvonix.design.MatingInstance firstInstance = null;
-			com.renvonix.design.MatingInstance secondInstance = null;
-			if (firstObject is com.renvonix.design.MatingInstance)
+			com.renvonix.design.client.MatingInstance firstInstance = null;
+			com.renvonix.design.client.MatingInstance secondInstance = null;
+			if (firstObject is com.renvonix.design.client.MatingInstance)
 			{
-				firstInstance = (com.renvonix.design.MatingInstance)firstObject;
+				firstInstance = (com.renvonix.design.client.MatingInstance)firstObject;
 			}
-			if (secondObject is com.renvonix.design.MatingInstance)
+			if (secondObject is com.renvonix.design.client.MatingInstance)
 			{
-				secondInstance = (com.renvonix.design.MatingInstance)secondObject;
+				secondInstance = (com.renvonix.design.client.MatingInstance)secondObject;
 			}
 			com.renvonix.design.client.MatingInferenceSummary matingInferenceSummary = new com.renvonix.design.client.MatingInferenceSummary();
 			com.renvonix.design.client.IMatingInference matingInference = null;
@@ -124,7 +124,7 @@ namespace com.renvonix.design.client
 		/// True only when both normals exist and are at most 90 degrees apart; a missing normal
 		/// counts as opposing.
 		/// </summary>
-		public virtual bool getRelativeOrientation(com.renvonix.design.MatingInstance firstInstance, com.renvonix.design.MatingInstance secondInstance, com.renvonix.design.client.MatingInstanceVisitor visitor)
+		public virtual bool getRelativeOrientation(com.renvonix.design.client.MatingInstance firstInstance, com.renvonix.design.client.MatingInstance secondInstance, com.renvonix.design.client.MatingInstanceVisitor visitor)
 		{
 			bool result = false;
 			com.renvonix.geometry.VectorXYZ normalForAngle = visitor.getNormalForAngle(firstInstance);
@@ -183,7 +183,7 @@ namespace com.renvonix.design.client
 		/// True when both members come from the same pattern, or when either pattern's seed is the
 		/// other's inclusion, or both patterns share a seed.
 		/// </summary>
-		private bool checkIfBelongsToSamePattern(com.renvonix.design.MatingInstance firstInstance, com.renvonix.design.MatingInstance secondInstance)
+		private bool checkIfBelongsToSamePattern(com.renvonix.design.client.MatingInstance firstInstance, com.renvonix.design.client.MatingInstance secondInstance)
 		{
 			if (firstInstance != null && secondInstance != null)
 			{
@@ -222,13 +222,13 @@ namespace com.renvonix.design.client
 		/// True when both are reference geometry and at least one is associated geometry; such
 		/// pairs may be mated even within one owner.
 		/// </summary>
-		private bool checkIfGeometryAssociated(com.renvonix.design.MatingInstance firstObject, com.renvonix.design.MatingInstance secondObject)
+		private bool checkIfGeometryAssociated(com.renvonix.design.client.MatingInstance firstObject, com.renvonix.design.client.MatingInstance secondObject)
 		{
 			bool result;
-			if (firstObject is com.renvonix.design.ReferenceGeometryInstance && secondObject is com.renvonix.design.ReferenceGeometryInstance)
+			if (firstObject is com.renvonix.design.client.ReferenceGeometryInstance && secondObject is com.renvonix.design.client.ReferenceGeometryInstance)
 			{
-				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.ReferenceGeometryInstance)firstObject).getDesignReferenceGeometry();
-				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry2 = ((com.renvonix.design.ReferenceGeometryInstance)secondObject).getDesignReferenceGeometry();
+				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.client.ReferenceGeometryInstance)firstObject).getDesignReferenceGeometry();
+				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry2 = ((com.renvonix.design.client.ReferenceGeometryInstance)secondObject).getDesignReferenceGeometry();
 				int value;
 				if (!(designReferenceGeometry is com.renvonix.design.IDesignAssociatedGeometry) && !(designReferenceGeometry2 is com.renvonix.design.IDesignAssociatedGeometry))
 				{
@@ -246,20 +246,20 @@ namespace com.renvonix.design.client
 			}
 			return result;
 		}
-		private bool checkValidReferenceGeometrySelection(com.renvonix.design.MatingInstance firstObject, com.renvonix.design.MatingInstance secondObject)
+		private bool checkValidReferenceGeometrySelection(com.renvonix.design.client.MatingInstance firstObject, com.renvonix.design.client.MatingInstance secondObject)
 		{
 			bool value = true;
-			if (firstObject is com.renvonix.design.ReferenceGeometryInstance)
+			if (firstObject is com.renvonix.design.client.ReferenceGeometryInstance)
 			{
-				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.ReferenceGeometryInstance)firstObject).getDesignReferenceGeometry();
+				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.client.ReferenceGeometryInstance)firstObject).getDesignReferenceGeometry();
 				if (designReferenceGeometry is com.renvonix.design.IDesignAssociatedGeometry && !((com.renvonix.design.IDesignAssociatedGeometry)designReferenceGeometry).isConstrainable())
 				{
 					value = false;
 				}
 			}
-			if (secondObject is com.renvonix.design.ReferenceGeometryInstance)
+			if (secondObject is com.renvonix.design.client.ReferenceGeometryInstance)
 			{
-				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.ReferenceGeometryInstance)secondObject).getDesignReferenceGeometry();
+				com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.client.ReferenceGeometryInstance)secondObject).getDesignReferenceGeometry();
 				if (designReferenceGeometry is com.renvonix.design.IDesignAssociatedGeometry && !((com.renvonix.design.IDesignAssociatedGeometry)designReferenceGeometry).isConstrainable())
 				{
 					value = false;
@@ -272,16 +272,16 @@ namespace com.renvonix.design.client
 		/// constraints to the other selection, ignoring the given operation. Only the first
 		/// selection's pattern is checked when both are patterned.
 		/// </summary>
-		private bool isPatternConnected(com.renvonix.design.MatingInstance firstInstance, com.renvonix.design.MatingInstance secondInstance, com.renvonix.design.IDesignMateOperation operationToBeIgnored)
+		private bool isPatternConnected(com.renvonix.design.client.MatingInstance firstInstance, com.renvonix.design.client.MatingInstance secondInstance, com.renvonix.design.IDesignMateOperation operationToBeIgnored)
 		{
 			com.renvonix.design.client.MateInferenceConsort expr_02 = this;
 			bool result;
 			if (firstInstance != null && secondInstance != null)
 			{
 				// The current design is assumed to be an assembly; the cast throws otherwise.
-				com.renvonix.design.IDesignAssembly design = ((com.renvonix.design.AssemblyInstance)expr_02.getContext().getCurrentDesign()).getAssembly();
-				com.renvonix.design.DesignInstance owner = firstInstance.getOwner();
-				com.renvonix.design.DesignInstance owner2 = secondInstance.getOwner();
+				com.renvonix.design.IDesignAssembly design = ((com.renvonix.design.client.AssemblyInstance)expr_02.getContext().getCurrentDesign()).getAssembly();
+				com.renvonix.design.client.DesignInstance owner = firstInstance.getOwner();
+				com.renvonix.design.client.DesignInstance owner2 = secondInstance.getOwner();
 				com.renvonix.design.IMember iMember = null;
 				com.renvonix.design.IMember iMember2 = null;
 				com.renvonix.design.IDesignInclusion iDesignInclusion = null;
@@ -292,9 +292,9 @@ namespace com.renvonix.design.client
 				// comes from associated geometry, or stays null.
 				if (owner == expr_02.getContext().getCurrentDesign())
 				{
-					if (firstInstance is com.renvonix.design.ReferenceGeometryInstance)
+					if (firstInstance is com.renvonix.design.client.ReferenceGeometryInstance)
 					{
-						com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.ReferenceGeometryInstance)firstInstance).getDesignReferenceGeometry();
+						com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry = ((com.renvonix.design.client.ReferenceGeometryInstance)firstInstance).getDesignReferenceGeometry();
 						if (designReferenceGeometry is com.renvonix.design.IDesignAssociatedGeometry)
 						{
 							referenceSetXYZ = ((com.renvonix.design.IDesignAssociatedGeometry)designReferenceGeometry).getReferenceSet();
@@ -309,9 +309,9 @@ namespace com.renvonix.design.client
 				}
 				if (owner2 == expr_02.getContext().getCurrentDesign())
 				{
-					if (secondInstance is com.renvonix.design.ReferenceGeometryInstance)
+					if (secondInstance is com.renvonix.design.client.ReferenceGeometryInstance)
 					{
-						com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry2 = ((com.renvonix.design.ReferenceGeometryInstance)secondInstance).getDesignReferenceGeometry();
+						com.renvonix.design.IDesignReferenceGeometry designReferenceGeometry2 = ((com.renvonix.design.client.ReferenceGeometryInstance)secondInstance).getDesignReferenceGeometry();
 						if (designReferenceGeometry2 is com.renvonix.design.IDesignAssociatedGeometry)
 						{
 							referenceSetXYZ2 = ((com.renvonix.design.IDesignAssociatedGeometry)designReferenceGeometry2).getReferenceSet();
@@ -361,13 +361,13 @@ namespace com.renvonix.design.client
 			}
 			else
 			{
-				if (!(candidate is com.renvonix.design.MatingInstance))
+				if (!(candidate is com.renvonix.design.client.MatingInstance))
 				{
 					result = false;
 				}
 				else
 				{
-					com.renvonix.design.MatingInstance matingInstance = (com.renvonix.design.MatingInstance)candidate;
+					com.renvonix.design.client.MatingInstance matingInstance = (com.renvonix.design.client.MatingInstance)candidate;
 					// A candidate is usable only when its owning design is a member of the
 					// assembly.
 					com.renvonix.design.IDesignMember member = matingInstance.getOwner().getMember();
@@ -386,9 +386,9 @@ namespace com.renvonix.design.client
 		public virtual com.renvonix.design.IDesignMember getMember(System.Object candidate)
 		{
 			com.renvonix.design.IDesignMember result = null;
-			if (candidate != null && candidate is com.renvonix.design.MatingInstance)
+			if (candidate != null && candidate is com.renvonix.design.client.MatingInstance)
 			{
-				com.renvonix.design.MatingInstance matingInstance = (com.renvonix.design.MatingInstance)candidate;
+				com.renvonix.design.client.MatingInstance matingInstance = (com.renvonix.design.client.MatingInstance)candidate;
 				result = matingInstance.getOwner().getMember();
 			}
 			return result;

@@ -4,7 +4,6 @@ using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 
 using com.fenvovio.jgl;
-using com.renvonix.client.utils;
 using com.renvonix.constraint;
 using com.renvonix.executive;
 using com.renvonix.engineering;

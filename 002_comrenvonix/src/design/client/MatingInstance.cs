@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.utils;
 using com.renvonix.geometry;
-using com.renvonix.server.memo;
 using com.renvonix.net;
 using com.renvonix.executive;
 using com.ms.vjsharp.cor;

@@ -9,7 +9,6 @@ namespace com.renvonix.design.client
 	using com.renvonix;
 	using com.renvonix.topology;
 	using com.renvonix.geometry;
-	using com.renvonix.util;
 	using com.renvonix.engineering;
 
 	using com.renvonix.design;
@@ -17,19 +16,15 @@ namespace com.renvonix.design.client
 	using com.renvonix.design;
 
 	using com.renvonix.design;
-	using com.renvonix.design.constraint;
-	using com.renvonix.design.protocol;
 	using com.renvonix.design.server;
 
 	using com.renvonix.design.client;
 
 	using com.renvonix.design.client;	
 	
-	using com.renvonix.interop;
 
 	using com.renvonix.executive.locale;
 
-	using com.renvonix.common;
 
 	[JavaInterfaces("1;com/renvonix/design/IRenvonixMatingsConstants;")]
 	public class MatingInstanceVisitor : IRenvonixMatingsConstants

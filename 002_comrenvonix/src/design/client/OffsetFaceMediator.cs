@@ -1,6 +1,5 @@
 using System;
 using com.renvonix.engineering;
-using com.renvonix.gui;
 using com.renvonix.acis;
 using com.renvonix.parametrics;
 using com.renvonix.geometry;

@@ -17,7 +17,7 @@ namespace com.renvonix.design.client
 		
 		private java.lang.Class validClass;
 		
-		private com.renvonix.design.ops.IDesignOperation currentOperation = null;
+		private com.renvonix.design.IDesignOperation currentOperation = null;
 		
 		private string name = null;
 		
@@ -28,9 +28,9 @@ namespace com.renvonix.design.client
 		}
 		
 		
-		public com.renvonix.design.ops.IDesignOperation getCurrentOperation()
+		public com.renvonix.design.IDesignOperation getCurrentOperation()
 		{
-			com.renvonix.design.ops.IDesignOperation operation = currentOperation;
+			com.renvonix.design.IDesignOperation operation = currentOperation;
 			return operation;
 		}
 		
@@ -49,14 +49,14 @@ namespace com.renvonix.design.client
 		}
 		
 		
-		public com.renvonix.design.ops.IDesignOperationFactory getFactory()
+		public com.renvonix.design.IDesignOperationFactory getFactory()
 		{
-			com.renvonix.design.ops.IDesignOperationFactory factory = getContext().getOperationFactory();
+			com.renvonix.design.IDesignOperationFactory factory = getContext().getOperationFactory();
 			return factory;
 		}
 		
 		
-		public bool isOperationValid(com.renvonix.design.ops.IDesignOperation operation)
+		public bool isOperationValid(com.renvonix.design.IDesignOperation operation)
 		{
 			bool result = validClass.isInstance(operation);
 			return result;
@@ -67,7 +67,7 @@ namespace com.renvonix.design.client
 		/// Operations of the wrong class are stored as null. Returns true only when a non-null
 		/// operation changes; setting the same one again returns false.
 		/// </summary>
-		public bool internalSetCurrentOperation(com.renvonix.design.ops.IDesignOperation currentOperation)
+		public bool internalSetCurrentOperation(com.renvonix.design.IDesignOperation currentOperation)
 		{
 			if (!isOperationValid(currentOperation))
 				currentOperation = null;
@@ -87,6 +87,6 @@ namespace com.renvonix.design.client
 		/// Subclasses decide how to adopt an operation, usually through
 		/// internalSetCurrentOperation.
 		/// </summary>
-		public abstract void setCurrentOperation(com.renvonix.design.ops.IDesignOperation currentOperation);
+		public abstract void setCurrentOperation(com.renvonix.design.IDesignOperation currentOperation);
 	}
 }

@@ -28,7 +28,7 @@ namespace com.renvonix.design.client
 			PointInfoHolderFactory self = this;
 			PointSpecificationMediator specMediator = ((PointSpecificationMediator)(geometryMediator));
 			// Stays a point-specific null holder when no pattern below matches.
-			GeometryInfoHolder holder = new com.renvonix.design.client.NullPointInfoHolder();
+			GeometryInfoHolder holder = new com.renvonix.design.NullPointInfoHolder();
 
 			// Patterns are exclusive by counts, except that an edge is checked as circular before
 			// straight. A single edge that is neither circular nor straight matches nothing.

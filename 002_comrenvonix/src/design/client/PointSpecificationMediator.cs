@@ -3,7 +3,6 @@ using java.lang;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.design.client;
-using com.renvonix.design.proxy;
 using com.renvonix.design.server;
 using com.renvonix.server;
 namespace com.renvonix.design.client

@@ -2,12 +2,9 @@
 
 using System;
 using vjslib = com.ms.vjsharp;
-using com.renvonix.client_lib;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.utils;
-using com.renvonix.ame.engine;
-using com.renvonix.topology.execute;
 using com.renvonix.topology;
 using com.renvonix.geometry;
 

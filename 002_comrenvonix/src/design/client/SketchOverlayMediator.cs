@@ -1,7 +1,6 @@
 using System;
 using com.renvonix.design;
 using com.renvonix.design.client;
-using com.renvonix.executive.workspace;
 using com.renvonix.utils;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;

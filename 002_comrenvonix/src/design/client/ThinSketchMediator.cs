@@ -1,17 +1,13 @@
 using System;
-using com.renvonix.core;
 using com.renvonix.engineering;
 using com.renvonix.geometry;
-using com.renvonix.metamodel;
 using com.renvonix.net;
 using com.renvonix.parametrics;
 using com.renvonix.server;
 using com.renvonix.topology;
-using com.renvonix.topology.model;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
-using vjslang;
 
 /// <summary>
 /// ThinSketchMediator

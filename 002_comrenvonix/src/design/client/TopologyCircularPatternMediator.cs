@@ -1,20 +1,15 @@
 using System;
 using System.ComponentModel;
-using com.renvonix.core;
 using com.renvonix.engineering;
-using com.renvonix.features;
 using com.renvonix.geometry;
-using com.renvonix.metamodel;
 using com.renvonix.net;
 using com.renvonix.parametrics;
 using com.renvonix.server;
 using com.renvonix.topology;
-using com.renvonix.topology.model;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
-using vjslang;
 
 /// <summary>
 /// TopologyCircularPatternMediator

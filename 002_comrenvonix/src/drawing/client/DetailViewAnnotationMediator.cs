@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.annotation;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
 using com.renvonix.geometry;

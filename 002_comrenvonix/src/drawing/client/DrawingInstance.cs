@@ -31,7 +31,7 @@ public class DrawingInstance
     public com.renvonix.drawing.client.DrawingContext context;
     /// <summary> The instanced part.</summary>
     [JavaFlags(0)]
-    public com.renvonix.drawing.client.IDrawing part;
+    public com.renvonix.drawing.IDrawing part;
     /// <summary> Create a new instance intercepted at the global environment.
     /// The DrawingContext is the one that created this instance.
     /// The IDrawing is the instanced part.

@@ -1,6 +1,5 @@
 namespace com.renvonix.drawing.client
 {
-	using Renvonix.Com.Borland.VisualCafe;
 	using com.renvonix.admin;
 	using com.renvonix.client;
 	using com.renvonix.engineering;

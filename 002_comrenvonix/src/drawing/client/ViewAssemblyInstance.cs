@@ -243,7 +243,7 @@ namespace com.renvonix.drawing.client
         {
             com.fenvovio.jgl.Sequence subParts=new com.fenvovio.jgl.Array();
             collectAllSubParts(subParts);
-            com.renvonix.drawing.client.IDrawingSession session=this.getContext().getSession();
+            com.renvonix.drawing.IDrawingSession session=this.getContext().getSession();
             com.fenvovio.jgl.ForwardIterator vpIter=subParts.start();
             while (!vpIter.atEnd())
             {
@@ -271,7 +271,7 @@ namespace com.renvonix.drawing.client
         {
             com.fenvovio.jgl.Sequence subParts=new com.fenvovio.jgl.Array();
             collectAllSubParts(subParts);
-            com.renvonix.drawing.client.IDrawingSession session=this.getContext().getSession();
+            com.renvonix.drawing.IDrawingSession session=this.getContext().getSession();
             com.fenvovio.jgl.ForwardIterator vpIter=subParts.start();
             while (!vpIter.atEnd())
             {

@@ -35,7 +35,7 @@ namespace com.renvonix.drawing.client
         
         override public bool canSectionCut()
         {
-            com.renvonix.drawing.client.IDrawingSession session=this.getContext().getSession();
+            com.renvonix.drawing.IDrawingSession session=this.getContext().getSession();
             bool result=session.getMemberCanSectionCut(this.member, this.getView());
             return result;
         }

@@ -6,12 +6,10 @@ using com.renvonix.drawing;
 using com.renvonix.design;
 using com.renvonix.design.client; 
 using com.renvonix.client;
-using com.renvonix.datum;
 namespace com.renvonix.engineering.client {
 
     using com.renvonix.utils;
     using com.renvonix.geometry;
-    using com.renvonix.datum;
     using com.renvonix.drawing;
     using com.renvonix.client;
     using com.fenvovio.jgl;

@@ -303,8 +303,8 @@ namespace com.renvonix.engineering.client
 			while (elements.hasMoreElements())
 			{
 				object component = elements.nextElement();
-				if (component is com.renvonix.engineering.client.IBlockPrimitive)
-					figureList.add(((com.renvonix.engineering.client.IBlockPrimitive) component).getPrimaryReferenceFigure());
+				if (component is com.renvonix.engineering.IBlockPrimitive)
+					figureList.add(((com.renvonix.engineering.IBlockPrimitive) component).getPrimaryReferenceFigure());
 			}
 			
 			int fixedFigures = 0;
@@ -391,7 +391,7 @@ namespace com.renvonix.engineering.client
 			//are their knot numbers same?
 			while (elements.hasMoreElements())
 			{
-				com.renvonix.engineering.client.IBlockPrimitive component = (com.renvonix.engineering.client.IBlockPrimitive) elements.nextElement();
+				com.renvonix.engineering.IBlockPrimitive component = (com.renvonix.engineering.IBlockPrimitive) elements.nextElement();
 				com.renvonix.geometry.FigureUV figure = component.getFigure();
 				if (figure is com.renvonix.geometry.SplineUV)
 				{
@@ -592,9 +592,9 @@ namespace com.renvonix.engineering.client
 				}
 				else
 				{
-					com.renvonix.engineering.client.IBlockPrimitive blockComponent = null;
-					if (figure is com.renvonix.engineering.client.IBlockPrimitive)
-						blockComponent = (com.renvonix.engineering.client.IBlockPrimitive) figure;
+					com.renvonix.engineering.IBlockPrimitive blockComponent = null;
+					if (figure is com.renvonix.engineering.IBlockPrimitive)
+						blockComponent = (com.renvonix.engineering.IBlockPrimitive) figure;
 					else
 					{
 						// If both lookups return null, the object is dropped silently and does not
@@ -650,9 +650,9 @@ namespace com.renvonix.engineering.client
 				while (!displayPrimitiveIter.atEnd())
 				{
 					object next = displayPrimitiveIter.nextElement();
-					if (next is com.renvonix.engineering.client.IBlockPrimitive)
+					if (next is com.renvonix.engineering.IBlockPrimitive)
 					{
-						com.fenvovio.jgl.ForwardIterator displayPointIterator = ((com.renvonix.engineering.client.IBlockPrimitive) next).getReferenceFigures().start();
+						com.fenvovio.jgl.ForwardIterator displayPointIterator = ((com.renvonix.engineering.IBlockPrimitive) next).getReferenceFigures().start();
 						while (!displayPointIterator.atEnd())
 						{
 							object possibleReferencePoint = displayPointIterator.nextElement();
@@ -801,7 +801,7 @@ namespace com.renvonix.engineering.client
 			while (elements.hasMoreElements())
 			{
 				object entity = elements.nextElement();
-				com.renvonix.engineering.client.IBlockPrimitive primitive = (com.renvonix.engineering.client.IBlockPrimitive) entity;
+				com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive) entity;
 				
 				com.renvonix.geometry.FigureUV figure = primitive.getFigure();
 				com.renvonix.constraint.IReferenceFigureUV primaryFigure = primitive.getPrimaryReferenceFigure();				
@@ -881,10 +881,10 @@ namespace com.renvonix.engineering.client
 			{
 				com.renvonix.constraint.IReferenceFigureUV primaryFigure = null;
 				object entity = elements.nextElement();
-				primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
-				com.renvonix.constraint.IReferencePointUV centralPoint = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getReferencePoint(((com.renvonix.engineering.client.IBlockPrimitive) entity).getFigure().getCentroid());
+				primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+				com.renvonix.constraint.IReferencePointUV centralPoint = ((com.renvonix.engineering.IBlockPrimitive) entity).getReferencePoint(((com.renvonix.engineering.IBlockPrimitive) entity).getFigure().getCentroid());
 				
-				com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+				com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 				// The constraints on the circle's center point are merged into the primitive's own
 				// list, so a center-based coradial constraint also counts.
 				com.fenvovio.jgl.algorithms.Copying.copy(session.findExternalConstraints(centralPoint), constraints);
@@ -924,15 +924,15 @@ namespace com.renvonix.engineering.client
 				//should add an extra else clause in this if (which should then consume into
 				//its own isEqualConstraint method)
 				object entity = elements.nextElement();
-				primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+				primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
 				
 				// Lines are judged by the constraints on their start and end points. Circles are
 				// judged by the constraints on the primitive itself.
 				if (this.ALL_LINES)
 				{
-					com.renvonix.geometry.FigureUV figure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getFigure();
-					com.renvonix.constraint.IReferenceFigureUV startPoint = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getReferencePoint(figure.getStart());
-					com.renvonix.constraint.IReferenceFigureUV endPoint = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getReferencePoint(figure.getEnd());
+					com.renvonix.geometry.FigureUV figure = ((com.renvonix.engineering.IBlockPrimitive) entity).getFigure();
+					com.renvonix.constraint.IReferenceFigureUV startPoint = ((com.renvonix.engineering.IBlockPrimitive) entity).getReferencePoint(figure.getStart());
+					com.renvonix.constraint.IReferenceFigureUV endPoint = ((com.renvonix.engineering.IBlockPrimitive) entity).getReferencePoint(figure.getEnd());
 					
 					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints(startPoint);
 					com.fenvovio.jgl.algorithms.Copying.copy(session.findExternalConstraints(endPoint), constraints);
@@ -940,7 +940,7 @@ namespace com.renvonix.engineering.client
 				}
 				else
 				{
-					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 					this.stateConsort.add(entity, constraints);
 				}
 			}
@@ -980,7 +980,7 @@ namespace com.renvonix.engineering.client
 				if (entity is com.renvonix.constraint.IReferencePointUV)
 					primaryFigure = (com.renvonix.constraint.IReferencePointUV) entity;
 				else
-					primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
 				
 				if (primaryFigure.isFixed())
 					fixedFigures++;
@@ -1001,7 +1001,7 @@ namespace com.renvonix.engineering.client
 					if (entity is com.renvonix.constraint.IReferencePointUV)
 						primaryFigure = (com.renvonix.constraint.IReferencePointUV) entity;
 					else
-						primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+						primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
 					
 					if (!primaryFigure.isFixed())
 						this.nonConstrainedGeometries.add(primaryFigure, new java.lang.Integer(8192));
@@ -1041,15 +1041,15 @@ namespace com.renvonix.engineering.client
 				if (this.ALL_LINES)
 				{
 					object entity = elements.nextElement();
-					com.renvonix.constraint.IReferenceFigureUV primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
-					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+					com.renvonix.constraint.IReferenceFigureUV primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 					this.stateConsort.add(entity, constraints);
 				}
 				else
 				{
 					object entity = elements.nextElement();
-					if (entity is com.renvonix.engineering.client.IBlockPrimitive)
-						entity = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					if (entity is com.renvonix.engineering.IBlockPrimitive)
+						entity = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
 					com.renvonix.constraint.IReferencePointUV point = (com.renvonix.constraint.IReferencePointUV) entity;
 					
 					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints(point);
@@ -1103,8 +1103,8 @@ namespace com.renvonix.engineering.client
 				}
 				else
 				{
-					primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
-					constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+					primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 				}
 				this.stateConsort.add(entity, constraints);
 			}
@@ -1152,9 +1152,9 @@ namespace com.renvonix.engineering.client
 				}
 				else
 				{
-					figure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getFigure();
-					primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
-					constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+					figure = ((com.renvonix.engineering.IBlockPrimitive) entity).getFigure();
+					primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 					this.stateConsort.add(entity, constraints);
 				}
 			}
@@ -1208,19 +1208,19 @@ namespace com.renvonix.engineering.client
 					// constraints on the figure's start reference point are merged in as well.
 					if (this.HAS_TWO_LINES)
 					{
-						constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+						constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 						this.stateConsort.add(entity, constraints);
 					}
 					else
 					{
-						figure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getFigure();
-						primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+						figure = ((com.renvonix.engineering.IBlockPrimitive) entity).getFigure();
+						primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
 						
 						//this might be more refined
-						com.renvonix.constraint.IReferencePointUV primaryReferencePoint = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getReferencePoint(figure.getStart());
-						com.renvonix.constraint.IReferencePointUV otherReferencePoint = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getReferencePoint(figure.getStart());
+						com.renvonix.constraint.IReferencePointUV primaryReferencePoint = ((com.renvonix.engineering.IBlockPrimitive) entity).getReferencePoint(figure.getStart());
+						com.renvonix.constraint.IReferencePointUV otherReferencePoint = ((com.renvonix.engineering.IBlockPrimitive) entity).getReferencePoint(figure.getStart());
 						
-						constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+						constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 						com.fenvovio.jgl.algorithms.Copying.copy(session.findExternalConstraints(primaryReferencePoint), constraints);
 						com.fenvovio.jgl.algorithms.Copying.copy(session.findExternalConstraints(otherReferencePoint), constraints);
 						
@@ -1293,10 +1293,10 @@ namespace com.renvonix.engineering.client
 			while (elements.hasMoreElements())
 			{
 				object entity = elements.nextElement();
-				if (entity is com.renvonix.engineering.client.IBlockPrimitive)
+				if (entity is com.renvonix.engineering.IBlockPrimitive)
 				{
 					//mildest problems could occur
-					com.fenvovio.jgl.Sequence figures = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getReferenceFigures();
+					com.fenvovio.jgl.Sequence figures = ((com.renvonix.engineering.IBlockPrimitive) entity).getReferenceFigures();
 					com.fenvovio.jgl.algorithms.Copying.copy(figures, referenceFigures);
 				}
 			}
@@ -1335,8 +1335,8 @@ namespace com.renvonix.engineering.client
 				}
 				else
 				{
-					com.renvonix.constraint.IReferenceFigureUV primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
-					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+					com.renvonix.constraint.IReferenceFigureUV primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 					this.stateConsort.add(entity, constraints);
 				}
 			}
@@ -1405,15 +1405,15 @@ namespace com.renvonix.engineering.client
 				if (this.ALL_LINES)
 				{
 					object entity = elements.nextElement();
-					com.renvonix.constraint.IReferenceFigureUV primaryFigure = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
-					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.client.IBlockPrimitive) entity);
+					com.renvonix.constraint.IReferenceFigureUV primaryFigure = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints((com.renvonix.engineering.IBlockPrimitive) entity);
 					this.stateConsort.add(entity, constraints);
 				}
 				else
 				{
 					object entity = elements.nextElement();
-					if (entity is com.renvonix.engineering.client.IBlockPrimitive)
-						entity = ((com.renvonix.engineering.client.IBlockPrimitive) entity).getPrimaryReferenceFigure();
+					if (entity is com.renvonix.engineering.IBlockPrimitive)
+						entity = ((com.renvonix.engineering.IBlockPrimitive) entity).getPrimaryReferenceFigure();
 					com.renvonix.constraint.IReferencePointUV point = (com.renvonix.constraint.IReferencePointUV) entity;
 					
 					com.fenvovio.jgl.Sequence constraints = session.findExternalConstraints(point);
@@ -1507,7 +1507,7 @@ namespace com.renvonix.engineering.client
 			this.geometries = new com.fenvovio.jgl.Array();
 			this.context = context;
 			this.session = context.getSession();
-			this.stateConsort = new com.renvonix.engineering.client.BlockConstraintsStateConsort(session);
+			this.stateConsort = new com.renvonix.engineering.BlockConstraintsStateConsort(session);
 			setDefaultConstants();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
@@ -1565,8 +1565,8 @@ namespace com.renvonix.engineering.client
 		
 		private com.renvonix.engineering.client.BlockDefinitionContext context;
 		
-		private com.renvonix.engineering.client.BlockConstraintsStateConsort stateConsort;
-		private com.renvonix.engineering.client.IBlockDefinitionSession session;
+		private com.renvonix.engineering.BlockConstraintsStateConsort stateConsort;
+		private com.renvonix.engineering.IBlockDefinitionSession session;
 		
 		/// <summary>
 		/// Maps a figure to the single bit of the constraint type it lacks.

@@ -1,7 +1,6 @@
 #define INCLUDE_ALL
 
 using com.renvonix.constraint;
-using com.renvonix.core;
 using com.renvonix.geometry;
 using com.renvonix.utils;
 using com.ms.vjsharp.cor;

@@ -166,7 +166,7 @@ namespace com.renvonix.engineering.client
 		// consort is a global because the SymbolConsortGroup interface does not have a suitable signature
 		// for the simple client-server infrastructure. It should probably be made an input parameter, if this
 		// system ever gets any value.
-		public override void  processPrimitive(ConstraintSymbolConsort symbolConsort, com.renvonix.engineering.client.IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
+		public override void  processPrimitive(ConstraintSymbolConsort symbolConsort, com.renvonix.engineering.IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
 		{
 			// Stored as a field so the process* helpers and submitConstraint can reach it. It is
 			// cleared again by reInitialize at the end of this call.
@@ -437,7 +437,7 @@ namespace com.renvonix.engineering.client
 			com.fenvovio.jgl.Sequence retList = new com.fenvovio.jgl.Array();
 			com.renvonix.constraint.IConstraintUV coincidentConstraint;
 			com.renvonix.geometry.FigureUV figure;
-			com.renvonix.engineering.client.IBlockPrimitive primitive2;
+			com.renvonix.engineering.IBlockPrimitive primitive2;
 			// With nothing to match against, the input sequence itself is returned unchanged.
 			if (coincidentConstraints.size() == 0)
 			{
@@ -457,8 +457,8 @@ namespace com.renvonix.engineering.client
 						continue;
 					com.renvonix.geometry.FigureUV figure1 = primitive1.getFigure();
 					figure = primitive2.getFigure();
-					com.renvonix.constraint.IReferencePointUV cpoint1 = ((com.renvonix.engineering.client.IPrimitive) primitive1).getReferencePoint(figure1.getCentroid());
-					com.renvonix.constraint.IReferencePointUV cpoint2 = ((com.renvonix.engineering.client.IPrimitive) primitive2).getReferencePoint(figure.getCentroid());
+					com.renvonix.constraint.IReferencePointUV cpoint1 = ((com.renvonix.engineering.IPrimitive) primitive1).getReferencePoint(figure1.getCentroid());
+					com.renvonix.constraint.IReferencePointUV cpoint2 = ((com.renvonix.engineering.IPrimitive) primitive2).getReferencePoint(figure.getCentroid());
 					bool continueFlag = false;
 					// Figures sharing the same centre point are never treated as coradial here.
 					if (!cpoint1.@Equals(cpoint2))
@@ -589,33 +589,33 @@ namespace com.renvonix.engineering.client
 				com.renvonix.geometry.FigureUV figure = primitive.getFigure();
 				// A fixed whole figure gets one symbol on the curve, and the per-point checks are
 				// skipped.
-				if (((com.renvonix.engineering.client.IPrimitive) primitive).getPrimaryReferenceFigure().isFixed())
+				if (((com.renvonix.engineering.IPrimitive) primitive).getPrimaryReferenceFigure().isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(NORMAL_VACANCY), NORMAL_ZONE, FIXED_SYMBOL, ALWAYS_VISIBLE);
 					return ;
 				}
 				// Closed figures have no separate start and end, so those points are checked only
 				// for open ones.
-				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getStart())).isFixed())
+				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart())).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(START_VACANCY), START_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getEnd())).isFixed())
+				if (!figure.isClosed() && ((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd())).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(END_VACANCY), END_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				if (((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getCentroid())).isFixed())
+				if (((com.renvonix.constraint.IReferenceFigureUV) ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid())).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(CENTER_VACANCY), CENTER_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
 				// Major and minor reference points may be absent, so they are null-checked before
 				// the cast. Start, end and centre are cast without that check.
 				if (majorPoint != null && ((com.renvonix.constraint.IReferenceFigureUV) majorPoint).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(MAJOR_VACANCY), MAJOR_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
 				}
-				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
 				if (minorPoint != null && ((com.renvonix.constraint.IReferenceFigureUV) minorPoint).isFixed())
 				{
 					submitConstraint(primitive, null, null, getVacantLocation(MINOR_VACANCY), MINOR_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
@@ -764,11 +764,11 @@ namespace com.renvonix.engineering.client
 			int loadFactor = - 1;
 			
 			com.renvonix.geometry.FigureUV figure = primitive.getFigure();
-			com.renvonix.constraint.IReferencePointUV cpoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
-			com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getStart());
-			com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getEnd());
-			com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
-			com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+			com.renvonix.constraint.IReferencePointUV cpoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
+			com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart());
+			com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd());
+			com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
+			com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
 			com.fenvovio.jgl.ForwardIterator outerItr = constraints.start();
 			while (!outerItr.atEnd())
 			{
@@ -826,13 +826,13 @@ namespace com.renvonix.engineering.client
 			while (!outerItr.atEnd())
 			{
 				com.renvonix.constraint.IConstraintUV keyConstraint = (com.renvonix.constraint.IConstraintUV) outerItr.nextElement();
-				com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getStart());
-				com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getEnd());
-				com.renvonix.constraint.IReferencePointUV centerPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
+				com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart());
+				com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd());
+				com.renvonix.constraint.IReferencePointUV centerPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
 				// add major/minor axis point handling (along radius for circle and along major/minor
 				// axis for ellipse)
-				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
-				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
 				// This represents all the references the constraint can link to.
 				com.fenvovio.jgl.Sequence cpoints = keyConstraint.getReferenceFigures();
 				com.renvonix.constraint.IReferencePointUV cpoint = (com.renvonix.constraint.IReferencePointUV) cpoints.back();
@@ -877,13 +877,13 @@ namespace com.renvonix.engineering.client
 			while (!outerItr.atEnd())
 			{
 				com.renvonix.constraint.IConstraintUV keyConstraint = (com.renvonix.constraint.IConstraintUV) outerItr.nextElement();
-				com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getStart());
-				com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getEnd());
-				com.renvonix.constraint.IReferencePointUV centerPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
+				com.renvonix.constraint.IReferencePointUV startPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getStart());
+				com.renvonix.constraint.IReferencePointUV endPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getEnd());
+				com.renvonix.constraint.IReferencePointUV centerPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getCentroid());
 				// add major/minor axis point handling (along radius for circle and along major/minor
 				// axis for ellipse)
-				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
-				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.client.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV majorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMajorRadiusPoint());
+				com.renvonix.constraint.IReferencePointUV minorPoint = ((com.renvonix.engineering.IPrimitive) primitive).getReferencePoint(figure.getMinorRadiusPoint());
 				// This represents all the references the constraint can link to.
 				com.fenvovio.jgl.Sequence cpoints = keyConstraint.getReferenceFigures();
 				com.renvonix.constraint.IReferencePointUV cpoint = (com.renvonix.constraint.IReferencePointUV) cpoints.back();

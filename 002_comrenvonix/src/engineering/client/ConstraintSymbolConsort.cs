@@ -41,13 +41,12 @@ namespace com.renvonix.engineering.client {
 	
 	using PointXYZ = com.renvonix.geometry.PointXYZ;
 	
-	using IPrimitive = com.renvonix.design.sketch.IPrimitive;
 	
-	using IBlockComponent = com.renvonix.design.sketchBlock.IBlockComponent;
+	using IBlockComponent = com.renvonix.engineering.IBlockComponent;
 	
-	using IBlockPrimitive = com.renvonix.design.sketchBlock.IBlockPrimitive;
+	using IBlockPrimitive = com.renvonix.engineering.IBlockPrimitive;
 	
-	using IBlockDefinitionSession = com.renvonix.design.sketchBlock.IBlockDefinitionSession;
+	using IBlockDefinitionSession = com.renvonix.engineering.IBlockDefinitionSession;
 	
 	using ISketchXYZComponent = com.renvonix.design.sketchXYZ.ISketchXYZComponent;
 	

@@ -355,7 +355,7 @@ namespace com.renvonix.engineering.client
                     return;
                 }
                 {
-                    com.renvonix.engineering.client.ConstraintSymbol constSymbol = com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.newConstraintSymbol(primitive, -1, keyConstraint, symbolConstraint, placementParameter, false, placementZone, constraintType);
+                    com.renvonix.engineering.ConstraintSymbol constSymbol = com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.newConstraintSymbol(primitive, -1, keyConstraint, symbolConstraint, placementParameter, false, placementZone, constraintType);
                     com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.processConstraintSymbol(constSymbol, visualPreference);
                 }
             }
@@ -376,7 +376,7 @@ namespace com.renvonix.engineering.client
             {
                 return;
             }
-            com.renvonix.engineering.client.ConstraintSymbol constSymbol = com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.newConstraintSymbol(primitive, nodeIndex, keyConstraint, symbolConstraint, placementParameter, false, placementZone, constraintType);
+            com.renvonix.engineering.ConstraintSymbol constSymbol = com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.newConstraintSymbol(primitive, nodeIndex, keyConstraint, symbolConstraint, placementParameter, false, placementZone, constraintType);
             com.renvonix.engineering.client.ConstraintSymbolNodeConsort.consort.processConstraintSymbol(constSymbol, visualPreference);
         }
     }

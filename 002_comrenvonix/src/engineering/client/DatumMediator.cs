@@ -42,7 +42,7 @@ namespace com.renvonix.engineering.client
         {
             if (this.canCommit())
             {
-                com.renvonix.engineering.client.Annotation newAnno = this.getAnnotation();
+                com.renvonix.engineering.Annotation newAnno = this.getAnnotation();
                 com.renvonix.geometry.PointHolderXYZ lastClickedAnchorPt = this.getLastClickedAnchorPt();
                 if (lastClickedAnchorPt != null)
                 {
@@ -53,7 +53,7 @@ namespace com.renvonix.engineering.client
                     com.renvonix.geometry.IPointProducerXYZ lastClickedLeaderPt = this.getLastClickedLeaderPt();
                     if (lastClickedLeaderPt != null)
                     {
-                        ((com.renvonix.engineering.client.Leader)newAnno.getLeaders().front()).setToPoint(lastClickedLeaderPt);
+                        ((com.renvonix.engineering.Leader)newAnno.getLeaders().front()).setToPoint(lastClickedLeaderPt);
                     }
                 }
                 this.commitPendingChanges();
@@ -69,7 +69,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public virtual void ensureCleanAnnotation()
         {
-            string datumName = this.getAnnotation() != null ? ((com.renvonix.engineering.client.DatumAnnotation)this.getAnnotation()).getName() : null;
+            string datumName = this.getAnnotation() != null ? ((com.renvonix.engineering.DatumAnnotation)this.getAnnotation()).getName() : null;
             if (datumName == null || datumName.Length == 0)
             {
                 this.setupNewAnnotation(true);
@@ -77,7 +77,7 @@ namespace com.renvonix.engineering.client
         }
         public virtual string getName()
         {
-            string saplingName = ((com.renvonix.engineering.client.DatumAnnotation)this.getAnnotation()).getName();
+            string saplingName = ((com.renvonix.engineering.DatumAnnotation)this.getAnnotation()).getName();
             return saplingName;
         }
         /// <summary>
@@ -89,7 +89,7 @@ namespace com.renvonix.engineering.client
             {
                 if (this.getEngineeringSession().isDatumNotationValid(name))
                 {
-                    ((com.renvonix.engineering.client.DatumAnnotation)this.getAnnotation()).setName(name);
+                    ((com.renvonix.engineering.DatumAnnotation)this.getAnnotation()).setName(name);
                     this.@isEdited = true;
                     this.noteChanges();
                     return true;
@@ -100,27 +100,27 @@ namespace com.renvonix.engineering.client
                 }
             }
         }
-        public override void setSourceAnnotationHolder(com.renvonix.engineering.client.IAnnotationHolder sourceAnnotationHolder)
+        public override void setSourceAnnotationHolder(com.renvonix.engineering.IAnnotationHolder sourceAnnotationHolder)
         {
             this.internalSetSourceAnnotationHolder(sourceAnnotationHolder);
             if (sourceAnnotationHolder != null)
             {
-                com.renvonix.engineering.client.Annotation source = sourceAnnotationHolder.getAnnotation();
+                com.renvonix.engineering.Annotation source = sourceAnnotationHolder.getAnnotation();
                 // MemberwiseClone makes a shallow copy, so the clone shares referenced objects
                 // such as leaders and anchor with the source.
-                this.internalSetNewAnnotation((com.renvonix.engineering.client.Annotation)source.MemberwiseClone());
+                this.internalSetNewAnnotation((com.renvonix.engineering.Annotation)source.MemberwiseClone());
                 if (!this.isForDesigns())
                 {
-                    this.setLastClickedAnchorPt((com.renvonix.geometry.PointHolderXYZ)((com.renvonix.engineering.client.AbstractAnnotation)source).getAnchorPoint());
+                    this.setLastClickedAnchorPt((com.renvonix.geometry.PointHolderXYZ)((com.renvonix.engineering.AbstractAnnotation)source).getAnchorPoint());
                     if (source.hasLeader())
                     {
-                        this.setLastClickedLeaderPt(((com.renvonix.engineering.client.Leader)source.getLeaders().front()).getToPoint());
+                        this.setLastClickedLeaderPt(((com.renvonix.engineering.Leader)source.getLeaders().front()).getToPoint());
                     }
                 }
             }
             else
             {
-                this.internalSetNewAnnotation(new com.renvonix.engineering.client.DatumAnnotation(this.getEngineeringContext().getAnnotationOptions(), com.renvonix.engineering.client.DatumMediator.getHeaderProperties(this.getEngineeringContext())));
+                this.internalSetNewAnnotation(new com.renvonix.engineering.DatumAnnotation(this.getEngineeringContext().getAnnotationOptions(), com.renvonix.engineering.client.DatumMediator.getHeaderProperties(this.getEngineeringContext())));
             }
             // Loading a source or new annotation is not counted as an edit, so canCommit stays
             // false until the user changes something.
@@ -129,11 +129,11 @@ namespace com.renvonix.engineering.client
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void setupNewAnnotation(bool initAnnotation)
         {
-            com.renvonix.engineering.client.DatumAnnotation existingAnno = (com.renvonix.engineering.client.DatumAnnotation)this.getAnnotation();
-            com.renvonix.engineering.client.DatumAnnotation newAnno = null;
+            com.renvonix.engineering.DatumAnnotation existingAnno = (com.renvonix.engineering.DatumAnnotation)this.getAnnotation();
+            com.renvonix.engineering.DatumAnnotation newAnno = null;
             if (initAnnotation)
             {
-                newAnno = new com.renvonix.engineering.client.DatumAnnotation(this.getEngineeringContext().getAnnotationOptions(), com.renvonix.engineering.client.DatumMediator.getHeaderProperties(this.getEngineeringContext()));
+                newAnno = new com.renvonix.engineering.DatumAnnotation(this.getEngineeringContext().getAnnotationOptions(), com.renvonix.engineering.client.DatumMediator.getHeaderProperties(this.getEngineeringContext()));
                 newAnno.setAnchorPoint((com.renvonix.geometry.IPointProducerXYZ)this.getDefaultPosition());
                 newAnno.setSmartAnchor(this.disableSmartAnchor() == false);
             }
@@ -141,7 +141,7 @@ namespace com.renvonix.engineering.client
             {
                 // Without init, the new annotation copies the existing one's leaders and anchor,
                 // so consecutive datums keep their placement.
-                newAnno = (com.renvonix.engineering.client.DatumAnnotation)existingAnno.copyTransform(existingAnno.getLeadersRoots(), ((com.renvonix.engineering.client.AbstractAnnotation)existingAnno).getAnchorPoint().getPoint());
+                newAnno = (com.renvonix.engineering.DatumAnnotation)existingAnno.copyTransform(existingAnno.getLeadersRoots(), ((com.renvonix.engineering.AbstractAnnotation)existingAnno).getAnchorPoint().getPoint());
                 if (this.isForDesigns())
                 {
                     newAnno.setAnchorPoint((com.renvonix.geometry.IPointProducerXYZ)this.getDefaultPosition());
@@ -155,7 +155,7 @@ namespace com.renvonix.engineering.client
             }
             else
             {
-                ((com.renvonix.engineering.client.Leader)newAnno.getLeaders().front()).setToPoint(((com.renvonix.engineering.client.AbstractAnnotation)newAnno).getAnchorPoint());
+                ((com.renvonix.engineering.Leader)newAnno.getLeaders().front()).setToPoint(((com.renvonix.engineering.AbstractAnnotation)newAnno).getAnchorPoint());
             }
             // Each new annotation takes the next datum notation from the session, replacing any
             // copied name.
@@ -165,10 +165,10 @@ namespace com.renvonix.engineering.client
             this.setCurrentInterestArea(!newAnno.hasLeader() ? com.renvonix.engineering.client.AnnotationMediator.SELECT_PLACEMENT : com.renvonix.engineering.client.AnnotationMediator.SELECT_TARGET);
             this.setNewAnnotation(newAnno);
         }
-        static com.renvonix.engineering.client.EntityHeaderProperties getHeaderProperties(com.renvonix.engineering.client.EngineeringContext context)
+        static com.renvonix.engineering.EntityHeaderProperties getHeaderProperties(com.renvonix.engineering.client.EngineeringContext context)
         {
             {
-                com.renvonix.engineering.client.EntityHeaderProperties props = new com.renvonix.engineering.client.EntityHeaderProperties(context.getCurrentEntityLayerId(), (com.renvonix.engineering.client.EntityHeaderProperties)null);
+                com.renvonix.engineering.EntityHeaderProperties props = new com.renvonix.engineering.EntityHeaderProperties(context.getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null);
                 return props;
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using com.renvonix.controls;
 using com.renvonix.drawing.client;
 using com.renvonix.engineering;
 using com.renvonix.geometry;

@@ -1,5 +1,4 @@
 using System;
-using com.renvonix.controls;
 using com.renvonix.drawing.server;
 using com.renvonix.engineering;
 using com.renvonix.utils;

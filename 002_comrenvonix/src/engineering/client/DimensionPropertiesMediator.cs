@@ -1,10 +1,8 @@
 using System;
 
-using com.renvonix.units;
 using com.renvonix.utils;
 
 using com.renvonix.engineering;
-using com.renvonix.renvonix_addon;
 
 using com.fenvovio.jgl;
 

@@ -6,13 +6,11 @@ using com.ms.vjsharp.util;
 using com.renvonix.utils;
 using com.renvonix.net;
 using com.renvonix.net.collaboration;
-using com.renvonix.features.indexed;
 using com.renvonix.repository;
 using com.renvonix.repository.client;
 using com.renvonix.client;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;
-using com.renvonix.mw2;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.engineering.client

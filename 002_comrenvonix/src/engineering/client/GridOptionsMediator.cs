@@ -1,6 +1,6 @@
 namespace com.renvonix.engineering.client {
 	
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 	using Double = java.lang.Double;
 	using Boolean = java.lang.Boolean;
 	using com.renvonix.utils;

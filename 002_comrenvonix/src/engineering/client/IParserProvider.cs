@@ -1,7 +1,5 @@
 using com.ms.vjsharp.cor;
 using java.lang;
-using com.renvonix.engineering.@base;
-using com.renvonix.parser;
 
 namespace com.renvonix.engineering.client
 {

@@ -12,8 +12,6 @@ using com.renvonix.client; /* SketchSelectionSequence */
 using com.renvonix.client; /* MouseEdgeSelection */
 using com.renvonix.client; /* CustomBusyBody */
 using com.renvonix.utils;
-using com.renvonix.sketchconstraint;
-using vrml;
 
 namespace com.renvonix.engineering.client
 {

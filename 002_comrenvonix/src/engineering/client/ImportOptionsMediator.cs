@@ -1,6 +1,6 @@
 namespace com.renvonix.engineering.client {
 	
-	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfaces;
+	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
 	using Boolean = java.lang.Boolean;
 	using Integer = java.lang.Integer;
 	using com.renvonix.utils;

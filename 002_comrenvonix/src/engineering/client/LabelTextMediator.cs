@@ -3,9 +3,6 @@ using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
 using com.renvonix.utils;
 using com.renvonix.geometry;
-using com.renvonix.text.datavalue;
-using com.renvonix.common.constraint;
-using com.renvonix.common;
 
 namespace com.renvonix.engineering.client
 {

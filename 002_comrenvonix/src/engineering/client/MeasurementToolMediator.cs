@@ -10,6 +10,7 @@ using com.renvonix.net.collaboration;
 using com.renvonix.design;
 using com.renvonix.design.client;
 using java.lang;
+using Container = com.fenvovio.jgl.Container;
 namespace com.renvonix.engineering.client
 {
 

@@ -1,14 +1,8 @@
 using System;
 
-using com.renvonix.compareandreplace;
 using com.renvonix.geometry;
-using com.renvonix.implementation;
-using com.renvonix.measure;
 using com.renvonix.utils;
-using com.renvonix.implementation.measure.util;
-using com.renvonix.utils.services;
 using com.renvonix.server;
-using com.renvonix.server.eventing.pull;
 using com.fenvovio.jgl;
 
 namespace com.renvonix.engineering.client

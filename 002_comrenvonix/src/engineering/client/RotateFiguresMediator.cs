@@ -1,7 +1,5 @@
 using com.renvonix.geometry;
-using com.renvonix.implementation;
 using com.renvonix.utils;
-using com.renvonix.utils.services;
 
 namespace com.renvonix.engineering.client
 {

@@ -1,7 +1,6 @@
 using System;
 
 using com.renvonix.admin;
-using com.renvonix.auth;
 using com.renvonix.BOM;
 using com.renvonix.drawing;
 using com.renvonix.repository;

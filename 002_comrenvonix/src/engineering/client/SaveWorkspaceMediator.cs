@@ -4,7 +4,6 @@ using com.fenvovio.jgl;
 using com.renvonix.utils;
 using com.renvonix.repository;
 using com.renvonix.admin;
-using com.renvonix.master;
 using com.renvonix.client;
 using com.renvonix.executive.locale;
 using com.renvonix.executive;

@@ -1,14 +1,9 @@
 using System;
 using com.fenvovio.jgl;
 using com.renvonix.client;
-using com.renvonix.client.comm;
-using com.renvonix.displaylist;
 using com.renvonix.geometry;
-using com.renvonix.graphics;
 using com.renvonix.parametrics;
-using com.renvonix.uiutils;
 using com.renvonix.utils;
-using com.renvonix.utils.foreigninterface;
 namespace com.renvonix.engineering.client
 {
 	/// <summary> Mediator for editing the parameters of a pattern and its shape.

@@ -1,14 +1,11 @@
 namespace com.renvonix.engineering.client
 {
-	using AbstractAnnotation = com.renvonix.engineering.annotation.AbstractAnnotation;
-	using Annotation = com.renvonix.engineering.annotation.Annotation;
-	using AnnotationOptions = com.renvonix.engineering.annotation.AnnotationOptions;
-	using Leader = com.renvonix.engineering.annotation.Leader;
-	using Note = com.renvonix.engineering.annotation.Note;
-	using TextNote = com.renvonix.engineering.annotation.TextNote;
-	using EngineeringContext = com.renvonix.engineering.context.EngineeringContext;
-	using EntityHeaderProperties = com.renvonix.engineering.annotation.EntityHeaderProperties;
-	using JavaFlags = com.ms.vjsharp.cor.JavaFlags;
+	using AbstractAnnotation = com.renvonix.engineering.AbstractAnnotation;
+	using Annotation = com.renvonix.engineering.Annotation;
+	using Leader = com.renvonix.engineering.Leader;
+	using TextNote = com.renvonix.engineering.TextNote;
+	using EntityHeaderProperties = com.renvonix.engineering.EntityHeaderProperties;
+	using JavaFlags = com.ms.vjsharp.cor.JavaFlagsAttribute;
 	public class TextNoteMediator : AnnotationMediator
 	{
 		private string[] noteText;

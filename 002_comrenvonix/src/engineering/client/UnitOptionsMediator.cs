@@ -1,9 +1,5 @@
 using System;
-using schemasRenvonixComData.Document;
-using schemasRenvonixComData.Document.DimensionStyle;
-using schemasRenvonixComData.Document.Unit;
 using com.renvonix.utils;
-using com.renvonix.engineering.support;
 using com.renvonix.client;
 
 
@@ -12,7 +8,7 @@ namespace com.renvonix.engineering.client
 {
 
 	using Profile = com.renvonix.utils.Profile;
-	using DimensionStyle = com.renvonix.support.DimensionStyle;
+	using DimensionStyle = com.renvonix.engineering.DimensionStyle;
 	using ErrorHandling = com.renvonix.utils.ErrorHandling;
 	using ForwardIterator = com.fenvovio.jgl.ForwardIterator;
 	using ObjectImpl = com.ms.vjsharp.lang.ObjectImpl;

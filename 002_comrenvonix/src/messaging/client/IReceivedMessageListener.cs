@@ -1,6 +1,5 @@
 using com.ms.vjsharp.cor;
 using java.lang;
-using com.renvonix.messaging.util;
 
 namespace com.renvonix.messaging.client
 {

@@ -1,6 +1,5 @@
 using java.lang;
 using com.ms.vjsharp.cor;
-using com.ms.directx;
 using com.renvonix.repository;
 using com.renvonix.repository.client;
 

@@ -1,7 +1,6 @@
 using java.lang;
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
-using com.ms.directx;
 using com.renvonix.repository;
 using com.renvonix.repository.client;
 

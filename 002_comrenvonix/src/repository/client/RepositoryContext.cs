@@ -43,12 +43,12 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// directory.  This follows the parent directory of the repository while being
 	/// archived, so it must be a valid FAT12 directory name. </summary>
 
-	public const System.String BINARIES_DIR_NAME = "binaries";
+	public const string BINARIES_DIR_NAME = "binaries";
 	/// <summary> The {@link com.renvonix.repository.server.RepositoryDatabase} file name as
 	///	it appears in a repository directory.  This will be archived, so it must have
 	///	a valid FAT12 filename. </summary>
 
-	public const System.String DATABASE_NAME = "obnofen.adb";
+	public const string DATABASE_NAME = "obnofen.adb";
 	/// <summary> Used to indicate getting the top level assembly in whereUsed. </summary>
 
 	public const int WHERE_USED_ID_TOP_LEVEL_ASM = 1;
@@ -64,11 +64,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 
 	/// <summary> Property name for the queue of events for an intialization thread. </summary>
 
-	private const System.String PROPERTY_QUEUE = "Queue";
+	private const string PROPERTY_QUEUE = "Queue";
 
 	/// <summary> File name for the repository registry file. </summary>
 
-	private const System.String REGISTRY_FILENAME = "LocalRepositories.cfg";
+	private const string REGISTRY_FILENAME = "LocalRepositories.cfg";
 	
 	/// <summary> The instance of this singleton. </summary>
 
@@ -119,12 +119,12 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary> Place to cache nativeutils search results so that clone part results
 	///	can be updated properly. </summary>
 
-	private System.Object cachedSearchResults;
+	private object cachedSearchResults;
 
 	/// <summary> Place to cache repositories used for nativeutils searches so that
 	///	clone part results can be updated properly. </summary>
 
-	private System.Object[] cachedSearchRepositories;
+	private object[] cachedSearchRepositories;
 	/// <summary> Not invokable. </summary>
 
 	private RepositoryContext()
@@ -251,7 +251,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	///	about which the remote object has indicated it is interested occurs.  This is a no-op
 	///	in this case because {@link RepositoryContext} doesn't observe anything.	</summary>
 
-	public virtual void  update(IRemoteObservable sender, System.Object argument)
+	public virtual void  update(IRemoteObservable sender, object argument)
 	{
 	}
 	/// <summary> Backup a repository.
@@ -332,7 +332,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual bool isItemHistoryCached(RepositoryReference repoReference)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getItemKey(repoReference);
+		string key = _this.getItemKey(repoReference);
 		ItemThumbnail currentItem = (ItemThumbnail) thumbnailMap.get(key);
 		bool isCachedAndNotEmptyHistory;
 		if (currentItem == null)
@@ -371,7 +371,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Registers a folder that was copied in a {@link #addFolder} operation. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  addCopiedFolder(System.String parentReference, FolderThumbnail folderToAdd)
+	public virtual void  addCopiedFolder(string parentReference, FolderThumbnail folderToAdd)
 	{
 		RepositoryContext _this = this;
 		try
@@ -407,7 +407,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Registers a new folder thumbnail. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  addFolder(System.String parentReference, FolderThumbnail folderToAdd)
+	public virtual void  addFolder(string parentReference, FolderThumbnail folderToAdd)
 	{
 		RepositoryContext _this = this;
 		FolderThumbnail parentFolder = getFolder(parentReference);
@@ -441,7 +441,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Registers a new item thumbnail. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  addItem(System.String parentReference, ItemThumbnail itemToAdd)
+	public virtual void  addItem(string parentReference, ItemThumbnail itemToAdd)
 	{
 		RepositoryContext _this = this;
 		try
@@ -499,14 +499,14 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 						ForwardIterator users = usersInRepository.start();
 						while (! users.atEnd())
 						{
-							System.Object user = users.nextElement();
+							object user = users.nextElement();
 							usersPerformingCopy.add(user);
 						}
 					}
 				}
 				return usersPerformingCopy;
 		}
-		catch (System.Exception e)
+		catch (global::System.Exception e)
 		{
 			java.lang.Throwable ex = ThrowableWrapper.wrapThrowable(e);
 			//Failure is not considered significant.
@@ -518,7 +518,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 
 	/// <param name="searchListItems">Cache the search results with this variable.
 	/// </param>
-	public virtual void  cacheLastSearchResults(System.Object searchListItems)
+	public virtual void  cacheLastSearchResults(object searchListItems)
 	{
 		this.cachedSearchResults = searchListItems;
 	}
@@ -527,7 +527,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 
 	/// <param name="searchRepositories">Cache the repositories for a nativeutils search.
 	/// </param>
-	public virtual void  cacheLastSearchRepositories(System.Object[] searchRepositories)
+	public virtual void  cacheLastSearchRepositories(object[] searchRepositories)
 	{
 		this.cachedSearchRepositories = searchRepositories;
 	}
@@ -643,7 +643,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <param name="repositoryLocation">Path where the repository directory will be created.
 	/// </param>
 	/// <throws>  Exception if anything bad happens while processing the request. </throws>
-	public virtual void  createLocalRepository(System.String repositoryName, System.String repositoryLocation)
+	public virtual void  createLocalRepository(string repositoryName, string repositoryLocation)
 	{
 		RepositoryContext _this = this;
 		// Creation is refused when the location already holds a database repository.
@@ -717,10 +717,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 
 	/// <param name="folderReference">Folders reference to be searched for.
 	/// </param>
-	public virtual bool doesFolderExist(System.String folderReference)
+	public virtual bool doesFolderExist(string folderReference)
 	{
 		RepositoryContext _this = this;
-		System.String key;
+		string key;
 		java.lang.Throwable ex;
 		try
 		{
@@ -738,7 +738,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				return isKey;
 			}
 		}
-		catch (System.Exception e)
+		catch (global::System.Exception e)
 		{
 			ex = ThrowableWrapper.wrapThrowable(e);
 			ex.printStackTrace();
@@ -752,7 +752,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// </param>
 	/// <param name="itemType">Type of item/version to be searched for.
 	/// </param>
-	public virtual RepositoryReference doesItemExist(System.String folderReference, System.String itemName, int itemType)
+	public virtual RepositoryReference doesItemExist(string folderReference, string itemName, int itemType)
 	{
 		RepositoryContext _this = this;
 		//first search in cached folder
@@ -834,7 +834,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				}
 			}
 		}
-		catch (System.Exception e)
+		catch (global::System.Exception e)
 		{
 			ex = ThrowableWrapper.wrapThrowable(e);
 			return false;
@@ -890,7 +890,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			}
 			return returnResults;
 		}
-		catch (System.Exception e)
+		catch (global::System.Exception e)
 		{
 			java.lang.Throwable ex = ThrowableWrapper.wrapThrowable(e);
 			return new HashMap();
@@ -899,7 +899,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Expands the folder. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual FolderThumbnail expandFolder(System.String folderReference)
+	public virtual FolderThumbnail expandFolder(string folderReference)
 	{
 		RepositoryContext _this = this;
 		ReferenceParser parser = new ReferenceParser(folderReference);
@@ -965,16 +965,16 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 
 	/// <returns> Var containing search items.
 	/// </returns>
-	public virtual System.Object getCachedSearchResults()
+	public virtual object getCachedSearchResults()
 	{
-        System.Object items = this.cachedSearchResults;
+        object items = this.cachedSearchResults;
 		return items;
 	}
 	/// <summary>Gets cached repositories for a nativeutils search. </summary>
 
-	public virtual System.Object[] getCachedSearchRepositories()
+	public virtual object[] getCachedSearchRepositories()
 	{
-        System.Object[] items = this.cachedSearchRepositories;
+        object[] items = this.cachedSearchRepositories;
 		return items;
 	}
 	/// <summary>Gets the repository's current {@link RepositoryIdentifier repository identifier}
@@ -1066,7 +1066,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				cachedHistory = history.size() > 0;
 			}
 		}
-		catch (System.Exception e)
+		catch (global::System.Exception e)
 		{
 			java.lang.Throwable ex = ThrowableWrapper.wrapThrowable(e);
 		}
@@ -1101,11 +1101,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <returns> path name to the desired directory.
 	///
 	/// </returns>
-	public virtual System.String getDefaultRepositoriesLocation()
+	public virtual string getDefaultRepositoriesLocation()
 	{
 		File nonRoamingDirectory = ClientContext.getSingleton().getCurrentUserNonRoamingDirectory(false);
 		File repositoriesDirectory = new File(nonRoamingDirectory, "Repositories");
-		System.String path = repositoriesDirectory.getAbsolutePath();
+		string path = repositoriesDirectory.getAbsolutePath();
 		return path;
 	}
 	/// <summary>Gets a folder (and any contained folder thumbnails, but not item thumbnails).
@@ -1119,10 +1119,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// </returns>
 	/// <throws>  RepositoryException if the folder is not in the repository. </throws>
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual FolderThumbnail getFolder(System.String folderReference)
+	public virtual FolderThumbnail getFolder(string folderReference)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getFolderKey(folderReference);
+		string key = _this.getFolderKey(folderReference);
 		
 		FolderThumbnail folder = (FolderThumbnail) thumbnailMap.get(key);
 		if (folder == null)
@@ -1159,7 +1159,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// </returns>
 	/// <throws>  RepositoryException if the folder is not in the repository. </throws>
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual FolderThumbnail getFoldersItems(System.String folderReference)
+	public virtual FolderThumbnail getFoldersItems(string folderReference)
 	{
 		RepositoryContext _this = this;
 		FolderThumbnail folder = _this.getAnyFolder(folderReference);
@@ -1197,7 +1197,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual ItemThumbnail getItem(RepositoryReference repoReference)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getItemKey(repoReference);
+		string key = _this.getItemKey(repoReference);
 		
 		ItemThumbnail item = (ItemThumbnail) thumbnailMap.get(key);
 		if (item == null)
@@ -1221,7 +1221,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual ItemThumbnail getItemFromRepo(RepositoryReference repoReference)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getItemKey(repoReference);
+		string key = _this.getItemKey(repoReference);
 		
 		ItemThumbnail item = (ItemThumbnail) thumbnailMap.get(key);
 		if (item == null)
@@ -1237,14 +1237,14 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// to an existing local repository.
 	/// </summary>
 
-	public virtual System.String getLocalRepositoryPath(RepositoryIdentifier identifier)
+	public virtual string getLocalRepositoryPath(RepositoryIdentifier identifier)
 	{
 		RepositoryContext _this = this;
 		RepositoryContext.RegistryFile registryFile = _this.getRegistryForIdentifier(identifier);
 		// This throws if the identifier has no registry entry. That is why it has to name an
 		// existing local repository.
 		LocalRepositoryInfo info = registryFile.registry.get(identifier);
-		System.String locationLocal = info.location;
+		string locationLocal = info.location;
 		return locationLocal;
 	}
 
@@ -1252,7 +1252,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// for it.
 	/// </summary>
 
-	public virtual System.String getReferenceTemplate(IRepository repository)
+	public virtual string getReferenceTemplate(IRepository repository)
 	{
 		RepositoryContext _this = this;
 		ForwardIterator repositories = activeRepositories.start();
@@ -1264,11 +1264,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			// its underlying repository.
 			if (thumbnail.getDesignRepository() == repository)
 			{
-				System.String match = _this.createReferenceTemplate(thumbnail.getIdentifier());
+				string match = _this.createReferenceTemplate(thumbnail.getIdentifier());
 				return match;
 			}
 		}
-		System.String defaultMatch = repository.getReferenceTemplate();
+		string defaultMatch = repository.getReferenceTemplate();
 		return defaultMatch;
 	}
 	/// <summary>Gets a repository. </summary>
@@ -1290,7 +1290,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	/// <summary> Returns an {@link IRepository IRepository} using the repository name. </summary>
 
-	public virtual IRepository getRepositoryByName(System.String repositoryName)
+	public virtual IRepository getRepositoryByName(string repositoryName)
 	{
 		lock (activeRepositories)
 		{
@@ -1313,7 +1313,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	///  same identifier on all clients, but we can't solve that for v3 compat projects.
 	/// </summary>
 
-	public virtual RepositoryIdentifier getRepositoryIdentifierForV3Name(System.String repositoryName)
+	public virtual RepositoryIdentifier getRepositoryIdentifierForV3Name(string repositoryName)
 	{
 		// The v3 name is compared exactly, and the first match wins.
 		lock (repositoryMap)
@@ -1322,7 +1322,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			while (repositories.hasMoreElements())
 			{
 				RepositoryIdentifier identifier = (RepositoryIdentifier) repositories.nextElement();
-				System.String v3Name = identifier.v3Name;
+				string v3Name = identifier.v3Name;
 				if (v3Name.Equals(repositoryName))
 				{
 					return identifier;
@@ -1352,7 +1352,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 
 	/// <summary>Returns the repository thumbnail using the repository name. </summary>
 
-	public virtual DesignRepositoryThumbnail getRepositoryThumbnailByName(System.String repositoryName)
+	public virtual DesignRepositoryThumbnail getRepositoryThumbnailByName(string repositoryName)
 	{
 		lock (activeRepositories)
 		{
@@ -1454,7 +1454,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  labelFolder(System.String folderReference, java.util.Date timestamp, BoundUser user, System.String label)
+	public virtual void  labelFolder(string folderReference, java.util.Date timestamp, BoundUser user, string label)
 	{
 		RepositoryContext _this = this;
 		FolderThumbnail folder = _this.getFolder(folderReference);
@@ -1483,7 +1483,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	
 	/// <summary>Adds a label to the history of a cached item. </summary>
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  labelItem(RepositoryReference repoReference, java.util.Date timestamp, BoundUser user, System.String label)
+	public virtual void  labelItem(RepositoryReference repoReference, java.util.Date timestamp, BoundUser user, string label)
 	{
 		RepositoryContext _this = this;
 		ItemThumbnail item = _this.getItem(repoReference);
@@ -1530,7 +1530,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				//get the list of accessible repositories for the current user
 				currentRepositories = _this.getCurrentUserRepositories(repositoryService);
 			}
-			catch (System.Exception x)
+			catch (global::System.Exception x)
 			{
 				java.lang.Throwable e = ThrowableWrapper.wrapThrowable(x);
 				//Failure to load all repositories is not considered significant.
@@ -1559,7 +1559,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				//It's not considered an error if repositories fail to load.
 				//Reasons for failing to load may include (Database GUID doesn't match
 				//info in repository list; unable to connect).
-				catch (System.Exception x)
+				catch (global::System.Exception x)
 				{
 					java.lang.Throwable e = ThrowableWrapper.wrapThrowable(x);
 				}
@@ -1579,7 +1579,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <param name="newFolderName">The new name of the folder.
 	/// </param>
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  moveFolder(System.String folderToMoveReference, System.String targetParentReference, System.String newFolderName)
+	public virtual void  moveFolder(string folderToMoveReference, string targetParentReference, string newFolderName)
 	{
 		RepositoryContext _this = this;
 		// The folder is unregistered along with its children before it is renamed, because the
@@ -1607,12 +1607,12 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	///
 	/// </param>
 	/// <throws>  Exception or Throwable if the move fails. </throws>
-	public virtual void  moveLocalRepository(RepositoryIdentifier identifier, System.String newRepositoryPath)
+	public virtual void  moveLocalRepository(RepositoryIdentifier identifier, string newRepositoryPath)
 	{
 		RepositoryContext _this = this;
 		RepositoryContext.RegistryFile registryFile = _this.getRegistryForIdentifier(identifier);
 		LocalRepositoryInfo info = registryFile.registry.get(identifier);
-		System.String source = info.location;
+		string source = info.location;
 		try
 		{
 			{
@@ -1633,7 +1633,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				registryFile.registry.saveToFile(registryFile.file);
 			}
 		}
-		catch (System.Exception u)
+		catch (global::System.Exception u)
 		{
 			// On failure the repository is reopened from its old location and the original
 			// exception is rethrown. A failure to reopen is only reported.
@@ -1642,7 +1642,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				{
 					_this.openLocalRepository(identifier, source);
 				}
-				catch (System.Exception t)
+				catch (global::System.Exception t)
 				{
 					java.lang.Throwable seriousExceptionThrowable = ThrowableWrapper.wrapThrowable(t);
 					ApplicationContext.advise("Move repository failed.  Unable to reopen old repository:" + seriousExceptionThrowable.getMessage());
@@ -1661,7 +1661,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		try
 		{
 			ReferenceParser refParser = new ReferenceParser(itemThumbnail.getReference());
-			System.String parentReference = refParser.getFolderReference();
+			string parentReference = refParser.getFolderReference();
 			_this.addItem(parentReference, itemThumbnail);
 		}
 		catch (RepositoryException re)
@@ -1738,7 +1738,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <returns> the new repository identifier (name may have changed while it was closed)
 	/// </returns>
 	/// <throws>  Exception if anything bad happens while processing the request. </throws>
-	public virtual RepositoryIdentifier openLocalRepository(RepositoryIdentifier identifier, System.String repositoryLocation)
+	public virtual RepositoryIdentifier openLocalRepository(RepositoryIdentifier identifier, string repositoryLocation)
 	{
 		RepositoryContext _this = this;
 		//Get a reference to the ORBs RepositoryService.
@@ -1774,7 +1774,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Removes all children of a folder (does not touch this folder). </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  removeAllFoldersAndItems(System.String folderReference)
+	public virtual void  removeAllFoldersAndItems(string folderReference)
 	{
 		RepositoryContext _this = this;
 		FolderThumbnail folder = _this.getFolder(folderReference);
@@ -1806,7 +1806,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Removes a folder thumbnail, not descending in the thumbnail direction. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual FolderThumbnail removeFolder(System.String folderReference)
+	public virtual FolderThumbnail removeFolder(string folderReference)
 	{
 		RepositoryContext _this = this;
 		FolderThumbnail folder = _this.unregisterFolder(folderReference, false);
@@ -1892,7 +1892,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Renames a folder. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  renameFolder(System.String folderReference, System.String newName)
+	public virtual void  renameFolder(string folderReference, string newName)
 	{
 		RepositoryContext _this = this;
 		// The folder and its subtree are re-keyed because the keys include the folder path.
@@ -1908,7 +1908,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Renames an item. </summary>
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual void  renameItem(RepositoryReference repoReference, System.String newName)
+	public virtual void  renameItem(RepositoryReference repoReference, string newName)
 	{
 		RepositoryContext _this = this;
 		// Throws if the item is not cached. An item's key uses its GUID, so renaming keeps the
@@ -1921,13 +1921,13 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual System.String restoreFolder(System.String originalParentReference, FolderThumbnail restoredFolder)
+	public virtual string restoreFolder(string originalParentReference, FolderThumbnail restoredFolder)
 	{
 		RepositoryContext _this = this;
 		
 		// A missing parent chain is rebuilt first, and the result is the topmost folder that was
 		// recreated, or null.
-		System.String result = _this.restoreThumbnailStructure(originalParentReference);
+		string result = _this.restoreThumbnailStructure(originalParentReference);
 		
 		try
 		{
@@ -1957,11 +1957,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	
 	[MethodImpl(MethodImplOptions.Synchronized)]
-	public virtual System.String restoreItem(System.String originalParentReference, ItemThumbnail restoredItem)
+	public virtual string restoreItem(string originalParentReference, ItemThumbnail restoredItem)
 	{
 		RepositoryContext _this = this;
 		
-		System.String result = _this.restoreThumbnailStructure(originalParentReference);
+		string result = _this.restoreThumbnailStructure(originalParentReference);
 		
 		addItem(originalParentReference, restoredItem);
 		ReferenceParser parser = new ReferenceParser(originalParentReference);
@@ -2008,7 +2008,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			createdLocationBinaries = true;
 		}
 		
-		System.String[] binaryFilesList = null;
+		string[] binaryFilesList = null;
 		
 		archive.pushDirectory(BINARIES_DIR_NAME);
 		try
@@ -2041,7 +2041,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			BusyBodyManager.consume(archive, 1);
 			
 			//extract database.bak if it is there in the archive
-			System.String databaseBackup = DATABASE_NAME + ".bak"; //hard code it, no interface for it
+			string databaseBackup = DATABASE_NAME + ".bak"; //hard code it, no interface for it
 			if (archive.doesFileExist(databaseBackup))
 			{
 				BusyBodyManager.setProgressText(archive, LString.getLocalizedString("CLIENT_EXTRACTING_FILE_0", databaseBackup));
@@ -2060,7 +2060,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			{
 				for (int i = 0; i < binaryFilesList.Length; i++)
 				{
-					System.String currentBinary = binaryFilesList[i];
+					string currentBinary = binaryFilesList[i];
 					BusyBodyManager.setProgressText(archive, LString.getLocalizedString("CLIENT_EXTRACTING_FILE_0", currentBinary));
 					File destinationFile = new File(atFileLocationBinaries, currentBinary);
 					// Canonical paths resolve "..", so an archive entry that climbs out of the
@@ -2082,7 +2082,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				archive.popDirectory();
 			}
 		}
-		catch (System.Exception x)
+		catch (global::System.Exception x)
 		{
 			java.lang.Throwable throwable_Renamed = ThrowableWrapper.wrapThrowable(x);
 				//abandon ship, and delete what was downloaded
@@ -2127,7 +2127,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		// The separator is appended so that a sibling such as "binaries2" does not match the
 		// "binaries" prefix. The comparison ignores case, as Windows paths do.
-		System.String basePath = directory.getCanonicalPath() + File.separator;
+		string basePath = directory.getCanonicalPath() + File.separator;
 		return file.getCanonicalPath().StartsWith(basePath, System.StringComparison.OrdinalIgnoreCase);
 	}
 	/// <summary>Resets all items in a folder to the new image. </summary>
@@ -2146,7 +2146,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryContext _this = this;
 		ReferenceParser refParser = new ReferenceParser(((Thumbnail) updatedFolder).getReference());
-		System.String parentFolderReference = refParser.getParentFolderReference();
+		string parentFolderReference = refParser.getParentFolderReference();
 		_this.updateFolder(updatedFolder);
 		folderAlerter.noteChanges(new UpdateFolderEvent(parentFolderReference, updatedFolder));
 	}
@@ -2174,7 +2174,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public virtual void  updateRootFolder(FolderThumbnail updatedFolder)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getFolderKey(((Thumbnail) updatedFolder).getReference());
+		string key = _this.getFolderKey(((Thumbnail) updatedFolder).getReference());
 		FolderThumbnail cachedFolder = (FolderThumbnail) thumbnailMap.get(key);
 		if (cachedFolder != null)
 		{
@@ -2290,7 +2290,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 									Enumeration versionIterator = history.elements();
 									while (versionIterator.hasMoreElements())
 									{
-										System.Object thumbnail = versionIterator.nextElement();
+										object thumbnail = versionIterator.nextElement();
 										if (thumbnail is VersionThumbnail)
 										{
 											versions.pushBack(((VersionThumbnail) thumbnail).getRepositoryReference());
@@ -2348,7 +2348,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 											Enumeration itemLoop = nextLevelResults.elements();
 											while (itemLoop.hasMoreElements())
 											{
-												System.Object docResult = itemLoop.nextElement();
+												object docResult = itemLoop.nextElement();
 												if (!resultsHolder.contains(docResult))
 												{
 													resultsHolder.pushBack(docResult);
@@ -2421,7 +2421,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				//in the olden days, every user that created the default box in the default place would
 				//see the same default
 				File productRoamingDirectory = ClientContext.getProductRoamingDirectory();
-				System.String[] childDirs = productRoamingDirectory.list(new RegistryDirectoryFilter(this));
+				string[] childDirs = productRoamingDirectory.list(new RegistryDirectoryFilter(this));
 				if (childDirs != null && childDirs.Length > 0)
 				{
 					RepositoryRegistry rootRegistry = new RepositoryRegistry();
@@ -2441,7 +2441,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 							childRegistry.clear();
 							childRegistry.saveToFile(registry);
 						}
-						catch (System.Exception uggh)
+						catch (global::System.Exception uggh)
 						{
 							java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(uggh);
 							ApplicationContext.report(throwable, false, false);
@@ -2458,10 +2458,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			RegistryKey renvonixKey = ApplicationContext.getRenvonixRegistryKeyFromLocalMachine(true);
 			RegistryKey metaKey = ApplicationContext.getRenvonixRegistryKeyFromCurrentUser(false);
 			RegistryKey userMetaKey = metaKey.getSubKey("Repositories" + File.separator + currentUser.getUserName(), false);
-			System.String metaSharedPath = "User Settings Common" + File.separator + currentUser.getUserName() + File.separator + "Repositories";
+			string metaSharedPath = "User Settings Common" + File.separator + currentUser.getUserName() + File.separator + "Repositories";
 			RegistryKey sharedUserMetaKey = metaKey.getSubKey(metaSharedPath, false);
-			System.Object defaultLocation = renvonixKey.getValue("DefaultRepositoryDirectory");
-			File defaultRepositoryDirectory = !(defaultLocation is System.String)?null:new File((System.String) defaultLocation);
+			object defaultLocation = renvonixKey.getValue("DefaultRepositoryDirectory");
+			File defaultRepositoryDirectory = !(defaultLocation is string)?null:new File((string) defaultLocation);
 			File userRepoDir = ((defaultRepositoryDirectory != null)?new File(defaultRepositoryDirectory, currentUser.getUserName() + "Repositories"):null);
 			if (userRepoDir != null)
 			{
@@ -2505,15 +2505,15 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				case 1:
 				 {
 						
-						System.String[] valueNames = userMetaKey.getValueNames();
+						string[] valueNames = userMetaKey.getValueNames();
 						//find the directories pointed do
 						for (int j = 0; valueNames != null && j < valueNames.Length; j++)
 						{
 							try
 							{
-								System.String name = valueNames[j];
-								System.Object locationObject = userMetaKey.getValue(name);
-								File location = new File((System.String) locationObject);
+								string name = valueNames[j];
+								object locationObject = userMetaKey.getValue(name);
+								File location = new File((string) locationObject);
 								if (location.exists() && location.isDirectory())
 								{
 									File renamedLocation = null;
@@ -2535,7 +2535,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 									{
 										identifier = new RepositoryIdentifier(valueNames[j]);
 									}
-									catch (System.Exception t)
+									catch (global::System.Exception t)
 									{
 										java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(t);
 										identifier = new RepositoryIdentifier(OSAdapter.getSingleton().createNewGuid(), valueNames[j], valueNames[j]);
@@ -2553,7 +2553,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 									locationsFromPreviousRepository.add(new LocalRepositoryInfo(identifier, renamedLocation.getAbsolutePath()));
 								}
 							}
-							catch (System.Exception u)
+							catch (global::System.Exception u)
 							{
 								java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(u);
 								ApplicationContext.report(throwable, false, false);
@@ -2565,22 +2565,22 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				case 2:
 				 {
 						
-						System.String[] valueNames = sharedUserMetaKey.getValueNames();
+						string[] valueNames = sharedUserMetaKey.getValueNames();
 						for (int j = 0; valueNames != null && j < valueNames.Length; j++)
 						{
 							try
 							{
 								RepositoryIdentifier repositoryIdentifier = new RepositoryIdentifier(valueNames[j]);
-								System.Object value_Renamed = sharedUserMetaKey.getValue(valueNames[j]);
-								File userLocation = new File((System.String) value_Renamed);
+								object value_Renamed = sharedUserMetaKey.getValue(valueNames[j]);
+								File userLocation = new File((string) value_Renamed);
 								try
 								{
-									System.String possibleGuid = userLocation.getName();
+									string possibleGuid = userLocation.getName();
 									// A directory whose name already parses as a GUID is kept as
 									// it is. Any other name is moved into a GUID-named child.
 									Guid test = new Guid(possibleGuid);
 								}
-								catch (System.Exception x)
+								catch (global::System.Exception x)
 								{
 									java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(x);
 									//rename
@@ -2590,7 +2590,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 								}
 								locationsFromPreviousRepository.add(new LocalRepositoryInfo(repositoryIdentifier, userLocation.getAbsolutePath()));
 							}
-							catch (System.Exception past)
+							catch (global::System.Exception past)
 							{
 								java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(past);
 								ApplicationContext.report(throwable, false, false);
@@ -2618,7 +2618,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			for (int j = 0; commonNonroamingDir != null && j < searchPaths.size(); j++)
 			{
 				File searchPath = (File) searchPaths.at(j);
-				System.String[] possibles = searchPath.list();
+				string[] possibles = searchPath.list();
 				for (int i = 0; possibles != null && i < possibles.Length; i++)
 				{
 					File nextPath = new File(searchPath, possibles[i]);
@@ -2641,9 +2641,9 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 							
 							if (!alreadyThere)
 							{
-								System.String suffix = ".name";
-								System.String[] discoveredNames = nextPath.list(new NameFileFilter(this));
-								System.String discoveredName = possibles[i];
+								string suffix = ".name";
+								string[] discoveredNames = nextPath.list(new NameFileFilter(this));
+								string discoveredName = possibles[i];
 								try
 								{
 									if (discoveredNames != null && discoveredNames.Length > 0)
@@ -2651,11 +2651,11 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 										// The ".name" suffix is removed and the rest decoded into
 										// the repository's display name. The directory name is
 										// used if no name file exists.
-										System.String encodedName = StringImpl.substring(discoveredNames[0], 0, StringImpl.length(discoveredNames[0]) - StringImpl.length(suffix));
+										string encodedName = StringImpl.substring(discoveredNames[0], 0, StringImpl.length(discoveredNames[0]) - StringImpl.length(suffix));
 										discoveredName = FileHelper.decodeFromSafeFileName(encodedName);
 									}
 								}
-								catch (System.Exception past)
+								catch (global::System.Exception past)
 								{
 									java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(past);
 								}
@@ -2669,10 +2669,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 								//rename guid dir if it isn't already
 								try
 								{
-									System.String possibleGuid = possibles[i];
+									string possibleGuid = possibles[i];
 									Guid test = new Guid(possibleGuid);
 								}
-								catch (System.Exception past)
+								catch (global::System.Exception past)
 								{
 									java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(past);
 									File renamedLocation = new File(commonNonroamingDir, discoveredIdentifier.guid.ToString());
@@ -2684,7 +2684,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 							}
 						}
 					}
-					catch (System.Exception fiddlesticks)
+					catch (global::System.Exception fiddlesticks)
 					{
 						java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(fiddlesticks);
 						ApplicationContext.report(throwable, false, false);
@@ -2710,7 +2710,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			{
 				//create a default repository if needed
 				Guid guid = OSAdapter.getSingleton().createNewGuid();
-				System.String accountName = currentUser.getNonLocalizedUserName();
+				string accountName = currentUser.getNonLocalizedUserName();
 				File newDir = ((userRepoDir == null)?new File(commonNonroamingDir, guid.ToString()):new File(userRepoDir, guid.ToString()));
 				newDir.mkdirs();
 				RepositoryIdentifier identifier = new RepositoryIdentifier(guid, accountName, "");
@@ -2746,10 +2746,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	/// <summary>Creates a reference to a repository that won't be useful until the repository address is
 	///		resolved. </summary>
-	private System.String createReferenceTemplate(RepositoryIdentifier identifier)
+	private string createReferenceTemplate(RepositoryIdentifier identifier)
 	{
 		// For example, identifier "X" becomes "X:/".
-		System.String template = identifier.ToString() + ":" + "/";
+		string template = identifier.ToString() + ":" + "/";
 		return template;
 	}
 	
@@ -2798,7 +2798,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private bool isItemCached(RepositoryReference repoReference)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getItemKey(repoReference);
+		string key = _this.getItemKey(repoReference);
 		ItemThumbnail currentItem = (ItemThumbnail) thumbnailMap.get(key);
 		bool isCached = currentItem != null;
 		return isCached;
@@ -2809,12 +2809,12 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryContext _this = this;
 		IRepository repository = thumbnail.getDesignRepository();
-		System.String path = _this.createReferenceTemplate(thumbnail.getIdentifier());
+		string path = _this.createReferenceTemplate(thumbnail.getIdentifier());
 		FolderThumbnail rootFolder = repository.getFoldersOnly(userContext, path);
 		return rootFolder;
 	}
 	/// <summary>Get a folder, but we don't care if its sub-folders or items have been loaded. </summary>
-	private FolderThumbnail getAnyFolder(System.String folderReference)
+	private FolderThumbnail getAnyFolder(string folderReference)
 	{
 		RepositoryContext _this = this;
 		
@@ -2870,7 +2870,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		{
 			current = _this.getRegistryForCurrentUser();
 		}
-		catch (System.Exception x)
+		catch (global::System.Exception x)
 		{
 			java.lang.Throwable e = ThrowableWrapper.wrapThrowable(x);
 		}
@@ -2881,7 +2881,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				shared = _this.getRegistryForDefaultUser();
 			}
 		}
-		catch (System.Exception x)
+		catch (global::System.Exception x)
 		{
 			java.lang.Throwable e = ThrowableWrapper.wrapThrowable(x);
 		}
@@ -2907,7 +2907,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				}
 			}
 		}
-		catch (System.Exception x)
+		catch (global::System.Exception x)
 		{
 			java.lang.Throwable ec = ThrowableWrapper.wrapThrowable(x);
 			com.renvonix.utils.ApplicationContext.report(ec, false, false);
@@ -2943,23 +2943,23 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	/// <summary>This gets a key for use in the thumbnail map. </summary>
 	/// <throws>  RepositoryException if anything goes wrong. </throws>
-	private System.String getFolderKey(System.String folderReference)
+	private string getFolderKey(string folderReference)
 	{
 		ReferenceParser parser = new ReferenceParser(folderReference);
 		RepositoryIdentifier identifier = parser.getRepositoryIdentifier();
 		// For example, the GUID followed by "/a/b" gives one key per folder path. Renaming or
 		// moving a folder changes its key.
-		System.String key = identifier.guid.ToString() + parser.getFolderPath();
+		string key = identifier.guid.ToString() + parser.getFolderPath();
 		return key;
 	}
 	/// <summary>Gets the key for what identifies an item in the cache. </summary>
 
-	private System.String getItemKey(RepositoryReference reference)
+	private string getItemKey(RepositoryReference reference)
 	{
 		RepositoryIdentifier identifier = reference.getRepositoryIdentifier();
 		// The item key is the repository GUID followed by the item GUID. It is the same for every
 		// version and is not affected by renames.
-		System.String key = identifier.guid.ToString() + reference.getGuid().ToString();
+		string key = identifier.guid.ToString() + reference.getGuid().ToString();
 		return key;
 	}
 	/// <summary>Gets the registry file and content used to persist local repository information
@@ -3011,7 +3011,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 					NetException e = ex;
 					ApplicationContext.debug("RepositoryContext.initializeRepositories: " + e);
 				}
-				catch (System.Exception th)
+				catch (global::System.Exception th)
 				{
 					java.lang.Throwable e = ThrowableWrapper.wrapThrowable(th);
 					ApplicationContext.report(e);
@@ -3108,7 +3108,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 					}
 				}
 			}
-			catch (System.Exception x)
+			catch (global::System.Exception x)
 			{
 				java.lang.Throwable e = ThrowableWrapper.wrapThrowable(x);
 				failedRepositories.add(new LoadFailedInfo(info, e));
@@ -3118,7 +3118,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// <summary>Opens a repository in |repositoryLocation| with as much of the repository identity
 	/// in |identifier| as is known.  If |identifier| is empty, then it will be found in |repositoryLocation|.
 	/// </summary>
-	private RepositoryIdentifier openLocalRepository(IRepositoryService repositoryService, RepositoryIdentifier identifier, System.String repositoryLocation)
+	private RepositoryIdentifier openLocalRepository(IRepositoryService repositoryService, RepositoryIdentifier identifier, string repositoryLocation)
 	{
 		DesignRepositoryThumbnail thumbnail = repositoryService.openRepository(userContext.getUser(), identifier, repositoryLocation, repositoryRenameHandler, false, true);
 		RepositoryContext.getSingleton().onAddRepository(thumbnail, false);
@@ -3130,7 +3130,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private void  registerFolder(FolderThumbnail folder)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getFolderKey(((Thumbnail) folder).getReference());
+		string key = _this.getFolderKey(((Thumbnail) folder).getReference());
 		// Folder keys have to be unique. If registration collides, an exception is thrown, but the
 		// new folder has already replaced the old one in the map.
 		if (thumbnailMap.put(key, folder) != null)
@@ -3143,8 +3143,8 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private void  registerItem(ItemThumbnail item)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getItemKey(item.getRepositoryReference());
-		System.Object replaced = thumbnailMap.put(key, item);
+		string key = _this.getItemKey(item.getRepositoryReference());
+		object replaced = thumbnailMap.put(key, item);
 		// A replaced item is detached from its old parent, so only one thumbnail per item stays in
 		// the tree.
 		if (replaced is ItemThumbnail)
@@ -3186,7 +3186,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
             // files are deleted and a new empty one is created.
             if (repoNameFile.exists()) return ;
             //remove existing name files
-            System.String[] names = location.list(new NameSuffixFilter(this));
+            string[] names = location.list(new NameSuffixFilter(this));
             for (int i = 0; names != null && i < names.Length; i++)
             {
                 File deleteName = new File(location.getAbsolutePath() + File.separator + names[i]);
@@ -3195,7 +3195,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
             //create the new name file
             new FileOutputStream(repoNameFile).close();
         }
-        catch (System.Exception e)
+        catch (global::System.Exception e)
         {
             java.lang.Throwable ex = ThrowableWrapper.wrapThrowable(e);
         }
@@ -3207,7 +3207,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	/// </param>
 	/// <returns> the topmost restored folder reference, or null if no restore took place.
 	/// </returns>
-	private System.String restoreThumbnailStructure(System.String reference)
+	private string restoreThumbnailStructure(string reference)
 	{
 		RepositoryContext _this = this;
 		
@@ -3222,8 +3222,8 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		{
 			//need to restore fake structure for folder and item to be restored
 			ReferenceParser parser = new ReferenceParser(reference);
-			System.String parentReference = parser.getParentFolderReference();
-			System.String nextRestoredFolder = _this.restoreThumbnailStructure(parentReference);
+			string parentReference = parser.getParentFolderReference();
+			string nextRestoredFolder = _this.restoreThumbnailStructure(parentReference);
 			if (nextRestoredFolder == null)
 			{
 				nextRestoredFolder = reference;
@@ -3264,10 +3264,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	}
 	
 	/// <summary>Unregisters a folder thumbnail. </summary>
-	private FolderThumbnail unregisterFolder(System.String folderReference, bool throwException)
+	private FolderThumbnail unregisterFolder(string folderReference, bool throwException)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getFolderKey(folderReference);
+		string key = _this.getFolderKey(folderReference);
 		FolderThumbnail folder = (FolderThumbnail) thumbnailMap.remove(key);
 		if (folder == null)
 		{
@@ -3284,7 +3284,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	private ItemThumbnail unregisterItem(RepositoryReference repoReference, bool throwException)
 	{
 		RepositoryContext _this = this;
-		System.String key = _this.getItemKey(repoReference);
+		string key = _this.getItemKey(repoReference);
 		ItemThumbnail item = (ItemThumbnail) thumbnailMap.remove(key);
 		if (item == null)
 		{
@@ -3414,10 +3414,10 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 					context.onRenameRepository(updated);
 				}
 			}
-			catch (System.Exception x)
+			catch (global::System.Exception x)
 			{
 				java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(x);
-				System.Object[] arguments = new System.Object[] { currentIdentifier.name };
+				object[] arguments = new object[] { currentIdentifier.name };
 				// Any failure is reported with the repository's old name.
 				throw new RepositoryException("ERR_REPO_REPO_RENAME_FAILED", arguments);
 			}
@@ -3516,7 +3516,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				{
 					root = context.acquireRootFolder(cached);
 				}
-				catch (System.Exception x)
+				catch (global::System.Exception x)
 				{
 					java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(x);
 					ApplicationContext.advise("RepositoryContext.AddRepositoryInitializationEvent was unable to acquire root folder for " + identifier.name + " at " + thumbnail.getPeerEndPoint() + ".");
@@ -3531,7 +3531,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				{
 					context.initializeRepository(cached, root);
 				}
-				catch (System.Exception x)
+				catch (global::System.Exception x)
 				{
 					java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(x);
 					ApplicationContext.advise("RepositoryContext.AddRepositoryInitializationEvent was unable to initialize " + identifier.name + " at " + thumbnail.getPeerEndPoint() + ".");
@@ -3550,7 +3550,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				}
 				context.folderAlerter.noteChanges(new AddRepositoryEvent(root));
 			}
-			catch (System.Exception u)
+			catch (global::System.Exception u)
 			{
 				java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(u);
 				ApplicationContext.logException(throwable);
@@ -3588,7 +3588,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 						RepositoryContext.RepositoryData data = (RepositoryContext.RepositoryData) context.repositoryMap.remove(identifier);
 						if (data != null)
 						{
-							System.String reference = ((Thumbnail) data.rootFolder).getReference();
+							string reference = ((Thumbnail) data.rootFolder).getReference();
 							event_Renamed = new RemoveRepositoryEvent(reference);
 							bool notFound = true;
 							SListIterator references = context.rootReferenceList.begin();
@@ -3631,7 +3631,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 					context.folderAlerter.noteChanges(event_Renamed);
 				}
 			}
-			catch (System.Exception u)
+			catch (global::System.Exception u)
 			{
 				java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(u);
 				ApplicationContext.report(throwable);
@@ -3670,7 +3670,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 						evt.execute();
 					}
 				}
-				catch (System.Exception x)
+				catch (global::System.Exception x)
 				{
 					java.lang.Throwable throwable = ThrowableWrapper.wrapThrowable(x);
 					ApplicationContext.advise("Exception caught in RepositoryContext initialization thread:");
@@ -3723,7 +3723,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				{
 					ThreadPool tp = ApplicationContext.getSingleton().getThreadPool();
 					RepositoryContext.Initializer _this = this;
-					System.String name = "RepositoryInitializationThread";
+					string name = "RepositoryInitializationThread";
 					ThreadPool.ThreadProperty[] threadProperties = new ThreadPool.ThreadProperty[] { new ThreadPool.ThreadProperty(PROPERTY_QUEUE, key, false) };
 					tp.assignThreadTo(_this, name, threadProperties);
 				}
@@ -3790,7 +3790,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public class RegistryDirectoryFilter : java.io.FilenameFilter
 	{
 		private RepositoryContext context;
-		public virtual bool accept(File dir, System.String name)
+		public virtual bool accept(File dir, string name)
 		{
 			// A directory is accepted when it contains a registry file.
 			File subdir = new File(dir.getAbsolutePath() + File.separator + name + File.separator + REGISTRY_FILENAME);
@@ -3807,7 +3807,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public class NameFileFilter : java.io.FilenameFilter
 	{
 		private RepositoryContext context;
-		public virtual bool accept(File dir, System.String name)
+		public virtual bool accept(File dir, string name)
 		{
 			int result;
 			// Only regular files whose name ends in ".name" are accepted.
@@ -3831,7 +3831,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	public class NameSuffixFilter : java.io.FilenameFilter
 	{
 		private RepositoryContext context;
-		public virtual bool accept(File directory, System.String name)
+		public virtual bool accept(File directory, string name)
 		{
 			bool isNameFile = StringImpl.endsWith(name, ".name");
 			return isNameFile;

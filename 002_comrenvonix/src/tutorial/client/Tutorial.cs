@@ -2,9 +2,7 @@ using System;
 using com.renvonix.addon.client;
 using com.renvonix.automation;
 using com.renvonix.executive;
-using com.renvonix.executive.external;
 using com.renvonix.executive.locale;
-using com.renvonix.interfaces;
 using com.renvonix.server;
 using com.renvonix.utils;
 using com.ms.win32;
@@ -13,7 +11,6 @@ using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 
-using GenericsNamespace;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.tutorial.client {

@@ -7,7 +7,6 @@ using com.ms.wfc.app;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 
-using GenericsNamespace;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.tutorial.client {

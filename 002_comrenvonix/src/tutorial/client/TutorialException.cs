@@ -8,7 +8,6 @@ using com.ms.wfc.app;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 
-using GenericsNamespace;
 
 namespace com.renvonix.tutorial.client {
     /// <summary>

@@ -4,13 +4,11 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using com.renvonix.automation;
 using com.renvonix.executive;
-using com.renvonix.interfaces;
 using com.renvonix.utils;
 using com.ms.win32;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 
-using GenericsNamespace;
 using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.tutorial.client {

@@ -152,25 +152,25 @@ namespace com.renvonix.collaboration.ui
             return color;
         }
         
-        public override com.renvonix.utils.Alerter getCollaborationAlerter()
+        public virtual com.renvonix.utils.Alerter getCollaborationAlerter()
         {
             com.renvonix.utils.Alerter alerter = this.collaborationAlerter;
             return alerter;
         }
 
-        public override com.renvonix.net.collaboration.CollaborationChannel getCollaborationChannel()
+        public virtual com.renvonix.net.collaboration.CollaborationChannel getCollaborationChannel()
         {
             com.renvonix.net.collaboration.CollaborationChannel channel = this.collaborationContextHolder.getCollaborationChannel();
             return channel;
         }
 
-        public override com.renvonix.net.collaboration.CollaborationContext getCollaborationContext()
+        public virtual com.renvonix.net.collaboration.CollaborationContext getCollaborationContext()
         {
             com.renvonix.net.collaboration.CollaborationContext context = this.collaborationContext;
             return context;
         }
 
-        public override com.renvonix.net.collaboration.CollaborationContextHolder getCollaborationContextHolder()
+        public virtual com.renvonix.net.collaboration.CollaborationContextHolder getCollaborationContextHolder()
         {
             com.renvonix.net.collaboration.CollaborationContextHolder holder = this.collaborationContextHolder;
             return holder;
@@ -182,7 +182,7 @@ namespace com.renvonix.collaboration.ui
             return host;
         }
         
-        public abstract override com.renvonix.net.collaboration.IReplicatingSession getCollaborationTarget();
+        public abstract com.renvonix.net.collaboration.IReplicatingSession getCollaborationTarget();
 
         public virtual ParticipantArrow getParticipantArrow()
         {
@@ -234,15 +234,15 @@ namespace com.renvonix.collaboration.ui
             return visible;
         }
         
-        public override bool isChatSession()
+        public virtual bool isChatSession()
         {
             bool chatSession = false;
             return chatSession;
         }
 
-        public abstract override com.renvonix.ui.StandardBrowser getStandardBrowser();
+        public abstract com.renvonix.ui.StandardBrowser getStandardBrowser();
         
-        public override bool isFollowingOrientationOf(com.renvonix.net.collaboration.CollaborationParticipant participant)
+        public virtual bool isFollowingOrientationOf(com.renvonix.net.collaboration.CollaborationParticipant participant)
         {
             com.renvonix.net.collaboration.CollaborationParticipant following = this.getCurrentlyFollowingParticipant();
             bool isFollowing = (((following != null) 
@@ -250,7 +250,7 @@ namespace com.renvonix.collaboration.ui
             return isFollowing;
         }
         
-        public override void run()
+        public virtual void run()
         {
             try
             {
@@ -286,7 +286,7 @@ namespace com.renvonix.collaboration.ui
         /// Every update is routed first; waking the screen saver comes after, so a failure there
         /// cannot keep the update from its handlers.
         /// </summary>
-        public override void update(com.renvonix.utils.ExtendedObservable sender, object argument)
+        public virtual void update(com.renvonix.utils.ExtendedObservable sender, object argument)
         {
             this.updateRouter.execute(argument);
             try
@@ -328,13 +328,13 @@ namespace com.renvonix.collaboration.ui
             }
         }
         
-        public override bool wantUpdate(com.renvonix.utils.ExtendedObservable sender, object argument)
+        public virtual bool wantUpdate(com.renvonix.utils.ExtendedObservable sender, object argument)
         {
             bool want = true;
             return want;
         }
         
-        public override int assignSnapshotIndex()
+        public virtual int assignSnapshotIndex()
         {
             this.nextSnapshot = (this.nextSnapshot + 1);
             return this.nextSnapshot;
@@ -411,11 +411,11 @@ namespace com.renvonix.collaboration.ui
             }
         }
         
-        public override void saveJPGSnapshot(java.io.File toFile)
+        public virtual void saveJPGSnapshot(java.io.File toFile)
         {
         }
         
-        public override void saveJPGSnapshot(java.io.File toFile, Point size)
+        public virtual void saveJPGSnapshot(java.io.File toFile, Point size)
         {
         }
 

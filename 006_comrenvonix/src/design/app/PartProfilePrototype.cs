@@ -31,22 +31,22 @@ namespace com.renvonix.design.app
             // Every layout entry is stored under PART_PREFIX plus a shared key name. Without the
             // prefix, the part layout would collide with any other workspace that uses the same
             // key names.
-            setValue((IPartProfileKeys.PART_PREFIX + IPartProfileKeys.MAIN_MENU_KEY), getStandardMenu());
+            setValue((IPartProfileKeys.PART_PREFIX + com.renvonix.utils.ProfilePrototype.MAIN_MENU_KEY), getStandardMenu());
             // The toolbars are stored as one Profile holding both the ordered list of toolbar
             // names and one sub-profile per toolbar.
-            setValue((IPartProfileKeys.PART_PREFIX + IPartProfileKeys.TOOLBARS_KEY), getStandardToolbars());
+            setValue((IPartProfileKeys.PART_PREFIX + com.renvonix.utils.ProfilePrototype.TOOLBARS_KEY), getStandardToolbars());
             // The right-click menus are stored as an array of NameValuePair, one per kind of
             // object, each keyed by a Java class name.
-            setValue((IPartProfileKeys.PART_PREFIX + IPartProfileKeys.POPUP_MENUS_KEY), getStandardPopups());
+            setValue((IPartProfileKeys.PART_PREFIX + com.renvonix.utils.ProfilePrototype.POPUP_MENUS_KEY), getStandardPopups());
             // The shortcuts are stored as a Profile that maps a command id to the value passed in
             // getStandardShortcuts.
-            setValue((IPartProfileKeys.PART_PREFIX + IPartProfileKeys.DEFAULT_SHORTCUTS_KEY), getStandardShortcuts());
+            setValue((IPartProfileKeys.PART_PREFIX + com.renvonix.utils.ProfilePrototype.DEFAULT_SHORTCUTS_KEY), getStandardShortcuts());
             // The canvas popup is a single flat command list and is not keyed by object type,
             // unlike the popups stored on the line above.
-            setValue((IPartProfileKeys.PART_PREFIX + IPartProfileKeys.CANVAS_POPUP_MENUS_KEY), getCanvasPopups());
+            setValue((IPartProfileKeys.PART_PREFIX + com.renvonix.utils.ProfilePrototype.CANVAS_POPUP_MENUS_KEY), getCanvasPopups());
             // The command groups for custom toolbars are stored as a jgl HashMap, not as a
             // Profile. Readers of this key have to expect that type.
-            setValue((IPartProfileKeys.PART_PREFIX + IPartProfileKeys.FEATURESMAP), getFeatures());
+            setValue((IPartProfileKeys.PART_PREFIX + com.renvonix.utils.ProfilePrototype.FEATURESMAP), getFeatures());
         }
 
         // -----------------------------------------------------------------------------
@@ -1233,20 +1233,20 @@ namespace com.renvonix.design.app
             com.renvonix.utils.Profile profile;
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
             // The dock value is 1 for the toolbars in this group and 4 for the sketch and part
             // modeling toolbars. The same number means the same dock side for every toolbar.
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
             // A band break of TRUE starts a new row. FALSE keeps the toolbar on the row of the
             // previous one.
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
             // Band indexes set the order within a dock and need not be consecutive. Here they run
             // 0, 1, 3, 4, 5, 6, 7, 8, 9, 10, 20, 30, leaving room to insert toolbars later.
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(0)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(350)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(0)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(350)));
             // Only the standard toolbar sets TOOLBAR_CUSTOM_KEY, and it uses the same number as
             // its width.
-            profile.setValue(IPartProfileKeys.TOOLBAR_CUSTOM_KEY, (new java.lang.Integer(350)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_CUSTOM_KEY, (new java.lang.Integer(350)));
             // Under "buttons", a string is a button, null is a gap between groups, and a
             // NameValuePair is a button with a drop-down. The name of the pair is the command
             // shown on the button, and its array lists the drop-down choices.
@@ -1287,11 +1287,11 @@ namespace com.renvonix.design.app
             commandMap.setValue("STANDARD_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(400)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(400)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1315,12 +1315,12 @@ namespace com.renvonix.design.app
             commandMap.setValue("VIEW_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
             // Index 2 is not used in this group.
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(3)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(3)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1335,11 +1335,11 @@ namespace com.renvonix.design.app
             commandMap.setValue("REDLINE_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(4)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(4)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1359,11 +1359,11 @@ namespace com.renvonix.design.app
             // The sketch and part modeling toolbars share dock 4 and each begins a new row. Sketch
             // is at index 5, placed before part modeling at 6.
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(4)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(6)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(380)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(4)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(6)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(380)));
             // The first buttons come in boss and cut pairs, separated by nulls, so each boss
             // command sits next to its matching cut command.
             profile.setValue("buttons",
@@ -1468,11 +1468,11 @@ namespace com.renvonix.design.app
             commandMap.setValue("PART_MODELING_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(4)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(5)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(4)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(5)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             // The sketch toolbar's drop-downs are not always in menu order. The constraint list
             // runs in reverse of the Sketch menu, and its button shows PARALLEL, which is the last
             // entry in the list.
@@ -1623,11 +1623,11 @@ namespace com.renvonix.design.app
             profile = new com.renvonix.utils.Profile();
             // Toolbars that start hidden are still fully defined, so users can turn them on with
             // their saved layout.
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(7)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(7)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             // The filter drop-downs show the default topology filter, not the first item in the
             // list.
             profile.setValue("buttons",
@@ -1674,11 +1674,11 @@ namespace com.renvonix.design.app
             commandMap.setValue("FILTERS_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(8)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(8)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1705,11 +1705,11 @@ namespace com.renvonix.design.app
 
             // This 3D sketch toolbar is defined but does not appear in the "toolbars" list above.
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(4)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(9)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(4)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(9)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1782,11 +1782,11 @@ namespace com.renvonix.design.app
             commandMap.setValue("SKETCH3D_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(10)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(10)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1824,13 +1824,13 @@ namespace com.renvonix.design.app
             commandMap.setValue("VISIBILITY_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.FALSE));
             // The large indexes (20 and 30) place these toolbars after all the others in their
             // dock.
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(20)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(20)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             profile.setValue("buttons",
                     new System.Object[]
                     {
@@ -1842,11 +1842,11 @@ namespace com.renvonix.design.app
             commandMap.setValue("PDF_PUBLISHING_TOOLBAR", profile);
 
             profile = new com.renvonix.utils.Profile();
-            profile.setValue(IPartProfileKeys.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
-            profile.setValue(IPartProfileKeys.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(30)));
-            profile.setValue(IPartProfileKeys.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, (new java.lang.Integer(1)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, (java.lang.Boolean.TRUE));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, (new java.lang.Integer(30)));
+            profile.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, (new java.lang.Integer(200)));
             // SNAP_GRID and GRID_OPTIONS appear on this toolbar and in the view command group, but
             // in no menu.
             profile.setValue("buttons",

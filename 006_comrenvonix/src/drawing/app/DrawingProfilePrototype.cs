@@ -25,13 +25,13 @@ namespace com.renvonix.drawing.app
 				// MAIN_MENU_KEY is stored under DRAWING_PREFIX followed by MAIN_MENU_KEY, which
 				// keeps these entries apart from those of other workspaces. Code that reads them
 				// must join the same two parts.
-				setValue((IDrawingProfileKeys.DRAWING_PREFIX + IDrawingProfileKeys.MAIN_MENU_KEY).ToString(), getStandardMenu());
-				setValue((IDrawingProfileKeys.DRAWING_PREFIX + IDrawingProfileKeys.TOOLBARS_KEY).ToString(), getStandardToolbars());
-				setValue((IDrawingProfileKeys.DRAWING_PREFIX + IDrawingProfileKeys.POPUP_MENUS_KEY).ToString(), getStandardPopups());
-				setValue((IDrawingProfileKeys.DRAWING_PREFIX + IDrawingProfileKeys.DEFAULT_SHORTCUTS_KEY).ToString(), getStandardShortcuts());
-				setValue((IDrawingProfileKeys.DRAWING_PREFIX + IDrawingProfileKeys.CANVAS_POPUP_MENUS_KEY).ToString(), getCanvasPopups());
+				setValue((IDrawingProfileKeys.DRAWING_PREFIX + com.renvonix.utils.ProfilePrototype.MAIN_MENU_KEY).ToString(), getStandardMenu());
+				setValue((IDrawingProfileKeys.DRAWING_PREFIX + com.renvonix.utils.ProfilePrototype.TOOLBARS_KEY).ToString(), getStandardToolbars());
+				setValue((IDrawingProfileKeys.DRAWING_PREFIX + com.renvonix.utils.ProfilePrototype.POPUP_MENUS_KEY).ToString(), getStandardPopups());
+				setValue((IDrawingProfileKeys.DRAWING_PREFIX + com.renvonix.utils.ProfilePrototype.DEFAULT_SHORTCUTS_KEY).ToString(), getStandardShortcuts());
+				setValue((IDrawingProfileKeys.DRAWING_PREFIX + com.renvonix.utils.ProfilePrototype.CANVAS_POPUP_MENUS_KEY).ToString(), getCanvasPopups());
 				// The customisation categories are stored as a JGL HashMap, not a Profile.
-				setValue((IDrawingProfileKeys.DRAWING_PREFIX + IDrawingProfileKeys.FEATURESMAP).ToString(), getFeatures());
+				setValue((IDrawingProfileKeys.DRAWING_PREFIX + com.renvonix.utils.ProfilePrototype.FEATURESMAP).ToString(), getFeatures());
 				// The option groups below use fixed keys without the drawing prefix. Readers look
 				// them up by exactly these strings, so renaming one breaks the lookup.
 				setValue(ViewOptionsMediator.VIEW_OPTIONS_PROFILE_KEY, getStandardViewOptions());
@@ -179,86 +179,86 @@ namespace com.renvonix.drawing.app
 			newToolbars.setValue("toolbars", new String[]{"STANDARD_TOOLBAR", "VIEW_TOOLBAR", "PDF_PUBLISHING_TOOLBAR", "REDLINE_TOOLBAR", "SKETCH_TOOLBAR", "DETAILING_TOOLBAR", "FILTERS_TOOLBAR", "VISIBILITY_TOOLBAR", "SKETCH_OPTIONS_TOOLBAR"});
 			com.renvonix.utils.Profile newTooldetails;
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
 			// The settings that repeat for every toolbar are visibility, dock, band break, band
 			// index and width. Only STANDARD_TOOLBAR has a width of 350; the rest use 200.
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(0));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(350));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(0));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(350));
 			// In a flyout pair, the first child repeats the pair's name, so the command named by
 			// the pair is also the first choice in its list.
 			newTooldetails.setValue("buttons", new Object[]{new com.renvonix.utils.NameValuePair("FILE_NEW_PART", new Object[]{"FILE_NEW_PART", "FILE_NEW_SHEET_METAL_PART", "FILE_NEW_ASSEMBLY", "FILE_NEW_DRAWING", "FILE_NEW_BOM"}), "OPEN_DESIGN", "SAVE_DESIGN", null, "IMPORT_FILE", "EXPORT_FILE", null, "PRINT_DRAWING", null, "CUT", "COPY", "PASTE", "DELETE", null, "UNDO", "REDO"});
 			newToolbars.setValue("STANDARD_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new String[]{"SELECT_MODE", "PAN_MODE", null, "ZOOM_MODE", "ZOOM_RECTANGLE", "ZOOM_FIT", null, "PREVIOUS_VIEW", "NEXT_VIEW"});
 			newToolbars.setValue("VIEW_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(3));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(3));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new String[]{"REDLINE_FREEHAND", "REDLINE_CIRCLE", "REDLINE_RECTANGLE", "REDLINE_NOTE", "REDLINE_COLOR", "REDLINE_WIDTH"});
 			newToolbars.setValue("REDLINE_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
 			// DETAILING_TOOLBAR and SKETCH_TOOLBAR use dock 4, and all the others use dock 1.
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(4));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(5));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(4));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(5));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new String[]{"NEW_SHEET", "REORDER_SHEET", "CMD_BILL_OF_MATERIALS", null, "THREE_VIEW", "AUXILLIARY_VIEW", "DETAIL_VIEW", "SECTION_VIEW", "BROKEN_VIEW_ITEM", "CMD_PARTIAL_VIEW", null, "INSERT_NOTE", "INSERT_DATUM", "INSERT_DATUM_TARGET", "INSERT_GDT", "INSERT_FINISH", "INSERT_WELD", "INSERT_CALLOUT", null, "INSERT_GENERAL_TABLE", null, "REPROJECT_OUTDATED_VIEWS", "MANAGE_DESIGN_PROPERTIES", null, "LAYERS"});
 			newToolbars.setValue("DETAILING_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(4));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(4));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(4));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(4));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			// The constraint flyout lists its constraints in the reverse of the menu order and
 			// ends with PARALLEL, which is also the flyout's head. The rectangle flyout also holds
 			// SKETCH_POLYGON.
 			newTooldetails.setValue("buttons", new Object[]{"SKETCH_MODE", "SELECT_SKETCH", null, new com.renvonix.utils.NameValuePair("SKETCH_CONSTRAINTS_PARALLEL", new Object[]{"SKETCH_CONSTRAINTS_FIXED", "SKETCH_CONSTRAINTS_VERTICAL", "SKETCH_CONSTRAINTS_HORIZONTAL", "SKETCH_CONSTRAINTS_INTERSECTION", "SKETCH_CONSTRAINTS_SYMMETRIC", "SKETCH_CONSTRAINTS_CORADIAL", "SKETCH_CONSTRAINTS_CONCENTRIC", "SKETCH_CONSTRAINTS_COLLINEAR", "SKETCH_CONSTRAINTS_COINCIDENT", "SKETCH_CONSTRAINTS_MIDPOINT", "SKETCH_CONSTRAINTS_EQUAL", "SKETCH_CONSTRAINTS_TANGENT", "SKETCH_CONSTRAINTS_PERPENDICULAR", "SKETCH_CONSTRAINTS_PARALLEL"}), "SKETCH_QUICK_DIMENSION", null, "SKETCH_LINE", "SKETCH_DRAG_CIRCLE", new com.renvonix.utils.NameValuePair("SKETCH_CIRCLEARC_CENTER_START_END", new Object[]{"SKETCH_CIRCLEARC_CENTER_START_END", "SKETCH_CIRCLEARC_THREEPOINT", "SKETCH_CIRCLEARC_TANGENT"}), new com.renvonix.utils.NameValuePair("SKETCH_RECTANGLE_TWOPOINT", new Object[]{"SKETCH_RECTANGLE_TWOPOINT", "SKETCH_RECTANGLE_THREEPOINT", "SKETCH_POLYGON"}), new com.renvonix.utils.NameValuePair("SKETCH_BSPLINE_CP", new Object[]{"SKETCH_BSPLINE_CP", "SKETCH_BSPLINE_INTERP", null, "SKETCH_BSPLINE_MOD_CTRL_PT", "SKETCH_BSPLINE_MOD_CRV_PT", "SKETCH_BSPLINE_MOD_INS_KNOT", "SKETCH_BSPLINE_MOD_REM_KNOT"}), "SKETCH_NODE", null, "DIRECT_COORDINATE_ENTRY", null, "SKETCH_EXTEND", "TRIM_SKETCH", null, "SKETCH_FILLET", "SKETCH_CHAMFER", null, "OFFSET_SKETCH", "MIRROR_SKETCH"});
 			newToolbars.setValue("SKETCH_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(6));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(6));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new Object[]{new com.renvonix.utils.NameValuePair("CMD_FILTER_VIEW", new Object[]{"CMD_FILTER_VIEW", "CMD_FILTER_PART", "CMD_FILTER_ALLSEGMENTS"}), "CMD_FILTER_SKETCH", "CMD_FILTER_DIMENSIONS", "CMD_FILTER_ANNOTATIONS", "CMD_FILTER_VIEWVERTICES", "CMD_FILTER_REDLINE"});
 			newToolbars.setValue("FILTERS_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
 			// VISIBILITY_TOOLBAR is the only toolbar hidden by default.
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.FALSE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(10));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.FALSE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(10));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new Object[]{"TOGGLE_DRAWING_EXPLORER", null, "TOGGLE_ANNOTATIONS", "TOGGLE_REDLINES"});
 			newToolbars.setValue("VISIBILITY_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.TRUE);
 			// Band index 30 is the highest given, and the indexes are not consecutive: 0, 1, 3, 4,
 			// 5, 6, 10, 20, 30.
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(30));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(30));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new Object[]{"SKETCH_ANALYZE", null, "PASTE_STAMPER", null, "TOGGLE_REAL_TIME_DIMENSION", null, "TOGGLE_GRID", "SNAP_GRID", "GRID_OPTIONS"});
 			newToolbars.setValue("SKETCH_OPTIONS_TOOLBAR", newTooldetails);
 			newTooldetails = new com.renvonix.utils.Profile();
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(20));
-			newTooldetails.setValue(IDrawingProfileKeys.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_VISIBLE_KEY, java.lang.Boolean.TRUE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_DOCK_KEY, new java.lang.Integer(1));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDBREAK_KEY, java.lang.Boolean.FALSE);
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_BANDINDEX_KEY, new java.lang.Integer(20));
+			newTooldetails.setValue(com.renvonix.utils.ProfilePrototype.TOOLBAR_WIDTH_KEY, new java.lang.Integer(200));
 			newTooldetails.setValue("buttons", new Object[]{"CMD_PUBLISH_TO_PDF_FILE", "CMD_CONTINUE_PUBLISHING"});
 			newToolbars.setValue("PDF_PUBLISHING_TOOLBAR", newTooldetails);
 			return newToolbars;

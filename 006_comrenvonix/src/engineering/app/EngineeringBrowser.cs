@@ -83,12 +83,12 @@ namespace com.renvonix.engineering.app
 		private readonly UnaryPredicate canAutosaveCallback;
 
     public abstract bool allowTextColor();
-    public abstract override EngineeringContext getEngineeringContext();
+    public abstract EngineeringContext getEngineeringContext();
     public abstract BlockDefinitionContext getBlockDefinitionContext();
     public abstract BlockListener getBlockListener();
     public abstract IAdapter getTarget(AnnotationMediator mediator);
     public abstract bool isRequired();
-    public abstract override bool isSketching();
+    public abstract bool isSketching();
     public abstract bool isSketchingXYZ();
     public abstract void setSketchPlugin(ISketchPlugin plugin, bool queryEdit);
     [JavaFlags(1028)] 
@@ -96,7 +96,7 @@ namespace com.renvonix.engineering.app
     [JavaFlags(1028)]
     public abstract bool allowAnnotation();
 
-    public abstract override void addViewer(ContextViewer viewer);
+    public abstract void addViewer(ContextViewer viewer);
     [JavaFlags(1028)] 
     public abstract com.renvonix.ui.MenuCommandAdapter createMenuCommandAdapter(String resourceID);
     [JavaFlags(1028)]
@@ -125,7 +125,7 @@ namespace com.renvonix.engineering.app
     public abstract void pickObjectExtended();
     [JavaFlags(1028)] 
     public abstract void setCurrentCanvasPopup(PopupMenu popupMenu);
-    public abstract override IEngineeringSession getParameterSession();
+    public abstract IEngineeringSession getParameterSession();
     public abstract override StandardBrowser getStandardBrowser();
 
 
@@ -142,7 +142,7 @@ namespace com.renvonix.engineering.app
 			channelSelectionRouter = new ChannelSelectionRouter(context);
 		}
 
-		public override bool canViewParameter(IParameter parameterToCheck)
+		public virtual bool canViewParameter(IParameter parameterToCheck)
 		{
 			bool isOk = true;
 
@@ -232,7 +232,7 @@ namespace com.renvonix.engineering.app
 			return horizontalOnly;
 		}
 
-		public override PopupMenu buildCanvasPopupMenu(Object[] menuItems)
+		public virtual PopupMenu buildCanvasPopupMenu(Object[] menuItems)
 		{
 			MenuCommandAdapter[] commandAdapters = new MenuCommandAdapter[menuItems.Length];
 
@@ -258,7 +258,7 @@ namespace com.renvonix.engineering.app
 			return new PopupMenu(commandAdapters);
 		}
 
-		public override PopupMenu.Connector[] buildConnectors(NameValuePair[] pairs)
+		public virtual PopupMenu.Connector[] buildConnectors(NameValuePair[] pairs)
 		{
 			var connectors = new PopupMenu.Connector[pairs.Length];
 
@@ -293,7 +293,7 @@ namespace com.renvonix.engineering.app
 			return connectors;
 		}
 
-		public override MenuCommandAdapter[] buildMenus(Object[] nameValuePairs)
+		public virtual MenuCommandAdapter[] buildMenus(Object[] nameValuePairs)
 		{
 			var adapters = new MenuCommandAdapter[nameValuePairs.Length];
 
@@ -310,7 +310,7 @@ namespace com.renvonix.engineering.app
 			return adapters;
 		}
 
-		public override bool canEdit()
+		public virtual bool canEdit()
 		{
 			// Needs an installed plugin; both checks fail with no plugin.
 			bool edit = currentPlugin.isEditCommandMap(getCommandMap());
@@ -318,7 +318,7 @@ namespace com.renvonix.engineering.app
 			return edit;
 		}
 
-		public override bool canMarkupOnly()
+		public virtual bool canMarkupOnly()
 		{
 			bool markup = currentPlugin.isMarkupCommandMap(getCommandMap());
 
@@ -383,7 +383,7 @@ namespace com.renvonix.engineering.app
 			return currentPlugin == null ? null : currentPlugin.getProfileKeyPrefix() + "FEATURES";
 		}
 
-		public override bool hasSetStatusDOFText()
+		public virtual bool hasSetStatusDOFText()
 		{
 			String text = panelItemForDOF.getText();
 			// True only for non-null, non-empty text; panelItemForDOF exists only after
@@ -392,12 +392,12 @@ namespace com.renvonix.engineering.app
 			return hasText;
 		}
 
-		public override void insertCoordinatesTextPanel()
+		public virtual void insertCoordinatesTextPanel()
 		{
 			getStatusBar().insertPanel(COORDINATES_PANEL_INDEX, coordinatesPanel);
 		}
 
-		public override void insertDOFTextPanel()
+		public virtual void insertDOFTextPanel()
 		{
 			getStatusBar().insertPanel(DOF_PANEL_INDEX, dofPanel);
 		}
@@ -418,7 +418,7 @@ namespace com.renvonix.engineering.app
 			return available;
 		}
 
-		public override bool isPointPageShowing()
+		public virtual bool isPointPageShowing()
 		{
 			return pointPage != null && pointPage.getVisible();
 		}
@@ -432,12 +432,12 @@ namespace com.renvonix.engineering.app
 			shell.setCurrentEngineeringBrowser(this);
 		}
 
-		public override void removeCoordinatesTextPanel()
+		public virtual void removeCoordinatesTextPanel()
 		{
 			getStatusBar().removePanel(coordinatesPanel, false);
 		}
 
-		public override void removeDOFTextPanel()
+		public virtual void removeDOFTextPanel()
 		{
 			getStatusBar().removePanel(dofPanel, false);
 		}
@@ -479,35 +479,35 @@ namespace com.renvonix.engineering.app
 			}
 		}
 
-		public override void setPointPageCartesianCoordinates(double u, double v)
+		public virtual void setPointPageCartesianCoordinates(double u, double v)
 		{
 			if (pointPage != null)
 				pointPage.setCartesianCoordinates(u, v);
 		}
 
-		public override void setPointPageHint(String hint)
+		public virtual void setPointPageHint(String hint)
 		{
 			if (pointPage != null)
 				pointPage.setHint(hint);
 		}
 
-		public override void setPointPageMode(int mode)
+		public virtual void setPointPageMode(int mode)
 		{
 			if (pointPage != null)
 				pointPage.setMode(mode);
 		}
 
-		public override void setShowDOFText(bool showDOFText)
+		public virtual void setShowDOFText(bool showDOFText)
 		{
 			this.showDOFText = showDOFText;
 		}
 
-		public override void setShowLocationText(bool showLocationText)
+		public virtual void setShowLocationText(bool showLocationText)
 		{
 			this.showLocationText = showLocationText;
 		}
 
-		public override void setStatusLocationText(String coordinates)
+		public virtual void setStatusLocationText(String coordinates)
 		{
 			// When location text is hidden the panel is still updated, with empty text.
 			coordinates = showLocationText ? coordinates : ""; //$NON-NLS-1$
@@ -535,7 +535,7 @@ namespace com.renvonix.engineering.app
 			}
 		}
 
-		public override void setStatusDOFText(String dof)
+		public virtual void setStatusDOFText(String dof)
 		{
 			dof = showDOFText ? dof : ""; //$NON-NLS-1$
 
@@ -566,7 +566,7 @@ namespace com.renvonix.engineering.app
 			return showLocationText;
 		}
 
-		public override void showPointPage(bool show)
+		public virtual void showPointPage(bool show)
 		{
 			if (show)
 			{

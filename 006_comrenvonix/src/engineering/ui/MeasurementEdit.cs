@@ -136,7 +136,7 @@ namespace com.renvonix.engineering.ui
         * Obtain the editor that is generating input events
         *
         */
-        public override Control getMainEditor()
+        public virtual Control getMainEditor()
         {
             return editor;
         }

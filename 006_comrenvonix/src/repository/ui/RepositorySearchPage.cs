@@ -1119,7 +1119,7 @@ namespace com.renvonix.repository.ui
       protected RepositorySearchPage outer;
 
       abstract public System.String collectSearchCriteria(FlatEdit[] editBox);
-      public override bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
+      public virtual bool canEnableOk(com.renvonix.ui.StandardDialog dialog)
       {
         bool value = true;
         return value;
@@ -1128,7 +1128,7 @@ namespace com.renvonix.repository.ui
       /// OK closes only if the last collectSearchCriteria left outer.isInputValid true. The summary
       /// box is filled only in that case.
       /// </summary>
-      public override bool processOk(com.renvonix.ui.StandardDialog dialog)
+      public virtual bool processOk(com.renvonix.ui.StandardDialog dialog)
       {
         FlatEdit[] editBox = new FlatEdit[1];
         editBox[0] = null;
@@ -1139,7 +1139,7 @@ namespace com.renvonix.repository.ui
         }
         return this.outer.isInputValid;
       }
-      public override void  processCancel(com.renvonix.ui.StandardDialog dialog)
+      public virtual void  processCancel(com.renvonix.ui.StandardDialog dialog)
       {
       }
       public virtual void  setHelpIdentifier(System.String helpID)

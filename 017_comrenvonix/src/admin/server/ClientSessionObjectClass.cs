@@ -53,19 +53,19 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onCalendarEvent(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg = this;
-            System.String invokeArg2 = "onCalendarEvent";
-            System.Object[] invokeArg3 = new System.Object[] { event_Renamed };
+            global::System.Object invokeArg = this;
+            global::System.String invokeArg2 = "onCalendarEvent";
+            global::System.Object[] invokeArg3 = new global::System.Object[] { event_Renamed };
             // Pairs with Tracer.pop in the finally block. The pop must run even when reporting
             // throws, or the trace stack stays unbalanced.
-            System.Object invokeArg4 = com.renvonix.utils.Tracer.push(invokeArg, invokeArg2, invokeArg3);
+            global::System.Object invokeArg4 = com.renvonix.utils.Tracer.push(invokeArg, invokeArg2, invokeArg3);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onCalendarEvent");
                 try
                 {
                     IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
-                    CalendarEventClass.EventData eventData = (CalendarEventClass.EventData) (System.Object) event_Renamed.eventData;
+                    CalendarEventClass.EventData eventData = (CalendarEventClass.EventData) (global::System.Object) event_Renamed.eventData;
                     ClientCalendarEvent clientEvent = null;
                     switch (eventData.type)
                     {
@@ -91,7 +91,7 @@ namespace com.renvonix.admin.server
                         }
                     session.forwardCalendarEvent(clientEvent);
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -109,10 +109,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onClientIsReady(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg5 = this;
-            System.String invokeArg6 = "onClientIsReady";
-            System.Object[] invokeArg7 = new System.Object[] { event_Renamed };
-            System.Object invokeArg8 = com.renvonix.utils.Tracer.push(invokeArg5, invokeArg6, invokeArg7);
+            global::System.Object invokeArg5 = this;
+            global::System.String invokeArg6 = "onClientIsReady";
+            global::System.Object[] invokeArg7 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg8 = com.renvonix.utils.Tracer.push(invokeArg5, invokeArg6, invokeArg7);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onClientIsReady");
@@ -129,7 +129,7 @@ namespace com.renvonix.admin.server
                     session.setClientRenvonixAssistantLinks(getClientRenvonixAssistantLinksSpider.getClientRenvonixAssistantLinks());
                     session.clientIsReady();
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -147,10 +147,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onCollaborationSessionUpdated(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg9 = this;
-            System.String invokeArg10 = "onCollaborationSessionUpdated";
-            System.Object[] invokeArg11 = new System.Object[] { event_Renamed };
-            System.Object invokeArg12 = com.renvonix.utils.Tracer.push(invokeArg9, invokeArg10, invokeArg11);
+            global::System.Object invokeArg9 = this;
+            global::System.String invokeArg10 = "onCollaborationSessionUpdated";
+            global::System.Object[] invokeArg11 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg12 = com.renvonix.utils.Tracer.push(invokeArg9, invokeArg10, invokeArg11);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onCollaborationSessionUpdated");
@@ -162,7 +162,7 @@ namespace com.renvonix.admin.server
                     com.renvonix.collaboration.CollaborationSessionThumbnail thumbnail = (com.renvonix.collaboration.CollaborationSessionThumbnail) event_Renamed.getOriginatorComponent(CollaborationSessionObjectClass.COMPONENT_THUMBNAIL_ID);
                     session.setObjectUpdated(thumbnail);
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -180,10 +180,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onDisconnect(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg13 = this;
-            System.String invokeArg14 = "onDisconnect";
-            System.Object[] invokeArg15 = new System.Object[] { event_Renamed };
-            System.Object invokeArg16 = com.renvonix.utils.Tracer.push(invokeArg13, invokeArg14, invokeArg15);
+            global::System.Object invokeArg13 = this;
+            global::System.String invokeArg14 = "onDisconnect";
+            global::System.Object[] invokeArg15 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg16 = com.renvonix.utils.Tracer.push(invokeArg13, invokeArg14, invokeArg15);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onDisconnect");
@@ -193,7 +193,7 @@ namespace com.renvonix.admin.server
                     session.terminate(false);
                     event_Renamed.removeCurrentObject();
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -210,10 +210,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onInitialize(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg17 = this;
-            System.String invokeArg18 = "onInitialize";
-            System.Object[] invokeArg19 = new System.Object[] { event_Renamed };
-            System.Object invokeArg20 = com.renvonix.utils.Tracer.push(invokeArg17, invokeArg18, invokeArg19);
+            global::System.Object invokeArg17 = this;
+            global::System.String invokeArg18 = "onInitialize";
+            global::System.Object[] invokeArg19 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg20 = com.renvonix.utils.Tracer.push(invokeArg17, invokeArg18, invokeArg19);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onInitialize");
@@ -222,7 +222,7 @@ namespace com.renvonix.admin.server
                     IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
                     session.setInitialized();
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -239,10 +239,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onMessage(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg21 = this;
-            System.String invokeArg22 = "onMessage";
-            System.Object[] invokeArg23 = new System.Object[] { event_Renamed };
-            System.Object invokeArg24 = com.renvonix.utils.Tracer.push(invokeArg21, invokeArg22, invokeArg23);
+            global::System.Object invokeArg21 = this;
+            global::System.String invokeArg22 = "onMessage";
+            global::System.Object[] invokeArg23 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg24 = com.renvonix.utils.Tracer.push(invokeArg21, invokeArg22, invokeArg23);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onMessage");
@@ -251,7 +251,7 @@ namespace com.renvonix.admin.server
                     if ((event_Renamed.eventData is MessageEventClass.EventData))
                     {
                         IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
-                        MessageEventClass.EventData eventData = (MessageEventClass.EventData) (System.Object) event_Renamed.eventData;
+                        MessageEventClass.EventData eventData = (MessageEventClass.EventData) (global::System.Object) event_Renamed.eventData;
                         // Type 0 messages go to every session. Other types go only to sessions
                         // whose user is a listed recipient.
                         if ((eventData.type == 0) || eventData.isRecipient(session.getUser()))
@@ -260,7 +260,7 @@ namespace com.renvonix.admin.server
                         }
                     }
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -278,10 +278,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onRepositoryItemEvent(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg25 = this;
-            System.String invokeArg26 = "onRepositoryItemEvent";
-            System.Object[] invokeArg27 = new System.Object[] { event_Renamed };
-            System.Object invokeArg28 = com.renvonix.utils.Tracer.push(invokeArg25, invokeArg26, invokeArg27);
+            global::System.Object invokeArg25 = this;
+            global::System.String invokeArg26 = "onRepositoryItemEvent";
+            global::System.Object[] invokeArg27 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg28 = com.renvonix.utils.Tracer.push(invokeArg25, invokeArg26, invokeArg27);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onRepositoryItemEvent");
@@ -290,7 +290,7 @@ namespace com.renvonix.admin.server
                     if ((event_Renamed.eventData is RepositoryItemEventClass.EventData))
                     {
                         IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
-                        RepositoryItemEventClass.EventData eventData = (RepositoryItemEventClass.EventData) (System.Object) event_Renamed.eventData;
+                        RepositoryItemEventClass.EventData eventData = (RepositoryItemEventClass.EventData) (global::System.Object) event_Renamed.eventData;
                         switch (eventData.type)
                         {
                             
@@ -302,7 +302,7 @@ namespace com.renvonix.admin.server
                         }
                     }
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -320,10 +320,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onRepositoryRenamed(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg29 = this;
-            System.String invokeArg30 = "onRepositoryRenamed";
-            System.Object[] invokeArg31 = new System.Object[] { event_Renamed };
-            System.Object invokeArg32 = com.renvonix.utils.Tracer.push(invokeArg29, invokeArg30, invokeArg31);
+            global::System.Object invokeArg29 = this;
+            global::System.String invokeArg30 = "onRepositoryRenamed";
+            global::System.Object[] invokeArg31 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg32 = com.renvonix.utils.Tracer.push(invokeArg29, invokeArg30, invokeArg31);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onRepositoryRenamed");
@@ -333,7 +333,7 @@ namespace com.renvonix.admin.server
                     com.renvonix.repository.DesignRepositoryThumbnail thumbnail = (com.renvonix.repository.DesignRepositoryThumbnail) event_Renamed.getOriginatorComponent(1);
                     session.setObjectUpdated(thumbnail);
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -351,10 +351,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onResyncClientRenvonixAssistantLinks(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg33 = this;
-            System.String invokeArg34 = "onResyncClientRenvonixAssistantLinks";
-            System.Object[] invokeArg35 = new System.Object[] { event_Renamed };
-            System.Object invokeArg36 = com.renvonix.utils.Tracer.push(invokeArg33, invokeArg34, invokeArg35);
+            global::System.Object invokeArg33 = this;
+            global::System.String invokeArg34 = "onResyncClientRenvonixAssistantLinks";
+            global::System.Object[] invokeArg35 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg36 = com.renvonix.utils.Tracer.push(invokeArg33, invokeArg34, invokeArg35);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onResyncClientRenvonixAssistantLinks");
@@ -363,7 +363,7 @@ namespace com.renvonix.admin.server
                     IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
                     session.setNeedClientRenvonixAssistantLinks();
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -380,10 +380,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onResyncClientObjects(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg37 = this;
-            System.String invokeArg38 = "onResyncClientObjects";
-            System.Object[] invokeArg39 = new System.Object[] { event_Renamed };
-            System.Object invokeArg40 = com.renvonix.utils.Tracer.push(invokeArg37, invokeArg38, invokeArg39);
+            global::System.Object invokeArg37 = this;
+            global::System.String invokeArg38 = "onResyncClientObjects";
+            global::System.Object[] invokeArg39 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg40 = com.renvonix.utils.Tracer.push(invokeArg37, invokeArg38, invokeArg39);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onResyncClientObjects");
@@ -392,7 +392,7 @@ namespace com.renvonix.admin.server
                     IClientSessionSynchronous session = (IClientSessionSynchronous) event_Renamed.getObjectComponent(COMPONENT_SESSION_ID);
                     session.setNeedClientObjects();
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -410,10 +410,10 @@ namespace com.renvonix.admin.server
         /// </summary>
         private void  onTeamUpdated(com.renvonix.objectWeb.WebEvent event_Renamed)
         {
-            System.Object invokeArg41 = this;
-            System.String invokeArg42 = "onTeamUpdated";
-            System.Object[] invokeArg43 = new System.Object[] { event_Renamed };
-            System.Object invokeArg44 = com.renvonix.utils.Tracer.push(invokeArg41, invokeArg42, invokeArg43);
+            global::System.Object invokeArg41 = this;
+            global::System.String invokeArg42 = "onTeamUpdated";
+            global::System.Object[] invokeArg43 = new global::System.Object[] { event_Renamed };
+            global::System.Object invokeArg44 = com.renvonix.utils.Tracer.push(invokeArg41, invokeArg42, invokeArg43);
             try
             {
                 com.renvonix.utils.ApplicationContext.trace("ClientSessionObjectClass.onTeamUpdated");
@@ -423,7 +423,7 @@ namespace com.renvonix.admin.server
                     TeamThumbnail thumbnail = (TeamThumbnail) event_Renamed.getOriginatorComponent(0);
                     session.setObjectUpdated(thumbnail);
                 }
-                catch (System.Exception throwable_)
+                catch (global::System.Exception throwable_)
                 {
                     Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                     com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -442,7 +442,7 @@ namespace com.renvonix.admin.server
             // Applies the Java clone rules first, which may throw CloneNotSupportedException,
             // before the shallow copy is made.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object tempObject0R8 = base.MemberwiseClone();
+            global::System.Object tempObject0R8 = base.MemberwiseClone();
             return tempObject0R8;
         }
         
@@ -450,7 +450,7 @@ namespace com.renvonix.admin.server
         public override string ToString()
         {
             // Gives Java-style Object.toString output instead of the .NET default.
-            System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            global::System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;
         }
     }

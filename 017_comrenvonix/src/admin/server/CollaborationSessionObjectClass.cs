@@ -37,7 +37,7 @@ namespace com.renvonix.admin.server
                 shell.terminate(false);
                 event_Renamed.removeCurrentObject();
             }
-            catch (System.Exception throwable_)
+            catch (global::System.Exception throwable_)
             {
                 Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(throwable_);
                 com.renvonix.utils.ApplicationContext.report(throwable, false, false);
@@ -49,14 +49,14 @@ namespace com.renvonix.admin.server
         public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object tempObject0R8 = base.MemberwiseClone();
+            global::System.Object tempObject0R8 = base.MemberwiseClone();
             return tempObject0R8;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            global::System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;
         }
     }

@@ -36,7 +36,7 @@ namespace com.renvonix.admin.server
             owner = thumbnail.leaderUser;
             // Reuses the session's calendar event Guid when one is stored. A missing entry, or one
             // that is not a Guid, gets a fresh Guid instead.
-            System.Object tempObject0R5 = thumbnail.properties.get("CalendarEventIdentifier");
+            global::System.Object tempObject0R5 = thumbnail.properties.get("CalendarEventIdentifier");
             com.renvonix.utils.Guid eventIdentifier = !(tempObject0R5 is com.renvonix.utils.Guid)?OSAdapter.getSingleton().createNewGuid():(com.renvonix.utils.Guid) tempObject0R5;
             impersonationContext = new ImpersonationContext(thumbnail.leaderUser, eventIdentifier);
             // The start is audited at construction, so each shell created yields exactly one start
@@ -106,7 +106,7 @@ namespace com.renvonix.admin.server
                 // so the callback sees the session without it.
                 thumbnail.properties.remove("StartTime");
                 callback.onTerminate(this);
-                System.String transaction = isNormalTermination?"End Team Modeling Session (normal)":"End Team Modeling Session (abnormal)";
+                global::System.String transaction = isNormalTermination?"End Team Modeling Session (normal)":"End Team Modeling Session (abnormal)";
                 // Duration is measured from construction and rounded to the nearest second. For
                 // example, 61,700 ms plus 500 gives 62,200, which divided by 1000 is 62 s.
                 long durationMilliseconds = (java.lang.System.currentTimeMillis() - creationTime.getTime() + 500);
@@ -120,14 +120,14 @@ namespace com.renvonix.admin.server
         public new virtual object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object tempObject0R8 = base.MemberwiseClone();
+            global::System.Object tempObject0R8 = base.MemberwiseClone();
             return tempObject0R8;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            global::System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;
         }
 
@@ -164,14 +164,14 @@ namespace com.renvonix.admin.server
             public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
-                System.Object tempObject0R8 = base.MemberwiseClone();
+                global::System.Object tempObject0R8 = base.MemberwiseClone();
                 return tempObject0R8;
             }
 
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+                global::System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 return tempString0R7;
             }
         }

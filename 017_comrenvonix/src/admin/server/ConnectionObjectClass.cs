@@ -29,14 +29,14 @@ namespace com.renvonix.admin.server
         public override object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object tempObject0R8 = base.MemberwiseClone();
+            global::System.Object tempObject0R8 = base.MemberwiseClone();
             return tempObject0R8;
         }
         
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override string ToString()
         {
-            System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
+            global::System.String tempString0R7 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return tempString0R7;
         }
     }

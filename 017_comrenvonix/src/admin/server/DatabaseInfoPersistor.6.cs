@@ -377,7 +377,7 @@ sealed public partial class DatabaseInfoPersistor : IDatabaseInfoPersistor, IDat
 						this.eventIDToStatusArrayMap.add(calendarEventID, statusArray);
 					}
 					statusArray.add(new SystemAppointmentAttendeeStatus2(new Guid(attendeeUserID), attendeeStatusAttributes));
-				} catch(System.Exception exception) {
+				} catch(global::System.Exception exception) {
 					ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
 				}
 			}
@@ -520,7 +520,7 @@ sealed public partial class DatabaseInfoPersistor : IDatabaseInfoPersistor, IDat
 				  // Records which publishing each user's appointment uses, keyed by event and
 				  // attendee.
 				  eventMap.put(wrapper, publishingID);
-				} catch(System.Exception exception) {
+				} catch(global::System.Exception exception) {
 				  ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
 				}
 			}
@@ -547,12 +547,12 @@ sealed public partial class DatabaseInfoPersistor : IDatabaseInfoPersistor, IDat
 						// dropped.
 						ApplicationContext.advise("WARNING: Appointments exist but UserSystemInfo could not be located for userID: " + userID);
 					}
-				} catch(System.Exception exception) {
+				} catch(global::System.Exception exception) {
 					ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
 				}
 				userIDKeys.advance();
 			}
-		} catch(System.Exception exception) {
+		} catch(global::System.Exception exception) {
 			ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
 		} finally {
 			Tracer.pop(traceContext);

@@ -85,7 +85,7 @@ namespace com.renvonix.design.ops
 						associated = true;
 					}
 				}
-				catch (System.Exception e)
+				catch (global::System.Exception e)
 				{
 					java.lang.Throwable t;
 					t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);

@@ -527,7 +527,7 @@ namespace com.renvonix.design.ops
 			[Obsolete]
 			public override Object MemberwiseClone()
 			{
-				Object result = java.lang.ObjectImpl.clone(this);
+				Object result = com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				if (result == null)
 				{
 					result = base.MemberwiseClone();
@@ -546,7 +546,7 @@ namespace com.renvonix.design.ops
 			[Obsolete]
 			public override Object MemberwiseClone()
 			{
-				Object result = java.lang.ObjectImpl.clone(this);
+				Object result = com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				if (result == null)
 				{
 					result = base.MemberwiseClone();

@@ -246,7 +246,7 @@ namespace com.renvonix.design.ops
                 this.operation = operation;
                 if (operation == null)
                 {
-                    ObjectImpl.getClass((java.lang.Object)operation);
+                    ObjectImpl.getClass((object)operation);
                 }
             }
         }

@@ -50,8 +50,8 @@ namespace com.renvonix.design.rose
 			
 			// Origin and direction are written as separate entities; getAxis rebuilds the axis
 			// from these two attributes on import.
-			entity.putObject(getExportObject((System.Object) refAxis.getOrigin()), "origin");
-			entity.putObject(getExportObject((System.Object) refAxis.getDirection()), "direction");
+			entity.putObject(getExportObject((global::System.Object) refAxis.getOrigin()), "origin");
+			entity.putObject(getExportObject((global::System.Object) refAxis.getDirection()), "direction");
 			
 			Sequence dependents = refAxis.getDependents();
 			RoseDesign design = getConverter().getRoseDesign();
@@ -63,7 +63,7 @@ namespace com.renvonix.design.rose
 			while (!((InputIterator) inConstraints).atEnd())
 			{
 				OwnedAxisHolderXYZ owned = (OwnedAxisHolderXYZ) ((Object) ((Enumeration) inConstraints).nextElement());
-				System.Object obj = owned.getOwner();
+				global::System.Object obj = owned.getOwner();
 				if (obj != null)
 				{
 					RoseObject roseDependent = getExportObject(obj);
@@ -120,9 +120,9 @@ namespace com.renvonix.design.rose
 				
 				// The union holds a single branch; its attribute name picks the branch to read, so
 				// text and representation items import the same way.
-				System.String attribName = roseDependent.getAttribute();
+				global::System.String attribName = roseDependent.getAttribute();
 				RoseObject someDependent = roseDependent.getObject(attribName);
-				System.Object deSponsor = getImportObject(someDependent);
+				global::System.Object deSponsor = getImportObject(someDependent);
 				
 				IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(deSponsor));
 				sponsor.addDependenceToReference(deSponsor, aRefDependent, refAxis);

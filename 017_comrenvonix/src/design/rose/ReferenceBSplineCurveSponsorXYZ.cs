@@ -26,10 +26,10 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ApplicationBSplineCurveXYZ app = (ApplicationBSplineCurveXYZ) source;
 			
-			entity.putObject(getExportObject((System.Object) app.getBSpline()), "bsplineCurve");
+			entity.putObject(getExportObject((global::System.Object) app.getBSpline()), "bsplineCurve");
 			// Only the first dependent is stored, under a single "dependent" attribute, and it is
 			// skipped when front() returns null.
-			System.Object dependent = app.getDependents().front();
+			global::System.Object dependent = app.getDependents().front();
 			if (dependent != null)
 			{
 				entity.putObject(getExportObject(dependent), "dependent");

@@ -31,7 +31,7 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ReferenceCircleUV rc = (ReferenceCircleUV) source;
 			
-			entity.putObject(getExportObject((System.Object) rc.getCircle()), "circle");
+			entity.putObject(getExportObject((global::System.Object) rc.getCircle()), "circle");
 			
 			// Each dependent value becomes a ReferenceDependentUV; entries whose owner is null are
 			// dropped and are not restored.
@@ -44,7 +44,7 @@ namespace com.renvonix.design.rose
 			{
 				OwnedDoubleValueHolder owned = (OwnedDoubleValueHolder) ((Object) ((Enumeration) inConstraints).nextElement());
 				
-				System.Object obj = owned.getOwner();
+				global::System.Object obj = owned.getOwner();
 				if (obj != null)
 				{
 					RoseObject roseDependent = getExportObject(obj);
@@ -99,9 +99,9 @@ namespace com.renvonix.design.rose
 				RoseObject aRefDependent = aDependents.getObject(i);
 				RoseObject roseDependent = aRefDependent.getObject("dependent");
 				
-				System.String attribName = roseDependent.getAttribute();
+				global::System.String attribName = roseDependent.getAttribute();
 				RoseObject someDependent = roseDependent.getObject(attribName);
-				System.Object deSponsor = getImportObject(someDependent);
+				global::System.Object deSponsor = getImportObject(someDependent);
 				
 				IReferenceDependent sponsor = (IReferenceDependent) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(deSponsor));
 				// Dependents are attached before the fixed flag is applied.

@@ -31,7 +31,7 @@ namespace com.renvonix.design.rose
 			base.exportObject(entity, source);
 			ApplicationCircleXYZ rc = (ApplicationCircleXYZ) source;
 			
-			entity.putObject(getExportObject((System.Object) rc.getCircle()), "circle");
+			entity.putObject(getExportObject((global::System.Object) rc.getCircle()), "circle");
 			
 			Sequence dependents = rc.getDependents();
 			RoseDesign design = getConverter().getRoseDesign();
@@ -42,11 +42,11 @@ namespace com.renvonix.design.rose
 			{
 				// Entries that are not OwnedValue are skipped silently, as are owned values with a
 				// null owner.
-				System.Object universal = ((Enumeration) inConstraints).nextElement();
+				global::System.Object universal = ((Enumeration) inConstraints).nextElement();
 				if (universal is OwnedValue)
 				{
 					OwnedValue owned = (OwnedValue) universal;
-					System.Object obj = owned.getOwner();
+					global::System.Object obj = owned.getOwner();
 					if (obj != null)
 					{
 						RoseObject roseDependent = getExportObject(obj);
@@ -103,9 +103,9 @@ namespace com.renvonix.design.rose
 				RoseObject aRefDependent = aDependents.getObject(i);
 				RoseObject roseDependent = aRefDependent.getObject("dependent");
 				
-				System.String attribName = roseDependent.getAttribute();
+				global::System.String attribName = roseDependent.getAttribute();
 				RoseObject someDependent = roseDependent.getObject(attribName);
-				System.Object deSponsor = getImportObject(someDependent);
+				global::System.Object deSponsor = getImportObject(someDependent);
 				
 				IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(deSponsor));
 				sponsor.addDependenceToReference(deSponsor, aRefDependent, acirXYZ);

@@ -29,7 +29,7 @@ namespace com.renvonix.design.rose
 			ReferenceFigureUV refFigure = (ReferenceFigureUV) source;
 			
 			entity.putBoolean(refFigure.isFixed(), "isFixed");
-			entity.putObject(getExportObject((System.Object) refFigure.getConstraintContext()), "constraintContext");
+			entity.putObject(getExportObject((global::System.Object) refFigure.getConstraintContext()), "constraintContext");
 		}
 		
 		[JavaFlags(0x14)]
@@ -39,7 +39,7 @@ namespace com.renvonix.design.rose
 			// The result must also implement IApplicationGeometryHolderUV, or the cast below
 			// fails; a null result throws there too.
 			ReferenceFigureUV refFigure = importReferenceFigure(entity);
-			System.Object figure = refFigure;
+			global::System.Object figure = refFigure;
 			
 			((IApplicationGeometryHolderUV) figure).getGeometry().preApplyFixed(entity.getBoolean("isFixed"));
 			

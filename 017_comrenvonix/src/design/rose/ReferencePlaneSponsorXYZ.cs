@@ -41,7 +41,7 @@ namespace com.renvonix.design.rose
 			
 			base.exportObject(entity, source);
 			ApplicationPlaneXYZ refPlane = (ApplicationPlaneXYZ) source;
-			entity.putObject(getExportObject((System.Object) refPlane.getPlane()), "plane");
+			entity.putObject(getExportObject((global::System.Object) refPlane.getPlane()), "plane");
 			
 			Sequence dependents = refPlane.getDependents();
 			RoseDesign design = getConverter().getRoseDesign();
@@ -53,7 +53,7 @@ namespace com.renvonix.design.rose
 				// Every element is cast to OwnedValue; entries whose owner is null are dropped and
 				// are not restored.
 				OwnedValue owned = (OwnedValue) ((Object) ((Enumeration) inConstraints).nextElement());
-				System.Object obj = owned.getOwner();
+				global::System.Object obj = owned.getOwner();
 				if (obj != null)
 				{
 					RoseObject roseDependent = getExportObject(obj);
@@ -107,7 +107,7 @@ namespace com.renvonix.design.rose
 					
 					// Unlike the axis and circle, this imports the union object itself rather than
 					// the branch named by getAttribute.
-					System.Object deSponsor = getImportObject(roseDependent);
+					global::System.Object deSponsor = getImportObject(roseDependent);
 					
 					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(deSponsor));
 					sponsor.addDependenceToReference(deSponsor, aRefDependent, refPlane);

@@ -177,7 +177,7 @@ namespace com.renvonix.design.server
 
 		public virtual IDesignConfiguration getConfiguration(java.lang.Integer configID)
 		{
-			IDesignConfiguration result = (((java.lang.Object)configID) == null) ? null : getConfigurationContext().getConfiguration(configID);
+			IDesignConfiguration result = (((object)configID) == null) ? null : getConfigurationContext().getConfiguration(configID);
 			return result;
 		}
 
@@ -259,7 +259,7 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual java.lang.Integer getDeclassifiedConfigurationID()
 		{
-			if (((java.lang.Object)declassifiedConfigurationID) == null)
+			if (((object)declassifiedConfigurationID) == null)
 			{
 				declassifiedConfigurationID = getActiveConfiguration().getId();
 			}
@@ -376,7 +376,7 @@ namespace com.renvonix.design.server
 				if (!extentUV.isEmpty())
 				{
 					PlaneXYZ plane = sketch.getPlane();
-					if (((java.lang.Object)(extentXYZ)) == null)
+					if (((object)(extentXYZ)) == null)
 					{
 						extentXYZ = new com.renvonix.geometry.ExtentXYZ(plane.mapUVtoXYZ(extentUV.getCorners()));
 					}
@@ -502,7 +502,7 @@ namespace com.renvonix.design.server
 		public virtual com.renvonix.design.StepPDM.Product getProduct()
 		{
 			Product result;
-			if (((java.lang.Object)product) == null)
+			if (((object)product) == null)
 			{
 				System.String productName = (System.String)(getWorkspace().getProperty("name"));
 				product = Product.newProduct(productName);
@@ -562,7 +562,7 @@ namespace com.renvonix.design.server
 			{
 				DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
 				DesignOperation candidate = state.getOperationLocal();
-				if (targetClassType.isAssignableFrom(com.ms.vjsharp.lang.ObjectImpl.getClass((java.lang.Object)candidate)))
+				if (targetClassType.isAssignableFrom(com.ms.vjsharp.lang.ObjectImpl.getClass((object)candidate)))
 				{
 					if (includedSuppressed || !state.isSuppressed())
 					{
@@ -572,7 +572,7 @@ namespace com.renvonix.design.server
 						}
 					}
 				}
-				if (((java.lang.Object)state) == ((java.lang.Object)priorOrEqualToDesignState))
+				if (((object)state) == ((object)priorOrEqualToDesignState))
 				{
 					break;
 				}
@@ -792,7 +792,7 @@ namespace com.renvonix.design.server
 		public virtual bool hasValidSlaves(IDesignAssembly assembly)
 		{
 			bool result;
-			if (((java.lang.Object)assembly) == null)
+			if (((object)assembly) == null)
 			{
 				result = false;
 			}
@@ -851,7 +851,7 @@ namespace com.renvonix.design.server
 
 		public virtual void addToGuidTable(IRemote remote, com.renvonix.utils.Guid inputGuid)
 		{
-			if (((java.lang.Object)guidTable) == null)
+			if (((object)guidTable) == null)
 			{
 				guidTable = new HashMap();
 			}
@@ -918,7 +918,7 @@ namespace com.renvonix.design.server
 		public virtual void clearSectionBodies(TopologyContainer sectionBodyContainer, HashMap memberGuidToSectionBodyMap)
 		{
 			Sequence sectionBodies = new Array();
-			if (((java.lang.Object)memberGuidToSectionBodyMap) != null)
+			if (((object)memberGuidToSectionBodyMap) != null)
 			{
 				java.util.Enumeration sectionBodyEnum = memberGuidToSectionBodyMap.elements();
 				while (sectionBodyEnum.hasMoreElements())
@@ -1231,7 +1231,7 @@ namespace com.renvonix.design.server
 		public virtual IDefineSketchOperation getDefineSketchOperationForSketch(IDesignSketch targetSketch)
 		{
 			IDefineSketchOperation defineSketch;
-			if (((java.lang.Object)targetSketch) == null)
+			if (((object)targetSketch) == null)
 			{
 				defineSketch = null;
 			}
@@ -1241,7 +1241,7 @@ namespace com.renvonix.design.server
 				while (((java.util.Enumeration)iterator).hasMoreElements())
 				{
 					DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
-					if (((java.lang.Object)(candidate.getDefinedSketchLocal())) == ((java.lang.Object)targetSketch))
+					if (((object)(candidate.getDefinedSketchLocal())) == ((object)targetSketch))
 					{
 						defineSketch = (IDefineSketchOperation)(candidate.getOperation());
 						System.Object result = defineSketch;
@@ -1448,7 +1448,7 @@ namespace com.renvonix.design.server
 		{
 			com.renvonix.utils.Guid targetGuid = master.getGuid();
 			DesignSlave result = findSlaveForGuid(targetGuid);
-			if (((java.lang.Object)result) == null)
+			if (((object)result) == null)
 			{
 				result = newSlaveForGuid(targetGuid);
 			}
@@ -1485,7 +1485,7 @@ namespace com.renvonix.design.server
 			}
 			DesignState candidate = newState(operation, id);
 			candidate.setName(name);
-			if (((java.lang.Object)parent) != null)
+			if (((object)parent) != null)
 			{
 				parent.addChildState(candidate);
 			}
@@ -1527,7 +1527,7 @@ namespace com.renvonix.design.server
 				insertCurrentState(sibling);
 				state.removeChildState(sibling, false);
 			}
-			if (((java.lang.Object)sibling) != null)
+			if (((object)sibling) != null)
 			{
 				setCurrentState(sibling);
 			}
@@ -1773,11 +1773,11 @@ namespace com.renvonix.design.server
 					{
 						((DesignAssembly)(this)).setFlexible(flexibleInclusions, false);
 					}
-					if (((java.lang.Object)session) != null)
+					if (((object)session) != null)
 					{
 						IAssemblyExplodedView explodedView = null;
 						IAssemblyExplodedViewSession designExplodedViewSession = session.getCurrentAssemblyExplodedViewSession();
-						if (((java.lang.Object)designExplodedViewSession) != null)
+						if (((object)designExplodedViewSession) != null)
 						{
 							explodedView = designExplodedViewSession.getAssemblyExplodedView();
 						}
@@ -1894,13 +1894,13 @@ namespace com.renvonix.design.server
 			}
 			states.clear();
 			Sequence parameters = getParameters();
-			if (((java.lang.Object)parameters) != null)
+			if (((object)parameters) != null)
 			{
 				ForwardIterator parmIterator = ((Container)(parameters)).start();
 				while (!((InputIterator)(parmIterator)).atEnd())
 				{
 					com.renvonix.parametrics.server.Parameter parameter = ((com.renvonix.parametrics.server.Parameter)(((java.util.Enumeration)parmIterator).nextElement()));
-					if (((java.lang.Object)parameter) != null)
+					if (((object)parameter) != null)
 					{
 						parameter.terminate();
 					}
@@ -1927,7 +1927,7 @@ namespace com.renvonix.design.server
 		public virtual bool getIsSectioning()
 		{
 			bool temp;
-			if (((java.lang.Object)currentDesignSectionView) == null)
+			if (((object)currentDesignSectionView) == null)
 				temp = false;
 			else
 				temp = true;
@@ -1956,11 +1956,11 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual void setCurrentSectionView(DesignSectionView sectionView)
 		{
-			if (((java.lang.Object)currentDesignSectionView) != null)
+			if (((object)currentDesignSectionView) != null)
 			{
 				currentDesignSectionView.setActive(false);
 			}
-			if (((java.lang.Object)sectionView) != null)
+			if (((object)sectionView) != null)
 			{
 				sectionView.setActive(true);
 			}
@@ -2086,13 +2086,13 @@ namespace com.renvonix.design.server
 		/// </summary>
 		public virtual void addToGuidTable(IRemote newObject)
 		{
-			if (((java.lang.Object)guidTable) == null)
+			if (((object)guidTable) == null)
 			{
 				guidTable = new HashMap();
 			}
 			if (newObject != null)
 			{
-				if (((java.lang.Object)guidTable.get(newObject)) == null)
+				if (((object)guidTable.get(newObject)) == null)
 				{
 					bool toAdd = false;
 					if (newObject is DesignReferenceGeometry)
@@ -2299,7 +2299,7 @@ namespace com.renvonix.design.server
 			{
 				DesignState valuedState = ((DesignState)(findIndexedState(currentIndex)));
 				DesignConfiguration configuration = configurations.getActiveConfiguration();
-				if (((java.lang.Object)valuedState) != null && ((java.lang.Object)configuration) != null)
+				if (((object)valuedState) != null && ((object)configuration) != null)
 				{
 					configuration.setCurrentState(valuedState);
 				}
@@ -2317,7 +2317,7 @@ namespace com.renvonix.design.server
 		public virtual void setProduct(Product product)
 		{
 			this.product = product;
-			if (((java.lang.Object)product) != null)
+			if (((object)product) != null)
 			{
 				((DesignWorkspace)(getWorkspace())).setProperty("name", product.getName());
 				((DesignWorkspace)(getWorkspace())).setProperty("number", product.getID());
@@ -2812,7 +2812,7 @@ namespace com.renvonix.design.server
 		{
 			DesignState result = null;
 			ForwardIterator iterator = states.start();
-			while (((java.util.Enumeration)iterator).hasMoreElements() && ((java.lang.Object)result) == null)
+			while (((java.util.Enumeration)iterator).hasMoreElements() && ((object)result) == null)
 			{
 				DesignState candidate = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
 				DesignOperation operation = candidate.getOperationLocal();
@@ -2914,7 +2914,7 @@ namespace com.renvonix.design.server
 					DesignState state = ((DesignState)(((java.util.Enumeration)iterator).nextElement()));
 					DesignSketch stateSketch = state.getDefinedSketchLocal();
 					DesignSketchXYZ stateSketchXYZ = state.getDefinedSketchXYZLocal();
-					if (((java.lang.Object)stateSketch) != null)
+					if (((object)stateSketch) != null)
 					{
 						ForwardIterator sIterator = ((Container)(sketches)).start();
 						while (((java.util.Enumeration)sIterator).hasMoreElements())
@@ -2922,7 +2922,7 @@ namespace com.renvonix.design.server
 							if (stateSketch == ((DesignSketch)(((java.util.Enumeration)sIterator).nextElement())))
 							{
 								state.reset();
-								if (((java.lang.Object)sketchStates) != null && baseIndex < findStateIndex(state))
+								if (((object)sketchStates) != null && baseIndex < findStateIndex(state))
 								{
 									((Container)(sketchStates)).add(state);
 								}
@@ -2931,7 +2931,7 @@ namespace com.renvonix.design.server
 						}
 					}
 
-					if (((java.lang.Object)stateSketchXYZ) != null)
+					if (((object)stateSketchXYZ) != null)
 					{
 						ForwardIterator sIterator = ((Container)(sketchXYZs)).start();
 						while (((java.util.Enumeration)sIterator).hasMoreElements())
@@ -2939,7 +2939,7 @@ namespace com.renvonix.design.server
 							if (stateSketchXYZ == ((DesignSketchXYZ)(((java.util.Enumeration)sIterator).nextElement())))
 							{
 								state.reset();
-								if (((java.lang.Object)sketchStates) != null && baseIndex < findStateIndex(state))
+								if (((object)sketchStates) != null && baseIndex < findStateIndex(state))
 								{
 									((Container)(sketchStates)).add(state);
 								}

@@ -50,7 +50,7 @@ namespace com.renvonix.design.server
 					design.currentIndex = priorCurrentIndex;
 					DesignState target = (DesignState)(design.findIndexedState(design.currentIndex));
 					DesignConfiguration configuration = design.configurations.getActiveConfiguration();
-					if (((java.lang.Object)target) != null && ((java.lang.Object)configuration) != null)
+					if (((object)target) != null && ((object)configuration) != null)
 					{
 						configuration.setCurrentState(target);
 					}
@@ -59,7 +59,7 @@ namespace com.renvonix.design.server
 				operationRestorer.restore();
 				if (state.definesSketch())
 				{
-					if (((java.lang.Object)geometryGuid) == null)
+					if (((object)geometryGuid) == null)
 					{
 						design.addToGuidTable(((IRemote)(state.getDefinedSketchLocal())));
 					}
@@ -72,7 +72,7 @@ namespace com.renvonix.design.server
 				else if (state.getOperationLocal() is DesignPlaneOperation)
 				{
 					DesignPlane plane = (DesignPlane)(((DesignPlaneOperation)(state.getOperationLocal())).getPlane());
-					if (((java.lang.Object)geometryGuid) == null)
+					if (((object)geometryGuid) == null)
 					{
 						design.addToGuidTable(((IRemote)(plane)));
 					}
@@ -88,7 +88,7 @@ namespace com.renvonix.design.server
 				else if (state.getOperationLocal() is InsertSurfaceOperation)
 				{
 					DesignSurface surface = (DesignSurface)(((InsertSurfaceOperation)(state.getOperationLocal())).getSurface());
-					if (((java.lang.Object)geometryGuid) == null)
+					if (((object)geometryGuid) == null)
 					{
 						design.addToGuidTable(((IRemote)(surface)));
 					}

@@ -404,7 +404,7 @@ namespace com.renvonix.drawing.server
         {
             try {
                 return ServerContext.getSingleton().allocateDesignSessionFactory(base.getUserContext()).newEmptySubSession(base.getUserContext(), this);
-            } catch (System.Exception exc) {
+            } catch (global::System.Exception exc) {
                 Throwable throwable;
                 this.handleException(throwable = ThrowableWrapper.wrapThrowable(exc));
                 return null;
@@ -499,7 +499,7 @@ namespace com.renvonix.drawing.server
                     this.designLoadingThread.Abort();
                     this.designLoadingThread.Join();
                     return;
-                } catch (System.Exception exception) {
+                } catch (global::System.Exception exception) {
                 } finally {
                     this.designLoadingThread = null;
                 }

@@ -120,7 +120,7 @@ namespace com.renvonix.drawing.server
 				java.lang.Integer faceIndex = new java.lang.Integer(topologyContext.findTopologyIndex(face, sourceBody));
 				com.fenvovio.jgl.Pair sourceIDFaceIndex = new com.fenvovio.jgl.Pair(actualActiveConfigurationID, faceIndex);
 				
-				java.lang.Object facetest = extFaces.get(sourceIDFaceIndex);
+				object facetest = extFaces.get(sourceIDFaceIndex);
 				// A face hit in the thread-face map is its own key; otherwise the major-face map
 				// gives the key face for this face, and -1 marks a face known to have no thread.
 				java.lang.Integer faceKey = (facetest != null)?faceIndex:(java.lang.Integer) extMajorFaces.get(sourceIDFaceIndex);
@@ -154,7 +154,7 @@ namespace com.renvonix.drawing.server
 					com.fenvovio.jgl.Pair targetTopologyID = new com.fenvovio.jgl.Pair(actualActiveConfigurationID, (java.lang.Integer) faceTypeIndex.first);
 					// Cap entries are confirmed against the cap-face map and major entries against
 					// the thread-face map, both keyed by (configuration, face index).
-					java.lang.Object test = (faceTypeIndex.second != THREAD_MAJOR_FACE_ID)?extCapFaces.get(targetTopologyID):extFaces.get(targetTopologyID);
+					object test = (faceTypeIndex.second != THREAD_MAJOR_FACE_ID)?extCapFaces.get(targetTopologyID):extFaces.get(targetTopologyID);
 					if (test != null)
 					{
 						com.renvonix.topology.IFace _face = topologyContext.findTopologyFace(((java.lang.Integer) faceTypeIndex.first).intValue(), sourceBody);

@@ -69,7 +69,7 @@ namespace com.renvonix.engineering.server
 					ServerContext.getSingleton().getAdmin().publishCollaborationSession(leaderUserContext, thumbnail, null);
 				}
 			}
-			catch (System.Exception t)
+			catch (global::System.Exception t)
 			{
 				java.lang.Throwable e2;
 				java.lang.Throwable e1 = e2 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t);
@@ -86,7 +86,7 @@ namespace com.renvonix.engineering.server
 				// cast throws and the error is reported.
 				ServerContext.getSingleton().getAdmin().noteCollaborationSessionParticipantsChange(leaderUserContext, thumbnail, (BoundUser) currentUser, wasAdded, allParticipantUsers);
 			}
-			catch (System.Exception t)
+			catch (global::System.Exception t)
 			{
 				java.lang.Throwable thr = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t);
 				ApplicationContext.report(thr, false, false);

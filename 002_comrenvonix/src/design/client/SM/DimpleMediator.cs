@@ -51,10 +51,10 @@ namespace com.renvonix.design.client.SM
 				if (flag2)
 				{
 					flag = false;
-					bool flag3 = planeProducerXYZ is com.renvonix.design.client.ICatalogFeaturePlaneProducer;
+					bool flag3 = planeProducerXYZ is com.renvonix.design.ICatalogFeaturePlaneProducer;
 					if (flag3)
 					{
-						com.renvonix.design.client.ICatalogFeaturePlaneProducer catalogFeaturePlaneProducer = (com.renvonix.design.client.ICatalogFeaturePlaneProducer)planeProducerXYZ;
+						com.renvonix.design.ICatalogFeaturePlaneProducer catalogFeaturePlaneProducer = (com.renvonix.design.ICatalogFeaturePlaneProducer)planeProducerXYZ;
 						bool flag4 = !catalogFeaturePlaneProducer.isOnLocalFace();
 						if (flag4)
 						{
@@ -315,13 +315,13 @@ namespace com.renvonix.design.client.SM
 			}
 		}
 
-		public override com.renvonix.topology.ITopologyOperation newOperation()
+		public override com.renvonix.design.ITopologyOperation newOperation()
 		{
 			com.renvonix.design.IDesignSketch sketch = base.getSketch();
 			// The factory receives the live parameter objects, so later edits through the setters
 			// reach the built operation.
-			com.renvonix.topology.ITopologyOperation topologyOperation = getContext().getSheetMetalOperationFactory().newDimpleOperation(sketch, this.depthParameter, this.draftAngleParameter, this.alignmentInside, this.isMaterialCutOut, this.includeRounding, this.dieRadiusParameter, this.punchRadiusParameter, this.roundProfileCorners, this.profileRadiusParameter);
-			com.renvonix.topology.ITopologyOperation result = topologyOperation;
+			com.renvonix.design.ITopologyOperation topologyOperation = getContext().getSheetMetalOperationFactory().newDimpleOperation(sketch, this.depthParameter, this.draftAngleParameter, this.alignmentInside, this.isMaterialCutOut, this.includeRounding, this.dieRadiusParameter, this.punchRadiusParameter, this.roundProfileCorners, this.profileRadiusParameter);
+			com.renvonix.design.ITopologyOperation result = topologyOperation;
 			return result;
 		}
 

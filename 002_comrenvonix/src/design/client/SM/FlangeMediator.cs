@@ -10,7 +10,7 @@ namespace com.renvonix.design.client.SM
     /// straight layer edge. After each build it keeps the values it used so the next new flange
     /// starts from them.
     /// </summary>
-    public class FlangeMediator : com.renvonix.design.SM.TopologyMediator
+    public class FlangeMediator : com.renvonix.design.client.TopologyMediator
     {
         private IDesignSketch sketch;
         private com.renvonix.parametrics.IDoubleParameter legLengthParameter;
@@ -73,7 +73,7 @@ namespace com.renvonix.design.client.SM
             // flanges and sketch-driven flanges skip this check.
             if (((!this.getBendOnly())) && this.legLengthParameter != null && this.sketch == null)
             {
-                if (!this.legLengthParameter.isValid() || !com.renvonix.oo.BoundsChecker.checkDistancePositiveNonZero(this.legLengthParameter.getDouble()))
+                if (!this.legLengthParameter.isValid() || !com.renvonix.design.BoundsChecker.checkDistancePositiveNonZero(this.legLengthParameter.getDouble()))
                     return false;
             }
             if (!checkBendRadius(this.bendRadiusParameter))
@@ -103,9 +103,9 @@ namespace com.renvonix.design.client.SM
             // positive and non-zero.
             if (this.bendReliefTypeParameter.getInteger().intValue() != 0)
             {
-                if (this.bendReliefDepthParameter == null || !this.bendReliefDepthParameter.isValid() || !com.renvonix.oo.BoundsChecker.checkDistancePositiveNonZero(this.bendReliefDepthParameter.getDouble()))
+                if (this.bendReliefDepthParameter == null || !this.bendReliefDepthParameter.isValid() || !com.renvonix.design.BoundsChecker.checkDistancePositiveNonZero(this.bendReliefDepthParameter.getDouble()))
                     return false;
-                if (this.bendReliefWidthParameter == null || !this.bendReliefWidthParameter.isValid() || !com.renvonix.oo.BoundsChecker.checkDistancePositiveNonZero(this.bendReliefWidthParameter.getDouble()))
+                if (this.bendReliefWidthParameter == null || !this.bendReliefWidthParameter.isValid() || !com.renvonix.design.BoundsChecker.checkDistancePositiveNonZero(this.bendReliefWidthParameter.getDouble()))
                     return false;
             }
             // Only the first selected object is considered, and it must be an edge instance that
@@ -253,7 +253,7 @@ namespace com.renvonix.design.client.SM
             {
                 if (edgeInstance.getSurface() != null)
                     return false;
-                com.renvonix.design.PartInstance partInstance = edgeInstance.getPart();
+                com.renvonix.design.client.PartInstance partInstance = edgeInstance.getPart();
                 if (partInstance == null || !partInstance.isCurrent())
                     return false;
                 com.renvonix.topology.IEdge edge = edgeInstance.getEdge();
@@ -495,7 +495,7 @@ namespace com.renvonix.design.client.SM
         /// layer face found. For a cylindrical face, the normal is the perpendicular of the tangent
         /// plane at the edge's end point.
         /// </summary>
-        public override com.renvonix.design.SM.ITopologyOperation newOperation()
+        public override com.renvonix.design.ITopologyOperation newOperation()
         {
             com.fenvovio.jgl.ForwardIterator it = this.getTopologyObjects().start();
             com.renvonix.topology.IEdge edge = null;
@@ -503,9 +503,9 @@ namespace com.renvonix.design.client.SM
             while (edge == null && it.hasMoreElements())
             {
                 object uiObject = it.nextElement();
-                if (uiObject is com.renvonix.design.EdgeInstance)
+                if (uiObject is com.renvonix.design.client.EdgeInstance)
                 {
-                    edge = ((com.renvonix.design.EdgeInstance)uiObject).getEdge();
+                    edge = ((com.renvonix.design.client.EdgeInstance)uiObject).getEdge();
                     if (edge.isStraight() && edge.isLayerEdge())
                     {
                         com.fenvovio.jgl.ForwardIterator faceIt = edge.getFaces().start();
@@ -523,7 +523,7 @@ namespace com.renvonix.design.client.SM
                     }
                 }
             }
-            com.renvonix.design.SM.ITopologyOperation operation = null;
+            com.renvonix.design.ITopologyOperation operation = null;
             // No operation is built without both an edge and a normal. In that case the method
             // returns null, but the defaults below are still saved.
             if (edge != null && normal != null)
@@ -531,7 +531,7 @@ namespace com.renvonix.design.client.SM
                 if (this.sketch != null)
                 {
                     java.lang.System.@out.println("####  FlangeMediator - Calling Constructor with Sketch");
-                    operation = (com.renvonix.design.SM.ITopologyOperation)this.getContext().getSheetMetalOperationFactory().newFlangeOperation(this.sketch, edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, this.isV6FlangeEditing);
+                    operation = (com.renvonix.design.ITopologyOperation)this.getContext().getSheetMetalOperationFactory().newFlangeOperation(this.sketch, edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, this.isV6FlangeEditing);
                 }
                 else
                 {
@@ -540,7 +540,7 @@ namespace com.renvonix.design.client.SM
                     // A flange without a sketch gets a newly generated sketch name that is unique
                     // among the design's existing sketches.
                     name = com.renvonix.utils.ObjectDomainNames.createUniqueIndexedName(this.getContext().getCurrentDesign().getDesign().getSketches(), com.renvonix.executive.locale.LString.getLocalizedString("DLG_SketchContext_687"));
-                    operation = (com.renvonix.design.SM.ITopologyOperation)this.getContext().getSheetMetalOperationFactory().newFlangeOperation(edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, name);
+                    operation = (com.renvonix.design.ITopologyOperation)this.getContext().getSheetMetalOperationFactory().newFlangeOperation(edge, this.legLengthType, this.legLengthParameter, this.bendRadiusParameter, this.bendAngleParameter, this.alignmentType, this.reverseBend, this.isBendOnly, this.matchTaper, this.useUnfoldLength, this.kFactorParameter, this.unfoldLengthParameter, this.bendReliefTypeParameter, this.bendReliefDepthParameter, this.bendReliefWidthParameter, this.trimSideBends, name);
                 }
             }
             // The values used for this flange become the starting values for the next new flange,
@@ -571,7 +571,7 @@ namespace com.renvonix.design.client.SM
         {
             base.onActivate();
             this.getContext().addCurrentSelectionObserver(this.rebroadcaster);
-            com.renvonix.design.SM.ISheetMetalAnchor sheetMetalAnchor = ((IDesignSession)this.getContext().getEngineeringSession()).getSheetMetalAnchor();
+            com.renvonix.design.ISheetMetalAnchor sheetMetalAnchor = ((IDesignSession)this.getContext().getEngineeringSession()).getSheetMetalAnchor();
             this.sketch = null;
             com.renvonix.design.SM.IFlangeOperation flangeOperation = (com.renvonix.design.SM.IFlangeOperation)this.getCurrentOperation();
             // When an existing flange is being edited, its stored values are loaded. A flange that
@@ -623,7 +623,7 @@ namespace com.renvonix.design.client.SM
             try
             {
                 // Get defaults from sheetmetal dialog
-                com.renvonix.design.SM.ISheetMetalAnchor sheetMetal = ((IDesignSession)this.getContext().getEngineeringSession()).getSheetMetalAnchor();
+                com.renvonix.design.ISheetMetalAnchor sheetMetal = ((IDesignSession)this.getContext().getEngineeringSession()).getSheetMetalAnchor();
 
                 //  Create parameters
                 this.bendReliefTypeParameter = (this.defaultReliefTypeParameter == null) ? this.newIntegerParameter(0) : this.newIntegerParameter(this.defaultReliefTypeParameter);
@@ -879,7 +879,7 @@ namespace com.renvonix.design.client.SM
         private bool checkBendRadius(com.renvonix.parametrics.IDoubleParameter bendRadiusParam)
         {
             // The radius must exist, be valid and pass the radius bounds check.
-            if (bendRadiusParam == null || !bendRadiusParam.isValid() || !com.renvonix.oo.BoundsChecker.checkRadius(bendRadiusParam.getDouble()))
+            if (bendRadiusParam == null || !bendRadiusParam.isValid() || !com.renvonix.design.BoundsChecker.checkRadius(bendRadiusParam.getDouble()))
                 return false;
             return true;
         }
@@ -900,7 +900,7 @@ namespace com.renvonix.design.client.SM
             /// </summary>
             public override object rebroadcastObject(object candidate)
             {
-                if (candidate is com.renvonix.design.TopologyInstance)
+                if (candidate is com.renvonix.design.client.TopologyInstance)
                 {
                     this.owner.processEdge(candidate);
                     return candidate;

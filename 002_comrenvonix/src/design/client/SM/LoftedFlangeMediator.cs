@@ -6,7 +6,6 @@ namespace com.renvonix.design.client.SM
 	using GeometryFactoryClient=com.renvonix.design.client.GeometryFactoryClient;
 	using ILookupTable=com.renvonix.parametrics.ILookupTable;
 	using IParameter=com.renvonix.parametrics.IParameter;
-	using IRigidFormScheme=com.renvonix.parametrics.rigidform.IRigidFormScheme;
 	using System;
 	using Vector=java.util.Vector;
 	using IAngleParameter=com.renvonix.parametrics.IAngleParameter;
@@ -616,7 +615,7 @@ namespace com.renvonix.design.client.SM
 	using FilteredRebroadcaster=com.renvonix.engineering.client.FilteredRebroadcaster;
 	using System;
 	using Notable = com.renvonix.utils.Notable;
-	using ISheetMetalOperationFactory=com.renvonix.design.SM.ISheetMetalOperationFactory;
+	using ISheetMetalOperationFactory=com.renvonix.design.ISheetMetalOperationFactory;
 	using IFace = com.renvonix.topology.IFace;
 	using InterestArea = com.renvonix.utils.InterestArea;
 	using Selection = com.renvonix.utils.Selection;
@@ -909,7 +908,7 @@ namespace com.renvonix.design.client.SM
 	
 	using ILookupTable = com.renvonix.parametrics.ILookupTable;
 	using IParameter = com.renvonix.parametrics.IParameter;
-	using ISheetMetalOperationFactory = com.renvonix.design.SM.ISheetMetalOperationFactory;
+	using ISheetMetalOperationFactory = com.renvonix.design.ISheetMetalOperationFactory;
 	using Double = java.lang.Double;
 	using System;
 	using IAngleParameter = com.renvonix.parametrics.IAngleParameter;

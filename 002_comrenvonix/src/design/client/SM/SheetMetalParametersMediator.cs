@@ -4,7 +4,6 @@ using com.renvonix.design;
 using com.renvonix.design.SM;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.parts;
 using com.renvonix.parametrics;
 using com.renvonix.utils;
 using com.fenvovio.jgl;

@@ -2,7 +2,6 @@ using java.lang;
 using com.renvonix.design;
 using com.renvonix.design.ops;
 using com.renvonix.design.SM;
-using com.renvonix.engineering.parts;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.topology;

@@ -6,13 +6,8 @@ namespace com.renvonix.design.client.sketchXYZ {
     using com.ms.vjsharp.lang;
     using com.fenvovio.jgl;
     using com.renvonix.constraint;
-    using com.renvonix.debug;
     using com.renvonix.design.client;
-    using com.renvonix.design.client.image;
-    using com.renvonix.design.client.mediator;
     using com.renvonix.design.sketchXYZ;
-    using com.renvonix.design.document;
-    using com.renvonix.design.entity.sketchXYZ;
     using com.renvonix.engineering;
     using com.renvonix.geometry;
     using com.renvonix.parametrics;
@@ -20,8 +15,6 @@ namespace com.renvonix.design.client.sketchXYZ {
     using ValreVo;
     using com.renvonix.engineering.client;
     using com.renvonix.utils;
-    using com.renvonix.widgets;
-    using com.renvonix.widgets.move;
     
     
     public class FilletXYZMediator : SketchXYZIntersectionMediator {

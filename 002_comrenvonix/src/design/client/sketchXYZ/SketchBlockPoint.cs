@@ -5,13 +5,8 @@ namespace com.renvonix.design.client.sketchXYZ {
     using com.ms.vjsharp.lang;
     using com.fenvovio.jgl;
     using com.renvonix.constraint;
-    using com.renvonix.debug;
     using com.renvonix.design.client;
-    using com.renvonix.design.client.image;
-    using com.renvonix.design.client.mediator;
     using com.renvonix.design.sketchXYZ;
-    using com.renvonix.design.document;
-    using com.renvonix.design.entity.sketchXYZ;
     using com.renvonix.engineering;
     using com.renvonix.geometry;
     using com.renvonix.parametrics;
@@ -19,8 +14,6 @@ namespace com.renvonix.design.client.sketchXYZ {
     using ValreVo;
     using com.renvonix.engineering.client;
     using com.renvonix.utils;
-    using com.renvonix.widgets;
-    using com.renvonix.widgets.move;
     
     
     /// <summary>

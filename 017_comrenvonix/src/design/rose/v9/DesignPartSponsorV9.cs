@@ -485,11 +485,11 @@ namespace com.renvonix.design.rose.v9
                 {
                     serializer.beginSave();
                     serializer.setStateID(num2);
-                    serializer.setColor(((com.renvonix.design.server.DesignConfiguration)configuration).getColor((java.lang.Object)part).intValue());
-                    serializer.setReflectivity(((com.renvonix.design.server.DesignConfiguration)configuration).getReflectivity((java.lang.Object)part).intValue());
+                    serializer.setColor(((com.renvonix.design.server.DesignConfiguration)configuration).getColor((object)part).intValue());
+                    serializer.setReflectivity(((com.renvonix.design.server.DesignConfiguration)configuration).getReflectivity((object)part).intValue());
                     serializer.setExtents(((com.renvonix.design.server.DesignPart)part).getExtents(((com.renvonix.design.server.DesignConfiguration)configuration).getId()));
-                    serializer.setEdgeColor(((com.renvonix.design.server.DesignConfiguration)configuration).getEdgeColor((java.lang.Object)part).intValue());
-                    java.lang.Object property = workspace.getProperty("Density");
+                    serializer.setEdgeColor(((com.renvonix.design.server.DesignConfiguration)configuration).getEdgeColor((object)part).intValue());
+                    object property = workspace.getProperty("Density");
                     // Density falls back to 1.0 when the workspace property is not a double.
                     if (property is java.lang.Double)
                     {

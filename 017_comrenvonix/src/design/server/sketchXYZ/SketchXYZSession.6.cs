@@ -45,7 +45,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				DimensionPrimitiveXYZ dimPrimitive = (DimensionPrimitiveXYZ) iter.nextElement();
 				
 				IDimensionXYZ dimensionXYZ = dimPrimitive.getDimensionXYZ();
-				java.lang.Object driver = ((DimensionXYZ) dimensionXYZ).getDriver();
+				object driver = ((DimensionXYZ) dimensionXYZ).getDriver();
 				if (driver != null)
 				{
 					for (ForwardIterator iter2 = removedConstraints.start(); iter2.hasMoreElements(); )
@@ -53,7 +53,7 @@ namespace com.renvonix.design.server.sketchXYZ
 						ConstraintXYZ driverRem = (ConstraintXYZ) iter2.nextElement();
 						// This is reference identity, not Equals, so a removed constraint only
 						// matches the very instance held as the driver.
-						if (driver == (java.lang.Object) driverRem)
+						if (driver == (object) driverRem)
 						{
 							result.add(dimPrimitive);
 						}
@@ -91,7 +91,7 @@ namespace com.renvonix.design.server.sketchXYZ
 						Sequence refFigures = primitive.getReferenceFigures();
 						for (ForwardIterator iter3 = refFigures.start(); iter3.hasMoreElements() && !found; )
 						{
-							java.lang.Object refFigObj = (java.lang.Object) iter3.nextElement();
+							object refFigObj = (object) iter3.nextElement();
 							if (refFigObj is ApplicationPointXYZ)
 							{
 								Sequence dependents = ((ApplicationPointXYZ) refFigObj).getDependents();
