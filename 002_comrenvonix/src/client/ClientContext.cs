@@ -1238,6 +1238,34 @@ namespace com.renvonix.client
             return isValid;
         }
 
+        /// <summary>
+        /// Writes the user profile to the local file read by readLocalUserProfile and, when signed
+        /// in to an admin server, hands it to the server too.
+        /// </summary>
+        public virtual void saveUserProfile()
+        {
+            if (this.userProfile == null)
+            {
+                return;
+            }
+
+            try
+            {
+                this.localUserProfileChecksum = com.renvonix.utils.FileHelper.writeObjectToFile(this.userProfile, this.getLocalUserProfileFile());
+                com.renvonix.admin.IAdmin admin = this.getAdmin();
+                if (admin != null)
+                {
+                    admin.saveUserProfile(this.getUserContext(), this.userProfile);
+                }
+
+                this.userProfile.clearModified();
+            }
+            catch (System.Exception e)
+            {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e), false, false);
+            }
+        }
+
         private com.renvonix.utils.Profile readLocalUserProfile()
         {
             java.io.File profileFile = this.getLocalUserProfileFile();

@@ -68,7 +68,7 @@ namespace com.renvonix.client
 				String[] hostname = new String[1];
 				int[] port = new int[1];
 				String[] path = new String[1];
-				Wininet.parseURL(passportSignOutURL, hostname, port, path);
+				com.renvonix.executive.HttpRequest.parseURL(passportSignOutURL, new int[1], hostname, port, path);
 				String host = hostname[0];
 				int pn = port[0];
 				String pth = path[0];

@@ -177,7 +177,7 @@ namespace com.renvonix.app
 				// editor after the run step.
 				BOMEditor existingBrowser = findExistingBrowserForSession();
 
-				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.UI_DISPLAY_BEGIN, existingBrowser, this);
+				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.UI_DISPLAY_BEGIN, existingBrowser, this);
 				if (existingBrowser == null)
 				{
 					BusyBodyManager.start(busyBodyContext, new Int32[]{20, 40, 40});
@@ -230,8 +230,8 @@ namespace com.renvonix.app
 						callback.execute(existingBrowser);
 					}
 				}
-				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.UI_DISPLAY_END, editor, this);
-				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.CLIENT_UPDATE_COMPLETED, editor, this);
+				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.UI_DISPLAY_END, editor, this);
+				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.CLIENT_UPDATE_COMPLETED, editor, this);
 			}
 
 			private ClientShell _enclosing;
@@ -477,7 +477,7 @@ namespace com.renvonix.app
 			{
 				com.renvonix.design.ui.DesignBrowser existingBrowser = findExistingBrowserForSession();
 
-				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.UI_DISPLAY_BEGIN, existingBrowser, this);
+				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.UI_DISPLAY_BEGIN, existingBrowser, this);
 				if (existingBrowser == null)
 				{
 					BusyBodyManager.start(busyBodyContext, new Int32[]{20, 40, 40});
@@ -526,7 +526,7 @@ namespace com.renvonix.app
 						callback.execute(existingBrowser);
 					}
 				}
-				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.UI_DISPLAY_END, existingBrowser, this);
+				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.UI_DISPLAY_END, existingBrowser, this);
 				var localCanEdit = canEdit;
 				// The unique-part licence limit applies only to assemblies: an assembly with more
 				// unique parts than the limit opens read-only with a warning; a count equal to the
@@ -588,7 +588,7 @@ namespace com.renvonix.app
 					session.unlockLightPartLoader();
 					ClientContext.getSingleton().getAddOnContext().LoadAddOnsData(null, true, session);
 				}
-				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.CLIENT_UPDATE_COMPLETED, existingBrowser, this);
+				_enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.CLIENT_UPDATE_COMPLETED, existingBrowser, this);
 			}
 			[JavaFlags(4)]
 			virtual public bool mayDisplayTutorial()
@@ -1043,7 +1043,7 @@ namespace com.renvonix.app
             [JavaFlags(4)]
             public override void onUpdate()
             {
-                _enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.UI_DISPLAY_BEGIN, editor, this);
+                _enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.UI_DISPLAY_BEGIN, editor, this);
                 // Editing needs both the caller's permission and a licence that allows drawings.
                 var localCanEdit = canEdit && ClientContext.getSingleton().mayUseDrawings();
                 BusyBodyManager.start(busyBodyContext, new int[] { 20, 40, 40 });
@@ -1077,7 +1077,7 @@ namespace com.renvonix.app
                 {
                     callback.execute(editor);
                 }
-                _enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.UI_DISPLAY_END, editor, this);
+                _enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.UI_DISPLAY_END, editor, this);
 
                 // Set design session status
                 editor.getContext().setHasDesignLoaded( false );
@@ -1181,7 +1181,7 @@ namespace com.renvonix.app
                     session.unlockDesignLoader();
                 }
 
-                _enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent_Fields.CLIENT_UPDATE_COMPLETED, editor, this);
+                _enclosing.sendClientUpdateNote(callback, com.renvonix.engineering.client.IClientUpdateEvent.CLIENT_UPDATE_COMPLETED, editor, this);
             }
             [JavaFlags(4)]
             public virtual void setWasCancelled(bool wasCancelled)

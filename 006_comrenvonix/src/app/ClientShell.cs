@@ -5,7 +5,7 @@ namespace com.renvonix.app {
         
         private readonly ClientShell.VersionStatusInvoker versionStatusInvoker;
         
-        private readonly ClientShell.DisplayMessagesInvoker displayMessagesInvoker;
+        internal readonly ClientShell.DisplayMessagesInvoker displayMessagesInvoker;
         
         private readonly ClientShell.OpenFileInvoker openFileInvoker;
         

@@ -64,7 +64,7 @@ namespace com.renvonix.app{
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override com.renvonix.utils.ProfilePrototype  getProfilePrototype()
 		{
-			return (com.renvonix.ui.ProfilePrototype)new HelpBrowser.HelpProfilePrototype(this);
+			return (com.renvonix.utils.ProfilePrototype)new HelpBrowser.HelpProfilePrototype(this);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void  defWndProc(com.ms.wfc.app.Message message)

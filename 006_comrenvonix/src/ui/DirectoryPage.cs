@@ -19,6 +19,7 @@ using com.ms.vjsharp.util;
 using com.ms.vjsharp.@struct;
 using ComponentModel = System.ComponentModel;
 using EventHandler = com.ms.wfc.core.EventHandler;
+using AnchorStyles = com.ms.wfc.ui.ControlAnchor;
 
 namespace com.renvonix.ui
 {

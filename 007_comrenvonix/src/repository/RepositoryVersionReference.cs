@@ -7,7 +7,8 @@ namespace com.renvonix.repository {
 	public class RepositoryVersionReference:RepositoryReference {
 		private const long serialVersionUID = - 8206268327938052459L;
 
-		private static new string DELIMINATOR;
+		// The version is written last, after the same delimiter as the fields before it.
+		private static new string DELIMINATOR = RepositoryReference.DELIMINATOR;
 
 		private readonly int versionNumber;
 		private RepositoryVersionReference originalReference = null;

@@ -20,7 +20,7 @@ namespace com.renvonix.audio
          "2;java/lang/Runnable;com/renvonix/utils/IExtendedObserver;")]
     public sealed class AudioProcessor : ExtendedObservable, Runnable, IExtendedObserver
     {
-        private static java.lang.Class em;
+        private static java.lang.Class em = java.lang.Class.FromType(typeof(AudioProcessor));
 
         /// <summary>
         /// Shared across instances and advanced only inside getNextTrackStreamID under the class

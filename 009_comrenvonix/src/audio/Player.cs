@@ -278,7 +278,7 @@ private const long PLAY_TIMEOUT = 92L;
 private const int MM_WOM_DONE = 957;
 private const int MMSYSERR_NOERROR = 0;
 private const int WHDR_PREPARED = 2;
-private static readonly sbyte[] zeroBuffer;
+private static readonly sbyte[] zeroBuffer = new sbyte[1024];
 private readonly com.fenvovio.jgl.Array mixingPlayQueues;
 private readonly com.fenvovio.jgl.SList donePlayQueues;
 private readonly sbyte[] mixedBuffer;

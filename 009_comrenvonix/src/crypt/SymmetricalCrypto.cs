@@ -6,12 +6,12 @@ using System.Runtime;
 using System.Security.Cryptography;
 namespace com.renvonix.crypt {
     public class SymmetricalCrypto {
-        private static readonly byte[] NULL_IV;
+        private static readonly byte[] NULL_IV = new byte[8];
         private const System.String HASH_ALGORITHM = "SHA";
         private const System.String ENCRYPTION_ALGORITHM = "RC2";
         private const int KEY_SIZE_BITS = 128;
         private const int BLOCK_SIZE_BYTES = 8;
-        private static readonly sbyte[] PADDING;
+        private static readonly sbyte[] PADDING = new sbyte[8];
         private readonly System.Security.Cryptography.RC2CryptoServiceProvider rc2CryptoServiceProvider;
         public virtual CryptoKey createKey() {
             lock (rc2CryptoServiceProvider) {

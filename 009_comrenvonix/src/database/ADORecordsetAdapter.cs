@@ -22,6 +22,14 @@ namespace com.renvonix.database {
         public virtual bool getEOF() {
             return this.current == rows.getRowCount() ? true : false;
         }
+        [JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual IADOField getField(int index) {
+            return new ADOFieldAdapter(rows.getRow(current).getField(index));
+        }
+        [JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual IADOField getField(System.String columnName) {
+            return new ADOFieldAdapter(rows.getRow(current).getField(columnName));
+        }
         public virtual IADOProperties getProperties() {
             return null;
         }
@@ -30,6 +38,13 @@ namespace com.renvonix.database {
         }
         public virtual void moveNext() {
             this.current++;
+        }
+        /// <summary>Runs the command's text on its connection and stands at the first row.</summary>
+        [JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual void open(System.Object source) {
+            ADOCommandAdapter command = (ADOCommandAdapter)source;
+            rows = ((ADOConnectionAdapter)command.getConnection()).getConnection().execute(command.getCommandText());
+            current = 0;
         }
         public virtual void requery() {
         }

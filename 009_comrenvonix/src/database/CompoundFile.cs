@@ -17,9 +17,9 @@ namespace com.renvonix.database
 		
 		private const int RESERVED_SPACE = 1024;
 		
-		private static readonly int RESERVED_SPACE_AT;
-		private static readonly int DIRECTORY_AT;
-		private static readonly int FIRST_BLOCK_AT;
+		private static readonly int RESERVED_SPACE_AT = FileHeader.SIZEOF;
+		private static readonly int DIRECTORY_AT = RESERVED_SPACE_AT + RESERVED_SPACE;
+		private static readonly int FIRST_BLOCK_AT = DIRECTORY_AT + MAX_SUBFILES * SubfileRecord.SIZEOF;
 		
 		private static int readBlockCount = 0;
 		private static int readBlockHeaderCount = 0;
@@ -168,14 +168,25 @@ namespace com.renvonix.database
 			com.renvonix.database.CompoundFile localThis = this;
 			this.file = new TransactingFile(new java.io.File(fileName), 1);
 			
-			// This constructor opens an existing file but reads no header or directory, so
-			// fileHeader and the subfile arrays stay unset or empty.
+			// This constructor opens an existing file read-only for a dump: it reads the header and
+			// the directory, so subfiles are found by name, and checks nothing.
 			if (!this.file.exists())
 				throw new java.lang.Exception(new java.lang.StringBuffer().append("File does not exist: ").append(this.file).ToString());
 			
 			this.originalVersion = VERSION;
 			
 			this.file.open();
+			localThis.readFileHeader();
+			this.file.seek(DIRECTORY_AT);
+			sbyte[] record = new sbyte[SubfileRecord.SIZEOF];
+			this.subfiles = new Subfile[fileHeader.subfileCount];
+			this.subfileRecords = new SubfileRecord[fileHeader.subfileCount];
+			for (int i = 0; i < fileHeader.subfileCount; i++)
+			{
+				this.file.read(record);
+				this.subfileRecords[i] = new SubfileRecord(record);
+				this.subfiles[i] = new Subfile(this, subfileRecords[i].name, i);
+			}
 		}
 		
 		public static void displayCounters()

@@ -38,7 +38,7 @@ namespace com.renvonix.database
 		/// One shared Database per normalized path; every access to this map is made under a lock
 		/// on the map itself.
 		/// </summary>
-		private static HashMap databaseMap;
+		private static HashMap databaseMap = new HashMap();
 		
 		private readonly com.renvonix.utils.Synchronizer synchronizer;
 		private readonly string databaseKey;

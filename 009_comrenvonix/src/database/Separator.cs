@@ -17,13 +17,13 @@ namespace com.renvonix.database
 
 		public const int SEMICOLON = 4;
 
-		private static readonly Separator leftParenSeparator;
+		private static readonly Separator leftParenSeparator = new Separator("(", LEFT_PAREN);
 
-		private static readonly Separator rightParenSeparator;
+		private static readonly Separator rightParenSeparator = new Separator(")", RIGHT_PAREN);
 
-		private static readonly Separator commaSeparator;
+		private static readonly Separator commaSeparator = new Separator(",", COMMA);
 
-		private static readonly Separator semicolonSeparator;
+		private static readonly Separator semicolonSeparator = new Separator(";", SEMICOLON);
 
 		[JavaFlags(0)]
 		public Separator(string symbol, int enumValue) : base(symbol, enumValue)

@@ -28,7 +28,7 @@ namespace com.renvonix.database
 		/// </summary>
 		private const int RESERVED_INDEX_SPACE = 128;
 
-		private static readonly int FIRST_INDEX_AT;
+		private static readonly int FIRST_INDEX_AT = IndexHeader.SIZEOF + RESERVED_INDEX_SPACE;
 
 		private const sbyte INSERT_OPERATION = 1;
 
@@ -36,7 +36,7 @@ namespace com.renvonix.database
 
 		private const sbyte UPDATE_OPERATION = 3;
 
-		private static readonly Integer DELETED;
+		private static readonly Integer DELETED = new Integer(-1);
 
 		[JavaFlags(16)]
 		public readonly int identifier;

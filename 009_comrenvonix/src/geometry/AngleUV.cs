@@ -6,15 +6,15 @@ namespace com.renvonix.geometry
 {
   [Serializable] public sealed class AngleUV
   {
-    public static readonly AngleUV ZERO;
-    public static readonly AngleUV PI;
-    public static readonly AngleUV HALF_PI;
-    public static readonly AngleUV QUARTER_PI;
-    public static readonly AngleUV TWO_PI;
-    public static readonly AngleUV QUADRANT_I;
-    public static readonly AngleUV QUADRANT_II;
-    public static readonly AngleUV QUADRANT_III;
-    public static readonly AngleUV QUADRANT_IV;
+    public static readonly AngleUV ZERO = new AngleUV(0.0);
+    public static readonly AngleUV PI = new AngleUV(Math.PI);
+    public static readonly AngleUV HALF_PI = new AngleUV(Math.PI / 2.0);
+    public static readonly AngleUV QUARTER_PI = new AngleUV(Math.PI / 4.0);
+    public static readonly AngleUV TWO_PI = new AngleUV(2.0 * Math.PI);
+    public static readonly AngleUV QUADRANT_I = ZERO;
+    public static readonly AngleUV QUADRANT_II = HALF_PI;
+    public static readonly AngleUV QUADRANT_III = PI;
+    public static readonly AngleUV QUADRANT_IV = new AngleUV(1.5 * Math.PI);
     private const double DEGREES_PER_RADIAN = 57.29577951308232;
     private const double TWO_PI_Radians = 6.283185307179586;
     public readonly double radians;
@@ -82,6 +82,21 @@ namespace com.renvonix.geometry
     public static AngleUV fromDegrees(double degrees)
     {
       AngleUV angleUV = fromRadians(degrees / 57.29577951308232);
+      return angleUV;
+    }
+    
+    /// <summary>
+    /// Reads degrees written sexagesimally as DDD.MMSS, for example 30.3 (30 degrees 30 minutes)
+    /// is 30.5 degrees.
+    /// </summary>
+    public static AngleUV fromSexagesimalDegrees(double degrees)
+    {
+      double size = Math.Abs(degrees);
+      double whole = Math.Floor(size);
+      double minutesAndSeconds = (size - whole) * 100.0;
+      double minutes = Math.Floor(minutesAndSeconds + 1e-9);
+      double seconds = (minutesAndSeconds - minutes) * 100.0;
+      AngleUV angleUV = fromDegrees(Math.Sign(degrees) * (whole + minutes / 60.0 + seconds / 3600.0));
       return angleUV;
     }
     

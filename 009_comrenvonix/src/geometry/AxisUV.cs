@@ -5,8 +5,8 @@ namespace com.renvonix.geometry
 {
   [Serializable] public sealed class AxisUV
   {
-    public static readonly AxisUV AXIS_U;
-    public static readonly AxisUV AXIS_V;
+    public static readonly AxisUV AXIS_U = new AxisUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_U);
+    public static readonly AxisUV AXIS_V = new AxisUV(PointUV.ORIGIN_UV, VectorUV.UNIT_NORMAL_V);
     /// <summary>
     /// Slopes whose difference is within this bound are treated as parallel, and no intersection is
     /// returned.

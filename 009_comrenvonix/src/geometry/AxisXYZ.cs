@@ -7,9 +7,9 @@ namespace com.renvonix.geometry
 {
   [Serializable] public sealed class AxisXYZ : IGeometryXYZ
   {
-    public static readonly AxisXYZ AXIS_X;
-    public static readonly AxisXYZ AXIS_Y;
-    public static readonly AxisXYZ AXIS_Z;
+    public static readonly AxisXYZ AXIS_X = new AxisXYZ(PointXYZ.ORIGIN_XYZ, VectorXYZ.UNIT_NORMAL_X);
+    public static readonly AxisXYZ AXIS_Y = new AxisXYZ(PointXYZ.ORIGIN_XYZ, VectorXYZ.UNIT_NORMAL_Y);
+    public static readonly AxisXYZ AXIS_Z = new AxisXYZ(PointXYZ.ORIGIN_XYZ, VectorXYZ.UNIT_NORMAL_Z);
     /// <summary>
     /// Scale factors are widened by 15 percent, e.g. a dot product of 1 becomes 1.15.
     /// </summary>

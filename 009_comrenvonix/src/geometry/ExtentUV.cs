@@ -9,7 +9,7 @@ namespace com.renvonix.geometry
 	[Serializable]
 	public class ExtentUV
 	{
-		public static readonly ExtentUV EMPTY_UV;
+		public static readonly ExtentUV EMPTY_UV = new ExtentUV();
 
 		[com.ms.vjsharp.cor.JavaFlags(24)]
 		public const long serialVersionUID = 6132559585806265091L;

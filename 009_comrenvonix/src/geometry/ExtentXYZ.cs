@@ -9,7 +9,7 @@ namespace com.renvonix.geometry
 	[Serializable]
 	public class ExtentXYZ
 	{
-		public static readonly ExtentXYZ EMPTY_XYZ;
+		public static readonly ExtentXYZ EMPTY_XYZ = new ExtentXYZ();
 
 		public readonly PointXYZ lower;
 		public readonly PointXYZ upper;

@@ -16,12 +16,12 @@ namespace com.renvonix.geometry
 	[JavaInterfaces("1;com/renvonix/geometry/IGeometryXYZ;")]
 	public sealed class PlaneXYZ:IGeometryXYZ
 	{
-		public static readonly VectorXYZ UNIT_NORMAL_X;
-		public static readonly VectorXYZ UNIT_NORMAL_Y;
-		public static readonly VectorXYZ UNIT_NORMAL_Z;
-		public static readonly PlaneXYZ PLANE_XY;
-		public static readonly PlaneXYZ PLANE_ZX;
-		public static readonly PlaneXYZ PLANE_YZ;
+		public static readonly VectorXYZ UNIT_NORMAL_X = VectorXYZ.UNIT_NORMAL_X;
+		public static readonly VectorXYZ UNIT_NORMAL_Y = VectorXYZ.UNIT_NORMAL_Y;
+		public static readonly VectorXYZ UNIT_NORMAL_Z = VectorXYZ.UNIT_NORMAL_Z;
+		public static readonly PlaneXYZ PLANE_XY = new PlaneXYZ(PointXYZ.ORIGIN_XYZ, UNIT_NORMAL_Z);
+		public static readonly PlaneXYZ PLANE_ZX = new PlaneXYZ(PointXYZ.ORIGIN_XYZ, UNIT_NORMAL_Y);
+		public static readonly PlaneXYZ PLANE_YZ = new PlaneXYZ(PointXYZ.ORIGIN_XYZ, UNIT_NORMAL_X);
 		public readonly PointXYZ origin;
 		public readonly VectorXYZ normal;
 		private VectorXYZ uVector;

@@ -92,6 +92,55 @@ namespace com.renvonix.geometry
             return new VectorUV(this, that).asAngle();
         }
 
+        /// <summary>
+        /// This point as the view's clippers show it: with no clippers it stands as it is;
+        /// otherwise it is moved by the offset of the first clipper that keeps it (inside an
+        /// inclusive clipper or outside an exclusive one), and null when every clipper cuts it away.
+        /// </summary>
+        public PointUV getClippedPoint(com.fenvovio.jgl.Sequence clipperSet)
+        {
+            if (clipperSet == null || clipperSet.isEmpty())
+            {
+                return this;
+            }
+            java.util.Enumeration clippers = clipperSet.elements();
+            while (clippers.hasMoreElements())
+            {
+                com.renvonix.utils.ViewClipper clipper = (com.renvonix.utils.ViewClipper)clippers.nextElement();
+                if (clipper.getClippingFigure().isPointInFigure(this) != clipper.isExclusive())
+                {
+                    return clipper.getOffsetTransform().transform(this);
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The point of the sequence nearest to this one (null for none).
+        /// </summary>
+        public PointUV getClosestPoint(com.fenvovio.jgl.Sequence points)
+        {
+            PointUV closest = null;
+            java.util.Enumeration enumeration = points.elements();
+            while (enumeration.hasMoreElements())
+            {
+                PointUV point = (PointUV)enumeration.nextElement();
+                if (closest == null || distance(point) < distance(closest))
+                {
+                    closest = point;
+                }
+            }
+            return closest;
+        }
+
+        /// <summary>
+        /// The distance from the origin.
+        /// </summary>
+        public double getLength()
+        {
+            return Math.Sqrt(u * u + v * v);
+        }
+
         public override int GetHashCode()
         {
             return (int)((long)Math.Round(u * 1000) * 31 + (long)Math.Round(v * 1000));
@@ -148,6 +197,14 @@ namespace com.renvonix.geometry
         public static PointUV midPoint(PointUV first, PointUV second)
         {
             return new PointUV((first.u + second.u) / 2, (first.v + second.v) / 2);
+        }
+
+        /// <summary>
+        /// This point moved along its direction from the origin to distance 1.
+        /// </summary>
+        public PointUV normalize()
+        {
+            return scale(1.0 / getLength());
         }
 
         public PointUV offset(VectorUV vector)

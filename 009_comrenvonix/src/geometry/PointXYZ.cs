@@ -55,6 +55,14 @@ namespace com.renvonix.geometry
             return Math.Sqrt(dx * dx + dy * dy + dz * dz);
         }
 
+        /// <summary>
+        /// The distance from the origin.
+        /// </summary>
+        public double getLength()
+        {
+            return Math.Sqrt(x * x + y * y + z * z);
+        }
+
         public double dotProduct(PointXYZ that)
         {
             return x * that.x + y * that.y + z * that.z;

@@ -10,7 +10,7 @@ namespace com.renvonix.geometry
         /// Transforms for both 2D and 3D are built once from magnitude. Since all fields are
         /// readonly, they always match it.
         /// </summary>
-        public static readonly ScaleFactor IDENTITY_SCALEFACTOR;
+        public static readonly ScaleFactor IDENTITY_SCALEFACTOR = new ScaleFactor(1.0);
 
         public readonly double magnitude;
 

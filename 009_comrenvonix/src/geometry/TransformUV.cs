@@ -19,7 +19,7 @@ namespace com.renvonix.geometry
         /// </summary>
         public const double EPSILON = 1E-06;
 
-        public static readonly TransformUV IDENTITY_TRANSFORM;
+        public static readonly TransformUV IDENTITY_TRANSFORM = new TransformUV(1.0, 0.0, 0.0, 1.0, 0.0, 0.0);
 
         public readonly double m00;
 

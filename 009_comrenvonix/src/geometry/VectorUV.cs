@@ -7,8 +7,8 @@ namespace com.renvonix.geometry {
     [System.Serializable]
     public sealed class VectorUV {
         public const double UV_EPSILON = 1e-006;
-        public static readonly com.renvonix.geometry.VectorUV UNIT_NORMAL_U;
-        public static readonly com.renvonix.geometry.VectorUV UNIT_NORMAL_V;
+        public static readonly com.renvonix.geometry.VectorUV UNIT_NORMAL_U = new com.renvonix.geometry.VectorUV(1.0, 0.0);
+        public static readonly com.renvonix.geometry.VectorUV UNIT_NORMAL_V = new com.renvonix.geometry.VectorUV(0.0, 1.0);
         public readonly double u;
         public readonly double v;
         private readonly double localEpsilon;

@@ -6,9 +6,9 @@ namespace com.renvonix.geometry {
     /// </summary>
     [System.Serializable]
     public sealed class VectorXYZ {
-        public static readonly com.renvonix.geometry.VectorXYZ UNIT_NORMAL_X;
-        public static readonly com.renvonix.geometry.VectorXYZ UNIT_NORMAL_Y;
-        public static readonly com.renvonix.geometry.VectorXYZ UNIT_NORMAL_Z;
+        public static readonly com.renvonix.geometry.VectorXYZ UNIT_NORMAL_X = new com.renvonix.geometry.VectorXYZ(1.0, 0.0, 0.0);
+        public static readonly com.renvonix.geometry.VectorXYZ UNIT_NORMAL_Y = new com.renvonix.geometry.VectorXYZ(0.0, 1.0, 0.0);
+        public static readonly com.renvonix.geometry.VectorXYZ UNIT_NORMAL_Z = new com.renvonix.geometry.VectorXYZ(0.0, 0.0, 1.0);
         public const double EPSILON = 1e-006;
         public const double EPSILON_NOR = 1e-010;
         public readonly double x;

@@ -188,10 +188,10 @@ namespace com.renvonix.net
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public virtual void close()
 		{
-			// The reader and writer are closed before the socket; the writer's close flushes
-			// pending output first.
-			in_Renamed.close();
+			// The writer is closed first: its close flushes pending output (such as QUIT), and
+			// closing the reader closes the socket's streams.
 			out_Renamed.close();
+			in_Renamed.close();
 			socket.close();
 		}
 

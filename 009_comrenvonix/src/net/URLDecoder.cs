@@ -9,7 +9,7 @@ namespace com.renvonix.net
 	/// </summary>
 	public class URLDecoder
 	{
-		private static System.String defaultEncName;
+		private static System.String defaultEncName = "UTF-8";
 		/// <summary>
 		/// A null or unsupported defaultEncName ends in the catch below, so callers must handle a
 		/// null result.

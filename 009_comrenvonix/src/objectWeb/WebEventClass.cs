@@ -32,7 +32,7 @@ namespace com.renvonix.objectWeb
 		public const int EVENT_SET_LINK_QUALIFIER = 3;
 		public const int EVENT_USER = 100;
 		[JavaFlags(24)]
-		public static readonly WebEventClass[] WELL_KNOWN_EVENTS;
+		public static readonly WebEventClass[] WELL_KNOWN_EVENTS = { new WebEventClass("Set Link", EVENT_SET_LINK), new WebEventClass("Remove Link", EVENT_REMOVE_LINK), new WebEventClass("Set Qualifier", EVENT_SET_QUALIFIER), new WebEventClass("Set Link Qualifier", EVENT_SET_LINK_QUALIFIER) };
 		private static int instanceCount;
 		public readonly string name;
 		public readonly int eventClassID;

@@ -100,7 +100,7 @@ namespace com.renvonix.utils
 		private static System.String tutorialDirectoryPath;
 		private static System.String systemFilesDirectoryPath;
 		private static System.Boolean firstGetHelpDirectoryPathCall;
-		private static Deque traceables;
+		private static Deque traceables = new Deque();
 		private static OrderedSet sortedTraceables;
 
 		public const System.Int32 ADVANCED_RENDER_STATE_UNKNOWN = 0;

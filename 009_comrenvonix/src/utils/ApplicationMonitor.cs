@@ -25,7 +25,7 @@ namespace com.renvonix.utils
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32778)]
-		private static java.lang.Class la;
+		private static java.lang.Class la = java.lang.Class.FromType(typeof(ApplicationMonitor));
 
 		/**
 		* The application monitor marker.

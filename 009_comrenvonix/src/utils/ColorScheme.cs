@@ -765,6 +765,14 @@ namespace com.renvonix.utils
 			return new int[] { (argb >> 24) & 0xff, (argb >> 16) & 0xff, (argb >> 8) & 0xff, argb & 0xff };
 		}
 
+		/// <summary>
+		/// The WFC color as 0x00RRGGBB, the form of the scheme's colors without their alpha.
+		/// </summary>
+		public static int convertWFCColorToColorInt(com.ms.wfc.ui.Color color)
+		{
+			return (color.getRed() << 16) | (color.getGreen() << 8) | color.getBlue();
+		}
+
 		public static ColorScheme getDefaultScheme()
 		{
 			return new ColorScheme(DEFAULT_ARRAY);

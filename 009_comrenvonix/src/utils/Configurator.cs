@@ -32,7 +32,7 @@ public partial class Configurator
 	{
 		[JavaFlags(32778)]
 [EditorBrowsable(EditorBrowsableState.Never)]
-		private static java.lang.Class classLock;
+		private static java.lang.Class classLock = java.lang.Class.FromType(typeof(Configurator));
 		public const char OPEN_INDEX = '(';
 		public const char CLOSE_INDEX = ')';
 		private const string DEFAULT_CONFIG_FILE = "default.cfg";

@@ -99,7 +99,7 @@ namespace com.renvonix.utils
 			: com.renvonix.utils.IAutoSingleton, com.renvonix.utils.IExtendedObserver
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags((uint)32778)]
-			private static java.lang.Class managerClass;
+			private static java.lang.Class managerClass = java.lang.Class.FromType(typeof(DecayingReferenceManager));
 			
 			private static DecayingReference.DecayingReferenceManager singleton;
 			

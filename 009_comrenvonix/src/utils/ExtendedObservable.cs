@@ -54,7 +54,7 @@ using _System = System;
      */
     new public const int EX_WEAK_OBSERVERS = 0x0020;
     
-    private static readonly System.Object NULL_ARGUMENT;	// Used for a null threaded notifier argument
+    private static readonly System.Object NULL_ARGUMENT = new System.Object();	// Used for a null threaded notifier argument
     private const System.String THREADED_FREE_ARGUMENT = "ThreadedFreeArgument";
 
     private readonly int extensions;

@@ -12,9 +12,9 @@ namespace com.renvonix.utils
 	[Serializable]
 	public class FontDescription 
 	{
-		public static readonly FontDescription RENVONIX_SYMBOLS;
-		public static readonly FontDescription DEFAULT_GUI;
-		public static readonly FontDescription DEFAULT_UNICODE;
+		public static readonly FontDescription RENVONIX_SYMBOLS = new FontDescription(TextConstants.RENVONIX_SYMBOLS_FONT_NAME, 12f, 2, 400, false, false, false, com.ms.wfc.ui.CharacterSet.SYMBOL, 0);
+		public static readonly FontDescription DEFAULT_GUI = new FontDescription(com.ms.wfc.ui.Font.DEFAULT_GUI);
+		public static readonly FontDescription DEFAULT_UNICODE = new FontDescription("Arial Unicode MS", 12f, 2, 400, false, false, false, 1, 0);
 		public const int ORIENTATION_NORMAL = 1;
 		
 		/// <summary> The font is mirrored from the bottom up.
@@ -69,6 +69,23 @@ namespace com.renvonix.utils
 		
 		public FontDescription(float sizeFactor)
 			: this("Arial", 12f * sizeFactor, 2, 400, false, false, false, 1, 0)
+		{
+		}
+		
+		/// <summary>  Creates a regular font of the given name and size in points.
+		/// </summary>
+		
+		public FontDescription(System.String fontName, double sizeInPoints)
+			: this(fontName, (float) sizeInPoints, GRAPHICSUNIT_POINT, WEIGHT_REGULAR, false, false, false, 1, 0)
+		{
+		}
+		
+		/// <summary>  Creates a font of the given name and size in points; the style bits are
+		/// bold 1, italic 2, underline 4 and strikeout 8.
+		/// </summary>
+		
+		public FontDescription(System.String fontName, int sizeInPoints, int style)
+			: this(fontName, (float) sizeInPoints, GRAPHICSUNIT_POINT, (style & 1) != 0 ? WEIGHT_BOLD : WEIGHT_REGULAR, (style & 2) != 0, (style & 4) != 0, (style & 8) != 0, 1, 0)
 		{
 		}
 		

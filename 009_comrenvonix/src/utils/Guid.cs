@@ -18,7 +18,7 @@ namespace com.renvonix.utils
 		/// </summary>
 		public const int GUIDSIZE = 16;
 		
-		public static readonly Guid NULL_GUID;
+		public static readonly Guid NULL_GUID = new Guid(new sbyte[16]);
 		
 		private const long serialVersionUID = 4494730941597045102L;
 		

@@ -12,8 +12,8 @@ namespace com.renvonix.utils
 		private class ByteArrayManager
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32778), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private static java.lang.Class ma;
-			private static readonly com.fenvovio.jgl.SList freeList;
+			private static java.lang.Class ma = java.lang.Class.FromType(typeof(ByteArrayManager));
+			private static readonly com.fenvovio.jgl.SList freeList = new com.fenvovio.jgl.SList();
 			private static int totalAllocated;
 			private static int totalCollected;
 			private static int currentAllocated;
@@ -189,7 +189,7 @@ namespace com.renvonix.utils
 				return s;
 			}
 		}
-		private static readonly sbyte[] EMPTY_BYTE_ARRAY;
+		private static readonly sbyte[] EMPTY_BYTE_ARRAY = new sbyte[0];
 		/// <summary>
 		/// Storage grows from at least 1024 bytes by doubling.
 		/// </summary>

@@ -11,7 +11,7 @@ namespace com.renvonix.utils
 	/// </summary>
 	public abstract class Mediator : com.renvonix.utils.Notable
 	{
-		public static readonly com.renvonix.utils.InterestArea UNSPECIFIED;
+		public static readonly com.renvonix.utils.InterestArea UNSPECIFIED = new com.renvonix.utils.InterestArea();
 
 		/// <summary>
 		/// Order matters: the context deactivates the previous mediator before this one runs

@@ -205,6 +205,37 @@ namespace com.renvonix.utils
 
 		}
 
+		/// <summary>
+		/// The size of the first \fsN word of the rich text, in points (N is in half-points); RTF's
+		/// default of 12 points when there is none.
+		/// </summary>
+		private static double firstRTFFontSizeInPoints(string rtfText)
+		{
+			java.util.StringTokenizer st = new java.util.StringTokenizer(rtfText, "\\ {}", false);
+			while (st.hasMoreTokens())
+			{
+				string token = st.nextToken();
+				// Only fs followed by digits is a size; font table words such as fswiss are not.
+				if (token.Length > 2 && token.StartsWith("fs") && Char.IsDigit(token[2]))
+				{
+					int end = 2;
+					while (end < token.Length && Char.IsDigit(token[end]))
+						end++;
+					return Integer.parseInt(token.Substring(2, end - 2)) / 2.0D;
+				}
+			}
+			return 12.0D;
+		}
+
+		/// <summary>
+		/// Sets the font on all the text of the control.
+		/// </summary>
+		private static void setFontOnRichEdit(RichEdit richEdit, Font font)
+		{
+			richEdit.selectAll();
+			richEdit.setSelFont(font);
+		}
+
 		public static int getHorizontalAlignment(string rtfText)
 		{
 			RichEdit re = new RichEdit();

@@ -82,6 +82,77 @@ namespace com.renvonix.utils {
             return encode(buffer, null, true);
         }
         /// <summary>
+        /// Converts the whole buffer: braces open and close groups, a backslash starts a keyword,
+        /// the text of a font definition names the font, and other text in normal mode is written
+        /// out. With closeOpenTags, the tags still open at the end are closed.
+        /// </summary>
+        public virtual string encode(string buffer, Color overrideTextColor, bool closeOpenTags) {
+            this.buffer = buffer;
+            this.bufferLength = buffer.Length;
+            this.overrideTextColor = overrideTextColor;
+            position = 0;
+            currentFormat = new StackedFormat(this);
+            while (position < bufferLength) {
+                char ch = buffer[position++];
+                switch (ch) {
+                    case '{':
+                        pushState();
+                        break;
+                    case '}':
+                        popState();
+                        break;
+                    case '\\':
+                        parseKeyword();
+                        break;
+                    case '\r':
+                    case '\n':
+                        break;
+                    default:
+                        if (currentFormat.mode == NORMAL_MODE) {
+                            printString();
+                        } else if (currentFormat.mode == DEFINE_FONT_MODE) {
+                            defineFontName();
+                        }
+                        break;
+                }
+            }
+            if (closeOpenTags) closeAllFlags();
+            return result.ToString();
+        }
+        /// <summary>
+        /// Reads a font definition's name up to its ';' and gives the font being defined that face.
+        /// </summary>
+        private void defineFontName() {
+            position--;
+            int start = position;
+            while (position < bufferLength && buffer[position] != ';' && buffer[position] != '}' && buffer[position] != '\\') {
+                position++;
+            }
+            tempFontName = buffer.Substring(start, position - start).Trim();
+            if (position < bufferLength && buffer[position] == ';') position++;
+            if (tempFontName.Length > 0) {
+                currentFont = new Font(tempFontName, currentFont.getSize(), currentFont.getUnits(), currentFont.getWeight(), currentFont.getItalic(), currentFont.getUnderline(), currentFont.getStrikeout());
+            }
+        }
+        /// <summary>
+        /// Reads the two hex digits of a \' escape; in normal text the byte is written as its
+        /// character in the current code page (1252 when none is set).
+        /// </summary>
+        private void getHexCodes() {
+            if (position + 1 >= bufferLength || !System.Uri.IsHexDigit(buffer[position]) || !System.Uri.IsHexDigit(buffer[position + 1])) { throw new InvalidHexException(this); }
+            int value = getHexValue(buffer[position]) * 16 + getHexValue(buffer[position + 1]);
+            position += 2;
+            if (currentFormat.mode != NORMAL_MODE) return;
+            string text;
+            try {
+                text = System.Text.Encoding.GetEncoding(codepage == 0 ? 1252 : codepage).GetString(new byte[] { (byte)value });
+            } catch (System.Exception) {
+                // A code page that the runtime does not know leaves the byte as its Latin-1 character.
+                text = ((char)value).ToString();
+            }
+            renderString(escapeHtml(text));
+        }
+        /// <summary>
         /// The old format is saved on the stack, and the group continues with a copy of it, so
         /// changes made inside the group are dropped when it closes.
         /// </summary>

@@ -655,6 +655,112 @@ namespace com.renvonix.utils
 		}
  
 		/// <summary>
+		/// Parses the whole buffer into lines of text runs: braces open and close groups, a
+		/// backslash starts a keyword, a group that starts with \* is an optional destination and is
+		/// skipped, the text of a font definition names the font, and other text in normal mode is
+		/// saved as runs.
+		/// </summary>
+		private void parseLines()
+		{
+			while (position < bufferLength)
+			{
+				char ch = buffer[position++];
+				switch (ch)
+				{
+					case '{':
+						if (position + 1 < bufferLength && buffer[position] == '\\' && buffer[position + 1] == '*')
+						{
+							this.skipGroup();
+						}
+						else
+						{
+							this.pushState();
+						}
+						break;
+					case '}':
+						this.popState();
+						break;
+					case '\\':
+						this.parseKeyword();
+						break;
+					case '\r':
+					case '\n':
+						break;
+					default:
+						switch (currentFormat.mode)
+						{
+							case NORMAL_MODE:
+								this.printString();
+								break;
+							case DEFINE_FONT_MODE:
+								position--;
+								this.defineFontName();
+								break;
+						}
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Skips a group up to its closing brace; the position is just past its opening brace.
+		/// </summary>
+		private void skipGroup()
+		{
+			int depth = 1;
+			while (position < bufferLength && depth > 0)
+			{
+				char ch = buffer[position++];
+				if (ch == '\\')
+				{
+					position++;
+				}
+				else if (ch == '{')
+				{
+					depth++;
+				}
+				else if (ch == '}')
+				{
+					depth--;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Reads a font name up to ';' (which is consumed) or a control character, and makes it the
+		/// font of the definition, keeping the character set given before it. The font is recorded
+		/// under the current id at the ';', so font tables without a group around each font work too.
+		/// </summary>
+		private void defineFontName()
+		{
+			StringBuffer name = new StringBuffer();
+			while (position < bufferLength)
+			{
+				char ch = buffer[position];
+				if (ch == '\\' || ch == '{' || ch == '}')
+				{
+					break;
+				}
+				position++;
+				if (ch == ';')
+				{
+					string fontName = name.ToString().Trim();
+					if (fontName.Length > 0)
+					{
+						Font font = currentFormat.font;
+						currentFormat.font = new Font(fontName, font.getSize(), font.getUnits(), font.getWeight(), font.getItalic(), font.getUnderline(), font.getStrikeout(), font.getCharacterSet(), 0);
+						fontMap.add(new Long(currentID), currentFormat.font);
+					}
+					return;
+				}
+				if (ch != '\r' && ch != '\n')
+				{
+					name.append(ch);
+				}
+			}
+		}
+
+		/// <summary>
 		/// Pushes the current state .
 		/// </summary>
 		/// @roseuid 36F49AAD0300
@@ -1532,6 +1638,58 @@ namespace com.renvonix.utils
 		}
 
 		/// <summary>
+		/// Reads the two hex digits of a \' escape at the current position. With print set and in
+		/// normal text, the byte (with the trail byte of a following \' escape when it leads a
+		/// double-byte character of the code page) is decoded in the code page and saved as text.
+		/// @param print Whether the character is text to keep.
+		/// </summary>
+		private void getHexCodes(bool print)
+		{
+			int value = this.readHexByte();
+			if (!print || currentFormat.mode != NORMAL_MODE)
+			{
+				return;
+			}
+			int pageId = (codepage == 0) ? 1252 : codepage;
+			sbyte[] bytes;
+			if (Kernel32.IsDBCSLeadByteEx(pageId, (sbyte)value) && position + 1 < bufferLength && buffer[position] == '\\' && buffer[position + 1] == '\'')
+			{
+				position += 2;
+				bytes = new sbyte[] {(sbyte)value, (sbyte)this.readHexByte()};
+			}
+			else
+			{
+				bytes = new sbyte[] {(sbyte)value};
+			}
+			string text;
+			try
+			{
+				text = System.Text.Encoding.GetEncoding(pageId).GetString((byte[])(System.Array)bytes);
+			}
+			catch (System.Exception)
+			{
+				// A code page that the runtime does not know leaves the byte as its Latin-1 character.
+				text = ((char)value).ToString();
+			}
+			this.saveTextRun(text);
+		}
+
+		/// <summary>
+		/// Reads two hex digits at the current position.
+		/// @exception InvalidHexException if either is not a hex digit.
+		/// </summary>
+		private int readHexByte()
+		{
+			if (position + 1 >= bufferLength || Character.digit(buffer[position], 16) < 0 || Character.digit(buffer[position + 1], 16) < 0)
+			{
+				throw new InvalidHexException(this);
+			}
+			int value = getHexValue(buffer[position]) * 16 + getHexValue(buffer[position + 1]);
+			position += 2;
+			return value;
+		}
+
+		/// <summary>
 		/// Handles the \' attribute.
 		/// @param param     
 		/// </summary>
@@ -2280,6 +2438,8 @@ namespace com.renvonix.utils
 			public  int internalLeading;
 			public  int externalLeading;
 			public  float CONVERSION_FACTOR;
+
+			internal Format format;
 
 			private RtfToMetafile outerInstance;
 

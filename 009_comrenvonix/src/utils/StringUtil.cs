@@ -16,8 +16,8 @@ namespace com.renvonix.utils
         /// Both arrays are read by randomName only. It takes 5 entries from vowel and 21 from
         /// consonant, so the arrays need at least that many.
         /// </summary>
-        public static readonly char[] vowel;
-        public static readonly char[] consonant;
+        public static readonly char[] vowel = { 'a', 'e', 'i', 'o', 'u' };
+        public static readonly char[] consonant = { 'b', 'c', 'd', 'f', 'g', 'h', 'j', 'k', 'l', 'm', 'n', 'p', 'q', 'r', 's', 't', 'v', 'w', 'x', 'y', 'z' };
         [com.ms.vjsharp.cor.JavaFlags(25)]
         public static string capitalize(string s)
         {

@@ -137,7 +137,7 @@ namespace com.renvonix.utils
 
 		[cor.JavaFlags(32778)]
 
-		private static java.lang.Class nr;
+		private static java.lang.Class nr = java.lang.Class.FromType(typeof(SystemActivityHook));
 
 		private java.io.File dllFile = null;
 

@@ -1,8 +1,6 @@
 using System;
 namespace com.renvonix.utils
 {
-	using Selection = com.renvonix.utils.Selection;
-	using ISelectionContext = com.renvonix.utils.ISelectionContext;
 
 	public partial class TestSelection
 	{
@@ -96,6 +94,13 @@ namespace com.renvonix.utils
 			lSelection.clear();			
 			
 			pause("...");
+		}
+
+		/// <summary>Prints the prompt and waits for Enter.</summary>
+		public static void pause(System.String prompt)
+		{
+			System.Console.Out.WriteLine(prompt);
+			System.Console.In.ReadLine();
 		}
 	}
 	/// <summary>

@@ -213,12 +213,12 @@ namespace com.renvonix.utils
 		/// Static and shared by every pool, keyed by thread, so all access goes through a lock on
 		/// the map itself.
 		/// </summary>
-		private static readonly com.fenvovio.jgl.HashMap threadPropertyMap;
+		private static readonly com.fenvovio.jgl.HashMap threadPropertyMap = new com.fenvovio.jgl.HashMap();
 		/// <summary>
 		/// Threads that are running a job in any pool; getActiveThreadInfo and
 		/// getTotalActiveThreadCount read from it.
 		/// </summary>
-		private static readonly com.fenvovio.jgl.HashSet allActiveThreadSet;
+		private static readonly com.fenvovio.jgl.HashSet allActiveThreadSet = new com.fenvovio.jgl.HashSet();
 		private readonly java.lang.ThreadGroup threadGroup;
 		private readonly com.fenvovio.jgl.HashSet activeThreads;
 		private readonly com.fenvovio.jgl.DList availableThreads;

@@ -15,7 +15,7 @@ namespace com.renvonix.utils
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(0x800A)]
-		private static java.lang.Class classLock;
+		private static java.lang.Class classLock = java.lang.Class.FromType(typeof(TimeFormatter));
 		/// <summary>
 		/// Formats the date part with the Win32 date formatter under the current Localizer locale,
 		/// into a 260-character buffer.

@@ -537,6 +537,23 @@ namespace com.renvonix.acis
 			}
 		}
 		
+		/// <summary>
+		/// The kernel's sub-state of the entity, read like its state.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(8)]
+		public static int getSubStateIDForEntity(ACISPartAdapter part, int entity)
+		{
+			try
+			{
+				int tempInt = part.getPart().entityGetSubState(entity);
+				return tempInt;
+			}
+			catch (System.Exception ex)
+			{
+				throw new ACISRuntimeException(ex);
+			}
+		}
+		
 		[com.ms.vjsharp.cor.JavaFlags(8)]
 		public static int getTimeStampForEntity(ACISPartAdapter part, int entity)
 		{

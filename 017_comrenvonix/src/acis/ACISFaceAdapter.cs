@@ -1117,6 +1117,13 @@ public sealed class ACISFaceAdapter : Face, IACISEntityAdapter
         return fullCircle;
     }
 
+    /// <summary>A cylindrical face that goes all the way round its axis.</summary>
+    public override bool isFullCylinder()
+    {
+        bool fullCylinder = isCylindrical() && hasFullCircle(null);
+        return fullCylinder;
+    }
+
     /// <summary>
     /// A failing kernel call reports area 0, which cannot be told apart from a degenerate face.
     /// </summary>

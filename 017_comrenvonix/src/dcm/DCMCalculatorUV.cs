@@ -210,6 +210,22 @@ namespace com.renvonix.dcm
 			return flag;
 		}
 
+		/// <summary>
+		/// The value of a constant expression such as "2*3+1", parsed as
+		/// CALCULATEDCONSTANTVALUE = expression (the constant then holds minus the value); null when
+		/// the text is not such an expression, for example when it names a variable.
+		/// </summary>
+		public override java.lang.Double evaluateExpression(string expression)
+		{
+			allowExtraVariables = false;
+			parser.parse(new StringBuffer(CONSTANT_EXPRESSION_NAME).append(" = ").append(expression).ToString());
+			if (!parser.isLinear() || parser.getLinearTerms().size() != 1)
+			{
+				return null;
+			}
+			return new java.lang.Double(-parser.getConstant());
+		}
+
 		public override BSplineCurveUV createBSplineByInterpolation(double[] points, int degree, VectorUV slopeAtStart, VectorUV slopeAtEnd, VectorUV curvatureAtStart, VectorUV curvatureAtEnd)
 		{
 			DCMCalculatorUV dCMCalculatorUV = this;

@@ -219,6 +219,11 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
+		public virtual short entityGetSubState(int entity)
+		{
+			return 0;
+		}
+
 		public virtual int entityGetTangentEdges(int entity, int edgeList)
 		{
 			return 0;

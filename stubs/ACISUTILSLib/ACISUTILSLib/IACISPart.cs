@@ -48,6 +48,7 @@ namespace ACISUTILSLib
 		int entityGetPointRelation(int face, double pointX, double pointY, double pointZ);
 		int entityGetShells(int entity, int shellList);
 		short entityGetState(int entity);
+		short entityGetSubState(int entity);
 		int entityGetTangentEdges(int entity, int edgeList);
 		int entityGetTimeStamp(int entity);
 		int entityGetTopologyForStateID(int sourceEntityHandle, int p1, int size, ref int idArray, bool sectionViewData, ref System.Array objectListArray, ref System.Array geomTypeArray, ref System.Array objectTransformedListArray, ref System.Array dirArray);

@@ -374,7 +374,7 @@ namespace com.renvonix.addon.client
                             subMenusCount = subMenusUpperBound - subMenusLowerBound + 1;
                             System.Type arr;
                             System.Array arrayInstance;
-                            arr = java.lang.Integer.TYPE.ToType();
+                            arr = java.lang.Class.ToType(java.lang.Integer.TYPE);
                             int[] rankLengths = new int[1];
                             rankLengths[0] = subMenusCount;
                             int[] loBounds = new int[1];
@@ -419,6 +419,23 @@ namespace com.renvonix.addon.client
             System.Object o = (AddOnInvokeInvoker) Marshal.GetDelegateForFunctionPointer(new System.IntPtr(this.invokeFunctionPointer), typeof(AddOnInvokeInvoker));
             AddOnInvokeInvoker invoker = (AddOnInvokeInvoker) o;
             invoker.Invoke(new System.IntPtr(hwnd), new System.IntPtr(pAutomationHook), sessionName, this.isLicensed, 0, 0);
+        }
+
+        /// <summary>
+        /// Frees the add-on's DLL. Its entry points and interface go with it, and the cleared
+        /// module handle makes getLoaded report it unloaded.
+        /// </summary>
+        public virtual void doUnload()
+        {
+            Kernel32.FreeLibrary(this.moduleHandle);
+            this.moduleHandle = 0;
+            this.loadFunctionPointer = 0;
+            this.invokeFunctionPointer = 0;
+            this.unloadFunctionPointer = 0;
+            this.getAddonInterfaceFunctionPointer = 0;
+            this.fileImportFunctionPointer = 0;
+            this.fileExportFunctionPointer = 0;
+            this.addOnInterface = null;
         }
 
         public virtual System.Boolean doWarnUnload(Control parent, System.Boolean force)

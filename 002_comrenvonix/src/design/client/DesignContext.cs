@@ -1553,7 +1553,7 @@ namespace com.renvonix.design.client
 				if (versionRef != null && !versionRef.isTemporaryReference())
 				{
 					RepositoryIdentifier id = versionRef.getRepositoryIdentifier();
-					if ((id.type == RepositoryIdentifier_Fields.FILE) && RepositoryProviderManager.getSingleton().isWindowsFileReference(ClientContext.getSingleton().getUserContext(), versionRef))
+					if ((id.type == RepositoryIdentifier.TYPE_FILE_SYSTEM) && RepositoryProviderManager.getSingleton().isWindowsFileReference(ClientContext.getSingleton().getUserContext(), versionRef))
 					{
 						RepositoryContext.getSingleton().checkInItem(versionRef, true);
 					}

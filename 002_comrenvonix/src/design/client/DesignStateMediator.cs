@@ -8,6 +8,7 @@ using com.fenvovio.jgl;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.engineering;
 
+using Container = com.fenvovio.jgl.Container;
 namespace com.renvonix.design.client
 {
 	/// <summary>
@@ -376,6 +377,36 @@ namespace com.renvonix.design.client
 		{
 			Sequence array = new Array();
 			return array;
+		}
+
+		/// <summary> Adds a state for a new operation built from this mediator, with the parameter
+		/// changes of the current transaction. </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual void applyNewOperation()
+		{
+			((IDesignSessionReplicated) getSession()).newCurrentState(getCurrentTransaction(), newDesignOperation(), getName());
+		}
+
+		/// <summary> As applyNewOperation, with the new state shown as a shaded preview. </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual void applyNewPreviewOperation()
+		{
+			((IDesignSessionReplicated) getSession()).newCurrentPreviewState(getCurrentTransaction(), newDesignOperation(), getName());
+		}
+
+		/// <summary> Replaces the operation of the current state by one built from this mediator;
+		/// the session keeps the old one for undo. </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual void modifyCurrentOperation()
+		{
+			((IDesignSessionReplicated) getSession()).modifyCurrentState(getCurrentTransaction(), newDesignOperation(), getName(), true);
+		}
+
+		/// <summary> As modifyCurrentOperation; unless isApply, the state stays a shaded preview. </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual void modifyCurrentPreviewOperation(bool isApply)
+		{
+			((IDesignSessionReplicated) getSession()).modifyCurrentPreviewState(getCurrentTransaction(), newDesignOperation(), getName(), true, isApply);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]

@@ -1,3 +1,4 @@
+using static com.renvonix.design.IRenvonixMatingsConstants;
 using com.fenvovio.jgl;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
@@ -378,7 +379,7 @@ namespace com.renvonix.design.client
 		public DraftSketchMediator(DesignContext context, java.lang.Class validClass) : base(context, validClass)
 		{
 		}
-		public override AngleUV getActualDraftAngle()
+		public virtual AngleUV getActualDraftAngle()
 		{	AngleUV u;
 			if (this.draftAngle == null)
 			{	u = AngleUV.ZERO;
@@ -388,7 +389,7 @@ namespace com.renvonix.design.client
 			}
 			return u;
 		}
-		public override IAngleParameter getDraftAngle()
+		public virtual IAngleParameter getDraftAngle()
 		{	this.setParameters();
 			IAngleParameter u = this.draftAngle;
 			return u;
@@ -514,7 +515,7 @@ namespace com.renvonix.design.client
 			base.terminate();
 		}
 	}
-	public class EditMatingMediator : OperationMediator, IRenvonixMatingsConstants
+	public class EditMatingMediator : OperationMediator
 	{	public static string POPUPATTEMPTED = "POPUPATTEMPTED";
 		public static AngleUV defaultAngle = AngleUV.DEG0;
 		private bool fixMemberDuringEvaluate;

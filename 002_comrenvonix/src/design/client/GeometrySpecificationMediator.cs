@@ -344,13 +344,13 @@ namespace com.renvonix.design.client
             }
         }
 
-        override protected ITopologyOperation newOperation()
+        public override ITopologyOperation newOperation()
         {
             ITopologyOperation operation = null;
             return operation;
         }
 
-        override protected IDesignOperation newDesignOperation()
+        public override IDesignOperation newDesignOperation()
         {
             // Parameters are settled before the operation is built. Hidden ones leave the session
             // and visible ones have their values remembered in lastOffset and lastAngle. Both
@@ -372,7 +372,7 @@ namespace com.renvonix.design.client
             geometryProducer = null;
         }
 
-        override protected void updateCurrentOperation()
+        public override void updateCurrentOperation()
         {
             // This assumes the current operation is a geometry operation. Only associated geometry
             // triggers a rebuild of the picks.
@@ -413,14 +413,14 @@ namespace com.renvonix.design.client
             return returnValue;
         }
 
-        override protected void onActivate()
+        public override void onActivate()
         {
             base.onActivate();
             setLocalParameters();
             getContext().addCurrentSelectionObserver(rebroadcaster);
         }
 
-        override protected void onDeactivate()
+        public override void onDeactivate()
         {
             // Deactivation returns the remembered angle and offset to their defaults of zero,
             // clears both reversed flags and every pick, and forgets the edited geometry.

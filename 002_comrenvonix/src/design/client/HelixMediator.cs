@@ -605,6 +605,16 @@ namespace com.renvonix.design.client {
 		/// getCurrentOperation is assumed non-null here, since its operator is read without a
 		/// check.
 		/// </summary>
+		/// <summary>
+		/// The helix winds about the chosen line of its own sketch, with the parameters and
+		/// choices held here.
+		/// </summary>
+		public override ITopologyOperation newOperation()
+		{
+			IRemoteAxisProducerXYZ axis = getSession().newSketchLineAxisProducer(getSketch(), selectedAxis);
+			return getFactory().newHelixOperation(getOperator(), getSketch(), axis, heightParameter, pitchParameter, revolutionsParameter, pitchRatioParameter, pitchEndParameter, taperParameter, startTransitionAngleParameter, startFlatAngleParameter, endTransitionAngleParameter, endFlatAngleParameter, clockwise, reverse, parallelOrientation, helixType, pitchType, startConditionType, endConditionType);
+		}
+
 		public override void updateCurrentOperation()
 		{
 			IHelixOperation b;

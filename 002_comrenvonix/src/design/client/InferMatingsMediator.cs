@@ -1,3 +1,4 @@
+using static com.renvonix.design.IRenvonixMatingsConstants;
 namespace com.renvonix.design.client {
     using System;
     using com.ms.vjsharp.cor;
@@ -18,7 +19,7 @@ namespace com.renvonix.design.client {
     
     [JavaInterfacesAttribute("3;com/renvonix/dcm/IDCM3Constants;com/renvonix/design/IRenvonixMatingsConstants;co" +
         "m/renvonix/design/client/IMatingInferenceFactory;")]
-    public class InferMatingsMediator : ParameterMediator, com.renvonix.dcm.IDCM3Constants, IRenvonixMatingsConstants, IMatingInferenceFactory {
+    public class InferMatingsMediator : ParameterMediator, com.renvonix.dcm.IDCM3Constants, IMatingInferenceFactory {
         
         public static com.renvonix.geometry.AngleUV defaultAngle;
         

@@ -299,6 +299,12 @@ namespace com.renvonix.design.client
             }
         }
         
+        /// <summary>The plane of the base sketch, in which its figure's UV extents lie; null without a sketch.</summary>
+        public PlaneXYZ getSketchPlane()
+        {
+            return baseSketch == null ? null : baseSketch.getPlane();
+        }
+
         public IDesignSketch getBaseSketch()
         {
             IDesignSketch returnValue = baseSketch;
@@ -334,7 +340,7 @@ namespace com.renvonix.design.client
             {
                 IDesignState tempState = (IDesignState)((java.util.Enumeration)iterator).nextElement();
                 System.Object operation = tempState.getOperation();
-                if (operation is IBaseCatalogFeatureOperation)
+                if (operation is com.renvonix.design.SM.IBaseCatalogFeatureOperation)
                 {
                     // catalog feature operations are skipped
                 }

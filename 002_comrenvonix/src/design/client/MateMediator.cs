@@ -1,3 +1,4 @@
+using static com.renvonix.design.IRenvonixMatingsConstants;
 using System;
 
 using com.ms.vjsharp.cor;
@@ -16,7 +17,7 @@ using com.renvonix.utils;
 namespace com.renvonix.design.client
 {
 	[JavaInterfaces("1;com/renvonix/design/IRenvonixMatingsConstants;")]
-	public class MateMediator:OperationMediator, IRenvonixMatingsConstants
+	public class MateMediator:OperationMediator
 	{
 		public const char SYSTEM_TOKEN = '§';
 		public static com.renvonix.geometry.AngleUV defaultAngle;

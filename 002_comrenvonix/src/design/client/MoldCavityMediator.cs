@@ -6,6 +6,7 @@ using com.fenvovio.jgl;
 using java.lang;
 using java.util;
 
+using Container = com.fenvovio.jgl.Container;
 namespace com.renvonix.design.client
 {
 	/// <summary>

@@ -251,7 +251,7 @@ public class PartInstance : DesignInstance {
 		Sequence availableDesignSurfaces = forPart.getAvailableDesignSurfaces(true);
 		// Only the count is compared. A rebuild is forced by setting the Required flag, because
 		// updateSurfaces does nothing without it.
-		if (availableDesignSurfaces.size() != surfaceInstances.size()) {
+		if (availableDesignSurfaces.size() != this.surfaceInstances.size()) {
 			updateSurfacesRequired = true;
 			updateSurfaces(availableDesignSurfaces);
 		}

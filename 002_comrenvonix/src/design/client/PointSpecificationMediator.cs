@@ -127,7 +127,7 @@ namespace com.renvonix.design.client
 		/// <summary>
 		/// @see ParameterMediator#removeParameters
 		/// </summary>
-		public override void removeParameters()
+		protected override void removeParameters()
 		{
 			base.removeParameters();
 			GeometryInfoHolder holder;
@@ -150,7 +150,7 @@ namespace com.renvonix.design.client
 		/// <summary>
 		/// @see ParameterMediator#setLocalParameters
 		/// </summary>
-		public override void setLocalParameters()
+		protected override void setLocalParameters()
 		{
 			base.setLocalParameters();
 			IDesignAssociatedGeometry currentGeometry = getCurrentGeometry();

@@ -98,7 +98,7 @@ namespace com.renvonix.design.client
 		/// selection exists.</p>
 		///
 		/// </returns>
-		public override IDesignSketch getSketch()
+		public virtual IDesignSketch getSketch()
 		{
             Selection rebroadcastSelection = rebroadcaster.getRebroadcastSelection();
             // A sketch is only taken up when exactly one element is selected. Zero or several

@@ -35,7 +35,7 @@ namespace com.renvonix.design.client
         }
 
         [JavaFlags(17)]
-        public sealed override IDoubleParameter getInsideOffset()
+        public IDoubleParameter getInsideOffset()
         {
             // The offset parameters are created lazily through setParameters, so this call must
             // come first or the field may still be null.
@@ -45,7 +45,7 @@ namespace com.renvonix.design.client
         }
 
         [JavaFlags(17)]
-        public sealed override IDoubleParameter getOutsideOffset()
+        public IDoubleParameter getOutsideOffset()
         {
             setParameters();
             IDoubleParameter result = outsideOffset;
@@ -60,7 +60,7 @@ namespace com.renvonix.design.client
         }
 
         [JavaFlags(17)]
-        public sealed override bool isThin()
+        public bool isThin()
         {
             bool result = thin;
             return result;

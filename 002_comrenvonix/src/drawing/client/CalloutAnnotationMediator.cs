@@ -199,6 +199,12 @@ namespace com.renvonix.drawing.client
 			{
 				this.mediator = mediator;
 			}
+
+			/// <summary>BOM item numbers are whole numbers written as text; they sort by value, so "2" comes before "10".</summary>
+			public virtual bool execute(object first, object second)
+			{
+				return java.lang.Integer.parseInt((string) first) < java.lang.Integer.parseInt((string) second);
+			}
 		}
 	}
 }

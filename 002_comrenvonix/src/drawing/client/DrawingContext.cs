@@ -339,7 +339,7 @@ public class DrawingContext : EngineeringContext, IDrawingContext
             {
                 ViewPartInstance partInstance = 
                     (ViewPartInstance)objectToTest;
-                DrawingInstance drawingInstance = 
+                IDrawingView drawingInstance = 
                     partInstance.getView();
                 
                 IDrawingView drawingView = 
@@ -351,7 +351,7 @@ public class DrawingContext : EngineeringContext, IDrawingContext
             {
                 ViewAssemblyInstance assemblyInstance = 
                     (ViewAssemblyInstance)objectToTest;
-                DrawingInstance drawingInstance = 
+                IDrawingView drawingInstance = 
                     assemblyInstance.getView();
                 
                 IDrawingView drawingView = 
@@ -1139,29 +1139,29 @@ public class DrawingContext : EngineeringContext, IDrawingContext
         {
             object lastSelection = null;
             bool noPreselect = true;
-            Observation observations = ((IDrawingEvent) argument).getObservations();
+            ObservationSummary observations = ((IDrawingEvent) argument).getObservations();
 	            
             for (ForwardIterator e = observations.getAllNotes().start(); !e.atEnd(); ) 
             {
                 ObservationNote note = (ObservationNote) e.nextElement();
                 object @object = note.getObject();
                 
-                if ( note.type == ObservationNote.PERHAPS_SELECTION_CHANGED )
+                if ( note.type == ObservationNote.SELECT )
                 {
                     clearSelection(false);
                     lastSelection = null;
                     continue;
                 }
-                if ( note.type != ObservationNote.OBJECT_REMOVED
-                     && note.type != ObservationNote.OBJECT_CHANGED
-                     && note.type != ObservationNote.OBJECT_ADDED )
+                if ( note.type != ObservationNote.REMOVE
+                     && note.type != ObservationNote.MODIFY
+                     && note.type != ObservationNote.ADD )
                 {
                     continue;
                 }
                 
                 // Note: uses .equals for string comparison of Adjectives
                 // don't preselect if a transform is occurring for blocks or annotations
-                if ( note.type == ObservationNote.OBJECT_REMOVED ) 
+                if ( note.type == ObservationNote.REMOVE ) 
                 {
                     if ( @object is IAnnotationHolder) 
                     {
@@ -1169,7 +1169,7 @@ public class DrawingContext : EngineeringContext, IDrawingContext
                     }
                 }
                 // removed objects are also run through the change checks
-                if ( note.type != ObservationNote.OBJECT_ADDED ) 
+                if ( note.type != ObservationNote.ADD ) 
                 {
                     if ( @object is IBlockDimension) 
                     {
@@ -1205,7 +1205,7 @@ public class DrawingContext : EngineeringContext, IDrawingContext
                         }
                     }
                 }
-                if ( note.type == ObservationNote.OBJECT_ADDED && @object is IDrawingSheet ) 
+                if ( note.type == ObservationNote.ADD && @object is IDrawingSheet ) 
                 {
 	                activeDrawingSheetIndex = 
 		                getDrawing().getSheets().indexOf( @object);
@@ -1272,7 +1272,7 @@ public class DrawingContext : EngineeringContext, IDrawingContext
      * (non-Javadoc)
      * @see com.renvonix.client.ClientContext#dumpCurrentSelection(java.lang.String)
      */
-    public override void dumpCurrentSelection(string label) 
+    public virtual void dumpCurrentSelection(string label) 
     { 
         dumpSelection(label, this.getCurrentSelection());
     }

@@ -1,3 +1,4 @@
+using static com.renvonix.constraint.IConstraintTypesUV;
 using System;
 using com.renvonix.constraint;
 using com.renvonix.executive.locale;
@@ -17,7 +18,7 @@ namespace com.renvonix.engineering.client
 	/// and reports how fully the design is defined. Constraint types are single-bit flags combined
 	/// into int masks.
 	/// </summary>
-	public class BlockConstraintsMediator : BlockIntersectionMediator, IConstraintTypesUV
+	public class BlockConstraintsMediator : BlockIntersectionMediator
 	{
 		private bool forceToCommit;
 

@@ -427,7 +427,7 @@ namespace com.renvonix.engineering.client
 			return retVal;
 		}
 		
-		public override ISketchConstraintSession getSketchConstraintSession()
+		public virtual ISketchConstraintSession getSketchConstraintSession()
 		{
 			ISketchConstraintSession retVal = (ISketchConstraintSession) session;
 			return retVal;

@@ -53,7 +53,7 @@ namespace com.renvonix.engineering.client
             context.addCurrentSelectionObserver(this.inhabitantsRebroadcaster);
         }
 
-        public override void update(java.util.Observable observable, System.Object argument)
+        public virtual void update(java.util.Observable observable, System.Object argument)
         {
             // Every change reported by the context is passed on to this mediator's own observers
             // with the same argument.

@@ -1,3 +1,4 @@
+using static com.renvonix.constraint.IConstraintTypesUV;
 using com.renvonix.constraint;
 using com.renvonix.executive.locale;
 using com.renvonix.geometry;
@@ -5,7 +6,7 @@ using com.fenvovio.jgl;
 
 namespace com.renvonix.engineering.client
 {
-public class Constraints2DMediator : BlockIntersectionMediator, IConstraintTypesUV
+public class Constraints2DMediator : BlockIntersectionMediator
 {
   private int constraintType;
   private Sequence entities;

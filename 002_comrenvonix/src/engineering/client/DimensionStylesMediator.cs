@@ -916,7 +916,7 @@ namespace com.renvonix.engineering.client {
             return dualDims;
         }
         /// <summary> Discards all of the mediator's unsaved changes.</summary>
-        protected internal override void  cancelPendingChanges(){
+        public override void  cancelPendingChanges(){
             base.cancelPendingChanges();
             clearMembers();
         }
@@ -1020,7 +1020,7 @@ namespace com.renvonix.engineering.client {
         /// <summary> Copies all the current properties of the current style into the provided Profile using the
         /// given prefix.
         /// </summary>
-        protected internal override void  setPrefixedProperties(Profile properties, string prefix){
+        public override void  setPrefixedProperties(Profile properties, string prefix){
             // Only the current style is written, not every style.
             currentWorkspaceDimStyle.setPrefixedProperties(properties, prefix);
         }
@@ -1032,7 +1032,7 @@ namespace com.renvonix.engineering.client {
         /// so unlike other mediators, it does not have a user-visible check for
         /// compatible changes or a "~Incompatible~Blah" method to indicate
         /// incompatible changes.</summary>
-        protected internal override void  commitPendingChanges(){
+        public override void  commitPendingChanges(){
             // Without a visitor nothing is committed, but the pending state is still cleared.
             if (mediatorCommitVisitor != null){
                 mediatorCommitVisitor.commit(this);

@@ -137,7 +137,7 @@ namespace com.renvonix.engineering.client
         /// the caller's thread. Otherwise it is handed to the broker, and the synchronized
         /// internalUpdate runs on the broker's thread.
         /// </summary>
-        public sealed override void update(IRemoteObservable observable, Object argument)
+        public void update(IRemoteObservable observable, Object argument)
         {
             //we need to have a method that doesn't require synchronized so that this method
             //is not blocked by a problem in the virtual machine.
@@ -153,13 +153,13 @@ namespace com.renvonix.engineering.client
             }
         }
 
-        public override bool preprocessException(java.lang.Throwable exception)
+        public virtual bool preprocessException(java.lang.Throwable exception)
         {
             bool result = false;
             return result;
         }
 
-        public override CollaborationContextHolder getCollaborationContextHolder()
+        public virtual CollaborationContextHolder getCollaborationContextHolder()
         {
             CollaborationContextHolder result = collaborationContextHolder;
             return result;
@@ -608,7 +608,7 @@ namespace com.renvonix.engineering.client
             return result;
         }
     
-        public sealed override MeasurementParser getAngleParser()
+        public MeasurementParser getAngleParser()
         {
             MeasurementParser result = angleParser;
             return result;
@@ -708,7 +708,7 @@ namespace com.renvonix.engineering.client
             return result;
         }
 
-        public override MeasurementParser getDistanceParser()
+        public virtual MeasurementParser getDistanceParser()
         {
             MeasurementParser result = distanceParser;
             return result;

@@ -13,6 +13,8 @@ namespace com.renvonix.engineering.client
 
     public partial class ExportFileMediator
     {
+        /// <summary>The save format of the program's own files, the session type a new session starts with.</summary>
+        public const int NATIVE = 1;
         public const String EXTENSION_SAT = ".sat";
         public const String EXTENSION_STP = ".stp";
         public const String EXTENSION_IGS = ".igs";

@@ -4,6 +4,7 @@ using System;
 
 namespace com.renvonix.engineering.client
 {
+	using Array = com.fenvovio.jgl.Array;
 	using CircularArcUV = com.renvonix.geometry.CircularArcUV;
 	using FigureUV = com.renvonix.geometry.FigureUV;
 	using IntersectionHolderUV = com.renvonix.geometry.IntersectionHolderUV;

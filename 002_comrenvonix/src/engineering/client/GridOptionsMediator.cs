@@ -1,3 +1,4 @@
+using static com.renvonix.constraint.IConstraintTypesUV;
 namespace com.renvonix.engineering.client {
 	
 	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
@@ -12,7 +13,7 @@ namespace com.renvonix.engineering.client {
 	/// profile keys are read and written.
 	/// </summary>
 	[JavaInterfaces("1;com/renvonix/constraint/IConstraintTypesUV;")]
-	public class GridOptionsMediator : com.renvonix.client.ProfileMediator, com.renvonix.constraint.IConstraintTypesUV {
+	public class GridOptionsMediator : com.renvonix.client.ProfileMediator {
 		public const System.String GRID_OPTIONS_PROFILE_KEY = "Grid";
 		public const System.String GRID_SIZE_USPACING = "USpacing";
 		public const System.String GRID_SIZE_VSPACING = "VSpacing";

@@ -1,3 +1,4 @@
+using static com.renvonix.constraint.IConstraintTypesUV;
 namespace com.renvonix.engineering.client {
 	
 	using JavaInterfaces = com.ms.vjsharp.cor.JavaInterfacesAttribute;
@@ -12,7 +13,7 @@ namespace com.renvonix.engineering.client {
 	/// after setChanged is called.
 	/// </summary>
 	[JavaInterfaces("1;com/renvonix/constraint/IConstraintTypesUV;")]
-	public class ImportOptionsMediator : com.renvonix.client.ProfileMediator, com.renvonix.constraint.IConstraintTypesUV {
+	public class ImportOptionsMediator : com.renvonix.client.ProfileMediator {
 		public const System.String INTEROPERABILITY_OPTIONS_PROFILE_KEY = "ImportFileOptions";
 		public const System.String INTEROPERABILITY_HEAL = "Heal";
 		public const System.String INTEROPERABILITY_TOLERANT = "Make Tolerant";

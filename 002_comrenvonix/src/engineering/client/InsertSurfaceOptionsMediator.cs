@@ -1,3 +1,4 @@
+using static com.renvonix.constraint.IConstraintTypesUV;
 using System;
 using com.ms.vjsharp;
 using com.ms.vjsharp.cor;
@@ -9,9 +10,7 @@ using com.renvonix.engineering;
 using com.renvonix.geometry;
 using com.renvonix.constraint;
 using com.renvonix.repository.client;
-using com.renvonix.ui;
 using com.renvonix.addon;
-using com.renvonix.addon.ui;
 
 using java.io;
 namespace com.renvonix.engineering.client
@@ -20,7 +19,7 @@ namespace com.renvonix.engineering.client
 	/// 
 	/// </summary>
 	[JavaInterfaces("1;com/renvonix/constraint/IConstraintTypesUV;")]
-	public class InsertSurfaceOptionsMediator : ProfileMediator, IConstraintTypesUV
+	public class InsertSurfaceOptionsMediator : ProfileMediator
 	{		
 		/// <summary>
 		/// Profile section name passed to the base mediator; the keys below are stored under it, so

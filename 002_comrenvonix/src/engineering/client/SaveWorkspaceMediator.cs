@@ -1540,7 +1540,7 @@ namespace com.renvonix.engineering.client
 				{
 					ReferenceParser parser = new ReferenceParser(lastSavedFolderRef);
 					RepositoryIdentifier identifier = parser.getRepositoryIdentifier();
-					if (identifier.type == RepositoryIdentifier.FSM_IDENTIFIER)
+					if (identifier.type == RepositoryIdentifier.TYPE_FILE_SYSTEM)
 					{
 						Integer lastSaveTab = new Integer(FILE_TAB);
 						this.mruHelper.setValueInOthersKey("lastSaveTab", lastSaveTab.ToString());

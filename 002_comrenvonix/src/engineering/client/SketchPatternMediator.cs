@@ -4,6 +4,7 @@ using com.renvonix.client;
 using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.utils;
+using Array = com.fenvovio.jgl.Array;
 namespace com.renvonix.engineering.client
 {
 	/// <summary> Mediator for editing the parameters of a pattern and its shape.

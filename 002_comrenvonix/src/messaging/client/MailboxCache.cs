@@ -12,6 +12,11 @@ namespace com.renvonix.messaging.client{
 	*/
 	public partial class MailboxCache : com.renvonix.utils.IExtendedObserver
 	{
+		private const string PARENT_DIRECTORY = "..";
+		private const string MESSAGE_FILE_EXTENSION = ".msg";
+		private CachedMailbox rootMailbox;
+		private string cachePath;
+
 		//$ Establish the mailbox cache.
 		public MailboxCache() {
 			try {
@@ -637,6 +642,8 @@ namespace com.renvonix.messaging.client{
 		/* inner class */
 		private partial class CachedMailbox : Mailbox
 		{
+			private MailboxCache owner;
+			private bool mailboxSynchronized;
 			/* synchronized mailbox (used to be on the outer class and update of cache was global) */
 			public CachedMailbox(MailboxCache cache, CachedMailbox parent, string name) : base(parent, name) {
 				owner = cache;

@@ -29,6 +29,7 @@ namespace com.renvonix.messaging.client
 		private const string AUDIT_CLIENT_MAIL_MESSAGES_RECEIVED = "Client Mail Messages Received";
 		private const string AUDIT_CLIENT_MAIL_MESSAGES_SENT = "Client Mail Messages Sent";
 		private bool mailboxVisitedAfterNewMessage;
+		private MailboxCache mailboxCache;
 		private ClientContext clientContext;
 		private Array receivedMessageListeners;
 		private Array mailboxMessageListeners;

@@ -2128,7 +2128,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		// The separator is appended so that a sibling such as "binaries2" does not match the
 		// "binaries" prefix. The comparison ignores case, as Windows paths do.
 		string basePath = directory.getCanonicalPath() + File.separator;
-		return file.getCanonicalPath().StartsWith(basePath, System.StringComparison.OrdinalIgnoreCase);
+		return file.getCanonicalPath().StartsWith(basePath, global::System.StringComparison.OrdinalIgnoreCase);
 	}
 	/// <summary>Resets all items in a folder to the new image. </summary>
 

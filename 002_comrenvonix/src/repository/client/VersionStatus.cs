@@ -280,6 +280,16 @@ namespace com.renvonix.repository.client
 			this.status = status;
 		}
 		
+		/// <summary> Sets the version in use and its status; the parser reads the new actual
+		/// reference, and there is none when actual is null.
+		/// </summary>
+		public virtual void  setActual(RepositoryVersionReference actual, int status)
+		{
+			this.actual = actual;
+			this.status = status;
+			parser = actual == null ? null : new ReferenceParser(actual.getItemReference());
+		}
+		
 		/// <returns> a string representation of the object.
 		/// </returns>
 		public  override System.String ToString()

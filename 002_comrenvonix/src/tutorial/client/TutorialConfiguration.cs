@@ -22,6 +22,10 @@ namespace com.renvonix.tutorial.client {
         /// user file.
         /// </summary>
         private bool isStandard;
+        public virtual int getSchemaVersion() {
+            return java.lang.Integer.parseInt(schemaVersion);
+        } //getSchemaVersion
+
         public TutorialConfiguration(bool isStandard) : base() {
             schemaVersion = @"1";
             this.isStandard = isStandard;

@@ -18,9 +18,13 @@ namespace com.renvonix.tutorial.client {
     /// </summary>
     public class TutorialManifest : XMLSerializable {
         /// <summary>
-        /// Read from the manifest but never parsed or exposed by the code shown.
+        /// Read from the manifest; getManifestVersion gives it as a number.
         /// </summary>
         private string manifestVersion;
+
+        public virtual int getManifestVersion() {
+            return java.lang.Integer.parseInt(manifestVersion);
+        } //getManifestVersion
         [MethodImpl(MethodImplOptions.Synchronized)]
         public override void deserialize() {
             TutorialManifest thisTutorialConfig = this;

@@ -114,7 +114,7 @@ namespace com.renvonix.BOM.app
 
   public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
   {
-    com.renvonix.ui.ProfilePrototype result;
+    com.renvonix.utils.ProfilePrototype result;
     result = com.renvonix.BOM.app.BOMProfilePrototype.getSingleton();
     return result;
   }

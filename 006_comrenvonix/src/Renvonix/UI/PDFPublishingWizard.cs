@@ -2,6 +2,8 @@ using com.ms.vjsharp.util;
 using com.ms.wfc.app;
 using com.fenvovio.jgl;
 using System;
+using StandardDialog = com.renvonix.ui.StandardDialog;
+using StandardPage = com.renvonix.ui.StandardPage;
 
 namespace Renvonix.UI
 {
@@ -64,7 +66,7 @@ namespace Renvonix.UI
             {
                 // Failures are logged and reported through exceptionDuringRegEdit[0] instead of
                 // being thrown, so the caller decides whether to continue printing.
-                Renvonix.Utils.ApplicationContext.log(ex.ToString());
+                com.renvonix.utils.ApplicationContext.log(ex.ToString());
                 exceptionDuringRegEdit[0] = true;
             }
             return oldRegValues;
@@ -105,7 +107,7 @@ namespace Renvonix.UI
             }
             catch (Exception ex)
             {
-                Renvonix.Utils.ApplicationContext.log(ex.ToString());
+                com.renvonix.utils.ApplicationContext.log(ex.ToString());
             }
         }
 
@@ -113,7 +115,7 @@ namespace Renvonix.UI
         {
             // this method displays a SimpleListBoxPage dialog ..Just to tell user as to which parts are defective ..
             // the names of the defective parts are being passed as an array ...
-            Renvonix.Design.App.SimpleListBoxPage dialog = new Renvonix.Design.App.SimpleListBoxPage(ownerBrowser, new DefectivePartsListSource(this, defectiveParts));
+            com.renvonix.design.App.SimpleListBoxPage dialog = new com.renvonix.design.App.SimpleListBoxPage(ownerBrowser, new DefectivePartsListSource(this, defectiveParts));
             dialog.showPage();
         }
 
@@ -123,7 +125,7 @@ namespace Renvonix.UI
         /// 612 x 792 page with 36 margins on every side and template 1 gives 540 x 720; an 800 x
         /// 600 canvas (ratio 0.75) then becomes 540 x 405.
         /// </summary>
-        private void getSnapshotWidthAndHeightFromSelectedTemplate(int canvasWidth, int canvasHeight, int[] width, int[] height, Renvonix.Engineering.PDFPublishItem item)
+        private void getSnapshotWidthAndHeightFromSelectedTemplate(int canvasWidth, int canvasHeight, int[] width, int[] height, com.renvonix.engineering.PDFPublishItem item)
         {
             // this method tries to manipulate image w.r.t. margins also ..
             // i.e. image should be created with the actual dimensions that are to be used for the pdf page ...
@@ -221,7 +223,7 @@ namespace Renvonix.UI
         /// smaller value. Example: region 36..576 by 36..756 with a 540 x 405 image gives left 36,
         /// top 598.5, right 576, bottom 193.5.
         /// </summary>
-        private void get3DViewportCoordinatesFromImageDimensions(int imageWidth, int imageHeight, Renvonix.Engineering.PDFPublishItem item)
+        private void get3DViewportCoordinatesFromImageDimensions(int imageWidth, int imageHeight, com.renvonix.engineering.PDFPublishItem item)
         {
             double top;
             double left;
@@ -407,7 +409,7 @@ namespace Renvonix.UI
 
             // Only context type 0 has an owner that can be cast to DesignEditor.
             if ((ownerBrowser != null) && (currentContextType == 0)) {
-               return ((Renvonix.Design.App.DesignEditor)ownerBrowser).isEditingAssemblyExplodedView();
+               return ((com.renvonix.design.App.DesignEditor)ownerBrowser).isEditingAssemblyExplodedView();
             }
            return false;
         }
@@ -416,7 +418,7 @@ namespace Renvonix.UI
         private string getExplodedViewName() {
            if (isExplodedView())
            {
-               return ((Renvonix.Utils.INameProducer)((Renvonix.Design.IDesignSession)ownerBrowser.getEngineeringContext().getEngineeringSession()).getCurrentAssemblyExplodedView()).getName();
+               return ((com.renvonix.utils.INameProducer)((com.renvonix.design.IDesignSession)ownerBrowser.getEngineeringContext().getEngineeringSession()).getCurrentAssemblyExplodedView()).getName();
            }
            else
                return null;
@@ -444,7 +446,7 @@ namespace Renvonix.UI
 
             }
             publishInExplodedState = true;
-            stepsTextFont = Renvonix.Engineering.PDFPublishItem.DEFAULT_TEXT_FONT;
+            stepsTextFont = com.renvonix.engineering.PDFPublishItem.DEFAULT_TEXT_FONT;
             pdfSaveLocation = null;
         }
 
@@ -467,13 +469,13 @@ namespace Renvonix.UI
             // cached value even if the stored MRU value changes.
             if (initialDirectory == null)
             {
-                Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
                 initialDirectory = mruHelper.getValueFromOthersKey("lastPDFPublishFolderReference");
 
                 //If not found use the current user's My Documents folder
                 if (initialDirectory == null)
                 {
-                    initialDirectory = Renvonix.Utils.ApplicationContext.getMyDocumentsDirectoryPath();
+                    initialDirectory = com.renvonix.utils.ApplicationContext.getMyDocumentsDirectoryPath();
                 }
 
                 mruHelper = null;
@@ -485,7 +487,7 @@ namespace Renvonix.UI
         private string getLastPDFFileName()
         {
             string lastPDFfile = null;
-            Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
             lastPDFfile = mruHelper.getValueFromOthersKey("lastPDFPublishFileNameReference");
             mruHelper = null;
             return lastPDFfile;
@@ -511,7 +513,7 @@ namespace Renvonix.UI
                 if (folderPath[0] != null && chosenFileNameWithoutExtension[0] != null && fileExtension[0] != null)
                 {
                     initialDirectory = folderPath[0];
-                    Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
                     //Save the path and filename so we can get it the next time the user publishes
                     mruHelper.setValueInOthersKey("lastPDFPublishFolderReference", initialDirectory);
                     // The name is rebuilt with the dot that the split removed.
@@ -528,12 +530,12 @@ namespace Renvonix.UI
             // skipped so an earlier stored path is not cleared.
             if (logoImagePath != null && logoImagePath.Length > 0)
             {
-                Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
                 mruHelper.setValueInOthersKey("lastPDFLogoImageFileReference", logoImagePath);
             }
             if (imageToBePublished != null && imageToBePublished.Length > 0)
             {
-                Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
                 mruHelper.setValueInOthersKey("lastPDFImageTemplateFileReference", imageToBePublished);
             }
         }
@@ -556,7 +558,7 @@ namespace Renvonix.UI
                 getFolderPathFileNameAndExtensionFromCompletePath(pdfSaveLocation, folderPath, chosenFileNameWithoutExtension, fileExtension);
                 if (folderPath[0] != null && chosenFileNameWithoutExtension[0] != null && fileExtension[0] != null)
                 {
-                    Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
                     mruHelper.setValueInOthersKey("lastHTMLFileReference", folderPath[0]);
                 }
             }
@@ -565,7 +567,7 @@ namespace Renvonix.UI
         private string getLastHTMLFilePath()
         {
             string lastHTMLfilePath = null;
-            Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
             lastHTMLfilePath = mruHelper.getValueFromOthersKey("lastHTMLFileReference");
             mruHelper = null;
             return lastHTMLfilePath;
@@ -575,7 +577,7 @@ namespace Renvonix.UI
         private string getLastImageFilePath(bool logo)
         {
             string lastImagefilePath = null;
-            Renvonix.Utils.MRUHelper mruHelper = new Renvonix.Utils.MRUHelper((Renvonix.Utils.User)Renvonix.Client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
             if (logo) {
                 lastImagefilePath = mruHelper.getValueFromOthersKey("lastPDFLogoImageFileReference");
             }
@@ -627,7 +629,7 @@ namespace Renvonix.UI
 
         private String getHelpURL()
         {
-            String url = Renvonix.Utils.ApplicationContext.getHelpDirectoryPath();
+            String url = com.renvonix.utils.ApplicationContext.getHelpDirectoryPath();
             if (url != null)
             {
                 // The result has the form helpdir\dialogs\ID.htm, with #suffix appended when a
@@ -649,11 +651,11 @@ namespace Renvonix.UI
             RegistryKey renvonixRegistryKey = null;
             try
             {
-                renvonixRegistryKey = Renvonix.Utils.ApplicationContext.getRenvonixRegistryKeyFromLocalMachine(true);
+                renvonixRegistryKey = com.renvonix.utils.ApplicationContext.getRenvonixRegistryKeyFromLocalMachine(true);
             }
             catch (Exception e)
             {
-                Renvonix.Utils.ApplicationContext.logException(e);
+                com.renvonix.utils.ApplicationContext.logException(e);
             }
             RegistryKey helpRegKey = renvonixRegistryKey != null ? renvonixRegistryKey.getSubKey("Help") : null;
             if (helpRegKey != null)

@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using com.renvonix.addon.client;
+using RenvonixAddOn;
 using com.renvonix.engineering.ui;
 using com.renvonix.geometry;
 using com.renvonix.ui;

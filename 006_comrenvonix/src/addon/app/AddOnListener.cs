@@ -1,6 +1,7 @@
 using System;
 
 using com.renvonix.addon.client;
+using RenvonixAddOn;
 using com.renvonix.engineering.ui;
 using com.renvonix.utils;
 using com.ms.wfc.ui;

@@ -1,6 +1,7 @@
 using com.renvonix.ui;
 using com.renvonix.engineering.client;
 using com.renvonix.addon.client;
+using RenvonixAddOn;
 using com.renvonix.design.app;
 using com.ms.vjsharp.lang;
 using System;

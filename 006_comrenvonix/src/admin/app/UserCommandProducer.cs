@@ -131,7 +131,7 @@ namespace com.renvonix.admin.app {
                 com.renvonix.admin.client.UserStatusContext userStatusContext = com.renvonix.admin.client.UserStatusContext.getSingleton();
                 // Bit 1 rejects a selection that contains the signed-in user.
                 if ((conditions & 1) != 0) {
-                    com.renvonix.server.BoundUser currentUser = clientContext.getUserContext().getUser();
+                    com.renvonix.admin.BoundUser currentUser = clientContext.getUserContext().getUser();
                     for (int i = 0; (i < selectedObjects.Length); i++) {
                         if (currentUser.Equals(selectedObjects[i])) {
                             return false;
@@ -143,14 +143,14 @@ namespace com.renvonix.admin.app {
                 // assistant.
                 if ((conditions & 2) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if ((selectedObjects[i] is com.renvonix.server.BoundUser)) {
-                            com.renvonix.server.BoundUser user = ((com.renvonix.server.BoundUser)(selectedObjects[i]));
-                            com.renvonix.admin.client.UserStatus userStatus = userStatusContext.getUserStatus(user, false);
+                        if ((selectedObjects[i] is com.renvonix.admin.BoundUser)) {
+                            com.renvonix.admin.BoundUser user = ((com.renvonix.admin.BoundUser)(selectedObjects[i]));
+                            com.renvonix.admin.UserStatus userStatus = userStatusContext.getUserStatus(user, false);
                             if (!userStatus.isOnline()) {
                                 return false;
                             }
                             int extendedStatus = userStatus.getExtendedStatus();
-                            bool selfAssistant = userStatusContext.amIAnRenvonixAssistant((com.renvonix.server.RenvonixAssistant)null);
+                            bool selfAssistant = userStatusContext.amIAnRenvonixAssistant((com.renvonix.admin.RenvonixAssistant)null);
                             if ((extendedStatus & FAIL_SELECTED_ASSISTANT_SELF) != 0) {
                                 if (!selfAssistant) {
                                     return false;
@@ -170,22 +170,22 @@ namespace com.renvonix.admin.app {
                 }
                 if ((conditions & FAIL_SELECTED_ASSISTANT) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                        if ((selectedObjects[i] is com.renvonix.admin.RenvonixAssistant)) {
                             return false;
                         }
                     }
                 }
                 if ((conditions & FAIL_SELECTED_NOT_ASSISTANT) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if (!(selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
+                        if (!(selectedObjects[i] is com.renvonix.admin.RenvonixAssistant)) {
                             return false;
                         }
                     }
                 }
                 if ((conditions & FAIL_SELECTED_ASSISTANT_SELF) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
-                            com.renvonix.server.RenvonixAssistant ass = ((com.renvonix.server.RenvonixAssistant)(selectedObjects[i]));
+                        if ((selectedObjects[i] is com.renvonix.admin.RenvonixAssistant)) {
+                            com.renvonix.admin.RenvonixAssistant ass = ((com.renvonix.admin.RenvonixAssistant)(selectedObjects[i]));
                             if (userStatusContext.amIAnRenvonixAssistant(ass)) {
                                 return false;
                             }
@@ -194,8 +194,8 @@ namespace com.renvonix.admin.app {
                 }
                 if ((conditions & FAIL_SELECTED_ASSISTANT_NOT_SELF) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
-                            com.renvonix.server.RenvonixAssistant ass = ((com.renvonix.server.RenvonixAssistant)(selectedObjects[i]));
+                        if ((selectedObjects[i] is com.renvonix.admin.RenvonixAssistant)) {
+                            com.renvonix.admin.RenvonixAssistant ass = ((com.renvonix.admin.RenvonixAssistant)(selectedObjects[i]));
                             if (!userStatusContext.amIAnRenvonixAssistant(ass)) {
                                 return false;
                             }
@@ -204,8 +204,8 @@ namespace com.renvonix.admin.app {
                 }
                 if ((conditions & FAIL_SELECTED_ASSISTANT_NOT_ASSIGNED) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if ((selectedObjects[i] is com.renvonix.server.RenvonixAssistant)) {
-                            com.renvonix.server.RenvonixAssistant ass = ((com.renvonix.server.RenvonixAssistant)(selectedObjects[i]));
+                        if ((selectedObjects[i] is com.renvonix.admin.RenvonixAssistant)) {
+                            com.renvonix.admin.RenvonixAssistant ass = ((com.renvonix.admin.RenvonixAssistant)(selectedObjects[i]));
                             if (!userStatusContext.isRenvonixAssistantAssigned(ass)) {
                                 return false;
                             }
@@ -216,11 +216,11 @@ namespace com.renvonix.admin.app {
                 // roles or teams is never accepted by either one.
                 if ((conditions & FAIL_SELECTED_BLOCKED) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if (!(selectedObjects[i] is com.renvonix.server.BoundUser)) {
+                        if (!(selectedObjects[i] is com.renvonix.admin.BoundUser)) {
                             return false;
                         }
-                        com.renvonix.server.BoundUser user = ((com.renvonix.server.BoundUser)(selectedObjects[i]));
-                        com.renvonix.admin.client.UserStatus status = userStatusContext.getUserStatus(user, false);
+                        com.renvonix.admin.BoundUser user = ((com.renvonix.admin.BoundUser)(selectedObjects[i]));
+                        com.renvonix.admin.UserStatus status = userStatusContext.getUserStatus(user, false);
                         // The status word is tested with the same bit as the condition, so the
                         // condition flag and the blocked status flag must keep the same value.
                         if ((status.status & FAIL_SELECTED_BLOCKED) != 0) {
@@ -230,11 +230,11 @@ namespace com.renvonix.admin.app {
                 }
                 if ((conditions & FAIL_SELECTED_NOT_BLOCKED) != 0) {
                     for (int i = 0; (i < selectedObjects.Length); i++) {
-                        if (!(selectedObjects[i] is com.renvonix.server.BoundUser)) {
+                        if (!(selectedObjects[i] is com.renvonix.admin.BoundUser)) {
                             return false;
                         }
-                        com.renvonix.server.BoundUser user = ((com.renvonix.server.BoundUser)(selectedObjects[i]));
-                        com.renvonix.admin.client.UserStatus status = userStatusContext.getUserStatus(user, false);
+                        com.renvonix.admin.BoundUser user = ((com.renvonix.admin.BoundUser)(selectedObjects[i]));
+                        com.renvonix.admin.UserStatus status = userStatusContext.getUserStatus(user, false);
                         if ((status.status & FAIL_SELECTED_BLOCKED) == 0) {
                             return false;
                         }
@@ -262,7 +262,7 @@ namespace com.renvonix.admin.app {
         }
         
         private static com.renvonix.admin.BoundUser getCurrentUser() {
-            com.renvonix.server.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
+            com.renvonix.admin.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
             return currentUser;
         }
         
@@ -315,12 +315,12 @@ namespace com.renvonix.admin.app {
                     else if ((selectedObject is System.String)) {
                         policy.addTeamName(((System.String)(selectedObject)));
                     }
-                    else if ((selectedObject is com.renvonix.server.RenvonixAssistant)) {
-                        com.renvonix.server.BoundUser user = com.renvonix.admin.client.UserStatusContext.getSingleton().assignRenvonixAssistantUser(((com.renvonix.server.RenvonixAssistant)(selectedObject)));
+                    else if ((selectedObject is com.renvonix.admin.RenvonixAssistant)) {
+                        com.renvonix.admin.BoundUser user = com.renvonix.admin.client.UserStatusContext.getSingleton().assignRenvonixAssistantUser(((com.renvonix.admin.RenvonixAssistant)(selectedObject)));
                         policy.addUser(user);
                     }
-                    else if ((selectedObject is com.renvonix.server.BoundUser)) {
-                        policy.addUser(((com.renvonix.server.BoundUser)(selectedObject)));
+                    else if ((selectedObject is com.renvonix.admin.BoundUser)) {
+                        policy.addUser(((com.renvonix.admin.BoundUser)(selectedObject)));
                     }
                 }
                 return policy;
@@ -502,7 +502,7 @@ namespace com.renvonix.admin.app {
                 try {
                     bool isAnyAssistant = false;
                     com.renvonix.email.Email addresses = new com.renvonix.email.Email();
-                    com.renvonix.server.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
+                    com.renvonix.admin.BoundUser currentUser = com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser();
                     System.Text.StringBuilder addressesTextBuilder = new System.Text.StringBuilder();
                     if (this.producer.consumer != null && this.producer.consumer.getSelectedObjects().Length > 0) {
                         System.Object[] selectedObjects = this.producer.consumer.getSelectedObjects();
@@ -511,13 +511,13 @@ namespace com.renvonix.admin.app {
                             System.Object userOrAssitant = selectedObjects[i];
                             // An assistant is swapped for the user assigned to it before the email
                             // lookup, so that the assigned user's address is the one used.
-                            if ((userOrAssitant is com.renvonix.server.RenvonixAssistant)) {
-                                userOrAssitant = com.renvonix.admin.client.UserStatusContext.getSingleton().assignRenvonixAssistantUser(((com.renvonix.server.RenvonixAssistant)(userOrAssitant)));
+                            if ((userOrAssitant is com.renvonix.admin.RenvonixAssistant)) {
+                                userOrAssitant = com.renvonix.admin.client.UserStatusContext.getSingleton().assignRenvonixAssistantUser(((com.renvonix.admin.RenvonixAssistant)(userOrAssitant)));
                                 isAnyAssistant = true;
                             }
-                            if ((userOrAssitant is com.renvonix.server.BoundUser)) {
-                                com.renvonix.utils.UserProperties userProperties = com.renvonix.admin.client.UserStatusContext.getSingleton().getUserStatus(((com.renvonix.server.BoundUser)(userOrAssitant)), true).userProperties;
-                                com.renvonix.utils.UserProperty email = userProperties.getProperty(com.renvonix.utils.UserPropertyDefinition.PROPERTY_EMAIL);
+                            if ((userOrAssitant is com.renvonix.admin.BoundUser)) {
+                                com.renvonix.admin.UserProperties userProperties = com.renvonix.admin.client.UserStatusContext.getSingleton().getUserStatus(((com.renvonix.admin.BoundUser)(userOrAssitant)), true).userProperties;
+                                com.renvonix.admin.UserProperty email = userProperties.getProperty(com.renvonix.admin.UserPropertyDefinition.PROPERTY_EMAIL);
                                 // An address counts only when attribute bit 2 is set, and having a
                                 // value alone is not enough.
                                 bool validEmailAddress = ((email != null) 
@@ -532,7 +532,7 @@ namespace com.renvonix.admin.app {
                                     if ((incompleteUsersTextBuilder == null)) {
                                         incompleteUsersTextBuilder = new System.Text.StringBuilder();
                                     }
-                                    incompleteUsersTextBuilder.Append(new System.Text.StringBuilder().Append(((com.renvonix.server.BoundUser)(userOrAssitant)).toShortestString()).Append(", ").ToString());
+                                    incompleteUsersTextBuilder.Append(new System.Text.StringBuilder().Append(((com.renvonix.admin.BoundUser)(userOrAssitant)).toShortestString()).Append(", ").ToString());
                                 }
                             }
                         }

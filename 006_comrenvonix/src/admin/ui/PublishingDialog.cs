@@ -69,7 +69,7 @@ namespace com.renvonix.admin.ui
 					com.fenvovio.jgl.ForwardIterator it = users.start();
 					while (!it.atEnd())
 					{
-						com.renvonix.admin.ui.BoundUser user = (com.renvonix.admin.ui.BoundUser) it.get();
+						com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser) it.get();
 						// The signed-in user is left out of both pick lists unless allowSelectSelf
 						// is set. The same rule governs typed names in updateControls.
 						if (allowSelectSelf || !user.Equals(clientContext.getUserContext().getUser()))
@@ -92,7 +92,7 @@ namespace com.renvonix.admin.ui
 					com.fenvovio.jgl.ForwardIterator it2 = buddies.start();
 					while (!it2.atEnd())
 					{
-						com.renvonix.admin.ui.BoundUser user = (com.renvonix.admin.ui.BoundUser) it2.get();
+						com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser) it2.get();
 						if (allowSelectSelf || !user.Equals(clientContext.getUserContext().getUser()))
 							this.buddyList.addItem(new PrincipalListItem(user));
 						it2.advance();
@@ -108,7 +108,7 @@ namespace com.renvonix.admin.ui
 						it = users.start();
 						while (!it.atEnd())
 						{
-							com.renvonix.admin.ui.BoundUser user = (com.renvonix.admin.ui.BoundUser) it.get();
+							com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser) it.get();
 							this.selectedUserList.addItem(new PrincipalListItem(user));
 							it.advance();
 						}
@@ -174,7 +174,7 @@ namespace com.renvonix.admin.ui
 		/// </summary>
 		public virtual bool processOk(com.renvonix.ui.StandardDialog dialog)
 		{
-			com.renvonix.admin.ui.BoundUser owner = currentPolicy != null?currentPolicy.owner:null;
+			com.renvonix.admin.BoundUser owner = currentPolicy != null?currentPolicy.owner:null;
 			policy = new PublishingPolicy(owner,currentPolicy != null?currentPolicy.canPublishToAll:false,publishToAllCheck.getChecked());
             // A team entry holds either a plain team name (a String typed into the edit) or a Role
             // object. The type of the target decides which call records it.
@@ -191,7 +191,7 @@ namespace com.renvonix.admin.ui
 			}
             foreach (PrincipalListItem item in selectedUserList.getItems())
 			{
-				com.renvonix.admin.ui.BoundUser buddy = (com.renvonix.admin.ui.BoundUser) item.getTarget();
+				com.renvonix.admin.BoundUser buddy = (com.renvonix.admin.BoundUser) item.getTarget();
                 try
                 {
                     // Assistant entries are swapped for the user that UserStatusContext assigns to
@@ -213,7 +213,7 @@ namespace com.renvonix.admin.ui
 				String unlistedName = StringImpl.trim(unlistedUserEdit.getText());
 				if (StringImpl.length(unlistedName) > 0)
 				{
-					com.renvonix.admin.ui.BoundUser newUser = new com.renvonix.admin.ui.BoundUser(unlistedName);
+					com.renvonix.admin.BoundUser newUser = new com.renvonix.admin.BoundUser(unlistedName);
 					if (!selectedUserListContains(newUser))
 					{
 						if (cannotAddSet.get(newUser) == null)
@@ -245,7 +245,7 @@ namespace com.renvonix.admin.ui
 							java.util.Enumeration users = err.users();
 							while (users.hasMoreElements())
 							{
-								com.renvonix.admin.ui.BoundUser user = (com.renvonix.admin.ui.BoundUser) users.nextElement();
+								com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser) users.nextElement();
                                 // Only the first matching entry is removed. This is enough because
                                 // the add paths never put a duplicate into the list.
                                 foreach (PrincipalListItem item in selectedUserList.getItems())
@@ -543,7 +543,7 @@ namespace com.renvonix.admin.ui
 			{
 				try
 				{
-					com.renvonix.admin.ui.BoundUser receiver = new com.renvonix.admin.ui.BoundUser(editText);
+					com.renvonix.admin.BoundUser receiver = new com.renvonix.admin.BoundUser(editText);
 					PrincipalListItem newItem = new PrincipalListItem(receiver);
 					if (!items.contains(newItem) && cannotAddSet.get(newItem) == null)
 					{
@@ -616,7 +616,7 @@ namespace com.renvonix.admin.ui
                 {
                     PrincipalListItem p = (PrincipalListItem)items[i];
                     Object o = p.getTarget();
-                    if (o != null && o is com.renvonix.admin.ui.BoundUser && ((com.renvonix.admin.ui.BoundUser)o).Equals(user) )
+                    if (o != null && o is com.renvonix.admin.BoundUser && ((com.renvonix.admin.BoundUser)o).Equals(user) )
                     {
                         return true;
                     }
@@ -651,7 +651,7 @@ namespace com.renvonix.admin.ui
 			bool isUserAddTextSelected = false;
 			if (StringImpl.length(userName) > 0)
 			{
-                com.renvonix.admin.ui.BoundUser user = new com.renvonix.admin.ui.BoundUser(userName);
+                com.renvonix.admin.BoundUser user = new com.renvonix.admin.BoundUser(userName);
 				isUserAddTextSelected = allowSelectSelf || !user.Equals(clientContext.getUserContext().getUser());
 			}
 			bool isUserListSelected = userList.getSelectedItems().Length != 0 || buddyList.getSelectedItems().Length != 0;
@@ -841,8 +841,8 @@ namespace com.renvonix.admin.ui
 		{
             public virtual bool execute(System.Object first, System.Object second)
             {
-                com.renvonix.admin.ui.BoundUser user1 = (com.renvonix.admin.ui.BoundUser)first;
-                com.renvonix.admin.ui.BoundUser user2 = (com.renvonix.admin.ui.BoundUser)second;
+                com.renvonix.admin.BoundUser user1 = (com.renvonix.admin.BoundUser)first;
+                com.renvonix.admin.BoundUser user2 = (com.renvonix.admin.BoundUser)second;
                 return com.renvonix.admin.client.UserStatusContext.getSingleton().compareUsers(user1, user2);
             }
 

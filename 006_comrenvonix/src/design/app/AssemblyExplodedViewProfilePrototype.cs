@@ -310,7 +310,7 @@ namespace com.renvonix.design.app
 			// own.
 			com.renvonix.utils.NameValuePair[] popups = new com.renvonix.utils.NameValuePair[]
 			{
-				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.app.IAssemblyExplodedView)).getName(), new string[]
+				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.IAssemblyExplodedView)).getName(), new string[]
 				{
 					"EDIT_EXPLODEDVIEW",
 					"EDIT_BASE_ASSEMBLY",
@@ -340,7 +340,7 @@ namespace com.renvonix.design.app
 				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.client.EdgeInstance)).getName(), new string[0]),
 				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.client.VertexInstance)).getName(), new string[0]),
 				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.client.FaceInstance)).getName(), new string[0]),
-				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.app.DesignSectionView)).getName(), new string[]
+				new com.renvonix.utils.NameValuePair(java.lang.Class.FromType(typeof(com.renvonix.design.DesignSectionView)).getName(), new string[]
 				{
 					"CMD_VIEW_DESIGN_SECTION",
 					"DELETE"

@@ -118,7 +118,7 @@ namespace com.renvonix.design.app
 
         public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
         {
-            com.renvonix.ui.ProfilePrototype result = AssemblyProfilePrototype.getSingleton();
+            com.renvonix.utils.ProfilePrototype result = AssemblyProfilePrototype.getSingleton();
             return result;
         }
 

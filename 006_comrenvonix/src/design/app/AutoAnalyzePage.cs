@@ -221,7 +221,7 @@ namespace com.renvonix.design.app
 					b = com.renvonix.engineering.app.EngineeringCommandFactory.newSketchMode(page.editor);
 				}
 				com.renvonix.engineering.client.EngineeringContext itsContext = page.editor.getContext();
-				com.renvonix.design.app.IDesignSession dSession = (com.renvonix.design.app.IDesignSession)itsContext.getEngineeringSession();
+				com.renvonix.design.IDesignSession dSession = (com.renvonix.design.IDesignSession)itsContext.getEngineeringSession();
 				// A null sketch falls back to the session's last implemented sketch so there is
 				// always something to reselect afterwards.
 				if (page.sketch == null)

@@ -13,6 +13,7 @@ using com.renvonix.engineering;
 using com.renvonix.topology;
 using EventHandler = com.ms.wfc.core.EventHandler;
 using Container = com.ms.wfc.core.Container;
+using AnchorStyles = com.ms.wfc.ui.ControlAnchor;
 namespace com.renvonix.design.app
 {
     /// <summary>

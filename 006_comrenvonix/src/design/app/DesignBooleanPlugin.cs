@@ -89,7 +89,7 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
 
     public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
     {
-        com.renvonix.ui.ProfilePrototype profileprototype = DesignBooleanProfilePrototype.getSingleton();
+        com.renvonix.utils.ProfilePrototype profileprototype = DesignBooleanProfilePrototype.getSingleton();
         return profileprototype;
     }
 

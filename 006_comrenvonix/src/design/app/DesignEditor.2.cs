@@ -24,6 +24,8 @@ using com.fenvovio.jgl;
 using com.renvonix.utils;
 using com.renvonix.app;
 using com.renvonix.design.app.sketchXYZ;
+using AnnotationMediator = com.renvonix.engineering.client.AnnotationMediator;
+using ISketchPlugin = com.renvonix.engineering.ui.ISketchPlugin;
 
 namespace com.renvonix.design.app
 {

@@ -115,7 +115,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         // Only a non-hole listener is replaced; an existing hole listener keeps its context and
         // ignores this queryEdit.
         if (!(this.sketchListener is com.renvonix.design.app.HoleListener)) {
-            this.sketchListener = new com.renvonix.design.app.HoleListener(designEditor, new com.renvonix.design.client.HoleContext(designEditor.getContext(), queryEdit));
+            this.sketchListener = new com.renvonix.design.app.HoleListener(designEditor, new com.renvonix.design.app.HoleContext(designEditor.getContext(), queryEdit));
         }
         designEditor.updateSketchToolbar(false);
         return ((com.renvonix.design.app.HoleListener)(this.sketchListener));
@@ -142,8 +142,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
                 // A sketch on a design plane is only offered for editing when that plane is the
                 // current plane; other sketches always qualify.
                 if (!(producer is com.renvonix.design.model.IDesignPlane) || currentPlane.Equals(producer)) {
-                    if (com.renvonix.design.ui.EditSketchPage.shouldPromptForEdit()) {
-                        com.renvonix.design.ui.EditSketchPage editSketchPage = new com.renvonix.design.ui.EditSketchPage(sketch.getName(), this.getNewSketchName());
+                    if (com.renvonix.design.app.EditSketchPage.shouldPromptForEdit()) {
+                        com.renvonix.design.app.EditSketchPage editSketchPage = new com.renvonix.design.app.EditSketchPage(sketch.getName(), this.getNewSketchName());
                         if (editSketchPage.showDialog(this) == 1) {
                             editSketch = editSketchPage.editSelectedSketch();
                         }
@@ -176,8 +176,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             bool isCollaborating = designContext.isCollaborating();
             if (queryEdit && (!isCollaborating || designContext.isBatonHolder()) && ((designContext.countCurrentSelectedElements() == 1) && (designContext.getCurrentFirstSelectedElement() is com.renvonix.design.sketchXYZ.IDesignSketchXYZ) && editSketch)) {
                 com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch = ((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)designContext.getCurrentFirstSelectedElement());
-                if (com.renvonix.design.ui.EditSketchPage.shouldPromptForEdit()) {
-                    com.renvonix.design.ui.EditSketchPage editSketchPage = new com.renvonix.design.ui.EditSketchPage(sketch.getName(), this.getNewSketchXYZName());
+                if (com.renvonix.design.app.EditSketchPage.shouldPromptForEdit()) {
+                    com.renvonix.design.app.EditSketchPage editSketchPage = new com.renvonix.design.app.EditSketchPage(sketch.getName(), this.getNewSketchXYZName());
                     if (editSketchPage.showDialog(this) == 1) {
                         editSketch = editSketchPage.editSelectedSketch();
                     }
@@ -544,7 +544,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             this.rotationPage.dispose();
             this.rotationPage = null;
         }
-        com.renvonix.design.client.IDesignSession designInstanceSession = this.getContext().getCurrentSession();
+        com.renvonix.design.IDesignSession designInstanceSession = this.getContext().getCurrentSession();
         if (designInstanceSession != null) {
             // Finds whether another design editor still uses this session; only the last one
             // resets the inclusion path.
@@ -575,7 +575,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
                 }
             }
         }
-        com.renvonix.design.client.IDesignSession currentSession = this.getContext().getRootSession();
+        com.renvonix.design.IDesignSession currentSession = this.getContext().getRootSession();
         com.renvonix.engineering.IEngineeringSession rootSessionForVersion = ((com.renvonix.engineering.IEngineeringSession)(currentSession)).getRootSession();
         // When this session is nested under a different root, the browser for that root version is
         // told to recheck changes.

@@ -17,6 +17,8 @@ using FormBorderStyle = com.ms.wfc.ui.FormBorderStyle;
 using Menu = com.ms.wfc.ui.Menu;
 using MenuItem = com.ms.wfc.ui.MenuItem;
 using Point = com.ms.wfc.ui.Point;
+using EditorBrowsable = System.ComponentModel.EditorBrowsableAttribute;
+using EditorBrowsableState = System.ComponentModel.EditorBrowsableState;
 
 namespace com.renvonix.design.app
 {

@@ -1,7 +1,6 @@
 namespace com.renvonix.design.app
 {
     using System;
-    using ValreVo;
     using com.renvonix.engineering.app;
     using com.renvonix.ui;
     using com.fenvovio.jgl;

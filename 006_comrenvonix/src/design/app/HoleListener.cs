@@ -106,7 +106,7 @@ namespace com.renvonix.design.app
 			isActivating = false;
 		}
 		
-		override public void  onActiveCanvasChanged()
+		override protected void  onActiveCanvasChanged()
 		{
 			HoleListener l = this;
 			// There are cases when this method is called before onActivate.

@@ -1,4 +1,3 @@
-using ValreVo;
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;

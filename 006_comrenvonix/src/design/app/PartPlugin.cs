@@ -9,8 +9,8 @@ using com.renvonix.engineering.ui;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 
-using ValreVo;
 using Icon = com.ms.wfc.ui.Icon;
+using DesignContext = com.renvonix.design.client.DesignContext;
 namespace com.renvonix.design.app {
 public class PartPlugin : EditorPlugin {
 /// <summary>

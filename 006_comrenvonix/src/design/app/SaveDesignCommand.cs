@@ -10,7 +10,7 @@ namespace com.renvonix.design.app
 		{
 			SaveDesignCommand cmd = this;
 			
-			com.renvonix.design.ui.DesignEditor editor = (com.renvonix.design.ui.DesignEditor) getBrowser();
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor) getBrowser();
 			editor.getActiveSceneViewer().activateDefaultListener();
 			com.renvonix.design.client.DesignContext context = editor.getContext();
 			context.returnToEditingRoot();
@@ -44,7 +44,7 @@ namespace com.renvonix.design.app
 		}
 		public override bool isAvailable()
 		{
-			com.renvonix.design.ui.DesignEditor editor = (com.renvonix.design.ui.DesignEditor) getBrowser();
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor) getBrowser();
 			
 			// Save As of an assembly is refused while no design is loaded in the editor; otherwise
 			// availability follows the base command.
@@ -65,7 +65,7 @@ namespace com.renvonix.design.app
 			{
 				c.storeSnapshot();
 				
-				com.renvonix.design.ui.DesignEditor editor = (com.renvonix.design.ui.DesignEditor) getBrowser();
+				com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor) getBrowser();
 				com.renvonix.design.ui.DesignSerializeHelper.saveCurrentView(editor.getContext(), editor.getActiveSceneViewer());
 				com.renvonix.design.ui.DesignSerializeHelper.saveCurrentRotationObject(editor.getContext(), editor.getActiveSceneViewer());
 				return true;
@@ -75,7 +75,7 @@ namespace com.renvonix.design.app
 		
 		private void  storeSnapshot()
 		{
-			com.ms.wfc.ui.Bitmap bitmap = ((com.renvonix.design.ui.DesignEditor) getBrowser()).getActiveSceneViewer().getActiveCanvas().getSnapshot();
+			com.ms.wfc.ui.Bitmap bitmap = ((com.renvonix.design.app.DesignEditor) getBrowser()).getActiveSceneViewer().getActiveCanvas().getSnapshot();
 			com.ms.wfc.io.IDataStream bitmapStream = new com.ms.wfc.io.MemoryStream();
 			bitmap.save(bitmapStream);
 			// The stream is rewound after writing, because reading from the end would return no

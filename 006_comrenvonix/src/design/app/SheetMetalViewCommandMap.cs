@@ -26,8 +26,8 @@ ViewCommandMap
   public virtual object execute(object @object){
    // The argument is cast to DesignEditor, so a caller passing any other type gets an
    // InvalidCastException; a null argument passes the cast unchanged.
-   object object1=com.renvonix.design.client.DesignCommandFactory.
-   newEditRootAssembly((com.renvonix.design.client.DesignEditor)@object);
+   object object1=com.renvonix.design.app.DesignCommandFactory.
+   newEditRootAssembly((com.renvonix.design.app.DesignEditor)@object);
    return object1;
    
   }

@@ -87,14 +87,14 @@ namespace com.renvonix.design.ui
 			if (parentInclusionInstance == null)
 				return new SList(); // "empty" sequence
 			
-			com.renvonix.design.client.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
+			com.renvonix.design.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
 			
 			SList associatedSeq = new SList();
 			ForwardIterator iter = ((Container) allMatings).start();
 			while (!iter.atEnd())
 			{
 				// Check each mating to see if it uses the parent inclusion.
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) iter.nextElement();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) iter.nextElement();
 				if (mating.usesInclusion(parentInclusion))
 				{
 					associatedSeq.add(mating);
@@ -115,13 +115,13 @@ namespace com.renvonix.design.ui
 			if (parentInclusionInstance == null)
 				return false;
 			
-			com.renvonix.design.client.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
+			com.renvonix.design.IDesignInclusion parentInclusion = parentInclusionInstance.getInclusion();
 			
 			ForwardIterator iter = ((Container) allMatings).start();
 			while (!iter.atEnd())
 			{
 				// Check each mating to see if it uses the parent inclusion.
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) iter.nextElement();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) iter.nextElement();
 				if (mating.usesInclusion(parentInclusion))
 				{
 					return true;

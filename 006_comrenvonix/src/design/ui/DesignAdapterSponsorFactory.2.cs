@@ -186,8 +186,8 @@ public partial class DesignAdapterSponsorFactory
 		/// </summary>
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ITopologyCircularPatternOperation pc
-				= (com.renvonix.design.SM.ITopologyCircularPatternOperation) argument;
+			com.renvonix.design.ITopologyCircularPatternOperation pc
+				= (com.renvonix.design.ITopologyCircularPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length1
@@ -444,8 +444,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDraftOperation d
-				= (com.renvonix.design.SM.IDraftOperation) argument;
+			com.renvonix.design.IDraftOperation d
+				= (com.renvonix.design.IDraftOperation) argument;
 			System.Object x = null;
 			return x;
 		}
@@ -458,8 +458,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDraftOperation d
-				= (com.renvonix.design.SM.IDraftOperation) argument;
+			com.renvonix.design.IDraftOperation d
+				= (com.renvonix.design.IDraftOperation) argument;
 			System.Object x = null;
 			return x;
 		}
@@ -472,8 +472,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IRemoveFaceOperation operation
-				= (com.renvonix.design.SM.IRemoveFaceOperation) argument;
+			com.renvonix.design.IRemoveFaceOperation operation
+				= (com.renvonix.design.IRemoveFaceOperation) argument;
 			System.Object x = null;
 			return x;
 		}
@@ -486,8 +486,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IMoveFaceOperation operation
-				= (com.renvonix.design.SM.IMoveFaceOperation) argument;
+			com.renvonix.design.IMoveFaceOperation operation
+				= (com.renvonix.design.IMoveFaceOperation) argument;
 			System.Object x = null;
 			return x;
 		}
@@ -500,8 +500,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IOffsetFaceOperation operation
-				= (com.renvonix.design.SM.IOffsetFaceOperation) argument;
+			com.renvonix.design.IOffsetFaceOperation operation
+				= (com.renvonix.design.IOffsetFaceOperation) argument;
 			System.Object x = null;
 			return x;
 		}
@@ -532,8 +532,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IExtrudeSketchOperation e
-				= (com.renvonix.design.SM.IExtrudeSketchOperation) argument;
+			com.renvonix.design.IExtrudeSketchOperation e
+				= (com.renvonix.design.IExtrudeSketchOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length3
@@ -561,8 +561,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IHelixOperation h
-				= (com.renvonix.design.SM.IHelixOperation) argument;
+			com.renvonix.design.IHelixOperation h
+				= (com.renvonix.design.IHelixOperation) argument;
 			System.String[] x;
 			int x_length2
 				= 2;
@@ -600,8 +600,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IHoleOperation h
-				= (com.renvonix.design.SM.IHoleOperation) argument;
+			com.renvonix.design.IHoleOperation h
+				= (com.renvonix.design.IHoleOperation) argument;
 			System.String[] x;
 			int x_length2
 				= 2;
@@ -658,8 +658,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IFilletOperation f
-				= (com.renvonix.design.SM.IFilletOperation) argument;
+			com.renvonix.design.IFilletOperation f
+				= (com.renvonix.design.IFilletOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length1
@@ -718,8 +718,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDesignBooleanOperation pb
-				= (com.renvonix.design.SM.IDesignBooleanOperation) argument;
+			com.renvonix.design.IDesignBooleanOperation pb
+				= (com.renvonix.design.IDesignBooleanOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -740,7 +740,7 @@ public partial class DesignAdapterSponsorFactory
 
 		public override System.Object newInstance(System.Object source)
 		{
-			com.renvonix.design.SM.ToolInfoHolder tih = (com.renvonix.design.SM.ToolInfoHolder) source;
+			com.renvonix.design.ToolInfoHolder tih = (com.renvonix.design.ToolInfoHolder) source;
 			System.Object x = new ToolInfoTreeAdapter(this,selector,source,null,imageIndex,imageIndex,false,false,tih);
 			return x;
 		}
@@ -928,8 +928,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ILinearPatternOperation lp
-				= (com.renvonix.design.SM.ILinearPatternOperation) argument;
+			com.renvonix.design.ILinearPatternOperation lp
+				= (com.renvonix.design.ILinearPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length3
@@ -955,8 +955,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ITopologyLinearPatternOperation lp
-				= (com.renvonix.design.SM.ITopologyLinearPatternOperation) argument;
+			com.renvonix.design.ITopologyLinearPatternOperation lp
+				= (com.renvonix.design.ITopologyLinearPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length3
@@ -979,8 +979,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ILoftOperation l
-				= (com.renvonix.design.SM.ILoftOperation) argument;
+			com.renvonix.design.ILoftOperation l
+				= (com.renvonix.design.ILoftOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -1030,8 +1030,8 @@ public partial class DesignAdapterSponsorFactory
 				return x;
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.client.IAssemblyExplodedView state = (com.renvonix.design.client.IAssemblyExplodedView) getSource();
-				com.renvonix.design.client.IDesignSession ds = this.parent.selector.getContext().getCurrentSession();
+				com.renvonix.design.IAssemblyExplodedView state = (com.renvonix.design.IAssemblyExplodedView) getSource();
+				com.renvonix.design.IDesignSession ds = this.parent.selector.getContext().getCurrentSession();
 				com.ms.wfc.ui.Color x;
 				if(ds.isEditingAssemblyExplodedView(state)){
 					x = com.ms.wfc.ui.Color.BLUE;
@@ -1095,7 +1095,7 @@ public partial class DesignAdapterSponsorFactory
 			/// string becomes an ErrorState with zero codes and an empty detail.
 			/// </summary>
 			public override com.renvonix.utils.ErrorState[] getErrors(){
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				com.renvonix.utils.ErrorState[] x;
 				if (!(mating.hasErrors()))
 					x = null;
@@ -1119,8 +1119,8 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override com.fenvovio.jgl.Container getDescendants(){
 				com.fenvovio.jgl.Sequence result = new com.fenvovio.jgl.Array();
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
-				com.renvonix.design.SM.IDesignOperation op = mating.getOperation();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
+				com.renvonix.design.IDesignOperation op = mating.getOperation();
 				if (this.parent.selector.getViewer() != null)
 				{
 					com.renvonix.design.ui.DesignAdapterSponsorFactory.ConstraintMateTargetWrapper wrapper1 = null;
@@ -1134,12 +1134,12 @@ public partial class DesignAdapterSponsorFactory
 					// is reached through the inclusion GUID path. The second target is resolved
 					// locally through its original member.
 					if(mating.isInterDesignMating()){
-						com.renvonix.design.SM.IInterDesignOperation iIDO = (com.renvonix.design.SM.IInterDesignOperation) op;
+						com.renvonix.design.IInterDesignOperation iIDO = (com.renvonix.design.IInterDesignOperation) op;
 						com.fenvovio.jgl.Sequence refGuidPath = iIDO.getInclusionGuidPathToSlaveDesign();
 						com.renvonix.utils.Guid refComGUID = iIDO.getDependantGuid();
 						com.renvonix.design.client.DesignInstance remoteDesign = this.parent.selector.getContext().findRemoteDesign(refGuidPath);
 						object1 = this.parent.selector.getContext().findRemoteTarget(remoteDesign, refComGUID);
-						object2 = this.parent.selector.getContext().findTarget(((com.renvonix.design.SM.IMateOperation) iIDO).getSecondMemberOriginal(), (System.Object) (((com.renvonix.design.SM.IMateOperation) iIDO).getSecondTarget(false)));
+						object2 = this.parent.selector.getContext().findTarget(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal(), (System.Object) (((com.renvonix.design.IMateOperation) iIDO).getSecondTarget(false)));
 						// A wrapper is made only when both the target and its tree adapter exist.
 						// A target without an adapter is dropped silently.
 						if (object1 != null)
@@ -1151,7 +1151,7 @@ public partial class DesignAdapterSponsorFactory
 						}
 						if (object2 != null)
 						{
-							dinst_2 = this.parent.selector.getContext().findTargetDesign(((com.renvonix.design.SM.IMateOperation) iIDO).getSecondMemberOriginal());
+							dinst_2 = this.parent.selector.getContext().findTargetDesign(((com.renvonix.design.IMateOperation) iIDO).getSecondMemberOriginal());
 							com.renvonix.ui.TreeAdapter adp2 = (com.renvonix.ui.TreeAdapter) (System.Object) this.parent.selector.forceAdapter(object2);
 							if (adp2 != null)
 								wrapper2 = new DesignAdapterSponsorFactory.ConstraintMateTargetWrapper(object2,adp2,dinst_2);
@@ -1161,7 +1161,7 @@ public partial class DesignAdapterSponsorFactory
 					{
 						// An operation that is not a mate operation leaves both targets null, so
 						// no children are shown.
-						com.renvonix.design.SM.IMateOperation mateOp = (!(op is com.renvonix.design.SM.IMateOperation) ? null : (com.renvonix.design.SM.IMateOperation) op);
+						com.renvonix.design.IMateOperation mateOp = (!(op is com.renvonix.design.IMateOperation) ? null : (com.renvonix.design.IMateOperation) op);
 						if (mateOp != null)
 						{
 							object1 = this.parent.selector.getContext().findTarget(mateOp.getFirstMemberOriginal(), (System.Object) (mateOp.getFirstTarget(false)));
@@ -1202,10 +1202,10 @@ public partial class DesignAdapterSponsorFactory
 			/// no resolvable targets and returns an empty list.
 			/// </summary>
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode){
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
-				com.renvonix.design.SM.IDesignOperation op = mating.getOperation();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
+				com.renvonix.design.IDesignOperation op = mating.getOperation();
 				System.Boolean x
-					= (op is com.renvonix.design.SM.IDesignMateOperation);
+					= (op is com.renvonix.design.IDesignMateOperation);
 				return x;
 			}
 			public override System.String[] getProperties(){
@@ -1217,13 +1217,13 @@ public partial class DesignAdapterSponsorFactory
 				return x;
 			}
 			public override com.ms.wfc.ui.Font getFont(){
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean flag = mating.hasErrors();
 				com.ms.wfc.ui.Font x = !flag ? DesignAdapterSponsorFactory.NORMAL_FONT : DesignAdapterSponsorFactory.ITALICS_FONT;
 				return x;
 			}
 			public override int getIconIndex(){
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean flag = mating.isApplied();
 				int x = !flag ? base.getIconIndex() : base.getIconIndex();
 				return x;
@@ -1232,20 +1232,20 @@ public partial class DesignAdapterSponsorFactory
 			/// -1 means no state icon. The error icon is shown only when the mating has errors.
 			/// </summary>
 			public override int getStateIconIndex(){
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean flag = mating.hasErrors();
 				int x = !flag ? -1 : LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_STATE");
 				return x;
 			}
 			public override string getText(){
-				System.String x = ((com.renvonix.utils.INameProducer) (com.renvonix.design.client.IMating) getSource()).getName();
+				System.String x = ((com.renvonix.utils.INameProducer) (com.renvonix.design.IMating) getSource()).getName();
 				return x;
 			}
 			/// <summary>
 			/// Only suppression greys a mating. Whether it is applied does not change the colour.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.client.IMating mating = (com.renvonix.design.client.IMating) getSource();
+				com.renvonix.design.IMating mating = (com.renvonix.design.IMating) getSource();
 				System.Boolean flag = mating.isApplied();
 				com.ms.wfc.ui.Color x = ((com.renvonix.engineering.ISuppressible) mating).isSuppressed() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 				return x;
@@ -1258,8 +1258,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IMirrorPatternOperation mp
-				= (com.renvonix.design.SM.IMirrorPatternOperation) argument;
+			com.renvonix.design.IMirrorPatternOperation mp
+				= (com.renvonix.design.IMirrorPatternOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -1366,8 +1366,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDesignPlaneOperation dp
-				= (com.renvonix.design.SM.IDesignPlaneOperation) argument;
+			com.renvonix.design.IDesignPlaneOperation dp
+				= (com.renvonix.design.IDesignPlaneOperation) argument;
 			System.String[] x;
 			int x_length3
 				= 3;
@@ -1386,8 +1386,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDesignAxisOperation da
-				= (com.renvonix.design.SM.IDesignAxisOperation) argument;
+			com.renvonix.design.IDesignAxisOperation da
+				= (com.renvonix.design.IDesignAxisOperation) argument;
 			System.String[] x;
 			int x_length3
 				= 3;
@@ -1406,8 +1406,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDesignPointOperation dp
-				= (com.renvonix.design.SM.IDesignPointOperation) argument;
+			com.renvonix.design.IDesignPointOperation dp
+				= (com.renvonix.design.IDesignPointOperation) argument;
 			System.String[] x;
 			int x_length3
 				= 3;
@@ -1427,8 +1427,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IRevolveSketchOperation r
-				= (com.renvonix.design.SM.IRevolveSketchOperation) argument;
+			com.renvonix.design.IRevolveSketchOperation r
+				= (com.renvonix.design.IRevolveSketchOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length3
@@ -1526,8 +1526,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IShellOperation s
-				= (com.renvonix.design.SM.IShellOperation) argument;
+			com.renvonix.design.IShellOperation s
+				= (com.renvonix.design.IShellOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			com.fenvovio.jgl.Sequence removedFaces
 				= s.getRemovedFaces();
@@ -1558,8 +1558,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IScaleOperation scale
-				= (com.renvonix.design.SM.IScaleOperation) argument;
+			com.renvonix.design.IScaleOperation scale
+				= (com.renvonix.design.IScaleOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 2;
@@ -1578,8 +1578,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.IDefineSketchOperation ds
-				= (com.renvonix.design.SM.IDefineSketchOperation) argument;
+			com.renvonix.design.IDefineSketchOperation ds
+				= (com.renvonix.design.IDefineSketchOperation) argument;
 			System.String[] x;
 			int x_length2
 				= 2;
@@ -1637,7 +1637,7 @@ public partial class DesignAdapterSponsorFactory
 			public override com.renvonix.utils.ErrorState[] getErrors()
 			{
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
-				if(sketch.getOperation() is com.renvonix.design.SM.IDefineSketchOperation)
+				if(sketch.getOperation() is com.renvonix.design.IDefineSketchOperation)
 				{
 					com.renvonix.design.SM.client.IDesignState state = ((com.renvonix.design.SM.client.IDesignOperation)sketch.getOperation()).getState();
 					com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();
@@ -1793,8 +1793,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ISolidPrimitiveOperation sp
-				= (com.renvonix.design.SM.ISolidPrimitiveOperation) argument;
+			com.renvonix.design.ISolidPrimitiveOperation sp
+				= (com.renvonix.design.ISolidPrimitiveOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -1846,18 +1846,18 @@ public partial class DesignAdapterSponsorFactory
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode){
 				System.Boolean x = true;
 				com.renvonix.design.SM.client.IDesignOperation operation =state.getOperation();
-				if (operation is com.renvonix.design.SM.IDesignBooleanOperation){
+				if (operation is com.renvonix.design.IDesignBooleanOperation){
 					sketches = new com.fenvovio.jgl.Array();
 					sketchXYZs = new com.fenvovio.jgl.Array();
 					childStates = new com.fenvovio.jgl.Array();
-					toolInfoHolders =((com.renvonix.design.SM.IDesignBooleanOperation) operation).getAllToolInfoHolders();
+					toolInfoHolders =((com.renvonix.design.IDesignBooleanOperation) operation).getAllToolInfoHolders();
 					this.parent.selector.forceAdapters(toolInfoHolders);
 					// The XOR with true is a negation: the result is true only when there is at
 					// least one tool info holder. For example, an empty list gives true ^ true,
 					// which is false.
 					x = toolInfoHolders.isEmpty() ^ x;
 				}
-				else if (operation is com.renvonix.design.SM.ITopologyOperation){
+				else if (operation is com.renvonix.design.ITopologyOperation){
 					sketches = new com.fenvovio.jgl.Array();
 					sketchXYZs = new com.fenvovio.jgl.Array();
 					childStates = new com.fenvovio.jgl.Array();
@@ -1865,8 +1865,8 @@ public partial class DesignAdapterSponsorFactory
 					// A child state shows no sketches or child states of its own, so its lists
 					// stay empty. Only the top-level state of a topology operation lists them.
 					if(!state.isChildState()){
-						sketches = ((com.renvonix.design.SM.ITopologyOperation) operation).getSketches();
-						sketchXYZs = ((com.renvonix.design.SM.ITopologyOperation) operation).getSketchXYZs();
+						sketches = ((com.renvonix.design.ITopologyOperation) operation).getSketches();
+						sketchXYZs = ((com.renvonix.design.ITopologyOperation) operation).getSketchXYZs();
 						if (operation is com.renvonix.design.SM.IMultiFeatureOperation)
 							childStates = state.getChildStates();
 					}
@@ -1941,9 +1941,9 @@ public partial class DesignAdapterSponsorFactory
 				com.renvonix.design.SM.client.IDesignOperation operation = (com.renvonix.design.SM.client.IDesignOperation) state.getOperation();
 				int x;
 				bool sheetMetalHole = false;
-				if (operation is com.renvonix.design.SM.IHoleOperation){
+				if (operation is com.renvonix.design.IHoleOperation){
 					System.Object p = state.getOwner().getOwnedDesign();
-					sheetMetalHole = p is com.renvonix.design.client.IDesignPart && ((com.renvonix.design.client.IDesignPart) p).isSheetMetalPart() && !suppressed;
+					sheetMetalHole = p is com.renvonix.design.IDesignPart && ((com.renvonix.design.IDesignPart) p).isSheetMetalPart() && !suppressed;
 				}
 				// Zero means no Boolean-sketch icon was chosen, so the chain goes on to the later
 				// rules. Any positive index wins.
@@ -1954,10 +1954,10 @@ public partial class DesignAdapterSponsorFactory
 					x = DesignAdapterSponsorFactory.SM_HOLE_INDEX;
 				else if (iconIndexForBooleanSketchFeature > 0)
 					x = iconIndexForBooleanSketchFeature;
-				else if (operation is com.renvonix.design.SM.ILoftOperation)
+				else if (operation is com.renvonix.design.ILoftOperation)
 					x = DesignAdapterSponsorFactory.getIconIndexForLoftFeature(operation,suppressed);
-				else if (operation is com.renvonix.design.SM.IDesignBooleanOperation)
-					x = DesignAdapterSponsorFactory.getIconIndexForDesignBooleanFeature(((com.renvonix.design.SM.IDesignBooleanOperation) operation).getOperator().GetHashCode(),suppressed);
+				else if (operation is com.renvonix.design.IDesignBooleanOperation)
+					x = DesignAdapterSponsorFactory.getIconIndexForDesignBooleanFeature(((com.renvonix.design.IDesignBooleanOperation) operation).getOperator().GetHashCode(),suppressed);
 				else if (suppressed)
 					x = DesignAdapterSponsorFactory.getSuppressedIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
 				else
@@ -2004,8 +2004,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ISweepSketchOperation s
-				= (com.renvonix.design.SM.ISweepSketchOperation) argument;
+			com.renvonix.design.ISweepSketchOperation s
+				= (com.renvonix.design.ISweepSketchOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length2
@@ -2029,8 +2029,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.ITabOperation t
-				= (com.renvonix.design.SM.ITabOperation) argument;
+			com.renvonix.design.ITabOperation t
+				= (com.renvonix.design.ITabOperation) argument;
 			System.String[] x;
 			int x_length2
 				= 2;

@@ -15,7 +15,7 @@ namespace com.renvonix.design.ui
     /// </summary>
     public abstract class DesignListener : PropertyAnnotationListener
     {
-        private DesignSceneViewer viewer;
+        internal DesignSceneViewer viewer;
 
 
         public DesignListener(DesignSceneViewer viewer, string actionTextResourceID) 

@@ -205,12 +205,12 @@ namespace com.renvonix.design.ui {
                             // builder's current one, since the meshes depend on the mode.
                             if (sceneBuilder.updatedSolidBodies.get(solidBody) == null || viewMode != sceneBuilder.currentViewMode) {
                                 com.fenvovio.jgl.HashMap colorMap = null;
-                                var workspace = ((global::com.renvonix.design.ui.IDesignComponent) part.getPart()).getOwner();
+                                var workspace = ((global::com.renvonix.design.IDesignComponent) part.getPart()).getOwner();
                                 if (workspace is ILightPartWorkspace) {
                                     // A light workspace gets configuration color overrides only in
                                     // load state 2; in any other state colorMap stays null and the
                                     // body keeps its own colors.
-                                    if (((global::com.renvonix.design.ui.ILightPartWorkspace) workspace).getLoadState() == 2) {
+                                    if (((global::com.renvonix.design.ILightPartWorkspace) workspace).getLoadState() == 2) {
                                         colorMap = part.getPart().getConfigOverridenColorMap(((global::com.renvonix.design.client.DesignInstance) part).getConfigurationID());
                                     }
                                 } else {

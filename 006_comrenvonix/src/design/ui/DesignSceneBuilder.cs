@@ -12,6 +12,7 @@ namespace com.renvonix.design.ui
 	using com.renvonix.utils;
 	using com.fenvovio.jgl;
 	using LString = com.renvonix.executive.locale.LString;
+	using ISolidBody = com.renvonix.topology.ISolidBody;
 
 	/// <summary>
 	/// Builds the 3D scene for a design instance.

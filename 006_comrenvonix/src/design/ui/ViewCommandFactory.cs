@@ -16,7 +16,7 @@ using SketchBlockPrimitive = com.renvonix.design.client.sketchXYZ.SketchBlockPri
 
 namespace com.renvonix.design.ui
 {
-	public class ViewCommandFactory
+	public partial class ViewCommandFactory
 	{
 		private static bool currentToggleWireframe;
 

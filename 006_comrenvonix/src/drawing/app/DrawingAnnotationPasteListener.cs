@@ -13,6 +13,7 @@ namespace com.renvonix.drawing.app
     using com.renvonix.ui.directX;
     using com.fenvovio.jgl;
     using com.ms.wfc.ui;
+    using EngineeringContext = com.renvonix.engineering.client.EngineeringContext;
     
     /// <summary>
     /// Pastes copied annotations: previews follow the cursor with their relative layout kept, and a

@@ -431,7 +431,7 @@ namespace com.renvonix.drawing.app{
 			public but(DrawingBrowser browser){
 				
 				this.browser = browser;
-				listener = (com.renvonix.drawing.ui.DrawingTableListener) (object) this.browser.getActiveSheetViewer().getCurrentListener();
+				listener = (com.renvonix.drawing.app.DrawingTableListener) (object) this.browser.getActiveSheetViewer().getCurrentListener();
 				selectedCells = listener.getSelectedCells();
 				
 			}
@@ -448,7 +448,7 @@ namespace com.renvonix.drawing.app{
 				
 				object selected = ((com.renvonix.engineering.client.EngineeringContext) browser.getContext()).getCurrentFirstSelectedElement();
 				
-				com.renvonix.drawing.ui.StandardDependentViewCreationPage page = new com.renvonix.drawing.ui.StandardDependentViewCreationPage(browser, (IDrawingView) selected);
+				com.renvonix.drawing.app.StandardDependentViewCreationPage page = new com.renvonix.drawing.app.StandardDependentViewCreationPage(browser, (IDrawingView) selected);
 				if (page.showPageModal(browser) == 1){
 					
 					com.fenvovio.jgl.Sequence selectedViews = page.getSelectedViews();
@@ -564,10 +564,10 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.ui.directX.GeometryListener listener = browser.getActiveSheetViewer().getCurrentListener();
 				
-				if ((object)listener is com.renvonix.drawing.ui.DrawingTableListener){
+				if ((object)listener is com.renvonix.drawing.app.DrawingTableListener){
 					
 					IDrawingSession session = browser.getContext().getSession();
-					com.renvonix.drawing.client.DrawingTableAdapter tableAdapter = ((com.renvonix.drawing.ui.DrawingTableListener) (object) listener).getDrawingTableAdapter();
+					com.renvonix.drawing.client.DrawingTableAdapter tableAdapter = ((com.renvonix.drawing.app.DrawingTableListener) (object) listener).getDrawingTableAdapter();
 					
 					int tableMode = tableAdapter.getTableMode();
 					
@@ -577,11 +577,11 @@ namespace com.renvonix.drawing.app{
 						
 						case 0:
 							((IDrawingSessionReplicated) session).removeDrawingTable(tableAdapter.getDrawingTable());
-							((com.renvonix.drawing.ui.DrawingTableListener) (object) listener).activateDefault();
+							((com.renvonix.drawing.app.DrawingTableListener) (object) listener).activateDefault();
 							break;
 						
 						case 1:
-							((IDrawingSessionReplicated) session).clearCellContents(tableAdapter.getDrawingTable(), ((com.renvonix.drawing.ui.DrawingTableListener) (object) listener).getSelectedCells());
+							((IDrawingSessionReplicated) session).clearCellContents(tableAdapter.getDrawingTable(), ((com.renvonix.drawing.app.DrawingTableListener) (object) listener).getSelectedCells());
 							break;
 					}
 					
@@ -826,9 +826,9 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.ui.directX.GeometryListener listener = browser.getViewer().getCurrentListener();
 				
-				if ((object)listener is com.renvonix.drawing.ui.DraftingListener){
+				if ((object)listener is com.renvonix.drawing.app.DraftingListener){
 				
-					com.renvonix.drawing.ui.DraftingListener draftingListener = (com.renvonix.drawing.ui.DraftingListener) (object) listener;
+					com.renvonix.drawing.app.DraftingListener draftingListener = (com.renvonix.drawing.app.DraftingListener) (object) listener;
 					
 					// The cast assumes the rollover is an IBlockDimension, which isAvailable
 					// checks first.
@@ -885,8 +885,8 @@ namespace com.renvonix.drawing.app{
 				
 				com.renvonix.ui.directX.GeometryListener listener = browser.getActiveSheetViewer().getCurrentListener();
 				
-				if ((object)listener is com.renvonix.drawing.ui.DrawingTableListener){
-					((com.renvonix.drawing.ui.DrawingTableListener) (object) listener).setTableMode(1, true, null, -1);
+				if ((object)listener is com.renvonix.drawing.app.DrawingTableListener){
+					((com.renvonix.drawing.app.DrawingTableListener) (object) listener).setTableMode(1, true, null, -1);
 				}
 				
 			}

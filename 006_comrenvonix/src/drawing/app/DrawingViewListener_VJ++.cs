@@ -882,7 +882,7 @@ namespace com.renvonix.drawing.app
         private com.renvonix.ui.directX.FigureOverlayAdapter prepareFigureOverlayAdapter(com.renvonix.geometry.FigureUV figure)
         {
             com.renvonix.ui.directX.FigureOverlayAdapter adapter = getViewer().getCanvas().newFigureOverlayForObject(figure);
-            adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.engineering.ui.ColorScheme.RENDERCOLOR_TEXTVERTEX));
+            adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.RENDERCOLOR_TEXTVERTEX));
             adapter.setPenStyle(com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_DOT);
             com.renvonix.ui.directX.FigureOverlayAdapter result = adapter;
             return result;
@@ -994,7 +994,7 @@ namespace com.renvonix.drawing.app
                     // The rectangle is built from screen pixel coordinates, not sheet coordinates.
                     r.modifyRectangle(new com.renvonix.geometry.PointUV(startPoint.x, startPoint.y), new com.renvonix.geometry.PointUV(startPoint.x, currentY), new com.renvonix.geometry.PointUV(currentX, startPoint.y));
                     com.renvonix.ui.directX.FigureOverlayAdapter adapter = getViewer().getCanvas().newFigureOverlayForObject(r);
-                    adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.engineering.ui.ColorScheme.RENDERCOLOR_DIMENSION));
+                    adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.RENDERCOLOR_DIMENSION));
                     // A dotted outline marks a leftward, crossing drag, and a large dash marks a
                     // rightward, containing drag, matching the rule in processLassoPoint.
                     adapter.setPenStyle((startPoint.x >= currentX) ? com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_DOT : com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_LARGEDASH);
@@ -1726,7 +1726,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    result = listener.sceneBuilder.getColorScheme().getColor(com.renvonix.engineering.ui.ColorScheme.RENDERCOLOR_SKETCHINSTANCE);
+                    result = listener.sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.RENDERCOLOR_SKETCHINSTANCE);
                 }
                 return result;
             }

@@ -121,11 +121,11 @@ namespace com.renvonix.drawing.app {
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void commitDrawingViewPosition() {
             this.cleanupViewPlacementFrame();
-            com.renvonix.drawing.app.ISheetInhabitant iSheetInhabitant = 
-               (com.renvonix.drawing.app.ISheetInhabitant) this.getViews().front();
-            com.renvonix.drawing.app.IDrawingSessionReplicated iDrawingSessionReplicated = 
-               (com.renvonix.drawing.app.IDrawingSessionReplicated) this.getDrawingContext().getSession();
-            com.renvonix.drawing.app.ISheetInhabitant iSheetInhabitant2 = iSheetInhabitant;
+            com.renvonix.drawing.ISheetInhabitant iSheetInhabitant = 
+               (com.renvonix.drawing.ISheetInhabitant) this.getViews().front();
+            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated = 
+               (com.renvonix.drawing.IDrawingSessionReplicated) this.getDrawingContext().getSession();
+            com.renvonix.drawing.ISheetInhabitant iSheetInhabitant2 = iSheetInhabitant;
             iDrawingSessionReplicated.offsetSheetInhabitant(iSheetInhabitant2, 
                iSheetInhabitant.getMovementVector(this.getViewAdjustedMovementVector()).asPoint());
             ((com.renvonix.engineering.IEngineeringSessionReplicated) this.getDrawingContext().getSession()).stopChangingSession();
@@ -254,7 +254,7 @@ namespace com.renvonix.drawing.app {
                 com.renvonix.utils.BusyBodyManager.start(this.busyBodyContext, 
                    new int[] { 6, 47, 47 });
                 this.setupChangeTransaction();
-                com.renvonix.drawing.app.ISheetInhabitant iSheetInhabitant = this
+                com.renvonix.drawing.ISheetInhabitant iSheetInhabitant = this
                    .getDraftingContext()
                    .getActiveView();
                 // With no active view, the identity transform is used, so preview points stay in

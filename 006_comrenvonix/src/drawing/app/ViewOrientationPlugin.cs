@@ -155,13 +155,13 @@ namespace com.renvonix.drawing.app {
             com.renvonix.geometry.PlaneXYZ planeXYZ = 
                this.getCurrentViewTransform().transform(
                   com.renvonix.geometry.PlaneXYZ.PLANE_XY);
-            com.renvonix.drawing.app.IDrawingView iDrawingView = 
-               (com.renvonix.drawing.app.IDrawingView)this.getViews().front();
+            com.renvonix.drawing.IDrawingView iDrawingView = 
+               (com.renvonix.drawing.IDrawingView)this.getViews().front();
             com.renvonix.geometry.PointUV pointUV =
                iDrawingView.getEdgeExtents().getCenter();
-            com.renvonix.drawing.app.IDrawingSessionReplicated iDrawingSessionReplicated = 
-               (com.renvonix.drawing.app.IDrawingSessionReplicated)this.getDrawingContext().getSession();
-            com.renvonix.drawing.app.IDrawingSessionReplicated iDrawingSessionReplicated2 =
+            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated = 
+               (com.renvonix.drawing.IDrawingSessionReplicated)this.getDrawingContext().getSession();
+            com.renvonix.drawing.IDrawingSessionReplicated iDrawingSessionReplicated2 =
                iDrawingSessionReplicated;
             iDrawingSessionReplicated2.setSheetInhabitantPlane(iDrawingView, planeXYZ);
             iDrawingSessionReplicated.centerDrawingViewOnPoint(iDrawingView, pointUV);

@@ -18,8 +18,8 @@ namespace com.renvonix.drawing.ui {
             this.configId = configId;
             // The base class gets the view's active configuration, while configId is kept on its
             // own for comparison.
-            if (drawingView is com.renvonix.drawing.app.ISectionView
-               || drawingView is com.renvonix.drawing.app.IDetailView) {
+            if (drawingView is com.renvonix.drawing.ISectionView
+               || drawingView is com.renvonix.drawing.IDetailView) {
                this.specializedView = drawingView;
             }
             else if (drawingView.isFlatViewOfSheetMetalPart()) {
@@ -37,8 +37,8 @@ namespace com.renvonix.drawing.ui {
             java.lang.Integer configId, com.renvonix.drawing.IDrawingView drawingView) :
             base(designPart, drawingView.getActiveConfigurationID()) {
             this.configId = configId;
-            if (drawingView is com.renvonix.drawing.app.ISectionView || 
-                drawingView is com.renvonix.drawing.app.IDetailView) {
+            if (drawingView is com.renvonix.drawing.ISectionView || 
+                drawingView is com.renvonix.drawing.IDetailView) {
                 this.specializedView = drawingView;
             }
             else if (drawingView.isFlatViewOfSheetMetalPart()) {
@@ -69,7 +69,7 @@ namespace com.renvonix.drawing.ui {
         }
 
         public override com.renvonix.drawing.IDrawingView getDrawingView() {
-            com.renvonix.drawing.app.IDrawingView iDrawingView = 
+            com.renvonix.drawing.IDrawingView iDrawingView = 
                this.specializedView;
             return iDrawingView;
         }

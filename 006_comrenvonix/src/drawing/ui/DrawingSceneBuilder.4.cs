@@ -34,7 +34,7 @@ namespace com.renvonix.drawing.ui
                     while (viewElements.hasMoreElements())
                     {
                         System.Object view = viewElements.nextElement();
-                        if (view is com.renvonix.drawing.ui.IDrawingView || view is com.renvonix.drawing.ui.IBOMView)
+                        if (view is com.renvonix.drawing.IDrawingView || view is com.renvonix.drawing.IBOMView)
                         {
                             totalViewCount++;
                         }
@@ -66,19 +66,19 @@ namespace com.renvonix.drawing.ui
                     {
                         System.Object view = viewElements.nextElement();
                         // Image views are skipped entirely and never advance progress.
-                        if (view is com.renvonix.drawing.ui.IImageView)
+                        if (view is com.renvonix.drawing.IImageView)
                         {
                             // Do Nothing
                         }
                         else
                         {
-                            if (showBusyBody && view is com.renvonix.drawing.ui.IDrawingView)
+                            if (showBusyBody && view is com.renvonix.drawing.IDrawingView)
                             {
-                                System.String nextString = currentPhaseString + " : " + ((com.renvonix.drawing.ui.IDrawingView)view).getName();
+                                System.String nextString = currentPhaseString + " : " + ((com.renvonix.drawing.IDrawingView)view).getName();
                                 com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContextObject, nextString);
                             }
                             sceneBuilder.updateFrame(view, viewSetFrame, false, sceneBuilder.getViewFrameSpecializer(argument, update, recreateDimensionBitmaps, isProfile, updateTaggedFieldInstances, updateMeshData, repositionDimension, busyBodyContextObject));
-                            if (showBusyBody && view is com.renvonix.drawing.ui.IDrawingView)
+                            if (showBusyBody && view is com.renvonix.drawing.IDrawingView)
                             {
                                 com.renvonix.utils.BusyBodyManager.consume(busyBodyContextObject);
                             }
@@ -149,9 +149,9 @@ namespace com.renvonix.drawing.ui
                 while (elements.hasMoreElements())
                 {
                     System.Object containerObject = elements.nextElement();
-                    if (containerObject is com.renvonix.drawing.ui.IDrawingView)
+                    if (containerObject is com.renvonix.drawing.IDrawingView)
                     {
-                        com.renvonix.drawing.ui.IDrawingView dragView = (com.renvonix.drawing.ui.IDrawingView)containerObject;
+                        com.renvonix.drawing.IDrawingView dragView = (com.renvonix.drawing.IDrawingView)containerObject;
                         com.renvonix.design.IDesign dragSubject = dragView.getDesign();
                         if (dragSubject != null && !dragView.getIsProjected())
                         {
@@ -724,7 +724,7 @@ namespace com.renvonix.drawing.ui
                 com.fenvovio.jgl.ForwardIterator iter = segments.start();
                 while (!iter.atEnd())
                 {
-                    com.renvonix.drawing.ui.IProjectedSegment segment = (com.renvonix.drawing.ui.IProjectedSegment)iter.nextElement();
+                    com.renvonix.drawing.IProjectedSegment segment = (com.renvonix.drawing.IProjectedSegment)iter.nextElement();
                 }
             }
             public virtual com.renvonix.ui.directX.FrameAdapter getAnnotationSetFrame()

@@ -231,11 +231,11 @@ namespace com.renvonix.engineering.app
 			if (allSelectedItems.size() == 1 && layerInhabitants.size() == 1)
 			{
 				object item = layerInhabitants.start().get();
-				if (item is com.renvonix.engineering.app.IHeaderPropertiesOwner)
+				if (item is com.renvonix.engineering.IHeaderPropertiesOwner)
 				{
-					currentID = (( com.renvonix.engineering.app.IHeaderPropertiesOwner)item).getHeaderProperties().getLayerID();
-					ls = (( com.renvonix.engineering.app.IHeaderPropertiesOwner)item).getHeaderProperties().getLineStyle(getContext().getLayerManager());
-					newOverRide = (( com.renvonix.engineering.app.IHeaderPropertiesOwner)item).getHeaderProperties().getHeaderOverridable() != null;
+					currentID = (( com.renvonix.engineering.IHeaderPropertiesOwner)item).getHeaderProperties().getLayerID();
+					ls = (( com.renvonix.engineering.IHeaderPropertiesOwner)item).getHeaderProperties().getLineStyle(getContext().getLayerManager());
+					newOverRide = (( com.renvonix.engineering.IHeaderPropertiesOwner)item).getHeaderProperties().getHeaderOverridable() != null;
 				}
 				if (ls != null)
 				{
@@ -264,9 +264,9 @@ namespace com.renvonix.engineering.app
 						while (!iterator.atEnd())
 						{
 							object layerInhabitant = (object)iterator.get();
-							if (layerInhabitant is com.renvonix.engineering.app.IHeaderPropertiesOwner)
+							if (layerInhabitant is com.renvonix.engineering.IHeaderPropertiesOwner)
 							{
-								tempLayerID = (( com.renvonix.engineering.app.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLayerID();
+								tempLayerID = (( com.renvonix.engineering.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLayerID();
 								// Because -1000 is the "unset" marker, an inhabitant whose real
 								// layer ID is -1000 looks unset, and the next inhabitant's ID is
 								// taken as current.
@@ -284,7 +284,7 @@ namespace com.renvonix.engineering.app
 									currentID = tempLayerID;
 									if (ls == null)
 									{
-										ls =  (( com.renvonix.engineering.app.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLineStyle(getContext().getLayerManager());
+										ls =  (( com.renvonix.engineering.IHeaderPropertiesOwner)layerInhabitant).getHeaderProperties().getLineStyle(getContext().getLayerManager());
 									}
 								}
 							}// if
@@ -320,7 +320,7 @@ namespace com.renvonix.engineering.app
 				{
 					// Every element is cast to IBlockPrimitive, so the sequence must hold only
 					// block primitives or the cast throws.
-					com.renvonix.engineering.app.IBlockPrimitive primitive = ( com.renvonix.engineering.app.IBlockPrimitive)iterator.get();
+					com.renvonix.engineering.IBlockPrimitive primitive = ( com.renvonix.engineering.IBlockPrimitive)iterator.get();
 					// B-spline curves skip the DOF status check. Their reference points alone
 					// decide between fully defined and "magnitude not defined"; they never reach
 					// the "magnitude defined" layer.
@@ -392,7 +392,7 @@ namespace com.renvonix.engineering.app
 		public virtual void updateSegmentFormat()
 		{
 			context.prepareDistanceMeasurementFormat(statusBarDistanceFormat.getFormat());
-			com.renvonix.geometry.MeasurementFormat format = statusBarDistanceFormat.getFormat();
+			com.renvonix.engineering.MeasurementFormat format = statusBarDistanceFormat.getFormat();
 			unitConversionFactorInListener = format.getConversionFactor();
 			displayUnitConversionFactorInListener = format.getDisplayUnitConversionFactor();
 			// The status bar format is passed on before the trailing precision is set to 2, and
@@ -495,16 +495,16 @@ namespace com.renvonix.engineering.app
 			highlightPoints = null;
 			substituteObject = null;
 			substitutePoint = null;
-			com.renvonix.engineering.app.IBlockPrimitive rolloverPrimitive = null;
+			com.renvonix.engineering.IBlockPrimitive rolloverPrimitive = null;
 			com.renvonix.geometry.FigureUV tempFigure = null;
 			com.fenvovio.jgl.ForwardIterator iterator = objects.start();
 			while (!iterator.atEnd())
 			{
 				object obj = (object)iterator.get();
 				// Only the first block primitive in the container is used.
-				if (obj is com.renvonix.engineering.app.IBlockPrimitive)
+				if (obj is com.renvonix.engineering.IBlockPrimitive)
 				{
-					rolloverPrimitive = ( com.renvonix.engineering.app.IBlockPrimitive)obj;
+					rolloverPrimitive = ( com.renvonix.engineering.IBlockPrimitive)obj;
 					tempFigure = rolloverPrimitive.getFigure();
 					break;
 				}
@@ -534,11 +534,11 @@ namespace com.renvonix.engineering.app
 		{
 			substitutePoint = null;
 			substituteObject = null;
-			if (!(rolloverObject is com.renvonix.engineering.app.IBlockPrimitive))
+			if (!(rolloverObject is com.renvonix.engineering.IBlockPrimitive))
 			{
 				return ;
 			}
-			if (showReferenceNodes() && (( com.renvonix.engineering.app.IBlockPrimitive)rolloverObject).getPrimaryReferenceFigure() != null)
+			if (showReferenceNodes() && (( com.renvonix.engineering.IBlockPrimitive)rolloverObject).getPrimaryReferenceFigure() != null)
 			{
 				return ;
 			}
@@ -546,8 +546,8 @@ namespace com.renvonix.engineering.app
 			// be set before the pixel distances below are computed, since they divide by it.
 			if (getActivePlugin().mmPerPixel == -1.0)
 				getActivePlugin().setMMPerPixel();
-			com.renvonix.geometry.PointUV startPoint = (( com.renvonix.engineering.app.IBlockPrimitive)rolloverObject).getFigure().getStart();
-			com.renvonix.geometry.PointUV endPoint = (( com.renvonix.engineering.app.IBlockPrimitive)rolloverObject).getFigure().getEnd();
+			com.renvonix.geometry.PointUV startPoint = (( com.renvonix.engineering.IBlockPrimitive)rolloverObject).getFigure().getStart();
+			com.renvonix.geometry.PointUV endPoint = (( com.renvonix.engineering.IBlockPrimitive)rolloverObject).getFigure().getEnd();
 			com.renvonix.geometry.PointUV cursorPoint = getPoint(currentX, currentY);
 			com.renvonix.geometry.TransformUV correctiveTransform = getCorrectivePlaneTransform();
 			// Cursor and end points go through the same corrective plane transform so that their
@@ -650,10 +650,10 @@ namespace com.renvonix.engineering.app
 			// the shorter sequence.
 			while (instancesIterator.hasMoreElements() && transformsIterator.hasMoreElements())
 			{
-				com.renvonix.engineering.app.TaggedFieldInstance taggedFieldInstance = (com.renvonix.engineering.app.TaggedFieldInstance)instancesIterator.nextElement();
+				com.renvonix.engineering.TaggedFieldInstance taggedFieldInstance = (com.renvonix.engineering.TaggedFieldInstance)instancesIterator.nextElement();
 				// The transform is read only for visible instances, so a hidden instance leaves
 				// its transform unread. The next visible instance then takes that transform.
-				if (((com.renvonix.engineering.app.IHeaderPropertiesOwner)taggedFieldInstance.getBlockInstance()).getHeaderProperties().isVisible(getEntityLayerManager()))
+				if (((com.renvonix.engineering.IHeaderPropertiesOwner)taggedFieldInstance.getBlockInstance()).getHeaderProperties().isVisible(getEntityLayerManager()))
 				{
 					com.renvonix.engineering.ui.TaggedFieldInstanceAdapter taggedFieldInstanceAdapter = ( com.renvonix.engineering.ui.TaggedFieldInstanceAdapter)canvas.forceVisualForObject(taggedFieldInstance);
 					taggedFieldInstanceAdapter.setDefaultMeshID(33554432);

@@ -243,7 +243,7 @@ namespace com.renvonix.engineering.app
 			this.hintLines = new com.fenvovio.jgl.Array();
 			this.figureOverlayAdapters = new com.fenvovio.jgl.Array();
 			this.taggedFieldInstanceAdapters = new com.fenvovio.jgl.Array();
-			this.lineManager = new com.renvonix.engineering.app.LineManager();
+			this.lineManager = new com.renvonix.engineering.LineManager();
 			this.blockSubSceneMap = new com.fenvovio.jgl.HashMap();
 			this.selector = new com.renvonix.utils.AdapterSelector();
 			this.frameSet = new com.fenvovio.jgl.HashSet();
@@ -380,14 +380,14 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual IBlockDimension findFirstDimension(com.fenvovio.jgl.Container objects)
 		{
-			com.renvonix.engineering.client.IBlockDimension returnValue = null;
+			com.renvonix.engineering.IBlockDimension returnValue = null;
 			com.fenvovio.jgl.ForwardIterator enumObjects = objects.start();
 			for (; !enumObjects.atEnd(); enumObjects.advance())
 			{
 				object engPrim = enumObjects.get();
-				if ((engPrim is com.renvonix.engineering.client.IBlockDimension) && this.context.canSelectObject(engPrim))
+				if ((engPrim is com.renvonix.engineering.IBlockDimension) && this.context.canSelectObject(engPrim))
 				{
-					returnValue = (com.renvonix.engineering.client.IBlockDimension)engPrim;
+					returnValue = (com.renvonix.engineering.IBlockDimension)engPrim;
 					return returnValue;
 				}
 			}
@@ -400,16 +400,16 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual IBlockPrimitive findFirstDisplayPrimitive(int screenX, int screenY)
 		{
-			com.renvonix.engineering.client.IBlockPrimitive returnValue = null;
+			com.renvonix.engineering.IBlockPrimitive returnValue = null;
 			com.fenvovio.jgl.Container objects = this.findObjectsAtLocation(screenX, screenY);
 			com.fenvovio.jgl.Sequence displayPrimitives = this.context.getDefinition().getDisplayPrimitives();
 			com.fenvovio.jgl.ForwardIterator enumObjects = objects.start();
 			for (; !enumObjects.atEnd(); enumObjects.advance())
 			{
 				object engPrim = enumObjects.get();
-				if ((engPrim is com.renvonix.engineering.client.IBlockPrimitive) && this.context.canSelectObject(engPrim) && displayPrimitives.contains(engPrim))
+				if ((engPrim is com.renvonix.engineering.IBlockPrimitive) && this.context.canSelectObject(engPrim) && displayPrimitives.contains(engPrim))
 				{
-					returnValue = (com.renvonix.engineering.client.IBlockPrimitive)engPrim;
+					returnValue = (com.renvonix.engineering.IBlockPrimitive)engPrim;
 					return returnValue;
 				}
 			}
@@ -418,7 +418,7 @@ namespace com.renvonix.engineering.app
 
 		public virtual IBlockPrimitive findFirstPrimitive(int screenX, int screenY)
 		{
-			com.renvonix.engineering.client.IBlockPrimitive result = this.findFirstPrimitive(this.findObjectsAtLocation(screenX, screenY));
+			com.renvonix.engineering.IBlockPrimitive result = this.findFirstPrimitive(this.findObjectsAtLocation(screenX, screenY));
 			return result;
 		}
 
@@ -427,14 +427,14 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual IBlockPrimitive findFirstPrimitive(com.fenvovio.jgl.Container objects)
 		{
-			com.renvonix.engineering.client.IBlockPrimitive returnValue = null;
+			com.renvonix.engineering.IBlockPrimitive returnValue = null;
 			com.fenvovio.jgl.ForwardIterator enumObjects = objects.start();
 			for (; !enumObjects.atEnd(); enumObjects.advance())
 			{
 				object engPrim = enumObjects.get();
-				if ((engPrim is com.renvonix.engineering.client.IBlockPrimitive) && this.context.canSelectObject(engPrim))
+				if ((engPrim is com.renvonix.engineering.IBlockPrimitive) && this.context.canSelectObject(engPrim))
 				{
-					returnValue = (com.renvonix.engineering.client.IBlockPrimitive)engPrim;
+					returnValue = (com.renvonix.engineering.IBlockPrimitive)engPrim;
 					return returnValue;
 				}
 			}
@@ -452,7 +452,7 @@ namespace com.renvonix.engineering.app
 			for (; !enumObjects.atEnd(); enumObjects.advance())
 			{
 				object engPrim = enumObjects.get();
-				if (engPrim is com.renvonix.engineering.client.IBlockPrimitive)
+				if (engPrim is com.renvonix.engineering.IBlockPrimitive)
 				{
 					if (onlySelectables && !this.context.canSelectObject(engPrim))
 						continue;
@@ -495,9 +495,9 @@ namespace com.renvonix.engineering.app
 			for (; !enumObjects.atEnd(); enumObjects.advance())
 			{
 				object primitive = enumObjects.get();
-				if (primitive is com.renvonix.engineering.client.IBlockPrimitive)
+				if (primitive is com.renvonix.engineering.IBlockPrimitive)
 				{
-					com.renvonix.engineering.client.IBlockPrimitive engPrim = (com.renvonix.engineering.client.IBlockPrimitive)primitive;
+					com.renvonix.engineering.IBlockPrimitive engPrim = (com.renvonix.engineering.IBlockPrimitive)primitive;
 					returnValue = engPrim.getFigure();
 					return returnValue;
 				}
@@ -507,14 +507,14 @@ namespace com.renvonix.engineering.app
 
 		public virtual ITaggedFieldDefinition findFirstTextObject(com.fenvovio.jgl.Container objects)
 		{
-			com.renvonix.engineering.client.ITaggedFieldDefinition returnValue = null;
+			com.renvonix.engineering.ITaggedFieldDefinition returnValue = null;
 			com.fenvovio.jgl.ForwardIterator enumObjects = objects.start();
 			for (; !enumObjects.atEnd(); enumObjects.advance())
 			{
 				object tagObj = enumObjects.get();
-				if ((tagObj is com.renvonix.engineering.client.ITaggedFieldDefinition) && this.context.canSelectObject(tagObj))
+				if ((tagObj is com.renvonix.engineering.ITaggedFieldDefinition) && this.context.canSelectObject(tagObj))
 				{
-					returnValue = (com.renvonix.engineering.client.ITaggedFieldDefinition)tagObj;
+					returnValue = (com.renvonix.engineering.ITaggedFieldDefinition)tagObj;
 					return returnValue;
 				}
 			}
@@ -585,14 +585,14 @@ namespace com.renvonix.engineering.app
 			// stay visible when a different point is returned.
 			me.clearInferenceHotSpot();
 			int size = primitives.size();
-			com.renvonix.engineering.client.IBlockPrimitive referencedPrimitive = null;
+			com.renvonix.engineering.IBlockPrimitive referencedPrimitive = null;
 			com.renvonix.constraint.IReferencePointUV returnValue;
 			if (size > 1)
 			{
-				com.renvonix.engineering.client.IBlockPrimitive firstPrimitive = null;
-				com.renvonix.engineering.client.IBlockPrimitive secondPrimitive = null;
-				firstPrimitive = (com.renvonix.engineering.client.IBlockPrimitive)((System.Object)primitives.at(0));
-				secondPrimitive = (com.renvonix.engineering.client.IBlockPrimitive)((System.Object)primitives.at(1));
+				com.renvonix.engineering.IBlockPrimitive firstPrimitive = null;
+				com.renvonix.engineering.IBlockPrimitive secondPrimitive = null;
+				firstPrimitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)primitives.at(0));
+				secondPrimitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)primitives.at(1));
 				if (!(firstPrimitive.getFigure() is com.renvonix.geometry.SplineUV) && !(secondPrimitive.getFigure() is com.renvonix.geometry.SplineUV))
 				{
 					com.renvonix.constraint.IReferencePointUV intersectionPoint = me.createIntersectionPoint(firstPrimitive, secondPrimitive, screenX, screenY, leaveConstrained);
@@ -614,7 +614,7 @@ namespace com.renvonix.engineering.app
 			}
 			else if (size == 1)
 			{
-				referencedPrimitive = (com.renvonix.engineering.client.IBlockPrimitive)((System.Object)primitives.front());
+				referencedPrimitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)primitives.front());
 				if (referencedPrimitive.getFigure() is com.renvonix.geometry.SplineUV)
 				{
 					referencedPrimitive = null;
@@ -631,7 +631,7 @@ namespace com.renvonix.engineering.app
 				// created. The cursor is switched to show a nearest-point snap.
 				if ((object)nearestPoint == null)
 				{
-					nearestPoint = ((com.renvonix.engineering.client.IBlockDefinitionSessionReplicated)session).newCoincidentPoint(referencedPrimitive.getPrimaryReferenceFigure(), (com.renvonix.constraint.IReferenceFigureUV)null, me.getPoint(screenX, screenY), leaveConstrained);
+					nearestPoint = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).newCoincidentPoint(referencedPrimitive.getPrimaryReferenceFigure(), (com.renvonix.constraint.IReferenceFigureUV)null, me.getPoint(screenX, screenY), leaveConstrained);
 					this.setDesiredCursorId("NEAREST_CURSOR");
 				}
 				returnValue = nearestPoint;
@@ -739,8 +739,8 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public virtual com.renvonix.engineering.IEngineeringSession getParameterSession()
 		{
-			com.renvonix.engineering.client.IBlockDimension selectedDim = this.getEditingDimension();
-			com.renvonix.engineering.client.IEngineeringSession result;
+			com.renvonix.engineering.IBlockDimension selectedDim = this.getEditingDimension();
+			com.renvonix.engineering.IEngineeringSession result;
 			if (selectedDim == null)
 			{
 				result = this.getContext().getSession().getParameterSession();
@@ -792,7 +792,7 @@ namespace com.renvonix.engineering.app
 			// point is appended to it as the second element.
 			com.fenvovio.jgl.Sequence pointPair = new com.fenvovio.jgl.Array(1, (System.Object)refPoint);
 			((com.fenvovio.jgl.Container)pointPair).add(newReference);
-			((com.renvonix.engineering.client.IBlockDefinitionSessionReplicated)session).addBlockRelations(16, pointPair, true);
+			((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).addBlockRelations(16, pointPair, true);
 			com.renvonix.constraint.IReferencePointUV result = newReference;
 			return result;
 		}
@@ -867,7 +867,7 @@ namespace com.renvonix.engineering.app
 				if (checkForSubstituteObject && this.substituteObject != null)
 				{
 					this.connectDisjointObject(this.substituteObject, false);
-					referencePoint = ((com.renvonix.engineering.client.IBlockPrimitive)this.substituteObject).getReferencePoint(this.substitutePoint);
+					referencePoint = ((com.renvonix.engineering.IBlockPrimitive)this.substituteObject).getReferencePoint(this.substitutePoint);
 				}
 			}
 			// Highlight points are refreshed before the branches below because the projection
@@ -914,11 +914,11 @@ namespace com.renvonix.engineering.app
 						int primarySearchType = me.detectValidCoincidenceOnPrimitives(engPrimitives, screenX, screenY, referencesToSearch);
 						if (primarySearchType == 16)
 						{
-							com.renvonix.engineering.client.IBlockPrimitive primitive = (com.renvonix.engineering.client.IBlockPrimitive)((System.Object)referencesToSearch.front());
+							com.renvonix.engineering.IBlockPrimitive primitive = (com.renvonix.engineering.IBlockPrimitive)((System.Object)referencesToSearch.front());
 							com.renvonix.geometry.PointUV projectedPoint = me.getProjectedPoint(screenX, screenY, primitive, highlightPoints);
 							if ((object)projectedPoint != null)
 							{
-								tempReference = ((com.renvonix.engineering.client.IBlockDefinitionSessionReplicated)session).newCoincidentPoint(primitive.getPrimaryReferenceFigure(), (com.renvonix.constraint.IReferenceFigureUV)null, projectedPoint, leaveConstrained);
+								tempReference = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)session).newCoincidentPoint(primitive.getPrimaryReferenceFigure(), (com.renvonix.constraint.IReferenceFigureUV)null, projectedPoint, leaveConstrained);
 								this.setDesiredCursorId("NEAREST_CURSOR");
 								// Marks the point as already coincident with a primitive, so the
 								// inference step further down is skipped for it.
@@ -941,7 +941,7 @@ namespace com.renvonix.engineering.app
 						// produced.
 						if (isShiftKeyDown)
 						{
-							inferenceConsort.pushAlignmentPrimitive((com.renvonix.engineering.client.IBlockPrimitive)((System.Object)engPrimitives.front()));
+							inferenceConsort.pushAlignmentPrimitive((com.renvonix.engineering.IBlockPrimitive)((System.Object)engPrimitives.front()));
 						}
 					}
 				}
@@ -1000,7 +1000,7 @@ namespace com.renvonix.engineering.app
 		public virtual com.renvonix.engineering.IBlockPrimitive getReferencePrimitive(IBlockPrimitive primitive, com.renvonix.geometry.LineUV refLine)
 		{
 			com.renvonix.geometry.LineUV line = (com.renvonix.geometry.LineUV)primitive.getFigure();
-			com.renvonix.engineering.client.IBlockPrimitive result = ((com.renvonix.engineering.client.IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.client.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.client.EntityHeaderProperties)null));
+			com.renvonix.engineering.IBlockPrimitive result = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated)this.getSession()).newLinePrimitive(this.getSession().newReferencePoint(refLine.getEnd()), primitive.getReferencePoint(line.getStart()), false, false, true, new com.renvonix.engineering.EntityHeaderProperties(this.getContext().getCurrentEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties)null));
 			return result;
 		}
 

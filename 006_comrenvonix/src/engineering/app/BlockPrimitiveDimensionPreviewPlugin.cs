@@ -172,21 +172,21 @@ namespace com.renvonix.engineering.app
 		{
 			bool constrained = true;
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin _dst = this;
-			com.renvonix.geometry.LineUV previewPrimitive = (com.renvonix.geometry.LineUV) ((com.renvonix.engineering.app.IBlockComponent)primitive).getFigure();
-			com.renvonix.constraint.IReferenceAxisUV refEntAxis1 = (com.renvonix.constraint.IReferenceAxisUV) ((com.renvonix.engineering.app.IPrimitive)primitive).getPrimaryReferenceFigure();
+			com.renvonix.geometry.LineUV previewPrimitive = (com.renvonix.geometry.LineUV) ((com.renvonix.engineering.IBlockComponent)primitive).getFigure();
+			com.renvonix.constraint.IReferenceAxisUV refEntAxis1 = (com.renvonix.constraint.IReferenceAxisUV) ((com.renvonix.engineering.IPrimitive)primitive).getPrimaryReferenceFigure();
 			com.renvonix.geometry.AxisUV axis1 = refEntAxis1.getAxis();
 			// The first dimension point is the line's end and the second is the reference line's
 			// start, matching the arc drawn in the angle preview.
-			com.renvonix.constraint.IReferencePointUV refDimPoint1 = ((com.renvonix.engineering.app.IPrimitive)primitive).getReferencePoint(previewPrimitive.getEnd());
+			com.renvonix.constraint.IReferencePointUV refDimPoint1 = ((com.renvonix.engineering.IPrimitive)primitive).getReferencePoint(previewPrimitive.getEnd());
 			com.renvonix.geometry.LineUV refLine;
 			if (refPrimitive == null)
 			{
 				refLine = this.getPreviewConsort(parameter).getReferenceLine();
 				refPrimitive = this.getListener().getReferencePrimitive(primitive, refLine);
 			}
-			com.renvonix.constraint.IReferenceAxisUV refEntAxis2 = (com.renvonix.constraint.IReferenceAxisUV) ((com.renvonix.engineering.app.IPrimitive)refPrimitive).getPrimaryReferenceFigure();
+			com.renvonix.constraint.IReferenceAxisUV refEntAxis2 = (com.renvonix.constraint.IReferenceAxisUV) ((com.renvonix.engineering.IPrimitive)refPrimitive).getPrimaryReferenceFigure();
 			com.renvonix.geometry.AxisUV axis2 = refEntAxis2.getAxis();
-			com.renvonix.constraint.IReferencePointUV refDimPoint2 = ((com.renvonix.engineering.app.IPrimitive)refPrimitive).getReferencePoint(((com.renvonix.geometry.LineUV) ((com.renvonix.engineering.app.IBlockComponent)refPrimitive).getFigure()).getStart());
+			com.renvonix.constraint.IReferencePointUV refDimPoint2 = ((com.renvonix.engineering.IPrimitive)refPrimitive).getReferencePoint(((com.renvonix.geometry.LineUV) ((com.renvonix.engineering.IBlockComponent)refPrimitive).getFigure()).getStart());
 			com.renvonix.geometry.PointUV dimensionPoint = this.getPreviewConsort(parameter).getDimensionPoint();
 			com.renvonix.geometry.PointUV dimensionLocation = this.getPreviewConsort(parameter).getDimensionLocation();
 			// If the session can constrain the angle between the two axes, the dimension is
@@ -194,29 +194,29 @@ namespace com.renvonix.engineering.app
 			// shown as reference.
 			bool showAsReferenceAngle = this.getSession().canConstrainAngle(refEntAxis1, refEntAxis2);
 			com.renvonix.engineering.client.BlockDefinitionContext definitionContext = this.getListener().getContext();
-			com.renvonix.engineering.app.DimensionStyle dimensionStyle = definitionContext.getDefaultDimensionStyle();
-			com.renvonix.engineering.app.Tolerance tolerance = new com.renvonix.engineering.app.Tolerance(dimensionStyle, true);
-			com.renvonix.engineering.app.Measurement angularMeasurement = new com.renvonix.engineering.app.Measurement(0.0, ((com.renvonix.engineering.client.EngineeringContext) this.getContext()).getDefaultAngleFormat(), tolerance);
-			com.renvonix.engineering.app.DimensionAnnotation.updateForModifiedDimensionStyle(angularMeasurement, 2, definitionContext.getUnitOptions(), false, dimensionStyle, false);
-			com.renvonix.engineering.app.DimensionAnnotation annotation = new com.renvonix.engineering.app.DimensionAnnotation(dimensionStyle, definitionContext.getUnitOptions(), this.getHeaderProperties(), angularMeasurement, new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
+			com.renvonix.engineering.DimensionStyle dimensionStyle = definitionContext.getDefaultDimensionStyle();
+			com.renvonix.engineering.Tolerance tolerance = new com.renvonix.engineering.Tolerance(dimensionStyle, true);
+			com.renvonix.engineering.Measurement angularMeasurement = new com.renvonix.engineering.Measurement(0.0, ((com.renvonix.engineering.client.EngineeringContext) this.getContext()).getDefaultAngleFormat(), tolerance);
+			com.renvonix.engineering.DimensionAnnotation.updateForModifiedDimensionStyle(angularMeasurement, 2, definitionContext.getUnitOptions(), false, dimensionStyle, false);
+			com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, definitionContext.getUnitOptions(), this.getHeaderProperties(), angularMeasurement, new com.renvonix.utils.TextBundle(dimensionStyle.dimTextFont));
 			annotation.setShowAsReference(showAsReferenceAngle ^ constrained);
 			// Type 0 when the axes intersect, 1 when they do not (parallel axes).
 			int type = (com.renvonix.geometry.AxisUV.findIntersection(axis1, axis2) != null)?0:1;
-			com.renvonix.engineering.app.AngularDimensionUV angularDimensionUV = new com.renvonix.engineering.app.AngularDimensionUV(dimensionStyle, annotation, this.getHeaderProperties(), type, axis1, axis2, refDimPoint1.getPoint(), refDimPoint2.getPoint(), dimensionPoint);
+			com.renvonix.engineering.AngularDimensionUV angularDimensionUV = new com.renvonix.engineering.AngularDimensionUV(dimensionStyle, annotation, this.getHeaderProperties(), type, axis1, axis2, refDimPoint1.getPoint(), refDimPoint2.getPoint(), dimensionPoint);
 			angularDimensionUV.fixQuadrantDirection();
 			angularDimensionUV.setTextPoint(dimensionLocation);
 			if (dimensionStyle.showDualDimensions)
 			{
-				com.renvonix.engineering.app.DimensionAnnotation dualAnnotation = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), angularDimensionUV);
-				((com.renvonix.engineering.app.DimensionUV) angularDimensionUV).setDualAnnotation(dualAnnotation);
+				com.renvonix.engineering.DimensionAnnotation dualAnnotation = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), angularDimensionUV);
+				((com.renvonix.engineering.DimensionUV) angularDimensionUV).setDualAnnotation(dualAnnotation);
 				dualAnnotation.updateForModifiedDimensionStyle(angularDimensionUV);
 			}
-			com.renvonix.engineering.app.IBlockDimension dim = ((com.renvonix.engineering.app.IBlockDefinitionSessionReplicated) this.getSession()).newAngularDimension(angularDimensionUV, refEntAxis1, refEntAxis2, refDimPoint1, refDimPoint2, showAsReferenceAngle, true);
+			com.renvonix.engineering.IBlockDimension dim = ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).newAngularDimension(angularDimensionUV, refEntAxis1, refEntAxis2, refDimPoint1, refDimPoint2, showAsReferenceAngle, true);
 			// A typed equation is applied after the dimension exists; a null pair keeps the
 			// measured value.
 			if (parameterValue != null)
 			{
-				((com.renvonix.engineering.app.IBlockDefinitionSessionReplicated) this.getSession()).modifyDimensionValue(dim, (System.Object) parameterValue);
+				((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).modifyDimensionValue(dim, (System.Object) parameterValue);
 			}
 		}
 		
@@ -250,7 +250,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private com.renvonix.engineering.EntityHeaderProperties getHeaderProperties()
 		{
-			com.renvonix.engineering.app.EntityHeaderProperties props = new com.renvonix.engineering.app.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) this.getListener().getContext()).getCurrentDimensionEntityLayerId(), (com.renvonix.engineering.app.EntityHeaderProperties) null);
+			com.renvonix.engineering.EntityHeaderProperties props = new com.renvonix.engineering.EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) this.getListener().getContext()).getCurrentDimensionEntityLayerId(), (com.renvonix.engineering.EntityHeaderProperties) null);
 			return props;
 		}
 		
@@ -268,10 +268,10 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public virtual void cancelParameterTransaction()
 		{
-			com.renvonix.engineering.app.IEngineeringSession paramSession = this.getSession().getParameterSession();
+			com.renvonix.engineering.IEngineeringSession paramSession = this.getSession().getParameterSession();
 			if (paramSession.getCurrentParameterTransaction() != null)
 			{
-				((com.renvonix.engineering.app.IEngineeringSessionReplicated) paramSession).cancelParameterTransaction();
+				((com.renvonix.engineering.IEngineeringSessionReplicated) paramSession).cancelParameterTransaction();
 			}
 		}
 		
@@ -466,7 +466,7 @@ namespace com.renvonix.engineering.app
 		public virtual void prepareParameterEditBoxes(java.lang.Integer[] parameters)
 		{
 			com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin _dst = this;
-			((com.renvonix.engineering.app.IEngineeringSessionReplicated) this.getSession().getParameterSession()).openParameterTransaction();
+			((com.renvonix.engineering.IEngineeringSessionReplicated) this.getSession().getParameterSession()).openParameterTransaction();
 			com.renvonix.ui.directX.GeometryCanvas activeCanvas = this.getListener().getActiveCanvas();
 			for (int i = 0; i < parameters.Length; i++)
 			{
@@ -728,14 +728,14 @@ namespace com.renvonix.engineering.app
 				this.parameterType = parameterType;
 				// Creates a session parameter with a zero value, matching the parameter type; any
 				// other type leaves parameter null.
-				com.renvonix.engineering.app.IBlockDefinitionSession session = _outer.getListener().getContext().getSession();
+				com.renvonix.engineering.IBlockDefinitionSession session = _outer.getListener().getContext().getSession();
 				if (parameterType == com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.DISTANCE_TYPE)
 				{
-					this.parameter = ((com.renvonix.engineering.app.IEngineeringSessionReplicated) session.getParameterSession()).newDistanceParameter((System.String) null, new java.lang.Double(0.0));
+					this.parameter = ((com.renvonix.engineering.IEngineeringSessionReplicated) session.getParameterSession()).newDistanceParameter((System.String) null, new java.lang.Double(0.0));
 				}
 				else if (parameterType == com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.ANGLE_TYPE)
 				{
-					this.parameter = ((com.renvonix.engineering.app.IEngineeringSessionReplicated) session.getParameterSession()).newAngleParameter((System.String) null, com.renvonix.geometry.AngleUV.ZERO);
+					this.parameter = ((com.renvonix.engineering.IEngineeringSessionReplicated) session.getParameterSession()).newAngleParameter((System.String) null, com.renvonix.geometry.AngleUV.ZERO);
 				}
 				// The decorator links the edit box to this consort's parameter. It is created here
 				// and kept hidden.
@@ -932,7 +932,7 @@ namespace com.renvonix.engineering.app
 				{
 					if (value != null)
 					{
-						((com.renvonix.engineering.app.IEngineeringSessionReplicated) this.session.getParameterSession()).setParameterValue(this.consort.parameter, value, false);
+						((com.renvonix.engineering.IEngineeringSessionReplicated) this.session.getParameterSession()).setParameterValue(this.consort.parameter, value, false);
 						if (!value.Equals(this.consort.parameterValue))
 						{
 							this.consort.parameterFixed = true;

@@ -155,7 +155,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
 		public virtual bool isNodePrimitive(object @object)
 		{
-			bool retVal = @object is com.renvonix.design.IBlockPrimitive && ((com.renvonix.design.IBlockComponent) (com.renvonix.design.IBlockPrimitive) @object).getFigure() is com.renvonix.geometry.NodeUV;
+			bool retVal = @object is com.renvonix.engineering.IBlockPrimitive && ((com.renvonix.engineering.IBlockComponent) (com.renvonix.engineering.IBlockPrimitive) @object).getFigure() is com.renvonix.geometry.NodeUV;
 			return retVal;
 		}
 		
@@ -167,7 +167,7 @@ namespace com.renvonix.engineering.app
 			// isValidSelection, either directly or through their substitute, and must not be
 			// picked already. Model, view and projected edges, vertices, axes and points always
 			// qualify, so they can be projected when they are picked.
-			bool retVal = (entity is com.renvonix.design.IBlockPrimitive || entity is com.renvonix.constraint.IReferencePointUV) && !entities.contains(entity) && (_this.isValidSelection(entity, entities) || _this.isValidSubstituteSelection(getSubstituteSelection(entity), entities)) || entity is EdgeInstance || entity is VertexInstance || entity is AxisInstance || entity is PointInstance || entity is com.renvonix.drawing.IProjectedSegment || entity is com.renvonix.drawing.IProjectedVertex || entity is com.renvonix.drawing.IProjectedFHLSilhouetteEdge || entity is ViewEdgeInstance || entity is com.renvonix.drawing.IViewVertex;
+			bool retVal = (entity is com.renvonix.engineering.IBlockPrimitive || entity is com.renvonix.constraint.IReferencePointUV) && !entities.contains(entity) && (_this.isValidSelection(entity, entities) || _this.isValidSubstituteSelection(getSubstituteSelection(entity), entities)) || entity is EdgeInstance || entity is VertexInstance || entity is AxisInstance || entity is PointInstance || entity is com.renvonix.drawing.IProjectedSegment || entity is com.renvonix.drawing.IProjectedVertex || entity is com.renvonix.drawing.IProjectedFHLSilhouetteEdge || entity is ViewEdgeInstance || entity is com.renvonix.drawing.IViewVertex;
 			return retVal;
 		}
 		
@@ -246,16 +246,16 @@ namespace com.renvonix.engineering.app
 				getListener().rolloverObject(substituteSelection);
 			}
 			InterestArea geometryStatus = null;
-			if (rollover != null && (rollover is com.renvonix.constraint.IReferenceFigureUV || rollover is com.renvonix.design.IBlockPrimitive))
+			if (rollover != null && (rollover is com.renvonix.constraint.IReferenceFigureUV || rollover is com.renvonix.engineering.IBlockPrimitive))
 			{
 				System.String statusString;
-				if (rollover is com.renvonix.design.IBlockPrimitive)
+				if (rollover is com.renvonix.engineering.IBlockPrimitive)
 				{
 					// Primitives with no primary reference figure get an empty status string.
 					// Because that string is not in geometryStatusMap, the hint falls back to the
 					// current interest area.
-					if (((com.renvonix.design.IPrimitive) ((com.renvonix.design.IBlockPrimitive) rollover)).getPrimaryReferenceFigure() != null)
-						statusString = mediator.getGeometryStatus((com.renvonix.design.IBlockPrimitive) rollover);
+					if (((com.renvonix.engineering.IPrimitive) ((com.renvonix.engineering.IBlockPrimitive) rollover)).getPrimaryReferenceFigure() != null)
+						statusString = mediator.getGeometryStatus((com.renvonix.engineering.IBlockPrimitive) rollover);
 					else
 					    statusString = System.String.Empty;
 				}
@@ -297,8 +297,8 @@ namespace com.renvonix.engineering.app
 			for (java.util.Enumeration enumer = ((Container) getEntities()).elements(); enumer.hasMoreElements(); )
 			{
 				object o = enumer.nextElement();
-				if (o is com.renvonix.design.IBlockPrimitive)
-					((Container) temp).add(getPreviewSolidSymbol(((com.renvonix.design.IBlockComponent) ((com.renvonix.design.IBlockPrimitive) o)).getFigure()));
+				if (o is com.renvonix.engineering.IBlockPrimitive)
+					((Container) temp).add(getPreviewSolidSymbol(((com.renvonix.engineering.IBlockComponent) ((com.renvonix.engineering.IBlockPrimitive) o)).getFigure()));
 			}
 			Sequence retVal = temp;
 			return retVal;
@@ -398,7 +398,7 @@ namespace com.renvonix.engineering.app
 					object selectedElement = cse.nextElement();
 					object entity = null;
 					bool entityProjected = false;
-					if (selectedElement is com.renvonix.design.IBlockPrimitive)
+					if (selectedElement is com.renvonix.engineering.IBlockPrimitive)
 						entity = selectedElement;
 					else if (selectedElement is com.renvonix.constraint.IReferencePointUV)
 					{
@@ -426,7 +426,7 @@ namespace com.renvonix.engineering.app
 						}
 					}
 					// The && binds tighter than ||, so a null entity fails both checks.
-					if (entity != null && entity is com.renvonix.design.IBlockPrimitive || entity is com.renvonix.constraint.IReferencePointUV)
+					if (entity != null && entity is com.renvonix.engineering.IBlockPrimitive || entity is com.renvonix.constraint.IReferencePointUV)
 					{
 						// Duplicates and invalid picks are rejected. If the rejected entity was
 						// projected just for this pick, the projection is removed at once so that

@@ -720,7 +720,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(4)]
         public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
 		{
-			com.renvonix.ui.ProfilePrototype profile = getCurrentEditorPlugin().getProfilePrototype();
+			com.renvonix.utils.ProfilePrototype profile = getCurrentEditorPlugin().getProfilePrototype();
 
 			return profile;
 		}

@@ -15,6 +15,7 @@ using com.renvonix.engineering.client;
 
 using com.ms.wfc.ui;
 using EventHandler = com.ms.wfc.core.EventHandler;
+using AnchorStyles = com.ms.wfc.ui.ControlAnchor;
 
 
 namespace com.renvonix.engineering.app

@@ -230,7 +230,7 @@ namespace com.renvonix.engineering.app {
 		   //Updates decorators.
 		   _this.populateStandardHoleDecorators();
 		
-		    com.renvonix.engineering.client.Standard2DShapePattern shapePattern = sketchPatternMediator.getShapePattern();
+		    com.renvonix.engineering.Standard2DShapePattern shapePattern = sketchPatternMediator.getShapePattern();
 		    if (sketchPatternMediator != null && shapePattern != null) {
 				_this.setHolePattern(ObjectImpl.getClass(sketchPatternMediator.getPatternInstance()));
 				_this.setHoleOffset(sketchPatternMediator.getOffset());
@@ -598,7 +598,7 @@ namespace com.renvonix.engineering.app {
 		/// </summary>
 		void setHolePattern(java.lang.Class patternClass) {
             HoleStandardPage _this = this;
-			com.renvonix.engineering.client.Standard2DShapePattern pattern = sketchPatternMediator.getShapePattern();
+			com.renvonix.engineering.Standard2DShapePattern pattern = sketchPatternMediator.getShapePattern();
 			// Layout is suspended so the many visibility changes cause a single relayout, and the
 			// finally block resumes it even if a call throws.
 			try {
@@ -635,7 +635,7 @@ namespace com.renvonix.engineering.app {
 					_this.showCirclePatternParameter(false);
 					_this.showGridPatternParameter(false);
 					// The angle-vector option is offered only for shapes that are not round.
-					if (!(sketchPatternMediator.getShape() is com.renvonix.engineering.client.RoundShape)) {
+					if (!(sketchPatternMediator.getShape() is com.renvonix.engineering.RoundShape)) {
 						holeAngleVectorCheck.setVisible(true);
 					}
 					// Arc and circle patterns hide the base-hole anchor choice; single, line and
@@ -648,7 +648,7 @@ namespace com.renvonix.engineering.app {
 					_this.showArcPatternParameter(false);
 					_this.showCirclePatternParameter(true);
 					_this.showGridPatternParameter(false);
-					if (!(sketchPatternMediator.getShape() is com.renvonix.engineering.client.RoundShape)) {
+					if (!(sketchPatternMediator.getShape() is com.renvonix.engineering.RoundShape)) {
 						holeAngleVectorCheck.setVisible(true);
 					}
 					_this.showBaseHole(false);

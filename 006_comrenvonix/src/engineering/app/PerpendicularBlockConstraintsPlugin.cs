@@ -7,6 +7,7 @@ using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;
+using EngineeringSession = com.renvonix.engineering.server.EngineeringSession;
 
 namespace com.renvonix.engineering.app
 {

@@ -18,7 +18,7 @@ namespace com.renvonix.engineering.app
   /// Scene listener that builds redline figures from drags through the active plugin and previews
   /// them via the mediator.
   /// </summary>
-  public class RedlineListener : SceneListener
+  public partial class RedlineListener : SceneListener
   {
     private double PIXELS_TO_HIMETRIC = 26.458333333333332;
 

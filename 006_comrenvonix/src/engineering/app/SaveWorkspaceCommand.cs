@@ -25,6 +25,7 @@ using com.renvonix.net.collaboration;
 using com.renvonix.net;
 using com.renvonix.drawing.app;
 using com.renvonix.drawing;
+using EngineeringSession = com.renvonix.engineering.server.EngineeringSession;
 namespace com.renvonix.engineering.app{
 	public abstract partial class SaveWorkspaceCommand : MenuCommand{
 		private SaveAsFilePage saveAsFilePage;

@@ -1793,7 +1793,7 @@ namespace com.renvonix.engineering.ui
 			findEdit.setSize(new ui.Point(60, 21));
 			findEdit.setTabIndex(1);
 			findEdit.setText("");
-			findEdit.setBorderStyle(com.renvonix.ui.BorderStyle.THIN_SINGLE_BORDER);
+			findEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.THIN_SINGLE_BORDER);
 			findEdit.addOnKeyPress(new ui.KeyPressEventHandler(this, "onEditKeyPress"));
 			findEdit.addOnGotFocus(new EventHandler(this, "onEditGotFocus"));
 			findEdit.addOnLostFocus(new EventHandler(this, "onEditLostFocus"));

@@ -102,7 +102,7 @@ namespace com.renvonix.engineering.ui
             /// Returns a fresh set rather than a copy of the current delimiters.
             /// </summary>
             public override com.renvonix.engineering.DelimiterSet copy() {
-                com.renvonix.engineering.ui.DelimiterSet delimiterSet = new com.renvonix.engineering.ui.IntegerEdit.IntegerDelimiterSet();
+                com.renvonix.engineering.DelimiterSet delimiterSet = new com.renvonix.engineering.ui.IntegerEdit.IntegerDelimiterSet();
                 return delimiterSet;
             }
             [JavaFlags(4227077)]
@@ -125,7 +125,7 @@ namespace com.renvonix.engineering.ui
                 // Forces zero decimal places on the shared factory each time it is fetched, since
                 // other code may have changed its precision.
                 com.renvonix.engineering.ui.IntegerEdit.integerFactory.setCurrentPrecision(0);
-                com.renvonix.engineering.ui.MeasurementFactory measurementFactory = com.renvonix.engineering.ui.IntegerEdit.integerFactory;
+                com.renvonix.engineering.MeasurementFactory measurementFactory = com.renvonix.engineering.ui.IntegerEdit.integerFactory;
                 return measurementFactory;
             }
             [JavaFlags(4227077)]

@@ -65,7 +65,7 @@ public partial class SceneBuilder : FrameBuilder {
 
     public class ArrowTailHandle
     {
-        private ParticipantArrow arrow;
+        internal ParticipantArrow arrow;
 
         public ArrowTailHandle(SceneBuilder b, ParticipantArrow arrow) {
             this.arrow = arrow;

@@ -213,31 +213,31 @@ namespace com.renvonix.repository.app
         [JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
         private void initializeTree(UserContext userContext, RepositoryVersionReference repoVersionRef)
         {
-            IRepository repository = com.renvonix.repository.app.RepositoryProviderManager.getSingleton().getRepository(userContext, repoVersionRef.getRepositoryIdentifier());
+            IRepository repository = com.renvonix.repository.RepositoryProviderManager.getSingleton().getRepository(userContext, repoVersionRef.getRepositoryIdentifier());
             this.constituentMap = repository.getConstituentMap(userContext, repoVersionRef);
             object constituentAttachmentInfo1 = this.constituentMap.getConstituents(repoVersionRef);
             if (constituentAttachmentInfo1 is java.lang.Integer)
             {
                 java.lang.Integer statusObject = (java.lang.Integer)constituentAttachmentInfo1;
-                if (statusObject.Equals(com.renvonix.repository.app.ConstituentMap.STATUS_NO_READ_ACCESS))
+                if (statusObject.Equals(com.renvonix.repository.ConstituentMap.STATUS_NO_READ_ACCESS))
                 {
                     throw new RepositoryUserException("ERR_REPO_VIEW_CONSTITUENTS_NO_READ_PERMISSION", true);
                 }
                 else
                 {
-                    if (statusObject.Equals(com.renvonix.repository.app.ConstituentMap.STATUS_ITEM_DOES_NOT_EXIST))
+                    if (statusObject.Equals(com.renvonix.repository.ConstituentMap.STATUS_ITEM_DOES_NOT_EXIST))
                     {
                         throw new RepositoryUserException("ERR_REPO_VIEW_CONSTITUENTS_ITEM_DOES_NOT_EXIST", true);
                     }
                     else
                     {
-                        if (statusObject.Equals(com.renvonix.repository.app.ConstituentMap.STATUS_REPO_NOT_AVAILABLE))
+                        if (statusObject.Equals(com.renvonix.repository.ConstituentMap.STATUS_REPO_NOT_AVAILABLE))
                         {
                             throw new RepositoryUserException("ERR_REPO_VIEW_CONSTITUENTS_REPO_NOT_AVAILABLE", true);
                         }
                         else
                         {
-                            if (statusObject.Equals(com.renvonix.repository.app.ConstituentMap.STATUS_VERSION_DOES_NOT_EXIST))
+                            if (statusObject.Equals(com.renvonix.repository.ConstituentMap.STATUS_VERSION_DOES_NOT_EXIST))
                             {
                                 throw new RepositoryUserException("ERR_REPO_VIEW_CONSTITUENTS_VERSION_DOES_NOT_EXIST", true);
                             }

@@ -59,8 +59,8 @@ namespace com.renvonix.repository.app {
             com.renvonix.repository.Thumbnail[] deletedThumbs;
             com.fenvovio.jgl.Sequence foldersInFolder;
             java.util.Enumeration enumeration;
-            com.renvonix.repository.app.FolderThumbnail folderThumb;
-            com.renvonix.repository.app.ItemThumbnail itemThumb;
+            com.renvonix.repository.FolderThumbnail folderThumb;
+            com.renvonix.repository.ItemThumbnail itemThumb;
             // First apply performs the real server delete and keeps the recycled thumbnail it
             // returns; later applies replay the same transaction through redo, which is why that
             // thumbnail must come from the first call.
@@ -70,11 +70,11 @@ namespace com.renvonix.repository.app {
                 com.renvonix.utils.Guid currentBrowser = this.browserID;
                 String[] folderReferences = new String[1];
                 folderReferences[0] = this.folderReference;
-                com.renvonix.utils.RepositoryReference[] itemReferences = new com.renvonix.utils.RepositoryReference[0];
+                com.renvonix.repository.RepositoryReference[] itemReferences = new com.renvonix.repository.RepositoryReference[0];
                 deletedThumbs = (targetRepository.deleteToRecycleBin(currentUser, currentBrowser, folderReferences, itemReferences, this.getTransactionID()));
                 // Exactly one folder reference is sent and no items, so the first returned
                 // thumbnail is taken as the recycled form of that folder.
-                this.recycledThumbnail = ((com.renvonix.repository.app.RecycledFolderThumbnail)deletedThumbs[0]);
+                this.recycledThumbnail = ((com.renvonix.repository.RecycledFolderThumbnail)deletedThumbs[0]);
                 this.isFirstApply = false;
             }
             else {
@@ -86,7 +86,7 @@ namespace com.renvonix.repository.app {
             foldersInFolder = this.originalFolder.getFolders();
             enumeration = foldersInFolder.elements();
             while (enumeration.hasMoreElements()) {
-                folderThumb = (com.renvonix.repository.app.FolderThumbnail)enumeration.nextElement();
+                folderThumb = (com.renvonix.repository.FolderThumbnail)enumeration.nextElement();
                 // Each child is detached from its old parent before being added to the recycled
                 // folder, so it never hangs under both.
                 folderThumb.remove();
@@ -95,7 +95,7 @@ namespace com.renvonix.repository.app {
             foldersInFolder = this.originalFolder.getItems();
             enumeration = foldersInFolder.elements();
             while (enumeration.hasMoreElements()) {
-                itemThumb = (com.renvonix.repository.app.ItemThumbnail)enumeration.nextElement();
+                itemThumb = (com.renvonix.repository.ItemThumbnail)enumeration.nextElement();
                 itemThumb.remove();
                 this.recycledThumbnail.addItem(itemThumb);
             }
@@ -116,14 +116,14 @@ namespace com.renvonix.repository.app {
             com.fenvovio.jgl.Sequence foldersInFolder = (this.recycledThumbnail.getFolders());
             java.util.Enumeration enumeration = foldersInFolder.elements();
             while (enumeration.hasMoreElements()) {
-                com.renvonix.repository.app.FolderThumbnail folderThumb = ((com.renvonix.repository.app.FolderThumbnail)enumeration.nextElement());
+                com.renvonix.repository.FolderThumbnail folderThumb = ((com.renvonix.repository.FolderThumbnail)enumeration.nextElement());
                 folderThumb.remove();
                 this.originalFolder.addFolder(folderThumb);
             }
             foldersInFolder = this.recycledThumbnail.getItems();
             enumeration = foldersInFolder.elements();
             while (enumeration.hasMoreElements()) {
-                com.renvonix.repository.app.ItemThumbnail itemThumb = ((com.renvonix.repository.app.ItemThumbnail)enumeration.nextElement());
+                com.renvonix.repository.ItemThumbnail itemThumb = ((com.renvonix.repository.ItemThumbnail)enumeration.nextElement());
                 itemThumb.remove();
                 this.originalFolder.addItem(itemThumb);
             }

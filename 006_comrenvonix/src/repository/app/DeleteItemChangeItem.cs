@@ -72,7 +72,7 @@ namespace com.renvonix.repository.app {
             for (i = 0; i < thumbs.Length; i++) {
                 // Every returned thumbnail is cast to an item thumbnail, so the server must return
                 // only items for this call.
-                this.repositoryContext.addItem(this.recycledParentReference, ((com.renvonix.repository.app.ItemThumbnail)thumbs[i]));
+                this.repositoryContext.addItem(this.recycledParentReference, ((com.renvonix.repository.ItemThumbnail)thumbs[i]));
             }
             return null;
         }
@@ -89,7 +89,7 @@ namespace com.renvonix.repository.app {
             this.repositoryContext.removeItems(this.repoReferences);
             int i;
             for (i = 0; i < thumbs.Length; i++) {
-                this.repositoryContext.addItem(this.originalParentReference, ((com.renvonix.repository.app.ItemThumbnail)thumbs[i]));
+                this.repositoryContext.addItem(this.originalParentReference, ((com.renvonix.repository.ItemThumbnail)thumbs[i]));
             }
             return null;
         }

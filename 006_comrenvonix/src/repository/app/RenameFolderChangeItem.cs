@@ -35,7 +35,7 @@ namespace com.renvonix.repository.app
 			this.newFolderName = newFolderName;
 			this.repository = repository;
 			this.browserID = browserID;
-			com.renvonix.utils.ReferenceParser parser = new com.renvonix.utils.ReferenceParser(originalReference);
+			com.renvonix.repository.ReferenceParser parser = new com.renvonix.repository.ReferenceParser(originalReference);
 			originalName = parser.getFolderName();
 			// The new reference is the original's parent path plus the new folder name, which
 			// unapply needs to rename back.

@@ -292,7 +292,7 @@ namespace com.renvonix.repository.app
 			{
 				return (false);
 			}
-			com.renvonix.repository.app.FolderThumbnail folder = getSelectedFolder();
+			com.renvonix.repository.FolderThumbnail folder = getSelectedFolder();
 			if (folder == null)
 			{
 				return (false);
@@ -623,7 +623,7 @@ namespace com.renvonix.repository.app
 			{
 				com.renvonix.repository.client.RepositoryContext context =
 					 com.renvonix.repository.client.RepositoryContext.getSingleton();
-				com.renvonix.repository.app.FolderThumbnail f =
+				com.renvonix.repository.FolderThumbnail f =
 					 context.getFolder(folderReference);
 				itemViewer.updateFolderItemList(f);
 			}
@@ -954,15 +954,15 @@ namespace com.renvonix.repository.app
 				long size = 0;
 				for (int i = 0; i < items.Length; i++)
 				{
-					if (items[i] is com.renvonix.repository.app.RecycledItemThumbnail)
+					if (items[i] is com.renvonix.repository.RecycledItemThumbnail)
 					{
 						size +=
-							((com.renvonix.repository.app.RecycledItemThumbnail) items[i]).getTotalSizeInBytes();
+							((com.renvonix.repository.RecycledItemThumbnail) items[i]).getTotalSizeInBytes();
 					}
-					else if (items[i] is com.renvonix.repository.app.RecycledFolderThumbnail)
+					else if (items[i] is com.renvonix.repository.RecycledFolderThumbnail)
 					{
 						size +=
-							((com.renvonix.repository.app.RecycledFolderThumbnail) items[i]).getSizeInBytes();
+							((com.renvonix.repository.RecycledFolderThumbnail) items[i]).getSizeInBytes();
 					}
 				}
 				// In the selection handler a total of 0, including an empty selection, blanks the
@@ -977,7 +977,7 @@ namespace com.renvonix.repository.app
 				long size = 0;
 				for (int i = 0; i < items.Length; i++)
 				{
-					if (items[i] is com.renvonix.repository.app.ItemThumbnail)
+					if (items[i] is com.renvonix.repository.ItemThumbnail)
 					{
 						size += items[i].getTotalSizeInBytes();
 					}

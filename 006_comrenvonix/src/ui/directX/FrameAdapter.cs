@@ -24,7 +24,7 @@ namespace com.renvonix.ui.directX
         private com.fenvovio.jgl.HashSet visualFrames; // set of references to visual frames (created lazily); null if no visual frames
         private com.fenvovio.jgl.HashSet visualMeshes; // set of references to visual meshes (created lazily); null if no visual meshes
         private com.fenvovio.jgl.HashSet viewers; // set of viewing frames (a frame that has this frame in its visualFrames set)
-        private com.renvonix.geometry.ILinePattern pattern = null; // description of dashes and gaps (LinePattern null => continuous)
+        internal com.renvonix.geometry.ILinePattern pattern = null; // description of dashes and gaps (LinePattern null => continuous)
         private double lineStyleScale = 1.0;
         private HatchPattern hatchPattern = null; // description of a hatch pattern (null => no hatch)
         private int penWidth = 1; // "pixel" width of the pen (used to connect LinePattern dashes).

@@ -16,7 +16,7 @@ namespace com.renvonix.ui.directX
 		* canvas provides super classes with access to their
 		* associated GeometryCanvas.
 		*/
-		protected readonly GeometryCanvas canvas;
+		protected internal readonly GeometryCanvas canvas;
 		
 		/**
 		* Creates a FrameBuilder for the indicated canvas.

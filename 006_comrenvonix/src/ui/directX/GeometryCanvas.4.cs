@@ -8,6 +8,7 @@ namespace com.renvonix.ui.directX
     using com.renvonix.utils;
     using com.ms.wfc.core;
     using com.ms.wfc.ui;
+    using IUnknown = com.ms.com.IUnknown;
 
     /// <summary>
     /// Represents a 3D window that displays a visual element.

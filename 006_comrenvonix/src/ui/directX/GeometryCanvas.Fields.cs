@@ -113,5 +113,75 @@ namespace com.renvonix.ui.directX
 		private HashSet deferedDisconnectVisualHandlePairs;
 
 		private LocalizableControlAggregate aggregate;
+
+		private FrameAdapter root;
+
+		private int rootFrame;
+
+		private FrameAdapter scene;
+
+		private FrameAdapter backgroundSet;
+
+		private FrameAdapter cachedSet;
+
+		private FrameAdapter volatileSet;
+
+		private FrameAdapter overlaySet;
+
+		private com.ms.wfc.ui.Graphics offscreenGraphics;
+
+		private com.ms.wfc.ui.Graphics foregroundGraphics;
+
+		private int offscreenLevel;
+
+		private int foregroundLevel;
+
+		private bool forceUpdate;
+
+		private ExtentUV printExtents;
+
+		private ExtentUV zoomExtents;
+
+		private ExtentUV sceneExtents;
+
+		private ExtentUV frontClippingPlane;
+
+		private bool constrainToScene;
+
+		private Array lightGroups;
+
+		private bool usePerspective;
+
+		private bool remedialEnabled;
+
+		private bool isShowingErrorDialog;
+
+		private bool hasShownLowColorError;
+
+		private bool hasShownDisplayError;
+
+		private bool allowOffScreenRender;
+
+		private bool active;
+
+		private bool printOverrideColor;
+
+		private com.ms.wfc.ui.Point viewportSize;
+
+		private com.ms.wfc.ui.Image indicatorImage;
+
+		private com.ms.wfc.ui.Font currentFont;
+
+		private int suspendMeshRefining;
+
+		private com.ms.wfc.ui.PaintEventHandler onOverrideRenderHandler;
+
+		private com.ms.wfc.ui.PaintEventHandler onOverride3DRenderHandler;
+
+		private com.ms.wfc.ui.PaintEventHandler onPostRenderHandler;
+
+		private com.ms.wfc.ui.PaintEventHandler onPost3DRenderHandler;
+
+		private com.ms.wfc.core.EventHandler extentsProviderHandler;
 	}
 }

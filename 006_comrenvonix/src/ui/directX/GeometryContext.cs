@@ -441,7 +441,7 @@ public class GeometryContext
 	 * @param useSoftwareRasterizer
 	 * @param deviceName
 	 */
-	private void selectDevice(bool useSoftwareRasterizer, string deviceName)
+	internal void selectDevice(bool useSoftwareRasterizer, string deviceName)
 	{   dxContext = new DXUTILSLib.DXContextClass();
 	    dxContext.setDebugLevel(0);
 	    // This merged flag is not passed to the driver calls below; software use is chosen per

@@ -564,7 +564,7 @@ namespace com.renvonix.ui.directX
 		/// Decoupled method for getting the last listener so that
 		/// it can be called from inner classes.
 		/// </summary>
-		protected GeometryListener getLastListener()
+		protected internal GeometryListener getLastListener()
 		{
 			return lastListener;
 		}
@@ -722,7 +722,7 @@ namespace com.renvonix.ui.directX
 			return true;
 		}
 
-		virtual protected void removeHandlers(GeometryCanvas canvas)
+		virtual protected internal void removeHandlers(GeometryCanvas canvas)
 		{
 			canvas.removeOnClick(onClickHandler);
 			canvas.removeOnDoubleClick(onDoubleClickHandler);
@@ -764,7 +764,7 @@ namespace com.renvonix.ui.directX
 			}
 		}
 
-		virtual protected void addHandlers(GeometryCanvas canvas)
+		virtual protected internal void addHandlers(GeometryCanvas canvas)
 		{
 			canvas.addOnClick(onClickHandler);
 			canvas.addOnDoubleClick(onDoubleClickHandler);
@@ -809,7 +809,7 @@ namespace com.renvonix.ui.directX
 			}
 		}
 
-		virtual protected void updateActiveCanvas()
+		virtual protected internal void updateActiveCanvas()
 		{
 			onActiveCanvasChanged();
 		}
@@ -1613,7 +1613,7 @@ namespace com.renvonix.ui.directX
         
 		private Timer spaceBallTimer;
 
-		private GeometryListenerContext context;
+		internal GeometryListenerContext context;
 		private GeometryListener lastListener = null;
         private EventHandler onClickHandler;
         private EventHandler onDoubleClickHandler;

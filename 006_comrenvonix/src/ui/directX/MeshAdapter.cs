@@ -25,7 +25,7 @@ public partial class MeshAdapter:IVisualAdapter
     private int                         handle;
     private int[]                       faceData;
     private PointXYZ[]                  vertices;
-    private com.ms.wfc.ui.Point[]       screenPoints;
+    internal com.ms.wfc.ui.Point[]       screenPoints;
     private int[]                       screenFaceData;
     private bool                        possiblyRemedial;
     private bool                        visible = true;

@@ -11,7 +11,7 @@ namespace com.renvonix.email.mapi
     public class MapiException : EmailException
     {
         [JavaFlags(0x800a), EditorBrowsable(EditorBrowsableState.Never)]
-        private static Class classObject;
+        private static Class classObject = java.lang.Class.FromType(typeof(MapiException));
         private static HashMap errorMap;
 
         /// <summary>

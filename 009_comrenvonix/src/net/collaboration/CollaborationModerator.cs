@@ -16,7 +16,7 @@ namespace com.renvonix.net.collaboration
 	{
 		private const bool AND = true;
 		private const bool OR = false;
-		private static readonly System.Object MEMBER_PROPERTIES_TIP_OFF;
+		private static readonly System.Object MEMBER_PROPERTIES_TIP_OFF = new System.Object();
 		private Synchronizer synchronizer = new Synchronizer();
 		private HashMap inviteeMap = new HashMap();
 		private HashMap memberDataMap = new HashMap();

@@ -140,7 +140,7 @@ namespace com.renvonix.net.collaboration
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32778)]
-		private static Class factoryClass;
+		private static Class factoryClass = java.lang.Class.FromType(typeof(ThreadNegotiatorFactory));
 
 		private static ThreadNegotiatorFactory singleton;
 

@@ -12,7 +12,7 @@ namespace com.renvonix.net.core
 		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
 
 		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32778)]
-		private static Class messageClass;
+		private static Class messageClass = java.lang.Class.FromType(typeof(Message));
 
 		private static short nextSequenceNumber;
 

@@ -16,17 +16,20 @@ namespace com.renvonix.net.transport
 	/// </summary>
 	public class ByteArrayHelper : System.Object
 	{
-		private static int MASTER_CODE_CHAR;
+		// Letters and digits travel as they are; every other byte becomes an escape character
+		// followed by one byte of the encode range 'A'..'z', so the encoded text never holds the
+		// framing characters (&, =, CR, LF, space) that the HTTP pipe separates its parts with.
+		private static int MASTER_CODE_CHAR = '!';
 		
-		private static int[] CODE_CHARS;
+		private static int[] CODE_CHARS = { '!', '\'', '(', ')', '*', '-', '.' };
 		
-		private static int[][] CODE_RANGES;
+		private static int[][] CODE_RANGES = { new int[] { 0, 47, '\'' }, new int[] { 58, 64, '(' }, new int[] { 91, 96, ')' }, new int[] { 123, 180, '*' }, new int[] { 181, 238, '-' }, new int[] { 239, 255, '.' } };
 
-		private static int ENCODE_RANGE_START;
+		private static int ENCODE_RANGE_START = 'A';
 
-		private static int ENCODE_RANGE_END;
+		private static int ENCODE_RANGE_END = 'z';
 
-		private static readonly string ERROR_CORRUPT_URL_STREAM;
+		private static readonly string ERROR_CORRUPT_URL_STREAM = "Corrupt URL stream";
 
 		public ByteArrayHelper()
 		{

@@ -5,41 +5,41 @@ namespace com.renvonix.net.transport {
 
         public const string PSEUDO_TARGET = @"/cgi-bin/renvonix.exe";
 
-        public static readonly sbyte[] TEXT_INDICATOR;
+        public static readonly sbyte[] TEXT_INDICATOR = com.ms.vjsharp.lang.StringImpl.getBytes("encoding=text&");
 
-        public static readonly sbyte[] BINARY_INDICATOR;
+        public static readonly sbyte[] BINARY_INDICATOR = com.ms.vjsharp.lang.StringImpl.getBytes("encoding=binary&");
 
-        public static readonly sbyte[] REQUEST_PACKET_PREFIX;
+        public static readonly sbyte[] REQUEST_PACKET_PREFIX = com.ms.vjsharp.lang.StringImpl.getBytes("renvonix=request&");
 
-        public static readonly sbyte[] REQUEST_IDENTITY_PREFIX;
+        public static readonly sbyte[] REQUEST_IDENTITY_PREFIX = com.ms.vjsharp.lang.StringImpl.getBytes("requestIdentity=");
 
-        public static readonly sbyte[] REQUEST_CONTENT_PREFIX;
+        public static readonly sbyte[] REQUEST_CONTENT_PREFIX = com.ms.vjsharp.lang.StringImpl.getBytes("requestContent=");
 
-        public static readonly sbyte[] REQUEST_DELIMITER;
+        public static readonly sbyte[] REQUEST_DELIMITER = com.ms.vjsharp.lang.StringImpl.getBytes("&");
 
-        public static readonly sbyte[] REQUEST_PACKET_SUFFIX;
+        public static readonly sbyte[] REQUEST_PACKET_SUFFIX = com.ms.vjsharp.lang.StringImpl.getBytes("\r\n");
 
-        public static readonly sbyte[] RESPONSE_PACKET_PREFIX;
+        public static readonly sbyte[] RESPONSE_PACKET_PREFIX = com.ms.vjsharp.lang.StringImpl.getBytes("renvonix=response&");
 
-        public static readonly sbyte[] RESPONSE_IDENTITY_PREFIX;
+        public static readonly sbyte[] RESPONSE_IDENTITY_PREFIX = com.ms.vjsharp.lang.StringImpl.getBytes("responseIdentity=");
 
-        public static readonly sbyte[] RESPONSE_CONTENT_PREFIX;
+        public static readonly sbyte[] RESPONSE_CONTENT_PREFIX = com.ms.vjsharp.lang.StringImpl.getBytes("responseContent=");
 
-        public static readonly sbyte[] RESPONSE_DELIMITER;
+        public static readonly sbyte[] RESPONSE_DELIMITER = com.ms.vjsharp.lang.StringImpl.getBytes("&");
 
-        public static readonly sbyte[] RESPONSE_PACKET_SUFFIX;
+        public static readonly sbyte[] RESPONSE_PACKET_SUFFIX = com.ms.vjsharp.lang.StringImpl.getBytes("\r\n");
 
         public readonly com.renvonix.utils.Counter transactionCounter;
         
-        private static readonly sbyte[][] PACKET_PREFIXES;
+        private static readonly sbyte[][] PACKET_PREFIXES = new sbyte[][] { REQUEST_PACKET_PREFIX, RESPONSE_PACKET_PREFIX };
         
-        private static readonly sbyte[][] IDENTITY_PREFIXES;
+        private static readonly sbyte[][] IDENTITY_PREFIXES = new sbyte[][] { REQUEST_IDENTITY_PREFIX, RESPONSE_IDENTITY_PREFIX };
         
-        private static readonly sbyte[][] CONTENT_PREFIXES;
+        private static readonly sbyte[][] CONTENT_PREFIXES = new sbyte[][] { REQUEST_CONTENT_PREFIX, RESPONSE_CONTENT_PREFIX };
         
-        private static readonly sbyte[][] DELIMITERS;
+        private static readonly sbyte[][] DELIMITERS = new sbyte[][] { REQUEST_DELIMITER, RESPONSE_DELIMITER };
         
-        private static readonly sbyte[][] PACKET_SUFFIXES;
+        private static readonly sbyte[][] PACKET_SUFFIXES = new sbyte[][] { REQUEST_PACKET_SUFFIX, RESPONSE_PACKET_SUFFIX };
         
         private const int REQUEST = 0;
         

@@ -27,11 +27,11 @@ namespace com.renvonix.net.transport
     public class HttpPipeResponseSide : HttpPipe, Runnable
     {
         private static readonly sbyte[] CONTENT_LENGTH;
-        private static readonly sbyte[] RESPONSE_HEADER;
+        private static readonly sbyte[] RESPONSE_HEADER = com.ms.vjsharp.lang.StringImpl.getBytes("HTTP/1.1 200 OK\r\nContent-Type: application/x-www-form-urlencoded\r\n");
         private static readonly sbyte[] RESPONSE_CLOSE_HEADER;
         private static readonly sbyte[] RESPONSE_NO_CLOSE_HEADER;
-        private static readonly sbyte[] CRLF;
-        private static readonly sbyte[] CRLFCRLF;
+        private static readonly sbyte[] CRLF = com.ms.vjsharp.lang.StringImpl.getBytes("\r\n");
+        private static readonly sbyte[] CRLFCRLF = com.ms.vjsharp.lang.StringImpl.getBytes("\r\n\r\n");
         private static readonly sbyte[] CONTENT_LENGTH_HEADER;
         [JavaFlags(0x10)]
         public readonly CryptoKey cryptoKey;
@@ -322,8 +322,8 @@ namespace com.renvonix.net.transport
         public class Acceptor : Pipe.BaseAcceptor
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x800A)]
-            private static Class acceptorClass;
-            private static readonly sbyte[] REQUEST_PROTOCOL_ID;
+            private static Class acceptorClass = java.lang.Class.FromType(typeof(Acceptor));
+            private static readonly sbyte[] REQUEST_PROTOCOL_ID = com.ms.vjsharp.lang.StringImpl.getBytes("POST " + HttpPipe.PSEUDO_TARGET);
             private static readonly HashMap peerEndPointToPipeMap = new HashMap();
 
             public override Pipe accept(NetContext context, NetSocket socket, Pipe.AcceptorCriteria acceptorCriteria)

@@ -14,7 +14,7 @@ namespace com.renvonix.net.transport
 	public class NetSecureSocket : NetSocket{
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[JavaFlags(32778)]
-		private static java.lang.Class classLock;
+		private static java.lang.Class classLock = java.lang.Class.FromType(typeof(NetSecureSocket));
 		private const string STORE_NAME = "Renvonix";
 		private static X509Certificate2 certificate;
 		private readonly bool clientMode;

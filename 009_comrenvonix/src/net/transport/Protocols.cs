@@ -5,8 +5,8 @@ namespace com.renvonix.net.transport
 
 	public sealed class Protocols
 	{
-		public static System.String STREAM;
-		public static System.String HTTP;
+		public static System.String STREAM = "stream";
+		public static System.String HTTP = "http";
 
 		public static bool isValidProtocol(System.String protocol)
 		{

@@ -80,12 +80,10 @@ namespace com.renvonix.os.winnt
 		private const int MAX_NAME_SIZE = 80;
 		private const string GROUPS_NONE = "None";
 		private const int GUID_SIZE = 16;
-		private const int NET_DISPLAY_USER = 1;
 		private const int NET_DISPLAY_MACHINE = 2;
 		private const int NET_DISPLAY_GROUP = 3;
 		private const int MAX_NETQUERY_ENTRIES = 1000;
 		private const int MAX_NETQUERY_LENGTH = -1;
-		private const int TOKEN_USER = 1;
 		private const int TOKEN_GROUPS = 2;
 		private const int TOKEN_PRIVILEGES = 3;
 		private const int TOKEN_OWNER = 4;
@@ -107,6 +105,21 @@ namespace com.renvonix.os.winnt
 		private const int GR_GDIOBJECTS = 0;
 		private const int GR_USEROBJECTS = 1;
 		private const int MAX_PREFERRED_LENGTH = -1;
+		public const int ERROR_MEMBER_NOT_IN_ALIAS = 1377;
+		public const int ERROR_MEMBER_NOT_IN_GROUP = 1321;
+		public const int SidTypeUser = SID_TYPE_USER;
+		private const int TIMEQ_FOREVER = -1;
+		private const int UF_ACCOUNTDISABLE = 0x0002;
+		private const int UF_LOCKOUT = 0x0010;
+		private const int UF_PASSWD_NOTREQD = 0x0020;
+		private const int UF_PASSWD_CANT_CHANGE = 0x0040;
+		private const int UF_DONT_EXPIRE_PASSWD = 0x10000;
+		
+		// The groups under which Adapter.2 names these constants.
+		private static class NERR { public const int NERR_Success = Adapter.NERR_Success, NERR_GroupExists = Adapter.NERR_GroupExists, NERR_UserNotFound = Adapter.NERR_UserNotFound, ERROR_MORE_DATA = Adapter.ERROR_MORE_DATA; }
+		private static class USER_FLAGS { public const int UF_ACCOUNTDISABLE = Adapter.UF_ACCOUNTDISABLE, UF_LOCKOUT = Adapter.UF_LOCKOUT, UF_PASSWD_NOTREQD = Adapter.UF_PASSWD_NOTREQD, UF_PASSWD_CANT_CHANGE = Adapter.UF_PASSWD_CANT_CHANGE, UF_DONT_EXPIRE_PASSWD = Adapter.UF_DONT_EXPIRE_PASSWD; }
+		private static class GUIRESOURCEFLAGS { public const int GR_GDIOBJECTS = Adapter.GR_GDIOBJECTS, GR_USEROBJECTS = Adapter.GR_USEROBJECTS; }
+		private static class NETWORK_TYPES { public const int SV_TYPE_DOMAIN_ENUM = Adapter.SV_TYPE_DOMAIN_ENUM; }
 		
 		[DllImport("kernel32",CharSet=CharSet.Ansi)]
 		public static extern bool CloseHandle(int handle);
@@ -122,30 +135,10 @@ namespace com.renvonix.os.winnt
 		[DllImport("Netapi32.dll")] private static extern int NetUserAdd([MarshalAs(UnmanagedType.BStr)] String servername, int level, USER_INFO_11 pUserInfo, [MarshalAs(UnmanagedType.SafeArray, SafeArraySubType=VarEnum.VT_I4)] int[] parm_err);
 		[DllImport("kernel32",CharSet=CharSet.Ansi)] public static extern int OpenProcess(int dwDesiredAccess, bool bInheritHandle, int dwProcessId);
 		[DllImport("advapi32",CharSet=CharSet.Ansi)] public static extern bool OpenProcessToken(int processHandle, int desiredAccess, [In, Out] int[] pToken);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int DsGetDcName(String computerName, String domainName, int pGuid, String siteName, int flags, [In, Out] int[] pDomainControllerInfoOut);
-		[DllImport("advapi32", CharSet=CharSet.Unicode)] private static extern bool LogonUser(String username, String domain, String password, int logonType, int logonProvider, [In, Out] int[]  token);
-		[DllImport("advapi32", CharSet=CharSet.Unicode)] private static extern bool LookupAccountName(String systemName, String accountName, int pSid, [In, Out] int[]  sidSize, StringBuilder domainName, [In, Out] int[]  domainNameSize, [In, Out] int[]  sidType);
-		[DllImport("advapi32", CharSet=CharSet.Unicode)] private static extern bool LookupAccountSid(String systemName, int sid, StringBuilder accountName, [In, Out] int[]  accountNameSize, StringBuilder domainName, [In, Out] int[]  domainNameSize, [In, Out] int[]  sidType);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetGroupAddUser(String serverName, String groupName, String userName);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetGroupDel(String serverName, String groupName);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetGroupDelUser(String serverName, String groupName, String userName);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetGroupEnum(String serverName, int level, /* void ** */ [In, Out] int[] pGroupInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries, /* int * */ [In, Out] int[] resumeHandle);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetGroupGetUsers(String serverName, String groupName, int level, /* void ** */ [In, Out] int[] pUserInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries, /* int * */ [In, Out] int[] resumeHandle);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetLocalGroupAddMembers(String serverName, String groupName, int level, int pMemberInfo, int totalEntries);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetLocalGroupDel(String serverName, String userName);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetLocalGroupDelMembers(String serverName, String groupName, int level, int pMemberInfo, int totalEntries);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetLocalGroupEnum(String serverName, int level, /* void ** */ [In, Out] int[] pGroupInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries, /* int * */ [In, Out] int[] resumeHandle);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetLocalGroupGetInfo(String serverName, String groupName, int level, /* void ** */ [In, Out] int[] pGroupInfo);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetLocalGroupGetMembers(String serverName, String groupName, int level, /* void ** */ [In, Out] int[] pMemberInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries, /* int * */ [In, Out] int[] resumeHandle);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetQueryDisplayInformation(String serverName, int level, int index, int entriesRequested, int preferredMaximumLength , /* int * */ [In, Out] int[] returnedEntryCount, /* void ** */ [In, Out] int[] sortedBuffer);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetServerEnum(String serverName, int level, /* void ** */ [In, Out] int[] pServerInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries, int serverType, String domain, /* int * */ [In, Out] int[] resumeHandle);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserChangePassword(String serverName, String userName, String oldPassword, String newPassword);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserDel(String serverName, String userName);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserEnum(String serverName, int level, int filter, /* void ** */ [In, Out] int[] pUserInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries, /* int * */ [In, Out] int[] resumeHandle);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserGetGroups(String serverName, String userName, int level, /* void ** */ [In, Out] int[] pGroupInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserGetInfo(String serverName, String userName, int level, /* void ** */ [In, Out] int[] pUserInfo);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserGetLocalGroups(String serverName, String userName, int level, int flags, /* void ** */ [In, Out] int[] pGroupInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries);
-		[DllImport("netapi32", CharSet=CharSet.Unicode)] private static extern int NetUserSetInfo(String serverName, String userName, int level, int pUserInfo, /* Int32 * */ [In, Out] int[] parmErr);
+		[DllImport("netapi32", EntryPoint="NetUserGetGroups", CharSet=CharSet.Unicode)] private static extern int netapi32_NetUserGetGroups(String serverName, String userName, int level, /* void ** */ [In, Out] int[] pGroupInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries);
+		[DllImport("netapi32", EntryPoint="NetUserGetInfo", CharSet=CharSet.Unicode)] private static extern int netapi32_NetUserGetInfo(String serverName, String userName, int level, /* void ** */ [In, Out] int[] pUserInfo);
+		[DllImport("netapi32", EntryPoint="NetUserGetLocalGroups", CharSet=CharSet.Unicode)] private static extern int netapi32_NetUserGetLocalGroups(String serverName, String userName, int level, int flags, /* void ** */ [In, Out] int[] pGroupInfo, int preferredMaximumLength , /* int * */ [In, Out] int[] entriesRead, /* int * */ [In, Out] int[] totalEntries);
+		[DllImport("netapi32", EntryPoint="NetUserSetInfo", CharSet=CharSet.Unicode)] private static extern int netapi32_NetUserSetInfo(String serverName, String userName, int level, int pUserInfo, /* Int32 * */ [In, Out] int[] parmErr);
 		
 		/// @exception OSAdapter.OSAdapterException Thrown
 		public override void addUserToGlobalGroup(String serverName, String userName, String groupName)

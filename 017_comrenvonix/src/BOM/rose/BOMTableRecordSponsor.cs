@@ -17,6 +17,22 @@ namespace com.renvonix.BOM.rose
         {
         }
 
+        /// <summary>
+        /// Adds the record to the table of the workspace being imported, with the cells, flags, ID
+        /// and optional version reference that exportObject wrote.
+        /// </summary>
+        public override object importObject(RoseObject entity)
+        {
+            BOMTable table = ((BOMTableWorkspaceSponsor)getConversionSponsor("BOMTableWorkspace")).getBOMTableWorkspace().getOwnedBOMLocal();
+            com.fenvovio.jgl.Array cells = new com.fenvovio.jgl.Array();
+            getImportAggregate(entity.getAggregate("fields"), cells);
+            RoseObject referenceEntity = entity.getObject("repoVersionReference");
+            RepositoryVersionReference reference = referenceEntity == null ? null : (RepositoryVersionReference)getImportObject(referenceEntity);
+            BOMRecordID recordID = (BOMRecordID)getImportObject(entity.getObject("bomRecordID"));
+            object record = table.newBOMRecord(new java.lang.Integer(entity.getInteger("itemNumber")), entity.getBoolean("userRecord"), reference, recordID, cells, entity.getBoolean("isVisible"), entity.getBoolean("deletable"), entity.getDouble("rowHeight"));
+            return record;
+        }
+
         public override void exportObject(RoseObject entity, object source)
         {
             BOMTable.BOMRecord record = (BOMTable.BOMRecord)source;

@@ -27,6 +27,18 @@ public override int getWorkspaceCodepage()
  return rval;}
 
 
+/// <summary>
+/// Builds the workspace of the next version with an empty table, sets its properties (the
+/// codepage that the cells are read with), then fills the table; the restore target is optional.
+/// </summary>
+[JavaFlags(4)]public  override System.Object importObject(RoseObject entity)
+{bomWorkspace=BOMTableWorkspace.newBOMWorkspace(nextVersion);
+bomWorkspace.setProperties((com.renvonix.utils.Profile)getImportObject(entity.getObject("properties")));
+getImportObject(entity.getObject("bomTable"));
+String target=entity.getString("restoreTarget");
+if (target!=null&&target.Length>0){bomWorkspace.setRestoreTarget(RepositoryVersionReference.fromString(target));}
+return bomWorkspace;}
+
 [JavaFlags(4)]public  override void exportObject(RoseObject entity,System.Object source)
 {BOMTableWorkspace workspace=(BOMTableWorkspace)source;
 entity.putObject(getExportObject(workspace.getOwnedBOMLocal()),"bomTable");

@@ -181,7 +181,7 @@ namespace com.renvonix.BOM.server
             int count = bomTable.getColumnHeaderCount();
 
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.AppendColumnChange(this, property, displayName, width, count, engineeringSession));
-            com.renvonix.BOM.server.IBOMColumnHeader result = bomTable.getColumnHeader(count);
+            com.renvonix.BOM.IBOMColumnHeader result = bomTable.getColumnHeader(count);
             return result;
         }
 
@@ -194,7 +194,7 @@ namespace com.renvonix.BOM.server
             int index = bomTable.getRecordCount();
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.AppendRecordChange(this, index));
 
-            com.renvonix.BOM.server.IBOMRecord result = bomTable.getRecord(index);
+            com.renvonix.BOM.IBOMRecord result = bomTable.getRecord(index);
             return result;
         }
 
@@ -242,7 +242,7 @@ namespace com.renvonix.BOM.server
             com.renvonix.engineering.IEngineeringSession engineeringSession = this;
             this.recordSessionChange(new com.renvonix.BOM.server.BOMTableSession.InsertColumnChange(this, columnIndex, property, displayName, width, engineeringSession));
 
-            com.renvonix.BOM.server.IBOMColumnHeader result = bomTable.getColumnHeader(columnIndex);
+            com.renvonix.BOM.IBOMColumnHeader result = bomTable.getColumnHeader(columnIndex);
             return result;
         }
 

@@ -294,6 +294,55 @@ public class BOMTableWorkspace : EngineeringWorkspace, IBOMTableWorkspace
     setOwnedBOMDefinition(bom);
   }
 
+  /// <summary>
+  /// Writes the visible columns as CSV: a line of column names, then a line for each record
+  /// (hidden records only when asked for), the cells split by the locale's list separator.
+  /// </summary>
+  public virtual void exportToCSVFile(string filename, bool includeHiddenRows)
+  {
+    string separator = Localizer.getLocale().getListSeparator();
+    PrintStream stream = new PrintStream(new java.io.FileOutputStream(filename));
+    try
+    {
+      int columnCount = bom.getColumnHeaderCount();
+      bool first = true;
+      for (int column = 0; column < columnCount; column++)
+      {
+        IBOMColumnHeader header = bom.getColumnHeader(column);
+        if (header.isVisible())
+        {
+          if (!first)
+            stream.print(separator);
+          writeValueToCSVFile(stream, header.getDisplayName());
+          first = false;
+        }
+      }
+      stream.println();
+      com.fenvovio.jgl.Sequence records = bom.getRecords(!includeHiddenRows);
+      for (int row = 0; row < records.size(); row++)
+      {
+        IBOMRecord record = (IBOMRecord)records.at(row);
+        first = true;
+        for (int column = 0; column < columnCount; column++)
+        {
+          if (bom.getColumnHeader(column).isVisible())
+          {
+            if (!first)
+              stream.print(separator);
+            string value = record.getValue(column);
+            writeValueToCSVFile(stream, value == null ? "" : value);
+            first = false;
+          }
+        }
+        stream.println();
+      }
+    }
+    finally
+    {
+      stream.close();
+    }
+  }
+
   private void writeValueToCSVFile(PrintStream stream, string value)
   {
           // Quoting is needed when the value holds a quote or the current locale's list separator,

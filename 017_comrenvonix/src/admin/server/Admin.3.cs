@@ -79,7 +79,7 @@ namespace com.renvonix.admin.server
 			object tracer = com.renvonix.utils.Tracer.push(this, "saveUserProfile", arguments);
 			try
 			{
-				com.renvonix.utils.BoundUser user = userContext.getUser();
+				com.renvonix.admin.BoundUser user = userContext.getUser();
 				systemInfoManager.setUserProfile(user, userProfile);
 				System.Boolean publish = false;
 				System.Object publishObject = userProfile.getValue(PUBLISH_USER_KEY);
@@ -118,7 +118,7 @@ namespace com.renvonix.admin.server
 			try
 			{
 				System.Boolean isRenvonixAssistant = false;
-				com.renvonix.utils.BoundUser[] users = null;
+				com.renvonix.admin.BoundUser[] users = null;
 				beginTransaction("searchUsers", false, false);
 				try
 				{
@@ -155,10 +155,10 @@ namespace com.renvonix.admin.server
 							{
 								try
 								{
-									com.renvonix.utils.BoundUser user = users[i];
-									com.renvonix.utils.UserProperties props = systemInfoManager.getUserProperties(user);
-									com.renvonix.utils.UserProperty propFullName = props.getProperty(com.renvonix.utils.UserPropertyDefinition.PROPERTY_FULL_NAME);
-									com.renvonix.utils.UserProperty propEmail = props.getProperty(com.renvonix.utils.UserPropertyDefinition.PROPERTY_EMAIL);
+									com.renvonix.admin.BoundUser user = users[i];
+									com.renvonix.admin.UserProperties props = systemInfoManager.getUserProperties(user);
+									com.renvonix.admin.UserProperty propFullName = props.getProperty(com.renvonix.admin.UserPropertyDefinition.PROPERTY_FULL_NAME);
+									com.renvonix.admin.UserProperty propEmail = props.getProperty(com.renvonix.admin.UserPropertyDefinition.PROPERTY_EMAIL);
 									System.String strFullName = "";
 									System.String strEmail = "";
 									System.Boolean privateFullName = false;
@@ -211,7 +211,7 @@ namespace com.renvonix.admin.server
 									}
 									if ((bFullMatch && strFullMatch.Length != 0) || (bEmailMatch && strEmailMatch.Length != 0))
 									{
-										result.add(new com.renvonix.admin.server.SearchUsersMatch(user, strFullMatch, strEmailMatch));
+										result.add(new com.renvonix.admin.SearchUsersMatch(user, strFullMatch, strEmailMatch));
 									}
 								}
 								catch (System.Exception e)
@@ -309,11 +309,11 @@ namespace com.renvonix.admin.server
 			object tracer = com.renvonix.utils.Tracer.push(this, "setContacts", arguments);
 			try
 			{
-				com.renvonix.utils.BoundUser user = userContext.getUser();
+				com.renvonix.admin.BoundUser user = userContext.getUser();
 				com.fenvovio.jgl.HashSet   contacts = new com.fenvovio.jgl.HashSet();
 				for (java.util.Enumeration rEnum = contactUsers.elements();rEnum.hasMoreElements();)
 				{
-					com.renvonix.utils.BoundUser boundUser = (com.renvonix.utils.BoundUser) rEnum.nextElement();
+					com.renvonix.admin.BoundUser boundUser = (com.renvonix.admin.BoundUser) rEnum.nextElement();
 					if (!boundUser.Equals(user))
 					{
 						contacts.put(boundUser);
@@ -330,7 +330,7 @@ namespace com.renvonix.admin.server
 					for (com.fenvovio.jgl.ForwardIterator changed = changedContacts.start();!changed.atEnd();changed.advance())
 					{
 						com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair) changed.get();
-						com.renvonix.utils.BoundUser boundUser = (com.renvonix.utils.BoundUser) pair.first;
+						com.renvonix.admin.BoundUser boundUser = (com.renvonix.admin.BoundUser) pair.first;
 						com.fenvovio.jgl.HashSet[] sets = (com.fenvovio.jgl.HashSet[]) pair.second;
 						systemInfoManager.setUserContactSet(boundUser, sets[0]);
 						systemInfoManager.setUserBlockedUserSet(boundUser, sets[1]);
@@ -360,7 +360,7 @@ namespace com.renvonix.admin.server
 				beginTransaction("setRepositoryPublishingPolicy", true, false);
 				try
 				{
-					com.renvonix.utils.BoundUser user = userContext.getUser();
+					com.renvonix.admin.BoundUser user = userContext.getUser();
 					com.renvonix.admin.server.Publishing3 publishing = systemWeb.setRepositoryPublishingPolicy(repositoryIdentifier, policy, user);
 					systemInfoManager.setRepositoryPublishing(user, repositoryIdentifier, publishing);
 				}
@@ -387,8 +387,8 @@ namespace com.renvonix.admin.server
 				beginTransaction("setTeamPublishingPolicy", true, false);
 				try
 				{
-					com.renvonix.utils.BoundUser user = userContext.getUser();
-					com.renvonix.utils.TeamThumbnail team = new com.renvonix.utils.TeamThumbnail(teamName);
+					com.renvonix.admin.BoundUser user = userContext.getUser();
+					com.renvonix.admin.TeamThumbnail team = new com.renvonix.admin.TeamThumbnail(teamName);
 					com.renvonix.admin.server.Publishing3 publishing = systemWeb.setTeamPublishingPolicy(team, policy, user);
 					systemInfoManager.setTeamPublishing(user, team, publishing);
 				}
@@ -410,7 +410,7 @@ namespace com.renvonix.admin.server
 			object tracer = com.renvonix.utils.Tracer.push(this, "setUserProperties", arguments);
 			try
 			{
-				com.renvonix.utils.BoundUser user = userContext.getUser();
+				com.renvonix.admin.BoundUser user = userContext.getUser();
 				systemInfoManager.setUserProperties(user, userProperties);
 				beginTransaction("setUserProperties", true, false);
 				try
@@ -465,9 +465,9 @@ namespace com.renvonix.admin.server
 				beginTransaction("updateTeam", true, false);
 				try
 				{
-					com.renvonix.utils.BoundUser user = userContext.getUser();
-					com.renvonix.utils.TeamThumbnail thumbnail = new com.renvonix.utils.TeamThumbnail(team.Name);
-					com.renvonix.utils.TeamSystemInfo oldInfo = systemInfoManager.getTeamSystemInfo(user, thumbnail);
+					com.renvonix.admin.BoundUser user = userContext.getUser();
+					com.renvonix.admin.TeamThumbnail thumbnail = new com.renvonix.admin.TeamThumbnail(team.Name);
+					com.renvonix.admin.server.TeamSystemInfo oldInfo = systemInfoManager.getTeamSystemInfo(user, thumbnail);
 					com.fenvovio.jgl.HashSet newRoleIDs = new com.fenvovio.jgl.HashSet();
 					for (java.util.Enumeration role = oldInfo.getRoleNames().elements();role.hasMoreElements();)
 					{

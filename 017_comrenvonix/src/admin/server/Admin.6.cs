@@ -72,7 +72,7 @@ namespace com.renvonix.admin.server
 				{
 					BoundUser owner = thumbnail.getOwner();
 					com.renvonix.repository.RepositoryIdentifier identifier = thumbnail.getIdentifier();
-					com.renvonix.admin.Publishing3 publishing = systemInfoManager.getRepositoryPublishing(owner, identifier);
+					com.renvonix.admin.server.Publishing3 publishing = systemInfoManager.getRepositoryPublishing(owner, identifier);
 					publishing = systemWeb.addRepository(shell.service, thumbnail, shell.isServerService, publishing);
 					if (publishing != null)
 					{

@@ -14,7 +14,7 @@ object trace=com.renvonix.utils.Tracer.push(this,"removeUser",new object [] {adm
 // The administrator is checked before any lock is taken, so a failed logon never blocks other
 // transactions.
 authenticator.logonAdministrator(adminUser,adminPassword);
-com.renvonix.admin.server.BoundUser boundUser=new com.renvonix.admin.server.BoundUser(user,localServerAlias);
+com.renvonix.admin.BoundUser boundUser=new com.renvonix.admin.BoundUser(user,localServerAlias);
 beginTransaction("removeUser",true,false);
 try {
 
@@ -36,14 +36,14 @@ public  int  removeUserPassport(com.renvonix.utils.User adminUser, string adminP
 object trace=com.renvonix.utils.Tracer.push(this,"removeUserPassport",new object [] {adminUser,user});try{
 try {
 
-com.renvonix.admin.server.BoundUser boundUser=new com.renvonix.admin.server.BoundUser(user,localServerAlias);
+com.renvonix.admin.BoundUser boundUser=new com.renvonix.admin.BoundUser(user,localServerAlias);
 authenticator.logonAdministrator(adminUser,adminPassword);
 beginTransaction("removeUserPassport",true,false);
 try {
 
 // Passing a null password and NULL_PUID for both puids clears whichever passport is linked to the
 // user.
-return setUserPuid(boundUser,null,com.renvonix.os.Puid.NULL_PUID,com.renvonix.os.Puid.NULL_PUID);
+return setUserPuid(boundUser,null,com.renvonix.admin.server.Puid.NULL_PUID,com.renvonix.admin.server.Puid.NULL_PUID);
 }
 finally {endTransaction();}
 }
@@ -63,13 +63,13 @@ public  int  removeUserPassport(com.renvonix.utils.User user, string puidString)
 {
 object trace=com.renvonix.utils.Tracer.push(this,"removeUserPassport",new object [] {user,puidString});try{
 
-com.renvonix.admin.server.BoundUser boundUser=new com.renvonix.admin.server.BoundUser(user,localServerAlias);
-com.renvonix.os.Puid puid=new com.renvonix.os.Puid(puidString);
+com.renvonix.admin.BoundUser boundUser=new com.renvonix.admin.BoundUser(user,localServerAlias);
+com.renvonix.admin.server.Puid puid=new com.renvonix.admin.server.Puid(puidString);
 beginTransaction("removeUserPassport",true,false);
 try {
 
 // The caller's puid is passed as the one being replaced and NULL_PUID as the new value.
-return setUserPuid(boundUser,null,puid,com.renvonix.os.Puid.NULL_PUID);
+return setUserPuid(boundUser,null,puid,com.renvonix.admin.server.Puid.NULL_PUID);
 }
 catch (com.renvonix.admin.AdminException){
 
@@ -106,12 +106,12 @@ public  int  setUserPassport(com.renvonix.utils.User user, string password, stri
 {
 object trace=com.renvonix.utils.Tracer.push(this,"setUserPassport",new object [] {user,puidString});try{
 
-com.renvonix.admin.server.BoundUser boundUser=new com.renvonix.admin.server.BoundUser(user,localServerAlias);
-com.renvonix.os.Puid puid=new com.renvonix.os.Puid(puidString);
+com.renvonix.admin.BoundUser boundUser=new com.renvonix.admin.BoundUser(user,localServerAlias);
+com.renvonix.admin.server.Puid puid=new com.renvonix.admin.server.Puid(puidString);
 beginTransaction("setUserPassport",true,false);
 try {
 
-return setUserPuid(boundUser,password,com.renvonix.os.Puid.NULL_PUID,puid);
+return setUserPuid(boundUser,password,com.renvonix.admin.server.Puid.NULL_PUID,puid);
 }
 catch (com.renvonix.admin.AdminException){
 
@@ -129,7 +129,7 @@ public  int  setUserPassword(com.renvonix.utils.User adminUser, string adminPass
 object trace=com.renvonix.utils.Tracer.push(this,"setUserPassword",new object [] {adminUser,user});try{
 try {
 
-com.renvonix.admin.server.BoundUser boundUser=new com.renvonix.admin.server.BoundUser(user,localServerAlias);
+com.renvonix.admin.BoundUser boundUser=new com.renvonix.admin.BoundUser(user,localServerAlias);
 return authenticator.setUserPassword(adminUser,adminPassword,boundUser,userPassword);
 }
 catch (System.Exception e){
@@ -163,8 +163,8 @@ object trace=com.renvonix.utils.Tracer.push(this,"verifyPassport",new object [] 
 beginTransaction("verifyPassport",false,false);
 try {
 
-com.renvonix.os.Puid puid=new com.renvonix.os.Puid(puidString);
-com.renvonix.admin.server.BoundUser boundUser=systemWeb.getUserForPuid(puid,true);
+com.renvonix.admin.server.Puid puid=new com.renvonix.admin.server.Puid(puidString);
+com.renvonix.admin.BoundUser boundUser=systemWeb.getUserForPuid(puid,true);
 if ((boundUser!=null)&&(!systemWeb.isUserEnabled(boundUser)))
 throw new com.ms.wfc.core.WFCWin32Exception(1331);
 return boundUser;
@@ -543,7 +543,7 @@ private void  createServerRepository(com.renvonix.admin.BoundUser owner)
 long started;
 string repositoryName;
 com.renvonix.repository.RepositoryIdentifier existingIdentifier;
-com.renvonix.os.UserContext context;
+com.renvonix.admin.UserContext context;
 string information;
 object trace=com.renvonix.utils.Tracer.push(this,"createServerRepository",new object [] {owner});try{
 
@@ -592,7 +592,7 @@ private com.renvonix.admin.BoundUser  createUserAccount(com.renvonix.os.UserAcco
 object trace=com.renvonix.utils.Tracer.push(this,"createUserAccount",new object [] {userAccount,new java.lang.Boolean(isRenvonixAdministrator),new java.lang.Boolean(publishToAll),new java.lang.Boolean(createServerRepository)});try{
 
 // The user node is built before the try block so that the failure audit can name it.
-com.renvonix.admin.server.BoundUser userNode=new com.renvonix.admin.server.BoundUser(userAccount.userName,localServerAlias);
+com.renvonix.admin.BoundUser userNode=new com.renvonix.admin.BoundUser(userAccount.userName,localServerAlias);
 try {
 
 authenticator.createUserAccount(userAccount);

@@ -208,7 +208,7 @@ namespace com.renvonix.admin.server
 		      ("Client Session Count");
             // The same assistant configuration is handed to both the authenticator and the system
             // web, so both see one set of assistants.
-            com.renvonix.admin.server.RenvonixAssistant[] renvonixAssistants
+            com.renvonix.admin.RenvonixAssistant[] renvonixAssistants
 		= this.getRenvonixAssistantConfiguration();
             this.authenticator = (new com.renvonix.admin.server.Authenticator
 				  (this.localServerAlias, authenticationType, authenticationServer, authenticationDomain, authenticationGroup, userNamePrefix, renvonixAssistants));
@@ -319,7 +319,7 @@ namespace com.renvonix.admin.server
 						       new java.lang.Boolean(block)
 						   });
             try {
-                com.renvonix.admin.server.BoundUser currentUser
+                com.renvonix.admin.BoundUser currentUser
 		    = userContext.getUser();
                 // The caller's own user is removed from the targets, so users can never block or
                 // unblock themselves. Collecting into a set also drops duplicate targets.
@@ -328,8 +328,8 @@ namespace com.renvonix.admin.server
                 java.util.Enumeration enumeration
 		    = (((com.fenvovio.jgl.Container) targetUsers).elements());
                 while (enumeration.hasMoreElements()) {
-                    com.renvonix.admin.server.BoundUser targetUser
-			= (com.renvonix.admin.server.BoundUser) enumeration.nextElement();
+                    com.renvonix.admin.BoundUser targetUser
+			= (com.renvonix.admin.BoundUser) enumeration.nextElement();
                     if (!targetUser.Equals(currentUser))
                         filteredUsers.put(targetUser);
                 }
@@ -346,8 +346,8 @@ namespace com.renvonix.admin.server
                         com.fenvovio.jgl.Pair pair
 			    = ((com.fenvovio.jgl.Pair)
 			       iterator.@get());
-                        com.renvonix.admin.server.BoundUser affectedUser
-			    = ((com.renvonix.admin.server.BoundUser) pair.first);
+                        com.renvonix.admin.BoundUser affectedUser
+			    = ((com.renvonix.admin.BoundUser) pair.first);
                         // Each result holds three sets in a fixed order: index 0 is the contact
                         // set, 1 is the blocked-user set, and 2 is the set of users who added this
                         // user as a contact.
@@ -451,21 +451,21 @@ namespace com.renvonix.admin.server
 		   (this, "createTeam",
 		    new object[] { userContext, teamName }));
             try {
-                com.renvonix.admin.server.BoundUser owner
+                com.renvonix.admin.BoundUser owner
 		    = userContext.getUser();
                 // The team name is rebuilt from the owner and the requested name before the
                 // thumbnail is made, so the thumbnail, the team and the returned value all carry
                 // the built name and not the raw input.
-                teamName = com.renvonix.admin.server.ComponentNames.buildTeamName
+                teamName = com.renvonix.admin.ComponentNames.buildTeamName
 				 (userContext.getUser(), teamName);
-                com.renvonix.admin.server.TeamThumbnail teamThumbnail
-		    = new com.renvonix.admin.server.TeamThumbnail(teamName);
+                com.renvonix.admin.TeamThumbnail teamThumbnail
+		    = new com.renvonix.admin.TeamThumbnail(teamName);
                 // The team is added, its publishing is set, and then it is recorded in system
                 // info, all inside one transaction. Any failure is reported as an AdminException.
                 this.beginTransaction("createTeam", true, true);
                 try {
-                    com.renvonix.admin.server.Team3 team
-			= new com.renvonix.admin.server.Team3(teamName, owner);
+                    com.renvonix.admin.Team3 team
+			= new com.renvonix.admin.Team3(teamName, owner);
                     com.renvonix.admin.server.TeamSystemInfo teamSystemInfo
 			= new com.renvonix.admin.server.TeamSystemInfo();
                     com.renvonix.utils.Guid principalId
@@ -533,10 +533,10 @@ namespace com.renvonix.admin.server
 		   (this, "destroyTeam",
 		    new object[] { userContext, teamName }));
             try {
-                com.renvonix.admin.server.BoundUser owner
+                com.renvonix.admin.BoundUser owner
 		    = userContext.getUser();
-                com.renvonix.admin.server.TeamThumbnail teamThumbnail
-		    = new com.renvonix.admin.server.TeamThumbnail(teamName);
+                com.renvonix.admin.TeamThumbnail teamThumbnail
+		    = new com.renvonix.admin.TeamThumbnail(teamName);
                 // Unlike createTeam, the name is used exactly as given, with no buildTeamName, so
                 // callers must pass the full stored team name.
                 this.beginTransaction("destroyTeam", true, false);

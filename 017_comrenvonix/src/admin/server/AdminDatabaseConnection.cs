@@ -121,7 +121,7 @@ namespace com.renvonix.admin.server
 					usageCount++;
 					if (databaseConnection == null)
 					{
-						databaseConnection = new com.ms.wfc.data.Connection();
+						databaseConnection = new com.renvonix.net.transport.Connection();
 						int commandTimeout = DEFAULT_COMMAND_TIMEOUT;
 						try
 						{

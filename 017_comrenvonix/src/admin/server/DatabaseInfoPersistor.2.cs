@@ -363,7 +363,7 @@ namespace com.renvonix.admin.server
                             }
                             // The role ID pair is recorded even when the team itself was missing,
                             // as long as TeamSystemInfo exists.
-                            com.renvonix.admin.TeamSystemInfo teamSystemInfo = (com.renvonix.admin.TeamSystemInfo)(object)teamThumbnailToInfoMap.@get((object)teamThumbnail);
+                            com.renvonix.admin.server.TeamSystemInfo teamSystemInfo = (com.renvonix.admin.server.TeamSystemInfo)(object)teamThumbnailToInfoMap.@get((object)teamThumbnail);
                             if ((object)teamSystemInfo != (object)null)
                             {
                                 teamSystemInfo.addRoleToRoleIDPair(new com.fenvovio.jgl.Pair((System.Object)roleName, (System.Object)new com.renvonix.utils.Guid((System.String)roleID)));

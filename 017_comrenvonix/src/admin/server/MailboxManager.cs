@@ -576,7 +576,7 @@ namespace com.renvonix.admin.server
 					com.fenvovio.jgl.Array remoteDomains = new com.fenvovio.jgl.Array();
 					for (java.util.Enumeration recipientIter = ((com.fenvovio.jgl.Container) recipients).elements(); recipientIter.hasMoreElements(); )
 					{
-						com.renvonix.messaging.BoundUser recipient = (com.renvonix.messaging.BoundUser) recipientIter.nextElement();
+						com.renvonix.admin.BoundUser recipient = (com.renvonix.admin.BoundUser) recipientIter.nextElement();
 						if (serverAlias.Equals(recipient.serverAlias, System.StringComparison.OrdinalIgnoreCase))
 						{
 							ensureMailboxExists(recipient);

@@ -197,5 +197,10 @@ namespace com.renvonix.design.ops {
 				}
 				return retAxis;
 		}
+
+		public virtual IRemoteAxisProducerXYZ getAxis()
+		{
+			return axisProxy.findAxisTarget(getWorkspace());
+		}
 	}
 }

@@ -317,7 +317,7 @@ namespace com.renvonix.design.ops
         
         public virtual com.renvonix.design.ITopologyOperation getChildOperationForPrimitive(java.lang.Integer primitiveID)
         {
-            com.renvonix.design.ops.ITopologyOperation result;
+            com.renvonix.design.ITopologyOperation result;
             java.lang.Integer childStateID;
             int stateID;
             com.renvonix.design.server.DesignState state;
@@ -334,7 +334,7 @@ namespace com.renvonix.design.ops
                     childState = ((com.renvonix.design.server.DesignState)(state.getChildStateWithID(stateID)));
                     if ((childState != null))
                     {
-                        result = ((com.renvonix.design.ops.ITopologyOperation)(childState.getOperation()));
+                        result = ((com.renvonix.design.ITopologyOperation)(childState.getOperation()));
                         return result;
                     }
                 }
@@ -434,6 +434,23 @@ namespace com.renvonix.design.ops
             return nextOp;
         }
         
+        /// <summary>
+        /// Works out the flanges of the profile on the part as it stands before the children are
+        /// built (unless flange info was handed in), and starts a new map of the child state each
+        /// primitive gets.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaFlags(4)]
+        public override void startCreatingChildStates()
+        {
+            double thickness = ((com.renvonix.design.server.DesignPart)this.getDesign()).getSheetMetalAnchor().getThickness().getDoubleValue();
+            this.helper = new com.renvonix.design.SM.ContourFlangeHelper((com.renvonix.design.IDesignWorkspace)this.getWorkspace(), this.profileSketch, this.bendRadiusParameter_global.getDoubleValue(), thickness, this.reverseThickness, this.tabAutomatic, this.tabPrimitive, this.kFactorParameter_global.getDoubleValue(), this.unfoldLengthParameter_global.getDoubleValue(), this.useUnfoldLength_global, this.getStateLocal());
+            if (this.flanges == null)
+            {
+                this.flanges = this.helper.getFlanges();
+            }
+            this.newPrimitiveIDStateIDMap = new com.fenvovio.jgl.HashMap(this.idComparator);
+        }
+
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void stopCreatingChildStates()
         {
@@ -622,7 +639,7 @@ namespace com.renvonix.design.ops
             self = this;
             com.renvonix.design.IDesignSketch sketch;
             sketch = this.getSketch();
-            com.renvonix.design.ops.ITopologyOperation newOp;
+            com.renvonix.design.ITopologyOperation newOp;
             newOp = null;
             if ((oldTabOperation != null))
             {

@@ -26,10 +26,10 @@ namespace com.renvonix.design.ops
 				object _result;
 				// Only associated geometry is served. Any other argument yields null, and so does
 				// a producer class that has no registered sponsor.
-				if (argument is com.renvonix.design.ops.IDesignAssociatedGeometry)
+				if (argument is com.renvonix.design.IDesignAssociatedGeometry)
 				{
-					com.renvonix.design.ops.IDesignAssociatedGeometry associateGeometry = (com.renvonix.design.ops.IDesignAssociatedGeometry) argument;
-					com.renvonix.design.ops.IGeometryProducer producer = associateGeometry.getGeometryProducer();
+					com.renvonix.design.IDesignAssociatedGeometry associateGeometry = (com.renvonix.design.IDesignAssociatedGeometry) argument;
+					com.renvonix.design.IGeometryProducer producer = associateGeometry.getGeometryProducer();
 					// The sponsor is looked up by the runtime class of the producer, so it must
 					// match a class registered in initAssociateOperationSponsors; a subclass of a
 					// registered producer is found only if getSponsor resolves it.
@@ -961,7 +961,7 @@ namespace com.renvonix.design.ops
 			// The angle is narrowed to the server parameter so the operation binds to the live
 			// server object, not a remote stub. The direction vector is passed through as is.
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(angle);
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.AngleMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aptr, angleAxisDirection);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.AngleMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aptr, angleAxisDirection);
 			return retValue;
 		}
 
@@ -970,13 +970,13 @@ namespace com.renvonix.design.ops
 			// The cast throws if the sponsor built an operation that is not an
 			// IAssociateMateOperation. A null result, meaning no sponsor or non-associated
 			// geometry, passes through as null.
-			com.renvonix.design.ops.IAssociateMateOperation retValue = (com.renvonix.design.ops.IAssociateMateOperation) this.associateOperationSponsoredFactory.newInstance(geometry);
+			com.renvonix.design.IAssociateMateOperation retValue = (com.renvonix.design.IAssociateMateOperation) this.associateOperationSponsoredFactory.newInstance(geometry);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newBaseCatalogFeatureOperation(com.renvonix.geometry.PointXYZ upperCorner, com.renvonix.geometry.PointXYZ lowerCorner)
 		{
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.BaseCatalogFeatureOperation(this.workspace, upperCorner, lowerCorner);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.BaseCatalogFeatureOperation(this.workspace, upperCorner, lowerCorner);
 			return retValue;
 		}
 
@@ -987,16 +987,16 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.ForwardIterator iter = operationsToMap.start();
 			while (iter.hasMoreElements())
 			{
-				com.renvonix.design.ops.ITopologyOperation op = (com.renvonix.design.ops.ITopologyOperation) iter.get();
+				com.renvonix.design.ITopologyOperation op = (com.renvonix.design.ITopologyOperation) iter.get();
 				// These checks are independent ifs, not else-ifs. An operation that implements
 				// several of these interfaces adds one entry per match, and one that matches none
 				// is dropped without notice.
-				if (op is com.renvonix.design.ops.IExtrudeSketchOperation)
+				if (op is com.renvonix.design.IExtrudeSketchOperation)
 				{
 					// The sketch and parameter maps translate from the old sketches and parameters
 					// to the new ones. oldSCStoNewSCS moves the geometry into the new sketch
 					// coordinate system.
-					retValue.add(this.newExtrudeSketchOperation((com.renvonix.design.ops.IExtrudeSketchOperation) op, sketchMap, parameterMap, oldSCStoNewSCS));
+					retValue.add(this.newExtrudeSketchOperation((com.renvonix.design.IExtrudeSketchOperation) op, sketchMap, parameterMap, oldSCStoNewSCS));
 				}
 				if (op is com.renvonix.design.ops.IHoleOperation)
 				{
@@ -1004,7 +1004,7 @@ namespace com.renvonix.design.ops
 				}
 				if (op is com.renvonix.design.SM.IPunchOperation)
 				{
-					com.renvonix.design.ops.ITopologyOperation aPuch = null;
+					com.renvonix.design.ITopologyOperation aPuch = null;
 					// Sheet-metal punch, dimple and tab mapping goes through the session's
 					// sheet-metal factory, with the same maps and transform.
 					aPuch = this.session.getSheetMetalOperationFactory().newPunchOperation((com.renvonix.design.SM.IPunchOperation) op, sketchMap, parameterMap, oldSCStoNewSCS);
@@ -1012,13 +1012,13 @@ namespace com.renvonix.design.ops
 				}
 				if (op is com.renvonix.design.SM.IDimpleOperation)
 				{
-					com.renvonix.design.ops.ITopologyOperation aDimple = null;
+					com.renvonix.design.ITopologyOperation aDimple = null;
 					aDimple = this.session.getSheetMetalOperationFactory().newDimpleOperation((com.renvonix.design.SM.IDimpleOperation) op, sketchMap, parameterMap, oldSCStoNewSCS);
 					retValue.add(aDimple);
 				}
 				if (op is ITabOperation)
 				{
-					com.renvonix.design.ops.ITopologyOperation aTab = null;
+					com.renvonix.design.ITopologyOperation aTab = null;
 					aTab = this.session.getSheetMetalOperationFactory().newTabOperation((ITabOperation) op, sketchMap, parameterMap, oldSCStoNewSCS);
 					retValue.add(aTab);
 				}
@@ -1036,7 +1036,7 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter left = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(leftSetback);
 			com.renvonix.parametrics.server.DoubleParameter right = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(rightSetback);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, right, tangentPropagate);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, right, tangentPropagate);
 			return retValue;
 		}
 
@@ -1049,7 +1049,7 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter setback = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(leftSetback);
 			com.renvonix.parametrics.server.AngleParameter ang = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(angle);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, setback, ang, tangentPropagate);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, setback, ang, tangentPropagate);
 			return retValue;
 		}
 
@@ -1060,7 +1060,7 @@ namespace com.renvonix.design.ops
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter left = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, tangentPropagate);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferDDOperation(this.workspace, selection, left, tangentPropagate);
 			return retValue;
 		}
 
@@ -1069,7 +1069,7 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			// The parameters are cast directly, not narrowed through the Orb, so callers must
 			// already pass server DoubleParameter instances or the cast throws.
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ExternalCosmeticThreadOperation(this.workspace, selection, ((com.renvonix.parametrics.server.DoubleParameter) minorDiameter), ((com.renvonix.parametrics.server.DoubleParameter) threadLength), createChamfer, calloutString);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ExternalCosmeticThreadOperation(this.workspace, selection, ((com.renvonix.parametrics.server.DoubleParameter) minorDiameter), ((com.renvonix.parametrics.server.DoubleParameter) threadLength), createChamfer, calloutString);
 			return retValue;
 		}
 
@@ -1080,7 +1080,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter sb2 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback2);
 			com.renvonix.parametrics.server.DoubleParameter sb3 = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback3);
 			// version is passed through unchanged to ChamferVertexOperation.
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferVertexOperation(this.workspace, selection, sb1, sb2, sb3, version);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ChamferVertexOperation(this.workspace, selection, sb1, sb2, sb3, version);
 			return retValue;
 		}
 
@@ -1092,19 +1092,19 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter spacing = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(iLayerSpacing);
 			com.renvonix.parametrics.server.AngleParameter twist = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(iLayerTwist);
 			// patternSeed is passed as given. Only the axis is wrapped in a target proxy.
-			com.renvonix.design.ops.ICircularComponentPatternOperation retValue = new com.renvonix.design.ops.CircularComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(axisMember, axisTarget), angle, circular, layer, spacing, twist, angleDirectionReversed, layerDirectionReversed);
+			com.renvonix.design.ICircularComponentPatternOperation retValue = new com.renvonix.design.ops.CircularComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(axisMember, axisTarget), angle, circular, layer, spacing, twist, angleDirectionReversed, layerDirectionReversed);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newCoincidentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.CoincidentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.CoincidentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newConcentricMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.ConcentricMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.ConcentricMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
@@ -1112,21 +1112,21 @@ namespace com.renvonix.design.ops
 		{
 			// This delegates with createdBeforeV11 set to false, so new mates take the current
 			// behaviour.
-			com.renvonix.design.ops.IDesignMateOperation retValue = this.newDistanceMateOperation(type, firstMember, firstTarget, secondMember, secondTarget, distance, aligned, oriented, nonspecified, preferTargetAxis, false);
+			com.renvonix.design.IDesignMateOperation retValue = this.newDistanceMateOperation(type, firstMember, firstTarget, secondMember, secondTarget, distance, aligned, oriented, nonspecified, preferTargetAxis, false);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis, bool createdBeforeV11)
 		{
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.DistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis, createdBeforeV11);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.DistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis, createdBeforeV11);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newParallelDistanceMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, com.renvonix.parametrics.IDoubleParameter distance, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelDistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelDistanceMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), dpptr, aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
@@ -1138,7 +1138,7 @@ namespace com.renvonix.design.ops
 			faceProxies = this.newProxiesForTargets(faceProxies, false);
 			edgeProxies = this.newProxiesForTargets(edgeProxies, false);
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(draftAngle);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.EdgeBasedDraftOperation(this.workspace, faceProxies, edgeProxies, directionPlane, aptr);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.EdgeBasedDraftOperation(this.workspace, faceProxies, edgeProxies, directionPlane, aptr);
 			return retValue;
 		}
 
@@ -1151,7 +1151,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.server.BoundaryCondition condition = (com.renvonix.design.server.BoundaryCondition) this.orb.narrow(boundaryCondition);
 			// The extrude is built from the narrowed sketch and does not take this.workspace.
 			// isInward is accepted but not passed on.
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ExtrudeSketchOperation(dsptr, condition, angle, outside, inside, gapType, @operator);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ExtrudeSketchOperation(dsptr, condition, angle, outside, inside, gapType, @operator);
 			return retValue;
 		}
 
@@ -1190,7 +1190,7 @@ namespace com.renvonix.design.ops
 			// The boundary condition is rebuilt through the session with the same maps and
 			// transform, so it refers to the new sketch and parameters.
 			com.renvonix.design.server.BoundaryCondition newCondition =(com.renvonix.design.server.BoundaryCondition) this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, newCondition, aptr, outside, inside, gapType, @operator);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ExtrudeSketchOperation(sketch, newCondition, aptr, outside, inside, gapType, @operator);
 			return retValue;
 		}
 
@@ -1203,7 +1203,7 @@ namespace com.renvonix.design.ops
 			}
 			faceProxies = this.newProxiesForTargets(faceProxies, false);
 			com.renvonix.parametrics.server.AngleParameter aptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(draftAngle);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.FaceBasedDraftOperation(this.workspace, faceProxies, draftNeutralPlane, aptr, isDraftReversed);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.FaceBasedDraftOperation(this.workspace, faceProxies, draftNeutralPlane, aptr, isDraftReversed);
 			return retValue;
 		}
 
@@ -1211,7 +1211,7 @@ namespace com.renvonix.design.ops
 		{
 			selection = this.newProxiesForTargets(selection, false);
 			com.renvonix.parametrics.server.DoubleParameter fpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(setback);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, fpptr, tangentPropagate);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, fpptr, tangentPropagate);
 			return retValue;
 		}
 
@@ -1223,7 +1223,7 @@ namespace com.renvonix.design.ops
 		public com.renvonix.design.ITopologyOperation newFilletOperation(com.fenvovio.jgl.Sequence selection, com.fenvovio.jgl.Sequence startRadiuses, com.fenvovio.jgl.Sequence endRadiuses, bool tangentPropagate)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, startRadiuses, endRadiuses, tangentPropagate);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.FilletOperation(this.workspace, selection, startRadiuses, endRadiuses, tangentPropagate);
 			return retValue;
 		}
 
@@ -1242,7 +1242,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.AngleParameter efaptr = (com.renvonix.parametrics.server.AngleParameter) this.orb.narrow(endFlatAngle);
 			// The axis proxy has no member.
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(null, axis);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.HelixOperation(@operator, dsptr, otpptr, hptr, pptr, revsptr, ptptr, pdptr, taperptr, stransptr, sfaptr, etransptr, efaptr, clockwise, reverse, parallelOrientation, helixType, pitchType, startConditionType, endConditionType);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.HelixOperation(@operator, dsptr, otpptr, hptr, pptr, revsptr, ptptr, pdptr, taperptr, stransptr, sfaptr, etransptr, efaptr, clockwise, reverse, parallelOrientation, helixType, pitchType, startConditionType, endConditionType);
 			return retValue;
 		}
 
@@ -1257,7 +1257,7 @@ namespace com.renvonix.design.ops
 			// producer the condition had before.
 			clientBC.setDirectionProducer(dsptr.getNormalProducer());
 			hole.setBoundaryCondition((com.renvonix.design.IBoundaryCondition) clientBC);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.HoleOperation(dsptr, hole);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.HoleOperation(dsptr, hole);
 			return retValue;
 		}
 
@@ -1268,17 +1268,17 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.ops.HoleOperation oldHoleOp = (com.renvonix.design.ops.HoleOperation) holeInterface;
 			IDesignSketch originalSketch = oldHoleOp.getSketch();
 			com.renvonix.design.server.DesignSketch sketch = (com.renvonix.design.server.DesignSketch) sketchMap.get(originalSketch);
-			com.renvonix.design.ops.Hole hole = oldHoleOp.getHole();
+			com.renvonix.design.Hole hole = oldHoleOp.getHole();
 			// The hole is copied with an identity transform so the original operation's Hole is
 			// left untouched. The sketch-system change is applied through the boundary condition
 			// instead.
-			com.renvonix.design.ops.Hole newHole = hole.copyTransform(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, false);
+			com.renvonix.design.Hole newHole = hole.copyTransform(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, false);
 			com.renvonix.design.IBoundaryCondition oldCondition = hole.getBoundaryCondition();
 			com.renvonix.design.server.BoundaryCondition newCondition = (com.renvonix.design.server.BoundaryCondition) this.session.newBoundaryCondition(oldCondition, sketchMap, parameterMap, oldSCStoNewSCS);
 			// As in the public overload, the direction comes from the mapped sketch's normal.
 			newCondition.setDirectionProducer(sketch.getNormalProducer());
 			newHole.setBoundaryCondition((com.renvonix.design.IBoundaryCondition) newCondition);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.HoleOperation(sketch, newHole);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.HoleOperation(sketch, newHole);
 			return retValue;
 		}
 
@@ -1296,7 +1296,7 @@ namespace com.renvonix.design.ops
 			}
 			com.renvonix.parametrics.server.IntegerParameter aptr = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount);
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(axisMember, axis);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.CircularPatternOperation(this.workspace, features, patternSpan, aptr, otpptr, isReverse, patternGeometry);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.CircularPatternOperation(this.workspace, features, patternSpan, aptr, otpptr, isReverse, patternGeometry);
 			return retValue;
 		}
 
@@ -1312,7 +1312,7 @@ namespace com.renvonix.design.ops
 			}
 			com.renvonix.parametrics.server.IntegerParameter aptr = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount);
 			com.renvonix.design.ops.OperationTargetProxy otpptr2 = this.session.newTargetProxy(axisMember, axis);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyCircularPatternOperation(this.workspace, otpptr1, proxies, checkResults, patternSpan, aptr, otpptr2, isReverse);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyCircularPatternOperation(this.workspace, otpptr1, proxies, checkResults, patternSpan, aptr, otpptr2, isReverse);
 			return retValue;
 		}
 
@@ -1325,7 +1325,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.IntegerParameter num2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
 			com.renvonix.design.ops.OperationTargetProxy otpptr1 = this.session.newTargetProxy(axis1Member, axis1);
 			com.renvonix.design.ops.OperationTargetProxy otpptr2 = this.session.newTargetProxy(axis2Member, axis2);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.LinearPatternOperation(this.workspace, features, span1, span2, num1, num2, otpptr1, otpptr2, isReverse1, isReverse2, patternGeometry);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.LinearPatternOperation(this.workspace, features, span1, span2, num1, num2, otpptr1, otpptr2, isReverse1, isReverse2, patternGeometry);
 			return retValue;
 		}
 
@@ -1339,7 +1339,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.IntegerParameter num2 = (com.renvonix.parametrics.server.IntegerParameter) this.orb.narrow(patternCount2);
 			com.renvonix.design.ops.OperationTargetProxy otpptr3 = this.session.newTargetProxy(axis1Member, axis1);
 			com.renvonix.design.ops.OperationTargetProxy otpptr4 = this.session.newTargetProxy(axis2Member, axis2);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyLinearPatternOperation(this.workspace, otpptr1, proxies, checkResults, span1, span2, num1, num2, otpptr3, otpptr4, isReverse1, isReverse2);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.TopologyLinearPatternOperation(this.workspace, otpptr1, proxies, checkResults, span1, span2, num1, num2, otpptr3, otpptr4, isReverse1, isReverse2);
 			return retValue;
 		}
 
@@ -1353,14 +1353,14 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter lspacing = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(iLayerSpacing);
 			// One proxy is made per direction. A null target is passed to newTargetProxy just as
 			// given.
-			com.renvonix.design.ops.ILinearComponentPatternOperation retValue = new com.renvonix.design.ops.LinearComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(rowDirectionMember, rowDirectionTarget), this.session.newTargetProxy(columnDirectionMember, columnDirectionTarget), this.session.newTargetProxy(layerDirectionMember, layerDirectionTarget), row, column, layer, rspacing, cspacing, lspacing, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed);
+			com.renvonix.design.ILinearComponentPatternOperation retValue = new com.renvonix.design.ops.LinearComponentPatternOperation(this.workspace, patternSeed, this.session.newTargetProxy(rowDirectionMember, rowDirectionTarget), this.session.newTargetProxy(columnDirectionMember, columnDirectionTarget), this.session.newTargetProxy(layerDirectionMember, layerDirectionTarget), row, column, layer, rspacing, cspacing, lspacing, rowDirectionReversed, columnDirectionReversed, layerDirectionReversed);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newMirrorPatternOperation(com.fenvovio.jgl.Sequence features, com.renvonix.geometry.IRemotePlaneProducerXYZ plane, com.renvonix.design.IDesignMember planeMember, bool patternGeometry)
 		{
 			features = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(features);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MirrorPatternOperation(this.workspace, features, this.session.newTargetProxy(planeMember, plane), patternGeometry);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MirrorPatternOperation(this.workspace, features, this.session.newTargetProxy(planeMember, plane), patternGeometry);
 			return retValue;
 		}
 
@@ -1370,13 +1370,13 @@ namespace com.renvonix.design.ops
 			// narrowed instead of proxied.
 			com.fenvovio.jgl.Sequence xptr1 = this.newProxiesForTargets(targets, true);
 			com.fenvovio.jgl.Sequence xptr2 = this.newProxiesForTargets(SelectedGuideCurveElements, true);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.LoftOperation(this.workspace, xptr1, xptr2, tangencyControlArray, takeOffAngleArray, takeOffFactorArray, isSimplified, isMinTwisting, isClosedBody, isMinimizeCurvature, guideCurveType, Operator);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.LoftOperation(this.workspace, xptr1, xptr2, tangencyControlArray, takeOffAngleArray, takeOffFactorArray, isSimplified, isMinTwisting, isClosedBody, isMinimizeCurvature, guideCurveType, Operator);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newDesignBooleanOperation(com.renvonix.design.IDesignWorkspace assemblyWorkspace, com.renvonix.topology.BooleanOperator Operator)
 		{
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.DesignBooleanOperation(this.workspace, (com.renvonix.design.server.DesignWorkspace) assemblyWorkspace, Operator);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.DesignBooleanOperation(this.workspace, (com.renvonix.design.server.DesignWorkspace) assemblyWorkspace, Operator);
 			return retValue;
 		}
 
@@ -1386,33 +1386,33 @@ namespace com.renvonix.design.ops
 			blanks = (com.fenvovio.jgl.Sequence) this.orb.narrowContainer(blanks);
 			// The constructor takes the blanks before the plugs, the reverse of this method's
 			// parameter order.
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoldCavityOperation(this.workspace, blanks, plugs);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoldCavityOperation(this.workspace, blanks, plugs);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newParallelMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, bool aligned, bool oriented, bool nonspecified, bool preferTargetAxis)
 		{
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.ParallelMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newPerpendicularMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget)
 		{
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.PerpendicularMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget));
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.PerpendicularMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget));
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newRemoveFaceOperation(com.fenvovio.jgl.Sequence selection)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.RemoveFaceOperation(this.workspace, selection);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.RemoveFaceOperation(this.workspace, selection);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newOffsetFaceOperation(com.fenvovio.jgl.Sequence selection, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.OffsetFaceOperation(this.workspace, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.OffsetFaceOperation(this.workspace, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 			return retValue;
 		}
 
@@ -1420,7 +1420,7 @@ namespace com.renvonix.design.ops
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter moveX, com.renvonix.parametrics.IDoubleParameter moveY, com.renvonix.parametrics.IDoubleParameter moveZ)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveX), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveY), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveZ));
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveX), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveY), (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(moveZ));
 			return retValue;
 		}
 
@@ -1429,14 +1429,14 @@ namespace com.renvonix.design.ops
 			selection = this.newProxiesForTargets(selection, false);
 			// The axis proxy has no member.
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(null, axis);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, otpptr, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, otpptr, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.geometry.TransformXYZ directMoveTransform, com.renvonix.geometry.VectorXYZ directMoveVector)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, directMoveTransform, directMoveVector);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, directMoveTransform, directMoveVector);
 			return retValue;
 		}
 
@@ -1446,14 +1446,14 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.ops.OperationTargetProxy planeProxy = this.session.newTargetProxy(null, plane);
 			com.renvonix.design.ops.OperationTargetProxy fromProxy = this.session.newTargetProxy(null, fromPoint);
 			com.renvonix.design.ops.OperationTargetProxy toProxy = this.session.newTargetProxy(null, toPoint);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, planeProxy, fromProxy, toProxy);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, planeProxy, fromProxy, toProxy);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newMoveFaceOperation(com.fenvovio.jgl.Sequence selection, int moveType, com.renvonix.parametrics.IDoubleParameter offset)
 		{
 			selection = this.newProxiesForTargets(selection, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.MoveFaceOperation(this.workspace, moveType, selection, (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(offset));
 			return retValue;
 		}
 
@@ -1464,7 +1464,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter outside = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(outsideOffset);
 			com.renvonix.parametrics.server.DoubleParameter inside = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(insideOffset);
 			com.renvonix.design.ops.OperationTargetProxy otpptr = this.session.newTargetProxy(null, axis);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.RevolveSketchOperation(dsptr, otpptr, aptr, outside, inside, gapType, @operator);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.RevolveSketchOperation(dsptr, otpptr, aptr, outside, inside, gapType, @operator);
 			return retValue;
 		}
 
@@ -1473,14 +1473,14 @@ namespace com.renvonix.design.ops
 			removedFaces = this.newProxiesForTargets(removedFaces, false);
 			com.renvonix.parametrics.server.DoubleParameter dptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(thickness);
 			multiThickFaces = this.newProxiesForTargets(multiThickFaces, false);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ShellOperation(this.workspace, removedFaces, dptr, multiThickFaces, thicknesses, shellInside);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ShellOperation(this.workspace, removedFaces, dptr, multiThickFaces, thicknesses, shellInside);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newScaleOperation(com.renvonix.parametrics.IDoubleParameter scaleFactor, bool isAboutCentroid)
 		{
 			com.renvonix.parametrics.server.DoubleParameter scale = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactor);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, scale, isAboutCentroid);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, scale, isAboutCentroid);
 			return retValue;
 		}
 
@@ -1489,13 +1489,13 @@ namespace com.renvonix.design.ops
 			com.renvonix.parametrics.server.DoubleParameter sx = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorX);
 			com.renvonix.parametrics.server.DoubleParameter sy = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorY);
 			com.renvonix.parametrics.server.DoubleParameter sz = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(scaleFactorZ);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, sx, sy, sz, isAboutCentroid);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.ScaleOperation(this.workspace, sx, sy, sz, isAboutCentroid);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITopologyOperation newSolidPrimitiveOperation(com.renvonix.geometry.FigureXYZ figure, com.renvonix.topology.BooleanOperator @operator)
 		{
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.SolidPrimitiveOperation(this.workspace, figure, @operator);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.SolidPrimitiveOperation(this.workspace, figure, @operator);
 			return retValue;
 		}
 
@@ -1546,13 +1546,13 @@ namespace com.renvonix.design.ops
 			// figures are appended after them, whatever their original order.
 			pathObjects = this.newProxiesForTargets(holderArr1, false);
 			com.fenvovio.jgl.algorithms.Copying.copy(holderArr2, pathObjects);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.SweepSketchOperation(dsptr, pathObjects, aptr, outside, inside, isRigid, gapType, @operator, condition);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.SweepSketchOperation(dsptr, pathObjects, aptr, outside, inside, isRigid, gapType, @operator, condition);
 			return retValue;
 		}
 
 		public com.renvonix.design.IDesignMateOperation newTangentMateOperation(int type, com.renvonix.design.IMember firstMember, com.renvonix.net.IRemote firstTarget, com.renvonix.design.IMember secondMember, com.renvonix.net.IRemote secondTarget, int tangentFlag, bool aligned, bool oriented, bool nonspecified)
 		{
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, aligned, oriented, nonspecified);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, aligned, oriented, nonspecified);
 			return retValue;
 		}
 
@@ -1561,7 +1561,7 @@ namespace com.renvonix.design.ops
 			// This form adds a distance parameter and a plain tangentOffset to the basic tangent
 			// mate.
 			com.renvonix.parametrics.server.DoubleParameter dpptr = (com.renvonix.parametrics.server.DoubleParameter) this.orb.narrow(distance);
-			com.renvonix.design.ops.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, dpptr, tangentOffset, aligned, oriented, nonspecified, preferTargetAxis);
+			com.renvonix.design.IDesignMateOperation retValue = new com.renvonix.design.ops.TangentMateOperation(this.workspace, type, this.session.newTargetProxy(firstMember, firstTarget), this.session.newTargetProxy(secondMember, secondTarget), tangentFlag, dpptr, tangentOffset, aligned, oriented, nonspecified, preferTargetAxis);
 			return retValue;
 		}
 
@@ -1572,7 +1572,7 @@ namespace com.renvonix.design.ops
 			// modified in place, while null creates new design geometry.
 			if ((((object) geometry) != null))
 				named = (com.renvonix.design.server.NamedDesignInhabitant) geometry;
-			com.renvonix.design.ops.IDesignGeometryOperation retValue;
+			com.renvonix.design.IDesignGeometryOperation retValue;
 			if ((((object) geometry) != null))
 				retValue = this.session.modifyDesignGeometry(named, geometryProducer);
 			else
@@ -1588,14 +1588,14 @@ namespace com.renvonix.design.ops
 				this.session.modifyDesignSurface(surface, transform);
 			else
 				surface = this.session.newDesignSurface(entityStringWrapper, transform);
-			com.renvonix.design.ops.ITopologyOperation retValue = new com.renvonix.design.ops.InsertSurfaceOperation((com.renvonix.design.server.DesignSurface) surface);
+			com.renvonix.design.ITopologyOperation retValue = new com.renvonix.design.ops.InsertSurfaceOperation((com.renvonix.design.server.DesignSurface) surface);
 			return retValue;
 		}
 
 		public com.renvonix.design.ITrimModelOperation newTrimModelOperation(com.renvonix.design.IDesignSurface surface, bool isReversed)
 		{
 			com.renvonix.design.ops.OperationTargetProxy surfaceProxy = this.session.newTargetProxy(null, surface);
-			com.renvonix.design.ops.ITrimModelOperation retValue = new com.renvonix.design.ops.TrimModelOperation(this.workspace, surfaceProxy, isReversed);
+			com.renvonix.design.ITrimModelOperation retValue = new com.renvonix.design.ops.TrimModelOperation(this.workspace, surfaceProxy, isReversed);
 			return retValue;
 		}
 
@@ -1604,7 +1604,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.design.ops.OperationTargetProxy surfaceProxy = this.session.newTargetProxy(null, surface);
 			// dThickness is cast directly without narrowing, so it must already be a server
 			// DoubleParameter.
-			com.renvonix.design.ops.IThickenSurfaceOperation retValue = new com.renvonix.design.ops.ThickenSurfaceOperation(this.workspace, surfaceProxy, isReversed, isBothSides, (com.renvonix.parametrics.server.DoubleParameter) dThickness, @operator);
+			com.renvonix.design.IThickenSurfaceOperation retValue = new com.renvonix.design.ops.ThickenSurfaceOperation(this.workspace, surfaceProxy, isReversed, isBothSides, (com.renvonix.parametrics.server.DoubleParameter) dThickness, @operator);
 			return retValue;
 		}
 

@@ -474,5 +474,16 @@ namespace com.renvonix.design.ops
         }
 
 
+
+        public virtual IRemoteAxisProducerXYZ getAxisProducer()
+        {
+            return axisProxy == null ? null : axisProxy.findAxisTarget(getWorkspace());
+        }
+
+        private AxisXYZ getRevolveAxis()
+        {
+            IRemoteAxisProducerXYZ producer = getAxisProducer();
+            return producer == null ? null : ((IAxisProducerXYZ)producer).getAxis();
+        }
     }
 }

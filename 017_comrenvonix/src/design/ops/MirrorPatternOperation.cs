@@ -152,5 +152,10 @@ namespace com.renvonix.design.ops
 
 			return newOperation;
 		}
+
+		public virtual com.renvonix.geometry.IRemotePlaneProducerXYZ getPlane()
+		{
+			return planeProxy.findPlanarTarget(getWorkspace());
+		}
 	}
 }

@@ -327,5 +327,26 @@ namespace com.renvonix.design.ops
             // up once.
             solid.moveFaces(transaction, getFaces(), transformToPerform);
 		}
+
+		/// <summary>The references resolve in the workspace; those that the move type does not use are null.</summary>
+		public virtual IRemoteAxisProducerXYZ getAxis()
+		{
+			return getAxisProxy() == null ? null : getAxisProxy().findAxisTarget(getWorkspace());
+		}
+
+		public virtual IRemotePlaneProducerXYZ getPlane()
+		{
+			return getPlaneProxy() == null ? null : getPlaneProxy().findPlanarTarget(getWorkspace());
+		}
+
+		public virtual IRemotePointProducerXYZ getFromPoint()
+		{
+			return getFromPointProxy() == null ? null : getFromPointProxy().findPointTarget(getWorkspace());
+		}
+
+		public virtual IRemotePointProducerXYZ getToPoint()
+		{
+			return getToPointProxy() == null ? null : getToPointProxy().findPointTarget(getWorkspace());
+		}
 	}
 }

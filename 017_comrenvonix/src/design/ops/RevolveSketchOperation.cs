@@ -92,6 +92,24 @@ namespace com.renvonix.design.ops
 		}
 
 
+		public virtual IRemoteAxisProducerXYZ getRevolveAxisProducer()
+		{
+			return axisProxy == null ? null : axisProxy.findAxisTarget(getWorkspace());
+		}
+
+		/// <summary>
+		/// The target axis moved by its proxy's transform; without a target, the cached axis.
+		/// </summary>
+		public virtual AxisXYZ getRevolveAxis()
+		{
+			IRemoteAxisProducerXYZ producer = getRevolveAxisProducer();
+			if (producer == null)
+			{
+				return this.revolveAxisCache;
+			}
+			return axisProxy.getTransform().transform(((IAxisProducerXYZ)producer).getAxis());
+		}
+
 		public virtual AxisXYZ getRevolveAxisCache()
 		{
 			AxisXYZ cache = this.revolveAxisCache;

@@ -128,4 +128,9 @@ public partial class TopologyCircularPatternOperation : TopologyPatternOperation
         }
         return result;
     }
+
+    public virtual com.renvonix.geometry.IRemoteAxisProducerXYZ getAxis()
+    {
+        return this.axisProxy.findAxisTarget(this.getWorkspace());
+    }
 }

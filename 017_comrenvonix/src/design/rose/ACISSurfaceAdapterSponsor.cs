@@ -26,6 +26,19 @@ namespace com.renvonix.design.rose {
 		}
 		
 		/// <summary>
+		/// Reads back the native form (the Base64 surface bytes); the STEP form is only written for
+		/// other programs, and gives null here.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public override object importObject(com.renvonix.rose.RoseObject entity) {
+			string encodedSurface = entity.getString("encodedSurfaceHandle");
+			if (encodedSurface == null || encodedSurface.Length == 0) {
+				return null;
+			}
+			return com.renvonix.acis.ACISSurfaceAdapter.newInstance(com.renvonix.utils.Base64.decode(encodedSurface));
+		}
+		
+		/// <summary>
 		/// This mode stays on for the rest of this sponsor's life; nothing shown turns it off.
 		/// </summary>
 		public virtual void setExportMode() {

@@ -1,6 +1,5 @@
 using System;
 
-using java = com.ms.vjsharp;
 
 using com.renvonix.geometry;
 using com.renvonix.rose;

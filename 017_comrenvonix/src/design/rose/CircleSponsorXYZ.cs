@@ -1,6 +1,5 @@
 using System;
 
-using java = com.ms.vjsharp;
 
 using com.renvonix.rose;
 using com.renvonix.geometry;

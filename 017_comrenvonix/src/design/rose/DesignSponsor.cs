@@ -549,7 +549,7 @@ namespace com.renvonix.design.rose {
 					com.renvonix.design.server.DesignState currentState = (com.renvonix.design.server.DesignState) iteratorStates.get();
 					com.renvonix.design.ops.TopologyOperation operation = (com.renvonix.design.ops.TopologyOperation) currentState.getOperationLocal();
 					com.renvonix.design.ops.HoleOperation holeOperation = (operation is com.renvonix.design.ops.HoleOperation) ? ((com.renvonix.design.ops.HoleOperation) operation) : (com.renvonix.design.ops.HoleOperation) null;
-					com.renvonix.design.server.Hole hole = (holeOperation != null) ? holeOperation.getHole() : null;
+					com.renvonix.design.Hole hole = (holeOperation != null) ? holeOperation.getHole() : null;
 					ms.writeInt(currentState.getStateID());
 					ms.writeDouble((hole != null) ? hole.getDiameter() : 0);
 					ms.writeDouble((hole != null) ? hole.getCounterDiameter() : 0);
@@ -646,7 +646,7 @@ namespace com.renvonix.design.rose {
 								// own, so a reader can tell it apart from any real length, which
 								// is never negative.
 								double blindLength = -1;
-								if (hole != null && !(hole.getBoundaryCondition() is com.renvonix.design.server.IThroughAllEndCondition)) {
+								if (hole != null && !(hole.getBoundaryCondition() is com.renvonix.design.IThroughAllEndCondition)) {
 									blindLength = holeOperation.getHoleLengthVector(configID).getLength();
 								}
 								ms.writeDouble(blindLength);

@@ -21,7 +21,7 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public class DesignStateInfoBagSponsor : ConversionSponsor
 	{
-		public DesignStateInfoBagSponsor(STEPConverter converter) : base(converter, typeof(DesignStateInfoBag), "DesignStateInfoBag"){}
+		public DesignStateInfoBagSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignStateInfoBag)), "DesignStateInfoBag"){}
 
 		public override void exportObject(RoseObject entity, Object source)
 		{

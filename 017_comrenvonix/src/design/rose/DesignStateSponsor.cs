@@ -21,7 +21,7 @@ namespace com.renvonix.design.rose
 	{
 		private static com.renvonix.utils.ProductVersion pre50StateVersion;
 
-		public DesignStateSponsor(STEPConverter converter) : base(converter, typeof(DesignState), "DesignState"){}
+		public DesignStateSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignState)), "DesignState"){}
 
 		public override void exportObject(RoseObject entity, Object source)
 		{

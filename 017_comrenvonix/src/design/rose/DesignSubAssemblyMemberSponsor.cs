@@ -17,7 +17,7 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public class DesignSubAssemblyMemberSponsor : ConversionSponsor 
 	{
-		public DesignSubAssemblyMemberSponsor(STEPConverter converter) : base(converter, typeof(DesignSubAssemblyMember), "DesignSubAssemblyMember"){}
+		public DesignSubAssemblyMemberSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignSubAssemblyMember)), "DesignSubAssemblyMember"){}
 
 		public override void exportObject(RoseObject entity, Object source)
 		{

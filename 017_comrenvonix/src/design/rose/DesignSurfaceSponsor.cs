@@ -18,8 +18,16 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public sealed class DesignSurfaceSponsor : ConversionSponsor
 	{
-		public DesignSurfaceSponsor(STEPConverter converter) : base(converter, typeof(DesignSurface), "DesignSurface")
+		public DesignSurfaceSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignSurface)), "DesignSurface")
 		{
+		}
+
+		public sealed override void exportObject(RoseObject entity, Object source)
+		{
+			DesignSurface surface = (DesignSurface)source;
+			entity.putString(surface.getEntityWrapperObject().getSABDataAsString(), "sabDataString");
+			entity.putObject(getExportObject(surface.getTransform()), "transformXYZ");
+			entity.putString(surface.getName(), "name");
 		}
 
 		/// <summary>

@@ -14,7 +14,7 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public sealed class DesignSymmetryAxisSponsor : DesignAxisSponsor
 	{
-		public DesignSymmetryAxisSponsor(STEPConverter converter) : base(converter, typeof(DesignSymmetryAxis), "DesignSymmetryAxis") {}
+		public DesignSymmetryAxisSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignSymmetryAxis)), "DesignSymmetryAxis") {}
 
 		public override void exportObject(RoseObject entity, Object source)
 		{

@@ -14,7 +14,7 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public sealed class DesignVertexAxisSponsor : DesignAxisSponsor
 	{
-		public DesignVertexAxisSponsor(STEPConverter converter) : base(converter, typeof(DesignVertexAxis), "DesignVertexAxis") {}
+		public DesignVertexAxisSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignVertexAxis)), "DesignVertexAxis") {}
 
 		public override void exportObject(RoseObject entity, Object source)
 		{

@@ -41,7 +41,7 @@ namespace com.renvonix.design.rose
         static bool mayUseDesignConfigurations = false;
 
         public DesignWorkspaceSponsor(STEPConverter converter, DesignPartSponsor partSponsor, DesignAssemblySponsor assemblySponsor)
-            : base(converter, typeof(DesignWorkspace), "DesignWorkspace")
+            : base(converter, java.lang.Class.FromType(typeof(DesignWorkspace)), "DesignWorkspace")
         {
             this.partSponsor = partSponsor;
             this.assemblySponsor = assemblySponsor;

@@ -12,7 +12,7 @@ namespace com.renvonix.design.rose
     public class DetailingOptionsSponsor : ConversionSponsor
     {
         public DetailingOptionsSponsor(STEPConverter converter)
-            : base(converter, typeof(DetailingOptions), "DetailingOptions")
+            : base(converter, java.lang.Class.FromType(typeof(DetailingOptions)), "DetailingOptions")
         {
         }
 

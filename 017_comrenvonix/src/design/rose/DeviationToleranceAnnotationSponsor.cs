@@ -21,7 +21,7 @@ namespace com.renvonix.design.rose
         private int toleranceType = 0x00;
 
         public DeviationToleranceAnnotationSponsor(STEPConverter converter)
-            : base(converter, typeof(DeviationToleranceAnnotation), "DeviationToleranceAnnotation")
+            : base(converter, java.lang.Class.FromType(typeof(DeviationToleranceAnnotation)), "DeviationToleranceAnnotation")
         {
         }
 

@@ -15,7 +15,7 @@ namespace com.renvonix.design.rose
     public sealed class DimensionAnnotationSponsor : AnnotationSponsor
     {
         public DimensionAnnotationSponsor(STEPConverter converter)
-            : base(converter, typeof(DimensionAnnotation), "DimensionAnnotation")
+            : base(converter, java.lang.Class.FromType(typeof(DimensionAnnotation)), "DimensionAnnotation")
         {
         }
 

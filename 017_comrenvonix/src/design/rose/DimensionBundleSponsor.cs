@@ -11,7 +11,7 @@ namespace com.renvonix.design.rose
     public class DimensionBundleSponsor : ConversionSponsor
     {
         public DimensionBundleSponsor(STEPConverter converter)
-            : base(converter, typeof(DimensionBundle), "DimensionBundle")
+            : base(converter, java.lang.Class.FromType(typeof(DimensionBundle)), "DimensionBundle")
         {
         }
 

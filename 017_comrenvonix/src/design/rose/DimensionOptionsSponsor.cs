@@ -11,7 +11,7 @@ namespace com.renvonix.design.rose
     public sealed class DimensionOptionsSponsor : ConversionSponsor
     {
         public DimensionOptionsSponsor(STEPConverter converter)
-            : base(converter, typeof(DimensionOptions), "DimensionOptions")
+            : base(converter, java.lang.Class.FromType(typeof(DimensionOptions)), "DimensionOptions")
         {
         }
 

@@ -10,7 +10,7 @@ namespace com.renvonix.design.rose
     public sealed class DimensionPrimitiveXYZSponsor : ConversionSponsor
     {
         public DimensionPrimitiveXYZSponsor(STEPConverter converter)
-            : base(converter, typeof(DimensionPrimitiveXYZ), "DimensionPrimitiveXYZ")
+            : base(converter, java.lang.Class.FromType(typeof(DimensionPrimitiveXYZ)), "DimensionPrimitiveXYZ")
         {
         }
 

@@ -21,6 +21,15 @@ namespace com.renvonix.design.rose
         }
         
         [JavaFlags(4)]
+        public override void exportObject(RoseObject entity, object source)
+        {
+            MateOperation.MateTarget mateTarget = (MateOperation.MateTarget)source;
+            entity.putObject(this.getExportObject(mateTarget.getMemberLocal()), "member");
+            entity.putObject(this.getExportObject(mateTarget.getProxy()), "proxy");
+            entity.putInteger(mateTarget.getHalfspace(), "halfSpace");
+        }
+
+        [JavaFlags(4)]
         public override object importObject(RoseObject entity)
         {
             DesignMember member = ((DesignMember)(this.getImportObject(

@@ -17,6 +17,24 @@ namespace com.renvonix.design.rose {
             RoseAggregate flattenedAggregate = newExportAggregate("NameValuePair", profile.getFlattenedProfile());
             entity.putAggregate(flattenedAggregate, "mapping");
         }
+        /// <summary>
+        /// Rebuilds the profile from its "mapping" pairs; a name with backslashes lands in the
+        /// nested profiles it names.
+        /// </summary>
+        [JavaFlags(4)]
+        override public Object importObject(com.renvonix.rose.RoseObject entity) {
+            Profile profile = new Profile();
+            RoseAggregate mapping = entity.getAggregate("mapping");
+            if (mapping != null) {
+                com.fenvovio.jgl.Array pairs = new com.fenvovio.jgl.Array();
+                getImportAggregate(mapping, pairs);
+                for (int i = 0; i < pairs.size(); i++) {
+                    NameValuePair pair = (NameValuePair)pairs.at(i);
+                    profile.setValue(pair.getName(), pair.getValue());
+                }
+            }
+            return profile;
+        }
         [JavaFlags(0x14)]
         public int getWorkspaceCodepage() {
             String rootObject = getConverter().getRootObject();

@@ -12,7 +12,7 @@ namespace com.renvonix.design.rose
 	{
 		
 		/// <summary> Constructs a new TextBundleSponsor</summary>
-		public TextBundleSponsor(STEPConverter converter):base(converter, typeof(com.renvonix.utils.TextBundle), "TextBundle")
+		public TextBundleSponsor(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(com.renvonix.utils.TextBundle)), "TextBundle")
 		{
 			return ;
 		}

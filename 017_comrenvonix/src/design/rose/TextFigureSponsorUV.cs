@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 	public sealed class TextFigureSponsorUV:ConversionSponsor
 	{
 		/// <summary> Constructs a new TextFigureSponsorUV</summary>
-		public TextFigureSponsorUV(STEPConverter converter):base(converter, typeof(com.renvonix.geometry.TextFigureUV), "TextFigureUV")
+		public TextFigureSponsorUV(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(com.renvonix.geometry.TextFigureUV)), "TextFigureUV")
 		{
 			return ;
 		}

@@ -13,7 +13,7 @@ namespace com.renvonix.design.rose
 		private static readonly System.String DEFAULT_GRAPHIC_FONT_NAME;
 		
 		/// <summary> Constructs a new TextNoteSponsor</summary>
-		public TextNoteSponsor(STEPConverter converter):base(converter, typeof(com.renvonix.engineering.TextNote), "TextNote")
+		public TextNoteSponsor(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.TextNote)), "TextNote")
 		{
 			return ;
 		}

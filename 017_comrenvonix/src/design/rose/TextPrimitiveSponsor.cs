@@ -16,7 +16,7 @@ namespace com.renvonix.design.rose
 	{
 		
 		/// <summary> Constructs a new TextPrimitiveSponsor</summary>
-		public TextPrimitiveSponsor(STEPConverter converter):base(converter, typeof(TextPrimitive), "TextPrimitive")
+		public TextPrimitiveSponsor(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(TextPrimitive)), "TextPrimitive")
 		{
 			return ;
 		}

@@ -11,7 +11,7 @@ namespace com.renvonix.design.rose
 	{
 		
 		/// <summary> Constructs a new ThickenSurfaceOperationSponsor</summary>
-		public ThickenSurfaceOperationSponsor(STEPConverter converter):base(converter, typeof(ThickenSurfaceOperation), "ThickenSurfaceOperation")
+		public ThickenSurfaceOperationSponsor(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(ThickenSurfaceOperation)), "ThickenSurfaceOperation")
 		{
 			return ;
 		}

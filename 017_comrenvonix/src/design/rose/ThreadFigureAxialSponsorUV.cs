@@ -15,7 +15,7 @@ namespace com.renvonix.design.rose
 
         /// <summary> Constructs a new ThreadFigureAxialSponsorUV</summary>
         public ThreadFigureAxialSponsorUV(STEPConverter converter)
-            : base(converter, typeof(com.renvonix.drawing.ThreadFigureAxialUV), "ThreadFigureAxialUV")
+            : base(converter, java.lang.Class.FromType(typeof(com.renvonix.drawing.ThreadFigureAxialUV)), "ThreadFigureAxialUV")
         {
             return;
         }

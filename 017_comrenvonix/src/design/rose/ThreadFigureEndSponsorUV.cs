@@ -14,7 +14,7 @@ namespace com.renvonix.design.rose
 	{
 		
 		/// <summary> Constructs a new ThreadFigureEndSponsorUV</summary>
-		public ThreadFigureEndSponsorUV(STEPConverter converter):base(converter, typeof(com.renvonix.drawing.ThreadFigureEndUV), "ThreadFigureEndUV")
+		public ThreadFigureEndSponsorUV(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(com.renvonix.drawing.ThreadFigureEndUV)), "ThreadFigureEndUV")
 		{
 			return ;
 		}

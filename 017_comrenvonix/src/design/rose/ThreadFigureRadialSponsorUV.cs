@@ -16,7 +16,7 @@ namespace com.renvonix.design.rose
 
         /// <summary> Constructs a new ThreadFigureRadialSponsorUV</summary>
         public ThreadFigureRadialSponsorUV(STEPConverter converter)
-            : base(converter, typeof(com.renvonix.drawing.ThreadFigureRadialUV), "ThreadFigureRadialUV")
+            : base(converter, java.lang.Class.FromType(typeof(com.renvonix.drawing.ThreadFigureRadialUV)), "ThreadFigureRadialUV")
         {
             return;
         }

@@ -317,6 +317,34 @@ namespace com.renvonix.design.server
 			return null;
 		}
 
+		/// <summary>
+		/// Copies of the steps in order, so that changing them leaves this view's steps as they are.
+		/// </summary>
+		public virtual com.fenvovio.jgl.Sequence getAllStepInfoHoldersCopy()
+		{
+			com.fenvovio.jgl.Sequence copies = new com.fenvovio.jgl.Array();
+			if (this.explodedStepInfoHolderList != null)
+			{
+				for (int i = 0; i < this.explodedStepInfoHolderList.size(); i++)
+				{
+					copies.add(new ExplodedStepInfoHolder((ExplodedStepInfoHolder)this.explodedStepInfoHolderList.at(i)));
+				}
+			}
+			return copies;
+		}
+
+		/// <summary>
+		/// Puts the steps in the given order; they become this view's steps.
+		/// </summary>
+		public virtual void setStepsSequence(com.fenvovio.jgl.Sequence steps)
+		{
+			this.explodedStepInfoHolderList = new com.fenvovio.jgl.SList();
+			for (int i = 0; i < steps.size(); i++)
+			{
+				this.explodedStepInfoHolderList.pushBack(steps.at(i));
+			}
+		}
+
 		public virtual com.fenvovio.jgl.Sequence getAllStepInfoHolders()
 		{
 			AssemblyExplodedView self = this;

@@ -48,17 +48,17 @@ namespace com.renvonix.design.server{
 		/// </summary>
 		private void registerConnectors()
 		{
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.TwoPlaneAxisInfoHolder)),twoPlaneAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.OneEdgeAxisInfoHolder)),oneEdgeAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.PointPlaneAxisInfoHolder)),onePointOnePlaneAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.TwoPointAxisInfoHolder)),twoPointAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.AxisPlaneAxisInfoHolder)),axisPlaneAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.CylinderAxisInfoHolder)),cylinderFaceAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.OneLineSketchAxisInfoHolder)),oneLineSketchAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.TwoPointSketchAxisInfoHolder)),twoPointSketchAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.PointNormalSketchAxisInfoHolder)),pointNormalSketchAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.RevolvedFaceAxisInfoHolder)),revolvedFaceAxisProducer);
-			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.server.EdgeEndAxisInfoHolder)),edgeEndAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.TwoPlaneAxisInfoHolder)),twoPlaneAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.OneEdgeAxisInfoHolder)),oneEdgeAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.PointPlaneAxisInfoHolder)),onePointOnePlaneAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.TwoPointAxisInfoHolder)),twoPointAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.AxisPlaneAxisInfoHolder)),axisPlaneAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.CylinderAxisInfoHolder)),cylinderFaceAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.OneLineSketchAxisInfoHolder)),oneLineSketchAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.TwoPointSketchAxisInfoHolder)),twoPointSketchAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.PointNormalSketchAxisInfoHolder)),pointNormalSketchAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.RevolvedFaceAxisInfoHolder)),revolvedFaceAxisProducer);
+			router.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.EdgeEndAxisInfoHolder)),edgeEndAxisProducer);
 		}
 
 		[JavaFlags(4227077)]
@@ -91,7 +91,7 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.TwoPlaneAxisInfoHolder _twoPlaneAxisInfoHolder=(com.renvonix.design.server.TwoPlaneAxisInfoHolder)instance;
+				com.renvonix.design.TwoPlaneAxisInfoHolder _twoPlaneAxisInfoHolder=(com.renvonix.design.TwoPlaneAxisInfoHolder)instance;
 				com.renvonix.design.IMember _plane1Member=_twoPlaneAxisInfoHolder.getPlane1Member();
 				com.renvonix.design.IMember _plane2Member=_twoPlaneAxisInfoHolder.getPlane2Member();
 				// The members may arrive as remote references; narrowing through the Orb and
@@ -104,7 +104,7 @@ namespace com.renvonix.design.server{
 				// Every connector follows the same order: store the producer through the outer
 				// factory, then give it the workspace. Each producer type must therefore be a
 				// ReferenceGeometryProducer, or the cast throws.
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.TwoPlaneAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.TwoPlaneAxisProducer(_targetProxy1,_targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -146,7 +146,7 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.OneEdgeAxisInfoHolder _oneEdgeAxisInfoHolder=(com.renvonix.design.server.OneEdgeAxisInfoHolder)instance;
+				com.renvonix.design.OneEdgeAxisInfoHolder _oneEdgeAxisInfoHolder=(com.renvonix.design.OneEdgeAxisInfoHolder)instance;
 				com.renvonix.design.IMember _edgeMember=_oneEdgeAxisInfoHolder.getEdgeMember();
 				_edgeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_edgeMember);
 				if (_oneEdgeAxisInfoHolder.getEdge() is com.renvonix.topology.IEdge)
@@ -160,7 +160,7 @@ namespace com.renvonix.design.server{
 						com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_edgeMember,new com.renvonix.design.server.DesignPrimaryPoint((com.renvonix.design.server.DesignWorkspace)this.outer.workspace,_edge.getStartPoint(),""));
 						com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_edgeMember,new com.renvonix.design.server.DesignPrimaryPoint((com.renvonix.design.server.DesignWorkspace)this.outer.workspace,_edge.getEndPoint(),""));
 						com.renvonix.design.server.TwoPointAxisProducer _twoPointAxisProducer=new com.renvonix.design.server.TwoPointAxisProducer(_targetProxy1,_targetProxy2);
-						this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)_twoPointAxisProducer);
+						this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)_twoPointAxisProducer);
 						((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
                         
 						// Return early so the single-edge producer below does not overwrite the
@@ -169,7 +169,7 @@ namespace com.renvonix.design.server{
 					}
 				}
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy=this.outer.session.newTargetProxy(_edgeMember,_oneEdgeAxisInfoHolder.getEdge());
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.OneEdgeAxisProducer(_targetProxy));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.OneEdgeAxisProducer(_targetProxy));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -211,7 +211,7 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.EdgeEndAxisInfoHolder _edgeEndAxisInfoHolder=(com.renvonix.design.server.EdgeEndAxisInfoHolder)instance;
+				com.renvonix.design.EdgeEndAxisInfoHolder _edgeEndAxisInfoHolder=(com.renvonix.design.EdgeEndAxisInfoHolder)instance;
 				com.renvonix.design.IMember _edgeMember=_edgeEndAxisInfoHolder.getEdgeMember();
 				_edgeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_edgeMember);
 				com.renvonix.topology.IEdge _edge=_edgeEndAxisInfoHolder.getEdge();
@@ -250,7 +250,7 @@ namespace com.renvonix.design.server{
 					itr.advance();
 				}
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_edgeMember,_closestFace);
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.EdgeEndAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.EdgeEndAxisProducer(_targetProxy1,_targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -291,14 +291,14 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.PointPlaneAxisInfoHolder _pointPlaneAxisInfoHolder=(com.renvonix.design.server.PointPlaneAxisInfoHolder)instance;
+				com.renvonix.design.PointPlaneAxisInfoHolder _pointPlaneAxisInfoHolder=(com.renvonix.design.PointPlaneAxisInfoHolder)instance;
 				com.renvonix.design.IMember _pointMember=_pointPlaneAxisInfoHolder.getPointMember();
 				com.renvonix.design.IMember _planeMember=_pointPlaneAxisInfoHolder.getPlaneMember();
 				_pointMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_pointMember);
 				_planeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_planeMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_pointMember,_pointPlaneAxisInfoHolder.getPoint());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_planeMember,_pointPlaneAxisInfoHolder.getPlane());
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.PointPlaneAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.PointPlaneAxisProducer(_targetProxy1,_targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -339,14 +339,14 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.TwoPointAxisInfoHolder _twoPointAxisInfoHolder=(com.renvonix.design.server.TwoPointAxisInfoHolder)instance;
+				com.renvonix.design.TwoPointAxisInfoHolder _twoPointAxisInfoHolder=(com.renvonix.design.TwoPointAxisInfoHolder)instance;
 				com.renvonix.design.IMember _point1Member=_twoPointAxisInfoHolder.getPoint1Member();
 				com.renvonix.design.IMember _point2Member=_twoPointAxisInfoHolder.getPoint2Member();
 				_point1Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_point1Member);
 				_point2Member=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_point2Member);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_point1Member,_twoPointAxisInfoHolder.getPoint1());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_point2Member,_twoPointAxisInfoHolder.getPoint2());
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.TwoPointAxisProducer(_targetProxy1,_targetProxy2));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.TwoPointAxisProducer(_targetProxy1,_targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -389,15 +389,15 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.AxisPlaneAxisInfoHolder _axisPlaneAxisInfoHolder=(com.renvonix.design.server.AxisPlaneAxisInfoHolder)instance;
+				com.renvonix.design.AxisPlaneAxisInfoHolder _axisPlaneAxisInfoHolder=(com.renvonix.design.AxisPlaneAxisInfoHolder)instance;
 				com.renvonix.design.IMember _axisMember=_axisPlaneAxisInfoHolder.getAxisMember();
 				com.renvonix.design.IMember _planeMember=_axisPlaneAxisInfoHolder.getPlaneMember();
 				_axisMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_axisMember);
 				_planeMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_planeMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy(_axisMember,_axisPlaneAxisInfoHolder.getAxis());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy(_planeMember,_axisPlaneAxisInfoHolder.getPlane());
-				com.renvonix.parametrics.server.DoubleParameter _offset=(com.renvonix.parametrics.server.DoubleParameter)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)((com.renvonix.design.server.GeometryInfoHolder)_axisPlaneAxisInfoHolder).getDistanceOffset());
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.AxisPlaneAxisProducer(_targetProxy1,_targetProxy2,_offset));
+				com.renvonix.parametrics.server.DoubleParameter _offset=(com.renvonix.parametrics.server.DoubleParameter)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)((com.renvonix.design.GeometryInfoHolder)_axisPlaneAxisInfoHolder).getDistanceOffset());
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.AxisPlaneAxisProducer(_targetProxy1,_targetProxy2,_offset));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -438,11 +438,11 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.CylinderAxisInfoHolder _cylinderAxisInfoHolder=(com.renvonix.design.server.CylinderAxisInfoHolder)instance;
+				com.renvonix.design.CylinderAxisInfoHolder _cylinderAxisInfoHolder=(com.renvonix.design.CylinderAxisInfoHolder)instance;
 				com.renvonix.design.IMember _cylinderMember=_cylinderAxisInfoHolder.getCurvedSurfaceMember();
 				_cylinderMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_cylinderMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy=this.outer.session.newTargetProxy(_cylinderMember,_cylinderAxisInfoHolder.getCurvedSurface());
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.CylinderFaceAxisProducer(_targetProxy));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.CylinderFaceAxisProducer(_targetProxy));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -483,12 +483,12 @@ namespace com.renvonix.design.server{
 			/// </summary>
 			public virtual void execute(Object instance, Object argument)
 			{
-				com.renvonix.design.server.OneLineSketchAxisInfoHolder _oneLineSketchAxisInfoHolder=(com.renvonix.design.server.OneLineSketchAxisInfoHolder)instance;
+				com.renvonix.design.OneLineSketchAxisInfoHolder _oneLineSketchAxisInfoHolder=(com.renvonix.design.OneLineSketchAxisInfoHolder)instance;
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_oneLineSketchAxisInfoHolder.getSketch());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_oneLineSketchAxisInfoHolder.getPrimitive());
 				double _offset=_oneLineSketchAxisInfoHolder.getOffset();
 				com.renvonix.geometry.PlaneXYZ _sketchPlane=_oneLineSketchAxisInfoHolder.getSketchPlane();
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.OneLineSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2,_offset));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.OneLineSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2,_offset));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -529,12 +529,12 @@ namespace com.renvonix.design.server{
 			/// </summary>
 			public virtual void execute(Object instance, Object argument)
 			{
-				com.renvonix.design.server.TwoPointSketchAxisInfoHolder _twoPointSketchAxisInfoHolder=(com.renvonix.design.server.TwoPointSketchAxisInfoHolder)instance;
+				com.renvonix.design.TwoPointSketchAxisInfoHolder _twoPointSketchAxisInfoHolder=(com.renvonix.design.TwoPointSketchAxisInfoHolder)instance;
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_twoPointSketchAxisInfoHolder.getSketch());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_twoPointSketchAxisInfoHolder.getReferencePoint1());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy3=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_twoPointSketchAxisInfoHolder.getReferencePoint2());
 				com.renvonix.geometry.PlaneXYZ _sketchPlane=_twoPointSketchAxisInfoHolder.getSketchPlane();
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.TwoPointSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2,_targetProxy3));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.TwoPointSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2,_targetProxy3));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -574,11 +574,11 @@ namespace com.renvonix.design.server{
 			/// </summary>
 			public virtual void execute(Object instance, Object argument)
 			{
-				com.renvonix.design.server.PointNormalSketchAxisInfoHolder _pointNormalSketchAxisInfoHolder=(com.renvonix.design.server.PointNormalSketchAxisInfoHolder)instance;
+				com.renvonix.design.PointNormalSketchAxisInfoHolder _pointNormalSketchAxisInfoHolder=(com.renvonix.design.PointNormalSketchAxisInfoHolder)instance;
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy1=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_pointNormalSketchAxisInfoHolder.getSketch());
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy2=this.outer.session.newTargetProxy((com.renvonix.design.IMember)null,_pointNormalSketchAxisInfoHolder.getReferencePoint());
 				com.renvonix.geometry.PlaneXYZ _sketchPlane=_pointNormalSketchAxisInfoHolder.getSketchPlane();
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.PointNormalSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.PointNormalSketchAxisProducer(_targetProxy1,_sketchPlane,_targetProxy2));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             
@@ -619,11 +619,11 @@ namespace com.renvonix.design.server{
 			public virtual void execute(Object instance, Object argument)
 			{
 				com.renvonix.design.server.AxisProducerFactory _argumentFactory=(com.renvonix.design.server.AxisProducerFactory)argument;
-				com.renvonix.design.server.RevolvedFaceAxisInfoHolder _revolvedFaceAxisInfoHolder=(com.renvonix.design.server.RevolvedFaceAxisInfoHolder)instance;
+				com.renvonix.design.RevolvedFaceAxisInfoHolder _revolvedFaceAxisInfoHolder=(com.renvonix.design.RevolvedFaceAxisInfoHolder)instance;
 				com.renvonix.design.IMember _cylinderMember=_revolvedFaceAxisInfoHolder.getCurvedSurfaceMember();
 				_cylinderMember=(com.renvonix.design.server.Member)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)_cylinderMember);
 				com.renvonix.design.ops.OperationTargetProxy _targetProxy=this.outer.session.newTargetProxy(_cylinderMember,_revolvedFaceAxisInfoHolder.getCurvedSurface());
-				this.outer.setAxisProducer((com.renvonix.design.server.IGeometryProducer)new com.renvonix.design.server.RevolvedFaceAxisProducer(_targetProxy));
+				this.outer.setAxisProducer((com.renvonix.design.IGeometryProducer)new com.renvonix.design.server.RevolvedFaceAxisProducer(_targetProxy));
 				((com.renvonix.design.server.ReferenceGeometryProducer)this.outer.axisProducer).setWorkspace(this.outer.workspace);
 			}
             

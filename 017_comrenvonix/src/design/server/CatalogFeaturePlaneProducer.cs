@@ -291,6 +291,29 @@ namespace com.renvonix.design.server
             return lcsOriginOffset;
         }
 
+        public virtual VectorXYZ getOriginOffset()
+        {
+            return getLCSOriginOffset();
+        }
+
+        /// <summary>
+        /// Takes an absolute offset; as in the constructor, null stands for no offset.
+        /// </summary>
+        public virtual void setOriginOffset(VectorXYZ originOffset)
+        {
+            this.originOffset = originOffset == null ? new VectorXYZ(0.0, 0.0, 0.0) : originOffset;
+        }
+
+        /// <summary>
+        /// Return true if this plane is defined by a layer face of a sheet-metal part.
+        /// </summary>
+        public virtual bool isOnLayerFace()
+        {
+            IRemotePlaneProducerXYZ plane = getPlaneProducer(planeProxy);
+            bool isOnLayerFace = plane is IFace && ((IFace)plane).isLayerFace();
+            return isOnLayerFace;
+        }
+
         /// <summary>
         /// Return true if this plane defined by a face on one of the parts of the current assembly.
         /// </summary>

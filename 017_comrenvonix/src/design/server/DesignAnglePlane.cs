@@ -95,5 +95,15 @@ namespace com.renvonix.design.server
 				setPlane(plane);
 			}
 		}
+
+		public IRemoteAxisProducerXYZ getAxisTarget()
+		{
+			return axisProxy.findAxisTarget(getWorkspace());
+		}
+
+		public IRemotePlaneProducerXYZ getBasePlaneTarget()
+		{
+			return planeProxy.findPlanarTarget(getWorkspace());
+		}
     }
 }

@@ -911,7 +911,7 @@ namespace com.renvonix.design.server {
 			ForwardIterator iter = members.start();
 			while (!iter.atEnd())
 			{
-				com.renvonix.design.DesignMember member = (com.renvonix.design.DesignMember)((java.util.Enumeration) iter).nextElement();
+				com.renvonix.design.server.DesignMember member = (com.renvonix.design.server.DesignMember)((java.util.Enumeration) iter).nextElement();
 
 				com.renvonix.geometry.TransformXYZ transform = null;
 				if (assemblyExplodedView != null)

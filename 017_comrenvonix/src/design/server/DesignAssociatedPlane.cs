@@ -109,7 +109,7 @@ public class DesignAssociatedPlane : com.renvonix.design.server.DesignPlane, com
 
 	public virtual com.renvonix.design.IGeometryProducer getGeometryProducer()
 	{
-		com.renvonix.design.server.IGeometryProducer result = geometryProducer;
+		com.renvonix.design.IGeometryProducer result = geometryProducer;
 		return result;
 	}
 

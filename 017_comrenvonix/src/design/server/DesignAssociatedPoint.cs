@@ -83,7 +83,7 @@ public class DesignAssociatedPoint : com.renvonix.design.server.DesignPoint, com
 
 	public virtual com.renvonix.design.IGeometryProducer getGeometryProducer()
 	{
-		com.renvonix.design.server.IGeometryProducer result = geometryProducer;
+		com.renvonix.design.IGeometryProducer result = geometryProducer;
 		return result;
 	}
 

@@ -99,5 +99,10 @@ namespace com.renvonix.design.server
                 return;
             setPlane(plane);
         }
+
+        public IRemotePlaneProducerXYZ getBasePlaneTarget()
+        {
+            return planeProxy.findPlanarTarget(getWorkspace());
+        }
     }
 }

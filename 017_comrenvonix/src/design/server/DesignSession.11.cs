@@ -518,7 +518,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		{
 			// Pair this call with recordAssemblySnapshotAfterChange inside the same recording,
 			// with the before record first.
-			this.recordSessionChange(new StartSessionChange(this, startSnapshot));
+			this.recordSessionChange(new rj(this, startSnapshot));
 		}
 
 		/*
@@ -531,7 +531,7 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		
 		public virtual void  recordAssemblySnapshotAfterChange(com.fenvovio.jgl.Sequence endSnapshot)
 		{
-			this.recordSessionChange(new EndSessionChange(this, endSnapshot));
+			this.recordSessionChange(new rk(this, endSnapshot));
 		}
 		
 		/*

@@ -5,7 +5,29 @@ using com.renvonix.geometry;
 using com.fenvovio.jgl;
 namespace com.renvonix.design.server {
     public partial class DesignSession: com.renvonix.engineering.server.EngineeringSession, com.renvonix.design.server.IDesignSessionServerOnly {
-        public partial class SessionChange: com.renvonix.utils.ChangeItem  {
+        /// <summary>
+        /// A change of the session that is replayed on redo; undoing it is left to the snapshots
+        /// recorded around it (rj, rk).
+        /// </summary>
+        public abstract partial class SessionChange: com.renvonix.utils.ChangeItem  {
+            private bool applied;
+
+            public SessionChange(DesignSession session) {
+            }
+
+            public abstract void redo(bool first);
+
+            public override object implementApply() {
+                bool first = !applied;
+                applied = true;
+                redo(first);
+                return null;
+            }
+
+            public override object implementUnapply() {
+                return null;
+            }
+
             public virtual object MemberwiseClone() {
                 return base.MemberwiseClone();
             }

@@ -17,7 +17,7 @@ namespace com.renvonix.design.server
 {
 	public partial class DesignSession : EngineeringSession, IDesignSessionServerOnly
 	{
-		private class NewExplodedViewChange : UnitOfWork
+		private class NewExplodedViewChange : SessionChange
 		{
 			public NewExplodedViewChange(DesignSession session, System.String name, AssemblyExplodedView inputExplodedView,
 				com.fenvovio.jgl.Sequence createdViews) : this(session)
@@ -49,7 +49,7 @@ namespace com.renvonix.design.server
 			readonly com.fenvovio.jgl.Sequence createdViews;
 		} //end of class NewExplodedViewChange
 
-		private class CopyExplodedViewChange : UnitOfWork
+		private class CopyExplodedViewChange : SessionChange
 		{
 			public CopyExplodedViewChange(DesignSession session, AssemblyExplodedView inputExplodedView) : this(session)
 			{
@@ -328,7 +328,7 @@ namespace com.renvonix.design.server
 			newMating(transaction, operation, name, matingMaster, ((DesignAssembly)this.design).getNumberOfMatings());
 		}
 
-		private class NewMatingsChange : UnitOfWork
+		private class NewMatingsChange : SessionChange
 		{
 			public NewMatingsChange(DesignSession session, IMember fixedMember, IDesignMember transformedMember, TransformXYZ finalTransform,
 				com.fenvovio.jgl.Sequence operations, com.fenvovio.jgl.Sequence names, int indexToInsert, Boolean regenerateAssembly) : this(session)
@@ -405,7 +405,7 @@ namespace com.renvonix.design.server
 			this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_6_0", names.front()));
 		}
 
-		private class NewMatingChange : UnitOfWork
+		private class NewMatingChange : SessionChange
 		{
 			public NewMatingChange(DesignSession session, DesignAssemblyOperation op, System.String name, DesignMaster matingMaster, int indexToInsert) : this(session)
 			{
@@ -683,7 +683,7 @@ namespace com.renvonix.design.server
 			this.regenerateDesignInternal(true, true, invalidateAllConfigurations, false, softGeometries);
 		}
 
-		private class RemoveAxisChange : UnitOfWork
+		private class RemoveAxisChange : SessionChange
 		{
 			public RemoveAxisChange(DesignSession session, DesignAxis axis) : this(session)
 			{
@@ -717,7 +717,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveExplodedViewsChange : UnitOfWork
+		private class RemoveExplodedViewsChange : SessionChange
 		{
 			public RemoveExplodedViewsChange(DesignSession session, com.fenvovio.jgl.Sequence explodedViewsToRemove) : this(session)
 			{
@@ -773,7 +773,7 @@ namespace com.renvonix.design.server
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_4"));
 		}
 
-		private class RemoveConfigurationChange : UnitOfWork
+		private class RemoveConfigurationChange : SessionChange
 		{
 			public RemoveConfigurationChange(DesignSession session, IDesignConfiguration configuration) : this(session)
 			{
@@ -820,7 +820,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveInclusionChange : UnitOfWork
+		private class RemoveInclusionChange : SessionChange
 		{
 			public RemoveInclusionChange(DesignSession session, DesignInclusion include) : this(session)
 			{
@@ -899,7 +899,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveMatingsChange : UnitOfWork
+		private class RemoveMatingsChange : SessionChange
 		{
 			public RemoveMatingsChange(DesignSession session, IDesignMember fixedMember, com.fenvovio.jgl.Sequence newMatings, bool resetToOldPosition) : this(session)
 			{
@@ -950,7 +950,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveSurfaceChange : UnitOfWork
+		private class RemoveSurfaceChange : SessionChange
 		{
 			public RemoveSurfaceChange(DesignSession session, DesignSurface surface) : this(session)
 			{
@@ -982,7 +982,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemovePlaneChange : UnitOfWork
+		private class RemovePlaneChange : SessionChange
 		{
 			public RemovePlaneChange(DesignSession session, DesignPlane plane) : this(session)
 			{
@@ -1014,7 +1014,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemovePointChange : UnitOfWork
+		private class RemovePointChange : SessionChange
 		{
 			public RemovePointChange(DesignSession session, DesignPoint point) : this(session)
 			{
@@ -1046,7 +1046,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveSectionViewChange : UnitOfWork
+		private class RemoveSectionViewChange : SessionChange
 		{
 			public RemoveSectionViewChange(DesignSession session, DesignSectionView sectionView, bool removeCurrentSectionView) : this(session)
 			{
@@ -1104,7 +1104,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveStateChange : UnitOfWork
+		private class RemoveStateChange : SessionChange
 		{
 			public RemoveStateChange(DesignSession session, DesignState state) : this(session)
 			{
@@ -1137,7 +1137,7 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class SetActiveConfigurationChange : UnitOfWork
+		private class SetActiveConfigurationChange : SessionChange
 		{
 			public SetActiveConfigurationChange(DesignSession session, DesignConfiguration configuration, DesignConfiguration oldConfiguration) : this(session)
 			{

@@ -240,6 +240,11 @@ namespace com.renvonix.design.server
 			return workspace;
 		}
 
+		public virtual Design getDesign()
+		{
+			return this.design;
+		}
+
 		/// <summary>
 		/// Returns true if the member is the same instance as the root member.
 		/// </summary>

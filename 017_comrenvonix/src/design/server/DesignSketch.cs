@@ -222,6 +222,35 @@ namespace com.renvonix.design.server
         }
 
         /// <summary>
+        /// The closed figures of the sketch offset by the given distance (a positive distance
+        /// offsets toward the inside), as one composite; empty when the offset fails.
+        /// </summary>
+        public virtual FigureUV getOffsetFigure(double offset)
+        {
+            Sequence offsetFigures = new Array();
+            try
+            {
+                com.renvonix.topology.server.HelperXYZ helper = com.renvonix.topology.server.HelperXYZ.getSingleton();
+                for (ForwardIterator ii = getFigure().getClosedFigures().start(); !ii.atEnd(); ii.advance())
+                {
+                    Sequence figures = helper.offset((FigureUV)ii.get(), offset, 1);
+                    if (figures != null)
+                    {
+                        for (ForwardIterator j = figures.start(); !j.atEnd(); j.advance())
+                        {
+                            offsetFigures.add(j.get());
+                        }
+                    }
+                }
+            }
+            catch (TopologyException)
+            {
+                offsetFigures.clear();
+            }
+            return new CompositeFigureUV(offsetFigures);
+        }
+
+        /// <summary>
         /// Pass true to skip the active configuration and read the block definition directly. A
         /// missing figure is returned as an empty composite rather than null.
         /// </summary>

@@ -70,5 +70,11 @@ namespace com.renvonix.design.server
 				setAxis(axis);
 			}
 		}
+
+		/// <summary>The face or edge whose symmetry axis this is; null without a reference.</summary>
+		public com.renvonix.topology.ITopologyObject getSymmetryTarget()
+		{
+			return axisProxy == null ? null : axisProxy.findTopologyTarget(getWorkspace());
+		}
 	}
 }

@@ -92,5 +92,15 @@ namespace com.renvonix.design.server
 				setAxis(axis);
 			}
 		}
+
+		public com.renvonix.topology.IVertex getFirstVertexTarget()
+		{
+			return (com.renvonix.topology.IVertex)firstProxy.findTopologyTarget(getWorkspace());
+		}
+
+		public com.renvonix.topology.IVertex getSecondVertexTarget()
+		{
+			return (com.renvonix.topology.IVertex)secondProxy.findTopologyTarget(getWorkspace());
+		}
 	}
 }

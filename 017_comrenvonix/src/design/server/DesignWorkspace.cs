@@ -635,6 +635,41 @@ namespace com.renvonix.design.server
 			return satData;
 		}
 
+		/// <summary>
+		/// The SAT data, written through a temporary file that is deleted afterwards.
+		/// </summary>
+		public virtual sbyte[] exportToSATByteArray(int version, bool saveColorAttribute, bool includeSurfaces)
+		{
+			System.String tempName = OSAdapter.getSingleton().getTempFileName(null, "tempDesign", ".sat");
+			try
+			{
+				exportToSATFile(tempName, version, saveColorAttribute, includeSurfaces);
+				return (sbyte[])(object)System.IO.File.ReadAllBytes(tempName);
+			}
+			finally
+			{
+				System.IO.File.Delete(tempName);
+			}
+		}
+
+		/// <summary>
+		/// The IGES data with the surfaces, written through a temporary file that is deleted
+		/// afterwards.
+		/// </summary>
+		public virtual sbyte[] exportToIGESByteArray(IgesOptions igesOptions)
+		{
+			System.String tempName = OSAdapter.getSingleton().getTempFileName(null, "tempDesign", ".igs");
+			try
+			{
+				exportToIGESFile(tempName, igesOptions, true);
+				return (sbyte[])(object)System.IO.File.ReadAllBytes(tempName);
+			}
+			finally
+			{
+				System.IO.File.Delete(tempName);
+			}
+		}
+
 		public virtual java.lang.StringBuffer getConversionLogBuffer()
 		{
 			return this.conversionLog;

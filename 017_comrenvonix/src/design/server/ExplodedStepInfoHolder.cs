@@ -134,6 +134,20 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		}
 	}
 
+	public virtual Sequence getDesignMemberExplodedViewInfoHolders()
+	{
+		return explodedMemberInfoHolderList;
+	}
+
+	public virtual void addDesignMemberExplodedViewInfoHolder(DesignMemberExplodedViewInfoHolder memberInfoHolder)
+	{
+		if (explodedMemberInfoHolderList == null)
+		{
+			explodedMemberInfoHolderList = new Array();
+		}
+		((Container)explodedMemberInfoHolderList).add(memberInfoHolder);
+	}
+
 	public virtual string getStepName()
 	{
 		return stepName;

@@ -31,6 +31,21 @@ namespace com.renvonix.design.server
 		public virtual void  validateProfile()
 		{
 		}
+		/// <summary>
+		/// A profile is valid when validateProfile does not reject it.
+		/// </summary>
+		public virtual bool validProfile()
+		{
+			try
+			{
+				validateProfile();
+				return true;
+			}
+			catch (com.renvonix.acis.ACISException)
+			{
+				return false;
+			}
+		}
 		public virtual ExtentUV getExtents()
 		{
 			// No extents are provided by default.

@@ -1,4 +1,3 @@
-using java = com.ms.vjsharp.lang;
 using com.renvonix.utils;
 using com.renvonix.net;
 using com.renvonix.design;
@@ -250,14 +249,14 @@ namespace com.renvonix.design.server
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual System.Object MemberwiseClone()
 		{
-			java.ObjectImpl.clone(this);
+			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			System.Object o = base.MemberwiseClone();
 			return o;
 		}
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String retval = java.ObjectImpl.jloToString(this);
+			System.String retval = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			return retval;
 		}
 	}

@@ -12,7 +12,7 @@ namespace com.renvonix.drawing.rose
 	{
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
-		public ExternalThreadCalloutSponsor(com.renvonix.rose.STEPConverter converter):base(converter, Class.FromType(typeof(com.renvonix.drawing.rose.ExternalThreadCallout)), "ExternalThreadCallout")
+		public ExternalThreadCalloutSponsor(com.renvonix.rose.STEPConverter converter):base(converter, Class.FromType(typeof(com.renvonix.drawing.ExternalThreadCallout)), "ExternalThreadCallout")
 		{
 		}
 		

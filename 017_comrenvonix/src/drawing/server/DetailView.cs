@@ -234,7 +234,7 @@ namespace com.renvonix.drawing.server {
         }
         
         public override com.renvonix.drawing.BrokenViewAnnotation getBrokenViewAnnotationForClipping() {
-            com.renvonix.drawing.server.BrokenViewAnnotation annotation = this.getReferenceView().getBrokenViewAnnotationForClipping();
+            com.renvonix.drawing.BrokenViewAnnotation annotation = this.getReferenceView().getBrokenViewAnnotationForClipping();
             return annotation;
         }
         

@@ -298,7 +298,7 @@ namespace com.renvonix.drawing.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override  object implementApply()
 			{
-				session.implementRemoveColumn((com.renvonix.drawing.DrawingTable) table, (com.renvonix.drawing.TableCell) columnCell);
+				session.implementRemoveColumn((com.renvonix.drawing.server.DrawingTable) table, (com.renvonix.drawing.server.TableCell) columnCell);
 				object result = null;
 				
 				return result;
@@ -309,7 +309,7 @@ namespace com.renvonix.drawing.server
 			{
 				// The insert uses mode 3, while RemoveRowChange reinserts rows with mode 1. Keep
 				// each value paired with its own insert method.
-				session.implementInsertColumn((com.renvonix.drawing.DrawingTable) table, (com.renvonix.drawing.TableCell) referenceCell, removedCells, 3);
+				session.implementInsertColumn((com.renvonix.drawing.server.DrawingTable) table, (com.renvonix.drawing.server.TableCell) referenceCell, removedCells, 3);
 				object result = null;
 				
 				return result;
@@ -371,7 +371,7 @@ namespace com.renvonix.drawing.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override  object implementApply()
 			{
-				session.implementRemoveRow((com.renvonix.drawing.DrawingTable) table, (com.renvonix.drawing.TableCell) rowCell);
+				session.implementRemoveRow((com.renvonix.drawing.server.DrawingTable) table, (com.renvonix.drawing.server.TableCell) rowCell);
 				object result = null;
 				
 				return result;
@@ -380,7 +380,7 @@ namespace com.renvonix.drawing.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override  object implementUnapply()
 			{
-				session.implementInsertRow((com.renvonix.drawing.DrawingTable) table, (com.renvonix.drawing.TableCell) referenceCell, removedCells, 1);
+				session.implementInsertRow((com.renvonix.drawing.server.DrawingTable) table, (com.renvonix.drawing.server.TableCell) referenceCell, removedCells, 1);
 				object result = null;
 				
 				return result;

@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.server
 			Annotation viewDefinitionAnnotation = view.getViewDefinitionAnnotation();
 			// Only the holders of the reference view whose annotation is this section view's
 			// definition annotation are removed, so the cutting line goes with the view.
-			for (ForwardIterator holderIter = ((Container)((com.renvonix.drawing.server.IDraftingComponent)((DrawingView)view).getReferenceView()).getAnnotationHolders()).start(); !holderIter.atEnd(); )
+			for (ForwardIterator holderIter = ((Container)((com.renvonix.drawing.IDraftingComponent)((DrawingView)view).getReferenceView()).getAnnotationHolders()).start(); !holderIter.atEnd(); )
 			{
 				AnnotationHolder ah = (AnnotationHolder)holderIter.nextElement();
 				Annotation a = ah.getAnnotation();

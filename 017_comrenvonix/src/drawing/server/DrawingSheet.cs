@@ -108,7 +108,7 @@ namespace com.renvonix.drawing.server
 			{
 				com.renvonix.drawing.IDrawingView iDrawingView = (com.renvonix.drawing.IDrawingView) ((java.util.Enumeration)forwardIterator2).nextElement();
 				// This assumes every drawing view on a sheet is also an IDraftingComponent.
-				com.fenvovio.jgl.Sequence sequence3 = ((com.renvonix.drawing.server.IDraftingComponent) iDrawingView).getBlockDefinition().getInstances();
+				com.fenvovio.jgl.Sequence sequence3 = ((com.renvonix.drawing.IDraftingComponent) iDrawingView).getBlockDefinition().getInstances();
 				com.fenvovio.jgl.ForwardIterator forwardIterator3 = sequence3.start();
 				while (!forwardIterator3.atEnd())
 				{
@@ -196,14 +196,14 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.ISheetInhabitant iSheetInhabitant = (com.renvonix.drawing.server.ISheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
+				com.renvonix.drawing.ISheetInhabitant iSheetInhabitant = (com.renvonix.drawing.ISheetInhabitant) ((java.util.Enumeration)forwardIterator).nextElement();
 				// Only callouts held directly by an inhabitant are collected here, not callouts
 				// nested further down.
-				com.fenvovio.jgl.ForwardIterator forwardIterator2 = ((com.renvonix.drawing.server.IDraftingComponent) iSheetInhabitant).getAnnotationHolders().start();
+				com.fenvovio.jgl.ForwardIterator forwardIterator2 = ((com.renvonix.drawing.IDraftingComponent) iSheetInhabitant).getAnnotationHolders().start();
 				while (!forwardIterator2.atEnd())
 				{
 					com.renvonix.engineering.server.AnnotationHolder annotationHolder = (com.renvonix.engineering.server.AnnotationHolder) ((java.util.Enumeration)forwardIterator2).nextElement();
-					if (annotationHolder.getAnnotation() is com.renvonix.drawing.server.CalloutAnnotation)
+					if (annotationHolder.getAnnotation() is com.renvonix.drawing.CalloutAnnotation)
 					{
 						sequence.add(annotationHolder);
 					}
@@ -284,7 +284,7 @@ namespace com.renvonix.drawing.server
 			com.fenvovio.jgl.ForwardIterator forwardIterator = this.inhabitants.start();
 			while (!forwardIterator.atEnd())
 			{
-				com.renvonix.drawing.server.IDraftingComponent iDraftingComponent = (com.renvonix.drawing.server.IDraftingComponent) forwardIterator.get();
+				com.renvonix.drawing.IDraftingComponent iDraftingComponent = (com.renvonix.drawing.IDraftingComponent) forwardIterator.get();
 				eMPTY_UV = eMPTY_UV.union(iDraftingComponent.getTightExtents());
 				forwardIterator.advance();
 			}

@@ -65,7 +65,7 @@ namespace com.renvonix.drawing.server
 			//do the corner cell
 			System.String txt = new java.lang.Integer(0).ToString();
 
-			this.headCell.setContent(new com.renvonix.drawing.TableCellContent(txt, com.renvonix.drawing.ITableCellContent.fontDesc, com.renvonix.drawing.ITableCellContent.fontColor, 2, 32));
+			this.headCell.setContent(new com.renvonix.drawing.server.TableCellContent(txt, com.renvonix.drawing.ITableCellContent.fontDesc, com.renvonix.drawing.ITableCellContent.fontColor, 2, 32));
 
 			//the row numbering starts at 1!
 			if (generateRowLabels)
@@ -74,7 +74,7 @@ namespace com.renvonix.drawing.server
 				for (TableLabelCell cell = (TableLabelCell)this.headCell.getBottomCell(); (cell != null);cell = (TableLabelCell)cell.getBottomCell())
 				{
 					System.String lbl = cell.getLabelId(ndx++);
-					cell.setContent(new com.renvonix.drawing.TableCellContent(lbl, com.renvonix.drawing.ITableCellContent.fontDesc, com.renvonix.drawing.ITableCellContent.fontColor, 2, 32));
+					cell.setContent(new com.renvonix.drawing.server.TableCellContent(lbl, com.renvonix.drawing.ITableCellContent.fontDesc, com.renvonix.drawing.ITableCellContent.fontColor, 2, 32));
 				}
 			}
 
@@ -85,7 +85,7 @@ namespace com.renvonix.drawing.server
 				for (TableLabelCell cell = (TableLabelCell)this.headCell.getRightCell(); (cell != null);cell = (TableLabelCell)cell.getRightCell())
 				{
 					System.String lbl = cell.getLabelId(ndx++);
-					cell.setContent(new com.renvonix.drawing.TableCellContent(lbl, com.renvonix.drawing.ITableCellContent.fontDesc, com.renvonix.drawing.ITableCellContent.fontColor, 2, 32));
+					cell.setContent(new com.renvonix.drawing.server.TableCellContent(lbl, com.renvonix.drawing.ITableCellContent.fontDesc, com.renvonix.drawing.ITableCellContent.fontColor, 2, 32));
 				}
 			}
 		}

@@ -39,6 +39,23 @@ namespace com.renvonix.drawing.server
 			return return_218;
 		}
 		
+		/// <summary>
+		/// The flat pattern that a flat view of a sheet-metal part projects, made from the part once
+		/// and kept until the projection data is deleted; other views have none.
+		/// </summary>
+		public virtual com.renvonix.topology.ISolidBody getFlattenedProjectionBody()
+		{
+			if (!this.isFlatViewOfSheetMetalPart())
+			{
+				return null;
+			}
+			if (this.flatPatternBody == null)
+			{
+				this.flatPatternBody = ((com.renvonix.design.server.DesignPart) getDesign()).getSMBodyFlattenCopy();
+			}
+			return this.flatPatternBody;
+		}
+
 		public virtual com.renvonix.topology.ISolidBody getDesignSolidBody(com.renvonix.utils.Guid memberGuid)
 		{
 			com.renvonix.topology.ISolidBody return_219 = this.getDesignSolidBody(memberGuid, false);

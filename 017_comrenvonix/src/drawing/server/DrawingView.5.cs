@@ -246,13 +246,13 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         com.renvonix.drawing.server.DrawingView dvNull = this;
         try
         {
-            com.renvonix.drawing.server.IProjectedSegment segment = null;
+            com.renvonix.drawing.IProjectedSegment segment = null;
             com.fenvovio.jgl.Sequence targets = segmentProxy.findProjectionTarget(this);
             if (targets != null && !(targets.isEmpty()))
             {
                 // Only the first projection target is used. If it is not a projected segment,
                 // nothing is changed.
-                segment = !(targets.at(0) is com.renvonix.drawing.server.IProjectedSegment)?null: ((com.renvonix.drawing.server.IProjectedSegment)(object)targets.at(0));
+                segment = !(targets.at(0) is com.renvonix.drawing.IProjectedSegment)?null: ((com.renvonix.drawing.IProjectedSegment)(object)targets.at(0));
             }
             if (segment != null)
             {
@@ -311,7 +311,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
                 while (((java.util.Enumeration)it).hasMoreElements())
                 {
                     com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter property = (com.renvonix.drawing.server.ProjectedSegmentPropertyAdapter)(object)((java.util.Enumeration)it).nextElement();
-                    com.renvonix.drawing.server.IProjectedSegment segment = property.getSegment(this, useCachedIdentifier);
+                    com.renvonix.drawing.IProjectedSegment segment = property.getSegment(this, useCachedIdentifier);
                     // Adapters whose segment cannot be resolved in this view are dropped from the
                     // map.
                     if (segment != null)
@@ -878,7 +878,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         while (!((com.fenvovio.jgl.InputIterator)it2).atEnd())
         {
             com.renvonix.engineering.server.AnnotationHolder holder = (com.renvonix.engineering.server.AnnotationHolder)(object)((java.util.Enumeration)it2).nextElement();
-            com.renvonix.drawing.server.ExternalThreadCallout etc = (com.renvonix.drawing.server.ExternalThreadCallout)(object)holder.getAnnotation();
+            com.renvonix.drawing.ExternalThreadCallout etc = (com.renvonix.drawing.ExternalThreadCallout)(object)holder.getAnnotation();
             // Thread callouts only reset their text; no format is applied to them.
             etc.resetTextObjects();
         }

@@ -96,7 +96,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         while (!it.atEnd())
         {
             com.renvonix.engineering.server.AnnotationHolder svr = (com.renvonix.engineering.server.AnnotationHolder)it.nextElement();
-            com.renvonix.drawing.server.ExternalThreadCallout threadCallout = (com.renvonix.drawing.server.ExternalThreadCallout)svr.getAnnotation();
+            com.renvonix.drawing.ExternalThreadCallout threadCallout = (com.renvonix.drawing.ExternalThreadCallout)svr.getAnnotation();
 
 
             if (updateVisibilityOnly)
@@ -442,7 +442,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 		   com.fenvovio.jgl.Sequence segments = pe.getSegments();
 		   for (com.fenvovio.jgl.ForwardIterator it2 = ((com.fenvovio.jgl.Container)segments).start(); !it2.atEnd(); )
 		   {
-			   com.renvonix.drawing.server.IProjectedSegment ps = (com.renvonix.drawing.server.IProjectedSegment)it2.nextElement();
+			   com.renvonix.drawing.IProjectedSegment ps = (com.renvonix.drawing.IProjectedSegment)it2.nextElement();
 			   if (ps == null)  // Point2d Segments do not have a projected figure
 				   continue;
 			   com.renvonix.geometry.FigureUV projectedFigureLocal = ps.getProjectedFigure();
@@ -638,7 +638,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 	   // there really is a difference between what we consider the clipper set and the boundary clipper set.
 	   com.fenvovio.jgl.Sequence ret = getTransformedClipperSet();
 
-	   if (includeDetailViewClipper || !(this is com.renvonix.drawing.server.IDetailView)) {
+	   if (includeDetailViewClipper || !(this is com.renvonix.drawing.IDetailView)) {
 		   // Add the drawing view border line into the boundary clipper set
 		   com.renvonix.geometry.FigureUV clipper = this.getClippingFigure();
 		   if (clipper != null) {
@@ -661,7 +661,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 	com.fenvovio.jgl.ForwardIterator e = ((com.fenvovio.jgl.Container)this.viewBreakerSet).start();
 
     while (e.hasMoreElements()) {
-            com.renvonix.drawing.server.IViewBreaker breaker = (com.renvonix.drawing.server.IViewBreaker)e.nextElement();
+            com.renvonix.drawing.IViewBreaker breaker = (com.renvonix.drawing.IViewBreaker)e.nextElement();
             com.fenvovio.jgl.ForwardIterator ie = ((com.fenvovio.jgl.Container)breaker.getClipperSet()).start();
             while (ie.hasMoreElements()) {
         

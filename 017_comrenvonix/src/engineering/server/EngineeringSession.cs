@@ -611,6 +611,15 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
+        /// <summary>
+        /// The reference of a workspace that is not in a repository yet: the given name, a new
+        /// guid and version -1, the temporary form.
+        /// </summary>
+        public virtual RepositoryVersionReference newTemporaryVersion(String name) {
+            RepositoryVersionReference result = new RepositoryVersionReference(name, new com.renvonix.utils.Guid(), -1);
+            return result;
+        }
+        
         public virtual bool isDirtyAfterAutosave() {
             bool result = ((changes.isDirtyAfterAutosave() || dirtyAfterAutosave))?
                     true:false;

@@ -467,7 +467,7 @@
                 Object distUnitObj = this.properties.getValue("Distance Units");
                 // The stored value is a unit-options term, not an internal index. It is translated
                 // here, and when it is absent the model's default units are used.
-                int result = !(distUnitObj is Integer) ? this.getDefaultUnits() : com.renvonix.engineering.server.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)distUnitObj).intValue());
+                int result = !(distUnitObj is Integer) ? this.getDefaultUnits() : com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)distUnitObj).intValue());
                 return result;
             }
             public virtual String getName()
@@ -633,6 +633,11 @@
                 java.lang.System.@out.println("EngineeringWorkspace.dumpProperties ()");
                 this.properties.debugDumpProfile(targetNames);
             }
+            public virtual Object getProperty(String key)
+            {
+                Object result = this.properties.getValue(key);
+                return result;
+            }
             public virtual Enumeration getPropertyKeys()
             {
                 Enumeration result = this.properties.getKeys();
@@ -677,7 +682,7 @@
                 newProfile.setValue("Default Units", defaultDistanceUnitString);
                 newProfile.setValue("Distance Units", new Integer(displayDistanceExternalUnitIndex));
                 int workspaceDefaultDistUnitIndex = DelimiterSet.getInternalUnitIndex(defaultDistanceUnitString);
-                int editableExternalUnitIndex = com.renvonix.engineering.server.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(displayDistanceExternalUnitIndex);
+                int editableExternalUnitIndex = com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(displayDistanceExternalUnitIndex);
                 double convFactor = DelimiterSet.getConversionFactor(workspaceDefaultDistUnitIndex, editableExternalUnitIndex);
                 // The increment is 0.1 in display units, expressed in model units. For example, a
                 // conversion factor of 10 from model to display units gives 0.1 / 10 = 0.01.
@@ -694,7 +699,7 @@
                 newProfile.setValue("Volume Format", (object)volFmt);
                 // Dual distance format
                 Object dualDistUnitOpt = this.getProperty("Dual Distance Units");
-                int dualDisplayDistIndex = !(dualDistUnitOpt is Integer) ? com.renvonix.engineering.server.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(UnitOptions.RENVONIX_STARTUP_DUAL_DISPLAY_UNITS) : com.renvonix.engineering.server.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)dualDistUnitOpt).intValue());
+                int dualDisplayDistIndex = !(dualDistUnitOpt is Integer) ? com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(UnitOptions.RENVONIX_STARTUP_DUAL_DISPLAY_UNITS) : com.renvonix.engineering.DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(((Integer)dualDistUnitOpt).intValue());
                 tempFtr.setCurrentFormat(dualDisplayDistIndex);
                 MeasurementFormat dualDistFmt = tempFtr.newFormat();
                 newProfile.setValue("Dual Distance Format", (object)dualDistFmt);

@@ -66,7 +66,7 @@ namespace com.renvonix.engineering.server
 					}
 					
 					// Set the workspace file in the returned value.
-					((com.renvonix.engineering.EngineeringWorkspace) returnValue).setSerializedWorkspaceFile(source.getRemoteStorageFile());
+					((com.renvonix.engineering.server.EngineeringWorkspace) returnValue).setSerializedWorkspaceFile(source.getRemoteStorageFile());
 					
 					// Attempt to synchronize the workspace with the repository item.
 					synchronizeWorkspaceWithRepository(source.getProperties(), returnValue);

@@ -138,7 +138,7 @@ namespace com.renvonix.engineering.server
             {
                 if (cachedText == null)
                 {
-                    cachedText = new com.renvonix.engineering.server.Text(com.renvonix.geometry.PointUV.ORIGIN_UV, textBundle, s);
+                    cachedText = new com.renvonix.engineering.Text(com.renvonix.geometry.PointUV.ORIGIN_UV, textBundle, s);
                 }
                 return cachedText.getExtents().scale(MILLIMETER_PER_POINTS).offset(positionPoint.scale(adjustedScale));
             }

@@ -392,9 +392,9 @@ namespace com.renvonix.parametrics.server
 				if (!com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(valueAsString,originalEquation) || !isValid())
 					setEquation((string) value);
 			}
-			else if (isExternallyDriven() && value is com.renvonix.parametrics.server.DrivenParameterDataHolder)
+			else if (isExternallyDriven() && value is com.renvonix.parametrics.DrivenParameterDataHolder)
 			{
-				var driverDataHolder = (com.renvonix.parametrics.server.DrivenParameterDataHolder) value;
+				var driverDataHolder = (com.renvonix.parametrics.DrivenParameterDataHolder) value;
 				
 				// The holder is known to be non-null after the type test, so this check always
 				// passes.

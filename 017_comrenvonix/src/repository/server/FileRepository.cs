@@ -508,6 +508,20 @@ namespace com.renvonix.repository.server
             return returnSequence;
         }
 
+        /// <summary>
+        /// The constituents of the version as far as they are in this repository; those of other
+        /// repositories stay unloaded.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions(
+            "1;" +
+            "com/renvonix/repository/RepositoryException;")]
+        public virtual com.renvonix.repository.ConstituentMap getConstituentMap(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference reference)
+        {
+            com.fenvovio.jgl.Array references = new com.fenvovio.jgl.Array();
+            references.add(reference);
+            return getConstituentMapLocalOnly(userContext, references);
+        }
+
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
@@ -611,6 +625,17 @@ namespace com.renvonix.repository.server
         {
             com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
+        }
+
+        /// <summary>
+        /// The thumbnail of the item as it is on disk now, without locking it.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions(
+            "1;" +
+            "com/renvonix/repository/RepositoryException;")]
+        public virtual com.renvonix.repository.ItemThumbnail getItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
+        {
+            return (com.renvonix.repository.ItemThumbnail)getItemCurrentWorkspace(userContext, repoReference, false, false).first;
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions(
@@ -1331,6 +1356,11 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
+        public virtual RepositoryVersionReference getCurrentRepositoryReference(com.renvonix.admin.UserContext userContext, RepositoryReference itemReference)
+        {
+            return getCurrentVersion(itemReference);
+        }
+
         public virtual RepositoryVersionReference getCurrentVersion(RepositoryReference itemReference)
         {
             bool constituentsOnly = false;

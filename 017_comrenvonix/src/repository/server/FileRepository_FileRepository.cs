@@ -27,7 +27,7 @@ namespace com.renvonix.repository.server
                 if ((identifier.type == com.renvonix.repository.RepositoryIdentifier.FILE_REPOSITORY_TYPE)
                     && (identifier.guid.Equals(com.renvonix.repository.RepositoryProviderManager.getSingleton().getGuidForFileSytem())))
                 {
-                    com.renvonix.repository.server.VaultManager vaultManager = com.renvonix.repository.server.VaultManager.getSingleton();
+                    com.renvonix.repository.VaultManager vaultManager = com.renvonix.repository.VaultManager.getSingleton();
 
                     // The drive letter is compared without regard to case. Only the drive
                     // configured for the vault gets the vault-backed repository, and every other

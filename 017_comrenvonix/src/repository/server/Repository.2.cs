@@ -381,7 +381,7 @@ namespace com.renvonix.repository.server
 								// identifier. For example, a path ending in ROOT_MAIN followed by
 								// "/A/B" yields folder "A/B".
 								s2 = s2.Substring(s2.IndexOf(ROOT_MAIN)+ROOT_MAIN.Length);
-								ReferenceParser rp = com.renvonix.repository.server.ReferenceParser.createParser(identifier.ToString());
+								ReferenceParser rp = com.renvonix.repository.ReferenceParser.createParser(identifier.ToString());
 								rp.addFolderToPath(s2);
 								long requiredPermission = 4L;
 								notifyIfNecessary(folderSecureObjectLock3, requiredPermission, null, folderSecureObjectLock3.secureObjectType, new System.Text.StringBuilder(notifyUser).Append(" destroyed the folder \"").Append(rp.getFolderReferenceForDisplay()).Append("\".").ToString());
@@ -583,7 +583,7 @@ namespace com.renvonix.repository.server
 					while (! itemItr.atEnd())
 					{
 						RepositoryReference rr = (RepositoryReference)itemItr.nextElement();
-						com.renvonix.repository.server.ReferenceParser rp = new com.renvonix.repository.server.ReferenceParser(rr.getItemReference());
+						com.renvonix.repository.ReferenceParser rp = new com.renvonix.repository.ReferenceParser(rr.getItemReference());
 						com.renvonix.repository.store.StoreCollectionReference scr = createStoreCollectionReference(rp.getFolderReference());
 						com.renvonix.repository.store.StoreItemReference sir = new com.renvonix.repository.store.StoreItemReference(scr, rp.getItemName(), rr.getItemType());
 						storeItemReferences.add(sir);

@@ -270,6 +270,44 @@ namespace com.renvonix.repository.server
 			}
 		}
 
+		/// <summary>
+		/// The constituents of the version and of its own constituents, as far as they are in this
+		/// repository; those of other repositories stay unloaded for their own repository to fill
+		/// (callers combine the maps).
+		/// </summary>
+		public virtual ConstituentMap getConstituentMap( UserContext userContext, RepositoryVersionReference reference )
+		{
+			try {
+				ConstituentMap map = new ConstituentMap( reference );
+				Sequence unloaded = map.getUnloadedReferencesForRepo( identifier );
+				while( unloaded.size() > 0 ) {
+					loadConstituents( userContext, unloaded, map );
+					unloaded = map.getUnloadedReferencesForRepo( identifier );
+				}
+				return map;
+			} catch( System.Exception e ) {
+				throw makeRepositoryException( ThrowableWrapper.wrapThrowable( e ), null, true );
+			}
+		}
+
+		/// <summary>
+		/// As getConstituentMap, filling a tree.
+		/// </summary>
+		public virtual ConstituentsTree getConstituentsTree( UserContext userContext, RepositoryVersionReference reference )
+		{
+			try {
+				ConstituentsTree tree = new ConstituentsTree( reference );
+				Sequence unloaded = tree.getUnloadedReferencesForRepo( identifier );
+				while( unloaded.size() > 0 ) {
+					loadConstituents( userContext, unloaded, tree );
+					unloaded = tree.getUnloadedReferencesForRepo( identifier );
+				}
+				return tree;
+			} catch( System.Exception e ) {
+				throw makeRepositoryException( ThrowableWrapper.wrapThrowable( e ), null, true );
+			}
+		}
+
 		public virtual ConstituentMap getConstituentMapLocalOnly( UserContext userContext, Sequence repoVersionRefs )
 		{
 			string METHOD_NAME = "getConstituentMapLocalOnly";

@@ -138,6 +138,53 @@ namespace com.renvonix.topology.server
 			secondaryAdjacentEdgeProxy = proxy;
 		}
 		
+		/// <summary>
+		/// Finds the view's projected edge of the model edge (or, for a silhouette, of the face and
+		/// its adjacent edges) and caches it.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
+		public override com.fenvovio.jgl.Sequence getTarget(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			if (isHidden(view, member))
+			{
+				return makeTarget(null, null, view);
+			}
+			com.renvonix.topology.ITopologyObject targetObject = this.findTopologyTarget(this.topologyProxy, workspace, view, member);
+			if (targetObject == null)
+			{
+				return null;
+			}
+			bool silhouette = targetObject is com.renvonix.topology.IFace;
+			int topologyIndex = this.getTopologyIndex(targetObject, workspace, view, member);
+			int primaryIndex = silhouette ? getAdjacentEdgeIndex(primaryAdjacentEdgeProxy, workspace, view, member) : -1;
+			int secondaryIndex = silhouette ? getAdjacentEdgeIndex(secondaryAdjacentEdgeProxy, workspace, view, member) : -1;
+			com.renvonix.utils.Guid memberGuid = member == null ? com.renvonix.utils.Guid.NULL_GUID : member.getGuid();
+			com.renvonix.drawing.server.ProjectedEdge probe = new com.renvonix.drawing.server.ProjectedEdge(memberGuid, silhouette, false, topologyIndex, primaryIndex, secondaryIndex, this.index);
+			probe.setDrawingView(view);
+			com.renvonix.drawing.server.ProjectedEdge found = (com.renvonix.drawing.server.ProjectedEdge) view.findProjectedEdge(probe);
+			if (found == null)
+			{
+				return null;
+			}
+			this.cachedProjectedEdge = found;
+			return makeTarget(found, found.getFigure(), view);
+		}
+
+		public override com.fenvovio.jgl.Sequence getCachedTarget(com.renvonix.drawing.server.DrawingView view)
+		{
+			return this.cachedProjectedEdge == null ? null : makeTarget(this.cachedProjectedEdge, this.cachedProjectedEdge.getFigure(), view);
+		}
+
+		private int getAdjacentEdgeIndex(com.renvonix.design.ops.OperationTargetProxy proxy, com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			if (proxy == null)
+			{
+				return -1;
+			}
+			com.renvonix.topology.ITopologyObject adjacentEdge = this.findTopologyTarget(proxy, workspace, view, member);
+			return adjacentEdge == null ? -1 : this.getTopologyIndex(adjacentEdge, workspace, view, member);
+		}
+
 		public override System.String ToString()
 		{
 			System.String retVal;

@@ -132,6 +132,11 @@ namespace com.renvonix.topology.server
 			return target;
 		}
 		
+		public override com.fenvovio.jgl.Sequence getCachedTarget(com.renvonix.drawing.server.DrawingView view)
+		{
+			return this.cachedProjectedFHLEdge == null ? null : makeTarget(this.cachedProjectedFHLEdge, this.cachedProjectedFHLEdge.getFigure(), view);
+		}
+
 		public virtual void  setCachedProjectedFHLEdge(com.renvonix.drawing.server.ProjectedFHLEdge inputEdge)
 		{
 			cachedProjectedFHLEdge = inputEdge;

@@ -130,6 +130,51 @@ namespace com.renvonix.topology.server
 			return secondaryProxy;
 		}
 		
+		/// <summary>
+		/// Finds the view's silhouette edge of the face that lies between the same adjacent edges
+		/// (or has the same identifier index) and caches it.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
+		public override com.fenvovio.jgl.Sequence getTarget(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			if (isHidden(view, member))
+			{
+				return makeTarget(null, null, view);
+			}
+			com.renvonix.topology.ITopologyObject face = this.findTopologyTarget(this.silhouetteFaceProxy, workspace, view, member);
+			if (!(face is com.renvonix.topology.IFace))
+			{
+				return null;
+			}
+			int faceIndex = this.getTopologyIndex(face, workspace, view, member);
+			int primaryIndex = getAdjacentEdgeIndex(primaryAdjacentEdgeProxy, workspace, view, member);
+			int secondaryIndex = getAdjacentEdgeIndex(secondaryAdjacentEdgeProxy, workspace, view, member);
+			com.renvonix.utils.Guid memberGuid = member == null ? com.renvonix.utils.Guid.NULL_GUID : member.getGuid();
+			com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge probe = new com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge(memberGuid, (com.renvonix.topology.ISilhouetteEdge) null, faceIndex, primaryIndex, secondaryIndex, this.identifierIndex);
+			com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge found = (com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge) view.findProjectedFHLSilhouetteEdge(probe, (com.renvonix.topology.IFace) face, member, this.getSolidBody(face, view, member));
+			if (found == null)
+			{
+				return null;
+			}
+			this.cachedProjectedSilhouetteEdge = found;
+			return makeTarget(found, found.getFigure(), view);
+		}
+
+		public override com.fenvovio.jgl.Sequence getCachedTarget(com.renvonix.drawing.server.DrawingView view)
+		{
+			return this.cachedProjectedSilhouetteEdge == null ? null : makeTarget(this.cachedProjectedSilhouetteEdge, this.cachedProjectedSilhouetteEdge.getFigure(), view);
+		}
+
+		private int getAdjacentEdgeIndex(com.renvonix.design.ops.OperationTargetProxy proxy, com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			if (proxy == null)
+			{
+				return -1;
+			}
+			com.renvonix.topology.ITopologyObject adjacentEdge = this.findTopologyTarget(proxy, workspace, view, member);
+			return adjacentEdge == null ? -1 : this.getTopologyIndex(adjacentEdge, workspace, view, member);
+		}
+
 		public virtual void  setCachedProjectedEdge(com.renvonix.drawing.server.ProjectedFHLSilhouetteEdge inputEdge)
 		{
 			cachedProjectedSilhouetteEdge = inputEdge;

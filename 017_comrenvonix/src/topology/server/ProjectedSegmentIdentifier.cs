@@ -60,6 +60,17 @@ namespace com.renvonix.topology.server
 			this.edgeIdentifier = edgeIdentifier;
 		}
 		
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
+		public override com.fenvovio.jgl.Sequence getTarget(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			return getProjectedSegmentProperties(this.edgeIdentifier.getTarget(workspace, view, member), view);
+		}
+
+		public override com.fenvovio.jgl.Sequence getCachedTarget(com.renvonix.drawing.server.DrawingView view)
+		{
+			return getProjectedSegmentProperties(this.edgeIdentifier.getCachedTarget(view), view);
+		}
+
 		public override System.String ToString()
 		{
 			System.String retVal;

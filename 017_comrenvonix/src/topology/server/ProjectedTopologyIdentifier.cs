@@ -126,5 +126,79 @@ namespace com.renvonix.topology.server
 		public ProjectedTopologyIdentifier()
 		{
 		}
+
+		/// <summary>
+		/// The body in which the view finds targetObject: a section view's transient cut body, else
+		/// the view's flat pattern, else the design's body for the member.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual com.renvonix.topology.ISolidBody getSolidBody(com.renvonix.topology.ITopologyObject targetObject, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			com.renvonix.utils.Guid memberGuid = member == null ? null : member.getGuid();
+			com.renvonix.topology.ISolidBody body = null;
+			if (view is com.renvonix.drawing.ISectionView || view is com.renvonix.drawing.server.DetailView && view.getReferenceView() is com.renvonix.drawing.server.SectionView)
+			{
+				body = view.getProjectedSolidBody(memberGuid);
+			}
+			if (body == null)
+			{
+				body = view.getFlattenedProjectionBody();
+			}
+			if (body == null)
+			{
+				body = view.getDesignSolidBody(memberGuid, true);
+			}
+			return body;
+		}
+
+		/// <summary>
+		/// The index of targetObject in its body, under the topology context of the configuration
+		/// that the view shows for the member.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual int getTopologyIndex(com.renvonix.topology.ITopologyObject targetObject, com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			java.lang.Integer activeConfiguration = new java.lang.Integer(view.getActiveConfigurationID());
+			com.fenvovio.jgl.Sequence graveyard = new com.fenvovio.jgl.Array();
+			if (member != null)
+			{
+				member.getPart(activeConfiguration, graveyard);
+			}
+			if (((com.fenvovio.jgl.Container) graveyard).isEmpty())
+			{
+				((com.fenvovio.jgl.Container) graveyard).@add(activeConfiguration);
+			}
+			com.renvonix.topology.server.TopologyContext topologyContext = workspace.getTopologyContextForConfiguration((java.lang.Integer) graveyard.front(), false);
+			return topologyContext.findTopologyIndex(targetObject, this.getSolidBody(targetObject, view, member));
+		}
+
+		/// <summary>
+		/// Whether the member is hidden in the view; with no member the target counts as visible.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public static bool isHidden(com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			if (member == null)
+			{
+				return false;
+			}
+			com.renvonix.drawing.server.DesignInstancePropertyAdapter dipa = view.getInstancePropertyAdapter(member);
+			return dipa == null || !dipa.getIsVisible();
+		}
+
+		/// <summary>
+		/// A found target as the callers read it: the projected object, its figure in a sketch
+		/// view (false in a projected view or without a view), and false; a hidden member gives
+		/// three false entries.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public static com.fenvovio.jgl.Sequence makeTarget(object projectedObject, com.renvonix.geometry.FigureUV figure, com.renvonix.drawing.server.DrawingView view)
+		{
+			com.fenvovio.jgl.Sequence target = new com.fenvovio.jgl.Array();
+			((com.fenvovio.jgl.Container) target).@add(projectedObject != null ? projectedObject : new java.lang.Boolean(false));
+			((com.fenvovio.jgl.Container) target).@add(projectedObject != null && view != null && !view.getIsProjected() ? (object) figure : new java.lang.Boolean(false));
+			((com.fenvovio.jgl.Container) target).@add(new java.lang.Boolean(false));
+			return target;
+		}
 	}
 }

@@ -77,6 +77,53 @@ namespace com.renvonix.topology.server
 			return end;
 		}
 		
+		/// <summary>
+		/// Finds the view's projected vertex: of the model vertex, or for a pseudo-vertex the start
+		/// or end of the projected edge; caches it.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
+		public override com.fenvovio.jgl.Sequence getTarget(com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.drawing.server.DrawingView view, com.renvonix.design.server.DesignMember member)
+		{
+			if (isHidden(view, member))
+			{
+				return makeTarget(null, null, view);
+			}
+			com.renvonix.utils.Guid memberGuid = member == null ? com.renvonix.utils.Guid.NULL_GUID : member.getGuid();
+			com.renvonix.drawing.server.ProjectedVertex probe;
+			if (this.projectedEdgeIdentifier != null)
+			{
+				com.fenvovio.jgl.Sequence edgeTarget = this.projectedEdgeIdentifier.getTarget(workspace, view, member);
+				com.renvonix.drawing.server.ProjectedEdge projectedEdge = edgeTarget == null || edgeTarget.isEmpty() ? null : edgeTarget.at(0) as com.renvonix.drawing.server.ProjectedEdge;
+				if (projectedEdge == null)
+				{
+					return null;
+				}
+				probe = new com.renvonix.drawing.server.ProjectedVertex(memberGuid, (com.renvonix.geometry.PointUV) null, projectedEdge, this.avf);
+			}
+			else
+			{
+				com.renvonix.topology.ITopologyObject vertex = this.findTopologyTarget(this.topologyProxy, workspace, view, member);
+				if (vertex == null)
+				{
+					return null;
+				}
+				probe = new com.renvonix.drawing.server.ProjectedVertex(memberGuid, (com.renvonix.geometry.PointUV) null, this.getTopologyIndex(vertex, workspace, view, member));
+			}
+			probe.setDrawingView(view);
+			com.renvonix.drawing.server.ProjectedVertex found = (com.renvonix.drawing.server.ProjectedVertex) view.findProjectedVertex(probe);
+			if (found == null)
+			{
+				return null;
+			}
+			this.cachedProjectedVertex = found;
+			return makeTarget(found, found.getFigure(), view);
+		}
+
+		public override com.fenvovio.jgl.Sequence getCachedTarget(com.renvonix.drawing.server.DrawingView view)
+		{
+			return this.cachedProjectedVertex == null ? null : makeTarget(this.cachedProjectedVertex, this.cachedProjectedVertex.getFigure(), view);
+		}
+
 		public virtual void  setCachedProjectedVertex(com.renvonix.drawing.server.ProjectedVertex inputVertex)
 		{
 			cachedProjectedVertex = inputVertex;

@@ -216,5 +216,8 @@ namespace java.lang
 
 		/// <summary>The System.Text.StringBuilder that holds this buffer's characters (a native call fills it in place).</summary>
 		public global::System.Text.StringBuilder toStringBuilder() => sb;
+
+		/// <summary>J# hands a StringBuffer to a native call as its character buffer.</summary>
+		public static implicit operator global::System.Text.StringBuilder(StringBuffer b) => b?.sb;
 	}
 }

@@ -9,6 +9,9 @@ namespace java.lang
 
 		public Throwable() { }
 
+		/// <summary>The Throwable for a caught .NET exception (the exception itself when it is one).</summary>
+		public static Throwable instance(global::System.Exception e) => global::com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+
 		public Throwable(string message) : base(message) => detailMessage = message;
 
 		public Throwable(string message, Throwable cause) : base(message, cause)

@@ -2,7 +2,6 @@ using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.topology;
 using com.renvonix.utils;
-using renvonix;
 
 using com.renvonix.design;
 using com.renvonix.design.client;

@@ -2,9 +2,6 @@ namespace com.renvonix.design.client.SM
 {
 	#region Using Directives
 
-	using ExecutiveSessionOperations=com.renvonix.design.client.ExecutiveSessionOperations;
-	using GeometryFactoryClient=com.renvonix.design.client.GeometryFactoryClient;
-	using ILookupTable=com.renvonix.parametrics.ILookupTable;
 	using IParameter=com.renvonix.parametrics.IParameter;
 	using System;
 	using Vector=java.util.Vector;
@@ -522,8 +519,6 @@ namespace com.renvonix.design.client.SM
 	
 	#region Using Directives
 
-	using ExecutiveSessionOperations=com.renvonix.design.client.ExecutiveSessionOperations;
-	using GeometryFactoryClient=com.renvonix.design.client.GeometryFactoryClient;
 	using System;
 
 	#endregion
@@ -906,7 +901,6 @@ namespace com.renvonix.design.client.SM
 {
 	#region Using Directives
 	
-	using ILookupTable = com.renvonix.parametrics.ILookupTable;
 	using IParameter = com.renvonix.parametrics.IParameter;
 	using ISheetMetalOperationFactory = com.renvonix.design.ISheetMetalOperationFactory;
 	using Double = java.lang.Double;

@@ -1,3 +1,4 @@
+using static com.renvonix.constraint.IConstraintTypesXYZ;
 using System;
 
 using com.renvonix.design.sketchXYZ;
@@ -17,7 +18,7 @@ namespace com.renvonix.design.client.sketchXYZ
     /// Mediator that checks and applies one sketch relation to a list of entities and help points.
     /// It records the outcome in constraintStatus.
     /// </summary>
-    public class ConstraintXYZMediator : SketchXYZMediator, IConstraintTypesXYZ
+    public class ConstraintXYZMediator : SketchXYZMediator
     {
         
         /// <summary>

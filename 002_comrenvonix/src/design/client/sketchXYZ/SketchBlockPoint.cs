@@ -11,7 +11,6 @@ namespace com.renvonix.design.client.sketchXYZ {
     using com.renvonix.geometry;
     using com.renvonix.parametrics;
     using com.fenvovio.jgl.predicates;
-    using ValreVo;
     using com.renvonix.engineering.client;
     using com.renvonix.utils;
     

@@ -82,7 +82,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         public override void click(int currentX, int currentY)
         {
-            com.renvonix.design.client.sketchXYZ.SketchXYZListener listener = this.getListener();
+            com.renvonix.design.app.sketchXYZ.SketchXYZListener listener = this.getListener();
             this.pickedObject = listener.getSceneBuilder().findBestObject(currentX, currentY);
             // Clicking an existing dimension is ignored, so it neither starts nor ends a
             // dimension.
@@ -135,7 +135,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         public override void updateMoveLocation(int currentX, int currentY)
         {
-            com.renvonix.design.client.sketchXYZ.SketchXYZListener listener = this.getListener();
+            com.renvonix.design.app.sketchXYZ.SketchXYZListener listener = this.getListener();
             com.renvonix.geometry.PointXYZ newPoint = listener.getPointXYZ(currentX, currentY);
             // Mouse moves that map to the same 3D point are ignored, which saves rebuilding the
             // preview.

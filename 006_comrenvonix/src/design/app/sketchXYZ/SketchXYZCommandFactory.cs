@@ -8,7 +8,7 @@ namespace com.renvonix.design.app.sketchXYZ
 	/// <summary>
 	/// SketchXYZCommandFactory - SketchMode command factories
 	/// </summary>
-	public class SketchXYZCommandFactory
+	public partial class SketchXYZCommandFactory
 	{
 		/// <summary>
 		/// Edits the value of the dimension under the cursor through the sketch listener.

@@ -45,16 +45,16 @@ namespace com.renvonix.design.rose.v5_1
 		[JavaFlags(4)]
 		public virtual com.renvonix.design.ops.OperationTargetProxy ensureOperationTargetProxy(System.Object importedObject)
 		{
-			com.renvonix.design.server.MateTargetImportHelper h;
+			com.renvonix.design.rose.MateTargetImportHelper h;
 			com.renvonix.design.ops.OperationTargetProxy result;
 			
 			if (importedObject is com.renvonix.design.ops.OperationTargetProxy)
 			{
 				result = (com.renvonix.design.ops.OperationTargetProxy) importedObject;
 			}
-			else if (importedObject is com.renvonix.design.server.MateTargetImportHelper)
+			else if (importedObject is com.renvonix.design.rose.MateTargetImportHelper)
 			{
-				h = (com.renvonix.design.server.MateTargetImportHelper) importedObject;
+				h = (com.renvonix.design.rose.MateTargetImportHelper) importedObject;
 				// Builds the proxy from the helper's member, the target it proxies and its half
 				// space.
 				result = new com.renvonix.design.ops.OperationTargetProxy((com.renvonix.design.server.Member) h.getMember(), h.getTarget().getProxiedTarget(), h.getHalfSpace());

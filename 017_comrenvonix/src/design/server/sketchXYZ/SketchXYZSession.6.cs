@@ -611,6 +611,26 @@ namespace com.renvonix.design.server.sketchXYZ
 			return result;
 		}
 		
+		/// <summary>
+		/// Inserts an interpolation point into the spline at the given parameter, in one change
+		/// transaction like the other overload.
+		/// </summary>
+		public virtual bool modifyInterpolatedBSpline(IPrimitiveXYZ bSplinePrimitive, IReferencePointXYZ insertedRefPoint, double insertedParameter)
+		{
+			bool result = false;
+			openChangeTransaction();
+			try
+			{
+				result = modifyInterpolatedBSplineInternal((PrimitiveXYZ) bSplinePrimitive, insertedRefPoint, insertedParameter);
+				reEvaluateDefinition();
+			}
+			finally
+			{
+				closeChangeTransaction();
+			}
+			return result;
+		}
+		
 		private bool modifyInterpolatedBSplineInternal(PrimitiveXYZ bSplinePrimitive, BSplineCurveXYZ newBSplineCurveXYZ, java.lang.Double newMagnitudeAtStart, java.lang.Double newMagnitudeAtEnd)
 		{
 			ApplicationInterpolatedBSplineCurveXYZ bSplineFigure = (ApplicationInterpolatedBSplineCurveXYZ) bSplinePrimitive.getPrimaryReferenceFigure();

@@ -22,7 +22,7 @@ namespace com.renvonix.drawing.rose.v10 {
    com.renvonix.geometry.AngleUV a = (com.renvonix.geometry.AngleUV)getImportObject(entity.getObject( "detailViewLeaderAngle" ));
    // The name is read without a workspace codepage.
    System.String nm = entity.getString( "name" );
-   com.renvonix.drawing.rose.DetailViewAnnotation dva = new com.renvonix.drawing.rose.DetailViewAnnotation(
+   com.renvonix.drawing.DetailViewAnnotation dva = new com.renvonix.drawing.DetailViewAnnotation(
     options,
     detailingOptions,
     getImportedHeaderProperties( entity ),

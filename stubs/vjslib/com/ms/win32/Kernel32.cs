@@ -612,6 +612,74 @@ namespace com.ms.win32
 			}
 		}
 
+		/// <summary>A locale's information as text; only LOCALE_IDEFAULTANSICODEPAGE (4100) and LOCALE_IDEFAULTCODEPAGE (11) are known. 0 for an unknown locale.</summary>
+		public static int GetLocaleInfo(int locale, int type, java.lang.StringBuffer buffer, int bufferLength)
+		{
+			System.Globalization.CultureInfo culture;
+			try
+			{
+				culture = locale == 0 || locale == 0x400 || locale == 0x800 ? System.Globalization.CultureInfo.CurrentCulture : new System.Globalization.CultureInfo(locale);
+			}
+			catch (System.ArgumentException)
+			{
+				Fail(87);
+				return 0;
+			}
+			switch (type & 0xFFFF)
+			{
+				case 4100: return putFormatted(culture.TextInfo.ANSICodePage.ToString(), buffer, bufferLength);
+				case 11: return putFormatted(culture.TextInfo.OEMCodePage.ToString(), buffer, bufferLength);
+				default: Fail(1004); return 0;
+			}
+		}
+
+		/// <summary>
+		/// A plain number ("-1234.5") in the locale's form, or in the given format's: digits after the
+		/// separator (rounded half away from zero), leading zero, grouping (3, 32, 0 as Windows writes
+		/// them), separators and negative order 0–4. Returns the length with the terminator, 0 on failure.
+		/// </summary>
+		public static int GetNumberFormat(int locale, int flags, string value, NUMBERFMT format, java.lang.StringBuffer buffer, int bufferLength)
+		{
+			decimal number;
+			if (value == null || !decimal.TryParse(value, System.Globalization.NumberStyles.AllowLeadingSign | System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out number))
+			{
+				Fail(87);
+				return 0;
+			}
+			System.Globalization.NumberFormatInfo info = (System.Globalization.NumberFormatInfo) cultureOf(locale).NumberFormat.Clone();
+			int digits = info.NumberDecimalDigits;
+			bool leadingZero = true;
+			int negativeOrder = info.NumberNegativePattern;
+			if (format != null)
+			{
+				digits = format.NumDigits;
+				leadingZero = format.LeadingZero != 0;
+				negativeOrder = format.NegativeOrder;
+				info.NumberDecimalSeparator = format.lpDecimalSep;
+				info.NumberGroupSeparator = format.lpThousandSep;
+				string groups = format.Grouping.ToString();
+				info.NumberGroupSizes = System.Array.ConvertAll(groups.ToCharArray(), c => c - '0');
+			}
+			number = System.Math.Round(number, digits, System.MidpointRounding.AwayFromZero);
+			string text = System.Math.Abs(number).ToString("N" + digits, info);
+			if (!leadingZero && text.StartsWith("0" + info.NumberDecimalSeparator))
+			{
+				text = text.Substring(1);
+			}
+			if (number < 0)
+			{
+				switch (negativeOrder)
+				{
+					case 0: text = "(" + text + ")"; break;
+					case 2: text = info.NegativeSign + " " + text; break;
+					case 3: text = text + info.NegativeSign; break;
+					case 4: text = text + " " + info.NegativeSign; break;
+					default: text = info.NegativeSign + text; break;
+				}
+			}
+			return bufferLength == 0 ? text.Length + 1 : putFormatted(text, buffer, bufferLength);
+		}
+
 		/// <summary>The id of the calling thread.</summary>
 		public static int GetCurrentThreadId()
 		{

@@ -1,4 +1,6 @@
 using com.fenvovio.jgl;
+using DesignEditor = com.renvonix.design.app.DesignEditor;
+using SheetMetalViewCommandMap = com.renvonix.design.app.SheetMetalViewCommandMap;
 
 namespace com.acme.design.app
 {

@@ -100,5 +100,37 @@ namespace com.ms.wfc.app
 		{
 			return culture.DateTimeFormat.LongTimePattern;
 		}
+
+		/// <summary>The count of digits after the decimal separator.</summary>
+		public virtual int getFractionalDigits()
+		{
+			return culture.NumberFormat.NumberDecimalDigits;
+		}
+
+		/// <summary>Whether a number below one shows its zero (.NET cultures always do).</summary>
+		public virtual bool getLeadingZero()
+		{
+			return true;
+		}
+
+		public virtual string getThousandSeparator()
+		{
+			return culture.NumberFormat.NumberGroupSeparator;
+		}
+
+		/// <summary>The negative number form, 0–4 as Windows numbers them: (1.1), -1.1, - 1.1, 1.1-, 1.1 -.</summary>
+		public virtual int getNegativeNumberMode()
+		{
+			return culture.NumberFormat.NumberNegativePattern;
+		}
+
+		/// <summary>The digit grouping as Windows writes it: "3;0" for 1,234,567, "3;2;0" for 12,34,567, "3" for 1234,567.</summary>
+		public virtual string getDecimalGrouping()
+		{
+			int[] sizes = culture.NumberFormat.NumberGroupSizes;
+			bool repeat = sizes.Length > 0 && sizes[sizes.Length - 1] != 0;
+			string grouping = string.Join(";", System.Array.ConvertAll(sizes, size => size.ToString()));
+			return repeat ? grouping + ";0" : (grouping.Length > 2 ? grouping.Substring(0, grouping.Length - 2) : "0");
+		}
 }
 }

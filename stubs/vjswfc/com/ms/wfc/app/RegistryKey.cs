@@ -116,5 +116,11 @@ namespace com.ms.wfc.app
 		{
 			return getValueNames().Length;
 		}
+
+		/// <summary>How many subkeys the key holds.</summary>
+		public virtual int getSubKeyCount()
+		{
+			return key.SubKeyCount;
+		}
 }
 }

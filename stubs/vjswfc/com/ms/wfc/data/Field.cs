@@ -62,6 +62,24 @@ namespace com.ms.wfc.data
 			setValue(value);
 		}
 
+		public virtual sbyte getByte() => System.Convert.ToSByte(getValue());
+
+		public virtual short getShort() => System.Convert.ToInt16(getValue());
+
+		public virtual int getInt() => System.Convert.ToInt32(getValue());
+
+		public virtual long getLong() => System.Convert.ToInt64(getValue());
+
+		public virtual float getFloat() => System.Convert.ToSingle(getValue());
+
+		public virtual double getDouble() => System.Convert.ToDouble(getValue());
+
+		public virtual void setInt(int value) => setValue(value);
+
+		public virtual void setLong(long value) => setValue(value);
+
+		public virtual void setDouble(double value) => setValue(value);
+
 		public virtual bool isNull()
 		{
 			return getValue() == null;

@@ -9,7 +9,9 @@ namespace com.ms.wfc.data
 
 		private readonly System.Collections.Generic.List<object[]> records;
 
-		private readonly int lockType;
+		private int lockType;
+
+		private readonly AdoProperties properties = new AdoProperties();
 
 		private int position;
 
@@ -99,6 +101,86 @@ namespace com.ms.wfc.data
 		public virtual void setSort(string value)
 		{
 			sort = value;
+		}
+
+		public virtual void setLockType(int value)
+		{
+			lockType = value;
+		}
+
+		/// <summary>The records are all held in memory: the cache size and the cursor type change nothing.</summary>
+		public virtual void setCacheSize(int value)
+		{
+		}
+
+		public virtual void setCursorType(int value)
+		{
+		}
+
+		/// <summary>Opens on a command (its connection must be open) or a command text; with no provider here, no records come.</summary>
+		public virtual void open(object source)
+		{
+			Command command = source as Command;
+			if (command != null)
+			{
+				command.getActiveConnection().assertOpen();
+			}
+			position = records.Count > 0 ? 1 : 0;
+		}
+
+		/// <summary>Runs the query again: the records in memory are the result.</summary>
+		public virtual void requery()
+		{
+			position = records.Count > 0 ? 1 : 0;
+		}
+
+		/// <summary>Nothing is held open here.</summary>
+		public virtual void close()
+		{
+		}
+
+		public virtual bool getEOF()
+		{
+			return records.Count == 0 || position > records.Count;
+		}
+
+		public virtual void moveNext()
+		{
+			if (getEOF())
+			{
+				throw new global::com.ms.wfc.core.WFCException("Either BOF or EOF is true, or the current record has been deleted.");
+			}
+			position++;
+			if (moveComplete != null)
+			{
+				moveComplete.invoke(this, new RecordsetEvent(12, 1));
+			}
+		}
+
+		/// <summary>Adds an empty record at the end and stands on it.</summary>
+		public virtual void addNew()
+		{
+			records.Add(new object[fields.Count]);
+			position = records.Count;
+		}
+
+		/// <summary>Saves the changed records; they live in memory, so they are saved already.</summary>
+		public virtual void updateBatch()
+		{
+		}
+
+		public virtual AdoProperties getProperties()
+		{
+			return properties;
+		}
+
+		public virtual Field getField(int index)
+		{
+			if (index < 0 || index >= fields.Count)
+			{
+				throw new global::com.ms.wfc.core.WFCException("Item cannot be found: " + index);
+			}
+			return fields[index];
 		}
 
 		public virtual Field getField(string name)

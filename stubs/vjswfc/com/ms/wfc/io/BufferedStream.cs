@@ -25,8 +25,8 @@ namespace com.ms.wfc.io
 
 		public override void setPosition(long position) => stream.setPosition(position);
 
-		public override int readBytes(sbyte[] buffer, int offset, int count) => stream.readBytes(buffer, offset, count);
+		public override int readBytes(sbyte[] buffer, int offset, int count) => stream.read(buffer, offset, count);
 
-		public override void writeBytes(sbyte[] buffer, int offset, int count) => stream.writeBytes(buffer, offset, count);
+		public override void writeBytes(sbyte[] buffer, int offset, int count) => stream.write(buffer, offset, count);
 	}
 }

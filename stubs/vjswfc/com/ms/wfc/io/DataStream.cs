@@ -129,7 +129,7 @@ namespace com.ms.wfc.io
 			int done = 0;
 			while (done < length)
 			{
-				int n = bytes.readBytes(buffer, done, length - done);
+				int n = bytes.read(buffer, done, length - done);
 				if (n <= 0)
 				{
 					break;
@@ -150,6 +150,11 @@ namespace com.ms.wfc.io
 		public virtual void write(sbyte[] buffer, int offset, int count)
 		{
 			writeBytes(buffer, offset, count);
+		}
+
+		public virtual int read(sbyte[] buffer, int offset, int count)
+		{
+			return readBytes(buffer, offset, count);
 		}
 }
 }

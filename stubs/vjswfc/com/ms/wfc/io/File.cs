@@ -57,6 +57,11 @@ namespace com.ms.wfc.io
             return n;
         }
 
+        public virtual void writeBytes(sbyte[] buffer)
+        {
+            writeBytes(buffer, 0, buffer.Length);
+        }
+
         public override void writeBytes(sbyte[] buffer, int offset, int count)
         {
             byte[] bytes = new byte[count];
@@ -89,6 +94,12 @@ namespace com.ms.wfc.io
         public static bool hasExtension(string path)
         {
             return System.IO.Path.HasExtension(path);
+        }
+
+        /// <summary>True when the path starts at a root (a drive or a separator).</summary>
+        public static bool isRooted(string path)
+        {
+            return System.IO.Path.IsPathRooted(path);
         }
 
         /// <summary>A file's attribute bits, those of System.IO.FileAttributes (0x20 is the archive bit).</summary>

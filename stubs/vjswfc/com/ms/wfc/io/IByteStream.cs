@@ -14,8 +14,8 @@ namespace com.ms.wfc.io
 		void setPosition(long position);
 
 		/// <summary>Reads up to count bytes; returns how many were read (0 at the end).</summary>
-		int readBytes(sbyte[] buffer, int offset, int count);
+		int read(sbyte[] buffer, int offset, int count);
 
-		void writeBytes(sbyte[] buffer, int offset, int count);
+		void write(sbyte[] buffer, int offset, int count);
 	}
 }

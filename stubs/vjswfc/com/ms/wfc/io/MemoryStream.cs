@@ -25,7 +25,7 @@ namespace com.ms.wfc.io
 			int done = 0;
 			while (done < size)
 			{
-				int n = source.readBytes(buffer, done, size - done);
+				int n = source.read(buffer, done, size - done);
 				if (n <= 0)
 				{
 					throw new IOException("End of stream");
@@ -78,7 +78,7 @@ namespace com.ms.wfc.io
 		public virtual void writeTo(IByteStream stream)
 		{
 			sbyte[] bytes = toByteArray();
-			stream.writeBytes(bytes, 0, bytes.Length);
+			stream.write(bytes, 0, bytes.Length);
 		}
 	}
 }

@@ -78,10 +78,10 @@ namespace com.ms.wfc.ui
 			return units == FontSize.PIXELS ? points * 96f / 72f : points;
 		}
 
-		/// <summary>Turning of the text in tenths of a degree; System.Drawing fonts are never turned.</summary>
+		/// <summary>Turning of the text in tenths of a degree (given to the ten-argument constructor, else 0).</summary>
 		public virtual int getOrientation()
 		{
-			return 0;
+			return orientation;
 		}
 
 		public virtual void dispose()
@@ -145,9 +145,69 @@ namespace com.ms.wfc.ui
 			return value.Unit == System.Drawing.GraphicsUnit.Pixel ? FontSize.PIXELS : FontSize.POINTS;
 		}
 
-		public virtual string getFamily()
+		/// <summary>The family (FontFamily's values) that the font was made with, else the one of its face: ROMAN for the serif face, MODERN for the fixed-pitch one, SWISS for the sans serif one, else DONTCARE.</summary>
+		public virtual int getFamily()
 		{
-			return value.FontFamily.Name;
+			if (family >= 0)
+			{
+				return family;
+			}
+			string name = value.FontFamily.Name;
+			if (name == System.Drawing.FontFamily.GenericSerif.Name)
+			{
+				return FontFamily.ROMAN;
+			}
+			if (name == System.Drawing.FontFamily.GenericMonospace.Name)
+			{
+				return FontFamily.MODERN;
+			}
+			return name == System.Drawing.FontFamily.GenericSansSerif.Name ? FontFamily.SWISS : FontFamily.DONTCARE;
+		}
+
+		private int family = -1;
+
+		private int pitch = FontPitch.DEFAULT;
+
+		private int orientation;
+
+		/// <summary>The pitch (FontPitch's values) that the font was made with, else FIXED for the fixed-pitch face and DEFAULT for others.</summary>
+		public virtual int getPitch()
+		{
+			if (pitch == FontPitch.DEFAULT && value.FontFamily.Name == System.Drawing.FontFamily.GenericMonospace.Name)
+			{
+				return FontPitch.FIXED;
+			}
+			return pitch;
+		}
+
+		private static System.Drawing.FontFamily faceOf(int family, int pitch)
+		{
+			if (family == FontFamily.MODERN || pitch == FontPitch.FIXED)
+			{
+				return System.Drawing.FontFamily.GenericMonospace;
+			}
+			return family == FontFamily.ROMAN ? System.Drawing.FontFamily.GenericSerif : System.Drawing.FontFamily.GenericSansSerif;
+		}
+
+		/// <summary>A font of the family's face (FontFamily's and FontPitch's values) in the given size, units, weight and style, turned by <paramref name="orientation"/> tenths of a degree.</summary>
+		public Font(int family, int pitch, float size, int units, int weight, bool italic, bool underline, bool strikeout, int charSet, int orientation)
+		{
+			System.Drawing.FontStyle style = (weight >= FontWeight.BOLD ? System.Drawing.FontStyle.Bold : 0) | (italic ? System.Drawing.FontStyle.Italic : 0) | (underline ? System.Drawing.FontStyle.Underline : 0) | (strikeout ? System.Drawing.FontStyle.Strikeout : 0);
+			value = new System.Drawing.Font(faceOf(family, pitch), size, style, units == FontSize.PIXELS ? System.Drawing.GraphicsUnit.Pixel : System.Drawing.GraphicsUnit.Point);
+			this.family = family;
+			this.pitch = pitch;
+			this.orientation = orientation;
+		}
+
+		public Font(int family, int pitch, float size, int units, int weight, bool italic, bool underline, bool strikeout)
+			: this(family, pitch, size, units, weight, italic, underline, strikeout, 1, 0)
+		{
+		}
+
+		/// <summary>The same face at another size in units, with another weight, italic, underline and strikeout.</summary>
+		public Font(Font font, float size, int units, int weight, bool italic, bool underline, bool strikeout)
+			: this(font.getName(), size, units, weight, italic, underline, strikeout)
+		{
 		}
 
 		public virtual int getCharacterSet()

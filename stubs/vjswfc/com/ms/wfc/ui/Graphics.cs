@@ -34,6 +34,201 @@ namespace com.ms.wfc.ui
 			return value;
 		}
 
+		/// <summary>A Graphics over an existing device context (a handle from getHandle or Windows.CreateCompatibleDC): it draws
+		/// on that one's surface, takes its place under the handle, and starts from its font, colours and coordinate system.</summary>
+		public Graphics(int hdc)
+		{
+			Graphics other = global::com.ms.wfc.win32.Windows.fromHandle(hdc) as Graphics;
+			if (other == null)
+			{
+				throw new global::com.ms.wfc.core.WFCException("Invalid device context " + hdc);
+			}
+			value = other.value;
+			font = other.font;
+			textColor = other.textColor;
+			backColor = other.backColor;
+			coordinateSystem = other.coordinateSystem;
+			pageScale = other.pageScale;
+			deviceScale = other.deviceScale;
+			textAlign = other.textAlign;
+			screenSize = other.screenSize;
+			handle = hdc;
+			global::com.ms.wfc.win32.Windows.rebind(hdc, this);
+		}
+
+		/// <summary>A Graphics for measuring as on the screen: a surface of one pixel at 96 dots per inch that reports
+		/// the primary screen's size (1024 by 768 when there is no screen) as its device size.</summary>
+		public static Graphics createScreenGraphics()
+		{
+			Graphics g = new Graphics(System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1)));
+			try
+			{
+				g.screenSize = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Size;
+			}
+			catch (System.Exception)
+			{
+			}
+			if (g.screenSize.Width <= 1 || g.screenSize.Height <= 1)
+			{
+				g.screenSize = new System.Drawing.Size(1024, 768);
+			}
+			return g;
+		}
+
+		private System.Drawing.Size screenSize;
+
+		private int coordinateSystem = CoordinateSystem.TEXT;
+
+		private Point pageScale = new Point(1, 1);
+
+		private Point deviceScale = new Point(1, 1);
+
+		private int textAlign;
+
+		/// <summary>The Win32 TA_ flags of text drawn through Windows.ExtTextOut.</summary>
+		public virtual int getTextAlign()
+		{
+			return textAlign;
+		}
+
+		public virtual void setTextAlign(int value)
+		{
+			textAlign = value;
+		}
+
+		public virtual int getCoordinateSystem()
+		{
+			return coordinateSystem;
+		}
+
+		/// <summary>Sets the mapping mode (CoordinateSystem's values): the fixed ones map their unit on the device's resolution, with y
+		/// growing upward; ANISOTROPIC and ISOTROPIC keep the current scale until setCoordinateScale.</summary>
+		public virtual void setCoordinateSystem(int value)
+		{
+			coordinateSystem = value;
+			int width = deviceWidth();
+			int height = deviceHeight();
+			// Logical units a device pixel spans, from the resolution in dots per inch.
+			double perInch;
+			switch (value)
+			{
+				case CoordinateSystem.LOMETRIC: perInch = 254; break;
+				case CoordinateSystem.HIMETRIC: perInch = 2540; break;
+				case CoordinateSystem.LOENGLISH: perInch = 100; break;
+				case CoordinateSystem.HIENGLISH: perInch = 1000; break;
+				case CoordinateSystem.TWIPS: perInch = 1440; break;
+				case CoordinateSystem.TEXT:
+					pageScale = new Point(1, 1);
+					deviceScale = new Point(1, 1);
+					applyScale();
+					return;
+				default:
+					return;
+			}
+			pageScale = new Point((int)System.Math.Round(width * perInch / this.value.DpiX), (int)System.Math.Round(height * perInch / this.value.DpiY));
+			deviceScale = new Point(width, -height);
+			applyScale();
+		}
+
+		/// <summary>Sets the scale of the ANISOTROPIC and ISOTROPIC systems: <paramref name="page"/> logical units span <paramref name="device"/> pixels.</summary>
+		public virtual void setCoordinateScale(Point page, Point device)
+		{
+			if (coordinateSystem != CoordinateSystem.ANISOTROPIC && coordinateSystem != CoordinateSystem.ISOTROPIC)
+			{
+				return;
+			}
+			pageScale = new Point(page.x, page.y);
+			deviceScale = new Point(device.x, device.y);
+			applyScale();
+		}
+
+		/// <summary>The logical extent of the scale (Win32's window extent).</summary>
+		public virtual Point getPageScale()
+		{
+			return new Point(pageScale.x, pageScale.y);
+		}
+
+		/// <summary>The device extent of the scale (Win32's viewport extent).</summary>
+		public virtual Point getDeviceScale()
+		{
+			return new Point(deviceScale.x, deviceScale.y);
+		}
+
+		/// <summary>The logical units that span <paramref name="inches"/> across.</summary>
+		public virtual int getLogicalSizeX(float inches)
+		{
+			return (int)System.Math.Round(System.Math.Abs(inches * value.DpiX * pageScale.x / (double)deviceScale.x));
+		}
+
+		public virtual int getLogicalSizeY(float inches)
+		{
+			return (int)System.Math.Round(System.Math.Abs(inches * value.DpiY * pageScale.y / (double)deviceScale.y));
+		}
+
+		/// <summary>The device pixels that <paramref name="logical"/> units span across.</summary>
+		public virtual int getPhysicalSizeX(int logical)
+		{
+			return (int)System.Math.Round(System.Math.Abs(logical * (double)deviceScale.x / pageScale.x));
+		}
+
+		public virtual int getPhysicalSizeY(int logical)
+		{
+			return (int)System.Math.Round(System.Math.Abs(logical * (double)deviceScale.y / pageScale.y));
+		}
+
+		/// <summary>The surface's width in pixels (the screen's for a screen graphics).</summary>
+		public virtual int deviceWidth()
+		{
+			if (!screenSize.IsEmpty)
+			{
+				return screenSize.Width;
+			}
+			System.Drawing.Drawing2D.GraphicsState state = value.Save();
+			value.ResetTransform();
+			value.PageUnit = System.Drawing.GraphicsUnit.Pixel;
+			value.ResetClip();
+			int width = (int)value.VisibleClipBounds.Width;
+			value.Restore(state);
+			return width;
+		}
+
+		public virtual int deviceHeight()
+		{
+			if (!screenSize.IsEmpty)
+			{
+				return screenSize.Height;
+			}
+			System.Drawing.Drawing2D.GraphicsState state = value.Save();
+			value.ResetTransform();
+			value.PageUnit = System.Drawing.GraphicsUnit.Pixel;
+			value.ResetClip();
+			int height = (int)value.VisibleClipBounds.Height;
+			value.Restore(state);
+			return height;
+		}
+
+		private void applyScale()
+		{
+			value.ResetTransform();
+			value.PageUnit = System.Drawing.GraphicsUnit.Pixel;
+			if (pageScale.x != 0 && pageScale.y != 0)
+			{
+				value.ScaleTransform((float)(deviceScale.x / (double)pageScale.x), (float)(deviceScale.y / (double)pageScale.y));
+			}
+			value.TranslateTransform(-originX, -originY);
+		}
+
+		/// <summary>Draws the image with its top left corner at the point, combined with the target by <paramref name="rop"/>:
+		/// TARGET leaves the target as it is.</summary>
+		public virtual void drawImage(Image image, Point p, RasterOp rop)
+		{
+			if (rop == RasterOp.TARGET)
+			{
+				return;
+			}
+			value.DrawImageUnscaled(image.toSystem(), p.x, p.y);
+		}
+
 		/// <summary>A handle of this graphics (its "device context") in the stand-in's handle table (com.ms.wfc.win32.Windows).</summary>
 		public virtual int getHandle()
 		{

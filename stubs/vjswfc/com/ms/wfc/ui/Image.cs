@@ -17,7 +17,7 @@ namespace com.ms.wfc.ui
 			{
 				toSystem().Save(bytes, System.Drawing.Imaging.ImageFormat.Png);
 				byte[] data = bytes.ToArray();
-				stream.writeBytes((sbyte[])(System.Array)data, 0, data.Length);
+				stream.write((sbyte[])(System.Array)data, 0, data.Length);
 			}
 		}
 

@@ -24,5 +24,11 @@ namespace com.ms.wfc.util
 		{
 			return value.ToString("X" + digits);
 		}
+
+		/// <summary>The system's text for a Win32 error code.</summary>
+		public static string getSystemErrorMessage(int error)
+		{
+			return new System.ComponentModel.Win32Exception(error).Message;
+		}
 }
 }

@@ -188,5 +188,230 @@ namespace com.ms.wfc.win32
 			g.setOrigin(x, y);
 			return true;
 		}
+
+		/// <summary>Puts another object under a handle (a Graphics made over an existing device context takes its place).</summary>
+		public static void rebind(int handle, object obj)
+		{
+			lock (handles)
+			{
+				handles[handle] = obj;
+			}
+		}
+
+		/// <summary>The system's ANSI code page.</summary>
+		public static int GetACP()
+		{
+			return System.Text.Encoding.Default.CodePage;
+		}
+
+		/// <summary>Decodes <paramref name="count"/> bytes (-1: up to a zero byte) of a code page (0: the ANSI one) into
+		/// <paramref name="output"/>; returns the count of chars, the count needed when the output size is 0, 0 when it is too small.</summary>
+		public static int MultiByteToWideChar(int codePage, int flags, sbyte[] input, int count, char[] output, int outputSize)
+		{
+			if (count < 0)
+			{
+				count = System.Array.IndexOf(input, (sbyte)0);
+				count = count < 0 ? input.Length : count + 1;
+			}
+			byte[] bytes = new byte[count];
+			System.Buffer.BlockCopy(input, 0, bytes, 0, count);
+			char[] chars = System.Text.Encoding.GetEncoding(codePage == 0 ? GetACP() : codePage).GetChars(bytes);
+			if (outputSize == 0)
+			{
+				return chars.Length;
+			}
+			if (chars.Length > outputSize)
+			{
+				return 0;
+			}
+			System.Array.Copy(chars, output, chars.Length);
+			return chars.Length;
+		}
+
+		/// <summary>A device's measures: HORZSIZE (4) and VERTSIZE (6) in millimetres, HORZRES (8) and VERTRES (10) in pixels,
+		/// LOGPIXELSX (88) and LOGPIXELSY (90) in dots per inch; 0 for others.</summary>
+		public static int GetDeviceCaps(int hdc, int index)
+		{
+			global::com.ms.wfc.ui.Graphics g = fromHandle(hdc) as global::com.ms.wfc.ui.Graphics;
+			if (g == null)
+			{
+				return 0;
+			}
+			System.Drawing.Graphics s = g.toSystem();
+			switch (index)
+			{
+				case 4: return (int)System.Math.Round(g.deviceWidth() * 25.4 / s.DpiX);
+				case 6: return (int)System.Math.Round(g.deviceHeight() * 25.4 / s.DpiY);
+				case 8: return g.deviceWidth();
+				case 10: return g.deviceHeight();
+				case 88: return (int)s.DpiX;
+				case 90: return (int)s.DpiY;
+				default: return 0;
+			}
+		}
+
+		/// <summary>A memory device context: a Graphics over a bitmap of one pixel, with the resolution of the screen.</summary>
+		public static int CreateCompatibleDC(int hdc)
+		{
+			return global::com.ms.wfc.ui.Graphics.createScreenGraphics().getHandle();
+		}
+
+		public static bool DeleteDC(int hdc)
+		{
+			global::com.ms.wfc.ui.Graphics g = fromHandle(hdc) as global::com.ms.wfc.ui.Graphics;
+			if (g == null)
+			{
+				return false;
+			}
+			g.dispose();
+			return true;
+		}
+
+		/// <summary>Sets the TA_ flags of later text; returns the previous ones.</summary>
+		public static int SetTextAlign(int hdc, int align)
+		{
+			global::com.ms.wfc.ui.Graphics g = fromHandle(hdc) as global::com.ms.wfc.ui.Graphics;
+			if (g == null)
+			{
+				return 0;
+			}
+			int old = g.getTextAlign();
+			g.setTextAlign(align);
+			return old;
+		}
+
+		// Text is measured in logical units: the font's size is taken as logical units of the device context
+		// it is selected into, and measured on a surface without scale.
+		private static readonly System.Drawing.Graphics measure = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(1, 1));
+
+		private static int textWidth(System.Drawing.Font font, string text)
+		{
+			if (text.Length == 0)
+			{
+				return 0;
+			}
+			lock (measure)
+			{
+				return System.Windows.Forms.TextRenderer.MeasureText(measure, text, font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding | System.Windows.Forms.TextFormatFlags.NoPrefix).Width;
+			}
+		}
+
+		/// <summary>The advance of each character of the text in the device context's font; lpDx of <paramref name="results"/> gets
+		/// them (4 bytes each, as DllLib writes them). Returns the text's width in the low word and its height in the high word.</summary>
+		public static int GetCharacterPlacement(int hdc, string text, int count, int maxExtent, global::com.ms.win32.GCP_RESULTS results, int flags)
+		{
+			global::com.ms.wfc.ui.Graphics g = fromHandle(hdc) as global::com.ms.wfc.ui.Graphics;
+			if (g == null || text == null)
+			{
+				return 0;
+			}
+			count = System.Math.Min(count, text.Length);
+			System.Drawing.Font font = g.getFont().toSystem();
+			int previous = 0;
+			for (int i = 0; i < count; i++)
+			{
+				int width = textWidth(font, text.Substring(0, i + 1));
+				if (results != null && results.lpDx != 0 && i < results.nGlyphs)
+				{
+					global::com.ms.dll.DllLib.write4(results.lpDx, i * 4, width - previous);
+				}
+				previous = width;
+			}
+			if (results != null)
+			{
+				results.nGlyphs = count;
+				results.nMaxFit = count;
+			}
+			return (previous & 0xFFFF) | (g.getFont().getFontMetrics().height << 16);
+		}
+
+		/// <summary>The A, B and C widths of a character in the device context's font. System.Drawing gives no side bearings,
+		/// so A and C are 0 and B is the character's advance.</summary>
+		public static bool GetCharABCWidths(int hdc, int firstChar, int lastChar, global::com.ms.win32.ABC abc)
+		{
+			global::com.ms.wfc.ui.Graphics g = fromHandle(hdc) as global::com.ms.wfc.ui.Graphics;
+			if (g == null || abc == null)
+			{
+				return false;
+			}
+			abc.abcA = 0;
+			abc.abcB = textWidth(g.getFont().toSystem(), ((char)firstChar).ToString());
+			abc.abcC = 0;
+			return true;
+		}
+
+		/// <summary>Draws the text at (x, y) in logical units, placed by the TA_ flags of the device context (TA_BASELINE 24,
+		/// TA_RIGHT 2, TA_CENTER 6), in its font, text colour and (when opaque) back colour, turned by the font's orientation.
+		/// <paramref name="dx"/>, when given, spaces the characters.</summary>
+		public static bool ExtTextOut(int hdc, int x, int y, int options, global::com.ms.win32.RECT rect, string text, int count, int[] dx)
+		{
+			global::com.ms.wfc.ui.Graphics g = fromHandle(hdc) as global::com.ms.wfc.ui.Graphics;
+			if (g == null || text == null)
+			{
+				return false;
+			}
+			text = text.Substring(0, System.Math.Min(count, text.Length));
+			System.Drawing.Graphics s = g.toSystem();
+			global::com.ms.wfc.ui.Font font = g.getFont();
+			System.Drawing.Font logicalFont = font.toSystem();
+			global::com.ms.wfc.ui.FontMetrics metrics = font.getFontMetrics();
+			int width = textWidth(logicalFont, text);
+			int align = g.getTextAlign();
+			// The text's top left corner in logical units of a y axis that grows downward on the page.
+			float left = (align & 6) == 6 ? x - width / 2f : (align & 6) == 2 ? x - width : x;
+			float top = (align & 24) == 24 ? -metrics.ascent : (align & 8) == 8 ? -metrics.height : 0;
+			System.Drawing.PointF[] anchor = { new System.Drawing.PointF(x, y) };
+			float[] m;
+			using (System.Drawing.Drawing2D.Matrix transform = s.Transform)
+			{
+				transform.TransformPoints(anchor);
+				m = transform.Elements;
+			}
+			float scaleX = System.Math.Abs(m[0]);
+			float scaleY = System.Math.Abs(m[3]);
+			float size = logicalFont.Size * scaleY;
+			if (size <= 0.01f || scaleX <= 0)
+			{
+				return true;
+			}
+			System.Drawing.Drawing2D.GraphicsState state = s.Save();
+			try
+			{
+				s.ResetTransform();
+				s.PageUnit = System.Drawing.GraphicsUnit.Pixel;
+				s.TranslateTransform(anchor[0].X, anchor[0].Y);
+				s.RotateTransform(-font.getOrientation() / 10f);
+				s.ScaleTransform(scaleX, scaleY);
+				s.TranslateTransform(left - x, top);
+				using (System.Drawing.SolidBrush textBrush = new System.Drawing.SolidBrush(g.getTextColor().toSystem()))
+				{
+					if (g.getOpaque())
+					{
+						using (System.Drawing.SolidBrush back = new System.Drawing.SolidBrush(g.getBackColor().toSystem()))
+						{
+							s.FillRectangle(back, 0, 0, width, metrics.height);
+						}
+					}
+					if (dx == null)
+					{
+						s.DrawString(text, logicalFont, textBrush, 0, 0, System.Drawing.StringFormat.GenericTypographic);
+					}
+					else
+					{
+						float cx = 0;
+						for (int i = 0; i < text.Length; i++)
+						{
+							s.DrawString(text[i].ToString(), logicalFont, textBrush, cx, 0, System.Drawing.StringFormat.GenericTypographic);
+							cx += i < dx.Length ? dx[i] : textWidth(logicalFont, text[i].ToString());
+						}
+					}
+				}
+			}
+			finally
+			{
+				s.Restore(state);
+			}
+			return true;
+		}
 	}
 }

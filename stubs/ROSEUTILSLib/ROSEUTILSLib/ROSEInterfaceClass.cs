@@ -1,0 +1,314 @@
+// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory (a saved design is found again by its file name while the process runs; no STEP file is written or read), each holding instances with named attributes and aggregates with indexed items.
+using System.Collections.Generic;
+
+namespace ROSEUTILSLib
+{
+	public class ROSEInterfaceClass : IROSEInterface
+	{
+		private class Design
+		{
+			public string filename;
+			public string schemaName;
+			public string format;
+			public readonly List<int> instances = new List<int>();
+		}
+
+		private class Instance
+		{
+			public string entityName;
+			public readonly Dictionary<string, object> attributes = new Dictionary<string, object>();
+			public readonly List<object> items = new List<object>();
+		}
+
+		/// <summary>An attribute or item that refers to another instance.</summary>
+		private struct Reference
+		{
+			public int instance;
+		}
+
+		private static readonly Dictionary<string, int> savedDesigns = new Dictionary<string, int>();
+		private static readonly Dictionary<int, Design> designs = new Dictionary<int, Design>();
+		private static readonly Dictionary<int, Instance> instances = new Dictionary<int, Instance>();
+		private static int lastHandle;
+
+		private static int newHandle()
+		{
+			return System.Threading.Interlocked.Increment(ref lastHandle);
+		}
+
+		private static string key(string filename)
+		{
+			return (filename ?? "").ToLowerInvariant();
+		}
+
+		private static Instance find(int instance)
+		{
+			Instance found;
+			instances.TryGetValue(instance, out found);
+			return found;
+		}
+
+		private static object named(int instance, string attributeName)
+		{
+			Instance found = find(instance);
+			object value;
+			return found != null && attributeName != null && found.attributes.TryGetValue(attributeName, out value) ? value : null;
+		}
+
+		private static object indexed(int aggregate, int index)
+		{
+			Instance found = find(aggregate);
+			return found != null && index >= 0 && index < found.items.Count ? found.items[index] : null;
+		}
+
+		private static int referenced(object value, ref string entityName)
+		{
+			if (!(value is Reference))
+			{
+				return 0;
+			}
+			int instance = ((Reference) value).instance;
+			entityName = getEntityNameOf(instance);
+			return instance;
+		}
+
+		private static string getEntityNameOf(int instance)
+		{
+			Instance found = find(instance);
+			return found != null ? found.entityName : null;
+		}
+
+		private int create(int design, string entityName)
+		{
+			Design owner;
+			if (!designs.TryGetValue(design, out owner))
+			{
+				return 0;
+			}
+			int handle = newHandle();
+			Instance instance = new Instance();
+			instance.entityName = entityName;
+			instances[handle] = instance;
+			owner.instances.Add(handle);
+			return handle;
+		}
+
+		private static void put(int instance, string attributeName, object value)
+		{
+			Instance found = find(instance);
+			if (found != null && attributeName != null)
+			{
+				found.attributes[attributeName] = value;
+			}
+		}
+
+		private static void add(int aggregate, object value)
+		{
+			Instance found = find(aggregate);
+			if (found != null)
+			{
+				found.items.Add(value);
+			}
+		}
+
+		public virtual void initialize(string homeDirectoryPath, string roamingProductDataPath, string aadServerPath, int options) { }
+		public virtual void initializeErrorReporter(int enable) { }
+		public virtual void initializeSTACIS(int design) { }
+		public virtual void resetTranslationLog() { }
+		public virtual object getTranslationLog() { return null; }
+
+		public virtual int findDesign(string filename)
+		{
+			int design;
+			return savedDesigns.TryGetValue(key(filename), out design) ? design : 0;
+		}
+
+		public virtual int newDesign(string filename, string schemaName)
+		{
+			int handle = newHandle();
+			Design design = new Design();
+			design.filename = filename;
+			design.schemaName = schemaName;
+			designs[handle] = design;
+			return handle;
+		}
+
+		public virtual int useDesign(string filename, string schemaName)
+		{
+			int design = findDesign(filename);
+			return design != 0 ? design : newDesign(filename, schemaName);
+		}
+
+		public virtual void saveDesign(int design)
+		{
+			Design saved;
+			if (designs.TryGetValue(design, out saved))
+			{
+				savedDesigns[key(saved.filename)] = design;
+			}
+		}
+
+		public virtual void emptyYourself(int design)
+		{
+			Design owner;
+			if (designs.TryGetValue(design, out owner))
+			{
+				foreach (int instance in owner.instances)
+				{
+					instances.Remove(instance);
+				}
+				owner.instances.Clear();
+			}
+		}
+
+		public virtual void setFormat(int design, string formatName)
+		{
+			Design owner;
+			if (designs.TryGetValue(design, out owner))
+			{
+				owner.format = formatName;
+			}
+		}
+
+		/// <summary>An aggregate of the schema names of the design.</summary>
+		public virtual int identifyFile(int design)
+		{
+			int aggregate = create(design, "SchemasAggregate");
+			Design owner;
+			if (aggregate != 0 && designs.TryGetValue(design, out owner) && owner.schemaName != null)
+			{
+				add(aggregate, owner.schemaName);
+			}
+			return aggregate;
+		}
+
+		public virtual int getSchemaCount(int aggregate)
+		{
+			Instance found = find(aggregate);
+			return found != null ? found.items.Count : 0;
+		}
+
+		public virtual string getIndexedSchemaName(int aggregate, int index) { return indexed(aggregate, index) as string; }
+
+		public virtual int newInstance(int design, string entityName) { return create(design, entityName); }
+		public virtual int newAggregate(int design, string aggregateName) { return create(design, aggregateName); }
+
+		/// <summary>The first instance of the entity in the design.</summary>
+		public virtual int findObject(int design, string entityName)
+		{
+			Design owner;
+			if (designs.TryGetValue(design, out owner))
+			{
+				foreach (int instance in owner.instances)
+				{
+					if (getEntityNameOf(instance) == entityName)
+					{
+						return instance;
+					}
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>A new aggregate of all the instances of the entity in the design.</summary>
+		public virtual int findAggregate(int design, string entityName)
+		{
+			List<int> matches = new List<int>();
+			Design owner;
+			if (designs.TryGetValue(design, out owner))
+			{
+				foreach (int instance in owner.instances)
+				{
+					if (getEntityNameOf(instance) == entityName)
+					{
+						matches.Add(instance);
+					}
+				}
+			}
+			int aggregate = create(design, "SetOf" + entityName);
+			foreach (int instance in matches)
+			{
+				Reference reference;
+				reference.instance = instance;
+				add(aggregate, reference);
+			}
+			return aggregate;
+		}
+
+		/// <summary>No kernel entity is translated to STEP here, so none is found.</summary>
+		public virtual int findtopologyObject(int topologyHandle) { return 0; }
+
+		public virtual string getEntityName(int design, int instance) { return getEntityNameOf(instance); }
+		public virtual string getAttribute(int design, int instance) { return getEntityNameOf(instance); }
+
+		public virtual void addBoolean(int design, int aggregate, bool value) { add(aggregate, value); }
+		public virtual void addDouble(int design, int aggregate, double value) { add(aggregate, value); }
+		public virtual void addInteger(int design, int aggregate, int value) { add(aggregate, value); }
+		public virtual void addString(int design, int aggregate, string value) { add(aggregate, value); }
+
+		public virtual void addObject(int design, int aggregate, int instance)
+		{
+			Reference reference;
+			reference.instance = instance;
+			add(aggregate, reference);
+		}
+
+		public virtual int getIndexCount(int design, int aggregate)
+		{
+			Instance found = find(aggregate);
+			return found != null ? found.items.Count : 0;
+		}
+
+		public virtual bool getIndexedBoolean(int design, int aggregate, int index) { object value = indexed(aggregate, index); return value is bool && (bool) value; }
+		public virtual double getIndexedDouble(int design, int aggregate, int index) { object value = indexed(aggregate, index); return value is double ? (double) value : 0.0; }
+		public virtual int getIndexedInteger(int design, int aggregate, int index) { object value = indexed(aggregate, index); return value is int ? (int) value : 0; }
+		public virtual string getIndexedString(int design, int aggregate, int index) { return indexed(aggregate, index) as string; }
+		public virtual int getIndexedObject(int design, int aggregate, int index, ref string entityName) { return referenced(indexed(aggregate, index), ref entityName); }
+
+		public virtual void putBoolean(int design, int instance, bool value, string attributeName) { put(instance, attributeName, value); }
+		public virtual void putDouble(int design, int instance, double value, string attributeName) { put(instance, attributeName, value); }
+		public virtual void putInteger(int design, int instance, int value, string attributeName) { put(instance, attributeName, value); }
+		public virtual void putString(int design, int instance, string value, string attributeName) { put(instance, attributeName, value); }
+
+		public virtual void putObject(int design, int instance, int value, string attributeName)
+		{
+			Reference reference;
+			reference.instance = value;
+			put(instance, attributeName, reference);
+		}
+
+		public virtual bool getNamedBoolean(int design, int instance, string attributeName) { object value = named(instance, attributeName); return value is bool && (bool) value; }
+		public virtual double getNamedDouble(int design, int instance, string attributeName) { object value = named(instance, attributeName); return value is double ? (double) value : 0.0; }
+		public virtual int getNamedInteger(int design, int instance, string attributeName) { object value = named(instance, attributeName); return value is int ? (int) value : 0; }
+		public virtual string getNamedString(int design, int instance, string attributeName) { return named(instance, attributeName) as string; }
+		public virtual int getNamedObject(int design, int instance, string attributeName, ref string entityName) { return referenced(named(instance, attributeName), ref entityName); }
+
+		/// <summary>The centroid is kept as a cartesian point instance with x, y and z.</summary>
+		public virtual void setCentroid(int design, int shapeDefinitionRepresentation, double x, double y, double z)
+		{
+			int point = create(design, "cartesian_point");
+			put(point, "x", x);
+			put(point, "y", y);
+			put(point, "z", z);
+			putObject(design, shapeDefinitionRepresentation, point, "centroid");
+		}
+
+		public virtual void setSurfaceArea(int design, int shapeDefinitionRepresentation, double surfaceArea) { put(shapeDefinitionRepresentation, "surface_area", surfaceArea); }
+		public virtual void setVolume(int design, int shapeDefinitionRepresentation, double volume) { put(shapeDefinitionRepresentation, "volume", volume); }
+
+		public virtual void setUnits(int shapeRepresentation, int lengthUnit, int angleUnits)
+		{
+			put(shapeRepresentation, "length_unit", lengthUnit);
+			put(shapeRepresentation, "angle_unit", angleUnits);
+		}
+
+		public virtual int retrieveCentroid(int design, int shapeDefinitionRepresentation)
+		{
+			string entityName = null;
+			return referenced(named(shapeDefinitionRepresentation, "centroid"), ref entityName);
+		}
+
+		public virtual double retrieveSurfaceArea(int design, int shapeDefinitionRepresentation) { return getNamedDouble(design, shapeDefinitionRepresentation, "surface_area"); }
+		public virtual double retrieveVolume(int design, int shapeDefinitionRepresentation) { return getNamedDouble(design, shapeDefinitionRepresentation, "volume"); }
+	}
+}

@@ -1,0 +1,23 @@
+// Stand-in for the add-on COM interop library (RenvonixAddOn), written for this project: the interface that an add-on DLL returns from its GetAddOnInterface entry point.
+namespace RenvonixAddOn
+{
+	public interface IRenvonixAddOn
+	{
+		int RootMenuItem { get; }
+
+		string MenuItemText(int menuID);
+
+		string MenuItemToolTip(int menuID);
+
+		System.Array SubMenuItems(int menuID);
+
+		void setIsAddOnLicensed(bool isLicensed);
+
+		bool HasPersistentDataToSave(string sessionID);
+
+		/// <summary>Runs the add-on's command; an interactive command comes back as an IRenvonixAddOnCommand, else null.</summary>
+		object InvokeCommand(int menuID, string sessionID);
+
+		ADDONMenuItemState MenuItemState(int menuID, string sessionID);
+	}
+}

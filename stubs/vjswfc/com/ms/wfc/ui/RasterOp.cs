@@ -1,0 +1,22 @@
+// Stand-in for WFC (com.ms.wfc.ui), written for this project: how drawn pixels combine with the target's,
+// as a Win32 ternary raster operation code.
+namespace com.ms.wfc.ui
+{
+	public class RasterOp
+	{
+		/// <summary>The target is left as it is (DSTCOPY).</summary>
+		public static readonly RasterOp TARGET = new RasterOp(0x00AA0029);
+
+		private readonly int rop;
+
+		private RasterOp(int rop)
+		{
+			this.rop = rop;
+		}
+
+		public virtual int getRop()
+		{
+			return rop;
+		}
+	}
+}

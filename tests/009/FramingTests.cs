@@ -1,0 +1,83 @@
+using com.fenvovio.jgl;
+using com.renvonix.net;
+using com.renvonix.net.core;
+using com.renvonix.net.transport;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p009
+{
+	/// <summary>
+	/// The HTTP pipe's framing: a packet that one side writes is read back by the other side, in
+	/// text and in binary form, and its URL encoding carries any byte.
+	/// </summary>
+	public class FramingTests
+	{
+		private static readonly ProcessEndPoint ServerProcess = new ProcessEndPoint(new sbyte[] { 127, 0, 0, 1 }, 4102);
+		private static readonly PeerEndPoint Client = new PeerEndPoint(new ProcessEndPoint(new sbyte[] { 127, 0, 0, 1 }, 4101));
+		private static readonly PeerEndPoint Server = new PeerEndPoint(ServerProcess);
+
+		private static NetContext NewContext()
+		{
+			ApplicationStart.Ensure();
+			return new NetContext(new ThreadPool("p009"), true, ServerProcess, 0, 0, null, null, null);
+		}
+
+		private static ManagedByteArray RequestPacket(NetContext context, bool textEncode, com.renvonix.utils.Guid first, com.renvonix.utils.Guid second)
+		{
+			SList messages = new SList();
+			messages.pushBack(new PeerTerminatedMessage(Client, Server, Client, first));
+			messages.pushBack(new PeerTerminatedMessage(Client, Server, Server, second));
+			ManagedByteArray packet = HttpPipe.encodeMessages(context, new Pipe.IdentityMessage(Client, Server, null), messages, true, textEncode, null);
+			Assert.True(messages.isEmpty());
+			return packet;
+		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void MessagesWrittenByTheRequestSideAreReadByTheResponseSide(bool textEncode)
+		{
+			NetContext context = NewContext();
+			com.renvonix.utils.Guid first = new com.renvonix.utils.Guid();
+			com.renvonix.utils.Guid second = new com.renvonix.utils.Guid();
+			ManagedByteArray packet = RequestPacket(context, textEncode, first, second);
+
+			Assert.Equal(Client, HttpPipe.extractIdentity(packet, false).sourcePeerEndPoint);
+			SList decoded = new SList();
+			bool[] isText = new bool[1];
+			HttpPipe.decodeMessages(context, packet, decoded, false, isText, null);
+			Assert.Equal(textEncode, isText[0]);
+			Assert.Equal(2, decoded.size());
+			PeerTerminatedMessage one = (PeerTerminatedMessage)decoded.popFront();
+			PeerTerminatedMessage two = (PeerTerminatedMessage)decoded.popFront();
+			Assert.Equal(Client, one.terminatedPeerEndPoint);
+			Assert.Equal(first, one.breadcrumb);
+			Assert.Equal(Server, two.terminatedPeerEndPoint);
+			Assert.Equal(second, two.breadcrumb);
+			Assert.Equal(Server, two.destinationPeerEndPoint);
+		}
+
+		[Fact]
+		public void APacketReadWithTheWrongSidesFramingIsRejected()
+		{
+			NetContext context = NewContext();
+			ManagedByteArray packet = RequestPacket(context, true, new com.renvonix.utils.Guid(), new com.renvonix.utils.Guid());
+			Assert.ThrowsAny<System.Exception>(() => HttpPipe.decodeMessages(context, packet, new SList(), true, new bool[1], null));
+		}
+
+		[Fact]
+		public void UrlEncodingCarriesEveryByteAndNoFramingCharacter()
+		{
+			sbyte[] all = new sbyte[256];
+			for (int i = 0; i < all.Length; i++)
+			{
+				all[i] = (sbyte)i;
+			}
+			ManagedByteArray encoded = ByteArrayHelper.encodeToUrl(new ManagedByteArray(all));
+			string text = ByteArrayHelper.byteArrayToString(encoded);
+			Assert.Equal(-1, text.IndexOfAny("&= \r\n".ToCharArray()));
+			Assert.Equal(all, ByteArrayHelper.decodeFromUrl(encoded).toByteArray());
+		}
+	}
+}

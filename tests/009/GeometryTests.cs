@@ -1,0 +1,67 @@
+using com.renvonix.geometry;
+using Xunit;
+
+namespace tests.p009
+{
+	/// <summary>
+	/// The geometry transforms (compose, inverse, apply) and the constants that the figures read.
+	/// </summary>
+	public class GeometryTests
+	{
+		private static void Near(double expected, double actual)
+		{
+			Assert.Equal(expected, actual, 9);
+		}
+
+		[Fact]
+		public void TransformsComposeInOrderInvertAndApply()
+		{
+			TransformUV rotate = TransformUV.newRotation(AngleUV.HALF_PI);
+			TransformUV move = TransformUV.newTranslation(3, 4);
+			PointUV p = new PointUV(1, 0);
+			// multiply applies this transform first: (1,0) turns to (0,1), then moves to (3,5).
+			PointUV turnedThenMoved = rotate.multiply(move).transform(p);
+			Near(3, turnedThenMoved.u);
+			Near(5, turnedThenMoved.v);
+			PointUV movedThenTurned = TransformUV.newConcatenation(new TransformUV[] { move, rotate }).transform(p);
+			Near(-4, movedThenTurned.u);
+			Near(4, movedThenTurned.v);
+
+			TransformUV all = TransformUV.newScaleAboutPoint(2, new PointUV(1, 1)).multiply(rotate).multiply(move);
+			PointUV back = all.invert().transform(all.transform(new PointUV(7, -2)));
+			Near(7, back.u);
+			Near(-2, back.v);
+			Assert.Equal(TransformUV.IDENTITY_TRANSFORM, all.multiply(all.invert()));
+
+			TransformXYZ spin = TransformXYZ.newRotationAboutAxis(AngleUV.HALF_PI, AxisXYZ.AXIS_Z);
+			PointXYZ q = spin.multiply(TransformXYZ.newTranslation(0, 0, 2)).transform(new PointXYZ(1, 0, 0));
+			Near(0, q.x);
+			Near(1, q.y);
+			Near(2, q.z);
+			PointXYZ r = spin.invert().transform(spin.transform(new PointXYZ(1, 2, 3)));
+			Near(1, r.x);
+			Near(2, r.y);
+			Near(3, r.z);
+		}
+
+		[Fact]
+		public void ConstantsGiveTheCoordinateFramesAndQuadrants()
+		{
+			// PLANE_ZX has u along Z and v along X.
+			PointUV onPlane = PlaneXYZ.PLANE_ZX.mapXYZtoUV(new PointXYZ(1, 2, 3));
+			Near(3, onPlane.u);
+			Near(1, onPlane.v);
+			Near(0, AngleUV.QUADRANT_IV.asVector().u);
+			Near(-1, AngleUV.QUADRANT_IV.asVector().v);
+
+			// A half circle counter-clockwise over the top reaches v = 1 at QUADRANT_II; its lowest
+			// points are its ends.
+			ExtentUV extents = new CircularArcUV(PointUV.ORIGIN_UV, new PointUV(1, 0), new PointUV(-1, 0), true).getExtentsFromAnalyticalData();
+			Near(-1, extents.lower.u);
+			Near(0, extents.lower.v);
+			Near(1, extents.upper.u);
+			Near(1, extents.upper.v);
+			Assert.True(ExtentUV.EMPTY_UV.lower.u > ExtentUV.EMPTY_UV.upper.u);
+		}
+	}
+}
