@@ -40,11 +40,11 @@ namespace com.renvonix.acis
 		[JavaFlags(8)]
 		public static ACISEdgeAdapter newInstance(ACISPartAdapter part, int edge, bool addToPart)
 		{
-			ACISEdgeAdapter adapter = part.findEdge(edge);
+			ACISEdgeAdapter adapter = part != null ? part.findEdge(edge) : null;
 			if (adapter == null && edge != 0)
 			{
 				adapter = new ACISEdgeAdapter(part, edge);
-				if (addToPart)
+				if (addToPart && part != null)
 				{
 					part.addEdge(adapter);
 				}

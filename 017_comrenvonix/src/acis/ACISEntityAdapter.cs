@@ -1338,28 +1338,28 @@ namespace com.renvonix.acis
 							{
 								// The contains checks use Equals by handle, so an entity reported
 								// several times is listed only once.
-								if (!((com.fenvovio.jgl.Container) allEdgeVector).contains(topObj))
+								if (!allEdgeVector.contains(topObj))
 								{
 									((com.fenvovio.jgl.Container) allEdgeVector).add((object) topObj);
 								}
 							}
 							else if (topObj is ACISFaceAdapter)
 							{
-								if (!((com.fenvovio.jgl.Container) allFaceVector).contains(topObj))
+								if (!allFaceVector.contains(topObj))
 								{
 									((com.fenvovio.jgl.Container) allFaceVector).add((object) topObj);
 								}
 							}
 							else if (topObj is ACISVertexAdapter)
 							{
-								if (!((com.fenvovio.jgl.Container) allVertexVector).contains(topObj))
+								if (!allVertexVector.contains(topObj))
 								{
 									((com.fenvovio.jgl.Container) allVertexVector).add((object) topObj);
 								}
 							}
 							else
 							{
-								if (!((com.fenvovio.jgl.Container) allBodyVector).contains(topObj))
+								if (!allBodyVector.contains(topObj))
 								{
 									((com.fenvovio.jgl.Container) allBodyVector).add((object) topObj);
 								}
@@ -2063,28 +2063,28 @@ namespace com.renvonix.acis
 					{
 						if (topObj is ACISEdgeAdapter)
 						{
-							if (!((com.fenvovio.jgl.Container) allEdgeVector).contains(topObj))
+							if (!allEdgeVector.contains(topObj))
 							{
 								((com.fenvovio.jgl.Container) allEdgeVector).add((object) topObj);
 							}
 						}
 						else if (topObj is ACISFaceAdapter)
 						{
-							if (!((com.fenvovio.jgl.Container) allFaceVector).contains(topObj))
+							if (!allFaceVector.contains(topObj))
 							{
 								((com.fenvovio.jgl.Container) allFaceVector).add((object) topObj);
 							}
 						}
 						else if (topObj is ACISVertexAdapter)
 						{
-							if (!((com.fenvovio.jgl.Container) allVertexVector).contains(topObj))
+							if (!allVertexVector.contains(topObj))
 							{
 								((com.fenvovio.jgl.Container) allVertexVector).add((object) topObj);
 							}
 						}
 						else
 						{
-							if (!((com.fenvovio.jgl.Container) allBodyVector).contains(topObj))
+							if (!allBodyVector.contains(topObj))
 							{
 								((com.fenvovio.jgl.Container) allBodyVector).add((object) topObj);
 							}

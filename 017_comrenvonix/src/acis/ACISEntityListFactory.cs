@@ -6,6 +6,14 @@ namespace com.renvonix.acis
     public sealed class ACISEntityListFactory
     {
         /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static ACISEntityListFactory()
+        {
+            ACISEntityListFactory.initializeClass(new ACISEntityListFactory());
+        }
+
+        /// <summary>
         /// Private constructor: the only instance is the one passed to initializeClass, so
         /// getSingleton returns null until that runs.
         /// </summary>

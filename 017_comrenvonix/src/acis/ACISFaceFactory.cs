@@ -13,6 +13,14 @@ namespace com.renvonix.acis
 	/// </summary>
 	public sealed class ACISFaceFactory : com.renvonix.topology.server.FaceFactory
 	{
+	    /// <summary>
+	    /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+	    /// </summary>
+	    static ACISFaceFactory()
+	    {
+	        com.renvonix.topology.server.FaceFactory.initializeClass(new ACISFaceFactory());
+	    }
+
 	    /// <summary> Constructs an ACISFaceFactory for creating instances of ACISFaceAdapter.
 	    /// </summary>
 	    private ACISFaceFactory()

@@ -13,6 +13,14 @@ namespace com.renvonix.acis
 {
 	public sealed class ACISHelper : HelperXYZ
 	{
+	    /// <summary>
+	    /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+	    /// </summary>
+	    static ACISHelper()
+	    {
+	        HelperXYZ.initializeClass(new ACISHelper());
+	    }
+
 	    ///<summary> Constructs ACISHelper instance.</summary>
 	    private ACISHelper()
 	    {

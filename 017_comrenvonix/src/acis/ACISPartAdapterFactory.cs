@@ -8,10 +8,19 @@ namespace com.renvonix.acis
 {
     /// <summary>
     /// Factory that gives each workspace a new part context backed by the process-wide ACIS
-    /// package; the constructor is private, so no instance is created here.
+    /// package; the constructor is private, and the one instance is registered when the class is
+    /// first used.
     /// </summary>
     public sealed class ACISPartAdapterFactory : TopologyContextFactory
     {
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static ACISPartAdapterFactory()
+        {
+            TopologyContextFactory.initializeClass(new ACISPartAdapterFactory());
+        }
+
         private ACISPartAdapterFactory()
         {
         }

@@ -11,6 +11,14 @@ namespace com.renvonix.acis
     /// </summary>
     public sealed class ACISSheetMetalHelper : SheetMetalHelper
     {
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static ACISSheetMetalHelper()
+        {
+            com.renvonix.topology.server.SheetMetalHelper.initializeClass(new ACISSheetMetalHelper());
+        }
+
         private ACISSheetMetalHelper()
         {
         }

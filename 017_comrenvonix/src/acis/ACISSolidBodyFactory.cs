@@ -24,6 +24,14 @@ namespace com.renvonix.acis {
         private const int SUBTRACT_SWEEP_BOOL_TYPE = 2;
         private const int LIMIT_SWEEP_BOOL_TYPE = 3;
         private const int KEEP_BOTH_SWEEP_BOOL_TYPE = 4;
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static ACISSolidBodyFactory()
+        {
+            com.renvonix.topology.server.SolidBodyFactory.initializeClass(new ACISSolidBodyFactory());
+        }
+
         private ACISSolidBodyFactory() {
             this.edgeFactory = EdgeFactory.getSingleton();
         }

@@ -15,6 +15,14 @@ namespace com.renvonix.acis
     {
         private EdgeFactory edgeFactory;
         
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static ACISWireFactory()
+        {
+            WireFactory.initializeClass(new ACISWireFactory());
+        }
+
         private ACISWireFactory()
         {
             edgeFactory = EdgeFactory.getSingleton();

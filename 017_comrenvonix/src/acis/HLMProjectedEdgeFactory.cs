@@ -13,6 +13,14 @@ namespace com.renvonix.acis
     {
         private static HLMProjectedEdgeFactory singleton;
         
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static HLMProjectedEdgeFactory()
+        {
+            HLMProjectedEdgeFactory.initializeClass(new HLMProjectedEdgeFactory());
+        }
+
         private HLMProjectedEdgeFactory()
         {
         }

@@ -13,6 +13,14 @@ namespace com.renvonix.acis
     {
         private static HLMProjectedSegmentFactory singleton;
         
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static HLMProjectedSegmentFactory()
+        {
+            HLMProjectedSegmentFactory.initializeClass(new HLMProjectedSegmentFactory());
+        }
+
         private HLMProjectedSegmentFactory()
         {
         }

@@ -11,6 +11,14 @@ namespace com.renvonix.acis
     {
         private static ProjectedVertexFactory singleton;
         
+        /// <summary>
+        /// Registers the kernel's implementation when the class is first used (forceClassInitialization).
+        /// </summary>
+        static ProjectedVertexFactory()
+        {
+            ProjectedVertexFactory.initializeClass(new ProjectedVertexFactory());
+        }
+
         private ProjectedVertexFactory()
         {
         }

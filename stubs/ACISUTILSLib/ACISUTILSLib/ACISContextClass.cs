@@ -288,6 +288,12 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
+		/// <summary>A new edge handle; the stand-in keeps no curve for it.</summary>
+		public virtual int makeEdgeThroughPoints(double startX, double startY, double startZ, double midX, double midY, double midZ, double endX, double endY, double endZ, bool hasTransaction)
+		{
+			return Handles.newHandle();
+		}
+
 		public virtual int makeHelicalBody(ACISPart part, double axisPointX, double axisPointY, double axisPointZ, double axisVectorX, double axisVectorY, double axisVectorZ, bool handedness, bool reversed, int inputType, double height, double revolutions, int pitchType, double startPitch, double endPitch, double pitchRatio, double taperAngle, int startConditionType, double startTransitionAngle, double startFlatAngle, int endConditionType, double endTransitionAngle, double endFlatAngle, int planarBody, bool parallelOrientation, ref System.Array loopIdArray, ref System.Array curveIdArray)
 		{
 			return 0;

@@ -546,8 +546,8 @@ namespace com.renvonix.admin.server
 				beginTransaction("changeUserPassport", true, false);
 				try
 				{
-					Puid oldPUID = new com.renvonix.identity.Puid(oldPuidString);
-					Puid newPUID = new com.renvonix.identity.Puid(newPuidString);
+					Puid oldPUID = new com.renvonix.admin.server.Puid(oldPuidString);
+					Puid newPUID = new com.renvonix.admin.server.Puid(newPuidString);
 					return setUserPuid(boundUser, null, oldPUID, newPUID);
 				}
 				catch (com.renvonix.admin.AdminException)

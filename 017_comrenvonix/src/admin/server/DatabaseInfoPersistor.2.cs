@@ -52,7 +52,7 @@ namespace com.renvonix.admin.server
                     java.util.Enumeration roleElem;
                     while (memberElem.hasMoreElements())
                     {
-                        com.renvonix.server.security.BoundUser member = (com.renvonix.server.security.BoundUser)memberElem.nextElement();
+                        com.renvonix.admin.BoundUser member = (com.renvonix.admin.BoundUser)memberElem.nextElement();
                         // A member whose user ID cannot be resolved is skipped with a warning.
                         // That member gets no Team_To_Member row and is left out of every role.
                         // The rest of the team is still written.
@@ -266,14 +266,14 @@ namespace com.renvonix.admin.server
                         try
                         {
                             System.String entityID = (System.String)(object)record[0];
-                            com.renvonix.server.security.Publishing3 collectivePublishing = (com.renvonix.server.security.Publishing3)(object)collectivePublishingMap.@get((object)entityID);
+                            com.renvonix.admin.server.Publishing3 collectivePublishing = (com.renvonix.admin.server.Publishing3)(object)collectivePublishingMap.@get((object)entityID);
                             // One record arrives per principal. Only the first record for an
                             // entity sets owner and isPublishedToAll; later records only add
                             // principals. For example, an entity with three principals gives three
                             // records, one Publishing3 and three principal IDs.
                             if ((object)collectivePublishing == (object)null)
                             {
-                                collectivePublishing = new com.renvonix.server.security.Publishing3(new com.renvonix.utils.Guid((System.String)(object)record[1]), ((java.lang.Boolean)record[2]).booleanValue());
+                                collectivePublishing = new com.renvonix.admin.server.Publishing3(new com.renvonix.utils.Guid((System.String)(object)record[1]), ((java.lang.Boolean)record[2]).booleanValue());
                                 collectivePublishingMap.put((object)entityID, (object)collectivePublishing);
                             }
                             System.String principalID = (System.String)(object)record[3];
@@ -334,8 +334,8 @@ namespace com.renvonix.admin.server
                         java.util.Enumeration teamThumbnailEnum = teamThumbnailToTeamIDMap.keys((System.Object)teamID);
                         if (teamThumbnailEnum.hasMoreElements())
                         {
-                            com.renvonix.server.security.TeamThumbnail teamThumbnail = (com.renvonix.server.security.TeamThumbnail)teamThumbnailEnum.nextElement();
-                            com.renvonix.server.security.Team3 team = (com.renvonix.server.security.Team3)(object)teamThumbnailToTeamMap.@get((object)teamThumbnail);
+                            com.renvonix.admin.TeamThumbnail teamThumbnail = (com.renvonix.admin.TeamThumbnail)teamThumbnailEnum.nextElement();
+                            com.renvonix.admin.Team3 team = (com.renvonix.admin.Team3)(object)teamThumbnailToTeamMap.@get((object)teamThumbnail);
                             if ((object)team != (object)null)
                             {
                                 // The role is added once per record. A role with several members
@@ -348,7 +348,7 @@ namespace com.renvonix.admin.server
                                         // A member ID that no longer resolves to a user gets a
                                         // warning, and the role stays on the team without that
                                         // member.
-                                        com.renvonix.server.security.BoundUser member = this.getUserForUserID((System.String)userID);
+                                        com.renvonix.admin.BoundUser member = this.getUserForUserID((System.String)userID);
                                         team.addRoleToMember(member, (System.String)roleName);
                                     }
                                     catch (System.Exception)
@@ -432,7 +432,7 @@ namespace com.renvonix.admin.server
                     while (!iter.atEnd())
                     {
                         com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
-                        com.renvonix.server.security.BoundUser user = (com.renvonix.server.security.BoundUser)element.first;
+                        com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser)element.first;
                         System.String userID = (System.String)element.second;
                         // The number in CacheKey keeps the three entry kinds apart: 0 for user
                         // IDs, 1 for team IDs and 2 for forwarding options. A user's ID and
@@ -447,7 +447,7 @@ namespace com.renvonix.admin.server
                     while (!iter.atEnd())
                     {
                         com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
-                        com.renvonix.server.security.TeamThumbnail teamThumbnail = (com.renvonix.server.security.TeamThumbnail)element.first;
+                        com.renvonix.admin.TeamThumbnail teamThumbnail = (com.renvonix.admin.TeamThumbnail)element.first;
                         System.String teamID = (System.String)element.second;
                         DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey((System.String)teamThumbnail.ToString(), 1);
                         cache.put((System.Object)key, (System.Object)this.newStartupReference(key, teamID));
@@ -459,7 +459,7 @@ namespace com.renvonix.admin.server
                     while (!iter.atEnd())
                     {
                         com.fenvovio.jgl.Pair element = (com.fenvovio.jgl.Pair)(object)iter.@get();
-                        com.renvonix.server.security.BoundUser user = (com.renvonix.server.security.BoundUser)element.first;
+                        com.renvonix.admin.BoundUser user = (com.renvonix.admin.BoundUser)element.first;
                         java.lang.Integer forwardingOption = (java.lang.Integer)element.second;
                         DatabaseInfoPersistor.CacheKey key = new DatabaseInfoPersistor.CacheKey((System.String)user.ToString(), 2);
                         cache.put((System.Object)key, (System.Object)this.newStartupReference(key, forwardingOption));

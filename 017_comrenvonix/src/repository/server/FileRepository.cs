@@ -169,7 +169,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] copy(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionGUID, com.renvonix.utils.IBusyBodyItem busyBody, com.renvonix.repository.IPromptClient promptClient)
         {
-            com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
+            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -178,7 +178,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderThumbnail createFolder(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String folderReference)
         {
-            com.renvonix.repository.thumbnail.FolderThumbnail returnFolder = null;
+            com.renvonix.repository.FolderThumbnail returnFolder = null;
             return returnFolder;
         }
 
@@ -198,7 +198,7 @@ namespace com.renvonix.repository.server
         public virtual com.renvonix.repository.ItemThumbnail createItem(com.renvonix.admin.UserContext userContext, String itemReference, com.renvonix.utils.Guid guid, com.renvonix.utils.ISerializedWorkspace initialWorkspace, String comment)
         {
             com.renvonix.net.Orb orb = com.renvonix.net.Orb.getSingleton();
-            com.renvonix.repository.thumbnail.ItemThumbnail returnItem = null;
+            com.renvonix.repository.ItemThumbnail returnItem = null;
             object metaData = null;
 
             try
@@ -263,7 +263,7 @@ namespace com.renvonix.repository.server
                     // Items are written one by one. If one fails, the items saved before it stay
                     // on disk and the exception leaves the loop, so the thumbnails returned so far
                     // are lost to the caller.
-                    com.renvonix.repository.thumbnail.ItemThumbnail returnItem = createItemLocal(userContext, rvr, serializedWorkspace, comment, null);
+                    com.renvonix.repository.ItemThumbnail returnItem = createItemLocal(userContext, rvr, serializedWorkspace, comment, null);
                     returnThumbnails.pushBack(returnItem);
                 }
             }
@@ -290,7 +290,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] deleteToRecycleBin(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
         {
-            com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
+            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -596,7 +596,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderThumbnail getFoldersOnly(com.renvonix.admin.UserContext userContext, String folderReference)
         {
-            com.renvonix.repository.thumbnail.FolderThumbnail returnFolder = null;
+            com.renvonix.repository.FolderThumbnail returnFolder = null;
             return returnFolder;
         }
 
@@ -623,7 +623,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail getHistory(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference repoReference)
         {
-            com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
+            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -659,7 +659,7 @@ namespace com.renvonix.repository.server
             try
             {
                 metaData = com.renvonix.utils.Profiling.pushMethod("FILEREPOSITORY.getItemCurrentWorkspace");
-                com.renvonix.repository.thumbnail.ItemThumbnail itemThumbnail = null;
+                com.renvonix.repository.ItemThumbnail itemThumbnail = null;
 
                 com.fenvovio.jgl.Array profileHolder = new com.fenvovio.jgl.Array();
                 com.renvonix.repository.RepositoryVersionReference rvr = checkReference(repoReference, profileHolder, false);
@@ -677,7 +677,7 @@ namespace com.renvonix.repository.server
                 // RepositoryException.
                 String totalSizeString = (String)profile.getValue("TotalSize");
                 long totalSize = (totalSizeString == null) ? 0 : Int64.Parse(totalSizeString);
-                itemThumbnail = new com.renvonix.repository.thumbnail.ItemThumbnail(((RepositoryReference)rvr).getItemReference(), true, null, null, 
+                itemThumbnail = new com.renvonix.repository.ItemThumbnail(((RepositoryReference)rvr).getItemReference(), true, null, null, 
                                                                                   rvr.getVersionNumber(), profile, false, (RepositoryReference)rvr, totalSize, totalSize);
 
                 // Make sure there's not an error coming from using the wrong x_t file extension
@@ -755,7 +755,7 @@ namespace com.renvonix.repository.server
                 com.fenvovio.jgl.Pair workspaceRvrPair = getItemCurrentWorkspace(userContext, currRepoVersionReference, forUpdate, false);
                 if (workspaceRvrPair != null)
                 {
-                    com.renvonix.repository.thumbnail.ItemThumbnail thumbnail = (com.renvonix.repository.thumbnail.ItemThumbnail)workspaceRvrPair.first;
+                    com.renvonix.repository.ItemThumbnail thumbnail = (com.renvonix.repository.ItemThumbnail)workspaceRvrPair.first;
                     // Each map entry pairs the workspace with the version that is actually on
                     // disk, which may differ from the version the caller asked for.
                     RepositoryVersionReference rvr = new RepositoryVersionReference(thumbnail.getRepositoryReference(), thumbnail.getCurrentVersionID());
@@ -861,7 +861,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail[] lockItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference[] repoReferences, bool reportConflict)
         {
-            com.renvonix.repository.thumbnail.ItemThumbnail[] returnThumbnails = null;
+            com.renvonix.repository.ItemThumbnail[] returnThumbnails = null;
             com.fenvovio.jgl.Sequence itemsLocked = new com.fenvovio.jgl.Array();
             com.fenvovio.jgl.Sequence itemsNotLocked = new com.fenvovio.jgl.Array();
 
@@ -926,7 +926,7 @@ namespace com.renvonix.repository.server
             if (!itemsLocked.isEmpty())
             {
                 int size = itemsLocked.size();
-                returnThumbnails = new com.renvonix.repository.thumbnail.ItemThumbnail[size];
+                returnThumbnails = new com.renvonix.repository.ItemThumbnail[size];
 
                 int index = 0;
                 
@@ -936,7 +936,7 @@ namespace com.renvonix.repository.server
                     RepositoryReference repoRef = (RepositoryReference)enumeration.nextElement();
                     // These thumbnails carry version 1, no profile and zero sizes whatever is on
                     // disk. They mark which items are locked and nothing more.
-                    com.renvonix.repository.thumbnail.ItemThumbnail thumbnail = new com.renvonix.repository.thumbnail.ItemThumbnail(repoRef.getItemReference(), true, null, null, 1, null, false, repoRef, 0, 0);
+                    com.renvonix.repository.ItemThumbnail thumbnail = new com.renvonix.repository.ItemThumbnail(repoRef.getItemReference(), true, null, null, 1, null, false, repoRef, 0, 0);
                     returnThumbnails[index] = thumbnail;
                     index++;
                 }
@@ -950,7 +950,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] move(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, String targetFolderReference, com.renvonix.utils.Guid transactionID, com.renvonix.utils.IBusyBodyItem busyBody)
         {
-            com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
+            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -959,7 +959,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.FolderThumbnail openRepository(com.renvonix.admin.UserContext userContext)
         {
-            com.renvonix.repository.thumbnail.FolderThumbnail returnFolder = null;
+            com.renvonix.repository.FolderThumbnail returnFolder = null;
             return returnFolder;
         }
 
@@ -1092,7 +1092,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.Thumbnail[] restore(com.renvonix.admin.UserContext userContext, com.renvonix.utils.Guid browserID, String[] folderReferences, com.renvonix.repository.RepositoryReference[] itemReferences, com.renvonix.utils.Guid transactionID)
         {
-            com.renvonix.repository.thumbnail.Thumbnail[] returnThumbnail = null;
+            com.renvonix.repository.Thumbnail[] returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -1133,7 +1133,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail setItemProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference reference, com.fenvovio.jgl.Sequence properties)
         {
-            com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
+            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -1142,7 +1142,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail setVersionProperties(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference repoVersionReference, com.fenvovio.jgl.Sequence properties)
         {
-            com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
+            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
             return returnThumbnail;
         }
 
@@ -1177,7 +1177,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         public virtual com.renvonix.repository.ItemThumbnail[] unlockItem(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryReference[] repoReferences, bool reportConflict)
         {
-            com.renvonix.repository.thumbnail.ItemThumbnail[] returnThumbnails = null;
+            com.renvonix.repository.ItemThumbnail[] returnThumbnails = null;
             com.fenvovio.jgl.Sequence itemsUnlocked = new com.fenvovio.jgl.Array();
 
             for (int i = 0; i < repoReferences.Length; i++)
@@ -1214,7 +1214,7 @@ namespace com.renvonix.repository.server
             if (!itemsUnlocked.isEmpty())
             {
                 int size = itemsUnlocked.size();
-                returnThumbnails = new com.renvonix.repository.thumbnail.ItemThumbnail[size];
+                returnThumbnails = new com.renvonix.repository.ItemThumbnail[size];
 
                 int index = 0;
                 
@@ -1224,7 +1224,7 @@ namespace com.renvonix.repository.server
                     RepositoryReference repoRef = (RepositoryReference)enumeration.nextElement();
                     // These placeholder thumbnails have version 1, no profile and zero sizes, the
                     // same as in lockItem.
-                    com.renvonix.repository.thumbnail.ItemThumbnail thumbnail = new com.renvonix.repository.thumbnail.ItemThumbnail(repoRef.getItemReference(), true, null, null, 1, null, false, repoRef, 0, 0);
+                    com.renvonix.repository.ItemThumbnail thumbnail = new com.renvonix.repository.ItemThumbnail(repoRef.getItemReference(), true, null, null, 1, null, false, repoRef, 0, 0);
                     returnThumbnails[index] = thumbnail;
                     index++;
                 }
@@ -1243,7 +1243,7 @@ namespace com.renvonix.repository.server
             object metaObject = null;
             bool wasPreviouslyLocked = false;
 
-            com.renvonix.repository.thumbnail.ItemThumbnail returnThumbnail = null;
+            com.renvonix.repository.ItemThumbnail returnThumbnail = null;
             
             try
             {
@@ -1469,7 +1469,7 @@ namespace com.renvonix.repository.server
         public virtual com.renvonix.repository.ItemThumbnail createItemLocal(com.renvonix.admin.UserContext userContext, com.renvonix.repository.RepositoryVersionReference rvr, com.renvonix.utils.SerializedWorkspace workspace, String comment, System.Object metaDataProperties)
         {
             FileRepository repo = this;
-            com.renvonix.repository.thumbnail.ItemThumbnail itemThumbnail = null;
+            com.renvonix.repository.ItemThumbnail itemThumbnail = null;
             try
             {
                 com.renvonix.utils.Profile profile = workspace.getProperties();
@@ -1596,7 +1596,7 @@ namespace com.renvonix.repository.server
                     }
                 }
 
-                itemThumbnail = new com.renvonix.repository.thumbnail.ItemThumbnail(rvr.getItemReference(), true, null, null, rvr.getVersionNumber(), holder, false, rvr, totalSize, totalSize);
+                itemThumbnail = new com.renvonix.repository.ItemThumbnail(rvr.getItemReference(), true, null, null, rvr.getVersionNumber(), holder, false, rvr, totalSize, totalSize);
             }
             catch (Exception e)
             {
@@ -1822,7 +1822,7 @@ namespace com.renvonix.repository.server
             "com/renvonix/repository/RepositoryException;")]
         private com.renvonix.repository.FolderThumbnail createFolderThumbnail(RepositoryReference inputReference)
         {
-            com.renvonix.repository.thumbnail.FolderThumbnail newFolder = new com.renvonix.repository.thumbnail.FolderThumbnail(inputReference.ToString(), true);
+            com.renvonix.repository.FolderThumbnail newFolder = new com.renvonix.repository.FolderThumbnail(inputReference.ToString(), true);
             return newFolder;
         }
 
@@ -1879,7 +1879,7 @@ namespace com.renvonix.repository.server
                         transferSize = Int64.Parse(valueObject.ToString());
                     }
 
-                    com.renvonix.repository.thumbnail.ItemThumbnail itemThumbnail = new com.renvonix.repository.thumbnail.ItemThumbnail(rvr.getItemReference(), true, lockUser, lockDate,
+                    com.renvonix.repository.ItemThumbnail itemThumbnail = new com.renvonix.repository.ItemThumbnail(rvr.getItemReference(), true, lockUser, lockDate,
                                                                                                                                     rvr.getVersionNumber(), sourcePropFile, hasNote, rvr, totalSize, transferSize);
                     return itemThumbnail;
                 }
@@ -2014,7 +2014,7 @@ namespace com.renvonix.repository.server
                 // The folder tree is built breadth-first, but only the requested folder goes on
                 // the queue. Subfolders are listed yet never expanded, even though they are marked
                 // as loaded.
-                com.renvonix.repository.thumbnail.FolderThumbnail topOfList = new com.renvonix.repository.thumbnail.FolderThumbnail(folderReference, true);
+                com.renvonix.repository.FolderThumbnail topOfList = new com.renvonix.repository.FolderThumbnail(folderReference, true);
 
                 topOfList.setHaveSubfoldersBeenLoaded(true);
                 topOfList.setHaveItemsBeenLoaded(true);
@@ -2030,7 +2030,7 @@ namespace com.renvonix.repository.server
                     com.fenvovio.jgl.Pair currPair = (com.fenvovio.jgl.Pair)searchQueue.pop();
                     String currentPath = (String)currPair.first;
                     currentPath = currentPath.Replace('/', '\\');
-                    com.renvonix.repository.thumbnail.FolderThumbnail currentList = (com.renvonix.repository.thumbnail.FolderThumbnail)currPair.second;
+                    com.renvonix.repository.FolderThumbnail currentList = (com.renvonix.repository.FolderThumbnail)currPair.second;
 
                     // If any queued folder is missing, the whole result is null rather than a
                     // partial tree.
@@ -2067,7 +2067,7 @@ namespace com.renvonix.repository.server
 
                             RepositoryReference entryReference = RepositoryReference.createReferenceFromFilePath(absolutePath);
 
-                            com.renvonix.repository.thumbnail.FolderThumbnail folderThumbnail = repo.createFolderThumbnail(entryReference);
+                            com.renvonix.repository.FolderThumbnail folderThumbnail = repo.createFolderThumbnail(entryReference);
                             if (folderThumbnail != null)
                             {
                                 folderThumbnail.setHaveItemsBeenLoaded(true);
@@ -2100,7 +2100,7 @@ namespace com.renvonix.repository.server
                             {
                                 // Files that have a known extension but unreadable metadata give
                                 // null and are left out of the listing.
-                                com.renvonix.repository.thumbnail.ItemThumbnail tempThumbnail = repo.createItemThumbnail(absolutePath);
+                                com.renvonix.repository.ItemThumbnail tempThumbnail = repo.createItemThumbnail(absolutePath);
                                 if (tempThumbnail != null)
                                 {
                                     currentList.addItem(tempThumbnail);

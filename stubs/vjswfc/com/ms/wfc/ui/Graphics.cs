@@ -222,6 +222,12 @@ namespace com.ms.wfc.ui
 		/// TARGET leaves the target as it is.</summary>
 		public virtual void drawImage(Image image, Point p, RasterOp rop)
 		{
+			System.Drawing.PointF[] corner = { new System.Drawing.PointF(p.x, p.y) };
+			using (System.Drawing.Drawing2D.Matrix transform = value.Transform)
+			{
+				transform.TransformPoints(corner);
+			}
+			Metafile.recordDrawing(value, new System.Drawing.RectangleF(corner[0].X, corner[0].Y, image.toSystem().Width, image.toSystem().Height));
 			if (rop == RasterOp.TARGET)
 			{
 				return;

@@ -16,7 +16,32 @@ namespace com.ms.wfc.ui
 
 		private System.Drawing.Graphics graphics;
 
-		public Metafile() : this(new Rectangle(0, 0, (int)(640 * HimetricPerPixel), (int)(480 * HimetricPerPixel))) { }
+		/// <summary>A picture without a given frame: as in WFC, its size is that of what is drawn into it (text through
+		/// Windows.ExtTextOut and images), once something is.</summary>
+		public Metafile() : this(new Rectangle(0, 0, (int)(640 * HimetricPerPixel), (int)(480 * HimetricPerPixel)))
+		{
+			sizedByDrawing = true;
+		}
+
+		private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<System.Drawing.Graphics, Metafile> drawnInto = new System.Runtime.CompilerServices.ConditionalWeakTable<System.Drawing.Graphics, Metafile>();
+
+		private readonly bool sizedByDrawing;
+
+		private System.Drawing.RectangleF drawn = System.Drawing.RectangleF.Empty;
+
+		private bool hasDrawn;
+
+		/// <summary>Notes that the rectangle (in pixels of the surface) was drawn on <paramref name="graphics"/>; a metafile
+		/// drawn into through it takes the rectangle into its size.</summary>
+		public static void recordDrawing(System.Drawing.Graphics graphics, System.Drawing.RectangleF pixels)
+		{
+			Metafile metafile;
+			if (drawnInto.TryGetValue(graphics, out metafile))
+			{
+				metafile.drawn = metafile.hasDrawn ? System.Drawing.RectangleF.Union(metafile.drawn, pixels) : pixels;
+				metafile.hasDrawn = true;
+			}
+		}
 
 		public Metafile(Rectangle frame)
 		{
@@ -43,12 +68,20 @@ namespace com.ms.wfc.ui
 			if (graphics == null)
 			{
 				graphics = System.Drawing.Graphics.FromImage(bitmap);
+				drawnInto.Add(graphics, this);
 			}
 			return new Graphics(graphics);
 		}
 
-		/// <summary>The frame size in HIMETRIC units.</summary>
-		public override Point getSize() => new Point((int)(bitmap.Width * HimetricPerPixel), (int)(bitmap.Height * HimetricPerPixel));
+		/// <summary>The frame size in HIMETRIC units: for a metafile without a given frame, the size of what was drawn.</summary>
+		public override Point getSize()
+		{
+			if (sizedByDrawing && hasDrawn)
+			{
+				return new Point((int)System.Math.Ceiling(drawn.Width * HimetricPerPixel), (int)System.Math.Ceiling(drawn.Height * HimetricPerPixel));
+			}
+			return new Point((int)(bitmap.Width * HimetricPerPixel), (int)(bitmap.Height * HimetricPerPixel));
+		}
 
 		public virtual Point getRenderedSize() => new Point(bitmap.Width, bitmap.Height);
 

@@ -374,6 +374,7 @@ namespace com.ms.wfc.win32
 			{
 				return true;
 			}
+			global::com.ms.wfc.ui.Metafile.recordDrawing(s, new System.Drawing.RectangleF(anchor[0].X + (left - x) * scaleX, anchor[0].Y + top * scaleY, width * scaleX, metrics.height * scaleY));
 			System.Drawing.Drawing2D.GraphicsState state = s.Save();
 			try
 			{
