@@ -18,14 +18,20 @@ namespace com.fenvovio.jgl.serialization
 			singleton = new SerializationContext(manager);
 		}
 
-		/// <summary>The context set by initializeClass.</summary>
+		/// <summary>The context set by initializeClass; a program that set none (a tool run on its own)
+		/// gets one without surrogates.</summary>
 		public static SerializationContext getSingleton()
 		{
 			if (singleton == null)
 			{
-				throw new java.lang.IllegalStateException("SerializationContext.initializeClass has not been called");
+				initializeClass(new NoSurrogates());
 			}
 			return singleton;
+		}
+
+		private sealed class NoSurrogates : ISerializationSurrogateManager
+		{
+			public System.Runtime.Serialization.SurrogateSelector getSurrogateSelector() => null;
 		}
 
 		public ISerializationSurrogateManager getSerializationSurrogateManager() => manager;
