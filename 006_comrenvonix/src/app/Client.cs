@@ -98,6 +98,19 @@ namespace com.renvonix.app
 			// the callers in startForService catch this and keep the default.
 			return (intValue == 0)?false:true;
 		}
+		// A client password may come in the encrypted form that PasswordHelper writes (as the
+		// service's registry value does) or in plain text: the encrypted one is decrypted.
+		private static System.String processPassword(System.String password)
+		{
+			try
+			{
+				return PasswordHelper.decryptPassword(password);
+			}
+			catch (System.Exception)
+			{
+				return password;
+			}
+		}
 	    private static System.String getRegistryStringValue(System.String name)
 		{
 			RegistryKey renvonixKey = ApplicationContext.getRenvonixRegistryKeyFromLocalMachine(true);

@@ -8,53 +8,24 @@ using System.Runtime.CompilerServices;
 using com.renvonix.net;
 
 
-/// <summary>
-/// The status values are exposed as getter-only properties. JavaName keeps their Java-side names as
-/// get_UNKNOWN and so on.
-/// </summary>
 [JavaInterfaces("1;com/renvonix/net/IRemote;")]
 [JavaInterface()]
 public interface IReferenceFigureUV : IRemote
 {
-	int UNKNOWN {
-		[JavaName("get_UNKNOWN")]
-		get;
-		}
+	public const int UNKNOWN = -1;
 
-	int FULLY_DEFINED {
-		[JavaName("get_FULLY_DEFINED")]
-		get;
-		}
+	public const int FULLY_DEFINED = 0;
 
-	int MAGNITUDE_DEFINED {
-		[JavaName("get_MAGNITUDE_DEFINED")]
-		get;
-		}
+	public const int MAGNITUDE_DEFINED = 1;
 
-	int MAGNITUDE_UNDEFINED {
-		[JavaName("get_MAGNITUDE_UNDEFINED")]
-		get;
-		}
+	public const int MAGNITUDE_UNDEFINED = 2;
 
-	int MAJOR_RADIUS_UNDEFINED {
-		[JavaName("get_MAJOR_RADIUS_UNDEFINED")]
-		get;
-		}
+	public const int MAJOR_RADIUS_UNDEFINED = 3;
 
-	int MINOR_RADIUS_UNDEFINED {
-		[JavaName("get_MINOR_RADIUS_UNDEFINED")]
-		get;
-		}
+	public const int MINOR_RADIUS_UNDEFINED = 4;
 
-	int UNDER_DEFINED {
-		[JavaName("get_UNDER_DEFINED")]
-		get;
-		}
+	public const int UNDER_DEFINED = 5;
 
-	/// <summary>
-	/// DOF status and general status are read separately. Compare each against the property values
-	/// above, not against literals.
-	/// </summary>
 	int getDOFStatus();
 
 	int getStatus();

@@ -14,6 +14,9 @@ namespace com.renvonix.design
 		
 		bool hasDependencies();
 		
+		/// <summary>Whether the user may delete this geometry now.</summary>
+		bool canDelete();
+		
 		bool isEditable();
 		
 		com.renvonix.design.IDesignReferenceGeometry getDesignReferenceGeometry();

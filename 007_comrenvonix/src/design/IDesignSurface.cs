@@ -22,6 +22,8 @@ namespace com.renvonix.design
 
 	 // Whether this surface has dependencies.
 	 bool hasDependencies();
+	 // Whether the user may delete this surface now
+	 bool canDelete();
 	 // Whether this surface can be edited
 	 bool isEditable();
 

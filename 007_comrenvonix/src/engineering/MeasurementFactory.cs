@@ -22,6 +22,10 @@ namespace com.renvonix.engineering
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/IRenvonixUnitsConstants;")]
 	public sealed class MeasurementFactory : IRenvonixUnitsConstants
 	{
+		/// <summary>Segment types of a format, as setCurrentFormat and setSegmentType take them.</summary>
+		public const int DECIMAL_FORMAT = SegmentType.DECIMAL_SEGMENT;
+		public const int FRACTION_FORMAT = SegmentType.FRACTIONAL_SEGMENT;
+
 		private string unitString;
 
 		private DelimiterSet delimiters;

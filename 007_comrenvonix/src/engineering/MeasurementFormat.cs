@@ -14,6 +14,10 @@ namespace com.renvonix.engineering
 		[JavaFlags(24)]
 		public const long serialVersionUID = 2079011663637192388L;
 
+		/// <summary>Trailing zero statuses: always pad, or pad none (the UnitOptions codes).</summary>
+		public const int TRAILING_ZEROS = UnitOptions.SHOW;
+		public const int BLANKED_TRAILING_ZEROS = UnitOptions.SUPPRESS;
+
 		private static DelimiterSet converter = null;
 
 		private com.fenvovio.jgl.Sequence segmentFormats = null;

@@ -78,6 +78,12 @@ namespace com.renvonix.engineering
 			return result;
 		}
 
+		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
+		public virtual Object clone()
+		{
+			return MemberwiseClone();
+		}
+
 		/// <summary>
 		/// Each pattern shape's figure is moved by the pattern point before it is added, so the
 		/// shapes are kept in pattern-local coordinates.

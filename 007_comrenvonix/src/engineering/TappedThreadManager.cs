@@ -30,6 +30,21 @@ namespace com.renvonix.engineering
         /// The thread table is read when the manager is constructed, so every new manager reloads
         /// the file.
         /// </summary>
+        private static TappedThreadManager instance;
+
+        /// <summary>The manager shared by all callers, made (and its thread table read) on first use.</summary>
+        public static TappedThreadManager getInstance()
+        {
+            lock (typeof(TappedThreadManager))
+            {
+                if (instance == null)
+                {
+                    instance = new TappedThreadManager();
+                }
+                return instance;
+            }
+        }
+
         public TappedThreadManager()
         {
             TappedThreadManager t = this;

@@ -60,6 +60,11 @@ namespace com.renvonix.engineering{
 		//identify whether current output is shown in METRIC or ENGLISH MODE
 		public const int METRIC_MODE = 0;
 		public const int ENGLISH_MODE = 1;
+		/// <summary>The output modes under the names of their units.</summary>
+		public static class Unit
+		{
+			public const int MM = METRIC_MODE;
+		}
 		//possible distance units
 		public const int MILLIMETERS = 0;
 		public const int CENTIMETERS = 1;

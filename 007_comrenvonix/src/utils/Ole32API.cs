@@ -20,5 +20,15 @@ namespace com.renvonix.utils
 
 		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
 		public static extern int StgIsStorageFile(string pwcsName);
+
+		[DllImport("ole32.dll", EntryPoint = "CoCreateInstance", PreserveSig = false)]
+		[return: MarshalAs(UnmanagedType.IUnknown)]
+		private static extern object CoCreateInstance(ref Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter, CLSCTX dwClsContext, ref Guid riid);
+
+		/// <summary>Creates an instance of the COM class clsid, asking it for the interface iid.</summary>
+		public static object CoCreateInstance(Guid clsid, object outer, CLSCTX context, Guid iid)
+		{
+			return CoCreateInstance(ref clsid, outer, context, ref iid);
+		}
 	}
 }

@@ -11,6 +11,7 @@ namespace com.renvonix.geometry
     public static readonly AngleUV HALF_PI = new AngleUV(Math.PI / 2.0);
     public static readonly AngleUV QUARTER_PI = new AngleUV(Math.PI / 4.0);
     public static readonly AngleUV TWO_PI = new AngleUV(2.0 * Math.PI);
+    public static readonly AngleUV DEG0 = ZERO;
     public static readonly AngleUV QUADRANT_I = ZERO;
     public static readonly AngleUV QUADRANT_II = HALF_PI;
     public static readonly AngleUV QUADRANT_III = PI;
@@ -32,6 +33,18 @@ namespace com.renvonix.geometry
     private AngleUV(double radians)
     {
       this.radians = normalizeRadians(radians);
+    }
+    
+    /// <summary>The direction of the vector (x, y).</summary>
+    public AngleUV(double x, double y) : this(x, y, true)
+    {
+    }
+    
+    /// <summary>The direction of the vector (x, y), folded by normalizeRadians when normalize.</summary>
+    public AngleUV(double x, double y, bool normalize)
+    {
+      double direction = Math.Atan2(y, x);
+      this.radians = normalize ? normalizeRadians(direction) : direction;
     }
     
     public AngleUV add(AngleUV that)

@@ -93,9 +93,7 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
-        /// This point as the view's clippers show it: with no clippers it stands as it is;
-        /// otherwise it is moved by the offset of the first clipper that keeps it (inside an
-        /// inclusive clipper or outside an exclusive one), and null when every clipper cuts it away.
+        /// This point as the view's clippers show it (null when they cut it away).
         /// </summary>
         public PointUV getClippedPoint(com.fenvovio.jgl.Sequence clipperSet)
         {
@@ -103,16 +101,37 @@ namespace com.renvonix.geometry
             {
                 return this;
             }
+            // As FigureUV.clipByFigureSet: the first non-exclusive clipper holding the point moves it
+            // by its offset (with none, the point stands), then every exclusive clipper must hold it.
+            PointUV clipped = null;
+            bool anyInclusive = false;
             java.util.Enumeration clippers = clipperSet.elements();
             while (clippers.hasMoreElements())
             {
                 com.renvonix.utils.ViewClipper clipper = (com.renvonix.utils.ViewClipper)clippers.nextElement();
-                if (clipper.getClippingFigure().isPointInFigure(this) != clipper.isExclusive())
+                if (!clipper.isExclusive())
                 {
-                    return clipper.getOffsetTransform().transform(this);
+                    anyInclusive = true;
+                    if (clipped == null && clipper.getClippingFigure().isPointInFigure(this))
+                    {
+                        clipped = clipper.getOffsetTransform().transform(this);
+                    }
                 }
             }
-            return null;
+            if (!anyInclusive)
+            {
+                clipped = this;
+            }
+            clippers = clipperSet.elements();
+            while (clipped != null && clippers.hasMoreElements())
+            {
+                com.renvonix.utils.ViewClipper clipper = (com.renvonix.utils.ViewClipper)clippers.nextElement();
+                if (clipper.isExclusive() && !clipper.getClippingFigure().isPointInFigure(clipped))
+                {
+                    clipped = null;
+                }
+            }
+            return clipped;
         }
 
         /// <summary>
@@ -187,6 +206,41 @@ namespace com.renvonix.geometry
             PointUV end = line.getEnd();
             double length = start.distance(end);
             return Math.Abs(start.distance(this) + distance(end) - length) <= VectorUV.UV_EPSILON * Math.Max(1, length);
+        }
+
+        public double getU()
+        {
+            return u;
+        }
+
+        public double getV()
+        {
+            return v;
+        }
+
+        /// <summary>
+        /// True when the angle of this point about the arc's center lies within the arc.
+        /// </summary>
+        public bool isWithinArc(FigureUV arc)
+        {
+            PointUV center = (arc is CircularArcUV) ? ((CircularArcUV)arc).getCenter() : (arc is EllipticalArcUV) ? ((EllipticalArcUV)arc).getCenter() : null;
+            return center != null && center.findAngle(this).isWithinArc(arc);
+        }
+
+        /// <summary>
+        /// True when this point projects onto the line's axis before its start point.
+        /// </summary>
+        public bool isOutsideOfStart(LineUV line)
+        {
+            return subtract(line.getStart()).dotProduct(line.getEnd().subtract(line.getStart())) < 0;
+        }
+
+        /// <summary>
+        /// True when this point projects onto the line's axis beyond its end point.
+        /// </summary>
+        public bool isOutsideOfEnd(LineUV line)
+        {
+            return subtract(line.getEnd()).dotProduct(line.getStart().subtract(line.getEnd())) < 0;
         }
 
         public PointUV midPoint(PointUV that)

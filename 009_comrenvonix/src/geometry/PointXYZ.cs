@@ -121,6 +121,11 @@ namespace com.renvonix.geometry
             return new PointXYZ(x + vector.x, y + vector.y, z + vector.z);
         }
 
+        public PointXYZ divide(double divisor)
+        {
+            return new PointXYZ(x / divisor, y / divisor, z / divisor);
+        }
+
         public PointXYZ scale(double scaleFactor)
         {
             return new PointXYZ(x * scaleFactor, y * scaleFactor, z * scaleFactor);

@@ -118,6 +118,12 @@ namespace com.renvonix.geometry {
             return result;
         }
 
+        public double getU() {
+            return u;
+        }
+        public double getV() {
+            return v;
+        }
         public double getLength() {
             double result = java.lang.Math.sqrt(getLengthSquared());
             return result;

@@ -36,6 +36,13 @@ namespace com.renvonix.utils
 			return null;
 		}
 
+		/// <summary>Adds a Pair of key (first) and value (second), as add(key, value).</summary>
+		public virtual object add(object pair)
+		{
+			Pair entry = (Pair) pair;
+			return add(entry.first, entry.second);
+		}
+
 		public virtual void clear()
 		{
 			entries.clear();

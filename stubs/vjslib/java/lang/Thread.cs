@@ -95,7 +95,7 @@ namespace java.lang
 					}
 				});
 				thread.Name = name;
-				thread.IsBackground = daemon;
+				thread.IsBackground = daemon || global::com.ms.lang.SystemX.isExitingAfterMainThread();
 				thread.Priority = toDotNet(priority);
 			}
 			thread.Start();

@@ -9,5 +9,19 @@ namespace com.ms.lang
 			System.GC.Collect();
 			System.GC.WaitForPendingFinalizers();
 		}
-	}
+	
+		private static bool exitAfterMainThread;
+
+		/// <summary>When set, the process ends as the main thread returns: every thread started later runs as a background thread.</summary>
+		public static void exitProcessAfterMainThreadReturns(bool exit)
+		{
+			exitAfterMainThread = exit;
+		}
+
+		/// <summary>Whether threads are to be background threads (see exitProcessAfterMainThreadReturns).</summary>
+		public static bool isExitingAfterMainThread()
+		{
+			return exitAfterMainThread;
+		}
+}
 }

@@ -685,5 +685,46 @@ namespace com.ms.win32
 		{
 			return System.Threading.Thread.CurrentThread.ManagedThreadId;
 		}
-	}
+	
+		private static readonly System.Collections.Generic.List<PHANDLER_ROUTINE> consoleHandlers = new System.Collections.Generic.List<PHANDLER_ROUTINE>();
+
+		/// <summary>Adds or removes a console control handler; Ctrl+C (type 0) and the process ending (type 2) reach the handlers, last added first.</summary>
+		public static bool SetConsoleCtrlHandler(PHANDLER_ROUTINE handler, bool add)
+		{
+			lock (consoleHandlers)
+			{
+				if (consoleHandlers.Count == 0)
+				{
+					System.Console.CancelKeyPress += (sender, e) => e.Cancel = callConsoleHandlers(0);
+					System.AppDomain.CurrentDomain.ProcessExit += (sender, e) => callConsoleHandlers(2);
+				}
+				if (add)
+				{
+					consoleHandlers.Add(handler);
+				}
+				else
+				{
+					consoleHandlers.Remove(handler);
+				}
+			}
+			return true;
+		}
+
+		private static bool callConsoleHandlers(int ctrlType)
+		{
+			PHANDLER_ROUTINE[] handlers;
+			lock (consoleHandlers)
+			{
+				handlers = consoleHandlers.ToArray();
+			}
+			for (int i = handlers.Length - 1; i >= 0; i--)
+			{
+				if (handlers[i].phandler_routine(ctrlType))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+}
 }

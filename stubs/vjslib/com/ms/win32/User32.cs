@@ -166,5 +166,45 @@ namespace com.ms.win32
 			point.y = p.Y;
 			return true;
 		}
-	}
+	
+		private static readonly System.Collections.Generic.Dictionary<string, int> registeredMessages = new System.Collections.Generic.Dictionary<string, int>(System.StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>A message id unique to <paramref name="name"/> (0xC000 upwards); the same name gives the same id.</summary>
+		public static int RegisterWindowMessage(string name)
+		{
+			lock (registeredMessages)
+			{
+				int id;
+				if (!registeredMessages.TryGetValue(name, out id))
+				{
+					registeredMessages[name] = id = 0xC000 + registeredMessages.Count;
+				}
+				return id;
+			}
+		}
+
+		/// <summary>Activates the window; returns the handle of the window that was active before (0 when none is known).</summary>
+		public static int SetActiveWindow(int hwnd)
+		{
+			System.Windows.Forms.Form before = System.Windows.Forms.Form.ActiveForm;
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			System.Windows.Forms.Form form = control as System.Windows.Forms.Form ?? control?.FindForm();
+			form?.Activate();
+			return before == null ? 0 : handleOf(before);
+		}
+
+		/// <summary>Plays the system sound of the beep type (0x10 hand, 0x20 question, 0x30 exclamation, 0x40 asterisk).</summary>
+		public static bool MessageBeep(int type)
+		{
+			switch (type)
+			{
+				case 0x10: System.Media.SystemSounds.Hand.Play(); break;
+				case 0x20: System.Media.SystemSounds.Question.Play(); break;
+				case 0x30: System.Media.SystemSounds.Exclamation.Play(); break;
+				case 0x40: System.Media.SystemSounds.Asterisk.Play(); break;
+				default: System.Media.SystemSounds.Beep.Play(); break;
+			}
+			return true;
+		}
+}
 }

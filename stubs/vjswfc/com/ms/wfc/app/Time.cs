@@ -113,5 +113,7 @@ namespace com.ms.wfc.app
 			time.wMilliseconds = (short)value.Millisecond;
 			return time;
 		}
+
+		public virtual Time addMinutes(long minutes) => new Time(value.AddMinutes(minutes));
 }
 }

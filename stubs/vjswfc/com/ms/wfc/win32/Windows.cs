@@ -414,5 +414,44 @@ namespace com.ms.wfc.win32
 			}
 			return true;
 		}
-	}
+	
+		/// <summary>Moves, sizes and orders a window; flag 1 keeps the size, 2 the position, 4 the z-order, 0x80 hides, 0x40 shows. An after-handle of -1 (top-most) or 0 (top) brings it to the front, 1 (bottom) sends it back.</summary>
+		public static bool SetWindowPos(int hwnd, int hwndInsertAfter, int x, int y, int cx, int cy, int flags)
+		{
+			global::com.ms.wfc.ui.Control owner = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			System.Windows.Forms.Control control = owner?.getPeer();
+			if (control == null)
+			{
+				return false;
+			}
+			if ((flags & 2) == 0)
+			{
+				control.Location = new System.Drawing.Point(x, y);
+			}
+			if ((flags & 1) == 0)
+			{
+				control.Size = new System.Drawing.Size(cx, cy);
+			}
+			if ((flags & 4) == 0)
+			{
+				if (hwndInsertAfter == 1)
+				{
+					control.SendToBack();
+				}
+				else if (hwndInsertAfter == 0 || hwndInsertAfter == -1)
+				{
+					control.BringToFront();
+				}
+			}
+			if ((flags & 0x80) != 0)
+			{
+				control.Visible = false;
+			}
+			else if ((flags & 0x40) != 0)
+			{
+				control.Visible = true;
+			}
+			return true;
+		}
+}
 }
