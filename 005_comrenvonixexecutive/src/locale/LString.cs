@@ -12,11 +12,10 @@ namespace com.renvonix.executive.locale
 		private const long serialVersionUID = 1L;
 		
 		/// <summary>
-		/// Shared empty-argument value passed wherever no arguments are given; it is not assigned
-		/// in this file.
+		/// Shared empty-argument value passed wherever no arguments are given.
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(24)]
-		public static readonly System.Object[] NULL_ARGUMENTS;
+		public static readonly System.Object[] NULL_ARGUMENTS = new System.Object[0];
 		//--------------------------------------------------------------------------------------------------------
 		
 		public LString(System.String resourceID):base(resourceID)

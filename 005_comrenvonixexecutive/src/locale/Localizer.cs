@@ -30,8 +30,8 @@ namespace com.renvonix.executive.locale {
         public const string STRING_RESOURCES_BASE_NAME = "ObnoFen";
         public const string IMAGE_RESOURCES_BASE_NAME = "ObnoFenImages";
         public const string DIALOG_RESOURCES_BASE_NAME = "ObnoFenDlg";
-        private static readonly string DEFAULT_STRING_RESOURCES;
-        private static readonly string DEFAULT_IMAGE_RESOURCES;
+        private static readonly string DEFAULT_STRING_RESOURCES = STRING_RESOURCES_BASE_NAME + RESOURCES_EXTENSION;
+        private static readonly string DEFAULT_IMAGE_RESOURCES = IMAGE_RESOURCES_BASE_NAME + RESOURCES_EXTENSION;
         private const string PRODUCT_NAME = "Renvonix Design";
         private const string DEFAULT_HOME_DIRECTORY_PATH = @"c:\Renvonix";
         private const int CSIDL_COMMON_APPDATA = 35;

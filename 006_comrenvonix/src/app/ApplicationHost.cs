@@ -983,6 +983,15 @@ namespace com.renvonix.app
             com.renvonix.ui.DialogLocalization.setEditingPossible(showResourceEditor);
         }
 
+        private void checkStartupFileProperty(string startUpFileProperty)
+        {
+            // The file named on the command line opens in the command center, brought to the front.
+            if (startUpFileProperty != null && startUpFileProperty.Length > 0 && this.commandCenter != null)
+            {
+                this.commandCenter.openFiles(new string[] { startUpFileProperty }, true);
+            }
+        }
+
         private void checkStartupWebProperty(string startUpWebProperty)
         {
             // Only applied when a command center exists. The value is URL-decoded, double quotes
@@ -1178,6 +1187,42 @@ namespace com.renvonix.app
             }
 
             return result;
+        }
+
+        private void launchDefaultWorkspace()
+        {
+            // The workspace chosen on the general options page opens empty at startup; with no
+            // stored choice it is the part workspace, and the "none" choice opens nothing.
+            if (this.commandCenter == null)
+            {
+                return;
+            }
+
+            string defaultWorkspace = ClientContext.getSingleton().getUserProfile().getValue("Tutorial Options" + '\\' + "Default Workspace") as string;
+            if (defaultWorkspace == null)
+            {
+                defaultWorkspace = "TUTORIAL_PART_WORKSPACE_OPTION";
+            }
+
+            com.renvonix.utils.IBusyBodyContextObject busyBodyContext = this.commandCenter.getBusyBodyContextObject();
+            switch (defaultWorkspace)
+            {
+                case "TUTORIAL_PART_WORKSPACE_OPTION":
+                    this.commandCenter.launchEmptyPartBrowser(busyBodyContext, null);
+                    break;
+                case "TUTORIAL_SHEET_METAL_WORKSPACE_OPTION":
+                    this.commandCenter.launchEmptySMPartBrowser(busyBodyContext, null);
+                    break;
+                case "TUTORIAL_ASSEMBLY_WORKSPACE_OPTION":
+                    this.commandCenter.launchEmptyAssemblyBrowser(busyBodyContext, null);
+                    break;
+                case "TUTORIAL_DRAWING_WORKSPACE_OPTION":
+                    this.commandCenter.launchEmptyDrawingBrowser(null, busyBodyContext, null);
+                    break;
+                case "TUTORIAL_BOM_WORKSPACE_OPTION":
+                    this.commandCenter.launchBOMEditor(this.commandCenter, ClientContext.getSingleton().getUserContext(), null);
+                    break;
+            }
         }
 
         private void onCommandCenterClosed(object sender, com.ms.wfc.core.Event e)

@@ -653,6 +653,26 @@ namespace com.renvonix.app {
                         && b.getVisible());
         }
         
+        /// <summary>
+        /// Shows the open help browser at the url (null keeps its page); when none is open, one is
+        /// started only if startUpIfNotRunning, at the url or else at the help's start page.
+        /// </summary>
+        public virtual void activateHelpBrowser(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, string url, bool startUpIfNotRunning) {
+            HelpBrowser b = ((HelpBrowser)(com.fenvovio.jgl.algorithms.Finding.detect(this.browsers, new ClientShell.IsHelpBrowser(this))));
+            if ((b != null)) {
+                if ((url != null)) {
+                    b.setURL(url);
+                }
+                this.showBrowser(b);
+            }
+            else if (startUpIfNotRunning) {
+                if ((url == null)) {
+                    url = (com.renvonix.utils.ApplicationContext.getHelpDirectoryPath() + "\\whstart.htm");
+                }
+                HelpBrowser.createThreadedBrowser(this, url, busyBodyContext);
+            }
+        }
+        
         public virtual bool isShowingAccountBrowser() {
             com.renvonix.ui.StandardBrowser b = ((com.renvonix.ui.StandardBrowser)(com.fenvovio.jgl.algorithms.Finding.detect(this.browsers, new ClientShell.IsAccountsBrowser(this))));
             return ((b != null) 
@@ -1054,6 +1074,30 @@ namespace com.renvonix.app {
         public virtual void launchDesignEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool canEdit) {
             this.launchDesignEditor(busyBodyContext, launchContext, version, workspace, canEdit, null);
         }
+
+        public virtual void launchDesignEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool canEdit, com.fenvovio.jgl.UnaryPredicate callback) {
+            ClientShell.OpenDesignWorkspace launcher;
+            try {
+                // Steps as in launchBOMEditor: the first is consumed at once, before the launcher starts.
+                int[] steps = new int[] {
+                        10,
+                        25,
+                        40,
+                        25};
+                com.renvonix.utils.BusyBodyManager.start(busyBodyContext, steps);
+                com.renvonix.utils.BusyBodyManager.consume(busyBodyContext);
+                com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContext, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_183"));
+                launcher = new ClientShell.OpenDesignWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
+                if ((callback != null)) {
+                    launcher.setCallback(callback);
+                }
+                launcher.execute();
+            }
+            catch (System.Exception e) {
+                java.lang.Throwable __exception = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+                com.renvonix.utils.ApplicationContext.report(__exception);
+            }
+        }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual void launchDesignEditorOnExistingSession(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.design.IDesignSession designSession, bool refreshSession, bool canEdit, bool tryToSaveOnExit, com.fenvovio.jgl.UnaryPredicate callback) {
@@ -1226,7 +1270,7 @@ namespace com.renvonix.app {
                         maxBrowsers = ((java.lang.Boolean)(maxBrowsProfSetting)).booleanValue();
                     }
                 }
-                if ((browserToShow.getWindowState() != com.ms.wfc.app.FormWindowState.MINIMIZED)) {
+                if ((browserToShow.getWindowState() != com.ms.wfc.ui.FormWindowState.MINIMIZED)) {
                     bool localMaxBrowsers = false;
                     if ((maxBrowsers 
                                 || ((creationProps != null) 
@@ -1235,7 +1279,7 @@ namespace com.renvonix.app {
                         localMaxBrowsers = true;
                     }
                     if (localMaxBrowsers) {
-                        browserToShow.setWindowState(com.ms.wfc.app.FormWindowState.MAXIMIZED);
+                        browserToShow.setWindowState(com.ms.wfc.ui.FormWindowState.MAXIMIZED);
                     }
                     else {
                         // With the NOSIZE and NOMOVE flags and a z-order handle of 0, this only
@@ -1247,7 +1291,7 @@ namespace com.renvonix.app {
                 else {
                     // A minimized window is only restored here. It is not activated and not
                     // maximized.
-                    browserToShow.setWindowState(com.ms.wfc.app.FormWindowState.NORMAL);
+                    browserToShow.setWindowState(com.ms.wfc.ui.FormWindowState.NORMAL);
                 }
             }
             finally {
@@ -1483,7 +1527,7 @@ namespace com.renvonix.app {
                 }
             }
             evt.effect = ((int)(((this.validClipboardFormatFound) 
-                            ? com.ms.wfc.ui.DragDropEffects.COPY : com.ms.wfc.ui.DragDropEffects.NONE)));
+                            ? com.ms.wfc.ui.DragDropEffect.COPY : com.ms.wfc.ui.DragDropEffect.NONE)));
         }
         
         /// <summary>
@@ -1494,7 +1538,7 @@ namespace com.renvonix.app {
         public override void onDragOver(com.ms.wfc.ui.DragEvent evt) {
             base.onDragOver(evt);
             if (!(this.validClipboardFormatFound)) {
-                evt.effect = ((int)(com.ms.wfc.ui.DragDropEffects.NONE));
+                evt.effect = ((int)(com.ms.wfc.ui.DragDropEffect.NONE));
             }
         }
         
@@ -1736,6 +1780,30 @@ namespace com.renvonix.app {
         
         private void launchDrawingBrowser(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool editMode) {
             this.launchDrawingBrowser(busyBodyContext, launchContext, version, workspace, editMode, null);
+        }
+
+        private void launchDrawingBrowser(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool canEdit, com.fenvovio.jgl.UnaryPredicate callback) {
+            ClientShell.OpenDrawingWorkspace launcher;
+            try {
+                // Steps as in launchBOMEditor: the first is consumed at once, before the launcher starts.
+                int[] steps = new int[] {
+                        10,
+                        25,
+                        40,
+                        25};
+                com.renvonix.utils.BusyBodyManager.start(busyBodyContext, steps);
+                com.renvonix.utils.BusyBodyManager.consume(busyBodyContext);
+                com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContext, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_183"));
+                launcher = new ClientShell.OpenDrawingWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
+                if ((callback != null)) {
+                    launcher.setCallback(callback);
+                }
+                launcher.execute();
+            }
+            catch (System.Exception e) {
+                java.lang.Throwable __exception = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+                com.renvonix.utils.ApplicationContext.report(__exception);
+            }
         }
         
         public virtual bool preloadRepositorySubSession(com.renvonix.repository.RepositoryVersionReference versionReference, com.renvonix.engineering.IEngineeringSession parentSession) {
@@ -2010,7 +2078,7 @@ namespace com.renvonix.app {
         
         [com.ms.vjsharp.cor.InnerAttribute()]
         [com.ms.vjsharp.cor.JavaFlags(50)]
-        private sealed class DisplayMessagesInvoker : com.ms.lang.Delegate {
+        internal sealed class DisplayMessagesInvoker : com.ms.lang.Delegate {
             
             public DisplayMessagesInvoker(object @object, string method) : 
                     base(@object, method, "()V") {
@@ -2209,7 +2277,7 @@ namespace com.renvonix.app {
             /// the exception is posted instead, so the UI thread reports it.
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(17)]
-            public sealed virtual void run() {
+            public void run() {
                 try {
                     this.onRun();
                     this.shell.update(this);
@@ -2436,6 +2504,24 @@ namespace com.renvonix.app {
                 this.shell.initializeBOMProfile();
                 this.context = new com.renvonix.BOM.client.BOMContext();
             }
+            
+            /// <summary>
+            /// Creates the editor on the empty context on the UI thread and shows it, as the other
+            /// new-editor workers do.
+            /// </summary>
+            [com.ms.vjsharp.cor.JavaFlags(4)]
+            public override void onUpdate() {
+                com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory = this.shell.getEditorPluginFactory();
+                this.editor = new com.renvonix.BOM.app.BOMEditor(this.context, true, editorPluginFactory, true, null);
+                this.editor.addOnClosed(this.shell.browserClosedHandler);
+                this.editor.setCommandShell(this.shell);
+                this.shell.addBrowser(this.editor);
+                this.context.noteChanges();
+                this.shell.showBrowser(this.editor);
+                if ((this.callback != null)) {
+                    this.callback.execute(this.editor);
+                }
+            }
         }
         
         [com.ms.vjsharp.cor.InnerAttribute()]
@@ -2636,7 +2722,7 @@ namespace com.renvonix.app {
             
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [com.ms.vjsharp.cor.JavaFlags(4227077)]
-            public override object MemberwiseClone() {
+            public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 object result = base.MemberwiseClone();
                 return result;

@@ -636,6 +636,12 @@ namespace com.renvonix.app
 		private delegate void ImportInvoker(System.String fileName);
 		private delegate void AssemblyImportInvoker(System.String fileName);
 
+		// A tutorial's assembly file opens as a new assembly holding that file.
+		private void importTutorialAssemblyFile(System.String fileName)
+		{
+			launchAssemblyWithFile(getBusyBodyContextObject(), fileName, null);
+		}
+
 		private class BrowserWrapper
 		{
 			private com.renvonix.ui.StandardBrowser browser;

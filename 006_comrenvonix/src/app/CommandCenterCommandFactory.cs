@@ -5,6 +5,7 @@ using com.renvonix.admin.ui;
 using com.renvonix.client;
 using com.renvonix.ui;
 using com.renvonix.utils;
+using RenvonixCommunityPage = com.renvonix.home.app.RenvonixCommunityPage;
 
 namespace com.renvonix.app
 {
@@ -120,6 +121,17 @@ namespace com.renvonix.app
 			{
 				this.browser = browser;
 			}
+
+			public override void execute()
+			{
+				browser.getRenvonixCommunityPage().back();
+			}
+
+			public override bool isAvailable()
+			{
+				RenvonixCommunityPage page = browser.getRenvonixCommunityPage();
+				return page != null && page.isBackAvailable();
+			}
 		}
 
 		public class CommunityForwardCommand : MenuCommand
@@ -130,6 +142,17 @@ namespace com.renvonix.app
 			{
 				this.browser = browser;
 			}
+
+			public override void execute()
+			{
+				browser.getRenvonixCommunityPage().forward();
+			}
+
+			public override bool isAvailable()
+			{
+				RenvonixCommunityPage page = browser.getRenvonixCommunityPage();
+				return page != null && page.isForwardAvailable();
+			}
 		}
 
 		public class CommunityHomeCommand : MenuCommand
@@ -139,6 +162,17 @@ namespace com.renvonix.app
 			public CommunityHomeCommand(CommandCenter browser)
 			{
 				this.browser = browser;
+			}
+
+			public override void execute()
+			{
+				browser.getRenvonixCommunityPage().home();
+			}
+
+			public override bool isAvailable()
+			{
+				RenvonixCommunityPage page = browser.getRenvonixCommunityPage();
+				return page != null && page.isHomeAvailable();
 			}
 		}
 

@@ -18,6 +18,9 @@ namespace com.renvonix.admin
 		public AdminException(Throwable exception) : base(exception)
 		{
 		}
+		public AdminException(global::System.Exception exception) : this(Throwable.instance(exception))
+		{
+		}
 		/// <summary>
 		/// Returns a shallow copy made by the base clone; no fields are copied by hand here.
 		/// </summary>

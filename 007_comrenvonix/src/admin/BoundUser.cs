@@ -21,6 +21,7 @@ namespace com.renvonix.admin
 	[JavaInterfaces("1;com/renvonix/xml/IXmlSerializable;")]
 	public class BoundUser : User, IXmlSerializable
 	{
+		public const int OBJECT_CLASS_ID = 0;
 		/// <summary>
 		/// Separates user name from server alias in the "name@alias" form that ToString writes and
 		/// the full-name constructor reads.

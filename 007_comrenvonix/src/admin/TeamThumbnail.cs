@@ -3,6 +3,7 @@ namespace com.renvonix.admin
     [System.Serializable]
     public class TeamThumbnail
     {
+        public const int OBJECT_CLASS_ID = 1;
         private string teamName;
 
         public TeamThumbnail(string teamName) {

@@ -14,6 +14,7 @@ namespace com.renvonix.collaboration {
 
 [Serializable()]
 public sealed class CollaborationSessionThumbnail {
+    public const int OBJECT_CLASS_ID = 10;
 
     public const String PROPERTY_IS_CHAT = "IsChat";
 

@@ -198,7 +198,8 @@ namespace com.renvonix.engineering
         //***********************************************************************************
         /// <summary>
         /// The factor to the internal base unit (millimetres, radians or kilograms) from the
-        /// default set of the unit's kind, or -1.0 for an unknown index.
+        /// default set of the unit's kind, or -1.0 for an unknown index. A compound unit (feet and
+        /// inches, degrees and minutes) has the factor of its first part.
         /// </summary>
         public static double getUnitConversionFactor(int internalUnitIndex)
         {
@@ -206,6 +207,8 @@ namespace com.renvonix.engineering
                 : isValidAngleUnits(internalUnitIndex) ? (DelimiterSet)AngleDelimiterSet.DEFAULT_SET
                 : isValidMassUnits(internalUnitIndex) ? (DelimiterSet)MassDelimiterSet.DEFAULT_SET : null;
             Delimiter d = set == null ? null : set.findDelimiter(internalUnitIndex);
+            if (d == null && getUnitString(internalUnitIndex) != null)
+                d = set.findDelimiter(getUnitString(internalUnitIndex));
             return (d == null ? -1.0 : d.getConversionFactor());
         }
 
@@ -399,8 +402,10 @@ java.lang.System.@out.println("conversion factor="+java.lang.Double.toString(((D
             addDelimiter("", 1.0, -1);
             initializeSet(this.defaultUnitString);
 			// The index is looked up from the argument, not the stored field, so an empty argument
-			// gives -1 even when a default is kept.
-			defaultIndex = getInternalUnitIndex(defaultUnitString);
+			// gives -1 even when a default is kept. It is looked up in this set, just filled: the
+			// DEFAULT_SETs that getInternalUnitIndex searches are themselves built through here.
+			Delimiter d = (defaultUnitString == null || StringImpl.equals(defaultUnitString, "")) ? null : findDelimiter(defaultUnitString);
+			defaultIndex = (d == null ? -1 : d.getUnitIndex());
 			addDelimiter(this.defaultUnitString, 1.0, defaultIndex);
         }
 

@@ -22,6 +22,11 @@ namespace com.renvonix.parametrics
     /// </summary>
     public interface IParameter : IRemote
     {
+        const int DISTANCE = IParametricsConstants.TYPE_DISTANCE;
+        const int ANGLE = IParametricsConstants.TYPE_ANGLE;
+        const int INTEGER = IParametricsConstants.TYPE_INTEGER;
+        const int SCALE = IParametricsConstants.TYPE_SCALE;
+
         /* --- Methods List --- */
         /* -- canEdit -- */
         bool canEdit();

@@ -12,6 +12,7 @@ namespace com.renvonix.repository
     [Serializable]
     public class DesignRepositoryThumbnail
     {
+        public const int OBJECT_CLASS_ID = 3;
         private com.renvonix.repository.RepositoryIdentifier identifier;
         private com.renvonix.repository.IRepository repository;
         private com.renvonix.admin.BoundUser owner;

@@ -23,10 +23,10 @@ namespace com.renvonix.utils
 
 		[DllImport("ole32.dll", EntryPoint = "CoCreateInstance", PreserveSig = false)]
 		[return: MarshalAs(UnmanagedType.IUnknown)]
-		private static extern object CoCreateInstance(ref Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter, CLSCTX dwClsContext, ref Guid riid);
+		private static extern object CoCreateInstance(ref System.Guid rclsid, [MarshalAs(UnmanagedType.IUnknown)] object pUnkOuter, CLSCTX dwClsContext, ref System.Guid riid);
 
 		/// <summary>Creates an instance of the COM class clsid, asking it for the interface iid.</summary>
-		public static object CoCreateInstance(Guid clsid, object outer, CLSCTX context, Guid iid)
+		public static object CoCreateInstance(System.Guid clsid, object outer, CLSCTX context, System.Guid iid)
 		{
 			return CoCreateInstance(ref clsid, outer, context, ref iid);
 		}

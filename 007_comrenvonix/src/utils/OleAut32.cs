@@ -14,7 +14,7 @@ namespace com.renvonix.utils
 
 		/// <summary>Registers the object as the active one of its class; returns the cookie.</summary>
 		[DllImport("oleaut32.dll", PreserveSig = false)]
-		public static extern int RegisterActiveObject([MarshalAs(UnmanagedType.IUnknown)] object punk, ref Guid rclsid, int dwFlags);
+		public static extern int RegisterActiveObject([MarshalAs(UnmanagedType.IUnknown)] object punk, ref System.Guid rclsid, int dwFlags);
 
 		[DllImport("oleaut32.dll", EntryPoint = "RevokeActiveObject", PreserveSig = false)]
 		private static extern void RevokeActiveObject(int dwRegister, IntPtr pvReserved);

@@ -93,6 +93,14 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
+        /// The angle about this point from the direction of first to the direction of second.
+        /// </summary>
+        public AngleUV findAngle(PointUV first, PointUV second)
+        {
+            return findAngle(second).subtract(findAngle(first));
+        }
+
+        /// <summary>
         /// This point as the view's clippers show it (null when they cut it away).
         /// </summary>
         public PointUV getClippedPoint(com.fenvovio.jgl.Sequence clipperSet)

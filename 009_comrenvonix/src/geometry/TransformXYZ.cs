@@ -302,6 +302,41 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
+        /// True when the rotation rows are not orthonormal, that is when makeOrthogonal would change
+        /// them.
+        /// </summary>
+        public bool hasErrors()
+        {
+            return !equalsGivenPrecision(makeOrthogonal(), EPSILON);
+        }
+
+        /// <summary>
+        /// One line holding the prefix and the twelve matrix values, each width digits before the
+        /// point and decimals after it, in the columns of getDataStringHeader.
+        /// </summary>
+        public string getDataString(string prefix, int width, int decimals)
+        {
+            string format = "{0," + (width + decimals + 2) + ":F" + decimals + "}";
+            System.Text.StringBuilder line = new System.Text.StringBuilder(prefix);
+            foreach (double value in asDoubles())
+            {
+                line.Append(' ').Append(string.Format(System.Globalization.CultureInfo.InvariantCulture, format, value));
+            }
+            return line.ToString();
+        }
+
+        public static string getDataStringHeader(string prefix, int width, int decimals)
+        {
+            string[] names = { "m00", "m01", "m02", "m10", "m11", "m12", "m20", "m21", "m22", "m30", "m31", "m32" };
+            System.Text.StringBuilder line = new System.Text.StringBuilder(prefix);
+            foreach (string name in names)
+            {
+                line.Append(' ').Append(name.PadLeft(width + decimals + 2));
+            }
+            return line.ToString();
+        }
+
+        /// <summary>
         /// Returns a copy whose rotation rows are made orthonormal (Gram-Schmidt, X row first),
         /// keeping the translation.
         /// </summary>

@@ -66,6 +66,13 @@ namespace com.renvonix.utils {
 			return busyBodyItem;
 		}
 		
+		/// <summary>
+		/// registers the step handler for this container; get finds it until remove is called
+		/// </summary>
+		public static void add( IBusyBodyContextObject  busyBodyContextObject,  BusyBodyItem  busyBodyItem) {
+			BusyBodyManager.busyBodyLookup.put(busyBodyContextObject, busyBodyItem);
+		}
+		
 		public static BusyBodyItem remove( IBusyBodyContextObject  busyBodyContextObject) {
 			BusyBodyItem  busyBodyItem;
 			

@@ -773,6 +773,22 @@ namespace com.renvonix.utils
 			return (color.getRed() << 16) | (color.getGreen() << 8) | color.getBlue();
 		}
 
+		/// <summary>
+		/// The 0x00RRGGBB color as a WFC color; the inverse of convertWFCColorToColorInt.
+		/// </summary>
+		public static com.ms.wfc.ui.Color convertColorIntToWFCColor(int colorInt)
+		{
+			return new com.ms.wfc.ui.Color((colorInt >> 16) & 0xff, (colorInt >> 8) & 0xff, colorInt & 0xff);
+		}
+
+		/// <summary>
+		/// The color's red, green and blue with the alpha byte of opacitySource.
+		/// </summary>
+		public static int setColorIntOpacity(int colorInt, int opacitySource)
+		{
+			return (int)((opacitySource & 0xff000000) | (colorInt & 0x00ffffff));
+		}
+
 		public static ColorScheme getDefaultScheme()
 		{
 			return new ColorScheme(DEFAULT_ARRAY);

@@ -15,6 +15,10 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 	[com.ms.vjsharp.cor.InnerAttribute()]
 	private partial class SplineSolutionHolder
 	{
+		internal readonly DCMCalculatorUV ana;
+		internal readonly com.fenvovio.jgl.Sequence candidates;
+		internal readonly double delta;
+
 		/// <summary>
 		/// outer is only null-checked by calling getClass on it, so a null outer fails here rather
 		/// than on first use.
@@ -34,6 +38,12 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		private partial class Identifier
 		{
+			internal readonly SplineSolutionHolder anb;
+			internal readonly int segment;
+			internal readonly double parameter;
+			internal readonly Interval interval;
+			internal readonly PointUV point;
+
 			/// <summary>
 			/// One candidate intersection: the segment, its parameter, the search interval it was
 			/// found in, and the point.
@@ -95,6 +105,11 @@ public sealed partial class DCMCalculatorUV: CalculatorUV, IVariableSource
 		[com.ms.vjsharp.cor.JavaFlags(0x22)]
 		internal partial class Interval
 		{
+			internal readonly SplineSolutionHolder anc;
+			internal readonly int segment;
+			internal readonly double b0;
+			internal readonly double b1;
+
 			public Interval(SplineSolutionHolder holder, int segment, double b0, double b1)
 			{
 				anc = holder;

@@ -14,6 +14,10 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 	[com.ms.vjsharp.cor.InnerAttribute()]
 	private partial class SplineSolutionHolder
 	{
+		internal readonly DCMCalculatorXYZ ang;
+		internal readonly com.fenvovio.jgl.Sequence candidates;
+		internal readonly double delta;
+
 		/// <summary>
 		/// Null outer fails here, through the getClass call.
 		/// </summary>
@@ -32,6 +36,12 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0x22)]
 		private partial class Identifier
 		{
+			internal readonly SplineSolutionHolder anh;
+			internal readonly int segment;
+			internal readonly double parameter;
+			internal readonly Interval interval;
+			internal readonly PointXYZ point;
+
 			/// <summary>
 			/// One 3D candidate: the segment, its parameter, the interval and the point.
 			/// </summary>
@@ -92,6 +102,11 @@ public sealed partial class DCMCalculatorXYZ: CalculatorXYZ
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		internal partial class Interval
 		{
+			internal readonly SplineSolutionHolder ani;
+			internal readonly int segment;
+			internal readonly double b0;
+			internal readonly double b1;
+
 			public Interval(SplineSolutionHolder holder, int segment, double b0, double b1)
 			{
 				ani = holder;

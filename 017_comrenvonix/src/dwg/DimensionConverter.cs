@@ -71,7 +71,7 @@ namespace com.renvonix.dwg
 			DWGUTILSLib.IDWGPlaceHolder ih = DwgAdapter.getDatabase().getDimensionData((DWGUTILSLib.DWGPlaceHolder) entity.entityID, ref dimType[0], ref x[0], ref y[0]);
 			DwgInsert insert = DwgSpaceFactory.createInsert(entity.ParentSpace.DwgDrawing, ih, entity.ParentSpace);
 			PlaneXYZ viewPlane = entity.ParentSpace.ViewportProjectionPlane;
-			PlaneXYZ OCSplane = entity.EntityHeader.OCSPlane;
+			PlaneXYZ OCSplane = entity.getEntityHeader().OCSPlane;
 			
 			
 			// An exactly zero dot product means the OCS normal is perpendicular to the view
@@ -98,7 +98,7 @@ namespace com.renvonix.dwg
 				PointUV start2d = getProjectedPoint(OCSpoint, ucsTransform, viewPlane).scale(insert.ParentSpace.UnitConversionFactor);
 				
 				EntityHeaderProperties spaceBlockEntityProperties = insert.ParentSpace.BlockInstanceHeaderProperties;
-				EntityHeaderProperties headerProperties = new EntityHeaderProperties(insert.getEntityLayer(entity, entity.EntityHeader).Id, spaceBlockEntityProperties);
+				EntityHeaderProperties headerProperties = new EntityHeaderProperties(insert.getEntityLayer(entity, entity.getEntityHeader()).Id, spaceBlockEntityProperties);
 				// The block is placed by importAsBlockInstance and null is returned on this path
 				// too, so callers get no object back.
 				insert.importAsBlockInstance(headerProperties, start2d, scale, scale, AngleUV.ZERO, TransformUV.IDENTITY_TRANSFORM);
@@ -120,12 +120,12 @@ namespace com.renvonix.dwg
 		public virtual PointUV getTextMidPoint(DimensionUV dimension, PointUV offset, double viewScale)
 		{
 			double unitConversionFactor = DwgConverter.DwgExporter.UnitConversionFactor;
-			DimensionAnnotation annotation = dimension.MeasurementAnnotation;
-			Sequence textObjects = annotation.TextObjects;
+			DimensionAnnotation annotation = dimension.getMeasurementAnnotation();
+			Sequence textObjects = annotation.getTextObjects();
 			// front() takes the first text object only, so the annotation needs at least one.
 			Text text = (Text) textObjects.front();
-			PointUV textAnchor = text.AnchorPoint.scale(viewScale).add(offset);
-			PointUV dimTextShift = ((dimension.TextPoint.scale(viewScale).add(offset)).add((annotation.AnchorPoint.Point.get2DPoint().scale(viewScale))));
+			PointUV textAnchor = text.getAnchorPoint().scale(viewScale).add(offset);
+			PointUV dimTextShift = ((dimension.getTextPoint().scale(viewScale).add(offset)).add((annotation.getAnchorPoint().Point.get2DPoint().scale(viewScale))));
 			
 			
 			PointUV finalTextPoint = (dimTextShift.add(textAnchor));
@@ -135,31 +135,31 @@ namespace com.renvonix.dwg
 		[JavaFlags(4)]
 		public virtual void  exportToleranceInfo(DimensionUV dimension, DWGUTILSLib.IDWGPlaceHolder pDimensionId, double scale)
 		{
-			DimensionAnnotation annotation = dimension.MeasurementAnnotation;
-			Tolerance tol = annotation.PrimaryMeasurement.Tolerance;
+			DimensionAnnotation annotation = dimension.getMeasurementAnnotation();
+			Tolerance tol = annotation.getPrimaryMeasurement().Tolerance;
 			double unitConversionFactor = DwgConverter.DwgExporter.UnitConversionFactor;
 			
 			// Plus-minus, plus-plus and minus-minus annotations all go out as one plus/minus
 			// tolerance flag.
 			bool plusMinusTol = (annotation is PlusMinusToleranceAnnotation || annotation is PlusPlusToleranceAnnotation || annotation is MinusMinusToleranceAnnotation);
 			bool limitTol = (annotation is LimitToleranceAnnotation);
-			double upperTol = tol.ToleranceUpper / unitConversionFactor;
-			double lowerTol = tol.ToleranceLower / unitConversionFactor;
+			double upperTol = tol.getToleranceUpper() / unitConversionFactor;
+			double lowerTol = tol.getToleranceLower() / unitConversionFactor;
 			double fontSize = getDimensionFontSize(dimension);
 			
-			String fontName = ((Text) dimension.MeasurementAnnotation.TextObjects.front()).Bundle.Font.FontName;
-			bool firstDimLineSuppressed = dimension.SuppressFirstDimensionLine;
-			bool secondDimLineSuppressed = dimension.SuppressSecondDimensionLine;
-			bool firstExtLineSuppressed = dimension.SuppressFirstExtensionLine;
-			bool secondExtLineSuppressed = dimension.SuppressSecondExtensionLine;
+			String fontName = ((Text) dimension.getMeasurementAnnotation().TextObjects.front()).Bundle.Font.FontName;
+			bool firstDimLineSuppressed = dimension.getSuppressFirstDimensionLine();
+			bool secondDimLineSuppressed = dimension.getSuppressSecondDimensionLine();
+			bool firstExtLineSuppressed = dimension.getSuppressFirstExtensionLine();
+			bool secondExtLineSuppressed = dimension.getSuppressSecondExtensionLine();
 			bool separateArrows = true;
 			// Text is reset to its home position only for thirty-degree or radial placement.
-			bool resetTextToHome = (dimension.AnnotationPlacement == AnnotationPlacement.THIRTY_DEGREES || dimension.AnnotationPlacement == AnnotationPlacement.RADIAL);
-			int precision = dimension.Format.PrimaryPrecision;
+			bool resetTextToHome = (dimension.getAnnotationPlacement() == AnnotationPlacement.THIRTY_DEGREES || dimension.getAnnotationPlacement() == AnnotationPlacement.RADIAL);
+			int precision = dimension.getFormat().PrimaryPrecision;
 			
-			double extLineOffset = dimension.ExtensionGap * scale / unitConversionFactor;
+			double extLineOffset = dimension.getExtensionGap() * scale / unitConversionFactor;
 			// Worked out but not passed to setDimensionStyle.
-			double arrowSize = dimension.FirstArrowHead.Length * scale / unitConversionFactor;
+			double arrowSize = dimension.getFirstArrowHead().Length * scale / unitConversionFactor;
 			int unused = 0;
 			DwgAdapter.getDatabase().setDimensionStyle((DWGUTILSLib.DWGPlaceHolder) pDimensionId, plusMinusTol, limitTol, lowerTol, upperTol, precision, unused, firstDimLineSuppressed, secondDimLineSuppressed, firstExtLineSuppressed, secondExtLineSuppressed, separateArrows, resetTextToHome, extLineOffset, fontName, fontSize);
 		}
@@ -171,23 +171,23 @@ namespace com.renvonix.dwg
 		public virtual double getDimensionFontSize(DimensionUV dimension)
 		{
 			
-			DimensionAnnotation annotation = dimension.MeasurementAnnotation;
-			Sequence textObjects = annotation.TextObjects;
+			DimensionAnnotation annotation = dimension.getMeasurementAnnotation();
+			Sequence textObjects = annotation.getTextObjects();
 			// 25.4/72 is millimetres per point; dividing by the unit factor gives drawing units
 			// per point.
 			double unitConversionFactor = 25.4d / 72.0d / DwgConverter.DwgExporter.UnitConversionFactor;
 			Text text = ((Text) textObjects.front());
-			FontDescription fontdesc = text.Bundle.Font;
+			FontDescription fontdesc = text.getBundle().Font;
 			FontDescription bigFontDesc = new FontDescription(fontdesc);
 			// Metrics are taken at 144 pt so the integer ascent and leading values keep their
 			// precision in the ratio below.
 			bigFontDesc.SizeInPoints = 144;
-			com.ms.wfc.ui.FontMetrics fm = bigFontDesc.RealizedMetrics;
+			com.ms.wfc.ui.FontMetrics fm = bigFontDesc.getRealizedMetrics();
 			// The ratio of ascent to full line height turns point size into cap height; for
 			// example, ascent 120 over a 160 line height gives 0.75, so 10 pt becomes 7.5 pt
 			// before unit conversion.
 			double heightScale = ((double) (fm.ascent) / (double) (fm.externalLeading + fm.internalLeading + fm.height));
-			double fontSize = ((fontdesc.SizeInPoints * heightScale) * unitConversionFactor);
+			double fontSize = ((fontdesc.getSizeInPoints() * heightScale) * unitConversionFactor);
 			
 			return fontSize;
 		}
@@ -200,7 +200,7 @@ namespace com.renvonix.dwg
 		{
 			// Multiplies by the unit factor, whereas exportToleranceInfo divides the arrow length
 			// by it.
-			double arrowSize = ((double) dimension.FirstArrowHead.Length) * DwgConverter.DwgExporter.UnitConversionFactor;
+			double arrowSize = ((double) dimension.getFirstArrowHead().Length) * DwgConverter.DwgExporter.UnitConversionFactor;
 			return arrowSize;
 		}
 		
@@ -211,7 +211,7 @@ namespace com.renvonix.dwg
 		public virtual DWGUTILSLib.IDWGPlaceHolder getDimensionLayerHandle(DimensionUV dimension)
 		{
 			EntityLayerManager layerMgr = DwgConverter.DwgExporter.EntityLayerManager;
-			EntityLayer layer = layerMgr.getEntityLayerById(dimension.HeaderProperties.LayerID);
+			EntityLayer layer = layerMgr.getEntityLayerById(dimension.getHeaderProperties().LayerID);
 			// Exports the layer, so calling this writes the layer into the DWG.
 			DWGUTILSLib.IDWGPlaceHolder hLayer = DwgConverter.DwgExporter.exportEntityLayer(layer);
 			return hLayer;
@@ -222,13 +222,13 @@ namespace com.renvonix.dwg
 		{
 			// Stays null when there is no header, no override, or no line pattern.
 			DWGUTILSLib.IDWGPlaceHolder overrideLineTypeHandle = null;
-			EntityHeaderProperties headerProperties = dimension.HeaderProperties;
+			EntityHeaderProperties headerProperties = dimension.getHeaderProperties();
 			if (headerProperties != null)
 			{
-				EntityHeaderOverridable headerOverridable = headerProperties.HeaderOverridable;
+				EntityHeaderOverridable headerOverridable = headerProperties.getHeaderOverridable();
 				if (headerOverridable != null)
 				{
-					LinePattern dimOverrideLinePattern = headerOverridable.LinePattern;
+					LinePattern dimOverrideLinePattern = headerOverridable.getLinePattern();
 					if (dimOverrideLinePattern != null)
 					{
 						overrideLineTypeHandle = DwgConverter.DwgExporter.exportLinePattern(dimOverrideLinePattern);
@@ -244,14 +244,14 @@ namespace com.renvonix.dwg
 			// Returns -1 when there is no header or no override; otherwise the override color is
 			// matched to the nearest palette index.
 			int overrideColorIndex = -1;
-			EntityHeaderProperties headerProperties = dimension.HeaderProperties;
+			EntityHeaderProperties headerProperties = dimension.getHeaderProperties();
 			if (headerProperties != null)
 			{
-				EntityHeaderOverridable headerOverridable = headerProperties.HeaderOverridable;
+				EntityHeaderOverridable headerOverridable = headerProperties.getHeaderOverridable();
 				if (headerOverridable != null)
 				{
 					DwgColorConverter colorConverter = DwgConverter.DwgExporter.DwgColorConverter;
-					overrideColorIndex = colorConverter.getAutocadColorIndex(headerOverridable.Color);
+					overrideColorIndex = colorConverter.getAutocadColorIndex(headerOverridable.getColor());
 				}
 			}
 			return overrideColorIndex;
@@ -260,18 +260,18 @@ namespace com.renvonix.dwg
 		[JavaFlags(4)]
 		public virtual double getDimensionLineTypeScale(DimensionUV dimension)
 		{
-			EntityHeaderProperties headerProperties = dimension.HeaderProperties;
+			EntityHeaderProperties headerProperties = dimension.getHeaderProperties();
 			// The override's pattern scale wins, then the layer's line scale, and 1.0 when there
 			// are no header properties.
 			double lineTypeScale;
 			if (headerProperties != null)
 			{
-				EntityHeaderOverridable headerOverridable = headerProperties.HeaderOverridable;
+				EntityHeaderOverridable headerOverridable = headerProperties.getHeaderOverridable();
 				if (headerOverridable == null)
 				{
 					EntityLayerManager entityLayerManager = DwgConverter.DwgExporter.EntityLayerManager;
-					EntityLayer layer = entityLayerManager.getEntityLayerById(headerProperties.LayerID);
-					lineTypeScale = layer.LineScale;
+					EntityLayer layer = entityLayerManager.getEntityLayerById(headerProperties.getLayerID());
+					lineTypeScale = layer.getLineScale();
 				}
 				else
 				{
@@ -296,37 +296,37 @@ namespace com.renvonix.dwg
 			DWGUTILSLib.IDWGPlaceHolder acDbBlockHandle = DwgAdapter.getDatabase().getEmptyDimensionBlock((DWGUTILSLib.DWGPlaceHolder) dimensionEntityId);
 			
 			// Compute text position in cad.
-			DimensionAnnotation anno = dimension.MeasurementAnnotation;
+			DimensionAnnotation anno = dimension.getMeasurementAnnotation();
 			
 			double fontScaleAdjust = 25.4d / 72.0d / DwgConverter.DwgExporter.UnitConversionFactor;
 			
 			// The annotation anchor is added in its raw units, without the view scale applied to
 			// TextPoint.
-			double startX = (dimension.TextPoint.u * viewScale) + offset.u + anno.AnchorPoint.Point.x;
-			double startY = (dimension.TextPoint.v * viewScale) + offset.v + anno.AnchorPoint.Point.y;
+			double startX = (dimension.getTextPoint().u * viewScale) + offset.u + anno.getAnchorPoint().Point.x;
+			double startY = (dimension.getTextPoint().v * viewScale) + offset.v + anno.getAnchorPoint().Point.y;
 			
-			AngleUV rotationAngle = anno.RotationAngle;
-			double cosval = rotationAngle.Cosine;
-			double sinval = rotationAngle.Sine;
+			AngleUV rotationAngle = anno.getRotationAngle();
+			double cosval = rotationAngle.getCosine();
+			double sinval = rotationAngle.getSine();
 			
 			// Get the string and match its case to what is passed out.
-			ForwardIterator iter = anno.TextObjects.start();
+			ForwardIterator iter = anno.getTextObjects().start();
 			while (!iter.atEnd())
 			{
 				Text text = ((Text) ((System.Object) iter.nextElement()));
-				FontDescription bigFontDesc = new FontDescription(text.Bundle.Font);
+				FontDescription bigFontDesc = new FontDescription(text.getBundle().Font);
 				bigFontDesc.SizeInPoints = 144;
-				com.ms.wfc.ui.FontMetrics fm = bigFontDesc.RealizedMetrics;
+				com.ms.wfc.ui.FontMetrics fm = bigFontDesc.getRealizedMetrics();
 				double heightScale = ((double) (fm.ascent) / (double) (fm.externalLeading + fm.internalLeading + fm.height));
-				double fontSize = text.Bundle.Font.SizeInPoints * heightScale * fontScaleAdjust;
+				double fontSize = text.getBundle().Font.SizeInPoints * heightScale * fontScaleAdjust;
 				
-				String textString = getDimensionStringForCAD(text.String);
-				textString = com.renvonix.utils.RichTextHelper.makeRichText(textString, text.Bundle.HorizontalFormat, text.Bundle.Font);
+				String textString = getDimensionStringForCAD(text.getString());
+				textString = com.renvonix.utils.RichTextHelper.makeRichText(textString, text.getBundle().HorizontalFormat, text.getBundle().Font);
 				DwgRichText rt = new DwgRichText(textString);
 				
-				if (!rt.RichText)
+				if (!rt.getRichText())
 				{
-					rt.Alignment = text.Bundle.HorizontalFormat;
+					rt.Alignment = text.getBundle().HorizontalFormat;
 				}
 				String mText = rt.getAsMtextString(false);
 				
@@ -335,13 +335,13 @@ namespace com.renvonix.dwg
 				TransformUV tT = TransformUV.newRotationAboutPoint(rotationAngle, PointUV.ORIGIN_UV);
 				// Text anchor offsets are in points, so they are converted with the same factor as
 				// the font size.
-				PointUV relUV = new PointUV(text.AnchorPoint.u * fontScaleAdjust, text.AnchorPoint.v * fontScaleAdjust);
+				PointUV relUV = new PointUV(text.getAnchorPoint().u * fontScaleAdjust, text.getAnchorPoint().v * fontScaleAdjust);
 				relUV = tT.transform(relUV);
 				// Empty MText strings are skipped, so a blank text line adds no entity.
 				if (mText != null && mText.Length > 0)
 				{
 					// 32 is passed to DwgMText.getAttachPoint along with the alignment.
-					int attachPoint = DwgMText.getAttachPoint(32, rt.Alignment);
+					int attachPoint = DwgMText.getAttachPoint(32, rt.getAlignment());
 					int drawingDir = 1;
 					DwgAdapter.getDatabase().addMTextEntityToBlock((DWGUTILSLib.DWGPlaceHolder) acDbBlockHandle, (DWGUTILSLib.DWGPlaceHolder) layerHandle, (DWGUTILSLib.DWGPlaceHolder) overrideLineTypeHandle, overrideColorIndex, lineTypeScale, startX + relUV.u, startY + relUV.v, mText, fontSize, 0.0, attachPoint, drawingDir, cosval, sinval);
 				}
@@ -349,7 +349,7 @@ namespace com.renvonix.dwg
 			// 0.35277777777777775 is 25.4/72, so the size passed to getFigure equals 1/(unit
 			// factor times view scale). The figure is copied before it is moved so the dimension's
 			// own geometry stays unchanged.
-			FigureUV figure = dimension.getFigure(((fontScaleAdjust / viewScale) / 0.35277777777777775d), dimension.ClipperSet, true).copy();
+			FigureUV figure = dimension.getFigure(((fontScaleAdjust / viewScale) / 0.35277777777777775d), dimension.getClipperSet(), true).copy();
 			// Scale comes before translation, so the offset is not scaled.
 			figure.applyTransform(TransformUV.newScale(viewScale));
 			figure.applyTransform(TransformUV.newTranslation(offset.u, offset.v));
@@ -364,11 +364,11 @@ namespace com.renvonix.dwg
 			// Builds upper text, then prefix + "<>" + suffix, then lower text; "<>" is where the
 			// measured value goes.
 			StringBuffer fields = new StringBuffer();
-			DwgRichText temp = new DwgRichText(annotation.UpperText);
+			DwgRichText temp = new DwgRichText(annotation.getUpperText());
 			fields.append(temp.getAsMtextStringWithoutFormatting(true));
 			String prefix = "";
 			
-			temp = new DwgRichText(annotation.PrefixString);
+			temp = new DwgRichText(annotation.getPrefixString());
 			prefix = temp.getAsMtextStringWithoutFormatting(true);
 			
 			// A trailing paragraph break ("\P") is removed from the prefix so the measurement
@@ -380,13 +380,13 @@ namespace com.renvonix.dwg
 			
 			String suffix = "";
 			
-			temp = new DwgRichText(annotation.SuffixString);
+			temp = new DwgRichText(annotation.getSuffixString());
 			
 			suffix = temp.getAsMtextStringWithoutFormatting(true);
 			
 			prefix = new StringBuffer().append(prefix).append("<>").append(suffix).ToString();
 			fields.append(prefix);
-			temp = new DwgRichText(annotation.LowerText);
+			temp = new DwgRichText(annotation.getLowerText());
 			fields.append(temp.getAsMtextStringWithoutFormatting(true));
 			String fieldString = fields.ToString();
 			
@@ -473,7 +473,7 @@ namespace com.renvonix.dwg
 		
 		private double getDisplayUnitConversionFactor(DimensionAnnotation annotation)
 		{
-			double displayUnitConversionFactor = ((DimensionMeasurement) annotation.PrimaryMeasurement).Format.DisplayUnitConversionFactor;
+			double displayUnitConversionFactor = ((DimensionMeasurement) annotation.getPrimaryMeasurement()).Format.DisplayUnitConversionFactor;
 			return displayUnitConversionFactor;
 		}
 	}

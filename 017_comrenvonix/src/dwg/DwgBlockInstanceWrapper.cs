@@ -15,7 +15,7 @@ namespace com.renvonix.dwg
 		public DwgBlockInstanceWrapper(IBlockInstance instance, PointUV offset, double scale)
 		{
 			this.instance = instance;
-			TransformUV instanceTransform = instance.InstanceTransform;
+			TransformUV instanceTransform = instance.getInstanceTransform();
 			PointUV shift = instanceTransform.transform(new PointUV(0, 0));
 			// Adds the instance's own translation, scaled by the outer scale, to the outer offset;
 			// offset (10,0), scale 2 and shift (3,1) give (16,2).

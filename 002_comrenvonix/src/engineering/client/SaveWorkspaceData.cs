@@ -42,6 +42,12 @@ namespace com.renvonix.engineering.client {
 		/** A save action meaning the session should be saved at the current repository reference. */
 		public const short         SAVE_ACTION_COPY_VAULT_TO_VAULT	= 6;
 		
+		/** Presaved actions: the item is saved even when its session is clean, except during autosave. */
+		public const short         SAVE_ACTION_FOR_NEW	= 7;
+		public const short         SAVE_ACTION_FOR_ONLY_NAME_CHANGE	= 8;
+		public const short         SAVE_ACTION_FOR_ONLY_FOLDER_CHANGE	= 9;
+		public const short         SAVE_ACTION_FOR_ONLY_DESCRIPTION_CHANGE	= 10;
+		
 		
 		private SaveWorkspaceMediator   mediator;
 		private String             originalName;
@@ -63,6 +69,37 @@ namespace com.renvonix.engineering.client {
 		private short              saveAction;
 		private String             vaultName;
 		private Object             vaultPropertiesObject;
+		/// <summary>
+		/// Takes the workspace and dirty flag of the session, and the name, folder and repository
+		/// of the reference; a repository that can't be had is noted for isRepositoryNotFound. A
+		/// temporary reference has no folder or repository yet. The vault name is set before the
+		/// save action, which compares against it.
+		/// </summary>
+		public SaveWorkspaceData(SaveWorkspaceMediator mediator, IEngineeringSession session, RepositoryReference reference)
+		{
+			this.mediator = mediator;
+			this.workspace = session.getEngineeringWorkspace();
+			this.initialReference = reference;
+			this.isDirty = session.isDirty();
+			this.name = reference.getItemName();
+			this.originalName = this.name;
+			if (!reference.isTemporaryReference())
+			{
+				try
+				{
+					this.folderReference = new ReferenceParser(reference.getItemReference()).getFolderReference();
+					this.repository = RepositoryProviderManager.getSingleton().getRepository(mediator.getUserContext(), reference.getRepositoryIdentifier());
+				}
+				catch (Exception)
+				{
+					this.repository = null;
+				}
+				this.oa = (this.repository == null);
+			}
+			setVaultName(session);
+			setSaveAction(session);
+		}
+		
 		/*====================================================================
 		 * PUBLIC METHODS
 		 *====================================================================*/
@@ -469,6 +506,22 @@ namespace com.renvonix.engineering.client {
 			}
 		}
 		
+		
+		public virtual void  setFolderReference(String folderReference)
+		{
+			if (folderReference != null && !folderReference.Equals(this.folderReference))
+			{
+				this.folderReference = folderReference;
+				mediator.noteChanges(this);
+			}
+		}
+		
+		/// <summary>Moves the item to a folder of another repository, such as the root's.</summary>
+		public virtual void  setFolderReferenceAndRepository(String folderReference, IRepository repository)
+		{
+			this.repository = repository;
+			setFolderReference(folderReference);
+		}
 		
 		public virtual void  setName(String name)
 		{

@@ -373,6 +373,71 @@ namespace com.renvonix.engineering.client
 				string returnJavaValue = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return returnJavaValue;
 			}
+
+			/// <summary>
+			/// As for a spline, the cut points are the intersections nearest to the pick along
+			/// the curve on either side, compared by curve parameter (the triplet's parameter on
+			/// the B-spline against the parameter of the curve point nearest the indicator).
+			/// </summary>
+			public virtual void execute(object instance, object argument)
+			{
+				double trimStartMaxDistance = double.MaxValue;
+				double trimEndMaxDistance = double.MaxValue;
+				TrimIteratorTriplet trimStartTriplet = null;
+				TrimIteratorTriplet trimEndTriplet = null;
+				BSplineCurveUV bSplineUV = (BSplineCurveUV) instance;
+				TrimIterator trimIterator = (TrimIterator) argument;
+				PointUV indicator = trimIterator.getIndicator();
+				if (indicator == null)
+				{
+					trimIterator.setCaseNumber(3);
+					return;
+				}
+				double indicatorParameter = bSplineUV.getParameterAtPoint(indicator);
+				ForwardIterator it = trimIterator.getIteratorTriplets().start();
+				while (!it.atEnd())
+				{
+					TrimIteratorTriplet nextTriplet = (TrimIteratorTriplet) it.get();
+					PointUV nextPoint = (PointUV) nextTriplet.getPair().first;
+					FigureUV nextFigure = (FigureUV) nextTriplet.getPair().second;
+					if ((int) this._enclosing.domainFinder.getDomain(nextFigure, nextPoint) == 0)
+					{
+						double distanceAfterStart = indicatorParameter - nextTriplet.getParameter();
+						double distanceBeforeEnd = - distanceAfterStart;
+						if (distanceAfterStart > 0.0 && distanceAfterStart < trimStartMaxDistance)
+						{
+							trimStartMaxDistance = distanceAfterStart;
+							trimStartTriplet = nextTriplet;
+						}
+						if (distanceBeforeEnd > 0.0 && distanceBeforeEnd < trimEndMaxDistance)
+						{
+							trimEndMaxDistance = distanceBeforeEnd;
+							trimEndTriplet = nextTriplet;
+						}
+					}
+					it.advance();
+				}
+				if (trimStartTriplet != null && trimEndTriplet != null)
+				{
+					trimIterator.setCaseNumber(0);
+					trimIterator.addTriplet(trimStartTriplet);
+					trimIterator.addTriplet(trimEndTriplet);
+				}
+				else if (trimStartTriplet != null)
+				{
+					trimIterator.setCaseNumber(1);
+					trimIterator.addTriplet(trimStartTriplet);
+				}
+				else if (trimEndTriplet != null)
+				{
+					trimIterator.setCaseNumber(2);
+					trimIterator.addTriplet(trimEndTriplet);
+				}
+				else
+				{
+					trimIterator.setCaseNumber(3);
+				}
+			}
 		}
 
 		[JavaFlags(32), JavaInterfaces("1;com/renvonix/utils/IRouteConnector;"), InnerAttribute]

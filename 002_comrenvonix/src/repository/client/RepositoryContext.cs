@@ -2985,6 +2985,19 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		return registryFile;
 	}
 	
+	/// <summary>Gets the registry file and content that hold |identifier|: the current user's,
+	///		else the default user's. </summary>
+	/// <throws>  Exception </throws>
+	private RepositoryContext.RegistryFile getRegistryForIdentifier(RepositoryIdentifier identifier)
+	{
+		RepositoryContext.RegistryFile registryFile = getRegistryForCurrentUser();
+		if (registryFile.registry.get(identifier) == null)
+		{
+			registryFile = getRegistryForDefaultUser();
+		}
+		return registryFile;
+	}
+	
 	/// <summary>Gets all active repositories and initializes them. </summary>
 	private void  initializeRepositories()
 	{

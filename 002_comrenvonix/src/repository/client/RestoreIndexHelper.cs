@@ -136,6 +136,39 @@ namespace com.renvonix.repository.client
 			return profilepath;
 		}
 		
+		/// <summary>
+		/// Makes the restore folder with any missing parents; false when it can't be made.
+		/// </summary>
+		public virtual bool createRestoreFolder()
+		{
+			try
+			{
+				System.IO.Directory.CreateDirectory(getRestoreFolder());
+				return true;
+			}
+			catch (System.Exception e)
+			{
+				ApplicationContext.logException(ThrowableWrapper.wrapThrowable(e));
+				return false;
+			}
+		}
+		
+		/// <summary>Deletes the restore files of this user, and their folder.</summary>
+		public virtual void  deleteAllRecoveryData()
+		{
+			System.String folder = getRestoreFolder();
+			if (System.IO.Directory.Exists(folder))
+				System.IO.Directory.Delete(folder, true);
+		}
+		
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public virtual void  deleteAllKeysInIndex()
+		{
+			System.String[] names = restoreIndexKey.getSubKeyNames();
+			for (int i = 0; i < names.Length; i++)
+				restoreIndexKey.deleteSubKeyTree(names[i]);
+		}
+		
 		public virtual bool restoreItemsPresent()
 		{
 			int count = restoreIndexKey.getSubKeyCount();

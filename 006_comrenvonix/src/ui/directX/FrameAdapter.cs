@@ -17,6 +17,8 @@ namespace com.renvonix.ui.directX
         private static ExtentUV currentViewExtents = null;
         private bool meshesConnected = true; // used for frame override rendering
         private Object source; // source object of this visual (Part for example).
+        private GeometryCanvas canvas; // canvas the frame is shown on (null once removed)
+        private TransformXYZ transform; // placement in the parent (null => identity)
 
         private DXUTILSLib.IDXContext dxContext;
         private FrameAdapter parent; // null if no parent
@@ -975,6 +977,54 @@ namespace com.renvonix.ui.directX
                 childFrames.add(child);
             child.setParent(this);
             invalidate();
+        }
+
+        public virtual void addChild(FrameAdapter child)
+        {
+            internalAddChild(child);
+        }
+
+        public virtual void addVisualFrame(FrameAdapter visual)
+        {
+            if (visualFrames == null)
+                visualFrames = new com.fenvovio.jgl.HashSet(xEqualTo, false, 3, 0.75f);
+            visualFrames.add(visual);
+            visual.addViewer(this);
+            invalidate();
+        }
+
+        public virtual void addVisualMesh(MeshAdapter mesh)
+        {
+            addVisualMeshAdapterOnly(mesh);
+            invalidate();
+        }
+
+        // The frame's placement in its parent; picks apply it once transformChanged is set.
+        public virtual TransformXYZ getTransform()
+        {
+            return transform != null ? transform : TransformXYZ.IDENTITY_TRANSFORM;
+        }
+
+        public virtual void setTransform(TransformXYZ transform)
+        {
+            this.transform = transform;
+            transformChanged = true;
+            invalidate();
+        }
+
+        // The given transform is applied to points before the frame's current one.
+        public virtual void addTransformBefore(TransformXYZ before)
+        {
+            setTransform(before.multiply(getTransform()));
+        }
+
+        // The frame's own transform followed by those of its parents up to the root.
+        public virtual TransformXYZ getWorldTransform()
+        {
+            TransformXYZ world = getTransform();
+            for (FrameAdapter p = parent; p != null; p = p.parent)
+                world = world.multiply(p.getTransform());
+            return world;
         }
 
         public virtual void debugGraph(String prefix, int contentBits, int levelLimit, int parentLevel)

@@ -698,7 +698,7 @@ namespace com.renvonix.admin.server
 				try
 				{
 					com.renvonix.admin.server.Publishing3 publishing = systemWeb.getRepositoryPublishing(identifier);
-					com.fenvovio.jgl.Sequence principleIDs = (com.fenvovio.jgl.Sequence) publishing.getPrincipalIDs().clone();
+					com.fenvovio.jgl.Sequence principleIDs = (com.fenvovio.jgl.Sequence) publishing.getPrincipalIDs().MemberwiseClone();
 					if (publishing.getOwnerID() != null && !principleIDs.contains(publishing.getOwnerID()))
 					{
 						principleIDs.add(publishing.getOwnerID());

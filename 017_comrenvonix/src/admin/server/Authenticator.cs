@@ -59,7 +59,7 @@ public sealed class Authenticator
                     + user + ".  " + e);
                 // OS failures come back as their error code, and only other exceptions are
                 // wrapped.
-                return e.errorCode;
+                return e.getErrorCode();
             } catch (Exception e) {
                 throw new AdminException(e);
             }
@@ -96,7 +96,7 @@ public sealed class Authenticator
             } catch (OSAdapter.OSAdapterException e) {
                 ApplicationContext.advise("Authenticator.changeUserPassword failed for user "
                     + user + ".  " + e);
-                return e.errorCode;
+                return e.getErrorCode();
             } catch (Exception e) {
                 throw new AdminException(e);
             }
@@ -300,9 +300,9 @@ public sealed class Authenticator
                 // so the logon failure itself is still the one thrown.
                 String message;
                 try {
-                    message = OSAdapter.getSingleton().getErrorMessage(e.errorCode);
+                    message = OSAdapter.getSingleton().getErrorMessage(e.getErrorCode());
                 } catch (Exception) {
-                    message = "error code = " + e.errorCode;
+                    message = "error code = " + e.getErrorCode();
                 }
 
                 throw new AdminException("Administrative logon failed, " + message, false);
@@ -383,7 +383,7 @@ public sealed class Authenticator
                 // A missing user is reported as this fixed code instead of an exception.
                 return 1317;
             } catch (OSAdapter.OSAdapterException e) {
-                return e.errorCode;
+                return e.getErrorCode();
             }
             break;
         }
@@ -402,7 +402,7 @@ public sealed class Authenticator
             OSAdapter.getSingleton().setUserComment(serverInfo.serverName, serverSidUserName, puid.ToString());
             return 0;
         } catch (OSAdapter.OSAdapterException e) {
-            return e.errorCode;
+            return e.getErrorCode();
         }
     }
 

@@ -26,7 +26,7 @@ namespace com.renvonix.design.ops
 			MateOperation.MateTarget axisTarget;
 			axisTarget = (MateOperation.MateTarget)secondSet.at(1);
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.PointAxisPlaneProducer pap;
 			pap = (com.renvonix.design.server.PointAxisPlaneProducer)dap.getGeometryProducer();
 			com.renvonix.geometry.PlaneXYZ ownerPlane;
@@ -96,7 +96,7 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.Sequence constraints;
 			constraints = new com.fenvovio.jgl.Array();
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.PointAxisPlaneProducer pap;
 			pap = (com.renvonix.design.server.PointAxisPlaneProducer)dap.getGeometryProducer();
 			bool axisIsNormal;
@@ -121,7 +121,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.PointAxisPlaneProducer pap;
 			pap = (com.renvonix.design.server.PointAxisPlaneProducer)dap.getGeometryProducer();
 			OperationTargetProxy pointProxy;

@@ -20,7 +20,7 @@ namespace com.renvonix.design.ops
 		public override com.fenvovio.jgl.Sequence getSecondSetReferenceFigures()
 		{
 			com.renvonix.design.server.DesignAssociatedAxis daa;
-			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.PointPlaneAxisProducer ppa;
 			ppa = (com.renvonix.design.server.PointPlaneAxisProducer)daa.getGeometryProducer();
 			com.fenvovio.jgl.Sequence secondSet;
@@ -92,7 +92,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedAxis daa;
-			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.PointPlaneAxisProducer ppa;
 			ppa = (com.renvonix.design.server.PointPlaneAxisProducer)daa.getGeometryProducer();
 			OperationTargetProxy pointProxy;

@@ -46,7 +46,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedAxis daa;
-			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.RevolvedFaceAxisProducer rep;
 			rep = (com.renvonix.design.server.RevolvedFaceAxisProducer)daa.getGeometryProducer();
 			OperationTargetProxy faceProxy;

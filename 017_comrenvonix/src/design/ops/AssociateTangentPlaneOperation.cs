@@ -145,7 +145,7 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.Sequence constraints;
 			constraints = new com.fenvovio.jgl.Array();
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TangentPlaneProducer tpp;
 			tpp = (com.renvonix.design.server.TangentPlaneProducer)dap.getGeometryProducer();
 			constraints.add(this.getContext().newTangentConstraint());
@@ -163,7 +163,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TangentPlaneProducer tpp;
 			tpp = (com.renvonix.design.server.TangentPlaneProducer)dap.getGeometryProducer();
 			OperationTargetProxy faceProxy;

@@ -24,7 +24,7 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.Sequence referenceFigures;
 			referenceFigures = new com.fenvovio.jgl.Array();
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TangentSlopePlaneProducer pap;
 			pap = (com.renvonix.design.server.TangentSlopePlaneProducer)dap.getGeometryProducer();
 			MateOperation.MateTarget pointTarget;
@@ -48,7 +48,7 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.Sequence constraints;
 			constraints = new com.fenvovio.jgl.Array();
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TangentSlopePlaneProducer pap;
 			pap = (com.renvonix.design.server.TangentSlopePlaneProducer)dap.getGeometryProducer();
 			bool axisMode;
@@ -71,7 +71,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TangentSlopePlaneProducer tpp;
 			tpp = (com.renvonix.design.server.TangentSlopePlaneProducer)dap.getGeometryProducer();
 			OperationTargetProxy planeProxy;

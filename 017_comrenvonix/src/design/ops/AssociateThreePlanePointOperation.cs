@@ -36,7 +36,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPoint dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.ThreePlanePointProducer tpp;
 			tpp = (com.renvonix.design.server.ThreePlanePointProducer)dap.getGeometryProducer();
 			this.addSecondTarget(new MateOperation.MateTarget(this, this, tpp.getPlane1Proxy()));

@@ -34,7 +34,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.ThreePointPlaneProducer tpp;
 			tpp = (com.renvonix.design.server.ThreePointPlaneProducer)dap.getGeometryProducer();
 			OperationTargetProxy[] proxies;

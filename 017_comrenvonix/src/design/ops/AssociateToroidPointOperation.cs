@@ -23,7 +23,7 @@ namespace com.renvonix.design.ops
 			com.fenvovio.jgl.Sequence referenceFigures;
 			referenceFigures = new com.fenvovio.jgl.Array();
 			com.renvonix.design.server.DesignAssociatedPoint dat;
-			dat = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dat = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			MateOperation.MateTarget faceTarget;
 			faceTarget = (MateOperation.MateTarget)secondSet.at(0);
 			com.renvonix.design.server.ToroidPointProducer tpp;
@@ -84,7 +84,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPoint dat;
-			dat = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dat = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.ToroidPointProducer tpp;
 			tpp = (com.renvonix.design.server.ToroidPointProducer)dat.getGeometryProducer();
 			OperationTargetProxy faceProxy;

@@ -32,7 +32,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPlane dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPlane)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TwoAxesPlaneProducer tap;
 			tap = (com.renvonix.design.server.TwoAxesPlaneProducer)dap.getGeometryProducer();
 			OperationTargetProxy[] axisProxies;

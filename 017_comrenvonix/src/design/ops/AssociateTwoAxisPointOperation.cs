@@ -34,7 +34,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedPoint dap;
-			dap = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			dap = (com.renvonix.design.server.DesignAssociatedPoint)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TwoAxisPointProducer tap;
 			tap = (com.renvonix.design.server.TwoAxisPointProducer)dap.getGeometryProducer();
 			OperationTargetProxy axis1Proxy;

@@ -34,7 +34,7 @@ namespace com.renvonix.design.ops
 				base(ownerProxy, workspace)
 		{
 			com.renvonix.design.server.DesignAssociatedAxis daa;
-			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignGeometry)this.getAssociatedGeometry();
+			daa = (com.renvonix.design.server.DesignAssociatedAxis)(com.renvonix.design.server.DesignReferenceGeometry)this.getAssociatedGeometry();
 			com.renvonix.design.server.TwoPointAxisProducer tpa;
 			tpa = (com.renvonix.design.server.TwoPointAxisProducer)daa.getGeometryProducer();
 			OperationTargetProxy point1Proxy;

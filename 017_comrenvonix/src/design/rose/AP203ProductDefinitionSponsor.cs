@@ -47,7 +47,7 @@ namespace com.renvonix.design.rose {
             Sequence theApprovals = new Array();
             theApprovals.add(def.getApproval());
             for (ForwardIterator iter = theApprovals.start(); !iter.atEnd(); iter.advance()) {
-                Approval approval = (Approval)iter.elem();
+                Approval approval = (Approval)iter.get();
                 approvals.add(getExportObject(approval));
             }
             

@@ -55,7 +55,7 @@ namespace com.renvonix.design.rose {
                 productVersion.getProductDefinition().setIsShapeNeeded(true);
             }
             for (ForwardIterator iter = versions.start(); !iter.atEnd(); iter.advance()) {
-                ProductVersion version = (ProductVersion) iter.elem();
+                ProductVersion version = (ProductVersion) iter.get();
                 RoseObject obj = ps.getExportObject(version);
                 // Each exported version points back to this product through "of_product".
                 obj.putObject(entity, "of_product");
@@ -65,7 +65,7 @@ namespace com.renvonix.design.rose {
 
             Sequence categories = product.getCategories();
             for (ForwardIterator iter = categories.start(); !iter.atEnd(); iter.advance()) {
-                ProductRelatedCategory category = (ProductRelatedCategory)iter.elem();
+                ProductRelatedCategory category = (ProductRelatedCategory)iter.get();
                 RoseObject categoryObj = ps.getExportObject(category);
                 
                 // A category already exported for another product keeps its product set, and this
@@ -111,7 +111,7 @@ namespace com.renvonix.design.rose {
             Sequence versions = new Array();
             Sequence productVersions = getConverter().getAP203CMConversionHelper().getProductVersions(entity);
             for (ForwardIterator iter = productVersions.start(); !iter.atEnd(); iter.advance()) {
-                RoseObject rObject = (RoseObject)iter.elem();
+                RoseObject rObject = (RoseObject)iter.get();
                 versions.add(ps.getImportObject(rObject));
             }
             Sequence personOrgAssignments = getConverter().getAP203CMConversionHelper().getPersonOrgAssignments(entity);
@@ -133,7 +133,7 @@ namespace com.renvonix.design.rose {
             while (parentCategory != null) {
                 Sequence subcatLinks = parentCategory.getSubcategoryLinks();
                 for (ForwardIterator iter = subcatLinks.start(); !iter.atEnd(); iter.advance()) {
-                    getExportObject((ProductCategoryRelationship)iter.elem());
+                    getExportObject((ProductCategoryRelationship)iter.get());
                 }
                 parentCategory = parentCategory.getParent();
             }
@@ -149,7 +149,7 @@ namespace com.renvonix.design.rose {
             }
             Sequence linkedCategory = getConverter().getAP203CMConversionHelper().getProductReletedCategories(entity);
             for (ForwardIterator iter = linkedCategory.start(); !iter.atEnd(); iter.advance()) {
-                product.addProductCategory((ProductRelatedCategory)this.getImportObject((RoseObject)iter.elem()));
+                product.addProductCategory((ProductRelatedCategory)this.getImportObject((RoseObject)iter.get()));
             }
         }
     }

@@ -38,7 +38,7 @@ namespace com.renvonix.design.rose {
             Sequence productDefs = version.getProductDefinitions();
             if (productDefs != null) {
                 for (ForwardIterator iter = productDefs.start(); !iter.atEnd(); iter.advance()) {
-                    RoseObject obj = getExportObject(iter.elem());
+                    RoseObject obj = getExportObject(iter.get());
                     obj.putObject(entity, "formation");
                 }
             }
@@ -49,7 +49,7 @@ namespace com.renvonix.design.rose {
             Sequence theApprovals = new Array();
             theApprovals.add(version.getApproval());
             for (ForwardIterator iter = theApprovals.start(); !iter.atEnd(); iter.advance()) {
-                Approval approval = (Approval)iter.elem();
+                Approval approval = (Approval)iter.get();
                 approvals.add(getExportObject(approval));
             }
             
@@ -62,7 +62,7 @@ namespace com.renvonix.design.rose {
             Sequence securityCla = version.getSecurityClassifications();
             if (securityCla != null) {
                 for (ForwardIterator iter = securityCla.start(); !iter.atEnd(); iter.advance()) {
-                    SecurityClassification sc = (SecurityClassification)iter.elem();
+                    SecurityClassification sc = (SecurityClassification)iter.get();
                     securityClass.add(getExportObject(sc));
                 }
             }
@@ -88,7 +88,7 @@ namespace com.renvonix.design.rose {
             Sequence productDef = new Array();
             Sequence productDefs = getConverter().getAP203CMConversionHelper().getProductDefinitions(entity);
             for (ForwardIterator iter = productDefs.start(); !iter.atEnd(); iter.advance()) {
-                RoseObject rObject = (RoseObject)iter.elem();
+                RoseObject rObject = (RoseObject)iter.get();
                 productDef.add(getImportObject(rObject));
             }
             

@@ -40,7 +40,7 @@ namespace com.renvonix.design.rose {
             // added.
             theApprovals.add(sc.getApproval());
             for (ForwardIterator iter = theApprovals.start(); !iter.atEnd(); iter.advance()) {
-                Approval approval = (Approval)iter.elem();
+                Approval approval = (Approval)iter.get();
                 approvals.add(getExportObject(approval));
             }
             

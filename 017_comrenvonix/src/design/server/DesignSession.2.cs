@@ -31,7 +31,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
     {
         // A clone is returned so callers cannot change the session's own inclusion path; with no
         // current edit an empty Array is returned, never null.
-        Sequence retVal = this.inclusionPathOfCurrentEdit == null?new Array():(Sequence)inclusionPathOfCurrentEdit.clone();
+        Sequence retVal = this.inclusionPathOfCurrentEdit == null?new Array():(Sequence)inclusionPathOfCurrentEdit.MemberwiseClone();
         return retVal;
     }
 

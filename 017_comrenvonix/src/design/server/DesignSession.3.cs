@@ -103,7 +103,7 @@ namespace com.renvonix.design.server
         {
             if (currentClientDesignPath != null)
             {
-                return (Sequence)currentClientDesignPath.clone();
+                return (Sequence)currentClientDesignPath.MemberwiseClone();
             }
             return new Array();
         }

@@ -417,7 +417,7 @@ namespace com.renvonix.design.server
 
             // The members sequence is cloned and only the clone is handed on, so changes made to
             // the list during the transform do not reach the caller's sequence.
-            Sequence copyMembers = (Sequence) members.clone();
+            Sequence copyMembers = (Sequence) members.MemberwiseClone();
             DesignAssembly rootDesign = (DesignAssembly) this.design;
             // The flag is flipped with XOR against true before it is passed on, so a caller's true
             // arrives as false and false arrives as true.

@@ -375,7 +375,7 @@ namespace com.renvonix.design.server
 
                 // The path is stored as a clone so later changes to the caller's sequence don't
                 // move the context of edit.
-                inclusionPathOfCurrentEdit = inputInclusionPath != null ? (Sequence)inputInclusionPath.clone() : null;
+                inclusionPathOfCurrentEdit = inputInclusionPath != null ? (Sequence)inputInclusionPath.MemberwiseClone() : null;
                 setCurrentClientDesignPath(inputInclusionPath);
                 getObservationContext().newModifyNote(inputInclusionPath, null, IDesignSession.CHANGECONTEXTOFEDIT);
             }
@@ -1070,7 +1070,7 @@ namespace com.renvonix.design.server
             else
             {
                 // Returns a copy, so callers can't change the stored path.
-                result = (Sequence)this.inclusionPath.clone();
+                result = (Sequence)this.inclusionPath.MemberwiseClone();
             }
             return result;
         }

@@ -130,7 +130,7 @@ namespace com.renvonix.drawing.server
               // The cache is filled before the view and sheet header lines are pushed. Cached
               // messages therefore never hold a header, and each view that reuses them gets its
               // own.
-              cachedMessages.put(key, messages.clone());
+              cachedMessages.put(key, messages.MemberwiseClone());
               messages.pushFront("    " + LString.getLocalizedString("VIEW_SHEET_NAME", ((NamedDrawingComponent)view).getName(), ((NamedDrawingComponent)sheet).getName()));
               messages.pushFront(LString.getLocalizedString("DRAWING_VIEW") + ":");
               view.setHasMissingConfiguration(true);

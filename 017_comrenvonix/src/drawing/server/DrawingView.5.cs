@@ -32,7 +32,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         if (outdatedPrimitives != null)
         {
             // Copy the outdated Primitive set
-            returnValue = (com.fenvovio.jgl.Sequence)((com.fenvovio.jgl.Container)outdatedPrimitives).Clone();
+            returnValue = (com.fenvovio.jgl.Sequence)((com.fenvovio.jgl.Container)outdatedPrimitives).MemberwiseClone();
             ((com.fenvovio.jgl.Container)outdatedPrimitives).clear();
         }
         return returnValue;

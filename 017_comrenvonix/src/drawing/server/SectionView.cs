@@ -259,7 +259,7 @@ namespace com.renvonix.drawing.server
 			// The path is cloned because findNearestAvailableDesignSubAssemblyMember may shorten
 			// it. The result compares the original length with what is left to tell a direct
 			// member from an inherited ancestor.
-			Sequence tempPath = (Sequence) targetPath.clone();
+			Sequence tempPath = (Sequence) targetPath.MemberwiseClone();
 			com.renvonix.design.server.DesignAssembly da = (com.renvonix.design.server.DesignAssembly) getDesign();
 			DesignInstancePropertyAdapter adapter = null;
 			HashMap instMap = getInstancePropertyAdapterMap();

@@ -10,6 +10,10 @@ namespace com.renvonix.engineering.server
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public partial class abo : BlockDefinitionSession.BlockTransformationChangeItem
 		{
+			private BlockDefinitionSession jgl_observable_block_instances;
+			private com.fenvovio.jgl.Sequence annotation_holders;
+			private com.renvonix.geometry.TransformUV annotation_transform;
+			private bool invert_sketch;
 			/// <summary>
 			/// Moves every annotation holder's annotation by annotation_transform. invert_sketch is
 			/// passed unchanged to each annotation.
@@ -64,6 +68,9 @@ namespace com.renvonix.engineering.server
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		public partial class abp : BlockDefinitionSession.BlockTransformationChangeItem
 		{
+			private BlockDefinitionSession jgl_observable_block_instances;
+			private com.fenvovio.jgl.Sequence tagged_fields;
+			private com.renvonix.geometry.TransformUV tag_transform;
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
@@ -109,6 +116,15 @@ namespace com.renvonix.engineering.server
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		public partial class abq : BlockDefinitionSession.BlockTransformationChangeItem
 		{
+			private BlockDefinitionSession jgl_observable_block_instances;
+			private com.fenvovio.jgl.Sequence group_items;
+			private com.renvonix.geometry.TransformUV group_transform;
+			private int drag_flags;
+			private bool invert_sketch;
+			private com.fenvovio.jgl.Sequence taggedFieldDefinitions;
+			private com.fenvovio.jgl.Sequence annotationHolders;
+			private com.fenvovio.jgl.Sequence blockInstances;
+			private bool firstTime;
 			/// <summary>
 			/// Checks sketch constraints once, on the first apply, and stores the outcome in
 			/// transform_succeeded. Later applies (redo) reuse that outcome without asking the
@@ -355,6 +371,11 @@ namespace com.renvonix.engineering.server
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		public partial class acg : BlockDefinitionSession.BSplineModificationChangeItem
 		{
+			private BlockDefinitionSession jgl_observable_block_instances;
+			private com.renvonix.constraint.server.ConstraintContextUV constraint_context;
+			private com.renvonix.constraint.server.ReferenceBSplineCurveUV bspline_curve;
+			private com.renvonix.geometry.BSplineCurveUV new_geometry;
+			private com.renvonix.geometry.BSplineCurveUV old_geometry;
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{
@@ -393,6 +414,13 @@ namespace com.renvonix.engineering.server
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		public partial class ach : BlockDefinitionSession.BSplineModificationChangeItem
 		{
+			private BlockDefinitionSession jgl_observable_block_instances;
+			private bool fix_tangentcy;
+			private com.renvonix.constraint.server.ConstraintContextUV constraint_context;
+			private com.renvonix.constraint.server.ReferenceBSplineCurveUV bspline_curve;
+			private com.renvonix.geometry.BSplineCurveUV new_geometry;
+			private BlockPrimitive modified_primitive;
+			private com.renvonix.geometry.BSplineCurveUV old_geometry;
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementApply()
 			{

@@ -368,7 +368,7 @@ namespace com.renvonix.engineering.server
 				double compAngle = System.Math.Atan2(cosTheta, sinTheta);
 				AngleUV compRot = AngleUV.fromRadians(compAngle);
 				PointUV compPoint = new PointUV(xt, yt);
-				BlockInstance newBlockInst = new BlockInstance((BlockDefinition) nestedBlockInst.getDefinitionLocal(), compPoint, compScaleX, compScaleY, compRot, (Sequence) nestedBlockInst.getTaggedFieldInstances().clone(), localBlockInst.getHeaderProperties());
+				BlockInstance newBlockInst = new BlockInstance((BlockDefinition) nestedBlockInst.getDefinitionLocal(), compPoint, compScaleX, compScaleY, compRot, (Sequence) nestedBlockInst.getTaggedFieldInstances().MemberwiseClone(), localBlockInst.getHeaderProperties());
 				this.recordAddBlockInstance(newBlockInst);
 			}
 			// The instance is removed only after its contents have been copied in, all within the
@@ -447,7 +447,7 @@ namespace com.renvonix.engineering.server
 			BlockInstance localBlockInstance = (BlockInstance) orb.narrow(blockInstance);
 			// The old tagged fields are cloned before the change so that undo has its own copy of
 			// them.
-			Sequence oldTaggedFieldInstances = (Sequence) localBlockInstance.getTaggedFieldInstances().clone();
+			Sequence oldTaggedFieldInstances = (Sequence) localBlockInstance.getTaggedFieldInstances().MemberwiseClone();
 			openChangeTransaction();
 			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_10(this, localBlockInstance, newTaggedFieldInstances, blockInstanceOwner, oldTaggedFieldInstances));
 			closeChangeTransaction();

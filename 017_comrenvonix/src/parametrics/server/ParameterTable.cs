@@ -161,9 +161,9 @@ namespace com.renvonix.parametrics.server
 					// The seed is incremented before each use, so with seed 4 the first parameter
 					// gets "_D5", "_S5", "_A5" or "_I5" and the next one gets 6. Each parameter
 					// consumes one number, whatever its type.
-					if (parameter.getType() == Parameters.DISTANCE_PARAMETER)
+					if (parameter.getType() == IParametricsConstants.TYPE_DISTANCE)
 						newName = name + "_D" + (++seed);
-					else if (parameter.getType() == Parameters.SCALE_PARAMETER)
+					else if (parameter.getType() == IParametricsConstants.TYPE_SCALE)
 						newName = name + "_S" + (++seed);
 				}
 				else if (parameter is AngleParameter)
@@ -371,7 +371,7 @@ namespace com.renvonix.parametrics.server
 		///  <seealso cref="DoubleParameter"/>
 		public DoubleParameter newDistanceParameter(System.String name, System.String equation, java.lang.Double value, bool evaluate)
 		{
-			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, Parameters.DISTANCE_PARAMETER);
+			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, IParametricsConstants.TYPE_DISTANCE);
 			return (DoubleParameter) addNewParameter(parameter, evaluate);
 		}
 
@@ -388,7 +388,7 @@ namespace com.renvonix.parametrics.server
 		///  <seealso cref="DoubleParameter"/>
 		public DoubleParameter newDistanceParameter(System.String name, System.String equation, java.lang.Double value, System.String expressionEnteredByUser, bool evaluate)
 		{
-			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, expressionEnteredByUser, Parameters.DISTANCE_PARAMETER);
+			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, expressionEnteredByUser, IParametricsConstants.TYPE_DISTANCE);
 			return (DoubleParameter) addNewParameter(parameter, evaluate);
 		}
 
@@ -396,7 +396,7 @@ namespace com.renvonix.parametrics.server
 		/// Adds a new generic double value to the parameter table.
 		/// A convenience method to add a parameter to the table which takes a double
 		/// value as an argument and sets its type to the default type, 
-		/// Parameters.DISTANCE_PARAMETER
+		/// IParametricsConstants.TYPE_DISTANCE
 		/// </summary>
 		/// <param name="name">  the name of the parameter to be added </param>
 		/// <param name="equation"> the equation which represents this parameter </param>
@@ -408,7 +408,7 @@ namespace com.renvonix.parametrics.server
 		{
 			// The type is always distance here. Use the overload that takes a type for any other
 			// kind.
-			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, Parameters.DISTANCE_PARAMETER);
+			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, IParametricsConstants.TYPE_DISTANCE);
 			return (DoubleParameter) addNewParameter(parameter, evaluate);
 		}
 
@@ -475,7 +475,7 @@ namespace com.renvonix.parametrics.server
 		///  <seealso cref="DoubleParameter"/>
 		public DoubleParameter newScaleParameter(System.String name, System.String equation, java.lang.Double value, bool evaluate)
 		{
-			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, Parameters.SCALE_PARAMETER);
+			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, IParametricsConstants.TYPE_SCALE);
 			return (DoubleParameter) addNewParameter(parameter, evaluate);
 		}
 
@@ -492,7 +492,7 @@ namespace com.renvonix.parametrics.server
 		///  <seealso cref="DoubleParameter"/>
 		public DoubleParameter newScaleParameter(System.String name, System.String equation, java.lang.Double value, System.String expressionEnteredByUser, bool evaluate)
 		{
-			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, expressionEnteredByUser, Parameters.SCALE_PARAMETER);
+			DoubleParameter parameter = new DoubleParameter(this, name, equation, value, expressionEnteredByUser, IParametricsConstants.TYPE_SCALE);
 			return (DoubleParameter) addNewParameter(parameter, evaluate);
 		}
 
@@ -584,11 +584,11 @@ namespace com.renvonix.parametrics.server
 						Parameter originalParameter = (Parameter) fromIndex.nextElement();
 						if (originalParameter is DoubleParameter)
 						{
-							if (originalParameter.getType() == Parameters.DISTANCE_PARAMETER)
+							if (originalParameter.getType() == IParametricsConstants.TYPE_DISTANCE)
 								newParameter = newDistanceParameter(originalParameter.getName(), 
 									originalParameter.getEquation(), (java.lang.Double) originalParameter.getValue(),
 									false);
-							else if (originalParameter.getType() == Parameters.SCALE_PARAMETER)
+							else if (originalParameter.getType() == IParametricsConstants.TYPE_SCALE)
 								newParameter = newScaleParameter(originalParameter.getName(), 
 									originalParameter.getEquation(), (java.lang.Double) originalParameter.getValue(),
 									false);
@@ -795,7 +795,7 @@ namespace com.renvonix.parametrics.server
 			switch (parameterType)
 			{
 
-				case (int) Parameters.DISTANCE_PARAMETER :
+				case (int) IParametricsConstants.TYPE_DISTANCE :
 					suffix = "D";
 					// A generated name is the type letter plus one more than the current count of
 					// that type. With three distance parameters the first try is "D4". Integer
@@ -803,17 +803,17 @@ namespace com.renvonix.parametrics.server
 					index = this.parameterCounter.distanceParameterCounter + 1;
 					break;
 
-				case (int) Parameters.ANGLE_PARAMETER :
+				case (int) IParametricsConstants.TYPE_ANGLE :
 					suffix = "A";
 					index = this.parameterCounter.angleParameterCounter + 1;
 					break;
 
-				case (int) Parameters.INTEGER_PARAMETER :
+				case (int) IParametricsConstants.TYPE_INTEGER :
 					suffix = "C";
 					index = this.parameterCounter.integerParameterCounter + 1;
 					break;
 
-				case (int) Parameters.SCALE_PARAMETER :
+				case (int) IParametricsConstants.TYPE_SCALE :
 					suffix = "S";
 					index = this.parameterCounter.scaleParameterCounter + 1;
 					break;
@@ -977,16 +977,16 @@ namespace com.renvonix.parametrics.server
 				{
 					switch (parameter.getType())
 					{
-						case (int) Parameters.DISTANCE_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_DISTANCE: 
 							this.distanceParameterCounter++;
 							break;
-						case (int) Parameters.ANGLE_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_ANGLE: 
 							this.angleParameterCounter++;
 							break;
-						case (int) Parameters.INTEGER_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_INTEGER: 
 							this.integerParameterCounter++;
 							break;
-						case (int) Parameters.SCALE_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_SCALE: 
 							this.scaleParameterCounter++;
 							break;
 					}
@@ -1011,16 +1011,16 @@ namespace com.renvonix.parametrics.server
 				{
 					switch (parameter.getType())
 					{
-						case (int) Parameters.DISTANCE_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_DISTANCE: 
 							this.distanceParameterCounter--;
 							break;
-						case (int) Parameters.ANGLE_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_ANGLE: 
 							this.angleParameterCounter--;
 							break;
-						case (int) Parameters.INTEGER_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_INTEGER: 
 							this.integerParameterCounter--;
 							break;
-						case (int) Parameters.SCALE_PARAMETER: 
+						case (int) IParametricsConstants.TYPE_SCALE: 
 							this.scaleParameterCounter--;
 							break;
 					}

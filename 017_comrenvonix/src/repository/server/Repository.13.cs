@@ -381,6 +381,10 @@ namespace com.renvonix.repository.server {
         /// Repository exceptions are returned unchanged. A user cancel becomes
         /// OperationCanceledByUser. None of these three prints a stack trace.
         /// </summary>
+        private RepositoryException makeRepositoryException(System.Exception exception, System.String operation, System.Boolean printStackTrace) {
+            return makeRepositoryException(java.lang.Throwable.instance(exception), operation, printStackTrace);
+        }
+
         private RepositoryException makeRepositoryException(java.lang.Throwable exception, System.String operation, System.Boolean printStackTrace) {
             Repository _this = this;
             if (exception is StoreTransactionException) {

@@ -22,6 +22,14 @@ namespace com.renvonix.repository.store {
         /// </summary>
         public const int GROUP_NOT_DEFINED = -111;
 
+        /// <summary>
+        /// Property groups: workflow data (authors, times, sizes, locks), the item's own
+        /// properties, and its geometry (constituents).
+        /// </summary>
+        public const int PROPERTY_GROUP_WORKFLOW = 0;
+        public const int PROPERTY_GROUP_ORBIT = 1;
+        public const int PROPERTY_GROUP_GEOMETRY = 2;
+
         private const long serialVersionUID = 1L;
 
         private readonly String name;
@@ -52,6 +60,9 @@ namespace com.renvonix.repository.store {
                 this.values.add(iterator.nextElement());
             }
         }
+
+        public StoreProperty(String name, int group, System.Object discreteValue)
+            : this(name, group, new Array(1, discreteValue)) {}
 
         /// <summary>
         /// Wraps a single value in a one-element list.

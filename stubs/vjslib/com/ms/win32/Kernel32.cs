@@ -726,5 +726,25 @@ namespace com.ms.win32
 			}
 			return false;
 		}
+
+		/// <summary>Ends the process with the exit code; only this process's own handle (GetCurrentProcess) or one from OpenProcess is known.</summary>
+		public static bool TerminateProcess(int processHandle, int exitCode)
+		{
+			if (processHandle == GetCurrentProcess())
+			{
+				System.Environment.Exit(exitCode);
+			}
+			System.Diagnostics.Process process;
+			try
+			{
+				process = System.Diagnostics.Process.GetProcessById(processHandle);
+			}
+			catch (System.ArgumentException)
+			{
+				return false;
+			}
+			process.Kill();
+			return true;
+		}
 }
 }

@@ -206,5 +206,74 @@ namespace com.ms.win32
 			}
 			return true;
 		}
+
+		public const int SPI_GETWORKAREA = 0x30;
+
+		/// <summary>SPI_GETWORKAREA fills <paramref name="param"/> (an int[4]) with the primary screen's work area: left, top, right, bottom.</summary>
+		public static bool SystemParametersInfo(int action, int uiParam, int[] param, int winIni)
+		{
+			if (action != SPI_GETWORKAREA || param == null || param.Length < 4)
+			{
+				return false;
+			}
+			System.Drawing.Rectangle area = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
+			param[0] = area.Left;
+			param[1] = area.Top;
+			param[2] = area.Right;
+			param[3] = area.Bottom;
+			return true;
+		}
+
+		public static bool IsIconic(int hwnd)
+		{
+			System.Windows.Forms.Form form = controlOf(hwnd) as System.Windows.Forms.Form;
+			return form != null && form.WindowState == System.Windows.Forms.FormWindowState.Minimized;
+		}
+
+		/// <summary>Shows the window as the show command says (0 hide, 1/9 restore, 2/6 minimize, 3 maximize, 5 show); true when it was visible before.</summary>
+		public static bool ShowWindowAsync(int hwnd, int cmdShow)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			bool wasVisible = control.Visible;
+			System.Action show = () =>
+			{
+				System.Windows.Forms.Form form = control as System.Windows.Forms.Form;
+				switch (cmdShow)
+				{
+					case 0: control.Visible = false; break;
+					case 2:
+					case 6: if (form != null) form.WindowState = System.Windows.Forms.FormWindowState.Minimized; break;
+					case 3: if (form != null) form.WindowState = System.Windows.Forms.FormWindowState.Maximized; control.Visible = true; break;
+					case 1:
+					case 9: if (form != null) form.WindowState = System.Windows.Forms.FormWindowState.Normal; control.Visible = true; break;
+					default: control.Visible = true; break;
+				}
+			};
+			if (control.IsHandleCreated)
+			{
+				control.BeginInvoke(show);
+			}
+			else
+			{
+				show();
+			}
+			return wasVisible;
+		}
+
+		public static bool BringWindowToTop(int hwnd)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			control.BringToFront();
+			(control as System.Windows.Forms.Form)?.Activate();
+			return true;
+		}
 }
 }

@@ -31,5 +31,7 @@ namespace com.ms.wfc.app
 		public virtual void setData(object value) => data.SetData(value);
 
 		public virtual void setData(string format, object value) => data.SetData(format, value);
-	}
+	
+		public virtual string[] getFormats() => data.GetFormats();
+}
 }

@@ -14,5 +14,7 @@ namespace com.ms.wfc.app
 		void setData(object data);
 
 		void setData(string format, object data);
-	}
+	
+		string[] getFormats();
+}
 }

@@ -9,7 +9,13 @@ namespace com.ms.wfc.io
         /// <summary>Opens the file in one of the FileMode ways.</summary>
         public File(string name, int mode)
         {
-            stream = new System.IO.FileStream(name, (System.IO.FileMode)mode);
+            stream = new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode);
+        }
+
+        /// <summary>The path with either separator turned into this system's one, as Windows takes both.</summary>
+        private static string localPath(string path)
+        {
+            return path.Replace(System.IO.Path.DirectorySeparatorChar == '/' ? '\\' : '/', System.IO.Path.DirectorySeparatorChar);
         }
 
         public override void close()
@@ -26,7 +32,7 @@ namespace com.ms.wfc.io
         public File(string name, int mode, int access, int share)
         {
             System.IO.FileAccess fileAccess = access == int.MinValue ? System.IO.FileAccess.Read : access == 0x40000000 ? System.IO.FileAccess.Write : access == unchecked((int)0xC0000000) ? System.IO.FileAccess.ReadWrite : (System.IO.FileAccess)access;
-            stream = new System.IO.FileStream(name, (System.IO.FileMode)mode, fileAccess, (System.IO.FileShare)share);
+            stream = new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode, fileAccess, (System.IO.FileShare)share);
         }
 
         public override void flush()
@@ -71,7 +77,7 @@ namespace com.ms.wfc.io
 
         public static bool exists(string path)
         {
-            return System.IO.File.Exists(path) || System.IO.Directory.Exists(path);
+            return System.IO.File.Exists(localPath(path)) || System.IO.Directory.Exists(localPath(path));
         }
 
         public static bool isDirectory(string path)

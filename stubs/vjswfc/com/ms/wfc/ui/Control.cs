@@ -1441,5 +1441,11 @@ namespace com.ms.wfc.ui
 		{
 			return peer.IsHandleCreated;
 		}
+
+		/// <summary>Whether the control has been created (its window made and onCreateControl run) and not since destroyed.</summary>
+		public virtual bool getCreated()
+		{
+			return controlCreated && peer.IsHandleCreated;
+		}
 	}
 }

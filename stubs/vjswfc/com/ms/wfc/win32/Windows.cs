@@ -453,5 +453,11 @@ namespace com.ms.wfc.win32
 			}
 			return true;
 		}
+
+		public const int SWP_NOSIZE = 1;
+
+		public const int SWP_NOMOVE = 2;
+
+		public const int SWP_NOZORDER = 4;
 }
 }
