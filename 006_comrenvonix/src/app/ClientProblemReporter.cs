@@ -33,7 +33,7 @@ namespace com.renvonix.app
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-		public override System.Object MemberwiseClone()
+		public new virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
 			System.Object tempObject;

@@ -10,6 +10,18 @@ namespace com.renvonix.app{
 			this.editor=editor;
 			return ;
 		}
+		public override void execute()
+		{
+			// As for dropped files: the import's warnings, when there are any, are listed on a page.
+			string[] warningMessage = new string[1];
+			com.renvonix.net.Out @out = new com.renvonix.net.Out();
+			com.renvonix.engineering.app.ImportFileHelper.importFile(editor, @out, warningMessage);
+			com.fenvovio.jgl.Sequence warnings = @out.getArgument() as com.fenvovio.jgl.Sequence;
+			if (warnings != null && warnings.size() >= 1)
+			{
+				new com.renvonix.design.app.SimpleListBoxPage(editor, new PropertyAdapter(warnings, warningMessage[0])).showPage();
+			}
+		}
 		public override bool isAvailable()
 		{
 			bool available=true;

@@ -36,7 +36,7 @@ namespace com.renvonix.utils
 			this.qualifier = qualifier;
 		}
 		
-		public InterestArea(object qualifier, string name) : this(name, qualifier)
+		public InterestArea(java.lang.Boolean qualifier, string name) : this(name, qualifier)
 		{
 		}
 		

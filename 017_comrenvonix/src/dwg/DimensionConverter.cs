@@ -58,9 +58,9 @@ namespace com.renvonix.dwg
 		public override System.Object importEntity(DwgEntity entity)
 		{
 			// gets the transform that express the view in space coordinate entity.getOwner().getParentSpace().getViewportTransform();
-			TransformUV ucsTransform = entity.ParentSpace.ViewportTransform;
-			PlaneXYZ viewplane = entity.ParentSpace.ViewportProjectionPlane;
-			double scale = entity.ParentSpace.ViewportScale;
+			TransformUV ucsTransform = entity.getParentSpace().getViewportTransform();
+			PlaneXYZ viewplane = entity.getParentSpace().getViewportProjectionPlane();
+			double scale = entity.getParentSpace().getViewportScale();
 			
 			// One-element arrays give getDimensionData a slot to write the dimension type and text
 			// position into.
@@ -69,8 +69,8 @@ namespace com.renvonix.dwg
 			double[] y = new double[1];
 			// get the block instance from Autocad
 			DWGUTILSLib.IDWGPlaceHolder ih = DwgAdapter.getDatabase().getDimensionData((DWGUTILSLib.DWGPlaceHolder) entity.entityID, ref dimType[0], ref x[0], ref y[0]);
-			DwgInsert insert = DwgSpaceFactory.createInsert(entity.ParentSpace.DwgDrawing, ih, entity.ParentSpace);
-			PlaneXYZ viewPlane = entity.ParentSpace.ViewportProjectionPlane;
+			DwgInsert insert = DwgSpaceFactory.createInsert(entity.getParentSpace().getDwgDrawing(), ih, entity.getParentSpace());
+			PlaneXYZ viewPlane = entity.getParentSpace().getViewportProjectionPlane();
 			PlaneXYZ OCSplane = entity.getEntityHeader().OCSPlane;
 			
 			
@@ -95,10 +95,10 @@ namespace com.renvonix.dwg
 					OCSpoint = OCSplane.mapUVtoXYZ(extText);
 				}
 				// and to the WCS plane
-				PointUV start2d = getProjectedPoint(OCSpoint, ucsTransform, viewPlane).scale(insert.ParentSpace.UnitConversionFactor);
+				PointUV start2d = getProjectedPoint(OCSpoint, ucsTransform, viewPlane).scale(insert.getParentSpace().getUnitConversionFactor());
 				
-				EntityHeaderProperties spaceBlockEntityProperties = insert.ParentSpace.BlockInstanceHeaderProperties;
-				EntityHeaderProperties headerProperties = new EntityHeaderProperties(insert.getEntityLayer(entity, entity.getEntityHeader()).Id, spaceBlockEntityProperties);
+				EntityHeaderProperties spaceBlockEntityProperties = insert.getParentSpace().getBlockInstanceHeaderProperties();
+				EntityHeaderProperties headerProperties = new EntityHeaderProperties(insert.getEntityLayer(entity, entity.getEntityHeader()).getId(), spaceBlockEntityProperties);
 				// The block is placed by importAsBlockInstance and null is returned on this path
 				// too, so callers get no object back.
 				insert.importAsBlockInstance(headerProperties, start2d, scale, scale, AngleUV.ZERO, TransformUV.IDENTITY_TRANSFORM);
@@ -119,13 +119,13 @@ namespace com.renvonix.dwg
 		[JavaFlags(4)]
 		public virtual PointUV getTextMidPoint(DimensionUV dimension, PointUV offset, double viewScale)
 		{
-			double unitConversionFactor = DwgConverter.DwgExporter.UnitConversionFactor;
+			double unitConversionFactor = DwgConverter.getDwgExporter().getUnitConversionFactor();
 			DimensionAnnotation annotation = dimension.getMeasurementAnnotation();
 			Sequence textObjects = annotation.getTextObjects();
 			// front() takes the first text object only, so the annotation needs at least one.
 			Text text = (Text) textObjects.front();
 			PointUV textAnchor = text.getAnchorPoint().scale(viewScale).add(offset);
-			PointUV dimTextShift = ((dimension.getTextPoint().scale(viewScale).add(offset)).add((annotation.getAnchorPoint().Point.get2DPoint().scale(viewScale))));
+			PointUV dimTextShift = ((dimension.getTextPoint().scale(viewScale).add(offset)).add((annotation.getAnchorPoint().getPoint().get2DPoint().scale(viewScale))));
 			
 			
 			PointUV finalTextPoint = (dimTextShift.add(textAnchor));
@@ -136,8 +136,8 @@ namespace com.renvonix.dwg
 		public virtual void  exportToleranceInfo(DimensionUV dimension, DWGUTILSLib.IDWGPlaceHolder pDimensionId, double scale)
 		{
 			DimensionAnnotation annotation = dimension.getMeasurementAnnotation();
-			Tolerance tol = annotation.getPrimaryMeasurement().Tolerance;
-			double unitConversionFactor = DwgConverter.DwgExporter.UnitConversionFactor;
+			Tolerance tol = annotation.getPrimaryMeasurement().getTolerance();
+			double unitConversionFactor = DwgConverter.getDwgExporter().getUnitConversionFactor();
 			
 			// Plus-minus, plus-plus and minus-minus annotations all go out as one plus/minus
 			// tolerance flag.
@@ -147,7 +147,7 @@ namespace com.renvonix.dwg
 			double lowerTol = tol.getToleranceLower() / unitConversionFactor;
 			double fontSize = getDimensionFontSize(dimension);
 			
-			String fontName = ((Text) dimension.getMeasurementAnnotation().TextObjects.front()).Bundle.Font.FontName;
+			String fontName = ((Text) dimension.getMeasurementAnnotation().getTextObjects().front()).getBundle().getFont().getFontName();
 			bool firstDimLineSuppressed = dimension.getSuppressFirstDimensionLine();
 			bool secondDimLineSuppressed = dimension.getSuppressSecondDimensionLine();
 			bool firstExtLineSuppressed = dimension.getSuppressFirstExtensionLine();
@@ -155,11 +155,11 @@ namespace com.renvonix.dwg
 			bool separateArrows = true;
 			// Text is reset to its home position only for thirty-degree or radial placement.
 			bool resetTextToHome = (dimension.getAnnotationPlacement() == AnnotationPlacement.THIRTY_DEGREES || dimension.getAnnotationPlacement() == AnnotationPlacement.RADIAL);
-			int precision = dimension.getFormat().PrimaryPrecision;
+			int precision = dimension.getFormat().getPrimaryPrecision();
 			
 			double extLineOffset = dimension.getExtensionGap() * scale / unitConversionFactor;
 			// Worked out but not passed to setDimensionStyle.
-			double arrowSize = dimension.getFirstArrowHead().Length * scale / unitConversionFactor;
+			double arrowSize = dimension.getFirstArrowHead().getLength() * scale / unitConversionFactor;
 			int unused = 0;
 			DwgAdapter.getDatabase().setDimensionStyle((DWGUTILSLib.DWGPlaceHolder) pDimensionId, plusMinusTol, limitTol, lowerTol, upperTol, precision, unused, firstDimLineSuppressed, secondDimLineSuppressed, firstExtLineSuppressed, secondExtLineSuppressed, separateArrows, resetTextToHome, extLineOffset, fontName, fontSize);
 		}
@@ -175,13 +175,13 @@ namespace com.renvonix.dwg
 			Sequence textObjects = annotation.getTextObjects();
 			// 25.4/72 is millimetres per point; dividing by the unit factor gives drawing units
 			// per point.
-			double unitConversionFactor = 25.4d / 72.0d / DwgConverter.DwgExporter.UnitConversionFactor;
+			double unitConversionFactor = 25.4d / 72.0d / DwgConverter.getDwgExporter().getUnitConversionFactor();
 			Text text = ((Text) textObjects.front());
-			FontDescription fontdesc = text.getBundle().Font;
+			FontDescription fontdesc = text.getBundle().getFont();
 			FontDescription bigFontDesc = new FontDescription(fontdesc);
 			// Metrics are taken at 144 pt so the integer ascent and leading values keep their
 			// precision in the ratio below.
-			bigFontDesc.SizeInPoints = 144;
+			bigFontDesc.setSizeInPoints(144);
 			com.ms.wfc.ui.FontMetrics fm = bigFontDesc.getRealizedMetrics();
 			// The ratio of ascent to full line height turns point size into cap height; for
 			// example, ascent 120 over a 160 line height gives 0.75, so 10 pt becomes 7.5 pt
@@ -200,7 +200,7 @@ namespace com.renvonix.dwg
 		{
 			// Multiplies by the unit factor, whereas exportToleranceInfo divides the arrow length
 			// by it.
-			double arrowSize = ((double) dimension.getFirstArrowHead().Length) * DwgConverter.DwgExporter.UnitConversionFactor;
+			double arrowSize = ((double) dimension.getFirstArrowHead().getLength()) * DwgConverter.getDwgExporter().getUnitConversionFactor();
 			return arrowSize;
 		}
 		
@@ -210,10 +210,10 @@ namespace com.renvonix.dwg
 		[JavaFlags(4)]
 		public virtual DWGUTILSLib.IDWGPlaceHolder getDimensionLayerHandle(DimensionUV dimension)
 		{
-			EntityLayerManager layerMgr = DwgConverter.DwgExporter.EntityLayerManager;
-			EntityLayer layer = layerMgr.getEntityLayerById(dimension.getHeaderProperties().LayerID);
+			EntityLayerManager layerMgr = DwgConverter.getDwgExporter().getEntityLayerManager();
+			EntityLayer layer = layerMgr.getEntityLayerById(dimension.getHeaderProperties().getLayerID());
 			// Exports the layer, so calling this writes the layer into the DWG.
-			DWGUTILSLib.IDWGPlaceHolder hLayer = DwgConverter.DwgExporter.exportEntityLayer(layer);
+			DWGUTILSLib.IDWGPlaceHolder hLayer = DwgConverter.getDwgExporter().exportEntityLayer(layer);
 			return hLayer;
 		}
 		
@@ -231,7 +231,7 @@ namespace com.renvonix.dwg
 					LinePattern dimOverrideLinePattern = headerOverridable.getLinePattern();
 					if (dimOverrideLinePattern != null)
 					{
-						overrideLineTypeHandle = DwgConverter.DwgExporter.exportLinePattern(dimOverrideLinePattern);
+						overrideLineTypeHandle = DwgConverter.getDwgExporter().exportLinePattern(dimOverrideLinePattern);
 					}
 				}
 			}
@@ -250,7 +250,7 @@ namespace com.renvonix.dwg
 				EntityHeaderOverridable headerOverridable = headerProperties.getHeaderOverridable();
 				if (headerOverridable != null)
 				{
-					DwgColorConverter colorConverter = DwgConverter.DwgExporter.DwgColorConverter;
+					DwgColorConverter colorConverter = DwgConverter.getDwgExporter().getDwgColorConverter();
 					overrideColorIndex = colorConverter.getAutocadColorIndex(headerOverridable.getColor());
 				}
 			}
@@ -269,7 +269,7 @@ namespace com.renvonix.dwg
 				EntityHeaderOverridable headerOverridable = headerProperties.getHeaderOverridable();
 				if (headerOverridable == null)
 				{
-					EntityLayerManager entityLayerManager = DwgConverter.DwgExporter.EntityLayerManager;
+					EntityLayerManager entityLayerManager = DwgConverter.getDwgExporter().getEntityLayerManager();
 					EntityLayer layer = entityLayerManager.getEntityLayerById(headerProperties.getLayerID());
 					lineTypeScale = layer.getLineScale();
 				}
@@ -298,12 +298,12 @@ namespace com.renvonix.dwg
 			// Compute text position in cad.
 			DimensionAnnotation anno = dimension.getMeasurementAnnotation();
 			
-			double fontScaleAdjust = 25.4d / 72.0d / DwgConverter.DwgExporter.UnitConversionFactor;
+			double fontScaleAdjust = 25.4d / 72.0d / DwgConverter.getDwgExporter().getUnitConversionFactor();
 			
 			// The annotation anchor is added in its raw units, without the view scale applied to
 			// TextPoint.
-			double startX = (dimension.getTextPoint().u * viewScale) + offset.u + anno.getAnchorPoint().Point.x;
-			double startY = (dimension.getTextPoint().v * viewScale) + offset.v + anno.getAnchorPoint().Point.y;
+			double startX = (dimension.getTextPoint().u * viewScale) + offset.u + anno.getAnchorPoint().getPoint().x;
+			double startY = (dimension.getTextPoint().v * viewScale) + offset.v + anno.getAnchorPoint().getPoint().y;
 			
 			AngleUV rotationAngle = anno.getRotationAngle();
 			double cosval = rotationAngle.getCosine();
@@ -314,19 +314,19 @@ namespace com.renvonix.dwg
 			while (!iter.atEnd())
 			{
 				Text text = ((Text) ((System.Object) iter.nextElement()));
-				FontDescription bigFontDesc = new FontDescription(text.getBundle().Font);
-				bigFontDesc.SizeInPoints = 144;
+				FontDescription bigFontDesc = new FontDescription(text.getBundle().getFont());
+				bigFontDesc.setSizeInPoints(144);
 				com.ms.wfc.ui.FontMetrics fm = bigFontDesc.getRealizedMetrics();
 				double heightScale = ((double) (fm.ascent) / (double) (fm.externalLeading + fm.internalLeading + fm.height));
-				double fontSize = text.getBundle().Font.SizeInPoints * heightScale * fontScaleAdjust;
+				double fontSize = text.getBundle().getFont().getSizeInPoints() * heightScale * fontScaleAdjust;
 				
 				String textString = getDimensionStringForCAD(text.getString());
-				textString = com.renvonix.utils.RichTextHelper.makeRichText(textString, text.getBundle().HorizontalFormat, text.getBundle().Font);
+				textString = com.renvonix.utils.RichTextHelper.makeRichText(textString, text.getBundle().getHorizontalFormat(), text.getBundle().getFont());
 				DwgRichText rt = new DwgRichText(textString);
 				
-				if (!rt.getRichText())
+				if (!rt.isRichText())
 				{
-					rt.Alignment = text.getBundle().HorizontalFormat;
+					rt.setAlignment(text.getBundle().getHorizontalFormat());
 				}
 				String mText = rt.getAsMtextString(false);
 				

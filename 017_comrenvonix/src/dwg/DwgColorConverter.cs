@@ -27,11 +27,11 @@ namespace com.renvonix.dwg
 				{
 					wfcColor = com.ms.wfc.ui.Color.BLACK;
 				}
-				return convertWFCColorToColorInt(wfcColor);
+				return ColorScheme.convertWFCColorToColorInt(wfcColor);
 			}
 			else
 			{
-				return convertWFCColorToColorInt(com.ms.wfc.ui.Color.WHITE);
+				return ColorScheme.convertWFCColorToColorInt(com.ms.wfc.ui.Color.WHITE);
 			}
 		} //end getRenvonixColorInt
 		
@@ -39,7 +39,7 @@ namespace com.renvonix.dwg
 		public virtual int getAutocadColorIndex(int renvonixColorInt)
 		{
 			// Converts the integer color to a WFC color, then runs the nearest-index search.
-			return getAutocadColorIndex(convertColorIntToWFCColor(renvonixColorInt));
+			return getAutocadColorIndex(ColorScheme.convertColorIntToWFCColor(renvonixColorInt));
 		}
 		
 		/// <summary> Convert WFC Color to an AutoCAD color index (best match).</summary>

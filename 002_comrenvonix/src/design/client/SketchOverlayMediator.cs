@@ -16,6 +16,8 @@ namespace com.renvonix.design.client
 	{
 		private java.util.Observer profileObserver;
 		private bool isSketching;
+		/// <summary>Set while sketching, cleared on activation (the non-selected mode).</summary>
+		private bool ns;
 
         virtual public void setIsSketching(bool isSketching)
         {

@@ -2744,7 +2744,7 @@ namespace com.renvonix.engineering.client
 
             // The dual tolerance is a copy of the primary's, scaled by 1.0, and only when the
             // primary has one. Otherwise the dual keeps whatever tolerance it already had.
-            if (dimTolerance != null && dimTolerance.getToleranceType() != ToleranceConstants.NONE)
+            if (dimTolerance != null && dimTolerance.getToleranceType() != DimensionConstants.TOLERANCE_TYPE_NONE)
             {
                 editedDualMeasurement.setTolerance(dimTolerance.newToleranceScaled(1.0));
             }

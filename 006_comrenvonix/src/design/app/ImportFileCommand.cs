@@ -19,6 +19,18 @@ namespace com.renvonix.design.app
 		/// Import is offered for a part at any time. For an assembly, a design must be loaded, and
 		/// in a collaboration session only the baton holder may import.
 		/// </summary>
+		public override void execute()
+		{
+			// As for dropped files: the import's warnings, when there are any, are listed on a page.
+			string[] warningMessage = new string[1];
+			com.renvonix.net.Out @out = new com.renvonix.net.Out();
+			com.renvonix.engineering.app.ImportFileHelper.importFile(editor, @out, warningMessage);
+			com.fenvovio.jgl.Sequence warnings = @out.getArgument() as com.fenvovio.jgl.Sequence;
+			if (warnings != null && warnings.size() >= 1)
+			{
+				new com.renvonix.design.app.SimpleListBoxPage(editor, new PropertyAdapter(this, warnings, warningMessage[0])).showPage();
+			}
+		}
 		public override bool isAvailable()
 		{
 			bool isAssy = editor.getCurrentDesign().isAssembly();

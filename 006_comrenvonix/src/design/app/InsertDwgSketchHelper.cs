@@ -108,7 +108,7 @@ public class InsertDwgSketchHelper
 				// never gets the results, so nothing follows the mouse.
 				if (possibleWarningList.size() >= 1)
 				{
-					SimpleListBoxPage warningPage = new SimpleListBoxPage(this.designEditorIn, new ImportFileCommand.PropertyAdapter(possibleWarningList, "Warning:"));
+					SimpleListBoxPage warningPage = new SimpleListBoxPage(this.designEditorIn, new com.renvonix.app.ImportFileCommand.PropertyAdapter(possibleWarningList, "Warning:"));
 					warningPage.showPage();
 				}
 				else

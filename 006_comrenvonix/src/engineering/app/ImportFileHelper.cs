@@ -579,7 +579,7 @@ StandardMessageBox.WARNING);
 
                         // The warnings page opens only when at least one message was collected.
                         if (sequence.size() >= 1) {
-                            SimpleListBoxPage page = new SimpleListBoxPage(browser, new ImportFileCommand.PropertyAdapter((com.fenvovio.jgl.Sequence)result, warningMessage[0]));
+                            SimpleListBoxPage page = new SimpleListBoxPage(browser, new com.renvonix.app.ImportFileCommand.PropertyAdapter((com.fenvovio.jgl.Sequence)result, warningMessage[0]));
                             page.showPage();
                         }
                         // IMPORTANT: Do not force focus here. Each page must set it's own initial focus

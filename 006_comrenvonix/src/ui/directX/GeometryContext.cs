@@ -474,6 +474,15 @@ public class GeometryContext
 	private const string REG_FORCE_DISABLED = "-1";
 	private static readonly string DEFAULT_USE_SOFTWARE_EMULATION;
 
+	/// <summary>
+	/// The display device named under the user's display settings, or null when none is set.
+	/// </summary>
+	public static string getPreferredDeviceName()
+	{   com.ms.wfc.app.RegistryKey key = ApplicationContext.getRenvonixRegistryKeyFromCurrentUser(true);
+	    com.ms.wfc.app.RegistryKey display = key != null ? key.getSubKey(REG_DISPLAY, true) : null;
+	    return display != null ? display.getValue(REG_PREFERRED_HW_DRIVER_NAME) as string : null;
+	}
+
 	private const int ADVANCED_RENDERING_HARDWARE_DETERMINE = 0;
 	private const int ADVANCED_RENDERING_FORCE_ENABLE = 1;
 	private const int ADVANCED_RENDERING_FORCE_DISABLE = -1;

@@ -123,6 +123,7 @@ namespace com.renvonix.admin.server
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public partial class ao : com.fenvovio.jgl.UnaryFunction
 		{
+			private DatabaseInfoPersistor.CacheKey awv;
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private DatabaseInfoPersistor owner;
@@ -190,6 +191,7 @@ namespace com.renvonix.admin.server
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		public partial class ap : com.fenvovio.jgl.UnaryFunction
 		{
+			private DatabaseInfoPersistor.CacheKey awx;
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private DatabaseInfoPersistor owner;

@@ -12,6 +12,7 @@ namespace com.renvonix.design.server
 	{
 	public partial class pd:StandardNewItem
 	{
+		private DesignSession bwr;
 		[JavaThrownExceptions("1;java/lang/Exception;")]
 		[JavaFlags(4)]
 		public override void implementRestore(Restorer stateRestorer)

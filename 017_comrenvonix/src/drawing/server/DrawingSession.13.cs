@@ -10,6 +10,10 @@ namespace com.renvonix.drawing.server
 	{
 		public partial class xn:com.renvonix.utils.ChangeItem
 		{
+			private DrawingSession csj;
+			private com.fenvovio.jgl.HashSet csk;
+			private IDrawingTable csl;
+			private com.fenvovio.jgl.HashSet csm;
 			public override object implementUnapply()
 			{
 				csj.implementUnmergeTableCells(csm, (DrawingTable) csl);

@@ -8,6 +8,10 @@ namespace com.renvonix.engineering.server
 	{
 		public partial class abh : com.renvonix.utils.ChangeItem
 		{
+			private BlockDefinitionSession diy;
+			private com.renvonix.constraint.server.ReferenceSetUV djb;
+			private com.fenvovio.jgl.Sequence dja;
+			private Primitive diz;
 			/// <summary>
 			/// Change item that fills a reference set with figures and attaches it to a primitive;
 			/// undo reverses both steps.

@@ -16,6 +16,18 @@ namespace com.renvonix.repository.server
 	{
 		public partial class aiu : com.renvonix.repository.store.IStoreTransaction
 		{
+			private readonly Repository dxk;
+			private readonly com.renvonix.repository.CopyManifest dxn;
+			private readonly RepositoryProgress dxp;
+			private readonly UserContext dxu;
+			private readonly com.renvonix.utils.Guid dxs;
+			private readonly com.fenvovio.jgl.Pair dxm;
+			private readonly com.renvonix.repository.store.StoreCollectionReference dxr;
+			private readonly com.fenvovio.jgl.SList dxl;
+			private readonly com.fenvovio.jgl.SList dxq;
+			private readonly com.fenvovio.jgl.Sequence dxt;
+			private readonly com.fenvovio.jgl.SList dxo;
+
 			public virtual void execute(com.renvonix.repository.store.IRepositoryStore store)
 			{
 				com.fenvovio.jgl.HashMap newReferenceMap = new com.fenvovio.jgl.HashMap();

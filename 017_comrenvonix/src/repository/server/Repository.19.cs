@@ -4,6 +4,12 @@ namespace com.renvonix.repository.server
     {
         public partial class ajc : com.renvonix.repository.store.IStoreTransaction
         {
+        	private Repository dze;
+        	private com.renvonix.admin.server.SecureObjectLock3 dzj;
+        	private bool dzi;
+        	private bool dzh;
+        	private com.renvonix.repository.store.StoreCollectionReference dzg;
+        	private bool dzf;
             /// <summary>
             /// Pushes the folder lock to subfolders first, then, only when items are included,
             /// pushes each child default lock to the documents of matching types. Every store call

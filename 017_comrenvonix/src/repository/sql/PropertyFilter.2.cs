@@ -12,6 +12,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(33)]
 		public partial class LogicalCondition:Condition
 		{
+			private bool isAnd;
 			/// <summary>
 			/// Stores the outer PropertyFilter so this condition can reach the filter's shared
 			/// state.
@@ -359,6 +360,8 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class HasPropertyCondition:TerminalCondition
 		{
+			private System.String propertyName;
+			private System.Object value;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -522,6 +525,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class IsInGroupCondition:TerminalCondition
 		{
+			private int group;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -598,6 +602,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class ValueEqualsCondition:TerminalCondition
 		{
+			private System.Object value;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -662,6 +667,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class NameInCondition:TerminalCondition
 		{
+			private com.fenvovio.jgl.Sequence names;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -716,6 +722,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class IsCollectionOfTypeCondition:TerminalCondition
 		{
+			private int type;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -760,6 +767,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class IsItemOfTypeCondition:TerminalCondition
 		{
+			private int type;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
