@@ -194,6 +194,13 @@ namespace com.renvonix.dcm
 		const int DCM_DT_MAJOR_RADIUS = 3;
 		const int DCM_DT_MINOR_RADIUS = 4;
 
+	// Automatic dimensioning: the figures a dimension joins and the kind of dimension
+		const int DCM2_GEOMETRY_TYPE_POINT_POINT = 0;
+		const int DCM2_GEOMETRY_TYPE_AXIS = 1;
+		const int DCM2_LOCATION_DIMENSION_TYPE_LINEAR = 0;
+		const int DCM2_LOCATION_DIMENSION_TYPE_ANGLE = 1;
+		const int DCM2_LOCATION_DIMENSION_TYPE_RADIUS = 2;
+
 	// Chirality status values
 		const int DCM_CHIRALITY_UNKNOWN = 0;
 		const int DCM_CHIRALITY_NO_CHANGE = 1;

@@ -273,6 +273,13 @@ namespace com.renvonix.parametrics.server
 			this.table.evaluateAll(false);
 		}
 		/// <summary>
+		/// Applies the change and keeps it in this transaction's change context for undo.
+		/// </summary>
+		private void  recordChange(ChangeItem item)
+		{
+			this.changes.recordChange(item);
+		}
+		/// <summary>
 		/// Null parameters are ignored so that a failed creation leaves no undo entry.
 		/// </summary>
 		private void  recordNewParameter(Parameter parameter)
