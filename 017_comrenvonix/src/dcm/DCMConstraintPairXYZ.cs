@@ -714,7 +714,7 @@ namespace com.renvonix.dcm
                     int figureType = appGeometry1.getType();
                     // A B-spline takes a curve parameter rather than a point. Any other helper
                     // form leaves the parameter at 0 and not inverted.
-                    if (figureType == IApplicationGeometryXYZ_Fields.TYPE_BSPLINE)
+                    if (figureType == IDCM3Constants.DCM3_SPLINE_CURVE)
                     {
                         ApplicationBSplineCurveXYZ curve = (ApplicationBSplineCurveXYZ)appGeometry1;
                         double param = 0;
@@ -739,8 +739,8 @@ namespace com.renvonix.dcm
                     {
                         // Point help data is used only for lines and points. For any other figure
                         // type it is ignored.
-                        if ((figureType == IApplicationGeometryXYZ_Fields.TYPE_LINE) ||
-                            (figureType == IApplicationGeometryXYZ_Fields.TYPE_POINT))
+                        if ((figureType == IDCM3Constants.DCM3_LINE) ||
+                            (figureType == IDCM3Constants.DCM3_POINT))
                         {
                             dimension.setHelpPoint(appGeometry1, (PointXYZ)helperData1);
                         }
@@ -751,7 +751,7 @@ namespace com.renvonix.dcm
                 {
                     int figureType = appGeometry2.getType();
                     // The second figure follows the same rules as the first.
-                    if (figureType == IApplicationGeometryXYZ_Fields.TYPE_BSPLINE)
+                    if (figureType == IDCM3Constants.DCM3_SPLINE_CURVE)
                     {
                         ApplicationBSplineCurveXYZ curve = (ApplicationBSplineCurveXYZ)appGeometry2;
                         double param = 0;
@@ -772,8 +772,8 @@ namespace com.renvonix.dcm
                     {
                         if (helperData2 is PointXYZ)
                         {
-                            if ((figureType == IApplicationGeometryXYZ_Fields.TYPE_LINE) ||
-                                (figureType == IApplicationGeometryXYZ_Fields.TYPE_POINT))
+                            if ((figureType == IDCM3Constants.DCM3_LINE) ||
+                                (figureType == IDCM3Constants.DCM3_POINT))
                             {
                                 dimension.setHelpPoint(appGeometry2, (PointXYZ)helperData2);
                             }
