@@ -20,6 +20,11 @@ namespace com.renvonix.drawing
 		public const int RIGHT = 2;
 		public const int TOP = 4;
 		public const int BOTTOM = 8;
+		/// <summary>
+		/// Content alignments, in TextBundle's values: centred across and in the middle.
+		/// </summary>
+		public const int HORZ_CENTER = com.renvonix.utils.TextBundle.CENTER;
+		public const int VERT_CENTER = com.renvonix.utils.TextBundle.MIDDLE;
 		ITableCell copy();
 		ITableCell getBottomCell();
 		double getCellPadding();

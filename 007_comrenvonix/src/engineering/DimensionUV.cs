@@ -149,6 +149,13 @@ namespace com.renvonix.engineering
 
 		public const int ANGULAR_TYPE = 2;
 
+		/// <summary>
+		/// How a circular figure is dimensioned, as in DimensionStyle.diametricDimensionOption.
+		/// </summary>
+		public const int DIAMETER = DimensionConstants.DIAMETRIC_DIMENSION_CIRCULAR;
+
+		public const int RADIAL = DimensionConstants.DIAMETRIC_DIMENSION_RADIAL;
+
 		public const int SUPPRESS_FIRST_DIMENSION_LINE = 1;
 
 		public const int SUPPRESS_SECOND_DIMENSION_LINE = 2;

@@ -1,6 +1,7 @@
 using System;
 using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 using com.fenvovio.jgl.algorithms;
 using java.util;
 using com.renvonix.constraint;

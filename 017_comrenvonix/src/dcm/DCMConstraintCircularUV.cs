@@ -6,6 +6,7 @@ using com.renvonix.geometry;
 using com.renvonix.net;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.dcm
 {

@@ -5,6 +5,7 @@ using com.renvonix.dcm;
 using com.renvonix.net;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 
 namespace com.renvonix.dcm
 {

@@ -91,7 +91,7 @@
                         double textUX = annoOrig.getAnchorPoint().getPoint().x + (text.getAnchorPoint().u * MAGIC_PF_INCH_SCALE);
                         double textUY = annoOrig.getAnchorPoint().getPoint().y + (text.getAnchorPoint().v * MAGIC_PF_INCH_SCALE);
                         // mathematical adjustment for the vertical alignment
-                        if (text.getBundle().getVerticalFormat() == renvonix.utils.TextBundle.VALIGN_TOP)
+                        if (text.getBundle().getVerticalFormat() == renvonix.utils.TextBundle.TOP)
                         {
                             textUY -= (fontSizeInPts * (itmetrics.externalLeading + itmetrics.internalLeading) / itmetrics.ascent);
                         }

@@ -102,7 +102,7 @@
             
             /// <summary>
             /// Combines a horizontal code with a vertical flag. Right gives 1, centre and middle
-            /// give 2, and everything else gives 0. Top sets VALIGN_TOP, bottom sets 64, and
+            /// give 2, and everything else gives 0. Top sets TOP (16), bottom sets 64, and
             /// everything else sets 32.
             /// </summary>
             private int getRenvonixTextJustification(int autocadJustification, int autocadVerticalAlignment)
@@ -135,7 +135,7 @@
                 {
                     
                     case AD_TEXT_VALIGN_TOP: 
-                        justification |= renvonix.utils.TextBundle.VALIGN_TOP;
+                        justification |= renvonix.utils.TextBundle.TOP;
                         break;
                     
                     case AD_TEXT_VALIGN_BOTTOM: 

@@ -16,6 +16,7 @@ using com.renvonix.topology;
 using com.ms.wfc;
 using com.ms.wfc.io;
 using com.fenvovio.jgl;
+using Range = com.fenvovio.jgl.Range;
 using HashMap = com.fenvovio.jgl.HashMap;
 using Array = com.fenvovio.jgl.Array;
 using Double = java.lang.Double;

@@ -9,6 +9,7 @@ using com.renvonix.os;
 using com.renvonix.repository;
 using com.renvonix.utils;
 using com.fenvovio.jgl;
+using Range = com.fenvovio.jgl.Range;
 using com.fenvovio.jgl.algorithms;
 using java.util;
 using java.lang;

@@ -5,6 +5,8 @@ using com.renvonix.design;
 using com.renvonix.design.server;
 using com.renvonix.engineering.server;
 using com.renvonix.rose;
+using com.renvonix.geometry;
+using com.renvonix.engineering;
 using com.ms.vjsharp.cor;
 
 namespace com.renvonix.design.rose

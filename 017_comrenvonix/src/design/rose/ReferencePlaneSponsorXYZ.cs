@@ -52,7 +52,7 @@ namespace com.renvonix.design.rose
 			{
 				// Every element is cast to OwnedValue; entries whose owner is null are dropped and
 				// are not restored.
-				OwnedValue owned = (OwnedValue) ((Object) ((Enumeration) inConstraints).nextElement());
+				OwnedValue owned = (OwnedValue) ((object) ((Enumeration) inConstraints).nextElement());
 				global::System.Object obj = owned.getOwner();
 				if (obj != null)
 				{
@@ -71,7 +71,7 @@ namespace com.renvonix.design.rose
 					
 					// The owner's own sponsor records which of its values depends on this plane,
 					// so the same sponsor can relink it on import.
-					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((Object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(obj)));
+					IReferenceDependentXYZ sponsor = (IReferenceDependentXYZ) ((object) getConverter().getCurrentConversionSponsor(ObjectImpl.getClass(obj)));
 					sponsor.exportDependentIndex(owned, roseRefDependent);
 					
 					aDependents.addObject(roseRefDependent);

@@ -1039,7 +1039,7 @@ namespace com.renvonix.design.server
 				// followed directly by a catalog feature.
 				if ((designState = (DesignState)states.front()) is DesignState)
 				{
-					if (designState.getOperation() is IBaseCatalogFeatureOperation)
+					if (designState.getOperation() is com.renvonix.design.SM.IBaseCatalogFeatureOperation)
 					{
 						result = true;
 						return result;

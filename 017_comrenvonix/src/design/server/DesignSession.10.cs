@@ -14,6 +14,7 @@ namespace com.renvonix.design.server
     using com.renvonix.topology;
     using com.renvonix.topology.server;
     using com.fenvovio.jgl;
+    using Array = com.fenvovio.jgl.Array;
     using com.renvonix.utils;
     using com.renvonix.engineering.server;
     using com.renvonix.design.server;

@@ -597,7 +597,7 @@ namespace com.renvonix.design.server
             if (obj1 is IDesignSketch)
             {
                 IDesignSketch sketch = (IDesignSketch) obj1;
-                id2 = ((IDesignComponent) sketch).getOwner().getName() + "-" + ((INameProducer) sketch).getName();
+                id2 = ((IDesignComponent) sketch).getOwner().getName() + "-" + ((com.renvonix.utils.INameProducer) sketch).getName();
                 OperationTargetProxy targetPlane = newTargetProxy(null, obj1);
                 targetPlane.setTargetRemote(true);
                 // A sketch target is always mated as a coincident plane, whatever its plane
@@ -612,7 +612,7 @@ namespace com.renvonix.design.server
                 IGeometryProducer producer = (IGeometryProducer) orb.narrow((plane).getGeometryProducer());
                 OperationTargetProxy targetPlane = newTargetProxy(null, plane);
                 targetPlane.setTargetRemote(true);
-                id2 = ((IDesignComponent) plane).getOwner().getName() + "-" + ((INameProducer) plane).getName();
+                id2 = ((IDesignComponent) plane).getOwner().getName() + "-" + ((com.renvonix.utils.INameProducer) plane).getName();
                 // The constraint operation class follows the plane producer type; a producer
                 // matching none of these leaves operation null.
                 if (producer is IOffsetPlaneProducer)

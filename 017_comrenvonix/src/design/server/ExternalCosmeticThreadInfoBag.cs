@@ -6,6 +6,7 @@ namespace com.renvonix.design.server
 	using com.ms.vjsharp.cor;
 	using com.ms.vjsharp.lang;
 	using com.fenvovio.jgl;
+	using Container = com.fenvovio.jgl.Container;
 	using java.lang;
 
 	/// <summary>

@@ -6,6 +6,7 @@ using com.renvonix.parametrics;
 using com.renvonix.parametrics.server;
 using com.renvonix.topology;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 
 
 

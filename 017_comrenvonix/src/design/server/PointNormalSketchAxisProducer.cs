@@ -4,6 +4,7 @@ using com.renvonix.design.ops;
 using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 
 
 

@@ -4,6 +4,7 @@ using com.renvonix.geometry;
 using com.renvonix.parametrics;
 using com.renvonix.topology;
 using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 
 
 

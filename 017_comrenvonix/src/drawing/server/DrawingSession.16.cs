@@ -4,6 +4,7 @@ using System.Resources;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
+using Container = com.fenvovio.jgl.Container;
 using com.fenvovio.jgl.predicates;
 using com.renvonix.drawing;
 using com.renvonix.engineering;

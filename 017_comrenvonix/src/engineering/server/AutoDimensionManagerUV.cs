@@ -138,13 +138,13 @@ namespace com.renvonix.engineering.server
 		                                double hPar2) {
 		                                
 		    switch (type) {
-		        case DCM2_LOCATION_DIMENSION_TYPE_RADIUS:
+		        case IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_RADIUS:
 		            createCircularAutoDimension (value, ag1);
 		            break;
-		        case DCM2_LOCATION_DIMENSION_TYPE_ANGLE:
+		        case IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_ANGLE:
 		            createAngularAutoDimension (value, ag1, ag2);
 		            break;
-		        case DCM2_LOCATION_DIMENSION_TYPE_LINEAR:
+		        case IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR:
 		            createDistanceAutoDimension (value, ag1, ag2);
 		            break;
 		    
@@ -173,7 +173,7 @@ namespace com.renvonix.engineering.server
            /*Weight of 1 - means a good candidate.
             Weight of < 0 / -1 - means very bad.  Such a weighted dimension will not be used.
            */
-            if (type != DCM2_LOCATION_DIMENSION_TYPE_RADIUS && type != DCM2_LOCATION_DIMENSION_TYPE_LINEAR && type != DCM2_LOCATION_DIMENSION_TYPE_ANGLE)
+            if (type != IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_RADIUS && type != IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR && type != IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_ANGLE)
                 return -1;
 
             //never dimension to the system axes or the origin
@@ -210,7 +210,7 @@ namespace com.renvonix.engineering.server
 
             switch (type)
             {
-                case DCM2_LOCATION_DIMENSION_TYPE_ANGLE:
+                case IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_ANGLE:
                 {
                     // The casts assume both angle geometries are axes backed by line primitives.
                     // Any other figure throws.
@@ -238,7 +238,7 @@ namespace com.renvonix.engineering.server
                         WEIGHT = 2 * WEIGHT;
                     break;
                 }
-                case DCM2_LOCATION_DIMENSION_TYPE_LINEAR:
+                case IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR:
                 {
                     // Ladder-on distances need the lines to overlap when line2's ends are
                     // projected onto line1. Touching at an end counts as overlap.
@@ -533,27 +533,27 @@ namespace com.renvonix.engineering.server
 
 				case 3:
 					// Angles
-					return new AutoDimensionOption (this,DCM2_GEOMETRY_TYPE_AXIS,DCM2_GEOMETRY_TYPE_AXIS,DCM2_LOCATION_DIMENSION_TYPE_ANGLE,geometriesType,geometries,null,null);
+					return new AutoDimensionOption (this,IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS,IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS,IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_ANGLE,geometriesType,geometries,null,null);
 
 				case 4:
 					// Point-point distances on same primitive
-					return new AutoDimensionOption (this,DCM2_GEOMETRY_TYPE_POINT_POINT,DCM2_GEOMETRY_TYPE_POINT_POINT,DCM2_LOCATION_DIMENSION_TYPE_LINEAR,geometriesType,geometries,null,null);
+					return new AutoDimensionOption (this,IDCM2Constants.DCM2_GEOMETRY_TYPE_POINT_POINT,IDCM2Constants.DCM2_GEOMETRY_TYPE_POINT_POINT,IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR,geometriesType,geometries,null,null);
 				
 				case 5:
 					// Axis-axis distances, ladder on
-					return new AutoDimensionOption (this,DCM2_GEOMETRY_TYPE_AXIS, DCM2_GEOMETRY_TYPE_AXIS,DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries,null,null);
+					return new AutoDimensionOption (this,IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS, IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS,IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries,null,null);
 
                 case 6:
 					// Axis-axis distances, ladder off
-					return new AutoDimensionOption (this,DCM2_GEOMETRY_TYPE_AXIS, DCM2_GEOMETRY_TYPE_AXIS,DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries,null,null);
+					return new AutoDimensionOption (this,IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS, IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS,IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries,null,null);
 					
                     case 7: 
                         // Point-axis distances
-                        return new AutoDimensionOption (this,DCM2_GEOMETRY_TYPE_POINT_POINT, DCM2_GEOMETRY_TYPE_AXIS, DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries,null,null);
+                        return new AutoDimensionOption (this,IDCM2Constants.DCM2_GEOMETRY_TYPE_POINT_POINT, IDCM2Constants.DCM2_GEOMETRY_TYPE_AXIS, IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries,null,null);
                 
                 case 8: 
                         // Point-point distances on different primitives
-                        return new AutoDimensionOption (this, DCM2_GEOMETRY_TYPE_POINT_POINT, DCM2_GEOMETRY_TYPE_POINT_POINT, DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries, null, null);
+                        return new AutoDimensionOption (this, IDCM2Constants.DCM2_GEOMETRY_TYPE_POINT_POINT, IDCM2Constants.DCM2_GEOMETRY_TYPE_POINT_POINT, IDCM2Constants.DCM2_LOCATION_DIMENSION_TYPE_LINEAR, geometriesType, geometries, null, null);
 
                 case 9:
 					// All others

@@ -13,6 +13,11 @@ namespace com.renvonix.engineering.server
 		public partial class aaw
 			: FigureRouter
 		{
+			private BlockDefinitionSession dhq;
+			private HashMap dhs;
+			private bool dhr;
+			private bool dht;
+			private EntityHeaderProperties dhu;
 			/// <summary>
 			/// Turns a sketch figure into a block primitive, using the session, construction flag,
 			/// constraint flag and header properties captured when the router was built.

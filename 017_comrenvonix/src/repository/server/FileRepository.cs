@@ -132,7 +132,7 @@ namespace com.renvonix.repository.server
                 com.renvonix.repository.RepositoryIdentifier identifier = new com.renvonix.repository.RepositoryIdentifier(deviceName);
 
                 // Long story short, we just have to substitute the "*" with a guid and the string should be parased just fine still
-                if (identifier.type == com.renvonix.repository.RepositoryIdentifier.FILE_REPOSITORY_TYPE)
+                if (identifier.type == com.renvonix.repository.RepositoryIdentifier.TYPE_FILE_SYSTEM)
                 {
                     com.renvonix.repository.RepositoryIdentifier substituteRepo = com.renvonix.repository.RepositoryIdentifier.newFileRepositoryIdentifier(identifier.name);
                     returnString = substituteRepo.ToString() + rvrString.Substring(indexOfValueSeperator);

@@ -24,7 +24,7 @@ namespace com.renvonix.repository.server
             public virtual com.renvonix.repository.IRepository getRepository(com.renvonix.admin.UserContext userContext, RepositoryIdentifier identifier)
             {
                 // If the Identifier GUID is the same as the File GUID, we instantiate a file system repository
-                if ((identifier.type == com.renvonix.repository.RepositoryIdentifier.FILE_REPOSITORY_TYPE)
+                if ((identifier.type == com.renvonix.repository.RepositoryIdentifier.TYPE_FILE_SYSTEM)
                     && (identifier.guid.Equals(com.renvonix.repository.RepositoryProviderManager.getSingleton().getGuidForFileSytem())))
                 {
                     com.renvonix.repository.VaultManager vaultManager = com.renvonix.repository.VaultManager.getSingleton();

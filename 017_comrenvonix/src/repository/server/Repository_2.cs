@@ -256,7 +256,7 @@ namespace com.renvonix.repository.server
             StoreProperty property;
             if (constituentsProfile != null)
             {
-                property = this.createConstituentsProperty(constituentsProfile);
+                property = Repository.createConstituentsProperty(constituentsProfile);
                 if (property != null)
                 {
                     list.add(property);
@@ -277,12 +277,12 @@ namespace com.renvonix.repository.server
                     {
                         if (constituentsProfile == null)
                         {
-                            list.add(this.createConstituentsProperty((Profile)valueObj));
+                            list.add(Repository.createConstituentsProperty((Profile)valueObj));
                         }
                     }
                     else if (propName.Equals("__ConstituentMinorVersions") != false)
                     {
-                        list.add(this.createConstituentsMinorVersionProperty((Profile)valueObj));
+                        list.add(Repository.createConstituentsMinorVersionProperty((Profile)valueObj));
                     }
                     else if ((propName.Equals("snapshot") == false) || (valueObj is string) == false)
                     {
@@ -366,9 +366,9 @@ namespace com.renvonix.repository.server
                 RepositoryVersionReference[] references = (RepositoryVersionReference[])pair2.first;
                 RepositoryVersionReference[] referenceArray2 = (RepositoryVersionReference[])pair2.second;
                 StoreProperty property1 = version2.getProperty("constituents");
-                Profile profile1 = this.createConstituentsProfile(property1);
+                Profile profile1 = Repository.createConstituentsProfile(property1);
                 StoreProperty property2 = version2.getProperty("__ConstituentMinorVersions");
-                Profile profile2 = (property2 != null) ? this.createConstituentsMinorVersionProfile(property2) : null;
+                Profile profile2 = (property2 != null) ? Repository.createConstituentsMinorVersionProfile(property2) : null;
                 Profile profile3 = (property2 != null) ? new Profile() : null;
                 for (int j = 0; j < references.Length; j++)
                 {
@@ -404,10 +404,10 @@ namespace com.renvonix.repository.server
                     }
                 }
                 SList list2 = new SList();
-                list2.add(this.createConstituentsProperty(profile1));
+                list2.add(Repository.createConstituentsProperty(profile1));
                 if (profile3 != null)
                 {
-                    list2.add(this.createConstituentsMinorVersionProperty(profile3));
+                    list2.add(Repository.createConstituentsMinorVersionProperty(profile3));
                 }
                 newList.add(new Pair(version2.getVersionReference(), list2));
             }

@@ -12,7 +12,9 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(33)]
 		public partial class LogicalCondition:Condition
 		{
-			private bool isAnd;
+			internal bool isAnd;
+			internal Condition parent;
+			internal com.fenvovio.jgl.Sequence children;
 			/// <summary>
 			/// Stores the outer PropertyFilter so this condition can reach the filter's shared
 			/// state.
@@ -168,6 +170,8 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(33)]
 		public partial class ConditionGroup:Condition
 		{
+			internal Condition parent;
+			internal Condition child;
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -266,6 +270,8 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(1057)]
 		public abstract partial class TerminalCondition:Condition
 		{
+			internal Condition parent;
+			public abstract bool testTrue();
 			private void  InitBlock(PropertyFilter enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
@@ -360,6 +366,7 @@ namespace com.renvonix.repository.sql
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		private partial class HasPropertyCondition:TerminalCondition
 		{
+			internal int @operator;
 			private System.String propertyName;
 			private System.Object value;
 			private void  InitBlock(PropertyFilter enclosingInstance)
@@ -421,7 +428,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasNode;
 				if (enclosingInstance.testNode == null)
@@ -491,7 +498,7 @@ namespace com.renvonix.repository.sql
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasVersionNode;
 				if (enclosingInstance.testVersionNode == null)
@@ -546,10 +553,10 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasProperty;
-				if (enclosingInstance.testProperty == null)
+				if (enclosingInstance.atv == null)
 				{
 					hasProperty = 0;
 				}
@@ -558,7 +565,7 @@ namespace com.renvonix.repository.sql
 					hasProperty = 1;
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
-				return enclosingInstance.testProperty.getGroup() == group;
+				return enclosingInstance.atv.getGroup() == group;
 			}
 			
 			private PropertyFilter enclosingInstance;
@@ -588,7 +595,7 @@ namespace com.renvonix.repository.sql
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				return false;
 			}
@@ -634,10 +641,10 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasProperty;
-				if (enclosingInstance.testProperty == null)
+				if (enclosingInstance.atv == null)
 				{
 					hasProperty = 0;
 				}
@@ -646,7 +653,7 @@ namespace com.renvonix.repository.sql
 					hasProperty = 1;
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
-				com.fenvovio.jgl.Sequence propertyValues = enclosingInstance.testProperty.getValues();
+				com.fenvovio.jgl.Sequence propertyValues = enclosingInstance.atv.getValues();
 				for (int lcv = 0; lcv < ((com.fenvovio.jgl.Container) propertyValues).size(); lcv++)
 				{
 					System.Object propertyValue = propertyValues.at(lcv);
@@ -698,10 +705,10 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasProperty;
-				if (enclosingInstance.testProperty == null)
+				if (enclosingInstance.atv == null)
 				{
 					hasProperty = 0;
 				}
@@ -710,7 +717,7 @@ namespace com.renvonix.repository.sql
 					hasProperty = 1;
 				}
 				assertInternal(hasProperty != 0, "testTrue", "testProperty is null");
-				return names.contains(enclosingInstance.testProperty.getName());
+				return names.contains(enclosingInstance.atv.getName());
 			}
 			
 			private PropertyFilter enclosingInstance;
@@ -743,7 +750,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasCollectionNode;
 				if (enclosingInstance.testCollectionNode == null)
@@ -787,7 +794,7 @@ namespace com.renvonix.repository.sql
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/store/StoreException;")]
-			public virtual bool testTrue()
+			public override bool testTrue()
 			{
 				int hasItemNode;
 				if (enclosingInstance.testItemNode == null)
