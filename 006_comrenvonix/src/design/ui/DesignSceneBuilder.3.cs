@@ -140,6 +140,32 @@ namespace com.renvonix.design.ui {
         [JavaFlags(32)]
         [InnerAttribute()]
         public partial class DesignPartInstanceWrapper : FrameAdapter {
+            private DesignSceneBuilder sceneBuilder;
+            private PartInstance part;
+            private Array vertexHotSpots;
+            internal int viewMode;
+            private bool partVisibility;
+            private bool isSheetMetal;
+            private int edgeColor;
+            private int lastBodyTimeStamp;
+            private ISolidBody solidBody;
+            private ISolidBody lastSectionBody;
+            private DataMeshHolder overrideMeshHolder;
+            private MeshAdapter overrideMesh;
+            private FrameAdapter extentSet;
+            private FrameAdapter silhouetteFrame;
+            private FrameAdapter hiddenFrame;
+            private FrameAdapter hiddenSetFrame;
+            private FrameAdapter vertexSetFrame;
+            private FrameAdapter visibleFrame;
+            private FrameAdapter visibleSetFrame;
+            private FrameAdapter consolidatedVisibleSetFrame;
+            private FrameAdapter visibleEdgeColorFrame;
+            private FrameAdapter visibleEdgeSetFrame;
+            private FrameAdapter consolidatedVisibleEdgeSetFrame;
+            private FrameAdapter sectionCreatedFacesFrame;
+            private FrameAdapter sectionCreatedEdgesFrame;
+            private FrameAdapter centerlinesSetFrame;
             [JavaFlags(0)]
             public DesignPartInstanceWrapper(
                         DesignSceneBuilder builder, 
@@ -148,9 +174,9 @@ namespace com.renvonix.design.ui {
                 // The owning builder is stored first. The view mode copied on the next lines, the
                 // pen widths and the coarse-display flag used by setFrameVisibilities all come
                 // from it.
-                this.dqh = builder;
+                this.sceneBuilder = builder;
                 this.vertexHotSpots = new Array();
-                this.viewMode = this.dqh.currentViewMode;
+                this.viewMode = this.sceneBuilder.currentViewMode;
                 this.partVisibility = true;
                 this.part = part;
                 // Hidden branch. Its colour is forced to 0, and the vertex frame sits under the
@@ -305,7 +331,7 @@ namespace com.renvonix.design.ui {
                 ISolidBody body = this.part.getSolidBody();
                 if (((body != null) 
                             && this.part.isVisible())) {
-                    long result = this.dqh.topologyBuilder.getTopologyCount(body);
+                    long result = this.sceneBuilder.topologyBuilder.getTopologyCount(body);
                     return result;
                 }
                 return 0L;
@@ -316,10 +342,10 @@ namespace com.renvonix.design.ui {
                 ISolidBody body = this.part.getSolidBody();
                 if (((body != null) 
                             && this.part.isVisible())) {
-                    long count = this.dqh.topologyBuilder.getTopologyCount(body);
+                    long count = this.sceneBuilder.topologyBuilder.getTopologyCount(body);
                     if ((count > 1) 
                                 && (count < EDGE_ROLLOVER_THRESHOLD)) {
-                        if (this.dqh.topologyBuilder.getIsConsolidated(body)) {
+                        if (this.sceneBuilder.topologyBuilder.getIsConsolidated(body)) {
                             return this.consolidatedVisibleEdgeSetFrame;
                         }
                         else {
@@ -336,8 +362,8 @@ namespace com.renvonix.design.ui {
                 if ((((body != null) 
                             && this.showFaces()) 
                             && this.part.isVisible()) 
-                            && (this.dqh.topologyBuilder.getTopologyCount(body) < FACE_ROLLOVER_THRESHOLD)) {
-                    if (this.dqh.topologyBuilder.getIsConsolidated(body)) {
+                            && (this.sceneBuilder.topologyBuilder.getTopologyCount(body) < FACE_ROLLOVER_THRESHOLD)) {
+                    if (this.sceneBuilder.topologyBuilder.getIsConsolidated(body)) {
                         return this.consolidatedVisibleSetFrame;
                     }
                     else {
@@ -376,9 +402,9 @@ namespace com.renvonix.design.ui {
                         bool refinementsWereSet, 
                         IBusyBodyContextObject key, 
                         bool rebuildScene) {
-                this.dqh.topologyBuilder.refreshSolidBody(this.part.getSolidBody(), refinementsWereSet, key);
+                this.sceneBuilder.topologyBuilder.refreshSolidBody(this.part.getSolidBody(), refinementsWereSet, key);
                 if (this.part.hasSectionBody()) {
-                    this.dqh.topologyBuilder.refreshSolidBody(this.part.getSectionBody(), refinementsWereSet, key);
+                    this.sceneBuilder.topologyBuilder.refreshSolidBody(this.part.getSectionBody(), refinementsWereSet, key);
                 }
             }
             
@@ -402,7 +428,7 @@ namespace com.renvonix.design.ui {
                 if ((targetViewMode != this.viewMode)) {
                     this.viewMode = targetViewMode;
                     this.setFrameVisibilities();
-                    IBusyBodyContextObject key = ((IReplicatingSession)((EngineeringContext)this.dqh.context).getEngineeringSession()).getBusyBodyContext();
+                    IBusyBodyContextObject key = ((IReplicatingSession)((EngineeringContext)this.sceneBuilder.context).getEngineeringSession()).getBusyBodyContext();
                     if (update) {
                         this.updateState(true, key);
                     }
@@ -412,11 +438,11 @@ namespace com.renvonix.design.ui {
             private void setFrameVisibilities() {
                 // Edges draw over the faces (z-buffer override) only when bit 4 of the view mode
                 // is set and the display is not coarse.
-                this.visibleEdgeSetFrame.setZBufferOverride((!this.dqh.coarseDisplay 
+                this.visibleEdgeSetFrame.setZBufferOverride((!this.sceneBuilder.coarseDisplay 
                         && ((this.viewMode & 4) == 4)));
-                this.consolidatedVisibleEdgeSetFrame.setZBufferOverride((!this.dqh.coarseDisplay 
+                this.consolidatedVisibleEdgeSetFrame.setZBufferOverride((!this.sceneBuilder.coarseDisplay 
                         && ((this.viewMode & 4) == 4)));
-                this.sectionCreatedEdgesFrame.setZBufferOverride((!this.dqh.coarseDisplay 
+                this.sectionCreatedEdgesFrame.setZBufferOverride((!this.sceneBuilder.coarseDisplay 
                         && ((this.viewMode & 4) == 4)));
                 // Mode 1 shows faces only; modes 3 and 5 show faces and edges; mode 2 shows edges
                 // only. Any other value leaves the current visibility unchanged.
@@ -452,7 +478,7 @@ namespace com.renvonix.design.ui {
             public virtual void showPartVisible(bool visibility) {
                 if ((this.partVisibility != visibility)) {
                     this.partVisibility = visibility;
-                    IBusyBodyContextObject key = ((IReplicatingSession)((EngineeringContext)this.dqh.context).getEngineeringSession()).getBusyBodyContext();
+                    IBusyBodyContextObject key = ((IReplicatingSession)((EngineeringContext)this.sceneBuilder.context).getEngineeringSession()).getBusyBodyContext();
                     this.updateState(true, key);
                 }
             }

@@ -288,6 +288,27 @@ namespace com.renvonix.design.ui {
         [com.ms.vjsharp.cor.JavaFlags(32)]
         [com.ms.vjsharp.cor.InnerAttribute]
         public partial class SurfaceInstanceWrapper : com.renvonix.ui.directX.FrameAdapter {
+            private DesignSceneBuilder sceneBuilder;
+            private com.renvonix.design.client.SurfaceInstance surface;
+            private com.renvonix.design.client.PartInstance part;
+            private global::com.fenvovio.jgl.Array vertexHotSpots;
+            private int viewMode;
+            private bool partVisibility;
+            private bool isSheetMetal;
+            private int edgeColor;
+            private com.renvonix.topology.ISolidBody solidBody;
+            private com.renvonix.ui.directX.MeshAdapter overrideMesh;
+            private com.renvonix.ui.directX.FrameAdapter extentSet;
+            private com.renvonix.ui.directX.FrameAdapter silhouetteFrame;
+            private com.renvonix.ui.directX.FrameAdapter hiddenFrame;
+            private com.renvonix.ui.directX.FrameAdapter hiddenSetFrame;
+            private com.renvonix.ui.directX.FrameAdapter visibleFrame;
+            private com.renvonix.ui.directX.FrameAdapter facesSetFrame;
+            private com.renvonix.ui.directX.FrameAdapter edgesColorFrame;
+            private com.renvonix.ui.directX.FrameAdapter edgesSetFrame;
+            private com.renvonix.ui.directX.FrameAdapter sectionCreatedFacesFrame;
+            private com.renvonix.ui.directX.FrameAdapter sectionCreatedEdgesFrame;
+            private com.renvonix.ui.directX.FrameAdapter vertexSetFrame;
             /// <summary>
             /// Wraps one free surface. The surface is drawn under an identity transform, with its
             /// own colors, faces, edges, section output and vertex points.

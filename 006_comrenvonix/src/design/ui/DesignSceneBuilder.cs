@@ -20,6 +20,47 @@ namespace com.renvonix.design.ui
 
 	public sealed partial class DesignSceneBuilder : SceneBuilder
 	{
+		private DesignContext context;
+		private TopologyFrameBuilder topologyBuilder;
+		private DesignSceneViewer viewer;
+		private SList arrowFrameCollection;
+		private bool defaultSizeReferenceGeometry;
+		private int currentViewMode;
+		private bool refinementsWereSet;
+		private int segmentsPerCircle;
+		private int visibleSpan;
+		private int edgePenWidth;
+		private TransformXYZ currentDesignTransform;
+		private ScaleFactor currentUnitScaleFactor;
+		private com.fenvovio.jgl.HashSet updatedSolidBodies;
+		private com.fenvovio.jgl.Array previousSurfaceBodies;
+		private LineManager lineManager;
+		private HashMap designExtentsMap;
+		private FrameAdapter rootFrame;
+		private FrameAdapter currentPlaneFrame;
+		private ExtentXYZ designExtents;
+		private ExtentXYZ addOnExtents;
+		private bool coarseDisplay;
+		private DesignFramedObserver currentPlaneObserver;
+		private DesignFramedObserver highlightObserver;
+		private DesignFramedObserver rolloverObserver;
+		private FrameAdapter originGlyphFrame;
+		private FrameAdapter xyLabelFrame;
+		private FrameAdapter yzLabelFrame;
+		private FrameAdapter zxLabelFrame;
+		private FrameAdapter partSetFrame;
+		private FrameAdapter rootAxisSetFrame;
+		private FrameAdapter rootPlaneSetFrame;
+		private FrameAdapter rootPointSetFrame;
+		private FrameAdapter rootSurfaceSetFrame;
+		private FrameAdapter coordinateSystemSetFrame;
+		private FrameAdapter annotationSetFrame;
+		private FrameAdapter redlineSetFrame;
+		private FrameAdapter dimensionSetFrame;
+		private FrameAdapter sketchSetFrame;
+		private FrameAdapter sketchXYZSetFrame;
+		private FrameAdapter cosmeticThreadSetFrame;
+		private FrameAdapter explodedViewSetFrame;
 		private const int GEOMETRY_CONTENT_TYPE = 4;
 		private const int REFERENCE_CONTENT_TYPE = 5;
 

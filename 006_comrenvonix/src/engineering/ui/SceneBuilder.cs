@@ -20,6 +20,42 @@ using Color = com.ms.wfc.ui.Color;
 namespace com.renvonix.engineering.ui {
 
 public partial class SceneBuilder : FrameBuilder {
+    protected EngineeringContext context;
+    private Profile userProfile;
+    private PointXYZ defaultRotationPoint;
+    private Object rotationObject;
+    private PointXYZ lastPickedPoint;
+    private TransformXYZ gridTransform;
+    private GridUV grid;
+    private MeshAdapter gridMesh;
+    private bool gridEnabled;
+    private bool gridSnapping;
+    private bool gridVisible;
+    private GridProfileObserver gridObserver;
+    private int selectionFilter;
+    private bool restrictPick;
+    private bool activated;
+    private bool arrowFrameVisible;
+    private HashMap arrowMap;
+    private HashMap pickPointsFromFind;
+    private PickSortPredicate pickSortPredicate;
+    private ArrowFrameSponsor arrowSponsor;
+    private ConsolidatedMeshSponsor consolidatedMeshSponsor;
+    private BlockDimensionSponsor blockDimensionSponsor;
+    private DimensionUVSponsor dimensionSponsorUV;
+    private DimensionXYZSponsor dimensionSponsorXYZ;
+    protected TaggedFieldInstanceSponsor taggedFieldInstanceSponsor;
+    private TextNoteSponsor textNoteSponsor;
+    private FrameAdapter backgroundFrame;
+    private FrameAdapter sceneFrame;
+    private FrameAdapter feedbackFrame;
+    private FrameAdapter arrowFrame;
+    private FrameAdapter gridFrame;
+    private FrameAdapter previewFrame;
+    private FrameAdapter highlightInPlaceSetFrame;
+    private FrameAdapter highlightForegroundSetFrame;
+    private FrameAdapter rolloverInPlaceSetFrame;
+    private FrameAdapter rolloverForegroundSetFrame;
     private class ArrowFrameAdapter : FrameAdapter {
 
         public ArrowFrameAdapter(SceneBuilder sceneBuilder, GeometryCanvas canvas, ParticipantArrow arrow)

@@ -371,7 +371,7 @@ if (!isAuditDatabaseThreadRunning)
 {
 
 isAuditDatabaseThreadRunning=true;
-com.renvonix.utils.ApplicationContext.assignThreadTo(new Admin.add_AuditDatabaseEntry_3(this,database,(string)(tableName)),"Admin.addAuditDatabaseEntry");
+com.renvonix.utils.ApplicationContext.assignThreadTo(new Admin.AuditDatabaseWriter(this,database,(string)(tableName)),"Admin.addAuditDatabaseEntry");
 }
 }
 }

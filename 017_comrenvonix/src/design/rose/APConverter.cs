@@ -16,7 +16,18 @@ namespace com.renvonix.design.rose
         /// <summary>Product definition exported for each shape representation.</summary>
         public com.fenvovio.jgl.HashMap shapeRepProductMap = new com.fenvovio.jgl.HashMap();
 
+        private int count = 1;
+
         public abstract com.renvonix.design.StepPDM.Product getCMProduct(RoseObject product);
+
+        /// <summary>
+        /// Sets a name such as "name_1", then "name_2" on the next call.
+        /// </summary>
+        protected void addName(RoseObject roseObject)
+        {
+            roseObject.putString("name_" + count, "name");
+            count++;
+        }
 
         /// <summary>
         /// Lets a protocol that writes shape definition representations remember one per workspace

@@ -350,6 +350,8 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         return retVal;
     }
 
+    private bool aqc;
+
     public virtual void setIsDedicatedAssemblySession(bool isDedicatedAssemblySession)
     {
         aqc = isDedicatedAssemblySession;
@@ -461,7 +463,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
         DesignSectionView currentSectionView = this.design.getCurrentSectionView();
         startRecordingAndObserving();
         ((EngineeringSession)this).applyParameterChanges(this.getCurrentParameterTransaction());
-        recordSessionChange(new oo(this, sectionView, currentSectionView));
+        recordSessionChange(new NewSectionViewItem(this, sectionView, currentSectionView));
         stopRecordingAndObserving();
         // The message goes out after recording stops, once the change is complete.
         this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_2"));
@@ -485,7 +487,7 @@ public partial class DesignSession:com.renvonix.engineering.server.EngineeringSe
             Sequence memberListToModify = currentSectionView.getMemberList();
             startRecordingAndObserving();
             ChangeContext cc = ((EngineeringSession)this).applyParameterChanges(this.getCurrentParameterTransaction());
-            recordSessionChange(new op(this, cc, currentSectionView, plane, isReversed, members, planeProducerToModify, isReversedForModify, memberListToModify));
+            recordSessionChange(new ModifySectionViewItem(this, cc, currentSectionView, plane, isReversed, members, planeProducerToModify, isReversedForModify, memberListToModify));
             stopRecordingAndObserving();
             retVal = true;
         }

@@ -560,7 +560,7 @@ namespace com.renvonix.design.server
             if (design.isFixed() != isFixed)
             {
                 recordSessionChange(
-                    new DesignSession.FixDesignInclusionExecutor(this, design, isFixed));
+                    new DesignSession.FixInclusionItem(this, design, isFixed));
             }
 
 
@@ -781,7 +781,7 @@ namespace com.renvonix.design.server
                 // Wrapping the change in an executor that keeps the old operation, state and name
                 // lets it be undone.
                 recordSessionChange(
-                    new DesignSession.ApplyParameterChangesExecutor(this, transactionChangeContext, designOperation, name, regenerate, oldOp, state, oldStateName));
+                    new DesignSession.ModifyStateItem(this, transactionChangeContext, designOperation, name, regenerate, oldOp, state, oldStateName));
                 stopRecordingAndObserving();
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_0", name));
 
@@ -841,7 +841,7 @@ namespace com.renvonix.design.server
                 DesignAssemblyOperation oldOp = designMating.getOperationLocal();
                 DesignAssemblyOperation designOperation = (DesignAssemblyOperation)orb.narrow((IRemote)operation);
 
-                recordSessionChange(new DesignSession.ModifyMatingExecutor(this,
+                recordSessionChange(new DesignSession.ov(this,
                     transactionChangeContext, fixMember, designMating, designOperation,
                     name, oldFixMember, oldOp, oldMatingName));
 
@@ -855,6 +855,8 @@ namespace com.renvonix.design.server
 
 
         }
+
+        private bool aqd;
 
         public virtual void loadLightWorkspacesInThread(bool loadLightWorkspacesInThread)
         {
@@ -905,7 +907,7 @@ namespace com.renvonix.design.server
                 //cause a double pattern check... let the transaction do the work for us!
                 ChangeContext transactionChangeContext = applyParameterChanges(transaction);
 
-                recordSessionChange(new DesignSession.ModifyCircularPatternMatingExecutor(this, transactionChangeContext,
+                recordSessionChange(new DesignSession.ow(this, transactionChangeContext,
                    designPatternMating, name, designPatternSeed, axisProxy, angleDirectionReversed,
                    layerDirectionReversed, circularAngleParam,
                    oldPatternMatingName, oldPatternSeed, oldAxisProxy, oldDirectionReversed, oldLayerDirectionReversed, oldLinearDistance));
@@ -935,7 +937,7 @@ namespace com.renvonix.design.server
 
             startRecordingAndObserving();
 
-            recordSessionChange(new DesignSession.ModifyDesignPartConfigurationExecutor(this, design,
+            recordSessionChange(new DesignSession.ox(this, design,
                 modifiedName, modifiedCustomLocks, modifiedDefaultColor, activate, oldActiveConfiguration,
                 oldName, oldCustomLocks, oldDefaultColor));
 

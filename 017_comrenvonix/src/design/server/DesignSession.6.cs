@@ -92,7 +92,7 @@ namespace com.renvonix.design.server
             observationContext.startObserving();
             // Recording happens inside an observation bracket so that the notes it raises are
             // grouped together.
-            this.recordSessionChange(new ImplementAutoregenerationOperation(this, autoRegenerate));
+            this.recordSessionChange(new py(this, autoRegenerate));
             observationContext.stopObserving();
         }
 
@@ -100,7 +100,7 @@ namespace com.renvonix.design.server
         {
 
             // This one is recorded without its own observation bracket.
-            this.recordSessionChange(new ImplementSetUpdateActivatedConfigurationOperation(this, target));
+            this.recordSessionChange(new pz(this, target));
 
         }
 
@@ -120,7 +120,7 @@ namespace com.renvonix.design.server
             if (originalActivatedConfigID.Equals(targetConfigID) || targetConfigID == null)
                 return ;
 
-            this.recordSessionChange(new changeActiveConfigurationOperation(this, inclusion, targetConfigID, originalConfigID, originalConfigName, originalConfigAvailability));
+            this.recordSessionChange(new qa(this, inclusion, targetConfigID, originalConfigID, originalConfigName, originalConfigAvailability));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION_CHANGE_ACTIVE_CONFIGURATION", targetConfigID));
 
         }
@@ -166,7 +166,7 @@ namespace com.renvonix.design.server
             {
                 // Both the target and the current index are recorded, so the change can be
                 // reversed.
-                recordSessionChange(new changePreviewStateOperation(this, newIndex, currentStateIndex));
+                recordSessionChange(new qb(this, newIndex, currentStateIndex));
                 // The message uses the name of the design's current state as read after recording.
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_0", ((INameProducer) design.getCurrentState()).getName()));
             }
@@ -175,35 +175,35 @@ namespace com.renvonix.design.server
         public virtual void setInclusionFlexibility(Sequence inclusionList, bool isFlexible)
         {
 
-            recordSessionChange(new changeInclusionFlexibilityOperation(this, inclusionList, isFlexible));
+            recordSessionChange(new qc(this, inclusionList, isFlexible));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MAKEFLEXIB"));
         }
 
         public virtual void setDesignColor(int color)
         {
 
-            recordSessionChange(new changeDesignColorsOperation(this, color));
+            recordSessionChange(new qd(this, color));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_1"));
         }
 
         public virtual void setDesignEdgeColor(int color)
         {
 
-            recordSessionChange(new changeDesignEdgeColorsOperation(this, color));
+            recordSessionChange(new qe(this, color));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_5"));
         }
 
         public virtual void setDesignReflectivity(int reflectivity)
         {
 
-            recordSessionChange(new changeDesignReflectivityOperation(this, reflectivity));
+            recordSessionChange(new qf(this, reflectivity));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_2"));
         }
 
         public virtual void setDesignHideFeatureColors(bool hideFeatureColor)
         {
 
-            recordSessionChange(new changeDesignHideFeatureColorsOperation(this, hideFeatureColor));
+            recordSessionChange(new qg(this, hideFeatureColor));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_2"));
         }
 
@@ -211,20 +211,20 @@ namespace com.renvonix.design.server
         {
 
             // No session message is posted for feature colours.
-            recordSessionChange(new changeFeatureColorsOperation(this, stateIDs, usePartColor, faceColor, edgeColor, reflectivity));
+            recordSessionChange(new qh(this, stateIDs, usePartColor, faceColor, edgeColor, reflectivity));
         }
 
         public virtual void setMemberColor(Sequence memberList, int color)
         {
 
-            recordSessionChange(new changeMemberColorsOperation(this, memberList, color));
+            recordSessionChange(new MemberColorChange(this, memberList, color));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_3"));
         }
 
         public virtual void setMemberEdgeColor(Sequence memberList, int color)
         {
 
-            recordSessionChange(new changeMemberEdgeColorsOperation(this, memberList, color));
+            recordSessionChange(new MemberEdgeColorChange(this, memberList, color));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_6"));
         }
 
@@ -238,21 +238,21 @@ namespace com.renvonix.design.server
         public virtual void setMemberReflectivity(Sequence memberList, int reflectivity)
         {
 
-            recordSessionChange(new changeMemberReflectivityOperation(this, memberList, reflectivity));
+            recordSessionChange(new MemberReflectivityChange(this, memberList, reflectivity));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_4"));
         }
 
         public virtual void setMemberHideFeatureColors(Sequence memberList, bool hideFeatureColor)
         {
 
-            recordSessionChange(new changeMemberHideFeatureColorsOperation(this, memberList, hideFeatureColor));
+            recordSessionChange(new HideFeatureColorsChange(this, memberList, hideFeatureColor));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_3"));
         }
 
         public virtual void setMemberUsePartColor(Sequence memberList, bool usePartColor)
         {
 
-            recordSessionChange(new changeMemberUsePartColorsOperation(this, memberList, usePartColor));
+            recordSessionChange(new UsePartColorChange(this, memberList, usePartColor));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_3"));
         }
 
@@ -263,7 +263,7 @@ namespace com.renvonix.design.server
             // and new values.
             int originalColor = operation.getColor();
             int originalEdgeColor = operation.getEdgeColor();
-            recordSessionChange(new changeOperationColorsOperation(this, operation, color, edgeColor, originalColor, originalEdgeColor));
+            recordSessionChange(new OperationColorsChange(this, operation, color, edgeColor, originalColor, originalEdgeColor));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_1"));
         }
 
@@ -273,7 +273,7 @@ namespace com.renvonix.design.server
             // The original reflectivity is captured before recording, in the same way as the
             // colours.
             int originalReflectivity = operation.getReflectivity();
-            recordSessionChange(new changeOperationReflectivityOperation(this, operation, reflectivity, originalReflectivity));
+            recordSessionChange(new OperationReflectivityChange(this, operation, reflectivity, originalReflectivity));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SET_2"));
         }
 
@@ -287,7 +287,7 @@ namespace com.renvonix.design.server
             if (reference != null)
             {
                 IVisibleServer narrowedReference = (IVisibleServer) Orb.getSingleton().narrow((IRemote) reference);
-                recordSessionChange(new ImplementVisibilityOperation(this, narrowedReference, visibility));
+                recordSessionChange(new ServerVisibilityChange(this, narrowedReference, visibility));
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SHOWHIDE"));
             }
             observationContext.stopObserving();
@@ -301,7 +301,7 @@ namespace com.renvonix.design.server
             // A null sequence records nothing and posts nothing.
             if (refGeometryStates != null)
             {
-                recordSessionChange(new ImplementReferenceGeometryVisibilityOperation(this, refGeometryStates, visibility));
+                recordSessionChange(new VisibilityChange(this, refGeometryStates, visibility));
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SHOWHIDE"));
             }
             observationContext.stopObserving();
@@ -315,7 +315,7 @@ namespace com.renvonix.design.server
 
             if (members != null)
             {
-                recordSessionChange(new ImplementMemberVisibilityOperation(this, members, visibility));
+                recordSessionChange(new MemberVisibilityChange(this, members, visibility));
                 getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__SHOWHIDE_1"));
             }
             observationContext.stopObserving();
@@ -366,7 +366,7 @@ namespace com.renvonix.design.server
         {
 
             DesignSectionView initialView = this.design.getCurrentSectionView();
-            recordSessionChange(new changeCurrentViewOperation(this, sectionView, initialView));
+            recordSessionChange(new SectionViewChange(this, sectionView, initialView));
         }
 
         public virtual void suppressState(IDesignState state, bool suppress)
@@ -381,13 +381,13 @@ namespace com.renvonix.design.server
         public virtual void suppressStates(Sequence suppressedStates, bool suppress)
         {
 
-            recordSessionChange(new ImplementSuppressStatesOperation(this, suppressedStates, suppress));
+            recordSessionChange(new SuppressionStateChange(this, suppressedStates, suppress));
         }
 
         public virtual void suppressObjects(Sequence suppressibleObjects, bool setSuppressed)
         {
 
-            recordSessionChange(new ImplementSuppressObjectsOperation(this, suppressibleObjects, setSuppressed));
+            recordSessionChange(new SuppressionToggleChange(this, suppressibleObjects, setSuppressed));
         }
 
         public virtual void transformMember(IDesignMember member, TransformXYZ transform, int transformFlag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove, bool isFirstTime)
@@ -405,7 +405,7 @@ namespace com.renvonix.design.server
 
             if (aMember != null)
             {
-                recordSessionChange(new transformMemberOperation(this, aMember, transform, transformFlag, figure, rotationAxis, resetContext, isFirstTime, useMinimumMove, retainSelection, rootDesign));
+                recordSessionChange(new TransformMemberChange(this, aMember, transform, transformFlag, figure, rotationAxis, resetContext, isFirstTime, useMinimumMove, retainSelection, rootDesign));
             }
         }
 

@@ -398,7 +398,7 @@ namespace com.renvonix.design.server
 				this.currentSketchSession = null;
 				// Recording happens after currentSketchSession is null, so no open sketch session
 				// is seen from this point on.
-				recordSessionChange(new DesignSession.NewSketchSessionChange(this, sketchSession, actualPlane, planeProxy, blockDefinition, sketchName, adjustPlane));
+				recordSessionChange(new DesignSession.NewSketchItem(this, sketchSession, actualPlane, planeProxy, blockDefinition, sketchName, adjustPlane));
 				getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_7"));
 			}
 			catch (System.Exception exception)
@@ -427,7 +427,7 @@ namespace com.renvonix.design.server
 				// The same order as the 2D case applies: capture, reset, clear, then record.
 				this.currentSketchXYZSession.resetChanges();
 				this.currentSketchXYZSession = null;
-				recordSessionChange(new DesignSession.NewSketchXYZSessionChange(this, sketchSession, sketch, sketchName));
+				recordSessionChange(new DesignSession.NewSketchXYZItem(this, sketchSession, sketch, sketchName));
 				getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_7"));
 			}
 			catch (System.Exception exception)

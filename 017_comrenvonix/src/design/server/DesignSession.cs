@@ -670,7 +670,7 @@ namespace com.renvonix.design.server
         {
             // Only the change is recorded here; the arguments beyond the annotation are not used
             // by this override.
-            recordSessionChange(new AddAnnotationChange(this, annotation));
+            recordSessionChange(new NewAnnotationItem(this, annotation));
             getCollaborationSessionAgent().postSessionMessage(
                 new LStringWithArguments("SERVER_OPERATION__NEW"));
         }//end method
@@ -715,7 +715,7 @@ namespace com.renvonix.design.server
         // override from IEngineeringSessionServerOnly
         public override void addRedline(Redline redline)
         {
-            recordSessionChange(new AddRedlineChange(this, redline));
+            recordSessionChange(new NewRedlineItem(this, redline));
             getCollaborationSessionAgent().postSessionMessage(
                 new LStringWithArguments("SERVER_OPERATION__NEW_1"));
         }//end method
@@ -743,7 +743,7 @@ namespace com.renvonix.design.server
             AnnotationHolder lAnnotationHolder = (AnnotationHolder)orb.narrow((IRemote)annotationHolder);
             if (lAnnotationHolder != null)
             {
-                recordSessionChange(new RemoveAnnotationChange(this, lAnnotationHolder));
+                recordSessionChange(new RemoveAnnotationItem(this, lAnnotationHolder));
                 getCollaborationSessionAgent().postSessionMessage(
                     new LStringWithArguments("SERVER_OPERATION__REMOVE"));
             }//endif AnnotationHolder is found.
@@ -755,7 +755,7 @@ namespace com.renvonix.design.server
             RedlineHolder lRedlineHolder = (RedlineHolder)orb.narrow((IRemote)redlineHolder);
             if (lRedlineHolder != null)
             {
-                recordSessionChange(new RemoveRedlineChange(this, lRedlineHolder));
+                recordSessionChange(new RemoveRedlineItem(this, lRedlineHolder));
                 getCollaborationSessionAgent().postSessionMessage(
                     new LStringWithArguments("SERVER_OPERATION__REMOVE_1"));
             }//endif RedlineHolder is found.

@@ -212,7 +212,7 @@ namespace com.renvonix.drawing.server
             // change can be undone as a single step.
             this.openChangeTransaction();
             java.lang.Integer origValue = (java.lang.Integer)this.workspace.getProperty("Drawing Table Vertical Alignment");
-            this.recordSessionChange(new DrawingSession.zs(this, vertAlignment, origValue));
+            this.recordSessionChange(new DrawingSession.TableVerticalAlignmentChange(this, vertAlignment, origValue));
             this.closeChangeTransaction();
         }
         
@@ -224,7 +224,7 @@ namespace com.renvonix.drawing.server
             FontDescription origFontDescr = (FontDescription)this.workspace.getProperty("Drawing Table Font Description");
             java.lang.Integer origFontColor = (java.lang.Integer)this.workspace.getProperty("Drawing Table Font Color");
             java.lang.Integer origAlignVert = (java.lang.Integer)this.workspace.getProperty("Drawing Table Vertical Alignment");
-            this.recordSessionChange(new DrawingSession.zt(this, propertyPair, origFontDescr, origFontColor, origAlignVert));
+            this.recordSessionChange(new DrawingSession.TableTextFormatChange(this, propertyPair, origFontDescr, origFontColor, origAlignVert));
             this.closeChangeTransaction();
         }
 

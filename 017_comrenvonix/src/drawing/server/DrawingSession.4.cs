@@ -54,7 +54,7 @@ namespace com.renvonix.drawing.server
 			CenterFigureUV figure = (CenterFigureUV)(primitiveS.getUnclippedFigure());		
 			CenterLineBundle oldBundle = figure.getCenterlineBundle();
 			
-			recordSessionChange( new IDrawingSessionModifyCenterLineProperties( this,
+			recordSessionChange( new xo( this,
 																				parent,
 																				primitiveS,
 																				newBundle,
@@ -96,7 +96,7 @@ namespace com.renvonix.drawing.server
 				AngleUV startAngle_old = (unclippedFigure is ThreadFigureRadialUV) ? ((ThreadFigureRadialUV)(unclippedFigure)).getStartAngle() : null;
 				AngleUV emptyAngle_old = (unclippedFigure is ThreadFigureRadialUV) ? ((ThreadFigureRadialUV)(unclippedFigure)).getEmptyAngle() : null;
 
-				recordSessionChange(new IDrawingSessionModifyExternalThreadProperties( this,
+				recordSessionChange(new xp( this,
 																						unclippedFigure,
 																						threadPrimitive,
 																						runoutVisible,
@@ -169,7 +169,7 @@ namespace com.renvonix.drawing.server
 				AngleUV startAngle_old = (unclippedFigure is TappedFigureRadialUV) ? ((TappedFigureRadialUV)(unclippedFigure)).getStartAngle() : null;
 				AngleUV emptyAngle_old = (unclippedFigure is TappedFigureRadialUV) ? ((TappedFigureRadialUV)(unclippedFigure)).getEmptyAngle() : null;
 
-				recordSessionChange(new IDrawingSessionModifyInternalThreadProperties(  this,
+				recordSessionChange(new xq(  this,
 																				unclippedFigure,
 																			    minorDiaAxialLayerId,
 																			    threadPrimitive,
@@ -208,7 +208,7 @@ namespace com.renvonix.drawing.server
 				TableCell cell = (TableCell)((Enumeration)i).nextElement();
 				TableCellContent cellContent = (TableCellContent)(cell.getContent());
 				string content = cellContent.getText();
-				recordSessionChange(new IDrawingSessionModifyTableCellContent(this, drgTable, cellContent ,content, propertyPair));
+				recordSessionChange(new xr(this, drgTable, cellContent ,content, propertyPair));
 			}		
 			stopRecordingAndObserving();
 		}
@@ -233,7 +233,7 @@ namespace com.renvonix.drawing.server
 				TableCell cell = (TableCell)((Enumeration)i).nextElement();
 				TableCellContent cellContent = (TableCellContent)(cell.getContent());
 				string content = cellContent.getText();
-				recordSessionChange(new IDrawingSessionModifyTableCellsFont(this, drgTable, cellContent ,content, newFont));
+				recordSessionChange(new xs(this, drgTable, cellContent ,content, newFont));
 			}
 			stopRecordingAndObserving();
 		}
@@ -257,7 +257,7 @@ namespace com.renvonix.drawing.server
 			{
 				TableCell cell = (TableCell)((Enumeration)i).nextElement();
 				int oldVertAlignment = cell.getContent().getVerticalAlignment();
-				recordSessionChange(new IDrawingSessionModifyTableCellsVerticalAlignment(this, cell, drgTable, vertAlignment, oldVertAlignment));
+				recordSessionChange(new xt(this, cell, drgTable, vertAlignment, oldVertAlignment));
 			}
 			stopRecordingAndObserving();	
 		}
@@ -296,7 +296,7 @@ namespace com.renvonix.drawing.server
 				AnnotationHolder annotationHolder = (AnnotationHolder)((Enumeration)i).nextElement();			
 				Annotation annotation = annotationHolder.getAnnotation();
 				
-				recordSessionChange( new IDrawingSessionMoveAnnotation( this,
+				recordSessionChange( new xu( this,
 																		annotation,
 																		moveInfoHolder,
 																		annotationHolder
@@ -336,7 +336,7 @@ namespace com.renvonix.drawing.server
 			openChangeTransaction();
 			
 			// let's do a sheet to sheet move (will add & remove views)
-			recordSessionChange(new IDrawingSessionMoveSheetInhabitantTo( this,		
+			recordSessionChange(new xv( this,		
 			 															  views,
 																		  currentSheet,
 																		  destSheet,
@@ -394,7 +394,7 @@ namespace com.renvonix.drawing.server
 				OrderedMap dimsToUpdate2 = template != null ? dimsToUpdate : null;
 				HashMap dimKeys2localId2 = template != null ? dimKeys2localId : null;
 			
-				recordSessionChange(new IDrawingSessionModifySheet(	this, 													   
+				recordSessionChange(new xw(	this, 													   
 															     drawingSheetServer,
 																 template,
 																 userContext,
@@ -733,7 +733,7 @@ namespace com.renvonix.drawing.server
 		{
 			startRecordingAndObserving();		
 			
-			recordSessionChange(new IDrawingSessionMoveTable(this, drawingTable, offsetVector));
+			recordSessionChange(new xx(this, drawingTable, offsetVector));
 			
 			stopRecordingAndObserving();
 		}
@@ -749,7 +749,7 @@ namespace com.renvonix.drawing.server
 		{
 			SheetInhabitant viewT = (SheetInhabitant)orb.narrow(view);
 			
-			recordSessionChange(new IDrawingSessionMoveSheetInhabitant(this, viewT, offset, updateMeshData));
+			recordSessionChange(new xy(this, viewT, offset, updateMeshData));
 		}
 
 		/// <summary>
@@ -791,7 +791,7 @@ namespace com.renvonix.drawing.server
 					
 					TableCell terminalCell = (TableCell)cellSelector;				
 					
-					recordSessionChange(new IDrawingSessionPasteTableCell(this,
+					recordSessionChange(new xz(this,
 					                                                      drawingTable,
 					                                                      destCellContentRemote,
 					                                                      cellTxt,

@@ -29,7 +29,7 @@ namespace com.renvonix.drawing.server
 		public virtual void setSheetInhabitantPlane(ISheetInhabitant view,PlaneXYZ projectionPlane)
 		{
 			SheetInhabitant localView = (SheetInhabitant) orb.narrow((IRemote) view);
-			recordSessionChange(new DrawingSession.setSheetInhabitantPlaneXXX(this,localView,projectionPlane));
+			recordSessionChange(new DrawingSession.SetViewPlaneChange(this,localView,projectionPlane));
 		}
 
 		public virtual void updateHatch(ISectionView sectionView,Hatch hatch,bool autoOffsetHatchAngles,AngleUV hatchingAngleOffset,Object targetObj)
@@ -42,13 +42,15 @@ namespace com.renvonix.drawing.server
 			Object localTargetObj = targetObj;
 			bool localAutoOffsetHatchAngles = autoOffsetHatchAngles;
 			AngleUV localHatchingAngleOffset = hatchingAngleOffset;
-			recordSessionChange(new DrawingSession.updateHatchXXX(this,localSectionView,autoOffsetHatchAngles,hatchingAngleOffset,targetObj,hatch,localAutoOffsetHatchAngles,localHatchingAngleOffset,localTargetObj,oldHatch));
+			recordSessionChange(new DrawingSession.SetSectionHatchChange(this,localSectionView,autoOffsetHatchAngles,hatchingAngleOffset,targetObj,hatch,localAutoOffsetHatchAngles,localHatchingAngleOffset,localTargetObj,oldHatch));
 		}
 
 		public virtual void updateHoleAnnotations(IAnnotationHolder annotationHolder,IDrawingView view)
 		{
 			((DrawingView) view).updateHoleAnnotations(annotationHolder,false,false);
 		}
+
+		private bool arl;
 
 		public override void updateSubSession(IEngineeringSession subSession,Object argument)
 		{
@@ -323,7 +325,7 @@ namespace com.renvonix.drawing.server
 			// The table change is recorded between the start and stop of recording and observing,
 			// so it appears as one undoable change with its own notes.
 			this.startRecordingAndObserving();
-			recordSessionChange(new DrawingSession.updateTableCellDimensionXXX(this,drawingTable,tableCell,movementVector));
+			recordSessionChange(new DrawingSession.UpdateTableCellDimensionChange(this,drawingTable,tableCell,movementVector));
 			this.stopRecordingAndObserving();
 		}
 
@@ -377,7 +379,7 @@ namespace com.renvonix.drawing.server
 					_localCells = cell.getRelatedCells();
 				}
 			}
-			recordSessionChange(new DrawingSession.unmergeTableCellsXXX(this,_localCells,drgTable));
+			recordSessionChange(new DrawingSession.UnmergeTableCellsChange(this,_localCells,drgTable));
 			this.stopRecordingAndObserving();
 		}
 
@@ -564,7 +566,7 @@ namespace com.renvonix.drawing.server
 		public virtual void resizeDrawingTable(IDrawingTable drgTable,VectorUV resizeVector)
 		{
 			this.startRecordingAndObserving();
-			recordSessionChange(new DrawingSession.resizeDrawingTableXXX(this,drgTable,resizeVector));
+			recordSessionChange(new DrawingSession.ResizeDrawingTableChange(this,drgTable,resizeVector));
 			this.stopRecordingAndObserving();
 		}
 

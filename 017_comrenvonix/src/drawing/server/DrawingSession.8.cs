@@ -84,7 +84,7 @@ namespace com.renvonix.drawing.server
 			}
 			// The remove note is raised last, after all changes to the sheet.
 			this.getObservationContext().newRemoveNote(inhabitant, drgSheet);
-			return new RemoveViewRestorer(this, restorer, primitives, inhabitant, drgSheet, restorers);
+			return new ViewRestorer(this, restorer, primitives, inhabitant, drgSheet, restorers);
 		}
 
 		private void implementRemoveColumn(DrawingTable drgTable, TableCell columnLabelCell)

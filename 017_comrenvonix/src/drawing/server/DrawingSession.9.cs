@@ -199,13 +199,13 @@ namespace com.renvonix.drawing.server
         {
             DrawingSheet holdingSheet = view.getSheetLocal();
             recordSessionChange(
-                new zj(this, view, holdingSheet));
+                new ReverseSectionViewChange(this, view, holdingSheet));
         }
 
         private void recordSetBOMTable(RepositoryVersionReference version)
         {
             recordSessionChange(
-                new zk(this, version));
+                new SetBOMTableVersionChange(this, version));
         }
 
         /// <summary>
@@ -216,7 +216,7 @@ namespace com.renvonix.drawing.server
             int oldFirstRow = view.getFirstRow();
             int oldLastRow = view.getLastRow();
             recordSessionChange(
-                new zl(this, view, firstRow, lastRow, oldFirstRow, oldLastRow));
+                new SetBOMRowBoundsChange(this, view, firstRow, lastRow, oldFirstRow, oldLastRow));
         }
 
         private void recordSetBOMViewMaxHeight(double maxViewHeight)
@@ -225,7 +225,7 @@ namespace com.renvonix.drawing.server
             // A missing or non-Double property is recorded as an old height of 0.
             double oldMaxViewHeight = (false == viewHeightObj is java.lang.Double ? 0 : ((java.lang.Double)viewHeightObj).doubleValue());
             recordSessionChange(
-                new zm(this, maxViewHeight, oldMaxViewHeight));
+                new BomMaxHeightChange(this, maxViewHeight, oldMaxViewHeight));
         }
 
         private void recordStartUpdateDraftingExtents(IDraftingComponent draftingComponent)
@@ -234,7 +234,7 @@ namespace com.renvonix.drawing.server
             {
                 DrawingView dView = (DrawingView)orb.narrow(draftingComponent);
                 recordSessionChange(
-                    new zn(this, dView));
+                    new RefreshViewOnUnapplyChange(this, dView));
             }
         }
 
@@ -244,7 +244,7 @@ namespace com.renvonix.drawing.server
             {
                 DrawingView dView = (DrawingView)orb.narrow(draftingComponent);
                 recordSessionChange(
-                    new zo(this, dView));
+                    new RefreshViewOnApplyChange(this, dView));
             }
         }
         private void recordUpdateAllCallouts(com.renvonix.BOM.IBOMTableSession bomTableSession)
@@ -263,7 +263,7 @@ namespace com.renvonix.drawing.server
         {
             IBOMTable bomTable = bomTableSession.getBOMTableWorkspace().getOwnedBOMTable();
             recordSessionChange(
-            	new zp(this, callout, bomTable));
+            	new CalloutItemNumberChange(this, callout, bomTable));
         }
 
         /// <summary>
@@ -278,7 +278,7 @@ namespace com.renvonix.drawing.server
             for (ITableCell scan = columnLabelCell; null != (object)scan; scan = scan.getBottomCell())
                 column.add(scan);
             recordSessionChange(
-            	new zq(this, drgTable, columnLabelCell, oldSelectedCell, column));               
+            	new RemoveColumnChange(this, drgTable, columnLabelCell, oldSelectedCell, column));               
                      
         }
 
@@ -342,7 +342,7 @@ namespace com.renvonix.drawing.server
             for (ITableCell scan = rowLabelCell; null != (object)scan; scan = scan.getRightCell())
                 row.add(scan);
             recordSessionChange(
-            	new zr(this, drgTable, rowLabelCell, oldSelectedCell, row));
+            	new RemoveRowChange(this, drgTable, rowLabelCell, oldSelectedCell, row));
         }
 
   

@@ -322,7 +322,7 @@ namespace com.renvonix.drawing.server
         public override void addAnnotation(Annotation annotation, Sequence annotationOwnerAndPointHolder, IPointProducerXYZ oldRootPointProducer, bool resetAnnotationOwner)
         {
             Drawing owned = this.workspace.getOwnedDrawingLocal();
-            this.recordSessionChange(new AddAnnotationChange(this, annotation, annotationOwnerAndPointHolder, oldRootPointProducer, resetAnnotationOwner));
+            this.recordSessionChange(new wm(this, annotation, annotationOwnerAndPointHolder, oldRootPointProducer, resetAnnotationOwner));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW"));
         }
 
@@ -369,7 +369,7 @@ namespace com.renvonix.drawing.server
         public override void addRedline(Redline redline)
         {
             Drawing drawing = this.workspace.getOwnedDrawingLocal();
-            this.recordSessionChange(new AddRedlineChange(this, redline));
+            this.recordSessionChange(new wo(this, redline));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_1"));
         }
 
@@ -442,7 +442,7 @@ namespace com.renvonix.drawing.server
                     return;
                 }
             }
-            this.recordSessionChange(new RemoveAnnotationChange(this, annotation, annotationOwner, aHolder, removeForEditing));
+            this.recordSessionChange(new wp(this, annotation, annotationOwner, aHolder, removeForEditing));
         }
 
         public override void removeRedline(IRedlineHolder redlineHolder)
@@ -451,7 +451,7 @@ namespace com.renvonix.drawing.server
             Drawing drawing = this.workspace.getOwnedDrawingLocal();
             this.redlineOwner = this.getRedlineOwner(rHolder);
             DraftingComponent redlineOwner = this.redlineOwner;
-            this.recordSessionChange(new RemoveRedlineChange(this, rHolder, redlineOwner));
+            this.recordSessionChange(new wq(this, rHolder, redlineOwner));
         }
 
         /// <summary>

@@ -125,14 +125,14 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         {
             // When the guid is not in the pool, a placeholder restorer is returned, so callers
             // always receive a non-null Restorer.
-            returnValue = new com.renvonix.drawing.server.DrawingView.PlaceholderRestorer(this);
+            returnValue = new com.renvonix.drawing.server.DrawingView.NoOpRestorer(this);
         }
         else
         {
             // The dimension is detached from this view before its restorer is built. The restorer
             // keeps the adapter so the dimension can be reattached.
             designDimensionAdapter.setDisplayingView(null);
-            returnValue = new com.renvonix.drawing.server.DrawingView.DesignDimensionRestorer(this, designDimensionAdapter);
+            returnValue = new com.renvonix.drawing.server.DrawingView.DimensionViewRestorer(this, designDimensionAdapter);
         }
         return returnValue;
     }
@@ -147,7 +147,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         // it together with the base restorer.
         com.renvonix.engineering.Annotation annotation = annotationHolderLocal.getAnnotation();
         com.renvonix.utils.Restorer restorer = base.removeAnnotation(annotationHolder);
-        com.renvonix.utils.Restorer dvRestore = new com.renvonix.drawing.server.DrawingView.AnnotationRestorer(this, annotation, restorer);
+        com.renvonix.utils.Restorer dvRestore = new com.renvonix.drawing.server.DrawingView.PartialViewClipRestorer(this, annotation, restorer);
         return dvRestore;
     }
 

@@ -20,26 +20,26 @@ namespace com.renvonix.engineering.server
         private partial class BlockPaster : BlockCopier
 		{
 			/// <summary>
-			/// Paste-time hooks delegate to asp.record… calls rather than acting on the figures
-			/// directly, so the pasted values and constraints go through asp's recording path.
+			/// Paste-time hooks delegate to session.record… calls rather than acting on the figures
+			/// directly, so the pasted values and constraints go through the session's recording path.
 			/// </summary>
 			public override void addDependentValue(ReferenceCircleUV refCircle, com.renvonix.geometry.IDoubleValueHolder dependent)  
 			{
-				asp.recordAddDependentValue(refCircle, dependent);
+				session.recordAddDependentValue(refCircle, dependent);
 			}
 			
 			public override void constrainFigures(ConstraintUV constraint, Sequence refFigures)
 			{
-				asp.recordConstrainFigures(constraint, refFigures);
+				session.recordConstrainFigures(constraint, refFigures);
 			}
 			
 			/// <summary>
-			/// Evaluation during a paste runs asp's minimum-definition evaluation, not a full
+			/// Evaluation during a paste runs the session's minimum-definition evaluation, not a full
 			/// constraint solve.
 			/// </summary>
 			public override void  evaluateConstraints()
 			{
-				asp.evaluateMinimumDefinition();
+				session.evaluateMinimumDefinition();
 			}
 		}
 		

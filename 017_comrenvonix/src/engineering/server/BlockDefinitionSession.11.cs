@@ -10,14 +10,9 @@ namespace com.renvonix.engineering.server
 {
 	public abstract partial class BlockDefinitionSession : ReplicatingSession, IBlockDefinitionSession, IBlockDefinitionSessionReplicatedInternal, ISketchConstraintSession, IModifyDimensionSessionInternal
 	{
-		public partial class aaw
+		public partial class NewPatternPrimitiveImpl
 			: FigureRouter
 		{
-			private BlockDefinitionSession dhq;
-			private HashMap dhs;
-			private bool dhr;
-			private bool dht;
-			private EntityHeaderProperties dhu;
 			/// <summary>
 			/// Turns a sketch figure into a block primitive, using the session, construction flag,
 			/// constraint flag and header properties captured when the router was built.
@@ -39,10 +34,10 @@ namespace com.renvonix.engineering.server
 					IPointHolderUV holderUV = (IPointHolderUV)(((java.util.Enumeration)forward).nextElement());
 					// Each holder's point becomes a new local reference point, so the primitive
 					// keeps its own points rather than the sketch figure's holders.
-					localPoints.add(dhq.newReferencePointLocal(holderUV.getPoint()));
+					localPoints.add(session.newReferencePointLocal(holderUV.getPoint()));
 				}
 
-				if (dhs != null)
+				if (endPointMap != null)
 				{
 					// Endpoints are recorded only when a construction endpoint map was given. Only
 					// the first and last points count, so interior spline points never join.
@@ -50,7 +45,7 @@ namespace com.renvonix.engineering.server
 					addEndPoint((ReferencePointUV) localPoints.back());
 				}
 
-				return dhq.newSplinePrimitive(localPoints, dhr, dht, dhu);
+				return session.newSplinePrimitive(localPoints, primaryFlag, secondaryFlag, headerProperties);
 			}
 
 			public override object execute(PolyLineUV polyPoints)
@@ -66,24 +61,24 @@ namespace com.renvonix.engineering.server
 				while (forward.atEnd() == false)
 				{
 					IPointHolderUV holderUV = (IPointHolderUV)(((java.util.Enumeration)forward).nextElement());
-					localPoints.add(dhq.newReferencePointLocal(holderUV.getPoint()));
+					localPoints.add(session.newReferencePointLocal(holderUV.getPoint()));
 				}
 
 				// Exactly two points give a line primitive and three or more give a polyline.
 				// Polyline ends are not recorded in the endpoint map.
 				if (localPoints.size() == 2)
 				{
-					return dhq.newLinePrimitive((IReferencePointUV) localPoints.at(0), (IReferencePointUV) localPoints.at(1), dhr, dht, dhu);
+					return session.newLinePrimitive((IReferencePointUV) localPoints.at(0), (IReferencePointUV) localPoints.at(1), primaryFlag, secondaryFlag, headerProperties);
 				}
-				return dhq.newPolyLinePrimitive(localPoints, dhr, dht, dhu);
+				return session.newPolyLinePrimitive(localPoints, primaryFlag, secondaryFlag, headerProperties);
 			}
 
 			public override object execute(NodeUV node)
 			{
-				IReferencePointUV localPoint = dhq.newReferencePointLocal((node.getStart()));
+				IReferencePointUV localPoint = session.newReferencePointLocal((node.getStart()));
 				// A node primitive takes only the construction and constraint flags; the header
 				// properties are not passed.
-				return dhq.newNodePrimitive(localPoint, dhr, dht);
+				return session.newNodePrimitive(localPoint, primaryFlag, secondaryFlag);
 			}
 
 			private void addEndPoint(IReferencePointUV refPoint)
@@ -91,10 +86,10 @@ namespace com.renvonix.engineering.server
 				// The map is keyed by point position, so ends of different figures that meet share
 				// one entry. The first end stored goes in first and the second fills second; a
 				// third or later end at the same position is dropped.
-				Pair pair = (Pair)(dhs.get(refPoint.getPoint()));
+				Pair pair = (Pair)(endPointMap.get(refPoint.getPoint()));
 				if (pair == null)
 				{
-					dhs.add(refPoint.getPoint(), new Pair(refPoint, null));
+					endPointMap.add(refPoint.getPoint(), new Pair(refPoint, null));
 				}
 				else if ((pair != null) && (pair.first != null) && (pair.second == null))
 				{
@@ -102,33 +97,33 @@ namespace com.renvonix.engineering.server
 				}
 			}
 
-			public aaw(BlockDefinitionSession this_, HashMap constructionFigureEndPoints, bool isConstruction, 
+			public NewPatternPrimitiveImpl(BlockDefinitionSession this_, HashMap constructionFigureEndPoints, bool isConstruction, 
 				bool supportsConstraints, EntityHeaderProperties entityHeaderProperties)
 			{
-				dhq = this_;
+				session = this_;
 				if (this_ == null) {ObjectImpl.getClass(this_);}
-				dhs = constructionFigureEndPoints;
-				dhr = isConstruction;
-				dht = supportsConstraints;
-				dhu = entityHeaderProperties;
+				endPointMap = constructionFigureEndPoints;
+				primaryFlag = isConstruction;
+				secondaryFlag = supportsConstraints;
+				headerProperties = entityHeaderProperties;
 			}
 
-			public class aax
+			public class CompositePrimitiveImpl
 				: IFigureFunctionUV
 			{
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-				private aaw aax_outer;
+				private NewPatternPrimitiveImpl aax_outer;
 
 				public virtual object execute(FigureUV argument)
 				{
 					// Each figure goes back to the session with the same flags and endpoint map as
 					// the outer router, so all figures in one pass share endpoint matching. The
 					// return value is not used.
-					aax_outer.dhq.internalNewPrimitive(argument, aax_outer.dhr, aax_outer.dht, aax_outer.dhu, aax_outer.dhs);
+					aax_outer.session.internalNewPrimitive(argument, aax_outer.primaryFlag, aax_outer.secondaryFlag, aax_outer.headerProperties, aax_outer.endPointMap);
 					return null;
 				}
 
-				public aax(aaw this_)
+				public CompositePrimitiveImpl(NewPatternPrimitiveImpl this_)
 				{
 					aax_outer = this_;
 					if (this_ == null) {ObjectImpl.getClass(this_);}

@@ -755,7 +755,7 @@ namespace com.renvonix.engineering.server
 			com.renvonix.geometry.FigureRouter fRouter;
             IBlockPrimitive primitive;
 			
-			fRouter = new BlockDefinitionSession.aaw(this, endPoints, display, @fixed, headerProperties);
+			fRouter = new BlockDefinitionSession.NewPatternPrimitiveImpl(this, endPoints, display, @fixed, headerProperties);
 		
 			primitive = (IBlockPrimitive) fRouter.execute(figure);
 			

@@ -16,7 +16,7 @@ namespace com.renvonix.engineering.server
     {
         public virtual void recordRemoveExternalAssociation(BlockPrimitive primitive)
         {
-            this.recordSessionChange(new BlockDefinitionSession.RemoveExternalAssociationChange(this, primitive));
+            this.recordSessionChange(new BlockDefinitionSession.abu(this, primitive));
         }
         //  <param name="primitive"> the primitive that is to be removed </param>
         //  <param name="refFigure"> a reference figure of the specified primitive </param> 
@@ -54,30 +54,30 @@ namespace com.renvonix.engineering.server
             // records nothing.
             if (refFigure.isForcedInSolution())
             {
-                this.recordSessionChange(new BlockDefinitionSession.RemoveForcedGeometryChange(this, refFigure));
+                this.recordSessionChange(new BlockDefinitionSession.abv(this, refFigure));
             }
         }
         //  <param name="primitive"> the primitive containing the reference figure </param>
         //  <param name="refFigure"> a reference figure of the specified primitive </param> 
         public virtual void recordRemoveReferenceFigure(BlockPrimitive primitive, ReferenceFigureUV refFigure)
         {
-            this.recordSessionChange(new BlockDefinitionSession.RemoveReferenceFigureChange(this, primitive, refFigure));
+            this.recordSessionChange(new BlockDefinitionSession.abw(this, primitive, refFigure));
         }
         //  <param name="refSet"> the reference set to remove from constraint context </param> 
         public virtual void recordRemoveReferenceSet(ReferenceSetUV refSet)
         {
-            this.recordSessionChange(new BlockDefinitionSession.RemoveReferenceSetChange(this, refSet));
+            this.recordSessionChange(new BlockDefinitionSession.abx(this, refSet));
         }
         //  <param name="refFigure"> the reference figure to release </param> 
         public virtual void recordUnfixGeometry(ReferenceFigureUV refFigure)
         {
-            this.recordSessionChange(new BlockDefinitionSession.UnfixGeometryChange(this, refFigure));
+            this.recordSessionChange(new BlockDefinitionSession.aby(this, refFigure));
         }
         //  <param name="refFigure"> the reference figure (auxiliary point) to release </param>
         //  <param name="constraint"> the constraint to release </param> 
         public virtual void recordUnfixParameter(ReferenceFigureUV refFigure, ConstraintPairUV constraint)
         {
-            this.recordSessionChange(new BlockDefinitionSession.UnfixParameterChange(this, constraint, refFigure));
+            this.recordSessionChange(new BlockDefinitionSession.abz(this, constraint, refFigure));
         }
         public virtual void reEvaluateDefinition()
         {
@@ -155,7 +155,7 @@ namespace com.renvonix.engineering.server
         public virtual void recordAddParameter(Parameter parameter)
         {
             IEngineeringSessionServerOnly session = (IEngineeringSessionServerOnly)getParameterSession();
-            this.recordSessionChange(new BlockDefinitionSession.AddParameterChange(this, parameter, session));
+            this.recordSessionChange(new BlockDefinitionSession.aca(this, parameter, session));
         }
         private void  createBendCenterConstraint(LineUV line, DecoratorPrimitive primitive)
         {
@@ -295,17 +295,17 @@ namespace com.renvonix.engineering.server
                 ConstraintUV constraint = (ConstraintUV)this.orb.narrow((IRemote)(IConstraintUV)dim);
                 this.recordRemoveConstraint(constraint);
             }
-            this.recordSessionChange(new BlockDefinitionSession.RemoveDimensionChange(this, dimension));
+            this.recordSessionChange(new BlockDefinitionSession.acc(this, dimension));
         }
         public virtual void recordRemoveHatch(Hatch hatch)
         {
-            this.recordSessionChange(new BlockDefinitionSession.RemoveHatchChange(this, hatch));
+            this.recordSessionChange(new BlockDefinitionSession.acd(this, hatch));
             // A notice is posted to collaborators after the undoable change is recorded.
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_13"));
         }
         public virtual void recordRemoveInstance(BlockInstance instance)
         {
-            this.recordSessionChange(new BlockDefinitionSession.RemoveInstanceChange(this, instance));
+            this.recordSessionChange(new BlockDefinitionSession.ace(this, instance));
         }
         //  <exception cref="ParameterException"> if value was not accepted </exception>
         public virtual Pair setDrivingDimensionValue(BlockDimension dimension, Object value)
@@ -384,7 +384,7 @@ namespace com.renvonix.engineering.server
                 // Building runs inside one change transaction, so all figures it creates are
                 // recorded together.
                 this.openChangeTransaction();
-                FigureRouter builder = new BlockDefinitionSession.PrimitiveBuilder(this, blockPrimitive);
+                FigureRouter builder = new BlockDefinitionSession.acf(this, blockPrimitive);
                 builder.execute(blockPrimitive.getFigure());
                 this.closeChangeTransaction();
             }

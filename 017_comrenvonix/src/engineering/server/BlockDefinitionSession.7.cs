@@ -815,7 +815,7 @@ namespace com.renvonix.engineering.server
 			IDoubleValueHolder valueHolder)
 		{
 			recordSessionChange(
-				new AddDependentValueChangeItem(
+				new aci(
 					this,
 					refCircle,
 					valueHolder));
@@ -898,7 +898,7 @@ namespace com.renvonix.engineering.server
 		private void recordConstrainFigures(ConstraintUV constraint, Sequence refFigures)
 		{
 			recordSessionChange(
-				new RecordConstrainFiguresChangeItem(
+				new ack(
 					this,
 					constraint, refFigures
 					));
@@ -906,7 +906,7 @@ namespace com.renvonix.engineering.server
 
 		private void recordConstrainPair(ConstraintPairUV constraint, ReferenceFigureUV refFigureA, ReferenceFigureUV refFigureB)
 		{
-			recordSessionChange(new RecordConstrainPairChangeItem(
+			recordSessionChange(new acl(
 				this,
                 constraint,
 				refFigureA,

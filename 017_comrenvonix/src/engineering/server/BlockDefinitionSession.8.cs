@@ -27,8 +27,8 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		// The concentric constraint keeps the circle on the centre reference that drives the
 		// figure.
 		this.recordConstrainConcentric(circleRef,refCenter);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,circleRef);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,refCenter);
+		this.recordAddReferenceFigure((Primitive)primitive,circleRef);
+		this.recordAddReferenceFigure((Primitive)primitive,refCenter);
 		return circleRef;
 	}
 
@@ -43,8 +43,8 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		com.renvonix.constraint.server.ReferenceEllipseUV refEllipse=this.recordConstrainEllipticalFigure(primitive,arc,refCenter,refMajorRadius,refMinorRadius);
 		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refEllipse,(com.renvonix.constraint.server.ReferenceFigureUV)refStart);
 		this.recordConstrainCoincident((com.renvonix.constraint.server.ReferenceFigureUV)refEllipse,(com.renvonix.constraint.server.ReferenceFigureUV)refEnd);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,refStart);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,refEnd);
+		this.recordAddReferenceFigure((Primitive)primitive,refStart);
+		this.recordAddReferenceFigure((Primitive)primitive,refEnd);
 	}
 
 
@@ -74,12 +74,12 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		// Holding the major axis parallel to the ellipse keeps the ellipse's orientation in step
 		// with the major radius point.
 		this.recordConstrainParallel(majorAxisRef,ellipseRef);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,ellipseRef);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,refCenter);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,refMajorRadius);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,refMinorRadius);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,majorAxisRef);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)primitive,minorAxisRef);
+		this.recordAddReferenceFigure((Primitive)primitive,ellipseRef);
+		this.recordAddReferenceFigure((Primitive)primitive,refCenter);
+		this.recordAddReferenceFigure((Primitive)primitive,refMajorRadius);
+		this.recordAddReferenceFigure((Primitive)primitive,refMinorRadius);
+		this.recordAddReferenceFigure((Primitive)primitive,majorAxisRef);
+		this.recordAddReferenceFigure((Primitive)primitive,minorAxisRef);
 		return ellipseRef;
 	}
 
@@ -357,27 +357,27 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordConstrainParallel(definition.getSystemVerticalReferenceAxis(),axisRef2);
 		this.recordConstrainParallel(definition.getSystemHorizontalReferenceAxis(),axisRef3);
 		BlockPrimitive blockLine0=new BlockPrimitive(line0,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine0,axisRef0);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine0,startRef0);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine0,endRef0);
+		this.recordAddReferenceFigure((Primitive)blockLine0,axisRef0);
+		this.recordAddReferenceFigure((Primitive)blockLine0,startRef0);
+		this.recordAddReferenceFigure((Primitive)blockLine0,endRef0);
 		this.recordAddPrimitive(blockLine0,display,_fixed);
 		primitives.@add(blockLine0);
 		BlockPrimitive blockLine1=new BlockPrimitive(line1,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine1,axisRef1);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine1,startRef1);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine1,refPoint21);
+		this.recordAddReferenceFigure((Primitive)blockLine1,axisRef1);
+		this.recordAddReferenceFigure((Primitive)blockLine1,startRef1);
+		this.recordAddReferenceFigure((Primitive)blockLine1,refPoint21);
 		this.recordAddPrimitive(blockLine1,display,_fixed);
 		primitives.@add(blockLine1);
 		BlockPrimitive blockLine2=new BlockPrimitive(line2,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine2,axisRef2);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine2,startRef2);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine2,endRef2);
+		this.recordAddReferenceFigure((Primitive)blockLine2,axisRef2);
+		this.recordAddReferenceFigure((Primitive)blockLine2,startRef2);
+		this.recordAddReferenceFigure((Primitive)blockLine2,endRef2);
 		this.recordAddPrimitive(blockLine2,display,_fixed);
 		primitives.@add(blockLine2);
 		BlockPrimitive blockLine3=new BlockPrimitive(line3,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine3,axisRef3);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine3,startRef3);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine3,refPoint01);
+		this.recordAddReferenceFigure((Primitive)blockLine3,axisRef3);
+		this.recordAddReferenceFigure((Primitive)blockLine3,startRef3);
+		this.recordAddReferenceFigure((Primitive)blockLine3,refPoint01);
 		this.recordAddPrimitive(blockLine3,display,_fixed);
 		primitives.@add(blockLine3);
 		this.evaluateDefinition();
@@ -436,27 +436,27 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		this.recordConstrainPerpendicular(axisRef1,axisRef2);
 		this.recordConstrainPerpendicular(axisRef0,axisRef3);
 		BlockPrimitive blockLine0=new BlockPrimitive(line0,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine0,axisRef0);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine0,startRef0);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine0,refPoint11);
+		this.recordAddReferenceFigure((Primitive)blockLine0,axisRef0);
+		this.recordAddReferenceFigure((Primitive)blockLine0,startRef0);
+		this.recordAddReferenceFigure((Primitive)blockLine0,refPoint11);
 		this.recordAddPrimitive(blockLine0,display,_fixed);
 		primitives.@add(blockLine0);
 		BlockPrimitive blockLine1=new BlockPrimitive(line1,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine1,axisRef1);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine1,startRef1);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine1,refPoint21);
+		this.recordAddReferenceFigure((Primitive)blockLine1,axisRef1);
+		this.recordAddReferenceFigure((Primitive)blockLine1,startRef1);
+		this.recordAddReferenceFigure((Primitive)blockLine1,refPoint21);
 		this.recordAddPrimitive(blockLine1,display,_fixed);
 		primitives.@add(blockLine1);
 		BlockPrimitive blockLine2=new BlockPrimitive(line2,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine2,axisRef2);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine2,startRef2);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine2,refPoint31);
+		this.recordAddReferenceFigure((Primitive)blockLine2,axisRef2);
+		this.recordAddReferenceFigure((Primitive)blockLine2,startRef2);
+		this.recordAddReferenceFigure((Primitive)blockLine2,refPoint31);
 		this.recordAddPrimitive(blockLine2,display,_fixed);
 		primitives.@add(blockLine2);
 		BlockPrimitive blockLine3=new BlockPrimitive(line3,this.getHeaderProperties());
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine3,axisRef3);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine3,startRef3);
-		this.recordAddReferenceFigure((com.renvonix.geometry.Figure)blockLine3,refPoint01);
+		this.recordAddReferenceFigure((Primitive)blockLine3,axisRef3);
+		this.recordAddReferenceFigure((Primitive)blockLine3,startRef3);
+		this.recordAddReferenceFigure((Primitive)blockLine3,refPoint01);
 		this.recordAddPrimitive(blockLine3,display,_fixed);
 		primitives.@add(blockLine3);
 		this.evaluateDefinition();
@@ -495,7 +495,7 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 	/// </summary>
 	private void recordDefinitionSnapshotAfterChange()
 	{
-		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new acp(this)));
+		this.recordSessionChange((com.renvonix.utils.ChangeItem)(new SnapshotApplyItem(this)));
 	}
 }
 } //end of root namespace

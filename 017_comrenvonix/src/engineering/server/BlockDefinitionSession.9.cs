@@ -378,13 +378,13 @@ namespace com.renvonix.engineering.server
 
         private void recordRemovePrimitiveOwnedParameter(IBlockParameterOwningPrimitive paramOwningPrimitive)
         {
-            recordSessionChange(new PrimitiveOwnedParameterRemover(this, paramOwningPrimitive));
+            recordSessionChange(new ParameterEditItem(this, paramOwningPrimitive));
         }
 
         [JavaFlags(4)]
         public virtual void recordRemovePrimitive(Primitive primitive, bool removeOutdatedPrimitives)
         {
-            this.recordSessionChange(new PrimitiveRemover(this, primitive));
+            this.recordSessionChange(new PrimitiveRemoveItem(this, primitive));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_14"));
         }
 
@@ -427,7 +427,7 @@ namespace com.renvonix.engineering.server
 
         private void recordRemoveTaggedFieldDefinition(TaggedFieldDefinition taggedFieldDefinition)
         {
-            recordSessionChange(new TaggedFieldDefinitionRemover(this, taggedFieldDefinition));
+            recordSessionChange(new TaggedFieldRemoveItem(this, taggedFieldDefinition));
             getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_15"));
         }
 

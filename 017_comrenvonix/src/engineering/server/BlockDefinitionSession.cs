@@ -76,7 +76,7 @@ namespace com.renvonix.engineering.server {
 			this.definition = workspace.getOwnedBlockLocal();
 			// The same function object is applied to display, guide and decorator primitives in
 			// that order.
-			com.fenvovio.jgl.UnaryFunction un = new BlockDefinitionSession.aao(this);
+			com.fenvovio.jgl.UnaryFunction un = new BlockDefinitionSession.IncludeReferenceFiguresFunction(this);
 			com.fenvovio.jgl.algorithms.Applying.forEach(this.definition.getDisplayPrimitives(), un);
 			com.fenvovio.jgl.algorithms.Applying.forEach(this.definition.getGuidePrimitives(), un);
 			com.fenvovio.jgl.algorithms.Applying.forEach(this.definition.getDecoratorPrimitivesLocal(), un);

@@ -241,25 +241,25 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x4)]
 		public virtual void recordAddDecoratorPrimitive(DecoratorPrimitive primitive)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddDecoratorPrimitiveChange(this, primitive));
+			recordSessionChange(new BlockDefinitionSession.aay(this, primitive));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddDependentAxis(ReferenceAxisUV refAxis, IAxisHolderUV axisHolder)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddDependentAxisChange(this, refAxis, axisHolder));
+			recordSessionChange(new BlockDefinitionSession.aaz(this, refAxis, axisHolder));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddDependentPoint(ReferencePointUV refPoint, IPointHolderUV pointHolder)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddDependentPointChange(this, refPoint, pointHolder));
+			recordSessionChange(new BlockDefinitionSession.aba(this, refPoint, pointHolder));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddDependentRadius(ReferenceCircleUV refCircle, IDoubleValueHolder radiusHolder)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddDependentRadiusChange(this, refCircle, radiusHolder));
+			recordSessionChange(new BlockDefinitionSession.abb(this, refCircle, radiusHolder));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -277,25 +277,25 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void recordAddTaggedFieldDefinition(TaggedFieldDefinition taggedFieldDefinition)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddTaggedFieldDefinitionChange(this, taggedFieldDefinition));
+			recordSessionChange(new BlockDefinitionSession.abe(this, taggedFieldDefinition));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddBlockInstance(BlockInstance blockInstance)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddBlockInstanceChange(this, blockInstance));
+			recordSessionChange(new BlockDefinitionSession.abf(this, blockInstance));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddReferenceFigure(Primitive primitive, ReferenceFigureUV refFigure)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddReferenceFigureChange(this, primitive, refFigure));
+			recordSessionChange(new BlockDefinitionSession.abg(this, primitive, refFigure));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordAddReferenceSet(Primitive primitive, ReferenceSetUV referenceSet, Sequence refFigures)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddReferenceSetChange(this, referenceSet, refFigures, primitive));
+			recordSessionChange(new BlockDefinitionSession.abh(this, referenceSet, refFigures, primitive));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -347,14 +347,14 @@ namespace com.renvonix.engineering.server
 		{
 			ConstraintContextUV context = definition.getConstraintContext();
 			ConstraintCollinearUV constraint = context.newCollinearConstraint();
-			recordSessionChange(new BlockDefinitionSession.ConstrainCollinearChange(this, constraint, refFigureA, refFigureB));
+			recordSessionChange(new BlockDefinitionSession.abi(this, constraint, refFigureA, refFigureB));
 			return constraint;
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordConstrainCircle(ConstraintCircularUV constraint, ReferenceCircleUV refCircle)
 		{
-			recordSessionChange(new BlockDefinitionSession.ConstrainCircleChange(this, constraint, refCircle));
+			recordSessionChange(new BlockDefinitionSession.abj(this, constraint, refCircle));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -400,7 +400,7 @@ namespace com.renvonix.engineering.server
 		{
 			ConstraintContextUV context = definition.getConstraintContext();
 			ConstraintIntersectionUV constraint = context.newIntersectionConstraint();
-			recordSessionChange(new BlockDefinitionSession.ConstrainIntersectionChange(this, constraint, refFigureA, refFigureB, refPoint));
+			recordSessionChange(new BlockDefinitionSession.abk(this, constraint, refFigureA, refFigureB, refPoint));
 			return constraint;
 		}
 		/// <exclude/>
@@ -472,13 +472,13 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void recordFixGeometry(ReferenceFigureUV refFigure)
 		{
-			recordSessionChange(new BlockDefinitionSession.FixGeometryChange(this, refFigure));
+			recordSessionChange(new BlockDefinitionSession.abl(this, refFigure));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordFixParameter(ReferenceFigureUV refFigure, ConstraintPairUV constraint)
 		{
-			recordSessionChange(new BlockDefinitionSession.FixParameterChange(this, constraint, refFigure));
+			recordSessionChange(new BlockDefinitionSession.abm(this, constraint, refFigure));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
@@ -488,14 +488,14 @@ namespace com.renvonix.engineering.server
 			// do not add duplicate replication entries.
 			if (!refFigure.isForcedInSolution())
 			{
-				recordSessionChange(new BlockDefinitionSession.ForceGeometryInSolutionChange(this, refFigure));
+				recordSessionChange(new BlockDefinitionSession.abn(this, refFigure));
 			}
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupAnnotationTransform(Sequence annotationHolders, TransformUV transform, bool transformOnlyShoulderEnd)
 		{
-			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.GroupAnnotationTransformChange(this, annotationHolders, transform, transformOnlyShoulderEnd);
+			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.abo(this, annotationHolders, transform, transformOnlyShoulderEnd);
 			recordSessionChange(tChange);
 			// Annotation and text transforms always report success, whatever the change does.
 			return true;
@@ -504,7 +504,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupTextTransform(Sequence taggedFieldDefinitions, TransformUV transform)
 		{
-			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.GroupTextTransformChange(this, taggedFieldDefinitions, transform);
+			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.abp(this, taggedFieldDefinitions, transform);
 			recordSessionChange(tChange);
 			return true;
 		}
@@ -519,7 +519,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual bool recordGroupTransform(Sequence primitives, TransformUV transform, bool transformOnlyShoulderEnd, int dragTransformType)
 		{
-			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.GroupTransformChange(this, primitives, transform, dragTransformType, transformOnlyShoulderEnd);
+			BlockDefinitionSession.BlockTransformationChangeItem tChange = new BlockDefinitionSession.abq(this, primitives, transform, dragTransformType, transformOnlyShoulderEnd);
 			recordSessionChange(tChange);
 			// Only the geometric group transform reports whether the transform took effect, as set
 			// by the change when it was recorded.
@@ -529,7 +529,7 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void recordRemoveConstraint(ConstraintUV constraint)
 		{
-			recordSessionChange(new BlockDefinitionSession.RemoveConstraintChange(this, constraint));
+			recordSessionChange(new BlockDefinitionSession.abr(this, constraint));
 			// Every removal also posts a message to the collaboration session, including each
 			// removal inside recordRemoveDependentPointAndConstraints.
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_12"));
@@ -543,7 +543,7 @@ namespace com.renvonix.engineering.server
 			bool retVal = refPoint.removeDependentPoint(pointHolder);
 			if (retVal)
 			{
-				recordSessionChange(new BlockDefinitionSession.RemoveDependentPointChange(this, refPoint, pointHolder));
+				recordSessionChange(new BlockDefinitionSession.abt(this, refPoint, pointHolder));
 			}
 			return retVal;
 		}

@@ -535,7 +535,7 @@ namespace com.renvonix.repository.server
 		[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
 		private CopyManifest fillCopyManifest(UserContext userContext, CopyManifest manifestToFill, System.Boolean copyToTemp, IBusyBodyItem busyBody)
 		{
-			IStoreTransaction storeTransactionContainer = new aja(this, busyBody, copyToTemp, manifestToFill, userContext);
+			IStoreTransaction storeTransactionContainer = new LoadCopyManifestTransaction(this, busyBody, copyToTemp, manifestToFill, userContext);
 			// The manifest is filled inside one store transaction run by the helper object and is
 			// returned as the same instance that was passed in.
 			this.store.executeTransaction(storeTransactionContainer, new RepositoryProgress(busyBody, true));
@@ -546,7 +546,7 @@ namespace com.renvonix.repository.server
 		[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
 		private MoveManifest fillMoveManifest(UserContext userContext, MoveManifest manifestToFill, System.Boolean copyToTemp, IBusyBodyItem busyBody)
 		{
-			IStoreTransaction storeTransactionContainer = new ajb(this, busyBody, copyToTemp, manifestToFill, userContext);
+			IStoreTransaction storeTransactionContainer = new LoadMoveManifestTransaction(this, busyBody, copyToTemp, manifestToFill, userContext);
 			// Unlike the copy, the move transaction runs without a progress reporter.
 			this.store.executeTransaction(storeTransactionContainer, null);
 			MoveManifest result = manifestToFill;

@@ -155,7 +155,7 @@ namespace com.renvonix.repository.server {
                     // The transaction receives the filtered items and the empty checkedOut list.
                     // The thumbnails below are built only from what it adds to checkedOut, so
                     // items it leaves out get no thumbnail and no notification.
-                    transaction = new air(this, items, userContext, reportConflict, checkedOut);
+                    transaction = new LockItemsTransaction(this, items, userContext, reportConflict, checkedOut);
                     store.executeTransaction(transaction, null);
                     thumbnailIndex = 0;
                     thumbnails = new ItemThumbnail[checkedOut.size()];
@@ -609,7 +609,7 @@ namespace com.renvonix.repository.server {
                 ApplicationContext.getSingleton();
                 // The completion work runs on a separate thread. This call returns before it
                 // finishes, and the thread's errors never reach the caller.
-                ApplicationContext.assignThreadTo((Runnable)new Repository.ais(this, tempLocation, userContext), "RemoteCopyComplete");
+                ApplicationContext.assignThreadTo((Runnable)new Repository.RemoteCopyCompleteTask(this, tempLocation, userContext), "RemoteCopyComplete");
             }
             finally
             {

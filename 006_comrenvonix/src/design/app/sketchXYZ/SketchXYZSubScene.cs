@@ -16,6 +16,49 @@ namespace com.renvonix.design.app.sketchXYZ
 {
 	public partial class SketchXYZSubScene : com.renvonix.ui.directX.FrameBuilder
 	{
+		private com.renvonix.design.app.sketchXYZ.SketchXYZListener listener;
+		internal com.renvonix.design.ui.DesignSceneBuilder builder;
+		private TransformXYZ transform;
+		private com.renvonix.engineering.LineManager lineManager;
+		private com.fenvovio.jgl.Array hiddenSketchFrames;
+		private com.fenvovio.jgl.HashSet frameSet;
+		private com.fenvovio.jgl.Array constraintHotSpots;
+		private com.fenvovio.jgl.HashSet hotspots;
+		private int sketchNodePreloadedTextureId;
+		private int textureAnchorX;
+		private int textureAnchorY;
+		private com.renvonix.ui.directX.FrameAdapter subSceneRoot;
+		internal com.renvonix.ui.directX.FrameAdapter previewFrame;
+		private com.renvonix.ui.directX.FrameAdapter sketchRoot;
+		private com.renvonix.ui.directX.FrameAdapter coordinateSetFrame;
+		internal com.renvonix.ui.directX.FrameAdapter dimensionSetFrame;
+		internal com.renvonix.ui.directX.FrameAdapter displayPrimitiveSetFrame;
+		private com.renvonix.ui.directX.FrameAdapter centerLineSetFrame;
+		private com.renvonix.ui.directX.FrameAdapter guidePrimitiveSetFrame;
+		internal com.renvonix.ui.directX.FrameAdapter hotSpotFrame;
+		internal com.renvonix.ui.directX.FrameAdapter selectionSetFrame;
+		private com.renvonix.ui.directX.FrameAdapter designSketchFiguresSetFrame;
+		private com.renvonix.ui.directX.FrameAdapter designSketchPointsSetFrame;
+		internal com.renvonix.ui.directX.FrameAdapter guideLinesSetFrame;
+		internal com.renvonix.ui.directX.FrameAdapter previewToolSetFrame;
+		private com.renvonix.ui.directX.FrameAdapter ccsFrame;
+		private DimensionPrimitiveFrameSponsor dimensionPrimitiveFrameSponsor;
+		private IPrimitiveXYZFrameSponsor primitiveFrameSponsor;
+		private HintLineFigureSponsor hintLineFigureSponsor;
+		private com.renvonix.engineering.app.ConstraintSymbolFrameSponsor constraintSymbolFrameSponsor;
+		private FactorySponsor referencePointXYZSponsor;
+		private FactorySponsor blockPrimitiveSponsor;
+		private FactorySponsor blockReferencePointSponsor;
+		private int hatchColor;
+		private int dimensionColor;
+		private int inferenceColor;
+		private int primitiveColor;
+		private int previewColorLight;
+		private int previewColorDark;
+		private int previewSelectColor;
+		private int rolloverColor;
+		private int instanceColor;
+		private int centerlineColor;
 		public SketchXYZSubScene(com.renvonix.design.app.sketchXYZ.SketchXYZListener listener, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.design.ui.DesignSceneBuilder builder, TransformXYZ transform) : base(canvas)
 		{
 			dimensionPrimitiveFrameSponsor = new DimensionPrimitiveFrameSponsor(this, java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ)));

@@ -194,7 +194,7 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             DimensionPrimitiveXYZ narrowDimension = (DimensionPrimitiveXYZ)orb.narrow((IRemote)dimensionPrimitiveXYZ);
             DimensionXYZ dimensionXYZ = narrowDimension.getDimensionXYZ();
-            this.recordSessionChange(new tt(this, dimensionXYZ, newTextPoint, dimensionPrimitiveXYZ, oldTextPoint));
+            this.recordSessionChange(new DimensionTextPointChangeItem(this, dimensionXYZ, newTextPoint, dimensionPrimitiveXYZ, oldTextPoint));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_5"));
             return;
         }
@@ -245,7 +245,7 @@ namespace com.renvonix.design.server.sketchXYZ
             // case evaluation simply re-solves the existing definition.
             if (dimParam != null && !dimParam.equalsValue(value))
             {
-                this.recordSessionChange(new tu(this, dimPrim, value));
+                this.recordSessionChange(new DrivingDimensionValueChangeItem(this, dimPrim, value));
             }
             evaluateDefinition();
             int modifyDimensionValue_result;

@@ -173,7 +173,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 			openChangeTransaction();
 			// The router picks the creation path by figure type and carries the display, fixed and
 			// header arguments along.
-			FigureRouter router = new SketchXYZSession_nPrimitiveRouter(this, display, @fixed, headerProperties);	// copy arguments
+			FigureRouter router = new NewPrimitiveRouter(this, display, @fixed, headerProperties);	// copy arguments
 			IFigurePrimitiveXYZ retval = (IFigurePrimitiveXYZ)router.execute(figure);
 
 			closeChangeTransaction();
@@ -642,7 +642,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentAxis(IReferenceAxisXYZ refAxis, IAxisHolderXYZ axisHolder) {
-			recordSessionChange(new SketchXYZSession_nAddDependentAxisChange(this, refAxis, axisHolder));
+			recordSessionChange(new DependentAxisChangeItem(this, refAxis, axisHolder));
 		}
 
 		/// <summary>
@@ -650,7 +650,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentNormalAxis(IReferencePlaneXYZ refPlane, IAxisHolderXYZ axisHolder) {
-			recordSessionChange(new SketchXYZSession_nAddDependentNormalAxisChange(this, refPlane, axisHolder));
+			recordSessionChange(new DependentNormalAxisHolderChangeItem(this, refPlane, axisHolder));
 		}
 
 		/// <summary>
@@ -658,7 +658,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentPoint(IReferencePointXYZ refPoint, IPointHolderXYZ pointHolder) {
-			recordSessionChange(new SketchXYZSession_nAddDependentPointChange(this, refPoint, pointHolder));
+			recordSessionChange(new DependentPointChangeItem(this, refPoint, pointHolder));
 		}
 
 		/// <summary>
@@ -666,7 +666,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentRadius(IReferenceCircleXYZ refCircle, IDoubleValueHolder radiusHolder) {
-			recordSessionChange(new SketchXYZSession_nAddDependentRadiusChange(this, refCircle, radiusHolder));
+			recordSessionChange(new DependentRadiusHolderChangeItem(this, refCircle, radiusHolder));
 		}
 
 		/// <summary>
@@ -674,7 +674,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentPlane(IReferenceCircleXYZ refCircle, IPlaneHolderXYZ planeHolder) {
-			recordSessionChange(new SketchXYZSession_nAddDependentPlaneChange(this, refCircle, planeHolder));
+			recordSessionChange(new CirclePlaneHolderChangeItem(this, refCircle, planeHolder));
 		}
 
 		/// <summary>
@@ -682,7 +682,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentPlane(IReferencePlaneXYZ refPlane, IPlaneHolderXYZ planeHolder) {
-			recordSessionChange(new SketchXYZSession_nAddDependentPlaneChange2(this, refPlane, planeHolder));
+			recordSessionChange(new PlanePlaneHolderChangeItem(this, refPlane, planeHolder));
 		}
 
 		/// <summary>
@@ -690,7 +690,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddDependentBSpline(IReferenceBSplineCurveXYZ referenceBSpline, IBSplineCurve dependentBSpline) {
-			recordSessionChange(new SketchXYZSession_nAddDependentBSplineChange(this, referenceBSpline, dependentBSpline));
+			recordSessionChange(new DependentBSplineCurveChangeItem(this, referenceBSpline, dependentBSpline));
 		}
 		
 		/// <summary>
@@ -706,7 +706,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddPrimitive(FigurePrimitiveXYZ primitive, bool display, bool @fixed, bool forceInSolution) {
-			recordSessionChange(new SketchXYZSession_nAddPrimitiveChange(this, forceInSolution, display, primitive, @fixed));
+			recordSessionChange(new NewPrimitiveItem(this, forceInSolution, display, primitive, @fixed));
 		}
 
 		/// <summary>
@@ -722,7 +722,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordAddReferenceFigure(PrimitiveXYZ primitive, IReferenceFigureXYZ refFigure, bool setPrimary) {
-			recordSessionChange(new SketchXYZSession_nAddReferenceFigureChange(this, setPrimary, primitive, refFigure));
+			recordSessionChange(new AddFigureReferenceChange(this, setPrimary, primitive, refFigure));
 		}
 
 		/// <summary>

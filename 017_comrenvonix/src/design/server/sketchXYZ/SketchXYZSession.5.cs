@@ -54,14 +54,14 @@ namespace com.renvonix.design.server.sketchXYZ
 			com.renvonix.constraint.server.ConstraintContextXYZ ctx=sketch.getConstraintContext();
 			com.renvonix.constraint.server.ConstraintCollinearXYZ constraint=ctx.newCollinearConstraint();
 			
-			recordSessionChange(new SketchXYZSession.ug(this, constraint, refFigureA, refFigureB));
+			recordSessionChange(new SketchXYZSession.ConstrainCollinearChange(this, constraint, refFigureA, refFigureB));
 			
 			return constraint;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordConstrainCircle(com.renvonix.constraint.server.ConstraintCircularXYZ constraint, com.renvonix.constraint.IReferenceCircleXYZ refCircle)
 		{
-			recordSessionChange(new SketchXYZSession.uh(this, constraint, refCircle));
+			recordSessionChange(new SketchXYZSession.ConstrainCircularChange(this, constraint, refCircle));
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -106,7 +106,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			com.renvonix.constraint.server.ConstraintDirectionXYZ constraint=sketch.getConstraintContext().newDirectionConstraint();
 			
-			recordSessionChange(new SketchXYZSession.uj(this, constraint, refFigureA));
+			recordSessionChange(new SketchXYZSession.ConstrainDirectionChange(this, constraint, refFigureA));
 			
 			return constraint;
 		}
@@ -133,7 +133,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		{
 			com.renvonix.constraint.server.ConstraintTangentContinuousXYZ constraint=sketch.getConstraintContext().newTangentContinuousConstraint(createParallel);
 
-			recordSessionChange(new SketchXYZSession.uk(this, constraint, referenceFigure1, helpPoint1, chosenEndPoint1, referenceFigure2, helpPoint2, chosenEndPoint2));
+			recordSessionChange(new SketchXYZSession.ConstrainTangentContinuousChange(this, constraint, referenceFigure1, helpPoint1, chosenEndPoint1, referenceFigure2, helpPoint2, chosenEndPoint2));
 
 			return constraint;
 		}
@@ -198,13 +198,13 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordFixGeometry(com.renvonix.constraint.IReferenceFigureXYZ refFigure)
 		{
-			recordSessionChange(new SketchXYZSession.ul(this, refFigure));
+			recordSessionChange(new SketchXYZSession.FixGeometryChange(this, refFigure));
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordFixParameter(com.renvonix.constraint.IReferenceFigureXYZ refFigure, com.renvonix.constraint.server.ConstraintPairXYZ constraint)
 		{
-			recordSessionChange(new SketchXYZSession.um(this, constraint, refFigure));
+			recordSessionChange(new SketchXYZSession.FixHelpParameterChange(this, constraint, refFigure));
 		}
 		
 		public virtual void clearTemporaryNodePrimitives()
@@ -261,7 +261,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			// add no duplicate session changes.
 			if (!refFigure.isForcedInSolution())
 			{
-				recordSessionChange(new SketchXYZSession.un(this, refFigure));
+				recordSessionChange(new SketchXYZSession.IncludeInSolutionChange(this, refFigure));
 			}
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -274,7 +274,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordRemoveConstraint(com.renvonix.constraint.server.ConstraintXYZ constraint)
 		{
-			recordSessionChange(new SketchXYZSession.uo(this, constraint));
+			recordSessionChange(new SketchXYZSession.RemoveConstraintChange(this, constraint));
 			getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__REMOVE_12"));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -285,7 +285,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			bool removed=refPoint.removeDependentPoint(pointHolder);
 			if (removed)
 			{
-				recordSessionChange(new SketchXYZSession.up(this, refPoint, pointHolder));
+				recordSessionChange(new SketchXYZSession.DependentPointChange(this, refPoint, pointHolder));
 			}
 			return removed;
 		}
@@ -328,7 +328,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordRemoveExternalAssociation(PrimitiveXYZ primitive)
 		{
-			recordSessionChange(new SketchXYZSession.uq(this, primitive));
+			recordSessionChange(new SketchXYZSession.ClearSourceChange(this, primitive));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordRemoveExternalConstraints(PrimitiveXYZ primitive, com.renvonix.constraint.IReferenceFigureXYZ refFigure)
@@ -368,25 +368,25 @@ namespace com.renvonix.design.server.sketchXYZ
 			// currently forced.
 			if (refFigure.isForcedInSolution())
 			{
-				recordSessionChange(new SketchXYZSession.ur(this, refFigure));
+				recordSessionChange(new SketchXYZSession.RemoveFromSolutionChange(this, refFigure));
 			}
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordRemoveReferenceFigure(PrimitiveXYZ primitive, com.renvonix.constraint.IReferenceFigureXYZ refFigure)
 		{
-			recordSessionChange(new SketchXYZSession.us(this, primitive, refFigure));
+			recordSessionChange(new SketchXYZSession.RemoveFigureReferenceChange(this, primitive, refFigure));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordUnfixGeometry(com.renvonix.constraint.IReferenceFigureXYZ refFigure)
 		{
-			recordSessionChange(new SketchXYZSession.ut(this, refFigure));
+			recordSessionChange(new SketchXYZSession.UnfixGeometryChange(this, refFigure));
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual void recordUnfixParameter(com.renvonix.constraint.IReferenceFigureXYZ refFigure, com.renvonix.constraint.server.ConstraintPairXYZ constraint)
 		{
-			recordSessionChange(new SketchXYZSession.uu(this, constraint, refFigure));
+			recordSessionChange(new SketchXYZSession.UnfixHelpParameterItem(this, constraint, refFigure));
 		}
 		
 		
@@ -449,7 +449,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		public virtual void recordAddParameter(com.renvonix.parametrics.server.Parameter parameter)
 		{
 			com.renvonix.engineering.server.IEngineeringSessionServerOnly engSession=(com.renvonix.engineering.server.IEngineeringSessionServerOnly) getParameterSession();
-			recordSessionChange(new SketchXYZSession.uv(this, parameter, engSession));
+			recordSessionChange(new SketchXYZSession.NewParameterItem(this, parameter, engSession));
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
@@ -463,7 +463,7 @@ namespace com.renvonix.design.server.sketchXYZ
 				com.renvonix.constraint.server.ConstraintXYZ driverConstraint=(com.renvonix.constraint.server.ConstraintXYZ) orb.narrow((com.renvonix.constraint.IConstraintXYZ) driver);
 				recordRemoveConstraint(driverConstraint);
 			}
-			recordSessionChange(new SketchXYZSession.ux(this, dimension));
+			recordSessionChange(new SketchXYZSession.RemoveDimensionItem(this, dimension));
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]

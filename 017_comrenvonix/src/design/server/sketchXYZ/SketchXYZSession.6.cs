@@ -588,7 +588,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			// The snapshot must be taken before the change item is recorded so that undo can
 			// restore the prior definition.
 			recordDefinitionSnapshotBeforeChange();
-			BSplineModificationChangeItem changeItem = new InsertInterpolationPointChangeItem(this, bSplineFigure, insertedRefPoint, insertedParameter, bSplinePrimitive, context, degree);
+			BSplineModificationChangeItem changeItem = new SketchXYZSession.uy(this, bSplineFigure, insertedRefPoint, insertedParameter, bSplinePrimitive, context, degree);
 			recordSessionChange(changeItem);
 			return true;
 		}
@@ -641,20 +641,20 @@ namespace com.renvonix.design.server.sketchXYZ
 			java.lang.Double oldMagnitudeAtEnd = bSplineFigure.getMagnitudeAtEnd();
 			ConstraintContextXYZ context = sketch.getConstraintContext();
 			recordDefinitionSnapshotBeforeChange();
-			BSplineModificationChangeItem changeItem = new ModifyBSplineChangeItem(this, bSplineFigure, newMagnitudeAtStart, newMagnitudeAtEnd, newBSplineCurveXYZ, context, bSplinePrimitive, oldMagnitudeAtStart, oldMagnitudeAtEnd, oldBSplineCurveXYZ);
+			BSplineModificationChangeItem changeItem = new SketchXYZSession.uz(this, bSplineFigure, newMagnitudeAtStart, newMagnitudeAtEnd, newBSplineCurveXYZ, context, bSplinePrimitive, oldMagnitudeAtStart, oldMagnitudeAtEnd, oldBSplineCurveXYZ);
 			recordSessionChange(changeItem);
 			return true;
 		}
 		
 		private void  recordAddDependentValue(IReferenceCircleXYZ refCircle, IDoubleValueHolder valueHolder)
 		{
-			recordSessionChange(new AddDependentValueChangeItem(this, refCircle, valueHolder));
+			recordSessionChange(new DependentRadiusHolderItem(this, refCircle, valueHolder));
 		}
 		
 		private DimensionPrimitiveXYZ recordAddDimension(DimensionXYZ dimension, com.renvonix.parametrics.server.Parameter parameter, ConstraintXYZ constraint)
 		{
 			DimensionPrimitiveXYZ dimPrimitive = new DimensionPrimitiveXYZ(dimension, null, designSession.getWorkspaceLocal());
-			recordSessionChange(new AddDimensionChangeItem(this, dimPrimitive, parameter, dimension, constraint));
+			recordSessionChange(new AddDimensionItem(this, dimPrimitive, parameter, dimension, constraint));
 			return dimPrimitive;
 		}
 		
@@ -727,12 +727,12 @@ namespace com.renvonix.design.server.sketchXYZ
 		
 		private void  recordConstrainFigures(ConstraintXYZ constraint, Sequence refFigures)
 		{
-			recordSessionChange(new ConstrainFiguresChangeItem(this, constraint, refFigures));
+			recordSessionChange(new ConstrainItem(this, constraint, refFigures));
 		}
 		
 		private void  recordConstrainPair(ConstraintPairXYZ constraint, IReferenceFigureXYZ refFigureA, IReferenceFigureXYZ refFigureB)
 		{
-			recordSessionChange(new ConstrainPairChangeItem(this, constraint, refFigureA, refFigureB));
+			recordSessionChange(new ConstrainPairItem(this, constraint, refFigureA, refFigureB));
 		}
 	}
 }

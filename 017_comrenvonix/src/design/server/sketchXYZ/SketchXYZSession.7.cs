@@ -146,12 +146,12 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         private void recordDefinitionSnapshotBeforeChange()
         {
-            this.recordSessionChange(new PrivateSketchXYZSessionChangeDEFINITION_SNAPSHOT_BEFORE(this));
+            this.recordSessionChange(new UndoSnapshotItem(this));
         }
         
         private void recordDefinitionSnapshotAfterChange()
         {
-            this.recordSessionChange(new PrivateSketchXYZSessionChangeDEFINITION_SNAPSHOT_AFTER(this));
+            this.recordSessionChange(new RedoSnapshotItem(this));
         }
         
         /// <summary>
@@ -199,7 +199,7 @@ namespace com.renvonix.design.server.sketchXYZ
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public virtual void recordRemovePrimitive(FigurePrimitiveXYZ primitive)
         {
-            this.recordSessionChange(new PrivateSketchXYZSessionChangeREMOVE_PRIMITIVE(this, primitive));
+            this.recordSessionChange(new RemovePrimitiveItem(this, primitive));
             this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__REMOVE_14"));
         }
         
@@ -225,7 +225,7 @@ namespace com.renvonix.design.server.sketchXYZ
         /// </summary>
         private void recordStartReferenceFigureTransform(com.renvonix.constraint.IReferenceFigureXYZ refFigure, com.renvonix.geometry.PointXYZ startPoint)
         {
-            this.recordSessionChange(new PrivateSketchXYZSessionChangeSTART_REF_FIGURE_TRANSFORM(this, refFigure, startPoint));
+            this.recordSessionChange(new StartTransformItem(this, refFigure, startPoint));
         }
         
         /// <summary>
@@ -237,7 +237,7 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             com.renvonix.constraint.IReferenceFigureXYZ refFigure = this.pendingRefFigure;
             com.renvonix.geometry.PointXYZ startPoint = this.pendingStartPoint;
-            this.recordSessionChange(new PrivateSketchXYZSessionChangeSTOP_REF_FIGURE_TRANSFORM(this, refFigure, startPoint));
+            this.recordSessionChange(new StopTransformItem(this, refFigure, startPoint));
         }
         
         /// <summary>

@@ -89,7 +89,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			temporaryNormalPrimitives = new com.fenvovio.jgl.HashMap();
 			temporaryConstructionPrimitives = new com.fenvovio.jgl.HashMap();
 
-			observations = new tr(this);
+			observations = new SketchXYZSessionAnonymous1(this);
 
 			this.designSession = designSession;
 			// The session observes the design session only weakly, so this observer does not by
@@ -112,7 +112,7 @@ namespace com.renvonix.design.server.sketchXYZ
 
 			// Every existing normal and construction primitive is passed through the same function
 			// so a session opened on a stored sketch starts with them registered.
-			UnaryFunction tmp = new ts(this);
+			UnaryFunction tmp = new SketchXYZSessionAnonymous0(this);
 			Sequence normals = sketch.getNormalPrimitives();
 			Sequence constructions = sketch.getConstructionPrimitives();
 			if (normals != null)
