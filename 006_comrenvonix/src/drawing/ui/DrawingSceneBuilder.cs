@@ -60,6 +60,7 @@ namespace com.renvonix.drawing.ui
 
 	public sealed partial class DrawingSceneBuilder : com.renvonix.engineering.ui.SceneBuilder
 	{
+		private TaggedFieldInstanceSponsor taggedFieldInstanceSponsor;
 		public DrawingSceneBuilder(SheetViewer viewer, DrawingContext context, GeometryCanvas canvas, TopologyFrameBuilder topologyBuilder) : base(canvas, context)
 		{
 			showExtents = false;

@@ -44,7 +44,7 @@ public partial class SceneBuilder : FrameBuilder {
     private BlockDimensionSponsor blockDimensionSponsor;
     private DimensionUVSponsor dimensionSponsorUV;
     private DimensionXYZSponsor dimensionSponsorXYZ;
-    protected TaggedFieldInstanceSponsor taggedFieldInstanceSponsor;
+    private TaggedFieldInstanceSponsor taggedFieldInstanceSponsor;
     private TextNoteSponsor textNoteSponsor;
     private FrameAdapter backgroundFrame;
     private FrameAdapter sceneFrame;
