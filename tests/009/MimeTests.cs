@@ -1,10 +1,5 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 using com.renvonix.email;
 using com.renvonix.email.mime;
 using com.renvonix.email.smtp;
@@ -21,41 +16,6 @@ namespace tests.p009
 		[Fact]
 		public void AMultipartEmailArrivesWithHeadersAndMatchingBoundaries()
 		{
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			List<string> commands = new List<string>();
-			string data = null;
-			Thread server = new Thread(() =>
-			{
-				using (TcpClient client = listener.AcceptTcpClient())
-				{
-					StreamReader reader = new StreamReader(client.GetStream(), Encoding.ASCII);
-					StreamWriter writer = new StreamWriter(client.GetStream(), Encoding.ASCII) { AutoFlush = true, NewLine = "\r\n" };
-					writer.WriteLine("220 ready");
-					string line;
-					while ((line = reader.ReadLine()) != null)
-					{
-						commands.Add(line);
-						if (line == "DATA")
-						{
-							writer.WriteLine("354 go ahead");
-							StringBuilder received = new StringBuilder();
-							while ((line = reader.ReadLine()) != ".")
-							{
-								received.Append(line).Append('\n');
-							}
-							data = received.ToString();
-							writer.WriteLine("250 queued");
-						}
-						else
-						{
-							writer.WriteLine(line == "QUIT" ? "221 bye" : "250 ok");
-						}
-					}
-				}
-			});
-			server.Start();
-
 			MimeEmail email = new MimeEmail();
 			email.setSender(new Entity("ann@example.com"));
 			email.setAuthor(new Entity(new EmailAddress("ann@example.com"), "Ann"));
@@ -66,11 +26,18 @@ namespace tests.p009
 			body.addSection(new PlainTextMimeSection("plain words"));
 			body.addSection(new RtfMimeSection("<b>rich words</b>"));
 			email.setBody(body);
-			SmtpPipe pipe = new SmtpPipe("localhost", ((IPEndPoint)listener.LocalEndpoint).Port);
-			pipe.send(email);
-			pipe.close();
-			Assert.True(server.Join(10000));
-			listener.Stop();
+			List<string> lines;
+			using (SmtpTests.Listener listener = new SmtpTests.Listener())
+			{
+				SmtpPipe pipe = new SmtpPipe("localhost", listener.Port);
+				pipe.send(email);
+				pipe.close();
+				lines = listener.Received();
+			}
+			int dataAt = lines.IndexOf("DATA");
+			List<string> commands = lines.GetRange(0, dataAt + 1);
+			commands.AddRange(lines.GetRange(lines.IndexOf(".") + 1, lines.Count - lines.IndexOf(".") - 1));
+			string data = string.Join("\n", lines.GetRange(dataAt + 1, lines.IndexOf(".") - dataAt - 1)) + "\n";
 
 			Assert.Equal(new[] { "MAIL FROM:<ann@example.com>", "RCPT TO:<bob@example.com>", "RCPT TO:<cy@example.com>", "DATA", "QUIT" }, commands.GetRange(1, 5).ToArray());
 			Match boundary = Regex.Match(data, "Content-type: multipart/alternative; boundary=(\\S+)\n");

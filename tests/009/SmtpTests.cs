@@ -17,7 +17,7 @@ namespace tests.p009
 	public class SmtpTests
 	{
 		/// <summary>Answers one client as an SMTP server does, with a two-line EHLO reply, and keeps every line it receives.</summary>
-		private sealed class Listener : IDisposable
+		internal sealed class Listener : IDisposable
 		{
 			private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			private readonly Thread thread;
