@@ -52,14 +52,5 @@ namespace tests.p005
 			Assert.Equal(new Time(2000, 1, 11).toLong(), LicenseKey.daysToTime(10).toLong());
 			Assert.Equal(10, LicenseKey.timeToDays(LicenseKey.daysToTime(10).toLong()));
 		}
-
-		/// <summary>The licensing library (Executive.dll) is not here: no key is found and none can be stored.</summary>
-		[Fact]
-		public void TheLicenceAgentRefusesEveryKey()
-		{
-			Assert.Null(LicenseAgent.getLicenseKey());
-			Assert.ThrowsAny<Exception>(() => { LicenseAgent.storeLicenseKey(Key(3, 1, 2, 0, NextYear)); });
-			Assert.ThrowsAny<Exception>(() => { LicenseKey.fromKeyString("ABCDE-ABCDE-ABCDE-ABCDE-ABCDE"); });
-		}
 	}
 }

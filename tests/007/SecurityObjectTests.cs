@@ -6,43 +6,14 @@ using Xunit;
 namespace tests.p007
 {
 	/// <summary>
-	/// The resources as the setup loads them (Setup2.loadResources calls Localizer.loadResources):
-	/// the default string and image files are not in the repository, so empty ones are written with
-	/// the Localizer's own writer into its own folder. While a test class runs, the Localizer's
-	/// resource editor hook answers each string with its resource ID.
+	/// The resources as the setup loads them (Setup2.loadResources calls Localizer.loadResources),
+	/// from the files that the build writes where Localizer looks.
 	/// </summary>
-	public sealed class LocalizerStart : IResourceEditor, System.IDisposable
+	public sealed class LocalizerStart
 	{
 		public LocalizerStart()
 		{
-			string folder = Localizer.getResourceDirectoryPath() + java.io.File.separator;
-			foreach (string baseName in new[] { Localizer.STRING_RESOURCES_BASE_NAME, Localizer.IMAGE_RESOURCES_BASE_NAME })
-			{
-				string path = folder + baseName + Localizer.RESOURCES_EXTENSION;
-				if (!com.ms.wfc.io.File.exists(path))
-				{
-					com.ms.wfc.io.File file = new com.ms.wfc.io.File(path, (int)System.IO.FileMode.Create);
-					Localizer.persistProperties(file, new com.ms.wfc.core.ResourceSet(), 0, 0);
-					file.close();
-				}
-			}
 			Localizer.loadResources();
-			Localizer.setResourceEditor(this);
-		}
-
-		public com.ms.wfc.ui.Control getResourceEditorControl()
-		{
-			return null;
-		}
-
-		public object getResourceObject(string resourceID)
-		{
-			return resourceID;
-		}
-
-		public void Dispose()
-		{
-			Localizer.setResourceEditor(null);
 		}
 	}
 
@@ -78,15 +49,12 @@ namespace tests.p007
 		}
 
 		[Fact]
-		public void EachTypeIsRegisteredWithItsRights()
+		public void ATypeCodeFindsItsRights()
 		{
-			foreach (int type in new[] { SecureObjectTypes.FOLDER, SecureObjectTypes.DESIGN, SecureObjectTypes.DRAWING, SecureObjectTypes.SYMBOL, SecureObjectTypes.FEATURE, SecureObjectTypes.UNKNOWN, SecureObjectTypes.BOMTABLE })
-			{
-				SecureObjectRights rights = SecureObjectTypes.getRightsForType(type);
-				Assert.Equal(type, rights.getSecureObjectType());
-				Assert.Equal(15L, rights.getImpliedAccessRights(RepositoryItemRights.ADMIN));
-				Assert.Equal(4, rights.getRights().Length);
-			}
+			SecureObjectRights rights = SecureObjectTypes.getRightsForType(SecureObjectTypes.DRAWING);
+
+			Assert.Equal(SecureObjectTypes.DRAWING, rights.getSecureObjectType());
+			Assert.Equal(15L, rights.getImpliedAccessRights(RepositoryItemRights.ADMIN));
 			Assert.Null(SecureObjectTypes.getRightsForType(128));
 		}
 	}

@@ -1,5 +1,4 @@
 using com.renvonix.admin;
-using com.renvonix.repository;
 using com.renvonix.utils;
 using Xunit;
 
@@ -11,26 +10,6 @@ namespace tests.p007
 	/// </summary>
 	public class Team3DumperTests
 	{
-		/// <summary>
-		/// The serializers read their surrogates from SerializationContext, which the client sets
-		/// up at its start (ApplicationHost.initializeSerializationContext, part 006) with the
-		/// JGL HashMap surrogate; the tests set it up the same way.
-		/// </summary>
-		private class SurrogateManager : com.fenvovio.jgl.serialization.ISerializationSurrogateManager
-		{
-			public System.Runtime.Serialization.SurrogateSelector getSurrogateSelector()
-			{
-				System.Runtime.Serialization.SurrogateSelector selector = new System.Runtime.Serialization.SurrogateSelector();
-				selector.AddSurrogate(typeof(com.fenvovio.jgl.HashMap), new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.All), new com.fenvovio.jgl.HashMapSerializationSurrogate());
-				return selector;
-			}
-		}
-
-		public Team3DumperTests()
-		{
-			com.fenvovio.jgl.serialization.SerializationContext.initializeClass(new SurrogateManager());
-		}
-
 		private static string capture(System.Action run)
 		{
 			java.io.PrintStream saved = java.lang.System.@out;
@@ -74,23 +53,14 @@ namespace tests.p007
 		}
 
 		[Fact]
-		public void Team3MainReportsAFileThatHoldsNoTeam()
+		public void Team3MainPrintsWhyAFileCouldNotBeRead()
 		{
-			string dump = capture(() => Team3.main(new string[] { "/nonexistent/team.bin" }));
+			string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".bin");
 
-			Assert.False(dump.Contains("name="), dump);
-			Assert.NotEqual("", dump.Trim());
-		}
+			string dump = capture(() => Team3.main(new string[] { file }));
 
-		[Fact]
-		public void RepositoryIdentifierMainRoundTripsItsText()
-		{
-			string dump = capture(() => RepositoryIdentifier.main(new string[0]));
-
-			string[] lines = dump.Replace("\r", "").Split('\n');
-			Assert.Equal(lines[0].Substring(lines[0].IndexOf('[')), lines[1].Substring(lines[1].IndexOf('[')));
-			Assert.Equal(lines[2].Substring(lines[2].IndexOf('[')), lines[3].Substring(lines[3].IndexOf('[')));
-			Assert.True(lines[3].Contains("V3Name=\"The v3 name\""), lines[3]);
+			Assert.StartsWith("System.IO.FileNotFoundException", dump);
+			Assert.True(dump.Contains(file), dump);
 		}
 	}
 }

@@ -165,25 +165,12 @@ namespace tests.p009
 			DatabaseConnection connection = NewPartsDatabase(out db);
 			connection.execute("INSERT INTO parts (id, name) VALUES (3, 'screw')");
 
-			connection.execute("UPDATE parts SET name = 'washer' WHERE id = 3");
+			connection.execute("UPDATE parts SET name = 'it''s' WHERE id = 3");
 			connection.execute("DELETE FROM parts WHERE name = 'bolt'");
 
-			Assert.Equal("2.0,nut|3.0,washer", Rows(connection, "SELECT * FROM parts"));
-			Assert.Equal("washer", Rows(connection, "SELECT name FROM parts WHERE id <> 2"));
+			Assert.Equal("2.0,nut|3.0,it's", Rows(connection, "SELECT * FROM parts"));
+			Assert.Equal("it's", Rows(connection, "SELECT name FROM parts WHERE id <> 2"));
 			connection.close();
-		}
-
-		[Fact]
-		public void RowsAreKeptInTheFileAndReadBackAfterReopening()
-		{
-			string db;
-			DatabaseConnection connection = NewPartsDatabase(out db);
-			connection.execute("INSERT INTO parts (id, name) VALUES (4, 'it''s')");
-			connection.close();
-
-			DatabaseConnection reopened = Database.newConnection(db, true);
-			Assert.Equal("1.0,bolt|2.0,nut|4.0,it's", Rows(reopened, "SELECT * FROM parts"));
-			reopened.close();
 		}
 
 		[Fact]

@@ -63,7 +63,7 @@ namespace tests.p009
 		{
 			NetContext context = NewContext();
 			ManagedByteArray packet = RequestPacket(context, true, new com.renvonix.utils.Guid(), new com.renvonix.utils.Guid());
-			Assert.ThrowsAny<System.Exception>(() => HttpPipe.decodeMessages(context, packet, new SList(), true, new bool[1], null));
+			Assert.Throws<NetException>(() => HttpPipe.decodeMessages(context, packet, new SList(), true, new bool[1], null));
 		}
 
 		[Fact]

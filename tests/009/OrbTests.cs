@@ -23,34 +23,24 @@ namespace tests.p009
 	}
 
 	/// <summary>
-	/// The Orb creating a local service by class name and marker, as ApplicationHost.prepareToRun
-	/// does, and the client then looking it up by that marker.
+	/// The Orb creating the local services from their service strings, as ApplicationHost.prepareToRun
+	/// does (tests.p017.ClientStart), and the client then looking one up by its marker.
 	/// </summary>
 	public class OrbTests
 	{
-		/// <summary>A service class as the client names them: a String[] constructor whose first
-		/// parameter is the allocation mode.</summary>
-		public class EchoService : ServiceAdapter
-		{
-			public EchoService(string[] parameters) : base(parameters[0])
-			{
-			}
-		}
-
 		[Fact]
 		public void ACreatedLocalServiceIsFoundByItsMarker()
 		{
-			ApplicationStart.Ensure();
-			Orb.initializeClass();
+			IRemote created = (IRemote)tests.p017.ClientStart.Lookup("DesignSessionFactory");
 			Orb orb = Orb.getSingleton();
-			IRemote created = orb.createService(null, typeof(EchoService).FullName, "p009EchoService", new string[] { "AllocationLocal" });
 
-			Assert.IsType<EchoService>(created);
+			Assert.IsType<com.renvonix.design.server.DesignSessionFactory>(created);
 			Assert.Equal(1, ((ServiceAdapter)created).getAllocationMode());
-			Assert.Same(created, orb.lookup(null, "p009EchoService"));
+			Assert.Same(created, orb.lookup(null, "DesignSessionFactory"));
 			Assert.Null(orb.lookup(null, "p009NoSuchService"));
 			// A marker is bound once; a second service under it is refused.
-			Assert.Throws<OrbException>(() => orb.createService(null, typeof(EchoService).FullName, "p009EchoService", new string[] { "AllocationLocal" }));
+			com.renvonix.server.ServerPropertyParser parser = new com.renvonix.server.ServerPropertyParser("com.renvonix.design.server.DesignSessionFactory;DesignSessionFactory AllocationLocal");
+			Assert.Throws<OrbException>(() => orb.createService(null, parser.getClassName(), parser.getMarker(), parser.getParameters()));
 		}
 	}
 }

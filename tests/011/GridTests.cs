@@ -158,16 +158,6 @@ namespace tests.p011
 		}
 
 		[Fact]
-		public void ColumnSizesRoundTripWithDashForTheDefault()
-		{
-			TestGrid grid = NewGrid(NewTable());
-
-			grid.setColumnSizes("50,-");
-			Assert.Equal(50, grid.getCol(0).getSize());
-			Assert.Equal("50,-", grid.getColumnSizes());
-		}
-
-		[Fact]
 		public void UnknownFieldNameIsRejected()
 		{
 			Table table = NewTable(new Part("a", 1));

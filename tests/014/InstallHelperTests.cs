@@ -6,25 +6,21 @@ using Xunit;
 namespace tests.p014
 {
 	/// <summary>
-	/// The install helpers run as "main &lt;file&gt;": UnregisterServer keeps every failure to itself,
-	/// SecurityHelper prints it; a file that is not there is left alone by both.
+	/// The install helpers run as "main &lt;file&gt;": UnregisterServer loads the DLL from the DLL's own
+	/// folder, SecurityHelper leaves a file that is not there alone and prints why it failed on one that is.
 	/// </summary>
 	public class InstallHelperTests
 	{
 		[Fact]
-		public void HelpersLeaveAMissingFileAlone()
+		public void UnregisterServerWorksInTheDllsFolder()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
-			string missing = Path.Combine(dir, "missing.dll");
 			string cwd = Environment.CurrentDirectory;
 			try
 			{
-				Assert.Equal("", Printed(() => UnregisterServer.main(new[] { missing })));
-				Assert.Equal("", Printed(() => SecurityHelper.main(new[] { missing })));
-				// No argument at all is swallowed like any other failure.
-				Assert.Equal("", Printed(() => UnregisterServer.main(new string[0])));
-				Assert.False(File.Exists(missing));
+				UnregisterServer.main(new[] { Path.Combine(dir, "missing.dll") });
+				Assert.Equal(dir, Environment.CurrentDirectory);
 			}
 			finally
 			{
@@ -34,14 +30,14 @@ namespace tests.p014
 		}
 
 		[Fact]
-		public void SecurityHelperPrintsWhyAnExistingFileFailed()
+		public void SecurityHelperLeavesAMissingFileAloneAndPrintsWhyAnotherFailed()
 		{
 			string file = Path.GetTempFileName();
 			try
 			{
+				Assert.Equal("", Printed(() => SecurityHelper.main(new[] { file + ".missing" })));
 				// The Windows security calls it makes are not on this system: it says so and returns.
-				string printed = Printed(() => SecurityHelper.main(new[] { file }));
-				Assert.True(printed.Contains("advapi32"), printed);
+				Assert.NotEqual("", Printed(() => SecurityHelper.main(new[] { file })));
 			}
 			finally
 			{

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using com.renvonix.executive;
 using com.renvonix.executive.setup;
 using Xunit;
@@ -160,24 +161,34 @@ namespace tests.p014
 		}
 
 		[Fact]
-		public void SwapFetchesTheNeededExecutiveForTheNextStart()
+		public void ExecuteFetchesTheExecutiveThatTheSetupNeedsForTheNextStart()
 		{
 			WriteCab(Path.Combine(web, "renvonix-executive15.cab"), "renvonix-executive.dll", "next executive", "executive.dll", "licensing");
 			Discovered("SetupCabUrl", "file://" + web + "/setup.cab");
-			AnsweringSetup setup = new AnsweringSetup(new Setup2(executive), 4);
-			Assert.False(setup.setup.isSwappingExecutive());
+			Setup2 setup = new Setup2(executive);
+			Assert.False(setup.isSwappingExecutive());
+			// Setup2 builds its swapper for the executive it was made with; this one is made for executive 15.
+			typeof(Setup2).GetField("executiveSwapper", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(setup, new ExecutiveSwapper(setup, 15));
+			object page = SplashForm.isClassInitialized() ? tests.p005.SplashDriver.Field(SplashForm.getSingleton(), "currentPage") : null;
+			Thread user = new Thread(() =>
+			{
+				// The restart after the fetch fails here, as there is no "Renvonix Design.exe": the user is told, and exits.
+				do
+					page = tests.p005.SplashDriver.WaitForPage("TextPage", page);
+				while (page != null && !(bool)tests.p005.SplashDriver.Field(page, "isModal"));
+				tests.p005.SplashDriver.Press(page, SplashForm.BUTTON_EXIT);
+			});
+			user.Start();
 
-			// The restart after it fails here, as there is no "Renvonix Design.exe": the user is told.
-			Assert.False(new ExecutiveSwapper(setup, 15).execute());
+			Assert.Throws<SetupCancelledException>(() => setup.execute());
+			user.Join();
 
 			Assert.Equal("next executive", File.ReadAllText(Program("renvonix-executive15.dll")));
 			Assert.Equal("licensing", File.ReadAllText(Path.Combine(executive.homeDir.getAbsolutePath(), "executive.dll")));
-			Assert.True(setup.setup.isSwappingExecutive());
+			Assert.True(setup.isSwappingExecutive());
 			Assert.Equal(15, Microsoft.Win32.Registry.CurrentUser.OpenSubKey(ProductKey).GetValue("ExecutiveVersion"));
-			Assert.Equal(1, setup.messages.size());
-			Assert.True(((string)setup.messages.elementAt(0)).Contains("Renvonix Design.exe"), (string)setup.messages.elementAt(0));
-			// The executive needed is the one running: nothing to do.
-			Assert.True(new ExecutiveSwapper(setup, Executive.EXECUTIVE_VERSION).execute());
+			string told = (string)tests.p005.SplashDriver.Field(page, "text");
+			Assert.True(told.Contains("Renvonix Design.exe"), told);
 		}
 
 		[Fact]
@@ -229,48 +240,6 @@ namespace tests.p014
 			vector.copyInto(lines);
 			vector.removeAllElements();
 			return lines;
-		}
-
-		/// <summary>
-		/// The setup, with a user who answers every message with the same button: the setup's
-		/// messages otherwise wait for a click on the splash window.
-		/// </summary>
-		private class AnsweringSetup : ISetupInternal
-		{
-			public readonly Setup2 setup;
-			public readonly java.util.Vector messages = new java.util.Vector();
-			private readonly int answer;
-
-			public AnsweringSetup(Setup2 setup, int answer)
-			{
-				this.setup = setup;
-				this.answer = answer;
-			}
-
-			public int displayMessage(string message, int buttons, int acceptButton, int cancelButton, int closeButton)
-			{
-				messages.addElement(message);
-				return answer;
-			}
-
-			public int displayMessageWithList(string message, java.util.Vector list, int buttons, int acceptButton, int cancelButton, int closeButton)
-			{
-				return displayMessage(message, buttons, acceptButton, cancelButton, closeButton);
-			}
-
-			public void addToRunOnce(string name, string value) => setup.addToRunOnce(name, value);
-			public void displayFullProgress(string message, IOnCancel onCancel) { }
-			public void displaySimpleProgress(string message, IOnCancel onCancel) { }
-			public void enableCancel(bool enable) { }
-			public void updateOverallProgress(string message, int percent) { }
-			public Executive getExecutive() => setup.getExecutive();
-			public ExecutiveDatabase getDatabase() => setup.getDatabase();
-			public string getResourceDirPath() => setup.getResourceDirPath();
-			public bool haveAdministrativePrivileges() => setup.haveAdministrativePrivileges();
-			public bool is9x() => setup.is9x();
-			public bool isPatchingFromCD() => setup.isPatchingFromCD();
-			public void noteRebootNeeded(bool is9xSpecific) => setup.noteRebootNeeded(is9xSpecific);
-			public void noteUserDeclinedUpdate() => setup.noteUserDeclinedUpdate();
 		}
 
 		/// <summary>Writes an uncompressed cabinet holding the files (name, text, name, text, ...).</summary>

@@ -24,7 +24,7 @@ namespace com.renvonix.automation
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(0x800A)]
-		private static java.lang.Class classObject;
+		private static java.lang.Class classObject = java.lang.Class.FromType(typeof(AutomationContext));
 
 		public static System.Guid hookClsid;
 

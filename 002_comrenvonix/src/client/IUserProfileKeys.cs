@@ -41,7 +41,7 @@ namespace com.renvonix.client
 		/// This key and SKETCH_OPTIONS_PROFILE_KEY get their values at run time, not as
 		/// compile-time constants.
 		/// </summary>
-		public static readonly string GENERAL_OPTIONS_PROFILE_KEY;
+		public static readonly string GENERAL_OPTIONS_PROFILE_KEY = "General Options";
 		public const String ALERT_ON_NEWER_VERSION = "Alert on Newer Version";
 		public const String ALERT_ON_NEWER_VERSION_FOR_DRAWINGS = "Alert on Newer Version For Drawings";
 		public const String ALERT_ON_NEWER_VERSION_FOR_BOM = "Alert on Newer Version For BOM";
@@ -167,7 +167,7 @@ namespace com.renvonix.client
 		public const String MAXIMIZE_BROWSERS_KEY = "Maximize Browsers";
 		public const String PROMPT_FOR_FILENAMES_KEY = "Prompt For Filenames";
 		public const String ANIMATE_VIEW_TRANSFORM = "Animate View Transform";
-		public static readonly string SKETCH_OPTIONS_PROFILE_KEY;
+		public static readonly string SKETCH_OPTIONS_PROFILE_KEY = "Sketch Options";
 		public const String SKETCH_POLAR_SNAP_ON_KEY = "Sketch Polar Snap On";
 		/// <summary>
 		/// The ON key enables the snap, and the matching key without ON holds the angle itself.

@@ -55,6 +55,15 @@ namespace com.renvonix.client
 			return result;
 		}
 		
+		/// <summary>
+		/// Stand-in for the Passport sign-in service, which is not here: no Passport sign-in can
+		/// be made, so it always reports Passport as not configured.
+		/// </summary>
+		private Passport passportSignIn(bool interactive, User[] userOut)
+		{
+			throw new PassportNotConfiguredException();
+		}
+		
 		public virtual void  passportSignOut()
 		{
 			if (passportSignOutURL == null)

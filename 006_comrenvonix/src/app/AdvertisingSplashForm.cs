@@ -6,7 +6,8 @@ using com.renvonix.executive;
 using System;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
-using WebBrowser = com.ms.wfc.html.om.shdocvw.WebBrowser;
+using com.ms.wfc.html;
+using WebBrowser = com.ms.wfc.html;
 
 #endregion
 
@@ -45,7 +46,7 @@ public class AdvertisingSplashForm : Form
 				currentDocument.addOnReadyStateChange(new ReadyStateEventHandler(this.onReadyStateEvent));       
 		}
 
-		private void onReadyStateEvent(Object sender, com.ms.wfc.ui.ReadyStateEvent @event)
+		private void onReadyStateEvent(Object sender, ReadyStateEvent @event)
 		{
 			try
 			{

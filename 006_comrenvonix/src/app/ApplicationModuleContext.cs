@@ -22,6 +22,21 @@ namespace com.renvonix.app
             _this.initialize();
         }
         
+        /// <summary>
+        /// Fills the module list with the application modules of the program: parts, sheet metal,
+        /// assemblies and their exploded views, design booleans, drawings and bills of materials.
+        /// </summary>
+        private void initialize()
+        {
+            modules.add(new com.renvonix.design.app.PartModule());
+            modules.add(new com.renvonix.design.app.SheetMetalModule());
+            modules.add(new com.renvonix.design.app.AssemblyModule());
+            modules.add(new com.renvonix.design.app.AssemblyExplodedViewModule());
+            modules.add(new com.renvonix.design.app.DesignBooleanModule());
+            modules.add(new com.renvonix.drawing.app.DrawingModule());
+            modules.add(new com.renvonix.BOM.app.BOMModule());
+        }
+
         public virtual void selfDestruct()
         {
             // Drops only the shared reference; the next getSingleton() call builds a fresh

@@ -147,11 +147,11 @@ namespace com.renvonix.app
 					int result = FlatMessageBox.show(
 						LString.getLocalizedString("RENVONIX_THE_IDENTITY_HAS"),
 						LString.getLocalizedString("RENVONIX_ADD_IDENTITY"),
-						FlatMessageBox.YES_NO | FlatMessageBox.QUESTION_ICON);
+						FlatMessageBox.YESNO | FlatMessageBox.ICONQUESTION);
 
 					// The identity is already stored before this question, so answering No keeps
 					// it and only skips the restart.
-					if ( result == FlatMessageBox.YES )
+					if ( result == com.ms.wfc.ui.DialogResult.YES )
 					{
 						ClientContext.getSingleton().restartObnoFen(false);
 					}
@@ -195,22 +195,22 @@ namespace com.renvonix.app
 					// The success message is shown only if changePassword returns without
 					// throwing.
 					ClientContext.getSingleton().changePassword(currentPassword, newPassword);
-					FlatMessageBox.show(this, LString.getLocalizedString("RENVONIX_YOUR_PASSWORD_HAS"), LString.getLocalizedString("RENVONIX_PASSWORD_CHANGED"),
-											FlatMessageBox.OK | FlatMessageBox.INFORMATION_ICON);
+					FlatMessageBox.show(getForm(), LString.getLocalizedString("RENVONIX_YOUR_PASSWORD_HAS"), LString.getLocalizedString("RENVONIX_PASSWORD_CHANGED"),
+											FlatMessageBox.OK | FlatMessageBox.ICONINFORMATION);
 				}
 				catch (UserCannotChangePasswordException ucpc)
 				{
 					// The specific refusal is caught before the general handler so that it gets
 					// its own access-denied message.
-					FlatMessageBox.show(this, LString.getLocalizedString("RENVONIX_YOU_ARE_NOT"), LString.getLocalizedString("RENVONIX_ACCESS_DENIED"),
+					FlatMessageBox.show(getForm(), LString.getLocalizedString("RENVONIX_YOU_ARE_NOT"), LString.getLocalizedString("RENVONIX_ACCESS_DENIED"),
 											48);
 				}
 				catch (System.Exception ex)
 				{
 					java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 					// The throwable's message is inserted into the localized error text.
-					FlatMessageBox.show(this, LString.getLocalizedString("RENVONIX_ERROR_SETTING_THE_0", t.getMessage()), LString.getLocalizedString("RENVONIX_ERROR_SETTING_PASSWORD"),
-                                            FlatMessageBox.OK | FlatMessageBox.STOP_ICON);
+					FlatMessageBox.show(getForm(), LString.getLocalizedString("RENVONIX_ERROR_SETTING_THE_0", t.getMessage()), LString.getLocalizedString("RENVONIX_ERROR_SETTING_PASSWORD"),
+                                            FlatMessageBox.OK | FlatMessageBox.ICONSTOP);
 				}
 			}	
 		}

@@ -889,6 +889,15 @@ namespace com.renvonix.app {
         /// was not requested.
         /// </summary>
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+        /// <summary>
+        /// Opens a native file from the disk in its editor, at the file's current version.
+        /// </summary>
+        public virtual void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext userContext, string filePath, bool editMode, bool newWindow) {
+            com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(filePath);
+            com.renvonix.repository.RepositoryVersionReference version = com.renvonix.repository.client.RepositoryContext.getSingleton().getCurrentVersion(reference);
+            this.launchEditor(busyBodyContext, version, editMode, newWindow);
+        }
+        
         public virtual void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.repository.RepositoryVersionReference version, bool editMode, bool newWindow) {
             try {
                 com.renvonix.ui.StandardBrowser b = this.findIfFileIsOpen(version);

@@ -423,6 +423,32 @@ namespace com.renvonix.app
 			}
 
 			/// <summary>
+			/// Asks for a design file and shows its constituents; the chosen filter is kept for the
+			/// next time.
+			/// </summary>
+			public override void execute()
+			{
+				try
+				{
+					System.Windows.Forms.OpenFileDialog dialog = new System.Windows.Forms.OpenFileDialog();
+					dialog.Filter = com.renvonix.executive.locale.LString.getLocalizedString("DLG_OpenDesign_Filter");
+					dialog.FilterIndex = filterIndexForConstituents;
+					dialog.InitialDirectory = getInitialDirectory();
+					if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+					{
+						filterIndexForConstituents = dialog.FilterIndex;
+						com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(dialog.FileName);
+						com.renvonix.repository.ItemThumbnail item = com.renvonix.repository.client.RepositoryContext.getSingleton().getItemFromRepo(reference);
+						new com.renvonix.repository.app.ConstituentsPage(ClientContext.getSingleton().getUserContext(), item).showPage(commandCenter);
+					}
+				}
+				catch (Exception e)
+				{
+					ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+				}
+			}
+
+			/// <summary>
 			/// Always enabled, whatever the connection or selection state.
 			/// </summary>
 			public override bool isAvailable()

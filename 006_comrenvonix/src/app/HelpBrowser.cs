@@ -23,12 +23,12 @@ namespace com.renvonix.app{
 		private const  int SWP_NOSENDCHANGING=0x400;
 		private string homeUrl;
 		private string currentUrl;
-		private com.ms.wfc.ui.HTMLControl HTMLControl1;
+		private com.ms.wfc.html.HTMLControl HTMLControl1;
 		private com.ms.wfc.ui.Rectangle currentSize;
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public HelpBrowser(com.renvonix.ui.StandardBrowser commandBrowser,string homeUrl,com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject):base(commandBrowser)
 		{
-			this.HTMLControl1=new com.ms.wfc.ui.HTMLControl();
+			this.HTMLControl1=new com.ms.wfc.html.HTMLControl();
 			this.currentSize=new com.ms.wfc.ui.Rectangle();
 			// Both fields start at the home URL; setURL later moves only currentUrl.
 			this.homeUrl=this.currentUrl=homeUrl;

@@ -408,6 +408,12 @@ public sealed partial class OfflineIdentityManager
 	//**************************************************************************
 	// Check for Web Cookie
 	//**************************************************************************
+	/// <summary>A cookie value as the site wrote it: URL-encoded ('+' for a space, %XX for other characters).</summary>
+	private static String decodeCookie(String value)
+	{
+		return System.Uri.UnescapeDataString(value.Replace('+', ' '));
+	}
+
 	private UserAndPassword checkForSignInCookie()
 	{
 		int buffer = 0;

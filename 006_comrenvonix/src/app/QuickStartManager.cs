@@ -214,6 +214,19 @@ namespace com.renvonix.app
         /// <summary>
         /// This returns false when an error occurs. Any stored integer other than 1 counts as off.
         /// </summary>
+        /// <summary>
+        /// The user's "Show Quick Start Video" choice; on when the profile has none yet.
+        /// </summary>
+        private bool readStartupValueFromProfile()
+        {
+            System.Object value = ClientContext.getSingleton().getUserProfile().getValue("Show Quick Start Video");
+            if (value is java.lang.Boolean)
+            {
+                return ((java.lang.Boolean) value).booleanValue();
+            }
+            return value is bool ? (bool) value : true;
+        }
+
         private bool readStartupValueFromRegistry(bool isLaunching)
         {
             bool retVal = false;

@@ -337,6 +337,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowReferenceGeometryCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -394,6 +396,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowPlanesCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -424,6 +428,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowSurfacesCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -449,6 +455,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowAxesCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -474,6 +482,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowPointsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -499,6 +509,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowAllMatingsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -524,6 +536,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowMatingsByConstituentCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -549,6 +563,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowSuppressedConstraintsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -574,6 +590,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowSuppressedComponentsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -599,6 +617,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowSuppressedFeaturesCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor2;
 
 						public override void execute()
@@ -819,6 +839,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class Show3DAnnotationsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()
@@ -844,6 +866,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowConstraintsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()
@@ -882,6 +906,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowCoordinateSystemCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()
@@ -907,6 +933,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowMarkupsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()
@@ -932,6 +960,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowOrientationGlyphCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()
@@ -957,6 +987,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowSketchesCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()
@@ -982,6 +1014,8 @@ namespace com
 					[JavaFlags(32), InnerAttribute()]
 					public class ShowAnnotationsCommand:ModalCommand
 					{
+						/// <summary>The combined shown state that the last isActive call found.</summary>
+						private bool isPropertyShown;
 						private IDesignSceneOwner editor3;
 
 						public override void execute()

@@ -26,6 +26,28 @@ namespace com.renvonix.tools
 		}
 		// end TestDisplayMenuCommand()
 		
+		/// <summary>
+		/// Turns the view once around the Z axis in five redrawn steps (back where it started),
+		/// timed by the profiler under TestDisplay.rotateViewport.
+		/// </summary>
+		public override void execute()
+		{
+			object placeHolder = Profiling.pushMethod("TestDisplay.rotateViewport");
+			try
+			{
+				for (int i = 0; i < 5; i++)
+				{
+					com.renvonix.collaboration.ViewPoint viewPoint = sceneViewer.getViewPoint();
+					com.renvonix.geometry.TransformXYZ transform = viewPoint.transform.multiply(com.renvonix.geometry.TransformXYZ.newRotationAboutZ(com.renvonix.geometry.AngleUV.fromRadians(thirtySixDegrees)));
+					sceneViewer.setViewPoint(new com.renvonix.collaboration.ViewPoint(viewPoint.isPerspective, transform, viewPoint.extents), true, false);
+				}
+			}
+			finally
+			{
+				Profiling.popMethod(placeHolder);
+			}
+		}
+
 		public override bool isRequired()
 		{
 			// The command is offered only while the rotate-viewport method is registered with the

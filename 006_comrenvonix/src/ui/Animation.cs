@@ -59,7 +59,7 @@ namespace com.renvonix.ui
 		{
 			// The native control paints itself, so user painting stays off; the default 75x75
 			// bounds hold until the caller resizes.
-			setStyle(ControlStyles.USER_PAINT, false);
+			setStyle(ControlStyle.USERPAINT, false);
 			setBounds(0, 0, 75, 75);
 			setTabStop(false);
 		}

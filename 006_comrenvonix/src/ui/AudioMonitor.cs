@@ -153,8 +153,8 @@ namespace com.renvonix.ui
 			public virtual object execute(object object1, object object2)
 			{
 				AudioMonitorEvent amEvent = (AudioMonitorEvent)object2;
-				// SLEEP disables the meter and sets its value to zero, so no bar stays lit.
-				if (amEvent.recordLevel == AudioMonitorEvent.SLEEP)
+				// INACTIVE disables the meter and sets its value to zero, so no bar stays lit.
+				if (amEvent.recordLevel == AudioMonitorEvent.INACTIVE)
 				{
 					owner.recordMeter.setEnabled(false);
 					owner.recordMeter.setValue(0);
@@ -164,7 +164,7 @@ namespace com.renvonix.ui
 					owner.recordMeter.setEnabled(true);
 					owner.recordMeter.setValue(amEvent.recordLevel);
 				}
-				if (amEvent.playLevel == AudioMonitorEvent.SLEEP)
+				if (amEvent.playLevel == AudioMonitorEvent.INACTIVE)
 				{
 					owner.playMeter.setEnabled(false);
 					owner.playMeter.setValue(0);

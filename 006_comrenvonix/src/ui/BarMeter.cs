@@ -23,6 +23,8 @@ namespace com.renvonix.ui
 
 		//the border color of this button.
 		private static readonly Color BORDER_COLOR = Color.DARKGRAY;
+		// The border is drawn with a one-pixel pen of BORDER_COLOR.
+		private const int BORDER_WIDTH = 1;
 		//the background color of this button.
 		private static readonly Color BACKGROUND_COLOR = Color.WHITESMOKE;
 		//the off tick color of this button.

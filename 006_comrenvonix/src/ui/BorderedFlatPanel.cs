@@ -12,7 +12,7 @@ namespace com.renvonix.ui
 		private void onBackgroundPaint(object sender, PaintEvent e)
 		{
 			// The pen belongs to the style sheet and is shared, so it is not disposed here.
-			Pen topLeft = StyleSheet.getSingleton().getStandardPen(StyleSheet.DARK_PEN);
+			Pen topLeft = StyleSheet.getSingleton().getStandardPen(StyleSheet.CONTROL_DARK_PEN);
 			Graphics graphics = e.graphics;
 			int width = getWidth();
 			int height = getHeight();

@@ -866,6 +866,13 @@ namespace com.renvonix.ui
                 {
                 }
 
+                /// <summary>Opens the chosen version in its editor.</summary>
+                public bool execute( RepositoryVersionReference rvr )
+                {
+                    com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem( null, rvr.getVersionNumber(), rvr.getRepositoryItemReference(), outer.editor.getBusyBodyContextObject(), outer.editor, false );
+                    return true;
+                }
+
                 public OpenVersionPredicate( OpenCommand outer )
                 {
                     this.outer = outer;
@@ -997,6 +1004,19 @@ namespace com.renvonix.ui
                 this.editor = editor;
                 this.versionRef = versionRef;
             }
+
+            /// <summary>Opens the version in its editor.</summary>
+            public override void execute()
+            {
+                try
+                {
+                    com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem( null, versionRef.getVersionNumber(), versionRef.getRepositoryItemReference(), editor.getBusyBodyContextObject(), editor, false );
+                }
+                catch( System.Exception exception )
+                {
+                    ApplicationContext.report( ThrowableWrapper.wrapThrowable( exception ) );
+                }
+            }
         }
 
         [JavaFlags( 32 ), Inner]
@@ -1043,6 +1063,24 @@ namespace com.renvonix.ui
             {
                 this.editor = editor;
                 this.index = index;
+            }
+
+            /// <summary>
+            /// Opens the file of MRU slot index (the MRU holds its repository reference in
+            /// archivable form).
+            /// </summary>
+            public override void execute()
+            {
+                try
+                {
+                    MRUHelper mRUHelper = ( (CommandCenter) editor.getCommandShell() ).getMruHelper();
+                    RepositoryReference reference = new RepositoryReference( mRUHelper.getActualName( index + 1 ) );
+                    com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem( null, reference, editor.getBusyBodyContextObject(), editor );
+                }
+                catch( System.Exception exception )
+                {
+                    ApplicationContext.report( ThrowableWrapper.wrapThrowable( exception ) );
+                }
             }
 
             public override bool isRequired()

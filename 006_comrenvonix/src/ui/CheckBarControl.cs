@@ -62,7 +62,7 @@ namespace com.renvonix.ui {
 			openIconIndex = LInteger.getLocalizedInteger("REPO_UI_FOLDER_OPEN_ICON");
 			closedIconIndex = LInteger.getLocalizedInteger("REPO_UI_FOLDER_CLOSED_ICON");
 			// Font size is the size argument; the shorter constructors pass 11.
-			setFont(new Font("MS Sans Serif", size, 2, FontWeight.BOLD, false, false, false, CharSet.DEFAULT, 0));
+			setFont(new Font("MS Sans Serif", size, 2, FontWeight.BOLD, false, false, false, CharacterSet.DEFAULT, 0));
 			// Passes the argument, not the field, so with a null text colour the default white is
 			// not applied as the fore colour.
 			setForeColor(textColor);
@@ -94,7 +94,7 @@ namespace com.renvonix.ui {
 		}
 
 		//*********************************************************************
-		public virtual void setCommandHandler(EventHandler eventHandler) {
+		public virtual void setCommandHandler(com.ms.wfc.core.EventHandler eventHandler) {
 			this.addOnClick(eventHandler);
 		}
 

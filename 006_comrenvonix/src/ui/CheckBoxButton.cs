@@ -11,7 +11,7 @@ namespace com.renvonix.ui {
 	public class CheckBoxButton: FlatCheckBox {
 		public new class ClassInfo: FlatCheckBox.ClassInfo {
 			public static readonly PropertyInfo dialogResult =
-				PropertyInfo.register("dialogResult", typeof(DialogResult), typeof(Form), 0, DialogResult.valueConst(0), null);
+				new PropertyInfo(java.lang.Class.FromType(typeof(Form)), "dialogResult", java.lang.Class.FromType(typeof(DialogResult)));
 
 			public override void getEvents(IEvents events) {
 				base.getEvents(events);

@@ -85,6 +85,7 @@ namespace com.renvonix.ui
 		private FlatRadioButton usePartRadioButton = new FlatRadioButton();
 		private FlatRadioButton useOverrideRadioButton = new FlatRadioButton();
 		private FlatGroupBox previewGroupBox = new FlatGroupBox();
+		private GeometryCanvas preview;
 		private FlatButton colorButton = new FlatButton();
 		private FlatButton edgeColorButton = new FlatButton();
 		private FlatLabel opacityLabel = new FlatLabel();
@@ -298,7 +299,7 @@ namespace com.renvonix.ui
 				userProfile.setValue(profileKeyBase + "Face Color", defaultColor);
 				userProfile.setValue(profileKeyBase + "Edge Color", defaultEdgeColor);
 				userProfile.setValue(profileKeyBase + "Face Reflectivity", reflectivity);
-				FlatMessageBox.show(LString.getLocalizedString("RENVONIX_COLOR_PICKER_DEFAULTS_SET"), LString.getLocalizedString("RENVONIX_COLOR_PICKER_COLOR_PROPERTIES_DEFAULT"), FlatMessageBox.MB_OK);
+				FlatMessageBox.show(LString.getLocalizedString("RENVONIX_COLOR_PICKER_DEFAULTS_SET"), LString.getLocalizedString("RENVONIX_COLOR_PICKER_COLOR_PROPERTIES_DEFAULT"), FlatMessageBox.OK);
 			}
 		} //onSetDefaultClicked
 
@@ -474,9 +475,9 @@ namespace com.renvonix.ui
 
 			// Opacity 1..100 becomes the alpha of the ARGB colour, and reflectivity is set
 			// separately.
-			facePreviewFrame.setColor(ColorScheme.convertWFCColorToARGBInt(faceColor, opacity));
+			facePreviewFrame.setColor(ColorScheme.convertRGBColorIntToBGRColorInt(ColorScheme.convertWFCColorToABGRInt(faceColor, opacity)));
 			facePreviewFrame.setReflectivity(reflectivity);
-			edgePreviewFrame.setColor(ColorScheme.convertWFCColorToARGBInt((edgeColor != null) ? edgeColor : faceColor, opacity));
+			edgePreviewFrame.setColor(ColorScheme.convertRGBColorIntToBGRColorInt(ColorScheme.convertWFCColorToABGRInt((edgeColor != null) ? edgeColor : faceColor, opacity)));
 			preview.invalidate();
 		} //updatePreview
 

@@ -13,19 +13,19 @@ namespace com.renvonix.ui {
 	public class ColorizedFlatCheckBox: FlatBase {
 		new public class ClassInfo: FlatBase.ClassInfo {
 			public static readonly PropertyInfo checkState =
-				PropertyInfo.register("checkState", typeof(int), typeof(FlatCheckBox), PropertyInfo.SPECIAL, null, null);
+				new PropertyInfo(java.lang.Class.FromType(typeof(FlatCheckBox)), "checkState", java.lang.Class.FromType(typeof(int)));
 
 			public static readonly PropertyInfo checkAlign =
-				PropertyInfo.register("checkAlign", typeof(ContentAlignment), typeof(FlatCheckBox), 0, ContentAlignment.MIDDLE_LEFT, null);
+				new PropertyInfo(java.lang.Class.FromType(typeof(FlatCheckBox)), "checkAlign", java.lang.Class.FromType(typeof(ContentAlignment)));
 
 			public static readonly PropertyInfo @checked =
-				PropertyInfo.register("checked", typeof(bool), typeof(FlatCheckBox), 0, false, null);
+				new PropertyInfo(java.lang.Class.FromType(typeof(FlatCheckBox)), "checked", java.lang.Class.FromType(typeof(bool)));
 
 			public static readonly PropertyInfo threeState =
-				PropertyInfo.register("threeState", typeof(bool), typeof(FlatCheckBox), 0, false, null);
+				new PropertyInfo(java.lang.Class.FromType(typeof(FlatCheckBox)), "threeState", java.lang.Class.FromType(typeof(bool)));
 
 			public static readonly PropertyInfo autoCheck =
-				PropertyInfo.register("autoCheck", typeof(bool), typeof(FlatCheckBox), 0, true, null);
+				new PropertyInfo(java.lang.Class.FromType(typeof(FlatCheckBox)), "autoCheck", java.lang.Class.FromType(typeof(bool)));
 
 			/// <summary>
 			/// Never assigned here, so getEvents adds whatever it holds, null unless it is set
@@ -422,7 +422,7 @@ namespace com.renvonix.ui {
 
 		protected virtual void onCheckChanged(Event @event) {
 			if (checkedChanged != null)
-				checkedChanged(this, @event);
+				checkedChanged.invoke(this, @event);
 		}
 	}
 }//End namespace com.renvonix.ui

@@ -148,7 +148,7 @@ namespace com.renvonix.ui
                 {
                     String memberStr = collabContext.getSelfMember().ToString();
                     if (isEditingOperation())
-                        collabContext.postSessionMessage(new LStringWithArguments("DLG_DesignCommandFactory_5", memberStr, opName));
+                        collabContext.postSessionMessage(new LStringWithArguments("DLG_DesignCommandFactory_5", new Object[] { memberStr, opName }));
                     else
                         collabContext.postSessionMessage(new LStringWithArguments("DLG_DesignCommandFactory_4", memberStr));
                 }
@@ -192,13 +192,13 @@ namespace com.renvonix.ui
                 mediator.setName(das.getName());
                 switch (das.getBooleanOperator())
                 {
-                    case (int)DesignBooleanType.BOOLEAN_TYPE_UNITE:
+                    case 0: // BooleanOperator.UNION_OPERATOR.operationCode
                         mediator.setOperator(BooleanOperator.UNION_OPERATOR);
                         break;
-                    case (int)DesignBooleanType.BOOLEAN_TYPE_SUBTRACT:
+                    case 2: // BooleanOperator.SUBTRACTION_OPERATOR.operationCode
                         mediator.setOperator(BooleanOperator.SUBTRACTION_OPERATOR);
                         break;
-                    case (int)DesignBooleanType.BOOLEAN_TYPE_INTERSECT:
+                    case 1: // BooleanOperator.INTERSECTION_OPERATOR.operationCode
                         mediator.setOperator(BooleanOperator.INTERSECTION_OPERATOR);
                         break;
                     // An unknown operator code falls back to union, the same as in
@@ -248,7 +248,7 @@ namespace com.renvonix.ui
                 {
                     String memberStr = collabContext.getSelfMember().ToString();
                     if (das.isEditing())
-                        collabContext.postSessionMessage(new LStringWithArguments("DLG_DesignCommandFactory_6", memberStr, das.getName()));
+                        collabContext.postSessionMessage(new LStringWithArguments("DLG_DesignCommandFactory_6", new Object[] { memberStr, das.getName() }));
                     else
                         collabContext.postSessionMessage(new LStringWithArguments("DLG_DesignCommandFactory_7", memberStr));
                 }
@@ -290,13 +290,13 @@ namespace com.renvonix.ui
             // Codes other than the three boolean types are labelled as unite.
             switch(booleanOperatorCode)
             {
-            case (int)DesignBooleanType.BOOLEAN_TYPE_UNITE:
+            case 0: // BooleanOperator.UNION_OPERATOR.operationCode
                 operatorLabel = LString.getLocalizedString("DLG_DESIGN_BOOLEAN_UNITE");
                 break;
-            case (int)DesignBooleanType.BOOLEAN_TYPE_SUBTRACT:
+            case 2: // BooleanOperator.SUBTRACTION_OPERATOR.operationCode
                 operatorLabel = LString.getLocalizedString("DLG_DESIGN_BOOLEAN_SUBTRACT");
                 break;
-            case (int)DesignBooleanType.BOOLEAN_TYPE_INTERSECT:
+            case 1: // BooleanOperator.INTERSECTION_OPERATOR.operationCode
                 operatorLabel = LString.getLocalizedString("DLG_DESIGN_BOOLEAN_INTERSECT");
                 break;
             default:

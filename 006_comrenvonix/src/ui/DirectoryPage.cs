@@ -959,7 +959,7 @@ namespace com.renvonix.ui
 			editing = true;
 			if (event_Renamed.node.getParent() == null)
 			{
-				event_Renamed.cancelEdit();
+				event_Renamed.cancelEdit = true;
 				return ;
 			}
 		}
@@ -979,7 +979,7 @@ namespace com.renvonix.ui
 				TreeNode parent = event_Renamed.node.getParent();
 				if (parent == null)
 				{
-					event_Renamed.cancelEdit();
+					event_Renamed.cancelEdit = true;
 					return ;
 				}
 				else
@@ -994,7 +994,7 @@ namespace com.renvonix.ui
 							"\\ / : * ? \" < > |");
 						System.String title = LString.getLocalizedString("Cannot_Rename_Folder");
 						FlatMessageBox.show(this, messageStr, title, BIF_EDITBOX);
-                        event_Renamed.cancelEdit();
+                        event_Renamed.cancelEdit = true;
                         // Editing is reopened after an invalid name so the user can correct it
                         // without starting the rename again.
                         event_Renamed.node.beginEdit();
@@ -1006,7 +1006,7 @@ namespace com.renvonix.ui
 					if (File.exists(resultPath))
 					{
 						FlatMessageBox.show(this, LString.getLocalizedString("DLG_DirectoryDialog_RenameFolderExists"), LString.getLocalizedString("Cannot_Rename_Folder"), BIF_EDITBOX);
-						event_Renamed.cancelEdit();
+						event_Renamed.cancelEdit = true;
 						event_Renamed.node.beginEdit();
 						return ;
 					}
@@ -1027,7 +1027,7 @@ namespace com.renvonix.ui
 							System.Diagnostics.Debug.WriteLine(ex.StackTrace);
 							System.String errStr = LString.getLocalizedString("DLG_DirectoryDialog_RenameFolderError", originalNodeText, ex.Message);
                             FlatMessageBox.show(this, errStr, LString.getLocalizedString("Cannot_Rename_Folder"), BIF_EDITBOX);
-							event_Renamed.cancelEdit();
+							event_Renamed.cancelEdit = true;
 							return ;
 						}
 					}

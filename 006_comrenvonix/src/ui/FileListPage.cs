@@ -150,12 +150,12 @@ namespace com.renvonix.ui
       // clears it only because line 148 checks that it is set. Otherwise the bit is forced on.
       if (_showHiddenObjects)
       {
-        if ((excludeFlags & (Win32Constants.FILE_ATTRIBUTE_HIDDEN)) != 0)
-          excludeFlags ^= Win32Constants.FILE_ATTRIBUTE_HIDDEN;
+        if ((excludeFlags & (com.ms.win32.Constants.FILE_ATTRIBUTE_HIDDEN)) != 0)
+          excludeFlags ^= com.ms.win32.Constants.FILE_ATTRIBUTE_HIDDEN;
       }
       else
       {
-        excludeFlags |= Win32Constants.FILE_ATTRIBUTE_HIDDEN;
+        excludeFlags |= com.ms.win32.Constants.FILE_ATTRIBUTE_HIDDEN;
       }
       Cursor _oldCursor = getCursor();
       setCursor(Cursor.WAIT);
@@ -291,10 +291,10 @@ namespace com.renvonix.ui
     private string createAttributeString(int attributes)
     {
       string _attributeString = "";
-      if ((attributes & (Win32Constants.FILE_ATTRIBUTE_ARCHIVE)) != 0) _attributeString += ARCHIVE_PLUS; else _attributeString += ARCHIVE_MINUS;
-      if ((attributes & (Win32Constants.FILE_ATTRIBUTE_HIDDEN)) != 0) _attributeString += HIDDEN_PLUS; else _attributeString += HIDDEN_MINUS;
-      if ((attributes & (Win32Constants.FILE_ATTRIBUTE_READONLY)) != 0) _attributeString += READONLY_PLUS; else _attributeString += READONLY_MINUS;
-      if ((attributes & (Win32Constants.FILE_ATTRIBUTE_SYSTEM)) != 0) _attributeString += SYSTEM_PLUS; else _attributeString += SYSTEM_MINUS; 
+      if ((attributes & (com.ms.win32.Constants.FILE_ATTRIBUTE_ARCHIVE)) != 0) _attributeString += ARCHIVE_PLUS; else _attributeString += ARCHIVE_MINUS;
+      if ((attributes & (com.ms.win32.Constants.FILE_ATTRIBUTE_HIDDEN)) != 0) _attributeString += HIDDEN_PLUS; else _attributeString += HIDDEN_MINUS;
+      if ((attributes & (com.ms.win32.Constants.FILE_ATTRIBUTE_READONLY)) != 0) _attributeString += READONLY_PLUS; else _attributeString += READONLY_MINUS;
+      if ((attributes & (com.ms.win32.Constants.FILE_ATTRIBUTE_SYSTEM)) != 0) _attributeString += SYSTEM_PLUS; else _attributeString += SYSTEM_MINUS; 
       return _attributeString;
     }
 
@@ -770,7 +770,7 @@ namespace com.renvonix.ui
     private new string path;
     private bool isEditing = false;
     private ImageList images;
-    private int excludeFlags = Win32Constants.FILE_ATTRIBUTE_SYSTEM;
+    private int excludeFlags = com.ms.win32.Constants.FILE_ATTRIBUTE_SYSTEM;
     private FlatListView fileList;
     
     public com.ms.wfc.core.Container components = new com.ms.wfc.core.Container();

@@ -71,7 +71,7 @@ namespace com.renvonix.ui
 			showFocusRect = true;
 			textFormat = 0;
 			// Opaque style, because onPaint covers the whole client area itself.
-			this.setStyle( ControlStyles.OPAQUE,true);
+			this.setStyle( ControlStyle.OPAQUE,true);
 
 			this.suspendLayout();
 			try
@@ -261,7 +261,7 @@ namespace com.renvonix.ui
 						update();
 					}
 				}
-				else if (!mouseDown && (Control.getMouseButtons() & MouseButtons.LEFT) != 0)
+				else if (!mouseDown && (Control.getMouseButtons() & MouseButton.LEFT) != 0)
 				{
 					mouseDown = true;
 					invalidate();
@@ -272,7 +272,7 @@ namespace com.renvonix.ui
 
 		public override void  onMouseDown(MouseEvent p)
 		{
-			if (p.button == MouseButtons.LEFT)
+			if (p.button == MouseButton.LEFT)
 			{
 				mouseDown = true;
 				invalidate();
@@ -283,7 +283,7 @@ namespace com.renvonix.ui
 
 		public override void  onMouseUp(MouseEvent p)
 		{
-			if (mouseDown && p.button == MouseButtons.LEFT)
+			if (mouseDown && p.button == MouseButton.LEFT)
 			{
 				mouseDown = false;
 				invalidate();
@@ -617,7 +617,7 @@ namespace com.renvonix.ui
 		/// </summary>
 		public override void  onKeyDown(KeyEvent @event)
 		{
-			if (@event.keyData == KeyCode.SPACE)
+			if (@event.keyData == Keys.SPACE)
 			{
 				mouseDown = true;
 				invalidate();
@@ -627,7 +627,7 @@ namespace com.renvonix.ui
 
 		public override void  onKeyUp(KeyEvent @event)
 		{
-			if (@event.keyData == KeyCode.SPACE)
+			if (@event.keyData == Keys.SPACE)
 			{
 				if (mouseDown)
 				{

@@ -67,7 +67,7 @@ namespace com.renvonix.ui
         {
             // A combo box reports no localization attributes: it is neither multiline nor a
             // container.
-            int attributes = ILocalizableControl_Fields.NONE;
+            int attributes = 0;
 
             return attributes;
         } //End Method getAttributes

@@ -33,7 +33,7 @@ namespace com.renvonix.ui
         public virtual int getAttributes()
         {
             // Reports MULTILINE only while the edit is multiline.
-            int attributes = (getMultiline() ? com.renvonix.ui.ILocalizableControl_Fields.MULTILINE : com.renvonix.ui.ILocalizableControl_Fields.NONE);
+            int attributes = (getMultiline() ? ILocalizableControl.ATTRIBUTE_CAN_RESIZE_VERTICAL : 0);
 
             return attributes;
         }

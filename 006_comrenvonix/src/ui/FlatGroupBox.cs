@@ -33,7 +33,7 @@ namespace com.renvonix.ui
         public virtual int getAttributes()
         {
             // A group box is reported both as a container of other controls and as multiline.
-            int attributes = (com.renvonix.ui.ILocalizableControl_Fields.CONTAINER | ILocalizableControl_Fields.MULTILINE);
+            int attributes = (ILocalizableControl.ATTRIBUTE_IS_CONTAINER | ILocalizableControl.ATTRIBUTE_CAN_RESIZE_VERTICAL);
 
             return attributes;
         }

@@ -2,6 +2,7 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;
+using com.ms.wfc.html;
 
 namespace com.renvonix.ui
 {
@@ -30,7 +31,7 @@ namespace com.renvonix.ui
         public virtual int getAttributes()
         {
             // The HTML view always reports itself as multiline to localization.
-            int attributes = (int)ILocalizableControl_Fields.MULTILINE;
+            int attributes = (int)ILocalizableControl.ATTRIBUTE_CAN_RESIZE_VERTICAL;
 
             return attributes;
         }

@@ -215,21 +215,21 @@ public class FlatImageButton : LocalizableControl, IButtonControl
             ImageButtonAdapterEventHandler value) 
 	{
 		buttonRollover = (ImageButtonAdapterEventHandler)
-                System.Delegate.Combine(buttonRollover, value);
+                com.ms.lang.Delegate.combine(buttonRollover, value);
 	}
 	
 	public virtual void addOnButtonRollOff(
             ImageButtonAdapterEventHandler value) 
 	{
         buttonRollOff = (ImageButtonAdapterEventHandler)
-                System.Delegate.Combine(buttonRollOff, value);
+                com.ms.lang.Delegate.combine(buttonRollOff, value);
 	}    
 
 	[JavaFlags(0x11)]
     public void addOnCheckedChanged(com.ms.wfc.core.EventHandler handler)
     {
 		checkedChanged = (com.ms.wfc.core.EventHandler)
-                System.Delegate.Combine(checkedChanged, handler);
+                com.ms.lang.Delegate.combine(checkedChanged, handler);
     } //end addOnCheckedChanged
     
 	/// <summary>
@@ -248,7 +248,7 @@ public class FlatImageButton : LocalizableControl, IButtonControl
 			Image hoverImage = value.getImage(1);
 			imgList = new ImageList();
 			imgList.setImageSize(value.getImageSize());
-			imgList.setMaskColor(value.getMaskColor());
+			imgList.setTransparentColor(value.getTransparentColor());
 			imgList.addImage(hoverImage);
 			imgList.addImage(hoverImage);
 			imgList.addImage(normalImage);
@@ -278,21 +278,21 @@ public class FlatImageButton : LocalizableControl, IButtonControl
             ImageButtonAdapterEventHandler value) 
 	{
         buttonRollOff = (ImageButtonAdapterEventHandler)
-                System.Delegate.Remove(buttonRollOff, value);
+                com.ms.lang.Delegate.remove(buttonRollOff, value);
 	}
 	
 	public virtual void removeOnButtonRollover(
             ImageButtonAdapterEventHandler value) 
 	{
 		buttonRollover = (ImageButtonAdapterEventHandler)
-                System.Delegate.Remove(buttonRollover, value);
+                com.ms.lang.Delegate.remove(buttonRollover, value);
 	}
 
 	[JavaFlags(0x11)]
     public void removeOnCheckedChanged(com.ms.wfc.core.EventHandler handler)
     {
 		checkedChanged = (com.ms.wfc.core.EventHandler)
-                System.Delegate.Remove(checkedChanged, handler);
+                com.ms.lang.Delegate.remove(checkedChanged, handler);
     }
 	
 	/// <summary>
@@ -406,7 +406,7 @@ public class FlatImageButton : LocalizableControl, IButtonControl
                     graphics = createGraphics();
                     try 
                     {
-                        backgroundPainterHandler(this, 
+                        backgroundPainterHandler.invoke(this, 
                                 new PaintEvent(graphics, getClientRect()));
                     } //end try
                     finally 
@@ -436,21 +436,21 @@ public class FlatImageButton : LocalizableControl, IButtonControl
     public virtual void onButtonRollOff(
             ImageButtonAdapterEvent e)
     {
-        if (this.buttonRollOff != null) buttonRollOff(this, e);
+        if (this.buttonRollOff != null) buttonRollOff.invoke(this, e);
     }
     
 	[JavaFlags(4)]    
 	public virtual void onButtonRollover(
             ImageButtonAdapterEvent e)
     {
-		if (this.buttonRollover != null) buttonRollover(this, e);
+		if (this.buttonRollover != null) buttonRollover.invoke(this, e);
 	}
 	
 	[JavaFlags(4)]
     public virtual void onCheckChanged(Event e)
     {
         if (this.checkedChanged != null) 
-                checkedChanged(this, e);
+                checkedChanged.invoke(this, e);
     }
 	
 	/// <summary>
@@ -519,7 +519,7 @@ public class FlatImageButton : LocalizableControl, IButtonControl
 	[JavaFlags(4)]
     public override void onMouseDown(MouseEvent e)
     {
-        if (e.button == MouseButtons.LEFT) 
+        if (e.button == MouseButton.LEFT) 
         {
             mouseDown = true;
             this.invalidate();
@@ -585,7 +585,7 @@ public class FlatImageButton : LocalizableControl, IButtonControl
                 } //end if
             } //end if
             else if (!mouseDown && 
-                         (Control.getMouseButtons() & MouseButtons.LEFT) != 0 
+                         (Control.getMouseButtons() & MouseButton.LEFT) != 0 
                                 && isEnabled)
             {
                 mouseDown = true;
@@ -602,7 +602,7 @@ public class FlatImageButton : LocalizableControl, IButtonControl
 	[JavaFlags(4)]
     public override void onMouseUp(MouseEvent e)
     {
-        if (mouseDown && e.button == MouseButtons.LEFT)
+        if (mouseDown && e.button == MouseButton.LEFT)
         {
             mouseDown = false;
             this.invalidate();
@@ -620,7 +620,7 @@ public class FlatImageButton : LocalizableControl, IButtonControl
     public override void onPaint(PaintEvent e)
     {
         if (backgroundPainterHandler != null) 
-                backgroundPainterHandler(this, e);
+                backgroundPainterHandler.invoke(this, e);
         if (!this.getEnabled()) 
         {
             this.paintFlat(e.graphics);

@@ -47,7 +47,7 @@ namespace com.renvonix.ui
             setForeColor(TEXT_COLOR);
 
             setBorderStyle(SWFC.BorderStyle.NONE);
-            setStyle(SWFC.ControlStyles.USER_PAINT, true);
+            setStyle(SWFC.ControlStyle.USERPAINT, true);
         }
 
         /// <summary>
@@ -146,6 +146,37 @@ namespace com.renvonix.ui
             this.setVisible(true);
 
             parent.resumeLayout();
+        }
+
+        private SWFCCore.EventHandler closedEventHandler;
+
+        public virtual void addOnClosed(SWFCCore.EventHandler handler)
+        {
+            closedEventHandler = (SWFCCore.EventHandler)Delegate.combine(closedEventHandler, handler);
+        }
+
+        public virtual void removeOnClosed(SWFCCore.EventHandler handler)
+        {
+            closedEventHandler = (SWFCCore.EventHandler)Delegate.remove(closedEventHandler, handler);
+        }
+
+        /// <summary>
+        /// Takes the menu off the parent that show put it on and raises onClosed.
+        /// </summary>
+        public virtual void close()
+        {
+            this.setVisible(false);
+            this.setParent(null);
+            onClosed(new SWFCCore.Event());
+        }
+
+        public override void onClosed(SWFCCore.Event @event)
+        {
+            if (closedEventHandler != null)
+            {
+                closedEventHandler.invoke(this, @event);
+            }
+            base.onClosed(@event);
         }
 
         [JavaFlags(4)]

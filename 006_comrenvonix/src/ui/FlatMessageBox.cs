@@ -215,6 +215,16 @@ namespace com.renvonix.ui
         }
 
         /// <summary>
+        /// Displays a standard message dialog over the form that holds the given page or control.
+        /// </summary>
+        public static int show(Control owner, String text, String caption, int style)
+        {
+            while (owner != null && !(owner is Form))
+                owner = owner.getParent();
+            return show((Form)owner, text, caption, style);
+        }
+
+        /// <summary>
         /// Displays a standard message dialog.
         /// </summary>
         /// <param name="owner">The owner of the dialog</param>

@@ -198,7 +198,7 @@ namespace com.renvonix.ui
 					g.setBackColor(highlighted?FlatMenu.HIGHLIGHT_COLOR:FlatMenu.BACKGROUND_COLOR);
 					g.setTextColor(active?FlatMenu.TEXT_COLOR:FlatMenu.INACTIVE_COLOR);
 					g.drawString(mi.getText(), xLeft, lineSpacing * i + 2);
-					if (mi.getMenuItemCount() > 0)
+					if (mi.getItemCount() > 0)
 					{
 						drawFlyoutArrow(g, iWidth - xLeft, lineSpacing * i + 2);
 					}

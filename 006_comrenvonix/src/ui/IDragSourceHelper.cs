@@ -3,6 +3,7 @@ using com.renvonix.utils;
 using com.renvonix.ui;
 using com.ms.com;
 using com.ms.win32;
+using com.ms.wfc.ole32;
 using com.ms.wfc.core;
 using Int32 = System.Int32;
 

@@ -53,7 +53,7 @@ namespace com.renvonix.ui {
 			return aggregateResult;
 		}
 
-		public sealed class ClassInfo : com.ms.wfc.ui.Control.ClassInfo {
+		public class ClassInfo : com.ms.wfc.ui.Control.ClassInfo {
 			public override void getProperties(com.ms.wfc.core.IProperties properties) {
 				base.getProperties(properties);
 				// Adds ControlID to the design-time properties, defined once in

@@ -9,7 +9,7 @@ namespace com.renvonix.ui {
 		/// Shared ControlID property description for design-time serialization of every
 		/// LocalizableControl.
 		/// </summary>
-		public static readonly com.ms.wfc.core.PropertyInfo PROPERTY_CONTROL_ID = new com.ms.wfc.core.PropertyInfo(typeof(LocalizableControl), "ControlID", null, null, System.ComponentModel.DesignerSerializationVisibility.Content);
+		public static readonly com.ms.wfc.core.PropertyInfo PROPERTY_CONTROL_ID = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(LocalizableControl)), "ControlID", java.lang.Class.FromType(typeof(string)));
 		private readonly ILocalizableControl localizableControl;
 		/// <summary>
 		/// Null means the control has no ID; the dialog code then skips it for layout, registration

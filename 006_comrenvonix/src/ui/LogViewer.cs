@@ -183,15 +183,15 @@ namespace com.renvonix.ui
 						
 						// Extended categories only set a colour; a level-change bit on them leaves
 						// logLevel unchanged.
-						case com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPLICATION: 
+						case com.renvonix.utils.LogEvent.REPLICATION: 
 							color = new com.ms.wfc.ui.Color(0, 144, 0);
 							break;
 						
-						case com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPOSITORY: 
+						case com.renvonix.utils.LogEvent.REPOSITORY: 
 							color = com.ms.wfc.ui.Color.PURPLE;
 							break;
 						
-						case com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_PROFILE: 
+						case com.renvonix.utils.LogEvent.PROFILING: 
 							color = new com.ms.wfc.ui.Color(0, 0, 128);
 							break;
 						}
@@ -228,7 +228,7 @@ namespace com.renvonix.ui
 		
 		private void  onMouseDown(System.Object sender, com.ms.wfc.ui.MouseEvent event_Renamed)
 		{
-			if (event_Renamed.button == com.ms.wfc.ui.MouseButtons.RIGHT)
+			if (event_Renamed.button == com.ms.wfc.ui.MouseButton.RIGHT)
 			{
 				// A right click inserts a grey separator line stamped with the current time, to
 				// mark a point in the log.

@@ -60,15 +60,15 @@ namespace com.renvonix.ui
 			int extended = com.renvonix.utils.ApplicationContext.getSingleton().getExtendedLogging();
 			// Each extended category is an independent bit; for example a value with only the
 			// replication bit set checks just the replication box.
-			if ((extended & com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_PROFILE) != 0)
+			if ((extended & com.renvonix.utils.LogEvent.PROFILING) != 0)
 			{
 				profilingCheck.setChecked(true);
 			}
-			if ((extended & com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPLICATION) != 0)
+			if ((extended & com.renvonix.utils.LogEvent.REPLICATION) != 0)
 			{
 				replicationCheck.setChecked(true);
 			}
-			if ((extended & com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPOSITORY) != 0)
+			if ((extended & com.renvonix.utils.LogEvent.REPOSITORY) != 0)
 			{
 				repositoryCheck.setChecked(true);
 			}
@@ -204,11 +204,11 @@ namespace com.renvonix.ui
 			int extendedLogging = com.renvonix.utils.ApplicationContext.getSingleton().getExtendedLogging();
 			if (profilingCheck.getChecked())
 			{
-				extendedLogging |= com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_PROFILE;
+				extendedLogging |= com.renvonix.utils.LogEvent.PROFILING;
 			}
 			else
 			{
-				extendedLogging &= ~com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_PROFILE;
+				extendedLogging &= ~com.renvonix.utils.LogEvent.PROFILING;
 			}
 			com.renvonix.utils.ApplicationContext.getSingleton().setExtendedLogging(extendedLogging);
 		}
@@ -237,11 +237,11 @@ namespace com.renvonix.ui
 			int extendedLogging = com.renvonix.utils.ApplicationContext.getSingleton().getExtendedLogging();
 			if (replicationCheck.getChecked())
 			{
-				extendedLogging |= com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPLICATION;
+				extendedLogging |= com.renvonix.utils.LogEvent.REPLICATION;
 			}
 			else
 			{
-				extendedLogging &= ~com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPLICATION;
+				extendedLogging &= ~com.renvonix.utils.LogEvent.REPLICATION;
 			}
 			com.renvonix.utils.ApplicationContext.getSingleton().setExtendedLogging(extendedLogging);
 		}
@@ -254,11 +254,11 @@ namespace com.renvonix.ui
 			int extendedLogging = com.renvonix.utils.ApplicationContext.getSingleton().getExtendedLogging();
 			if (repositoryCheck.getChecked())
 			{
-				extendedLogging |= com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPOSITORY;
+				extendedLogging |= com.renvonix.utils.LogEvent.REPOSITORY;
 			}
 			else
 			{
-				extendedLogging &= ~com.renvonix.utils.IConstants_Fields.EXTENDED_LOGGING_REPOSITORY;
+				extendedLogging &= ~com.renvonix.utils.LogEvent.REPOSITORY;
 			}
 			com.renvonix.utils.ApplicationContext.getSingleton().setExtendedLogging(extendedLogging);
 		}

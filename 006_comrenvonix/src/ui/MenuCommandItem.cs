@@ -92,7 +92,7 @@ namespace com.renvonix.ui
 					{
 						menuItems[i] = (displayedAdapters[i] == null) ? (new com.ms.wfc.ui.MenuItem("-")) : displayedAdapters[i].getMenuItem();
 						{
-							com.ms.wfc.ui.Menu menu = menuItems[i].getMenu();
+							com.ms.wfc.ui.Menu menu = menuItems[i].getParent();
 							if (menu != null)
 							{
 								menu.remove(menuItems[i]);

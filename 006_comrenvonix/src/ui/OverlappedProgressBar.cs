@@ -180,8 +180,8 @@ namespace com.renvonix.ui
 
 		public class ClassInfo : LocalizableControl.ClassInfo
 		{
-			public static readonly PropertyInfo borderColor = new PropertyInfo("com.renvonix.ui.OverlappedProgressBar.borderColor", new object[] { "Editor", "Color Editor", "Appearance", "Border Color", ""});
-			public static readonly PropertyInfo borderStyle = new PropertyInfo("com.renvonix.ui.OverlappedProgressBar.borderStyle", new object[] { "Editor", "Appearance", "Border Style", ""});
+			public static readonly PropertyInfo borderColor = new PropertyInfo(java.lang.Class.FromType(typeof(OverlappedProgressBar)), "borderColor", java.lang.Class.FromType(typeof(Color)));
+			public static readonly PropertyInfo borderStyle = new PropertyInfo(java.lang.Class.FromType(typeof(OverlappedProgressBar)), "borderStyle", java.lang.Class.FromType(typeof(int)));
 
 			public override void getProperties(IProperties props)
 			{

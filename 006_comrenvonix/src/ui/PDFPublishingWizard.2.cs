@@ -11,12 +11,6 @@ namespace com.renvonix.ui
 	/// </summary>
 	public partial class PDFPublishingWizard : StandardPage
 	{
-		private FlatButton backButton;
-		private FlatButton nextButton;
-		private FlatButton cancelButton;
-		private FlatButton publishButton;
-		private ImageButton helpButton;
-
 		#region Form Initialization, OnDisposed
 		/// <summary>
 		/// Tab order follows the order in which the buttons are set up below, so back, next,
@@ -319,7 +313,7 @@ namespace com.renvonix.ui
 				this.controls = new com.fenvovio.jgl.Array();
 				this.parentForm = parentForm;
 
-				this.setLocalizationMode(LocalizationModes.Doxygen);
+				this.setLocalizationMode(2);
 
 				// create the control bounds for the things
 				// that have already been created by the designer.
@@ -542,6 +536,9 @@ namespace com.renvonix.ui
 		/// </summary>
 		private partial class TemplateSelectionPage : PDFPublishingWizard.StepPage
 		{
+			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
+			private PDFPublishingWizard dzl => pdfPublisher;
+
 			private readonly ImageList templateIconList;
 
 			#region Page Initialization, OnDisposing
@@ -646,7 +643,7 @@ namespace com.renvonix.ui
 				// this is needed (i.e. the page does not appear without this
 				// and it appears haphazzardly with it) apparently due to
 				// the fact that the page contains no components initally.
-				this.setLayout(EnhancedLayout.None);
+				this.setLayout(0);
 				
 			} // end constructor
 

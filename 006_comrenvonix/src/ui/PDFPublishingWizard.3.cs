@@ -29,103 +29,103 @@ namespace com.renvonix.ui
 
 			private void onModelOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_MODEL_ONLY_FULL_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelOnlyHalfPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_MODEL_ONLY_HALF_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.MODEL_ONLY_HALF_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_EXPLODED_VIEW_ONLY_FULL_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewOnlyHalfPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_EXPLODED_VIEW_ONLY_HALF_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_HALF_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewWithStepsHalfPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_HALF_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewWithStepsOnLeftClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_ON_LEFT;
+				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelWithOneTextBoxClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_MODEL_WITH_ONE_TEXT_BOX;
+				dzl.selectedTemplate = PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelWithTwoTextBoxesClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_MODEL_WITH_TWO_TEXT_BOXES;
+				dzl.selectedTemplate = PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onModelWithInteractiveBOMClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_MODEL_WITH_INTERACTIVE_BOM;
+				dzl.selectedTemplate = PDFPublishItem.MODEL_WITH_INTERACTIVE_BOM_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onExplodedViewWithStepsOnLeftAndTextClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT;
+				dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onBOMAndTextPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_BOM_AND_TEXT_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.BOM_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onBOMOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_BOM_ONLY_FULL_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onDrawingOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_DRAWING_ONLY_FULL_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onDrawingAndTextPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_OPTION_DRAWING_AND_TEXT_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.DRAWING_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onCoverPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_COVER_PAGE;
+				dzl.selectedTemplate = PDFPublishItem.COVER_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onImageAndTextClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_IMAGE_AND_TEXT;
+				dzl.selectedTemplate = PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE;
 				updateButtonStates();
 			}
 
 			private void onTextOnlyFullPageClicked(object source, com.ms.wfc.core.Event e)
 			{
-				dzl.selectedTemplate = TMPLT_TEXT_ONLY;
+				dzl.selectedTemplate = PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE;
 				updateButtonStates();
 			}
 
@@ -253,41 +253,41 @@ namespace com.renvonix.ui
 					{
 						if (!dzl.isExplodedView())
 						{
-							dzl.selectedTemplate = TMPLT_OPTION_MODEL_ONLY_FULL_PAGE;
+							dzl.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
 						}
 						else
 						{
-							dzl.selectedTemplate = TMPLT_OPTION_EXPLODED_VIEW_ONLY_FULL_PAGE;
+							dzl.selectedTemplate = PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE;
 						}
 					}
 					else if (dzl.currentContextType == 1)
 					{
-						dzl.selectedTemplate = TMPLT_OPTION_DRAWING_ONLY_FULL_PAGE;
+						dzl.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
 					}
 					else if (dzl.currentContextType == 2)
 					{
-						dzl.selectedTemplate = TMPLT_OPTION_BOM_ONLY_FULL_PAGE;
+						dzl.selectedTemplate = PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE;
 					}
 				}
 
 				// Pressed states are always recomputed from selectedTemplate, so at most one
 				// template button appears pressed, including after a default has just been applied
 				// above. A disabled button can still show as pressed if selectedTemplate names it.
-				modelOnlyFullPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_MODEL_ONLY_FULL_PAGE ? true: false);
-				modelOnlyHalfPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_MODEL_ONLY_HALF_PAGE ? true: false);
-				modelWithOneTextBoxButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_MODEL_WITH_ONE_TEXT_BOX ? true: false);
-				modelWithTwoTextBoxesButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_MODEL_WITH_TWO_TEXT_BOXES ? true: false);
-				modelWithInteractiveBOMButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_MODEL_WITH_INTERACTIVE_BOM ? true: false);
-				explodedViewOnlyFullPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_ONLY_FULL_PAGE ? true: false);
-				explodedViewOnlyHalfPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_ONLY_HALF_PAGE ? true: false);
-				explodedViewWithStepsHalfPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_HALF_PAGE ? true: false);
-				explodedViewWithStepsOnLeftButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_ON_LEFT ? true: false);
-				explodedViewWithStepsOnLeftAndTextButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT ? true: false);
-				drawingOnlyFullPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_DRAWING_ONLY_FULL_PAGE ? true: false);
-				BOMOnlyFullPageButton.setPressedState(dzl.selectedTemplate == TMPLT_OPTION_BOM_ONLY_FULL_PAGE ? true: false);
-				coverPageButton.setPressedState(dzl.selectedTemplate == TMPLT_COVER_PAGE ? true: false);
-				imageAndTextButton.setPressedState(dzl.selectedTemplate == TMPLT_IMAGE_AND_TEXT ? true: false);
-				textOnlyFullPageButton.setPressedState(dzl.selectedTemplate == TMPLT_TEXT_ONLY ? true: false);
+				modelOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				modelOnlyHalfPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_ONLY_HALF_PAGE_TEMPLATE ? true: false);
+				modelWithOneTextBoxButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE ? true: false);
+				modelWithTwoTextBoxesButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE ? true: false);
+				modelWithInteractiveBOMButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.MODEL_WITH_INTERACTIVE_BOM_TEMPLATE ? true: false);
+				explodedViewOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				explodedViewOnlyHalfPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_ONLY_HALF_PAGE_TEMPLATE ? true: false);
+				explodedViewWithStepsHalfPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE ? true: false);
+				explodedViewWithStepsOnLeftButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE ? true: false);
+				explodedViewWithStepsOnLeftAndTextButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE ? true: false);
+				drawingOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				BOMOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.BOM_ONLY_FULL_PAGE_TEMPLATE ? true: false);
+				coverPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.COVER_PAGE_TEMPLATE ? true: false);
+				imageAndTextButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE ? true: false);
+				textOnlyFullPageButton.setPressedState(dzl.selectedTemplate == PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE ? true: false);
 			}
 		}
 
@@ -514,12 +514,15 @@ namespace com.renvonix.ui
 				// The page is shown only for the three templates that print steps. Every other
 				// template skips it, and the wizard keeps its previous exploded-state and steps
 				// values.
-				return (wizard.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_HALF_PAGE || wizard.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_ON_LEFT || wizard.selectedTemplate == TMPLT_OPTION_EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT);
+				return (wizard.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_HALF_PAGE_TEMPLATE || wizard.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_TEMPLATE || wizard.selectedTemplate == PDFPublishItem.EXPLODED_VIEW_WITH_STEPS_ON_LEFT_AND_TEXT_TEMPLATE);
 			}
 		}
 
 		private partial class SavePage : StepPage
 		{
+			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
+			private PDFPublishingWizard dzn => pdfPublisher;
+
 			private FlatLabel selectSavingOptionsLabel;
 			private FlatGroupBox pageLayoutGroupBox;
 			private FlatRadioButton potraitRadioButton;

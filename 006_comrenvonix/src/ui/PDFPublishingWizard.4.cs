@@ -5,11 +5,8 @@ using com.ms.wfc.ui;
 using com.renvonix.engineering.ui;//for MeasurementEdit
 using com.renvonix.executive.locale;//for LString
 
-using com.renvonix.engineering.uiutils;//for DoubleValidator
 
-using com.renvonix.vdisp;//for UnitsChangeNotifier
 
-using com.renvonix.program.tutorial;//for ImagePreview
 
 using com.renvonix.design.app;//for DesignEditor
 using com.renvonix.utils;//for NameValuePair
@@ -24,6 +21,9 @@ namespace com.renvonix.ui{
 	{
 		private class SavedViewsSelectionPage : StepPage
 		{
+			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
+			private PDFPublishingWizard dzn => pdfPublisher;
+
 			private PDFPublishingWizard wizard;
 			private FlatLabel selectViewsLabel;
 			private FlatLabel viewListLabel;
@@ -43,7 +43,7 @@ namespace com.renvonix.ui{
 				checkedViews = null;
 				defaultMapping = new HashMap();
 				initStepPage();
-				setLayout(ResourceLayout.NONE);
+				setLayout(0);
 			}
 
 			public override void initUIScheme()
@@ -52,9 +52,9 @@ namespace com.renvonix.ui{
 
 			public override bool isRequired()
 			{
-				// The page applies only in model context. Drawing, DXF and IDW templates skip it,
+				// The page applies only in model context. The drawing template skips it,
 				// and so does a run whose executedFrom equals 2.
-				return ((wizard.currentContextType == ConnectionContextFactory.MODEL_CONTEXT_TYPE) && wizard.selectedTemplate != TemplateFactory.DRAWING_TEMPLATE  && wizard.selectedTemplate != TemplateFactory.DXF_TEMPLATE && wizard.selectedTemplate != TemplateFactory.IDW_TEMPLATE && wizard.executedFrom != 2 );
+				return ((wizard.currentContextType == DESIGN) && wizard.selectedTemplate != com.renvonix.engineering.PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE  && wizard.executedFrom != 2 );
 			}
 
 			public override void loadControlsData()
@@ -78,7 +78,7 @@ namespace com.renvonix.ui{
 				if(checkedViews != null && checkedViews.Length > 0)
 				{
 					for(int i = 0; i < checkedViews.Length; i++)
-						viewList.setItemCheck(checkedViews[i], true);
+						viewList.setItemChecked(checkedViews[i], true);
 				}
 
 			
@@ -162,7 +162,7 @@ namespace com.renvonix.ui{
 			{
 				// Outside model context there are no custom orientations to list, so the caller
 				// gets null and the list stays empty.
-				if(wizard.currentContextType == ConnectionContextFactory.MODEL_CONTEXT_TYPE)
+				if(wizard.currentContextType == DESIGN)
 				{
 					// The cast holds only while the owner browser is a DesignEditor. That is the
 					// case in model context, which is checked just above.
@@ -245,10 +245,10 @@ namespace com.renvonix.ui{
 			{
 				// If no radio button is checked, for example while the group is switching, the
 				// layout falls back to portrait.
-				dzn.selectedLayout = potraitRadioButton.getChecked() ? CompletePDFPublisher.POTRAIT_LAYOUT : landscapeRadioButton.getChecked() ?  CompletePDFPublisher.LANDSCAPE_LAYOUT : screenRadioButton.getChecked() ? CompletePDFPublisher.SCREEN_LAYOUT : customRadioButton.getChecked() ? CompletePDFPublisher.CUSTOM_LAYOUT : CompletePDFPublisher.POTRAIT_LAYOUT;
+				dzn.selectedLayout = potraitRadioButton.getChecked() ? POTRAIT : landscapeRadioButton.getChecked() ?  LANDSCAPE : screenRadioButton.getChecked() ? SCREEN : customRadioButton.getChecked() ? CUSTOM : POTRAIT;
 				// Custom layout brings back the last custom size the user stored, not the preset
 				// size of the layout they left.
-				if(dzn.selectedLayout == CompletePDFPublisher.CUSTOM_LAYOUT)
+				if(dzn.selectedLayout == CUSTOM)
 				{
 					pageWidthEdit.setEnabled(true);
 					pageHeightEdit.setEnabled(true);
@@ -284,21 +284,21 @@ namespace com.renvonix.ui{
 			{
 				switch(pageType)
 				{
-					case CompletePDFPublisher.POTRAIT_LAYOUT:
-						pWidth[0] = CompletePDFPublisher.POTRAIT_WIDTH;
-						pHeight[0] = CompletePDFPublisher.POTRAIT_HEIGHT;
+					case POTRAIT:
+						pWidth[0] = POTRAIT_WIDTH;
+						pHeight[0] = POTRAIT_HEIGHT;
 						break;
-					case CompletePDFPublisher.LANDSCAPE_LAYOUT:
-						pWidth[0] = CompletePDFPublisher.LANDSCAPE_WIDTH;
-						pHeight[0] = CompletePDFPublisher.LANDSCAPE_HEIGHT;
+					case LANDSCAPE:
+						pWidth[0] = LANDSCAPE_WIDTH;
+						pHeight[0] = LANDSCAPE_HEIGHT;
 						break;
-					case CompletePDFPublisher.SCREEN_LAYOUT:
-						pWidth[0] = CompletePDFPublisher.SCREEN_WIDTH;
-						pHeight[0] = CompletePDFPublisher.SCREEN_HEIGHT;
+					case SCREEN:
+						pWidth[0] = SCREEN_WIDTH;
+						pHeight[0] = SCREEN_HEIGHT;
 						break;
 					default:
-						pWidth[0] = CompletePDFPublisher.POTRAIT_WIDTH;
-						pHeight[0] = CompletePDFPublisher.POTRAIT_HEIGHT;
+						pWidth[0] = POTRAIT_WIDTH;
+						pHeight[0] = POTRAIT_HEIGHT;
 						break;		
 
 				}
@@ -308,7 +308,7 @@ namespace com.renvonix.ui{
 			private void updateSaveLocation()
 			{
 				//when saving from PSharer, the location is fixed
-				if(dzn.executedFrom != DrawingPublisher.EXECUTED_FROM_PSHARER)
+				if(dzn.executedFrom != PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
 				{
 					dzn.pdfSaveLocation = saveLocationEdit.getText();
 				}
@@ -325,7 +325,7 @@ namespace com.renvonix.ui{
 				}
 				// For PSharer only one component of the stored path is shown, namely the second
 				// value returned by the split. The full path stays in pdfSaveLocation.
-				if(dzn.executedFrom == DrawingPublisher.EXECUTED_FROM_PSHARER)
+				if(dzn.executedFrom == PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
 				{
 					String[] tmpDir = new String[1];
 					String[] path = new String[1];
@@ -337,12 +337,12 @@ namespace com.renvonix.ui{
 				{
 					saveLocationEdit.setText(dzn.pdfSaveLocation);
 				}
-				potraitRadioButton.setChecked(dzn.selectedLayout == CompletePDFPublisher.POTRAIT_LAYOUT ? true : false);
-				landscapeRadioButton.setChecked(dzn.selectedLayout == CompletePDFPublisher.LANDSCAPE_LAYOUT ? true : false);
-				screenRadioButton.setChecked(dzn.selectedLayout == CompletePDFPublisher.SCREEN_LAYOUT ? true : false);
-				customRadioButton.setChecked(dzn.selectedLayout == CompletePDFPublisher.CUSTOM_LAYOUT ? true : false);
+				potraitRadioButton.setChecked(dzn.selectedLayout == POTRAIT ? true : false);
+				landscapeRadioButton.setChecked(dzn.selectedLayout == LANDSCAPE ? true : false);
+				screenRadioButton.setChecked(dzn.selectedLayout == SCREEN ? true : false);
+				customRadioButton.setChecked(dzn.selectedLayout == CUSTOM ? true : false);
 				// The logo option is not offered for the drawing template.
-				includeLogoCheckBox.setEnabled(dzn.selectedTemplate == TemplateFactory.DRAWING_TEMPLATE ? false : true);
+				includeLogoCheckBox.setEnabled(dzn.selectedTemplate == com.renvonix.engineering.PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE ? false : true);
 				includeLogoCheckBox.setChecked(logoImageSelected);
 				// An empty or null logo name leaves the edit with whatever text it already had.
 				if(logoImageName != null && logoImageName.Length > 0)
@@ -351,7 +351,7 @@ namespace com.renvonix.ui{
 				}
 				// The location is fixed for PSharer, so browsing is hidden and the field is
 				// read-only.
-				if(dzn.executedFrom == DrawingPublisher.EXECUTED_FROM_PSHARER)
+				if(dzn.executedFrom == PublishPDFCommandFactory.PUBLISH_FROM_PSHARER)
 				{
 					this.browseButton.setVisible(false);
 					this.saveLocationEdit.setReadOnly(true);
@@ -368,7 +368,7 @@ namespace com.renvonix.ui{
 				dzn.pageHeight = pageHeightEdit.getDoubleValue();
 				// Only a custom size is remembered. This keeps a preset from overwriting the
 				// user's custom dimensions.
-				if(dzn.selectedLayout == CompletePDFPublisher.CUSTOM_LAYOUT)
+				if(dzn.selectedLayout == CUSTOM)
 				{
 					customPageWidth = dzn.pageWidth;
 					customPageHeight = dzn.pageHeight;
@@ -458,7 +458,7 @@ namespace com.renvonix.ui{
 				this.pageWidthEdit.setTabStop(true);
 				this.pageWidthEdit.setTabIndex(4);
 				this.pageWidthEdit.setEnabled(true);
-				this.pageWidthEdit.setSpinnerIncrement(CompletePDFPublisher.INCH_UNITS_INCREMENT);
+				this.pageWidthEdit.setSpinnerIncrement(INCH_UNITS_INCREMENT);
 				this.pageWidthEdit.setShowUnits(true);
 				this.pageWidthEdit.setShowFormatted (true);
 				// Page dimensions must be strictly positive. Negatives and zero are both rejected
@@ -485,7 +485,7 @@ namespace com.renvonix.ui{
 				this.pageHeightEdit.setTabStop(true);
 				this.pageHeightEdit.setTabIndex(5);
 				this.pageHeightEdit.setEnabled(true);
-				this.pageHeightEdit.setSpinnerIncrement(CompletePDFPublisher.INCH_UNITS_INCREMENT);
+				this.pageHeightEdit.setSpinnerIncrement(INCH_UNITS_INCREMENT);
 				this.pageHeightEdit.setShowUnits(true);
 				this.pageHeightEdit.setShowFormatted (true);
 				this.pageHeightEdit.setAllowNegativeValues(false);

@@ -17,6 +17,9 @@ namespace com.renvonix.ui
 		#region InnerClass:  TextInputPage
 		private partial class TextInputPage : StepPage
 		{
+			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
+			private PDFPublishingWizard dzq => pdfPublisher;
+
 	
 			/// <summary>
 			/// Sets the properties of components used in this control.
@@ -474,6 +477,9 @@ namespace com.renvonix.ui
 
 		private partial class DesignAndPhysicalPropertiesPage : StepPage
 		{
+			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
+			private PDFPublishingWizard dzr => pdfPublisher;
+
 			private com.fenvovio.jgl.HashMap PHYSICAL_PROPERTIES_MAP = new com.fenvovio.jgl.HashMap();
 			/// <summary>
 			/// Names for the components of the mass moments.
@@ -525,7 +531,7 @@ namespace com.renvonix.ui
 			{
 				this.wizard = wizard;
 				// Built before initStepPage.
-				selectPropertiesLabel = new SelectPropertiesLabel(this);
+				selectPropertiesLabel = new EditStyleLabel(this);
 				initStepPage();
 				// Layout is set after the controls exist and before the property maps are filled.
 				setLayout(0);

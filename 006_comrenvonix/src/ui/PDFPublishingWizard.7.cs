@@ -40,8 +40,15 @@ namespace com.renvonix.ui
 		    [EditorBrowsable(EditorBrowsableState.Never)]
 			private PDFPublishingWizard wizard;
 			/// <summary>
-			/// Holds only the item, target path and flag for a publish run; no run method is shown
-			/// here.
+			/// Publishes the item to the target path (publishFlag: as a preview) off the UI thread.
+			/// </summary>
+			public virtual void run()
+			{
+				wizard.publishItem(publishItem, targetPath, publishFlag);
+			}
+
+			/// <summary>
+			/// Holds the item, target path and flag for a publish run.
 			/// </summary>
 			public PublishTask(PDFPublishingWizard b, PDFPublishItem c, string e, bool g)
 			{
@@ -107,6 +114,9 @@ namespace com.renvonix.ui
 		}
         private partial class PublishToHTMLPage : StepPage
 		{
+			/// <summary>The wizard this page belongs to (the page's outer instance).</summary>
+			private PDFPublishingWizard dzs => pdfPublisher;
+
     		/// <summary>
     		/// Every control is configured and placed before setNewControls adds them as one batch;
     		/// positions and sizes are in pixels relative to the page.

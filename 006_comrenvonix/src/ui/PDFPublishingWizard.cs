@@ -108,6 +108,17 @@ namespace com.renvonix.ui
 		private const int LANDSCAPE = 1;
 		private const int SCREEN = 2;
 		private const int CUSTOM = 4;
+		/// <summary>
+		/// Page sizes of the preset layouts in inches: letter upright and on its side; the screen
+		/// layout is PDFPublishItem's default page (800 x 600 PDF units).
+		/// </summary>
+		private const double POTRAIT_WIDTH = 8.5;
+		private const double POTRAIT_HEIGHT = 11.0;
+		private const double LANDSCAPE_WIDTH = 11.0;
+		private const double LANDSCAPE_HEIGHT = 8.5;
+		private const double SCREEN_WIDTH = (double)PDFPublishItem.DEFAULT_PAGE_WIDTH / PDF_UNITS_CONVERSION_FACTOR;
+		private const double SCREEN_HEIGHT = (double)PDFPublishItem.DEFAULT_PAGE_HEIGHT / PDF_UNITS_CONVERSION_FACTOR;
+		private const double INCH_UNITS_INCREMENT = 0.1;
 
 		private int selectedLayout = 0;
 		
@@ -189,8 +200,8 @@ namespace com.renvonix.ui
 			setHelpID("PDFTemplateSelectionPage");
 			// Page order defines the step order. The first page is shown only when its
 			// isRequired() is true.
-			pageList = new StepPage[] { new ContinuePublishingPage(this), new TemplateSelectionPage(this), new ExplodedViewParametersPage(this), new TextInputPage(this), new SavedViewsSelectionPage(this),
-																		new DesignAndPhysicalPropertiesPage(this), new SavePage(this), new PublishToHTMLPage(this) };
+			pageList = new StepPage[] { new ContinuePublishingPage(this, this), new TemplateSelectionPage(this, this), new ExplodedViewParametersPage(this, this), new TextInputPage(this, this), new SavedViewsSelectionPage(this, this),
+																		new DesignAndPhysicalPropertiesPage(this, this), new SavePage(this, this), new PublishToHTMLPage(this, this) };
 			initializeParametersOnAllPages();
 			setScalingFactor();
 			initForm();
@@ -275,7 +286,7 @@ namespace com.renvonix.ui
 			// The mediator comes from the owner's engineering context, so ownerBrowser must be set
 			// before this runs. The constructor assigns it earlier.
 			mediator = ownerBrowser.getEngineeringContext().getPDFPublishingMediator();
-			helper = new PDFWizardPageHelper(this, mediator);
+			helper = new WizardPageHelper(this, this, mediator);
 		}
 
 		private void createPage(int pageIndex, int[] nextTabIndex)
@@ -695,8 +706,8 @@ namespace com.renvonix.ui
 		{
 			if (pdfFilePath != null && pdfFilePath.Length > 0)
 			{
-				PDFPublishingThreadClass PDFPublishingThread
-				 = new PDFPublishingThreadClass(itemToBePublished, pdfFilePath, preview, this);
+				PublishTask PDFPublishingThread
+				 = new PublishTask(this, itemToBePublished, pdfFilePath, preview);
 
 				// run() executes the publishing job synchronously on the calling thread; no new
 				// thread is started, so this call returns only after the job finishes.

@@ -188,7 +188,7 @@ namespace com.renvonix.ui
 				{
 					// Only the item checks change here. Ticking or unticking single items
 					// afterwards does not update the select-all box.
-					list.setItemCheck(index, select);
+					list.setItemChecked(index, select);
 					index++;
 				}
 			}

@@ -311,7 +311,7 @@ namespace com.renvonix.ui
 				this.BOMOnlyFullPageButton.setImageList(templateIconList);
 				// The BOM template shows its normal icon only when the context is BOM. For every
 				// other context, including drawings, it is grey.
-				this.BOMOnlyFullPageButton.setImageIndex(dzl.currentContextType != TemplateContext.BOM ? LInteger.getLocalizedInteger("BOM_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("BOM_FULL_PAGE_ICON"));
+				this.BOMOnlyFullPageButton.setImageIndex(dzl.currentContextType != BOM ? LInteger.getLocalizedInteger("BOM_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("BOM_FULL_PAGE_ICON"));
 				BOMOnlyFullPageButton.setEnabled(true);
 				BOMOnlyFullPageButton.addOnClick(new EventHandler(this, "onBOMOnlyFullPageClicked"));
 
@@ -341,7 +341,7 @@ namespace com.renvonix.ui
 				this.drawingOnlyFullPageButton.setImageList(templateIconList);
 				// The drawing template shows its normal icon only when the context is DRAWING,
 				// which mirrors the BOM button.
-				this.drawingOnlyFullPageButton.setImageIndex(dzl.currentContextType != TemplateContext.DRAWING ? LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_ICON"));
+				this.drawingOnlyFullPageButton.setImageIndex(dzl.currentContextType != DRAWING ? LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_GRAY_ICON") : LInteger.getLocalizedInteger("DRAWING_FULL_PAGE_ICON"));
 				drawingOnlyFullPageButton.setEnabled(true);
 				drawingOnlyFullPageButton.addOnClick(new EventHandler(this, "onDrawingOnlyFullPageClicked"));
 
@@ -484,11 +484,11 @@ namespace com.renvonix.ui
 					// parts list and drawing tab (index 2). Any other context falls back to the
 					// general tab (index 0).
 					switch (dzl.currentContextType) {
-					case TemplateContext.MODEL:
+					case DESIGN:
 						tabControl.setSelectedIndex(1);	 
 						break;
-					case TemplateContext.DRAWING:
-					case TemplateContext.BOM:
+					case DRAWING:
+					case BOM:
 						tabControl.setSelectedIndex(2);	 
 						break;
 					default:

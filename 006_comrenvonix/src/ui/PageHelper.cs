@@ -2,7 +2,7 @@ using System;
 using com.ms.vjsharp.cor;
 
 using com.renvonix.utils;
-using System.Windows.Forms;
+using com.ms.wfc.ui;
 namespace com.renvonix.ui
 {
 	// ---------------------------------------------------------
@@ -33,14 +33,14 @@ namespace com.renvonix.ui
 			// Updates that arrive before the page has a handle are dropped, because BeginInvoke
 			// and InvokeRequired need a handle; once it exists, onCreateHandleForPage refreshes
 			// the button states.
-			if (page.IsHandleCreated)
+			if (page.getHandleCreated())
 			{
-				if (page.InvokeRequired)
+				if (page.getInvokeRequired())
 				{
 					// BeginInvoke queues the update on the page's UI thread and returns at once,
 					// so the mediator's thread never waits on the page and controls are only
 					// touched from the thread that owns them.
-					page.BeginInvoke(updatePageHelperInvoker, new object[] {argument});
+					page.invokeAsync(updatePageHelperInvoker, new object[] {argument});
 				}
 				else
 				{
@@ -61,7 +61,7 @@ namespace com.renvonix.ui
 			this.page = page;
 			
 			// allow page to do some actions after its handle is created
-			this.page.HandleCreated += new EventHandler(onCreateHandleForPage);
+			this.page.addOnCreateHandle(new com.ms.wfc.core.EventHandler(this, "onCreateHandleForPage"));
 			
 			// Get this thing going.
 			if (mediator != null)
@@ -84,9 +84,9 @@ namespace com.renvonix.ui
 		
 		//------------------------------------------------------------------------
 		// singleton delegate
-		private sealed class UpdatePageHelperInvoker:vjdotnet.java.lang.Delegate
+		private sealed class UpdatePageHelperInvoker:com.ms.lang.Delegate
 		{
-			public UpdatePageHelperInvoker(System.Object obj, System.String method_name):base(obj, method_name)
+			public UpdatePageHelperInvoker(System.Object obj, System.String method_name):base(obj, method_name, "(Ljava/lang/Object;)V")
 			{
 			}
 			
@@ -143,11 +143,11 @@ namespace com.renvonix.ui
 		public virtual bool processOk(StandardDialog dialog)
 		{
             Cursor dialogCursor;
-            dialogCursor = dialog.Cursor;
+            dialogCursor = dialog.getCursor();
             
 			try
 			{
-				dialog.Cursor = Cursors.WaitCursor;
+				dialog.setCursor(Cursor.WAIT);
                 
 				// Observation ends before commit, so the commit's own notifications do not reach
 				// the page; after OK the helper never resumes observing.
@@ -160,7 +160,7 @@ namespace com.renvonix.ui
 			{
                 // The cursor saved before the wait cursor is put back even when commit or close
                 // throws.
-                dialog.Cursor = dialogCursor;
+                dialog.setCursor(dialogCursor);
                
 			}
 			return true;
@@ -181,10 +181,10 @@ namespace com.renvonix.ui
 		{
 			
 			
-			Cursor dialogCursor = dialog.Cursor;
+			Cursor dialogCursor = dialog.getCursor();
 			try
 			{
-				dialog.Cursor = Cursors.WaitCursor;
+				dialog.setCursor(Cursor.WAIT);
 				
                 // Observation also ends on Apply and is never restarted here, so later mediator
                 // updates no longer reach updatePageHelper after an Apply.
@@ -194,7 +194,7 @@ namespace com.renvonix.ui
 			}
 			finally
 			{
-				dialog.Cursor = dialogCursor;
+				dialog.setCursor(dialogCursor);
 			}
 			return true;
 		}
@@ -322,7 +322,7 @@ namespace com.renvonix.ui
 		{
 			// A dialog is only asked to recheck once it has a handle; an overlay is asked at any
 			// time.
-			if (dialog != null && dialog.IsHandleCreated)
+			if (dialog != null && dialog.getHandleCreated())
 				dialog.checkApply();
 			if (overlay != null)
 				overlay.checkApply();
@@ -335,7 +335,7 @@ namespace com.renvonix.ui
 		[JavaFlags(0x11)]
 		public void  checkDialogOk()
 		{
-			if (dialog != null && dialog.IsHandleCreated)
+			if (dialog != null && dialog.getHandleCreated())
 				dialog.checkOk();
 			if (overlay != null)
 				overlay.checkOk();
@@ -361,7 +361,7 @@ namespace com.renvonix.ui
 		/// in an indeterminate state.
 		/// </summary>
 		[JavaFlags(0x4)]
-		public virtual void  onClosingForDialog(System.Object sender, vjdotnet.java.lang.Event @event)
+		public virtual void  onClosingForDialog(System.Object sender, com.ms.wfc.core.CancelEvent @event)
 		{
 			// A close that went through neither OK nor Cancel, such as the window's close box,
 			// still cancels the mediator; the null dialog keeps processCancel from calling close()
@@ -394,21 +394,21 @@ namespace com.renvonix.ui
 			StandardDialog dialog = new StandardDialog(owner, page, helper, buttons);
 			// The closing callback must be wired before the dialog is shown so that any close goes
 			// through onClosingForDialog.
-			dialog.CancelEventCallback = new CancelEventHandler(helper.onClosingForDialog);
+			dialog.addOnClosing(new com.ms.wfc.core.CancelEventHandler(helper.onClosingForDialog));
 			helper.setDialog(dialog);
 
             dialog.showThreadedModelessDialog();
 			return dialog;
 		}
-		public static void  showPageInDialog(Form owner, StandardPage page, PageHelper helper, CancelEventHandler handler)
+		public static void  showPageInDialog(Form owner, StandardPage page, PageHelper helper, com.ms.wfc.core.CancelEventHandler handler)
 		{
 			StandardDialog dialog = new StandardDialog(owner, page, helper, 3);
-			dialog.CancelEventCallback = new CancelEventHandler(helper.onClosingForDialog);
+			dialog.addOnClosing(new com.ms.wfc.core.CancelEventHandler(helper.onClosingForDialog));
 			// The caller's handler is added after onClosingForDialog, so it is invoked after the
 			// mediator has already been cancelled.
-			dialog.CancelEventCallback += handler;
+			dialog.addOnClosing(handler);
 			helper.setDialog(dialog);
-            dialog.Visible = true;
+            dialog.setVisible(true);
 		}
 		
 		
@@ -417,7 +417,7 @@ namespace com.renvonix.ui
 			// The buttons argument is not passed on, and setDialog is not called, so checkDialogOk
 			// and checkDialogApply do not reach this window.
 			FloatingDialog fd = new FloatingDialog(owner, page, helper);
-			fd.CancelEventCallback = new CancelEventHandler(helper.onClosingForDialog);
+			fd.addOnClosing(new com.ms.wfc.core.CancelEventHandler(helper.onClosingForDialog));
             fd.showThreadedModelessDialog();
 			
 			return fd;
@@ -431,7 +431,7 @@ namespace com.renvonix.ui
 		public static int showPageInModalDialog(Form owner, StandardPage page, PageHelper helper, int buttons, DialogResultHandler handler)
 		{
 			StandardDialog dialog = new StandardDialog(owner, page, helper, buttons);
-			dialog.CancelEventCallback = new CancelEventHandler(helper.onClosingForDialog);
+			dialog.addOnClosing(new com.ms.wfc.core.CancelEventHandler(helper.onClosingForDialog));
 			helper.setDialog(dialog);
 			
 			// Returns whatever showDialog reports once the modal dialog ends.
@@ -448,8 +448,8 @@ namespace com.renvonix.ui
 		public static StandardDialog showPageInResizableDialog(Form owner, StandardPage page, PageHelper helper, int buttons)
 		{
 			StandardDialog dialog = new StandardDialog(owner, page, helper, buttons);
-			dialog.CancelEventCallback = new CancelEventHandler(helper.onClosingForDialog);
-            dialog.FormBorderStyle = FormBorderStyle.Sizable;
+			dialog.addOnClosing(new com.ms.wfc.core.CancelEventHandler(helper.onClosingForDialog));
+            dialog.setBorderStyle(FormBorderStyle.SIZABLE);
 			helper.setDialog(dialog);
             dialog.showThreadedModelessDialog();
 			return dialog;
@@ -472,7 +472,7 @@ namespace com.renvonix.ui
 			overlay.showOverlay(false);
 		}
 		
-		private void  onCreateHandleForPage(System.Object sender, EventArgs @event)
+		private void  onCreateHandleForPage(System.Object sender, com.ms.wfc.core.Event @event)
 		{
 			// now we want to let all interested parties know
 			// that we got a handle so that buttons etc work

@@ -5,6 +5,7 @@ using System.Security.Permissions;
 
 using com.ms.vjsharp.util;
 using com.ms.util;
+using com.ms.win32;
 
 using MessageBox = com.ms.wfc.ui.MessageBox;
 
@@ -90,7 +91,7 @@ namespace com.renvonix.ui
 		public PerformanceViewer()
 		{
 			this.list = new PerformanceListView(this);
-			this.setLocalizationMode(com.ms.wfc.ui.ResourceControl.KEY);
+			this.setLocalizationMode(1);
 			initForm();
 		}
 

@@ -384,7 +384,7 @@ namespace com.renvonix.ui {
 			MenuItem[] newItems = new MenuItem[displayedAdapters.Length];
 			for (int adapter_loop1 = 0; adapter_loop1 < displayedAdapters.Length; adapter_loop1++) {
 				newItems[adapter_loop1] = displayedAdapters[adapter_loop1] == null ? new MenuItem("-") : displayedAdapters[adapter_loop1].getMenuItem();
-				Menu parent = newItems[adapter_loop1].getMenu();
+				Menu parent = newItems[adapter_loop1].getParent();
 				// An item can belong to only one menu, so it is taken from its previous menu
 				// before being added here.
 				if (parent != null) {

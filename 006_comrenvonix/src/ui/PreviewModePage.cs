@@ -30,7 +30,7 @@ namespace com.renvonix.ui
 			this.showString = LString.getLocalizedString("RENVONIX_SHOW_PREVIEW");
 			this.onCreateHandler = new com.ms.wfc.core.EventHandler((Object)this, "onCreate");
 			this.onDestroyHandler = new com.ms.wfc.core.EventHandler((Object)this, "onDestroy");
-			this.setLocalizationMode(com.ms.wfc.core.LocalizationMode.INHERIT);
+			this.setLocalizationMode(1);
 			this.owner = owner;
 			this.modeContext = modeContext;
 			// The mediator must exist before the form, because the dialog's destroy handler

@@ -99,6 +99,11 @@ namespace com.renvonix.ui
 			this.label.setText(text);
 		}
 
+		public virtual void setProgress(long progress)
+		{
+			this.progressBar.setValue(progress);
+		}
+
 		public virtual void setMax(long max)
 		{
 			this.progressBar.setMaximum(max);
@@ -128,7 +133,7 @@ namespace com.renvonix.ui
 					this.timeLeftLabel = new Label();
 					this.timeLeftLabel.setWidth(this.label.getWidth());
 					this.timeLeftLabel.setHeight(this.label.getHeight());
-					this.timeLeftLabel.setTextAlign(TextAlignment.LEFT);
+					this.timeLeftLabel.setTextAlign(HorizontalAlignment.LEFT);
 					this.add(this.timeLeftLabel);
 				}
 				this.timeLeftLabel.setVisible(true);
@@ -321,7 +326,7 @@ namespace com.renvonix.ui
 			this.label.setSize(new Point(376, 16));
 			this.label.setTabIndex(1);
 			this.label.setTabStop(false);
-			this.label.setTextAlign(TextAlignment.CENTER);
+			this.label.setTextAlign(HorizontalAlignment.CENTER);
 			this.label.setText(LString.getLocalizedString("DLG_ProgressDialog_1433"));
 			// The bar sits 8 px below the label. For example, the 16 px label puts the bar at y =
 			// 24.

@@ -101,6 +101,11 @@ namespace com.renvonix.ui
 			return hint;
 		}
 		
+		public virtual void  setProgress(long progress)
+		{
+			this.progressBar.setValue(progress);
+		}
+
 		public virtual void  setMax(long max)
 		{
 			this.progressBar.setMaximum(max);

@@ -23,17 +23,17 @@ namespace com.renvonix.ui
 		}
 
 		public static MenuCommand newPublishToPDFCommand(StandardBrowser editorIn) {
-			MenuCommand command = new PublishToPDFCommand(editorIn);
+			MenuCommand command = new FirstPublishPDFCommand(editorIn);
 			return command;
 		}
 		
 		public static MenuCommand newContinuePublishingCommand(StandardBrowser editorIn) {
-			MenuCommand command = new ContinuePublishingCommand(editorIn);
+			MenuCommand command = new SecondPublishPDFCommand(editorIn);
 			return command;
 		}
 
 		public static MenuCommand newPublishHTMLCommand(StandardBrowser editorIn) {
-			MenuCommand command = new PublishHTMLCommand(editorIn);
+			MenuCommand command = new ThirdPublishPDFCommand(editorIn);
 			return command;
 		}
 
@@ -42,13 +42,15 @@ namespace com.renvonix.ui
 			return command;
 		}
 
-		private static readonly string MESSAGE_BOX_TITLE = com.renvonix.executive.locale.Localized.DELIVERY_AND_RESUBMIT;
-		private static readonly string EMPTY_PART_ERROR  = com.renvonix.executive.locale.Localized.EMPTYPART_TO_PUBLISH;
-		private static readonly string EMPTY_ASSEMBLY_ERROR  = com.renvonix.executive.locale.Localized.EMPTY_ASSEMBLY_TO_PUBLISH;
+		private static readonly string MESSAGE_BOX_TITLE = LString.getLocalizedString("DELIVERY_AND_RESUBMIT");
+		private static readonly string EMPTY_PART_ERROR  = LString.getLocalizedString("EMPTYPART_TO_PUBLISH");
+		private static readonly string EMPTY_ASSEMBLY_ERROR  = LString.getLocalizedString("EMPTY_ASSEMBLY_TO_PUBLISH");
 
 		public const int PUBLISH_TO_PDF          = 0;
 		public const int CONTINUE_PUBLISHING     = 1;
 		public const int PUBLISH_TO_HTML         = 2;
+		/// <summary>Publishing started by PSharer; no command of this program starts it.</summary>
+		public const int PUBLISH_FROM_PSHARER    = 3;
 
 		abstract public class BasePDFPublishCommand : MenuCommand {
 			/// <summary>

@@ -15,6 +15,14 @@ namespace com.renvonix.ui
 
 		private Rectangle position;
 
+		public RenvonixToolTip()
+		{
+		}
+
+		public RenvonixToolTip(com.ms.wfc.core.Container container) : base(container)
+		{
+		}
+
 		public void setActivate(bool value)
 		{
 			active = value;

@@ -2553,6 +2553,24 @@ namespace com.renvonix.ui
                 this.isDisabled = targetDisable;
                 this.initialize(resourceID, subAdapters);
             }
+            /// <summary>
+            /// The icon of the button in the browser's image list: the localized integer named by
+            /// the resource ID with "_ICON" (as the toolbar customizing page finds it); 0 when there
+            /// is none.
+            /// </summary>
+            public override int getImageIndex(string resourceID)
+            {
+                try
+                {
+                    return LInteger.getLocalizedInteger(resourceID.EndsWith("_ICON") ? resourceID : resourceID + "_ICON");
+                }
+                catch (System.Exception)
+                {
+                    ApplicationContext.log("Could not find " + resourceID + "_ICON");
+                    return 0;
+                }
+            }
+
             [JavaFlags(4)]
             public override Image getImage(string resourceID)
             {

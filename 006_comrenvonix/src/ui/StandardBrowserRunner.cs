@@ -36,6 +36,29 @@ namespace com.renvonix.ui {
             }
         }
 
+        /// <summary>
+        /// Makes the browser on this thread, hands it to the shell and runs its messages here until
+        /// it closes. A failure while making it is kept in runtimeException or error.
+        /// </summary>
+        public virtual void run() {
+            try {
+                thisBrowser = createBrowser();
+                postCreateBrowser(thisBrowser);
+                shell.postCreateNewThreadedBrowser(thisBrowser);
+                isInitializationComplete = true;
+                com.ms.wfc.app.Application.run(thisBrowser);
+            }
+            catch (java.lang.RuntimeException e) {
+                runtimeException = e;
+            }
+            catch (java.lang.Error e) {
+                error = e;
+            }
+            finally {
+                isInitializationComplete = true;
+            }
+        }
+
         public virtual StandardBrowser createBrowser() {
             StandardBrowser b = null;
             return b;

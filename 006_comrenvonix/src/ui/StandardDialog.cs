@@ -93,6 +93,7 @@ namespace com.renvonix.ui {
 			setIgnorePlacement(page.getIgnorePlacement());
 			setCustomLocation(page.getCustomLocation());
 			initForm();
+			page.applyFormSettings(this);
 			setButtons(buttons);
 			customizePage(false);
 			if (owner != null) {

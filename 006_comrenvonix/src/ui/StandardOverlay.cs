@@ -106,6 +106,35 @@ namespace com.renvonix.ui{
 			applyButton=new FlatButton(), 
 			cancelStayButton=new FlatButton();
         ImageButton refreshButton = new ImageButton();
+
+        /// <summary>
+        /// The overlay stands in the browser like a dialog: Enter and Escape click these buttons, as a
+        /// form's accept and cancel buttons do. It is never modal, and closing it disposes it.
+        /// </summary>
+        private IButtonControl acceptControl, cancelControl;
+
+        public virtual void setAcceptButton(IButtonControl button) { acceptControl = button; }
+
+        public virtual void setCancelButton(IButtonControl button) { cancelControl = button; }
+
+        public virtual bool getModal() { return false; }
+
+        public virtual void close()
+        {
+            setVisible(false);
+            dispose();
+        }
+
+        public override bool processDialogKey(int keyData)
+        {
+            IButtonControl button = keyData == Keys.ENTER ? acceptControl : keyData == Keys.ESCAPE ? cancelControl : null;
+            if (button != null)
+            {
+                button.performClick();
+                return true;
+            }
+            return base.processDialogKey(keyData);
+        }
         FlatCheckBox autoApplyCheck = new FlatCheckBox();
 
         SeparatorLine firstSeparator = new SeparatorLine(10,false);
@@ -729,8 +758,8 @@ namespace com.renvonix.ui{
             commandIcon.setSize(24,24);
             commandIcon.setLocation(x, 2);
 
-            // The page must also be a Form, because its icon is read through that cast.
-            commandIcon.setImage(((Form)page).getIcon());
+            // The icon is the one the page set for its dialog.
+            commandIcon.setImage(page.getIcon());
             if (pageHasMore)
             {
                 hideButton.setEnabled(true);

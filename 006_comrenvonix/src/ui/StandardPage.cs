@@ -146,6 +146,61 @@ public virtual void showPage(){
 
 }
 
+/// <summary>
+/// Form settings a page asks for before a dialog holds it; the StandardDialog that takes the page
+/// applies them over its own defaults.
+/// </summary>
+private bool? maximizeBox, minimizeBox, controlBox, showInTaskbar;
+private int startPosition = -1;
+private bool iconSet;
+private Icon icon;
+
+public virtual void setMaximizeBox(bool value){ maximizeBox = value; }
+public virtual void setMinimizeBox(bool value){ minimizeBox = value; }
+public virtual void setControlBox(bool value){ controlBox = value; }
+public virtual void setShowInTaskbar(bool value){ showInTaskbar = value; }
+public virtual void setStartPosition(int value){ startPosition = value; }
+public virtual void setIcon(Icon value){ icon = value; iconSet = true; }
+public virtual Icon getIcon(){ return icon; }
+
+public virtual void applyFormSettings(Form form){
+	if (maximizeBox != null) form.setMaximizeBox(maximizeBox.Value);
+	if (minimizeBox != null) form.setMinimizeBox(minimizeBox.Value);
+	if (controlBox != null) form.setControlBox(controlBox.Value);
+	if (showInTaskbar != null) form.setShowInTaskbar(showInTaskbar.Value);
+	if (startPosition != -1) form.setStartPosition(startPosition);
+	if (iconSet) form.setIcon(icon);
+}
+
+/// <summary>
+/// The form the page sits in (its dialog), or null while it has none.
+/// </summary>
+public virtual Form getParentForm(){
+	Control c = getParent();
+	while (c != null && !(c is Form)) c = c.getParent();
+	return (Form) c;
+}
+
+public virtual void close(){
+	Form form = getParentForm();
+	if (form != null) form.close();
+}
+
+public virtual void setDialogResult(int value){
+	Form form = getParentForm();
+	if (form != null) form.setDialogResult(value);
+}
+
+public virtual void setAcceptButton(IButtonControl button){
+	Form form = getParentForm();
+	if (form != null) form.setAcceptButton(button);
+}
+
+public virtual void setCancelButton(IButtonControl button){
+	Form form = getParentForm();
+	if (form != null) form.setCancelButton(button);
+}
+
 
 }//abstract public class StandardPage
 }

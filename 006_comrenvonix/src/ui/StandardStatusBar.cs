@@ -13,6 +13,7 @@ using com.renvonix.admin.client;
 using com.renvonix.utils;
 using com.renvonix.messaging.client;
 using Math = java.lang.Math;
+using Message = com.renvonix.messaging.Message;
 
 namespace com.renvonix.ui
 {

@@ -17,7 +17,7 @@ namespace com.renvonix.ui {
 			tabControl = new FlatTabControl();
 			
 			// must localize this page
-			setLocalizationMode(RESIZE);
+			setLocalizationMode(2);
 			
 			tabControl.setDock(DockStyle.FILL);
 			tabControl.setTabIndex(0);

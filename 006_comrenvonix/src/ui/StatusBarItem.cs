@@ -21,6 +21,7 @@ namespace com.renvonix.ui
 
     private String text;
     private Control control;
+    private Icon icon;
 
     public StatusBarItem() : this( null, null, null )
     {
@@ -87,6 +88,20 @@ namespace com.renvonix.ui
     {
       // Never returns null, so painting always has a string to draw.
       return( text == null ? "" : text );
+    }
+
+    /**
+    *  Set the icon drawn by the item (null for none)
+    */
+    virtual public void setIcon( Icon icon )
+    {
+      this.icon = icon;
+      invalidate();
+    }
+
+    virtual public Icon getIcon()
+    {
+      return icon;
     }
 
     virtual public Control getControl()

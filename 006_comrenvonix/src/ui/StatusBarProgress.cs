@@ -126,6 +126,49 @@ namespace com.renvonix.ui
 			}
 		}
 
+		/// <summary>
+		/// Shows the progress indicator; the display is handed to the browser's thread.
+		/// </summary>
+		public override void onStart()
+		{
+			okToShowProgress = true;
+			browser.invokeAsync(showProgressInvoker);
+		}
+
+		/// <summary>
+		/// Hides the progress indicator, on the browser's thread.
+		/// </summary>
+		public override void onTerminate()
+		{
+			browser.invokeAsync(terminateInvoker);
+		}
+
+		/// <summary>
+		/// Shows the share of the work done (0 to 100) once the indicator is up.
+		/// </summary>
+		public override void onUpdate()
+		{
+			if (progressItemVisible)
+			{
+				progressPanel.setProgress(getPercentConsumed());
+			}
+		}
+
+		public override void onSetProgressText(System.String text)
+		{
+			progressPanel.setHint(text);
+		}
+
+		public override void onAllowCancel(bool allowCancel)
+		{
+			browser.invokeAsync(setAllowCancelInvoker, new object[] { new java.lang.Boolean(allowCancel) });
+		}
+
+		public override void onChangeDisplayAnimation(bool value)
+		{
+			browser.invokeAsync(setAnimationFlagInvoker, new object[] { new java.lang.Boolean(value) });
+		}
+
 		public virtual StandardBrowser getBrowser()
 		{
 			return browser;

@@ -136,8 +136,8 @@ namespace com.renvonix.ui {
 			CreateParams cp = base.getCreateParams();
 			// This AND leaves only the WS_EX_APPWINDOW bit, if it was set at all, and clears every
 			// other inherited extended style before the topmost and tool-window bits are added.
-			cp.exStyle &= WindowExStyles.WS_EX_APPWINDOW;
-			cp.exStyle |= WindowExStyles.WS_EX_TOPMOST | WindowExStyles.WS_EX_TOOLWINDOW;
+			cp.exStyle &= com.ms.wfc.win32.Windows.WS_EX_APPWINDOW;
+			cp.exStyle |= com.ms.wfc.win32.Windows.WS_EX_TOPMOST | com.ms.wfc.win32.Windows.WS_EX_TOOLWINDOW;
 			return cp;
 		}
 

@@ -16,7 +16,7 @@ namespace com.renvonix.ui {
 	[JavaInterfaces("1;com/renvonix/ui/INonLocalizable;")]
 	public class Toolbar : com.ms.wfc.ui.UserControl, INonLocalizable {
 		private static int BORDER_OFFSET = 1;
-		private static Pen SEPARATOR_PEN = new Pen(StyleSheet.getSingleton().getSeparatorColor(), 0, 5);
+		private static Pen SEPARATOR_PEN = new Pen(StyleSheet.getSingleton().getToolbarSeparatorColor(), 0, 5);
 		private static com.ms.wfc.ui.Pen WHITE_PEN = new com.ms.wfc.ui.Pen(com.ms.wfc.ui.Color.WHITE, 0, 6);
 		private const int SEPARATOR_SIZE = 6;
 		private StandardBrowser owner;

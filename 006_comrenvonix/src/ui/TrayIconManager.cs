@@ -74,6 +74,12 @@ public sealed partial class TrayIconManager
 {
 		messageFilterMap = new HashMap();
 	}
+
+	private readonly HashMap messageFilterMap;
+
+	private TrayIconHost host;
+
+	private MenuCommandAdapter[] commandAdapters;
 	[com.ms.vjsharp.cor.InnerAttribute, com.ms.vjsharp.cor.JavaFlags(34)]
 	public partial class TrayIconHost : StandardForm
 	{
@@ -81,6 +87,20 @@ public sealed partial class TrayIconManager
 		/// A hidden, borderless, zero-size window placed off screen that exists only to receive the
 		/// tray callback messages and the shell's TaskbarCreated broadcast.
 		/// </summary>
+		private readonly TrayIconManager _enclosing;
+
+		private com.ms.wfc.ui.Icon[] currentIcons;
+
+		private int currentIconIndex;
+
+		private String currentTipText;
+
+		private readonly int taskbarCreatedMessage;
+
+		private readonly TrayIcon trayIcon;
+
+		private readonly com.ms.wfc.app.Timer timer;
+
 		public TrayIconHost(TrayIconManager _enclosing)
 {
 			this._enclosing = _enclosing;
@@ -283,6 +303,15 @@ public sealed partial class TrayIconManager
 	private sealed partial class TrayIcon
 	{
 		[com.ms.vjsharp.cor.JavaFlags(0)]
+		private readonly com.ms.win32.NOTIFYICONDATA iconData;
+
+		/// <summary>The window message that the tray sends to the host window for this icon.</summary>
+		public readonly int messageId;
+
+		private com.ms.wfc.core.EventHandler leftButtonDownEventHandler;
+
+		private com.ms.wfc.core.EventHandler rightButtonUpEventHandler;
+
 		public TrayIcon(com.ms.wfc.ui.Control parentControl)
 {
 			iconData = new com.ms.win32.NOTIFYICONDATA();

@@ -542,6 +542,63 @@ public partial class UIThreadBroker
 			this.argument2 = argument2;
 			this.isSpecial = isSpecial;
 		}
+
+		/// <summary>
+		/// Runs the function on the UI thread (from processUIThreadMarshallingRequest). What it throws
+		/// is kept for the waiting caller, which then throws it on its own thread.
+		/// </summary>
+		public void execute()
+		{
+			try
+			{
+				function.execute(argument1, argument2);
+			}
+			catch (java.lang.Error e)
+			{
+				errorException = e;
+			}
+			catch (java.lang.RuntimeException e)
+			{
+				runtimeException = e;
+			}
+			finally
+			{
+				lock (this)
+				{
+					isInvokeDone = true;
+					System.Threading.Monitor.PulseAll(this);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Queues the invoker and tips off the UI thread. An asynchronous one returns at once; else the
+		/// caller waits until the UI thread has run it, and gets what it threw.
+		/// </summary>
+		public void invokeAndWait()
+		{
+			pushInvoker(this);
+			threadMarshaller.issueUIThreadMarshallingTipOff();
+			if (isAsync)
+			{
+				return;
+			}
+			lock (this)
+			{
+				while (!isInvokeDone)
+				{
+					System.Threading.Monitor.Wait(this, WAIT_TIME);
+				}
+			}
+			if (errorException != null)
+			{
+				throw errorException;
+			}
+			if (runtimeException != null)
+			{
+				throw runtimeException;
+			}
+		}
 	}
 
 	public class AsyncInvocation : com.fenvovio.jgl.UnaryFunction

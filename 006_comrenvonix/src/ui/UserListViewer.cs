@@ -53,6 +53,38 @@ namespace com.renvonix.ui
 		public UserListViewer(bool logToFile, int maximumItems, UserListItem prototypeItem):this(logToFile, maximumItems, Color.WINDOW, prototypeItem)
 		{
 		}
+		/// <summary>
+		/// The prototype item gives the height of one scroll unit. With logToFile every item added is
+		/// also written to a file of its own in the temporary folder (getLogFile, suspendLogging,
+		/// resumeLogging).
+		/// </summary>
+		public UserListViewer(bool logToFile, int maximumItems, Color backColor, UserListItem prototypeItem)
+		{
+			addItemInvoker = new AddItemInvoker(this, "addItem");
+			this.maximumItems = maximumItems;
+			verticalScrollBar = new FlatVScrollBar();
+			verticalScrollBar.setVisible(false);
+			verticalScrollBar.addOnValueChanged(new EventHandler(this, "onVerticalScrollChanged"));
+			add(verticalScrollBar);
+			setBackColor(backColor);
+			addOnClick(new EventHandler(this, "onClick"));
+			addOnMouseDown(new MouseEventHandler(this, "onMouseDown"));
+			addOnMouseMove(new MouseEventHandler(this, "onMouseMove"));
+			Application.addOnSettingChange(new EventHandler(this, "refreshStyleSheetSettings"));
+			verticalScrollUnit = prototypeItem.getVerticalScrollUnit(this);
+			if (logToFile)
+			{
+				try
+				{
+					logFile = File.createTempFile("log", ".txt", new File(ApplicationContext.getTempDirectoryPath()));
+				}
+				catch (System.Exception exception)
+				{
+					ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception), false, false);
+				}
+				resumeLogging();
+			}
+		}
 		//NOTE: This function is not callable at design time.  If it is being called directly at design time return to avoid an exception.
 		
 
@@ -289,7 +321,7 @@ namespace com.renvonix.ui
 			// check the key pressed to see if it is either a up or down keypress
 			switch (keyData)
 			{
-				case Key.DOWN: 
+				case Keys.DOWN: 
 				{
 					if (currentScrollBarPosition < maximumScrollBarPosition)
 					{
@@ -301,7 +333,7 @@ namespace com.renvonix.ui
 
 				}
 				
-				case Key.UP: 
+				case Keys.UP: 
 				{
 					if (currentScrollBarPosition > 0)
 					{
@@ -311,7 +343,7 @@ namespace com.renvonix.ui
 					
 				}
 				
-				case Key.HOME: 
+				case Keys.HOME: 
 				{
 					if (currentScrollBarPosition > 0)
 					{
@@ -321,7 +353,7 @@ namespace com.renvonix.ui
 					
 				}
 				
-				case Key.END: 
+				case Keys.END: 
 				{
 					if (currentScrollBarPosition < maximumScrollBarPosition)
 					{
@@ -330,7 +362,7 @@ namespace com.renvonix.ui
 					return true;
 				}
 				
-				case Key.PAGE_UP: 
+				case Keys.PAGEUP: 
 				{
 					if ((currentScrollBarPosition - largeChange) < 0)
 					{
@@ -343,7 +375,7 @@ namespace com.renvonix.ui
 					return true;
 				}
 				
-				case Key.PAGE_DOWN: 
+				case Keys.PAGEDOWN: 
 				{
 					if ((currentScrollBarPosition + largeChange) > maximumScrollBarPosition)
 					{
@@ -425,11 +457,11 @@ namespace com.renvonix.ui
 				if ((drawingPosition >= verticalScrollPosition && drawingPosition <= bottomPosition) || (bottomItemPosition >= verticalScrollPosition && bottomItemPosition <= bottomPosition))
 				{
 					int physReference = (drawingPosition - verticalScrollPosition) * verticalScrollUnit;
-					if (lastMouseDownEvent.button == (int) MouseButtons.LEFT && itemInfo.item.onLeftClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
+					if (lastMouseDownEvent.button == (int) MouseButton.LEFT && itemInfo.item.onLeftClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
 					{
 						break;
 					}
-					else if (lastMouseDownEvent.button == (int) MouseButtons.RIGHT && itemInfo.item.onRightClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
+					else if (lastMouseDownEvent.button == (int) MouseButton.RIGHT && itemInfo.item.onRightClick(this, new Rectangle(0, physReference, itemWidth, itemInfo.verticalScrollUnitsRequired * verticalScrollUnit), cursorPosition, properties))
 					{
 						break;
 					}

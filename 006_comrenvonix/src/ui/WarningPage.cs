@@ -17,7 +17,7 @@ namespace com.renvonix.ui
 		{
 			richEdit = new FlatRichEdit();
 			doNotShowCheck = new FlatCheckBox();
-			setLocalizationMode(LocalizationMode.manual);
+			setLocalizationMode(2);
 			initForm();
 			initUIScheme();
 			setLayout(0);

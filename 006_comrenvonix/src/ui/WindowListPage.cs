@@ -17,7 +17,7 @@ namespace com.renvonix.ui
 		public WindowListPage(Sequence browsers)
 		{
 			windowList = new FlatListBox();
-			setLocalizationMode(LocalizationMode.manual);
+			setLocalizationMode(2);
 			this.browsers = browsers;
 			initForm();
 			setLayout(0);

@@ -16,6 +16,12 @@ namespace com.renvonix.design
 		com.renvonix.topology.ISolidBody getSolidBody();
 		
 		/// <summary>
+		/// The modelling kernel's tolerance for the part's topology: points closer than this are
+		/// the same point.
+		/// </summary>
+		double getEntityTolerance();
+		
+		/// <summary>
 		/// The solid as it stands in the given configuration, not only the current one.
 		/// </summary>
 		com.renvonix.topology.ISolidBody getSolidBodyForConfiguration(java.lang.Integer configurationId);

@@ -107,6 +107,7 @@ namespace com.renvonix.design
         /// </summary>
         void newMatings(Sequence initialSnapshot, bool applyFirstTime, IMember fixedMember, IDesignMember transformedMember, TransformXYZ finalTransform,
             IParameterTransaction transaction, Sequence operations, Sequence names, int indexToInsert, bool regenerateAssembly);
+        void newMatingsForPreview(IMember fixedMember, IDesignMember transformedMember, TransformXYZ finalTransform, IParameterTransaction transaction, Sequence operations, Sequence names, int indexToInsert, bool regenerateAssembly);
         void newSectionView(DesignSectionView sectionView);
         IDesignInclusion newVersionInclusion(RepositoryVersionReference version, TransformXYZ transform);
         IDesignInclusion newVersionInclusion(RepositoryVersionReference version, Integer configID, TransformXYZ transform);

@@ -32,6 +32,13 @@ namespace com.renvonix.engineering
 		/// Builds a fresh default instance and writes each field under its profile key; the
 		/// literals must match the AnnotationConstants key strings exactly.
 		/// </summary>
+		public static void migrateToV7(Profile profile)
+		{
+			Profile defaults = new Profile();
+			setPrototypeDefaults(defaults);
+			OptionsStructure.migrateToV7(profile, defaults);
+		}
+
 		public static void setPrototypeDefaults(Profile properties)
 		{
 			AnnotationOptions annotationOptions = new AnnotationOptions();

@@ -33,6 +33,13 @@ namespace com.renvonix.engineering
         /// Writes every detailing default into the profile under the keys defined in
         /// DetailingConstants.
         /// </summary>
+        public static void migrateToV7(Profile profile)
+        {
+            Profile defaults = new Profile();
+            setPrototypeDefaults(defaults);
+            OptionsStructure.migrateToV7(profile, defaults);
+        }
+
         public static void setPrototypeDefaults(Profile profile)
         {
             profile.setValue(DetailingConstants.CENTER_MARKS_STYLE_KEY, DetailingConstants.DEFAULT_CENTER_MARKS_STYLE);

@@ -9,6 +9,15 @@ namespace com.renvonix.engineering
 /// </summary>
 public sealed class DimensionOptions:OptionsStructure
 {
+ /// <summary>
+ /// Dimension options have no prototype profile: a key that an old profile lacks is read as its
+ /// DimensionConstants default by initialize.
+ /// </summary>
+ public static void migrateToV7(com.renvonix.utils.Profile profile)
+ {
+  OptionsStructure.migrateToV7(profile, new com.renvonix.utils.Profile());
+ }
+
  public int                 annotationPlacement = DimensionConstants.DEFAULT_DIMENSION_ANNOTATION_PLACEMENT;
  public int                 diametricDimensionOption = DimensionConstants.DEFAULT_DIAMETRIC_DIMENSION;
  public int                 dimLinePlacement = DimensionConstants.DEFAULT_DIMENSION_LINE_PLACEMENT;

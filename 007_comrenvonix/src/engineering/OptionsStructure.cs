@@ -12,6 +12,27 @@ namespace com.renvonix.engineering
 	public abstract class OptionsStructure : System.ICloneable
 	{
 		public abstract void  initialize(com.renvonix.utils.Profile properties);
+
+		/// <summary>
+		/// For a profile written before version 7 (by its "stepFileVersion"), every key of the
+		/// defaults that the profile lacks is given its default value.
+		/// </summary>
+		public static void migrateToV7(com.renvonix.utils.Profile profile, com.renvonix.utils.Profile defaults)
+		{
+			System.String stepFileVersion = (profile == null) ? null : (System.String) profile.getValue("stepFileVersion");
+			if (stepFileVersion == null || new com.renvonix.utils.ProductVersion(stepFileVersion).getMajorVersion() >= 7)
+			{
+				return;
+			}
+			for (java.util.Enumeration keys = defaults.getKeys(); keys.hasMoreElements(); )
+			{
+				System.String key = (System.String) keys.nextElement();
+				if (profile.getValue(key) == null)
+				{
+					profile.setValue(key, defaults.getValue(key));
+				}
+			}
+		}
 		/// <summary>
 		/// Values closer than 0.000001 count as equal, so stored doubles can be compared without
 		/// exact match.

@@ -18,7 +18,7 @@ namespace com.renvonix.repository
 	{
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(32778)]
-		private static  java.lang.Class cf;
+		private static  java.lang.Class cf = java.lang.Class.FromType(typeof(RepositoryProviderManager));
 		private static  RepositoryProviderManager singleton;
 		readonly private  SList providers;
 		readonly private  com.fenvovio.jgl.HashMap fileSystemRepositories;

@@ -466,6 +466,26 @@ namespace com.renvonix.repository {
         public virtual void setItemType(int itemType) {
             this.itemType = itemType;
         }
+        /// <summary>
+        /// Places this item in the folder that its relative folder path names from the parent's
+        /// folder, and returns true when its item reference changed. Without a relative path
+        /// nothing changes.
+        /// </summary>
+        public virtual bool setFolderPathRelativeToParent(RepositoryReference parent) {
+            if(folderPathRelativeToParent == null || parent == null) {
+                return false;
+            }
+            ReferenceParser parser = new ReferenceParser(parent.getItemReference());
+            string itemName = new ReferenceParser(itemReference).getItemName();
+            parser.setFolderPath(parser.getFolderPath() + folderPathRelativeToParent);
+            parser.setItemName(itemName);
+            string relocated = parser.getItemReference();
+            if(relocated.Equals(itemReference)) {
+                return false;
+            }
+            itemReference = relocated;
+            return true;
+        }
         public virtual void setFolderPathRelativeToParent(string folderPathRelativeToParent) {
             this.folderPathRelativeToParent = folderPathRelativeToParent;
         }

@@ -355,6 +355,15 @@ namespace com.renvonix.repository {
 			this.originalReference = originalReference;
 		}
 		
+		/// <summary>
+		/// Brings a file reference read back from an archive up to date: its repository is
+		/// resolved again, which rewrites an old or unnormalized reference into the current form.
+		/// </summary>
+		public virtual void  UpdateFileRepository() {
+			if (isFileReference() && !isTemporaryReference()) {
+				getRepositoryIdentifier();
+			}
+		}
 		public virtual RepositoryVersionReference getOriginalReference() {
 			RepositoryVersionReference tmpReference = this.originalReference;
 			return tmpReference;

@@ -32,5 +32,11 @@ namespace com.renvonix.utils
 
 		[PreserveSig]
 		int Commit(uint grfCommitFlags);
+
+		[PreserveSig]
+		int Revert();
+
+		[PreserveSig]
+		int EnumElements(uint reserved1, IntPtr reserved2, uint reserved3, out IEnumSTATSTG ppenum);
 	}
 }

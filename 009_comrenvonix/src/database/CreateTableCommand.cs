@@ -121,6 +121,7 @@ public class CreateTableCommand : SQLCommand {
                         state = STATE_COLUMN_TYPE;
                         break;
                     case Keyword.FLOAT:
+                    case Keyword.DOUBLE:
                         currentColumnType = ColumnDefinition.TYPE_DOUBLE;
                         state = STATE_COLUMN_TYPE;
                         break;
@@ -164,7 +165,10 @@ public class CreateTableCommand : SQLCommand {
             case STATE_COLUMN_LENGTH_RIGHT:
                 // PRIMARY KEY without NOT NULL is also accepted, and in that case the NOT_NULL
                 // attribute is not set.
-                if(keyword.enumValue == Keyword.PRIMARY) {
+                if(keyword.enumValue == Keyword.PRECISION && state == STATE_COLUMN_TYPE && currentColumnType == ColumnDefinition.TYPE_DOUBLE) {
+                    // the second word of DOUBLE PRECISION: the type is already set
+                    }
+                else if(keyword.enumValue == Keyword.PRIMARY) {
                     state = STATE_PRIMARY;
                     }
                 else

@@ -37,6 +37,12 @@ public sealed class Keyword : Symbol {
 	/// existing numbers must not change.
 	/// </summary>
 	public const int DISTINCT     = 30;
+	/// <summary>
+	/// DOUBLE PRECISION, the SQL name of the double column type (the repository index's
+	/// FloatPropertyTable uses it); the same column type as FLOAT.
+	/// </summary>
+	public const int DOUBLE       = 31;
+	public const int PRECISION    = 32;
 
 	/// <summary>
 	/// The symbol text is mixed case across these entries. Whether lookup matches without regard to
@@ -84,12 +90,14 @@ public sealed class Keyword : Symbol {
 	private static readonly Keyword foreignKeyword
 	 = new Keyword("FOREIGN", FOREIGN, false);
 	private static readonly Keyword distinctKeyword = new Keyword("distinct",  DISTINCT,  false);
+	private static readonly Keyword doubleKeyword = new Keyword("DOUBLE", DOUBLE, false);
+	private static readonly Keyword precisionKeyword = new Keyword("PRECISION", PRECISION, false);
 
 	/// <summary>
 	/// Declared after all keyword fields. Static initializers run in text order, so the keywords
 	/// already exist when this map is built.
 	/// </summary>
-	private static readonly SymbolMap symbolMap = new SymbolMap(new Symbol[] { insertKeyword, intoKeyword, valuesKeyword, deleteKeyword, fromKeyword, whereKeyword, updateKeyword, setKeyword, selectKeyword, beginKeyword, transactionKeyword, commitKeyword, rollbackKeyword, maxKeyword, inKeyword, createKeyword, tableKeyword, varcharKeyword, intKeyword, nullKeyword, textKeyword, floatKeyword, uniqueIdentifierKeyword, primaryKeyword, keyKeyword, uniqueKeyword, referencesKeyword, foreignKeyword, distinctKeyword });
+	private static readonly SymbolMap symbolMap = new SymbolMap(new Symbol[] { insertKeyword, intoKeyword, valuesKeyword, deleteKeyword, fromKeyword, whereKeyword, updateKeyword, setKeyword, selectKeyword, beginKeyword, transactionKeyword, commitKeyword, rollbackKeyword, maxKeyword, inKeyword, createKeyword, tableKeyword, varcharKeyword, intKeyword, nullKeyword, textKeyword, floatKeyword, uniqueIdentifierKeyword, primaryKeyword, keyKeyword, uniqueKeyword, referencesKeyword, foreignKeyword, distinctKeyword, doubleKeyword, precisionKeyword });
 
 	public readonly bool isFunction;
 

@@ -150,6 +150,41 @@ namespace com.renvonix.geometry {
 			return executeDefault(figure);
 		}
 		
+		/// <summary>
+		/// Routes a figure to the overload of its runtime kind (subclasses before their bases); a
+		/// kind with no overload goes to executeDefault.
+		/// </summary>
+		public object execute(Figure figure) {
+			switch (figure) {
+				case CircleXYZ f: return execute(f);
+				case CircularArcXYZ f: return execute(f);
+				case EllipseXYZ f: return execute(f);
+				case EllipticalArcXYZ f: return execute(f);
+				case CompositeFigureXYZ f: return execute(f);
+				case LineXYZ f: return execute(f);
+				case NodeXYZ f: return execute(f);
+				case PolyLineXYZ f: return execute(f);
+				case BSplineCurveXYZ f: return execute(f);
+				case SplineXYZ f: return execute(f);
+				case CircleUV f: return execute(f);
+				case CircularArcUV f: return execute(f);
+				case CircularArrayFigureUV f: return execute(f);
+				case CircularFigureUV f: return execute(f);
+				case CompositeFigureUV f: return execute(f);
+				case EllipseUV f: return execute(f);
+				case EllipticalArcUV f: return execute(f);
+				case EqualPolygonUV f: return execute(f);
+				case LineUV f: return execute(f);
+				case MirrorFigureUV f: return execute(f);
+				case NodeUV f: return execute(f);
+				case PolyLineUV f: return execute(f);
+				case RectangleUV f: return execute(f);
+				case SplineUV f: return execute(f);
+				case BSplineCurveUV f: return execute(f);
+				default: return executeDefault(figure);
+			}
+		}
+		
 		[JavaFlags(4)]
 		public virtual object executeDefault(Figure figure) {
 			// Always null, so a caller cannot tell an unhandled kind from a handler that itself

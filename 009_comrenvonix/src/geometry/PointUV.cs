@@ -64,6 +64,19 @@ namespace com.renvonix.geometry
             return (du * (v - start.v) - dv * (u - start.u)) / length;
         }
 
+        /// <summary>
+        /// The signed distance to the axis: positive to the left of its direction.
+        /// </summary>
+        public double distance(AxisUV axis)
+        {
+            return distance(axis.asLine());
+        }
+
+        public PointUV copy()
+        {
+            return new PointUV(u, v);
+        }
+
         public double dotProduct(PointUV that)
         {
             return u * that.u + v * that.v;

@@ -56,6 +56,27 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
+        /// The signed distance to the plane, positive on the side its normal points to.
+        /// </summary>
+        public double distance(PlaneXYZ plane)
+        {
+            return plane.normal.dotProduct(new VectorXYZ(plane.origin, this));
+        }
+
+        public PointXYZ copy()
+        {
+            return new PointXYZ(x, y, z);
+        }
+
+        /// <summary>
+        /// A point is valid when all its coordinates are finite numbers.
+        /// </summary>
+        public bool isValid()
+        {
+            return !double.IsNaN(x + y + z) && !double.IsInfinity(x + y + z);
+        }
+
+        /// <summary>
         /// The distance from the origin.
         /// </summary>
         public double getLength()

@@ -526,6 +526,24 @@ namespace com.renvonix.geometry
             return new ExtentXYZ(transform(extents.getCorners()));
         }
 
+        /// <summary>
+        /// Figures are mapped on a copy; the given figure is left as it is.
+        /// </summary>
+        public T transform<T>(T figure) where T : FigureXYZ
+        {
+            return (T) figure.copyTransform(this);
+        }
+
+        public CylinderXYZ transform(CylinderXYZ cylinder)
+        {
+            return new CylinderXYZ(transform(cylinder.axis), cylinder.radius);
+        }
+
+        public SphereXYZ transform(SphereXYZ sphere)
+        {
+            return new SphereXYZ(transform(sphere.center), sphere.radius);
+        }
+
         public override string ToString()
         {
             return "TransformXYZ\n [ " + m00 + ", " + m01 + ", " + m02 + ", 0 ]\n [ " + m10 + ", " + m11 + ", " + m12 + ", 0 ]\n [ " + m20 + ", " + m21 + ", " + m22 + ", 0 ]\n [ " + m30 + ", " + m31 + ", " + m32 + ", 1 ]";

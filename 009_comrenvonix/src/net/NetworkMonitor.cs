@@ -15,7 +15,7 @@ namespace com.renvonix.net {
         
         [EditorBrowsable(EditorBrowsableState.Never)]
         [JavaFlags(32778)]
-        private static global::java.lang.Class networkMonitorClass;
+        private static global::java.lang.Class networkMonitorClass = global::java.lang.Class.FromType(typeof(NetworkMonitor));
 
         private static NetworkMonitor singleton;
 

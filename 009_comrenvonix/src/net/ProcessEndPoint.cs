@@ -11,6 +11,7 @@ namespace com.renvonix.net
 	/// <summary>
 	/// An end point is an IpAddress plus a port, printed and parsed as "//host:port".
 	/// </summary>
+	[Serializable]
 	[JavaInterfaces("1;com/renvonix/net/IProcessUrl;")]
 	public class ProcessEndPoint : IpAddress, IProcessUrl
 	{

@@ -39,7 +39,7 @@ namespace com.renvonix.objectWeb
 			{
 				throw new java.lang.NullPointerException();
 			}
-			System.Delegate delegate2 = System.Delegate.CreateDelegate(base.GetType().Assembly.GetType("com.renvonix.objectWeb.WebClassEventHandler+_$WebClassEventHandler$_Helper"), @object, method);
+			System.Delegate delegate2 = System.Delegate.CreateDelegate(typeof(Callback), @object, method);
 			return delegate2;
 		}
 

@@ -34,7 +34,7 @@ namespace com.renvonix.objectWeb
 			{
 				throw new java.lang.NullPointerException();
 			}
-			System.Delegate delegate2 = System.Delegate.CreateDelegate(base.GetType().Assembly.GetType("com.renvonix.objectWeb.WebLogEventHandler+_$WebLogEventHandler$_Helper"), @object, method);
+			System.Delegate delegate2 = System.Delegate.CreateDelegate(typeof(Callback), @object, method);
 			return delegate2;
 		}
 

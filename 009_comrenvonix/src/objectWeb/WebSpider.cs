@@ -19,6 +19,13 @@ public const int EXPLORE = 1;
 		[com.ms.vjsharp.cor.JavaFlags(28)]
 public const int STOP = 2;
 
+		/// <summary>
+		/// The linkDirection that onPeer gets: OUT when the current object is the link's A side,
+		/// OUT_UP when it is the B side, so that the walk goes back up the link.
+		/// </summary>
+		public const int LINK_DIRECTION_OUT = 0;
+		public const int LINK_DIRECTION_OUT_UP = 1;
+
     private readonly com.fenvovio.jgl.Stack currentObjectStack;
     private readonly com.fenvovio.jgl.Stack peerObjectStack;
     

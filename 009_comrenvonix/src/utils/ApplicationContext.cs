@@ -585,6 +585,13 @@ namespace com.renvonix.utils
 			}
 		}
 
+		/// <summary>The folder where the server keeps its users' data (users, domains, mail): the
+		/// product's common application-data folder.</summary>
+		public static System.String getUserDirectoryPath()
+		{
+			return getCommonAppDataDirectoryPath();
+		}
+
 		public static System.String getCommonAppDataDirectoryPath()
 		{
 			if (commonAppDataDirectoryPath == null)

@@ -370,6 +370,30 @@ namespace com.renvonix.utils
 		}
 
 		/**
+		* Start the application monitoring: each monitorable starts from the current sequence,
+		* and the clock's ticks then drive update.
+		 */
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public void start()
+		{
+			lock (monitorableMap)
+			{
+				if (state == STATE_RUNNING)
+				{
+					return;
+				}
+				state = STATE_RUNNING;
+				Enumeration monitorables = monitorableMap.elements();
+				while (monitorables.hasMoreElements())
+				{
+					((IMonitorable)monitorables.nextElement()).initialize(sequence);
+				}
+			}
+			ApplicationContext.getSingleton().getClock5().addObserver(this);
+			return;
+		}
+
+		/**
 		* Terminate the application monitoring.
 		 */
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -50,6 +50,18 @@ namespace com.renvonix.utils
             }
 		}
 		
+		/// <summary>Cancels every open transaction, innermost first.</summary>
+		public virtual void  cancelAllTransactions()
+		{
+			lock (this)
+			{
+				while (countTransactions() > 0)
+				{
+					cancelTransaction();
+				}
+			}
+		}
+		
 		public virtual void  cancelTransaction(ChangeTransaction target)
 		{
             lock (this)

@@ -782,6 +782,54 @@ namespace com.renvonix.utils
 		}
 
 		/// <summary>
+		/// Packs the components as 0xAARRGGBB.
+		/// </summary>
+		public static int getARGBColorInt(int alpha, int red, int green, int blue)
+		{
+			return (alpha << 24) | (red << 16) | (green << 8) | blue;
+		}
+
+		/// <summary>
+		/// Swaps the red and blue bytes of a color int (0xAARRGGBB to 0xAABBGGRR and back).
+		/// </summary>
+		public static int convertRGBColorIntToBGRColorInt(int colorInt)
+		{
+			return (int)(colorInt & 0xff00ff00) | ((colorInt >> 16) & 0xff) | ((colorInt & 0xff) << 16);
+		}
+
+		/// <summary>
+		/// The inverse of convertRGBColorIntToBGRColorInt (the same swap of red and blue).
+		/// </summary>
+		public static int convertBGRColorIntToRGBColorInt(int colorInt)
+		{
+			return convertRGBColorIntToBGRColorInt(colorInt);
+		}
+
+		/// <summary>
+		/// The 0xAABBGGRR color (red in the low byte, as the renderer keeps it) as a WFC color.
+		/// </summary>
+		public static com.ms.wfc.ui.Color convertABGRColorIntToWFCColor(int abgr)
+		{
+			return new com.ms.wfc.ui.Color(abgr & 0xff, (abgr >> 8) & 0xff, (abgr >> 16) & 0xff);
+		}
+
+		/// <summary>
+		/// The WFC color as 0xAABBGGRR, with the alpha byte from an opacity in percent (100 opaque).
+		/// </summary>
+		public static int convertWFCColorToABGRInt(com.ms.wfc.ui.Color color, int percentOpacity)
+		{
+			return ((percentOpacity * 255 / 100) << 24) | (color.getBlue() << 16) | (color.getGreen() << 8) | color.getRed();
+		}
+
+		/// <summary>
+		/// The alpha byte of a color int as an opacity in percent (255 gives 100).
+		/// </summary>
+		public static int getPercentOpacity(int colorInt)
+		{
+			return (((colorInt >> 24) & 0xff) * 100 + 127) / 255;
+		}
+
+		/// <summary>
 		/// The color's red, green and blue with the alpha byte of opacitySource.
 		/// </summary>
 		public static int setColorIntOpacity(int colorInt, int opacitySource)

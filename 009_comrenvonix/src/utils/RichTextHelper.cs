@@ -209,7 +209,7 @@ namespace com.renvonix.utils
 		/// The size of the first \fsN word of the rich text, in points (N is in half-points); RTF's
 		/// default of 12 points when there is none.
 		/// </summary>
-		private static double firstRTFFontSizeInPoints(string rtfText)
+		public static double firstRTFFontSizeInPoints(string rtfText)
 		{
 			java.util.StringTokenizer st = new java.util.StringTokenizer(rtfText, "\\ {}", false);
 			while (st.hasMoreTokens())
@@ -230,7 +230,7 @@ namespace com.renvonix.utils
 		/// <summary>
 		/// Sets the font on all the text of the control.
 		/// </summary>
-		private static void setFontOnRichEdit(RichEdit richEdit, Font font)
+		public static void setFontOnRichEdit(RichEdit richEdit, Font font)
 		{
 			richEdit.selectAll();
 			richEdit.setSelFont(font);

@@ -114,6 +114,49 @@ namespace com.renvonix.utils
 				// wakes.
 				notifier.signalEvent();
 			}
+			/// <summary>
+			/// Runs each job that execute hands over, under the thread properties given with it,
+			/// then offers this thread back to the pool; ends when terminated or when the pool
+			/// keeps it no longer. A failing job is reported and does not end the thread.
+			/// </summary>
+			public override void run()
+			{
+				while (wantToLive)
+				{
+					// The marker is taken before the job is read, so a signal from execute in
+					// between is not lost.
+					int eventMarker = notifier.getEventMarker();
+					java.lang.Runnable job = runnable;
+					if (job == null)
+					{
+						notifier.waitForEvent(eventMarker);
+						continue;
+					}
+					ranAt = java.lang.System.currentTimeMillis();
+					if (properties != null)
+					{
+						ThreadPool.setThreadProperties(properties);
+					}
+					try
+					{
+						job.run();
+					}
+					catch (System.Exception e)
+					{
+						ApplicationContext.report(ThrowableWrapper.wrapThrowable(e), false, false);
+					}
+					finally
+					{
+						ThreadPool.removeAllThreadProperties();
+						runnable = null;
+						properties = null;
+					}
+					if (parentThreadPool.makeThreadAvailable(this))
+					{
+						break;
+					}
+				}
+			}
 			[JavaFlags(0x0)]
 			public virtual bool isUsedUp()
 			{

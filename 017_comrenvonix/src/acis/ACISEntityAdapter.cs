@@ -11,12 +11,12 @@ namespace com.renvonix.acis
 	[com.ms.vjsharp.cor.JavaInterfaces("2;com/renvonix/topology/ITopologyObject;com/renvonix/acis/IACISEntityAdapter;")]
 	public abstract partial class ACISEntityAdapter : com.renvonix.topology.ITopologyObject, com.renvonix.acis.IACISEntityAdapter
 	{
-		private static int FORMATED_AUTOGRAPAH_WIDTH;
-		private static string PADDING_STRING;
-		private static string BEGIN_AUTOGRAPH_SET_TOKEN;
-		private static string END_AUTOGRAPH_SET_TOKEN;
-		private static string BEGIN_AUTOGRAPH_TOKEN;
-		private static string END_AUTOGRAPH_TOKEN;
+		private static int FORMATED_AUTOGRAPAH_WIDTH = 80;
+		private static string PADDING_STRING = new string(' ', 80);
+		private static string BEGIN_AUTOGRAPH_SET_TOKEN = "[";
+		private static string END_AUTOGRAPH_SET_TOKEN = "]";
+		private static string BEGIN_AUTOGRAPH_TOKEN = "(";
+		private static string END_AUTOGRAPH_TOKEN = ")";
 		private const  int FACE_TOPOLOGY_TYPE = 512;
 		private const  int EDGE_TOPOLOGY_TYPE = 513;
 		private const  int VERTEX_TOPOLOGY_TYPE = 514;
@@ -2148,6 +2148,42 @@ namespace com.renvonix.acis
 		
 		
 		
+		/// <summary>
+		/// Lays a full autograph out one field a line: it is a row of autograph sets "[...]",
+		/// each a row of autographs "(type,ordinal[,state,sub-state][,op-code]...)" whose opdata
+		/// holds nested sets or ",value" items.
+		/// </summary>
+		public static System.String formatFullAutographString(System.String fullAutographString, System.String prefix)
+		{
+			java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(fullAutographString, BEGIN_AUTOGRAPH_SET_TOKEN + END_AUTOGRAPH_SET_TOKEN + BEGIN_AUTOGRAPH_TOKEN + END_AUTOGRAPH_TOKEN + ",", true);
+			int[] nestIndex = new int[1];
+			System.String returnValue = prefix;
+			int autographSetIndex = 0;
+			while (stringTokenizer.hasMoreTokens() && com.ms.vjsharp.lang.StringImpl.equals(stringTokenizer.nextToken(), (object) BEGIN_AUTOGRAPH_SET_TOKEN))
+			{
+				autographSetIndex += 1;
+				nestIndex[0] = nestIndex[0] + 1;
+				returnValue = returnValue + formatAutographSetString(stringTokenizer, autographSetIndex, "", nestIndex);
+			}
+			return returnValue;
+		}
+
+		private static System.String formatOrdinalIndex(int ordinalIndex)
+		{
+			// A negative ordinal marks an entity that has no place in its owner's list.
+			return ordinalIndex < 0 ? "NONE" : java.lang.Integer.toString(ordinalIndex);
+		}
+
+		private static System.String formatSubStateID(int subStateID)
+		{
+			return subStateID < 0 ? "NONE" : java.lang.Integer.toString(subStateID);
+		}
+
+		private static System.String formatOpdataValue(System.String value)
+		{
+			return "Value        : " + value;
+		}
+
 		private static System.String formatAutographSetString(java.util.StringTokenizer stringTokenizer, int autographSetIndex, System.String prefixString, int[] nestIndex)
 		{
 			int nestingIndex = nestIndex[0];

@@ -487,18 +487,27 @@ namespace com.renvonix.acis
             return threadDataRead;
         }
 
+        public override void setThreadDataRead(bool __threadDataRead)
+        {
+            threadDataRead = __threadDataRead;
+        }
+
         public override com.fenvovio.jgl.HashMap getExternalThreadsCapFacesData(bool __initializeMap)
         {
-            if (__initializeMap || externalThreadsCapFacesData == null)
+            // Null until the thread data has been read (callers test for that); true starts a
+            // new, empty map.
+            if (__initializeMap)
             {
-                externalThreadsCapFacesData = new com.fenvovio.jgl.HashMap();
+                externalThreadsCapFacesData = new com.fenvovio.jgl.HashMap(true);
             }
             return externalThreadsCapFacesData;
         }
 
         public override com.fenvovio.jgl.HashMap getExternalThreadsCapMajorFacesData(bool __initializeMap)
         {
-            if (__initializeMap || externalThreadsCapMajorFacesData == null)
+            // Null until the thread data has been read (callers test for that); true starts a
+            // new, empty map.
+            if (__initializeMap)
             {
                 externalThreadsCapMajorFacesData = new com.fenvovio.jgl.HashMap();
             }
@@ -507,16 +516,20 @@ namespace com.renvonix.acis
 
         public override com.fenvovio.jgl.HashMap getExternalThreadsFacesData(bool __initializeMap)
         {
-            if (__initializeMap || externalThreadsFacesData == null)
+            // Null until the thread data has been read (callers test for that); true starts a
+            // new, empty map.
+            if (__initializeMap)
             {
-                externalThreadsFacesData = new com.fenvovio.jgl.HashMap();
+                externalThreadsFacesData = new com.fenvovio.jgl.HashMap(true);
             }
             return externalThreadsFacesData;
         }
 
         public override com.fenvovio.jgl.HashMap getExternalThreadsMajorFacesData(bool __initializeMap)
         {
-            if (__initializeMap || externalThreadsMajorFacesData == null)
+            // Null until the thread data has been read (callers test for that); true starts a
+            // new, empty map.
+            if (__initializeMap)
             {
                 externalThreadsMajorFacesData = new com.fenvovio.jgl.HashMap();
             }
@@ -525,7 +538,9 @@ namespace com.renvonix.acis
 
         public override com.fenvovio.jgl.HashMap getExternalThreadsMajorEdgesData(bool __initializeMap)
         {
-            if (__initializeMap || externalThreadsMajorEdgesData == null)
+            // Null until the thread data has been read (callers test for that); true starts a
+            // new, empty map.
+            if (__initializeMap)
             {
                 externalThreadsMajorEdgesData = new com.fenvovio.jgl.HashMap();
             }
@@ -534,7 +549,9 @@ namespace com.renvonix.acis
 
         public override com.fenvovio.jgl.HashMap getExternalThreadsCalloutData(bool __initializeMap)
         {
-            if (__initializeMap || externalThreadsCalloutData == null)
+            // Null until the thread data has been read (callers test for that); true starts a
+            // new, empty map.
+            if (__initializeMap)
             {
                 externalThreadsCalloutData = new com.fenvovio.jgl.HashMap();
             }

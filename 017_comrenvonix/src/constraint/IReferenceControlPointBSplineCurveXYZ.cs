@@ -1,7 +1,7 @@
 namespace com.renvonix.constraint
 {
     /// <summary>Interface of ApplicationControlPointBSplineCurveXYZ; it names what callers use through it.</summary>
-    public interface IReferenceControlPointBSplineCurveXYZ
+    public interface IReferenceControlPointBSplineCurveXYZ : IReferenceBSplineCurveXYZ
     {
     }
 }

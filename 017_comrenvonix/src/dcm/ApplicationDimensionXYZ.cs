@@ -66,7 +66,7 @@ namespace com.renvonix.dcm
 		/// </summary>
 		public ApplicationDimensionXYZ(ApplicationGeometryXYZ geometry, int alignment, int orientation, double value)
 		{
-			type = ANGLE;
+			type = IDCM3Constants.DCM3_ANGLE;
 			this.alignment = alignment;
 			this.orientation = orientation;
 			this.value = value;
@@ -524,48 +524,48 @@ namespace com.renvonix.dcm
 		{
 			switch (type)
 			{
-				case DISTANCE :
-					return "DCM3_DISTANCE";
-				case ANGLE :
-					return "DCM3_ANGLE";
-				case CONCENTRIC :
-					return "DCM3_CONCENTRIC";
-				case RADIUS :
-					return "DCM3_RADIUS";
-				case PARALLEL :
-					return "DCM3_PARALLEL";
-				case PERPENDICULAR :
-					return "DCM3_PERPENDICULAR";
-				case COINCIDENT :
-					return "DCM3_COINCIDENT";
-				case TANGENT :
-					return "DCM3_TANGENT";
-				case MAJOR_RADIUS :
-					return "DCM3_MAJOR_RADIUS";
-				case MINOR_RADIUS :
-					return "DCM3_MINOR_RADIUS";
-				case EQUAL_RADIUS :
-					return "DCM3_EQUAL_RADIUS";
-				case DEPENDENCE :
-					return "DCM3_DEPENDENCE";
-				case EQUAL_PARAMETER :
-					return "DCM3_EQUAL_PARAMETER";
-				case EQUAL_DIRECTION :
-					return "DCM3_EQUAL_DIRECTION";
-				case EQUAL_CURVATURE :
-					return "DCM3_EQUAL_CURVATURE";
-				case EQUAL_FIRST_DERIVATIVE :
-					return "DCM3_EQUAL_FIRST_DERIVATIVE";
-				case EQUAL_SECOND_DERIVATIVE :
-					return "DCM3_EQUAL_SECOND_DERIVATIVE";
-				case SYMMETRIC :
-					return "DCM3_SYMMETRIC";
-				case HALF_ANGLE :
-					return "DCM3_HALF_ANGLE";
-				case COINCIDENT_AROUND_SPINE :
-					return "DCM3_COINCIDENT_AROUND_SPINE";
-				case COINCIDENT_WITH_SPINE :
-					return "DCM3_COINCIDENT_WITH_SPINE";
+				case IDCM3Constants.DCM3_DISTANCE :
+					return "IDCM3Constants.DCM3_DISTANCE";
+				case IDCM3Constants.DCM3_ANGLE :
+					return "IDCM3Constants.DCM3_ANGLE";
+				case IDCM3Constants.DCM3_CONCENTRIC :
+					return "IDCM3Constants.DCM3_CONCENTRIC";
+				case IDCM3Constants.DCM3_RADIUS :
+					return "IDCM3Constants.DCM3_RADIUS";
+				case IDCM3Constants.DCM3_PARALLEL :
+					return "IDCM3Constants.DCM3_PARALLEL";
+				case IDCM3Constants.DCM3_PERPENDICULAR :
+					return "IDCM3Constants.DCM3_PERPENDICULAR";
+				case IDCM3Constants.DCM3_COINCIDENT :
+					return "IDCM3Constants.DCM3_COINCIDENT";
+				case IDCM3Constants.DCM3_TANGENT :
+					return "IDCM3Constants.DCM3_TANGENT";
+				case IDCM3Constants.DCM3_MAJOR_RADIUS :
+					return "IDCM3Constants.DCM3_MAJOR_RADIUS";
+				case IDCM3Constants.DCM3_MINOR_RADIUS :
+					return "IDCM3Constants.DCM3_MINOR_RADIUS";
+				case IDCM3Constants.DCM3_EQUAL_RADIUS :
+					return "IDCM3Constants.DCM3_EQUAL_RADIUS";
+				case IDCM3Constants.DCM3_DEPENDENCE :
+					return "IDCM3Constants.DCM3_DEPENDENCE";
+				case IDCM3Constants.DCM3_EQUAL_PARAMETER :
+					return "IDCM3Constants.DCM3_EQUAL_PARAMETER";
+				case IDCM3Constants.DCM3_EQUAL_DIRECTION :
+					return "IDCM3Constants.DCM3_EQUAL_DIRECTION";
+				case IDCM3Constants.DCM3_EQUAL_CURVATURE :
+					return "IDCM3Constants.DCM3_EQUAL_CURVATURE";
+				case IDCM3Constants.DCM3_EQUAL_FIRST_DERIVATIVE :
+					return "IDCM3Constants.DCM3_EQUAL_FIRST_DERIVATIVE";
+				case IDCM3Constants.DCM3_EQUAL_SECOND_DERIVATIVE :
+					return "IDCM3Constants.DCM3_EQUAL_SECOND_DERIVATIVE";
+				case IDCM3Constants.DCM3_SYMMETRIC :
+					return "IDCM3Constants.DCM3_SYMMETRIC";
+				case IDCM3Constants.DCM3_HALF_ANGLE :
+					return "IDCM3Constants.DCM3_HALF_ANGLE";
+				case IDCM3Constants.DCM3_COINCIDENT_AROUND_SPINE :
+					return "IDCM3Constants.DCM3_COINCIDENT_AROUND_SPINE";
+				case IDCM3Constants.DCM3_COINCIDENT_WITH_SPINE :
+					return "IDCM3Constants.DCM3_COINCIDENT_WITH_SPINE";
 			}
 			return "UNKNOWN_TYPE";
 		} // get_d_type_string

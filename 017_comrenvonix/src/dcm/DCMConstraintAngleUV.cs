@@ -40,7 +40,7 @@ namespace com.renvonix.dcm
     	    angle = displayToConstraint(angle, angleStatus);
 
 			// create the respective constraint pair
-			pair = new DCMConstraintPairUV(context, ApplicationDimensionUV.ANGLE_DIMENSION, angle.getRadians());
+			pair = new DCMConstraintPairUV(context, IDCM2Constants.DCM_ANGLE, angle.getRadians());
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace com.renvonix.dcm
 		
 		public override int getType()
 		{
-			return ConstraintAngleUV.ANGLE_TYPE;
+			return IDCM2Constants.DCM_ANGLE;
 		}
 		/// <summary>
 		/// Return the dimension's status.

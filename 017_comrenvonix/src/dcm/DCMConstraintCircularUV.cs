@@ -33,7 +33,7 @@ namespace com.renvonix.dcm
 		public DCMConstraintCircularUV(DimensionSystemAdapterUV context, double radius)
 		{
 			dimension = new ApplicationDimensionUV(context,
-				ApplicationDimensionUV.RADIAL_DIMENSION, radius);
+				IDCM2Constants.DCM_RADIUS, radius);
 			this.context = context;
 		}
 
@@ -64,11 +64,11 @@ namespace com.renvonix.dcm
 		
 		/// <summary> Get constraint type
 		/// </summary>
-		/// <returns>ConstraintUV.RADIUS_TYPE
+		/// <returns>IDCM2Constants.DCM_RADIUS
 		/// </returns>
 		public override int getType()
 		{
-			return ConstraintUV.RADIUS_TYPE;
+			return IDCM2Constants.DCM_RADIUS;
 		}
 		
 		/// <summary> 
@@ -79,7 +79,7 @@ namespace com.renvonix.dcm
 		public override bool isApplied()
 		{
 			// The constraint counts as applied as soon as the dimension references real geometry.
-			return dimension.getReference() != ApplicationGeometryUV.UNDEFINED;
+			return dimension.getReference() != IDCM2Constants.DCM_NULL;
 		}
 
 		/// <summary>

@@ -39,7 +39,7 @@ namespace com.renvonix.dcm
 			this.context = context;
 			// The dimension is created without a context; solver calls reach it through the
 			// context's system using COM callback wrappers.
-			dimension = new ApplicationDimensionXYZ(ApplicationDimensionXYZ.RADIAL_DIMENSION, ApplicationDimensionXYZ.UNKNOWN, 0, radius);
+			dimension = new ApplicationDimensionXYZ(IDCM3Constants.DCM3_RADIUS, IDCM3Constants.DCM3_ALIGNMENT_NOT_SPECIFIED, 0, radius);
 		}
 		
 		/// <summary> Get the status of this radial dimension (aka, can it be moved, rotated, both
@@ -60,7 +60,7 @@ namespace com.renvonix.dcm
 		/// </returns>
 		public override int getType()
 		{
-			return ConstraintXYZ.RADIUS_TYPE;
+			return com.renvonix.constraint.IConstraintTypesXYZ.RADIUS_CONSTRAINT;
 		}
 		
 		/// <summary> The diameter value represented by this radial constraint
@@ -223,7 +223,7 @@ namespace com.renvonix.dcm
 		public override bool isApplied()
 		{
 			// Applied means the dimension references defined geometry.
-			return ((dimension.getReference() == ApplicationGeometryXYZ.UNDEFINED)?false:true);
+			return ((dimension.getReference() == IDCM3Constants.DCM_NULL)?false:true);
 		}
 		
 		/// <summary> Given a IReferenceFigureXYZ as an argument, check to see if this constraint's

@@ -28,7 +28,7 @@ namespace com.renvonix.dcm
 		public DCMConstraintCollinearUV(DimensionSystemAdapterUV context)
 		{
 			// Collinearity has no measured value, so 0 fills the value slot.
-			pair = new DCMConstraintPairUV(context, ApplicationDimensionUV.COLLINEAR_DIMENSION, 0);
+			pair = new DCMConstraintPairUV(context, IDCM2Constants.DCM_COLLINEAR, 0);
 		}
 
 		/// <summary> Collinear general constraint
@@ -57,7 +57,7 @@ namespace com.renvonix.dcm
 		/// </returns>
 		public override int getType()
 		{
-			return ConstraintCollinearUV.COLLINEAR_TYPE;
+			return IDCM2Constants.DCM_COLLINEAR;
 		}
 
 		/// <summary> Is constraint applied

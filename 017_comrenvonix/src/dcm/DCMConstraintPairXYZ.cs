@@ -15,6 +15,12 @@ namespace com.renvonix.dcm
     public class DCMConstraintPairXYZ : ConstraintPairXYZ, IConstraintPairXYZ, IApplicationPairedDimensionXYZ, IDCM3Constants
     {
 
+        /// <summary> Orientations of a linear distance; orthogonal is the one a new dimension has. </summary>
+        private const int TYPE_LINEAR_DISTANCE_CONSTRAINT_ORTHOGONAL = 0;
+        private const int TYPE_LINEAR_DISTANCE_CONSTRAINT_HORIZONTAL = 1;
+        /// <summary> No DCM3 constraint type stands for a geodesic distance. </summary>
+        private const int TYPE_GEODESIC_CONSTRAINT = -1;
+
         /// <summary> The application dimension associated with this constraint. </summary>
         private ApplicationDimensionXYZ dimension;
 
@@ -127,7 +133,7 @@ namespace com.renvonix.dcm
 
             // Only an angular constraint has an axis. Every other type reports null, so callers
             // must handle null.
-            if (getType() != TYPE_ANGULAR_DISTANCE_CONSTRAINT)
+            if (getType() != IDCM3Constants.DCM3_ANGLE)
                 result = null;
             else
                 result = getDimension().getAngleAxisGeometry();
@@ -137,7 +143,7 @@ namespace com.renvonix.dcm
         public override void setAngleAxis(IReferenceFigureXYZ axis)
         {
             // Setting an axis on a non-angular constraint is silently ignored.
-            if (getType() == TYPE_ANGULAR_DISTANCE_CONSTRAINT)
+            if (getType() == IDCM3Constants.DCM3_ANGLE)
             {
                 getDimension().setAngleAxis(axis);
             }
@@ -153,7 +159,7 @@ namespace com.renvonix.dcm
         {
             AngleUV result;
 
-            if (getType() != TYPE_ANGULAR_DISTANCE_CONSTRAINT)
+            if (getType() != IDCM3Constants.DCM3_ANGLE)
                 result = AngleUV.ZERO;
             else
                 result = AngleUV.fromRadians(getDimension().getValue());
@@ -172,7 +178,7 @@ namespace com.renvonix.dcm
 
             // Only the linear distance type returns its value. Angular and geodesic constraints
             // report 0.0 here.
-            if (getType() != TYPE_LINEAR_DISTANCE_CONSTRAINT)
+            if (getType() != IDCM3Constants.DCM3_DISTANCE)
                 result = 0.0;
             else
                 result = getDimension().getValue();
@@ -213,8 +219,8 @@ namespace com.renvonix.dcm
 
             // A null server reference means the dimension was never added to the solver, or has
             // been erased from it, so there is nothing to ask.
-            if (dimension.getReference() == RemoteReference.serverReferenceNULL)
-                result = STATUS_NOTDIMENSIONED;
+            if (dimension.getReference() == IDCM3Constants.DCM_NULL)
+                result = IDCM3Constants.DCM3_D_UNKNOWN;
             else
             {
                 try
@@ -230,7 +236,7 @@ namespace com.renvonix.dcm
                 {
                     // Any failure during the query is reported as not dimensioned rather than
                     // passed to the caller.
-                    result = STATUS_NOTDIMENSIONED;
+                    result = IDCM3Constants.DCM3_D_UNKNOWN;
                 }
             }
 
@@ -338,7 +344,7 @@ namespace com.renvonix.dcm
             int tempBoolean;
             // Applied means the solver holds a reference to the dimension. After primitiveRemove
             // erases the node this depends on what the dimension reports.
-            tempBoolean = (dimension.getReference() == RemoteReference.serverReferenceNULL) ? 0 : 1;
+            tempBoolean = (dimension.getReference() == IDCM3Constants.DCM_NULL) ? 0 : 1;
             return tempBoolean != 0;
         }
 
@@ -351,8 +357,8 @@ namespace com.renvonix.dcm
         /// </returns>
         public override bool isAligned()
         {
-            bool result = (dimension.getAlignment() == TYPE_LINEAR_DISTANCE_CONSTRAINT_ALIGNED ||
-                    dimension.getAlignment() == TYPE_LINEAR_DISTANCE_CONSTRAINT_ALIGNED) ? true : false;
+            bool result = (dimension.getAlignment() == IDCM3Constants.DCM3_ALIGNMENT_ALIGN ||
+                    dimension.getAlignment() == IDCM3Constants.DCM3_ALIGNMENT_ALIGN) ? true : false;
             return result;
         }
 
@@ -365,8 +371,8 @@ namespace com.renvonix.dcm
         /// </returns>
         public override bool isAntiAligned()
         {
-            bool result = (dimension.getAlignment() == TYPE_LINEAR_DISTANCE_CONSTRAINT_ANTIALIGNED ||
-                    dimension.getAlignment() == TYPE_LINEAR_DISTANCE_CONSTRAINT_ANTIALIGNED) ? true : false;
+            bool result = (dimension.getAlignment() == IDCM3Constants.DCM3_ALIGNMENT_ANTI_ALIGN ||
+                    dimension.getAlignment() == IDCM3Constants.DCM3_ALIGNMENT_ANTI_ALIGN) ? true : false;
             return result;
         }
 
@@ -380,7 +386,7 @@ namespace com.renvonix.dcm
         public override bool isUnspecified()
         {
             int tempBoolean;
-            tempBoolean = (dimension.getAlignment() == TYPE_LINEAR_DISTANCE_CONSTRAINT_UNSPECIFIED) ? 1 : 0;
+            tempBoolean = (dimension.getAlignment() == IDCM3Constants.DCM3_ALIGNMENT_NOT_SPECIFIED) ? 1 : 0;
             return tempBoolean != 0;
         }
 
@@ -527,7 +533,7 @@ namespace com.renvonix.dcm
         {
             // Passing false always gives antialigned, never unspecified. setUnspecified covers
             // that case.
-            dimension.setAlignment((aligned) ? TYPE_LINEAR_DISTANCE_CONSTRAINT_ALIGNED : TYPE_LINEAR_DISTANCE_CONSTRAINT_ANTIALIGNED);
+            dimension.setAlignment((aligned) ? IDCM3Constants.DCM3_ALIGNMENT_ALIGN : IDCM3Constants.DCM3_ALIGNMENT_ANTI_ALIGN);
         }
 
         /// <summary> Set the halfspace for the halfspace for the first of the figures.
@@ -616,7 +622,7 @@ namespace com.renvonix.dcm
         /// </summary>
         public override void setUnspecified()
         {
-            dimension.setAlignment(TYPE_LINEAR_DISTANCE_CONSTRAINT_UNSPECIFIED);
+            dimension.setAlignment(IDCM3Constants.DCM3_ALIGNMENT_NOT_SPECIFIED);
         }
 
         /// <summary> Gets the owner who created this constraint.
@@ -798,7 +804,7 @@ namespace com.renvonix.dcm
         {
             // The solver node is erased only if it exists. The geometry references are released in
             // either case.
-            if (dimension.getReference() != RemoteReference.serverReferenceNULL)
+            if (dimension.getReference() != IDCM3Constants.DCM_NULL)
             {
                 var dimensionalHandler = context.getSystem();
                 DCMUTILSLib.IApplicationDimensionXYZ tempAppDimension = (DCMUTILSLib.IApplicationDimensionXYZ)ApplicationDimensionXYZCallback.newInstance((IApplicationDimensionXYZCallback)dimension);
@@ -867,7 +873,7 @@ namespace com.renvonix.dcm
             // For linear distances the orientation decides the halfspaces. Orthogonal keeps any
             // non-zero value and defaults to 1 and 2, giving (0,0)→(1,2) and (3,0)→(3,2).
             // Horizontal always forces (1,1). Any other orientation forces (2,1).
-            if (getType() == TYPE_LINEAR_DISTANCE_CONSTRAINT)
+            if (getType() == IDCM3Constants.DCM3_DISTANCE)
             {
                 if (dimension.getOrientation() == TYPE_LINEAR_DISTANCE_CONSTRAINT_ORTHOGONAL)
                 {
@@ -889,7 +895,7 @@ namespace com.renvonix.dcm
                 }
 
             }
-            else if (getType() == TYPE_ANGULAR_DISTANCE_CONSTRAINT)
+            else if (getType() == IDCM3Constants.DCM3_ANGLE)
             {
                 // The axis is assumed to be a reference plane. Its normal gives the direction of
                 // the angle axis.

@@ -25,7 +25,7 @@ namespace com.renvonix.dcm
         {
             // The pattern delegates storage, status, matching and removal to a UV pair of the
             // linear pattern type that holds the gap value.
-            pair = new DCMConstraintPairUV(context, TYPE_LINEAR_PATTERN_CONSTRAINT, gap);
+            pair = new DCMConstraintPairUV(context, IDCM2Constants.DCM_PATTERNED, gap);
         }
 
         ///
@@ -62,7 +62,7 @@ namespace com.renvonix.dcm
         public override int getType()
         {
             // The type is fixed here, whatever the wrapped pair reports.
-            int result = TYPE_LINEAR_PATTERN_CONSTRAINT;
+            int result = IDCM2Constants.DCM_PATTERNED;
             return result;
         }
 
@@ -152,7 +152,7 @@ namespace com.renvonix.dcm
         {
             // The sequence must hold exactly the number of figures the linear pattern defines, in
             // constrain order.
-            ErrorHandling.assert(refFigures.size() == TYPE_LINEAR_PATTERN_CONSTRAINT_REFERENCE_FIGURES);
+            ErrorHandling.assert(refFigures.size() == 3);
             constrain((ReferenceFigureUV)refFigures.at(0), (ReferenceFigureUV)refFigures.at(1), (ReferenceFigureUV)refFigures.at(2));
         }
 
@@ -214,7 +214,7 @@ namespace com.renvonix.dcm
         {
             // The owner forgets the pattern object that constrain remembered, and then the pair
             // erases the solver node.
-            ConstraintContextUV context_InlineHelper = pair.getOwner();
+            DimensionSystemAdapterUV context_InlineHelper = pair.getOwner();
             context_InlineHelper.forgetConstraint(this);
             pair.primitiveRemove();
         }

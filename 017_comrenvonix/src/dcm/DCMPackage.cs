@@ -20,7 +20,7 @@ namespace com.renvonix.dcm
 	{
 		[JavaFlags(32778)]
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		private static java.lang.Class classLock;
+		private static java.lang.Class classLock = java.lang.Class.FromType(typeof(DCMPackage));
 		/// <summary>
 		/// Registers with the application context before the members are forced to initialize, so
 		/// auto-singleton teardown can reach this instance.

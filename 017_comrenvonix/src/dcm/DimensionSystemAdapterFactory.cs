@@ -9,6 +9,15 @@ namespace com.renvonix.dcm
 	/// </summary>
 	public sealed class DimensionSystemAdapterFactory : ConstraintContextFactory
 	{
+		/// <summary>
+		/// Registers this factory as the constraint context singleton when the class is first used
+		/// (forceClassInitialization), as the kernel factories in acis/ do.
+		/// </summary>
+		static DimensionSystemAdapterFactory()
+		{
+			ConstraintContextFactory.initializeClass(new DimensionSystemAdapterFactory());
+		}
+
 		private DimensionSystemAdapterFactory()
 		{
 		}

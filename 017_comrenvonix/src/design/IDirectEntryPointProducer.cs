@@ -1,7 +1,7 @@
 namespace com.renvonix.design
 {
     /// <summary>Interface of DirectEntryPointProducer; it names what callers use through it.</summary>
-    public interface IDirectEntryPointProducer
+    public interface IDirectEntryPointProducer : IGeometryProducer
     {
     }
 }

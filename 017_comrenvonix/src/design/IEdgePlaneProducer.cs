@@ -1,7 +1,7 @@
 namespace com.renvonix.design
 {
     /// <summary>Interface of EdgePlaneProducer; it names what callers use through it.</summary>
-    public interface IEdgePlaneProducer
+    public interface IEdgePlaneProducer : com.renvonix.geometry.IRemotePlaneProducerXYZ
     {
     }
 }

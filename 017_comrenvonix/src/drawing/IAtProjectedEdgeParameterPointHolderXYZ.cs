@@ -1,7 +1,7 @@
 namespace com.renvonix.drawing
 {
-    /// <summary>Interface of AtProjectedEdgeParameterPointHolderXYZ; it names what callers use through it.</summary>
-    public interface IAtProjectedEdgeParameterPointHolderXYZ
+    /// <summary>Interface of AtProjectedEdgeParameterPointHolderXYZ: a point holder at a parameter of a projected edge.</summary>
+    public interface IAtProjectedEdgeParameterPointHolderXYZ : com.renvonix.geometry.IPointHolderXYZ
     {
     }
 }

@@ -1,7 +1,7 @@
 namespace com.renvonix.drawing
 {
     /// <summary>Interface of ProjectedTopology; it names what callers use through it.</summary>
-    public interface IProjectedTopology
+    public interface IProjectedTopology : IProjectedObject
     {
     }
 }

@@ -7,6 +7,11 @@
         /// </summary>
         public sealed class AnnotationConverter:EntityConverter
         {
+            /// <summary>
+            /// Annotation text sizes and offsets are in points; AutoCAD gets them in inches.
+            /// </summary>
+            private const double MAGIC_PF_INCH_SCALE = 1.0 / 72.0;
+
             public AnnotationConverter():base(- 1, java.lang.Class.FromType(typeof(renvonix.engineering.Annotation)))
             {
             }

@@ -71,7 +71,7 @@ namespace com.renvonix.dwg
 			DWGUTILSLib.IDWGPlaceHolder ih = DwgAdapter.getDatabase().getDimensionData((DWGUTILSLib.DWGPlaceHolder) entity.entityID, ref dimType[0], ref x[0], ref y[0]);
 			DwgInsert insert = DwgSpaceFactory.createInsert(entity.getParentSpace().getDwgDrawing(), ih, entity.getParentSpace());
 			PlaneXYZ viewPlane = entity.getParentSpace().getViewportProjectionPlane();
-			PlaneXYZ OCSplane = entity.getEntityHeader().OCSPlane;
+			PlaneXYZ OCSplane = entity.getEntityHeader().getOCSPlane();
 			
 			
 			// An exactly zero dot product means the OCS normal is perpendicular to the view
@@ -153,8 +153,10 @@ namespace com.renvonix.dwg
 			bool firstExtLineSuppressed = dimension.getSuppressFirstExtensionLine();
 			bool secondExtLineSuppressed = dimension.getSuppressSecondExtensionLine();
 			bool separateArrows = true;
-			// Text is reset to its home position only for thirty-degree or radial placement.
-			bool resetTextToHome = (dimension.getAnnotationPlacement() == AnnotationPlacement.THIRTY_DEGREES || dimension.getAnnotationPlacement() == AnnotationPlacement.RADIAL);
+			// Text is reset to its home position only for thirty-degree or radial placement, which
+			// the dimensions here don't have: their placements are DimensionConstants'
+			// ANNOTATION_PLACEMENT_ values, horizontal or parallel, on or above the line.
+			bool resetTextToHome = false;
 			int precision = dimension.getFormat().getPrimaryPrecision();
 			
 			double extLineOffset = dimension.getExtensionGap() * scale / unitConversionFactor;
@@ -275,7 +277,7 @@ namespace com.renvonix.dwg
 				}
 				else
 				{
-					lineTypeScale = headerOverridable.linePatternScale;
+					lineTypeScale = headerOverridable.getlinePatternScale();
 				}
 			}
 			else
@@ -473,7 +475,7 @@ namespace com.renvonix.dwg
 		
 		private double getDisplayUnitConversionFactor(DimensionAnnotation annotation)
 		{
-			double displayUnitConversionFactor = ((DimensionMeasurement) annotation.getPrimaryMeasurement()).Format.DisplayUnitConversionFactor;
+			double displayUnitConversionFactor = annotation.getPrimaryMeasurement().getFormat().getDisplayUnitConversionFactor();
 			return displayUnitConversionFactor;
 		}
 	}

@@ -130,6 +130,100 @@ namespace com.renvonix.dwg{
 			}
 		}
 		
+		/// <summary>
+		/// Reads the file's model space into the open sketch, in the unit that unitAs names. The
+		/// sketch's part keeps its own settings. Returns the primitives and block instances added;
+		/// a file that can't be read gives null, with a message in the out argument.
+		/// </summary>
+		public virtual Sequence insertDwgSketch(DesignSession designSession, DesignSketchSession sketchSession, string filename, Out @out, string defaultUnitString, int unitAs)
+		{
+			Sequence children = new com.fenvovio.jgl.Array();
+			DwgDrawing dwg = null;
+			try
+			{
+				dwg = new DwgDrawing(filename, new SketchSessionInner(designSession, sketchSession, children), @out);
+				dwg.openDrawing(ApplicationContext.getHomeDirectoryPath(), defaultUnitString, unitAs, false, true);
+				registerConverters(dwg);
+				dwg.displayModelSheet();
+				return children;
+			}
+			catch (System.Exception exception)
+			{
+				Sequence seq = new com.fenvovio.jgl.Array();
+				seq.add(StringImpl.createString(LString.getLocalizedString("SERVER_FILE_WAS_NOT_2")));
+				@out.setArgument(seq);
+				ApplicationContext.logException(ThrowableWrapper.wrapThrowable(exception));
+				return null;
+			}
+			finally
+			{
+				if (dwg != null)
+				{
+					DwgDrawing.closeDrawing();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Session view over a part whose sketch takes a DWG's model space: units, layers and
+		/// annotation options come from the part's workspace, whose settings the file does not
+		/// change; the model space draws into the sketch and blocks into new definitions.
+		/// </summary>
+		private class SketchSessionInner : IDwgSession
+		{
+			private readonly DesignSession designSession;
+			private readonly DesignSketchSession sketchSession;
+			private readonly Sequence children;
+
+			public SketchSessionInner(DesignSession designSession, DesignSketchSession sketchSession, Sequence children)
+			{
+				this.designSession = designSession;
+				this.sketchSession = sketchSession;
+				this.children = children;
+			}
+			public virtual MeasurementFactory getAngleFactory()
+			{
+				return designSession.getWorkspaceLocal().getAngleFactory();
+			}
+			public virtual object getProperty(string key)
+			{
+				return designSession.getWorkspaceLocal().getProperty(key);
+			}
+			public virtual void  setProperty(string key, object value)
+			{
+			}
+			public virtual void  setWorkspaceProperties(Profile tempProfile)
+			{
+			}
+			public virtual void  setWorkspaceDistanceProperties(string defaultDistanceUnitString, int displayDistanceExternalUnitIndex)
+			{
+			}
+			public virtual AnnotationOptions getAnnotationOptions()
+			{
+				return designSession.getAnnotationOptions();
+			}
+			public virtual MeasurementFactory getDistanceFactory()
+			{
+				return designSession.getWorkspaceLocal().getDistanceFactory();
+			}
+			public virtual EntityLayerManager getEntityLayerManager()
+			{
+				return designSession.getEntityLayerManager();
+			}
+			public virtual IDwgDraftingSession createPaperSpaceDraftingSession(string layoutName, UserContext userContext)
+			{
+				return new InsertDraftingSession();
+			}
+			public virtual IDwgDraftingSession createModelSpaceDraftingSession()
+			{
+				return new DesignDraftingSession(sketchSession, children);
+			}
+			public virtual IDwgDraftingSession createInsertDraftingSession()
+			{
+				return new InsertDraftingSession();
+			}
+		}
+		
 		[JavaFlags(4)]
 		public virtual void  addEntityConverter(EntityConverter converter)
 		{

@@ -19,6 +19,8 @@ namespace com.renvonix.dwg
 		private bool emptyLine;
 		private bool hangingBrace;
 		private Sequence datumFrames;
+		/// <summary>MText drawing direction: left to right.</summary>
+		public const int ACM_TEXT_DIR_L_TO_R = 1;
 		private const string DELIMITER = "\\";
 		private const string DOUBLE_SLASH = "\\\\";
 		private const string DOUBLE_SLASH_PROXY = "\\/";
@@ -319,6 +321,117 @@ namespace com.renvonix.dwg
 			}
 			this.processMtextGroup(array, stringBuffer, codepage);
 			return array;
+		}
+
+		/// <summary>
+		/// Adds one brace group of the MText to the last paragraph of textInfos as text markups.
+		/// "\\fName|b1|i1;" sets the font, "\\Hn;" the height ("nx" times the base height),
+		/// "\\L" and "\\l" underline on and off, "\\P" starts a new paragraph, "\\~" is a space,
+		/// an escaped "\\", "{" or "}" is that character; other codes are skipped up to their ';'.
+		/// </summary>
+		private void processMtextGroup(Array textInfos, java.lang.StringBuffer group, int codepage)
+		{
+			string text = group.ToString();
+			string fontName = "Arial";
+			bool bold = false;
+			bool italics = false;
+			bool underline = false;
+			double height = this.fontSize;
+			System.Text.StringBuilder run = new System.Text.StringBuilder();
+			int i = 0;
+			while (i <= text.Length)
+			{
+				char ch = (i < text.Length) ? text[i] : '\\';
+				char code = (i + 1 < text.Length) ? text[i + 1] : '\0';
+				bool endsRun = (i == text.Length) || (ch == '\\' && "fFHLlP".IndexOf(code) >= 0);
+				if (endsRun && run.Length > 0)
+				{
+					int size = com.ms.vjsharp.util.Utilities.doubleToInt(height / 0.35277777777777775 + 0.5);
+					((com.renvonix.utils.StringHelper.TextInfo) textInfos.back()).add(new com.renvonix.utils.StringHelper.TextMarkup(run.ToString(), (size == 0) ? 1 : size, fontName, bold, italics, underline, 0, 0));
+					run.Length = 0;
+				}
+				if (i == text.Length)
+				{
+					break;
+				}
+				if (ch != '\\')
+				{
+					run.Append(ch);
+					i++;
+					continue;
+				}
+				int end = text.IndexOf(';', i);
+				switch (code)
+				{
+					case 'f':
+					case 'F':
+						string[] font = text.Substring(i + 2, ((end < 0) ? text.Length : end) - i - 2).Split('|');
+						fontName = font[0];
+						bold = System.Array.IndexOf(font, "b1") > 0;
+						italics = System.Array.IndexOf(font, "i1") > 0;
+						i = (end < 0) ? text.Length : end + 1;
+						break;
+					case 'H':
+						string value = text.Substring(i + 2, ((end < 0) ? text.Length : end) - i - 2);
+						double number;
+						if (double.TryParse(value.TrimEnd('x', 'X'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number))
+						{
+							height = value.EndsWith("x") || value.EndsWith("X") ? this.fontSize * number : number;
+						}
+						i = (end < 0) ? text.Length : end + 1;
+						break;
+					case 'L':
+					case 'l':
+						underline = (code == 'L');
+						i += 2;
+						break;
+					case 'P':
+						textInfos.add(new com.renvonix.utils.StringHelper.TextInfo((com.renvonix.utils.StringHelper.TextInfo) textInfos.back()));
+						i += 2;
+						break;
+					case '~':
+						run.Append(' ');
+						i += 2;
+						break;
+					case '\\':
+					case '{':
+					case '}':
+						run.Append(code);
+						i += 2;
+						break;
+					default:
+						i = (end < 0) ? text.Length : end + 1;
+						break;
+				}
+			}
+		}
+
+		/// <summary>
+		/// The annotation of an AutoCAD tolerance frame. A text without field separators ("%%v")
+		/// names a datum; otherwise each line ("^J") is a row of the frame, and its fields are the
+		/// symbol, the two tolerances and the datums (keys 0 to 5 in the first row, 10 to 15 in
+		/// the second, see setField).
+		/// </summary>
+		public virtual Annotation createGDTAnnotation(AnnotationOptions annotationOptions, EntityHeaderProperties headerProperties)
+		{
+			if (StringImpl.indexOf(this.mText, "%%v") < 0)
+			{
+				return new DatumAnnotation(annotationOptions, headerProperties);
+			}
+			GDTAnnotation annotation = new GDTAnnotation(annotationOptions, new UnitOptions(), headerProperties);
+			string[] rows = this.mText.Split(new string[] { "^J" }, System.StringSplitOptions.None);
+			for (int row = 0; row < rows.Length && row < 2; row++)
+			{
+				string[] fields = rows[row].Split(new string[] { "%%v" }, System.StringSplitOptions.None);
+				for (int field = 0; field < fields.Length && field < 6; field++)
+				{
+					if (fields[field].Length > 0)
+					{
+						setField(fields[field], row * 10 + field, annotation);
+					}
+				}
+			}
+			return annotation;
 		}
 
 		private int getNumber(com.renvonix.utils.StringHelper.TextStream textStream)

@@ -63,6 +63,28 @@ namespace com.renvonix.dwg
 				maxNumberOfTextPerLine= richText.Length;
 		}
 
+		/// <summary>
+		/// The character of an RTF "\'hh" escape: the two hex digits name a byte of the text's
+		/// code page. Digits that are not hex give '\0'.
+		/// </summary>
+		private char getWideChar(com.renvonix.utils.StringHelper.TextStream textStream)
+		{
+			string hex = new string(new char[] { textStream.getChar(), textStream.getChar() });
+			int value;
+			if (!int.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out value))
+			{
+				return '\0';
+			}
+			try
+			{
+				return System.Text.Encoding.GetEncoding(codepage).GetString(new byte[] { (byte) value })[0];
+			}
+			catch (System.Exception)
+			{
+				return (char) value;
+			}
+		}
+
 		public virtual int getAlignment()
 		{
 			return alignment;

@@ -203,7 +203,7 @@ namespace com.renvonix.dwg
                 AngleUV rotationAngle = AngleUV.fromRadians(rotation[0]);
 
                 EntityHeaderProperties parentHeaderProperties = insert.getParentSpace().getBlockInstanceHeaderProperties();
-                string layerId = insert.getEntityLayer(entity, entity.getEntityHeader()).getId();
+                int layerId = insert.getEntityLayer(entity, entity.getEntityHeader()).getId();
                 EntityHeaderProperties headerProperties = new EntityHeaderProperties(layerId, parentHeaderProperties);
 
                 PlaneXYZ extrusionPlane = DwgDrawing.getAcadArbitraryAxisedPlane(new VectorXYZ(extrusionX[0], extrusionY[0], extrusionZ[0]));

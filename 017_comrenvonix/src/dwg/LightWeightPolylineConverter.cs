@@ -51,7 +51,7 @@ namespace com.renvonix.dwg
             {
                 insert = DwgSpaceFactory.createInsert(parentSpace.getDwgDrawing(), null, parentSpace);
                 EntityHeaderProperties parentHeaderProperties = parentSpace.getBlockInstanceHeaderProperties();
-                string layerId = insert.getEntityLayer(entity, entity.getEntityHeader()).getId();
+                int layerId = insert.getEntityLayer(entity, entity.getEntityHeader()).getId();
                 EntityHeaderProperties headerProperties = new EntityHeaderProperties(layerId, parentHeaderProperties);
                 insert.setupBlockInstance(headerProperties, PointUV.ORIGIN_UV, 1, 1, AngleUV.ZERO, TransformUV.IDENTITY_TRANSFORM);
             }

@@ -9,6 +9,10 @@ namespace com.renvonix.dwg
 	/// </summary>
 	public sealed class SplineConverter:EntityConverter
 	{
+		public SplineConverter() : base(IDWGConstants.AD_ENT_SPLINE, new java.lang.Class[] { java.lang.Class.FromType(typeof(com.renvonix.geometry.SplineUV)), java.lang.Class.FromType(typeof(com.renvonix.geometry.BSplineCurveUV)) })
+		{
+		}
+
 		/// <summary>
 		/// Bit values of the DWG spline flag word; importEntity tests them and exportBSpline builds
 		/// a flag from them.

@@ -34,6 +34,14 @@ namespace com.renvonix.dwg
 		/// characters. Change the special strings into replaceable unicode
 		/// characters.
 		/// </summary>
+		/// <summary>
+		/// An AutoCAD "%%nnn" code stands for the character with that three-digit code.
+		/// </summary>
+		private static System.String stringAsciiCodeReplace(System.String text)
+		{
+			return System.Text.RegularExpressions.Regex.Replace(text, "%%(\\d{3})", match => ((char) int.Parse(match.Groups[1].Value)).ToString());
+		}
+
 		public static System.String getRenvonixString(System.String autoCadString)
 		{
 			return getRenvonixString(autoCadString, true);

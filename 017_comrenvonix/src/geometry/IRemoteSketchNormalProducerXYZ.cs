@@ -1,7 +1,7 @@
 namespace com.renvonix.geometry
 {
     /// <summary>Interface of SketchNormalProducer; it names what callers use through it.</summary>
-    public interface IRemoteSketchNormalProducerXYZ
+    public interface IRemoteSketchNormalProducerXYZ : IRemoteVectorProducerXYZ
     {
     }
 }

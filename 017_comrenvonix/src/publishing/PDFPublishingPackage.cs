@@ -9,7 +9,7 @@ public sealed class PDFPublishingPackage
 {
     [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
     [com.ms.vjsharp.cor.JavaFlags(32778)]
-    private static java.lang.Class atl;
+    private static java.lang.Class atl = java.lang.Class.FromType(typeof(PDFPublishingPackage));
 
     static private PDFPublishingPackage singleton = null;
 

@@ -397,6 +397,93 @@ namespace com.renvonix.publishing
 			}
 		}
 		
+		/// <summary>
+		/// Publishes the item to PDFFilePath, or, for a preview, to a file in the temp folder that
+		/// is tracked until freeConverterData. The 3D data is the U3D file recorded for the exploded
+		/// view, or for the session and configuration. An error comes back in publishingError[0].
+		/// </summary>
+		public virtual void  publishToPDF(bool preview, System.String PDFFilePath, bool overwrite, com.fenvovio.jgl.Array constituentFilePaths, com.fenvovio.jgl.Array additionalAttachFilePaths, int[] physicalPropertiesIDs, int[] designPropertiesIDs, System.String logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, bool publishLogoOnAllPages, PDFPublishItem itemToBePublished, bool isPerspective, int backgroundTopColor, int backgroundBottomColor, com.renvonix.geometry.PointXYZ cameraPosition, com.renvonix.geometry.PointXYZ targetPosition, double nearClippingPlaneDistanceFromCamera, double farClippingPlaneDistanceFromCamera, double fieldOfView, double orthoScaleFactor, double screenRatio, com.fenvovio.jgl.Sequence savedViewNamesToBePublished, com.fenvovio.jgl.Sequence savedViewNamesWithButtonsToBePublished, bool isXpressUser, System.String[] publishingError, bool launchPDF, bool sendForReview)
+		{
+			System.String u3dFilePath;
+			if (!itemToBePublished.isExplodedView)
+				u3dFilePath = getU3DFilePathFromSessionIDConfig(sessionIdentifier + itemToBePublished.configID);
+			else if (itemToBePublished.addSteps)
+				u3dFilePath = getExplodedStepsU3DFilePathFromExplodedViewID(itemToBePublished.explodedViewID, itemToBePublished.publishInExplodedState);
+			else
+				u3dFilePath = getExplodedViewU3DFilePathFromExplodedViewID(itemToBePublished.explodedViewID);
+			System.String pdfFilePath = preview ? java.io.File.createTempFile("pdf", ".pdf").getPath() : PDFFilePath;
+			int[] currentPageNumber = new int[1];
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
+			createPDF(getPDFConversionContext(), u3dFilePath, itemToBePublished, pdfFilePath, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, publishLogoOnAllPages, isPerspective, backgroundTopColor, backgroundBottomColor, cameraPosition, targetPosition, nearClippingPlaneDistanceFromCamera, farClippingPlaneDistanceFromCamera, fieldOfView, orthoScaleFactor, screenRatio, savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, isXpressUser, PDFFilePath, overwrite, currentPageNumber, sendForReview, ref errorCode);
+			if (!((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+			{
+				publishingError[0] = getErrorStringFromErrorCode(errorCode);
+				return ;
+			}
+			if (preview)
+				addToPDFItemToFileMap(itemToBePublished, pdfFilePath);
+			if (launchPDF)
+				PDFPublishingPackage.openPDFFile(pdfFilePath);
+		}
+		
+		public virtual System.String mergePDFs(System.String[] pdfFilePaths, System.String outputFilePath)
+		{
+			System.Array paths = pdfFilePaths;
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
+			getPDFConversionContext().mergePDFs(ref paths, outputFilePath, ref errorCode);
+			return ((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR) ? null : getErrorStringFromErrorCode(errorCode);
+		}
+		
+		public virtual void  addTextFieldToPDF(System.String pdfFileName, int pageNumber, int left, int top, int right, int bottom, int pageWidth, int pageHeight, System.String text, System.String textFieldName, System.String fieldToolTip, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
+		{
+			PDFPublishUtilsLib.IRenvonixToPDFConversionContext context = getPDFConversionContext();
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
+			context.addTextField(pdfFileName, pageNumber, left, top, right, bottom, pageWidth, pageHeight, text, textFieldName, fieldToolTip, newFontStructure(context, textFont, textColor), ref errorCode);
+		}
+		
+		public virtual void  addTitleAndFooterToPDFPage(System.String pdfFileName, int pageNumber, int pageWidth, int pageHeight, System.String title, com.ms.wfc.ui.Font titleFont, com.ms.wfc.ui.Color titleColor, int spaceForTitle, System.String footer, com.ms.wfc.ui.Font footerFont, com.ms.wfc.ui.Color footerColor)
+		{
+			PDFPublishUtilsLib.IRenvonixToPDFConversionContext context = getPDFConversionContext();
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
+			context.addTitleAndFooter(pdfFileName, pageNumber, pageWidth, pageHeight, title, newFontStructure(context, titleFont, titleColor), spaceForTitle, footer, newFontStructure(context, footerFont, footerColor), ref errorCode);
+		}
+		
+		public virtual void  addNonScrollableText(System.String pdfFileName, System.String logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, System.String pageTitle, com.ms.wfc.ui.Font pageTitleFont, com.ms.wfc.ui.Color pageTitleColor, System.String footer, com.ms.wfc.ui.Font footerFont, com.ms.wfc.ui.Color footerColor, int pageNumber, int left, int top, int pageWidth, int pageHeight, System.String text, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
+		{
+			PDFPublishUtilsLib.IRenvonixToPDFConversionContext context = getPDFConversionContext();
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
+			context.addNonScrollableText(pdfFileName, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, pageTitle, newFontStructure(context, pageTitleFont, pageTitleColor), footer, newFontStructure(context, footerFont, footerColor), pageNumber, left, top, pageWidth, pageHeight, text, newFontStructure(context, textFont, textColor), ref errorCode);
+		}
+		
+		public virtual void  publishImageToPDF(System.String imageToBePublished, System.String pdfPath, int pageWidth, int pageHeight, int imageWidth, int imageHeight, int left, int top, int right, int bottom, int pageNumber)
+		{
+			PDFPublishUtilsLib.ADToPDFErrorConstant errorCode = PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR;
+			getPDFConversionContext().publishImage(imageToBePublished, pdfPath, pageWidth, pageHeight, imageWidth, imageHeight, left, top, right, bottom, pageNumber, ref errorCode);
+		}
+		
+		/// <summary>
+		/// The wizard is done: its preview windows are closed and the files it made are deleted.
+		/// </summary>
+		public virtual void  onPDFWizardClosed()
+		{
+			closePreviewedWindows();
+			freeConverterData();
+		}
+		
+		private PDFPublishUtilsLib.IRenvonixToPDFConversionContext getPDFConversionContext()
+		{
+			if (!PDFPublishingPackage.isClassInitialized())
+				PDFPublishingPackage.initializeClass();
+			return PDFPublishingPackage.getSingleton().getPDFConversionContext();
+		}
+		
+		private PDFPublishUtilsLib.IRenvonixToPDFFontStructure newFontStructure(PDFPublishUtilsLib.IRenvonixToPDFConversionContext context, com.ms.wfc.ui.Font font, com.ms.wfc.ui.Color color)
+		{
+			PDFPublishUtilsLib.IRenvonixToPDFFontStructure fontStruct = context.NewRenvonixToPDFFont;
+			setFontStructure(fontStruct, font, color);
+			return fontStruct;
+		}
+		
 		// method
 		private class EnumWindowsProc : com.ms.win32.WNDENUMPROC
 		{

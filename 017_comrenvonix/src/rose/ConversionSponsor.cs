@@ -162,6 +162,15 @@ namespace com.renvonix.rose
 		}
 		
 		[JavaFlags(0x04)]
+		/// <summary>
+		/// Colours of files before version 9 carry no opacity byte; such a colour is made opaque.
+		/// Zero, meaning unset, stays zero.
+		/// </summary>
+		public virtual int processColor(int color)
+		{
+			return (color == 0 || (color & unchecked((int) 0xff000000)) != 0) ? color : (color | unchecked((int) 0xff000000));
+		}
+
 		public virtual System.String newAngleName()
 		{
 			System.String name_Renamed = new System.Text.StringBuilder().Append("A").Append(++parameterIndex).ToString();

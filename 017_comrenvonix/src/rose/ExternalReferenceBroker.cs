@@ -85,6 +85,33 @@ namespace com.renvonix.rose
 			return names;
 		}
 
+        /// <summary>
+        /// The workspace of the external file that the item refers to, read once per file name;
+        /// null when the item refers to no external file.
+        /// </summary>
+        public virtual com.renvonix.design.server.DesignWorkspace getWorkspace(RoseObject referringItem)
+        {
+            ExternalReference file = (ExternalReference) documentFileExternalReferenceMap.get(referringItem);
+            if (file == null)
+            {
+                return null;
+            }
+            com.renvonix.design.server.DesignWorkspace workspace = (com.renvonix.design.server.DesignWorkspace) fileNameWorkspaceMap.get(file.getFileName());
+            if (workspace == null)
+            {
+                workspace = (com.renvonix.design.server.DesignWorkspace) file.getWorkspace(userProfile, null);
+                if (workspace == null)
+                {
+                    addFileName(file.getFileName());
+                }
+                else
+                {
+                    fileNameWorkspaceMap.put(file.getFileName(), workspace);
+                }
+            }
+            return workspace;
+        }
+
         public virtual EngineeringSession getRootSession()
 		{
 			return rootSession;

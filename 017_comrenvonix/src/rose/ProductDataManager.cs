@@ -793,6 +793,86 @@ namespace com.renvonix.rose
 			preDefinedColorMap.put("black", new java.lang.Integer(BLACK));
 		}
 
+		/// <summary>
+		/// Starts the maps of one import afresh.
+		/// </summary>
+		private void initializeMaps()
+		{
+			shapeDefRepProductMap = new HashMap();
+			shapeDefRepGeometricRepresentationMap = new HashMap();
+			shapeDefRepWorkspaceMap = new HashMap();
+			shapeRepBodyRepMap = new HashMap();
+			uniqueNameMap = new HashMap();
+			productDefinitionConflictMap = new HashMap();
+			goodReferenceInclusionMap = new HashMap();
+			oldReferenceUpdatedWorkspaceMap = new HashMap();
+			shapeRepExternallyReferencedWorkspaceMap = new HashMap();
+			uniqueProductVerificationMap = new HashMap();
+		}
+
+		/// <summary>
+		/// A new workspace for a shape representation, named after it, holding its solids (see
+		/// loadPartIntoNewWorkspace).
+		/// </summary>
+		private DesignWorkspace createWorkspaceForShapeRep(com.renvonix.rose.RoseObject shapeRep, com.renvonix.rose.RoseObject cdsr, ImportFileOperationOptions importFileOptions,
+						com.renvonix.utils.Profile userProfile, com.renvonix.utils.IBusyBodyContextObject busyBodyKey)
+		{
+			System.String name = (shapeRep == null) ? null : shapeRep.getString("name");
+			return loadPartIntoNewWorkspace(shapeRep, getUniqueName((name == null || name.Length == 0) ? DEFAULT_NAME : name), importFileOptions, userProfile, true);
+		}
+
+		/// <summary>
+		/// Records the colour that each styled item gives its brep, following the styles as the
+		/// AP214 export writes them: a pre-defined colour by name, or red, green and blue.
+		/// </summary>
+		private void loadColorInformation(com.renvonix.rose.RoseAggregate styledItems)
+		{
+			for (int i = 0; i < styledItems.getCount(); ++i)
+			{
+				com.renvonix.rose.RoseObject styledItem = styledItems.getObject(i);
+				com.renvonix.rose.RoseObject colour = findFillColour(styledItem);
+				if (styledItem == null || styledItem.getObject("item") == null || colour == null)
+					continue;
+				java.lang.Integer color;
+				if (System.String.Equals(colour.name, "draughting_pre_defined_colour", StringComparison.OrdinalIgnoreCase))
+				{
+					if (preDefinedColorMap == null)
+						loadPreDefinedColorMap();
+					color = (java.lang.Integer) preDefinedColorMap.@get(colour.getString("name"));
+				}
+				else
+				{
+					// The colour int holds red in the low byte and blue above green.
+					color = new java.lang.Integer(unchecked((int) 0xff000000) | ((int) (colour.getDouble("blue") * 255 + 0.5) << 16) | ((int) (colour.getDouble("green") * 255 + 0.5) << 8) | (int) (colour.getDouble("red") * 255 + 0.5));
+				}
+				if (color != null)
+					manifoldSolidBrepColorMap.put(styledItem.getObject("item"), color);
+			}
+		}
+
+		private static com.renvonix.rose.RoseObject findFillColour(com.renvonix.rose.RoseObject styledItem)
+		{
+			com.renvonix.rose.RoseObject current = (styledItem == null) ? null : first(styledItem.getAggregate("styles"));
+			current = (current == null) ? null : unwrap(first(current.getAggregate("styles")));
+			current = (current == null) ? null : unwrap(current.getObject("style"));
+			current = (current == null) ? null : unwrap(first(current.getAggregate("styles")));
+			current = (current == null) ? null : current.getObject("fill_area");
+			current = (current == null) ? null : unwrap(first(current.getAggregate("fill_styles")));
+			return (current == null) ? null : current.getObject("fill_colour");
+		}
+
+		private static com.renvonix.rose.RoseObject first(com.renvonix.rose.RoseAggregate aggregate)
+		{
+			return (aggregate == null || aggregate.getCount() == 0) ? null : aggregate.getObject(0);
+		}
+
+		/// <summary>A select (union) object gives the object it holds.</summary>
+		private static com.renvonix.rose.RoseObject unwrap(com.renvonix.rose.RoseObject select)
+		{
+			System.String attribute = (select == null) ? null : select.getAttribute();
+			return (attribute == null || attribute.Length == 0) ? select : select.getObject(attribute);
+		}
+
 		public void loadColorInformation()
 		{
 			manifoldSolidBrepColorMap = new HashMap();

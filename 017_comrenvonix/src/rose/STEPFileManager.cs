@@ -23,6 +23,63 @@ namespace com.renvonix.rose
 		{
 			this.originalfileName = originalfileName;
 		}
+		/// <summary>
+		/// Reads a STEP file. One this program wrote (Renvonix_schema) gives the design or drawing
+		/// workspace it holds, when its version is not newer than this program; an AP203 or AP214
+		/// file gives an assembly of the parts it describes. A file that can't be read gives null,
+		/// with the reason added to @out.
+		/// </summary>
+		public com.renvonix.engineering.server.EngineeringWorkspace getWorkspace(com.renvonix.engineering.server.EngineeringSession session, com.renvonix.utils.Profile userProfile, System.String fileName, com.renvonix.engineering.ImportFileOperationOptions importFileOptions, com.renvonix.net.Out @out)
+		{
+			RoseDesign roseDesign = RoseDesign.findDesign(fileName);
+			System.String schema = determineSchema(roseDesign);
+			if (schema == "Renvonix_schema")
+			{
+				System.String version = getVersionFromFile(roseDesign);
+				if (version == null || !checkVersionMatch(new ProductVersion(), version))
+				{
+					report(@out, UNSUPPORTED_VERSION_MESSAGE);
+					return null;
+				}
+				if (roseDesign.findObject("DesignWorkspace") == null)
+				{
+					com.renvonix.utils.Profile profile = new com.renvonix.utils.Profile();
+					profile.setValue("stepFileVersion", version);
+					com.renvonix.drawing.rose.DrawingWorkspaceConverter drawingConverter = new com.renvonix.drawing.rose.DrawingWorkspaceConverter(session);
+					return drawingConverter.importRepositoryDrawing(fileName, profile, drawingConverter.newTemporaryVersion(fileName));
+				}
+				return new com.renvonix.design.rose.DesignWorkspaceConverter(session, 0).importExportedDesign(roseDesign, fileName, version);
+			}
+			com.renvonix.design.rose.APConverter converter = (schema == "config_control_design") ? (com.renvonix.design.rose.APConverter) new com.renvonix.design.rose.AP203Converter(session) : new com.renvonix.design.rose.AP214Converter(session);
+			// A file read for an external reference shares the referring file's broker.
+			if (broker != null && converter is com.renvonix.design.rose.AP214Converter)
+			{
+				((com.renvonix.design.rose.AP214Converter) converter).registerExternalReferenceBroker(broker);
+			}
+			ProductDataManager manager = new ProductDataManager(RoseDesign.useDesign(fileName, schema), converter, schema);
+			com.renvonix.design.server.DesignWorkspace workspace = manager.getAPAssemblyWorkspace(importFileOptions, userProfile, null, false);
+			if (workspace == null)
+			{
+				report(@out, UNSUPPORTED_SOLID_BODY_TYPE_MESSAGE);
+			}
+			return workspace;
+		}
+
+		/// <summary>Adds a message to the sequence that @out holds, or makes it hold one.</summary>
+		private static void report(com.renvonix.net.Out @out, System.String message)
+		{
+			if (@out == null)
+			{
+				return;
+			}
+			com.renvonix.net.dom.ArgumentHolder holder = (com.renvonix.net.dom.ArgumentHolder) @out;
+			if (!(holder.getArgument() is com.fenvovio.jgl.Sequence))
+			{
+				holder.setArgument(new com.fenvovio.jgl.Array());
+			}
+			((com.fenvovio.jgl.Sequence) holder.getArgument()).add(message);
+		}
+
 		private System.String getVersionFromFile(RoseDesign roseDesign)
 		{
 			RoseObject st_version = roseDesign.findObject("SchemaVersion");

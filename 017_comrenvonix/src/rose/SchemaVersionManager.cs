@@ -257,6 +257,12 @@ namespace com.renvonix.rose
         /// 200, 300} and file build 150 gives "Renvonix200". File build 350 gives the default. An
         /// empty list always gives the default.
         /// </summary>
+        /// <summary>Whether the schema file is there.</summary>
+        private bool checkForSchemaFile(string path)
+        {
+            return new java.io.File(path).exists();
+        }
+
         private string determineBestSchema(int fileBuildNumber)
         {
             string schema = "Renvonix_schema";

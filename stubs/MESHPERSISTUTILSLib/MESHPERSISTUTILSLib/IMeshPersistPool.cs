@@ -19,5 +19,6 @@ namespace MESHPERSISTUTILSLib
 		void getNamedInts(string nameKey, ref System.Array values);
 		void getNamedDoubles(string nameKey, ref System.Array values);
 		void getNamedStrings(string nameKey, ref System.Array values);
+		void deleteMeshFactorys(ref System.Array meshFactoryHandles);
 	}
 }

@@ -13,6 +13,9 @@ namespace MESHPERSISTUTILSLib
 		private int[] edgeIDs = new int[0];
 		private int noOfVertices;
 
+		/// <summary>The mesh factories belong to the renderer; this stand-in holds none to delete.</summary>
+		public virtual void deleteMeshFactorys(ref System.Array meshFactoryHandles) { }
+
 		public virtual void addNamedInts(string nameKey, ref System.Array values) { named[nameKey] = values; }
 
 		public virtual void addNamedDoubles(string nameKey, ref System.Array values) { named[nameKey] = values; }

@@ -10,6 +10,11 @@ namespace PDFPublishUtilsLib
 		void setPDFPublishingParameters(ref System.Array idsForPhysical, ref System.Array idsForDesign, string explodedViewID, bool addSteps, string modelTitle, IRenvonixToPDFFontStructure modelTitleFontStruct, string footer, IRenvonixToPDFFontStructure footerFontStruct, string text1, IRenvonixToPDFFontStructure text1FontStruct, string text2, IRenvonixToPDFFontStructure text2FontStruct, IRenvonixToPDFFontStructure stepsTextFontStruct, ref System.Array numericValuesArray, ref System.Array textValuesArray, int numValues, string logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, bool publishLogoOnAllPages, bool isXpressUser, ref ADToPDFErrorConstant errorCode);
 		void setSavedViewsParameters(ref System.Array theSavedViewsNamesArray, ref System.Array theSavedViewsNamesWithButtonsArray, ref System.Array theOpacitiesArray);
 		void terminateLibraries(ref ADToPDFErrorConstant errorCode);
+		void mergePDFs(ref System.Array pdfFilePaths, string outputFilePath, ref ADToPDFErrorConstant errorCode);
+		void addTextField(string pdfFileName, int pageNumber, int left, int top, int right, int bottom, int pageWidth, int pageHeight, string text, string textFieldName, string fieldToolTip, IRenvonixToPDFFontStructure textFont, ref ADToPDFErrorConstant errorCode);
+		void addTitleAndFooter(string pdfFileName, int pageNumber, int pageWidth, int pageHeight, string title, IRenvonixToPDFFontStructure titleFont, int spaceForTitle, string footer, IRenvonixToPDFFontStructure footerFont, ref ADToPDFErrorConstant errorCode);
+		void addNonScrollableText(string pdfFileName, string logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, string pageTitle, IRenvonixToPDFFontStructure pageTitleFont, string footer, IRenvonixToPDFFontStructure footerFont, int pageNumber, int left, int top, int pageWidth, int pageHeight, string text, IRenvonixToPDFFontStructure textFont, ref ADToPDFErrorConstant errorCode);
+		void publishImage(string imageFilePath, string pdfFilePath, int pageWidth, int pageHeight, int imageWidth, int imageHeight, int left, int top, int right, int bottom, int pageNumber, ref ADToPDFErrorConstant errorCode);
 		IRenvonixToPDFFontStructure NewRenvonixToPDFFont { get; }
 	}
 }

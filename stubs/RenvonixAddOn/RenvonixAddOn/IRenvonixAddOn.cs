@@ -15,6 +15,9 @@ namespace RenvonixAddOn
 
 		bool HasPersistentDataToSave(string sessionID);
 
+		/// <summary>Has the add-on write its data for the session into its persistent stream.</summary>
+		void SavePersistentData(string sessionID, int meshProviderHandle);
+
 		/// <summary>Runs the add-on's command; an interactive command comes back as an IRenvonixAddOnCommand, else null.</summary>
 		object InvokeCommand(int menuID, string sessionID);
 

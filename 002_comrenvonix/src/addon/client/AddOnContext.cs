@@ -561,6 +561,24 @@ namespace com.renvonix.addon.client
         }
 
 
+        /// <summary>
+        /// Each loaded add-on with a persistent stream that holds unsaved data for the session
+        /// writes it, as isDirty finds them.
+        /// </summary>
+        private void localSaveAddOnsData(IEngineeringSession session, int meshProviderHandle)
+        {
+            System.String sessionId = ((IReplicatingSession)session).getIdentifier().ToString();
+            AddOn[] addOnList = getLoadedAddOns();
+            for (int i = 0; i < addOnList.Length; i++)
+            {
+                AddOn addOn = addOnList[i];
+                if ((addOn.GetAddOnInterface() != null) && addOn.hasPersistentStream() && addOn.GetAddOnInterface().HasPersistentDataToSave(sessionId))
+                {
+                    addOn.GetAddOnInterface().SavePersistentData(sessionId, meshProviderHandle);
+                }
+            }
+        }
+
         public virtual System.Int32 getSize()
 		{
 			return loadedAddOns.size();

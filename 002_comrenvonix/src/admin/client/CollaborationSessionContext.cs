@@ -33,7 +33,7 @@ namespace com.renvonix.admin.client
 		/// </summary>
 		public const int ALL_SESSIONS = 1|2|4|8|16|32;
 		static CollaborationSessionContext singleton;
-		static readonly System.Object CONTEXT_NOT_PRESENT;
+		static readonly System.Object CONTEXT_NOT_PRESENT = new System.Object();
 		readonly Router updateRouter;
 		readonly HashMap thumbnailToContextMap;
 

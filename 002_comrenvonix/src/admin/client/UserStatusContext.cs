@@ -17,7 +17,7 @@ namespace com.renvonix.admin.client
     {
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         [JavaFlags(32778)]
-        private static java.lang.Class classLock;
+        private static java.lang.Class classLock = java.lang.Class.FromType(typeof(UserStatusContext));
 
         private static UserStatusContext singleton;
 

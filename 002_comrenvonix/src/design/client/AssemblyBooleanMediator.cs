@@ -458,7 +458,7 @@ namespace com.renvonix.design.client
 					else if (item is MatingInstance && !(item is ReferenceGeometryInstance))
 					{
 						//the selected item is a Mating
-						assemblyInstance = ((MatingInstance) item).getOwner();
+						assemblyInstance = (AssemblyInstance) ((MatingInstance) item).getOwner();
 						if (!partInstanceSelection.contains(assemblyInstance))
 							partInstanceSelection.add(assemblyInstance);
 						if (!assemblyInstanceSelection.contains(assemblyInstance))

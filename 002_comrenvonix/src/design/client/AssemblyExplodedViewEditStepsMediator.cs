@@ -469,6 +469,41 @@ namespace com.renvonix.design.client
 			this.isListenerSelecting = isSelecting;
 		}
 		
+		// A canvas pick of trail segments selects, by name, the steps that move them; without
+		// the multi-select key the pick replaces the steps picked before.
+		private void  onSelectionChange(Selection selection)
+		{
+			if (!isMultiSelectingFromCanvas || selectedStepsFromCanvas == null)
+			{
+				selectedStepsFromCanvas = new Array();
+			}
+			if (steps == null)
+			{
+				getStepsInternal();
+			}
+			Sequence selected = selection.getSelectedElements();
+			for (int lcv = 0; lcv < selected.size(); lcv++)
+			{
+				if (!(selected.at(lcv) is ITrailSegment))
+					continue;
+				currentSelectedSegment = (ITrailSegment) selected.at(lcv);
+				for (int step = 0; step < getStepCount(); step++)
+				{
+					IExplodedStepInfoHolder infoHolder = (IExplodedStepInfoHolder) steps.at(step);
+					Sequence holders = infoHolder.getDesignMemberExplodedViewInfoHolders();
+					for (int lcv2 = 0; holders != null && lcv2 < holders.size(); lcv2++)
+					{
+						ITrailDefinition trailDef = ((IDesignMemberExplodedViewInfoHolder) holders.at(lcv2)).getTrailDefinition();
+						if (trailDef != null && trailDef.getSegments() != null && trailDef.getSegments().indexOf(currentSelectedSegment) != -1 && selectedStepsFromCanvas.indexOf(infoHolder.getStepName()) == -1)
+						{
+							selectedStepsFromCanvas.add(infoHolder.getStepName());
+						}
+					}
+				}
+			}
+			noteChanges(null);
+		}
+
 		private void  resetSelectionVariables()
 		{
 			currentSelectedSegment = null;

@@ -854,7 +854,7 @@ namespace com.renvonix.design.client
 				originalPatternable = getCurrentCircularPatternOperation().getPatternSeed();
 				
 				com.renvonix.design.client.InclusionInstance instance = ((com.renvonix.design.client.AssemblyInstance) getContext().
-					getCurrentDesign()).findInclusion(originalPatternable);
+					getCurrentDesign()).findInclusion((IDesignInclusion) originalPatternable);
 				// The seed is restored from the stored patternable so that arePropertiesChanged
 				// and commit can read it through seedComponents.
 				seedComponents.add(instance.getIncludedDesign());
@@ -894,7 +894,7 @@ namespace com.renvonix.design.client
 						
 						IPatternable seed = ((IComponentPatternOperation) circularOp).getPatternSeed();
 						com.renvonix.design.client.InclusionInstance instance = ((com.renvonix.design.client.AssemblyInstance) 
-							getContext().getCurrentDesign()).findInclusion(seed);
+							getContext().getCurrentDesign()).findInclusion((IDesignInclusion) seed);
 						if (instance != null)
 						{
 							getContext().select(instance.getIncludedDesign(), false);

@@ -216,7 +216,7 @@ namespace com.renvonix.design.client
 				while (index.atEnd() == false) {
 					NameValuePair entry = (NameValuePair) index.nextElement();
 					Pair pair = (Pair) entry.getValue();
-					if (orientation.equalsFloatPrecision(pair.first)) {
+					if (orientation.equalsFloatPrecision((TransformXYZ) pair.first)) {
 						// Transforms are compared within float tolerance. A missing extent on
 						// either side matches any extent, so default lookups pass null to ignore
 						// zoom.

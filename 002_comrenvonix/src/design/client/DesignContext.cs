@@ -184,6 +184,15 @@ namespace com.renvonix.design.client
 		/// onlyBranch, the result is the top-level inclusion of currentRoot on that branch rather
 		/// than the inclusion that holds the child. Parts hold no inclusions, so they return null.
 		/// </summary>
+		/// <summary>
+		/// Qualifies the interest areas in which a whole part or sub-assembly is picked, rather
+		/// than its topology.
+		/// </summary>
+		public static bool isPartOrSubAssembly()
+		{
+			return true;
+		}
+
 		public static InclusionInstance findInclusionWhichHoldsDesign(DesignInstance currentRoot, DesignInstance currentChild, bool onlyBranch)
 		{
 			
@@ -402,7 +411,7 @@ namespace com.renvonix.design.client
 		                    InclusionInstance parentInclusion = owner.getOwner();
 		                    if (parentInclusion != null)
 		                    {
-		                        AssemblyInstance parentAssy = parentInclusion.getRoot();
+		                        InclusionInstance parentAssy = parentInclusion.getRoot();
 		                        if (parentAssy != null && !parentAssy.getOwner().isDedicatedAssembly())
 		                        {
 		                            returnValue = false;

@@ -193,6 +193,33 @@ namespace com.renvonix.design.client{
 			}
 		}
 
+		/// <summary>
+		/// The first target edge that can take a thread fixes the geometry the others must match
+		/// (see isValideEdgeGeometryData): its diameter and, for a chamfered edge, the chamfered
+		/// diameter and setback; a chamfer can be added only to an edge that has none. The start
+		/// ray of each matching edge is kept.
+		/// </summary>
+		private void arrangeExistingTargetEdges(){
+			this.startRays.clear();
+			for (int i = 0; i < this.existingOperationTargetEdges.size(); i++){
+				Array edgeGeometryData = new Array();
+				if (((EdgeInstance)this.existingOperationTargetEdges.at(i)).getEdge().isExternalCosmeticThreadCandidate(edgeGeometryData, true)){
+					if (this.startRays.size() == 0){
+						this.majorDiameter = ((Double)edgeGeometryData.at(0)).doubleValue() * 2;
+						this.allowChamfer = edgeGeometryData.size() == 2;
+						if (!this.allowChamfer){
+							this.chamferedDiameter = ((Double)edgeGeometryData.at(2)).doubleValue();
+							this.chamferSetback = ((Double)edgeGeometryData.at(3)).doubleValue();
+						}
+					}
+					else if (!this.isValideEdgeGeometryData(edgeGeometryData)){
+						continue;
+					}
+					this.startRays.add(edgeGeometryData.at(1));
+				}
+			}
+		}
+
 		[JavaFlags(4)]
 		public override void onResetParameters(){
 			base.onResetParameters();

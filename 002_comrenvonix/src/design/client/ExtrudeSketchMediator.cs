@@ -25,23 +25,23 @@ namespace com.renvonix.design.client
 [JavaInterfaces("1;com/renvonix/design/IExtrudeSketchProducer;")]
 public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchProducer
 {
-	public static readonly InterestArea SET_DRAFT_ANGLE;
+	public static readonly InterestArea SET_DRAFT_ANGLE = new InterestArea("SET_DRAFT_ANGLE");
 	
-	public static readonly InterestArea SET_EXTRUDE_DEPTH;
+	public static readonly InterestArea SET_EXTRUDE_DEPTH = new InterestArea("SET_EXTRUDE_DEPTH");
 	
-	public static readonly InterestArea SET_DRAFT_DIRECTION;
+	public static readonly InterestArea SET_DRAFT_DIRECTION = new InterestArea("SET_DRAFT_DIRECTION");
 	
-	public static readonly InterestArea SET_EXTRUDE_DIRECTION;
+	public static readonly InterestArea SET_EXTRUDE_DIRECTION = new InterestArea("SET_EXTRUDE_DIRECTION");
 	
-	public static readonly InterestArea SET_NORMAL_DIRECTION;
+	public static readonly InterestArea SET_NORMAL_DIRECTION = new InterestArea("SET_NORMAL_DIRECTION");
 	
-	public static readonly InterestArea SET_CUSTOM_DIRECTION;
+	public static readonly InterestArea SET_CUSTOM_DIRECTION = new InterestArea("SET_CUSTOM_DIRECTION");
 	
-	public static readonly InterestArea SET_EXTRUDE_TYPE;
+	public static readonly InterestArea SET_EXTRUDE_TYPE = new InterestArea("SET_EXTRUDE_TYPE");
 	
-	public static readonly InterestArea SELECT_TARGET;
+	public static readonly InterestArea SELECT_TARGET = new InterestArea("SELECT_TARGET");
 	
-	public static readonly InterestArea TARGET_OFFSET;
+	public static readonly InterestArea TARGET_OFFSET = new InterestArea("TARGET_OFFSET");
 	
 	private BoundaryConditionMediator helper;
 	

@@ -112,7 +112,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public static int defaultPatternNo;
 		public static AngleUV defaultSpacing;
-		public static readonly InterestArea ROTATION_AXIS;
+		public static readonly InterestArea ROTATION_AXIS = new InterestArea("ROTATION_AXIS");
 		private com.renvonix.parametrics.IIntegerParameter patternNo;
 		private int lastPatternNo;
 		private com.renvonix.parametrics.IAngleParameter spacing;

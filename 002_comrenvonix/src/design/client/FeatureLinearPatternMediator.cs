@@ -105,8 +105,8 @@ namespace com.renvonix.design.client
 				return result;
 			}
 		}
-		public static readonly InterestArea DIRECTION_ONE;
-		public static readonly InterestArea DIRECTION_TWO;
+		public static readonly InterestArea DIRECTION_ONE = new InterestArea("DIRECTION_ONE");
+		public static readonly InterestArea DIRECTION_TWO = new InterestArea("DIRECTION_TWO");
 		public static int DEFAULT_PATTERN_NO1;
 		public static int DEFAULT_PATTERN_NO2;
 		public static double DEFAULT_SPACING1;

@@ -12,7 +12,7 @@ namespace com.renvonix.design.client
     /// </summary>
     public abstract class FeaturePatternMediator : DesignStateMediator
     {
-        public static readonly InterestArea FEATURE;
+        public static readonly InterestArea FEATURE = new InterestArea("FEATURE");
         public static InterestArea PATTERN_GEOMETRY;
         private Sequence features;
         private HashMap edgeMap;

@@ -28,7 +28,7 @@ namespace com.renvonix.design.client {
 		private const int DEFAULT_PITCH_TYPE = 0;
 		private const int DEFAULT_START_CONDTION_TYPE = 0;
 		private const int DEFAULT_END_CONDTION_TYPE = 0;
-		public static readonly InterestArea SELECT_AXIS;
+		public static readonly InterestArea SELECT_AXIS = new InterestArea("SELECT_AXIS");
 		private double lastHeight;
 		private double lastPitch;
 		private double lastRevolutions;

@@ -433,6 +433,89 @@ namespace com.renvonix.design.client {
             return result;
         }
         
+        /// <summary>
+        /// Records the previewed matings as one undoable change from the snapshot taken when
+        /// previewing started; the preview already placed them, so they are not applied again.
+        /// </summary>
+        public virtual bool commitPreviewedMatings() {
+            com.renvonix.design.client.InferMatingsMediator med = this;
+            bool retVal = false;
+            if (this.isPreviewingConstraints()) {
+                try {
+                    retVal = med.applyMatings(this.currentInferences, (this.initialSnapshot != null) ? this.initialSnapshot : new com.fenvovio.jgl.Array(0), false);
+                }
+                finally {
+                    this.initialSnapshot = null;
+                    this.firstInputObject = null;
+                    this.secondInputObject = null;
+                    this.currentInferences.clear();
+                    this.noteChanges();
+                }
+            }
+            return retVal;
+        }
+        
+        /// <summary>
+        /// For a preview, each inference gets a new operation and name and its mating is placed
+        /// without an undoable change; otherwise the inferences' matings are recorded after
+        /// initialSnapshot. The first inference's members are the fixed and moved ones.
+        /// </summary>
+        private bool applyMatings(com.fenvovio.jgl.Sequence inferences, com.fenvovio.jgl.Sequence initialSnapshot, bool forPreview) {
+            bool success = true;
+            com.fenvovio.jgl.Sequence operations = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Sequence names = new com.fenvovio.jgl.Array();
+            IMember fixedMember = null;
+            IDesignMember transformedMember = null;
+            int index = 0;
+            try {
+                this.applyingConstraint = true;
+                com.fenvovio.jgl.ForwardIterator itr = inferences.start();
+                while (!itr.atEnd()) {
+                    com.renvonix.design.client.MatingInference inference = ((com.renvonix.design.client.MatingInference)(itr.nextElement()));
+                    if (forPreview) {
+                        inference.setOperation(inference.newOperation());
+                        inference.setName(this.getNextMatingName(inference));
+                    }
+                    if (inference.getOperation() == null) {
+                        continue;
+                    }
+                    if (operations.isEmpty()) {
+                        if (this.fixMemberDuringEvaluate) {
+                            fixedMember = inference.getSecondInstance().getMember(true);
+                        }
+                        transformedMember = inference.getFirstInstance().getMember();
+                        index = inference.getCurrentMatingIndex();
+                    }
+                    operations.add(inference.getOperation());
+                    names.add(inference.getName());
+                    if (!this.currentInferences.contains(inference)) {
+                        this.currentInferences.add(inference);
+                    }
+                }
+                if (operations.isEmpty()) {
+                    return false;
+                }
+                if (forPreview) {
+                    ((IDesignSessionReplicated)(this.getSession())).newMatingsForPreview(fixedMember, transformedMember, null, this.getCurrentTransaction(), operations, names, index, this.matingRegeneratesDesign);
+                }
+                else {
+                    ((IDesignSessionReplicated)(this.getSession())).newMatings(initialSnapshot, false, fixedMember, transformedMember, null, this.getCurrentTransaction(), operations, names, index, this.matingRegeneratesDesign);
+                }
+                com.fenvovio.jgl.ForwardIterator itr2 = inferences.start();
+                while (!itr2.atEnd()) {
+                    com.renvonix.design.client.MatingInference inference = ((com.renvonix.design.client.MatingInference)(itr2.nextElement()));
+                    IMating mating = inference.getMating();
+                    if ((mating != null) && mating.hasErrors()) {
+                        success = false;
+                    }
+                }
+            }
+            finally {
+                this.applyingConstraint = false;
+            }
+            return success;
+        }
+        
         private bool removeMatings(com.fenvovio.jgl.Sequence inferences, bool forPreview) {
             bool success = true;
             bool toTest = false;

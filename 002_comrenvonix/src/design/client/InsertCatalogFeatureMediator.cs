@@ -16,17 +16,17 @@ namespace com.renvonix.design.client
     public sealed class InsertCatalogFeatureMediator : com.renvonix.design.client.ParameterMediator
     {
         
-        public static readonly InterestArea SET_CATALOG_FEATURE_NAME;
+        public static readonly InterestArea SET_CATALOG_FEATURE_NAME = new InterestArea("SET_CATALOG_FEATURE_NAME");
         
-        public static readonly InterestArea SET_BASE_PLANE;
+        public static readonly InterestArea SET_BASE_PLANE = new InterestArea("SET_BASE_PLANE");
         
-        public static readonly InterestArea SET_ALIGN_REF;
+        public static readonly InterestArea SET_ALIGN_REF = new InterestArea("SET_ALIGN_REF");
         
-        public static readonly InterestArea SET_ROT_ANG;
+        public static readonly InterestArea SET_ROT_ANG = new InterestArea("SET_ROT_ANG");
         
-        public static readonly InterestArea DRAG_SKETCH_CENTER;
+        public static readonly InterestArea DRAG_SKETCH_CENTER = new InterestArea("DRAG_SKETCH_CENTER");
         
-        public static readonly InterestArea DRAG_SKETCH_ROTATION;
+        public static readonly InterestArea DRAG_SKETCH_ROTATION = new InterestArea("DRAG_SKETCH_ROTATION");
         
         private bool updatingSelection;
         

@@ -988,6 +988,42 @@ namespace com.renvonix.design.client
         }
 
         /// <summary>
+        /// The pending move for the move type: 2 shifts by X, Y and Z; 0 shifts by the offset
+        /// along the picked axis (reversed turns it round); 1 shifts from the from-point to the
+        /// to-point, both projected onto the picked plane; any other type turns by the angle about
+        /// the rotation axis. With an input missing it is the identity.
+        /// </summary>
+        private TransformXYZ getMoveTransform()
+        {
+            if (this.moveType == 2)
+            {
+                return TransformXYZ.newTranslation(this.moveX, this.moveY, this.moveZ);
+            }
+            if (this.moveType == 0)
+            {
+                if (this.axis == null)
+                    return TransformXYZ.IDENTITY_TRANSFORM;
+                VectorXYZ direction = ((IAxisProducerXYZ)this.axis.getTarget()).getAxis().direction.normalize();
+                return TransformXYZ.newTranslation(direction.scale(this.reversed ? -this.offset : this.offset));
+            }
+            if (this.moveType == 1)
+            {
+                if ((this.planarGeometryInstance == null) || (this.fromPoint == null) || (this.toPoint == null))
+                    return TransformXYZ.IDENTITY_TRANSFORM;
+                PlaneXYZ plane = (this.planarGeometryInstance is PlaneInstance) ? ((PlaneInstance)this.planarGeometryInstance).getPlane() : ((com.renvonix.topology.IGeometrySource)this.planarGeometryInstance.getTarget()).getNormalPlane();
+                return TransformXYZ.newTranslation(new VectorXYZ(plane.project(getPoint(this.fromPoint)), plane.project(getPoint(this.toPoint))));
+            }
+            if ((this.axisForRotation == null) || (this.rotationAngle == null))
+                return TransformXYZ.IDENTITY_TRANSFORM;
+            return TransformXYZ.newRotationAboutAxis(this.rotationAngle, ((IAxisProducerXYZ)this.axisForRotation.getTarget()).getAxis());
+        }
+
+        private static PointXYZ getPoint(MatingInstance instance)
+        {
+            return (instance is VertexInstance) ? ((VertexInstance)instance).getPoint() : ((PointInstance)instance).getPoint();
+        }
+
+        /// <summary>
         /// Multiplies the applied steps in the order they were applied, starting from the identity.
         /// When nothing has been applied, the result is the identity.
         /// </summary>

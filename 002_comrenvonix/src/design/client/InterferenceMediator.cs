@@ -20,9 +20,9 @@ namespace com.renvonix.design.client
     public sealed class InterferenceMediator : DesignMediator
     {
 
-        public static readonly InterestArea SELECT_GROUP1;
+        public static readonly InterestArea SELECT_GROUP1 = new InterestArea("SELECT_GROUP1");
 
-		public static readonly InterestArea SELECT_GROUP2;
+		public static readonly InterestArea SELECT_GROUP2 = new InterestArea("SELECT_GROUP2");
 
 		public const int optionGROUP1 = 1;
 

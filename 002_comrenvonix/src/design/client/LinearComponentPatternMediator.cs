@@ -14,10 +14,10 @@ namespace com.renvonix.design.client
 {
     public sealed class LinearComponentPatternMediator : ComponentPatternMediator
     {
-        public static readonly InterestArea COMPONENT;
-        public static readonly InterestArea ROWDIRECTION;
-        public static readonly InterestArea COLUMNDIRECTION;
-        public static readonly InterestArea LAYERDIRECTION;
+        public static readonly InterestArea COMPONENT = new InterestArea("COMPONENT");
+        public static readonly InterestArea ROWDIRECTION = new InterestArea("ROWDIRECTION");
+        public static readonly InterestArea COLUMNDIRECTION = new InterestArea("COLUMNDIRECTION");
+        public static readonly InterestArea LAYERDIRECTION = new InterestArea("LAYERDIRECTION");
         public static AngleUV defaultAngle;
         
         private MatingInstance currentRowDirectionInstance;

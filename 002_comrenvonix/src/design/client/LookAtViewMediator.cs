@@ -5,8 +5,8 @@ namespace com.renvonix.design.client
 {
 	public sealed class LookAtViewMediator : DesignMediator
 	{
-		public static readonly com.renvonix.utils.InterestArea SELECT_PLANAR_ENTITY;
-		public static readonly com.renvonix.utils.InterestArea SELECT_U_VECTOR_ENTITY;
+		public static readonly com.renvonix.utils.InterestArea SELECT_PLANAR_ENTITY = new com.renvonix.utils.InterestArea("SELECT_PLANAR_ENTITY");
+		public static readonly com.renvonix.utils.InterestArea SELECT_U_VECTOR_ENTITY = new com.renvonix.utils.InterestArea("SELECT_U_VECTOR_ENTITY");
 		private bool reversed;
 		private bool applied;
 		private com.renvonix.design.client.MatingInstance uDirectionSourceInstance;

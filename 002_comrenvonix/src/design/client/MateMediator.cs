@@ -689,6 +689,23 @@ namespace com.renvonix.design.client
                 applyingConstraint = false;
             }
         }
+        // The new operation replaces the previous mating, or is added at currentMatingIndex. With
+        // fixMember the second member stays put while the first moves onto it. True when the
+        // resulting mating has no errors.
+        private bool applyMatings(IMating previousMating, IDesignMateOperation operation, bool fixMember)
+        {
+            IMember fixedMember = fixMember ? secondInstance.getMember(true) : null;
+            if (previousMating != null)
+            {
+                getSession().modifyMating(fixedMember, null, null, getCurrentTransaction(), previousMating, (IMateOperation)operation, getName());
+            }
+            else
+            {
+                getSession().newMatings(fixedMember, firstInstance.getMember(), null, getCurrentTransaction(), new com.fenvovio.jgl.Array(1, operation), new com.fenvovio.jgl.Array(1, getName()), currentMatingIndex, applyMatingRegeneratesDesign);
+            }
+            IMating mating = operation.getMating();
+            return mating != null && !mating.hasErrors();
+        }
         private void applyOriginalMating()
         {
             resetOriginalAttributes();

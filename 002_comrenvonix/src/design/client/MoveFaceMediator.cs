@@ -24,17 +24,17 @@ namespace com.renvonix.design.client
 	/// </summary>
 	public class MoveFaceMediator : DesignStateMediator
 	{
-		public static readonly InterestArea SELECT_MOVE_FACES;
+		public static readonly InterestArea SELECT_MOVE_FACES = new InterestArea("SELECT_MOVE_FACES");
 
-		public static readonly InterestArea SELECT_AXIS;
+		public static readonly InterestArea SELECT_AXIS = new InterestArea("SELECT_AXIS");
 
-		public static readonly InterestArea SELECT_PLANAR_GEOM;
+		public static readonly InterestArea SELECT_PLANAR_GEOM = new InterestArea("SELECT_PLANAR_GEOM");
 
-		public static readonly InterestArea SELECT_PLANAR_FROM_POINT;
+		public static readonly InterestArea SELECT_PLANAR_FROM_POINT = new InterestArea("SELECT_PLANAR_FROM_POINT");
 
-		public static readonly InterestArea SELECT_PLANAR_TO_POINT;
+		public static readonly InterestArea SELECT_PLANAR_TO_POINT = new InterestArea("SELECT_PLANAR_TO_POINT");
 
-		public static readonly InterestArea SELECT_MOVE_REFERENCE;
+		public static readonly InterestArea SELECT_MOVE_REFERENCE = new InterestArea("SELECT_MOVE_REFERENCE");
 
 		public static double DEFAULT_OFFSET;
 
@@ -404,7 +404,7 @@ namespace com.renvonix.design.client
 					}
 					pointXYZ = plane.project(pointXYZ);
 					pointXYZ2 = plane.project(pointXYZ2);
-					VectorXYZ translation = pointXYZ2.subtract(pointXYZ);
+					VectorXYZ translation = pointXYZ2.subtract(pointXYZ).asVector();
 					result = TransformXYZ.newTranslation(translation);
 				}
 			}
@@ -1017,14 +1017,14 @@ namespace com.renvonix.design.client
 					hookedMoveY = new Double(moveY.getDoubleValue());
 					hookedMoveZ = new Double(moveZ.getDoubleValue());
 					result = getFactory().newMoveFaceOperation(array, 1, remoteAxisProducerXYZ, offset);
-					parameterTransaction.removeParameter(moveX);
-					parameterTransaction.removeParameter(moveY);
-					parameterTransaction.removeParameter(moveZ);
+					parameterTransaction.removeParameter((Parameter)moveX);
+					parameterTransaction.removeParameter((Parameter)moveY);
+					parameterTransaction.removeParameter((Parameter)moveZ);
 				}
 				else
 				{
 					result = getFactory().newMoveFaceOperation(array, moveType, moveX, moveY, moveZ);
-					parameterTransaction.removeParameter(offset);
+					parameterTransaction.removeParameter((Parameter)offset);
 				}
 				break;
 			}
@@ -1050,10 +1050,10 @@ namespace com.renvonix.design.client
 					toPoint = (IRemotePointProducerXYZ)((VertexInstance)this.toPoint).getTarget();
 				}
 				result = getFactory().newMoveFaceOperation(array, moveType, planarGeometry, fromPoint, toPoint);
-				parameterTransaction.removeParameter(offset);
-				parameterTransaction.removeParameter(moveX);
-				parameterTransaction.removeParameter(moveY);
-				parameterTransaction.removeParameter(moveZ);
+				parameterTransaction.removeParameter((Parameter)offset);
+				parameterTransaction.removeParameter((Parameter)moveX);
+				parameterTransaction.removeParameter((Parameter)moveY);
+				parameterTransaction.removeParameter((Parameter)moveZ);
 				break;
 			}
 			case 1:
@@ -1068,9 +1068,9 @@ namespace com.renvonix.design.client
 					hookedPlane = null;
 					hookedMoveOffset = new Double(offset.getDoubleValue());
 				}
-				parameterTransaction.removeParameter(moveX);
-				parameterTransaction.removeParameter(moveY);
-				parameterTransaction.removeParameter(moveZ);
+				parameterTransaction.removeParameter((Parameter)moveX);
+				parameterTransaction.removeParameter((Parameter)moveY);
+				parameterTransaction.removeParameter((Parameter)moveZ);
 				break;
 			case 4:
 				result = getFactory().newMoveFaceOperation(array, moveType, offset);
@@ -1083,9 +1083,9 @@ namespace com.renvonix.design.client
 					}
 				}
 				hookedMoveOffset = new Double(offset.getDoubleValue());
-				parameterTransaction.removeParameter(moveX);
-				parameterTransaction.removeParameter(moveY);
-				parameterTransaction.removeParameter(moveZ);
+				parameterTransaction.removeParameter((Parameter)moveX);
+				parameterTransaction.removeParameter((Parameter)moveY);
+				parameterTransaction.removeParameter((Parameter)moveZ);
 				break;
 			}
 			// Proxies are recorded only once. They form the stable handle for the moved faces and

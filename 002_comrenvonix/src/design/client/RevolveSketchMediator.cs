@@ -15,9 +15,9 @@ namespace com.renvonix.design.client
 	{
 		public static AngleUV defaultAngle;
 
-		public static readonly InterestArea SELECT_AXIS;
+		public static readonly InterestArea SELECT_AXIS = new InterestArea("SELECT_AXIS");
 
-		public static readonly InterestArea SET_REVOLVE_ANGLE;
+		public static readonly InterestArea SET_REVOLVE_ANGLE = new InterestArea("SET_REVOLVE_ANGLE");
 
 		private const double STANDARD_TEXT_OFFSET = 1;
 
@@ -334,7 +334,7 @@ namespace com.renvonix.design.client
 			}
 			else
 			{
-				context.select(context.findTarget((ITopologyObject)null, revolveAxisProducer));
+				context.select(context.findTarget((IMember)null, revolveAxisProducer));
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace com.renvonix.design.client
         }
 
 		//  interest area to gather sketches:
-		public static readonly InterestArea SELECT_SKETCH;
+		public static readonly InterestArea SELECT_SKETCH = new InterestArea("SELECT_SKETCH");
 		//	a boolean operator that joins this operation to the rest of the model
 		private BooleanOperator operator_Renamed;
 		//	the last sketch selected

@@ -24,7 +24,7 @@ namespace com.renvonix.design.client
     public abstract class ThinSketchMediator : SketchOperationMediator, IThinProducer
     {
 
-        public static readonly InterestArea GAP_TYPE;
+        public static readonly InterestArea GAP_TYPE = new InterestArea("GAP_TYPE");
         public ThinSketchMediator(DesignContext context, java.lang.Class validClass)
             : base(context, validClass)
         {

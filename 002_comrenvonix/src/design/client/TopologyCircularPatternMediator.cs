@@ -27,7 +27,7 @@ namespace com.renvonix.design.client
 
         public static int defaultPatternNo;
         public static AngleUV defaultSpacing;
-        public static readonly InterestArea ROTATION_AXIS;
+        public static readonly InterestArea ROTATION_AXIS = new InterestArea("ROTATION_AXIS");
         public TopologyCircularPatternMediator(DesignContext context)
             : base(context, java.lang.Class.FromType(typeof(ITopologyCircularPatternOperation)))
         {

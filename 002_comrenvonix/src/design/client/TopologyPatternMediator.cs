@@ -20,7 +20,7 @@ namespace com.renvonix.design.client
 	/// </summary>
 	public abstract class TopologyPatternMediator : DesignStateMediator
 	{
-		public static readonly InterestArea NO_CROSS_FACES;
+		public static readonly InterestArea NO_CROSS_FACES = new InterestArea("NO_CROSS_FACES");
 
 		public static InterestArea SEED_FACE;
 

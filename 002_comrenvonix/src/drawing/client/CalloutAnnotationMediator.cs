@@ -14,7 +14,7 @@ namespace com.renvonix.drawing.client
 	/// </summary>
 	public class CalloutAnnotationMediator:AnnotationMediator
 	{
-		public static readonly InterestArea APPLY_CALLOUT;
+		public static readonly InterestArea APPLY_CALLOUT = new InterestArea("APPLY_CALLOUT");
 		private Sequence bomItemNumbers;
 		/// <summary> Indicator whether we are showing a dialog to the user or not.</summary>
 		private bool showingDialog;

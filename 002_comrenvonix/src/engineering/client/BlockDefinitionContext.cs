@@ -66,6 +66,8 @@ namespace com.renvonix.engineering.client
 			}
 		}
 		
+		/// <summary>Name of the interest areas in which primitives of the block are picked.</summary>
+		public const String SELECT_PRIMITIVE = "SelectPrimitive";
 		private bool firstTime;
 		private com.renvonix.utils.SelectionRebroadcaster primitiveRebroadcaster;
 		private com.renvonix.utils.SelectionRebroadcaster taggedFieldRebroadcaster;

@@ -11,9 +11,9 @@ namespace com.renvonix.engineering.client
 	/// </summary>
 	public class BlockRotationMediator:BlockDefinitionMediator
 	{
-		public static readonly com.renvonix.utils.InterestArea PICK_CENTER_POINT;
-		public static readonly com.renvonix.utils.InterestArea SELECT_ANGLE;
-		public static readonly com.renvonix.utils.InterestArea SELECT_ITEMS;
+		public static readonly com.renvonix.utils.InterestArea PICK_CENTER_POINT = new com.renvonix.utils.InterestArea("PICK_CENTER_POINT");
+		public static readonly com.renvonix.utils.InterestArea SELECT_ANGLE = new com.renvonix.utils.InterestArea("SELECT_ANGLE");
+		public static readonly com.renvonix.utils.InterestArea SELECT_ITEMS = new com.renvonix.utils.InterestArea("SELECT_ITEMS");
 		
 		private bool rotateCopy;
 		

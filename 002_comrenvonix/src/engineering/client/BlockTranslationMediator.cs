@@ -17,9 +17,9 @@ namespace com.renvonix.engineering.client
         /// Interest areas mark which input step the mediator is in: picking the start point,
         /// picking the end point, or selecting items.
         /// </summary>
-        public static readonly InterestArea PICK_FROM_POINT;
-        public static readonly InterestArea PICK_TO_POINT;
-        public static readonly InterestArea SELECT_ITEMS;
+        public static readonly InterestArea PICK_FROM_POINT = new InterestArea("PICK_FROM_POINT");
+        public static readonly InterestArea PICK_TO_POINT = new InterestArea("PICK_TO_POINT");
+        public static readonly InterestArea SELECT_ITEMS = new InterestArea("SELECT_ITEMS");
         private Boolean translateCopy;
         private Sequence entities;
         private Sequence refPoints;

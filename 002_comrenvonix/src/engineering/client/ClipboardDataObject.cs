@@ -155,6 +155,16 @@ using System;
 		{
 			com.renvonix.utils.ErrorHandling.notYetImplemented();
 		} // end -  setData
+		/// <summary>
+		/// The stored data in serialized form, as the clipboard takes it for the stored format.
+		/// </summary>
+		private System.IO.MemoryStream getMemoryStream()
+		{
+			System.IO.MemoryStream stream = new System.IO.MemoryStream();
+			new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(stream, data);
+			stream.Position = 0;
+			return stream;
+		}
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual System.Object MemberwiseClone()

@@ -96,6 +96,23 @@ using System;
 		}
 
 		/// <summary>
+		/// Get the data posted in the given format.
+		/// </summary>
+		/// <param name="ignoreInternalData">
+		/// If true, use the Clipboard rather than any data that was previously set with
+		/// postData in this object; like getPostedFormats, nothing is then found.
+		/// </param>
+		/// <returns>
+		/// The posted data when its format matches, regardless of case; otherwise null.
+		/// </returns>
+		public virtual System.Object getPostedData(System.String format, bool ignoreInternalData)
+		{
+			System.String[] formats = getPostedFormats(ignoreInternalData);
+			System.Object result = (formats.Length > 0 && com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(formats[0], format)) ? internalData.second : null;
+			return (result);
+		}
+
+		/// <summary>
 		/// Post data to the clipboard.
 		/// </summary>
 		/// <param name="formatDataCombo">

@@ -336,6 +336,36 @@ namespace com.renvonix.engineering.client
 			}
 		}
 
+		/// <summary>
+		/// The 3D version of the markers above, with the 3D fixed symbol.
+		/// </summary>
+		private void processFixedConstraint(com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ primitive)
+		{
+			ConstraintSymbolBSplineConsort cs = this;
+			if (!primitive.isDriven() && !primitive.isHelper())
+			{
+				BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
+				double[] range = bSplineCurveXYZ.getParametricRange();
+				double num = range[0];
+				double num2 = range[1];
+				if (primitive.getPrimaryReferenceFigure().isFixed())
+				{
+					cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 2097152, 2);
+				}
+				else
+				{
+					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getStart()) != null && ((IReferenceFigureXYZ)primitive.getReferencePoint(bSplineCurveXYZ.getStart())).isFixed())
+					{
+						cs.submitConstraint(primitive, null, null, num, 16, 2097152, 0);
+					}
+					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getEnd()) != null && ((IReferenceFigureXYZ)primitive.getReferencePoint(bSplineCurveXYZ.getEnd())).isFixed())
+					{
+						cs.submitConstraint(primitive, null, null, num2, 32, 2097152, 0);
+					}
+				}
+			}
+		}
+
 		private void processHorizontalVerticalConstraints(IBlockPrimitive primitive, com.fenvovio.jgl.Sequence constraints)
 		{
 			ConstraintSymbolBSplineConsort ms = this;

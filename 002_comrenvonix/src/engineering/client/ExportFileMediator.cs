@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.client
         /// getSaveFormatIdentifier map back to an extension through getExtensionForFormat.
         /// </summary>
         public static readonly String EMPTY_BOM;
-        public static readonly bool onlyDWGAllowed;
+        public static readonly bool onlyDWGAllowed = Environment.GetEnvironmentVariable("RENVONIX_ONLY_DWG", EnvironmentVariableTarget.Machine) == "true";
         private static readonly String renvonix;
         private static readonly String ap203;
         private static readonly String ap214;
@@ -83,7 +83,7 @@ namespace com.renvonix.engineering.client
         private static readonly String autocad2004Dxf;
         private static readonly String autocad2007Dwg;
         private static readonly String autocad2007Dxf;
-        private static readonly String[] extensions;
+        private static readonly String[] extensions = {EXTENSION_SAT, EXTENSION_STP, EXTENSION_IGS, EXTENSION_STL, EXTENSION_CSV, EXTENSION_DWG, EXTENSION_DXF, EXTENSION_3DM, EXTENSION_STEP, EXTENSION_STE, EXTENSION_CGM, EXTENSION_JPG, EXTENSION_BMP, EXTENSION_PNG, EXTENSION_TIFF, EXTENSION_GIF, EXTENSION_EMF};
         private IEngineeringSession session;
         private static int filterIndex;
         private IgesOptions igesOptions;
@@ -120,6 +120,57 @@ namespace com.renvonix.engineering.client
         public virtual void export(int exportFormat, String targetFilename)
         {
             export(exportFormat, targetFilename, true);
+        }
+
+        /// <summary>
+        /// Writes the session as the save format's file kind (see getExtensionForFormat): STEP
+        /// AP203 (2) or AP214 (3), IGES (8), STL (9), the bill of materials as CSV (10), AutoCAD
+        /// DWG or DXF of 14, 2000, 2004 or 2007, or ACIS SAT of the format's version, numbered as
+        /// ACIS does (major * 100). Assemblies load all their parts first. includeSurfaces adds a
+        /// part's surfaces to SAT and IGES. Other formats write nothing.
+        /// </summary>
+        [JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual void export(int exportFormat, String targetFilename, bool includeSurfaces)
+        {
+            if (isAssembly())
+            {
+                loadFullWorkspaces(session);
+            }
+            switch (exportFormat)
+            {
+                case 2:
+                    ((IDesignWorkspace)session.getEngineeringWorkspace()).exportToAP203(targetFilename);
+                    break;
+                case 3:
+                    ((IDesignWorkspace)session.getEngineeringWorkspace()).exportToAP214(targetFilename, saveMassOnExport);
+                    break;
+                case 8:
+                    ((IDesignWorkspace)session.getEngineeringWorkspace()).exportToIGESFile(targetFilename, igesOptions, includeSurfaces);
+                    break;
+                case 9:
+                    ((IDesignWorkspace)session.getEngineeringWorkspace()).exportToSTLFile(targetFilename, maxCellSize, normalDeviation, surfaceDeviation);
+                    break;
+                case 10:
+                    if (session is com.renvonix.BOM.IBOMTableSession)
+                    {
+                        ((com.renvonix.BOM.IBOMTableSession)session).getBOMTableWorkspace().exportToCSVFile(targetFilename, includeBOMHiddenRows);
+                    }
+                    else
+                    {
+                        ((IDesignWorkspace)session.getEngineeringWorkspace()).exportBOMData(targetFilename);
+                    }
+                    break;
+                case 32: case 33: case 24: case 31: case 11: case 12: case 13: case 14:
+                    int version = (exportFormat == 32 || exportFormat == 33) ? AUTOCAD2007 : (exportFormat == 24 || exportFormat == 31) ? AUTOCAD2004 : (exportFormat == 11 || exportFormat == 12) ? AUTOCAD2000 : AUTOCAD14;
+                    int type = (getExtensionForFormat(exportFormat) == EXTENSION_DWG) ? AD_DWG : AD_DXF;
+                    ((com.renvonix.drawing.IDrawingWorkspace)session.getEngineeringWorkspace()).exportToAutoCadFile(targetFilename, version, type, isShowingAnnotations(), ((com.renvonix.net.collaboration.IReplicatingSession)session).getBusyBodyContext());
+                    break;
+                case 36: case 35: case 34: case 23: case 22: case 21: case 20: case 17: case 15: case 5:
+                    int[] formats = {36, 35, 34, 23, 22, 21, 20, 17, 15, 5};
+                    int[] satVersions = {1900, 1800, 1700, 1600, 1500, 1400, 1300, 1000, 700, 500};
+                    exportSAT(targetFilename, satVersions[System.Array.IndexOf(formats, exportFormat)], includeSurfaces);
+                    break;
+            }
         }
 
         public virtual void setBOMOptions(bool includeHiddenRows)

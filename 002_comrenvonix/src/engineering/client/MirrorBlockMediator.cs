@@ -175,7 +175,7 @@ namespace com.renvonix.engineering.client
                        LineXYZ _3daxis = ((AxisInstance) candidate).getAxis().asLine();
                        // A 3D axis is brought into sketch space with the inverse of the sketch
                        // transform before it is flattened to 2D.
-                       _3daxis = this.enclosingInstance.getContext().getTransform().invert().transform(_3daxis);
+                       _3daxis = (LineXYZ) _3daxis.copyTransform(this.enclosingInstance.getContext().getTransform().invert());
                        primitive = candidate;
                        figure = _3daxis.get2DLine();
                     }

@@ -90,6 +90,42 @@ namespace com.renvonix.engineering.client
 			return result;
 		}
 		
+		/// <summary>
+		/// The publishing calls go to the workspace of the session being edited, with the
+		/// automation hook and the session's identifier; the wizard's close is passed on to the
+		/// workspace that published last.
+		/// </summary>
+		public virtual void publishToPDF(bool preview, string PDFFilePath, bool overwrite, com.fenvovio.jgl.Array constituentFilePaths, com.fenvovio.jgl.Array additionalAttachFilePaths, int[] physicalPropertiesIDs, int[] designPropertiesIDs, string logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, bool publishLogoOnAllPages, PDFPublishItem itemToBePublished, bool isPerspective, int backgroundTopColor, int backgroundBottomColor, com.renvonix.geometry.PointXYZ cameraPosition, com.renvonix.geometry.PointXYZ targetPosition, double nearClippingPlaneDistanceFromCamera, double farClippingPlaneDistanceFromCamera, double fieldOfView, double orthoScaleFactor, double screenRatio, com.fenvovio.jgl.Sequence savedViewNamesToBePublished, com.fenvovio.jgl.Sequence savedViewNamesWithButtonsToBePublished, bool isXpressUser, int[] fileIOError, string[] publishingError, com.fenvovio.jgl.Array defectivePartList, bool launchPDF, bool sendForReview)
+		{
+			currentWorkspace = getEngineeringSession().getEngineeringWorkspace();
+			currentWorkspace.publishToPDF(getAutomationHook(), getSessionIdentifier(), preview, PDFFilePath, overwrite, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, publishLogoOnAllPages, itemToBePublished, isPerspective, backgroundTopColor, backgroundBottomColor, cameraPosition, targetPosition, nearClippingPlaneDistanceFromCamera, farClippingPlaneDistanceFromCamera, fieldOfView, orthoScaleFactor, screenRatio, savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, isXpressUser, fileIOError, publishingError, defectivePartList, launchPDF, sendForReview);
+		}
+
+		public virtual void mergePDFs(string[] pdfFilePaths, string outputFilePath, string[] error)
+		{
+			getEngineeringSession().getEngineeringWorkspace().mergePDFs(getAutomationHook(), getSessionIdentifier(), pdfFilePaths, outputFilePath, error);
+		}
+
+		public virtual void addTextFieldToPDF(string pdfFileName, int pageNumber, int left, int top, int right, int bottom, int pageWidth, int pageHeight, string text, string textFieldName, string fieldToolTip, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
+		{
+			getEngineeringSession().getEngineeringWorkspace().addTextFieldToPDF(getAutomationHook(), getSessionIdentifier(), pdfFileName, pageNumber, left, top, right, bottom, pageWidth, pageHeight, text, textFieldName, fieldToolTip, textFont, textColor);
+		}
+
+		public virtual void addTitleAndFooterToPDFPage(string pdfFileName, int pageNumber, int pageWidth, int pageHeight, string title, com.ms.wfc.ui.Font titleFont, com.ms.wfc.ui.Color titleColor, int spaceForTitle, string footer, com.ms.wfc.ui.Font footerFont, com.ms.wfc.ui.Color footerColor)
+		{
+			getEngineeringSession().getEngineeringWorkspace().addTitleAndFooterToPDFPage(getAutomationHook(), getSessionIdentifier(), pdfFileName, pageNumber, pageWidth, pageHeight, title, titleFont, titleColor, spaceForTitle, footer, footerFont, footerColor);
+		}
+
+		public virtual void addNonScrollableText(string pdfFileName, string logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, string PDFPageTitle, com.ms.wfc.ui.Font PDFPageTitleFont, com.ms.wfc.ui.Color PDFPageTitleColor, string PDFFooter, com.ms.wfc.ui.Font PDFFooterFont, com.ms.wfc.ui.Color PDFFooterColor, int pageNumber, int left, int top, int pageWidth, int pageHeight, string text, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
+		{
+			getEngineeringSession().getEngineeringWorkspace().addNonScrollableText(getAutomationHook(), getSessionIdentifier(), pdfFileName, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, PDFPageTitle, PDFPageTitleFont, PDFPageTitleColor, PDFFooter, PDFFooterFont, PDFFooterColor, pageNumber, left, top, pageWidth, pageHeight, text, textFont, textColor);
+		}
+
+		public virtual void publishImageToPDF(string imageToBePublished, string pdfPath, int pageWidth, int pageHeight, int imageWidth, int imageHeight, int left, int top, int right, int bottom, int pageNumber)
+		{
+			getEngineeringSession().getEngineeringWorkspace().publishImageToPDF(getAutomationHook(), getSessionIdentifier(), imageToBePublished, pdfPath, pageWidth, pageHeight, imageWidth, imageHeight, left, top, right, bottom, pageNumber);
+		}
+		
 		private Object getAutomationHook()
 		{
 			Object result = AutomationContext.getSingleton().getHook();

@@ -1530,6 +1530,219 @@ namespace com.renvonix.engineering.client
 			}
 		}
 		
+		/// <summary>
+		/// Marks as duplicates the save data that would go to the same item, the same name in the
+		/// same folder whatever the case, so that canCommit refuses until they differ.
+		/// </summary>
+		private void  checkForDuplicates()
+		{
+			this.hasDuplicates = false;
+			HashMap destinations = new HashMap();
+			java.util.Enumeration all = this.sessionSaveDataMap.elements();
+			while (all.hasMoreElements())
+			{
+				SaveWorkspaceData data = (SaveWorkspaceData) all.nextElement();
+				data.setDuplicate(false);
+				if (data.getFolderReference() == null)
+				{
+					continue;
+				}
+				System.String destination = data.getFullName().ToLowerInvariant();
+				SaveWorkspaceData other = (SaveWorkspaceData) destinations.get(destination);
+				if (other != null)
+				{
+					other.setDuplicate(true);
+					data.setDuplicate(true);
+					this.hasDuplicates = true;
+				}
+				else
+				{
+					destinations.put(destination, data);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Checks out to the user the existing items that this save writes over, in repositories
+		/// other than the file system; canCheckOutAllItems tells whether that worked for all.
+		/// </summary>
+		private void  checkoutItems()
+		{
+			this.canCheckOutAllItems = true;
+			java.util.Enumeration all = this.sessionSaveDataMap.keys();
+			while (all.hasMoreElements())
+			{
+				IEngineeringSession session = (IEngineeringSession) all.nextElement();
+				SaveWorkspaceData data = this.getSaveData(session);
+				IRepository repository = this.getDestinationRepository(data);
+				if (repository == null || repository.getRepositoryIdentifier().type == RepositoryIdentifier.TYPE_FILE_SYSTEM || data.isNew() || !this.isSessionNeedSave(session))
+				{
+					continue;
+				}
+				try
+				{
+					repository.lockItem(this.userContext, new RepositoryReference[]{this.getExistingItem(data)}, true);
+				}
+				catch (System.Exception e)
+				{
+					com.renvonix.utils.ApplicationContext.logException(e);
+					this.canCheckOutAllItems = false;
+				}
+			}
+		}
+		
+		/// <summary>
+		/// For each save data with a destination, makes a temporary reference to the item its
+		/// folder and name give, and asks each repository in one call which of them exist;
+		/// itemsExistHashMap maps each found one to the existing item.
+		/// </summary>
+		private void  doItemsExist()
+		{
+			this.saveDataTemporaryReferenceMap = new HashMap();
+			this.itemsExistHashMap = new HashMap();
+			HashMap repositoryReferences = new HashMap();
+			java.util.Enumeration all = this.sessionSaveDataMap.elements();
+			while (all.hasMoreElements())
+			{
+				SaveWorkspaceData data = (SaveWorkspaceData) all.nextElement();
+				IRepository repository = this.getDestinationRepository(data);
+				if (repository == null || data.getFolderReference() == null)
+				{
+					continue;
+				}
+				RepositoryReference temporary = new RepositoryReference(data.getFolderReference(), data.getName(), data.getItemType());
+				this.saveDataTemporaryReferenceMap.put(data, temporary);
+				com.fenvovio.jgl.Sequence references = (com.fenvovio.jgl.Sequence) repositoryReferences.get(repository);
+				if (references == null)
+				{
+					references = new com.fenvovio.jgl.Array();
+					repositoryReferences.put(repository, references);
+				}
+				references.add(temporary);
+			}
+			com.fenvovio.jgl.ForwardIterator repositories = repositoryReferences.start();
+			while (!repositories.atEnd())
+			{
+				Pair repositoryPair = (Pair) ((java.util.Enumeration) repositories).nextElement();
+				HashMap found = ((IRepository) repositoryPair.first).doItemsExist(this.userContext, (com.fenvovio.jgl.Sequence) repositoryPair.second);
+				com.fenvovio.jgl.ForwardIterator items = found.start();
+				while (!items.atEnd())
+				{
+					Pair item = (Pair) ((java.util.Enumeration) items).nextElement();
+					this.itemsExistHashMap.put(item.first, item.second);
+				}
+			}
+		}
+		
+		/// <summary>The repository that holds the destination folder of the save data, such as the restore folder of an autosave.</summary>
+		private IRepository getDestinationRepository(SaveWorkspaceData data)
+		{
+			return (data.getFolderReference() == null) ? data.getRepository() : RepositoryProviderManager.getSingleton().getRepository(this.userContext, new ReferenceParser(data.getFolderReference()).getRepositoryIdentifier());
+		}
+		
+		/// <summary>The item that an existing save data writes to: the item found at its destination, or the one it came from.</summary>
+		private RepositoryReference getExistingItem(SaveWorkspaceData data)
+		{
+			if (this.saveDataTemporaryReferenceMap == null)
+			{
+				this.doItemsExist();
+			}
+			System.Object temporary = this.saveDataTemporaryReferenceMap.get(data);
+			RepositoryReference existing = (temporary == null) ? null : (RepositoryReference) this.itemsExistHashMap.get(temporary);
+			return (existing != null) ? existing : data.getInitialRepositoryReference();
+		}
+		
+		/// <summary>
+		/// A design session may hold only a light copy of its workspace, which cannot be
+		/// serialized in full, so its full workspace is loaded first. Each session is prepared
+		/// once per save.
+		/// </summary>
+		private void  makeSaveSafe(IEngineeringSession session)
+		{
+			if (session is IDesignSession)
+			{
+				((IDesignSessionReplicated) session).loadFullWorkspace();
+			}
+			this.saveSafeMap.put(session, session);
+		}
+		
+		/// <summary>
+		/// Serializes the session with its save properties written in and queues it, with its
+		/// comment, under its repository for the writes in commitPendingChanges. A new item gets a
+		/// reference of its own, with a new guid, at version 1 in its folder; an existing item the
+		/// version after its current one. If serializing fails the properties are put back.
+		/// </summary>
+		private RepositoryVersionReference saveToRepository(IEngineeringSession session, int saveFormat, HashMap repositoryToPairsOfRVRWorkspaceAndComment, int meshProviderHandle, Integer newMinorVersion)
+		{
+			SaveWorkspaceData saveData = this.getSaveData(session);
+			com.renvonix.utils.Profile oldValues = saveData.isVaultReference() ? this.updateWorkspacePropertiesFromVault(session, saveData, newMinorVersion) : this.updateWorkspaceProperties(session, saveData, newMinorVersion);
+			com.renvonix.utils.ISerializedWorkspace workspace;
+			try
+			{
+				workspace = this.newSerializedWorkspace(session, saveFormat, meshProviderHandle);
+			}
+			catch (System.Exception)
+			{
+				if (oldValues != null)
+				{
+					((IEngineeringSessionReplicated) session).setWorkspaceProperties(oldValues);
+				}
+				throw;
+			}
+			RepositoryVersionReference newReference;
+			if (saveData.isNew())
+			{
+				ReferenceParser parser = new ReferenceParser(saveData.getFolderReference());
+				parser.setItemName(saveData.getName());
+				newReference = new RepositoryVersionReference(parser.getItemReference(), new com.renvonix.utils.Guid(), 1, saveData.getItemType());
+				this.addedReferenceSessionMap.put(newReference, session);
+			}
+			else
+			{
+				RepositoryReference item = this.getExistingItem(saveData);
+				RepositoryVersionReference current = this.getDestinationRepository(saveData).getCurrentRepositoryReference(this.userContext, item);
+				newReference = new RepositoryVersionReference(item, (current == null) ? 1 : current.getVersionNumber() + 1);
+				this.updatedReferenceSessionMap.put(newReference, session);
+			}
+			IRepository repository = this.getDestinationRepository(saveData);
+			com.fenvovio.jgl.Sequence pairs = (com.fenvovio.jgl.Sequence) repositoryToPairsOfRVRWorkspaceAndComment.get(repository);
+			if (pairs == null)
+			{
+				pairs = new com.fenvovio.jgl.Array();
+				repositoryToPairsOfRVRWorkspaceAndComment.put(repository, pairs);
+			}
+			pairs.add(new Pair(new Pair(newReference, workspace), saveData.getComment()));
+			com.renvonix.utils.BusyBodyManager.consume(this.key);
+			return newReference;
+		}
+		
+		/// <summary>
+		/// The native form of each kind of session; another format is written by the export
+		/// mediator to a file of its own, which is stored with the workspace properties.
+		/// </summary>
+		private com.renvonix.utils.ISerializedWorkspace newSerializedWorkspace(IEngineeringSession session, int saveFormat, int meshProviderHandle)
+		{
+			if (saveFormat != ExportFileMediator.NATIVE)
+			{
+				java.io.File file = java.io.File.createTempFile("save", ExportFileMediator.getExtensionForFormat(saveFormat));
+				(this.exportMediator != null ? this.exportMediator : new ExportFileMediator(session)).export(saveFormat, file.getPath());
+				return new com.renvonix.utils.SerializedWorkspace(file, ((IWorkspace) session.getEngineeringWorkspace()).getProperties());
+			}
+			if (session is IDesignSession)
+			{
+				return ((IDesignSession) session).newSerializedWorkspace(meshProviderHandle, null);
+			}
+			if (session is IDrawingSession)
+			{
+				return ((IDrawingSession) session).newSerializedWorkspace();
+			}
+			if (session is IBOMTableSession)
+			{
+				return ((IBOMTableSession) session).newSerializedWorkspace();
+			}
+			return ((IBlockDefinitionSession) session).newSerializedWorkspace();
+		}
+		
 		private void  setLastSavedFolderReference(System.String lastSavedFolderRef)
 		{
 			// Not recorded for new-version saves. The folder and tab are stored per target kind:

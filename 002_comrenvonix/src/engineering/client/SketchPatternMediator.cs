@@ -118,6 +118,12 @@ namespace com.renvonix.engineering.client
 			setCurrentInterestArea(PICK_PATTERN_POINT);
 		}
 		
+		/// <summary>The pattern being set up, of the type chosen last.</summary>
+		public virtual Standard2DShapePattern getPatternInstance()
+		{
+			return shapePattern;
+		}
+		
 		public virtual void  deletePatternForEditing(IBlockPatternPrimitive primitive)
 		{
 			Sequence guidePrimitives = getSession().getDefinition().getGuidePrimitives();

@@ -11,12 +11,12 @@ namespace com.renvonix.engineering.client {
         /// Interest area set after every commit, which sends the mediator back to picking a
         /// location.
         /// </summary>
-        public static readonly com.renvonix.utils.InterestArea PICK_LOCATION_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_LOCATION_POINT = new com.renvonix.utils.InterestArea("PICK_LOCATION_POINT");
         
         /// <summary>
         /// Commit and explode are only allowed while this interest area is current.
         /// </summary>
-        public static readonly com.renvonix.utils.InterestArea RELATIVE_LOCATION_POINT;
+        public static readonly com.renvonix.utils.InterestArea RELATIVE_LOCATION_POINT = new com.renvonix.utils.InterestArea("RELATIVE_LOCATION_POINT");
         
         private ITextPrimitive editingPrimitive;
         

@@ -24,7 +24,7 @@ namespace com.renvonix.engineering.client
 	{
 		private const double MINIMUM_SIZE = 0.0;
 		private const double MINIMUM_TEXT_SIZE = 1.0;
-		private static readonly PhysicalMaterialManager physicalMaterialManager;
+		private static readonly PhysicalMaterialManager physicalMaterialManager = new PhysicalMaterialManager();
 		private MeasurementFactory localDistanceFactory;
 		private MeasurementFactory localMMDistanceFactory;
 		private MeasurementFactory localDualDistanceFactory;
@@ -1009,6 +1009,41 @@ namespace com.renvonix.engineering.client
 		{
 			bool result = localDistanceFactory.useDecimals();
 			return result;
+		}
+
+		/// <summary>Reloads the pending values from the workspace: the style and factories are copies, so edits stay local until commit.</summary>
+		public override void updateProperties()
+		{
+			unitOptions = context.getUnitOptions();
+			DimensionStyle style = context.getDefaultDimensionStyle();
+			localDimStyle = new DimensionStyle(style.getId(), style.getName());
+			localDimStyle.setEqualTo(style);
+			localDistanceFactory = new MeasurementFactory(unitOptions.getCurrentDistanceFactory());
+			localDualDistanceFactory = new MeasurementFactory(unitOptions.getCurrentDualDistanceFactory());
+			localVolumeFactory = new MeasurementFactory(unitOptions.getCurrentVolumeFactory());
+			localAngleFactory = new MeasurementFactory(unitOptions.getCurrentAngleFactory());
+			localMassFactory = new MeasurementFactory(unitOptions.getCurrentMassFactory());
+			// The MM factory keeps millimeter delimiters and only follows the display format.
+			localMMDistanceFactory = new MeasurementFactory(new DistanceDelimiterSet(DelimiterSet.MILLIMETERS_STRING));
+			localMMDistanceFactory.setCurrentFormat(DistanceDelimiterSet.getInternalUnitIndexForUnitOptionsTerm(localDimStyle.getExternalLengthUnits(false)), localDimStyle.lengthFormat, localDimStyle.lengthPrecision, getTrailingZerosStatus(), localDimStyle.showPrimaryLeadingZero);
+			modelUnitString = getWorkspacePropertyString(UnitOptions.DEFAULT_UNITS, UnitOptions.RENVONIX_STARTUP_MODEL_UNITS);
+			massUnits = getWorkspacePropertyIntValue(UnitOptions.MASS_UNIT, UnitOptions.DEFAULT_MASS_UNIT);
+			density = getWorkspacePropertyDoubleValue(UnitOptions.DENSITY, UnitOptions.DEFAULT_DENSITY);
+			densityMassUnits = getWorkspacePropertyIntValue(UnitOptions.DENSITY_MASS_UNIT, UnitOptions.DEFAULT_DENSITY_MASS_UNIT);
+			densityDistanceUnits = getWorkspacePropertyIntValue(UnitOptions.DENSITY_DISTANCE_UNIT, UnitOptions.DEFAULT_DENSITY_DISTANCE_UNIT);
+			useDensityMaterial = getWorkspacePropertyBooleanValue(UnitOptions.USE_DENSITY_MATERIAL, UnitOptions.DEFAULT_USE_DENSITY_MATERIAL);
+			densityMaterialName = getWorkspacePropertyString(UnitOptions.DENSITY_MATERIAL_NAME, null);
+			densityMaterialIndex = useDensityMaterial ? getPhysicalMaterialIndex(density, densityMaterialName, densityMassUnits, densityDistanceUnits) : -1;
+			autoExplodeDistance = getWorkspacePropertyDoubleValue(UnitOptions.AUTO_EXPLODE_DISTANCE, UnitOptions.DEFAULT_AUTO_EXPLODE_DISTANCE);
+			textSize = unitOptions.getDefaultTextSize();
+			isTextSizeInPoints = unitOptions.getDefaultTextSizeInPoints();
+			angleIncrements = unitOptions.getDefaultAngleIncrement();
+			distanceIncrements = unitOptions.getDefaultDistanceIncrement();
+			showEquations = unitOptions.getShowEquations();
+			useAdaptiveMeshing = getWorkspacePropertyBooleanValue(UnitOptions.USE_ADAPTIVE_MESHING, UnitOptions.DEFAULT_USE_ADAPTIVE_MESHING);
+			segmentsPerCircle = getWorkspacePropertyIntValue(UnitOptions.SEGMENTS_PER_CIRCLE, UnitOptions.DEFAULT_SEGMENTS_PER_CIRCLE);
+			massPropertiesAccuracy = getWorkspacePropertyDoubleValue(UnitOptions.MASS_PROPERTIES_ACCURACY, UnitOptions.DEFAULT_MASS_PROPERTIES_ACCURACY);
+			resetDataChanged();
 		}
 
 		/// <exclude />

@@ -30,6 +30,12 @@ namespace com.renvonix.repository.client
 			this.isCachingEnabled = anyEnabled;
 		}
 		/// <summary>
+		/// The default settings of a folder: no entry, so nothing in it is cached.
+		/// </summary>
+		public CacheFolderSettings(System.String folderReference) : this(folderReference, new CacheSettings[0])
+		{
+		}
+		/// <summary>
 		/// Equality requires the same folder reference and the same settings in the same order, so
 		/// two arrays holding equal entries in a different order are not equal. GetHashCode is not
 		/// overridden to match.

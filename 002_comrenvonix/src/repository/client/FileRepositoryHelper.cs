@@ -175,6 +175,6 @@ public virtual System.Object MemberwiseClone()
 		private com.renvonix.admin.UserContext userContext;
 		private static FileRepositoryHelper singleton; //= null
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)][JavaFlags(32778)]
-		private static java.lang.Class og;
+		private static java.lang.Class og = java.lang.Class.FromType(typeof(FileRepositoryHelper));
 	} //end of class FileRepositoryHelper
 } //end of namespace com.renvonix.repository.client

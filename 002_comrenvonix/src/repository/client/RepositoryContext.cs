@@ -37,7 +37,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 {
 	/// <summary> Lock object for the static singleton methods. </summary>
 
-	private static java.lang.Class classLock;
+	private static java.lang.Class classLock = java.lang.Class.FromType(typeof(RepositoryContext));
 
 	/// <summary> Name of the subdirectory in which the binary files are stored in a repository
 	/// directory.  This follows the parent directory of the repository while being
@@ -605,6 +605,63 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		
 		ItemThumbnail thumbnail = this.checkOutItem(references, reportConflict)[0];
 		return thumbnail;
+	}
+
+	/// <summary>Checks in items; each thumbnail comes back in the place of its item. </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public virtual ItemThumbnail[] checkInItem(ItemThumbnail[] items, bool reportConflict)
+	{
+		return this.checkInItem(getRepositoryReferences(items), reportConflict);
+	}
+
+	/// <summary>Checks in items: each repository releases the user's lock on its items. </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public virtual ItemThumbnail[] checkInItem(RepositoryReference[] references, bool reportConflict)
+	{
+		return this.lockItems(userContext, references, reportConflict, false);
+	}
+
+	/// <summary>Checks out items; each thumbnail comes back in the place of its item. </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public virtual ItemThumbnail[] checkOutItem(ItemThumbnail[] items, bool reportConflict)
+	{
+		return this.checkOutItem(getRepositoryReferences(items), reportConflict);
+	}
+
+	/// <summary>Checks out items: each repository locks its items to the user. </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public virtual ItemThumbnail[] checkOutItem(RepositoryReference[] references, bool reportConflict)
+	{
+		return this.lockItems(userContext, references, reportConflict, true);
+	}
+
+	/// <summary>Checks out an item for the specified user. </summary>
+	[MethodImpl(MethodImplOptions.Synchronized)]
+	public virtual ItemThumbnail checkOutItem(UserContext callerContext, RepositoryReference reference, bool reportConflict)
+	{
+		return this.lockItems(callerContext, new RepositoryReference[] { reference }, reportConflict, true)[0];
+	}
+
+	private static RepositoryReference[] getRepositoryReferences(ItemThumbnail[] items)
+	{
+		RepositoryReference[] references = new RepositoryReference[items.Length];
+		for (int i = 0; i < items.Length; i++)
+		{
+			references[i] = items[i].getRepositoryReference();
+		}
+		return references;
+	}
+
+	private ItemThumbnail[] lockItems(UserContext callerContext, RepositoryReference[] references, bool reportConflict, bool lockThem)
+	{
+		ItemThumbnail[] thumbnails = new ItemThumbnail[references.Length];
+		for (int i = 0; i < references.Length; i++)
+		{
+			IRepository repository = RepositoryProviderManager.getSingleton().getRepository(callerContext, references[i].getRepositoryIdentifier());
+			RepositoryReference[] item = new RepositoryReference[] { references[i] };
+			thumbnails[i] = (lockThem ? repository.lockItem(callerContext, item, reportConflict) : repository.unlockItem(callerContext, item, reportConflict))[0];
+		}
+		return thumbnails;
 	}
 
 	/// <summary>Close a local local repository. </summary>

@@ -23,6 +23,17 @@ namespace com.renvonix.repository.client
 		public const int REPLACED = 4; // the item has been replaced by another overriden version
 		public const int NOTFOUND = 5; // the item does not exist in another version.
 		public const int MASK = 7; // a mask for getting the type exclusive of flags
+		/// <summary>
+		/// The same values under the names the version status page shows them by: a missing item
+		/// for which another version was found is resolved (counted as not found too, as in
+		/// VersionStatusMediator), a replaced one is compared to its original.
+		/// </summary>
+		public const int STATUS_CURRENT = ORIGINAL;
+		public const int STATUS_RESOLVED = ROLLEDBACK;
+		public const int STATUS_TEMPORARY = MOVED;
+		public const int STATUS_UPTODATE = UPDATED;
+		public const int STATUS_COMPARE_TO_ORIGINAL = REPLACED;
+		public const int STATUS_FILENOTFOUND = NOTFOUND;
 		
 		private bool defaultUpdate = false;
 		private VersionStatusMediator mediator;

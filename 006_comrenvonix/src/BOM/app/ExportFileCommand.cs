@@ -19,6 +19,48 @@ namespace com.renvonix.BOM.app
             this.editor = editor;
         }
 
+        /// <summary>
+        /// Asks for the target file (native, CSV, or CSV with the hidden rows) and exports the
+        /// bill of materials there; the directory is remembered for the next export.
+        /// </summary>
+        public override void execute()
+        {
+            System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
+            dialog.Filter = ensureCorrectFilter(com.renvonix.executive.locale.LString.getLocalizedString("DOCINTEROP_FILETYPES"));
+            dialog.InitialDirectory = editor.getExportDirectory();
+            dialog.OverwritePrompt = true;
+            dialog.RestoreDirectory = true;
+            dialog.Title = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_483");
+            if (processOK(dialog))
+            {
+                com.ms.wfc.ui.Cursor cursor = editor.getCursor();
+                try
+                {
+                    editor.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                    int filterIndex = dialog.FilterIndex - 1;
+                    System.String fileName = dialog.FileName;
+                    System.String directory = com.ms.wfc.io.File.getDirectory(fileName);
+                    if (directory != null)
+                        editor.setExportDirectory(directory);
+                    int format = getFileFormatForFilterIndex(filterIndex);
+                    System.String extension = com.renvonix.engineering.client.ExportFileMediator.getExtensionForFormat(format);
+                    if (extension != null && !fileName.EndsWith(extension, System.StringComparison.Ordinal))
+                        fileName += extension;
+                    com.renvonix.engineering.client.ExportFileMediator mediator = new com.renvonix.engineering.client.ExportFileMediator((com.renvonix.engineering.IEngineeringSession)editor.getSession());
+                    mediator.setBOMOptions(filterIndex == icsvWithHiddenRows);
+                    mediator.export(format, fileName);
+                }
+                catch (System.Exception e)
+                {
+                    com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                }
+                finally
+                {
+                    editor.setCursor(cursor);
+                }
+            }
+        }
+
         public override bool isAvailable()
         {
             com.renvonix.executive.locale.LString.getLocalizedString("DOCINTEROP_FILETYPES");

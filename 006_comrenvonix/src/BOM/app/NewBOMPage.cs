@@ -790,6 +790,27 @@ namespace com.renvonix.BOM.app
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private NewBOMPage enclosingInstance;
+			/// <summary>
+			/// Reads the "BOM Templates" folder under the system files directory (as drawings read
+			/// "Drawing Templates"), then refills the combo on the UI thread; a folder that can't be
+			/// read leaves the combo empty.
+			/// </summary>
+			public virtual void run()
+			{
+				try
+				{
+					com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(com.renvonix.utils.ApplicationContext.getSystemFilesDirectoryPath() + java.io.File.separator + "BOM Templates");
+					com.renvonix.admin.UserContext userContext = com.renvonix.client.ClientContext.getSingleton().getUserContext();
+					com.renvonix.repository.IRepository repository = com.renvonix.repository.RepositoryProviderManager.getSingleton().getRepository(userContext, reference.getRepositoryIdentifier());
+					enclosingInstance.standardTemplatesFolder = repository.getFolder(userContext, reference.getItemReference());
+				}
+				catch (System.Exception e)
+				{
+					com.renvonix.utils.ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+				}
+				enclosingInstance.invokeAsync(enclosingInstance.updateStandardTemplateCombo);
+			}
+
 			public AnonymousClassRunnable(NewBOMPage b)
 			{
 				enclosingInstance = b;

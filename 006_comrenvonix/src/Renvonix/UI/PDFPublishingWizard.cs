@@ -5,7 +5,7 @@ using System;
 using StandardDialog = com.renvonix.ui.StandardDialog;
 using StandardPage = com.renvonix.ui.StandardPage;
 
-namespace Renvonix.UI
+namespace com.renvonix.ui
 {
     public partial class PDFPublishingWizard : StandardPage
     {

@@ -11,6 +11,24 @@ namespace com.renvonix.admin.app {
         /// commandIDsWanted limits which of the command entries appear in a menu, and the consumer
         /// provides the current selection that the commands act on.
         /// </summary>
+        private readonly com.renvonix.app.ClientShell shell;
+        
+        private readonly com.renvonix.admin.ui.IUserCommandConsumer consumer;
+        
+        private readonly string[] requestedCommands;
+        
+        private readonly com.renvonix.utils.IBusyBodyContextObject busyBodyObjectContext;
+        
+        private UserCommandProducer.UserCommandMap commandMap;
+        
+        private UserCommandProducer.UserListCommandAdapter[] requiredAdapters;
+        
+        /// <summary>The user commands: their IDs (as the command maps ask for them) and the factories that make them.</summary>
+        private readonly UserCommandProducer.CommandEntry[] commandEntries = new UserCommandProducer.CommandEntry[] {
+            new UserCommandProducer.CommandEntry("SEND_EMAIL", new UserCommandProducer.SendEmailCommandFactory()),
+            new UserCommandProducer.CommandEntry("PUBLISH_REPOSITORY", new UserCommandProducer.PublishRepositoryCommandFactory())
+        };
+        
         public UserCommandProducer(com.renvonix.app.ClientShell shell, com.renvonix.admin.ui.IUserCommandConsumer consumer, string[] commandIDsWanted, com.renvonix.utils.IBusyBodyContextObject busyBodyObjectContext) {
             this.shell = shell;
             this.consumer = consumer;
@@ -348,6 +366,10 @@ namespace com.renvonix.admin.app {
         
         [com.ms.vjsharp.cor.JavaFlags(44)]
         public partial class CommandEntry {
+            public readonly string commandID;
+            
+            public readonly com.fenvovio.jgl.UnaryFunction commandFunction;
+            
             public CommandEntry(string commandID, com.fenvovio.jgl.UnaryFunction commandFunction) {
                 this.commandID = commandID;
                 this.commandFunction = commandFunction;

@@ -1269,7 +1269,7 @@ namespace com.renvonix.collaboration.ui
 
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [JavaFlags(0x408005)]
-            public override object MemberwiseClone()
+            public new virtual object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 object clone = base.MemberwiseClone();

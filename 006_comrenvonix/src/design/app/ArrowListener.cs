@@ -2,7 +2,7 @@ using com.renvonix.collaboration;
 using com.renvonix.design.client;
 using com.renvonix.design.ui;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.ui.SceneBuilder;
+using static com.renvonix.engineering.ui.SceneBuilder;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
 using com.renvonix.ui.directX;

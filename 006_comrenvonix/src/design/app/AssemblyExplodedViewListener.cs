@@ -24,6 +24,7 @@ public class AssemblyExplodedViewListener : PartInstanceListener
     /// Design editor owning this listener.
     /// </summary>
     private DesignEditor  editor;
+    private com.renvonix.ui.directX.GeometryCanvas canvas;
 
     /// <summary>
     /// List of designInstances being moved.

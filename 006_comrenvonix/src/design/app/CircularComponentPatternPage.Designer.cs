@@ -33,19 +33,19 @@ namespace com.renvonix.design.app
             seedItemList.addOnClearAllItems(new EventHandler(this.onClearAllItems));
             seedItemList.addOnGotFocus(new EventHandler(this.onComponentGetFocus));
             seedItemList.setCaptionLabel(seedItemListLabel);
-            seedItemList.setImageList(LImageList.getLocalizedImageList(LocalizationIDs.FEATURE_VIEWER_ICONS));
+            seedItemList.setImageList(LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 
             rotationGroupBox.setControlID("rotationGroupBox");
             rotationGroupBox.setLocation(new Point(8, 45));
             rotationGroupBox.setSize(new Point(155, 174));
             rotationGroupBox.setTabIndex(3);
             rotationGroupBox.setTabStop(false);
-            rotationGroupBox.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_ROTATION_DIRECTION));
+            rotationGroupBox.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_ROTATION_DIRECTION"));
 
             circularCountEditLabel.setControlID("circularCountEditLabel");
             circularCountEditLabel.setLocation(new Point(8, 16));
             circularCountEditLabel.setSize(new Point(50, 20));
-            circularCountEditLabel.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_COPIES));
+            circularCountEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_COPIES"));
             circularCountEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
             circularCountEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
@@ -65,7 +65,7 @@ namespace com.renvonix.design.app
             angleGroupBox.setSize(new Point(140, 91));
             angleGroupBox.setTabIndex(3);
             angleGroupBox.setTabStop(false);
-            angleGroupBox.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_ANGLE));
+            angleGroupBox.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_ANGLE"));
 
             includedAnglePictureBox.setControlID("includedAnglePictureBox");
             includedAnglePictureBox.setLocation(new Point(20, 16));
@@ -73,7 +73,7 @@ namespace com.renvonix.design.app
             includedAnglePictureBox.setTabIndex(6);
             includedAnglePictureBox.setTabStop(false);
             includedAnglePictureBox.setText("");
-            includedAnglePictureBox.setImage(getTransparentBitmap(LocalizationIDs.INCLUDED_ANGLE));
+            includedAnglePictureBox.setImage(getTransparentBitmap("INCLUDED_ANGLE"));
             includedAnglePictureBox.setEnabled(false);
 
             includedAngleRadioButton.setControlID("includedAngleRadioButton");
@@ -91,7 +91,7 @@ namespace com.renvonix.design.app
             revolutionAnglePictureBox.setTabIndex(6);
             revolutionAnglePictureBox.setTabStop(false);
             revolutionAnglePictureBox.setText("");
-            revolutionAnglePictureBox.setImage(getTransparentBitmap(LocalizationIDs.REVOLUTION_ANGLE));
+            revolutionAnglePictureBox.setImage(getTransparentBitmap("REVOLUTION_ANGLE"));
             revolutionAnglePictureBox.setEnabled(false);
 
             revolutionAngleRadioButton.setControlID("revolutionAngleRadioButton");
@@ -116,7 +116,7 @@ namespace com.renvonix.design.app
             circularAngleReverseDirectionCheck.setLocation(new Point(8, 64));
             circularAngleReverseDirectionCheck.setSize(new Point(115, 23));
             circularAngleReverseDirectionCheck.setTabIndex(2);
-            circularAngleReverseDirectionCheck.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_CHANGE_DIRECTION));
+            circularAngleReverseDirectionCheck.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_CHANGE_DIRECTION"));
             circularAngleReverseDirectionCheck.setChecked(false);
             circularAngleReverseDirectionCheck.setThreeState(false);
             circularAngleReverseDirectionCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
@@ -140,19 +140,19 @@ namespace com.renvonix.design.app
             patternAxisList.addOnGotFocus(new EventHandler(this.onCenterAxisGetFocus));
             patternAxisList.addOnRemoveItems(new EventHandler(this.onRemoveItems));
             patternAxisList.addOnClearAllItems(new EventHandler(this.onClearAllItems));
-            patternAxisList.setImageList(LImageList.getLocalizedImageList(LocalizationIDs.FEATURE_VIEWER_ICONS));
+            patternAxisList.setImageList(LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 
             layerGroupBox.setControlID("layerGroupBox");
             layerGroupBox.setLocation(new Point(167, 45));
             layerGroupBox.setSize(new Point(155, 174));
             layerGroupBox.setTabIndex(3);
             layerGroupBox.setTabStop(false);
-            layerGroupBox.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_LAYER_DIRECTION));
+            layerGroupBox.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_LAYER_DIRECTION"));
 
             layerCountEditLabel.setControlID("layerCountEditLabel");
             layerCountEditLabel.setLocation(new Point(8, 16));
             layerCountEditLabel.setSize(new Point(50, 20));
-            layerCountEditLabel.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_LAYERS));
+            layerCountEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_LAYERS"));
             layerCountEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
             layerCountEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
@@ -171,7 +171,7 @@ namespace com.renvonix.design.app
             layerSpacingEditLabel.setControlID("layerSpacingEditLabel");
             layerSpacingEditLabel.setLocation(new Point(8, 55));
             layerSpacingEditLabel.setSize(new Point(48, 16));
-            layerSpacingEditLabel.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_SPACING));
+            layerSpacingEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_SPACING"));
             layerSpacingEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
             layerSpacingEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
@@ -189,7 +189,7 @@ namespace com.renvonix.design.app
             layerSpacingeReverseDirectionCheck.setLocation(new Point(8, 91));
             layerSpacingeReverseDirectionCheck.setSize(new Point(115, 23));
             layerSpacingeReverseDirectionCheck.setTabIndex(2);
-            layerSpacingeReverseDirectionCheck.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_CHANGE_DIRECTION));
+            layerSpacingeReverseDirectionCheck.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_CHANGE_DIRECTION"));
             layerSpacingeReverseDirectionCheck.setChecked(false);
             layerSpacingeReverseDirectionCheck.setThreeState(false);
             layerSpacingeReverseDirectionCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
@@ -198,7 +198,7 @@ namespace com.renvonix.design.app
             twistAngleEditLabel.setControlID("twistAngleEditLabel");
             twistAngleEditLabel.setLocation(new Point(8, 129));
             twistAngleEditLabel.setSize(new Point(80, 16));
-            twistAngleEditLabel.setText(LString.getLocalizedString(LocalizationIDs.RENVONIX_CIRCULAR_COMP_PATTERN_TWIST_ANGLE));
+            twistAngleEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_TWIST_ANGLE"));
             twistAngleEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
             twistAngleEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 

@@ -85,7 +85,7 @@ namespace com.renvonix.design.app
             // action text only while the page exists.
             if (listener != null)
             {
-                listener.setActionTextResourceIDOverride(LocalizationIDs.ACTION_CircularComponentListener);
+                listener.setActionTextResourceIDOverride("ACTION_CircularComponentListener");
             }
         }
 

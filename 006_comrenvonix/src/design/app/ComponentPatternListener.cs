@@ -23,6 +23,7 @@ namespace com.renvonix.design.app
         static private long BOX_THRESHHOLD_TOPOLOGY_COUNT = 1000;
         public Selection highlightSelection;
         private ComponentPatternMediator mediator;
+        private com.renvonix.design.ui.DesignFramedObserver framedObserver;
 
         public ComponentPatternListener(DesignSceneViewer viewer, ComponentPatternMediator mediator, string actionString)
             : base(viewer, mediator, actionString)

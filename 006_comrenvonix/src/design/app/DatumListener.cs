@@ -24,6 +24,7 @@ namespace com.renvonix.design.app
 	{
 		private System.Boolean hasRoot;
 		private FrameAdapter previewFrame;
+		private GeometryCanvas canvas;
 		private AnnotationMediator mediator;
 		private ExtentUV cachedExtents;
 		private int attachmentPointOption;

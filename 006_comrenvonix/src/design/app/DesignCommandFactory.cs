@@ -3277,6 +3277,30 @@ namespace com.renvonix.design.app
         return required;
       }
 
+      /// <summary>
+      /// Opens the selected sub-design in its own window, or makes it the design edited in place;
+      /// run on the design already edited in place, it goes back to the root.
+      /// </summary>
+      public override void execute()
+      {
+        Object selected = ((EngineeringContext)editor.getContext()).getCurrentFirstSelectedElement();
+        DesignInstance editedDesign = selected is DesignInstance ? (DesignInstance)selected : selected is InclusionInstance ? ((InclusionInstance)selected).getIncludedDesign() : selected is TopologyInstance ? ((TopologyInstance)selected).getPart() : null;
+        if ((Object)editedDesign == null)
+        {
+          return;
+        }
+        editor.getActiveSceneViewer().activateDefaultListener();
+        if (openInNewWindow)
+        {
+          ((ClientShell)editor.getCommandShell()).launchEditor(editor.getBusyBodyContextObject(), editedDesign.getVersion(), true, true);
+        }
+        else
+        {
+          DesignContext context = editor.getContext();
+          context.changeCurrentContextOfEdit(editedDesign.isCurrent() ? context.getRootDesign() : editedDesign, executeSearch);
+        }
+      }
+
       public LaunchEditPartCommand(DesignEditor editor, Boolean openInNewWindow, Boolean executeSearch)
       {
         this.editor = editor;

@@ -283,7 +283,7 @@ public partial class DesignEditor :
 
  public virtual void setHasDesignLoaded()
  {
-  dnt = true;
+  designLoaded = true;
  }
 
  //--------------------------------------------- S -----------------------------------------------

@@ -278,6 +278,20 @@ namespace com.renvonix.design.app {
       }
       #endregion constructors
       #region methods
+      /// <summary>
+      /// On TRUE, puts the operation on its mediator, starts the listener class (if any) on the
+      /// active viewer and shows the page class for the editor.
+      /// </summary>
+      public virtual void execute(object instance, object argument) {
+        if (java.lang.Boolean.TRUE.Equals(argument)) {
+          mediator.setCurrentOperation((com.renvonix.design.IDesignOperation)instance);
+          if (listenerClass != null) {
+            listenerClass.getConstructor(new java.lang.Class[] { java.lang.Class.FromType(typeof(com.renvonix.design.ui.DesignSceneViewer)) }).newInstance(new object[] { designEditorHidden.activeViewer });
+          }
+          ((com.renvonix.ui.StandardPage)pageClass.getConstructor(new java.lang.Class[] { java.lang.Class.FromType(typeof(DesignEditor)) }).newInstance(new object[] { designEditorHidden })).showPage();
+        }
+      }
+      
       [vjcor.JavaFlags(0x408005)]
       [vjcor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
       public virtual Object MemberwiseClone() {
@@ -747,6 +761,15 @@ namespace com.renvonix.design.app {
       [vjcor.JavaFlags(0x8002)][System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
       private DesignEditor designEditorHidden;
       #endregion data_declaration_3
+      
+      /// <summary>
+      /// On TRUE, makes the design instance the design edited in place.
+      /// </summary>
+      public virtual void execute(object instance, object argument) {
+        if (java.lang.Boolean.TRUE.Equals(argument)) {
+          designEditorHidden.getContext().changeCurrentContextOfEdit((com.renvonix.design.client.DesignInstance)instance, true);
+        }
+      }
     } 
   } 
 } 

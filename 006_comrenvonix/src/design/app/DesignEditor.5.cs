@@ -20,7 +20,35 @@ using com.ms.wfc.ui;
 
 namespace com.renvonix.design.app {
 	public partial class DesignEditor : DesignBrowser, IDesignSceneOwner {
+		/// <summary>
+		/// Editing a part configuration opens the part configuration page.
+		/// </summary>
+		public class xd : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public virtual void execute(object instance, object argument) {
+				new DesignPartConfigurationPage(editor).showPage();
+			}
+			public xd(DesignEditor editor) {
+				this.editor = editor;
+			}
+		}
+		/// <summary>
+		/// Editing an assembly configuration opens the assembly configuration page.
+		/// </summary>
+		public class xe : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor editor;
+			public virtual void execute(object instance, object argument) {
+				new DesignAssemblyConfigurationPage(editor).showPage();
+			}
+			public xe(DesignEditor editor) {
+				this.editor = editor;
+			}
+		}
 		public partial class xf : com.renvonix.utils.IRouteConnector {
+			[EditorBrowsable(EditorBrowsableState.Never)]
+			private DesignEditor ezj;
 			/// <summary>
 			/// Activates the opened configuration in the editor.
 			/// </summary>

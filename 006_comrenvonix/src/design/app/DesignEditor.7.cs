@@ -36,14 +36,14 @@ namespace com.renvonix.design.app
 						/// </summary>
 						public yj(DesignEditor outer, DesignContext context)
 						{
-								this.fbm = outer;
+								this.editor = outer;
 								// A null outer makes the getClass call fail at once, so the inner
 								// object is never built without an editor.
 								if (outer == null) {
 										ObjectImpl.getClass(outer);
 								}
 
-								this.fbn = context;
+								this.context = context;
 						}
 
 						/// <summary>

@@ -55,6 +55,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     private bool designLoaded;
     private com.renvonix.ui.StandardDialog currentlyOpenedModalDialog;
     private bool sketchXYZActive;
+    /// <summary>The sketch toolbar mode last applied: true for the 3D sketch toolbar.</summary>
+    private bool dnu;
     private static readonly bool isWin9x;
 
     public DesignEditor(com.renvonix.design.client.DesignContext context, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool tryToSaveOnExit, bool canEdit, com.renvonix.ui.StandardBrowser.CreationProperties creationProps)
@@ -64,6 +66,22 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     public DesignEditor(com.renvonix.design.client.DesignContext context, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool tryToSaveOnExit, bool canEdit, bool hasDesignLoaded, com.renvonix.ui.StandardBrowser.CreationProperties creationProps)
                 : this(context, new com.renvonix.design.ui.DesignSceneViewer(), new com.renvonix.design.ui.DesignExplorer(), editorPluginFactory, tryToSaveOnExit, canEdit, creationProps) {
         this.designLoaded = hasDesignLoaded;
+    }
+    
+    /// <summary>
+    /// The scene viewer is the browser's primary control and the feature tree its left-docked
+    /// one; both are told of this browser and watch its context, then the command adapters and
+    /// the editing connectors are built.
+    /// </summary>
+    public DesignEditor(com.renvonix.design.client.DesignContext context, com.renvonix.design.ui.DesignSceneViewer viewer, com.renvonix.design.ui.DesignExplorer features, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool tryToSaveOnExit, bool canEdit, com.renvonix.ui.StandardBrowser.CreationProperties creationProps)
+                : base(context, viewer.getControl(), new com.ms.wfc.ui.Control[] { features.getControl() }, creationProps, editorPluginFactory, canEdit) {
+        this.activeViewer = viewer;
+        this.features = features;
+        viewer.setBrowser(this);
+        features.setBrowser(this);
+        this.addViewer(viewer);
+        this.addViewer(features);
+        this.buildAll();
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -127,7 +145,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         if (!(this.sketchListener is com.renvonix.design.app.SketchListener)) {
             bool editSketch = false;
             com.renvonix.design.client.DesignContext designContext = this.getContext();
-            if ((designContext.countCurrentSelectedElements() == 1) && (designContext.getCurrentFirstSelectedElement() is com.renvonix.design.model.IDesignSketch)) {
+            if ((designContext.countCurrentSelectedElements() == 1) && (designContext.getCurrentFirstSelectedElement() is com.renvonix.design.IDesignSketch)) {
                 editSketch = true;
             }
             else {
@@ -135,13 +153,13 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
             }
             // Editing an existing sketch is offered only when queryEdit is set, the user is not
             // collaborating or holds the baton, and exactly one sketch is selected.
-            if (queryEdit && (!designContext.isCollaborating() || designContext.isBatonHolder()) && (designContext.countCurrentSelectedElements() == 1) && (designContext.getCurrentFirstSelectedElement() is com.renvonix.design.model.IDesignSketch) && editSketch) {
-                com.renvonix.design.model.IDesignSketch sketch = ((com.renvonix.design.model.IDesignSketch)designContext.getCurrentFirstSelectedElement());
+            if (queryEdit && (!designContext.isCollaborating() || designContext.isBatonHolder()) && (designContext.countCurrentSelectedElements() == 1) && (designContext.getCurrentFirstSelectedElement() is com.renvonix.design.IDesignSketch) && editSketch) {
+                com.renvonix.design.IDesignSketch sketch = ((com.renvonix.design.IDesignSketch)designContext.getCurrentFirstSelectedElement());
                 com.renvonix.geometry.IRemotePlaneProducerXYZ producer = sketch.getPlaneProducer();
                 com.renvonix.geometry.IRemotePlaneProducerXYZ currentPlane = designContext.getCurrentPlane().getDesignPlane();
                 // A sketch on a design plane is only offered for editing when that plane is the
                 // current plane; other sketches always qualify.
-                if (!(producer is com.renvonix.design.model.IDesignPlane) || currentPlane.Equals(producer)) {
+                if (!(producer is com.renvonix.design.IDesignPlane) || currentPlane.Equals(producer)) {
                     if (com.renvonix.design.app.EditSketchPage.shouldPromptForEdit()) {
                         com.renvonix.design.app.EditSketchPage editSketchPage = new com.renvonix.design.app.EditSketchPage(sketch.getName(), this.getNewSketchName());
                         if (editSketchPage.showDialog(this) == 1) {
@@ -202,8 +220,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         // A part-instance listener still active in the viewer is terminated before the base
         // dispose.
         com.renvonix.ui.directX.GeometryListener geometryListener = this.getActiveSceneViewer().getCurrentListener();
-        if (geometryListener is com.renvonix.ide.demo.PartInstanceListener) {
-            ((com.renvonix.ide.demo.PartInstanceListener)(geometryListener)).terminate();
+        if (geometryListener is com.renvonix.design.app.PartInstanceListener) {
+            ((com.renvonix.design.app.PartInstanceListener)(geometryListener)).terminate();
         }
         base.dispose();
     }
@@ -264,23 +282,23 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         return (this.sketchListener is com.renvonix.design.app.sketchXYZ.SketchXYZListener? ((com.renvonix.design.app.sketchXYZ.SketchXYZListener)(this.sketchListener)): null);
     }
     
-    public static com.renvonix.design.model.IDesignState getRollbackDesignStateForSketch(com.renvonix.design.model.IDesignSketch sketch) {
-        com.renvonix.design.model.operations.ITopologyOperation operation = sketch.getOperation();
-        com.renvonix.design.model.IDesignState stateWhereSketchWasCreated = ((com.renvonix.design.model.IDesignOperation)operation).getState();
-        com.renvonix.design.model.IDesignState previous = stateWhereSketchWasCreated;
+    public static com.renvonix.design.IDesignState getRollbackDesignStateForSketch(com.renvonix.design.IDesignSketch sketch) {
+        com.renvonix.design.ITopologyOperation operation = sketch.getOperation();
+        com.renvonix.design.IDesignState stateWhereSketchWasCreated = ((com.renvonix.design.IDesignOperation)operation).getState();
+        com.renvonix.design.IDesignState previous = stateWhereSketchWasCreated;
         // Walks back from the state where the sketch was created, skipping states that define this
         // same sketch, and stops at the first part state still held by its owning design's state
         // list.
         for (; !(((previous = previous.getPrevious()) == null)); ) {
-            if (previous.getOperation() is com.renvonix.design.model.operations.IDefineSketchOperation) {
-                com.renvonix.design.model.operations.IDefineSketchOperation defineSketch = ((com.renvonix.design.model.operations.IDefineSketchOperation)(previous.getOperation()));
-                if (((com.renvonix.design.model.operations.ITopologyOperation)defineSketch).getSketches().front() == (object)sketch) {
+            if (previous.getOperation() is com.renvonix.design.IDefineSketchOperation) {
+                com.renvonix.design.IDefineSketchOperation defineSketch = ((com.renvonix.design.IDefineSketchOperation)(previous.getOperation()));
+                if (((com.renvonix.design.ITopologyOperation)defineSketch).getSketches().front() == (object)sketch) {
                     continue;
                 }
             }
-            if (previous is com.renvonix.design.model.IDesignPartState) {
-                com.renvonix.design.model.IDesignPartState designState = ((com.renvonix.design.model.IDesignPartState)(previous));
-                if (((com.renvonix.design.model.IDesign)(com.renvonix.design.model.IDesignPart)((com.renvonix.design.model.IDesignComponent)designState).getOwner().getOwnedDesign()).getStates().contains(designState)) {
+            if (previous is com.renvonix.design.IDesignPartState) {
+                com.renvonix.design.IDesignPartState designState = ((com.renvonix.design.IDesignPartState)(previous));
+                if (((com.renvonix.design.IDesign)(com.renvonix.design.IDesignPart)((com.renvonix.design.IDesignComponent)designState).getOwner().getOwnedDesign()).getStates().contains(designState)) {
                     break;
                 }
             }
@@ -293,19 +311,19 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     /// <summary>
     /// Same walk as the 2D version, matched on the sketch defined by a 3D sketch operation.
     /// </summary>
-    public static com.renvonix.design.model.IDesignState getRollbackDesignStateForSketch(com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch) {
-        com.renvonix.design.model.IDesignState stateWhereSketchWasCreated = ((com.renvonix.design.model.IDesignOperation)sketch.getOperation()).getState();
-        com.renvonix.design.model.IDesignState previous = stateWhereSketchWasCreated;
+    public static com.renvonix.design.IDesignState getRollbackDesignStateForSketch(com.renvonix.design.sketchXYZ.IDesignSketchXYZ sketch) {
+        com.renvonix.design.IDesignState stateWhereSketchWasCreated = ((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
+        com.renvonix.design.IDesignState previous = stateWhereSketchWasCreated;
         for (; !(((previous = previous.getPrevious()) == null)); ) {
-            if (previous.getOperation() is com.renvonix.design.model.operations.IDefineSketchXYZOperation) {
-                com.renvonix.design.model.operations.IDefineSketchXYZOperation defineSketchXYZ = ((com.renvonix.design.model.operations.IDefineSketchXYZOperation)(previous.getOperation()));
+            if (previous.getOperation() is com.renvonix.design.IDefineSketchXYZOperation) {
+                com.renvonix.design.IDefineSketchXYZOperation defineSketchXYZ = ((com.renvonix.design.IDefineSketchXYZOperation)(previous.getOperation()));
                 if (defineSketchXYZ.getDefinedSketchXYZ() == sketch) {
                     continue;
                 }
             }
-            if (previous is com.renvonix.design.model.IDesignPartState) {
-                com.renvonix.design.model.IDesignPartState designState = ((com.renvonix.design.model.IDesignPartState)(previous));
-                if (((com.renvonix.design.model.IDesign)(com.renvonix.design.model.IDesignPart)((com.renvonix.design.model.IDesignComponent)designState).getOwner().getOwnedDesign()).getStates().contains(designState)) {
+            if (previous is com.renvonix.design.IDesignPartState) {
+                com.renvonix.design.IDesignPartState designState = ((com.renvonix.design.IDesignPartState)(previous));
+                if (((com.renvonix.design.IDesign)(com.renvonix.design.IDesignPart)((com.renvonix.design.IDesignComponent)designState).getOwner().getOwnedDesign()).getStates().contains(designState)) {
                     break;
                 }
             }
@@ -324,7 +342,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         // Dedicated assemblies with boolean info get a title naming the operator, the assembly and
         // its parent part.
         if ((this.getCurrentDesign().isDedicatedAssembly() == isDedicatedAssembly)) {
-            com.renvonix.design.model.IDesignBooleanInfoHolder booleanInfoHolder = this.getCurrentSession().getCurrentDesignBooleanInfoHolder();
+            com.renvonix.design.IDesignBooleanInfoHolder booleanInfoHolder = this.getCurrentSession().getCurrentDesignBooleanInfoHolder();
             if (booleanInfoHolder != null) {
                 return com.renvonix.ui.DesignBooleanEditorHelper.getDedicatedAssemblyTitleString(booleanInfoHolder.getBooleanOperator(), ((com.renvonix.engineering.IEngineeringWorkspace)booleanInfoHolder.getDedicatedAssembly().getOwner()).getName(), ((com.renvonix.engineering.IEngineeringWorkspace)booleanInfoHolder.getParentPart().getOwner()).getName()) + this.getTitleExtension() + " - " + com.renvonix.ui.StandardBrowser.getProductTitle();
             }
@@ -339,9 +357,9 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     public override string getTutorialFileName() {
         com.renvonix.design.client.DesignInstance root = this.getContext().getRootDesign();
         if (root != null) {
-            com.renvonix.design.model.IDesign design = root.getDesign();
-            if (design is com.renvonix.design.model.IDesignPart) {
-                if (((com.renvonix.design.model.IDesignPart)design).isSheetMetalPart()) {
+            com.renvonix.design.IDesign design = root.getDesign();
+            if (design is com.renvonix.design.IDesignPart) {
+                if (((com.renvonix.design.IDesignPart)design).isSheetMetalPart()) {
                     return TutorialContext.getSingleton().getTutorialFileForWorkspace("sheet metal");
                 }
                 else {
@@ -349,7 +367,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
                 }
             }
             else {
-                if (design is com.renvonix.design.model.IDesignAssembly) {
+                if (design is com.renvonix.design.IDesignAssembly) {
                     return TutorialContext.getSingleton().getTutorialFileForWorkspace("assembly");
                 }
             }

@@ -6,7 +6,7 @@ namespace com.renvonix.design.app
 {
     public partial class EditCommandMap : ViewCommandMap
     {
-        public partial class aay : UnaryFunction
+        public partial class OffsetRadiusFunction : UnaryFunction
         {
         }
 

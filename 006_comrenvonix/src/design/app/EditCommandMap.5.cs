@@ -11,7 +11,7 @@ namespace com.renvonix.design.app
 			/// </summary>
 			public abw(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
-				this.ffa = commandMap;
+				this.owner = commandMap;
 				// Reached only when the map is null. The null reference goes to the runtime's
 				// getClass, as in every sibling class here, so keep this branch matching theirs.
 				if (commandMap == null)

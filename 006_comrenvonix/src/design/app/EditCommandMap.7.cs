@@ -827,7 +827,7 @@ public partial class EditCommandMap : ViewCommandMap
 	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 	[JavaFlags(32)]
 	[Inner]
-	public class LinearPatternFunction : com.fenvovio.jgl.UnaryFunction
+	public class SketchLinearPatternFunction : com.fenvovio.jgl.UnaryFunction
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32770)]
@@ -839,7 +839,7 @@ public partial class EditCommandMap : ViewCommandMap
 			return result;
 		}
 
-		public LinearPatternFunction(EditCommandMap map)
+		public SketchLinearPatternFunction(EditCommandMap map)
 			:base()
 		{
 			commandMap = map;
@@ -873,7 +873,7 @@ public partial class EditCommandMap : ViewCommandMap
 	[JavaFlags(32)]
 	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 	[Inner]
-	public class CircularPatternFunction : com.fenvovio.jgl.UnaryFunction
+	public class SketchCircularPatternFunction : com.fenvovio.jgl.UnaryFunction
 	{
 		[JavaFlags(32770)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -885,7 +885,7 @@ public partial class EditCommandMap : ViewCommandMap
 			return result;
 		}
 
-		public CircularPatternFunction(EditCommandMap map)
+		public SketchCircularPatternFunction(EditCommandMap map)
 			:base()
 		{
 			commandMap = map;

@@ -12,7 +12,7 @@ namespace com.renvonix.design.app
 		/// map and takes no constructor argument, unlike the entries below.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class ael : com.fenvovio.jgl.UnaryFunction
+		public partial class ael : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()

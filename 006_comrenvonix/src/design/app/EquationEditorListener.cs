@@ -89,7 +89,7 @@ namespace com.renvonix.design.app
 				}
 
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), com.ms.vjsharp.cor.JavaFlags(4227077)]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object result = null;

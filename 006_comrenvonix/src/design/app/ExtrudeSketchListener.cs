@@ -783,6 +783,7 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
   private InterestArea oldInterestArea = Mediator.UNSPECIFIED;
   private IDesignSketch previewSketch;
   private ExtrudeSketchMediator mediator;
+  private GeometryCanvas activeCanvas;
   private int lastSelectionFilter;
   private int currentSelectionFilter;
   private FrameAdapter previewBase;

@@ -2069,6 +2069,12 @@ namespace com.renvonix.design.app {
                     ((IEngineeringSessionReplicated) ((EngineeringContext) getContext(owner.designEditor)).getEngineeringSession()).stopChangingSession();
                 }
 
+                /// <summary>Opens the chosen version in its editor.</summary>
+                public virtual bool execute(RepositoryVersionReference rvr) {
+                    com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem(null, rvr.getVersionNumber(), rvr.getRepositoryItemReference(), owner.designEditor.getBusyBodyContextObject(), owner.designEditor, false);
+                    return true;
+                }
+
                 public OpenDesignPredicate(OpenDesignCommand command) {
                     owner = command;
                 }
@@ -2109,6 +2115,12 @@ namespace com.renvonix.design.app {
 
                 public void endExecution()
                 {
+                }
+
+                /// <summary>Opens the chosen version in its editor.</summary>
+                public bool execute(RepositoryVersionReference rvr) {
+                    com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem(null, rvr.getVersionNumber(), rvr.getRepositoryItemReference(), owner.shell.getBusyBodyContextObject(), owner.shell, false);
+                    return true;
                 }
 
                 public ShellOpenDesignPredicate(ShellOpenDesignCommand command) {

@@ -87,15 +87,15 @@ namespace com.renvonix.design.app
 
 			if (child == featureList)
 			{
-				mediator.CurrentInterestArea = FeaturePatternMediator.FEATURE;
+				mediator.setCurrentInterestArea(FeaturePatternMediator.FEATURE);
 			}
 			if (child == mirrorPlaneList)
 			{
-				mediator.CurrentInterestArea = FeatureMirrorPatternMediator.MIRROR_PLANE;
+				mediator.setCurrentInterestArea(FeatureMirrorPatternMediator.MIRROR_PLANE);
 			}
 			if(child == patternGeometryCheckBox)
 			{
-				mediator.CurrentInterestArea = FeaturePatternMediator.PATTERN_GEOMETRY;
+				mediator.setCurrentInterestArea(FeaturePatternMediator.PATTERN_GEOMETRY);
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace com.renvonix.design.app
 		{
 			// The mediator comes from the owner's context, so it is shared rather than created
 			// here; state left in it carries over between showings.
-			mediator = owner.Context.FeatureMirrorPatternMediator;
+			mediator = owner.getContext().getFeatureMirrorPatternMediator();
 
 			// Mediator will notify us of any changes that affect the GUI
 			helper = new PageHelperAnonymousInnerClass(this, this, mediator);
@@ -112,12 +112,12 @@ namespace com.renvonix.design.app
 		private void initUIScheme()
 		{ 
 			// need this for keyboard navigation
-			nameEdit.CaptionLabel = label1;
-			featureList.CaptionLabel = featureLabel;
-			mirrorPlaneList.CaptionLabel = planeLabel;
+			nameEdit.setCaptionLabel(label1);
+			featureList.setCaptionLabel(featureLabel);
+			mirrorPlaneList.setCaptionLabel(planeLabel);
 
-			mirrorPlaneList.ImageList = (LImageList)LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS");
-			featureList.ImageList = (LImageList)LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS");
+			mirrorPlaneList.setImageList((LImageList)LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
+			featureList.setImageList((LImageList)LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 		}
 
 		private void onClearAllItems(Object sender, Event  e)
@@ -127,12 +127,12 @@ namespace com.renvonix.design.app
 
 		private void onRemoveItems(Object sender, Event  e)
 		{
-			mediator.selectAll(AdapterSelector.getAllSources(featureList.UnselectedItems));
+			mediator.selectAll(AdapterSelector.getAllSources(featureList.getUnselectedItems()));
 		}
 
 		private void onSelectItems(Object sender, Event  e)
 		{
-			mediator.selectAll(AdapterSelector.getAllSources(featureList.UnselectedItems));
+			mediator.selectAll(AdapterSelector.getAllSources(featureList.getUnselectedItems()));
 		}
 
 		private void  onClearPlaneList(Object sender, Event  e)
@@ -157,7 +157,7 @@ namespace com.renvonix.design.app
 		{
 			// The same guard applies here, though this handler does not lock the mediator.
 			insideChange = true;
-			mediator.PatternGeometry = ((FlatCheckBox)source).Checked;
+			mediator.setPatternGeometry(((FlatCheckBox)source).Checked);
 			insideChange = false;
 		}
  
@@ -169,7 +169,7 @@ namespace com.renvonix.design.app
 
 		{
 			setInterestArea();
-			patternGeometryCheckBox.Checked = mediator.PatternGeometry;
+			patternGeometryCheckBox.Checked = mediator.getPatternGeometry();
 			setFeatureList();
 			setMirrorPlane();
 		}
@@ -180,14 +180,14 @@ namespace com.renvonix.design.app
 			// clearing and refilling it on every update.
 			if (mediator.featuresChanged())
 			{
-				Sequence features = mediator.Features;
+				Sequence features = mediator.getFeatures();
 				featureList.removeAll();
 				ForwardIterator it = features.start();
 				while (!it.atEnd())
 				{
 					// forceAdapter is used so that every feature gets a list entry; the mirror
 					// plane uses getAdapter instead.
-					featureList.addItem((owner.AdapterSelector.forceAdapter(it.get())));
+					featureList.addItem((owner.getAdapterSelector().forceAdapter(it.get())));
 					it.advance();
 				}
 			}
@@ -195,7 +195,7 @@ namespace com.renvonix.design.app
 
 		private void setInterestArea()
 		{
-			InterestArea i = mediator.CurrentInterestArea;
+			InterestArea i = mediator.getCurrentInterestArea();
 
 			// The label of the active area is bold and the other is normal; if the area is neither
 			// of the two, both labels stay normal.
@@ -209,10 +209,10 @@ namespace com.renvonix.design.app
 			// The plane list holds at most one entry, and it is empty when the mediator has no
 			// mirror selection.
 			mirrorPlaneList.removeAll();
-			Object source = mediator.MirrorSelection;
+			Object source = mediator.getMirrorSelection();
 			if (source != null)
 			{
-				mirrorPlaneList.addItem(owner.AdapterSelector.getAdapter(source).Text);
+				mirrorPlaneList.addItem(owner.getAdapterSelector().getAdapter(source).getText());
 			}
 		}
 
@@ -247,19 +247,19 @@ namespace com.renvonix.design.app
 			this.featureList.Size = new Point(264, 74);
 			this.featureList.TabIndex = 1;
 			this.featureList.Text = "";
-			this.featureList.UseTabStops = true;
-			this.featureList.GotFocus += new EventHandler(this.onSelectItems);
-			this.featureList.RemoveItems += new EventHandler(this.onRemoveItems);
-			this.featureList.ClearAllItems += new EventHandler(this.onClearAllItems);
+			this.featureList.setUseTabStops(true);
+			this.featureList.addOnGotFocus(new com.ms.wfc.core.EventHandler(this, "onSelectItems"));
+			this.featureList.addOnRemoveItems(new com.ms.wfc.core.EventHandler(this, "onRemoveItems"));
+			this.featureList.addOnClearAllItems(new com.ms.wfc.core.EventHandler(this, "onClearAllItems"));
 			this.patternGeometryCheckBox.ControlID = "patternGeometryCheckBox";
 			this.patternGeometryCheckBox.Location = new Point(164, 0);
 			this.patternGeometryCheckBox.Size = new Point(115, 22);
 			this.patternGeometryCheckBox.TabIndex = 2;
 			this.patternGeometryCheckBox.Text = LString.getLocalizedString("RENVONIX_MIRROR_GEOMETRY");
 			this.patternGeometryCheckBox.Checked = true;
-			this.patternGeometryCheckBox.ThreeState = false;
-			this.patternGeometryCheckBox.CheckState = CheckState.UNCHECKED;
-			this.patternGeometryCheckBox.Click += new EventHandler(onPatternGeometryCheckChanged);
+			this.patternGeometryCheckBox.setThreeState(false);
+			this.patternGeometryCheckBox.setCheckState(CheckState.UNCHECKED);
+			this.patternGeometryCheckBox.addOnClick(new com.ms.wfc.core.EventHandler(this, "onPatternGeometryCheckChanged"));
 			this.planeLabel.ControlID = "planeLabel";
 			this.planeLabel.Location = new Point(8, 92);
 			this.planeLabel.Size = new Point(80, 16);
@@ -272,9 +272,9 @@ namespace com.renvonix.design.app
 			this.mirrorPlaneList.Size = new Point(184, 28);
 			this.mirrorPlaneList.TabIndex = 4;
 			this.mirrorPlaneList.Text = "";
-			this.mirrorPlaneList.UseTabStops = true;
-			this.mirrorPlaneList.RemoveItems += new EventHandler(this.onClearPlaneList);
-			this.mirrorPlaneList.ClearAllItems += new EventHandler(this.onClearPlaneList);
+			this.mirrorPlaneList.setUseTabStops(true);
+			this.mirrorPlaneList.addOnRemoveItems(new com.ms.wfc.core.EventHandler(this, "onClearPlaneList"));
+			this.mirrorPlaneList.addOnClearAllItems(new com.ms.wfc.core.EventHandler(this, "onClearPlaneList"));
 			this.label1.ControlID = "label1";
 			this.label1.Location = new Point(8, 116);
 			this.label1.Size = new Point(68, 16);
@@ -287,7 +287,7 @@ namespace com.renvonix.design.app
 			this.nameEdit.Size = new Point(184, 20);
 			this.nameEdit.TabIndex = 6;
 			this.nameEdit.Text = "";
-			this.nameEdit.TextChanged += new EventHandler(this.onTextChangeForName);
+			this.nameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForName"));
 			this.setNewControls(new Control[] {
 												  this.nameEdit,
 												  this.patternGeometryCheckBox,

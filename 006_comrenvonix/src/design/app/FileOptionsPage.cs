@@ -70,7 +70,7 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public virtual void cancelChanges()
 		{
-			foreach (Object item in filterComboBox.Items)
+			foreach (Object item in filterComboBox.getItems())
 			{
 				((IOptionsPage) item).cancelChanges();
 			}
@@ -78,7 +78,7 @@ namespace com.renvonix.design.app
 
 		public virtual void commitChanges()
 		{
-			foreach (Object item in filterComboBox.Items)
+			foreach (Object item in filterComboBox.getItems())
 			{
 				((IOptionsPage) item).commitChanges();
 			}
@@ -102,7 +102,7 @@ namespace com.renvonix.design.app
 
 			// Setting index 0 raises the selection-changed handler, which shows the first page;
 			// every page is hidden until then.
-			filterComboBox.SelectedIndex = 0;
+			filterComboBox.setSelectedIndex(0);
 		}
 
 		private void addPage(StandardPage page)
@@ -121,12 +121,12 @@ namespace com.renvonix.design.app
 		{
 			// Every page is hidden first, so exactly one page is visible after the selected one is
 			// shown.
-			foreach (Object item in filterComboBox.Items)
+			foreach (Object item in filterComboBox.getItems())
 			{
 				((Control) item).Visible = false;
 			}
 
-			StandardPage page = (StandardPage) filterComboBox.SelectedItem;
+			StandardPage page = (StandardPage) filterComboBox.getSelectedItem();
 			page.Visible = true; 
 		}
 
@@ -144,9 +144,9 @@ namespace com.renvonix.design.app
 			this.filterComboBox.Size = new Point(121, 21);
 			this.filterComboBox.TabIndex = 1;
 			this.filterComboBox.Text = "";
-			this.filterComboBox.Style = FlatComboBoxStyle.DROPDOWN_LIST;
-			this.filterComboBox.SelectedIndexChanged += new EventHandler(this.onFilterTypeIndexChanged);
-			this.filterComboBox.CaptionLabel = this.flatLabel1;
+			this.filterComboBox.setStyle(FlatComboBoxStyle.DROPDOWN_LIST);
+			this.filterComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onFilterTypeIndexChanged"));
+			this.filterComboBox.setCaptionLabel(this.flatLabel1);
 			this.flatLabel1.ControlID = "flatLabel1";
 			this.flatLabel1.Location = new Point(8, 8);
 			this.flatLabel1.Size = new Point(125, 21);

@@ -55,6 +55,7 @@ namespace com.renvonix.design.app
 		private MediatorObserver helper;
 		private FrameAdapter circleBaseFrame;
 		private HoleMediator holeMediator;
+		private com.renvonix.ui.directX.GeometryCanvas previewCanvas;
 		private int lastX, lastY;
 		/// <summary>
 		/// isPickedPoint holds a DefaultPlugin click until updateBasePlane uses it; isActivating

@@ -54,7 +54,7 @@ namespace com.renvonix.design.app
             holeBaseLabel.TabIndex = 0;
             holeBaseLabel.TabStop = false;
             holeBaseLabel.Text = LString.getLocalizedString(@"DLG_HolePage_597");
-            holeBaseLabel.TextAlign = ContentAlignment.MiddleLeft;
+            holeBaseLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             holeBaseList.Name = "holeBaseList";
             holeBaseList.Location = new Point(8, 33);
@@ -65,13 +65,13 @@ namespace com.renvonix.design.app
             // only 20 pixels tall. Selections beyond the first row are reached by scrolling or the
             // keyboard. Handlers reading this list have to expect zero, one or many selected
             // items.
-            holeBaseList.SelectionMode = SelectionMode.MultiExtended;
-            holeBaseList.UseTabStops = true;
+            holeBaseList.setSelectionMode(SelectionMode.MultiExtended);
+            holeBaseList.setUseTabStops(true);
             // The list is given no context menu.
-            holeBaseList.ContextMenu = null;
+            holeBaseList.setContextMenu(null);
             // Runs when focus enters the list, not when its selection changes. A selection made
             // without moving focus into the list does not raise this handler.
-            holeBaseList.Enter += new EventHandler(holeBaseList_enter);
+            holeBaseList.addOnEnter(new com.ms.wfc.core.EventHandler(this, "holeBaseList_enter"));
 
             reverseCheckBox.Name = "reverseCheckBox";
             reverseCheckBox.Location = new Point(8, 55);
@@ -79,11 +79,11 @@ namespace com.renvonix.design.app
             reverseCheckBox.TabIndex = 2;
             reverseCheckBox.Text = LString.getLocalizedString("DLG_SECTIONING_VIEW_REVERSE");
             reverseCheckBox.Checked = false;
-            reverseCheckBox.CheckState = CheckState.Unchecked;
+            reverseCheckBox.setCheckState(CheckState.Unchecked);
             // Wired to Click rather than CheckedChanged. For a standard CheckBox, Click is raised
             // by a user click or the space key, but not when Checked is assigned in code. Code
             // that sets this box therefore does not re-enter the handler.
-            reverseCheckBox.Click += new EventHandler(onClickReverseForPlane);
+            reverseCheckBox.addOnClick(new com.ms.wfc.core.EventHandler(this, "onClickReverseForPlane"));
 
             holeTypeLabel.Name = "holeTypeLabel";
             holeTypeLabel.Location = new Point(8, 74);
@@ -91,7 +91,7 @@ namespace com.renvonix.design.app
             holeTypeLabel.TabIndex = 3;
             holeTypeLabel.TabStop = false;
             holeTypeLabel.Text = LString.getLocalizedString(@"DLG_ExtrudeSketchPage_508");
-            holeTypeLabel.TextAlign = ContentAlignment.MiddleLeft;
+            holeTypeLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             holeTypeCombo.Name = "holeTypeCombo";
             holeTypeCombo.Location = new Point(50, 74);
@@ -103,13 +103,13 @@ namespace com.renvonix.design.app
             // the current language, so the same index can mean different hole types in different
             // locales. The handler should identify the type from the selected item, not from a
             // fixed index.
-            holeTypeCombo.Sorted = true;
-            holeTypeCombo.Style = ComboBoxStyle.DropDownList;
+            holeTypeCombo.setSorted(true);
+            holeTypeCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             // MaxDropDownItems 15 caps how many rows the open list shows before it scrolls.
             // VariableListWidth allows the open list to be wider than the 86-pixel box.
-            holeTypeCombo.MaxDropDownItems = 15;
-            holeTypeCombo.VariableListWidth = true;
-            holeTypeCombo.SelectedIndexChanged += new System.EventHandler(this.onHoleTypeIndexChanged);
+            holeTypeCombo.setMaxDropDownItems(15);
+            holeTypeCombo.setVariableListWidth(true);
+            holeTypeCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onHoleTypeIndexChanged"));
 
             depthConditionLabel.Name = "depthConditionLabel";
             depthConditionLabel.Location = new Point(8, 98);
@@ -117,7 +117,7 @@ namespace com.renvonix.design.app
             depthConditionLabel.TabIndex = 5;
             depthConditionLabel.TabStop = false;
             depthConditionLabel.Text = LString.getLocalizedString(@"DLG_HolePage_579");
-            depthConditionLabel.TextAlign = ContentAlignment.MiddleLeft;
+            depthConditionLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             depthConditionCombo.Name = "depthConditionCombo";
             depthConditionCombo.Location = new Point(8, 114);
@@ -128,15 +128,15 @@ namespace com.renvonix.design.app
             // 2 always correspond to the keys _580, _581 and _582 whatever the language. Handlers
             // and code that restores state rely on this order, so reordering these entries changes
             // what each stored index means.
-            depthConditionCombo.Items = new object[] {LString.getLocalizedString(@"DLG_HolePage_580"), 
+            depthConditionCombo.getItems() = new object[] {LString.getLocalizedString(@"DLG_HolePage_580"), 
 				LString.getLocalizedString(@"DLG_HolePage_581"),
 				LString.getLocalizedString(@"DLG_HolePage_582")};
             // Subscribed after Items is filled, so filling the list above does not reach this
             // handler. Only later selections raise it.
-            depthConditionCombo.SelectedIndexChanged += new EventHandler(this.onTextChangeFordepthConditionCombo);
+            depthConditionCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeFordepthConditionCombo"));
             // DropDownList allows only a choice from Items. The empty Text set above is simply
             // what shows before anything is selected.
-            depthConditionCombo.Style = ComboBoxStyle.DropDownList;
+            depthConditionCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 
             topologyItemLabel.Name = "topologyItemLabel";
             topologyItemLabel.Location = new Point(8, 136);
@@ -144,7 +144,7 @@ namespace com.renvonix.design.app
             topologyItemLabel.TabIndex = 7;
             topologyItemLabel.TabStop = false;
             topologyItemLabel.Text = LString.getLocalizedString(@"DLG_HolePage_583");
-            topologyItemLabel.TextAlign = ContentAlignment.MiddleLeft;
+            topologyItemLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             topologyItemList.Name = "topologyItemList";
             topologyItemList.Location = new Point(8, 153);
@@ -153,11 +153,11 @@ namespace com.renvonix.design.app
             topologyItemList.Text = "";
             // Like the hole base list, this list allows several items at once. Its handlers must
             // also cope with an empty selection.
-            topologyItemList.SelectionMode = SelectionMode.MultiExtended;
-            topologyItemList.UseTabStops = true;
+            topologyItemList.setSelectionMode(SelectionMode.MultiExtended);
+            topologyItemList.setUseTabStops(true);
             // Focus-entry handler, as for holeBaseList. It is not raised by a selection change
             // alone.
-            topologyItemList.Enter += new EventHandler(this.topologyItemList_enter);
+            topologyItemList.addOnEnter(new com.ms.wfc.core.EventHandler(this, "topologyItemList_enter"));
 
             offsetLabel.Name = "offsetLabel";
             offsetLabel.Location = new Point(8, 174);
@@ -165,7 +165,7 @@ namespace com.renvonix.design.app
             offsetLabel.TabIndex = 9;
             offsetLabel.TabStop = false;
             offsetLabel.Text = LString.getLocalizedString(@"DLG_HolePage_584");
-            offsetLabel.TextAlign = ContentAlignment.MiddleLeft;
+            offsetLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             offsetEdit.Name = "offsetEdit";
             offsetEdit.Location = new Point(8, 190);
@@ -174,10 +174,10 @@ namespace com.renvonix.design.app
             offsetEdit.Text = "";
             // AcceptEquations is false on this edit and on every other numeric edit on the page.
             // Only a plain value is accepted here.
-            offsetEdit.AcceptEquations = false;
+            offsetEdit.setAcceptEquations(false);
             // ValueChanged, not TextChanged, drives the numeric edits. The name field below is the
             // only edit wired to TextChanged.
-            offsetEdit.ValueChanged += new System.EventHandler(this.onTextChangeForOffset);
+            offsetEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForOffset"));
 
             threadsGroupBox.Name = "threadsGroupBox";
             threadsGroupBox.Location = new Point(1, 218);
@@ -194,7 +194,7 @@ namespace com.renvonix.design.app
             seriesLabel.TabIndex = 0;
             seriesLabel.TabStop = false;
             seriesLabel.Text = LString.getLocalizedString(@"RENVONIX_SERIES");
-            seriesLabel.TextAlign = ContentAlignment.MiddleLeft;
+            seriesLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             seriesComboBox.Name = "seriesComboBox";
             // Thread controls are placed in two columns. Labels are at x = 8 and 50 wide. Boxes
@@ -205,11 +205,11 @@ namespace com.renvonix.design.app
             seriesComboBox.TabIndex = 1;
             seriesComboBox.TabStop = true;
             seriesComboBox.Text = "";
-            seriesComboBox.Style = ComboBoxStyle.DropDownList;
+            seriesComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             // Like the other thread combos, the open list may be wider than the 76-pixel box. Long
             // series names stay readable when the list is dropped down.
-            seriesComboBox.VariableListWidth = true;
-            seriesComboBox.SelectedIndexChanged += new EventHandler(onSeriesComboIndexChanged);
+            seriesComboBox.setVariableListWidth(true);
+            seriesComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onSeriesComboIndexChanged"));
 
             threadedTypeLabel.Name = "threadedTypeLabel";
             threadedTypeLabel.Location = new Point(8, 40);
@@ -217,7 +217,7 @@ namespace com.renvonix.design.app
             threadedTypeLabel.TabIndex = 2;
             threadedTypeLabel.TabStop = false;
             threadedTypeLabel.Text = LString.getLocalizedString(@"TYPE_LABEL");
-            threadedTypeLabel.TextAlign = ContentAlignment.MiddleLeft;
+            threadedTypeLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             threadTypeComboBox.Name = "threadTypeComboBox";
             threadTypeComboBox.Location = new Point(62, 38);
@@ -225,10 +225,10 @@ namespace com.renvonix.design.app
             threadTypeComboBox.TabIndex = 3;
             threadTypeComboBox.TabStop = true;
             threadTypeComboBox.Text = "";
-            threadTypeComboBox.Style = ComboBoxStyle.DropDownList;
-            threadTypeComboBox.MaxDropDownItems = 15;
-            threadTypeComboBox.VariableListWidth = true;
-            threadTypeComboBox.SelectedIndexChanged += new EventHandler(this.onThreadTypeComboBoxSelectedIndexChanged);
+            threadTypeComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
+            threadTypeComboBox.setMaxDropDownItems(15);
+            threadTypeComboBox.setVariableListWidth(true);
+            threadTypeComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onThreadTypeComboBoxSelectedIndexChanged"));
 
             threadLengthLabel.Name = "threadLengthLabel";
             threadLengthLabel.Location = new Point(8, 64);
@@ -236,7 +236,7 @@ namespace com.renvonix.design.app
             threadLengthLabel.TabIndex = 4;
             threadLengthLabel.TabStop = false;
             threadLengthLabel.Text = LString.getLocalizedString(@"DLG_LinePlugin_999");
-            threadLengthLabel.TextAlign = ContentAlignment.MiddleLeft;
+            threadLengthLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             threadLengthComboBox.Name = "threadLengthComboBox";
             threadLengthComboBox.Location = new Point(62, 62);
@@ -245,13 +245,13 @@ namespace com.renvonix.design.app
             threadLengthComboBox.TabStop = true;
             // AllowDrop is set here and on depthEdit and cBoredDrilledDiameter1Edit only. Drag and
             // drop onto other controls is not enabled by this method.
-            threadLengthComboBox.AllowDrop = true;
-            threadLengthComboBox.Style = ComboBoxStyle.DropDownList;
-            threadLengthComboBox.MaxDropDownItems = 15;
-            threadLengthComboBox.VariableListWidth = true;
+            threadLengthComboBox.setAllowDrop(true);
+            threadLengthComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
+            threadLengthComboBox.setMaxDropDownItems(15);
+            threadLengthComboBox.setVariableListWidth(true);
             // The handler name is spelled "Lenghth". It must match the method declared elsewhere
             // in the class, so renaming one without the other breaks the build.
-            threadLengthComboBox.SelectedIndexChanged += new EventHandler(this.onThreadLenghthComboBoxIndexChanged);
+            threadLengthComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onThreadLenghthComboBoxIndexChanged"));
 
             customThreadLengthLabel.Name = "customThreadLengthLabel";
             customThreadLengthLabel.Location = new Point(8, 92);
@@ -262,7 +262,7 @@ namespace com.renvonix.design.app
             // The custom-length label and edit both start disabled. They stay greyed out until
             // some other code enables them.
             customThreadLengthLabel.Enabled = false;
-            customThreadLengthLabel.TextAlign = ContentAlignment.MiddleLeft;
+            customThreadLengthLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             customThreadLengthDistanceEdit.Name = "customThreadLengthDistanceEdit";
             customThreadLengthDistanceEdit.Location = new Point(62, 90);
@@ -271,11 +271,11 @@ namespace com.renvonix.design.app
             customThreadLengthDistanceEdit.Size = new Size(75, 21);
             customThreadLengthDistanceEdit.TabIndex = 7;
             customThreadLengthDistanceEdit.Text = "";
-            customThreadLengthDistanceEdit.AcceptEquations = false;
+            customThreadLengthDistanceEdit.setAcceptEquations(false);
             // Disabled together with its label. Code that enables one should enable the other, so
             // the caption never looks active beside a dead edit.
             customThreadLengthDistanceEdit.Enabled = false;
-            customThreadLengthDistanceEdit.ValueChanged += new System.EventHandler(this.onCustomThreadLengthDistanceEditValueChanged);
+            customThreadLengthDistanceEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onCustomThreadLengthDistanceEditValueChanged"));
 
             specificationPanelsGroupBox.Name = "specificationPanelsGroupBox";
             specificationPanelsGroupBox.Location = new Point(150, 1);
@@ -296,10 +296,10 @@ namespace com.renvonix.design.app
             // Removed from tab order. The edit can still take focus by mouse.
             angleEdit1.TabStop = false;
             angleEdit1.Text = "";
-            angleEdit1.AcceptEquations = false;
+            angleEdit1.setAcceptEquations(false);
             // Every angle edit on the page starts with Angle set to null. No angle is held until
             // one is assigned or entered.
-            angleEdit1.Angle = null;
+            angleEdit1.setAngle(null);
 
             depthLabel.Name = "depthLabel";
             // Placed at (199, 119) inside the specification box, so the depth controls sit over
@@ -310,15 +310,15 @@ namespace com.renvonix.design.app
             depthLabel.TabIndex = 12;
             depthLabel.TabStop = false;
             depthLabel.Text = LString.getLocalizedString(@"DLG_HolePage_596");
-            depthLabel.TextAlign = ContentAlignment.MiddleLeft;
+            depthLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             depthEdit.Name = "depthEdit";
-            depthEdit.AllowDrop = true;
+            depthEdit.setAllowDrop(true);
             depthEdit.Location = new Point(199, 134);
             depthEdit.Size = new Size(95, 20);
             depthEdit.TabIndex = 13;
             depthEdit.Text = "";
-            depthEdit.AcceptEquations = false;
+            depthEdit.setAcceptEquations(false);
 
             // The ten hole-shape pages below share the same bounds, (8, 16) and 294 x 272, so they
             // lie exactly on top of each other. Each starts hidden, so the box shows none of them
@@ -397,7 +397,7 @@ namespace com.renvonix.design.app
             // The edits on each page are placed over parts of the picture. In every page's array
             // at the end of this method, the picture box is listed last. New pages should follow
             // the same order.
-            simplePictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            simplePictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             simpleDiameterLabel.Name = "simpleDiameterLabel";
             simpleDiameterLabel.Location = new Point(174, 208);
@@ -408,15 +408,15 @@ namespace com.renvonix.design.app
             // counterbored, counterdrilled, countersunk and the drilled variants. A change to that
             // one string changes all of them together.
             simpleDiameterLabel.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            simpleDiameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+            simpleDiameterLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             simpleDiameterEdit.Name = "simpleDiameterEdit";
             simpleDiameterEdit.Location = new Point(174, 224);
             simpleDiameterEdit.Size = new Size(75, 20);
             simpleDiameterEdit.TabIndex = 2;
             simpleDiameterEdit.Text = "";
-            simpleDiameterEdit.AcceptEquations = false;
-            simpleDiameterEdit.ValueChanged += new System.EventHandler(this.onTextChangeForSimpleDiameter);
+            simpleDiameterEdit.setAcceptEquations(false);
+            simpleDiameterEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForSimpleDiameter"));
 
             counterBoredDiameter2Label.Name = "counterBoredDiameter2Label";
             counterBoredDiameter2Label.Location = new Point(22, 16);
@@ -426,15 +426,15 @@ namespace com.renvonix.design.app
             // The key _589 is shared by this label and cBoredDrilledDiameter2EditLabel, so both
             // counterbore pages show the same caption for their second diameter.
             counterBoredDiameter2Label.Text = LString.getLocalizedString(@"DLG_HolePage_589");
-            counterBoredDiameter2Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterBoredDiameter2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterBoredDiameter2Edit.Name = "counterBoredDiameter2Edit";
             counterBoredDiameter2Edit.Location = new Point(134, 14);
             counterBoredDiameter2Edit.Size = new Size(75, 20);
             counterBoredDiameter2Edit.TabIndex = 1;
             counterBoredDiameter2Edit.Text = "";
-            counterBoredDiameter2Edit.AcceptEquations = false;
-            counterBoredDiameter2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterBoredDiameter2);
+            counterBoredDiameter2Edit.setAcceptEquations(false);
+            counterBoredDiameter2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterBoredDiameter2"));
 
             counterBoredDepth2Label.Name = "counterBoredDepth2Label";
             counterBoredDepth2Label.Location = new Point(8, 64);
@@ -443,22 +443,22 @@ namespace com.renvonix.design.app
             counterBoredDepth2Label.TabStop = false;
             // Key _590 is used for the second depth on both counterbore pages.
             counterBoredDepth2Label.Text = LString.getLocalizedString(@"DLG_HolePage_590");
-            counterBoredDepth2Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterBoredDepth2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterBoredDepth2Edit.Name = "counterBoredDepth2Edit";
             counterBoredDepth2Edit.Location = new Point(8, 80);
             counterBoredDepth2Edit.Size = new Size(75, 20);
             counterBoredDepth2Edit.TabIndex = 3;
             counterBoredDepth2Edit.Text = "";
-            counterBoredDepth2Edit.AcceptEquations = false;
-            counterBoredDepth2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCBoredDepth2);
+            counterBoredDepth2Edit.setAcceptEquations(false);
+            counterBoredDepth2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCBoredDepth2"));
 
             counterBoredPictureBox.Location = new Point(46, 16);
             counterBoredPictureBox.Size = new Size(242, 242);
             counterBoredPictureBox.TabIndex = 4;
             counterBoredPictureBox.TabStop = false;
             counterBoredPictureBox.Text = "";
-            counterBoredPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            counterBoredPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             counterBoredDiameter1Label.Name = "counterBoredDiameter1Label";
             counterBoredDiameter1Label.Location = new Point(190, 216);
@@ -466,15 +466,15 @@ namespace com.renvonix.design.app
             counterBoredDiameter1Label.TabIndex = 5;
             counterBoredDiameter1Label.TabStop = false;
             counterBoredDiameter1Label.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            counterBoredDiameter1Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterBoredDiameter1Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterBoredDiameter1Edit.Name = "counterBoredDiameter1Edit";
             counterBoredDiameter1Edit.Location = new Point(190, 232);
             counterBoredDiameter1Edit.Size = new Size(75, 20);
             counterBoredDiameter1Edit.TabIndex = 6;
             counterBoredDiameter1Edit.Text = "";
-            counterBoredDiameter1Edit.AcceptEquations = false;
-            counterBoredDiameter1Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterBoredDiameter1);
+            counterBoredDiameter1Edit.setAcceptEquations(false);
+            counterBoredDiameter1Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterBoredDiameter1"));
             
             cDrilledDrilled2Label.Name = "cDrilledDrilled2Label";
             cDrilledDrilled2Label.Location = new Point(8, 2);
@@ -484,16 +484,16 @@ namespace com.renvonix.design.app
             // Key _592 is shared with counterDrilledAngleLabel. Both counterdrilled pages show the
             // same caption for their upper angle.
             cDrilledDrilled2Label.Text = LString.getLocalizedString(@"DLG_HolePage_592");
-            cDrilledDrilled2Label.TextAlign = ContentAlignment.MiddleLeft;
+            cDrilledDrilled2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cDrilledDrilled2AngleEdit.Name = "cDrilledDrilled2AngleEdit";
             cDrilledDrilled2AngleEdit.Location = new Point(8, 17);
             cDrilledDrilled2AngleEdit.Size = new Size(69, 20);
             cDrilledDrilled2AngleEdit.TabIndex = 1;
             cDrilledDrilled2AngleEdit.Text = "";
-            cDrilledDrilled2AngleEdit.AcceptEquations = false;
-            cDrilledDrilled2AngleEdit.Angle = null;
-            cDrilledDrilled2AngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCDrilledDrilledAngle2);
+            cDrilledDrilled2AngleEdit.setAcceptEquations(false);
+            cDrilledDrilled2AngleEdit.setAngle(null);
+            cDrilledDrilled2AngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCDrilledDrilledAngle2"));
 
             cDrilledDrilledDepth2Label.Name = "cDrilledDrilledDepth2Label";
             cDrilledDrilledDepth2Label.Location = new Point(8, 82);
@@ -502,15 +502,15 @@ namespace com.renvonix.design.app
             cDrilledDrilledDepth2Label.TabStop = false;
             // Key _591 is shared with counterDrilledDepth2Label.
             cDrilledDrilledDepth2Label.Text = LString.getLocalizedString(@"DLG_HolePage_591");
-            cDrilledDrilledDepth2Label.TextAlign = ContentAlignment.MiddleLeft;
+            cDrilledDrilledDepth2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cDrilledDrilledDepth2Edit.Name = "cDrilledDrilledDepth2Edit";
             cDrilledDrilledDepth2Edit.Location = new Point(8, 98);
             cDrilledDrilledDepth2Edit.Size = new Size(75, 20);
             cDrilledDrilledDepth2Edit.TabIndex = 3;
             cDrilledDrilledDepth2Edit.Text = "";
-            cDrilledDrilledDepth2Edit.AcceptEquations = false;
-            cDrilledDrilledDepth2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCDrilledDrilledDepth2);
+            cDrilledDrilledDepth2Edit.setAcceptEquations(false);
+            cDrilledDrilledDepth2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCDrilledDrilledDepth2"));
 
             cDrilledDrilled1AngleLabel.Name = "cDrilledDrilled1AngleLabel";
             cDrilledDrilled1AngleLabel.Location = new Point(8, 185);
@@ -520,16 +520,16 @@ namespace com.renvonix.design.app
             // Key _585 is the caption for the lower angle on every drilled variant: this page,
             // counterbored-drilled, countersunk-drilled, tapered-drilled and simple-drilled.
             cDrilledDrilled1AngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_585");
-            cDrilledDrilled1AngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            cDrilledDrilled1AngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cDrilledDrilled1AngleEdit.Name = "cDrilledDrilled1AngleEdit";
             cDrilledDrilled1AngleEdit.Location = new Point(8, 201);
             cDrilledDrilled1AngleEdit.Size = new Size(69, 20);
             cDrilledDrilled1AngleEdit.TabIndex = 5;
             cDrilledDrilled1AngleEdit.Text = "";
-            cDrilledDrilled1AngleEdit.AcceptEquations = false;
-            cDrilledDrilled1AngleEdit.Angle = null;
-            cDrilledDrilled1AngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCDrilledDrilledAngle1);
+            cDrilledDrilled1AngleEdit.setAcceptEquations(false);
+            cDrilledDrilled1AngleEdit.setAngle(null);
+            cDrilledDrilled1AngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCDrilledDrilledAngle1"));
 
             cDrilledDrilledDiameter2Label.Name = "cDrilledDrilledDiameter2Label";
             cDrilledDrilledDiameter2Label.Location = new Point(183, 16);
@@ -538,7 +538,7 @@ namespace com.renvonix.design.app
             cDrilledDrilledDiameter2Label.TabStop = false;
             // Key _593 is shared with counterDrilledDiameter2Label.
             cDrilledDrilledDiameter2Label.Text = LString.getLocalizedString(@"DLG_HolePage_593");
-            cDrilledDrilledDiameter2Label.TextAlign = ContentAlignment.MiddleLeft;
+            cDrilledDrilledDiameter2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cDrilledDrilledDiameter2Edit.Name = "cDrilledDrilledDiameter2Edit";
             // The edit is at x = 196 and its label at x = 183, so the edit is 13 pixels to the
@@ -548,15 +548,15 @@ namespace com.renvonix.design.app
             cDrilledDrilledDiameter2Edit.Size = new Size(75, 20);
             cDrilledDrilledDiameter2Edit.TabIndex = 7;
             cDrilledDrilledDiameter2Edit.Text = "";
-            cDrilledDrilledDiameter2Edit.AcceptEquations = false;
-            cDrilledDrilledDiameter2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCDrilledDrilledDiameter2);
+            cDrilledDrilledDiameter2Edit.setAcceptEquations(false);
+            cDrilledDrilledDiameter2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCDrilledDrilledDiameter2"));
 
             cDrilledDrilledPictureBox.Location = new Point(46, 16);
             cDrilledDrilledPictureBox.Size = new Size(242, 242);
             cDrilledDrilledPictureBox.TabIndex = 8;
             cDrilledDrilledPictureBox.TabStop = false;
             cDrilledDrilledPictureBox.Text = "";
-            cDrilledDrilledPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            cDrilledDrilledPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             cDrilledDrilledDiameter1Label.Name = "cDrilledDrilledDiameter1Label";
             cDrilledDrilledDiameter1Label.Location = new Point(182, 220);
@@ -564,15 +564,15 @@ namespace com.renvonix.design.app
             cDrilledDrilledDiameter1Label.TabIndex = 9;
             cDrilledDrilledDiameter1Label.TabStop = false;
             cDrilledDrilledDiameter1Label.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            cDrilledDrilledDiameter1Label.TextAlign = ContentAlignment.MiddleLeft;
+            cDrilledDrilledDiameter1Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cDrilledDrilledDiameter1Edit.Name = "cDrilledDrilledDiameter1Edit";
             cDrilledDrilledDiameter1Edit.Location = new Point(182, 236);
             cDrilledDrilledDiameter1Edit.Size = new Size(75, 20);
             cDrilledDrilledDiameter1Edit.TabIndex = 10;
             cDrilledDrilledDiameter1Edit.Text = "";
-            cDrilledDrilledDiameter1Edit.AcceptEquations = false;
-            cDrilledDrilledDiameter1Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCDrilledDrilledDiameter1);
+            cDrilledDrilledDiameter1Edit.setAcceptEquations(false);
+            cDrilledDrilledDiameter1Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCDrilledDrilledDiameter1"));
 
             cBoredDrilledDiameter2EditLabel.Name = "cBoredDrilledDiameter2EditLabel";
             cBoredDrilledDiameter2EditLabel.Location = new Point(30, 12);
@@ -580,15 +580,15 @@ namespace com.renvonix.design.app
             cBoredDrilledDiameter2EditLabel.TabIndex = 0;
             cBoredDrilledDiameter2EditLabel.TabStop = false;
             cBoredDrilledDiameter2EditLabel.Text = LString.getLocalizedString(@"DLG_HolePage_589");
-            cBoredDrilledDiameter2EditLabel.TextAlign = ContentAlignment.MiddleLeft;
+            cBoredDrilledDiameter2EditLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cBoredDrilledDiameter2Edit.Name = "cBoredDrilledDiameter2Edit";
             cBoredDrilledDiameter2Edit.Location = new Point(142, 10);
             cBoredDrilledDiameter2Edit.Size = new Size(75, 20);
             cBoredDrilledDiameter2Edit.TabIndex = 1;
             cBoredDrilledDiameter2Edit.Text = "";
-            cBoredDrilledDiameter2Edit.AcceptEquations = false;
-            cBoredDrilledDiameter2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCBoredDrilledDiameter2);
+            cBoredDrilledDiameter2Edit.setAcceptEquations(false);
+            cBoredDrilledDiameter2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCBoredDrilledDiameter2"));
 
             cBoredDrilledDepth2Label.Name = "cBoredDrilledDepth2Label";
             // This label and cBoredDrilledEditLabel are the only controls given
@@ -601,15 +601,15 @@ namespace com.renvonix.design.app
             cBoredDrilledDepth2Label.TabIndex = 2;
             cBoredDrilledDepth2Label.TabStop = false;
             cBoredDrilledDepth2Label.Text = LString.getLocalizedString(@"DLG_HolePage_590");
-            cBoredDrilledDepth2Label.TextAlign = ContentAlignment.MiddleLeft;
+            cBoredDrilledDepth2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cBoredDrilledDepth2Edit.Name = "cBoredDrilledDepth2Edit";
             cBoredDrilledDepth2Edit.Location = new Point(8, 68);
             cBoredDrilledDepth2Edit.Size = new Size(75, 20);
             cBoredDrilledDepth2Edit.TabIndex = 3;
             cBoredDrilledDepth2Edit.Text = "";
-            cBoredDrilledDepth2Edit.AcceptEquations = false;
-            cBoredDrilledDepth2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCBoredDrilledDepth2);
+            cBoredDrilledDepth2Edit.setAcceptEquations(false);
+            cBoredDrilledDepth2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCBoredDrilledDepth2"));
 
             cBoredDrilledEditLabel.Name = "cBoredDrilledEditLabel";
             cBoredDrilledEditLabel.Font = SystemFonts.DefaultFont;
@@ -618,7 +618,7 @@ namespace com.renvonix.design.app
             cBoredDrilledEditLabel.TabIndex = 4;
             cBoredDrilledEditLabel.TabStop = false;
             cBoredDrilledEditLabel.Text = LString.getLocalizedString(@"DLG_HolePage_585");
-            cBoredDrilledEditLabel.TextAlign = ContentAlignment.MiddleLeft;
+            cBoredDrilledEditLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             // Despite its name, this is the angle edit of the counterbored-drilled page. Angle is
             // set to null and the angle handler is attached.
@@ -627,16 +627,16 @@ namespace com.renvonix.design.app
             cBoredDrilledEdit.Size = new Size(75, 20);
             cBoredDrilledEdit.TabIndex = 5;
             cBoredDrilledEdit.Text = "";
-            cBoredDrilledEdit.AcceptEquations = false;
-            cBoredDrilledEdit.Angle = null;
-            cBoredDrilledEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCBoredDrilledAngle);
+            cBoredDrilledEdit.setAcceptEquations(false);
+            cBoredDrilledEdit.setAngle(null);
+            cBoredDrilledEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCBoredDrilledAngle"));
 
             cBoredDrilledPictureBox.Location = new Point(46, 16);
             cBoredDrilledPictureBox.Size = new Size(242, 242);
             cBoredDrilledPictureBox.TabIndex = 6;
             cBoredDrilledPictureBox.TabStop = false;
             cBoredDrilledPictureBox.Text = "";
-            cBoredDrilledPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            cBoredDrilledPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             cBoredDrilledDiameter1Label.Name = "cBoredDrilledDiameter1Label";
             cBoredDrilledDiameter1Label.Location = new Point(174, 199);
@@ -644,16 +644,16 @@ namespace com.renvonix.design.app
             cBoredDrilledDiameter1Label.TabIndex = 7;
             cBoredDrilledDiameter1Label.TabStop = false;
             cBoredDrilledDiameter1Label.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            cBoredDrilledDiameter1Label.TextAlign = ContentAlignment.MiddleLeft;
+            cBoredDrilledDiameter1Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cBoredDrilledDiameter1Edit.Name = "cBoredDrilledDiameter1Edit";
-            cBoredDrilledDiameter1Edit.AllowDrop = true;
+            cBoredDrilledDiameter1Edit.setAllowDrop(true);
             cBoredDrilledDiameter1Edit.Location = new Point(174, 214);
             cBoredDrilledDiameter1Edit.Size = new Size(75, 20);
             cBoredDrilledDiameter1Edit.TabIndex = 8;
             cBoredDrilledDiameter1Edit.Text = "";
-            cBoredDrilledDiameter1Edit.AcceptEquations = false;
-            cBoredDrilledDiameter1Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCBoredDrilledDiameter1);
+            cBoredDrilledDiameter1Edit.setAcceptEquations(false);
+            cBoredDrilledDiameter1Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCBoredDrilledDiameter1"));
 
             // No Location is set, so this label stays at the default (0, 0) of its page. The
             // matching edit sits at (0, 16), directly below it.
@@ -662,16 +662,16 @@ namespace com.renvonix.design.app
             counterDrilledAngleLabel.TabIndex = 0;
             counterDrilledAngleLabel.TabStop = false;
             counterDrilledAngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_592");
-            counterDrilledAngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            counterDrilledAngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterDrilledAngleEdit.Name = "counterDrilledAngleEdit";
             counterDrilledAngleEdit.Location = new Point(0, 16);
             counterDrilledAngleEdit.Size = new Size(69, 20);
             counterDrilledAngleEdit.TabIndex = 1;
             counterDrilledAngleEdit.Text = "";
-            counterDrilledAngleEdit.AcceptEquations = false;
-            counterDrilledAngleEdit.Angle = null;
-            counterDrilledAngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterDrilledAngle);
+            counterDrilledAngleEdit.setAcceptEquations(false);
+            counterDrilledAngleEdit.setAngle(null);
+            counterDrilledAngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterDrilledAngle"));
 
             counterDrilledDepth2Label.Name = "counterDrilledDepth2Label";
             counterDrilledDepth2Label.Location = new Point(4, 89);
@@ -679,15 +679,15 @@ namespace com.renvonix.design.app
             counterDrilledDepth2Label.TabIndex = 2;
             counterDrilledDepth2Label.TabStop = false;
             counterDrilledDepth2Label.Text = LString.getLocalizedString(@"DLG_HolePage_591");
-            counterDrilledDepth2Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterDrilledDepth2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterDrilledDepth2Edit.Name = "counterDrilledDepth2Edit";
             counterDrilledDepth2Edit.Location = new Point(4, 105);
             counterDrilledDepth2Edit.Size = new Size(75, 20);
             counterDrilledDepth2Edit.TabIndex = 3;
             counterDrilledDepth2Edit.Text = "";
-            counterDrilledDepth2Edit.AcceptEquations = false;
-            counterDrilledDepth2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCDrilledDepth2);
+            counterDrilledDepth2Edit.setAcceptEquations(false);
+            counterDrilledDepth2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCDrilledDepth2"));
 
             counterDrilledDiameter2Label.Name = "counterDrilledDiameter2Label";
             counterDrilledDiameter2Label.Location = new Point(190, 23);
@@ -695,22 +695,22 @@ namespace com.renvonix.design.app
             counterDrilledDiameter2Label.TabIndex = 4;
             counterDrilledDiameter2Label.TabStop = false;
             counterDrilledDiameter2Label.Text = LString.getLocalizedString(@"DLG_HolePage_593");
-            counterDrilledDiameter2Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterDrilledDiameter2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterDrilledDiameter2Edit.Name = "counterDrilledDiameter2Edit";
             counterDrilledDiameter2Edit.Location = new Point(192, 39);
             counterDrilledDiameter2Edit.Size = new Size(75, 20);
             counterDrilledDiameter2Edit.TabIndex = 5;
             counterDrilledDiameter2Edit.Text = "";
-            counterDrilledDiameter2Edit.AcceptEquations = false;
-            counterDrilledDiameter2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterDrilledDiameter2);
+            counterDrilledDiameter2Edit.setAcceptEquations(false);
+            counterDrilledDiameter2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterDrilledDiameter2"));
 
             counterDrilledPictureBox.Location = new Point(30, 16);
             counterDrilledPictureBox.Size = new Size(242, 242);
             counterDrilledPictureBox.TabIndex = 6;
             counterDrilledPictureBox.TabStop = false;
             counterDrilledPictureBox.Text = "";
-            counterDrilledPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            counterDrilledPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             counterDrilledDiameter1Label.Name = "counterDrilledDiameter1Label";
             counterDrilledDiameter1Label.Location = new Point(174, 224);
@@ -718,15 +718,15 @@ namespace com.renvonix.design.app
             counterDrilledDiameter1Label.TabIndex = 7;
             counterDrilledDiameter1Label.TabStop = false;
             counterDrilledDiameter1Label.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            counterDrilledDiameter1Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterDrilledDiameter1Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterDrilledDiameter1Edit.Name = "counterDrilledDiameter1Edit";
             counterDrilledDiameter1Edit.Location = new Point(174, 240);
             counterDrilledDiameter1Edit.Size = new Size(75, 20);
             counterDrilledDiameter1Edit.TabIndex = 8;
             counterDrilledDiameter1Edit.Text = "";
-            counterDrilledDiameter1Edit.AcceptEquations = false;
-            counterDrilledDiameter1Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterDrilledDiameter1);
+            counterDrilledDiameter1Edit.setAcceptEquations(false);
+            counterDrilledDiameter1Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterDrilledDiameter1"));
 
             counterSunkAngleLabel.Name = "counterSunkAngleLabel";
             counterSunkAngleLabel.Location = new Point(15, 4);
@@ -735,16 +735,16 @@ namespace com.renvonix.design.app
             counterSunkAngleLabel.TabStop = false;
             // Key _594 is shared with cSunkDrilled2AngleLabel.
             counterSunkAngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_594");
-            counterSunkAngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            counterSunkAngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterSunkAngleEdit.Name = "counterSunkAngleEdit";
             counterSunkAngleEdit.Location = new Point(15, 20);
             counterSunkAngleEdit.Size = new Size(69, 20);
             counterSunkAngleEdit.TabIndex = 1;
             counterSunkAngleEdit.Text = "";
-            counterSunkAngleEdit.AcceptEquations = false;
-            counterSunkAngleEdit.Angle = null;
-            counterSunkAngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterSunkAngle);
+            counterSunkAngleEdit.setAcceptEquations(false);
+            counterSunkAngleEdit.setAngle(null);
+            counterSunkAngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterSunkAngle"));
 
             counterSunkDiameter2Label.Name = "counterSunkDiameter2Label";
             counterSunkDiameter2Label.Location = new Point(113, 39);
@@ -753,22 +753,22 @@ namespace com.renvonix.design.app
             counterSunkDiameter2Label.TabStop = false;
             // Key _595 is shared with cSunkDrilledDiameter2Label.
             counterSunkDiameter2Label.Text = LString.getLocalizedString(@"DLG_HolePage_595");
-            counterSunkDiameter2Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterSunkDiameter2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterSunkDiameter2Edit.Name = "counterSunkDiameter2Edit";
             counterSunkDiameter2Edit.Location = new Point(129, 56);
             counterSunkDiameter2Edit.Size = new Size(75, 20);
             counterSunkDiameter2Edit.TabIndex = 3;
             counterSunkDiameter2Edit.Text = "";
-            counterSunkDiameter2Edit.AcceptEquations = false;
-            counterSunkDiameter2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterSunkDiameter2);
+            counterSunkDiameter2Edit.setAcceptEquations(false);
+            counterSunkDiameter2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterSunkDiameter2"));
 
             counterSunkPictureBox.Location = new Point(43, 16);
             counterSunkPictureBox.Size = new Size(242, 242);
             counterSunkPictureBox.TabIndex = 4;
             counterSunkPictureBox.TabStop = false;
             counterSunkPictureBox.Text = "";
-            counterSunkPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            counterSunkPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             counterSunkDiameter1Label.Name = "counterSunkDiameter1Label";
             counterSunkDiameter1Label.Location = new Point(182, 224);
@@ -776,15 +776,15 @@ namespace com.renvonix.design.app
             counterSunkDiameter1Label.TabIndex = 5;
             counterSunkDiameter1Label.TabStop = false;
             counterSunkDiameter1Label.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            counterSunkDiameter1Label.TextAlign = ContentAlignment.MiddleLeft;
+            counterSunkDiameter1Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             counterSunkDiameter1Edit.Name = "counterSunkDiameter1Edit";
             counterSunkDiameter1Edit.Location = new Point(182, 240);
             counterSunkDiameter1Edit.Size = new Size(75, 20);
             counterSunkDiameter1Edit.TabIndex = 6;
             counterSunkDiameter1Edit.Text = "";
-            counterSunkDiameter1Edit.AcceptEquations = false;
-            counterSunkDiameter1Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCounterSunkDiameter1);
+            counterSunkDiameter1Edit.setAcceptEquations(false);
+            counterSunkDiameter1Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCounterSunkDiameter1"));
 
             taperedDrilledAngleLabel.Name = "taperedDrilledAngleLabel";
             taperedDrilledAngleLabel.Location = new Point(36, 90);
@@ -792,16 +792,16 @@ namespace com.renvonix.design.app
             taperedDrilledAngleLabel.TabIndex = 0;
             taperedDrilledAngleLabel.TabStop = false;
             taperedDrilledAngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_585");
-            taperedDrilledAngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            taperedDrilledAngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             taperedDrilledAngleEdit.Name = "taperedDrilledAngleEdit";
             taperedDrilledAngleEdit.Location = new Point(36, 106);
             taperedDrilledAngleEdit.Size = new Size(69, 20);
             taperedDrilledAngleEdit.TabIndex = 1;
             taperedDrilledAngleEdit.Text = "";
-            taperedDrilledAngleEdit.AcceptEquations = false;
-            taperedDrilledAngleEdit.Angle = null;
-            taperedDrilledAngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForTaperedDrilledAngle);
+            taperedDrilledAngleEdit.setAcceptEquations(false);
+            taperedDrilledAngleEdit.setAngle(null);
+            taperedDrilledAngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForTaperedDrilledAngle"));
 
             taperedDrilledMajorDiameterLabel.Name = "taperedDrilledMajorDiameterLabel";
             taperedDrilledMajorDiameterLabel.Location = new Point(126, 16);
@@ -811,22 +811,22 @@ namespace com.renvonix.design.app
             taperedDrilledMajorDiameterLabel.Text = LString.getLocalizedString(@"DLG_HolePage_586");
             // Key _586 is the major-diameter caption on both tapered pages, and _587 is the
             // minor-diameter caption on both.
-            taperedDrilledMajorDiameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+            taperedDrilledMajorDiameterLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             taperedDrilledMajorDiameterEdit.Name = "taperedDrilledMajorDiameterEdit";
             taperedDrilledMajorDiameterEdit.Location = new Point(126, 33);
             taperedDrilledMajorDiameterEdit.Size = new Size(75, 20);
             taperedDrilledMajorDiameterEdit.TabIndex = 3;
             taperedDrilledMajorDiameterEdit.Text = "";
-            taperedDrilledMajorDiameterEdit.AcceptEquations = false;
-            taperedDrilledMajorDiameterEdit.ValueChanged += new System.EventHandler(this.onTextChangeForTaperedDrilledMajorDiameter);
+            taperedDrilledMajorDiameterEdit.setAcceptEquations(false);
+            taperedDrilledMajorDiameterEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForTaperedDrilledMajorDiameter"));
 
             taperedDrilledPictureBox.Location = new Point(38, 24);
             taperedDrilledPictureBox.Size = new Size(242, 242);
             taperedDrilledPictureBox.TabIndex = 4;
             taperedDrilledPictureBox.TabStop = false;
             taperedDrilledPictureBox.Text = "";
-            taperedDrilledPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            taperedDrilledPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             taperedMinorDiameterLabel.Name = "taperedMinorDiameterLabel";
             taperedMinorDiameterLabel.Location = new Point(182, 224);
@@ -834,7 +834,7 @@ namespace com.renvonix.design.app
             taperedMinorDiameterLabel.TabIndex = 5;
             taperedMinorDiameterLabel.TabStop = false;
             taperedMinorDiameterLabel.Text = LString.getLocalizedString(@"DLG_HolePage_587");
-            taperedMinorDiameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+            taperedMinorDiameterLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             // This edit is handed to taperedDrilledTabPage in the arrays below, and
             // taperedDrilledMinorDiameterEdit is handed to taperedTabPage. The parent is decided
@@ -846,8 +846,8 @@ namespace com.renvonix.design.app
             taperedMinorDiameterEdit.Size = new Size(75, 20);
             taperedMinorDiameterEdit.TabIndex = 6;
             taperedMinorDiameterEdit.Text = "";
-            taperedMinorDiameterEdit.AcceptEquations = false;
-            taperedMinorDiameterEdit.ValueChanged += new System.EventHandler(this.onTextChangeForTaperedMinorDiameter);
+            taperedMinorDiameterEdit.setAcceptEquations(false);
+            taperedMinorDiameterEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForTaperedMinorDiameter"));
 
             cSunkDrilled2AngleLabel.Name = "cSunkDrilled2AngleLabel";
             cSunkDrilled2AngleLabel.Location = new Point(0, 4);
@@ -855,16 +855,16 @@ namespace com.renvonix.design.app
             cSunkDrilled2AngleLabel.TabIndex = 0;
             cSunkDrilled2AngleLabel.TabStop = false;
             cSunkDrilled2AngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_594");
-            cSunkDrilled2AngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            cSunkDrilled2AngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cSunkDrilled2AngleEdit.Name = "cSunkDrilled2AngleEdit";
             cSunkDrilled2AngleEdit.Location = new Point(0, 20);
             cSunkDrilled2AngleEdit.Size = new Size(68, 20);
             cSunkDrilled2AngleEdit.TabIndex = 1;
             cSunkDrilled2AngleEdit.Text = "";
-            cSunkDrilled2AngleEdit.AcceptEquations = false;
-            cSunkDrilled2AngleEdit.Angle = null;
-            cSunkDrilled2AngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCSunkDrilledAngle2);
+            cSunkDrilled2AngleEdit.setAcceptEquations(false);
+            cSunkDrilled2AngleEdit.setAngle(null);
+            cSunkDrilled2AngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCSunkDrilledAngle2"));
 
             cSunkDrilled1AngleLabel.Name = "cSunkDrilled1AngleLabel";
             cSunkDrilled1AngleLabel.Location = new Point(0, 128);
@@ -872,16 +872,16 @@ namespace com.renvonix.design.app
             cSunkDrilled1AngleLabel.TabIndex = 2;
             cSunkDrilled1AngleLabel.TabStop = false;
             cSunkDrilled1AngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_585");
-            cSunkDrilled1AngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            cSunkDrilled1AngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cSunkDrilled1AngleEdit.Name = "cSunkDrilled1AngleEdit";
             cSunkDrilled1AngleEdit.Location = new Point(0, 144);
             cSunkDrilled1AngleEdit.Size = new Size(69, 20);
             cSunkDrilled1AngleEdit.TabIndex = 3;
             cSunkDrilled1AngleEdit.Text = "";
-            cSunkDrilled1AngleEdit.AcceptEquations = false;
-            cSunkDrilled1AngleEdit.Angle = null;
-            cSunkDrilled1AngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForCSunkDrilledAngle1);
+            cSunkDrilled1AngleEdit.setAcceptEquations(false);
+            cSunkDrilled1AngleEdit.setAngle(null);
+            cSunkDrilled1AngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCSunkDrilledAngle1"));
 
             cSunkDrilledDiameter2Label.Name = "cSunkDrilledDiameter2Label";
             cSunkDrilledDiameter2Label.Location = new Point(117, 38);
@@ -889,22 +889,22 @@ namespace com.renvonix.design.app
             cSunkDrilledDiameter2Label.TabIndex = 4;
             cSunkDrilledDiameter2Label.TabStop = false;
             cSunkDrilledDiameter2Label.Text = LString.getLocalizedString(@"DLG_HolePage_595");
-            cSunkDrilledDiameter2Label.TextAlign = ContentAlignment.MiddleLeft;
+            cSunkDrilledDiameter2Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cSunkDrilledDiameter2Edit.Name = "cSunkDrilledDiameter2Edit";
             cSunkDrilledDiameter2Edit.Location = new Point(124, 54);
             cSunkDrilledDiameter2Edit.Size = new Size(75, 20);
             cSunkDrilledDiameter2Edit.TabIndex = 5;
             cSunkDrilledDiameter2Edit.Text = "";
-            cSunkDrilledDiameter2Edit.AcceptEquations = false;
-            cSunkDrilledDiameter2Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCSunkDrilledDiameter2);
+            cSunkDrilledDiameter2Edit.setAcceptEquations(false);
+            cSunkDrilledDiameter2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCSunkDrilledDiameter2"));
 
             cSunkDrilledPictureBox.Location = new Point(42, 16);
             cSunkDrilledPictureBox.Size = new Size(242, 242);
             cSunkDrilledPictureBox.TabIndex = 6;
             cSunkDrilledPictureBox.TabStop = false;
             cSunkDrilledPictureBox.Text = "";
-            cSunkDrilledPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            cSunkDrilledPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             cSunkDrilledDiameter1Label.Name = "cSunkDrilledDiameter1Label";
             cSunkDrilledDiameter1Label.Location = new Point(182, 224);
@@ -912,15 +912,15 @@ namespace com.renvonix.design.app
             cSunkDrilledDiameter1Label.TabIndex = 7;
             cSunkDrilledDiameter1Label.TabStop = false;
             cSunkDrilledDiameter1Label.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            cSunkDrilledDiameter1Label.TextAlign = ContentAlignment.MiddleLeft;
+            cSunkDrilledDiameter1Label.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             cSunkDrilledDiameter1Edit.Name = "cSunkDrilledDiameter1Edit";
             cSunkDrilledDiameter1Edit.Location = new Point(182, 240);
             cSunkDrilledDiameter1Edit.Size = new Size(75, 20);
             cSunkDrilledDiameter1Edit.TabIndex = 8;
             cSunkDrilledDiameter1Edit.Text = "";
-            cSunkDrilledDiameter1Edit.AcceptEquations = false;
-            cSunkDrilledDiameter1Edit.ValueChanged += new System.EventHandler(this.onTextChangeForCSunkDrilledDiameter1);
+            cSunkDrilledDiameter1Edit.setAcceptEquations(false);
+            cSunkDrilledDiameter1Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCSunkDrilledDiameter1"));
 
             simpleDrilledAngleLabel.Name = "simpleDrilledAngleLabel";
             simpleDrilledAngleLabel.Location = new Point(23, 105);
@@ -928,23 +928,23 @@ namespace com.renvonix.design.app
             simpleDrilledAngleLabel.TabIndex = 0;
             simpleDrilledAngleLabel.TabStop = false;
             simpleDrilledAngleLabel.Text = LString.getLocalizedString(@"DLG_HolePage_585");
-            simpleDrilledAngleLabel.TextAlign = ContentAlignment.MiddleLeft;
+            simpleDrilledAngleLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             simpleDrilledAngleEdit.Name = "simpleDrilledAngleEdit";
             simpleDrilledAngleEdit.Location = new Point(23, 123);
             simpleDrilledAngleEdit.Size = new Size(69, 20);
             simpleDrilledAngleEdit.TabIndex = 1;
             simpleDrilledAngleEdit.Text = "";
-            simpleDrilledAngleEdit.AcceptEquations = false;
-            simpleDrilledAngleEdit.Angle = null;
-            simpleDrilledAngleEdit.ValueChanged += new System.EventHandler(this.onTextChangeForSimpleDrilledAngle);
+            simpleDrilledAngleEdit.setAcceptEquations(false);
+            simpleDrilledAngleEdit.setAngle(null);
+            simpleDrilledAngleEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForSimpleDrilledAngle"));
 
             simpleDrilledPictureBox.Location = new Point(30, 24);
             simpleDrilledPictureBox.Size = new Size(242, 242);
             simpleDrilledPictureBox.TabIndex = 2;
             simpleDrilledPictureBox.TabStop = false;
             simpleDrilledPictureBox.Text = "";
-            simpleDrilledPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            simpleDrilledPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             simpleDrilledDiameterLabel.Name = "simpleDrilledDiameterLabel";
             simpleDrilledDiameterLabel.Location = new Point(174, 224);
@@ -952,15 +952,15 @@ namespace com.renvonix.design.app
             simpleDrilledDiameterLabel.TabIndex = 3;
             simpleDrilledDiameterLabel.TabStop = false;
             simpleDrilledDiameterLabel.Text = LString.getLocalizedString(@"DLG_HolePage_588");
-            simpleDrilledDiameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+            simpleDrilledDiameterLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             simpleDrilledDiameterEdit.Name = "simpleDrilledDiameterEdit";
             simpleDrilledDiameterEdit.Location = new Point(174, 240);
             simpleDrilledDiameterEdit.Size = new Size(75, 20);
             simpleDrilledDiameterEdit.TabIndex = 4;
             simpleDrilledDiameterEdit.Text = "";
-            simpleDrilledDiameterEdit.AcceptEquations = false;
-            simpleDrilledDiameterEdit.ValueChanged += new System.EventHandler(this.onTextChangeForSimpleDrilledDiameter);
+            simpleDrilledDiameterEdit.setAcceptEquations(false);
+            simpleDrilledDiameterEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForSimpleDrilledDiameter"));
 
             taperedMajorDiameterLabel.Name = "taperedMajorDiameterLabel";
             taperedMajorDiameterLabel.Location = new Point(122, 12);
@@ -968,22 +968,22 @@ namespace com.renvonix.design.app
             taperedMajorDiameterLabel.TabIndex = 0;
             taperedMajorDiameterLabel.TabStop = false;
             taperedMajorDiameterLabel.Text = LString.getLocalizedString(@"DLG_HolePage_586");
-            taperedMajorDiameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+            taperedMajorDiameterLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             taperedMajorDiameterEdit.Name = "taperedMajorDiameterEdit";
             taperedMajorDiameterEdit.Location = new Point(130, 29);
             taperedMajorDiameterEdit.Size = new Size(75, 20);
             taperedMajorDiameterEdit.TabIndex = 1;
             taperedMajorDiameterEdit.Text = "";
-            taperedMajorDiameterEdit.AcceptEquations = false;
-            taperedMajorDiameterEdit.ValueChanged += new System.EventHandler(this.onTextChangeForTaperedMajorDiameter);
+            taperedMajorDiameterEdit.setAcceptEquations(false);
+            taperedMajorDiameterEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForTaperedMajorDiameter"));
 
             taperedPictureBox.Location = new Point(40, 16);
             taperedPictureBox.Size = new Size(242, 242);
             taperedPictureBox.TabIndex = 2;
             taperedPictureBox.TabStop = false;
             taperedPictureBox.Text = "";
-            taperedPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            taperedPictureBox.setSizeMode((int)PictureBoxSizeMode.StretchImage);
 
             taperedDrilledMinorDiameterLabel.Name = "taperedDrilledMinorDiameterLabel";
             taperedDrilledMinorDiameterLabel.Location = new Point(178, 208);
@@ -991,7 +991,7 @@ namespace com.renvonix.design.app
             taperedDrilledMinorDiameterLabel.TabIndex = 3;
             taperedDrilledMinorDiameterLabel.TabStop = false;
             taperedDrilledMinorDiameterLabel.Text = LString.getLocalizedString(@"DLG_HolePage_587");
-            taperedDrilledMinorDiameterLabel.TextAlign = ContentAlignment.MiddleLeft;
+            taperedDrilledMinorDiameterLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
             
             taperedDrilledMinorDiameterEdit.Name = "taperedDrilledMinorDiameterEdit";
             // Relative to taperedTabPage, the parent it is given below.
@@ -999,8 +999,8 @@ namespace com.renvonix.design.app
             taperedDrilledMinorDiameterEdit.Size = new Size(75, 20);
             taperedDrilledMinorDiameterEdit.TabIndex = 4;
             taperedDrilledMinorDiameterEdit.Text = "";
-            taperedDrilledMinorDiameterEdit.AcceptEquations = false;
-            taperedDrilledMinorDiameterEdit.ValueChanged += new System.EventHandler(this.onTextChangeForTaperedDrilledMinorDiameter);
+            taperedDrilledMinorDiameterEdit.setAcceptEquations(false);
+            taperedDrilledMinorDiameterEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForTaperedDrilledMinorDiameter"));
 
             nameGroupBox.Name = "nameGroupBox";
             nameGroupBox.Location = new Point(150, 293);
@@ -1015,7 +1015,7 @@ namespace com.renvonix.design.app
             nameLabel.TabIndex = 0;
             nameLabel.TabStop = false;
             nameLabel.Text = LString.getLocalizedString(@"DLG_ChamferDDPage_344");
-            nameLabel.TextAlign = ContentAlignment.MiddleLeft;
+            nameLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             nameEdit.Name = "nameEdit";
             nameEdit.Location = new Point(55, 16);
@@ -1026,7 +1026,7 @@ namespace com.renvonix.design.app
             nameEdit.Text = "";
             // The name is tracked through TextChanged, which fires on every keystroke and on every
             // assignment to Text from code.
-            nameEdit.TextChanged += new System.EventHandler(this.onTextChangeForName);
+            nameEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForName"));
             
             // The diameter-source label and combo are added to the page, not to the specification
             // box. Their location (166, 244) is therefore measured from the page corner. On screen
@@ -1040,7 +1040,7 @@ namespace com.renvonix.design.app
             diameterSourceLabel.TabIndex = 3;
             diameterSourceLabel.TabStop = false;
             diameterSourceLabel.Text = LString.getLocalizedString(@"RENVONIX_SOURCE");
-            diameterSourceLabel.TextAlign = ContentAlignment.MiddleLeft;
+            diameterSourceLabel.TextAlign = com.ms.wfc.ui.HorizontalAlignment.LEFT;
 
             diameterSourceCombo.Name = "diameterSourceCombo";
             diameterSourceCombo.Location = new Point(166, 260);
@@ -1048,16 +1048,16 @@ namespace com.renvonix.design.app
             diameterSourceCombo.TabIndex = 4;
             diameterSourceCombo.TabStop = true;
             diameterSourceCombo.Text = "";
-            diameterSourceCombo.Style = ComboBoxStyle.DropDownList;
-            diameterSourceCombo.VariableListWidth = true;
+            diameterSourceCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
+            diameterSourceCombo.setVariableListWidth(true);
             // As with the other DropDownList combos, only listed items can be chosen. Items are
             // not filled here, so the list starts empty.
-            diameterSourceCombo.SelectedIndexChanged += new EventHandler(this.onDiameterSourceComboChanged);
+            diameterSourceCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onDiameterSourceComboChanged"));
 
             // Only these six controls belong directly to the page. Everything else reaches the
             // page through the group boxes and tab pages given controls below. A control missing
             // from every array is never shown.
-            this.setNewControls(new Control[] { holeGroupBox, 
+            this.setNewControls(new com.ms.wfc.ui.Control[] { holeGroupBox, 
                                                 threadsGroupBox, 
                                                 specificationPanelsGroupBox, 
                                                 nameGroupBox, 
@@ -1066,7 +1066,7 @@ namespace com.renvonix.design.app
 
             // The order of this array does not follow TabIndex. Keyboard order comes from the
             // TabIndex values set above, not from the position in this array.
-            holeGroupBox.setNewControls(new Control[] { holeTypeLabel,
+            holeGroupBox.setNewControls(new com.ms.wfc.ui.Control[] { holeTypeLabel,
                                                         holeTypeCombo,
                                                         reverseCheckBox,
                                                         offsetLabel, 
@@ -1079,13 +1079,13 @@ namespace com.renvonix.design.app
                                                         depthConditionLabel
                                                         });
 
-            nameGroupBox.setNewControls(new Control[] { nameLabel,
+            nameGroupBox.setNewControls(new com.ms.wfc.ui.Control[] { nameLabel,
                                                         nameEdit});
 
             // The ten hole pages and the shared depth and angle controls become children of the
             // specification box here. The controls inside each hole page are given to that page in
             // the calls that follow.
-            specificationPanelsGroupBox.setNewControls(new Control[] {  counterSunkTabPage,
+            specificationPanelsGroupBox.setNewControls(new com.ms.wfc.ui.Control[] {  counterSunkTabPage,
                                                                         counterDrilledTabPage,
                                                                         cDrilledDrilledTabPage,
                                                                         counterBoredTabPage,
@@ -1101,7 +1101,7 @@ namespace com.renvonix.design.app
 
             // Thread controls go into the threads box. Their coordinates above are relative to
             // that box.
-            threadsGroupBox.setNewControls(new Control[] {  threadedTypeLabel,
+            threadsGroupBox.setNewControls(new com.ms.wfc.ui.Control[] {  threadedTypeLabel,
                                                             threadTypeComboBox,
                                                             threadLengthLabel,
                                                             threadLengthComboBox,
@@ -1112,7 +1112,7 @@ namespace com.renvonix.design.app
 
             // Each hole page gets its own labels, edits and picture. A control must appear in
             // exactly one array, because a control has only one parent.
-            counterBoredTabPage.setNewControls(new Control[] { counterBoredDiameter1Label,
+            counterBoredTabPage.setNewControls(new com.ms.wfc.ui.Control[] { counterBoredDiameter1Label,
                                                                counterBoredDepth2Label,
                                                                counterBoredDiameter2Label,
                                                                counterBoredDiameter1Edit,
@@ -1120,7 +1120,7 @@ namespace com.renvonix.design.app
                                                                counterBoredDiameter2Edit,
                                                                counterBoredPictureBox});
 
-            cDrilledDrilledTabPage.setNewControls(new Control[] {  cDrilledDrilled2AngleEdit,
+            cDrilledDrilledTabPage.setNewControls(new com.ms.wfc.ui.Control[] {  cDrilledDrilled2AngleEdit,
                                                                 cDrilledDrilledDiameter2Label,
                                                                 cDrilledDrilled2Label,
                                                                 cDrilledDrilledDiameter1Label,
@@ -1132,7 +1132,7 @@ namespace com.renvonix.design.app
                                                                 cDrilledDrilledDepth2Edit,
                                                                 cDrilledDrilledPictureBox});
             
-            cBoredDrilledTabPage.setNewControls(new Control[] {  cBoredDrilledDiameter2EditLabel,
+            cBoredDrilledTabPage.setNewControls(new com.ms.wfc.ui.Control[] {  cBoredDrilledDiameter2EditLabel,
                                                                 cBoredDrilledEditLabel,
                                                                 cBoredDrilledDepth2Label,
                                                                 cBoredDrilledDiameter1Label,
@@ -1142,7 +1142,7 @@ namespace com.renvonix.design.app
                                                                 cBoredDrilledDepth2Edit,
                                                                 cBoredDrilledPictureBox});
 
-            counterDrilledTabPage.setNewControls(new Control[] {  counterDrilledDiameter2Label,
+            counterDrilledTabPage.setNewControls(new com.ms.wfc.ui.Control[] {  counterDrilledDiameter2Label,
                                                                 counterDrilledAngleLabel,
                                                                 counterDrilledDiameter1Label,
                                                                 counterDrilledDepth2Label,
@@ -1152,7 +1152,7 @@ namespace com.renvonix.design.app
                                                                 counterDrilledDiameter1Edit,
                                                                 counterDrilledPictureBox});
 
-            counterSunkTabPage.setNewControls(new Control[] {  counterSunkDiameter2Label,
+            counterSunkTabPage.setNewControls(new com.ms.wfc.ui.Control[] {  counterSunkDiameter2Label,
                                                             counterSunkAngleLabel,
                                                             counterSunkDiameter1Label,
                                                             counterSunkAngleEdit,
@@ -1162,7 +1162,7 @@ namespace com.renvonix.design.app
 
             // This page takes taperedMinorDiameterLabel and taperedMinorDiameterEdit together with
             // the tapered-drilled major diameter, the angle and the picture.
-            taperedDrilledTabPage.setNewControls(new Control[] {  taperedMinorDiameterLabel,
+            taperedDrilledTabPage.setNewControls(new com.ms.wfc.ui.Control[] {  taperedMinorDiameterLabel,
                                                                 taperedDrilledMajorDiameterLabel,
                                                                 taperedDrilledAngleLabel,
                                                                 taperedDrilledMajorDiameterEdit,
@@ -1170,7 +1170,7 @@ namespace com.renvonix.design.app
                                                                 taperedDrilledAngleEdit,
                                                                 taperedDrilledPictureBox});
 
-            cSunkDrilledTabPage.setNewControls(new Control[] {  cSunkDrilledDiameter1Label,
+            cSunkDrilledTabPage.setNewControls(new com.ms.wfc.ui.Control[] {  cSunkDrilledDiameter1Label,
                                                                 cSunkDrilled1AngleLabel,
                                                                 cSunkDrilledDiameter2Label,
                                                                 cSunkDrilled2AngleLabel,
@@ -1180,11 +1180,11 @@ namespace com.renvonix.design.app
                                                                 cSunkDrilledDiameter1Edit,
                                                                 cSunkDrilledPictureBox});
 
-            simpleTabPage.setNewControls(new Control[] {    simpleDiameterLabel,
+            simpleTabPage.setNewControls(new com.ms.wfc.ui.Control[] {    simpleDiameterLabel,
                                                             simpleDiameterEdit,
                                                             simplePictureBox});
 
-            simpleDrilledTabPage.setNewControls(new Control[] {    simpleDrilledDiameterLabel,
+            simpleDrilledTabPage.setNewControls(new com.ms.wfc.ui.Control[] {    simpleDrilledDiameterLabel,
                                                                 simpleDrilledAngleLabel,
                                                                 simpleDrilledAngleEdit,
                                                                 simpleDrilledDiameterEdit,
@@ -1193,7 +1193,7 @@ namespace com.renvonix.design.app
             // This page takes taperedDrilledMinorDiameterLabel and taperedDrilledMinorDiameterEdit
             // together with the tapered major diameter and the picture. Handlers for the
             // minor-diameter edits should go by these parents, not by the names.
-            taperedTabPage.setNewControls(new Control[] {   taperedDrilledMinorDiameterLabel,
+            taperedTabPage.setNewControls(new com.ms.wfc.ui.Control[] {   taperedDrilledMinorDiameterLabel,
                                                             taperedMajorDiameterLabel,
                                                             taperedMajorDiameterEdit,
                                                             taperedMinorDiameterEdit,

@@ -21,24 +21,24 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public ImportFileAdvisorPage(ImportFileReportMediator importReportMediator)
 		{
-			this.LocalizationMode = 2;
+			this.setLocalizationMode(2);
 			mediator = importReportMediator;
 			InitForm();
 			InitResources();
-			this.Layout = 0;
+			this.setLayout(0);
 			InitMediator();
 		}
 
 		private void InitResources()
 		{
 			optionsGridPresenter = new OptionsGridPresenter(this);
-			this.optionsGrid.Presenter = optionsGridPresenter;
+			this.optionsGrid.setPresenter(optionsGridPresenter);
 			// bind sets the grid's RowCount, replacing the single row configured in InitForm.
 			optionsGridPresenter.bind(this.optionsGrid);
 
 			// Row 1 is the first option row; row 0 is a blank row that getCell skips.
-			this.optionsGrid.SetSelRow(1, false);
-			this.optionsGrid.ResetBackColor();
+			this.optionsGrid.getSetSelRow()(1, false);
+			this.optionsGrid.getResetBackColor()();
 
 			// set any items as required: 
 			UpdateAdvisorDescription();
@@ -64,8 +64,8 @@ namespace com.renvonix.design.app
 			}
 
 			advisorURL = GetAdviceURL();
-			this.adviceHTMLControl.URL = advisorURL;
-			this.optionsGrid.Invalidate();
+			this.adviceHTMLControl.setURL(advisorURL);
+			this.optionsGrid.getInvalidate()();
 		}
 
 		/// <summary>
@@ -154,8 +154,8 @@ namespace com.renvonix.design.app
 			this.adviceHTMLControl.Location = new Point(8, 24);
 			this.adviceHTMLControl.Size = new Point(370, 150);
 			this.adviceHTMLControl.TabIndex = 0;
-			this.adviceHTMLControl.ContainingForm = this;
-			this.adviceHTMLControl.Show();
+			this.adviceHTMLControl.setContainingForm(this);
+			this.adviceHTMLControl.getShow()();
 
 			this.labelRecommended.ControlID = "labelRecommended";
 			this.labelRecommended.Location = new Point(383, 0);
@@ -167,21 +167,21 @@ namespace com.renvonix.design.app
 
 			// Widths are logical units scaled by Strip.LOGICAL_SIZE_X, so the columns follow the
 			// display scaling.
-			this.optionNameColumn.Size = Utilities.doubleToInt(82 * Strip.LOGICAL_SIZE_X);
-			this.optionNameColumn.TextAlignment = 17;
-            this.optionNameColumn.ImageAlignment = 1;
-            this.optionNameColumn.Name_text = LString.getLocalizedString("DLG_INTEROPERABILITY_IMPORT_OPTION");
-			this.optionNameColumn.AllowResizing = false;
+			this.optionNameColumn.setSize(Utilities.doubleToInt(82 * Strip.LOGICAL_SIZE_X));
+			this.optionNameColumn.setTextAlignment(17);
+            this.optionNameColumn.setImageAlignment(1);
+            this.optionNameColumn.setName_text(LString.getLocalizedString("DLG_INTEROPERABILITY_IMPORT_OPTION"));
+			this.optionNameColumn.setAllowResizing(false);
 
-			this.optionUsedColumn.Size = Utilities.doubleToInt(45 * Strip.LOGICAL_SIZE_X);
-			this.optionUsedColumn.ImageAlignment = 18;
-            this.optionUsedColumn.Name_text = LString.getLocalizedString("DLG_INTEROPERABILITY_CURRENT");
-			this.optionUsedColumn.AllowResizing = false;
+			this.optionUsedColumn.setSize(Utilities.doubleToInt(45 * Strip.LOGICAL_SIZE_X));
+			this.optionUsedColumn.setImageAlignment(18);
+            this.optionUsedColumn.setName_text(LString.getLocalizedString("DLG_INTEROPERABILITY_CURRENT"));
+			this.optionUsedColumn.setAllowResizing(false);
 
-			this.optionRecommendedColumn.Size = Utilities.doubleToInt(59 * Strip.LOGICAL_SIZE_X);
-			this.optionRecommendedColumn.ImageAlignment = 18;
-            this.optionRecommendedColumn.Name_text = LString.getLocalizedString("DLG_INTEROPERABILITY_SUGGESTED");
-			this.optionRecommendedColumn.AllowResizing = false;
+			this.optionRecommendedColumn.setSize(Utilities.doubleToInt(59 * Strip.LOGICAL_SIZE_X));
+			this.optionRecommendedColumn.setImageAlignment(18);
+            this.optionRecommendedColumn.setName_text(LString.getLocalizedString("DLG_INTEROPERABILITY_SUGGESTED"));
+			this.optionRecommendedColumn.setAllowResizing(false);
 
 			this.optionsGrid.ControlID = "optionsGrid";
 			this.optionsGrid.Location = new Point(383, 17);
@@ -189,30 +189,30 @@ namespace com.renvonix.design.app
 			this.optionsGrid.TabIndex = 1;
 			this.optionsGrid.TabStop = true;
 			this.optionsGrid.Text = "";
-			this.optionsGrid.RowCount = 1;
-			this.optionsGrid.AllowColMoving = false;
-			this.optionsGrid.AllowColResizing = false;
-			this.optionsGrid.AllowSorting = false;
-			this.optionsGrid.CanEdit = false;
-			this.optionsGrid.ColCount = 3;
-			this.optionsGrid.ColSize = Utilities.doubleToInt(70 * Strip.LOGICAL_SIZE_X);
-			this.optionsGrid.DeadBackColor=Color.WHITE;
-			this.optionsGrid.ColLineSize = 0;
-			this.optionsGrid.RowLineSize = 0;
-			this.optionsGrid.SetColumns(new Column[] {
+			this.optionsGrid.setRowCount(1);
+			this.optionsGrid.setAllowColMoving(false);
+			this.optionsGrid.setAllowColResizing(false);
+			this.optionsGrid.setAllowSorting(false);
+			this.optionsGrid.setCanEdit(false);
+			this.optionsGrid.setColCount(3);
+			this.optionsGrid.setColSize(Utilities.doubleToInt(70 * Strip.LOGICAL_SIZE_X));
+			this.optionsGrid.setDeadBackColor(Color.WHITE);
+			this.optionsGrid.setColLineSize(0);
+			this.optionsGrid.setRowLineSize(0);
+			this.optionsGrid.getSetColumns()(new Column[] {
 																																											 this.optionNameColumn,
 																																											 this.optionUsedColumn,
 																																											 this.optionRecommendedColumn});
-			this.optionsGrid.FixedCols = 0;
-			this.optionsGrid.ScrollBars = 6;
-			this.optionsGrid.HighlightStyle = 5;
-			this.optionsGrid.LostFocusStyle = 1;
-			this.optionsGrid.RowSize = Utilities.doubleToInt(19 * Strip.LOGICAL_SIZE_Y);
-			this.optionsGrid.WrapText = true;
-			this.optionsGrid.RowLineSize = Utilities.doubleToInt(1 * Strip.LOGICAL_SIZE_Y );
-			this.optionsGrid.ColLineSize = Utilities.doubleToInt(1 * Strip.LOGICAL_SIZE_X );
+			this.optionsGrid.setFixedCols(0);
+			this.optionsGrid.setScrollBars(6);
+			this.optionsGrid.setHighlightStyle(5);
+			this.optionsGrid.setLostFocusStyle(1);
+			this.optionsGrid.setRowSize(Utilities.doubleToInt(19 * Strip.LOGICAL_SIZE_Y));
+			this.optionsGrid.setWrapText(true);
+			this.optionsGrid.setRowLineSize(Utilities.doubleToInt(1 * Strip.LOGICAL_SIZE_Y ));
+			this.optionsGrid.setColLineSize(Utilities.doubleToInt(1 * Strip.LOGICAL_SIZE_X ));
 
-			this.NewControls = new Control[] {
+			this.getNewControls() = new Control[] {
 												 this.labelAnalysis,
 												 this.adviceHTMLControl,
 												 this.labelRecommended,
@@ -246,7 +246,7 @@ namespace com.renvonix.design.app
 				this.grid = grid;
 				// 5 options + 2 gives 7 rows: the blank row 0, option rows 1 to 5, and row 6,
 				// which the row <= NUM_IMPORT_OPTIONS checks leave empty.
-				grid.RowCount = NUM_IMPORT_OPTIONS + 2;
+				grid.setRowCount(NUM_IMPORT_OPTIONS + 2);
 			}
 
 			public virtual void getCell(GetCellEvent e)
@@ -267,10 +267,10 @@ namespace com.renvonix.design.app
 				if (row != 1)
 				{
 					rowHeight = Utilities.doubleToInt(29 * Strip.LOGICAL_SIZE_X);
-					if (e.cell.row.Size != rowHeight)
+					if (e.cell.row.getSize() != rowHeight)
 					{
-						e.cell.row.Size = rowHeight;
-						this.grid.Invalidate();
+						e.cell.row.setSize(rowHeight);
+						this.grid.getInvalidate()();
 					}
 				}
 

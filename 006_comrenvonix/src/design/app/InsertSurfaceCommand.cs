@@ -40,6 +40,14 @@ namespace com.renvonix.design.app
 			this.editor = editor;
 		}
 		
+		/// <summary>
+		/// Starts the insert-surface listener, which activates itself, on the editor's scene viewer.
+		/// </summary>
+		public override void execute()
+		{
+			new InsertSurfaceListener(editor.getActiveSceneViewer());
+		}
+		
 		
 		/// <summary>
 		/// Surface insertion needs advanced part modeling rights before any design check runs.

@@ -1092,6 +1092,38 @@ namespace com.renvonix.design.app
                 }
             }
             
+            /// <summary>
+            /// Fills a cell of section row r from section r - 1: its name, tangency on or off, and
+            /// its take-off factor and angle as the mediator holds them.
+            /// </summary>
+            public virtual void  getCell(GetCellEvent e)
+            {
+                int r = e.cell.rowPos;
+                if (r == 0 || this.selectedObjects == null || r > this.selectedObjects.size())
+                {
+                    return ;
+                }
+                object section = ((Sequence) this.selectedObjects).at(r - 1);
+                switch (e.cell.colPos)
+                {
+                    case 1: 
+                        e.cell.setText(this.page.owner.getAdapterSelector().forceAdapter(section).getText());
+                        break;
+                    
+                    case 2: 
+                        e.cell.setBoolean(this.page.mediator.getTangencyControlInteger(section).intValue() != 0);
+                        break;
+                    
+                    case 3: 
+                        e.cell.setText(this.page.mediator.getTakeOffFactor(section));
+                        break;
+                    
+                    case 4: 
+                        e.cell.setText(this.page.mediator.getTakeOffAngle(section));
+                        break;
+                }
+            }
+            
             public virtual void  setField(string fieldName, com.renvonix.ui.grid.Column col, int colPos)
             {
             }

@@ -14,6 +14,7 @@ public partial class MateDesignsPage : com.renvonix.ui.StandardPage
 	[com.ms.vjsharp.cor.InnerAttribute, com.ms.vjsharp.cor.JavaFlags(32)]
 	public partial class AngleEquationDecorator : MateDesignsPage.MateDesignEquationDecorator
 	{
+		private MateDesignsPage _enclosing;
 		/// <summary>
 		/// Connects the equation edit to the mediator's angle parameter; the offset decorator below
 		/// does the same for the offset.
@@ -38,6 +39,7 @@ public partial class MateDesignsPage : com.renvonix.ui.StandardPage
 	[com.ms.vjsharp.cor.InnerAttribute, com.ms.vjsharp.cor.JavaFlags(32)]
 	public partial class OffsetEquationDecorator : MateDesignsPage.MateDesignEquationDecorator
 	{
+		private MateDesignsPage _enclosing;
 		/// <summary>
 		/// Same as the angle decorator, but bound to the mediator's offset parameter.
 		/// </summary>

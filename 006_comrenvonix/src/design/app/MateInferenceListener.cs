@@ -836,7 +836,7 @@ namespace com.renvonix.design.app
 
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override obj MemberwiseClone()
+            public virtual obj MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 obj clone;

@@ -35,6 +35,8 @@ namespace com.renvonix.design.app
         private DesignSceneViewer viewer;
         private MoveFaceMediator mediator;
         private int lastSelectionFilter;
+        private GeometryCanvas activeCanvas;
+        private GeometryCanvas previewCanvas;
         private FrameAdapter previewFrame = null;
         private FrameAdapter topProfileFrame = null;
         private FrameAdapter arrowFrame = null;

@@ -19,6 +19,7 @@ namespace com.renvonix.design.app
         private com.renvonix.design.client.OffsetFaceMediator mediator;
 
         private int lastSelectionFilter;
+        private com.renvonix.ui.directX.GeometryCanvas activeCanvas;
 
         private com.renvonix.ui.directX.FrameAdapter previewFrame = null;
 

@@ -1,7 +1,6 @@
 using com.ms.wfc.core;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
-using com.renvonix.engineering.@base;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering.ui;
 using com.renvonix.ui;

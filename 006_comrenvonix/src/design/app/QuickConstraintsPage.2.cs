@@ -14,6 +14,7 @@ public partial class QuickConstraintsPage : com.renvonix.ui.StandardPage
 	[com.ms.vjsharp.cor.JavaFlags(32), com.ms.vjsharp.cor.InnerAttribute]
 	public partial class AngleEquationDecorator : QuickConstraintsPage.MateDesignEquationDecorator
 	{
+		private QuickConstraintsPage _enclosing;
 		/// <summary>
 		/// Connects the equation edit to the mediator's angle parameter, in the same way as the
 		/// matching class in MateDesignsPage.
@@ -38,6 +39,7 @@ public partial class QuickConstraintsPage : com.renvonix.ui.StandardPage
 	[com.ms.vjsharp.cor.JavaFlags(32), com.ms.vjsharp.cor.InnerAttribute]
 	public partial class OffsetEquationDecorator : QuickConstraintsPage.MateDesignEquationDecorator
 	{
+		private QuickConstraintsPage _enclosing;
 		/// <summary>
 		/// Counterpart of the angle decorator, bound to the mediator's offset.
 		/// </summary>

@@ -175,19 +175,19 @@ namespace com.renvonix.design.app
 	public virtual string getTypeString(int type) {
 		string resource = null;
 		switch (type) {
-			case com.renvonix.assy.api.mating.MateInfo.ANGLE:
+			case com.renvonix.design.IRenvonixMatingsConstants.ANGLE:
 				resource = com.renvonix.executive.locale.LString.getLocalizedString("DLG_MateDesignsPage_638");
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.COINCIDENT:
+			case com.renvonix.design.IRenvonixMatingsConstants.MATE:
 				resource = com.renvonix.executive.locale.LString.getLocalizedString("DLG_AutoAssemblyListener_333");
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.CONCENTRIC:
+			case com.renvonix.design.IRenvonixMatingsConstants.ALIGN:
 				resource = com.renvonix.executive.locale.LString.getLocalizedString("DLG_AutoAssemblyListener_334");
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.PARALLEL:
+			case com.renvonix.design.IRenvonixMatingsConstants.ORIENT:
 				resource = com.renvonix.executive.locale.LString.getLocalizedString("DLG_MateDesignsPage_639");
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.TANGENT:
+			case com.renvonix.design.IRenvonixMatingsConstants.TANGENT:
 				resource = com.renvonix.executive.locale.LString.getLocalizedString("DLG_MateDesignsPage_640");
 				break;
 		}
@@ -435,27 +435,27 @@ namespace com.renvonix.design.app
 
 	private void onMateButtonClicked(object source,
 			com.ms.wfc.core.Event @event) {
-		resetRadios(com.renvonix.assy.api.mating.MateInfo.COINCIDENT);
+		resetRadios(com.renvonix.design.IRenvonixMatingsConstants.MATE);
 	}
 
 	private void onAlignButtonClicked(object source,
 			com.ms.wfc.core.Event @event) {
-		resetRadios(com.renvonix.assy.api.mating.MateInfo.CONCENTRIC);
+		resetRadios(com.renvonix.design.IRenvonixMatingsConstants.ALIGN);
 	}
 
 	private void onAngleButtonClicked(object source,
 			com.ms.wfc.core.Event @event) {
-		resetRadios(com.renvonix.assy.api.mating.MateInfo.ANGLE);
+		resetRadios(com.renvonix.design.IRenvonixMatingsConstants.ANGLE);
 	}
 
 	private void onOrientButtonClicked(object source,
 			com.ms.wfc.core.Event @event) {
-		resetRadios(com.renvonix.assy.api.mating.MateInfo.PARALLEL);
+		resetRadios(com.renvonix.design.IRenvonixMatingsConstants.ORIENT);
 	}
 
 	private void onTangentButtonClicked(object source,
 			com.ms.wfc.core.Event @event) {
-		resetRadios(com.renvonix.assy.api.mating.MateInfo.TANGENT);
+		resetRadios(com.renvonix.design.IRenvonixMatingsConstants.TANGENT);
 	}
 
 	private void onTypeButtonClicked(object source,
@@ -468,15 +468,15 @@ namespace com.renvonix.design.app
 		// re-sends that type.
 		if ((mediator.isPreviewing() == false) || messageBoxYes()) {
 			if (angleButton.getChecked()) {
-				type = com.renvonix.assy.api.mating.MateInfo.ANGLE;
+				type = com.renvonix.design.IRenvonixMatingsConstants.ANGLE;
 			} else if (mateButton.getChecked()) {
-				type = com.renvonix.assy.api.mating.MateInfo.COINCIDENT;
+				type = com.renvonix.design.IRenvonixMatingsConstants.MATE;
 			} else if (alignButton.getChecked()) {
-				type = com.renvonix.assy.api.mating.MateInfo.CONCENTRIC;
+				type = com.renvonix.design.IRenvonixMatingsConstants.ALIGN;
 			} else if (orientButton.getChecked()) {
-				type = com.renvonix.assy.api.mating.MateInfo.PARALLEL;
+				type = com.renvonix.design.IRenvonixMatingsConstants.ORIENT;
 			} else if (tangentButton.getChecked()) {
-				type = com.renvonix.assy.api.mating.MateInfo.TANGENT;
+				type = com.renvonix.design.IRenvonixMatingsConstants.TANGENT;
 				// Tangent is the only type given an explicit subtype, 0. All others keep -1.
 				subType = 0;
 			}
@@ -523,19 +523,19 @@ namespace com.renvonix.design.app
 		orientButton.setChecked(false);
 		tangentButton.setChecked(false);
 		switch (type) {
-			case com.renvonix.assy.api.mating.MateInfo.ANGLE :
+			case com.renvonix.design.IRenvonixMatingsConstants.ANGLE :
 				angleButton.setChecked(true);
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.COINCIDENT :
+			case com.renvonix.design.IRenvonixMatingsConstants.MATE :
 				mateButton.setChecked(true);
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.CONCENTRIC :
+			case com.renvonix.design.IRenvonixMatingsConstants.ALIGN :
 				alignButton.setChecked(true);
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.PARALLEL :
+			case com.renvonix.design.IRenvonixMatingsConstants.ORIENT :
 				orientButton.setChecked(true);
 				break;
-			case com.renvonix.assy.api.mating.MateInfo.TANGENT :
+			case com.renvonix.design.IRenvonixMatingsConstants.TANGENT :
 				tangentButton.setChecked(true);
 				break;
 		}
@@ -576,7 +576,7 @@ namespace com.renvonix.design.app
 	/// </summary>
 	private bool isAlignAllowed() {
 		if ((mediator.areBothInstancesPlanar() == true) &&
-				(mediator.getType() == com.renvonix.assy.api.mating.MateInfo.COINCIDENT)) {
+				(mediator.getType() == com.renvonix.design.IRenvonixMatingsConstants.MATE)) {
 			return false;
 		} else {
 			return true;
@@ -591,7 +591,7 @@ namespace com.renvonix.design.app
 		if (mediator.areBothInstancesLinear() == true) {
 			return false;
 		} else if ((mediator.areBothInstancesPlanar() == true) &&
-				(mediator.getType() != com.renvonix.assy.api.mating.MateInfo.COINCIDENT)) {
+				(mediator.getType() != com.renvonix.design.IRenvonixMatingsConstants.MATE)) {
 			return false;
 		} else {
 			return true;
@@ -609,50 +609,50 @@ namespace com.renvonix.design.app
 		int newButtonX = startX;
 		// A type is feasible only when all of its flag bits are set in the mask.
 		if (((feasiblity & 
-				com.renvonix.assy.api.mating.MateInfo.CONCENTRIC) ==
-				com.renvonix.assy.api.mating.MateInfo.CONCENTRIC) && isAlignAllowed()) {
+				com.renvonix.design.IRenvonixMatingsConstants.ALIGN) ==
+				com.renvonix.design.IRenvonixMatingsConstants.ALIGN) && isAlignAllowed()) {
 			alignButton.setLocation(newButtonX, startY);
 			newButtonX = newButtonX + alignButton.getWidth();
 			alignButton.setVisible(true);
 			alignButton.setToolTip(mediator.getHint(
-				com.renvonix.assy.api.mating.MateInfo.CONCENTRIC));
+				com.renvonix.design.IRenvonixMatingsConstants.ALIGN));
 		} else {
 			alignButton.setVisible(false);
 		}
 		// Position Mate button
 		if (((feasiblity & 
-				com.renvonix.assy.api.mating.MateInfo.COINCIDENT) ==
-				com.renvonix.assy.api.mating.MateInfo.COINCIDENT) && isMateAllowed()) {
+				com.renvonix.design.IRenvonixMatingsConstants.MATE) ==
+				com.renvonix.design.IRenvonixMatingsConstants.MATE) && isMateAllowed()) {
 			mateButton.setLocation(newButtonX, startY);
 			newButtonX = newButtonX + mateButton.getWidth();
 			mateButton.setVisible(true);
 			mateButton.setToolTip(mediator.getHint(
-				com.renvonix.assy.api.mating.MateInfo.COINCIDENT));
+				com.renvonix.design.IRenvonixMatingsConstants.MATE));
 		} else {
 			mateButton.setVisible(false);
 		}
 
 		// Position angle button
 		if ((feasiblity &
-				com.renvonix.assy.api.mating.MateInfo.ANGLE) ==
-				com.renvonix.assy.api.mating.MateInfo.ANGLE) {
+				com.renvonix.design.IRenvonixMatingsConstants.ANGLE) ==
+				com.renvonix.design.IRenvonixMatingsConstants.ANGLE) {
 			angleButton.setLocation(newButtonX, startY);
 			newButtonX = newButtonX + angleButton.getWidth();
 			angleButton.setVisible(true);
 			angleButton.setToolTip(mediator.getHint(
-				com.renvonix.assy.api.mating.MateInfo.ANGLE));
+				com.renvonix.design.IRenvonixMatingsConstants.ANGLE));
 		} else {
 			angleButton.setVisible(false);
 		}
 		// Position Tangent button
 		if ((feasiblity &
-				com.renvonix.assy.api.mating.MateInfo.TANGENT) ==
-				com.renvonix.assy.api.mating.MateInfo.TANGENT) {
+				com.renvonix.design.IRenvonixMatingsConstants.TANGENT) ==
+				com.renvonix.design.IRenvonixMatingsConstants.TANGENT) {
 			tangentButton.setLocation(newButtonX, startY);
 			newButtonX = newButtonX + tangentButton.getWidth();
 			tangentButton.setVisible(true);
 			tangentButton.setToolTip(mediator.getHint(
-				com.renvonix.assy.api.mating.MateInfo.TANGENT));
+				com.renvonix.design.IRenvonixMatingsConstants.TANGENT));
 		} else {
 			tangentButton.setVisible(false);
 		}
@@ -697,7 +697,7 @@ namespace com.renvonix.design.app
 			resetRadios(mateType, updateMediator);
 			// Only the angle type uses the angle edit. The offset edit is used by coincident,
 			// concentric and tangent, and only when the mediator reports an offset is available.
-			bool usesAngle = (mateType == com.renvonix.assy.api.mating.MateInfo.ANGLE);
+			bool usesAngle = (mateType == com.renvonix.design.IRenvonixMatingsConstants.ANGLE);
 			angleEdit.setVisible(usesAngle);
 			angleLabel.setVisible(usesAngle);
 			angleEdit.setEnabled(usesAngle);
@@ -712,9 +712,9 @@ namespace com.renvonix.design.app
 			if (mediator.isOffsetAvailable()) {
 				bool usesOffset;
 				switch (mateType) {
-					case com.renvonix.assy.api.mating.MateInfo.COINCIDENT :
-					case com.renvonix.assy.api.mating.MateInfo.CONCENTRIC :
-					case com.renvonix.assy.api.mating.MateInfo.TANGENT :
+					case com.renvonix.design.IRenvonixMatingsConstants.MATE :
+					case com.renvonix.design.IRenvonixMatingsConstants.ALIGN :
+					case com.renvonix.design.IRenvonixMatingsConstants.TANGENT :
 						usesOffset = true;
 						break;
 					default:

@@ -67,6 +67,33 @@ namespace com.renvonix.design.app
 		{
 		}
 
+		/// <summary>
+		/// Stores the three tolerances in the general options profile, where the STL export reads
+		/// them.
+		/// </summary>
+		public virtual void commitChanges()
+		{
+			options.setValue("Maximum Cell Size", java.lang.Double.parseDouble(maxCellSizeEdit.getText()));
+			options.setValue("Normal Deviation", java.lang.Double.parseDouble(normDeviationEdit.getText()));
+			options.setValue("Surface Deviation", java.lang.Double.parseDouble(surfaceDeviationEdit.getText()));
+		}
+
+		/// <summary>
+		/// Shows the stored tolerances, or the export defaults where none is stored.
+		/// </summary>
+		private void initUIScheme()
+		{
+			maxCellSizeEdit.setText(getOption("Maximum Cell Size", com.renvonix.engineering.client.ExportFileMediator.STL_MAX_CELL_SIZE));
+			normDeviationEdit.setText(getOption("Normal Deviation", com.renvonix.engineering.client.ExportFileMediator.STL_NORMAL_DEVIATION));
+			surfaceDeviationEdit.setText(getOption("Surface Deviation", com.renvonix.engineering.client.ExportFileMediator.STL_SURFACE_DEVIATION));
+		}
+
+		private string getOption(string key, double defaultValue)
+		{
+			java.lang.Double value = (java.lang.Double)options.getValue(key);
+			return (value != null ? value.doubleValue() : defaultValue).ToString();
+		}
+
 		public virtual bool canCommit()
 		{
 			bool canCommit = true;

@@ -125,6 +125,16 @@ public partial class SheetMetalCommandFactory {
                 }
 
                 /// <summary>
+                /// Gives the legacy flange notice, then starts the listener class on the active
+                /// viewer and shows the page class for the editor.
+                /// </summary>
+                public override void execute() {
+                        DisplayLegacyFlangeWarning();
+                        listenerClass.getConstructor(new Class[] { Class.FromType(typeof(DesignSceneViewer)) }).newInstance(new object[] { getViewer(editor) });
+                        ((StandardPage)pageClass.getConstructor(new Class[] { Class.FromType(typeof(DesignEditor)) }).newInstance(new object[] { editor })).showPage();
+                }
+
+                /// <summary>
                 /// Shows the legacy flange notice only when the session preserves pre-V91 flanges
                 /// and the user has not turned the notice off; otherwise it returns without
                 /// building a dialog.

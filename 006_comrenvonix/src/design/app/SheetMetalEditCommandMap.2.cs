@@ -7,7 +7,7 @@ namespace com.renvonix.design.app
 {
 	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
 	{
-		public partial class asu : com.fenvovio.jgl.UnaryFunction
+		public partial class CornerChamferFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			/// <summary>
 			/// Same runtime formatting as the other functors in this map.

@@ -7,15 +7,15 @@ namespace com.renvonix.design.app
 {
 	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
 	{
-		public partial class aun : UnaryFunction
+		public partial class ThickenSurfaceFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Stores the enclosing map before the null test, so the field is assigned even when
 			/// the test then fails.
 			/// </summary>
-			public aun(SheetMetalEditCommandMap b)
+			public ThickenSurfaceFunction(SheetMetalEditCommandMap b)
 			{
-				this.fxw = b;
+				this.outer = b;
 				// This mirrors Java's outer-instance check for inner classes. A null owner is
 				// meant to fail here at construction, not later when the function runs.
 				if (b == null)

@@ -1,4 +1,5 @@
 using System;
+using com.ms.vjsharp.lang;
 using com.ms.com;
 using com.ms.wfc.core;
 using com.ms.wfc.ui;

@@ -97,15 +97,15 @@ namespace com.renvonix.design.app
 		massDensityEdit.resetFormat();
 
 		// Set up the combo boxes
-		densityMassUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("KILOGRAMS"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_MASS_KILOGRAMS)));
-		densityMassUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("GRAMS"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_MASS_GRAMS)));
-		densityMassUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("LBM"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_MASS_LBM)));
+		densityMassUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("KILOGRAMS"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.KILOGRAMS)));
+		densityMassUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("GRAMS"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.GRAMS)));
+		densityMassUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("LBM"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.POUNDMASS)));
 
-		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("MILLIMETER_CUBED"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_DISTANCE_MILLIMETERS)));
-		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("CENTIMETER_CUBED"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_DISTANCE_CENTIMETERS)));
-		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("METER_CUBED"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_DISTANCE_METERS)));
-		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("INCH_CUBED"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_DISTANCE_INCHES)));
-		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("FEET_CUBED"), new java.lang.Integer(com.renvonix.utils.Units.UNIT_DISTANCE_FEET)));
+		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("MILLIMETER_CUBED"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.MILLIMETERS)));
+		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("CENTIMETER_CUBED"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.CENTIMETERS)));
+		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("METER_CUBED"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.METERS)));
+		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("INCH_CUBED"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.INCHES)));
+		densityDistanceUnitsComboBox.addItem(new com.renvonix.utils.ComboBoxHelper(com.renvonix.executive.locale.LString.getLocalizedString("FEET_CUBED"), new java.lang.Integer(com.renvonix.engineering.IRenvonixUnitsConstants.FEET)));
 
 		// add physical materials, custom first
 		physicalMaterialComboBox.addItem(com.renvonix.executive.locale.LString.getLocalizedString("CUSTOM_MATERIAL"));
@@ -139,8 +139,8 @@ namespace com.renvonix.design.app
 		// Starting custom density used if the user leaves a material for Custom Material before
 		// any custom value was saved.
 		lastCustomDensity = 1.000;
-		lastCustomDensityDistanceUnit = com.renvonix.utils.Units.UNIT_DISTANCE_INCHES;
-		lastCustomDensityMassUnit = com.renvonix.utils.Units.UNIT_MASS_LBM;
+		lastCustomDensityDistanceUnit = com.renvonix.engineering.IRenvonixUnitsConstants.INCHES;
+		lastCustomDensityMassUnit = com.renvonix.engineering.IRenvonixUnitsConstants.POUNDMASS;
 	}
 
 	public override void dispose()
@@ -323,15 +323,15 @@ namespace com.renvonix.design.app
 	/// </summary>
 	private void setDensityMassUnitCombo(int densityMassUnits)
 	{
-		if(densityMassUnits == com.renvonix.utils.Units.UNIT_MASS_KILOGRAMS)
+		if(densityMassUnits == com.renvonix.engineering.IRenvonixUnitsConstants.KILOGRAMS)
 		{
 			densityMassUnitsComboBox.setSelectedIndex(0);
 		}
-		else if(densityMassUnits == com.renvonix.utils.Units.UNIT_MASS_GRAMS)
+		else if(densityMassUnits == com.renvonix.engineering.IRenvonixUnitsConstants.GRAMS)
 		{
 			densityMassUnitsComboBox.setSelectedIndex(1);
 		}
-		else if(densityMassUnits == com.renvonix.utils.Units.UNIT_MASS_LBM)
+		else if(densityMassUnits == com.renvonix.engineering.IRenvonixUnitsConstants.POUNDMASS)
 		{
 			densityMassUnitsComboBox.setSelectedIndex(2);
 		}
@@ -355,23 +355,23 @@ namespace com.renvonix.design.app
 
 	private void setDensityDistanceUnitCombo(int densityDistanceUnits)
 	{
-		if(densityDistanceUnits == com.renvonix.utils.Units.UNIT_DISTANCE_MILLIMETERS)
+		if(densityDistanceUnits == com.renvonix.engineering.IRenvonixUnitsConstants.MILLIMETERS)
 		{
 			densityDistanceUnitsComboBox.setSelectedIndex(0);
 		}
-		else if(densityDistanceUnits == com.renvonix.utils.Units.UNIT_DISTANCE_CENTIMETERS)
+		else if(densityDistanceUnits == com.renvonix.engineering.IRenvonixUnitsConstants.CENTIMETERS)
 		{
 			densityDistanceUnitsComboBox.setSelectedIndex(1);
 		}
-		else if(densityDistanceUnits == com.renvonix.utils.Units.UNIT_DISTANCE_METERS)
+		else if(densityDistanceUnits == com.renvonix.engineering.IRenvonixUnitsConstants.METERS)
 		{
 			densityDistanceUnitsComboBox.setSelectedIndex(2);
 		}
-		else if(densityDistanceUnits == com.renvonix.utils.Units.UNIT_DISTANCE_INCHES)
+		else if(densityDistanceUnits == com.renvonix.engineering.IRenvonixUnitsConstants.INCHES)
 		{
 			densityDistanceUnitsComboBox.setSelectedIndex(3);
 		}
-		else if(densityDistanceUnits == com.renvonix.utils.Units.UNIT_DISTANCE_FEET)
+		else if(densityDistanceUnits == com.renvonix.engineering.IRenvonixUnitsConstants.FEET)
 		{
 			densityDistanceUnitsComboBox.setSelectedIndex(4);
 		}

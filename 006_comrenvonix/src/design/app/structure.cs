@@ -355,6 +355,57 @@ public class ExportFileCommand : com.renvonix.ui.MenuCommand
   public ExportFileCommand(DesignEditor editor) {
     this.editor = editor;
   }
+  /// <summary>
+  /// Asks for a file and a format in a save dialog, then writes the design in that format
+  /// through the export mediator; the image formats take a snapshot of the active view. Leaving
+  /// the native format needs the user's consent first.
+  /// </summary>
+  public override void execute() {
+    editor.getActiveSceneViewer().activateDefaultListener();
+    System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
+    string allFilters = ensureCorrectFilter(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_473")
+      + "STEP AP203 (*.stp)|*.stp|STEP AP214 (*.stp)|*.stp|IGES (*.igs)|*.igs|ACIS R19 (*.sat)|*.sat|ACIS R18 (*.sat)|*.sat|ACIS R17 (*.sat)|*.sat|ACIS R16 (*.sat)|*.sat|ACIS R15 (*.sat)|*.sat|ACIS R14 (*.sat)|*.sat|ACIS R13 (*.sat)|*.sat|ACIS R10 (*.sat)|*.sat|ACIS 7.0 (*.sat)|*.sat|ACIS 5.0 (*.sat)|*.sat|STL (*.stl)|*.stl|"
+      + com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_JPEG_IMAGE_FILE") + com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_BITMAP_FILE_BMP")
+      + com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_PNG_FILE_PNG") + com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_TIFF_FILE_TIFF")
+      + com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_GIF_FILE_GIF"));
+    filterStrings.clear();
+    populateFilterDescriptions(allFilters);
+    dialog.Filter = allFilters;
+    dialog.FilterIndex = filterIndex;
+    dialog.OverwritePrompt = true;
+    dialog.Title = com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_483");
+    string name = (string)editor.getCurrentSession().getWorkspace().getProperty("name");
+    if (name != null && validateFileNameToLocale(name)) {
+      dialog.FileName = validateFileName(name, '_');
+    }
+    if (!processOK(dialog)) {
+      return;
+    }
+    filterIndex = dialog.FilterIndex;
+    int format = getFileFormatForFilterIndex(filterIndex);
+    if (format != 1 && !userWarningAccepted()) {
+      return;
+    }
+    string fileName = dialog.FileName;
+    string ext = com.renvonix.engineering.client.ExportFileMediator.getExtensionForFormat(format);
+    if (ext != null && !fileName.EndsWith(ext, System.StringComparison.OrdinalIgnoreCase)) {
+      fileName += ext;
+    }
+    com.ms.wfc.ui.Cursor cursor = editor.getCursor();
+    try {
+      editor.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+      if (filterIndex >= ijpg) {
+        editor.getActiveSceneViewer().saveJPGSnapshot(fileName);
+      } else {
+        new com.renvonix.engineering.client.ExportFileMediator(((com.renvonix.engineering.client.EngineeringContext)editor.getContext()).getEngineeringSession()).export(format, fileName);
+      }
+    } catch (System.Exception e) {
+      com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_1458"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_ExportFileCommand_490"), com.ms.wfc.ui.MessageBox.ICONEXCLAMATION);
+      com.renvonix.utils.ApplicationContext.logException(e);
+    } finally {
+      editor.setCursor(cursor);
+    }
+  }
   public override bool isAvailable() {
     // In a collaboration browser, export needs a loaded design, and then either no collaboration
     // context or the leader role. All other editors always allow export.

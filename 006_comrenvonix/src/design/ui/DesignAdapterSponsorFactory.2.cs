@@ -69,7 +69,7 @@ public partial class DesignAdapterSponsorFactory
 		/// </summary>
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.IChamferDDOperation ch = (com.renvonix.design.SM.client.IChamferDDOperation) argument;
+			com.renvonix.design.IChamferDDOperation ch = (com.renvonix.design.IChamferDDOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -99,8 +99,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.IExternalCosmeticThreadOperation ex
-				= (com.renvonix.design.SM.client.IExternalCosmeticThreadOperation) argument;
+			com.renvonix.design.IExternalCosmeticThreadOperation ex
+				= (com.renvonix.design.IExternalCosmeticThreadOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length3
@@ -123,8 +123,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.IChamferVertexOperation cc
-				= (com.renvonix.design.SM.client.IChamferVertexOperation) argument;
+			com.renvonix.design.IChamferVertexOperation cc
+				= (com.renvonix.design.IChamferVertexOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length1
@@ -149,8 +149,8 @@ public partial class DesignAdapterSponsorFactory
 		/// </summary>
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.ICircularPatternOperation pc
-				= (com.renvonix.design.SM.client.ICircularPatternOperation) argument;
+			com.renvonix.design.ICircularPatternOperation pc
+				= (com.renvonix.design.ICircularPatternOperation) argument;
 			com.renvonix.design.client.DesignContext ctx = this.selector.getContext();
 			System.String[] x;
 			int x_length1
@@ -233,8 +233,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.ITrimModelOperation t
-				= (com.renvonix.design.SM.client.ITrimModelOperation) argument;
+			com.renvonix.design.ITrimModelOperation t
+				= (com.renvonix.design.ITrimModelOperation) argument;
 			System.String[] x;
 			int x_length2
 				= 2;
@@ -253,8 +253,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.IThickenSurfaceOperation t
-				= (com.renvonix.design.SM.client.IThickenSurfaceOperation) argument;
+			com.renvonix.design.IThickenSurfaceOperation t
+				= (com.renvonix.design.IThickenSurfaceOperation) argument;
 			System.String[] x;
 			int x_length3
 				= 3;
@@ -582,8 +582,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.SM.client.IBaseCatalogFeatureOperation b
-				= (com.renvonix.design.SM.client.IBaseCatalogFeatureOperation) argument;
+			com.renvonix.design.SM.IBaseCatalogFeatureOperation b
+				= (com.renvonix.design.SM.IBaseCatalogFeatureOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -779,7 +779,7 @@ public partial class DesignAdapterSponsorFactory
 			/// decide.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.SM.client.IDesignState state = ((com.renvonix.design.SM.client.IDesignOperation) tih.getOperation()).getState();
+				com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation) tih.getOperation()).getState();
 				
 				com.ms.wfc.ui.Color x;
 				if(state == null || (state.isApplied() && !state.isSuppressed() && !state.isPending())){
@@ -1617,8 +1617,8 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			com.renvonix.design.sketch.client.IDesignSketch sketch =
-			((com.renvonix.design.sketch.client.IDesignSketch) source);
+			com.renvonix.design.IDesignSketch sketch =
+			((com.renvonix.design.IDesignSketch) source);
 			System.Object x = new SketchTreeAdapter(this,selector,source,null,imageIndex,imageIndex,true,sketch);
 			return x;
 		}
@@ -1629,7 +1629,7 @@ public partial class DesignAdapterSponsorFactory
 		public class SketchTreeAdapter:com.renvonix.ui.TreeAdapter
 		{
 			private SketchSponsor parent;
-			private com.renvonix.design.sketch.client.IDesignSketch sketch;
+			private com.renvonix.design.IDesignSketch sketch;
 			/// <summary>
 			/// Returns errors followed by warnings, but only when the sketch is owned by a
 			/// define-sketch operation. Otherwise it returns null.
@@ -1639,7 +1639,7 @@ public partial class DesignAdapterSponsorFactory
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 				if(sketch.getOperation() is com.renvonix.design.IDefineSketchOperation)
 				{
-					com.renvonix.design.SM.client.IDesignState state = ((com.renvonix.design.SM.client.IDesignOperation)sketch.getOperation()).getState();
+					com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
 					com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();
 					while( !iter.atEnd() )
 						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
@@ -1659,8 +1659,8 @@ public partial class DesignAdapterSponsorFactory
 			/// The state is used without a null check here, unlike in getTextColor.
 			/// </summary>
 			public override int getIconIndex(){
-				com.renvonix.design.SM.client.IDesignState state =
-				((com.renvonix.design.SM.client.IDesignOperation)sketch.getOperation()).getState();
+				com.renvonix.design.IDesignState state =
+				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
 				System.Boolean suppressed = state.isSuppressed();
 				int x;
 				if (suppressed)
@@ -1678,8 +1678,8 @@ public partial class DesignAdapterSponsorFactory
 			/// suppressed or pending, is greyed.
 			/// </summary>
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.SM.client.IDesignState state =
-				((com.renvonix.design.SM.client.IDesignOperation)sketch.getOperation()).getState();
+				com.renvonix.design.IDesignState state =
+				((com.renvonix.design.IDesignOperation)sketch.getOperation()).getState();
 				com.ms.wfc.ui.Color x = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 				return x;
 			}
@@ -1688,7 +1688,7 @@ public partial class DesignAdapterSponsorFactory
 			/// and the first line reports an open figure.
 			/// </summary>
 			public override System.String[] getProperties(){
-				com.renvonix.design.sketch.client.IDesignSketch ds = (com.renvonix.design.sketch.client.IDesignSketch) getSource();
+				com.renvonix.design.IDesignSketch ds = (com.renvonix.design.IDesignSketch) getSource();
 				System.String[] x;
 				int x_length1
 					= 2;
@@ -1700,7 +1700,7 @@ public partial class DesignAdapterSponsorFactory
 				x[1] = LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_741", (System.Object) new java.lang.Integer(figure.getClosedFigures().size()+seq.size()));
 				return x;
 			}
-			public SketchTreeAdapter(SketchSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.sketch.client.IDesignSketch sketch):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.sketch=sketch;}
+			public SketchTreeAdapter(SketchSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.IDesignSketch sketch):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.sketch=sketch;}
 		}
 	}
 
@@ -1731,7 +1731,7 @@ public partial class DesignAdapterSponsorFactory
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
 				if(sketchXYZ.getOperation() is com.renvonix.design.sketchXYZ.client.IDefineSketchXYZOperation)
 				{
-					com.renvonix.design.SM.client.IDesignState state = ((com.renvonix.design.SM.client.IDesignOperation)sketchXYZ.getOperation()).getState();
+					com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
 					com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();
 					while( !iter.atEnd() )
 						list.add(((com.fenvovio.jgl.InputIterator) iter).nextElement());
@@ -1748,8 +1748,8 @@ public partial class DesignAdapterSponsorFactory
 				{return null;}
 			}
 			public override int getIconIndex(){
-				com.renvonix.design.SM.client.IDesignState state =
-				((com.renvonix.design.SM.client.IDesignOperation)sketchXYZ.getOperation()).getState();
+				com.renvonix.design.IDesignState state =
+				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
 				System.Boolean suppressed = state.isSuppressed();
 				int x;
 				if (suppressed)
@@ -1763,8 +1763,8 @@ public partial class DesignAdapterSponsorFactory
 				return x;
 			}
 			public override com.ms.wfc.ui.Color getTextColor(){
-				com.renvonix.design.SM.client.IDesignState state =
-				((com.renvonix.design.SM.client.IDesignOperation)sketchXYZ.getOperation()).getState();
+				com.renvonix.design.IDesignState state =
+				((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
 				com.ms.wfc.ui.Color x = state != null && (!state.isApplied() || state.isSuppressed() || state.isPending()) ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 				return x;
 			}
@@ -1818,8 +1818,8 @@ public partial class DesignAdapterSponsorFactory
 		/// </summary>
 		public override System.Object newInstance(System.Object source)
 		{
-			com.renvonix.design.SM.client.IDesignState state = ((com.renvonix.design.SM.client.IDesignState) source);
-			com.renvonix.design.SM.client.IDesignOperation operation = state.getOperation();
+			com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignState) source);
+			com.renvonix.design.IDesignOperation operation = state.getOperation();
 			imageIndex = DesignAdapterSponsorFactory.getIconIndexForClass(com.ms.vjsharp.lang.ObjectImpl.getClass(operation));
 			System.Object x = new DesignStateTreeAdapter(this,selector,source,null,0,0,true,state);
 			return x;
@@ -1832,7 +1832,7 @@ public partial class DesignAdapterSponsorFactory
 		public class DesignStateTreeAdapter:com.renvonix.ui.TreeAdapter
 		{
 			private DesignStateSponsor parent;
-			private com.renvonix.design.SM.client.IDesignState state;
+			private com.renvonix.design.IDesignState state;
 			private com.fenvovio.jgl.Sequence sketches;
 			private com.fenvovio.jgl.Sequence sketchXYZs;
 			private com.fenvovio.jgl.Sequence childStates;
@@ -1845,7 +1845,7 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode){
 				System.Boolean x = true;
-				com.renvonix.design.SM.client.IDesignOperation operation =state.getOperation();
+				com.renvonix.design.IDesignOperation operation =state.getOperation();
 				if (operation is com.renvonix.design.IDesignBooleanOperation){
 					sketches = new com.fenvovio.jgl.Array();
 					sketchXYZs = new com.fenvovio.jgl.Array();
@@ -1938,7 +1938,7 @@ public partial class DesignAdapterSponsorFactory
 			/// </summary>
 			public override int getIconIndex(){
 				System.Boolean suppressed = state.isSuppressed();
-				com.renvonix.design.SM.client.IDesignOperation operation = (com.renvonix.design.SM.client.IDesignOperation) state.getOperation();
+				com.renvonix.design.IDesignOperation operation = (com.renvonix.design.IDesignOperation) state.getOperation();
 				int x;
 				bool sheetMetalHole = false;
 				if (operation is com.renvonix.design.IHoleOperation){
@@ -1995,7 +1995,7 @@ public partial class DesignAdapterSponsorFactory
 				com.ms.wfc.ui.Color x = !state.isApplied() || state.isSuppressed() || state.isPending() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 				return x;
 			}
-			public DesignStateTreeAdapter(DesignStateSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.SM.client.IDesignState state):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.state=state;}
+			public DesignStateTreeAdapter(DesignStateSponsor parent,com.renvonix.utils.AdapterSelector adapterSelector,System.Object source,System.String text,int imageIndex,int selectedImageIndex,bool flag1,com.renvonix.design.IDesignState state):base(adapterSelector,source,text,imageIndex,selectedImageIndex,flag1){this.parent=parent;this.state=state;}
 		}
 	}
 

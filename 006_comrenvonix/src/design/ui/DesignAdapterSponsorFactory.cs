@@ -303,7 +303,7 @@ namespace com.renvonix.design.ui
 
 		private static com.renvonix.utils.FactorySponsor newAnnotationSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new AnnotationSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newRedlineSponsor(DesignAdapterSelector selector)
@@ -313,7 +313,7 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newAxisSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new AxisSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.AxisInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ReferenceAxisSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.AxisInstance)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newAssemblySponsor(DesignAdapterSelector selector)
@@ -323,27 +323,27 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newChamferDDPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ChamferDDPropertySponsor(java.lang.Class.FromType(typeof(IChamferDDOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ChamferPropertiesSponsor(java.lang.Class.FromType(typeof(IChamferDDOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newExternalCosmeticThreadPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ExternalCosmeticThreadPropertySponsor(java.lang.Class.FromType(typeof(IExternalCosmeticThreadOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ExternalThreadPropertiesSponsor(java.lang.Class.FromType(typeof(IExternalCosmeticThreadOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newChamferVertexPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ChamferVertexPropertySponsor(java.lang.Class.FromType(typeof(IChamferVertexOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new VertexChamferPropertiesSponsor(java.lang.Class.FromType(typeof(IChamferVertexOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newCircularPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CircularPatternSponsor(java.lang.Class.FromType(typeof(ICircularPatternOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new CircularPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ICircularPatternOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newTopologyCircularPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TopologyCircularPatternSponsor(java.lang.Class.FromType(typeof(ITopologyCircularPatternOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new TopologyCircularPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ITopologyCircularPatternOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newDesignConfigurationSponsor(DesignAdapterSelector selector)
@@ -353,142 +353,142 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newTrimModelPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TrimModelPropertySponsor(java.lang.Class.FromType(typeof(ITrimModelOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new TrimModelPropertiesSponsor(java.lang.Class.FromType(typeof(ITrimModelOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newThickenSurfacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ThickenSurfacePropertySponsor(java.lang.Class.FromType(typeof(IThickenSurfaceOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ThickenSurfacePropertiesSponsor(java.lang.Class.FromType(typeof(IThickenSurfaceOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newClosedCornerPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ClosedCornerPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IClosedCornerOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new ClosedCornerPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IClosedCornerOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newDimplePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DimplePropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IDimpleOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new DimplePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IDimpleOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newPunchPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PunchPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IPunchOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new PunchPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IPunchOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newFlangePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FlangePropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlangeOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new FlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlangeOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newContourFlangePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ContourFlangePropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IContourFlangeOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new ContourFlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IContourFlangeOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newLoftedFlangePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new LoftedFlangePropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ILoftedFlangeOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new LoftedFlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ILoftedFlangeOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newUnbendPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new UnbendPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IUnbendOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new UnbendPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IUnbendOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newRebendPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RebendPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IRebendOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new RebendPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IRebendOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newFlattenPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FlattenPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlattenOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new FlattenPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlattenOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newEdgeDraftPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new EdgeDraftPropertySponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DraftFacesPropertiesSponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newFaceDraftPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FaceDraftPropertySponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DraftAnglePropertiesSponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newRemoveFacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RemoveFacePropertySponsor(java.lang.Class.FromType(typeof(IRemoveFaceOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new RemoveFacePropertiesSponsor(java.lang.Class.FromType(typeof(IRemoveFaceOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newMoveFacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new MoveFacePropertySponsor(java.lang.Class.FromType(typeof(IMoveFaceOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new MoveFacePropertiesSponsor(java.lang.Class.FromType(typeof(IMoveFaceOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newOffsetFacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new OffsetFacePropertySponsor(java.lang.Class.FromType(typeof(IOffsetFaceOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new OffsetFacePropertiesSponsor(java.lang.Class.FromType(typeof(IOffsetFaceOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newEdgeSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new EdgeSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.EdgeInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor2(java.lang.Class.FromType(typeof(com.renvonix.design.client.EdgeInstance)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newExtrudePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ExtrudePropertySponsor(java.lang.Class.FromType(typeof(IExtrudeSketchOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ExtrudePropertiesSponsor(java.lang.Class.FromType(typeof(IExtrudeSketchOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newHelixPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new HelixPropertySponsor(java.lang.Class.FromType(typeof(IHelixOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new HelixPropertiesSponsor(java.lang.Class.FromType(typeof(IHelixOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newBaseCatalogFeaturePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new BaseCatalogFeaturePropertySponsor(java.lang.Class.FromType(typeof(IBaseCatalogFeatureOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new CatalogFeaturePropertiesSponsor(java.lang.Class.FromType(typeof(IBaseCatalogFeatureOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newHolePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new HolePropertySponsor(java.lang.Class.FromType(typeof(IHoleOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new HolePropertiesSponsor(java.lang.Class.FromType(typeof(IHoleOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newFaceSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FaceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.FaceInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor3(java.lang.Class.FromType(typeof(com.renvonix.design.client.FaceInstance)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newIDesignPlaneSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignPlaneSponsor(java.lang.Class.FromType(typeof(IDesignPlane)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new NamedPlaneSponsor(java.lang.Class.FromType(typeof(IDesignPlane)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newFilletPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FilletPropertySponsor(java.lang.Class.FromType(typeof(IFilletOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new FilletPropertiesSponsor(java.lang.Class.FromType(typeof(IFilletOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newImportPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ImportPropertySponsor(java.lang.Class.FromType(typeof(IImportFileOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new EmptyPropertiesSponsor(java.lang.Class.FromType(typeof(IImportFileOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newInsertSurfacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new InsertSurfacePropertySponsor(java.lang.Class.FromType(typeof(IInsertSurfaceOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new EmptyPropertiesSponsor2(java.lang.Class.FromType(typeof(IInsertSurfaceOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newDesignBooleanSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignBooleanSponsor(java.lang.Class.FromType(typeof(IDesignBooleanOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DesignBooleanPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignBooleanOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newDesignBooleanToolSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignBooleanToolSponsor(java.lang.Class.FromType(typeof(ToolInfoHolder)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ToolInfoSponsor(java.lang.Class.FromType(typeof(ToolInfoHolder)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newInclusionSponsor(DesignAdapterSelector selector)
@@ -498,22 +498,22 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newLinearPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new LinearPatternSponsor(java.lang.Class.FromType(typeof(ILinearPatternOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new LinearPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ILinearPatternOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newTopologyLinearPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TopologyLinearPatternSponsor(java.lang.Class.FromType(typeof(ITopologyLinearPatternOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new TopologyLinearPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ITopologyLinearPatternOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newLoftPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new LoftPropertySponsor(java.lang.Class.FromType(typeof(ILoftOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new LoftPropertiesSponsor(java.lang.Class.FromType(typeof(ILoftOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newAssemblyExplodedViewSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new AssemblyExplodedViewSponsor(java.lang.Class.FromType(typeof(IAssemblyExplodedView)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ExplodedViewSponsor(java.lang.Class.FromType(typeof(IAssemblyExplodedView)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newConstraintMateTargetSponsor(DesignAdapterSelector selector)
@@ -528,12 +528,12 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newConstraintMatingSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ConstraintMatingSponsor(java.lang.Class.FromType(typeof(IConstraintMating)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new MatingSponsor(java.lang.Class.FromType(typeof(IConstraintMating)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newMirrorPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new MirrorPatternSponsor(java.lang.Class.FromType(typeof(IMirrorPatternOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new MirrorPatternPropertiesSponsor(java.lang.Class.FromType(typeof(IMirrorPatternOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newPartSponsor(DesignAdapterSelector selector)
@@ -543,7 +543,7 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newPathSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PathSponsor(java.lang.Class.FromType(typeof(com.renvonix.geometry.PathXYZ)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor4(java.lang.Class.FromType(typeof(com.renvonix.geometry.PathXYZ)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newPatternMatingSponsor(DesignAdapterSelector selector)
@@ -553,47 +553,47 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newPlaneSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PlaneSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PlaneInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ReferencePlaneSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PlaneInstance)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newSurfaceSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SurfaceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.SurfaceInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ReferenceSurfaceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.SurfaceInstance)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newPointSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PointSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PointInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ReferencePointSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PointInstance)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newPlanePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PlanePropertySponsor(java.lang.Class.FromType(typeof(IDesignPlaneOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DesignPlanePropertiesSponsor(java.lang.Class.FromType(typeof(IDesignPlaneOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newAxisPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new AxisPropertySponsor(java.lang.Class.FromType(typeof(IDesignAxisOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DesignAxisPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignAxisOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newPointPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PointPropertySponsor(java.lang.Class.FromType(typeof(IDesignPointOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DesignPointPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignPointOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newRevolvePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RevolvePropertySponsor(java.lang.Class.FromType(typeof(IRevolveSketchOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new RevolvePropertiesSponsor(java.lang.Class.FromType(typeof(IRevolveSketchOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newCornerRoundPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CornerRoundPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerRoundOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new CornerRoundPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerRoundOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newCornerChamferPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CornerChamferPropertySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerChamferOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new CornerChamferPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerChamferOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newSectionViewSponsor(DesignAdapterSelector selector)
@@ -603,22 +603,22 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newShellPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ShellPropertySponsor(java.lang.Class.FromType(typeof(IShellOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new ShellPropertiesSponsor(java.lang.Class.FromType(typeof(IShellOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newScalePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ScalePropertySponsor(java.lang.Class.FromType(typeof(IScaleOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new ScalePropertiesSponsor(java.lang.Class.FromType(typeof(IScaleOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SketchPropertySponsor(java.lang.Class.FromType(typeof(IDefineSketchOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DefineSketchPropertiesSponsor(java.lang.Class.FromType(typeof(IDefineSketchOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchXYZPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SketchXYZPropertySponsor(java.lang.Class.FromType(typeof(IDefineSketchXYZOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new DefineSketchXYZPropertiesSponsor(java.lang.Class.FromType(typeof(IDefineSketchXYZOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchSponsor(DesignAdapterSelector selector)
@@ -633,32 +633,32 @@ namespace com.renvonix.design.ui
 		}
 		private static com.renvonix.utils.FactorySponsor newSolidPrimitivePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SolidPrimitivePropertySponsor(java.lang.Class.FromType(typeof(ISolidPrimitiveOperation)));
+			com.renvonix.utils.FactorySponsor sponsor = new SolidPrimitivePropertiesSponsor(java.lang.Class.FromType(typeof(ISolidPrimitiveOperation)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newStateSponsor(DesignAdapterSelector selector, com.renvonix.utils.SponsoredFactory factory)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new StateSponsor(java.lang.Class.FromType(typeof(IDesignState)), selector, factory);
+			com.renvonix.utils.FactorySponsor sponsor = new DesignStateSponsor(java.lang.Class.FromType(typeof(IDesignState)), selector, factory);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newSweepPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SweepPropertySponsor(java.lang.Class.FromType(typeof(ISweepSketchOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new SweepPropertiesSponsor(java.lang.Class.FromType(typeof(ISweepSketchOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newTabPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TabPropertySponsor(java.lang.Class.FromType(typeof(ITabOperation)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new TabPropertiesSponsor(java.lang.Class.FromType(typeof(ITabOperation)), selector);
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newTimeLineSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TimeLineSponsor(java.lang.Class.FromType(typeof(PlaceHolder)));
+			com.renvonix.utils.FactorySponsor sponsor = new TimeLineBarSponsor(java.lang.Class.FromType(typeof(PlaceHolder)));
 			return sponsor;
 		}
 		private static com.renvonix.utils.FactorySponsor newVertexSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new VertexSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.VertexInstance)), selector);
+			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor5(java.lang.Class.FromType(typeof(com.renvonix.design.client.VertexInstance)), selector);
 			return sponsor;
 		}
 

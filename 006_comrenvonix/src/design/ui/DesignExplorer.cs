@@ -714,6 +714,35 @@ public class DesignExplorer:ContextExplorer
 		}
 	}
 
+	/// <summary>
+	/// Moves the dragged node under parent at index (-1 puts it last), so the tree shows where a
+	/// drop would put it; a node with no parent goes among the tree's own nodes.
+	/// </summary>
+	private void insertDragNode(TreeNode parent, int index)
+	{
+		TreeNode node = this.dragNode;
+		// A node taken out before its own old index moves the later indices up by one.
+		if (node.getParent() == parent && index > node.getIndex())
+			--index;
+		node.remove();
+		int count = parent == null ? getTree().getNodes().Length : parent.getNodes().Length;
+		if (index < 0 || index > count)
+			index = count;
+		if (parent == null)
+			getTree().insertNode(index, node);
+		else
+			parent.insertNode(index, node);
+	}
+
+	/// <summary>
+	/// A drag that leaves the tree puts the dragged node back where it started.
+	/// </summary>
+	public override void  implementTreeDragLeave()
+	{
+		if (this.dragNode != (AdaptedTreeNode) null)
+			insertDragNode(this.dragNodeStartParent, this.dragNodeStartIndex);
+	}
+
 	/*
 	*This is called when a drag operation is started
 	*/

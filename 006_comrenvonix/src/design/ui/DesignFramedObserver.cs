@@ -9,10 +9,9 @@ namespace com.renvonix.design.ui {
     using com.renvonix.design.sketchXYZ;
     using com.renvonix.engineering;
     using com.renvonix.engineering.app;
-    using com.renvonix.engineering.ui.SceneBuilder;
+    using static com.renvonix.engineering.ui.SceneBuilder;
     using com.renvonix.geometry;
     using com.renvonix.parametrics;
-    using com.renvonix.platform.@event;
     using com.renvonix.topology;
     using com.renvonix.ui;
     using com.renvonix.ui.directX;
@@ -20,6 +19,8 @@ namespace com.renvonix.design.ui {
     using Array = com.fenvovio.jgl.Array;
 
     public sealed partial class DesignFramedObserver : com.renvonix.ui.directX.FramedObserver {
+        private DesignSceneViewer viewer;
+
         public DesignFramedObserver(DesignSceneViewer viewer, com.renvonix.ui.directX.GeometryCanvas canvas, int selectionPriority, int selectionColor) : base(canvas, selectionPriority, selectionColor) {
             this.viewer = viewer;
         }

@@ -28,6 +28,23 @@ namespace com.renvonix.design.ui
                 }
                 printDialog = printDialog0;
             }
+
+            /// <summary>
+            /// On WM_INITDIALOG the white background box shows the kept choice; on OK the box is
+            /// read back. The dialog's own processing goes on.
+            /// </summary>
+            public override int callback(int hDlg, int uiMsg, int wParam, int lParam)
+            {
+                if (uiMsg == 0x110)
+                {
+                    com.ms.win32.User32.CheckDlgButton(hDlg, IDC_USE_WHITE_BG_CHECK, owner.printWhiteBackground ? 1 : 0);
+                }
+                else if (uiMsg == 0x111 && (wParam & 0xffff) == 1)
+                {
+                    owner.printWhiteBackground = com.ms.win32.User32.IsDlgButtonChecked(hDlg, IDC_USE_WHITE_BG_CHECK) != 0;
+                }
+                return 0;
+            }
         }
         private const int IDC_USE_WHITE_BG_CHECK = 2019;
         private const int IDC_DESIGN_OPTIONS = 1072;

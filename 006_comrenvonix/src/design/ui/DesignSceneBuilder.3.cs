@@ -13,6 +13,18 @@ namespace com.renvonix.design.ui {
     using com.renvonix.design.SM;
     public sealed partial class DesignSceneBuilder : SceneBuilder {
         /// <summary>
+        /// The mesh priorities are single bits of the selection filter, from ASSEMBLY (1) up to
+        /// TRIAD; debugSelectionFilter lists them from the highest bit down, with the bits it tests
+        /// as literals (SURFACE_EDGE 0x4000, SKETCH 0x2000, SKETCHXYZ 0x1000, SURFACE_FACE 16).
+        /// </summary>
+        public const int SURFACE_FACE_MESH_PRIORITY = 0x10, FACE_MESH_PRIORITY = 0x20, ARROW_MESH_PRIORITY = 0x40,
+            PLANE_MESH_PRIORITY = 0x80, AXIS_MESH_PRIORITY = 0x100, ANNOTATION_MESH_PRIORITY = 0x200,
+            DIMENSION_MESH_PRIORITY = 0x400, TRAILSEGMENT_MESH_PRIORITY = 0x800, SKETCHXYZ_MESH_PRIORITY = 0x1000,
+            SKETCH_MESH_PRIORITY = 0x2000, EDGE_MESH_PRIORITY = 0x8000, THICKNESS_EDGE_MESH_PRIORITY = 0x10000,
+            POINT_MESH_PRIORITY = 0x20000, SURFACE_VERTEX_MESH_PRIORITY = 0x40000, VERTEX_HOTSPOT_PRIORITY = 0x80000,
+            REDLINE_MESH_PRIORITY = 0x100000, TRIAD_MESH_PRIORITY = 0x200000;
+
+        /// <summary>
         /// Prints a selection filter mask for debugging. The whole-value matches are tested first,
         /// so a value equal to a named combined filter prints only that name and none of its single
         /// bits.

@@ -662,6 +662,8 @@ namespace com.renvonix.design.ui {
         [com.ms.vjsharp.cor.InnerAttribute]
         [com.ms.vjsharp.cor.JavaFlags(34)]
         private partial class TrailSegmentFrameAdapter : com.renvonix.ui.directX.FrameAdapter {
+            private DesignSceneBuilder sceneBuilder;
+            private ITrailSegment trailSegment;
             public TrailSegmentFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, object source) : base(canvas, source, (com.renvonix.ui.directX.FrameAdapter)null) {
                 sceneBuilder = builder;
                 if (builder == null) {
@@ -685,6 +687,16 @@ namespace com.renvonix.design.ui {
         [com.ms.vjsharp.cor.JavaFlags(34)]
         [com.ms.vjsharp.cor.InnerAttribute]
         private partial class CoordinateSystemFrameAdapter : com.renvonix.ui.directX.FrameAdapter {
+            private DesignSceneBuilder sceneBuilder;
+            private com.renvonix.geometry.CoordinateSystemXYZ coordinateSystem;
+            private DisplayAxis uVector;
+            private DisplayAxis vVector;
+            private DisplayAxis normal;
+            /// <summary>The child that carries the triad's scale; the three axis frames hang under it.</summary>
+            private com.renvonix.ui.directX.FrameAdapter scaleFrame;
+            private com.renvonix.ui.directX.FrameAdapter uVectorFrame;
+            private com.renvonix.ui.directX.FrameAdapter vVectorFrame;
+            private com.renvonix.ui.directX.FrameAdapter normalFrame;
             public CoordinateSystemFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, com.renvonix.geometry.CoordinateSystemXYZ coordinateSystem) : base(canvas, (object)coordinateSystem, (com.renvonix.ui.directX.FrameAdapter)null) {
                 sceneBuilder = builder;
                 if (builder == null) {
@@ -729,6 +741,8 @@ namespace com.renvonix.design.ui {
         [com.ms.vjsharp.cor.JavaFlags(34)]
         [com.ms.vjsharp.cor.InnerAttribute]
         private partial class DisplayAxisFrameAdapter : com.renvonix.ui.directX.FrameAdapter {
+            private DesignSceneBuilder sceneBuilder;
+            private DisplayAxis displayAxis;
             public DisplayAxisFrameAdapter(DesignSceneBuilder builder, com.renvonix.ui.directX.GeometryCanvas canvas, object source) : base(canvas, source, (com.renvonix.ui.directX.FrameAdapter)null) {
                 sceneBuilder = builder;
                 if (builder == null) {

@@ -18,13 +18,13 @@ namespace com.renvonix.design.ui
 {
     public sealed partial class DesignSceneBuilder : SceneBuilder
     {
-        public class TaggedFieldSponsor : FactorySponsor
+        public partial class TaggedFieldSponsor : FactorySponsor
         {
-            public class SponsoredTaggedFieldAdapter : TaggedFieldAdapter
+            public partial class DecalTaggedFieldAdapter : TaggedFieldAdapter
             {
                 private DesignSceneBuilder.TaggedFieldSponsor sponsor;
 
-                public SponsoredTaggedFieldAdapter(DesignSceneBuilder.TaggedFieldSponsor sponsor, GeometryCanvas canvas, ITaggedFieldDefinition definition, FrameAdapter frame)
+                public DecalTaggedFieldAdapter(DesignSceneBuilder.TaggedFieldSponsor sponsor, GeometryCanvas canvas, ITaggedFieldDefinition definition, FrameAdapter frame)
                     : base(canvas, definition, frame)
                 {
                     this.sponsor = sponsor;

@@ -21,6 +21,26 @@ namespace com.renvonix.design.ui
 	public sealed partial class DesignSceneBuilder : SceneBuilder
 	{
 		private DesignContext context;
+
+		/// <summary>The sketch, 2D or 3D, whose figure the scene leaves out while it is being edited.</summary>
+		internal object hiddenSketch;
+
+		/// <summary>Scheme colours, read from the colour scheme by setSchemeColors.</summary>
+		internal static int BACKGROUND_COLOR, BACKGROUND_BOTTOM_COLOR, ANNOTATION_COLOR, DIMENSION_COLOR, REFERENCE_COLOR,
+			OTHER_REFERENCE_COLOR, SKETCH_COLOR, COSMETIC_THREAD_COLOR, SHADED_COLOR, WIREFRAME_COLOR,
+			DESIGN_SECTION_VIEW_COLOR, SURFACES_COLOR, UNBENT_BENDS_COLOR;
+
+		private FactorySponsor annotationSponsor, axisInstanceSponsor, coordinateSystemSponsor, cosmeticThreadSponsor,
+			designSketchSponsor, designSketchXYZSponsor, displayAxisSponsor, partInstanceSponsor, planeInstanceSponsor,
+			pointInstanceSponsor, redlineSponsor, surfaceInstanceSponsor, taggedFieldDefinitionSponsor, trailSegmentSponsor,
+			vertexInstanceSponsor;
+
+		private com.fenvovio.jgl.BinaryPredicate priorityPickSortPredicate;
+
+		private bool showSilhouettes;
+
+		/// <summary>The design's extents before the scene transform, as last given to the canvas.</summary>
+		private ExtentXYZ lastDesignExtents;
 		private TopologyFrameBuilder topologyBuilder;
 		private DesignSceneViewer viewer;
 		private SList arrowFrameCollection;
@@ -92,17 +112,17 @@ namespace com.renvonix.design.ui
 			previousSurfaceBodies = new com.fenvovio.jgl.Array();
 			lineManager = new LineManager();
 			priorityPickSortPredicate = new PriorityPickSortPredicate_class(this);
-			trailSegmentSponsor = new TrailSegmentSponsor_class(this, java.lang.Class.FromType(typeof(ITrailSegment)));
-			coordinateSystemSponsor = new CoordinateSystemSponsor_class(this, java.lang.Class.FromType(typeof(CoordinateSystemXYZ)));
-			displayAxisSponsor = new DisplayAxisSponsor_class(this, java.lang.Class.FromType(typeof(DisplayAxis)));
-			planeInstanceSponsor = new PlaneInstanceSponsor_class(this, java.lang.Class.FromType(typeof(PlaneInstance)));
-			axisInstanceSponsor = new AxisInstanceSponsor_class(this, java.lang.Class.FromType(typeof(AxisInstance)));
-			pointInstanceSponsor = new PointInstanceSponsor_class(this, java.lang.Class.FromType(typeof(PointInstance)));
-			annotationSponsor = new AnnotationSponsor_class(this, java.lang.Class.FromType(typeof(IAnnotationHolder)));
-			redlineSponsor = new RedlineSponsor_class(this, java.lang.Class.FromType(typeof(IRedlineHolder)));
-			partInstanceSponsor = new PartInstanceSponsor_class(this, java.lang.Class.FromType(typeof(PartInstance)));
-			surfaceInstanceSponsor = new SurfaceInstanceSponsor_class(this, java.lang.Class.FromType(typeof(SurfaceInstance)));
-			taggedFieldDefinitionSponsor = new TaggedFieldDefinitionSponsor_class(this, java.lang.Class.FromType(typeof(ITaggedFieldDefinition)));
+			trailSegmentSponsor = new TrailSegmentSponsor(this, java.lang.Class.FromType(typeof(ITrailSegment)));
+			coordinateSystemSponsor = new CoordinateSystemSponsor(this, java.lang.Class.FromType(typeof(CoordinateSystemXYZ)));
+			displayAxisSponsor = new DisplayAxisSponsor(this, java.lang.Class.FromType(typeof(DisplayAxis)));
+			planeInstanceSponsor = new PlaneInstanceSponsor(this, java.lang.Class.FromType(typeof(PlaneInstance)));
+			axisInstanceSponsor = new AxisInstanceSponsor(this, java.lang.Class.FromType(typeof(AxisInstance)));
+			pointInstanceSponsor = new PointInstanceSponsor(this, java.lang.Class.FromType(typeof(PointInstance)));
+			annotationSponsor = new AnnotationSponsor(this, java.lang.Class.FromType(typeof(IAnnotationHolder)));
+			redlineSponsor = new RedlineSponsor(this, java.lang.Class.FromType(typeof(IRedlineHolder)));
+			partInstanceSponsor = new PartInstanceSponsor(this, java.lang.Class.FromType(typeof(PartInstance)));
+			surfaceInstanceSponsor = new SurfaceInstanceSponsor(this, java.lang.Class.FromType(typeof(SurfaceInstance)));
+			taggedFieldDefinitionSponsor = new TaggedFieldSponsor(this, java.lang.Class.FromType(typeof(ITaggedFieldDefinition)));
 			addOnExtents = null;
 
 			this.context = context;

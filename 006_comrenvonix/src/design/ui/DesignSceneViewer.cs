@@ -1066,6 +1066,9 @@ namespace com.renvonix.design.ui
 	
 		 */
 		
+		/// <summary>The canvas whose view this viewer follows; null for none.</summary>
+		private GeometryCanvas followingCanvas;
+
 		public virtual void setFollowingCanvas(GeometryCanvas canvas)
 		{
 			followingCanvas = canvas;

@@ -1,5 +1,4 @@
 using System;
-using java.awt.@event;
 using com.ms.wfc.ui;
 using java.lang;
 using java.util;

@@ -1,5 +1,4 @@
 using System;
-using java.awt.@event;
 using com.renvonix.geometry;
 using com.renvonix.ui;
 using com.renvonix.utils;

@@ -23,91 +23,15 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newAutoAssemblyMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new AutoAssemblyModeCommand(editorIn, owner);
+			MenuCommand command = new AutoAssemblyCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class AutoAssemblyModeCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public AutoAssemblyModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				owner.getActiveSceneViewer().toggleAutoAssemblyMode();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return owner.getActiveSceneViewer().inAutoAssemblyMode();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				// Auto assembly is offered only while parts may be repositioned and no reference
-				// surface pick is in progress.
-				return owner.getActiveSceneViewer().mayRepositionParts() && !owner.getActiveSceneViewer().isPickingReferenceSurfaces();
-			}
 		}
 
 		public static MenuCommand newQuickConstraintMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new QuickConstraintModeCommand(editorIn, owner);
+			MenuCommand command = new QuickConstraintsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class QuickConstraintModeCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public QuickConstraintModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				owner.getActiveSceneViewer().toggleQuickConstraintMode();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return owner.getActiveSceneViewer().inQuickConstraintMode();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				// Quick constraint mode needs permission to create matings and no reference
-				// surface pick in progress.
-				return owner.getActiveSceneViewer().mayCreateMatings() && !owner.getActiveSceneViewer().isPickingReferenceSurfaces();
-			}
 		}
 
 		public static MenuCommand newCollapseChildren(DesignEditor editorIn, bool expandFlag)
@@ -268,23 +192,8 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newSetDefaultListener(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new SetDefaultListenerCommand(editorIn, owner);
+			MenuCommand command = new DefaultListenerCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class SetDefaultListenerCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public SetDefaultListenerCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				owner.getActiveSceneViewer().setDefaultPlugin();
-			}
 		}
 
 		public static MenuCommand newSplitViewerFourWays(DesignEditor editorIn)
@@ -353,55 +262,10 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newToggleDesignExplorer(DesignEditor editorIn)
 		{
-			editorIn.getDesignExplorer();
+			editorIn.getFeatureViewer();
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleDesignExplorerCommand(editorIn, owner);
+			MenuCommand command = new FeatureTreeCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleDesignExplorerCommand : MenuCommand
-		{
-			private readonly DesignEditor editorIn;
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleDesignExplorerCommand(DesignEditor editorIn, IDesignSceneOwner owner)
-			{
-				this.editorIn = editorIn;
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				editorIn.toggleDesignExplorer();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				// In sketch and 3D-sketch contexts the design explorer is checked; otherwise the
-				// model explorer is checked. A missing explorer counts as hidden.
-				_DesignExplorer explorer = ((owner.getContext() is SketchContext) ||
-					(owner.getContext() is com.renvonix.design.client.sketchXYZ.SketchXYZContext)) ?
-					owner.getDesignExplorer() : editorIn.getModelExplorer();
-				return (explorer != null) && explorer.isVisible();
-			}
-
-			public override bool isAvailable()
-			{
-				bool visible = base.isActive();
-				bool designOpen = editorIn.isDesignOpen();
-				return !visible && designOpen && editorIn.mayDisplaySelectableAssemblyElements();
-			}
 		}
 
 		public static MenuCommand newRename(DesignEditor editorIn)
@@ -419,47 +283,16 @@ namespace com.renvonix.design.ui
 				this.editorIn = editorIn;
 			}
 
+			/// <summary>
+			/// The selected item's node in the feature tree goes into label editing; the tree sends
+			/// the new name on when the edit ends.
+			/// </summary>
 			public override void execute()
 			{
-				SelectableAssemblyChildren selectElements = (SelectableAssemblyChildren)getViewer(editorIn).getContext().getCurrentSelectedElements();
-				// An empty selection does nothing. Otherwise the user is prompted to name only the
-				// first nameable element.
-				if (selectElements.size() > 0)
+				com.ms.wfc.ui.TreeNode node = editorIn.getFeatureViewer().getTree().getSelectedNode();
+				if (node != null)
 				{
-					string newName = null;
-
-					{
-						NameableSelection names = getObjectsInNameableSelection(selectElements);
-						TreeNode node = null;
-						if (names.size() > 0)
-						{
-							Selectable admin = (Selectable)names.exposeElement(0);
-							newName = promptForNewName(admin);
-
-							DesignExplorer designExplorer = editorIn.getFeatureViewer();
-							DesignExplorerTree tree = designExplorer.getTree();
-							node = names.getTarget(tree.getFeatureManager());
-						}
-
-						// A cancelled prompt (null) or an empty name sends no rename changes and
-						// leaves the tree text unchanged.
-						if (newName != null && newName != "")
-						{
-							Selection radioSelections = editorIn.getContext().getCurrentRadioSelections();
-							// The radio selections are captured now so RenameRadioChanges can
-							// clear them while sending and restore them afterwards.
-							ChangeAndPostChangesToTarget radioChanges = new RenameRadioChanges(editorIn, radioSelections);
-							radioChanges.markAndSend();
-						}
-
-						if ((newName != null) && (node != null))
-						{
-							if (newName != "")
-							{
-								node.setText(newName);
-							}
-						}
-					}
+					node.beginEdit();
 				}
 			}
 
@@ -572,32 +405,6 @@ namespace com.renvonix.design.ui
 			}
 		}
 
-		/// <summary>
-		/// Clears the context's radio selections while changes are sent and puts the saved ones
-		/// back after, so the sent changes do not carry them.
-		/// </summary>
-		private class RenameRadioChanges : ChangeAndPostChangesToTarget
-		{
-			private readonly DesignEditor editorIn;
-			private readonly Selection radioSelections;
-
-			public RenameRadioChanges(DesignEditor editorIn, Selection radioSelections)
-			{
-				this.editorIn = editorIn;
-				this.radioSelections = radioSelections;
-			}
-
-			public override void preSend()
-			{
-				editorIn.getContext().setCurrentRadioSelections(null);
-			}
-
-			public override void postSend()
-			{
-				editorIn.getContext().setCurrentRadioSelections(radioSelections);
-			}
-		}
-
 		public static MenuCommand newCustomToolbars(DesignEditor editorIn)
 		{
 			MenuCommand command = new CustomToolbarsCommand(editorIn);
@@ -654,870 +461,155 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newPanMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new PanModeCommand(editorIn, owner);
+			MenuCommand command = new PanCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class PanModeCommand : ModalCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public PanModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				// Switches the viewer into pan mode and notifies this command so its checked state
-				// updates.
-				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.PAN);
-				notifyThisChanged(getName());
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getCurrentListener().isPanning();
-			}
 		}
 
 		public static MenuCommand newRotateMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new RotateModeCommand(editorIn, owner);
+			MenuCommand command = new RotateCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class RotateModeCommand : ModalCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public RotateModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ROTATE);
-				notifyThisChanged(getName());
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getCurrentListener().isRotating();
-			}
 		}
 
 		public static MenuCommand newSaveJPGSnapshot(IDesignSceneOwner editorIn)
 		{
-			MenuCommand command = new SaveJPGSnapshotCommand(editorIn);
+			MenuCommand command = new CaptureScreenCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class SaveJPGSnapshotCommand : MenuCommand
-		{
-			private readonly IDesignSceneOwner editorIn;
-
-			public SaveJPGSnapshotCommand(IDesignSceneOwner editorIn)
-			{
-				this.editorIn = editorIn;
-			}
-
-			public override void execute()
-			{
-				getViewer(editorIn).savePicture();
-			}
-
-			public override bool isAvailable()
-			{
-				return editorIn.getContext().isDesignOpen();
-			}
 		}
 
 		public static MenuCommand newSetOrthographic(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new SetOrthographicCommand(editorIn, owner);
+			MenuCommand command = new OrthographicCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class SetOrthographicCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public SetOrthographicCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				IDesignSceneOwner tmp = owner;
-				// Commits the current selection against the first transient before the camera
-				// projection changes. The context must expose at least one transient, or the index
-				// throws.
-				Exposer.commitSelections(tmp.getContext(), tmp.getContext().getCurrentSelectedElements(), tmp.getContext().getTransients()[0]);
-				getViewer(owner).setOrthographic();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).isOrthographicCamera();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				// The non-short-circuit OR evaluates both force checks. The command is unavailable
-				// only when the viewer forces both orthographic and perspective.
-				return !getViewer(owner).forceOrthographic() | !getViewer(owner).forcePerspective();
-			}
 		}
 
 		public static MenuCommand newSetPerspective(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new SetPerspectiveCommand(editorIn, owner);
+			MenuCommand command = new PerspectiveCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class SetPerspectiveCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public SetPerspectiveCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				IDesignSceneOwner tmp = owner;
-				Exposer.commitSelections(tmp.getContext(), tmp.getContext().getCurrentSelectedElements(), tmp.getContext().getTransients()[0]);
-				getViewer(owner).setPerspective();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).isPerspectiveCamera();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				return !getViewer(owner).forceOrthographic() | !getViewer(owner).forcePerspective();
-			}
 		}
 
 		public static MenuCommand newToggleAllReferences(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleAllReferencesCommand(editorIn, owner);
+			MenuCommand command = new ShowReferenceGeometryCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleAllReferencesCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleAllReferencesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleReferenceGeometry();
-				// Toggling all references also changes the state of the planes, axes and points
-				// commands. All three are notified along with this one so their checks refresh.
-				notifyChanged(new string[] {getName(),
-											IDesignSceneOwner.PLANESCOMMAND,
-											IDesignSceneOwner.AXESCOMMAND,
-											IDesignSceneOwner.POINTSCOMMAND});
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.displayingAllReferences();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.mayDisplayAnyReference();
-			}
 		}
 
 		public static MenuCommand newTogglePlanes(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new TogglePlanesCommand(editorIn, owner);
+			MenuCommand command = new ShowPlanesCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class TogglePlanesCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public TogglePlanesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).togglePlanes();
-				// A single reference type changing can alter the "all references" state, so that
-				// command is notified too.
-				notifyChanged(new string[] {getName(), IDesignSceneOwner.REFERENCESALLCOMMAND});
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.displayingPlanes();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.mayDisplayPlanes();
-			}
 		}
 
 		public static MenuCommand newToggleSurfaces(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleSurfacesCommand(editorIn, owner);
+			MenuCommand command = new ShowSurfacesCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleSurfacesCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleSurfacesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleSurfaces();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.isDisplayingSurfaces();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.mayDisplayReferenceSurfaces();
-			}
 		}
 
 		public static MenuCommand newToggleAxes(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleAxesCommand(editorIn, owner);
+			MenuCommand command = new ShowAxesCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleAxesCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleAxesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleAxes();
-				notifyChanged(new string[] {getName(), IDesignSceneOwner.REFERENCESALLCOMMAND});
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.displayingAxes();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.mayDisplayAxes();
-			}
 		}
 
 		public static MenuCommand newTogglePoints(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new TogglePointsCommand(editorIn, owner);
+			MenuCommand command = new ShowPointsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class TogglePointsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public TogglePointsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).togglePoints();
-				notifyChanged(new string[] {getName(), IDesignSceneOwner.REFERENCESALLCOMMAND});
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.displayingPoints();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				DXSwapChain chain = getViewer(owner).getSwapChain();
-				return chain.mayDisplayPoints();
-			}
 		}
 
 		public static MenuCommand newToggleMatingsAll(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleMatingsAllCommand(editorIn, owner);
+			MenuCommand command = new ShowAllMatingsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleMatingsAllCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleMatingsAllCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleMatings();
-				// The "all" and "by constituent" constraint displays affect each other, so each
-				// notifies the other's command.
-				notifyChanged(new string[] {getName(), IDesignSceneOwner.TOGGLEMATINGSCONSTITUENTFIRSTCOMMAND});
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getContext().getCurrentMateSuppression().getShowMatesAll();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).getContext().mayDisplayDOFMatings();
-			}
 		}
 
 		public static MenuCommand newToggleMatingsByConstituent(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleMatingsByConstituentCommand(editorIn, owner);
+			MenuCommand command = new ShowMatingsByConstituentCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleMatingsByConstituentCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleMatingsByConstituentCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleMatingsByConstituent();
-				// Notifies the "all" constraints command because its active state can change with
-				// this toggle.
-				notifyChanged(new string[] {getName(), IDesignSceneOwner.TOGGLEMATINGSALLCOMMAND});
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getContext().getCurrentMateSuppression().getShowMatesFirst();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).getContext().mayDisplayDOFMatings();
-			}
 		}
 
 		public static MenuCommand newToggleSuppressedAssmConstraints(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleSuppressedAssmConstraintsCommand(editorIn, owner);
+			MenuCommand command = new ShowSuppressedConstraintsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleSuppressedAssmConstraintsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleSuppressedAssmConstraintsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				// No change notification is sent here; state refresh relies on the viewer's
-				// alerter.
-				getViewer(owner).toggleSuppressedAssmConstraints();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getContext().getCurrentMateSuppression().getShowMatesSuppressed();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).mayDisplaySuppressedAssmConstraints();
-			}
 		}
 
 		public static MenuCommand newToggleSuppressedAssmComponents(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleSuppressedAssmComponentsCommand(editorIn, owner);
+			MenuCommand command = new ShowSuppressedComponentsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleSuppressedAssmComponentsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleSuppressedAssmComponentsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleSuppressedAssmComponents();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getContext().getCurrentSuppression().getShowPartSuppression();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).mayDisplaySuppressedAssmComponents();
-			}
 		}
 
 		public static MenuCommand newToggleSuppressedFeatures(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleSuppressedFeaturesCommand(editorIn, owner);
+			MenuCommand command = new ShowSuppressedFeaturesCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleSuppressedFeaturesCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleSuppressedFeaturesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleSuppressedFeatures();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getContext().getCurrentSuppression().getShowFeatSuppression();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).mayDisplaySuppressedFeatures();
-			}
 		}
 
 		public static MenuCommand newSetViewMode(IDesignSceneOwner editorIn, int viewMode)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new SetViewModeCommand(editorIn, owner, viewMode);
+			MenuCommand command = new ViewModeCommand(editorIn, editorIn, viewMode);
 			return command;
-		}
-
-		private class SetViewModeCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-			private readonly int viewMode;
-
-			public SetViewModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner, int viewMode) : base(editorIn)
-			{
-				this.owner = owner;
-				this.viewMode = viewMode;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).setViewMode(viewMode);
-			}
-
-			public override bool inSet()
-			{
-				// Only modes not above SHADE_FLAT are treated as part of the radio set and offered
-				// to the user. Any larger combined value yields a command that is never available.
-				return viewMode <= DXSwapChain.SHADE_FLAT;
-			}
-
-			public override bool isAvailable()
-			{
-				return viewMode <= DXSwapChain.SHADE_FLAT;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getSwapChain().getViewMode() == viewMode;
-			}
 		}
 
 		public static MenuCommand newSetViewModeForParts(IDesignSceneOwner editorIn, int viewMode)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new SetViewModeForPartsCommand(editorIn, owner, viewMode);
+			MenuCommand command = new SelectedPartsViewModeCommand(editorIn, editorIn, viewMode);
 			return command;
-		}
-
-		private class SetViewModeForPartsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-			private readonly int viewMode;
-
-			public SetViewModeForPartsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner, int viewMode) : base(editorIn)
-			{
-				this.owner = owner;
-				this.viewMode = viewMode;
-			}
-
-			public override void execute()
-			{
-				// The extra true argument routes the mode to the parts panel. isActive therefore
-				// reads getPartsPanelShadingMode rather than the swap chain.
-				getViewer(owner).setViewMode(viewMode, true);
-			}
-
-			public override bool inSet()
-			{
-				// Uses the same SHADE_FLAT ceiling as SetViewModeCommand, but this command applies
-				// to the parts panel shading.
-				return viewMode <= DXSwapChain.SHADE_FLAT;
-			}
-
-			public override bool isAvailable()
-			{
-				return viewMode <= DXSwapChain.SHADE_FLAT;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getPartsPanelShadingMode().getViewMode() == viewMode;
-			}
 		}
 
 		public static MenuCommand newSetFlatShading(IDesignSceneOwner editorIn)
 		{
-			// The view mode is a bit set. Flat or Gouraud shading is combined with SHADE_PLAIN,
-			// and isActive compares the whole combined value with the swap chain's mode.
-			return newSetViewMode(editorIn, DXSwapChain.SHADE_FLAT | DXSwapChain.SHADE_PLAIN);
+			return new FlatShadingCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSetSilhouetteEdges(IDesignSceneOwner editorIn)
 		{
-			return newSetViewMode(editorIn, DXSwapChain.SILHOUETTE);
+			return new SilhouetteEdgesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSetGoraudShading(IDesignSceneOwner editorIn)
 		{
-			return newSetViewMode(editorIn, DXSwapChain.SHADE_GORAUD | DXSwapChain.SHADE_PLAIN);
+			return new GouraudShadingCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggle3DAnnotations(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new Toggle3DAnnotationsCommand(editorIn, owner);
+			MenuCommand command = new Show3DAnnotationsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class Toggle3DAnnotationsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public Toggle3DAnnotationsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggle3DAnnotations();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).get3DAnnotationsAreVisible();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).getContext().mayDisplay3DAnnotations();
-			}
 		}
 
 		public static MenuCommand newToggleConstraints(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleConstraintsCommand(editorIn, owner);
+			MenuCommand command = new ShowConstraintsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleConstraintsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleConstraintsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleMateArrowsVisible();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getMateArrowsVisible();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).getContext().mayDisplayMateArrows();
-			}
 		}
 
 		public static MenuCommand newToggleCoordinatSystem(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleCoordinateSystemCommand(editorIn, owner);
+			MenuCommand command = new ShowCoordinateSystemCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleCoordinateSystemCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleCoordinateSystemCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				// Toggles whether the mouse snaps to the coordinate system, and notifies this
-				// command so its check state updates.
-				getViewer(owner).toggleMouseShouldSnapCoordSystem();
-				notifyThisChanged(getName());
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getMouseShouldSnapCoordSystem();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).mayDisplayCoordinateSystem();
-			}
 		}
 
 		public static MenuCommand newToggleDOFCallouts(DesignEditor editorIn)
@@ -1655,129 +747,21 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newToggleMarkups(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleMarkupsCommand(editorIn, owner);
+			MenuCommand command = new ShowMarkupsCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleMarkupsCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleMarkupsCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleMarkups();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				// Drops the last character of the toolbar profile prefix before handing it to the
-				// mediator. For example, a prefix "abc." becomes "abc". An empty prefix would make
-				// Substring throw, so the prefix must hold at least one character.
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getMarkupsAreVisible();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).getContext().mayDisplayMarkups();
-			}
 		}
 
 		public static MenuCommand newToggleOrientationGlyph(IDesignSceneOwner editorIn)
 		{
-			MenuCommand command = new ToggleOrientationGlyphCommand(editorIn);
+			MenuCommand command = new ShowOrientationGlyphCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleOrientationGlyphCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner editorIn;
-
-			public ToggleOrientationGlyphCommand(IDesignSceneOwner editorIn) : base(editorIn)
-			{
-				this.editorIn = editorIn;
-			}
-
-			public override void execute()
-			{
-				editorIn.toggleOrientationGlyphVisible();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return editorIn.mayDisplayOrientationGlyph();
-			}
-
-			public override bool isAvailable()
-			{
-				return editorIn.mayDisplayOrientationGlyph();
-			}
 		}
 
 		public static MenuCommand newToggleSketches(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleSketchesCommand(editorIn, owner);
+			MenuCommand command = new ShowSketchesCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleSketchesCommand : ViewerCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ToggleSketchesCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).toggleSketches();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getSketchesAreVisible();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).getContext().maySketch();
-			}
 		}
 
 		public static MenuCommand newToggleSketchDimensions(IDesignSceneOwner editorIn)
@@ -1826,81 +810,15 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newToggleWireframeShaded(IDesignSceneOwner editorIn)
 		{
-			MenuCommand command = new ToggleWireframeShadedCommand(editorIn);
+			MenuCommand command = new ToggleWireframeCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ToggleWireframeShadedCommand : ViewerCommand
-		{
-			public ToggleWireframeShadedCommand(IDesignSceneOwner editorIn) : base(editorIn)
-			{
-			}
-
-			public override void execute()
-			{
-				// The wireframe toggle state lives on the active scene viewer. The editor's
-				// context is marked changed so the view redraws.
-				bool current = editor.getActiveSceneViewer().getCurrentToggleWireframe();
-				editor.getActiveSceneViewer().setCurrentToggleWireframe(!current);
-				editor.noteContextChanged();
-				notifyThisChanged(getName());
-			}
-
-			public override bool isStateful()
-			{
-				return true;
-			}
-
-			public override bool isActive()
-			{
-				return editor.getActiveSceneViewer().getCurrentToggleWireframe();
-			}
-
-			public override bool inSet()
-			{
-				return true;
-			}
-
-			public override bool isAvailable()
-			{
-				DXSwapChain chain = editor.getActiveSceneViewer().getSwapChain();
-				// Offered only when surface rendering is on, solids can be displayed, a design is
-				// open and surfaces may be shown.
-				return editor.getActiveSceneViewer().getSurfaceRenderSetting() && chain.mayDisplaySolids() && editor.isDesignOpen() && editor.getActiveSceneViewer().mayUseShowSurfaces();
-			}
 		}
 
 		public static MenuCommand newZoomMode(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ZoomModeCommand(editorIn, owner);
+			MenuCommand command = new ZoomCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ZoomModeCommand : ModalCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ZoomModeCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ZOOM);
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getCurrentListener().isZooming();
-			}
-
-			public override bool isAvailable()
-			{
-				// Zoom mode is offered only while zoom is the viewer's default action.
-				return getViewer(owner).getDefaultAction() == DXSwapChain.ZOOM;
-			}
 		}
 
 		public static MenuCommand newZoomToFit(IDesignSceneOwner editorIn)
@@ -2070,35 +988,8 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newZoomToRectangle(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ZoomToRectangleCommand(editorIn, owner);
+			MenuCommand command = new ZoomRectangleCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class ZoomToRectangleCommand : ModalCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public ZoomToRectangleCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ZOOM_2D);
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getCurrentListener().isZooming();
-			}
-
-			public override bool isAvailable()
-			{
-				// Rectangle zoom is offered only while ZOOM_2D is the default action. It shares
-				// the isZooming check with plain zoom mode, so both may appear active together.
-				return getViewer(owner).getDefaultAction() == DXSwapChain.ZOOM_2D;
-			}
 		}
 
 		public static MenuCommand newPreviousView(IDesignSceneOwner editorIn)
@@ -2170,60 +1061,14 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newRotatePart(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new RotatePartCommand(editorIn, owner);
+			MenuCommand command = new PartInstanceRotationCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class RotatePartCommand : ModalCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public RotatePartCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.ROTATE_PART);
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getCurrentListener().isRotatingPart();
-			}
-
-			public override bool isAvailable()
-			{
-				return getViewer(owner).mayRotateParts();
-			}
 		}
 
 		public static MenuCommand newMeasurement(DesignEditor editorIn)
 		{
-			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new MeasurementCommand(editorIn, owner);
+			MenuCommand command = new MeasurementCommand(editorIn, editorIn);
 			return command;
-		}
-
-		private class MeasurementCommand : ModalCommand
-		{
-			private readonly IDesignSceneOwner owner;
-
-			public MeasurementCommand(IDesignSceneOwner editorIn, IDesignSceneOwner owner) : base(editorIn)
-			{
-				this.owner = owner;
-			}
-
-			public override void execute()
-			{
-				getViewer(owner).setModalStateAndDnmrListener(DXSwapChain.MEASURE);
-			}
-
-			public override bool isActive()
-			{
-				return getViewer(owner).getCurrentListener().isMeasuring();
-			}
 		}
 
 		/// <summary>

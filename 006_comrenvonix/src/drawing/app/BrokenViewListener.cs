@@ -29,6 +29,9 @@ namespace com.renvonix.drawing.app
 	/// </summary>
 	public class BrokenViewListener : DrawingListener
 	{
+		private DrawingSceneBuilder sceneBuilder;
+		private com.renvonix.ui.directX.GeometryCanvas canvas;
+
 		/// <summary>
 		/// One bit value used two ways: as the mesh ID of the preview figures and as the bit OR'ed
 		/// into the selection filter. That makes the break lines pickable while this listener is

@@ -78,7 +78,7 @@ namespace com.renvonix.drawing.app
             : base()
         {
             // set resource init state to localized
-            this.setLocalizationMode(com.renvonix.ui.LocalizationMode.LocalResource);
+            this.setLocalizationMode(2);
             this.browser = browser;
 
             this.extensionEdit.setContext(browser.getContext());
@@ -95,7 +95,7 @@ namespace com.renvonix.drawing.app
 
             // Set help id
             setHelpID("Centerline_Properties");
-            this.setLayout(com.renvonix.ui.LayoutMode.OffsetPlusPercent);
+            this.setLayout(0);
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace com.renvonix.drawing.app
             this.styleComboBox.setSize(new com.ms.wfc.ui.Point(90, 21));
             this.styleComboBox.setTabIndex(2);
             this.styleComboBox.setText("");
-            this.styleComboBox.setStyle(FlatComboBoxStyle.DropDownList);
+            this.styleComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             this.styleComboBox.addOnSelectedIndexChanged(new
                                     com.ms.wfc.core.EventHandler(this.onCenterMarkStyleComboChanged));
 
@@ -357,7 +357,7 @@ namespace com.renvonix.drawing.app
             this.directionLabel.setTabIndex(9);
             this.directionLabel.setTabStop(false);
             this.directionLabel.setText(LString.getLocalizedString("RENVONIX_DIRECTION"));
-            this.directionLabel.setTextAlign(FlatControlAlign.Left | FlatControlAlign.Middle);
+            this.directionLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 
 
             this.directionAngleEdit.setControlID("directionAngleEdit");

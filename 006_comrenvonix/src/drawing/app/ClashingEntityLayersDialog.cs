@@ -45,7 +45,7 @@ namespace com.renvonix.drawing.app
         {
             this.requestedAction = CANCEL_RESULT;
             // set resource init state to localized
-            this.setLocalizationMode(com.renvonix.ui.LocalizationMode.LocalResource);
+            this.setLocalizationMode(2);
 
             this.initForm();
 
@@ -146,7 +146,7 @@ namespace com.renvonix.drawing.app
             this.entityLayersLabel.setTabIndex(4);
             this.entityLayersLabel.setTabStop(false);
             this.entityLayersLabel.setText(LString.getLocalizedString("RENVONIX_CONFLICTING_W_EXISTING_LAYERS"));
-            this.entityLayersLabel.setTextAlign(FlatControlAlign.Center);
+            this.entityLayersLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 
             this.entityLayersListBox.setControlID("entityLayersListBox");
             this.entityLayersListBox.setLocation(new com.ms.wfc.ui.Point(0, 40));

@@ -63,7 +63,7 @@ namespace com.renvonix.drawing.app
             updateButton = new FlatButton();
 
             // (new default)
-            setLocalizationMode(ResourceControl.NAMED_RESOURCES);
+            setLocalizationMode(2);
 
             initForm();
 

@@ -35,7 +35,7 @@ namespace com.renvonix.drawing.app
 
       public DetailViewAnnotationPage(DrawingBrowser owner)
       {
-         this.setLocalizationMode(LocalizationMode.External);
+         this.setLocalizationMode(2);
          this.owner = owner;
 
          // Controls must exist before initUIScheme touches them and before initMediator fills
@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.app
 
          this.setHelpID("DETAIL_VIEW_ANNOTATION");
 
-         this.setLayout(Location.Manual);
+         this.setLayout(0);
       }
 
       public static void show(DrawingBrowser owner)

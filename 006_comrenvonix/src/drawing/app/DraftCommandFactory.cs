@@ -237,6 +237,27 @@ namespace com.renvonix.drawing.app
             return hasExplodableInstances(selectedItems);
          }
 
+         /// <summary>
+         /// Each explodable block instance among the selected items is exploded in the drafting
+         /// session of the component that holds it; the selection, which held them, is cleared.
+         /// </summary>
+         public override void execute ()
+         {
+            DrawingContext context = browser.getContext();
+            com.renvonix.drawing.ui.DrawingSceneBuilder sceneBuilder = (com.renvonix.drawing.ui.DrawingSceneBuilder) browser.getActiveSheetViewer().getSceneBuilder();
+            ForwardIterator sel = context.getUnlockedLayerSelectedElements().start();
+            context.clearSelection();
+            while (sel.hasMoreElements())
+            {
+               object candidate = sel.nextElement();
+               if (isExplodableBlock(candidate))
+               {
+                  IDraftingSession session = context.getSession().getDraftingSessionForComponent(sceneBuilder.getDraftingComponent(candidate));
+                  ((IBlockDefinitionSessionReplicated) session).explodeBlock((IBlockInstance) candidate);
+               }
+            }
+         }
+
          public ExplodeBlockCommand (DrawingBrowser browser)
          {
             this.browser = browser;

@@ -64,9 +64,36 @@ namespace com.renvonix.drawing.app
         {
             private DraftingListener owner;
 
+            public virtual void execute(object instance, object argument)
+            {
+                editDecorator(owner.editor, instance);
+            }
+
             public DecoratorEditingConnector(DraftingListener owner)
             {
                 this.owner = owner;
+            }
+        }
+
+        /// <summary>
+        /// The decorator is selected, since its properties page works on the selection, and the
+        /// page of its kind opens: center lines and marks, internal or external threads.
+        /// </summary>
+        public static void editDecorator(DrawingBrowser browser, object instance)
+        {
+            IDecoratorPrimitive decorator = (IDecoratorPrimitive)instance;
+            browser.getContext().select(instance);
+            if (decorator.isCenterFigure())
+            {
+                CenterLinePropertiesPage.show(browser);
+            }
+            else if (decorator.isInternalThread())
+            {
+                InternalThreadPropertiesPage.show(browser);
+            }
+            else if (decorator.isExternalThread())
+            {
+                ExternalThreadPropertiesPage.show(browser);
             }
         }
         public static readonly CursorSponsor segmentCursorSponsor;

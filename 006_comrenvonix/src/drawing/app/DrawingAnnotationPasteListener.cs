@@ -21,6 +21,8 @@ namespace com.renvonix.drawing.app
     /// </summary>
     public class DrawingAnnotationPasteListener : DrawingListener
     {
+        private com.renvonix.ui.directX.GeometryCanvas canvas;
+
         private static readonly InterestArea PASTE_ANNOTATION;
         private com.renvonix.ui.directX.FrameAdapter previewFrame;
         private IDraftingComponent viewUnderCursor;

@@ -7,7 +7,7 @@ namespace com.renvonix.drawing.app{
 	
 	public partial class DrawingCommandFactory{
 		
-		public partial class bup:com.renvonix.ui.MenuCommand{
+		public partial class BOMRelateCommand:com.renvonix.ui.MenuCommand{
 			
 			/// <summary>
 			/// Creates a BOM table for the drawing, either from a design and template or from an
@@ -223,7 +223,7 @@ namespace com.renvonix.drawing.app{
 				return result;
 			}
 			
-			public bup(DrawingBrowser hat){
+			public BOMRelateCommand(DrawingBrowser hat){
 				
 				this.hat = hat;
 			}
@@ -232,7 +232,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class buq:com.renvonix.ui.MenuCommand{
+		public class BOMSplitCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -291,7 +291,7 @@ namespace com.renvonix.drawing.app{
 				return available != 0;
 			}
 			
-			public buq(DrawingBrowser browser){
+			public BOMSplitCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -302,7 +302,7 @@ namespace com.renvonix.drawing.app{
 				
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 				[com.ms.vjsharp.cor.JavaFlags(32770)]
-				private DrawingCommandFactory.buq command;
+				private DrawingCommandFactory.BOMSplitCommand command;
 				[com.ms.vjsharp.cor.JavaFlags(16)]
 				public readonly double originalSplitValue;
 				[com.ms.vjsharp.cor.JavaFlags(16)]
@@ -328,7 +328,7 @@ namespace com.renvonix.drawing.app{
 				/// The getClass call on a null command is a null check carried over from Java
 				/// inner-class construction.
 				/// </summary>
-				public bur(DrawingCommandFactory.buq command, com.renvonix.BOM.ui.SplitBOMPage splitPage, double originalSplitValue) {
+				public bur(DrawingCommandFactory.BOMSplitCommand command, com.renvonix.BOM.ui.SplitBOMPage splitPage, double originalSplitValue) {
 					this.command = command;
 					if (command == null)
 						com.ms.vjsharp.lang.ObjectImpl.getClass((object) command);
@@ -341,7 +341,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class bus:com.renvonix.ui.MenuCommand{
+		public class BOMUnrelateCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -393,7 +393,7 @@ namespace com.renvonix.drawing.app{
 				return result;
 			}
 			
-			public bus(DrawingBrowser browser){
+			public BOMUnrelateCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -401,7 +401,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class but:com.renvonix.ui.MenuCommand{
+		public class ClearCellContentsCommand:com.renvonix.ui.MenuCommand{
 			
 			private com.renvonix.drawing.app.DrawingTableListener listener;
 			private com.fenvovio.jgl.HashSet selectedCells;
@@ -428,7 +428,7 @@ namespace com.renvonix.drawing.app{
 			/// and isAvailable use that snapshot, and the cast fails if the current listener is not
 			/// a DrawingTableListener.
 			/// </summary>
-			public but(DrawingBrowser browser){
+			public ClearCellContentsCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 				listener = (com.renvonix.drawing.app.DrawingTableListener) (object) this.browser.getActiveSheetViewer().getCurrentListener();
@@ -439,7 +439,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class buu:com.renvonix.ui.MenuCommand{
+		public class CreateDependentViewsCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -498,7 +498,7 @@ namespace com.renvonix.drawing.app{
 				return result;
 			}
 			
-			public buu(DrawingBrowser browser){
+			public CreateDependentViewsCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -506,7 +506,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class buv:com.renvonix.ui.MenuCommand{
+		public class CustomToolbarsCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -523,7 +523,7 @@ namespace com.renvonix.drawing.app{
 				
 			}
 			
-			public buv(DrawingBrowser browser){
+			public CustomToolbarsCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -531,7 +531,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class buw:com.renvonix.ui.MenuCommand{
+		public class SelectToolbarsCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -546,7 +546,7 @@ namespace com.renvonix.drawing.app{
 				new com.renvonix.ui.SelectToolbarsPage(browser, mediator).showPage();
 			}
 			
-			public buw(DrawingBrowser browser){
+			public SelectToolbarsCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -554,7 +554,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class bux:com.renvonix.ui.MenuCommand{
+		public class DeleteCommand:com.renvonix.ui.MenuCommand{
 			
 			private com.renvonix.utils.StandardEditAlerter alerter;
 			[com.ms.vjsharp.cor.JavaFlags(16)]
@@ -723,7 +723,7 @@ namespace com.renvonix.drawing.app{
 				return result;
 			}
 			
-			public bux(DrawingBrowser browser){
+			public DeleteCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 				alerter = this.browser.getEditAlerter();
@@ -733,7 +733,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class buy:com.renvonix.ui.MenuCommand{
+		public class EditDesignCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -809,7 +809,7 @@ namespace com.renvonix.drawing.app{
 				
 			}
 			
-			public buy(DrawingBrowser browser){
+			public EditDesignCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -817,7 +817,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class buz:com.renvonix.ui.MenuCommand{
+		public class EditDimensionCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -868,7 +868,7 @@ namespace com.renvonix.drawing.app{
 				return result;
 			}
 			
-			public buz(DrawingBrowser browser){
+			public EditDimensionCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -876,7 +876,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class bva:com.renvonix.ui.MenuCommand{
+		public class EditDrawingTableCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -891,7 +891,7 @@ namespace com.renvonix.drawing.app{
 				
 			}
 			
-			public bva(DrawingBrowser browser){
+			public EditDrawingTableCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -899,7 +899,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class bvb:com.renvonix.ui.MenuCommand{
+		public class EditEquationCommand:com.renvonix.ui.MenuCommand{
 			
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -916,7 +916,7 @@ namespace com.renvonix.drawing.app{
 				return available;
 			}
 			
-			public bvb(DrawingBrowser browser){
+			public EditEquationCommand(DrawingBrowser browser){
 				
 				this.browser = browser;
 			}
@@ -924,7 +924,7 @@ namespace com.renvonix.drawing.app{
 		
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public partial class bvc:com.renvonix.ui.MenuCommand{
+		public partial class HideSelectionCommand:com.renvonix.ui.MenuCommand{
 			
 			private com.fenvovio.jgl.HashMap viewMemberMap;
 			[com.ms.vjsharp.cor.JavaFlags(16)]

@@ -7,10 +7,8 @@ using com.renvonix.drawing.client;
 using com.renvonix.engineering.client;
 using com.renvonix.engineering;
 using com.renvonix.executive;
-using com.renvonix.models.@base;
 using com.renvonix.net;
 using com.renvonix.server;
-using com.renvonix.ui.@base;
 using com.renvonix.ui;
 using com.renvonix.utils;
 
@@ -20,7 +18,7 @@ namespace com.renvonix.drawing.app
 {
 	public partial class DrawingCommandFactory
 	{
-		public partial class bvc : MenuCommand
+		public partial class HideSelectionCommand : MenuCommand
 		{
 			/// <summary>
 			/// Starts from isAvailable and ANDs in the visibility of each view part instance or
@@ -56,7 +54,7 @@ namespace com.renvonix.drawing.app
 				return ((EngineeringContext)hbi.getContext()).getEditAlerter();
 			}
 
-			public bvc(DrawingBrowser b)
+			public HideSelectionCommand(DrawingBrowser b)
 			{
 				hbi = b;
                 // Starts each instance with its own empty map.
@@ -65,7 +63,7 @@ namespace com.renvonix.drawing.app
         }
 
 
-        public class InsertColumnBeforeCommand : MenuCommand
+        public class InsertColumnLeftCommand : MenuCommand
 		{
 			public readonly DrawingBrowser browser;
 
@@ -88,14 +86,14 @@ namespace com.renvonix.drawing.app
 			}
 
 
-            public InsertColumnBeforeCommand(DrawingBrowser b)
+            public InsertColumnLeftCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
 		}
 
 
-        public class InsertColumnAfterCommand : MenuCommand
+        public class InsertColumnRightCommand : MenuCommand
 		{
 			public readonly DrawingBrowser browser;
 
@@ -114,7 +112,7 @@ namespace com.renvonix.drawing.app
 			}
 
 
-            public InsertColumnAfterCommand(DrawingBrowser b)
+            public InsertColumnRightCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
@@ -122,7 +120,7 @@ namespace com.renvonix.drawing.app
 
 
 
-        public class ShowCenterCommand : MenuCommand
+        public class InsertCenterForEntityCommand : MenuCommand
 		{
 			private IDecoratorPrimitive decoratorPrimitive;
 			private bool topologyCheckedForCenter;
@@ -207,7 +205,7 @@ namespace com.renvonix.drawing.app
 			}
 
 
-			public ShowCenterCommand(DrawingBrowser b)
+			public InsertCenterForEntityCommand(DrawingBrowser b)
 			{
 				browser = b;
 				decoratorPrimitive = null;
@@ -216,7 +214,7 @@ namespace com.renvonix.drawing.app
 		}
 
 
-        public class HideCenterCommand : MenuCommand
+        public class RemoveCenterForEntityCommand : MenuCommand
 		{
 			private IDecoratorPrimitive decoratorPrimitive;
 			private bool topologyCheckedForCenter;
@@ -272,7 +270,7 @@ namespace com.renvonix.drawing.app
 			}
 
 
-			public HideCenterCommand(DrawingBrowser b)
+			public RemoveCenterForEntityCommand(DrawingBrowser b)
 			{
 				browser = b;
 				decoratorPrimitive = null;
@@ -294,11 +292,11 @@ namespace com.renvonix.drawing.app
 				{
 					// The previous cursor is saved so it can be put back after the possibly long
 					// per-view insert.
-					System.Windows.Forms.Cursor cursor = browser.Cursor;
-					browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+					com.ms.wfc.ui.Cursor cursor = browser.getCursor();
+					browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 					IDrawingView view = (IDrawingView)obj;
 					((IDrawingSessionReplicated)browser.getContext().getSession()).insertCentersForView(view);
-					browser.Cursor = cursor;
+					browser.setCursor(cursor);
 				}
 			}
 
@@ -325,7 +323,7 @@ namespace com.renvonix.drawing.app
 
 
 
-        public class ShowCosmeticThreadCommand : MenuCommand
+        public class InsertCosmeticThreadForEntityCommand : MenuCommand
 		{
 			private Sequence decoratorPrimitives;
 			private bool topologyCheckedForThread;
@@ -422,7 +420,7 @@ namespace com.renvonix.drawing.app
 			}
 
 
-			public ShowCosmeticThreadCommand(DrawingBrowser b)
+			public InsertCosmeticThreadForEntityCommand(DrawingBrowser b)
 			{
 				browser = b;
 				// Starts as an empty sequence rather than null because isRequired and isAvailable
@@ -433,7 +431,7 @@ namespace com.renvonix.drawing.app
 		}
 
 
-        public class HideCosmeticThreadCommand : MenuCommand
+        public class RemoveCosmeticThreadForEntityCommand : MenuCommand
 		{
 			private Sequence decoratorPrimitives;
 			private bool topologyCheckedForThread;
@@ -501,7 +499,7 @@ namespace com.renvonix.drawing.app
 				topologyCheckedForThread = true;
 			}
 
-			public HideCosmeticThreadCommand(DrawingBrowser b)
+			public RemoveCosmeticThreadForEntityCommand(DrawingBrowser b)
 			{
 				browser = b;
 				decoratorPrimitives = new com.fenvovio.jgl.Array();
@@ -519,11 +517,11 @@ namespace com.renvonix.drawing.app
 				// Same guard as isAvailable, so a non-view selection does nothing.
 				if (obj is IDrawingView)
 				{
-					System.Windows.Forms.Cursor cursor = browser.Cursor;
-                    browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+					com.ms.wfc.ui.Cursor cursor = browser.getCursor();
+                    browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
 					IDrawingView view = (IDrawingView)obj;
 					((IDrawingSessionReplicated)browser.getContext().getSession()).insertCosmeticThreadsForView(view);
-					browser.Cursor = cursor;
+					browser.setCursor(cursor);
 				}
 			}
 
@@ -545,7 +543,7 @@ namespace com.renvonix.drawing.app
 		}
 
 
-        public class ShowHoleAnnotationCommand : MenuCommand
+        public class InsertHoleAnnotationForEntityCommand : MenuCommand
 		{
 			private HoleAnnotation holeAnnotation;
 			private bool topologyCheckedForAnnotation;
@@ -625,7 +623,7 @@ namespace com.renvonix.drawing.app
 			}
 
 
-			public ShowHoleAnnotationCommand(DrawingBrowser b)
+			public InsertHoleAnnotationForEntityCommand(DrawingBrowser b)
 			{
 				browser = b;
 				holeAnnotation = null;
@@ -635,7 +633,7 @@ namespace com.renvonix.drawing.app
 
 
 
-        public class HideHoleAnnotationCommand : MenuCommand
+        public class RemoveHoleAnnotationForEntityCommand : MenuCommand
 		{
 			private HoleAnnotation holeAnnotation;
 			private bool topologyCheckedForAnnotation;
@@ -693,7 +691,7 @@ namespace com.renvonix.drawing.app
 			}
 
 
-			public HideHoleAnnotationCommand(DrawingBrowser b)
+			public RemoveHoleAnnotationForEntityCommand(DrawingBrowser b)
 			{
 				browser = b;
 				holeAnnotation = null;
@@ -708,13 +706,13 @@ namespace com.renvonix.drawing.app
 
 			public override void execute()
 			{
-				System.Windows.Forms.Cursor cursor = browser.Cursor;
-				browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+				com.ms.wfc.ui.Cursor cursor = browser.getCursor();
+				browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 // The cast is not guarded here and relies on isAvailable having already required a
                 // drawing view.
                 IDrawingView view = (IDrawingView)((EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
 				((IDrawingSessionReplicated)browser.getContext().getSession()).insertHoleAnnotationsForView(view);
-				browser.Cursor = cursor;
+				browser.setCursor(cursor);
 			}
 
 			public override Alerter getAlerter()
@@ -734,7 +732,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 
-        public class ShowExternalThreadCalloutCommand : MenuCommand
+        public class InsertExternalThreadCalloutForBossCommand : MenuCommand
 		{
 			public readonly DrawingBrowser browser;
 			public ExternalThreadCallout externalThreadCallout;
@@ -813,7 +811,7 @@ namespace com.renvonix.drawing.app
 				topologyCheckedForCallout = true;
 			}
 
-			public ShowExternalThreadCalloutCommand(DrawingBrowser b)
+			public InsertExternalThreadCalloutForBossCommand(DrawingBrowser b)
 			{
 				browser = b;
 				externalThreadCallout = null;
@@ -823,7 +821,7 @@ namespace com.renvonix.drawing.app
 		}
 
 
-        public partial class bvp : MenuCommand
+        public partial class RemoveExternalThreadCalloutForBossCommand : MenuCommand
 		{
 			private ExternalThreadCallout externalThreadCallout;
 			private bool topologyCheckedForCallout;

@@ -8,12 +8,12 @@ namespace com.renvonix.drawing.app
 
 	public partial class DrawingCommandFactory
 	{
-		public partial class bvp : com.renvonix.ui.MenuCommand
+		public partial class RemoveExternalThreadCalloutForBossCommand : com.renvonix.ui.MenuCommand
 		{
 			public override bool isRequired()
 			{
 				{
-					bvp e = this;
+					RemoveExternalThreadCalloutForBossCommand e = this;
 					// The callout lookup runs only once per command instance; after the first call
 					// the flag stays set even if nothing was found, so a later selection change is
 					// not rechecked.
@@ -34,8 +34,8 @@ namespace com.renvonix.drawing.app
 			private void findExternalThreadCalloutForEdge()
 			{
 				{
-					System.Object sourceTarget = ((com.renvonix.engineering.client.EngineeringContext)hbv.getContext()).getCurrentFirstSelectedElement();
-					DrawingCommandFactory.ProjectedTopologyInfo pti = DrawingCommandFactory.newProjectedTopologyInfoInstance(hbv, sourceTarget);
+					System.Object sourceTarget = ((com.renvonix.engineering.client.EngineeringContext)browser.getContext()).getCurrentFirstSelectedElement();
+					DrawingCommandFactory.ProjectedTopologyInfo pti = DrawingCommandFactory.newProjectedTopologyInfoInstance(browser, sourceTarget);
 					if (pti != null)
 					{
 						IDrawingView drawingView = pti.drawingView;
@@ -55,9 +55,9 @@ namespace com.renvonix.drawing.app
 
 			}
 
-			public bvp(DrawingBrowser b)
+			public RemoveExternalThreadCalloutForBossCommand(DrawingBrowser b)
 			{
-				this.hbv = b;
+				this.browser = b;
 				externalThreadCallout = null;
 				topologyCheckedForCallout = false;
 			}
@@ -65,7 +65,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvq : com.renvonix.ui.MenuCommand
+		public class InsertExternalThreadCalloutsForViewCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -102,7 +102,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvq(DrawingBrowser b)
+			public InsertExternalThreadCalloutsForViewCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -110,7 +110,7 @@ namespace com.renvonix.drawing.app
 
 		[InnerAttribute()]
 		[JavaFlags(0x20)]
-		public class bvr : com.renvonix.ui.MenuCommand
+		public class InsertGeneralTableCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -139,7 +139,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvr(DrawingBrowser b)
+			public InsertGeneralTableCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -147,7 +147,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvs : com.renvonix.ui.MenuCommand
+		public class InsertImageCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -173,7 +173,7 @@ namespace com.renvonix.drawing.app
 						}
 						catch (System.Exception)
 						{
-							com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)browser, com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE", (object)str), com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION"), com.renvonix.ui.FlatMessageBox.MB_ICONERROR);
+							com.renvonix.ui.FlatMessageBox.show((com.ms.wfc.ui.Form)browser, com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE", (object)str), com.renvonix.executive.locale.LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION"), com.renvonix.ui.FlatMessageBox.ICONERROR);
 							return;
 						}
 						ImageViewPlugin instantiator = new ImageViewPlugin(serImg, browser.getBusyBodyContextObject());
@@ -182,7 +182,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvs(DrawingBrowser b)
+			public InsertImageCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -190,7 +190,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvt : com.renvonix.ui.MenuCommand
+		public class InsertRedlineEllipseCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -216,7 +216,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvt(DrawingBrowser b)
+			public InsertRedlineEllipseCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -247,7 +247,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvu : com.renvonix.ui.MenuCommand
+		public class InsertRedlineFreehandCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -270,7 +270,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvu(DrawingBrowser b)
+			public InsertRedlineFreehandCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -295,7 +295,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvv : com.renvonix.ui.MenuCommand
+		public class InsertRedlineNoteCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -321,7 +321,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvv(DrawingBrowser b)
+			public InsertRedlineNoteCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -345,7 +345,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvw : com.renvonix.ui.MenuCommand
+		public class InsertRedlineRectangleCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -368,7 +368,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvw(DrawingBrowser b)
+			public InsertRedlineRectangleCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -393,7 +393,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvx : com.renvonix.ui.MenuCommand
+		public class InsertRowAboveCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -419,7 +419,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvx(DrawingBrowser b)
+			public InsertRowAboveCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -427,7 +427,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvy : com.renvonix.ui.MenuCommand
+		public class InsertRowBelowCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -449,7 +449,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvy(DrawingBrowser b)
+			public InsertRowBelowCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -457,7 +457,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bvz : com.renvonix.ui.MenuCommand
+		public class EditLayersCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -481,7 +481,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bvz(DrawingBrowser b)
+			public EditLayersCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -489,7 +489,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bwa : com.renvonix.ui.MenuCommand
+		public class EditDimensionStylesCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -514,7 +514,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bwa(DrawingBrowser b)
+			public EditDimensionStylesCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -522,7 +522,7 @@ namespace com.renvonix.drawing.app
 
 		[InnerAttribute()]
 		[JavaFlags(0x20)]
-		public class bwb : com.renvonix.ui.MenuCommand
+		public class MergeTableCellsCommand : com.renvonix.ui.MenuCommand
 		{
 			private DrawingTableListener listener;
 			private com.fenvovio.jgl.HashSet selectedCells;
@@ -537,10 +537,10 @@ namespace com.renvonix.drawing.app
 					int alertResult = 6;
 					if (showAlert())
 					{
-						alertResult = com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("MERGE_CELLS_MESSAGE"), com.renvonix.executive.locale.LString.getLocalizedString("MERGE_CELLS_CAPTION"), com.renvonix.ui.FlatMessageBox.MB_YESNO);
+						alertResult = com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("MERGE_CELLS_MESSAGE"), com.renvonix.executive.locale.LString.getLocalizedString("MERGE_CELLS_CAPTION"), com.renvonix.ui.FlatMessageBox.YESNO);
 					}
 
-					if (alertResult == com.renvonix.ui.FlatMessageBox.DR_YES)
+					if (alertResult == com.ms.wfc.ui.DialogResult.YES)
 					{
 						((IDrawingSessionReplicated)browser.getContext().getSession()).mergeTableCells(this.selectedCells, this.listener.getDrawingTableAdapter().getDrawingTable());
 						this.listener.clearSelection();
@@ -577,7 +577,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bwb(DrawingBrowser b)
+			public MergeTableCellsCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 				// The listener and its selected cells are captured once, when the command is
@@ -590,7 +590,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bwc : com.renvonix.ui.MenuCommand
+		public class MoveToSheetCommand : com.renvonix.ui.MenuCommand
 		{
 			private IDrawing drawing;
 			private ISheetInhabitant sheetInhabitant;
@@ -652,7 +652,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bwc(DrawingBrowser b)
+			public MoveToSheetCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -660,7 +660,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bwd : com.renvonix.ui.MenuCommand
+		public class NewSheetCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -681,7 +681,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bwd(DrawingBrowser b)
+			public NewSheetCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -692,7 +692,7 @@ namespace com.renvonix.drawing.app
 			{
 				[JavaFlags(0x8002)]
 				[EditorBrowsable(EditorBrowsableState.Never)]
-				private DrawingCommandFactory.bwd outer;
+				private DrawingCommandFactory.NewSheetCommand outer;
 				[JavaFlags(0x10)]
 				public readonly com.renvonix.drawing.client.DrawingTemplateMediator templateMediator;
 				public override void onOk()
@@ -803,7 +803,7 @@ namespace com.renvonix.drawing.app
 					}
 				}
 
-				public bwe(DrawingCommandFactory.bwd b, com.renvonix.drawing.client.DrawingTemplateMediator c)
+				public bwe(DrawingCommandFactory.NewSheetCommand b, com.renvonix.drawing.client.DrawingTemplateMediator c)
 				{
 					this.outer = b;
 					if (b == null)
@@ -818,7 +818,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bwf : com.renvonix.ui.MenuCommand
+		public class OpenDrawingCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -831,7 +831,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bwf(DrawingBrowser b)
+			public OpenDrawingCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -843,7 +843,7 @@ namespace com.renvonix.drawing.app
 			{
 				[JavaFlags(0x8002)]
 				[EditorBrowsable(EditorBrowsableState.Never)]
-				private DrawingCommandFactory.bwf outer;
+				private DrawingCommandFactory.OpenDrawingCommand outer;
 				/// <summary>
 				/// The open dialog calls this before loading and endExecution after, wrapping the
 				/// load in one changing session of the engineering session.
@@ -862,7 +862,14 @@ namespace com.renvonix.drawing.app
 					}
 				}
 
-				public bwg(DrawingCommandFactory.bwf b)
+				/// <summary>Opens the chosen version in its editor.</summary>
+				public virtual bool execute(com.renvonix.repository.RepositoryVersionReference rvr)
+				{
+					com.renvonix.repository.app.RepositoryCommandFactory.launchEditorForItem(null, rvr.getVersionNumber(), rvr.getRepositoryItemReference(), outer.browser.getBusyBodyContextObject(), outer.browser, false);
+					return true;
+				}
+
+				public bwg(DrawingCommandFactory.OpenDrawingCommand b)
 				{
 					this.outer = b;
 					if (b == null)
@@ -893,12 +900,61 @@ namespace com.renvonix.drawing.app
 
 		[InnerAttribute()]
 		[JavaFlags(0x20)]
-		public class bwh : com.renvonix.ui.MenuCommand
+		public class PrintDrawingCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
 
-			public bwh(DrawingBrowser b)
+			/// <summary>
+			/// Prints the sheets checked in the drawing print dialog, or the active sheet when none
+			/// is checked, a page each on the printer the dialog returns. Each sheet is made active
+			/// so that the sheet viewer's canvas draws it; the active sheet is restored after.
+			/// </summary>
+			public override void execute()
+			{
+				com.renvonix.drawing.client.DrawingContext context = browser.getContext();
+				com.renvonix.drawing.ui.DrawingPrintDialog dialog = new com.renvonix.drawing.ui.DrawingPrintDialog();
+				if (dialog.showDialog(browser, context) != 1)
+				{
+					return;
+				}
+				int hDC = dialog.getPrinterDC();
+				com.ms.win32.DOCINFO docInfo = new com.ms.win32.DOCINFO();
+				docInfo.lpszDocName = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DrawingCommandFactory_809");
+				if (com.ms.wfc.win32.Windows.StartDoc(hDC, docInfo) > 0)
+				{
+					com.fenvovio.jgl.Sequence sheets = context.getDrawing().getSheets();
+					int activeIndex = sheets.indexOf(context.getActiveDrawingSheet());
+					int[] printed = dialog.getPrintedSheets();
+					if (printed == null || printed.Length == 0)
+					{
+						printed = new int[] { activeIndex };
+					}
+					com.ms.wfc.ui.Graphics graphics = new com.ms.wfc.ui.Graphics(hDC);
+					for (int i = 0; i < printed.Length; i++)
+					{
+						context.getSession().setActiveSheetByIndex(printed[i]);
+						IDrawingSheet sheet = context.getActiveDrawingSheet();
+						com.renvonix.ui.directX.GeometryCanvas canvas = browser.getActiveSheetViewer().getCanvas();
+						com.ms.wfc.win32.Windows.StartPage(hDC);
+						if (dialog.getPrintScreen())
+						{
+							canvas.printScreen(graphics, sheet.getExtents(false), dialog.getPrintBlackAndWhite());
+						}
+						else
+						{
+							canvas.print(graphics, sheet.getExtents(false), dialog.getScaleToFit(), dialog.getPrintBlackAndWhite(), null, sheet.hasFHLViews());
+						}
+						com.ms.wfc.win32.Windows.EndPage(hDC);
+					}
+					graphics.dispose();
+					com.ms.wfc.win32.Windows.EndDoc(hDC);
+					context.getSession().setActiveSheetByIndex(activeIndex);
+				}
+				com.ms.wfc.win32.Windows.DeleteDC(hDC);
+			}
+
+			public PrintDrawingCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -907,7 +963,7 @@ namespace com.renvonix.drawing.app
 
 		[JavaFlags(0x20)]
 		[InnerAttribute()]
-		public class bwi : com.renvonix.ui.MenuCommand
+		public class PrintPreviewCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser browser;
@@ -923,7 +979,7 @@ namespace com.renvonix.drawing.app
 				}
 			}
 
-			public bwi(DrawingBrowser b)
+			public PrintPreviewCommand(DrawingBrowser b)
 			{
 				this.browser = b;
 			}
@@ -931,10 +987,22 @@ namespace com.renvonix.drawing.app
 
 		[InnerAttribute()]
 		[JavaFlags(0x20)]
-		public partial class bwj : com.renvonix.ui.MenuCommand
+		public partial class RedlineColorCommand : com.renvonix.ui.MenuCommand
 		{
 			[JavaFlags(0x10)]
 			public readonly DrawingBrowser hcq;
+
+			/// <summary>The colour of a colour reference (0x00BBGGRR), as the redline mediator keeps it.</summary>
+			private com.ms.wfc.ui.Color getColor(int colorRef)
+			{
+				return new com.ms.wfc.ui.Color(colorRef);
+			}
+
+			/// <summary>The colour reference (0x00BBGGRR) of a colour.</summary>
+			private int getColorRef(com.ms.wfc.ui.Color color)
+			{
+				return color.getRGB();
+			}
 		}
 	}
 

@@ -25,7 +25,7 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to select the redline color from a color picker dialog
         /// </summary>
-        public partial class CommandSetRedlineColor : com.renvonix.ui.MenuCommand
+        public partial class RedlineColorCommand : com.renvonix.ui.MenuCommand
         {
             public override void execute()
             {
@@ -49,7 +49,7 @@ namespace com.renvonix.drawing.app
                 }
             }
 
-            public CommandSetRedlineColor(DrawingBrowser u_browser)
+            public RedlineColorCommand(DrawingBrowser u_browser)
             {
                 hcq = u_browser;
             }
@@ -58,11 +58,11 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to display the line width page
         /// </summary>
-        public class CommandSetRedlineWidth : com.renvonix.ui.MenuCommand
+        public class RedlineWidthCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
 
-            public CommandSetRedlineWidth (DrawingBrowser u_browser)
+            public RedlineWidthCommand (DrawingBrowser u_browser)
 		    {
                 this.browser = u_browser;
 		    }
@@ -79,10 +79,10 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to refine the selected projected edges
         /// </summary>
-        public class CommandRefineEdge : com.renvonix.ui.MenuCommand
+        public class RefineProjectedEdgeCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
-            public CommandRefineEdge(DrawingBrowser u_browser)
+            public RefineProjectedEdgeCommand(DrawingBrowser u_browser)
             {
                 browser = u_browser;
             }
@@ -126,10 +126,10 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to refresh the drawing canvas
         /// </summary>
-        public class CommandRefreshDrawing : com.renvonix.ui.MenuCommand
+        public class RefreshDrawingCanvasCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
-            public CommandRefreshDrawing(DrawingBrowser u_browser)
+            public RefreshDrawingCanvasCommand(DrawingBrowser u_browser)
             {
                 browser = u_browser;
             }
@@ -144,11 +144,11 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to remove the drawing table
         /// </summary>
-		public class CommandRemoveDrawingTable : com.renvonix.ui.MenuCommand
+		public class RemoveDrawingTableCommand : com.renvonix.ui.MenuCommand
 		{
             public readonly DrawingBrowser browser;
 
-			public CommandRemoveDrawingTable(DrawingBrowser u_browser)
+			public RemoveDrawingTableCommand(DrawingBrowser u_browser)
 			{
                 browser = u_browser;
             }
@@ -177,14 +177,14 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to remove rows or columns
         /// </summary>
-        public class CommandRemoveRowsColumns : com.renvonix.ui.MenuCommand
+        public class RemoveRowsColumnsCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
             private Sequence selectedCells;
             private Sequence cellsToDelete;
             private DrawingTableListener listener;
 
-            public CommandRemoveRowsColumns(DrawingBrowser u_browser)
+            public RemoveRowsColumnsCommand(DrawingBrowser u_browser)
             {
                 browser = (DrawingBrowser)u_browser;
                 selectedCells = new com.fenvovio.jgl.Array();
@@ -282,13 +282,26 @@ namespace com.renvonix.drawing.app
             }
         }
 
-        public class CommandEditName : com.renvonix.ui.MenuCommand
+        public class RenameCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
 
-            public CommandEditName(DrawingBrowser u_browser)
+            public RenameCommand(DrawingBrowser u_browser)
             {
                 browser = u_browser;
+            }
+
+            /// <summary>
+            /// The selected item's node in the drawing explorer goes into label editing; the
+            /// explorer sends the new name to the session when the edit ends.
+            /// </summary>
+            public override void execute()
+            {
+                com.ms.wfc.ui.TreeNode node = browser.getComponentViewer().getTree().getSelectedNode();
+                if (node != null)
+                {
+                    node.beginEdit();
+                }
             }
 
             public override bool isAvailable()
@@ -301,10 +314,10 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to reorder sheets.
         /// </summary>
-        public class CommandReorderSheets : com.renvonix.ui.MenuCommand
+        public class ReorderSheetsCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
-            public CommandReorderSheets (DrawingBrowser u_browser)
+            public ReorderSheetsCommand (DrawingBrowser u_browser)
 			{
                 browser = u_browser;
 			}
@@ -345,10 +358,10 @@ namespace com.renvonix.drawing.app
         /// Represents the command to reproject the design dimensions of the selected part view.
         /// This command does NOT invoke the ArbitrarySolidView component
         /// </summary>
-        public class CommandReProjectDesignViews : com.renvonix.ui.MenuCommand
+        public class ReprojectDesignDimensionsCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
-            public CommandReProjectDesignViews(DrawingBrowser u_browser)
+            public ReprojectDesignDimensionsCommand(DrawingBrowser u_browser)
 			{
                 browser = u_browser;
 			}
@@ -382,11 +395,11 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to project an individual view
         /// </summary>
-        public class CommandProjectView : com.renvonix.ui.MenuCommand
+        public class ProjectDraftViewCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
 
-            public CommandProjectView(DrawingBrowser u_browser)
+            public ProjectDraftViewCommand(DrawingBrowser u_browser)
 			{
                 this.browser = u_browser;
 			}
@@ -426,11 +439,11 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to project all the views on the sheet that have not, as yet, been projected
         /// </summary>
-        public class CommandReprojectDraftViews : com.renvonix.ui.MenuCommand
+        public class ProjectSheetDraftViewsCommand : com.renvonix.ui.MenuCommand
         {
             public Sequence draftViewsToProject;
             public readonly DrawingBrowser browser;
-            public CommandReprojectDraftViews(DrawingBrowser u_browser)
+            public ProjectSheetDraftViewsCommand(DrawingBrowser u_browser)
             {
                 // This list is created once and only grows; views added by earlier isRequired
                 // calls are kept and are reprojected by execute even if they have since been
@@ -482,13 +495,13 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// This command projects all the views that are candidates (out of date)
         /// </summary>
-        public class CommandReprojectOutdatedViews : com.renvonix.ui.MenuCommand
+        public class ReprojectOutdatedViewsCommand : com.renvonix.ui.MenuCommand
         {
             public StandardBrowser stdBrowser;
             public IBusyBodyContextObject busyBodyContextObj;
             public com.ms.wfc.ui.Cursor originalCursor;
             public readonly DrawingBrowser browser;
-            public CommandReprojectOutdatedViews(DrawingBrowser u_browser)
+            public ReprojectOutdatedViewsCommand(DrawingBrowser u_browser)
             {
                 browser = u_browser;
                 stdBrowser = browser.getStandardBrowser();
@@ -706,11 +719,11 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// Represents the command to manage the design properties of ANY selectable DE feature
         /// </summary>
-        public class CommandManageDesignProps : com.renvonix.ui.MenuCommand
+        public class ManageDesignPropertiesCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
 
-            public CommandManageDesignProps(DrawingBrowser u_browser)
+            public ManageDesignPropertiesCommand(DrawingBrowser u_browser)
 			{
                 browser = u_browser;
 			}
@@ -750,11 +763,11 @@ namespace com.renvonix.drawing.app
         /// <summary>
         /// This command represents setting the scale for the selected element
         /// </summary>
-        public class CommandSetScale : com.renvonix.ui.MenuCommand
+        public class ScaleCommand : com.renvonix.ui.MenuCommand
         {
             public readonly DrawingBrowser browser;
 
-            public CommandSetScale(DrawingBrowser u_browser)
+            public ScaleCommand(DrawingBrowser u_browser)
 			{
                 browser = u_browser;
 			}
@@ -812,7 +825,7 @@ namespace com.renvonix.drawing.app
 			}
         }
 
-        public class CommandSetProjectedLine : com.renvonix.ui.MenuCommand
+        public class SetColumnWidthCommand : com.renvonix.ui.MenuCommand
         {
             #region Local members
 
@@ -821,7 +834,7 @@ namespace com.renvonix.drawing.app
             #endregion
 
             #region Constructors
-            public CommandSetProjectedLine(DrawingBrowser u_browser)
+            public SetColumnWidthCommand(DrawingBrowser u_browser)
 			{
                 browser = u_browser;
                 // The listener is captured at construction and assumed to be a
@@ -848,7 +861,7 @@ namespace com.renvonix.drawing.app
             #endregion
 		}
 
-        public partial class CommandSetProjectedType : com.renvonix.ui.MenuCommand
+        public partial class SetRowHeightCommand : com.renvonix.ui.MenuCommand
         {
             #region Local members
 

@@ -12,22 +12,22 @@ namespace com.renvonix.drawing.app
 	public partial class DrawingCommandFactory
 	{
 		
-		public partial class bwy : MenuCommand
+		public partial class SetRowHeightCommand : MenuCommand
 		{
 			/// <summary>
 			/// Like UnmergeTableCellsCommand, this needs the active sheet viewer's current listener
 			/// to be a DrawingTableListener when constructed.
 			/// </summary>
-			public bwy(DrawingBrowser browser) : base()
+			public SetRowHeightCommand(DrawingBrowser browser) : base()
 			{
-				this.hdg = browser;
-				listener = (DrawingTableListener) hdg.getActiveSheetViewer().getCurrentListener();
+				this.browser = browser;
+				listener = (DrawingTableListener) browser.getActiveSheetViewer().getCurrentListener();
 			}
 		}
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class SelectionFilterCommand : MenuCommand
+		public class SetSelectionFilterCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -72,7 +72,7 @@ namespace com.renvonix.drawing.app
 				return browser.getActiveSheetViewer().getAlerter();
 			}
 			
-			public SelectionFilterCommand(DrawingBrowser browser, int filter) : base()
+			public SetSelectionFilterCommand(DrawingBrowser browser, int filter) : base()
 			{
 				this.browser = browser;
 				this.filter = filter;
@@ -81,7 +81,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class TopologySelectionFilterCommand : MenuCommand
+		public class SetTopologySelectionFilterCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -117,7 +117,7 @@ namespace com.renvonix.drawing.app
 				return browser.getActiveSheetViewer().getAlerter();
 			}
 			
-			public TopologySelectionFilterCommand(DrawingBrowser browser, int filter) : base()
+			public SetTopologySelectionFilterCommand(DrawingBrowser browser, int filter) : base()
 			{
 				this.browser = browser;
 				this.filter = filter;
@@ -306,7 +306,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class RolloverDimensionPluginCommand : com.renvonix.engineering.app.SketchPluginCommand
+		public class ShowPropertiesCommand : com.renvonix.engineering.app.SketchPluginCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -338,7 +338,7 @@ namespace com.renvonix.drawing.app
 				return false;
 			}
 			
-			public RolloverDimensionPluginCommand(com.renvonix.engineering.app.EngineeringBrowser engineeringBrowser, java.lang.Class pluginClass, DrawingBrowser browser) : base(engineeringBrowser, pluginClass)
+			public ShowPropertiesCommand(com.renvonix.engineering.app.EngineeringBrowser engineeringBrowser, java.lang.Class pluginClass, DrawingBrowser browser) : base(engineeringBrowser, pluginClass)
 			{
 				this.browser = browser;
 			}
@@ -441,7 +441,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class ShowGridCommand : MenuCommand
+		public class ToggleGridCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -479,7 +479,7 @@ namespace com.renvonix.drawing.app
 				return ClientContext.getSingleton().getUserProfile();
 			}
 			
-			public ShowGridCommand(DrawingBrowser browser) : base()
+			public ToggleGridCommand(DrawingBrowser browser) : base()
 			{
 				this.browser = browser;
 			}
@@ -540,7 +540,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class UncutSelectionCommand : MenuCommand
+		public class ToggleViewDesignSectionCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -624,7 +624,7 @@ namespace com.renvonix.drawing.app
 				return false;
 			}
 			
-			public UncutSelectionCommand(DrawingBrowser browser) : base()
+			public ToggleViewDesignSectionCommand(DrawingBrowser browser) : base()
 			{
 				this.browser = browser;
 			}
@@ -632,7 +632,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class HideSelectionCommand : MenuCommand
+		public class ToggleViewDesignProjectionCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -674,7 +674,7 @@ namespace com.renvonix.drawing.app
 				return firstSelectedElement is ViewDesignInstance;
 			}
 			
-			public HideSelectionCommand(DrawingBrowser browser) : base()
+			public ToggleViewDesignProjectionCommand(DrawingBrowser browser) : base()
 			{
 				this.browser = browser;
 			}
@@ -729,7 +729,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags((int) 0x20)]
-		public class ShowWithPerspectiveCommand : MenuCommand
+		public class UsePerspectiveCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags((int) 0x10)]
 			public readonly DrawingBrowser browser;
@@ -770,7 +770,7 @@ namespace com.renvonix.drawing.app
 				return browser.getContext().getCurrentFirstSelectedElement() is IPrincipalView;
 			}
 			
-			public ShowWithPerspectiveCommand(DrawingBrowser browser) : base()
+			public UsePerspectiveCommand(DrawingBrowser browser) : base()
 			{
 				this.browser = browser;
 			}

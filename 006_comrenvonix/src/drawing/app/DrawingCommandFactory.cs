@@ -519,7 +519,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class ToggleSketchCommand : MenuCommand
+		public class ActivateSheetCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -547,7 +547,7 @@ namespace com.renvonix.drawing.app
 				return result;
 			}
 
-			public ToggleSketchCommand(DrawingBrowser b)
+			public ActivateSheetCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
@@ -555,7 +555,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class ToggleAlignmentCommand : MenuCommand
+		public class BreakAlignmentCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -613,7 +613,7 @@ namespace com.renvonix.drawing.app
 				return result;
 			}
 
-			public ToggleAlignmentCommand(DrawingBrowser b)
+			public BreakAlignmentCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
@@ -621,7 +621,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class EditBOMCommand : MenuCommand
+		public class BOMEditTableCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -687,7 +687,7 @@ namespace com.renvonix.drawing.app
 				return result;
 			}
 
-			public EditBOMCommand(DrawingBrowser b)
+			public BOMEditTableCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
@@ -695,7 +695,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class InsertCalloutCommand : MenuCommand
+		public class BOMInsertCalloutCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -779,7 +779,7 @@ namespace com.renvonix.drawing.app
 				return result;
 			}
 
-			public InsertCalloutCommand(DrawingBrowser b)
+			public BOMInsertCalloutCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
@@ -787,7 +787,7 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class InsertBOMViewCommand : MenuCommand
+		public class BOMInsertViewCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
 			public readonly DrawingBrowser browser;
@@ -867,7 +867,7 @@ namespace com.renvonix.drawing.app
 				return result;
 			}
 
-			public InsertBOMViewCommand(DrawingBrowser b)
+			public BOMInsertViewCommand(DrawingBrowser b)
 			{
 				browser = b;
 			}
@@ -875,10 +875,10 @@ namespace com.renvonix.drawing.app
 
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public partial class BrowserCommand : MenuCommand
+		public partial class BOMRelateCommand : MenuCommand
 		{
 			[com.ms.vjsharp.cor.JavaFlags(16)]
-			public readonly DrawingBrowser browser;
+			public readonly DrawingBrowser hat;
 		}
 	}
 }

@@ -25,6 +25,9 @@ namespace com.renvonix.drawing.app
 {
     public sealed class DrawingDatumListener : DrawingListener
     {
+        private DrawingSceneBuilder sceneBuilder;
+        private com.renvonix.ui.directX.GeometryCanvas canvas;
+
         static int OVER_NO_EXTENTS = 0;
         static int OVER_ANNOTATION_EXTENTS = 1;
         static int OVER_LEADER_ARROW_EXTENTS = 2;

@@ -42,9 +42,9 @@ namespace com.renvonix.drawing.app
 			this.enableFHLCheck = new FlatCheckBox();
 			this.displayGroupBox = new FlatGroupBox();
 			this.showReferenceNodesCheck = new FlatCheckBox();
-			this.setLocalizationMode(LocalizationMode.Dynamic);
+			this.setLocalizationMode(2);
 			this.initForm();
-			this.setLayout(LayoutMode.Anchored);
+			this.setLayout(0);
 			this.initResources();
 			this.setHelpID("DLG_DisplayOptionsPage_Display");
 			this.initMediator(mediator);
@@ -187,7 +187,7 @@ namespace com.renvonix.drawing.app
 			this.optimizeSegmentationCheck.setTabIndex(1);
 			this.optimizeSegmentationCheck.setText(LString.getLocalizedString("DLG_DisplayOptionsPage_Optimize"));
 			this.optimizeSegmentationCheck.setChecked(true);
-			this.optimizeSegmentationCheck.setCheckState(CheckState.Checked);
+			this.optimizeSegmentationCheck.setCheckState(CheckState.CHECKED);
 			this.optimizeSegmentationCheck.addOnClick(new EventHandler(this, "onOptimizeSegmentationChecked"));
 			this.enableFHLGroupBox.setControlID("enableFHLGroupBox");
 			this.enableFHLGroupBox.setLocation(new Point(8, 73));
@@ -200,7 +200,7 @@ namespace com.renvonix.drawing.app
 			this.enableFHLCheck.setTabIndex(1);
 			this.enableFHLCheck.setText(LString.getLocalizedString("RENVONIX_ENABLE"));
 			this.enableFHLCheck.setChecked(true);
-			this.enableFHLCheck.setCheckState(CheckState.Checked);
+			this.enableFHLCheck.setCheckState(CheckState.CHECKED);
 			this.enableFHLCheck.addOnClick(new EventHandler(this, "onEnableFHLChecked"));
 			this.displayGroupBox.setControlID("displayGroupBox");
 			this.displayGroupBox.setLocation(new Point(8, 138));
@@ -213,7 +213,7 @@ namespace com.renvonix.drawing.app
 			this.showReferenceNodesCheck.setTabIndex(1);
 			this.showReferenceNodesCheck.setText(LString.getLocalizedString("DLG_DisplayOptionsPage_ShowReferenceNodes"));
 			this.showReferenceNodesCheck.setChecked(true);
-			this.showReferenceNodesCheck.setCheckState(CheckState.Checked);
+			this.showReferenceNodesCheck.setCheckState(CheckState.CHECKED);
 			this.showReferenceNodesCheck.addOnClick(new EventHandler(this, "onShowReferenceNodesChecked"));
 			this.curveSmoothnessGroupBox.setNewControls(new Control[]{this.optimizeSegmentationCheck});
 			this.enableFHLGroupBox.setNewControls(new Control[]{this.enableFHLCheck});

@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.app
 			mediator = new OptionsPageMediator(this.pages);
 			
 			helper = new OptionsPageHelper(this, this, mediator);
-			this.setLocalizationMode(LocalizationMode.Static);
+			this.setLocalizationMode(2);
 			this.pages = pages;
 			mediator.setPages(pages);
 			initForm();
@@ -95,7 +95,7 @@ namespace com.renvonix.drawing.app
 			this.setSize(new Point(282, 172));
 			this.setText(LString.getLocalizedString("Options"));
 			
-			((TabBase) getTabControl()).addOnSelectedIndexChanged(new EventHandler(this, "tabChanged"));
+			((com.ms.wfc.ui.TabControl) getTabControl()).addOnSelectedIndexChanged(new EventHandler(this, "tabChanged"));
 		} //initForm
 		
 		private void  initResources()

@@ -26,7 +26,9 @@ namespace com.renvonix.drawing.app
 	/// </summary>
 	public class DrawingTablePasteListener:DrawingListener
 	{
-		private static readonly InterestArea PASTE_DRAWING_TABLE = InterestArea.newArea();
+		private com.renvonix.ui.directX.GeometryCanvas canvas;
+
+		private static readonly InterestArea PASTE_DRAWING_TABLE = new InterestArea();
 		private FrameAdapter previewFrame;
 		private DrawingTableAdapter drawingTableAdapter;
 		/// <summary>

@@ -4,6 +4,8 @@ namespace com.renvonix.drawing.app
 {
     public sealed partial class DrawingViewListener : com.renvonix.drawing.ui.DrawingListener
     {
+        private com.renvonix.drawing.ui.DrawingSceneBuilder sceneBuilder;
+
         public static readonly com.renvonix.utils.InterestArea DRAWING_PICK_OBJECTS;
         public static readonly com.renvonix.utils.InterestArea DRAWING_PICK_DRAG_SELECT;
         /// <summary>
@@ -34,6 +36,17 @@ namespace com.renvonix.drawing.app
         private com.renvonix.geometry.PointUV startPoint;
         private double mmPerPixel;
         private int annotationMoveMode;
+
+        /// <summary>
+        /// How a dragged annotation moves: not decided yet, whole or in part, and what started
+        /// the move (the tool, a drag off screen, the detail, head or tail title).
+        /// </summary>
+        private sealed class AnnotationMoveMode
+        {
+            public const int UNINITIALIZED = 0, FULL_ANNOTATION_FROM_TOOL = 1, PARTIAL_ANNOTATION_FROM_TOOL = 2,
+                FULL_ANNOTATION_FROM_DRAG_OFFSCREEN = 3, PARTIAL_ANNOTATION_FROM_DRAG_OFFSCREEN = 4, FULL_ANNOTATION_FROM_DETAIL_TITLE = 5,
+                PARTIAL_ANNOTATION_FROM_DETAIL_TITLE = 6, PARTIAL_ANNOTATION_FROM_HEAD_TITLE = 7, PARTIAL_ANNOTATION_FROM_TAIL_TITLE = 8;
+        }
         private com.renvonix.geometry.VectorUV sectionAnnoPreExistingTextOffset;
         private com.renvonix.utils.FactorySponsor figureOverlaySponsor;
         private com.fenvovio.jgl.Sequence figureOverlayAdapters;
@@ -669,12 +682,12 @@ namespace com.renvonix.drawing.app
                         int visibility = projSegment.getVisibility();
                         switch (visibility)
                         {
-                            case IProjectedTopology.VISIBILITY_VISIBLE:
+                            case IProjectedSegment.VISIBILITY_VISIBLE:
                             {
                                 currentEntityLayerId = (!projSegment.isTangent()) ? DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : DrawingSession.PROJECTED_EDGE_TANGENT_VISIBLE_LAYER_ID;
                                 break;
                             }
-                            case IProjectedTopology.VISIBILITY_OBSCURED:
+                            case IProjectedSegment.VISIBILITY_HIDDEN:
                             {
                                 currentEntityLayerId = DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID;
                                 break;
@@ -696,12 +709,12 @@ namespace com.renvonix.drawing.app
                     weight = lineStyle.getWeight();
                     linePatternID = lineStyle.getLinePattern();
                 }
-                layerPage.setCurrentId(currentEntityLayerId);
-                layerPage.setNewColor(colorID);
-                layerPage.setNewLinePattern(linePatternID);
-                layerPage.setNewScale(scale);
-                layerPage.setNewWeight(weight);
-                layerPage.setOverRideCheck(overRideCheckValue);
+                mediator.setCurrentId(currentEntityLayerId);
+                mediator.setNewColor(colorID);
+                mediator.setNewLinePattern(linePatternID);
+                mediator.setNewScale(scale);
+                mediator.setNewWeight(weight);
+                mediator.setOverRideCheck(overRideCheckValue);
             }
             else if (allSelectedItems.size() == layerInhabitants.size())
             {
@@ -733,8 +746,8 @@ namespace com.renvonix.drawing.app
                         IProjectedSegment projSegment = (IProjectedSegment)layerInhabitant;
                         com.renvonix.engineering.EntityHeaderProperties eProps = getContext().getSession().getEdgeSegmentHeaderProperties((com.renvonix.net.IRemote)projSegment);
                         int visibility = projSegment.getVisibility();
-                        temporaryLayerID = (eProps != null) ? eProps.getLayerID() : (visibility == IProjectedTopology.VISIBILITY_VISIBLE)
-                            ? DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : (visibility == IProjectedTopology.VISIBILITY_OBSCURED) ? DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID : getContext().getCurrentEntityLayerId();
+                        temporaryLayerID = (eProps != null) ? eProps.getLayerID() : (visibility == IProjectedSegment.VISIBILITY_VISIBLE)
+                            ? DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : (visibility == IProjectedSegment.VISIBILITY_HIDDEN) ? DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID : getContext().getCurrentEntityLayerId();
                         if (currentEntityLayerId != -1000)
                         {
                             if ((temporaryLayerID != currentEntityLayerId))
@@ -750,12 +763,12 @@ namespace com.renvonix.drawing.app
                         }
                     }
                 }
-                layerPage.setCurrentId(currentEntityLayerId);
+                mediator.setCurrentId(currentEntityLayerId);
             }
             else
             {
                 // When some selected items are not layer inhabitants, no current layer is shown.
-                layerPage.setCurrentId(currentEntityLayerId);
+                mediator.setCurrentId(currentEntityLayerId);
             }
             DrawingBrowser browser = (DrawingBrowser)getViewer().getBrowser().getStandardBrowser();
             com.renvonix.ui.StandardDialog dialog = new LayerDialog(this, browser, layerPage);
@@ -882,7 +895,7 @@ namespace com.renvonix.drawing.app
         private com.renvonix.ui.directX.FigureOverlayAdapter prepareFigureOverlayAdapter(com.renvonix.geometry.FigureUV figure)
         {
             com.renvonix.ui.directX.FigureOverlayAdapter adapter = getViewer().getCanvas().newFigureOverlayForObject(figure);
-            adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.RENDERCOLOR_TEXTVERTEX));
+            adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.SKETCH_COLOR_INDEX));
             adapter.setPenStyle(com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_DOT);
             com.renvonix.ui.directX.FigureOverlayAdapter result = adapter;
             return result;
@@ -994,7 +1007,7 @@ namespace com.renvonix.drawing.app
                     // The rectangle is built from screen pixel coordinates, not sheet coordinates.
                     r.modifyRectangle(new com.renvonix.geometry.PointUV(startPoint.x, startPoint.y), new com.renvonix.geometry.PointUV(startPoint.x, currentY), new com.renvonix.geometry.PointUV(currentX, startPoint.y));
                     com.renvonix.ui.directX.FigureOverlayAdapter adapter = getViewer().getCanvas().newFigureOverlayForObject(r);
-                    adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.RENDERCOLOR_DIMENSION));
+                    adapter.setColor(sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.DRAWING_DIMENSION_COLOR_INDEX));
                     // A dotted outline marks a leftward, crossing drag, and a large dash marks a
                     // rightward, containing drag, matching the rule in processLassoPoint.
                     adapter.setPenStyle((startPoint.x >= currentX) ? com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_DOT : com.renvonix.ui.directX.FigureOverlayAdapter.PENSTYLE_LARGEDASH);
@@ -1632,6 +1645,17 @@ namespace com.renvonix.drawing.app
 
             public readonly com.renvonix.engineering.client.EngineeringContext context;
 
+            public virtual void execute(Object instance, Object argument)
+            {
+                // As in a sketch: every view dimension is selected, only a driving one opens the
+                // edit command.
+                context.select(instance);
+                if (((IViewDimension)instance).getDimension().isDriving())
+                {
+                    browser.getCommandMap().getCommand(browser, "EDIT_DIMENSION").execute();
+                }
+            }
+
             public ViewDimensionEditingConnector(DrawingViewListener listener, com.renvonix.engineering.client.EngineeringContext context, DrawingBrowser browser)
             {
                 this.listener = listener;
@@ -1648,6 +1672,22 @@ namespace com.renvonix.drawing.app
 
             public readonly com.renvonix.engineering.client.EngineeringContext context;
 
+            public virtual void execute(Object instance, Object argument)
+            {
+                // Sketch objects are edited in the drafting mode: it starts with the default
+                // plugin and the edit goes on to the drafting editors. Already sketching, the
+                // drafting editors had their turn.
+                if (browser.isSketching())
+                {
+                    return;
+                }
+                browser.setSketchPlugin(new com.renvonix.engineering.app.DefaultPlugin(), true);
+                if (browser.isSketching())
+                {
+                    context.editObject(instance, false);
+                }
+            }
+
             public BlockInstanceEditingConnector(DrawingViewListener listener, com.renvonix.engineering.client.EngineeringContext context, DrawingBrowser browser)
             {
                 this.listener = listener;
@@ -1661,6 +1701,11 @@ namespace com.renvonix.drawing.app
             private DrawingViewListener listener;
 
             public readonly DrawingBrowser browser;
+
+            public virtual void execute(Object instance, Object argument)
+            {
+                DraftingListener.editDecorator(browser, instance);
+            }
 
             public DecoratorPrimitiveEditingConnector(DrawingViewListener listener, DrawingBrowser browser)
             {
@@ -1676,6 +1721,22 @@ namespace com.renvonix.drawing.app
             public readonly DrawingBrowser browser;
 
             public readonly com.renvonix.engineering.client.EngineeringContext context;
+
+            public virtual void execute(Object instance, Object argument)
+            {
+                // Sketch objects are edited in the drafting mode: it starts with the default
+                // plugin and the edit goes on to the drafting editors. Already sketching, the
+                // drafting editors had their turn.
+                if (browser.isSketching())
+                {
+                    return;
+                }
+                browser.setSketchPlugin(new com.renvonix.engineering.app.DefaultPlugin(), true);
+                if (browser.isSketching())
+                {
+                    context.editObject(instance, false);
+                }
+            }
 
             public TaggedFieldDefinitionEditingConnector(DrawingViewListener listener, com.renvonix.engineering.client.EngineeringContext context, DrawingBrowser browser)
             {
@@ -1726,7 +1787,7 @@ namespace com.renvonix.drawing.app
                 }
                 else
                 {
-                    result = listener.sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.RENDERCOLOR_SKETCHINSTANCE);
+                    result = listener.sceneBuilder.getColorScheme().getColor(com.renvonix.utils.ColorScheme.INSTANCE_COLOR_INDEX);
                 }
                 return result;
             }
@@ -1772,6 +1833,58 @@ namespace com.renvonix.drawing.app
             public readonly DrawingBrowser browser;
 
             public readonly com.renvonix.engineering.client.EngineeringContext context;
+
+            public virtual void execute(Object instance, Object argument)
+            {
+                com.renvonix.engineering.client.EntityLayerOptionsMediator mediator = context.getEntityLayerOptionsMediator();
+                if (mediator.getEntityLayers() == null)
+                {
+                    return;
+                }
+                // As in a sketch, header-properties owners take the delta; projected segments,
+                // which the layer page also lists, get their edge header properties set.
+                com.fenvovio.jgl.Container container = (com.fenvovio.jgl.Container)instance;
+                com.fenvovio.jgl.Array owners = new com.fenvovio.jgl.Array();
+                com.fenvovio.jgl.Array segments = new com.fenvovio.jgl.Array();
+                com.fenvovio.jgl.Array inhabitants = new com.fenvovio.jgl.Array();
+                for (java.util.Enumeration e = container.start(); e.hasMoreElements(); )
+                {
+                    Object o = e.nextElement();
+                    if (o is com.renvonix.engineering.IHeaderPropertiesOwner)
+                    {
+                        owners.add(o);
+                        inhabitants.add(o);
+                    }
+                    else if (o is IProjectedSegment)
+                    {
+                        segments.add(o);
+                        inhabitants.add(o);
+                    }
+                }
+                if (!listener.createLayerPage(inhabitants, container))
+                {
+                    return;
+                }
+                com.renvonix.engineering.EntityHeaderPropertiesDelta delta = new com.renvonix.engineering.EntityHeaderPropertiesDelta();
+                delta.setLayerId(mediator.getCurrentId());
+                if (mediator.getOverRideCheck())
+                {
+                    delta.setColor(mediator.getNewColor());
+                    delta.setLinePatternScale(mediator.getNewScale());
+                    delta.setLinePatternWeight(mediator.getNewWeight());
+                    delta.setLinePattern(mediator.getNewLinePattern());
+                }
+                mediator.setOverRideCheck(false);
+                IDrawingSession session = listener.getContext().getSession();
+                if (owners.size() > 0)
+                {
+                    ((IDrawingSessionReplicated)session).modifyHeaderProperties(owners, delta);
+                }
+                if (segments.size() > 0)
+                {
+                    session.setEdgeSegmentHeaderProperties(segments, delta.applyTo(new com.renvonix.engineering.EntityHeaderProperties(mediator.getCurrentId(), null)));
+                }
+            }
 
             public SetLayerConnector(DrawingViewListener listener, com.renvonix.engineering.client.EngineeringContext context, DrawingBrowser browser)
             {

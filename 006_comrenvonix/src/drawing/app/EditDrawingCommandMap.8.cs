@@ -1,4 +1,3 @@
-using com.renvonix.@interface;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.win32;

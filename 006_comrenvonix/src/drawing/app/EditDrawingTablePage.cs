@@ -25,7 +25,6 @@ namespace com.renvonix.drawing.app {
     using com.renvonix.ui.directX;
     using com.renvonix.executive.locale;
     using com.renvonix.drawing.client;
-    using com.renvonix.@abstract;
     
     /// <summary>
     /// Toolbar page for formatting a drawing table. It works in two modes. With no cell editor
@@ -125,7 +124,7 @@ namespace com.renvonix.drawing.app {
             // initPageFields must run before updatePageHelper, which selects items from the filled
             // combos. initMediator must also run before it, because it creates the helper used
             // there.
-            this.setLocalizationMode(LocalizationMode.Components);
+            this.setLocalizationMode(2);
             this.listener = drgTableListener;
             this.initForm();
             this.initPageFields();

@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.app
 		
 		public ExternalThreadCalloutPage(DrawingBrowser owner)
 		{
-			this.setLocalizationMode(ResourceControl.RENVONIX);
+			this.setLocalizationMode(2);
 			this.owner = owner;	
 			initForm();
 			// initForm must run before initMediator, because initMediator already populates
@@ -38,7 +38,7 @@ namespace com.renvonix.drawing.app
 			// mediator and helper.
 			initMediator();		
 			setHelpID("EXTERNAL_THREAD_CALLOUT");
-			this.setLayout(ResourceControl.ABSOLUTE);		
+			this.setLayout(0);		
 		}
 		
 		public static void show(DrawingBrowser owner)

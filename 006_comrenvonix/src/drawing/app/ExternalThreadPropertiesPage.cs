@@ -426,7 +426,7 @@ namespace com.renvonix.drawing.app
             extThreadEndLayerComboBox.setLocation(new ms.wfc.ui.Point(115, 63));
             extThreadEndLayerComboBox.setSize(new ms.wfc.ui.Point(100, 21));
             extThreadEndLayerComboBox.setTabIndex(5);
-            extThreadEndLayerComboBox.setStyle(com.renvonix.ui.StyleEnum.DropDownList);
+            extThreadEndLayerComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			extThreadEndLayerComboBox.setVariableListWidth(true);
             extThreadEndLayerComboBox.addOnSelectedIndexChanged(new ms.wfc.core.EventHandler(this, "onExtThreadEndLayerChanged"));
 			// The owner-drawn lists rely on onDrawLayerTypeComboBox to paint each layer entry.
@@ -437,7 +437,7 @@ namespace com.renvonix.drawing.app
             extMinorDiaAxialLayerComboBox.setLocation(new ms.wfc.ui.Point(115, 95));
             extMinorDiaAxialLayerComboBox.setSize(new ms.wfc.ui.Point(100, 21));
             extMinorDiaAxialLayerComboBox.setTabIndex(6);
-            extMinorDiaAxialLayerComboBox.setStyle(com.renvonix.ui.StyleEnum.DropDownList);
+            extMinorDiaAxialLayerComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			extMinorDiaAxialLayerComboBox.setVariableListWidth(true);
             extMinorDiaAxialLayerComboBox.addOnSelectedIndexChanged(new ms.wfc.core.EventHandler(this, "onExtMinorDiaAxialLayerChanged"));
 			extMinorDiaAxialLayerComboBox.setDrawMode(ms.wfc.ui.DrawMode.OWNER_DRAW_FIXED);
@@ -487,7 +487,7 @@ namespace com.renvonix.drawing.app
             extMinorDiaRadialLayerComboBox.setLocation(new ms.wfc.ui.Point(160, 212));
             extMinorDiaRadialLayerComboBox.setSize(new ms.wfc.ui.Point(100, 21));
             extMinorDiaRadialLayerComboBox.setTabIndex(12);
-            extMinorDiaRadialLayerComboBox.setStyle(com.renvonix.ui.StyleEnum.DropDownList);
+            extMinorDiaRadialLayerComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			extMinorDiaRadialLayerComboBox.setVariableListWidth(true);
             extMinorDiaRadialLayerComboBox.addOnSelectedIndexChanged(new ms.wfc.core.EventHandler(this, "onExtMinorDiaRadialLayerChanged"));
 			extMinorDiaRadialLayerComboBox.setDrawMode(ms.wfc.ui.DrawMode.OWNER_DRAW_FIXED);

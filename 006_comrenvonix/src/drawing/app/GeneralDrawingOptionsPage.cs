@@ -277,7 +277,7 @@ namespace com.renvonix.drawing.app
 			statusHintCheck.setText(LString.getLocalizedString("DLG_GeneralOptionsPage_557"));
 			statusHintCheck.setChecked(false);
 			statusHintCheck.setThreeState(false);
-			statusHintCheck.setCheckState(CheckBox.UNCHECKED);
+			statusHintCheck.setCheckState(CheckState.UNCHECKED);
 			statusHintCheck.addOnClick(new com.ms.wfc.core.EventHandler(this.onStatusHintsChanged));
 			
 			//locationHintCheck methods...
@@ -288,7 +288,7 @@ namespace com.renvonix.drawing.app
 			locationHintCheck.setText(LString.getLocalizedString("DLG_GeneralOptionsPage_555"));
 			locationHintCheck.setChecked(false);
 			locationHintCheck.setThreeState(false);
-			locationHintCheck.setCheckState(CheckBox.UNCHECKED);
+			locationHintCheck.setCheckState(CheckState.UNCHECKED);
 			locationHintCheck.addOnClick(new com.ms.wfc.core.EventHandler(this.onLocationHintsChanged));
 			
 			//cursorHintCheck methods...
@@ -299,7 +299,7 @@ namespace com.renvonix.drawing.app
 			cursorHintCheck.setText(LString.getLocalizedString("DLG_GeneralOptionsPage_552"));
 			cursorHintCheck.setChecked(false);
 			cursorHintCheck.setThreeState(false);
-			cursorHintCheck.setCheckState(CheckBox.UNCHECKED);
+			cursorHintCheck.setCheckState(CheckState.UNCHECKED);
 			cursorHintCheck.addOnClick(new com.ms.wfc.core.EventHandler(this.onCursorHintsChanged));
 			
 			//dofHintCheck methods...
@@ -310,7 +310,7 @@ namespace com.renvonix.drawing.app
 			dofHintCheck.setText(LString.getLocalizedString("DLG_GeneralOptionsPage_568"));
 			dofHintCheck.setChecked(false);
 			dofHintCheck.setThreeState(false);
-			dofHintCheck.setCheckState(CheckBox.UNCHECKED);
+			dofHintCheck.setCheckState(CheckState.UNCHECKED);
 			dofHintCheck.addOnClick(new com.ms.wfc.core.EventHandler(this.onDOFHintsChanged));
 			
 			//drawingGroup methods...
@@ -375,7 +375,7 @@ namespace com.renvonix.drawing.app
 			nodeSizeCombo.setTabIndex(5);
 			nodeSizeCombo.setText("");
 			nodeSizeCombo.setTabStop(true);
-			nodeSizeCombo.setStyle(com.ms.wfc.ui.ComboBox.DROPDOWNLIST);
+			nodeSizeCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			nodeSizeCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this.onNodeSizeChanged));
 				//nodeSizeCombo Caption methods...
 				nodeSizeCombo.setCaptionLabel(nodeSizeLabel);
@@ -384,7 +384,7 @@ namespace com.renvonix.drawing.app
 				nodeSizeLabel.setSize(new com.ms.wfc.ui.Point(70, 18));
 				nodeSizeLabel.setTabStop(false);
 				nodeSizeLabel.setText(LString.getLocalizedString("RENVONIX_NODE_SIZE"));
-				nodeSizeLabel.setTextAlign(com.ms.wfc.ui.Label.MIDDLELEFT);
+				nodeSizeLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			//nodeColorBox methods...
 			nodeColorBox.setControlID("nodeColorBox");
 			nodeColorBox.setLocation(new com.ms.wfc.ui.Point(8, 156));
@@ -400,7 +400,7 @@ namespace com.renvonix.drawing.app
 				nodeColorLabel.setSize(new com.ms.wfc.ui.Point(76, 21));
 				nodeColorLabel.setTabStop(false);
 				nodeColorLabel.setText(LString.getLocalizedString("RENVONIX_NODE_COLOR"));
-				nodeColorLabel.setTextAlign(com.ms.wfc.ui.Label.MIDDLELEFT);
+				nodeColorLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 
 		
 			//hintsGroup control array...

@@ -169,6 +169,47 @@ namespace com.renvonix.drawing.app{
 
         //---------------------------------------------------------
 
+        /// <summary>Shows the hatching colour (an ARGB int) on the colour button and in the preview.</summary>
+        public virtual void setHatchingColor(int color) {
+            this.colorButtonPanel.setBackColor(com.renvonix.utils.ColorScheme.convertColorIntToWFCColor(color));
+            this.panelDisplay.invalidate();
+        } //end method setHatchingColor
+
+        //---------------------------------------------------------
+
+        /// <summary>
+        /// Fills the pattern list with the known hatch patterns, in the order of the pattern
+        /// manager, and selects the mediator's pattern.
+        /// </summary>
+        private void initComboBoxPattern() {
+            this.patterns = new com.fenvovio.jgl.Array();
+            this.flatComboBoxPattern.removeAll();
+            for (ForwardIterator i = new HatchPatternManager().getHatchPatterns().start(); !i.atEnd(); i.advance()) {
+                HatchPattern pattern = (HatchPattern) i.get();
+                this.patterns.add(pattern);
+                this.flatComboBoxPattern.addItem(pattern.getName());
+            }
+            if (this.mediator != null && this.mediator.getHatchPattern() != null) {
+                this.setHatchPattern(this.mediator.getHatchPattern());
+            }
+        } //end method initComboBoxPattern
+
+        //---------------------------------------------------------
+
+        /// <summary>Lets the user pick the hatching colour, which goes to the mediator.</summary>
+        private void onColorButtonClicked(Object source, Event e) {
+            ColorDialog dialog = new ColorDialog();
+            dialog.setColor(this.colorButtonPanel.getBackColor());
+            if (dialog.showDialog() == DialogResult.OK) {
+                int color = com.renvonix.utils.ColorScheme.convertWFCColorToColorInt(dialog.getColor());
+                this.setHatchingColor(color);
+                this.mediator.setHatchingColor(color);
+                this.setHatchChanged();
+            }
+        } //end method onColorButtonClicked
+
+        //---------------------------------------------------------
+
         public virtual void setEditorIncrements(double distanceIncrements, double angleIncrements) {
             this.angleEdit.setSpinnerIncrement(angleIncrements);
             this.startOffsetEdit.setSpinnerIncrement(distanceIncrements);

@@ -1,16 +1,11 @@
 using com.renvonix.@engineering;
 using com.renvonix.@executive;
-using com.renvonix.@executive.datastore;
 using com.renvonix.@executive.locale;
-using com.renvonix.@executive.plugin;
-using com.renvonix.@gdiplus;
-using com.renvonix.@openxml;
 using com.renvonix.@repository;
 using com.renvonix.@utils;
 using com.renvonix.design;
 using com.renvonix.ui;
 using com.renvonix.ui.grid;
-using com.renvonix.@util;
 using com.renvonix.server;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.util;
@@ -73,7 +68,7 @@ namespace com.renvonix.drawing.app
         public static void show(DrawingBrowser owner)
         {
             ManageDesignPropertiesFieldsPage page = new ManageDesignPropertiesFieldsPage(owner);
-            PageHelper.showPageInModalDialog(owner, page, page.helper, StandardDialog.SHOW_OK | StandardDialog.SHOW_CANCEL, null);
+            PageHelper.showPageInModalDialog(owner, page, page.helper, StandardDialog.OKCANCEL, null);
         }
 
         public override void onCreateControl()
@@ -342,7 +337,7 @@ namespace com.renvonix.drawing.app
                 {
                     cell.setText("");
                 }
-                else if (propType == EngineeringProperty.READ_ONLY)
+                else if (propType == IEngineeringProperties.TYPE_COMPUTED)
                 {
                     Object val = ((IWorkspace)selectedView.getDesign().getOwner()).getProperty(propID);
                     if (val != null)
@@ -353,7 +348,7 @@ namespace com.renvonix.drawing.app
                     Object val = stdProps.getValue(propID);
                     if (val != null)
                     {
-                        if (prop.getDataType() == EngineeringProperty.DATE_DATA)
+                        if (prop.getDataType() == IEngineeringProperties.DATA_TYPE_DATE)
                         {
                             // An empty date string is skipped, so the cell keeps whatever value it
                             // had before.
@@ -469,7 +464,7 @@ namespace com.renvonix.drawing.app
             sheetsCombo.setLocation(new Point(16, 21));
             sheetsCombo.setSize(new Point(250, 45));
             sheetsCombo.setTabIndex(0);
-            sheetsCombo.setStyle(FlatComboBox.DROP_DOWN_LIST);
+            sheetsCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             sheetsCombo.addOnSelectedIndexChanged(new EventHandler(this.onSheetSelectedChanged));
 
             designsGroupBox.setControlID("designsGroupBox");
@@ -483,14 +478,14 @@ namespace com.renvonix.drawing.app
             designsLabel.setLocation(new Point(16, 16));
             designsLabel.setSize(new Point(310, 30));
             designsLabel.setTabStop(false);
-            designsLabel.setTextAlign(FlatLabel.ALIGN_MIDDLE_LEFT);
+            designsLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             designsLabel.setText(LString.getLocalizedString("CHOOSE_DESIGN_FOR_SHEET"));
 
             designsCombo.setControlID("designsCombo");
             designsCombo.setLocation(new Point(16, 50));
             designsCombo.setSize(new Point(250, 45));
             designsCombo.setTabIndex(0);
-            designsCombo.setStyle(FlatComboBox.DROP_DOWN_LIST);
+            designsCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             designsCombo.setVariableListWidth(true);
             designsCombo.addOnSelectedIndexChanged(new EventHandler(this.onDesignSelectedChanged));
 
@@ -498,7 +493,7 @@ namespace com.renvonix.drawing.app
             designsPropsLabel.setLocation(new Point(16, 165));
             designsPropsLabel.setSize(new Point(320, 30));
             designsPropsLabel.setTabStop(false);
-            designsPropsLabel.setTextAlign(FlatLabel.ALIGN_MIDDLE_LEFT);
+            designsPropsLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             designsPropsLabel.setText(LString.getLocalizedString("DESIGN_PROPS_FOR_SHEET"));
 
             stdPropertyGrid.setControlID("stdPropertyGrid");

@@ -45,7 +45,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public ReorderSheetsPage(DrawingBrowser owner, IDrawingSheet sheet)
 		{
-			this.setLocalizationMode(LocalizationMode.Language);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			InitForm();
 			
@@ -324,7 +324,7 @@ namespace com.renvonix.drawing.app
 			this.sheetsListLabel.setSize(new Point(35, 16));
 			this.sheetsListLabel.setTabStop(false);
 			this.sheetsListLabel.setText(LString.getLocalizedString("SHEETS"));
-			this.sheetsListLabel.setTextAlign(ContentAlignment.MiddleLeft);
+			this.sheetsListLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			
 			this.sheetsList.setControlID("sheetsList");
 			this.sheetsList.setTabIndex(0);

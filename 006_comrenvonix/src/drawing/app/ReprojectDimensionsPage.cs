@@ -33,12 +33,12 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public ReprojectDimensionsPage()
 		{
-			this.setLocalizationMode(LocalizationMode.Language);
+			this.setLocalizationMode(2);
 			this.InitForm();
 			this.InitUIScheme();
 			
 			this.setHelpID("Reproject_Dimensions");
-			this.setLayout(LayoutType.None);
+			this.setLayout(0);
 		}
 		
 		/// <summary>

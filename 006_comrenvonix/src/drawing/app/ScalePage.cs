@@ -38,7 +38,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public ScalePage(double scaleNumerator, double scaleDenominator)
 		{
-			this.setLocalizationMode(LocalizationMode.Language);
+			this.setLocalizationMode(2);
 			
 			this.scaleNumerator = scaleNumerator;
 			this.scaleDenominator = scaleDenominator;
@@ -47,7 +47,7 @@ namespace com.renvonix.drawing.app
 			this.InitDialogFields();
 			
 			this.setHelpID("SCALE");
-			this.setLayout(LayoutType.None);
+			this.setLayout(0);
 		}
 		
 		/// <summary>
@@ -159,7 +159,7 @@ namespace com.renvonix.drawing.app
 			this.numeratorLabel.setTabIndex(0);
 			this.numeratorLabel.setTabStop(false);
 			this.numeratorLabel.setText(LString.getLocalizedString("DLG_HatchPropertiesBox_830"));
-			this.numeratorLabel.setTextAlign(ContentAlignment.MiddleLeft);
+			this.numeratorLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			
 			this.numeratorEdit.setControlID("numeratorEdit");
 			this.numeratorEdit.setLocation(new Point(50, 16));
@@ -174,7 +174,7 @@ namespace com.renvonix.drawing.app
 			this.denominatorLabel.setTabIndex(2);
 			this.denominatorLabel.setTabStop(false);
 			this.denominatorLabel.setText(LString.getLocalizedString("SCALE_SEPERATOR_2"));
-			this.denominatorLabel.setTextAlign(ContentAlignment.MiddleLeft);
+			this.denominatorLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			
 			this.denominatorEdit.setControlID("denominatorEdit");
 			this.denominatorEdit.setLocation(new Point(200, 16));

@@ -206,7 +206,7 @@ namespace com.renvonix.drawing.app
         public class SectionViewObserver : MediatorObserver {
             
             [JavaFlags(32770)]
-            [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private com.renvonix.drawing.app.SectionViewAnnotationListener listener;
             
             public override void updateMediatorObserver(com.renvonix.utils.Mediator source, object argument) {

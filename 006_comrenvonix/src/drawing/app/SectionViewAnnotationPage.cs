@@ -195,7 +195,7 @@ namespace com.renvonix.drawing.app
         public class SectionViewPageHelper : com.renvonix.ui.PageHelper {
             
             [JavaFlags(32770)]
-            [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private com.renvonix.drawing.app.SectionViewAnnotationPage page;
             
             public override void updatePageHelper(object argument) {

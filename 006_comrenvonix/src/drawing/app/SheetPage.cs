@@ -136,6 +136,14 @@ namespace com.renvonix.drawing.app
         public partial class TemplateSelectionTask : java.lang.Runnable
         {
 
+            /// <summary>
+            /// Runs on a pool thread; the template list is filled on the page's own thread.
+            /// </summary>
+            public virtual void run()
+            {
+                this.page.invoke(this.page.updateTemplateCombo);
+            }
+
             public TemplateSelectionTask(SheetPage b)
             {
                 this.page = b;
@@ -295,7 +303,7 @@ namespace com.renvonix.drawing.app
             this.sheetNameEdit = new FlatEdit();
             // Controls are created before initForm lays them out. The size edits need the
             // engineering context before any value is set.
-            this.setLocalizationMode(LOC_CONTROLS);
+            this.setLocalizationMode(2);
             this.owner = owner;
             EngineeringContext context = owner.getContext();
             this.widthEdit.setContext(context);
@@ -580,7 +588,7 @@ namespace com.renvonix.drawing.app
             ((Control)this.templateCombo).setSize(new Point(144, 21));
             ((Control)this.templateCombo).setTabIndex(this.tabCounter++);
             ((Control)this.templateCombo).setText("");
-            this.templateCombo.setStyle(FlatComboBox.STYLE_DROPDOWN_LIST);
+            this.templateCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             this.templateCombo.setSorted(false);
             // The template list starts with a single placeholder entry until templates are loaded.
             this.templateCombo.setItems(new Object[] { LString.getLocalizedString("DLG_SheetPage_840") });
@@ -613,7 +621,7 @@ namespace com.renvonix.drawing.app
             this.pageSizeCombo.setSorted(false);
             ((Control)this.pageSizeCombo).setTabIndex(this.tabCounter++);
             ((Control)this.pageSizeCombo).setText("");
-            this.pageSizeCombo.setStyle(FlatComboBox.STYLE_DROPDOWN_LIST);
+            this.pageSizeCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
             // The combo box holds PageSizeAdapter objects, which checkBlankSheetEnabled casts back
             // from the selection.
             this.pageSizeCombo.setItems(SheetPage.pageSizes);

@@ -78,7 +78,7 @@ namespace com.renvonix.drawing.app
 		{
 			selectedViews = new com.fenvovio.jgl.Array();
 			existingViews = new com.fenvovio.jgl.Array();
-			this.setLocalizationMode(LOCALIZATION_MODES.AUTO);
+			this.setLocalizationMode(2);
 			
 			this.browser = browser;
 			detailingOptions = browser.getContext().getDetailingOptions();

@@ -27,6 +27,8 @@ namespace com.renvonix.drawing.app
     [JavaInterfaces("2;com/renvonix/ui/IDialogObserver;com/renvonix/design/app/IDesignSceneOwner;")]
 	public partial class StandardViewCreationPage : StandardPage, IDialogObserver, IDesignSceneOwner
 	{
+		private com.renvonix.ui.directX.GeometryCanvas canvas;
+
         private const int COL1 = 10;
         private const int COL2 = 65;        
         private const int COL3 = 120;        
@@ -137,7 +139,7 @@ namespace com.renvonix.drawing.app
         {
             canvas = new GeometryCanvas(true, 30);
             designSceneViewer = new DesignSceneViewerForDrawingDialog(designContext, canvas);
-            this.setLocalizationMode(LocalizationMode.AUTO_CONTROLS);
+            this.setLocalizationMode(2);
             this.browser = browser;
 
             detailingOptions = browser.getContext().getDetailingOptions();
@@ -149,7 +151,7 @@ namespace com.renvonix.drawing.app
             initModels(designVersion);
 
             setHelpID("DLG_STANDARD_VIEW_TITLE");
-            this.setLayout(ResourceControl.LayoutType.AUTOMATIC);            
+            this.setLayout(0);            
             contextObserver = new ContextObserver(this);
 
             ((Alerter)browser.getContext()).addObserver(contextObserver);

@@ -38,7 +38,7 @@ namespace com.renvonix.drawing.app {
          public readonly ThreadRepresentationOptionsMediator threadMediator;
 
          [JavaFlags(4)]
-         public override bool canEnableOk(ui.StandardDialog dialog) {
+         public override bool canEnableOk(com.renvonix.ui.StandardDialog dialog) {
             // OK is enabled only while the mediator reports its pending values as committable. The
             // page's own canCommit plays no part here.
             return threadMediator.canCommit();

@@ -188,7 +188,7 @@ namespace com.renvonix.drawing.app
 
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(4227077)]
-			public override object MemberwiseClone()
+			public new virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
 				return base.MemberwiseClone();

@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.app
             this.components = new com.ms.wfc.core.Container();
 			this.promptLabel = new FlatLabel();
 			
-			this.setLocalizationMode(ResourceControl.LOCALIZATION_ALL);			
+			this.setLocalizationMode(2);			
 			
             this.owner = owner;
             // The form is built before the mediator is hooked up, because populateDialog and the

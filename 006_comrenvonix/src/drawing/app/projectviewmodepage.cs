@@ -47,10 +47,10 @@ namespace com.renvonix.drawing.app
             projectViewsAsPreciseButton = new RadioButton();
             projectViewsAsRetainedButton = new RadioButton();
 
-            this.setLocalizationMode(ResourceControl.LOCALIZATION_ALL);
+            this.setLocalizationMode(2);
             // Retained is the default and matches the radio button checked in init, so closing
             // without a click keeps the views unchanged.
-            projectViewMode = StandardBrowser.PROJECT_VIEW_RETAINED;
+            projectViewMode = com.renvonix.drawing.IDrawingSession.PROJECT_VIEWS_AS_RETAINED;
 
             // set our owner and initialize controls
             this.owner = owner;
@@ -123,7 +123,7 @@ namespace com.renvonix.drawing.app
             // no unprojected legacy views.
             projectViewsAsFastButton.setEnabled(
                 ApplicationContext.getAdvancedRenderState() ==
-                    ApplicationContext.ADVANCED_RENDERING_ENABLED &&
+                    1 &&
                 !owner.getContext().getDrawing().areAnyUnprojectedLegacyViews()
                 );
         }
@@ -136,15 +136,15 @@ namespace com.renvonix.drawing.app
         {
             if (source == projectViewsAsFastButton)
             {
-                projectViewMode = StandardBrowser.PROJECT_VIEW_FAST;
+                projectViewMode = com.renvonix.drawing.IDrawingSession.PROJECT_VIEWS_AS_FAST;
             }
             else if (source == projectViewsAsPreciseButton)
             {
-                projectViewMode = StandardBrowser.PROJECT_VIEW_PRECISE;
+                projectViewMode = com.renvonix.drawing.IDrawingSession.PROJECT_VIEWS_AS_PRECISE;
             }
             else if (source == projectViewsAsRetainedButton)
             {
-                projectViewMode = StandardBrowser.PROJECT_VIEW_RETAINED;
+                projectViewMode = com.renvonix.drawing.IDrawingSession.PROJECT_VIEWS_AS_RETAINED;
             }
         }
 

@@ -249,10 +249,10 @@ namespace com.renvonix.drawing.ui
             private DrawingAdapterSponsorFactory.IDKeeper idKeeper;
 
             /// <summary>
-            /// Private constructor, so only the factory creates it and supplies the shared
+            /// Internal constructor, so only the factory creates it and supplies the shared
             /// IDKeeper.
             /// </summary>
-            private ProjectedAdapterSponsor(java.lang.Class sourceClass, DrawingAdapterSelector selector, DrawingAdapterSponsorFactory.IDKeeper idKeeper) : base(sourceClass)
+            internal ProjectedAdapterSponsor(java.lang.Class sourceClass, DrawingAdapterSelector selector, DrawingAdapterSponsorFactory.IDKeeper idKeeper) : base(sourceClass)
             {
                 this.selector = selector;
                 this.idKeeper = idKeeper;

@@ -147,67 +147,67 @@ namespace com.renvonix.drawing.ui
 
 		private static FactorySponsor newAnnotationSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new AnnotationSponsor(Class.FromType(typeof(IAnnotationHolder)), selector);
+			FactorySponsor sponsor = new TreeAdapterSponsor(Class.FromType(typeof(IAnnotationHolder)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newAssemblySponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new AssemblySponsor(Class.FromType(typeof(ViewAssemblyInstance)), selector);
+			FactorySponsor sponsor = new AssemblyAdapterSponsor(Class.FromType(typeof(ViewAssemblyInstance)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newBOMViewSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new BOMViewSponsor(Class.FromType(typeof(IBOMView)), selector);
+			FactorySponsor sponsor = new BOMViewAdapterSponsor(Class.FromType(typeof(IBOMView)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newImageViewSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new ImageViewSponsor(Class.FromType(typeof(IImageView)), selector);
+			FactorySponsor sponsor = new ImageViewAdapterSponsor(Class.FromType(typeof(IImageView)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newDrawingSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new DrawingSponsor(Class.FromType(typeof(IDrawing)), selector);
+			FactorySponsor sponsor = new DrawingAdapterSponsor(Class.FromType(typeof(IDrawing)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newInclusionSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new InclusionSponsor(Class.FromType(typeof(ViewInclusionInstance)), selector);
+			FactorySponsor sponsor = new InclusionAdapterSponsor(Class.FromType(typeof(ViewInclusionInstance)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newPartSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new PartSponsor(Class.FromType(typeof(ViewPartInstance)), selector);
+			FactorySponsor sponsor = new PartAdapterSponsor(Class.FromType(typeof(ViewPartInstance)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newPointSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new PointSponsor(Class.FromType(typeof(PointXYZ)), selector);
+			FactorySponsor sponsor = new PointAdapterSponsor(Class.FromType(typeof(PointXYZ)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newSheetSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new SheetSponsor(Class.FromType(typeof(IDrawingSheet)), selector);
+			FactorySponsor sponsor = new SheetAdapterSponsor(Class.FromType(typeof(IDrawingSheet)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newViewSponsor(DrawingAdapterSelector selector)
 		{
-			FactorySponsor sponsor = new ViewSponsor(Class.FromType(typeof(IDrawingView)), selector);
+			FactorySponsor sponsor = new DrawingViewAdapterSponsor(Class.FromType(typeof(IDrawingView)), selector);
 			return sponsor;
 		}
 
 		private static FactorySponsor newProjectedSegmentSponsor(DrawingAdapterSelector selector, IDKeeper keeper)
 		{
-			FactorySponsor sponsor = new ProjectedSegmentSponsor(Class.FromType(typeof(IProjectedSegment)), selector, keeper);
+			FactorySponsor sponsor = new ProjectedAdapterSponsor(Class.FromType(typeof(IProjectedSegment)), selector, keeper);
 			return sponsor;
 		}
 
@@ -245,7 +245,7 @@ namespace com.renvonix.drawing.ui
 		/// A class that associates an integer ID with a figure as it's added as a sponsor
 		/// within the sponsorFactory. 
 		/// </summary>
-		private class IDKeeper
+		internal class IDKeeper
 		{
 			public IDKeeper()
 			{

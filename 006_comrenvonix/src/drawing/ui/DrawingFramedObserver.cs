@@ -40,8 +40,6 @@ namespace com.renvonix.drawing.ui
 	using ViewTopologyInstance = com.renvonix.drawing.client.ViewTopologyInstance;
 	using FrameAdapter = com.renvonix.ui.directX.FrameAdapter;
 	using Synchronizer = com.renvonix.utils.Synchronizer;
-	using SheetViewer = com.renvonix.drawing.ui.SheetViewer;
-	using DrawingSceneBuilder = com.renvonix.drawing.ui.DrawingSceneBuilder;
 	using IAnnotationHolder = com.renvonix.engineering.IAnnotationHolder;
 	using IBlockComponent = com.renvonix.engineering.IBlockComponent;
 	using IBlockDimension = com.renvonix.engineering.IBlockDimension;
@@ -59,6 +57,11 @@ namespace com.renvonix.drawing.ui
 	using IDraftingComponent = com.renvonix.drawing.IDraftingComponent;
 	public sealed partial class DrawingFramedObserver : com.renvonix.ui.directX.FramedObserver
 	{
+		/// <summary>An assembly of more parts than this is highlighted part by part as boxes.</summary>
+		private const int ASSEMBLY_USE_BOXES_SIZE_THRESHOLD = 100;
+
+		private readonly SheetViewer viewer;
+
 		public DrawingFramedObserver(SheetViewer viewer, com.renvonix.ui.directX.GeometryCanvas canvas, int selectionPriority, int selectionColor) : base(canvas, selectionPriority, selectionColor)
 		{
 			this.viewer = viewer;

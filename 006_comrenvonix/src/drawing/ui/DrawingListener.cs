@@ -126,6 +126,21 @@ namespace com.renvonix.drawing.ui
 			return design;
 		} // geDesignForCalloutAnnotation
 		
+		virtual public PointUV  getPoint(System.Int32 currentX, System.Int32 currentY)
+		{
+			return getPoint(currentX, currentY, true);
+		}
+		
+		/// <summary>
+		/// The sheet point under the cursor; with snap, the nearest grid point while the sheet's
+		/// grid snaps.
+		/// </summary>
+		virtual public PointUV  getPoint(System.Int32 currentX, System.Int32 currentY, bool snap)
+		{
+			DrawingSceneBuilder sceneBuilder = viewer.getDrawingSceneBuilder();
+			return (snap && sceneBuilder.snapToGrid()) ? sceneBuilder.getSnappedGridPoint(currentX, currentY) : sceneBuilder.getUnsnappedGridPoint(currentX, currentY);
+		}
+		
 		virtual public com.renvonix.drawing.client.DrawingContext  getContext()
 		{
 			

@@ -275,6 +275,40 @@ namespace com.renvonix.drawing.ui {
 				this.printDialog = printDialog;
 				this.sheetCount = sheetCount;
 			}
+			/// <summary>
+			/// On WM_INITDIALOG the drawing's controls are filled from the remembered options; on
+			/// OK the options and the checked sheets are kept. The dialog's own processing goes on.
+			/// </summary>
+			public override int callback(int hDlg, int uiMsg, int wParam, int lParam) {
+				if (uiMsg == 0x110) {
+					owner.hDlg = hDlg;
+					owner.initializeSheetList(hDlg, IDC_SHEETLIST, owner.drawingContext);
+					owner.initializeCollateImage(hDlg, IDC_COLLATEIMAGE);
+					owner.initializeSpinner(hDlg, IDC_COPIESSPINNER);
+					User32.CheckDlgButton(hDlg, IDC_SCALETOFITCHECK, owner.scaleToFit ? 1 : 0);
+					User32.CheckDlgButton(hDlg, IDC_PRINTBLACKANDWHITECHECK, owner.printBlackAndWhite ? 1 : 0);
+					User32.CheckDlgButton(hDlg, IDC_PRINTSCREEN, owner.printScreen ? 1 : 0);
+					User32.CheckDlgButton(hDlg, IDC_COLLATECHECK, owner.collate ? 1 : 0);
+				}
+				else if (uiMsg == 0x111 && (wParam & 0xffff) == 1) {
+					owner.scaleToFit = User32.IsDlgButtonChecked(hDlg, IDC_SCALETOFITCHECK) != 0;
+					owner.printBlackAndWhite = User32.IsDlgButtonChecked(hDlg, IDC_PRINTBLACKANDWHITECHECK) != 0;
+					owner.printScreen = User32.IsDlgButtonChecked(hDlg, IDC_PRINTSCREEN) != 0;
+					owner.collate = User32.IsDlgButtonChecked(hDlg, IDC_COLLATECHECK) != 0;
+					// A sheet is printed when its list item's state image is the checked box (2).
+					int hList = User32.GetDlgItem(hDlg, IDC_SHEETLIST);
+					int[] sheets = new int[sheetCount];
+					int count = 0;
+					for (int i = 0; i < sheetCount; i++) {
+						if (((User32.SendMessage(hList, 0x102C, i, 0xF000) >> 12) & 0xF) == 2) {
+							sheets[count++] = i;
+						}
+					}
+					owner.printedSheets = new int[count];
+					System.Array.Copy(sheets, owner.printedSheets, count);
+				}
+				return 0;
+			}
 		}
 	}
 }

@@ -130,7 +130,7 @@ namespace com.renvonix.drawing.ui
 		            updateByOperationCallouts |= true;
 		         }
 		         
-		         if (com.renvonix.utils.ObservationNote.OBSERVATION_PROPERTIES == note.type)
+		         if (com.renvonix.utils.ObservationNote.MODIFY == note.type)
 		         {
 		            // TRANSFORM and DRAG_DIMENSION count only for property notes whose object has
 		            // the matching type.
@@ -196,7 +196,7 @@ namespace com.renvonix.drawing.ui
 		            // Dimension bitmaps are rebuilt for a property edit of a block dimension, but
 		            // not for a plain transform. Each qualifying note overwrites the previous
 		            // value, so the last such note wins.
-		            recreateDimensionBitmaps = updatedElement is com.renvonix.engineering.IBlockDimension && noteType == com.renvonix.utils.ObservationNote.OBSERVATION_PROPERTIES && (!com.renvonix.drawing.IDrawingSession.TRANSFORM.Equals(adjective));
+		            recreateDimensionBitmaps = updatedElement is com.renvonix.engineering.IBlockDimension && noteType == com.renvonix.utils.ObservationNote.MODIFY && (!com.renvonix.drawing.IDrawingSession.TRANSFORM.Equals(adjective));
 		            // When callout or partial-view flags are set, updatedElement is left as the
 		            // original object rather than the parent.
 		            if (!updateByOperationCallouts && !updatePartFlagCalloutsOrLeader)
@@ -209,7 +209,7 @@ namespace com.renvonix.drawing.ui
 		               }
 		               updatedElement = work_id;
 		            }
-		            noteType = com.renvonix.utils.ObservationNote.OBSERVATION_PROPERTIES;
+		            noteType = com.renvonix.utils.ObservationNote.MODIFY;
 		            if (hiddenDefinition != null)
 		            {
 		               // definitionUpdate is true when the parent is the owner of
@@ -222,11 +222,11 @@ namespace com.renvonix.drawing.ui
 		         switch (noteType)
 		         {
 		            
-		            case com.renvonix.utils.ObservationNote.OBSERVATION_PROPERTIES:
-		            case com.renvonix.utils.ObservationNote.OBSERVATION_ADD:
-		            case com.renvonix.utils.ObservationNote.OBSERVATION_SELECT:
+		            case com.renvonix.utils.ObservationNote.MODIFY:
+		            case com.renvonix.utils.ObservationNote.ADD:
+		            case com.renvonix.utils.ObservationNote.SELECT:
 		               
-		               bool addOperation = (noteType == com.renvonix.utils.ObservationNote.OBSERVATION_ADD);
+		               bool addOperation = (noteType == com.renvonix.utils.ObservationNote.ADD);
 		               
 		               if (updatedElement is com.renvonix.engineering.IAnnotationHolder)
 		               {
@@ -391,7 +391,7 @@ namespace com.renvonix.drawing.ui
 		                     // A property change updates the existing adapter instead.
 		                     context.addDrawingTableAdapter(table);
 		                  }
-		                  else if (noteType == com.renvonix.utils.ObservationNote.OBSERVATION_PROPERTIES)
+		                  else if (noteType == com.renvonix.utils.ObservationNote.MODIFY)
 		                  {
 		                     context.updateDrawingTableAdapter(table);
 		                  }
@@ -399,13 +399,13 @@ namespace com.renvonix.drawing.ui
 		               }
 		               else if (updatedElement is IDrawingSheet)
 		               {
-		                  if (noteType == com.renvonix.utils.ObservationNote.OBSERVATION_SELECT)
+		                  if (noteType == com.renvonix.utils.ObservationNote.SELECT)
 		                  {
 		                     // Selecting a sheet switches the display immediately, inside the
 		                     // loop, so later notes that default to activeSheet use the new sheet.
 		                     setActiveSheet((IDrawingSheet) updatedElement);
 		                  }
-		                  if (noteType == com.renvonix.utils.ObservationNote.OBSERVATION_PROPERTIES)
+		                  if (noteType == com.renvonix.utils.ObservationNote.MODIFY)
 		                  {
 		                     updateActiveSheet = true;
 		                  }
@@ -513,7 +513,7 @@ namespace com.renvonix.drawing.ui
 		               }
 		               break;
 
-		            case com.renvonix.utils.ObservationNote.OBSERVATION_DELETE:
+		            case com.renvonix.utils.ObservationNote.REMOVE:
 		               
 		               // Deleting a view-breaking or figure-producing annotation forces the views
 		               // it affected to be recreated.
@@ -819,11 +819,11 @@ namespace com.renvonix.drawing.ui
 		   
 		   if (highlightObserver == null)
 		   {
-		      highlightObserver = new DrawingFramedObserver(viewer, canvas, com.renvonix.utils.SelectionObserver_Fields.HIGHLIGHT, getHighlightColor());
+		      highlightObserver = new DrawingFramedObserver(viewer, canvas, 2, getHighlightColor());
 		   }
 		   if (rolloverObserver == null)
 		   {
-		      rolloverObserver = new DrawingFramedObserver(viewer, canvas, com.renvonix.utils.SelectionObserver_Fields.ROLLOVER, getRolloverColor());
+		      rolloverObserver = new DrawingFramedObserver(viewer, canvas, 1, getRolloverColor());
 		   }
 		   
 		   context.addCurrentSelectionObserver(highlightObserver);
@@ -889,19 +889,19 @@ namespace com.renvonix.drawing.ui
 		   base.setSchemeColors(colorScheme);
 		   
 		   // Define new standard colors from freshly set color scheme
-		   BACKGROUND_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.BACKGROUND);
+		   BACKGROUND_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.BACKGROUND_COLOR_INDEX);
 		   
-		   VIEWEXTENTS_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DRAWING_SHEET_RECT);
-		   ACTIVE_VIEW_RECT_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DRAWING_ACTIVE_VIEW_RECT);
+		   VIEWEXTENTS_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.VIEWEXTENTS_COLOR_INDEX);
+		   ACTIVE_VIEW_RECT_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.ACTIVE_VIEW_RECT_COLOR_INDEX);
 		   
-		   HIDDEN_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DRAWING_SHEET_HIDDEN);
-		   VISIBLE_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DRAWING_SHEET_VISIBLE);
+		   HIDDEN_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.HIDDEN_COLOR_INDEX);
+		   VISIBLE_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.VISIBLE_COLOR_INDEX);
 		   HATCH_COLOR = getSketchNodeColor(colorScheme);
-		   TRUE_HATCH_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DRAWING_SHEET_HIDDEN2);
+		   TRUE_HATCH_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.TRUE_HATCH_COLOR_INDEX);
 		   
-		   DIMENSION_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DIMENSION);
-		   ANNOTATION_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.ANNOTATION);
-		   SHEET_SIZE_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme_Fields.DRAWING_SHEET);
+		   DIMENSION_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.DRAWING_DIMENSION_COLOR_INDEX);
+		   ANNOTATION_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.ANNOTATION_COLOR_INDEX);
+		   SHEET_SIZE_COLOR = colorScheme.getColor(com.renvonix.utils.ColorScheme.SHEET_SIZE_COLOR_INDEX);
 		   
 		   // set scheme color on canvas and all Visuals and views
 		   canvas.setSceneBackground(BACKGROUND_COLOR, BACKGROUND_COLOR);
@@ -924,13 +924,13 @@ namespace com.renvonix.drawing.ui
 
 		private com.renvonix.ui.directX.FrameSpecializer getStandardFrameSpecializer()
 		{
-		   com.renvonix.ui.directX.FrameSpecializer retVal = new AnonymousClassFrameSpecializer(this);
+		   com.renvonix.ui.directX.FrameSpecializer retVal = new UpdateSourceSpecializer(this);
 		   return retVal;
 		}
 
 		private com.renvonix.ui.directX.FrameSpecializer getViewFrameSpecializer(System.Object argument, bool update, bool oldRecreateDimensionBitmaps, bool updateAll, int updateTaggedFieldInstances, bool updateMeshData, bool repositionDimension, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
 		{
-		   com.renvonix.ui.directX.FrameSpecializer retVal = new AnonymousClassFrameSpecializer1(this, update, argument, oldRecreateDimensionBitmaps, updateAll, updateTaggedFieldInstances, updateMeshData, repositionDimension, busyBodyContextObject);
+		   com.renvonix.ui.directX.FrameSpecializer retVal = new ConditionalViewSpecializer(this, update, argument, oldRecreateDimensionBitmaps, updateAll, updateTaggedFieldInstances, updateMeshData, repositionDimension, busyBodyContextObject);
 		   return retVal;
 		}
 	}

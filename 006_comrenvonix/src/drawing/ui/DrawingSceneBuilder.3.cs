@@ -138,7 +138,7 @@ namespace com.renvonix.drawing.ui
 		            }
 
 		            Ui.StyledFrameSpecializer annotationSpecializer =
-		                new AnnotationFrameSpecializer(this, useBomBatchProcessing, recreateAnnotations);
+		                new AnnotationStyleSpecializer(this, useBomBatchProcessing, recreateAnnotations);
 		            while (e.hasMoreElements())
 		            {
 		                object nextElement = e.nextElement();
@@ -159,7 +159,7 @@ namespace com.renvonix.drawing.ui
 
 		        this.updateFrameSet(new CORCollections.Array(1, owner.getBlockDefinition()),
 		                definitionSetFrame,
-		                new BlockDefinitionFrameSpecializer(this, owner, dgnAdjustedUnscale, updateTaggedFieldInstances, repositionDimension));
+		                new BlockDefinitionSpecializer(this, owner, dgnAdjustedUnscale, updateTaggedFieldInstances, repositionDimension));
 		    }
 
 		    private void updateBlockDimensions(CORCollections.Sequence blockDimensions,
@@ -177,18 +177,27 @@ namespace com.renvonix.drawing.ui
 		        // ALI-10378
 		        CORCollections.Container containerSet
 		            = CORCollections.algorithms.Transforming.collect(blockDimensions,
-		                                        new DraftingCollectDimensionTransformer(this, owner));
+		                                        new ViewDimensionLookup(this, owner));
 
 		        CORCollections.Container containerSet1 = containerSet;
 
 		        this.updateStyledFrameSet(containerSet1, dimensionSetFrame,
-		            new DimensionFrameSpecializer(this, arrowHeadScale, owner));
+		            new ViewDimensionStyleSpecializer(this, arrowHeadScale, owner));
 		    }
 
 		    [com.ms.vjsharp.cor.InnerAttribute]
 		    [com.ms.vjsharp.cor.JavaFlags(33)]
 		    public partial class BlockDefinitionWrapper : Ui.FrameAdapter
 		    {
+		        private DrawingSceneBuilder drw;
+		        private Engineering.IBlockDefinition definition;
+		        private IDraftingComponent owner;
+		        private double arrowHeadScale;
+		        private bool hidden;
+		        private CORCollections.Sequence taggedDefinitions, taggedInstances, designTaggedInstances;
+		        private Ui.FrameAdapter rootFrame, dimensionSetFrame, taggedSetFrame, taggedDesignSetFrame, taggedDefinitionSetFrame,
+		            blockFigureFrame, centerSetFrame, referencePointFrame;
+
 		        /// <summary>
 		        /// The child frames are created in a fixed order under the root frame: dimensions,
 		        /// tagged fields, tagged design fields, tagged definitions, figures, center marks,
@@ -482,7 +491,7 @@ namespace com.renvonix.drawing.ui
 		            if (!(tagDefs.isEmpty()))
 		            {
 		                taggedDefinitions = tagDefs;
-		                drw.updateStyledFrameSet(tagDefs, taggedDefinitionSetFrame, new TaggedDefinitionFrameSpecializer(this));
+		                drw.updateStyledFrameSet(tagDefs, taggedDefinitionSetFrame, new TaggedFieldSpecializer(this));
 		            }
 		        }
 
@@ -604,12 +613,20 @@ namespace com.renvonix.drawing.ui
 		    [com.ms.vjsharp.cor.InnerAttribute]
 		    public partial class DrawingSheetWrapper : Ui.FrameAdapter
 		    {
+		        private DrawingSceneBuilder drx, sceneBuilder;
+		        private IDrawingSheet sheet;
+		        private Ui.FrameAdapter backgroundSetFrame, viewSetFrame, sheetSizeFrame, blockSetFrame, definitionSetFrame, annotationSetFrame,
+		            redlineSetFrame, activeDraftingComponentDesignatorFrame, hatchSetFrame, tableSetFrame;
+		        private Ui.MeshAdapter activeDraftingComponentDesignatorMesh;
+		        private Ui.MeshAdapter sheetSizeMesh;
+		        private Geometry.ExtentUV viewportExtents;
+
 		        [com.ms.vjsharp.cor.JavaFlags(0)]
 				   public DrawingSheetWrapper(DrawingSceneBuilder b, IDrawingSheet sheet)
                     : base(b.getCanvas(), sheet, null)
 		        {
 
-		            drx = b;
+		            drx = sceneBuilder = b;
 		            this.sheet = sheet;
 		            setIgnoreMeshColors(true);
 

@@ -187,7 +187,7 @@ namespace com.renvonix.drawing.ui
                         // Hatches without a figure get no frame.
                         if (hatch.getFigure() != null)
                         {
-                            sceneBuilder.updateFrame(hatch, hatchSetFrame, false, new DrawingSceneBuilder.DrawingSheetWrapper.HatchFrameSpecializer(this));
+                            sceneBuilder.updateFrame(hatch, hatchSetFrame, false, new DrawingSceneBuilder.DrawingSheetWrapper.SheetHatchSpecializer(this));
                         }
                         hatchIter.advance();
                     }
@@ -205,8 +205,8 @@ namespace com.renvonix.drawing.ui
                 com.renvonix.geometry.ExtentUV sheetSize = sheet.getDrawingSheetSize();
                 if (sheetSize != null && !sheetSize.isEmpty())
                 {
-                    // The final 1 is passed through to SheetSizeMesh unchanged.
-                    sheetSizeMesh = new DrawingSceneBuilder.DrawingSheetWrapper.SheetSizeMesh(this, getCanvas(), sheet, new com.renvonix.geometry.RectangleUV(sheetSize), 1);
+                    // The final 1 is passed through to InertMeshAdapter unchanged.
+                    sheetSizeMesh = new DrawingSceneBuilder.DrawingSheetWrapper.InertMeshAdapter(this, getCanvas(), sheet, new com.renvonix.geometry.RectangleUV(sheetSize), 1);
                     sheetSizeFrame.addVisualMesh(sheetSizeMesh);
                 }
             }
@@ -217,6 +217,15 @@ namespace com.renvonix.drawing.ui
             "ingSceneBuilder+IAnnotationFrame;")]
         public partial class DrawingViewWrapper : com.renvonix.ui.directX.FrameAdapter
         {
+            private DrawingSceneBuilder sceneBuilder;
+            private com.renvonix.drawing.IDrawingView view;
+            private double lastScale;
+            private com.fenvovio.jgl.Sequence visibleSegments, hiddenSegments, tangentVisibleSegments, tangentHiddenSegments, projectionVertices, centerAxes;
+            private com.fenvovio.jgl.HashMap memberSegmentsFramesMap, memberFHLFramesMap, memberFHLExtentFramesMap;
+            private com.renvonix.ui.directX.FrameAdapter scaleFrame, unscaledFrame, explodedViewSetFrame, extentsFrame, definitionSetFrame, facetedHiddenLineSetFrame, visibleEdgeSetFrame, hiddenEdgeSetFrame, tangentEdgeSetFrame, styledEdgeSetFrame, unStyledVisibleEdgeSetFrame, decoratorSetFrame, vertexSetFrame, hatchSetFrame, annotationSetFrame, edgeSetFrame;
+            private com.renvonix.ui.directX.MeshAdapter extentsMesh;
+            private DrawingSceneBuilder.PlanarClippingBodyWrapper clippingWrapper1, clippingWrapper2;
+
             [JavaFlags(0)]
             public DrawingViewWrapper(DrawingSceneBuilder sceneBuilder, com.renvonix.drawing.IDrawingView view) : base(sceneBuilder.getCanvas(), (System.Object)(view), (com.renvonix.ui.directX.FrameAdapter)(null))
             {

@@ -128,7 +128,7 @@ namespace com.renvonix.drawing.ui
 						Hatch hatch = (Hatch)forwardIterator.get();
 						if (hatch.getFigure() != null)
 						{
-							sceneBuilder.updateFrame(hatch, hatchSetFrame, false, (FrameSpecializer)new DrawingSceneBuilder.DrawingViewWrapper.HatchFrameSpecializer(this));
+							sceneBuilder.updateFrame(hatch, hatchSetFrame, false, (FrameSpecializer)new DrawingSceneBuilder.DrawingViewWrapper.ViewHatchSpecializer(this));
 						}
 						forwardIterator.advance();
 					}
@@ -418,7 +418,7 @@ namespace com.renvonix.drawing.ui
 				vertexSetFrame.setColorOverride(true);
 				if (projectionVertices != null)
 				{
-					sceneBuilder.updateFrameSet(projectionVertices, vertexSetFrame, true, (FrameSpecializer)new DrawingSceneBuilder.DrawingViewWrapper.VertexFrameSpecializer(this));
+					sceneBuilder.updateFrameSet(projectionVertices, vertexSetFrame, true, (FrameSpecializer)new DrawingSceneBuilder.DrawingViewWrapper.ViewVertexSpecializer(this));
 				}
 			}
 		}
@@ -427,6 +427,12 @@ namespace com.renvonix.drawing.ui
 		[InnerAttribute]
 		public partial class OrientedPartInstanceWrapper : FrameAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private OrientedPartInstanceIdentifier orientedPartIdentifier;
+			private ISolidBody partsPreviousBody;
+			private int partsPreviousTimeStamp, references;
+			private FrameAdapter tangentEdgeSet, consolidatedTangentEdgeSet, silhouetteEdgeSet, consolidatedSilhouetteEdgeSet, consodidatedSilhouetteEdgeMeshHolderFrame;
+
 			[JavaFlags(0)]
 			public OrientedPartInstanceWrapper(DrawingSceneBuilder sceneBuilder, OrientedPartInstanceIdentifier orientedPartIdentifier)
 				: base(sceneBuilder.getCanvas(), orientedPartIdentifier, null)
@@ -632,6 +638,11 @@ namespace com.renvonix.drawing.ui
 		[InnerAttribute]
 		public partial class PlanarClippingBodyWrapper : FrameAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private DrawingViewPlanarClippingBodyIdentifier clippingBodyIdentifier;
+			private ISolidBody previousPlanarBody;
+			private FrameAdapter facesSetFrame, edgesSetFrame, memberSetFrame, orientedMemberSetFrame;
+
 			[JavaFlags(0)]
 			public PlanarClippingBodyWrapper(DrawingSceneBuilder sceneBuilder, DrawingViewPlanarClippingBodyIdentifier clippingBodyIdentifier)
 				: base(sceneBuilder.getCanvas(), clippingBodyIdentifier, null)

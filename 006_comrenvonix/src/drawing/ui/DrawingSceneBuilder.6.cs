@@ -12,6 +12,13 @@ namespace com.renvonix.drawing.ui
 	{
 		public partial class ConfiguredPartInstanceWrapper : com.renvonix.ui.directX.FrameAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private ConfiguredPartInstanceIdentifier configuredPartIdentifier;
+			private com.renvonix.topology.ISolidBody partsPreviousBody;
+			private int partsPreviousTimeStamp, references;
+			private long topologyCount;
+			private com.renvonix.ui.directX.FrameAdapter facesSetFrame, edgesSetFrame, consolidatedFacesSetFrame, consolidatedEdgesSetFrame, extentSetFrame;
+
 			/// <summary>
 			/// The faces and edges frames are pickable. Their consolidated counterparts skip
 			/// picking, so a hit resolves to the individual topology. The extent frame is created
@@ -218,6 +225,9 @@ namespace com.renvonix.drawing.ui
 
 		private partial class ProjectedVertexFrameAdapter : com.renvonix.ui.directX.FrameAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private IDraftingComponent owner;
+
 			public ProjectedVertexFrameAdapter(DrawingSceneBuilder sceneBuilder, IProjectedVertex source) : base(sceneBuilder.canvas, (object) source, (com.renvonix.ui.directX.FrameAdapter) null)
 			{
 				this.sceneBuilder = sceneBuilder;
@@ -236,6 +246,9 @@ namespace com.renvonix.drawing.ui
 
 		public partial class ReferencePointFrameAdapter : com.renvonix.ui.directX.FrameAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private IDraftingComponent owner;
+
 			public ReferencePointFrameAdapter(DrawingSceneBuilder sceneBuilder, com.renvonix.constraint.IReferencePointUV source) : base(sceneBuilder.canvas, (object) source, (com.renvonix.ui.directX.FrameAdapter) null)
 			{
 				this.sceneBuilder = sceneBuilder;
@@ -255,6 +268,8 @@ namespace com.renvonix.drawing.ui
 
 		public partial class SilhouetteEdgeMeshAdapter : com.renvonix.ui.directX.MeshAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+
 			public SilhouetteEdgeMeshAdapter(DrawingSceneBuilder sceneBuilder, IProjectedFHLSilhouetteEdge source) : base(sceneBuilder.getCanvas(), (object) source, source.getMeshHandle())
 			{
 				this.sceneBuilder = sceneBuilder;
@@ -265,6 +280,9 @@ namespace com.renvonix.drawing.ui
 
 		private partial class SegmentMeshAdapter : com.renvonix.ui.directX.MeshAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private com.renvonix.geometry.FigureUV figure, renderFigure;
+
 			/// <summary>
 			/// Marked as remedial so printing can redraw it through remedialRender.
 			/// </summary>
@@ -415,6 +433,10 @@ namespace com.renvonix.drawing.ui
 
 		public partial class ViewDimension : IViewDimension, com.renvonix.engineering.IAlignmentTarget
 		{
+			private DrawingSceneBuilder sceneBuilder;
+			private com.renvonix.engineering.IBlockDimension dimension;
+			private IDraftingComponent owner;
+
 			public ViewDimension(DrawingSceneBuilder sceneBuilder, com.renvonix.engineering.IBlockDimension dimension, IDraftingComponent owner)
 			{
 				this.sceneBuilder = sceneBuilder;
@@ -541,9 +563,13 @@ namespace com.renvonix.drawing.ui
 
 		private partial class SheetsUpdateHelper
 		{
+			private DrawingSceneBuilder sceneBuilder, dsi;
+			private com.fenvovio.jgl.HashMap backgroundsMap, annotationsMap, inhabitantsMap, redlinesMap, hatchesMap, removalsMap, tablesMap;
+			private com.fenvovio.jgl.HashSet updatedSheets;
+
 			public SheetsUpdateHelper(DrawingSceneBuilder sceneBuilder)
 			{
-				this.sceneBuilder = sceneBuilder;
+				this.dsi = this.sceneBuilder = sceneBuilder;
 				backgroundsMap = new com.fenvovio.jgl.HashMap();
 				annotationsMap = new com.fenvovio.jgl.HashMap();
 				inhabitantsMap = new com.fenvovio.jgl.HashMap();

@@ -269,7 +269,7 @@ namespace com.renvonix.drawing.ui
 				public override void update(FrameAdapter frame, object @object)
 				{
           TaggedFieldAdapter taggedFieldAdapter = (TaggedFieldAdapter)frame;
-					taggedFieldAdapter.setDefaultMeshID(DrawingGlobals.DIMENSION_MESH_PRIORITY);
+					taggedFieldAdapter.setDefaultMeshID(DrawingSceneBuilder.DIMENSION_MESH_PRIORITY);
 					// Tagged fields take their scale from the block's arrow-head scale, so they
 					// follow the block's scaling.
 					taggedFieldAdapter.setBlockDefinitionScaleFactor(blockDefinition.arrowHeadScale);
@@ -391,7 +391,7 @@ namespace com.renvonix.drawing.ui
 
 				public override void initialize(FrameAdapter frame, object source)
 				{
-					frame.setDefaultMeshID(DrawingGlobals.VIEWVERTICES_MESH_PRIORITY);
+					frame.setDefaultMeshID(DrawingSceneBuilder.VIEWVERTICES_MESH_PRIORITY);
           // The preloaded billboard mesh is created for its effect on the frame; the returned
           // adapter is not kept.
           MeshAdapter meshAdapter = frame.newPreloadedBillboardMesh(14, 2, 2);

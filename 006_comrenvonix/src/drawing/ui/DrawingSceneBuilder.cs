@@ -60,6 +60,81 @@ namespace com.renvonix.drawing.ui
 
 	public sealed partial class DrawingSceneBuilder : com.renvonix.engineering.ui.SceneBuilder
 	{
+		/// <summary>
+		/// A view frame that the conditional view specializer brings up to date.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaInterface]
+		public interface IConditionalUpdate
+		{
+			void updateState(bool viewHasChanged, int updateTaggedFieldInstances, bool updateMeshData, bool repositionDimension, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject);
+		}
+
+		/// <summary>
+		/// A frame that holds annotations: their set frame and the unscaled frame they are drawn in.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaInterface]
+		public interface IAnnotationFrame
+		{
+			com.renvonix.ui.directX.FrameAdapter getAnnotationSetFrame();
+
+			com.renvonix.ui.directX.FrameAdapter getUnscaledFrame();
+		}
+
+		// Mesh priorities of the drawing's frames, one bit each (GeometryCanvas.debugMeshAdapterID
+		// names them in the same order).
+		public const int BOMVIEW_MESH_PRIORITY = 1, VIEWEXTENTS_MESH_PRIORITY = 2, PART_MESH_PRIORITY = 4, HATCH_MESH_PRIORITY = 8,
+			ANNOTATION_MESH_PRIORITY = 16, REDLINE_MESH_PRIORITY = 32, CENTER_MARKS_PRIORITY = 64, VISIBLE_MESH_PRIORITY = 128,
+			DIMENSION_MESH_PRIORITY = 256, HIDDEN_MESH_PRIORITY = 512, VIEWVERTICES_MESH_PRIORITY = 1024, SKETCH_MESH_PRIORITY = 2048,
+			FHL_FACE_MESH_PRIORITY = 4096, FHL_TOPOLOGY_EDGE_MESH_PRIORITY = 8192, FHL_SILHOUETTE_EDGE_MESH_PRIORITY = 16384,
+			TEXT_NOTE_MESH_PRIORITY = 32768;
+		// Which tagged field instances an update refreshes.
+		public const int DO_NOT_UPDATE_TAG_INSTANCES = 0, UPDATE_DESIGN_TAG_INSTANCES = 1, UPDATE_NON_DESIGN_TAG_INSTANCES = 2;
+		// A part of this many topology items or more is shown by its extent box alone.
+		public const long PART_USE_BOX_SIZE_THRESHOLD = 100000;
+		// Colors of the current scheme, set by setSchemeColors.
+		public static int BACKGROUND_COLOR, VIEWEXTENTS_COLOR, ACTIVE_VIEW_RECT_COLOR, HIDDEN_COLOR, VISIBLE_COLOR, HATCH_COLOR,
+			TRUE_HATCH_COLOR, DIMENSION_COLOR, ANNOTATION_COLOR, SHEET_SIZE_COLOR;
+
+		private SheetViewer viewer;
+		private new DrawingContext context;
+		public TopologyFrameBuilder topologyBuilder;
+		private IDrawingSheet activeSheet;
+		private DrawingSheetWrapper activeSheetWrapper;
+		private BlockDefinitionWrapper hiddenDefinition;
+		private SheetsUpdateHelper sheetsUpdateHelper;
+		private DrawingFramedObserver highlightObserver, rolloverObserver;
+		public IDrawingView viewBeingSegmented;
+		public bool recreateDimensionBitmaps;
+		private bool showExtents, deferredRedraw, drv;
+		public ExtentUV overallExtents;
+		public HashMap viewDimensionsMap;
+		private HashSet updatedSolidBodies, updatedConfiguredPartInstanceIdentifiers;
+		private HatchPattern hatchPattern;
+		private LineManager linePatternManager;
+		private com.renvonix.geometry.LinePattern hiddenLinePattern, centerLinePattern;
+		private Sequence pendingNotes;
+		private com.renvonix.utils.FactorySponsor drawingSheetSponsor;
+		private com.renvonix.utils.FactorySponsor drawingViewSponsor;
+		private com.renvonix.utils.FactorySponsor configuredPartSponsor;
+		private com.renvonix.utils.FactorySponsor orientedPartSponsor;
+		private com.renvonix.utils.FactorySponsor silhouetteEdgeSponsor;
+		private com.renvonix.utils.FactorySponsor clippingBodySponsor;
+		private com.renvonix.utils.FactorySponsor bomViewSponsor;
+		private com.renvonix.utils.FactorySponsor drawingTableSponsor;
+		private com.renvonix.utils.FactorySponsor tableBoundarySponsor;
+		private com.renvonix.utils.FactorySponsor tableCellSponsor;
+		private com.renvonix.utils.FactorySponsor imageViewSponsor;
+		private ProjectedSegmentSponsor projectedSegmentSponsor;
+		private ProjectedVertexSponsor projectedVertexSponsor;
+		private BlockDefinitionSponsor blockDefinitionSponsor;
+		private com.renvonix.utils.FactorySponsor primitiveSponsor;
+		private BlockInstanceSponsor blockInstanceSponsor;
+		private ReferencePointSponsor referencePointSponsor;
+		private RedlineSponsor redlineSponsor;
+		private AnnotationSponsor annotationSponsor;
+		private HatchSponsor hatchSponsor;
+		private com.renvonix.utils.FactorySponsor viewDimensionSponsor;
+		private com.renvonix.utils.FactorySponsor taggedFieldSponsor;
 		private TaggedFieldInstanceSponsor taggedFieldInstanceSponsor;
 		public DrawingSceneBuilder(SheetViewer viewer, DrawingContext context, GeometryCanvas canvas, TopologyFrameBuilder topologyBuilder) : base(canvas, context)
 		{
@@ -74,32 +149,31 @@ namespace com.renvonix.drawing.ui
 			centerLinePattern = linePatternManager.getPatternById("CENTER");
 			pendingNotes = new Array();
 			deferredRedraw = false;
-			drawingSheetSponsor = new DrawingSheetSponsor(this, Class.FromType(typeof(IDrawingSheet)));
-			drawingViewSponsor = new DrawingViewSponsor(this, Class.FromType(typeof(IDrawingView)));
-			configuredPartSponsor = new ConfiguredPartSponsor(this, Class.FromType(typeof(ConfiguredPartInstanceIdentifier)));
-			orientedPartSponsor = new OrientedPartSponsor(this, Class.FromType(typeof(OrientedPartInstanceIdentifier)));
-			silhouetteEdgeSponsor = new SilhouetteEdgeSponsor(this, Class.FromType(typeof(IProjectedFHLSilhouetteEdge)));
-			clippingBodySponsor = new ClippingBodySponsor(this, Class.FromType(typeof(DrawingViewPlanarClippingBodyIdentifier)));
-			bomViewSponsor = new BomViewSponsor(this, Class.FromType(typeof(IBOMView)));
-			drawingTableSponsor = new DrawingTableSponsor(this, Class.FromType(typeof(DrawingTableAdapter)));
-			tableBoundarySponsor = new TableBoundarySponsor(this, Class.FromType(typeof(TableBoundaryAdapter)));
-			tableCellSponsor = new TableCellSponsor(this, Class.FromType(typeof(TableCellAdapter)));
-			imageViewSponsor = new ImageViewSponsor(this, Class.FromType(typeof(IImageView)));
+			drawingSheetSponsor = new DrawingSheetWrapperSponsor(this, Class.FromType(typeof(IDrawingSheet)));
+			drawingViewSponsor = new DrawingViewWrapperSponsor(this, Class.FromType(typeof(IDrawingView)));
+			configuredPartSponsor = new ConfiguredPartInstanceWrapperSponsor(this, Class.FromType(typeof(ConfiguredPartInstanceIdentifier)));
+			orientedPartSponsor = new OrientedPartInstanceWrapperSponsor(this, Class.FromType(typeof(OrientedPartInstanceIdentifier)));
+			silhouetteEdgeSponsor = new SilhouetteEdgeMeshAdapterSponsor(this, Class.FromType(typeof(IProjectedFHLSilhouetteEdge)));
+			clippingBodySponsor = new PlanarClippingBodyWrapperSponsor(this, Class.FromType(typeof(DrawingViewPlanarClippingBodyIdentifier)));
+			bomViewSponsor = new BOMViewWrapperSponsor(this, Class.FromType(typeof(IBOMView)));
+			drawingTableSponsor = new DrawingTableFrameAdapterSponsor(this, Class.FromType(typeof(DrawingTableAdapter)));
+			tableBoundarySponsor = new TableBoundaryFrameAdapterSponsor(this, Class.FromType(typeof(TableBoundaryAdapter)));
+			tableCellSponsor = new TableCellFrameAdapterSponsor(this, Class.FromType(typeof(TableCellAdapter)));
+			imageViewSponsor = new ImageViewWrapperSponsor(this, Class.FromType(typeof(IImageView)));
 			projectedSegmentSponsor = new ProjectedSegmentSponsor(this, Class.FromType(typeof(IProjectedSegment)));
 			projectedVertexSponsor = new ProjectedVertexSponsor(this, Class.FromType(typeof(IProjectedVertex)));
 			blockDefinitionSponsor = new BlockDefinitionSponsor(this, Class.FromType(typeof(IBlockDefinition)));
-			primitiveSponsor = new PrimitiveSponsor(this, this.canvas, null, Class.FromType(typeof(IPrimitive)), 2);
+			primitiveSponsor = new BlockComponentSponsor(this, this.canvas, null, Class.FromType(typeof(IPrimitive)), 2);
 			blockInstanceSponsor = new BlockInstanceSponsor(this, this.canvas, null, Class.FromType(typeof(IBlockInstance)), 2);
 			referencePointSponsor = new ReferencePointSponsor(this, Class.FromType(typeof(IReferencePointUV)));
 			redlineSponsor = new RedlineSponsor(this, Class.FromType(typeof(IRedlineHolder)));
 			annotationSponsor = new AnnotationSponsor(this, Class.FromType(typeof(IAnnotationHolder)));
 			hatchSponsor = new HatchSponsor(this, Class.FromType(typeof(Hatch)));
-			viewDimensionSponsor = new ViewDimensionSponsor(this, Class.FromType(typeof(ViewDimension)));
-			taggedFieldSponsor = new TaggedFieldSponsor(this, Class.FromType(typeof(ITaggedFieldDefinition)));
+			viewDimensionSponsor = new DimensionSponsor(this, Class.FromType(typeof(ViewDimension)));
+			taggedFieldSponsor = new TaggedFieldDefinitionSponsor(this, Class.FromType(typeof(ITaggedFieldDefinition)));
 			taggedFieldInstanceSponsor = new TaggedFieldInstanceSponsor(this, Class.FromType(typeof(TaggedFieldInstance)));
 
 			this.viewer = viewer;
-			this.canvas = canvas;
 			this.context = context;
 			this.topologyBuilder = topologyBuilder;
 

@@ -10,6 +10,9 @@ namespace com.renvonix.drawing.ui
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]
 	public partial class ImageViewWrapper : FrameAdapter, DrawingSceneBuilder.IConditionalUpdate
 	{
+		private com.renvonix.drawing.IImageView view;
+		private com.renvonix.ui.directX.FrameAdapter scaleFrame, viewFrame, highlightFrame;
+
 		/// <summary>
 		/// Wraps an image view in a frame chain: this frame, a scale frame, and a view frame
 		/// holding the image mesh, plus a separate highlight frame.

@@ -72,6 +72,7 @@ namespace com.renvonix.drawing.ui
         public class ShowAnnotationsCommand : ViewCommandFactory.ModalCommand
         {
             private DrawingBrowser drawingBrowser;
+            private bool isPropertyShown;
 
             public ShowAnnotationsCommand(DrawingBrowser browser, DrawingBrowser drawingBrowser) : base(browser)
             {
@@ -102,6 +103,7 @@ namespace com.renvonix.drawing.ui
         public class ShowConstraintsCommand : ViewCommandFactory.ModalCommand
         {
             private DrawingBrowser drawingBrowser;
+            private bool isPropertyShown;
 
             public ShowConstraintsCommand(DrawingBrowser browser, DrawingBrowser drawingBrowser) : base(browser)
             {
@@ -166,6 +168,7 @@ namespace com.renvonix.drawing.ui
         public class ShowMarkupsCommand : ViewCommandFactory.ModalCommand
         {
             private DrawingBrowser drawingBrowser;
+            private bool isPropertyShown;
 
             public ShowMarkupsCommand(DrawingBrowser browser, DrawingBrowser drawingBrowser) : base(browser)
             {

@@ -376,42 +376,42 @@ namespace com.renvonix.drawing.ui
 		
 		public static MenuCommand newToggleAnnotations(DrawingBrowser editor)
 		{
-			return new ToggleAnnotationsCommand(editor, editor);
+			return new ShowAnnotationsCommand(editor, editor);
 		}
 		
 		public static MenuCommand newToggleConstraints(DrawingBrowser editor)
 		{
-			return new ToggleConstraintsCommand(editor, editor);
+			return new ShowConstraintsCommand(editor, editor);
 		}
 		
 		public static MenuCommand newToggleDrawingExplorer(DrawingBrowser editor)
 		{
-			return new ToggleDrawingExplorerCommand(editor, editor);
+			return new ShowLeftDockingBarCommand(editor, editor);
 		}
 		
 		public static MenuCommand newToggleMarkups(DrawingBrowser editor)
 		{
-			return new ToggleMarkupsCommand(editor, editor);
+			return new ShowMarkupsCommand(editor, editor);
 		}
 		
 		public static MenuCommand newZoomMode(DrawingBrowser browser)
 		{
-			return new ZoomModeCommand(browser);
+			return new ZoomCommand(browser);
 		}
 		
 		public static MenuCommand newSetSelectMode(DrawingBrowser browser)
 		{
-			return new SetSelectModeCommand(browser);
+			return new ViewListenerCommand(browser);
 		}
 		
 		public static MenuCommand newZoomToRectangle(DrawingBrowser browser)
 		{
-			return new ZoomToRectangleCommand(browser);
+			return new ZoomRectangleCommand(browser);
 		}
 		
 		public static MenuCommand newPanMode(DrawingBrowser browser)
 		{
-			return new PanModeCommand(browser);
+			return new PanCommand(browser);
 		}
 		
 		public static DrawingContext getContext(DrawingBrowser browser)

@@ -44,7 +44,7 @@ namespace com.renvonix.engineering.app
 		public AdvancedUnitOptionsPage(UnitOptionsMediator mediator, bool canUpdateUnits)
 		{
 			//{{REGION Localization.Designer.Generated.Constructor}}
-			setLocalizationMode(ResourceControl.RUNTIME_LOCALIZATION);
+			setLocalizationMode(2);
 			//}}Localization converter, removed extra code
 
 			this.canUpdateUnits = canUpdateUnits;
@@ -67,7 +67,7 @@ namespace com.renvonix.engineering.app
 			// the page is shown.
 			helper.updatePageHelper(null);		// initialize buttons
 
-			setLayout(ResourceControl.NO_LAYOUT);
+			setLayout(0);
 		}
 
 		//
@@ -245,14 +245,14 @@ namespace com.renvonix.engineering.app
 			// Localize the ResourceControl
 			//
 			setSize(new com.ms.wfc.ui.Point(280, 109));
-			setText(LString.getLocalizedString(LString.Advanced_Unit_Options));
+			setText(LString.getLocalizedString("Advanced_Unit_Options"));
 
 			modelUnitsCombo.setControlID("modelUnitsCombo");
 			modelUnitsCombo.setLocation(new com.ms.wfc.ui.Point(128, 8));
 			modelUnitsCombo.setSize(new com.ms.wfc.ui.Point(144, 21));
 			modelUnitsCombo.setTabIndex(1);
 			modelUnitsCombo.setText("flatComboBox1");
-			modelUnitsCombo.setStyle(FlatComboBox.COMBOBOX_DROPDOWNLIST);
+			modelUnitsCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			// Hooked after the items are set in the constructor, but setSelectedIndex later still
 			// fires it, hence the insideChange guard.
 			modelUnitsCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onModelUnitsComboChanged"));
@@ -262,16 +262,16 @@ namespace com.renvonix.engineering.app
 			modelUnitsLabel.setSize(new com.ms.wfc.ui.Point(112, 16));
 			modelUnitsLabel.setTabIndex(0);
 			modelUnitsLabel.setTabStop(false);
-			modelUnitsLabel.setText(LString.getLocalizedString(LString.DLG_ADVANCED_UNITS_MODEL_UNITS));
-			modelUnitsLabel.setTextAlign(FlatLabel.MIDDLERIGHT);
+			modelUnitsLabel.setText(LString.getLocalizedString("DLG_ADVANCED_UNITS_MODEL_UNITS"));
+			modelUnitsLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_RIGHT);
 		
 			lowDescriptionLabel.setControlID("lowDescriptionLabel");
 			lowDescriptionLabel.setLocation(new com.ms.wfc.ui.Point(8, 16));
 			lowDescriptionLabel.setSize(new com.ms.wfc.ui.Point(72, 16));
 			lowDescriptionLabel.setTabIndex(1);
 			lowDescriptionLabel.setTabStop(false);
-			lowDescriptionLabel.setText(LString.getLocalizedString(LString.DLG_ADVANCED_UNITS_MIN_MAGNITUDE));
-			lowDescriptionLabel.setTextAlign(FlatLabel.TOPRIGHT);
+			lowDescriptionLabel.setText(LString.getLocalizedString("DLG_ADVANCED_UNITS_MIN_MAGNITUDE"));
+			lowDescriptionLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_RIGHT);
 		
 			lowBoundLabel.setControlID("lowBoundLabel");
 			lowBoundLabel.setLocation(new com.ms.wfc.ui.Point(80, 16));
@@ -279,15 +279,15 @@ namespace com.renvonix.engineering.app
 			lowBoundLabel.setTabIndex(2);
 			lowBoundLabel.setTabStop(false);
 			lowBoundLabel.setText("");
-			lowBoundLabel.setTextAlign(FlatLabel.MIDDLERIGHT);
+			lowBoundLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_RIGHT);
 
 			highDescriptionLabel.setControlID("highDescriptionLabel");
 			highDescriptionLabel.setLocation(new com.ms.wfc.ui.Point(8, 40));
 			highDescriptionLabel.setSize(new com.ms.wfc.ui.Point(72, 16));
 			highDescriptionLabel.setTabIndex(0);
 			highDescriptionLabel.setTabStop(false);
-			highDescriptionLabel.setText(LString.getLocalizedString(LString.DLG_ADVANCED_UNITS_MAX_MAGNITUDE));
-			highDescriptionLabel.setTextAlign(FlatLabel.TOPRIGHT);
+			highDescriptionLabel.setText(LString.getLocalizedString("DLG_ADVANCED_UNITS_MAX_MAGNITUDE"));
+			highDescriptionLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_RIGHT);
 		
 			highBoundLabel.setControlID("highBoundLabel");
 			highBoundLabel.setLocation(new com.ms.wfc.ui.Point(80, 40));
@@ -295,14 +295,14 @@ namespace com.renvonix.engineering.app
 			highBoundLabel.setTabIndex(3);
 			highBoundLabel.setTabStop(false);
 			highBoundLabel.setText("");
-			highBoundLabel.setTextAlign(FlatLabel.MIDDLERIGHT);
+			highBoundLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_RIGHT);
 
 			displayMagnitudeGroup.setControlID("displayMagnitudeGroup");
 			displayMagnitudeGroup.setLocation(new com.ms.wfc.ui.Point(8, 37));
 			displayMagnitudeGroup.setSize(new com.ms.wfc.ui.Point(264, 64));
 			displayMagnitudeGroup.setTabIndex(2);
 			displayMagnitudeGroup.setTabStop(false);
-			displayMagnitudeGroup.setText(LString.getLocalizedString(LString.DLG_ADVANCED_UNITS_MAGNITUDE));
+			displayMagnitudeGroup.setText(LString.getLocalizedString("DLG_ADVANCED_UNITS_MAGNITUDE"));
 			// Only the group box, label and combo belong to the page. The four bound labels are
 			// children of the group box, so their locations are relative to it.
 			setNewControls(new com.ms.wfc.ui.Control[] {displayMagnitudeGroup, modelUnitsLabel, modelUnitsCombo});

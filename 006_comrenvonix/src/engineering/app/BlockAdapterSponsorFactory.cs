@@ -835,6 +835,8 @@ namespace com.renvonix.engineering.app
 
 		public partial class ReferencePointSponsor : FactorySponsor
 		{
+			private IDKeeper htv;
+
 			internal ReferencePointSponsor(Class sponsoredClass, AdapterSelector adapterSelector, IDKeeper keeper) : base(sponsoredClass)
 			{
 				this.selector = adapterSelector;
@@ -905,6 +907,8 @@ namespace com.renvonix.engineering.app
 
 		public partial class DimensionSponsor : FactorySponsor
 		{
+			private IDKeeper htz;
+
 			internal DimensionSponsor(Class sponsoredClass, AdapterSelector adapterSelector, IDKeeper keeper) : base(sponsoredClass)
 			{
 				this.selector = adapterSelector;
@@ -938,6 +942,8 @@ namespace com.renvonix.engineering.app
 
 		public partial class BlockPrimitiveSponsor : FactorySponsor
 		{
+			private IDKeeper hub, huc;
+
 			internal BlockPrimitiveSponsor(Class sponsoredClass, BlockListener listener, IDKeeper guidePrimitiveKeeper, IDKeeper blockPrimitiveKeeper, AdapterSelector adapterSelector) : base(sponsoredClass)
 			{
 				this.blockListener = listener;
@@ -990,6 +996,8 @@ namespace com.renvonix.engineering.app
 
 		public partial class DecoratorPrimitiveSponsor : FactorySponsor
 		{
+			private IDKeeper hug;
+
 			internal DecoratorPrimitiveSponsor(Class sponsoredClass, IDKeeper keeper, AdapterSelector adapterSelector) : base(sponsoredClass)
 			{
 				this.hug = keeper;

@@ -102,7 +102,7 @@ namespace com.renvonix.engineering.app
             [JavaThrownExceptions(new System.String[] {
                         "1;java/lang/CloneNotSupportedException;"})]
             [JavaFlags(4227077)]
-            public override Object MemberwiseClone()
+            public new virtual Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
                 return base.MemberwiseClone();

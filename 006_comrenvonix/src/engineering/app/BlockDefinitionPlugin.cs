@@ -17,7 +17,7 @@ namespace com.renvonix.engineering.app
     /// first, because almost every member reads the listener, and terminate sets the listener back
     /// to null.
     /// </summary>
-    public abstract class BlockDefinitionPlugin : ISketchPlugin, IConstraintTypesUV {
+    public abstract class BlockDefinitionPlugin : IConstraintTypesUV, ISketchPlugin {
         public static readonly InterestArea BLOCKDEFINITION_PICK_OBJECTS = new InterestArea("BLOCKDEFINITION_PICK_OBJECTS");
         public static readonly InterestArea BLOCKDEFINITION_PICK_DRAG_SELECT = new InterestArea("BLOCKDEFINITION_PICK_DRAG_SELECT");
         public const int PREVIEW_PENWIDTH = 0;

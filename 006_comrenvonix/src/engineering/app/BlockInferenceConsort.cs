@@ -316,10 +316,10 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 // and we shouldn't infer any more constraints
                 switch (c_BI.getConstraintType())
                 {
-                    case CONSTRAINT_COLLINEAR: 
-                    case CONSTRAINT_EQUAL: 
-                    case CONSTRAINT_PARALLEL: 
-                    case CONSTRAINT_PERPENDICULAR: 
+                    case COLLINEAR: 
+                    case EQUAL: 
+                    case PARALLEL: 
+                    case PERPENDICULAR: 
                         // Once a directional or length constraint is found, later primitives may
                         // not add another of those kinds.
                         supressParallelPerp = true;
@@ -484,7 +484,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         {
             // Node-to-node horizontal and vertical constraints default to off, unlike their line
             // counterparts.
-            case CONSTRAINT_HORIZONTAL: 
+            case HORIZONTAL: 
                 if (isConstraintBetweenNodes)
                 {
                     optionKey = "Sketch Add Horizontal Node Node Constraint";
@@ -497,7 +497,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 }
                 break;
             
-            case CONSTRAINT_VERTICAL: 
+            case VERTICAL: 
                 if (isConstraintBetweenNodes)
                 {
                     optionKey = "Sketch Add Vertical Node Node Constraint";
@@ -510,39 +510,39 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 }
                 break;
             
-            case CONSTRAINT_CORADIAL: 
+            case CORADIAL: 
                 optionKey = "Sketch Add Coradial Constraint";
                 defaultToCreate = true;
                 break;
             
-            case CONSTRAINT_CONCENTRIC: 
+            case CONCENTRIC: 
                 optionKey = "Sketch Add Concentric Constraint";
                 defaultToCreate = true;
                 break;
             
-            case CONSTRAINT_COLLINEAR: 
+            case COLLINEAR: 
                 optionKey = "Sketch Add Collinear Constraint";
                 defaultToCreate = true;
                 break;
             
-            case CONSTRAINT_EQUAL: 
+            case EQUAL: 
                 optionKey = "Sketch Add Equal Constraint";
                 defaultToCreate = true;
                 break;
             
-            case CONSTRAINT_TANGENT: 
+            case TANGENT: 
                 optionKey = "Sketch Add Tangent Constraint";
                 defaultToCreate = true;
                 break;
             
-            case CONSTRAINT_PERPENDICULAR: 
+            case PERPENDICULAR: 
             // Tangent-perpendicular shares the perpendicular option.
-            case CONSTRAINT_TANGENT_PERPENDICULAR: 
+            case NORMAL: 
                 optionKey = "Sketch Add Perpendicular Constraint";
                 defaultToCreate = true;
                 break;
             
-            case CONSTRAINT_PARALLEL: 
+            case PARALLEL: 
                 optionKey = "Sketch Add Parallel Constraint";
                 defaultToCreate = true;
                 break;
@@ -865,10 +865,10 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                             while (!iter.atEnd())
                             {
                                 com.renvonix.engineering.client.BlockInference possibleCollinearInference = (com.renvonix.engineering.client.BlockInference) ((java.util.Enumeration) iter).nextElement();
-                                if (possibleCollinearInference.getConstraintType() == CONSTRAINT_COLLINEAR)
+                                if (possibleCollinearInference.getConstraintType() == COLLINEAR)
                                 {
                                     collinearInference = possibleCollinearInference;
-                                    collinearInference.setConstraintType(CONSTRAINT_TANGENT);
+                                    collinearInference.setConstraintType(TANGENT);
                                     ret.add(collinearInference);
                                     suppressConstraintAtStartEnd[i] = true;
                                 }
@@ -934,7 +934,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 }
                 if (projectedPickPoint != null)
                 {
-                    return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, targetCircle, projectedPickPoint, com.renvonix.engineering.client.BlockInference.CONSTRAINT_CORADIAL));
+                    return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, targetCircle, projectedPickPoint, CORADIAL));
                 }
             }
             else
@@ -947,7 +947,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 }
                 if (projectPickPoint != null)
                 {
-                    return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, candidate, projectPickPoint, com.renvonix.engineering.client.BlockInference.CONSTRAINT_CONCENTRIC));
+                    return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, candidate, projectPickPoint, CONCENTRIC));
                 }
             }
         }
@@ -1035,7 +1035,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 }
                 if (projectedPickPoint != null)
                 {
-                    return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, targetCircle, projectedPickPoint, com.renvonix.engineering.client.BlockInference.CONSTRAINT_TANGENT));
+                    return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, targetCircle, projectedPickPoint, TANGENT));
                 }
             }
         }
@@ -1050,7 +1050,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
             }
             if (projectedPickPoint != null)
             {
-                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, targetCircle, projectedPickPoint, com.renvonix.engineering.client.BlockInference.CONSTRAINT_EQUAL));
+                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, targetCircle, projectedPickPoint, EQUAL));
             }
         }
         return null;
@@ -1154,7 +1154,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 if (pickPoint2 != null)
                 {
                     // construct a series of line properties
-                    returnVal.add(new com.renvonix.engineering.client.BlockInference(sourcePrimitive, allowedLine, pickPoint2, (isCollinear == true)?CONSTRAINT_COLLINEAR:CONSTRAINT_PARALLEL));
+                    returnVal.add(new com.renvonix.engineering.client.BlockInference(sourcePrimitive, allowedLine, pickPoint2, (isCollinear == true)?COLLINEAR:PARALLEL));
                 }
             }
             else if (!suppressParallelPerp)
@@ -1181,7 +1181,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                     if (pickPoint2 != null)
                     {
                         // construct a series of line properties
-                        returnVal.add(new com.renvonix.engineering.client.BlockInference(sourcePrimitive, allowedLine, pickPoint2, CONSTRAINT_PERPENDICULAR));
+                        returnVal.add(new com.renvonix.engineering.client.BlockInference(sourcePrimitive, allowedLine, pickPoint2, PERPENDICULAR));
                     }
                 }
             }
@@ -1210,7 +1210,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
             {
                 com.renvonix.geometry.VectorUV tempVector = new com.renvonix.geometry.VectorUV((pickPoint2.u - targetStart.u) / targetHypotenuse, (pickPoint2.v - targetStart.v) / targetHypotenuse);
                 pickPoint2 = new com.renvonix.geometry.PointUV(targetStart.u + tempVector.u * sourceHypotenuse, targetStart.v + tempVector.v * sourceHypotenuse);
-                returnVal.add(new com.renvonix.engineering.client.BlockInference(sourcePrimitive, new com.renvonix.geometry.LineUV(targetStart, (new com.renvonix.geometry.VectorUV(targetStart, pickPoint2)).scale(1.5)), pickPoint2, CONSTRAINT_EQUAL));
+                returnVal.add(new com.renvonix.engineering.client.BlockInference(sourcePrimitive, new com.renvonix.geometry.LineUV(targetStart, (new com.renvonix.geometry.VectorUV(targetStart, pickPoint2)).scale(1.5)), pickPoint2, EQUAL));
             }
         }
         return returnVal;
@@ -1247,12 +1247,12 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
             // if we pass, infer the appropriate points and return
             if (lineIsSource)
             {
-                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, new com.renvonix.geometry.CircleUV(center, targetRadius), radiusPoint, CONSTRAINT_TANGENT_PERPENDICULAR));
+                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, new com.renvonix.geometry.CircleUV(center, targetRadius), radiusPoint, NORMAL));
             }
             else
             {
                 projectedPickPoint = lineEnd;
-                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, new com.renvonix.geometry.LineUV(lineStart, (new com.renvonix.geometry.VectorUV(lineStart, projectedPickPoint)).scale(1.5)), projectedPickPoint, CONSTRAINT_TANGENT_PERPENDICULAR));
+                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, new com.renvonix.geometry.LineUV(lineStart, (new com.renvonix.geometry.VectorUV(lineStart, projectedPickPoint)).scale(1.5)), projectedPickPoint, NORMAL));
             }
         }
         // next, see if we are on shoulders test
@@ -1308,7 +1308,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                         }
                         if (tangentPoint != null)
                         {
-                            return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, hintCircle, tangentPoint, CONSTRAINT_TANGENT));
+                            return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, hintCircle, tangentPoint, TANGENT));
                         }
                     }
                 }
@@ -1353,7 +1353,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                             // if all is true, infer constraints for the primitive
                             if (lineEndOnTangentLine != null)
                             {
-                                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, possibleTangentPerpendicularLine, lineEndOnTangentLine, CONSTRAINT_TANGENT));
+                                return new com.fenvovio.jgl.Array(1, new com.renvonix.engineering.client.BlockInference(sourcePrimitive, possibleTangentPerpendicularLine, lineEndOnTangentLine, TANGENT));
                             }
                         }
                     }
@@ -1371,12 +1371,12 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
         if (System.Math.Abs(rootPoint.u - pickPoint.u) <= worldThreshold && System.Math.Abs(rootPoint.v - pickPoint.v) > worldThreshold)
         {
             com.renvonix.geometry.PointUV hintPoint = new com.renvonix.geometry.PointUV(rootPoint.u, pickPoint.v);
-            return new com.renvonix.engineering.client.BlockInference(null, new com.renvonix.geometry.LineUV(rootPoint, (new com.renvonix.geometry.VectorUV(rootPoint, hintPoint)).scale(1.5)), hintPoint, CONSTRAINT_VERTICAL);
+            return new com.renvonix.engineering.client.BlockInference(null, new com.renvonix.geometry.LineUV(rootPoint, (new com.renvonix.geometry.VectorUV(rootPoint, hintPoint)).scale(1.5)), hintPoint, VERTICAL);
         }
         else if (System.Math.Abs(rootPoint.v - pickPoint.v) <= worldThreshold && System.Math.Abs(rootPoint.u - pickPoint.u) > worldThreshold)
         {
             com.renvonix.geometry.PointUV hintPoint = new com.renvonix.geometry.PointUV(pickPoint.u, rootPoint.v);
-            return new com.renvonix.engineering.client.BlockInference(null, new com.renvonix.geometry.LineUV(rootPoint, (new com.renvonix.geometry.VectorUV(rootPoint, hintPoint)).scale(1.5)), hintPoint, CONSTRAINT_HORIZONTAL);
+            return new com.renvonix.engineering.client.BlockInference(null, new com.renvonix.geometry.LineUV(rootPoint, (new com.renvonix.geometry.VectorUV(rootPoint, hintPoint)).scale(1.5)), hintPoint, HORIZONTAL);
         }
         return null;
     }

@@ -18,6 +18,8 @@ using java.util;
 
 namespace com.renvonix.engineering.app {
 	public abstract partial class BlockListener : com.renvonix.engineering.app.PropertyAnnotationListener, com.renvonix.engineering.ui.ISketchListener {
+		private com.renvonix.ui.directX.HotSpotUV inferenceHotSpot;
+
 		public partial class coj : com.renvonix.engineering.app.BlockListener.IBlockSubSceneFunction {
 			public virtual void execute(com.renvonix.engineering.app.BlockListener.BlockSubScene subScene) {
 				// Children and visuals are both removed so no selection highlight remains. The

@@ -13,6 +13,19 @@ namespace com.renvonix.engineering.app
 		/// createNew is true. Only when nothing is found there is a new reference point made at the
 		/// grid point.
 		/// </summary>
+		public virtual com.renvonix.geometry.PointUV getUnsnappedPoint(int u, int v)
+		{
+			return getSceneBuilderForCanvas(getLastCanvas()).getUnsnappedGridPoint(u, v);
+		}
+		/// <summary>
+		/// As in getReferencePoint, the grid point is taken when Ctrl differs from the grid snap
+		/// setting, otherwise the point under the cursor.
+		/// </summary>
+		public virtual com.renvonix.geometry.PointUV getPoint(int u, int v)
+		{
+			com.renvonix.engineering.ui.SceneBuilder sceneBuilder = getSceneBuilderForCanvas(getLastCanvas());
+			return (isControlling() ^ sceneBuilder.snapToGrid()) ? sceneBuilder.getSnappedGridPoint(u, v) : sceneBuilder.getUnsnappedGridPoint(u, v);
+		}
 		public virtual com.renvonix.constraint.IReferencePointUV getGridReferencePoint(int screenX, int screenY, bool createNew)
 		{
 			com.renvonix.constraint.IReferencePointUV foundRefPt = null;
@@ -210,7 +223,7 @@ namespace com.renvonix.engineering.app
 		public  void  setDimensionPreview(DimensionUV dimension, bool createBitmap, bool isForPreview)
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new DimensionPreviewUpdater(this, dimension, isForPreview, createBitmap));
+			that.processAllSubScenes(new cok(this, dimension, isForPreview, createBitmap));
 		}
 		/// <summary>
 		/// Installs a plugin for a short task without terminating the current one, then passes the
@@ -556,7 +569,7 @@ namespace com.renvonix.engineering.app
 				that.adaptObjects(taggedFieldDefinitionSet);
 				that.adaptObjects(taggedFieldInstanceSet);
 				that.adaptObjects(annotationSet);
-				that.processAllSubScenes(new SubSceneContentUpdater(this, guideSet, hatchSet, taggedFieldDefinitionSet, taggedFieldInstanceSet, taggedFieldTransformSet, annotationSet));
+				that.processAllSubScenes(new con(this, guideSet, hatchSet, taggedFieldDefinitionSet, taggedFieldInstanceSet, taggedFieldTransformSet, annotationSet));
 				updateConstraintHotSpots();
 				that.updateDOFLegend();
 				clearInferenceHotSpot();
@@ -591,7 +604,7 @@ namespace com.renvonix.engineering.app
 		{
 			BlockListener that = this;
 			com.renvonix.utils.ColorScheme currentColorScheme = this.getColorScheme();
-			that.processAllSubScenes(new SubSceneColorUpdater(this, currentColorScheme));
+			that.processAllSubScenes(new coo(this, currentColorScheme));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateAllDimensions(double arrowScaleFactor)
@@ -599,7 +612,7 @@ namespace com.renvonix.engineering.app
 			BlockListener that = this;
 			com.fenvovio.jgl.Sequence dimensions = getDimensionsWithUpdatedFormats(this.context.getDefinition());
 			int dimensionPriority = that.getDimensionPriority();
-			that.processAllSubScenes(new SubSceneDimensionsUpdater(this, dimensions, dimensionPriority, arrowScaleFactor));
+			that.processAllSubScenes(new cop(this, dimensions, dimensionPriority, arrowScaleFactor));
 			// Stored after the redraw, so the no-argument overload reuses the last scale.
 			this.arrowScaleFactor = arrowScaleFactor;
 		}
@@ -643,7 +656,7 @@ namespace com.renvonix.engineering.app
 		public  void  updateConstraintSymbolDisplay()
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new ConstraintSymbolDisplayUpdater(this));
+			that.processAllSubScenes(new coq(this));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateConstraintSymbols()
@@ -665,13 +678,13 @@ namespace com.renvonix.engineering.app
 					com.fenvovio.jgl.algorithms.Copying.copy(definition.getGuidePrimitives(), displaySet);
 				}
 				com.fenvovio.jgl.Sequence cprims = displaySet;
-				that.processAllSubScenes(new ConstraintSymbolsUpdater(this, cprims));
+				that.processAllSubScenes(new cot(this, cprims));
 			}
 		}
 		public virtual void  updateDimension(IBlockDimension dimension)
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new SubSceneDimensionUpdater(this, dimension));
+			that.processAllSubScenes(new cou(this, dimension));
 		}
 		public override bool updateDimension(IBlockDimension blockDimension, DOFPropertyAnnotation annotation, bool isEditing)
 		{
@@ -743,7 +756,7 @@ namespace com.renvonix.engineering.app
 		public  void  updatePreview(com.fenvovio.jgl.Sequence displaySymbolList)
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new PreviewUpdater(this, displaySymbolList));
+			that.processAllSubScenes(new cow(this, displaySymbolList));
 		}
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public  void  updateSelectionPreview(com.renvonix.geometry.FigureUV previewFigure)
@@ -918,7 +931,7 @@ namespace com.renvonix.engineering.app
 		public virtual void  deactivateSubScenes()
 		{
 			BlockListener that = this;
-			that.processAllSubScenes(new SubSceneDeactivator(this));
+			that.processAllSubScenes(new coy(this));
 			// The map is cleared after every sub-scene has been deactivated, so the deactivator
 			// still reaches all of them.
 			blockSubSceneMap.clear();

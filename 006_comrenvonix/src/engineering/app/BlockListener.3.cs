@@ -455,15 +455,15 @@ namespace com.renvonix.engineering.app
 		}
 		private void  adaptObjects(Sequence sequence1, Sequence sequence2)
 		{
-			Applying.forEach(sequence1, new cpb(this));
+			Applying.forEach(sequence1, new ForceAdapterFunction(this));
 		}
 		private void  addEditors()
 		{
-			context.registerEditingConnector(java.lang.Class.FromType(typeof(IBlockDimension)), new cpc(this));
-			context.registerEditingConnector(java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), new cpd(this));
-			context.registerEditingConnector(java.lang.Class.FromType(typeof(IBlockInstance)), new cpe(this));
-			context.registerEditingConnector(java.lang.Class.FromType(typeof(ITextPrimitive)), new cpf(this));
-			context.registerEditingConnector(java.lang.Class.FromType(typeof(IBlockPatternPrimitive)), new cpg(this));
+			context.registerEditingConnector(java.lang.Class.FromType(typeof(IBlockDimension)), new EditDimensionConnector(this));
+			context.registerEditingConnector(java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), new BlockRouteConnector(this));
+			context.registerEditingConnector(java.lang.Class.FromType(typeof(IBlockInstance)), new EditBlockInstanceConnector(this));
+			context.registerEditingConnector(java.lang.Class.FromType(typeof(ITextPrimitive)), new EditTextConnector(this));
+			context.registerEditingConnector(java.lang.Class.FromType(typeof(IBlockPatternPrimitive)), new SecondBlockRouteConnector(this));
 		}
 		private bool areReferencePointsWellDefined(IBlockPrimitive primitive)
 		{
@@ -483,7 +483,7 @@ namespace com.renvonix.engineering.app
 		}
 		private void  clearCanvasText()
 		{
-			processAllCanvases(new cph(this));
+			processAllCanvases(new ClearCursorTextFunction(this));
 		}
 		/// <summary>
 		/// With leaveConstrained the coincident point is created inside a change transaction that
@@ -760,7 +760,7 @@ namespace com.renvonix.engineering.app
 		}
 		private void  processAllSubScenes(BlockListener.IBlockSubSceneFunction function)
 		{
-			processAllCanvases(new cpi(this, function));
+			processAllCanvases(new SubSceneCanvasFunction(this, function));
 		}
 		private void  registerCursorSponsors()
 		{
@@ -782,8 +782,8 @@ namespace com.renvonix.engineering.app
 			rolloverHelper.registerCursorSponsor(bsplineSponsor);
 			rolloverHelper.registerCursorSponsor(taggedFieldDefinitionCursorSponsor);
 			rolloverHelper.registerCursorSponsor(annotationCursorSponsor);
-			rolloverHelper.registerCursorSponsor(new cpj(this, java.lang.Class.FromType(typeof(ConstraintSymbol))));
-			rolloverHelper.registerCursorSponsor(new cpk(this, java.lang.Class.FromType(typeof(IPrimitive))));
+			rolloverHelper.registerCursorSponsor(new ConstraintSymbolCursorSponsor(this, java.lang.Class.FromType(typeof(ConstraintSymbol))));
+			rolloverHelper.registerCursorSponsor(new BlockComponentCursorSponsor(this, java.lang.Class.FromType(typeof(IPrimitive))));
 		}
 	}
 }

@@ -7,6 +7,9 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		public partial class BlockSubScene
 		{
+			public com.renvonix.ui.directX.GeometryCanvas canvas;
+			public com.renvonix.engineering.ui.SceneBuilder builder;
+
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public com.renvonix.ui.directX.FrameAdapter subSceneRoot;
 
@@ -211,7 +214,7 @@ namespace com.renvonix.engineering.app
 
 		private void registerSetLayerConnectors()
 		{
-			context.registerSetLayerConnector(java.lang.Class.FromType(typeof(com.fenvovio.jgl.Container)), new com.renvonix.engineering.app.BlockListener.cpl(this));
+			context.registerSetLayerConnector(java.lang.Class.FromType(typeof(com.fenvovio.jgl.Container)), new com.renvonix.engineering.app.BlockListener.LayerPropertiesConnector(this));
 		} //registerSetLayerConnectors
 
 		private bool showLayerPage(com.fenvovio.jgl.Container layerInhabitants, com.fenvovio.jgl.Container allSelectedItems)
@@ -299,7 +302,7 @@ namespace com.renvonix.engineering.app
 				}
 			}
 			com.renvonix.ui.StandardBrowser browser = getEditor().getStandardBrowser();
-			com.renvonix.ui.StandardDialog pageDialog = new BlockListener.cpm(this, browser, layerPage);
+			com.renvonix.ui.StandardDialog pageDialog = new BlockListener.BlockStandardDialog(this, browser, layerPage);
 			pageDialog.setBorderStyle(6);
 			// The page counts as accepted only when the dialog returns 1.
 			return (pageDialog.showDialog(browser, null) == 1);
@@ -309,7 +312,7 @@ namespace com.renvonix.engineering.app
 		{
 			// The active canvas's popup menu is saved before popups are removed from all canvases.
 			canvasPopupMenu = getActiveCanvas().getPopupMenu();
-			processAllCanvases(new BlockListener.cpn(this));
+			processAllCanvases(new BlockListener.ClearPopupMenuFunction(this));
 		} //removePopups
 
 		private void segregatePrimitivesByDOFStatus(com.fenvovio.jgl.Sequence displayPrimitives, com.fenvovio.jgl.Sequence fullyDefinedPrimitives, com.fenvovio.jgl.Sequence magnitudeDefinedPrimitives, com.fenvovio.jgl.Sequence magnitudeNotDefinedPrimitives)
@@ -420,7 +423,7 @@ namespace com.renvonix.engineering.app
 
 		private void updateAnnotations(com.renvonix.ui.directX.GeometryCanvas canvas, com.fenvovio.jgl.Sequence annotations, com.renvonix.ui.directX.FrameAdapter annotationSetFrame)
 		{
-			getSceneBuilderForCanvas(canvas).updateStyledFrameSet(annotations, annotationSetFrame, new BlockListener.cpq(this));
+			getSceneBuilderForCanvas(canvas).updateStyledFrameSet(annotations, annotationSetFrame, new BlockListener.AnnotationFrameSpecializer(this));
 		} //updateAnnotations
 
 		private void updateComponents(com.renvonix.ui.directX.GeometryCanvas canvas, com.fenvovio.jgl.Sequence components, com.renvonix.ui.directX.FrameAdapter parentFrame, int priority)
@@ -430,12 +433,12 @@ namespace com.renvonix.engineering.app
 
 		private void updateComponents(com.renvonix.ui.directX.GeometryCanvas canvas, com.fenvovio.jgl.Sequence components, com.renvonix.ui.directX.FrameAdapter parentFrame, int priority, bool mustReinitialize, bool releaseVisualMeshes)
 		{
-			getSceneBuilderForCanvas(canvas).updateFrameSet(components, parentFrame, releaseVisualMeshes, new BlockListener.cpr(this, priority, mustReinitialize));
+			getSceneBuilderForCanvas(canvas).updateFrameSet(components, parentFrame, releaseVisualMeshes, new BlockListener.PrimitiveFrameSpecializer(this, priority, mustReinitialize));
 		} //updateComponents
 
 		private void updateDimensions(com.renvonix.ui.directX.GeometryCanvas canvas, com.fenvovio.jgl.Sequence dimensions, com.renvonix.ui.directX.FrameAdapter dimensionSetFrame, int priority, double arrowHeadScale)
 		{
-			getSceneBuilderForCanvas(canvas).updateStyledFrameSet(dimensions, dimensionSetFrame, new BlockListener.cps(this, priority, arrowHeadScale));
+			getSceneBuilderForCanvas(canvas).updateStyledFrameSet(dimensions, dimensionSetFrame, new BlockListener.DimensionFrameSpecializer(this, priority, arrowHeadScale));
 		} //updateDimensions
 
 		private void updateDisplayPrimitives(com.fenvovio.jgl.Sequence primitives, com.renvonix.geometry.LineStyle lineStyle, com.renvonix.ui.directX.FrameAdapter primitiveFrame, com.renvonix.ui.directX.GeometryCanvas canvas)
@@ -470,7 +473,7 @@ namespace com.renvonix.engineering.app
 			int sketchNodeMediumLargeImageID = ((java.lang.Integer)sketchNodeSmallMediumImageID.second).intValue();
 			com.fenvovio.jgl.Sequence nodeReferencePoints_Renamed = nodeReferencePoints;
 			bool showRefNodes = showReferenceNodes();
-			getSceneBuilderForCanvas(getActiveCanvas()).updateFrameSet(hotSpotPoints, hotSpotFrame, false, new BlockListener.cpt(this, sketchMode, nodeReferencePoints_Renamed, sketchNodeMediumImageID, sketchNodeSmallImageID, sketchNodeMediumLargeImageID, isFirstTime, showRefNodes));
+			getSceneBuilderForCanvas(getActiveCanvas()).updateFrameSet(hotSpotPoints, hotSpotFrame, false, new BlockListener.ConstraintPointFrameSpecializer(this, sketchMode, nodeReferencePoints_Renamed, sketchNodeMediumImageID, sketchNodeSmallImageID, sketchNodeMediumLargeImageID, isFirstTime, showRefNodes));
 		} //updateHotSpots
 
 		private string updateLocationText(com.renvonix.geometry.PointUV location)
@@ -605,7 +608,7 @@ namespace com.renvonix.engineering.app
 
 		private void restorePopups()
 		{
-			processAllCanvases(new BlockListener.cpo(this));
+			processAllCanvases(new BlockListener.SetPopupMenuFunction(this));
 		} //restorePopups
 
 		private bool shouldUpdateStatusDOFText(object argument)
@@ -632,12 +635,12 @@ namespace com.renvonix.engineering.app
 
 		public virtual void updateTaggedFieldPositions(com.fenvovio.jgl.Sequence draggedObjects)
 		{
-			processAllSubScenes(new BlockListener.cpu(this, draggedObjects));
+			processAllSubScenes(new BlockListener.TaggedFieldUpdateFunction(this, draggedObjects));
 		} //updateTaggedFieldPositions
 
 		private void updateTaggedField(com.renvonix.ui.directX.GeometryCanvas canvas, com.fenvovio.jgl.Sequence taggedFieldDefinitions, com.renvonix.ui.directX.FrameAdapter taggedFieldSetFrame)
 		{
-			getSceneBuilderForCanvas(canvas).updateStyledFrameSet(taggedFieldDefinitions, taggedFieldSetFrame, new BlockListener.cpw(this));
+			getSceneBuilderForCanvas(canvas).updateStyledFrameSet(taggedFieldDefinitions, taggedFieldSetFrame, new BlockListener.TaggedFieldStyleSpecializer(this));
 		} //updateTaggedField
 
 		private void updateTaggedFieldInstances(com.renvonix.ui.directX.GeometryCanvas canvas, com.fenvovio.jgl.Sequence instances, com.fenvovio.jgl.Sequence transforms, com.renvonix.ui.directX.FrameAdapter taggedFieldInstanceSetFrame)
@@ -679,7 +682,7 @@ namespace com.renvonix.engineering.app
 				// get.
 				if (!(frame is com.renvonix.engineering.ui.TextPrimitiveFrameAdapter))
 				{
-					frame.clearRecursive(false, new BlockListener.cpp(this));
+					frame.clearRecursive(false, new BlockListener.NonTextFramePredicate(this));
 				}
 				frame.remove();
 				iterator.advance();

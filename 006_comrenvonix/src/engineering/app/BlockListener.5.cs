@@ -32,20 +32,20 @@ namespace com.renvonix.engineering.app
         public virtual void  setSchemeColors(ColorScheme colorScheme)
 		{
 			SKETCH_NODE_COLOR = dsr.getSceneBuilder().getSketchNodeColor(colorScheme);
-			TRUE_HATCH_COLOR = colorScheme.getColor(ColorScheme.HATCH);
-			DIMENSION_COLOR = colorScheme.getColor(ColorScheme.DIMENSION);
-			INFERENCE_COLOR = colorScheme.getColor(ColorScheme.INFERENCE);
-			PRIMITIVE_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE);
-			PRIMITIVE_MAGNITUDE_UNDEFINED_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_MAGNITUDE_UNDEFINED);
-			PRIMITIVE_MAGNITUDE_DEFINED_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_MAGNITUDE_DEFINED);
-			PRIMITIVE_FULLY_DEFINED_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_FULLY_DEFINED);
-			PREVIEW_COLOR_LIGHT = colorScheme.getColor(ColorScheme.PREVIEW_LIGHT);
-			PREVIEW_COLOR_DARK = colorScheme.getColor(ColorScheme.PREVIEW_DARK);
-			PREVIEW_BLOCKSELECT_COLOR = colorScheme.getColor(ColorScheme.PREVIEW_BLOCKSELECT);
-			ROLLOVER_COLOR = colorScheme.getColor(ColorScheme.ROLLOVER);
-			HIGHLIGHT_COLOR = colorScheme.getColor(ColorScheme.FEATURE_HIGHLIGHT);
-			INSTANCE_COLOR = colorScheme.getColor(ColorScheme.INSTANCE);
-			CENTERLINE_COLOR = colorScheme.getColor(ColorScheme.CENTERLINE);
+			TRUE_HATCH_COLOR = colorScheme.getColor(ColorScheme.TRUE_HATCH_COLOR_INDEX);
+			DIMENSION_COLOR = colorScheme.getColor(ColorScheme.DESIGN_DIMENSION_COLOR_INDEX);
+			INFERENCE_COLOR = colorScheme.getColor(ColorScheme.INFERENCE_COLOR_INDEX);
+			PRIMITIVE_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_COLOR_INDEX);
+			PRIMITIVE_MAGNITUDE_UNDEFINED_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_MAGNITUDE_UNDEFINED_COLOR_INDEX);
+			PRIMITIVE_MAGNITUDE_DEFINED_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_MAGNITUDE_DEFINED_COLOR_INDEX);
+			PRIMITIVE_FULLY_DEFINED_COLOR = colorScheme.getColor(ColorScheme.PRIMITIVE_FULLY_DEFINED_COLOR_INDEX);
+			PREVIEW_COLOR_LIGHT = colorScheme.getColor(ColorScheme.PREVIEW_COLOR_LIGHT_INDEX);
+			PREVIEW_COLOR_DARK = colorScheme.getColor(ColorScheme.PREVIEW_COLOR_DARK_INDEX);
+			PREVIEW_BLOCKSELECT_COLOR = colorScheme.getColor(ColorScheme.PREVIEW_BLOCKSELECT_COLOR_INDEX);
+			ROLLOVER_COLOR = colorScheme.getColor(ColorScheme.ROLLOVER_COLOR_INDEX);
+			HIGHLIGHT_COLOR = colorScheme.getColor(ColorScheme.HIGHLIGHT_COLOR_INDEX);
+			INSTANCE_COLOR = colorScheme.getColor(ColorScheme.INSTANCE_COLOR_INDEX);
+			CENTERLINE_COLOR = colorScheme.getColor(ColorScheme.CENTERLINE_COLOR_INDEX);
 
 			dimensionSetFrame.setZBufferOverride(true);
 			dimensionSetFrame.setColorOverride(true);
@@ -469,7 +469,7 @@ namespace com.renvonix.engineering.app
             : base(dummy0, dummy1, dummy2)
           {
             InitBlockInstance(enclosingInstance);
-            this.hatchColor = Enclosing_Instance.enclosingInstance.getColorScheme().getColor(ColorScheme.HATCH);
+            this.hatchColor = Enclosing_Instance.enclosingInstance.getColorScheme().getColor(ColorScheme.TRUE_HATCH_COLOR_INDEX);
           }
           private int hatchColor;
           public override int getHatchColor()
@@ -747,9 +747,9 @@ namespace com.renvonix.engineering.app
         }
     } //end class AnonymousClassIBlockSubSceneFunction1
 
-    public partial class AnonymousClassIBlockSubSceneFunction2 : IBlockSubSceneFunction
+    public partial class coj : IBlockSubSceneFunction
     {
-			private BlockListener enclosingInstance;
-    } // end class AnonymousClassIBlockSubSceneFunction2
+			private BlockListener hvm;
+    } // end class coj
   }
 }

@@ -16,7 +16,7 @@ namespace com.renvonix.engineering.app
 {
 	public abstract partial class BlockListener : PropertyAnnotationListener, ISketchListener
 	{
-		public partial class BlockUnaryFunction : UnaryFunction
+		public partial class cpa : UnaryFunction
 		{
 			[JavaFlags(4227077)]
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -127,6 +127,14 @@ namespace com.renvonix.engineering.app
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private BlockListener listener;
+
+			public virtual void execute(object instance, object argument)
+			{
+				// The tagged field is selected so the properties command finds it and opens its page.
+				((EngineeringContext)this.listener.context).select(instance);
+				com.renvonix.ui.StandardBrowser standardBrowser = this.listener.getEditor().getStandardBrowser();
+				standardBrowser.getCommandMap().getCommand(standardBrowser, "ENGINEERING_PROPERTIES").execute();
+			}
 
 			public BlockRouteConnector(BlockListener listener)
 			{
@@ -251,6 +259,28 @@ namespace com.renvonix.engineering.app
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private BlockListener listener;
 
+			public virtual void execute(object instance, object argument)
+			{
+				// As for text: the mediator takes the primitive before the plugin and the page of
+				// its hole shape start, and the page opens in editing mode.
+				this.listener.setDefaultPlugin();
+				((EngineeringContext)this.listener.context).select(instance);
+				com.renvonix.ui.StandardBrowser standardBrowser = this.listener.getEditor().getStandardBrowser();
+				BlockDefinitionContext context = this.listener.getContext();
+				SketchPatternMediator sketchPatternMediator = context.getSketchPatternMediator();
+				IBlockPatternPrimitive editingPrimitive = (IBlockPatternPrimitive)instance;
+				((com.renvonix.utils.Mediator)sketchPatternMediator).activate();
+				sketchPatternMediator.setEditingPrimitive(editingPrimitive);
+				Standard2DShape shape = editingPrimitive.getPattern().getShape();
+				if (shape is RoundShape) { this.listener.setPlugin(new HoleRoundPlugin()); HoleRoundPage.show(standardBrowser, this.listener, context, true); }
+				else if (shape is ObRoundShape) { this.listener.setPlugin(new HoleObRoundPlugin()); HoleObRoundPage.show(standardBrowser, this.listener, context, true); }
+				else if (shape is RectangleWithRCornerShape) { this.listener.setPlugin(new HoleRectangleWithRCornerPlugin()); HoleRectangleWithRCornerPage.show(standardBrowser, this.listener, context, true); }
+				else if (shape is RectangleShape) { this.listener.setPlugin(new HoleRectanglePlugin()); HoleRectanglePage.show(standardBrowser, this.listener, context, true); }
+				else if (shape is SquareShape) { this.listener.setPlugin(new HoleSquarePlugin()); HoleSquarePage.show(standardBrowser, this.listener, context, true); }
+				else if (shape is SingleDShape) { this.listener.setPlugin(new HoleSingleDPlugin()); HoleSingleDPage.show(standardBrowser, this.listener, context, true); }
+				else if (shape is DoubleDShape) { this.listener.setPlugin(new HoleDoubleDPlugin()); HoleDoubleDPage.show(standardBrowser, this.listener, context, true); }
+			}
+
 			public SecondBlockRouteConnector(BlockListener listener)
 			{
 				this.listener = listener;
@@ -305,6 +335,8 @@ namespace com.renvonix.engineering.app
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private BlockListener listener;
 
+			private BlockListener.IBlockSubSceneFunction hwz;
+
 			public override void executeCanvas(com.renvonix.ui.directX.GeometryCanvas canvas)
 			{
 				// The sub-scene is looked up for the canvas passed in, so one function instance
@@ -312,7 +344,7 @@ namespace com.renvonix.engineering.app
 				this.hwz.execute(this.listener.getSubSceneForCanvas(canvas));
 			}
 
-			private SubSceneCanvasFunction(BlockListener listener, BlockListener.IBlockSubSceneFunction function)
+			internal SubSceneCanvasFunction(BlockListener listener, BlockListener.IBlockSubSceneFunction function)
 			{
 				this.listener = listener;
 				if (listener == null)

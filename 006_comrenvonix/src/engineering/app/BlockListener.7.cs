@@ -18,7 +18,7 @@ namespace com.renvonix.engineering.app
 			{
 				// The styled object must implement IHeaderPropertiesOwner; any other object fails
 				// this cast.
-				BlockListener.IHeaderPropertiesOwner headerOwner=(BlockListener.IHeaderPropertiesOwner) (@object);
+				com.renvonix.engineering.IHeaderPropertiesOwner headerOwner=(com.renvonix.engineering.IHeaderPropertiesOwner) (@object);
 				EntityHeaderProperties properties=headerOwner.getHeaderProperties();
 				// The line style is resolved through the owner's layer manager, so the same header
 				// can draw differently per layer setup.
@@ -54,7 +54,7 @@ namespace com.renvonix.engineering.app
 		}
 		
 		[com.ms.vjsharp.cor.JavaInterface, com.ms.vjsharp.cor.JavaFlags(1544|2)]
-		private interface IBlockSubSceneFunction
+		internal interface IBlockSubSceneFunction
 		{
 			void  execute(BlockListener.BlockSubScene subScene);
 		}

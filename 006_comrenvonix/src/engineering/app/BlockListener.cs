@@ -229,7 +229,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public BlockListener(com.renvonix.engineering.ui.ISceneProvider sceneProvider, com.renvonix.engineering.client.BlockDefinitionContext context, string actionTextResourceID) : base(sceneProvider, actionTextResourceID)
 		{
-			this.hatchSponsor = new BlockListener.coa(this, java.lang.Class.FromType(typeof(Hatch)));
+			this.hatchSponsor = new BlockListener.AnonymousClassFactorySponsor(this, java.lang.Class.FromType(typeof(Hatch)));
 			this.modeAlerter = new com.renvonix.utils.Alerter();
 			this.positionAlerter = new com.renvonix.utils.Alerter();
 			this.inferenceAlerter = new com.renvonix.utils.Alerter();
@@ -256,9 +256,9 @@ namespace com.renvonix.engineering.app
 			this.substitutePoint = null;
 			this.highlightPoints = null;
 			this.dofLegendAdapter = null;
-			this.positionObserver = new BlockListener.coc(this);
-			this.profileObserver = new BlockListener.cod(this);
-			this.contextObserver = new BlockListener.coe(this);
+			this.positionObserver = new BlockListener.AnonymousClassPropertyChangeListener1(this);
+			this.profileObserver = new BlockListener.AnonymousClassObserver_2(this);
+			this.contextObserver = new BlockListener.AnonymousClassObserver_3(this);
 			this.sceneProvider = sceneProvider;
 			// owner must be set before setBrowser is called at the end of the constructor.
 			this.owner = sceneProvider.getBrowser();
@@ -296,7 +296,7 @@ namespace com.renvonix.engineering.app
 			com.fenvovio.jgl.Pair inferenceBitmapSize = (com.fenvovio.jgl.Pair)sketchNodeImageIdInfo.second;
 			int inferenceBitmapWidth = ((java.lang.Integer)inferenceBitmapSize.first).intValue();
 			int inferenceBitmapHeight = ((java.lang.Integer)inferenceBitmapSize.second).intValue();
-			this.processAllCanvases(new BlockListener.cof(this, refPoint, sketchNodeImageId, inferenceBitmapWidth, inferenceBitmapHeight));
+			this.processAllCanvases(new BlockListener.AnonymousClassGeometryCanvasFunction1(this, refPoint, sketchNodeImageId, inferenceBitmapWidth, inferenceBitmapHeight));
 		}
 
 		public virtual void addFigureOverlayAdapters(com.renvonix.ui.directX.FigureOverlayAdapter overlayAdapter)
@@ -326,7 +326,7 @@ namespace com.renvonix.engineering.app
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public void clearPreview()
 		{
-			this.processAllSubScenes(new BlockListener.cog(this));
+			this.processAllSubScenes(new BlockListener.AnonymousClassIBlockSubSceneFunction(this));
 		}
 
 		public virtual void clearHighlightPoints()
@@ -345,7 +345,7 @@ namespace com.renvonix.engineering.app
 			{
 				((com.renvonix.ui.directX.FigureOverlayAdapter)inferenceHotSpot).remove();
 				inferenceHotSpot = null;
-				me.processAllSubScenes(new BlockListener.coi(this));
+				me.processAllSubScenes(new BlockListener.AnonymousClassIBlockSubSceneFunction1(this));
 			}
 		}
 

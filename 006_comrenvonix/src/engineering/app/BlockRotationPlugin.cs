@@ -21,6 +21,8 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public sealed class BlockRotationPlugin : SelectionPlugin
 	{
+		private com.renvonix.ui.directX.HotSpotUV centerPointCrossHair;
+
         static int CENTER_POINT_COLOR;
 		private BlockRotationMediator mediator = null;
 		private MediatorObserver helper = null;
@@ -124,7 +126,7 @@ namespace com.renvonix.engineering.app
 				}
 			}
 
-			public override System.Object MemberwiseClone()
+			public new virtual System.Object MemberwiseClone()
 			{
 			   ObjectImpl.clone(this);
 			   return base.MemberwiseClone();

@@ -15,6 +15,8 @@ namespace com.renvonix.engineering.app
     /// </summary>
     public sealed class BlockTranslationPlugin : SelectionPlugin
     {
+        private com.renvonix.ui.directX.HotSpotUV startPointCrossHair, endPointCrossHair;
+
         /// <summary>
         /// Static, so these are overwritten by every instance's initialize from that listener's
         /// color scheme.

@@ -17,6 +17,8 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public sealed class CircularArcPlugin : BlockPrimitiveDimensionPreviewPlugin
 	{
+		private com.renvonix.ui.directX.HotSpotUV centerPtCrosshair, startPtCrosshair;
+
 		private CircularArcUV arc = null;
 		
 		private LineUV firstPreviewRadius = new LineUV();
@@ -206,7 +208,7 @@ namespace com.renvonix.engineering.app
 				}
 				
 				centerPtCrosshair = this.createCrossHair(refCenter);
-				centerPtCrosshair.setHotSpotType(HotSpotUV.HOTSPOT_SELECTED);
+				centerPtCrosshair.setHotSpotType(1);
 				
 				setCurrentInterestArea(PICK_START_POINT);
 			}
@@ -231,7 +233,7 @@ namespace com.renvonix.engineering.app
 				}
 				
 				startPtCrosshair = this.createCrossHair(refStart);
-				startPtCrosshair.setHotSpotType(HotSpotUV.HOTSPOT_SELECTED);
+				startPtCrosshair.setHotSpotType(1);
 				
 				setCurrentInterestArea(PICK_END_POINT);
 			}

@@ -95,7 +95,7 @@ namespace com.renvonix.engineering.app{
             : base()
         {
             this.mediator = mediator;
-            this.setLocalizationMode(LocalizationMode.MANUAL);
+            this.setLocalizationMode(2);
             this.listener = listener;
 
             this.angleEdit.setContext(this.mediator.getContext());
@@ -106,7 +106,7 @@ namespace com.renvonix.engineering.app{
             initResources();
             setHelpID("Circular_Pattern");
             listener.setActionTextResourceIDOverride("ACTION_CircularPatternListener");
-            setLayout(com.ms.wfc.ui.DockStyle.NONE);
+            setLayout(0);
         }
 
         /// <summary>

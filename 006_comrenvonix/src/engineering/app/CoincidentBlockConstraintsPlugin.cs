@@ -44,7 +44,7 @@ namespace com.renvonix.engineering.app{
 
         public override int getConstraintType()
         {
-            return Constraint.COINCIDENT;
+            return com.renvonix.constraint.IConstraintTypesUV.COINCIDENT;
         }
 
 

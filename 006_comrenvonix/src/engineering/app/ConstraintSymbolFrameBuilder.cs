@@ -77,16 +77,16 @@ namespace com.renvonix.engineering.app
 						Object adjective = note.adjective;
 						int type = note.type;
 						
-						// Affiliation notes and transform changes are skipped, because neither
+						// Selection notes and transform changes are skipped, because neither
 						// needs the symbols on the affected primitives to be rebuilt.
-						if (type == ObservationNote.AFFILIATION || IEngineeringSession.TRANSFORM.Equals(adjective))
+						if (type == ObservationNote.SELECT || IEngineeringSession.TRANSFORM.Equals(adjective))
 						{
 							continue;
 						}
 						
-						if (type == ObservationNote.ADJECTIVE)
+						if (type == ObservationNote.ADD)
 						{
-							// When a constraint's adjective changes, its reference figures are
+							// When a constraint is added, its reference figures are
 							// queued rather than the constraint itself. The symbols then follow
 							// the figures it constrains.
 							if (obj is IConstraintUV)
@@ -94,7 +94,7 @@ namespace com.renvonix.engineering.app
 								Copying.copy(((IConstraint) obj).getReferenceFigures(), filter);
 							}
 						}
-						else if (type == ObservationNote.VALUE)
+						else if (type == ObservationNote.MODIFY)
 						{
 							if (obj is IBlockPrimitive)
 							{
@@ -110,7 +110,7 @@ namespace com.renvonix.engineering.app
 								}
 							}
 						}
-						else if (type == ObservationNote.RESERVE_1)
+						else if (type == ObservationNote.REMOVE)
 						{
 							if ((obj is IBlockPrimitive) || (obj is IConstraintUV))
 							{
@@ -145,19 +145,19 @@ namespace com.renvonix.engineering.app
 						
 						// The 3D branch mirrors the block branch above, with the XYZ constraint,
 						// primitive and reference-figure types in place of the UV ones.
-						if (type == com.renvonix.utils.ObservationNote.AFFILIATION || IEngineeringSession.TRANSFORM.Equals(adjective))
+						if (type == com.renvonix.utils.ObservationNote.SELECT || IEngineeringSession.TRANSFORM.Equals(adjective))
 						{
 							continue;
 						}
 						
-						if (type == com.renvonix.utils.ObservationNote.ADJECTIVE)
+						if (type == com.renvonix.utils.ObservationNote.ADD)
 						{
 							if (obj is IConstraintXYZ)
 							{
 								Copying.copy(((IConstraint) obj).getReferenceFigures(), filter);
 							}
 						}
-						else if (type == (com.renvonix.utils.ObservationNote.VALUE))
+						else if (type == (com.renvonix.utils.ObservationNote.MODIFY))
 						{
 							if (obj is IFigurePrimitiveXYZ)
 							{
@@ -171,7 +171,7 @@ namespace com.renvonix.engineering.app
 								}
 							}
 						}
-						else if (type == (com.renvonix.utils.ObservationNote.RESERVE_1))
+						else if (type == (com.renvonix.utils.ObservationNote.REMOVE))
 						{
 							if ((obj is IFigurePrimitiveXYZ) || (obj is IConstraintXYZ))
 							{
@@ -1250,7 +1250,7 @@ namespace com.renvonix.engineering.app
 			return p;
 		}
 		/// <summary> Runs through the process symbol process. If visualPreference is
-		/// VISUAL_PREFERENCE_HIDE, the symbol is not shown. With VISUAL_PREFERENCE_DEFER
+		/// NO_VISUAL, the symbol is not shown. With DEFAULT_VISUAL
 		/// it is shown only when no associated symbol is displayed already. Any other
 		/// preference always shows the symbol.
 		/// </summary>
@@ -1258,11 +1258,11 @@ namespace com.renvonix.engineering.app
 		{
 			// determine if the symbol should be shown
 			bool showConstraintSymbol;
-			if (visualPreference == IConstraintSymbolConstants.VISUAL_PREFERENCE_HIDE)
+			if (visualPreference == IConstraintSymbolConstants.NO_VISUAL)
 			{
 				showConstraintSymbol = false;
 			}
-			else if (visualPreference == IConstraintSymbolConstants.VISUAL_PREFERENCE_DEFER && checkConstraintDisplayed(symbol))
+			else if (visualPreference == IConstraintSymbolConstants.DEFAULT_VISUAL && checkConstraintDisplayed(symbol))
 			{
 				showConstraintSymbol = false;
 			}
@@ -1277,9 +1277,9 @@ namespace com.renvonix.engineering.app
 			if (symbolFrame == null)
 			{
 				symbolFrame = activeCanvas.newFrameForObject(symbol);
-				// New symbol frames ignore inherited colour and are drawn in dark magenta.
+				// New symbol frames ignore inherited colour and are drawn in the sketch colour.
 				symbolFrame.setColorOverride(true);
-				symbolFrame.setColor(listener.getColorScheme().getColor(ColorScheme.IntCVAL_DARK_MAGENTA));
+				symbolFrame.setColor(listener.getColorScheme().getColor(ColorScheme.SKETCH_COLOR_INDEX));
 			}
 			// symbol is not visible by default!
 			if (symbolFrame != null)
@@ -1290,7 +1290,7 @@ namespace com.renvonix.engineering.app
 				{
 					// A nonzero default mesh ID is what makes the frame render. Hidden symbols
 					// keep the default, and so stay invisible.
-					symbolFrame.setDefaultMeshID(IDrawTool.ATTACH_EXISTING_COLOR);   // just needs to be anything but 0
+					symbolFrame.setDefaultMeshID(1);   // just needs to be anything but 0
 					
 					// translate the symbol
 					System.Object primitive = symbol.getPrimitive();

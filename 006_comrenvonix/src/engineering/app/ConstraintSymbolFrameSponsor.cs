@@ -10,6 +10,8 @@ namespace com.renvonix.engineering.app
 		/// <summary>
 		/// Factory that creates a ConstraintSymbolFrameAdapter for each ConstraintSymbol source.
 		/// </summary>
+		private GeometryCanvas canvas;
+
 		public ConstraintSymbolFrameSponsor(GeometryCanvas canvas) : base(java.lang.Class.FromType(typeof(ConstraintSymbol)))
 		{
 			this.canvas = canvas;

@@ -16,6 +16,8 @@ namespace com.renvonix.engineering.app
 {
 	public abstract partial class Constraints2DPlugin:SelectionPlugin
 	{
+		private com.renvonix.ui.directX.HotSpotUV helperPointFrame;
+
 		/// <summary>
 		/// The mediator is fetched from the context and activated in initialize, and cancelled in
 		/// terminate. While it is inactive, selection changes send the listener back to its default
@@ -38,6 +40,8 @@ namespace com.renvonix.engineering.app
 		/// terminate.
 		/// </summary>
 		private Sequence projectedEntities;
+		/// <summary>The one pick area that the constraint plug-ins share for all their picks.</summary>
+		public static readonly InterestArea PICK_INTEREST_AREA = new InterestArea();
 		private static readonly InterestArea GEOMETRY_STATUS_UNDER_DEFINED;
 		private static readonly InterestArea GEOMETRY_STATUS_WELL_DEFINED;
 		private static readonly InterestArea GEOMETRY_STATUS_OVER_DEFINED;
@@ -272,6 +276,29 @@ namespace com.renvonix.engineering.app
 				geometryStatus = getCurrentInterestArea();
 			_this.updateHelpPointPreview(referencePoint);
 			getListener().updateHint(geometryStatus);
+		}
+		
+		/// <summary>
+		/// Hands the picked entities and their help points to the mediator, which checks and adds
+		/// the constraint. The picks start again afterwards; the projections made for them stay
+		/// when the constraint went in, and a refused constraint is reported by processError.
+		/// </summary>
+		private void applyConstraint()
+		{
+			mediator.setConstraintType(getConstraintType());
+			mediator.setEntities(getEntities());
+			mediator.setHelpPoints(getHelpPoints());
+			if (mediator.canCommit() && mediator.commitConstraint())
+			{
+				((Container) projectedEntities).clear();
+				reInitialize();
+				((Container) entities).clear();
+				helpPointsMap.clear();
+			}
+			else
+			{
+				processError();
+			}
 		}
 		
 		private Sequence getHelpPoints()

@@ -18,6 +18,8 @@ namespace com.renvonix.engineering.app
     /// </summary>
     public sealed class EllipsePlugin : EllipticalFigurePlugin
     {
+        private com.renvonix.ui.directX.HotSpotUV centerCrossHair, majorCrossHair;
+
         //a generic place to hold our geometry as it is being built
         private EllipseUV ellipse = null;
 

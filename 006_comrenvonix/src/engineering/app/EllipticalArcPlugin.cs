@@ -9,6 +9,8 @@ namespace com.renvonix.engineering.app
 {
 	public sealed class EllipticalArcPlugin : EllipticalFigurePlugin
 	{
+		private com.renvonix.ui.directX.HotSpotUV centerPtCrosshair, majorPtCrosshair, minorPtCrosshair, startPtCrosshair;
+
 		private com.renvonix.geometry.EllipseUV ellipse;
 		private com.renvonix.geometry.EllipticalArcUV ellipticalArc;
 		private com.renvonix.geometry.AngleUV hintAngle;

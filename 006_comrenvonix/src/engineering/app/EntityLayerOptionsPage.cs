@@ -87,7 +87,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		public EntityLayerOptionsPage(EntityLayerOptionsMediator mediator) : base()
 		{
-			setLocalizationMode(LocalizableUserControl.LOCALIZE_LAYOUT_ONLY);
+			setLocalizationMode(2);
 			
             scaleDoubleEdit.setContext(mediator.getEngineeringContext());
 			// Works on a copy, so the shared distance format in unit options stays unchanged. The
@@ -96,7 +96,7 @@ namespace com.renvonix.engineering.app
 			// as "1.25".
 			MeasurementFormat format = mediator.getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
 			format.setShowLeadingZero(true);
-			format.setTrailingZerosStatus(MeasurementFormat.TRAILING_HIDE_ZERO);
+			format.setTrailingZerosStatus(MeasurementFormat.BLANKED_TRAILING_ZEROS);
 			format.setPrimaryUnitString(null);
 			format.setTrailingPrecision(2);
 			format.setLeadingPrecision(1);
@@ -227,10 +227,10 @@ namespace com.renvonix.engineering.app
 			entityLayerGrid.setAllowColResizing(true);
 			entityLayerGrid.setColCount(7);
 			entityLayerGrid.setFixedCols(0);
-			entityLayerGrid.setLostFocusStyle(Grid.LOST_FOCUS_HIGHLIGHT_ROW);
+			entityLayerGrid.setLostFocusStyle(com.renvonix.ui.grid.LostFocusStyle.SHOW_SELECTION);
 			// Row height is 21 logical units scaled to the device.
 			entityLayerGrid.setRowSize((int)(21 * Strip.LOGICAL_SIZE_Y));
-			entityLayerGrid.setHighlightStyle(Grid.HIGHLIGHT_ROW_CONTROLBASED);
+			entityLayerGrid.setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.ROW_HIGHLIGHT);
 			entityLayerGrid.setSize(new com.ms.wfc.ui.Point(570, 230));
 			entityLayerGrid.setAnchor(AnchorStyles.TOP | AnchorStyles.BOTTOM | AnchorStyles.LEFT | AnchorStyles.RIGHT);
 			entityLayerGrid.addOnEnterCell(new EnterCellEventHandler(this, "onSelectionChanged"));
@@ -417,7 +417,7 @@ namespace com.renvonix.engineering.app
 		private void initLinePatternComboBox()
 		{
 			comboBoxLinePatterns.removeAll();
-			comboBoxLinePatterns.setStyle(FlatComboBox.STYLE_DROPDOWNLIST);
+			comboBoxLinePatterns.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 
 			java.util.Enumeration linesEnum = linePatterns.elements();
 			while(linesEnum.hasMoreElements()) {
@@ -439,9 +439,9 @@ namespace com.renvonix.engineering.app
 			// and setSelectedItem here.
 			internalChange = true;
 			comboBoxCurrentLayer.removeAll();
-			comboBoxCurrentLayer.setStyle(FlatComboBox.STYLE_DROPDOWNLIST);
+			comboBoxCurrentLayer.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			comboBoxCurrentDimLayer.removeAll(); 
-			comboBoxCurrentDimLayer.setStyle(FlatComboBox.STYLE_DROPDOWNLIST);
+			comboBoxCurrentDimLayer.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			
 			java.util.Enumeration entityLayersEnum = entityLayerPresenter.getEntityLayers().elements();
 			while(entityLayersEnum.hasMoreElements()) {
@@ -821,7 +821,7 @@ namespace com.renvonix.engineering.app
 						EntityLayer layerToReturn = (EntityLayer) entityLayers.at(e.cell.rowPos - 1);
 						MeasurementFormat format = page.mediator.getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
 						format.setShowLeadingZero(true);
-						format.setTrailingZerosStatus(MeasurementFormat.TRAILING_HIDE_ZERO);
+						format.setTrailingZerosStatus(MeasurementFormat.BLANKED_TRAILING_ZEROS);
 						format.setPrimaryUnitString(null);
 						format.setTrailingPrecision(2);
 						format.setLeadingPrecision(1);
@@ -865,7 +865,7 @@ namespace com.renvonix.engineering.app
 												break;
 							case PATTERN_COLUMN:	e.cell.setText(layerToReturn.getILinePattern().getName());
 												break;
-							case COLOR_COLUMN:	e.cell.setBackColor(page.convertColorIntToWFCColor(layerToReturn.getColor()));
+							case COLOR_COLUMN:	e.cell.setBackColor(com.renvonix.utils.ColorScheme.convertColorIntToWFCColor(layerToReturn.getColor()));
 												break;
 							case SCALE_COLUMN:    
 								// Formatting is done with the flag value 202 and the format built
@@ -937,12 +937,12 @@ namespace com.renvonix.engineering.app
 					colorDialog = new com.ms.wfc.ui.ColorDialog();			
 				}
 				colorDialog.setAllowFullOpen(true);
-				colorDialog.setColor(page.convertColorIntToWFCColor(entityLayer.getColor()));
+				colorDialog.setColor(com.renvonix.utils.ColorScheme.convertColorIntToWFCColor(entityLayer.getColor()));
 				ColorDialogHelper.setCustomColors(colorDialog);
 				int result = colorDialog.showDialog();
 				if (result == DialogResult.OK)
 				{
-					entityLayer.setColor(page.convertWFCColorToColorInt(colorDialog.getColor()));
+					entityLayer.setColor(com.renvonix.utils.ColorScheme.convertWFCColorToColorInt(colorDialog.getColor()));
 					ColorDialogHelper.saveCustomColors(colorDialog);
 					page.mediator.setEntityLayersChanged();
 				}

@@ -341,7 +341,7 @@ namespace com.renvonix.engineering.app
                 this.flatLabel1.setTabIndex(0);
                 this.flatLabel1.setTabStop(false);
                 this.flatLabel1.setText(LString.getLocalizedString("RENVONIX_GRIDOPTIONSPAGE_Y_PRIME"));
-                this.flatLabel1.setTextAlign(FlatLabel.ContentAlignment.MiddleRight);
+                this.flatLabel1.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_RIGHT);
                 this.flatLabel2.setControlID("flatLabel2");
 
                 this.flatLabel2.setLocation(new Point(8, 26));
@@ -349,7 +349,7 @@ namespace com.renvonix.engineering.app
                 this.flatLabel2.setTabIndex(0);
                 this.flatLabel2.setTabStop(false);
                 this.flatLabel2.setText(LString.getLocalizedString("RENVONIX_GRIDOPTIONSPAGE_X_PRIME"));
-                this.flatLabel2.setTextAlign(FlatLabel.ContentAlignment.MiddleRight);
+                this.flatLabel2.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_RIGHT);
                 this.flatLabel3.setControlID("flatLabel3");
 
                 this.flatLabel3.setLocation(new Point(8, 74));
@@ -357,7 +357,7 @@ namespace com.renvonix.engineering.app
                 this.flatLabel3.setTabIndex(0);
                 this.flatLabel3.setTabStop(false);
                 this.flatLabel3.setText(LString.getLocalizedString("RENVONIX_GRIDOPTIONSPAGE_Z_PRIME"));
-                this.flatLabel3.setTextAlign(FlatLabel.ContentAlignment.MiddleRight);
+                this.flatLabel3.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_RIGHT);
                 this.uSpacingEdit.setControlID("uSpacingEdit");
 
                 this.uSpacingEdit.setLocation(new Point(32, 24));
@@ -467,7 +467,7 @@ namespace com.renvonix.engineering.app
                 this.flatLabel2.setTabIndex(0);
                 this.flatLabel2.setTabStop(false);
                 this.flatLabel2.setText(LString.getLocalizedString("RENVONIX_SKETCHOVERLAY_GRID_X"));
-                this.flatLabel2.setTextAlign(FlatLabel.ContentAlignment.MiddleCenter);
+                this.flatLabel2.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
                 this.uSpacingEdit.setControlID("uSpacingEdit_Overlay");
 
                 this.uSpacingEdit.setLocation(new Point(180, 4));
@@ -485,7 +485,7 @@ namespace com.renvonix.engineering.app
                 this.flatLabel1.setTabIndex(0);
                 this.flatLabel1.setTabStop(false);
                 this.flatLabel1.setText(LString.getLocalizedString("RENVONIX_SKETCHOVERLAY_GRID_Y"));
-                this.flatLabel1.setTextAlign(FlatLabel.ContentAlignment.MiddleCenter);
+                this.flatLabel1.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
                 this.vSpacingEdit.setControlID("vSpacingEdit_Overlay");
 
                 this.vSpacingEdit.setLocation(new Point(350, 4));

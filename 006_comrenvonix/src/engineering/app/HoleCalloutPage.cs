@@ -45,19 +45,19 @@ namespace com.renvonix.engineering.app
 			leaderBox = new LeaderBox();
 			locationLabel = new FlatLabel();
 			locationSurfaceList = new FlatListBox();
-			this.setLocalizationMode(ResourceControl.ALL_COMPONENTS);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			initForm();
 			initMediator();
 			initUIScheme();
 			// Set the receiver of inserted symbols as holeCalloutRichEdit
 			setSymbolReceiver(holeCalloutRichEdit);
-			this.setLayout(com.renvonix.ui.ResourceControl.CENTER);
+			this.setLayout(0);
 		}
 
 		public static void show(EngineeringBrowser owner) {
 			HoleCalloutPage page = new HoleCalloutPage(owner);
-			StandardDialog dialog = new StandardDialog(owner, page, StandardDialog.ALL_BUTTONS);
+			StandardDialog dialog = new StandardDialog(owner, page, StandardDialog.OKCANCEL);
 			page.dialog = dialog;
 			if (dialog.showDialog() == DialogResult.OK) {
 				page.doApplyAction();

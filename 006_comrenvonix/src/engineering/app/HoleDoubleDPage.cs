@@ -59,7 +59,7 @@ namespace com.renvonix.engineering.app
             // type, so the mediator ends up with that shape either way.
             sketchPatternMediator.setShape(java.lang.Class.FromType(typeof(DoubleDShape)));
           
-            setLocalizationMode(LocalizationMode.RESOURCE);
+            setLocalizationMode(2);
             this.owner = owner;
             this.listener = listener;
             this.sketchPatternMediator = sketchPatternMediator;
@@ -76,7 +76,7 @@ namespace com.renvonix.engineering.app
 			// it comes after initForm.
 			initResources();
             setHelpID("HoleStandard_DoubleD");
-			setLayout(LayoutType.CONSTRAINTS) ;
+			setLayout(0) ;
 	    }
 
 

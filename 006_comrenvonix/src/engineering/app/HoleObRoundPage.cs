@@ -55,7 +55,7 @@ namespace com.renvonix.engineering.app
             // The shape is set here and again in initMediator; both calls pass the same obround
             // type.
             sketchPatternMediator.setShape(java.lang.Class.FromType(typeof(ObRoundShape)));
-            setLocalizationMode(LocalizationMode.RESOURCE);
+            setLocalizationMode(2);
             this.owner = owner;
             this.listener = listener;
             this.sketchPatternMediator = sketchPatternMediator;
@@ -70,7 +70,7 @@ namespace com.renvonix.engineering.app
             initMediator(sketchPatternMediator);
             initResources();
             setHelpID("HoleStandard_Obround");
-			setLayout(LayoutType.CONSTRAINTS) ;
+			setLayout(0) ;
 		}
 		
 

@@ -1,4 +1,4 @@
-using com.renvonix.design.model;using com.ms.com;
+using com.ms.com;
 
 namespace com.renvonix.engineering.app
 {

@@ -41,7 +41,7 @@ namespace com.renvonix.engineering.app
         {
             this.ShowBaseHoleForD();
             sketchPatternMediator.setShape(java.lang.Class.FromType(typeof(SingleDShape)));
-            this.setLocalizationMode(ResourceControl.MODE_CONTROLID_ONLY);
+            this.setLocalizationMode(2);
 
             this.owner = owner;
             this.listener = listener;
@@ -55,7 +55,7 @@ namespace com.renvonix.engineering.app
 
             setHelpID("HoleStandard_SingleD");
             //Set to land scape mode
-            this.setLayout(ResourceControl.LAYOUT_LANDSCAPE);
+            this.setLayout(0);
 
 
 
@@ -130,11 +130,11 @@ namespace com.renvonix.engineering.app
 
             pictureBox.setLocation(new Point(8, 10));
             pictureBox.setSize(new Point(120, 120));
-            pictureBox.setBorderStyle(Control.BORDER_NONE);
+            pictureBox.setBorderStyle(BorderStyle.NONE);
             pictureBox.setTabIndex(1);
             pictureBox.setTabStop(false);
             pictureBox.setText("");
-            pictureBox.setSizeMode(PictureBox.SIZE_STRETCH);
+            pictureBox.setSizeMode(PictureBoxSizeMode.STRETCHIMAGE);
 
 
             lengthLabel.setControlID("holeSingleD_LengthLabel");

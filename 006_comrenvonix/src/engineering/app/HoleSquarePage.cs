@@ -38,7 +38,7 @@ namespace com.renvonix.engineering.app
             : base(owner, listener, sketchPatternMediator)
         {
             sketchPatternMediator.setShape(java.lang.Class.FromType(typeof(SquareShape)));
-            this.setLocalizationMode(ResourceControl.MODE_CONTROLID_ONLY);
+            this.setLocalizationMode(2);
 
             this.owner = owner;
             this.listener = listener;
@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.app
 
             setHelpID("HoleStandard_Square");
             //Set to land scape mode
-            this.setLayout(ResourceControl.LAYOUT_LANDSCAPE);
+            this.setLayout(0);
 
 
 
@@ -117,12 +117,12 @@ namespace com.renvonix.engineering.app
 
             pictureBox.setLocation(new Point(8, 10));
             pictureBox.setSize(new Point(120, 120));
-            pictureBox.setBorderStyle(Control.BORDER_NONE);
+            pictureBox.setBorderStyle(BorderStyle.NONE);
             pictureBox.setBackColor(Color.CONTROL);
             pictureBox.setTabIndex(1);
             pictureBox.setTabStop(false);
             pictureBox.setText("");
-            pictureBox.setSizeMode(PictureBox.SIZE_STRETCH);
+            pictureBox.setSizeMode(PictureBoxSizeMode.STRETCHIMAGE);
 
 
             sideLabel.setControlID("holeSqure_PLabel");

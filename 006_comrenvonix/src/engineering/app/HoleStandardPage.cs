@@ -121,7 +121,7 @@ namespace com.renvonix.engineering.app {
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public HoleStandardPage(com.renvonix.ui.StandardBrowser owner,BlockListener listener,SketchPatternMediator sketchPatternMediator) {
             HoleStandardPage _this = this;
-			this.setLocalizationMode(LOCALIZATION_MODE.TIMES_2);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			this.listener = listener;
 		    this.sketchPatternMediator = sketchPatternMediator;
@@ -744,7 +744,7 @@ namespace com.renvonix.engineering.app {
 			patternTypesPictureBox.setTabIndex(1);
 			patternTypesPictureBox.setTabStop(false);
 			patternTypesPictureBox.setText("");
-			patternTypesPictureBox.setSizeMode(PictureBoxSizeMode.AUTO_SIZE);
+			patternTypesPictureBox.setSizeMode(PictureBoxSizeMode.AUTOSIZE);
 
 			patternTypesGroupBox.setLocation(new Point(80,165));
 			patternTypesGroupBox.setSize(new Point(298,80));
@@ -813,7 +813,7 @@ namespace com.renvonix.engineering.app {
 			offsetTypesPictureBox.setBorderStyle(BorderStyle.NONE);
 			offsetTypesPictureBox.setTabStop(false);
 			offsetTypesPictureBox.setText("");
-			offsetTypesPictureBox.setSizeMode(PictureBoxSizeMode.AUTO_SIZE);
+			offsetTypesPictureBox.setSizeMode(PictureBoxSizeMode.AUTOSIZE);
 			
 		    upperLeftOffsetButton.setControlIndex(0);
 			upperLeftOffsetButton.setLocation(new Point(240,50));

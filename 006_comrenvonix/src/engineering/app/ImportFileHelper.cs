@@ -80,7 +80,7 @@ namespace com.renvonix.engineering.app
         {
             bool rc = false;
 
-            OpenFileDialog openFileDlg = new OpenFileDialog();
+            System.Windows.Forms.OpenFileDialog openFileDlg = new System.Windows.Forms.OpenFileDialog();
             openFileDlg.DefaultExt = LString.getLocalizedString("RENVONIX_STP");
             if (onlyDWGAllowed)
             {
@@ -106,7 +106,7 @@ namespace com.renvonix.engineering.app
             openFileDlg.RestoreDirectory = true;
             openFileDlg.Title = LString.getLocalizedString("DLG_ImportFileHelper_1058"); //"Import File"
             ClientShell shell = (ClientShell)browser.getCommandShell();
-            if (openFileDlg.ShowDialog().Equals(DialogResult.OK))
+            if (openFileDlg.ShowDialog().Equals(System.Windows.Forms.DialogResult.OK))
             {
                 filterIndex = openFileDlg.FilterIndex;
                 // FilterIndex is 1-based, while the description list is 0-based.
@@ -117,7 +117,7 @@ namespace com.renvonix.engineering.app
 
                 int logLevel = ApplicationContext.getSingleton().getLogLevel();
 
-                if (logLevel >= ApplicationContext.LOG_DEBUG)
+                if (logLevel >= 4)
                 {
                     java.lang.System.@out.println("[File Import Started]... Current Time: " + new com.ms.wfc.app.Time().formatLongTime() + ".");
                 }
@@ -126,7 +126,7 @@ namespace com.renvonix.engineering.app
 
                 long elapsedTime = java.lang.System.currentTimeMillis() - startTime;
 
-                if (logLevel >= ApplicationContext.LOG_DEBUG)
+                if (logLevel >= 4)
                 {
                     java.lang.System.@out.println("[File Import Completed]... Current Time: " + new com.ms.wfc.app.Time().formatLongTime() + ". Elapsed Time: " + (elapsedTime / 1000) + " seconds");
                 }
@@ -175,7 +175,7 @@ namespace com.renvonix.engineering.app
                 // determine whether data is for part, assembly, or drawing
                 if (fileExtension.ToLower().Equals(DXF_EXTENSION))
                 {
-                    importFileOptions.setFileType(ImportFileOperationOptions.FILE_TYPE_DXF);
+                    importFileOptions.setFileType(ImportFileOperationOptions.DXF_FILE_TYPE);
 
                     //always display options for autocad files
                     if (!processImportUnitsForDWGorDXFfiles(browser, fileName, importFileOptions))
@@ -183,7 +183,7 @@ namespace com.renvonix.engineering.app
                 }
                 else if (fileExtension.ToLower().Equals(DWG_EXTENSION))
                 {
-                    importFileOptions.setFileType(ImportFileOperationOptions.FILE_TYPE_DWG);
+                    importFileOptions.setFileType(ImportFileOperationOptions.DWG_FILE_TYPE);
 
                     //always display options for autocad files
                     if (!processImportUnitsForDWGorDXFfiles(browser, fileName, importFileOptions))
@@ -200,27 +200,27 @@ namespace com.renvonix.engineering.app
 
                     if (fileExtension.ToLower().Equals(IGS_EXTENSION))
                     {
-                        importFileOptions.setFileType(ImportFileOperationOptions.FILE_TYPE_IGES);
+                        importFileOptions.setFileType(ImportFileOperationOptions.IGES_FILE_TYPE);
                     }
                     else if (fileExtension.ToLower().Equals(OPEN_NURBS_EXTENSION))
                     {
-                        importFileOptions.setFileType(ImportFileOperationOptions.FILE_TYPE_RHINO);
+                        importFileOptions.setFileType(ImportFileOperationOptions.OPEN_NURBS_FILE_TYPE);
                     }
                     else if (fileExtension.ToLower().Equals(SAT_EXTENSION))
                     {
-                        importFileOptions.setFileType(ImportFileOperationOptions.FILE_TYPE_SAT);
+                        importFileOptions.setFileType(ImportFileOperationOptions.SAT_FILE_TYPE);
                     }
                     else if (fileExtension.ToLower().Equals(STP_EXTENSION) || fileExtension.ToLower().Equals(STEP_EXTENSION))
                     {
                         // look for the file schema variant, otherwise use the default
                         int fileType = determineSTEPFileType(fileName, NUM_STEP_FILE_LINES_FOR_TYPE_FIND);
                         if (fileType == 0)
-                            fileType = ImportFileOperationOptions.FILE_TYPE_STEP;
+                            fileType = ImportFileOperationOptions.STEP_FILE_TYPE;
                         importFileOptions.setFileType(fileType);
                     }
                     else if (fileExtension.ToLower().Equals(CGM_EXTENSION))
                     {
-                        importFileOptions.setFileType(ImportFileOperationOptions.FILE_TYPE_CGM);
+                        importFileOptions.setFileType(ImportFileOperationOptions.CGM_FILE_TYPE);
                     }
                     else if (SerializableImage.isImageFileExtension(fileExtension))
                     {
@@ -234,17 +234,17 @@ namespace com.renvonix.engineering.app
                 // DXF and DWG already had their own units page, so they and CGM and VRML skip the
                 // general options dialog, as does every type when the user has turned the dialog
                 // off.
-                if (importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_DXF
-                    && importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_DWG
-                    && importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_CGM
-                    && importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_VRMLWRL
-                    && importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_VRMLWRZ
+                if (importFileOptions.getFileType() != ImportFileOperationOptions.DXF_FILE_TYPE
+                    && importFileOptions.getFileType() != ImportFileOperationOptions.DWG_FILE_TYPE
+                    && importFileOptions.getFileType() != ImportFileOperationOptions.CGM_FILE_TYPE
+                    && importFileOptions.getFileType() != ImportFileOperationOptions.NATIVE_RENVONIX_STEP_FILE_TYPE
+                    && importFileOptions.getFileType() != ImportFileOperationOptions.IMAGE_FILE_TYPE
                     && showOptions != false)
                 {
 
                     //show import options
                     ImportFileOptionsPage importFileOptionsPage = new ImportFileOptionsPage(importFileOptions);
-                    StandardDialog dialog = new StandardDialog(browser, importFileOptionsPage, StandardDialog.CANCEL_OK);
+                    StandardDialog dialog = new StandardDialog(browser, importFileOptionsPage, StandardDialog.OKCANCEL);
                     dialog.checkOk();
                     int dialogResult = dialog.showDialog();
                     dialog.dispose();
@@ -255,7 +255,7 @@ namespace com.renvonix.engineering.app
                     ImportOptionsMediator.updateInteroperabilityOptions(importFileOptionsPage.getDontShowOptionsOnImport() ^ true, importFileOptionsPage.getSetAsDefaultOptions(), importFileOptions, profile);
 
                 }
-                else if (importFileOptions.getFileType() == ImportFileOperationOptions.FILE_TYPE_VRMLWRL)
+                else if (importFileOptions.getFileType() == ImportFileOperationOptions.NATIVE_RENVONIX_STEP_FILE_TYPE)
                 {
                     //vrml
                     importFileOptions.setCreateConversionLog(false);
@@ -337,7 +337,7 @@ namespace com.renvonix.engineering.app
                 importFileOptions = ImportOptionsMediator.newInstanceImportFileOptions(getInteroperabilityProfile());
 
             // vrml requires a list of images
-            if (importFileOptions.getFileType() == ImportFileOperationOptions.FILE_TYPE_VRML_IMAGE)
+            if (importFileOptions.getFileType() == ImportFileOperationOptions.IMAGE_FILE_TYPE)
             {
                 String fileName = file.getPath() + java.io.File.separator + file.getName();
                 importImages(shell, new String[] { fileName }, busyBodyKey);
@@ -374,7 +374,7 @@ namespace com.renvonix.engineering.app
 				// Inside an open assembly, files other than DXF and DWG become an imported
 				// inclusion of the current design instead of a new editor. Callers can turn this
 				// off with allowImportAsInclusion.
-				if (assemblyContext != null && assemblyContext.getCurrentDesign().isAssembly() && importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_DXF && importFileOptions.getFileType() != ImportFileOperationOptions.FILE_TYPE_DWG && allowImportAsInclusion != false)
+				if (assemblyContext != null && assemblyContext.getCurrentDesign().isAssembly() && importFileOptions.getFileType() != ImportFileOperationOptions.DXF_FILE_TYPE && importFileOptions.getFileType() != ImportFileOperationOptions.DWG_FILE_TYPE && allowImportAsInclusion != false)
                 {
                     //new inclusion
                     IDesignSessionReplicated dSession = (IDesignSessionReplicated)assemblyContext.getCurrentSession();                    
@@ -476,7 +476,7 @@ namespace com.renvonix.engineering.app
                 } 
                 catch (Exception e) 
                 {
-                    if (ApplicationContext.getSingleton().getLogLevel() >= ApplicationContext.LOG_DEBUG)
+                    if (ApplicationContext.getSingleton().getLogLevel() >= 4)
                     {
                         com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e).printStackTrace();
                     }
@@ -485,13 +485,13 @@ namespace com.renvonix.engineering.app
                         int flags = 0;
                         if (imageFileNames.Length > 1) 
                         {
-                            flags |= StandardMessageBox.YESNO;
+                            flags |= FlatMessageBox.YESNO;
                         }
                         String errDlgCaption = LString.getLocalizedString("ERR_INVALID_IMAGE_CAPTION");
                         String errDlgMsg = LString.getLocalizedString("ERR_INVALID_IMAGE", imageFileName);
 
-                        int response = FlatMessageBox.show(clientShell,errDlgMsg, errDlgCaption, flags | StandardMessageBox.ERROR);
-                        if (response == StandardMessageBox.NO) 
+                        int response = FlatMessageBox.show(clientShell,errDlgMsg, errDlgCaption, flags | FlatMessageBox.ICONERROR);
+                        if (response == com.ms.wfc.ui.DialogResult.NO) 
                         {
                             stopAskingAboutInvalidImages = true;
                         }
@@ -557,7 +557,7 @@ namespace com.renvonix.engineering.app
             {
                 FlatMessageBox.show(LString.getLocalizedString("MSG_MIXED_FILE_TYPES"), 
                                     LString.getLocalizedString("MSG_MIXED_FILE_TYPES_CAPTION"),
-StandardMessageBox.WARNING);
+FlatMessageBox.ICONWARNING);
             } 
             else 
             {
@@ -625,7 +625,7 @@ StandardMessageBox.WARNING);
 			        if (currentLine == null) 
 			        {
 			            inputFile.close();
-				        return ImportFileOperationOptions.FILE_TYPE_NONE;
+				        return ImportFileOperationOptions.UNKNOWN_FILE_TYPE;
 			        }
 
 			        int delimPos;
@@ -640,7 +640,7 @@ StandardMessageBox.WARNING);
 				        {
 					        currentDataBuffer.append(currentLine.Substring(i, delimPos - i));
 					        int fileType = analyzeForFileSchema(currentDataBuffer);
-					        if (fileType != ImportFileOperationOptions.FILE_TYPE_NONE)
+					        if (fileType != ImportFileOperationOptions.UNKNOWN_FILE_TYPE)
 					        {
 					            inputFile.close();
 						        return fileType;
@@ -657,11 +657,11 @@ StandardMessageBox.WARNING);
 			        }
 		        }
 			    inputFile.close();			        
-			    return ImportFileOperationOptions.FILE_TYPE_NONE;
+			    return ImportFileOperationOptions.UNKNOWN_FILE_TYPE;
             }
             catch (java.io.IOException)
             {
-                return ImportFileOperationOptions.FILE_TYPE_NONE;
+                return ImportFileOperationOptions.UNKNOWN_FILE_TYPE;
             }
             
         }
@@ -696,14 +696,14 @@ StandardMessageBox.WARNING);
 	                messages.add("Schema used to interpret STEP file : " + AP_214_STRING);
 	            }
 
-	            // The product tag after FILE_SCHEMA selects the VRMLWRL type, and any other schema
+	            // The product tag after FILE_SCHEMA selects the native Renvonix STEP type, and any other schema
 	            // header falls back to generic STEP.
 	            if (renvonixIdx > fileSchemaIdx)
-	                return ImportFileOperationOptions.FILE_TYPE_VRMLWRL;
-	            return ImportFileOperationOptions.FILE_TYPE_STEP;
+	                return ImportFileOperationOptions.NATIVE_RENVONIX_STEP_FILE_TYPE;
+	            return ImportFileOperationOptions.STEP_FILE_TYPE;
 	        }
 
-	        return ImportFileOperationOptions.FILE_TYPE_NONE;
+	        return ImportFileOperationOptions.UNKNOWN_FILE_TYPE;
 	     } 	 
 	   
         

@@ -134,7 +134,7 @@ namespace com.renvonix.engineering.app
 				if (showOptionsDialog) 
 				{
 					InsertSurfaceOptionsPage insertSurfaceOptionsPage = new InsertSurfaceOptionsPage(options, new java.io.File(fileName), (DesignEditor)browser);
-					StandardDialog dialog = new StandardDialog((Form)browser, insertSurfaceOptionsPage, StandardDialog.OK_CANCEL);
+					StandardDialog dialog = new StandardDialog((Form)browser, insertSurfaceOptionsPage, StandardDialog.OKCANCEL);
 					
 					// Sets the OK button state before the dialog opens.
 					dialog.checkOk();

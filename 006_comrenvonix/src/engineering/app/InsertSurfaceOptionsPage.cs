@@ -115,7 +115,7 @@ namespace com.renvonix.engineering.app
 				owner,
 				this,
 				helper,
-				StandardDialog.OK_CANCEL);
+				StandardDialog.OKCANCEL);
 		}
 
 		/// <summary>

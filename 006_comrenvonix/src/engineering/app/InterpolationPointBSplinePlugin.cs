@@ -33,8 +33,8 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public sealed class InterpolationPointBSplinePlugin : BSplinePlugin
 	{
-		private static readonly InterestArea PICK_START_VECTOR = InterestArea.newInterestArea();
-		private static readonly InterestArea PICK_END_VECTOR = InterestArea.newInterestArea();
+		private static readonly InterestArea PICK_START_VECTOR = new InterestArea();
+		private static readonly InterestArea PICK_END_VECTOR = new InterestArea();
 
 		/// <summary>
 		/// Holds the committed points followed by at most one trailing preview point; only the

@@ -9,9 +9,9 @@ namespace com.renvonix.engineering.app
 
 	public class IntersectionBlockConstraintsPlugin : Constraints2DPlugin
 	{
-		private static readonly InterestArea PICK_FIRST = InterestArea.newInterestArea();
-		private static readonly InterestArea PICK_SECOND = InterestArea.newInterestArea();
-		private static readonly InterestArea PICK_POINT = InterestArea.newInterestArea();
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
+		private static readonly InterestArea PICK_SECOND = new InterestArea();
+		private static readonly InterestArea PICK_POINT = new InterestArea();
 
 		public override bool reInitialize()
 		{

@@ -17,6 +17,8 @@ namespace com.renvonix.engineering.app
     /// </summary>
     public class LinePlugin : BlockPrimitiveDimensionPreviewPlugin
     {
+        private com.renvonix.ui.directX.HotSpotUV startCrossHair, endCrossHair;
+
         private LineUV line;
         private IReferencePointUV refStart;
 

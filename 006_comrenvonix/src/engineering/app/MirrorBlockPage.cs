@@ -24,13 +24,13 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private MirrorBlockPage(BlockListener listener, MirrorBlockMediator mediator)
 		{
-			this.setLocalizationMode(LocalizationMode.AUTO_LAZY);
+			this.setLocalizationMode(2);
 			this.mediator = mediator;
 			this.listener = listener;
 			this.initForm();
 			this.setHelpID("Mirror_Figure");
 			this.initMediator(mediator);
-			this.setLayout(Layout.ANCHORED);
+			this.setLayout(0);
 		}
 
 		public static void show(com.renvonix.ui.StandardBrowser owner, BlockListener listener, com.renvonix.engineering.client.BlockDefinitionContext context)

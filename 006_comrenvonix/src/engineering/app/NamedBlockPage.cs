@@ -57,7 +57,7 @@ namespace com.renvonix.engineering.app {
 		
 		private NamedBlockPage(com.renvonix.ui.StandardBrowser owner, BlockListener listener, NamedBlockMediator mediator) : 
 				base() {
-			this.setLocalizationMode(com.renvonix.ui.LocalizationMode.AUTO);
+			this.setLocalizationMode(2);
 			this.listener = listener;
 			// Both edits need the mediator's context before initForm lays them out, so this comes
 			// first.

@@ -44,7 +44,7 @@ namespace com.renvonix.engineering.app {
 			this.messageText = messageText;
 			this.copyFromSchemeName = copyFromSchemeName;
 			this.existingSchemeNames = existingSchemeNames;
-			this.setLocalizationMode(com.renvonix.ui.LocalizationMode.AUTO);
+			this.setLocalizationMode(2);
 			// A null or empty message removes the message area, so the page is 40 units shorter
 			// (49 instead of 89).
 			if (messageText == null || messageText.Length == 0) {

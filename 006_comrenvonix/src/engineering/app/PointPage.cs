@@ -156,7 +156,7 @@ namespace com.renvonix.engineering.app
 				// Vector mode selects tab 0 because normalize and reverse exist only on the
 				// Cartesian tab.
 				case 1:
-					((TabBase)this.tabControl).setSelectedIndex(0);
+					((com.ms.wfc.ui.TabControl)this.tabControl).setSelectedIndex(0);
 					((Control)this.normCheck).setVisible(true);
 					((Control)this.reverseCheck).setVisible(true);
 					this.showLastPointInfo(false);
@@ -228,7 +228,7 @@ namespace com.renvonix.engineering.app
 		{
 			base.onCreateControl();
 		}
-		protected override bool processCmdKey(MSG msg, int keyData)
+		public override bool processCmdKey(MSG msg, int keyData)
 		{
 			// Message 256 is a key-down and key code 27 is Escape. Escape is always consumed here,
 			// even with no block listener, so it does not reach the base handling.
@@ -264,7 +264,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private void onChangeX(Object source, Event e)
 		{
-			switch (((TabBase)this.tabControl).getSelectedIndex())
+			switch (((com.ms.wfc.ui.TabControl)this.tabControl).getSelectedIndex())
 			{
 				case 0:
 					if (this.cartesianAbsRadio.getChecked())
@@ -288,7 +288,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private void onChangeRadius(Object source, Event e)
 		{
-			switch (((TabBase)this.tabControl).getSelectedIndex())
+			switch (((com.ms.wfc.ui.TabControl)this.tabControl).getSelectedIndex())
 			{
 				case 1:
 					this.onChangeAngle(source, e);
@@ -624,7 +624,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private void updateOnMethodChanged(bool previewMode)
 		{
-			switch (((TabBase)this.tabControl).getSelectedIndex())
+			switch (((com.ms.wfc.ui.TabControl)this.tabControl).getSelectedIndex())
 			{
 				case 0:
 					if (this.cartesianAbsRadio.getChecked())
@@ -669,10 +669,10 @@ namespace com.renvonix.engineering.app
 			this.tabControl.setSize(new Point(195, 170));
 			this.tabControl.setTabIndex(0);
 			this.tabControl.setText("");
-			((TabBase)this.tabControl).setItemSize(new Point(100, 21));
-			((TabBase)this.tabControl).setSelectedIndex(0);
+			((com.ms.wfc.ui.TabControl)this.tabControl).setItemSize(new Point(100, 21));
+			((com.ms.wfc.ui.TabControl)this.tabControl).setSelectedIndex(0);
 
-			((TabBase)this.tabControl).addOnSelectedIndexChanged(new EventHandler(this.onSelectedTabIndexChanged));
+			((com.ms.wfc.ui.TabControl)this.tabControl).addOnSelectedIndexChanged(new EventHandler(this.onSelectedTabIndexChanged));
 			//
 			// cartesianTab
 			//				

@@ -7,6 +7,8 @@ namespace com.renvonix.engineering.app
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/client/PolygonMediator+IPolygonInferences;")]
 	public sealed class PolygonPlugin : com.renvonix.engineering.app.BlockPrimitivePlugin, com.renvonix.engineering.client.PolygonMediator.IPolygonInferences
 	{
+		private com.renvonix.ui.directX.HotSpotUV crossHair;
+
 		private com.renvonix.geometry.EqualPolygonUV polygon;
 		private com.renvonix.geometry.CircleUV scribeCircle;
 		private com.renvonix.engineering.client.PolygonMediator mediator;

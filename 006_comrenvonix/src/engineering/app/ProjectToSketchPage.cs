@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private ProjectToSketchPage(IEngineeringWorkspaceEditor owner, BlockListener listener) : base()
 		{
-			setLocalizationMode(ResourceControl.ONLY_GLOBAL);
+			setLocalizationMode(2);
 			this.listener = listener;
 			this.owner = owner;
 			initForm();

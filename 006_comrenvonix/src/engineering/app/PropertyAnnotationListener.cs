@@ -243,6 +243,33 @@ namespace com.renvonix.engineering.app
             return offsetVector;
         }
 
+        /// <summary>
+        /// Opens the floating value box at the pointer, on a dimension (isEditing for one already
+        /// on the block) or on a DOF property label, whose current value fills the box. The
+        /// dimension stays the editing dimension while the box is up; the box writes the value
+        /// and resets it. Returns false when the box was cancelled.
+        /// </summary>
+        public virtual bool updateDimension(IBlockDimension blockDimension, DOFPropertyAnnotation annotation, bool isEditing)
+        {
+            this.setEditingDimension(blockDimension);
+            DimensionUV dimension = (blockDimension != null) ? ((IDimensionProducer) blockDimension).getDimension() : null;
+            // Angular dimensions get an angle editor; every other value is a distance.
+            MeasurementEdit edit = (dimension is AngularDimensionUV) ? (MeasurementEdit) new AngleEdit() : new DistanceEdit();
+            edit.setContext(this.getBlockDefinitionContext());
+            if (edit is DistanceEdit)
+            {
+                ((DistanceEdit) edit).setSpinnerIncrement(this.getDistanceSpinnerIncrement());
+            }
+            if (annotation != null)
+            {
+                edit.setValue(this.getPropertyValue(annotation));
+            }
+            DimensionWindow window = new DimensionWindow(this, annotation, blockDimension, edit, "", isEditing);
+            window.setOwner((com.ms.wfc.ui.Form) this.getActiveCanvas());
+            bool result = window.show(com.ms.wfc.ui.Control.getMousePosition(), true);
+            return result;
+        }
+
         public virtual void resetEditingDimension()
         {
             this.editingDimension = null;

@@ -14,6 +14,8 @@ namespace com.renvonix.engineering.app
   /// </summary>
   public class RectanglePlugin : BlockPrimitivePlugin
   {
+      private com.renvonix.ui.directX.HotSpotUV startPtCrosshair;
+
     private RectangleUV rectangle;
 
     private IReferencePointUV refStart;

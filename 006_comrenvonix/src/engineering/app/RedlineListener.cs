@@ -20,6 +20,8 @@ namespace com.renvonix.engineering.app
   /// </summary>
   public partial class RedlineListener : SceneListener
   {
+      private PreviewOverlayAdapter figureOverlay;
+
     private double PIXELS_TO_HIMETRIC = 26.458333333333332;
 
     public const int TEXT_OFFSET = 16;

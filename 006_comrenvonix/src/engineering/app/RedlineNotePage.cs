@@ -34,13 +34,13 @@ namespace com.renvonix.engineering.app
       textNoteEdit = new FlatRichEdit();
       textNoteLabel = new FlatLabel();
       hintText = new FlatLabel();
-      setLocalizationMode(LocalizationMode.LANGUAGE);
+      setLocalizationMode(2);
       this.owner = owner;
       _this.initForm();
       setSymbolReceiver(textNoteEdit);
       _this.initMediator();
       setHelpID("REDLINE_NOTE");
-      setLayout(ControlLayout.NONE);
+      setLayout(0);
     }
 
     public static void showPage(StandardBrowser owner)

@@ -42,7 +42,7 @@ namespace com.renvonix.engineering.app
         public RedlineWidthPage(StandardBrowser owner, RedlineMediator mediator)
 		{
 			// Set before initForm so that the localized strings loaded there follow this mode.
-			setLocalizationMode(LocalizationMode.CONTROL_LOCAL);
+			setLocalizationMode(2);
 			
 			this.owner = owner;
 			this.mediator = mediator;
@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.app
 			initForm();
 			
 			setHelpID("REDLINE_WIDTH");
-            setLayout(LsLayout.LIST);
+            setLayout(0);
 		}
 
         #region IDialogObserver Members

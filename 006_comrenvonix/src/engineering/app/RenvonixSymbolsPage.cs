@@ -47,14 +47,14 @@ namespace com.renvonix.engineering.app
 		public RenvonixSymbolsPage(com.renvonix.ui.FlatRichEdit symbolReceiver)
 		{
 			//{{REGION Localization.Designer.Generated.Constructor}}
-            setLocalizationMode(com.renvonix.ui.ResourceControl.RUNTIME_LOCALIZATION);
+            setLocalizationMode(2);
 			//}}Localization converter, removed extra code
 
 			this.symbolReceiver = symbolReceiver;
 			symbolReceiver.setControlID("symbolReceiver");
 
 			initForm();
-			setLayout(com.renvonix.ui.ResourceControl.NO_LAYOUT);
+			setLayout(0);
 
 			setHelpID("Insert_Symbols");
 		}

@@ -52,7 +52,7 @@ namespace com.renvonix.engineering.app
                 SaveWorkspaceMediator inputMediator): base()
             {
 				InitBlock();
-				setLocalizationMode(ResourceControl.LOCALIZE_CHILDREN_RECURSIVELY);
+				setLocalizationMode(2);
 				this.saveAsFilePage = inputSaveAsFilePage;
 				this.saveAsPage = saveAsPage;
 				this.mediator = inputMediator;
@@ -485,7 +485,7 @@ namespace com.renvonix.engineering.app
 			private void  showDialogForNonWritableLocations(Sequence filesWithOutWritableLocations)
 			{
                 FilesErrorPage page = new FilesErrorPage(this, filesWithOutWritableLocations);
-                StandardDialog dialog = new StandardDialog(this, page, StandardDialog.RESIZABLE);
+                StandardDialog dialog = new StandardDialog(this, page, StandardDialog.OKCANCEL);
                 dialog.showDialog(this);
 			}
 			
@@ -609,6 +609,18 @@ namespace com.renvonix.engineering.app
                 {
 
                     outerPage = page;
+                }
+
+                /// <summary>
+                /// A change of the save data may change whether OK is allowed.
+                /// </summary>
+                public override void updateMediatorObserver(Mediator target, object argument)
+                {
+                    StandardDialog dialog = outerPage.GetOwningStandardDialog();
+                    if (dialog != null)
+                    {
+                        dialog.checkOk();
+                    }
                 }
 
                 [vjcor::JavaFlags(0x409001)]

@@ -265,16 +265,29 @@ namespace com.renvonix.engineering.app
 
 
         /// <summary>
-        /// Carries the mediator typed as SaveWorkspaceMediator. The parent argument is not kept.
+        /// Carries the mediator typed as SaveWorkspaceMediator; on each change the tree's icons
+        /// follow the save data again (new item or new version).
         /// </summary>
         public class MediatorObserver : com.renvonix.utils.MediatorObserver
         {
             public readonly SaveWorkspaceMediator mediator;
 
+            private readonly SaveAsTreeView parent;
+
             public MediatorObserver(SaveAsTreeView parent, com.renvonix.utils.Mediator dummy0, SaveWorkspaceMediator mediator)
                 : base (dummy0)
             {
+                this.parent = parent;
                 this.mediator = mediator;
+            }
+
+            public override void updateMediatorObserver(com.renvonix.utils.Mediator target, object argument)
+            {
+                com.fenvovio.jgl.ForwardIterator iter = parent.saveDataMap.start();
+                while (!iter.atEnd())
+                {
+                    parent.setNodeImageIndex((SaveAsTreeNode)((com.fenvovio.jgl.Pair)iter.nextElement()).second);
+                }
             }
         }
     }

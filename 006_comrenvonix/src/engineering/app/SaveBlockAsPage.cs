@@ -56,7 +56,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 			// The same handler serves both folder trees, so onFolderSelectionChanged decides which
 			// page to read by looking at the selected tab.
 			this.onFolderSelectHandler = new TreeViewEventHandler(this, "onFolderSelectionChanged");
-			this.setLocalizationMode(LocalizationMode.XML);
+			this.setLocalizationMode(2);
 			
 			this.owner = owner;
 			this.saveAsPage = saveAsPage;
@@ -449,7 +449,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 		
 		private void showRepositoryLicenseWarning()
 		{
-			FlatMessageBox.showNonModal(this, LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"), LString.getLocalizedString("WARNING"), FlatMessageBox.OK | FlatMessageBox.ICON_WARNING);
+			FlatMessageBox.showNonModal(this, LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"), LString.getLocalizedString("WARNING"), FlatMessageBox.OK | FlatMessageBox.ICONWARNING);
 		} // end of method showRepositoryLicenseWarning
 		
 		private void initForm()

@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.app{
 		public override void showPage() {
 			// The dialog has no parent form and is set topmost, so the notice stays above other
 			// windows while the user is working elsewhere.
-			this.dialog = new StandardDialog(null, this, this, StandardDialog.OK_CANCEL_DIALOG);
+			this.dialog = new StandardDialog(null, this, this, StandardDialog.OKCANCEL);
 			this.dialog.setOKButtonText(LString.getLocalizedString("DLG_SAVE_NOTIFY_ACTIVATE"));
 			this.dialog.setCancelButtonText(LString.getLocalizedString("DLG_SAVE_NOTIFY_Ignore"));
 			this.dialog.setTopMost(true);
@@ -125,7 +125,7 @@ namespace com.renvonix.engineering.app{
 			this.setNewControls(new Control[] {
 				this.messageLabel,
 				this.disableNotificationCheck}, null);
-			this.setLocalizationMode(ResourceControl.LOCALIZATION_TREE);
+			this.setLocalizationMode(2);
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace com.renvonix.engineering.app{
 		private SavePropertiesPage propertiesPage;
 		private Container components = new Container();
 		public SavePage(SavePropertiesPage propertiesPage, SaveWorkspaceMediator mediator) {
-			this.setLocalizationMode(ResourceControl.LOCALIZATION_TREE);
+			this.setLocalizationMode(2);
 			initForm();
 			this.setHelpID("SAVE");
 			// The page always edits the root session's save data, so nested sessions are not shown
@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.app{
 			if (saveData.isFileReference()) {
 				propertiesPage.hideVersionCheck();
 			}
-			this.setLayout(ResourceControl.LAYOUT_CASCADE);
+			this.setLayout(0);
 		}
 		public virtual bool canEnableOk(StandardDialog dialog) {
 			bool canEnable = true;

@@ -64,7 +64,7 @@ namespace com.renvonix.engineering.app{
 					int assemblyUniquePartRestriction = com.renvonix.client.ClientContext.getSingleton().getAssemblyUniquePartRestriction();		
 					int numberOfUniqueParts = ((com.renvonix.design.IDesignAssembly)iOwnedDesign).getNumberOfUniqueParts();
 					if(numberOfUniqueParts > assemblyUniquePartRestriction){				
-						com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("MSG_SAVE_NOT_ALLOWED_ASSEMBLY_RESTRICTION"), com.renvonix.executive.locale.LString.getLocalizedString("WARNING"), com.ms.wfc.ui.MessageBox.ICON_WARNING);
+						com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("MSG_SAVE_NOT_ALLOWED_ASSEMBLY_RESTRICTION"), com.renvonix.executive.locale.LString.getLocalizedString("WARNING"), com.ms.wfc.ui.MessageBox.ICONWARNING);
 						return;
 					}
 				}
@@ -174,7 +174,7 @@ namespace com.renvonix.engineering.app{
 							String msg = mediator.getExceptionMessage();
 							if(msg == null) msg = LString.getLocalizedString("RENVONIX_UNKNOWN_ERROR");
 							String errorMsg = LString.getLocalizedString("MSG_ERROR_FAILED_SAVING", msg);
-							FlatMessageBox.show(errorMsg, LString.getLocalizedString("RENVONIX_ERROR"), com.ms.wfc.ui.MessageBox.ICON_ERROR); 
+							FlatMessageBox.show(errorMsg, LString.getLocalizedString("RENVONIX_ERROR"), com.ms.wfc.ui.MessageBox.ICONERROR); 
 						}
 					}
 					else{

@@ -128,12 +128,12 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		// The format must be set on both edits before intializeOverrideControls calls setValue on
 		// them. Otherwise the values would be shown with the default distance format and its unit
 		// string.
-		setLocalizationMode(com.renvonix.system.LocalizationMode.MODELESS);
+		setLocalizationMode(2);
 		// Create measurement KeyDwgEdit format objects, so if either KeyDwgEdit gets a setValueString, during intializeOverrideControls,
 		// at least it will get the proper unit format.
 		MeasurementFormat dummyScaleFormat = ((EngineeringPropertiesMediator) mediator).getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
 		dummyScaleFormat.setShowLeadingZero(true);
-		dummyScaleFormat.setTrailingZerosStatus(MeasurementFormat.TrailingZerosOptions.DISPLAY_ALL);
+		dummyScaleFormat.setTrailingZerosStatus(MeasurementFormat.TRAILING_ZEROS);
 		dummyScaleFormat.setPrimaryUnitString(null);
 		dummyScaleFormat.setTrailingPrecision(2);
 		dummyScaleFormat.setLeadingPrecision(1);
@@ -437,10 +437,10 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 			com.ms.wfc.ui.ControlAnchor.BOTTOM |
 			com.ms.wfc.ui.ControlAnchor.RIGHT);
 		this.entityLayerGrid.setFixedCols(0);
-		this.entityLayerGrid.setLostFocusStyle(com.renvonix.ui.grid.HighlightStyle.LIGHT);
+		this.entityLayerGrid.setLostFocusStyle(com.renvonix.ui.grid.LostFocusStyle.DIM_SELECTION);
 		// The row height is given in logical units, scaled by Strip.LOGICAL_SIZE_Y.
 		this.entityLayerGrid.setRowSize(com.ms.vjsharp.util.Utilities.doubleToInt(21 * com.renvonix.ui.grid.Strip.LOGICAL_SIZE_Y));
-		this.entityLayerGrid.setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.BORDER);
+		this.entityLayerGrid.setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.CELL_BORDER);
 		this.entityLayerGrid.addOnEnterCell(new com.renvonix.ui.grid.EnterCellEventHandler(this, "onSelectionChange"));
 		this.entityLayerGrid.addOnAfterSort(new com.ms.wfc.core.EventHandler(this, "onAfterSort"));
 		// Two handlers are attached to the same enter-cell event.
@@ -681,7 +681,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 					// "1.00".
 					MeasurementFormat scaleWeightFormat = ((com.renvonix.engineering.client.EngineeringPropertiesMediator) parent.mediator).getEngineeringContext().getUnitOptionsMediator().getDistanceFormat().copy();
 					scaleWeightFormat.setShowLeadingZero(true);
-					scaleWeightFormat.setTrailingZerosStatus(MeasurementFormat.TrailingZerosOptions.DISPLAY_ALL);
+					scaleWeightFormat.setTrailingZerosStatus(MeasurementFormat.TRAILING_ZEROS);
 					scaleWeightFormat.setPrimaryUnitString(null);
 					scaleWeightFormat.setTrailingPrecision(2);
 					scaleWeightFormat.setLeadingPrecision(1);

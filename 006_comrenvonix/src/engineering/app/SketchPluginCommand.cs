@@ -42,6 +42,21 @@ namespace com.renvonix.engineering.app
 			this.isConstructionPlugin = isConstructionPlugin;
 		}
 
+		/// <summary>
+		/// Starts a new plugin of this command's class in the sketch, primitive plugins in the
+		/// command's construction mode; the sketch's context is kept for subclasses.
+		/// </summary>
+		public override void execute(object argument)
+		{
+			BlockDefinitionPlugin plugin = (BlockDefinitionPlugin)pluginClass.newInstance();
+			if (plugin is BlockPrimitivePlugin)
+			{
+				((BlockPrimitivePlugin)plugin).setIsConstructionMode(isConstructionPlugin);
+			}
+			engineeringBrowser.setSketchPlugin(plugin, queryEdit);
+			this.context = engineeringBrowser.getBlockDefinitionContext();
+		}
+
 		public override bool isActive()
 		{
 			bool active;

@@ -79,14 +79,14 @@ namespace com.renvonix.engineering.app
 		/// </summary>
 		private SketchTextPage(com.renvonix.ui.StandardBrowser owner, BlockListener listener, SketchTextMediator sketchTextMediator)
 		{
-			this.setLocalizationMode(LocalizationModes.NeutralMode);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			this.listener = listener;
 			this.sketchTextMediator = sketchTextMediator;
 
 			// The edit controls need the listener's context before initForm and initMediator run.
 			this.blockDefinitionContext = listener.getContext();
-			this.setLocalizationMode(LocalizationModes.NeutralMode);
+			this.setLocalizationMode(2);
 
 			this.sizeEdit.setContext(this.blockDefinitionContext);
 			this.lineSpacingEdit.setContext(this.blockDefinitionContext);
@@ -101,7 +101,7 @@ namespace com.renvonix.engineering.app
 			this.initResources();
 
 			setHelpID("SketchText");
-			this.setLayout(LayoutModes.None);
+			this.setLayout(0);
 		}
 
 		/// <summary>
@@ -122,12 +122,12 @@ namespace com.renvonix.engineering.app
 			if (isEditing)
 			{
 				PageHelper.showPageInDialog(owner, sketchTextPage,
-					sketchTextPage.helper, StandardDialog.ButtonTypes.OK);
+					sketchTextPage.helper, StandardDialog.OK);
 			}
 			else
 			{
 				PageHelper.showPageInDialog(owner, sketchTextPage,
-					sketchTextPage.helper, StandardDialog.ButtonTypes.OK_CANCEL);
+					sketchTextPage.helper, StandardDialog.OKCANCEL);
 			}
 		}
 
@@ -170,12 +170,12 @@ namespace com.renvonix.engineering.app
 			String label = sketchTextMediator.getText();
 			this.textFlatEdit.setText(label);
 			int horizontalAlignment = sketchTextMediator.getTextFigure().getHorizontalAlignment();
-			if (horizontalAlignment == TextFigure.TEXT_ALIGN_LEFT)
-				this.textFlatEdit.setTextAlign(HorizontalAlign.LEFT);
-			else if (horizontalAlignment == TextFigure.TEXT_ALIGN_CENTER)
-				this.textFlatEdit.setTextAlign(HorizontalAlign.CENTER);
+			if (horizontalAlignment == com.renvonix.utils.TextBundle.LEFT)
+				this.textFlatEdit.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.LEFT);
+			else if (horizontalAlignment == com.renvonix.utils.TextBundle.CENTER)
+				this.textFlatEdit.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.CENTER);
 			else
-				this.textFlatEdit.setTextAlign(HorizontalAlign.RIGHT);
+				this.textFlatEdit.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.RIGHT);
 
 			populateDialog();
 		}
@@ -212,14 +212,14 @@ namespace com.renvonix.engineering.app
 
 				TextFigureUV textFigure = sketchTextMediator.getTextFigure();
 				int controlingDimension = textFigure.getControlingDimension();
-				this.nominalHeightRadioButton.setChecked(controlingDimension == TextFigure.CASE_CONTROLING_HEIGHT);
-				this.maximumHeightRadioButton.setChecked(controlingDimension == TextFigure.MAX_CHAR_EXTENT_CONTROLLING_HEIGHT);
+				this.nominalHeightRadioButton.setChecked(controlingDimension == TextFigureUV.NOMINAL_CHARACTER_HEIGHT);
+				this.maximumHeightRadioButton.setChecked(controlingDimension == TextFigureUV.MAXIMUM_CHARACTER_HEIGHT);
 				int horizontalAlignment = textFigure.getHorizontalAlignment();
-				this.alignLeftImageButton.setPressedState(horizontalAlignment == TextFigure.TEXT_ALIGN_LEFT);
-				this.alignCenterImageButton.setPressedState(horizontalAlignment == TextFigure.TEXT_ALIGN_CENTER);
-				this.alignRightImageButton.setPressedState(horizontalAlignment == TextFigure.TEXT_ALIGN_RIGHT);
+				this.alignLeftImageButton.setPressedState(horizontalAlignment == com.renvonix.utils.TextBundle.LEFT);
+				this.alignCenterImageButton.setPressedState(horizontalAlignment == com.renvonix.utils.TextBundle.CENTER);
+				this.alignRightImageButton.setPressedState(horizontalAlignment == com.renvonix.utils.TextBundle.RIGHT);
 				int textOrientation = textFigure.getTextOrientation();
-				if (textOrientation == TextFigure.NORMAL_ORIENTATION)
+				if (textOrientation == com.renvonix.utils.FontDescription.ORIENTATION_NORMAL)
 				{
 					this.leftToRightImageButton.setPressedState(true);
 					this.rightToLeftImageButton.setPressedState(false);
@@ -354,9 +354,9 @@ namespace com.renvonix.engineering.app
 				return;
 			isEditing = true;
 			if (nominalHeightRadioButton.getChecked() == true)
-				sketchTextMediator.setControlingDimension(TextFigure.CASE_CONTROLING_HEIGHT);
+				sketchTextMediator.setControlingDimension(TextFigureUV.NOMINAL_CHARACTER_HEIGHT);
 			else
-				sketchTextMediator.setControlingDimension(TextFigure.MAX_CHAR_EXTENT_CONTROLLING_HEIGHT);
+				sketchTextMediator.setControlingDimension(TextFigureUV.MAXIMUM_CHARACTER_HEIGHT);
 
 			isEditing = false;
 		}
@@ -425,54 +425,54 @@ namespace com.renvonix.engineering.app
 			this.isEditing = true;
 
 			//Get the aligment value assigned to the clicked button
-			int currentAlignment = TextFigure.TEXT_ALIGN_LEFT;
+			int currentAlignment = com.renvonix.utils.TextBundle.LEFT;
 			if (source == this.alignCenterImageButton)
 			{
-				currentAlignment = TextFigure.TEXT_ALIGN_CENTER;
+				currentAlignment = com.renvonix.utils.TextBundle.CENTER;
 			}
 			else if (source == this.alignRightImageButton)
 			{
-				currentAlignment = TextFigure.TEXT_ALIGN_RIGHT;
+				currentAlignment = com.renvonix.utils.TextBundle.RIGHT;
 			}
 
 			// Clicking the button for the alignment already in effect does nothing. This avoids a
 			// noteChanges call and a focus change when nothing has changed.
 			int oldAlignment = this.sketchTextMediator.getTextFigure().getHorizontalAlignment();
 			//There is no change since the alignment of the figure was the same as the clicked button. And return.
-			if ((currentAlignment == TextFigure.TEXT_ALIGN_LEFT) && (oldAlignment == TextFigure.TEXT_ALIGN_LEFT))
+			if ((currentAlignment == com.renvonix.utils.TextBundle.LEFT) && (oldAlignment == com.renvonix.utils.TextBundle.LEFT))
 			{
 				;
 			}
-			else if ((currentAlignment == TextFigure.TEXT_ALIGN_CENTER) && (oldAlignment == TextFigure.TEXT_ALIGN_CENTER))
+			else if ((currentAlignment == com.renvonix.utils.TextBundle.CENTER) && (oldAlignment == com.renvonix.utils.TextBundle.CENTER))
 			{
 				;
 			}
-			else if ((currentAlignment == TextFigure.TEXT_ALIGN_RIGHT) && (oldAlignment == TextFigure.TEXT_ALIGN_RIGHT))
+			else if ((currentAlignment == com.renvonix.utils.TextBundle.RIGHT) && (oldAlignment == com.renvonix.utils.TextBundle.RIGHT))
 			{
 				;
 			}
 			else
 			//Change the alignment
 			{
-				if (currentAlignment == TextFigure.TEXT_ALIGN_LEFT)
+				if (currentAlignment == com.renvonix.utils.TextBundle.LEFT)
 				{
-					this.sketchTextMediator.getTextFigure().setHorizontalAlignment(TextFigure.TEXT_ALIGN_LEFT);
+					this.sketchTextMediator.getTextFigure().setHorizontalAlignment(com.renvonix.utils.TextBundle.LEFT);
 				}
-				if (currentAlignment == TextFigure.TEXT_ALIGN_CENTER)
+				if (currentAlignment == com.renvonix.utils.TextBundle.CENTER)
 				{
-					this.sketchTextMediator.getTextFigure().setHorizontalAlignment(TextFigure.TEXT_ALIGN_CENTER);
+					this.sketchTextMediator.getTextFigure().setHorizontalAlignment(com.renvonix.utils.TextBundle.CENTER);
 				}
-				if (currentAlignment == TextFigure.TEXT_ALIGN_RIGHT)
+				if (currentAlignment == com.renvonix.utils.TextBundle.RIGHT)
 				{
-					this.sketchTextMediator.getTextFigure().setHorizontalAlignment(TextFigure.TEXT_ALIGN_RIGHT);
+					this.sketchTextMediator.getTextFigure().setHorizontalAlignment(com.renvonix.utils.TextBundle.RIGHT);
 				}
 
-				if (currentAlignment == TextFigure.TEXT_ALIGN_LEFT)
-					this.textFlatEdit.setTextAlign(HorizontalAlign.LEFT);
-				else if (currentAlignment == TextFigure.TEXT_ALIGN_CENTER)
-					this.textFlatEdit.setTextAlign(HorizontalAlign.CENTER);
+				if (currentAlignment == com.renvonix.utils.TextBundle.LEFT)
+					this.textFlatEdit.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.LEFT);
+				else if (currentAlignment == com.renvonix.utils.TextBundle.CENTER)
+					this.textFlatEdit.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.CENTER);
 				else
-					this.textFlatEdit.setTextAlign(HorizontalAlign.RIGHT);
+					this.textFlatEdit.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.RIGHT);
 
 				this.textFlatEdit.focus();
 				this.sketchTextMediator.noteChanges();
@@ -608,7 +608,7 @@ namespace com.renvonix.engineering.app
 			int oldTextOrientation = textFigure.getTextOrientation();
 			// Both orientation buttons toggle between normal and mirrored regardless of which one
 			// was clicked. Pressed states are refreshed only when populateDialog runs again.
-			textFigure.setOrientation((oldTextOrientation != TextFigure.NORMAL_ORIENTATION) ? TextFigure.NORMAL_ORIENTATION : TextFigure.MIRRORED_ORIENTATION);
+			textFigure.setOrientation((oldTextOrientation != com.renvonix.utils.FontDescription.ORIENTATION_NORMAL) ? com.renvonix.utils.FontDescription.ORIENTATION_NORMAL : com.renvonix.utils.FontDescription.ORIENTATION_MIRRORED);
 
 
 			this.textFlatEdit.focus();
@@ -626,7 +626,7 @@ namespace com.renvonix.engineering.app
 			TextFigureUV textFigure = sketchTextMediator.getTextFigure();
 
 			int oldTextOrientation = textFigure.getTextOrientation();
-			textFigure.setOrientation((oldTextOrientation != TextFigure.NORMAL_ORIENTATION) ? TextFigure.NORMAL_ORIENTATION : TextFigure.MIRRORED_ORIENTATION);
+			textFigure.setOrientation((oldTextOrientation != com.renvonix.utils.FontDescription.ORIENTATION_NORMAL) ? com.renvonix.utils.FontDescription.ORIENTATION_NORMAL : com.renvonix.utils.FontDescription.ORIENTATION_MIRRORED);
 
 
 			this.textFlatEdit.focus();
@@ -675,7 +675,7 @@ namespace com.renvonix.engineering.app
 			this.boldImageButton.setTabStop(false);
 			this.boldImageButton.setImageList(fontImageList);
 			this.boldImageButton.setImageIndex(LInteger.getLocalizedInteger("BOLD_FONT_IMAGE"));
-			this.boldImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.boldImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.boldImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onBoldButtonClicked"));
 			this.dialogTooltip.setToolTip(boldImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_BOLD"));
 			this.boldImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -687,7 +687,7 @@ namespace com.renvonix.engineering.app
 			this.italicImageButton.setTabStop(false);
 			this.italicImageButton.setImageList(fontImageList);
 			this.italicImageButton.setImageIndex(LInteger.getLocalizedInteger("ITALIC_FONT_IMAGE"));
-			this.italicImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.italicImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.italicImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onItalicButtonClicked"));
 			this.dialogTooltip.setToolTip(italicImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_ITALIC"));
 			this.italicImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -699,7 +699,7 @@ namespace com.renvonix.engineering.app
 			this.alignLeftImageButton.setTabStop(false);
 			this.alignLeftImageButton.setImageList(alignImageList);
 			this.alignLeftImageButton.setImageIndex(LInteger.getLocalizedInteger("ALIGN_LEFT_IMAGE"));
-			this.alignLeftImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.alignLeftImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.alignLeftImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onAlignmentButtonClicked"));
 			this.alignLeftImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
 			this.dialogTooltip.setToolTip(alignLeftImageButton, LString.getLocalizedString("ALIGN_LEFT_TOOLTIP"));
@@ -711,7 +711,7 @@ namespace com.renvonix.engineering.app
 			this.alignCenterImageButton.setTabStop(false);
 			this.alignCenterImageButton.setImageList(alignImageList);
 			this.alignCenterImageButton.setImageIndex(LInteger.getLocalizedInteger("ALIGN_CENTER_IMAGE"));
-			this.alignCenterImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.alignCenterImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.alignCenterImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onAlignmentButtonClicked"));
 			this.dialogTooltip.setToolTip(alignCenterImageButton, LString.getLocalizedString("ALIGN_CENTER_TOOLTIP"));
 			this.alignCenterImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -723,7 +723,7 @@ namespace com.renvonix.engineering.app
 			this.alignRightImageButton.setTabStop(false);
 			this.alignRightImageButton.setImageList(alignImageList);
 			this.alignRightImageButton.setImageIndex(LInteger.getLocalizedInteger("ALIGN_RIGHT_IMAGE"));
-			this.alignRightImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.alignRightImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.alignRightImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onAlignmentButtonClicked"));
 			this.alignRightImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
 			this.dialogTooltip.setToolTip(alignRightImageButton, LString.getLocalizedString("ALIGN_RIGHT_TOOLTIP"));
@@ -735,7 +735,7 @@ namespace com.renvonix.engineering.app
 			this.leftToRightImageButton.setTabStop(false);
 			this.leftToRightImageButton.setImageList(fontImageList);
 			this.leftToRightImageButton.setImageIndex(LInteger.getLocalizedInteger("LEFT_TO_RIGHT_FONT_IMAGE"));
-			this.leftToRightImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.leftToRightImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.leftToRightImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onLeftToRightButtonClicked"));
 			this.dialogTooltip.setToolTip(leftToRightImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_NORMAL_ORIENTATION"));
 			this.leftToRightImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -747,7 +747,7 @@ namespace com.renvonix.engineering.app
 			this.rightToLeftImageButton.setTabStop(false);
 			this.rightToLeftImageButton.setImageList(fontImageList);
 			this.rightToLeftImageButton.setImageIndex(LInteger.getLocalizedInteger("RIGHT_TO_LEFT_FONT_IMAGE"));
-			this.rightToLeftImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.rightToLeftImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.rightToLeftImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onRightToLeftButtonClicked"));
 			this.dialogTooltip.setToolTip(rightToLeftImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_MIRRORED_ORIENTATION"));
 			this.rightToLeftImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -781,7 +781,7 @@ namespace com.renvonix.engineering.app
 			this.sizeLabel.setTabStop(false);
 			this.sizeLabel.setText(LString.getLocalizedString("RENVONIX_SKETCH_TEXT_SIZE"));
 			this.sizeLabel.setVisible(true);
-			this.sizeLabel.setTextAlign(ImageAlign.MIDDLE_LEFT);
+			this.sizeLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 
 			this.sizeEdit.setControlID("sizeEdit");
 			this.sizeEdit.setBackColor(Color.CONTROL);
@@ -800,7 +800,7 @@ namespace com.renvonix.engineering.app
 			this.lineSpacingLabel.setTabStop(false);
 			this.lineSpacingLabel.setText(LString.getLocalizedString("RENVONIX_SKETCH_TEXT_LINE_SPACING"));
 			this.lineSpacingLabel.setVisible(true);
-			this.lineSpacingLabel.setTextAlign(ImageAlign.MIDDLE_LEFT);
+			this.lineSpacingLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 
 			this.lineSpacingEdit.setControlID("lineSpacingEdit");
 			this.lineSpacingEdit.setBackColor(Color.CONTROL);
@@ -862,7 +862,7 @@ namespace com.renvonix.engineering.app
 			this.textAngle0ImageButton.setTabStop(false);
 			this.textAngle0ImageButton.setImageList(fontImageList);
 			this.textAngle0ImageButton.setImageIndex(LInteger.getLocalizedInteger("TEXT_ANGLE_0_IMAGE"));
-			this.textAngle0ImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.textAngle0ImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.textAngle0ImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onTextAngleButtonClicked"));
 			this.dialogTooltip.setToolTip(textAngle0ImageButton, "0 Degrees");
 			this.textAngle0ImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -874,7 +874,7 @@ namespace com.renvonix.engineering.app
 			this.textAngle180ImageButton.setTabStop(false);
 			this.textAngle180ImageButton.setImageList(fontImageList);
 			this.textAngle180ImageButton.setImageIndex(LInteger.getLocalizedInteger("TEXT_ANGLE_180_IMAGE"));
-			this.textAngle180ImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.textAngle180ImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.textAngle180ImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onTextAngleButtonClicked"));
 			this.dialogTooltip.setToolTip(textAngle180ImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_180_DEGREES"));
 			this.textAngle180ImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -886,7 +886,7 @@ namespace com.renvonix.engineering.app
 			this.textAngle270ImageButton.setTabStop(false);
 			this.textAngle270ImageButton.setImageList(fontImageList);
 			this.textAngle270ImageButton.setImageIndex(LInteger.getLocalizedInteger("TEXT_ANGLE_270_IMAGE"));
-			this.textAngle270ImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.textAngle270ImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.textAngle270ImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onTextAngleButtonClicked"));
 			this.dialogTooltip.setToolTip(textAngle270ImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_270_DEGREES"));
 			this.textAngle270ImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);
@@ -898,7 +898,7 @@ namespace com.renvonix.engineering.app
 			this.textAngle90ImageButton.setTabStop(false);
 			this.textAngle90ImageButton.setImageList(fontImageList);
 			this.textAngle90ImageButton.setImageIndex(LInteger.getLocalizedInteger("TEXT_ANGLE_90_IMAGE"));
-			this.textAngle90ImageButton.setImageAlign(ImageAlign.MIDDLE_CENTER);
+			this.textAngle90ImageButton.setImageAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_CENTER);
 			this.textAngle90ImageButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onTextAngleButtonClicked"));
 			this.dialogTooltip.setToolTip(textAngle90ImageButton, LString.getLocalizedString("RENVONIX_SKETCH_TEXT_90_DEGREES"));
 			this.textAngle90ImageButton.setAnchor(ControlAnchor.TOP | ControlAnchor.RIGHT);

@@ -5,7 +5,6 @@ using com.renvonix.constraint;
 using com.renvonix.executive;
 using com.renvonix.client;
 using com.renvonix.addon;
-using com.renvonix.dialog.@base;
 using com.renvonix.geometry;
 using com.renvonix.executive.locale;
 using com.renvonix.utils;

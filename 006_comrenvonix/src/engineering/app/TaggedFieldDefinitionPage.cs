@@ -105,7 +105,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             page.dialog = com.renvonix.ui.PageHelper.showPageInDialog(owner, page, page.helper);
         }
         page.helper.getDialog().setBorderStyle(com.ms.wfc.ui.FormBorderStyle.SIZABLE_TOOLWINDOW);
-        page.setAnchor(com.ms.wfc.ui.Control.ANCHOR_ALL);
+        page.setAnchor(com.ms.wfc.ui.ControlAnchor.ALL);
     }
     /// <summary>
     /// Removes the handlers added in initForm and initMediator before the controls are disposed.
@@ -200,7 +200,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
     private void initMediator(ITaggedFieldDefinition taggedFieldDefinition) {
         this.mediator.setIsPreset(false);
         this.mediator.setTaggedFieldDefinition(taggedFieldDefinition);
-        ((TaggedFieldDefinitionMediator)this.mediator).setDesignTag((taggedFieldDefinition == null ? (System.String)null : taggedFieldDefinition.getDesignTag()));
+        ((TaggedFieldDefinitionMediator)this.mediator).setDesignTag((taggedFieldDefinition == null ? (global::System.String)null : taggedFieldDefinition.getDesignTag()));
         ((TaggedFieldDefinitionMediator)this.mediator).setDesignTagType((taggedFieldDefinition == null ? -1 : taggedFieldDefinition.getDesignTagType()));
         this.helper = new TaggedFieldDefinitionPage.TaggedFieldPageHelper(this, this, this.mediator);
         this.initPageFields();
@@ -328,8 +328,8 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         }
         // The default value is cleared in both the control and the mediator. Any placeholder or
         // earlier value is dropped when the mode changes.
-        this.defaultValueEdit.setRTF(System.String.Empty);
-        this.mediator.setDefaultValue(System.String.Empty);
+        this.defaultValueEdit.setRTF(global::System.String.Empty);
+        this.mediator.setDefaultValue(global::System.String.Empty);
         this.insertSymbolButton.setEnabled(userInputRadioChecked);
         this.nameLabel.setText(LString.getLocalizedString("NAME_LABEL"));
         string rtf = com.renvonix.utils.RichTextHelper.simpleMakeRichText(this.nameTagPlainEdit.getText(), this.mediator.getHorizontalAlignment(), mediator.getTextBundle().getFont());
@@ -339,7 +339,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             this.nameTagEdit.setRTF(rtf);
         }
         this.mediator.setTag(rtf);
-        this.mediator.setDesignTag(System.String.Empty);
+        this.mediator.setDesignTag(global::System.String.Empty);
         this.mediator.setDesignTagType(-1);
         this.mediator.setPrompt(LString.getLocalizedString("INPUT_FIELD_TEXT_LABEL"));
         this.insideChange = false;
@@ -367,7 +367,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         }
         string rtf = com.renvonix.utils.RichTextHelper.simpleMakeRichText(LString.getLocalizedString("DEFAULT_VALUE_TEXT"), this.mediator.getHorizontalAlignment(), mediator.getTextBundle().getFont());
         this.defaultValueEdit.setRTF(rtf);
-        this.mediator.setDefaultValue(System.String.Empty);
+        this.mediator.setDefaultValue(global::System.String.Empty);
         this.insertSymbolButton.setEnabled(designInputTypeRadioChecked ^ true);
         this.nameLabel.setText(LString.getLocalizedString("VALUE_LABEL"));
         // This assumes the combo has a selected item. initDesignPropertiesCombo selects index 0
@@ -583,7 +583,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             return;
         }
         this.insideChange = true;
-        if (tag.StartsWith("{\\rtf", System.StringComparison.Ordinal)) {
+        if (tag.StartsWith("{\\rtf", global::System.StringComparison.Ordinal)) {
             this.nameTagEdit.setRTF(tag);
         } 
         else {
@@ -620,12 +620,12 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         this.nameTagEdit.setControlID("nameTagEdit");
         this.nameTagEdit.setLocation(new com.ms.wfc.ui.Point(64, 8));
         this.nameTagEdit.setSize(new com.ms.wfc.ui.Point(348, 22));
-        this.nameTagEdit.setText(System.String.Empty);
+        this.nameTagEdit.setText(global::System.String.Empty);
         this.nameTagEdit.setTabStop(false);
         this.nameTagEdit.setScrollBars(com.ms.wfc.ui.ScrollBars.BOTH);
         this.nameTagEdit.setWordWrap(false);
         this.nameTagEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
-        this.nameTagEdit.setAnchor(com.ms.wfc.ui.Control.ANCHOR_TOP | com.ms.wfc.ui.Control.ANCHOR_LEFT | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.nameTagEdit.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.typeGroupBox.setControlID("typeGroupBox");
         this.typeGroupBox.setLocation(new com.ms.wfc.ui.Point(8, 8));
         this.typeGroupBox.setSize(new com.ms.wfc.ui.Point(295, 45));
@@ -661,18 +661,18 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         this.nameTagPlainEdit.setLocation(new com.ms.wfc.ui.Point(65, 21));
         this.nameTagPlainEdit.setSize(new com.ms.wfc.ui.Point(200, 35));
         this.nameTagPlainEdit.setTabIndex(3);
-        this.nameTagPlainEdit.setText(System.String.Empty);
+        this.nameTagPlainEdit.setText(global::System.String.Empty);
         this.nameTagPlainEdit.setTabStop(true);
         this.nameTagPlainEdit.setScrollBars(com.ms.wfc.ui.ScrollBars.HORIZONTAL);
         this.nameTagPlainEdit.setWordWrap(false);
         this.nameTagPlainEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
         this.nameTagPlainEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onNameTagPlainEditTextChanged"));
-        this.nameTagPlainEdit.setAnchor(com.ms.wfc.ui.Control.ANCHOR_TOP | com.ms.wfc.ui.Control.ANCHOR_LEFT | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.nameTagPlainEdit.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.designTagCombo.setControlID("designTagCombo");
         this.designTagCombo.setLocation(new com.ms.wfc.ui.Point(65, 21));
         this.designTagCombo.setSize(new com.ms.wfc.ui.Point(200, 40));
         this.designTagCombo.setTabIndex(3);
-        this.designTagCombo.setText(System.String.Empty);
+        this.designTagCombo.setText(global::System.String.Empty);
         this.designTagCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROP_DOWN_LIST);
         // This is called before the combo has any items. The real selection is made in
         // initDesignPropertiesCombo.
@@ -692,13 +692,13 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         this.promptEdit.setText(LString.getLocalizedString("INPUT_FIELD_TEXT_LABEL"));
         this.promptEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
         this.promptEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this, "onPromptEditTextChanged"));
-        this.promptEdit.setAnchor(com.ms.wfc.ui.Control.ANCHOR_TOP | com.ms.wfc.ui.Control.ANCHOR_LEFT | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.promptEdit.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.appearanceGroupBox.setControlID("appearanceGroupBox");
         this.appearanceGroupBox.setLocation(new com.ms.wfc.ui.Point(8, 150));
         this.appearanceGroupBox.setSize(new com.ms.wfc.ui.Point(295, 50));
         this.appearanceGroupBox.setTabIndex(3);
         this.appearanceGroupBox.setTabStop(false);
-        this.appearanceGroupBox.setAnchor(com.ms.wfc.ui.Control.ANCHOR_TOP | com.ms.wfc.ui.Control.ANCHOR_LEFT | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.appearanceGroupBox.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.appearanceGroupBox.setText(LString.getLocalizedString("RENVONIX_TEXT_OPTIONS"));
         this.alignTop.setControlID("alignTop");
         this.alignTop.setLocation(new com.ms.wfc.ui.Point(8, 20));
@@ -770,27 +770,27 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         this.defaultValueEdit.setLocation(new com.ms.wfc.ui.Point(8, 236));
         this.defaultValueEdit.setSize(new com.ms.wfc.ui.Point(295, 72));
         this.defaultValueEdit.setTabIndex(5);
-        this.defaultValueEdit.setText(System.String.Empty);
+        this.defaultValueEdit.setText(global::System.String.Empty);
         this.defaultValueEdit.setTabStop(true);
         this.defaultValueEdit.setScrollBars(com.ms.wfc.ui.ScrollBars.BOTH);
         this.defaultValueEdit.setMultiline(true);
         this.defaultValueEdit.setAcceptsReturn(true);
         this.defaultValueEdit.setHideSelection(false);
         this.defaultValueEdit.setWordWrap(false);
-        this.defaultValueEdit.setAnchor(com.ms.wfc.ui.Control.ANCHOR_TOP | com.ms.wfc.ui.Control.ANCHOR_BOTTOM | com.ms.wfc.ui.Control.ANCHOR_LEFT | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.defaultValueEdit.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.BOTTOM | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.defaultValueEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
         this.insertSymbolButton.setEnabled(false);
         this.insertSymbolButton.setLocation(new com.ms.wfc.ui.Point(231, 214));
         this.insertSymbolButton.setSize(new com.ms.wfc.ui.Point(70, 23));
         this.insertSymbolButton.setTabIndex(4);
         this.insertSymbolButton.setTabStop(true);
-        this.insertSymbolButton.setAnchor(com.ms.wfc.ui.Control.ANCHOR_TOP | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.insertSymbolButton.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.insertSymbolButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onInsertSymbolButtonClicked"));
         this.positionGroupBox.setControlID("positionGroupBox");
         this.positionGroupBox.setLocation(new com.ms.wfc.ui.Point(8, 318));
         this.positionGroupBox.setSize(new com.ms.wfc.ui.Point(295, 84));
         this.positionGroupBox.setTabStop(false);
-        this.positionGroupBox.setAnchor(com.ms.wfc.ui.Control.ANCHOR_BOTTOM | com.ms.wfc.ui.Control.ANCHOR_LEFT | com.ms.wfc.ui.Control.ANCHOR_RIGHT);
+        this.positionGroupBox.setAnchor(com.ms.wfc.ui.ControlAnchor.BOTTOM | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
         this.positionGroupBox.setText(LString.getLocalizedString("POSITION_AND_ROTATION"));
         this.xValueLabel.setControlID("xValueLabel");
         this.xValueLabel.setLocation(new com.ms.wfc.ui.Point(16, 18));
@@ -803,7 +803,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         this.xValueEdit.setSize(new com.ms.wfc.ui.Point(70, 22));
         this.xValueEdit.setTabIndex(6);
         this.xValueLabel.setTabStop(true);
-        this.xValueEdit.setText(System.String.Empty);
+        this.xValueEdit.setText(global::System.String.Empty);
         this.xValueEdit.setSpinnerWidth(16);
         this.xValueEdit.setValue(0.0);
         this.xValueEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onXValueEditValueChanged"));
@@ -818,7 +818,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
         this.yValueEdit.setSize(new com.ms.wfc.ui.Point(70, 22));
         this.yValueEdit.setTabIndex(7);
         this.yValueEdit.setTabStop(true);
-        this.yValueEdit.setText(System.String.Empty);
+        this.yValueEdit.setText(global::System.String.Empty);
         this.yValueEdit.setSpinnerWidth(16);
         this.yValueEdit.setValue(0.0);
         this.yValueEdit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onYValueEditValueChanged"));

@@ -5,7 +5,6 @@ namespace com.renvonix.engineering.app
 	using com.renvonix.ui.directX;
 	using com.renvonix.utils;
 	using com.renvonix.addon;
-	using com.renvonix.@bridge;
 	using com.renvonix.constraint;
 	using com.renvonix.engineering;
 	using com.renvonix.engineering.client;
@@ -13,7 +12,6 @@ namespace com.renvonix.engineering.app
 	using com.renvonix.executive.locale;
 	using com.renvonix.ui;
 	using java.awt;
-	using java.awt.@event;
 	using com.ms.wfc.core;
 	using com.ms.wfc.io;
 	using com.ms.wfc.ui;

@@ -4,7 +4,6 @@ namespace com.renvonix.engineering.app
 	using com.renvonix.ui.directX;
 	using com.renvonix.utils;
 	using com.renvonix.addon;
-	using com.renvonix.@bridge;
 	using com.renvonix.constraint;
 	using com.renvonix.engineering;
 	using com.renvonix.engineering.client;
@@ -14,7 +13,6 @@ namespace com.renvonix.engineering.app
 	using com.fenvovio.jgl;
 	using java.util;
 	using java.awt;
-	using java.awt.@event;
 	using com.ms.wfc.core;
 	using com.ms.wfc.io;
 	using com.ms.wfc.ui;

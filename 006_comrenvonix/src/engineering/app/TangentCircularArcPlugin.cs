@@ -22,6 +22,8 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public sealed class TangentCircularArcPlugin : BlockPrimitiveDimensionPreviewPlugin
 	{
+		private com.renvonix.ui.directX.HotSpotUV centerPtCrosshair;
+
 		private bool useRightHandRule;
 		/// <summary>
 		/// Last quadrant seen by setPreviousQuadrantAndRightHandRule; the arc direction only flips

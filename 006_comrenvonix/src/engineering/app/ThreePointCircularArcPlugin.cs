@@ -6,6 +6,8 @@ namespace com.renvonix.engineering.app {
     * Package: com.renvonix.engineering.app
     ******************************************************************/
    public sealed class ThreePointCircularArcPlugin : BlockPrimitiveDimensionPreviewPlugin {
+       private com.renvonix.ui.directX.HotSpotUV startPtCrosshair, centerPtCrosshair, endPtCrosshair;
+
       private const int CIRCULARARC_FLIP_RIGHT_HAND_RULE_QUADRANT_1 = 1;
       private const int CIRCULARARC_FLIP_RIGHT_HAND_RULE_QUADRANT_4 = 4;
       private const int PERPENDICULAR_CONSTRAINT_TYPE = 16384;
@@ -191,7 +193,7 @@ namespace com.renvonix.engineering.app {
                this.startPtCrosshair.remove();
             }
             this.startPtCrosshair = createCrossHair(refPoint);
-            this.startPtCrosshair.setHotSpotType(com.renvonix.ui.directX.HotSpotUV.FLAT_FILLED_HOT_SPOT);
+            this.startPtCrosshair.setHotSpotType(1);
             setCurrentInterestArea(BlockPrimitivePlugin.PICK_END_POINT);
          }
          else if (currentInterestArea == BlockPrimitivePlugin.PICK_END_POINT) {
@@ -205,7 +207,7 @@ namespace com.renvonix.engineering.app {
                this.endPtCrosshair.remove();
             }
             this.endPtCrosshair = createCrossHair(this.refEnd);
-            this.endPtCrosshair.setHotSpotType(com.renvonix.ui.directX.HotSpotUV.FLAT_FILLED_HOT_SPOT);
+            this.endPtCrosshair.setHotSpotType(1);
             setCurrentInterestArea(BlockPrimitivePlugin.PICK_RADIUS_POINT);
          }
          else if (isValidPrimitiveFigure() == false) {
@@ -588,7 +590,7 @@ namespace com.renvonix.engineering.app {
             this.centerPtCrosshair.remove();
          }
          this.centerPtCrosshair = createCrossHair(this.refCenter);
-         this.centerPtCrosshair.setHotSpotType(com.renvonix.ui.directX.HotSpotUV.FLAT_FILLED_HOT_SPOT);
+         this.centerPtCrosshair.setHotSpotType(1);
       }
       
       public ThreePointCircularArcPlugin() : base() {

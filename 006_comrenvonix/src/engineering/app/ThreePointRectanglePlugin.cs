@@ -16,6 +16,8 @@ namespace com.renvonix.engineering.app
     /// </summary>
     public class ThreePointRectanglePlugin : BlockPrimitivePlugin
     {
+        private com.renvonix.ui.directX.HotSpotUV firstPtCrosshair, secondPtCrosshair;
+
         // three point mode state
         private RectangleUV rectangle;
         /// <summary>

@@ -153,7 +153,7 @@ namespace com.renvonix.engineering.app
 		{
 			this.canUpdateUnits = canUpdateUnits;
 			//
-			setLocalizationMode(com.renvonix.ui.ResourceControl.TEXT_ID);
+			setLocalizationMode(2);
 
 	// The increment value set here is overwritten by initForm, which later sets the distance
 	// spinner increment to 1.0.
@@ -560,7 +560,7 @@ namespace com.renvonix.engineering.app
             // Unchecked maps to SHOWN_CONDITIONAL and checked to SHOWN_ALWAYS.
             // setSuppressTrailingZeros uses the same mapping in reverse, so the two must change
             // together.
-            mediator.setTrailingZerosStatus(suppressTrailingZerosCheckBox.getChecked() == false?UnitOptions.SHOWN_CONDITIONAL:UnitOptions.SHOWN_ALWAYS);
+            mediator.setTrailingZerosStatus(suppressTrailingZerosCheckBox.getChecked() == false?UnitOptions.SMART:UnitOptions.SHOW);
             insideChange = false;
         }
         
@@ -807,7 +807,7 @@ namespace com.renvonix.engineering.app
             insideChange = true;
 			// The checkbox is checked only for SHOWN_ALWAYS. Every other status shows it
 			// unchecked.
-			suppressTrailingZerosCheckBox.setChecked(trailingZerosStatus == UnitOptions.SHOWN_ALWAYS);
+			suppressTrailingZerosCheckBox.setChecked(trailingZerosStatus == UnitOptions.SHOW);
             insideChange = false;
         }
         
@@ -821,7 +821,7 @@ namespace com.renvonix.engineering.app
         private void  setDualSuppressTrailingZeros(int trailingZerosStatus)
         {
             insideChange = true;
-			dualSuppressTrailingZerosCheckBox.setChecked(trailingZerosStatus == UnitOptions.SHOWN_ALWAYS);
+			dualSuppressTrailingZerosCheckBox.setChecked(trailingZerosStatus == UnitOptions.SHOW);
             insideChange = false;
         }
         

@@ -4,6 +4,8 @@ namespace com.renvonix.engineering.app {
     /// typed diameter can fix the size and then becomes a diameter dimension.
     /// </summary>
     public sealed class CirclePlugin : BlockPrimitiveDimensionPreviewPlugin {
+        private com.renvonix.ui.directX.HotSpotUV crossHair;
+
         private com.renvonix.geometry.CircleUV circle;
         private com.renvonix.constraint.IReferencePointUV refCenter;
         private com.renvonix.constraint.IReferencePointUV refRadius;

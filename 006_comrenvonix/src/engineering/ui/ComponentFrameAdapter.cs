@@ -28,7 +28,6 @@ namespace com.renvonix.engineering.ui
 		public ComponentFrameAdapter(GeometryCanvas canvas, IBlockComponent component) : base(canvas, (object)component, (FrameAdapter)null)
 		{
 			this.component = component;
-			this.canvas = canvas;
 		}
 		public virtual FrameAdapter getHighlightFrame()
 		{
@@ -57,9 +56,9 @@ namespace com.renvonix.engineering.ui
 				FigureUV copiedFigure = tempFigure.copy();
 
 				// Some tweakage for silk-screen, to make these take larger numbers
-				if (component is IBlockPrimitive && canvas.getListener() is BlockListener)
+				if (component is IBlockPrimitive && getCanvas().getListener() is BlockListener)
 				{
-					int numSegments = ((BlockListener) canvas.getListener()).getSceneBuilder().getFigureSegmentCount();
+					int numSegments = ((BlockListener) getCanvas().getListener()).getSceneBuilder().getFigureSegmentCount();
 					// Primitives under a BlockListener get twice the scene builder's segment count
 					// for smoother curves.
 					copiedFigure.setSegmentCount(2 * numSegments);
@@ -76,7 +75,7 @@ namespace com.renvonix.engineering.ui
 				// Symbols are removed unless every condition below holds: a primitive, a
 				// BlockListener not in silent mode, and a context showing constraints.
 				bool destroySymbols = true;
-				GeometryListener gl = canvas.getListener();
+				GeometryListener gl = getCanvas().getListener();
 				if (gl is BlockListener)
 				{
 					BlockListener blockListener = (BlockListener) gl;

@@ -10,6 +10,10 @@ namespace com.renvonix.engineering.ui
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable"), System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1063:ImplementIDisposableCorrectly")]
 	public partial class ComponentFrameSponsor : FactorySponsor
 	{
+		protected GeometryCanvas canvas;
+		protected GeometryListener listener;
+		protected int penWidth;
+
 		/// <summary>
 		/// Factory that creates component frames with a fixed pen width.
 		/// </summary>

@@ -33,6 +33,9 @@ namespace com.renvonix.engineering.ui
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]
 		private partial class DOFLegendTextAdapter : TextOverlayAdapter
 		{
+			private TextBundle textBundle;
+			private PointUV position;
+
 			private DOFLegendAdapter legend;
 
 			/// <summary>

@@ -14,6 +14,10 @@ namespace com.renvonix.engineering.ui
     /// </summary>
     public partial class DOFLegendAdapter
     {
+        private GeometryCanvas canvas;
+        private DOFLegendBoxAdapter magnitudeUndefAdapter, magnitudeDefAdapter, fullyDefAdapter;
+        private DOFLegendTextAdapter magnitudeUndefTextAdapter, magnitudeDefTextAdapter, fullyDefTextAdapter;
+
         /// <summary>
         /// The legend boxes and text are created lazily on the first updateSource.
         /// </summary>

@@ -10,6 +10,14 @@ namespace com.renvonix.engineering.ui
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]
 	public abstract partial class DecalDimensionFrameAdapter : com.renvonix.engineering.ui.DimensionFrameAdapter
 	{
+		private double arrowScaleFactor;
+		private com.fenvovio.jgl.Sequence clipperSet;
+		private FrameAdapter arrowheadFrame;
+		private MeshAdapter leaderMesh;
+		private MeshAdapter[] arrowMeshes;
+		private bool forDrawings, isForPreview;
+		private DecalAnnotationFrameAdapter dimensionAnnotationFrame;
+
 		/// <summary>
 		/// Arrow scale starts at 1.0 with an empty clipper set; arrowheads live in their own child
 		/// frame.

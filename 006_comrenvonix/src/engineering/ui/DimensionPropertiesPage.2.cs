@@ -44,10 +44,10 @@ namespace com.renvonix.engineering.ui
 			toleranceAngleSymmetricValueLabel.hide();
 			// The tolerance font button is enabled only for methods that draw separate tolerance
 			// text: symmetrical, simple symmetrical annotation and the two deviation forms.
-			if((toleranceMethod == DIMENSION_TOLERANCE_SYMETRICAL)
-				||(toleranceMethod == DIMENSION_TOLERANCE_SIMPLE_SYMETRICAL_ANNOT)
-				||(toleranceMethod == DIMENSION_TOLERANCE_DEVIATION_PP)
-				||(toleranceMethod == DIMENSION_TOLERANCE_DEVIATION_MM))
+			if((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_SYMMETRIC)
+				||(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS)
+				||(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSPLUS)
+				||(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_MINUSMINUS))
 			{
 				toleranceDimTextFontButton.setEnabled(true);
 			}
@@ -56,14 +56,14 @@ namespace com.renvonix.engineering.ui
 				toleranceDimTextFontButton.setEnabled(false);
 			}
 			
-			if(toleranceMethod == DIMENSION_TOLERANCE_SIMPLE_SYMETRICAL_ANNOT)
+			if(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS)
 			{
 				toleranceUpperValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
 				toleranceLowerValueLabel.setText(LString.getLocalizedString("LOWER_VALUE_LABEL"));
 				toleranceAngleUpperValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
 				toleranceAngleLowerValueLabel.setText(LString.getLocalizedString("LOWER_VALUE_LABEL"));
 			}
-			else if(toleranceMethod == DIMENSION_TOLERANCE_DEVIATION_PP)
+			else if(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSPLUS)
 			{
 				toleranceUpperValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
 				// For the plus-plus deviation both edits are labelled with the upper-value text,
@@ -72,7 +72,7 @@ namespace com.renvonix.engineering.ui
 				toleranceAngleUpperValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
 				toleranceAngleLowerValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
 			}
-			else if(toleranceMethod == DIMENSION_TOLERANCE_DEVIATION_MM)
+			else if(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_MINUSMINUS)
 			{
 				// For the minus-minus deviation both edits are labelled with the lower-value text;
 				// other methods keep whatever label text was set by an earlier call.
@@ -84,7 +84,7 @@ namespace com.renvonix.engineering.ui
 			
 			// Symmetrical tolerance uses a single value: the upper edit is reused under the
 			// symmetric label while the lower row is disabled.
-			if(toleranceMethod == DIMENSION_TOLERANCE_SYMETRICAL)
+			if(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_SYMMETRIC)
 			{
 				
 				toleranceUpperValueEdit.setEnabled(isLinear);
@@ -112,10 +112,10 @@ namespace com.renvonix.engineering.ui
 				// No tolerance, basic, max and min take no entered values, so every value label
 				// and edit is disabled; all remaining methods enable both rows for the active unit
 				// kind.
-				if(toleranceMethod == DIMENSION_TOLERANCE_NO_TOLERANCE ||
-				   toleranceMethod == DIMENSION_TOLERANCE_BASIC ||
-				   toleranceMethod == DIMENSION_TOLERANCE_MAX ||
-				   toleranceMethod == DIMENSION_TOLERANCE_MIN)
+				if(toleranceMethod == DimensionConstants.TOLERANCE_TYPE_NONE ||
+				   toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC ||
+				   toleranceMethod == DimensionConstants.TOLERANCE_TYPE_MAX ||
+				   toleranceMethod == DimensionConstants.TOLERANCE_TYPE_MIN)
 				{//we do not need free form entry here
 					usingBoth = false;
 				}
@@ -257,13 +257,13 @@ namespace com.renvonix.engineering.ui
 			arrowPositionCombo.removeAll();
 			
 			arrowPositionCombo.addHelperEntry(LString.getLocalizedString("SMART"),
-				ARROW_POSITION_SMART_ID,
+				DimensionConstants.DIMENSION_LINE_PLACEMENT_SMART,
 				-1);
 			arrowPositionCombo.addHelperEntry(LString.getLocalizedString("INSIDE_EXT_LINES"),
-				ARROW_POSITION_INSIDE_ID,
+				DimensionConstants.DIMENSION_LINE_PLACEMENT_INSIDE,
 				-1);
 			arrowPositionCombo.addHelperEntry(LString.getLocalizedString("OUTSIDE_EXT_LINES"),
-				ARROW_POSITION_OUTSIDE_ID,
+				DimensionConstants.DIMENSION_LINE_PLACEMENT_OUTSIDE,
 				-1);
 			
 			arrowPositionCombo.setStyle(ComboBoxStyle.DROPDOWNLIST);
@@ -275,16 +275,16 @@ namespace com.renvonix.engineering.ui
 			circularDimensionCombo.removeAll();
 			
 			circularDimensionCombo.addHelperEntry(LString.getLocalizedString("RENVONIX_SMART"),
-				CIRCULAR_DIMENSION_SMART,
+				DimensionConstants.DIAMETRIC_DIMENSION_SMART,
 				-1);
 			circularDimensionCombo.addHelperEntry(LString.getLocalizedString("RENVONIX_CIRCULAR"),
-				CIRCULAR_DIMENSION_ROUND,
+				DimensionConstants.DIAMETRIC_DIMENSION_CIRCULAR,
 				-1);
 			circularDimensionCombo.addHelperEntry(LString.getLocalizedString("RENVONIX_LINEAR"),
-				CIRCULAR_DIMENSION_LINEAR,
+				DimensionConstants.DIAMETRIC_DIMENSION_LINEAR,
 				-1);
 				circularDimensionCombo.addHelperEntry(LString.getLocalizedString("RENVONIX_RADIAL"),
-				CIRCULAR_DIMENSION_RADIAL,
+				DimensionConstants.DIAMETRIC_DIMENSION_RADIAL,
 				-1);
 
 			circularDimensionCombo.endUpdate();
@@ -341,7 +341,7 @@ namespace com.renvonix.engineering.ui
 			
 			// A limit tolerance starts with override editing off; wasLimitAnnotation records that
 			// the dimension opened this way.
-			if(mediator.getToleranceType() == DIMENSION_TOLERANCE_LIMIT)
+			if(mediator.getToleranceType() == DimensionConstants.TOLERANCE_TYPE_LIMIT)
 			{//special case, do not prompt
 				enableOverrideEditing(false);
 				wasLimitAnnotation = true;
@@ -350,10 +350,10 @@ namespace com.renvonix.engineering.ui
 			
 			// The helper is created after the limit check and then asked to refresh the page, so
 			// the initial update already sees the override state.
-			helper = new MediatorHelper2(this,
+			helper = new DimensionPageHelper(this,
 				this,
 				mediator);
-			unitOptionsMediatorObserver = new UnitOptionsMediatorObserver(this);
+			unitOptionsMediatorObserver = new UnitsObserver(this);
 			this.unitOptionsMediator.addObserver(unitOptionsMediatorObserver);
 			helper.updatePageHelper(null);
 		}
@@ -402,41 +402,41 @@ namespace com.renvonix.engineering.ui
 			int toleranceType = mediator.getToleranceType();
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("DLG_ChangeItemsWorkflowDialog_8"),
-				DIMENSION_TOLERANCE_NO_TOLERANCE,
+				DimensionConstants.TOLERANCE_TYPE_NONE,
 				toleranceType);
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("DLG_DimensionPropertiesPage_1152"),
-				DIMENSION_TOLERANCE_SIMPLE_SYMETRICAL_ANNOT,
+				DimensionConstants.TOLERANCE_TYPE_PLUSMINUS,
 				toleranceType);
 			
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("DLG_DimensionPropertiesPage_1153"),
-				DIMENSION_TOLERANCE_LIMIT,
+				DimensionConstants.TOLERANCE_TYPE_LIMIT,
 				toleranceType);
 			
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("FINISH_SYMBOL_BASIC"),
-				DIMENSION_TOLERANCE_BASIC,
+				DimensionConstants.TOLERANCE_TYPE_BASIC,
 				toleranceType);
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("DLG_BlockConstraintsPage_963"),
-				DIMENSION_TOLERANCE_SYMETRICAL,
+				DimensionConstants.TOLERANCE_TYPE_SYMMETRIC,
 				toleranceType);
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("MAX"),
-				DIMENSION_TOLERANCE_MAX,
+				DimensionConstants.TOLERANCE_TYPE_MAX,
 				toleranceType);
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("MIN"),
-				DIMENSION_TOLERANCE_MIN,
+				DimensionConstants.TOLERANCE_TYPE_MIN,
 				toleranceType);
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("DLG_DimensionPropertiesPage_DeviationPlusPlus"),
-				DIMENSION_TOLERANCE_DEVIATION_PP,
+				DimensionConstants.TOLERANCE_TYPE_PLUSPLUS,
 				toleranceType);
 			addEntryToComboBox(toleranceMethodsComboBox,
 				LString.getLocalizedString("DLG_DimensionPropertiesPage_DeviationMinusMinus"),
-				DIMENSION_TOLERANCE_DEVIATION_MM,
+				DimensionConstants.TOLERANCE_TYPE_MINUSMINUS,
 				toleranceType);
 			
 		}//initToleranceComboBox()
@@ -485,19 +485,19 @@ namespace com.renvonix.engineering.ui
 			
 			addEntryToComboBox(dimTextPlacementComboBox,
 				LString.getLocalizedString("PARALLEL_ABOVE"),
-				DIMENSION_TEXT_PARALLEL_ABOVE,
+				DimensionConstants.ANNOTATION_PLACEMENT_PARALLEL_ABOVE,
 				annoPlacement);
 			addEntryToComboBox(dimTextPlacementComboBox,
 				LString.getLocalizedString("PARALLEL_INSIDE"),
-				DIMENSION_TEXT_PARALLEL_INSIDE,
+				DimensionConstants.ANNOTATION_PLACEMENT_PARALLEL,
 				annoPlacement);
 			addEntryToComboBox(dimTextPlacementComboBox,
 				LString.getLocalizedString("HORIZONTAL"),
-				DIMENSION_TEXT_HORIZONTAL,
+				DimensionConstants.ANNOTATION_PLACEMENT_HORIZONTAL,
 				annoPlacement);
 			addEntryToComboBox(dimTextPlacementComboBox,
 				LString.getLocalizedString("RENVONIX_HORIZONTAL_ABOVE"),
-				DIMENSION_TEXT_HORIZONTAL_ABOVE,
+				DimensionConstants.ANNOTATION_PLACEMENT_HORIZONTAL_ABOVE,
 				annoPlacement);
 			dimTextPlacementComboBox.endUpdate();
 		}
@@ -516,7 +516,7 @@ namespace com.renvonix.engineering.ui
 			{
 				addEntryToComboBox(dimTextPlacementComboBox,
 					LString.getLocalizedString("PARALLEL_ABOVE"),
-					DIMENSION_TEXT_PARALLEL_ABOVE,
+					DimensionConstants.ANNOTATION_PLACEMENT_PARALLEL_ABOVE,
 					annoPlacement);
 			}
 			
@@ -524,7 +524,7 @@ namespace com.renvonix.engineering.ui
 			{
 				addEntryToComboBox(dimTextPlacementComboBox,
 					LString.getLocalizedString("PARALLEL_INSIDE"),
-					DIMENSION_TEXT_PARALLEL_INSIDE,
+					DimensionConstants.ANNOTATION_PLACEMENT_PARALLEL,
 					annoPlacement);
 			}
 			
@@ -532,7 +532,7 @@ namespace com.renvonix.engineering.ui
 			{
 				addEntryToComboBox(dimTextPlacementComboBox,
 					LString.getLocalizedString("HORIZONTAL"),
-					DIMENSION_TEXT_HORIZONTAL,
+					DimensionConstants.ANNOTATION_PLACEMENT_HORIZONTAL,
 					annoPlacement);
 			}
 			
@@ -540,7 +540,7 @@ namespace com.renvonix.engineering.ui
 			{
 				addEntryToComboBox(dimTextPlacementComboBox,
 					LString.getLocalizedString("RENVONIX_HORIZONTAL_ABOVE"),
-					DIMENSION_TEXT_HORIZONTAL_ABOVE,
+					DimensionConstants.ANNOTATION_PLACEMENT_HORIZONTAL_ABOVE,
 					annoPlacement);
 			}
 			dimTextPlacementComboBox.endUpdate();
@@ -552,15 +552,15 @@ namespace com.renvonix.engineering.ui
 			int dualDimPosition = mediator.getDualDimToPrimaryDimPosition();
 			addEntryToComboBox(dualDimensionPlacementComboBox,
 				LString.getLocalizedString("RIGHT_LABEL"),
-				DUAL_DIM_POSITION_RIGHT,
+				DimensionConstants.ALTERNATE_RIGHT_TO_PRIMARY,
 				dualDimPosition);
 			addEntryToComboBox(dualDimensionPlacementComboBox,
 				LString.getLocalizedString("BELOW_LABEL"),
-				DUAL_DIM_POSITION_BELOW,
+				DimensionConstants.ALTERNATE_BELOW_PRIMARY,
 				dualDimPosition);
 			addEntryToComboBox(dualDimensionPlacementComboBox,
 				LString.getLocalizedString("ABOVE_LABEL"),
-				DUAL_DIM_POSITION_ABOVE,
+				DimensionConstants.ALTERNATE_ABOVE_PRIMARY,
 				dualDimPosition);
 		}
 		
@@ -601,7 +601,7 @@ namespace com.renvonix.engineering.ui
 			// dialog is shown.
 			newDimStyleDialog.checkOk();
 			dimStylePage.setStandardDialog(newDimStyleDialog);
-			newDimStyleDialog.showDialog(this, new DimStyleNameObserver(this, dimStylePage));
+			newDimStyleDialog.showDialog(this, new NewDimStyleHandler(this, dimStylePage));
 		}
 		
 		private void onDiameterDefaultButtonClicked(Object sender, vjc.Event e)
@@ -748,7 +748,7 @@ namespace com.renvonix.engineering.ui
 			int dualDisplayType = dualUnitsFormatComboBox.getSelectedIndex();
 			// With no selection the index is -1, so the current display type is used instead.
 			if(dualDisplayType < 0){
-				dualDisplayType = UNIT_DISPLAY_CURRENT;
+				dualDisplayType = mediator.getDualDisplayType();
 			}
 			mediator.setDualDisplayType(dualDisplayType);
 			

@@ -26,7 +26,7 @@ namespace com.renvonix.engineering.ui
             this.dimStyleLabel.setTabIndex(0);
             this.dimStyleLabel.setTabStop(false);
             this.dimStyleLabel.setText(LString.getLocalizedString("RENVONIX_DIMENSION_STYLE_COLON"));
-            this.dimStyleLabel.setTextAlign(AlignStyle.MIDDLE_LEFT);
+            this.dimStyleLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             this.dimStyleComboBox.setControlID("dimStyleComboBox");
             this.dimStyleComboBox.setLocation(new Point(0xe1, 0));
             this.dimStyleComboBox.setSize(new Point(220, 20));
@@ -237,7 +237,7 @@ namespace com.renvonix.engineering.ui
             this.primaryUnitsLabel.setTabIndex(0);
             this.primaryUnitsLabel.setTabStop(false);
             this.primaryUnitsLabel.setText(LString.getLocalizedString("UNITS_LABEL"));
-            this.primaryUnitsLabel.setTextAlign(AlignStyle.MIDDLE_LEFT);
+            this.primaryUnitsLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             this.primaryUnitsComboBox.setControlID("primaryUnitsComboBox");
             this.primaryUnitsComboBox.setLocation(new Point(0x58, 0x10));
             this.primaryUnitsComboBox.setSize(new Point(0x92, 0x15));
@@ -251,7 +251,7 @@ namespace com.renvonix.engineering.ui
             this.primaryUnitsFormatLabel.setTabIndex(3);
             this.primaryUnitsFormatLabel.setTabStop(false);
             this.primaryUnitsFormatLabel.setText(LString.getLocalizedString("FORMAT_LABEL"));
-            this.primaryUnitsFormatLabel.setTextAlign(AlignStyle.MIDDLE_LEFT);
+            this.primaryUnitsFormatLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             this.primaryUnitsFormatComboBox.setControlID("primaryUnitsFormatComboBox");
             this.primaryUnitsFormatComboBox.setLocation(new Point(0x58, 40));
             this.primaryUnitsFormatComboBox.setSize(new Point(0x92, 0x15));
@@ -265,7 +265,7 @@ namespace com.renvonix.engineering.ui
             this.primaryUnitsDistancePrecisionLabel.setTabIndex(6);
             this.primaryUnitsDistancePrecisionLabel.setTabStop(false);
             this.primaryUnitsDistancePrecisionLabel.setText(LString.getLocalizedString("PRECISION_LABEL"));
-            this.primaryUnitsDistancePrecisionLabel.setTextAlign(AlignStyle.MIDDLE_LEFT);
+            this.primaryUnitsDistancePrecisionLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             this.primaryUnitsDistancePrecisionComboBox.setControlID("primaryUnitsDistancePrecisionComboBox");
             this.primaryUnitsDistancePrecisionComboBox.setLocation(new Point(0x58, 0x40));
             this.primaryUnitsDistancePrecisionComboBox.setSize(new Point(0x92, 0x15));
@@ -280,7 +280,7 @@ namespace com.renvonix.engineering.ui
             this.primaryUnitsDenominatorLabel.setTabStop(false);
             this.primaryUnitsDenominatorLabel.setText(LString.getLocalizedString("DLG_UnitOptionsPage_1139"));
             this.primaryUnitsDenominatorLabel.setVisible(false);
-            this.primaryUnitsDenominatorLabel.setTextAlign(AlignStyle.MIDDLE_LEFT);
+            this.primaryUnitsDenominatorLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             this.primaryUnitsDenominatorComboBox.setControlID("primaryUnitsDenominatorComboBox");
             this.primaryUnitsDenominatorComboBox.setLocation(new Point(0x58, 0x40));
             this.primaryUnitsDenominatorComboBox.setSize(new Point(0x92, 0x15));
@@ -775,7 +775,7 @@ namespace com.renvonix.engineering.ui
             this.dualUnitsDenominatorLabel.setTabStop(false);
             this.dualUnitsDenominatorLabel.setText(LString.getLocalizedString("DLG_UnitOptionsPage_1139"));
             this.dualUnitsDenominatorLabel.setVisible(false);
-            this.dualUnitsDenominatorLabel.setTextAlign(AlignStyle.MIDDLE_LEFT);
+            this.dualUnitsDenominatorLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
             this.dualUnitsDenominatorComboBox.setControlID("dualUnitsDenominatorComboBox");
             this.dualUnitsDenominatorComboBox.setLocation(new Point(0x58, 0x40));
             this.dualUnitsDenominatorComboBox.setSize(new Point(0x7f, 0x15));

@@ -26,7 +26,7 @@ using com.renvonix.ui;
 using com.renvonix.utils;
 using java.io;
 using java.util;
-using com.renvonix.engineering.session;using com.renvonix.client.dom;
+
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.ui;

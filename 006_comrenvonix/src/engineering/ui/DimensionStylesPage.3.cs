@@ -98,7 +98,7 @@ namespace com.renvonix.engineering.ui
 		/// </summary>
 		private void precisionUpdateWhenDualUnitsFormatChange()
 		{
-			if (mediator.getDualDisplayType() == EngineeringConstants.FRACTIONS)
+			if (mediator.getDualDisplayType() == SegmentType.FRACTIONAL_SEGMENT)
 			{
 				Object itemToRead = dualUnitsDistancePrecisionComboBox.getSelectedItem();
 				// If nothing is selected, the distance factory's current precision is used as the
@@ -122,7 +122,7 @@ namespace com.renvonix.engineering.ui
 		/// </summary>
 		private void precisionUpdateWhenPrimaryUnitsFormatChanged()
 		{
-			if (mediator.getDisplayType() == EngineeringConstants.FRACTIONS)
+			if (mediator.getDisplayType() == SegmentType.FRACTIONAL_SEGMENT)
 			{
 				Object itemToRead = primaryUnitsDistancePrecisionComboBox.getSelectedItem();
 				int tempPrec = (itemToRead != null) ? ((System.Int32)itemToRead) : mediator.getEngineeringContext().getDistanceFactory().getCurrentPrecision();
@@ -150,13 +150,13 @@ namespace com.renvonix.engineering.ui
 			arrowPositionCombo.setSelectedHelper(((System.Int32)mediator.getDimLinePlacement()));
 			switch (mediator.getDimLinePlacement())
 			{
-				case EngineeringConstants.DIMENSION_LINE_OUTSIDE_PLACEMENT:
+				case 2:
 					arrowPositionToExtensionLinesPictureBox.setImage(ARROW_POSITION_OUTSIDE);
 					break;
-				case EngineeringConstants.DIMENSION_LINE_INSIDE_PLACEMENT:
+				case 1:
 					arrowPositionToExtensionLinesPictureBox.setImage(ARROW_POSITION_INSIDE);
 					break;
-				case EngineeringConstants.DIMENSION_LINE_SMART_PLACEMENT:
+				case 0:
 					arrowPositionToExtensionLinesPictureBox.setImage(ARROW_POSITION_SMART);
 					break;
 				default:
@@ -289,13 +289,13 @@ namespace com.renvonix.engineering.ui
 
 			switch (alignment)
 			{
-				case EngineeringConstants.DUAL_DIMENSION_RIGHT_PLACEMENT:
+				case 2:
 					dualDimensionPlacementPictureBox.setImage(DUAL_POSITION_RIGHT);
 					break;
-				case EngineeringConstants.DUAL_DIMENSION_BELOW_PLACEMENT:
+				case 1:
 					dualDimensionPlacementPictureBox.setImage(DUAL_POSITION_BELOW);
 					break;
-				case EngineeringConstants.DUAL_DIMENSION_ABOVE_PLACEMENT:
+				case 0:
 					dualDimensionPlacementPictureBox.setImage(DUAL_POSITION_ABOVE);
 					break;
 				default:
@@ -480,12 +480,12 @@ namespace com.renvonix.engineering.ui
 			addEntryToComboBox(
 				formatCombo,
 				LString.getLocalizedString("DECIMALS"),
-				EngineeringConstants.DECIMALS,
+				SegmentType.DECIMAL_SEGMENT,
 				formatType);
 			addEntryToComboBox(
 				formatCombo,
 				LString.getLocalizedString("FRACTIONS"),
-				EngineeringConstants.FRACTIONS,
+				SegmentType.FRACTIONAL_SEGMENT,
 				formatType);
 
             // Fraction denominators are the powers of two from 2 to 256. getFromPowerofTwo and
@@ -495,52 +495,52 @@ namespace com.renvonix.engineering.ui
 			addEntryToComboBox(
 				unitsCombo,
 				LString.getLocalizedString("MILLIMETERS"),
-				EngineeringConstants.MILLIMETERS,
+				IRenvonixUnitsConstants.MILLIMETERS,
 				unitsType);
 			addEntryToComboBox(
 				unitsCombo,
 				LString.getLocalizedString("CENTIMETERS"),
-				EngineeringConstants.CENTIMETERS,
+				IRenvonixUnitsConstants.CENTIMETERS,
 				unitsType);
 			addEntryToComboBox(
 				unitsCombo,
 				LString.getLocalizedString("METERS"),
-				EngineeringConstants.METERS,
+				IRenvonixUnitsConstants.METERS,
 				unitsType);
 			addEntryToComboBox(
 				unitsCombo,
 				LString.getLocalizedString("INCHES"),
-				EngineeringConstants.INCHES,
+				IRenvonixUnitsConstants.INCHES,
 				unitsType);
 			addEntryToComboBox(
 				unitsCombo,
 				LString.getLocalizedString("FEET"),
-				EngineeringConstants.FEET,
+				IRenvonixUnitsConstants.FEET,
 				unitsType);
 			addEntryToComboBox(
 				unitsCombo,
 				LString.getLocalizedString("FEET_AND_INCHES"),
-				EngineeringConstants.FEET_INCHES,
+				IRenvonixUnitsConstants.FEET_AND_INCHES,
 				unitsType);
 			addEntryToComboBox(
 				angleUnitsCombo,
 				LString.getLocalizedString("DEGREES"),
-				EngineeringConstants.DEGREES,
+				IRenvonixUnitsConstants.DEGREES,
 				angleType);
 			addEntryToComboBox(
 				angleUnitsCombo,
 				LString.getLocalizedString("DEGREES_MINUTES"),
-				EngineeringConstants.DEGREES_MINUTES,
+				IRenvonixUnitsConstants.DEGREE_MINUTES,
 				angleType);
 			addEntryToComboBox(
 				angleUnitsCombo,
 				LString.getLocalizedString("DEGREES_MINUTES_SECONDS"),
-				EngineeringConstants.DEGREES_MINUTES_SECONDS,
+				IRenvonixUnitsConstants.DEGREES_MINUTES_SECONDS,
 				angleType);
 			addEntryToComboBox(
 				angleUnitsCombo,
 				LString.getLocalizedString("RADIANS"),
-				EngineeringConstants.RADIANS,
+				IRenvonixUnitsConstants.RADIANS,
 				angleType);
 
             // Decimal precisions are 0 to 6 digits. getValidPrecision is applied before selecting,
@@ -559,7 +559,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsFormatComboBox.setSelectedIndex(displayType);
 			// Fractions show the denominator combo and hide the digit precision combo. Decimals do
 			// the reverse, so only one of the two is visible at a time.
-			if (displayType == EngineeringConstants.FRACTIONS)
+			if (displayType == SegmentType.FRACTIONAL_SEGMENT)
 			{
 				primaryUnitsDenominatorComboBox.setSelectedItem(UnitOptions.getFromPowerofTwo(precision));
 
@@ -584,8 +584,8 @@ namespace com.renvonix.engineering.ui
 				// them.
 				switch (mediator.getInternalLengthUnits())
 				{
-					case EngineeringConstants.INCHES:
-					case EngineeringConstants.FEET_INCHES:
+					case IRenvonixUnitsConstants.INCHES:
+					case IRenvonixUnitsConstants.FEET_AND_INCHES:
 						break;
 					default:
 						primaryUnitsFormatComboBox.setEnabled(false);
@@ -608,7 +608,7 @@ namespace com.renvonix.engineering.ui
 			// may then disable it again.
 			dualUnitsFormatComboBox.setEnabled(true);
 			dualUnitsFormatComboBox.setSelectedIndex(displayType);
-			if (displayType == EngineeringConstants.FRACTIONS)
+			if (displayType == SegmentType.FRACTIONAL_SEGMENT)
 			{
 				dualUnitsDenominatorComboBox.setSelectedItem(UnitOptions.getFromPowerofTwo(precision));
 
@@ -630,8 +630,8 @@ namespace com.renvonix.engineering.ui
 
 				switch (mediator.getInternalDualLengthUnits())
 				{
-					case EngineeringConstants.INCHES:
-					case EngineeringConstants.FEET_INCHES:
+					case IRenvonixUnitsConstants.INCHES:
+					case IRenvonixUnitsConstants.FEET_AND_INCHES:
 						break;
 					default:
 						dualUnitsFormatComboBox.setEnabled(false);

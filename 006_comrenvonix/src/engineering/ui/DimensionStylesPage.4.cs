@@ -47,7 +47,7 @@ namespace com.renvonix.engineering.ui
 			dimStyleComboBox.setLocation( new com.ms.wfc.ui.Point(120, 0) );
 			dimStyleComboBox.setSize( new com.ms.wfc.ui.Point(220, 20) );
 			dimStyleComboBox.setTabIndex( 2 );
-			dimStyleComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN );
+			dimStyleComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWN );
 			// Three handlers are hooked to the style combo box. A drop-down style means the user
 			// can also type into it, so the text-change handler can fire on its own, without the
 			// selection-change handler firing.
@@ -121,7 +121,7 @@ namespace com.renvonix.engineering.ui
 			// The arrow figure combo boxes are owner-drawn with a fixed item height, and
 			// setHasTail is turned off for both of them. Both share the same size, and the second
 			// sits directly to the right of the first, at x 135.
-			firstArrowTypeFigureComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			firstArrowTypeFigureComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			firstArrowTypeFigureComboBox.setDrawMode( com.ms.wfc.ui.OwnerDrawComboBox.DRAW_FIXED );
 			firstArrowTypeFigureComboBox.setHasTail( false );
 			firstArrowTypeFigureComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onFirstArrowTypeChanged ) );
@@ -132,7 +132,7 @@ namespace com.renvonix.engineering.ui
 			secondArrowTypeFigureComboBox.setLocation( new com.ms.wfc.ui.Point(135, 24) );
 			secondArrowTypeFigureComboBox.setSize( new com.ms.wfc.ui.Point(73, 22) );
 			secondArrowTypeFigureComboBox.setTabIndex( 2 );
-			secondArrowTypeFigureComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			secondArrowTypeFigureComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			secondArrowTypeFigureComboBox.setDrawMode( com.ms.wfc.ui.OwnerDrawComboBox.DRAW_FIXED );
 			secondArrowTypeFigureComboBox.setHasTail( false );
 			secondArrowTypeFigureComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onSecondArrowTypeChanged ) );
@@ -224,7 +224,7 @@ namespace com.renvonix.engineering.ui
 			circularDimensionCombo.setLocation( new com.ms.wfc.ui.Point(8, 19) );
 			circularDimensionCombo.setSize( new com.ms.wfc.ui.Point(195, 20) );
 			circularDimensionCombo.setTabIndex( 0 );
-			circularDimensionCombo.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			circularDimensionCombo.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			circularDimensionCombo.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onCircularDimensionChanged ) );
 			// 
 			// dimSpacingControlGroupBox
@@ -344,7 +344,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			primaryUnitsComboBox.setTabIndex( 1 );
 			primaryUnitsComboBox.setText( com.renvonix.executive.locale.LString.getLocalizedString("DLG_UnitPropertiesPage_1147") );
-			primaryUnitsComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			primaryUnitsComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			primaryUnitsComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onPrimaryLengthUnitsComboBoxChanged ) );
 			// 
 			// primaryUnitsFormatLabel
@@ -364,7 +364,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsFormatComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			primaryUnitsFormatComboBox.setTabIndex( 2 );
 			primaryUnitsFormatComboBox.setText( com.renvonix.executive.locale.LString.getLocalizedString("DLG_UnitPropertiesPage_1148") );
-			primaryUnitsFormatComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			primaryUnitsFormatComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			primaryUnitsFormatComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onPrimaryUnitsFormatChanged ) );
 			// 
 			// primaryUnitsDistancePrecisionLabel
@@ -388,7 +388,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsDistancePrecisionComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			primaryUnitsDistancePrecisionComboBox.setTabIndex( 3 );
 			primaryUnitsDistancePrecisionComboBox.setText( "" );
-			primaryUnitsDistancePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			primaryUnitsDistancePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			primaryUnitsDistancePrecisionComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onPrimaryUnitsDistancePrecisionChanged ) );
 			// 
 			// primaryUnitsDenominatorLabel
@@ -412,7 +412,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsDenominatorComboBox.setTabIndex( 4 );
 			primaryUnitsDenominatorComboBox.setText( "" );
 			primaryUnitsDenominatorComboBox.setVisible( false );
-			primaryUnitsDenominatorComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			primaryUnitsDenominatorComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			primaryUnitsDenominatorComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onPrimaryDenominatorComboChanged ) );
 			// 
 			// primaryUnitsAngleGroupPanel
@@ -448,7 +448,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsAngleComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			primaryUnitsAngleComboBox.setTabIndex( 1 );
 			primaryUnitsAngleComboBox.setText( "" );
-			primaryUnitsAngleComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			primaryUnitsAngleComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			primaryUnitsAngleComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onPrimaryAngleUnitsComboBoxChanged ) );
 			// 
 			// primaryUnitsAnglePrecisionLabel
@@ -467,7 +467,7 @@ namespace com.renvonix.engineering.ui
 			primaryUnitsAnglePrecisionComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			primaryUnitsAnglePrecisionComboBox.setTabIndex( 2 );
 			primaryUnitsAnglePrecisionComboBox.setText( "" );
-			primaryUnitsAnglePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			primaryUnitsAnglePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			primaryUnitsAnglePrecisionComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onPrimaryUnitsAnglePrecisionChanged ) );
 			// 
 			// primaryUnitsZeroSuppressionGroupPanel
@@ -565,7 +565,7 @@ namespace com.renvonix.engineering.ui
 			toleranceMethodsComboBox.setSize( new com.ms.wfc.ui.Point(116, 22) );
 			toleranceMethodsComboBox.setTabIndex( 1 );
 			toleranceMethodsComboBox.setText( "" );
-			toleranceMethodsComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			toleranceMethodsComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			toleranceMethodsComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onToleranceMethodChanged ) );
 			// 
 			// toleranceLengthGroupPanel
@@ -761,7 +761,7 @@ namespace com.renvonix.engineering.ui
 			dimTextPlacementComboBox.setSize( new com.ms.wfc.ui.Point(230, 22) );
 			dimTextPlacementComboBox.setTabIndex( 2 );
 			dimTextPlacementComboBox.setText( "" );
-			dimTextPlacementComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dimTextPlacementComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dimTextPlacementComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onAnnotationPlacementChanged ) );
 			// 
 			// symbolsGroupBox
@@ -950,7 +950,7 @@ namespace com.renvonix.engineering.ui
 			dualUnitsComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			dualUnitsComboBox.setTabIndex( 1 );
 			dualUnitsComboBox.setText( "" );
-			dualUnitsComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualUnitsComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualUnitsComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualLengthUnitsComboBoxChanged ) );
 			// 
 			// dualUnitsFormatLabel
@@ -970,7 +970,7 @@ namespace com.renvonix.engineering.ui
 			dualUnitsFormatComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			dualUnitsFormatComboBox.setTabIndex( 2 );
 			dualUnitsFormatComboBox.setText( "" );
-			dualUnitsFormatComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualUnitsFormatComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualUnitsFormatComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualUnitsFormatChanged ) );
 			dualUnitsFormatComboBox.setEnabled( false );
 			// 
@@ -990,7 +990,7 @@ namespace com.renvonix.engineering.ui
 			dualUnitsDistancePrecisionComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			dualUnitsDistancePrecisionComboBox.setTabIndex( 3 );
 			dualUnitsDistancePrecisionComboBox.setText( "" );
-			dualUnitsDistancePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualUnitsDistancePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualUnitsDistancePrecisionComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualUnitsDistancePrecisionComboBoxChanged ) );
 			// 
 			// dualUnitsDenominatorLabel
@@ -1011,7 +1011,7 @@ namespace com.renvonix.engineering.ui
 			dualUnitsDenominatorComboBox.setSize( new com.ms.wfc.ui.Point(127, 21) );
 			dualUnitsDenominatorComboBox.setTabIndex( 4 );
 			dualUnitsDenominatorComboBox.setText( "" );
-			dualUnitsDenominatorComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualUnitsDenominatorComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualUnitsDenominatorComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualDenominatorComboChanged ) );
 			dualUnitsDenominatorComboBox.setVisible( false );
 			// 
@@ -1048,7 +1048,7 @@ namespace com.renvonix.engineering.ui
 			dualUnitsAngleComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			dualUnitsAngleComboBox.setTabIndex( 1 );
 			dualUnitsAngleComboBox.setText( "" );
-			dualUnitsAngleComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualUnitsAngleComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualUnitsAngleComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualAngleUnitsComboBoxChanged ) );
 			// 
 			// dualUnitsAnglePrecisionLabel
@@ -1067,7 +1067,7 @@ namespace com.renvonix.engineering.ui
 			dualUnitsAnglePrecisionComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			dualUnitsAnglePrecisionComboBox.setTabIndex( 2 );
 			dualUnitsAnglePrecisionComboBox.setText( "" );
-			dualUnitsAnglePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualUnitsAnglePrecisionComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualUnitsAnglePrecisionComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualUnitsAnglePrecisionComboBoxChanged ) );
 			// 
 			// dualUnitsZeroSuppressionGroupPanel
@@ -1123,7 +1123,7 @@ namespace com.renvonix.engineering.ui
 			dualDimensionPlacementComboBox.setSize( new com.ms.wfc.ui.Point(146, 21) );
 			dualDimensionPlacementComboBox.setTabIndex( 1 );
 			dualDimensionPlacementComboBox.setText( "" );
-			dualDimensionPlacementComboBox.setStyle( com.ms.wfc.ui.ComboBox.DROP_DOWN_LIST );
+			dualDimensionPlacementComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
 			dualDimensionPlacementComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onDualDimToPrimaryDimPositionChanged ) );
 			// 
 			// dualDimensionPlacementPictureBox

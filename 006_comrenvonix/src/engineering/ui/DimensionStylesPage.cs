@@ -48,7 +48,7 @@ namespace com.renvonix.engineering.ui
         private   Bitmap SPACING_CONTROL_ENABLE      = new Bitmap(186, 162);
         private   Bitmap SPACING_CONTROL_DISABLE     = new Bitmap(186, 162);
 
-        private static readonly Color NON_DIM_STYLE_CONTROL_COLOR = Color.LIGHT_GRAY;
+        private static readonly Color NON_DIM_STYLE_CONTROL_COLOR = Color.LIGHTGRAY;
 
         public static readonly Font DIM_PROP_PAGE_ITALICS_FONT;
         #endregion
@@ -280,22 +280,22 @@ namespace com.renvonix.engineering.ui
             // The label to bold depends on the current tolerance method as well as on the focused
             // edit. In symmetrical mode the upper edit's visible label is the symmetric one, so
             // bolding the upper label would highlight a hidden control.
-            if ((child == toleranceUpperValueEdit) && (toleranceMethodsComboBox.getSelectedIndex() == DimensionStylesMediator.TOLERANCE_METHODS_SYMMETRICAL))
+            if ((child == toleranceUpperValueEdit) && (toleranceMethodsComboBox.getSelectedIndex() == DimensionConstants.TOLERANCE_TYPE_SYMMETRIC))
             {
                 toleranceSymmetricValueLabel.setFont(BOLD_FONT);
                 lastFocussedControl = toleranceSymmetricValueLabel;
             }
-            else if ((child == toleranceUpperValueEdit) && (toleranceMethodsComboBox.getSelectedIndex() != DimensionStylesMediator.TOLERANCE_METHODS_SYMMETRICAL))
+            else if ((child == toleranceUpperValueEdit) && (toleranceMethodsComboBox.getSelectedIndex() != DimensionConstants.TOLERANCE_TYPE_SYMMETRIC))
             {
                 toleranceUpperValueLabel.setFont(BOLD_FONT);
                 lastFocussedControl = toleranceUpperValueLabel;
             }
-            else if ((child == toleranceUpperValueAngleEdit) && (toleranceMethodsComboBox.getSelectedIndex() == DimensionStylesMediator.TOLERANCE_METHODS_SYMMETRICAL))
+            else if ((child == toleranceUpperValueAngleEdit) && (toleranceMethodsComboBox.getSelectedIndex() == DimensionConstants.TOLERANCE_TYPE_SYMMETRIC))
             {
                 toleranceAngleSymmetricValueLabel.setFont(BOLD_FONT);
                 lastFocussedControl = toleranceAngleSymmetricValueLabel;
             }
-            else if ((child == toleranceUpperValueAngleEdit) && (toleranceMethodsComboBox.getSelectedIndex() != DimensionStylesMediator.TOLERANCE_METHODS_SYMMETRICAL))
+            else if ((child == toleranceUpperValueAngleEdit) && (toleranceMethodsComboBox.getSelectedIndex() != DimensionConstants.TOLERANCE_TYPE_SYMMETRIC))
             {
                 toleranceAngleUpperValueLabel.setFont(BOLD_FONT);
                 lastFocussedControl = toleranceAngleUpperValueLabel;
@@ -350,10 +350,10 @@ namespace com.renvonix.engineering.ui
             // Every path here starts from the same baseline: both group boxes enabled, upper
             // labels shown and symmetric labels hidden. That keeps a leftover state from an
             // earlier method from carrying over into the next one.
-            if ((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_SYMMETRICAL) ||
-                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION)  ||
-                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_LIMIT)      ||
-                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_BASIC)       )
+            if ((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_SYMMETRIC) ||
+                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS)  ||
+                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_LIMIT)      ||
+                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC)       )
             {
                 toleranceDimTextFontButton.setEnabled(true);
             }   
@@ -364,7 +364,7 @@ namespace com.renvonix.engineering.ui
 
             // Label text is set only for deviation, limit and basic. Symmetrical and any other
             // method keep whatever text the labels last had.
-            if (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION)
+            if (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS)
             {
                 toleranceUpperValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
                 toleranceLowerValueLabel.setText(LString.getLocalizedString("LOWER_VALUE_LABEL"));
@@ -372,7 +372,7 @@ namespace com.renvonix.engineering.ui
                 toleranceAngleLowerValueLabel.setText(LString.getLocalizedString("LOWER_VALUE_LABEL"));
                
             }
-            else if (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_LIMIT)
+            else if (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_LIMIT)
             {
                 toleranceUpperValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
                 toleranceLowerValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
@@ -380,7 +380,7 @@ namespace com.renvonix.engineering.ui
                 toleranceAngleLowerValueLabel.setText(LString.getLocalizedString("UPPER_VALUE_LABEL"));
                 
             }
-            else if (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_BASIC)
+            else if (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC)
             {
                 toleranceUpperValueLabel.setText(LString.getLocalizedString("LOWER_VALUE_LABEL"));
                 toleranceLowerValueLabel.setText(LString.getLocalizedString("LOWER_VALUE_LABEL"));
@@ -392,7 +392,7 @@ namespace com.renvonix.engineering.ui
             // Symmetrical takes a single value. Only the upper edits stay active, and the
             // symmetric labels stand in for the upper labels on the same spot, so the lower edits
             // and labels are disabled.
-            if (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_SYMMETRICAL)
+            if (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_SYMMETRIC)
             {
                  toleranceUpperValueEdit.setEnabled(true);
                 toleranceUpperValueAngleEdit.setEnabled(true);
@@ -415,29 +415,29 @@ namespace com.renvonix.engineering.ui
                 // deviation or limit, and the lower edit and label only for deviation or basic.
                 // Any other method leaves all four edits disabled, though the group boxes stay
                 // enabled.
-                toleranceUpperValueLabel.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_LIMIT));
+                toleranceUpperValueLabel.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_LIMIT));
 
-                toleranceLowerValueLabel.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_BASIC));
+                toleranceLowerValueLabel.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC));
 
-                toleranceAngleUpperValueLabel.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_LIMIT));
+                toleranceAngleUpperValueLabel.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_LIMIT));
 
-                toleranceAngleLowerValueLabel.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_BASIC));
+                toleranceAngleLowerValueLabel.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC));
 
-               toleranceUpperValueEdit.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_LIMIT));
+               toleranceUpperValueEdit.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_LIMIT));
 
-                toleranceLowerValueEdit.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_BASIC));
+                toleranceLowerValueEdit.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC));
 
-                toleranceUpperValueAngleEdit.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_LIMIT));
+                toleranceUpperValueAngleEdit.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_LIMIT));
 
-                toleranceLowerValueAngleEdit.setEnabled((toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_DEVIATION) ||
-                                                                (toleranceMethod == DimensionStylesMediator.TOLERANCE_METHODS_BASIC));
+                toleranceLowerValueAngleEdit.setEnabled((toleranceMethod == DimensionConstants.TOLERANCE_TYPE_PLUSMINUS) ||
+                                                                (toleranceMethod == DimensionConstants.TOLERANCE_TYPE_BASIC));
             }            
        }
 

@@ -60,7 +60,7 @@ namespace com.renvonix.engineering.ui
             
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [JavaFlags(4227077)]
-            public override Object MemberwiseClone()
+            public new virtual Object MemberwiseClone()
             {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 return base.MemberwiseClone();

@@ -22,7 +22,7 @@ namespace com.renvonix.engineering.ui
 
         [JavaFlags(4227077)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-        public override System.Object MemberwiseClone()
+        public new virtual System.Object MemberwiseClone()
         {
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
             return base.MemberwiseClone();

@@ -338,7 +338,7 @@ namespace com.renvonix.engineering.ui
 			if (showModal)
 			{
 				customizePage();
-				helperDialog = new InnerStandardDialog(this, workspaceEditor.getStandardBrowser(), this, StandardDialog.OK_CANCEL_BUTTONS);
+				helperDialog = new InnerStandardDialog(this, workspaceEditor.getStandardBrowser(), this, StandardDialog.OKCANCEL);
 				helperDialog.setBorderStyle(ui.FormBorderStyle.SIZABLE);
 				return helperDialog.showDialog(workspaceEditor.getStandardBrowser(), null);
 			}
@@ -346,7 +346,7 @@ namespace com.renvonix.engineering.ui
 			{
 				customizePage();
 				helperDialog = PageHelper.showPageInResizableDialog(workspaceEditor.getStandardBrowser(), this, helper);
-				return com.renvonix.ui.StandardDialog.RESULT_NONE;
+				return com.ms.wfc.ui.DialogResult.NONE;
 			}
 		}
 
@@ -467,7 +467,7 @@ namespace com.renvonix.engineering.ui
 				return ;
 			}
 			int type = parameter.getType();
-			if (type == ParametricsHelper.DISTANCE_TYPE || type == ParametricsHelper.ANGLE_TYPE)
+			if (type == IParametricsConstants.TYPE_DISTANCE || type == IParametricsConstants.TYPE_ANGLE)
 			{
 				IEquationPreprocessor preprocessor = thisPage.getEquationPreprocessorForParameter(parameter, equationString);
 				if (preprocessor.isSyntaxLegal() && preprocessor.isDimensionalityValid())
@@ -475,7 +475,7 @@ namespace com.renvonix.engineering.ui
 					((IEngineeringSessionReplicated)session).setParameterValue(parameter, new com.fenvovio.jgl.Pair(preprocessor.getFinalNormalizedModelUnitForm(), preprocessor.getUnitCompletedForm()));
 				}
 			}
-			else if (parameter.getType() == ParametricsHelper.SCALE_TYPE || parameter.getType() == ParametricsHelper.INTEGER_TYPE)
+			else if (parameter.getType() == IParametricsConstants.TYPE_SCALE || parameter.getType() == IParametricsConstants.TYPE_INTEGER)
 			{
 				((IEngineeringSessionReplicated)session).setParameterValue(parameter, new com.fenvovio.jgl.Pair(equationString, equationString));
 			}
@@ -644,12 +644,12 @@ namespace com.renvonix.engineering.ui
 								}
 								else if (parameter is IDoubleParameter)
 								{
-									if (parameter.getType() == ParametricsHelper.DISTANCE_TYPE)
+									if (parameter.getType() == IParametricsConstants.TYPE_DISTANCE)
 									{
 										parameterType = "Distance";
 										parameterValue = parameter.getValue() + "";
 									}
-									else if (parameter.getType() == ParametricsHelper.SCALE_TYPE)
+									else if (parameter.getType() == IParametricsConstants.TYPE_SCALE)
 									{
 										parameterType = "Scale";
 										parameterValue = parameter.getValue() + "";
@@ -856,13 +856,13 @@ namespace com.renvonix.engineering.ui
 			string unitStr = null;
 			if (parameter is IDoubleParameter)
 			{
-				if (parameter.getType() == ParametricsHelper.DISTANCE_TYPE)
+				if (parameter.getType() == IParametricsConstants.TYPE_DISTANCE)
 				{
 					unitStr = distanceFormat.getPrimaryUnitString();
 					distanceMeasurement.setParameter(parameter);
 					return distanceMeasurement.getLineString(true, false);
 				}
-				else if (parameter.getType() == ParametricsHelper.SCALE_TYPE)
+				else if (parameter.getType() == IParametricsConstants.TYPE_SCALE)
 				{
 					return Localizer.localizeNumber(parameter.getValue() + "");
 				}
@@ -886,13 +886,13 @@ namespace com.renvonix.engineering.ui
 		{
 			switch (paramType)
 			{
-				case IParametricsConstants.DISTANCE_TYPE:
+				case IParametricsConstants.TYPE_DISTANCE:
 					return distanceEdit;
-				case IParametricsConstants.ANGLE_TYPE:
+				case IParametricsConstants.TYPE_ANGLE:
 					return angleEdit;
-				case IParametricsConstants.INTEGER_TYPE:
+				case IParametricsConstants.TYPE_INTEGER:
 					return integerEdit;
-				case IParametricsConstants.SCALE_TYPE:
+				case IParametricsConstants.TYPE_SCALE:
 					return scalarEdit;
 			}
 			return null;
@@ -901,22 +901,22 @@ namespace com.renvonix.engineering.ui
 		private IEquationPreprocessor getEquationPreprocessorForParameter(IParameter parameter, string equationString)
 		{
 			EquationEditorPage thisPage = this;
-			if (parameter.getType() == ParametricsHelper.ANGLE_TYPE)
+			if (parameter.getType() == IParametricsConstants.TYPE_ANGLE)
 			{
 				DelimiterSet delimiters = context.getAngleFactory().getDelimiters();
 				return session.getEquationPreprocessor(parameter.getType(), equationString, angleFormat, delimiters);
 			}
-			else if (parameter.getType() == ParametricsHelper.DISTANCE_TYPE)
+			else if (parameter.getType() == IParametricsConstants.TYPE_DISTANCE)
 			{
 				DelimiterSet delimiters = context.getDistanceFactory().getDelimiters();
 				return session.getEquationPreprocessor(parameter.getType(), equationString, distanceFormat, delimiters);
 			}
-			else if (parameter.getType() == ParametricsHelper.SCALE_TYPE)
+			else if (parameter.getType() == IParametricsConstants.TYPE_SCALE)
 			{
 				MeasurementEdit edit = thisPage.getEditorForParameter(parameter.getType());
 				return session.getEquationPreprocessor(parameter.getType(), equationString, edit.getMeasurementFormat(), edit.getParser().getDelimiters());
 			}
-			else if (parameter.getType() == ParametricsHelper.INTEGER_TYPE)
+			else if (parameter.getType() == IParametricsConstants.TYPE_INTEGER)
 			{
 				MeasurementEdit edit = thisPage.getEditorForParameter(parameter.getType());
 				return session.getEquationPreprocessor(parameter.getType(), equationString, edit.getMeasurementFormat(), edit.getParser().getDelimiters());
@@ -928,13 +928,13 @@ namespace com.renvonix.engineering.ui
 		{
 			switch (type)
 			{
-				case IParametricsConstants.DISTANCE_TYPE:
+				case IParametricsConstants.TYPE_DISTANCE:
 					return LString.getLocalizedString("DLG_EquationEditorPage_1181");
-				case IParametricsConstants.SCALE_TYPE:
+				case IParametricsConstants.TYPE_SCALE:
 					return LString.getLocalizedString("DLG_EquationEditorPage_1194");
-				case IParametricsConstants.ANGLE_TYPE:
+				case IParametricsConstants.TYPE_ANGLE:
 					return LString.getLocalizedString("DLG_EquationEditorPage_1180");
-				case IParametricsConstants.INTEGER_TYPE:
+				case IParametricsConstants.TYPE_INTEGER:
 					return LString.getLocalizedString("DLG_EquationEditorPage_1179");
 				default:
 					return LString.getLocalizedString("RENVONIX__8");
@@ -950,11 +950,11 @@ namespace com.renvonix.engineering.ui
 					return false;
 				}
 				DelimiterSet delimiters = null;
-				if (paramType == ParametricsHelper.ANGLE_TYPE)
+				if (paramType == IParametricsConstants.TYPE_ANGLE)
 				{
 					delimiters = context.getAngleFactory().getDelimiters();
 				}
-				else if (paramType == ParametricsHelper.DISTANCE_TYPE)
+				else if (paramType == IParametricsConstants.TYPE_DISTANCE)
 				{
 					delimiters = context.getDistanceFactory().getDelimiters();
 				}
@@ -1082,7 +1082,7 @@ namespace com.renvonix.engineering.ui
 			if (thisParameter != null)
 			{
 				LinkParameterPage pg = new LinkParameterPage(workspaceEditor, thisParameter);
-				if (pg.showModalDialog() == com.renvonix.ui.StandardDialog.RESULT_OK)
+				if (pg.showModalDialog() == com.ms.wfc.ui.DialogResult.OK)
 				{
 					string sourceFile = pg.getSelectedFile();
 					bool linkSiblings = pg.linkSimilarParameters();
@@ -1412,7 +1412,7 @@ namespace com.renvonix.engineering.ui
 					{
 						thisPage.submitEquation(param, valStr);
 					}
-					else if (param.getType() == ParametricsHelper.SCALE_TYPE || param.getType() == ParametricsHelper.INTEGER_TYPE)
+					else if (param.getType() == IParametricsConstants.TYPE_SCALE || param.getType() == IParametricsConstants.TYPE_INTEGER)
 					{
 						thisPage.submitEquation(param, valStr);
 					}
@@ -1802,7 +1802,7 @@ namespace com.renvonix.engineering.ui
 			findButton.setLocation(new ui.Point(256, 4));
 			findButton.setSize(new ui.Point(65, 21));
 			findButton.setTabIndex(2);
-			findButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			findButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			findButton.addOnClick(new EventHandler(this, "findParameter"));
 			findButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
 			paramLabel.setControlID("paramLabel");
@@ -1865,21 +1865,21 @@ namespace com.renvonix.engineering.ui
 			addButton.setLocation(new ui.Point(256, 55));
 			addButton.setSize(new ui.Point(65, 22));
 			addButton.setTabIndex(6);
-			addButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			addButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			addButton.addOnClick(new EventHandler(this, "addEquation"));
 			addButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
 			modifyButton.setControlID("modifyButton");
 			modifyButton.setLocation(new ui.Point(256, 82));
 			modifyButton.setSize(new ui.Point(65, 22));
 			modifyButton.setTabIndex(7);
-			modifyButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			modifyButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			modifyButton.addOnClick(new EventHandler(this, "modifyEquation"));
 			modifyButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
 			deleteButton.setControlID("deleteButton");
 			deleteButton.setLocation(new ui.Point(256, 109));
 			deleteButton.setSize(new ui.Point(65, 22));
 			deleteButton.setTabIndex(8);
-			deleteButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			deleteButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			deleteButton.setEnabled(false);
 			deleteButton.addOnClick(new EventHandler(this, "deleteEquation"));
 			deleteButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
@@ -1887,21 +1887,21 @@ namespace com.renvonix.engineering.ui
 			importButton.setLocation(new ui.Point(256, 136));
 			importButton.setSize(new ui.Point(65, 22));
 			importButton.setTabIndex(9);
-			importButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			importButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			importButton.addOnClick(new EventHandler(this, "importEquation"));
 			importButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
 			exportButton.setControlID("exportButton");
 			exportButton.setLocation(new ui.Point(256, 163));
 			exportButton.setSize(new ui.Point(65, 22));
 			exportButton.setTabIndex(10);
-			exportButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			exportButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			exportButton.addOnClick(new EventHandler(this, "exportEquation"));
 			exportButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
 			linkButton.setControlID("linkButton");
 			linkButton.setLocation(new ui.Point(256, 190));
 			linkButton.setSize(new ui.Point(65, 22));
 			linkButton.setTabIndex(10);
-			linkButton.setDialogResult(com.renvonix.ui.StandardDialog.RESULT_NONE);
+			linkButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 			linkButton.addOnClick(new EventHandler(this, "linkEquation"));
 			linkButton.setAnchor(ui.ControlAnchor.TOP | ui.ControlAnchor.RIGHT);
 			propertiesGroup.setControlID("propertiesGroup");
@@ -2433,7 +2433,7 @@ namespace com.renvonix.engineering.ui
 			{
 				EquationEditorPage.AddModifyPage thisPanel = this;
 				editorPage = thisPage;
-				this.currentType = IParametricsConstants.DISTANCE_TYPE;
+				this.currentType = IParametricsConstants.TYPE_DISTANCE;
 				this.canCommitValue = false;
 				addModifyDistanceEdit = new DistanceEdit();
 				addModifyAngleEdit = new AngleEdit();
@@ -2579,7 +2579,7 @@ namespace com.renvonix.engineering.ui
 					editorPage.helperDialog.checkOk();
 				}
 				// Add mode shows Add/Cancel, and modify mode shows OK/Cancel.
-				dialog = new InnerStandardDialog(this, owner, this, this, !addingEquation ? StandardDialog.OK_CANCEL_BUTTONS : StandardDialog.ADD_CANCEL_BUTTONS);
+				dialog = new InnerStandardDialog(this, owner, this, this, !addingEquation ? StandardDialog.OKCANCEL : StandardDialog.OKCANCEL);
 				dialog.showThreadedModelessDialog();
 			}
 
@@ -2630,13 +2630,13 @@ namespace com.renvonix.engineering.ui
 			{
 				switch (paramType)
 				{
-					case IParametricsConstants.DISTANCE_TYPE:
+					case IParametricsConstants.TYPE_DISTANCE:
 						return addModifyDistanceEdit;
-					case IParametricsConstants.ANGLE_TYPE:
+					case IParametricsConstants.TYPE_ANGLE:
 						return addModifyAngleEdit;
-					case IParametricsConstants.INTEGER_TYPE:
+					case IParametricsConstants.TYPE_INTEGER:
 						return addModifyIntegerEdit;
-					case IParametricsConstants.SCALE_TYPE:
+					case IParametricsConstants.TYPE_SCALE:
 						return addModifyScalarEdit;
 				}
 				return null;
@@ -2659,19 +2659,19 @@ namespace com.renvonix.engineering.ui
 			{
 				if (distanceRadio.getChecked())
 				{
-					return ParametricsHelper.DISTANCE_TYPE;
+					return IParametricsConstants.TYPE_DISTANCE;
 				}
 				else if (angleRadio.getChecked())
 				{
-					return ParametricsHelper.ANGLE_TYPE;
+					return IParametricsConstants.TYPE_ANGLE;
 				}
 				else if (scaleRadio.getChecked())
 				{
-					return ParametricsHelper.SCALE_TYPE;
+					return IParametricsConstants.TYPE_SCALE;
 				}
 				else
 				{
-					return ParametricsHelper.INTEGER_TYPE;
+					return IParametricsConstants.TYPE_INTEGER;
 				}
 			}
 
@@ -2721,19 +2721,19 @@ namespace com.renvonix.engineering.ui
 				int newType = 0;
 				if (distanceRadio.getChecked())
 				{
-					newType = IParametricsConstants.DISTANCE_TYPE;
+					newType = IParametricsConstants.TYPE_DISTANCE;
 				}
 				else if (angleRadio.getChecked())
 				{
-					newType = IParametricsConstants.ANGLE_TYPE;
+					newType = IParametricsConstants.TYPE_ANGLE;
 				}
 				else if (countRadio.getChecked())
 				{
-					newType = IParametricsConstants.INTEGER_TYPE;
+					newType = IParametricsConstants.TYPE_INTEGER;
 				}
 				else if (scaleRadio.getChecked())
 				{
-					newType = IParametricsConstants.SCALE_TYPE;
+					newType = IParametricsConstants.TYPE_SCALE;
 				}
 				// The decorator is rebound only when the type actually changes, which avoids
 				// re-adding handlers.
@@ -2777,10 +2777,10 @@ namespace com.renvonix.engineering.ui
 
 			private void setParameterType(int type)
 			{
-				distanceRadio.setChecked(type == IParametricsConstants.DISTANCE_TYPE ? true : false);
-				angleRadio.setChecked(type == IParametricsConstants.ANGLE_TYPE ? true : false);
-				countRadio.setChecked(type == IParametricsConstants.INTEGER_TYPE ? true : false);
-				scaleRadio.setChecked(type == IParametricsConstants.SCALE_TYPE ? true : false);
+				distanceRadio.setChecked(type == IParametricsConstants.TYPE_DISTANCE ? true : false);
+				angleRadio.setChecked(type == IParametricsConstants.TYPE_ANGLE ? true : false);
+				countRadio.setChecked(type == IParametricsConstants.TYPE_INTEGER ? true : false);
+				scaleRadio.setChecked(type == IParametricsConstants.TYPE_SCALE ? true : false);
 			}
 
 			/// <summary>
@@ -2883,7 +2883,7 @@ namespace com.renvonix.engineering.ui
 						// The value comes as a typed object or as a pair of equation forms, and
 						// each type's constructor is picked to match. Anything else creates the
 						// parameter with a zero value.
-						if (panel.getCurrentParameterType() == IParametricsConstants.ANGLE_TYPE)
+						if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_ANGLE)
 						{
 							if (value is AngleUV)
 							{
@@ -2898,7 +2898,7 @@ namespace com.renvonix.engineering.ui
 								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newAngleParameter(newParamName, AngleUV.ZERO);
 							}
 						}
-						else if (panel.getCurrentParameterType() == IParametricsConstants.INTEGER_TYPE)
+						else if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_INTEGER)
 						{
 							if (value is java.lang.Integer)
 							{
@@ -2913,7 +2913,7 @@ namespace com.renvonix.engineering.ui
 								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newIntegerParameter(newParamName, new java.lang.Integer(0));
 							}
 						}
-						else if (panel.getCurrentParameterType() == IParametricsConstants.DISTANCE_TYPE)
+						else if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_DISTANCE)
 						{
 							if (value is java.lang.Double)
 							{
@@ -2928,7 +2928,7 @@ namespace com.renvonix.engineering.ui
 								newParam = ((IEngineeringSessionReplicated)panel.editorPage.session).newDistanceParameter(newParamName, new java.lang.Double(0.0));
 							}
 						}
-						else if (panel.getCurrentParameterType() == IParametricsConstants.SCALE_TYPE)
+						else if (panel.getCurrentParameterType() == IParametricsConstants.TYPE_SCALE)
 						{
 							if (value is java.lang.Double)
 							{
@@ -3060,10 +3060,10 @@ namespace com.renvonix.engineering.ui
 				EquationEditorPage.XRefParameterWarningPage page = new EquationEditorPage.XRefParameterWarningPage();
 				if (shouldPromptUser())
 				{
-					StandardDialog d = new StandardDialog(owner.getStandardBrowser(), page, StandardDialog.OK_SHOW_AGAIN_BUTTONS);
+					StandardDialog d = new StandardDialog(owner.getStandardBrowser(), page, StandardDialog.OK);
 					return d.showDialog();
 				}
-				return StandardDialog.RESULT_OK;
+				return com.ms.wfc.ui.DialogResult.OK;
 			}
 
 			/// <summary>

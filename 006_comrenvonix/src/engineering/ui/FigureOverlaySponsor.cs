@@ -50,6 +50,8 @@ namespace com.renvonix.engineering.ui
 		/// <summary>
 		/// Sponsors every FigureUV source.
 		/// </summary>
+		private GeometryCanvas canvas;
+
 		public FigureOverlaySponsor(GeometryCanvas canvas) : base(java.lang.Class.FromType(typeof(FigureUV)))
 		{
 			this.canvas = canvas;

@@ -62,5 +62,7 @@ namespace com.renvonix.engineering.ui
 		/// Maps integer (u, v) input to a sketch point before any snapping is applied.
 		/// </summary>
 		PointUV getUnsnappedPoint(int u, int v);
+
+		com.renvonix.ui.directX.GeometryCanvas getActiveCanvas();
 	}
 }

@@ -107,7 +107,7 @@ namespace com.renvonix.engineering.ui
             }
             [JavaFlags(4227077)]
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-            public override object MemberwiseClone() {
+            public new virtual object MemberwiseClone() {
                 com.ms.vjsharp.lang.ObjectImpl.clone(this);
                 object obj = base.MemberwiseClone();
                 return obj;

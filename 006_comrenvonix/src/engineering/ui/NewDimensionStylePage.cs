@@ -55,7 +55,7 @@ namespace com.renvonix.engineering.ui
 			this.initialCopyFromId = initialCopyFromId;
 			this.intialNewDimStyleName = intialNewDimStyleName;
 			
-			setLocalizationMode(ResourceControl.LOCALIZE_ON_RESIZE);
+			setLocalizationMode(2);
 			if (initialCopyFromId == null)
 			{
 				copyFromOffset = 0;

@@ -12,6 +12,8 @@ namespace com.renvonix.engineering.ui
 {
     public abstract partial class RedlineFrameAdapter : FrameAdapter
     {
+        private RedlineFigureOverlay figureOverlay;
+
         /// <summary>
         /// Text overlay for a redline note. RTF text is drawn into a metafile at a fixed zoom
         /// factor. Plain text falls back to the base overlay drawing. The note shows and hit-tests

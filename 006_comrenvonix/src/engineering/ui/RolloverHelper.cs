@@ -14,6 +14,8 @@ namespace com.renvonix.engineering.ui
 {
 	public sealed partial class RolloverHelper
 	{
+		private SceneBuilder builder;
+
 		private static readonly String ROLLOVER_TEXT_ID = "rolloverText";
 
 		private  SponsoredFactory rolloverCursorFactory = new SponsoredFactory();

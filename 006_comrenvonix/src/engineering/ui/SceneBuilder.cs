@@ -20,6 +20,10 @@ using Color = com.ms.wfc.ui.Color;
 namespace com.renvonix.engineering.ui {
 
 public partial class SceneBuilder : FrameBuilder {
+    public static int HIGHLIGHT_COLOR, GRID_COLOR, ROLLOVER_COLOR, PREVIEW_COLOR;
+    // The visible span is divided by this to scale the participant arrows, so they keep one on-screen size.
+    public const double ARROW_SCALE_FACTOR = 50;
+
     protected EngineeringContext context;
     private Profile userProfile;
     private PointXYZ defaultRotationPoint;
@@ -538,7 +542,7 @@ public partial class SceneBuilder : FrameBuilder {
         frame.setColorOverride(true);
         // The color argument is rebuilt with blue and red swapped, then OR'd with 0xFF000000 so
         // the frame color is always fully opaque whatever alpha the source color had.
-        frame.setColor(new Color(color.getBlue(), color.getGreen(), color.getRed()).getValue() | unchecked((int)0xFF000000));
+        frame.setColor(new Color(color.getBlue(), color.getGreen(), color.getRed()).getRGB() | unchecked((int)0xFF000000));
         arrowMap.put(arrow.getOwner(), frame);
         frame.updateSource();
     }
@@ -1003,7 +1007,7 @@ public partial class SceneBuilder : FrameBuilder {
     }
 
     public virtual int getSketchNodeColor(ColorScheme sourceColorScheme) {
-        return sourceColorScheme.getColor(VIEW_VISIBLE_AND_HIDDEN_EDGES);
+        return sourceColorScheme.getColor(ColorScheme.VISIBLE_COLOR_INDEX);
     }
 
     /**

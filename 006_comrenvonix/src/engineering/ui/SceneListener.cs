@@ -135,11 +135,17 @@ namespace com.renvonix.engineering.ui
 		/// <summary>Rolls the scene's rollover over whatever lies under the location.</summary>
 		public void updateRollover(int currentX, int currentY)
 		{
+			updateRollover(currentX, currentY, true);
+		}
+
+		/// <summary>As updateRollover, and with findBestView a drawing view under the location counts too.</summary>
+		public void updateRollover(int currentX, int currentY, bool findBestView)
+		{
 			RolloverHelper helper = getRolloverHelper();
 			if (helper != null)
 			{
 				helper.setCurrentListener(this);
-				helper.rolloverLocation(currentX, currentY);
+				helper.rolloverLocation(currentX, currentY, findBestView);
 			}
 		}
 
@@ -263,6 +269,88 @@ namespace com.renvonix.engineering.ui
 		/// <summary>Acts on an object chosen from a pick list; subclasses select it.</summary>
 		public virtual void executeSelectCommand(Object @object)
 		{
+		}
+
+		/// <summary>The objects under the mouse that an extended pick steps through, and the one at hand.</summary>
+		private Sequence pickList;
+		private int pickIndex;
+
+		public bool isPickListActive()
+		{
+			return pickList != null;
+		}
+
+		/// <summary>
+		/// Picks through overlapping objects: the first call lists the objects under the mouse,
+		/// each further call steps to the next of them, round the list. A click accepts the one at
+		/// hand; the popup menu drops the list.
+		/// </summary>
+		public virtual void pickObjectExtended()
+		{
+			if (pickList == null)
+			{
+				Point location = getLastLocation();
+				Set found = new HashSet();
+				fillPickSet(location.x, location.y, found);
+				if (found.isEmpty())
+					return;
+				pickList = new com.fenvovio.jgl.Array();
+				for (ForwardIterator it = found.start(); !it.atEnd(); it.advance())
+					pickList.add(it.get());
+				pickIndex = 0;
+			}
+			else
+			{
+				pickIndex = (pickIndex + 1) % pickList.size();
+			}
+		}
+
+		/// <summary>Selects the object at hand in the pick list, and closes the list.</summary>
+		public void acceptPickList()
+		{
+			Object picked = pickList.at(pickIndex);
+			pickList = null;
+			executeSelectCommand(picked);
+		}
+
+		public void removePickList()
+		{
+			pickList = null;
+		}
+
+		/// <summary>True when there are objects under the mouse for an extended pick.</summary>
+		public bool hasSomethingPicked()
+		{
+			Point location = getLastLocation();
+			Set found = new HashSet();
+			fillPickSet(location.x, location.y, found);
+			return !found.isEmpty();
+		}
+
+		/// <summary>The canvas point where a world point shows.</summary>
+		public Point getScreenPoint(PointXYZ point)
+		{
+			return getActiveCanvas().worldToScreen(point);
+		}
+
+		/// <summary>
+		/// Adds to the result each item whose figure lies inside the area from start to end or,
+		/// unless only containment counts, crosses it. Items with neither a figure nor a point
+		/// are left out.
+		/// </summary>
+		public void checkToSelect(Sequence items, Sequence result, PointUV start, PointUV end, bool checkOnlyForContainment)
+		{
+			if (items == null)
+				return;
+			ExtentUV area = new ExtentUV(start, end);
+			for (ForwardIterator it = items.start(); !it.atEnd(); it.advance())
+			{
+				Object item = it.get();
+				FigureUV figure = item is com.renvonix.engineering.IBlockComponent ? ((com.renvonix.engineering.IBlockComponent) item).getFigure()
+					: item is com.renvonix.constraint.IReferencePointUV ? new NodeUV(((com.renvonix.constraint.IReferencePointUV) item).getPoint()) : null;
+				if (figure != null && (figure.isInsideExtents(area) || (!checkOnlyForContainment && figure.isIntersectingExtents(area))))
+					result.add(item);
+			}
 		}
 
 		public virtual bool rotateViewAroundPickedPoint()

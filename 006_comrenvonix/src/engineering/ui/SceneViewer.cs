@@ -60,6 +60,24 @@ namespace com.renvonix.engineering.ui
             return b;
         }
         
+        /// <summary>Goes back to the view before the last recorded view change.</summary>
+        public virtual void previousView()
+        {
+            this.viewStack.undo();
+        }
+        
+        /// <summary>Goes forward again to the view that previousView left.</summary>
+        public virtual void nextView()
+        {
+            this.viewStack.redo();
+        }
+        
+        /// <summary>Records a change of view on the view history, so it can be stepped back.</summary>
+        public virtual void recordViewChange(com.renvonix.collaboration.ViewPoint before, com.renvonix.collaboration.ViewPoint after)
+        {
+            this.viewStack.recordChange(new ViewChangeItem(this, before, after));
+        }
+        
         public virtual com.renvonix.utils.Alerter getChangeAlerter()
         {
             // The view history doubles as the change alerter, so listeners hear about undo and

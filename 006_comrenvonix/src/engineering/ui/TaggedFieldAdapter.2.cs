@@ -36,7 +36,7 @@ namespace com.renvonix.engineering.ui
 				Point p = currentCanvas.worldToScreen(visualTransform.transform(PointXYZ.ORIGIN_XYZ));
 				// With no definition the preview text is drawn instead of the rendered text; the
 				// fixed colour value is passed on every call.
-				currentCanvas.drawOffscreenText(enclosing_Renamed.definition == null?enclosing_Renamed.previewText:enclosing_Renamed.definition.getRenderedText(), p.x, p.y, enclosing_Renamed.bundle.getFormat(), enclosing_Renamed.getFont(), 16711680);
+				currentCanvas.drawOffscreenText(enclosing_Renamed.definition == null?enclosing_Renamed.previewText:enclosing_Renamed.definition.getRenderedText(), p.x, p.y, enclosing_Renamed.bundle.getFormat(), enclosing_Renamed.getCanvas().getFont(), 16711680);
 			}
 		}
 	}

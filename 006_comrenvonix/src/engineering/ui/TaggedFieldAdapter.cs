@@ -66,7 +66,7 @@ namespace com.renvonix.engineering.ui
 			{
 				return ExtentUV.EMPTY_UV;
 			}
-			FontDescription fd = new FontDescription(getFont());
+			FontDescription fd = new FontDescription(getCanvas().getFont());
 			TextBundle defBundle = definition == null ? new TextBundle(fd, alignment, angle) : definition.getTextBundle();
 			// Plain text is wrapped as rich text so that layout and rendering always get RTF; text
 			// already starting with the RTF header is used as is.
@@ -133,7 +133,7 @@ namespace com.renvonix.engineering.ui
 				return;
 			}
 			double scaleFactor = getBlockDefinitionScaleFactor();
-			com.ms.wfc.ui.Font font = getFont();
+			com.ms.wfc.ui.Font font = getCanvas().getFont();
 			FontDescription fd = new FontDescription(font);
 			TextBundle defBundle = definition == null ? new TextBundle(fd, alignment, angle) : definition.getTextBundle();
 			com.ms.wfc.ui.Graphics graphics = null;

@@ -45,7 +45,7 @@ namespace com.renvonix.engineering.ui
 				Point p = currentCanvas.worldToScreen(visualTransform.transform(PointXYZ.ORIGIN_XYZ));
 				// The instance supplies both the text value and its format, while the font comes
 				// from the enclosing adapter.
-				currentCanvas.drawOffscreenText(enclosing_Renamed.instance.getValue(), p.x, p.y, enclosing_Renamed.instance.getTextBundle().getFormat(), enclosing_Renamed.getFont(), 16711680);
+				currentCanvas.drawOffscreenText(enclosing_Renamed.instance.getValue(), p.x, p.y, enclosing_Renamed.instance.getTextBundle().getFormat(), enclosing_Renamed.getCanvas().getFont(), 16711680);
 			}
 		}
 	}

@@ -59,7 +59,7 @@ namespace com.renvonix.engineering.ui
 			}
 			mesh = null;
 			String renderedText = instance.getValue();
-			com.ms.wfc.ui.Font font = getFont();
+			com.ms.wfc.ui.Font font = getCanvas().getFont();
 
 			com.ms.wfc.ui.Graphics graphics = null;
 			com.ms.wfc.ui.Image bitmap = null;

@@ -32,7 +32,7 @@ namespace com.renvonix.engineering.ui
 			return result;
 		}
 
-		public override System.Object MemberwiseClone()
+		public new virtual System.Object MemberwiseClone()
 		{
 			// The clone is shallow, so both copies share the scene and view points.
 			System.Object clone = base.MemberwiseClone();

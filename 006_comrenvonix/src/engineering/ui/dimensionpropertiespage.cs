@@ -312,7 +312,7 @@ namespace com.renvonix.engineering.ui
 
       // The page keeps the dialog so it can reach its container while shown; dispose clears the
       // reference again.
-      StandardDialog dialog = new DimensionPropertiesPage.cwx(browser,page,browser);
+      StandardDialog dialog = new DimensionPropertiesPage.CollaborationDialog(browser,page,browser);
       page.dialog = dialog;
       // Changes are committed only when the dialog returns 1. Any other result leaves them
       // uncommitted, and dispose then cancels the mediator.

@@ -47,6 +47,70 @@ namespace com.renvonix.home.app
 		private FlatCheckBox startOfflineCheck;
 		private FlatCheckBox vaultSaveMessageCheck;
 		
+		public GeneralOptionsPage()
+		{
+			locales = new com.fenvovio.jgl.Array();
+			localeLabel = new FlatLabel();
+			localeCombo = new FlatComboBox();
+			workspaceLabel = new FlatLabel();
+			workspaceCombo = new FlatComboBox();
+			RenvonixVaultGroupBox = new FlatGroupBox();
+			vaultDetectedCheck = new FlatCheckBox();
+			useVaultCheck = new FlatCheckBox();
+			renvonixVaultCombo = new FlatComboBox();
+			renvonixVaultComboLabel = new FlatLabel();
+			startOfflineCheck = new FlatCheckBox();
+			vaultSaveMessageCheck = new FlatCheckBox();
+			setLocalizationMode(2);
+			initForm();
+			// onCreateControl reads the locales and the original locale.
+			initLocales();
+			setHelpID("General");
+		}
+
+		/// <summary>
+		/// Writes the page's choices to the user profile; a changed language goes to the
+		/// PreferredLocale registry value, read at the next start.
+		/// </summary>
+		public virtual void commitChanges()
+		{
+			Profile userProfile = ClientContext.getSingleton().getUserProfile();
+			object workspace = workspaceCombo.getSelectedHelperObject();
+			if (workspace != null)
+			{
+				userProfile.setValue(new StringBuffer().append("Tutorial Options").append('\\').append("Default Workspace").ToString(), workspace);
+			}
+			userProfile.setValue("Do not display warning before showing the metacard", new java.lang.Boolean(vaultSaveMessageCheck.getChecked()));
+			userProfile.setValue("default_save_target", new java.lang.Short(useVaultCheck.getChecked() ? (short)2 : (short)0));
+			object vaultName = renvonixVaultCombo.getSelectedHelperObject();
+			if (vaultName != null)
+			{
+				userProfile.setValue("vault_selected", vaultName);
+			}
+			LocaleCode localeCode = (LocaleCode)localeCombo.getSelectedHelperObject();
+			if (localeCode != null)
+			{
+				selectedLocaleTLA = localeCode.getThreeLetterCode();
+				localeChanged = !selectedLocaleTLA.Equals(originalLocaleTLA);
+				if (localeChanged)
+				{
+					ApplicationContext.getRenvonixRegistryKeyFromCurrentUser(true).setValue("PreferredLocale", selectedLocaleTLA);
+				}
+			}
+		}
+
+		/// <summary>Fills the vault combo with the vaults found, selecting <paramref name="vaultName"/>.</summary>
+		private void populateVaultNames(string vaultName)
+		{
+			Enumeration e = VaultManager.getSingleton().getAllVaults().elements();
+			while (e.hasMoreElements())
+			{
+				string name = (string)e.nextElement();
+				renvonixVaultCombo.addHelperEntry(name, name, vaultName);
+			}
+			renvonixVaultCombo.setEnabled(useVaultCheck.getEnabled());
+		}
+
 		public virtual bool hasChanged()
 		{
 			// isDirty is set only by the change handlers and is not cleared anywhere in this
@@ -86,6 +150,7 @@ namespace com.renvonix.home.app
 		/// </summary>
 		/// <param name="visible"></param>
 		public virtual void showStartOfflineCheck(bool visible) {
+			startOfflineCheck.setVisible(visible);
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@ namespace com.renvonix.home.app {
     using com.renvonix.ui;
     using com.renvonix.web.ui;
     using com.ms.wfc.ui;
+    using com.ms.wfc.html;
     using com.renvonix.web.app;
     using com.ms.wfc.core;
     using com.fenvovio.jgl;
@@ -202,7 +203,7 @@ namespace com.renvonix.home.app {
             this.browser.setControlID("browser");
             this.browser.setLocation(new com.ms.wfc.ui.Point(CommandCenterPage.BORDER_PADDING, CommandCenterPage.BORDER_PADDING));
             this.browser.setTabIndex(0);
-            this.browser.addOnDocumentReady(new com.ms.wfc.ui.DocumentReadyEventHandler(this, "onDocumentReady"));
+            this.browser.addOnDocumentReady(new DocumentReadyEventHandler(this, "onDocumentReady"));
             this.browser.addOnCommandStateChange(new CommandStateChangeHandler(this, "onCommandStateChange"));
             // Registers the action names that site pages can raise into the desktop application.
             this.browser.addEventHandler("help_file");

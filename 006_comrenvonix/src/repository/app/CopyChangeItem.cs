@@ -52,9 +52,9 @@ namespace com.renvonix.repository.app
                 public virtual object execute(object dummy1, object dummy2)
                 {
                     int yesNo = FlatMessageBox.show(message, caption,
-                        FlatMessageBox.BUTTON_YESNO | FlatMessageBox.ICONQUESTION);
+                        FlatMessageBox.YESNO | FlatMessageBox.ICONQUESTION);
                     // Any button other than Yes counts as No.
-                    yesNoHolder[0] = (yesNo == FlatMessageBox.BUTTON_RETURN_YES);
+                    yesNoHolder[0] = (yesNo == com.ms.wfc.ui.DialogResult.YES);
                     return null;
                 }
 
@@ -74,6 +74,49 @@ namespace com.renvonix.repository.app
             }
 
             private CopyChangeItem owner;
+
+            /// <summary>
+            /// Copies on this worker thread with the browser's busy indicator (whose cancel
+            /// cancels the transaction) and prompt client. On success the results are recorded on
+            /// the UI thread; on failure the change moves to the redo stack and the problem is
+            /// reported. The browser's transaction is closed either way.
+            /// </summary>
+            public override void run()
+            {
+                IBusyBodyItem busyBody = owner.busyBodyReference == null ? null : (IBusyBodyItem)owner.busyBodyReference.getReferent();
+                BinaryFunction cancel = new CancelFunction(this);
+                UIThreadBroker broker = new UIThreadBroker();
+                bool hasBrowser = owner.repoBrowserReference.getReferent() != null;
+                if (busyBody != null)
+                {
+                    busyBody.addOnCancelCallback(cancel);
+                }
+                try
+                {
+                    owner.thumbnails = owner.targetRepository.copy(owner.userContext, owner.browserID, owner.sourceFolderReferences, owner.sourceItemReferences, owner.targetFolderReference, owner.getTransactionID(), busyBody, owner.userResponse);
+                    broker.execute(null, new ProgressFunction(this), null, null);
+                    owner.isApplyDone = true;
+                }
+                catch (System.Exception e)
+                {
+                    if (hasBrowser)
+                    {
+                        broker.execute(null, new MoveUndoToRedoFunction(this), owner.repoBrowserReference, null);
+                    }
+                    ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                }
+                finally
+                {
+                    if (busyBody != null)
+                    {
+                        busyBody.removeOnCancelCallback(cancel);
+                    }
+                    if (hasBrowser)
+                    {
+                        broker.execute(null, new CloseTransactionFunction(this), owner.repoBrowserReference, null);
+                    }
+                }
+            }
 
             /// <summary>
             /// Cancels the repository transaction for this copy. Only the first call does anything.
@@ -108,11 +151,32 @@ namespace com.renvonix.repository.app
                 private CopyThread owner;
             }
 
+            /// <summary>
+            /// Runs on the UI thread once the copy is done: records each copied folder and item in
+            /// the client-side repository context under the target folder.
+            /// </summary>
             public partial class ProgressFunction : BinaryFunction
             {
                 public ProgressFunction(CopyThread owner)
                 {
                     this.owner = owner;
+                }
+
+                public virtual object execute(object one, object two)
+                {
+                    CopyChangeItem item = owner.owner;
+                    for (int i = 0; i < item.thumbnails.Length; i++)
+                    {
+                        if (item.thumbnails[i] is FolderThumbnail)
+                        {
+                            item.repositoryContext.addCopiedFolder(item.targetFolderReference, (FolderThumbnail)item.thumbnails[i]);
+                        }
+                        else if (item.thumbnails[i] is ItemThumbnail)
+                        {
+                            item.repositoryContext.addItem(item.targetFolderReference, (ItemThumbnail)item.thumbnails[i]);
+                        }
+                    }
+                    return null;
                 }
 
                 private CopyThread owner;
@@ -284,7 +348,7 @@ namespace com.renvonix.repository.app
         }
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-        public override object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             return base.MemberwiseClone();
         }

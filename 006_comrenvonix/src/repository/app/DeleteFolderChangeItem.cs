@@ -135,7 +135,7 @@ namespace com.renvonix.repository.app {
 
         [JavaFlags(4227077)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-        public override Object MemberwiseClone() {
+        public new virtual Object MemberwiseClone() {
             ObjectImpl.clone(this);
             var clone = base.MemberwiseClone();
             return clone;

@@ -96,7 +96,7 @@ namespace com.renvonix.repository.app {
 
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         [JavaFlags(4227077)]
-        public override Object MemberwiseClone() {
+        public new virtual Object MemberwiseClone() {
             ObjectImpl.clone(this);
             var clone = base.MemberwiseClone();
             return clone;

@@ -67,6 +67,40 @@ public class MoveChangeItem : RepositoryChangeItem {
 		public MoveChangeItemThread(MoveChangeItem enclosingInstance, String dummy0) : base(dummy0) {
 			this._enclosing_instance = enclosingInstance;
 		}
+
+		/// <summary>
+		/// Moves on this worker thread with the browser's busy indicator, whose cancel cancels the
+		/// transaction. On success the context is updated on the UI thread; on failure the change
+		/// moves to the redo stack and the problem is reported. The browser's transaction is
+		/// closed either way.
+		/// </summary>
+		public override void run() {
+			MoveChangeItem item = _enclosing_instance;
+			IBusyBodyItem busyBody = item.busyBodyReference == null ? null : (IBusyBodyItem) item.busyBodyReference.getReferent();
+			BinaryFunction cancel = new CancelLambda(this);
+			com.renvonix.ui.UIThreadBroker broker = new com.renvonix.ui.UIThreadBroker();
+			bool hasBrowser = item.repoBrowserReference.getReferent() != null;
+			if (busyBody != null) {
+				busyBody.addOnCancelCallback(cancel);
+			}
+			try {
+				item.thumbnails = item.targetRepository.move(item.userContext, item.browserID, item.sourceFolderReferences, item.sourceItemReferences, item.targetFolderReference, item.getTransactionID(), busyBody);
+				broker.execute(null, new FeedbackLambda(this), null, null);
+				item.isApplyDone = true;
+			} catch (Exception e) {
+				if (hasBrowser) {
+					broker.execute(null, new GuiLambda(this), item.repoBrowserReference, null);
+				}
+				ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+			} finally {
+				if (busyBody != null) {
+					busyBody.removeOnCancelCallback(cancel);
+				}
+				if (hasBrowser) {
+					broker.execute(null, new GuiLambdaTwo(this), item.repoBrowserReference, null);
+				}
+			}
+		}
 		
 		public class CancelLambda : BinaryFunction {
 			private MoveChangeItemThread _enclosing_instance = null;
@@ -95,11 +129,32 @@ public class MoveChangeItem : RepositoryChangeItem {
 			}
 		} // end of class CancelLambda
 		
+		/// <summary>
+		/// Runs on the UI thread once the move is done: the moved folders and items leave their
+		/// old places in the client-side repository context and the returned thumbnails are
+		/// added under the target folder.
+		/// </summary>
 		public class FeedbackLambda : BinaryFunction {
 			private MoveChangeItemThread _enclosing_instance = null;
 			
 			public FeedbackLambda(MoveChangeItemThread enclosingInstance) {
 				this._enclosing_instance = enclosingInstance;
+			}
+
+			public virtual Object execute(Object arg1, Object arg2) {
+				MoveChangeItem item = _enclosing_instance._enclosing_instance;
+				item.repositoryContext.removeItems(item.sourceItemReferences);
+				for (int i = 0; i < item.sourceFolderReferences.Length; i++) {
+					item.repositoryContext.removeFolder(item.sourceFolderReferences[i]);
+				}
+				for (int i = 0; i < item.thumbnails.Length; i++) {
+					if (item.thumbnails[i] is FolderThumbnail) {
+						item.repositoryContext.addCopiedFolder(item.targetFolderReference, (FolderThumbnail) item.thumbnails[i]);
+					} else if (item.thumbnails[i] is ItemThumbnail) {
+						item.repositoryContext.addItem(item.targetFolderReference, (ItemThumbnail) item.thumbnails[i]);
+					}
+				}
+				return null;
 			}
 		} // end of class FeedbackLambda
 		

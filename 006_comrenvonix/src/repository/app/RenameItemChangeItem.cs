@@ -71,7 +71,7 @@ namespace com.renvonix.repository.app
 
 		/// <exception cref="java.lang.CloneNotSupportedException"></exception>
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
-		public override object MemberwiseClone()
+		public new virtual object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
 			return base.MemberwiseClone();

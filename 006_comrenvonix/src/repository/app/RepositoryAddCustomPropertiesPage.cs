@@ -52,6 +52,21 @@ namespace com.renvonix.repository.app
 			return customPropertiesChanged;
 		}
 
+		/// <summary>
+		/// Saves the list as it stands (added names in, removed names out) as the repository's
+		/// custom properties.
+		/// </summary>
+		public virtual bool processOk(com.renvonix.ui.StandardDialog dialog)
+		{
+			com.fenvovio.jgl.SList customProperties = new com.fenvovio.jgl.SList();
+			for (int i = 0; i < customPropertiesCheckList.getItemCount(); i++)
+			{
+				customProperties.add(customPropertiesCheckList.getItem(i));
+			}
+			RepositoryOptions.setRepositoryCustomProperties(customProperties);
+			return true;
+		}
+
 		public virtual void processCancel(com.renvonix.ui.StandardDialog dialog)
 		{
 		}

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Resources;
 
-using System.Windows.Forms;
 using com.fenvovio.jgl;
 using com.ms.win32;
 
@@ -23,6 +22,34 @@ namespace com.renvonix.repository.app
 				 new com.renvonix.repository.ui.RepositoryItemViewer(true),
 				 busyBodyContextObject)
 		{
+		}
+		/// <summary>
+		/// Builds the window around the two panes: the folder viewer on the left, the item viewer
+		/// as the main control; their selection, key and focus events drive the browser.
+		/// </summary>
+		public RepositoryBrowser(com.renvonix.repository.ui.RepositoryFolderViewer folderViewer,
+			com.renvonix.repository.ui.RepositoryItemViewer itemViewer,
+			com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject) :
+			base(itemViewer, new com.ms.wfc.ui.Control[] { folderViewer }, null)
+		{
+			this.folderViewer = folderViewer;
+			this.itemViewer = itemViewer;
+			this.menuBarEnabled = true;
+			this.alerter = new com.renvonix.utils.Alerter();
+			this.browserID = new com.renvonix.utils.Guid();
+			this.changeContext = new com.renvonix.utils.ChangeContext();
+			this.profile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
+			this.fileSizePanel = new com.renvonix.ui.StatusBarPanel();
+			this.fileSizeItem = new com.renvonix.ui.StatusBarItem();
+			folderViewer.setRepositoryBrowser(this);
+			folderViewer.addOnAfterSelect(new com.ms.wfc.ui.TreeViewEventHandler(this, "onFolderClick"));
+			folderViewer.addOnKeyUpInTree(new com.ms.wfc.ui.KeyEventHandler(this, "onRepoKeyUp"));
+			folderViewer.addOnTreeGotFocus(new com.ms.wfc.core.EventHandler(this, "onControlGotFocus"));
+			itemViewer.addOnClick(new com.ms.wfc.core.EventHandler(this, "onItemClick"));
+			itemViewer.addOnClickClick(new com.ms.wfc.core.EventHandler(this, "onItemDoubleClick"));
+			itemViewer.addOnItemGotFocus(new com.ms.wfc.core.EventHandler(this, "onControlGotFocus"));
+			itemViewer.addOnKeyUpInList(new com.ms.wfc.ui.KeyEventHandler(this, "onRepoKeyUp"));
+			buildAll(busyBodyContextObject);
 		}
 		public override bool canSelectAll()
 		{
@@ -173,7 +200,7 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// the toolbar icon image list
 		/// </returns>
-		public override System.Windows.Forms.ImageList getToolbarIcons()
+		public override com.ms.wfc.ui.ImageList getToolbarIcons()
 		{
 			return (icons);
 		}
@@ -288,7 +315,7 @@ namespace com.renvonix.repository.app
 		/// </returns>
 		public virtual bool isFocusOnRepository()
 		{
-			if (folderViewer.getTree().Focused == false)
+			if (folderViewer.getTree().getFocused() == false)
 			{
 				return (false);
 			}
@@ -319,7 +346,7 @@ namespace com.renvonix.repository.app
 		/// </returns>
 		public virtual bool isFocusOnFolder()
 		{
-			return (folderViewer.getTree().Focused);
+			return (folderViewer.getTree().getFocused());
 		}
 		/// <summary>
 		/// Returns true if the focus is on an item (in the item viewer).
@@ -400,29 +427,29 @@ namespace com.renvonix.repository.app
 		/// <param name="message">
 		/// the message
 		/// </param>
-		protected internal override void defWndProc(ref Message message)
+		public override void defWndProc(com.ms.wfc.app.Message message)
 		{
-			switch (message.Msg)
+			switch (message.msg)
 			{
 				case WM_NCLBUTTONDOWN:
 				case WM_NCLBUTTONDBLCLK:
 					// Non-client clicks are swallowed only when the hit test code is HTMENU and
 					// the menu bar is disabled; clicks on the caption, borders or other non-client
 					// areas always reach the base handler.
-					if (message.WParam.ToInt32() == HTMENU)
+					if (message.wParam == HTMENU)
 					{
 						if (menuBarEnabled == true)
 						{
-							base.defWndProc(ref message);
+							base.defWndProc(message);
 						}
 					}
 					else
 					{
-						base.defWndProc(ref message);
+						base.defWndProc(message);
 					}
 					break;
 				default:
-					base.defWndProc(ref message);
+					base.defWndProc(message);
 					break;
 			}
 		}
@@ -432,7 +459,7 @@ namespace com.renvonix.repository.app
 		/// <param name="event">
 		/// the event
 		/// </param>
-		public override void onClosing(System.ComponentModel.CancelEventArgs @event)
+		public override void onClosing(com.ms.wfc.core.CancelEvent @event)
 		{
 			// The viewers are disposed after the base handler, whether or not the base cancelled
 			// the close through the event.
@@ -456,18 +483,18 @@ namespace com.renvonix.repository.app
 		/// <param name="event">
 		/// the event
 		/// </param>
-		protected override void onCreateHandle(EventArgs @event)
+		public override void onCreateHandle(com.ms.wfc.core.Event @event)
 		{
 			base.onCreateHandle(@event);
 			// If we have any nodes, select the first one
-			System.Windows.Forms.TreeView tree = folderViewer.getTree();
-			TreeNodeCollection roots = tree.Nodes;
+			com.ms.wfc.ui.TreeView tree = folderViewer.getTree();
+			com.ms.wfc.ui.TreeNode[] roots = tree.getNodes();
 			// Selecting the first root tree node fires the folder selection handling, so the item
 			// list and status bar are filled at startup; noteChanges(null) reports no focused
 			// control.
-			if (roots.Count > 0)
+			if (roots.Length > 0)
 			{
-				tree.SelectedNode = roots[0];
+				tree.setSelectedNode(roots[0]);
 				alerter.noteChanges(null);
 			}
 			com.renvonix.utils.BusyBodyManager.setAllowCancel(getBusyBodyContextObject(), false);
@@ -497,7 +524,7 @@ namespace com.renvonix.repository.app
 		{
 			if (canSelectAll() == true)
 			{
-				itemViewer.Focus();
+				itemViewer.focus();
 				itemViewer.selectAll();
 			}
 		}
@@ -539,12 +566,12 @@ namespace com.renvonix.repository.app
 		/// <returns>
 		/// true if the key has been processed
 		/// </returns>
-		protected internal override bool processCmdKey(ref Message msg, Keys keyData)
+		public override bool processCmdKey(MSG msg, int keyData)
 		{
 			// While the menu bar is disabled every command key is reported as handled, so
 			// base.processCmdKey never runs and no shortcut fires; when enabled, the result is
 			// whatever the base decides.
-			return ((menuBarEnabled == false) || base.processCmdKey(ref msg, keyData));
+			return ((menuBarEnabled == false) || base.processCmdKey(msg, keyData));
 		}
 		/// <summary>
 		/// Sets the export directory
@@ -650,11 +677,11 @@ namespace com.renvonix.repository.app
 		{
 			// The focus is read before the panel is toggled, because the toggle may move focus; it
 			// is given back only if that control is still visible.
-			System.Windows.Forms.Control focus = focusControl;
+			com.ms.wfc.ui.Control focus = focusControl;
 			itemViewer.showProperties(showProperties);
-			if (focus != null && focus.Visible == true)
+			if (focus != null && focus.getVisible() == true)
 			{
-				focus.Focus();
+				focus.focus();
 			}
 		}
 		/// <summary>
@@ -716,11 +743,11 @@ namespace com.renvonix.repository.app
 		/// </param>
 		public virtual void showVersionHistory(bool showVersionHistory)
 		{
-			System.Windows.Forms.Control focus = focusControl;
+			com.ms.wfc.ui.Control focus = focusControl;
 			itemViewer.showVersionHistory(showVersionHistory);
-			if (focus != null && focus.Visible == true)
+			if (focus != null && focus.getVisible() == true)
 			{
-				focus.Focus();
+				focus.focus();
 			}
 		}
 		/// <summary>
@@ -733,7 +760,7 @@ namespace com.renvonix.repository.app
 			com.renvonix.utils.BusyBodyManager.start(busyBodyContextObject,
 				new int[4] { 25, 25, 25, 25 });
 			com.renvonix.utils.BusyBodyManager.consume(busyBodyContextObject);
-			setIcon(com.renvonix.executive.locale.LImage
+			setIcon((com.ms.wfc.ui.Icon)com.renvonix.executive.locale.LImage
 						.getLocalizedImage("REPOSITORYDOC"));
 			setTitle(com.renvonix.executive.locale.LString
 				.getLocalizedString(
@@ -769,14 +796,14 @@ namespace com.renvonix.repository.app
 					// null slots null.
 					if (popupId.Equals("ITEM"))
 					{
-						com.renvonix.ui.MenuCommand[] commands = wrapCommands(menuData);
+						com.renvonix.ui.MenuCommandAdapter[] commands = wrapCommands(menuData);
 						itemViewer.setFolderItemContextMenu(
 							new com.renvonix.ui.PopupMenu(commands));
 					}
 					else if (popupId.Equals("FOLDER"))
 					{
-						com.renvonix.ui.MenuCommand[] commands =
-							new com.renvonix.ui.MenuCommand[menuData.Length];
+						com.renvonix.ui.MenuCommandAdapter[] commands =
+							new com.renvonix.ui.MenuCommandAdapter[menuData.Length];
 						for (int j = 0; j < menuData.Length; j++)
 						{
 							if (menuData[j] != null)
@@ -790,8 +817,8 @@ namespace com.renvonix.repository.app
 					}
 					else if (popupId.Equals("RECYCLE_BIN"))
 					{
-						com.renvonix.ui.MenuCommand[] commands =
-							new com.renvonix.ui.MenuCommand[menuData.Length];
+						com.renvonix.ui.MenuCommandAdapter[] commands =
+							new com.renvonix.ui.MenuCommandAdapter[menuData.Length];
 						for (int j = 0; j < menuData.Length; j++)
 						{
 							if (menuData[j] != null)
@@ -805,8 +832,8 @@ namespace com.renvonix.repository.app
 					}
 					else if (popupId.Equals("RECYCLE_BIN_FOLDER"))
 					{
-						com.renvonix.ui.MenuCommand[] commands =
-							new com.renvonix.ui.MenuCommand[menuData.Length];
+						com.renvonix.ui.MenuCommandAdapter[] commands =
+							new com.renvonix.ui.MenuCommandAdapter[menuData.Length];
 						for (int j = 0; j < menuData.Length; j++)
 						{
 							if (menuData[j] != null)
@@ -820,8 +847,8 @@ namespace com.renvonix.repository.app
 					}
 					else if (popupId.Equals("VERSION"))
 					{
-						com.renvonix.ui.MenuCommand[] commands =
-							new com.renvonix.ui.MenuCommand[menuData.Length];
+						com.renvonix.ui.MenuCommandAdapter[] commands =
+							new com.renvonix.ui.MenuCommandAdapter[menuData.Length];
 						for (int j = 0; j < menuData.Length; j++)
 						{
 							if (menuData[j] != null)
@@ -854,7 +881,7 @@ namespace com.renvonix.repository.app
 			fileSizePanel.addItem(fileSizeItem);
 			// Index 1 places the size panel right after the first panel of the status bar.
 			statusBar.insertPanel(1, fileSizePanel);
-			statusBar.Invalidate();
+			statusBar.invalidate();
 		}
 		/// <summary>
 		/// Event handler that is called when a control gets the focus.
@@ -866,12 +893,12 @@ namespace com.renvonix.repository.app
 		/// the event
 		/// </param>
 		private void onControlGotFocus(System.Object sender,
-		EventArgs e)
+		com.ms.wfc.core.Event e)
 		{
 			RepositoryBrowser busyWindow = this;
-			if (sender is System.Windows.Forms.Control)
+			if (sender is com.ms.wfc.ui.Control)
 			{
-				busyWindow.setFocus((System.Windows.Forms.Control) sender);
+				busyWindow.setFocus((com.ms.wfc.ui.Control) sender);
 			}
 		}
 		/// <summary>
@@ -883,7 +910,7 @@ namespace com.renvonix.repository.app
 		/// <param name="event">
 		/// the event
 		/// </param>
-		private void onFolderClick(System.Object sender, TreeViewEventArgs @event)
+		private void onFolderClick(System.Object sender, com.ms.wfc.ui.TreeViewEvent @event)
 		{
 			String repositoryStatusMessage = com.renvonix.executive.locale.LString.getLocalizedString(
 				"DLG_RepositoryBrowser_Folder_Status_1");
@@ -936,7 +963,7 @@ namespace com.renvonix.repository.app
 		/// <param name="event">
 		/// the event
 		/// </param>
-		private void onItemClick(System.Object sender, EventArgs @event)
+		private void onItemClick(System.Object sender, com.ms.wfc.core.Event @event)
 		{
 			String itemStatusMessage = com.renvonix.executive.locale.LString.getLocalizedString(
 				"DLG_RepositoryBrowser_Item_Status");
@@ -995,7 +1022,7 @@ namespace com.renvonix.repository.app
 		/// <param name="event">
 		/// the event
 		/// </param>
-		private void onItemDoubleClick(System.Object sender, EventArgs @event)
+		private void onItemDoubleClick(System.Object sender, com.ms.wfc.core.Event @event)
 		{
 			com.renvonix.ui.MenuCommand cmd = RepositoryCommandFactory.launchEditor(this);
 			// The editor command runs only when available; otherwise the double-click does
@@ -1016,11 +1043,11 @@ namespace com.renvonix.repository.app
 		/// the event
 		/// </param>
 		private void onRepoKeyUp(System.Object sender,
-		KeyEventArgs e)
+		com.ms.wfc.ui.KeyEvent e)
 		{
 			// Only a plain Delete key with no modifiers triggers deletion, through the same
 			// availability check as the menu command.
-			if (e.KeyData == System.Windows.Forms.Keys.Delete)
+			if (e.keyData == com.ms.wfc.ui.Keys.DELETE)
 			{
 				com.renvonix.ui.MenuCommand cmd = RepositoryCommandFactory.delete(this);
 				if (cmd.isAvailable())
@@ -1039,7 +1066,7 @@ namespace com.renvonix.repository.app
 		/// the event
 		/// </param>
 		private void onUnknownGotFocus(System.Object sender,
-		EventArgs e)
+		com.ms.wfc.core.Event e)
 		{
 			RepositoryBrowser busyWindow = this;
 			// Clearing focusControl means showProperties and showVersionHistory will not restore
@@ -1052,7 +1079,7 @@ namespace com.renvonix.repository.app
 		/// <param name="control">
 		/// The new focusControl value
 		/// </param>
-		private void setFocus(System.Windows.Forms.Control control)
+		private void setFocus(com.ms.wfc.ui.Control control)
 		{
 			focusControl = control;
 			// Each focus change is also reported to the alerter, with the control or null.
@@ -1226,7 +1253,7 @@ namespace com.renvonix.repository.app
 		/// <summary>
 		/// Icons
 		/// </summary>
-		private static System.Windows.Forms.ImageList icons;
+		private static com.ms.wfc.ui.ImageList icons;
 		/// <summary>
 		/// The repository layout profile
 		/// </summary>
@@ -1287,7 +1314,7 @@ namespace com.renvonix.repository.app
 		/// <summary>
 		/// The last focused control
 		/// </summary>
-		private System.Windows.Forms.Control focusControl;
+		private com.ms.wfc.ui.Control focusControl;
 		/// <summary>
 		/// The administration dialog
 		/// </summary>

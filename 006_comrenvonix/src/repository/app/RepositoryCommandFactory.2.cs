@@ -7,7 +7,6 @@ namespace com.renvonix.repository.app
 	using com.fenvovio.jgl;
 	
 	using ClientShell = com.renvonix.app.ClientShell;
-	using RenvonixClientProfile = com.renvonix.client.RenvonixClientProfile;
 	using ClientContext = com.renvonix.client.ClientContext;
 	
 	using ImportFileMediator = com.renvonix.engineering.ImportFileMediator;
@@ -56,7 +55,6 @@ namespace com.renvonix.repository.app
 	using DesignRepositoryThumbnail = com.renvonix.repository.DesignRepositoryThumbnail;
 	using Thumbnail = com.renvonix.repository.Thumbnail;
 	
-	using RepositoryBrowser = com.renvonix.repository.app.RepositoryBrowser;
 	using RepositorySearchItemViewer = com.renvonix.repository.ui.RepositorySearchItemViewer;
 	using RepositorySearchPage = com.renvonix.repository.ui.RepositorySearchPage;
 	using DoNotHaveWritePermissionException = com.renvonix.repository.DoNotHaveWritePermissionException;
@@ -74,7 +72,7 @@ namespace com.renvonix.repository.app
 		/// <summary> Shows cached results
 		/// 
 		/// </summary>
-		public static void  doShowLastSearchResults(ui.RepositoryBrowser editorIn)
+		public static void  doShowLastSearchResults(RepositoryBrowser editorIn)
 		{
 			try
 			{
@@ -220,13 +218,13 @@ namespace com.renvonix.repository.app
             }
         }
 
-        private static void exportFolderItem(ui.RepositoryBrowser editor, bool checkOut, java.lang.Integer version)
+        private static void exportFolderItem(RepositoryBrowser editor, bool checkOut, java.lang.Integer version)
         {
             // get the selected item and its id
             ItemThumbnail item = editor.getSelectedItem();
             // getSelectedItem is used without a null check, so this method expects an item to be
             // selected.
-            client.RepositoryReference reference = item.getRepositoryReference();
+            RepositoryReference reference = item.getRepositoryReference();
 
             // setup the file name requester
             com.ms.wfc.ui.SaveFileDialog requester = new com.ms.wfc.ui.SaveFileDialog();
@@ -298,7 +296,7 @@ namespace com.renvonix.repository.app
         /// <summary>
         /// Query for where-used results for a particular item.
         /// </summary>
-        public static void whereUsed(ui.RepositoryBrowser editorIn, int whereUsedID)
+        public static void whereUsed(RepositoryBrowser editorIn, int whereUsedID)
         {
             // Where-used needs one item in focus; with a folder in focus, or nothing selected, the
             // command does nothing.
@@ -307,7 +305,7 @@ namespace com.renvonix.repository.app
                 return;
             }
 
-            client.ItemThumbnail selectedItem = editorIn.getSelectedItem();
+            ItemThumbnail selectedItem = editorIn.getSelectedItem();
             if (selectedItem == null)
             {
                 return;
@@ -410,7 +408,7 @@ namespace com.renvonix.repository.app
         // -----------------------------------------------------------------------
         // Does the work necessary to open ObnoFen or RenvonixDrawing apps.
         //
-        public static void launchEditorForItem(ItemThumbnail item, client.RepositoryReference mruItemReference, IBusyBodyContextObject busyBody, StandardBrowser editorIn)
+        public static void launchEditorForItem(ItemThumbnail item, RepositoryReference mruItemReference, IBusyBodyContextObject busyBody, StandardBrowser editorIn)
         {
             // if we didn't find an item (supplied or looked up), we only have to throw an exception, since there's nothing further to do
             ItemThumbnail itemToUse = null;
@@ -454,7 +452,7 @@ namespace com.renvonix.repository.app
                     catch (LockedByOtherUserException le)
                     {
                         // Item is checked out and already locked by another user.
-                        com.renvonix.client.RenvonixClientProfile lockedBy = le.getUserWithLock();
+                        com.renvonix.admin.BoundUser lockedBy = le.getUserWithLock();
                         System.String lockOwner = lockedBy.getUserName();
                         // 36 is the flags value passed to FlatMessageBox here. The code treats a
                         // return value of 6 as agreement to open read-only, and any other answer
@@ -515,7 +513,7 @@ namespace com.renvonix.repository.app
                     catch (LockedByOtherUserException le)
                     {
                         // The item is checked out and already locked by another user.
-                        RenvonixClientProfile lockedBy = le.getUserWithLock();
+                        com.renvonix.admin.BoundUser lockedBy = le.getUserWithLock();
                         System.String lockOwner = lockedBy.getUserName();
                         int userResponse = FlatMessageBox.show(LString.getLocalizedString("RENVONIX_IS_CHECKED_OUT", itemToUse.getName(), lockOwner), LString.getLocalizedString("RENVONIX_OPEN_READ_ONLY"), 36);
 
@@ -585,7 +583,7 @@ namespace com.renvonix.repository.app
                 }
                 catch (LockedByOtherUserException le)
                 {
-                    RenvonixClientProfile lockedBy = le.getUserWithLock();
+                    com.renvonix.admin.BoundUser lockedBy = le.getUserWithLock();
                     System.String lockOwner = lockedBy.getUserName();
                     int userResponse = FlatMessageBox.show(LString.getLocalizedString("RENVONIX_IS_CHECKED_OUT", itemToUse.getName(), lockOwner), LString.getLocalizedString("RENVONIX_OPEN_READ_ONLY"), 36);
 
@@ -628,9 +626,9 @@ namespace com.renvonix.repository.app
         }
         
                 
-        public partial class CachingSettingsCommand : com.renvonix.ui.MenuCommand
+        public partial class CachingOptionsCommand : com.renvonix.ui.MenuCommand
         {
-            public CachingSettingsCommand(RepositoryBrowser b)
+            public CachingOptionsCommand(RepositoryBrowser b)
             {
                 this.browser = b;
             }
@@ -638,25 +636,25 @@ namespace com.renvonix.repository.app
             public override void  execute()
             {
                 // This alias adds no behaviour; it only reads the same way as the other commands.
-                RepositoryCommandFactory.CachingSettingsCommand command = this;
+                RepositoryCommandFactory.CachingOptionsCommand command = this;
                 try
                 {
                     com.renvonix.client.ClientContext clientContext = com.renvonix.client.ClientContext.getSingleton();
-                    client.FolderThumbnail folder = command.getSelectedFolder();
-                    client.ItemThumbnail item = command.getSelectedItem();
+                    FolderThumbnail folder = command.getSelectedFolder();
+                    ItemThumbnail item = command.getSelectedItem();
                     // A folder selection takes priority over an item selection.
                     if (folder != null)
                     {
                         client.CacheFolderSettings cfs = client.RepositoryCacheManager.getSingleton().getCacheFolderSettings(folder.getReference());
                         ui.FolderCachingPage fcp = new ui.FolderCachingPage(cfs);
                         com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(browser, fcp);
-                        dialog.showDialog(browser, new czh(this, fcp, folder));
+                        dialog.showDialog(browser, new CachingOptionsCommand.FolderCachingResultHandler(this, fcp, folder));
                     }
                     else if (item != null)
                     {
                         ui.ItemCachingPage fcp = new ui.ItemCachingPage(item);
                         com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(browser, fcp);
-                        dialog.showDialog(browser, new czi(this, fcp));
+                        dialog.showDialog(browser, new CachingOptionsCommand.ItemCachingResultHandler(this, fcp));
                     }
                 }
                 catch (System.Exception e)
@@ -676,16 +674,16 @@ namespace com.renvonix.repository.app
             /// </returns>
             public override bool isAvailable()
             {
-                RepositoryCommandFactory.CachingSettingsCommand command = this;
+                RepositoryCommandFactory.CachingOptionsCommand command = this;
                 try
                 {
-                    client.RepositoryIdentifier id = null;
+                    RepositoryIdentifier id = null;
                     // Caching settings are offered only in Orb mode 1, and only when the selected
                     // folder or item belongs to a repository that is a RepositoryCache.
                     if (com.renvonix.net.Orb.getSingleton().getMode() == 1)
                     {
-                        client.FolderThumbnail fi = command.getSelectedFolder();
-                        client.ItemThumbnail ii = command.getSelectedItem();
+                        FolderThumbnail fi = command.getSelectedFolder();
+                        ItemThumbnail ii = command.getSelectedItem();
                         if (fi != null)
                         {
                             id = fi.getRepositoryIdentifier();
@@ -697,7 +695,7 @@ namespace com.renvonix.repository.app
                     }
                     if (id != null)
                     {
-                        client.IRepository rep = client.RepositoryContext.getSingleton().getRepository(id);
+                        IRepository rep = client.RepositoryContext.getSingleton().getRepository(id);
                         return rep is client.RepositoryCache;
                     }
                 }
@@ -709,11 +707,11 @@ namespace com.renvonix.repository.app
                 }
                 return false;
             }
-            private client.FolderThumbnail getSelectedFolder()
+            private FolderThumbnail getSelectedFolder()
             {
                 if (browser.isFocusOnFolder())
                 {
-                    client.FolderThumbnail folder = browser.getSelectedFolder();
+                    FolderThumbnail folder = browser.getSelectedFolder();
                     // The recycle bin never takes caching settings.
                     if (folder != null && !folder.isRecycleBin())
                     {
@@ -722,15 +720,15 @@ namespace com.renvonix.repository.app
                 }
                 return null;
             }
-            private client.ItemThumbnail getSelectedItem()
+            private ItemThumbnail getSelectedItem()
             {
-                client.ItemThumbnail[] items = browser.getSelectedItems();
+                ItemThumbnail[] items = browser.getSelectedItems();
                 // Item settings apply only when exactly one item is selected.
                 return (items.Length == 1)?items[0]:null;
             }
         }
         
-        public class SelectionEditCommand : com.renvonix.ui.MenuCommand
+        public abstract class SelectionEditCommand : com.renvonix.ui.MenuCommand
         {
             public SelectionEditCommand(RepositoryBrowser b)
             {
@@ -755,16 +753,16 @@ namespace com.renvonix.repository.app
                         {
                             return false;
                         }
-                        client.FolderThumbnail folder = command.browser.getSelectedFolder();
+                        FolderThumbnail folder = command.browser.getSelectedFolder();
                         if (folder != null)
                         {
-                            client.RepositoryIdentifier idIn = folder.getRepositoryIdentifier();
-                            client.DesignRepositoryThumbnail baseRepository = client.RepositoryContext.getSingleton().getRepositoryThumbnail(idIn);
+                            RepositoryIdentifier idIn = folder.getRepositoryIdentifier();
+                            DesignRepositoryThumbnail baseRepository = client.RepositoryContext.getSingleton().getRepositoryThumbnail(idIn);
                             if (baseRepository == null || baseRepository.isReadOnly())
                             {
                                 return false;
                             }
-                            client.ItemThumbnail[] items = command.browser.getSelectedItems();
+                            ItemThumbnail[] items = command.browser.getSelectedItems();
                             // With several items selected, editing is allowed only for the
                             // repository owner. With one item any user may edit, and with none the
                             // command is off. A null or read-only repository and offline use
@@ -779,11 +777,11 @@ namespace com.renvonix.repository.app
                         {
                             return false;
                         }
-                        client.FolderThumbnail folder = command.browser.getSelectedFolder();
+                        FolderThumbnail folder = command.browser.getSelectedFolder();
                         if (folder != null)
                         {
-                            client.RepositoryIdentifier idIn = folder.getRepositoryIdentifier();
-                            client.DesignRepositoryThumbnail baseRepository = client.RepositoryContext.getSingleton().getRepositoryThumbnail(idIn);
+                            RepositoryIdentifier idIn = folder.getRepositoryIdentifier();
+                            DesignRepositoryThumbnail baseRepository = client.RepositoryContext.getSingleton().getRepositoryThumbnail(idIn);
                             if (baseRepository == null || baseRepository.isReadOnly())
                             {
                                 return false;
@@ -819,7 +817,7 @@ namespace com.renvonix.repository.app
             {
                 try
                 {
-                    client.RepositoryIdentifier identifier = browser.getCurrentRepositoryIdentifier();
+                    RepositoryIdentifier identifier = browser.getCurrentRepositoryIdentifier();
                     BackupRepositoryPage backupRepositoryPage = new BackupRepositoryPage(identifier);
                     com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(browser, backupRepositoryPage, backupRepositoryPage);
                     dialog.showDialog();

@@ -934,7 +934,7 @@ namespace com.renvonix.repository.app
             }
         }
 
-        public partial class BrowserCommand : MenuCommand 
+        public abstract partial class BrowserCommand : MenuCommand 
         {
             public readonly RepositoryBrowser browser;
         }

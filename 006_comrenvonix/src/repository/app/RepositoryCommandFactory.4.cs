@@ -277,6 +277,8 @@ namespace com.renvonix.repository.app
 				}
 			}
 
+			public readonly RepositoryBrowser ili;
+
 			public czw(RepositoryBrowser browser)
 			{
 				ili = browser;
@@ -746,7 +748,7 @@ namespace com.renvonix.repository.app
 		public partial class daf : com.renvonix.ui.MenuCommand
 		{
 			
-			public readonly RepositoryBrowser browser;
+			public readonly RepositoryBrowser ilw;
         }
 	}
 	

@@ -13,7 +13,7 @@ namespace com.renvonix.repository.app
 	using UnaryPredicate = com.fenvovio.jgl.UnaryPredicate;
 	using RepositoryAppLauncher = com.renvonix.repository.client.RepositoryAppLauncher;
 	using RepositoryContext = com.renvonix.repository.client.RepositoryContext;
-	using SharedRepositoryCommand = com.renvonix.repository.app.SharedRepositoryCommand;
+	using Exception = System.Exception;
 	using CreateRepositoryPage = com.renvonix.repository.ui.CreateRepositoryPage;
 	using LString = com.renvonix.executive.locale.LString;
 	using DialogResultHandler = com.renvonix.ui.DialogResultHandler;

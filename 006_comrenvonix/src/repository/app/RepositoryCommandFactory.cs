@@ -78,7 +78,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand caching(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CachingCommand(editorIn);
+            MenuCommand result = new CachingOptionsCommand(editorIn);
             return result;
         }
 
@@ -89,7 +89,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand checkInItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CheckInItemCommand(editorIn);
+            MenuCommand result = new CheckInCommand(editorIn);
             return result;
         }
 
@@ -100,7 +100,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand checkOutItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CheckOutItemCommand(editorIn);
+            MenuCommand result = new CheckOutCommand(editorIn);
             return result;
         }
 
@@ -133,7 +133,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand createFolder(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new CreateFolderCommand(editorIn);
+            MenuCommand result = new NewFolderCommand(editorIn);
             return result;
         }
 
@@ -144,7 +144,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newCustomToolbars(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new NewCustomToolbarsCommand(editorIn);
+            MenuCommand result = new CustomizeToolbarsCommand(editorIn);
             return result;
         }
 
@@ -155,7 +155,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedTopLevel(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new NewWhereUsedTopLevelCommand(editorIn);
+            MenuCommand result = new WhereUsedMode1Command(editorIn);
             return result;
         }
 
@@ -166,7 +166,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedImmediateParent(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new NewWhereUsedImmediateParentCommand(editorIn);
+            MenuCommand result = new WhereUsedMode2Command(editorIn);
             return result;
         }
 
@@ -177,7 +177,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedDrawings(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new NewWhereUsedDrawingsCommand(editorIn);
+            MenuCommand result = new WhereUsedMode3Command(editorIn);
             return result;
         }
 
@@ -188,7 +188,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand newWhereUsedBoms(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new NewWhereUsedBomsCommand(editorIn);
+            MenuCommand result = new WhereUsedMode4Command(editorIn);
             return result;
         }
 
@@ -199,7 +199,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand delete(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new DeleteCommand(editorIn);
+            MenuCommand result = new czw(editorIn);
             return result;
         }
 
@@ -288,7 +288,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand launchEditor(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new LaunchEditorCommand(editorIn);
+            MenuCommand result = new daf(editorIn);
             return result;
         }
 
@@ -504,7 +504,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand move(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new MoveCommand(editorIn);
+            MenuCommand result = new dag(editorIn);
             return result;
         }
         /// <summary>
@@ -512,7 +512,7 @@ namespace com.renvonix.repository.app
         /// </summary>
         public static MenuCommand openWith(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new OpenWithCommand(editorIn);
+            MenuCommand result = new daj(editorIn);
             return result;
         }
 
@@ -524,7 +524,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand options(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new OptionsCommand(editorIn);
+            MenuCommand result = new dam(editorIn);
             return result;
         }
 
@@ -535,7 +535,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand purge(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new PurgeCommand(editorIn);
+            MenuCommand result = new dao(editorIn);
             return result;
         }
 
@@ -546,7 +546,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand restoreRepository(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RestoreRepositoryCommand(editorIn);
+            MenuCommand result = new daq(editorIn);
             return result;
         }
 
@@ -557,7 +557,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewAllTypes(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewAllTypesCommand(editorIn);
+            MenuCommand result = new FilterOffCommand(editorIn);
             return result;
         }
 
@@ -568,7 +568,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewBillOfMaterials(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewBillOfMaterialsCommand(editorIn);
+            MenuCommand result = new FilterToggle64Command(editorIn);
             return result;
         }
 
@@ -579,7 +579,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewDesigns(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewDesignsCommand(editorIn);
+            MenuCommand result = new FilterToggle2Command(editorIn);
             return result;
         }
 
@@ -590,7 +590,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewDrawings(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewDrawingsCommand(editorIn);
+            MenuCommand result = new FilterToggle4Command(editorIn);
             return result;
         }
 
@@ -601,7 +601,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewSymbols(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewSymbolsCommand(editorIn);
+            MenuCommand result = new FilterToggle8Command(editorIn);
             return result;
         }
 
@@ -623,7 +623,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand viewUnknown(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ViewUnknownCommand(editorIn);
+            MenuCommand result = new FilterToggle32Command(editorIn);
             return result;
         }
 
@@ -667,7 +667,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand restore(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new RestoreCommand(editorIn);
+            MenuCommand result = new RestoreRecycledCommand(editorIn);
             return result;
         }
 
@@ -689,7 +689,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showConstituents(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowConstituentsCommand(editorIn);
+            MenuCommand result = new dbg(editorIn);
             return result;
         }
 
@@ -700,7 +700,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showPropertiesDialog(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowPropertiesDialogCommand(editorIn);
+            MenuCommand result = new ShowPropertiesCommand(editorIn);
             return result;
         }
 
@@ -899,7 +899,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showPropertiesWindow(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowPropertiesWindowCommand(editorIn);
+            MenuCommand result = new ToggleShowPropertiesCommand(editorIn);
             return result;
         }
 
@@ -910,7 +910,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showRepositoryCustomPropertiesDialog(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowRepositoryCustomPropertiesDialogCommand(editorIn);
+            MenuCommand result = new AddCustomPropertiesCommand(editorIn);
             return result;
         }
 
@@ -921,7 +921,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showSearchDialog(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowSearchDialogCommand(editorIn);
+            MenuCommand result = new SearchCommand(editorIn);
             return result;
         }
 
@@ -943,7 +943,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand showVersionHistory(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new ShowVersionHistoryCommand(editorIn);
+            MenuCommand result = new ToggleVersionHistoryCommand(editorIn);
             return result;
         }
 

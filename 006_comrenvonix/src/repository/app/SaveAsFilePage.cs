@@ -76,9 +76,32 @@ namespace com.renvonix.repository.app
 		{
 			public SaveAsFileMediatorObserver(SaveAsFilePage page, Mediator mediator) : base(mediator)
 			{
+				this.page = page;
 				isInside = false;
 			}
 			private bool isInside;
+			private readonly SaveAsFilePage page;
+
+			/// <summary>
+			/// When another save item becomes current, the page shows its file folder.
+			/// </summary>
+			public override void updateMediatorObserver(Mediator target, object argument)
+			{
+				SaveWorkspaceData data = page.mediator.getCurrentSaveData();
+				if (isInside || data == null || !data.isFileReference())
+				{
+					return;
+				}
+				isInside = true;
+				try
+				{
+					page.setDirectoryPath(data.getFolderReference());
+				}
+				finally
+				{
+					isInside = false;
+				}
+			}
 		}
 
 

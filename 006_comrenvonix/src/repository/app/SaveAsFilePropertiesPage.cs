@@ -136,9 +136,32 @@ namespace com.renvonix.repository.app
 			public readonly com.renvonix.engineering.client.SaveWorkspaceMediator saveMediator;
 			public PropertiesMediatorObserver(SaveAsFilePropertiesPage page, com.renvonix.utils.Mediator mediator, com.renvonix.engineering.client.SaveWorkspaceMediator saveMediator) : base(mediator)
 			{
+				this.page = page;
 				this.saveMediator = saveMediator;
 			}
 			private bool isInside;
+			private readonly SaveAsFilePropertiesPage page;
+
+			/// <summary>
+			/// When another save item becomes current, its name is shown in the page.
+			/// </summary>
+			public override void updateMediatorObserver(com.renvonix.utils.Mediator target, object argument)
+			{
+				com.renvonix.engineering.client.SaveWorkspaceData data = saveMediator.getCurrentSaveData();
+				if (isInside || data == null)
+				{
+					return;
+				}
+				isInside = true;
+				try
+				{
+					page.setName(data.getName());
+				}
+				finally
+				{
+					isInside = false;
+				}
+			}
 		}
 	}
 }

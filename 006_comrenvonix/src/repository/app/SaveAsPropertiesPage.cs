@@ -418,10 +418,34 @@ namespace com.renvonix.repository.app
                     com.ms.vjsharp.lang.ObjectImpl.getClass(page);
                 this.saveMediator = saveMediator;
             }
+
+            /// <summary>
+            /// When another save item becomes current, the page's edits are kept in the item it
+            /// showed (updateLastSaveData) and the new item's values are shown.
+            /// </summary>
+            public override void updateMediatorObserver(com.renvonix.utils.Mediator target, object argument)
+            {
+                com.renvonix.engineering.client.SaveWorkspaceData data = saveMediator.getCurrentSaveData();
+                if (isInside || data == null || (object)data == (object)page.lastSaveData)
+                {
+                    return;
+                }
+                isInside = true;
+                try
+                {
+                    page.updateLastSaveData();
+                    page.lastSaveData = data;
+                    page.setName(data.getName());
+                }
+                finally
+                {
+                    isInside = false;
+                }
+            }
             
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             [JavaFlags(4227077)]
-            public override object MemberwiseClone()
+            public new virtual object MemberwiseClone()
             {
                 // Applies Java clone rules before the memberwise copy. As the declared exception
                 // shows, this can throw CloneNotSupportedException.

@@ -377,6 +377,33 @@ namespace com.renvonix.repository.app
 				this.saveMediator = saveMediator;
 			}
 
+			/// <summary>
+			/// When another save item becomes current, the page's edits are kept in the item it
+			/// showed (updateLastSaveData) and the new item's values are shown.
+			/// </summary>
+			public override void updateMediatorObserver(com.renvonix.utils.Mediator target, object argument)
+			{
+				com.renvonix.engineering.client.SaveWorkspaceData data = saveMediator.getCurrentSaveData();
+				if (isInside || data == null || (object)data == (object)page.lastSaveData)
+				{
+					return;
+				}
+				isInside = true;
+				try
+				{
+					page.updateLastSaveData();
+					page.lastSaveData = data;
+					page.setName(data.getName());
+					page.setNumber(data.getNumber());
+					page.setComment(data.getComment());
+					page.setDescription(data.getDescription());
+				}
+				finally
+				{
+					isInside = false;
+				}
+			}
+
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{

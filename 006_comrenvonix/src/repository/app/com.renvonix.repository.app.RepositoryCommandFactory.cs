@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 
 using com.renvonix.admin;
 using com.renvonix.client;
@@ -23,9 +22,9 @@ public abstract partial class RepositoryCommandFactory {
         /// to the problem reporter like any other failure.
         /// </summary>
         public override void execute() {
-            Cursor previousCursor = ino.Cursor;
+            com.ms.wfc.ui.Cursor previousCursor = ino.getCursor();
             try {
-                ino.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                ino.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 if (ino.isFocusOnItem()) {
                     ItemThumbnail item = ino.getSelectedItem();
                     if (item == null) {
@@ -47,7 +46,7 @@ public abstract partial class RepositoryCommandFactory {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(problem);
                 }
-            finally { ino.Cursor = previousCursor; }
+            finally { ino.setCursor(previousCursor); }
         }
 
         /// <summary>
@@ -86,9 +85,9 @@ public abstract partial class RepositoryCommandFactory {
         public readonly RepositoryBrowser browser;
 
         public override void execute() {
-            Cursor previousCursor = browser.Cursor;
+            com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
             try {
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 if (browser.isFocusOnFolder()) {
                     FolderThumbnail folder = browser.getSelectedFolder();
                     FolderPropertiesPage folderPage = new FolderPropertiesPage(folder);
@@ -111,7 +110,7 @@ public abstract partial class RepositoryCommandFactory {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.report(problem);
                 }
-            finally { browser.Cursor = previousCursor; }
+            finally { browser.setCursor(previousCursor); }
         }
 
         public override bool isAvailable() {
@@ -160,7 +159,7 @@ public abstract partial class RepositoryCommandFactory {
             try {
                 // The cursor is set to wait but not restored in this handler. Whatever restores it
                 // lies outside this method.
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 SList changes = new SList();
                 if (page.hasDescriptionChanged()) {
                     String description = page.getDescription();
@@ -241,7 +240,7 @@ public abstract partial class RepositoryCommandFactory {
             }
 
             try {
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 if (page.hasCommentChanged()) {
                     SList changes = new SList();
                     changes.add((System.Object)(new Pair("Version_Comment", page.getComment())));
@@ -281,9 +280,9 @@ public abstract partial class RepositoryCommandFactory {
         /// </summary>
         public override void execute() {
             bool toggle = true;
-            Cursor previousCursor = browser.Cursor;
+            com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
             try {
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 browser.showProperties(browser.isPropertiesVisible() ^ toggle);
                 ((com.renvonix.utils.Notable)getAlerter()).noteChanges();
             }
@@ -291,7 +290,7 @@ public abstract partial class RepositoryCommandFactory {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(problem);
                 }
-            finally { browser.Cursor = previousCursor; }
+            finally { browser.setCursor(previousCursor); }
         }
 
         public override bool isActive() {
@@ -391,9 +390,9 @@ public abstract partial class RepositoryCommandFactory {
         /// </summary>
         public override void execute() {
             bool toggle = true;
-            Cursor previousCursor = browser.Cursor;
+            com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
             try {
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 browser.showVersionHistory(browser.isVersionHistoryVisible() ^ toggle);
                 ((com.renvonix.utils.Notable)getAlerter()).noteChanges();
             }
@@ -401,7 +400,7 @@ public abstract partial class RepositoryCommandFactory {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(problem);
                 }
-            finally { browser.Cursor = previousCursor; }
+            finally { browser.setCursor(previousCursor); }
         }
 
         public override bool isActive() {
@@ -433,9 +432,9 @@ public abstract partial class RepositoryCommandFactory {
         public readonly RepositoryBrowser browser;
 
         public override void execute() {
-            Cursor previousCursor = browser.Cursor;
+            com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
             try {
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 // The undo stack belongs to the browser's change context, so only changes recorded
                 // there can be undone.
                 browser.getChangeContext().undo();
@@ -444,7 +443,7 @@ public abstract partial class RepositoryCommandFactory {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(problem);
                 }
-            finally { browser.Cursor = previousCursor; }
+            finally { browser.setCursor(previousCursor); }
         }
 
         public override bool isAvailable() {
@@ -478,13 +477,14 @@ public abstract partial class RepositoryCommandFactory {
         }
     }
 
+#if REPEAT // a second copy of CheckInCommand; the fuller one is in RepositoryCommandFactory.3.cs
     public class CheckInCommand : com.renvonix.ui.MenuCommand {
         public readonly RepositoryBrowser browser;
 
         public override void execute() {
-            Cursor previousCursor = browser.Cursor;
+            com.ms.wfc.ui.Cursor previousCursor = browser.getCursor();
             try {
-                browser.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
                 ItemThumbnail[] items = browser.getSelectedItems();
                 // An empty selection is raised as a user error instead of being passed on to
                 // check-in.
@@ -499,7 +499,7 @@ public abstract partial class RepositoryCommandFactory {
                     java.lang.Throwable problem = ThrowableWrapper.wrapThrowable(ex);
                     com.renvonix.utils.ApplicationContext.report(problem);
                 }
-            finally { browser.Cursor = previousCursor; }
+            finally { browser.setCursor(previousCursor); }
         }
 
         /// <summary>
@@ -529,6 +529,8 @@ public abstract partial class RepositoryCommandFactory {
             this.browser = browser;
         }
     }
+
+#endif
 
     /// <summary>
     /// Hands the search dialog's repository choice back through a one-slot array the caller owns.

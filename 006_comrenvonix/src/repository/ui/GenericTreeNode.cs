@@ -30,6 +30,12 @@ namespace com.renvonix.repository.ui
             return newNode;
         }
 
+        /// <summary>System.ICloneable's name for the J# clone() above.</summary>
+        public virtual Object Clone()
+        {
+            return MemberwiseClone();
+        }
+
         public virtual System.Object getObject()
         {
             return @object;

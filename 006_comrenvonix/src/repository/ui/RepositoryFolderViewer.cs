@@ -782,6 +782,18 @@ namespace com.renvonix.repository.ui
 			mediatorObserver = new SaveMediatorObserver(this, mediator, mediator);
 		}
 
+		/// <summary>
+		/// Folder events from the repository context (registered with addFolderObserver) act on
+		/// this viewer.
+		/// </summary>
+		public virtual void update(ExtendedObservable sender, Object argument)
+		{
+			if (argument is IFolderViewerEvent)
+			{
+				((IFolderViewerEvent)argument).execute(this);
+			}
+		}
+
 		public virtual void updateTreeNodeImage(String folderReference)
 			//throws RepositoryException
 		{
@@ -1861,13 +1873,38 @@ namespace com.renvonix.repository.ui
 		{
 			public SaveMediatorObserver(RepositoryFolderViewer viewer, Mediator observed, SaveWorkspaceMediator mediator): base(observed)
 			{
+				this.viewer = viewer;
 				this.mediator = mediator;
 			}
 			
 			
 			public readonly SaveWorkspaceMediator mediator;
 
+			private readonly RepositoryFolderViewer viewer;
+
 			private bool isInside;
+
+			/// <summary>
+			/// When another save item becomes current, its folder is selected with selection events
+			/// suppressed, so the save data is not written back.
+			/// </summary>
+			public override void updateMediatorObserver(Mediator target, object argument)
+			{
+				SaveWorkspaceData data = mediator.getCurrentSaveData();
+				if (isInside || data == null || data.isFileReference())
+				{
+					return;
+				}
+				isInside = true;
+				try
+				{
+					viewer.setSelectedFolder(data.getFolderReference(), true);
+				}
+				finally
+				{
+					isInside = false;
+				}
+			}
 		}
 	}
 }

@@ -208,7 +208,7 @@ namespace com.renvonix.repository.ui
             }
         }
         
-        public override void  addOnClick( EventHandler handler )
+        public override void  addOnClick( com.ms.wfc.core.EventHandler handler )
         {
             folderItemList.Click += handler;
         }
@@ -1176,9 +1176,9 @@ namespace com.renvonix.repository.ui
         /// Item observers are registered here rather than in the constructor, because the UI thread
         /// broker needs a window handle. They are removed again in OnHandleDestroyed.
         /// </summary>
-        protected override void OnHandleCreated( EventArgs @event )
+        public override void onCreateHandle( com.ms.wfc.core.Event @event )
         {
-            base.OnHandleCreated( @event );
+            base.onCreateHandle( @event );
             repositoryContext.addItemObserver( this, new UIThreadBroker() );
 
             // nothing selected in folder list, select first row and trigger events that fire when an item is selected
@@ -1209,9 +1209,9 @@ namespace com.renvonix.repository.ui
             RepositoryCacheManager.getSingleton().addObserver( this, new UIThreadBroker(), true );
         }
 
-        protected override void OnHandleDestroyed( EventArgs e )
+        public override void onDestroyHandle( com.ms.wfc.core.Event e )
         {
-            base.OnHandleDestroyed( e );
+            base.onDestroyHandle( e );
             repositoryContext.deleteItemObserver( this );
         }
 
@@ -1237,7 +1237,7 @@ namespace com.renvonix.repository.ui
             }
         }
 
-        protected override void OnPaint(PaintEventArgs e)
+        public override void onPaint(com.ms.wfc.ui.PaintEvent e)
         {
             if (listsAndSearchPage != null)
             {
@@ -2112,7 +2112,7 @@ namespace com.renvonix.repository.ui
             /// edge at 415 and advancedSearchButton's left edge at 435 give x = 425. The line runs
             /// from half the button top down to midway between the button bottom and the list top.
             /// </summary>
-            protected override void OnPaint(PaintEventArgs @event)
+            public override void onPaint(com.ms.wfc.ui.PaintEvent @event)
             {
                 if ( viewer.showSearchGUI ) {
                     int x1 = 0, y1 = 0, x2 = 0, y2 = 0;

@@ -94,6 +94,33 @@ namespace com.renvonix.repository.ui
 			return (selectedFileNames != null) && (selectedFileNames.Length > 0);
 		}
 
+		/// <summary>
+		/// Queues the selected designs and opens the first; each completed client update opens the
+		/// next (RecoverNextPredicate).
+		/// </summary>
+		public virtual bool processOk(StandardDialog dialog)
+		{
+			listOfRvrsToBeRecovered = new com.fenvovio.jgl.SList();
+			for (int i = 0; i < selectedFileNames.Length; i++)
+			{
+				listOfRvrsToBeRecovered.add(selectedFileNames[i]);
+			}
+			recoveryListCount = listOfRvrsToBeRecovered.size();
+			recoveryIndex = 0;
+			openNextRvrInTheList();
+			return true;
+		}
+
+		/// <summary>
+		/// The dialog keeps open on cancel (doNotCloseOnCancel), so the page closes it; the
+		/// recovery data stays for the next start.
+		/// </summary>
+		public virtual void processCancel(StandardDialog dialog)
+		{
+			dialog.setDialogResult(DialogResult.CANCEL);
+			dialog.close();
+		}
+
 		public virtual int showRestorePage()
 		{
 			int dialogResult = DialogResult.NONE;

@@ -32,10 +32,34 @@ namespace com.renvonix.repository.ui
 			((ResourceControl) this).setLayout(AXIAL);
 		}
 		
+		/// <summary>OK needs a repository selected in the viewer.</summary>
+		public virtual bool canEnableOk(StandardDialog dialog)
+		{
+			return folderViewer.getSelectedFolder() != null && folderViewer.isRepositorySelected();
+		}
+
 		public virtual bool processOk(StandardDialog dialog)
 		{
 			selectRepository();
 			return true;
+		}
+
+		/// <summary>Hands the selected repository's root folder to the caller's predicate.</summary>
+		private void selectRepository()
+		{
+			FolderThumbnail folder = folderViewer.getSelectedFolder();
+			if (folder != null)
+			{
+				predicate.beginExecution();
+				try
+				{
+					predicate.execute(folder);
+				}
+				finally
+				{
+					predicate.endExecution();
+				}
+			}
 		}
 		
 		public virtual void  processCancel(StandardDialog dialog)

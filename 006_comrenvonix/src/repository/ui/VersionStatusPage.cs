@@ -752,13 +752,13 @@ namespace com.renvonix.repository.ui
 		{
 			switch (type)
 			{
-				case RepositoryEntryType.DRAWING:
+				case RepositoryReference.TYPE_DRAWING:
 					return com.renvonix.server.SecureObject.REPOSITORY_DRAWING;
-				case (RepositoryEntryType.PART) :
-				case (RepositoryEntryType.SHEET_METAL) :
-				case (RepositoryEntryType.ASSEMBLY) :
+				case (RepositoryReference.TYPE_PART) :
+				case (RepositoryReference.TYPE_SHEET_METAL) :
+				case (RepositoryReference.TYPE_ASSEMBLY) :
 					return com.renvonix.server.SecureObject.REPOSITORY_PART;
-				case RepositoryEntryType.BOM:
+				case RepositoryReference.TYPE_BOM:
 					return com.renvonix.server.SecureObject.REPOSITORY_BOM;
 				default :
 					return (int)0;
@@ -990,37 +990,37 @@ namespace com.renvonix.repository.ui
 		{
 			switch (itemType)
 			{
-				case (com.renvonix.repository.RepositoryEntryType.NOT_AVAILABLE) :
+				case (com.renvonix.repository.RepositoryReference.TYPE_NOT_AVAILABLE) :
 				{
 					return LString.getLocalizedString(LString.getLocalizedString("DLG_OpenDesign_Filter"));
 				}
-				case (com.renvonix.repository.RepositoryEntryType.PART) :
-				case (com.renvonix.repository.RepositoryEntryType.SHEET_METAL) :
-				case (com.renvonix.repository.RepositoryEntryType.ASSEMBLY) :
+				case (com.renvonix.repository.RepositoryReference.TYPE_PART) :
+				case (com.renvonix.repository.RepositoryReference.TYPE_SHEET_METAL) :
+				case (com.renvonix.repository.RepositoryReference.TYPE_ASSEMBLY) :
 				{
 					return LString.getLocalizedString("DLG_OpenDesign_Drawing");
 				}
-				case (RepositoryEntryType.DRAWING) :
+				case (RepositoryReference.TYPE_DRAWING) :
 				{
 					return LString.getLocalizedString("DLG_OpenDesign_DRW");
 				}
-				case (RepositoryEntryType.SYMBOL) :
+				case (RepositoryReference.TYPE_SYMBOL) :
 				{
 					return LString.getLocalizedString("DLG_OpenDesign_Symbol_Filter");
 				}
-				case (RepositoryEntryType.EXTERNAL) :
+				case (RepositoryReference.TYPE_EXTERNAL) :
 				{
 					return LString.getLocalizedString(LString.getLocalizedString("DLG_OpenDesign_Filter"));
 				}
-				case (RepositoryEntryType.BOM) :
+				case (RepositoryReference.TYPE_BOM) :
 				{
 					return LString.getLocalizedString("DLG_OpenDesign_BOM");
 				}
-				case (RepositoryEntryType.CATALOG) :
+				case (RepositoryReference.TYPE_CATALOG_FEATURE) :
 				{
 					return LString.getLocalizedString("DLG_OpenDesign_Catalog_Filter");
 				}
-				case (RepositoryEntryType.CATALOG_TABLE) :
+				case (RepositoryReference.TYPE_SHEET_METAL_CATALOG_FEATURE) :
 				{
 					return LString.getLocalizedString("DLG_OpenDesign_Catalog_Filter");
 				}
@@ -1216,35 +1216,35 @@ namespace com.renvonix.repository.ui
 		{
 			switch (type)
 			{
-				case RepositoryEntryType.PART:
+				case RepositoryReference.TYPE_PART:
 				{
 					return LString.getLocalizedString("TYPE_PART");
 				}
-				case RepositoryEntryType.ASSEMBLY:
+				case RepositoryReference.TYPE_ASSEMBLY:
 				{
 					return LString.getLocalizedString("TYPE_ASSEMBLY");
 				}
-				case RepositoryEntryType.DRAWING:
+				case RepositoryReference.TYPE_DRAWING:
 				{
 					return LString.getLocalizedString("TYPE_DRAWING");
 				}
-				case RepositoryEntryType.SYMBOL:
+				case RepositoryReference.TYPE_SYMBOL:
 				{
 					return LString.getLocalizedString("TYPE_SYMBOL");
 				}
-				case RepositoryEntryType.EXTERNAL:
+				case RepositoryReference.TYPE_EXTERNAL:
 				{
 					return LString.getLocalizedString("TYPE_EXTERNAL");
 				}
-				case RepositoryEntryType.BOM:
+				case RepositoryReference.TYPE_BOM:
 				{
 					return LString.getLocalizedString("TYPE_BOM");
 				}
-				case RepositoryEntryType.SHEET_METAL:
+				case RepositoryReference.TYPE_SHEET_METAL:
 				{
 					return LString.getLocalizedString("TYPE_SHEET_METAL");
 				}
-				case RepositoryEntryType.NOT_AVAILABLE:
+				case RepositoryReference.TYPE_NOT_AVAILABLE:
 				default:
 				{
 					return LString.getLocalizedString("TYPE_NOT_AVAILABLE");
@@ -1517,6 +1517,13 @@ namespace com.renvonix.repository.ui
 			public virtual void endExecution()
 			{
 			}
+			/// <summary>The chosen version replaces the status's missing reference.</summary>
+			public virtual bool execute(RepositoryVersionReference rvr)
+			{
+				page.chooseReplacementVersion(versionStatus, rvr);
+				return true;
+			}
+
 			public ReplacementPredicate(VersionStatusPage page, VersionStatus versionStatus)
 			{
 				this.page = page;

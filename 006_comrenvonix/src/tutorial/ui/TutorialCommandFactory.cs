@@ -5,7 +5,6 @@ using System.ComponentModel;
 using vjcor = com.ms.vjsharp.cor;
 using vjj = com.ms.vjsharp.lang;
 using vjl = com.ms.vjsharp.lang;
-using vjcon = com.ms.vjsharp.lang.@internal;
 using java.io;
 using java.util;
 using com.renvonix.executive.locale;
@@ -103,7 +102,7 @@ namespace com.renvonix.tutorial.ui
 
                     // The manifest is fetched on a separate thread. Any messages for the user go
                     // through the broker rather than being shown from that thread.
-                    vjj.Runnable downloader = new TutorialCommandFactory.CheckForUpdatesCommand.ManifestDownloader(this, broker);
+                    java.lang.Runnable downloader = new TutorialCommandFactory.CheckForUpdatesCommand.ManifestDownloader(this, broker);
                     ApplicationContext.assignThreadTo(downloader, "Tutorial manifest downloader", 1);
                 }
                 catch (System.Exception whoa)
@@ -173,7 +172,7 @@ namespace com.renvonix.tutorial.ui
                 }
             }
             [vjcor.Inner, vjcor.JavaInterfaces("1;java/lang/Runnable;"), vjcor.JavaFlags(32)]
-            public class ManifestDownloader : vjj.Runnable
+            public class ManifestDownloader : java.lang.Runnable
             {
                 [vjcor.JavaFlags(32770)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
@@ -396,7 +395,7 @@ namespace com.renvonix.tutorial.ui
                 // A null or blank URL makes execute do nothing, with no message shown.
                 if(url != null && vjl.StringImpl.length(vjl.StringImpl.trim(url))>0)
                 {
-                    vjj.Runnable downloader = new TutorialCommandFactory.DownloadTutorialCommand.TutorialDownloader(this, tutorial, url);
+                    java.lang.Runnable downloader = new TutorialCommandFactory.DownloadTutorialCommand.TutorialDownloader(this, tutorial, url);
                     ApplicationContext.assignThreadTo(downloader,"Tutorial downloader:" +
                         tutorial.getUniqueID(), 5);
                 }
@@ -430,7 +429,7 @@ namespace com.renvonix.tutorial.ui
                 this.runOnDownload = runOnDownload;
             }
             [vjcor.Inner, vjcor.JavaFlags(32), vjcor.JavaInterfaces("1;java/lang/Runnable;")]
-            public class TutorialDownloader : vjj.Runnable
+            public class TutorialDownloader : java.lang.Runnable
             {
                 [vjcor.JavaFlags(32770)]
                 [EditorBrowsable(EditorBrowsableState.Never)]

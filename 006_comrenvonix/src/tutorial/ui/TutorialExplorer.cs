@@ -74,6 +74,19 @@ namespace com.renvonix.tutorial.ui
 			}
 		}
 		
+		/// <summary>
+		/// Opens the tutorial's help window; a call from another thread is handed to the UI thread.
+		/// </summary>
+		public virtual void openTutorial(com.renvonix.tutorial.client.Tutorial tutorial)
+		{
+			if (getInvokeRequired())
+			{
+				invokeAsync(openTutorialInvoker, new object[] { tutorial });
+				return;
+			}
+			TutorialManager.getSingleton().openTutorial(browser, tutorial);
+		}
+
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public override void  dispose()
 		{

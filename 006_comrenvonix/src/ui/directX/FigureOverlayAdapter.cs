@@ -5,6 +5,12 @@ namespace com.renvonix.ui.directX
 {
 	public abstract partial class FigureOverlayAdapter : OverlayAdapter
 	{
+		private int penWidth;
+		private int penStyle;
+		/// <summary>True when the overlay sits in the canvas's figure list, false for the volatile list.</summary>
+		private bool cached;
+		private bool drawFilled;
+		
 		public FigureOverlayAdapter(GeometryCanvas canvas, object source) : this(canvas, source, true)
 		{
 		}
@@ -37,6 +43,11 @@ namespace com.renvonix.ui.directX
 				getCanvas().removeVolatileOverlayAdapter(this);
 			}
 		}
+		
+		/// <summary>
+		/// The figure this overlay draws and hit-tests, in screen coordinates; null for none.
+		/// </summary>
+		public abstract FigureUV getFigure();
 		
 		public virtual bool getDrawFilled()
 		{

@@ -483,6 +483,22 @@ namespace com.renvonix.ui.directX
             onFrameRelease(deferComCalls);
         }
         
+        /// <summary>
+        /// Gives up the DirectX frame handle: at once, or queued on the canvas when COM calls are
+        /// deferred.
+        /// </summary>
+        public virtual void onFrameRelease(bool deferComCalls)
+        {
+            if (handle != 0)
+            {
+                if (deferComCalls)
+                    canvas.releaseDirectXHandle(handle);
+                else
+                    dxContext.releaseHandle(handle);
+                handle = 0;
+            }
+        }
+        
         public virtual com.fenvovio.jgl.Sequence pick(int viewport, int x, int y)
         {
             FrameAdapter _this = this;
@@ -578,6 +594,146 @@ namespace com.renvonix.ui.directX
             removeAllChildren(false);
         }
         
+        /// <summary>
+        /// Removes every child frame; each child takes itself off this frame's list as it goes.
+        /// </summary>
+        public void  removeAllChildren(bool deferComCalls)
+        {
+            callRemoveOnAllChildren(deferComCalls);
+        }
+        
+        /// <summary>The child frames as they stand, so children can be removed while walking them.</summary>
+        private object[] childSnapshot()
+        {
+            object[] children = new object[childFrames.size()];
+            for (int i = 0; i < children.Length; i++)
+                children[i] = childFrames.at(i);
+            return children;
+        }
+        
+        public virtual void callRemoveOnAllChildren(bool deferComCalls)
+        {
+            if (childFrames == null)
+                return;
+            object[] children = childSnapshot();
+            for (int i = 0; i < children.Length; i++)
+                ((FrameAdapter)children[i]).remove(deferComCalls);
+        }
+        
+        /// <summary>
+        /// Releases the meshes of, and removes, each child the predicate accepts; when recursive,
+        /// the children it rejects are searched the same way.
+        /// </summary>
+        private void internalCallRemoveAndReleaseMeshesOnAllChildren(com.fenvovio.jgl.UnaryPredicate childFramePredicate, bool recursive)
+        {
+            if (childFrames == null)
+                return;
+            object[] children = childSnapshot();
+            for (int i = 0; i < children.Length; i++)
+            {
+                FrameAdapter child = (FrameAdapter)children[i];
+                if (childFramePredicate.execute(child))
+                {
+                    child.releaseAllMeshes();
+                    child.remove();
+                }
+                else if (recursive)
+                    child.internalCallRemoveAndReleaseMeshesOnAllChildren(childFramePredicate, true);
+            }
+        }
+        
+        /// <summary>
+        /// Empties the subtree below this frame, which stays: its visuals go, and each child the
+        /// predicate accepts (all when it is null) is removed while the others are cleared in turn.
+        /// </summary>
+        public void  clearRecursive(bool deferComCalls, com.fenvovio.jgl.UnaryPredicate childFramePredicate)
+        {
+            removeAllVisuals(deferComCalls);
+            if (childFrames == null)
+                return;
+            object[] children = childSnapshot();
+            for (int i = 0; i < children.Length; i++)
+            {
+                FrameAdapter child = (FrameAdapter)children[i];
+                if (childFramePredicate == null || childFramePredicate.execute(child))
+                    child.remove(deferComCalls);
+                else
+                    child.clearRecursive(deferComCalls, childFramePredicate);
+            }
+        }
+        
+        /// <summary>
+        /// Releases every visual mesh of this frame and drops it from the canvas's mapping.
+        /// </summary>
+        public void  releaseAllMeshes(bool deferComCalls)
+        {
+            if (visualMeshes == null)
+                return;
+            com.fenvovio.jgl.ForwardIterator iter = visualMeshes.start();
+            while (!iter.atEnd())
+            {
+                MeshAdapter mesh = (MeshAdapter)((java.util.Enumeration)iter).nextElement();
+                if (canvas != null)
+                    canvas.removeVisualMapping(mesh);
+                mesh.release(deferComCalls);
+            }
+            visualMeshes = null;
+            invalidate();
+        }
+        
+        public void  removeAllVisuals(bool deferComCalls)
+        {
+            removeAllVisualsAndReturnFrames(deferComCalls);
+        }
+        
+        /// <summary>
+        /// Releases the visual meshes and lets go of the visual frames, which are returned so a
+        /// caller can show them elsewhere; null when there were none.
+        /// </summary>
+        public com.fenvovio.jgl.HashSet removeAllVisualsAndReturnFrames(bool deferComCalls)
+        {
+            releaseAllMeshes(deferComCalls);
+            com.fenvovio.jgl.HashSet frames = visualFrames;
+            visualFrames = null;
+            if (frames != null)
+            {
+                com.fenvovio.jgl.ForwardIterator iter = frames.start();
+                while (!iter.atEnd())
+                    ((FrameAdapter)((java.util.Enumeration)iter).nextElement()).removeViewer(this);
+                invalidate();
+            }
+            return frames;
+        }
+        
+        public void  removeChild(FrameAdapter child, bool deferComCalls)
+        {
+            if (childFrames == null || !childFrames.contains(child))
+                return;
+            childFrames.remove(child);
+            child.setParent(null);
+            invalidate();
+        }
+        
+        public void  removeVisualFrame(FrameAdapter visual, bool deferComCalls)
+        {
+            if (visualFrames == null || !visualFrames.contains(visual))
+                return;
+            visualFrames.remove(visual);
+            visual.removeViewer(this);
+            invalidate();
+        }
+        
+        public void  removeVisualMesh(MeshAdapter visual, bool deferComCalls)
+        {
+            if (visualMeshes == null || !visualMeshes.contains(visual))
+                return;
+            visualMeshes.remove(visual);
+            if (canvas != null)
+                canvas.removeVisualMapping(visual);
+            visual.release(deferComCalls);
+            invalidate();
+        }
+        
         public void  releaseAllMeshes() 
         {
             releaseAllMeshes(false);
@@ -625,6 +781,15 @@ namespace com.renvonix.ui.directX
             FrameAdapter _this = this;
             _this.setOverride(OVERRIDE_COLOR, enable);
             invalidate();
+        }
+        
+        /// <summary>
+        /// The frame's own colour is used instead of its meshes' colours, through the colour
+        /// override.
+        /// </summary>
+        public virtual void setIgnoreMeshColors(bool ignore)
+        {
+            setColorOverride(ignore);
         }
         
         public virtual void setDefaultMeshID(int defaultMeshID)
@@ -1016,6 +1181,12 @@ namespace com.renvonix.ui.directX
         public virtual void addTransformBefore(TransformXYZ before)
         {
             setTransform(before.multiply(getTransform()));
+        }
+
+        // The given transform is applied to points after the frame's current one.
+        public virtual void addTransformAfter(TransformXYZ after)
+        {
+            setTransform(getTransform().multiply(after));
         }
 
         // The frame's own transform followed by those of its parents up to the root.

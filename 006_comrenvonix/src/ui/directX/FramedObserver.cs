@@ -37,6 +37,11 @@ namespace com.renvonix.ui.directX
 		private com.fenvovio.jgl.Sequence substituteFrames;
 		
 		/**
+		 * The canvas whose frames show the selection.
+		 */
+		private GeometryCanvas canvas;
+		
+		/**
 		 * Values - selected overlays being substituted for.
 		 */
 		private com.fenvovio.jgl.Sequence substitutedOverlays;

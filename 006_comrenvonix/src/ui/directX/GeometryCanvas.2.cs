@@ -86,6 +86,51 @@ namespace com.renvonix.ui.directX
 		
 		
 		/// <summary>
+		/// Outlines each face of the figure into the offscreen image with a cached pen of the
+		/// given colour, style and width; faces follow the same count-then-indices records as
+		/// drawOffscreenFilledFigure. Failures are logged rather than thrown.
+		/// </summary>
+		public void drawOffscreenFigure(Figure figure, int color, int penStyle, int penWidth,
+			bool transformToScreen)
+		{
+			lock(this)
+			{
+				if (!allowOffScreenRender)
+					return;
+				try
+				{
+					startOffscreenRendering();
+					float[] vertexData = figure.getVertexData().get();
+					Point[] pts = transformToScreen ? new Point[vertexData.Length / 3] : vertexDataAsPoints(vertexData, figure.getVertexCount());
+					for (int vi = 0; transformToScreen && vi < vertexData.Length; vi += 3)
+					{
+						pts[vi / 3] = worldToScreen(new PointXYZ(vertexData[vi], vertexData[vi + 1], vertexData[vi + 2]));
+					}
+					int[] faceData = figure.getFaceData().get();
+					offscreenGraphics.setPen(getPen(getColor(color), penStyle, penWidth));
+					for (int faceIndex = 0; faceIndex < faceData.Length && faceData[faceIndex] > 0; )
+					{
+						int faceSize = faceData[faceIndex++];
+						Point[] polyline = new Point[faceSize];
+						for (int facePt = 0; facePt < faceSize; facePt++)
+						{
+							polyline[facePt] = pts[faceData[faceIndex++]];
+						}
+						offscreenGraphics.drawLines(polyline);
+					}
+				}
+				catch (Exception ex)
+				{
+					ApplicationContext.logException(ex);
+				}
+				finally
+				{
+					stopOffscreenRendering();
+				}
+			}
+		}
+		
+		/// <summary>
 		/// Draws transparent text at (x, y). The low nibble of format sets horizontal anchoring: 2
 		/// centers the text, 1 right-aligns it, and anything else left-aligns it. The high nibble
 		/// sets vertical anchoring: 0x20 centers it and Y_UNIT bottom-aligns it. The previous font

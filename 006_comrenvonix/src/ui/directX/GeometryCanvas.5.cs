@@ -47,11 +47,11 @@ namespace com.renvonix.ui.directX
 					}
 					this.dxContext.viewportTransform(this.viewport, point3d.x, point3d.y, point3d.z, ref screenX[0], ref screenY[0], ref screenDepth[0], ref screenW[0]);
 				}
-				catch (System.Exception e)
+				catch (global::System.Exception e)
 				{
 					// After a failure the outputs stay at zero, so the caller gets the point (0,
 					// 0).
-					this.handleException(e);
+					GeometryCanvas.handleException(e);
 				}
 			}
 			else
@@ -305,11 +305,11 @@ namespace com.renvonix.ui.directX
 				i++;
 			}
 
-			System.Array tempFaceHandles = faceHandles;
-			System.Array ownerFeatureHandles = new int[0];
-			System.Array edgeIndexes = new int[0];
-			System.Array surfaceIndexes = new int[0];
-			System.Array meshData = new double[0];
+			global::System.Array tempFaceHandles = faceHandles;
+			global::System.Array ownerFeatureHandles = new int[0];
+			global::System.Array edgeIndexes = new int[0];
+			global::System.Array surfaceIndexes = new int[0];
+			global::System.Array meshData = new double[0];
 			// The interface refills the arrays passed by reference. The empty arrays only give it
 			// the element types it must return.
 			this.context.getInterface().newSilhouetteWireMeshesFromHandles(viewVector.x, viewVector.y, viewVector.z, shortFaceHandle, ref tempFaceHandles, ref ownerFeatureHandles, ref edgeIndexes, ref surfaceIndexes, ref meshData);
@@ -596,10 +596,10 @@ namespace com.renvonix.ui.directX
 				// Volatile meshes are drawn without their own colours.
 				this.volatileSet.setIgnoreMeshColors(true);
 			}
-			catch (System.Exception e)
+			catch (global::System.Exception e)
 			{
-				System.Exception comException = e;
-				this.handleException(comException);
+				global::System.Exception comException = e;
+				GeometryCanvas.handleException(comException);
 			}
 			com.ms.wfc.ui.Control top = this.getTopLevelControl();
 			if (top is com.renvonix.ui.StandardBrowser)

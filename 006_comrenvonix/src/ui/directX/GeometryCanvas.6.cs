@@ -89,7 +89,7 @@ namespace com.renvonix.ui.directX {
 							// all its state applied, so the messages can be shown again after a
 							// later failure.
 							this.hasShownLowColorError = false;
-							this.hasShownDisplayError = false;
+							hasShownDisplayError = false;
 						}
 					}
 				}
@@ -111,20 +111,20 @@ namespace com.renvonix.ui.directX {
 							this.hasShownLowColorError = true;
 							// hasShownDisplayError is also set here, so the software-emulation
 							// branch below is never taken after this message.
-							this.hasShownDisplayError = true;
+							hasShownDisplayError = true;
 							FlatMessageBox.show(this.getForm(), LString.getLocalizedString("MSG_CHANGE_DISPLAY_SETTINGS"), LString.getLocalizedString("MSG_UNSUPPORTED_DISPLAY"), Y_UNIT);
 							this.isShowingErrorDialog = false;
 						}
-					} else if (!this.usingSoftware && !this.hasShownDisplayError) {
+					} else if (!this.usingSoftware && !hasShownDisplayError) {
 						this.isShowingErrorDialog = true;
-						this.hasShownDisplayError = true;
+						hasShownDisplayError = true;
 						// usingSoftware is set before the device is switched and before the retry,
 						// so a second failure in software mode falls through to the rethrow
 						// instead of recursing again.
 						this.usingSoftware = true;
 						FlatMessageBox.show(this.getForm(), LString.getLocalizedString("MSG_SOFTWARE_EMULATION"), LString.getLocalizedString("MSG_UNSUPPORTED_DISPLAY"), 48);
 						this.isShowingErrorDialog = false;
-						GeometryContext.selectDevice(flag, null);
+						this.context.selectDevice(flag, null);
 						// This recursion happens at most once per switch to software, because the
 						// branch is guarded by usingSoftware and hasShownDisplayError.
 						this.checkViewport();
@@ -141,7 +141,7 @@ namespace com.renvonix.ui.directX {
 					System.Exception exception3;
 					exception3 = __exception;
 					this.releaseOffscreenResources();
-					this.handleException(exception3);
+					GeometryCanvas.handleException(exception3);
 				}
 			}
 		}
@@ -445,7 +445,7 @@ namespace com.renvonix.ui.directX {
 				System.Exception ex = __exception;
 				System.Exception ex2;
 				ex2 = __exception;
-				this.handleException(ex2);
+				GeometryCanvas.handleException(ex2);
 			}
 		}
 		
@@ -487,7 +487,7 @@ namespace com.renvonix.ui.directX {
 				System.Exception ex = __exception;
 				System.Exception ex2;
 				ex2 = __exception;
-				this.handleException(ex2);
+				GeometryCanvas.handleException(ex2);
 			}
 		}
 		
@@ -734,8 +734,8 @@ namespace com.renvonix.ui.directX {
 				ex8 = __exception;
 				// Once a display error has been shown, later render failures are swallowed to
 				// avoid repeated dialogs.
-				if (!this.hasShownDisplayError) {
-					this.handleException(ex8);
+				if (!hasShownDisplayError) {
+					GeometryCanvas.handleException(ex8);
 					return;
 				}
 			}
@@ -759,7 +759,7 @@ namespace com.renvonix.ui.directX {
 				System.Exception ex = __exception;
 				System.Exception ex2;
 				ex2 = __exception;
-				this.handleException(new DirectXException(ex2));
+				GeometryCanvas.handleException(new DirectXException(ex2));
 			}
 			return d3dVector;
 		}

@@ -11,7 +11,64 @@ namespace com.renvonix.ui.directX
 	/// </summary>
 	public sealed partial class GeometryCanvas
 	{
+		/// <summary>
+		/// Height in pixels of a status text row (rows are Y_UNIT high, columns 8 wide); the same
+		/// 16 serves as the bottom-alignment flag of drawOffscreenText.
+		/// </summary>
+		private const int Y_UNIT = 16;
+
 		private GeometryContext context;
+
+		/// <summary>The canvas whose selectors and overlay sets this one shares; null for none.</summary>
+		private GeometryCanvas sibling;
+
+		private GeometryListener listener;
+
+		private PopupMenu popupMenu;
+
+		private bool fullScreen;
+
+		private bool showCursorText;
+
+		private bool showIndicator;
+
+		private bool useFlatShading;
+
+		/// <summary>The viewport's shade mode, as setViewportMode gives it to DirectX.</summary>
+		private int shadeMode;
+
+		private int topBackgroundColor;
+
+		private int bottomBackgroundColor;
+
+		/// <summary>The device context of the foreground graphics while they are held; 0 otherwise.</summary>
+		private int foregroundDC;
+
+		private com.ms.wfc.ui.Cursor noTextCursor;
+
+		private bool isCreatingCursor;
+
+		private com.ms.wfc.ui.PaintEvent paintEvent;
+
+		private bool printingPreview;
+
+		private bool print3DImage;
+
+		private bool print3DUsingSoftware;
+
+		private com.ms.wfc.ui.Point print3DViewportSize;
+
+		private FontDescription lastFontDescription;
+
+		private com.ms.wfc.core.EventHandler viewChangedHandler;
+
+		private com.ms.wfc.core.EventHandler resolutionChangedHandler;
+
+		/// <summary>The controller extension classes every canvas tries to start (addController).</summary>
+		private static Array controllerClasses = new Array();
+
+		/// <summary>The last DirectX error shown, so the same one is not shown twice.</summary>
+		private static DirectXException lastHandledException;
 
 		private DXUTILSLib.IDXContext dxContext;
 
@@ -158,13 +215,13 @@ namespace com.renvonix.ui.directX
 
 		private bool hasShownLowColorError;
 
-		private bool hasShownDisplayError;
+		private static bool hasShownDisplayError;
 
 		private bool allowOffScreenRender;
 
 		private bool active;
 
-		private bool printOverrideColor;
+		private static bool printOverrideColor;
 
 		private com.ms.wfc.ui.Point viewportSize;
 
@@ -183,5 +240,60 @@ namespace com.renvonix.ui.directX
 		private com.ms.wfc.ui.PaintEventHandler onPost3DRenderHandler;
 
 		private com.ms.wfc.core.EventHandler extentsProviderHandler;
-	}
+	
+		private partial class PatternPen
+		{
+			internal GeometryCanvas outerCanvas;
+		}
+
+		/// <summary>A pen's colour value, style and width, the key of the canvas's pen cache.</summary>
+		private partial class PenDefinition
+		{
+			internal GeometryCanvas outerCanvas;
+			internal int color;
+			internal int style;
+			internal int width;
+		}
+
+		/// <summary>A line of status text: column and row offsets, width in columns, colours and text.</summary>
+		private partial class StatusText
+		{
+			internal int xOffset;
+			internal int width;
+			internal int yOffset;
+			internal int foregroundColor;
+			internal int backgroundColor;
+			internal string text;
+			internal bool isVisible;
+		}
+
+		private partial class OverlayImage
+		{
+			internal com.ms.wfc.ui.Image image;
+			internal com.ms.wfc.ui.Point location;
+			internal bool isVisible;
+		}
+
+		public partial class FrameAdapterSponsor
+		{
+			internal GeometryCanvas outerCanvas;
+		}
+
+		public partial class LightDescription
+		{
+			internal int lightType;
+			internal int diffuseColor;
+			internal int specularColor;
+			internal VectorXYZ direction;
+			internal PointXYZ position;
+			internal float range;
+			internal float constantAttenuation;
+			internal float linearAttenuation;
+			internal float quadraticAttenuation;
+			internal AngleUV theta;
+			internal AngleUV phi;
+			internal float fallOff;
+			internal bool locateRelativeToCamera;
+		}
+}
 }

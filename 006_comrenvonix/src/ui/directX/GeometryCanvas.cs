@@ -427,7 +427,7 @@ namespace com.renvonix.ui.directX
 
         public FactorySponsor addFrameSponsorForClass(java.lang.Class sponsorClass)
         {
-            FactorySponsor sponsor = new GeometryCanvas.FrameSponsor(this, sponsorClass);
+            FactorySponsor sponsor = new GeometryCanvas.FrameAdapterSponsor(this, sponsorClass);
             registerVisualSponsor(sponsor);
             FactorySponsor result = sponsor;
             return result;

@@ -35,6 +35,11 @@ namespace com.renvonix.ui.directX
             this.hotID = hotID;
         }
 
+        /// <summary>
+        /// The screen point the marker is drawn around; null when it is not on screen.
+        /// </summary>
+        public abstract Point getScreenPoint();
+
         public virtual void activate()
         {
             active = true;

@@ -22,5 +22,9 @@ namespace com.renvonix.ui.directX
 		/// Returns a success flag for the initialization.
 		/// </summary>
 		bool initializeController( int handle, String windowName );
+		/// <summary>
+		/// Returns true when the controller took the canvas window message.
+		/// </summary>
+		bool handleMessage( GeometryCanvas sender, com.ms.wfc.app.Message message );
 	}
 }

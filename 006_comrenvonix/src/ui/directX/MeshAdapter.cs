@@ -20,6 +20,7 @@ public partial class MeshAdapter:IVisualAdapter
     public             const int        PERSPECTIVE_PICK_DELTA = 80;
     static public bool overrideRemedial_;
     private object                      source;
+    private GeometryCanvas              canvas;
     private DXUTILSLib.IDXContext       dxContext;
     private int                         ID;
     private int                         handle;
@@ -87,6 +88,39 @@ public partial class MeshAdapter:IVisualAdapter
     public    void             release(bool deferComCalls)
     {
         onMeshRelease(deferComCalls);
+    }
+    /// <summary>
+    /// Gives up the DirectX mesh handle: at once, or queued on the canvas when COM calls are
+    /// deferred.
+    /// </summary>
+    [JavaFlags(0x4)]
+    public virtual void onMeshRelease(bool deferComCalls)
+    {
+        if (this.handle != 0)
+        {
+            if (deferComCalls)
+                this.canvas.releaseDirectXHandle(this.handle);
+            else
+                this.dxContext.releaseHandle(this.handle);
+            this.handle = 0;
+        }
+    }
+    /// <summary>
+    /// Remedial (software) pass over the mesh: when asked, or when the transform moved, the
+    /// vertices are mapped to screen points again for picking.
+    /// </summary>
+    public virtual void remedialRender(TransformXYZ visualTransform, int color, ILinePattern pattern, double lineStyleScale, int penWidth, bool forceUpdate, bool recompute, bool updateScreenData, IBusyBodyContextObject busyBodyContextObj)
+    {
+        if (!(updateScreenData || recompute || forceUpdate) && this.screenPoints != null)
+            return;
+        this.getFaceData(visualTransform);
+        PointXYZ[] points = this.getVertices(visualTransform);
+        if (points == null)
+            return;
+        this.screenPoints = new com.ms.wfc.ui.Point[points.Length];
+        for (int i = 0; i < points.Length; i++)
+            this.screenPoints[i] = this.canvas.worldToScreen(visualTransform.transform(points[i]));
+        this.screenFaceData = this.faceData;
     }
 	virtual public object getSource()
 	{

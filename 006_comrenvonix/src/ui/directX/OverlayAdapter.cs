@@ -17,6 +17,7 @@ namespace com.renvonix.ui.directX
 		public static readonly com.fenvovio.jgl.UnaryFunction RENDER_FUNCTION;
 
 		private Object source;
+		private GeometryCanvas canvas;
 		private int color;
 		private int selectionColor, priority, overlayPriority;
 

@@ -2854,6 +2854,38 @@ namespace com.renvonix.ui.directX
             };
         }
 
+        /// <summary>
+        /// The first controller starts the driver library, which sets the shared availability;
+        /// each controller then opens the device for its window handle. A missing driver leaves
+        /// the controller unavailable.
+        /// </summary>
+        public bool initializeController(int handle, String windowName)
+        {
+            try {
+                if (SpaceBallController.instanceCount == 0)
+                {
+                    SpaceBallController.isSpaceBallAvailable = SiInitialize() == SpwReturnValue.SPW_NO_ERROR;
+                }
+                if (!SpaceBallController.isSpaceBallAvailable)
+                {
+                    return false;
+                }
+                SiOpenData openData = new SiOpenData();
+                SiOpenWinInit(openData, handle);
+                this.spwDeviceHandle = SiOpen(windowName, SI_ANY_DEVICE, SI_NO_MASK, SI_EVENT, openData);
+                if (this.spwDeviceHandle == SI_NO_HANDLE)
+                {
+                    return false;
+                }
+                SpaceBallController.instanceCount++;
+                return true;
+            }catch (Exception backingException) {
+                SpaceBallController.isSpaceBallAvailable = false;
+                java.lang.Throwable e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(backingException);
+                com.renvonix.utils.ApplicationContext.logException(e);
+                return false;
+            };
+        }
         public bool isControllerAvailable()
         {
             // The flag is static, so every instance reports the same availability.

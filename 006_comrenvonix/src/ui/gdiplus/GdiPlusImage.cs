@@ -19,6 +19,15 @@ namespace com.renvonix.ui.gdiplus
             this.height = height;
         }
 
+        /// <summary>
+        /// The image as System.Drawing sees it: a blank bitmap of its size, as the GDI+ stand-in
+        /// (GDIPLUSUTILSLib) loads no pixels.
+        /// </summary>
+        public override System.Drawing.Image toSystem()
+        {
+            return new System.Drawing.Bitmap(System.Math.Max(width, 1), System.Math.Max(height, 1));
+        }
+
         public override void dispose()
         {
             // The guard plus the reset to 0 make a repeated dispose free the native image only

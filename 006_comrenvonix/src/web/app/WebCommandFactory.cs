@@ -95,6 +95,21 @@ namespace com.renvonix.web.app
 		[JavaFlags(32)]
 		public partial class ImportFileCommand : WebCommand
 		{
+			/// <summary>
+			/// Opens the file that the link names ("step_file=..."); a file on the web is first
+			/// downloaded to the temporary directory.
+			/// </summary>
+			public override void execute(WebControlEvent @event)
+			{
+				String fileLocation = (String)@event.getEventObject();
+				if (isWebData(fileLocation))
+				{
+					String localPath = ApplicationContext.getTempDirectoryPath() + java.io.File.separator + System.IO.Path.GetFileName(new System.Uri(fileLocation).LocalPath);
+					new System.Net.WebClient().DownloadFile(fileLocation, localPath);
+					fileLocation = localPath;
+				}
+				CommandCenter.getSingleton().openFiles(new String[] { fileLocation }, true);
+			}
 		}
 
 		[InnerAttribute]

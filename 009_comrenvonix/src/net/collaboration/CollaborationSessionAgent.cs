@@ -508,6 +508,15 @@ namespace com.renvonix.net.collaboration
 			global::System.Object recordedData = (player != null)?player.getRecordedData(key1, key2):null;
 			return recordedData;
 		}
+
+		[JavaFlags(16)]
+		public void resetRecordedData(global::System.Object key1)
+		{
+			if (player != null)
+			{
+				player.resetRecordedData(key1);
+			}
+		}
 		
 		[JavaFlags(16)]
 		public void  recordData(global::System.Object key1, global::System.Object key2, global::System.Object data)

@@ -118,6 +118,20 @@ namespace com.renvonix.net.collaboration
 		public Object getRecordedData(Object key1, Object key2)
 		{ return dataMap.get(new EventRecorder.DataKey(key1, key2)); }
 
+		/// <summary>Forgets the data recorded under key1, whatever its second key.</summary>
+		public void resetRecordedData(Object key1)
+		{
+			com.fenvovio.jgl.Array keys = new com.fenvovio.jgl.Array();
+			for (java.util.Enumeration e = dataMap.keys(); e.hasMoreElements(); )
+			{
+				EventRecorder.DataKey key = (EventRecorder.DataKey)e.nextElement();
+				if (key.key1.Equals(key1))
+					keys.add(key);
+			}
+			for (int i = 0; i < keys.size(); i++)
+				dataMap.remove(keys.at(i));
+		}
+
 		public int getTargetObjectType() { return identification.targetObjectType; }
 
 		public int getUpdateCount() { return updateCount; }

@@ -107,6 +107,15 @@ namespace com.renvonix.net.collaboration {
 		public object getRecordedData(object key1, object key2) {
 			return agent != null ? ((CollaborationSessionAgent)(agent)).getRecordedData(key1, key2) : (null);
 		}
+
+		/// <summary>
+		/// Forgets the data replayed under key1, so that later lookups fetch it afresh.
+		/// </summary>
+		public void resetRecordedData(object key1) {
+			if (agent != null) {
+				((CollaborationSessionAgent)(agent)).resetRecordedData(key1);
+			}
+		}
 		
 		public virtual IRemoteFileCallback getRemoteFileCallback() {
 			return agent == null ? null : agent.getRemoteFileCallback();

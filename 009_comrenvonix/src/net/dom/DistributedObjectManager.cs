@@ -21,6 +21,7 @@ public sealed class DistributedObjectManager : NetSubComponent
 	private readonly Transport transport;
 	private readonly HashMap boundObjectMap = new HashMap();
 	private readonly HashMap referencedObjectMap = new HashMap();
+	private readonly ProcessProxy localProcessProxy;
 
 	private const string PROPERTY_LOCAL_PROCESS_PROXY    = "Local Process Proxy";
 	private const string PROPERTY_REMOTE_PROCESS_PROXIES = "Remote Process Proxies";
@@ -33,6 +34,9 @@ public DistributedObjectManager(NetContext context, Transport transport, IExtend
 {
 	this.transport = transport;
 	Connection connection = transport.acquireConnection(context.getLocalPeerEndPoint());
+	// The local connection receives every request addressed to this process; its process proxy
+	// answers them.
+	localProcessProxy = new TransportProcessProxy(context, this, connection);
 	if (observer != null)
 	{
 		addObserver(observer);
@@ -198,13 +202,20 @@ internal IRemote getObjectForReference(ObjectReference objectReference, bool acc
 }
 
 /**
- * getProcessProxy method: the proxy of the peer's process, or null when there is none.
+ * getProcessProxy method: the proxy of the peer's process, made over a connection to the peer
+ * when there is none yet or the last one has ended.
  */
 private ProcessProxy getProcessProxy(PeerEndPoint peerEndPoint)
 {
 	lock (remoteProcessProxyMap)
 	{
-		return (ProcessProxy)remoteProcessProxyMap.get(peerEndPoint.peerProcessEndPoint);
+		ProcessProxy processProxy = (ProcessProxy)remoteProcessProxyMap.get(peerEndPoint.peerProcessEndPoint);
+		if (processProxy == null || !processProxy.isAlive())
+		{
+			processProxy = new TransportProcessProxy(context, this, acquireConnection(peerEndPoint));
+			remoteProcessProxyMap.put(peerEndPoint.peerProcessEndPoint, processProxy);
+		}
+		return processProxy;
 	}
 }
 
@@ -230,6 +241,11 @@ internal ObjectReference getReferenceForObject(IRemote @object)
  */
 public override void onTerminated(TerminatedEvent terminatedEvent)
 {
+	foreach (ProcessProxy processProxy in copyElements(remoteProcessProxyMap))
+	{
+		processProxy.terminate(terminatedEvent);
+	}
+	localProcessProxy.terminate(terminatedEvent);
 }
 }
 

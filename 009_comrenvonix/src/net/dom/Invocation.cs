@@ -182,8 +182,27 @@ namespace com.renvonix.net.dom
 				return new InvocationResult(dom, name, null, null, com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex));
 			}
 		}
+		/// <summary>
+		/// A method is open to other processes when one of the remote interfaces (those extending
+		/// IRemote) of the target's class declares it.
+		/// </summary>
 		private bool isMethodExported(Class targetClass, java.lang.reflect.Method method)
 		{
+			Class[] interfaces = targetClass.getInterfaces();
+			for (int i = 0; i < interfaces.Length; i++)
+			{
+				if (Class.FromType(typeof(IRemote)).isAssignableFrom(interfaces[i]))
+				{
+					try
+					{
+						interfaces[i].getMethod(method.getName(), method.getParameterTypes());
+						return true;
+					}
+					catch (NoSuchMethodException)
+					{
+					}
+				}
+			}
 			return false;
 		}
 		/// <summary>

@@ -7,6 +7,7 @@ namespace com.renvonix.net.dom
 	/// Names a remote object by the endpoint of the process that owns it plus an identity value
 	/// within that process.
 	/// </summary>
+	[Serializable]
 	public sealed class ObjectReference : NetStreamable
 	{
 		public readonly PeerEndPoint peerEndPoint;

@@ -61,10 +61,46 @@ namespace com.renvonix.net.dom
 		public ObjectStreamer(NetDataInputStream stream) : base(stream)
 		{
 		}
+		/// <summary>
+		/// Reads back what writeObject wrote: each object reference in the graph becomes the object
+		/// it names, here or as a proxy of the process that holds it.
+		/// </summary>
+		public class ReferenceResolver : ISubstitute
+		{
+			public readonly DistributedObjectManager dom;
+			public ReferenceResolver(DistributedObjectManager dom)
+			{
+				this.dom = dom;
+			}
+			public virtual object substituteObject(object @object)
+			{
+				if (@object is ObjectReference)
+				{
+					ObjectReference objectReference = (ObjectReference)@object;
+					@object = dom.getObjectForReference(objectReference, true);
+					if (@object == null)
+					{
+						throw new ObjectNotFoundException(objectReference, "not referenced here");
+					}
+				}
+				return @object;
+			}
+		}
 		public object readObject(DistributedObjectManager dom, sbyte[] javaObjectStream)
 		{
-			object result = null;
-			return result;
+			ThreadPool.setThreadProperty("NetSerializing", java.lang.Boolean.TRUE, false);
+			try
+			{
+				return com.renvonix.executive.system.Serializer.readObject(new ByteArrayInputStream(javaObjectStream), null, new ReferenceResolver(dom));
+			}
+			catch (System.Exception ex)
+			{
+				throw NetComponent.standardException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex));
+			}
+			finally
+			{
+				ThreadPool.removeThreadProperty("NetSerializing");
+			}
 		}
 		public sbyte[] writeObject(DistributedObjectManager dom, object @object, bool isMoving, bool[] outFoundSelfCopressing)
 		{

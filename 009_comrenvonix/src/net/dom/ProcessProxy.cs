@@ -88,10 +88,27 @@ namespace com.renvonix.net.dom
 			// A later connector for the same reference replaces the earlier one in the map.
 			proxyConnectorMap.put(proxyConnector.objectReference, proxyConnector);
 		}
+		/// <summary>
+		/// The proxy of the referenced object: the one that is still alive for the reference, or a
+		/// new one of the proxy class of the object's class, joined to this process proxy through
+		/// its own connector.
+		/// </summary>
 		public virtual Proxy getProxyForReference(ObjectReference objectReference)
 		{
-			Proxy result = null;
-			return result;
+			lock (proxyConnectorMap)
+			{
+				ProxyConnector proxyConnector = (ProxyConnector)proxyConnectorMap.get(objectReference);
+				Proxy result = (proxyConnector != null) ? proxyConnector.getProxy() : null;
+				if (result == null)
+				{
+					Class proxyClass = ProxyClassBuilder.getProxyClass(Class.forName(objectReference.getClassName()));
+					result = (Proxy)proxyClass.getConstructor(PROXY_CONSTRUCTOR_ARGUMENT_CLASSES).newInstance(new object[] { dom, objectReference });
+					proxyConnector = new ProxyConnector(context, this, objectReference, result);
+					setProxyConnector(proxyConnector);
+					result.installProxyConnector(proxyConnector);
+				}
+				return result;
+			}
 		}
 		public virtual void onConnectionTerminatedEvent(Connection connection, TerminatedEvent @event)
 		{

@@ -335,7 +335,17 @@ namespace com.renvonix.net.transport
 					Pipe.AcceptorCriteria criteria = new Pipe.AcceptorCriteria(server.minimumAcceptCodeVersion, server.maximumAcceptCodeVersion, server.blockedPeerEndPointMap, server.acceptDomainMap);
 					for (int index = 0; index < server.pipeAcceptors.Length; index++)
 					{
-						Pipe pipe = server.pipeAcceptors[index].accept(context, socket, criteria);
+						Pipe pipe;
+						try
+						{
+							pipe = server.pipeAcceptors[index].accept(context, socket, criteria);
+						}
+						catch (Pipe.PipeProtocolException)
+						{
+							// Another protocol's bytes: the acceptor has reset the stream for the
+							// next one.
+							continue;
+						}
 						if (pipe != null)
 						{
 							server.pipeAcceptCounts[index]++;

@@ -55,7 +55,16 @@ namespace com.renvonix.os.win32
 			try
 			{
 				ptr_guid = com.ms.dll.DllLib.allocHGlobal(GUID_SIZE);
-				int hr = CoCreateGuid(ptr_guid);
+				int hr;
+				try
+				{
+					hr = CoCreateGuid(ptr_guid);
+				}
+				catch (System.DllNotFoundException)
+				{
+					// No OLE library (Mono): the J# runtime makes the new GUID itself.
+					return new com.renvonix.utils.Guid();
+				}
 				// CoCreateGuid returns an HRESULT; only 0 is treated as success here.
 				if (hr != 0)
 				{

@@ -66,6 +66,31 @@ namespace com.renvonix.BOM.server
 		}
 
 		/**
+		 * Maps the item reference of each part of the source to a Pair of its design and
+		 * configuration, one entry per configuration used. An assembly's parts come from an
+		 * AssemblyHelper built for the source configuration, which also counts the occurrences;
+		 * any other source maps itself.
+		 */
+		private void createItemMap()
+		{
+			itemToDesignMap.clear();
+			sourceIsPart = !(sourceDesign is DesignAssembly);
+			if (sourceIsPart)
+			{
+				itemToDesignMap.add(((IEngineeringWorkspace)sourceDesign.getOwner()).getCurrentVersion().getRepositoryItemReference(), new Pair(sourceDesign, configID));
+				return;
+			}
+			helper = new AssemblyHelper((DesignAssembly) sourceDesign, configID, false, false);
+			helper.initializeStructure(false, true, configID);
+			Enumeration parts = helper.getPartsListWithConfiguration();
+			while (parts.hasMoreElements())
+			{
+				Pair part = (Pair) parts.nextElement();
+				itemToDesignMap.add(((IEngineeringWorkspace)((Design) part.first).getOwner()).getCurrentVersion().getRepositoryItemReference(), part);
+			}
+		}
+
+		/**
 		 * Returns true, if a the item(ReposRef) exist in the ItemMap 
 		 */
 		public virtual bool designExists(RepositoryReference item, Integer configID, bool isConfigurationColumnShown)

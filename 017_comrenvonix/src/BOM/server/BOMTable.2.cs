@@ -11,7 +11,7 @@ namespace com.renvonix.BOM.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class bl:VersionCheckPredicate
+		public class ObsoleteVersionCheckPredicate:VersionCheckPredicate
 		{
 			public override int execute(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference childReference)
 			{
@@ -27,7 +27,7 @@ namespace com.renvonix.BOM.server
 				}
 				return result;
 			}
-			public bl(BOMTable enclosingInstance, com.renvonix.engineering.IEngineeringSession session):base(enclosingInstance)
+			public ObsoleteVersionCheckPredicate(BOMTable enclosingInstance, com.renvonix.engineering.IEngineeringSession session):base(enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
 				if (enclosingInstance == null)
@@ -46,7 +46,7 @@ namespace com.renvonix.BOM.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class bm:VersionCheckPredicate
+		public class ChangedVersionCheckPredicate:VersionCheckPredicate
 		{
 			public override int execute(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference childReference)
 			{
@@ -65,7 +65,7 @@ namespace com.renvonix.BOM.server
 				}
 				return result;
 			}
-			public bm(BOMTable enclosingInstance, com.renvonix.engineering.server.EngineeringSession session):base(enclosingInstance)
+			public ChangedVersionCheckPredicate(BOMTable enclosingInstance, com.renvonix.engineering.server.EngineeringSession session):base(enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
 				if (enclosingInstance == null)

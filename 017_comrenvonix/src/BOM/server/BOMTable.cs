@@ -219,6 +219,54 @@ namespace com.renvonix.BOM.server
 			return null;
 		}
 
+		/// <summary>
+		/// Returns the part version of the row whose part is the item, or whose part the session's
+		/// tracker maps to the item (a row left under an older reference); null when no row matches.
+		/// </summary>
+		public virtual RepositoryVersionReference getRelatedRVR(RepositoryReference item)
+		{
+			EngineeringSession session = workspace.getEngineeringSession();
+			Enumeration e = idToRecordMap.elements();
+			while (e.hasMoreElements())
+			{
+				RepositoryVersionReference rowRef = ((BOMTable.BOMRecord)e.nextElement()).getConstituentRef();
+				if (rowRef == null)
+				{
+					continue;
+				}
+				RepositoryVersionReference tracked = (session == null) ? null : session.findMatchingRVR(rowRef.getRepositoryItemReference());
+				if (rowRef.getRepositoryItemReference().Equals(item) || (tracked != null && tracked.getRepositoryItemReference().Equals(item)))
+				{
+					return rowRef;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Gives each listed record its new item number, in the map and in the item-number cell.
+		/// </summary>
+		public virtual void updateBOMRecords(HashMap oldNewMap)
+		{
+			int itemNumColumnIndex = getItemNumberColumnIndex();
+			Enumeration e = oldNewMap.keys();
+			while (e.hasMoreElements())
+			{
+				BOMRecordID id = (BOMRecordID)e.nextElement();
+				BOMTable.BOMRecord rec = (BOMTable.BOMRecord)idToRecordMap.get(id);
+				if (rec == null)
+				{
+					continue;
+				}
+				Integer item = new Integer(oldNewMap.get(id).ToString());
+				idToItemNumMap.put(id, item);
+				if (itemNumColumnIndex != -1)
+				{
+					rec.setValue(itemNumColumnIndex, item.ToString());
+				}
+			}
+		}
+
 		public virtual IBOMColumnHeader getColumnHeader(int columnIndex)
 		{
 			IBOMColumnHeader column = (IBOMColumnHeader)columns.at(columnIndex);
@@ -1005,6 +1053,43 @@ namespace com.renvonix.BOM.server
 					constituentsChanged = FALSE;
 			}
 			return constituentsChanged == TRUE;
+		}
+
+		/// <summary>
+		/// Brings the rows in line with the design that the table is for, through the generator,
+		/// with the design session of the design version as the source, at the table's configuration
+		/// or else the design's active one. The cached constituent checks are reset. Returns false
+		/// when the table has no design or its session cannot be had.
+		/// </summary>
+		public virtual bool update(UserContext userContext, IEngineeringSession bomSession, bool useLatestVersion)
+		{
+			if (designVersion == null)
+			{
+				return false;
+			}
+			com.renvonix.design.server.DesignSession designSession = ((EngineeringSession)bomSession).getSubSessionForVersion(designVersion) as com.renvonix.design.server.DesignSession;
+			if (designSession == null)
+			{
+				return false;
+			}
+			com.renvonix.design.server.Design design = (com.renvonix.design.server.Design)designSession.getWorkspace().getOwnedDesign();
+			Integer configID = (configurationID != null) ? configurationID : design.getActiveConfiguration().getId();
+			anyConstituentsObsolete = UNINITIALIZED;
+			constituentsChanged = UNINITIALIZED;
+			bool result = bomGenerator.updateTable(new BOMSource(this, design, configID.intValue()), this, this);
+			return result;
+		}
+
+		/// <summary>
+		/// The design of the part in the given row, from the BOM session's sub-session for the
+		/// row's part version; null for a user row or a row that is not in the table.
+		/// </summary>
+		public virtual com.renvonix.design.IDesign getDesignForBOMRecordID(BOMRecordID recordID, IBOMTableSession session)
+		{
+			BOMTable.BOMRecord rec = (BOMTable.BOMRecord)idToRecordMap.get(recordID);
+			RepositoryVersionReference partRef = (rec == null) ? null : rec.getConstituentRef();
+			com.renvonix.design.IDesignSession designSession = (partRef == null) ? null : ((EngineeringSession)session).getSubSessionForVersion(partRef) as com.renvonix.design.IDesignSession;
+			return (designSession == null) ? null : designSession.getWorkspace().getOwnedDesign();
 		}
 
 		//---------------------------  protected BOMTable code   -----------------------

@@ -452,6 +452,34 @@ namespace com.renvonix.BOM.server
         }
 
         /// <summary>
+        /// Updates against the latest version only when a constituent of the table has changed
+        /// or been replaced.
+        /// </summary>
+        public virtual void updateTableIfNeeded(com.renvonix.admin.UserContext userContext)
+        {
+            if (bomTable != null && (bomTable.anyConstituentsChanged() || bomTable.anyConstituentsUnreplaced()))
+            {
+                updateTable(userContext, true);
+            }
+        }
+
+        /// <summary>
+        /// A session without a workspace gets a new one first, as initializeBOMSessionForSource
+        /// does; the table then reads the design at the given configuration.
+        /// </summary>
+        public virtual void loadBOMTableSession(com.renvonix.repository.RepositoryVersionReference designVersion, java.lang.Integer configurationID)
+        {
+            if (workspace == null)
+            {
+                initializeBOMTableWorkspaceForSession(newTemporaryVersion("BOM Table"));
+                addEssentialColumns();
+            }
+            bomTable.setDesignVersion(designVersion);
+            bomTable.setConfigurationID(configurationID);
+            updateTable(getUserContext(), true);
+        }
+
+        /// <summary>
         /// Always false, so no object passes the deletion check in this session.
         /// </summary>
         public override bool isDeletionValid(object deleteObject)

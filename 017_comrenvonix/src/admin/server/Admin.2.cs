@@ -52,7 +52,7 @@ namespace com.renvonix.admin.server
 					// A user unknown to the system web is assumed to have been added while the
 					// server was running. The user is set up on the spot without a server
 					// repository, and the session is created again.
-					ApplicationContext.debug(((System.Object)new System.Text.StringBuilder().Append("User '").Append(((System.Object)user)).Append("' must have been created while the server was running.  Setting up user now without a server repository.").ToString()));
+					ApplicationContext.debug((new System.Text.StringBuilder().Append("User '").Append(((System.Object)user)).Append("' must have been created while the server was running.  Setting up user now without a server repository.").ToString()));
 					this.setupUser(user, 0, false, false);
 					// The retry is not guarded, so a second failure propagates to the outer
 					// handler and surfaces as an AdminException.

@@ -130,7 +130,8 @@ object trace=com.renvonix.utils.Tracer.push(this,"setUserPassword",new object []
 try {
 
 com.renvonix.admin.BoundUser boundUser=new com.renvonix.admin.BoundUser(user,localServerAlias);
-return authenticator.setUserPassword(adminUser,adminPassword,boundUser,userPassword);
+authenticator.logonAdministrator(adminUser,adminPassword);
+return authenticator.setUserPassword(new com.renvonix.admin.BoundUser(adminUser,localServerAlias),boundUser,userPassword,false);
 }
 catch (System.Exception e){
 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
@@ -563,7 +564,7 @@ throw new com.renvonix.admin.AdminException("Repository "+repositoryName+" alrea
 com.fenvovio.jgl.Sequence existingIds=systemInfoManager.searchForServerRepositories(owner);
 com.renvonix.utils.Guid id=(!existingIds.isEmpty())?(((com.renvonix.utils.Guid)(existingIds.front()))):(com.renvonix.os.OSAdapter.getSingleton().createNewGuid());
 com.renvonix.repository.RepositoryIdentifier identifier=new com.renvonix.repository.RepositoryIdentifier(id,repositoryName);
-com.renvonix.repository.publishing.Publishing3 publishing=systemInfoManager.getRepositoryPublishing(owner,identifier);
+Publishing3 publishing=systemInfoManager.getRepositoryPublishing(owner,identifier);
 java.io.File repositoryParent=systemInfoManager.addRepository(owner,identifier,publishing);
 // The load is queued rather than done here, so the write lock is held only for registration.
 queueRepositoryLoad(owner,identifier,repositoryParent,false);

@@ -217,9 +217,9 @@ namespace com.renvonix.admin.server {
 
             auditor.setDefaultUser(authenticator.systemUser);
 
-            auditor.logToFile(new AuditFlushTrigger(this));
+            auditor.logToFile(new AuditItemFormatter(this));
 
-            auditor.setOnItemHandler(new AuditItemFilter(this));
+            auditor.setOnItemHandler(new AuditItemRecorder(this));
 
             auditor.addDiscreteItem(AUDIT_ACTION_SERVER_STARTUP, true);
 

@@ -29,7 +29,7 @@ namespace com.renvonix.admin.server
 		private readonly com.renvonix.utils.EventNotifier notifier = new com.renvonix.utils.EventNotifier();
 		private readonly IAdminDatabaseConnector connector;
 		private IAdminDatabaseTransaction transaction;
-		private com.renvonix.net.transport.Connection databaseConnection;
+		private com.ms.wfc.data.Connection databaseConnection;
 		private volatile bool isClosed;
 		private int usageCount;
 
@@ -121,7 +121,7 @@ namespace com.renvonix.admin.server
 					usageCount++;
 					if (databaseConnection == null)
 					{
-						databaseConnection = new com.renvonix.net.transport.Connection();
+						databaseConnection = new com.ms.wfc.data.Connection();
 						int commandTimeout = DEFAULT_COMMAND_TIMEOUT;
 						try
 						{

@@ -25,6 +25,122 @@ public sealed class Authenticator
     private readonly RenvonixAssistant[] renvonixAssistants;
     private bool issuedRenvonixAssistantWarning = false;
 
+    /// <summary>
+    /// The authentication server is the configured server ("\\host" for this machine), else
+    /// the configured domain, whose controller then keeps the groups. Renvonix users are the
+    /// members of the user group; administrators are the members of the operating system's
+    /// Administrators group. With OS authentication the assistants' groups are made.
+    /// </summary>
+    public Authenticator(String localServerAlias, int authenticateMethod, String authenticationServer, String authenticationDomain,
+        String userGroupName, String mangleUserNamePrefix, RenvonixAssistant[] renvonixAssistants)
+    {
+        this.systemUser = new BoundUser(SYSTEM_USER_NAME, localServerAlias);
+        this.authenticateMethod = authenticateMethod;
+        this.authenticationServerName = (authenticationServer != null && authenticationServer.Length > 0) ? authenticationServer : authenticationDomain;
+        this.userGroupName = userGroupName;
+        this.adminGroupName = "Administrators";
+        this.mangleUserNamePrefix = mangleUserNamePrefix;
+        this.renvonixAssistants = (renvonixAssistants != null) ? renvonixAssistants : new RenvonixAssistant[0];
+        if (authenticateMethod == AUTHENTICATE_METHOD_OS) {
+            setupRenvonixAssistantGroups();
+        }
+    }
+
+    /// <summary>
+    /// ServerErrors.ERROR_SUCCESS when the user may log on: without authentication anyone may;
+    /// with OS authentication the operating system logs the user on, and the user must be in
+    /// the Renvonix user group (else NERR_UserNotInGroup). A failed logon gives its OS error code.
+    /// </summary>
+    public int logonUser(User user, String password)
+    {
+        if (authenticateMethod != AUTHENTICATE_METHOD_OS) {
+            return ServerErrors.ERROR_SUCCESS;
+        }
+        try {
+            OSAdapter.getSingleton().logonUser(new User(null, mangleUserName(user.getUserName())), password);   // throws OSAdapterException
+        } catch (OSAdapter.OSAdapterException e) {
+            return e.getErrorCode();
+        }
+        return isRenvonixUser(user) ? ServerErrors.ERROR_SUCCESS : NERR_UserNotInGroup;
+    }
+
+    /// <summary>Without authentication every user is a Renvonix user; else the members of the user group are.</summary>
+    public bool isRenvonixUser(User user)
+    {
+        if (authenticateMethod != AUTHENTICATE_METHOD_OS) {
+            return true;
+        }
+        return isNameInSequence(mangleUserName(user.getUserName()), getRenvonixUserNames());
+    }
+
+    /// <summary>The accounts of the user group's members, under their unmangled names; none without authentication.</summary>
+    public UserAccount[] getRenvonixUserAccounts()
+    {
+        if (authenticateMethod != AUTHENTICATE_METHOD_OS) {
+            return new UserAccount[0];
+        }
+        AuthenticationServerInfo serverInfo = getAuthenticationServerInfo();
+        Sequence names = getRenvonixUserNames();
+        UserAccount[] accounts = new UserAccount[names.size()];
+        for (int i = 0; i < accounts.Length; i++) {
+            accounts[i] = unmangleUserAccount(OSAdapter.getSingleton().getUserAccount(serverInfo.serverName, (String)names.at(i)));   // throws OSAdapterException
+        }
+        return accounts;
+    }
+
+    /// <summary>The name and enabled state of each member of the user group, under unmangled names; none without authentication.</summary>
+    public BasicUserInfo[] getRenvonixUsersBasicInfo()
+    {
+        if (authenticateMethod != AUTHENTICATE_METHOD_OS) {
+            return new BasicUserInfo[0];
+        }
+        Sequence names = getRenvonixUserNames();
+        Sequence all = OSAdapter.getSingleton().getAllUsersBasicInfo(getAuthenticationServerInfo().serverName);   // throws OSAdapterException
+        com.fenvovio.jgl.Array result = new com.fenvovio.jgl.Array();
+        for (int i = 0; i < all.size(); i++) {
+            BasicUserInfo info = (BasicUserInfo)all.at(i);
+            if (isNameInSequence(info.userName, names)) {
+                result.add(new BasicUserInfo(unmangleUserName(info.userName), info.isEnabled));
+            }
+        }
+        BasicUserInfo[] users = new BasicUserInfo[result.size()];
+        for (int i = 0; i < users.Length; i++) {
+            users[i] = (BasicUserInfo)result.at(i);
+        }
+        return users;
+    }
+
+    /// <summary>The names of all the accounts on the authentication server; none without authentication.</summary>
+    public Sequence getAllLocalUsers()
+    {
+        if (authenticateMethod != AUTHENTICATE_METHOD_OS) {
+            return new com.fenvovio.jgl.Array();
+        }
+        return OSAdapter.getSingleton().getAllUsers(getAuthenticationServerInfo().serverName);   // throws OSAdapterException
+    }
+
+    /// <summary>Enables or disables the user's account; 0, or the OS error code. Without authentication nothing is changed.</summary>
+    public int enableUser(BoundUser user, bool enable)
+    {
+        if (authenticateMethod != AUTHENTICATE_METHOD_OS) {
+            return 0;
+        }
+        try {
+            OSAdapter.getSingleton().enableUser(getAuthenticationServerInfo().serverName, mangleUserName(user.getUserName()), enable);   // throws OSAdapterException
+            return 0;
+        } catch (OSAdapter.OSAdapterException e) {
+            return e.getErrorCode();
+        }
+    }
+
+    private Sequence getRenvonixUserNames()
+    {
+        AuthenticationServerInfo serverInfo = getAuthenticationServerInfo();
+        return serverInfo.isLocal
+            ? OSAdapter.getSingleton().getUsersForLocalGroup(serverInfo.serverName, userGroupName)
+            : OSAdapter.getSingleton().getUsersForGlobalGroup(serverInfo.serverName, userGroupName);
+    }
+
     /** @exception AdminException */
     public int addExistingUserAccount(User adminUser, String adminPassword, BoundUser user)
     {

@@ -13,6 +13,8 @@ namespace com.renvonix.admin.server
 		/// the client has also blocked holds 1 | 2 = 3.
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(24)]
+		/// <summary>What getContactInfo gives for a user without an entry.</summary>
+		public const int NO_CONTACT_INFO = -1;
 		public const int CONTACT_INFO_CONTACT = 1;
 		[com.ms.vjsharp.cor.JavaFlags(24)]
 		public const int CONTACT_INFO_BLOCKED = 2;

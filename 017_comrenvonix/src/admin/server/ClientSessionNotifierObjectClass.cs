@@ -5,6 +5,26 @@ namespace com.renvonix.admin.server {
     /// notifier component (ID 0).
     /// </summary>
     public class ClientSessionNotifierObjectClass : com.renvonix.objectWeb.WebObjectClass {
+        /// <summary>
+        /// The one notifier object (keyed by the singleton key). Sessions are linked from it
+        /// (member link), so setting and removing that link tells it of sessions coming and
+        /// going; a session's qualifier (its presence status) reaches it back over the link; and
+        /// user property changes are fired at it directly.
+        /// </summary>
+        public ClientSessionNotifierObjectClass()
+            : base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SINGLETON_NAME, COMPONENT_SINGLETON_ID, 0, new SingletonKeyProducer()) }, null)
+        {
+            com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
+            com.renvonix.objectWeb.WebEventPath here = new com.renvonix.objectWeb.WebEventPath(this).end();
+            SystemWeb.addLinkHooks(hooks, new com.renvonix.objectWeb.WebEventHandler(this, "onClientSessionAdded"), com.renvonix.objectWeb.WebEventClass.EVENT_SET_LINK, OBJECT_CLASS_ID, SystemWeb.CLIENT_SESSION_CLASS_ID, SystemWeb.MEMBER_LINK_ID, here);
+            SystemWeb.addLinkHooks(hooks, new com.renvonix.objectWeb.WebEventHandler(this, "onClientSessionRemoved"), com.renvonix.objectWeb.WebEventClass.EVENT_REMOVE_LINK, OBJECT_CLASS_ID, SystemWeb.CLIENT_SESSION_CLASS_ID, SystemWeb.MEMBER_LINK_ID, here);
+            // From the session back along the notifier's member link to the notifier.
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(new com.renvonix.objectWeb.WebEventHandler(this, "onClientSessionQualifierChange"), com.renvonix.objectWeb.WebEventClass.EVENT_SET_QUALIFIER, SystemWeb.CLIENT_SESSION_CLASS_ID, new com.renvonix.objectWeb.WebEventPath(this).addSegment(OBJECT_CLASS_ID, SystemWeb.MEMBER_LINK_ID, SystemWeb.PATH_BACKWARD).end()));
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(new com.renvonix.objectWeb.WebEventHandler(this, "onUserPropertiesChange"), SystemWeb.USER_PROPERTIES_EVENT_ID, OBJECT_CLASS_ID, here));
+            setEventHooks(SystemWeb.toHookArray(hooks));
+        }
+
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const string OBJECT_CLASS_NAME = "Client Session Notifier";
         [com.ms.vjsharp.cor.JavaFlags(24)]

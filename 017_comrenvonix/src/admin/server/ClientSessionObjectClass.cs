@@ -9,6 +9,70 @@ namespace com.renvonix.admin.server
     /// </summary>
     public class ClientSessionObjectClass : com.renvonix.objectWeb.WebObjectClass
     {
+        /// <summary>
+        /// Keyed by the session itself; classEventHandler hears of sessions added and removed.
+        /// The hooks: the session's own events (calendar, client ready, message, repository
+        /// item); its link to the notifier (set last when the session is added: initialize) and to
+        /// its connection (removed: disconnect); changes to what its user can see (team,
+        /// repository and collaboration session updates reached over the user the session is
+        /// linked to, and link changes at that user) and to its assistant links.
+        /// </summary>
+        public ClientSessionObjectClass(com.renvonix.objectWeb.WebClassEventHandler classEventHandler)
+            : base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SESSION_NAME, COMPONENT_SESSION_ID, 0, new TransientKeyProducer()) }, classEventHandler)
+        {
+            com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
+            com.renvonix.objectWeb.WebEventPath here = new com.renvonix.objectWeb.WebEventPath(this).end();
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(new com.renvonix.objectWeb.WebEventHandler(this, "onCalendarEvent"), SystemWeb.CALENDAR_EVENT_ID, OBJECT_CLASS_ID, here));
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(new com.renvonix.objectWeb.WebEventHandler(this, "onClientIsReady"), SystemWeb.CLIENT_IS_READY_EVENT_ID, OBJECT_CLASS_ID, here));
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(new com.renvonix.objectWeb.WebEventHandler(this, "onMessage"), SystemWeb.MESSAGE_EVENT_ID, OBJECT_CLASS_ID, here));
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(new com.renvonix.objectWeb.WebEventHandler(this, "onRepositoryItemEvent"), SystemWeb.REPOSITORY_ITEM_EVENT_ID, OBJECT_CLASS_ID, here));
+            SystemWeb.addLinkHooks(hooks, new com.renvonix.objectWeb.WebEventHandler(this, "onInitialize"), com.renvonix.objectWeb.WebEventClass.EVENT_SET_LINK, OBJECT_CLASS_ID, SystemWeb.CLIENT_SESSION_NOTIFIER_CLASS_ID, SystemWeb.MEMBER_LINK_ID, here);
+            SystemWeb.addLinkHooks(hooks, new com.renvonix.objectWeb.WebEventHandler(this, "onDisconnect"), com.renvonix.objectWeb.WebEventClass.EVENT_REMOVE_LINK, OBJECT_CLASS_ID, SystemWeb.CONNECTION_CLASS_ID, SystemWeb.MEMBER_LINK_ID, here);
+            com.renvonix.objectWeb.WebEventHandler resyncAssistantLinks = new com.renvonix.objectWeb.WebEventHandler(this, "onResyncClientRenvonixAssistantLinks");
+            for (int eventClassID = com.renvonix.objectWeb.WebEventClass.EVENT_SET_LINK; eventClassID <= com.renvonix.objectWeb.WebEventClass.EVENT_REMOVE_LINK; eventClassID++)
+            {
+                SystemWeb.addLinkHooks(hooks, resyncAssistantLinks, eventClassID, OBJECT_CLASS_ID, SystemWeb.RENVONIX_ASSISTANT_CLASS_ID, SystemWeb.RENVONIX_ASSISTANT_LINK_ID, here);
+                SystemWeb.addLinkHooks(hooks, resyncAssistantLinks, eventClassID, OBJECT_CLASS_ID, SystemWeb.RENVONIX_ASSISTANT_CLASS_ID, SystemWeb.MONITORED_LINK_ID, here);
+                SystemWeb.addLinkHooks(hooks, resyncAssistantLinks, eventClassID, OBJECT_CLASS_ID, SystemWeb.USER_CLASS_ID, SystemWeb.MONITORED_LINK_ID, here);
+            }
+            // From an object over the user who sees it (owner or published-to link) to the
+            // sessions of that user (their owner link to the user, walked backwards).
+            int[] seeingLinks = new int[] { SystemWeb.OWNER_LINK_ID, SystemWeb.PUBLISHED_TO_LINK_ID };
+            com.renvonix.objectWeb.WebEventHandler collaborationSessionUpdated = new com.renvonix.objectWeb.WebEventHandler(this, "onCollaborationSessionUpdated");
+            com.renvonix.objectWeb.WebEventHandler repositoryRenamed = new com.renvonix.objectWeb.WebEventHandler(this, "onRepositoryRenamed");
+            com.renvonix.objectWeb.WebEventHandler teamUpdated = new com.renvonix.objectWeb.WebEventHandler(this, "onTeamUpdated");
+            for (int i = 0; i < seeingLinks.Length; i++)
+            {
+                hooks.add(new com.renvonix.objectWeb.WebEventHook(collaborationSessionUpdated, SystemWeb.OBJECT_UDPATED_EVENT_ID, SystemWeb.COLLABORATION_SESSION_CLASS_ID, SystemWeb.newPathToUserSessions(this, seeingLinks[i])));
+                hooks.add(new com.renvonix.objectWeb.WebEventHook(repositoryRenamed, SystemWeb.OBJECT_UDPATED_EVENT_ID, SystemWeb.REPOSITORY_CLASS_ID, SystemWeb.newPathToUserSessions(this, seeingLinks[i])));
+                hooks.add(new com.renvonix.objectWeb.WebEventHook(teamUpdated, SystemWeb.OBJECT_UDPATED_EVENT_ID, SystemWeb.TEAM_CLASS_ID, SystemWeb.newPathToUserSessions(this, seeingLinks[i])));
+            }
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(teamUpdated, SystemWeb.OBJECT_UDPATED_EVENT_ID, SystemWeb.TEAM_CLASS_ID, SystemWeb.newPathToUserSessions(this, SystemWeb.MEMBER_LINK_ID)));
+            // Repositories published to all reach every session that monitors that set.
+            hooks.add(new com.renvonix.objectWeb.WebEventHook(repositoryRenamed, SystemWeb.OBJECT_UDPATED_EVENT_ID, SystemWeb.REPOSITORY_CLASS_ID,
+                new com.renvonix.objectWeb.WebEventPath(this)
+                    .addSegment(SystemWeb.PERMISCUOUS_REPOSITORIES_CLASS_ID, SystemWeb.MEMBER_LINK_ID, SystemWeb.PATH_BACKWARD)
+                    .addSegment(OBJECT_CLASS_ID, SystemWeb.MONITORED_LINK_ID, SystemWeb.PATH_BACKWARD).end()));
+            // A link set or removed at the session's user that changes what the user sees.
+            com.renvonix.objectWeb.WebEventHandler resyncObjects = new com.renvonix.objectWeb.WebEventHandler(this, "onResyncClientObjects");
+            com.renvonix.objectWeb.WebEventPath toSessions = new com.renvonix.objectWeb.WebEventPath(this).addSegment(OBJECT_CLASS_ID, SystemWeb.OWNER_LINK_ID, SystemWeb.PATH_BACKWARD).end();
+            int[][] peerLinks = new int[][] {
+                new int[] { SystemWeb.USER_CLASS_ID, SystemWeb.CONTACT_LINK_ID }, new int[] { SystemWeb.USER_CLASS_ID, SystemWeb.BLOCKED_LINK_ID },
+                new int[] { SystemWeb.TEAM_CLASS_ID, SystemWeb.MEMBER_LINK_ID }, new int[] { SystemWeb.TEAM_CLASS_ID, SystemWeb.OWNER_LINK_ID }, new int[] { SystemWeb.TEAM_CLASS_ID, SystemWeb.PUBLISHED_TO_LINK_ID },
+                new int[] { SystemWeb.ROLE_CLASS_ID, SystemWeb.MEMBER_LINK_ID }, new int[] { SystemWeb.ROLE_CLASS_ID, SystemWeb.PUBLISHED_TO_LINK_ID },
+                new int[] { SystemWeb.REPOSITORY_CLASS_ID, SystemWeb.OWNER_LINK_ID }, new int[] { SystemWeb.REPOSITORY_CLASS_ID, SystemWeb.PUBLISHED_TO_LINK_ID },
+                new int[] { SystemWeb.COLLABORATION_SESSION_CLASS_ID, SystemWeb.OWNER_LINK_ID }, new int[] { SystemWeb.COLLABORATION_SESSION_CLASS_ID, SystemWeb.PUBLISHED_TO_LINK_ID } };
+            for (int eventClassID = com.renvonix.objectWeb.WebEventClass.EVENT_SET_LINK; eventClassID <= com.renvonix.objectWeb.WebEventClass.EVENT_REMOVE_LINK; eventClassID++)
+            {
+                for (int i = 0; i < peerLinks.Length; i++)
+                {
+                    SystemWeb.addLinkHooks(hooks, resyncObjects, eventClassID, SystemWeb.USER_CLASS_ID, peerLinks[i][0], peerLinks[i][1], toSessions);
+                }
+            }
+            setEventHooks(SystemWeb.toHookArray(hooks));
+        }
+
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const string OBJECT_CLASS_NAME = "Client Session";

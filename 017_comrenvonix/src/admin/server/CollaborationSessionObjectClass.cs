@@ -10,6 +10,20 @@ namespace com.renvonix.admin.server
     /// </summary>
     public class CollaborationSessionObjectClass : com.renvonix.objectWeb.WebObjectClass
     {
+        /// <summary>
+        /// Keyed by the thumbnail (replaced when the session changes); classEventHandler hears of
+        /// sessions added and removed. Dropping the moderator's connection runs onDisconnect.
+        /// </summary>
+        public CollaborationSessionObjectClass(com.renvonix.objectWeb.WebClassEventHandler classEventHandler)
+            : base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_THUMBNAIL_NAME, COMPONENT_THUMBNAIL_ID, com.renvonix.objectWeb.WebObjectComponentClass.ATTRIBUTE_CAN_REPLACE, new TransientKeyProducer()),
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SHELL_NAME, COMPONENT_SHELL_ID, 0, null) }, classEventHandler)
+        {
+            com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
+            SystemWeb.addLinkHooks(hooks, new com.renvonix.objectWeb.WebEventHandler(this, "onDisconnect"), com.renvonix.objectWeb.WebEventClass.EVENT_REMOVE_LINK, OBJECT_CLASS_ID, SystemWeb.CONNECTION_CLASS_ID, SystemWeb.MEMBER_LINK_ID, new com.renvonix.objectWeb.WebEventPath(this).end());
+            setEventHooks(SystemWeb.toHookArray(hooks));
+        }
+
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const string OBJECT_CLASS_NAME = "Collaboration Session";

@@ -10,6 +10,13 @@ namespace com.renvonix.admin.server
     /// </summary>
     public sealed class ConnectionObjectClass : com.renvonix.objectWeb.WebObjectClass
     {
+        /// <summary>Keyed by the peer end point of the connection.</summary>
+        public ConnectionObjectClass()
+            : base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_PEER_END_POINT_NAME, COMPONENT_PEER_END_POINT_ID, 0, new PeerEndPointKeyProducer()) }, null)
+        {
+        }
+
 
         [com.ms.vjsharp.cor.JavaFlags(24)]
         public const string OBJECT_CLASS_NAME = "Connection";

@@ -405,7 +405,7 @@ namespace com.renvonix.admin.server
                         // createCalendarInsertStatements also fills eventIDToArraySetMap and
                         // statuses. These are copied into the in-memory maps only after execute
                         // succeeds.
-                        com.fenvovio.jgl.Array eventStatements = this.createCalendarInsertStatements(ownerUserID, (SystemCalendarEvent2)enumeration.nextElement(), eventIDToArraySetMap, statuses);
+                        com.fenvovio.jgl.Sequence eventStatements = this.createCalendarInsertStatements(ownerUserID, (SystemCalendarEvent2)enumeration.nextElement(), eventIDToArraySetMap, statuses);
                         for (Enumeration e = eventStatements.elements(); e.hasMoreElements(); )
                         {
                             statements.add(e.nextElement());

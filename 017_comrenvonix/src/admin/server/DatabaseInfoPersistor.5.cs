@@ -19,7 +19,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User_To_Contact" }, new System.String[] { "contactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (System.String)null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User_To_Contact" }, new System.String[] { "contactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (bool[])null);
                     enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -45,7 +45,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement2 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_BlockedContact" }, new System.String[] { "blockedContactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (System.String)null);
+                    System.String sqlStatement2 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_BlockedContact" }, new System.String[] { "blockedContactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (bool[])null);
                     enumeration = getRecords(connector.execute(sqlStatement2)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -71,7 +71,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     hashSet = new HashSet();
-                    System.String sqlStatement3 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_AddedToContactUser" }, new System.String[] { "addedToContactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (System.String)null);
+                    System.String sqlStatement3 = createSelectStatement(new System.String[] { "RenvonixServer_User_To_AddedToContactUser" }, new System.String[] { "addedToContactID" }, new System.String[] { "userID" }, new System.String[] { str2 }, (bool[])null);
                     enumeration = getRecords(connector.execute(sqlStatement3)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -130,7 +130,7 @@ namespace com.renvonix.admin.server
                         colNames[num3++] = userPropertyWrapper.columnName;
                         colNames[num3++] = userPropertyWrapper.attributeColumnName;
                     }
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User" }, colNames, new System.String[] { "userID" }, new System.String[] { userID }, (System.String)null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_User" }, colNames, new System.String[] { "userID" }, new System.String[] { userID }, (bool[])null);
                     java.util.Enumeration enumeration2 = getRecords(connector.execute(sqlStatement)).elements();
                     if (enumeration2.hasMoreElements())
                     {
@@ -189,7 +189,7 @@ namespace com.renvonix.admin.server
                 try
                 {
                     System.String str2 = userSystemInfo.getUserID().ToString();
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Repository" }, new System.String[] { "repositoryID", "name", "V3Name", "type" }, new System.String[] { "ownerID", "isActive" }, new System.String[] { str2, "1" }, (System.String)null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Repository" }, new System.String[] { "repositoryID", "name", "V3Name", "type" }, new System.String[] { "ownerID", "isActive" }, new System.String[] { str2, "1" }, (bool[])null);
                     java.util.Enumeration enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {
@@ -229,7 +229,7 @@ namespace com.renvonix.admin.server
             {
                 try
                 {
-                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Team" }, new System.String[] { "teamName" }, new System.String[] { "ownerID" }, new System.String[] { userSystemInfo.getUserID().ToString() }, (System.String)null);
+                    System.String sqlStatement = createSelectStatement(new System.String[] { "RenvonixServer_Team" }, new System.String[] { "teamName" }, new System.String[] { "ownerID" }, new System.String[] { userSystemInfo.getUserID().ToString() }, (bool[])null);
                     java.util.Enumeration enumeration = getRecords(connector.execute(sqlStatement)).elements();
                     while (enumeration.hasMoreElements())
                     {

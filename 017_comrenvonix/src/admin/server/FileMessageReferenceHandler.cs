@@ -44,6 +44,22 @@ namespace com.renvonix.admin.server
 		}
 		//------------------------------------------------------------------------------
 		/// <summary>
+		/// The message id of a reference file named "id.copy.ref", as insertMessageReference
+		/// names them; any other name throws ReferenceFileNameFormatException.
+		/// </summary>
+		private long parseMessageReferenceFromFileName(System.String fileName)
+		{
+			System.String[] parts = StringImpl.endsWith(fileName, REFERENCE_FILE_EXTENSION) ? fileName.Substring(0, fileName.Length - REFERENCE_FILE_EXTENSION.Length).Split('.') : null;
+			long messageId;
+			int copy;
+			if (parts == null || parts.Length != 2 || !long.TryParse(parts[0], out messageId) || !int.TryParse(parts[1], out copy))
+			{
+				throw new ReferenceFileNameFormatException(this, fileName);
+			}
+			return messageId;
+		}
+		//------------------------------------------------------------------------------
+		/// <summary>
 		/// Inserts a message reference into a directory that represents a mailbox.
 		/// </summary>
 		public virtual void  insertMessageReference(java.io.File directory, long messageId)

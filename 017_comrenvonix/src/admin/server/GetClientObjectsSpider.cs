@@ -51,7 +51,7 @@ namespace com.renvonix.admin.server
 		}
 		
 		/// <summary>
-		/// Pushes the location chosen by the last handler that returned SKIP_PEER, so each object
+		/// Pushes the location chosen by the last handler that returned EXPLORE, so each object
 		/// keeps the role it was entered with until its departure pops it.
 		/// </summary>
 		public override void  onArrival(int currentObjectClassID, int currentObjectQualifier)
@@ -101,7 +101,7 @@ namespace com.renvonix.admin.server
 		}
 		/// <summary>
 		/// From the session, only two links are followed: out to its user and out to the user
-		/// collection. Returning SKIP_PEER after setting nextLocation is what makes the peer be
+		/// collection. Returning EXPLORE after setting nextLocation is what makes the peer be
 		/// entered with that location.
 		/// </summary>
 		private int onPeerAtOriginSession(int currentObjectClassID, int currentObjectQualifier, int peerObjectClassID, int peerObjectQualifier, int linkClassID, int linkDirection, int linkQualifier)
@@ -111,23 +111,23 @@ namespace com.renvonix.admin.server
                 case (BoundUser.OBJECT_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (IClientSessionSynchronous.LINK_CLASS_USER):
+                        case (SystemWeb.OWNER_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT)
                             {
                                 nextLocation = LOCATION_ORIGIN_USER;
-                                return SKIP_PEER;
+                                return EXPLORE;
                             }
                             break;
                     }
                     break;
-                case (IClientSessionCollectionSynchronous.OBJECT_CLASS_ID):
+                case (SystemWeb.PERMISCUOUS_REPOSITORIES_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (IClientSessionCollectionSynchronous.LINK_CLASS_USER_COLLECTION):
+                        case (SystemWeb.MONITORED_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT)
                             {
                                 nextLocation = LOCATION_PERMISCUOUS_REPOSITORIES;
-                                return SKIP_PEER;
+                                return EXPLORE;
                             }
                             break;
                     }
@@ -155,7 +155,7 @@ namespace com.renvonix.admin.server
                     {
                         /* Not already visited*/
                         nextLocation = LOCATION_USER;
-                        return SKIP_PEER;
+                        return EXPLORE;
                     }	/* if*/
                     break;
 
@@ -168,7 +168,7 @@ namespace com.renvonix.admin.server
                                 team = (TeamThumbnail)getPeerComponent(0);
                                 clientObjects.setTeam(team);
                                 nextLocation = LOCATION_TEAM_OR_ROLE;
-                                return SKIP_PEER;
+                                return EXPLORE;
                             }
                             break;
                         // Link class 0 enters the team without recording it, unlike link class 1.
@@ -176,12 +176,12 @@ namespace com.renvonix.admin.server
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 nextLocation = LOCATION_TEAM_OR_ROLE;
-                                return SKIP_PEER;
+                                return EXPLORE;
                             }
                             break;
                         // A team reached through the team collection is recorded but not entered,
                         // so its grants are not gathered here.
-                        case (IClientSessionCollectionSynchronous.LINK_CLASS_TEAM_COLLECTION):
+                        case (SystemWeb.PUBLISHED_TO_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 team = (TeamThumbnail)getPeerComponent(0);
@@ -192,14 +192,14 @@ namespace com.renvonix.admin.server
 
                     break;
                 //
-                case (com.renvonix.admin.RoleThumbnail.OBJECT_CLASS_ID):
+                case (SystemWeb.ROLE_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (com.renvonix.repository.RepositoryACLEntryThumbnail.LINK_TO_DELEGATE):
+                        case (SystemWeb.MEMBER_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 nextLocation = LOCATION_TEAM_OR_ROLE;
-                                return SKIP_PEER;
+                                return EXPLORE;
                             }
                             break;
                     }
@@ -208,8 +208,8 @@ namespace com.renvonix.admin.server
 
                     switch (linkClassID)
                     {
-                        case (com.renvonix.repository.RepositoryACLEntryThumbnail.LINK_CLASS_ID):
-                        case (com.renvonix.admin.AbstractPrincipalThumbnail.LINK_CLASS_ACL_ENTRY):
+                        case (SystemWeb.PUBLISHED_TO_LINK_ID):
+                        case (SystemWeb.OWNER_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 // Component 1 holds the repository here, while teams and sessions
@@ -226,8 +226,8 @@ namespace com.renvonix.admin.server
                 case (com.renvonix.collaboration.CollaborationSessionThumbnail.OBJECT_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (com.renvonix.collaboration.CollaborationSessionThumbnail.LINK_CLASS_ACL_ENTRY):
-                        case (com.renvonix.repository.RepositoryACLEntryThumbnail.LINK_CLASS_ID):
+                        case (SystemWeb.OWNER_LINK_ID):
+                        case (SystemWeb.PUBLISHED_TO_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 com.renvonix.collaboration.CollaborationSessionThumbnail shareSession = (com.renvonix.collaboration.CollaborationSessionThumbnail)getPeerComponent(0);
@@ -284,7 +284,7 @@ namespace com.renvonix.admin.server
                 case (com.renvonix.repository.DesignRepositoryThumbnail.OBJECT_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (com.renvonix.repository.RepositoryACLEntryThumbnail.LINK_TO_GROUP):
+                        case (SystemWeb.PUBLISHED_TO_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 com.renvonix.repository.DesignRepositoryThumbnail rep = (com.renvonix.repository.DesignRepositoryThumbnail)getPeerComponent(1);
@@ -299,7 +299,7 @@ namespace com.renvonix.admin.server
                 case (com.renvonix.collaboration.CollaborationSessionThumbnail.OBJECT_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (com.renvonix.repository.RepositoryACLEntryThumbnail.LINK_TO_GROUP):
+                        case (SystemWeb.PUBLISHED_TO_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 com.renvonix.collaboration.CollaborationSessionThumbnail shareSession = (com.renvonix.collaboration.CollaborationSessionThumbnail)getPeerComponent(0);
@@ -314,7 +314,7 @@ namespace com.renvonix.admin.server
                 case (com.renvonix.admin.TeamThumbnail.OBJECT_CLASS_ID):
                     switch (linkClassID)
                     {
-                        case (com.renvonix.repository.RepositoryACLEntryThumbnail.LINK_TO_GROUP):
+                        case (SystemWeb.PUBLISHED_TO_LINK_ID):
                             if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                             {
                                 subTeam = (TeamThumbnail)getPeerComponent(0);
@@ -346,7 +346,7 @@ namespace com.renvonix.admin.server
                         {
                             /* switch*/
 
-                            case (IClientSessionSynchronous.LINK_CLASS_CONTACT):
+                            case (SystemWeb.CONTACT_LINK_ID):
                                 if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                                 {
                                     // OUT_UP direction means atUser lists the origin user as a
@@ -354,12 +354,12 @@ namespace com.renvonix.admin.server
                                     // records anything.
                                     clientObjects.setContactUser(atUser);
                                 }
-                                else if ((linkQualifier & IClientSessionSynchronous.LINK_QUALIFIER_CONTACT_ADDED_TO_CONTACT) != 0)
+                                else if ((linkQualifier & SystemWeb.CONTACT_QUALIFIER_ADDED_TO_CONTACTS) != 0)
                                 {
                                     clientObjects.setAddedToContactsUser(atUser);
                                 }
                                 break;
-                            case (IClientSessionSynchronous.LINK_CLASS_BLOCK):
+                            case (SystemWeb.BLOCKED_LINK_ID):
                                 // Every block link that is not OUT_UP is taken as atUser being
                                 // blocked by the origin user.
                                 if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)

@@ -26,7 +26,7 @@ namespace com.renvonix.admin.server
                 switch (linkClassID)
                 {
 
-                    case (CollaborativeClientSession.LINK_CLASS_USER):
+                    case (SystemWeb.OWNER_LINK_ID):
                         switch (linkDirection)
                         {
                             /* switch */

@@ -29,14 +29,14 @@ namespace com.renvonix.admin.server
                 // Flags merge with earlier visits, so a user seen over several links keeps every
                 // bit set.
                 var info = getUserInfo(user);
-                if ((peerObjectQualifier & BoundUser.INDEX_ENABLE_ISSET_BIT) != 0)
+                if ((peerObjectQualifier & UserObjectClass.QUALIFIER_ENABLED) != 0)
                 {
                     info |= INFO_ENABLED;
                 }
                 //
                 switch (linkClassID)
                 {
-                    case (IClientSessionSynchronous.LINK_CLASS_CONTACT):
+                    case (SystemWeb.CONTACT_LINK_ID):
                         if (linkDirection == WebSpider.LINK_DIRECTION_OUT)
                         {
                             info |= INFO_CONTACT;
@@ -44,11 +44,11 @@ namespace com.renvonix.admin.server
                         else
                         {
                             info |= INFO_CONTACT_OF;
-                            if ((linkQualifier & IClientSessionSynchronous.LINK_QUALIFIER_CONTACT_ADDED_TO_CONTACT) != 0)
+                            if ((linkQualifier & SystemWeb.CONTACT_QUALIFIER_ADDED_TO_CONTACTS) != 0)
                                 info |= INFO_ADDED_TO_CONTACTS;
                         }
                         break;
-                    case (IClientSessionSynchronous.LINK_CLASS_BLOCK):
+                    case (SystemWeb.BLOCKED_LINK_ID):
                         if (linkDirection == WebSpider.LINK_DIRECTION_OUT)
                         {
                             info |= INFO_BLOCKED;

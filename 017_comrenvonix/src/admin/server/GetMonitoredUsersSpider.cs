@@ -12,7 +12,7 @@ namespace com.renvonix.admin.server
             {
                 switch (linkClassID)
                 {
-                    case (IClientSessionSynchronous.LINK_CLASS_ALLOWED_BUDDY):
+                    case (SystemWeb.MONITORED_LINK_ID):
                         switch (linkDirection)
                         {
                             case (LINK_DIRECTION_OUT):

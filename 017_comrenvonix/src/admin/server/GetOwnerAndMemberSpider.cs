@@ -29,13 +29,13 @@ public class GetOwnerAndMemberSpider : com.renvonix.objectWeb.WebSpider
                         {
                             /* switch*/
 
-                            case (IClientSessionSynchronous.LINK_CLASS_OWNER):
+                            case (SystemWeb.OWNER_LINK_ID):
                                 // When several owner links exist, the last one visited wins; null
                                 // if none.
                                 if (linkDirection == WebSpider.LINK_DIRECTION_OUT) owner = user;
                                 break;
 
-                            case (IClientSessionSynchronous.LINK_CLASS_MEMBER):
+                            case (SystemWeb.MEMBER_LINK_ID):
                                 if (linkDirection == WebSpider.LINK_DIRECTION_OUT) memberSet.put(user);
                                 break;
                         }

@@ -7,17 +7,17 @@ namespace com.renvonix.admin.server
 
 		public override int onPeer(int currentObjectClassID, int currentObjectQualifier, int peerObjectClassID, int peerObjectQualifier, int linkClassID, int linkDirection, int linkQualifier)
 		{
-            if (currentObjectClassID == IClientSessionSynchronous.OBJECT_CLASS_ID && peerObjectClassID == BoundUser.OBJECT_CLASS_ID)
+            if (currentObjectClassID == SystemWeb.PERMISCUOUS_USERS_CLASS_ID && peerObjectClassID == BoundUser.OBJECT_CLASS_ID)
             {
                 switch (linkClassID)
                 {
                     /* switch*/
-                    case (IClientSessionSynchronous.LINK_CLASS_PERMISCUOUS_USER):
+                    case (SystemWeb.MEMBER_LINK_ID):
                         switch (linkDirection)
                         {
                             case (WebSpider.LINK_DIRECTION_OUT):
                                 // Only enabled users are included.
-                                if ((peerObjectQualifier & BoundUser.INDEX_ENABLE_ISSET_BIT) != 0)
+                                if ((peerObjectQualifier & UserObjectClass.QUALIFIER_ENABLED) != 0)
                                 {
                                     var user = (BoundUser)getPeerComponent(0);
                                     userSet.put(user);

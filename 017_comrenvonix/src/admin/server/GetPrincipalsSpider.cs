@@ -58,11 +58,11 @@ namespace com.renvonix.admin.server
                         /* switch*/
                         break;
                     //
-                    case (RoleThumbnail.OBJECT_CLASS_ID):
+                    case (SystemWeb.ROLE_CLASS_ID):
                         switch (linkClassID)
                         /* switch*/
                         {
-                            case (IClientSessionSynchronous.LINK_CLASS_ROLE):
+                            case (SystemWeb.MEMBER_LINK_ID):
                                 // User to group principal.
                                 if (linkDirection == WebSpider.LINK_DIRECTION_OUT_UP)
                                 {

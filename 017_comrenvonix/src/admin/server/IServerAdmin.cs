@@ -15,7 +15,7 @@ using com.renvonix.utils;
 /// check that administrator before acting.
 /// </summary>
 public interface IServerAdmin
-    : IRemote
+    : IRemote, com.renvonix.admin.IAdmin
 {
 
     [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]

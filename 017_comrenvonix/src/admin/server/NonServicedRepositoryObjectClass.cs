@@ -15,11 +15,15 @@ namespace com.renvonix.admin.server
 	/// </summary>
 	public class NonServicedRepositoryObjectClass:WebObjectClass
 	{
-		/*package*/public NonServicedRepositoryObjectClass():base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID)
+		/*package*/public NonServicedRepositoryObjectClass():base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new WebObjectComponentClass[] {
+				new WebObjectComponentClass(COMPONENT_IDENTIFIER_NAME, COMPONENT_IDENTIFIER_ID, 0, new RepositoryIdentifierKeyProducer()),
+				new WebObjectComponentClass(COMPONENT_REPOSITORY_NAME, COMPONENT_REPOSITORY_ID, 0, null) }, null)
 		{
-			// Literal names and ids here must match the COMPONENT constants declared below.
-			createComponent("Identifier", 0);
-			createComponent("Repository", 1);
+			// The repository goes with the client session that owns it (owner link from the
+			// session): removing that link runs onOwnerRemoved.
+			com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
+			SystemWeb.addLinkHooks(hooks, new WebEventHandler(this, "onOwnerRemoved"), WebEventClass.EVENT_REMOVE_LINK, SystemWeb.NON_SERVICED_REPOSITORY_CLASS_ID, SystemWeb.CLIENT_SESSION_CLASS_ID, SystemWeb.OWNER_LINK_ID, new WebEventPath(this).end());
+			setEventHooks(SystemWeb.toHookArray(hooks));
 		}
 		
 		/*package*/ 

@@ -12,10 +12,10 @@ namespace com.renvonix.admin.server{
 	/// </summary>
 	public class PermiscuousTeamsObjectClass:WebObjectClass
 	{
-		/*package*/public PermiscuousTeamsObjectClass():base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID)
+		/*package*/public PermiscuousTeamsObjectClass():base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new WebObjectComponentClass[] {
+				new WebObjectComponentClass(COMPONENT_SINGLETON_NAME, COMPONENT_SINGLETON_ID, 0, new SingletonKeyProducer()) }, null)
 		{
-			// Literal must match COMPONENT_SINGLETON_NAME and COMPONENT_SINGLETON_ID below.
-			createComponent("Singleton", 0);
+			// One object, keyed by the singleton key; the objects published to all hang off it.
 		}
 		/*package*/ 
 		public static readonly System.String OBJECT_CLASS_NAME = "Permiscuous Teams";

@@ -5,6 +5,13 @@ namespace com.renvonix.admin.server
 {
 	public sealed class RenvonixAssistantObjectClass : WebObjectClass
 	{
+		/// <summary>Keyed by the assistant (one object per configured assistant group).</summary>
+		public RenvonixAssistantObjectClass()
+			: base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new WebObjectComponentClass[] {
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_GROUP_NAME, COMPONENT_GROUP_ID, 0, new TransientKeyProducer()) }, null)
+		{
+		}
+
 		[JavaFlags(4227077)]
 		[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public override object MemberwiseClone()

@@ -14,6 +14,19 @@ namespace com.renvonix.admin.server
 {
 	public class RepositoryServiceObjectClass : WebObjectClass
 	{
+		/// <summary>
+		/// Keyed by the service; dropping the connection it came over runs onDisconnect.
+		/// </summary>
+		public RepositoryServiceObjectClass()
+			: base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new WebObjectComponentClass[] {
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SERVICE_NAME, COMPONENT_SERVICE_ID, 0, new TransientKeyProducer()),
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SHELL_NAME, COMPONENT_SHELL_ID, 0, null) }, null)
+		{
+			com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
+			SystemWeb.addLinkHooks(hooks, new WebEventHandler(this, "onDisconnect"), WebEventClass.EVENT_REMOVE_LINK, OBJECT_CLASS_ID, SystemWeb.CONNECTION_CLASS_ID, SystemWeb.MEMBER_LINK_ID, new WebEventPath(this).end());
+			setEventHooks(SystemWeb.toHookArray(hooks));
+		}
+
 		[JavaFlags(24)]
 		public const string OBJECT_CLASS_NAME = "Repository Service";
 		[JavaFlags(24)]

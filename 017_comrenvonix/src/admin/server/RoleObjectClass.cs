@@ -11,6 +11,14 @@ namespace com.renvonix.admin.server
 {
 	public sealed class RoleObjectClass : WebObjectClass
 	{
+		/// <summary>Keyed by the role and by the principal ID.</summary>
+		public RoleObjectClass()
+			: base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_ROLE_NAME, COMPONENT_ROLE_ID, 0, new RoleKeyProducer()),
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_PRINCIPAL_ID_NAME, COMPONENT_PRINCIPAL_ID_ID, 0, new GuidKeyProducer()) }, null)
+		{
+		}
+
 		[JavaFlags(24)]
 		public const string OBJECT_CLASS_NAME = "Role";
 		[JavaFlags(24)]

@@ -88,13 +88,13 @@ namespace com.renvonix.admin.server
                 // resetPassword always throws an AuthenticationException, so a reset request never
                 // reaches logon. The client gets AuthenticationRequired with the reset outcome,
                 // and the connection becomes anonymous.
-                if (request.options.getOption(PasswordAuthentication.RESET_PASSWORD_ATTRIBUTE))
+                if (request.options.getOption(AuthenticationOptions.RESET_PASSWORD))
                 {
                     resetPassword(request.credential);
                 }
 
                 BoundUser boundUser = null;
-                bool changingPassword = request.options.getOption(PasswordAuthentication.CHANGE_PASSWORD_ATTRIBUTE);
+                bool changingPassword = request.options.getOption(AuthenticationOptions.CHANGE_PASSWORD);
                 try
                 {
                     boundUser = logonUser(request.credential);
@@ -104,7 +104,7 @@ namespace com.renvonix.admin.server
                     // A failed logon is tolerated only when the reason is Change_Password and the
                     // client asked to change the password. In that case boundUser stays null until
                     // changePassword assigns it. Every other failure goes to the outer catch.
-                    if (authenticationException.authenticationFailure.reason != AuthenticationFailure.Change_Password || !changingPassword)
+                    if (authenticationException.authenticationFailure.reason != AuthenticationFailure.PASSWORD_EXPIRED || !changingPassword)
                     {
                         throw;
                     }
@@ -119,7 +119,7 @@ namespace com.renvonix.admin.server
                     boundUser = changePassword(changePasswordCredential);
                 }
 
-                bool associatingPassport = request.options.getOption(PasswordAuthentication.ASSOCIATE_WITH_PASSPORT);
+                bool associatingPassport = request.options.getOption(AuthenticationOptions.LINK_PASSPORT);
                 if (associatingPassport)
                 {
                     try
@@ -145,10 +145,10 @@ namespace com.renvonix.admin.server
                     {
                         // The early returns in this block skip setSecurityState, so the connection
                         // keeps its current state and the existing session is left in place.
-                        if (request.options.getOption(PasswordAuthentication.RECONNECT_ATTRIBUTE))
+                        if (request.options.getOption(AuthenticationOptions.RECONNECT_NOTICE))
                         {
                             ApplicationContext.trace("   reconnect attempt, existing connection");
-                            AuthenticationFailure authenticationFailure = new AuthenticationFailure(AuthenticationFailure.User_Already_Online);
+                            AuthenticationFailure authenticationFailure = new AuthenticationFailure(AuthenticationFailure.RECONNECT_ALREADY_SIGNED_IN);
                             request.response = new AuthenticationRequired(request, authenticationFailure);
                             return request.response;
                         }
@@ -157,14 +157,14 @@ namespace com.renvonix.admin.server
                             // With the evict option, the new endpoint replaces the old one in the
                             // map, and the old one is closed below. Without it, the login is
                             // refused with Another_User_Online.
-                            if (request.options.getOption(PasswordAuthentication.SESSION_EVICT_ATTRIBUTE))
+                            if (request.options.getOption(AuthenticationOptions.REMOVE_EXISTING_SESSIONS))
                             {
                                 ApplicationContext.trace("   user selected to remove existing session");
                             }
                             else
                             {
                                 ApplicationContext.trace("   authentication failed, existing connection");
-                                AuthenticationFailure authenticationFailure = new AuthenticationFailure(AuthenticationFailure.Another_User_Online);
+                                AuthenticationFailure authenticationFailure = new AuthenticationFailure(AuthenticationFailure.ALREADY_SIGNED_IN);
                                 request.response = new AuthenticationRequired(request, authenticationFailure);
                                 return request.response;
                             }

@@ -34,7 +34,12 @@ namespace com.renvonix.admin.server {
 		/// </summary>
 		private const long STARTUP_DECAY_TIME = 1000 * 60 * 30;
 
-		private static readonly String MESSAGE_FORWARDING_KEY = ForwardService.getSingleton().getMessageForwardingOptionsKey();
+		/// <summary>
+		/// Path in the user profile of the message forwarding option (a
+		/// com.renvonix.messaging.MessagingOptions.FORWARD_* value) that the client's messaging
+		/// options page keeps in its "Messaging.Options" sub-profile.
+		/// </summary>
+		private static readonly String MESSAGE_FORWARDING_KEY = com.renvonix.messaging.MessagingOptions.MSG_OPTIONS_PROFILE_KEY + "\\" + com.renvonix.messaging.MessagingOptions.FORWARD_OPTIONS;
 
 		private readonly IDatabaseInfoPersistor databasePersistor;
 		private readonly IFileInfoPersistor filePersistor;

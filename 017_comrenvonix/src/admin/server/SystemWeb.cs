@@ -64,6 +64,12 @@ namespace com.renvonix.admin.server
 		public const int MONITORED_LINK_ID = 5;
 		[com.ms.vjsharp.cor.JavaFlags(0x18)]
 		public const int RENVONIX_ASSISTANT_LINK_ID = 6;
+		/// <summary>
+		/// Qualifier of a contact link (user to contact user): set when the link was made by
+		/// adding the user to the other's contacts (setContacts gives 1 when the other user had
+		/// not listed the user yet).
+		/// </summary>
+		public const int CONTACT_QUALIFIER_ADDED_TO_CONTACTS = 1;
 		[com.ms.vjsharp.cor.JavaFlags(0x18)]
 		public const int USER_PROPERTIES_EVENT_ID = 100;
 		[com.ms.vjsharp.cor.JavaFlags(0x18)]
@@ -122,6 +128,88 @@ namespace com.renvonix.admin.server
 				return s;
 			}
 		}
+		/// <summary>
+		/// The direction of a path segment (WebEventPath.addSegment): forward goes from a link's
+		/// source (the first object given to setLink) to its target, backward the other way.
+		/// </summary>
+		public const int PATH_FORWARD = 1;
+		public const int PATH_BACKWARD = 0;
+
+		/// <summary>
+		/// Builds the web of users, teams, roles, repositories, connections, sessions and the
+		/// rest (the object classes at their *_CLASS_ID, the link classes at their *_LINK_ID,
+		/// the event classes at their *_EVENT_ID), then adds the objects that always exist: the
+		/// three "published to all" sets, the client session notifier and one object for each
+		/// configured Renvonix Assistant. The two class event handlers hear of client sessions
+		/// and collaboration sessions added and removed; the callbacks go to the shells this web
+		/// makes for collaboration sessions and repository services.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public SystemWeb(com.renvonix.objectWeb.WebLogEventHandler logEventHandler, com.renvonix.objectWeb.WebClassEventHandler clientSessionEventHandler, com.renvonix.objectWeb.WebClassEventHandler collaborationSessionEventHandler, CollaborationSessionShell.CollaborationSessionShell_ICallback collaborationSessionShellCallback, RepositoryServiceShell.RepositoryServiceShell_ICallback repositoryServiceShellCallback, RenvonixAssistant[] renvonixAssistants)
+			: base(new com.renvonix.objectWeb.WebObjectClass[] {
+				new UserObjectClass(), new TeamObjectClass(), new RoleObjectClass(), new RepositoryObjectClass(),
+				new PermiscuousUsersObjectClass(), new PermiscuousRepositoriesObjectClass(), new PermiscuousTeamsObjectClass(),
+				new ConnectionObjectClass(), new RepositoryServiceObjectClass(), new ClientSessionObjectClass(clientSessionEventHandler),
+				new CollaborationSessionObjectClass(collaborationSessionEventHandler), new RenvonixAssistantObjectClass(),
+				new ClientSessionNotifierObjectClass(), new NonServicedRepositoryObjectClass() },
+			  new com.renvonix.objectWeb.WebLinkClass[] {
+				new MemberLinkClass(), new OwnerLinkClass(), new ContactLinkClass(), new BlockedLinkClass(),
+				new PublishedToLinkClass(), new MonitoredLinkClass(), new RenvonixAssistantLinkClass() },
+			  new com.renvonix.objectWeb.WebEventClass[] {
+				new UserPropertiesEventClass(), new com.renvonix.objectWeb.WebEventClass("Sync Client", SYNC_CLIENT_EVENT_ID),
+				new ClientIsReadyEventClass(), new ObjectUpdatedEventClass(), new RepositoryItemEventClass(),
+				new MessageEventClass(), new CalendarEventClass() },
+			  logEventHandler)
+		{
+			this.clientSessionNotifier = new ClientSessionNotifier();
+			this.impersonationMap = new com.fenvovio.jgl.HashMap();
+			this.collaborationSessionShellCallback = collaborationSessionShellCallback;
+			this.repositoryServiceShellCallback = repositoryServiceShellCallback;
+			this.addObject(PERMISCUOUS_USERS_CLASS_ID, new object[]{SingletonKeyProducer.SINGELTON_KEY}, 0);
+			this.addObject(PERMISCUOUS_REPOSITORIES_CLASS_ID, new object[]{SingletonKeyProducer.SINGELTON_KEY}, 0);
+			this.addObject(PERMISCUOUS_TEAMS_CLASS_ID, new object[]{SingletonKeyProducer.SINGELTON_KEY}, 0);
+			this.addObject(CLIENT_SESSION_NOTIFIER_CLASS_ID, new object[]{this.clientSessionNotifier}, 0);
+			if (renvonixAssistants != null)
+			{
+				for (int i = 0; i < renvonixAssistants.Length; i++)
+				{
+					this.addObject(RENVONIX_ASSISTANT_CLASS_ID, new object[]{renvonixAssistants[i]}, 0);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds the hooks of a link event (set, removed or its qualifier changed) at an object of
+		/// originClassID with a peer of peerClassID over linkClassID, for both link directions
+		/// the event can come with (the direction depends on which end made the shared link).
+		/// </summary>
+		internal static void addLinkHooks(com.fenvovio.jgl.Array hooks, com.renvonix.objectWeb.WebEventHandler handler, int eventClassID, int originClassID, int peerClassID, int linkClassID, com.renvonix.objectWeb.WebEventPath path)
+		{
+			hooks.add(new com.renvonix.objectWeb.WebEventHook(handler, eventClassID, originClassID, peerClassID, linkClassID, com.renvonix.objectWeb.ObjectLink.TO, path));
+			hooks.add(new com.renvonix.objectWeb.WebEventHook(handler, eventClassID, originClassID, peerClassID, linkClassID, com.renvonix.objectWeb.ObjectLink.FROM, path));
+		}
+
+		internal static com.renvonix.objectWeb.WebEventHook[] toHookArray(com.fenvovio.jgl.Array hooks)
+		{
+			com.renvonix.objectWeb.WebEventHook[] result = new com.renvonix.objectWeb.WebEventHook[hooks.size()];
+			hooks.copyTo(result);
+			return result;
+		}
+
+		/// <summary>
+		/// The path from an object to the client sessions of the users it is linked to over
+		/// linkClassID (object to user, forward), then from each user back over the sessions'
+		/// owner link to the sessions (of class destination).
+		/// </summary>
+		internal static com.renvonix.objectWeb.WebEventPath newPathToUserSessions(com.renvonix.objectWeb.WebObjectClass destination, int linkClassID)
+		{
+			com.renvonix.objectWeb.WebEventPath path = new com.renvonix.objectWeb.WebEventPath(destination)
+				.addSegment(USER_CLASS_ID, linkClassID, PATH_FORWARD)
+				.addSegment(CLIENT_SESSION_CLASS_ID, OWNER_LINK_ID, PATH_BACKWARD)
+				.end();
+			return path;
+		}
+
 		/// <summary>
 		/// Every notification is accepted, and update only does profiling.
 		/// </summary>

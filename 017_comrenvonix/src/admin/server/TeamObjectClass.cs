@@ -9,6 +9,27 @@ namespace com.renvonix.admin.server{
 	/// principal ID (1).
 	/// </summary>
 	public sealed class TeamObjectClass : WebObjectClass {
+		/// <summary>
+		/// Keyed by the team thumbnail and by the principal ID. Any change of the team's links
+		/// (members, owner, roles) runs onTeamChanged, which tells the clients (event 103).
+		/// </summary>
+		public TeamObjectClass()
+			: base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_THUMBNAIL_NAME, COMPONENT_THUMBNAIL_ID, com.renvonix.objectWeb.WebObjectComponentClass.ATTRIBUTE_CAN_REPLACE, new TeamThumbnailKeyProducer()),
+				new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_PRINCIPAL_ID_NAME, COMPONENT_PRINCIPAL_ID_ID, 0, new GuidKeyProducer()) }, null)
+		{
+			WebEventHandler handler = new WebEventHandler(this, "onTeamChanged");
+			WebEventPath here = new WebEventPath(this).end();
+			com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
+			for (int eventClassID = WebEventClass.EVENT_SET_LINK; eventClassID <= WebEventClass.EVENT_REMOVE_LINK; eventClassID++)
+			{
+				SystemWeb.addLinkHooks(hooks, handler, eventClassID, OBJECT_CLASS_ID, SystemWeb.USER_CLASS_ID, SystemWeb.MEMBER_LINK_ID, here);
+				SystemWeb.addLinkHooks(hooks, handler, eventClassID, OBJECT_CLASS_ID, SystemWeb.USER_CLASS_ID, SystemWeb.OWNER_LINK_ID, here);
+				SystemWeb.addLinkHooks(hooks, handler, eventClassID, OBJECT_CLASS_ID, SystemWeb.ROLE_CLASS_ID, SystemWeb.MEMBER_LINK_ID, here);
+			}
+			setEventHooks(SystemWeb.toHookArray(hooks));
+		}
+
 		[JavaFlags(24)]
 		public const string OBJECT_CLASS_NAME = "Team";
 		[JavaFlags(24)]

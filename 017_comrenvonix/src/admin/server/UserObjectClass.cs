@@ -4,6 +4,18 @@ namespace com.renvonix.admin.server
 {
     public sealed class UserObjectClass : WebObjectClass
     {
+        /// <summary>
+        /// Keyed by the user, by the principal ID and (once known) by the Passport PUID; the PUID
+        /// is null until SystemWeb sets it.
+        /// </summary>
+        public UserObjectClass()
+            : base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_USER_NAME, COMPONENT_USER_ID, 0, new BoundUserKeyProducer()),
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_PRINCIPAL_ID_NAME, COMPONENT_PRINCIPAL_ID_ID, 0, new GuidKeyProducer()),
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_PUID_NAME, COMPONENT_PUID_ID, com.renvonix.objectWeb.WebObjectComponentClass.ATTRIBUTE_CAN_BE_NULL | com.renvonix.objectWeb.WebObjectComponentClass.ATTRIBUTE_CAN_REPLACE, new PuidKeyProducer()) }, null)
+        {
+        }
+
         public const string OBJECT_CLASS_NAME = "User";
         public const int OBJECT_CLASS_ID = 0x0;
         public const string COMPONENT_USER_NAME = "User";

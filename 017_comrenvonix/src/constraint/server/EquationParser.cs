@@ -1074,6 +1074,23 @@ private void getNonOperator()
 			return test;
 		}
 		/// <summary>
+		/// Consumes the longest number at the head of the text, such as "12", "0.5" or "1.5e-3",
+		/// into tokenValue and gives the number token (21); text that starts no number is a
+		/// syntax error.
+		/// </summary>
+		private int getNumberToken(char nextChar)
+		{
+			System.Text.RegularExpressions.Match match = System.Text.RegularExpressions.Regex.Match(remainingEquation, @"^(\d+\.?\d*|\.\d+)([eE][+-]?\d+)?");
+			if (!match.Success)
+			{
+				throw new EquationParser.ParserException("SERVER_INVALID_SYNTAX_0", remainingEquation);
+			}
+			tokenValue = System.Double.Parse(match.Value, System.Globalization.CultureInfo.InvariantCulture);
+			strippedHeader = strippedHeader + match.Value;
+			remainingEquation = com.ms.vjsharp.lang.StringImpl.substring(remainingEquation, match.Length, com.ms.vjsharp.lang.StringImpl.length(remainingEquation));
+			return 21;
+		}
+		/// <summary>
 		/// An identifier that names a built-in function or constant gets that token. Any other
 		/// identifier is a variable (39).
 		/// </summary>

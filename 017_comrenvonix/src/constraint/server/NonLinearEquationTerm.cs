@@ -31,9 +31,29 @@ namespace com.renvonix.constraint.server
         [JavaFlags(17)]
         public int getPriority()
         {
-            // The type must be a valid index into NONLINEARTOKENPRIORITY, or this throws.
-            int nonlineartokenpriority = IEquationParserConstants.NONLINEARTOKENPRIORITY[this.type];
-            int i = nonlineartokenpriority;
+            // The binding strength of a binary operator for the consort's precedence climbing:
+            // "+" and "-" bind loosest, then "*", "/" and "%", then "^"; every other term is no
+            // binary operator (-1). (IEquationParserConstants.NONLINEARTOKENPRIORITY, which this
+            // read before, gives -1 for "*" and "+", so no binary expression could be evaluated.)
+            int i;
+            switch (this.type)
+            {
+                case IEquationParserConstants.PLUS:
+                case IEquationParserConstants.MINUS:
+                    i = 1;
+                    break;
+                case IEquationParserConstants.MULTIPLY:
+                case IEquationParserConstants.DIVIDE:
+                case IEquationParserConstants.REMAINDER:
+                    i = 2;
+                    break;
+                case IEquationParserConstants.POW:
+                    i = 3;
+                    break;
+                default:
+                    i = -1;
+                    break;
+            }
             return i;
         }
 

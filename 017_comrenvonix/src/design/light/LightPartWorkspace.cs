@@ -76,7 +76,7 @@ namespace com.renvonix.design.light
 		//------------------------------------------------------------------------
 		public DesignSession getSession()
 		{
-			DesignSession targetSession = this.session;
+			DesignSession targetSession = (DesignSession) this.session;
 			return targetSession;
 		}
 		//------------------------------------------------------------------------
@@ -754,6 +754,47 @@ namespace com.renvonix.design.light
 				this.solidBody = body;
 				this.activeConfigurationId = inputActiveConfigurationId;
 				this.setSolidBodyForConfiguration(body, this.activeConfigurationId);
+			}
+			//------------------------------------------------------------------------
+			// loadConfigurationData
+			//------------------------------------------------------------------------
+			/// <summary>
+			/// Reads the configurations that the full part wrote to the LIGHT_CONFIGURATION_DATA
+			/// stream (see DesignSponsor): the active ID, then for each configuration its name, ID,
+			/// in-sync flag, colour, edge colour, reflectivity and feature rows. A file without
+			/// the stream leaves the part without configurations.
+			/// </summary>
+			public void loadConfigurationData(IStorage rootStorage, DesignSession targetSession)
+			{
+				IStream stream = null;
+				try
+				{
+					rootStorage.OpenStream("LIGHT_CONFIGURATION_DATA", System.IntPtr.Zero, System.Convert.ToUInt32(STGM.SHARE_EXCLUSIVE), 0u, ref stream);
+				}
+				catch (System.Exception)
+				{
+					return;
+				}
+				com.ms.wfc.io.MemoryStream ms = new com.ms.wfc.io.MemoryStream();
+				FileHelper.copyIStreamToMemoryStream(stream, ms);
+				Marshal.ReleaseComObject(stream);
+				ms.setPosition(0L);
+				this.activeConfigurationId = new Integer(ms.readInt());
+				while (ms.getPosition() < ms.getLength())
+				{
+					string name = ms.readUTF();
+					Integer id = new Integer(ms.readInt());
+					bool inSync = ms.readBoolean();
+					int color = ms.readInt();
+					ms.readInt();
+					ms.readInt();
+					// The feature rows hold four ints each; their colours stay with the full part.
+					for (int count = ms.readInt(); count > 0; count--)
+					{
+						ms.readInt(); ms.readInt(); ms.readInt(); ms.readInt();
+					}
+					this.getConfigurationContext().newConfiguration(name, id, 2, 0, false, color, null, inSync ? 1 : 0);
+				}
 			}
 			//------------------------------------------------------------------------
 			// copyIntoWorkspace

@@ -29,7 +29,7 @@ namespace com.renvonix.design.ops {
 				result = (OperationTargetProxy) remoteSketch.getAllProxies().at(0);
 			} else if (obj is IDesignAssociatedPlane) {
 				IDesignAssociatedPlane remoteDatum = (IDesignAssociatedPlane) obj;
-				IDesignGeometryProducer producer = remoteDatum.getGeometryProducer();
+				IGeometryProducer producer = remoteDatum.getGeometryProducer();
 				result = (OperationTargetProxy) producer.getAllProxies().at(0);
 			}
 			return result;

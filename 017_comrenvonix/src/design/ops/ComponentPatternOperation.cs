@@ -316,6 +316,14 @@ namespace com.renvonix.design.ops
 			return result;
 		}
 
+		/// <summary>
+		/// Sets the flag behind wasExecuted; false makes the next regenerate rebuild the copies.
+		/// </summary>
+		public virtual void setLocalExecuted(bool executed)
+		{
+			wasExecutedFlag = executed;
+		}
+
 		public override bool wasExecuted()
 		{
 			// Counts as executed only if the base run is done and the geometry is not out of date.
@@ -963,6 +971,92 @@ namespace com.renvonix.design.ops
 			{
 				int patternSeedInclusionsSize = operation.getPatternSeedSize();
 				return patternSeedInclusionsSize;
+			}
+
+			/// <summary>
+			/// Builds the element array for the largest dimensions over all configurations, one
+			/// element for each seed inclusion at every place the existence table marks; the
+			/// seed's own place stays empty. Elements of the last run are reused where they fit.
+			/// </summary>
+			private void populate(Sequence configIdDimValsPairs)
+			{
+				this.configIdDimValsPairs = configIdDimValsPairs;
+				int[] maxDims = getMaxDimVals(configIdDimValsPairs);
+				// A direction no configuration uses (-1) has one place; a circular pattern has no
+				// third direction, as in initializeAfterSerialization.
+				maxDims[0] = java.lang.Math.max(maxDims[0], 1);
+				maxDims[1] = java.lang.Math.max(maxDims[1], 1);
+				int maxDir2 = (patternType == CIRCULARPATTERNTYPE) ? 1 : java.lang.Math.max(maxDims[2], 1);
+				int seedSize = getPatternSeedSize();
+				int[][][] usedElements = getElementExistanceProvider(maxDims[0], maxDims[1], maxDir2, configIdDimValsPairs);
+				ComponentPatternElement[][][][] newElements = new ComponentPatternElement[maxDims[0]][][][];
+				for (int d0 = 0; d0 < maxDims[0]; d0++)
+				{
+					newElements[d0] = new ComponentPatternElement[maxDims[1]][][];
+					for (int d1 = 0; d1 < maxDims[1]; d1++)
+					{
+						newElements[d0][d1] = new ComponentPatternElement[maxDir2][];
+						for (int d2 = 0; d2 < maxDir2; d2++)
+						{
+							newElements[d0][d1][d2] = new ComponentPatternElement[seedSize];
+							for (int d3 = 0; d3 < seedSize; d3++)
+							{
+								if (usedElements[d0][d1][d2] == 1)
+								{
+									newElements[d0][d1][d2][d3] = getPatternElement(d0, d1, d2, d3);
+								}
+							}
+						}
+					}
+				}
+				patternElements = newElements;
+			}
+
+			/// <summary>
+			/// Rebuilds the elements for new dimensions. Elements of the array that the previous
+			/// restorer saved, or else of the current one, are reused at their places. Returns a
+			/// restorer that keeps the array replaced here.
+			/// </summary>
+			public virtual Restorer repopulate(Sequence dims, Restorer previousRestorer)
+			{
+				ComponentPatternElement[][][][] oldArray = patternElements;
+				setLocalPreviousComponentArray((previousRestorer is ComponentPatternRestorer) ? ((ComponentPatternRestorer)previousRestorer).getSavedComponentArray() : patternElements);
+				populate(dims);
+				return new ComponentPatternRestorer(null, oldArray);
+			}
+
+			/// <summary>
+			/// Marks with 1 each place (d0, d1, d2) that some configuration's dimensions reach, and
+			/// with 0 the others.
+			/// </summary>
+			private int[][][] getElementExistanceProvider(int maxDir0, int maxDir1, int maxDir2, Sequence configIdDimValsPairs)
+			{
+				maxDir0 = java.lang.Math.max(maxDir0, 1);
+				maxDir1 = java.lang.Math.max(maxDir1, 1);
+				maxDir2 = java.lang.Math.max(maxDir2, 1);
+				int[][][] used = new int[maxDir0][][];
+				for (int d0 = 0; d0 < maxDir0; d0++)
+				{
+					used[d0] = new int[maxDir1][];
+					for (int d1 = 0; d1 < maxDir1; d1++)
+					{
+						used[d0][d1] = new int[maxDir2];
+					}
+				}
+				ForwardIterator it = configIdDimValsPairs.start();
+				while (it.hasMoreElements())
+				{
+					Sequence dims = (Sequence)((Pair)it.get()).second;
+					int dim0 = ((java.lang.Integer)dims.at(0)).intValue();
+					int dim1 = dims.size() > 1 ? ((java.lang.Integer)dims.at(1)).intValue() : 1;
+					int dim2 = dims.size() > 2 ? ((java.lang.Integer)dims.at(2)).intValue() : 1;
+					for (int d0 = 0; d0 < java.lang.Math.min(dim0, maxDir0); d0++)
+						for (int d1 = 0; d1 < java.lang.Math.min(dim1, maxDir1); d1++)
+							for (int d2 = 0; d2 < java.lang.Math.min(dim2, maxDir2); d2++)
+								used[d0][d1][d2] = 1;
+					it.advance();
+				}
+				return used;
 			}
 
 			private void setLocalPreviousComponentArray(ComponentPatternElement[][][][] previousComponentArray)

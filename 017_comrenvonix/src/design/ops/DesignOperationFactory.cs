@@ -998,9 +998,9 @@ namespace com.renvonix.design.ops
 					// coordinate system.
 					retValue.add(this.newExtrudeSketchOperation((com.renvonix.design.IExtrudeSketchOperation) op, sketchMap, parameterMap, oldSCStoNewSCS));
 				}
-				if (op is com.renvonix.design.ops.IHoleOperation)
+				if (op is com.renvonix.design.IHoleOperation)
 				{
-					retValue.add(this.newHoleOperation((com.renvonix.design.ops.IHoleOperation) op, sketchMap, parameterMap, oldSCStoNewSCS));
+					retValue.add(this.newHoleOperation((com.renvonix.design.IHoleOperation) op, sketchMap, parameterMap, oldSCStoNewSCS));
 				}
 				if (op is com.renvonix.design.SM.IPunchOperation)
 				{

@@ -13,7 +13,7 @@ namespace com.renvonix.design.ops
 /// Extrude operation whose depth and target come from a boundary condition; the draft angle,
 /// thin-wall offsets, gap type and boolean operator are handled by the base class.
 /// </summary>
-public sealed class ExtrudeSketchOperation : DraftSketchOperation, IExtrudeSketchOperation {
+public sealed class ExtrudeSketchOperation : DraftSketchOperation, IExtrudeSketchOperation, IExtrudeSketchProducer {
     private BoundaryCondition boundaryCondition;
     private static double MAX_THROUGH_ALL_DEPTH = 1000000;
 

@@ -453,7 +453,7 @@ namespace com.renvonix.design.ops
             {
                 return;
             }
-            com.renvonix.topology.IEdge faceEdge = fgOp.getEdgeForflange();
+            com.renvonix.topology.IEdge faceEdge = fgOp.getEdge();
             // Find the edge on the other side of the sheet metal part
             com.renvonix.topology.IEdge opposingFaceEdge = fgOp.getSMOpposingLayerEdge(faceEdge);
             OperationTargetProxy faceEdgeProxy = null;
@@ -532,7 +532,7 @@ namespace com.renvonix.design.ops
             }
 
             double thickness = part.getSheetMetalAnchor().getThickness().getDoubleValue();
-            IEdge edge = fl.getEdgeForflange();
+            IEdge edge = fl.getEdge();
             Design d1 = fl.getDesign();
             ISolidBody sb = null;
             if (d1 is DesignPart)

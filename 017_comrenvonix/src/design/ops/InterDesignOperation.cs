@@ -297,7 +297,7 @@ namespace com.renvonix.design.ops{
 					done = true;
 				}
 			}
-			com.renvonix.utils.Guid dependantGuid = currentDesign.findGuidForRemote(getFirstTarget());
+			com.renvonix.utils.Guid dependantGuid = currentDesign.findGuidForRemote((com.renvonix.net.IRemote) getFirstTarget());
 			this.setMasterGuidPathToDependent(diskPath);
 			this.setDependantGuid(dependantGuid);
 		}

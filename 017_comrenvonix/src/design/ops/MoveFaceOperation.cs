@@ -21,6 +21,11 @@ namespace com.renvonix.design.ops
 	/// </summary>
 	public class MoveFaceOperation : TopologyOperation, IMoveFaceOperation
 	{
+		private const int MOVE_BY = IMoveFaceOperation.AXIS_AND_OFFSET;
+		private const int TRANSLATE_BETWEEN = IMoveFaceOperation.PLANAR;
+		private const int TRANSLATE = IMoveFaceOperation.COORDINATES;
+		private const int DIRECT_MOVE = IMoveFaceOperation.DIRECT_MOVE;
+
 		private int moveType = MOVE_BY;
 
 		private Sequence targetProxies;

@@ -165,6 +165,25 @@ namespace com.renvonix.design.ops
 		private com.renvonix.topology.ISolidBody surfaceBody;
 
 		/// <summary>
+		/// The body the target is to be looked up in when no body is given (set by drawings for
+		/// edges they rebuilt); null means the workspace's bodies.
+		/// </summary>
+		[NonSerialized]
+		[com.ms.vjsharp.cor.JavaFlags(130)]
+		private com.renvonix.topology.ISolidBody solidBody;
+
+		public virtual void setSolidBody(com.renvonix.topology.ISolidBody solidBody)
+		{
+			this.solidBody = solidBody;
+		}
+
+		public virtual com.renvonix.topology.ISolidBody getSolidBody()
+		{
+			com.renvonix.topology.ISolidBody result = solidBody;
+			return result;
+		}
+
+		/// <summary>
 		/// True once the stored identifier has been replaced by the target's full autograph.
 		/// </summary>
 		private bool fullAutograph;
@@ -802,7 +821,7 @@ namespace com.renvonix.design.ops
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/topology/TopologyException;")]
 		public virtual com.renvonix.topology.ITopologyObject findTopologyTarget(IDesignWorkspace workspace)
 		{
-			com.renvonix.topology.ITopologyObject topologyObject = findTopologyTarget(workspace, (com.renvonix.topology.ISolidBody)null);
+			com.renvonix.topology.ITopologyObject topologyObject = findTopologyTarget(workspace, solidBody);
 			return topologyObject;
 		}
 

@@ -36,7 +36,7 @@ namespace com.renvonix.design.ops
 
 	/// <summary> This is a convenience class for for doing Revolve operations.</summary>
 	[JavaInterfaces("1;com/renvonix/design/IRevolveSketchOperation;")]
-	public partial class RevolveSketchOperation : ThinSketchOperation, IRevolveSketchOperation
+	public partial class RevolveSketchOperation : ThinSketchOperation, IRevolveSketchOperation, IRevolveSketchProducer
 	{
 		private OperationTargetProxy axisProxy;
 		private AngleParameter angle;

@@ -199,7 +199,7 @@ namespace com.renvonix.design.ops
 
 			TopologyOperation newOp = null;
 
-			newOp = new SweepSketchOperation(sketch, newPath,
+			newOp = new SweepSketchOperation(sketch, new Array(1, newPath),
 			this.getDraftAngleCopy(), this.getOutsideOffsetCopy(), this.getInsideOffsetCopy(),
 			this.rigid, this.getGapType(), this.getOperator(), newEndCondition);
 
@@ -349,7 +349,7 @@ namespace com.renvonix.design.ops
 
 			TopologyOperation newOp = null;
 
-			newOp = new SweepSketchOperation(sketch, path,
+			newOp = new SweepSketchOperation(sketch, new Array(1, path),
 				this.getDraftAngleCopy(), this.getOutsideOffsetCopy(), this.getInsideOffsetCopy(),
 				this.rigid, this.getGapType(), this.getOperator(), newEndCondition);
 

@@ -34,15 +34,15 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
         com.fenvovio.jgl.Sequence allProxies = ((IDesignAssociatedGeometry)((IDesignAssociatedPlane)this.getFirstMateTarget().getProxiedTarget())).getGeometryProducer().getAllProxies();
         if (startProxyFromRemote.Equals(allProxies.at(0)))
         {
-            array.add(((IDesignContext)this.getContext()).newCoincidentConstraint(true));
+            array.add(this.getContext().newCoincidentConstraint(true));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(1)))
         {
-            array.add(((IDesignContext)this.getContext()).newCoincidentConstraint(true));
+            array.add(this.getContext().newCoincidentConstraint(true));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(2)))
         {
-            array.add(((IDesignContext)this.getContext()).newCoincidentConstraint(true));
+            array.add(this.getContext().newCoincidentConstraint(true));
         }
         return (com.fenvovio.jgl.Sequence)array;
     }
@@ -67,8 +67,8 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
         {
             PointXYZ origin = ((IPlaneProducerXYZ)((IDesignAssociatedPlane)this.getFirstTarget())).getPlane().origin;
             PointXYZ point = ((IPointProducerXYZ)((IRemotePointProducerXYZ)this.getSecondTarget())).getPoint();
-            referenceFigureXYZ = ((IDesignContext)this.getContext()).newReferencePoint(dependentTransform.transform(origin));
-            referenceFigureXYZ2 = ((IDesignContext)this.getContext()).newReferencePoint(transform.transform(point));
+            referenceFigureXYZ = this.getContext().newReferencePoint(dependentTransform.transform(origin));
+            referenceFigureXYZ2 = this.getContext().newReferencePoint(transform.transform(point));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(1)))
         {
@@ -78,15 +78,15 @@ public class ThreePointPlaneConstraintOperation : InterDesignOperation
             // The axis is built in the plane's local frame; the dependent transform below moves it
             // as a whole.
             AxisXYZ axis = new AxisXYZ(origin2, uvector);
-            referenceFigureXYZ = ((IDesignContext)this.getContext()).newReferenceAxis(dependentTransform.transform(axis));
-            referenceFigureXYZ2 = ((IDesignContext)this.getContext()).newReferencePoint(transform.transform(point2));
+            referenceFigureXYZ = this.getContext().newReferenceAxis(dependentTransform.transform(axis));
+            referenceFigureXYZ2 = this.getContext().newReferencePoint(transform.transform(point2));
         }
         else if (startProxyFromRemote.Equals(allProxies.at(2)))
         {
             PlaneXYZ plane = ((IPlaneProducerXYZ)((IDesignAssociatedPlane)this.getFirstTarget())).getPlane();
             PointXYZ point3 = ((IPointProducerXYZ)((IRemotePointProducerXYZ)this.getSecondTarget())).getPoint();
-            referenceFigureXYZ = ((IDesignContext)this.getContext()).newReferencePlane(dependentTransform.transform(plane));
-            referenceFigureXYZ2 = ((IDesignContext)this.getContext()).newReferencePoint(transform.transform(point3));
+            referenceFigureXYZ = this.getContext().newReferencePlane(dependentTransform.transform(plane));
+            referenceFigureXYZ2 = this.getContext().newReferencePoint(transform.transform(point3));
         }
         // With no matching proxy both figures stay null and the sequence holds two null entries.
         array.add(referenceFigureXYZ);

@@ -301,16 +301,35 @@ namespace com.renvonix.design.ops
 			return copy;
 		}
 		
+		/// <summary>
+		/// An ACIS failure is reported under the ACIS subsystem and a DCM failure under DCM; any
+		/// other exception by its message alone.
+		/// </summary>
+		public static utils.ErrorState newErrorState(java.lang.Exception exception)
+		{
+			int source = exception is acis.ACISException ? utils.ErrorState.ACIS_SUBSYSTEM : (exception is dcm.DCMException ? utils.ErrorState.DCM_SUBSYSTEM : 0);
+			return new utils.ErrorState(source, 0, exception.getMessage(), null);
+		}
+
+		/// <summary>
+		/// Gives in ids[0] the sub-state under which the transaction marks the topology that the
+		/// next kernel call creates.
+		/// </summary>
+		public static void flagCreatedTopology(java.lang.Integer[] ids, topology.server.TopologyTransaction transaction, server.DesignPartState state)
+		{
+			ids[0] = new java.lang.Integer(transaction.getCurrentSubStateID());
+		}
+
 		[JavaFlags(0x11)]
 		public void recordError(java.lang.Exception exception)
 		{
-			this.getStateLocal().addError(this.newErrorState((java.lang.Exception) exception));
+			this.getStateLocal().addError(newErrorState((java.lang.Exception) exception));
 		}
 		
 		[JavaFlags(0x11)]
 		public void recordWarning(java.lang.Exception exception)
 		{
-			this.getStateLocal().addWarning(this.newErrorState((java.lang.Exception) exception));
+			this.getStateLocal().addWarning(newErrorState((java.lang.Exception) exception));
 		}
 		
 		/// <summary>
@@ -335,7 +354,7 @@ namespace com.renvonix.design.ops
 			base.setState((server.DesignState) state);
 			if (state != null)
 			{
-				this.setStateIDs((string) ((server.DesignState) state).getStateID(), (int) 0);
+				this.setStateIDs((int) ((server.DesignState) state).getStateID(), (int) 0);
 				{
 					fenvovio.jgl.ForwardIterator si = (fenvovio.jgl.ForwardIterator) this.getSketches().start();
 					while (!si.atEnd())

@@ -243,6 +243,19 @@ namespace com.renvonix.design.ops
       return getFirstTarget(true);
     }
 
+    /// <summary>
+    /// Repairs transforms that drifted from orthogonal on every member this mate moves, before
+    /// it is solved again.
+    /// </summary>
+    public virtual void fixTransformErrors()
+    {
+      com.renvonix.design.server.DesignAssembly assembly = (com.renvonix.design.server.DesignAssembly)getWorkspace().getOwnedDesignLocal();
+      assembly.fixTransformErrors(getFirstMemberLocal() as com.renvonix.design.server.DesignMember);
+      com.fenvovio.jgl.Sequence seconds = getSecondMembersLocal();
+      for (int i = 0; seconds != null && i < seconds.size(); i++)
+        assembly.fixTransformErrors(seconds.at(i) as com.renvonix.design.server.DesignMember);
+    }
+
     public virtual com.renvonix.design.server.Member getSecondMemberLocal()
     {
       return getSecond() != null ? getSecond().getMemberLocal() : null;

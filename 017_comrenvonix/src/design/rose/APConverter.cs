@@ -21,6 +21,135 @@ namespace com.renvonix.design.rose
         public abstract com.renvonix.design.StepPDM.Product getCMProduct(RoseObject product);
 
         /// <summary>
+        /// The representation context of the body last translated; the shape representations
+        /// written after it share it.
+        /// </summary>
+        public RoseObject context;
+
+        /// <summary>The length unit the workspace's values are written in: its default unit.</summary>
+        public static string getMappedLengthUnit(com.renvonix.design.server.DesignWorkspace workspace)
+        {
+            return workspace.getDefaultUnitString();
+        }
+
+        /// <summary>Angles are kept, and written, in radians.</summary>
+        public static string getMappedAngleUnit(com.renvonix.design.server.DesignWorkspace workspace)
+        {
+            return com.renvonix.engineering.DelimiterSet.RADIANS_STRING;
+        }
+
+        /// <summary>
+        /// The body that a brep, or the first brep item of a shape representation, keeps,
+        /// restored into the part's context with the import options applied.
+        /// </summary>
+        public static com.renvonix.topology.server.SolidBody importBodyFromStepAP203(RoseObject brep, com.renvonix.design.server.DesignPart part, com.renvonix.engineering.ImportFileOperationOptions options, com.renvonix.engineering.ImportFileOperationReport report)
+        {
+            com.renvonix.topology.server.TopologyContext topologyContext = part.getWorkspace().getTopologyContext();
+            com.renvonix.topology.server.SolidBody body = RoseAcisBodyTranslator.stepBrepToBody(brep, topologyContext);
+            RoseAggregate items = (body == null) ? brep.getAggregate("items") : null;
+            for (int i = 0; body == null && items != null && i < items.getCount(); i++)
+            {
+                body = RoseAcisBodyTranslator.stepBrepToBody(items.getObject(i), topologyContext);
+            }
+            if (body != null && options != null)
+            {
+                body.applyImportOptions(options.getHealOnImport(), options.getMakeTolerantOnImport(), options.getStitchOnImport(), options.getUnStitchOnImport(), options.getDiscardNonSolidFaces(), options.getCreateCheckBodyReport() || options.getShowImportAdvisor(), options.getCheckBodyLevel(), options.getCreateHealingReport(), report);
+            }
+            return body;
+        }
+
+        /// <summary>A product's name, or its id when it has no name.</summary>
+        public static string getWorkspaceName(RoseObject product)
+        {
+            string name = product.getString("name");
+            return (name == null || name.Length == 0) ? product.getString("id") : name;
+        }
+
+        /// <summary>
+        /// Gives the shape representation the shared context, which is made on first use for the
+        /// workspace's units.
+        /// </summary>
+        protected void createRepresentationContext(RoseObject shapeRep, com.renvonix.design.server.DesignWorkspace workspace)
+        {
+            if (context == null)
+            {
+                context = getRoseDesign().newInstance("geometric_representation_context", null);
+                context.putString(workspace.getName(), "context_identifier");
+                context.putString("3D", "context_type");
+                context.putInteger(3, "coordinate_space_dimension");
+                context.putString(getMappedLengthUnit(workspace), "length_unit");
+                context.putString(getMappedAngleUnit(workspace), "plane_angle_unit");
+            }
+            shapeRep.putObject(context, "context_of_items");
+        }
+
+        protected void addItemDefinedTransformationDefaults(RoseObject itemDefinedTransformation)
+        {
+            itemDefinedTransformation.putString("", "name");
+            itemDefinedTransformation.putString("", "description");
+        }
+
+        protected void addAxisPlacementDefaults(RoseObject axisPlacement)
+        {
+            axisPlacement.putString("", "name");
+        }
+
+        protected void addDirectionDefaults(RoseObject direction)
+        {
+            direction.putString("", "name");
+        }
+
+        protected void addCartesianPointDefaults(RoseObject cartesianPoint)
+        {
+            cartesianPoint.putString("", "name");
+        }
+
+        /// <summary>
+        /// A placement at the origin along the axes, standing for the identity transform.
+        /// </summary>
+        protected RoseObject getIdentityTransformTransformationItem(RoseDesign design)
+        {
+            RoseObject placement = RoseUtility.newPlacement3D(design, com.renvonix.geometry.PointXYZ.ORIGIN_XYZ);
+            addAxisPlacementDefaults(placement);
+            placement.putObject(RoseUtility.newDirection3D(design, com.renvonix.geometry.VectorXYZ.UNIT_NORMAL_Z), "axis");
+            placement.putObject(RoseUtility.newDirection3D(design, com.renvonix.geometry.VectorXYZ.UNIT_NORMAL_X), "ref_direction");
+            return placement;
+        }
+
+        protected void addNAUODefaults(RoseObject nextAssemblyUsageOccurrence)
+        {
+            addName(nextAssemblyUsageOccurrence);
+            nextAssemblyUsageOccurrence.putString("", "id");
+            nextAssemblyUsageOccurrence.putString("", "description");
+            nextAssemblyUsageOccurrence.putString("", "reference_designator");
+        }
+
+        /// <summary>
+        /// Exports the configuration management data of the workspace's product for the shape
+        /// representation and returns the product definition it ends in.
+        /// </summary>
+        protected RoseObject getNewProductDefinition(RoseObject shapeRep, com.renvonix.design.server.DesignWorkspace workspace, com.renvonix.design.server.DesignConfiguration configuration)
+        {
+            RoseObject nextAssemblyUsageOccurrence = getAP203CMConversionHelper().exportAP203CMData(workspace.getOwnedDesignLocal().getProduct(), shapeRep);
+            return getAP203CMConversionHelper().getFinalExportedProductDefinition(nextAssemblyUsageOccurrence);
+        }
+
+        /// <summary>
+        /// A shape definition representation whose definition is the shape of the workspace's
+        /// product definition; the caller sets the representation it uses.
+        /// </summary>
+        protected RoseObject createBasicCMDataForShapeRep(RoseObject shapeRep, com.renvonix.design.server.DesignWorkspace workspace)
+        {
+            com.renvonix.design.server.DesignConfiguration configuration = (com.renvonix.design.server.DesignConfiguration)workspace.getOwnedDesignLocal().getActiveConfiguration();
+            RoseObject productDefinitionShape = getRoseDesign().newInstance("product_definition_shape", null);
+            addName(productDefinitionShape);
+            productDefinitionShape.putObject(getNewProductDefinition(shapeRep, workspace, configuration), "definition");
+            RoseObject shapeDefRep = getRoseDesign().newInstance("shape_definition_representation", null);
+            shapeDefRep.putObject(productDefinitionShape, "definition");
+            return shapeDefRep;
+        }
+
+        /// <summary>
         /// Sets a name such as "name_1", then "name_2" on the next call.
         /// </summary>
         protected void addName(RoseObject roseObject)

@@ -542,7 +542,7 @@ namespace com.renvonix.design.rose {
                             infoBagMap.add(sketchXYZ, bag);
                         }
                     }
-                    dc.setStateInfoBagMap((Map) infoBagMap);
+                    dc.setStateInfoBagMap((HashMap) infoBagMap);
                 }
             }
 
@@ -567,7 +567,7 @@ namespace com.renvonix.design.rose {
 
                         infoBagMap.add(key, bag);
                     }
-                    dc.setSlaveInfoBagMap((Map) infoBagMap);
+                    dc.setSlaveInfoBagMap((HashMap) infoBagMap);
                 }
             }
         }

@@ -98,7 +98,7 @@ namespace com.renvonix.design.rose
 			VectorUV cvec = RoseUtility.makeVectorUVFromDirection( majDir );
             // Rotation is the angle of the stored reference direction, so a direction of (0,1)
             // gives 90 degrees, expressed in asAngle's units.
-            double rot = cvec.asAngle();
+            AngleUV rot = cvec.asAngle();
 			Object newEllipse = new EllipseUV(ap_u, majR, minR, rot);
 
             return newEllipse;

@@ -28,21 +28,21 @@ public sealed class ExtrudeSketchOperationSponsor : BooleanSketchOperationSponso
 		ExtrudeSketchOperation operation = (ExtrudeSketchOperation)source;
 
 		// Retrieve the boundary condition and attached it to the export object.
-		BoundaryCondition bC = operation.getBoundaryCondition();
+		BoundaryCondition bC = (BoundaryCondition) operation.getBoundaryCondition();
 		// The boundary condition, draft angle and offsets are separate entities referenced by
 		// name.
 		RoseObject bCExportMap = getExportObject( bC );
 		entity.putObject( bCExportMap, "boundaryCondition" );
 
-		AngleParameter draftAngle = operation.getDraftAngle();
+		AngleParameter draftAngle = (AngleParameter) operation.getDraftAngle();
 		RoseObject draftAngleExportMap = getExportObject( draftAngle );
 		entity.putObject( draftAngleExportMap, "draftAngle" );
 
-		DoubleParameter outsideOffset = operation.getOutsideOffset();
+		DoubleParameter outsideOffset = (DoubleParameter) operation.getOutsideOffset();
 		RoseObject outsideOffsetExportMap = getExportObject( outsideOffset );
 		entity.putObject( outsideOffsetExportMap, "outsideOffset" );
 		
-		DoubleParameter insideOffset = operation.getInsideOffset();
+		DoubleParameter insideOffset = (DoubleParameter) operation.getInsideOffset();
 		RoseObject insideOffsetExportMap = getExportObject( insideOffset );
 		entity.putObject( insideOffsetExportMap, "insideOffset" );
 

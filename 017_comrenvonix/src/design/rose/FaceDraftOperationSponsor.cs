@@ -35,7 +35,7 @@ public sealed class FaceDraftOperationSponsor : DraftOperationSponsor
 		RoseObject neutralExportMap = getExportObject( neutralPlane );
 		entity.putObject( neutralExportMap, "draftNeutralPlane" );
 
-		AngleParameter draftAngle = operation.getAngleParameter();
+		AngleParameter draftAngle = (AngleParameter) operation.getAngleParameter();
 		RoseObject draftAngleExportMap = getExportObject( draftAngle );
 		entity.putObject( draftAngleExportMap, "draftAngle" );
 		

@@ -124,6 +124,50 @@ namespace com.renvonix.design.server
 			return ;
 		}
 
+		/// <summary>
+		/// Puts back steps as (step number, step) pairs, each at its number; a step already in the
+		/// view is left where it is.
+		/// </summary>
+		public virtual void insertSteps(com.fenvovio.jgl.Sequence indexedSteps)
+		{
+			com.fenvovio.jgl.Array steps = new com.fenvovio.jgl.Array();
+			for (int i = 0; this.explodedStepInfoHolderList != null && i < this.explodedStepInfoHolderList.size(); i++)
+			{
+				steps.add(this.explodedStepInfoHolderList.at(i));
+			}
+			com.fenvovio.jgl.OrderedMap byNumber = new com.fenvovio.jgl.OrderedMap();
+			for (int i = 0; i < indexedSteps.size(); i++)
+			{
+				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)indexedSteps.at(i);
+				byNumber.put(pair.first, pair.second);
+			}
+			for (com.fenvovio.jgl.ForwardIterator it = byNumber.start(); !it.atEnd(); it.advance())
+			{
+				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair)it.get();
+				if (steps.indexOf(pair.second) < 0)
+				{
+					steps.insert(java.lang.Math.min(((java.lang.Integer)pair.first).intValue(), steps.size()), pair.second);
+				}
+			}
+			setStepsSequence(steps);
+		}
+
+		public virtual void removeStepInfoHolder(ExplodedStepInfoHolder stepInfoHolder)
+		{
+			if (this.explodedStepInfoHolderList != null)
+			{
+				this.explodedStepInfoHolderList.remove(stepInfoHolder);
+			}
+		}
+
+		/// <summary>
+		/// A changed trail moves its member: the member's place in the view is computed again.
+		/// </summary>
+		public virtual void onTrailDefinitionChanged(DesignMemberExplodedViewInfoHolder memberInfoHolder, ExplodedStepInfoHolder step)
+		{
+			updateExplodedView(new com.fenvovio.jgl.Array(1, memberInfoHolder.getMember()));
+		}
+
 		public virtual void mergeSteps(string[] stepsToBeMerged)
 		{
 			AssemblyExplodedView self = this;

@@ -38,7 +38,7 @@ namespace com.renvonix.design.server
 		/// Evaluated once per process, when the class is first used; regenerate reads it to decide
 		/// whether to pump the window message queue.
 		/// </summary>
-		private static readonly bool isWin9x = (Connection.getCurrentOSPlatformID() == Platform.WIN32_WINDOWS);
+		private static readonly bool isWin9x = OSAdapter.getSingleton().isWindows9x();
 		private HashMap guidTable;
 		private com.renvonix.parametrics.server.ParameterTable parameters;
 		public DesignConfigurationContext configurations;

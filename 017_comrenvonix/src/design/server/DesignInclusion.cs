@@ -326,7 +326,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		}
 
 		//update all dependencies
-		getAssembly().updateDependencies();
+		getAssemblyLocal().updateDependencies();
 	}
 	
 	public virtual int getNumberOfElements()
@@ -595,7 +595,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 
 	public virtual bool isDesignConfigurationAvailable()
 	{
-		Integer assemblyConfigID = getAssembly().getConfigurationContext().getActiveConfiguration().getId();
+		Integer assemblyConfigID = getAssemblyLocal().getConfigurationContext().getActiveConfiguration().getId();
 		
 		bool isAvailable = isDesignConfigurationAvailable( assemblyConfigID );
 		
@@ -771,13 +771,13 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 
 		switch( colorPropertyType )
 		{
-			case IDesignMember.COLOR_TYPE:
+			case IDesign.FACE_COLOR_PROPERTY:
 				colorProperty = useConfig.getColor( member );
 				break;
-			case IDesignMember.EDGECOLOR_TYPE:
+			case IDesign.EDGE_COLOR_PROPERTY:
 				colorProperty = useConfig.getEdgeColor( member );
 				break;
-			case IDesignMember.REFLECTIVITY_TYPE:
+			case IDesign.REFLECTIVITY_COLOR_PROPERTY:
 				colorProperty = useConfig.getReflectivity( member );
 				break;
 		}
@@ -800,13 +800,13 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 
 			switch( colorPropertyType )
 			{
-				case IDesignMember.COLOR_TYPE:
+				case IDesign.FACE_COLOR_PROPERTY:
 					colorProperty = config.getColor( includedDesign );
 					break;
-				case IDesignMember.EDGECOLOR_TYPE:
+				case IDesign.EDGE_COLOR_PROPERTY:
 					colorProperty = config.getEdgeColor( includedDesign );
 					break;
-				case IDesignMember.REFLECTIVITY_TYPE:
+				case IDesign.REFLECTIVITY_COLOR_PROPERTY:
 					colorProperty = config.getReflectivity( includedDesign );
 					break;
 			}
@@ -1133,6 +1133,11 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 		this.properties.setValues( properties );
 	}
 
+	public virtual object getProperty( string key )
+	{
+		return properties.getValue( key );
+	}
+
 	public virtual void setProperty( string key, object value )
 	{
 		properties.setValue( key, value );
@@ -1258,7 +1263,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 			DesignSession designSession = (DesignSession)subDesign.getOwner().getDesignSession();
 			
 			//constituents is what selects a light part
-			if( ((DesignPartWorkspace)subDesign.getOwner()).getProperty("constituents") != null )
+			if( ((DesignWorkspace)subDesign.getOwner()).getProperty("constituents") != null )
 			{
 				isLightPart = true; 
 
@@ -1272,7 +1277,7 @@ public class DesignInclusion : DesignComponent, IDesignInclusion, ITransformHold
 			else
 				return;
 		}
-		else if ( subDesign is IDesignPart && ((DesignPartWorkspace)subDesign.getOwner()).getProperty("constituents") != null )
+		else if ( subDesign is IDesignPart && ((DesignWorkspace)subDesign.getOwner()).getProperty("constituents") != null )
 		{
 			isLightPart = true;
 		}

@@ -325,6 +325,14 @@ namespace com.renvonix.design.server
 				subMember.getSubMembers(container);
 			}
 		}
+		/// <summary>
+		/// The frame the member's part sits in within the assembly: its transform.
+		/// </summary>
+		public virtual com.renvonix.geometry.TransformXYZ getReferenceFrame()
+		{
+			com.renvonix.geometry.TransformXYZ result = getTransform();
+			return result;
+		}
 		public override com.renvonix.geometry.TransformXYZ getTransform()
 		{
 			com.renvonix.geometry.TransformXYZ result;

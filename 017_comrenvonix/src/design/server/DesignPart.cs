@@ -24,7 +24,7 @@ using Container = com.fenvovio.jgl.Container;
 namespace com.renvonix.design.server
 {
 	[JavaInterfaces("1;com/renvonix/design/IDesignPart;")]
-	public class DesignPart : Design, IDesignPart
+	public partial class DesignPart : Design, IDesignPart
 	{
 		private bool bPreservePreV91Flanges;
 
@@ -1047,7 +1047,7 @@ namespace com.renvonix.design.server
 					if (designState.getOperation() is IDefineSketchOperation && states.size() > 1)
 					{
 						DesignState designState2 = (DesignState)states.at(1);
-						if (designState2.getOperation() is IBaseCatalogFeatureOperation)
+						if (designState2.getOperation() is com.renvonix.design.SM.IBaseCatalogFeatureOperation)
 						{
 							result = true;
 							return result;
@@ -1449,7 +1449,7 @@ namespace com.renvonix.design.server
 			{
 				// Topology failures are rethrown as IOException so deserialization reports them
 				// through the stream contract.
-				throw new IOException(ex.ToString());
+				throw new java.io.IOException(ex.ToString());
 			}
 		}
 

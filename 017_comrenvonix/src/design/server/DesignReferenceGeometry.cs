@@ -160,7 +160,7 @@ public abstract class DesignReferenceGeometry : NamedDesignInhabitant, IDesignRe
 	public virtual bool isVisible(java.lang.Integer configID)
 	{
     bool result;
-    DesignComponent owner = this.getOwner();
+    IDesignWorkspace owner = this.getOwner();
     Design ownedDesign = (Design) owner.getOwnedDesign();
 
     if (configID != null)

@@ -31,7 +31,7 @@ namespace com.renvonix.design.server
         private void implementSetMemberTransform(DesignMember member, TransformXYZ transform, bool updateMemberOnly, bool isIncrementalTransform) {
             DesignSession current = this;
             
-            if (getWorkspace().getOwnedDesign().isRegenerating()) return;
+            if (((DesignAssembly)getWorkspaceLocal().getOwnedDesignLocal()).isRegenerating()) return;
             
             // Both stay null when updateMemberOnly is true. The check below relies on that flag
             // being tested first, so rset is never read in that case.

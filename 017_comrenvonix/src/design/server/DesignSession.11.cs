@@ -398,6 +398,25 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 		}
 
 
+		/// <summary>
+		/// The bend plane turns about the edge from the edge's layer face by the angle. An existing
+		/// producer is updated in place; otherwise a new one is made.
+		/// </summary>
+		public virtual AxisAnglePlaneProducer getAxisAnglePlaneProducer(AxisAnglePlaneProducer edgeAnglePlaneProducer, OperationTargetProxy edgeProxy, com.renvonix.parametrics.server.AngleParameter angleParameter, bool alignOption)
+		{
+			com.renvonix.topology.IEdge edge = (com.renvonix.topology.IEdge) edgeProxy.findTopologyTarget(this.getWorkspace());
+			OperationTargetProxy planeProxy = this.newTargetProxy(edgeProxy.getMemberOriginal(), this.getLayerFace(edge));
+			return (edgeAnglePlaneProducer == null) ? this.newAxisAnglePlaneProducer(planeProxy, edgeProxy, angleParameter, alignOption) : this.updateAxisAnglePlaneProducer(edgeAnglePlaneProducer, planeProxy, edgeProxy, angleParameter, alignOption);
+		}
+
+		/// <summary>
+		/// Flanges kept from before V9.1 have their sketch put on the bend plane in the same way.
+		/// </summary>
+		private DesignSketch updateFlangeSketch_PreV91(DesignSketch sketch, OperationTargetProxy innerEdgeProxy, OperationTargetProxy outerEdgeProxy, com.renvonix.parametrics.server.AngleParameter bendAngle, int bendAlignmentType, com.renvonix.parametrics.server.DoubleParameter bendRadius, com.renvonix.parametrics.server.DoubleParameter sheetThickness, bool useUnfoldLength, com.renvonix.parametrics.server.DoubleParameter kFactor, com.renvonix.parametrics.server.DoubleParameter unfoldLength, bool matchTaper, bool trimSideBends, int legLengthType, com.renvonix.parametrics.server.DoubleParameter legLength, bool reversed, int BendReliefType, com.renvonix.parametrics.server.DoubleParameter bendReliefDepth, com.renvonix.parametrics.server.DoubleParameter bendReliefWidth, bool isV6Flange)
+		{
+			return this.updateFlangeSketch(sketch, innerEdgeProxy, outerEdgeProxy, bendAngle, bendAlignmentType, bendRadius, sheetThickness, useUnfoldLength, kFactor, unfoldLength, matchTaper, trimSideBends, legLengthType, legLength, reversed, BendReliefType, bendReliefDepth, bendReliefWidth, isV6Flange);
+		}
+
 		public virtual DesignSketch updateFlangeSketch(
 			DesignSketch sketch, 
 			OperationTargetProxy innerEdgeProxy, 
@@ -433,6 +452,22 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 			
 			return retVal;
 			
+		}
+
+		/// <summary>
+		/// Puts the flange's sketch on the bend plane recomputed from the inner edge and the bend
+		/// angle. Null when that plane can't be resolved, so the caller builds a new sketch.
+		/// </summary>
+		public virtual DesignSketch updateFlangeSketch(DesignSketch sketch, OperationTargetProxy innerEdgeProxy, OperationTargetProxy outerEdgeProxy, com.renvonix.parametrics.server.AngleParameter bendAngle, int bendAlignmentType, com.renvonix.parametrics.server.DoubleParameter bendRadius, com.renvonix.parametrics.server.DoubleParameter sheetThickness, bool useUnfoldLength, com.renvonix.parametrics.server.DoubleParameter kFactor, com.renvonix.parametrics.server.DoubleParameter unfoldLength, bool matchTaper, bool trimSideBends, int legLengthType, com.renvonix.parametrics.server.DoubleParameter legLength, bool reversed, int BendReliefType, com.renvonix.parametrics.server.DoubleParameter bendReliefDepth, com.renvonix.parametrics.server.DoubleParameter bendReliefWidth, bool isV6Flange)
+		{
+			AxisAnglePlaneProducer producer = this.getAxisAnglePlaneProducer(sketch.getPlaneProducer() as AxisAnglePlaneProducer, innerEdgeProxy, bendAngle);
+			com.renvonix.geometry.PlaneXYZ plane = producer.getPlane();
+			if (plane == null)
+			{
+				return null;
+			}
+			sketch.setPlane(plane);
+			return sketch;
 		}
 
 		public virtual bool getPreservePreV91Flanges()

@@ -397,6 +397,23 @@ namespace com.renvonix.design.server
 				// inclusionPath starts as an empty sequence.
 				this.inclusionPath = new com.fenvovio.jgl.Array();
 			}
+
+			/// <summary>
+			/// For the inclusions of the design being edited (reference), collected in inclusionPath,
+			/// the version may not be inserted when it is the assembly that holds that inclusion,
+			/// which would then include itself; false stops the walk and refuses the insert.
+			/// </summary>
+			public virtual bool execute(object @object)
+			{
+				DesignInclusion inclusion = (DesignInclusion) @object;
+				com.renvonix.repository.RepositoryVersionReference included = inclusion.getVersion();
+				if (included == null || !included.isSameItem(reference))
+				{
+					return true;
+				}
+				inclusionPath.add(inclusion);
+				return !inclusion.getAssemblyLocal().getWorkspace().getCurrentVersion().isSameItem(version);
+			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -798,6 +815,15 @@ namespace com.renvonix.design.server
 				this.secondFlag = secondFlag;
 				this.value = value;
 				this.thirdFlag = thirdFlag;
+			}
+
+			/// <summary>
+			/// Loads the light part bodies later with the arguments given at construction:
+			/// load full workspace, regenerate, configuration ID, for drawings.
+			/// </summary>
+			public virtual void run()
+			{
+				designSession.loadLightPartBodiesInternal(firstFlag, secondFlag, value, thirdFlag);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227077)]

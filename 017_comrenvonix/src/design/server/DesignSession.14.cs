@@ -24,7 +24,7 @@ namespace com.renvonix.design.server
 		}
 		public pd(DesignSession _this,DesignOperation testOp,string name)
 		{
-		this.bwr = _this;if (_this == null)ObjectImpl.getClass(_this);
+		this.bwr = _this;this.session = _this;if (_this == null)ObjectImpl.getClass(_this);
 		this.bwt = testOp;
 		this.bws = name;
 		}

@@ -433,7 +433,7 @@ namespace com.renvonix.design.server
 			string configurationName = configuration.getName();
 			this.inclusion.setConfigurationId(this.newConfigurationId, configurationName);
 			com.renvonix.repository.RepositoryVersionReference version = this.inclusion.getVersion();
-			com.renvonix.engineering.server.EngineeringSession rootSession = ((com.renvonix.engineering.server.EngineeringSession)this.session).getRootSession();
+			com.renvonix.engineering.server.EngineeringSession rootSession = (com.renvonix.engineering.server.EngineeringSession)((com.renvonix.engineering.server.EngineeringSession)this.session).getRootSession();
 			DesignSession subSession = (DesignSession)(Object)rootSession.getSubSessionForVersion(version);
 			IDesign includedDesign = this.inclusion.getIncludedDesign();
 			// Viewing parameters are taken off before the bodies reload and regenerate, and put

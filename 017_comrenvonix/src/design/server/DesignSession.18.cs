@@ -11,10 +11,42 @@ namespace com.renvonix.design.server
 	{
 		public partial class rg : Restorer
 		{
+			/// <summary>
+			/// Stands for a change that holds nothing to bring back.
+			/// </summary>
+			public override void  restore()
+			{
+			}
+
 			public override System.String ToString()
 			{
 				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 				return result;
+			}
+		}
+
+		/// <summary>
+		/// Runs the wrapped restorer; a failure goes to the session's exception handling.
+		/// </summary>
+		public class RestorationFailureInterceptor : Restorer
+		{
+			private readonly DesignSession session;
+			private readonly Restorer restorer;
+			public override void  restore()
+			{
+				try
+				{
+					restorer.restore();
+				}
+				catch (System.Exception e)
+				{
+					session.handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+				}
+			}
+			public RestorationFailureInterceptor(DesignSession session, Restorer restorer)
+			{
+				this.session = session;
+				this.restorer = restorer;
 			}
 		}
 

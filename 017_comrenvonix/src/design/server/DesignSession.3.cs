@@ -63,6 +63,8 @@ namespace com.renvonix.design.server
             }
         }
 
+        private bool aqe;
+
         public virtual bool isProcessingDependencyTree()
         {
             return this.aqe;
@@ -596,6 +598,16 @@ namespace com.renvonix.design.server
             loadBodiesAndResolveWorkspacesInternal(inputReplacedReferencesMap, inputConstituentChangeMap, null, loadFullWorkspaceAlways, true, false);
         }
 
+
+        /// <summary>
+        /// Resolves the inclusions against the replaced references, as when a version is created,
+        /// then loads the light part bodies under this design.
+        /// </summary>
+        public virtual bool loadBodiesAndResolveWorkspacesInternal(HashMap inputReplacedReferencesMap, HashMap inputConstituentChangeMap, java.lang.Integer configurationID, bool loadFullWorkspaceAlways, bool regenerateDesign, bool forDrawings)
+        {
+            design.updateAllVersions(false, null, inputReplacedReferencesMap, configurationID);
+            return loadLightPartBodiesInternal(loadFullWorkspaceAlways, regenerateDesign, configurationID, forDrawings);
+        }
 
         // Returns true if there were light-weight workspaces that needed resolving
         public virtual bool loadLightWeightWorkspacesForDesignBooleans(HashMap replacedReferencesMap, HashMap constituentChangeMap)

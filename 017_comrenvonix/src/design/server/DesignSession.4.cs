@@ -180,6 +180,45 @@ namespace com.renvonix.design.server
 	        {
 	            unFlattenInternal();
 	        }
+
+	        /// <summary>
+	        /// The flat state is a new current state of a flatten operation on the part's body;
+	        /// undo removes it again.
+	        /// </summary>
+	        public virtual void flattenInternal()
+	        {
+	            var name = design.getIndexedNewStateName(LString.getLocalizedString("RENVONIX_FLATTEN"));
+	            recordSessionChange(new NewDesignStateItem(this, (TopologyOperation) sheetMetalOperationFactory.newFlattenOperation(), name));
+	            getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__NEW_3_0", name));
+	        }
+
+	        /// <summary>
+	        /// Removes the current state when it is the flat state; a folded part is left as it is.
+	        /// </summary>
+	        public virtual void unFlattenInternal()
+	        {
+	            var current = design.getCurrentStateLocal();
+	            if (current != null && current.getOperation() is com.renvonix.design.SM.IFlattenOperation)
+	            {
+	                removeState(current);
+	            }
+	        }
+
+	        /// <summary>
+	        /// Makes the state before the flat state current without recording a change, and returns
+	        /// the flat state for reflattenWithNoChangeItem.
+	        /// </summary>
+	        public virtual IDesignState unflattenWithNoChange()
+	        {
+	            var flatState = design.getCurrentStateLocal();
+	            implementSetCurrentState((DesignState) flatState.getPrevious());
+	            return flatState;
+	        }
+
+	        public virtual void reflattenWithNoChangeItem(IDesignState state)
+	        {
+	            implementSetCurrentState((DesignState) orb.narrow((IRemote) state));
+	        }
 	
 	        public virtual void newCurrentPreviewState(IParameterTransaction transaction, IDesignOperation operation, string name)
 	        {
@@ -201,7 +240,7 @@ namespace com.renvonix.design.server
 	
 	            var op = (DesignOperation) orb.narrow(operation);
 	
-	            recordSessionChange(new NewCurrentStateRecord(this, op, name));
+	            recordSessionChange(new pc(this, op, name));
 	
 	            stopRecordingAndObserving();
 	
@@ -224,7 +263,7 @@ namespace com.renvonix.design.server
 	                // Each operation gets its own indexed state name built from the shared base
 	                // name.
 	                var nm = theSession.design.getIndexedNewStateName(name);
-	                recordSessionChange(new NewCurrentStatesRecord(this, op, nm));
+	                recordSessionChange(new pd(this, op, nm));
 	            }
 	
 	            stopRecordingAndObserving();
@@ -234,7 +273,7 @@ namespace com.renvonix.design.server
 	        {
 	            var op = (TopologyOperation) orb.narrow(operation);
 	
-	            recordSessionChange(new NewCurrentCatalogFeatureStateRecord(this, op, name));
+	            recordSessionChange(new NewDesignStateItem(this, op, name));
 	        }
 
 	        public virtual void newExportedCatalogFeatureState(ITopologyOperation operation, string name)
@@ -739,7 +778,7 @@ namespace com.renvonix.design.server
 	            }
 	
 				// Create a session record
-				recordSessionChange(new NewDesignConfigurationRecord(this, name, cfgId, controlSetting, customLocks, isInTable, defaultColor, copyFromConfiguration, activate, ori_config));
+				recordSessionChange(new NewConfigurationItem(this, name, cfgId, controlSetting, customLocks, isInTable, defaultColor, copyFromConfiguration, activate, ori_config));
 
 	            return cfgId;
 	        }

@@ -17,66 +17,6 @@ namespace com.renvonix.design.server
 {
 	public partial class DesignSession : EngineeringSession, IDesignSessionServerOnly
 	{
-		private class NewExplodedViewChange : SessionChange
-		{
-			public NewExplodedViewChange(DesignSession session, System.String name, AssemblyExplodedView inputExplodedView,
-				com.fenvovio.jgl.Sequence createdViews) : this(session)
-			{
-				this.name = name;
-				this.inputExplodedView = inputExplodedView;
-				this.createdViews = createdViews;
-			}
-			
-			readonly DesignSession parent;
-			public NewExplodedViewChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				Assembly assembly = (Assembly)parent.getDesign();
-
-				// The new view is made active as soon as it is added, and also appended to
-				// createdViews so the caller can return it.
-				AssemblyExplodedView expView = (AssemblyExplodedView)assembly.getOctElements().getAssemblyExplodedViews().Add(this.name, this.inputExplodedView, true);
-				expView.setIsActive(true);
-				this.createdViews.add(expView);
-				}
-
-			readonly System.String name;
-			readonly AssemblyExplodedView inputExplodedView;
-			readonly com.fenvovio.jgl.Sequence createdViews;
-		} //end of class NewExplodedViewChange
-
-		private class CopyExplodedViewChange : SessionChange
-		{
-			public CopyExplodedViewChange(DesignSession session, AssemblyExplodedView inputExplodedView) : this(session)
-			{
-				this.inputExplodedView = inputExplodedView;
-			}
-			
-			readonly DesignSession parent;
-			public CopyExplodedViewChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				Assembly assembly = (Assembly)parent.getDesign();
-
-				AssemblyExplodedViews explodedViews = assembly.getOctElements().getAssemblyExplodedViews();
-			
-				AssemblyExplodedView expView = (AssemblyExplodedView) explodedViews.AddCopy(this.inputExplodedView);
-				// The copy is renamed from the source view's name through the same localized key
-				// the caller uses for its message.
-				expView.setName(LString.getLocalizedString("SERVER_COPY_OF_0", inputExplodedView.getName()));
-				}
-
-			readonly AssemblyExplodedView inputExplodedView;
-		} //end of class CopyExplodedViewChange
-
 		public virtual IAssemblyExplodedView newAssemblyExplodedView(System.String name, IAssemblyExplodedView inputExplodedView)
 		{
 			base.startRecordingAndObserving();
@@ -87,7 +27,7 @@ namespace com.renvonix.design.server
 			com.fenvovio.jgl.Sequence createdViews = new com.fenvovio.jgl.Array();
 			IAssemblyExplodedView newExplodedView = null;
 
-			this.recordSessionChange( new DesignSession.NewExplodedViewChange( this, name, expView, createdViews ));
+			this.recordSessionChange( new NewExplodedViewItem( this, name, expView, createdViews ));
 
 			this.stopRecordingAndObserving();
 			// The message goes out after recording stops, so it is posted once per call and not
@@ -115,7 +55,7 @@ namespace com.renvonix.design.server
 			System.String name = LString.getLocalizedString("SERVER_COPY_OF_0",
 				(expView == null) ? null : expView.getName());
 
-			this.recordSessionChange(new DesignSession.CopyExplodedViewChange(this, expView));
+			this.recordSessionChange(new NewUnnamedExplodedViewItem(this, expView));
 
 			this.stopRecordingAndObserving();
 			this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_5_0", name));
@@ -170,6 +110,12 @@ namespace com.renvonix.design.server
 				designGeometryOperation = null;
 
 			return designGeometryOperation;
+		}
+
+		public virtual com.renvonix.topology.ISolidBody getBodyFromWrapperWithLogOff(com.renvonix.topology.IEntityStringWrapper wrapper)
+		{
+			// The body is restored into this session's topology context with ACIS logging off.
+			return ((com.renvonix.topology.server.EntityStringWrapper) wrapper).getBodyWithLoggingOff(this.workspace.getTopologyContext());
 		}
 
 		public virtual IDesignSurface newDesignSurface(com.renvonix.topology.IEntityStringWrapper entityStringWrapper, TransformXYZ transform)
@@ -328,41 +274,6 @@ namespace com.renvonix.design.server
 			newMating(transaction, operation, name, matingMaster, ((DesignAssembly)this.design).getNumberOfMatings());
 		}
 
-		private class NewMatingsChange : SessionChange
-		{
-			public NewMatingsChange(DesignSession session, IMember fixedMember, IDesignMember transformedMember, TransformXYZ finalTransform,
-				com.fenvovio.jgl.Sequence operations, com.fenvovio.jgl.Sequence names, int indexToInsert, Boolean regenerateAssembly) : this(session)
-			{
-				this.fixedMember = fixedMember;
-				this.transformedMember = transformedMember;
-				this.finalTransform = finalTransform;
-				this.operations = operations;
-				this.names = names;
-				this.indexToInsert = indexToInsert;
-				this.regenerateAssembly = regenerateAssembly;
-			}
-			
-			readonly DesignSession parent;
-			public NewMatingsChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				// Replaying always passes false for the last flag, the non-preview path.
-				parent.implementNewMatings(fixedMember, transformedMember, finalTransform, operations, names, null, indexToInsert, regenerateAssembly, false);
-				}
-
-			readonly IMember fixedMember;
-			readonly IDesignMember transformedMember;
-			readonly TransformXYZ finalTransform;
-			readonly com.fenvovio.jgl.Sequence operations;
-			readonly com.fenvovio.jgl.Sequence names;
-			readonly int indexToInsert;
-			readonly Boolean regenerateAssembly;
-		} //end of class NewMatingsChange
-
 		public virtual void newMatingsForPreview(IMember fixedMember, IDesignMember transformedMember, TransformXYZ finalTransform, IParameterTransaction transaction,
 			com.fenvovio.jgl.Sequence operations, com.fenvovio.jgl.Sequence names, int indexToInsert, Boolean regenerateAssembly)
 		{
@@ -393,7 +304,7 @@ namespace com.renvonix.design.server
 			if (initialSnapshot != null)
 				recordAssemblySnapshotBeforeChange(initialSnapshot);
 
-			this.recordSessionChange(new DesignSession.NewMatingsChange(this, fixedMember, transformedMember, finalTransform, operations, names, indexToInsert, regenerateAssembly));
+			this.recordSessionChange(new NewMatingsItem(this, fixedMember, transformedMember, finalTransform, operations, names, indexToInsert, regenerateAssembly));
 
 			// Taken after the change is recorded, so it reflects the mate positions that the
 			// change produced.
@@ -405,33 +316,6 @@ namespace com.renvonix.design.server
 			this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_6_0", names.front()));
 		}
 
-		private class NewMatingChange : SessionChange
-		{
-			public NewMatingChange(DesignSession session, DesignAssemblyOperation op, System.String name, DesignMaster matingMaster, int indexToInsert) : this(session)
-			{
-				this.op = op;
-				this.name = name;
-				this.matingMaster = matingMaster;
-				this.indexToInsert = indexToInsert;
-			}
-			
-			readonly DesignSession parent;
-			public NewMatingChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementNewMating(this.op, this.name, this.matingMaster, this.indexToInsert);
-				}
-
-			readonly DesignAssemblyOperation op;
-			readonly System.String name;
-			readonly DesignMaster matingMaster;
-			readonly int indexToInsert;
-		} //end of class NewMatingChange
-
 		public virtual void newMating(IParameterTransaction transaction, IDesignAssemblyOperation operation, System.String name, DesignMaster matingMaster, int indexToInsert)
 		{
 			base.startRecordingAndObserving();
@@ -439,7 +323,7 @@ namespace com.renvonix.design.server
 			this.applyParameterChanges(transaction);
 			DesignAssemblyOperation op = (com.renvonix.design.ops.DesignAssemblyOperation)orb.narrow(operation);
 
-			this.recordSessionChange(new DesignSession.NewMatingChange(this, op, name, matingMaster, indexToInsert));
+			this.recordSessionChange(new NewMatingItem(this, op, name, matingMaster, indexToInsert));
 
 			this.stopRecordingAndObserving();
 			this.getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_OPERATION__NEW_6_0", name));
@@ -683,27 +567,6 @@ namespace com.renvonix.design.server
 			this.regenerateDesignInternal(true, true, invalidateAllConfigurations, false, softGeometries);
 		}
 
-		private class RemoveAxisChange : SessionChange
-		{
-			public RemoveAxisChange(DesignSession session, DesignAxis axis) : this(session)
-			{
-				this.axis = axis;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveAxisChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveDesignReferenceGeometry(this.axis);
-				}
-
-			readonly DesignAxis axis;
-		} //end of class RemoveAxisChange
-
 		public virtual void removeAxis(IDesignAxis axis)
 		{
 			DesignAxis designAxis = (DesignAxis)orb.narrow(axis);
@@ -712,42 +575,10 @@ namespace com.renvonix.design.server
 			// call silently does nothing and posts no message.
 			if ((designAxis != null) && designAxis.canDelete())
 			{
-				this.recordSessionChange(new DesignSession.RemoveAxisChange(this, designAxis));
+				this.recordSessionChange(new RemoveAxisItem(this, designAxis));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_2"));
 			}
 		}
-
-		private class RemoveExplodedViewsChange : SessionChange
-		{
-			public RemoveExplodedViewsChange(DesignSession session, com.fenvovio.jgl.Sequence explodedViewsToRemove) : this(session)
-			{
-				this.explodedViewsToRemove = explodedViewsToRemove;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveExplodedViewsChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				Assembly assembly = (Assembly)parent.getDesign();
-
-				AssemblyExplodedViews explodedViews = assembly.getOctElements().getAssemblyExplodedViews();
-			
-				com.fenvovio.jgl.ForwardIterator en = this.explodedViewsToRemove.start();
-				while (!en.atEnd())
-				{
-					AssemblyExplodedView expView = (AssemblyExplodedView)en.get();
-					explodedViews.Remove(expView);
-
-					en.advance();
-				}
-				}
-
-			readonly com.fenvovio.jgl.Sequence explodedViewsToRemove;
-		} //end of class RemoveExplodedViewsChange
 
 		public virtual void removeAssemblyExplodedViews(com.fenvovio.jgl.Sequence inputExplodedViews)
 		{
@@ -762,7 +593,7 @@ namespace com.renvonix.design.server
 				expViews.add(expView);
 			}
 
-			this.recordSessionChange(new DesignSession.RemoveExplodedViewsChange(this, expViews));
+			this.recordSessionChange(new RemoveExplodedViewsItem(this, expViews));
 			// Exactly one view is reported by name. Zero or several give the generic message.
 			if (expViews.size() == 1)
 			{
@@ -773,33 +604,11 @@ namespace com.renvonix.design.server
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_4"));
 		}
 
-		private class RemoveConfigurationChange : SessionChange
-		{
-			public RemoveConfigurationChange(DesignSession session, IDesignConfiguration configuration) : this(session)
-			{
-				this.configuration = configuration;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveConfigurationChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				// The configuration is narrowed at each redo instead of once when recording.
-				parent.implementRemoveDesignConfiguration((DesignConfiguration)parent.orb.narrow(this.configuration));
-				}
-
-			readonly IDesignConfiguration configuration;
-		} //end of class RemoveConfigurationChange
-
 		public virtual void removeDesignConfiguration(IDesignConfiguration configuration)
 		{
 			if (configuration != null)
 			{
-				this.recordSessionChange(new DesignSession.RemoveConfigurationChange(this, configuration));
+				this.recordSessionChange(new RemoveConfigurationItem(this, configuration));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_10"));
 			}
 		}
@@ -815,31 +624,10 @@ namespace com.renvonix.design.server
 				if (include.isBlankPart())
 					return;
 
-				this.recordSessionChange(new DesignSession.RemoveInclusionChange(this, include));
+				this.recordSessionChange(new RemoveInclusionItem(this, include));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_5_0", include.getVersion().toDisplayString()));
 			}
 		}
-
-		private class RemoveInclusionChange : SessionChange
-		{
-			public RemoveInclusionChange(DesignSession session, DesignInclusion include) : this(session)
-			{
-				this.include = include;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveInclusionChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveInclude(this.include);
-				}
-
-			readonly DesignInclusion include;
-		} //end of class RemoveInclusionChange
 
 		public virtual void removeInclusionPreview(IDesignInclusion inclusion)
 		{
@@ -899,31 +687,6 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveMatingsChange : SessionChange
-		{
-			public RemoveMatingsChange(DesignSession session, IDesignMember fixedMember, com.fenvovio.jgl.Sequence newMatings, bool resetToOldPosition) : this(session)
-			{
-				this.fixedMember = fixedMember;
-				this.newMatings = newMatings;
-				this.resetToOldPosition = resetToOldPosition;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveMatingsChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveMatings(this.fixedMember, this.newMatings, this.resetToOldPosition);
-				}
-
-			readonly IDesignMember fixedMember;
-			readonly com.fenvovio.jgl.Sequence newMatings;
-			readonly Boolean resetToOldPosition;
-		} //end of class RemoveMatingsChange
-
 		public virtual void removeMatings(IDesignMember fixedMember, com.fenvovio.jgl.Sequence matings, bool resetToOldPosition)
 		{
 			if (this.design is DesignAssembly)
@@ -938,7 +701,7 @@ namespace com.renvonix.design.server
 					newMatings.add(servMating);
 				}
 
-				this.recordSessionChange(new DesignSession.RemoveMatingsChange(this, fixedMember, newMatings, resetToOldPosition));
+				this.recordSessionChange(new RemoveMatingsItem(this, fixedMember, newMatings, resetToOldPosition));
 
 				if (newMatings.size() == 1)
 				{
@@ -950,58 +713,16 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveSurfaceChange : SessionChange
-		{
-			public RemoveSurfaceChange(DesignSession session, DesignSurface surface) : this(session)
-			{
-				this.surface = surface;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveSurfaceChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveSurface(this.surface);
-				}
-
-			readonly DesignSurface surface;
-		} //end of class RemoveSurfaceChange
-
 		public virtual void removeSurface(IDesignSurface surface)
 		{
 			DesignSurface designSurface = (DesignSurface)orb.narrow(surface);
 
 			if ((designSurface != null) && designSurface.canDelete())
 			{
-				this.recordSessionChange(new DesignSession.RemoveSurfaceChange(this, designSurface));
+				this.recordSessionChange(new RemoveSurfaceItem(this, designSurface));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_16"));
 			}
 		}
-
-		private class RemovePlaneChange : SessionChange
-		{
-			public RemovePlaneChange(DesignSession session, DesignPlane plane) : this(session)
-			{
-				this.plane = plane;
-			}
-			
-			readonly DesignSession parent;
-			public RemovePlaneChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveDesignReferenceGeometry(this.plane);
-				}
-
-			readonly DesignPlane plane;
-		} //end of class RemovePlaneChange
 
 		public virtual void removePlane(IDesignPlane plane)
 		{
@@ -1009,31 +730,10 @@ namespace com.renvonix.design.server
 
 			if ((designPlane != null) && designPlane.canDelete())
 			{
-				this.recordSessionChange(new DesignSession.RemovePlaneChange(this, designPlane));
+				this.recordSessionChange(new ps(this, designPlane));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_8"));
 			}
 		}
-
-		private class RemovePointChange : SessionChange
-		{
-			public RemovePointChange(DesignSession session, DesignPoint point) : this(session)
-			{
-				this.point = point;
-			}
-			
-			readonly DesignSession parent;
-			public RemovePointChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveDesignReferenceGeometry(this.point);
-				}
-
-			readonly DesignPoint point;
-		} //end of class RemovePointChange
 
 		public virtual void removePoint(IDesignPoint point)
 		{
@@ -1041,33 +741,10 @@ namespace com.renvonix.design.server
 
 			if ((designPoint != null) && designPoint.canDelete())
 			{
-				this.recordSessionChange(new DesignSession.RemovePointChange(this, designPoint));
+				this.recordSessionChange(new pu(this, designPoint));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_9"));
 			}
 		}
-
-		private class RemoveSectionViewChange : SessionChange
-		{
-			public RemoveSectionViewChange(DesignSession session, DesignSectionView sectionView, bool removeCurrentSectionView) : this(session)
-			{
-				this.sectionView = sectionView;
-				this.removeCurrentSectionView = removeCurrentSectionView;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveSectionViewChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-			{
-				parent.implementRemoveSectionView(this.sectionView, this.removeCurrentSectionView);
-			}
-
-			readonly DesignSectionView sectionView;
-			readonly bool removeCurrentSectionView;
-		} //end of class RemoveSectionViewChange
 
 		public virtual void removeSectionView(DesignSectionView sectionView)
 		{
@@ -1077,7 +754,7 @@ namespace com.renvonix.design.server
 
 			if (sectionView != null)
 			{
-				this.recordSessionChange(new DesignSession.RemoveSectionViewChange(this, sectionView, removeCurrentSectionView));
+				this.recordSessionChange(new pv(this, sectionView, removeCurrentSectionView));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_10"));
 			}
 		}
@@ -1104,27 +781,6 @@ namespace com.renvonix.design.server
 			}
 		}
 
-		private class RemoveStateChange : SessionChange
-		{
-			public RemoveStateChange(DesignSession session, DesignState state) : this(session)
-			{
-				this.state = state;
-			}
-			
-			readonly DesignSession parent;
-			public RemoveStateChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementRemoveState(this.state);
-				}
-
-			readonly DesignState state;
-		} //end of class RemoveStateChange
-
 		public virtual void removeState(IDesignState state)
 		{
 			DesignState designState = (DesignState)orb.narrow(state);
@@ -1132,37 +788,10 @@ namespace com.renvonix.design.server
 			// Unlike the Sketch checks above, the state's own canDelete decides again here.
 			if ((designState != null) && designState.canDelete())
 			{
-				this.recordSessionChange(new DesignSession.RemoveStateChange(this, designState));
+				this.recordSessionChange(new pw(this, designState));
 				this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__REMOVE_11_0", designState.getName()));
 			}
 		}
-
-		private class SetActiveConfigurationChange : SessionChange
-		{
-			public SetActiveConfigurationChange(DesignSession session, DesignConfiguration configuration, DesignConfiguration oldConfiguration) : this(session)
-			{
-				this.configuration = configuration;
-				this.oldConfiguration = oldConfiguration;
-			}
-			
-			readonly DesignSession parent;
-			public SetActiveConfigurationChange(DesignSession session) : base(session)
-			{
-				parent = session;
-			}
-
-			public  override void redo(Boolean first)
-				{
-				parent.implementSetActiveDesignConfiguration(this.configuration);
-				}
-
-			readonly DesignConfiguration configuration;
-			/// <summary>
-			/// The previous configuration is kept with the change, although redo uses only the new
-			/// one.
-			/// </summary>
-			readonly DesignConfiguration oldConfiguration;
-		} //end of class SetActiveConfigurationChange
 
 		public virtual void setActiveDesignConfiguration(IDesignConfiguration configuration)
 		{
@@ -1173,7 +802,7 @@ namespace com.renvonix.design.server
 			if (newActiveConfiguration == oldActiveConfiguration)
 				return;
 
-			recordSessionChange(new DesignSession.SetActiveConfigurationChange(this, newActiveConfiguration, oldActiveConfiguration));
+			recordSessionChange(new px(this, newActiveConfiguration, oldActiveConfiguration));
 			this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION_CHANGE_ACTIVE_CONFIGURATION", configuration.getName()));
 		
 		}

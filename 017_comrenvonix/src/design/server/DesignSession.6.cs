@@ -541,7 +541,7 @@ namespace com.renvonix.design.server
 
             // The restorer holds the proxy, the original slave and the earlier dirty flag, which
             // is everything needed to put the proxy back.
-            Restorer restorer = new onInvalidateSlaveOfProxyRestorer(this, targetProxy, proxiedSlave, wasSessionDirty);
+            Restorer restorer = new SlaveTargetRestorer(this, targetProxy, proxiedSlave, wasSessionDirty);
             return restorer;
         }
 
@@ -686,6 +686,85 @@ namespace com.renvonix.design.server
         public virtual void initializeImportedSubWorkspace(IDesignWorkspace workspace)
         {
             setDesignWorkspace((DesignWorkspace) workspace);
+        }
+
+        /// <summary>
+        /// A STEP file gives the workspace the STEP translator builds; a SAT, IGES or 3DM file
+        /// gives a new part whose first state imports the file's body. A failure is handed back
+        /// and leaves the workspace null.
+        /// </summary>
+        public virtual java.lang.Exception initializeImportedWorkspace(Profile userProfile, RemoteFile remoteFile, ImportFileOperationOptions importFileOptions, Out @out)
+        {
+            try
+            {
+                String fileName = System.IO.Path.GetFileName(remoteFile.sourceName);
+                String extension = System.IO.Path.GetExtension(fileName).TrimStart('.').ToLowerInvariant();
+                String name = System.IO.Path.GetFileNameWithoutExtension(fileName);
+                java.io.File file = remoteFile.getFile();
+                if (extension == "stp" || extension == "step")
+                {
+                    com.renvonix.rose.STEPFileManager stepFileManager = new com.renvonix.rose.STEPFileManager();
+                    stepFileManager.setOriginalFileName(remoteFile.sourceName);
+                    setDesignWorkspace((DesignWorkspace) stepFileManager.getWorkspace(this, userProfile, file.getAbsolutePath(), importFileOptions, @out));
+                    return null;
+                }
+                if (extension != "sat" && extension != "sab" && extension != "igs" && extension != "iges" && extension != "3dm")
+                {
+                    throw new LException("SERVER_THIS_FILE_CANNOT", true);
+                }
+                sbyte[] input = (sbyte[]) (object) System.IO.File.ReadAllBytes(file.getAbsolutePath());
+                setDesignWorkspace(DesignWorkspace.newEmptyPartWorkspace(newTemporaryVersion(name), userProfile, name, false));
+                ImportFileOperation operation;
+                if (extension == "igs" || extension == "iges")
+                    operation = new ImportIGESFileOperation(workspace, input, (com.renvonix.topology.IgesOptions) userProfile.getValue("IGES"), false, false, importFileOptions);
+                else if (extension == "3dm")
+                    operation = new Import3DMFileOperation(workspace, input, false, false, importFileOptions);
+                else
+                    operation = new ImportSATFileOperation(workspace, input, extension == "sat", false, importFileOptions);
+                implementNewCurrentState(operation, design.getIndexedNewStateName(name));
+                return null;
+            }
+            catch (System.Exception e)
+            {
+                Throwable t = ThrowableWrapper.wrapThrowable(e);
+                return (t is java.lang.Exception) ? (java.lang.Exception) t : new LException(t);
+            }
+        }
+
+        /// <summary>
+        /// Replaces a light part workspace by the full workspace of its version; a session that is
+        /// already full reports true at once.
+        /// </summary>
+        public virtual bool loadFullWorkspaceInternal()
+        {
+            LightPartWorkspace lightWorkspace = workspace as LightPartWorkspace;
+            if (lightWorkspace == null)
+            {
+                return true;
+            }
+            try
+            {
+                RepositoryVersionReference version = lightWorkspace.getOriginalVersion();
+                Pair lookup = getSerializedWorkspace(version);
+                if (lookup == null || lookup.first == null)
+                {
+                    return false;
+                }
+                ISerializedWorkspace serializedWorkspaceInterface = (ISerializedWorkspace) lookup.first;
+                Orb.getSingleton().moveObjectLocal((IRemote) serializedWorkspaceInterface);
+                SerializedWorkspace serializedWorkspace = (SerializedWorkspace) Orb.getSingleton().narrow((IRemote) serializedWorkspaceInterface);
+                // The light bodies still held elsewhere switch to full geometry before the
+                // session takes the full workspace.
+                lightWorkspace.setStateToFullyLoaded();
+                this.workspace = null;
+                setDesignWorkspace((DesignWorkspace) SerializedWorkspaceFactory.getWorkspace(this, version, serializedWorkspace));
+                return true;
+            }
+            catch (System.Exception e)
+            {
+                handleException(ThrowableWrapper.wrapThrowable(e));
+                return false;
+            }
         }
 
         /// <summary>

@@ -758,7 +758,7 @@ namespace com.renvonix.design.server
 			{
 
 				// The third argument is passed as 0 on this path.
-				proxy = new OperationTargetProxy((Member) orb.narrow(targetMember), (IRemoteTopologicalEntity) orb.narrow(targetObject), 0, SMOpcode);
+				proxy = new OperationTargetProxy((Member) orb.narrow(targetMember), (IRemote) orb.narrow(targetObject), 0, SMOpcode);
 			}
 			else
 			{
@@ -802,7 +802,7 @@ namespace com.renvonix.design.server
 
 			if (targetMember == null)
 			{// no member - make master proxy
-				ret = new OperationTargetProxy((IRemoteTopologicalEntity) orb.narrow(targetObject));
+				ret = new OperationTargetProxy((IRemote) orb.narrow(targetObject));
 			}
 			else
 			{ 
@@ -841,7 +841,7 @@ namespace com.renvonix.design.server
 					{ // we are in the downstream assembly
 						if (designLink is IDesignPart)
 						{ // use untargeted slave for geometry improvements
-							ret = new OperationTargetProxy((IRemoteTopologicalEntity) orb.narrow(targetObject));
+							ret = new OperationTargetProxy((IRemote) orb.narrow(targetObject));
 						}
 						else
 						{ // use live slave for sketch follower and other structures
@@ -850,7 +850,7 @@ namespace com.renvonix.design.server
 					}
 					else if ((designLink is IDesignPart) && (targetMember is IDesignMember) && ((IDesignInclusion) testInclusion == threadSel.findLowestLevelInclusion((IDesignMember) targetMember)))
 					{ // we are at head of path and reffing parts at that level
-						ret = new OperationTargetProxy((IRemoteTopologicalEntity) orb.narrow(targetObject));
+						ret = new OperationTargetProxy((IRemote) orb.narrow(targetObject));
 					}
 					else
 					{ // construct slave for deep geometry refs

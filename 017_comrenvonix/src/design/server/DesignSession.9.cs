@@ -36,8 +36,8 @@ namespace com.renvonix.design.server
                 // Each state passed in is narrowed to its local server object; a state that is not
                 // local would fail the cast.
                 DesignState stateLocal = (DesignState)orb.narrow((IRemote)(IDesignState)states.at(i));
-                // A state with no children returns null here, and that null is still recorded.
-                recordSessionChange(implementExplodeState(stateLocal));
+                // A state with no children explodes to nothing; its change is still recorded.
+                recordSessionChange(new ExplodeStateChange(this, stateLocal));
             }
 
             stopRecordingAndObserving();
@@ -72,8 +72,8 @@ namespace com.renvonix.design.server
             // constraints are removed afterwards.
             DesignOperation operationLocal = stateLocal.getOperationLocal();
 
-            //-- declare a MultiFeatureRemovalData object so we can store the result of removeChildStateDependencies.
-            MultiFeatureRemovalData removeData = (!(operationLocal is com.renvonix.design.ops.MultiFeatureOperation))
+            //-- declare a restorer so we can store the result of removeChildStateDependencies.
+            Restorer removeData = (!(operationLocal is com.renvonix.design.ops.MultiFeatureOperation))
                                                      ? null : ((com.renvonix.design.ops.MultiFeatureOperation)operationLocal).
                                                              removeChildStateDependencies();
 
@@ -92,10 +92,10 @@ namespace com.renvonix.design.server
 
 
             // Restorers are listed configuration first, then removal, then the multi-feature data;
-            // CompositeRestorer decides the order in which they are undone. The interceptor wraps
+            // TripleRestorer undoes them in that order. The interceptor wraps
             // a failed restore against this session.
-            return new RestorationFailureInterceptor(thisSession, new CompositeRestorer(new Restorer[] { configurationRemovalRestorer, 
-                removalRestorer, removeData }));
+            return new RestorationFailureInterceptor(thisSession, new TripleRestorer(thisSession, configurationRemovalRestorer, 
+                removalRestorer, removeData));
         }
 
         private AssemblyExplodedView implementNewAssemblyExplodedView(String name, AssemblyExplodedView inputExplodedView)
@@ -131,6 +131,48 @@ namespace com.renvonix.design.server
             getObservationContext().stopObserving();
 
             return matingLocal;
+        }
+
+        /// <summary>
+        /// Moves the transformed member to its final place, then adds one mating for each
+        /// operation, named by the entry of names at the same position (masters likewise, when
+        /// given), from indexToInsert on. The assembly is then solved with the fixed member held,
+        /// when asked. A preview sends no add note. Returns the new matings in order.
+        /// </summary>
+        private Sequence implementNewMatings(IMember fixedMember, IDesignMember transformedMember, TransformXYZ finalTransform, Sequence operations, Sequence names, Sequence masters, int indexToInsert, bool regenerateAssembly, bool preview)
+        {
+            DesignSession thisSession = this;
+            getObservationContext().startObserving();
+
+            DesignAssembly assem = (DesignAssembly)design;
+            Sequence viewingRestorerList = thisSession.unapplyViewingParameters();
+
+            if (transformedMember != null && finalTransform != null)
+            {
+                thisSession.implementSetMemberTransform((DesignMember)orb.narrow((IRemote)transformedMember), finalTransform, true, false);
+            }
+            Sequence matingList = new com.fenvovio.jgl.Array();
+            for (int i = 0; i < operations.size(); i++)
+            {
+                DesignAssemblyOperation operation = (DesignAssemblyOperation)orb.narrow((IRemote)operations.at(i));
+                DesignMaster master = (masters == null) ? null : (DesignMaster)masters.at(i);
+                matingList.add(assem.newMating(operation, (String)names.at(i), false, master, indexToInsert + i));
+            }
+            if (regenerateAssembly)
+            {
+                thisSession.evaluateConstraints(fixedMember == null ? null : (Member)orb.narrow((IRemote)fixedMember));
+            }
+
+            thisSession.reapplyViewingParameters(viewingRestorerList);
+
+            if (!preview && !matingList.isEmpty())
+            {
+                getObservationContext().newAddNote((Mating)matingList.back(), assem);
+            }
+
+            getObservationContext().stopObserving();
+
+            return matingList;
         }
 
         private void evaluateConstraints(Member fixMember)
@@ -328,8 +370,8 @@ namespace com.renvonix.design.server
                 getObservationContext().newRemoveNote(axis, design);
             }
 
-            return new RestorationFailureInterceptor(thisSession, new CompositeRestorer(new Restorer[] 
-            { configurationRemovalRestorer, dependencyRemovalRestorer, constraintRestorer, dimensionRestorer }));
+            return new RestorationFailureInterceptor(thisSession, new StateRestorerGroup(thisSession, 
+              configurationRemovalRestorer, dependencyRemovalRestorer, constraintRestorer, dimensionRestorer));
         }
 
         private Restorer implementRemoveDesignSectionView(DesignSectionView sectionView)
@@ -374,7 +416,7 @@ namespace com.renvonix.design.server
 
             getObservationContext().newRemoveNote(inclusion, assem);
 
-            return new CompositeRestorer(new Restorer[] { inclusionRestorer, configurationRemovalRestorer });
+            return new PairRestorer(this, inclusionRestorer, configurationRemovalRestorer);
         }
 
         private Restorer implementRemoveAssemblyExplodedViews(Sequence configList)
@@ -386,7 +428,7 @@ namespace com.renvonix.design.server
             AssemblyExplodedView matingLocal = (AssemblyExplodedView)configList.front();
             getObservationContext().newRemoveNote(matingLocal, assem);
 
-            return new RemoveAssemblyExplodedViewsRestorer(this, restorers);
+            return new ExplodedViewsRestorer(this, restorers);
         }
 
         private Restorer implementRemoveMatings(Sequence matingList, bool resetToOldPosition)
@@ -405,7 +447,7 @@ namespace com.renvonix.design.server
             Mating matingLocal = (!matingList.isEmpty()) ? (Mating)matingList.front() : null;
             getObservationContext().newRemoveNote(matingLocal, assem);
 
-            return new RemoveMatingsRestorer(this, restorers, fixedMember, matingList);
+            return new MatingsRestorer(this, restorers, fixedMember, matingList);
         }
 
         private Restorer implementRemoveSurface(DesignSurface surface)
@@ -426,9 +468,8 @@ namespace com.renvonix.design.server
                 getObservationContext().newRemoveNote(surface, design);
             }
 
-            return new RestorationFailureInterceptor(thisSession, new CompositeRestorer(new Restorer[]
-                                                                                  { configurationRemovalRestorer,
-                                                                                    dependencyRemovalRestorer }));
+            return new RestorationFailureInterceptor(thisSession, new StateUpdateRestorer(thisSession, configurationRemovalRestorer,
+                                                                                    dependencyRemovalRestorer));
         }
 
         private Restorer implementRemovePlane(DesignPlane plane)
@@ -457,9 +498,8 @@ namespace com.renvonix.design.server
                 getObservationContext().newRemoveNote(plane, design);
             }
 
-            return new RestorationFailureInterceptor(thisSession, new CompositeRestorer(new Restorer[]
-                                                                                  { configurationRemovalRestorer, dependencyRemovalRestorer,
-                                                                                    constraintRestorer, dimensionRestorer }));
+            return new RestorationFailureInterceptor(thisSession, new StateRestorerSequence(thisSession, configurationRemovalRestorer, dependencyRemovalRestorer,
+                                                                                    constraintRestorer, dimensionRestorer));
         }
 
         private Restorer implementRemovePoint(DesignPoint point)
@@ -488,9 +528,8 @@ namespace com.renvonix.design.server
                 getObservationContext().newRemoveNote(point, design);
             }
 
-            return new RestorationFailureInterceptor(thisSession, new CompositeRestorer(new Restorer[]
-                                                                                  { configurationRemovalRestorer, dependencyRemovalRestorer,
-                                                                                    constraintRestorer, dimensionRestorer }));
+            return new RestorationFailureInterceptor(thisSession, new rh(thisSession, configurationRemovalRestorer, dependencyRemovalRestorer,
+                                                                                    constraintRestorer, dimensionRestorer));
         }
 
         private Restorer implementRemoveRedline(RedlineHolder redlineHolder)
@@ -644,7 +683,7 @@ namespace com.renvonix.design.server
 
                 if (!hasAttachments)
                 {
-                     design.regenerate((IEngineeringSession)this);
+                     design.regenerate(this);
                 }
 
                 // Deferred dimension updates are flushed once and the flag is cleared before
@@ -934,7 +973,7 @@ namespace com.renvonix.design.server
                     // Perform a regenerate here, if needed, before executing 'Track Here'
                     if (resetContext || isObselete)
                     {
-                        design.regenerate((IEngineeringSession)this);
+                        design.regenerate(this);
                     }
                 }
             }

@@ -778,7 +778,7 @@ namespace com.renvonix.design.server
             {
                 Design rootDesign = (Design)rootWorkspace.getOwnedDesign();
                 result = rootDesign.processInclusions(
-                    new InsertVersionInclusionCheck(this, currentVersion, version));
+                    new InclusionPathPredicate(this, currentVersion, version));
             }
             return result;
         }//end method
@@ -803,7 +803,7 @@ namespace com.renvonix.design.server
             // Only changes that can be undone are recorded as a session change.
             if (changeContext != null && changeContext.canUndo())
             {
-                recordSessionChange(new CloseParameterTransactionChange(this, changeContext,
+                recordSessionChange(new ParameterChangeItem(this, changeContext,
                     parameterTable, parameterTransaction));
             }
         }//end closeParameterTransaction method

@@ -717,7 +717,7 @@ namespace com.renvonix.design.server
                 IDesignState idesignstate = idefinesketchoperation.getState();
                 if (idesignstate != null)
                 {
-                    idesignstate.setName(name);
+                    ((DesignState) idesignstate).setName(name);
                 }
             }
         }
@@ -848,6 +848,16 @@ namespace com.renvonix.design.server
                 TopologyException topologyexception = _ex;
                 operation.recordWarning(topologyexception);
             }
+        }
+
+        /// <summary>
+        /// After the operation's targets change, the plane follows its proxy again and the loop
+        /// ids follow the figure.
+        /// </summary>
+        public virtual void updateDependencies(TopologyOperation operation)
+        {
+            updatePlane(operation);
+            updateLoopIdMap();
         }
 
         /// <summary>

@@ -1263,7 +1263,7 @@ namespace com.renvonix.design.server
 		public abstract void apply(IBusyBodyContextObject busyBodyContextObj);
 		static DesignState()
 		{
-			STATE_VERSION_50 = ProductVersion.VERSION_50;
+			STATE_VERSION_50 = new ProductVersion("PRODUCTVERSION 5,0,0,5000");
 		}
 	}
 }

@@ -184,6 +184,25 @@ namespace com.renvonix.design.server
 		/// <summary> Retrieves the transform of the surface.
 		/// 
 		/// </summary>
+		/// <summary>
+		/// The surface body of a configuration is restored from the stored SAB data with the
+		/// surface's transform, state ID and autograph options, and kept per configuration;
+		/// rebuild restores it again.
+		/// </summary>
+		public virtual ISolidBody getSurfaceBody(java.lang.Integer configID, bool rebuild)
+		{
+			ISolidBody body = (ISolidBody) configSufaceBodyMap.get(configID);
+			if (body == null || rebuild)
+			{
+				body = entityStringWrapper.getSurfaceWithTransform(getWorkspace().getTopologyContext(), transform, stateID, restoreAutographTables, autographOption);
+				if (body != null && configID != null)
+				{
+					configSufaceBodyMap.put(configID, body);
+				}
+			}
+			return body;
+		}
+
 		public virtual TransformXYZ getTransform()
 		{
 			TransformXYZ result = transform;

@@ -98,7 +98,7 @@ namespace com.renvonix.design.server
 			DesignConfigurationContext cntx = asm.getConfigurationContext();
 			cntx.setGlobalControlSetting(3, null);
 			DesignConfiguration cfg = null;
-			cfg = cntx.newConfiguration(asm.getIndexedNewConfigurationName(LString.getLocalizedString("RENVONIX_CONFIG")), asm.getNextAvailableConfigurationId(), 2, RecognitionHeuristics.MatchingRequirement.NONE, false, 0, null, 1);
+			cfg = cntx.newConfiguration(asm.getIndexedNewConfigurationName(LString.getLocalizedString("RENVONIX_CONFIG")), asm.getNextAvailableConfigurationId(), 2, 0, false, 0, null, 1);
 			asm.setActiveConfiguration(cfg, true, (DesignSession) null);
 
 			return workspace;
@@ -122,7 +122,7 @@ namespace com.renvonix.design.server
 			DesignConfigurationContext cntx = part.getConfigurationContext();
 			cntx.setGlobalControlSetting(3, null);
 			DesignConfiguration cfg = null;
-			cfg = cntx.newConfiguration(part.getIndexedNewConfigurationName(LString.getLocalizedString("RENVONIX_CONFIG")), part.getNextAvailableConfigurationId(), 2, RecognitionHeuristics.MatchingRequirement.NONE, false, 0, null, 1);
+			cfg = cntx.newConfiguration(part.getIndexedNewConfigurationName(LString.getLocalizedString("RENVONIX_CONFIG")), part.getNextAvailableConfigurationId(), 2, 0, false, 0, null, 1);
 			part.setActiveConfiguration(cfg, true, (DesignSession) null);
 		 
 			return workspace;
@@ -545,6 +545,69 @@ namespace com.renvonix.design.server
 			}
 			tc.saveToIGESFile(tempName, igesOptions, inputIgesUnitCode, outputIgesUnitCode);
 
+		}
+
+		/// <summary>
+		/// Writes the bill of materials as a CSV file: one row per included design with the number
+		/// of its inclusions, or the part itself once. False when the file can't be written.
+		/// </summary>
+		/// <summary>
+		/// Drawings saved with step file version 2 or lower keep their silhouette edges only as
+		/// the face they were taken from; this gives the body in which such an edge is looked up
+		/// again, given the full autograph of that face, the member's reference frame and the
+		/// part's entity tolerance. The kernel this build uses keeps every edge of the body it
+		/// stored (silhouettes are computed per view, see Face.getFHLSilhouetteEdges), so the body
+		/// given is the body to search; null stays null (the lookup then uses the workspace's
+		/// bodies).
+		/// </summary>
+		public virtual com.renvonix.topology.ISolidBody reconstructSilhouetteEdgesFromOneFace(com.renvonix.topology.ISolidBody body, System.String faceFullAutograph, com.renvonix.geometry.TransformXYZ referenceFrame, double entityTolerance)
+		{
+			com.renvonix.topology.ISolidBody result = body;
+			return result;
+		}
+
+		/// <summary>
+		/// As reconstructSilhouetteEdgesFromOneFace, for an edge known by the autographs of the two
+		/// faces it lies between (the second is null for an edge on one face only).
+		/// </summary>
+		public virtual com.renvonix.topology.ISolidBody reconstructSilhouetteEdgesFromManifoldFaces(com.renvonix.topology.ISolidBody body, System.String faceAutograph, System.String otherFaceAutograph, com.renvonix.geometry.TransformXYZ referenceFrame, double entityTolerance)
+		{
+			com.renvonix.topology.ISolidBody result = body;
+			return result;
+		}
+
+		public virtual bool exportBOMData(System.String filename)
+		{
+			com.fenvovio.jgl.OrderedMap counts = new com.fenvovio.jgl.OrderedMap();
+			if (this.design is DesignAssembly)
+			{
+				com.fenvovio.jgl.ForwardIterator i = ((DesignAssembly) this.design).getInclusions().start();
+				for (; !i.atEnd(); i.advance())
+				{
+					System.String name = ((DesignInclusion) i.get()).getIncludedDesignName() ?? "";
+					java.lang.Integer count = (java.lang.Integer) counts.get(name);
+					counts.put(name, new java.lang.Integer(count == null ? 1 : count.intValue() + 1));
+				}
+			}
+			else
+			{
+				counts.put(getName(), new java.lang.Integer(1));
+			}
+			System.Text.StringBuilder csv = new System.Text.StringBuilder("Name,Quantity\r\n");
+			for (com.fenvovio.jgl.ForwardIterator i = counts.start(); !i.atEnd(); i.advance())
+			{
+				com.fenvovio.jgl.Pair pair = (com.fenvovio.jgl.Pair) i.get();
+				csv.Append("\"" + System.Convert.ToString(pair.first).Replace("\"", "\"\"") + "\"," + pair.second + "\r\n");
+			}
+			try
+			{
+				System.IO.File.WriteAllText(filename, csv.ToString());
+				return true;
+			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
 		}
 
 		public virtual void exportToAP203(System.String tempName)

@@ -134,6 +134,29 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		}
 	}
 
+	/// <summary>
+	/// Takes a copy of each member info holder, and their members, into this step.
+	/// </summary>
+	private void copyMemebrInfoHolderList(Sequence memberInfoHolders)
+	{
+		ForwardIterator iterator = memberInfoHolders.start();
+		while (!iterator.atEnd())
+		{
+			DesignMemberExplodedViewInfoHolder infoHolder = new DesignMemberExplodedViewInfoHolder((DesignMemberExplodedViewInfoHolder)((Enumeration)iterator).nextElement());
+			explodedMemberInfoHolderList.add(infoHolder);
+			designMemberList.add(infoHolder.getMember());
+		}
+	}
+
+	public virtual void removeDesignMemberExplodedViewInfoHolder(DesignMemberExplodedViewInfoHolder memberInfoHolder)
+	{
+		if (explodedMemberInfoHolderList != null)
+		{
+			explodedMemberInfoHolderList.remove((object)memberInfoHolder);
+		}
+		designMemberList.remove(memberInfoHolder.getMember());
+	}
+
 	public virtual Sequence getDesignMemberExplodedViewInfoHolders()
 	{
 		return explodedMemberInfoHolderList;

@@ -120,7 +120,7 @@ namespace com.renvonix.design.server
 					Member member = (Member) nextInclusionAndMember.second;
 					if (member != null)
 					{
-						if (((IDesignMember) member).getMemberState() == IDesignMember_Fields.MEMBER_STATE_DELETED)
+						if (member.getWorkspace() == null /* deleted: terminate() detaches a member from its workspace */)
 						{
 							childSuppressed = true;
 							break;
@@ -203,7 +203,7 @@ namespace com.renvonix.design.server
 					if (member != null)
 					{
 						// check if the required member is hidden (i.e. suppressed)
-						if (((IDesignMember) member).getMemberState() == IDesignMember_Fields.MEMBER_STATE_DELETED)
+						if (member.getWorkspace() == null /* deleted: terminate() detaches a member from its workspace */)
 						{
 							return true;
 						}

@@ -67,6 +67,12 @@ namespace com.renvonix.design.server
 			
 			return retval;
 		}
+		/// <summary>The plane that calculateGeometry produces.</summary>
+		public virtual PlaneXYZ getPlane()
+		{
+			return (PlaneXYZ) calculateGeometry();
+		}
+
 		public override ExtentUV getExtents()
 		{
 			try

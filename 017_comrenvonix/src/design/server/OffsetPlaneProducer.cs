@@ -50,7 +50,7 @@ namespace com.renvonix.design.server{
             IRemotePlaneProducerXYZ sourcePlane = getPlaneProducer(planeProxy);
             // The source plane is in its own member's space, so the proxy transform must be
             // applied before offsetting or the result lands in the wrong frame.
-            PlaneXYZ newPlane = planeProxy.getTransform().transform((IPlaneProducerXYZ)(sourcePlane)
+            PlaneXYZ newPlane = planeProxy.getTransform().transform(((IPlaneProducerXYZ)(sourcePlane))
 				.getPlane());
             return offset != null ? 
                 newPlane.offset(((IParameter)(getOffset())).getDoubleValue())

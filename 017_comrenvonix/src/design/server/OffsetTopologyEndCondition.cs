@@ -56,7 +56,7 @@ namespace com.renvonix.design.server
 	        
             OffsetTopologyEndCondition roc = new OffsetTopologyEndCondition(getWorkspace(), 
                 keepProducers? getRootPointProducer() : pointHolder,
-                !getDirectionProducer().getHandle().isNull() ? getDirectionProducer().copyTransform(transform) : null,
+                getDirectionProducer() != null ? getDirectionProducer().copyTransform(transform) : null,
                 targetProxy,
                 topologyOffset,
                 getIsDepthNegative(),

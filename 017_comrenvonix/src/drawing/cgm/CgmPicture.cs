@@ -10,7 +10,7 @@ namespace com.renvonix.drawing.cgm {
         public const int B_SEGM1 = 8;
         public const int B_SEGM2 = 4;
 
-        public com.ms.wfc.ui.Font DefaultFont;
+        public java.awt.Font DefaultFont;
         public CgmText PreviousText;
 
         /// <summary>

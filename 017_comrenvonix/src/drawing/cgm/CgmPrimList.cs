@@ -15,10 +15,10 @@ namespace com.renvonix.drawing.cgm {
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void render(CgmContext cgm) {
-            int count = elementCount;
+            int count = size();
             for (int i = 0; i < count; i++) {
                 // Reads the backing array directly, up to the count taken at entry.
-                CgmPrimitive p = (CgmPrimitive)((object[])elementData)[i];
+                CgmPrimitive p = (CgmPrimitive)elementAt(i);
                 int vis = p.visibility;
                 if (vis > 1)
                     p.draw(cgm);

@@ -62,6 +62,31 @@ namespace com.renvonix.drawing.cgm {
             return a;
         }
 
+        /// <summary>
+        /// Reads one colour in the given mode: an index into ColorTable, or direct red, green and
+        /// blue components scaled from the colour value extent (colr1..colr2 per channel) to
+        /// 0..255. The alpha mode also reads the percent and opacity components that follow.
+        /// </summary>
+        public virtual java.awt.Color readColor(int mode) {
+            if (mode == COLOR_MODE_INDEXED) {
+                int index = readInt();
+                return (index >= 0 && index < ColorTable.Length && ColorTable[index] != null) ? ColorTable[index] : new java.awt.Color(0, 0, 0);
+            }
+            int red = scaleColorComp(readColorComp(), colr1, colr2);
+            int green = scaleColorComp(readColorComp(), colg1, colg2);
+            int blue = scaleColorComp(readColorComp(), colb1, colb2);
+            if (mode == COLOR_MODE_DIRECT_ALPHA) {
+                readColorComp();
+                readColorComp();
+            }
+            return new java.awt.Color(red, green, blue);
+        }
+
+        private static int scaleColorComp(double value, double black, double white) {
+            int scaled = (white == black) ? 0 : (int)Math.Round((value - black) * 255.0 / (white - black));
+            return Math.Max(0, Math.Min(255, scaled));
+        }
+
         public abstract void readElement();
 
         public abstract int readInt();

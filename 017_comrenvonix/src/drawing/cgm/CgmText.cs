@@ -14,7 +14,7 @@ namespace com.renvonix.drawing.cgm
 		{
 			cgm.addText(this);
 		}
-		public virtual void  setFont(com.ms.wfc.ui.Font f)
+		public virtual void  setFont(java.awt.Font f)
 		{
 			fontname = f.getName();
 			style = f.getStyle();

@@ -77,6 +77,24 @@ namespace com.renvonix.drawing.rose
 		
 		
 		/// <summary>
+		/// The edge's segments from its "segments" aggregate; a failure is reported as a corrupt
+		/// file, keeping the original exception.
+		/// </summary>
+		private com.fenvovio.jgl.Sequence getImportedProjectedSegments(RoseObject entity)
+		{
+			com.fenvovio.jgl.Sequence segments = new com.fenvovio.jgl.Array();
+			try
+			{
+				getImportAggregate(entity.getAggregate("segments"), segments);
+			}
+			catch (java.lang.Exception e)
+			{
+				throw new SegmentLoadException(this, e);
+			}
+			return segments;
+		}
+
+		/// <summary>
 		/// Wraps a segment load failure in a message about a corrupt file while keeping the
 		/// original exception.
 		/// </summary>

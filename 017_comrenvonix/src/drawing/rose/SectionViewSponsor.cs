@@ -80,6 +80,35 @@ namespace com.renvonix.drawing.rose
    }
   }
 
+  /// <summary>
+  /// Reads back what exportObject wrote: for each member guid, the number of segment arrays, then
+  /// each array's size, split off the one segment list in order. Null when none was written.
+  /// </summary>
+  public com.fenvovio.jgl.HashMap importSectionedFaceOutlineSegmentMap(com.renvonix.rose.RoseObject entity) {
+   com.renvonix.rose.RoseAggregate guids = entity.getAggregate("hatchOutlineMemberGuids");
+   com.renvonix.rose.RoseAggregate lengths = entity.getAggregate("hatchOutlineSegmentArrayLengths");
+   if (guids == null || lengths == null) return null;
+   com.fenvovio.jgl.Sequence segments = new com.fenvovio.jgl.Array();
+   getImportAggregate(entity.getAggregate("hatchOutlineSegments"), segments);
+   com.fenvovio.jgl.HashMap map = new com.fenvovio.jgl.HashMap(true);
+   int lengthIndex = 0;
+   int segmentIndex = 0;
+   for (int g = 0; g < guids.getCount(); g++) {
+    com.fenvovio.jgl.Sequence arrays = new com.fenvovio.jgl.Array();
+    int arrayCount = lengths.getInteger(lengthIndex++);
+    for (int a = 0; a < arrayCount; a++) {
+     com.fenvovio.jgl.Sequence arr = new com.fenvovio.jgl.Array();
+     int size = lengths.getInteger(lengthIndex++);
+     for (int i = 0; i < size; i++) {
+      arr.add(segments.at(segmentIndex++));
+     }
+     arrays.add(arr);
+    }
+    map.add(new com.renvonix.utils.Guid(guids.getString(g)), arrays);
+   }
+   return map;
+  }
+
   [com.ms.vjsharp.cor.JavaFlags(20)]
   public sealed override System.Object importObject(com.renvonix.rose.RoseObject entity) {
    // Always true, so the stored isProjected flag is inverted when it is applied further down.

@@ -899,6 +899,32 @@ namespace com.renvonix.drawing.server
 			this.hasObsoleteConstituentRvr = hasObsoleteConstituentRvr;
 		}
 
+		/// <summary>
+		/// Draws each cell in HIMETRIC units (the cells' millimetres times 100): its border, then
+		/// its text in the cell's font and colour, placed as getTexts places it (2 centred, 4
+		/// right, else left). The font is scaled by the display factor so that the text keeps its
+		/// size in the metafile; a font that is not installed is replaced by one of its family.
+		/// </summary>
+		private void drawCellSet(Graphics graphics, IBOMCell[] cells, PointUV displayFactor)
+		{
+			for (int i = 0; i < cells.Length; i++)
+			{
+				ExtentUV extents = cells[i].getExtents();
+				Rectangle bounds = new Rectangle(Utilities.doubleToInt(extents.lower.u * MM_TO_HIMETRIC), Utilities.doubleToInt(extents.upper.v * MM_TO_HIMETRIC), Utilities.doubleToInt(extents.getWidth() * MM_TO_HIMETRIC), -Utilities.doubleToInt(extents.getHeight() * MM_TO_HIMETRIC));
+				graphics.drawRect(bounds);
+				Font font = cells[i].getFont().getFont(displayFactor.v);
+				if (!validateFont(graphics, font))
+				{
+					font = replaceFont(font);
+				}
+				graphics.setFont(font);
+				graphics.setTextColor(new Color(cells[i].getFontColor()));
+				int alignment = cells[i].getAlignment();
+				int format = TextFormat.SINGLELINE | TextFormat.VERTICALCENTER | ((alignment == 2) ? TextFormat.HORIZONTALCENTER : ((alignment == 4) ? TextFormat.RIGHT : 0));
+				graphics.drawString(cells[i].getText(), bounds, format);
+			}
+		}
+
 		private bool validateFont(Graphics graphics, Font font)
 		{
 			FontDescriptor[] fonts = graphics.getFontDescriptors(font.getCharacterSet(), font.getName());

@@ -234,7 +234,7 @@ namespace com.renvonix.drawing.server {
         }
         
         public override com.renvonix.drawing.BrokenViewAnnotation getBrokenViewAnnotationForClipping() {
-            com.renvonix.drawing.BrokenViewAnnotation annotation = this.getReferenceView().getBrokenViewAnnotationForClipping();
+            com.renvonix.drawing.BrokenViewAnnotation annotation = ((DrawingView)this.getReferenceView()).getBrokenViewAnnotationForClipping();
             return annotation;
         }
         
@@ -279,7 +279,7 @@ namespace com.renvonix.drawing.server {
         }
         
         [JavaFlags(4)]
-        public com.renvonix.geometry.ExtentUV calculateEdgeExtents() {
+        public override com.renvonix.geometry.ExtentUV calculateEdgeExtents() {
             // A copy is made so the transform to sheet space does not change the cached clipping
             // figure.
             com.renvonix.geometry.FigureUV drawingViewClipFigure = this.getClippingFigure().copy();

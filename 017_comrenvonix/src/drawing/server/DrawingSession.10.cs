@@ -317,7 +317,7 @@ namespace com.renvonix.drawing.server
         public static IStorage StgOpenStorage(string name, int priorityStorage, int mode, int snbPtr, int reserved)
         {
             IStorage store1;
-            int cResult = DrawingSession.arm(name, priorityStorage, mode, snbPtr, reserved, out store1);
+            int cResult = DrawingSession.openStorage(name, priorityStorage, mode, snbPtr, reserved, out store1);
             // A nonzero result code is turned into a ComFailException, so callers never receive a
             // storage on failure.
             if (cResult != 0)

@@ -24,10 +24,10 @@ public partial class wr : ChangeItem {
   /// <param name="visible"></param>
   public wr(DrawingSession session, IProjectedTopology projectedTopology, IDrawingView drawingView, bool visible) 
   : base(){
-    this.cpm = session;
-    this.cpn = projectedTopology;
-    this.cpo = drawingView;
-    this.cpp = visible;
+    this.drawingSession = session;
+    this.projectedTopology = projectedTopology;
+    this.drawingView = drawingView;
+    this.isVisible = visible;
   }
 
   //<summary>
@@ -37,7 +37,7 @@ public partial class wr : ChangeItem {
   public override Object implementUnapply() {
     // Undo does nothing while decoratorPrimitive is null.
     if(this.decoratorPrimitive != null) {
-      this.cpm.implementSetDecoratorVisibility(this.decoratorPrimitive, (DrawingView)this.cpo, !this.cpp, true);
+      this.drawingSession.implementSetDecoratorVisibility(this.decoratorPrimitive, (DrawingView)this.drawingView, !this.isVisible, true);
     }
     return null;
   }

@@ -767,6 +767,14 @@ namespace com.renvonix.drawing.server
 				if (_outer == null)
 					com.ms.vjsharp.lang.ObjectImpl.getClass(_outer);
 			}
+
+			/// <summary>
+			/// Loads the design sessions of the drawing's views on the thread that runs it.
+			/// </summary>
+			virtual public void run()
+			{
+				theOuter.loadDesignsInternal();
+			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(0x408005)]
 			[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -801,7 +809,7 @@ namespace com.renvonix.drawing.server
 			{
 				// Apply merges the given cells of the table through the session. Both sets are
 				// fixed when the step is built.
-				theOuter.implementMergeTableCells(cellSet, (DrawingTable)table);
+				csj.implementMergeTableCells(csk, (DrawingTable)csl);
 				return null;
 			}
 		}

@@ -50,7 +50,7 @@ namespace com.renvonix.drawing.server
 			{
 				System.Object localView = (view == null)?((System.Object) session.activeSheet):((System.Object) view);
 				((com.renvonix.geometry.CenterFigureUV) decorator.getUnclippedFigure()).setCenterlineBundle(newBundle);
-				session.getObservationContext().newModifyNote((com.renvonix.engineering.IEngineeringEntity) decorator, (com.renvonix.engineering.IEngineeringView) view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
+				session.getObservationContext().newModifyNote(decorator, localView, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				System.Object tempObject;
 				tempObject = null;
 				return tempObject;
@@ -59,7 +59,7 @@ namespace com.renvonix.drawing.server
 			{
 				System.Object localView = (view == null)?((System.Object) session.activeSheet):((System.Object) view);
 				((com.renvonix.geometry.CenterFigureUV) decorator.getUnclippedFigure()).setCenterlineBundle(oldBundle);
-				session.getObservationContext().newModifyNote((com.renvonix.engineering.IEngineeringEntity) decorator, (com.renvonix.engineering.IEngineeringView) view, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
+				session.getObservationContext().newModifyNote(decorator, localView, com.renvonix.engineering.IEngineeringSession.VISIBILITY);
 				System.Object tempObject;
 				tempObject = null;
 				return tempObject;

@@ -42,7 +42,7 @@ namespace com.renvonix.drawing.server
 			}
 			
 			// do the modification
-			recordSessionChange(new IDrawingSessionMergeTableCells(this, cells, drgTable, cellInfo));
+			recordSessionChange(new xn(this, cells, drgTable, cellInfo));
 			
 			stopRecordingAndObserving();
 		}

@@ -384,6 +384,32 @@ namespace com.renvonix.drawing.server
 		}
 
 		/// <summary>
+		/// True when the item's repository holds a newer version than the one given; that version
+		/// is then added to pathList. A temporary reference, or one whose repository cannot answer,
+		/// gives false.
+		/// </summary>
+		private bool getLatestVersion(RepositoryVersionReference version, Sequence pathList)
+		{
+			if (version == null || version.isTemporaryReference())
+				return false;
+			try
+			{
+				RepositoryIdentifier repositoryIdentifier = version.getRepositoryIdentifier();
+				com.renvonix.admin.UserContext repositoryUserContext = getRepositoryUserContext(repositoryIdentifier);
+				IRepository repository = RepositoryProviderManager.getSingleton().getRepository(repositoryUserContext, repositoryIdentifier);
+				RepositoryVersionReference latest = repository.getSpecifiedVersion(repositoryUserContext, version.getRepositoryItemReference());
+				if (latest == null || latest.getVersionNumber() <= version.getVersionNumber())
+					return false;
+				pathList.add(latest);
+				return true;
+			}
+			catch (System.Exception)
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
 		/// Marks every sheet inhabitant that needs reprojection and returns true if at least one
 		/// was marked. Views that only hold markup are always marked. A dependent drawing view
 		/// follows its root reference view when the root is already marked.

@@ -136,7 +136,7 @@ namespace com.renvonix.drawing.server
 			// its neighbours reset, so they see the final grid.
 			drgTable.generateLabels(false, true);
 			drgTable.resetExtents();
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementRemoveRow(DrawingTable drgTable, TableCell rowLabelCell)
@@ -185,7 +185,7 @@ namespace com.renvonix.drawing.server
 			// neighbours reset, so they see the final grid.
 			drgTable.generateLabels(true, false);
 			drgTable.resetExtents();
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementResizeDrawingTable(DrawingTable drgTable, VectorUV resizeVector)
@@ -208,13 +208,13 @@ namespace com.renvonix.drawing.server
 				rowCell.setHeight(rowCell.getHeight() - rowHeightOffset);
 			}
 			drgTable.resetExtents();
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementScaleView(SheetInhabitant view, double scaleDenominator, double scaleNumerator)
 		{
 			view.applyScale(scaleDenominator, scaleNumerator);
-			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), (Object)IDrawingSession.TRANSFORM);
+			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.TRANSFORM);
 		}
 
 		private void implementSetBOMTableVersion(RepositoryVersionReference version)
@@ -246,7 +246,7 @@ namespace com.renvonix.drawing.server
 			// steps are made. The result tells whether anything was recorded.
 			if (isVisible != visibility)
 			{
-				this.recordSessionChange(new DecoratorVisibilityChange(this, dp, visibility, sendNotification, view));
+				this.recordSessionChange(new SetDecoratorVisibilityChange(this, dp, visibility, sendNotification, view));
 				return true;
 			}
 			return false;
@@ -262,7 +262,7 @@ namespace com.renvonix.drawing.server
 				Boolean isVisible = holeAnnotation.isVisible();
 				if (isVisible != visibility)
 				{
-					this.recordSessionChange(new HoleAnnotationVisibilityChange(this, holeAnnotation, visibility, view));
+					this.recordSessionChange(new SetHoleAnnotationVisibilityChange(this, holeAnnotation, visibility, view));
 					return true;
 				}
 			}
@@ -276,7 +276,7 @@ namespace com.renvonix.drawing.server
 			Boolean isVisible = annotation.isVisible();
 			if (isVisible != visibility)
 			{
-				this.recordSessionChange(new ExternalThreadCalloutVisibilityChange(this, annotation, visibility, view));
+				this.recordSessionChange(new SetCalloutVisibleChange(this, annotation, visibility, view));
 			}
 		}
 
@@ -285,19 +285,19 @@ namespace com.renvonix.drawing.server
 			drawingTable.setBorderType(borderType);
 			// The border type is also stored as the workspace default, so later tables use it.
 			this.workspace.setProperty("Drawing Table Border", new java.lang.Integer(borderType));
-			this.getObservationContext().newModifyNote((DraftingEntity)drawingTable, (com.renvonix.engineering.model.Sheet)drawingTable.getSheet());
+			this.getObservationContext().newModifyNote(drawingTable, drawingTable.getSheet());
 		}
 
 		private void implementSetTableCellVerticalAlignment(TableCell tableCell, DrawingTable drgTable, int vertAlignment)
 		{
 			((TableCellContent)tableCell.getContent()).setVerticalAlignment(vertAlignment);
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementSetTableCellContent(DrawingTable drgTable, TableCellContent content, String text)
 		{
 			content.setText(text);
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementSetTableRowColumnSize(DrawingTable drgTable, TableCell tableCell, Double value, int parameter)
@@ -313,7 +313,7 @@ namespace com.renvonix.drawing.server
 				tableCell.setWidth(value);
 			}
 			drgTable.resetExtents();
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementShowPerspective(DrawingView view, Boolean showWithPerspective)
@@ -328,21 +328,21 @@ namespace com.renvonix.drawing.server
 			// updated first.
 			Boolean already = view.showHiddenLines(showHiddenLines);
 			this.getObservationContext().newModifyNote(null, null, IDrawingSession.UPDATEMESHDATA);
-			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), (Object)(!already ? IDrawingSession.DONOTREBUILDTHISVIEW : IDrawingSession.REBUILDTHISVIEW));
+			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), !already ? IDrawingSession.DONOTREBUILDTHISVIEW : IDrawingSession.REBUILDTHISVIEW);
 		}
 
 		private void implementShowTangentEdges(DrawingView view, Boolean showTangentEdges)
 		{
 			Boolean already = view.showTangentEdges(showTangentEdges);
 			this.getObservationContext().newModifyNote(null, null, IDrawingSession.UPDATEMESHDATA);
-			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), (Object)(!already ? IDrawingSession.DONOTREBUILDTHISVIEW : IDrawingSession.REBUILDTHISVIEW));
+			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), !already ? IDrawingSession.DONOTREBUILDTHISVIEW : IDrawingSession.REBUILDTHISVIEW);
 		}
 
 		private void implementShowExplodedViewAuxData(DrawingView view, Boolean showExplodedViewAuxData)
 		{
 			view.showExplodedViewAuxData(showExplodedViewAuxData);
 			this.getObservationContext().newModifyNote(null, null, IDrawingSession.UPDATEMESHDATA);
-			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), (Object)IDrawingSession.DONOTREBUILDTHISVIEW);
+			this.getObservationContext().newModifyNote(view, view.getSheetLocal(), IDrawingSession.DONOTREBUILDTHISVIEW);
 		}
 
 		private void implementUnmergeTableCells(HashSet cellsToUnmerge, DrawingTable drgTable)
@@ -360,7 +360,7 @@ namespace com.renvonix.drawing.server
 				tableCell.setMergedBorders(bordersToBeRestored);
 				((TableCellContent)tableCell.getContent()).setText(containedText);
 			}
-			this.getObservationContext().newModifyNote((DraftingEntity)drgTable, (com.renvonix.engineering.model.Sheet)drgTable.getSheet());
+			this.getObservationContext().newModifyNote(drgTable, drgTable.getSheet());
 		}
 
 		private void implementUpdateTableCellDimension(DrawingTable drawingTable, TableCell tableCell, VectorUV movementVector)
@@ -370,7 +370,7 @@ namespace com.renvonix.drawing.server
 			tableCell.setHeight(tableCell.getHeight() - movementVector.v);
 			tableCell.setWidth(tableCell.getWidth() + movementVector.u);
 			drawingTable.resetExtents();
-			this.getObservationContext().newModifyNote((DraftingEntity)drawingTable, (com.renvonix.engineering.model.Sheet)drawingTable.getSheet());
+			this.getObservationContext().newModifyNote(drawingTable, drawingTable.getSheet());
 		}
 
 		private void initViewDirectionsAndTransforms(IDrawingView principalView, Boolean useThirdAngleProjection, HashMap viewDirectionsMap, HashMap viewTransformsMap)
@@ -545,27 +545,82 @@ namespace com.renvonix.drawing.server
 			}
 		}
 
+		public virtual void loadDesignSessions()
+		{
+			loadDesignsInternal();
+		}
+
+		/// <summary>
+		/// With no views given, every inhabitant of every sheet is taken when forceReprojection
+		/// is set, else those that setCandidatesForReprojection marked. The views update under
+		/// projectViewMode (DO_NOT_PROJECT_VIEWS projects nothing), and the drawing's own mode is
+		/// put back afterwards. A default update first commits the views' pending versions.
+		/// Returns true when at least one view was updated.
+		/// </summary>
+		public virtual bool reprojectViews(Sequence viewsToProject, bool defaultUpdate, bool forceReprojection, int projectViewMode)
+		{
+			if (projectViewMode == IDrawingSession.DO_NOT_PROJECT_VIEWS)
+				return false;
+			Drawing drawing = this.workspace.getOwnedDrawingLocal();
+			if (viewsToProject == null)
+			{
+				viewsToProject = new Array();
+				for (ForwardIterator sheets = drawing.getSheets().start(); !sheets.atEnd(); )
+				{
+					for (ForwardIterator inhabits = ((DrawingSheet)sheets.nextElement()).getInhabitants().start(); !inhabits.atEnd(); )
+					{
+						SheetInhabitant inhabit = (SheetInhabitant)inhabits.nextElement();
+						if (forceReprojection || inhabit.getCandidateForReprojection())
+							viewsToProject.add(inhabit);
+					}
+				}
+			}
+			int drawingMode = drawing.getViewProjectionMode();
+			drawing.setViewProjectionMode(projectViewMode);
+			bool reprojected = false;
+			try
+			{
+				for (ForwardIterator views = viewsToProject.start(); !views.atEnd(); )
+				{
+					SheetInhabitant view = (SheetInhabitant)orb.narrow((IRemote)views.nextElement());
+					if (defaultUpdate)
+						view.commitPendingVersionUpdate();
+					if (view is DrawingView && projectViewMode == IDrawingSession.PROJECT_VIEWS_AS_PRECISE)
+						((DrawingView)view).setIsProjected(true);
+					view.updateAllVersions();
+					view.setCandidateForReprojection(false);
+					getObservationContext().newModifyNote(view, view.getSheet());
+					reprojected = true;
+				}
+			}
+			finally
+			{
+				drawing.setViewProjectionMode(drawingMode);
+			}
+			return reprojected;
+		}
+
 		private void modifyHeaderProperties(IHeaderPropertiesOwner headerPropertiesOwner, EntityHeaderPropertiesDelta headerPropertiesDelta)
 		{
 			IHeaderPropertiesOwner ent = (IHeaderPropertiesOwner)orb.narrow((IRemote)headerPropertiesOwner);
 			EntityHeaderProperties oldProperties = ent.getHeaderProperties();
-			this.recordSessionChange(new HeaderPropertiesChange(this, ent, headerPropertiesDelta, oldProperties));
+			this.recordSessionChange(new ModifyHeaderPropertiesChange(this, ent, headerPropertiesDelta, oldProperties));
 		}
 
 		private void recordAddSheet(DrawingSheet sheet, OrderedMap modifiedDimStyles, OrderedMap existingDimStyles, OrderedMap addedDimStyles, HashSet modifiedDimStyleIds, Sequence oldEntityLayers, Sequence newEntityLayers, Boolean updateConflictingDimStyles, Boolean keepConflictingLayers)
 		{
 			Drawing drawing = this.workspace.getOwnedDrawingLocal();
-			this.recordSessionChange(new AddSheetChange(this, sheet, modifiedDimStyles, addedDimStyles, modifiedDimStyleIds, newEntityLayers, updateConflictingDimStyles, keepConflictingLayers, existingDimStyles, oldEntityLayers, drawing));
+			this.recordSessionChange(new AddSheetItem(this, sheet, modifiedDimStyles, addedDimStyles, modifiedDimStyleIds, newEntityLayers, updateConflictingDimStyles, keepConflictingLayers, existingDimStyles, oldEntityLayers, drawing));
 		}
 
 		private void recordAddBOMView(DrawingSheet sheet, BOMView view)
 		{
-			this.recordSessionChange(new AddBOMViewChange(this, sheet, view));
+			this.recordSessionChange(new AddBOMViewItem(this, sheet, view));
 		}
 
 		private void recordAddView(DrawingSheet sheet, DrawingView view, Boolean addToSheet, Boolean createCenterMarks, Boolean createCenterLines, Boolean createBendCenters, Boolean createHoleCallouts, Boolean createExternalThreadCallouts, Boolean createCosmeticThreads, Boolean createExplodedViewAuxData, Boolean projectDesignDimensions, Boolean showHiddenLines, Boolean showTangentEdges, Boolean projectView, IBusyBodyContextObject busyBodyContextObject)
 		{
-			this.recordSessionChange(new AddViewChange(this, sheet, view, addToSheet, createCenterMarks, createCenterLines, createBendCenters, createHoleCallouts, createExternalThreadCallouts, createCosmeticThreads, createExplodedViewAuxData, projectDesignDimensions, showHiddenLines, showTangentEdges, projectView, busyBodyContextObject));
+			this.recordSessionChange(new AddViewItem(this, sheet, view, addToSheet, createCenterMarks, createCenterLines, createBendCenters, createHoleCallouts, createExternalThreadCallouts, createCosmeticThreads, createExplodedViewAuxData, projectDesignDimensions, showHiddenLines, showTangentEdges, projectView, busyBodyContextObject));
 		}
 
 		private void recordAddDetailView(DrawingSheet sheet, DetailView view, Sequence primitives, Boolean projectView)
@@ -573,12 +628,12 @@ namespace com.renvonix.drawing.server
 			// The primitives are narrowed to local objects here, while the section view path
 			// passes them on unchanged.
 			Sequence prims = (Sequence)Orb.getSingleton().narrowContainer(primitives);
-			this.recordSessionChange(new AddDetailViewChange(this, prims, sheet, view, projectView));
+			this.recordSessionChange(new AddDetailViewItem(this, prims, sheet, view, projectView));
 		}
 
 		private void recordAddSectionView(DrawingSheet sheet, SectionView view, Sequence primitives, Boolean projectView)
 		{
-			this.recordSessionChange(new AddSectionViewChange(this, primitives, sheet, view, projectView));
+			this.recordSessionChange(new AddSectionViewItem(this, primitives, sheet, view, projectView));
 		}
 	}
 }

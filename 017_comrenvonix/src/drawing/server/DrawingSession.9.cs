@@ -880,7 +880,7 @@ namespace com.renvonix.drawing.server
         private void updateDatumAnnotations(int oldDefaultDatumStyle)
         {
             DrawingSession dsession = this;
-            Drawing pDrawing = workspace.getOwnedDrawing();
+            Drawing pDrawing = workspace.getOwnedDrawingLocal();
 
             com.fenvovio.jgl.Sequence drgSheets = pDrawing.getSheets();
             com.fenvovio.jgl.ForwardIterator drgSheetsIt = drgSheets.start();

@@ -20,6 +20,15 @@ namespace com.renvonix.drawing.server
     [JavaInterfaces("5;com/renvonix/drawing/IDrawingSession;com/renvonix/drawing/server/IDrawingSessionReplicatedInternal;com/renvonix/engineering/server/IEngineeringSessionServerOnly;com/renvonix/engineering/IModifyDimensionSession;com/renvonix/engineering/server/IModifyDimensionSessionInternal;")]
     public partial class DrawingSession : EngineeringSession, IDrawingSession, IDrawingSessionReplicatedInternal, IEngineeringSessionServerOnly, IModifyDimensionSession, IModifyDimensionSessionInternal
     {
+        /// <summary>
+        /// Layers of projected edges that carry no header properties of their own: visible edges
+        /// go on the VISIBLE layer, visible tangent edges on TANGENT EDGES and hidden ones on
+        /// HIDDEN, the layers the scene builder and the DWG export use for such edges.
+        /// </summary>
+        public const int PROJECTED_EDGE_VISIBLE_LAYER_ID = EntityLayer.VISIBLE_ID;
+        public const int PROJECTED_EDGE_TANGENT_VISIBLE_LAYER_ID = EntityLayer.TANGENT_EDGES_ID;
+        public const int PROJECTED_EDGE_OBSCURED_LAYER_ID = EntityLayer.HIDDEN_ID;
+
         private bool stateFlag;
         private DrawingWorkspace workspace;
         private const double LEADER_LENGTH = 15.0;
@@ -36,6 +45,10 @@ namespace com.renvonix.drawing.server
         private bool isInsertingView;
         private bool bomCalloutsUpdatePending;
         private bool designLoadingLock;
+        // Set by loadDesignsInNewThread: designs of the views load on a background thread.
+        private bool arj;
+        // Set when a version that the drawing's BOM table uses is replaced.
+        private bool ark;
         private EventNotifier designLoadNotifier;
         private const double VIEW_TITLE_TEXT_SIZE_FACTOR = 1.33333333;
         private Integer modifiedTemplateDefaultDimStyleId;
@@ -362,7 +375,7 @@ namespace com.renvonix.drawing.server
         public virtual void addGeneralTable(IDrawingTable drgTable, IDrawingSheet drgSheet, PointUV position)
         {
             base.startRecordingAndObserving();
-            this.recordSessionChange(new AddGeneralTableChange(this, drgSheet, drgTable, position));
+            this.recordSessionChange(new wn(this, drgSheet, drgTable, position));
             base.stopRecordingAndObserving();
         }
 

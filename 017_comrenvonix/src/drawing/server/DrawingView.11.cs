@@ -610,6 +610,23 @@ namespace com.renvonix.drawing.server
 			return instancePropertyAdapterMap;
 		}
 		
+		/// <summary>
+		/// Rebuilds the view's assembly structure for its configuration, which the hatching walks,
+		/// and keeps as the view's stored adapters only those whose member is still in the
+		/// assembly (the ones the adapter map holds).
+		/// </summary>
+		public virtual void updateDesignInstancePropertyAdapters(DesignAssembly designAssembly)
+		{
+			assemblyHelper = new AssemblyHelper(designAssembly, new java.lang.Integer(getActiveConfigurationID()), false, false);
+			assemblyHelper.initializeStructure(true, true);
+			com.fenvovio.jgl.Array adapters = new com.fenvovio.jgl.Array();
+			for (java.util.Enumeration e = getInstancePropertyAdapterMap().elements(); e.hasMoreElements(); )
+			{
+				adapters.add(e.nextElement());
+			}
+			instancePropertyAdapters = adapters;
+		}
+
 		[com.ms.vjsharp.cor.JavaFlags(0x4)]
 		public virtual AssemblyHelper getAssemlbyHelper()
 		{

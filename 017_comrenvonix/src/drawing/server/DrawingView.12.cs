@@ -583,7 +583,7 @@ namespace com.renvonix.drawing.server
 
         private bool shouldUpdateUnresolvedPrimitive(BlockPrimitive primitive, bool hasMultipleSegments)
         {
-            DraftingSession session = this.getBlockDefinitionSession();
+            DraftingSession session = (DraftingSession)this.getBlockDefinitionSession();
             // The session answers for a list of primitives, so this single primitive is wrapped in
             // a one-element list.
             Sequence primitives = new Array(1, (Object)primitive);

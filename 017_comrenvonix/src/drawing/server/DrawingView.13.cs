@@ -8,6 +8,13 @@ namespace com.renvonix.drawing.server {
   public abstract partial class DrawingView : SheetInhabitant, IDrawingView, IPlaneProducerXYZ {
     private partial class Locator {
 
+      // The callers pass the enclosing view first, as the inner class's outer instance.
+      public Locator(DrawingView view, FigureUV figure, com.renvonix.design.ops.OperationTargetProxy proxy, bool isVisible) : this(figure, proxy, isVisible) {
+      }
+
+      public Locator(DrawingView view, FigureUV figure, com.renvonix.design.ops.OperationTargetProxy proxy, bool isVisible, bool preExisting) : this(figure, proxy, isVisible, preExisting) {
+      }
+
       public override bool Equals(object that) {
         // Non-Locator objects and null are never equal; otherwise equality follows the proxies
         // alone.

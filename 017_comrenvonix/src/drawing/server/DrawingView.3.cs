@@ -194,7 +194,7 @@ namespace com.renvonix.drawing.server
 									// compare equal to the topology face being searched.
 									if (iFace2 is com.renvonix.design.light.LightPartWorkspace.LightFace)
 									{
-										iFace2 = ((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace2).getOriginal();
+										iFace2 = (com.renvonix.topology.IFace)((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace2).getOriginal();
 									}
 									if (iFace2.Equals(iFace))
 									{
@@ -267,7 +267,7 @@ namespace com.renvonix.drawing.server
 								bool flag = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
 								if (iFace is com.renvonix.design.light.LightPartWorkspace.LightFace)
 								{
-									iFace = ((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace).getOriginal();
+									iFace = (com.renvonix.topology.IFace)((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace).getOriginal();
 								}
 								if (iFace.Equals(face))
 								{
@@ -354,7 +354,7 @@ namespace com.renvonix.drawing.server
 								bool flag = findDesignMember == null || findDesignMember.getGuid().Equals(designMemberUpdated.getGuid());
 								if (iFace is com.renvonix.design.light.LightPartWorkspace.LightFace)
 								{
-									iFace = ((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace).getOriginal();
+									iFace = (com.renvonix.topology.IFace)((com.renvonix.design.light.LightPartWorkspace.LightFace) iFace).getOriginal();
 								}
 								// Unlike the internal thread search, a decorator matches when its
 								// face is any of the threaded faces for the edge.

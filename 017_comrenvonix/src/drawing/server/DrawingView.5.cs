@@ -18,6 +18,31 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         return designMemberInstanceAdapter != null ? designMemberInstanceAdapter.getIsVisible() : true;
     }
     
+    /// <summary>
+    /// Collects the view's outdated primitives: the decorators (center marks and lines, bend
+    /// centers, threads) whose projected source no longer resolves in the view's projection.
+    /// The drafting session removes them (removeOutdatedTopologyReferences).
+    /// </summary>
+    private void updateDependencies()
+    {
+        outdatedPrimitives = new com.fenvovio.jgl.Array();
+        com.fenvovio.jgl.Sequence decorators = ((com.renvonix.engineering.server.BlockDefinition)((com.renvonix.drawing.server.DraftingComponent)this).getBlockDefinition()).getDecoratorPrimitives();
+        for (com.fenvovio.jgl.ForwardIterator it = decorators.start(); !it.atEnd(); )
+        {
+            com.renvonix.engineering.server.DecoratorPrimitive decorator = (com.renvonix.engineering.server.DecoratorPrimitive)it.nextElement();
+            com.renvonix.design.ops.OperationTargetProxy source = decorator.getSource() as com.renvonix.design.ops.OperationTargetProxy;
+            if (source == null)
+            {
+                continue;
+            }
+            com.fenvovio.jgl.Sequence targets = source.findProjectionTarget(this);
+            if (targets == null || targets.isEmpty())
+            {
+                outdatedPrimitives.add(decorator);
+            }
+        }
+    }
+
     public virtual com.fenvovio.jgl.Sequence getOutdatedPrimitivesToBeDeleted()
     {
         // Callers always get a non-null sequence, which is an empty Array when nothing is
@@ -541,13 +566,13 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     {
         com.renvonix.drawing.server.DrawingView dvNull = this;
         // Check to see if the data has changed
-        if (isShowingExplodedViewAuxData != showExplodedViewAuxData)
+        if (arv != showExplodedViewAuxData)
         {
             // The flag is stored even when no data is created. Existing auxiliary data is kept
             // when the flag is turned off.
-            isShowingExplodedViewAuxData = showExplodedViewAuxData;
+            arv = showExplodedViewAuxData;
             // If showing the aux data, and we don't already have it, then create it.
-            if (isShowingExplodedViewAuxData && assemblyExplodedViewAdapter == null)
+            if (arv && assemblyExplodedViewAdapter == null)
             {
                 dvNull.createExplodedViewAuxiliaryData(showExplodedViewAuxData);
             }
@@ -559,12 +584,12 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         bool returnValue;
         // The return value is false when the setting is unchanged. Otherwise it is the value
         // passed as the regenerate argument.
-        if (isShowingHiddenLines != showHiddenLines)
+        if (aro != showHiddenLines)
         {
             // if they already occupy a clipping set then we don't
             // have to repopulate the edges and optimizeSegmentation,
             // just let the clipping process handle the new setting
-            isShowingHiddenLines = showHiddenLines;
+            aro = showHiddenLines;
             bool canShow = showHiddenLines;
             if (showHiddenLines)
             {
@@ -607,7 +632,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     
     public virtual void showScale(bool showScale)
     {
-        isShowingScale = showScale;
+        aru = showScale;
     }
     
     public virtual bool showTangentEdges(bool showTangentEdges)
@@ -615,12 +640,12 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
         bool returnValue;
         // The return value is false when the setting is unchanged. Otherwise it is the value
         // passed as the regenerate argument.
-        if (isShowingTangentEdges != showTangentEdges)
+        if (arp != showTangentEdges)
         {
             // if they already occupy a clipping set then we don't
             // have to repopulate the edges and optimizeSegmentation, 
             // just let the clipping process handle the new setting
-            isShowingTangentEdges = showTangentEdges;
+            arp = showTangentEdges;
             bool canShow = showTangentEdges;
             if (showTangentEdges)
             {
@@ -661,12 +686,12 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
     
     public virtual void showViewTitle(bool showViewTitle)
     {
-        isShowingViewTitle = showViewTitle;
+        arr = showViewTitle;
     }
     
     public virtual void showWithPerspective(bool showWithPerspective)
     {
-        isShowingWithPerspective = showWithPerspective;
+        arq = showWithPerspective;
         // The view is reprojected on every call, even when the setting is unchanged.
         updateDesignProjectionData(true, true, true);
     }

@@ -531,6 +531,61 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
    }
   
+   /// <summary>
+   /// Projects the view's design onto the view plane through its topology context, which fills
+   /// the edge and vertex sets: a part's body (the flattened one for a flat view of sheet metal),
+   /// or the bodies of the assembly's members for the view's configuration, each with its member
+   /// transform, leaving out the hidden members. The eye looks along the plane normal at the
+   /// origin. Without projectView, or with nothing to project, the result is null.
+   /// </summary>
+   public virtual DesignProjectionData doDesignProjection(com.fenvovio.jgl.Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
+   {
+       com.renvonix.design.IDesign design = this.getDesign();
+       if (!projectView || design == null)
+           return null;
+       com.fenvovio.jgl.Sequence bodies = new com.fenvovio.jgl.Array();
+       com.fenvovio.jgl.Sequence transforms = new com.fenvovio.jgl.Array();
+       com.fenvovio.jgl.Sequence members = new com.fenvovio.jgl.Array();
+       if (design is com.renvonix.design.server.DesignPart)
+       {
+           com.renvonix.topology.ISolidBody body = this.isFlatViewOfSheetMetalPart() ? this.getFlattenedProjectionBody() : ((com.renvonix.design.server.DesignPart)design).getSolidBody();
+           if (body != null)
+           {
+               bodies.add(body);
+               transforms.add(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM);
+               members.add(null);
+           }
+       }
+       else
+       {
+           java.lang.Integer configurationID = new java.lang.Integer(this.getActiveConfigurationID());
+           com.fenvovio.jgl.Sequence allMembers = ((com.renvonix.design.IDesignAssembly)design).getAllMembersForDrawings(false, false, configurationID);
+           for (com.fenvovio.jgl.ForwardIterator it = allMembers.start(); !it.atEnd(); )
+           {
+               com.renvonix.design.server.DesignMember member = (com.renvonix.design.server.DesignMember)it.nextElement();
+               if (hiddenMembers != null && hiddenMembers.contains(member))
+                   continue;
+               com.fenvovio.jgl.Array processedMembers = new com.fenvovio.jgl.Array();
+               com.renvonix.design.IDesignPart part = member.getPart(configurationID, processedMembers);
+               com.renvonix.topology.ISolidBody body = (part == null) ? null : part.getSolidBodyForConfiguration((java.lang.Integer)processedMembers.front());
+               if (body != null)
+               {
+                   bodies.add(body);
+                   transforms.add(member.getTransform());
+                   members.add(member);
+               }
+           }
+       }
+       if (bodies.isEmpty())
+           return null;
+       com.renvonix.geometry.PlaneXYZ plane = this.getPlane();
+       com.fenvovio.jgl.Sequence edges = new com.fenvovio.jgl.Array();
+       com.fenvovio.jgl.Sequence vertices = new com.fenvovio.jgl.Array();
+       com.renvonix.topology.server.TopologyContext topologyContext = ((com.renvonix.design.server.Design)design).getWorkspace().getTopologyContext();
+       com.renvonix.topology.server.ProjectionContext context = topologyContext.getProjection(bodies, transforms, members, showHiddenLines, plane.normal.asPoint(), new com.renvonix.geometry.PointXYZ(0, 0, 0), showWithPerspective, showHiddenLines, showTangentEdges, plane, edges, vertices, inSeparateThread, busyBodyContextObject);
+       return (context == null) ? null : DesignProjectionData.newInstance(context, edges, vertices);
+   }
+
    [com.ms.vjsharp.cor.JavaFlags(4)]
    public virtual DesignProjectionData doDesignProjection(com.fenvovio.jgl.Sequence hiddenMembers, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
    {
@@ -554,6 +609,37 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
            }
        }
        return iAssemblyExplodedView;
+   }
+
+   /// <summary>
+   /// Builds the exploded view's trail lines for this view: every visible segment of every
+   /// visible member trail, projected onto the view plane, held by a new exploded-view adapter.
+   /// Nothing is built when the view shows no exploded view, the flag is off, or the exploded
+   /// view hides its trails.
+   /// </summary>
+   public virtual void createExplodedViewAuxiliaryData(bool showExplodedViewAuxData)
+   {
+       com.renvonix.design.IAssemblyExplodedView explodedView = this.getAssemblyExplodedView();
+       if (!showExplodedViewAuxData || explodedView == null || !explodedView.getGlobalTrailVisibility())
+           return;
+       com.fenvovio.jgl.Sequence trailSegments = new com.fenvovio.jgl.Array();
+       com.renvonix.geometry.PlaneXYZ plane = this.getPlane();
+       for (java.util.Enumeration holders = explodedView.getAllMemberInfoHolders(); holders.hasMoreElements(); )
+       {
+           com.renvonix.design.IDesignMemberExplodedViewInfoHolder holder = (com.renvonix.design.IDesignMemberExplodedViewInfoHolder)holders.nextElement();
+           com.renvonix.design.ITrailDefinition trail = holder.getTrailDefinition();
+           if (trail == null || !trail.getVisible() || trail.getSegments() == null)
+               continue;
+           com.renvonix.utils.Guid memberGuid = holder.getMember().getGuid();
+           for (com.fenvovio.jgl.ForwardIterator it = trail.getSegments().start(); !it.atEnd(); )
+           {
+               com.renvonix.design.ITrailSegment segment = (com.renvonix.design.ITrailSegment)it.nextElement();
+               com.renvonix.geometry.FigureUV figure = segment.isVisible() ? segment.getProjectedFigure(plane) : null;
+               if (figure != null)
+                   trailSegments.add(new ProjectedTrailSegment(memberGuid, figure));
+           }
+       }
+       this.setAssemblyExplodedViewAdapter(new AssemblyExplodedViewAdapter(explodedView.getId(), trailSegments), showExplodedViewAuxData);
    }
 
    [com.ms.vjsharp.cor.JavaFlags(4)]

@@ -160,6 +160,29 @@ namespace com.renvonix.drawing.server
 			return false;
 		}
 		
+		/// <summary>
+		/// The extents of the projected edges' segments in view space, kept unscaled as
+		/// tempEdgeExtents; scaleEdgeExtents then scales them and places them on the sheet.
+		/// </summary>
+		public virtual com.renvonix.geometry.ExtentUV calculateEdgeExtents()
+		{
+			com.renvonix.geometry.ExtentUV extents = com.renvonix.geometry.ExtentUV.EMPTY_UV;
+			for (com.fenvovio.jgl.ForwardIterator edges = getProjectedEdges().start(); !edges.atEnd(); )
+			{
+				com.fenvovio.jgl.Sequence segments = ((ProjectedEdge)edges.nextElement()).getSegments();
+				for (com.fenvovio.jgl.ForwardIterator it = (segments == null) ? null : segments.start(); it != null && !it.atEnd(); )
+				{
+					com.renvonix.geometry.FigureUV figure = ((ProjectedSegment)it.nextElement()).getFigure();
+					if (figure != null)
+					{
+						extents = extents.union(figure.getExtents());
+					}
+				}
+			}
+			tempEdgeExtents = extents;
+			return scaleEdgeExtents();
+		}
+
 		/// <summary> Force a recalculation of the View Extents </summary>
 		public void  updateEdgeExtents()
 		{

@@ -247,7 +247,7 @@ namespace com.renvonix.drawing.server {
                 TransformXYZ flattenedFaceTransform = this.getFlattenedFaceTransform(face);
                 PointUV puv = this.getPlane().mapXYZtoUV(flattenedFaceTransform.transform(face.getCenter()));
                 PointUV puv2 = this.viewToSheet().transform(puv);
-                UVContourFigure clippingFigure = this.getClippingFigure();
+                FigureUV clippingFigure = this.getClippingFigure();
                 if ((clippingFigure != null) && !clippingFigure.isPointInFigure(puv)) {
                     annotation = null;
                 }

@@ -213,13 +213,13 @@ namespace com.renvonix.drawing.server
         chamferCenterOffset = startCenterRay.getVector().normalize().scale( chamferHeight ).asPoint();
       }
 
-      com.renvonix.geometry.PointUV projectedThreadStartCenter = viewPlane.mapXYZtoUV( startCenterRay.start.add( ( ( com.renvonix.geometry.IPointXYZ )chamferCenterOffset ) ) );
+      com.renvonix.geometry.PointUV projectedThreadStartCenter = viewPlane.mapXYZtoUV( startCenterRay.start.add( chamferCenterOffset ) );
 
       // The thread axis direction is scaled without normalizing. The end point therefore lies
       // threadLength away only if the ray vector has unit length.
       com.renvonix.geometry.PointXYZ offsetEnd = startCenterRay.getVector().scale( threadLength ).asPoint();
 
-      com.renvonix.geometry.PointUV projectedThreadLengthCenter = viewPlane.mapXYZtoUV( startCenterRay.start.add( ( ( com.renvonix.geometry.IPointXYZ )offsetEnd ) ) );
+      com.renvonix.geometry.PointUV projectedThreadLengthCenter = viewPlane.mapXYZtoUV( startCenterRay.start.add( offsetEnd ) );
 
       com.renvonix.geometry.LineUV threadCenter = new com.renvonix.geometry.LineUV( projectedThreadStartCenter, projectedThreadLengthCenter );
       com.renvonix.geometry.VectorUV normal = threadCenter.asVector().normalize().perpendicular();

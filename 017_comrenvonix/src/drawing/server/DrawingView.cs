@@ -722,6 +722,48 @@ namespace com.renvonix.drawing.server
 			}
 		}
 
+		/// <summary>
+		/// The hole-operation data that the design of the version keeps in its stored file, or
+		/// null when the design is not loaded or its file holds none.
+		/// </summary>
+		public virtual System.Runtime.InteropServices.ComTypes.IStream getHoleOpDataForVersion(RepositoryVersionReference version)
+		{
+			return getOpDataStreamForVersion(version, "HOLE_OPERATIONS_DATA");
+		}
+
+		/// <summary>
+		/// The external-thread data that the design of the version keeps in its stored file, or
+		/// null when the design is not loaded or its file holds none.
+		/// </summary>
+		public virtual System.Runtime.InteropServices.ComTypes.IStream getExternalThreadOpDataForVersion(RepositoryVersionReference version)
+		{
+			return getOpDataStreamForVersion(version, "EXTERNAL_THREAD_OPERATIONS_DATA");
+		}
+
+		/// <summary>
+		/// Opens the named stream of the stored file of the version's design, read-only, as
+		/// BOMSource does; the file's storage stays in rootStorage.
+		/// </summary>
+		private System.Runtime.InteropServices.ComTypes.IStream getOpDataStreamForVersion(RepositoryVersionReference version, string streamName)
+		{
+			System.Runtime.InteropServices.ComTypes.IStream stream = null;
+			Design design = getWorkspace().getDesignForVersion(version, false) as Design;
+			java.io.File storageFile = (design == null) ? null : design.getWorkspace().getSerializedWorkspaceFile();
+			if (storageFile == null || !storageFile.exists())
+			{
+				return null;
+			}
+			try
+			{
+				Ole32API.StgOpenStorage(storageFile.getAbsolutePath(), null, STGM.STGM_TRANSACTED | STGM.STGM_SHARE_DENY_NONE | STGM.STGM_READ, System.IntPtr.Zero, 0, ref rootStorage);
+				rootStorage.OpenStream(streamName, System.IntPtr.Zero, System.Convert.ToUInt32(STGM.STGM_READ | STGM.STGM_SHARE_EXCLUSIVE), 0, ref stream);
+			}
+			catch (System.Exception)
+			{
+			}
+			return stream;
+		}
+
 		private void invalidatePlanarClippingBodies()
 		{
 			// Both slots are set to null rather than removed, so the two-slot layout is kept and

@@ -354,6 +354,17 @@ namespace com.renvonix.drawing.server
 			return this.topologyContext;
 		}
 
+		/// <summary>
+		/// The image views on the first sheet of a template version; empty when the template is
+		/// not a drawing.
+		/// </summary>
+		public virtual Sequence getImageViewsForVersionLocal(RepositoryVersionReference version, UserContext userContext)
+		{
+			DrawingWorkspace template = this.getWorkspaceForVersionLocal(version, userContext) as DrawingWorkspace;
+			Sequence result = (template == null) ? new com.fenvovio.jgl.Array() : ((DrawingSheet)template.getOwnedDrawingLocal().getSheetByIndex(0)).getImageViews();
+			return result;
+		}
+
 		public virtual Drawing getOwnedDrawingLocal()
 		{
 			return this.drawing;

@@ -65,6 +65,21 @@ namespace com.renvonix.drawing.server
 		{
 			this.headerProperties = headerProperties;
 		}
+		/// <summary>
+		/// The segment in the view that the proxy names. With useCachedIdentifier the segment
+		/// already held is returned when there is one; otherwise the proxy is resolved in the view
+		/// and the result is held. Null when the view holds no such segment.
+		/// </summary>
+		public virtual IProjectedSegment getSegment(DrawingView view, bool useCachedIdentifier)
+		{
+			if (useCachedIdentifier && segment != null)
+			{
+				return segment;
+			}
+			com.fenvovio.jgl.Sequence targets = segmentProxy.findProjectionTarget(view);
+			segment = (targets != null && !targets.isEmpty() && targets.front() is IProjectedSegment) ? (IProjectedSegment)targets.front() : null;
+			return segment;
+		}
 		public virtual void setSegment(IProjectedSegment inputSegment)
 		{
 			this.segment = inputSegment;

@@ -851,9 +851,79 @@ namespace com.renvonix.drawing.server
         /// 
         /// @  the project data
         /// 
+		/// <summary>
+		/// Projects the view's design as the section cuts it, through the design's section
+		/// projection: the section line of the section view in the plane of the view it was drawn
+		/// on, looking along the section view's plane normal, with the section view's uncut
+		/// members left whole and the hidden members left out. Reason 0 is the section view
+		/// itself, 1 a view (a detail) that projects through it. The cut bodies that the projection
+		/// holds are kept by member guid (NULL_GUID for a part) with their container on the view.
+		/// Without projectView, or when nothing is projected, the result is null.
+		/// </summary>
+		public static DrawingView.DesignProjectionData doDesignProjection(DrawingView view, Sequence hiddenMembers, HashMap memberGuidToSectionBodyMap, TopologyContainer sectionBodiesContainer, SectionView sectionView, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
+		{
+			IDesign design = view.getDesign();
+			if (!projectView || design == null)
+				return null;
+			int reasonForCall = (view == sectionView) ? 0 : 1;
+			PlaneXYZ selectedViewPlane = ((DrawingView)sectionView.getReferenceView()).getPlane();
+			VectorXYZ sectionDirection = sectionView.getPlane().normal;
+			Sequence edges = new Array();
+			Sequence vertices = new Array();
+			ProjectionContext context;
+			if (design is DesignPart)
+				context = ((DesignPart)design).getSectionProjection(reasonForCall, showHiddenLines, selectedViewPlane, sectionView.getSectionLine(), sectionDirection, showHiddenLines, showTangentEdges, view.getPlane(), edges, vertices, inSeparateThread);
+			else
+				context = ((DesignAssembly)design).getSectionProjection(reasonForCall, showHiddenLines, selectedViewPlane, sectionView.getSectionLine(), sectionDirection, sectionView.getUncutMembers(), showHiddenLines, showTangentEdges, hiddenMembers, view.getActiveConfigurationID(), view.getAssemblyExplodedViewID(), view.getPlane(), edges, vertices, inSeparateThread, sectionView.getSectionedFaceOutlineSegmentMap());
+			if (context == null)
+				return null;
+			memberGuidToSectionBodyMap.clear();
+			if (design is DesignPart)
+			{
+				memberGuidToSectionBodyMap.put(Guid.NULL_GUID, context.getProjectionBodyByGuid(Guid.NULL_GUID));
+			}
+			else
+			{
+				for (ForwardIterator it = ((DesignAssembly)design).getAllMembers(true).start(); !it.atEnd(); )
+				{
+					Guid memberGuid = ((IDesignMember)it.nextElement()).getGuid();
+					ISolidBody body = context.getProjectionBodyByGuid(memberGuid);
+					if (body != null)
+						memberGuidToSectionBodyMap.put(memberGuid, body);
+				}
+			}
+			if (view is SectionView)
+				((SectionView)view).setSectionBodiesContainer(context.getProjectionBodyContainer());
+			else if (view is DetailView)
+				((DetailView)view).setSectionBodiesContainer(context.getProjectionBodyContainer());
+			return DrawingView.DesignProjectionData.newInstance(context, edges, vertices);
+		}
+
+		/// <summary>
+		/// The member's body as the section cuts it (kept by doDesignProjection), or, for a member
+		/// the section leaves whole, the member's own body.
+		/// </summary>
+		public static ISolidBody getSectionProjectionBody(Guid memberGuid, DrawingView view, HashMap memberGuidToSectionBodyMap, TopologyContainer sectionBodiesContainer, SectionView sectionView)
+		{
+			Guid key = (memberGuid == null) ? Guid.NULL_GUID : memberGuid;
+			ISolidBody cut = (memberGuidToSectionBodyMap == null) ? null : (ISolidBody)memberGuidToSectionBodyMap.get(key);
+			if (cut != null)
+				return cut;
+			IDesign design = view.getDesign();
+			if (design is DesignPart)
+				return ((DesignPart)design).getSolidBody();
+			DesignMember member = (design is DesignAssembly) ? (DesignMember)((DesignAssembly)design).getMemberByGuid(key) : null;
+			if (member == null)
+				return null;
+			java.lang.Integer configurationID = new java.lang.Integer(view.getActiveConfigurationID());
+			Array processedMembers = new Array();
+			IDesignPart part = member.getPart(configurationID, processedMembers);
+			return (part == null) ? null : part.getSolidBodyForConfiguration((java.lang.Integer)processedMembers.front());
+		}
+
         //@@OriginalName : doDesignProjection
         [com.ms.vjsharp.cor.JavaFlags ( 4 /*Synchronized*/ )]
-		public DrawingView.DesignProjectionData doDesignProjection(Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
+		public override DrawingView.DesignProjectionData doDesignProjection(Sequence hiddenMembers, bool showWithPerspective, bool showHiddenLines, bool showTangentEdges, bool inSeparateThread, bool projectView, com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject)
 		{
 			return doDesignProjection(this, hiddenMembers, memberGuidToSectionBodyMap, sectionBodiesContainer, this, showWithPerspective, showHiddenLines, showTangentEdges, inSeparateThread, projectView, busyBodyContextObject);
 		}

@@ -12,7 +12,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class zy:VersionCheckPredicate
+		public class ObsoleteVersionCheckPredicate:VersionCheckPredicate
 		{
 			public override int execute(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference childReference)
 			{
@@ -27,7 +27,7 @@ namespace com.renvonix.drawing.server
 				}
 				return result;
 			}
-			public zy(SheetInhabitant enclosingInstance, Drawing session):base(enclosingInstance)
+			public ObsoleteVersionCheckPredicate(SheetInhabitant enclosingInstance, Drawing session):base(enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
 				if (enclosingInstance == null)
@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.server
 		/// </summary>
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class zz:VersionCheckPredicate
+		public class VersionCheckPredicateImpl:VersionCheckPredicate
 		{
 			public override int execute(com.renvonix.repository.RepositoryVersionReference parentReference, com.renvonix.repository.RepositoryVersionReference childReference)
 			{
@@ -60,7 +60,7 @@ namespace com.renvonix.drawing.server
 				}
 				return 1;
 			}
-			public zz(SheetInhabitant enclosingInstance, com.renvonix.repository.RepositoryVersionReference referenceVersion, com.renvonix.repository.RepositoryVersionReference arrowVersion, com.renvonix.repository.RepositoryVersionReference textVersion):base(enclosingInstance)
+			public VersionCheckPredicateImpl(SheetInhabitant enclosingInstance, com.renvonix.repository.RepositoryVersionReference referenceVersion, com.renvonix.repository.RepositoryVersionReference arrowVersion, com.renvonix.repository.RepositoryVersionReference textVersion):base(enclosingInstance)
 			{
 				this.enclosingInstance = enclosingInstance;
 				if (enclosingInstance == null)

@@ -675,6 +675,13 @@ namespace com.renvonix.drawing.server
             public readonly int RETURN_FALSE = 1;
             public readonly int CONTINUE = 2;
 
+            private readonly SheetInhabitant enclosingInhabitant;
+
+            public VersionCheckPredicate(SheetInhabitant enclosingInhabitant)
+            {
+                this.enclosingInhabitant = enclosingInhabitant;
+            }
+
             public abstract int execute(
                 RepositoryVersionReference parentReference,
                 RepositoryVersionReference childReference);

@@ -30,6 +30,9 @@ namespace com.renvonix.drawing.server
         /// Bit mask of merged borders: 1 left, 2 right, 4 top, 8 bottom.
         /// </summary>
         private int mergedBorders = 0;
+        // Merged-border bits: 1 left, 2 right, 4 top, 8 bottom.
+        public const int MERGEDBORDER_RIGHT = 2;
+        public const int MERGEDBORDER_BOTTOM = 8;
         private const double CELL_PADDING = 0.5;
 
         public TableCell(

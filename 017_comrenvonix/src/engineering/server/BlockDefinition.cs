@@ -465,6 +465,23 @@ namespace com.renvonix.engineering.server
         }
 
         /// <summary>
+        /// As getFigure, with each signature prefixed by the sketch ID ("sketchID.ownerID"), so
+        /// that the figures of the different sketches of one sweep keep distinct signatures.
+        /// </summary>
+        public com.renvonix.geometry.FigureUV getFigureWithSweepSignitures(int sketchID)
+        {
+            com.renvonix.geometry.FigureUV result = getFigure();
+            com.renvonix.geometry.CompositeFigureUV composite = result as com.renvonix.geometry.CompositeFigureUV;
+            int count = (result == null) ? 0 : ((composite == null) ? 1 : composite.countFigures());
+            for (int i = 0; i < count; i++)
+            {
+                com.renvonix.geometry.FigureUV fig = (composite == null) ? result : (com.renvonix.geometry.FigureUV) composite.getAt(i);
+                fig.setSignature(sketchID + "." + fig.getSignature());
+            }
+            return result;
+        }
+
+        /// <summary>
         /// Each figure is copied and given its owner's ID as a string signature, so parts of the
         /// result can be traced back to their owners. A null predicate accepts everything. Zero
         /// figures gives null, one gives that figure alone, and more gives the composite.

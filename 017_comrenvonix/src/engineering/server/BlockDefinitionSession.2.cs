@@ -56,7 +56,7 @@ namespace com.renvonix.engineering.server
 			// relying on them.
 			OrderedSet allRefFigures = this.getAllRefFigures(blockDimensionPrimitives);
 			OrderedSet constraints = this.getAllConstraints(allRefFigures);
-			Sequence removedConstraints = this.getRemovedConstraints((Container)blockDimensionPrimitives, (Container)constraints, allRefFigures);
+			Sequence removedConstraints = this.getRemovedConstraints((Container)blockDimensionPrimitives, constraints, allRefFigures);
 			Sequence removedDimensions = this.getRemovedDimensions(blockDimensionPrimitives, removedConstraints);
 			return removedDimensions;
 		}
@@ -326,7 +326,7 @@ namespace com.renvonix.engineering.server
 
 		public virtual void unFixPrimitivesOnLayers(Sequence layers)
 		{
-			com.fenvovio.jgl.Array layerPrimitives = this.getBlockDefinition().getPrimitivesByLayers(layers);
+			com.fenvovio.jgl.Sequence layerPrimitives = this.getBlockDefinition().getPrimitivesByLayers(layers);
 			// Relation type 8192 is removed from every primitive on the given layers.
 			deleteBlockRelations(8192, layerPrimitives);
 		}

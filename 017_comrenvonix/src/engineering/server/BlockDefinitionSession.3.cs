@@ -67,7 +67,7 @@ namespace com.renvonix.engineering.server
 			{
 				item = ((java.util.Enumeration) e).nextElement();
 				// Only reference points are checked. Other items in the list are ignored.
-				if ((item is IReferencePointUV) && (this.getGeometryStatusType((IReferencePointUV) item) == GeometryStatus.OVERDEFINED))
+				if ((item is IReferencePointUV) && (this.getGeometryStatusType((IReferencePointUV) item) == com.renvonix.dcm.IDCM2Constants.G_OVER_DEFINED))
 				{
 					return true;
 				}
@@ -87,7 +87,7 @@ namespace com.renvonix.engineering.server
 					while (!g.atEnd())
 					{
 						figure = (IReferenceFigureUV) ((java.util.Enumeration) g).nextElement();
-						if ((figure is IReferencePointUV) && (this.getGeometryStatusType(figure) == GeometryStatus.OVERDEFINED))
+						if ((figure is IReferencePointUV) && (this.getGeometryStatusType(figure) == com.renvonix.dcm.IDCM2Constants.G_OVER_DEFINED))
 						{
 							return true;
 						}
@@ -267,7 +267,7 @@ namespace com.renvonix.engineering.server
 								while (!iter.atEnd())
 								{
 									c = (ConstraintUV) ((java.util.Enumeration) iter).nextElement();
-									if ((c.getType() == ConstraintUV.COINCIDENT) && (c.matches(p1)))
+									if ((c.getType() == com.renvonix.constraint.IConstraintTypesUV.COINCIDENT) && (c.matches(p1)))
 									{
 										constrain = true;
 										break;
@@ -302,7 +302,7 @@ namespace com.renvonix.engineering.server
 				{
 					BlockPrimitive bPrim = (BlockPrimitive) item;
 					int primID = bPrim.getID();
-					recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_5(this, fromDisplayToGuide, bPrim, fromGuideToDisplay, primID));
+					recordSessionChange(new BlockDefinitionSession.ChangeInstanceVisibility(this, fromDisplayToGuide, bPrim, fromGuideToDisplay, primID));
 				}
 			}
 			closeChangeTransaction();
@@ -412,13 +412,13 @@ namespace com.renvonix.engineering.server
 		{
 			IHeaderPropertiesOwner localHeaderPropertiesOwner = (IHeaderPropertiesOwner) orb.narrow(headerPropertiesOwner);
 			EntityHeaderProperties oldHeaderProperties = localHeaderPropertiesOwner.getHeaderProperties();
-			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_6(this, localHeaderPropertiesOwner, headerPropertiesDelta, oldHeaderProperties));
+			recordSessionChange(new BlockDefinitionSession.ChangeHeaderProperties(this, localHeaderPropertiesOwner, headerPropertiesDelta, oldHeaderProperties));
 		}
 		public virtual void modifyDimensionTextPoint(IBlockDimension blockDimension, PointUV oldTextPoint, PointUV newTextPoint, bool forDrawings)
 		{
 			BlockDimension localBlockDimension = (BlockDimension) orb.narrow((IRemote) blockDimension);
 			DimensionUV dim = localBlockDimension.getDimension();
-			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_7(this, dim, newTextPoint, blockDimension, forDrawings, oldTextPoint));
+			recordSessionChange(new BlockDefinitionSession.ChangeDimensionTextPoint(this, dim, newTextPoint, blockDimension, forDrawings, oldTextPoint));
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_5"));
 		}
 		public virtual void modifyDimension(Sequence editedBlockDimensions, Sequence newPrimaryAnnotations, Sequence newDualAnnotations, Sequence newDimensionStyles, Sequence newSuppressLineBits, OrderedMap addedDimensionStyles)
@@ -429,7 +429,7 @@ namespace com.renvonix.engineering.server
 		{
 			BlockInstance localBlockInstance = (BlockInstance) orb.narrow(blockInstance);
 			openChangeTransaction();
-			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_8(this, localBlockInstance, xScale, yScale, rotationAngle, taggedFieldInstances));
+			recordSessionChange(new BlockDefinitionSession.ChangeInstanceRotation(this, localBlockInstance, xScale, yScale, rotationAngle, taggedFieldInstances));
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_7"));
 		}
@@ -438,7 +438,7 @@ namespace com.renvonix.engineering.server
 			BlockInstance localBlockInstance = (BlockInstance) orb.narrow(blockInstance);
 			PointUV oldPositionPoint = localBlockInstance.getPositionPoint();
 			openChangeTransaction();
-			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_9(this, localBlockInstance, newPositionPoint, oldPositionPoint));
+			recordSessionChange(new BlockDefinitionSession.ChangeInstanceOrigin(this, localBlockInstance, newPositionPoint, oldPositionPoint));
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_8"));
 		}
@@ -449,7 +449,7 @@ namespace com.renvonix.engineering.server
 			// them.
 			Sequence oldTaggedFieldInstances = (Sequence) localBlockInstance.getTaggedFieldInstances().MemberwiseClone();
 			openChangeTransaction();
-			recordSessionChange(new BlockDefinitionSession.BlockDefinitionSession_10(this, localBlockInstance, newTaggedFieldInstances, blockInstanceOwner, oldTaggedFieldInstances));
+			recordSessionChange(new BlockDefinitionSession.ChangeInstancceFieldValue(this, localBlockInstance, newTaggedFieldInstances, blockInstanceOwner, oldTaggedFieldInstances));
 			closeChangeTransaction();
 			getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_9"));
 		}

@@ -51,7 +51,7 @@ namespace com.renvonix.engineering.server
 			// If the dimension is driving then adjust the primitives.
 			if (compareParameter != null && !compareParameter.equalsValue(value))
 			{
-				recordSessionChange(new com.renvonix.engineering.server.BlockDefinitionSession.aav(this, internalSketchDim, value));
+				recordSessionChange(new com.renvonix.engineering.server.BlockDefinitionSession.DimChangeDrivingValue(this, internalSketchDim, value));
 			}
 			
 			// Evaluation must run before checkDimensionStatus so the check sees the solved state

@@ -595,7 +595,7 @@ namespace com.renvonix.engineering.server
 						orb.narrow((IBlockPrimitive)findPrimitivesRelatedTo(refFigBeforeMove).front());
 
 					BSplineModificationChangeItem cbc =
-						new BSplineModificationChangeItem(
+						new acg(
 							this,
 							constraintContext,
 							refFigBeforeMove,
@@ -640,7 +640,7 @@ namespace com.renvonix.engineering.server
 			openChangeTransaction();
 			recordDefinitionSnapshotBeforeChange();
 			BSplineModificationChangeItem cbc =
-				new BSplineModificationChangeItem(
+				new ach(
 					this,	
 					flexible,
 					constraintContext,
@@ -838,7 +838,7 @@ namespace com.renvonix.engineering.server
 			BlockDimension blockDimension = 
 				new BlockDimension(dimension, null);
 			recordSessionChange(
-				new AddDimensionChangeItem(
+				new acj(
 					this,
 					blockDimension,
 					parameter,

@@ -433,7 +433,7 @@ namespace com.renvonix.engineering.server
 
         private void recordStartReferenceFigureTransform(ReferenceFigureUV refFigure, com.renvonix.geometry.PointUV startPoint)
         {
-            recordSessionChange(new ReferenceFigureTransformStarter(this, refFigure, startPoint));
+            recordSessionChange(new TransformStartItem(this, refFigure, startPoint));
         }
 
         /// <summary>
@@ -444,7 +444,7 @@ namespace com.renvonix.engineering.server
         {
             ReferenceFigureUV refFigure = pendingRefFigure;
             com.renvonix.geometry.PointUV refStartPoint = pendingStartPoint;
-            recordSessionChange(new ReferenceFigureTransformStopper(this, refFigure, refStartPoint));
+            recordSessionChange(new TransformStopItem(this, refFigure, refStartPoint));
         }
 
         private void removeConstraintsForSymbols(Sequence constraintSymbols)

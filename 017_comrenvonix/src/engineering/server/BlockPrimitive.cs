@@ -5,6 +5,8 @@ namespace com.renvonix.engineering.server
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/IBlockPrimitive;")]
 	public class BlockPrimitive:Primitive, IBlockPrimitive
 	{
+		public const int CONVERT_TO_GUIDE_PRIMITIVE = com.renvonix.engineering.BlockPrimitiveConversionMode.DISPLAY_TO_GUIDE;
+		public const int CONVERT_TO_DISPLAY_PRIMITIVE = com.renvonix.engineering.BlockPrimitiveConversionMode.GUIDE_TO_DISPLAY;
         public BlockPrimitive(com.renvonix.geometry.FigureUV figure, EntityHeaderProperties headerProperties):base(figure, headerProperties)
 		{
 		}

@@ -14,7 +14,7 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		private static readonly Sequence EMPTY_INHABITANTS = new Array();
 		private static String defaultName = "Default";
-		private static LinePattern defaultLinePattern = new LinePattern(LinePattern.LINE_TYPE_SOLID, 0, 0);
+		private static LinePattern defaultLinePattern = LinePattern.newLinePattern();
 		/// <summary>
 		/// The defaults are static: a setter changes the name for every instance, but colour and
 		/// pattern only for configurations built afterwards.

@@ -51,9 +51,9 @@ namespace com.renvonix.engineering.server
 				if (primA.getFigure() is SplineUV && !isSameTrimmer) {
 					Sequence newPoints = solution.getNewSplinePoints(((SplineUV) primA.getFigure()).getMeshPoints(), p);
 					if (newPoints != null) {
-						BlockPrimitive newPrim = (BlockPrimitive) getSession().newSplinePrimitive(createReferencePolygon(newPoints), true, false, source.getHeaderProperties().copy());
+						BlockPrimitive newSpline = (BlockPrimitive) getSession().newSplinePrimitive(createReferencePolygon(newPoints), true, false, source.getHeaderProperties().copy());
 						deletePrimitive(primA, true);
-						primA = newPrim;
+						primA = newSpline;
 					}
 				}
 				if (endPrimitive.getFigure() is SplineUV) {
@@ -64,9 +64,9 @@ namespace com.renvonix.engineering.server
 						newPoints = solution.getNewSplinePoints(((SplineUV) endPrimitive.getFigure()).getMeshPoints(), endPoint);
 					}
 					if (newPoints != null) {
-						BlockPrimitive newPrim = (BlockPrimitive) getSession().newSplinePrimitive(createReferencePolygon(newPoints), true, false, source.getHeaderProperties().copy());
+						BlockPrimitive newSpline = (BlockPrimitive) getSession().newSplinePrimitive(createReferencePolygon(newPoints), true, false, source.getHeaderProperties().copy());
 						deletePrimitive(endPrimitive, true);
-						endPrimitive = newPrim;
+						endPrimitive = newSpline;
 						// The same spline was already replaced from primA, so the old primA must
 						// be deleted too.
 						if (isSameTrimmer) {

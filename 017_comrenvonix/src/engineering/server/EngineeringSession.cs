@@ -1230,7 +1230,7 @@ namespace com.renvonix.engineering.server {
                             && ((oldName.Length > 0) 
                             && ((name != null) 
                             && (name.Length > 0))))) {
-                    getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_CHANGE_NAME", oldName, name));
+                    getCollaborationSessionAgent().postSessionMessage(new com.renvonix.executive.locale.LStringWithArguments("SERVER_CHANGE_NAME", new System.Object[] { oldName, name }));
                 }
             }
         }
@@ -1995,6 +1995,54 @@ namespace com.renvonix.engineering.server {
             return result;
         }
         
+        /// <summary>
+        /// Fetches in one repository call the workspaces of the version and of the constituents
+        /// that the constituent map lists for it in the same repository, and adds the result
+        /// (version -> Pair(workspace, version used)) to the root session's cache. Nothing is
+        /// fetched for a temporary version, or for one already cached unless reloading.
+        /// </summary>
+        private void getBatchSerializedWorkspace(RepositoryVersionReference version, bool reloadDesignSession) {
+            EngineeringSession root = (EngineeringSession)getRootSession();
+            if (version.isTemporaryReference() || (!reloadDesignSession && root.getCachedSerializedWorkspace(version) != null)) {
+                return;
+            }
+            RepositoryIdentifier repositoryIdentifier = version.getRepositoryIdentifier();
+            Sequence versions = new com.fenvovio.jgl.Array();
+            versions.add(version);
+            Sequence constituents = (constituentMap == null) ? null : constituentMap.getConstituents(version) as Sequence;
+            if (constituents != null) {
+                for (ForwardIterator it = constituents.start(); !it.atEnd(); ) {
+                    RepositoryVersionReference constituent = it.nextElement() as RepositoryVersionReference;
+                    if (constituent != null && !constituent.isTemporaryReference() && repositoryIdentifier.Equals(constituent.getRepositoryIdentifier()) && root.getCachedSerializedWorkspace(constituent) == null) {
+                        versions.add(constituent);
+                    }
+                }
+            }
+            UserContext connectionContext = getRepositoryUserContext(repositoryIdentifier);
+            HashMap fetched = RepositoryProviderManager.getSingleton().getRepository(connectionContext, repositoryIdentifier).getItemsVersionWorkspace(connectionContext, versions, false);
+            if (fetched != null) {
+                if (root.arrayOfRVRToWorkspaceMap == null) {
+                    root.arrayOfRVRToWorkspaceMap = new com.fenvovio.jgl.Array();
+                }
+                root.arrayOfRVRToWorkspaceMap.pushFront(fetched);
+            }
+        }
+
+        /// <summary>
+        /// Brings the file-system references among the constituents of the map's root into their
+        /// current form (see RepositoryVersionReference.UpdateFileRepository), so that they compare
+        /// equal to the references that this session resolves.
+        /// </summary>
+        private void mapLocalToRemoteFileSystemReferences() {
+            Sequence constituents = constituentMap.getAllAvailableConstituents(constituentMap.getRootReference());
+            for (ForwardIterator it = constituents.start(); !it.atEnd(); ) {
+                RepositoryVersionReference constituent = it.nextElement() as RepositoryVersionReference;
+                if (constituent != null) {
+                    constituent.UpdateFileRepository();
+                }
+            }
+        }
+
         public virtual Pair getCachedSerializedWorkspace(RepositoryVersionReference rvr) {
             // first see if we have the workspace serialization available through the cache
             if ((this.arrayOfRVRToWorkspaceMap == null)) {

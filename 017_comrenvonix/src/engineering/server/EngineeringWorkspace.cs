@@ -355,6 +355,36 @@
                 AnnotationOptions result = (AnnotationOptions)this.annotationOptions;
                 return result;
             }
+            /// <summary>
+            /// The workspace of a stored version (a template), read from its repository into this
+            /// workspace's session under a temporary version; null when it cannot be read.
+            /// </summary>
+            public virtual EngineeringWorkspace getWorkspaceForVersionLocal(RepositoryVersionReference version, UserContext userContext)
+            {
+                IRepository repository = RepositoryProviderManager.getSingleton().getRepository(userContext, version.getRepositoryIdentifier());
+                ISerializedWorkspace serializedWorkspace = repository.getItemVersionWorkspace(userContext, version, version.getVersionNumber(), false);
+                Orb.getSingleton().moveObjectLocal((IRemote)serializedWorkspace);
+                EngineeringWorkspace result = (EngineeringWorkspace)this.getEngineeringSession().loadWorkspace((ISerializedWorkspace)Orb.getSingleton().narrow((IRemote)serializedWorkspace));
+                return result;
+            }
+            /// <summary>
+            /// The block definition of a template version: a drawing's first sheet, or a block.
+            /// </summary>
+            public virtual BlockDefinition getBlockDefinitionForVersionLocal(RepositoryVersionReference version, UserContext userContext)
+            {
+                EngineeringWorkspace template = this.getWorkspaceForVersionLocal(version, userContext);
+                BlockDefinition result = (template is com.renvonix.drawing.server.DrawingWorkspace) ? (BlockDefinition)((com.renvonix.drawing.server.DrawingWorkspace)template).getOwnedDrawing().getSheetByIndex(0).getBlockDefinition() : ((template is BlockWorkspace) ? (BlockDefinition)((BlockWorkspace)template).getOwnedBlock() : null);
+                return result;
+            }
+            /// <summary>
+            /// The dimension styles of a template version and the ID of its default style.
+            /// </summary>
+            public virtual Pair getDimStylesAndDefaultIdForVersionLocal(RepositoryVersionReference version, UserContext userContext)
+            {
+                EngineeringWorkspace template = this.getWorkspaceForVersionLocal(version, userContext);
+                Pair result = new Pair(template.getDimStyles(), new Integer(template.getDefaultDimStyleId()));
+                return result;
+            }
             public virtual IBlockDefinition getBlockDefinitionForVersion(RepositoryVersionReference version, UserContext userContext)
             {
                 IBlockDefinition result = (IBlockDefinition)this.getBlockDefinitionForVersionLocal(version, userContext);
@@ -1288,6 +1318,51 @@
 			
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public com.renvonix.publishing.RenvonixToPDFConverter pdfConverter;
+
+            /// <summary>
+            /// The workspace keeps one converter for the wizard's whole run, handed the caller's
+            /// automation hook and session each time, until onPDFWizardClosed.
+            /// </summary>
+            private com.renvonix.publishing.RenvonixToPDFConverter getPDFConverter(object pAutomationHook, string sessionIdentifier)
+            {
+                if (this.pdfConverter == null)
+                    this.pdfConverter = new com.renvonix.publishing.RenvonixToPDFConverter(pAutomationHook, sessionIdentifier);
+                else
+                    this.pdfConverter.setAutomationHookAndSessionID(pAutomationHook, sessionIdentifier);
+                return this.pdfConverter;
+            }
+            public virtual void publishToPDF(object pAutomationHook, string sessionIdentifier, bool preview, string PDFFilePath, bool overwrite, com.fenvovio.jgl.Array constituentFilePaths, com.fenvovio.jgl.Array additionalAttachFilePaths, int[] physicalPropertiesIDs, int[] designPropertiesIDs, string logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, bool publishLogoOnAllPages, PDFPublishItem itemToBePublished, bool isPerspective, int backgroundTopColor, int backgroundBottomColor, com.renvonix.geometry.PointXYZ cameraPosition, com.renvonix.geometry.PointXYZ targetPosition, double nearClippingPlaneDistanceFromCamera, double farClippingPlaneDistanceFromCamera, double fieldOfView, double orthoScaleFactor, double screenRatio, com.fenvovio.jgl.Sequence savedViewNamesToBePublished, com.fenvovio.jgl.Sequence savedViewNamesWithButtonsToBePublished, bool isXpressUser, int[] fileIOError, string[] publishingError, com.fenvovio.jgl.Array defectivePartList, bool launchPDF, bool sendForReview)
+            {
+                this.getPDFConverter(pAutomationHook, sessionIdentifier).publishToPDF(preview, PDFFilePath, overwrite, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, publishLogoOnAllPages, itemToBePublished, isPerspective, backgroundTopColor, backgroundBottomColor, cameraPosition, targetPosition, nearClippingPlaneDistanceFromCamera, farClippingPlaneDistanceFromCamera, fieldOfView, orthoScaleFactor, screenRatio, savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, isXpressUser, publishingError, launchPDF, sendForReview);
+            }
+            public virtual void mergePDFs(object pAutomationHook, string sessionIdentifier, string[] pdfFilePaths, string outputFilePath, string[] error)
+            {
+                error[0] = this.getPDFConverter(pAutomationHook, sessionIdentifier).mergePDFs(pdfFilePaths, outputFilePath);
+            }
+            public virtual void addTextFieldToPDF(object pAutomationHook, string sessionIdentifier, string pdfFileName, int pageNumber, int left, int top, int right, int bottom, int pageWidth, int pageHeight, string text, string textFieldName, string fieldToolTip, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
+            {
+                this.getPDFConverter(pAutomationHook, sessionIdentifier).addTextFieldToPDF(pdfFileName, pageNumber, left, top, right, bottom, pageWidth, pageHeight, text, textFieldName, fieldToolTip, textFont, textColor);
+            }
+            public virtual void addTitleAndFooterToPDFPage(object pAutomationHook, string sessionIdentifier, string pdfFileName, int pageNumber, int pageWidth, int pageHeight, string title, com.ms.wfc.ui.Font titleFont, com.ms.wfc.ui.Color titleColor, int spaceForTitle, string footer, com.ms.wfc.ui.Font footerFont, com.ms.wfc.ui.Color footerColor)
+            {
+                this.getPDFConverter(pAutomationHook, sessionIdentifier).addTitleAndFooterToPDFPage(pdfFileName, pageNumber, pageWidth, pageHeight, title, titleFont, titleColor, spaceForTitle, footer, footerFont, footerColor);
+            }
+            public virtual void addNonScrollableText(object pAutomationHook, string sessionIdentifier, string pdfFileName, string logoImagePath, int logoWidth, int logoHeight, int logoLeft, int logoTop, int logoRight, int logoBottom, string PDFPageTitle, com.ms.wfc.ui.Font PDFPageTitleFont, com.ms.wfc.ui.Color PDFPageTitleColor, string PDFFooter, com.ms.wfc.ui.Font PDFFooterFont, com.ms.wfc.ui.Color PDFFooterColor, int pageNumber, int left, int top, int pageWidth, int pageHeight, string text, com.ms.wfc.ui.Font textFont, com.ms.wfc.ui.Color textColor)
+            {
+                this.getPDFConverter(pAutomationHook, sessionIdentifier).addNonScrollableText(pdfFileName, logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, PDFPageTitle, PDFPageTitleFont, PDFPageTitleColor, PDFFooter, PDFFooterFont, PDFFooterColor, pageNumber, left, top, pageWidth, pageHeight, text, textFont, textColor);
+            }
+            public virtual void publishImageToPDF(object pAutomationHook, string sessionIdentifier, string imageToBePublished, string pdfPath, int pageWidth, int pageHeight, int imageWidth, int imageHeight, int left, int top, int right, int bottom, int pageNumber)
+            {
+                this.getPDFConverter(pAutomationHook, sessionIdentifier).publishImageToPDF(imageToBePublished, pdfPath, pageWidth, pageHeight, imageWidth, imageHeight, left, top, right, bottom, pageNumber);
+            }
+            public virtual void onPDFWizardClosed()
+            {
+                if (this.pdfConverter != null)
+                {
+                    this.pdfConverter.onPDFWizardClosed();
+                    this.pdfConverter = null;
+                }
+            }
             /// <summary>
             /// When unitOptions is null this does nothing. Each factory has its base units reset
             /// before its display format is chosen.

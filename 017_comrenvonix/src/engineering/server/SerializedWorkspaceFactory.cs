@@ -303,6 +303,55 @@ namespace com.renvonix.engineering.server
 		}
 		
 		
+		/// <summary>
+		/// Copies into the newly written file the streams of the original file that this program
+		/// does not write itself (for example an add-on's), so that saving keeps them. Native
+		/// streams, known by name or by suffix, stay as the new file has them.
+		/// </summary>
+		private static void moveNonNativeStreams(String newFileName, String origFileName)
+		{
+			IStorage source = null;
+			IStorage target = null;
+			try
+			{
+				Ole32API.StgOpenStorage(origFileName, null, STGM.STGM_READ | STGM.STGM_SHARE_DENY_WRITE, System.IntPtr.Zero, 0, ref source);
+				Ole32API.StgOpenStorage(newFileName, null, STGM.STGM_READWRITE | STGM.STGM_SHARE_EXCLUSIVE, System.IntPtr.Zero, 0, ref target);
+				IEnumSTATSTG elements;
+				source.EnumElements(0, System.IntPtr.Zero, 0, out elements);
+				System.Runtime.InteropServices.ComTypes.STATSTG[] element = new System.Runtime.InteropServices.ComTypes.STATSTG[1];
+				uint fetched;
+				while (elements.Next(1, element, out fetched) == 0 && fetched == 1)
+				{
+					String name = element[0].pwcsName;
+					// Type 2 is a stream; 1 (STGMOVE_COPY) copies it and leaves the source as it is.
+					if (element[0].type == 2 && !isNativeStream(name))
+					{
+						source.MoveElementTo(name, target, name, 1);
+					}
+				}
+				target.Commit(0);
+			}
+			finally
+			{
+				if (source != null)
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(source);
+				if (target != null)
+					System.Runtime.InteropServices.Marshal.ReleaseComObject(target);
+			}
+		}
+
+		private static bool isNativeStream(String name)
+		{
+			if (getNativeStreamNames().get(name) != null)
+				return true;
+			for (java.util.Enumeration suffixes = getNativeStreamSuffixNames().elements(); suffixes.hasMoreElements(); )
+			{
+				if (name.EndsWith((String)suffixes.nextElement()))
+					return true;
+			}
+			return false;
+		}
+
 		private static com.fenvovio.jgl.HashSet getNativeStreamNames()
 		{
 			if (nativeStreamNameSet == null)

@@ -265,13 +265,13 @@ namespace com.renvonix.engineering.server
 		[JavaFlags(0x0)]
 		public virtual void recordAddPrimitive(Primitive primitive, bool display, bool @fixed)
 		{
-			recordSessionChange(new BlockDefinitionSession.AddPrimitiveChange(this, primitive, display, @fixed));
+			recordSessionChange(new BlockDefinitionSession.abc(this, primitive, display, @fixed));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]
 		public virtual void recordEditPrimitive(Primitive primitive, bool display, bool @fixed)
 		{
-			recordSessionChange(new BlockDefinitionSession.EditPrimitiveChange(this, primitive, display, @fixed));
+			recordSessionChange(new BlockDefinitionSession.abd(this, primitive, display, @fixed));
 		}
 		/// <exclude/>
 		[JavaFlags(0x0)]

@@ -137,6 +137,49 @@ namespace com.renvonix.parametrics.server {
 			return expression;
 		}
 		/// <summary>
+		/// The units of an expression, after the getter has put a dimensioned scale for each unit
+		/// name; a plain number gives a number dimensionality.
+		/// </summary>
+		public static com.renvonix.parametrics.dimensionality.Dimensionality computeDimensionality(com.renvonix.constraint.server.EquationParser parser, string expression, EquationPreprocessor.IGetScaledUnitString scaledUnitStringGetter, com.renvonix.engineering.DelimiterSet inputDelimiterSet) {
+			parser.parseRightSide(normalizedModelUnitForm(expression, scaledUnitStringGetter, inputDelimiterSet));
+			return new com.renvonix.constraint.server.NonLinearEquationConsort(parser.getNonLinearTerms()).calculateRightSideDimensionality();
+		}
+		/// <summary>
+		/// The syntax is legal when the parser reads the normal form as a right side.
+		/// </summary>
+		public virtual void checkSyntax(string normalForm) {
+			try {
+				currentWorkspace.getParameterTable().getParser().parseRightSide(normalForm);
+				syntaxLegal = true;
+			}
+			catch (System.Exception) {
+				syntaxLegal = false;
+			}
+		}
+		/// <summary>
+		/// dimLeft is the parameter's own dimensionality; the expression is valid when its units
+		/// match it, a plain number matching any.
+		/// </summary>
+		public virtual void checkDimensionality(string normalForm, com.renvonix.engineering.DelimiterSet inputSet) {
+			dimensionalityValid = false;
+			dimLeft = getParameterDimensionality(parameterType);
+			if (!syntaxLegal) {
+				return;
+			}
+			try {
+				com.renvonix.constraint.server.EquationParser parser = currentWorkspace.getParameterTable().getParser();
+				parser.parseRightSide(normalForm);
+				com.renvonix.parametrics.dimensionality.Dimensionality dimRight = new com.renvonix.constraint.server.NonLinearEquationConsort(parser.getNonLinearTerms()).calculateRightSideDimensionality();
+				if (dimLeft != null && dimRight != null) {
+					dimLeft.assertEqual(dimRight);
+				}
+				dimensionalityValid = true;
+			}
+			catch (System.Exception) {
+				dimensionalityValid = false;
+			}
+		}
+		/// <summary>
 		/// Types 1 and 3 both map to a distance of level 0, type 0 to level 1, and type 2 to a pure
 		/// number. Any other type yields null.
 		/// </summary>

@@ -41,7 +41,7 @@ namespace com.renvonix.parametrics.server
 		
 		public override double asDoubleValue()
 		{
-			var tempDIF = (double) (com.ms.vjsharp.lang.IntegerImpl.intValue(getInteger()));
+			var tempDIF = (double) (getInteger().intValue());
 			return (double) tempDIF;
 		}
 		

@@ -614,6 +614,53 @@ namespace com.renvonix.parametrics.server
 		{
 			setEquation(originalEquation);
 		}
+
+		/// <summary>
+		/// Sets the equation text; null clears it and keeps the value. An equation that reads no
+		/// parameter gives the value at once. Any other goes to the solver as "name = equation",
+		/// and each parameter it names gains the reference that remove() gives back.
+		/// </summary>
+		private void setEquation(string equation)
+		{
+			remove();
+			originalEquation = equation;
+			equationIsSet = true;
+			ownerUpdateRequired = true;
+			isValidConstant = true;
+			if (equation == null || table == null)
+				return;
+			var parser = table.getParser();
+			try
+			{
+				parser.parseRightSide(equation);
+				var readsParameters = false;
+				var iterator = parser.getNonLinearTerms().start();
+				while (!iterator.atEnd())
+					if (((com.renvonix.constraint.server.NonLinearEquationTerm) iterator.nextElement()).getVariable() != null)
+						readsParameters = true;
+				if (!readsParameters)
+				{
+					value = getEquationResult(new com.renvonix.constraint.server.NonLinearEquationConsort(parser.getNonLinearTerms()).calculateRightSide());
+					if (variable != null)
+						variable.setInitialValue(asDoubleValue());
+					return;
+				}
+				parser.parse(name + " = " + equation);
+				parsedEquation = parser.isLinear() ? table.getContext().addLinearEquation(parser.getLinearTerms(), parser.getConstant()) : table.getContext().addNonLinearEquation(parser.getNonLinearTerms());
+				iterator = parsedEquation.getTerms().start();
+				while (!iterator.atEnd())
+				{
+					var term = (com.renvonix.constraint.server.EquationTerm) iterator.nextElement();
+					var param = term.getVariable() == null ? null : table.findParameterForVariable(term.getVariable());
+					if (param != null && param != this)
+						param.addReference();
+				}
+			}
+			catch (System.Exception)
+			{
+				isValidConstant = false;
+			}
+		}
 		
 		/// <summary>
 		/// A rename changes what the owner shows, so the owner is flagged for a refresh.

@@ -51,6 +51,21 @@ namespace com.renvonix.parametrics.server
 			this.table.updateOwners();
 		}
 		
+		/// <summary>
+		/// Undoes every change recorded in this transaction and drops it, so the table is left as
+		/// it was when the transaction opened. The values are back to their old ones, so the
+		/// owner updates flagged by the re-evaluations are dropped rather than sent. Cancelling a
+		/// closed transaction does nothing.
+		/// </summary>
+		public void  cancel()
+		{
+			if (isOpen())
+			{
+				this.changes.cancelTransaction();
+			}
+			this.table.cancelOwnerUpdates();
+		}
+		
 		public ChangeContext getChanges()
 		{
 			ChangeContext tempChanges = this.changes;

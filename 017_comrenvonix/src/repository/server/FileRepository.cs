@@ -345,7 +345,7 @@ namespace com.renvonix.repository.server
 
                     // The type stored on the incoming reference selects the file extension to
                     // check.
-                    RepositoryReference doesItemExist = doesItemExist(userContext, folderRef, itemName, itemType);
+                    RepositoryReference doesItemExist = this.doesItemExist(userContext, folderRef, itemName, itemType);
                     if (doesItemExist != null)
                     {
                         returnMap.add((Object)currRepoReference, (Object)doesItemExist);
@@ -768,6 +768,18 @@ namespace com.renvonix.repository.server
                 }
             }
             return returnMap;
+        }
+
+        /// <summary>
+        /// Makes this repository known to the administration, when this process has one.
+        /// </summary>
+        public virtual void registerWithAdmin(com.renvonix.admin.UserContext userContext)
+        {
+            com.renvonix.server.ServerContext serverContext = com.renvonix.server.ServerContext.getSingleton();
+            if (serverContext != null && serverContext.haveAdmin())
+            {
+                serverContext.getAdmin().registerNonServicedRepository(userContext, identifier, this);
+            }
         }
 
         /**
@@ -1989,6 +2001,47 @@ namespace com.renvonix.repository.server
         [com.ms.vjsharp.cor.JavaThrownExceptions(
             "1;" +
             "com/renvonix/repository/RepositoryException;")]
+        /// <summary>
+        /// Finds the type of an item that has none from the file of its name that exists with one
+        /// of the known extensions, and stores it in the reference. RENVONIX_TYPE_NONE when no such
+        /// file exists.
+        /// </summary>
+        protected virtual int setItemType(RepositoryReference reference)
+        {
+            ReferenceParser parsedRef = new ReferenceParser(reference.getItemReference());
+            String itemName = parsedRef.getFolderReferenceForDisplay() + parsedRef.getItemName();
+            int[] types = { RenvonixType.RENVONIX_TYPE_PART, RenvonixType.RENVONIX_TYPE_ASSEMBLY, RenvonixType.RENVONIX_TYPE_DRAFT,
+                            RenvonixType.RENVONIX_TYPE_MACHINE, RenvonixType.RENVONIX_TYPE_PANEL, RenvonixType.RENVONIX_TYPE_DATA,
+                            RenvonixType.RENVONIX_TYPE_PACKAGE, RenvonixType.RENVONIX_TYPE_READ };
+            for (int i = 0; i < types.Length; i++)
+            {
+                if (new java.io.File(RepositoryProviderManager.makeWin98Compliant(itemName + this.getFileExtensionFromItemType(types[i]))).exists())
+                {
+                    reference.setItemType(types[i]);
+                    return types[i];
+                }
+            }
+            return RenvonixType.RENVONIX_TYPE_NONE;
+        }
+
+        /// <summary>
+        /// The constituent as found for its parent: first in the folder that its path relative to
+        /// the parent names, then where it was stored; null when neither holds it.
+        /// </summary>
+        private RepositoryVersionReference getBestConstituentRvr(RepositoryVersionReference parentRvr, RepositoryVersionReference constituentRvr)
+        {
+            RepositoryVersionReference relocated = RepositoryVersionReference.fromString(constituentRvr.toArchivableString());
+            if (relocated.setFolderPathRelativeToParent(parentRvr))
+            {
+                RepositoryVersionReference found = getCurrentVersion(relocated);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return getCurrentVersion(constituentRvr);
+        }
+
         private String getFileExtensionFromItemType(int itemType)
         {
             String returnString = RepositoryReference.getFileExtensionFromItemType(itemType);

@@ -532,6 +532,57 @@ namespace com.renvonix.repository.server
 			return result;
 		}
 
+		/// <summary>
+		/// Loads the manifest repository by repository until nothing is pending: this repository
+		/// fills its own part, every other one through its fillCopyManifest, which stages the items
+		/// for this repository's endpoint. The part of a repository that fails is marked
+		/// unavailable.
+		/// </summary>
+		private void loadManifest(UserContext userContext, CopyManifest manifest, IBusyBodyItem busyBody)
+		{
+			while (!manifest.isComplete())
+			{
+				for (ForwardIterator iterator = manifest.getUnloadedRepositoryIdentifiers().start(); !iterator.atEnd(); )
+				{
+					RepositoryIdentifier repositoryIdentifier = (RepositoryIdentifier) iterator.nextElement();
+					CopyManifest repositoryManifest = manifest.getManifestForRepo(repositoryIdentifier);
+					try
+					{
+						manifest.combine(repositoryIdentifier.Equals(identifier) ? fillCopyManifest(userContext, repositoryManifest, false, busyBody)
+							: RepositoryProviderManager.getSingleton().getRepository(userContext, repositoryIdentifier).fillCopyManifest(userContext, repositoryManifest, Orb.getSingleton().getLocalPeerEndPoint(), busyBody));
+					}
+					catch (System.Exception)
+					{
+						manifest.combineAsUnavailable(repositoryManifest);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// As for a copy, with the move manifest and fillMoveManifest.
+		/// </summary>
+		private void loadManifest(UserContext userContext, MoveManifest manifest, IBusyBodyItem busyBody)
+		{
+			while (!manifest.isComplete())
+			{
+				for (ForwardIterator iterator = manifest.getUnloadedRepositoryIdentifiers().start(); !iterator.atEnd(); )
+				{
+					RepositoryIdentifier repositoryIdentifier = (RepositoryIdentifier) iterator.nextElement();
+					MoveManifest repositoryManifest = manifest.getManifestForRepo(repositoryIdentifier);
+					try
+					{
+						manifest.combine(repositoryIdentifier.Equals(identifier) ? fillMoveManifest(userContext, repositoryManifest, false, busyBody)
+							: RepositoryProviderManager.getSingleton().getRepository(userContext, repositoryIdentifier).fillMoveManifest(userContext, repositoryManifest, Orb.getSingleton().getLocalPeerEndPoint(), busyBody));
+					}
+					catch (System.Exception)
+					{
+						manifest.combineAsUnavailable(repositoryManifest);
+					}
+				}
+			}
+		}
+
 		[com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
 		private CopyManifest fillCopyManifest(UserContext userContext, CopyManifest manifestToFill, System.Boolean copyToTemp, IBusyBodyItem busyBody)
 		{

@@ -502,6 +502,68 @@ namespace com.renvonix.repository.server {
             }
         }
         
+        /// <summary>
+        /// Sets the folder's lock in one FolderTransaction. POLICY_APPLY_RECURSIVELY reaches the
+        /// subfolders, POLICY_COMBINE_WITH_EXISTING merges into the locks already there, and
+        /// POLICY_APPLY_TO_EXISTING sets the items' locks too.
+        /// </summary>
+        private void setFolderLock(com.renvonix.repository.store.StoreCollectionReference collectionReference, com.renvonix.admin.server.SecureObjectLock3 folderLock, int policyFlags) {
+            this.store.executeTransaction(new FolderTransaction(this, folderLock, (policyFlags & IRepository.POLICY_APPLY_RECURSIVELY) != 0, (policyFlags & IRepository.POLICY_COMBINE_WITH_EXISTING) != 0, collectionReference, (policyFlags & IRepository.POLICY_APPLY_TO_EXISTING) != 0), null);
+        }
+
+        /// <summary>
+        /// The owner's listing of getFoldersOnlyForOwner with the folder's items added.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        private FolderThumbnail getFolderForOwner(string folderReference) {
+            FolderThumbnail folder = getFoldersOnlyForOwner(folderReference);
+            addItemsToFolder(folder, folderReference, null);
+            return folder;
+        }
+
+        /// <summary>
+        /// The visitor's listing of getFoldersOnlyForVisitor with the items that the user may read
+        /// added.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        private FolderThumbnail getFolderForVisitor(com.renvonix.admin.UserContext userContext, string folderReference) {
+            FolderThumbnail folder = getFoldersOnlyForVisitor(userContext, folderReference);
+            addItemsToFolder(folder, folderReference, userContext);
+            return folder;
+        }
+
+        /// <summary>
+        /// Adds the items of the folder's collection, with their active versions. The recycle bin
+        /// lists its recycled folders and items. With a user context only the items that user may
+        /// read are added.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        private void addItemsToFolder(FolderThumbnail folder, string folderReference, com.renvonix.admin.UserContext userContext) {
+            try {
+                com.renvonix.repository.store.StoreCollectionReference collectionReference = folder.isRecycleBin() ? recycleBinRoot : (new ReferenceParser(folderReference).isRootFolder() ? root : createStoreCollectionReference(folderReference));
+                com.renvonix.repository.store.StoreWhere all = com.renvonix.repository.store.StoreWhere.ALL;
+                com.renvonix.repository.store.StoreCollection collection = this.store.getCollection(collectionReference, 1, all, all, com.renvonix.repository.store.StoreWhere.where().isActiveVersion(), all, all, all);
+                if (folder.isRecycleBin()) {
+                    for (com.fenvovio.jgl.ForwardIterator it = collection.getSubCollections().start(); !it.atEnd(); ) {
+                        folder.addFolder(createRecycledFolderThumbnail((com.renvonix.repository.store.StoreCollection)it.nextElement()));
+                    }
+                }
+                for (com.fenvovio.jgl.ForwardIterator it = collection.getItems().start(); !it.atEnd(); ) {
+                    com.renvonix.repository.store.StoreItem item = (com.renvonix.repository.store.StoreItem)it.nextElement();
+                    if (folder.isRecycleBin()) {
+                        folder.addItem(createRecycledItemThumbnail(item));
+                    }
+                    else if (userContext == null || doesUserHaveReadAccess(userContext, item)) {
+                        folder.addItem(createItemThumbnail(item));
+                    }
+                }
+                folder.setHaveItemsBeenLoaded(true);
+            }
+            catch (System.Exception ex) {
+                throw makeRepositoryException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex), null, true);
+            }
+        }
+
         [com.ms.vjsharp.cor.JavaThrownExceptions("2;com/renvonix/repository/RepositoryException;com/renvonix/repository/store/StoreException;")]
         private com.renvonix.admin.server.SecureObjectLock3 getFolderLock(com.renvonix.repository.store.StoreCollection collection) {
             Repository self = this;

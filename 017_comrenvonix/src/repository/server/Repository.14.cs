@@ -732,7 +732,7 @@ namespace com.renvonix.repository.server
                     while (!iterDir.atEnd())
                     {
                         String dir = (String) iterDir.nextElement();
-                        tempRefs.add(Repository.createTempStoreCollectionReference(dir));
+                        tempRefs.add(enclosingInstance.createTempStoreCollectionReference(dir));
                     }
                     // All temp collections are deleted in one call. Each directory name is then
                     // unregistered as a copy key, because copies were registered under those

@@ -14,7 +14,7 @@ namespace com.renvonix.repository.server
 {
 	public partial class Repository:RemoteObservable, IRepository, IOrbEventSubscriber
 	{
-		public partial class aiu : com.renvonix.repository.store.IStoreTransaction
+		public partial class CopyTransaction : com.renvonix.repository.store.IStoreTransaction
 		{
 			private readonly Repository dxk;
 			private readonly com.renvonix.repository.CopyManifest dxn;
@@ -183,7 +183,7 @@ namespace com.renvonix.repository.server
 			/// The caller owns the created, undo and copied-reference lists; execute only appends
 			/// to them.
 			/// </summary>
-			public aiu(Repository enclosingInstance, com.renvonix.repository.CopyManifest manifest, RepositoryProgress progress, UserContext userContext, com.renvonix.utils.Guid transactionId, com.fenvovio.jgl.Pair transferState, com.renvonix.repository.store.StoreCollectionReference destination, com.fenvovio.jgl.SList destinationCollections, com.fenvovio.jgl.SList createdObjects, com.fenvovio.jgl.Sequence undoList, com.fenvovio.jgl.SList copiedReferences)
+			public CopyTransaction(Repository enclosingInstance, com.renvonix.repository.CopyManifest manifest, RepositoryProgress progress, UserContext userContext, com.renvonix.utils.Guid transactionId, com.fenvovio.jgl.Pair transferState, com.renvonix.repository.store.StoreCollectionReference destination, com.fenvovio.jgl.SList destinationCollections, com.fenvovio.jgl.SList createdObjects, com.fenvovio.jgl.Sequence undoList, com.fenvovio.jgl.SList copiedReferences)
 			{
 				this.dxk = enclosingInstance;
 				if (enclosingInstance == null)
@@ -201,7 +201,7 @@ namespace com.renvonix.repository.server
 				this.dxt = undoList;
 				this.dxo = copiedReferences;
 			}
-		} // end of Inner aiu
+		} // end of Inner CopyTransaction
 		/// <summary>
 		/// Moves the manifest's sources into destinationRef: remote sources pass through a
 		/// temporary collection first, then local sources are moved directly, and constituent
@@ -413,7 +413,7 @@ namespace com.renvonix.repository.server
 		/// Runs in this order: item renames, collection renames, property updates, then the
 		/// recycle-bin move. The objects are therefore renamed and updated before they are moved.
 		/// </summary>
-		public class aiw : com.renvonix.repository.store.IStoreTransaction
+		public class RecycleTransaction : com.renvonix.repository.store.IStoreTransaction
 		{
 			private Repository owner;
 			public readonly com.fenvovio.jgl.SList propertyUpdates;
@@ -431,7 +431,7 @@ namespace com.renvonix.repository.server
 				com.renvonix.repository.store.StoreMapping mapping = store.moveToCollection(recycledObjects, owner.recycleBinRoot);
 			}
 
-			public aiw(Repository enclosingInstance, com.fenvovio.jgl.SList itemRenames, com.fenvovio.jgl.SList collectionRenames, com.fenvovio.jgl.SList propertyUpdates, com.fenvovio.jgl.SList recycledObjects)
+			public RecycleTransaction(Repository enclosingInstance, com.fenvovio.jgl.SList itemRenames, com.fenvovio.jgl.SList collectionRenames, com.fenvovio.jgl.SList propertyUpdates, com.fenvovio.jgl.SList recycledObjects)
 			{
 				this.owner = enclosingInstance;
 				if (enclosingInstance == null)
@@ -443,8 +443,8 @@ namespace com.renvonix.repository.server
 				this.propertyUpdates = propertyUpdates;
 				this.recycledObjects = recycledObjects;
 			}
-		} // end of Inner aiw
-		public class aiy : com.renvonix.repository.store.IStoreTransaction
+		} // end of Inner RecycleTransaction
+		public class RestoreTransaction : com.renvonix.repository.store.IStoreTransaction
 		{
 			private Repository owner;
 			public readonly com.fenvovio.jgl.SList removedProperties;
@@ -458,7 +458,7 @@ namespace com.renvonix.repository.server
 				java.util.Enumeration keysEnum = renameEntries.elements();
 				while (keysEnum.hasMoreElements())
 				{
-					aix entry = (aix) keysEnum.nextElement();
+					RestoreInformation entry = (RestoreInformation) keysEnum.nextElement();
 					if (entry.@object is com.renvonix.repository.store.StoreCollection)
 					{
 						//* first case of rename is that it is a collection..
@@ -502,7 +502,7 @@ namespace com.renvonix.repository.server
 				}
 			}
 
-			public aiy(Repository enclosingInstance, com.fenvovio.jgl.SList renameEntries, com.fenvovio.jgl.SList removedProperties)
+			public RestoreTransaction(Repository enclosingInstance, com.fenvovio.jgl.SList renameEntries, com.fenvovio.jgl.SList removedProperties)
 			{
 				this.owner = enclosingInstance;
 				if (enclosingInstance == null)
@@ -512,19 +512,19 @@ namespace com.renvonix.repository.server
 				this.renameEntries = renameEntries;
 				this.removedProperties = removedProperties;
 			}
-		} // end of Inner aiy
+		} // end of Inner RestoreTransaction
 		/// <summary>
 		/// Holds one rename request: the loaded object, its reference before the rename, the new
 		/// name and the collection it is moved into.
 		/// </summary>
-		public class aix
+		public class RestoreInformation
 		{
 			private Repository owner;
 			public com.renvonix.repository.store.StoreObject @object;
 			public com.renvonix.repository.store.StoreCollectionReference targetCollectionRef;
 			public System.String newName;
 			public com.renvonix.repository.store.StoreObjectReference oldObjectRef;
-			public aix(Repository enclosingInstance)
+			public RestoreInformation(Repository enclosingInstance)
 			{
 				this.owner = enclosingInstance;
 				if (enclosingInstance == null)
@@ -532,6 +532,6 @@ namespace com.renvonix.repository.server
 					throw new System.NullReferenceException();
 				}
 			}
-		} // end of Inner aix
+		} // end of Inner RestoreInformation
 	}
 }

@@ -2,7 +2,7 @@ namespace com.renvonix.repository.server
 {
     public partial class Repository : com.renvonix.net.RemoteObservable, com.renvonix.repository.IRepository, com.renvonix.net.IOrbEventSubscriber
     {
-        public partial class ajc : com.renvonix.repository.store.IStoreTransaction
+        public partial class FolderTransaction : com.renvonix.repository.store.IStoreTransaction
         {
         	private Repository dze;
         	private com.renvonix.admin.server.SecureObjectLock3 dzj;
@@ -29,8 +29,8 @@ namespace com.renvonix.repository.server
                 if (dzh) {
                     propagateFlags |= 2;
                 }
-                com.renvonix.repository.store.IPropertySetTransformer collectionTransformer = new Repository.ajc.CollectionLockTransformer(this);
-                com.renvonix.repository.store.IPropertySetTransformer itemTransformer = new Repository.ajc.ItemLockTransformer(this);
+                com.renvonix.repository.store.IPropertySetTransformer collectionTransformer = new Repository.FolderTransaction.CollectionLockTransformer(this);
+                com.renvonix.repository.store.IPropertySetTransformer itemTransformer = new Repository.FolderTransaction.ItemLockTransformer(this);
                 // The folder lock itself goes in as the transformer argument, so subfolders are
                 // merged against the parent's lock rather than a child default.
                 store.setCollectionProperties(dzg, where, lockProperties, propagateFlags, collectionTransformer, dzj);
@@ -73,7 +73,7 @@ namespace com.renvonix.repository.server
             /// <summary>
             /// Captures everything execute needs, so execute reads only these fields.
             /// </summary>
-            public ajc(Repository owner, com.renvonix.admin.server.SecureObjectLock3 lockValue, bool propagateCategories, bool propagateAccessControl, com.renvonix.repository.store.StoreCollectionReference collection, bool includeItems) {
+            public FolderTransaction(Repository owner, com.renvonix.admin.server.SecureObjectLock3 lockValue, bool propagateCategories, bool propagateAccessControl, com.renvonix.repository.store.StoreCollectionReference collection, bool includeItems) {
                 dze = owner;
                 dzj = lockValue;
                 dzi = propagateCategories;
@@ -87,7 +87,7 @@ namespace com.renvonix.repository.server
             /// </summary>
             public class CollectionLockTransformer : com.renvonix.repository.store.IPropertySetTransformer
             {
-                private Repository.ajc transaction;
+                private Repository.FolderTransaction transaction;
 
                 public virtual com.fenvovio.jgl.Sequence transform(com.fenvovio.jgl.Sequence oldProperties, com.fenvovio.jgl.Sequence newProperties, bool isRootLevel, object argument)
                 {
@@ -116,7 +116,7 @@ namespace com.renvonix.repository.server
                     }
                 }
 
-                public CollectionLockTransformer(Repository.ajc transaction) {
+                public CollectionLockTransformer(Repository.FolderTransaction transaction) {
                     this.transaction = transaction;
                 }
             }
@@ -127,7 +127,7 @@ namespace com.renvonix.repository.server
             /// </summary>
             public class ItemLockTransformer : com.renvonix.repository.store.IPropertySetTransformer
             {
-                private Repository.ajc transaction;
+                private Repository.FolderTransaction transaction;
 
                 public virtual com.fenvovio.jgl.Sequence transform(com.fenvovio.jgl.Sequence oldProperties, com.fenvovio.jgl.Sequence newProperties, bool isRootLevel, object argument)
                 {
@@ -151,7 +151,7 @@ namespace com.renvonix.repository.server
                     }
                 }
 
-                public ItemLockTransformer(Repository.ajc transaction) {
+                public ItemLockTransformer(Repository.FolderTransaction transaction) {
                     this.transaction = transaction;
                 }
             }

@@ -465,7 +465,7 @@ namespace com.renvonix.repository.server
 				if( adminOut != null ) {
 					adminOut.setArgument( new java.lang.Boolean( isAdmin ) );
 				}
-				Admin admin = ServerContext.getSingleton().getAdmin();
+				IServerAdmin admin = ServerContext.getSingleton().getAdmin();
 				return admin.lockToPolicy( owner, user, isAdmin, secureLock );
 			} catch( System.Exception ex ) {
 				Throwable t;

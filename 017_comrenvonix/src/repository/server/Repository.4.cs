@@ -87,7 +87,7 @@ namespace com.renvonix.repository.server
 						java.util.Date dateTime = new java.util.Date();
 						// The time is taken now, not when the deferred transaction runs, so the
 						// log shows when the request arrived.
-						IStoreTransaction transaction = new AnonymousClassInUC_001(this, dateTime, userContext, sitem, sversion);
+						IStoreTransaction transaction = new RecordAccessTransaction(this, dateTime, userContext, sitem, sversion);
 
 						store.postDeferredTransaction(transaction);
 					}
@@ -219,7 +219,7 @@ namespace com.renvonix.repository.server
 					{
 						// Append transaction for activity log later
 						java.util.Date dateTime = new java.util.Date();
-						IStoreTransaction transaction = new AnonymousClassInUC_002(this, dateTime, userContext, sitem, sversion);
+						IStoreTransaction transaction = new RecordReadAccessTransaction(this, dateTime, userContext, sitem, sversion);
 
 						store.postDeferredTransaction(transaction);
 					}
@@ -327,7 +327,7 @@ namespace com.renvonix.repository.server
 					{
 						// Append transaction for activity log later
 						java.util.Date dateTime = new java.util.Date();
-						IStoreTransaction transaction = new AnonymousClassInUC_003(this, sitems, dateTime, userContext, storeToClientRVersionHashMap);
+						IStoreTransaction transaction = new RecordItemsAccessTransaction(this, sitems, dateTime, userContext, storeToClientRVersionHashMap);
 
 						store.postDeferredTransaction(transaction);
 					}

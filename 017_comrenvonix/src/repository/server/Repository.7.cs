@@ -76,7 +76,7 @@ namespace com.renvonix.repository.server
 					SList returningList = new SList ();
 
 					IStoreTransaction transaction =
-					  new UnlockTransaction (this, items, userContext, reportConflict, returningList);
+					  new UnlockItemsTransaction (this, items, userContext, reportConflict, returningList);
 
 					// All checks above run before the transaction, so one forbidden or recycled
 					// item stops the whole batch before any change.
@@ -241,6 +241,69 @@ namespace com.renvonix.repository.server
 			{
 				Tracer.pop (tok);
 			}
+		}
+
+		/// <summary>
+		/// Searches the folder, and its subfolders when recursive, among the items the user can
+		/// read. An item is kept when it meets every native criterion (name-value pairs): values with
+		/// "*" are wildcard patterns, other values of text properties are words to find, and the
+		/// date and size criteria are ranges. Each answer is an item thumbnail whose history holds
+		/// the matching versions. Criteria for an external application are not handled here, and
+		/// without handleNatively the result is empty, as in whereUsed.
+		/// </summary>
+		public virtual Sequence search(UserContext userContext, string folderReference, Sequence searchCriteriaHandledNatively, Sequence searchCriteriaHandledByExternalApp, int externalAppID, bool isLocalRepository, bool recursive, bool currentVersionOnly, bool handleNatively)
+		{
+			object tok = Tracer.push (this, "search", new object [] { userContext, folderReference, searchCriteriaHandledNatively, new java.lang.Boolean (recursive) });
+			Sequence answers = new com.fenvovio.jgl.Array();
+			try
+			{
+				if (!handleNatively)
+					return answers;
+				StoreCollection collection = store.getCollection (createStoreCollectionReference (folderReference), recursive ? int.MaxValue : 0,
+					StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL, StoreWhere.ALL);
+				Sequence items = new com.fenvovio.jgl.Array();
+				for (ForwardIterator iter = getAllItemsInCollection (collection, false, userContext).start (); !iter.atEnd (); )
+				{
+					Pair thumbnailAndItem = (Pair) iter.nextElement ();
+					items.pushBack (new Pair (new Pair (thumbnailAndItem.first, ((StoreItem) thumbnailAndItem.second).getVersions ()), thumbnailAndItem.second));
+				}
+				HashMap wildCards = new HashMap ();
+				for (int index = 0; index < searchCriteriaHandledNatively.size (); index++)
+				{
+					com.renvonix.utils.NameValuePair criterion = (com.renvonix.utils.NameValuePair) searchCriteriaHandledNatively.at (index);
+					if (criterion.getValue () is string && ((string) criterion.getValue ()).IndexOf ("*") != -1)
+					{
+						WildCardSearchParametersHolder holder = new WildCardSearchParametersHolder ();
+						bool[] startsWith = new bool[1], endsWith = new bool[1];
+						holder.subStringsForSearch = RenvonixSearchAdapter.getSubStringsForWildCardSearch ("*", (string) criterion.getValue (), startsWith, endsWith);
+						holder.searchStartsWithWildCard = startsWith[0];
+						holder.searchEndsWithWildCard = endsWith[0];
+						wildCards.put (criterion.getName (), holder);
+					}
+				}
+				if (wildCards.size () > 0)
+					items = RenvonixSearchAdapter.searchItemPropertiesUsingWildCharSearch (items, currentVersionOnly, wildCards, this);
+				items = RenvonixSearchAdapter.searchItemsForTextProperties (items, searchCriteriaHandledNatively, currentVersionOnly, this);
+				items = RenvonixSearchAdapter.searchItemsForAdditionalSearchParameters (searchCriteriaHandledNatively, items, currentVersionOnly, this);
+				for (ForwardIterator iter = items.start (); !iter.atEnd (); )
+				{
+					Pair repoItem = (Pair) ((Pair) iter.nextElement ()).first;
+					ItemThumbnail itemThumbnail = (ItemThumbnail) repoItem.first;
+					for (Enumeration versions = ((Sequence) repoItem.second).elements (); versions.hasMoreElements (); )
+						itemThumbnail.addHistoryItem ((HistoryThumbnail) createVersionThumbnail ((StoreVersion) versions.nextElement ()));
+					answers.pushBack (itemThumbnail);
+				}
+			}
+			catch (Exception e)
+			{
+				java.lang.Throwable thr = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable (e);
+				throw makeRepositoryException (thr, null, true);
+			}
+			finally
+			{
+				Tracer.pop (tok);
+			}
+			return answers;
 		}
 
 		public virtual Sequence whereUsed(UserContext userContext, RepositoryVersionReference inputRvr, int externalAppID, bool currentVersionOnly, bool handleNatively)
@@ -450,6 +513,65 @@ namespace com.renvonix.repository.server
 			store.setObjectProperties (storeItem.getItemReference (), properties);
 		}
 	
+		/// <summary>
+		/// Moves the folders and items into the target folder in one store transaction, as doCopy
+		/// copies them. Returns a Pair: the moved objects (StoreItems, then FolderThumbnails), and a
+		/// manifest naming them at their new place, from which the move is undone.
+		/// </summary>
+		public virtual Pair doMove (UserContext userContext, String [] folderReferences, RepositoryReference [] itemReferences,
+									String targetFolderReference, StoreCollectionReference targetCollectionRef,
+									com.renvonix.utils.Guid transactionID, IBusyBodyItem busyBody, UndoMoveData undoMoveData)
+		{
+			MoveManifest manifest = new MoveManifest(folderReferences, itemReferences);
+			RepositoryProgress progress = new RepositoryProgress(busyBody);
+			progress.startInternal (new int [] {5, 85, 10});
+			progress.setProgressTextInternal(LString.getLocalizedString("SERVER_PREPARING_TO_LOAD"));
+			loadManifest(userContext, manifest, busyBody);
+			fillUndoMoveData(userContext, manifest, undoMoveData);
+			progress.consumeInternal(1);
+
+			String [] movedFolders = new String [folderReferences.Length];
+			for (int i = 0; i < folderReferences.Length; i++)
+			{
+				ReferenceParser parser = new ReferenceParser(targetFolderReference);
+				parser.addFolderToPath(new ReferenceParser(folderReferences[i]).getFolderName());
+				movedFolders[i] = parser.getFolderReference();
+			}
+			RepositoryReference [] movedItems = new RepositoryReference [itemReferences.Length];
+			for (int i = 0; i < itemReferences.Length; i++)
+			{
+				ReferenceParser parser = new ReferenceParser(targetFolderReference);
+				parser.setItemName(new ReferenceParser(itemReferences[i].getItemReference()).getItemName());
+				movedItems[i] = new RepositoryReference(parser.getItemReference(), itemReferences[i].getGuid(), itemReferences[i].getAccessMask(), itemReferences[i].getItemType());
+			}
+			MoveManifest movedManifest = new MoveManifest(movedFolders, movedItems);
+
+			SList createdObjects = new SList();
+			SList undoObjects = new SList();
+			store.executeTransaction(new aiv(this, manifest, progress, userContext, transactionID, targetCollectionRef, movedManifest, createdObjects, undoObjects), progress);
+			progress.consumeInternal(1);
+
+			progress.setProgressTextInternal(LString.getLocalizedString("SERVER_CREATING_THUMBNAILS"));
+			SList itemRefs = new SList();
+			SList folders = new SList();
+			for (Enumeration e = createdObjects.elements(); e.hasMoreElements(); )
+			{
+				Object obj = e.nextElement();
+				if (obj is StoreItemReference)
+					itemRefs.add(obj);
+				else if (obj is StoreCollectionReference)
+					folders.add(doGetFoldersOnlyAbsolute(userContext, (StoreCollectionReference) obj));
+			}
+			SList moved = new SList();
+			for (ForwardIterator it = store.getItems(itemRefs, StoreWhere.@where().isActiveVersion(), StoreWhere.ALL, StoreWhere.ALL).start(); !it.atEnd(); )
+				moved.add(it.nextElement());
+			for (ForwardIterator it = folders.start(); !it.atEnd(); )
+				moved.add(it.nextElement());
+			progress.consumeInternal(1);
+			progress.stopInternal();
+			return new Pair(moved, movedManifest);
+		}
+
 		/// <summary>
 		/// Method doCopy
 		/// </summary>

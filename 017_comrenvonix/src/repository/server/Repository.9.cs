@@ -61,7 +61,7 @@ namespace com.renvonix.repository.server
 
 			// The transaction carries the move itself. The store runs it only after loadManifest
 			// has returned, so the manifest is already loaded when it executes.
-			IStoreTransaction storeTransaction = new AnonymousInnerClassHelper6(this, manifest, thisProgress, userContext, transactionGUID, destConRef, targetFolderReference);
+			IStoreTransaction storeTransaction = new MoveTransaction(this, manifest, thisProgress, userContext, transactionGUID, destConRef, targetFolderReference);
 			store.executeTransaction(storeTransaction, null);
 
 			thisProgress.consumeInternal(1);
@@ -196,6 +196,46 @@ namespace com.renvonix.repository.server
 			StoreItem storeItem = store.getItem(storeItemRef, storeWhere, storeWhere, storeWhere);
 			ItemThumbnail itemThumbnail = createItemThumbnail(storeItem);
 			return itemThumbnail;
+		}
+
+		/// <summary>
+		/// The thumbnail of a stored item: its lock (LockUserID, LockDate), its active version and
+		/// that version's profile, whether it has notes, and its sizes. No history is added.
+		/// </summary>
+		public virtual ItemThumbnail createItemThumbnail(StoreItem storeItem)
+		{
+			StoreItemReference itemRef = storeItem.getItemReference();
+			StoreProperty lockUser = storeItem.getProperty("LockUserID");
+			StoreProperty lockDate = storeItem.getProperty("LockDate");
+			StoreVersion activeVersion = storeItem.getVersion(storeItem.getActiveVersionNumber());
+			return new ItemThumbnail(itemRef.getName(), false,
+				(lockUser == null) ? null : new BoundUser(lockUser.getValue().ToString()),
+				(lockDate == null) ? null : new java.util.Date(java.util.Date.parse(lockDate.getValue().ToString())),
+				storeItem.getActiveVersionNumber(), (activeVersion == null) ? null : createProfile(activeVersion),
+				storeItem.getProperty("Note_ID") != null, createRepositoryReference(itemRef),
+				getSizeProperty(storeItem, "TotalSize"), getSizeProperty(storeItem, "TransferSize"));
+		}
+
+		/// <summary>
+		/// The thumbnail of a stored version, from the author, comment and time that were stored
+		/// with it.
+		/// </summary>
+		public virtual VersionThumbnail createVersionThumbnail(StoreVersion storeVersion)
+		{
+			StoreProperty author = storeVersion.getProperty("Version_Author");
+			StoreProperty comment = storeVersion.getProperty("Version_Comment");
+			StoreProperty timestamp = storeVersion.getProperty("Version_Timestamp");
+			return new VersionThumbnail(storeVersion.getVersionReference().getVersionNumber(),
+				(timestamp == null) ? null : new java.util.Date(java.util.Date.parse(timestamp.getValue().ToString())),
+				(author == null) ? null : new BoundUser(author.getValue().ToString()),
+				(comment == null) ? null : comment.getValue().ToString(), createProfile(storeVersion),
+				getSizeProperty(storeVersion, "TotalSize"), getSizeProperty(storeVersion, "TransferSize"));
+		}
+
+		private static long getSizeProperty(StoreObject storeObject, System.String name)
+		{
+			StoreProperty property = storeObject.getProperty(name);
+			return (property == null) ? 0L : java.lang.Long.parseLong(property.getValue().ToString());
 		}
 
 		public virtual FolderThumbnail createFolderThumbnail(StoreCollectionReference storeCollectionRef)

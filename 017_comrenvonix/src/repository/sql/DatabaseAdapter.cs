@@ -267,7 +267,7 @@ public class DatabaseAdapter : SQLStoreComponent {
 			// StoreException.
 			connection.backup(archive, backedUpSet);
 		} catch (System.Exception e) {
-			throw new StoreException(e);
+			throw new StoreException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 		}
 	}
 

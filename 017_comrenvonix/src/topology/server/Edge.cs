@@ -14,6 +14,26 @@ namespace com.renvonix.topology.server
 		#region public methods
 
 		/// <summary>
+		/// The first face the edge bounds (the face of its first coedge), or null for a free edge.
+		/// The face returned remembers this edge, so its getOtherManifoldFaceAcrossEdge() gives
+		/// the face on the other side of this edge (null when the edge bounds one face only).
+		/// </summary>
+		public virtual Face getManifoldChildFace()
+		{
+			Sequence faces = getFaces();
+			if (faces == null || faces.size() == 0)
+			{
+				return null;
+			}
+			Face face = faces.at(0) as Face;
+			if (face != null)
+			{
+				face.setManifoldParentEdge(this);
+			}
+			return face;
+		}
+
+		/// <summary>
 		/// Edge is an abstract contract over a solid-model edge; every member but
 		/// getSymmetryAxis(bool) is left to subclasses.
 		/// </summary>

@@ -11,6 +11,45 @@ namespace com.renvonix.topology.server
 	/// </summary>
 	public abstract class Face : IFace
 	{
+		/// <summary>
+		/// The edge through which Edge.getManifoldChildFace reached this face, if it did.
+		/// </summary>
+		[NonSerialized]
+		private IEdge manifoldParentEdge;
+
+		internal void setManifoldParentEdge(IEdge edge)
+		{
+			this.manifoldParentEdge = edge;
+		}
+
+		/// <summary>
+		/// For a face got from Edge.getManifoldChildFace: the face on the other side of that edge,
+		/// or null when the edge is not manifold (bounds fewer or more than two faces) or the face
+		/// was not got that way.
+		/// </summary>
+		public virtual IFace getOtherManifoldFaceAcrossEdge()
+		{
+			IFace result = (manifoldParentEdge == null) ? null : getOtherManifoldFaceAcrossEdge(manifoldParentEdge);
+			return result;
+		}
+
+		/// <summary>
+		/// The face on the other side of the given edge of this face, or null when the edge bounds
+		/// fewer or more than two faces.
+		/// </summary>
+		public virtual IFace getOtherManifoldFaceAcrossEdge(IEdge edge)
+		{
+			Sequence faces = edge.getFaces();
+			if (faces == null || faces.size() != 2)
+			{
+				return null;
+			}
+			IFace first = (IFace)faces.at(0);
+			IFace second = (IFace)faces.at(1);
+			IFace result = this.Equals(first) ? second : first;
+			return result;
+		}
+
 
 		#region public methods
 		/// <summary>

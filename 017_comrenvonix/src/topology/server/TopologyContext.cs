@@ -357,6 +357,12 @@ namespace com.renvonix.topology.server {
         public abstract bool getThreadDataRead();
 
         /// <summary>
+        /// Marks the hole and thread data (getHoleDatas, getThreadDatas, getNoOfHoleFaces and the
+        /// maps beside them) as read from the part's stored stream.
+        /// </summary>
+        public abstract void setThreadDataRead(bool __threadDataRead);
+
+        /// <summary>
         /// These maps are cleared and rebuilt when initializeMap is true, and otherwise returned as
         /// they stand.
         /// </summary>

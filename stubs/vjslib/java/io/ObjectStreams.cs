@@ -49,7 +49,9 @@ namespace java.io
 		internal static System.Collections.Generic.List<System.Type> hierarchy(System.Type t)
 		{
 			System.Collections.Generic.List<System.Type> list = new System.Collections.Generic.List<System.Type>();
-			for (System.Type c = t; c != null && c != typeof(object); c = c.BaseType)
+			// A throwable's .NET exception state (stack traces of this process) is not written; its
+			// message and cause are Throwable's own fields.
+			for (System.Type c = t; c != null && c != typeof(object) && c != typeof(System.Exception); c = c.BaseType)
 			{
 				list.Insert(0, c);
 			}
@@ -61,9 +63,21 @@ namespace java.io
 			return t.GetMethod(name, Declared, null, new System.Type[] { streamType }, null);
 		}
 
+		/// <summary>
+		/// As in Java, a class is serializable when it or a superclass is: [Serializable] is not
+		/// inherited in .NET, so the program's own superclasses are looked at (.NET's only for
+		/// the class itself).
+		/// </summary>
 		internal static bool serializable(System.Type t)
 		{
-			return typeof(Serializable).IsAssignableFrom(t) || t.IsSerializable;
+			for (System.Type c = t; c != null && c != typeof(object); c = c.BaseType)
+			{
+				if (typeof(Serializable).IsAssignableFrom(c) || (c.IsSerializable && (c == t || !c.Assembly.GlobalAssemblyCache)))
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		internal static System.Type findType(string name)

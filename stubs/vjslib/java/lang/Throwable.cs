@@ -1,7 +1,8 @@
 // Stand-in for the J# runtime (vjslib), written for this project: java.lang.Throwable, a global::System.Exception as in J#.
 namespace java.lang
 {
-	public class Throwable : global::System.Exception
+	/// <summary>Serializable as in Java: its message and cause go with it (see ObjectStreams.hierarchy).</summary>
+	public class Throwable : global::System.Exception, global::java.io.Serializable
 	{
 		private readonly string detailMessage;
 
@@ -50,6 +51,9 @@ namespace java.lang
 		public virtual void printStackTrace(global::java.io.PrintWriter s) => s.println(ToString() + global::System.Environment.NewLine + StackTrace);
 
 		public virtual void printStackTrace() => global::System.Console.Error.WriteLine(ToString() + global::System.Environment.NewLine + StackTrace);
+
+		/// <summary>Here the stack trace is the one the runtime records when the exception is thrown, so this returns the throwable as it is.</summary>
+		public virtual Throwable fillInStackTrace() => this;
 
 		public virtual string toString()
 		{

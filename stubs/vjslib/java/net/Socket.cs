@@ -126,7 +126,14 @@ namespace java.net
 
 			public override int available() => owner.socket.Available;
 
-			public override void close() => owner.close();
+			// Closing a stream closes its socket once; a socket that closes its streams does not come back here.
+			public override void close()
+			{
+				if (!owner.closed)
+				{
+					owner.close();
+				}
+			}
 		}
 
 		public virtual void close()

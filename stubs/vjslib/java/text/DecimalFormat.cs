@@ -29,6 +29,20 @@ namespace java.text
 
 		public virtual string toPattern() => pattern;
 
+		private int groupingSize = 3;
+
+		/// <summary>The number of integer digits between grouping separators (3 in "#,##0").</summary>
+		public virtual void setGroupingSize(int value) => groupingSize = value;
+
+		public virtual int getGroupingSize() => groupingSize;
+
+		private global::System.Globalization.NumberFormatInfo numberFormat()
+		{
+			global::System.Globalization.NumberFormatInfo info = (global::System.Globalization.NumberFormatInfo)global::System.Globalization.CultureInfo.InvariantCulture.NumberFormat.Clone();
+			info.NumberGroupSizes = new int[] { groupingSize };
+			return info;
+		}
+
 		private string netFormat()
 		{
 			global::System.Text.StringBuilder sb = new global::System.Text.StringBuilder();
@@ -55,9 +69,9 @@ namespace java.text
 			if (f.IndexOf('E') < 0 && global::System.Math.Abs(scaled) < 7.9e27)
 			{
 				m = global::System.Math.Round((decimal)scaled, global::System.Math.Min(28, maximumFractionDigits), global::System.MidpointRounding.ToEven);
-				return (pattern.IndexOf('%') >= 0 ? m / 100 : m).ToString(f, global::System.Globalization.CultureInfo.InvariantCulture);
+				return (pattern.IndexOf('%') >= 0 ? m / 100 : m).ToString(f, numberFormat());
 			}
-			return number.ToString(f, global::System.Globalization.CultureInfo.InvariantCulture);
+			return number.ToString(f, numberFormat());
 		}
 
 		public override string format(long number) => format((double)number);

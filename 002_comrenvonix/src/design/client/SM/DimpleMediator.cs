@@ -16,7 +16,7 @@ namespace com.renvonix.design.client.SM
 	/// </summary>
 	public class DimpleMediator: SketchOperationMediator
 	{
-		public static readonly com.renvonix.utils.InterestArea SET_DIMPLE_DEPTH;
+		public static readonly com.renvonix.utils.InterestArea SET_DIMPLE_DEPTH = new com.renvonix.utils.InterestArea("SET_DIMPLE_DEPTH");
 		private com.renvonix.parametrics.IDoubleParameter depthParameter;
 		private com.renvonix.parametrics.IAngleParameter draftAngleParameter;
 		private com.renvonix.parametrics.IDoubleParameter dieRadiusParameter;

@@ -1110,8 +1110,8 @@ namespace com.renvonix.design.client.SM
 				IRectangleProfileProducer RectangularProfile1 = context.getSheetMetalOperationFactory().newRectangleProfileProducer(getBasePlane().getTarget(), getBasePlane().getMember(), (IDoubleParameter) null, (IDoubleParameter) null, (IDoubleParameter) null, (IAngleParameter) null, this.profile1Width, this.profile1Height, this.profile1Radius, (IDoubleParameter) null);
 				ICircleProfileProducer CircularProfile2 = context.getSheetMetalOperationFactory().newCircleProfileProducer(getBasePlane().getTarget(), getBasePlane().getMember(), getNormalOffset(), getCenterOffsetU(), getCenterOffsetV(), getAngle(), this.circleDiameter, (IDoubleParameter) null);
 				
-				setProfile1(RectangularProfile1);
-				setProfile2(CircularProfile2);
+				setProfile1((com.renvonix.topology.ILoftable) RectangularProfile1);
+				setProfile2((com.renvonix.topology.ILoftable) CircularProfile2);
 				
 				setLinkDimensionsInProfile1(true);
 				setLinkDimensionsInProfile2(true);

@@ -9,11 +9,11 @@ namespace com.renvonix.design.client.SM {
 	/// </summary>
 	public class UnbendMediator : TopologyMediator {
 		
-		public static readonly com.renvonix.utils.InterestArea SELECT_FIXED_TOPOLOGY;
+		public static readonly com.renvonix.utils.InterestArea SELECT_FIXED_TOPOLOGY = new com.renvonix.utils.InterestArea("SELECT_FIXED_TOPOLOGY");
 		
-		public static readonly com.renvonix.utils.InterestArea SELECT_BENDS;
+		public static readonly com.renvonix.utils.InterestArea SELECT_BENDS = new com.renvonix.utils.InterestArea("SELECT_BENDS");
 		
-		public static readonly com.renvonix.utils.InterestArea SET_NAME;
+		public static readonly com.renvonix.utils.InterestArea SET_NAME = new com.renvonix.utils.InterestArea("SET_NAME");
 		
 		private com.renvonix.engineering.client.FilteredRebroadcaster bendRebroadcaster;
 		

@@ -30,5 +30,21 @@ public abstract class SketchXYZIntersectionMediator : SketchXYZMediator {
         this.sourcePrimitive = source;
         this.targetPrimitive = target;
     }
+
+    /// <summary>
+    /// As in the 2D fillet: arcs widen to their full circle or ellipse, and lines to the axis of
+    /// their reference figure; a line without one gives no intersections, as does a missing figure.
+    /// </summary>
+    public virtual IntersectionHolderXYZ findFilletIntersectionPoints() {
+        object first = this.sourcePrimitive.getFigure();
+        object second = this.targetPrimitive.getFigure();
+        if (first is CircularArcXYZ) first = ((CircularArcXYZ) first).asCircle();
+        else if (first is EllipticalArcXYZ) first = ((EllipticalArcXYZ) first).asEllipse();
+        if (second is CircularArcXYZ) second = ((CircularArcXYZ) second).asCircle();
+        else if (second is EllipticalArcXYZ) second = ((EllipticalArcXYZ) second).asEllipse();
+        if (first is LineXYZ) first = (this.sourcePrimitive.getPrimaryReferenceFigure() == null) ? null : ((com.renvonix.constraint.IReferenceAxisXYZ) this.sourcePrimitive.getPrimaryReferenceFigure()).getAxis();
+        if (second is LineXYZ) second = (this.targetPrimitive.getPrimaryReferenceFigure() == null) ? null : ((com.renvonix.constraint.IReferenceAxisXYZ) this.targetPrimitive.getPrimaryReferenceFigure()).getAxis();
+        return (first == null || second == null) ? new IntersectionHolderXYZ() : CalculatorXYZ.getSingleton().findIntersectionPoints(first, second);
+    }
 }
 }

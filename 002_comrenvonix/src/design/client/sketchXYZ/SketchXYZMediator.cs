@@ -16,8 +16,8 @@ using java.lang;
 /// used for committing.
 /// </summary>
 public abstract class SketchXYZMediator : Mediator {
-    public static readonly InterestArea SELECT_PRIMITIVE;
-    public static readonly InterestArea UPDATE;
+    public static readonly InterestArea SELECT_PRIMITIVE = new InterestArea("SELECT_PRIMITIVE");
+    public static readonly InterestArea UPDATE = new InterestArea("UPDATE");
     private SketchXYZContext context;
 
     public SketchXYZMediator(SketchXYZContext context) : base(context.getMediatorContext()) {

@@ -331,6 +331,33 @@ namespace com.renvonix.design.app.SM {
 			}
 		}
 		/// <summary>
+		/// Redraws the corner lines for the selected seam edge once the mediator would commit: the
+		/// layer edges touching its ends are sorted about its start point and projected along it.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public override void updatePreview(com.renvonix.ui.directX.FrameAdapter previewBaseFrame) {
+			if ((object)this.previewFrame == null) {
+				return;
+			}
+			this.previewFrame.releaseAllMeshes();
+			if (!this.mediator.canCommit()) {
+				return;
+			}
+			com.renvonix.topology.IEdge seam = ((com.renvonix.design.client.EdgeInstance)this.mediator.getTopologyObjects().front()).getEdge();
+			com.renvonix.design.app.SM.ClosedCornerListener.AdjacentEdges adjacent = this.getAdjacentLayerEdges(seam);
+			if (adjacent.startEdge == null || adjacent.endEdge == null) {
+				return;
+			}
+			fenvovio.jgl.Array edges = new fenvovio.jgl.Array();
+			edges.add((object)adjacent.startEdge);
+			edges.add((object)adjacent.endEdge);
+			com.renvonix.design.app.SM.ClosedCornerListener.EdgeHolder holder = this.sortEdges(edges, seam.getStartPoint());
+			fenvovio.jgl.ForwardIterator lines = ((fenvovio.jgl.Container)this.getCornerProjection(holder, new com.renvonix.geometry.AxisXYZ(seam.getStartPoint(), seam.getEndPoint()))).start();
+			while (!((fenvovio.jgl.InputIterator)lines).atEnd()) {
+				this.previewFrame.newWireMesh((com.renvonix.geometry.LineXYZ)((java.util.Enumeration)lines).nextElement(), true);
+			}
+		}
+		/// <summary>
 		/// True when the end point of edgeWithEndPoint equals either end of otherEdge, so the
 		/// direction of otherEdge does not matter. The match uses PointXYZ.Equals, not a distance
 		/// tolerance.

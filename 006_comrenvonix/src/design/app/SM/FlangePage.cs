@@ -147,7 +147,7 @@ namespace com.renvonix.design.app.SM
 
             this.owner = owner;
 
-            DesignContext dcontext = owner.Context;
+            DesignContext dcontext = owner.getContext();
             // The edits need the design context before initForm and the decorators use them.
             this.legLengthEdit.setContext(dcontext);
             this.bendAngleEdit.setContext(dcontext);
@@ -214,7 +214,7 @@ namespace com.renvonix.design.app.SM
         {
 
             // instantiate the mediator
-            mediator = owner.Context.FlangeMediator;
+            mediator = owner.getContext().getFlangeMediator();
 
             // instantiate helper
             helper = new Helper(this, this, mediator);
@@ -238,33 +238,33 @@ namespace com.renvonix.design.app.SM
         private void initResources()
         {
             // initialize resources
-            edgeList.ImageList = LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS");
+            edgeList.setImageList(LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
             ImageList flangeList = LImageList.getLocalizedImageList("FLANGE_ICONS");
 
-            alignInsideButton.ImageList = flangeList;
-            alignOutsideButton.ImageList = flangeList;
-            alignAdjacentButton.ImageList = flangeList;
-            typeGlobalButton.ImageList = flangeList;
-            widthGlobalButton.ImageList = flangeList;
-            depthGlobalButton.ImageList = flangeList;
-            bendRadiusGlobalButton.ImageList = flangeList;
-            bendAllowanceGlobalButton.ImageList = flangeList;
-            legLengthFlatStockButton.ImageList = flangeList;
-            legLengthInsideButton.ImageList = flangeList;
-            legLengthOutsideButton.ImageList = flangeList;
+            alignInsideButton.setImageList(flangeList);
+            alignOutsideButton.setImageList(flangeList);
+            alignAdjacentButton.setImageList(flangeList);
+            typeGlobalButton.setImageList(flangeList);
+            widthGlobalButton.setImageList(flangeList);
+            depthGlobalButton.setImageList(flangeList);
+            bendRadiusGlobalButton.setImageList(flangeList);
+            bendAllowanceGlobalButton.setImageList(flangeList);
+            legLengthFlatStockButton.setImageList(flangeList);
+            legLengthInsideButton.setImageList(flangeList);
+            legLengthOutsideButton.setImageList(flangeList);
 
-            alignInsideButton.ImageIndex = LInteger.getLocalizedInteger("FLANGE_INSIDE");
-            alignOutsideButton.ImageIndex = LInteger.getLocalizedInteger("FLANGE_OUTSIDE");
-            alignAdjacentButton.ImageIndex = LInteger.getLocalizedInteger("FLANGE_ADJACENT");
-            legLengthFlatStockButton.ImageIndex = LInteger.getLocalizedInteger("LEGLENGTH_FLATSTOCK");
-            legLengthInsideButton.ImageIndex = LInteger.getLocalizedInteger("LEGLENGTH_INSIDE");
-            legLengthOutsideButton.ImageIndex = LInteger.getLocalizedInteger("LEGLENGTH_OUTSIDE");
+            alignInsideButton.setImageIndex(LInteger.getLocalizedInteger("FLANGE_INSIDE"));
+            alignOutsideButton.setImageIndex(LInteger.getLocalizedInteger("FLANGE_OUTSIDE"));
+            alignAdjacentButton.setImageIndex(LInteger.getLocalizedInteger("FLANGE_ADJACENT"));
+            legLengthFlatStockButton.setImageIndex(LInteger.getLocalizedInteger("LEGLENGTH_FLATSTOCK"));
+            legLengthInsideButton.setImageIndex(LInteger.getLocalizedInteger("LEGLENGTH_INSIDE"));
+            legLengthOutsideButton.setImageIndex(LInteger.getLocalizedInteger("LEGLENGTH_OUTSIDE"));
             int refreshIndex = LInteger.getLocalizedInteger("FLANGE_RESTORE_VALUE");
-            typeGlobalButton.ImageIndex = refreshIndex;
-            widthGlobalButton.ImageIndex = refreshIndex;
-            depthGlobalButton.ImageIndex = refreshIndex;
-            bendRadiusGlobalButton.ImageIndex = refreshIndex;
-            bendAllowanceGlobalButton.ImageIndex = refreshIndex;
+            typeGlobalButton.setImageIndex(refreshIndex);
+            widthGlobalButton.setImageIndex(refreshIndex);
+            depthGlobalButton.setImageIndex(refreshIndex);
+            bendRadiusGlobalButton.setImageIndex(refreshIndex);
+            bendAllowanceGlobalButton.setImageIndex(refreshIndex);
 
             // set localized text
             Text = LString.getLocalizedString("Flange");
@@ -291,14 +291,14 @@ namespace com.renvonix.design.app.SM
             legLengthGroupBox.Text = LString.getLocalizedString("DLG_FlangePage_19");
             bendOnlyCheckBox.Text = LString.getLocalizedString("DLG_FlangePage_20");
 
-            alignInsideButton.ToolTip = LString.getLocalizedString("RENVONIX_INSIDE");
-            alignAdjacentButton.ToolTip = LString.getLocalizedString("RENVONIX_ADJACENT");
-            alignOutsideButton.ToolTip = LString.getLocalizedString("RENVONIX_OUTSIDE");
-            legLengthFlatStockButton.ToolTip = LString.getLocalizedString("RENVONIX_TAB");
-            legLengthInsideButton.ToolTip = LString.getLocalizedString("RENVONIX_INSIDE");
-            legLengthOutsideButton.ToolTip = LString.getLocalizedString("RENVONIX_OUTSIDE");
+            alignInsideButton.setToolTip(LString.getLocalizedString("RENVONIX_INSIDE"));
+            alignAdjacentButton.setToolTip(LString.getLocalizedString("RENVONIX_ADJACENT"));
+            alignOutsideButton.setToolTip(LString.getLocalizedString("RENVONIX_OUTSIDE"));
+            legLengthFlatStockButton.setToolTip(LString.getLocalizedString("RENVONIX_TAB"));
+            legLengthInsideButton.setToolTip(LString.getLocalizedString("RENVONIX_INSIDE"));
+            legLengthOutsideButton.setToolTip(LString.getLocalizedString("RENVONIX_OUTSIDE"));
 
-            typeComboBox.Items = new Object[]{
+            typeComboBox.getItems() = new Object[]{
 				LString.getLocalizedString("DLG_SheetMetalParametersPage_9"),
 				LString.getLocalizedString("DLG_SheetMetalParametersPage_10"),
 				LString.getLocalizedString("DLG_SheetMetalParametersPage_11")
@@ -306,34 +306,34 @@ namespace com.renvonix.design.app.SM
 
             // get the name from the mediator object and if it's not yet set then get a indexed name
             // this name will be used to display to the user when the dialog launched
-            String theName = mediator.Name;
+            String theName = mediator.getName();
 
             // A null or empty name is replaced with the next indexed default name, so a new flange
             // always opens with a name.
             if (theName == null || theName.Length == 0)
-                mediator.Name = mediator.getIndexedName(LString.getLocalizedString("DLG_FlangePage_Default_Name"));
+                mediator.setName(mediator.getIndexedName(LString.getLocalizedString("DLG_FlangePage_Default_Name")));
 
-            ISheetMetalAnchor sma = mediator.Context.EngineeringSession.SheetMetalAnchor;
+            ISheetMetalAnchor sma = mediator.getContext().getEngineeringSession().getSheetMetalAnchor();
 
             // These names are kept so that a global button can bind a value to the global
             // parameter by name, and so that populate can tell whether an equation refers to it.
-            globalBendRadiusName = sma.GlobalBendRadius.Name;
-            bendReliefWidthName = sma.BendReliefWidth.Name;
-            bendReliefDepthName = sma.BendReliefDepth.Name;
-            bendReliefTypeName = sma.BendReliefType.Name;
-            kFactorName = sma.KFactor.Name;
+            globalBendRadiusName = sma.getGlobalBendRadius().getName();
+            bendReliefWidthName = sma.getBendReliefWidth().getName();
+            bendReliefDepthName = sma.getBendReliefDepth().getName();
+            bendReliefTypeName = sma.getBendReliefType().getName();
+            kFactorName = sma.getKFactor().getName();
         }
 
         private void initUIScheme()
         {
-            edgeList.CaptionLabel = edgeLabel;
-            legLengthEdit.CaptionLabel = legLengthLabel;
-            bendAngleEdit.CaptionLabel = bendAngleLabel;
-            bendRadiusEdit.CaptionLabel = bendRadiusLabel;
-            typeComboBox.CaptionLabel = typeLabel;
-            depthEdit.CaptionLabel = depthLabel;
-            widthEdit.CaptionLabel = widthLabel;
-            nameEdit.CaptionLabel = nameLabel;
+            edgeList.setCaptionLabel(edgeLabel);
+            legLengthEdit.setCaptionLabel(legLengthLabel);
+            bendAngleEdit.setCaptionLabel(bendAngleLabel);
+            bendRadiusEdit.setCaptionLabel(bendRadiusLabel);
+            typeComboBox.setCaptionLabel(typeLabel);
+            depthEdit.setCaptionLabel(depthLabel);
+            widthEdit.setCaptionLabel(widthLabel);
+            nameEdit.setCaptionLabel(nameLabel);
         }
 
         private void onAlignImageButton_Click(System.Object sender, Event e)
@@ -364,12 +364,12 @@ namespace com.renvonix.design.app.SM
         {
             const bool trueVal = true;
             bool bendOnly = bendOnlyCheckBox.Checked;
-            mediator.BendOnly = bendOnly;
+            mediator.setBendOnly(bendOnly);
             // Bend-only forces the flat-stock leg length type. Inside and outside are disabled
             // below in setLegLengthButtonStatus, so flat stock is the one type that stays valid.
             if (bendOnly == trueVal)
             {
-                mediator.LegLengthType = LEG_LENGTH_FLATSTOCK;
+                mediator.setLegLengthType(LEG_LENGTH_FLATSTOCK);
                 setLegLengthType(LEG_LENGTH_FLATSTOCK);
             }
             // The mediator must be updated before setLegLengthButtonStatus runs, because that
@@ -385,16 +385,16 @@ namespace com.renvonix.design.app.SM
 
         private void onBendReliefType_IndexChanged(System.Object sender, Event e)
         {
-            int selectedIndex = typeComboBox.SelectedIndex;
+            int selectedIndex = typeComboBox.getSelectedIndex();
 
             // if user selects a custom relief type, then there should be no change to the global setting
-            ISheetMetalAnchor sma = mediator.Context.EngineeringSession.SheetMetalAnchor;
-            IIntegerParameter temp1 = sma.BendReliefType;
+            ISheetMetalAnchor sma = mediator.getContext().getEngineeringSession().getSheetMetalAnchor();
+            IIntegerParameter temp1 = sma.getBendReliefType();
             // Picking the index that matches the part's global relief type binds the flange to the
             // global parameter by name rather than storing a fixed index. After that, a later
             // change to the global value still reaches this flange. Any other index is stored as a
             // local value.
-            if (selectedIndex != temp1.Integer.intValue())
+            if (selectedIndex != temp1.getInteger().intValue())
                 mediator.setBendReliefType(selectedIndex);
             else
                 mediator.setBendReliefType(bendReliefTypeName);
@@ -439,27 +439,27 @@ namespace com.renvonix.design.app.SM
 
         private void onMatchTaperCheckBox_Changed(System.Object sender, Event e)
         {
-            mediator.MatchTaper = matchTaperCheckBox.Checked;
+            mediator.setMatchTaper(matchTaperCheckBox.Checked);
         }
 
         private void onNameEdit_TextChanged(System.Object sender, Event e)
         {
-            mediator.Name = nameEdit.Text;
+            mediator.setName(nameEdit.Text);
         }
 
         private void onReverseBendCheckBox_Changed(System.Object sender, Event e)
         {
-            mediator.ReverseBend = reverseBendCheckBox.Checked;
+            mediator.setReverseBend(reverseBendCheckBox.Checked);
         }
 
         private void onTrimSideBendsCheckBox_Changed(System.Object sender, Event e)
         {
-            mediator.TrimSideBends = trimSideBendsCheckBox.Checked;
+            mediator.setTrimSideBends(trimSideBendsCheckBox.Checked);
         }
 
         private void onTypeGlobalButton_Click(System.Object sender, Event e)
         {
-            mediator.setBendReliefType(mediator.BendReliefTypeGlobalValue);
+            mediator.setBendReliefType(mediator.getBendReliefTypeGlobalValue());
         }
 
         private void onUnfoldLengthRadioButton_Click(System.Object sender, Event e)
@@ -492,12 +492,12 @@ namespace com.renvonix.design.app.SM
                 // controls.
                 isCreating = mediator.getCurrentOperation() == null;
 
-                Sequence selectedObjects = mediator.TopologyObjects;
+                Sequence selectedObjects = mediator.getTopologyObjects();
                 // Only the first selected topology object is shown. An empty selection clears the
                 // edge list.
                 setSelectedEdge(selectedObjects.size() <= 0 ? null : (TopologyInstance)selectedObjects.front());
-                this.nameEdit.Text = mediator.Name;
-                matchTaperCheckBox.Checked = mediator.MatchTaper;
+                this.nameEdit.Text = mediator.getName();
+                matchTaperCheckBox.Checked = mediator.getMatchTaper();
                 if (isCreating)
                 {
                     matchTaperCheckBox.Enabled = true;
@@ -506,7 +506,7 @@ namespace com.renvonix.design.app.SM
                 {
                     matchTaperCheckBox.Enabled = false;
                 }
-                reverseBendCheckBox.Checked = mediator.ReverseBend;
+                reverseBendCheckBox.Checked = mediator.getReverseBend();
 
                 if (isCreating)
                 {
@@ -516,18 +516,18 @@ namespace com.renvonix.design.app.SM
                 {
                     reverseBendCheckBox.Enabled = false;
                 }
-                trimSideBendsCheckBox.Checked = mediator.TrimSideBends;
+                trimSideBendsCheckBox.Checked = mediator.getTrimSideBends();
                 // Trim side bends does not apply to adjacent alignment, so it is disabled in that
                 // case while its checked state is still shown.
-                trimSideBendsCheckBox.Enabled = mediator.AlignmentType == ALIGN_ADJACENT ? false : true;
+                trimSideBendsCheckBox.Enabled = mediator.getAlignmentType() == ALIGN_ADJACENT ? false : true;
                 // SelectedIndex is set only once the items exist. Before initResources fills the
                 // combo box, setting an index would have no item to select.
-                if (typeComboBox.ItemCount > 0)
+                if (typeComboBox.getItemCount() > 0)
                 {
-                    typeComboBox.SelectedIndex = mediator.BendReliefType.Integer.intValue();
+                    typeComboBox.setSelectedIndex(mediator.getBendReliefType().getInteger().intValue());
                 }
-                setAlignmentType(mediator.AlignmentType);
-                if (mediator.UseUnfoldLength)
+                setAlignmentType(mediator.getAlignmentType());
+                if (mediator.getUseUnfoldLength())
                 {
                     unfoldLengthRadioButton.Checked = true;
                 }
@@ -538,8 +538,8 @@ namespace com.renvonix.design.app.SM
                 // This must run after the radio buttons are set, because it reads
                 // kFactorRadioButton.Checked.
                 setBendAllowanceButtonStatus();
-                setLegLengthType(mediator.LegLengthType);
-                bool bendOnly = mediator.BendOnly;
+                setLegLengthType(mediator.getLegLengthType());
+                bool bendOnly = mediator.getBendOnly();
                 bendOnlyCheckBox.Checked = bendOnly;
                 if (isCreating)
                 {
@@ -552,30 +552,30 @@ namespace com.renvonix.design.app.SM
                 enableLegLengthControls(bendOnly ^ trueVal);
                 setLegLengthButtonStatus();
 
-                String equation = mediator.KFactor.Equation;
+                String equation = mediator.getKFactor().getEquation();
                 // A value counts as global only when its equation is exactly the global
                 // parameter's name. A null equation, or an expression that merely contains that
                 // name, counts as local.
                 bendAllowanceGlobalButton.Checked = ((equation != null && equation.Equals(kFactorName)));
 
-                equation = mediator.BendRadius.Equation;
+                equation = mediator.getBendRadius().getEquation();
                 bendRadiusGlobalButton.Checked = ((equation != null && equation.Equals(globalBendRadiusName)));
 
-                equation = mediator.BendReliefDepth.Equation;
+                equation = mediator.getBendReliefDepth().getEquation();
                 depthGlobalButton.Checked = ((equation != null && equation.Equals(bendReliefDepthName)));
 
-                equation = mediator.BendReliefWidth.Equation;
+                equation = mediator.getBendReliefWidth().getEquation();
                 widthGlobalButton.Checked = ((equation != null && equation.Equals(bendReliefWidthName)));
 
-                IIntegerParameter temp3 = mediator.BendReliefType;
-                int curReliefType = temp3.Integer.intValue();
+                IIntegerParameter temp3 = mediator.getBendReliefType();
+                int curReliefType = temp3.getInteger().intValue();
                 // The relief type is compared by value with the global value, unlike the other
                 // global buttons, which compare equation names.
-                typeGlobalButton.Checked = (curReliefType == mediator.BendReliefTypeGlobalValue.Integer.intValue());
+                typeGlobalButton.Checked = (curReliefType == mediator.getBendReliefTypeGlobalValue().getInteger().intValue());
                 // Inside and outside alignment stay available only when the bend angle is below
                 // 180 degrees (with a tolerance of 1e-6) and the chosen edge does not lie on a
                 // bend. A 180 degree fold or an edge on a bend leaves only the adjacent choice.
-                enableAlignInsideOutsideButtons(bendAngleEdit.DoubleValue < 179.999999 && !mediator.isSelectedEdgeOnBend());
+                enableAlignInsideOutsideButtons(bendAngleEdit.getDoubleValue() < 179.999999 && !mediator.isSelectedEdgeOnBend());
             }
 
         }
@@ -626,13 +626,13 @@ namespace com.renvonix.design.app.SM
         private void setLegLengthButtonStatus()
         {
             //Checks the status on the leg length buttons
-            double angle = mediator.BendAngle.DoubleValue;
+            double angle = mediator.getBendAngle().getDoubleValue();
             // Inside and outside leg length need an angle below 180 degrees, and a hem disables
             // them too. Flat stock stays available whenever the bend is not bend-only and a new
             // flange is being created.
             bool bAngleLessThan180 = angle < 180d;
-            bool hem = mediator.Hem;
-            bool bendOnly = mediator.BendOnly;
+            bool hem = mediator.getHem();
+            bool bendOnly = mediator.getBendOnly();
 
             legLengthFlatStockButton.Enabled = !bendOnly && isCreating;
             legLengthOutsideButton.Enabled = !bendOnly && !hem && bAngleLessThan180 && isCreating;
@@ -671,11 +671,11 @@ namespace com.renvonix.design.app.SM
                 // Only a bare edge is accepted, that is an EdgeInstance with no surface, and only
                 // if the mediator validates it. Otherwise the list stays empty and the dialog's OK
                 // state is not rechecked here.
-                if ((topologyInstance is EdgeInstance) && topologyInstance.Surface == null)
+                if ((topologyInstance is EdgeInstance) && topologyInstance.getSurface() == null)
                 {
                     if (mediator.isEdgeValid((EdgeInstance)topologyInstance))
                     {
-                        edgeList.addItem(owner.AdapterSelector.forceAdapter(topologyInstance));
+                        edgeList.addItem(owner.getAdapterSelector().forceAdapter(topologyInstance));
                         helper.checkDialogOk();
                     }
                 }
@@ -691,7 +691,7 @@ namespace com.renvonix.design.app.SM
             tabControl.Size = new Point(292, 248);
             tabControl.TabIndex = 0;
             // The page starts on the second tab, the advanced page.
-            tabControl.SelectedIndex = 1;
+            tabControl.setSelectedIndex(1);
 
             mainTabPage.ControlID = "mainTabPage";
             mainTabPage.Location = new Point(4, 25);
@@ -847,7 +847,7 @@ namespace com.renvonix.design.app.SM
             typeComboBox.Location = new Point(76, 20);
             typeComboBox.Size = new Point(168, 21);
             typeComboBox.TabIndex = 1;
-            typeComboBox.Style = ComboBoxStyle.DROPDOWNLIST;
+            typeComboBox.setStyle(ComboBoxStyle.DROPDOWNLIST);
             typeComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onBendReliefType_IndexChanged"));
 
             widthLabel.ControlID = "widthLabel";
@@ -894,13 +894,13 @@ namespace com.renvonix.design.app.SM
             kFactorEdit.Location = new Point(136, 20);
             kFactorEdit.Size = new Point(108, 20);
             kFactorEdit.TabIndex = 1;
-            kFactorEdit.SpinnerIncrement = 0.1;
+            kFactorEdit.setSpinnerIncrement(0.1);
 
             unfoldLengthEdit.ControlID = "unfoldLengthEdit";
             unfoldLengthEdit.Location = new Point(136, 44);
             unfoldLengthEdit.Size = new Point(132, 20);
             unfoldLengthEdit.TabIndex = 4;
-            unfoldLengthEdit.SpinnerIncrement = 0.01;
+            unfoldLengthEdit.setSpinnerIncrement(0.01);
 
             typeGlobalButton.ControlID = "typeGlobalButton";
             typeGlobalButton.Location = new Point(245, 20);
@@ -1016,7 +1016,7 @@ namespace com.renvonix.design.app.SM
             {
                 // If the mediator is no longer active, the dialog is cancelled instead of being
                 // filled from stale state.
-                if (!page.mediator.Active)
+                if (!page.mediator.getActive())
                 {
                     processCancel(getDialog());
 
@@ -1058,7 +1058,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.LegLength;
+                IParameter tempLoc_1 = page.mediator.getLegLength();
                 return tempLoc_1;
             }
 
@@ -1079,7 +1079,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.BendAngle;
+                IParameter tempLoc_1 = page.mediator.getBendAngle();
                 return tempLoc_1;
             }
 
@@ -1100,7 +1100,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.BendRadius;
+                IParameter tempLoc_1 = page.mediator.getBendRadius();
                 return tempLoc_1;
             }
 
@@ -1121,7 +1121,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.BendReliefWidth;
+                IParameter tempLoc_1 = page.mediator.getBendReliefWidth();
                 return tempLoc_1;
             }
 
@@ -1142,7 +1142,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.BendReliefDepth;
+                IParameter tempLoc_1 = page.mediator.getBendReliefDepth();
                 return tempLoc_1;
             }
 
@@ -1163,7 +1163,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.KFactor;
+                IParameter tempLoc_1 = page.mediator.getKFactor();
                 return tempLoc_1;
             }
 
@@ -1192,7 +1192,7 @@ namespace com.renvonix.design.app.SM
 
             public override IParameter getParameter()
             {
-                IParameter tempLoc_1 = page.mediator.UnfoldLength;
+                IParameter tempLoc_1 = page.mediator.getUnfoldLength();
                 return tempLoc_1;
             }
 

@@ -7,7 +7,6 @@ using com.ms.wfc.data;
 using com.ms.win32;
 
 using com.renvonix.parametrics;
-using com.renvonix.client.@object;
 using com.renvonix.client;
 using com.renvonix.engineering.ui;
 using com.renvonix.design.client.SM;

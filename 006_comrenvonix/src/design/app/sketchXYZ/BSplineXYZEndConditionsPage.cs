@@ -2,6 +2,7 @@ namespace com.renvonix.design.app.sketchXYZ
 {
 	using System;
 	using com.ms.vjsharp.cor;
+	using com.ms.vjsharp.lang;
 	using com.renvonix.design.client.sketchXYZ;
 	using com.renvonix.design.sketchXYZ;
 	using com.renvonix.geometry;

@@ -40,6 +40,8 @@ namespace com.renvonix.design.app.sketchXYZ
         private int previousQuadrant;
 
         private IReferencePointXYZ refCenter;
+        private HotSpotXYZ centerPtCrosshair;
+        private HotSpotXYZ startPtCrosshair;
         private IReferencePointXYZ refEnd;
         private IReferencePointXYZ refStart;
 

@@ -417,6 +417,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 		}
 		
+		/// <summary>The hot spot previewing the help point; null when none is shown.</summary>
+		private com.renvonix.ui.directX.HotSpotXYZ helperPointFrame;
+
 		private void  updateHelpPointPreview(PointXYZ point)
 		{
 			if (helperPointFrame != null)

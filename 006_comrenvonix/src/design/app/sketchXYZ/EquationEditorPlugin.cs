@@ -77,7 +77,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 			[JavaFlags(4227077)]
-			public override System.Object MemberwiseClone()
+			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
 				System.Object g = base.MemberwiseClone();

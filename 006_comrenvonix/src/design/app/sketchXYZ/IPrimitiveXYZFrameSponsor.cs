@@ -11,6 +11,9 @@ namespace com.renvonix.design.app.sketchXYZ
 {
     public partial class IPrimitiveXYZFrameSponsor : FactorySponsor
     {
+        private int penWidth;
+        private GeometryListener listener;
+        private GeometryCanvas canvas;
         /// <summary>
         /// Builds one frame adapter per primitive; source must be an IPrimitiveXYZ or the cast
         /// throws. Every adapter gets the same canvas and pen width held by this sponsor.

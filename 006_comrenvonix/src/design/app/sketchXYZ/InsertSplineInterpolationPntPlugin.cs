@@ -7,7 +7,6 @@ namespace com.renvonix.design.app.sketchXYZ
 
 	using com.renvonix.utils;
 
-	using InteractionFlags = com.renvonix.engineering.client.EngineeringContext.InteractionFlags;
 
 	using UnaryPredicate = com.fenvovio.jgl.UnaryPredicate;
 

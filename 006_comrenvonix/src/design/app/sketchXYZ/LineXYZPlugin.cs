@@ -299,6 +299,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 		}
 		private bool continuousPickMode;
+		private HotSpotXYZ startCrossHair;
+		private HotSpotXYZ endCrossHair;
 		private com.renvonix.geometry.LineXYZ line;
 		private com.renvonix.constraint.IReferencePointXYZ refStart;
 		private com.renvonix.constraint.IReferencePointXYZ refEnd;

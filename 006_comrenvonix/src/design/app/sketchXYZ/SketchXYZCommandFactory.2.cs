@@ -10,6 +10,9 @@ public partial class SketchXYZCommandFactory
 	[com.ms.vjsharp.cor.JavaFlags(32), com.ms.vjsharp.cor.InnerAttribute]
 	public partial class ShowGuideLinesCommand : SketchXYZCommandFactory.ModalCommand
 	{
+		private DesignEditor _enclosing;
+		/// <summary>The property value last read by isActive.</summary>
+		private bool isPropertyShown;
 		public override void  execute()
 {
 			// XOR with true inverts the cached state, so execute toggles the property based on the
@@ -31,6 +34,9 @@ public partial class SketchXYZCommandFactory
 	[com.ms.vjsharp.cor.InnerAttribute, com.ms.vjsharp.cor.JavaFlags(32)]
 	public partial class ShowCcsGlyphCommand : SketchXYZCommandFactory.ModalCommand
 	{
+		private DesignEditor _enclosing;
+		/// <summary>The property value last read by isActive.</summary>
+		private bool isPropertyShown;
 		public override void  execute()
 {
 			// Toggles the CCS glyph property with the same XOR and caching pattern as

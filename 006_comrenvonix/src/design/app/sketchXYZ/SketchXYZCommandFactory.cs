@@ -836,36 +836,15 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 
 
-		[vjsharp.InnerAttribute()]
-		[vjsharp.JavaFlags(0x20)]
-		public class ShowGuideLinesCommand : DesignCommand
-		{
-			/// <summary>
-			/// The same editor is passed both as the outer instance and as the editor argument.
-			/// </summary>
-			public ShowGuideLinesCommand(DesignEditor outer, 
-				DesignEditor editor) : base(outer, editor)
-			{
-			}
-		} //SketchXYZCommandFactory.ShowGuideLinesCommand
 		public static MenuCommand newShowGuideLines(DesignEditor editorIn)
 		{
 			MenuCommand menuCommand = new ShowGuideLinesCommand(editorIn, editorIn);
 			return menuCommand;
 		}
 
-		[vjsharp.InnerAttribute()]
-		[vjsharp.JavaFlags(0x20)]
-		public class ShowCCSGlyphCommand : DesignCommand
-		{
-			public ShowCCSGlyphCommand(DesignEditor outer, 
-				DesignEditor editor) : base(outer, editor)
-			{
-			}
-		} //SketchXYZCommandFactory.ShowCCSGlyphCommand
 		public static MenuCommand newShowCCSGlyph(DesignEditor editorIn)
 		{
-			MenuCommand menuCommand = new ShowCCSGlyphCommand(editorIn, editorIn);
+			MenuCommand menuCommand = new ShowCcsGlyphCommand(editorIn, editorIn);
 			return menuCommand;
 		}
 	}

@@ -28,7 +28,7 @@ using DialogResult = com.ms.wfc.ui.DialogResult;
 using FormBorderStyle = com.ms.wfc.ui.FormBorderStyle;
 using FormStartPosition = com.ms.wfc.ui.FormStartPosition;
 using Graphics = com.ms.wfc.ui.Graphics;
-using Key = com.ms.wfc.ui.Key;
+using Key = com.ms.wfc.ui.Keys;
 using KeyEvent = com.ms.wfc.ui.KeyEvent;
 using KeyEventHandler = com.ms.wfc.ui.KeyEventHandler;
 using Event = com.ms.wfc.core.Event;
@@ -778,6 +778,16 @@ namespace com.renvonix.design.app.sketchXYZ
 				pointXyz = null;
 			}
 			return pointXyz;
+		}
+
+		/// <summary>
+		/// The cursor ray met with the working plane, in that plane's coordinates, without any
+		/// snapping.
+		/// </summary>
+		public virtual PointUV getUnsnappedPoint(int u, int v)
+		{
+			RayXYZ ray = getContext().getCurrentDesignInstance().getTransform().invert().transform(getLastCanvas().getSelectionRay(u, v));
+			return context.getWorkingPlane().getRayIntersectUV(ray);
 		}
 
 		/// <summary>
@@ -2561,6 +2571,9 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			this.editingDimension = editingDimension;
 		}
+
+		/// <summary>The hot spot marking the inferred point; null when none is shown.</summary>
+		private HotSpotXYZ inferenceHotSpot;
 
 		private void setInferenceHotSpot(PointXYZ intersectionPoint)
 		{

@@ -35,6 +35,21 @@ namespace com.renvonix.design.app.sketchXYZ
 		}
 		
 		/// <summary>
+		/// Starts a new plugin of this command's class in the 3D sketch, figure plugins in the
+		/// command's construction mode.
+		/// </summary>
+		public override void execute()
+		{
+			SketchXYZPlugin plugin = (SketchXYZPlugin)pluginClass.newInstance();
+			if (plugin is FigurePrimitivePlugin)
+			{
+				((FigurePrimitivePlugin)plugin).setIsConstructionMode(isConstructionPlugin);
+			}
+			editor.setSketchPlugin(plugin, queryEdit);
+			this.context = editor.getSketchXYZContext();
+		}
+		
+		/// <summary>
 		/// Reports the command as active only while this command's plugin class is the running
 		/// sketch plugin. For figure plugins the construction flag must also match, so the display
 		/// and construction variants of one tool never both show as active.

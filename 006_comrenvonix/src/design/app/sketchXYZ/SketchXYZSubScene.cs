@@ -523,6 +523,9 @@ namespace com.renvonix.design.app.sketchXYZ
 		public partial class DecalDimensionXYZFrameAdapter : com.renvonix.ui.directX.FrameAdapter
 		{
 			private SketchXYZSubScene subScene;
+			private com.renvonix.engineering.IDimensionXYZ dimension;
+			/// <summary>The inner frame that draws the dimension in its plane.</summary>
+			private com.renvonix.ui.directX.FrameAdapter dimensionFrame;
 
 			public DecalDimensionXYZFrameAdapter(com.renvonix.design.app.sketchXYZ.SketchXYZSubScene subScene, com.renvonix.ui.directX.GeometryCanvas canvas, IDimensionPrimitiveXYZ source) : base(canvas, source, null)
 			{
@@ -820,6 +823,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		private class DecalDimensionPrimitiveFrameAdapter : com.renvonix.engineering.ui.DecalDimensionFrameAdapter
 		{
 			private SketchXYZSubScene subScene;
+			/// <summary>The source's dimension, fetched once by getDimension.</summary>
+			private DimensionUV dimension;
 
 			public DecalDimensionPrimitiveFrameAdapter(com.renvonix.design.app.sketchXYZ.SketchXYZSubScene subScene, com.renvonix.ui.directX.GeometryCanvas canvas, object source, com.renvonix.ui.directX.FrameAdapter parent) : base(canvas, source, parent)
 			{

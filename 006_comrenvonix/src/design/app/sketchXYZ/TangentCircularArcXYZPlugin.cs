@@ -443,6 +443,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		private IReferencePointXYZ refStart;
 		private IReferencePointXYZ refEnd;
 		private IReferencePointXYZ refCenter;
+		private com.renvonix.ui.directX.HotSpotXYZ centerPtCrosshair;
 		[NonSerialized]
 		[JavaFlags(130)]
 		private IFigurePrimitiveXYZ tangentPrimitive;

@@ -21,6 +21,9 @@ namespace com.renvonix.design.app.sketchXYZ
 		private com.renvonix.constraint.IReferencePointXYZ refEnd;
 		private com.renvonix.constraint.IReferencePointXYZ refIntermediate;
 		private com.renvonix.constraint.IReferencePointXYZ refCenter;
+		private com.renvonix.ui.directX.HotSpotXYZ startPtCrosshair;
+		private com.renvonix.ui.directX.HotSpotXYZ endPtCrosshair;
+		private com.renvonix.ui.directX.HotSpotXYZ centerPtCrosshair;
 		public override bool reInitialize()
 		{
 			base.reInitialize();

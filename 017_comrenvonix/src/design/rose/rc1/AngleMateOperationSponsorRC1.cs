@@ -35,7 +35,7 @@ namespace com.renvonix.design.rose.rc1
 			// The stored angle becomes a new named parameter in the parameter table of the design
 			// being imported.
 			com.renvonix.parametrics.server.AngleParameter angleParm = parameters.newAngleParameter(newAngleName(), null, (com.renvonix.geometry.AngleUV) getImportObject(entity.getObject("angle")), true);
-			com.renvonix.design.ops.MateOperation mate = new com.renvonix.design.ops.AngleMateOperation(((DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(), type, firstProxy, secondProxy, angleParm, null);
+			com.renvonix.design.ops.DesignMateOperation mate = new com.renvonix.design.ops.AngleMateOperation(((DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace(), type, firstProxy, secondProxy, angleParm, null);
 			// Flags are set after construction because the AngleMateOperation constructor does not
 			// take them.
 			mate.setAligned(aligned);

@@ -277,7 +277,7 @@ public sealed class SweepSketchOperationSponsorRC1:BooleanSketchOperationSponsor
 		SweepTerminationCondition sweepType = new SweepEntirePathCondition(dw);
 		
 		com.renvonix.design.ops.BooleanOperation sweepSketchOperation = (com.renvonix.design.ops.BooleanOperation) new com.renvonix.design.ops.SweepSketchOperation(sweepSketch, 
-																							   path, 
+																							   new com.fenvovio.jgl.Array(1, path), 
 																							   draftAngle, 
 																							   outside, 
 																							   inside, 

@@ -96,7 +96,7 @@ namespace com.renvonix.design.rose.v7
 
             // create the sweep op
             BooleanOperation bop = new SweepSketchOperation(designSketch, // profile
-				    firstObjectInList, //  (DesignSketch or PathXYZ)
+				    new com.fenvovio.jgl.Array(1, firstObjectInList), //  (DesignSketch or PathXYZ)
 				    angle, //drafting angle
 				    outsideOffset, // to grow from sketch brim
 				    insideOffset, // to shrink from sketch brim

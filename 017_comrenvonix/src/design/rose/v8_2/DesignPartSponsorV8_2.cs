@@ -94,7 +94,7 @@ public sealed class DesignPartSponsorV8_2 : DesignSponsorV8_2
 				int nCount = all.countContents();
 				if (nCount > 0)
 				{
-					TopologyNode node = (TopologyNode)all.get(0);
+					ITopologyObject node = all.get(0);
 					body = node is SolidBody ? (SolidBody) node : null;
 				}
 
@@ -165,7 +165,7 @@ public sealed class DesignPartSponsorV8_2 : DesignSponsorV8_2
 					int nCount = all.countContents();
 					if (nCount > 0)
 					{
-						TopologyNode node = (TopologyNode)all.get(0);
+						ITopologyObject node = all.get(0);
 						body = node is SolidBody ? (SolidBody) node : null;
 						lastValidState.setSolidBody(null, body);
 					}

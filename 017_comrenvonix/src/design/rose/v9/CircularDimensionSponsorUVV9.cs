@@ -29,7 +29,7 @@ namespace com.renvonix.design.rose.v9
         /// </summary>
         public override void exportDependentIndex(com.renvonix.geometry.OwnedValue holder, com.renvonix.rose.RoseObject referenceDependent)
         {
-            com.renvonix.engineering.CircularDimensionUV circularDimensionUV = (com.renvonix.engineering.CircularDimensionUV)((com.renvonix.geometry.Value)holder).getOwner();
+            com.renvonix.engineering.CircularDimensionUV circularDimensionUV = (com.renvonix.engineering.CircularDimensionUV)holder.getOwner();
             // -1 is the marker for "no known holder" and matches neither dependent index on
             // import.
             int putValue = -1;

@@ -74,15 +74,15 @@ public class FilletConSortXYZ:CornerConSortXYZ {
         // projection of d splits the ends. getDomain is only evaluated when p1 is not already at
         // q.
         if (p1Point.distance(q) < 1E-06
-            || (domain = enterprise.getDomain(axis, q)) == DomainXYZ.G)
+            || (domain = enterprise.getDomain(axis, q)) == DomainFinderXYZ.DOMAIN_OUTSIDE_START_POINT)
             boundaryPoint = p1;
         else if (p2Point.distance(q) < 1E-06
-            || domain == DomainXYZ.H)
+            || domain == DomainFinderXYZ.DOMAIN_OUTSIDE_END_POINT)
             boundaryPoint = p2;
         else {
             PointXYZ intersection = axis.asAxis().getPointProjection(d);
             axis = new LineXYZ(intersection, q);
-            if (enterprise.getDomain(axis, p1Point) == DomainXYZ.G)
+            if (enterprise.getDomain(axis, p1Point) == DomainFinderXYZ.DOMAIN_OUTSIDE_START_POINT)
                 boundaryPoint = p2;
             else
                 boundaryPoint = p1;
@@ -106,7 +106,7 @@ public class FilletConSortXYZ:CornerConSortXYZ {
         // every other case the endpoint nearer to q is returned.
         if (arc.getStart().distance(q) > 1E-06
             || arc.getEnd().distance(q) > 1E-06) {
-            if (domain == DomainXYZ.O) {
+            if (domain == DomainFinderXYZ.DOMAIN_WITHIN) {
                 if (arc.getStart().distance(q) < 1E-06)
                     return arc.getStart();
                 else if (arc.getEnd().distance(q) < 1E-06)
@@ -123,7 +123,7 @@ public class FilletConSortXYZ:CornerConSortXYZ {
                     start,
                     q,
                     true /*We know that the primitive should be bounded by the given domain*/);
-                if (enterprise.getDomain(startAxis, d) == DomainXYZ.O)
+                if (enterprise.getDomain(startAxis, d) == DomainFinderXYZ.DOMAIN_WITHIN)
                     return start;
                 else
                     return end;

@@ -217,6 +217,18 @@ namespace com.renvonix.design.server.sketchXYZ
 		} /*debugDump*/ 		
 
 		/// <summary>
+		/// Refreshes the cached target of every proxy the primitives follow.
+		/// </summary>
+		public virtual void updateDependencies(com.renvonix.design.ops.TopologyOperation operation)
+		{
+			ForwardIterator iter = getAllProxies().start();
+			while (!iter.atEnd())
+			{
+				((com.renvonix.design.ops.OperationTargetProxy) iter.nextElement()).updateCache();
+			}
+		}
+
+		/// <summary>
 		/// Collects proxies from normal primitives first, then construction primitives. A proxy
 		/// reached twice appears twice, because nothing here removes duplicates.
 		/// </summary>
@@ -466,6 +478,23 @@ namespace com.renvonix.design.server.sketchXYZ
             {
                 return numberOfFigures == 1 ? compositeFigure.getAt(0) : compositeFigure;
             }
+        }
+
+        /// <summary>
+        /// As getFigure; with updateSignature each signature is prefixed by the sketch ID
+        /// ("sketchID.primitiveID"), as the 2D sketches of a sweep do.
+        /// </summary>
+        public virtual FigureXYZ getFigure(bool updateSignature, int sketchID)
+        {
+            FigureXYZ figure = getFigure();
+            CompositeFigureXYZ composite = figure as CompositeFigureXYZ;
+            int count = (!updateSignature || figure == null) ? 0 : ((composite == null) ? 1 : composite.countFigures());
+            for (int i = 0; i < count; i++)
+            {
+                FigureXYZ part = (composite == null) ? figure : (FigureXYZ) composite.getAt(i);
+                part.setSignature(sketchID + "." + part.getSignature());
+            }
+            return figure;
         }
 
         public virtual Sequence getConstructionPrimitives()

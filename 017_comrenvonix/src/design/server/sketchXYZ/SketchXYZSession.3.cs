@@ -146,7 +146,7 @@ namespace com.renvonix.design.server.sketchXYZ
         {
             openChangeTransaction();
             Sequence  constrainers = (Sequence)orb.narrowContainer((Container)items);
-            SketchPrimitiveXYZConsort sketchRelationsConsort = this.getSketchRelationsConsort();
+            SketchXYZRelationsConsort sketchRelationsConsort = this.getSketchRelationsConsort();
             sketchRelationsConsort.deleteRelations(constraintType, (Sequence)constrainers);
             evaluateDefinition();
             closeChangeTransaction();
@@ -193,7 +193,7 @@ namespace com.renvonix.design.server.sketchXYZ
         public virtual void modifyDimensionTextPoint(IDimensionPrimitiveXYZ dimensionPrimitiveXYZ, PointXYZ oldTextPoint, PointXYZ newTextPoint)
         {
             DimensionPrimitiveXYZ narrowDimension = (DimensionPrimitiveXYZ)orb.narrow((IRemote)dimensionPrimitiveXYZ);
-            DimensionXYZ dimensionXYZ = narrowDimension.getDimensionXYZ();
+            DimensionXYZ dimensionXYZ = (DimensionXYZ)narrowDimension.getDimensionXYZ();
             this.recordSessionChange(new DimensionTextPointChangeItem(this, dimensionXYZ, newTextPoint, dimensionPrimitiveXYZ, oldTextPoint));
             this.getCollaborationSessionAgent().postSessionMessage(new LStringWithArguments("SERVER_OPERATION__MODIFY_5"));
             return;

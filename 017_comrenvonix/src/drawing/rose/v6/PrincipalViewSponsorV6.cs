@@ -54,7 +54,7 @@ namespace com.renvonix.drawing.rose.v6
             bool showScale = false;
 
             int activeConfigurationID = getActiveConfigurationID(entity);
-            PrincipalView preliminaryInstance = new PrincipalView((DrawingView)null,
+            PrincipalView preliminaryInstance = new PrincipalView((DrawingSheet)null,
                                                                   getDetailingOptions(),
                                                                   versionReference,
                                                                   activeConfigurationID,

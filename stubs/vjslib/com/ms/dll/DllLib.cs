@@ -168,5 +168,43 @@ namespace com.ms.dll
 		public static void propagateStructFields(object structure, bool fromNative)
 		{
 		}
+
+		/// <summary>The NUL-ended string of ANSI characters that the pointer's block holds.</summary>
+		public static string ptrToStringAnsi(int ptr)
+		{
+			return System.Runtime.InteropServices.Marshal.PtrToStringAnsi(toIntPtr(ptr));
+		}
+
+		/// <summary>The offset of the field in the native layout of the structure (its helper class where it has one).</summary>
+		public static int offsetOf(java.lang.Class structClass, string field)
+		{
+			System.Type type = java.lang.Class.ToType(structClass);
+			object[] attributes = type.GetCustomAttributes(typeof(global::com.ms.vjsharp.cor.JavaStructAttribute), false);
+			if (attributes.Length > 0)
+			{
+				type = type.Assembly.GetType(((global::com.ms.vjsharp.cor.JavaStructAttribute)attributes[0]).HelperClassName, true);
+			}
+			return System.Runtime.InteropServices.Marshal.OffsetOf(type, field).ToInt32();
+		}
+
+		public static void write2(int ptr, int offset, short value)
+		{
+			System.Runtime.InteropServices.Marshal.WriteInt16(toIntPtr(ptr), offset, value);
+		}
+
+		public static void write1(int ptr, int offset, sbyte value)
+		{
+			System.Runtime.InteropServices.Marshal.WriteByte(toIntPtr(ptr), offset, (byte)value);
+		}
+
+		public static short read2(int ptr, int offset)
+		{
+			return System.Runtime.InteropServices.Marshal.ReadInt16(toIntPtr(ptr), offset);
+		}
+
+		public static sbyte read1(int ptr, int offset)
+		{
+			return (sbyte)System.Runtime.InteropServices.Marshal.ReadByte(toIntPtr(ptr), offset);
+		}
 	}
 }

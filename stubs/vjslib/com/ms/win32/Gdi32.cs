@@ -83,5 +83,24 @@ namespace com.ms.win32
 		{
 			return (int)(forward("GetCharacterPlacement", new System.Type[] { typeof(int), typeof(string), typeof(int), typeof(int), typeof(GCP_RESULTS), typeof(int) }, new object[] { hdc, text, count, maxExtent, results, flags }) ?? 0);
 		}
+
+		// No enhanced-metafile device here (libgdiplus cannot record one): creating one fails with
+		// 0 and ERROR_NOT_SUPPORTED (50), and there is never a metafile handle to close or delete.
+		public static int CreateEnhMetaFile(int hdcRef, string fileName, RECT frame, string description)
+		{
+			Kernel32.Fail(50);
+			return 0;
+		}
+
+		public static int CloseEnhMetaFile(int hdc)
+		{
+			Kernel32.Fail(6);
+			return 0;
+		}
+
+		public static bool DeleteEnhMetaFile(int hemf)
+		{
+			return Kernel32.Fail(6);
+		}
 	}
 }

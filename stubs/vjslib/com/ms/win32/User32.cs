@@ -275,5 +275,551 @@ namespace com.ms.win32
 			(control as System.Windows.Forms.Form)?.Activate();
 			return true;
 		}
-}
+
+		/// <summary>Calls <paramref name="proc"/> with each open top-level window until it returns false.</summary>
+		public static bool EnumWindows(WNDENUMPROC proc, int lparam)
+		{
+			System.Collections.Generic.List<System.Windows.Forms.Form> forms = new System.Collections.Generic.List<System.Windows.Forms.Form>();
+			foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+			{
+				if (form.Owner == null)
+				{
+					forms.Add(form);
+				}
+			}
+			foreach (System.Windows.Forms.Form form in forms)
+			{
+				int hwnd = handleOf(form);
+				if (hwnd != 0 && !proc.wndenumproc(hwnd, lparam))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>Calls <paramref name="proc"/> with each child window of the window that WFC shows, until it returns false.</summary>
+		public static bool EnumChildWindows(int hwndParent, WNDENUMPROC proc, int lparam)
+		{
+			System.Windows.Forms.Control parent = controlOf(hwndParent);
+			if (parent == null)
+			{
+				return false;
+			}
+			foreach (System.Windows.Forms.Control child in parent.Controls)
+			{
+				int hwnd = handleOf(child);
+				if (hwnd != 0 && !proc.wndenumproc(hwnd, lparam))
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>Copies up to <paramref name="maxCount"/> - 1 characters of the window's text into the buffer; returns the count copied.</summary>
+		public static int GetWindowText(int hwnd, java.lang.StringBuffer buffer, int maxCount)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			string text = control == null ? "" : control.Text;
+			if (text.Length > maxCount - 1)
+			{
+				text = text.Substring(0, System.Math.Max(0, maxCount - 1));
+			}
+			buffer.setLength(0);
+			buffer.append(text);
+			return text.Length;
+		}
+
+		/// <summary>Sends a message whose lParam is a structure or a string; WM_SETTEXT (0x0C) sets the window's text. Other messages are not handled and give 0.</summary>
+		public static int SendMessage(int hwnd, int msg, int wParam, object lParam)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (msg == 0x0C && control != null && lParam is string)
+			{
+				control.Text = (string)lParam;
+				return 1;
+			}
+			return 0;
+		}
+
+		/// <summary>Sends a message to the window; WM_CLOSE (0x10) closes it. Other messages are not handled and give 0.</summary>
+		public static int SendMessage(int hwnd, int msg, int wParam, int lParam)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (msg == 0x10 && control != null)
+			{
+				System.Windows.Forms.Form form = control as System.Windows.Forms.Form ?? control.FindForm();
+				form?.Close();
+			}
+			return 0;
+		}
+
+		public const int WM_NULL = 0x0000;
+
+		public const int WM_NOTIFY = 0x004E;
+
+		public const int WM_LBUTTONDOWN = 0x0201;
+
+		public const int WM_LBUTTONUP = 0x0202;
+
+		public const int WM_LBUTTONDBLCLK = 0x0203;
+
+		public const int WM_RBUTTONUP = 0x0205;
+
+		/// <summary>The window that has the focus of the user (the active form shown by WFC), or 0.</summary>
+		public static int GetForegroundWindow()
+		{
+			System.Windows.Forms.Form form = System.Windows.Forms.Form.ActiveForm;
+			return form == null ? 0 : handleOf(form);
+		}
+
+		/// <summary>The parent window (or owner of a top-level form), or 0.</summary>
+		public static int GetParent(int hwnd)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return 0;
+			}
+			System.Windows.Forms.Control parent = control.Parent ?? (control as System.Windows.Forms.Form)?.Owner;
+			return parent == null ? 0 : handleOf(parent);
+		}
+
+		/// <summary>The mouse position in screen coordinates.</summary>
+		public static bool GetCursorPos(POINT point)
+		{
+			System.Drawing.Point p = System.Windows.Forms.Cursor.Position;
+			point.x = p.X;
+			point.y = p.Y;
+			return true;
+		}
+
+		/// <summary>Turns a point on the screen into the window's client coordinates.</summary>
+		public static bool ScreenToClient(int hwnd, POINT point)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			System.Drawing.Point p = control.PointToClient(new System.Drawing.Point(point.x, point.y));
+			point.x = p.X;
+			point.y = p.Y;
+			return true;
+		}
+
+		/// <summary>Turns a point in the window's client coordinates into screen coordinates.</summary>
+		public static bool ClientToScreen(int hwnd, POINT point)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			System.Drawing.Point p = control.PointToScreen(new System.Drawing.Point(point.x, point.y));
+			point.x = p.X;
+			point.y = p.Y;
+			return true;
+		}
+
+		public static bool PtInRect(RECT rect, POINT point)
+		{
+			return point.x >= rect.left && point.x < rect.right && point.y >= rect.top && point.y < rect.bottom;
+		}
+
+		/// <summary>The state of a virtual key: the high bit (negative) while it is down. Only the mouse buttons and Shift, Ctrl and Alt are known.</summary>
+		public static short GetKeyState(int virtualKey)
+		{
+			System.Windows.Forms.Keys keys = System.Windows.Forms.Control.ModifierKeys;
+			System.Windows.Forms.MouseButtons buttons = System.Windows.Forms.Control.MouseButtons;
+			bool down;
+			switch (virtualKey)
+			{
+				case 0x01: down = (buttons & System.Windows.Forms.MouseButtons.Left) != 0; break;
+				case 0x02: down = (buttons & System.Windows.Forms.MouseButtons.Right) != 0; break;
+				case 0x04: down = (buttons & System.Windows.Forms.MouseButtons.Middle) != 0; break;
+				case 0x10: down = (keys & System.Windows.Forms.Keys.Shift) != 0; break;
+				case 0x11: down = (keys & System.Windows.Forms.Keys.Control) != 0; break;
+				case 0x12: down = (keys & System.Windows.Forms.Keys.Alt) != 0; break;
+				default: down = false; break;
+			}
+			return down ? unchecked((short)0x8000) : (short)0;
+		}
+
+		/// <summary>Queues a message for the window's thread; the window's procedure gets it later.</summary>
+		public static bool PostMessage(int hwnd, int msg, int wParam, int lParam)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null || !control.IsHandleCreated)
+			{
+				return false;
+			}
+			control.BeginInvoke((System.Action)(() => SendMessage(hwnd, msg, wParam, lParam)));
+			return true;
+		}
+
+		/// <summary>Stops (a window handle) or resumes (0) the drawing of a window.</summary>
+		public static bool LockWindowUpdate(int hwnd)
+		{
+			if (hwnd != 0)
+			{
+				System.Windows.Forms.Control control = controlOf(hwnd);
+				if (control == null)
+				{
+					return false;
+				}
+				control.SuspendLayout();
+				lockedWindow = control;
+			}
+			else if (lockedWindow != null)
+			{
+				lockedWindow.ResumeLayout();
+				lockedWindow.Invalidate(true);
+				lockedWindow = null;
+			}
+			return true;
+		}
+
+		private static System.Windows.Forms.Control lockedWindow;
+
+		/// <summary>The child window of a dialog with the given control id (the WFC control id as a number), or 0.</summary>
+		public static int GetDlgItem(int hDlg, int controlId)
+		{
+			System.Windows.Forms.Control control = controlOf(hDlg);
+			if (control != null)
+			{
+				foreach (System.Windows.Forms.Control child in control.Controls)
+				{
+					if (child.Name == controlId.ToString())
+					{
+						return handleOf(child);
+					}
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>Checks (1) or clears (0) the check box or radio button of a dialog with the given control id.</summary>
+		public static bool CheckDlgButton(int hDlg, int controlId, int check)
+		{
+			System.Windows.Forms.Control button = controlOf(GetDlgItem(hDlg, controlId));
+			if (button is System.Windows.Forms.CheckBox)
+			{
+				((System.Windows.Forms.CheckBox)button).Checked = check != 0;
+			}
+			else if (button is System.Windows.Forms.RadioButton)
+			{
+				((System.Windows.Forms.RadioButton)button).Checked = check != 0;
+			}
+			else
+			{
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>1 when the check box or radio button of a dialog with the given control id is checked, else 0.</summary>
+		public static int IsDlgButtonChecked(int hDlg, int controlId)
+		{
+			System.Windows.Forms.Control button = controlOf(GetDlgItem(hDlg, controlId));
+			bool check = button is System.Windows.Forms.CheckBox ? ((System.Windows.Forms.CheckBox)button).Checked : button is System.Windows.Forms.RadioButton && ((System.Windows.Forms.RadioButton)button).Checked;
+			return check ? 1 : 0;
+		}
+
+		/// <summary>Moves and sizes a window; flags SWP_NOSIZE (1) and SWP_NOMOVE (2) keep the size or the place, the z-order is left as it is.</summary>
+		public static bool SetWindowPos(int hwnd, int hwndInsertAfter, int x, int y, int cx, int cy, int flags)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			if ((flags & 2) == 0)
+			{
+				control.Location = new System.Drawing.Point(x, y);
+			}
+			if ((flags & 1) == 0)
+			{
+				control.Size = new System.Drawing.Size(cx, cy);
+			}
+			return true;
+		}
+
+		/// <summary>Gives the window the keyboard focus; returns the handle that had it (0 when unknown).</summary>
+		public static int SetFocus(int hwnd)
+		{
+			System.Windows.Forms.Form active = System.Windows.Forms.Form.ActiveForm;
+			int previous = active == null ? 0 : handleOf(active.ActiveControl ?? active);
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control != null)
+			{
+				control.Focus();
+			}
+			return previous;
+		}
+
+		/// <summary>The innermost WFC window under a screen point, or 0.</summary>
+		public static int WindowFromPoint(POINT point)
+		{
+			System.Drawing.Point p = new System.Drawing.Point(point.x, point.y);
+			foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+			{
+				if (!form.Visible || !form.Bounds.Contains(p))
+				{
+					continue;
+				}
+				System.Windows.Forms.Control found = form;
+				for (System.Windows.Forms.Control child = form.GetChildAtPoint(form.PointToClient(p)); child != null; child = child.GetChildAtPoint(child.PointToClient(p)))
+				{
+					found = child;
+				}
+				for (; found != null; found = found.Parent)
+				{
+					int handle = handleOf(found);
+					if (handle != 0)
+					{
+						return handle;
+					}
+				}
+			}
+			return 0;
+		}
+
+		public static bool IsCharAlphaNumeric(char ch)
+		{
+			return char.IsLetterOrDigit(ch);
+		}
+
+		public const int IDOK = 1;
+
+		public const int VK_CONTROL = 0x11;
+
+		public const int VK_A = 0x41;
+
+		public const int VK_D = 0x44;
+
+		public const int VK_L = 0x4C;
+
+		public const int VK_T = 0x54;
+
+		public const int VK_V = 0x56;
+
+		public const int VK_X = 0x58;
+
+		public const int IDI_APPLICATION = 32512;
+
+		/// <summary>Activates the window's form.</summary>
+		public static bool SetForegroundWindow(int hwnd)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			System.Windows.Forms.Form form = control as System.Windows.Forms.Form ?? control?.FindForm();
+			if (form == null)
+			{
+				return false;
+			}
+			form.Activate();
+			return true;
+		}
+
+		/// <summary>Hands a message to the window procedure of the WFC window (its defWndProc), as the system sends a window its notifications.</summary>
+		internal static void dispatch(int hwnd, int msg, int wParam, int lParam)
+		{
+			object window = fromHandle(hwnd);
+			System.Type messageType = findType("com.ms.wfc.app.Message");
+			if (window == null || messageType == null)
+			{
+				return;
+			}
+			System.Windows.Forms.Message raw = System.Windows.Forms.Message.Create(System.IntPtr.Zero, msg, new System.IntPtr(wParam), new System.IntPtr(lParam));
+			object message = System.Activator.CreateInstance(messageType, raw);
+			window.GetType().GetMethod("defWndProc", new System.Type[] { messageType }).Invoke(window, new object[] { message });
+		}
+
+		/// <summary>The scroll bar (SB_HORZ 0, SB_VERT 1) of a scrolling window, or null.</summary>
+		private static System.Windows.Forms.ScrollProperties scrollBarOf(int hwnd, int bar)
+		{
+			System.Windows.Forms.ScrollableControl control = controlOf(hwnd) as System.Windows.Forms.ScrollableControl;
+			return control == null ? null : bar == 0 ? (System.Windows.Forms.ScrollProperties)control.HorizontalScroll : control.VerticalScroll;
+		}
+
+		public static bool GetScrollRange(int hwnd, int bar, int[] minPos, int[] maxPos)
+		{
+			System.Windows.Forms.ScrollProperties sb = scrollBarOf(hwnd, bar);
+			minPos[0] = sb == null ? 0 : sb.Minimum;
+			maxPos[0] = sb == null ? 0 : sb.Maximum;
+			return sb != null;
+		}
+
+		/// <summary>Fills the parts of <paramref name="info"/> that its fMask asks for (SIF_RANGE 1, SIF_PAGE 2, SIF_POS 4).</summary>
+		public static bool GetScrollInfo(int hwnd, int bar, SCROLLINFO info)
+		{
+			System.Windows.Forms.ScrollProperties sb = scrollBarOf(hwnd, bar);
+			if (sb == null)
+			{
+				return false;
+			}
+			if ((info.fMask & 1) != 0) { info.nMin = sb.Minimum; info.nMax = sb.Maximum; }
+			if ((info.fMask & 2) != 0) { info.nPage = sb.LargeChange; }
+			if ((info.fMask & 4) != 0) { info.nPos = info.nTrackPos = sb.Value; }
+			return true;
+		}
+
+		/// <summary>Sets the parts of the scroll bar that <paramref name="info"/>'s fMask names; returns the position.</summary>
+		public static int SetScrollInfo(int hwnd, int bar, SCROLLINFO info, bool redraw)
+		{
+			System.Windows.Forms.ScrollProperties sb = scrollBarOf(hwnd, bar);
+			if (sb == null)
+			{
+				return 0;
+			}
+			if ((info.fMask & 1) != 0) { sb.Minimum = info.nMin; sb.Maximum = info.nMax; }
+			if ((info.fMask & 2) != 0) { sb.LargeChange = info.nPage; }
+			if ((info.fMask & 4) != 0) { sb.Value = System.Math.Max(sb.Minimum, System.Math.Min(sb.Maximum, info.nPos)); }
+			return sb.Value;
+		}
+
+		/// <summary>The desktop has no window of WFC's: 0 stands for it (SetParent, ScreenToClient).</summary>
+		public static int GetDesktopWindow()
+		{
+			return 0;
+		}
+
+		/// <summary>Puts the window into another; into the desktop (0) makes it a window of its own on the screen.</summary>
+		public static int SetParent(int hwnd, int hwndParent)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return 0;
+			}
+			int old = control.Parent == null ? 0 : handleOf(control.Parent);
+			System.Windows.Forms.Form form = control as System.Windows.Forms.Form;
+			if (hwndParent == 0)
+			{
+				control.Parent = null;
+				if (form != null)
+				{
+					form.TopLevel = true;
+				}
+			}
+			else
+			{
+				if (form != null)
+				{
+					form.TopLevel = false;
+				}
+				control.Parent = controlOf(hwndParent);
+			}
+			return old;
+		}
+
+		/// <summary>The thread of the windows: all of them run on the UI thread of this process.</summary>
+		public static int GetWindowThreadProcessId(int hwnd, int[] processId)
+		{
+			if (processId != null && processId.Length > 0)
+			{
+				processId[0] = System.Diagnostics.Process.GetCurrentProcess().Id;
+			}
+			return controlOf(hwnd) == null ? 0 : Kernel32.GetCurrentThreadId();
+		}
+
+		/// <summary>Icons here are managed objects that the collector frees; nothing is left to destroy.</summary>
+		public static bool DestroyIcon(int hIcon)
+		{
+			return hIcon != 0;
+		}
+
+		public static bool MoveWindow(int hwnd, int x, int y, int width, int height, bool repaint)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			control.Bounds = new System.Drawing.Rectangle(x, y, width, height);
+			return true;
+		}
+
+		public const int SWP_NOSIZE = 0x1;
+
+		public const int SWP_NOMOVE = 0x2;
+
+		public const int SWP_NOZORDER = 0x4;
+
+		public const int SWP_NOACTIVATE = 0x10;
+
+		public const int VK_DELETE = 0x2E;
+
+		/// <summary>
+		/// Looks for a message in the range (both 0: any) posted to the calling thread
+		/// (PostThreadMessage) for the window (0: any), and takes it when PM_REMOVE (1) is set.
+		/// Input goes to the controls' own events here, so only posted messages are found.
+		/// </summary>
+		public static bool PeekMessage(MSG msg, int hwnd, int msgFilterMin, int msgFilterMax, int remove)
+		{
+			int threadId = Kernel32.GetCurrentThreadId();
+			lock (threadQueues)
+			{
+				System.Collections.Generic.Queue<MSG> queue;
+				if (!threadQueues.TryGetValue(threadId, out queue))
+				{
+					return false;
+				}
+				foreach (MSG next in queue)
+				{
+					bool inRange = (msgFilterMin == 0 && msgFilterMax == 0) || (next.message >= msgFilterMin && next.message <= msgFilterMax);
+					if (inRange && (hwnd == 0 || next.hwnd == hwnd))
+					{
+						msg.hwnd = next.hwnd;
+						msg.message = next.message;
+						msg.wParam = next.wParam;
+						msg.lParam = next.lParam;
+						msg.time = next.time;
+						if ((remove & 1) != 0)
+						{
+							System.Collections.Generic.List<MSG> rest = new System.Collections.Generic.List<MSG>(queue);
+							rest.Remove(next);
+							threadQueues[threadId] = new System.Collections.Generic.Queue<MSG>(rest);
+						}
+						return true;
+					}
+				}
+				return false;
+			}
+		}
+
+		/// <summary>There is no taskbar button to flash here; the window is left as it is (false: it was not active).</summary>
+		public static bool FlashWindow(int hwnd, bool invert)
+		{
+			return false;
+		}
+
+		/// <summary>The part of the window that waits to be painted; here the whole client area once it is invalid.</summary>
+		public static bool GetUpdateRect(int hwnd, RECT rect, bool erase)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			if (control == null)
+			{
+				return false;
+			}
+			System.Drawing.Rectangle r = control.ClientRectangle;
+			rect.left = r.Left;
+			rect.top = r.Top;
+			rect.right = r.Right;
+			rect.bottom = r.Bottom;
+			return !r.IsEmpty;
+		}
+
+		/// <summary>The System.Drawing icon under a handle of WFC's table (a WFC icon or a system icon from LoadIcon), or null.</summary>
+		internal static System.Drawing.Icon iconOf(int handle)
+		{
+			object o = fromHandle(handle);
+			if (o is System.Drawing.Icon)
+			{
+				return (System.Drawing.Icon)o;
+			}
+			return o?.GetType().GetMethod("toSystemIcon", System.Type.EmptyTypes)?.Invoke(o, null) as System.Drawing.Icon;
+		}
+	}
 }

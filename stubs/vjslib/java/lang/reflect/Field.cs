@@ -16,6 +16,15 @@ namespace java.lang.reflect
 			return field.Name;
 		}
 
+		/// <summary>The Java modifier bits of the field (see Modifier).</summary>
+		public int getModifiers()
+		{
+			int m = field.IsPublic ? Modifier.PUBLIC : field.IsPrivate ? Modifier.PRIVATE : field.IsFamily ? Modifier.PROTECTED : 0;
+			if (field.IsStatic) m |= Modifier.STATIC;
+			if (field.IsInitOnly || field.IsLiteral) m |= Modifier.FINAL;
+			return m;
+		}
+
 		public java.lang.Class getType()
 		{
 			return java.lang.Class.FromType(field.FieldType);

@@ -10,6 +10,9 @@ namespace com.ms.wfc.app
 		/// <summary>As doEvents(); the message number that the caller expects is not told apart here.</summary>
 		public static void doEvents(int message) => System.Windows.Forms.Application.DoEvents();
 
+		/// <summary>As doEvents(); the range of message numbers that the caller pumps is not told apart here.</summary>
+		public static void doEvents(int firstMessage, int lastMessage) => System.Windows.Forms.Application.DoEvents();
+
 		/// <summary>Runs the message loop until the form closes.</summary>
 		public static void run(global::com.ms.wfc.ui.Form form) => System.Windows.Forms.Application.Run((System.Windows.Forms.Form)form.getPeer());
 

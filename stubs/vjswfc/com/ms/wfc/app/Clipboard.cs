@@ -11,6 +11,23 @@ namespace com.ms.wfc.app
 			return data == null ? new DataObject() : new DataObject(data);
 		}
 
-		public static void setDataObject(object data) => System.Windows.Forms.Clipboard.SetDataObject(data is DataObject d ? d.toSystem() : data, true);
+		public static void setDataObject(object data) => setDataObject(data, true);
+
+		/// <summary>Puts data on the clipboard, kept there after the program ends when copy is set; a
+		/// WFC data object of its own kind hands over each of its formats that can be serialized.</summary>
+		public static void setDataObject(object data, bool copy)
+		{
+			if (data is IDataObject wfc && !(data is DataObject))
+			{
+				System.Windows.Forms.DataObject formats = new System.Windows.Forms.DataObject();
+				foreach (string format in wfc.getFormats())
+				{
+					try { formats.SetData(format, wfc.getData(format)); }
+					catch (System.Runtime.Serialization.SerializationException) { }
+				}
+				data = formats;
+			}
+			System.Windows.Forms.Clipboard.SetDataObject(data is DataObject d ? d.toSystem() : data, copy);
+		}
 	}
 }

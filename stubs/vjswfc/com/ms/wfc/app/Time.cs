@@ -37,6 +37,10 @@ namespace com.ms.wfc.app
 		{
 		}
 
+		public Time(Time time) : this(time.value)
+		{
+		}
+
 		public Time(System.DateTime value)
 		{
 			this.value = value;
@@ -75,6 +79,11 @@ namespace com.ms.wfc.app
 		public virtual Time getDate() => new Time(value.Date);
 
 		public virtual Time addDays(int days) => new Time(value.AddDays(days));
+
+		/// <summary>This time plus the given 100-nanosecond units.</summary>
+		public virtual Time add(long units) => new Time(value.AddTicks(units));
+
+		public virtual int getDayOfYear() => value.DayOfYear;
 
 		public virtual Time addSeconds(int seconds) => new Time(value.AddSeconds(seconds));
 

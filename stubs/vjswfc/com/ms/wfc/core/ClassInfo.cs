@@ -18,6 +18,18 @@ namespace com.ms.wfc.core
 		{
 		}
 
+		/// <summary>The event the designer shows first; null for none.</summary>
+		public virtual string getDefaultEventName()
+		{
+			return null;
+		}
+
+		/// <summary>The property the designer shows first; null for none.</summary>
+		public virtual string getDefaultPropertyName()
+		{
+			return null;
+		}
+
 		public virtual ICustomizer getCustomizer(object component)
 		{
 			return null;

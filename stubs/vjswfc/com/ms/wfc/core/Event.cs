@@ -5,6 +5,9 @@ namespace com.ms.wfc.core
 	{
 		public static readonly Event EMPTY = new Event();
 
+		/// <summary>More about the event, set by the source (an HTML event carries a DhEventInfo).</summary>
+		public object extendedInfo;
+
 		public Event()
 		{
 		}

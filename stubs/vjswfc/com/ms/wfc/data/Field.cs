@@ -80,6 +80,12 @@ namespace com.ms.wfc.data
 
 		public virtual void setDouble(double value) => setValue(value);
 
+		/// <summary>The value the Java way: a number or boolean in its java.lang wrapper.</summary>
+		public virtual object getObject()
+		{
+			return java.lang.reflect.Method.toJava(getValue());
+		}
+
 		public virtual bool isNull()
 		{
 			return getValue() == null;

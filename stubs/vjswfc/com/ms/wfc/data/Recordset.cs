@@ -1,6 +1,7 @@
 // Stand-in for WFC (com.ms.wfc.data), written for this project: an ADO recordset. ADO and its OLE DB
 // providers are a database engine that is not here: this plain stand-in keeps its records in memory
-// (none unless a caller adds them), with a current position, sort and filter text, and its notifications.
+// (those a database connection read, else none unless a caller adds them), with a current position, sort
+// and filter text, and its notifications.
 namespace com.ms.wfc.data
 {
 	public class Recordset
@@ -34,6 +35,39 @@ namespace com.ms.wfc.data
 			this.fields = fields;
 			this.records = records;
 			this.lockType = lockType;
+			position = records.Count > 0 ? 1 : 0;
+		}
+
+		/// <summary>The rows of a database reader's current result, with its columns as the fields.</summary>
+		internal static Recordset read(System.Data.Common.DbDataReader reader)
+		{
+			Recordset result = new Recordset();
+			for (int i = 0; i < reader.FieldCount; i++)
+			{
+				System.Type type = reader.GetFieldType(i);
+				result.fields.Add(new Field(result, i, reader.GetName(i), type == typeof(bool) ? 11 : type == typeof(int) ? 3 : type == typeof(long) ? 20 : type == typeof(double) ? 5 : 202));
+			}
+			while (reader.Read())
+			{
+				object[] record = new object[reader.FieldCount];
+				reader.GetValues(record);
+				for (int i = 0; i < record.Length; i++)
+				{
+					record[i] = record[i] is System.DBNull ? null : record[i];
+				}
+				result.records.Add(record);
+			}
+			result.position = result.records.Count > 0 ? 1 : 0;
+			return result;
+		}
+
+		public virtual Fields getFields()
+		{
+			return new Fields(fields.Count);
+		}
+
+		public virtual void moveFirst()
+		{
 			position = records.Count > 0 ? 1 : 0;
 		}
 

@@ -19,6 +19,8 @@ namespace com.ms.wfc.io
 
 		public abstract void writeBytes(sbyte[] buffer, int offset, int count);
 
+		public virtual void writeBytes(sbyte[] buffer) => writeBytes(buffer, 0, buffer.Length);
+
 		private byte[] readFully(int count)
 		{
 			sbyte[] buffer = new sbyte[count];

@@ -63,7 +63,7 @@ namespace com.ms.wfc.io
             return n;
         }
 
-        public virtual void writeBytes(sbyte[] buffer)
+        public override void writeBytes(sbyte[] buffer)
         {
             writeBytes(buffer, 0, buffer.Length);
         }
@@ -78,6 +78,12 @@ namespace com.ms.wfc.io
         public static bool exists(string path)
         {
             return System.IO.File.Exists(localPath(path)) || System.IO.Directory.Exists(localPath(path));
+        }
+
+        /// <summary>True when the path names an existing file (not a folder).</summary>
+        public static bool isFile(string path)
+        {
+            return System.IO.File.Exists(localPath(path));
         }
 
         public static bool isDirectory(string path)

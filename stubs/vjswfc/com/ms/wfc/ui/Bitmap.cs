@@ -39,7 +39,7 @@ namespace com.ms.wfc.ui
 		{
 			if (graphics == null)
 			{
-				graphics = new Graphics(System.Drawing.Graphics.FromImage(value));
+				graphics = new Graphics(value);
 			}
 			return graphics;
 		}

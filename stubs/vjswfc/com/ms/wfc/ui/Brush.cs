@@ -3,7 +3,7 @@ namespace com.ms.wfc.ui
 {
 	public class Brush
 	{
-		public static readonly Brush HOLLOW = new Brush(null);
+		public static readonly Brush HOLLOW = new Brush((Color)null);
 
 		/// <summary>Fills nothing (the Win32 NULL_BRUSH, as HOLLOW).</summary>
 		public static readonly Brush NULL = HOLLOW;
@@ -15,6 +15,14 @@ namespace com.ms.wfc.ui
 			this.color = color;
 		}
 
+		private readonly Image pattern;
+
+		/// <summary>A brush that tiles the image.</summary>
+		public Brush(Image pattern)
+		{
+			this.pattern = pattern;
+		}
+
 		public virtual Color getColor()
 		{
 			return color;
@@ -23,6 +31,10 @@ namespace com.ms.wfc.ui
 		/// <summary>The fill, or null for a hollow brush.</summary>
 		public virtual System.Drawing.Brush toSystem()
 		{
+			if (pattern != null)
+			{
+				return new System.Drawing.TextureBrush(pattern.toSystem());
+			}
 			return color == null ? null : new System.Drawing.SolidBrush(color.toSystem());
 		}
 

@@ -9,5 +9,10 @@ namespace com.ms.wfc.ui
 		public const int CHECKED = 1;
 
 		public const int INDETERMINATE = 2;
+
+		public static bool valid(int value)
+		{
+			return value >= UNCHECKED && value <= INDETERMINATE;
+		}
 	}
 }

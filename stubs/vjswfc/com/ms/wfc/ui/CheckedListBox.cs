@@ -28,6 +28,9 @@ namespace com.ms.wfc.ui
 			box().Items.AddRange(items);
 		}
 
+		/// <summary>Adds the item, checked or not; returns its index.</summary>
+		public virtual int addItem(object item, bool isChecked) => box().Items.Add(item, isChecked);
+
 		public virtual bool getItemChecked(int index) => box().GetItemChecked(index);
 
 		public virtual void setItemChecked(int index, bool value) => box().SetItemChecked(index, value);

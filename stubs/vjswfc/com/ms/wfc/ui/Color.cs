@@ -64,6 +64,12 @@ namespace com.ms.wfc.ui
 			return value.R | (value.G << 8) | (value.B << 16);
 		}
 
+		/// <summary>The color's int value, the COLORREF that getRGB gives.</summary>
+		public virtual int getValue()
+		{
+			return getRGB();
+		}
+
 		public virtual int getRed()
 		{
 			return value.R;

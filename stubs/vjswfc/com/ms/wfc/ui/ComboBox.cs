@@ -55,9 +55,10 @@ namespace com.ms.wfc.ui
 			box().SelectedIndex = value;
 		}
 
-		public virtual void addItem(object item)
+		/// <summary>Adds the item; its index in the list.</summary>
+		public virtual int addItem(object item)
 		{
-			box().Items.Add(item);
+			return box().Items.Add(item);
 		}
 
 		public virtual void addOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler value)
@@ -124,9 +125,12 @@ namespace com.ms.wfc.ui
 			return list().SelectedItem;
 		}
 
-		public virtual void setSelectedItem(object value)
+		/// <summary>Selects the item; its index, or -1 when the list does not hold it.</summary>
+		public virtual int setSelectedItem(object value)
 		{
+			int index = list().Items.IndexOf(value);
 			list().SelectedItem = value;
+			return index;
 		}
 
 		public virtual object getItem(int index)

@@ -17,6 +17,12 @@ namespace com.ms.wfc.ui
 		public const int BOTTOM_CENTER = 66;
 		public const int BOTTOM_RIGHT = 68;
 
+		/// <summary>The bits of the values above: column (1, 2, 4) and row (16, 32, 64).</summary>
+		public const int HCENTER = 2;
+		public const int RIGHT = 4;
+		public const int TOP = 16;
+		public const int BOTTOM = 64;
+
 		public static bool valid(int value)
 		{
 			int h = value & 7;

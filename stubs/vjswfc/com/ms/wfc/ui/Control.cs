@@ -79,7 +79,14 @@ namespace com.ms.wfc.ui
 			peer.Click += (s, e) => onClick(global::com.ms.wfc.core.Event.EMPTY);
 			peer.MouseEnter += (s, e) => onMouseEnter(global::com.ms.wfc.core.Event.EMPTY);
 			peer.MouseLeave += (s, e) => onMouseLeave(global::com.ms.wfc.core.Event.EMPTY);
-			peer.TextChanged += (s, e) => onTextChanged(global::com.ms.wfc.core.Event.EMPTY);
+			peer.TextChanged += (s, e) =>
+			{
+				onTextChanged(global::com.ms.wfc.core.Event.EMPTY);
+				propertyChanged(PropertyConstants.TEXT);
+			};
+			peer.FontChanged += (s, e) => propertyChanged(PropertyConstants.FONT);
+			peer.BackColorChanged += (s, e) => propertyChanged(PropertyConstants.BACK_COLOR);
+			peer.ForeColorChanged += (s, e) => propertyChanged(PropertyConstants.FORE_COLOR);
 			peer.DoubleClick += (s, e) => onDoubleClick(global::com.ms.wfc.core.Event.EMPTY);
 			peer.KeyDown += (s, e) =>
 			{
@@ -166,6 +173,55 @@ namespace com.ms.wfc.ui
 		public virtual bool contains(Control c)
 		{
 			return c != null && peer.Contains(c.peer);
+		}
+
+		/// <summary>Makes <paramref name="controls"/> the children of this control, as setNewControls.</summary>
+		public virtual void setControls(Control[] controls)
+		{
+			setNewControls(controls);
+		}
+
+		/// <summary>The control whose handle (from getHandle) is <paramref name="handle"/>, or null.</summary>
+		public static Control fromHandle(int handle)
+		{
+			return global::com.ms.wfc.win32.Windows.fromHandle(handle) as Control;
+		}
+
+		/// <summary>The form that holds this control (the control itself for a form), or null.</summary>
+		public virtual Form getForm()
+		{
+			return fromPeer(peer.FindForm()) as Form;
+		}
+
+		/// <summary>Whether the control is a top-level window.</summary>
+		public virtual bool getTopLevel()
+		{
+			return peer.Parent == null && peer is WF.Form;
+		}
+
+		/// <summary>Makes a form a window of its own (true) or one that can be put into another window (false).</summary>
+		public virtual void setTopLevel(bool value)
+		{
+			WF.Form form = peer as WF.Form;
+			if (form != null)
+			{
+				form.TopLevel = value;
+			}
+		}
+
+		public virtual void suspendLayout()
+		{
+			peer.SuspendLayout();
+		}
+
+		public virtual void resumeLayout(bool performLayout)
+		{
+			peer.ResumeLayout(performLayout);
+		}
+
+		public virtual void resumeLayout()
+		{
+			peer.ResumeLayout();
 		}
 
 		public virtual void setNewControls(Control[] controls)
@@ -335,6 +391,11 @@ namespace com.ms.wfc.ui
 		}
 
 		/// <summary>A null colour goes back to the inherited one.</summary>
+		public virtual void resetBackColor()
+		{
+			peer.ResetBackColor();
+		}
+
 		public virtual void setBackColor(Color value)
 		{
 			if (value == null)
@@ -470,7 +531,20 @@ namespace com.ms.wfc.ui
 			return peer.Focus();
 		}
 
+		/// <summary>Activates the control (a form: brings it to the front).</summary>
+		public virtual void select()
+		{
+			peer.Select();
+		}
+
 		/// <summary>WFC ControlStyle values equal System.Windows.Forms.ControlStyles'.</summary>
+		/// <summary>Whether the ControlStyle bit is set (false for a control the stand-in does not draw itself).</summary>
+		public virtual bool getStyle(int flag)
+		{
+			Peer p = peer as Peer;
+			return p != null && p.getStyle(flag);
+		}
+
 		public virtual void setStyle(int flag, bool value)
 		{
 			Peer p = peer as Peer;
@@ -583,6 +657,55 @@ namespace com.ms.wfc.ui
 		{
 			Peer p = peer as Peer;
 			return p != null && p.defProcessDialogKey(keyData);
+		}
+
+		/// <summary>A command key (a shortcut) typed in this control; true when handled. By default none is.</summary>
+		public virtual bool processCmdKey(global::com.ms.win32.MSG msg, int keyData)
+		{
+			return false;
+		}
+
+		/// <summary>The window message of a key, as processCmdKey gets it.</summary>
+		internal static global::com.ms.win32.MSG toMSG(WF.Message m)
+		{
+			global::com.ms.win32.MSG msg = new global::com.ms.win32.MSG();
+			msg.hwnd = (int)m.HWnd.ToInt64();
+			msg.message = m.Msg;
+			msg.wParam = (int)m.WParam.ToInt64();
+			msg.lParam = (int)m.LParam.ToInt64();
+			return msg;
+		}
+
+		/// <summary>A mnemonic character (Alt+letter) offered to this control; true when it took it.</summary>
+		public virtual bool processMnemonic(char c)
+		{
+			return false;
+		}
+
+		/// <summary>Whether <paramref name="c"/> is the mnemonic (the letter after "&amp;") of <paramref name="text"/>.</summary>
+		public static bool isMnemonic(char c, string text)
+		{
+			return WF.Control.IsMnemonic(c, text);
+		}
+
+		public virtual bool canSelect()
+		{
+			return peer.CanSelect;
+		}
+
+		/// <summary>Called after a property of the control changed (a PropertyConstants value).</summary>
+		public virtual void propertyChanged(int property)
+		{
+		}
+
+		/// <summary>Destroys the control's window; it is made again when next needed.</summary>
+		public virtual void destroyHandle()
+		{
+			Peer p = peer as Peer;
+			if (p != null)
+			{
+				p.defDestroyHandle();
+			}
 		}
 
 		public virtual bool isInputChar(char c)
@@ -757,6 +880,16 @@ namespace com.ms.wfc.ui
 		public virtual void addOnMouseLeave(global::com.ms.wfc.core.EventHandler value)
 		{
 			mouseLeaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(mouseLeaveHandler, value);
+		}
+
+		public virtual void removeOnMouseEnter(global::com.ms.wfc.core.EventHandler value)
+		{
+			mouseEnterHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(mouseEnterHandler, value);
+		}
+
+		public virtual void removeOnMouseLeave(global::com.ms.wfc.core.EventHandler value)
+		{
+			mouseLeaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(mouseLeaveHandler, value);
 		}
 
 		public virtual void addOnTextChanged(global::com.ms.wfc.core.EventHandler value)
@@ -1336,6 +1469,11 @@ namespace com.ms.wfc.ui
 				SetStyle((WF.ControlStyles)flag, value);
 			}
 
+			internal bool getStyle(int flag)
+			{
+				return GetStyle((WF.ControlStyles)flag);
+			}
+
 			internal void recreate()
 			{
 				RecreateHandle();
@@ -1419,6 +1557,21 @@ namespace com.ms.wfc.ui
 				{
 					g.release();
 				}
+			}
+
+			protected override bool ProcessCmdKey(ref WF.Message m, WF.Keys keyData)
+			{
+				return owner.processCmdKey(toMSG(m), (int)keyData) || base.ProcessCmdKey(ref m, keyData);
+			}
+
+			protected override bool ProcessMnemonic(char c)
+			{
+				return owner.processMnemonic(c);
+			}
+
+			internal void defDestroyHandle()
+			{
+				DestroyHandle();
 			}
 
 			internal bool defIsInputKey(int keyData)

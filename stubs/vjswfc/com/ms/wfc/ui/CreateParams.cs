@@ -11,6 +11,8 @@ namespace com.ms.wfc.ui
 
 		public int exStyle;
 
+		public int classStyle;
+
 		public int x;
 
 		public int y;

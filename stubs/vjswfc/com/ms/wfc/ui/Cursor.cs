@@ -45,5 +45,11 @@ namespace com.ms.wfc.ui
 		{
 			return value;
 		}
+
+		/// <summary>A cursor made from an image (the cursor images of the resources), its hot spot at the middle.</summary>
+		public static explicit operator Cursor(Image image)
+		{
+			return image == null ? null : new Cursor(new System.Windows.Forms.Cursor(new System.Drawing.Bitmap(image.toSystem()).GetHicon()));
+		}
 	}
 }

@@ -109,6 +109,12 @@ namespace com.ms.wfc.ui
 			return box().AcceptsReturn;
 		}
 
+		public virtual int getSelectionEnd() => box().SelectionStart + box().SelectionLength;
+
+		public virtual void setSelectionEnd(int value) => box().SelectionLength = System.Math.Max(0, value - box().SelectionStart);
+
+		public virtual void setLines(string[] value) => box().Lines = value;
+
 		public virtual void setAcceptsTab(bool value)
 		{
 			box().AcceptsTab = value;

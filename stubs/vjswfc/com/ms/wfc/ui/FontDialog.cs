@@ -26,6 +26,15 @@ namespace com.ms.wfc.ui
 
 		public virtual void setFontMustExist(bool value) => chooser.FontMustExist = value;
 
+		public virtual void setAllowVerticalFonts(bool value) => chooser.AllowVerticalFonts = value;
+
+		public virtual void setAllowVectorFonts(bool value) => chooser.AllowVectorFonts = value;
+
+		/// <summary>The dialog lists the families that System.Drawing has, which are all TrueType (or OpenType) here.</summary>
+		public virtual void setTrueTypeOnly(bool value)
+		{
+		}
+
 		/// <summary>GDI+ lists only TrueType and OpenType fonts, which all scale: the list already is what this asks for.</summary>
 		public virtual void setScalableOnly(bool value)
 		{

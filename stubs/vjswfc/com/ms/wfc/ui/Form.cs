@@ -16,6 +16,7 @@ namespace com.ms.wfc.ui
 				e.Cancel = c.cancel;
 			};
 			hookForm();
+			watchChildren(form());
 		}
 
 		protected override WF.Control createPeer()
@@ -80,6 +81,12 @@ namespace com.ms.wfc.ui
 		public virtual void setBorderStyle(int value)
 		{
 			form().FormBorderStyle = (WF.FormBorderStyle)value;
+		}
+
+		/// <summary>A FormBorderStyle value (the numbering of System.Windows.Forms).</summary>
+		public virtual int getBorderStyle()
+		{
+			return (int)form().FormBorderStyle;
 		}
 
 		/// <summary>One of FormStartPosition's values.</summary>
@@ -162,6 +169,16 @@ namespace com.ms.wfc.ui
 				this.owner = owner;
 			}
 
+			protected override bool ProcessCmdKey(ref WF.Message m, WF.Keys keyData)
+			{
+				return owner.processCmdKey(toMSG(m), (int)keyData) || base.ProcessCmdKey(ref m, keyData);
+			}
+
+			internal void defCenterToScreen()
+			{
+				CenterToScreen();
+			}
+
 			internal void paintBackground(System.Drawing.Graphics g, Rectangle clip)
 			{
 				base.OnPaintBackground(new WF.PaintEventArgs(g, new System.Drawing.Rectangle(clip.x, clip.y, clip.width, clip.height)));
@@ -215,6 +232,44 @@ namespace com.ms.wfc.ui
 			return null;
 		}
 
+		/// <summary>Places the form in the middle of the screen.</summary>
+		public virtual void centerToScreen()
+		{
+			FormPeer p = getPeer() as FormPeer;
+			if (p != null)
+			{
+				p.defCenterToScreen();
+			}
+		}
+
+		/// <summary>Called when a control inside the form gets the focus.</summary>
+		public virtual void childGotFocus(Control child)
+		{
+		}
+
+		/// <summary>Every control added below the form, at any depth, reports its focus to childGotFocus.</summary>
+		private void watchChildren(WF.Control parent)
+		{
+			parent.ControlAdded += (sender, e) => watch(e.Control);
+			foreach (WF.Control c in parent.Controls)
+			{
+				watch(c);
+			}
+		}
+
+		private void watch(WF.Control c)
+		{
+			c.GotFocus += (sender, e) =>
+			{
+				Control child = Control.fromPeer((WF.Control)sender);
+				if (child != null)
+				{
+					childGotFocus(child);
+				}
+			};
+			watchChildren(c);
+		}
+
 		public virtual void close()
 		{
 			form().Close();
@@ -227,6 +282,51 @@ namespace com.ms.wfc.ui
 		}
 
 		/// <summary>The font size that the layout was made for; System.Windows.Forms scales from its own font.</summary>
+		/// <summary>The room kept around the controls when the form scrolls.</summary>
+		public virtual void setAutoScrollMargin(Point margin)
+		{
+			form().AutoScrollMargin = new System.Drawing.Size(margin.x, margin.y);
+		}
+
+		public virtual bool getAutoScale()
+		{
+			return form().AutoScaleMode != WF.AutoScaleMode.None;
+		}
+
+		/// <summary>Whether the form scales itself to its font (from the base size that setAutoScaleBaseSize gives).</summary>
+		public virtual void setAutoScale(bool value)
+		{
+			form().AutoScaleMode = value ? WF.AutoScaleMode.Font : WF.AutoScaleMode.None;
+		}
+
+		public virtual IButtonControl getAcceptButton()
+		{
+			return fromPeer(form().AcceptButton as WF.Control) as IButtonControl;
+		}
+
+		public virtual IButtonControl getCancelButton()
+		{
+			return fromPeer(form().CancelButton as WF.Control) as IButtonControl;
+		}
+
+		/// <summary>Whether the form is shown as a modal dialog.</summary>
+		public virtual bool getModal()
+		{
+			return form().Modal;
+		}
+
+		/// <summary>The forms that this form owns.</summary>
+		public virtual Form[] getOwnedForms()
+		{
+			WF.Form[] owned = form().OwnedForms;
+			Form[] result = new Form[owned.Length];
+			for (int i = 0; i < owned.Length; i++)
+			{
+				result[i] = fromPeer(owned[i]) as Form;
+			}
+			return result;
+		}
+
 		public virtual void setAutoScaleBaseSize(Point size)
 		{
 			form().AutoScaleBaseSize = new System.Drawing.Size(size.x, size.y);

@@ -29,6 +29,128 @@ namespace com.ms.wfc.ui
 			this.value = value;
 		}
 
+		/// <summary>The bitmap drawn on, when this graphics draws on one (its pixels can be read).</summary>
+		private readonly System.Drawing.Bitmap bitmap;
+
+		public Graphics(System.Drawing.Bitmap bitmap) : this(System.Drawing.Graphics.FromImage(bitmap))
+		{
+			this.bitmap = bitmap;
+		}
+
+		/// <summary>The pixel of the bitmap drawn on (black where there is none).</summary>
+		public virtual Color getPixel(int x, int y)
+		{
+			if (bitmap == null || x < 0 || y < 0 || x >= bitmap.Width || y >= bitmap.Height)
+			{
+				return Color.BLACK;
+			}
+			System.Drawing.Color c = bitmap.GetPixel(x, y);
+			return new Color(c.R, c.G, c.B);
+		}
+
+		/// <summary>The logical point (after the origin and scale) at the device point.</summary>
+		public virtual Point getLogicalPoint(Point device)
+		{
+			System.Drawing.PointF[] p = { new System.Drawing.PointF(device.x, device.y) };
+			using (System.Drawing.Drawing2D.Matrix transform = value.Transform)
+			{
+				transform.Invert();
+				transform.TransformPoints(p);
+			}
+			return new Point((int)System.Math.Round(p[0].X), (int)System.Math.Round(p[0].Y));
+		}
+
+		public virtual Region getClip()
+		{
+			return new Region(value.Clip);
+		}
+
+		public virtual void setClip(Region region)
+		{
+			value.Clip = region.toSystem();
+		}
+
+		public virtual void excludeFromClip(int x, int y, int width, int height)
+		{
+			excludeFromClip(new Rectangle(x, y, width, height));
+		}
+
+		public virtual void fill(int x, int y, int width, int height)
+		{
+			fill(new Rectangle(x, y, width, height), brush);
+		}
+
+		public virtual void fill(int x, int y, int width, int height, Brush b)
+		{
+			fill(new Rectangle(x, y, width, height), b);
+		}
+
+		public virtual void drawString(string s, Point p)
+		{
+			drawString(s, p.x, p.y);
+		}
+
+		public virtual void drawString(string s, int x, int y, int format)
+		{
+			drawString(s, new Rectangle(x, y, 32767, 32767), format);
+		}
+
+		public virtual void drawString(string s, int x, int y, int width, int height, int format)
+		{
+			drawString(s, new Rectangle(x, y, width, height), format);
+		}
+
+		public virtual void drawImage(Image image, int x, int y, int width, int height, bool scale)
+		{
+			drawImage(image, new Rectangle(x, y, width, height), scale);
+		}
+
+		public virtual void drawImage(Image image, int x, int y, RasterOp rop)
+		{
+			drawImage(image, new Point(x, y), rop);
+		}
+
+		/// <summary>The ellipse in the rectangle with the current pen, filled with the current brush.</summary>
+		public virtual void drawEllipse(int x, int y, int width, int height)
+		{
+			System.Drawing.Brush b = brush.toSystem();
+			if (b != null)
+			{
+				value.FillEllipse(b, x, y, width, height);
+				b.Dispose();
+			}
+			using (System.Drawing.Pen pn = pen.toSystem())
+			{
+				value.DrawEllipse(pn, x, y, width, height);
+			}
+		}
+
+		/// <summary>A push button face; <paramref name="state"/> takes the WFC ButtonState bits (PUSHED 512, FLAT 16384).</summary>
+		public virtual void drawButton(Rectangle r, int state)
+		{
+			if (r.width > 0 && r.height > 0)
+			{
+				System.Windows.Forms.ControlPaint.DrawButton(value, r.toSystem(), (System.Windows.Forms.ButtonState)state);
+			}
+		}
+
+		/// <summary>
+		/// The installed fonts of the family named (all of them for a null name). The system's
+		/// font families here are outline fonts, listed as TRUETYPE with the character set asked for.
+		/// </summary>
+		public virtual FontDescriptor[] getFontDescriptors(int characterSet, string faceName)
+		{
+			System.Collections.Generic.List<FontDescriptor> result = new System.Collections.Generic.List<FontDescriptor>();
+			foreach (System.Drawing.FontFamily family in System.Drawing.FontFamily.Families)
+			{
+				if (faceName == null || string.Equals(family.Name, faceName, System.StringComparison.OrdinalIgnoreCase))
+				{
+					result.Add(new FontDescriptor { fullName = family.Name, name = family.Name, type = FontType.TRUETYPE, characterSet = characterSet });
+				}
+			}
+			return result.ToArray();
+		}
+
 		public virtual System.Drawing.Graphics toSystem()
 		{
 			return value;
@@ -230,6 +352,21 @@ namespace com.ms.wfc.ui
 			Metafile.recordDrawing(value, new System.Drawing.RectangleF(corner[0].X, corner[0].Y, image.toSystem().Width, image.toSystem().Height));
 			if (rop == RasterOp.TARGET)
 			{
+				return;
+			}
+			if (rop == RasterOp.BRUSH)
+			{
+				// The image's shape in the brush colour: every drawn pixel keeps its alpha and takes the colour.
+				Color c = brush.getColor() ?? Color.BLACK;
+				System.Drawing.Imaging.ColorMatrix m = new System.Drawing.Imaging.ColorMatrix(new float[][] {
+					new float[] { 0, 0, 0, 0, 0 }, new float[] { 0, 0, 0, 0, 0 }, new float[] { 0, 0, 0, 0, 0 },
+					new float[] { 0, 0, 0, 1, 0 }, new float[] { c.getRed() / 255f, c.getGreen() / 255f, c.getBlue() / 255f, 0, 1 } });
+				using (System.Drawing.Imaging.ImageAttributes a = new System.Drawing.Imaging.ImageAttributes())
+				{
+					a.SetColorMatrix(m);
+					System.Drawing.Image img = image.toSystem();
+					value.DrawImage(img, new System.Drawing.Rectangle(p.x, p.y, img.Width, img.Height), 0, 0, img.Width, img.Height, System.Drawing.GraphicsUnit.Pixel, a);
+				}
 				return;
 			}
 			value.DrawImageUnscaled(image.toSystem(), p.x, p.y);
@@ -497,6 +634,90 @@ namespace com.ms.wfc.ui
 					value.DrawPath(p, path);
 				}
 			}
+		}
+
+		/// <summary>Fills the rectangle with the current brush, without an outline.</summary>
+		public virtual void fill(Rectangle r)
+		{
+			fill(r, brush);
+		}
+
+		public virtual void fill(Rectangle r, Brush b)
+		{
+			System.Drawing.Brush sb = b.toSystem();
+			if (sb != null)
+			{
+				value.FillRectangle(sb, r.x, r.y, r.width, r.height);
+				sb.Dispose();
+			}
+		}
+
+		public virtual void fill(Region region, Brush b)
+		{
+			System.Drawing.Brush sb = b.toSystem();
+			if (sb != null)
+			{
+				value.FillRegion(sb, region.toSystem());
+				sb.Dispose();
+			}
+		}
+
+		public virtual void setPixel(int x, int y, Color c)
+		{
+			using (System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(c.toSystem()))
+			{
+				value.FillRectangle(b, x, y, 1, 1);
+			}
+		}
+
+		/// <summary>The outline of the polygon with the current pen, filled with the current brush.</summary>
+		public virtual void drawPolygon(Point[] points)
+		{
+			System.Drawing.Point[] p = toSystem(points);
+			System.Drawing.Brush b = brush.toSystem();
+			if (b != null)
+			{
+				value.FillPolygon(b, p);
+				b.Dispose();
+			}
+			using (System.Drawing.Pen pn = pen.toSystem())
+			{
+				value.DrawPolygon(pn, p);
+			}
+		}
+
+		/// <summary>Lines through the points in turn with the current pen.</summary>
+		public virtual void drawLines(Point[] points)
+		{
+			using (System.Drawing.Pen pn = pen.toSystem())
+			{
+				value.DrawLines(pn, toSystem(points));
+			}
+		}
+
+		public virtual void drawLine(Point from, Point to)
+		{
+			drawLine(from.x, from.y, to.x, to.y);
+		}
+
+		public virtual void drawRect(int x, int y, int width, int height)
+		{
+			drawRect(new Rectangle(x, y, width, height));
+		}
+
+		public virtual void drawImage(Image image, Point p)
+		{
+			drawImage(image, p.x, p.y);
+		}
+
+		private static System.Drawing.Point[] toSystem(Point[] points)
+		{
+			System.Drawing.Point[] result = new System.Drawing.Point[points.Length];
+			for (int i = 0; i < points.Length; i++)
+			{
+				result[i] = new System.Drawing.Point(points[i].x, points[i].y);
+			}
+			return result;
 		}
 	}
 }

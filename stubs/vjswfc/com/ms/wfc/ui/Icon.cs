@@ -17,6 +17,19 @@ namespace com.ms.wfc.ui
 			this.icon = icon;
 		}
 
+		/// <summary>The icon under a handle of the stand-in's table (from Windows.LoadIcon or an icon's getHandle).</summary>
+		public Icon(int handle)
+		{
+			object o = global::com.ms.wfc.win32.Windows.fromHandle(handle);
+			icon = o is Icon ? ((Icon)o).icon : (System.Drawing.Icon)o;
+		}
+
+		/// <summary>The icon's image of the given size.</summary>
+		public Icon(Icon icon, int width, int height)
+		{
+			this.icon = new System.Drawing.Icon(icon.icon, width, height);
+		}
+
 		public virtual System.Drawing.Icon toSystemIcon()
 		{
 			return icon;
@@ -37,6 +50,15 @@ namespace com.ms.wfc.ui
 		{
 			bitmap?.Dispose();
 			icon.Dispose();
+		}
+
+		/// <summary>Writes the icon as icon file bytes, which the stream constructor reads back.</summary>
+		public override void save(global::com.ms.wfc.io.IByteStream stream)
+		{
+			System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+			icon.Save(bytes);
+			byte[] data = bytes.ToArray();
+			stream.write((sbyte[])(System.Array)data, 0, data.Length);
 		}
 
 		/// <summary>Reads an icon from the rest of a stream of icon file bytes.</summary>

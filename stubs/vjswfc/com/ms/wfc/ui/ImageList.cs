@@ -89,6 +89,8 @@ namespace com.ms.wfc.ui
 		{
 		}
 
+		public virtual Color getTransparentColor() => new Color(list.TransparentColor);
+
 		public virtual void setTransparentColor(Color value) => list.TransparentColor = System.Drawing.Color.FromArgb(value.getRGB() | unchecked((int)0xFF000000));
 
 		public virtual int getHandle() => list.Handle.ToInt32();

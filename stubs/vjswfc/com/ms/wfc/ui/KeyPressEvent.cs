@@ -11,5 +11,7 @@ namespace com.ms.wfc.ui
 		{
 			this.keyChar = keyChar;
 		}
+
+		public virtual char getKeyChar() => keyChar;
 	}
 }

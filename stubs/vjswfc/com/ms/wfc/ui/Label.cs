@@ -24,6 +24,9 @@ namespace com.ms.wfc.ui
 			return a == System.Drawing.ContentAlignment.TopCenter ? 2 : a == System.Drawing.ContentAlignment.TopRight ? 1 : 0;
 		}
 
+		/// <summary>Whether an ampersand marks the next letter as the access key.</summary>
+		public virtual void setUseMnemonic(bool value) => ((WF.Label)getPeer()).UseMnemonic = value;
+
 		public virtual void setAutoSize(bool value)
 		{
 			getPeer().AutoSize = value;

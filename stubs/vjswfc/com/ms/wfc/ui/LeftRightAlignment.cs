@@ -9,5 +9,10 @@ namespace com.ms.wfc.ui
 		public const int RIGHT = 1;
 
 		public const int CENTER = 2;
+
+		public static bool valid(int value)
+		{
+			return value >= LEFT && value <= CENTER;
+		}
 	}
 }

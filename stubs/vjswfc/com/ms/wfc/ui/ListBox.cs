@@ -70,6 +70,19 @@ namespace com.ms.wfc.ui
 			box().SelectedIndex = value;
 		}
 
+		/// <summary>Selects the item; its index, or -1 when the list does not hold it.</summary>
+		public virtual int setSelectedItem(object item)
+		{
+			int index = box().Items.IndexOf(item);
+			box().SelectedIndex = index;
+			return index;
+		}
+
+		public virtual void removeItem(object item)
+		{
+			box().Items.Remove(item);
+		}
+
 		public virtual object getSelectedItem()
 		{
 			return box().SelectedItem;
@@ -83,6 +96,16 @@ namespace com.ms.wfc.ui
 		public virtual void setIntegralHeight(bool value)
 		{
 			box().IntegralHeight = value;
+		}
+
+		public virtual void setScrollAlwaysVisible(bool value)
+		{
+			box().ScrollAlwaysVisible = value;
+		}
+
+		public virtual int getBorderStyle()
+		{
+			return (int)box().BorderStyle;
 		}
 
 		/// <summary>One of BorderStyle's values (NONE 0, FIXED_SINGLE 1, FIXED_3D 2).</summary>

@@ -38,6 +38,9 @@ namespace com.ms.wfc.ui
 
 		public virtual void setView(int value) => list().View = (WF.View)value;
 
+		/// <summary>One of ListViewAlignment's values.</summary>
+		public virtual void setAlignment(int value) => list().Alignment = (WF.ListViewAlignment)value;
+
 		public virtual int getView() => (int)list().View;
 
 		public virtual ColumnHeader addColumn(string text, int width)

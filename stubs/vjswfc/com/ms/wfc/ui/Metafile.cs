@@ -51,6 +51,12 @@ namespace com.ms.wfc.ui
 
 		public Metafile(Point size) : this(new Rectangle(0, 0, size.x, size.y)) { }
 
+		/// <summary>The metafile that WFC's handle table holds under the handle (an HENHMETAFILE).</summary>
+		public Metafile(int handle) : this(((Metafile)global::com.ms.wfc.win32.Windows.fromHandle(handle)).frame)
+		{
+			bitmap = new System.Drawing.Bitmap(((Metafile)global::com.ms.wfc.win32.Windows.fromHandle(handle)).toSystem());
+		}
+
 		public Metafile(string fileName) => bitmap = new System.Drawing.Bitmap(System.Drawing.Image.FromFile(fileName));
 
 		public override System.Drawing.Image toSystem()

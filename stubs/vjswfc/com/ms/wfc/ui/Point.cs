@@ -38,6 +38,26 @@ namespace com.ms.wfc.ui
 			return "{x=" + x + ", y=" + y + "}";
 		}
 
+		public Point(global::com.ms.win32.POINT p) : this(p.x, p.y)
+		{
+		}
+
+		public virtual global::com.ms.win32.POINT toPOINT()
+		{
+			global::com.ms.win32.POINT p = new global::com.ms.win32.POINT();
+			p.x = x;
+			p.y = y;
+			return p;
+		}
+
+		public virtual global::com.ms.win32.SIZE toSIZE()
+		{
+			global::com.ms.win32.SIZE s = new global::com.ms.win32.SIZE();
+			s.cx = x;
+			s.cy = y;
+			return s;
+		}
+
 		public Point(Point p) : this(p.x, p.y)
 		{
 		}

@@ -7,6 +7,9 @@ namespace com.ms.wfc.ui
 		/// <summary>The target is left as it is (DSTCOPY).</summary>
 		public static readonly RasterOp TARGET = new RasterOp(0x00AA0029);
 
+		/// <summary>The brush is drawn where the image has pixels (PATCOPY through the image's shape).</summary>
+		public static readonly RasterOp BRUSH = new RasterOp(0x00F00021);
+
 		private readonly int rop;
 
 		private RasterOp(int rop)

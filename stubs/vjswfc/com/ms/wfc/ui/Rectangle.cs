@@ -80,6 +80,17 @@ namespace com.ms.wfc.ui
 			return px >= x && py >= y && px < x + width && py < y + height;
 		}
 
+		public virtual bool contains(Point p)
+		{
+			return contains(p.x, p.y);
+		}
+
+		public virtual void offset(int dx, int dy)
+		{
+			x += dx;
+			y += dy;
+		}
+
 		public virtual bool contains(Rectangle r)
 		{
 			return r.x >= x && r.y >= y && r.x + r.width <= x + width && r.y + r.height <= y + height;

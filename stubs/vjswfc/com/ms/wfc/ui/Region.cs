@@ -21,6 +21,28 @@ namespace com.ms.wfc.ui
 			value = new System.Drawing.Region(r.toSystem());
 		}
 
+		public Region(System.Drawing.Region value)
+		{
+			this.value = value;
+		}
+
+		public static Region createRectangular(Rectangle r)
+		{
+			return new Region(r);
+		}
+
+		public static Region createPolygonal(Point[] points)
+		{
+			System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
+			System.Drawing.Point[] p = new System.Drawing.Point[points.Length];
+			for (int i = 0; i < points.Length; i++)
+			{
+				p[i] = new System.Drawing.Point(points[i].x, points[i].y);
+			}
+			path.AddPolygon(p);
+			return new Region(new System.Drawing.Region(path));
+		}
+
 		public virtual System.Drawing.Region toSystem()
 		{
 			return value;

@@ -34,6 +34,39 @@ namespace com.ms.wfc.ui
 
 		public virtual void setSelectedText(string value) => box().SelectedText = value;
 
+		public virtual string getSelectedText() => box().SelectedText;
+
+		public virtual bool getSelProtected() => box().SelectionProtected;
+
+		public virtual void setSelProtected(bool value) => box().SelectionProtected = value;
+
+		public virtual void setSelLength(int value) => box().SelectionLength = value;
+
+		public virtual void setHideSelection(bool value) => box().HideSelection = value;
+
+		public virtual void setAcceptsTab(bool value) => box().AcceptsTab = value;
+
+		/// <summary>With false, Enter is left to the form (its accept button) instead of starting a new line.</summary>
+		public virtual void setAcceptsReturn(bool value)
+		{
+			acceptsReturn = value;
+			if (!keyHooked)
+			{
+				keyHooked = true;
+				box().KeyDown += (s, e) => { if (!acceptsReturn && e.KeyCode == WF.Keys.Enter) e.SuppressKeyPress = true; };
+			}
+		}
+
+		private bool acceptsReturn = true, keyHooked;
+
+		/// <summary>HorizontalAlignment values, for the whole text.</summary>
+		public virtual void setTextAlign(int value)
+		{
+			box().SelectAll();
+			box().SelectionAlignment = (WF.HorizontalAlignment)value;
+			box().Select(0, 0);
+		}
+
 		public virtual int getSelectionStart() => box().SelectionStart;
 
 		public virtual void setSelectionStart(int value) => box().SelectionStart = value;

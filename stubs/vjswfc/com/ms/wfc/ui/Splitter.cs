@@ -33,6 +33,8 @@ namespace com.ms.wfc.ui
 
 		public virtual void setMinSize(int value) => ((WF.Splitter)getPeer()).MinSize = value;
 
+		public virtual int getMinSize() => ((WF.Splitter)getPeer()).MinSize;
+
 		public virtual int getSplitPosition() => ((WF.Splitter)getPeer()).SplitPosition;
 
 		public virtual void setSplitPosition(int value) => ((WF.Splitter)getPeer()).SplitPosition = value;

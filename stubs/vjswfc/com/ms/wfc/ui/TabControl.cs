@@ -54,11 +54,46 @@ namespace com.ms.wfc.ui
 			return new Rectangle(r.X, r.Y, r.Width, r.Height);
 		}
 
+		private DrawItemEventHandler drawItemHandler;
+
+		private bool drawHooked;
+
+		/// <summary>A TabDrawMode value (NORMAL 0, OWNERDRAW_FIXED 1, as System.Windows.Forms); owner-drawn tabs raise onDrawItem.</summary>
+		public virtual void setDrawMode(int value)
+		{
+			if (!drawHooked)
+			{
+				drawHooked = true;
+				tabs().DrawItem += (s, e) => onDrawItem(new DrawItemEvent(e, new Graphics(e.Graphics)));
+			}
+			tabs().DrawMode = (WF.TabDrawMode)value;
+		}
+
+		public virtual int getDrawMode() => (int)tabs().DrawMode;
+
+		public virtual void addOnDrawItem(DrawItemEventHandler value) => drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.combine(drawItemHandler, value);
+
+		public virtual void removeOnDrawItem(DrawItemEventHandler value) => drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.remove(drawItemHandler, value);
+
+		public virtual void onDrawItem(DrawItemEvent e)
+		{
+			drawItemHandler?.invoke(this, e);
+		}
+
 		public virtual void addOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler h) => selectedIndexChanged = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(selectedIndexChanged, h);
 
 		public virtual void removeOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler h) => selectedIndexChanged = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(selectedIndexChanged, h);
 
 		public virtual void onSelectedIndexChanged(global::com.ms.wfc.core.Event e) => selectedIndexChanged?.invoke(this, e);
+
+		public virtual void setTabs(TabPage[] value)
+		{
+			tabs().TabPages.Clear();
+			foreach (TabPage page in value)
+			{
+				tabs().TabPages.Add((WF.TabPage)page.getPeer());
+			}
+		}
 
 		public virtual TabPage[] getTabs()
 		{

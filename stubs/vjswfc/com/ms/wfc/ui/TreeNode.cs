@@ -83,6 +83,16 @@ namespace com.ms.wfc.ui
 
 		public virtual void insertNode(int index, TreeNode child) => node.Nodes.Insert(index, child.node);
 
+		/// <summary>Adds a child with the text; returns the new child.</summary>
+		public virtual TreeNode addNode(string text)
+		{
+			TreeNode child = new TreeNode(text);
+			addNode(child);
+			return child;
+		}
+
+		public virtual void removeNode(int index) => node.Nodes.RemoveAt(index);
+
 		public virtual void setNodes(TreeNode[] children)
 		{
 			node.Nodes.Clear();

@@ -18,6 +18,14 @@ namespace com.ms.wfc.ui
 
 		public virtual void setBorderStyle(int value) => ((WF.UserControl)getPeer()).BorderStyle = (WF.BorderStyle)value;
 
+		/// <summary>The font size that the layout was made for; System.Windows.Forms scales from its own font.</summary>
+		public virtual void setAutoScaleBaseSize(Point size)
+		{
+		}
+
+		/// <summary>Whether the control scales itself to its font.</summary>
+		public virtual void setAutoScale(bool value) => ((WF.ContainerControl)getPeer()).AutoScaleMode = value ? WF.AutoScaleMode.Font : WF.AutoScaleMode.None;
+
 		public UserControl()
 		{
 			watchChildren(getPeer());

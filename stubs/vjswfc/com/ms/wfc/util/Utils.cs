@@ -13,6 +13,12 @@ namespace com.ms.wfc.util
 			return result;
 		}
 
+		/// <summary>True when both are null, or the first equals the second.</summary>
+		public static bool equals(object first, object second)
+		{
+			return first == null ? second == null : first.Equals(second);
+		}
+
 		/// <summary>The class name without its package (the part after the last '.').</summary>
 		public static string stripClassName(string className)
 		{

@@ -228,6 +228,12 @@ namespace com.ms.wfc.win32
 			return chars.Length;
 		}
 
+		/// <summary>The error code that the last failing Win32 stand-in call left.</summary>
+		public static int GetLastError()
+		{
+			return global::com.ms.win32.Kernel32.GetLastError();
+		}
+
 		/// <summary>A device's measures: HORZSIZE (4) and VERTSIZE (6) in millimetres, HORZRES (8) and VERTRES (10) in pixels,
 		/// LOGPIXELSX (88) and LOGPIXELSY (90) in dots per inch; 0 for others.</summary>
 		public static int GetDeviceCaps(int hdc, int index)
@@ -459,5 +465,192 @@ namespace com.ms.wfc.win32
 		public const int SWP_NOMOVE = 2;
 
 		public const int SWP_NOZORDER = 4;
-}
+
+		public const int COLOR_ACTIVEBORDER = 10;
+
+		public const int COLOR_ACTIVECAPTION = 2;
+
+		public const int COLOR_APPWORKSPACE = 12;
+
+		public const int COLOR_BTNFACE = 15;
+
+		public const int COLOR_BTNTEXT = 18;
+
+		public const int COLOR_CAPTIONTEXT = 9;
+
+		public const int COLOR_GRAYTEXT = 17;
+
+		public const int COLOR_HIGHLIGHT = 13;
+
+		public const int COLOR_HIGHLIGHTTEXT = 14;
+
+		public const int COLOR_INACTIVEBORDER = 11;
+
+		public const int COLOR_MENU = 4;
+
+		public const int COLOR_MENUTEXT = 7;
+
+		public const int COLOR_WINDOW = 5;
+
+		public const int COLOR_WINDOWFRAME = 6;
+
+		public const int COLOR_WINDOWTEXT = 8;
+
+		/// <summary>A system colour (a COLOR_ index) as a Win32 COLORREF (0x00BBGGRR); black for an unknown index.</summary>
+		public static int GetSysColor(int index)
+		{
+			System.Drawing.Color c;
+			switch (index)
+			{
+				case COLOR_ACTIVECAPTION: c = System.Drawing.SystemColors.ActiveCaption; break;
+				case COLOR_MENU: c = System.Drawing.SystemColors.Menu; break;
+				case COLOR_WINDOW: c = System.Drawing.SystemColors.Window; break;
+				case COLOR_WINDOWFRAME: c = System.Drawing.SystemColors.WindowFrame; break;
+				case COLOR_MENUTEXT: c = System.Drawing.SystemColors.MenuText; break;
+				case COLOR_WINDOWTEXT: c = System.Drawing.SystemColors.WindowText; break;
+				case COLOR_CAPTIONTEXT: c = System.Drawing.SystemColors.ActiveCaptionText; break;
+				case COLOR_ACTIVEBORDER: c = System.Drawing.SystemColors.ActiveBorder; break;
+				case COLOR_INACTIVEBORDER: c = System.Drawing.SystemColors.InactiveBorder; break;
+				case COLOR_APPWORKSPACE: c = System.Drawing.SystemColors.AppWorkspace; break;
+				case COLOR_HIGHLIGHT: c = System.Drawing.SystemColors.Highlight; break;
+				case COLOR_HIGHLIGHTTEXT: c = System.Drawing.SystemColors.HighlightText; break;
+				case COLOR_BTNFACE: c = System.Drawing.SystemColors.Control; break;
+				case COLOR_GRAYTEXT: c = System.Drawing.SystemColors.GrayText; break;
+				case COLOR_BTNTEXT: c = System.Drawing.SystemColors.ControlText; break;
+				default: c = System.Drawing.Color.Black; break;
+			}
+			return c.R | (c.G << 8) | (c.B << 16);
+		}
+
+		/// <summary>The active form shown by WFC (its handle), or 0.</summary>
+		public static int GetForegroundWindow()
+		{
+			global::com.ms.wfc.ui.Control form = global::com.ms.wfc.ui.Control.fromPeer(System.Windows.Forms.Form.ActiveForm);
+			return form == null ? 0 : form.getHandle();
+		}
+
+		/// <summary>A system measure: the screen's work area width (SM_CXMAXIMIZED 61) and the scroll bar width (SM_CXHSCROLL 21, SM_CXVSCROLL 2, and 45, SM_CXEDGE doubled); 0 for others.</summary>
+		public static int GetSystemMetrics(int index)
+		{
+			switch (index)
+			{
+				case 0: return System.Windows.Forms.SystemInformation.PrimaryMonitorSize.Width;
+				case 1: return System.Windows.Forms.SystemInformation.PrimaryMonitorSize.Height;
+				case 2: return System.Windows.Forms.SystemInformation.VerticalScrollBarWidth;
+				case 21: return System.Windows.Forms.SystemInformation.HorizontalScrollBarArrowWidth;
+				case 45: return System.Windows.Forms.SystemInformation.Border3DSize.Width;
+				case 61: return System.Windows.Forms.SystemInformation.WorkingArea.Width;
+				case 62: return System.Windows.Forms.SystemInformation.WorkingArea.Height;
+				default: return 0;
+			}
+		}
+
+		public const int GWL_STYLE = -16;
+
+		public const int GWL_EXSTYLE = -20;
+
+		public const int WS_EX_TOPMOST = 0x8;
+
+		public const int WS_EX_TRANSPARENT = 0x20;
+
+		public const int WS_EX_TOOLWINDOW = 0x80;
+
+		public const int WS_EX_APPWINDOW = 0x40000;
+
+		public const int BM_SETSTATE = 0xF3;
+
+		public const int SRCCOPY = 0x00CC0020;
+
+		/// <summary>The window's style (GWL_STYLE) or extended style (GWL_EXSTYLE), as its CreateParams give them.</summary>
+		public static int GetWindowLong(int hwnd, int index)
+		{
+			global::com.ms.wfc.ui.Control control = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			if (control == null)
+			{
+				return 0;
+			}
+			global::com.ms.wfc.ui.CreateParams cp = control.getCreateParams();
+			return index == GWL_EXSTYLE ? cp.exStyle : index == GWL_STYLE ? cp.style : 0;
+		}
+
+		/// <summary>The window's place on the screen.</summary>
+		public static bool GetWindowRect(int hwnd, global::com.ms.win32.RECT rect)
+		{
+			global::com.ms.wfc.ui.Control control = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			if (control == null)
+			{
+				return false;
+			}
+			System.Drawing.Rectangle r = control.getPeer().Parent == null ? control.getPeer().Bounds : control.getPeer().Parent.RectangleToScreen(control.getPeer().Bounds);
+			rect.left = r.Left;
+			rect.top = r.Top;
+			rect.right = r.Right;
+			rect.bottom = r.Bottom;
+			return true;
+		}
+
+		/// <summary>The windows whose device context GetDC handed out, by the context's handle.</summary>
+		private static readonly System.Collections.Generic.Dictionary<int, int> windowOfDC = new System.Collections.Generic.Dictionary<int, int>();
+
+		/// <summary>A device context drawing on the window's client area.</summary>
+		public static int GetDC(int hwnd)
+		{
+			global::com.ms.wfc.ui.Control control = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			if (control == null)
+			{
+				return 0;
+			}
+			int hdc = control.createGraphics().getHandle();
+			lock (windowOfDC)
+			{
+				windowOfDC[hdc] = hwnd;
+			}
+			return hdc;
+		}
+
+		public static int ReleaseDC(int hwnd, int hdc)
+		{
+			lock (windowOfDC)
+			{
+				windowOfDC.Remove(hdc);
+			}
+			return DeleteDC(hdc) ? 1 : 0;
+		}
+
+		/// <summary>
+		/// Copies pixels onto the target context (SRCCOPY). A window's context (from GetDC) gives what the
+		/// window shows on the screen; another context has no pixels to read, and nothing is copied.
+		/// </summary>
+		public static bool BitBlt(int hdcDest, int x, int y, int width, int height, int hdcSrc, int xSrc, int ySrc, int rop)
+		{
+			global::com.ms.wfc.ui.Graphics dest = fromHandle(hdcDest) as global::com.ms.wfc.ui.Graphics;
+			int hwnd;
+			lock (windowOfDC)
+			{
+				if (dest == null || !windowOfDC.TryGetValue(hdcSrc, out hwnd))
+				{
+					return false;
+				}
+			}
+			global::com.ms.wfc.ui.Control source = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			System.Drawing.Point origin = source.getPeer().PointToScreen(new System.Drawing.Point(xSrc, ySrc));
+			dest.toSystem().CopyFromScreen(origin, new System.Drawing.Point(x, y), new System.Drawing.Size(width, height));
+			return true;
+		}
+
+		/// <summary>A system icon (IDI_HAND 32513, IDI_QUESTION 32514, IDI_WARNING 32515, IDI_ASTERISK 32516, IDI_APPLICATION 32512) as a handle of this table.</summary>
+		public static int LoadIcon(int instance, int id)
+		{
+			System.Drawing.Icon icon;
+			switch (id)
+			{
+				case 32513: icon = System.Drawing.SystemIcons.Hand; break;
+				case 32514: icon = System.Drawing.SystemIcons.Question; break;
+				case 32515: icon = System.Drawing.SystemIcons.Warning; break;
+				case 32516: icon = System.Drawing.SystemIcons.Asterisk; break;
+				default: icon = System.Drawing.SystemIcons.Application; break;
+			}
+			return register(icon);
+		}
+	}
 }

@@ -1,0 +1,52 @@
+// Build step (run by this part's project after its build, with Mono's csharp): writes the default resource files
+// that Localizer reads, ObnoFen.resources and ObnoFenImages.resources, with Localizer's own writer, into each folder
+// given after the parts' root folder. In their plainest form: each string ID that the parts' code names literally
+// (getLocalizedString, LString) has that ID as its text, but an ID of the STRING_IDS_AND_DEFAULTS tables has the text
+// that its table gives (which those lookups fall back to without the files); each image ID gets a
+// blank image (an icon where the code casts it to one), each image-list ID a list of one blank image, and each image
+// index ID (LInteger, which Localizer reads from the image file) index 0 of such a list.
+using System.IO;
+using System.Text.RegularExpressions;
+using com.ms.wfc.core;
+
+var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*[\w.]*?)?\b(?:getLocalized|getL|L)(String|StringWithArguments|Integer|ImageList|Image)"
+	+ @"(?:\(\s*\(?\s*@?""([^""\\]+)""|\([^;""]*\?\s*""([^""\\]+)""\s*:\s*""([^""\\]+)"")");
+var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");
+var row = new Regex(@"new\s+(?:System\.)?[Ss]tring\[\]\s*\{\s*""([^""\\]+)""\s*,\s*""((?:[^""\\]|\\.)*)""");
+var strings = new ResourceSet();
+var images = new ResourceSet();
+// In part order, so that where the tables of 005 and 014 give an ID different texts, 014's text stands.
+foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => part))
+	foreach (string file in Directory.GetFiles(Path.Combine(part, "src"), "*.cs", SearchOption.AllDirectories)) {
+		string text = File.ReadAllText(file);
+		foreach (Match m in call.Matches(text))
+			for (int g = 3; g < m.Groups.Count; g++) {
+				string id = m.Groups[g].Value;
+				if (!m.Groups[g].Success) continue;
+				switch (m.Groups[2].Value) {
+					case "Integer": images.setProperty(id, new java.lang.Integer(0)); break;
+					case "ImageList": images.setProperty(id, new com.ms.wfc.ui.ImageListStreamer(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16) })); break;
+					case "Image":
+						if (m.Groups[1].Success)
+							images.setProperty(id, new com.ms.wfc.ui.Icon(System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon())));
+						else if (!images.contains(id))
+							images.setProperty(id, new com.ms.wfc.ui.Bitmap(16, 16));
+						break;
+					default:
+						if (!strings.contains(id))
+							strings.setProperty(id, id);
+						break;
+				}
+			}
+		foreach (Match m in table.Matches(text))
+			foreach (Match r in row.Matches(m.Value))
+				strings.setProperty(r.Groups[1].Value, Regex.Unescape(r.Groups[2].Value));
+	}
+for (int i = 1; i < Args.Length; i++) {
+	Directory.CreateDirectory(Args[i]);
+	foreach (var entry in new[] { Tuple.Create("ObnoFen", strings), Tuple.Create("ObnoFenImages", images) }) {
+		var file = new com.ms.wfc.io.File(Path.Combine(Args[i], entry.Item1 + ".resources"), (int)FileMode.Create);
+		com.renvonix.executive.locale.Localizer.persistProperties(file, entry.Item2, 0, 0);
+		file.close();
+	}
+}

@@ -1,0 +1,30 @@
+using com.renvonix.utils;
+
+namespace com.renvonix.server
+{
+	/// <summary>
+	/// Starts the admin, messaging and collaboration server in this process, as the Windows service
+	/// that hosted it did: each argument "Name=Value" is a configuration setting (ServerBindUrl,
+	/// ServerContactUrl, Secure, ServerAlias, ...; Services as "Services=class;marker params,class;marker params"),
+	/// then ServerContext creates the Orb and the configured services and the process keeps serving.
+	/// </summary>
+	public sealed class ServerProgram
+	{
+		public static void main(string[] args)
+		{
+			ApplicationContext.initializeClass(new ProblemReporter(), true);
+			for (int i = 0; i < args.Length; i++)
+			{
+				Configurator.getSingleton().addRuntimeProperty(args[i]);
+			}
+			// The Orb in server mode, a domain of its own (no domain server URL); the configuration
+			// name is the server alias. Admin opens the connections once it is ready.
+			ServerContext.initializeClass(com.renvonix.net.NetFlags.SERVER, null, Configurator.getSingleton().getProperty("ServerAlias"));
+			ApplicationContext.advise("Server started on " + com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint());
+			while (!ApplicationContext.isTerminating())
+			{
+				java.lang.Thread.sleep(1000);
+			}
+		}
+	}
+}

@@ -1,0 +1,164 @@
+using System.IO;
+using com.renvonix.drawing;
+using com.renvonix.drawing.cgm;
+using com.renvonix.drawing.server;
+using com.renvonix.engineering.server;
+using com.renvonix.geometry;
+using com.renvonix.net;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p017
+{
+	/// <summary>
+	/// A binary CGM (ISO 8632-3) written element by element, for the import tests.
+	/// </summary>
+	internal sealed class CgmWriter
+	{
+		private readonly MemoryStream bytes = new MemoryStream();
+
+		public CgmWriter Element(int elementClass, int id, params byte[][] parts)
+		{
+			MemoryStream data = new MemoryStream();
+			foreach (byte[] part in parts)
+			{
+				data.Write(part, 0, part.Length);
+			}
+			byte[] parameters = data.ToArray();
+			Word((elementClass << 12) | (id << 5) | parameters.Length);
+			bytes.Write(parameters, 0, parameters.Length);
+			if ((parameters.Length & 1) != 0)
+			{
+				bytes.WriteByte(0);
+			}
+			return this;
+		}
+
+		private void Word(int value)
+		{
+			bytes.WriteByte((byte)(value >> 8));
+			bytes.WriteByte((byte)value);
+		}
+
+		public static byte[] I16(params int[] values)
+		{
+			byte[] result = new byte[values.Length * 2];
+			for (int i = 0; i < values.Length; i++)
+			{
+				result[2 * i] = (byte)(values[i] >> 8);
+				result[2 * i + 1] = (byte)values[i];
+			}
+			return result;
+		}
+
+		public static byte[] Text(string text)
+		{
+			byte[] result = new byte[text.Length + 1];
+			result[0] = (byte)text.Length;
+			for (int i = 0; i < text.Length; i++)
+			{
+				result[i + 1] = (byte)text[i];
+			}
+			return result;
+		}
+
+		public byte[] ToArray()
+		{
+			return bytes.ToArray();
+		}
+
+		/// <summary>
+		/// One picture, metric 1 mm per VDC unit over 0..200 x 0..100: a polyline (0,0)-(100,0)-(100,50),
+		/// a circle of radius 10 at (50,50) and the text "A1" at (10,90).
+		/// </summary>
+		public static byte[] SamplePicture()
+		{
+			byte[] metricOne = new byte[] { 0x3F, 0x80, 0x00, 0x00 };   // 1.0f
+			return new CgmWriter()
+				.Element(0, 1, Text("sample"))                       // BEGIN METAFILE
+				.Element(0, 3, Text("sheet"))                        // BEGIN PICTURE
+				.Element(2, 1, I16(1), metricOne)                    // SCALING MODE metric, 1 mm
+				.Element(2, 6, I16(0, 0, 200, 100))                  // VDC EXTENT
+				.Element(0, 4)                                       // BEGIN PICTURE BODY
+				.Element(4, 1, I16(0, 0, 100, 0, 100, 50))           // POLYLINE
+				.Element(4, 12, I16(50, 50, 10))                     // CIRCLE
+				.Element(5, 15, I16(5))                              // CHARACTER HEIGHT
+				.Element(4, 4, I16(10, 90, 1), Text("A1"))           // TEXT, final
+				.Element(0, 5)                                       // END PICTURE
+				.Element(0, 2)                                       // END METAFILE
+				.ToArray();
+		}
+	}
+
+	/// <summary>
+	/// The drawing jobs of the client: a new drawing session, and a CGM file imported as a drawing.
+	/// </summary>
+	public class DrawingTests
+	{
+		private static IDrawingSessionFactory Factory()
+		{
+			return (IDrawingSessionFactory)ClientStart.Lookup(IDrawingSessionFactory.DEFAULT_MARKER);
+		}
+
+		[Fact]
+		public void ANewDrawingSessionHoldsADrawingWithASheet()
+		{
+			IDrawingSession session = Factory().newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV);
+
+			Assert.NotNull(session);
+			Drawing drawing = (Drawing)((DrawingWorkspace)session.getWorkspace()).getOwnedDrawing();
+			Assert.Equal(1, drawing.getSheets().size());
+		}
+
+		[Fact]
+		public void TheCgmReaderMakesFiguresInDrawingMillimetres()
+		{
+			CgmContext context = new CgmContext();
+			CgmBinaryReader reader = new CgmBinaryReader(context, new java.io.ByteArrayInputStream(ToSbytes(CgmWriter.SamplePicture())));
+
+			reader.readElement();
+			Assert.Equal(1, context.Pictures.size());
+			((CgmPicture)context.Pictures.elementAt(0)).render();
+
+			Assert.Equal(2, context.Figures.size());
+			PolyLineUV line = Assert.IsType<PolyLineUV>(context.Figures.elementAt(0));
+			Assert.Equal(3, line.countPoints());
+			Assert.Equal(100.0, line.getPoint(2).u, 9);
+			Assert.Equal(50.0, line.getPoint(2).v, 9);
+			CircleUV circle = Assert.IsType<CircleUV>(context.Figures.elementAt(1));
+			Assert.Equal(10.0, circle.getRadius(), 9);
+			Assert.Equal(1, context.Texts.size());
+			Assert.Equal("A1", ((CgmText)context.Texts.elementAt(0)).Content);
+		}
+
+		[Fact]
+		public void ACgmFileIsImportedAsADrawing()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "p017-import-" + System.Guid.NewGuid().ToString("N") + ".cgm");
+			File.WriteAllBytes(path, CgmWriter.SamplePicture());
+			try
+			{
+				Out messages = new Out();
+				IDrawingSession session = Factory().newImportedSession(ClientServices.User(), new Profile(), new RemoteFile(new java.io.File(path), false, true), messages, null);
+
+				Assert.True(session != null, "import failed: " + messages.getArgument());
+				Drawing drawing = (Drawing)((DrawingWorkspace)session.getWorkspace()).getOwnedDrawing();
+				DrawingSheet sheet = (DrawingSheet)drawing.getSheets().at(0);
+				BlockDefinition definition = sheet.getBlockDefinitionLocal();
+				Assert.Equal(2, definition.getDisplayPrimitives().size());
+				Assert.Equal(1, definition.getTaggedFieldDefinitions().size());
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		internal static sbyte[] ToSbytes(byte[] data)
+		{
+			sbyte[] result = new sbyte[data.Length];
+			System.Buffer.BlockCopy(data, 0, result, 0, data.Length);
+			return result;
+		}
+	}
+}
