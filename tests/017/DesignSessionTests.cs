@@ -65,5 +65,20 @@ namespace tests.p017
 			Assert.IsAssignableFrom<IDesignPart>(design);
 			Assert.False(((IDesignPart)design).isSheetMetalPart());
 		}
+
+		[Fact]
+		public void ANewAssemblySessionHoldsAnAssemblyWithoutInclusions()
+		{
+			ClientStart.Ensure();
+			IDesignSessionFactory factory = ClientServices.DesignSessionFactory();
+
+			IDesignSession session = factory.newEmptyAssemblySession(ClientServices.User(), new Profile(), "Assembly1", null);
+
+			Assert.NotNull(session);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			Assert.IsAssignableFrom<IDesignAssembly>(design);
+			Assert.Equal(0, ((IDesignAssembly)design).countInclusions());
+			Assert.Equal(0, ((IDesignAssembly)design).countMatings());
+		}
 	}
 }

@@ -29,6 +29,8 @@ namespace tests.p017
 	}
 
 	/// <summary>
+	/// (Parameter names avoid "L" and "A": the equation parser reads those as the linear and
+	/// angular dimensionality markers.)
 	/// The parameter table every design owns: equations evaluated, parameters that follow the ones
 	/// they name, and the transaction that records changes for undo and can be cancelled.
 	/// </summary>
@@ -46,7 +48,7 @@ namespace tests.p017
 		{
 			ParameterTable table = NewTable();
 
-			DoubleParameter a = table.newDistanceParameter("a", "2*3", null, true);
+			DoubleParameter a = table.newDistanceParameter("width", "2*3", new java.lang.Double(0), true);
 
 			Assert.True(a.isValid());
 			Assert.Equal(6.0, a.getDoubleValue(), 9);
@@ -56,8 +58,8 @@ namespace tests.p017
 		public void AParameterFollowsTheOneItsEquationNames()
 		{
 			ParameterTable table = NewTable();
-			DoubleParameter a = table.newDistanceParameter("a", "4", null, true);
-			DoubleParameter b = table.newDistanceParameter("b", "a+1", null, true);
+			DoubleParameter a = table.newDistanceParameter("width", "4", new java.lang.Double(0), true);
+			DoubleParameter b = table.newDistanceParameter("length", "width+1", new java.lang.Double(0), true);
 
 			ParameterTransaction transaction = new ParameterTransaction(table);
 			transaction.setValue(a, "10");
@@ -70,8 +72,8 @@ namespace tests.p017
 		public void UndoingAClosedTransactionRestoresTheOldValue()
 		{
 			ParameterTable table = NewTable();
-			DoubleParameter a = table.newDistanceParameter("a", "4", null, true);
-			DoubleParameter b = table.newDistanceParameter("b", "a*2", null, true);
+			DoubleParameter a = table.newDistanceParameter("width", "4", new java.lang.Double(0), true);
+			DoubleParameter b = table.newDistanceParameter("length", "width*2", new java.lang.Double(0), true);
 			ParameterTransaction transaction = new ParameterTransaction(table);
 			transaction.setValue(a, "5");
 			transaction.close();
@@ -87,7 +89,7 @@ namespace tests.p017
 		public void CancellingATransactionDropsItsChanges()
 		{
 			ParameterTable table = NewTable();
-			DoubleParameter a = table.newDistanceParameter("a", "4", null, true);
+			DoubleParameter a = table.newDistanceParameter("width", "4", new java.lang.Double(0), true);
 			ParameterTransaction transaction = new ParameterTransaction(table);
 			transaction.setValue(a, "7");
 			Assert.Equal(7.0, a.getDoubleValue(), 9);

@@ -39,6 +39,27 @@ namespace tests.p017
 			return new SerializedWorkspace(new java.io.File(path), profile);
 		}
 
+		/// <summary>The reference of a folder under the root, as the client's browser makes it.</summary>
+		public string FolderReference(string folder)
+		{
+			ReferenceParser parser = ReferenceParser.createParser(Thumbnail.getIdentifier().ToString());
+			parser.addFolderToPath(folder);
+			return parser.getFolderReference();
+		}
+
+		public string ItemReference(string folder, string item)
+		{
+			ReferenceParser parser = ReferenceParser.createParser(Thumbnail.getIdentifier().ToString());
+			parser.addFolderToPath(folder);
+			parser.setItemName(item);
+			return parser.getItemReference();
+		}
+
+		public static string Read(ISerializedWorkspace workspace)
+		{
+			return File.ReadAllText(workspace.getStorageFile().getAbsolutePath());
+		}
+
 		public void Dispose()
 		{
 			try
@@ -60,15 +81,96 @@ namespace tests.p017
 
 	public class RepositoryTests
 	{
+		/// <summary>The innermost cause of a failed call, for the failure message.</summary>
+		private static string firstNull;
+
+		static RepositoryTests()
+		{
+			System.AppDomain.CurrentDomain.FirstChanceException += (sender, args) =>
+			{
+				if ((args.Exception is System.NullReferenceException || args.Exception is java.lang.NullPointerException || args.Exception is RepositoryException) && firstNull == null)
+				{
+					firstNull = System.Environment.StackTrace;
+				}
+			};
+		}
+
+		internal static System.Exception Explain(System.Exception exception)
+		{
+			string nullAt = firstNull;
+			firstNull = null;
+			java.lang.Throwable inner = com.renvonix.executive.locale.LException.getInnermostException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
+			java.io.StringWriter text = new java.io.StringWriter();
+			inner.printStackTrace(new java.io.PrintWriter(text));
+			for (java.lang.Throwable c = inner; c != null; c = c.getCause())
+			{
+				if (c is com.ms.vjsharp.lang.ThrowableWrapper)
+				{
+					nullAt = ((com.ms.vjsharp.lang.ThrowableWrapper)c).getWrappedException().ToString();
+				}
+				if (c.getCause() == c) break;
+			}
+			java.io.StringWriter all = new java.io.StringWriter();
+			com.renvonix.executive.locale.LException.printCompleteStackTrace(new java.io.PrintWriter(all), com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
+			return new Xunit.Sdk.XunitException(all.ToString() + "\n" + exception + "\nfirst null reference at:\n" + nullAt);
+		}
+
 		[Fact]
 		public void ANewRepositoryOpensWithAnEmptyRootFolder()
 		{
 			using (LocalRepository local = new LocalRepository())
 			{
-				FolderThumbnail root = local.Repository.openRepository(local.User);
+				FolderThumbnail root;
+				try
+				{
+					root = local.Repository.openRepository(local.User);
+				}
+				catch (System.Exception e)
+				{
+					throw Explain(e);
+				}
 
 				Assert.NotNull(root);
-				Assert.True(File.Exists(Path.Combine(local.Folder, "obnofen.adb")) || Directory.GetFiles(local.Folder).Length > 0);
+				Assert.True(File.Exists(Path.Combine(local.Folder, "obnofen.adb")));
+			}
+		}
+
+		/// <summary>
+		/// Deposit, check out, check in and withdraw: a new item is created checked out to its
+		/// author with version 1; unlocked, locked again, updated with a new workspace, it has
+		/// version 2, and withdrawing it gives that workspace back.
+		/// </summary>
+		[Fact]
+		public void AnItemIsDepositedCheckedOutCheckedInAndWithdrawn()
+		{
+			using (LocalRepository local = new LocalRepository())
+			{
+				try
+				{
+					IRepository repository = local.Repository;
+					repository.openRepository(local.User);
+					repository.createFolder(local.User, new Guid(System.Guid.NewGuid().ToString("B").ToUpperInvariant()), local.FolderReference("Parts"));
+
+					ItemThumbnail created = repository.createItem(local.User, local.ItemReference("Parts", "Bracket"), local.Workspace("version one", 2), "first");
+					RepositoryReference reference = created.getRepositoryReference();
+					Assert.Equal(1, created.getCurrentVersionID());
+					Assert.NotNull(created.getLockUser());
+
+					repository.unlockItem(local.User, new RepositoryReference[] { reference }, true);
+					Assert.Null(repository.getItem(local.User, reference).getLockUser());
+
+					repository.lockItem(local.User, new RepositoryReference[] { reference }, true);
+					ItemThumbnail updated = repository.updateItem(local.User, reference, local.Workspace("version two", 2), "second", false, false);
+					Assert.Equal(2, updated.getCurrentVersionID());
+
+					com.fenvovio.jgl.Pair current = repository.getItemCurrentWorkspace(local.User, reference, false, false);
+					Assert.Equal("version two", LocalRepository.Read((ISerializedWorkspace)current.first));
+					Assert.Equal("version one", LocalRepository.Read(repository.getItemVersionWorkspace(local.User, reference, 1, false)));
+				}
+				catch (System.Exception e) when (!(e is Xunit.Sdk.XunitException))
+				{
+					throw Explain(e);
+				}
 			}
 		}
 	}

@@ -144,7 +144,7 @@ public class AdvertisingSplashForm : Form
 		setTopMost(true);
 		setShowInTaskbar(false);
 		setAutoScroll(false);
-		setAutoScrollMargin(20, 20);
+		setAutoScrollMargin(new Point(20, 20));
 
 		// The browser is oversized by two pixels on each side so that its own border falls outside
 		// the form.

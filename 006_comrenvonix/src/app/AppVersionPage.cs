@@ -4,6 +4,7 @@ namespace com.renvonix.app {
     using com.renvonix.ui;
     using com.renvonix.os;
     using com.renvonix.net;
+    using com.renvonix.client;
     using com.renvonix.admin.app;
     using com.renvonix.executive.license;
     using com.ms.win32;
@@ -54,9 +55,9 @@ namespace com.renvonix.app {
             // Order matters here. The controls must be created before initForm positions them, and
             // initialize and initializeHelpLocations fill controls that initForm has already set
             // up.
-            setLocalizationMode(NONE);
+            setLocalizationMode(0);
             initForm();
-            setLayout(DEFAULT);
+            setLayout(0);
             initUIScheme();
             setText(LString.getLocalizedString("ABOUT_TITLE"));
             copyrightLabel.setText("Copyright 1998-2009 Renvonix, Inc. Protected by U.S. Patent 6,748,419.");
@@ -92,7 +93,7 @@ namespace com.renvonix.app {
         /// <returns>void</returns>
         private void initializeHelpLocations()
         {
-            bool isLocal = ApplicationContext.isHelpInstalledLocally();
+            bool isLocal = ApplicationContext.isHelpAvailable();
             // The text and the target of the local help link are both the help directory joined
             // with whstart.htm using a backslash. Exactly one of the link and the "not installed"
             // label is left visible.
@@ -304,7 +305,7 @@ namespace com.renvonix.app {
             versionInfo = versionInfo + "\n\n";
 
             String rtf = RichTextHelper.simpleMakeRichText(versionInfo,
-                                                            RichTextHelper.GUI_BOLD,
+                                                            HorizontalAlignment.LEFT,
                                                             new FontDescription(fontToUse),
                                                             CharacterSet.ANSI);
 
@@ -381,9 +382,9 @@ namespace com.renvonix.app {
         /// <returns>String - With networking performance info.</returns>
         private String getNetworkingPerformance()
         {
-            // Performance figures exist only when the Orb runs in network mode. In every other
+            // Performance figures exist only when the Orb runs in network (client) mode, 1. In every other
             // mode a localized "unavailable" message is returned instead of null.
-            if (OrbAgent.ORBMODE_NETWORK != Orb.getSingleton().getMode())
+            if (1 != Orb.getSingleton().getMode())
             {
                 return LString.getLocalizedString("RENVONIX_CONNECTION_STATUS_UNAVAILABL");
             }
@@ -501,11 +502,11 @@ namespace com.renvonix.app {
             LicenseKey licenseKey = LicenseAgent.getLicenseKey();
             LicensePage licensePage = new LicensePage (licenseKey);
             StandardDialog licenseDialog = new StandardDialog(null, licensePage, licensePage,
-                         StandardDialog.OK_CANCEL);
+                         StandardDialog.OKCANCEL);
 
             // The key is stored only when the dialog closes with OK. A storage failure is reported
             // through ApplicationContext rather than thrown out of the click handler.
-            if (licenseDialog.showDialog() == StandardDialog.DIALOG_OK) {
+            if (licenseDialog.showDialog() == DialogResult.OK) {
                 licenseKey = licensePage.getLicenseKey();
                 {
                     try {

@@ -183,7 +183,7 @@ namespace com.renvonix.app
         	ChangePasswordDialog dialog = new ChangePasswordDialog();
         
             // The password change is attempted only when the dialog closes with OK.
-            if (dialog.showModal(this) == DialogResult.OK)
+            if (dialog.showModal(this.getForm()) == DialogResult.OK)
             {
                 String newPassword, currentPassword;
                 

@@ -476,7 +476,7 @@ namespace com.renvonix.tools
 			{
 				this.wizard = wizard;
 				this.parentForm = parentForm;
-				setLocalizationMode(LocalizationMode.ON);
+				setLocalizationMode(2);
 				// Pages sit below the 60-unit title band. Example: at a scale of 1.0 a page is 410
 				// by 265 units, which is (395+15) by (300-35).
 				setLocation(0, (int)((double)(TOP_MARGIN * 
@@ -571,7 +571,7 @@ namespace com.renvonix.tools
 				hostNameLabel = new FlatLabel();
 				hostNameEdit = new FlatEdit();
 				initForm();
-				setLayout(LayoutType.DYNAMIC);
+				setLayout(0);
 			}
 
 			public override void createControls()
@@ -731,7 +731,7 @@ namespace com.renvonix.tools
 				productMessageLabel = new FlatLabel();
 				productMessageEdit = new FlatEdit();
 				initForm();
-				setLayout(LayoutType.DYNAMIC);
+				setLayout(0);
 			}
 
 			public override void createControls()
@@ -866,7 +866,7 @@ namespace com.renvonix.tools
 			{
 				detailsLabel1 = new FlatLabel();
 				initForm();
-				setLayout(LayoutType.DYNAMIC);
+				setLayout(0);
 			}
 
 			public virtual void initForm()

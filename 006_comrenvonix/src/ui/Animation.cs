@@ -20,6 +20,7 @@ namespace com.renvonix.ui
         /// Message IDs and notification codes of the native SysAnimate32 control; ACN_START and
         /// ACN_STOP arrive as the high word of wParam of a reflected WM_COMMAND.
         /// </summary>
+        private const int ACM_OPEN = 0x0464;
         private const int ACM_PLAY = 0x0465;
         private const int ACM_STOP = 0x0466;
         private const int ACN_START = 1;
@@ -73,7 +74,7 @@ namespace com.renvonix.ui
 			{
 				// ACM_OPEN loads a clip only into a live handle. Without a handle the name is only
 				// stored, and onCreateHandle opens it once the window exists.
-				sendMessage(windynamic.ACM_OPEN, 0, s);
+				sendMessage(ACM_OPEN, 0, s);
 			}
 			invalidate();
 		}
@@ -161,6 +162,14 @@ namespace com.renvonix.ui
 			return (sendMessage(ACM_PLAY, 1, unchecked((int) 0xffff0000)) == 0?0:1) != 0;
 		}
 		
+		/// <summary>
+		/// Plays frames from to to (-1: the last frame) repeat times (-1: until stopped).
+		/// </summary>
+		public bool start(int repeat, int from, int to)
+		{
+			return sendMessage(ACM_PLAY, repeat, (from & 0xFFFF) | (to << 16)) != 0;
+		}
+
 		/// <include file='doc\Animation.uex' path='docs/doc[@for="Animation.addOnStop"]/*' />
         [JavaFlags(0x11)]
         public void addOnStop(EventHandler eventhandler)
@@ -282,7 +291,7 @@ namespace com.renvonix.ui
 			// handle would otherwise leave the control empty.
 			if (fileName != null)
 			{
-				sendMessage(windynamic.ACM_OPEN, 0, fileName);
+				sendMessage(ACM_OPEN, 0, fileName);
 			}
 			if (tempBounds != null)
 			{
@@ -346,7 +355,7 @@ namespace com.renvonix.ui
             if (message.lParam == getHandle())
 			{
 				// Any notification code other than start or stop is dropped silently.
-				switch (com.ms.wfc.win32.Util.HIWORD(message.wParam))
+				switch ((message.wParam >> 16) & 0xFFFF)
 				{
 					
 					case ACN_START:

@@ -31,9 +31,9 @@ namespace com.renvonix.ui
             {
                 // A Help instance is created before the static showHelp call; the instance is not
                 // kept.
-                new Help();
+                new com.ms.wfc.app.Help();
                 // The null parameter opens the contents without a specific topic.
-                Help.showHelp(this.standardBrowser, this.standardBrowser.getHelpProvider().getHelpFile(), HelpNavigator.TABLEOFCONTENTS, null);
+                com.ms.wfc.app.Help.showHelp(this.standardBrowser, this.standardBrowser.getHelpProvider().getHelpFile(), com.ms.wfc.app.HelpNavigator.TABLEOFCONTENTS, null);
             }
         }
         
@@ -50,8 +50,8 @@ namespace com.renvonix.ui
             
             override public void execute()
             {
-                new Help();
-                Help.showHelpIndex(this.standardBrowser, this.standardBrowser.getHelpProvider().getHelpFile());
+                new com.ms.wfc.app.Help();
+                com.ms.wfc.app.Help.showHelpIndex(this.standardBrowser, this.standardBrowser.getHelpProvider().getHelpFile());
             }
         }
         
@@ -68,9 +68,9 @@ namespace com.renvonix.ui
             
             override public void execute()
             {
-                new Help();
+                new com.ms.wfc.app.Help();
                 // FIND opens the help search page of the same file.
-                Help.showHelp(this.standardBrowser, this.standardBrowser.getHelpProvider().getHelpFile(), HelpNavigator.FIND, null);
+                com.ms.wfc.app.Help.showHelp(this.standardBrowser, this.standardBrowser.getHelpProvider().getHelpFile(), com.ms.wfc.app.HelpNavigator.FIND, null);
             }
         }
     }

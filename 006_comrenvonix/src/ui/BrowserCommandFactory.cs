@@ -147,17 +147,17 @@ namespace com.renvonix.ui
 
         public static MenuCommand newHelpContents(StandardBrowser editorIn)
         {
-            return new dfw(editorIn);
+            return new HelpContentsCommand(editorIn);
         }
 
         public static MenuCommand newHelpIndex(StandardBrowser editorIn)
         {
-            return new dfx(editorIn);
+            return new HelpIndexCommand(editorIn);
         }
 
         public static MenuCommand newHelpSearch(StandardBrowser editorIn)
         {
-            return new dfy(editorIn);
+            return new HelpSearchCommand(editorIn);
         }
 
         public static MenuCommand newLogWindow(StandardBrowser editorIn)

@@ -132,7 +132,7 @@ namespace com.renvonix.ui{
 					bogus[0] = "/ : * ? \" < > |";
 					errMsg=java.text.MessageFormat.format(errMsg, bogus);
 					Form dialog=this;
-					FlatMessageBox.show(dialog, errMsg, LString.getLocalizedString("Cannot_Create_Folder"), MessageBoxIcon.ERROR);
+					FlatMessageBox.show(dialog, errMsg, LString.getLocalizedString("Cannot_Create_Folder"), FlatMessageBox.ICONERROR);
 					// Leave the dialog open with no result so the user can pick another folder.
 					return;
 				} 

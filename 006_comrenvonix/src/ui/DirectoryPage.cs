@@ -25,8 +25,8 @@ namespace com.renvonix.ui
 {
 	public class DirectoryPage : ResourceControl
 	{
-		public static readonly Font NORMAL_FONT = GraphicsHelper.getFont("DIALOG_NORMAL_FONT");
-		public static readonly Font BOLD_FONT = GraphicsHelper.getFont("DIALOG_BOLD_FONT");
+		public static readonly Font NORMAL_FONT = StandardPage.NORMAL_FONT;
+		public static readonly Font BOLD_FONT = StandardPage.BOLD_FONT;
 		[JavaFlags(0xc)]
 		public static Color DIALOG_BACKGROUND;
 		public static readonly System.String ALL_FILES_WILDCARD = "*.*";
@@ -1131,7 +1131,7 @@ namespace com.renvonix.ui
                     try
                     {
                         internalChange = true;
-                        File.createDirectory(newNodePath);
+                        File.createDirectories(newNodePath);
                         TreeNode newNode = selectedNode.addNode(newNodeText);
                         directoryTree.setSelectedNode(newNode);
                         newNode.beginEdit();

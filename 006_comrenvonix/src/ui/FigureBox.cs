@@ -201,11 +201,11 @@ namespace com.renvonix.ui
 				Point size = graphics.getTextSize(val);
 				// The whole format value is compared here, so a value that also sets vertical bits
 				// matches neither case and stays left-aligned.
-				if (text.getBundle().getFormat() == TextBundle.X_RIGHT)
+				if (text.getBundle().getFormat() == com.renvonix.utils.TextBundle.RIGHT)
 				{
 					textPointUV.x = textPointUV.x - size.x;
 				}
-				if (text.getBundle().getFormat() == TextBundle.X_CENTERED)
+				if (text.getBundle().getFormat() == com.renvonix.utils.TextBundle.CENTER)
 				{
 					textPointUV.x = textPointUV.x - size.x / 2;
 				}

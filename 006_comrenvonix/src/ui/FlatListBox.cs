@@ -210,7 +210,7 @@ namespace com.renvonix.ui
 
 					// The tooltip shows only when the item text is wider than its row, that is,
 					// only for truncated entries.
-					if (getTextWidth(i) > displayRect.width)
+					if (GraphicsHelper.getTextSize(this, ((System.Object)getItem(i)).ToString()).x > displayRect.width)
 					{
 						toolTip.setToolTip(this, ((System.Object)getItem(i)).ToString());
 						toolTip.setPosition(displayRect);
@@ -240,7 +240,7 @@ namespace com.renvonix.ui
 			{
 				case com.ms.win32.User32.WM_NOTIFY:
 				{
-            com.ms.win32.NMHDR h = (com.ms.win32.NMHDR)com.ms.dll.DllLib.ptrToStruct(typeof(com.ms.win32.NMHDR), m.lParam);
+            com.ms.win32.NMHDR h = (com.ms.win32.NMHDR)com.ms.dll.DllLib.ptrToStruct(java.lang.Class.FromType(typeof(com.ms.win32.NMHDR)), m.lParam);
             switch (h.code)
             {
               case com.ms.win32.Constants.TTN_SHOW:

@@ -51,6 +51,22 @@ public class ClassInfo : LocalizableUserControl.ClassInfo
 			}
 
 		private Color borderColor;
+        /// <summary>
+        /// 0 (BorderStyle.NONE) draws no border; any other value a one-pixel border in the border
+        /// colour, which onPaint draws itself.
+        /// </summary>
+        private int borderStyle;
+
+        public virtual int getBorderStyle()
+        {
+            return borderStyle;
+        }
+
+        public override void setBorderStyle(int value)
+        {
+            borderStyle = value;
+            invalidate();
+        }
         private Pen borderPen;
         private Brush backgroundBrush;
         private Brush progressBrush;

@@ -59,12 +59,12 @@ namespace com.renvonix.ui
 			// The coordinate system picks how many device units make one drawing unit: 10 on Win9x
 			// and 100 otherwise. pointUVtoPoint and the pen width both read coordinateSystemScale,
 			// so it must be set before any drawing.
-			if (GeometryCanvas.isWin9x) {
+			if (System.Environment.OSVersion.Platform == System.PlatformID.Win32Windows) {
 				this.coordinateSystemScale = 10;
-				graphics.setCoordinateSystem(CoordinateSystem.MM_TEXT_MODIFIED_INVERTED);
+				graphics.setCoordinateSystem(CoordinateSystem.TEXT);
 			} else {
 				this.coordinateSystemScale = 100;
-				graphics.setCoordinateSystem(CoordinateSystem.HIMETRIC_MODIFIED_INVERTED);
+				graphics.setCoordinateSystem(CoordinateSystem.HIMETRIC);
 			}
 			Pen pen = graphics.getPen();
 			// Pen width follows the device scale, so a thickness of 3 gives 30 device units at

@@ -158,6 +158,20 @@ namespace com.renvonix.ui
 		}
 
 		/// <summary>
+		/// The current version of each picked file, in the order picked.
+		/// </summary>
+		private System.Collections.ArrayList getRvrList(System.String[] fileNames)
+		{
+			System.Collections.ArrayList references = new System.Collections.ArrayList();
+			for (int i = 0; i < fileNames.Length; i++)
+			{
+				com.renvonix.repository.ItemThumbnail item = com.renvonix.repository.client.RepositoryContext.getSingleton().getItemFromRepo(RepositoryReference.createReferenceFromFilePath(fileNames[i]));
+				references.Add(new RepositoryVersionReference(item.getRepositoryReference(), item.getCurrentVersionID()));
+			}
+			return references;
+		}
+
+		/// <summary>
 		/// Only drops the MRU helper. openDlg is left as is.
 		/// </summary>
 		public virtual void  dispose()

@@ -822,11 +822,11 @@ namespace com.renvonix.ui
 				this.performanceViewer = performanceViewer;
 
 				this.setHideSelection(false);
-				this.setView(com.ms.wfc.ui.ViewEnum.REPORT);
+				this.setView(com.ms.wfc.ui.View.REPORT);
 				this.setMultiSelect(true);
 				this.setSorting(com.ms.wfc.ui.SortOrder.NONE);
 				this.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
-				this.setHeaderStyle(com.ms.wfc.ui.ColumnStyle.CLICKABLE);
+				this.setHeaderStyle(com.ms.wfc.ui.ColumnHeaderStyle.CLICKABLE);
 				this.setFullRowSelect(true);
 				this.setCheckBoxes(true);
 

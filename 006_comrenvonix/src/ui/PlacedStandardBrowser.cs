@@ -344,7 +344,7 @@ namespace com.renvonix.ui {
         }
         
     
-        public PlacedStandardBrowser() {
+        public PlacedStandardBrowser() : base(null, new com.ms.wfc.ui.Control[0], null) {
         }
     }
 }

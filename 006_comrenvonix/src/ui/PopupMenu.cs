@@ -380,7 +380,7 @@ namespace com.renvonix.ui {
 		/// </summary>
 		private void initialize() {
 			this.displayedAdapters = getRequiredAdapters(originalAdapters);
-			this.clear();
+			this.removeAll();
 			MenuItem[] newItems = new MenuItem[displayedAdapters.Length];
 			for (int adapter_loop1 = 0; adapter_loop1 < displayedAdapters.Length; adapter_loop1++) {
 				newItems[adapter_loop1] = displayedAdapters[adapter_loop1] == null ? new MenuItem("-") : displayedAdapters[adapter_loop1].getMenuItem();

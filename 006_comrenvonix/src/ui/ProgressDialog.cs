@@ -336,7 +336,7 @@ namespace com.renvonix.ui
 			this.progressBar.setBackColor(DIALOG_BACKGROUND);
 			this.progressBar.setForeColor(StyleSheet.getSingleton().getHighlightColor());
 			this.progressBar.setBorderColor(StyleSheet.getSingleton().getControlBorderColor());
-			this.progressBar.setBorderStyle(FormattedLabelBorderStyle.SOLID);
+			this.progressBar.setBorderStyle(BorderStyle.FIXED_SINGLE);
 			this.progressBar.setText("");
 			// The button is placed BUFFER (4) px below the bar, at x = 152 in the 376 px wide
 			// client.

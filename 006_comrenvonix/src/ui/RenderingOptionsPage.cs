@@ -172,12 +172,12 @@ namespace com.renvonix.ui
 			// Creation flag 32 is passed, and the parent waits with an infinite timeout (-1) until
 			// the desktop control panel closes. The page blocks meanwhile, so the device list is
 			// not refreshed on return.
-			bool launched = ms.wfc.win32.Windows.CreateProcess(null, "control desktop",
+			bool launched = ms.win32.Kernel32.CreateProcess(null, "control desktop",
 				null, null, false, 32, 0,	null,
 				si,	pi);
 			if (launched) {
 				this.getForm().setCursor (ms.wfc.ui.Cursor.WAIT);				// Flag wait cursor while waiting
-				ms.wfc.win32.Windows.WaitForSingleObject(pi.hProcess, -1);
+				ms.win32.Kernel32.WaitForSingleObject(pi.hProcess, -1);
 				this.getForm().setCursor (ms.wfc.ui.Cursor.DEFAULT);			// Reset cursor
 			}
 		}

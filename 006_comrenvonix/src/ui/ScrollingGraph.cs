@@ -33,6 +33,17 @@ namespace com.renvonix.ui
         private int rescaleClock;
         private int[] attributes;
 		
+		/// <summary>
+		/// The graph is drawn on the back colour, with its border and grid lines in their colours.
+		/// </summary>
+		public ScrollingGraph(Color backColor, Color borderColor, Color gridlineColor)
+		{
+			this.borderColor = borderColor;
+			this.gridlineColor = gridlineColor;
+			sampleQueue = new long[MAX_QUEUE_SIZE][];
+			setBackColor(backColor);
+		}
+
 		public const int UNITS_SIMPLE = 0;
 		public const int UNITS_PERCENT = 1;
 		public const int UNITS_BYTES = 2;

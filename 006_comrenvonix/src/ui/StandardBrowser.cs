@@ -765,7 +765,7 @@ namespace com.renvonix.ui
         }
         public virtual void removeMenuBar()
         {
-            this.menu.clear();
+            this.menu.removeAll();
         }
         public virtual bool returnToEditingPart()
         {
@@ -905,7 +905,7 @@ namespace com.renvonix.ui
                     Control control = tabs[i].getControl(0);
                     if (control == controlToShow || (control is HandlePanel && ((HandlePanel)control).getContent() == controlToShow))
                     {
-                        ((TabBase)((TabControl)explorer)).setSelectedIndex(i);
+                        tabControl.setSelectedIndex(i);
                     }
                 }
             }
@@ -991,6 +991,24 @@ namespace com.renvonix.ui
         public virtual void addMenuItem(MenuCommandAdapter adapter)
         {
             this.menu.addAdapter(adapter);
+        }
+        /// <summary>
+        /// The buttons of a toolbar (command IDs, a NameValuePair for a flyout, null for a divider): a
+        /// standard toolbar's from the browser's profile prototype under its name, a custom toolbar's
+        /// from its definition; null when there is none.
+        /// </summary>
+        private object[] getPrototypeToolbarButtons(string standardToolbarNameResourceID, string customToolbarID, Profile customToolbarDefinitionsProfile)
+        {
+            Profile toolbarProfile;
+            if (customToolbarID != null)
+            {
+                toolbarProfile = customToolbarDefinitionsProfile == null ? null : (Profile)customToolbarDefinitionsProfile.getValue(customToolbarID);
+            }
+            else
+            {
+                toolbarProfile = (Profile)this.getProfilePrototype().getValue(new StringBuffer().append(this.getToolbarProfilePrefix()).append(standardToolbarNameResourceID).ToString());
+            }
+            return toolbarProfile == null ? null : (object[])toolbarProfile.getValue("buttons");
         }
         [JavaFlags(4)]
         public virtual ToolbarCommandAdapter[] getToolbarAdapters(string standardToolbarNameResourceID, string customToolbarID, Profile customToolbarDefinitionsProfile, int dockingValue, ImageList images)
@@ -1244,7 +1262,7 @@ namespace com.renvonix.ui
                         string text2 = (string)profile.getValue("Toolbar ID");
                         bool flag3 = text2 == null;
                         string text3 = null;
-                        if (!flag3)
+                        if (flag3)
                         {
                             text3 = text;
                         }
@@ -1653,6 +1671,20 @@ namespace com.renvonix.ui
             }
             this.dispose();
             this.terminate();
+        }
+        /// <summary>
+        /// Scales the font's average width and height back to 96 DPI (rounding by adding 0.5), the
+        /// base size that auto-scaling compares with, as the program's dialogs do.
+        /// </summary>
+        private void setScalingFactor()
+        {
+            Graphics g = createGraphics();
+            float dotsPerX = 96f / com.ms.win32.Gdi32.GetDeviceCaps(g.getHandle(), 88 /* LOGPIXELSX */);
+            float dotsPerY = 96f / com.ms.win32.Gdi32.GetDeviceCaps(g.getHandle(), 90 /* LOGPIXELSY */);
+            int width = com.ms.vjsharp.util.Utilities.doubleToInt(dotsPerX * g.getFont().getFontMetrics().averageWidth + 0.5);
+            int height = com.ms.vjsharp.util.Utilities.doubleToInt(dotsPerY * g.getFont().getFontMetrics().height + 0.5);
+            setAutoScaleBaseSize(new Point(width, height));
+            g.dispose();
         }
         [JavaFlags(4)]
         public override void onCreateHandle(Event e)

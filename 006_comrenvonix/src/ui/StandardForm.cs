@@ -15,7 +15,7 @@ namespace com.renvonix.ui
         private const int FLASH_COUNT = 20;
 
         private static com.ms.wfc.ui.Color DIALOG_BACKGROUND
-            = new com.ms.wfc.ui.Color( SystemColors.DIALOG_BACKGROUND.getValue() );
+            = com.ms.wfc.ui.Color.CONTROL;
 
         private readonly com.ms.wfc.app.Timer flashTimer;
         private int lockWindowUpdateCount;

@@ -228,7 +228,7 @@ namespace com.renvonix.ui
 		private void addObservers() {
 			// Observers are added only in local mode, while removal below runs in every mode but
 			// server.
-			if ( Orb.getSingleton().getMode() == Orb.ORB_MODE_LOCAL ) {
+			if ( Orb.getSingleton().getMode() == Orb.CLIENT ) {
 				// The broker is shared by all three registrations, so their callbacks arrive
 				// through the same UI thread broker.
 				UIThreadBroker broker = new UIThreadBroker();
@@ -257,7 +257,7 @@ namespace com.renvonix.ui
 		}
 
 		private void removeObservers() {
-			if ( Orb.getSingleton().getMode() != Orb.ORB_MODE_SERVER ) {
+			if ( Orb.getSingleton().getMode() != Orb.SERVER ) {
 				CollaborationSessionContext.getSingleton().deleteObserver(this);
 				MailboxContext.getSingleton().removeReceivedMessageListener(this);
 				MailboxContext.getSingleton().deleteObserver(this);

@@ -62,6 +62,12 @@ namespace com.renvonix.ui {
 		/** Constructor. */
 		public StandardTabbedBrowser(int tabAlignment) : this(new FlatTabControl(tabAlignment)) { }
 		
+		/** The tab control is the browser's primary control; switching tabs rebuilds the menu. */
+		private StandardTabbedBrowser(FlatTabControl tabControl) : base(tabControl, new Control[0], null) {
+			this.tabControl = tabControl;
+			tabControl.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onTabChanged"));
+		}
+		
 		
 		/** Add a tab page. */
 		public virtual void addTabPage(StandardTabbedBrowserPage page, CommandMap pageCommandMap, Object[] pageMenu) {

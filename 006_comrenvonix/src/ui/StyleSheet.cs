@@ -1223,7 +1223,7 @@ namespace com.renvonix.ui
       try
       {
         HIGHCONTRAST highContrast = new HIGHCONTRAST();
-        User32.SystemParametersInfo(SystemParam.HIGHCONTRAST, highContrast.cbSize, highContrast, 0);
+        User32.SystemParametersInfo(User32.SPI_GETHIGHCONTRAST, highContrast.cbSize, highContrast, 0);
         bool highContrastOn = ((highContrast.dwFlags & HIGHCONTRAST.HCF_HIGHCONTRASTON) == HIGHCONTRAST.HCF_HIGHCONTRASTON);
         return highContrastOn;
       }

@@ -492,7 +492,7 @@ namespace com.renvonix.ui {
 			private Toolbar toolbar;
 
 			[JavaFlags(0)]
-			public Separator(Toolbar toolbar) : base((Image)null) {
+			public Separator(Toolbar toolbar) : base((ToolbarCommandAdapter)null) {
 				this.toolbar = toolbar;
 				// This starting size is replaced in setLocation, where the separator is stretched
 				// across the toolbar's current height or width.

@@ -265,7 +265,7 @@ public sealed partial class TrayIconManager
 				// WM_NULL afterwards. This is the usual Win32 pattern so a tray menu closes when
 				// the user clicks elsewhere.
 				com.ms.win32.User32.SetForegroundWindow(_enclosing.host.getHandle());
-				new PopupMenu(_enclosing.commandAdapters).showAtCursor(this, PopupMenu.POSITION_TOP);
+				new PopupMenu(_enclosing.commandAdapters).showAtCursor(this, PopupMenu.BOTTOMALIGN);
 				com.ms.win32.User32.PostMessage(_enclosing.host.getHandle(), com.ms.win32.User32.WM_NULL, 0, 0);
 			}
 		}

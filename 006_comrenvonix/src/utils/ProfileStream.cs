@@ -25,10 +25,10 @@ namespace com.renvonix.utils
 			// A null profile writes nothing to the stream.
 			if ((System.Object) this.profile != null)
 			{
-				MemoryStream memoryStream = null;
+				System.IO.MemoryStream memoryStream = null;
 				try
 				{
-					memoryStream = new MemoryStream();
+					memoryStream = new System.IO.MemoryStream();
 					System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = null;
 					formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 					// The profile is serialized into memory first, so the stream receives bytes

@@ -142,7 +142,12 @@ namespace com.renvonix.repository
 		/// <summary>
 		/// special folder constants
 		/// </summary>
-		public static readonly String RECYCLE_BIN_FOLDER = "/Recycle Bin/";
+		/// <summary>
+		/// The recycle bin's folder name, one path segment (no "/"): FolderThumbnail takes it as a
+		/// plain folder name and isRecycleBin compares names with it, the repository compares
+		/// ReferenceParser.getFolderName() with it and adds it to paths with addFolderToPath.
+		/// </summary>
+		public static readonly String RECYCLE_BIN_FOLDER = "Recycle Bin";
 
 		/// <summary>
 		/// Attaches a note with subject and text to the referenced item and returns the created

@@ -128,6 +128,10 @@ using Guid = com.renvonix.utils.Guid;
     public override int GetHashCode() {
 	return guid.GetHashCode();
     }
+    /// <summary>Reads an identifier that toStream wrote.</summary>
+    public static RepositoryIdentifier fromStream(java.io.InputStream stream) {
+	return new RepositoryIdentifier(new java.io.DataInputStream(stream).readUTF());
+    }
     public virtual void toStream(java.io.OutputStream stream) {
 	java.io.DataOutputStream dataOutputStream = null;
 	try {

@@ -13,6 +13,13 @@ namespace com.renvonix.crypt {
         private const int BLOCK_SIZE_BYTES = 8;
         private static readonly sbyte[] PADDING = new sbyte[8];
         private readonly System.Security.Cryptography.RC2CryptoServiceProvider rc2CryptoServiceProvider;
+        /// <summary>
+        /// The RC2 provider that makes the keys and ciphers, with the key size the keys are made in.
+        /// </summary>
+        public SymmetricalCrypto() {
+            rc2CryptoServiceProvider = new System.Security.Cryptography.RC2CryptoServiceProvider();
+            rc2CryptoServiceProvider.KeySize = KEY_SIZE_BITS;
+        }
         public virtual CryptoKey createKey() {
             lock (rc2CryptoServiceProvider) {
                 rc2CryptoServiceProvider.GenerateKey();

@@ -91,7 +91,17 @@ namespace com.renvonix.objectWeb
 		public const int ERROR_EVENT_HOOKS_ALREADY_SET = 23;
 		public const int ERROR_EVENT_HOOKS_NOT_CONSTRUCTOR = 24;
 		public const int ERROR_DUPLICATE_EVENT_HANDLER = 25;
-		private static readonly string[] ERROR_MESSAGES;
+		private static readonly string[] ERROR_MESSAGES = new string[]
+		{
+			"Internal error", "Object not found", "Peer not found", "Link not found",
+			"Object class already registered", "Link class already registered", "Event class already registered",
+			"Illegal qualifier", "Invalid object class", "Invalid link class", "Invalid event class",
+			"Component already registered", "Key already registered", "Wrong number of components",
+			"Component may not be null", "Key does not match the component", "Object exists",
+			"Component is not a key", "Invalid component", "Component not replaceable", "Hook not terminated",
+			"Hook already terminated", "Invalid event path", "Event hooks already set",
+			"Event hooks not set by the constructor", "Duplicate event handler"
+		};
 		private const string ERROR_INVALID = "Error unknown (invalid error code)";
 		public readonly int error;
 	}

@@ -33,5 +33,14 @@ namespace com.renvonix.dcm {
                 }
             }
         }
+
+        /// <summary>
+        /// The solver's residual of the equation ("left - right" at the variables' current
+        /// values), which the terms work out themselves.
+        /// </summary>
+        public override double implementResidual() {
+            double residual = consort.calculateResidual();
+            return residual;
+        }
     }
 }

@@ -6,5 +6,6 @@ namespace com.renvonix.design
         IDesignSketch getSketch();
         IBoundaryCondition getBoundaryCondition();
         com.renvonix.topology.BooleanOperator getOperator();
+        com.renvonix.parametrics.IAngleParameter getDraftAngle();
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the DCM solver's COM interop library (DCMUTILSLib), written for this project: a 2D dimension system. It keeps the nodes
-// that the application adds and hands each its reference, but solves nothing: geometry stays where the
-// application put it, variables keep their start values, statuses are "unknown" (0) and splines are
-// refused (status 1).
+// that the application adds and hands each its reference. Geometry is not solved: it stays where the
+// application put it, statuses are "unknown" (0) and splines are refused (status 1). Equations between
+// variables (the parameter tables' "name = expression") are solved: each equation sets its first
+// variable (the one its left side names) from the others, by Newton steps on the residual the
+// application computes; other variables keep their start values.
 namespace DCMUTILSLib
 {
 	public class DimensionSystemUVClass : IDimensionSystemUV
@@ -40,19 +42,150 @@ namespace DCMUTILSLib
 		public void eraseParameterNode(IApplicationParameterUV parameter) { nodes.remove(parameter.getReference()); }
 		public void fixParameter(IApplicationParameterUV parameter) { }
 
-		public void addEquationNode(IApplicationEquationUV equation) { equation.setReference(nodes.add(equation)); }
-		public void eraseEquationNode(IApplicationEquationUV equation) { nodes.remove(equation.getReference()); }
+		public void addEquationNode(IApplicationEquationUV equation)
+		{
+			equation.setReference(nodes.add(equation));
+			// The application hands a new callback wrapper with every call, so equations and
+			// variables are known by their node reference.
+			equations[equation.getReference()] = equation;
+			equationVariables[equation.getReference()] = new System.Collections.Generic.List<IApplicationVariableUV>();
+		}
+
+		public void eraseEquationNode(IApplicationEquationUV equation)
+		{
+			equations.Remove(equation.getReference());
+			equationVariables.Remove(equation.getReference());
+			nodes.remove(equation.getReference());
+		}
 		public int getEquationNodeStatus(IApplicationEquationUV equation) { return 0; }
 
 		public void addSimpleVariableNode(IApplicationVariableUV variable) { variable.setReference(nodes.add(variable)); }
-		public void eraseVariableNode(IApplicationVariableUV variable) { nodes.remove(variable.getReference()); }
-		public double getVariableValue(IApplicationVariableUV variable) { return variable.getStartValue(); }
+		public void eraseVariableNode(IApplicationVariableUV variable)
+		{
+			values.Remove(variable.getReference());
+			nodes.remove(variable.getReference());
+		}
 
-		public void addVariableToLinearEquation(double coefficient, IApplicationEquationUV equation, IApplicationVariableUV variable) { }
+		/// <summary>The solved value, or the start value for a variable no equation sets.</summary>
+		public double getVariableValue(IApplicationVariableUV variable)
+		{
+			double value;
+			return values.TryGetValue(variable.getReference(), out value) ? value : variable.getStartValue();
+		}
+
+		public void addVariableToLinearEquation(double coefficient, IApplicationEquationUV equation, IApplicationVariableUV variable)
+		{
+			addEquationVariable(equation, variable);
+		}
 
 		public void addVariableToNonLinearEquation(ref int variableReference, IApplicationEquationUV equation, IApplicationVariableUV variable)
 		{
 			variableReference = variable.getReference();
+			addEquationVariable(equation, variable);
+		}
+
+		private readonly System.Collections.Generic.SortedDictionary<int, IApplicationEquationUV> equations = new System.Collections.Generic.SortedDictionary<int, IApplicationEquationUV>();
+		private readonly System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<IApplicationVariableUV>> equationVariables = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<IApplicationVariableUV>>();
+		private readonly System.Collections.Generic.Dictionary<int, double> values = new System.Collections.Generic.Dictionary<int, double>();
+		private readonly System.Collections.Generic.Dictionary<int, IApplicationVariableUV> solvedVariables = new System.Collections.Generic.Dictionary<int, IApplicationVariableUV>();
+
+		/// <summary>
+		/// A linear equation (type 0) is sum(coefficient * variable) + constant = 0, from the
+		/// coefficients and constant the application gives (for "x = 5": x:1, constant -5); any
+		/// other equation gives its residual itself.
+		/// </summary>
+		private double residualOf(IApplicationEquationUV equation, System.Collections.Generic.List<IApplicationVariableUV> variables)
+		{
+			if (equation.getType() != 0)
+			{
+				return equation.getEquationResidual();
+			}
+			double residual = equation.getEquationConstantTerm();
+			foreach (IApplicationVariableUV variable in variables)
+			{
+				residual += equation.getEquationCoefficient(variable.getReference()) * getVariableValue(variable);
+			}
+			return residual;
+		}
+
+		private void addEquationVariable(IApplicationEquationUV equation, IApplicationVariableUV variable)
+		{
+			System.Collections.Generic.List<IApplicationVariableUV> variables;
+			if (!equationVariables.TryGetValue(equation.getReference(), out variables))
+			{
+				equationVariables[equation.getReference()] = variables = new System.Collections.Generic.List<IApplicationVariableUV>();
+			}
+			foreach (IApplicationVariableUV known in variables)
+			{
+				if (known.getReference() == variable.getReference())
+				{
+					return;
+				}
+			}
+			variables.Add(variable);
+		}
+
+		/// <summary>
+		/// Starts every variable from its start value, then sets each equation's first variable
+		/// so that the equation's residual is zero (Newton steps with a numeric derivative), in
+		/// passes over all equations until nothing moves, so an equation reading a variable that
+		/// another equation sets sees its new value. The solved values go back to the variables.
+		/// </summary>
+		private void solveEquations()
+		{
+			values.Clear();
+			solvedVariables.Clear();
+			for (int pass = 0; pass < 50; pass++)
+			{
+				double largestMove = 0;
+				foreach (System.Collections.Generic.KeyValuePair<int, IApplicationEquationUV> node in new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, IApplicationEquationUV>>(equations))
+				{
+					IApplicationEquationUV equation = node.Value;
+					System.Collections.Generic.List<IApplicationVariableUV> variables;
+					if (!equationVariables.TryGetValue(node.Key, out variables) || variables.Count == 0)
+					{
+						continue;
+					}
+					IApplicationVariableUV variable = variables[0];
+					solvedVariables[variable.getReference()] = variable;
+					try
+					{
+						for (int step = 0; step < 30; step++)
+						{
+							double x = getVariableValue(variable);
+							double residual = residualOf(equation, variables);
+							if (System.Math.Abs(residual) < 1e-12)
+							{
+								break;
+							}
+							double h = 1e-7 * System.Math.Max(1.0, System.Math.Abs(x));
+							values[variable.getReference()] = x + h;
+							double slope = (residualOf(equation, variables) - residual) / h;
+							if (slope == 0 || double.IsNaN(slope) || double.IsInfinity(slope))
+							{
+								values[variable.getReference()] = x;
+								break;
+							}
+							double next = x - residual / slope;
+							values[variable.getReference()] = next;
+							largestMove = System.Math.Max(largestMove, System.Math.Abs(next - x));
+						}
+					}
+					catch (System.Exception)
+					{
+						// An equation the application cannot evaluate (e.g. a division by zero)
+						// leaves its variable where it was.
+					}
+				}
+				if (largestMove < 1e-12)
+				{
+					break;
+				}
+			}
+			foreach (System.Collections.Generic.KeyValuePair<int, IApplicationVariableUV> entry in solvedVariables)
+			{
+				entry.Value.setNewValue(getVariableValue(entry.Value));
+			}
 		}
 
 		public int getSplineDerivatives(IApplicationGeometryUV spline, double parameter, int numDerivatives, int side, ref System.Array derivatives) { return NOT_SUPPORTED; }
@@ -117,8 +250,8 @@ namespace DCMUTILSLib
 		}
 
 		public void removeGeometryList(IApplicationGeometryList list) { lists.Remove(list); }
-		public void evaluate(IApplicationGeometryList list, int solvingMode) { }
-		public bool reEvaluate(IApplicationGeometryList list, bool status, int solvingMode) { return true; }
+		public void evaluate(IApplicationGeometryList list, int solvingMode) { solveEquations(); }
+		public bool reEvaluate(IApplicationGeometryList list, bool status, int solvingMode) { solveEquations(); return true; }
 		public void undoEvaluation(int undoMode) { }
 		public void dynamicEvaluateDrag1(IApplicationGeometryUV geometry, double m00, double m01, double m10, double m11, double m20, double m21, int dragTransformType, int dragOptionType, ref int constraintIssue) { constraintIssue = 0; }
 

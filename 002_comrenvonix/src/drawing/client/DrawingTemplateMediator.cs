@@ -540,6 +540,11 @@ namespace com.renvonix.drawing.client
 			this.sheetName = sheetName;
 		}
 		
+		public virtual com.renvonix.engineering.IBlockDefinition getTemplateBlockDefinition()
+		{
+			return templateBlockDefinition;
+		}
+		
 		public virtual void  setTemplateBlockDefinition(com.renvonix.engineering.IBlockDefinition templateBlockDefinition)
 		{
 			if (this.templateBlockDefinition != templateBlockDefinition)

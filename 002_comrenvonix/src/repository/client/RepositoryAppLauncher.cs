@@ -128,6 +128,30 @@ namespace com.renvonix.repository.client
 			com.ms.wfc.io.File.copyOver(storageFile.getAbsolutePath(), filePathOnDisk);
 		}
 
+		/// <summary>
+		/// Opens a copy of the item (the given version, or the current one when null) in the
+		/// program registered for its file type.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public static void launchApp(ItemThumbnail item, java.lang.Integer versionNumber, bool checkOut)
+		{
+			launchApp(item, null, versionNumber, checkOut);
+		}
+
+		/// <summary>
+		/// Withdraws a copy of the item to a temporary file and opens it in the given program (the
+		/// registered one when null). A checked-out copy is saved back as a new version when the
+		/// program exits; any other copy is read-only.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public static void launchApp(ItemThumbnail item, String application, java.lang.Integer versionNumber, bool checkOut)
+		{
+			RepositoryReference reference = item.getRepositoryReference();
+			String filePathOnDisk = getTempPath(item.getName());
+			withdrawFolderItemToDisk(reference, versionNumber, checkOut, filePathOnDisk);
+			getSingleton().launchApp(reference, application, filePathOnDisk, checkOut);
+		}
+
 		private com.ms.lang.Delegate getProcessCompleteInvoker()
 		{
 			com.ms.lang.Delegate completeInvoker = invoker;

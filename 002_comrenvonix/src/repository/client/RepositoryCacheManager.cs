@@ -54,7 +54,7 @@ namespace com.renvonix.repository.client
 		private const int WORK_GET_HISTORY = 2;
 		private const int WORK_GET_CONSTITUENTS = 1;
 		private const int WORK_GET_ITEM = 10;
-		private static readonly ImpersonationContext CURRENT_USER = (ImpersonationContext)ClientContext.getSingleton().getUserContext();
+		private static readonly ImpersonationContext CURRENT_USER = new ImpersonationContext(ClientContext.getSingleton().getUserContext().getUser(), Guid.NULL_GUID);
 		
 		private readonly EventNotifier notifier;
 		private readonly Object synchronizer;

@@ -35,7 +35,7 @@ namespace com.renvonix.BOM.ui
 		{
 			unitsEventHandler = new EventHandler(this, "onUnitsChanged");
 			formatEventHandler = new EventHandler(this, "onFormatChanged");
-			setLocalizationMode(LocalizationMode.LOCALIZATION_RegonlyLayout_MAIN_DIALOG);
+			setLocalizationMode(2);
 			this.mediator = mediator;
 			initForm();
 			initResources();

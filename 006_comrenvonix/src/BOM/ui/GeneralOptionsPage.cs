@@ -20,7 +20,7 @@ namespace com.renvonix.BOM.ui
 		
 		public GeneralOptionsPage():base()
 		{
-			setLocalizationMode(LocalizationMode.LOCALIZATION_RegonlyLayout_MAIN_DIALOG);
+			setLocalizationMode(2);
 			initForm();
 			initVersionCheckBox();
 			setLayout(0);

@@ -27,7 +27,7 @@ namespace com.renvonix.BOM.ui
 		
 		public SplitBOMPage(DrawingBrowser owner):base()
 		{
-			setLocalizationMode(LocalizationMode.LOCALIZATION_RegonlyLayout_MAIN_DIALOG);
+			setLocalizationMode(2);
 			this.owner = owner;
 			splitEdit.setContext(owner.getContext());
 			minSplitEdit.setContext(owner.getContext());

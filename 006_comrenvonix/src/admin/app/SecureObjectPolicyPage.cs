@@ -1421,7 +1421,7 @@ namespace com.renvonix.admin.app
                 int i = 0;
                 while (i < items.Length)
                 {
-                    this.policyList.setItemCheck(i, false);
+                    this.policyList.setItemChecked(i, false);
                     i++;
                 }
             }
@@ -1473,7 +1473,7 @@ namespace com.renvonix.admin.app
                                 check = (mask & right.getMaskBit()) != 0L;
                             }
                         }
-                        this.policyList.setItemCheck(i, check);
+                        this.policyList.setItemChecked(i, check);
                         i++;
                     }
                 }

@@ -239,7 +239,7 @@ namespace com.renvonix.admin.ui
 						// The user chooses whether to drop the recipients the server did not know.
 						// Either way, false keeps the dialog open, so the trimmed lists can be
 						// checked again on the next OK.
-						bool remove = com.renvonix.admin.app.PrincipalsNotFoundPage.showModal(this,err,true,notFoundMessage);
+						bool remove = com.renvonix.admin.app.PrincipalsNotFoundPage.showModal(this.getForm(),err,true,notFoundMessage);
 						if (remove)
 						{
 							java.util.Enumeration users = err.users();

@@ -17,6 +17,10 @@ namespace com.renvonix.design.app
     {
         private Cursor previousCursor;
         private bool wasRemedialRendering;
+        /// <summary>Whether the next drag step fetches the zoom centre (the scene builder's rotation point) again.</summary>
+        private bool recomputeRotationPoint = true;
+        /// <summary>The centre the drag zooms about.</summary>
+        private PointXYZ origin;
 
         public DesignZoomListener(DesignSceneViewer viewer)
             : base(viewer, "ACTION_DesignZoomListener")
@@ -55,7 +59,7 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override Cursor getCurrentCursor()
         {
-            Cursor rtnValue = SceneListener.ZOOM_CURSOR;
+            Cursor rtnValue = (Cursor) com.renvonix.executive.locale.LImage.getLocalizedImage("ZOOM_CURSOR");
             return rtnValue;
         }
 

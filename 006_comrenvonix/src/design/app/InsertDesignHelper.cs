@@ -91,6 +91,109 @@ namespace com.renvonix.design.app
 			this.owner = owner;
 		}
 
+		/// <summary>
+		/// Adds a preview inclusion of each design to insert (an entry is a version, or a version, transform
+		/// and configuration id for a copy, which is shown where its original is); its members are
+		/// the previewing members.
+		/// </summary>
+		private void setupPreview()
+		{
+			IDesignSession session = getSession();
+			inclusions.clear();
+			for (ForwardIterator it = versionList.start(); !it.atEnd(); )
+			{
+				System.Object next = ((Enumeration) it).nextElement();
+				System.Object[] entry = next as System.Object[];
+				RepositoryVersionReference version = (RepositoryVersionReference) (entry != null ? entry[0] : next);
+				java.lang.Integer configID = entry != null ? (java.lang.Integer) entry[2] : selectedConfigID;
+				try
+				{
+					IDesignInclusion inclusion = ((IDesignSessionReplicated) session).newVersionInclusionPreview(version, configID, PointXYZ.ORIGIN_XYZ);
+					if (inclusion == null)
+						continue;
+					inclusions.add(inclusion);
+					for (ForwardIterator members = inclusion.getMembers().start(); !members.atEnd(); )
+					{
+						IDesignMember member = (IDesignMember) ((Enumeration) members).nextElement();
+						if (entry != null && entry[1] != null)
+							session.setPreviewMemberTransform(member, (TransformXYZ) entry[1]);
+						previewMembers.add(member);
+					}
+				}
+				catch (System.Exception e)
+				{
+					com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(e);
+				}
+			}
+		}
+
+		/// <summary>Takes the preview inclusions out of the session.</summary>
+		private void cleanupPreview()
+		{
+			IDesignSessionReplicated session = (IDesignSessionReplicated) getSession();
+			for (int i = 0; i < inclusions.size(); i++)
+			{
+				session.removeInclusionPreview((IDesignInclusion) inclusions.at(i));
+			}
+			inclusions.clear();
+		}
+
+		/// <summary>
+		/// Moves the previewing members by the transform (added to where they are when incremental);
+		/// replicate also hands the move on to the other participants of the session.
+		/// </summary>
+		public virtual void updatePreview(TransformXYZ transform, bool isTransformIncremental, bool replicate)
+		{
+			if (previewMembers == null || isCommiting())
+				return;
+			latestTransform = transform;
+			IDesignSession session = getSession();
+			for (ForwardIterator it = previewMembers.start(); !it.atEnd(); )
+			{
+				IDesignMember member = (IDesignMember) ((Enumeration) it).nextElement();
+				if (replicate)
+					((IDesignSessionReplicated) session).setPreviewMemberTransformReplicated(member, isTransformIncremental ? member.getTransform().multiply(transform) : transform);
+				else
+					session.setPreviewMemberTransform(member, transform, isTransformIncremental);
+			}
+		}
+
+		/// <summary>
+		/// Inserts the designs for good, each where its preview stands, moved so that the centroid of
+		/// the insertion lands on the point.
+		/// </summary>
+		private void commitInsertion(PointXYZ point)
+		{
+			IDesignSession session = getSession();
+			TransformXYZ move = TransformXYZ.newTranslation(new VectorXYZ(centroidPoint, point));
+			setCommiting(true);
+			try
+			{
+				((IEngineeringSessionReplicated) session).noteStartChange();
+				((IEngineeringSessionReplicated) session).startChangingSession();
+				for (int i = 0; i < inclusions.size(); i++)
+				{
+					IDesignInclusion preview = (IDesignInclusion) inclusions.at(i);
+					Sequence members = preview.getMembers();
+					TransformXYZ transform = members.isEmpty() ? preview.getTransform() : ((IDesignMember) members.at(0)).getTransform();
+					try
+					{
+						((IDesignSessionReplicated) session).newVersionInclusion(preview.getVersion(), preview.getDesignConfigurationId(), transform.multiply(move));
+					}
+					catch (System.Exception e)
+					{
+						com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(e);
+					}
+				}
+			}
+			finally
+			{
+				((IEngineeringSessionReplicated) session).stopChangingSession();
+				((IEngineeringSessionReplicated) session).noteStopChange();
+				setCommiting(false);
+			}
+		}
+
 		public virtual IDesignSession getSession()
 		{
 			return owner.getSession();

@@ -1065,7 +1065,7 @@ public partial class DesignAdapterSponsorFactory
 		private com.renvonix.design.ui.DesignAdapterSelector selector;
 		public override System.Object newInstance(System.Object source)
 		{
-			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathTreeAdapter(this.selector,(com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathWrapper) source);
+			System.Object x = new com.renvonix.design.ui.DesignAdapterSponsorFactory.PartInstanceFullPathTreeAdapter(this.selector,(com.renvonix.design.ui.PartInstanceFullPathWrapper) source);
 			return x;
 		}
 		public PartInstanceFullPathSponsor(java.lang.Class sourceClass, com.renvonix.design.ui.DesignAdapterSelector selector):base(sourceClass)
@@ -1598,8 +1598,8 @@ public partial class DesignAdapterSponsorFactory
 	{
 		public override System.Object newInstance(System.Object argument)
 		{
-			com.renvonix.design.sketchXYZ.client.IDefineSketchXYZOperation operation
-				= (com.renvonix.design.sketchXYZ.client.IDefineSketchXYZOperation) argument;
+			com.renvonix.design.IDefineSketchXYZOperation operation
+				= (com.renvonix.design.IDefineSketchXYZOperation) argument;
 			System.String[] x;
 			int x_length1
 				= 1;
@@ -1729,7 +1729,7 @@ public partial class DesignAdapterSponsorFactory
 			public override com.renvonix.utils.ErrorState[] getErrors()
 			{
 				com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
-				if(sketchXYZ.getOperation() is com.renvonix.design.sketchXYZ.client.IDefineSketchXYZOperation)
+				if(sketchXYZ.getOperation() is com.renvonix.design.IDefineSketchXYZOperation)
 				{
 					com.renvonix.design.IDesignState state = ((com.renvonix.design.IDesignOperation)sketchXYZ.getOperation()).getState();
 					com.fenvovio.jgl.ForwardIterator iter = state.getErrors().start();

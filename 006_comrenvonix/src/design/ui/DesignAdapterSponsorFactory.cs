@@ -801,7 +801,7 @@ namespace com.renvonix.design.ui
 			public virtual bool execute(object first, object second)
 			{
 				// Only TransformXYZ values can match, and they match within float precision.
-				bool returnValue = (first is com.renvonix.geometry.TransformXYZ) && ((com.renvonix.geometry.TransformXYZ)first).equalsFloatPrecision(second);
+				bool returnValue = (first is com.renvonix.geometry.TransformXYZ) && (second is com.renvonix.geometry.TransformXYZ) && ((com.renvonix.geometry.TransformXYZ)first).equalsFloatPrecision((com.renvonix.geometry.TransformXYZ)second);
 				return returnValue;
 			}
 		}

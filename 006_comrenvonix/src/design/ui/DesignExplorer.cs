@@ -313,12 +313,12 @@ public class DesignExplorer:ContextExplorer
 			IDesignOperation op = state.getOperation();
 			if (op is IDefineSketchOperation)
 			{
-				IDefineSketch defSketch = state.getDefinedSketch();
+				IDesignSketch defSketch = state.getDefinedSketch();
 				return defSketch;
 			}
 			else if (op is IDefineSketchXYZOperation)
 			{
-				IDesignSketchXYZElement defSketchXYZ = ((IDefineSketchXYZOperation) op).getDefinedSketchXYZ();
+				com.renvonix.design.sketchXYZ.IDesignSketchXYZ defSketchXYZ = ((IDefineSketchXYZOperation) op).getDefinedSketchXYZ();
 				return defSketchXYZ;
 			}
 		}

@@ -34,6 +34,47 @@ namespace com.renvonix.design.ui
             activateDefault();
         }
 
+        /// <summary>The point of the active canvas's front plane under the screen point (NaN where the view maps none).</summary>
+        public PointUV getPoint(int x, int y)
+        {
+            return getActiveCanvas().getFrontPoint(x, y);
+        }
+
+        /// <summary>The plane through the point that faces the viewer: its normal is the pick ray at the screen point.</summary>
+        public PlaneXYZ getParallelPlane(PointXYZ point, int x, int y)
+        {
+            return new PlaneXYZ(point, getRay(x, y).getVector().normalize());
+        }
+
+        /// <summary>
+        /// Turns the scene by the mouse travel since the last location: about the builder's rotation
+        /// axis when it is an axis, else about the rotation point, a sideways travel about the
+        /// screen's up direction and an up or down travel about its right direction; the canvas's
+        /// width of travel is a full turn.
+        /// </summary>
+        public void rotateScene(int currentX, int currentY)
+        {
+            if (!isRotationEnabled())
+                return;
+            GeometryCanvas canvas = getActiveCanvas();
+            com.ms.wfc.ui.Point last = getLastLocation();
+            double radiansPerPixel = 2 * System.Math.PI / System.Math.Max(1, canvas.getWidth());
+            double turnX = (currentX - last.x) * radiansPerPixel;
+            double turnY = (currentY - last.y) * radiansPerPixel;
+            object rotationObject = getSceneBuilder().getRotationObject();
+            if (rotationObject is AxisXYZ)
+            {
+                canvas.rotateScene((AxisXYZ)rotationObject, turnX);
+                return;
+            }
+            PointXYZ center = rotationObject is PointXYZ ? (PointXYZ)rotationObject : PointXYZ.ORIGIN_XYZ;
+            TransformXYZ screenToWorld = canvas.getSceneTransform().rotationComponent().invert();
+            if (turnX != 0)
+                canvas.rotateScene(new AxisXYZ(center, screenToWorld.transform(VectorXYZ.UNIT_NORMAL_Y)), turnX);
+            if (turnY != 0)
+                canvas.rotateScene(new AxisXYZ(center, screenToWorld.transform(VectorXYZ.UNIT_NORMAL_X)), turnY);
+        }
+
         public virtual DesignContext getContext()
         {
             DesignContext designContext = (DesignContext)viewer.getContext();

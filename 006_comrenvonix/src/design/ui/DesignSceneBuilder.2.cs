@@ -766,6 +766,26 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         }
     }//end private void updateReferenceSets
 
+    /// <summary>
+    /// Takes down the highlight frames of the planes of every design that is no longer drawn
+    /// (not in the designs to draw), so a hidden design leaves no plane highlight behind.
+    /// </summary>
+    private void cleanupPlaneHighlightFrames( Sequence designsToDraw)
+    {
+        for ( ForwardIterator each = context.getAllDesigns().start(); !each.atEnd(); )
+        {
+            DesignInstance design = ( DesignInstance) each.nextElement();
+            if ( designsToDraw.contains( design))
+                continue;
+            for ( ForwardIterator planes = design.getPlanes().start(); !planes.atEnd(); )
+            {
+                PlaneInstanceFrameAdapter frame = getCanvas().findFrameForObject( planes.nextElement()) as PlaneInstanceFrameAdapter;
+                if ( frame != null)
+                    frame.cleanupHighLightFrame();
+            }
+        }
+    }
+
     private void updateSketchSet( IBusyBodyContextObject key, bool showProgress) 
     {
         if (showProgress)
@@ -800,7 +820,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 // sketch frame.
                 int stateIndex = states.indexOf( currentState);
                 int thickness = ((EngineeringContext)context).getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
-                updateFrameSet( sketches, sketchSetFrame, true,  new SketchFrameSpecializer( this, thickness, isSketchMode, states, stateIndex, segmentCount, showProgress, key));
+                updateFrameSet( sketches, sketchSetFrame, true,  new SketchSpecializer( this, thickness, isSketchMode, states, stateIndex, segmentCount, showProgress, key));
             }
             finally
             {
@@ -840,7 +860,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 IDesignState currentState = design.getCurrentState();
                 int stateIndex = states.indexOf( currentState);
                 int thickness = ((EngineeringContext)context).getGeneralOptionInteger( "Plane Axis Sketch Display Thickness").intValue();
-                updateFrameSet( sketches, sketchXYZSetFrame, true,  new SketchXYZFrameSpecializer( this, thickness, states, stateIndex, showProgress, key));
+                updateFrameSet( sketches, sketchXYZSetFrame, true,  new SketchXYZSpecializer( this, thickness, states, stateIndex, showProgress, key));
             }
             finally
             {
@@ -864,7 +884,7 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             // refreshed.
             setFrame.setTransform( currentDesignTransform);            
 
-            updateFrameSet( sources, setFrame, true, new StandardFrameSpecializer( this, priority, showProgress, key));
+            updateFrameSet( sources, setFrame, true, new DefaultMeshSpecializer( this, priority, showProgress, key));
         }
         finally
         {

@@ -25,6 +25,21 @@ namespace com.renvonix.design.ui {
             REDLINE_MESH_PRIORITY = 0x100000, TRIAD_MESH_PRIORITY = 0x200000;
 
         /// <summary>
+        /// The combined filters, as the filter commands set them (ViewCommandMap, DesignCommandFactory,
+        /// DesignSceneViewer.setTopologySelectionFilter/setSurfaceSelectionFilter).
+        /// </summary>
+        public const int DEFAULT_TOPOLOGY_MESH_FILTER = FACE_MESH_PRIORITY | EDGE_MESH_PRIORITY | THICKNESS_EDGE_MESH_PRIORITY,
+            TOPOLOGY_MESH_FILTER = DEFAULT_TOPOLOGY_MESH_FILTER | VERTEX_HOTSPOT_PRIORITY,
+            TOPOLOGY_PRIORITY_MASK = TOPOLOGY_MESH_FILTER | 1 | 4 | 8,
+            SURFACE_DEFAULT_TOPOLOGY_MESH_FILTER = SURFACE_FACE_MESH_PRIORITY | 0x4000,
+            SURFACE_TOPOLOGY_MESH_FILTER = SURFACE_DEFAULT_TOPOLOGY_MESH_FILTER | SURFACE_VERTEX_MESH_PRIORITY,
+            SURFACE_TOPOLOGY_PRIORITY_MASK = SURFACE_TOPOLOGY_MESH_FILTER | 2,
+            REFERENCE_GEOMETRY_MESH_FILTER = PLANE_MESH_PRIORITY | AXIS_MESH_PRIORITY | POINT_MESH_PRIORITY;
+
+        /// <summary>A body with this many topology items or more is highlighted by its box instead of its edges or faces (as drawings draw big parts by their boxes).</summary>
+        private const long EDGE_ROLLOVER_THRESHOLD = 100000, FACE_ROLLOVER_THRESHOLD = 100000;
+
+        /// <summary>
         /// Prints a selection filter mask for debugging. The whole-value matches are tested first,
         /// so a value equal to a named combined filter prints only that name and none of its single
         /// bits.

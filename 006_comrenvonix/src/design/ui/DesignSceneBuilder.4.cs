@@ -234,6 +234,30 @@ namespace com.renvonix.design.ui {
                     }
                 }
             }
+            /// <summary>
+            /// Draws the silhouette edges of the body as the camera now sees it (when the builder
+            /// shows silhouettes), in a child frame of this wrapper; the old ones are taken down.
+            /// </summary>
+            [com.ms.vjsharp.cor.JavaFlags(0)]
+            public virtual void updateSilhouettes(com.renvonix.utils.IBusyBodyContextObject key, bool rebuildScene) {
+                if (silhouetteFrame != null) {
+                    silhouetteFrame.releaseAllMeshes();
+                    silhouetteFrame.remove();
+                    silhouetteFrame = null;
+                }
+                com.renvonix.topology.ISolidBody body = part.getSolidBody();
+                if (!sceneBuilder.showSilhouettes || body == null) {
+                    return;
+                }
+                com.renvonix.ui.directX.GeometryCanvas canvas = getCanvas();
+                // The camera looks from its position at the scene's origin.
+                com.fenvovio.jgl.Sequence edges = body.getSilhouetteEdges(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, canvas.getCameraPosition(), com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, !canvas.isUsingPerspective());
+                silhouetteFrame = newChild();
+                silhouetteFrame.setDefaultMeshID(EDGE_MESH_PRIORITY);
+                for (com.fenvovio.jgl.ForwardIterator each = edges.start(); !each.atEnd(); ) {
+                    silhouetteFrame.newWireMesh((com.renvonix.utils.IMeshProducer)each.nextElement());
+                }
+            }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateVertices() {
                 DesignSceneBuilder.DesignPartInstanceWrapper self = this;
@@ -246,7 +270,7 @@ namespace com.renvonix.design.ui {
                 // color.
                 vertexSetFrame.setColor(16777215);
                 vertexSetFrame.setColorOverride(true);
-                sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)part.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.DesignPartInstanceWrapper.VertexFrameSpecializer(this));
+                sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)part.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.DesignPartInstanceWrapper.VertexHotSpotSpecializer(this));
             }
             private void removeVertexHotSpots() {
                 vertexSetFrame.removeAllChildren();
@@ -626,6 +650,30 @@ namespace com.renvonix.design.ui {
                     self.addVertexHotSpots();
                 }
             }
+            /// <summary>
+            /// Draws the silhouette edges of the body as the camera now sees it (when the builder
+            /// shows silhouettes), in a child frame of this wrapper; the old ones are taken down.
+            /// </summary>
+            [com.ms.vjsharp.cor.JavaFlags(0)]
+            public virtual void updateSilhouettes(com.renvonix.utils.IBusyBodyContextObject key, bool rebuildScene) {
+                if (silhouetteFrame != null) {
+                    silhouetteFrame.releaseAllMeshes();
+                    silhouetteFrame.remove();
+                    silhouetteFrame = null;
+                }
+                com.renvonix.topology.ISolidBody body = surface.getSolidBody();
+                if (!sceneBuilder.showSilhouettes || body == null) {
+                    return;
+                }
+                com.renvonix.ui.directX.GeometryCanvas canvas = getCanvas();
+                // The camera looks from its position at the scene's origin.
+                com.fenvovio.jgl.Sequence edges = body.getSilhouetteEdges(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, canvas.getCameraPosition(), com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, !canvas.isUsingPerspective());
+                silhouetteFrame = newChild();
+                silhouetteFrame.setDefaultMeshID(EDGE_MESH_PRIORITY);
+                for (com.fenvovio.jgl.ForwardIterator each = edges.start(); !each.atEnd(); ) {
+                    silhouetteFrame.newWireMesh((com.renvonix.utils.IMeshProducer)each.nextElement());
+                }
+            }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateVertices() {
                 DesignSceneBuilder.SurfaceInstanceWrapper self = this;
@@ -636,7 +684,7 @@ namespace com.renvonix.design.ui {
             private void addVertexHotSpots() {
                 vertexSetFrame.setColor(16777215);
                 vertexSetFrame.setColorOverride(true);
-                sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)surface.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.SurfaceInstanceWrapper.VertexFrameSpecializer(this));
+                sceneBuilder.updateFrameSet((com.fenvovio.jgl.Container)surface.getVertices(), vertexSetFrame, (com.renvonix.ui.directX.FrameSpecializer)new DesignSceneBuilder.SurfaceInstanceWrapper.SurfaceVertexHotSpotSpecializer(this));
             }
             private bool showEdges() {
                 int flag;

@@ -474,7 +474,7 @@ namespace com.renvonix.design.ui
             {
                 TimeStampedTopology.TimeStampedFace timeStampedFace = (TimeStampedTopology.TimeStampedFace)source;
                 
-                VisualAdapter visualAdapter;
+                IVisualAdapter visualAdapter;
                 // Solid faces get 4096 for drawings and 32 otherwise, while surface faces always
                 // get 16.
                 if (!((IFace)timeStampedFace.topology).belongsToSurface())

@@ -48,7 +48,7 @@ namespace com.renvonix.design.ui
 		private int currentViewMode;
 		private bool refinementsWereSet;
 		private int segmentsPerCircle;
-		private int visibleSpan;
+		private double visibleSpan;
 		private int edgePenWidth;
 		private TransformXYZ currentDesignTransform;
 		private ScaleFactor currentUnitScaleFactor;
@@ -497,6 +497,86 @@ namespace com.renvonix.design.ui
 		public FrameAdapter getSurfaceFrame()
 		{
 			return rootSurfaceSetFrame;
+		}
+
+		/// <summary>Silhouettes are off until the user's general options turn them on (DesignSceneViewer).</summary>
+		private static readonly bool defaultShowSilhouettes = false;
+
+		/// <summary>Dimension arrows are scaled to the visible span as the other arrows are (SceneBuilder.ARROW_SCALE_FACTOR).</summary>
+		private const double DIMENSION_ARROW_SCALE_FACTOR = ARROW_SCALE_FACTOR;
+
+		/// <summary>The filters the selection filter page lists (command name, filter bits), for assemblies and parts.</summary>
+		private static readonly Sequence assemblyFilters = newFilters(new string[] { "CMD_FILTER_ASSEMBLY", "CMD_FILTER_PART", "CMD_FILTER_FACE", "CMD_FILTER_EDGE", "CMD_FILTER_PLANE", "CMD_FILTER_AXIS", "CMD_FILTER_POINT", "CMD_FILTER_DIMENSION", "CMD_FILTER_ANNOTATION", "CMD_FILTER_REDLINE" }, new int[] { 1, 4, FACE_MESH_PRIORITY, EDGE_MESH_PRIORITY, PLANE_MESH_PRIORITY, AXIS_MESH_PRIORITY, POINT_MESH_PRIORITY, DIMENSION_MESH_PRIORITY, ANNOTATION_MESH_PRIORITY, REDLINE_MESH_PRIORITY });
+		private static readonly Sequence partFilters = newFilters(new string[] { "CMD_FILTER_FEATURE", "CMD_FILTER_FACE", "CMD_FILTER_EDGE", "CMD_FILTER_VERTEX", "CMD_FILTER_SURFACE", "CMD_FILTER_PLANE", "CMD_FILTER_AXIS", "CMD_FILTER_POINT", "CMD_FILTER_DIMENSION", "CMD_FILTER_ANNOTATION", "CMD_FILTER_REDLINE" }, new int[] { 8, FACE_MESH_PRIORITY, EDGE_MESH_PRIORITY, VERTEX_HOTSPOT_PRIORITY, 2, PLANE_MESH_PRIORITY, AXIS_MESH_PRIORITY, POINT_MESH_PRIORITY, DIMENSION_MESH_PRIORITY, ANNOTATION_MESH_PRIORITY, REDLINE_MESH_PRIORITY });
+
+		private static Sequence newFilters(string[] commandIDs, int[] filters)
+		{
+			Sequence result = new com.fenvovio.jgl.Array();
+			for (int i = 0; i < commandIDs.Length; i++)
+			{
+				result.add(new Pair(LString.getLocalizedString(commandIDs[i]), new java.lang.Integer(filters[i])));
+			}
+			return result;
+		}
+
+		/// <summary>The dimmed colour of a part that is not being edited: each of red, green and blue halfway to the grey level, brightened by the factor.</summary>
+		private static int dimColor(int color, double factor, int grey)
+		{
+			int[] argb = ColorScheme.getARGBComponentsFromInt(color);
+			for (int i = 1; i < 4; i++)
+			{
+				argb[i] = System.Math.Min(255, (int)((argb[i] + grey) / 2 * factor));
+			}
+			return ColorScheme.getARGBColorInt(argb[0], argb[1], argb[2], argb[3]);
+		}
+
+		/// <summary>The edge colour of a face colour that has none of its own: the face colour at half brightness.</summary>
+		private static int getEdgeColorFromFaceColor(int faceColor)
+		{
+			return ColorScheme.setColorIntOpacity((faceColor >> 1) & 0x7f7f7f, faceColor);
+		}
+
+		/// <summary>The colour of the faces a section creates: the face colour's complement, so the cut stands out.</summary>
+		private static int getSectionFaceColor(int faceColor)
+		{
+			return ColorScheme.setColorIntOpacity(~faceColor, faceColor);
+		}
+
+		/// <summary>The colour half transparent.</summary>
+		private static int makeColorTransparent(int color)
+		{
+			return ColorScheme.setColorIntOpacity(color, 0x7f000000);
+		}
+
+		/// <summary>Shows the cosmetic threads of the current part.</summary>
+		private void updateCosmeticThreadSet(IBusyBodyContextObject key, bool showProgress)
+		{
+			cosmeticThreadSetFrame.removeAllChildren();
+			DesignInstance design = context.getCurrentDesign();
+			if (design != null && design.isPart())
+			{
+				IDesign current = design.getDesign();
+				updateFrameSet(current.getOperations(java.lang.Class.FromType(typeof(IExternalCosmeticThreadOperation)), false, false, current.getCurrentState()), cosmeticThreadSetFrame, true, new CosmeticThreadSpecializer(this));
+			}
+		}
+
+		/// <summary>Orders picks by priority, the higher first, and picks of one priority by distance from the camera (as PickSortPredicate).</summary>
+		public class PriorityPickSortPredicate_class : BinaryPredicate
+		{
+			public PriorityPickSortPredicate_class(DesignSceneBuilder b)
+			{
+			}
+
+			public virtual bool execute(object first, object second)
+			{
+				PickData firstData = (PickData)first;
+				PickData secondData = (PickData)second;
+				if (firstData.getPriority() != secondData.getPriority())
+				{
+					return firstData.getPriority() > secondData.getPriority();
+				}
+				return firstData.getDistanceFromCamera() >= secondData.getDistanceFromCamera();
+			}
 		}
 
 		public override Sequence getSelectionFilters()

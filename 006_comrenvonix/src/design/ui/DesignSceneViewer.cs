@@ -2912,31 +2912,133 @@ namespace com.renvonix.design.ui
 		private const int NUM_ITERATIONS_FOR_VIEW_ANIMATION = 30;
 		private const int MAX_TIME_FOR_ANIMATION_MILLIS = 1500;
 
+		/// <summary>
+		/// The transform that lies the fraction t of the way from one transform to the other: the
+		/// rotation turned by t of the turn between them (about its axis), the translation moved by t.
+		/// </summary>
+		private static TransformXYZ getTransformBetween(TransformXYZ from, TransformXYZ to, double t)
+		{
+			TransformXYZ fromRotation = from.rotationComponent();
+			VectorXYZ[] axis = new VectorXYZ[1];
+			double[] angle = new double[1];
+			fromRotation.invert().multiply(to.rotationComponent()).asAxisAndAngle(axis, angle);
+			VectorXYZ fromTranslation = from.translationComponent();
+			VectorXYZ translation = fromTranslation.add(to.translationComponent().subtract(fromTranslation).scale(t));
+			return fromRotation.multiply(TransformXYZ.getRotationTransform(axis[0], angle[0] * t * 180.0 / System.Math.PI)).multiply(TransformXYZ.newTranslation(translation));
+		}
+
+		/// <summary>Waits the share of MAX_TIME_FOR_ANIMATION_MILLIS that one of the animation's steps has.</summary>
+		private static void waitForNextAnimationStep()
+		{
+			java.lang.Thread.sleep(MAX_TIME_FOR_ANIMATION_MILLIS / NUM_ITERATIONS_FOR_VIEW_ANIMATION);
+		}
+
+		/// <summary>
+		/// Turns the active canvas's scene from its transform to the target in
+		/// NUM_ITERATIONS_FOR_VIEW_ANIMATION steps, then sets the target and zooms (ZOOM_TO_FIT,
+		/// ZOOM_TO_EXTENT to the extent, ZOOM_USING_ZOOM_FACTOR by 1, or ZOOM_NONE) and pans to the
+		/// center when one is given. False (nothing done) when the canvas has no window to draw in.
+		/// </summary>
+		private bool animateViewTransform(TransformXYZ targetTransform, int zoomType, object extent, PointXYZ targetCenter)
+		{
+			GeometryCanvas canvas = getListenerContext().getActiveCanvas();
+			if (canvas == null || !canvas.getHandleCreated())
+			{
+				return false;
+			}
+			TransformXYZ startTransform = canvas.getSceneTransform();
+			for (int step = 1; step < NUM_ITERATIONS_FOR_VIEW_ANIMATION; step++)
+			{
+				canvas.setSceneTransform(getTransformBetween(startTransform, targetTransform, (double)step / NUM_ITERATIONS_FOR_VIEW_ANIMATION));
+				canvas.update();
+				waitForNextAnimationStep();
+			}
+			canvas.setSceneTransform(targetTransform);
+			if (targetCenter != null)
+			{
+				panTo(targetCenter);
+			}
+			if (zoomType == ZOOM_TO_FIT)
+			{
+				zoomToFit();
+			}
+			else if (zoomType == ZOOM_TO_EXTENT && extent is ExtentUV)
+			{
+				zoomToExtents((ExtentUV)extent);
+			}
+			else if (zoomType == ZOOM_TO_EXTENT && extent is ExtentXYZ)
+			{
+				zoomToExtents(getExtentUV((ExtentXYZ)extent));
+			}
+			else if (zoomType != ZOOM_NONE)
+			{
+				zoom(1.0);
+			}
+			getDesignSceneBuilder().updateZoom((PointXYZ)null);
+			return true;
+		}
+
+		/// <summary>
+		/// Moves the frames of the members (after a mating) from the transforms they show to their
+		/// designs' transforms in NUM_ITERATIONS_FOR_VIEW_ANIMATION steps, then pans to the focus
+		/// point when there is one.
+		/// </summary>
+		private void animatePartAdapters(Sequence members, PointXYZ focusPoint)
+		{
+			GeometryCanvas canvas = getListenerContext().getActiveCanvas();
+			com.fenvovio.jgl.Array frames = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array starts = new com.fenvovio.jgl.Array();
+			com.fenvovio.jgl.Array targets = new com.fenvovio.jgl.Array();
+			for (ForwardIterator each = members.start(); !each.atEnd(); )
+			{
+				DesignInstance design = getContext().findTargetDesign((IMember)each.nextElement());
+				FrameAdapter frame = design == null ? null : canvas.forceVisualForObject(design) as FrameAdapter;
+				if (frame != null)
+				{
+					frames.add(frame);
+					starts.add(frame.getTransform());
+					targets.add(design.getTransform());
+				}
+			}
+			for (int step = 1; step <= NUM_ITERATIONS_FOR_VIEW_ANIMATION && canvas.getHandleCreated(); step++)
+			{
+				for (int i = 0; i < frames.size(); i++)
+				{
+					((FrameAdapter)frames.at(i)).setTransform(getTransformBetween((TransformXYZ)starts.at(i), (TransformXYZ)targets.at(i), (double)step / NUM_ITERATIONS_FOR_VIEW_ANIMATION));
+				}
+				canvas.update();
+				waitForNextAnimationStep();
+			}
+			if (focusPoint != null)
+			{
+				panTo(focusPoint);
+			}
+		}
+
         public static readonly CursorSponsor axisFigureSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(AxisXYZ)), "trail_segments");
 
 		public static readonly CursorSponsor assemblyCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(AssemblyInstance)), "trail_assemblies");
 		public static readonly CursorSponsor partCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(PartInstance)), "trail_parts");
 		public static readonly CursorSponsor surfaceCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(SurfaceInstance)), "trail_surfaces");
 		
-		public static readonly CursorSponsor sketchCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(SketchInstance)), "trail_sketches");
-        public static readonly CursorSponsor sketchXYZCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(SketchXYZInstance)), "trail_sketchesxyz");
+		public static readonly CursorSponsor sketchCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.design.IDesignSketch)), "trail_sketches");
+        public static readonly CursorSponsor sketchXYZCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)), "trail_sketchesxyz");
 		public static readonly CursorSponsor edgeCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(EdgeInstance)), "trail_edges");
 		public static readonly CursorSponsor faceCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(FaceInstance)), "trail_faces");
 		public static readonly CursorSponsor vertexCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(VertexInstance)), "trail_vertices");
-		public static readonly CursorSponsor dimensionCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(DimensionInstance)), "trail_dimensions");
+		public static readonly CursorSponsor dimensionCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.engineering.IDimensionXYZ)), "trail_dimensions");
 		public static readonly CursorSponsor axisCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(AxisInstance)), "trail_axes");
 		public static readonly CursorSponsor planeCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(PlaneInstance)), "trail_planes");
 		public static readonly CursorSponsor pointCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(PointInstance)), "trail_points");
 		
-		public static readonly CursorSponsor arrowCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(ArrowInstance)), "trail_arrows");
-		public static readonly CursorSponsor annotationCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(AnnotationInstance)), "trail_annotations");
-		public static readonly CursorSponsor redlineCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(RedlineInstance)), "trail_annotations");
+		public static readonly CursorSponsor arrowCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.collaboration.ParticipantArrow)), "trail_arrows");
+		public static readonly CursorSponsor annotationCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), "trail_annotations");
+		public static readonly CursorSponsor redlineCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.engineering.IRedlineHolder)), "trail_annotations");
 		public static readonly Image focusIndicatorImage;
 
 		/// <summary>
-		/// setDynamic(true) is applied to the sponsor that is stored, so the cursor image is chosen
-		/// for each instance.
+		/// FeatureCursorSponsor chooses the cursor image for each instance (newInstance).
 		/// </summary>
-		public static readonly CursorSponsor featureCursorSponsor = new FeatureCursorSponsor(java.lang.Class.FromType(typeof(IDesignState)), "trail_segments").setDynamic(true);
+		public static readonly CursorSponsor featureCursorSponsor = new FeatureCursorSponsor(java.lang.Class.FromType(typeof(IDesignState)), "trail_segments");
 	}
 }

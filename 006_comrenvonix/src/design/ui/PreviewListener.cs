@@ -283,8 +283,7 @@ namespace com.renvonix.design.ui
 		private void commitInsertion(PointXYZ clickedPoint) 
 {
 			GeometryCanvas canvas = this.getActiveCanvas();
-			IDesignSession session = ((DesignEditor)(this.getContext())
-				).getCurrentSession();
+			IDesignSession session = this.editor.getCurrentSession();
 			try 
 {
 				// The commit flag is raised first so timer ticks, moves and clicks during the
@@ -335,6 +334,74 @@ namespace com.renvonix.design.ui
 					);
 				this.setIsCommiting(false);
 			}
+		}
+
+		/// <summary>
+		/// Adds a preview inclusion of each design to insert, at the origin; updatePreview then moves
+		/// it with the pointer. False (problems reported) when none could be added.
+		/// </summary>
+		private bool setupPreview()
+		{
+			IDesignSessionReplicated session = (IDesignSessionReplicated)this.editor.getCurrentSession();
+			this.inclusions.clear();
+			for (ForwardIterator each = this.versionList.start(); !each.atEnd(); )
+			{
+				RepositoryVersionReference versionRef = (RepositoryVersionReference)((Enumeration)each).nextElement();
+				try
+				{
+					IDesignInclusion inclusion = session.newVersionInclusionPreview(versionRef, this.selectedConfigID, PointXYZ.ORIGIN_XYZ);
+					if (inclusion != null)
+					{
+						this.inclusions.add(inclusion);
+					}
+				}
+				catch (System.Exception e)
+				{
+					ApplicationContext.getSingleton().getProblemReporter().report(e);
+				}
+			}
+			return !this.inclusions.isEmpty();
+		}
+
+		/// <summary>Takes the preview inclusions out of the session.</summary>
+		private void cleanupPreview()
+		{
+			IDesignSessionReplicated session = (IDesignSessionReplicated)this.editor.getCurrentSession();
+			for (int i = 0; i < this.inclusions.size(); i++)
+			{
+				session.removeInclusionPreview((IDesignInclusion)this.inclusions.at(i));
+			}
+			this.inclusions.clear();
+		}
+
+		/// <summary>
+		/// Moves the preview to where it would be inserted for the pointer (see commitInsertion);
+		/// replicate also hands the move on to the other participants of the session.
+		/// </summary>
+		private void updatePreview(int currentX, int currentY, bool replicate)
+		{
+			if (!this.showPreview || this.getIsCommiting())
+			{
+				return;
+			}
+			IDesignSessionReplicated session = (IDesignSessionReplicated)this.editor.getCurrentSession();
+			TransformXYZ transform = TransformXYZ.newTranslation(new VectorXYZ(PointXYZ.ORIGIN_XYZ, this.getPointOnCenterPlane(currentX, currentY)));
+			for (int i = 0; i < this.inclusions.size(); i++)
+			{
+				for (ForwardIterator members = ((IDesignInclusion)this.inclusions.at(i)).getMembers().start(); !members.atEnd(); )
+				{
+					IDesignMember member = (IDesignMember)((Enumeration)members).nextElement();
+					if (replicate)
+					{
+						session.setPreviewMemberTransformReplicated(member, transform);
+					}
+					else
+					{
+						((IDesignSession)session).setPreviewMemberTransform(member, transform);
+					}
+				}
+			}
+			this.getActiveCanvas().invalidate();
 		}
 
 		private PointXYZ getPointOnCenterPlane(int currentX, int currentY

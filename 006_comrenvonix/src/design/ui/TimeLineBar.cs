@@ -64,7 +64,7 @@ namespace com.renvonix.design.ui
 		} //paint
 		static TimeLineBar()
 		{
-			BAR_PEN = new com.ms.wfc.ui.Pen(com.ms.wfc.ui.PenStyle.SOLID, 2, com.ms.wfc.ui.Color.LIGHTGRAY);
+			BAR_PEN = new com.ms.wfc.ui.Pen(com.ms.wfc.ui.Color.LIGHTGRAY, com.ms.wfc.ui.PenStyle.SOLID, 2);
 		} //TimeLineBar.<clinit>
 	} //TimeLineBar
 } //com.renvonix.design.ui

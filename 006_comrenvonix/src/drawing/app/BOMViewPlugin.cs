@@ -159,9 +159,9 @@ namespace com.renvonix.drawing.app
 				}
 				this.cleanupViewPlacementFrame();
 			}
-			this.shuttingDownPlugin = true;
+			this.drp = true;
 			base.terminate();
-			this.shuttingDownPlugin = false;
+			this.drp = false;
 		}
 	}
 }

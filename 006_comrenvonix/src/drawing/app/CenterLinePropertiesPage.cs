@@ -106,7 +106,7 @@ namespace com.renvonix.drawing.app
         private void initMediator(CenterLinePropertiesMediator/*!*/ med)
         {
             this.mediator = med;
-            com.renvonix.engineering.IPrimitive/*!*/ prim =
+            com.renvonix.engineering.IPrimitive/*!*/ prim = (com.renvonix.engineering.IPrimitive)
                 browser.getContext().getCurrentFirstSelectedElement();
             if (!(prim is com.renvonix.engineering.IDecoratorPrimitive))
             {

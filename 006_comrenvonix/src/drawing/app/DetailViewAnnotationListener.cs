@@ -113,7 +113,7 @@ namespace com.renvonix.drawing.app
       {
          CompositeFigureUV allFigures = new CompositeFigureUV();
          
-         ForwardIterator iter = getSession().getDefinition().getDisplayPrimitives().start();
+         com.fenvovio.jgl.ForwardIterator iter = getSession().getDefinition().getDisplayPrimitives().start();
          while (iter.hasMoreElements())
          {
             allFigures.addFigure(((IBlockPrimitive) iter.nextElement()).getFigure());

@@ -136,7 +136,7 @@ namespace com.renvonix.drawing.app{
 							
 							((com.ms.wfc.ui.Control) hat).invoke((com.ms.lang.Delegate) invoker, arguments);
 							
-							((com.ms.wfc.ui.Form) page).dispose();
+							((com.ms.wfc.ui.Control) page).dispose();
 						}
 						else{
 							// The table is attached to the drawing before its column headers are

@@ -51,7 +51,7 @@ namespace com.renvonix.drawing.app
 			// Before any mouse move, the table starts under the cursor, or at the canvas centre
 			// when the cursor is outside the client area, so the first preview is never
 			// off-screen.
-			com.ms.wfc.ui.Point cp = ((Form) canvas).pointToClient(Control.getMousePosition());
+			com.ms.wfc.ui.Point cp = canvas.pointToClient(Control.getMousePosition());
 			/* Convert mouse position to drawing position */
 			if (!((Control) canvas).getClientRect().contains(cp))
 			{
@@ -101,7 +101,7 @@ namespace com.renvonix.drawing.app
 		{
 			DrawingTablePasteListener thisInstance = this;
 			/* Handle mouse leaving the drawing region here */
-			com.ms.wfc.ui.Point cp = ((Form) canvas).pointToClient(Control.getMousePosition());
+			com.ms.wfc.ui.Point cp = canvas.pointToClient(Control.getMousePosition());
 			// Skips events whose coordinates differ from the live cursor position, so stale or
 			// out-of-canvas points never move the preview.
 			if (!cp.Equals(new com.ms.wfc.ui.Point(currentX, currentY)))

@@ -44,12 +44,12 @@ namespace com.renvonix.drawing.app
 		public static void show(DrawingBrowser owner)
 		{
 			ExternalThreadCalloutPage page = new ExternalThreadCalloutPage(owner);    		
-			StandardDialog dialog = new StandardDialog(owner, page, FlatDialog.OK_CANCEL);    		
+			StandardDialog dialog = new StandardDialog(owner, page, StandardDialog.OKCANCEL);    		
 			page.dialog = dialog;
 			// The helper is removed as an observer on both OK and Cancel, before commit or cancel.
 			// Otherwise the mediator's notifications would reach a page that is about to be
 			// disposed.
-			if(dialog.showDialog() == FlatDialog.OK)
+			if(dialog.showDialog() == com.ms.wfc.ui.DialogResult.OK)
 				page.doApplyAction();
 			else
 				page.doCancelAction();

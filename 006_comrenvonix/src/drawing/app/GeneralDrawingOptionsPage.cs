@@ -13,7 +13,7 @@ namespace com.renvonix.drawing.app
 		public GeneralDrawingOptionsPage(com.renvonix.design.app.GeneralOptionsMediator mediator)
 		{
 
-			getLocalizer().setLocalizationMode(com.ms.wfc.ui.Localizer.DISPLAY_TEXT);
+			setLocalizationMode(2);
 			initForm();
 			
 			// Must run before initMediator and updatePageHelper, because setNodeSize selects by
@@ -30,7 +30,7 @@ namespace com.renvonix.drawing.app
 			// to draw on top.
 			hintsGroup.bringToFront();
 			// Switched to manual layout only after all controls are placed and filled.
-			setLayout(LAYOUT_MANUAL);
+			setLayout(0);
 		}
 
 		/// <summary>

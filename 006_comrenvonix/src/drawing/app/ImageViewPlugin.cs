@@ -93,9 +93,9 @@ namespace com.renvonix.drawing.app
             }
 
             // forces us to not block on close or abort methods
-            finished = true;
+            drp = true;
             base.terminate();
-            finished = false;
+            drp = false;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace com.renvonix.drawing.app
 		/// </summary>
 		public virtual int showModal()
 		{
-			StandardDialog dlg = new StandardDialog(null, this, StandardDialogSize.Medium);
+			StandardDialog dlg = new StandardDialog(null, this, StandardDialog.OKCANCEL);
 			dlg.setShowInTaskbar(true);
 			dlg.setTopMost(true);
 

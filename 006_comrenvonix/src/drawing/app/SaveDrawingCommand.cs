@@ -73,10 +73,10 @@ namespace com.renvonix.drawing.app
 			Profile properties =  new Profile();
 			// The whole stream is read as one byte array under the "snapshot" key. Its length is
 			// cast to int.
-			properties.setValue("snapshot", ms.readBytes((int) ms.getLength()));
+			properties.setValue("snapshot", ms.toByteArray());
 				
 			com.renvonix.drawing.client.DrawingContext context =
-				(com.renvonix.drawing.client.DrawingContext) this.getBrowser().getContext();
+				(com.renvonix.drawing.client.DrawingContext) ((DrawingBrowser) this.getBrowser()).getContext();
 			context.getSession().setWorkspaceProperties(properties);	
 		}
 	}

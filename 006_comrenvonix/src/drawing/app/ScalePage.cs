@@ -86,6 +86,30 @@ namespace com.renvonix.drawing.app
 			return result;
 		}
 		
+		/// <summary>
+		/// Each edit keeps its part of the scale as typed; text that is no number counts as 0, so
+		/// the OK button stays off until both parts are valid.
+		/// </summary>
+		private void onNumeratorTextChanged(object sender, Event e)
+		{
+			this.scaleNumerator = parseScalePart(this.numeratorEdit.getText());
+			if (this.dialog != null)
+				this.dialog.checkOk();
+		}
+
+		private void onDenominatorTextChanged(object sender, Event e)
+		{
+			this.scaleDenominator = parseScalePart(this.denominatorEdit.getText());
+			if (this.dialog != null)
+				this.dialog.checkOk();
+		}
+
+		private static double parseScalePart(string text)
+		{
+			double value;
+			return double.TryParse(com.renvonix.executive.locale.Localizer.internalizeNumber(text), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0.0;
+		}
+		
 		public virtual double getScaleDenominator()
 		{
 			double s = this.scaleDenominator;

@@ -529,7 +529,7 @@ namespace com.renvonix.drawing.app
                     this.setCursor(Cursor.WAIT);
                     // The chosen file is handled by TemplateThumbnailPredicate.execute, which
                     // passes it to the mediator.
-                    OpenDialogHelper openDialog = new OpenDialogHelper(this, new TemplateThumbnailPredicate(this));
+                    OpenDialogHelper openDialog = new OpenDialogHelper(this.getForm(), new TemplateThumbnailPredicate(this));
                     openDialog.setMultiSelect(false);
                     openDialog.setTitle(LString.getLocalizedString("Custom_Drawing_Template"));
                     openDialog.setFilter("Renvonix Drawing Files (*.AD_DRW)|*.AD_DRW");
@@ -566,9 +566,9 @@ namespace com.renvonix.drawing.app
 
         private void setCustomTemplateSize(bool show)
         {
-            ((Form)this.heightEdit).setVisible(show);
+            this.heightEdit.setVisible(show);
             ((Control)this.heightLabel).setVisible(show);
-            ((Form)this.widthEdit).setVisible(show);
+            this.widthEdit.setVisible(show);
             ((Control)this.widthLabel).setVisible(show);
         }
 

@@ -94,7 +94,7 @@ namespace com.renvonix.drawing.app
 			initForm();
 
 			this.setHelpID("DLG_DEPENDENT_VIEWS_TITLE");
-			this.setLayout(LAYOUT_TYPES.ABSOLUTE);
+			this.setLayout(0);
 		}
 
 

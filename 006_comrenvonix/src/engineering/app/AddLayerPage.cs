@@ -55,7 +55,7 @@ namespace com.renvonix.engineering.app
 		public virtual int showPageModal()
 		{
 			// The owner must be a Form, or this cast fails.
-			dialog = new StandardDialog((Form) owner, this);
+			dialog = new StandardDialog(owner.getForm(), this);
 			dialog.setText(getText());
 			// Sets the initial OK state before showing, since the name starts empty and OK must
 			// begin disabled.

@@ -328,7 +328,7 @@ namespace com.renvonix.engineering.app
       this.geometryList.setHeaderStyle( ColumnHeaderStyle.NONCLICKABLE );
       this.geometryList.setHoverSelection( true );
       this.geometryList.setMultiSelect( false );
-      this.geometryList.setView( ViewEnum.REPORT );
+      this.geometryList.setView(com.ms.wfc.ui.View.REPORT);
       this.geometryList.setColumns( new ColumnHeader[] { this.geometryColumn, this.statusColumn } );
 
       this.setNewControls( new Control[]
@@ -589,7 +589,7 @@ namespace com.renvonix.engineering.app
               strings[0] = mediator.getPrimitiveGeometryStatus( (IBlockPrimitive) entity );
             }
             
-            ListItem item = new ListItem( text, strings );
+            ListItem item = new ListItem( text, -1, strings );
             allItems.addItem( item );
           }
 

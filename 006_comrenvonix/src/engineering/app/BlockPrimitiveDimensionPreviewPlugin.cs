@@ -414,7 +414,7 @@ namespace com.renvonix.engineering.app
 					if (!measurementEdit.valueIsValid())
 					{
 						// Alert the user to the fact that the edit box value isn't valid
-						com.renvonix.ui.FlatMessageBox.show(((com.ms.wfc.ui.Form) measurementEdit).getForm(), com.renvonix.executive.locale.LString.getLocalizedString("PROMPT_VALID_VALUE"));
+						com.renvonix.ui.FlatMessageBox.show(measurementEdit.getForm(), com.renvonix.executive.locale.LString.getLocalizedString("PROMPT_VALID_VALUE"));
 						return;
 					}
 					measurementEdit.commitCurrentValue();
@@ -527,7 +527,7 @@ namespace com.renvonix.engineering.app
 			while (((java.util.Enumeration) entries).hasMoreElements())
 			{
 				com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) ((java.util.Enumeration) entries).nextElement();
-				((com.ms.wfc.ui.Form) this.getListener().getActiveCanvas()).@add((com.ms.wfc.ui.Control) measurementEdit);
+				((com.ms.wfc.ui.Control) this.getListener().getActiveCanvas()).@add((com.ms.wfc.ui.Control) measurementEdit);
 				((com.ms.wfc.ui.Control) measurementEdit).setWidth(DEFAULT_WIDTH);
 			}
 			this.editBoxesAdded = true;
@@ -555,7 +555,7 @@ namespace com.renvonix.engineering.app
 				{
 					com.renvonix.engineering.ui.MeasurementEdit measurementEdit = (com.renvonix.engineering.ui.MeasurementEdit) ((java.util.Enumeration) entries).nextElement();
 					measurementEdit.setNotifyOnLeave(false);
-					((com.ms.wfc.ui.Form) activeCanvas).@remove((com.ms.wfc.ui.Control) measurementEdit);
+					((com.ms.wfc.ui.Control) activeCanvas).@remove((com.ms.wfc.ui.Control) measurementEdit);
 				}
 				this.editBoxesMap.clear();
 				this.previewConsortsMap.clear();
@@ -580,9 +580,9 @@ namespace com.renvonix.engineering.app
 		private void  setEditBoxProperties(com.renvonix.engineering.ui.MeasurementEdit editBox)
 		{
 			editBox.setContext(this.getContext());
-			((com.ms.wfc.ui.Form) editBox).setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
+			editBox.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
 			editBox.setAcceptEquations(true);
-			((com.ms.wfc.ui.Form) editBox).setVisible(false);
+			((com.ms.wfc.ui.Control) editBox).setVisible(false);
 			editBox.setShowSpinner(false);
 			editBox.setNotifyOnReturn(false);
 			editBox.setSelectOnFocus(false);
@@ -741,7 +741,7 @@ namespace com.renvonix.engineering.app
 				// and kept hidden.
 				com.renvonix.engineering.ui.EquationDecorator decorator = new com.renvonix.engineering.app.BlockPrimitiveDimensionPreviewPlugin.PreviewConsort.ParameterDecorator(this, _outer.getListener().getEditor(), measurementEdit, session);
 				((com.renvonix.ui.LocalizableUserControl) decorator).setControlID("diameterDecorator");
-				((com.ms.wfc.ui.Form) decorator).setVisible(false);
+				((com.ms.wfc.ui.Control) decorator).setVisible(false);
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(1024)]
@@ -883,7 +883,7 @@ namespace com.renvonix.engineering.app
 					editBox.getMainEditor().setForeColor(com.ms.wfc.ui.Color.RED);
 					editBox.getMainEditor().setBackColor(com.ms.wfc.ui.Color.CYAN);
 				}
-				((com.ms.wfc.ui.Form) editBox).setVisible(true);
+				((com.ms.wfc.ui.Control) editBox).setVisible(true);
 				if (this.isActive)
 				{
 					((com.ms.wfc.ui.Control) editBox).select();

@@ -280,13 +280,13 @@ namespace com.renvonix.engineering.app
         {
             NewColorSchemePage newPage = new NewColorSchemePage(message, this.mediator.getCurrentColorSchemeName(), this.mediator.getAllSchemeNames());
 
-            com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this, newPage, new ColorSchemePage.NewSchemeObserver(this, newPage), 67);
+            com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this.getForm(), newPage, new ColorSchemePage.NewSchemeObserver(this, newPage), 67);
 
             dialog.checkOk();
 
             newPage.setStandardDialog(dialog);
 
-            dialog.showDialog(this, new ColorSchemePage.NewSchemeResultHandler(this, newPage));
+            dialog.showDialog(this.getForm(), new ColorSchemePage.NewSchemeResultHandler(this, newPage));
         }
 
         /// <summary>

@@ -1218,6 +1218,19 @@ namespace com.renvonix.engineering.app
 			return substitutes;
 		}
 		
+		/// <summary> Builds the constraint symbols of a primitive. They hang below the symbol root
+		/// frame, the source-less child of the primitive's frame, which is made on first use.
+		/// </summary>
+		public void  generateSymbols(FrameAdapter primitiveFrame, System.Object primitive)
+		{
+			rootFrame = getSymbolRootFrame(primitive);
+			if (rootFrame == null)
+			{
+				rootFrame = primitiveFrame.newChild();
+			}
+			regenerateSymbolFrames(primitive);
+		}
+		
 		/// <summary> Find the symbol's frame.
 		/// </summary>
 		private FrameAdapter getSymbolRootFrame(System.Object primitive)

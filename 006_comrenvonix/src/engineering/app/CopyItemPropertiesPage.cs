@@ -315,6 +315,16 @@ namespace com.renvonix.engineering.app
             this.Dispose();
         }
 
+        /// <summary>Shows the full text of the item under the mouse as the list's tooltip.</summary>
+        private void getToolTip()
+        {
+            int index = this.chkLstItems.IndexFromPoint(this.chkLstItems.PointToClient(System.Windows.Forms.Cursor.Position));
+            if (index >= 0 && index < this.chkLstItems.Items.Count)
+            {
+                this.toolTip1.SetToolTip(this.chkLstItems, this.chkLstItems.Items[index].ToString());
+            }
+        }
+
         private void chkLstItems_MouseHover(object sender, EventArgs e)
         {
             CopyItemPropertiesPage this0 = this;

@@ -96,7 +96,7 @@ namespace com.renvonix.engineering.app
     private void initUIScheme()
     {
       this.setBackColor(DatumAnnotationPage.DIALOG_BACKGROUND);
-      this.datumEdit.setCaptionLabel((Control) this.datumLabel);
+      this.datumEdit.setCaptionLabel(this.datumLabel);
     }
 
     private void onDatumEditChanged(object source, Event e)

@@ -48,7 +48,17 @@ namespace com.renvonix.engineering.app
 		public const String CHANNEL_PROPERTY_CURRENT_ACTION = "CurrentAction";
 
 		private static ImageList icons;
+		/// <summary>The HTML help notice that a page has been navigated to (HHN_FIRST, -860).</summary>
+		private const int HHN_NAVCOMPLETE = -860;
 		private static readonly bool isXPOrLater = getIsXPOrLater();
+
+		/// <summary>True on Windows XP (NT 5.1) or later.</summary>
+		private static bool getIsXPOrLater()
+		{
+			com.ms.win32.OSVERSIONINFO version = new com.ms.win32.OSVERSIONINFO();
+			com.ms.win32.Kernel32.GetVersionEx(version);
+			return version.dwMajorVersion > 5 || (version.dwMajorVersion == 5 && version.dwMinorVersion >= 1);
+		}
 
 		private const String DOF_PANEL_ID = "DOF_PANEL";     //$NON-NLS-1$
 		private const int DOF_PANEL_INDEX = 1;
@@ -650,7 +660,7 @@ namespace com.renvonix.engineering.app
 		{
             switch (message.msg)
 			{
-				case Win32Defines.WM_NOTIFY:
+				case com.ms.win32.User32.WM_NOTIFY:
 				{
 					// Only WM_NOTIFY messages with this wParam are treated as help-viewer
 					// navigation notices and are not passed on to the base handler; all other
@@ -658,7 +668,7 @@ namespace com.renvonix.engineering.app
 					if (message.wParam == 4242)
 					{
 						var code = (HHN_NOTIFY)DllLib.ptrToStruct(Class.FromType(typeof(HHN_NOTIFY)), message.lParam);
-						if (code.hdr.code == Win32Defines.HHN_NAVCOMPLETE)
+						if (code.hdr.code == HHN_NAVCOMPLETE)
 						{
 							String searchString = com.renvonix.net.URLDecoder.decode(DllLib.ptrToStringAnsi(code.pszURL));
 							if (searchString != null && searchString.Length > 0)

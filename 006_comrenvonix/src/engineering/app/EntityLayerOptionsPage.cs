@@ -116,7 +116,7 @@ namespace com.renvonix.engineering.app
            
             // Colors the name cell of the row stored in currentLayerRow at this point.
             entityLayerGrid.getCell(currentLayerRow, NAME_COLUMN).setBackColor(com.ms.wfc.ui.Color.AQUA);
-            setLayout(LAYOUT_FORMS);
+            setLayout(0);
 
 		}
 
@@ -467,7 +467,7 @@ namespace com.renvonix.engineering.app
 		private void initMediator(EntityLayerOptionsMediator mediator)
 		{
 			this.mediator = mediator;
-			mediator.update();
+			mediator.updateProperties();
 		}
 		
 		/// <summary>

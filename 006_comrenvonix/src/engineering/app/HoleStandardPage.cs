@@ -155,7 +155,7 @@ namespace com.renvonix.engineering.app {
 			this.setHoleOffset(sketchPatternMediator.getOffset());
 			
 			setHelpID("HoleStandard");
-			setLayout(LAYOUT_MODE.PIXELS);
+			setLayout(0);
 		}
 		
 		/// <summary>
@@ -166,9 +166,9 @@ namespace com.renvonix.engineering.app {
 		public static void show(HoleStandardPage page, com.renvonix.ui.StandardBrowser owner,BlockListener listener,com.renvonix.engineering.client.BlockDefinitionContext context,bool isEditing) {
             com.renvonix.engineering.client.SketchPatternMediator sketchPatternMediator = context.getSketchPatternMediator();
 			if (isEditing) {
-			    PageHelper.showPageInDialog(owner,page,page.helper, PageHelper.CONTROLBOX_STYLE.OK_CANCEL_APPLY);
+			    PageHelper.showPageInDialog(owner,page,page.helper, StandardDialog.OKCANCELAPPLY);
 			} else {
-			    PageHelper.showPageInDialog(owner,page,page.helper, PageHelper.CONTROLBOX_STYLE.OK_CANCEL);
+			    PageHelper.showPageInDialog(owner,page,page.helper, StandardDialog.OKCANCEL);
 			}
 		    
 		}

@@ -759,7 +759,7 @@ FlatMessageBox.ICONWARNING);
 
 				// persist last data source path
 				MRUHelper helper = new MRUHelper((com.renvonix.utils.User)ClientContext.getSingleton().getUserContext().getUser());
-                helper.setValueInOthersKey("lastImportFolderReference", StringImpl.createString(initialDirectory));
+                helper.setValueInOthersKey("lastImportFolderReference", initialDirectory);
             }
             
 		}

@@ -411,7 +411,7 @@ namespace com.renvonix.engineering.app
 					PointUV point = (PointUV) iterator.get();
 					HotSpotUV hotSpot = getListener().newHotSpotUV(null, point);
 					hotSpot.setColor(BSplinePlugin.INTERP_POINT_COLOR);
-					hotSpot.setHotSpotType(HotSpotUV.HOTSPOT_DOT);
+					hotSpot.setHotSpotType(0);
 					hotSpot.setHotSpotPenWidth(2);
 					previewPointFrames.add(hotSpot);
 					iterator.advance();

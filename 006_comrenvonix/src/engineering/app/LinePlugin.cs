@@ -663,7 +663,7 @@ namespace com.renvonix.engineering.app
                                     false,
                                     new EntityHeaderProperties(
                                       getContext()
-                                      .getCurrentEntityLayerId()
+                                      .getCurrentEntityLayerId(), null
                                     ));
 
             if (tmp != null)

@@ -88,7 +88,7 @@ namespace com.renvonix.engineering.app
                 while (!((InputIterator)iter).atEnd())
                 {
                     IReferencePointUV referencePointUV2 = (IReferencePointUV)((java.util.Enumeration)iter).nextElement();
-                    EngineeringSession engineeringSession = getSession();
+                    IBlockDefinitionSession engineeringSession = getSession();
                     Sequence sequence2 = engineeringSession.findPrimitivesRelatedTo((IReferenceFigureUV)referencePointUV2);
                     ForwardIterator iter2 = ((Container)sequence2).start();
                     while (!((InputIterator)iter2).atEnd())

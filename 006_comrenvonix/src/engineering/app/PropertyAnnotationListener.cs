@@ -265,7 +265,7 @@ namespace com.renvonix.engineering.app
                 edit.setValue(this.getPropertyValue(annotation));
             }
             DimensionWindow window = new DimensionWindow(this, annotation, blockDimension, edit, "", isEditing);
-            window.setOwner((com.ms.wfc.ui.Form) this.getActiveCanvas());
+            window.setOwner(this.getActiveCanvas().getForm());
             bool result = window.show(com.ms.wfc.ui.Control.getMousePosition(), true);
             return result;
         }

@@ -86,7 +86,7 @@ namespace com.renvonix.engineering.app
 				tabControl.add(fileTab);
 
 				splitViewer = new SplitViewer(saveAsTreeView, tabControl, 
-					SplitViewer.SPLIT_ORIENT_VERTICAL, SplitViewer.SPLIT_RELATIVE);
+					-50, SplitViewer.Orientation.VERTICAL);
 
 				// The height is fixed at 395 and the width grows by 10 beyond the designer size
 				// set in InitForm.
@@ -485,13 +485,13 @@ namespace com.renvonix.engineering.app
 			private void  showDialogForNonWritableLocations(Sequence filesWithOutWritableLocations)
 			{
                 FilesErrorPage page = new FilesErrorPage(this, filesWithOutWritableLocations);
-                StandardDialog dialog = new StandardDialog(this, page, StandardDialog.OKCANCEL);
-                dialog.showDialog(this);
+                StandardDialog dialog = new StandardDialog(this.getForm(), page, StandardDialog.OKCANCEL);
+                dialog.showDialog(this.getForm());
 			}
 			
 			private void  ShowRepositoryLicenseWarning()
 			{
-				FlatMessageBox.showNonModal(this, LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"), LString.getLocalizedString("WARNING"), MessageBox.OK | MessageBox.ICONWARNING);
+				FlatMessageBox.showNonModal(this.getForm(), LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"), LString.getLocalizedString("WARNING"), MessageBox.OK | MessageBox.ICONWARNING);
 			}
 
 			/// <summary>
@@ -590,7 +590,7 @@ namespace com.renvonix.engineering.app
                     statusList.setAutoArrange(true);
                     statusList.setBorderStyle(BorderStyle.FIXED_SINGLE);
                     statusList.setMultiSelect(false);
-                    statusList.setView(ViewEnum.REPORT);
+                    statusList.setView(com.ms.wfc.ui.View.REPORT);
                     // Only two columns are shown; the third header is created but not added.
                     statusList.setColumns(new ColumnHeader[] { columnHeader1, columnHeader2 });
                     setNewControls(new Control[] { errorLabel, statusList });

@@ -449,7 +449,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 		
 		private void showRepositoryLicenseWarning()
 		{
-			FlatMessageBox.showNonModal(this, LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"), LString.getLocalizedString("WARNING"), FlatMessageBox.OK | FlatMessageBox.ICONWARNING);
+			FlatMessageBox.showNonModal(this.getForm(), LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"), LString.getLocalizedString("WARNING"), FlatMessageBox.OK | FlatMessageBox.ICONWARNING);
 		} // end of method showRepositoryLicenseWarning
 		
 		private void initForm()

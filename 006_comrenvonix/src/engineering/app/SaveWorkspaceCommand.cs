@@ -131,22 +131,22 @@ namespace com.renvonix.engineering.app{
 							    java.lang.Integer subtype = (java.lang.Integer)iwProp.getValue("subType");
                                 Profile userProfile = ClientContext.getSingleton().getUserProfile();
                                 switch(secureType.intValue()){
-                                    case com.renvonix.repository.utils.TypeConstants.DRAWING_OBJ:
+                                    case com.renvonix.admin.secureObjects.SecureObjectTypes.DRAWING:
                                     {                            
-                                        userProfile.setValue(com.renvonix.engineering.client.FlowUISetup.LAST_DRAWING, saveVersion);
+                                        userProfile.setValue(com.renvonix.app.ClientShell.LAST_DRAWING_KEY, saveVersion);
                                         break;
                                     }
-                                    case com.renvonix.repository.utils.TypeConstants.DOCUMENT_OBJ:
+                                    case com.renvonix.admin.secureObjects.SecureObjectTypes.DESIGN:
                                     {                           
                                         // subtype is assumed to be set for document objects; a
                                         // missing value throws and ends in the outer catch.
-                                        if(subtype.intValue() == com.renvonix.repository.utils.TypeConstants.ASSEMBLY_IND)
+                                        if(subtype.intValue() == 2)
                                         {
-                                            userProfile.setValue(com.renvonix.engineering.client.FlowUISetup.LAST_ASSEMBLY, saveVersion);
+                                            userProfile.setValue(com.renvonix.app.ClientShell.LAST_ASSEMBLY_KEY, saveVersion);
                                         }
                                         else
                                         {
-                                            userProfile.setValue(com.renvonix.engineering.client.FlowUISetup.LAST_PART, saveVersion);
+                                            userProfile.setValue(com.renvonix.app.ClientShell.LAST_PART_KEY, saveVersion);
                                         }    
                                         break;
                                     }
@@ -426,8 +426,15 @@ namespace com.renvonix.engineering.app{
 				int  result = getDialog().showDialog();
 				return result;
 			}else{
-				return showSaveDialog();
+				return getStandardSaveDialog();
 			}			
+		}
+		/// The repository save dialog, around the save-as tree page, made once per command.
+		private com.renvonix.ui.StandardDialog getDialog() {
+			if(dialog == null) {
+				dialog = new com.renvonix.ui.StandardDialog(getBrowser(), getSaveAsTreePage(mediator));
+			}
+			return dialog;
 		}
 		private int getStandardSaveDialog(){			
 			System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog();				

@@ -359,7 +359,7 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		this.mediator = mediator;
 		// The mediator is refreshed before anything reads layers, the current id or override
 		// values from it.
-		mediator.update();
+		mediator.updateProperties();
 	}
 	
 	private void initResources() {
@@ -698,12 +698,12 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 						e.cell.setBackColor(ColorScheme.convertColorIntToWFCColor(entityLayer.getColor()));
 						break;
 					case 5:
-						String scale = FormattedStringBuilder.getFormattedString(scaleWeightFormat, MeasurementType.LINEAR_DIMENSION, true, true, entityLayer.getLineScale());
+						String scale = FormattedStringBuilder.getFormattedString(scaleWeightFormat, 202, true, true, entityLayer.getLineScale());
 						parent.selectedScaleString = java.lang.Double.toString(entityLayer.getLineScale());
 						e.cell.setText(parent.mediator.getlocalizedString(scale));
 						break;
 					case 6:
-						String weight = FormattedStringBuilder.getFormattedString(scaleWeightFormat, MeasurementType.LINEAR_DIMENSION, true, true, entityLayer.getWeight());
+						String weight = FormattedStringBuilder.getFormattedString(scaleWeightFormat, 202, true, true, entityLayer.getWeight());
 						parent.selectedWeightString = java.lang.Double.toString(entityLayer.getWeight());
 						e.cell.setText(parent.mediator.getlocalizedString(weight));
 						break;

@@ -314,14 +314,14 @@ namespace com.renvonix.engineering.app
             int key = keyEvent.keyData;
             if (insideChange)
                 return;
-            if (key == Key.TAB || key == Key.ENTER)
+            if (key == com.ms.wfc.ui.Keys.TAB || key == com.ms.wfc.ui.Keys.ENTER)
             {
                 // Tab and Enter both commit the typed angle through the same path the leave
                 // handler uses, so the new angle is added whichever way the user moves off the
                 // field.
                 addAdditionalAngle();
             }
-            else if (key == Key.ESCAPE)
+            else if (key == com.ms.wfc.ui.Keys.ESCAPE)
             {
                 // The insideChange guard is raised before the temporary editor and its placeholder
                 // row are removed, so list events raised by the removal don't reach handlers that

@@ -197,7 +197,7 @@ namespace com.renvonix.engineering.app
 				setLastValidNonSymbolFont(symbolReceiver.getSelFont());
 				
 				page = new RenvonixSymbolsPage(symbolReceiver);
-				dialog = new StandardDialog(this, page, 8);
+				dialog = new StandardDialog(this.getForm(), page, 8);
 				dialog.setCancelButtonText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ReceivedMessageDialog_71"));
 				dialog.addOnDispose(new com.ms.wfc.core.EventHandler(this, "whenDialogIsDisposed"));
 			}

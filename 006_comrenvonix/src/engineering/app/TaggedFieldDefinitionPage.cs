@@ -460,7 +460,7 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
     }
     private void onFontHelpClicked(object source, com.ms.wfc.core.Event e) {
         string htmlHelp = LString.getLocalizedString("HELP_FOR_FONT");
-        com.ms.wfc.ui.MessageBox.show(htmlHelp, LString.getLocalizedString("HELP_ON_MAKING_RICH_TEXT"), com.ms.wfc.ui.MessageBoxButtons.OK);
+        com.ms.wfc.ui.MessageBox.show(htmlHelp, LString.getLocalizedString("HELP_ON_MAKING_RICH_TEXT"), com.ms.wfc.ui.MessageBox.OK);
     }
     /// <summary>
     /// Plain name text is wrapped into RTF with the current alignment and font, and stored as the

@@ -25,8 +25,8 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public class TangentBlockConstraintsPlugin : Constraints2DPlugin
 	{
-		private static readonly InterestArea PICK_FIRST = new InterestArea(com.renvonix.engineering.app.hints.TangentBlockConstraintsHints.PICK_FIRST);
-		private static readonly InterestArea PICK_SECOND = new InterestArea(com.renvonix.engineering.app.hints.TangentBlockConstraintsHints.PICK_SECOND);
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
+		private static readonly InterestArea PICK_SECOND = new InterestArea();
 		
 		public override bool reInitialize()
 		{

@@ -106,7 +106,7 @@ namespace com.renvonix.engineering.app
 				// update radius reference line, include installed angle inferencing at,
 				// then update arc with the supplied angle inference point
 				firstPreviewRadius.modifyLine(center, refStart.getPoint());
-				AngleSnapConsort asc = getAngleInferenceConsort();
+				com.renvonix.engineering.client.AngleInferenceConsort asc = getAngleInferenceConsort();
 
 				asc.setupAngularSnapAxes(firstPreviewRadius);
 				// RHR is always true, so the XOR passes the negation of the arc's right-hand rule.

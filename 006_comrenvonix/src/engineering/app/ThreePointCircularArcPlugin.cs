@@ -425,7 +425,7 @@ namespace com.renvonix.engineering.app {
          /*
           * the radius is not greater than the length / 2
           */
-         if (arc_radius_squared_minus_half_length_squared + com.renvonix.geometry.TolerancesUV.getLINEAR_TOLERANCE() < 0.0) {
+         if (arc_radius_squared_minus_half_length_squared + com.renvonix.geometry.VectorUV.UV_EPSILON < 0.0) {
             return false;
          }
          // If the difference is slightly negative but within tolerance, Math.Sqrt returns NaN.
@@ -533,7 +533,7 @@ namespace com.renvonix.engineering.app {
          java.lang.Integer parameterEdited = ARC_RADIUS;
          com.fenvovio.jgl.Pair parameterValue = getParamterValue(parameterEdited);
          cancelParameterTransaction();
-         IBlockSession session = getSession();
+         IBlockDefinitionSession session = getSession();
          EntityHeaderProperties propLayer = new EntityHeaderProperties(((com.renvonix.engineering.client.EngineeringContext) getContext()).getCurrentEntityLayerId(), null);
          IBlockPrimitive addedCircularArc = 
             ((IBlockDefinitionSessionReplicated) session).newCircularArcPrimitive(

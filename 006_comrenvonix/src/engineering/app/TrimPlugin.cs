@@ -144,7 +144,7 @@ namespace com.renvonix.engineering.app
                 // With nothing under the cursor, the preview is cleared and the idle hint comes
                 // back.
                 getListener().updateHint(PICK_TRIM_FIGURE);
-                getListener().updatePreview(null);
+                getListener().updatePreview((com.fenvovio.jgl.Sequence) null);
             }
         }
         ///////////////////////////////////////////////////////////////////////

@@ -169,7 +169,7 @@ namespace com.renvonix.engineering.app
 			initUIScheme();
 			initResources(mediator);
 
-			setLayout(LAYOUT_BASE);
+			setLayout(0);
 			setHelpID("Unit");
 
 			// Properties are refreshed before the advanced button visibility and the first

@@ -560,7 +560,7 @@ namespace com.renvonix.engineering.ui {
         }
         
         if (editSuccessful == false) {
-          @event.cancelEdit();
+          @event.cancelEdit = true;
         }
       }
       catch (System.Exception t) {

@@ -131,7 +131,7 @@ namespace com.renvonix.engineering.ui
       [com.ms.vjsharp.cor.JavaFlags(4227077)]
       public override Object MemberwiseClone()
       {
-         this.clone();
+         com.ms.vjsharp.lang.ObjectImpl.clone(this);
          
          return base.MemberwiseClone();
       }

@@ -596,12 +596,12 @@ namespace com.renvonix.engineering.ui
 			String defaultDimStyleName = LString.getLocalizedString("RENVONIX_NEW_DIM_SYTLE_NAME") + mediator.getNextDimStyleId() + ">";
 			NewDimensionStylePage dimStylePage = new NewDimensionStylePage(null, mediator.getDimensionStyleNameIdPairs(),
 				defaultDimStyleName);
-			StandardDialog newDimStyleDialog = new StandardDialog(this, dimStylePage, new NewDimStyleDialogObserver(this, dimStylePage), 67);
+			StandardDialog newDimStyleDialog = new StandardDialog(this.getForm(), dimStylePage, new NewDimStyleDialogObserver(this, dimStylePage), 67);
 			// Validation of the OK state runs before the page is tied to the dialog and before the
 			// dialog is shown.
 			newDimStyleDialog.checkOk();
 			dimStylePage.setStandardDialog(newDimStyleDialog);
-			newDimStyleDialog.showDialog(this, new NewDimStyleHandler(this, dimStylePage));
+			newDimStyleDialog.showDialog(this.getForm(), new NewDimStyleHandler(this, dimStylePage));
 		}
 		
 		private void onDiameterDefaultButtonClicked(Object sender, vjc.Event e)

@@ -124,13 +124,13 @@ namespace com.renvonix.engineering.ui
         private void setRTF(FlatRichEdit control, string rtfString)
         {
             // A null or empty string clears the control instead of being loaded as RTF.
-            if ((Operators.CompareString(rtfString, null, false) == 0) || (Operators.CompareString(rtfString, "", false) == 0))
+            if (string.IsNullOrEmpty(rtfString))
             {
                 control.suspendLayout();
                 control.clear();
                 control.resumeLayout();
             }
-            else if (Operators.CompareString(control.getRTF(), rtfString, false) != 0)
+            else if (!string.Equals(control.getRTF() ?? "", rtfString))
             {
                 control.suspendLayout();
                 // The selection is captured before the text is replaced and restored afterwards,
@@ -138,7 +138,7 @@ namespace com.renvonix.engineering.ui
                 // shorter, the restored positions may lie past its end.
                 int selectionStart = control.getSelectionStart();
                 int selectionEnd = control.getSelectionEnd();
-                if (Strings.Len(rtfString) == 0)
+                if (rtfString.Length == 0)
                 {
                     control.selectAll();
                     control.setSelText(rtfString);

@@ -241,14 +241,14 @@ namespace com.renvonix.engineering.ui
             // The default name joins the localized prefix, the next style id and a closing ">".
             string baseName = LString.getLocalizedString("RENVONIX_NEW_DIM_SYTLE_NAME") + this.mediator.getNextDimStyleId().ToString() + ">";
             NewDimensionStylePage page = new NewDimensionStylePage(this.mediator.getCurrentWorkspaceDimStyle().getId(), this.mediator.getDimensionStyleNameIdPairs(), baseName);
-            StandardDialog dialog = new StandardDialog(this, page, new NewDimStyleDialogObserver(this, page), 0x43);
+            StandardDialog dialog = new StandardDialog(this.getForm(), page, new NewDimStyleDialogObserver(this, page), 0x43);
             // The OK state is checked once before the dialog appears, so its button starts out in
             // the right state for the proposed name.
             dialog.checkOk();
             // The page receives its dialog only after construction, since the dialog itself needs
             // the page to be built.
             page.setStandardDialog(dialog);
-            dialog.showDialog(this, new NewDimStyleDialogCallback(this, page));
+            dialog.showDialog(this.getForm(), new NewDimStyleResultHandler(this, page));
         }
 
         private void onDiameterDefaultButtonClicked(object sender, Event e)

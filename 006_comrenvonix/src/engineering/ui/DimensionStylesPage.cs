@@ -253,7 +253,7 @@ namespace com.renvonix.engineering.ui
             mediator = (DimensionStylesMediator)owner.getEngineeringContext().getDimensionStylesMediator();
             mediator.initialize();
 
-            helper = new DummyPageHelper(this, mediator);
+            helper = new DimStylesPageHelper(this, this, mediator);
         }
         
         #endregion

@@ -727,7 +727,7 @@ namespace com.renvonix.engineering.ui
 					{
 						if (ex is java.io.FileNotFoundException)
 						{
-							FlatMessageBox.show(LString.getLocalizedString("DLG_EquationEditorPage_1173"), LString.getLocalizedString("DLG_MailboxTreeView_40"), MessageBoxConstants.MB_ICONEXCLAMATION);
+							FlatMessageBox.show(LString.getLocalizedString("DLG_EquationEditorPage_1173"), LString.getLocalizedString("DLG_MailboxTreeView_40"), FlatMessageBox.ICONEXCLAMATION);
 						}
 						else
 						{
@@ -1592,7 +1592,7 @@ namespace com.renvonix.engineering.ui
 
 		private void showInvalidParamWarning()
 		{
-			FlatMessageBox.show(helperDialog, LString.getLocalizedString("DLG_EquationEditorPage_1193"), LString.getLocalizedString("ERROR"), MessageBoxConstants.MB_ICONSTOP);
+			FlatMessageBox.show(helperDialog, LString.getLocalizedString("DLG_EquationEditorPage_1193"), LString.getLocalizedString("ERROR"), FlatMessageBox.ICONSTOP);
 		}
 
 		private void showProperties(bool showProperties)
@@ -1793,7 +1793,7 @@ namespace com.renvonix.engineering.ui
 			findEdit.setSize(new ui.Point(60, 21));
 			findEdit.setTabIndex(1);
 			findEdit.setText("");
-			findEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.THIN_SINGLE_BORDER);
+			findEdit.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
 			findEdit.addOnKeyPress(new ui.KeyPressEventHandler(this, "onEditKeyPress"));
 			findEdit.addOnGotFocus(new EventHandler(this, "onEditGotFocus"));
 			findEdit.addOnLostFocus(new EventHandler(this, "onEditLostFocus"));
@@ -2579,7 +2579,7 @@ namespace com.renvonix.engineering.ui
 					editorPage.helperDialog.checkOk();
 				}
 				// Add mode shows Add/Cancel, and modify mode shows OK/Cancel.
-				dialog = new InnerStandardDialog(this, owner, this, this, !addingEquation ? StandardDialog.OKCANCEL : StandardDialog.OKCANCEL);
+				dialog = new InnerStandardDialog(this, owner.getForm(), this, this, !addingEquation ? StandardDialog.OKCANCEL : StandardDialog.OKCANCEL);
 				dialog.showThreadedModelessDialog();
 			}
 

@@ -9,6 +9,8 @@ namespace com.renvonix.engineering.ui
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable")]
 	public partial class FilledArrowMesh : MeshAdapter
 	{
+		private FigureUV arrowFigure;
+
 		public FilledArrowMesh(GeometryCanvas canvas, System.Object source, int priority, FigureUV arrowFigure) : base(canvas, source, arrowFigure, 0)
 		{
 			this.arrowFigure = arrowFigure;

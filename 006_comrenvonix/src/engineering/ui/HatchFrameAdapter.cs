@@ -19,6 +19,7 @@ namespace com.renvonix.engineering.ui
         private System.Int32 thickness;
         private com.renvonix.ui.HatchPainter hatchPainter;
         private com.renvonix.ui.directX.FrameAdapter child;
+        private com.renvonix.ui.directX.FigureOverlayAdapter figureOverlay;
         
         public abstract double getScaleFactor();
         

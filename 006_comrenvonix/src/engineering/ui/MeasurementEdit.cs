@@ -13,7 +13,7 @@ namespace com.renvonix.engineering.ui
 {
     public abstract class MeasurementEdit : LocalizableUserControl, IComplexCellEditor, ILocalizableCompoundControl
     {
-        public static readonly MeasurementFactory FAILSAFE_FACTORY = new MeasurementFactory();
+        public static readonly MeasurementFactory FAILSAFE_FACTORY = new MeasurementFactory(new DistanceDelimiterSet(null));
         public static readonly MeasurementParser FAILSAFE_PARSER = new FailsafeMeasurementParser();
 
         public MeasurementParser parser;

@@ -190,15 +190,15 @@ namespace com.renvonix.engineering.ui
         {
             if (source.Equals(this.circularToCircularSlotDimensionOptionsComboBox))
             {
-                this.style = ((NameValuePair)((com.ms.wfc.ui.ListControl)this.circularToCircularSlotDimensionOptionsComboBox).getSelectedItem());
+                this.style = ((NameValuePair)this.circularToCircularSlotDimensionOptionsComboBox.getSelectedItem());
             }
             else if (source.Equals(this.linearToCircularSlotDimensionOptionsComboBox))
             {
-                this.style = ((NameValuePair)((com.ms.wfc.ui.ListControl)this.linearToCircularSlotDimensionOptionsComboBox).getSelectedItem());
+                this.style = ((NameValuePair)this.linearToCircularSlotDimensionOptionsComboBox.getSelectedItem());
             }
             else
             {
-                this.style = ((NameValuePair)((com.ms.wfc.ui.ListControl)this.pointToCircularSlotDimensionOptionsComboBox).getSelectedItem());
+                this.style = ((NameValuePair)this.pointToCircularSlotDimensionOptionsComboBox.getSelectedItem());
             }
             
             this.mediator.setSlotDimensionStyle(this.style.getValue());

@@ -39,10 +39,10 @@ namespace com.renvonix.home.app {
         
         public RenvonixCommunityPage(com.renvonix.app.CommandCenter owner) {
             this.browser = new com.renvonix.web.ui.WebPageControl(this);
-            this.setLocalizationMode(LocalizationMode.DEFAULT);
+            this.setLocalizationMode(2);
             this.owner = owner;
             this.initForm();
-            this.setLayout(PageLayout.FILL);
+            this.setLayout(0);
         }
         
         public virtual com.renvonix.ui.StandardBrowser getBrowser() {

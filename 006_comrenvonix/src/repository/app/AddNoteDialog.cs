@@ -22,10 +22,10 @@ namespace com.renvonix.repository.app
 
 		public AddNoteDialog()
 		{
-			setLocalizationMode(LocalizationMode.RUNTIME);
+			setLocalizationMode(2);
 			initForm();
 			setHelpID("Add_New_Note");
-			setLayout(Layout.LEFT);
+			setLayout(0);
 		}
 
 		public virtual string getNote()

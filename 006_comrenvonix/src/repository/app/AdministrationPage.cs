@@ -52,7 +52,7 @@ namespace com.renvonix.repository.app
 		[JavaThrownExceptions("1;java/lang/Exception;")]
 		public AdministrationPage(RepositoryBrowser browser)
 		{
-			setLocalizationMode(LocalizationMode.DESIGNTIME);
+			setLocalizationMode(2);
 			this.browser = browser;
 			initForm();
 			initPages();
@@ -383,7 +383,7 @@ namespace com.renvonix.repository.app
 						}
 					}
 
-					getTabControl().removeAll();
+					getTabControl().setNewControls(new com.ms.wfc.ui.Control[0]);
 					for (int i = 0; i < pages.Length; i++)
 					{
 						IAdministrationPage candidatePage = (IAdministrationPage)pages[i];

@@ -23,7 +23,7 @@ namespace com.renvonix.repository.app
             nameEdit.setEnabled( false );
             // Free layout keeps the fixed pixel positions given in InitForm instead of letting the
             // container rearrange them.
-            this.setLayout( ContainerLayout.FREE );
+            this.setLayout(0);
         }
         
         /// <summary>

@@ -69,6 +69,15 @@ namespace com.renvonix.repository.app
             }
         }
         
+        /// <summary>
+        /// The two tabs of the dialog: the item type defaults (policy per item type) and the
+        /// folder settings, both working on the same mediator.
+        /// </summary>
+        private void initPages()
+        {
+            pages = new StandardPage[] { new ItemTypeDefaultsPage( mediator ), new FolderSettingsPage( mediator ) };
+        }
+
         private void InitForm()
         {
             this.setText( LString.getLocalizedString( "Item_Policies" ) );

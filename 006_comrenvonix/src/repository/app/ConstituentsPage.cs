@@ -54,9 +54,9 @@ namespace com.renvonix.repository.app
             this.totalSizeLabel = new com.renvonix.ui.FlatLabel();
             this.totalSizeEdit = new com.renvonix.ui.FlatEdit();
             this.pictureBox = new com.renvonix.ui.FlatPictureBox();
-            this.setLocalizationMode(com.renvonix.ui.ResourceControl.LOCALIZE_STATIC_IMAGES);
+            this.setLocalizationMode(2);
             this.initForm();
-            this.setLayout(com.renvonix.ui.ResourceControl.ABSOLUTE_LAYOUT);
+            this.setLayout(0);
             this.initUIScheme();
         }
         
@@ -70,8 +70,8 @@ namespace com.renvonix.repository.app
         public virtual void showPage(StandardBrowser editor)
         {
             // Shows the page modally with only an OK button.
-            StandardDialog dialog = new StandardDialog(editor, this, ((int)(com.renvonix.ui.StandardDialog.BUTTON_OKAY)));
-            dialog.setBorderStyle((int)(com.renvonix.ui.StandardDialog.BORDER_STYLE_THREE_D));
+            StandardDialog dialog = new StandardDialog(editor, this, com.renvonix.ui.StandardDialog.OK);
+            dialog.setBorderStyle(com.ms.wfc.ui.FormBorderStyle.FIXED_3D);
             dialog.showDialog();
         }
 
@@ -322,7 +322,7 @@ namespace com.renvonix.repository.app
             this.setControlBox(false);
             this.setShowInTaskbar(false);
             this.tree.setControlID("tree");
-            this.tree.setAnchor(com.renvonix.ui.ResourceControl.ANCHOR_TOP | com.renvonix.ui.ResourceControl.ANCHOR_BOTTOM | com.renvonix.ui.ResourceControl.ANCHOR_LEFT | com.renvonix.ui.ResourceControl.ANCHOR_RIGHT);
+            this.tree.setAnchor(com.ms.wfc.ui.ControlAnchor.TOP | com.ms.wfc.ui.ControlAnchor.BOTTOM | com.ms.wfc.ui.ControlAnchor.LEFT | com.ms.wfc.ui.ControlAnchor.RIGHT);
             this.tree.setLocation(new com.ms.wfc.ui.Point(10, 8));
             this.tree.setSize(new com.ms.wfc.ui.Point(331, 304));
             this.tree.setTabIndex(0);
@@ -332,14 +332,14 @@ namespace com.renvonix.repository.app
             this.tree.setIndent(19);
             this.tree.setShowRootLines(true);
             this.totalSizeLabel.setControlID("totalSizeLabel");
-            this.totalSizeLabel.setAnchor(com.renvonix.ui.ResourceControl.ANCHOR_BOTTOM | com.renvonix.ui.ResourceControl.ANCHOR_LEFT);
+            this.totalSizeLabel.setAnchor(com.ms.wfc.ui.ControlAnchor.BOTTOM | com.ms.wfc.ui.ControlAnchor.LEFT);
             this.totalSizeLabel.setLocation(new com.ms.wfc.ui.Point(43, 318));
             this.totalSizeLabel.setSize(new com.ms.wfc.ui.Point(68, 12));
             this.totalSizeLabel.setTabIndex(1);
             this.totalSizeLabel.setTabStop(false);
             this.totalSizeLabel.setText(LString.getLocalizedString("RENVONIX_TOTAL_SIZE"));
             this.totalSizeEdit.setControlID("totalSizeEdit");
-            this.totalSizeEdit.setAnchor(com.renvonix.ui.ResourceControl.ANCHOR_BOTTOM | com.renvonix.ui.ResourceControl.ANCHOR_LEFT);
+            this.totalSizeEdit.setAnchor(com.ms.wfc.ui.ControlAnchor.BOTTOM | com.ms.wfc.ui.ControlAnchor.LEFT);
             this.totalSizeEdit.setLocation(new com.ms.wfc.ui.Point(111, 318));
             this.totalSizeEdit.setSize(new com.ms.wfc.ui.Point(228, 20));
             this.totalSizeEdit.setTabIndex(3);
@@ -350,7 +350,7 @@ namespace com.renvonix.repository.app
             // select and copy it.
             this.totalSizeEdit.setReadOnly(true);
             this.pictureBox.setControlID("pictureBox");
-            this.pictureBox.setAnchor(com.renvonix.ui.ResourceControl.ANCHOR_BOTTOM | com.renvonix.ui.ResourceControl.ANCHOR_LEFT);
+            this.pictureBox.setAnchor(com.ms.wfc.ui.ControlAnchor.BOTTOM | com.ms.wfc.ui.ControlAnchor.LEFT);
             this.pictureBox.setLocation(new com.ms.wfc.ui.Point(15, 316));
             this.pictureBox.setSize(new com.ms.wfc.ui.Point(16, 17));
             this.pictureBox.setTabIndex(2);

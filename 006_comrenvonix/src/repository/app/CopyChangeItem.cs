@@ -326,7 +326,7 @@ namespace com.renvonix.repository.app
                 // Undo returns what it removed: a string is a folder reference and a
                 // RepositoryReference is an item. Each one is dropped from the client-side context
                 // so it matches the repository.
-                object[] results = targetRepository.undo(userContext, browserID,
+                object[] results = (object[])targetRepository.undo(userContext, browserID,
                     getTransactionID());
                 for (int i = 0; i < results.Length; ++i)
                 {

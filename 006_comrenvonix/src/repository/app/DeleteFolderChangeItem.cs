@@ -44,11 +44,11 @@ namespace com.renvonix.repository.app {
             this.repositoryContext = com.renvonix.repository.client.RepositoryContext.getSingleton();
             // Parent is taken from the folder's own reference so that undo can reattach the folder
             // where it was.
-            com.renvonix.repository.client.util.ReferenceParser parser = new com.renvonix.repository.client.util.ReferenceParser(folderReference);
+            com.renvonix.repository.ReferenceParser parser = new com.renvonix.repository.ReferenceParser(folderReference);
             this.originalParentReference = parser.getParentFolderReference();
             // Recycle bin reference is built from this repository's template, so it names the bin
             // of the same repository as the folder.
-            parser = new com.renvonix.repository.client.util.ReferenceParser(this.repositoryContext.getReferenceTemplate(repository));
+            parser = new com.renvonix.repository.ReferenceParser(this.repositoryContext.getReferenceTemplate(repository));
             parser.addFolderToPath(com.renvonix.repository.IRepository.RECYCLE_BIN_FOLDER);
             this.recycledParentReference = parser.getReference();
         }

@@ -40,7 +40,7 @@ namespace com.renvonix.repository.app {
             // Unlike the folder deletion, the user context comes from the client singleton and is
             // not passed in.
             this.userContext = (com.renvonix.client.ClientContext.getSingleton().getUserContext());
-            com.renvonix.repository.client.util.ReferenceParser parser = new com.renvonix.repository.client.util.ReferenceParser(this.repositoryContext.getReferenceTemplate(repository));
+            com.renvonix.repository.ReferenceParser parser = new com.renvonix.repository.ReferenceParser(this.repositoryContext.getReferenceTemplate(repository));
             parser.addFolderToPath(com.renvonix.repository.IRepository.RECYCLE_BIN_FOLDER);
             this.recycledParentReference = parser.getReference();
         }

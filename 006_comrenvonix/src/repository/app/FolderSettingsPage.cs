@@ -42,14 +42,14 @@ namespace com.renvonix.repository.app
         public FolderSettingsPage(AdvancedSecurityMediator mediator) : base()
         {
             // Set before InitForm so the controls are created under the chosen localization mode.
-            setLocalizationMode(ResourceControl.LANGUAGE_INDEPENDENT_OBJECT);
+            setLocalizationMode(2);
             // Must be assigned before InitForm, which reads the mediator to set each control's
             // checked and enabled state.
             this.mediator = mediator;
             // Call initForm immediately
             InitForm();
             setHelpID("APPLY_OPTIONS");
-            setLayout(FormLayout.null_layout);
+            setLayout(0);
         }
 
         // Page dialog event handlers

@@ -21,7 +21,7 @@ namespace com.renvonix.repository.app
         /// <summary>
         /// Read once when the class is first loaded, so the color is not refreshed afterwards.
         /// </summary>
-        static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackColor();
+        static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 
         private bool showEditControl;
         private StandardDialog dialog = null;
@@ -44,7 +44,7 @@ namespace com.renvonix.repository.app
         public FolderViewerPage(RepositoryIdentifier identifier, bool showEditControl)
             : base()
 		{
-            setLocalizationMode(ResourceControl.LANGUAGE_INDEPENDENT_OBJECT);
+            setLocalizationMode(2);
             // Call initForm immediately
             InitForm();
             // With no identifier the viewer keeps its default repository set; otherwise it shows
@@ -71,7 +71,7 @@ namespace com.renvonix.repository.app
                 editLabel.setVisible(false);
             }
 
-            setLayout(FormLayout.null_layout);
+            setLayout(0);
 		}
 
 
@@ -178,7 +178,7 @@ namespace com.renvonix.repository.app
             this.editLabel.setTabIndex(2);
             this.editLabel.setTabStop(false);
             this.editLabel.setText(LString.getLocalizedString("DLG_DrawingCommandFactory_810"));
-            this.editLabel.setTextAlign(ContentAlignment.MiddleLeft);
+            this.editLabel.setTextAlign(com.ms.wfc.ui.HorizontalAlignment.LEFT);
 #endregion Form controls initializations
 
 #region Adding controls to Controls collection

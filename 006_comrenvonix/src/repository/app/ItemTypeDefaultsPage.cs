@@ -655,10 +655,10 @@ namespace com.renvonix.repository.app
 				{
 					switch (allItemTypes[i].getSecureObjectType())
 					{
-						case SecureObjectRights.TYPE_FOLDER :
-						case SecureObjectRights.TYPE_FOLDER_DRAWING :
-						case SecureObjectRights.TYPE_UNKNOWN :
-						case SecureObjectRights.TYPE_BOM :
+						case SecureObjectTypes.DESIGN :
+						case SecureObjectTypes.DRAWING :
+						case SecureObjectTypes.UNKNOWN :
+						case SecureObjectTypes.BOMTABLE :
 							itemTypesArray.add(allItemTypes[i]);
 							break;
 					}
@@ -786,22 +786,22 @@ namespace com.renvonix.repository.app
                 // Types without a localized entry fall back to their own name.
                 switch (objectType)
 				{
-					case SecureObjectRights.TYPE_FOLDER:
+					case SecureObjectTypes.DESIGN:
 						toolTipString = LString.getLocalizedString("DLG_SecureObjectPolicyPage_FolderDesign");
 						break;
-					case SecureObjectRights.TYPE_FOLDER_DRAWING:
+					case SecureObjectTypes.DRAWING:
 						toolTipString = LString.getLocalizedString("DLG_SecureObjectPolicyPage_FolderDrawing");
 						break;
-					case SecureObjectRights.TYPE_FEATURE:
+					case SecureObjectTypes.FEATURE:
 						toolTipString = LString.getLocalizedString("DLG_SecureObjectPolicyPage_FolderFeature");
 						break;
-					case SecureObjectRights.TYPE_SYMBOL:
+					case SecureObjectTypes.SYMBOL:
 						toolTipString = LString.getLocalizedString("DLG_SecureObjectPolicyPage_FolderSymbol");
 						break;
-					case SecureObjectRights.TYPE_BOM:
+					case SecureObjectTypes.BOMTABLE:
 						toolTipString = LString.getLocalizedString("DLG_SecureObjectPolicyPage_FolderBOM");
 						break;
-					case SecureObjectRights.TYPE_UNKNOWN:
+					case SecureObjectTypes.UNKNOWN:
 						toolTipString = LString.getLocalizedString("DLG_SecureObjectPolicyPage_FolderUnknown");
 						break;
 					default:
@@ -809,6 +809,32 @@ namespace com.renvonix.repository.app
 						break;
 				}
 				return toolTipString;
+			}
+
+			/// <summary>
+			/// Builds one column per item type (its security icon, with the type as tool tip, above
+			/// the column) and one row of check boxes per right; rows beyond the rights of the list
+			/// shown are hidden by loadAccessList and loadNotificationList.
+			/// </summary>
+			private void initUI()
+			{
+				int itemTypeCount = itemTypesArray.size();
+				images = new RightsImage[itemTypeCount];
+				for (int i = 0; i < itemTypeCount; i++)
+				{
+					SecureObjectRights rights = (SecureObjectRights)itemTypesArray.at(i);
+					RightsImage image = new RightsImage();
+					image.setIcon(com.renvonix.admin.ui.SecurityIconsHelper.getImageList().getIcon(com.renvonix.admin.ui.SecurityIconsHelper.getIconIndexForObject(rights)));
+					image.setBounds(IPolicyControls.RIGHTS_IMAGE_OFFSET_X + i * (IPolicyControls.RIGHTS_IMAGE_SIZE_X + IPolicyControls.RIGHTS_IMAGE_SPACING_X), IPolicyControls.RIGHTS_IMAGE_OFFSET_Y - IPolicyControls.RIGHTS_IMAGE_SIZE_Y - IPolicyControls.RIGHTS_IMAGE_SPACING_Y, IPolicyControls.RIGHTS_IMAGE_SIZE_X, IPolicyControls.RIGHTS_IMAGE_SIZE_Y);
+					tooltip.setToolTip(image, getToolTipText(rights));
+					add(image);
+					images[i] = image;
+				}
+				int rowCount = global::System.Math.Max(accessRightsArray.size(), notificationsRightsArray.size());
+				for (int i = 0; i < rowCount; i++)
+				{
+					policyItemsArray.add(new PolicyItem(this, i, itemTypeCount));
+				}
 			}
 
 			private void initRights()

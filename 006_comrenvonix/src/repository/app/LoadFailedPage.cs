@@ -33,7 +33,7 @@ public class LoadFailedPage : StandardPage {
 		mainLabel = new FlatLabel();
 		nameColumn = new ColumnHeader();
 		reasonColumn = new ColumnHeader();
-		setLocalizationMode(com.renvonix.ui.ResourceControl.PATH_ONLY);
+		setLocalizationMode(2);
 		this.failedRepositories = failedRepositories;
 		initForm();
 	}
@@ -89,7 +89,7 @@ public class LoadFailedPage : StandardPage {
 			string reason = info.exception.getMessage();
 			Point reasonSize = GraphicsHelper.getTextSize(list, reason);
 			reasonWidth = java.lang.Math.max(reasonWidth, reasonSize.x);
-			list.addItem(new ListItem(name, new String[] { reason }));
+			list.addItem(new ListItem(name, -1, new String[] { reason }));
 		}
 		
 		// Two of the font's widest characters are added as padding. A 120-pixel name with maxWidth
@@ -113,7 +113,7 @@ public class LoadFailedPage : StandardPage {
 		list.setLocation(BORDER, BORDER);
 		list.setSize(100, 100);
 		list.setTabIndex(0);
-		list.setView(ViewEnum.DETAILS);
+		list.setView(com.ms.wfc.ui.View.REPORT);
 		list.setBorderStyle(BorderStyle.FIXED_SINGLE);
 		list.setHeaderStyle(ColumnHeaderStyle.NONCLICKABLE);
 		list.setColumns(new ColumnHeader[] { nameColumn, reasonColumn });

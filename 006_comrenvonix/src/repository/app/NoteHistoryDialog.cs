@@ -39,9 +39,9 @@ public class NoteHistoryDialog : StandardPage {
 		columnHeader1 = new ColumnHeader();
 		columnHeader2 = new ColumnHeader();
 		columnHeader3 = new ColumnHeader();
-		setLocalizationMode(com.renvonix.ui.ResourceControl.PROPERTIES);
+		setLocalizationMode(2);
 		initForm();
-		setLayout(LAYOUT_CENTERING);
+		setLayout(0);
 	}
 	
 	public NoteHistoryDialog(IRepository repository, RepositoryReference repoReference, Sequence noteList) : this(repository, repoReference, noteList, false) {
@@ -84,8 +84,8 @@ public class NoteHistoryDialog : StandardPage {
 	
 	private void addButton_click(Object source, Event e) {
 		AddNoteDialog dialog = new AddNoteDialog();
-		StandardDialog stDialog = new StandardDialog(this, dialog);
-		stDialog.showDialog(this, new NoteHistoryDialogResultHandler(this, dialog));
+		StandardDialog stDialog = new StandardDialog(this.getForm(), dialog);
+		stDialog.showDialog(this.getForm(), new NoteHistoryDialogResultHandler(this, dialog));
 	}
 	
 	private void addNoteToList(Note note) {
@@ -217,7 +217,7 @@ public class NoteHistoryDialog : StandardPage {
 		noteListView.setFullRowSelect(true);
 		noteListView.setHideSelection(false);
 		noteListView.setMultiSelect(false);
-		noteListView.setView(ViewEnum.DETAILS);
+		noteListView.setView(com.ms.wfc.ui.View.REPORT);
 		noteListView.setColumns(new ColumnHeader[] {columnHeader1, columnHeader2, columnHeader3});
 		noteListView.addOnClick(new com.ms.wfc.core.EventHandler(this, "noteListView_click"));
 		this.setNewControls(new Control[] {addButton, deleteButton, noteEdit, noteListView});

@@ -194,7 +194,7 @@ namespace com.renvonix.repository.app
 					return result;
 				}
 				/* short */
-				short h1 = com.ms.dll.DllLib.read2(lptr2[0]);
+				short h1 = com.ms.dll.DllLib.read2(lptr2[0], 0);
 				/* short */
 				short h2 = com.ms.dll.DllLib.read2(lptr2[0], 2);
 				string s1 = Convert.ToString((int)h1, 16);

@@ -202,7 +202,7 @@ namespace com.renvonix.repository.app
 				{
 					// Changes check marks only. This does not set customPropertiesChanged, so OK
 					// is unaffected.
-					customPropertiesCheckList.setItemCheck(i, select);
+					customPropertiesCheckList.setItemChecked(i, select);
 				}
 			}
 			updateFormAfterItemCheck();

@@ -80,7 +80,7 @@ namespace com.renvonix.repository.app
 				
 				if (returnArray != null && returnArray.Length > 0)
 				{
-					ui.RepositorySearchItemViewer viewer = new RepositorySearchItemViewer(returnArray, (Form) editorIn);
+					ui.RepositorySearchItemViewer viewer = new RepositorySearchItemViewer(returnArray, editorIn);
 					viewer.showPageModal();
 				}
 				else
@@ -218,6 +218,51 @@ namespace com.renvonix.repository.app
             }
         }
 
+        /// <summary>
+        /// Puts files chosen on disk into the selected folder as new items, each kept as the
+        /// file it is (secure object type 32, as RepositoryAppLauncher saves an edited copy).
+        /// With checkOut the new items stay checked out.
+        /// </summary>
+        private static void importFolderItem(RepositoryBrowser editor, bool checkOut)
+        {
+            FolderThumbnail folder = editor.getSelectedFolder();
+            com.ms.wfc.ui.OpenFileDialog requester = new com.ms.wfc.ui.OpenFileDialog();
+            requester.setInitialDir(editor.getImportExportDirectory());
+            requester.setMultiselect(true);
+            requester.setRestoreDirectory(true);
+            if (folder == null || requester.showDialog() != com.ms.wfc.ui.DialogResult.OK)
+            {
+                return;
+            }
+            Cursor currentCursor = editor.getCursor();
+            try
+            {
+                editor.setCursor(Cursor.WAIT);
+                IRepository repository = editor.getCurrentRepository();
+                UserContext userContext = ClientContext.getSingleton().getUserContext();
+                System.String[] paths = requester.getFileNames();
+                for (int i = 0; i < paths.Length; i++)
+                {
+                    java.io.File file = new java.io.File(paths[i]);
+                    ReferenceParser parser = new ReferenceParser(folder.getReference());
+                    parser.setItemName(file.getName());
+                    com.renvonix.utils.Profile workspaceProfile = new com.renvonix.utils.Profile();
+                    workspaceProfile.setValue("secureObjectType", 32);
+                    ItemThumbnail item = repository.createItem(userContext, parser.getReference(), new SerializedWorkspace(file, workspaceProfile), "");
+                    RepositoryContext.getSingleton().addItem(folder.getReference(), item);
+                    if (checkOut)
+                    {
+                        RepositoryContext.getSingleton().checkOutItem(new ItemThumbnail[] { item }, false);
+                    }
+                    editor.setImportExportDirectory(file.getParent());
+                }
+            }
+            finally
+            {
+                editor.setCursor(currentCursor);
+            }
+        }
+
         private static void exportFolderItem(RepositoryBrowser editor, bool checkOut, java.lang.Integer version)
         {
             // get the selected item and its id
@@ -313,7 +358,7 @@ namespace com.renvonix.repository.app
 
             // The query is fixed to the item's current version ID, so uses of older versions are
             // not what is searched for.
-            client.RepositoryVersionReference versionReference = new client.RepositoryVersionReference(selectedItem.getRepositoryReference(), selectedItem.getCurrentVersionID());
+            RepositoryVersionReference versionReference = new RepositoryVersionReference(selectedItem.getRepositoryReference(), selectedItem.getCurrentVersionID());
 
             RepositorySearchPage searchPage = new RepositorySearchPage((Sequence)null, true);
             com.renvonix.ui.StandardDialog dialog = new StandardDialog(editorIn, searchPage);
@@ -322,7 +367,7 @@ namespace com.renvonix.repository.app
             Sequence[] searchHolder = new Sequence[] { null };
 
             searchPage.setParentDialog(dialog);
-            dialog.showDialog(editorIn, new dbr(searchHolder, searchPage));
+            dialog.showDialog(editorIn, new SelectRepositoriesHandler(searchHolder, searchPage));
 
             if (searchHolder[0] != null && searchHolder[0].size() > 0)
             {
@@ -368,7 +413,7 @@ namespace com.renvonix.repository.app
 
                         numResults += " " + selectedItem.getName();
 
-                        ui.RepositorySearchItemViewer viewer = new ui.RepositorySearchItemViewer(queryResults, (Form)editorIn, numResults, versionReference);
+                        ui.RepositorySearchItemViewer viewer = new ui.RepositorySearchItemViewer(queryResults, editorIn, numResults, versionReference);
                         viewer.setText(titleString);
                         viewer.showPageModal();
                     }

@@ -225,10 +225,10 @@ namespace com.renvonix.repository.app
                 // lets the callback compare it with the count after the dialog closes.
                 int noteCount = noteHistoryDialog.getNoteCount();
 
-                StandardDialog standardDialog = new StandardDialog(editorIn, noteHistoryDialog, DialogButtons.CLOSE);
+                StandardDialog standardDialog = new StandardDialog(editorIn, noteHistoryDialog, StandardDialog.CLOSE);
                // The dialog is shown with a callback that receives the read-only flag, the dialog,
                // the initial note count and the thumbnail.
-               standardDialog.showDialog(editorIn, new NotesDialogCallback(showReadOnly, noteHistoryDialog, noteCount, thumbnail));
+               standardDialog.showDialog(editorIn, new NoteHistoryResultHandler(showReadOnly, noteHistoryDialog, noteCount, thumbnail));
 
             }
             else
@@ -328,11 +328,11 @@ namespace com.renvonix.repository.app
             // The profile value must be a boxed java.lang.Integer. A missing value or another type
             // fails here before any window or prompt appears.
             int i = ((java.lang.Integer)repoItem.getProfile().getValue("secureObjectType")).intValue();
-            // Parts take one of two paths. If itemRenvonixSupported is false, the part goes to an
-            // external application. Otherwise it is loaded into an engineering session here. An
-            // object type other than part, assembly, drawing or symbol falls through and nothing
-            // is opened.
-            if (i == com.renvonix.repository.RepositoryConstants.OT_PART)
+            // As in launchEditor (daf): an item of unknown type (a foreign file) takes one of two
+            // paths. If itemRenvonixSupported is false, it goes to an external application.
+            // Otherwise it is imported into an engineering session here. Designs, drawings and BOM
+            // tables open in their editors; any other type falls through and nothing is opened.
+            if (i == com.renvonix.admin.secureObjects.SecureObjectTypes.UNKNOWN)
             {
                 if (!itemRenvonixSupported(repoItem))
                 {
@@ -424,9 +424,9 @@ namespace com.renvonix.repository.app
 					}
 			   }
             }
-            else if ( i == com.renvonix.repository.RepositoryConstants.OT_ASSEMBLY 
-                ||  i == com.renvonix.repository.RepositoryConstants.OT_DRAWING
-                ||  i == com.renvonix.repository.RepositoryConstants.OT_SYMBOL ) 
+            else if ( i == com.renvonix.admin.secureObjects.SecureObjectTypes.DESIGN 
+                ||  i == com.renvonix.admin.secureObjects.SecureObjectTypes.DRAWING
+                ||  i == com.renvonix.admin.secureObjects.SecureObjectTypes.BOMTABLE ) 
             {
 			    // This repeats the part path's open-window check and read-only fallback, but it
 			    // works on serialized workspaces instead of sessions.
@@ -825,13 +825,13 @@ namespace com.renvonix.repository.app
 
 			// The page is passed as both the content and the second dialog argument. It also keeps
 			// a back reference to the dialog through setStandardDialog.
-			StandardDialog standardDialog  = new StandardDialog(editorIn, propertiesPage , propertiesPage, DialogButtons.OK_CANCEL | DialogButtons.HELP);
+			StandardDialog standardDialog  = new StandardDialog(editorIn, propertiesPage , propertiesPage, StandardDialog.OKCANCEL);
 			propertiesPage.setStandardDialog(standardDialog);
 			// setHandleReturn(false) is applied to the dialog before it is shown.
 			standardDialog.setHandleReturn(false);
 
 				// run the modal
-			standardDialog.showDialog(editorIn, new ItemPropertiesDialogCallback(showReadOnly, editorIn, propertiesPage, customProperties, itemThumbnail));
+			standardDialog.showDialog(editorIn, new ItemPropertiesHandler(showReadOnly, editorIn, propertiesPage, customProperties, itemThumbnail));
         }
 
 			/// <summary>
@@ -889,7 +889,7 @@ namespace com.renvonix.repository.app
 			standardDialog.setHandleReturn(false);
 
 				// run the modal
-			standardDialog.showDialog(editorIn, new VersionPropertiesDialogCallback(showReadOnly, editorIn, propertiesPage, versionThumbnail));
+			standardDialog.showDialog(editorIn, new VersionPropertiesHandler(showReadOnly, editorIn, propertiesPage, versionThumbnail));
         }
 
 			/// <summary>
@@ -965,7 +965,7 @@ namespace com.renvonix.repository.app
 			/// </returns>
         public static MenuCommand undoCheckOutItem(RepositoryBrowser editorIn)
         {
-            MenuCommand result = new UndoCheckOutItemCommand(editorIn);
+            MenuCommand result = new CheckInCommand(editorIn);
             return result;
         }
 
@@ -1005,8 +1005,8 @@ namespace com.renvonix.repository.app
 				// false.
 				switch (selectedItemType)
 				{
-					case com.renvonix.repository.RepositoryReference.ASSEMBLY:
-					case com.renvonix.repository.RepositoryReference.PART:
+					case com.renvonix.repository.RepositoryReference.TYPE_ASSEMBLY:
+					case com.renvonix.repository.RepositoryReference.TYPE_PART:
 						result = true;
 						break;
 					default:
@@ -1061,6 +1061,89 @@ namespace com.renvonix.repository.app
 			IEngineeringSession aSession = (IEngineeringSession)(getImportedSession(workspace, rvr, busyBody));
 
             return aSession;
+        }
+
+        /// <summary>
+        /// Opens the repository's sharing and security pages (AdministrationPage) in a dialog that
+        /// the browser keeps while it is open; a second call brings that dialog forward.
+        /// </summary>
+        public class AdministrateCommand : MenuCommand
+        {
+            public readonly RepositoryBrowser browser;
+
+            public AdministrateCommand(RepositoryBrowser b)
+            {
+                this.browser = b;
+            }
+
+            public override void execute()
+            {
+                try
+                {
+                    StandardDialog dialog = browser.getAdministrationDialog();
+                    if (dialog == null)
+                    {
+                        AdministrationPage page = new AdministrationPage(browser);
+                        dialog = new StandardDialog(browser, page, page, StandardDialog.OKCANCELAPPLY);
+                        page.setStandardDialog(dialog);
+                        browser.setAdministrationDialog(dialog);
+                    }
+                    dialog.show();
+                    dialog.bringToFront();
+                }
+                catch (Exception e)
+                {
+                    com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                }
+            }
+
+            public override Alerter getAlerter()
+            {
+                return browser.getAlerter();
+            }
+        }
+
+        /// <summary>
+        /// Opens the selected item (its current version) or the selected version read-only.
+        /// </summary>
+        public class LaunchViewerCommand : MenuCommand
+        {
+            public readonly RepositoryBrowser browser;
+
+            public LaunchViewerCommand(RepositoryBrowser b)
+            {
+                this.browser = b;
+            }
+
+            public override void execute()
+            {
+                com.ms.wfc.ui.Cursor cursor = browser.getCursor();
+                try
+                {
+                    browser.setCursor(com.ms.wfc.ui.Cursor.WAIT);
+                    ItemThumbnail item = browser.getSelectedItem();
+                    if (item == null)
+                    {
+                        throw new RepositoryUserException("DLG_RepositoryCommandFactory_1267", true);
+                    }
+                    HistoryThumbnail version = browser.isFocusOnVersion() ? browser.getSelectedVersion() : null;
+                    int versionNumber = (version != null) ? version.getVersionID() : item.getCurrentVersionID();
+                    RepositoryCommandFactory.launchEditorForItem(item, versionNumber, null, browser.getBusyBodyContextObject(), browser, true);
+                }
+                catch (Exception e)
+                {
+                    com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                }
+                finally
+                {
+                    browser.setCursor(cursor);
+                }
+            }
+
+            public override Alerter getAlerter()
+            {
+                return browser.getAlerter();
+            }
         }
 	}
 }

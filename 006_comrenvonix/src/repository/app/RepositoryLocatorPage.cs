@@ -95,7 +95,7 @@ namespace com.renvonix.repository.app
 		/// </summary>
 		public RepositoryLocatorPage(File repositoryRegistryFileForCurrentUser, LocalRepositoryInfo[] foundsForCurrentUser, LocalRepositoryInfo[] notFoundsForCurrentUser, File repositoryRegistryFileForDefaultUser, LocalRepositoryInfo[] foundsForDefaultUser, LocalRepositoryInfo[] notFoundsForDefaultUser) : base()
 		{
-			setLocalizationMode(LocalizationMode.COMBO_LOC_LSTRING);
+			setLocalizationMode(2);
 
 			this.repositoryRegistryFileForCurrentUser = repositoryRegistryFileForCurrentUser;
 			this.repositoryRegistryFileForDefaultUser = repositoryRegistryFileForDefaultUser;
@@ -379,7 +379,7 @@ namespace com.renvonix.repository.app
 				Point textSize3 = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForCurrentUser[n].location);
 				columnHeaderPathWidth = System.Math.Max(columnHeaderPathWidth, textSize3.x);
 
-				repositoriesListView.addItem(new ListItem(notFoundsForCurrentUser[n].identifier.getLocalizedName(), new string[] {notFoundsForCurrentUser[n].location}));
+				repositoriesListView.addItem(new ListItem(notFoundsForCurrentUser[n].identifier.getLocalizedName(), -1, new string[] {notFoundsForCurrentUser[n].location}));
 			}
 
 			for (int n = 0; n < notFoundsForDefaultUser.Length; ++n)
@@ -390,7 +390,7 @@ namespace com.renvonix.repository.app
 				Point textSize3 = GraphicsHelper.getTextSize(repositoriesListView, notFoundsForDefaultUser[n].location);
 				columnHeaderPathWidth = System.Math.Max(columnHeaderPathWidth, textSize3.x);
 
-				repositoriesListView.addItem(new ListItem(notFoundsForDefaultUser[n].identifier.getLocalizedName(), new string[] {notFoundsForDefaultUser[n].location}));
+				repositoriesListView.addItem(new ListItem(notFoundsForDefaultUser[n].identifier.getLocalizedName(), -1, new string[] {notFoundsForDefaultUser[n].location}));
 			}
 
 			// Better width calculations for the columns that propertly account for text size
@@ -492,7 +492,7 @@ namespace com.renvonix.repository.app
 			repositoriesListView.setSize(new Point(432, 88));
 			repositoriesListView.setTabIndex(1);
 			repositoriesListView.setText("listView1");
-			repositoriesListView.setView(ViewEnum.REPORT);
+			repositoriesListView.setView(com.ms.wfc.ui.View.REPORT);
 
 			nameColumn.setText(LString.getLocalizedString(NAME_COLUMN_ID));
 			nameColumn.setWidth(150);

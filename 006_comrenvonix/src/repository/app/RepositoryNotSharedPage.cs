@@ -36,7 +36,7 @@ namespace com.renvonix.repository.app
 		/// </summary>
 		private RepositoryNotSharedPage(string repositoryName, Sequence principals) : base()
 		{
-			setLocalizationMode(LocalizationMode.LSTRING);
+			setLocalizationMode(2);
 
 			this.repositoryName = repositoryName;
 
@@ -72,7 +72,7 @@ namespace com.renvonix.repository.app
 				principalList.addItem(name, SecurityIconsHelper.getIconIndexForObject(next), new string[] {type});
 			}
 
-			setLayout(StandardPage.Layout.FILL);
+			setLayout(0);
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace com.renvonix.repository.app
 			principalList.setLocation(8, 82);
 			principalList.setSize(284, 105);
 			principalList.setTabStop(false);
-			principalList.setView(ViewEnum.REPORT);
+			principalList.setView(com.ms.wfc.ui.View.REPORT);
 			// Sorting is off in the view so the order from principalSortPredicate is kept.
 			principalList.setSorting(SortOrder.NONE);
 			principalList.setBorderStyle(BorderStyle.FIXED_SINGLE);

@@ -48,7 +48,7 @@ namespace com.renvonix.repository.app
 			tabControl.add( page1 );
 			
 			// always show general page first
-			onTabChanged(null, new com.ms.wfc.core.Event(com.ms.wfc.core.Event.EMPTY));
+			onTabChanged(null, com.ms.wfc.core.Event.EMPTY);
 		}
 
 		/// <summary>

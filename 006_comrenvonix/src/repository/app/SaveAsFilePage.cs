@@ -28,7 +28,7 @@ namespace com.renvonix.repository.app
 			ignoreNodeSelection = false;
 			components = new Container();
 			bottomPanel = new FlatPanel();
-			setLocalizationMode(LocalizationMode.DYNAMIC_LOCALIZATION);
+			setLocalizationMode(2);
 			setHelpID("Save_As");
 			if (inputMediator != null)
 			{

@@ -11,7 +11,7 @@ namespace com.renvonix.repository.app
 	{
 		public SaveAsFilePropertiesPage()
 		{
-			setLocalizationMode(LocalizationMode.DYNAMIC_LOCALIZATION);
+			setLocalizationMode(2);
 		}
 
 		public override void dispose()

@@ -23,7 +23,7 @@ namespace com.renvonix.repository.app
 		{
 			components = new Container();
 			bottomPanel = new FlatPanel();
-			setLocalizationMode(LocalizationMode.DYNAMIC_LOCALIZATION);
+			setLocalizationMode(2);
 			this.initForm();
 		}
 		

@@ -156,7 +156,7 @@ namespace com.renvonix.repository.app
             this.mediator = mediator;
             // Pushes the checkbox state into the newly set mediator. The call in the constructor
             // ran before any mediator existed, so it changed nothing then.
-            this.onVersionCheckChanged(null, new com.ms.wfc.core.Event(com.ms.wfc.core.Event.EMPTY));
+            this.onVersionCheckChanged(null, com.ms.wfc.core.Event.EMPTY);
             com.renvonix.engineering.client.SaveWorkspaceData data = mediator.getCurrentSaveData();
             if (data != null)
             {
@@ -187,7 +187,7 @@ namespace com.renvonix.repository.app
         public virtual void  onAdvancedButtonClick(object sender, com.ms.wfc.core.Event @event)
         {
             this.advancedPage = new com.renvonix.repository.app.SavePropertiesPage();
-            com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this, (com.renvonix.ui.StandardPage)this.advancedPage, com.renvonix.ui.DialogButtons.OK | com.renvonix.ui.DialogButtons.Cancel);
+            com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this.getForm(), (com.renvonix.ui.StandardPage)this.advancedPage, com.renvonix.ui.StandardDialog.OKCANCEL);
             dialog.setText(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_SAVE_OPTIONS"));
             dialog.checkOk();
             // Assumes a mediator with current save data has been set before the button can be
@@ -255,7 +255,7 @@ namespace com.renvonix.repository.app
                 {
                     com.renvonix.ui.SingleEditPage page = new com.renvonix.ui.SingleEditPage(com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1245"));
                     page.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_NEW_FOLDER"));
-                    com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this, (com.renvonix.ui.StandardPage)page, com.renvonix.ui.DialogButtons.OK | com.renvonix.ui.DialogButtons.Cancel);
+                    com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this.getForm(), (com.renvonix.ui.StandardPage)page, com.renvonix.ui.StandardDialog.OKCANCEL);
                     dialog.checkOk();
                     if (dialog.showDialog() == com.ms.wfc.ui.DialogResult.OK)
                     {

@@ -171,7 +171,7 @@ namespace com.renvonix.repository.app
 			this.mediator = mediator;
 			// Replays the current check box state into the new mediator, since the state set in
 			// the constructor was applied before any mediator existed.
-			this.onVersionCheckChanged(null, new com.ms.wfc.core.Event(com.ms.wfc.core.Event.EMPTY));
+			this.onVersionCheckChanged(null, com.ms.wfc.core.Event.EMPTY);
 			// The same mediator is passed both as the observed mediator and as the save mediator.
 			this.mediatorObserver = new com.renvonix.repository.app.SavePropertiesPage.SaveMediatorObserver(this, mediator, mediator);
 		}
@@ -208,7 +208,7 @@ namespace com.renvonix.repository.app
 				{
 					com.renvonix.ui.SingleEditPage singleEditPage = new com.renvonix.ui.SingleEditPage(com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryCommandFactory_1245"));
 					singleEditPage.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_NEW_FOLDER"));
-					com.renvonix.ui.StandardDialog standardDialog = new com.renvonix.ui.StandardDialog(this, singleEditPage, 67);
+					com.renvonix.ui.StandardDialog standardDialog = new com.renvonix.ui.StandardDialog(this.getForm(), singleEditPage, 67);
 					standardDialog.checkOk();
 					// Result 1 is the OK result; any other result leaves the repository untouched.
 					if (standardDialog.showDialog() == 1)

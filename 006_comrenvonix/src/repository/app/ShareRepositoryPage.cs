@@ -1,6 +1,5 @@
 namespace com.renvonix.repository.app
 {
-	using AdministrationPage = com.renvonix.repository.app.AdministrationPage;
 	using SecurityIconsHelper = com.renvonix.admin.ui.SecurityIconsHelper;
 	using Throwable = java.lang.Throwable;
 	using Role = com.renvonix.admin.Role;

@@ -79,7 +79,7 @@ namespace com.renvonix.repository.ui
 			this.statusLabel = new FlatLabel();
 			this.statusProgress = new FlatProgressBar();
 			this.busyBodyAdapter = new com.renvonix.repository.ui.BackupRepositoryPage.BusyBodyAdapter(this.statusLabel, this.statusProgress);
-			this.setLocalizationMode(ResourceLocalizationMode.LOAD);
+			this.setLocalizationMode(2);
 			this.identifier = identifier;
 			this.initForm();
 			this.setHelpID("Save_Snapshot_of_Repository");
@@ -422,7 +422,7 @@ namespace com.renvonix.repository.ui
 			// BusyBodyAdapter.onUpdate.
 			this.statusProgress.setMinimum(0L);
 			this.statusProgress.setMaximum(100L);
-			((Form)this.statusProgress).setBorderStyle(BorderStyle.FIXED_SINGLE);
+			this.statusProgress.setBorderStyle(BorderStyle.FIXED_SINGLE);
 			Control[] array = new Control[]
 			{
 				this.statusLabel,
@@ -561,7 +561,7 @@ namespace com.renvonix.repository.ui
 			((Control)this.backupFileEdit).setEnabled(this.isArchiving ^ invert);
 			((Control)this.browseButton).setEnabled(this.isArchiving ^ invert);
 			((Control)this.statusLabel).setVisible(this.isArchiving);
-			((Form)this.statusProgress).setVisible(this.isArchiving);
+			((Control)this.statusProgress).setVisible(this.isArchiving);
 		}
 
 		[JavaFlags(40)]

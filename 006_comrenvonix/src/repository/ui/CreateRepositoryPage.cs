@@ -47,7 +47,7 @@ namespace com.renvonix.repository.ui
          this.newFolderButton = new FlatButton();
          this.repositoryNameEdit = new FlatEdit();
          this.repositoryNameLabel = new FlatLabel();
-         setLocalizationMode(PARENT_AND_SELF);
+         setLocalizationMode(2);
          this.nameFlag = flag;
          setPath(RepositoryContext.getSingleton().getDefaultRepositoriesLocation());
          // A supplied name is locked, so the user can only choose the folder; with a null name the

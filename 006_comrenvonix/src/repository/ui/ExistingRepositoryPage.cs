@@ -114,7 +114,7 @@ namespace com.renvonix.repository.ui
                   this.selectAllButton = new FlatButton();
                   this.clearAllButton = new FlatButton();
                   this.selectedRepositories = new Array();
-                		setLocalizationMode(SELF_ONLY);
+                		setLocalizationMode(2);
 			initForm();
 			// The image list and the caption label are attached only after initForm has created
 			// and configured the list view.
@@ -201,7 +201,7 @@ namespace com.renvonix.repository.ui
 		{
                   // The dialog is closed here after showDialog returns, so callers only get the
                   // result code back.
-                  StandardDialog dialog = new StandardDialog(owner, this, StandardDialog.BUTTON_SET_OKAPPLYCANCEL);
+                  StandardDialog dialog = new StandardDialog(owner, this, StandardDialog.OKCANCELAPPLY);
                   dialog.setMinimizeBox(false);
                   dialog.setMaximizeBox(false);
                   dialog.setControlBox(false);

@@ -20,12 +20,12 @@ namespace com.renvonix.repository.ui
 		public FolderCachingPage(CacheFolderSettings cacheFolderSettings) : base()
 		{
 			// Only text is localized for this page.
-			setLocalizationMode(WhatsLocalized.TEXT_ONLY);
+			setLocalizationMode(2);
 			this.folderReference = cacheFolderSettings.folderReference;
 
 			// initialize our object cache settings
 			SecureObjectRights[] objectTypes = SecureObjectTypes.getSecureObjectList();
-			// The array has one slot fewer than the type list because the global securable type is
+			// The array has one slot fewer than the type list because the folder type is
 			// skipped below; this assumes exactly one such entry, or the array is too short or
 			// leaves a null slot.
 			objectCacheSettings = new CacheSettings[objectTypes.Length - 1];
@@ -33,7 +33,7 @@ namespace com.renvonix.repository.ui
 			for(int i=0; i < objectTypes.Length; i++)
 			{
 				int objectType = objectTypes[i].getSecureObjectType();
-				if(objectType != SecureObjectTypes.GLOBAL_SECURABLE_OBJECT)
+				if(objectType != SecureObjectTypes.FOLDER)
 				{
 					CacheSettings settings = cacheFolderSettings.getObjectCacheSettings(objectType);
 					if(settings == null)
@@ -84,7 +84,7 @@ namespace com.renvonix.repository.ui
 			// controls are loaded from the first entry explicitly.
 			onSelectedObjectChange(null, null);
 
-			setLayout(LAYOUT_COMPACT_FORM);
+			setLayout(0);
 		}
 
 		public override void dispose()

@@ -542,7 +542,7 @@ namespace com.renvonix.repository.ui
 
 		private void showRepositoryLicenseWarning()
 		{
-			FlatMessageBox.showNonModal(this, 
+			FlatMessageBox.showNonModal(this.getForm(), 
 				LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"),
 				LString.getLocalizedString("WARNING"), MessageBoxIcon.Warning);
 

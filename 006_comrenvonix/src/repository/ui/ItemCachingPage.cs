@@ -37,7 +37,7 @@ namespace com.renvonix.repository.ui
 		public ItemCachingPage( ItemThumbnail itemThumbnail )
 		{
 			//! A gratuitous Page (tm) must do this fist.
-			setLocalizationMode( com.renvonix.ui.ResourceControl.LOCALIZE_ALL );
+			setLocalizationMode(2);
 
 			this.itemThumbnail = itemThumbnail;
 			RepositoryCacheManager manager
@@ -50,7 +50,7 @@ namespace com.renvonix.repository.ui
 			// True for any status other than not-in-cache, so partial or pending states also count
 			// as cached.
 			isCached = manager.getItemStatus( itemThumbnail )
-					!= RepositoryCacheManager.ITEM_STATUS_NOT_IN_CACHE;
+					!= RepositoryCacheManager.STATUS_ITEM_NOT_CACHED;
 
 			// done before localization
 			initForm();
@@ -72,7 +72,7 @@ namespace com.renvonix.repository.ui
 
 			// Localization mode is widened only while the constructor builds controls and reset
 			// here at the end.
-			setLocalizationMode( com.renvonix.ui.ResourceControl.LOCALIZE_NONE );
+			setLocalizationMode(0);
 		}
 
 		// Required by the Win Form Designer

@@ -50,7 +50,7 @@ namespace com.renvonix.repository.ui
 		public ItemDescriptionPage()
 		{
 			//! A gratuitous Page (tm) must do this fist.
-			setLocalizationMode( com.renvonix.ui.ResourceControl.LOCALIZE_ONLY_MY_CONTROLS );
+			setLocalizationMode(2);
 
 			// done before localization
 			initForm();

@@ -1446,7 +1446,7 @@ namespace com.renvonix.repository.ui
 							RepositoryIdentifier 	repId = dropParser.getRepositoryIdentifier();
 							IRepository 			repo = repositoryContext.getRepository(repId);
 							
-							if (e.effect == DragDropEffects.MOVE) //Move
+							if (e.effect == DragDropEffect.MOVE) //Move
 							{
 								// Move
 								SharedRepositoryCommand.moveFolder(browser, folderthumbnail.getReference(), toFolder.getReference(), repo, this.changeContext);
@@ -1507,7 +1507,7 @@ namespace com.renvonix.repository.ui
 								RepositoryIdentifier 	repId = parser.getRepositoryIdentifier();
 								IRepository 			repo = repositoryContext.getRepository(repId);
 								
-								if (e.effect == DragDropEffects.MOVE) 
+								if (e.effect == DragDropEffect.MOVE) 
 								{
 									SharedRepositoryCommand.moveItem(browser, itemthumbnails, reference, repo, this.changeContext);
 								}
@@ -1561,7 +1561,7 @@ namespace com.renvonix.repository.ui
 			}
 			else
 			{
-				e.effect = DragDropEffects.NONE;
+				e.effect = DragDropEffect.NONE;
 			}
 		}
 
@@ -1595,7 +1595,7 @@ namespace com.renvonix.repository.ui
 			}
 			else
 			{
-				e.effect = DragDropEffects.NONE;
+				e.effect = DragDropEffect.NONE;
 			}
 		}
 
@@ -1618,7 +1618,7 @@ namespace com.renvonix.repository.ui
 					int keys = Control.getModifierKeys();
 					// Move happens only when Shift alone is held; no modifier, or any other
 					// combination including Shift with another key, copies.
-					int dragDropEffect = (keys != Keys.SHIFT) ? DragDropEffects.COPY : DragDropEffects.MOVE;
+					int dragDropEffect = (keys != Keys.SHIFT) ? DragDropEffect.COPY : DragDropEffect.MOVE;
 
 					FolderThumbnail folder = (FolderThumbnail)node.getObject();
 
@@ -1645,13 +1645,13 @@ namespace com.renvonix.repository.ui
 				// Roots and recycle bins cannot be renamed. Any failure also cancels the edit.
 				if (folder.isRootFolder() || folder.isRecycleBin())
 				{
-					e.cancelEdit();
+					e.cancelEdit = true;
 				}
 			}
 			catch (Exception ex)
 			{
 				Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-				e.cancelEdit();
+				e.cancelEdit = true;
 				ApplicationContext.report(t);
 			}
 		}
@@ -1669,7 +1669,7 @@ namespace com.renvonix.repository.ui
 			{
 				Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				// Cancelling puts the old label back when the rename command fails.
-				e.cancelEdit();
+				e.cancelEdit = true;
 				ApplicationContext.report(t);
 			}
 		}
@@ -1698,7 +1698,7 @@ namespace com.renvonix.repository.ui
 
 		private void onMouseDown(Object sender, MouseEvent e)
 		{
-			if (e.button == MouseButtons.RIGHT)
+			if (e.button == MouseButton.RIGHT)
 			{
 				// The node under the pointer is selected first so the menu matches it. A click on
 				// empty space keeps the earlier selection and that selection's menu.

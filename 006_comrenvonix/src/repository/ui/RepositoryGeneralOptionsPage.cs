@@ -15,7 +15,7 @@ namespace com.renvonix.repository.ui
 
 		public RepositoryGeneralOptionsPage(Profile userProfile) : base()
 		{
-         setLocalizationMode(RESOURCE_MODE);
+         setLocalizationMode(2);
          initForm();
 
          // The stored preference is "overwrite on save", but the checkbox means "always make a new

@@ -33,7 +33,7 @@ namespace com.renvonix.repository.ui
 			private string newNumber;
 			private string baseHelpID;
 			private readonly string UNKNOWN;
-			private DateFormat dateFormatter = DateFormat.getDateTimeInstance(DateFormat.MEDIUM, DateFormat.MEDIUM, Locale.getDefault());
+			private DateFormat dateFormatter = DateFormat.getDateTimeInstance(DateFormat.MEDIUM, DateFormat.MEDIUM, java.util.Locale.getDefault());
 			private readonly Sequence GLOBAL_CUSTOM_PROPERTIES;
 			private readonly int GRID_ROW_HEIGHT;
 			private Sequence currentlyAddedProperties = new Array();
@@ -571,12 +571,12 @@ namespace com.renvonix.repository.ui
                 Sequence remainingCustomProps = this.getRemainingCustomProperties();
 
                 RepositoryCustomPropertiesPage customPropPage = new RepositoryCustomPropertiesPage(remainingCustomProps) ;
-                StandardDialog dialog = new StandardDialog(this,customPropPage,3);
+                StandardDialog dialog = new StandardDialog(this.getForm(),customPropPage,3);
                 customPropPage.setStandardDialog(dialog);
                 
                 // Rows are added only from the OK handler of the nested dialog; cancelling it adds
                 // nothing.
-                dialog.showDialog(this,new RepositoryItemPropertiesPage.AddCustomPropertiesResultHandler(this,customPropPage));
+                dialog.showDialog(this.getForm(),new RepositoryItemPropertiesPage.AddCustomPropertiesResultHandler(this,customPropPage));
                     
             }	
             

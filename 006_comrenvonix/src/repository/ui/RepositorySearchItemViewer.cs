@@ -94,11 +94,11 @@ namespace com.renvonix.repository.ui
 		{
 			this.repositoryBrowser = repositoryBrowser;
 			
-			this.setLocalizationMode(LocalizationMode.NewLocale);
+			this.setLocalizationMode(2);
 			
 			initForm();
 			this.setHelpID("RepositorySearchItemViewer");
-			this.setLayout(Control.LAYOUT_NORMAL);
+			this.setLayout(0);
 			
 			if(listItems != null && listItems.Length > 0)
 			{
@@ -160,11 +160,11 @@ namespace com.renvonix.repository.ui
 			this.searchResultsText = searchResultsText;
 			this.repositoryBrowser = repositoryBrowser;
 			
-			this.setLocalizationMode(LocalizationMode.NewLocale);
+			this.setLocalizationMode(2);
 			
 			initForm();
 			this.setHelpID("RepositorySearchItemViewer");
-			this.setLayout(Control.LAYOUT_NORMAL);
+			this.setLayout(0);
 			
             searchItemList.removeAllItems();
             if(searchedItems != null && searchedItems.size() > 0)
@@ -513,11 +513,11 @@ namespace com.renvonix.repository.ui
                     // the handler has run.
                     Sequence[] repositoryToSearch = new Sequence[1] ;
                     RepositorySearchPage searchPage = new RepositorySearchPage(null, true);
-                    StandardDialog selectRepositoryDialog = new StandardDialog(this, searchPage);
+                    StandardDialog selectRepositoryDialog = new StandardDialog(this.getForm(), searchPage);
                 
                     repositoryToSearch[0] = null;
                     searchPage.setParentDialog(selectRepositoryDialog);
-				    selectRepositoryDialog.showDialog(this, 
+				    selectRepositoryDialog.showDialog(this.getForm(), 
 					    new RepositorySelectionDialogResultHandler(this, repositoryToSearch, searchPage));
             
 				    if(repositoryToSearch[0] == null || repositoryToSearch[0].size() <= 0)
@@ -1066,7 +1066,7 @@ namespace com.renvonix.repository.ui
 			// searchItemList   
 			searchItemList.setControlID("Search Results");
 			searchItemList.setSize(new Point(675, 200));
-			searchItemList.setView(ViewEnum.REPORT);
+			searchItemList.setView(com.ms.wfc.ui.View.REPORT);
 			searchItemList.setFullRowSelect(true);
 			searchItemList.setMultiSelect(false);
 			searchItemList.setLabelEdit(false);

@@ -642,19 +642,19 @@ namespace com.renvonix.repository.ui
     private void  onUserAccessClicked(System.Object source, com.ms.wfc.core.Event e)
     {
       RepositorySearchPage.UserAccessCriteriaPage userCriteriaPage = new RepositorySearchPage.UserAccessCriteriaPage(this);
-      com.renvonix.ui.StandardDialog userCriteriaDialog = new com.renvonix.ui.StandardDialog(this, userCriteriaPage);
+      com.renvonix.ui.StandardDialog userCriteriaDialog = new com.renvonix.ui.StandardDialog(this.getForm(), userCriteriaPage);
       userCriteriaDialog.showDialog();
     }
     private void  onNotesDescriptionButtonClicked(System.Object source, com.ms.wfc.core.Event e)
     {
       RepositorySearchPage.NoteDescriptionCriteriaPage noteDescCriteriaPage = new RepositorySearchPage.NoteDescriptionCriteriaPage(this);
-      com.renvonix.ui.StandardDialog noteDescCriteriaDialog = new com.renvonix.ui.StandardDialog(this, noteDescCriteriaPage);
+      com.renvonix.ui.StandardDialog noteDescCriteriaDialog = new com.renvonix.ui.StandardDialog(this.getForm(), noteDescCriteriaPage);
       noteDescCriteriaDialog.showDialog();
     }
     private void  onCustomPropertiesButtonClicked(System.Object source, com.ms.wfc.core.Event e)
     {
       RepositorySearchPage.CustomPropertiesCriteriaPage customPropsCriteriaPage = new RepositorySearchPage.CustomPropertiesCriteriaPage(this);
-      com.renvonix.ui.StandardDialog customPropsCriteriaDialog = new com.renvonix.ui.StandardDialog(this, customPropsCriteriaPage);
+      com.renvonix.ui.StandardDialog customPropsCriteriaDialog = new com.renvonix.ui.StandardDialog(this.getForm(), customPropsCriteriaPage);
       customPropsCriteriaDialog.showDialog();
     }
     /// <summary>
@@ -812,7 +812,7 @@ namespace com.renvonix.repository.ui
     {
       for (int i = 0; i < repositoriesCheckedListBox.getItemCount(); i++)
       {
-        repositoriesCheckedListBox.setItemCheck(i, select);
+        repositoriesCheckedListBox.setItemChecked(i, select);
       }
       updateSelectDeselectButtons();
     }

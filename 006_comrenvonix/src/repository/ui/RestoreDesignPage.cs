@@ -65,7 +65,7 @@ namespace com.renvonix.repository.ui
 		{
 			// Created before any other setup so the predicate exists before the page is used.
 			recoverNext = new RecoverNextPredicate(this);
-			this.setLocalizationMode(ResourceControl.LOC_EXTERNAL);
+			this.setLocalizationMode(2);
 
 			userContext = ClientContext.getSingleton().getUserContext();
 			indexHelper = new RestoreIndexHelper(userContext.getUser());

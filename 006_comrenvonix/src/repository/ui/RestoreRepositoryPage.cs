@@ -204,7 +204,7 @@ namespace com.renvonix.repository.ui
                     deletePage.setText( com.renvonix.executive.locale.LString.getLocalizedString( "Create_Repository_from_Snapshot" ) );
 
                     com.renvonix.ui.StandardDialog deleteDialog = new
-                        com.renvonix.ui.StandardDialog( this, deletePage, 67 );
+                        com.renvonix.ui.StandardDialog( this.getForm(), deletePage, 67 );
 
                     // Any result other than 1 means the confirmation dialog was dismissed. The
                     // existing repository is then kept.

@@ -21,7 +21,7 @@ namespace com.renvonix.repository.ui
 		
 		public SelectRepositoryPage(Form owner, IFolderThumbnailPredicate predicate) : base()
 		{
-			setLocalizationMode(LOCALIZATION_RESOURCE);
+			setLocalizationMode(2);
 			this.owner = owner;
 			this.predicate = predicate;
 			
@@ -29,7 +29,7 @@ namespace com.renvonix.repository.ui
 			this.setHelpID("Select_Repository");
 			
 			folderViewer.refresh();
-			((ResourceControl) this).setLayout(AXIAL);
+			((ResourceControl) this).setLayout(0);
 		}
 		
 		/// <summary>OK needs a repository selected in the viewer.</summary>

@@ -29,7 +29,7 @@ namespace com.renvonix.repository.ui
 
 		public VersionHistoryPage():base()
 		{
-			this.setLocalizationMode(LOCALIZATION_WINFORMS);
+			this.setLocalizationMode(2);
 			
 			initForm();
 			this.versionHistoryList.setSmallImageList(imageList);
@@ -176,7 +176,7 @@ namespace com.renvonix.repository.ui
 	
 		private void  addLabelItemToList(LabelThumbnail thumbnail)
 		{
-			DateFormat formatter = DateFormat.getDateTimeInstance(DateFormat.MEDIUM, DateFormat.MEDIUM, Locale.getDefault());
+			DateFormat formatter = DateFormat.getDateTimeInstance(DateFormat.MEDIUM, DateFormat.MEDIUM, java.util.Locale.getDefault());
 			formatter.setTimeZone(TimeZone.getDefault());
 			
 			// Label rows leave the version and size columns blank and put the label text in the
@@ -192,7 +192,7 @@ namespace com.renvonix.repository.ui
 	
 		private void  addVersionItemToList(VersionThumbnail thumbnail)
 		{
-			DateFormat df = DateFormat.getDateTimeInstance(DateFormat.MEDIUM, DateFormat.MEDIUM, Locale.getDefault());
+			DateFormat df = DateFormat.getDateTimeInstance(DateFormat.MEDIUM, DateFormat.MEDIUM, java.util.Locale.getDefault());
 			df.setTimeZone(TimeZone.getDefault());
 			
 			string[] displayData = new string[5];
@@ -261,11 +261,11 @@ namespace com.renvonix.repository.ui
 			versionHistoryList.setMultiSelect(false);
 			versionHistoryList.setHideSelection(false);
 			versionHistoryList.setView(com.ms.wfc.ui.View.DETAILS);
-			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_VersionHistoryPage_1340"), 50, com.ms.wfc.ui.ColumnHeader.ALIGN_LEFT);
-			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_JoinSessionPage_305"), 150, com.ms.wfc.ui.ColumnHeader.ALIGN_LEFT);
-			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_CMApprovalPage_352"), 150, com.ms.wfc.ui.ColumnHeader.ALIGN_LEFT);
-			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_VersionHistoryPage_1341"), 250, com.ms.wfc.ui.ColumnHeader.ALIGN_LEFT);
-			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_VersionHistoryPage_Size_Column"), 60, com.ms.wfc.ui.ColumnHeader.ALIGN_RIGHT);
+			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_VersionHistoryPage_1340"), 50, com.ms.wfc.ui.HorizontalAlignment.LEFT);
+			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_JoinSessionPage_305"), 150, com.ms.wfc.ui.HorizontalAlignment.LEFT);
+			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_CMApprovalPage_352"), 150, com.ms.wfc.ui.HorizontalAlignment.LEFT);
+			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_VersionHistoryPage_1341"), 250, com.ms.wfc.ui.HorizontalAlignment.LEFT);
+			versionHistoryList.addColumn(com.renvonix.executive.locale.LString.getLocalizedString("DLG_VersionHistoryPage_Size_Column"), 60, com.ms.wfc.ui.HorizontalAlignment.RIGHT);
 			versionHistoryList.addOnClick(new EventHandler(this, "onClickVersionHistoryList"));
 			
 			// Controls are added list first, check box second.

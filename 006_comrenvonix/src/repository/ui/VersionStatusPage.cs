@@ -65,7 +65,7 @@ namespace com.renvonix.repository.ui
 			// come from the search thread and are passed to the UI thread through uiThreadBroker.
 			search = new RepositoryItemSearch(this);
 			obsoleteVersions = new HashSet();
-			this.setLocalizationMode(ResourceControl.LOCALIZE_USING_METAFILES);
+			this.setLocalizationMode(2);
 
 			this.owner = owner;
 			this.mediator = mediator;
@@ -117,7 +117,7 @@ namespace com.renvonix.repository.ui
 			enableSearchControls(areAnyNotfound());
 
 
-			setLayout(ResourceControl.LAYOUT_NORMAL);
+			setLayout(0);
 		}
 
 
@@ -974,7 +974,7 @@ namespace com.renvonix.repository.ui
 				if (versionStatus.getStatus() == VersionStatus.STATUS_FILENOTFOUND			//	#70
 					|| versionStatus.getStatus() == VersionStatus.STATUS_RESOLVED)			//	#70
 				{
-					OpenDialogHelper openDialog = new OpenDialogHelper(this,
+					OpenDialogHelper openDialog = new OpenDialogHelper(this.getForm(),
 						new ReplacementPredicate(this, versionStatus));
 					openDialog.setMultiSelect(false);
 					openDialog.setFilter(getFilterString(versionStatus.getItemType()));
@@ -1109,7 +1109,7 @@ namespace com.renvonix.repository.ui
 			for (j = (treePopupMenu.getMenuItems()).Length - 1; j >= 0; j--)
 			{
 				// clear context menu
-				treePopupMenu.remove(j);
+				treePopupMenu.remove(treePopupMenu.getMenuItems()[j]);
 			}
 			MenuItem updateItem = new MenuItem(updateLabel, new com.ms.wfc.core.EventHandler(this.onMenuUpdate));
 			MenuItem replaceItem = new MenuItem(replaceLabel, new com.ms.wfc.core.EventHandler(this.onMenuReplace));

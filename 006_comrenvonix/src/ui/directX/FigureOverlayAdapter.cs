@@ -7,6 +7,9 @@ namespace com.renvonix.ui.directX
 	{
 		private int penWidth;
 		private int penStyle;
+
+		/// <summary>The pen styles of a figure overlay (setPenStyle): dotted, and long dashes.</summary>
+		public const int PENSTYLE_DOT = com.ms.wfc.ui.PenStyle.DOT, PENSTYLE_LARGEDASH = com.ms.wfc.ui.PenStyle.DASH;
 		/// <summary>True when the overlay sits in the canvas's figure list, false for the volatile list.</summary>
 		private bool cached;
 		private bool drawFilled;

@@ -716,7 +716,7 @@ namespace com.renvonix.ui.directX
         
         public void  removeVisualFrame(FrameAdapter visual, bool deferComCalls)
         {
-            if (visualFrames == null || !visualFrames.contains(visual))
+            if (visualFrames == null || visualFrames.count(visual) == 0)
                 return;
             visualFrames.remove(visual);
             visual.removeViewer(this);
@@ -725,7 +725,7 @@ namespace com.renvonix.ui.directX
         
         public void  removeVisualMesh(MeshAdapter visual, bool deferComCalls)
         {
-            if (visualMeshes == null || !visualMeshes.contains(visual))
+            if (visualMeshes == null || visualMeshes.count(visual) == 0)
                 return;
             visualMeshes.remove(visual);
             if (canvas != null)
@@ -765,6 +765,20 @@ namespace com.renvonix.ui.directX
             removeVisualMesh(visual, false);
         }
         
+        /// <summary>The colour (ARGB) the hidden edges of this frame are drawn in, when hidden lines are drawn.</summary>
+        private int hiddenEdgeColor;
+
+        public virtual void setHiddenEdgeColor(int argb)
+        {
+            hiddenEdgeColor = argb;
+            invalidate();
+        }
+
+        public virtual int getHiddenEdgeColor()
+        {
+            return hiddenEdgeColor;
+        }
+
         public virtual void setColor(int color)
         {
             // The value is written to DirectX only when it changes; a frame with no handle keeps

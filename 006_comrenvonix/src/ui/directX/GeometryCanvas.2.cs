@@ -357,7 +357,7 @@ namespace com.renvonix.ui.directX
 			if (fontDescription.Equals(lastFontDescription))
 				return currentFont;
 			if (currentFont != null)
-				com.ms.wfc.win32.Windows.DeleteObject(currentFont.getHandle());
+				com.ms.wfc.win32.Windows.DeleteObject(currentFont.getHandle(null));
 			lastFontDescription = fontDescription;
 
 			double logicalFontSize = fontDescription.getSize();
@@ -395,7 +395,7 @@ namespace com.renvonix.ui.directX
 			bool underline = fontDescription.getUnderline();
 			bool strikeOut = fontDescription.getStrikeOut();
 			// antialiased or non-antialiased quality
-			int quality = antialiasedText ? 4 : 3;
+			int quality = antiAliasFonts ? 4 : 3;
 
 			int charSet = fontDescription.getCharacterSet();
 

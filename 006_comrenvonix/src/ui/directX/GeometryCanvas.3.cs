@@ -285,7 +285,7 @@ public sealed partial class GeometryCanvas: TraceableUserControl, IDirectXConsta
 	
 	public void onCalculateViewingExtents() {
 		if(extentsProviderHandler != null) {
-			extentsProviderHandler.invoke(this, new Event(Event.EMPTY));
+			extentsProviderHandler.invoke(this, Event.EMPTY);
 		} // end of if() block
 	} // end of onCalculateViewingExtents() method
 
@@ -716,7 +716,7 @@ public sealed partial class GeometryCanvas: TraceableUserControl, IDirectXConsta
 	public void printPreview(ExtentUV targetPrintExtents, bool includeFHL) {
 		checkViewport();
 
-		Panel preview = new DrawPanel(this, targetPrintExtents, includeFHL);
+		Panel preview = new PrintPreviewPanel(this, targetPrintExtents, includeFHL);
 		preview.setBackColor(StyleSheet.getSingleton().getDialogBackgroundColor());
 		preview.setDock(DockStyle.FILL);
 		

@@ -23,7 +23,7 @@ namespace com.renvonix.ui.directX
         {
             // The panel is the dialog's only control and is docked to fill it, so the preview
             // takes the whole client area.
-            Panel panel = new PrintPreviewPanel(this, useWhiteBackground);
+            Panel panel = new RasterPrintPanel(this, useWhiteBackground);
             panel.setBackColor(Color.WHITE);
             panel.setDock(ControlDock.FILL);
             Form form = new PlacedDialog();
@@ -589,6 +589,7 @@ namespace com.renvonix.ui.directX
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void setSchemeColors(ColorScheme colorScheme)
         {
+            hintColor = colorScheme.getColor(ColorScheme.HINT_COLOR_INDEX);
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]

@@ -737,7 +737,7 @@ namespace com.renvonix.ui.directX
 				// There's probably a cleaner way to get this combination of values, but it doesn't
 				// show up often. I measure a 100-point span in Logical pixels and the same
 				// span in model space, then compute the proper setback based upon their ratio.
-				double deltaLogical = graphics.getLogicalPoint(0, 100).y - graphics.getLogicalPoint(0, 0).y;
+				double deltaLogical = graphics.getLogicalPoint(new com.ms.wfc.ui.Point(0, 100)).y - graphics.getLogicalPoint(new com.ms.wfc.ui.Point(0, 0)).y;
 				double deltaModel = this.getFrontPoint(100, 0).u - this.getFrontPoint(0, 0).u;
 
 				// The scale factor is the camera setback times the ratio of a 100-unit span in

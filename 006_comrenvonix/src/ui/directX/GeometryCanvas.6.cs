@@ -57,8 +57,8 @@ namespace com.renvonix.ui.directX {
 						// dyc ^ flag is the negation of dyc, because flag is always true here. If
 						// dyc is set and this returns 0, the method gives up quietly without
 						// applying any viewport state.
-						this.viewport = this.context.createViewport(this, false, this.dyc ^ flag, this.viewportSize.x, this.viewportSize.y);
-						if (this.dyc && this.viewport == 0) {
+						this.viewport = this.context.createViewport(this, false, hasShownDisplayError ^ flag, this.viewportSize.x, this.viewportSize.y);
+						if (hasShownDisplayError && this.viewport == 0) {
 							return;
 						}
 						if (this.viewport != 0) {
@@ -124,7 +124,7 @@ namespace com.renvonix.ui.directX {
 						this.usingSoftware = true;
 						FlatMessageBox.show(this.getForm(), LString.getLocalizedString("MSG_SOFTWARE_EMULATION"), LString.getLocalizedString("MSG_UNSUPPORTED_DISPLAY"), 48);
 						this.isShowingErrorDialog = false;
-						this.context.selectDevice(flag, null);
+						this.context.chooseDevice(flag, null);
 						// This recursion happens at most once per switch to software, because the
 						// branch is guarded by usingSoftware and hasShownDisplayError.
 						this.checkViewport();

@@ -199,8 +199,10 @@ namespace com.renvonix.ui.directX
 			{
 				base.getEvents(events);
 				// This adds onViewChanged to the events the base class info reports.
-				events.add(onViewChanged);
+				events.add(viewChanged);
 			}
+
+			public static readonly com.ms.wfc.core.EventInfo viewChanged = new com.ms.wfc.core.EventInfo(java.lang.Class.FromType(typeof(GeometryCanvas)), "viewChanged", java.lang.Class.FromType(typeof(com.ms.wfc.core.EventHandler)));
 			
 			public override void  getProperties(com.ms.wfc.core.IProperties props)
 			{

@@ -38,7 +38,7 @@ namespace com.renvonix.ui.directX
                 Pen oldPen = @event.graphics.getPen();
                 Brush oldBrush = @event.graphics.getBrush();
                 canvas.printExtents = extents;
-                canvas.dyb = true;
+                canvas.printingPreview = true;
                 canvas.offscreenLevel = canvas.offscreenLevel + 1;
                 // Any graphics and DC the canvas already held are released before this panel's
                 // graphics replace them; otherwise the surface DC would stay acquired.
@@ -84,7 +84,7 @@ namespace com.renvonix.ui.directX
                 // Decrements the nesting counter raised at the start of this paint.
                 canvas.offscreenLevel = canvas.offscreenLevel + -1;
                 canvas.printExtents = null;
-                canvas.dyb = false;
+                canvas.printingPreview = false;
                 canvas.calculateScaleFactor();
                 @event.graphics.setBrush(oldBrush);
                 @event.graphics.setPen(oldPen);

@@ -199,7 +199,7 @@ namespace com.renvonix.ui.directX
 
 		private ExtentUV zoomExtents;
 
-		private ExtentUV sceneExtents;
+		private ExtentXYZ sceneExtents;
 
 		private ExtentUV frontClippingPlane;
 
@@ -240,6 +240,220 @@ namespace com.renvonix.ui.directX
 		private com.ms.wfc.ui.PaintEventHandler onPost3DRenderHandler;
 
 		private com.ms.wfc.core.EventHandler extentsProviderHandler;
+
+		/// <summary>Model units (millimetres) in an inch.</summary>
+		private const double MODEL_UNITS_PER_INCH = 25.4;
+
+		/// <summary>The model distance that one point of printed text spans at print scale 1.</summary>
+		private const double SCALE_UNIT_DISTANCE = 1.0;
+
+		/// <summary>Distance of the camera from the front plane, in model units (10 m).</summary>
+		private const double DEFAULT_CAMERA_SETBACK = 10000.0;
+
+		/// <summary>Smallest and largest width or height of the viewing window a zoom may give, in model units.</summary>
+		private const double ZOOM_MIN_LIMIT = 1.0E-3;
+		private const double ZOOM_MAX_LIMIT = 1.0E7;
+
+		/// <summary>The background of 3D prints: white.</summary>
+		private const int PRINT3D_BACKGROUND_COLOR = -1;
+
+		/// <summary>The RGB bits of an ARGB colour.</summary>
+		private const int RGB_MASK = 0xFFFFFF;
+
+		/// <summary>The segments per circle of a canvas made without a count (the viewer's default).</summary>
+		private static int defaultSegmentsPerCircle = 15;
+
+		/// <summary>The identifier of the status line that setStatusText(string) writes.</summary>
+		private const string DEFAULT_STATUS_TEXT_ID = "default";
+
+		/// <summary>The colour of the default status line (the colour scheme's hint colour).</summary>
+		private int hintColor = -1;
+
+		/// <summary>Whether a viewport is to be made in checkViewport.</summary>
+		private bool createViewport;
+
+		/// <summary>Whether render times are taken and shown (the MeterRendering setting).</summary>
+		private bool meter;
+
+		private string cursorHintText;
+
+		/// <summary>
+		/// The built-in light groups (see initializeLightGroups): 1 a head light, 2 a key and a fill
+		/// light, 3 a key, a fill and a back light. Colours are ARGB; directions are in camera space.
+		/// </summary>
+		private const int GROUP1_AMBIENT_COLOR = -14671840;
+		private const int GROUP1_LIGHT1_DIFFUSE_COLOR = -3355444;
+		private const int GROUP1_LIGHT1_SPECULAR_COLOR = -1;
+		private static readonly VectorXYZ GROUP1_LIGHT1_DIRECTION = new VectorXYZ(0, 0, -1);
+		private const int GROUP2_AMBIENT_COLOR = -12566464;
+		private const int GROUP2_LIGHT1_DIFFUSE_COLOR = -5592406;
+		private const int GROUP2_LIGHT1_SPECULAR_COLOR = -1;
+		private static readonly VectorXYZ GROUP2_LIGHT1_DIRECTION = new VectorXYZ(-1, -1, -1);
+		private const int GROUP2_LIGHT2_DIFFUSE_COLOR = -10461088;
+		private const int GROUP2_LIGHT2_SPECULAR_COLOR = -16777216;
+		private static readonly VectorXYZ GROUP2_LIGHT2_DIRECTION = new VectorXYZ(1, 1, -1);
+		private const int GROUP3_LIGHT1_DIFFUSE_COLOR = -5592406;
+		private const int GROUP3_LIGHT1_SPECULAR_COLOR = -1;
+		private static readonly VectorXYZ GROUP3_LIGHT1_DIRECTION = new VectorXYZ(-1, -1, -1);
+		private const int GROUP3_LIGHT2_DIFFUSE_COLOR = -10461088;
+		private const int GROUP3_LIGHT2_SPECULAR_COLOR = -16777216;
+		private static readonly VectorXYZ GROUP3_LIGHT2_DIRECTION = new VectorXYZ(1, 1, -1);
+		private const int GROUP3_LIGHT3_DIFFUSE_COLOR = -12566464;
+		private const int GROUP3_LIGHT3_SPECULAR_COLOR = -16777216;
+		private static readonly VectorXYZ GROUP3_LIGHT3_DIRECTION = new VectorXYZ(0, -1, 1);
+
+		private void setupMetering()
+		{
+			meter = "true".Equals(Configurator.getSingleton().getProperty("MeterRendering"));
+		}
+
+		/// <summary>
+		/// Light groups given in the settings LightGroup1, LightGroup2 ...: each holds lights
+		/// separated by ';', each light as LightDescription.newLightDescriptionFromString reads it.
+		/// Null when none is given.
+		/// </summary>
+		private Array getCustomLightGroups()
+		{
+			Array groups = null;
+			string value;
+			for (int i = 1; (value = Configurator.getSingleton().getProperty("LightGroup" + i)) != null; i++)
+			{
+				Array group = new Array();
+				java.util.StringTokenizer lights = new java.util.StringTokenizer(value, ";");
+				while (lights.hasMoreTokens())
+				{
+					group.pushBack(LightDescription.newLightDescriptionFromString(lights.nextToken()));
+				}
+				if (groups == null)
+				{
+					groups = new Array();
+				}
+				groups.pushBack(group);
+			}
+			return groups;
+		}
+
+		/// <summary>Starts an instance of each controller class on this canvas's window; those that start are kept.</summary>
+		private void initializeControllers()
+		{
+			for (int i = 0; i < controllerClasses.size(); i++)
+			{
+				try
+				{
+					IControllerExtension controller = (IControllerExtension)((java.lang.Class)controllerClasses.at(i)).newInstance();
+					if (controller.initializeController(getHandle(), getText()))
+					{
+						initializedControllers.add(controller);
+					}
+				}
+				catch (System.Exception e)
+				{
+					ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+				}
+			}
+		}
+
+		private void closeControllers()
+		{
+			for (int i = 0; i < initializedControllers.size(); i++)
+			{
+				((IControllerExtension)initializedControllers.at(i)).close(getHandle());
+			}
+			initializedControllers.clear();
+		}
+
+		/// <summary>Renders the scene into the bitmap, at the bitmap's size.</summary>
+		public com.ms.wfc.ui.Bitmap getSnapshot(com.ms.wfc.ui.Bitmap bitmap, bool useWhiteBackground)
+		{
+			com.ms.wfc.ui.Graphics graphics = bitmap.getGraphics();
+			print3D(graphics, bitmap.getSize().x, bitmap.getSize().y, useWhiteBackground);
+			graphics.dispose();
+			return bitmap;
+		}
+
+		/// <summary>
+		/// Sets the cursor (null: the cursor the canvas had before any text) and keeps the hint text, which
+		/// propertyChanged sets again when the cursor changes.
+		/// </summary>
+		public void setCursorText(com.ms.wfc.ui.Cursor cursor, string cursorHintText)
+		{
+			this.cursorHintText = cursorHintText;
+			if (cursor != null || noTextCursor == null)
+			{
+				noTextCursor = cursor != null ? cursor : getCursor();
+			}
+			bool wasCreating = isCreatingCursor;
+			isCreatingCursor = true;
+			setCursor(noTextCursor);
+			isCreatingCursor = wasCreating;
+		}
+
+		/// <summary>The factor annotation images are drawn larger by, then shown scaled down on their meshes, so they stay sharp when zoomed.</summary>
+		public static readonly double IMAGE_MAGNIFICATION_FACTOR = 2.0;
+
+		/// <summary>Whether the system is Windows 95/98/Me (os.name "Windows 9x"), whose GDI lacks what the annotation images use.</summary>
+		public static readonly bool isWin9x = java.lang.System.getProperty("os.name", "").StartsWith("Windows 9");
+
+		/// <summary>
+		/// Placement and colour of a status line: setStatusText's column (STATUS_BOTTOM_LEFT, the left
+		/// edge) and row (STATUS_MODE_TEXT_ONLY, the second row from the bottom, above the default
+		/// status line), and the colour scheme index of its text (the hint colour).
+		/// </summary>
+		public const int STATUS_BOTTOM_LEFT = 0, STATUS_MODE_TEXT_ONLY = -2, STATUS_COLOR = ColorScheme.HINT_COLOR_INDEX;
+
+		/// <summary>
+		/// A pen for the line pattern: none (null) for no pattern or a continuous one, else a dashed
+		/// pen of the colour (RGB) and width; the pens here know no dash lengths of their own.
+		/// </summary>
+		public com.ms.wfc.ui.Pen getPatternPen(com.renvonix.geometry.ILinePattern pattern, double scale, int rgb, int width)
+		{
+			if (pattern == null || pattern.getIsContinuous())
+			{
+				return null;
+			}
+			return getPen(getColor(rgb), com.ms.wfc.ui.PenStyle.DASH, width);
+		}
+
+		/// <summary>Draws the lines through the screen points into the offscreen image with a pen of the colour, style and width.</summary>
+		public void drawOffscreenLines(com.ms.wfc.ui.Point[] points, int color, int penStyle, int penWidth, bool screenPoints)
+		{
+			drawOffscreenLines(points, getPen(getColor(color), penStyle, penWidth));
+		}
+
+		/// <summary>Draws the lines through the screen points into the offscreen image in the line pattern (see getPatternPen).</summary>
+		public void drawOffscreenPolyLine(com.ms.wfc.ui.Point[] points, com.renvonix.geometry.ILinePattern pattern, int color, double lineStyleScale, int penWidth, bool screenPoints)
+		{
+			com.ms.wfc.ui.Pen pen = getPatternPen(pattern, lineStyleScale, color, penWidth);
+			drawOffscreenLines(points, pen != null ? pen : getPen(getColor(color), com.ms.wfc.ui.PenStyle.SOLID, penWidth));
+		}
+
+		private void drawOffscreenLines(com.ms.wfc.ui.Point[] points, com.ms.wfc.ui.Pen pen)
+		{
+			lock (this)
+			{
+				if (!allowOffScreenRender)
+					return;
+				try
+				{
+					startOffscreenRendering();
+					offscreenGraphics.setPen(pen);
+					offscreenGraphics.drawLines(points);
+				}
+				catch (System.Exception ex)
+				{
+					ApplicationContext.logException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex));
+				}
+				finally
+				{
+					stopOffscreenRendering();
+				}
+			}
+		}
+
+		public static com.ms.wfc.ui.Color getColor(int color)
+		{
+			return getColor(ColorScheme.convertColorIntToWFCColor(color));
+		}
 	
 		private partial class PatternPen
 		{

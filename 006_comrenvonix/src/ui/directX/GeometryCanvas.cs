@@ -504,6 +504,55 @@ namespace com.renvonix.ui.directX
             bltImage(image, visualTransform, false);
         }
 
+        /// <summary>
+        /// Draws the image where the transform places its pixels in the model (a pixel one unit
+        /// wide), on the screen box of its four corners. adjustForResolution: the image is made at
+        /// screen resolution and is stretched to the print's pixels while printing.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        public void bltImage(com.ms.wfc.ui.Image image, com.renvonix.geometry.TransformXYZ visualTransform, bool adjustForResolution)
+        {
+            com.ms.wfc.ui.Point size = image.getSize();
+            int left = int.MaxValue, top = int.MaxValue, right = int.MinValue, bottom = int.MinValue;
+            for (int corner = 0; corner < 4; corner++)
+            {
+                com.ms.wfc.ui.Point p = worldToScreen(visualTransform.transform(new com.renvonix.geometry.PointXYZ((corner & 1) * size.x, (corner >> 1) * size.y, 0)));
+                left = System.Math.Min(left, p.x);
+                top = System.Math.Min(top, p.y);
+                right = System.Math.Max(right, p.x);
+                bottom = System.Math.Max(bottom, p.y);
+            }
+            if (!adjustForResolution && !isPrinting())
+            {
+                right = left + size.x;
+                bottom = top + size.y;
+            }
+            bltImage(image, new com.ms.wfc.ui.Rectangle(left, top, right - left, bottom - top));
+        }
+
+        /// <summary>Draws the image at its own size with its top left corner at the screen point.</summary>
+        public void bltImage(com.ms.wfc.ui.Image image, com.ms.wfc.ui.Point position)
+        {
+            bltImage(image, position, 1.0);
+        }
+
+        public void bltImage(com.ms.wfc.ui.Image image, com.ms.wfc.ui.Point position, double scale)
+        {
+            com.ms.wfc.ui.Point size = image.getSize();
+            bltImage(image, new com.ms.wfc.ui.Rectangle(position.x, position.y, (int)(size.x * scale), (int)(size.y * scale)));
+        }
+
+        /// <summary>Draws the image stretched over the screen rectangle on the offscreen surface.</summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        public void bltImage(com.ms.wfc.ui.Image image, com.ms.wfc.ui.Rectangle rectangle)
+        {
+            if (!allowOffScreenRender)
+                return;
+            startOffscreenRendering();
+            offscreenGraphics.drawImage(image, rectangle, true);
+            stopOffscreenRendering();
+        }
+
         [MethodImpl(MethodImplOptions.Synchronized)]
         public void forceUpdateRender()
         {
@@ -519,7 +568,7 @@ namespace com.renvonix.ui.directX
         {
             com.ms.wfc.ui.Point[] clippedLine = new com.ms.wfc.ui.Point[] { new com.ms.wfc.ui.Point(start), new com.ms.wfc.ui.Point(end) };
 
-            if ((printExtents == null) && !demandPrintMode)
+            if ((printExtents == null) && !print3DImage)
             {
                 Rectangle clientBounds = getClientRect();
                 // The bounds are grown by one pixel on each side so that endpoints lying exactly

@@ -137,7 +137,7 @@ public class GeometryContext
 	              // On the out-of-video-memory result the device is rebuilt with the default
 	              // driver name and every later viewport is created in software, because
 	              // forceSoftwareRasterizer stays set for the life of this context.
-	              selectDevice(true, DEFAULT_PREFERRED_HW_DRIVER_NAME);
+	              chooseDevice(true, DEFAULT_PREFERRED_HW_DRIVER_NAME);
 	              forceSoftwareRasterizer = true;
 	              // The retry always asks for software rendering. A primary-surface-already-exists
 	              // failure here is swallowed and 0 is returned; other failures go to the shared
@@ -434,14 +434,37 @@ public class GeometryContext
 	 * @param useSoftwareRasterizer
 	 */
 	private GeometryContext(bool useSoftwareRasterizer)
-	{   selectDevice(useSoftwareRasterizer, DEFAULT_PREFERRED_HW_DRIVER_NAME);
+	{   chooseDevice(useSoftwareRasterizer, DEFAULT_PREFERRED_HW_DRIVER_NAME);
+	}
+	/// <summary>
+	/// The display options' choice: the shared context takes the named device, and software
+	/// emulation for every later viewport when asked (or hardware again when not).
+	/// </summary>
+	public static void selectDevice(bool useSoftwareEmulation, string deviceName)
+	{   if (GeometryContext.singleton != null)
+	    {   GeometryContext.singleton.forceSoftwareRasterizer = useSoftwareEmulation;
+	        GeometryContext.singleton.chooseDevice(useSoftwareEmulation, deviceName);
+	    }
+	}
+	/// <summary>
+	/// Whether the named device renders the advanced (hidden-line) images: the renderer takes it as
+	/// a hardware device.
+	/// </summary>
+	public static bool checkAdvanceRender(string deviceName)
+	{   try
+	    {   new DXUTILSLib.DXContextClass().preferredDevice(DXUTILSLib.Constants.MK_HardwareAccelerated, deviceName);
+	        return true;
+	    }
+	    catch (System.Exception)
+	    {   return false;
+	    }
 	}
 	/**
-	 * Method selectDevice.
+	 * Method chooseDevice.
 	 * @param useSoftwareRasterizer
 	 * @param deviceName
 	 */
-	internal void selectDevice(bool useSoftwareRasterizer, string deviceName)
+	internal void chooseDevice(bool useSoftwareRasterizer, string deviceName)
 	{   dxContext = new DXUTILSLib.DXContextClass();
 	    dxContext.setDebugLevel(0);
 	    // This merged flag is not passed to the driver calls below; software use is chosen per

@@ -819,6 +819,108 @@ namespace com.renvonix.ui.directX
 			checkCurrentLocation(currentX, currentY, false);
 		}
 
+		/// <summary>
+		/// Takes the pointer to (currentX, currentY): a held left button (or spacebar) or middle button
+		/// that has moved more than MINIMUM_DRAG_DISTANCE from where it went down starts a drag, a
+		/// right button during a drag starts a chord, and the chord, drag, middle drag or plain move
+		/// is then updated. Nothing happens when the pointer did not move, unless forced.
+		/// </summary>
+		virtual public void checkCurrentLocation(int currentX, int currentY, bool force)
+		{
+			GeometryListener me = this;
+
+			if (!force && currentX == this.currentX && currentY == this.currentY)
+				return;
+
+			this.currentX = currentX;
+			this.currentY = currentY;
+
+			checkModifierKeys();
+
+			bool moved = Math.Abs(currentX - lastX) > MINIMUM_DRAG_DISTANCE || Math.Abs(currentY - lastY) > MINIMUM_DRAG_DISTANCE;
+
+			if ((leftMousing || spacing) && moved)
+				me.processStartDragging();
+
+			if (middleMousing && !dragging && moved)
+				me.processStartMiddleDragging();
+
+			if (rightMousing && dragging)
+				me.processStartChording();
+
+			if (chording)
+				updateChordLocation(currentX, currentY);
+			else if (dragging)
+				updateDragLocation(currentX, currentY);
+			else if (middleDragging)
+				updateMiddleDragLocation(currentX, currentY);
+			else
+				updateMoveLocation(currentX, currentY);
+
+			// While no button is down the start point follows the pointer, so a press starts from
+			// where it went down.
+			if (!leftMousing && !middleMousing && !rightMousing && !spacing)
+			{
+				lastX = currentX;
+				lastY = currentY;
+			}
+		}
+
+		/// <summary>The thread that keeps the active canvas drawing while the scene is turned (startRendering), or null.</summary>
+		private java.lang.Thread renderingThread;
+
+		public java.lang.Thread getRenderingThread()
+		{
+			return renderingThread;
+		}
+
+		/// <summary>Starts a thread that redraws the active canvas about 30 times a second until stopRendering.</summary>
+		public void startRendering()
+		{
+			renderingThread = new RenderingThread(getActiveCanvas());
+			renderingThread.setDaemon(true);
+			renderingThread.start();
+		}
+
+		public void stopRendering()
+		{
+			java.lang.Thread thread = renderingThread;
+			if (thread != null)
+			{
+				thread.interrupt();
+				thread.join();
+			}
+		}
+
+		/// <summary>Redraws the canvas until interrupted; scene changes lock on the thread so they fall between two frames.</summary>
+		private class RenderingThread : java.lang.Thread
+		{
+			private readonly GeometryCanvas canvas;
+
+			public RenderingThread(GeometryCanvas canvas)
+			{
+				this.canvas = canvas;
+			}
+
+			public override void run()
+			{
+				try
+				{
+					while (!isInterrupted())
+					{
+						lock (this)
+						{
+							canvas.invalidate();
+						}
+						java.lang.Thread.sleep(33);
+					}
+				}
+				catch (java.lang.InterruptedException)
+				{
+				}
+			}
+		}
+
 		virtual public void checkKeyLocation(int deltaX, int deltaY)
 		{
 			// Move the system cursor and the tracked location by the same offset, so arrow-key

@@ -51,6 +51,22 @@ namespace com.renvonix.ui.directX
             getCanvas().removeVolatileOverlayAdapter(this);
         }
 
+        /// <summary>The scale the image is drawn at (1: its own size).</summary>
+        public abstract double getScale();
+
+        /// <summary>Makes the image again (for the print's resolution, and back after printing).</summary>
+        public abstract void createImage();
+
+        public abstract Image getImage();
+
+        /// <summary>The screen box of the drawn image.</summary>
+        public abstract ExtentUV getExtents();
+
+        /// <summary>The screen point of the image's top left corner, at its own size and at a scale.</summary>
+        public abstract Point getPosition();
+
+        public abstract Point getPosition(double scale);
+
         public virtual double getCreationScale()
         {
             double var_loc2;

@@ -19,6 +19,12 @@ public partial class MeshAdapter:IVisualAdapter
     public             const int        PICK_DELTA =              4;
     public             const int        PERSPECTIVE_PICK_DELTA = 80;
     static public bool overrideRemedial_;
+    /// <summary>Whether meshes are drawn by the remedial (software) pass as well, for the consolidated meshes of big scenes.</summary>
+    static public bool enableConsolidatedMeshes;
+    /// <summary>The scaling of the transform of the part the mesh shows (1 for none).</summary>
+    private double                      scale = 1.0;
+    /// <summary>A mesh that is never drawn by DirectX (drawn by its own remedial pass only).</summary>
+    private bool                        neverRender;
     private object                      source;
     private GeometryCanvas              canvas;
     private DXUTILSLib.IDXContext       dxContext;
@@ -194,7 +200,7 @@ public partial class MeshAdapter:IVisualAdapter
 	virtual public void  setVisible(bool visible)
 	{
 		// The DirectX call is made only when the value changes.
-		if (this.visible != visible)
+		if (this.visible != visible && !this.neverRender)
 		{
 			this.dxContext.setVisible(this.handle, this.visible = visible);
 		}
@@ -205,6 +211,82 @@ public partial class MeshAdapter:IVisualAdapter
 		return result;
 	}
 	
+    public virtual void setScale(double scale)
+    {
+        this.scale = scale;
+    }
+    public virtual double getScale()
+    {
+        return this.scale;
+    }
+    /// <summary>Hides the mesh from DirectX for good; setVisible no longer shows it.</summary>
+    [JavaFlags(0x4)]
+    public virtual void setNeverRender()
+    {
+        setVisible(false);
+        this.neverRender = true;
+    }
+    /// <summary>
+    /// The point of this mesh (in the units of its frame, as the ray is) that the pick ray meets: a
+    /// face the ray passes through, or a line or a point that passes within the front tolerance of
+    /// the ray; of those, the one nearest the ray's start. Null when the ray meets nothing.
+    /// </summary>
+    public virtual PointXYZ pick(int frame, int viewport, int x, int y, RayXYZ ray, double front, double back)
+    {
+        int[] faces = this.getFaceData(null);
+        if (!this.visible && !this.neverRender || faces == null || this.vertices == null)
+            return null;
+        VectorXYZ direction = ray.getVector().normalize();
+        PointXYZ best = null;
+        double bestDepth = double.MaxValue;
+        for (int i = 0; i < faces.Length && faces[i] > 0; i += faces[i] + 1)
+        {
+            int count = faces[i];
+            PointXYZ hit = count >= 3 ? pickFace(ray.start, direction, faces, i + 1, count)
+                : count == 2 ? closestPoint(ray.start, direction, vertices[faces[i + 1]], vertices[faces[i + 2]])
+                : vertices[faces[i + 1]];
+            if (hit == null)
+                continue;
+            VectorXYZ toHit = new VectorXYZ(ray.start, hit);
+            if (count < 3 && toHit.crossProduct(direction).getLength() > front)
+                continue;
+            double depth = toHit.dotProduct(direction);
+            if (depth < bestDepth)
+            {
+                bestDepth = depth;
+                best = hit;
+            }
+        }
+        return best;
+    }
+    /// <summary>Where the line meets the (convex) polygon of the face's vertices, or null.</summary>
+    private PointXYZ pickFace(PointXYZ start, VectorXYZ direction, int[] faces, int first, int count)
+    {
+        PointXYZ v0 = vertices[faces[first]];
+        VectorXYZ normal = new VectorXYZ(v0, vertices[faces[first + 1]]).crossProduct(new VectorXYZ(v0, vertices[faces[first + 2]]));
+        double denominator = normal.dotProduct(direction);
+        if (System.Math.Abs(denominator) < 1.0E-12)
+            return null;
+        PointXYZ hit = start.offset(direction.scale(normal.dotProduct(new VectorXYZ(start, v0)) / denominator));
+        for (int k = 0; k < count; k++)
+        {
+            PointXYZ a = vertices[faces[first + k]];
+            PointXYZ b = vertices[faces[first + (k + 1) % count]];
+            if (new VectorXYZ(a, b).crossProduct(new VectorXYZ(a, hit)).dotProduct(normal) < 0)
+                return null;
+        }
+        return hit;
+    }
+    /// <summary>The point of the segment a-b nearest the line through start along the (unit) direction.</summary>
+    private static PointXYZ closestPoint(PointXYZ start, VectorXYZ direction, PointXYZ a, PointXYZ b)
+    {
+        VectorXYZ segment = new VectorXYZ(a, b);
+        VectorXYZ w = new VectorXYZ(start, a);
+        double s = segment.dotProduct(direction);
+        double denominator = segment.getLengthSquared() - s * s;
+        double t = denominator < 1.0E-12 ? 0.0 : (s * w.dotProduct(direction) - segment.dotProduct(w)) / denominator;
+        return a.offset(segment.scale(System.Math.Max(0.0, System.Math.Min(1.0, t))));
+    }
     [JavaFlags(0x8)]
     public    static void      overrideRemedial(bool @override)
     {

@@ -65,13 +65,13 @@ namespace com.renvonix.ui.directX
 			int xFormat = format & 15;
             switch (xFormat)
             {
-			    case TextBundle.X_RIGHT:
+			    case com.renvonix.utils.TextBundle.RIGHT:
                     {
 					    isx = x <= position.x && x >= position.x - textSize.x;
                         break;
                     }
 			
-			    case TextBundle.X_CENTERED:
+			    case com.renvonix.utils.TextBundle.CENTER:
                     {
 					    isx = global::System.Math.Abs(x - position.x) <= textSize.x / 2;
                         break;

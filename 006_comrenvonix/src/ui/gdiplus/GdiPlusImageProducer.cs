@@ -47,7 +47,7 @@ namespace com.renvonix.ui.gdiplus
                 // Passes the first byte by reference so native code can read the whole buffer; an
                 // empty array fails here with an index error.
                 GdiPlusContext.getSingleton().loadImageFromMemory(
-                    ref imageBytes[0], imageData.Length, ref width[0], ref height[0], ref handle[0]);
+                    ref imageData[0], imageData.Length, ref width[0], ref height[0], ref handle[0]);
                 return null;
             }
             #endregion

@@ -22,7 +22,7 @@ namespace com.renvonix.web.app
 			this.@event = @event;
 			if (command != null && (Object)@event != null)
 			{
-				 // readFromRegistry is defined in another part of this partial class; when it
+				 // When readFromRegistry
 				 // reports offline, the user is told the command must wait, but the observer is
 				 // registered either way.
 				 bool workingOffline = _this.readFromRegistry();
@@ -35,6 +35,12 @@ namespace com.renvonix.web.app
 				// it, so such a wrapper never executes anything.
 				ClientContext.getSingleton().addObserver(this);
 			}
+		}
+
+		/// <summary>Whether the client works offline now; the command then waits until it is online.</summary>
+		private bool readFromRegistry()
+		{
+			return !ClientContext.getSingleton().isOnline();
 		}
 
 		/// <summary>

@@ -5,5 +5,6 @@ namespace com.renvonix.design.SM
     {
         com.renvonix.parametrics.IAngleParameter getAngle();
         com.renvonix.parametrics.IDoubleParameter getRightSetback();
+        com.renvonix.parametrics.IDoubleParameter getLeftSetback();
     }
 }

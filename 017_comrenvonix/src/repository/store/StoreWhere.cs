@@ -113,6 +113,17 @@ namespace com.renvonix.repository.store
 		// Pointer to the last search criteria represented by a StoreWhere instance.
 		private StoreWhere tail;
 		
+		/// <summary>
+		/// ALL is a bare criteria (a root term only, which restricts nothing: the same as where());
+		/// NONE is a criteria whose one term matches nothing. Each is one shared instance, so
+		/// callers compare against them with Equals.
+		/// </summary>
+		static StoreWhere()
+		{
+			ALL = where();
+			NONE = where().none();
+		}
+
 		// Constructs an instance of type <code>StoreWhere</code>.
 		private StoreWhere(int type, int subType, System.Object argument1, System.Object argument2)
 		{

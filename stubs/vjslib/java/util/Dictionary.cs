@@ -1,6 +1,7 @@
 // Stand-in for the J# runtime (vjslib), written for this project.
 namespace java.util
 {
+	[global::System.Serializable]
 	public abstract class Dictionary
 	{
 		/// <summary>J#'s Object.clone(), which subclasses override.</summary>

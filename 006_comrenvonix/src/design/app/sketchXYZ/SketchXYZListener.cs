@@ -215,8 +215,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			// finally to screen pixels where the window is centred.
 			PointXYZ pointXyz = dimensionPrimitive.getDimensionXYZ().getPlane().mapUVtoXYZ(dimension.getTextPoint());
 			WFCPoint worldToScreen = activeCanvas.worldToScreen(context.getTransform().transform(pointXyz));
-			WFCPoint point = ((Form) activeCanvas).pointToScreen(worldToScreen);
-			dimensionEditWindow.setOwner((Form) activeCanvas);
+			WFCPoint point = activeCanvas.pointToScreen(worldToScreen);
+			dimensionEditWindow.setOwner(activeCanvas.getForm());
 			// showCentered blocks in a modal dialog and disposes the window when it returns.
 			dimensionEditWindow.showCentered(point);
 		}
@@ -1815,7 +1815,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			if (currentX != null && currentY != null)
 				wfcPoint = new WFCPoint(currentX.intValue(), currentY.intValue());
 			else
-				wfcPoint = ((Form) getLastCanvas()).pointToClient(Control.getMousePosition());
+				wfcPoint = getLastCanvas().pointToClient(Control.getMousePosition());
 			elevationPoint = getPointXYZ(wfcPoint.x, wfcPoint.y);
 			SceneBuilder sceneBuilderForCanvas = getSceneBuilderForCanvas(getLastCanvas());
 			if (isControlling() ^ sceneBuilderForCanvas.snapToGrid())
@@ -2665,9 +2665,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			public DimensionEditWindow(SketchXYZListener listener, MeasurementEdit edit, string text)
 			{
 				this.listener = listener;
-				onEditKeyPreviewHandler = onEditKeyPreview;
-				onEditKeyClosePreviewHandler = onEditKeyPreview;
-				onTextChangedHandler = onTextChanged;
+				onEditKeyPreviewHandler = new KeyEventHandler(this, "onEditKeyPreview");
+				onEditKeyClosePreviewHandler = new KeyEventHandler(this, "onEditKeyPreview");
+				onTextChangedHandler = new EventHandler(this, "onTextChanged");
 				setBorderStyle(FormBorderStyle.FIXED_DIALOG);
 				setControlBox(false);
 				setShowInTaskbar(false);
@@ -2744,8 +2744,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				int x = centerPoint.x - getWidth() / 2;
 				int y = centerPoint.y - getHeight() / 2;
 				GeometryCanvas activeCanvas = listener.getActiveCanvas();
-				WFCPoint point1 = ((Form) activeCanvas).pointToScreen(activeCanvas.getLocation());
-				WFCPoint point2 = ((Form) activeCanvas).pointToScreen(activeCanvas.getSize());
+				WFCPoint point1 = activeCanvas.pointToScreen(activeCanvas.getLocation());
+				WFCPoint point2 = activeCanvas.pointToScreen(activeCanvas.getSize());
 				int left = point1.x > 0 ? point1.x : 0;
 				int top = point1.y > 0 ? point1.y : 0;
 				int right = point2.x < SystemInformation.getVirtualScreen().width ? point2.x : SystemInformation.getVirtualScreen().width;
@@ -2864,8 +2864,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				Control[] controls = getControls();
 				Graphics graphics = controls[0].createGraphics();
 				GeometryCanvas activeCanvas = listener.getActiveCanvas();
-				WFCPoint point1 = ((Form) activeCanvas).pointToScreen(activeCanvas.getLocation());
-				WFCPoint point2 = ((Form) activeCanvas).pointToScreen(activeCanvas.getSize());
+				WFCPoint point1 = activeCanvas.pointToScreen(activeCanvas.getLocation());
+				WFCPoint point2 = activeCanvas.pointToScreen(activeCanvas.getSize());
 				bool visible = label.getVisible();
 				// Width is the text width, the spinner, and two average characters of padding,
 				// plus the label when shown.
@@ -3018,7 +3018,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				        PlaneXYZ planeXYZ = (PlaneXYZ)argument;
 				        GeometryCanvas activeCanvas = listener.getActiveCanvas();
 				        listener.getActiveCanvas();
-				        WFCPoint point = ((Form)activeCanvas).pointToClient(Control.getMousePosition());
+				        WFCPoint point = activeCanvas.pointToClient(Control.getMousePosition());
 				        RayXYZ ray = listener.getLastCanvas().getSelectionRay(point.x, point.y);
 				        PointXYZ rayIntersectXyz = planeXYZ.offset(listener.elevation).getRayIntersectXYZ(ray);
 				        listener.setElevation(listener.context.getWorkingPlane().distance(rayIntersectXyz) * listener.context.getWorkingPlane().side(rayIntersectXyz));

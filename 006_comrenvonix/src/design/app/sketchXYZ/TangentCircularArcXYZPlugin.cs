@@ -285,6 +285,22 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// exists, and the center crosshair is replaced on each move so that only one crosshair is
 		/// ever shown.
 		/// </summary>
+		/// <summary>
+		/// The centre of the arc from the start, tangent there to the picked curve, to the end: in
+		/// the arc's plane (origin the start, u along the tangent) it lies on the start's normal to
+		/// the tangent, as far from the start as from the end. Null when there is no plane.
+		/// </summary>
+		private PointXYZ getCenter()
+		{
+			PlaneXYZ plane = getArcPlane();
+			if (plane == null)
+				return null;
+			PointUV end = plane.mapXYZtoUV(refEnd.getPoint());
+			if (end.v == 0)
+				return null;
+			return plane.mapUVtoXYZ(new PointUV(0, (end.u * end.u + end.v * end.v) / (2 * end.v)));
+		}
+
 		private void  processMoveLocation(IReferencePointXYZ refPoint)
 		{
 			updateGuides(refPoint.getPoint());

@@ -29,6 +29,18 @@ namespace com.ms.dll
 			throw new java.lang.IllegalArgumentException(GetType().FullName + " has no callback method with a delegate type");
 		}
 
+		private System.Delegate urtCallback;
+
+		/// <summary>The delegate handed to native code, made once and kept as long as this callback lives.</summary>
+		public virtual System.Delegate getUrtCallback()
+		{
+			if (urtCallback == null)
+			{
+				urtCallback = createCallbackHelper();
+			}
+			return urtCallback;
+		}
+
 		/// <summary>J#'s Object.clone(), which subclasses override.</summary>
 		public new virtual object MemberwiseClone() => base.MemberwiseClone();
 	}

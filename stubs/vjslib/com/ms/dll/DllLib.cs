@@ -55,6 +55,21 @@ namespace com.ms.dll
 			return System.Runtime.InteropServices.Marshal.SizeOf(nativeType(java.lang.Class.ToType(structClass)));
 		}
 
+		/// <summary>The native address of a rooted callback (Root.alloc of a Callback): the function pointer of its
+		/// delegate, which the root keeps alive.</summary>
+		public static int addrOf(int root)
+		{
+			object o = Root.get(root);
+			Callback callback = o as Callback;
+			if (callback == null)
+			{
+				throw new java.lang.IllegalArgumentException("not a rooted callback");
+			}
+			System.Delegate d = callback.createCallbackHelper();
+			Root.put(root, d);
+			return (int)System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(d).ToInt64();
+		}
+
 		/// <summary>The native size of a structure object.</summary>
 		public static int sizeOf(object structure)
 		{

@@ -51,6 +51,11 @@ namespace com.ms.win32
 			return lastError;
 		}
 
+		public static void SetLastError(int error)
+		{
+			lastError = error;
+		}
+
 		internal static bool Fail(int error)
 		{
 			lastError = error;
@@ -391,6 +396,20 @@ namespace com.ms.win32
 			return System.Diagnostics.Process.GetCurrentProcess().Id;
 		}
 
+		/// <summary>The processors of this machine: their count, the page size and, for x86 machines, type 586
+		/// (PROCESSOR_INTEL_PENTIUM) with architecture 0, else architecture 9 (AMD64) and type 8664.</summary>
+		public static void GetSystemInfo(SYSTEM_INFO info)
+		{
+			bool x86 = System.Runtime.InteropServices.RuntimeInformation.OSArchitecture == System.Runtime.InteropServices.Architecture.X86;
+			info.wProcessorArchitecture = (short)(x86 ? 0 : 9);
+			info.dwProcessorType = x86 ? 586 : 8664;
+			info.dwNumberOfProcessors = System.Environment.ProcessorCount;
+			info.dwPageSize = System.Environment.SystemPageSize;
+			info.dwAllocationGranularity = 65536;
+			info.dwActiveProcessorMask = info.dwNumberOfProcessors >= 32 ? -1 : (1 << info.dwNumberOfProcessors) - 1;
+		}
+
+
 		/// <summary>Memory figures of this machine as far as the runtime knows them; sizes are clamped to int.</summary>
 		public static void GlobalMemoryStatus(MEMORYSTATUS status)
 		{
@@ -612,7 +631,8 @@ namespace com.ms.win32
 			}
 		}
 
-		/// <summary>A locale's information as text; only LOCALE_IDEFAULTANSICODEPAGE (4100) and LOCALE_IDEFAULTCODEPAGE (11) are known. 0 for an unknown locale.</summary>
+		/// <summary>A locale's information as text; only LOCALE_IDEFAULTANSICODEPAGE (4100), LOCALE_IDEFAULTCODEPAGE (11), LOCALE_IDEFAULTLANGUAGE (9, the LCID in hex) and LOCALE_IDEFAULTCOUNTRY (10) are known. 0 for an unknown locale.
+		/// .NET keeps no telephone country codes: 10 answers 1, the code of the en-US data that the invariant culture carries (its code pages are 1252 and 437).</summary>
 		public static int GetLocaleInfo(int locale, int type, java.lang.StringBuffer buffer, int bufferLength)
 		{
 			System.Globalization.CultureInfo culture;
@@ -629,6 +649,8 @@ namespace com.ms.win32
 			{
 				case 4100: return putFormatted(culture.TextInfo.ANSICodePage.ToString(), buffer, bufferLength);
 				case 11: return putFormatted(culture.TextInfo.OEMCodePage.ToString(), buffer, bufferLength);
+				case 9: return putFormatted(culture.LCID.ToString("x4"), buffer, bufferLength);
+				case 10: return putFormatted("1", buffer, bufferLength);
 				default: Fail(1004); return 0;
 			}
 		}

@@ -209,6 +209,19 @@ namespace com.ms.win32
 
 		public const int SPI_GETWORKAREA = 0x30;
 
+		public const int SPI_GETHIGHCONTRAST = 0x42;
+
+		/// <summary>SPI_GETHIGHCONTRAST fills <paramref name="param"/> with whether the high contrast scheme is on.</summary>
+		public static bool SystemParametersInfo(int action, int uiParam, HIGHCONTRAST param, int winIni)
+		{
+			if (action != SPI_GETHIGHCONTRAST || param == null)
+			{
+				return false;
+			}
+			param.dwFlags = System.Windows.Forms.SystemInformation.HighContrast ? HIGHCONTRAST.HCF_HIGHCONTRASTON : 0;
+			return true;
+		}
+
 		/// <summary>SPI_GETWORKAREA fills <paramref name="param"/> (an int[4]) with the primary screen's work area: left, top, right, bottom.</summary>
 		public static bool SystemParametersInfo(int action, int uiParam, int[] param, int winIni)
 		{
@@ -296,6 +309,75 @@ namespace com.ms.win32
 				}
 			}
 			return true;
+		}
+
+		/// <summary>The top-level window of this program with the title <paramref name="windowName"/>. Windows here have no
+		/// Win32 class names, so a search by class alone finds none (0).</summary>
+		public static int FindWindow(string className, string windowName)
+		{
+			if (windowName != null)
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form.Text == windowName)
+					{
+						return handleOf(form);
+					}
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>There is no other desktop to open here (0, as when the desktop does not exist).</summary>
+		public static int OpenDesktop(string desktop, int flags, bool inherit, int desiredAccess)
+		{
+			return 0;
+		}
+
+		/// <summary>The windows of this program are all on the one desktop: as EnumWindows.</summary>
+		public static bool EnumDesktopWindows(int desktop, WNDENUMPROC proc, int lparam)
+		{
+			return EnumWindows(proc, lparam);
+		}
+
+		public static bool CloseDesktop(int desktop)
+		{
+			return true;
+		}
+
+		public static bool IsWindowVisible(int hwnd)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			return control != null && control.Visible;
+		}
+
+		/// <summary>As ShowWindowAsync, done at once.</summary>
+		public static bool ShowWindow(int hwnd, int cmdShow)
+		{
+			return ShowWindowAsync(hwnd, cmdShow);
+		}
+
+		private static readonly System.Collections.Generic.Dictionary<long, int> windowLongs = new System.Collections.Generic.Dictionary<long, int>();
+
+		/// <summary>The value that SetWindowLong last stored at <paramref name="index"/> for the window, else what WFC gives
+		/// (the styles of its CreateParams): a stored style is not applied to the System.Windows.Forms control.</summary>
+		public static int GetWindowLong(int hwnd, int index)
+		{
+			int value;
+			if (windowLongs.TryGetValue(((long)hwnd << 32) | (uint)index, out value))
+			{
+				return value;
+			}
+			System.Type windows = findType("com.ms.wfc.win32.Windows");
+			return windows == null ? 0 : (int)windows.GetMethod("GetWindowLong").Invoke(null, new object[] { hwnd, index });
+		}
+
+		/// <summary>Stores the value, giving the previous one.</summary>
+		public static int SetWindowLong(int hwnd, int index, int newLong)
+		{
+			int previous = GetWindowLong(hwnd, index);
+			windowLongs[((long)hwnd << 32) | (uint)index] = newLong;
+			return previous;
 		}
 
 		/// <summary>Calls <paramref name="proc"/> with each child window of the window that WFC shows, until it returns false.</summary>

@@ -151,6 +151,12 @@ namespace com.ms.wfc.io
             return entries;
         }
 
+        /// <summary>The roots of the file system ("c:\\" on Windows, "/" and the mount points here).</summary>
+        public static string[] getLogicalDrives()
+        {
+            return System.IO.Directory.GetLogicalDrives();
+        }
+
         /// <summary>Makes the folder and any missing folders above it.</summary>
         public static void createDirectories(string path)
         {

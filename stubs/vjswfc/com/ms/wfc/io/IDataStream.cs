@@ -44,5 +44,7 @@ namespace com.ms.wfc.io
 		void writeString(string value);
 
 		void writeUTF(string value);
+
+		void writeBytes(sbyte[] buffer);
 	}
 }

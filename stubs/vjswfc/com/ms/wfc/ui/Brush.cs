@@ -8,6 +8,9 @@ namespace com.ms.wfc.ui
 		/// <summary>Fills nothing (the Win32 NULL_BRUSH, as HOLLOW).</summary>
 		public static readonly Brush NULL = HOLLOW;
 
+		/// <summary>The window background colour.</summary>
+		public static readonly Brush WINDOW = new Brush(Color.WINDOW);
+
 		private readonly Color color;
 
 		public Brush(Color color)

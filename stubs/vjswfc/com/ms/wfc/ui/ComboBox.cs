@@ -161,6 +161,12 @@ namespace com.ms.wfc.ui
 			list().Items.Insert(index, item);
 		}
 
+		/// <summary>Removes the item, when the list holds it.</summary>
+		public virtual void removeItem(object item)
+		{
+			list().Items.Remove(item);
+		}
+
 		public virtual void removeItem(int index)
 		{
 			list().Items.RemoveAt(index);
@@ -204,6 +210,12 @@ namespace com.ms.wfc.ui
 		public virtual int getSelectionLength()
 		{
 			return list().SelectionLength;
+		}
+
+		/// <summary>Where the selection ends: the text from the selection start to here is selected.</summary>
+		public virtual void setSelectionEnd(int value)
+		{
+			list().SelectionLength = System.Math.Max(0, value - list().SelectionStart);
 		}
 
 		public virtual void setSelectionLength(int value)

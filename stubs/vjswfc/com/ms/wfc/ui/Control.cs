@@ -367,6 +367,19 @@ namespace com.ms.wfc.ui
 			return new Point(r.X, r.Y);
 		}
 
+		/// <summary>The rectangle, given in this control's client coordinates, in screen coordinates.</summary>
+		public virtual Rectangle rectToScreen(Rectangle r)
+		{
+			System.Drawing.Rectangle s = peer.RectangleToScreen(r.toSystem());
+			return new Rectangle(s.X, s.Y, s.Width, s.Height);
+		}
+
+		/// <summary>The control's top-level window (the form at the top of its parents), or null.</summary>
+		public virtual Control getTopLevelControl()
+		{
+			return fromPeer(peer.TopLevelControl);
+		}
+
 		public virtual Point pointToScreen(Point p)
 		{
 			System.Drawing.Point r = peer.PointToScreen(new System.Drawing.Point(p.x, p.y));
@@ -616,6 +629,45 @@ namespace com.ms.wfc.ui
 			if (p != null)
 			{
 				p.recreate();
+			}
+		}
+
+		/// <summary>
+		/// Delivers a window message whose lParam is a structure (a class in its native layout): it is
+		/// passed as a pointer to a copy, and what the window procedure writes there is read back.
+		/// </summary>
+		public virtual int sendMessage(int msg, int wParam, object lParam)
+		{
+			System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(lParam));
+			try
+			{
+				System.Runtime.InteropServices.Marshal.StructureToPtr(lParam, block, false);
+				WF.Message m = WF.Message.Create(peer.Handle, msg, new System.IntPtr(wParam), block);
+				object[] args = new object[] { m };
+				typeof(WF.Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(peer, args);
+				System.Runtime.InteropServices.Marshal.PtrToStructure(block, lParam);
+				return ((WF.Message)args[0]).Result.ToInt32();
+			}
+			finally
+			{
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(block);
+			}
+		}
+
+		/// <summary>Delivers a window message whose lParam is a string (passed as a pointer to its characters).</summary>
+		public virtual int sendMessage(int msg, int wParam, string lParam)
+		{
+			System.IntPtr text = System.Runtime.InteropServices.Marshal.StringToHGlobalAuto(lParam);
+			try
+			{
+				WF.Message m = WF.Message.Create(peer.Handle, msg, new System.IntPtr(wParam), text);
+				object[] args = new object[] { m };
+				typeof(WF.Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(peer, args);
+				return ((WF.Message)args[0]).Result.ToInt32();
+			}
+			finally
+			{
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(text);
 			}
 		}
 

@@ -14,6 +14,12 @@ namespace com.ms.wfc.ui
 			this.value = value;
 		}
 
+		/// <summary>The font of a handle from the stand-in's handle table (Windows.CreateFont).</summary>
+		public Font(int handle) : this(((Font)global::com.ms.wfc.win32.Windows.fromHandle(handle)).value)
+		{
+			this.handle = handle;
+		}
+
 		public Font(string name, float size)
 		{
 			value = new System.Drawing.Font(name, size);
@@ -33,6 +39,8 @@ namespace com.ms.wfc.ui
 		{
 			return value.Size;
 		}
+
+		public virtual int getHandle() => getHandle(null);
 
 		/// <summary>A handle of this font in the stand-in's handle table (com.ms.wfc.win32.Windows), for SelectObject.</summary>
 		public virtual int getHandle(Graphics g)
@@ -197,6 +205,16 @@ namespace com.ms.wfc.ui
 			this.family = family;
 			this.pitch = pitch;
 			this.orientation = orientation;
+		}
+
+		/// <summary>A font matching the metrics: their face when named, else the face of their family and pitch, at their height in pixels.</summary>
+		public Font(FontMetrics metrics)
+			: this(metrics.family, metrics.pitch, metrics.height, FontSize.PIXELS, FontWeight.NORMAL, false, false, false)
+		{
+			if (!string.IsNullOrEmpty(metrics.name))
+			{
+				value = new System.Drawing.Font(metrics.name, metrics.height, System.Drawing.GraphicsUnit.Pixel);
+			}
 		}
 
 		public Font(int family, int pitch, float size, int units, int weight, bool italic, bool underline, bool strikeout)

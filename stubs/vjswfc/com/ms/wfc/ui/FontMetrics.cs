@@ -14,6 +14,9 @@ namespace com.ms.wfc.ui
 		public string name;
 		public int family;
 
+		/// <summary>FontPitch's value; DEFAULT (0) when not told.</summary>
+		public int pitch;
+
 		/// <summary>Measures <paramref name="font"/> on the screen.</summary>
 		public FontMetrics(System.Drawing.Font font)
 		{

@@ -315,6 +315,11 @@ namespace com.ms.wfc.ui
 			return form().Modal;
 		}
 
+		public virtual void addOwnedForm(Form owned)
+		{
+			form().AddOwnedForm(owned.form());
+		}
+
 		/// <summary>The forms that this form owns.</summary>
 		public virtual Form[] getOwnedForms()
 		{

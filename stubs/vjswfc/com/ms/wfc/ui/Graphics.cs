@@ -462,6 +462,24 @@ namespace com.ms.wfc.ui
 			return new Point(originX, originY);
 		}
 
+		/// <summary>The logical origin (Win32's window origin).</summary>
+		public virtual Point getPageOrigin()
+		{
+			return getOrigin();
+		}
+
+		/// <summary>The device origin (Win32's viewport origin); it is not moved here, so always (0, 0).</summary>
+		public virtual Point getDeviceOrigin()
+		{
+			return new Point(0, 0);
+		}
+
+		/// <summary>Draws the dotted focus rectangle.</summary>
+		public virtual void drawFocusRect(Rectangle r)
+		{
+			System.Windows.Forms.ControlPaint.DrawFocusRectangle(value, r.toSystem());
+		}
+
 		/// <summary>Fills the rectangle with the back colour.</summary>
 		public virtual void clearRect(Rectangle r)
 		{

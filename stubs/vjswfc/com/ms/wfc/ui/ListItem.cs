@@ -36,6 +36,10 @@ namespace com.ms.wfc.ui
 
 		public virtual void setImageIndex(int value) => item.ImageIndex = value;
 
+		public virtual int getStateImageIndex() => item.StateImageIndex;
+
+		public virtual void setStateImageIndex(int value) => item.StateImageIndex = value;
+
 		public virtual bool getChecked() => item.Checked;
 
 		public virtual void setChecked(bool value) => item.Checked = value;

@@ -6,7 +6,7 @@ namespace com.ms.wfc.ui
 	/// <summary>A WFC list view over a System.Windows.Forms.ListView; rows are ListItems, columns ColumnHeaders.</summary>
 	public class ListView : Control
 	{
-		private ImageList smallImages, largeImages;
+		private ImageList smallImages, largeImages, stateImages;
 
 		private ColumnClickEventHandler columnClick;
 
@@ -37,6 +37,17 @@ namespace com.ms.wfc.ui
 		private WF.ListView list() => (WF.ListView)getPeer();
 
 		public virtual void setView(int value) => list().View = (WF.View)value;
+
+		public virtual void setAutoArrange(bool value) => list().AutoArrange = value;
+
+		public virtual void setHoverSelection(bool value) => list().HoverSelection = value;
+
+		/// <summary>The bounds of the item, in the list view's client coordinates.</summary>
+		public virtual Rectangle getItemRect(int index)
+		{
+			System.Drawing.Rectangle r = list().GetItemRect(index);
+			return new Rectangle(r.X, r.Y, r.Width, r.Height);
+		}
 
 		/// <summary>One of ListViewAlignment's values.</summary>
 		public virtual void setAlignment(int value) => list().Alignment = (WF.ListViewAlignment)value;
@@ -226,6 +237,14 @@ namespace com.ms.wfc.ui
 		}
 
 		public virtual ImageList getLargeImageList() => largeImages;
+
+		public virtual void setStateImageList(ImageList value)
+		{
+			stateImages = value;
+			list().StateImageList = value == null ? null : value.toSystem();
+		}
+
+		public virtual ImageList getStateImageList() => stateImages;
 
 		public virtual void beginUpdate() => list().BeginUpdate();
 

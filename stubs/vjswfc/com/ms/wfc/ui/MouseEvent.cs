@@ -26,5 +26,10 @@ namespace com.ms.wfc.ui
 		public MouseEvent(System.Windows.Forms.MouseEventArgs e) : this((int)e.Button, e.Clicks, e.X, e.Y, e.Delta)
 		{
 		}
+
+		public MouseEvent(object extendedInfo, int button, int clicks, int x, int y, int delta) : this(button, clicks, x, y, delta)
+		{
+			this.extendedInfo = extendedInfo;
+		}
 	}
 }

@@ -17,6 +17,21 @@ namespace com.ms.wfc.ui
 			this.width = width;
 		}
 
+		/// <summary>The pen of a handle from the stand-in's handle table (com.ms.wfc.win32.Windows).</summary>
+		public Pen(int handle) : this(((Pen)global::com.ms.wfc.win32.Windows.fromHandle(handle)).color, ((Pen)global::com.ms.wfc.win32.Windows.fromHandle(handle)).width)
+		{
+			this.handle = handle;
+		}
+
+		private int handle;
+
+		/// <summary>Takes the pen's handle out of the handle table.</summary>
+		protected virtual void destroyHandle()
+		{
+			global::com.ms.wfc.win32.Windows.unregister(handle);
+			handle = 0;
+		}
+
 		public virtual Color getColor()
 		{
 			return color;
@@ -24,6 +39,9 @@ namespace com.ms.wfc.ui
 
 		/// <summary>Draws nothing.</summary>
 		public static readonly Pen NULL = new Pen(null, PenStyle.NULL, 0);
+
+		/// <summary>Pens of the system colours.</summary>
+		public static readonly Pen WINDOWTEXT = new Pen(Color.WINDOWTEXT), HIGHLIGHTTEXT = new Pen(Color.HIGHLIGHTTEXT), GRAYTEXT = new Pen(Color.GRAYTEXT);
 
 		private readonly int style;
 

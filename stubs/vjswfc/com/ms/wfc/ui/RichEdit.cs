@@ -10,6 +10,12 @@ namespace com.ms.wfc.ui
 
 		private WF.RichTextBox box() => (WF.RichTextBox)getPeer();
 
+		public virtual void copy() => box().Copy();
+
+		public virtual void cut() => box().Cut();
+
+		public virtual void paste() => box().Paste();
+
 		public virtual string getRTF() => box().Rtf;
 
 		public virtual void setRTF(string value)

@@ -41,6 +41,18 @@ namespace com.ms.wfc.ui
 
 		public virtual void setMultiline(bool value) => tabs().Multiline = value;
 
+		public virtual Point getItemSize() => new Point(tabs().ItemSize.Width, tabs().ItemSize.Height);
+
+		public virtual void setItemSize(Point value) => tabs().ItemSize = new System.Drawing.Size(value.x, value.y);
+
+		/// <summary>
+		/// Brings the selection up to date after a tab change in the window. The tab control here
+		/// tells of it itself (SelectedIndexChanged, onSelectedIndexChanged), so nothing is left to do.
+		/// </summary>
+		protected virtual void updateTabSelection(bool uiSelected)
+		{
+		}
+
 		public virtual void setHotTrack(bool value) => tabs().HotTrack = value;
 
 		public virtual void setShowToolTips(bool value) => tabs().ShowToolTips = value;

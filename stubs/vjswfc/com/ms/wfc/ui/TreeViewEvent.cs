@@ -14,5 +14,9 @@ namespace com.ms.wfc.ui
 			this.node = node;
 			this.action = action;
 		}
+
+		public TreeViewEvent(TreeNode node) : this(node, 0)
+		{
+		}
 	}
 }

@@ -27,6 +27,25 @@ namespace com.ms.wfc.win32
 			}
 		}
 
+		/// <summary>Win32 CreateFont: a font of the face, height in pixels (0: the default), weight and style; the other values are not told apart.</summary>
+		public static int CreateFont(int height, int width, int escapement, int orientation, int weight, int italic, int underline, int strikeOut, int charSet, int outPrecision, int clipPrecision, int quality, int pitchAndFamily, string faceName)
+		{
+			System.Drawing.FontStyle style = (weight >= 700 ? System.Drawing.FontStyle.Bold : 0) | (italic != 0 ? System.Drawing.FontStyle.Italic : 0) | (underline != 0 ? System.Drawing.FontStyle.Underline : 0) | (strikeOut != 0 ? System.Drawing.FontStyle.Strikeout : 0);
+			return register(new global::com.ms.wfc.ui.Font(new System.Drawing.Font(faceName, height == 0 ? 12 : System.Math.Abs(height), style, System.Drawing.GraphicsUnit.Pixel)));
+		}
+
+		/// <summary>Win32 DeleteObject: frees the object of the handle and takes the handle out of the table.</summary>
+		public static bool DeleteObject(int handle)
+		{
+			global::com.ms.wfc.ui.Font font = fromHandle(handle) as global::com.ms.wfc.ui.Font;
+			if (font != null)
+			{
+				font.toSystem().Dispose();
+			}
+			unregister(handle);
+			return true;
+		}
+
 		public static object fromHandle(int handle)
 		{
 			lock (handles)
@@ -636,6 +655,47 @@ namespace com.ms.wfc.win32
 			System.Drawing.Point origin = source.getPeer().PointToScreen(new System.Drawing.Point(xSrc, ySrc));
 			dest.toSystem().CopyFromScreen(origin, new System.Drawing.Point(x, y), new System.Drawing.Size(width, height));
 			return true;
+		}
+
+		/// <summary>No print spooler here: a print job can't start on any device context (SP_ERROR, -1, with
+		/// ERROR_NOT_SUPPORTED).</summary>
+		public static int StartDoc(int hdc, global::com.ms.win32.DOCINFO docInfo)
+		{
+			global::com.ms.win32.Kernel32.SetLastError(50);
+			return -1;
+		}
+
+		public static int EndDoc(int hdc)
+		{
+			global::com.ms.win32.Kernel32.SetLastError(50);
+			return -1;
+		}
+
+		public static int LoadLibrary(string path)
+		{
+			return global::com.ms.win32.Kernel32.LoadLibrary(path);
+		}
+
+		/// <summary>The file of a loaded module (the program's own for its handle, GetModuleHandle(null)); 0 when unknown.</summary>
+		public static int GetModuleFileName(int module, global::java.lang.StringBuffer fileName, int size)
+		{
+			string path = module == global::com.ms.win32.Kernel32.GetModuleHandle(null) ? System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName : null;
+			if (path == null)
+			{
+				return 0;
+			}
+			if (path.Length > size)
+			{
+				path = path.Substring(0, size);
+			}
+			fileName.setLength(0);
+			fileName.append(path);
+			return path.Length;
+		}
+
+		public static bool EnableWindow(int hwnd, bool enable)
+		{
+			return global::com.ms.win32.User32.EnableWindow(hwnd, enable);
 		}
 
 		/// <summary>A system icon (IDI_HAND 32513, IDI_QUESTION 32514, IDI_WARNING 32515, IDI_ASTERISK 32516, IDI_APPLICATION 32512) as a handle of this table.</summary>
