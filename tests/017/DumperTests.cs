@@ -78,5 +78,37 @@ namespace tests.p017
 			Assert.True(text.Contains("userID = " + user), text);
 			Assert.True(text.Contains("    Tooling"), text);
 		}
-	}
+	
+		/// <summary>
+		/// A message stored by the server's file mailbox (reference count, then the serialized
+		/// message) is printed by FileMessageHandler -M.
+		/// </summary>
+		[Fact]
+		public void FileMessageHandlerDumpsAStoredMessage()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "p017-msg-" + System.Guid.NewGuid().ToString("N"));
+			java.io.PrintStream previous = java.lang.System.@out;
+			MemoryStream captured = new MemoryStream();
+			try
+			{
+				FileMessageHandler handler = new FileMessageHandler(new java.io.File(dir), new java.io.File(dir));
+				com.renvonix.messaging.Message message = new com.renvonix.messaging.Message(42L, 0, 0L, new com.renvonix.admin.BoundUser("ann", "www.example"), null, "The bracket is ready.", null, "Bracket", new com.fenvovio.jgl.Array());
+				handler.insertMessage(message, 3L);
+				string[] files = Directory.GetFiles(dir);
+				Assert.Single(files);
+
+				java.lang.System.setOut(new java.io.PrintStream(captured, true));
+				FileMessageHandler.main(new string[] { "-M", files[0] });
+			}
+			finally
+			{
+				java.lang.System.setOut(previous);
+				try { Directory.Delete(dir, true); } catch (System.Exception) { }
+			}
+			string text = System.Text.Encoding.UTF8.GetString(captured.ToArray());
+			Assert.True(text.Contains("reference count: 3"), text);
+			Assert.True(text.Contains("subject: Bracket"), text);
+			Assert.True(text.Contains("The bracket is ready."), text);
+		}
+}
 }

@@ -81,38 +81,24 @@ namespace tests.p017
 
 	public class RepositoryTests
 	{
-		/// <summary>The innermost cause of a failed call, for the failure message.</summary>
-		private static string firstNull;
-
-		static RepositoryTests()
-		{
-			System.AppDomain.CurrentDomain.FirstChanceException += (sender, args) =>
-			{
-				if ((args.Exception is System.NullReferenceException || args.Exception is java.lang.NullPointerException || args.Exception is RepositoryException) && firstNull == null)
-				{
-					firstNull = System.Environment.StackTrace;
-				}
-			};
-		}
-
+		/// <summary>
+		/// A failed repository call as a test failure: the whole chain of localized exceptions,
+		/// and the .NET exception under a wrapped one (its stack shows where it was thrown).
+		/// </summary>
 		internal static System.Exception Explain(System.Exception exception)
 		{
-			string nullAt = firstNull;
-			firstNull = null;
-			java.lang.Throwable inner = com.renvonix.executive.locale.LException.getInnermostException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
-			java.io.StringWriter text = new java.io.StringWriter();
-			inner.printStackTrace(new java.io.PrintWriter(text));
-			for (java.lang.Throwable c = inner; c != null; c = c.getCause())
+			java.lang.Throwable outer = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
+			string origin = "";
+			for (java.lang.Throwable c = com.renvonix.executive.locale.LException.getInnermostException(outer); c != null && c.getCause() != c; c = c.getCause())
 			{
 				if (c is com.ms.vjsharp.lang.ThrowableWrapper)
 				{
-					nullAt = ((com.ms.vjsharp.lang.ThrowableWrapper)c).getWrappedException().ToString();
+					origin = ((com.ms.vjsharp.lang.ThrowableWrapper)c).getWrappedException().ToString();
 				}
-				if (c.getCause() == c) break;
 			}
 			java.io.StringWriter all = new java.io.StringWriter();
-			com.renvonix.executive.locale.LException.printCompleteStackTrace(new java.io.PrintWriter(all), com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception));
-			return new Xunit.Sdk.XunitException(all.ToString() + "\n" + exception + "\nfirst null reference at:\n" + nullAt);
+			com.renvonix.executive.locale.LException.printCompleteStackTrace(new java.io.PrintWriter(all), outer);
+			return new Xunit.Sdk.XunitException(all.ToString() + "\n" + origin);
 		}
 
 		[Fact]
@@ -164,7 +150,7 @@ namespace tests.p017
 					Assert.Equal(2, updated.getCurrentVersionID());
 
 					com.fenvovio.jgl.Pair current = repository.getItemCurrentWorkspace(local.User, reference, false, false);
-					Assert.Equal("version two", LocalRepository.Read((ISerializedWorkspace)current.first));
+					Assert.Equal("version two", LocalRepository.Read((ISerializedWorkspace)current.second));
 					Assert.Equal("version one", LocalRepository.Read(repository.getItemVersionWorkspace(local.User, reference, 1, false)));
 				}
 				catch (System.Exception e) when (!(e is Xunit.Sdk.XunitException))
@@ -173,5 +159,36 @@ namespace tests.p017
 				}
 			}
 		}
-	}
+	
+		/// <summary>
+		/// Search in a folder by item name, with a wildcard, as the client's search page asks it:
+		/// only the item whose name matches comes back.
+		/// </summary>
+		[Fact]
+		public void SearchFindsItemsByNamePattern()
+		{
+			using (LocalRepository local = new LocalRepository())
+			{
+				try
+				{
+					IRepository repository = local.Repository;
+					repository.openRepository(local.User);
+					repository.createFolder(local.User, new Guid(System.Guid.NewGuid().ToString("B").ToUpperInvariant()), local.FolderReference("Parts"));
+					repository.createItem(local.User, local.ItemReference("Parts", "Bracket"), local.Workspace("a", 2), "");
+					repository.createItem(local.User, local.ItemReference("Parts", "Shaft"), local.Workspace("b", 2), "");
+
+					com.fenvovio.jgl.Array criteria = new com.fenvovio.jgl.Array();
+					criteria.add(new NameValuePair("__ItemName", "Brack*"));
+					com.fenvovio.jgl.Sequence found = repository.search(local.User, local.FolderReference("Parts"), criteria, new com.fenvovio.jgl.Array(), 0, true, true, true, true);
+
+					Assert.Equal(1, found.size());
+					Assert.Equal("Bracket", ((ItemThumbnail)found.at(0)).getRepositoryReference().getItemName());
+				}
+				catch (System.Exception e) when (!(e is Xunit.Sdk.XunitException))
+				{
+					throw Explain(e);
+				}
+			}
+		}
+}
 }

@@ -777,6 +777,15 @@ namespace com.renvonix.client
             return this.licenseKey == null ? false : this.licenseKey.getProductID() == 6;
         }
 
+        /// <summary>
+        /// The program's strings may be edited (the string editor) only under a licence key; the host decides the
+        /// rest (Localizer.getCanEditResources).
+        /// </summary>
+        public virtual bool mayEditResources()
+        {
+            return this.licenseKey != null;
+        }
+
         public virtual bool mayConnectToServer()
         {
             return this.featureEnabler.getMayConnectToADS();

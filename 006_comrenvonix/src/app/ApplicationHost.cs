@@ -1205,6 +1205,9 @@ namespace com.renvonix.app
             }
 
             com.renvonix.utils.IBusyBodyContextObject busyBodyContext = this.commandCenter.getBusyBodyContextObject();
+            com.renvonix.tutorial.ui.TutorialManager.getSingleton().setLaunchingDefaultWorkspace(true);
+            try
+            {
             switch (defaultWorkspace)
             {
                 case "TUTORIAL_PART_WORKSPACE_OPTION":
@@ -1222,6 +1225,11 @@ namespace com.renvonix.app
                 case "TUTORIAL_BOM_WORKSPACE_OPTION":
                     this.commandCenter.launchBOMEditor(this.commandCenter, ClientContext.getSingleton().getUserContext(), null);
                     break;
+            }
+            }
+            finally
+            {
+                com.renvonix.tutorial.ui.TutorialManager.getSingleton().setLaunchingDefaultWorkspace(false);
             }
         }
 

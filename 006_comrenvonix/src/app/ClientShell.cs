@@ -160,6 +160,24 @@ namespace com.renvonix.app {
             }
         }
         
+        /// <summary>
+        /// Brings the string editor forward, or opens one (it lives in the resources assembly, found by the class name
+        /// IsResourceEditor looks for).
+        /// </summary>
+        public virtual void activateResourceEditor() {
+            com.renvonix.ui.StandardBrowser b = ((com.renvonix.ui.StandardBrowser)(com.fenvovio.jgl.algorithms.Finding.detect(this.browsers, new ClientShell.IsResourceEditor(this))));
+            if ((b == null)) {
+                b = ((com.renvonix.ui.StandardBrowser)(java.lang.Class.forName("com.renvonix.resources.editor.StringEditor").newInstance()));
+                b.addOnClosed(this.browserClosedHandler);
+                b.setCommandShell(this);
+                this.showBrowser(b);
+                this.addBrowser(b);
+            }
+            else {
+                this.showBrowser(b);
+            }
+        }
+        
         public virtual void activateProductInfoViewer() {
             AppVersionPage versionPage = new AppVersionPage(this);
             com.renvonix.ui.StandardDialog dialog = new com.renvonix.ui.StandardDialog(this, versionPage, 65);
@@ -1995,6 +2013,7 @@ namespace com.renvonix.app {
                 if (!(displayTutorials)) {
                     return;
                 }
+                com.renvonix.tutorial.ui.TutorialManager.getSingleton().setSeenOptions(true);
                 new com.renvonix.ui.StandardDialog(parentBrowser, new com.renvonix.tutorial.ui.TutorialOptionsPage(), 67).showDialog(parentBrowser, null);
             }
             catch (System.Exception e) {

@@ -137,6 +137,17 @@ namespace com.renvonix.printing
 		/// Returns the indices of the checked list-view items in ascending order, taking the count
 		/// from LVM_GETITEMCOUNT (4100). An empty list gives a zero-length array.
 		/// </summary>
+		/// <summary>
+		/// Whether the item of the dialog's check-box list view is checked: its state image (LVM_GETITEMSTATE, 4140,
+		/// under LVIS_STATEIMAGEMASK, 0xF000) is the second, the checked box.
+		/// </summary>
+		public static bool getItemChecked(int hDlg, int listID, int index)
+		{
+			int hwnd = com.ms.win32.User32.GetDlgItem(hDlg, listID);
+			int state = com.ms.win32.User32.SendMessage(hwnd, 4140, index, 0xF000);
+			return ((state & 0xF000) >> 12) == 2;
+		}
+
 		public static int[] getSelectedItems(int hDlg, int listID)
 		{
 			int hwnd;

@@ -55,6 +55,7 @@ namespace com.renvonix.ui {
       private const int ICC_DATE_CLASSES = 0x0100;
       private const int DTM_SETSYSTEMTIME = 0x1002;
       private const int DTM_SETRANGE = 0x1004;
+      private const int DTM_SETFORMAT = 0x1005;
       private const int DTM_SETMCCOLOR = 0x1006;
       private const int DTM_SETMCFONT = 0x1009;
       private const int GDT_VALID = 0;
@@ -654,7 +655,7 @@ namespace com.renvonix.ui {
             setFormat(DateTimePickerFormat.CUSTOM);
          } else {
             customFormatDisplayed = true;
-            com.ms.wfc.win32.Windows.SendMessage(getHandle(), windynamic.DTM_SETFORMAT, 0, s);
+            com.ms.win32.User32.SendMessage(getHandle(), DTM_SETFORMAT, 0, s);
          }
       }
 
@@ -692,7 +693,7 @@ namespace com.renvonix.ui {
             // Sending a null format makes the control go back to the format its style bits select,
             // removing any custom string.
             if (getHandleCreated()) {
-               SendMessageA(getHandle(), windynamic.DTM_SETFORMAT, 0, null);
+               SendMessageA(getHandle(), DTM_SETFORMAT, 0, null);
             }
             customFormatDisplayed = false;
          }
@@ -896,9 +897,9 @@ namespace com.renvonix.ui {
             EnumChildren enumChildren = new EnumChildren();
             // Roots the callback object so it is not collected or moved while native code may
             // still call it. It is freed right after the enumeration returns.
-            int root = com.ms.wfc.util.Root.alloc(enumChildren);
+            int root = com.ms.dll.Root.alloc(enumChildren);
             EnumChildWindows(getHandle(), com.ms.dll.DllLib.addrOf(root), 0);
-            com.ms.wfc.util.Root.free(root);
+            com.ms.dll.Root.free(root);
             if (enumChildren.hwndFound != 0) {
                com.ms.wfc.win32.Windows.InvalidateRect(enumChildren.hwndFound, (com.ms.win32.RECT)null, true);
                com.ms.wfc.win32.Windows.UpdateWindow(enumChildren.hwndFound);

@@ -11,7 +11,7 @@ namespace com.renvonix.ui
    public sealed class DialogLocalization : ExtendedObservable, IAutoSingleton
    {
       [EditorBrowsable(EditorBrowsableState.Never), com.ms.vjsharp.cor.JavaFlags(32778)]
-      private static java.lang.Class classLock;
+      private static java.lang.Class classLock = java.lang.Class.FromType(typeof(DialogLocalization));
       public const int NOTE_EDIT_MODE_CHANGE = 0;
       public const int NOTE_UPDATE_EDIT_STATE = 1;
       public const int NOTE_UNDO = 2;

@@ -37,7 +37,7 @@ namespace com.renvonix.ui
 			
 			// The callback is rooted so the garbage collector cannot move or free it while native
 			// code holds its address.
-			messageHookRoot = com.ms.wfc.util.Root.alloc(new dialogMessageHookProc(this, dlg, dlg1));
+			messageHookRoot = com.ms.dll.Root.alloc(new dialogMessageHookProc(this, dlg, dlg1));
 			
 			int threadID;
 			{
@@ -61,7 +61,7 @@ namespace com.renvonix.ui
 			{
 				com.ms.wfc.win32.Windows.UnhookWindowsHookEx(messageHookHandle);
 				
-				com.ms.wfc.util.Root.free(messageHookRoot);
+				com.ms.dll.Root.free(messageHookRoot);
 				
 				messageHookHandle = 0;
 			}
@@ -118,6 +118,19 @@ namespace com.renvonix.ui
 			{
 				this.enclosingInstance = enclosingInstance;
 				this.@ref = new com.ms.vm.WeakReference(dlg);
+			}
+
+			/// <summary>
+			/// Called for each message the hooked thread takes from its queue. While the dialog lives
+			/// its keyboard messages go through messageHookProc; once it is gone they are only passed on.
+			/// </summary>
+			public int callback(int code, int wParam, int lParam)
+			{
+				if (@ref.getReferent() == null)
+				{
+					return com.ms.wfc.win32.Windows.CallNextHookEx(enclosingInstance.messageHookHandle, code, wParam, lParam);
+				}
+				return enclosingInstance.messageHookProc(code, wParam, lParam);
 			}
 
             public override System.Object MemberwiseClone()

@@ -168,6 +168,7 @@ namespace com.renvonix.ui
 		private FlatButton publishButton = new FlatButton();
 		private ImageButton helpButton = new ImageButton();
 		private bool isPublishingInProgress = false;
+		private bool launchPDF = false;
 		private string initialDirectory = null;
 		private int lastSelectedTabIndex = -1;
 
@@ -299,6 +300,53 @@ namespace com.renvonix.ui
 				ptr.createControls(nextTabIndex);
 				ptr.loadControlsData();
 			}           
+		}
+
+		/// <summary>
+		/// Moves to the next (forward) or previous required page: the current page keeps its data
+		/// and takes its controls away, then the new page builds its controls and loads its data.
+		/// Pages that are not required are passed over; at either end nothing changes.
+		/// </summary>
+		private void handleBackwardAndForwardAction(bool forward)
+		{
+			int step = currentStep;
+			do
+			{
+				step += forward ? 1 : -1;
+			} while (step >= 0 && step < pageList.Length && !pageList[step].isRequired());
+			if (step < 0 || step >= pageList.Length)
+				return;
+
+			StepPage page = pageList[currentStep];
+			page.storeControlsData();
+			page.destroyControls();
+
+			int[] nextTabIndex = new int[1];
+			currentStep = step;
+			createPage(currentStep, nextTabIndex);
+			setPageHelpIDForCurrentPage(pageList[currentStep]);
+			handleButtonStates(nextTabIndex[0]);
+		}
+
+		/// <summary>
+		/// False when the PDF to write exists and another program holds it open, so it cannot be
+		/// written.
+		/// </summary>
+		private bool canUseFile()
+		{
+			if (pdfSaveLocation == null || !System.IO.File.Exists(pdfSaveLocation))
+				return true;
+			try
+			{
+				using (new System.IO.FileStream(pdfSaveLocation, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+				{
+				}
+				return true;
+			}
+			catch (System.IO.IOException)
+			{
+				return false;
+			}
 		}
 
 		private void onBackClicked(object source, com.ms.wfc.core.Event e)                               
@@ -556,21 +604,21 @@ namespace com.renvonix.ui
 		/// </summary>
 		private void cleanPublishingDataForPreviousTemplate()
 		{
-			if (selectedTemplate != PDFPublishItem.IMAGE_ONLY && selectedTemplate != PDFPublishItem.IMAGE_ONLY_WITH_BUTTONS)
+			if (selectedTemplate != PDFPublishItem.COVER_PAGE_TEMPLATE && selectedTemplate != PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE)
 				imageToBePublished = null;
 
-			// PDFText1 is kept only for TABLE_OF_CONTENT. The broader check below can clear
+			// PDFText1 is kept only for MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE. The broader check below can clear
 			// PDFText1 again, and it also clears PDFText2.
-			if (selectedTemplate != PDFPublishItem.TABLE_OF_CONTENT)
+			if (selectedTemplate != PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE)
 			{
 				PDFText1 = null;
 				PDFText1Color = com.ms.wfc.ui.Color.BLACK;
 				PDFText1Font = PDFPublishItem.DEFAULT_TEXT_FONT;
 			}
 
-			if (selectedTemplate != PDFPublishItem.IMAGE_ONLY && selectedTemplate != PDFPublishItem.IMAGE_ONLY_WITH_BUTTONS && 
-				selectedTemplate != PDFPublishItem.SAVED_VIEWS && selectedTemplate != PDFPublishItem.TABLE_OF_CONTENT&&
-				selectedTemplate!=PDFPublishItem.PARTLIST)
+			if (selectedTemplate != PDFPublishItem.COVER_PAGE_TEMPLATE && selectedTemplate != PDFPublishItem.IMAGE_AND_TEXT_TEMPLATE && 
+				selectedTemplate != PDFPublishItem.MODEL_WITH_ONE_TEXT_BOX_TEMPLATE && selectedTemplate != PDFPublishItem.MODEL_WITH_TWO_TEXT_BOXES_TEMPLATE&&
+				selectedTemplate!=PDFPublishItem.TEXT_ONLY_FULL_PAGE_TEMPLATE)
 			{
 				PDFText1 = null;
 				PDFText1Color = com.ms.wfc.ui.Color.BLACK;
@@ -580,8 +628,8 @@ namespace com.renvonix.ui
 				PDFText2Font = PDFPublishItem.DEFAULT_TEXT_FONT;
 			}
 
-			// IMAGE_ONLY also drops the page title and footer. IMAGE_ONLY_WITH_BUTTONS keeps them.
-			if (selectedTemplate == PDFPublishItem.IMAGE_ONLY)
+			// The cover page also drops the page title and footer (it has no tabs for them). IMAGE_AND_TEXT_TEMPLATE keeps them.
+			if (selectedTemplate == PDFPublishItem.COVER_PAGE_TEMPLATE)
 			{
 				PDFPageTitle = null;
 				PDFPageTitleColor = com.ms.wfc.ui.Color.BLACK;
@@ -700,6 +748,110 @@ namespace com.renvonix.ui
 			catch (System.Exception)
 			{
 			}		
+		}
+
+		/// <summary>
+		/// Publishes the wizard's choices as one PDFPublishItem: a preview goes to a temporary file (deleted when the
+		/// wizard closes), else to pdfSaveLocation, appended when the user chose so. launch opens the PDF afterwards;
+		/// from the HTML page (executedFrom 2) the page that embeds the PDF is written and opened instead.
+		/// </summary>
+		private void publish(bool preview, bool launch)
+		{
+			PDFPublishItem item = new PDFPublishItem();
+			item.pageWidth = pageWidth * PDF_UNITS_CONVERSION_FACTOR;
+			item.pageHeight = pageHeight * PDF_UNITS_CONVERSION_FACTOR;
+			item.selectedTemplate = selectedTemplate;
+			item.isExplodedView = isExplodedView();
+			item.explodedViewName = getExplodedViewName();
+			item.publishInExplodedState = publishInExplodedState;
+			item.addSteps = bAddStepsOnPDF;
+			item.stepsTextFont = stepsTextFont;
+			item.stepsTextColor = stepsTextColor;
+			item.publishDesignProperties = designPropertiesIDs != null && designPropertiesIDs.Length > 0;
+			item.publishPhysicalProperties = physicalPropertiesIDs != null && physicalPropertiesIDs.Length > 0;
+			if (savedViewNamesToBePublished != null)
+				item.savedViewNames = (Array) savedViewNamesToBePublished;
+			item.modelTitle = PDFPageTitle != null && PDFPageTitle.Length > 0 ? PDFPageTitle : modelTitle;
+			item.modelTitleFont = PDFPageTitleFont;
+			item.modelTitleColor = PDFPageTitleColor;
+			item.footer = PDFFooter;
+			item.footerFont = PDFFooterFont;
+			item.footerColor = PDFFooterColor;
+			item.text1 = PDFText1;
+			item.text1Font = PDFText1Font;
+			item.text1Color = PDFText1Color;
+			item.text2 = PDFText2;
+			item.text2Font = PDFText2Font;
+			item.text2Color = PDFText2Color;
+			item.imageToBePublished = imageToBePublished;
+			item.logoToBePublished = logoImagePath;
+			launchPDF = launch || preview;
+
+			String pdfFilePath = pdfSaveLocation;
+			if (preview)
+			{
+				pdfFilePath = java.io.File.createTempFile("pdf", ".pdf").getPath();
+				PDFPublishItemToPDFFilePaths.put(item, pdfFilePath);
+			}
+			isPublishingInProgress = true;
+			try
+			{
+				openPDFInThread(pdfFilePath, preview, item);
+			}
+			finally
+			{
+				isPublishingInProgress = false;
+			}
+			if (!preview)
+			{
+				savePDFDirectoryPath(pdfSaveLocation);
+				saveLogoAndImageTemplatePaths();
+				if (executedFrom == 2)
+				{
+					saveHTMLDirectoryPath();
+					embedModelInHTML();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Publishes one item to pdfFilePath through the mediator, with the view of the owner's active canvas
+		/// (snapshot area and camera), and shows the errors the publishing reports.
+		/// </summary>
+		private void publishItem(PDFPublishItem item, String pdfFilePath, bool preview)
+		{
+			com.renvonix.ui.directX.GeometryListenerContext listenerContext = ownerBrowser.getViewer() != null ? ownerBrowser.getViewer().getListenerContext() : null;
+			com.renvonix.ui.directX.GeometryCanvas canvas = listenerContext != null ? listenerContext.getActiveCanvas() : null;
+			int[] width = new int[] { (int) item.pageWidth };
+			int[] height = new int[] { (int) item.pageHeight };
+			if (canvas != null)
+				getSnapshotWidthAndHeightFromSelectedTemplate(canvas.getWidth(), canvas.getHeight(), width, height, item);
+			get3DViewportCoordinatesFromImageDimensions(width[0], height[0], item);
+			if (logoImagePath != null)
+			{
+				logoWidth = LOGO_WIDTH;
+				logoHeight = LOGO_HEIGHT;
+				logoLeft = item.marginLeft;
+				logoTop = (int) item.pageHeight - item.marginTop;
+				logoRight = logoLeft + LOGO_WIDTH;
+				logoBottom = logoTop - LOGO_HEIGHT;
+			}
+			int[] fileIOError = new int[1];
+			String[] publishingError = new String[1];
+			Array defectivePartList = new Array();
+			Array constituentFilePaths = attachModelToPDF ? getFilePathsForConstituentsOfDesign(null) : null;
+			double front = canvas != null ? canvas.getFrontClippingPlaneDistanceFromCamera() : 0;
+			mediator.publishToPDF(preview, pdfFilePath, overwriteAppendResult != APPEND, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs,
+				logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, true, item,
+				canvas != null && canvas.isUsingPerspective(), 0xFFFFFF, 0xFFFFFF, canvas != null ? canvas.getCameraPosition() : new com.renvonix.geometry.PointXYZ(0, 0, 0), new com.renvonix.geometry.PointXYZ(0, 0, 0),
+				front, canvas != null ? front + canvas.getVisibleSpan() : 0, canvas != null ? canvas.getFieldOfView() : 0, canvas != null ? canvas.getScaleFactor() : 1, (double) width[0] / height[0],
+				savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, ClientContext.getSingleton().isXpress(), fileIOError, publishingError, defectivePartList, launchPDF, sendForReview);
+			if (fileIOError[0] != 0)
+				displayFileIOError(fileIOError[0]);
+			else if (publishingError[0] != null)
+				FlatMessageBox.show(publishingError[0], MESSAGE_BOX_TITLE);
+			if (defectivePartList.size() > 0)
+				displayDefectivePartsList(defectivePartList);
 		}
 
 		private void openPDFInThread(String pdfFilePath, bool preview, PDFPublishItem itemToBePublished)

@@ -21,6 +21,15 @@ namespace com.renvonix.ui
             setCommandBrowser( commandBrowser );
         }
 
+        /// <summary>
+        /// A managed browser whose contents are an empty panel that the subclass fills (getContents), with no left
+        /// controls.
+        /// </summary>
+        protected StandardManagedBrowser( StandardBrowser commandBrowser )
+            : this( commandBrowser, new AdapterSelector(), new com.ms.wfc.ui.Panel(), new com.ms.wfc.ui.Control[0] )
+        {
+        }
+
         virtual public StandardBrowser getCommandBrowser()
         {
             return commandBrowser;

@@ -9,10 +9,10 @@ namespace com.renvonix.i18n
 		public const string sTitle_UserPropery_Name = "Title";
 		public const string sCompany_UserPropery_Name = "Company";
 		public const string sCompany_Web_Page_UserPropery_Name = "Company Web Page";
-		public const string sEmail_Address_UserPropery_Name = "Email Address";
+		public const string sEmail_Address_UserPropery_Name = "Email";
 		public const string sBusiness_Address_Line_1_UserPropery_Name = "Business Address Line 1";
 		public const string sBusiness_Address_Line_2_UserPropery_Name = "Business Address Line 2";
-		public const string sBusiness_City_UserPropery_Name = "Business City";
+		public const string sBusiness_City_UserPropery_Name = "City";
 		public const string sBusiness_State_UserPropery_Name = "Business State";
 		public const string sBusiness_Country_UserPropery_Name = "Business Country";
 		public const string sBuisness_Postal_Code_UserPropery_Name = "Business Postal Code";

@@ -14,6 +14,13 @@ public sealed class BooleanOperator:IBooleanOperator
 		public static BooleanOperator UNION_OPERATOR;
 		public readonly int operationCode;
 
+		static BooleanOperator()
+		{
+			INTERSECTION_OPERATOR = new BooleanOperator(IBooleanOperator.INTERSECTION_OPERATION_CODE);
+			SUBTRACTION_OPERATOR = new BooleanOperator(IBooleanOperator.SUBTRACTION_OPERATION_CODE);
+			UNION_OPERATOR = new BooleanOperator(IBooleanOperator.UNION_OPERATION_CODE);
+		}
+
 		private BooleanOperator(int operationCode)
 		{
 			

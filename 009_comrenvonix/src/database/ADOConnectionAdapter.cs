@@ -41,7 +41,7 @@ namespace com.renvonix.database {
         /// <summary>Opens the database named by the file parameter, read-only when the readonly parameter is yes.</summary>
         [JavaThrownExceptions("1;java/lang/Exception;")]
         public virtual void open() {
-            bool isReadOnly = extractParameter(PARAMETER_READONLY).Equals(READONLY_TRUE);
+            bool isReadOnly = extractParameter(PARAMETER_READONLY).ToLower().Equals(READONLY_TRUE);
             databaseConnection = Database.newConnection(extractParameter(PARAMETER_FILE), isReadOnly);
         }
         /// <summary>The tables schema (the one its callers ask for): a TABLE_NAME column, one row a table.</summary>
@@ -66,7 +66,7 @@ namespace com.renvonix.database {
             open();
         }
         public virtual void setConnectionString(System.String connectionString) {
-            this.connectionString = connectionString.ToLower();
+            this.connectionString = connectionString;
         }
         public virtual void setIsolationLevel(int level) {
         }
@@ -77,7 +77,8 @@ namespace com.renvonix.database {
         [JavaThrownExceptions("1;java/lang/Exception;")]
         private System.String extractParameter(System.String name) {
             name = new java.lang.StringBuffer().append(name).append("=").ToString();
-            int start = this.connectionString.IndexOf(name, System.StringComparison.Ordinal);
+            // Names match in any case; the values keep theirs (a file name's case counts outside Windows).
+            int start = this.connectionString.ToLower().IndexOf(name, System.StringComparison.Ordinal);
             if (start == -1) throw new java.lang.Exception();
             int end = this.connectionString.IndexOf(";", start + name.Length, System.StringComparison.Ordinal);
             System.String value = end != -1 ? this.connectionString.Substring(start + name.Length, end - (start + name.Length)) : this.connectionString.Substring(start + name.Length);

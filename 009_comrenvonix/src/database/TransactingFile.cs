@@ -463,6 +463,14 @@ namespace com.renvonix.database
 
 			private long currentDataFileSize;
 
+			/// <summary>
+			/// How far the data file on disk holds this transaction's data: the size at begin, and
+			/// past it once flushTransaction has written buffers beyond the old end (when the 30
+			/// slots fill up). Reads take bytes from disk up to here; only what is still buffered
+			/// is laid over them.
+			/// </summary>
+			private long flushedDataFileSize;
+
 			private bool haveChangesBeenMadeToTheDataFile;
 
 			/// <summary>
@@ -491,6 +499,7 @@ namespace com.renvonix.database
 				this.hDataFile = hDataFile;
 				this.flushDataFile = flushDataFile;
 				this.currentDataFileSize = currentDataFileSize;
+				this.flushedDataFileSize = currentDataFileSize;
 				this.nextWriteBuffer = 0;
 				this.haveChangesBeenMadeToTheDataFile = false;
 				this.transactionActive = true;
@@ -535,6 +544,9 @@ namespace com.renvonix.database
 				{
 					this.fileIO.fileSeek(this.dataFile, this.hDataFile, this.writeBufferOffsets[i]);
 					this.fileIO.fileWrite(this.dataFile, this.hDataFile, this.writeBuffers[i], 0, this.writeBuffers[i].Length);
+					long end = this.writeBufferOffsets[i] + this.writeBuffers[i].Length;
+					if (end > this.flushedDataFileSize)
+						this.flushedDataFileSize = end;
 					this.writeBuffers[i] = null;
 				}
 				this.nextWriteBuffer = 0;
@@ -579,7 +591,9 @@ namespace com.renvonix.database
 			[JavaFlags(0)]
 			public virtual long getRecoveryDataFileSize()
 			{
-				var returnValue = this.currentDataFileSize;
+				// Not the size at begin: buffers flushed mid-transaction are on disk already and no
+				// longer in the write buffers, so reads must take them from the file.
+				var returnValue = this.flushedDataFileSize;
 				return returnValue;
 			}
 

@@ -491,7 +491,8 @@ public class CompositeFigureUV : ComplexFigureUV
     // -----------------------------------------------------------------------
     /// <summary>
     /// Numbers the closed loops of this figure, starting at nextLoopIdRef[0], which is left at
-    /// the next free number; the map takes each loop figure to its java.lang.Integer number.
+    /// the next free number; the map takes each java.lang.Integer number to the signatures of its
+    /// loop (DesignSketch keeps it so, and the kernel's sweeps read it so).
     /// </summary>
     public virtual com.fenvovio.jgl.HashMap getLoopIdMap(int[] nextLoopIdRef)
     {
@@ -499,7 +500,7 @@ public class CompositeFigureUV : ComplexFigureUV
         com.fenvovio.jgl.Sequence loops = getClosedFigures();
         for (int i = 0; i < loops.size(); i++)
         {
-            loopIds.add(loops.at(i), new java.lang.Integer(nextLoopIdRef[0]++));
+            loopIds.add(new java.lang.Integer(nextLoopIdRef[0]++), ((FigureUV)loops.at(i)).getFigureSignitures());
         }
         return loopIds;
     }

@@ -119,8 +119,9 @@ namespace com.renvonix.os {
 		/// NT family's for every other system.
 		/// </summary>
 		private static OSAdapter loadAdapter() {
+			// Without Windows's account store (Mono on Unix) the stand-in keeps the accounts.
 			String className = (System.Environment.OSVersion.Platform == System.PlatformID.Win32Windows) ?
-				"com.renvonix.os.win95.Adapter" : "com.renvonix.os.winnt.Adapter";
+				"com.renvonix.os.win95.Adapter" : (System.Environment.OSVersion.Platform == System.PlatformID.Unix) ? "com.renvonix.os.standin.Adapter" : "com.renvonix.os.winnt.Adapter";
 			return (OSAdapter) java.lang.Class.forName(className).newInstance();
 		}
 

@@ -15,7 +15,9 @@ namespace com.renvonix.server
 			ApplicationContext.initializeClass(new ProblemReporter(), true);
 			for (int i = 0; i < args.Length; i++)
 			{
-				Configurator.getSingleton().addRuntimeProperty(args[i]);
+				// Split here, not by addRuntimeProperty(nameValue): service parameters hold spaces.
+				int equals = args[i].IndexOf('=');
+				Configurator.getSingleton().addRuntimeProperty(args[i].Substring(0, equals), args[i].Substring(equals + 1));
 			}
 			// The Orb in server mode, a domain of its own (no domain server URL); the configuration
 			// name is the server alias. Admin opens the connections once it is ready.

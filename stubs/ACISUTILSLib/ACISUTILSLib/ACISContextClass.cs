@@ -1,11 +1,11 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects, and the modelling calls make nothing (no entity: handle 0, empty arrays, zero).
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero).
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
 {
 	public class ACISContextClass : IACISContext
 	{
-		private readonly Dictionary<int, List<int>> lists = new Dictionary<int, List<int>>();
+		internal static readonly Dictionary<int, List<int>> lists = new Dictionary<int, List<int>>();
 		private readonly Dictionary<int, int> cursors = new Dictionary<int, int>();
 
 		private List<int> listOf(int list)
@@ -311,7 +311,10 @@ namespace ACISUTILSLib
 
 		public virtual int makePlanarBody(ACISPart acisPart, ref System.Array asmSeqPointersRef, int y, bool unRegister, bool createTimeStamps)
 		{
-			return 0;
+			List<int> faces = new List<int>();
+			for (int i = 0; i < y; i++)
+				faces.Add(Bodies.newEntity(Bodies.edges, new List<int>(listOf((int)asmSeqPointersRef.GetValue(i)))));
+			return Bodies.newEntity(Bodies.faces, faces);
 		}
 
 		public virtual int makePlanarCompositeFace(int edgeList)
@@ -448,7 +451,7 @@ namespace ACISUTILSLib
 
 		public virtual int sweepAlongVector(ACISPart part, int planarBody, double vectorX, double vectorY, double vectorZ, int options, ref System.Array idArrayRef1, ref System.Array idArrayRef2)
 		{
-			return 0;
+			return Bodies.sweep(planarBody);
 		}
 
 		public virtual int sweepAroundAxis(ACISPart part, int planarBody, double rootX, double rootY, double rootZ, double axisX, double axisY, double axisZ, double radians, ref System.Array nloopIdArray, ref System.Array ncurveIdArray)

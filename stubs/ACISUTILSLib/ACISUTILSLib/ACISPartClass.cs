@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: a part of the kernel; persistent attributes are kept per entity, the geometry queries leave their out values as they are and answer zero, false or empty.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: a part of the kernel; persistent attributes are kept per entity, the faces and edges of the bodies the stand-in made are given (Bodies), the geometry queries leave their out values as they are and answer zero, false or empty.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -116,7 +116,8 @@ namespace ACISUTILSLib
 
 		public virtual int entityCopyEntity(int body)
 		{
-			return 0;
+			List<int> faces;
+			return Bodies.faces.TryGetValue(body, out faces) ? Bodies.newEntity(Bodies.faces, new List<int>(faces)) : 0;
 		}
 
 		public virtual string entityGetAutograph(int entity, int p1)
@@ -135,7 +136,7 @@ namespace ACISUTILSLib
 
 		public virtual int entityGetEdges(int body, int entList)
 		{
-			return 0;
+			return addAll(entList, Bodies.edgesOf(body));
 		}
 
 		public virtual void entityGetEdgesWithTimeStamps(int entity, ref System.Array passEdgeArray, ref System.Array stampArray)
@@ -148,7 +149,17 @@ namespace ACISUTILSLib
 
 		public virtual int entityGetFaces(int body, int entList)
 		{
-			return 0;
+			List<int> faces;
+			return addAll(entList, Bodies.faces.TryGetValue(body, out faces) ? faces : new List<int>());
+		}
+
+		private static int addAll(int entList, List<int> entities)
+		{
+			List<int> list;
+			if (!ACISContextClass.lists.TryGetValue(entList, out list))
+				ACISContextClass.lists[entList] = list = new List<int>();
+			list.AddRange(entities);
+			return entities.Count;
 		}
 
 		public virtual int entityGetFacesByGeometry(int entity, int faceList, int targetGeometryFlags, double axisX, double axisY, double axisZ)
@@ -251,17 +262,17 @@ namespace ACISUTILSLib
 
 		public virtual bool entityIsBody(int bodyHandle)
 		{
-			return false;
+			return Bodies.faces.ContainsKey(bodyHandle);
 		}
 
 		public virtual bool entityIsEdge(int entity)
 		{
-			return false;
+			return Bodies.isEdge(entity);
 		}
 
 		public virtual bool entityIsFace(int entity)
 		{
-			return false;
+			return Bodies.edges.ContainsKey(entity);
 		}
 
 		public virtual bool entityIsVertex(int entity)

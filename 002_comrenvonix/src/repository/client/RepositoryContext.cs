@@ -1328,6 +1328,32 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 		string defaultMatch = repository.getReferenceTemplate();
 		return defaultMatch;
 	}
+	/// <summary>
+	/// Searches each repository (a DesignRepositoryThumbnail) from its root folder down, and gathers
+	/// the hits in one sequence. Criteria handled by the external search program externalAppID go to
+	/// it; the browser that asked is not told apart here (the caller shows the hits itself).
+	/// </summary>
+	public virtual Sequence searchRepositories(Sequence repositories, Sequence searchCriteria, Sequence searchCriteriaHandledByExternalApp, com.renvonix.utils.Guid browserID, int externalAppID, bool handleNatively, bool currentVersionOnly)
+	{
+		com.fenvovio.jgl.Array results = new com.fenvovio.jgl.Array();
+		ForwardIterator iterator = repositories.start();
+		while (!iterator.atEnd())
+		{
+			DesignRepositoryThumbnail thumbnail = (DesignRepositoryThumbnail) iterator.nextElement();
+			IRepository repository = getRepository(thumbnail.getIdentifier());
+			Sequence found = repository.search(userContext, getReferenceTemplate(repository), searchCriteria, searchCriteriaHandledByExternalApp, externalAppID, isLocalRepository(repository), true, currentVersionOnly, handleNatively);
+			if (found != null)
+			{
+				ForwardIterator hits = found.start();
+				while (!hits.atEnd())
+				{
+					results.add(hits.nextElement());
+				}
+			}
+		}
+		return results;
+	}
+
 	/// <summary>Gets a repository. </summary>
 
 	public virtual IRepository getRepository(RepositoryIdentifier identifier)

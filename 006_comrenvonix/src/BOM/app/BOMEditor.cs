@@ -30,6 +30,33 @@ namespace com.renvonix.BOM.app
         {
         }
 
+        /// <summary>
+        /// The grid is the editor's only view. The context observer refreshes the editor on context
+        /// changes, the save observer retitles it after a save, and the drawing observer (which a
+        /// drawing that holds the table registers) closes it with the drawing.
+        /// </summary>
+        private BOMEditor(
+            BOMContext context,
+            com.renvonix.utils.AdapterSelector selector,
+            com.renvonix.BOM.ui.BOMGrid grid,
+            bool tryToSave,
+            com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory,
+            bool canEdit,
+            com.renvonix.ui.StandardBrowser.CreationProperties creationProps)
+            : base(context, selector, grid, new com.ms.wfc.ui.Control[0], creationProps, editorPluginFactory, canEdit)
+        {
+            this.context = context;
+            this.selector = selector;
+            this.grid = grid;
+            this.alerter = new com.renvonix.utils.Alerter();
+            this.setTryToSave(tryToSave);
+            this.contextObserver = new ContextObserver(this);
+            context.addObserver(this.contextObserver);
+            this.viewerRebroadcaster = new SaveObserver(this, context);
+            this.drawingObserver = new CloseObserver(this);
+            this.buildAll(creationProps);
+        }
+
         public override void addViewer(com.renvonix.engineering.ui.ContextViewer viewer)
         {
         }

@@ -65,7 +65,7 @@ namespace com.renvonix.BOM.app
   {
     this.setText(com.renvonix.executive.locale.LString.getLocalizedString("Options"));
     this.setSize(new com.ms.wfc.ui.Point(280, 130));
-    ((com.ms.wfc.ui.TabBase)(this.getTabControl())).addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(((System.Object)(this)), "tabChanged"));
+    ((com.ms.wfc.ui.TabControl)(this.getTabControl())).addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(((System.Object)(this)), "tabChanged"));
   }
 
   /// <summary>

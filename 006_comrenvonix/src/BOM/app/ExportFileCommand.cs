@@ -97,7 +97,7 @@ namespace com.renvonix.BOM.app
             java.util.Enumeration workspaces = ((com.fenvovio.jgl.Container)((com.renvonix.app.ClientShell)editor.getCommandShell()).getWorkspaceBrowsers()).elements();
             while (workspaces.hasMoreElements())
             {
-                java.lang.Object next = workspaces.nextElement();
+                object next = workspaces.nextElement();
                 if (next is com.renvonix.drawing.app.DrawingBrowser)
                 {
                     com.renvonix.drawing.IDrawingSession sessCmp = ((com.renvonix.drawing.app.DrawingBrowser)next)

@@ -189,13 +189,34 @@ namespace com.renvonix.BOM.app
 		}
 		
 		/// <summary>
+		/// Offers the designs open in the client's root design windows (those saved in a
+		/// repository, with a version) before any is picked through the select button.
+		/// </summary>
+		private void  initDesignCombo()
+		{
+			java.util.Enumeration workspaces = ((com.fenvovio.jgl.Container)((com.renvonix.app.ClientShell)owner.getCommandShell()).getWorkspaceBrowsers()).elements();
+			while (workspaces.hasMoreElements())
+			{
+				object next = workspaces.nextElement();
+				if (next is com.renvonix.design.app.DesignEditor && ((com.renvonix.design.app.DesignEditor)next).isRootDesignBrowser())
+				{
+					com.renvonix.repository.RepositoryVersionReference rvr = ((com.renvonix.engineering.app.EngineeringBrowser)next).getEngineeringContext().getCurrentVersion();
+					if (rvr != null)
+					{
+						addDesign(rvr);
+					}
+				}
+			}
+		}
+
+		/// <summary>
 		/// Adds a picked design once and selects it either way, so picking the same design twice
 		/// only reselects it.
 		/// </summary>
 		private void  addDesign(com.renvonix.repository.RepositoryVersionReference rvr)
 		{
 			NewBOMPage enclosingInstance = this;
-			java.lang.String displayName = ((com.renvonix.repository.RepositoryReference) rvr).toDisplayString();
+			string displayName = ((com.renvonix.repository.RepositoryReference) rvr).toDisplayString();
 			com.renvonix.utils.ComboBoxHelper cbh = new com.renvonix.utils.ComboBoxHelper(displayName, rvr);
 			if (!enclosingInstance.designExists(cbh))
 			{
@@ -296,7 +317,7 @@ namespace com.renvonix.BOM.app
 		private void onDrawCombo(System.Object sender, com.ms.wfc.ui.DrawItemEvent e)
 		{
 			e.drawBackground();
-			if (e.state == com.ms.win32.User32Const.ODS_FOCUS)
+			if (e.state == 0x10 /* ODS_FOCUS */)
 			{
 				e.drawFocusRect();
 			}
@@ -306,7 +327,7 @@ namespace com.renvonix.BOM.app
 			
 			if (index >= 0 && index < designCombo.getItemCount())
 			{
-				e.graphics.drawString(((System.Object) designCombo.getItem(index)).ToString(), e.rect, com.ms.wfc.ui.StringAlignment.NEAR);
+				e.graphics.drawString(((System.Object) designCombo.getItem(index)).ToString(), e.rect, com.ms.wfc.ui.TextFormat.DEFAULT);
 			}
 		}
 		

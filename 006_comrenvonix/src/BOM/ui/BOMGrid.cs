@@ -33,7 +33,7 @@ public static double PIXELS_PER_MM_Y;
 //-----------------------------------------------------------------------------
 public const int AUTOFIT_ROW = 1;
 //-----------------------------------------------------------------------------
-private static readonly Font FIXED_ROW_FONT = new Font(new FontDescriptor(new Font(SystemFonts.STATUS_FONT, 12, Control.getFontUnits()), FontWeight.BOLD));
+private static readonly Font FIXED_ROW_FONT = new Font(new Font(System.Drawing.SystemFonts.StatusFont), 12, FontSize.POINTS, FontWeight.BOLD, false, false, false);
 //-----------------------------------------------------------------------------
 public const int AUTOFIT_COLUMN = 2;
 //-----------------------------------------------------------------------------
@@ -475,7 +475,7 @@ public override void startEdit()
 {
 	// The edit highlight is set and the cell repainted before the base starts editing so the cell
 	// shows the edit style as the editor opens.
-	setHighlightStyle(HIGHLIGHT_STYLE_EDIT);
+	setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.CELL_BORDER_THICK);
 	this.invalidate(this.getCurCell().getRect());
 	base.startEdit();
 }
@@ -485,7 +485,7 @@ public override void stopEdit(bool keep)
 	// The style is reset after the base finishes, so the final repaint during stop uses the normal
 	// style.
 	base.stopEdit(keep);
-	setHighlightStyle(HIGHLIGHT_STYLE_NORMAL);
+	setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.CELL_BORDER);
 }
 //-----------------------------------------------------------------------------
 public virtual void toggleHiddenCols()
@@ -560,7 +560,7 @@ public override void drawActiveHeaderCell(Graphics graphics)
 {
 	if ( headerSelect )
 	{
-		graphics.drawBorder3D(colMovement.getRect(), Border3DStyle.RAISED);
+		graphics.drawBorder3D(colMovement.getRect(), (int)System.Windows.Forms.Border3DStyle.Raised);
 	}
 }
 //-----------------------------------------------------------------------------
@@ -568,7 +568,7 @@ public override void drawActiveRowCell(Graphics graphics)
 {
 	if ( rowSelect )
 	{
-		graphics.drawBorder3D(rowMovement.getRect(), Border3DStyle.RAISED);
+		graphics.drawBorder3D(rowMovement.getRect(), (int)System.Windows.Forms.Border3DStyle.Raised);
 	}
 }
 //-----------------------------------------------------------------------------
@@ -686,7 +686,7 @@ public override void drawDataCells(Graphics g, GridRect grec)
 						{
 							int dType = this.bomTable.getColumnHeader(colOffset).getDataType();
 							// if it is a date, format it
-							if ( dType == DataType.DATE )
+							if ( dType == com.renvonix.engineering.IEngineeringProperties.DATA_TYPE_DATE )
 							{
 								// Dates are stored as millisecond strings and are shown as a short
 								// date.
@@ -695,7 +695,7 @@ public override void drawDataCells(Graphics g, GridRect grec)
 								propVal = time.formatShortDate();
 							}
 							// if it is a double or a float, localize the decimal separator.
-							else if ( dType == DataType.FLOAT )
+							else if ( dType == com.renvonix.engineering.IEngineeringProperties.DATA_TYPE_NUMBER )
 							{
 								// Floats are stored with a dot and are shown with the locale's
 								// decimal separator.
@@ -835,8 +835,8 @@ public override void onMouseMove(MouseEvent e)
 			{
 				// Only the row and column under the drag are repainted, so the raised outline
 				// follows the mouse.
-				this.invalidate(new GridRect(this, GridRect.FLAG_HAS_ALL_COLUMNS | GridRect.FLAG_HAS_ROW));
-				this.invalidate(new GridRect(this, GridRect.FLAG_HAS_ALL_ROWS | GridRect.FLAG_HAS_COLUMN));
+				this.invalidate(new GridRect(this, GridRect.NE));
+				this.invalidate(new GridRect(this, GridRect.SW));
 			}
 		}
 		else if ( this.headerSelect )
@@ -978,9 +978,9 @@ private int getRowPosition(int index)
 private void initGrid()
 {
 	this.setDock(DockStyle.FILL);
-	this.setHighlightStyle(Grid.HIGHLIGHT_STYLE_NORMAL);
-	this.setLostFocusStyle(Grid.LOST_FOCUS_STYLE_DORMANT);
-	this.setScrollBars(GRID_SCROLLBAR_BOTH);
+	this.setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.CELL_BORDER);
+	this.setLostFocusStyle(com.renvonix.ui.grid.LostFocusStyle.DIM_SELECTION);
+	this.setScrollBars(com.ms.wfc.ui.RichEditScrollBars.BOTH);
 	this.setBackColor(StyleSheet.getSingleton().getExplorerBackgroundColor());
 	this.setAllowSorting(false);
 	this.setAutoScroll(false);

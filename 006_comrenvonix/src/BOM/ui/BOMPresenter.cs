@@ -8,7 +8,7 @@ namespace com.renvonix.BOM.ui
 	{
 		
 		private readonly BOMGrid grid;
-		private static readonly System.String HEADER_STRING = com.renvonix.ui.resources.LocalizedProperties.getLocalizedString("BOMTable_Header_String");
+		private static readonly System.String HEADER_STRING = com.renvonix.executive.locale.LString.getLocalizedString("BOMTable_Header_String");
 		private bool editable = false;
         private DateTimePicker timePicker = new DateTimePicker();
 		
@@ -185,7 +185,7 @@ namespace com.renvonix.BOM.ui
                     {
 
                         timePicker.setShowNone(true);
-                        timePicker.setFormat(DateTimePicker.SHORT_DATE);
+                        timePicker.setFormat(com.ms.wfc.ui.DateTimePickerFormat.SHORT);
                         event_Renamed.cell.setEditor(timePicker);
 
                     }

@@ -121,7 +121,7 @@ namespace com.renvonix.BOM.ui
 			unitsLabel.setLocation(12, 20);
 			unitsLabel.setTabStop(false);
 			unitsLabel.setText(LString.getLocalizedString("DLG_BOM_OPTIONS_UNITS_UNITS"));
-			unitsLabel.setTextAlign(LabelTextAlign.RIGHT);
+			unitsLabel.setTextAlign(HorizontalAlignment.RIGHT);
 			
 			unitsComboBox.setControlID("unitsComboBox");
 			
@@ -131,14 +131,14 @@ namespace com.renvonix.BOM.ui
 			unitsComboBox.setCaptionLabel(unitsLabel);
 			unitsComboBox.addOnSelectedIndexChanged(unitsEventHandler);
 			unitsComboBox.setTabIndex(0);
-			unitsComboBox.setStyle(FlatComboBox.DROPDOWNLIST);
+			unitsComboBox.setStyle(ComboBoxStyle.DROPDOWNLIST);
 			
 			formatLabel.setControlID("formatLabel");
 			formatLabel.setSize(50, 21);
 			formatLabel.setLocation(12, 50);
 			formatLabel.setTabStop(false);
 			formatLabel.setText(LString.getLocalizedString("DLG_BOM_OPTIONS_UNITS_FORMAT"));
-			formatLabel.setTextAlign(LabelTextAlign.RIGHT);
+			formatLabel.setTextAlign(HorizontalAlignment.RIGHT);
 			
 			formatComboBox.setControlID("formatComboBox");
 			
@@ -149,7 +149,7 @@ namespace com.renvonix.BOM.ui
 			formatComboBox.addOnSelectedIndexChanged(formatEventHandler);
 			
 			formatComboBox.setTabIndex(1);
-			formatComboBox.setStyle(FlatComboBox.DROPDOWNLIST);
+			formatComboBox.setStyle(ComboBoxStyle.DROPDOWNLIST);
 			
 			setNewControls(new Control[]{groupBox});
 			

@@ -74,7 +74,7 @@ namespace com.renvonix.BOM.ui
 			versionCheckBox.setLocation(8, 18);
 			versionCheckBox.setSize(200, 20);
 			versionCheckBox.setText(LString.getLocalizedString("RENVONIX_PROMPT_FOR_NEWER"));
-			versionCheckBox.setTextAlign(FlatCheckBox.LEFT);
+			versionCheckBox.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			
 			versionGroupBox.setControlID("versionGroupBox");
 			versionGroupBox.setLocation(8, 8);

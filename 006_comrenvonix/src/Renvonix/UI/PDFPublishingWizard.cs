@@ -115,7 +115,7 @@ namespace com.renvonix.ui
         {
             // this method displays a SimpleListBoxPage dialog ..Just to tell user as to which parts are defective ..
             // the names of the defective parts are being passed as an array ...
-            com.renvonix.design.App.SimpleListBoxPage dialog = new com.renvonix.design.App.SimpleListBoxPage(ownerBrowser, new DefectivePartsListSource(this, defectiveParts));
+            com.renvonix.design.app.SimpleListBoxPage dialog = new com.renvonix.design.app.SimpleListBoxPage(ownerBrowser, new com.renvonix.app.ImportFileCommand.PropertyAdapter(defectiveParts));
             dialog.showPage();
         }
 
@@ -409,7 +409,7 @@ namespace com.renvonix.ui
 
             // Only context type 0 has an owner that can be cast to DesignEditor.
             if ((ownerBrowser != null) && (currentContextType == 0)) {
-               return ((com.renvonix.design.App.DesignEditor)ownerBrowser).isEditingAssemblyExplodedView();
+               return ((com.renvonix.design.app.DesignEditor)ownerBrowser).isEditingAssemblyExplodedView();
             }
            return false;
         }
@@ -469,7 +469,7 @@ namespace com.renvonix.ui
             // cached value even if the stored MRU value changes.
             if (initialDirectory == null)
             {
-                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                 initialDirectory = mruHelper.getValueFromOthersKey("lastPDFPublishFolderReference");
 
                 //If not found use the current user's My Documents folder
@@ -487,7 +487,7 @@ namespace com.renvonix.ui
         private string getLastPDFFileName()
         {
             string lastPDFfile = null;
-            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             lastPDFfile = mruHelper.getValueFromOthersKey("lastPDFPublishFileNameReference");
             mruHelper = null;
             return lastPDFfile;
@@ -513,7 +513,7 @@ namespace com.renvonix.ui
                 if (folderPath[0] != null && chosenFileNameWithoutExtension[0] != null && fileExtension[0] != null)
                 {
                     initialDirectory = folderPath[0];
-                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                     //Save the path and filename so we can get it the next time the user publishes
                     mruHelper.setValueInOthersKey("lastPDFPublishFolderReference", initialDirectory);
                     // The name is rebuilt with the dot that the split removed.
@@ -530,12 +530,12 @@ namespace com.renvonix.ui
             // skipped so an earlier stored path is not cleared.
             if (logoImagePath != null && logoImagePath.Length > 0)
             {
-                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                 mruHelper.setValueInOthersKey("lastPDFLogoImageFileReference", logoImagePath);
             }
             if (imageToBePublished != null && imageToBePublished.Length > 0)
             {
-                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+                com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                 mruHelper.setValueInOthersKey("lastPDFImageTemplateFileReference", imageToBePublished);
             }
         }
@@ -558,7 +558,7 @@ namespace com.renvonix.ui
                 getFolderPathFileNameAndExtensionFromCompletePath(pdfSaveLocation, folderPath, chosenFileNameWithoutExtension, fileExtension);
                 if (folderPath[0] != null && chosenFileNameWithoutExtension[0] != null && fileExtension[0] != null)
                 {
-                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+                    com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
                     mruHelper.setValueInOthersKey("lastHTMLFileReference", folderPath[0]);
                 }
             }
@@ -567,7 +567,7 @@ namespace com.renvonix.ui
         private string getLastHTMLFilePath()
         {
             string lastHTMLfilePath = null;
-            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             lastHTMLfilePath = mruHelper.getValueFromOthersKey("lastHTMLFileReference");
             mruHelper = null;
             return lastHTMLfilePath;
@@ -577,7 +577,7 @@ namespace com.renvonix.ui
         private string getLastImageFilePath(bool logo)
         {
             string lastImagefilePath = null;
-            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.app.Client.ClientContext.getSingleton().getUserContext().getUser());
+            com.renvonix.utils.MRUHelper mruHelper = new com.renvonix.utils.MRUHelper((com.renvonix.utils.User)com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser());
             if (logo) {
                 lastImagefilePath = mruHelper.getValueFromOthersKey("lastPDFLogoImageFileReference");
             }
@@ -688,10 +688,10 @@ namespace com.renvonix.ui
             // The help browser is opened only when a help path was found and the help button is
             // visible.
             if (nextUrl != null &&
-                Renvonix.App.CommandCenter.getSingleton() != null &&
+                com.renvonix.app.CommandCenter.getSingleton() != null &&
                 helpButton.getVisible() == true)
             {
-                Renvonix.App.CommandCenter.getSingleton().activateHelpBrowser(null, nextUrl, startUpIfNotRunning);
+                com.renvonix.app.CommandCenter.getSingleton().activateHelpBrowser(null, nextUrl, startUpIfNotRunning);
             }
         }
 

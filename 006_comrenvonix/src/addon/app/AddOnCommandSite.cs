@@ -63,6 +63,10 @@ namespace com.renvonix.addon.app
 		/// Delegate used to process a screenToWorld function from the canvas.
 		/// </summary>
 		private ScreenToWorldInvoker screenToWorldInvoker;
+		/// <summary>
+		/// The canvas being drawn while a render callback runs; null otherwise.
+		/// </summary>
+		private com.renvonix.ui.directX.GeometryCanvas m_Canvas;
 		
 		/// <summary>
 		/// Creates the command site for an add-on command hosted in a browser.
@@ -916,6 +920,8 @@ namespace com.renvonix.addon.app
 		[Inner]
 		private sealed partial class WorldToScreenInvoker:com.ms.lang.Delegate
 		{
+			public delegate Point WorldToScreenDelegate(com.renvonix.ui.directX.GeometryCanvas canvas, PointXYZ input);
+
 			public WorldToScreenInvoker(Object object_Renamed,String method):base(object_Renamed,method,"()V")
 			{
 			}
@@ -937,9 +943,7 @@ namespace com.renvonix.addon.app
 			[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 			public override System.Delegate createDelegateHelper(System.Object object_Renamed,String method)
 			{
-				// The helper type is looked up by its full name string, so renaming this class or
-				// its namespace makes the lookup fail.
-				System.Type type = this.GetType().Assembly.GetType("com.renvonix.addon.app.AddOnCommandSite+WorldToScreenInvoker+_$WorldToScreenInvoker$_Helper");
+				System.Type type = typeof(WorldToScreenDelegate);
 				Object tempObject = object_Renamed ;
 				String tempMethod = method ;
 				if (method == null)
@@ -969,6 +973,8 @@ namespace com.renvonix.addon.app
 		[Inner]
 		private sealed partial class ScreenToWorldInvoker:com.ms.lang.Delegate
 		{
+			public delegate PointXYZ ScreenToWorldDelegate(com.renvonix.ui.directX.GeometryCanvas canvas, int[] xyCoordinates);
+
 			public ScreenToWorldInvoker(Object object_Renamed,String method):base(object_Renamed,method,"()V")
 			{
 			}
@@ -990,8 +996,7 @@ namespace com.renvonix.addon.app
 			[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 			public override System.Delegate createDelegateHelper(System.Object object_Renamed,String method)
 			{
-				// The type is looked up by name here as well, so the same renaming rule applies.
-				System.Type type = this.GetType().Assembly.GetType("com.renvonix.addon.app.AddOnCommandSite+ScreenToWorldInvoker+_$ScreenToWorldInvoker$_Helper");
+				System.Type type = typeof(ScreenToWorldDelegate);
 				Object tempObject = object_Renamed ;
 				String tempMethod = method ;
 				if (method == null)

@@ -44,7 +44,7 @@ namespace com.renvonix.addon.app
 		/// The command site must be an AddOnCommandSite; the cast for the viewer runs before the
 		/// body, so any other implementation throws at construction.
 		/// </summary>
-		public AddOnListener(StandardBrowser browser, AddOn addOn, IRenvonixAddOnCommand addOnCommand, IADAddOnCommandSite commandSite, Panel panel, System.String actionTextResourceID):base(((AddOnCommandSite) commandSite).getViewer(), actionTextResourceID)
+		public AddOnListener(StandardBrowser browser, AddOn addOn, IRenvonixAddOnCommand addOnCommand, IADAddOnCommandSite commandSite, Panel panel, System.String actionTextResourceID):base((ISceneProvider) ((AddOnCommandSite) commandSite).getViewer(), actionTextResourceID)
 		{
 			InitBlock();
 			enableMovement();

@@ -46,7 +46,7 @@ namespace com.renvonix.addon.app
 				needToUpdate = false;
 				bool someAddOnWillShowUp = false;
 				AddOnContext addOnContext = ClientContext.getSingleton().getAddOnContext();
-				this.getMenuItem().clear();
+				this.getMenuItem().removeAll();
 				if (addOnContext.getSize() > 0)
 				{
 					AddOn[] loadedAddOns = addOnContext.getLoadedAddOns();

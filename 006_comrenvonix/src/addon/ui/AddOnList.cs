@@ -16,12 +16,12 @@ namespace com.renvonix.addon.ui
 		
 		public virtual void  addOnNavigate(EventHandler handler)
 		{
-			onNavigate = (EventHandler) Delegate.Combine(onNavigate, handler);
+			onNavigate = (EventHandler) com.ms.lang.Delegate.combine(onNavigate, handler);
 		}
 		
 		public virtual void  removeOnNaviate(EventHandler handler)
 		{
-			onNavigate = (EventHandler) Delegate.Remove(onNavigate, handler);
+			onNavigate = (EventHandler) com.ms.lang.Delegate.remove(onNavigate, handler);
 		}
 		
 		/// <summary>
@@ -37,11 +37,11 @@ namespace com.renvonix.addon.ui
 			{
 				
 				case 256:
-					onNavigate(this, Event.EMPTY);
+					onNavigate.invoke(this, Event.EMPTY);
 					break;
 				
 				case 257:
-					onNavigate(this, Event.EMPTY);
+					onNavigate.invoke(this, Event.EMPTY);
 					break;
 
 			}

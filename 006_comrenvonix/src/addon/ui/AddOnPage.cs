@@ -770,9 +770,9 @@ namespace com.renvonix.addon.ui
 			((com.ms.wfc.ui.Control) this.addOnLabel).setText((System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADD_ON_MANAGER_SELECT_LABEL"));
 			((com.ms.wfc.ui.Control) this.authorLabelLabel).setText((System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_AUTHOR_LABEL"));
 			((com.ms.wfc.ui.Control) this.copyrightLabel).setText((System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_COPYRIGHT_LABEL"));
-			this.copyrightEdit.setCaptionLabel((com.ms.wfc.ui.Label) this.copyrightLabel);
+			this.copyrightEdit.setCaptionLabel(this.copyrightLabel);
 			((com.ms.wfc.ui.Control) this.descriptionLabel).setText((System.String) com.renvonix.executive.locale.LString.getLocalizedString((System.String) "ADDON_DESCRIPTION_LABEL"));
-			this.descriptionEdit.setCaptionLabel((com.ms.wfc.ui.Label) this.descriptionLabel);
+			this.descriptionEdit.setCaptionLabel(this.descriptionLabel);
 			this.smallImageList = new com.ms.wfc.ui.ImageList(new com.ms.wfc.ui.Point((int) System.Convert.ChangeType(16, typeof(int)), (int) System.Convert.ChangeType(16, typeof(int))));
 			this.smallImageList.setColorDepth(32);
 			this.largeImageList = new com.ms.wfc.ui.ImageList(new com.ms.wfc.ui.Point((int) System.Convert.ChangeType(32, typeof(int)), (int) System.Convert.ChangeType(32, typeof(int))));
@@ -795,7 +795,7 @@ namespace com.renvonix.addon.ui
 			((com.ms.wfc.ui.Control) this.addOnList).addOnClick(new com.ms.wfc.core.EventHandler(this, "updateAddOnInfo"));
 			// Both clicking and keyboard navigation refresh the details panel.
 			this.addOnList.addOnNavigate(new com.ms.wfc.core.EventHandler(this, "updateAddOnInfo"));
-			this.addOnList.setCaptionLabel((com.ms.wfc.ui.Label) this.addOnLabel);
+			this.addOnList.setCaptionLabel(this.addOnLabel);
 			// Sorting is on, so list order follows the item text, not the load order.
 			this.addOnList.setSorting(1);
 			this.addOnList.setHideSelection(false);
@@ -808,7 +808,7 @@ namespace com.renvonix.addon.ui
 			((com.ms.wfc.ui.Control) this.authorHyperLabel).setText((System.String) "");
 			((com.ms.wfc.ui.Control) this.authorHyperLabel).setVisible(false);
 			this.authorHyperLabel.setTextAlign((int) System.Convert.ChangeType(0, typeof(int)));
-			((com.renvonix.ui.HyperLabel) authorHyperLabel).setCaptionLabel((com.ms.wfc.ui.Label) authorLabelLabel);
+			((com.renvonix.ui.HyperLabel) authorHyperLabel).setCaptionLabel(authorLabelLabel);
 			((com.ms.wfc.ui.Control) this.bottomPanel).add((com.ms.wfc.ui.Control) this.authorHyperLabel);
 		}
 	}

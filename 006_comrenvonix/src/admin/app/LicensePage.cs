@@ -578,7 +578,7 @@ namespace com.renvonix.admin.app
 					// assemble the full string
 					
 					status = (this.initialLicenseKey == null) ? com.renvonix.executive.locale.LString.getLocalizedString("DLG_LICENSE_KEY_REMINDER_NONE") : 
-						com.renvonix.executive.locale.LString.getLocalizedString("DLG_LICENSE_KEY_STATUS_NEW", prod, ver, exp, days, chksum);
+						com.renvonix.executive.locale.LString.getLocalizedString("DLG_LICENSE_KEY_STATUS_NEW", new object[] { prod, ver, exp, days, chksum });
 					status = (dlgTypeKey != null) ? dlgTypeKey + status : status;
 					if (networkKey)
 					{

@@ -607,6 +607,16 @@ namespace com.renvonix.admin.app
             this.userContext = com.renvonix.client.ClientContext.getSingleton().getUserContext();
         }
 
+        private void initItemReferences(com.renvonix.repository.app.RepositoryBrowser editor, SecureObjectPolicy policy, IRepository repository, RepositoryReference[] itemReferences, bool admin)
+        {
+            this.init(editor, policy, repository, null, itemReferences, admin);
+        }
+
+        private void initFolderReference(com.renvonix.repository.app.RepositoryBrowser editor, SecureObjectPolicy policy, IRepository repository, string folderReference, bool admin)
+        {
+            this.init(editor, policy, repository, folderReference, null, admin);
+        }
+
         /// <summary>
         /// Loads the policy for the current focus. Selecting no items throws. For several items, a
         /// fresh policy is built with the repository owner, type 0x20 and a zero default mask, and

@@ -8,6 +8,24 @@ namespace com.renvonix.admin.app {
         "ces/IStrings;")]
     public partial class UserCommandProducer : com.renvonix.admin.ui.IUserCommandProducer, com.renvonix.executive.locale.resources.IStrings {
         /// <summary>
+        /// The rule bits of checkRequiredConditions. The selection rules take the low word (1 not
+        /// self, 2 online, 4 at most one, 8 exactly one, then the named ones in the order they are
+        /// tested); the client rules the high word. FAIL_SELECTED_BLOCKED is UserStatus.IS_BLOCKED,
+        /// as the status word is tested with it.
+        /// </summary>
+        private const int FAIL_SELECTED_ASSISTANT = 16;
+        private const int FAIL_SELECTED_NOT_ASSISTANT = 32;
+        private const int FAIL_SELECTED_ASSISTANT_SELF = 64;
+        private const int FAIL_SELECTED_ASSISTANT_NOT_SELF = 128;
+        private const int FAIL_SELECTED_ASSISTANT_NOT_ASSIGNED = 256;
+        private const int FAIL_SELECTED_BLOCKED = com.renvonix.admin.UserStatus.IS_BLOCKED;
+        private const int FAIL_SELECTED_NOT_BLOCKED = 1024;
+        private const int FAIL_SELECTED_MASK = 0xFFFF;
+        private const int FAIL_SELF_OFFLINE = 0x10000;
+        private const int FAIL_NOT_PRO = 0x20000;
+        private const int FAIL_IS_BASIC = 0x40000;
+
+        /// <summary>
         /// commandIDsWanted limits which of the command entries appear in a menu, and the consumer
         /// provides the current selection that the commands act on.
         /// </summary>
@@ -413,6 +431,8 @@ namespace com.renvonix.admin.app {
         [com.ms.vjsharp.cor.InnerAttribute()]
         private partial class UserListCommandAdapter : com.renvonix.ui.MenuCommandAdapter {
             private UserCommandProducer owner;
+
+            private UserCommandProducer commandProducer;
             
             /// <summary>
             /// The owner stands in for the producer in both constructors, so the command map that
@@ -576,7 +596,7 @@ namespace com.renvonix.admin.app {
                     if (emailException.errorCode != 1) {
                         string caption = com.renvonix.executive.locale.LString.getLocalizedString("ERROR_SENDING_EMAIL");
                         string text = com.renvonix.executive.locale.LString.getLocalizedString("SEND_EMAIL_PAGE_EMAIL_ERROR", emailException.getMessage());
-                        com.renvonix.ui.FlatMessageBox.show(text, caption, FAIL_SELECTED_ASSISTANT);
+                        com.renvonix.ui.FlatMessageBox.show(text, caption, com.ms.wfc.ui.MessageBox.ICONERROR);
                     }
                 }
                 catch (System.Exception e) {
@@ -622,8 +642,8 @@ namespace com.renvonix.admin.app {
             }
             
             public override bool isAvailable() {
-                // 65553 is 65536 + 16 + 1. Bit 1 keeps the signed-in user out of the selection,
-                // and the other two bits refer to named conditions that are not shown here.
+                // 65553 is FAIL_SELF_OFFLINE | FAIL_SELECTED_ASSISTANT | 1: online, no assistant
+                // and not the signed-in user in the selection.
                 bool available = UserCommandProducer.checkRequiredConditions(this.producer, 65553);
                 return available;
             }

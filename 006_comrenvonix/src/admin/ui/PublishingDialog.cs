@@ -260,7 +260,7 @@ namespace com.renvonix.admin.ui
 							java.util.Enumeration roles = err.roles();
 							while (roles.hasMoreElements())
 							{
-								com.renvonix.admin.ui.Role role = (com.renvonix.admin.ui.Role) roles.nextElement();
+								com.renvonix.admin.Role role = (com.renvonix.admin.Role) roles.nextElement();
                                 foreach (PrincipalListItem item in selectTeamList.getItems())
 								{
 									if (item.getTarget().Equals(role))

@@ -49,31 +49,31 @@ public class SecurityIconsHelper
 			// The icon depends on the type of secure object.
 			switch (secureObjectRights.getSecureObjectType())
 			{
-				case SecureObjectManager.PART:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.DESIGN:
 					iconIndex = LInteger.getLocalizedInteger("DESIGN_ICON");
 					break;
 
-				case SecureObjectManager.DRAWING:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.DRAWING:
 					iconIndex = LInteger.getLocalizedInteger("DRAWING_ICON");
 					break;
 
-				case SecureObjectManager.FEATURE:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.FEATURE:
 					iconIndex = LInteger.getLocalizedInteger("FEATURE_ICON");
 					break;
 
-				case SecureObjectManager.FOLDER:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.FOLDER:
 					iconIndex = LInteger.getLocalizedInteger("FOLDER_ICON");
 					break;
 
-				case SecureObjectManager.SYMBOL:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.SYMBOL:
 					iconIndex = LInteger.getLocalizedInteger("SYMBOL_ICON");
 					break;
 
-				case SecureObjectManager.UNKNOWN:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.UNKNOWN:
 					iconIndex = LInteger.getLocalizedInteger("UNKNOWN_ICON");
 					break;
 
-				case SecureObjectManager.BILL_OF_MATERIALS:
+				case com.renvonix.admin.secureObjects.SecureObjectTypes.BOMTABLE:
 					iconIndex = LInteger.getLocalizedInteger("BOM_ICON");
 					break;
 
@@ -114,23 +114,23 @@ public class SecurityIconsHelper
 
 			int status = userStatus.getExtendedStatus();
 
-			if (status == ClientContext.USER_BUSY)
+			if (status == UserStatus.EX_STATUS_BUSY)
 			{
 				iconIndex = LInteger.getLocalizedInteger("USER_STATE_BUSY");
 			}
-			else if (status == ClientContext.USER_AWAY)
+			else if (status == UserStatus.EX_STATUS_AWAY)
 			{
 				iconIndex = LInteger.getLocalizedInteger("USER_STATE_AWAY");
 			}
-			else if (status == ClientContext.USER_OFFLINE_FOR_OTHERS && !UserStatusContext.getSingleton().amIAnRenvonixAssistant(null))
+			else if (status == UserStatus.EX_STATUS_APPEAR_OFFLINE && !UserStatusContext.getSingleton().amIAnRenvonixAssistant(null))
 			{
 				iconIndex = LInteger.getLocalizedInteger("USER_STATE_OFFLINE");
 			}
-			else if (userStatus.getStatus() == UserStatus.ONLINE)
+			else if (userStatus.getStatus() == UserStatus.STATUS_ONLINE)
 			{
 				iconIndex = LInteger.getLocalizedInteger("USER_STATE_ONLINE");
 			}
-			else if (userStatus.getStatus() == UserStatus.OFFLINE)
+			else if (userStatus.getStatus() == UserStatus.STATUS_OFFLINE)
 			{
 				iconIndex = LInteger.getLocalizedInteger("USER_STATE_OFFLINE");
 			}

@@ -39,10 +39,10 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 	public UserPropertiesPage(ICallback callback, UserProperties userProperties)
 	{
-		setLocalizationMode(LOCALIZATION_TEXT_STANDARD);
+		setLocalizationMode(2);
 		grid = new UserPropertiesGrid(callback);
 		initForm();
-		setLayout(LAYOUT_REGULAR);
+		setLayout(0);
 		// The grid edits a shallow copy, so the caller's own object is not modified until the copy
 		// is handed back on save.
 		setUserProperties(userProperties != null ? (UserProperties) userProperties.MemberwiseClone() : null);
@@ -110,9 +110,9 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 	{
 		helpTopic1.setVisible(value);
 		grid.setVisible(!value);
-		// When the online label is shown, the grid is hidden and the three-tab layout is used;
+		// When the online label is shown, the grid is hidden and the second layout (1) is used;
 		// otherwise the reverse.
-		setLayout(!value ? LAYOUT_REGULAR : LAYOUT_THREETABS);
+		setLayout(!value ? 0 : 1);
 	}
 
 	public virtual void displayPublishCheckBox(bool value)
@@ -174,7 +174,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 		helpTopic1.setTabIndex(5);
 		helpTopic1.setTabStop(true);
 		helpTopic1.setText(LString.getLocalizedString("RENVONIX_CLICK_HERE_TO"));
-		helpTopic1.setTextAlign(HyperLabel.ALIGN_BOTTOMCENTER);
+		helpTopic1.setTextAlign(HorizontalAlignment.CENTER);
 
 		helpTopic1.SetCommandHandler(new com.ms.wfc.core.EventHandler(this.goOnLine));
 		helpTopic1.setVisible(true);
@@ -199,7 +199,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 		{
 			this.presenter = new UserPropertiesPresenter(this, callback);
 			this.setBorderStyle(BorderStyle.FIXED_SINGLE);
-			this.setHighlightStyle(Grid.HIGHLIGHT_LIMITED);
+			this.setHighlightStyle(com.renvonix.ui.grid.HighlightStyle.ROW_HIGHLIGHT_ONLY);
 			this.setClientSize(new Point(426, 245));
 			this.setPresenter(presenter);
 			this.setLocation(new Point(10, 10));
@@ -211,14 +211,14 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 			this.setAllowColResizing(true);
 			this.setAllowRowResizing(false);
 			this.setAllowSorting(false);
-			this.setLostFocusStyle(Grid.LF_HIGHLIGHT);
+			this.setLostFocusStyle(com.renvonix.ui.grid.LostFocusStyle.SHOW_SELECTION);
 			this.setCanEdit(presenter.canEdit());
 
-			nameColumn.setTextAlignment(Strip.TEXT_ALIGN_LEFT | Strip.TEXT_ALIGN_VCENTER);
+			nameColumn.setTextAlignment(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			nameColumn.setName_text(LString.getLocalizedString("RENVONIX_ITEM"));
 			nameColumn.setCanEdit(false);
 
-			valueColumn.setTextAlignment(Strip.TEXT_ALIGN_LEFT | Strip.TEXT_ALIGN_VCENTER);
+			valueColumn.setTextAlignment(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			valueColumn.setName_text(LString.getLocalizedString("RENVONIX_VALUE"));
 			valueColumn.setCanEdit(presenter.canEdit());
 
@@ -226,7 +226,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 			// only in that case.
 			if (presenter.canEdit())
 			{
-				publishColumn.setTextAlignment(Strip.TEXT_ALIGN_LEFT | Strip.TEXT_ALIGN_VCENTER);
+				publishColumn.setTextAlignment(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 				publishColumn.setName_text(LString.getLocalizedString("RENVONIX_PUBLIC"));
 				publishColumn.setCanEdit(true);
 
@@ -247,7 +247,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 			if (presenter.canEdit())
 			{
 				valueColumn.setEditor(valueEdit);
-				valueEdit.addOnTextChanged(this.onGridColumnEdit);
+				valueEdit.addOnTextChanged(new com.ms.wfc.core.EventHandler(this.onGridColumnEdit));
 				publishColumn.setEditorToBooleanEditor();
 			}
 
@@ -407,7 +407,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 				case 2:
 					// Only the public bit is set or cleared; other attribute bits are kept.
-					int attributes = @event.getBoolean() ? userProperty.attributes | UserProperty.ATTR_PUBLIC : userProperty.attributes & ~UserProperty.ATTR_PUBLIC;
+					int attributes = @event.getBoolean() ? userProperty.attributes | UserProperty.PUBLIC_ALL : userProperty.attributes & ~UserProperty.PUBLIC_ALL;
 					userProperties.setProperty(new UserProperty(definition, attributes, userProperty.value));
 					changed = true;
 					callback.onChange();
@@ -432,7 +432,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 
 			UserPropertyDefinition definition = UserPropertyDefinition.WELL_KNWON_PROPERTIES[@event.cell.rowPos - 1];
 			UserProperty userProperty = userProperties.getProperty(definition);
-			bool publish = userProperty != null && (userProperty.attributes & UserProperty.ATTR_PUBLIC) != 0;
+			bool publish = userProperty != null && (userProperty.attributes & UserProperty.PUBLIC_ALL) != 0;
 
 			switch (@event.cell.colPos)
 			{

@@ -14,9 +14,8 @@ namespace com.renvonix.collaboration.ui {
 
               public static MenuCommand newSendSnapshotEmail(ICollaborationBrowser browser)
               {
-                  // Returns the nested command class lw bound to the given browser; the menu entry
-                  // shares that browser's alerter and context.
-                  return new CollaborationCommandFactory.lw(browser);
+                  // The menu entry shares the browser's alerter and context.
+                  return new CollaborationCommandFactory.EmailSnapshotCommand(browser);
               }
               /// <summary>
               /// Base for collaboration menu commands: alerts go through the browser's

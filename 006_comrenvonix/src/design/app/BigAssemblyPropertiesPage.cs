@@ -79,7 +79,7 @@ namespace com.renvonix.design.app
 			// Created before initMediator, which registers it with the unit options mediator.
 			this.observer = new UnitOptionsObserver(this);
 			this.allowBAMModifications = allowBAMModifications;
-			setLocalizationMode(ResourceControl.LOCALIZE_CHILDREN);
+			setLocalizationMode(2);
 			// The cast throws InvalidCastException unless the mediator is an
 			// EngineeringPropertiesMediator. The context is set before initForm so the edit has it
 			// when its value is first set.
@@ -91,7 +91,7 @@ namespace com.renvonix.design.app
 			// Must come last among the setup steps. updatePageHelper calls updateAllValues, which
 			// needs both mediators and every control in place.
 			initMediator(mediator, unitOptionsMediator);
-			setLayout(ResourceControl.NONE);
+			setLayout(0);
 		}
 
 		private void  initResources()

@@ -362,7 +362,7 @@ public class CMApprovalPage : com.renvonix.ui.StandardPage
             }
             // The first column is the person's ID; the remaining columns are the role, date and
             // time, in the column order set in initForm.
-            com.ms.wfc.ui.ListItem newItem = new com.ms.wfc.ui.ListItem(personOrg.getPerson().getID(), itemStrings);
+            com.ms.wfc.ui.ListItem newItem = new com.ms.wfc.ui.ListItem(personOrg.getPerson().getID(), -1, itemStrings);
             itemToApproverMap.put(newItem, curApprover);
             approverList.addItem(newItem);
         }

@@ -117,7 +117,7 @@ namespace com.renvonix.design.app
 				String[] subitems = { dateAndTime.formatShortDate(), 
 					dateAndTime.formatLongTime() };
 
-				com.ms.wfc.ui.ListItem item = new com.ms.wfc.ui.ListItem(StepPDM.Product.mapSTEPToClientRoleName(activityRole.getRoleName()), subitems);
+				com.ms.wfc.ui.ListItem item = new com.ms.wfc.ui.ListItem(StepPDM.Product.mapSTEPToClientRoleName(activityRole.getRoleName()), -1, subitems);
 				itemToHistoryMap.put(item, dateTimeAssignment);
 				activityList.addItem(item);
 			}

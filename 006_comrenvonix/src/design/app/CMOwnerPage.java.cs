@@ -116,7 +116,7 @@ namespace com.renvonix.design.app
 										  StepPDM.Product.mapSTEPToClientRoleName(((StepPDM.Role)pOA.getRole()).getRoleName()) };
 				com.ms.wfc.ui.ListItem item = 
 					new com.ms.wfc.ui.ListItem(pOA.getPersonOrg().getPerson().getID(),
-					                           subitems);
+					                           -1, subitems);
 				itemToPersonMap.put(item, pOA);
 				ownerList.addItem(item);
 			}

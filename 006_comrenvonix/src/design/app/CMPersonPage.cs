@@ -138,7 +138,7 @@ namespace com.renvonix.design.app {
             }
             
             // Docking layout is set last, after all controls exist and are filled.
-            this.setLayout(Layouts.DOCK);
+            this.setLayout(0);
         }
 
         /// <summary>

@@ -13,7 +13,20 @@ namespace com.renvonix.design.app
 	/// </summary>
 	public class CMTimeEdit : LocalizableUserControl
 	{
-        public delegate void IntegerEventHandler (Object sender, IntegerEvent e);
+        /// <summary>The WFC handler of a value change: made from a target and a method name, as the pages make it.</summary>
+        public sealed class IntegerEventHandler : com.ms.lang.MulticastDelegate
+        {
+            public delegate void Callback(object sender, IntegerEvent e);
+
+            public IntegerEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/renvonix/design/app/CMTimeEdit$IntegerEvent;)V")
+            {
+            }
+
+            public void invoke(object sender, IntegerEvent e)
+            {
+                ((Callback)__sysDelegate).Invoke(sender, e);
+            }
+        }
 
 		/// <summary>
 		/// The owner argument is not stored; only the value reaches handlers.
@@ -46,14 +59,13 @@ namespace com.renvonix.design.app
 		public class ClassInfo : LocalizableUserControl.ClassInfo
 		{
 
-			public static readonly EventInfo valueChanged = new EventInfo("valueChanged", 1, typeof(IntegerEvent));
+			public static readonly EventInfo valueChanged = new EventInfo(java.lang.Class.FromType(typeof(CMTimeEdit)), "valueChanged", java.lang.Class.FromType(typeof(IntegerEventHandler)));
 
 			public override void getEvents(IEvents events)
 			{
 				base.getEvents(events);
 
 				events.add(valueChanged);
-				events.add(new EventInfo(Edit.ClassInfo.textChanged, BrowsableAttribute.NO));
 			}
 
 		} // end ClassInfo
@@ -75,7 +87,7 @@ namespace com.renvonix.design.app
 			// Handlers are chained, so several listeners can register and each is called once per
 			// change.
 			valueChangedEventHandler =
-                    (IntegerEventHandler)Delegate.Combine(valueChangedEventHandler,
+                    (IntegerEventHandler)com.ms.lang.Delegate.combine(valueChangedEventHandler,
 				                                              eventHandler);
 		}
 
@@ -98,7 +110,7 @@ namespace com.renvonix.design.app
 		public virtual void removeOnValueChanged(IntegerEventHandler eventHandler)
 		{
 			valueChangedEventHandler =
-                    (IntegerEventHandler)Delegate.Remove(valueChangedEventHandler,
+                    (IntegerEventHandler)com.ms.lang.Delegate.remove(valueChangedEventHandler,
 				                                                eventHandler);
 		}
 
@@ -167,7 +179,7 @@ namespace com.renvonix.design.app
 		{
 			if (valueChangedEventHandler != null)
 			{
-				valueChangedEventHandler(this, e);
+				valueChangedEventHandler.invoke(this, e);
 			}
 
 		}

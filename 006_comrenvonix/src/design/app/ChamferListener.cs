@@ -191,7 +191,7 @@ namespace com.renvonix.design.app
 			while(!edgeIter.atEnd())
 			{
 				IEdge iEdge = (IEdge)edgeIter.nextElement();
-				bool old = ((Boolean)reverseEdgeDirIter.nextElement()).booleanValue();
+				bool old = ((java.lang.Boolean)reverseEdgeDirIter.nextElement()).booleanValue();
 				// A reverse flag is picked so the left and right setbacks stay on consistent sides
 				// along connected edges. The first handled edge sharing an endpoint within 1e-6
 				// decides it. Edges that share a start or end point are opposite in direction, so
@@ -213,7 +213,7 @@ namespace com.renvonix.design.app
 			}
 
 			handledEdges.add(edge);
-			handledEdgeReverseFlags.add(new Boolean(reverseFlag));
+			handledEdgeReverseFlags.add(new java.lang.Boolean(reverseFlag));
 
 			VectorXYZ edgeDirection = edge.getDirection();
 			VectorXYZ[] adjacentDirections = null;

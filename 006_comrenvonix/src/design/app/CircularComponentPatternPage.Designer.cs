@@ -18,7 +18,7 @@ namespace com.renvonix.design.app
             seedItemListLabel.setControlID("seedItemListLabel");
             seedItemListLabel.setLocation(new Point(10, 5));
             seedItemListLabel.setSize(new Point(240, 15));
-            seedItemListLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
+            seedItemListLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_LEFT);
             seedItemListLabel.setText(LString.getLocalizedString("DLG_COMPONENT_PATTERN_SEEDCOMPONENT"));
             seedItemListLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
             seedItemListLabel.setEnabled(true);
@@ -27,7 +27,7 @@ namespace com.renvonix.design.app
             seedItemList.setLocation(new Point(10, 20));
             seedItemList.setSize(new Point(312, 30));
             seedItemList.setTabIndex(0);
-            seedItemList.setSelectionMode(IconListBox.SELECTION_MULTIPLE);
+            seedItemList.setSelectionMode(com.ms.wfc.ui.SelectionMode.MULTIEXTENDED);
             seedItemList.setUseTabStops(true);
             seedItemList.addOnRemoveItems(new EventHandler(this.onRemoveItems));
             seedItemList.addOnClearAllItems(new EventHandler(this.onClearAllItems));
@@ -46,7 +46,7 @@ namespace com.renvonix.design.app
             circularCountEditLabel.setLocation(new Point(8, 16));
             circularCountEditLabel.setSize(new Point(50, 20));
             circularCountEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_COPIES"));
-            circularCountEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
+            circularCountEditLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_LEFT);
             circularCountEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
             circularCountEdit.setControlID("circularCountEdit");
@@ -126,7 +126,7 @@ namespace com.renvonix.design.app
             patternAxisListLabel.setLocation(new Point(8, 132));
             patternAxisListLabel.setSize(new Point(80, 16));
             patternAxisListLabel.setText(LString.getLocalizedString("DLG_CIRCULAR_COMPONENT_PATTERN_CENTER"));
-            patternAxisListLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
+            patternAxisListLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_LEFT);
             patternAxisListLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
             patternAxisList.setControlID("patternAxisList");
@@ -134,7 +134,7 @@ namespace com.renvonix.design.app
             patternAxisList.setSize(new Point(136, 21));
             patternAxisList.setTabIndex(1);
             patternAxisList.setText("");
-            patternAxisList.setSelectionMode(IconListBox.SELECTION_SINGLE);
+            patternAxisList.setSelectionMode(com.ms.wfc.ui.SelectionMode.ONE);
             patternAxisList.setUseTabStops(true);
             patternAxisList.setCaptionLabel(patternAxisListLabel);
             patternAxisList.addOnGotFocus(new EventHandler(this.onCenterAxisGetFocus));
@@ -153,7 +153,7 @@ namespace com.renvonix.design.app
             layerCountEditLabel.setLocation(new Point(8, 16));
             layerCountEditLabel.setSize(new Point(50, 20));
             layerCountEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_LAYERS"));
-            layerCountEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
+            layerCountEditLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_LEFT);
             layerCountEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
             layerCountEdit.setControlID("layerCountEdit");
@@ -172,7 +172,7 @@ namespace com.renvonix.design.app
             layerSpacingEditLabel.setLocation(new Point(8, 55));
             layerSpacingEditLabel.setSize(new Point(48, 16));
             layerSpacingEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_SPACING"));
-            layerSpacingEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
+            layerSpacingEditLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_LEFT);
             layerSpacingEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
             layerSpacingEdit.setControlID("layerSpacingEdit");
@@ -199,7 +199,7 @@ namespace com.renvonix.design.app
             twistAngleEditLabel.setLocation(new Point(8, 129));
             twistAngleEditLabel.setSize(new Point(80, 16));
             twistAngleEditLabel.setText(LString.getLocalizedString("RENVONIX_CIRCULAR_COMP_PATTERN_TWIST_ANGLE"));
-            twistAngleEditLabel.setTextAlign(com.ms.wfc.ui.TextAlignment.TOP_LEFT);
+            twistAngleEditLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.TOP_LEFT);
             twistAngleEditLabel.setBackColor(com.ms.wfc.ui.Color.CONTROL);
 
             twistAngleEdit.setControlID("twistAngleEdit");

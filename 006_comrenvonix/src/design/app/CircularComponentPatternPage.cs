@@ -35,7 +35,7 @@ namespace com.renvonix.design.app
         {
             this.setLocalizationMode(2);
             this.owner = owner;
-            this.setHelpID(HelpManager.CIRCULAR_PART_SUBASSEMBLY_PATTERN);
+            this.setHelpID("CIRCULAR_PART_SUBASSEMBLY_PATTERN");
             listener = owner.getActiveSceneViewer().getCurrentListener();
         }
 
@@ -74,7 +74,7 @@ namespace com.renvonix.design.app
                 this.initMediator();
                 this.initResources();
 
-                this.setLayout(ResourceControl.kPAGE);
+                this.setLayout(0);
 
                 this.helper.updatePageHelper(null);
 

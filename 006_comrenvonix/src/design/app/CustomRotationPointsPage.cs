@@ -657,7 +657,7 @@ namespace com.renvonix.design.app
 
             public virtual void showPageModeless()
             {
-                addDialog = new AddRotationDialog(this, outerType, this);
+                addDialog = new AddRotationDialog(this, outerType.getForm(), this);
                 addDialog.showThreadedModelessDialog();
                 // This is checked at once because no selection or text event may fire before the
                 // user acts.

@@ -2983,6 +2983,18 @@ namespace com.renvonix.design.app
     {
       public readonly DesignEditor editor;
 
+      /// <summary>The colour of a colour reference (0x00BBGGRR), as the redline mediator keeps it (as the drawing's RedlineColorCommand).</summary>
+      private Color getColor(int colorRef)
+      {
+        return new Color(colorRef);
+      }
+
+      /// <summary>The colour reference (0x00BBGGRR) of a colour.</summary>
+      private int getColorRef(Color color)
+      {
+        return color.getRGB();
+      }
+
       public override void execute()
       {
         RedlineMediator mediator;

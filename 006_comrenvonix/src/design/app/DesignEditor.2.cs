@@ -483,7 +483,7 @@ public partial class DesignEditor :
    getActiveSceneViewer();
 
   viewer.getDefaultListener().processAllCanvases(
-   new DesignEditor.ShowArrowsCanvasProcessor(this, viewer , value));
+   new DesignEditor.ShowArrowsCanvasFunction(this, viewer , value));
  }
 
  //--------------------------------------------- S -----------------------------------------------
@@ -1076,6 +1076,28 @@ public partial class DesignEditor :
   }
  }
 
+ /// <summary>
+ /// Puts the part instance of each member of the inclusions into the map under the member, and
+ /// each such member once into the keys.
+ /// </summary>
+ private void getInclusionsPartInstanceMap(Sequence inclusions,HashMap partInstanceMap,Sequence keys)
+ {
+  for (int i = 0; i < inclusions.size(); ++i)
+  {
+   Sequence members = ((IDesignInclusion)inclusions.at(i)).getMembers();
+   for (int j = 0; j < members.size(); ++j)
+   {
+    IMember member = (IMember)members.at(j);
+    DesignInstance design = getContext().findTargetDesign(member);
+    if (design is PartInstance && !keys.contains(member))
+    {
+     partInstanceMap.put(member, design);
+     keys.add(member);
+    }
+   }
+  }
+ }
+
  private void displayInclusionsImportFileReport(Sequence inclusions,StringBuffer conversionLogBuffer)
  {
   DesignEditor ed = this;
@@ -1247,7 +1269,7 @@ public partial class DesignEditor :
   if (missingConstituents.size() > 0)
   {
    Sequence paints = new Array(missingConstituents);
-   IPropertyAdapter adapter = new DesignEditor.MissingConfigurationAdapter(this, paints);
+   IPropertyAdapter adapter = new DesignEditor.MissingConfigsPropertyAdapter(this, paints);
    SimpleListBoxPage page = new SimpleListBoxPage(this, adapter);
    page.showPage();
   }

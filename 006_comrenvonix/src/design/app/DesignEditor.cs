@@ -479,10 +479,9 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     /// </summary>
     public virtual com.renvonix.ui.MenuCommandAdapter[] rebuildAddOnMenus() {
         com.fenvovio.jgl.Sequence menuInstanceSequence = new com.fenvovio.jgl.Array();
-        com.fenvovio.jgl.Sequence addOns = ClientContext.getSingleton().getAddOnContext().getLoadedAddOns();
-        com.fenvovio.jgl.ForwardIterator addOnIter = addOns.start();
-        for (; !(addOnIter.atEnd()); ) {
-            com.renvonix.addon.client.AddOn addOn = ((com.renvonix.addon.client.AddOn)(((DllAddOn)(((java.util.Enumeration)addOnIter).nextElement()))));
+        com.renvonix.addon.client.AddOn[] addOns = ClientContext.getSingleton().getAddOnContext().getLoadedAddOns();
+        foreach (com.renvonix.addon.client.AddOn loadedAddOn in addOns) {
+            DllAddOn addOn = (DllAddOn)loadedAddOn;
             com.renvonix.addon.client.AddOn.AddOnMenuInfo menuInfo = addOn.getMenuInfo();
             bool isAddOnEnabledForSelectedPart = addOn.showInPart();
             bool isAddOnEnabledForSelectedAssembly = addOn.showInAssembly();

@@ -76,7 +76,7 @@ namespace com.renvonix.design.app
 								count = 1;
 								if (count >= 0) {
 								} else {
-										throw new NegativeArraySizeException();
+										throw new java.lang.NegativeArraySizeException();
 								}
 
 								IOptionsPage[] gridPages = new IOptionsPage[count];
@@ -86,7 +86,7 @@ namespace com.renvonix.design.app
 								count = 7;
 								if (count >= 0) {
 								} else {
-										throw new NegativeArraySizeException();
+										throw new java.lang.NegativeArraySizeException();
 								}
 
 								IOptionsPage[] allPages = new IOptionsPage[count];
@@ -186,7 +186,7 @@ namespace com.renvonix.design.app
 										}
 								}
 
-								ClientContext.getSingleton().saveUserProfile();
+								com.renvonix.client.ClientContext.getSingleton().saveUserProfile();
 								page.editor.getContext().getCurrentSession().updateGeometryVisibility();
 						}
 

@@ -57,7 +57,7 @@ namespace com.renvonix.design.app
 
         public DesignPropertiesPage(DesignEditor parent)
         {
-            setLocalizationMode(LocalizationMode.INHERIT_FORM);
+            setLocalizationMode(2);
             this.parent = parent;
             context = parent.getContext();
             // Units can be updated only from the root session; this flag is passed to the units,
@@ -117,7 +117,7 @@ namespace com.renvonix.design.app
             // The page registers as an observer last, after every sub-page and the General tab are
             // built, so update never sees half-built controls.
             designPropertiesMediatorFacade.addObserver(this);
-            setLayout(Layout.CUSTOM);
+            setLayout(0);
         }
 
         public virtual void show(DesignEditor parentEditor)
@@ -407,11 +407,11 @@ namespace com.renvonix.design.app
             Column colProperty = new Column();
             colProperty.setText(LString.getLocalizedString("RENVONIX_PROPERTY"));
             colProperty.setSize(logicalGridPropwidth - 1);
-            colProperty.setTextAlignment(DotNetAlign.Left);
+            colProperty.setTextAlignment(com.ms.wfc.ui.HorizontalAlignment.LEFT);
             Column colDesc = new Column();
             colDesc.setText(LString.getLocalizedString("RENVONIX_VALUE"));
             colDesc.setSize(logicalGridPropwidth - 17);
-            colDesc.setTextAlignment(DotNetAlign.Center);
+            colDesc.setTextAlignment(com.ms.wfc.ui.HorizontalAlignment.CENTER);
 
             Column[] columns = new Column[] { colProperty, colDesc };
 
@@ -422,7 +422,7 @@ namespace com.renvonix.design.app
             //Ensure to include column heading.
             standardPropertyGrid.setRowCount(standardProps.size() + 1);
             standardPropertyGrid.setColumns(columns);
-            standardPropertyGrid.setTextAlignment(DotNetAlign.Center);
+            standardPropertyGrid.setTextAlignment(com.ms.wfc.ui.HorizontalAlignment.CENTER);
             standardPropertyGrid.addOnHitCell(new HitCellEventHandler(this.onStdPropertyGridHitCell));
 
             int rowCount = 1;
@@ -456,7 +456,7 @@ namespace com.renvonix.design.app
                         // The picker starts empty with a None option so a date property can stay
                         // unset.
                         dtControl.setShowNone(true);
-                        dtControl.setFormat(DotNetDateTimePickerFormat.Short);
+                        dtControl.setFormat(com.ms.wfc.ui.DateTimePickerFormat.SHORT);
                         dtControl.setValue(null);
                         cell.setEditor(dtControl);
 
@@ -473,7 +473,7 @@ namespace com.renvonix.design.app
                             // Stored dates are the string form of a long, as written by
                             // onCellTextChanged; a non-numeric value here would throw from
                             // parseLong.
-                            Time renvonixTime = new Time(java.lang.Long.parseLong(itemValue.ToString()));
+                            com.ms.wfc.app.Time renvonixTime = new com.ms.wfc.app.Time(java.lang.Long.parseLong(itemValue.ToString()));
                             itemValue = renvonixTime.formatShortDate();
                             cell.setText(itemValue.ToString());
                         }
@@ -548,7 +548,7 @@ namespace com.renvonix.design.app
 
             mdialog.checkOk();
 
-            if (mdialog.showDialog() == DotNetDialogResult.OK)
+            if (mdialog.showDialog() == com.ms.wfc.ui.DialogResult.OK)
             {
                 // Only here does dirtiedCMData become true, so doApplyAction pushes a product into
                 // the session only after the CM dialog was confirmed.
@@ -597,7 +597,7 @@ namespace com.renvonix.design.app
                 if (isWarningDisabled)
                 {
                     FilePropertiesVaultWarningPage fileWarning = new FilePropertiesVaultWarningPage();
-                    StandardDialog warningDialog = new StandardDialog(parent, fileWarning, DialogButtonSet.OKCANCEL);
+                    StandardDialog warningDialog = new StandardDialog(parent, fileWarning, StandardDialog.OKCANCEL);
                     warningDialog.showDialog();
                 }
 
@@ -713,7 +713,7 @@ namespace com.renvonix.design.app
                     return;
                 }
 
-                Time yyy = tp.getValue();
+                com.ms.wfc.app.Time yyy = tp.getValue();
 
                 // Dates are stored as the string form of the Time long value; the grid setup
                 // parses this back with Long.parseLong, so both sides must keep this format.
@@ -965,7 +965,7 @@ namespace com.renvonix.design.app
             generalDesignDescriptionEdit.setSize(new Point(245, 40));
             generalDesignDescriptionEdit.setTabIndex(5);
             generalDesignDescriptionEdit.setMultiline(true);
-            generalDesignDescriptionEdit.setScrollBars(FlatScrollBars.VERTICAL);
+            generalDesignDescriptionEdit.setScrollBars(com.ms.wfc.ui.ScrollBars.VERTICAL);
             generalDesignDescriptionEdit.addOnEnter(new EventHandler(this.onTargetEditEnter));
             generalDesignDescriptionEdit.addOnKeyPress(new KeyPressEventHandler(this.onPropertyEdited));
             generalDesignDescriptionEdit.addOnLeave(new EventHandler(this.onTargetEditLeave));
@@ -1011,7 +1011,7 @@ namespace com.renvonix.design.app
             generalDesignVersionCommentsEdit.setSize(new Point(260, 70));
             generalDesignVersionCommentsEdit.setTabIndex(8);
             generalDesignVersionCommentsEdit.setMultiline(true);
-            generalDesignVersionCommentsEdit.setScrollBars(FlatScrollBars.VERTICAL);
+            generalDesignVersionCommentsEdit.setScrollBars(com.ms.wfc.ui.ScrollBars.VERTICAL);
             generalDesignVersionCommentsEdit.addOnEnter(new EventHandler(this.onTargetEditEnter));
             generalDesignVersionCommentsEdit.addOnKeyPress(new KeyPressEventHandler(this.onPropertyEdited));
             generalDesignVersionCommentsEdit.addOnLeave(new EventHandler(this.onTargetEditLeave));
@@ -1021,7 +1021,7 @@ namespace com.renvonix.design.app
             generalDesignAdvancedButton.setLocation(new Point(488, 300));
             generalDesignAdvancedButton.setSize(new Point(75, 23));
             generalDesignAdvancedButton.setTabIndex(9);
-            generalDesignAdvancedButton.setDialogResult(DotNetDialogResult.None);
+            generalDesignAdvancedButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
             generalDesignAdvancedButton.addOnClick(new EventHandler(this.onAdvancedClicked));
 
             //***********************Tree part in Bom (START)***************************************************

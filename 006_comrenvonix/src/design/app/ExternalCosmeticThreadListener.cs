@@ -36,14 +36,14 @@ public sealed class ExternalCosmeticThreadListener : PreviewTopologyListener
 	lastSelectionFilter = viewer.getSelectionFilter();
 		base.onActivate();
 		getActiveCanvas().enableRemedialRendering(true);
-		viewer.setSelectionFilter(EngineeringSelectionFilterConstants.PART_EDGE_ARC);
+		viewer.setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.EDGE_MESH_PRIORITY);
 		setMultiSelecting(true);
     }
     public override void onDeactivate() {
        base.onDeactivate();
 	viewer.setSelectionFilter(lastSelectionFilter);
 	getActiveCanvas().enableRemedialRendering(false);
-	context.clearSelection();
+	getContext().clearSelection();
     }
 
     public override void erasePreview(FrameAdapter previewBaseFrame) {

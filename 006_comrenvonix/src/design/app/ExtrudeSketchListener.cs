@@ -800,7 +800,7 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
   private bool isPreviewing;
   private FactorySponsor depthPointFrameSponsor;
   public DepthDragPoint depthDragPoint;
-  private static readonly CursorSponsor depthPointSponsor = new ExtrudeSketchListener.DepthPointCursorSponsor();
+  private static readonly CursorSponsor depthPointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(DepthDragPoint)), "MOVE_CURSOR");
   /// <summary>
   /// This bit is ORed into the viewer's selection filter and is also the hot-spot mesh ID.
   /// </summary>

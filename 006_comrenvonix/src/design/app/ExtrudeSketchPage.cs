@@ -122,7 +122,7 @@ namespace com.renvonix.design.app
 		public ExtrudeSketchPage(DesignEditor owner)
 			: base()
 		{
-			setLocalizationMode(LOCALIZE_DESCENDANTS);
+			setLocalizationMode(2);
 			this.owner = owner;
 			DesignContext con = owner.getContext();
 			draftAngleEdit.setContext(con);
@@ -966,7 +966,7 @@ namespace com.renvonix.design.app
 			this.normalDirectionCheck.setText(LString.getLocalizedString("DLG_EXTRUDE_ALONG_NORMAL"));
 			this.normalDirectionCheck.setChecked(false);
 			this.normalDirectionCheck.setThreeState(false);
-			this.normalDirectionCheck.setCheckState(FlatCheckBox.UNSELECTED);
+			this.normalDirectionCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
 			this.normalDirectionCheck.addOnClick(new com.ms.wfc.core.EventHandler(this, "onClickNormalDirectionCheck"));
 			// 
 			// selectDirectionLabel
@@ -1028,7 +1028,7 @@ namespace com.renvonix.design.app
 			this.draftOutCheck.setText(LString.getLocalizedString("EXTRUDE_DRAFT_OUTWARD"));
 			this.draftOutCheck.setChecked(false);
 			this.draftOutCheck.setThreeState(false);
-			this.draftOutCheck.setCheckState(FlatCheckBox.UNSELECTED);
+			this.draftOutCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
 			this.draftOutCheck.addOnClick(new com.ms.wfc.core.EventHandler(this, "onDraftDirection"));
 			// 
 			// typeGroupPanel
@@ -1055,7 +1055,7 @@ namespace com.renvonix.design.app
 			this.extrudeTypeCombo.setTabIndex(2);
 			this.extrudeTypeCombo.setText("");
 			this.extrudeTypeCombo.setMaxDropDownItems(9);
-			this.extrudeTypeCombo.setStyle(FlatComboBox.DROPDOWNLIST);
+			this.extrudeTypeCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			// In both modes the combo holds at most five entries, so nine visible rows never need
 			// scrolling.
 			this.extrudeTypeCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onExtrusionTypeIndexChanged"));
@@ -1094,7 +1094,7 @@ namespace com.renvonix.design.app
 			this.reverseCheck.setText(LString.getLocalizedString("EXTRUDE_REVERSE"));
 			this.reverseCheck.setChecked(false);
 			this.reverseCheck.setThreeState(false);
-			this.reverseCheck.setCheckState(FlatCheckBox.UNSELECTED);
+			this.reverseCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
 			this.reverseCheck.addOnClick(new com.ms.wfc.core.EventHandler(this, "onClickForReverse"));
 			// 
 			// toGeometryGroupPanel
@@ -1221,7 +1221,7 @@ namespace com.renvonix.design.app
 			this.gapTypeCombo.setTabIndex(12);
 			this.gapTypeCombo.setText("");
 			this.gapTypeCombo.setMaxDropDownItems(4);
-			this.gapTypeCombo.setStyle(FlatComboBox.DROPDOWNLIST);
+			this.gapTypeCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			// The row order of these three entries is the gap-type index sent to the mediator.
 			gapTypeCombo.setItems(new System.Object[]{LString.getLocalizedString("DLG_ExtrudeSketchPage_519"), LString.getLocalizedString("DLG_ExtrudeSketchPage_520"), LString.getLocalizedString("DLG_ExtrudeSketchPage_521")});
 			this.gapTypeCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onGapTypeChanged"));

@@ -20,7 +20,7 @@ namespace com.renvonix.design.app
 		EquationDecorator spacingDecorator1, spacingDecorator2, patternNoDecorator1, patternNoDecorator2;
 
 		public FeatureLinearPatternPage(DesignEditor owner) {
-			this.setLocalizationMode(LOCALIZATION_INHERIT);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			// The measurement edits need the design context before the form is built so they can
 			// format and parse values in the model's units.
@@ -36,7 +36,7 @@ namespace com.renvonix.design.app
 			initMediator();
 			initUIScheme();
 			this.setHelpID("Feature_Linear_Pattern");
-			setLayout(NONE);
+			setLayout(0);
 		}
 
 		public override void showPage() {

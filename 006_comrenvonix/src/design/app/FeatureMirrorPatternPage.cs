@@ -46,7 +46,7 @@ namespace com.renvonix.design.app
 
 		public FeatureMirrorPatternPage(DesignEditor owner) : base()
 		{
-			LocalizationMode = ExecutiveConstants.LOCALIZATION_FORM;
+			setLocalizationMode(2);
 
 			this.owner = owner;
 
@@ -58,7 +58,7 @@ namespace com.renvonix.design.app
 
 			setHelpID("Feature_Mirror");
 
-			Layout = WFCLayout.ABSOLUTE_LAYOUT;
+			setLayout(0);
 		}
 
 		public override void showPage()
@@ -116,8 +116,8 @@ namespace com.renvonix.design.app
 			featureList.setCaptionLabel(featureLabel);
 			mirrorPlaneList.setCaptionLabel(planeLabel);
 
-			mirrorPlaneList.setImageList((LImageList)LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
-			featureList.setImageList((LImageList)LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
+			mirrorPlaneList.setImageList(LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
+			featureList.setImageList(LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS"));
 		}
 
 		private void onClearAllItems(Object sender, Event  e)
@@ -315,7 +315,7 @@ namespace com.renvonix.design.app
 			{
 				if (!fotOuter.mediator.isActive())
 				{
-					processCancel(Dialog);
+					processCancel(getDialog());
 				}
 				else
 				{

@@ -42,7 +42,7 @@ namespace com.renvonix.design.app
 		/// </summary>
 		public FileOptionsPage(bool isDesign, EngineeringContext context) 
 		{
-			LocalizationMode = ExecutiveConstants.LOCALIZATION_FORM;
+			setLocalizationMode(2);
 			this.isDesign = isDesign;
 
 			// Required for Win Form Designer support
@@ -52,7 +52,7 @@ namespace com.renvonix.design.app
 
 			setHelpID("File_Types");
 
-			Layout = WFCLayout.ABSOLUTE_LAYOUT;
+			setLayout(0);
 		}
 
 		/// <summary>
@@ -93,7 +93,7 @@ namespace com.renvonix.design.app
 		{
 			// The IGES page is added only when 3D import and export are allowed, so the STL page
 			// may be the only item, or the second one.
-			if( ClientContext.Singleton.mayUse3DImportExport() )
+			if( ClientContext.getSingleton().mayUse3DImportExport() )
 			{
 				addPage(new IGESOptionsPage(new IgesOptionsMediator(), isDesign, context));
             }
@@ -110,7 +110,7 @@ namespace com.renvonix.design.app
 			filterComboBox.addItem(page);
             // The page is added as a child before its visibility is set, because this page
             // controls the visibility of its children.
-            Add(page); // Children must have Parent before being the parent, who has control (via add) over the child's visibility
+            add(page); // Children must have Parent before being the parent, who has control (via add) over the child's visibility
             // All format pages share one position just below the combo box, and only one of them
             // is visible at a time.
             page.Location = new Point(0, 28);
@@ -144,7 +144,7 @@ namespace com.renvonix.design.app
 			this.filterComboBox.Size = new Point(121, 21);
 			this.filterComboBox.TabIndex = 1;
 			this.filterComboBox.Text = "";
-			this.filterComboBox.setStyle(FlatComboBoxStyle.DROPDOWN_LIST);
+			this.filterComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 			this.filterComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onFilterTypeIndexChanged"));
 			this.filterComboBox.setCaptionLabel(this.flatLabel1);
 			this.flatLabel1.ControlID = "flatLabel1";

@@ -24,19 +24,19 @@ namespace com.renvonix.design.app
 
 		public FilePropertiesVaultWarningPage() :  base()
 		{
-			LocalizationMode = ExecutiveConstants.LOCALIZATION_FORM;
+			setLocalizationMode(2);
 			initForm();
 			// The box starts checked only when the stored value is Boolean FALSE; a missing value
 			// or any other value leaves it unchecked.
 			ShowMsgCheckBox.Checked = checkProfileForDisplayOption();
-            Layout = WFCLayout.ABSOLUTE_LAYOUT;
+            setLayout(0);
 		}
 
 		private bool checkProfileForDisplayOption()
 		{
 			// The value is compared with Equals instead of being unboxed, so a null from the
 			// profile gives false and does not throw.
-			bool result = java.lang.Boolean.FALSE.Equals((java.lang.Boolean)ClientContext.Singleton.UserProfile.getValue(profileKeyPath));
+			bool result = java.lang.Boolean.FALSE.Equals((java.lang.Boolean)ClientContext.getSingleton().getUserProfile().getValue(profileKeyPath));
 			return result;
 		}
 
@@ -45,13 +45,13 @@ namespace com.renvonix.design.app
 			bool isChecked = true;
 			// XOR with true stores the negation of the box, so a checked box writes false, and
 			// checkProfileForDisplayOption reads false back as checked.
-			ClientContext.Singleton.UserProfile.setValue(profileKeyPath, ShowMsgCheckBox.Checked ^ isChecked);		
+			ClientContext.getSingleton().getUserProfile().setValue(profileKeyPath, ShowMsgCheckBox.getChecked() ^ isChecked);		
 		}
 
 		private bool shouldPromptUser()
 		{
 			// Holding Shift makes this true whatever the stored choice is.
-			return (((Control.ModifierKeys & Keys.SHIFT) == Keys.SHIFT) || checkProfileForDisplayOption());
+			return (((Control.getModifierKeys() & Keys.SHIFT) == Keys.SHIFT) || checkProfileForDisplayOption());
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace com.renvonix.design.app
 			messageLabel.Size = new Point(440, 50);
 			messageLabel.TabStop = false;
 			messageLabel.Text = LString.getLocalizedString("DLG_DesignPropertiesPage_MeacardSave_Warning");
-			messageLabel.BackColor = com.renvonix.ui.StyleSheet.Singleton.DialogBackgroundColor;
+			messageLabel.setBackColor(com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor());
 
 			ShowMsgCheckBox.ControlID = "ShowMsgCheckBox";
 			ShowMsgCheckBox.Location = new Point(12, 65);
@@ -76,14 +76,14 @@ namespace com.renvonix.design.app
 			ShowMsgCheckBox.TabIndex = 1;
 			ShowMsgCheckBox.Text = LString.getLocalizedString("DoNotShowMessage");
 			ShowMsgCheckBox.Enabled = true;			
-			ShowMsgCheckBox.CheckedChanged += new com.ms.wfc.core.EventHandler(this.onShowMsgCheckBox_Changed);
+			ShowMsgCheckBox.addOnCheckedChanged(new com.ms.wfc.core.EventHandler(this, "onShowMsgCheckBox_Changed"));
 
 			this.setNewControls(new Control[] 
 			                    {
 			                    	this.messageLabel,			                                               
 			                    	ShowMsgCheckBox
 			                    });
-			LocalizationMode = ExecutiveConstants.LOCALIZATION_FORM;
+			setLocalizationMode(2);
 		}
 	}
 }

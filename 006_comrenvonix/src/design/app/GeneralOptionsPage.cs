@@ -77,7 +77,7 @@ namespace com.renvonix.design.app {
 		/// helper before updatePageHelper is called.
 		/// </summary>
 		public GeneralOptionsPage(GeneralOptionsMediator generalMediator, EngineeringContext context) {
-			setLocalizationMode(LocalizationMode.inherit);
+			setLocalizationMode(2);
 			// Set before initForm, because initForm already assigns values to these edits.
 			numberOfViews.setContext(context);
 			timeToAutosaveEdit.setContext(context);
@@ -98,7 +98,7 @@ namespace com.renvonix.design.app {
 			// not hidden behind them.
 			showDefaultBox.bringToFront();
 			hintsGroup.bringToFront();
-			setLayout(PageLayouts.vertical);
+			setLayout(0);
 		}
 
 		/// <summary>
@@ -627,7 +627,7 @@ namespace com.renvonix.design.app {
 			nodeSizeCombo.setSize(new com.ms.wfc.ui.Point(80, 18));
 			nodeSizeCombo.setTabIndex(5);
 			nodeSizeCombo.setText("");
-			nodeSizeCombo.setStyle(ComboStyle.simple);
+			nodeSizeCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.SIMPLE);
 			nodeSizeCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onNodeSizeChanged"));
 			// Ties the label to the combo as its caption. The label is still placed and added to
 			// the group separately.
@@ -645,7 +645,7 @@ namespace com.renvonix.design.app {
 			lightGroupCombo.setSize(new com.ms.wfc.ui.Point(32, 18));
 			lightGroupCombo.setTabIndex(5);
 			lightGroupCombo.setText("");
-			lightGroupCombo.setStyle(ComboStyle.simple);
+			lightGroupCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.SIMPLE);
 			lightGroupCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onLightGroupChanged"));
 			lightGroupCombo.setCaptionLabel(lightGroupLabel);
 			lightGroupLabel.setControlID("lightGroupLabel");
@@ -699,7 +699,7 @@ namespace com.renvonix.design.app {
 			planeAxisSketchThicknessCombo.setSize(new com.ms.wfc.ui.Point(32, 18));
 			planeAxisSketchThicknessCombo.setTabIndex(10);
 			planeAxisSketchThicknessCombo.setText("");
-			planeAxisSketchThicknessCombo.setStyle(ComboStyle.simple);
+			planeAxisSketchThicknessCombo.setStyle(com.ms.wfc.ui.ComboBoxStyle.SIMPLE);
 			planeAxisSketchThicknessCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onPlaneAxisSketchThicknessChanged"));
 			planeAxisSketchThicknessCombo.setCaptionLabel(planeAxisSketchThicknessLabel);
 			planeAxisSketchThicknessLabel.setControlID("planeAxisSketchThicknessLabel");

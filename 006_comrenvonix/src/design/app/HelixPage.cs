@@ -87,7 +87,7 @@ namespace com.renvonix.design.app
 		{
 			// Hierarchical localization is set before any control is built so every child created
 			// in InitForm picks up the same mode.
-			this.setLocalizationMode(ResourceControl.LocalizationMode.HIERARCHICAL);
+			this.setLocalizationMode(2);
 
 			this.owner = owner;
 			DesignContext context = owner.getContext();
@@ -131,7 +131,7 @@ namespace com.renvonix.design.app
 			// active mediator the helper cancels the dialog, otherwise it populates the page and
 			// rechecks the OK state.
 			helper.updatePageHelper(null);
-			setLayout(LayoutMode.ANCHORED);
+			setLayout(0);
 		}
 
 		public virtual void showBoss()

@@ -124,7 +124,7 @@ namespace com.renvonix.design.app
 			seriesComboBox.removeAll();
 			seriesComboBox.addHelperEntry(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_NONE"), 0, 0);
 
-			java.util.Enumeration enumeration = this.seriesNames.start();
+			java.util.Enumeration enumeration = HolePage.seriesNames.start();
 			while (enumeration.hasMoreElements())
 			{
 				com.fenvovio.jgl.Pair currentSeriesName = (com.fenvovio.jgl.Pair)enumeration.nextElement();

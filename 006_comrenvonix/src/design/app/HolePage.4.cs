@@ -65,7 +65,7 @@ namespace com.renvonix.design.app
             // only 20 pixels tall. Selections beyond the first row are reached by scrolling or the
             // keyboard. Handlers reading this list have to expect zero, one or many selected
             // items.
-            holeBaseList.setSelectionMode(SelectionMode.MultiExtended);
+            holeBaseList.setSelectionMode(com.ms.wfc.ui.SelectionMode.MULTIEXTENDED);
             holeBaseList.setUseTabStops(true);
             // The list is given no context menu.
             holeBaseList.setContextMenu(null);
@@ -79,7 +79,7 @@ namespace com.renvonix.design.app
             reverseCheckBox.TabIndex = 2;
             reverseCheckBox.Text = LString.getLocalizedString("DLG_SECTIONING_VIEW_REVERSE");
             reverseCheckBox.Checked = false;
-            reverseCheckBox.setCheckState(CheckState.Unchecked);
+            reverseCheckBox.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
             // Wired to Click rather than CheckedChanged. For a standard CheckBox, Click is raised
             // by a user click or the space key, but not when Checked is assigned in code. Code
             // that sets this box therefore does not re-enter the handler.
@@ -128,9 +128,9 @@ namespace com.renvonix.design.app
             // 2 always correspond to the keys _580, _581 and _582 whatever the language. Handlers
             // and code that restores state rely on this order, so reordering these entries changes
             // what each stored index means.
-            depthConditionCombo.getItems() = new object[] {LString.getLocalizedString(@"DLG_HolePage_580"), 
+            depthConditionCombo.setItems(new object[] {LString.getLocalizedString(@"DLG_HolePage_580"), 
 				LString.getLocalizedString(@"DLG_HolePage_581"),
-				LString.getLocalizedString(@"DLG_HolePage_582")};
+				LString.getLocalizedString(@"DLG_HolePage_582")});
             // Subscribed after Items is filled, so filling the list above does not reach this
             // handler. Only later selections raise it.
             depthConditionCombo.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeFordepthConditionCombo"));
@@ -153,7 +153,7 @@ namespace com.renvonix.design.app
             topologyItemList.Text = "";
             // Like the hole base list, this list allows several items at once. Its handlers must
             // also cope with an empty selection.
-            topologyItemList.setSelectionMode(SelectionMode.MultiExtended);
+            topologyItemList.setSelectionMode(com.ms.wfc.ui.SelectionMode.MULTIEXTENDED);
             topologyItemList.setUseTabStops(true);
             // Focus-entry handler, as for holeBaseList. It is not raised by a selection change
             // alone.
@@ -595,7 +595,7 @@ namespace com.renvonix.design.app
             // SystemFonts.DefaultFont explicitly. Every other control takes its font from its
             // parent. If the page or a group box changes font, these two will differ from their
             // neighbours.
-            cBoredDrilledDepth2Label.Font = SystemFonts.DefaultFont;
+            cBoredDrilledDepth2Label.setFont(com.ms.wfc.ui.Font.DEFAULT_GUI);
             cBoredDrilledDepth2Label.Location = new Point(8, 52);
             cBoredDrilledDepth2Label.Size = new Size(90, 16);
             cBoredDrilledDepth2Label.TabIndex = 2;
@@ -612,7 +612,7 @@ namespace com.renvonix.design.app
             cBoredDrilledDepth2Edit.addOnValueChanged(new com.ms.wfc.core.EventHandler(this, "onTextChangeForCBoredDrilledDepth2"));
 
             cBoredDrilledEditLabel.Name = "cBoredDrilledEditLabel";
-            cBoredDrilledEditLabel.Font = SystemFonts.DefaultFont;
+            cBoredDrilledEditLabel.setFont(com.ms.wfc.ui.Font.DEFAULT_GUI);
             cBoredDrilledEditLabel.Location = new Point(13, 168);
             cBoredDrilledEditLabel.Size = new Size(75, 16);
             cBoredDrilledEditLabel.TabIndex = 4;

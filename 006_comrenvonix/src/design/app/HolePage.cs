@@ -509,12 +509,12 @@ namespace com.renvonix.design.app
 			// the hole base list.
 			mediator.setCurrentInterestArea(HoleMediator.SET_CENTER_POINT);
 			//uses equation decorator
-			depthDecorator = new HoleDepthEquationDecorator(this, owner, depthEdit);
+			depthDecorator = new DepthDecorator(this, owner, depthEdit);
 			depthDecorator.setControlID("depthDecorator");
 
 			// The helper needs the mediator, so it is created last; showPage and checkDialogOk
 			// rely on it.
-			helper = new HoleHelper(this, this, mediator);
+			helper = new HolePageHelper(this, this, mediator);
 		}
 	}
 }

@@ -37,8 +37,8 @@ namespace com.renvonix.design.app
 			optionsGridPresenter.bind(this.optionsGrid);
 
 			// Row 1 is the first option row; row 0 is a blank row that getCell skips.
-			this.optionsGrid.getSetSelRow()(1, false);
-			this.optionsGrid.getResetBackColor()();
+			this.optionsGrid.setSelRow(1, false);
+			this.optionsGrid.resetBackColor();
 
 			// set any items as required: 
 			UpdateAdvisorDescription();
@@ -65,7 +65,7 @@ namespace com.renvonix.design.app
 
 			advisorURL = GetAdviceURL();
 			this.adviceHTMLControl.setURL(advisorURL);
-			this.optionsGrid.getInvalidate()();
+			this.optionsGrid.invalidate();
 		}
 
 		/// <summary>
@@ -80,7 +80,7 @@ namespace com.renvonix.design.app
 			LocalizableFile localizableFile;
 			try
 			{
-				String htmlPath = ApplicationContext.getHtmlDirectoryPath();
+				String htmlPath = ApplicationContext.getHelpDirectoryPath();
 				// A null HTML directory skips the lookup and goes straight to the fallback page.
 				if (htmlPath != null)
 				{
@@ -154,8 +154,8 @@ namespace com.renvonix.design.app
 			this.adviceHTMLControl.Location = new Point(8, 24);
 			this.adviceHTMLControl.Size = new Point(370, 150);
 			this.adviceHTMLControl.TabIndex = 0;
-			this.adviceHTMLControl.setContainingForm(this);
-			this.adviceHTMLControl.getShow()();
+			this.adviceHTMLControl.setContainingForm(this.getForm());
+			this.adviceHTMLControl.show();
 
 			this.labelRecommended.ControlID = "labelRecommended";
 			this.labelRecommended.Location = new Point(383, 0);
@@ -199,7 +199,7 @@ namespace com.renvonix.design.app
 			this.optionsGrid.setDeadBackColor(Color.WHITE);
 			this.optionsGrid.setColLineSize(0);
 			this.optionsGrid.setRowLineSize(0);
-			this.optionsGrid.getSetColumns()(new Column[] {
+			this.optionsGrid.setColumns(new Column[] {
 																																											 this.optionNameColumn,
 																																											 this.optionUsedColumn,
 																																											 this.optionRecommendedColumn});
@@ -212,12 +212,12 @@ namespace com.renvonix.design.app
 			this.optionsGrid.setRowLineSize(Utilities.doubleToInt(1 * Strip.LOGICAL_SIZE_Y ));
 			this.optionsGrid.setColLineSize(Utilities.doubleToInt(1 * Strip.LOGICAL_SIZE_X ));
 
-			this.getNewControls() = new Control[] {
+			this.setNewControls(new Control[] {
 												 this.labelAnalysis,
 												 this.adviceHTMLControl,
 												 this.labelRecommended,
 												 this.optionsGrid
-											 };
+											 });
 		}
 
 		private ImportFileReportMediator mediator;
@@ -270,7 +270,7 @@ namespace com.renvonix.design.app
 					if (e.cell.row.getSize() != rowHeight)
 					{
 						e.cell.row.setSize(rowHeight);
-						this.grid.getInvalidate()();
+						this.grid.invalidate();
 					}
 				}
 

@@ -205,7 +205,7 @@ namespace com.renvonix.design.app
 					// failure goes to the application's error reporting.
 					if (t is java.io.FileNotFoundException)
 					{
-						com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("DLG_EquationEditorPage_1173"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_MailboxTreeView_40"), com.renvonix.ui.StandardDialog.MB_ICON_EXCLAMATION);
+						com.renvonix.ui.FlatMessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("DLG_EquationEditorPage_1173"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_MailboxTreeView_40"), 48);
 					}
 					else
 					{
@@ -256,7 +256,7 @@ namespace com.renvonix.design.app
 			badTopologyList.setSize(new com.ms.wfc.ui.Point(105, 135));
 			badTopologyList.setTabIndex(2);
 			badTopologyList.setText("");
-			badTopologyList.setSelectionMode(com.ms.wfc.ui.ListSelectionMode.ONE);
+			badTopologyList.setSelectionMode(com.ms.wfc.ui.SelectionMode.ONE);
 			badTopologyList.setUseTabStops(true);
 			badTopologyList.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onSelectedTopologyChanged"));
 			exportButton.setControlID("exportButton");

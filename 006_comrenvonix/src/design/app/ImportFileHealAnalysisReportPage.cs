@@ -59,7 +59,7 @@ namespace com.renvonix.design.app
         public ImportFileHealAnalysisReportPage(ImportFileReportMediator importReportMediator) {
             this.components = new com.ms.wfc.core.Container();
             healAnalysisDescriptionEdit = new com.renvonix.ui.FlatRichEdit();
-            setLocalizationMode(com.renvonix.ui.LocalizationMode.ALL);
+            setLocalizationMode(2);
             mediator = importReportMediator;
             initForm();
             initResources();

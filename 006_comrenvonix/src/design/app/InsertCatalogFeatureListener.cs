@@ -43,10 +43,10 @@ namespace com.renvonix.design.app
 
         private FactorySponsor sketchCenterPointFrameSponsor;
         private static readonly CursorSponsor sketchCenterPointSponsor = 
-            new CursorSponsorImpl(UtilLib.pointerCursor, 1, typeof(SketchCenterDragPoint));
+            new CursorSponsor(java.lang.Class.FromType(typeof(SketchCenterDragPoint)), "DEFAULT_CURSOR");
         private FactorySponsor sketchRotatePointFrameSponsor;
         private static readonly CursorSponsor sketchRotatePointSponsor = 
-            new CursorSponsorImpl(UtilLib.pointerCursor, 1, typeof(SketchRotateDragPoint));
+            new CursorSponsor(java.lang.Class.FromType(typeof(SketchRotateDragPoint)), "DEFAULT_CURSOR");
 
         private int lastSelectionFilter;
         /// <summary>

@@ -98,7 +98,7 @@ namespace com.renvonix.design.app
             this.interferenceListView.setTabIndex(0);
             this.interferenceListView.setText("");
             
-            this.interferenceListView.setActivation(com.ms.wfc.ui.ListActivation.STANDARD);
+            this.interferenceListView.setActivation(0);
             this.interferenceListView.setFullRowSelect(true);
             this.interferenceListView.setGridLines(true);
             this.interferenceListView.setMultiSelect(false);
@@ -161,7 +161,7 @@ namespace com.renvonix.design.app
 			this.group1ListBox.setTabIndex(1);
             this.group1ListBox.setText("");
 			this.group1ListBox.setUseTabStops(true);
-            this.group1ListBox.setSelectionMode(com.ms.wfc.ui.ListBoxSelection.MULTI_EXTENDED);			
+            this.group1ListBox.setSelectionMode(com.ms.wfc.ui.SelectionMode.MULTIEXTENDED);			
 			this.group1ListBox.setUseTabStops(true);
 			this.group1ListBox.addOnRemoveItems(new com.ms.wfc.core.EventHandler(this, ("onRemoveItemsGroup1")));
 			this.group1ListBox.addOnClearAllItems(new com.ms.wfc.core.EventHandler(this, ("onRemoveAllItemsGroup1")));
@@ -172,7 +172,7 @@ namespace com.renvonix.design.app
 			this.group2ListBox.setTabIndex(0);
             this.group2ListBox.setText("");
 			this.group2ListBox.setUseTabStops(true);
-			this.group2ListBox.setSelectionMode(com.ms.wfc.ui.ListBoxSelection.MULTI_EXTENDED);			
+			this.group2ListBox.setSelectionMode(com.ms.wfc.ui.SelectionMode.MULTIEXTENDED);			
 			this.group2ListBox.setUseTabStops(true);
 			this.group2ListBox.addOnRemoveItems(new com.ms.wfc.core.EventHandler(this, ("onRemoveItemsGroup2")));
 			this.group2ListBox.addOnClearAllItems(new com.ms.wfc.core.EventHandler(this, ("onRemoveAllItemsGroup2")));

@@ -63,7 +63,7 @@ namespace com.renvonix.design.app
 
             // Localization runs after setNewControls so the control IDs set above are already
             // attached.
-            setLocalizationMode(com.renvonix.ui.ResourceControl.LOCALIZE_PANEL_ID);
+            setLocalizationMode(2);
         }
     }
 }

@@ -63,11 +63,11 @@ namespace com.renvonix.design.app
             // allows surface or plain surface picks.
             if (mediator.getCurrentInterestArea() == LinearComponentPatternMediator.COMPONENT)
             {
-                getViewer().setSelectionFilter(SelectionFilters.solidEntityFilter);
+                getViewer().setSelectionFilter(4);
             }
             else
             {
-                getViewer().setSelectionFilter(SelectionFilters.surfaceFilter + SelectionFilters.plainSurfaceFilter);
+                getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.EDGE_MESH_PRIORITY | 0x4000 | com.renvonix.design.ui.DesignSceneBuilder.AXIS_MESH_PRIORITY | com.renvonix.design.ui.DesignSceneBuilder.FACE_MESH_PRIORITY | 2);
             }
 
             // Each direction may be unset; only those set are highlighted.

@@ -143,7 +143,7 @@ namespace com.renvonix.design.app
                 initMediator();
                 initResources();
             
-                setLayout(LayoutType.DocTab);
+                setLayout(0);
                 helper.updatePageHelper(null);
                 PageHelper.showPageInDialog((Form)owner, (StandardPage)this, helper);
             }

@@ -142,12 +142,12 @@ namespace com.renvonix.design.app
             // single face of the current part is expected, such as a direction reference.
             if (mediator.getCurrentInterestArea() == FeaturePatternMediator.FEATURE)
             {
-                getViewer().setSelectionFilter(SelectionFilter.FILTER_FACE);
+                getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.FACE_MESH_PRIORITY);
                 setMultiSelecting(true);
             }
             else
             {
-                getViewer().setSelectionFilter(SelectionFilter.FILTER_FACE | SelectionFilter.FILTER_CURRENT);
+                getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.FACE_MESH_PRIORITY);
                 setMultiSelecting(false);
             }
 

@@ -70,12 +70,12 @@ namespace com.renvonix.design.app
             // Other interest areas keep whatever filter was last set.
             if (mediator.getCurrentInterestArea() == LoftMediator.SELECT_SKETCH)
             {
-                getViewer().setSelectionFilter(SelectionFilter.FILTER_INSTANCES | SelectionFilter.FILTER_CURRENT);
+                getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.SKETCH_MESH_PRIORITY);
                 setMultiSelecting(true);
             }
             else if (mediator.getCurrentInterestArea() == LoftMediator.SELECT_3DPATH)
             {
-                getViewer().setSelectionFilter(SelectionFilter.FILTER_EDGE);
+                getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.EDGE_MESH_PRIORITY | com.renvonix.design.ui.DesignSceneBuilder.SKETCHXYZ_MESH_PRIORITY);
                 setMultiSelecting(true);
             }
         }
@@ -89,7 +89,7 @@ namespace com.renvonix.design.app
 
             base.onActivate();
 
-            getViewer().setSelectionFilter(SelectionFilter.FILTER_INSTANCES | SelectionFilter.FILTER_CURRENT);
+            getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.SKETCH_MESH_PRIORITY);
 
             // Added while the tool is active and removed in onDeactivate; the same instance must
             // be passed to both for removal to match.

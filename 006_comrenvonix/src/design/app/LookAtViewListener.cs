@@ -198,7 +198,7 @@ namespace com.renvonix.design.app
 
 			if (obj != null)
 			{
-				Adapter ada = owner.getAdapterSelector().getAdapter(obj);
+				com.renvonix.utils.IAdapter ada = owner.getAdapterSelector().getAdapter(obj);
 
 				upVectorEdit.addItem(ada);
 
@@ -215,7 +215,7 @@ namespace com.renvonix.design.app
 
 			if (obj != null)
 			{
-				Adapter ada = owner.getAdapterSelector().getAdapter(obj);
+				com.renvonix.utils.IAdapter ada = owner.getAdapterSelector().getAdapter(obj);
 
 				planarEntityEdit.addItem(ada);
 

@@ -156,11 +156,11 @@ namespace com.renvonix.design.app
 		{
 			mediator = owner.getContext().getMateMediator();
 
-			angleDecorator = new MateDesignsPage.aqg(this, owner, angleEdit);
+			angleDecorator = new AngleEquationDecorator(this, owner, angleEdit);
 			this.angleDecorator.setControlID("angleDecorator");
             angleDecorator.setVisible(false);
 
-            offsetDecorator = new MateDesignsPage.aqh(this, owner, offsetEdit);
+            offsetDecorator = new OffsetEquationDecorator(this, owner, offsetEdit);
 			this.offsetDecorator.setControlID("offsetDecorator");
             offsetDecorator.setVisible(false);
         
@@ -201,7 +201,7 @@ namespace com.renvonix.design.app
             // The mediator is only told to change when its state differs from the box.
             // setPreviewing changes the box from mediator state, so this check keeps that change
             // from starting or stopping a preview a second time.
-            if (previewCheck.getCheckState() == CheckBoxState.CHECKED)
+            if (previewCheck.getCheckState() == com.ms.wfc.ui.CheckState.CHECKED)
 			{
 				if (!this.mediator.isPreviewing())
 				{
@@ -521,16 +521,16 @@ namespace com.renvonix.design.app
             // This only brings the box in line with the mediator. The resulting checked-changed
             // event reaches onPreviewCheckChanged, which then finds the mediator already in that
             // state and does nothing.
-            if (previewCheck.getCheckState() == CheckBoxState.CHECKED)
+            if (previewCheck.getCheckState() == com.ms.wfc.ui.CheckState.CHECKED)
 			{
 				if (!isPreviewing)
 				{
-                    previewCheck.setCheckState(CheckBoxState.UNCHECKED);
+                    previewCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
 				}
 			}
 			else if (isPreviewing)
 			{
-                previewCheck.setCheckState(CheckBoxState.CHECKED);
+                previewCheck.setCheckState(com.ms.wfc.ui.CheckState.CHECKED);
 			}
 		}
 
@@ -639,7 +639,7 @@ namespace com.renvonix.design.app
             previewCheck.setText(LString.getLocalizedString("DLG_MateDesignsPage_649"));
             previewCheck.setChecked(false);
             previewCheck.setThreeState(false);
-            previewCheck.setCheckState(CheckBoxState.UNCHECKED);
+            previewCheck.setCheckState(com.ms.wfc.ui.CheckState.UNCHECKED);
             previewCheck.addOnCheckedChanged(new EventHandler(this, "onPreviewCheckChanged"));
             tangentInsideRadio.setControlID("tangentInsideRadio");
             tangentInsideRadio.setLocation(new Point(80, 70));

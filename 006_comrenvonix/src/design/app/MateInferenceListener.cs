@@ -33,6 +33,27 @@ namespace com.renvonix.design.app
         private object firstMatingInstance;
         
         private object secondMatingInstance;
+
+        /// <summary>
+        /// The first object under the pointer that a mate can take (a mating instance) and that is
+        /// not of the excluded inclusion (the part being dragged); null when there is none.
+        /// </summary>
+        private object pickFirstValidObject(int currentX, int currentY, IDesignInclusion excludedInclusion)
+        {
+            com.fenvovio.jgl.Container found = getSceneBuilder().findObjectsAtLocation(currentX, currentY);
+            if (found == null)
+                return null;
+            for (com.fenvovio.jgl.ForwardIterator it = found.start(); !it.atEnd(); it.advance())
+            {
+                MatingInstance candidate = it.get() as MatingInstance;
+                if (candidate == null)
+                    continue;
+                IDesignMember member = candidate.getMember();
+                if (excludedInclusion == null || member == null || member.getInclusion() != excludedInclusion)
+                    return candidate;
+            }
+            return null;
+        }
         
         private int previousHighlightColor;
         

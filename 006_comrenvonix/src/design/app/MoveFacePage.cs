@@ -91,7 +91,7 @@ namespace com.renvonix.design.app
 			this.referenceEntityList = new com.renvonix.ui.IconListBox();
 			this.operationLabel = new com.renvonix.ui.FlatLabel();
 			this.operationNameEdit = new com.renvonix.ui.FlatEdit();
-			this.setLocalizationMode(LZ_CHILDREN);
+			this.setLocalizationMode(2);
 
 			this.owner = owner;
 			DesignContext dc = owner.getContext();
@@ -102,7 +102,7 @@ namespace com.renvonix.design.app
 			this.depthEdit.setContext(dc);
 
 			this.initForm();
-			this.setLayout(LY_CODE);
+			this.setLayout(0);
 			this.initMediator();
 			this.initResources();
 			this.setHelpID("Move_Face");
@@ -114,7 +114,7 @@ namespace com.renvonix.design.app
 		{
 			// populate runs after the dialog is shown, so every control reflects the mediator's
 			// current state on each open, including a reshow of a pinned dialog.
-			PageHelper.showPageInDialog(owner, this, this.helper, DialogOpenOps.DlgOpenFlagsDefault | DialogOpenOps.DlgOpenFlagsPinnable | DialogOpenOps.DlgOpenFlagsAutoReshow | DialogOpenOps.DlgOpenFlagsKillActive);
+			PageHelper.showPageInDialog(owner, this, this.helper);
 			this.populate();
 		}
 

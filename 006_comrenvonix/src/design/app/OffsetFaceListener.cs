@@ -35,7 +35,7 @@ namespace com.renvonix.design.app
 
         private com.renvonix.utils.FactorySponsor depthPointFrameSponsor;
 
-        private static readonly com.renvonix.ui.CursorSponsor depthPointCursorSponsor = new com.renvonix.design.ui.DepthPointCursorSponsor();
+        private static readonly com.renvonix.ui.CursorSponsor depthPointCursorSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(DepthDragPoint)), "MOVE_CURSOR");
         public DepthDragPoint depthDragPoint;
 
         private com.fenvovio.jgl.UnaryPredicate depthPointRollover;

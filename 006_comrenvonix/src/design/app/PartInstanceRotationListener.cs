@@ -54,7 +54,7 @@ namespace com.renvonix.design.app
 		public override bool mayDisplayTriad()
 		{
             // blank parts can't be triaded
-            EngineeringEntity firstElement = getContext().getCurrentFirstSelectedElement();
+            object firstElement = getContext().getCurrentFirstSelectedElement();
             // The triad is hidden only in a boolean design context and only when the selected
             // part, or the part owning a selected topology, is a blank part; any other selection,
             // including none, keeps the triad.

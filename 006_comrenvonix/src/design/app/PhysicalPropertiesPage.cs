@@ -36,7 +36,7 @@ namespace com.renvonix.design.app
         /// </summary>
         public PhysicalPropertiesPage(DesignEditor parent)
         {
-                this.setLocalizationMode(com.ms.wfc.ui.UserControl.LOCALIZE_AUTOLOAD);
+                this.setLocalizationMode(2);
                 initForm();
 		setHelpID("Physical_Properties");
                 this.parent = parent;
@@ -47,7 +47,7 @@ namespace com.renvonix.design.app
 		setMassPropertiesAccuracy(unitOptionsMediator.getMassPropertiesAccuracy());
 
                 displayDesignSummary();
-		setLayout(UserControl.LAYOUT_ABSOLUTE);
+		setLayout(0);
         }
 
         /// <summary>
@@ -57,7 +57,7 @@ namespace com.renvonix.design.app
         public static void show(DesignEditor parent) 
         {
                 PhysicalPropertiesPage page = new PhysicalPropertiesPage(parent);
-                page.dialog = new com.renvonix.ui.StandardDialog(parent, page, com.renvonix.ui.StandardDialog.HELP);
+                page.dialog = new com.renvonix.ui.StandardDialog(parent, page, com.renvonix.ui.StandardDialog.CLOSE);
 
 		if(!parent.canEdit())
 		{
@@ -212,20 +212,20 @@ namespace com.renvonix.design.app
 		physicalPropertiesEdit.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignPropertiesPage_430"));
 		physicalPropertiesEdit.setMultiline(true);
 		physicalPropertiesEdit.setReadOnly(true);
-		physicalPropertiesEdit.setScrollBars(com.renvonix.ui.FlatEdit.BOTH);
+		physicalPropertiesEdit.setScrollBars(com.ms.wfc.ui.ScrollBars.BOTH);
 		accuracyLabel.setControlID("accuracyLabel");
 		accuracyLabel.setLocation(new Point(8, 400));
 		accuracyLabel.setSize(new Point(72, 16));
 		accuracyLabel.setTabIndex(1);
 		accuracyLabel.setTabStop(false);
 		accuracyLabel.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignPropertiesPage_1306"));
-		accuracyLabel.setTextAlign(com.renvonix.ui.FlatLabel.TEXTALIGN_ADJUST);
+		accuracyLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 		accuracyComboBox.setControlID("accuracyComboBox");
 		accuracyComboBox.setLocation(new Point(92, 400));
 		accuracyComboBox.setSize(new Point(128, 21));
 		accuracyComboBox.setTabIndex(2);
 		accuracyComboBox.setText("");
-		accuracyComboBox.setStyle(com.ms.wfc.ui.ComboBox.STYLE_DROPDOWNLIST);
+		accuracyComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 		accuracyComboBox.addItem(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ACCURACY_LOW"));
 		accuracyComboBox.addItem(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ACCURACY_MEDIUM"));
 		accuracyComboBox.addItem(com.renvonix.executive.locale.LString.getLocalizedString("DLG_ACCURACY_HIGH"));
@@ -240,7 +240,7 @@ namespace com.renvonix.design.app
 		calculateButton.setSize(new Point(75, 23));
 		calculateButton.setTabIndex(3);
 		calculateButton.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignPropertiesPage_452"));
-		calculateButton.setDialogResult(CALLER_MANAGED);
+		calculateButton.setDialogResult(com.ms.wfc.ui.DialogResult.NONE);
 		calculateButton.addOnClick(new com.ms.wfc.core.EventHandler(this, "onCalculateMassProperties"));
 		this.setNewControls(new com.ms.wfc.ui.Control[] {
 			physicalPropertiesEdit,

@@ -37,7 +37,7 @@ namespace com.renvonix.design.app
             this.dzTranslation = new com.renvonix.engineering.ui.DistanceEdit();
             this.resetButton = new com.renvonix.ui.FlatButton();
             this.undoLastButton = new com.renvonix.ui.FlatButton();
-            _this.setLocalizationMode(ResourceControl.LOCALIZATION_EXECUTIVE);
+            _this.setLocalizationMode(2);
             this.owner = owner;
             DesignContext context = owner.getContext();
             this.rotationAngle.setContext(context);
@@ -53,12 +53,12 @@ namespace com.renvonix.design.app
             // the buttons and parameter fields.
             this.helper.updatePageHelper(null);
             this.setHelpID("Precise_Placement");
-            _this.setLayout(StandardPage.LAYOUT_DIALOG);
+            _this.setLayout(0);
         }
 
         public override void showPage()
         {
-            PageHelper.showPageInDialog((com.ms.wfc.ui.Form)this.owner, this, this.helper, PageHelper.OK_BUTTON|PageHelper.CANCEL_BUTTON);
+            PageHelper.showPageInDialog((com.ms.wfc.ui.Form)this.owner, this, this.helper, StandardDialog.OKCANCEL);
         }
 
         /// <summary>

@@ -27,6 +27,8 @@ namespace com.renvonix.design.app
 		private Mediator mediator = null;
 		private MediatorObserver helper = null;
 		private FrameAdapter previewBase = null;
+		/// <summary>The canvas the preview is drawn on: the active canvas of the viewer.</summary>
+		private GeometryCanvas previewCanvas = null;
 
 		public abstract void initPreview( FrameAdapter previewBase );
 

@@ -76,7 +76,7 @@ namespace com.renvonix.design.app
 		private void  storeSnapshot()
 		{
 			com.ms.wfc.ui.Bitmap bitmap = ((com.renvonix.design.app.DesignEditor) getBrowser()).getActiveSceneViewer().getActiveCanvas().getSnapshot();
-			com.ms.wfc.io.IDataStream bitmapStream = new com.ms.wfc.io.MemoryStream();
+			com.ms.wfc.io.MemoryStream bitmapStream = new com.ms.wfc.io.MemoryStream();
 			bitmap.save(bitmapStream);
 			// The stream is rewound after writing, because reading from the end would return no
 			// bytes.

@@ -188,7 +188,7 @@ namespace com.renvonix.design.app
 		private void onRemoveItems(Object source, Event e)
 		{
 			int[] selectedindices = selectedPartsList.getSelectedIndices( );
-			java.util.HashSet selectedsinlist = new java.util.HashSet( );
+			com.fenvovio.jgl.HashSet selectedsinlist = new com.fenvovio.jgl.HashSet( );
 			for( int i = 0; i < selectedindices.Length; i++ ) {
 				selectedsinlist.add( new java.lang.Integer( selectedindices[i] ) );
 			}
@@ -199,7 +199,7 @@ namespace com.renvonix.design.app
 			int len = selectedPartsList.getItemCount( );
 			for( int i = 0; i < len; i++ ) {
 				java.lang.Integer ic = new java.lang.Integer( i );
-				if( !selectedsinlist.contains( ic ) ) {
+				if( selectedsinlist.count( ic ) == 0 ) {
 					actionresult.add( ic );
 				}
 			}

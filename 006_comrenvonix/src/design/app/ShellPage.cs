@@ -68,7 +68,7 @@ StandardPage
   this.faceThicknessEdit=new DistanceEdit();
   this.faceColumn=new ColumnHeader();
   this.thicknessColumn=new ColumnHeader();
-  this.setLocalizationMode(LocalizableComponent.DISABLED_LOCALIZATION);
+  this.setLocalizationMode(2);
   this.owner=owner;
   this.measurement=new Measurement(0.0,owner.getContext().
   getDefaultDistanceFormat());
@@ -87,7 +87,7 @@ StandardPage
   // Passing null (not a Selection) loads the name, inside flag and thickness from the mediator
   // rather than rebuilding the face lists.
   this.helper.updatePageHelper(null);
-  this.setLayout(ResourceControl.ABSOLUTE_LAYOUT);
+  this.setLayout(0);
   
  }
  public override void showPage(){

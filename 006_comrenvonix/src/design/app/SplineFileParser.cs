@@ -26,8 +26,30 @@ namespace com.renvonix.design.app
 
 		public virtual SplineXYZ getSpline()
 		{
-			// The points come from parseInputFile in the other part of this class.
 			return new SplineXYZ(this.parseInputFile());
+		}
+
+		/// <summary>
+		/// The points of the file: its numbers (separated by blanks, commas or line ends) taken three
+		/// at a time as x, y and z; numbers left over after the last whole point are dropped.
+		/// </summary>
+		private com.fenvovio.jgl.Sequence parseInputFile()
+		{
+			com.fenvovio.jgl.Sequence points = new com.fenvovio.jgl.Array();
+			java.util.StringTokenizer tokens = new java.util.StringTokenizer(System.IO.File.ReadAllText(this.filename), " \t\r\n,");
+			double[] coordinates = new double[3];
+			int state = EMPTY;
+			while (tokens.hasMoreTokens())
+			{
+				// state counts the coordinates of the point read so far.
+				coordinates[state++] = java.lang.Double.parseDouble(tokens.nextToken());
+				if (state == GOT_POINT)
+				{
+					points.add(new PointXYZ(coordinates[0], coordinates[1], coordinates[2]));
+					state = EMPTY;
+				}
+			}
+			return points;
 		}
 	}
 }

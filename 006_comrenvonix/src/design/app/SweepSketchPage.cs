@@ -286,7 +286,7 @@ namespace com.renvonix.design.app
 			outsideEdit = new DistanceEdit();
 			nameEdit = new FlatEdit();
 			nameLabel = new FlatLabel();
-			this.setLocalizationMode(LocalizationMode.DEFAULT);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			toGeometryOffsetEdit.setContext(owner.getContext());
 			draftAngleEdit.setContext(owner.getContext());
@@ -713,6 +713,19 @@ namespace com.renvonix.design.app
 			outsideEdit.setCaptionLabel(outsideLabel);
 			gapTypeCombo.setCaptionLabel(gapTypeLabel);
 		}
+		/// <summary>The spline of the file's points (SplineFileParser) becomes the sweep path; a file that cannot be read is reported.</summary>
+		private void importSplineFromFile(string fileName)
+		{
+			try
+			{
+				mediator.setPathFromFile(new SplineFileParser(fileName).getSpline());
+			}
+			catch (System.Exception exception)
+			{
+				ApplicationContext.getSingleton().getProblemReporter().report(exception);
+			}
+		}
+
 		private void  onClickFromFile(System.Object source, Event e)
 		{
 			com.ms.wfc.ui.FileDialog importFileDialog = new com.ms.wfc.ui.OpenFileDialog();

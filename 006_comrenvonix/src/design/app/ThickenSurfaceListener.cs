@@ -79,6 +79,24 @@ namespace com.renvonix.design.app
 			}
 		}
 
+		/// <summary>
+		/// Shows which way the surface thickens: an arrow along the normal of its first face at the
+		/// face's centre (the other way when reversed), and one each way when both sides thicken.
+		/// </summary>
+		private void updateThickenDirection()
+		{
+			com.renvonix.design.client.SurfaceInstance surface = mediator.getSurfaceInstance();
+			com.renvonix.topology.ISolidBody body = surface == null ? null : surface.getSolidBody();
+			if (body == null || previewFrame == null || body.getFaces(false).isEmpty())
+				return;
+			com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) body.getFaces(false).at(0);
+			com.renvonix.geometry.PointXYZ point = face.getExtents().getCentroid();
+			com.renvonix.geometry.VectorXYZ normal = face.findPointNormal(point);
+			addArrowFrame(previewFrame, point, mediator.isReversed() ? normal.negate() : normal);
+			if (mediator.isBothSides())
+				addArrowFrame(previewFrame, point, mediator.isReversed() ? normal : normal.negate());
+		}
+
 		private com.renvonix.ui.directX.FrameAdapter addArrowFrame(com.renvonix.ui.directX.FrameAdapter parentFrame, com.renvonix.geometry.PointXYZ pointXYZ, com.renvonix.geometry.VectorXYZ direction)
 		{
 			// The arrow is built along a unit vector so its length depends only on the view scale,

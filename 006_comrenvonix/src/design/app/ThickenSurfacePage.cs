@@ -130,14 +130,14 @@ namespace com.renvonix.design.app
 		{
 			int offset = 6;
 			
-			setFont(StandardPage.BOLD_FONT);
+			setFont(com.renvonix.ui.StandardPage.BOLD_FONT);
 			
 			com.ms.wfc.ui.Point point1 = com.renvonix.ui.GraphicsHelper.getTextSize(this, com.renvonix.executive.locale.LString.getLocalizedString("DLG_THICKEN_THICKNESS"));
 			com.ms.wfc.ui.Point point2 = com.renvonix.ui.GraphicsHelper.getTextSize(this, com.renvonix.executive.locale.LString.getLocalizedString("DLG_TRIM_MODEL_SURAFCE"));
 			com.ms.wfc.ui.Point point3 = com.renvonix.ui.GraphicsHelper.getTextSize(this, com.renvonix.executive.locale.LString.getLocalizedString("DLG_TRIM_MODEL_LABEL"));
 			com.ms.wfc.ui.Point point4 = com.renvonix.ui.GraphicsHelper.getTextSize(this, com.renvonix.executive.locale.LString.getLocalizedString("DLG_THICKEN_THICKNESS_DIRECTION"));
 			
-			setFont(StandardPage.NORMAL_FONT);
+			setFont(com.renvonix.ui.StandardPage.NORMAL_FONT);
 			
 			// The label column is as wide as the widest bold caption, with 64 as the minimum. For
 			// example, captions of 50, 70, 40 and 58 give 70, so the controls start at 76.

@@ -39,6 +39,21 @@ namespace com.renvonix.design.app
 			base.onDeactivate();
 			this.getViewer().setSelectionFilter(this.lastSelectionFilter);
 		}
+		/// <summary>
+		/// Shows which side of the trimming surface is kept: an arrow along the normal of its first
+		/// face at the face's centre (the other way when reversed).
+		/// </summary>
+		private void updateTrimDirection() {
+			SurfaceInstance surface = mediator.getSurfaceInstance();
+			com.renvonix.topology.ISolidBody body = surface == null ? null : surface.getSolidBody();
+			if (body == null || previewFrame == null || body.getFaces(false).isEmpty())
+				return;
+			com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) body.getFaces(false).at(0);
+			PointXYZ point = face.getExtents().getCentroid();
+			VectorXYZ normal = face.findPointNormal(point);
+			addArrowFrame(previewFrame, point, mediator.isReversed() ? normal.negate() : normal);
+		}
+
 		private FrameAdapter addArrowFrame(FrameAdapter parentFrame, PointXYZ pointXYZ, VectorXYZ direction) {
 			// Only the direction of the vector matters; the arrow length comes from the scale
 			// below.

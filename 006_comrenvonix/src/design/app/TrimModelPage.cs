@@ -25,7 +25,7 @@ namespace com.renvonix.design.app
 			this.nameLabel = new FlatLabel();
 			this.nameEditBox = new FlatEdit();
 			this.reverseCheckBox = new FlatCheckBox();
-			this.setLocalizationMode(LOCALIZE_ALL_UI);
+			this.setLocalizationMode(2);
 			this.owner = owner;
 			this.initializeComponent();
 			// The mediator and helper must exist before setSurfaceList, which uses both.
@@ -112,7 +112,7 @@ namespace com.renvonix.design.app
 			surfaceLabel.setSize(new Point(64, 23));
 			surfaceLabel.setTabIndex(0);
 			surfaceLabel.setTabStop(false);
-			surfaceLabel.setTextAlign(LTextAlignment.MIDDLELEFT);
+			surfaceLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 			surfaceLabel.setText(LString.getLocalizedString("DLG_TRIM_MODEL_SURAFCE"));
 			surfaceList.setLocation(new Point(69, 8));
 			surfaceList.setSize(new Point(152, 17));

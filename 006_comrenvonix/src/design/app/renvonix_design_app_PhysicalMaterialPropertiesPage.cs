@@ -50,7 +50,7 @@ namespace com.renvonix.design.app
         /// </summary>
         public PhysicalMaterialPropertiesPage(com.renvonix.engineering.client.UnitOptionsMediator mediator)
         {
-                this.setLocalizationMode(com.ms.wfc.ui.UserControl.LOCALIZE_AUTOLOAD);
+                this.setLocalizationMode(2);
                 initForm();
 		setHelpID("Physical");
 
@@ -58,7 +58,7 @@ namespace com.renvonix.design.app
                 initResources();
 
 		pageHelper.updatePageHelper(null);
-		setLayout(UserControl.LAYOUT_ABSOLUTE);
+		setLayout(0);
         }
 
 	/// <summary>
@@ -417,7 +417,7 @@ namespace com.renvonix.design.app
 		physicalMaterialComboBox.setSize(new Point(168, 21));
 		physicalMaterialComboBox.setTabIndex(1);
 		physicalMaterialComboBox.setText("");
-		physicalMaterialComboBox.setStyle(com.ms.wfc.ui.ComboBox.STYLE_DROPDOWNLIST);
+		physicalMaterialComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 		physicalMaterialComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onPhysicalMaterialComboChanged"));
 
 		densityMassUnitsComboBox.setControlID("densityMassUnitsComboBox");
@@ -425,7 +425,7 @@ namespace com.renvonix.design.app
 		densityMassUnitsComboBox.setSize(new Point(75, 21));
 		densityMassUnitsComboBox.setTabIndex(3);
 		densityMassUnitsComboBox.setText("");
-		densityMassUnitsComboBox.setStyle(com.ms.wfc.ui.ComboBox.STYLE_DROPDOWNLIST);
+		densityMassUnitsComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 		densityMassUnitsComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onDensityChanged"));
 
 		densityDistanceUnitsComboBox.setControlID("densityDistanceUnitsComboBox");
@@ -433,7 +433,7 @@ namespace com.renvonix.design.app
 		densityDistanceUnitsComboBox.setSize(new Point(75, 21));
 		densityDistanceUnitsComboBox.setTabIndex(4);
 		densityDistanceUnitsComboBox.setText("");
-		densityDistanceUnitsComboBox.setStyle(com.ms.wfc.ui.ComboBox.STYLE_DROPDOWNLIST);
+		densityDistanceUnitsComboBox.setStyle(com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST);
 		densityDistanceUnitsComboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onDensityChanged"));
 
 		massDensityEdit.setControlID("massDensityEdit");

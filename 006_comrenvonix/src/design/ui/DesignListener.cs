@@ -75,6 +75,18 @@ namespace com.renvonix.design.ui
                 canvas.rotateScene(new AxisXYZ(center, screenToWorld.transform(VectorXYZ.UNIT_NORMAL_X)), turnY);
         }
 
+        /// <summary>
+        /// Turns a participant's arrow so that its tail follows the pointer: it then points from the
+        /// pointer (on the plane through its interest point that faces the viewer) at the interest point.
+        /// </summary>
+        public void rotateArrow(com.renvonix.collaboration.ParticipantArrow arrow, int currentX, int currentY)
+        {
+            PointXYZ interestPoint = arrow.getInterestPoint();
+            PointXYZ tail = getParallelPlane(interestPoint, currentX, currentY).getRayIntersectXYZ(getRay(currentX, currentY));
+            if (tail != null && !tail.Equals(interestPoint))
+                arrow.setArrowDirection(new VectorXYZ(tail, interestPoint).normalize());
+        }
+
         public virtual DesignContext getContext()
         {
             DesignContext designContext = (DesignContext)viewer.getContext();

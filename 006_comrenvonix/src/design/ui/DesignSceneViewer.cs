@@ -2909,6 +2909,29 @@ namespace com.renvonix.design.ui
 		public const int ZOOM_TO_EXTENT = 2;
 		public const int ZOOM_TO_FIT = 3;
 		
+		/// <summary>
+		/// A sketch's dimensions show with its annotations (the context's "Show Annotations", as
+		/// ShowAnnotationsCommand sets it): the toggle flips that setting.
+		/// </summary>
+		public virtual void toggleSketchDimensions()
+		{
+			com.renvonix.engineering.client.EngineeringContext context = getEngineeringContext();
+			context.setSystemProperty("Show Annotations", !context.getShowStatus("Show Annotations"));
+		}
+
+		public virtual bool getImportedDimensionsAreVisible()
+		{
+			return getEngineeringContext().getShowStatus("Show Annotations");
+		}
+
+		/// <summary>Whether the sketch being edited has dimensions.</summary>
+		public virtual bool hasSketchDimensions()
+		{
+			SketchContext sketchContext = getEngineeringContext() as SketchContext;
+			com.renvonix.design.IDesignSketch sketch = sketchContext == null ? null : sketchContext.getCurrentSketch();
+			return sketch != null && !sketch.getDimensions().isEmpty();
+		}
+
 		private const int NUM_ITERATIONS_FOR_VIEW_ANIMATION = 30;
 		private const int MAX_TIME_FOR_ANIMATION_MILLIS = 1500;
 

@@ -36,6 +36,32 @@ namespace com.renvonix.drawing.app
 			((com.renvonix.engineering.client.EngineeringContext)context).addCurrentSelectionObserver(sheetSelectionObserver);
 		}
 		
+		/// <summary>
+		/// The sheet viewer is the browser's primary control and the drawing explorer its
+		/// left-docked one; both are told of this browser and watch its context, then the
+		/// command adapters, sponsors and editing connectors are built.
+		/// </summary>
+		public DrawingBrowser(com.renvonix.drawing.client.DrawingContext context, com.renvonix.drawing.ui.SheetViewer sheetViewer, com.renvonix.drawing.ui.DrawingExplorer componentViewer, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool canEdit, com.renvonix.ui.StandardBrowser.CreationProperties creationProps) : base(context, new com.renvonix.drawing.ui.DrawingAdapterSelector(), sheetViewer.getControl(), new com.ms.wfc.ui.Control[] { componentViewer.getControl() }, creationProps, editorPluginFactory, canEdit)
+		{
+			this.context = context;
+			this.sheetViewer = sheetViewer;
+			this.componentViewer = componentViewer;
+			contextViewers = new com.fenvovio.jgl.Array();
+			allMissingConfigMessages = new com.fenvovio.jgl.Array();
+			bOMAlerter = new com.renvonix.utils.Alerter();
+			updateContextViewerInvoker = new DrawingBrowser.UpdateContextViewerInvoker(this, "updateContextViewer");
+			defaultUpdateDialogInvoker = new DrawingBrowser.DefaultUpdateDialogInvoker(this, "reprojectViewsDefaultUpdate");
+			setTitleInvoker = new DrawingBrowser.SetTitleInvoker(this, "setTitle");
+			sheetSelectionObserver = new DrawingBrowser.SheetSelectionObserver(this);
+			((com.renvonix.drawing.ui.DrawingAdapterSelector)(object)getAdapterSelector()).setViewer(sheetViewer);
+			sheetViewer.setBrowser(this);
+			componentViewer.setBrowser(this);
+			addViewer(sheetViewer);
+			addViewer(componentViewer);
+			viewerRebroadcaster = new DrawingBrowser.DrawingUpdateObserver(this, context);
+			buildAll();
+		}
+		
 		public virtual com.fenvovio.jgl.Sequence areAnyViewsWithFHLData(bool checkActiveSheetOnly)
 		{
 			com.renvonix.drawing.client.DrawingContext drawingContext = (com.renvonix.drawing.client.DrawingContext)(object)getEngineeringContext();

@@ -160,7 +160,7 @@ namespace com.renvonix.drawing.app
             {
                 // Assumes the active sheet viewer's listener is a table listener with a table
                 // adapter; any other listener makes these casts throw.
-                DrawingSheetViewer viewer = browser.getActiveSheetViewer();
+                com.renvonix.drawing.ui.SheetViewer viewer = browser.getActiveSheetViewer();
                 DrawingTableListener listener = (DrawingTableListener) viewer.getCurrentListener();
                 DrawingTableAdapter adapter = (DrawingTableAdapter) listener.getDrawingTableAdapter();
 

@@ -206,7 +206,7 @@ namespace com.renvonix.drawing.app
             getViewer().getRolloverHelper().registerCursorSponsor(com.renvonix.engineering.app.BlockListener.circularArcSponsor);
             getViewer().getRolloverHelper().registerCursorSponsor(com.renvonix.engineering.app.BlockListener.circularPatternSponsor);
             getViewer().getRolloverHelper().registerCursorSponsor(com.renvonix.engineering.app.BlockListener.compositeSponsor);
-            getViewer().getRolloverHelper().registerCursorSponsor(dimensionSponsor);
+            getViewer().getRolloverHelper().registerCursorSponsor(com.renvonix.engineering.app.BlockListener.dimensionSponsor);
             getViewer().getRolloverHelper().registerCursorSponsor(partInstanceSponsor);
             getViewer().getRolloverHelper().registerCursorSponsor(tableRowBoundarySponsor);
             getViewer().getRolloverHelper().registerCursorSponsor(tableColumnBoundarySponsor);
@@ -684,12 +684,12 @@ namespace com.renvonix.drawing.app
                         {
                             case IProjectedSegment.VISIBILITY_VISIBLE:
                             {
-                                currentEntityLayerId = (!projSegment.isTangent()) ? DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : DrawingSession.PROJECTED_EDGE_TANGENT_VISIBLE_LAYER_ID;
+                                currentEntityLayerId = (!projSegment.isTangent()) ? com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_TANGENT_VISIBLE_LAYER_ID;
                                 break;
                             }
                             case IProjectedSegment.VISIBILITY_HIDDEN:
                             {
-                                currentEntityLayerId = DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID;
+                                currentEntityLayerId = com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID;
                                 break;
                             }
                             default:
@@ -747,7 +747,7 @@ namespace com.renvonix.drawing.app
                         com.renvonix.engineering.EntityHeaderProperties eProps = getContext().getSession().getEdgeSegmentHeaderProperties((com.renvonix.net.IRemote)projSegment);
                         int visibility = projSegment.getVisibility();
                         temporaryLayerID = (eProps != null) ? eProps.getLayerID() : (visibility == IProjectedSegment.VISIBILITY_VISIBLE)
-                            ? DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : (visibility == IProjectedSegment.VISIBILITY_HIDDEN) ? DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID : getContext().getCurrentEntityLayerId();
+                            ? com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_VISIBLE_LAYER_ID : (visibility == IProjectedSegment.VISIBILITY_HIDDEN) ? com.renvonix.drawing.server.DrawingSession.PROJECTED_EDGE_OBSCURED_LAYER_ID : getContext().getCurrentEntityLayerId();
                         if (currentEntityLayerId != -1000)
                         {
                             if ((temporaryLayerID != currentEntityLayerId))
@@ -1450,8 +1450,13 @@ namespace com.renvonix.drawing.app
             ((com.fenvovio.jgl.Container)figureOverlayAdapters).clear();
         }
 
+        private static readonly com.renvonix.utils.FactorySponsor partInstanceSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.drawing.client.ViewPartInstance)), "MOVE_CURSOR");
+        private static readonly com.renvonix.utils.FactorySponsor tableRowBoundarySponsor = new CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.drawing.client.TableRowBoundaryAdapter)), "RESIZE_TABLE_CURSOR");
+        private static readonly com.renvonix.utils.FactorySponsor tableColumnBoundarySponsor = new CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.drawing.client.TableColumnBoundaryAdapter)), "RESIZE_TABLE_CURSOR");
+
         private class CursorSponsor : com.renvonix.utils.FactorySponsor
         {
+
             private String cursorName;
 
             public CursorSponsor(java.lang.Class sponsorClass, String cursorName)

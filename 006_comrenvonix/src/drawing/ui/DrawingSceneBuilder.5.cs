@@ -315,8 +315,37 @@ namespace com.renvonix.drawing.ui
 				drawingViewWrapper.updateSegment(segment, setFrame, priority, recreateMesh, false);
 			}
 
+			/// <summary>
+			/// Puts the segment's mesh into the set frame under the given priority. The mesh is
+			/// made by the segment sponsor when there is none yet, or again when recreateMesh asks
+			/// for it (the old one is released and unmapped first); a kept mesh is only told
+			/// whether to update its mesh data.
+			/// </summary>
+			private void updateSegment(IProjectedSegment segment, FrameAdapter setFrame, int priority, bool recreateMesh, bool updateMeshData)
+			{
+				GeometryCanvas canvas = getCanvas();
+				MeshAdapter mesh = (MeshAdapter)canvas.findVisualForObject(segment);
+				if ((mesh != null) && recreateMesh)
+				{
+					mesh.release();
+					canvas.removeVisualMapping(mesh);
+					mesh = null;
+				}
+				if (mesh == null)
+				{
+					mesh = (MeshAdapter)canvas.newVisualForObject(segment);
+				}
+				else
+				{
+					mesh.setUpdateMeshData(updateMeshData);
+				}
+				mesh.setID(priority);
+				setFrame.addVisualMesh(mesh);
+			}
+
 			private void updateSegments(Sequence segments, HashSet styledSegments, FrameAdapter setFrame, int priority, bool recreateMesh)
 			{
+
 				DrawingSceneBuilder.DrawingViewWrapper drawingViewWrapper = this;
 				drawingViewWrapper.updateSegments(segments, styledSegments, setFrame, priority, recreateMesh, false);
 			}

@@ -198,6 +198,8 @@ namespace com.renvonix.drawing.ui
 
 		private partial class PrintPatternFrame : com.renvonix.ui.directX.FrameAdapter
 		{
+			private DrawingSceneBuilder sceneBuilder;
+
 			/// <summary>
 			/// Z-buffer override is on so the patterned lines are not hidden by geometry.
 			/// </summary>

@@ -525,6 +525,7 @@ namespace com.renvonix.drawing.ui
 			public class ViewDimensionFrameAdapter : com.renvonix.engineering.ui.DecalDimensionFrameAdapter
 			{
 				private DimensionSponsor parentSponsor;
+				private double cachedScaleFactor;
 
 				public override com.renvonix.engineering.DimensionUV getDimension()
 				{

@@ -91,6 +91,9 @@ namespace com.renvonix.drawing.ui
 		public const int DO_NOT_UPDATE_TAG_INSTANCES = 0, UPDATE_DESIGN_TAG_INSTANCES = 1, UPDATE_NON_DESIGN_TAG_INSTANCES = 2;
 		// A part of this many topology items or more is shown by its extent box alone.
 		public const long PART_USE_BOX_SIZE_THRESHOLD = 100000;
+		/// <summary>Depth in a pick path of the configured part instance wrapper: view (6), hidden-line set, clipping body wrapper (9), then the part.</summary>
+		private const int PART_INSTANCE_WRAPPER_INDEX = 10;
+
 		// Colors of the current scheme, set by setSchemeColors.
 		public static int BACKGROUND_COLOR, VIEWEXTENTS_COLOR, ACTIVE_VIEW_RECT_COLOR, HIDDEN_COLOR, VISIBLE_COLOR, HATCH_COLOR,
 			TRUE_HATCH_COLOR, DIMENSION_COLOR, ANNOTATION_COLOR, SHEET_SIZE_COLOR;

@@ -65,8 +65,20 @@ namespace com.renvonix.drawing.ui
     }
 
     /**
+     * Add one section line for each style, 0 to 3, in order of style
+     */
+    private void initSectionLines()
+    {
+      for ( int style = 0; style < 4; style++ )
+      {
+        makeSectionLine( style );
+      }
+    }
+
+    /**
      * Make and add a section line of type style
      */
+
     private void makeSectionLine( int style )
     {
       ArrowHead    arrowHead = new ArrowHead( 1.25, SCALE, arrowStyle );

@@ -296,6 +296,12 @@ namespace com.renvonix.engineering.app
 		/// Update the displayed summary.
 		/// </summary>
 		//----------
+		/// <summary>The text of a summary value: its string form, or nothing for a missing value.</summary>
+		private String formatObject(object value)
+		{
+			return value == null ? "" : value.ToString();
+		}
+
 		private void updateSummary(com.fenvovio.jgl.Sequence summary) 
 		{
 			descriptionBox.suspendLayout();

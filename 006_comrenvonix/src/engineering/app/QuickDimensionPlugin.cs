@@ -705,6 +705,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 		public readonly BlockListener listener;
 		public readonly IBlockDefinitionSession session;
 		protected readonly QuickDimensionPlugin plugin;
+		protected readonly com.renvonix.engineering.ui.SceneBuilder builder;
 		private DimensionUV currentDimension;
 		private bool isDriving;
 		private bool allowEditing;

@@ -228,7 +228,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 				// Only on-disk references are probed; every repository reference counts as
 				// writable here, leaving the server to refuse later. A null or unparsable
 				// reference throws and yields false.
-				if (parser.getRepositoryIdentifier().type != ReferenceParser.RepositoryIdentifier.ON_DISK)
+				if (parser.getRepositoryIdentifier().type != com.renvonix.repository.RepositoryIdentifier.TYPE_FILE_SYSTEM)
 				{
 					return true;
 				} // end of if
@@ -255,7 +255,7 @@ public class SaveBlockAsPage : StandardPage , IDialogObserver
 				} // end of while
 				// Try to create the temp file, If an exception is thrown then the folder
 				// does not have permission for write operations.
-				File f = new File(filePath, File.OPEN_ALWAYS , unchecked((int)(0xc0000000)));
+				File f = new File(filePath, (int)System.IO.FileMode.OpenOrCreate, unchecked((int)(0xc0000000)));
 				f.close();
 				// Cleanup for successfull write operation. Delete the temp file.
 				File.delete(filePath);

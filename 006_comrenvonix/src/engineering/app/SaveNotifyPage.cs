@@ -124,7 +124,7 @@ namespace com.renvonix.engineering.app{
 			this.disableNotificationCheck.setEnabled(true);
 			this.setNewControls(new Control[] {
 				this.messageLabel,
-				this.disableNotificationCheck}, null);
+				this.disableNotificationCheck});
 			this.setLocalizationMode(2);
 		}
 	}

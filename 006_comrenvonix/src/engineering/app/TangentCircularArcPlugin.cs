@@ -338,6 +338,20 @@ namespace com.renvonix.engineering.app
 		}
 		
 		/// <summary>
+		/// The center of the tangent arc from start to end: the point on the normal at start that
+		/// is as far from end as from start. With d = end - start and n the unit normal, that is
+		/// start + n * |d|² / (2 n·d); an end on the tangent line (n·d = 0) gives no finite center.
+		/// </summary>
+		private PointUV getCenter(PointUV start, PointUV end)
+		{
+			LineUV normal = getNormal();
+			VectorUV n = new VectorUV(normal.getStart(), normal.getEnd()).normalize();
+			VectorUV d = new VectorUV(start, end);
+			double t = d.dotProduct(d) / (2 * n.dotProduct(d));
+			return new PointUV(start.u + n.u * t, start.v + n.v * t);
+		}
+		
+		/// <summary>
 		/// Line through refStart perpendicular to the tangent, where the arc's center must lie: a
 		/// tangent line rotated 90° about refStart, or the radius of a tangent arc.
 		/// </summary>

@@ -94,6 +94,27 @@ namespace com.renvonix.engineering.ui
 			}
 			addItem(new ArrowComboBox.ArrowComboItem(arrowFigure, style, isFilled));
 		}
+		/// <summary>
+		/// Adds one item for each arrowhead style of ArrowHead, the outline styles first and then
+		/// the filled ones, which are left out when they are not wanted. NONE has no item: with
+		/// nothing selected the combo reports it.
+		/// </summary>
+		private void initArrowheads(int arrowDirection, bool doNotShowFilledArrowStyles)
+		{
+			int[] outlineStyles = { ArrowHead.CLOSED_BLANK, ArrowHead.CLOSED, ArrowHead.OBLIQUE, ArrowHead.OPEN, ArrowHead.ORIGIN_INDICATOR, ArrowHead.ORIGIN_INDICATOR_2, ArrowHead.DOT_BLANK, ArrowHead.BOX, ArrowHead.DATUM_TRIANGLE, ArrowHead.UPPER_TRIANGLE_BLANK, ArrowHead.LOWER_TRIANGLE_BLANK };
+			int[] filledStyles = { ArrowHead.CLOSED_FILLED, ArrowHead.DOT, ArrowHead.BOX_FILLED, ArrowHead.DATUM_TRIANGLE_FILLED, ArrowHead.UPPER_TRIANGLE_FILLED, ArrowHead.LOWER_TRIANGLE_FILLED, ArrowHead.ARC_END_TRIANGLE_FILLED };
+			foreach (int style in outlineStyles)
+			{
+				makeArrowHead(style, arrowDirection);
+			}
+			if (!doNotShowFilledArrowStyles)
+			{
+				foreach (int style in filledStyles)
+				{
+					makeArrowHead(style, arrowDirection);
+				}
+			}
+		}
 		private LineUV makeArrowTail(ArrowHead arrowHead)
 		{
 			// The tail starts past the head so the line does not overlap it.

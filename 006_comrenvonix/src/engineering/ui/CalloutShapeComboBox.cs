@@ -48,8 +48,20 @@ namespace com.renvonix.engineering.ui
 		}
 
 		/// <summary>
+		/// Adds one item for each callout shape, in order of shape number, so an item's index is its shape.
+		/// </summary>
+		private void initCalloutShapes()
+		{
+			makeCalloutShape(CalloutAnnotation.SHAPE_CIRCLE, "");
+			makeCalloutShape(CalloutAnnotation.SHAPE_HEXAGON, "");
+			makeCalloutShape(CalloutAnnotation.SHAPE_LINE, "");
+			makeCalloutShape(CalloutAnnotation.SHAPE_NONE, "");
+		}
+
+		/// <summary>
 		/// Creates and adds an item showing the requested callout shape
 		/// </summary>
+
 		private void makeCalloutShape(int shape, string name)
 		{
 			// Every preview uses the same arguments 0 and 0.75, so items differ only by shape.

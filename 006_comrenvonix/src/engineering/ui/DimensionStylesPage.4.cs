@@ -122,7 +122,7 @@ namespace com.renvonix.engineering.ui
 			// setHasTail is turned off for both of them. Both share the same size, and the second
 			// sits directly to the right of the first, at x 135.
 			firstArrowTypeFigureComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
-			firstArrowTypeFigureComboBox.setDrawMode( com.ms.wfc.ui.OwnerDrawComboBox.DRAW_FIXED );
+			firstArrowTypeFigureComboBox.setDrawMode( com.ms.wfc.ui.DrawMode.OWNERDRAWFIXED );
 			firstArrowTypeFigureComboBox.setHasTail( false );
 			firstArrowTypeFigureComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onFirstArrowTypeChanged ) );
 			// 
@@ -133,7 +133,7 @@ namespace com.renvonix.engineering.ui
 			secondArrowTypeFigureComboBox.setSize( new com.ms.wfc.ui.Point(73, 22) );
 			secondArrowTypeFigureComboBox.setTabIndex( 2 );
 			secondArrowTypeFigureComboBox.setStyle( com.ms.wfc.ui.ComboBoxStyle.DROPDOWNLIST );
-			secondArrowTypeFigureComboBox.setDrawMode( com.ms.wfc.ui.OwnerDrawComboBox.DRAW_FIXED );
+			secondArrowTypeFigureComboBox.setDrawMode( com.ms.wfc.ui.DrawMode.OWNERDRAWFIXED );
 			secondArrowTypeFigureComboBox.setHasTail( false );
 			secondArrowTypeFigureComboBox.addOnSelectedIndexChanged( new com.ms.wfc.core.EventHandler( this.onSecondArrowTypeChanged ) );
 			// 

@@ -1,11 +1,16 @@
 using System;
-using System.Windows.Forms;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
 using com.renvonix;
 using com.renvonix.ui;
 using com.renvonix.utils;
 using com.renvonix.client;
+using com.renvonix.repository.client;
+using com.fenvovio.jgl;
+using Array = com.fenvovio.jgl.Array;
 using com.renvonix.executive.locale;
 using ApplicationContext = com.renvonix.utils.ApplicationContext;
+using EventHandler = com.ms.wfc.core.EventHandler;
 
 namespace com.renvonix.repository.ui
 {
@@ -54,21 +59,21 @@ namespace com.renvonix.repository.ui
 
 			// Both this value and this constructor's inputTabValidity are kept until showPage
 			// applies them through setTabValidity.
-			LocalizationMode = LocalizationMode.Form;
+			setLocalizationMode(2);
 
 			mruHelper = new MRUHelper(ClientContext.getSingleton().getUserContext().getUser());
 			this.owner = owner;
 			this.predicate = predicate;
 			this.initForm();
-			this.HelpID = "INSERT_DESIGN";
+			this.setHelpID("INSERT_DESIGN");
 
-			folderViewer.LabelEdit				= false;	
+			folderViewer.setLabelEdit(false);	
 			folderViewer.showReadOnlyRepositories(showReadOnlyRepository);
-			folderViewer.Tree.BackColor			= StyleSheet.getSingleton().getSavePageFolderViewerColor();
+			folderViewer.getTree().setBackColor(StyleSheet.getSingleton().getSavePageFolderViewerColor());
 			
-			itemViewer.LabelEdit				= false;
+			itemViewer.setLabelEdit(false);
 			itemViewer.showProperties(false);
-			itemViewer.FilterMask				= 70;
+			itemViewer.setFilterMask(70);
 			// A RepositoryException from turning off version history is ignored, so the page still
 			// opens.
 			try
@@ -80,17 +85,17 @@ namespace com.renvonix.repository.ui
 			}
 			
 			/* Multi-select for the item viewer is allowed */
-			itemViewer.MultiSelect = true;
+			itemViewer.setMultiSelect(true);
 
 			// Refreshed before the item viewer is linked to it below.
 			folderViewer.refresh();
 			
-			itemViewer.FolderViewer				= folderViewer;
+			itemViewer.setFolderViewer(folderViewer);
 
 			/* Adding a double-click event to item viewer to enable user to
 			** insert or open a part
 			*/
-			itemViewer.AddOnClickClick(new System.EventHandler(this.onDoubleClick));
+			itemViewer.addOnClickClick(new EventHandler(this.onDoubleClick));
 			// Set Remembered tabValidity
 			tabValidity = inputTabValidity;
 
@@ -117,7 +122,7 @@ namespace com.renvonix.repository.ui
 			bool canEnable;
 			// Only the repository tab checks the item viewer. Every other case, including no
 			// selection, uses the file list, where a null or empty selection keeps OK disabled.
-			if (tabControl.SelectedTab == repositoryTab)
+			if (tabControl.getSelectedTab() == repositoryTab)
 			{
 				canEnable = itemViewer.getSelectedItem() != null;
 			}
@@ -166,7 +171,7 @@ namespace com.renvonix.repository.ui
 				((com.renvonix.design.app.DesignEditor)owner).setCurrentlyOpenedModalDialog(dialog);
 			}
 
-			dialog.BorderStyle = PageBorderStyle.STRETCH;
+			dialog.setBorderStyle(FormBorderStyle.SIZABLE);
 
 			// An ArgumentException from showing the dialog is logged, not rethrown. The
 			// modal-dialog reference set above stays in place in that case.
@@ -182,14 +187,14 @@ namespace com.renvonix.repository.ui
 
 		public virtual void setFilterMask(int filterMask)
 		{
-			itemViewer.FilterMask = filterMask;
+			itemViewer.setFilterMask(filterMask);
 			fileListPage.setFilterMask(filterMask);
 		}
 		
 		public virtual void setMultiSelect(bool canMultiSelect)
 		{
-			itemViewer.MultiSelect = canMultiSelect;
-			fileListPage.MultiSelect = canMultiSelect;
+			itemViewer.setMultiSelect(canMultiSelect);
+			fileListPage.setMultiSelect(canMultiSelect);
 		}
 		
 		public virtual void setSubtypeFilterMask(int filterMask)
@@ -203,18 +208,18 @@ namespace com.renvonix.repository.ui
 		private void setTabValidity(int tabVisibility)
 		{
 			// Disable and Enable appropriate tabs
-			TabPage crtTab = tabControl.SelectedTab;
+			TabPage crtTab = tabControl.getSelectedTab();
     
 			if ( tabVisibility == FILE_TAB) 
 			{
-				fileTab.Enabled = true;
+				fileTab.setEnabled(true);
 				// When the repository tab was selected, selection moves to the file tab first, and
 				// its drive list is loaded only then, because it does not exist until that tab is
 				// shown.
 				if (crtTab == repositoryTab) 
 				{
 
-					tabControl.SelectedTab = fileTab;
+					tabControl.setSelectedTab(fileTab);
 					// Load the DriveList as this is created only after the fileTab has been made visible
 					if (!directoryPage.isDriveListLoaded())
 					{
@@ -222,22 +227,22 @@ namespace com.renvonix.repository.ui
 					}
 				}
 				// Disabled after the switch, so the selected tab is never left on a disabled page.
-				repositoryTab.Enabled = false;
+				repositoryTab.setEnabled(false);
 			}
 			else if ( tabVisibility == REPOSITORY_TAB) 
 			{
-				repositoryTab.Enabled = true;
+				repositoryTab.setEnabled(true);
 
 				if (crtTab == fileTab) 
 				{
-					tabControl.SelectedTab = repositoryTab;
+					tabControl.setSelectedTab(repositoryTab);
 				}   
-				fileTab.Enabled = false;
+				fileTab.setEnabled(false);
 			}
 			else if ( tabVisibility == FILE_AND_REPOSITORY_TAB) 
 			{
-				fileTab.Enabled = true;
-				repositoryTab.Enabled = true;
+				fileTab.setEnabled(true);
+				repositoryTab.setEnabled(true);
 
 				// The drive list is loaded here only when the file tab is already the current one.
 				// Otherwise it loads when the tab is switched to.
@@ -249,8 +254,8 @@ namespace com.renvonix.repository.ui
 			}
 			else if (tabVisibility == NO_TAB)
 			{
-				fileTab.Enabled = false;
-				repositoryTab.Enabled = false;
+				fileTab.setEnabled(false);
+				repositoryTab.setEnabled(false);
 			}
 		}
 
@@ -259,11 +264,11 @@ namespace com.renvonix.repository.ui
 			// Handlers are removed after the base dispose. Each one is passed as a new delegate,
 			// which matches by target and method.
 			base.dispose();
-			fileListPage.getFileListView().RemoveOnClick(new System.EventHandler(this.onFileListClick));
-			fileListPage.getFileListView().RemoveOnDoubleClick(new System.EventHandler(this.onFileListDoubleClick));
-			fileListPage.getFileListView().RemoveOnKeyUp(new KeyEventHandler(this.onFileListKeyUp));
-			fileListPage.getFileListView().RemoveOnKeyPress(new KeyPressEventHandler(this.onFileListKeyPress));
-			directoryPage.getDirectoryTreeView().RemoveOnAfterSelect(new TreeViewEventHandler(this.onDirectoryTreeSelectChange));
+			fileListPage.getFileListView().removeOnClick(new EventHandler(this.onFileListClick));
+			fileListPage.getFileListView().removeOnDoubleClick(new EventHandler(this.onFileListDoubleClick));
+			fileListPage.getFileListView().removeOnKeyUp(new KeyEventHandler(this.onFileListKeyUp));
+			fileListPage.getFileListView().removeOnKeyPress(new KeyPressEventHandler(this.onFileListKeyPress));
+			directoryPage.getDirectoryTreeView().removeOnAfterSelect(new TreeViewEventHandler(this.onDirectoryTreeSelectChange));
 
 			mruHelper = null;
 		}
@@ -274,20 +279,20 @@ namespace com.renvonix.repository.ui
 		/// </summary>
 		/// <param name="source"></param>
 		/// <param name="ev"></param>
-		private void cancelTabChange(object source, System.EventArgs ev)
+		private void cancelTabChange(object source, CancelEvent ev)
 		{
 			if (ev != null)
 			{
-				int selectedIndex = tabControl.SelectedIndex;
+				int selectedIndex = tabControl.getSelectedIndex();
 				// Guards against a selected index of -1 when no tab is selected.
-				if (selectedIndex >= 0 && selectedIndex <= tabControl.TabCount)
+				if (selectedIndex >= 0 && selectedIndex <= tabControl.getTabCount())
 				{
-					TabPage newSelectedTab = tabControl.SelectedTab;
+					TabPage newSelectedTab = tabControl.getSelectedTab();
 					if (newSelectedTab != null)
 					{
-						((System.ComponentModel.CancelEventArgs)ev).Cancel = !newSelectedTab.Enabled;
+						ev.cancel = !newSelectedTab.getEnabled();
 					}
-					if (((System.ComponentModel.CancelEventArgs)ev).Cancel && tabControl.SelectedTab == repositoryTab && !ClientContext.getSingleton().mayViewRepositories())
+					if (ev.cancel && tabControl.getSelectedTab() == repositoryTab && !ClientContext.getSingleton().mayViewRepositories())
 					{
 						showRepositoryLicenseWarning();
 					}
@@ -295,12 +300,80 @@ namespace com.renvonix.repository.ui
 			}
 		}
 
-		private void onClickForItems(System.Object sender, System.EventArgs e)
+		/// <summary>
+		/// Hands the chosen designs to the predicate: the selected repository items, or the
+		/// selected files, each at its current version. A design the predicate refuses is
+		/// reported, and the others still go on.
+		/// </summary>
+		private void insertVersions()
+		{
+			try
+			{
+				predicate.beginExecution();
+				Array versions = new Array();
+				if (tabControl.getSelectedTab() == repositoryTab)
+				{
+					ItemThumbnail[] items = itemViewer.getSelectedItems();
+					for (int i = 0; i < items.Length; i++)
+					{
+						versions.add(new RepositoryVersionReference(items[i].getRepositoryReference(), items[i].getCurrentVersionID()));
+					}
+				}
+				else if (selectedFileNames != null)
+				{
+					for (int i = 0; i < selectedFileNames.Length; i++)
+					{
+						ItemThumbnail item = RepositoryContext.getSingleton().getItemFromRepo(RepositoryReference.createReferenceFromFilePath(selectedFileNames[i]));
+						versions.add(new RepositoryVersionReference(item.getRepositoryReference(), item.getCurrentVersionID()));
+					}
+				}
+				for (int i = 0; i < versions.size(); i++)
+				{
+					RepositoryVersionReference rvr = (RepositoryVersionReference)versions.at(i);
+					if (!predicate.execute(rvr))
+					{
+						FlatMessageBox.show(LString.getLocalizedString("MSG_UNABLE_TO_INSERT", rvr.getName()), LString.getLocalizedString("ERROR"), MessageBox.ICONERROR);
+					}
+				}
+			}
+			catch (RepositoryException e)
+			{
+				ApplicationContext.logException(e);
+			}
+			finally
+			{
+				predicate.endExecution();
+			}
+		}
+
+		/// <summary>The item viewer follows the folder itself (setFolderViewer); OK follows its selection.</summary>
+		private void onAfterRepositoryFolderSelect(object sender, TreeViewEvent e)
+		{
+			if (dialog != null)
+			{
+				dialog.checkOk();
+			}
+		}
+
+		/// <summary>The file tab's drive list is loaded the first time the tab is shown.</summary>
+		private void onTabChanged(object sender, Event e)
+		{
+			if (tabControl.getSelectedTab() == fileTab && !directoryPage.isDriveListLoaded())
+			{
+				directoryPage.loadDriveList();
+			}
+			if (dialog != null)
+			{
+				dialog.checkOk();
+			}
+		}
+
+		private void onClickForItems(System.Object sender, Event e)
 		{
 			dialog.checkOk();
 		}
 		
-		private void onDirectoryTreeSelectChange(object sender, TreeViewEventArgs e)
+		private void onDirectoryTreeSelectChange(object sender, TreeViewEvent e)
 		{
 			if(directoryPage != null && fileListPage != null)
 			{
@@ -315,7 +388,7 @@ namespace com.renvonix.repository.ui
 			}
 		}
 		
-		private void onDoubleClick(System.Object sender, System.EventArgs e)
+		private void onDoubleClick(System.Object sender, Event e)
 		{
 			// Is there an item selected? If yes try to close the form. Else ignore.
 			if(itemViewer.getSelectedItems().Length != 0)
@@ -323,18 +396,17 @@ namespace com.renvonix.repository.ui
 				// processOk saves the MRU values, inserts and sets the OK result, so all of that
 				// is done before the dialog is closed.
 				processOk(dialog);
-				System.Windows.Forms.Message clickMessages = new System.Windows.Forms.Message();
+				com.ms.win32.MSG clickMessages = new com.ms.win32.MSG();
 
 				// Loops until PeekMessage returns false, draining every queued message in the
 				// given range for this handle before the dialog closes, so none is handled after
 				// closing.
-				while(PInvokeUtils.NativeWindow.PeekMessage(ref clickMessages, Handle, 
-					512, 522, 1));
+				while (com.ms.win32.User32.PeekMessage(clickMessages, getHandle(), 512, 522, 1));
 				dialog.close();
 			}
 		}
 
-		private void onFileListDoubleClick(object sender, System.EventArgs e)
+		private void onFileListDoubleClick(object sender, Event e)
 		{
 			// Is there an item selected? If yes try to close the form. Else ignore.
 			if((fileListPage.getSelectedListItems() != null) && (fileListPage.getSelectedListItems().Length != 0))
@@ -342,29 +414,28 @@ namespace com.renvonix.repository.ui
 				// Runs the same OK path as the button, so a double-click saves MRU values and
 				// inserts exactly as OK does.
 				processOk(dialog);
-				System.Windows.Forms.Message clickMessages = new System.Windows.Forms.Message();
+				com.ms.win32.MSG clickMessages = new com.ms.win32.MSG();
 
 				// Same drain as the repository double-click: queued messages in this range are
 				// removed before the dialog closes.
-				while (PInvokeUtils.NativeWindow.PeekMessage(ref clickMessages, Handle, 
-					512, 522, 1));
+				while (com.ms.win32.User32.PeekMessage(clickMessages, getHandle(), 512, 522, 1));
 				dialog.close();
 			}
 		}	
 
-		private void onFileListClick(object sender, System.EventArgs e)
+		private void onFileListClick(object sender, Event e)
 		{
 			updateSelectedFileItems();
 			dialog.checkOk();
 		}	
 	
-		private void onFileListKeyUp(object sender, KeyEventArgs e)
+		private void onFileListKeyUp(object sender, KeyEvent e)
 		{
 			updateSelectedFileItems();
 			dialog.checkOk();
 		}
 
-		private void onFileListKeyPress(object sender, KeyPressEventArgs e)
+		private void onFileListKeyPress(object sender, KeyPressEvent e)
 		{
 			updateSelectedFileItems();
 			dialog.checkOk();
@@ -400,9 +471,9 @@ namespace com.renvonix.repository.ui
 				{
 					// Selection is skipped for a disabled tab, leaving the tab control's current
 					// selection unchanged.
-					if(fileTab.Enabled)
+					if(fileTab.getEnabled())
 					{	 
-						tabControl.SelectedTab = fileTab;
+						tabControl.setSelectedTab(fileTab);
 					}
 					String lastReference = mruHelper.getValueFromOthersKey("lastOpenRepositoryFolderReference");
 					if (folderViewer != null)
@@ -412,9 +483,9 @@ namespace com.renvonix.repository.ui
 				}
 				else
 				{
-					if(repositoryTab.Enabled)
+					if(repositoryTab.getEnabled())
 					{
-						tabControl.SelectedTab = repositoryTab;
+						tabControl.setSelectedTab(repositoryTab);
 					}
 					String lastOpenReferenceString = mruHelper.getValueFromOthersKey("lastOpenRepositoryFolderReference");
 					if (folderViewer != null)
@@ -433,7 +504,7 @@ namespace com.renvonix.repository.ui
 			// If the file tab is not selected, this records the repository tab, so NO_TAB is never
 			// the stored value from this method.
 			Int32 currentlySelectedTabType = NO_TAB;
-			if (tabControl.SelectedTab == fileTab)
+			if (tabControl.getSelectedTab() == fileTab)
 			{
 				currentlySelectedTabType = System.Convert.ToInt32(FILE_TAB);
 			}
@@ -444,7 +515,7 @@ namespace com.renvonix.repository.ui
 
 			// Each folder is saved only for an enabled tab, and a null reference leaves the
 			// earlier MRU value in place.
-			if(fileTab.Enabled)
+			if(fileTab.getEnabled())
 			{
 				try
 				{
@@ -462,7 +533,7 @@ namespace com.renvonix.repository.ui
 				{
 				}
 			}
-			if(repositoryTab.Enabled)
+			if(repositoryTab.getEnabled())
 			{
 				try
 				{
@@ -544,7 +615,7 @@ namespace com.renvonix.repository.ui
 		{
 			FlatMessageBox.showNonModal(this.getForm(), 
 				LString.getLocalizedString("MSG_WARNING_NO_LICENSE_FOR_REPOSITORY"),
-				LString.getLocalizedString("WARNING"), MessageBoxIcon.Warning);
+				LString.getLocalizedString("WARNING"), MessageBox.ICONWARNING);
 
 		}
 
@@ -559,7 +630,7 @@ namespace com.renvonix.repository.ui
 
 				// Get selections from the file list page
 				string filePrefix = directoryPage.getPath();
-				ListViewItem[] items = fileListPage.getSelectedListItems();
+				ListItem[] items = fileListPage.getSelectedListItems();
 
 				if (items != null && items.Length > 0)
 				{
@@ -568,7 +639,7 @@ namespace com.renvonix.repository.ui
 					{
 						// Each item's text is joined to the current directory, e.g. "C:\d" and
 						// "a.AD_1" give "C:\d\a.AD_1".
-						selectedFileNames[i] = System.IO.Path.Combine(filePrefix, items[i].Text);
+						selectedFileNames[i] = System.IO.Path.Combine(filePrefix, items[i].getText());
 					}
 				}
 			}
@@ -577,40 +648,40 @@ namespace com.renvonix.repository.ui
 		private void initForm()
 		{
 			// inserting components
-			this.Size = new System.Drawing.Size(550, 350);
-			this.Text = LString.getLocalizedString("DLG_INSERT_DESIGN");
-			repositoryTab.ControlID = "repositoryTab";
-			repositoryTab.Controls.Add(repositorySplitter);
-			repositorySplitter.Dock = DockStyle.Fill;
-			folderViewer.TabIndex = 0;
-			folderViewer.Text = "";
-			folderViewer.BorderStyle = BorderStyle.FixedSingle;
-			folderViewer.AddOnAfterSelect(new TreeViewEventHandler(this.onAfterRepositoryFolderSelect));
-			itemViewer.TabIndex = 1;
-			itemViewer.Text = "";
-			itemViewer.AddOnClick(new System.EventHandler(this.onClickForItems));
-			itemViewer.BorderStyle = BorderStyle.FixedSingle;
-			fileTab.ControlID = "fileTab";
-			fileTab.Controls.Add(fileSplitter);
-			fileSplitter.Dock = DockStyle.Fill;
-			directoryPage.TabIndex = 0;
-			directoryPage.BorderStyle = BorderStyle.FixedSingle;
-			directoryPage.AddOnAfterTreeSelect(new TreeViewEventHandler(this.onDirectoryTreeSelectChange));
-			fileListPage.TabIndex = 1;
-			fileListPage.BorderStyle = BorderStyle.FixedSingle;
-			fileListPage.MultiSelect = true;
+			this.setSize(550, 350);
+			this.setText(LString.getLocalizedString("DLG_INSERT_DESIGN"));
+			repositoryTab.setControlID("repositoryTab");
+			repositoryTab.add(repositorySplitter);
+			repositorySplitter.setDock(DockStyle.FILL);
+			folderViewer.setTabIndex(0);
+			folderViewer.setText("");
+			folderViewer.setBorderStyle(BorderStyle.FIXED_SINGLE);
+			folderViewer.addOnAfterSelect(new TreeViewEventHandler(this.onAfterRepositoryFolderSelect));
+			itemViewer.setTabIndex(1);
+			itemViewer.setText("");
+			itemViewer.addOnClick(new EventHandler(this.onClickForItems));
+			itemViewer.setBorderStyle(BorderStyle.FIXED_SINGLE);
+			fileTab.setControlID("fileTab");
+			fileTab.add(fileSplitter);
+			fileSplitter.setDock(DockStyle.FILL);
+			directoryPage.setTabIndex(0);
+			directoryPage.setBorderStyle(BorderStyle.FIXED_SINGLE);
+			directoryPage.addOnAfterTreeSelect(new TreeViewEventHandler(this.onDirectoryTreeSelectChange));
+			fileListPage.setTabIndex(1);
+			fileListPage.setBorderStyle(BorderStyle.FIXED_SINGLE);
+			fileListPage.setMultiSelect(true);
 			fileListPage.setFileFilter(renvonixFileFilter);
-			fileListPage.AddOnListViewClick(new System.EventHandler(this.onFileListClick));
-			fileListPage.AddOnListViewKeyUp(new KeyEventHandler(this.onFileListKeyUp));
-			fileListPage.AddOnListViewKeyPress(new KeyPressEventHandler(this.onFileListKeyPress));
-			fileListPage.AddOnListViewDoubleClick(new System.EventHandler(this.onFileListDoubleClick));
-			tabControl.ControlID = "tabControl";
+			fileListPage.addOnListViewClick(new EventHandler(this.onFileListClick));
+			fileListPage.addOnListViewKeyUp(new KeyEventHandler(this.onFileListKeyUp));
+			fileListPage.addOnListViewKeyPress(new KeyPressEventHandler(this.onFileListKeyPress));
+			fileListPage.addOnListViewDoubleClick(new EventHandler(this.onFileListDoubleClick));
+			tabControl.setControlID("tabControl");
 			// Tab order sets the indexes seen in cancelTabChange: repository first, then file.
 			tabControl.setTabs(new TabPage[] { repositoryTab, fileTab });
-			tabControl.Dock = DockStyle.Fill;
-			tabControl.AddOnSelectedIndexChanged(new System.EventHandler(this.onTabChanged));
+			tabControl.setDock(DockStyle.FILL);
+			tabControl.addOnSelectedIndexChanged(new EventHandler(this.onTabChanged));
 			// The cancellable tab-change handler is what blocks switching to a disabled tab.
-			tabControl.AddOnTabChanged(new System.ComponentModel.CancelEventHandler(this.cancelTabChange));
+			tabControl.addOnTabChanged(new CancelEventHandler(this.cancelTabChange));
 			setNewControls(new Control[] { tabControl });
 		}
 	}

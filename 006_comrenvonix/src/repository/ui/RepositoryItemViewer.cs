@@ -1,8 +1,7 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Drawing;
-using System.Windows.Forms;
+using com.ms.wfc.core;
+using com.ms.wfc.ui;
 using com.fenvovio.jgl;
 using com.fenvovio.jgl.algorithms;
 using com.renvonix.admin;
@@ -19,6 +18,9 @@ using Enumeration = java.util.Enumeration;
 using Integer = java.lang.Integer;
 using Throwable = java.lang.Throwable;
 using ApplicationContext = com.renvonix.utils.ApplicationContext;
+using EventHandler = com.ms.wfc.core.EventHandler;
+using String = System.String;
+using Object = System.Object;
 
 namespace com.renvonix.repository.ui
 {
@@ -79,8 +81,8 @@ namespace com.renvonix.repository.ui
         private static readonly int CACHED_UNKNOWN_ICON_INDEX;
 
         private ItemListAndSearchPage listsAndSearchPage = null;
-        private ListView folderItemList;
-        private ListView recycleBinList;
+        private FlatListView folderItemList;
+        private FlatListView recycleBinList;
         private RepositoryFolderViewer folderViewer;
         private SplitViewer primarySplitter;
         private SplitViewer secondarySplitter;
@@ -134,7 +136,7 @@ namespace com.renvonix.repository.ui
             DirectoryInfo tempDir = new DirectoryInfo( tempDirPath );
             tempDir.Create();
 
-            this.AddOnSettingChange( new System.EventHandler( this.refreshStyleSheetSettings ) );
+            com.ms.wfc.app.Application.addOnSettingChange( new EventHandler( this.refreshStyleSheetSettings ) );
         }
 
         /// <summary>
@@ -142,7 +144,7 @@ namespace com.renvonix.repository.ui
         /// </summary>
         public virtual void  update( ExtendedObservable sender, Object argument )
         {
-            if ( this.IsHandleCreated )
+            if ( this.getHandleCreated() )
             {
                 if ( argument is IItemViewerEvent )
                 {
@@ -210,12 +212,12 @@ namespace com.renvonix.repository.ui
         
         public override void  addOnClick( com.ms.wfc.core.EventHandler handler )
         {
-            folderItemList.Click += handler;
+            folderItemList.addOnClick(handler);
         }
         
         public virtual void  addOnClickClick( EventHandler handler )
         {
-            folderItemList.DoubleClick += handler;
+            folderItemList.addOnDoubleClick(handler);
         }
         
         public virtual void  addOnFolderItemRefresh( EventHandler handler )
@@ -225,28 +227,28 @@ namespace com.renvonix.repository.ui
         
         public virtual void  addOnItemGotFocus( EventHandler handler )
         {
-            folderItemList.GotFocus += handler;
+            folderItemList.addOnGotFocus(handler);
         }
         
         public virtual void  addOnKeyUpInList( KeyEventHandler handler )
         {
-            folderItemList.KeyUp += handler;
-            recycleBinList.KeyUp += handler;
+            folderItemList.addOnKeyUp(handler);
+            recycleBinList.addOnKeyUp(handler);
         }
         
         public virtual void  addOnRecycleBinClick( EventHandler handler )
         {
-            recycleBinList.Click += handler;
+            recycleBinList.addOnClick(handler);
         }
         
         public virtual void  addOnRecycleBinGotFocus( EventHandler handler )
         {
-            recycleBinList.GotFocus += handler;
+            recycleBinList.addOnGotFocus(handler);
         }
         
         public virtual void  addOnSelectAll( EventHandler handler )
         {
-            selectAllHandler = (EventHandler) EventHandler.Combine( selectAllHandler, handler );
+            selectAllHandler = (EventHandler) com.ms.lang.Delegate.combine( selectAllHandler, handler );
         }
         
         public virtual void  addOnUnknownGotFocus( EventHandler handler )
@@ -291,7 +293,7 @@ namespace com.renvonix.repository.ui
             currentFolderReference = null;
             if ( isFolderItemListVisible() )
             {
-                ListViewItem[] items = folderItemList.SelectedItems.Cast<ListViewItem>().ToArray();
+                ListItem[] items = folderItemList.getSelectedItems();
                 selectedItems = new RepositoryReference[items.Length];
                 for ( int i = 0; i < items.Length; i++ )
                 {
@@ -320,7 +322,7 @@ namespace com.renvonix.repository.ui
         public override void  dispose()
         {
             RepositoryCacheManager.getSingleton().deleteObserver( this );
-            this.RemoveOnSettingChange( new System.EventHandler( this.refreshStyleSheetSettings ) );
+            com.ms.wfc.app.Application.removeOnSettingChange( new EventHandler( this.refreshStyleSheetSettings ) );
 
             base.dispose();
             propertiesPage.dispose();
@@ -343,7 +345,7 @@ namespace com.renvonix.repository.ui
             }
             if ( listsAndSearchPage != null )
             {
-                listsAndSearchPage.Dispose();
+                listsAndSearchPage.dispose();
                 listsAndSearchPage = null;
             }
         }
@@ -372,7 +374,7 @@ namespace com.renvonix.repository.ui
         
         public virtual ItemThumbnail getSelectedItem()
         {
-            ListViewItem[] items = folderItemList.SelectedItems.Cast<ListViewItem>().ToArray();
+            ListItem[] items = folderItemList.getSelectedItems();
             ItemThumbnail thumbnail;
             if ( items.Length == 0 )
             {
@@ -388,7 +390,7 @@ namespace com.renvonix.repository.ui
         
         public virtual ItemThumbnail[] getSelectedItems()
         {
-            ListViewItem[] items = folderItemList.SelectedItems.Cast<ListViewItem>().ToArray();
+            ListItem[] items = folderItemList.getSelectedItems();
             ItemThumbnail[] thumbnails = new ItemThumbnail[items.Length];
             for ( int i = 0; i < items.Length; i++ )
             {
@@ -399,7 +401,7 @@ namespace com.renvonix.repository.ui
 
         public virtual Thumbnail getSelectedRecycledItem()
         {
-            ListViewItem[] items = recycleBinList.SelectedItems.Cast<ListViewItem>().ToArray();
+            ListItem[] items = recycleBinList.getSelectedItems();
             Thumbnail thumbnail;
             if ( items.Length > 0 )
             {
@@ -415,7 +417,7 @@ namespace com.renvonix.repository.ui
         
         public virtual Thumbnail[] getSelectedRecycledItems()
         {
-            ListViewItem[] items = recycleBinList.SelectedItems.Cast<ListViewItem>().ToArray();
+            ListItem[] items = recycleBinList.getSelectedItems();
             Thumbnail[] thumbnails = new Thumbnail[items.Length];
             for ( int i = 0; i < items.Length; i++ )
             {
@@ -438,25 +440,25 @@ namespace com.renvonix.repository.ui
 
         public virtual bool isFocusOnFolderItem()
         {
-            bool havFocus = folderItemList.Focused;
+            bool havFocus = folderItemList.getFocused();
             return havFocus;
         }
         
         public virtual bool isFocusOnRecycleBin()
         {
-            bool havFocus = recycleBinList.Focused;
+            bool havFocus = recycleBinList.getFocused();
             return havFocus;
         }
 
         public virtual bool isFocusOnVersionHistory()
         {
-            bool havFocus = versionHistoryPage.getVersionHistoryList().Focused;
+            bool havFocus = versionHistoryPage.getVersionHistoryList().getFocused();
             return havFocus;
         }
 
         public virtual bool isFolderItemListVisible()
         {
-            bool visible = folderItemList.Visible;
+            bool visible = folderItemList.getVisible();
             return visible;
         }
 
@@ -468,7 +470,7 @@ namespace com.renvonix.repository.ui
 
         public virtual bool isRecycleBinListVisible()
         {
-            bool visible = recycleBinList.Visible;
+            bool visible = recycleBinList.getVisible();
             return visible;
         }
 
@@ -488,11 +490,11 @@ namespace com.renvonix.repository.ui
             {
                 if ( reference.IndexOf( IRepository.RECYCLE_BIN_FOLDER ) != -1 )
                 {
-                    recycleBinList.Items.Clear();
+                    recycleBinList.removeAllItems();
                 }
                 else
                 {
-                    folderItemList.Items.Clear();
+                    folderItemList.removeAllItems();
                 }
             }
         }
@@ -515,12 +517,12 @@ namespace com.renvonix.repository.ui
                         namesToRemove.put( itemToRemove.getName() );
                     }
 
-                    recycleBinList.BeginUpdate();
+                    recycleBinList.beginUpdate();
                     try
                     {
                         // Iterates over a copy, because removing items while enumerating the live
                         // collection would disturb the enumeration.
-                        foreach ( GenericListItem item in recycleBinList.Items.Cast<ListViewItem>().ToArray() )
+                        foreach ( GenericListItem item in recycleBinList.getItems() )
                         {
                             Thumbnail thumbnail = (Thumbnail) item.getObject();
                             if ( thumbnail is RecycledItemThumbnail )
@@ -529,14 +531,14 @@ namespace com.renvonix.repository.ui
                                 String testName = parser.getItemName();
                                 if ( namesToRemove.get( testName ) != null )          // not sufficient, file may have been restored before and deleted again - names won't be unique
                                 {
-                                    item.Remove();
+                                    item.remove();
                                 }
                             }
                         }
                     }
                     finally
                     {
-                        recycleBinList.EndUpdate();
+                        recycleBinList.endUpdate();
                     }
 
                     alert( null );
@@ -552,7 +554,7 @@ namespace com.renvonix.repository.ui
             if ( getCurrentFolderReference().IndexOf( IRepository.RECYCLE_BIN_FOLDER ) != -1 )
             {
                 String nameToRemove = folderToRemove.getName();
-                foreach ( GenericListItem item in recycleBinList.Items.Cast<ListViewItem>().ToArray() )
+                foreach ( GenericListItem item in recycleBinList.getItems() )
                 {
                     Thumbnail thumbnail = (Thumbnail) item.getObject();
                     if ( thumbnail is RecycledFolderThumbnail )
@@ -561,7 +563,7 @@ namespace com.renvonix.repository.ui
                         String testName = parser.getFolderName();
                         if ( nameToRemove.Equals( testName ) )
                         {
-                            item.Remove();
+                            item.remove();
                             alert( null );
                             break;
                         }
@@ -592,20 +594,20 @@ namespace com.renvonix.repository.ui
 
             if ( !folderThumbs.isEmpty() )
             {
-                folderItemList.BeginUpdate();
+                folderItemList.beginUpdate();
                 try
                 {
-                    foreach ( RepositoryListItem item in folderItemList.Items.Cast<ListViewItem>().ToArray() )
+                    foreach ( RepositoryListItem item in folderItemList.getItems() )
                     {
                         if ( folderThumbs.contains( item.getObject() ) )
                         {
-                            item.Remove();
+                            item.remove();
                         }
                     }
                 }
                 finally
                 {
-                    folderItemList.EndUpdate();
+                    folderItemList.endUpdate();
                 }
 
                 alert( null );
@@ -621,7 +623,7 @@ namespace com.renvonix.repository.ui
             String folderReference = parser.getFolderReference();
             if ( folderReference.Equals( getCurrentFolderReference() ) )
             {
-                foreach ( RepositoryListItem item in folderItemList.Items )
+                foreach ( RepositoryListItem item in folderItemList.getItems() )
                 {
                     if ( item.getObject().Equals( itemToRename ) )
                     {
@@ -638,24 +640,24 @@ namespace com.renvonix.repository.ui
         /// </summary>
         public virtual void  selectAll()
         {
-            ListViewItem[] items = null;
+            ListItem[] items = null;
             if ( isFolderItemListVisible() )
             {
-                items = folderItemList.Items.Cast<ListViewItem>().ToArray();
+                items = folderItemList.getItems();
             }
             else if ( isRecycleBinListVisible() )
             {
-                items = recycleBinList.Items.Cast<ListViewItem>().ToArray();
+                items = recycleBinList.getItems();
             }
             if ( items != null )
             {
                 for ( int i = 0; i < items.Length; i++ )
                 {
-                    items[i].Selected = true;
+                    items[i].setSelected(true);
                 }
                 if ( selectAllHandler != null )
                 {
-                    selectAllHandler( this, EventArgs.Empty );
+                    selectAllHandler.invoke( this, Event.EMPTY );
                 }
                 alert( null );
             }
@@ -690,13 +692,13 @@ namespace com.renvonix.repository.ui
             Color colorButtonFace = StyleSheet.getSingleton().getRepositoryItemViewerColor();
             Color colorStandardText = StyleSheet.getSingleton().getStandardTextColor();
             Color colorSplitter = StyleSheet.getSingleton().getSplitterBackgroundColor();
-            imageList.BackColor = colorButtonFace;
-            stateImageList.BackColor = colorButtonFace;
-            folderItemList.BackColor = colorButtonFace;
-            folderItemList.ForeColor = colorStandardText;
-            recycleBinList.ForeColor = colorStandardText;
-            recycleBinList.BackColor = colorButtonFace;
-            secondarySplitter.BackColor = colorSplitter;
+            imageList.setBackColor(colorButtonFace);
+            stateImageList.setBackColor(colorButtonFace);
+            folderItemList.setBackColor(colorButtonFace);
+            folderItemList.setForeColor(colorStandardText);
+            recycleBinList.setForeColor(colorStandardText);
+            recycleBinList.setBackColor(colorButtonFace);
+            secondarySplitter.setBackColor(colorSplitter);
             descriptionPage.setColorScheme();
             propertiesPage.setColorScheme();
         }
@@ -705,11 +707,11 @@ namespace com.renvonix.repository.ui
         {
             if ( allowDragDrop )
             {
-                folderItemList.ItemDrag += this.onItemDragEventHandler;
+                folderItemList.addOnItemDrag(this.onItemDragEventHandler);
             }
             else
             {
-                folderItemList.ItemDrag -= this.onItemDragEventHandler;
+                folderItemList.removeOnItemDrag(this.onItemDragEventHandler);
             }
         }
         
@@ -720,7 +722,7 @@ namespace com.renvonix.repository.ui
         
         public virtual void  setFolderItemContextMenu( ContextMenu menu )
         {
-            folderItemList.ContextMenu = menu;
+            folderItemList.setContextMenu(menu);
         }
         
         public virtual void  setFolderViewer( RepositoryFolderViewer folderViewer )
@@ -765,13 +767,13 @@ namespace com.renvonix.repository.ui
         
         public virtual void  setLabelEdit( bool value )
         {
-            folderItemList.LabelEdit = value;
+            folderItemList.setLabelEdit(value);
         }
         
         public virtual void  setMultiSelect( bool value )
         {
-            folderItemList.MultiSelect = value;
-            recycleBinList.MultiSelect = value;
+            folderItemList.setMultiSelect(value);
+            recycleBinList.setMultiSelect(value);
         }
         
         /// <summary>
@@ -789,8 +791,8 @@ namespace com.renvonix.repository.ui
                 // without copying the values.
                 if ( snapshot is sbyte[] )
                 {
-                    Stream imgStream = new MemoryStream( (byte[]) snapshot );
-                    bitmap = new Bitmap( imgStream );
+                    Stream imgStream = new MemoryStream( (byte[]) (object) snapshot );
+                    bitmap = new Bitmap( new System.Drawing.Bitmap( imgStream ) );
                 }
             }
             Image image = pictureBox.getImage();
@@ -798,14 +800,14 @@ namespace com.renvonix.repository.ui
             // stay alive for every viewer.
             if ( image != null && !image.Equals( previewUnavailable ) )
             {
-                image.Dispose();
+                image.dispose();
             }
             pictureBox.setImage( bitmap );
         }
         
         public virtual void  setRecycleBinContextMenu( ContextMenu menu )
         {
-            recycleBinList.ContextMenu = menu;
+            recycleBinList.setContextMenu(menu);
         }
         
         public virtual void  setSelectedItem( ItemThumbnail item )
@@ -830,15 +832,15 @@ namespace com.renvonix.repository.ui
             }
             if ( isFolderItemListVisible() )
             {
-                foreach ( RepositoryListItem item in folderItemList.Items.Cast<ListViewItem>().ToArray() )
+                foreach ( RepositoryListItem item in folderItemList.getItems() )
                 {
                     ItemThumbnail thumbnail = item.getObject();
                     RepositoryReference tempReference = thumbnail.getRepositoryReference();
                     if ( tempReference.Equals( reference ) )
                     {
-                        item.Selected = true;
-                        item.Focused = true;
-                        item.EnsureVisible();
+                        item.setSelected(true);
+                        item.setFocused(true);
+                        item.ensureVisible();
                         onClickForFolderItemList( null, null );
                         break;
                     }
@@ -850,9 +852,9 @@ namespace com.renvonix.repository.ui
         {
             if ( isFolderItemListVisible() )
             {
-                foreach ( RepositoryListItem item in folderItemList.Items.Cast<ListViewItem>().ToArray() )
+                foreach ( RepositoryListItem item in folderItemList.getItems() )
                 {
-                    item.Selected = false;
+                    item.setSelected(false);
                 }
             }
         }
@@ -878,14 +880,14 @@ namespace com.renvonix.repository.ui
         /// </summary>
         public virtual void  showFolderItemList()
         {
-            if ( primarySplitter.Visible )
+            if ( primarySplitter.getVisible() )
             {
                 primarySplitter.setExplorer( listsAndSearchPage );
             }
-            folderItemList.Size = new Size( listsAndSearchPage.Width, listsAndSearchPage.Height - folderItemList.Location.Y );
-            folderItemList.Visible = true;
-            recycleBinList.Visible = false;
-            if ( folderViewer.Focused )
+            folderItemList.setSize(listsAndSearchPage.getWidth(), listsAndSearchPage.getHeight() - folderItemList.getTop() );
+            folderItemList.setVisible(true);
+            recycleBinList.setVisible(false);
+            if ( folderViewer.getFocused() )
             {
                 alert( null );
             }
@@ -920,12 +922,12 @@ namespace com.renvonix.repository.ui
                 {
                     // The list page is removed from this control before the splitter takes it,
                     // since a control can have only one parent.
-                    this.Controls.Remove( listsAndSearchPage );
+                    this.remove( listsAndSearchPage );
                     primarySplitter.setExplorer( listsAndSearchPage );
                     primarySplitter.setContents( propertiesPage );
                     primarySplitter.setVisible( true );
                     propertiesPage.setVisible( true );
-                    this.Controls.Add( primarySplitter );
+                    this.add(primarySplitter);
                 }
             }
             else if ( !showProperties )
@@ -947,10 +949,10 @@ namespace com.renvonix.repository.ui
                     {
                         // The last pane is closing, so the splitter is dropped and the list page
                         // returns to fill the control.
-                        this.Controls.Remove( primarySplitter );
+                        this.remove( primarySplitter );
                         primarySplitter.setVisible( false );
                         propertiesPage.setVisible( false );
-                        this.Controls.Add( listsAndSearchPage );
+                        this.add(listsAndSearchPage);
                     }
                 }
             }
@@ -958,13 +960,13 @@ namespace com.renvonix.repository.ui
         
         public virtual void  showRecycleBinList()
         {
-            if ( primarySplitter.Visible )
+            if ( primarySplitter.getVisible() )
             {
                 primarySplitter.setExplorer( listsAndSearchPage );
             }
-            recycleBinList.Size = new Size( listsAndSearchPage.Width, listsAndSearchPage.Height - recycleBinList.Location.Y );
-            folderItemList.Visible = false;
-            recycleBinList.Visible = true;
+            recycleBinList.setSize(listsAndSearchPage.getWidth(), listsAndSearchPage.getHeight() - recycleBinList.getTop() );
+            folderItemList.setVisible(false);
+            recycleBinList.setVisible(true);
             alert( null );
         }
         
@@ -992,12 +994,12 @@ namespace com.renvonix.repository.ui
                 }
                 else
                 {
-                    this.Controls.Remove( listsAndSearchPage );
+                    this.remove( listsAndSearchPage );
                     primarySplitter.setExplorer( listsAndSearchPage );
                     primarySplitter.setContents( versionHistoryPage );
                     primarySplitter.setVisible( true );
                     versionHistoryPage.setVisible( true );
-                    this.Controls.Add( primarySplitter );
+                    this.add(primarySplitter);
                 }
 
                 updateVersionHistory();
@@ -1019,10 +1021,10 @@ namespace com.renvonix.repository.ui
                     }
                     else
                     {
-                        this.Controls.Remove( primarySplitter );
+                        this.remove( primarySplitter );
                         primarySplitter.setVisible( false );
                         versionHistoryPage.setVisible( false );
-                        this.Controls.Add( listsAndSearchPage );
+                        this.add(listsAndSearchPage);
                     }
                 }
             }
@@ -1076,21 +1078,21 @@ namespace com.renvonix.repository.ui
 
             RepositoryListItem[] arrayToSetItemList = new RepositoryListItem[listItems.size()];
             listItems.copyTo( arrayToSetItemList );
-            folderItemList.Items.Clear();
-            folderItemList.Items.AddRange( arrayToSetItemList );
+            folderItemList.removeAllItems();
+            folderItemList.setItems( arrayToSetItemList );
 
             for ( int i = 0; i < arrayToSetItemList.Length; i++ )
             {
                 RepositoryListItem listItem = arrayToSetItemList[i];
                 // State image 0 marks an item locked by some user; 1 marks it unlocked.
-                listItem.StateImageIndex = ( arrayToSetItemList[i].getObject().getLockUser() != null ? 0 : 1 );
+                listItem.setStateImageIndex( arrayToSetItemList[i].getObject().getLockUser() != null ? 0 : 1 );
             }
 
             if ( listsAndSearchPage != null )
             {
                 listsAndSearchPage.updateWhereUsedButtons();
             }
-            if ( folderViewer.Focused )
+            if ( folderViewer.getFocused() )
             {
                 alert( null );
             }
@@ -1111,13 +1113,13 @@ namespace com.renvonix.repository.ui
                 if ( updatedFolderReference.Equals( getCurrentFolderReference() ) )
                 {
                     String updatedItemName = parser.getItemName();
-                    foreach ( RepositoryListItem item in folderItemList.Items.Cast<ListViewItem>().ToArray() )
+                    foreach ( RepositoryListItem item in folderItemList.getItems() )
                     {
                         if ( updatedItem.Equals( item.getObject() ) )
                         {
                             // Only the history of the item currently shown in the history pane is
                             // refreshed here.
-                            if ( item.Selected && currentVersionHistoryReference != null && updatedItem.getRepositoryReference().Equals( currentVersionHistoryReference ) )
+                            if ( item.getSelected() && currentVersionHistoryReference != null && updatedItem.getRepositoryReference().Equals( currentVersionHistoryReference ) )
                             {
                                 Sequence history = updatedItem.getHistory();
                                 // The update arrived without history, so the reference is
@@ -1152,7 +1154,7 @@ namespace com.renvonix.repository.ui
         {
             ErrorHandling.assert( folder.isRecycleBin() );
             currentFolderReference = folder.getReference();
-            recycleBinList.Items.Clear();
+            recycleBinList.removeAllItems();
             pictureBox.setImage( null );
             setItemDescription( null );
             versionHistoryPage.displayVersionHistory( null );
@@ -1183,11 +1185,11 @@ namespace com.renvonix.repository.ui
 
             // nothing selected in folder list, select first row and trigger events that fire when an item is selected
 
-            ListViewItem[] items = folderItemList.Items.Cast<ListViewItem>().ToArray();
+            ListItem[] items = folderItemList.getItems();
             for ( int i = 0; i < items.Length; i++ )
             {
                 RepositoryListItem item = (RepositoryListItem) items[i];
-                if ( item.Selected )
+                if ( item.getSelected() )
                 {
                     // An existing selection is kept. Only an unselected, non-empty list gets its
                     // first row selected.
@@ -1197,7 +1199,7 @@ namespace com.renvonix.repository.ui
             if ( items.Length > 0 )
             {
                 RepositoryListItem item = (RepositoryListItem) items[0];
-                item.Selected = true;
+                item.setSelected(true);
                 ItemThumbnail thumbnail = item.getObject();
                 setItemDescription( thumbnail );
                 setPreview( thumbnail.getProfile() );
@@ -1219,11 +1221,11 @@ namespace com.renvonix.repository.ui
         /// Selecting the folder already shown does nothing, which is why beforeRefresh clears the
         /// reference to force a reload.
         /// </summary>
-        public virtual void  onSelectInFolderViewer( Object sender, TreeViewEventArgs @event )
+        public virtual void  onSelectInFolderViewer( Object sender, TreeViewEvent @event )
         {
             try
             {
-                GenericTreeNode selected = (GenericTreeNode) @event.Node;
+                GenericTreeNode selected = (GenericTreeNode) @event.node;
                 FolderThumbnail folder = (FolderThumbnail)selected.getObject();
                 if ( !folder.getReference().Equals( currentFolderReference ) )
                 {
@@ -1287,7 +1289,7 @@ namespace com.renvonix.repository.ui
 
             listItem.setImageIndex(iconIndex);
             // Appended at the end; the list's ascending Sorting then orders the rows by text.
-            recycleBinList.Items.Insert(recycleBinList.Items.Count, listItem);
+            recycleBinList.addItem(listItem);
         }
 
         private void alertFolderItemRefreshHandlers()
@@ -1296,11 +1298,11 @@ namespace com.renvonix.repository.ui
             while (enumeration.hasMoreElements())
             {
                 EventHandler handler = (EventHandler)enumeration.nextElement();
-                handler(this, null);
+                handler.invoke(this, Event.EMPTY);
             }
         }
 
-        private void onGroupBoxResize( Object source, EventArgs e )
+        private void onGroupBoxResize( Object source, Event e )
         {
             // have to always keep the scroll bars on the properties page up to date ( or add a paint event )
             properties.setSize( propertiesPage.propertiesGroupBox.getSize().x - 4, propertiesPage.propertiesGroupBox.getSize().y - 24 );
@@ -1313,7 +1315,7 @@ namespace com.renvonix.repository.ui
             // The list page must be built before the splitters, since it creates folderItemList
             // and recycleBinList, which the rest of the viewer uses.
             listsAndSearchPage = new ItemListAndSearchPage( this );
-            listsAndSearchPage.Dock = DockStyle.Fill;
+            listsAndSearchPage.setDock(DockStyle.FILL);
 
             pictureBox = new ImageViewer();
             pictureBox.setFixedMode( true );
@@ -1326,31 +1328,31 @@ namespace com.renvonix.repository.ui
             descriptionPage.setLocation( 240, 6 );
 
             properties = new SplitViewer( pictureBox, descriptionPage, -25, 0 );
-            properties.BackColor = StyleSheet.getSingleton().getToolbarColor();
-            properties.getExplorer().Dock = DockStyle.None;
+            properties.setBackColor(StyleSheet.getSingleton().getToolbarColor());
+            properties.getExplorer().setDock( DockStyle.NONE );
             properties.getExplorer().setSize( 180, 585 );
             properties.getExplorer().setLocation( 10, 6 );
             properties.getExplorer().setAnchor( 15 );
 
             propertiesPage = new PropertiesPage();
             properties.setSize( propertiesPage.propertiesGroupBox.getSize().x - 4, propertiesPage.propertiesGroupBox.getSize().y - 18 );
-            propertiesPage.propertiesGroupBox.AddOnResize( new EventHandler( this.onGroupBoxResize ) );
+            propertiesPage.propertiesGroupBox.addOnResize( new EventHandler( this.onGroupBoxResize ) );
             properties.setLocation( 2, 16 );
             properties.setDock( 0 );
-            properties.setAnchor( (DistanceToBorderAnchor.UPPER | DistanceToBorderAnchor.LEFT | DistanceToBorderAnchor.RIGHT | DistanceToBorderAnchor.LOWER) );
-            propertiesPage.BorderStyle = BorderStyle.FixedSingle;
-            propertiesPage.propertiesGroupBox.Controls.Add( properties );
-            propertiesPage.TabStop = false;
+            properties.setAnchor( ControlAnchor.ALL );
+            propertiesPage.setBorderStyle(BorderStyle.FIXED_SINGLE);
+            propertiesPage.propertiesGroupBox.add(properties);
+            propertiesPage.setTabStop(false);
             
             versionHistoryPage = new VersionHistoryPage();
-            versionHistoryPage.Dock = DockStyle.Fill;
-            versionHistoryPage.BorderStyle = BorderStyle.FixedSingle;
+            versionHistoryPage.setDock(DockStyle.FILL);
+            versionHistoryPage.setBorderStyle(BorderStyle.FIXED_SINGLE);
             versionHistoryPage.addOnCheckedChanged( new EventHandler( this.onCheckedChanged ) );
             
             secondarySplitter = new SplitViewer( versionHistoryPage, propertiesPage, -50, 1 );
 
             primarySplitter = new SplitViewer( listsAndSearchPage, secondarySplitter, -55, 1 );
-            this.Controls.Add( primarySplitter );
+            this.add(primarySplitter);
             // Applied last, because it touches the lists, splitters and pages built above.
             setColorScheme();
         }
@@ -1360,6 +1362,24 @@ namespace com.renvonix.repository.ui
         /// plus the cache overlay offset (0–3), plus NOTE_ICON_OFFSET (4) when the item has notes.
         /// For example, a base at 40 that is cached and has notes gives 40 + 3 + 4 = 47.
         /// </summary>
+        /// <summary>
+        /// The cache overlay of an item from its cache status: cached (CACHED_ICON_OFFSET), being
+        /// fetched (CACHING_ICON_OFFSET), only partly cached or requested (CACHE_ICON_OFFSET), or
+        /// none.
+        /// </summary>
+        private int determineCacheIconOffset( int cacheStatus )
+        {
+            if ( ( cacheStatus & RepositoryCacheManager.STATUS_ITEM_CACHED ) != 0 )
+            {
+                return CACHED_ICON_OFFSET;
+            }
+            if ( ( cacheStatus & RepositoryCacheManager.STATUS_ITEM_REQUESTED ) != 0 )
+            {
+                return CACHING_ICON_OFFSET;
+            }
+            return cacheStatus == NOT_IN_CACHE ? NOT_IN_CACHE : CACHE_ICON_OFFSET;
+        }
+
         private int determineImageIndex( String filename, Profile profile, bool hasNotes, int cacheStatus )
         {
             int cacheIconOffset = determineCacheIconOffset( cacheStatus );
@@ -1487,9 +1507,9 @@ namespace com.renvonix.repository.ui
                     // With SHGFI_USEFILEATTRIBUTES the shell resolves the icon from the extension
                     // alone, so this file name never has to exist on disk.
                     String tempFilename = "temp" + extension;
-                    PInvokeUtils.SHFILEINFO fileinfo = new PInvokeUtils.SHFILEINFO();
-                    int result = PInvokeUtils.Shell32.SHGetFileInfo(tempFilename, PInvokeUtils.FILE_ATTRIBUTE_NORMAL, ref fileinfo,
-                                                              PInvokeUtils.sizeOf( typeof(PInvokeUtils.SHFILEINFO) ), PInvokeUtils.SHGFI_ICON | PInvokeUtils.SHGFI_USEFILEATTRIBUTES | PInvokeUtils.SHGFI_SMALLICON);
+                    com.ms.win32.SHFILEINFO fileinfo = new com.ms.win32.SHFILEINFO();
+                    // FILE_ATTRIBUTE_NORMAL (0x80); SHGFI_ICON | SHGFI_USEFILEATTRIBUTES | SHGFI_SMALLICON (0x100 | 0x10 | 0x1).
+                    int result = com.ms.win32.Shell32.SHGetFileInfo(tempFilename, 0x80, fileinfo, com.ms.dll.DllLib.sizeOf(fileinfo), 0x100 | 0x10 | 0x1);
                     // When the shell has no icon, nothing is cached, so the lookup is tried again
                     // next time this extension appears.
                     if (result == 0)
@@ -1498,89 +1518,89 @@ namespace com.renvonix.repository.ui
                     }
                     // The clone lets the image list keep its own icon after the shell handle is
                     // destroyed at the end of this block.
-                    Icon icon = (Icon)System.Drawing.Icon.FromHandle(fileinfo.hIcon).Clone();
+                    System.Drawing.Icon icon = (System.Drawing.Icon)System.Drawing.Icon.FromHandle(new System.IntPtr(fileinfo.hIcon)).Clone();
                     // The base image goes at the current end of the list. The composites below
                     // must follow it in exactly this order so the offsets line up: +1 cache, +2
                     // caching, +3 cached, +4 note, +5 cache+note, +6 caching+note, +7 cached+note.
-                    iconID = imageList.Images.Count;
-                    imageList.Images.Add(icon);
+                    iconID = imageList.getImageCount();
+                    imageList.addImage(new Icon(icon));
                     // The extension is recorded before the composites are added, but its index
                     // points at the base image, so later lookups land on this block.
                     iconIndexCache.add(new IconIndexHolder(iconID, extension, fileinfo.hIcon));
 
-                    Size size = icon.Size;
-                    Color backColor = folderItemList.BackColor;
-                    Bitmap tmpBitmap = new Bitmap(size.Width, size.Height);
-                    Graphics g = Graphics.FromImage(tmpBitmap);
+                    System.Drawing.Size size = icon.Size;
+                    System.Drawing.Color backColor = folderItemList.getBackColor().toSystem();
+                    System.Drawing.Bitmap tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     // Each composite is drawn on an opaque bitmap filled with the list's current
                     // back colour. A later colour scheme change does not repaint these images.
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(cacheOverlayIcon.ToBitmap(), 0, 0);
+                    g.DrawImage(cacheOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
 
-                    imageList.Images.Add(tmpBitmap);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
-                    tmpBitmap = new Bitmap(size.Width, size.Height);
-                    g = Graphics.FromImage(tmpBitmap);
+                    tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(cachingOverlayIcon.ToBitmap(), 0, 0);
-                    imageList.Images.Add(tmpBitmap);
+                    g.DrawImage(cachingOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
-                    tmpBitmap = new Bitmap(size.Width, size.Height);
-                    g = Graphics.FromImage(tmpBitmap);
+                    tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(cachedOverlayIcon.ToBitmap(), 0, 0);
-                    imageList.Images.Add(tmpBitmap);
+                    g.DrawImage(cachedOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
-                    tmpBitmap = new Bitmap(size.Width, size.Height);
-                    g = Graphics.FromImage(tmpBitmap);
+                    tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(noteOverlayIcon.ToBitmap(), 0, 0);
-                    imageList.Images.Add(tmpBitmap);
+                    g.DrawImage(noteOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
-                    tmpBitmap = new Bitmap(size.Width, size.Height);
-                    g = Graphics.FromImage(tmpBitmap);
+                    tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(cacheOverlayIcon.ToBitmap(), 0, 0);
-                    g.DrawImage(noteOverlayIcon.ToBitmap(), 0, 0);
-                    imageList.Images.Add(tmpBitmap);
+                    g.DrawImage(cacheOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    g.DrawImage(noteOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
-                    tmpBitmap = new Bitmap(size.Width, size.Height);
-                    g = Graphics.FromImage(tmpBitmap);
+                    tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(cachingOverlayIcon.ToBitmap(), 0, 0);
-                    g.DrawImage(noteOverlayIcon.ToBitmap(), 0, 0);
-                    imageList.Images.Add(tmpBitmap);
+                    g.DrawImage(cachingOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    g.DrawImage(noteOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
-                    tmpBitmap = new Bitmap(size.Width, size.Height);
-                    g = Graphics.FromImage(tmpBitmap);
+                    tmpBitmap = new System.Drawing.Bitmap(size.Width, size.Height);
+                    g = System.Drawing.Graphics.FromImage(tmpBitmap);
                     g.Clear(backColor);
                     g.DrawImage(icon.ToBitmap(), 0, 0);
-                    g.DrawImage(cachedOverlayIcon.ToBitmap(), 0, 0);
-                    g.DrawImage(noteOverlayIcon.ToBitmap(), 0, 0);
-                    imageList.Images.Add(tmpBitmap);
+                    g.DrawImage(cachedOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    g.DrawImage(noteOverlayIcon.toSystemIcon().ToBitmap(), 0, 0);
+                    imageList.addImage(new Bitmap((System.Drawing.Bitmap)tmpBitmap.Clone()));
                     g.Dispose();
                     tmpBitmap.Dispose();
 
                     // Releases the shell's icon handle; only the clone is kept.
-                    Windows.DestroyIcon(fileinfo.hIcon);
+                    com.ms.win32.User32.DestroyIcon(fileinfo.hIcon);
                 }
                 catch ( System.Exception )
                 {
@@ -1607,7 +1627,7 @@ namespace com.renvonix.repository.ui
         {
             // Snapshot of the items before insertion, so index j below refers to the positions in
             // the list as it was.
-            ListViewItem[] items = folderItemList.Items.Cast<ListViewItem>().ToArray();
+            ListItem[] items = folderItemList.getItems();
             for ( int i = 0; i < items.Length; i++ )
             {
                 RepositoryListItem currentItem = (RepositoryListItem) items[i];
@@ -1634,7 +1654,7 @@ namespace com.renvonix.repository.ui
                     comparison = itemToInsert.compareTo( currentItem, folderItemListSelectedColumn );
                     if ( comparison < 0 )
                     {
-                        folderItemList.Items.Insert( j, itemToInsert );
+                        folderItemList.insertItem( j, itemToInsert );
                         inserted = true;
                     }
                 }
@@ -1642,7 +1662,7 @@ namespace com.renvonix.repository.ui
                 // empty list.
                 if ( !inserted )
                 {
-                    folderItemList.Items.Add( itemToInsert );
+                    folderItemList.addItem( itemToInsert );
                 }
             }
             else
@@ -1656,13 +1676,13 @@ namespace com.renvonix.repository.ui
                     comparison = itemToInsert.compareTo( currentItem, folderItemListSelectedColumn );
                     if ( comparison > 0 )
                     {
-                        folderItemList.Items.Insert( j, itemToInsert );
+                        folderItemList.insertItem( j, itemToInsert );
                         inserted = true;
                     }
                 }
                 if ( !inserted )
                 {
-                    folderItemList.Items.Add( itemToInsert );
+                    folderItemList.addItem( itemToInsert );
                 }
             }
             setFolderItemImageIndexes( itemToInsert );
@@ -1674,12 +1694,12 @@ namespace com.renvonix.repository.ui
         /// Turning history on loads it for the current selection; turning it off clears the pane
         /// and forgets the reference.
         /// </summary>
-        private void onCheckedChanged( Object sender, EventArgs e )
+        private void onCheckedChanged( Object sender, Event e )
         {
-            Cursor previousCursor = this.Cursor;
+            Cursor previousCursor = this.getCursor();
             try
             {
-                this.Cursor = Cursors.WaitCursor;
+                this.setCursor(Cursor.WAIT);
                 if ( versionHistoryPage.getShowHistoryStatus() )
                 {
                     updateVersionHistory();
@@ -1696,11 +1716,30 @@ namespace com.renvonix.repository.ui
             }
             finally
             {
-                this.Cursor = previousCursor;
+                this.setCursor(previousCursor);
             }
         }
 
-        private void onClickForRecycleBinList( Object @object, EventArgs @event )
+        /// <summary>
+        /// A click (or keyboard move) in the folder list: the properties, the version history and
+        /// the where-used buttons follow the selection, and the alerter is told.
+        /// </summary>
+        private void onClickForFolderItemList( Object @object, Event @event )
+        {
+            try
+            {
+                updateProperties();
+                updateVersionHistory();
+                listsAndSearchPage.updateWhereUsedButtons();
+            }
+            catch ( System.Exception t )
+            {
+                ApplicationContext.getSingleton().getProblemReporter().report( com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable( t ) );
+            }
+            alert( null );
+        }
+
+        private void onClickForRecycleBinList( Object @object, Event @event )
         {
             alert( null );
         }
@@ -1709,25 +1748,25 @@ namespace com.renvonix.repository.ui
         /// Clicking the sorted column flips the direction. Clicking another column keeps the
         /// current direction and moves the marker there.
         /// </summary>
-        private void onColumnClick( Object sender, ColumnClickEventArgs @event )
+        private void onColumnClick( Object sender, ColumnClickEvent @event )
         {
-            Cursor previousCursor = this.Cursor;
+            Cursor previousCursor = this.getCursor();
             try
             {
-                this.Cursor = Cursors.WaitCursor;
-                if ( folderItemListSelectedColumn == @event.Column )
+                this.setCursor(Cursor.WAIT);
+                if ( folderItemListSelectedColumn == @event.column )
                 {
                     ascending = !ascending;
                 }
                 // Every caption is reset first so only the sorted column carries the " ^" or " v"
                 // marker.
-                columns[0].Text = COLUMN_0_TEXT;
-                columns[1].Text = COLUMN_1_TEXT;
-                columns[2].Text = COLUMN_2_TEXT;
-                columns[3].Text = COLUMN_3_TEXT;
-                columns[4].Text = COLUMN_TYPE_TEXT;
-                columns[@event.Column].Text += ( ascending == false ? SORTED_DESCENDING_COLUMN : SORTED_ASCENDING_COLUMN );
-                folderItemListSelectedColumn = @event.Column;
+                columns[0].setText(COLUMN_0_TEXT);
+                columns[1].setText(COLUMN_1_TEXT);
+                columns[2].setText(COLUMN_2_TEXT);
+                columns[3].setText(COLUMN_3_TEXT);
+                columns[4].setText(COLUMN_TYPE_TEXT);
+                columns[@event.column].setText(columns[@event.column].getText() + ( ascending == false ? SORTED_DESCENDING_COLUMN : SORTED_ASCENDING_COLUMN ));
+                folderItemListSelectedColumn = @event.column;
                 sortFolderItemList();
                 updateProperties();
                 updateVersionHistory();
@@ -1740,7 +1779,7 @@ namespace com.renvonix.repository.ui
             }
             finally
             {
-                this.Cursor = previousCursor;
+                this.setCursor(previousCursor);
             }
         }
 
@@ -1748,14 +1787,14 @@ namespace com.renvonix.repository.ui
         /// Drags the selected items. Ctrl held alone requests a move; any other modifier state,
         /// including none, requests a copy.
         /// </summary>
-        private void onItemDrag( Object sender, ItemDragEventArgs @event )
+        private void onItemDrag( Object sender, ItemDragEvent @event )
         {
             ItemThumbnail[] items = getSelectedItems();
             if ( items.Length > 0 )
             {
-                Keys modifierKeys = Control.ModifierKeys;
-                DragDropEffects dropType = ( Keys.Control != modifierKeys ? DragDropEffects.Copy : DragDropEffects.Move );
-                folderItemList.DoDragDrop( items, dropType );
+                int modifierKeys = Control.getModifierKeys();
+                int dropType = ( Keys.CONTROL != modifierKeys ? DragDropEffect.COPY : DragDropEffect.MOVE );
+                folderItemList.doDragDrop( items, dropType );
             }
         }
 
@@ -1763,24 +1802,24 @@ namespace com.renvonix.repository.ui
         /// A rename that the command refuses or that throws cancels the edit, so the row keeps its
         /// old text.
         /// </summary>
-        private void onLabelEdit( Object sender, LabelEditEventArgs @event )
+        private void onLabelEdit( Object sender, LabelEditEvent @event )
         {
             try
             {
-                RepositoryListItem listItem = (RepositoryListItem) folderItemList.Items[@event.Item];
+                RepositoryListItem listItem = (RepositoryListItem) folderItemList.getItem(@event.item);
                 ItemThumbnail itemToRename = listItem.getObject();
                 ReferenceParser parser = new ReferenceParser( itemToRename.getReference() );
                 RepositoryIdentifier repositoryIdentifier = parser.getRepositoryIdentifier();
                 IRepository repository = repositoryContext.getRepository( repositoryIdentifier );
-                if ( !SharedRepositoryCommand.renameItem( browserID, itemToRename, @event.Label, repository, changeContext ) )
+                if ( !SharedRepositoryCommand.renameItem( browserID, itemToRename, @event.label, repository, changeContext ) )
                 {
-                    @event.CancelEdit = true;
+                    @event.cancelEdit = true;
                 }
             }
             catch ( System.Exception t )
             {
                 Throwable throwable = (Throwable) t;
-                @event.CancelEdit = true;
+                @event.cancelEdit = true;
                 ApplicationContext.getSingleton().getProblemReporter().report( throwable );
             }
         }
@@ -1838,10 +1877,10 @@ namespace com.renvonix.repository.ui
         /// </summary>
         private void refreshItemIcons()
         {
-            ListViewItem[] items = folderItemList.Items.Cast<ListViewItem>().ToArray();
+            ListItem[] items = folderItemList.getItems();
             foreach ( RepositoryListItem item in items )
             {
-                String extension = item.Extension;
+                String extension = com.ms.wfc.io.File.getExtension( item.getObject().getName() );
 
                 ItemThumbnail thumbnail = item.getObject();
                 int cacheStatus = RepositoryCacheManager.getSingleton().getItemStatus(thumbnail);
@@ -1858,11 +1897,11 @@ namespace com.renvonix.repository.ui
                 {
                 }
                 int imageIndex = determineImageIndex(thumbnail.getName(), thumbnail.getProfile(), thumbnail.hasNotes(), cacheStatus);
-                item.ImageIndex = imageIndex;
+                item.setImageIndex(imageIndex);
             }
         }
 
-        private void refreshStyleSheetSettings( Object source, EventArgs @event )
+        private void refreshStyleSheetSettings( Object source, Event @event )
         {
             setColorScheme();
         }
@@ -1885,8 +1924,8 @@ namespace com.renvonix.repository.ui
             {
             }
             int imageIndex = determineImageIndex(tnail.getName(), tnail.getProfile(), tnail.hasNotes(), cacheStatus);
-            listItem.ImageIndex = (imageIndex);
-            listItem.StateImageIndex = (tnail.getLockUser() != null ? 0 : 1);
+            listItem.setImageIndex(imageIndex);
+            listItem.setStateImageIndex(tnail.getLockUser() != null ? 0 : 1);
         }
 
         /// <summary>
@@ -1895,7 +1934,7 @@ namespace com.renvonix.repository.ui
         /// </summary>
         private void sortFolderItemList()
         {
-            ListViewItem[] items = folderItemList.Items.Cast<ListViewItem>().ToArray();
+            ListItem[] items = folderItemList.getItems();
             Array arrayToSort = new Array();
             for ( int i = 0; i < items.Length; i++ )
             {
@@ -1903,8 +1942,8 @@ namespace com.renvonix.repository.ui
             }
             sortFolderListItems( arrayToSort );
             arrayToSort.copyTo( items );
-            folderItemList.Items.Clear();
-            folderItemList.Items.AddRange( items );
+            folderItemList.removeAllItems();
+            folderItemList.setItems( items );
         }
 
         private void sortFolderListItems( Sequence listItems )
@@ -2059,10 +2098,10 @@ namespace com.renvonix.repository.ui
                 BUTTON_SEPARATOR_COLOR = StyleSheet.getSingleton().getToolbarSeparatorColor();
                 BUTTON_SEPARATOR_Pen = new Pen(BUTTON_SEPARATOR_COLOR);
                 SearchIconList = LImageList.getLocalizedImageList("REPOSITORY_SEARCH_ICONS");
-                this.LocalizationMode = LocalizationMode.ID;
+                this.setLocalizationMode(2);
                 this.setHelpID("ItemListAndSearchPage");
                 initForm();
-                this.setLayout( LayoutMode.NONE );
+                this.setLayout( 0 );
             }
 
             /// <summary>
@@ -2071,13 +2110,13 @@ namespace com.renvonix.repository.ui
             /// </summary>
             public virtual void refreshLayout()
             {
-                if (viewer.folderItemList.Visible)
+                if (viewer.folderItemList.getVisible())
                 {
-                    viewer.folderItemList.Size = new Size(viewer.listsAndSearchPage.Width, viewer.listsAndSearchPage.Height - viewer.folderItemList.Location.Y);
+                    viewer.folderItemList.setSize(viewer.listsAndSearchPage.getWidth(), viewer.listsAndSearchPage.getHeight() - viewer.folderItemList.getTop());
                 }
-                else if (viewer.recycleBinList.Visible)
+                else if (viewer.recycleBinList.getVisible())
                 {
-                    viewer.recycleBinList.Size = new Size(viewer.listsAndSearchPage.Width, viewer.listsAndSearchPage.Height - viewer.recycleBinList.Location.Y);
+                    viewer.recycleBinList.setSize(viewer.listsAndSearchPage.getWidth(), viewer.listsAndSearchPage.getHeight() - viewer.recycleBinList.getTop());
                 }
             }
 
@@ -2101,10 +2140,10 @@ namespace com.renvonix.repository.ui
                     enableWhereUsed =
                         RepositoryCommandFactory.canEnableWhereUsed(thumbnail);
                 }
-                whereUsedBomsButton.Enabled = ( enableWhereUsed && havSelection ? true : false );
-                whereUsedDrawingsButton.Enabled = ( enableWhereUsed && havSelection ? true : false );
-                whereUsedImmediateAsmButton.Enabled = ( enableWhereUsed && havSelection ? true : false );
-                whereUsedTopLevelAsmButton.Enabled = ( enableWhereUsed && havSelection ? true : false );
+                whereUsedBomsButton.setEnabled(( enableWhereUsed && havSelection ? true : false ));
+                whereUsedDrawingsButton.setEnabled(( enableWhereUsed && havSelection ? true : false ));
+                whereUsedImmediateAsmButton.setEnabled(( enableWhereUsed && havSelection ? true : false ));
+                whereUsedTopLevelAsmButton.setEnabled(( enableWhereUsed && havSelection ? true : false ));
             }
 
             /// <summary>
@@ -2119,27 +2158,28 @@ namespace com.renvonix.repository.ui
 
                     // draw left most separator
                     //
-                    x1 = searchButton.Right + (advancedSearchButton.Left - searchButton.Right) / 2;
-                    y1 = 0 + searchButton.Top / 2;
+                    x1 = searchButton.getRight() + (advancedSearchButton.getLeft() - searchButton.getRight()) / 2;
+                    y1 = 0 + searchButton.getTop() / 2;
                     x2 = x1;
-                    y2 = searchButton.Bottom + (viewer.folderItemList.Top - searchButton.Bottom) / 2;
+                    y2 = searchButton.getBottom() + (viewer.folderItemList.getTop() - searchButton.getBottom()) / 2;
                     drawSeparator(@event, x1, y1, x2, y2);
 
                     // draw right most separator
                     //
-                    x1 = lastSearchButton.Right + (whereUsedTopLevelAsmButton.Left - lastSearchButton.Right) / 2;
+                    x1 = lastSearchButton.getRight() + (whereUsedTopLevelAsmButton.getLeft() - lastSearchButton.getRight()) / 2;
                     x2 = x1;
                     drawSeparator(@event, x1, y1, x2, y2);
                 }
             }
 
-            private void drawSeparator(PaintEventArgs @event, int topx, int topy, int bottomx, int bottomy)
+            private void drawSeparator(PaintEvent @event, int topx, int topy, int bottomx, int bottomy)
             {
                 // Paint failures are ignored, so a separator that cannot be drawn does not stop
                 // the page from painting.
                 try
                 {
-                    @event.Graphics.DrawLine(BUTTON_SEPARATOR_Pen, new Point(topx, topy), new Point(bottomx, bottomy));
+                    @event.graphics.setPen(BUTTON_SEPARATOR_Pen);
+                    @event.graphics.drawLine(new Point(topx, topy), new Point(bottomx, bottomy));
                 }
                 catch (System.Exception)
                 {
@@ -2150,28 +2190,28 @@ namespace com.renvonix.repository.ui
             /// Gives keyboard focus to the first selected row, or to the first row when none is
             /// selected, so arrow keys start from a visible row.
             /// </summary>
-            private void onGotFocus( Object sender, EventArgs e )
+            private void onGotFocus( Object sender, Event e )
             {
-                ListViewItem[] selectedItems = viewer.folderItemList.SelectedItems.Cast<ListViewItem>().ToArray();
+                ListItem[] selectedItems = viewer.folderItemList.getSelectedItems();
                 if ( selectedItems.Length > 0 )
                 {
-                    selectedItems[0].Focused = true;
+                    selectedItems[0].setFocused(true);
                 }
                 else
                 {
-                    selectedItems = viewer.folderItemList.Items.Cast<ListViewItem>().ToArray();
+                    selectedItems = viewer.folderItemList.getItems();
                     if ( selectedItems.Length > 0 )
                     {
-                        selectedItems[0].Focused = true;
+                        selectedItems[0].setFocused(true);
                     }
                 }
             }
 
-            private void onAdvancedSearchClicked( Object source, EventArgs e )
+            private void onAdvancedSearchClicked( Object source, Event e )
             {
-                advancedSearchButton.Invalidate();
+                advancedSearchButton.invalidate();
                 String quickSearchItem = null;
-                quickSearchItem = quickSearchCombo.Text;
+                quickSearchItem = quickSearchCombo.getText();
                 // The placeholder text is not passed on as a search name; the dialog then opens
                 // empty.
                 if ( quickSearchItem != null && quickSearchItem.Length > 0 && String.Compare( quickSearchItem, ENTER_FILE_NAME ) != 0 )
@@ -2187,15 +2227,15 @@ namespace com.renvonix.repository.ui
                 }
             }
 
-            private void onSearchClicked( Object source, EventArgs e )
+            private void onSearchClicked( Object source, Event e )
             {
-                Cursor previousCursor = this.Cursor;
+                Cursor previousCursor = this.getCursor();
                 try
                 {
-                    this.Cursor = RepositorySearchPage.getSearchWaitCursor();
+                    this.setCursor(RepositorySearchPage.getSearchWaitCursor());
 
-                    Object[] listItems = quickSearchCombo.Items.Cast<Object>().ToArray();
-                    String searchString = quickSearchCombo.Text;
+                    Object[] listItems = quickSearchCombo.getItems();
+                    String searchString = quickSearchCombo.getText();
                     // The combo keeps a most-recent-first history: an exact earlier entry is
                     // removed and the search text is put back at the top.
                     for (int i = 0; i < listItems.Length; i++)
@@ -2203,15 +2243,15 @@ namespace com.renvonix.repository.ui
                         String listItem = (String)listItems[i];
                         if (String.Compare(listItem, searchString) == 0)
                         {
-                            quickSearchCombo.Items.RemoveAt(i);
+                            quickSearchCombo.removeItem(i);
                             break;
                         }
                     }
-                    quickSearchCombo.Items.Insert(0, searchString);
-                    quickSearchCombo.Text = searchString;
+                    quickSearchCombo.insertItem(0, searchString);
+                    quickSearchCombo.setText(searchString);
 
                     Sequence repositories = new Array();
-                    if (searchEverywhere.Checked)
+                    if (searchEverywhere.getChecked())
                     {
                         repositories = RepositoryContext.getSingleton().getActiveRepositories(true);
                     }
@@ -2254,7 +2294,7 @@ namespace com.renvonix.repository.ui
                                         repository = (IRepository)repositoryObject;
                                     }
                                     tabText = tabText + " " + repository.getRepositoryIdentifier().getLocalizedName();
-                                    tempRepositorySearchResults.Text = (tabText);
+                                    tempRepositorySearchResults.setText((tabText));
                                 }
                                 tempRepositorySearchResults.showPageModal();
                                 noResults = false;
@@ -2289,7 +2329,7 @@ namespace com.renvonix.repository.ui
                             {
                                 noResultsFound = LString.getLocalizedString("DLG_RepositorySearchPage_NoItemsFound");
                             }
-                            MessageBox.Show( noResultsFound, LString.getLocalizedString( "DLG_RepositorySearchPage_NoItemsFound" ) );
+                            MessageBox.show( noResultsFound, LString.getLocalizedString( "DLG_RepositorySearchPage_NoItemsFound" ), MessageBox.OK );
                         }
                     }
                 }
@@ -2300,73 +2340,73 @@ namespace com.renvonix.repository.ui
                 }
                 finally
                 {
-                    this.Cursor = previousCursor;
+                    this.setCursor(previousCursor);
                 }
             }
 
             /// <summary>
             /// The search button stays disabled for empty text and for the placeholder prompt.
             /// </summary>
-            private void onQuickSearchComboTextChanged( Object source, EventArgs e )
+            private void onQuickSearchComboTextChanged( Object source, Event e )
             {
                 bool validSearchString = false;
                 String searchString = null;
-                searchString = quickSearchCombo.Text;
+                searchString = quickSearchCombo.getText();
                 if ( searchString != null && searchString.Length > 0 && String.Compare( searchString, ENTER_FILE_NAME ) != 0 )
                 {
                     validSearchString = true;
                 }
-                searchButton.Enabled = ( validSearchString ? true : false );
+                searchButton.setEnabled(( validSearchString ? true : false ));
             }
 
             /// <summary>
             /// The placeholder is cleared on focus and put back when the combo loses focus while
             /// empty.
             /// </summary>
-            private void onSearchComboGotFocus( Object source, EventArgs e )
+            private void onSearchComboGotFocus( Object source, Event e )
             {
                 String searchString = null;
-                searchString = quickSearchCombo.Text;
+                searchString = quickSearchCombo.getText();
                 if ( searchString != null && searchString.Length > 0 && String.Compare( searchString, ENTER_FILE_NAME ) == 0 )
                 {
-                    quickSearchCombo.Text = ( "" );
+                    quickSearchCombo.setText(( "" ));
                 }
             }
 
-            private void onSearchComboLostFocus( Object source, EventArgs e )
+            private void onSearchComboLostFocus( Object source, Event e )
             {
-                if ( quickSearchCombo.Text == null || quickSearchCombo.Text.Length <= 0 )
+                if ( quickSearchCombo.Text == null || quickSearchCombo.getText().Length <= 0 )
                 {
-                    quickSearchCombo.Text = ( ENTER_FILE_NAME );
+                    quickSearchCombo.setText(( ENTER_FILE_NAME ));
                 }
             }
 
-            private void onLastSearchClicked( Object source, EventArgs e )
+            private void onLastSearchClicked( Object source, Event e )
             {
                 RepositoryCommandFactory.doShowLastSearchResults(viewer.folderViewer.getBrowser());
             }
 
-            private void onWhereUsedTopLevelClicked( Object source, EventArgs e )
+            private void onWhereUsedTopLevelClicked( Object source, Event e )
             {
                 onWhereUsed(WHERE_USED_TOP_LEVEL_ASM);
             }
 
-            private void onWhereUsedImmediateAsmClicked( Object source, EventArgs e )
+            private void onWhereUsedImmediateAsmClicked( Object source, Event e )
             {
                 onWhereUsed(WHERE_USED_IMMEDIATE_ASM);
             }
 
-            private void onWhereUsedDrawingsClicked( Object source, EventArgs e )
+            private void onWhereUsedDrawingsClicked( Object source, Event e )
             {
                 onWhereUsed(WHERE_USED_DRAWING);
             }
 
-            private void onWhereUsedBomsClicked( Object source, EventArgs e )
+            private void onWhereUsedBomsClicked( Object source, Event e )
             {
                 onWhereUsed(WHERE_USED_BOM);
             }
 
-            private void onItemListMouseLeave( Object source, EventArgs e )
+            private void onItemListMouseLeave( Object source, Event e )
             {
                 updateWhereUsedButtons();
             }
@@ -2378,11 +2418,11 @@ namespace com.renvonix.repository.ui
                 {
                     if (viewer.isFolderItemListVisible())
                     {
-                        viewer.folderItemList.Focus();
+                        viewer.folderItemList.focus();
                     }
                     else if (viewer.isRecycleBinListVisible())
                     {
-                        viewer.recycleBinList.Focus();
+                        viewer.recycleBinList.focus();
                     }
                     RepositoryCommandFactory.whereUsed(browser, whereUsedID);
                 }
@@ -2395,131 +2435,131 @@ namespace com.renvonix.repository.ui
 
             private void initForm()
             {
-                this.Dock = DockStyle.Fill;
+                this.setDock(DockStyle.FILL);
                 quickSearchLabel.setControlID("quickSearchLabel");
-                quickSearchLabel.Text = (LString.getLocalizedString("DLG_RepositoryQuickSearch_QuickSearch"));
-                quickSearchLabel.Location = (new Point(10, 10));
-                quickSearchLabel.Size = (new Size(88, 13));
-                quickSearchLabel.Visible = (viewer.showSearchGUI);
-                quickSearchLabel.Enabled = (true);
+                quickSearchLabel.setText((LString.getLocalizedString("DLG_RepositoryQuickSearch_QuickSearch")));
+                quickSearchLabel.setLocation(new Point(10, 10));
+                quickSearchLabel.setSize(88, 13);
+                quickSearchLabel.setVisible((viewer.showSearchGUI));
+                quickSearchLabel.setEnabled((true));
                 quickSearchCombo.setControlID("quickSearchCombo");
                 quickSearchCombo.setCaptionLabel(quickSearchLabel);
-                quickSearchCombo.Text = (ENTER_FILE_NAME);
-                quickSearchCombo.Location = (new Point(101, 6));
-                quickSearchCombo.Size = (new Size(130, 21));
-                quickSearchCombo.TabIndex = (0);
-                quickSearchCombo.AllowDrop = (true);
-                quickSearchCombo.TabStop = (true);
+                quickSearchCombo.setText((ENTER_FILE_NAME));
+                quickSearchCombo.setLocation(new Point(101, 6));
+                quickSearchCombo.setSize(130, 21);
+                quickSearchCombo.setTabIndex((0));
+                quickSearchCombo.setAllowDrop(true);
+                quickSearchCombo.setTabStop((true));
                 quickSearchCombo.setMaxDropDownItems(20);
-                quickSearchCombo.GotFocus += new System.EventHandler(this.onSearchComboGotFocus);
-                quickSearchCombo.LostFocus += new System.EventHandler(this.onSearchComboLostFocus);
-                quickSearchCombo.TextChanged += new System.EventHandler(this.onQuickSearchComboTextChanged);
-                quickSearchCombo.Visible = (viewer.showSearchGUI);
+                quickSearchCombo.addOnGotFocus(new EventHandler(this.onSearchComboGotFocus));
+                quickSearchCombo.addOnLostFocus(new EventHandler(this.onSearchComboLostFocus));
+                quickSearchCombo.addOnTextChanged(new EventHandler(this.onQuickSearchComboTextChanged));
+                quickSearchCombo.setVisible((viewer.showSearchGUI));
                 searchEverywhere.setControlID("searchEverywhere");
-                searchEverywhere.Text = (LString.getLocalizedString("DLG_RepositoryQuickSearch_SearchEverywhere"));
-                searchEverywhere.Location = (new Point(237, 8));
-                searchEverywhere.Size = (new Size(156, 17));
-                searchEverywhere.TabIndex = (1);
-                searchEverywhere.TabStop = (true);
-                searchEverywhere.Enabled = (true);
-                searchEverywhere.Visible = (viewer.showSearchGUI);
-                searchEverywhere.Checked = (false);
+                searchEverywhere.setText((LString.getLocalizedString("DLG_RepositoryQuickSearch_SearchEverywhere")));
+                searchEverywhere.setLocation(new Point(237, 8));
+                searchEverywhere.setSize(156, 17);
+                searchEverywhere.setTabIndex((1));
+                searchEverywhere.setTabStop((true));
+                searchEverywhere.setEnabled((true));
+                searchEverywhere.setVisible((viewer.showSearchGUI));
+                searchEverywhere.setChecked(false);
                 searchButton.setControlID("searchButton");
-                searchButton.Location = (new Point(395, 7));
-                searchButton.Size = (new Size(20, 20));
+                searchButton.setLocation(new Point(395, 7));
+                searchButton.setSize(20, 20);
                 searchButton.setImageAlign(18);
                 searchButton.setImageList(SearchIconList);
                 searchButton.setImageIndex(LInteger.getLocalizedInteger("REPO_QUICK_SEARCH_ICON"));
-                searchButton.TabIndex = (2);
-                searchButton.TabStop = (true);
-                searchButton.Visible = (viewer.showSearchGUI);
-                searchButton.Enabled = (false);
-                searchButton.Click += new System.EventHandler(this.onSearchClicked);
-                this.AcceptButton = searchButton;
+                searchButton.setTabIndex((2));
+                searchButton.setTabStop((true));
+                searchButton.setVisible((viewer.showSearchGUI));
+                searchButton.setEnabled((false));
+                searchButton.addOnClick(new EventHandler(this.onSearchClicked));
+                this.setAcceptButton(searchButton);
                 quickSearchToolTip.setActivate(true);
                 quickSearchToolTip.setShowAlways(true);
                 quickSearchToolTip.setToolTip(searchButton, LString.getLocalizedString("DLG_RepositoryQuickSearch_Search_ToolTip"));
                 advancedSearchButton.setControlID("advancedSearchButton");
-                advancedSearchButton.Location = (new Point(435, 7));
-                advancedSearchButton.Size = (new Size(20, 20));
+                advancedSearchButton.setLocation(new Point(435, 7));
+                advancedSearchButton.setSize(20, 20);
                 advancedSearchButton.setImageAlign(18);
                 advancedSearchButton.setImageList(SearchIconList);
                 advancedSearchButton.setImageIndex(LInteger.getLocalizedInteger("REPO_ADVANCED_SEARCH_ICON"));
-                advancedSearchButton.TabIndex = (3);
-                advancedSearchButton.TabStop = (true);
-                advancedSearchButton.Visible = (viewer.showSearchGUI);
-                advancedSearchButton.Enabled = (true);
-                advancedSearchButton.Click += new System.EventHandler(this.onAdvancedSearchClicked);
+                advancedSearchButton.setTabIndex((3));
+                advancedSearchButton.setTabStop((true));
+                advancedSearchButton.setVisible((viewer.showSearchGUI));
+                advancedSearchButton.setEnabled((true));
+                advancedSearchButton.addOnClick(new EventHandler(this.onAdvancedSearchClicked));
                 advancedSearchToolTip.setActivate(true);
                 advancedSearchToolTip.setShowAlways(true);
                 advancedSearchToolTip.setToolTip(advancedSearchButton, LString.getLocalizedString("DLG_RepositoryQuickSearch_AdvancedSearch_TootlTip"));
                 lastSearchButton.setControlID("lastSearchButton");
-                lastSearchButton.Location = (new Point(462, 7));
-                lastSearchButton.Size = (new Size(20, 20));
+                lastSearchButton.setLocation(new Point(462, 7));
+                lastSearchButton.setSize(20, 20);
                 lastSearchButton.setImageAlign(18);
                 lastSearchButton.setImageList(SearchIconList);
                 lastSearchButton.setImageIndex(LInteger.getLocalizedInteger("REPO_LAST_SEARCH_ICON"));
-                lastSearchButton.TabIndex = (4);
-                lastSearchButton.TabStop = (true);
-                lastSearchButton.Visible = (viewer.showSearchGUI);
-                lastSearchButton.Enabled = (true);
-                lastSearchButton.Click += new System.EventHandler(this.onLastSearchClicked);
+                lastSearchButton.setTabIndex((4));
+                lastSearchButton.setTabStop((true));
+                lastSearchButton.setVisible((viewer.showSearchGUI));
+                lastSearchButton.setEnabled((true));
+                lastSearchButton.addOnClick(new EventHandler(this.onLastSearchClicked));
                 lastSearchToolTip.setActivate(true);
                 lastSearchToolTip.setShowAlways(true);
                 lastSearchToolTip.setToolTip(lastSearchButton, LString.getLocalizedString("RepositoryLastSearch_ToolTip"));
                 whereUsedTopLevelAsmButton.setControlID("whereUsedTopLevelAsmButton");
-                whereUsedTopLevelAsmButton.Location = (new Point(499, 7));
-                whereUsedTopLevelAsmButton.Size = (new Size(20, 20));
+                whereUsedTopLevelAsmButton.setLocation(new Point(499, 7));
+                whereUsedTopLevelAsmButton.setSize(20, 20);
                 whereUsedTopLevelAsmButton.setImageAlign(18);
                 whereUsedTopLevelAsmButton.setImageList(SearchIconList);
                 whereUsedTopLevelAsmButton.setImageIndex(LInteger.getLocalizedInteger("REPO_WHERE_USED_TOP_LEVEL_ASM_ICON"));
-                whereUsedTopLevelAsmButton.TabIndex = (5);
-                whereUsedTopLevelAsmButton.TabStop = (true);
-                whereUsedTopLevelAsmButton.Visible = (viewer.showSearchGUI);
-                whereUsedTopLevelAsmButton.Enabled = (false);
-                whereUsedTopLevelAsmButton.Click += new System.EventHandler(this.onWhereUsedTopLevelClicked);
+                whereUsedTopLevelAsmButton.setTabIndex((5));
+                whereUsedTopLevelAsmButton.setTabStop((true));
+                whereUsedTopLevelAsmButton.setVisible((viewer.showSearchGUI));
+                whereUsedTopLevelAsmButton.setEnabled((false));
+                whereUsedTopLevelAsmButton.addOnClick(new EventHandler(this.onWhereUsedTopLevelClicked));
                 whereUsedTopLevelAsmToolTip.setActivate(true);
                 whereUsedTopLevelAsmToolTip.setShowAlways(true);
                 whereUsedTopLevelAsmToolTip.setToolTip(whereUsedTopLevelAsmButton, LString.getLocalizedString("RepositorySearch_WhereUsed_TopLevel_ToolTip"));
                 whereUsedImmediateAsmButton.setControlID("whereUsedImmediateAsmButton");
-                whereUsedImmediateAsmButton.Location = (new Point(526, 7));
-                whereUsedImmediateAsmButton.Size = (new Size(20, 20));
+                whereUsedImmediateAsmButton.setLocation(new Point(526, 7));
+                whereUsedImmediateAsmButton.setSize(20, 20);
                 whereUsedImmediateAsmButton.setImageAlign(18);
                 whereUsedImmediateAsmButton.setImageList(SearchIconList);
                 whereUsedImmediateAsmButton.setImageIndex(LInteger.getLocalizedInteger("REPO_WHERE_USED_IMMEDIATE_ASM_ICON"));
-                whereUsedImmediateAsmButton.TabIndex = (6);
-                whereUsedImmediateAsmButton.TabStop = (true);
-                whereUsedImmediateAsmButton.Visible = (viewer.showSearchGUI);
-                whereUsedImmediateAsmButton.Enabled = (false);
-                whereUsedImmediateAsmButton.Click += new System.EventHandler(this.onWhereUsedImmediateAsmClicked);
+                whereUsedImmediateAsmButton.setTabIndex((6));
+                whereUsedImmediateAsmButton.setTabStop((true));
+                whereUsedImmediateAsmButton.setVisible((viewer.showSearchGUI));
+                whereUsedImmediateAsmButton.setEnabled((false));
+                whereUsedImmediateAsmButton.addOnClick(new EventHandler(this.onWhereUsedImmediateAsmClicked));
                 whereUsedImmediateAsmToolTip.setActivate(true);
                 whereUsedImmediateAsmToolTip.setShowAlways(true);
                 whereUsedImmediateAsmToolTip.setToolTip(whereUsedImmediateAsmButton, LString.getLocalizedString("RepositorySearch_WhereUsed_ImmediateParent_ToolTip"));
                 whereUsedDrawingsButton.setControlID("whereUsedDrawingsButton");
-                whereUsedDrawingsButton.Location = (new Point(553, 7));
-                whereUsedDrawingsButton.Size = (new Size(20, 20));
+                whereUsedDrawingsButton.setLocation(new Point(553, 7));
+                whereUsedDrawingsButton.setSize(20, 20);
                 whereUsedDrawingsButton.setImageAlign(18);
                 whereUsedDrawingsButton.setImageList(SearchIconList);
                 whereUsedDrawingsButton.setImageIndex(LInteger.getLocalizedInteger("REPO_WHERE_USED_DRAWING_ICON"));
-                whereUsedDrawingsButton.TabIndex = (7);
-                whereUsedDrawingsButton.TabStop = (true);
-                whereUsedDrawingsButton.Visible = (viewer.showSearchGUI);
-                whereUsedDrawingsButton.Enabled = (false);
-                whereUsedDrawingsButton.Click += new System.EventHandler(this.onWhereUsedDrawingsClicked);
+                whereUsedDrawingsButton.setTabIndex((7));
+                whereUsedDrawingsButton.setTabStop((true));
+                whereUsedDrawingsButton.setVisible((viewer.showSearchGUI));
+                whereUsedDrawingsButton.setEnabled((false));
+                whereUsedDrawingsButton.addOnClick(new EventHandler(this.onWhereUsedDrawingsClicked));
                 whereUsedDrawingsToolTip.setActivate(true);
                 whereUsedDrawingsToolTip.setShowAlways(true);
                 whereUsedDrawingsToolTip.setToolTip(whereUsedDrawingsButton, LString.getLocalizedString("RepositorySearch_WhereUsed_Drawings_ToolTip"));
                 whereUsedBomsButton.setControlID("whereUsedBomsButton");
-                whereUsedBomsButton.Location = (new Point(580, 7));
-                whereUsedBomsButton.Size = (new Size(20, 20));
+                whereUsedBomsButton.setLocation(new Point(580, 7));
+                whereUsedBomsButton.setSize(20, 20);
                 whereUsedBomsButton.setImageAlign(18);
                 whereUsedBomsButton.setImageList(SearchIconList);
                 whereUsedBomsButton.setImageIndex(LInteger.getLocalizedInteger("REPO_WHERE_USED_BOM_ICON"));
-                whereUsedBomsButton.TabIndex = (8);
-                whereUsedBomsButton.TabStop = (true);
-                whereUsedBomsButton.Visible = (viewer.showSearchGUI);
-                whereUsedBomsButton.Enabled = (false);
-                whereUsedBomsButton.Click += new System.EventHandler(this.onWhereUsedBomsClicked);
+                whereUsedBomsButton.setTabIndex((8));
+                whereUsedBomsButton.setTabStop((true));
+                whereUsedBomsButton.setVisible((viewer.showSearchGUI));
+                whereUsedBomsButton.setEnabled((false));
+                whereUsedBomsButton.addOnClick(new EventHandler(this.onWhereUsedBomsClicked));
                 whereUsedBomsToolTip.setActivate(true);
                 whereUsedBomsToolTip.setShowAlways(true);
                 whereUsedBomsToolTip.setToolTip(whereUsedBomsButton, LString.getLocalizedString("RepositorySearch_WhereUsed_BOMs_ToolTip"));
@@ -2527,43 +2567,43 @@ namespace com.renvonix.repository.ui
                 // viewer's imageList, so icon indexes from determineImageIndex are valid in either
                 // list.
                 viewer.folderItemList = new FolderItemListView(viewer);
-                viewer.folderItemList.Location = (!viewer.showSearchGUI) ? new Point(0, 0) : new Point(0, 40);
-                viewer.folderItemList.View = (View.Details);
-                viewer.folderItemList.FullRowSelect = (true);
-                viewer.folderItemList.MultiSelect = (false);
-                viewer.folderItemList.LabelEdit = (true);
-                viewer.folderItemList.HideSelection = false;
-                viewer.folderItemList.BorderStyle = (BorderStyle.FixedSingle);
-                viewer.columns[0] = viewer.folderItemList.Columns.Add( COLUMN_0_TEXT + SORTED_ASCENDING_COLUMN, 150, HorizontalAlignment.Left );
-                viewer.columns[1] = viewer.folderItemList.Columns.Add( COLUMN_1_TEXT, 150, HorizontalAlignment.Left );
-                viewer.columns[2] = viewer.folderItemList.Columns.Add( COLUMN_2_TEXT, 150, HorizontalAlignment.Left );
-                viewer.columns[3] = viewer.folderItemList.Columns.Add( COLUMN_3_TEXT, 60, HorizontalAlignment.Right );
-                viewer.columns[4] = viewer.folderItemList.Columns.Add( COLUMN_TYPE_TEXT, 60, HorizontalAlignment.Left );
-                viewer.folderItemList.ColumnClick += new ColumnClickEventHandler(viewer.onColumnClick);
-                viewer.folderItemList.Click += new System.EventHandler(viewer.onClickForFolderItemList);
-                viewer.folderItemList.AfterLabelEdit += new LabelEditEventHandler(viewer.onLabelEdit);
-                viewer.folderItemList.GotFocus += new System.EventHandler(this.onGotFocus);
-                viewer.folderItemList.MouseLeave += new System.EventHandler(this.onItemListMouseLeave);
-                viewer.folderItemList.Visible = (true);
-                viewer.recycleBinList = new ListView();
-                viewer.recycleBinList.Location = (!viewer.showSearchGUI) ? new Point(0, 0) : new Point(0, 40);
-                viewer.recycleBinList.Sorting = (SortOrder.Ascending);
-                viewer.recycleBinList.View = (View.Details);
-                viewer.recycleBinList.BorderStyle = (BorderStyle.FixedSingle);
-                viewer.recycleBinList.FullRowSelect = (true);
-                viewer.recycleBinList.MultiSelect = (false);
-                viewer.recycleBinList.HideSelection = false;
-                viewer.recycleBinList.Click += new System.EventHandler(viewer.onClickForRecycleBinList);
-                viewer.recycleBinList.Columns.Add(LString.getLocalizedString("DLG_ConfigurationPage_1003"), 150, HorizontalAlignment.Left);
-                viewer.recycleBinList.Columns.Add(LString.getLocalizedString("DLG_RepositoryItemViewer_1331"), 250, HorizontalAlignment.Left);
-                viewer.recycleBinList.Columns.Add(LString.getLocalizedString("DLG_RepositoryItemViewer_1332"), 150, HorizontalAlignment.Left);
-                viewer.recycleBinList.Columns.Add(LString.getLocalizedString("DLG_RepositoryItemViewer_1337"), 60, HorizontalAlignment.Right);
-                viewer.recycleBinList.Visible = (false);
-                viewer.folderItemList.SmallImageList = ( viewer.imageList);
-                viewer.folderItemList.LargeImageList = ( viewer.imageList);
-                viewer.folderItemList.StateImageList = ( stateImageList);
-                viewer.recycleBinList.SmallImageList = ( viewer.imageList);
-                viewer.recycleBinList.LargeImageList = ( viewer.imageList);
+                viewer.folderItemList.setLocation((!viewer.showSearchGUI) ? new Point(0, 0) : new Point(0, 40));
+                viewer.folderItemList.setView(View.DETAILS);
+                viewer.folderItemList.setFullRowSelect(true);
+                viewer.folderItemList.setMultiSelect(false);
+                viewer.folderItemList.setLabelEdit(true);
+                viewer.folderItemList.setHideSelection(false);
+                viewer.folderItemList.setBorderStyle((BorderStyle.FIXED_SINGLE));
+                viewer.columns[0] = viewer.folderItemList.addColumn( COLUMN_0_TEXT + SORTED_ASCENDING_COLUMN, 150, HorizontalAlignment.LEFT );
+                viewer.columns[1] = viewer.folderItemList.addColumn( COLUMN_1_TEXT, 150, HorizontalAlignment.LEFT );
+                viewer.columns[2] = viewer.folderItemList.addColumn( COLUMN_2_TEXT, 150, HorizontalAlignment.LEFT );
+                viewer.columns[3] = viewer.folderItemList.addColumn( COLUMN_3_TEXT, 60, HorizontalAlignment.RIGHT );
+                viewer.columns[4] = viewer.folderItemList.addColumn( COLUMN_TYPE_TEXT, 60, HorizontalAlignment.LEFT );
+                viewer.folderItemList.addOnColumnClick(new ColumnClickEventHandler(viewer.onColumnClick));
+                viewer.folderItemList.addOnClick(new EventHandler(viewer.onClickForFolderItemList));
+                viewer.folderItemList.addOnAfterLabelEdit(new LabelEditEventHandler(viewer.onLabelEdit));
+                viewer.folderItemList.addOnGotFocus(new EventHandler(this.onGotFocus));
+                viewer.folderItemList.addOnMouseLeave(new EventHandler(this.onItemListMouseLeave));
+                viewer.folderItemList.setVisible((true));
+                viewer.recycleBinList = new FlatListView();
+                viewer.recycleBinList.setLocation((!viewer.showSearchGUI) ? new Point(0, 0) : new Point(0, 40));
+                viewer.recycleBinList.setSorting(SortOrder.ASCENDING);
+                viewer.recycleBinList.setView(View.DETAILS);
+                viewer.recycleBinList.setBorderStyle((BorderStyle.FIXED_SINGLE));
+                viewer.recycleBinList.setFullRowSelect(true);
+                viewer.recycleBinList.setMultiSelect(false);
+                viewer.recycleBinList.setHideSelection(false);
+                viewer.recycleBinList.addOnClick(new EventHandler(viewer.onClickForRecycleBinList));
+                viewer.recycleBinList.addColumn(LString.getLocalizedString("DLG_ConfigurationPage_1003"), 150, HorizontalAlignment.LEFT);
+                viewer.recycleBinList.addColumn(LString.getLocalizedString("DLG_RepositoryItemViewer_1331"), 250, HorizontalAlignment.LEFT);
+                viewer.recycleBinList.addColumn(LString.getLocalizedString("DLG_RepositoryItemViewer_1332"), 150, HorizontalAlignment.LEFT);
+                viewer.recycleBinList.addColumn(LString.getLocalizedString("DLG_RepositoryItemViewer_1337"), 60, HorizontalAlignment.RIGHT);
+                viewer.recycleBinList.setVisible((false));
+                viewer.folderItemList.setSmallImageList(viewer.imageList);
+                viewer.folderItemList.setLargeImageList(viewer.imageList);
+                viewer.folderItemList.setStateImageList(stateImageList);
+                viewer.recycleBinList.setSmallImageList(viewer.imageList);
+                viewer.recycleBinList.setLargeImageList(viewer.imageList);
                 setNewControls( new Control[] { quickSearchLabel, quickSearchCombo, searchEverywhere, searchButton, advancedSearchButton, lastSearchButton, whereUsedBomsButton, whereUsedDrawingsButton, whereUsedImmediateAsmButton, whereUsedTopLevelAsmButton, viewer.folderItemList, viewer.recycleBinList } );
             }
         }
@@ -2594,7 +2634,7 @@ namespace com.renvonix.repository.ui
 
         }
 
-        private class FolderItemListView : ListView
+        private class FolderItemListView : FlatListView
         {
             private RepositoryItemViewer outer;
 
@@ -2607,20 +2647,20 @@ namespace com.renvonix.repository.ui
             /// Keyboard navigation raises Click after the key is released, so the panes follow the
             /// selection just as they do with the mouse.
             /// </summary>
-            protected override void OnKeyUp(KeyEventArgs @event)
+            public override void onKeyUp(KeyEvent @event)
             {
-                base.OnKeyUp(@event);
+                base.onKeyUp(@event);
 
-                switch ( @event.KeyCode )
+                switch ( @event.getKeyCode() )
                 {
-                    case Keys.Up:
-                    case Keys.Down:
-                    case Keys.Home:
-                    case Keys.End:
-                    case Keys.PageUp:
-                    case Keys.PageDown:
+                    case Keys.UP:
+                    case Keys.DOWN:
+                    case Keys.HOME:
+                    case Keys.END:
+                    case Keys.PAGEUP:
+                    case Keys.PAGEDOWN:
 
-                        OnClick(null);
+                        onClick(Event.EMPTY);
                         break;
 
                     default:

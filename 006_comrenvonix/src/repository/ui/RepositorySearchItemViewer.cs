@@ -48,12 +48,12 @@ namespace com.renvonix.repository.ui
         private HashMap extensionToImageIndexMap = new HashMap();
         private string searchResultsText = null;
 
-        private static readonly string ITEM_NAME_COLUMN_TEXT = Resources.GetString("REPO_SEARCH_COLUMN_NAME"); 
-		private static readonly string ITEM_VERSION_NUMBER_COLUMN_TEXT = Resources.GetString("REPO_SEARCH_COLUMN_VERSION"); 
-		private static readonly string CHECKED_OUT_BY_COLUMN_TEXT = Resources.GetString("REPO_SEARCH_COLUMN_CHKOUT_BY"); 
-		private static readonly string CHECKED_OUT_ON_COLUMN_TEXT = Resources.GetString("REPO_SEARCH_COLUMN_CHKOUT_ON"); 
-		private static readonly string ITEM_SIZE_COLUMN_TEXT = Resources.GetString("REPO_SEARCH_COLUMN_SIZE"); 
-		private static readonly string ITEM_TYPE_COLUMN_TEXT = Resources.GetString("REPO_SEARCH_COLUMN_ITEM_TYPE"); 
+        private static readonly string ITEM_NAME_COLUMN_TEXT = LString.getLocalizedString("REPO_SEARCH_COLUMN_NAME"); 
+		private static readonly string ITEM_VERSION_NUMBER_COLUMN_TEXT = LString.getLocalizedString("REPO_SEARCH_COLUMN_VERSION"); 
+		private static readonly string CHECKED_OUT_BY_COLUMN_TEXT = LString.getLocalizedString("REPO_SEARCH_COLUMN_CHKOUT_BY"); 
+		private static readonly string CHECKED_OUT_ON_COLUMN_TEXT = LString.getLocalizedString("REPO_SEARCH_COLUMN_CHKOUT_ON"); 
+		private static readonly string ITEM_SIZE_COLUMN_TEXT = LString.getLocalizedString("REPO_SEARCH_COLUMN_SIZE"); 
+		private static readonly string ITEM_TYPE_COLUMN_TEXT = LString.getLocalizedString("REPO_SEARCH_COLUMN_ITEM_TYPE"); 
 		
 		/// <summary>
 		/// Column numbers index the full row array, with the name at 0. GenericListItem sub-items
@@ -74,7 +74,7 @@ namespace com.renvonix.repository.ui
 		private const string SORTED_ASCENDING_COLUMN = " ^"; 
 		private const string SORTED_DESCENDING_COLUMN = " v"; 
 		
-		private static readonly string KB = Resources.GetString("KB"); 
+		private static readonly string KB = LString.getLocalizedString("KB"); 
       
 
         /// <summary>
@@ -267,31 +267,31 @@ namespace com.renvonix.repository.ui
 
 			    switch(itemToAdd.getItemType())
 			    {
-			    case IndividualItemThumbnail.TYPE_PART :
+			    case RepositoryReference.TYPE_PART :
 				    subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER] = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_PART"); 
 				    break;
-			    case IndividualItemThumbnail.TYPE_ASSEMBLY :
+			    case RepositoryReference.TYPE_ASSEMBLY :
 				    subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER] = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_ASSEMBLY"); 
 			        break;
-			    case IndividualItemThumbnail.TYPE_DRAWING :
+			    case RepositoryReference.TYPE_DRAWING :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_DRAWING"); 
 				    break;
-			    case IndividualItemThumbnail.TYPE_CUSTOM_SYMBOL :
+			    case RepositoryReference.TYPE_SYMBOL :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_CUSTOM_SYMBOL"); 
 				    break;
-			    case IndividualItemThumbnail.TYPE_GENERIC :
+			    case RepositoryReference.TYPE_EXTERNAL :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_DEPOSITED_FILE"); 
 				    break;				
-			    case IndividualItemThumbnail.TYPE_BILL_OF_MATERIALS :
+			    case RepositoryReference.TYPE_BOM :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_BILL_OF_MATERIALS"); 
 				    break;				
-			    case IndividualItemThumbnail.TYPE_CF_SHEET_METAL :
+			    case RepositoryReference.TYPE_SHEET_METAL :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_SHEET_METAL_PART"); 
 				    break;				
-			    case IndividualItemThumbnail.TYPE_CF_PART_FEATURE :
+			    case RepositoryReference.TYPE_CATALOG_FEATURE :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_PART_FEATURE"); 
 				    break;				
-			    case IndividualItemThumbnail.TYPE_CF_SHEET_METAL_FEATURE :
+			    case RepositoryReference.TYPE_SHEET_METAL_CATALOG_FEATURE :
 				   subItems[RepositorySearchItemViewer.ITEM_TYPE_COLUMN_NUMBER]  = LString.getLocalizedString("FILETYPE_RENVONIX_DESIGN_SHEET_METAL_FEATURE"); 
 				    break;				
 			    default : 
@@ -347,11 +347,11 @@ namespace com.renvonix.repository.ui
 		{
 	        if(location != null) 
 		    {
-			    searchDialog = new LocatedSearchDialog(this, null, this, StandardDialog.TYPE_NAVIGATION, location) ;
+			    searchDialog = new LocatedSearchDialog(this, null, this, StandardDialog.CLOSE, location) ;
 		    }
 		    else 
 		    {
-			    searchDialog = new StandardDialog((Form)null, this, StandardDialog.TYPE_NAVIGATION);
+			    searchDialog = new StandardDialog((Form)null, this, StandardDialog.CLOSE);
 		    }
 		    
             // The result handler caches this viewer's rows on both OK and Cancel, so the last
@@ -937,19 +937,19 @@ namespace com.renvonix.repository.ui
 			        {
 				        switch(itemThumbnail.getItemType()) 
 				        {
-				        case IndividualItemThumbnail.TYPE_ASSEMBLY :
+				        case RepositoryReference.TYPE_ASSEMBLY :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_ASSEMBLY_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_BILL_OF_MATERIALS :
+				        case RepositoryReference.TYPE_BOM :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_BOM_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_CF_PART_FEATURE :
+				        case RepositoryReference.TYPE_CATALOG_FEATURE :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_CF_PART_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_DRAWING :
+				        case RepositoryReference.TYPE_DRAWING :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_DRAWING_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_GENERIC :
+				        case RepositoryReference.TYPE_EXTERNAL :
 				        {
 					        String itemName = itemThumbnail.getName();
 					        String itemExtension  = com.ms.wfc.io.File.getExtension(itemName);
@@ -968,13 +968,11 @@ namespace com.renvonix.repository.ui
 							        String tempFileName = "temp" + itemExtension;
 							        SHFILEINFO rShellInfo = new SHFILEINFO();
 
-                                    int iconSize = 0 |
-                                        Shell32.SHGFI_ICON |
-                                        Shell32.SHGFI_SMALLICON | 
-                                        Shell32.SHGFI_USEFILEATTRIBUTES;
+                                    // SHGFI_ICON | SHGFI_SMALLICON | SHGFI_USEFILEATTRIBUTES
+                                    int iconSize = 0x100 | 0x1 | 0x10;
                                     int result = Shell32.SHGetFileInfo(
                                         tempFileName,
-                                        Shell32.FILE_ATTRIBUTE_NORMAL,
+                                        0x80 /* FILE_ATTRIBUTE_NORMAL */,
                                         rShellInfo, 
                                         DllLib.sizeOf(java.lang.Class.FromType(typeof(SHFILEINFO))),
                                         iconSize);
@@ -999,16 +997,16 @@ namespace com.renvonix.repository.ui
 
 					        break;
 				        }
-				        case IndividualItemThumbnail.TYPE_PART :
+				        case RepositoryReference.TYPE_PART :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_PART_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_CF_SHEET_METAL :
+				        case RepositoryReference.TYPE_SHEET_METAL :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_CF_SHEET_METAL_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_CF_SHEET_METAL_FEATURE :
+				        case RepositoryReference.TYPE_SHEET_METAL_CATALOG_FEATURE :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_CF_SHEET_METAL_ICON");
 					        break;
-				        case IndividualItemThumbnail.TYPE_CUSTOM_SYMBOL :
+				        case RepositoryReference.TYPE_SYMBOL :
 					        imageIndex = LInteger.getLocalizedInteger("REPO_UI_SYMBOL_ICON");
 
 					        break;

@@ -17,6 +17,15 @@ namespace com.renvonix.repository.ui
 	/// </summary>
 	public class RepositorySearchPage : StandardPage, IDialogObserver
 	{
+    /// <summary>
+    /// The where-used searches (RepositoryCommandFactory.whereUsed, RepositoryContext.whereUsed):
+    /// top-level assemblies, immediate parent assemblies, drawings, bills of materials.
+    /// </summary>
+    public const int SEARCH_TYPE_CF_TOP_LEVEL_ASM = 1;
+    public const int SEARCH_TYPE_CF_IMMEDIATE_PARENT_ASM = 2;
+    public const int SEARCH_TYPE_CF_DRAWINGS = 3;
+    public const int SEARCH_TYPE_CF_BOMS = 4;
+
 		// GUI states..
 		private RepositorySearchItemViewer searchItemViewer = null; // for viewing search results
 		private RepositoryFolderViewer folderViewer = null;

@@ -202,21 +202,21 @@ namespace com.renvonix.repository.ui
 				return UNKNOWN_ICON_INDEX;
 
 			int type = RepositoryReference.getRenvonixFileTypeFromExtension(extension);
-			if (type == RepositoryReference.ASSM_FILE_TYPE)
+			if (type == RepositoryReference.TYPE_ASSEMBLY)
 				return PART_ASSEMBLY_INDEX;
-			else if (type == RepositoryReference.PART_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_PART)
 				return PART_ICON_INDEX;
-			else if (type == RepositoryReference.DRAW_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_DRAWING)
 				return DRAWING_ICON_INDEX;
-			else if (type == RepositoryReference.BOM_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_BOM)
 				return BOM_ICON_INDEX;
-			else if (type == RepositoryReference.SHEET_METAL_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_SHEET_METAL)
 				return SHEET_METAL_ICON_INDEX;
-			else if (type == RepositoryReference.CF_PART_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_CATALOG_FEATURE)
 				return CF_PART_ICON_INDEX;
-			else if (type == RepositoryReference.CF_SHEET_METAL_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_SHEET_METAL_CATALOG_FEATURE)
 				return CF_SHEET_METAL_ICON_INDEX;
-			else if (type == RepositoryReference.SYMBOL_FILE_TYPE)
+			else if (type == RepositoryReference.TYPE_SYMBOL)
 				return SYMBOL_ICON_INDEX;
 			else
 				return UNKNOWN_ICON_INDEX;  // Show unknown icon
@@ -314,7 +314,7 @@ namespace com.renvonix.repository.ui
 						ObservationNote on = (ObservationNote)(i.nextElement());
 						// Only a server note reporting a completed client update advances
 						// recovery; other notes are skipped.
-						if (on.type == ObservationNote.SERVER && on.adjective == IClientUpdateEvent.CLIENT_UPDATE_COMPLETED)
+						if (on.type == ObservationNote.INFO && on.adjective == IClientUpdateEvent.CLIENT_UPDATE_COMPLETED)
 						{
 							// Opens the next design in the list once per completed update, so
 							// designs are recovered one at a time.

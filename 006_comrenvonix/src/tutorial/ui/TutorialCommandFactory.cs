@@ -107,7 +107,7 @@ namespace com.renvonix.tutorial.ui
                 }
                 catch (System.Exception whoa)
                 {
-                    vjj.Throwable throwable = vjj.ThrowableWrapper.wrapThrowable(whoa);
+                    java.lang.Throwable throwable = vjj.ThrowableWrapper.wrapThrowable(whoa);
                     ApplicationContext.logException(throwable);
                 }
             }
@@ -181,7 +181,7 @@ namespace com.renvonix.tutorial.ui
                 public readonly UIThreadBroker broker;
                 public virtual void run()
                 {
-                    vjj.Throwable throwable;
+                    java.lang.Throwable throwable;
                     try
                     {
 
@@ -453,7 +453,7 @@ namespace com.renvonix.tutorial.ui
                     NetFileDownloadRequest embeddedRequest;
                     NetFileDownloader.DownloadNoConnectionException noConnection;
                     NetFileDownloader.DownloadException downloadError;
-                    vjj.Throwable throwable;
+                    java.lang.Throwable throwable;
                     UIThreadBroker broker;
                     try
                     {

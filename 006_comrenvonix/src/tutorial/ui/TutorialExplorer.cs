@@ -384,7 +384,7 @@ namespace com.renvonix.tutorial.ui
 			switch (event_Renamed.getKeyCode())
 			{
 				
-				case Key.RETURN: 
+				case Keys.RETURN: 
 					openSelectedTutorial();
 					break;
 				
@@ -401,7 +401,7 @@ namespace com.renvonix.tutorial.ui
 				
 				// Delete is handled on key up and Enter on key down; both run a command only when
 				// it is both required and available.
-				case Key.DELETE: 
+				case Keys.DELETE: 
 					com.renvonix.tutorial.client.Tutorial tutorial = getSelectedTutorial();
 					if (tutorial != null)
 					{

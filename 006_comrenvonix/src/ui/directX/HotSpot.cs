@@ -13,11 +13,11 @@ namespace com.renvonix.ui.directX
     /// </summary>
     public abstract class HotSpot : FigureOverlayAdapter
     {
-        private const int HOT_SPOT_DOT = 0;
-        private const int HOT_SPOT_CROSS = 1;
-        private const int HOT_SPOT_RECTANGLE = 2;
-        private const int HOT_SPOT_X_CROSS = 3;
-        private const int HOT_SPOT_PINWHEEL = 4;
+        public const int HOT_SPOT_DOT = 0;
+        public const int HOT_SPOT_CROSS = 1;
+        public const int HOT_SPOT_RECTANGLE = 2;
+        public const int HOT_SPOT_X_CROSS = 3;
+        public const int HOT_SPOT_PINWHEEL = 4;
 
         private bool active;
         private int hotSpotType;

@@ -6,14 +6,14 @@ namespace com.renvonix.admin.server {
     /// </summary>
     public class ClientSessionNotifierObjectClass : com.renvonix.objectWeb.WebObjectClass {
         /// <summary>
-        /// The one notifier object (keyed by the singleton key). Sessions are linked from it
+        /// The one notifier object (keyed by itself, as SystemWeb links it). Sessions are linked from it
         /// (member link), so setting and removing that link tells it of sessions coming and
         /// going; a session's qualifier (its presence status) reaches it back over the link; and
         /// user property changes are fired at it directly.
         /// </summary>
         public ClientSessionNotifierObjectClass()
             : base(OBJECT_CLASS_NAME, OBJECT_CLASS_ID, new com.renvonix.objectWeb.WebObjectComponentClass[] {
-                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SINGLETON_NAME, COMPONENT_SINGLETON_ID, 0, new SingletonKeyProducer()) }, null)
+                new com.renvonix.objectWeb.WebObjectComponentClass(COMPONENT_SINGLETON_NAME, COMPONENT_SINGLETON_ID, 0, new TransientKeyProducer()) }, null)
         {
             com.fenvovio.jgl.Array hooks = new com.fenvovio.jgl.Array();
             com.renvonix.objectWeb.WebEventPath here = new com.renvonix.objectWeb.WebEventPath(this).end();

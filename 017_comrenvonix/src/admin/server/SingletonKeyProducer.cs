@@ -12,7 +12,7 @@ namespace com.renvonix.admin.server
         /// All objects share this one key value.
         /// </summary>
         [com.ms.vjsharp.cor.JavaFlags(24)]
-        public static readonly java.lang.Integer SINGELTON_KEY;
+        public static readonly java.lang.Integer SINGELTON_KEY = new java.lang.Integer(0);
 
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public SingletonKeyProducer()

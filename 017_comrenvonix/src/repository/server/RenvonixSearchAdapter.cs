@@ -13,6 +13,37 @@ namespace com.renvonix.repository.server
     {
         private static Sequence textPropertiesList;
         private static Sequence additionalPropertiesList;
+
+        /// <summary>
+        /// The criteria keys the client's search page (RepositorySearchPage) sends, split by how
+        /// they are searched: the time and size bounds of RenvonixSearchConstants are the
+        /// additional parameters; every other key it sends names a stored item or version property
+        /// whose text is matched (by words, or by pattern when the value holds "*"). Keys starting
+        /// with "Custom_Property_" are text properties without being listed.
+        /// </summary>
+        static RenvonixSearchAdapter()
+        {
+            textPropertiesList = new Array();
+            String[] textKeys = new String[] {
+                RenvonixSearchConstants.ITEM_NAME, "Creation_Author", "Last_Accessed_Author",
+                "Last_Modification_Author", "LockUserID", "Version_Comment", "Note_Subject",
+                "Note_Text", "description", "number" };
+            for (int i = 0; i < textKeys.Length; i++)
+            {
+                textPropertiesList.add(textKeys[i]);
+            }
+            additionalPropertiesList = new Array();
+            String[] additionalKeys = new String[] {
+                RenvonixSearchConstants.ITEM_CREATION_TIME_FROM, RenvonixSearchConstants.ITEM_CREATION_TIME_TO,
+                RenvonixSearchConstants.ITEM_LAST_MODIFIED_TIME_FROM, RenvonixSearchConstants.ITEM_LAST_MODIFIED_TIME_TO,
+                RenvonixSearchConstants.ITEM_LAST_ACCESSED_TIME_FROM, RenvonixSearchConstants.ITEM_LAST_ACCESSED_TIME_TO,
+                RenvonixSearchConstants.ITEM_CHECKED_OUT_TIME_FROM, RenvonixSearchConstants.ITEM_CHECKED_OUT_TIME_TO,
+                RenvonixSearchConstants.ITEM_SIZE_LESS_THAN, RenvonixSearchConstants.ITEM_SIZE_GREATER_THAN_EQUAL_TO };
+            for (int i = 0; i < additionalKeys.Length; i++)
+            {
+                additionalPropertiesList.add(additionalKeys[i]);
+            }
+        }
         public const String SEARCH_WORDS_DELIMITERS = " \r\n~`!@#$%^&(){}[]|\\\"':;>.<,?/";
 
 

@@ -298,7 +298,7 @@ namespace com.renvonix.design.app.SM {
 		/// The mediator is stored before activate() runs, because activation happens inside the
 		/// constructor and later callbacks read this field.
 		/// </summary>
-		private ClosedCornerListener(com.renvonix.design.ui.DesignSceneViewer viewer, com.renvonix.design.client.SM.ClosedCornerMediator mediator) : base(viewer, (com.renvonix.design.client.SM.IInteractionMediator)mediator, "ACTION_ClosedCorner")
+		private ClosedCornerListener(com.renvonix.design.ui.DesignSceneViewer viewer, com.renvonix.design.client.SM.ClosedCornerMediator mediator) : base(viewer, mediator, "ACTION_ClosedCorner")
 		 {
 			this.mediator = mediator;
 			this.activate();

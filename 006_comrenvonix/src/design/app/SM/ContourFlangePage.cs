@@ -95,7 +95,7 @@ namespace com.renvonix.design.app.SM
       /// </summary>
       public ContourFlangePage(DesignEditor owner)
       {
-         setLocalizationMode(LocalizableUserControl.USE_ALLOW_LOCALIZE);
+         setLocalizationMode(2);
          this.owner = owner;
          DesignContext preload = owner.getContext();
 
@@ -109,7 +109,7 @@ namespace com.renvonix.design.app.SM
          initMediator();
          
          // ------ LAYOUT ------
-		   this.setLayout(Control.ANCHOR_TOP_LEFT);
+		   this.setLayout(0);
       }
 
 		/// <summary>
@@ -121,7 +121,7 @@ namespace com.renvonix.design.app.SM
 		public override void showPage()
 		{
          initResources();
-         PageHelper.showPageInDialog(owner, this, helper, PageHelper.ALIGN_TYPE_ALIGN_LEFT);
+         PageHelper.showPageInDialog(owner, this, helper);
          setSketch(mediator.getSketch());
          sketchList.focus();
          helper.updatePageHelper(null);
@@ -684,7 +684,7 @@ namespace com.renvonix.design.app.SM
          // Read-only because the text is only ever written by setTabPrimitive from the mediator's
          // chosen figure. Focusing this box is what puts the mediator into tab figure selection.
          tabFigureList.setReadOnly(true);
-         tabFigureList.setBorderStyle(FlatEdit.EDGE_FLAT);
+         tabFigureList.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
 
          // nameLabel
          nameLabel.setControlID("nameLabel");

@@ -40,7 +40,7 @@ namespace com.renvonix.design.app.SM
 
 		public CornerRoundPage(DesignEditor owner)
 		{
-			setLocalizationMode(LocalizableUserControl.EMBEDDED_LOCALIZATION);
+			setLocalizationMode(2);
 
 			this.owner = owner;
 			measurement = new Measurement(0,((EngineeringContext)owner.getContext()).getDefaultDistanceFormat());
@@ -319,7 +319,7 @@ namespace com.renvonix.design.app.SM
 				}
 				else
 				{
-					cancelDialog ();
+					processCancel(getDialog());
 				}
 				
 				page.helper.checkDialogOk ();

@@ -29,7 +29,7 @@ namespace com.renvonix.design.app.SM
 
 		int lastSelectionFilter;
 		InterestArea oldInterestArea;
-		static readonly CursorSponsor depthPointSponsor = CursorSponsorList.newCursorSponsor(DefaultCursorSponsor.CURSOR_RESIZE_TOP_LEFT);
+		static readonly CursorSponsor depthPointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(DepthDragPoint)), "MOVE_CURSOR");
 		DepthDragPoint depthDragPoint = new DepthDragPoint();
 
 
@@ -60,7 +60,7 @@ namespace com.renvonix.design.app.SM
 			// The selection filter in use is saved so onDeactivate can restore it after the
 			// sketch-only filter.
 			lastSelectionFilter = getViewer().getSelectionFilter();
-			getViewer().setSelectionFilter(SelectionFilter.SKETCH_FILTER.getFilter());
+			getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.SKETCH_MESH_PRIORITY);
 		}
 
 		public override void onDeactivate()

@@ -143,7 +143,7 @@ namespace com.renvonix.design.app.SM
 
             // Manual resource collection means the localized strings are set by initResources each
             // time the page is shown, not gathered when the page is built.
-            setLocalizationMode(LocalizationMode.ManualCollectResources);
+            setLocalizationMode(2);
 
             this.owner = owner;
 
@@ -165,7 +165,7 @@ namespace com.renvonix.design.app.SM
             // already be configured.
             initMediator();
 
-            setLayout(ResourceControl.Layout.Absolute);
+            setLayout(0);
         }
 
 
@@ -298,11 +298,11 @@ namespace com.renvonix.design.app.SM
             legLengthInsideButton.setToolTip(LString.getLocalizedString("RENVONIX_INSIDE"));
             legLengthOutsideButton.setToolTip(LString.getLocalizedString("RENVONIX_OUTSIDE"));
 
-            typeComboBox.getItems() = new Object[]{
+            typeComboBox.setItems(new Object[]{
 				LString.getLocalizedString("DLG_SheetMetalParametersPage_9"),
 				LString.getLocalizedString("DLG_SheetMetalParametersPage_10"),
 				LString.getLocalizedString("DLG_SheetMetalParametersPage_11")
-			};
+			});
 
             // get the name from the mediator object and if it's not yet set then get a indexed name
             // this name will be used to display to the user when the dialog launched
@@ -1016,7 +1016,7 @@ namespace com.renvonix.design.app.SM
             {
                 // If the mediator is no longer active, the dialog is cancelled instead of being
                 // filled from stale state.
-                if (!page.mediator.getActive())
+                if (!page.mediator.isActive())
                 {
                     processCancel(getDialog());
 

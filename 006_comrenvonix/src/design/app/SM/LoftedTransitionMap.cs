@@ -29,6 +29,23 @@ namespace com.renvonix.design.app.SM
             return (this.transitionTypePreviewConsortMap == null) ? ((java.util.Enumeration)(null)) : this.transitionTypePreviewConsortMap.keys();
         }
 
+        /// <summary>The preview consort of the transition type (registered by registerTransitions).</summary>
+        public virtual LoftedTransitionPreviewConsort getConsortForTransition(java.lang.Integer transitionType)
+        {
+            return (LoftedTransitionPreviewConsort)this.transitionTypePreviewConsortMap.get(transitionType);
+        }
+
+        /// <summary>
+        /// Registers a transition type: a new preview consort of the consort class, the profile types
+        /// it joins (from, to), and a new mediator of the mediator class for this context.
+        /// </summary>
+        private void registerTransition(java.lang.Integer transitionType, java.lang.Integer fromProfileType, java.lang.Integer toProfileType, java.lang.Class consortClass, java.lang.Class mediatorClass)
+        {
+            this.transitionTypePreviewConsortMap.put(transitionType, consortClass.newInstance());
+            this.transitionTypeInfoMap.put(transitionType, new java.lang.Integer[] { fromProfileType, toProfileType });
+            this.transitionTypeMediatorMap.put(transitionType, System.Activator.CreateInstance(java.lang.Class.ToType(mediatorClass), this.context));
+        }
+
         /// <summary>
         /// Builds fresh maps on every call, so calling it again drops any earlier registrations
         /// rather than adding to them.

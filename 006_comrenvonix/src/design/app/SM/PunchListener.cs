@@ -26,7 +26,7 @@ namespace com.renvonix.design.app.SM
         }
 
         private PunchListener(DesignSceneViewer viewer, PunchMediator mediator)
-            : base(viewer, (TopologyMediator)mediator, "ACTION_Punch")
+            : base(viewer, mediator, "ACTION_Punch")
         {
             this.mediator = mediator;
             // Activating in the constructor applies the selection filter as soon as the listener

@@ -46,7 +46,7 @@ namespace com.renvonix.design.app.SM
             // The previous filter is saved so onDeactivate can put it back; activate and
             // deactivate must come in pairs, or the saved value is overwritten.
             lastSelectionFilter = getViewer().getSelectionFilter();
-            getViewer().setSelectionFilter(SketchItemFilter.SKETCH_SELECTION_FILTER_OBJECTS);
+            getViewer().setSelectionFilter(com.renvonix.design.ui.DesignSceneBuilder.SKETCH_MESH_PRIORITY);
         }
 
         public override void onDeactivate()
@@ -75,7 +75,7 @@ namespace com.renvonix.design.app.SM
             ColorScheme colorScheme = getSceneBuilder().getColorScheme();
 
             highlightFrame = previewBase.newChild();
-            highlightFrame.setColor(colorScheme.getColor(ColorScheme.SELECTION));
+            highlightFrame.setColor(colorScheme.getColor(ColorScheme.HIGHLIGHT_COLOR_INDEX));
             // With the override on, every visual added to this frame is drawn in the selection
             // colour, whatever its own colour.
             highlightFrame.setColorOverride(true);

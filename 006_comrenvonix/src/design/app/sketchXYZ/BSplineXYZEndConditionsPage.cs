@@ -37,8 +37,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public static new void  show(IEngineeringWorkspaceEditor owner, SketchXYZListener listener)
 		{
 			BSplineXYZEndConditionsPage page = new BSplineXYZEndConditionsPage(owner, listener);
-			StandardDialog dialog = PageHelper.showPageInDialog((StandardBrowser) owner, page, page.helper, 
-				PageHelper.NEW_MODELESS_DIALOG);
+			StandardDialog dialog = PageHelper.showPageInDialog((StandardBrowser) owner, page, page.helper);
 			// WM_ACTIVATE with wParam 1 asks the dialog window to become active. It is posted
 			// rather than sent, so it is handled from the message queue after the dialog has been
 			// shown.
@@ -92,7 +91,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			this.baseAngleLabel = new FlatLabel();
 			this.baseAngleEdit = new AngleEdit();
 			 
-			this.setLocalizationMode(LocalizableControl.FROM_ENGINEERING_CONTEXT);
+			this.setLocalizationMode(2);
 			
 			this.listener = listener;
 			this.owner = owner;
@@ -112,7 +111,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			initMediator();
 			populate();
 			
-			this.setLayout(BorderLayout);
+			this.setLayout(0);
 		}
 		
 		private void  initMediator()
@@ -218,14 +217,14 @@ namespace com.renvonix.design.app.sketchXYZ
 			curveLabel.setTabIndex(0);
 			curveLabel.setTabStop(false);
 			curveLabel.setText(LString.getLocalizedString("RENVONIX_BSPLINEENDCONDITIONSPAGE_CURVE"));
-			curveLabel.setTextAlign(BylaheemVjccBugWorkAround.MiddleLeft);
+			curveLabel.setTextAlign(com.ms.wfc.ui.ContentAlignment.MIDDLE_LEFT);
 
 			curveList.setControlID("curveList");
 			curveList.setLocation(new Point(39, 0));
 			curveList.setSize(new Point(165, 28));
 			curveList.setTabIndex(1);
 			curveList.setText("");
-			curveList.setDrawMode(IconListBox.OWNER_DRAW_TEXT_ICON);
+			curveList.setDrawMode(com.ms.wfc.ui.DrawMode.OWNERDRAWFIXED);
 			curveList.setSelectionMode(SelectionMode.MULTIEXTENDED);
 			curveList.setUseTabStops(true);
 			curveList.addOnRemoveItems(new EventHandler(onListRemoveItems));
@@ -238,7 +237,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			startCheck.setText(LString.getLocalizedString("RENVONIX_BSPLINEENDCONDITIONSPAGE_START_MAGNITUDE"));
 			startCheck.setChecked(false);
 			startCheck.setThreeState(false);
-			startCheck.setCheckState(FlatCheckBox.INACTIVE);
+			startCheck.setCheckState(com.ms.wfc.ui.CheckState.INDETERMINATE);
 			startCheck.addOnClick(new EventHandler(onStartCheckChanged));
 
 			startMagnitudeEdit.setControlID("magnitudeEdit");
@@ -258,7 +257,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			endCheck.setText(LString.getLocalizedString("RENVONIX_BSPLINEENDCONDITIONSPAGE_END_MAGNITUDE"));
 			endCheck.setChecked(false);
 			endCheck.setThreeState(false);
-			endCheck.setCheckState(FlatCheckBox.INACTIVE);
+			endCheck.setCheckState(com.ms.wfc.ui.CheckState.INDETERMINATE);
 			endCheck.addOnClick(new EventHandler(onEndCheckChanged));
 			
 			endMagnitudeEdit.setControlID("endMagnitudeEdit");

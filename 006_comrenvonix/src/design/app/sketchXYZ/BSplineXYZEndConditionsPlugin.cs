@@ -29,7 +29,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				// One cursor sponsor is shared by every instance. Each instance registers it in
 				// initPreview and removes it in terminate.
-				dragPointSponsor = new StandardCursorSponsor();
+				dragPointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(DragPoint)), "MOVE_CURSOR");
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			int selectionFilter = base.getSelectionFilter();
 			// The MAGNITUDE filter is added so that the tangent handles can be picked as well as
 			// ordinary selections.
-			selectionFilter |= SelectionFilter.MAGNITUDE;
+			selectionFilter |= com.renvonix.design.ui.DesignSceneBuilder.DIMENSION_MESH_PRIORITY;
 			return selectionFilter;
 		}
 		
@@ -295,7 +295,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// recognise it by type.
 				HotSpotXYZ previewHotSpot = getListener().newHotSpotXYZ(startMagnitudeDragPoint, p2);
 				previewHotSpot.setColor(INTERP_POINT_COLOR);
-				previewHotSpot.setHotSpotType(HotSpotXYZ.HOT_SPOT_BOX);
+				previewHotSpot.setHotSpotType(HotSpotXYZ.HOT_SPOT_RECTANGLE);
 				previewHotSpot.setHotSpotPenWidth(2);
 				previewHotSpots.add(previewHotSpot);
 			}
@@ -312,7 +312,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				previewSymbols.add(symbolXYZ);
 				HotSpotXYZ previewHotSpot = getListener().newHotSpotXYZ(endMagnitudeDragPoint, p2);
 				previewHotSpot.setColor(INTERP_POINT_COLOR);
-				previewHotSpot.setHotSpotType(HotSpotXYZ.HOT_SPOT_BOX);
+				previewHotSpot.setHotSpotType(HotSpotXYZ.HOT_SPOT_RECTANGLE);
 				previewHotSpot.setHotSpotPenWidth(2);
 				previewHotSpots.add(previewHotSpot);
 			}
@@ -396,8 +396,8 @@ namespace com.renvonix.design.app.sketchXYZ
         private void initPreviewColorSchemes(ColorScheme colorScheme)
         {
             // These colours are static, so each initialize overwrites them for all instances.
-            INTERP_POINT_COLOR = colorScheme.getColor(ColorScheme.SKETCHING_INTERPOLATION_POINT);
-            SPLINE_COLOR = colorScheme.getColor(ColorScheme.PREVIEWING_OUTPUT);
+            INTERP_POINT_COLOR = colorScheme.getColor(ColorScheme.SKETCH3D_BLOCK_POINT_COLOR_INDEX);
+            SPLINE_COLOR = colorScheme.getColor(ColorScheme.PREVIEW_COLOR_INDEX);
         }
         
         public BSplineXYZEndConditionsPlugin()

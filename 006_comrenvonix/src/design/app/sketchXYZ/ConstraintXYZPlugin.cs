@@ -220,6 +220,32 @@ namespace com.renvonix.design.app.sketchXYZ
 				getListener().updateHint(geometryStatus);
 		}
 		
+		/// <summary>
+		/// Hands the picked entities and their help points to the mediator, which checks and adds
+		/// the constraint (as the 2D Constraints2DPlugin does). The picks start again afterwards;
+		/// a refused constraint is reported by processError.
+		/// </summary>
+		private void applyConstraint()
+		{
+			mediator.setConstraintType(getConstraintType());
+			mediator.setEntities(getEntities());
+			mediator.setHelpPoints(getHelpPoints());
+			if (mediator.canCommit() && mediator.commitConstraint())
+			{
+				((Container) projectedEntities).clear();
+				reInitialize();
+				((Container) entities).clear();
+				helpPointsMap.clear();
+			}
+			else
+			{
+				processError();
+			}
+		}
+
+		/// <summary>The interest area of the second pick (after the first, PICK_INTEREST_AREA), which subclasses number theirs after.</summary>
+		public static readonly InterestArea PICK_SECOND = new InterestArea();
+
 		private Sequence getHelpPoints()
 		{
 			Sequence points = new Array();
@@ -430,8 +456,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			if (point != null)
 			{
 				helperPointFrame = getListener().newHotSpotXYZ(null, point);
-				helperPointFrame.setColor(getListener().getColorScheme().getColor(ColorScheme.COLOR_SELECTED_2));
-				helperPointFrame.setHotSpotType(IFigureUI.HOTSPOT_FILLED_DIAMOND);
+				helperPointFrame.setColor(getListener().getColorScheme().getColor(ColorScheme.HIGHLIGHT_COLOR_INDEX));
+				helperPointFrame.setHotSpotType(HotSpot.HOT_SPOT_RECTANGLE);
 				helperPointFrame.setHotSpotPenWidth(4);
 			}
 		}

@@ -35,7 +35,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// Localization is delegated, so the controls get their text from the explicit LString
 			// lookups in initForm and from the control IDs set in initResources.
-			setLocalizationMode(LOCALIZATION_DELEGATED);
+			setLocalizationMode(2);
 			this.listener = listener;
 			this.owner = owner;
 
@@ -49,7 +49,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			// The help ID matches the key used for the dialog title in initForm.
 			setHelpID("Define_Coordinate_System");
-			setLayout(LAYOUT_NORMAL);
+			setLayout(0);
 		} //DefinePlaneXYZPage
 
 		/// <summary>

@@ -491,6 +491,7 @@ namespace com.renvonix.design.app.sketchXYZ
         private abstract partial class DimensionContext
         {
             public readonly com.renvonix.design.app.sketchXYZ.SketchXYZListener listener;
+            public readonly com.renvonix.engineering.ui.SceneBuilder builder;
             private com.renvonix.engineering.DimensionXYZ currentDimension;
             private com.renvonix.geometry.PlaneXYZ dimensionPlane;
             private bool isDriving;

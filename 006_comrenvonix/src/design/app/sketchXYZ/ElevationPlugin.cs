@@ -63,7 +63,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// A right-button drag does not enter elevation mode but is still passed on to the base
 			// drag handling.
-			if ((com.ms.wfc.ui.Control.getMouseButtons() & com.ms.wfc.ui.MouseButtons.RIGHT) == 0)
+			if ((com.ms.wfc.ui.Control.getMouseButtons() & com.ms.wfc.ui.MouseButton.RIGHT) == 0)
 			{
 				getListener().startElevationMode(new java.lang.Integer(currentX), new java.lang.Integer(currentY));
 			}

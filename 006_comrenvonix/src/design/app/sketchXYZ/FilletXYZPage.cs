@@ -75,7 +75,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					bool flag2 = !this.page.insideChange;
 					if (flag2)
 					{
-						PrimitiveSelectionXYZ filletPrimitives = this.page.filletMediator.getFilletPrimitives();
+						Sequence filletPrimitives = this.page.filletMediator.getFilletPrimitives();
 						this.page.setFilletItems(filletPrimitives);
 						this.page.radiusDecorator.resetValue();
 						this.checkDialogOk();
@@ -155,7 +155,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			this.initMediator(filletMediator);
 			this.initResources();
 			base.setHelpID("Fillet_Figures");
-			PrimitiveSelectionXYZ filletPrimitives = this.filletMediator.getFilletPrimitives();
+			Sequence filletPrimitives = this.filletMediator.getFilletPrimitives();
 			this.setFilletItems(filletPrimitives);
 			this.radiusDecorator.resetValue();
 			base.setLayout(0);
@@ -196,7 +196,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			this.filletMediator = mediator;
 			SketchXYZContext context = this.listener.getContext();
-			FormatConsort format = this.radiusEdit.getFormat();
+			com.renvonix.engineering.MeasurementFormat format = this.radiusEdit.getFormat();
 			context.prepareDistanceMeasurementFormat(format);
 			this.radiusDecorator = new FilletXYZPage.RadiusEquationDecorator(this, this.owner, this.radiusEdit);
 			this.radiusDecorator.setControlID("radiusDecorator");

@@ -35,7 +35,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				else
 				{
 					FilletXYZMediator filletXYZMediator = (FilletXYZMediator)mediator;
-					PrimitiveSelectionXYZ filletPrimitives = filletXYZMediator.getFilletPrimitives();
+					Sequence filletPrimitives = filletXYZMediator.getFilletPrimitives();
 					// Pick-start mode is on only while no figures have been chosen yet.
 					this.plugin.setPickStartMode(filletPrimitives.isEmpty());
 					bool flag2 = mediator.getCurrentInterestArea() == SketchXYZMediator.UPDATE;

@@ -17,7 +17,6 @@ namespace com.renvonix.design.app.sketchXYZ
 		public IPrimitiveXYZFrameAdapter(GeometryCanvas canvas, IPrimitiveXYZ primitive) : base(canvas, (object)primitive, null)
 		{
 			this.primitive = primitive;
-			this.canvas = canvas;
 		}
 
 		public override void onFrameRemove(bool deferComCalls)
@@ -47,7 +46,7 @@ namespace com.renvonix.design.app.sketchXYZ
 					{
 						newWireMesh(fig, true);
 
-						var gListener = canvas.getListener();
+						var gListener = getCanvas().getListener();
 
 						if (primitive is IFigurePrimitiveXYZ)
 						{

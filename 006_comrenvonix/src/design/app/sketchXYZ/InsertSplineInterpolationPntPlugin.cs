@@ -47,7 +47,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual bool execute(object candidate)
 			{
 				int c;
-				if ((!((candidate) is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)) || (!(((com.renvonix.design.sketchXYZ.ISketchXYZComponent)((com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)candidate)).getFigure()) is com.renvonix.geometry.BSplineCurveXYZ))
+				if ((!((candidate) is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)) || (!(((com.renvonix.design.sketchXYZ.ISketchXYZComponent)((com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)candidate)).getFigure() is com.renvonix.geometry.BSplineCurveXYZ)))
 				{
 					c = 0;
 				}

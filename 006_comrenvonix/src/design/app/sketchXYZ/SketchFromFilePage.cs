@@ -63,7 +63,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			nodesRadio = new com.renvonix.ui.FlatRadioButton();
 			splineRadio = new com.renvonix.ui.FlatRadioButton();
 			lineRadio = new com.renvonix.ui.FlatRadioButton();
-			setLocalizationMode(com.renvonix.ui.ResourceControl.LOCALIZATION_LANGUAGE);
+			setLocalizationMode(2);
 
 			this.listener = listener;
 			this.owner = owner;
@@ -81,7 +81,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// creation type instead of the designer defaults.
 			populate();
 
-			setLayout(com.renvonix.ui.ResourceControl.LAYOUT_AUTO);
+			setLayout(0);
         }
 
 		public static void show(com.renvonix.engineering.ui.IEngineeringWorkspaceEditor owner, SketchXYZListener listener)

@@ -167,7 +167,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// With no current area the hint is an empty string; an area without a registered hint
 			// gives whatever the cast makes of a missing map entry.
-			System.String rv = currentInterestArea == null ? "" : StringHelper.Cast(interestAreaHintsMap.get(currentInterestArea));
+			System.String rv = currentInterestArea == null ? "" : (string) interestAreaHintsMap.get(currentInterestArea);
 			return rv;
 		}
 
@@ -656,7 +656,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual void setCurrentInterestArea(InterestArea currentInterestArea)
 		{
 			this.currentInterestArea = currentInterestArea;
-			getListener().updatePointPageHint(StringHelper.Cast(interestAreaHintsMap.get(currentInterestArea)));
+			getListener().updatePointPageHint((string) interestAreaHintsMap.get(currentInterestArea));
 		}
 
 		[JavaFlags(4)]

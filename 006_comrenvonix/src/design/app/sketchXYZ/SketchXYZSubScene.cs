@@ -71,7 +71,6 @@ namespace com.renvonix.design.app.sketchXYZ
 			textureAnchorX = -1;
 			textureAnchorY = -1;
 			this.listener = listener;
-			this.canvas = canvas;
 			this.builder = builder;
 			this.transform = transform;
 			// The pair holds the preloaded texture id in first and a nested (anchorX, anchorY)
@@ -471,7 +470,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			canvas.removeFrameSponsor(blockPrimitiveSponsor);
 			canvas.removeFrameSponsor(blockReferencePointSponsor);
 			// The sketch hidden in activate() is shown again.
-			builder.setHiddenSketch(null);
+			builder.setHiddenSketch((com.renvonix.design.sketchXYZ.IDesignSketchXYZ)null);
 			canvas.invalidate();
 		}
 

@@ -4,6 +4,22 @@ namespace com.ms.win32
 {
 	public class Gdi32
 	{
+		/// <summary>A stock brush (WHITE_BRUSH 0, LTGRAY_BRUSH 1, GRAY_BRUSH 2, DKGRAY_BRUSH 3, BLACK_BRUSH 4) as a handle of WFC's table; 0 for other objects.</summary>
+		public static int GetStockObject(int index)
+		{
+			System.Drawing.Brush[] brushes = { System.Drawing.Brushes.White, System.Drawing.Brushes.LightGray, System.Drawing.Brushes.Gray, System.Drawing.Brushes.DimGray, System.Drawing.Brushes.Black };
+			if (index < 0 || index >= brushes.Length)
+			{
+				return 0;
+			}
+			System.Type windows = null;
+			foreach (System.Reflection.Assembly assembly in System.AppDomain.CurrentDomain.GetAssemblies())
+			{
+				windows = windows ?? assembly.GetType("com.ms.wfc.win32.Windows", false);
+			}
+			return windows == null ? 0 : (int)windows.GetMethod("register").Invoke(null, new object[] { brushes[index] });
+		}
+
 		/// <summary>The number of fonts added: 1 for an existing file, else 0.</summary>
 		public static int AddFontResource(string fileName)
 		{

@@ -439,6 +439,9 @@ namespace com.ms.win32
 
 		public const int WM_NULL = 0x0000;
 
+		/// <summary>The first message number a window class may use for its own messages.</summary>
+		public const int WM_USER = 0x0400;
+
 		public const int WM_NOTIFY = 0x004E;
 
 		public const int WM_LBUTTONDOWN = 0x0201;
@@ -759,6 +762,26 @@ namespace com.ms.win32
 			if ((info.fMask & 2) != 0) { sb.LargeChange = info.nPage; }
 			if ((info.fMask & 4) != 0) { sb.Value = System.Math.Max(sb.Minimum, System.Math.Min(sb.Maximum, info.nPos)); }
 			return sb.Value;
+		}
+
+		/// <summary>
+		/// Shows a popup menu (a WFC context menu's handle) at the screen point, over the window, and
+		/// returns at once; the menu's items run their own click handlers. The alignment flags are not
+		/// told apart: the menu opens at the point.
+		/// </summary>
+		public static bool TrackPopupMenu(int hMenu, int flags, int x, int y, int reserved, int hwnd, RECT rect)
+		{
+			object menu = fromHandle(hMenu);
+			object window = fromHandle(hwnd);
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			System.Reflection.MethodInfo show = menu?.GetType().GetMethod("show", new System.Type[] { findType("com.ms.wfc.ui.Control"), findType("com.ms.wfc.ui.Point") });
+			if (show == null || control == null)
+			{
+				return false;
+			}
+			System.Drawing.Point p = control.PointToClient(new System.Drawing.Point(x, y));
+			show.Invoke(menu, new object[] { window, System.Activator.CreateInstance(findType("com.ms.wfc.ui.Point"), p.X, p.Y) });
+			return true;
 		}
 
 		/// <summary>The desktop has no window of WFC's: 0 stands for it (SetParent, ScreenToClient).</summary>

@@ -13,6 +13,21 @@ namespace com.ms.wfc.core
 			this.name = name;
 		}
 
+		private readonly object attribute;
+
+		/// <summary>A property of a base class given again with a designer attribute (e.g. BrowsableAttribute.NO to hide it).</summary>
+		public PropertyInfo(PropertyInfo property, object attribute)
+		{
+			owner = property.owner;
+			name = property.name;
+			this.attribute = attribute;
+		}
+
+		public virtual object getAttribute()
+		{
+			return attribute;
+		}
+
 		public virtual string getName()
 		{
 			return name;

@@ -21,6 +21,14 @@ namespace com.ms.wfc.io
 
 		public virtual void writeBytes(sbyte[] buffer) => writeBytes(buffer, 0, buffer.Length);
 
+		/// <summary>Reads the next count bytes (an IOException at the end of the stream).</summary>
+		public virtual sbyte[] readBytes(int count)
+		{
+			sbyte[] buffer = new sbyte[count];
+			System.Buffer.BlockCopy(readFully(count), 0, buffer, 0, count);
+			return buffer;
+		}
+
 		private byte[] readFully(int count)
 		{
 			sbyte[] buffer = new sbyte[count];

@@ -45,6 +45,12 @@ namespace com.ms.wfc.ui
 			}
 		}
 
+		/// <summary>The selected (highlighted) part of the edit field's text.</summary>
+		public virtual string getSelectedText()
+		{
+			return box().SelectedText;
+		}
+
 		public virtual int getSelectedIndex()
 		{
 			return box().SelectedIndex;
@@ -59,6 +65,12 @@ namespace com.ms.wfc.ui
 		public virtual int addItem(object item)
 		{
 			return box().Items.Add(item);
+		}
+
+		/// <summary>Called each time the list drops down.</summary>
+		public virtual void addOnDropDown(global::com.ms.wfc.core.EventHandler value)
+		{
+			box().DropDown += (s, e) => value.invoke(this, global::com.ms.wfc.core.Event.EMPTY);
 		}
 
 		public virtual void addOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler value)

@@ -193,6 +193,19 @@ namespace com.ms.wfc.ui
 			return fromPeer(peer.FindForm()) as Form;
 		}
 
+		/// <summary>The control whose window the handle names; a child window's handle gives that child.</summary>
+		public static Control fromChildHandle(int handle)
+		{
+			return fromHandle(handle);
+		}
+
+		/// <summary>Lets the control handle a key message before it is dispatched (dialog keys, mnemonics); true when it did.</summary>
+		public virtual bool preProcessMessage(global::com.ms.win32.MSG msg)
+		{
+			WF.Message m = WF.Message.Create(peer.Handle, msg.message, new System.IntPtr(msg.wParam), new System.IntPtr(msg.lParam));
+			return peer.PreProcessMessage(ref m);
+		}
+
 		/// <summary>Whether the control is a top-level window.</summary>
 		public virtual bool getTopLevel()
 		{
@@ -534,6 +547,16 @@ namespace com.ms.wfc.ui
 			peer.TabIndex = value;
 		}
 
+		/// <summary>The control's place among its parent's controls (designer code); nothing before it has a parent.</summary>
+		public virtual void setControlIndex(int index)
+		{
+			if (peer.Parent != null)
+			{
+				peer.Parent.Controls.SetChildIndex(peer, index);
+			}
+		}
+
+
 		public virtual bool getFocused()
 		{
 			return peer.Focused;
@@ -551,6 +574,16 @@ namespace com.ms.wfc.ui
 		}
 
 		/// <summary>WFC ControlStyle values equal System.Windows.Forms.ControlStyles'.</summary>
+		/// <summary>Applies the styles of getCreateParams again to the control's window.</summary>
+		public virtual void updateStyles()
+		{
+			Peer p = peer as Peer;
+			if (p != null)
+			{
+				p.updateStyles();
+			}
+		}
+
 		/// <summary>Whether the ControlStyle bit is set (false for a control the stand-in does not draw itself).</summary>
 		public virtual bool getStyle(int flag)
 		{
@@ -1524,6 +1557,11 @@ namespace com.ms.wfc.ui
 			internal bool getStyle(int flag)
 			{
 				return GetStyle((WF.ControlStyles)flag);
+			}
+
+			internal void updateStyles()
+			{
+				UpdateStyles();
 			}
 
 			internal void recreate()

@@ -320,6 +320,12 @@ namespace com.ms.wfc.ui
 			form().AddOwnedForm(owned.form());
 		}
 
+		/// <summary>Places the form on the desktop (screen coordinates, the task bar left out).</summary>
+		public virtual void setDesktopLocation(Point p)
+		{
+			form().DesktopLocation = new System.Drawing.Point(p.x, p.y);
+		}
+
 		/// <summary>The forms that this form owns.</summary>
 		public virtual Form[] getOwnedForms()
 		{

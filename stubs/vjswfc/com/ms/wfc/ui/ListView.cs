@@ -30,6 +30,12 @@ namespace com.ms.wfc.ui
 			l.SelectedIndexChanged += (s, e) => onSelectedIndexChanged(global::com.ms.wfc.core.Event.EMPTY);
 			l.ItemActivate += (s, e) => onItemActivate(global::com.ms.wfc.core.Event.EMPTY);
 			l.ItemDrag += (s, e) => onItemDrag(new ItemDragEvent((int)e.Button, ListItem.fromSystem(e.Item as WF.ListViewItem)));
+			l.AfterLabelEdit += (s, e) =>
+			{
+				LabelEditEvent a = new LabelEditEvent(e.Item, e.Label);
+				onAfterLabelEdit(a);
+				e.CancelEdit = a.cancelEdit;
+			};
 		}
 
 		protected override WF.Control createPeer() => new WF.ListView();
@@ -279,5 +285,13 @@ namespace com.ms.wfc.ui
 		public virtual void onItemActivate(global::com.ms.wfc.core.Event e) => itemActivate?.invoke(this, e);
 
 		public virtual void onItemDrag(ItemDragEvent e) => itemDrag?.invoke(this, e);
+
+		private LabelEditEventHandler afterLabelEdit;
+
+		public virtual void addOnAfterLabelEdit(LabelEditEventHandler h) => afterLabelEdit = (LabelEditEventHandler)global::com.ms.lang.Delegate.combine(afterLabelEdit, h);
+
+		public virtual void removeOnAfterLabelEdit(LabelEditEventHandler h) => afterLabelEdit = (LabelEditEventHandler)global::com.ms.lang.Delegate.remove(afterLabelEdit, h);
+
+		public virtual void onAfterLabelEdit(LabelEditEvent e) => afterLabelEdit?.invoke(this, e);
 	}
 }

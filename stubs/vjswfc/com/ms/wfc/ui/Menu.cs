@@ -58,7 +58,17 @@ namespace com.ms.wfc.ui
 
 		public virtual MenuItem getItem(int index) => items[index];
 
-		public virtual int getHandle() => toSystemMenu().Handle.ToInt32();
+		private int handle;
+
+		/// <summary>A handle of this menu in the stand-in's handle table (com.ms.wfc.win32.Windows), as User32.TrackPopupMenu takes it.</summary>
+		public virtual int getHandle()
+		{
+			if (handle == 0)
+			{
+				handle = global::com.ms.wfc.win32.Windows.register(this);
+			}
+			return handle;
+		}
 
 		public override void dispose() => toSystemMenu().Dispose();
 	}

@@ -91,6 +91,9 @@ namespace com.ms.wfc.ui
 
 		public virtual Point getRenderedSize() => new Point(bitmap.Width, bitmap.Height);
 
+		/// <summary>The size the picture renders at on the graphics (the stand-in keeps one resolution, so its own size).</summary>
+		public virtual Point getRenderedSize(Graphics g) => getRenderedSize();
+
 		public virtual Rectangle getFrame() => frame;
 
 		public virtual int getHandle() => bitmap.GetHbitmap().ToInt32();

@@ -42,6 +42,10 @@ namespace com.ms.wfc.ui
 		{
 		}
 
+		public Point(global::com.ms.win32.SIZE s) : this(s.cx, s.cy)
+		{
+		}
+
 		public virtual global::com.ms.win32.POINT toPOINT()
 		{
 			global::com.ms.win32.POINT p = new global::com.ms.win32.POINT();

@@ -5,6 +5,22 @@ namespace com.ms.wfc.ui
 
 	public class RadioButton : Control
 	{
+		public new class ClassInfo : Control.ClassInfo
+		{
+			public static readonly global::com.ms.wfc.core.PropertyInfo appearance = new global::com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(RadioButton)), "appearance", java.lang.Class.FromType(typeof(int)));
+		}
+
+		/// <summary>Which side of the button its text is on (LeftRightAlignment; the button is on the other side).</summary>
+		public virtual int getTextAlign()
+		{
+			return ((WF.RadioButton)getPeer()).CheckAlign == System.Drawing.ContentAlignment.MiddleRight ? LeftRightAlignment.LEFT : LeftRightAlignment.RIGHT;
+		}
+
+		public virtual void setTextAlign(int value)
+		{
+			((WF.RadioButton)getPeer()).CheckAlign = value == LeftRightAlignment.LEFT ? System.Drawing.ContentAlignment.MiddleRight : System.Drawing.ContentAlignment.MiddleLeft;
+		}
+
 		private global::com.ms.wfc.core.EventHandler checkedChanged;
 
 		public RadioButton()

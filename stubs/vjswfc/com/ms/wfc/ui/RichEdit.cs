@@ -10,6 +10,8 @@ namespace com.ms.wfc.ui
 
 		private WF.RichTextBox box() => (WF.RichTextBox)getPeer();
 
+		public virtual void setLines(string[] value) => box().Lines = value;
+
 		public virtual void copy() => box().Copy();
 
 		public virtual void cut() => box().Cut();

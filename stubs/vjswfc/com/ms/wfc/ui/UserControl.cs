@@ -66,9 +66,21 @@ namespace com.ms.wfc.ui
 			return new Point(s.Width, s.Height);
 		}
 
+		private global::com.ms.wfc.core.CancelEventHandler closingHandler;
+
+		/// <summary>The handler is called from onClosing, before the holding window closes.</summary>
+		public virtual void addOnClosing(global::com.ms.wfc.core.CancelEventHandler value)
+		{
+			closingHandler = (global::com.ms.wfc.core.CancelEventHandler)global::com.ms.lang.Delegate.combine(closingHandler, value);
+		}
+
 		/// <summary>Called by the window holding this control before it closes; the event may cancel.</summary>
 		public virtual void onClosing(global::com.ms.wfc.core.CancelEvent e)
 		{
+			if (closingHandler != null)
+			{
+				closingHandler.invoke(this, e);
+			}
 		}
 
 		/// <summary>Called by the window holding this control after it closed.</summary>

@@ -580,6 +580,75 @@ namespace com.ms.wfc.win32
 
 		public const int SRCCOPY = 0x00CC0020;
 
+		/// <summary>The thread of the window: all windows here run on the UI thread of this process.</summary>
+		public static int GetWindowThreadProcessId(int hwnd, int[] processId)
+		{
+			return global::com.ms.win32.User32.GetWindowThreadProcessId(hwnd, processId);
+		}
+
+		/// <summary>The program's own module (a null name); other modules are not loaded as Win32 modules here (0).</summary>
+		public static int GetModuleHandle(string moduleName)
+		{
+			return moduleName == null ? System.Diagnostics.Process.GetCurrentProcess().Handle.ToInt32() : 0;
+		}
+
+		/// <summary>
+		/// Installs a hook; WH_GETMESSAGE (3) is the one kind here, worked through a message filter of
+		/// the application (GetMessageHook). Returns the hook's handle, or 0.
+		/// </summary>
+		public static int SetWindowsHookEx(int hookType, int hookProc, int module, int threadId)
+		{
+			if (hookType != 3)
+			{
+				return 0;
+			}
+			GetMessageHook hook = new GetMessageHook(hookProc);
+			System.Windows.Forms.Application.AddMessageFilter(hook);
+			return register(hook);
+		}
+
+		public static bool UnhookWindowsHookEx(int hook)
+		{
+			GetMessageHook messageHook = fromHandle(hook) as GetMessageHook;
+			if (messageHook == null)
+			{
+				return false;
+			}
+			System.Windows.Forms.Application.RemoveMessageFilter(messageHook);
+			unregister(hook);
+			return true;
+		}
+
+		/// <summary>Each hook here is called on its own, with no chain after it: nothing more to call.</summary>
+		public static int CallNextHookEx(int hook, int code, int wParam, int lParam)
+		{
+			return 0;
+		}
+
+		/// <summary>Marks the window's client area (all of it here) to be painted again.</summary>
+		public static bool InvalidateRect(int hwnd, global::com.ms.win32.RECT rect, bool erase)
+		{
+			global::com.ms.wfc.ui.Control control = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			if (control == null)
+			{
+				return false;
+			}
+			control.getPeer().Invalidate();
+			return true;
+		}
+
+		/// <summary>Paints what is marked to be painted now.</summary>
+		public static bool UpdateWindow(int hwnd)
+		{
+			global::com.ms.wfc.ui.Control control = fromHandle(hwnd) as global::com.ms.wfc.ui.Control;
+			if (control == null)
+			{
+				return false;
+			}
+			control.getPeer().Update();
+			return true;
+		}
+
 		/// <summary>The window's style (GWL_STYLE) or extended style (GWL_EXSTYLE), as its CreateParams give them.</summary>
 		public static int GetWindowLong(int hwnd, int index)
 		{
@@ -660,6 +729,19 @@ namespace com.ms.wfc.win32
 		/// <summary>No print spooler here: a print job can't start on any device context (SP_ERROR, -1, with
 		/// ERROR_NOT_SUPPORTED).</summary>
 		public static int StartDoc(int hdc, global::com.ms.win32.DOCINFO docInfo)
+		{
+			global::com.ms.win32.Kernel32.SetLastError(50);
+			return -1;
+		}
+
+		/// <summary>No print job can start here (see StartDoc), so no page either.</summary>
+		public static int StartPage(int hdc)
+		{
+			global::com.ms.win32.Kernel32.SetLastError(50);
+			return -1;
+		}
+
+		public static int EndPage(int hdc)
 		{
 			global::com.ms.win32.Kernel32.SetLastError(50);
 			return -1;

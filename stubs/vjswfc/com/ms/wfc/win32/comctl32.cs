@@ -7,5 +7,10 @@ namespace com.ms.wfc.win32
 		public static void InitCommonControls()
 		{
 		}
+
+		public static bool InitCommonControlsEx(global::com.ms.win32.INITCOMMONCONTROLSEX icc)
+		{
+			return true;
+		}
 	}
 }

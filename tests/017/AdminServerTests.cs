@@ -1,0 +1,159 @@
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace tests.p017
+{
+	/// <summary>
+	/// The README's server command (ServerProgram.main in its own process, plain connections on a
+	/// port of this machine, the admin database of .ci/run) and clients of it in processes of
+	/// their own, as the program runs them (each process has one Orb and one security context).
+	/// </summary>
+	public class AdminServerTests
+	{
+		private static readonly string root = Path.GetFullPath(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+
+		/// <summary>The server's services with the Admin authenticating against the account store.</summary>
+		private const string OS_SERVICES = "Services=com.renvonix.design.server.DesignSessionFactory;DesignSessionFactory AllocationFree,com.renvonix.drawing.server.DrawingSessionFactory;DrawingSessionFactory AllocationFree,com.renvonix.BOM.server.BOMTableSessionFactory;BOMTableSessionFactory AllocationFree,com.renvonix.repository.server.RepositoryService;RepositoryService,com.renvonix.admin.server.Admin;Admin AuthenticateOS RenvonixUsers LocalHost n/a LocalHost";
+
+		/// <summary>The README's accounts: the user group, the administrators and one user.</summary>
+		private const string SEED = "var os = com.renvonix.os.OSAdapter.getSingleton();"
+			+ "foreach (var g in new[]{\"RenvonixUsers\",\"Administrators\"}) try { os.createLocalGroup(null, g); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}"
+			+ "try { os.createUser(null, \"p017user\", \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}"
+			+ "os.addUserToLocalGroup(null, \"p017user\", \"RenvonixUsers\");";
+
+		/// <summary>A client that signs in to the server at URL as WHO with PW (ClientSecurityContext
+		/// asking its handler, as ClientContext does) and looks up the Admin.</summary>
+		private const string CLIENT = @"using com.renvonix.utils;
+using com.renvonix.net;
+class Handler : com.renvonix.client.IClientSecurityHandler {
+  int asked;
+  public string changePassword() { return null; }
+  public com.renvonix.admin.BoundUser getOfflineUser() { return null; }
+  public User getOnlineUser(User lastUser, string[] passwordOut, com.renvonix.security.AuthenticationFailure reason, bool mayChangeUser, bool[] resetPasswordOut, Passport[] passportOut) {
+    if (asked++ > 0) { System.Console.WriteLine(""refused: "" + reason); System.Environment.Exit(0); }
+    passwordOut[0] = System.Environment.GetEnvironmentVariable(""PW""); return new User(null, System.Environment.GetEnvironmentVariable(""WHO"")); }
+  public string getUserPassword(com.renvonix.admin.BoundUser user) { return null; }
+  public bool mayEndExistingSession() { return true; }
+  public void notePasswordChanged(User user, string password) {}
+  public void noteSuccessfulSignIn(com.renvonix.admin.BoundUser user, string password) {}
+}
+ApplicationContext.initializeClass(new ProblemReporter(), true);
+var sc = new com.renvonix.client.ClientSecurityContext(); sc.setClientSecurityHandler(new Handler());
+com.renvonix.security.SecurityContext.setSecurityContext(sc);
+Orb.initializeClass();
+Orb.getSingleton().configure(NetFlags.CLIENT, null, null, System.Environment.GetEnvironmentVariable(""URL""), null, 0, null, null);
+Orb.getSingleton().connect();
+var admin = (com.renvonix.admin.IAdmin)Orb.getSingleton().lookup(Orb.getSingleton().urlToPeerEndPoint(System.Environment.GetEnvironmentVariable(""URL"")), ""Admin"");
+System.Console.WriteLine(""signed in as "" + sc.getUserContextLocal().getUser() + "" to "" + admin);
+System.Environment.Exit(0);
+";
+
+		private static ProcessStartInfo csharp(string arguments)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("csharp", "-r:build/Program/017_comrenvonix.dll -r:build/Program/002_comrenvonix.dll -r:build/Program/009_comrenvonix.dll -r:build/Program/007_comrenvonix.dll -r:build/Program/vjslib.dll " + arguments);
+			info.WorkingDirectory = root;
+			info.UseShellExecute = false;
+			info.RedirectStandardOutput = true;
+			info.RedirectStandardError = true;
+			info.EnvironmentVariables["MONO_PATH"] = Path.Combine(root, "build", "Program");
+			info.EnvironmentVariables["MONO_IOMAP"] = "all";
+			return info;
+		}
+
+		/// <summary>Runs a csharp script to its end and gives what it printed.</summary>
+		private static string run(string scriptFile, params string[] environment)
+		{
+			ProcessStartInfo info = csharp(scriptFile);
+			for (int i = 0; i < environment.Length; i += 2)
+			{
+				info.EnvironmentVariables[environment[i]] = environment[i + 1];
+			}
+			using (Process process = Process.Start(info))
+			{
+				string error = process.StandardError.ReadToEndAsync().Result;
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit(120000);
+				return output + error;
+			}
+		}
+
+		/// <summary>Starts the README's server command on a free port of this machine and waits for
+		/// "Server started on"; gives the process, its URL and what it printed.</summary>
+		private static Process startServer(string extraSetting, out string url, System.Text.StringBuilder output)
+		{
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			url = "//127.0.0.1:" + port;
+			string settings = "\\\"ServerBindUrl=" + url + "\\\",\\\"ServerContactUrl=" + url + "\\\",\\\"Secure=disabled\\\"" + (extraSetting != null ? ",\\\"" + extraSetting + "\\\"" : "");
+			Process server = Process.Start(csharp("-e \"com.renvonix.server.ServerProgram.main(new string[]{" + settings + "});\""));
+			System.Threading.ManualResetEvent started = new System.Threading.ManualResetEvent(false);
+			server.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+			server.OutputDataReceived += (s, e) =>
+			{
+				lock (output) output.AppendLine(e.Data);
+				if (e.Data == null || e.Data.StartsWith("Server started on")) started.Set();
+			};
+			server.BeginErrorReadLine();
+			server.BeginOutputReadLine();
+			started.WaitOne(120000);
+			return server;
+		}
+
+		private static void stop(Process server)
+		{
+			if (!server.HasExited) server.Kill();
+			server.Dispose();
+		}
+
+		[Fact]
+		public void TheReadmeCommandStartsTheServerWithItsAdmin()
+		{
+			System.Text.StringBuilder output = new System.Text.StringBuilder();
+			string url;
+			Process server = startServer(null, out url, output);
+			try
+			{
+				string log;
+				lock (output) log = output.ToString();
+				Assert.True(log.Contains("Server started on"), log);
+				Assert.True(log.Contains("Server is using ADO database adapter"), log);
+				Assert.True(log.Contains("Time (seconds) required to initialize Admin"), log);
+				using (System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient())
+				{
+					client.Connect(System.Net.IPAddress.Loopback, int.Parse(url.Substring(url.LastIndexOf(':') + 1)));
+					Assert.True(client.Connected);
+				}
+			}
+			finally
+			{
+				stop(server);
+			}
+		}
+
+		[Fact]
+		public void AUserOfTheAccountStoreSignsInAndAWrongPasswordIsRefused()
+		{
+			run("-e '" + SEED + "'");
+			string script = Path.GetTempFileName() + ".csx";
+			File.WriteAllText(script, CLIENT);
+			System.Text.StringBuilder output = new System.Text.StringBuilder();
+			string url;
+			Process server = startServer(OS_SERVICES, out url, output);
+			try
+			{
+				string signedIn = run(script, "URL", url, "WHO", "p017user", "PW", "p017-pw");
+				Assert.True(signedIn.Contains("signed in as p017user@") && signedIn.Contains("Admin$Proxy"), signedIn + output);
+				string refused = run(script, "URL", url, "WHO", "p017user", "PW", "wrong");
+				Assert.True(refused.Contains("refused: Invalid username or password"), refused + output);
+			}
+			finally
+			{
+				stop(server);
+				File.Delete(script);
+			}
+		}
+	}
+}

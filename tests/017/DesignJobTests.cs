@@ -1,0 +1,111 @@
+using com.renvonix.design;
+using com.renvonix.engineering;
+using com.renvonix.geometry;
+using com.renvonix.parametrics;
+using com.renvonix.topology;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p017
+{
+	/// <summary>
+	/// The part design job as the client's contexts drive it: a sketch session on the part's
+	/// first plane (SketchContext.onPushContext), a rectangle (RectanglePlugin) committed
+	/// (BlockDefinitionContext.commit), an extrude of it (ExtrudeSketchMediator through
+	/// DesignStateMediator.applyNewOperation) and a regenerate; an assembly with a new part
+	/// inserted; then the undo of those changes and a cut's error path.
+	/// </summary>
+	public class DesignJobTests
+	{
+		private static IDesignSession NewSketchedPart()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+			sketchSession.commit();
+			return session;
+		}
+
+		private static IDesignSession NewExtrudedPart()
+		{
+			return NewExtrudedPart(BooleanOperator.UNION_OPERATOR);
+		}
+
+		private static IDesignSession NewExtrudedPart(BooleanOperator @operator)
+		{
+			IDesignSession session = NewSketchedPart();
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			IDesignSketch sketch = (IDesignSketch)design.getSketches().front();
+			IEngineeringSessionReplicated parameters = (IEngineeringSessionReplicated)session;
+			IParameterTransaction transaction = parameters.openParameterTransaction();
+			IBoundaryCondition depth = session.newBlindEndCondition(sketch.getSketchCentroidProducer(), sketch.getNormalProducer(), parameters.newDoubleParameter(null, new java.lang.Double(0.005)), false);
+			ITopologyOperation extrude = session.getOperationFactory().newExtrudeSketchOperation(sketch, depth, null, null, null, false, 0, @operator);
+			((IDesignSessionReplicated)session).newCurrentState(transaction, extrude, "Extrude1");
+			return session;
+		}
+
+		[Fact]
+		public void AnExtrudedRectangleIsABoxThatRegenerates()
+		{
+			IDesignSession session = NewExtrudedPart();
+			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
+			Assert.Equal(6, part.getSolidBody().getFaces().size());
+
+			((IDesignSessionReplicated)session).regenerateDesign(false);
+
+			Assert.Equal(6, part.getSolidBody().getFaces().size());
+			Assert.Equal(12, part.getSolidBody().getEdges().size());
+		}
+
+		[Fact]
+		public void UndoingTheExtrudeTakesTheBodyAwayAndRedoBringsItBack()
+		{
+			IDesignSession session = NewExtrudedPart();
+			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
+
+			session.undoChange();
+			Assert.Null(part.getSolidBody());
+			Assert.True(session.canRedo());
+
+			session.redoChange();
+			Assert.Equal(6, part.getSolidBody().getFaces().size());
+		}
+
+		[Fact]
+		public void UndoingACommittedSketchRemovesItFromTheDesign()
+		{
+			IDesignSession session = NewSketchedPart();
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			Assert.Equal(1, design.getSketches().size());
+
+			session.undoChange();
+
+			Assert.Equal(0, design.getSketches().size());
+		}
+
+		[Fact]
+		public void ACutWithNothingToCutFromLeavesItsStateInError()
+		{
+			IDesignSession session = NewExtrudedPart(BooleanOperator.SUBTRACTION_OPERATOR);
+			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
+
+			Assert.Null(part.getSolidBody());
+			Assert.True(part.getCurrentState().hasErrors());
+		}
+
+		[Fact]
+		public void APartInsertedIntoAnAssemblyIsOneOfItsInclusions()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyAssemblySession(ClientServices.User(), new Profile(), "Assembly1", null);
+			IDesignAssembly assembly = (IDesignAssembly)session.getWorkspace().getOwnedDesign();
+
+			IDesignInclusion inclusion = ((IDesignSessionReplicated)session).newEmptyPartInclusion(new Profile(), "Part1", TransformXYZ.IDENTITY_TRANSFORM);
+
+			Assert.Equal(1, assembly.countInclusions());
+			Assert.IsAssignableFrom<IDesignPart>(inclusion.getIncludedDesign());
+		}
+	}
+}
