@@ -22,6 +22,10 @@ namespace tests.p017
 			+ "try { os.createUser(null, \"p017user\", \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}"
 			+ "os.addUserToLocalGroup(null, \"p017user\", \"RenvonixUsers\");";
 
+		/// <summary>The README's seed of the admin database for an account of the store: the user's
+		/// row and its publishing, as the admin's own account creation writes them.</summary>
+		private const string DB_SEED = "INSERT INTO RenvonixServer_User (userID, userName, userType, userPrivileges, userForwardingOptions) SELECT UUID(), 'p017user@p017', 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT * FROM RenvonixServer_User WHERE userName = 'p017user@p017'); INSERT INTO RenvonixServer_Publishing (entityID, ownerID, isPublishedToAll, publishingType) SELECT userID, userID, 0, 1 FROM RenvonixServer_User WHERE userName = 'p017user@p017' AND userID NOT IN (SELECT entityID FROM RenvonixServer_Publishing);";
+
 		/// <summary>A client that signs in to the server at URL as WHO with PW (ClientSecurityContext
 		/// asking its handler, as ClientContext does) and looks up the Admin.</summary>
 		private const string CLIENT = @"using com.renvonix.utils;
@@ -45,7 +49,15 @@ Orb.initializeClass();
 Orb.getSingleton().configure(NetFlags.CLIENT, null, null, System.Environment.GetEnvironmentVariable(""URL""), null, 0, null, null);
 Orb.getSingleton().connect();
 var admin = (com.renvonix.admin.IAdmin)Orb.getSingleton().lookup(Orb.getSingleton().urlToPeerEndPoint(System.Environment.GetEnvironmentVariable(""URL"")), ""Admin"");
-System.Console.WriteLine(""signed in as "" + sc.getUserContextLocal().getUser() + "" to "" + admin);
+var uc = sc.getUserContextLocal();
+System.Console.WriteLine(""signed in as "" + uc.getUser() + "" to "" + admin);
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""team"") {
+  var name = admin.createTeam(uc, ""p017team"" + System.DateTime.Now.Ticks).ToString();
+  var team = admin.getTeamByName(name);
+  team.addRole(""Designer""); team.addRoleToMember(uc.getUser(), ""Designer"");
+  admin.updateTeam(uc, team);
+  System.Console.WriteLine(""read back "" + admin.getTeamByName(name) + "" roles of owner "" + admin.getTeamByName(name).getRolesForMember(uc.getUser()));
+}
 System.Environment.Exit(0);
 ";
 
@@ -148,6 +160,30 @@ System.Environment.Exit(0);
 				Assert.True(signedIn.Contains("signed in as p017user@") && signedIn.Contains("Admin$Proxy"), signedIn + output);
 				string refused = run(script, "URL", url, "WHO", "p017user", "PW", "wrong");
 				Assert.True(refused.Contains("refused: Invalid username or password"), refused + output);
+			}
+			finally
+			{
+				stop(server);
+				File.Delete(script);
+			}
+		}
+
+		[Fact]
+		public void ASignedInUserAddsATeamWithARoleAndReadsThemBack()
+		{
+			run("-e '" + SEED + "'");
+			Process seed = Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + DB_SEED + "\"") { UseShellExecute = false });
+			seed.WaitForExit();
+			Assert.Equal(0, seed.ExitCode);
+			string script = Path.GetTempFileName() + ".csx";
+			File.WriteAllText(script, CLIENT);
+			System.Text.StringBuilder output = new System.Text.StringBuilder();
+			string url;
+			Process server = startServer(OS_SERVICES + "\\\",\\\"ServerAlias=p017", out url, output);
+			try
+			{
+				string job = run(script, "URL", url, "WHO", "p017user", "PW", "p017-pw", "JOB", "team");
+				Assert.True(job.Contains("signed in as p017user@p017") && job.Contains("roles of owner Array( Designer )"), job + output);
 			}
 			finally
 			{

@@ -103,9 +103,14 @@ namespace tests.p017
 			IDesignAssembly assembly = (IDesignAssembly)session.getWorkspace().getOwnedDesign();
 
 			IDesignInclusion inclusion = ((IDesignSessionReplicated)session).newEmptyPartInclusion(new Profile(), "Part1", TransformXYZ.IDENTITY_TRANSFORM);
+			((IDesignSessionReplicated)session).regenerateDesign(true);
 
 			Assert.Equal(1, assembly.countInclusions());
 			Assert.IsAssignableFrom<IDesignPart>(inclusion.getIncludedDesign());
+
+			session.undoChange();
+
+			Assert.Equal(0, assembly.countInclusions());
 		}
 	}
 }

@@ -190,5 +190,40 @@ namespace tests.p017
 				}
 			}
 		}
+
+		/// <summary>
+		/// Where-used: an assembly whose version records the part among its constituents is found
+		/// as the user of that part; the part itself uses nothing.
+		/// </summary>
+		[Fact]
+		public void WhereUsedFindsTheAssemblyThatRecordsThePart()
+		{
+			using (LocalRepository local = new LocalRepository())
+			{
+				try
+				{
+					IRepository repository = local.Repository;
+					repository.openRepository(local.User);
+					repository.createFolder(local.User, new Guid(System.Guid.NewGuid().ToString("B").ToUpperInvariant()), local.FolderReference("Parts"));
+					ItemThumbnail part = repository.createItem(local.User, local.ItemReference("Parts", "Bracket"), local.Workspace("part", 2), "");
+					RepositoryVersionReference partVersion = new RepositoryVersionReference(part.getRepositoryReference(), 1);
+					ISerializedWorkspace assembly = local.Workspace("assembly", 2);
+					Profile constituents = new Profile();
+					constituents.setValue(partVersion.toArchivableString(), "");
+					((SerializedWorkspace)assembly).setProperty("constituents", constituents);
+					repository.createItem(local.User, local.ItemReference("Parts", "Frame"), assembly, "");
+
+					com.fenvovio.jgl.Sequence users = repository.whereUsed(local.User, partVersion, 0, true, true);
+
+					Assert.Equal(1, users.size());
+					Assert.Equal("Frame", ((ItemThumbnail)users.at(0)).getRepositoryReference().getItemName());
+					Assert.Equal(0, repository.whereUsed(local.User, new RepositoryVersionReference(((ItemThumbnail)users.at(0)).getRepositoryReference(), 1), 0, true, true).size());
+				}
+				catch (System.Exception e) when (!(e is Xunit.Sdk.XunitException))
+				{
+					throw Explain(e);
+				}
+			}
+		}
 }
 }

@@ -58,6 +58,12 @@ namespace com.renvonix.ui
             this.onFontChanged(Event.EMPTY);
         }
 
+        /// <summary>The result the button gives the dialog it sits in when pressed.</summary>
+        public virtual void setDialogResult(int dialogResult)
+        {
+            fontButton.setDialogResult(dialogResult);
+        }
+
         public override void setEnabled(bool enabled)
         {
             base.setEnabled(enabled);

@@ -97,9 +97,8 @@ namespace com.renvonix.ui {
 		public static void main(String[] args) {
 			ApplicationContext.initializeClass(new DefaultProblemReporter());
 			if (args.Length > 0) {
-				// The icon path is absolute, so this test entry point only works where that file
-				// exists. It only runs when at least one argument is given.
-				Icon icon = (Icon) Image.loadImage(new com.ms.wfc.io.File(@"d:\dev\projects\current\renvonix\com\renvonix\ui\res\user_state_online.ico", com.ms.wfc.io.FileMode.OPEN, com.ms.wfc.io.FileAccess.READ));
+				// The program's own online icon. It only runs when at least one argument is given.
+				Icon icon = (Icon)(object) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_ONLINE_ICON");
 				for (int i = 0; i < args.Length; i++) {
 					String message = args[i];
 					toast(message, icon, new MessagePrinter(message), null);

@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero).
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes holds the units code and the handles of the saved entities (good in this process only), and listRestoreFromFile* put those entities back in a list.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -244,12 +244,17 @@ namespace ACISUTILSLib
 
 		public virtual int listRestoreFromFile(int entities, string filename, bool isText, bool restoreAttributes, ACISPart part)
 		{
-			return 0;
+			string[] lines = System.IO.File.ReadAllLines(filename);
+			for (int i = 1; i < lines.Length; i++)
+			{
+				listOf(entities).Add(int.Parse(lines[i]));
+			}
+			return int.Parse(lines[0]);
 		}
 
 		public virtual int listRestoreFromFileAndCheckUnits(int entities, string filename, bool isText, bool restoreAttributes, bool overrideUnitsChosen, ACISPart part)
 		{
-			return 0;
+			return listRestoreFromFile(entities, filename, isText, restoreAttributes, part);
 		}
 
 		public virtual void listRestoreFromMemory(int entities, ref System.Array tmp_arr, bool restoreAllAttributes, ACISPart part, bool p4)
@@ -266,6 +271,10 @@ namespace ACISUTILSLib
 
 		public virtual void listSaveToFile(int entities, int color, string filename, int version, bool isText, bool saveAttributes, bool saveAutographs, int unitsCode, ACISPart part)
 		{
+			List<string> lines = new List<string>();
+			lines.Add(unitsCode.ToString());
+			lines.AddRange(listOf(entities).ConvertAll(entity => entity.ToString()));
+			System.IO.File.WriteAllLines(filename, lines);
 		}
 
 		public virtual System.Array listSaveToMemory(int entities, int unitsCode, bool saveAllAttributes, bool saveAutographs, ACISPart part)

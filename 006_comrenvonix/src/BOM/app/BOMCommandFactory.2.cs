@@ -137,6 +137,15 @@ public partial class BOMCommandFactory
 				scale = System.Math.Min(xScale, yScale);
 				invalidate(new Rectangle(0, 0, getWidth(), getHeight()));
 			}
+			private PrintPreviewCommand _enclosing;
+
+			/// <summary>The page size in the pane's units, and the scale that fits the page in the pane.</summary>
+			private int pageWidth;
+
+			private int pageHeight;
+
+			private double scale;
+
 			public PrintPreviewPane(PrintPreviewCommand _enclosing)
 {
 				this._enclosing = _enclosing;

@@ -930,14 +930,14 @@ namespace com.renvonix.BOM.app
 		
 		public static MenuCommand newPrint(BOMEditor editorIn) 
 		{
-			MenuCommand cmd = new ic(editorIn);
+			MenuCommand cmd = new PrintBOMCommand(editorIn);
 			
 			
 			return (MenuCommand)cmd;
 		}
 		public static MenuCommand newPrintPreview(BOMEditor editorIn) 
 		{
-			MenuCommand cmd = new ie(editorIn);
+			MenuCommand cmd = new PrintPreviewCommand(editorIn);
 			
 			
 			return (MenuCommand)cmd;
@@ -1570,6 +1570,55 @@ namespace com.renvonix.BOM.app
 		
 		public abstract partial class PrintCommand:MenuCommand
 		{
+			/// <summary>The editor whose table is printed.</summary>
+			protected BOMEditor _enclosing;
+
+			/// <summary>
+			/// Draws the table's visible columns and rows on one page: the header row, then each
+			/// visible record, from <paramref name="origin"/> plus the margin (millimetres) on. The
+			/// table's widths and heights are millimetres; on a printer (printing) the page size is
+			/// too, else it is in the graphics' units (the preview pane). Everything is scaled by
+			/// <paramref name="scale"/>; rows that do not fit on the page are left off.
+			/// </summary>
+			public static void print(Graphics graphics, com.renvonix.BOM.IBOMTable table, bool printing, Point origin,
+						double scale, int pageHeight, int pageWidth, double margin)
+			{
+				double unitsPerMM = graphics.getLogicalSizeX(1.0f) / 25.4 * scale;
+				double pageScale = printing ? unitsPerMM : scale;
+				int xOffset = origin.x + (int)(margin * unitsPerMM);
+				int top = origin.y + (int)(margin * unitsPerMM);
+				int bottom = origin.y + (int)(pageHeight * pageScale);
+				Sequence headers = table.getColumnHeaders(true);
+				int[] bars = new int[headers.size() + 1];
+				int[] headerAlignment = new int[headers.size()];
+				com.fenvovio.jgl.Array headerNames = new com.fenvovio.jgl.Array();
+				for (int i = 0; i < headers.size(); i++)
+				{
+					com.renvonix.BOM.IBOMColumnHeader header = (com.renvonix.BOM.IBOMColumnHeader)headers.at(i);
+					bars[i + 1] = bars[i] + (int)(header.getWidth() * unitsPerMM);
+					headerAlignment[i] = header.getHeaderAlignment();
+					headerNames.add(header.getDisplayName());
+				}
+				int rowHeight = (int)(table.getHeaderRowHeight() * unitsPerMM);
+				if (headers.size() == 0 || top + rowHeight > bottom)
+				{
+					return;
+				}
+				int tableStyle = table.getTableStyle();
+				top = printRow(graphics, headerAlignment, tableStyle, headerNames, rowHeight, bars, xOffset, top);
+				Sequence records = table.getRecords(true);
+				for (int i = 0; i < records.size(); i++)
+				{
+					com.renvonix.BOM.IBOMRecord record = (com.renvonix.BOM.IBOMRecord)records.at(i);
+					rowHeight = (int)(record.getHeight() * unitsPerMM);
+					if (top + rowHeight > bottom)
+					{
+						break;
+					}
+					top = printRow(graphics, record.getAlignments(true), tableStyle, record.getValues(true), rowHeight, bars, xOffset, top);
+				}
+			}
+
 			public static bool checkResult(int result) 
 			{
 				if(result < 0) 

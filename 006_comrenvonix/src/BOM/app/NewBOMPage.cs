@@ -147,8 +147,24 @@ namespace com.renvonix.BOM.app
 			return selectedExistingBOMRVR;
 		}
 		
+		/// <summary>
+		/// The template chosen when the dialog was confirmed: the custom one when that choice is
+		/// checked, otherwise the current version of the standard template in the combo (null when
+		/// none is chosen).
+		/// </summary>
+		public virtual com.renvonix.repository.RepositoryVersionReference getSelectedTemplate()
+		{
+			if (customTemplateRadio.getChecked())
+				return selectedCustomTemplate;
+			if (selectedTemplate == null || selectedTemplate.getItemThumbnail() == null)
+				return null;
+			com.renvonix.repository.ItemThumbnail item = selectedTemplate.getItemThumbnail();
+			return new com.renvonix.repository.RepositoryVersionReference(item.getRepositoryReference(), item.getCurrentVersionID());
+		}
+		
 		public virtual com.renvonix.repository.RepositoryVersionReference getSelectedDesign()
 		{
+
 			return selectedDesign;
 		}
 		

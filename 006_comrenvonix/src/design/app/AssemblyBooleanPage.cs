@@ -184,6 +184,21 @@ namespace com.renvonix.design.app
 	        helper.checkDialogOk();
         }
 
+        /// <summary>
+        /// Commits the boolean with the chosen blanks, tools and options and closes the dialog; false
+        /// (the dialog stays open) while the mediator cannot commit.
+        /// </summary>
+        private bool apply()
+        {
+            if (!mediator.canCommit())
+                return false;
+            mediator.deleteObserver(helper);
+            mediator.commit();
+            if (helper.getDialog() != null)
+                helper.getDialog().close();
+            return true;
+        }
+
         private void initMediator()
         {
             mediator = owner.getContext().getAssemblyBooleanMediator();

@@ -367,7 +367,7 @@ namespace com.renvonix.drawing.app {
         public virtual void updateViewPreviewLocation(int currentX, int currentY) {
             this.viewPlacementLastPoint =
                this.activeSessionTransform.transform(
-                 this.getListener().getPoint(currentX, currentY, false));
+                 this.getListener().getUnsnappedPoint(currentX, currentY));
             com.renvonix.geometry.VectorUV vectorUV = 
                this.getViewAdjustedMovementVector();
             com.renvonix.geometry.TransformXYZ transformXYZ = 

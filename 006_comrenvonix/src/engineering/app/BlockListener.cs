@@ -19,7 +19,14 @@ namespace com.renvonix.engineering.app
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/ui/ISketchListener;")]
 	public abstract partial class BlockListener : com.renvonix.engineering.app.PropertyAnnotationListener, com.renvonix.engineering.ui.ISketchListener
 	{
+		/// <summary>
+		/// Selection filter bits: the aligned coordinate-system bits that every block plugin clears,
+		/// 2D sketches and performed features as the design scene's SKETCH and FEATURE mesh bits;
+		/// no load is drawn in this version, so LOADS selects nothing.
+		/// </summary>
+		public const int ALIGNED_CS = 0x40000000, ALIGNED_CS_CSYS = 0x04000000, SKETCHES_2D = 0x2000, PERFORMED_FEATURES = 8, LOADS = 0;
 		private com.renvonix.utils.FactorySponsor hatchSponsor;
+
 
 		public static int DIMENSION_COLOR;
 

@@ -6,6 +6,10 @@ namespace com.renvonix.engineering.ui
     [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/ui/ISceneProvider;")]
     abstract public partial class SceneViewer : ContextViewer, ISceneProvider
     {
+        /// <summary>Selection filter of features alone (the FEATURE bit of the mesh priorities).</summary>
+        public const int FILTER_FEATURE = 8;
+
+
         /// <summary>
         /// Returns the view shown now; startChangingView keeps it as the "before" view and
         /// stopChangingView records it against the new one.

@@ -7,6 +7,16 @@ namespace com.ms.win32
 	{
 		public const int PDERR_NODEFAULTPRN = 0x1008;
 
+		public const int PD_NOSELECTION = 0x00000004;
+
+		public const int PD_NOPAGENUMS = Constants.PD_NOPAGENUMS;
+
+		public const int PD_COLLATE = Constants.PD_COLLATE;
+
+		public const int PD_RETURNDC = Constants.PD_RETURNDC;
+
+		public const int PD_RETURNDEFAULT = 0x00000400;
+
 		private static int lastError;
 
 		public static bool PrintDlg(PRINTDLG printDlg)

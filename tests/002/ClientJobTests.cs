@@ -1,0 +1,155 @@
+using System.IO;
+using com.renvonix.admin;
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.design.client;
+using com.renvonix.net;
+using com.renvonix.repository;
+using com.renvonix.repository.client;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p002
+{
+	/// <summary>
+	/// The client as Client.main starts it, behind the licence check: ClientContext.run returns at
+	/// once without a licence, so the start goes on where run would (runInitialize, runIdentity
+	/// offline, runLaunch). The host answers as a host without a window and, in prepareToRun,
+	/// creates the local services as ApplicationHost.prepareToRun does.
+	/// </summary>
+	internal static class ClientRun
+	{
+		public static ClientContext Ensure()
+		{
+			lock (typeof(ClientRun))
+			{
+				if (!ClientContext.isClassInitialized())
+				{
+					tests.p017.ClientStart.Ensure();
+					ClientContext.initializeClass(new OfflineHost(), new com.renvonix.admin.server.ServerAdminSurrogate(""));
+					ClientContext client = ClientContext.getSingleton();
+					client.run();
+					Call(client, "runInitialize");
+					while ((bool)Call(client, "runIdentity"))
+					{
+						Call(client, "runSignIn");
+					}
+					Call(client, "runLaunch");
+				}
+				return ClientContext.getSingleton();
+			}
+		}
+
+		private static object Call(ClientContext client, string method)
+		{
+			try
+			{
+				return typeof(ClientContext).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(client, null);
+			}
+			catch (System.Reflection.TargetInvocationException e)
+			{
+				throw e.InnerException;
+			}
+		}
+
+		private sealed class OfflineHost : IApplicationHost
+		{
+			public void alert(ClientAlert alert) { }
+			public string changePassword() { return null; }
+			public bool enableAutoSignIn() { return false; }
+			public void enableConnectStatus(bool enable) { }
+			public bool enableHttpUI() { return false; }
+			public com.fenvovio.jgl.Sequence getCurrentUserIdentities() { return new com.fenvovio.jgl.Array(); }
+			public string getUserPassword(BoundUser user) { return null; }
+			public void initialize() { }
+			public bool isRunningAutomation() { return true; }
+			public bool haveValidStartUserName() { return false; }
+			public void locateRepositories() { }
+			public void noteGoingOffline() { }
+			public void noteInitializationComplete() { }
+			public void noteLocalRepositoryLoadFailure(com.fenvovio.jgl.Sequence repositoryNames) { }
+			public void noteStateChange(object argument) { }
+			public void prepareToRun() { tests.p017.ClientServices.DesignSessionFactory(); }
+			public bool queryCanGoOffline() { return true; }
+			public int queryChooseIdentity(com.fenvovio.jgl.Sequence identities, UserAndPassword[] userIdentityOut) { return IApplicationHost.RESULT_OFFLINE; }
+			public bool queryConfirmAddedToAnothersContacts(BoundUser user, string fullName, bool[] blockContactOut, bool[] addToContactsOut) { return false; }
+			public bool queryEndExistingSession() { return false; }
+			public com.fenvovio.jgl.Sequence queryKeepUnregisteredRepositories(com.fenvovio.jgl.Sequence repositoryInfos) { return repositoryInfos; }
+			public int querySignIn(User[] user, string[] passwordOut, com.renvonix.security.AuthenticationFailure previousAttempt, bool[] resetPasswordOut, ClientState clientState) { return IApplicationHost.RESULT_OFFLINE; }
+			public int querySignInFailed(java.lang.Throwable exception, ClientState clientState) { return IApplicationHost.RESULT_OFFLINE; }
+			public bool queryWantToStartOffline() { return true; }
+			public void refreshTitle() { }
+			public void run() { }
+			public IBusyBodyContextObject setStatus(int statusCode) { return null; }
+			public void setTopUser(BoundUser user) { }
+			public void storeIdentity(UserAndPassword identity) { }
+			public void terminate() { }
+		}
+	}
+
+	/// <summary>
+	/// The jobs of the client's contexts, each through the context that the editors use.
+	/// </summary>
+	public class ClientJobTests
+	{
+		[Fact]
+		public void APartOpensThroughTheDesignContextOfflineBehindTheLicenceCheck()
+		{
+			ClientContext client = ClientRun.Ensure();
+			Assert.True(client.getUserContext().getUser().isDefaultUser());
+			Profile profile = new Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+
+			Assert.IsType<PartInstance>(context.getCurrentDesign());
+		}
+
+		[Fact]
+		public void AFileDepositedInALocalRepositoryIsWithdrawnAsItWasPut()
+		{
+			ClientContext client = ClientRun.Ensure();
+			RepositoryContext.initializeClass();
+			RepositoryContext repositories = RepositoryContext.getSingleton();
+			string location = Path.Combine(Path.GetTempPath(), "p002-repos-" + System.Guid.NewGuid().ToString("N"));
+			string name = "p002-" + System.Guid.NewGuid().ToString("N");
+			// The start makes the user's registry of local repositories (loadLocalRepositories), but only
+			// under a licence that lets the user create repositories: here it is made empty.
+			java.io.File registry = repositories.getRepositoryRegistryFileForCurrentUser();
+			if (!registry.exists())
+			{
+				new RepositoryRegistry().saveToFile(registry);
+			}
+			repositories.createLocalRepository(name, location);
+			repositories.onClientInitialized();
+			DesignRepositoryThumbnail thumbnail = null;
+			com.fenvovio.jgl.Sequence active = repositories.getActiveRepositories(true);
+			for (int i = 0; i < active.size(); i++)
+			{
+				if (((DesignRepositoryThumbnail)active.at(i)).getIdentifier().name == name)
+				{
+					thumbnail = (DesignRepositoryThumbnail)active.at(i);
+				}
+			}
+			IRepository repository = thumbnail.getDesignRepository();
+			string root = repositories.getReferenceTemplate(repository);
+			ReferenceParser parser = new ReferenceParser(root);
+			parser.setItemName("bolt");
+			string file = Path.Combine(location, "bolt.txt");
+			File.WriteAllText(file, "M6 bolt");
+			Profile properties = new Profile();
+			properties.setValue("secureObjectType", new java.lang.Integer(com.renvonix.admin.secureObjects.SecureObjectTypes.DESIGN));
+
+			ItemThumbnail item = repository.createItem(client.getUserContext(), parser.getReference(), new SerializedWorkspace(new java.io.File(file), properties), "deposit");
+			repositories.addItem(root, item);
+			ISerializedWorkspace withdrawn = repositories.getCurrentWorkspace(item.getRepositoryReference(), false);
+			Orb.getSingleton().moveObjectLocal(withdrawn);
+			SerializedWorkspace local = (SerializedWorkspace)Orb.getSingleton().narrow(withdrawn);
+
+			Assert.Equal("bolt", item.getName());
+			Assert.Equal("M6 bolt", File.ReadAllText(local.getStorageFile().getAbsolutePath()));
+		}
+	}
+}
