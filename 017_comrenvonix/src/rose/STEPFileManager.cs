@@ -26,7 +26,7 @@ namespace com.renvonix.rose
 		/// <summary>
 		/// Reads a STEP file. One this program wrote (Renvonix_schema) gives the design or drawing
 		/// workspace it holds, when its version is not newer than this program; an AP203 or AP214
-		/// file gives an assembly of the parts it describes. A file that can't be read gives null,
+		/// file gives an assembly of the parts it describes, or the part when it holds one shape and no assembly. A file that can't be read gives null,
 		/// with the reason added to @out.
 		/// </summary>
 		public com.renvonix.engineering.server.EngineeringWorkspace getWorkspace(com.renvonix.engineering.server.EngineeringSession session, com.renvonix.utils.Profile userProfile, System.String fileName, com.renvonix.engineering.ImportFileOperationOptions importFileOptions, com.renvonix.net.Out @out)
@@ -56,8 +56,13 @@ namespace com.renvonix.rose
 			{
 				((com.renvonix.design.rose.AP214Converter) converter).registerExternalReferenceBroker(broker);
 			}
-			ProductDataManager manager = new ProductDataManager(RoseDesign.useDesign(fileName, schema), converter, schema);
-			com.renvonix.design.server.DesignWorkspace workspace = manager.getAPAssemblyWorkspace(importFileOptions, userProfile, null, false);
+			RoseDesign stepDesign = RoseDesign.useDesign(fileName, schema);
+			ProductDataManager manager = new ProductDataManager(stepDesign, converter, schema);
+			// A file without assembly structure and with one shape is one part.
+			RoseAggregate shapeDefinitions = stepDesign.findAggregate("shape_definition_representation");
+			com.renvonix.design.server.DesignWorkspace workspace = (stepDesign.findAggregate("context_dependent_shape_representation") == null && shapeDefinitions != null && shapeDefinitions.getCount() == 1)
+				? manager.loadPartIntoNewWorkspace(shapeDefinitions.getObject(0).getObject("used_representation"), System.IO.Path.GetFileNameWithoutExtension(originalfileName ?? fileName), importFileOptions, userProfile, true)
+				: manager.getAPAssemblyWorkspace(importFileOptions, userProfile, null, false);
 			if (workspace == null)
 			{
 				report(@out, UNSUPPORTED_SOLID_BODY_TYPE_MESSAGE);

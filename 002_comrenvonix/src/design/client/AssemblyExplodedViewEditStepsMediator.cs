@@ -159,6 +159,30 @@ namespace com.renvonix.design.client
 			}
 		}
 		
+		// Hands the dialog's steps (names, descriptions, order) to the session.
+		public virtual void  applyChanges()
+		{
+			IAssemblyExplodedViewSession session = getContext().getAssemblyExplodedViewSession();
+			if (session != null && steps != null)
+			{
+				session.modifyExplodedSteps(steps);
+			}
+		}
+		
+		// Merges the named steps into one step of the session.
+		public virtual void  mergeSteps(Sequence stepNames)
+		{
+			IAssemblyExplodedViewSession session = getContext().getAssemblyExplodedViewSession();
+			if (session == null || stepNames == null)
+				return ;
+			string[] names = new string[stepNames.size()];
+			for (int lcv = 0; lcv < names.Length; lcv++)
+			{
+				names[lcv] = stepNames.at(lcv).ToString();
+			}
+			session.mergeSteps(names);
+		}
+		
 		// Is currently processing a selection event
 		public virtual bool isSelectingSteps()
 		{

@@ -55,6 +55,10 @@ namespace com.renvonix.design.client
             bigAssemblyPropertiesMediator.cancel();
         }
 
+        public const int APPLY_TO_DOCUMENT = 0;
+        public const int APPLY_TO_SYSTEM = 1;
+        public const int APPLY_TO_BOTH = 2;
+
         public virtual void commit(int applyChangesTo)
         {
             // A value of 0 updates only the open contexts, and a value of 1 updates only the user

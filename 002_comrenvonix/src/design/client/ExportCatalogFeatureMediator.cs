@@ -210,6 +210,17 @@ namespace  com.renvonix.design.client{
 			base.noteChanges(argument);
 		}
 
+		/// <summary>
+		/// A new part (sheet metal when a dimple, punch or tab is exported) named partName, holding
+		/// the exported states.
+		/// </summary>
+		public com.renvonix.design.IDesignSession getExportedSession(string partName){
+			com.renvonix.design.IDesignSessionFactory factory = clientContext.allocateDesignSessionFactory();
+			exportedSession = factory.newEmptyPartSession(clientContext.getUserContext(), clientContext.getUserProfile(), partName, isSheetMetalCatalogFeature(), null);
+			exportedSession.insertExportedCatalogFeatureStates(exportedDesignStates, getContext().getCurrentSession(), baseCatalogFeatureName);
+			return exportedSession;
+		}
+
 		public Sequence getExportedDesignStates(){
 			Sequence retVal =this.exportedDesignStates;
 			return retVal;

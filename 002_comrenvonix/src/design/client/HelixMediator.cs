@@ -154,6 +154,28 @@ namespace com.renvonix.design.client {
 			g = d;
 			return g;
 		}
+		/// <summary>
+		/// The helix the current values make, in part coordinates: about the chosen line of the
+		/// sketch, starting at the centre of the sketch's closed figures (as the operation sweeps
+		/// them). Null without an axis or a profile.
+		/// </summary>
+		public virtual PolyLineXYZ getHelixPreviewData()
+		{
+			IDesignSketch sketch = this.getSketch();
+			if (selectedAxis == null || sketch == null || sketch.getFigure() == null || sketch.getFigure().getClosedFigures().isEmpty())
+				return null;
+			PlaneXYZ plane = sketch.getPlane();
+			LineUV line = (LineUV)selectedAxis.getFigure();
+			PointXYZ axisPoint = plane.mapUVtoXYZ(line.getStart());
+			VectorXYZ axisVector = plane.mapUVtoXYZ(line.getEnd()).subtract(axisPoint).asVector();
+			PointXYZ startPoint = plane.mapUVtoXYZ(sketch.getFigure().getCentroid());
+			return getContext().getEngineeringSession().getHelperXYZ().getHelixFigureData(axisPoint, axisVector, startPoint, clockwise, reverse, helixType,
+				heightParameter != null ? heightParameter.getDoubleValue() : 0.0, revolutionsParameter != null ? revolutionsParameter.getDoubleValue() : 0.0, pitchType,
+				pitchParameter != null ? pitchParameter.getDoubleValue() : 0.0, pitchEndParameter != null ? pitchEndParameter.getDoubleValue() : 0.0, pitchRatioParameter != null ? pitchRatioParameter.getDoubleValue() : 0.0,
+				taperParameter != null ? taperParameter.getAngle().getRadians() : 0.0, startConditionType,
+				startTransitionAngleParameter != null ? startTransitionAngleParameter.getAngle().getRadians() : 0.0, startFlatAngleParameter != null ? startFlatAngleParameter.getAngle().getRadians() : 0.0, endConditionType,
+				endTransitionAngleParameter != null ? endTransitionAngleParameter.getAngle().getRadians() : 0.0, endFlatAngleParameter != null ? endFlatAngleParameter.getAngle().getRadians() : 0.0);
+		}
 		public virtual IDoubleParameter getHeight()
 		{
 			IDoubleParameter i;

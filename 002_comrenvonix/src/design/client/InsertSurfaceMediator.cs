@@ -844,6 +844,11 @@ namespace com.renvonix.design.client
         /// before parameters and selection callbacks are set. The edit state is loaded last, and
         /// only when an operation exists.
         /// </summary>
+        public virtual ISolidBody getBody()
+        {
+            return this.thisBody;
+        }
+
         public override void onActivate()
         {
             base.onActivate();

@@ -315,6 +315,26 @@ namespace com.renvonix.engineering.client {
          * @param uniqueID the ID of the desired property
          * @param value the value to set the property to
          */
+        public virtual bool isValidPropertyValue(string uniqueID, string value) {
+            EngineeringProperty property = stdDesignProperties.getProperty(uniqueID);
+            // Numbers and dates (a Time long) must parse; empty values and text are always valid.
+            if (property == null || com.renvonix.utils.StringUtil.isEmpty(value)) {
+                return property != null;
+            }
+            try {
+                if (property.getDataType() == IEngineeringProperties.DATA_TYPE_NUMBER) {
+                    java.lang.Double.parseDouble(value);
+                }
+                else if (property.getDataType() == IEngineeringProperties.DATA_TYPE_DATE) {
+                    java.lang.Long.parseLong(value);
+                }
+            }
+            catch (java.lang.NumberFormatException) {
+                return false;
+            }
+            return true;
+        }
+        
         public virtual void setStandardDesignProperty(string uniqueID, object value) {
             EngineeringProperty property = stdDesignProperties.getProperty(uniqueID);
             // An unknown ID is ignored, and no change is noted.

@@ -162,7 +162,7 @@ public class DimensionEditPanel : FlatPanel
         backgroundPictureBox.setDock(DockStyle.FILL);                       
         backgroundPictureBox.setTabStop(false);
         backgroundPictureBox.setText("");
-        backgroundPictureBox.setSizeMode(LFlatPictureBox.SIZEMODE_NORMAL);
+        backgroundPictureBox.setSizeMode(com.ms.wfc.ui.PictureBoxSizeMode.NORMAL);
         backgroundPictureBox.setImage(LImage.getLocalizedImage(backgroundImage));
    
         ForwardIterator e = dims.start();

@@ -77,6 +77,21 @@ namespace com.renvonix.design.client.sketchXYZ {
             this.filePoints.clear();
         }
         
+        /// <summary>
+        /// Reads the file's points (three numbers each, as SplineFileParser reads them); a file that
+        /// cannot be read leaves no points.
+        /// </summary>
+        public virtual void setFileName(string fileName) {
+            this.fileName = fileName;
+            this.filePoints.clear();
+            try {
+                this.filePoints = new SplineFileParser(fileName).getPoints();
+            }
+            catch (System.Exception) {
+            }
+            this.noteChanges(null);
+        }
+        
         public virtual string getFileName() {
             return this.fileName;
         }

@@ -10,7 +10,22 @@ namespace com.ms.wfc.core
 			this.name = name;
 		}
 
+		private readonly object attribute;
+
+		/// <summary>An event of a base class given again with a designer attribute (e.g. BrowsableAttribute.NO to hide it).</summary>
+		public EventInfo(EventInfo evt, object attribute)
+		{
+			name = evt.name;
+			this.attribute = attribute;
+		}
+
+		public virtual object getAttribute()
+		{
+			return attribute;
+		}
+
 		public virtual string getName()
+
 		{
 			return name;
 		}

@@ -23,6 +23,7 @@ namespace com.ms.wfc.ui
 		private KeyEventHandler keyDownHandler;
 
 		private global::com.ms.wfc.core.EventHandler resizeHandler;
+		private LayoutEventHandler layoutHandler;
 
 		public Control() : this(null)
 		{
@@ -915,6 +916,17 @@ namespace com.ms.wfc.ui
 
 		public virtual void onLayout(LayoutEvent e)
 		{
+			layoutHandler?.invoke(this, e);
+		}
+
+		public virtual void addOnLayout(LayoutEventHandler value)
+		{
+			layoutHandler = (LayoutEventHandler)global::com.ms.lang.Delegate.combine(layoutHandler, value);
+		}
+
+		public virtual void removeOnLayout(LayoutEventHandler value)
+		{
+			layoutHandler = (LayoutEventHandler)global::com.ms.lang.Delegate.remove(layoutHandler, value);
 		}
 
 		public virtual void onGotFocus(global::com.ms.wfc.core.Event e)
@@ -1678,7 +1690,11 @@ namespace com.ms.wfc.ui
 		/// <summary>The designer's description of a control.</summary>
 		public class ClassInfo : global::com.ms.wfc.core.ClassInfo
 		{
+			/// <summary>The designer's text property and text-changed event of every control.</summary>
+			public static readonly global::com.ms.wfc.core.PropertyInfo text = new global::com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(Control)), "text", java.lang.Class.FromType(typeof(string)));
+			public static readonly global::com.ms.wfc.core.EventInfo textChanged = new global::com.ms.wfc.core.EventInfo(java.lang.Class.FromType(typeof(Control)), "textChanged", java.lang.Class.FromType(typeof(global::com.ms.wfc.core.EventHandler)));
 		}
+
 
 		public virtual bool getHandleCreated()
 		{

@@ -41,8 +41,43 @@ namespace com.ms.wfc.ui
 			}
 		}
 
+		private bool keyPreview;
+
+		/// <summary>Whether the key events of the controls inside also reach this control's onKeyDown, onKeyPress and onKeyUp (as a form's key preview).</summary>
+		public virtual void setKeyPreview(bool value) => keyPreview = value;
+
+		public virtual bool getKeyPreview() => keyPreview;
+
 		private void watch(WF.Control c)
 		{
+			c.KeyDown += (sender, e) =>
+			{
+				if (keyPreview && !e.Handled)
+				{
+					KeyEvent k = new KeyEvent((int)e.KeyData);
+					onKeyDown(k);
+					e.Handled = k.handled;
+				}
+			};
+			c.KeyPress += (sender, e) =>
+			{
+				if (keyPreview && !e.Handled)
+				{
+					KeyPressEvent k = new KeyPressEvent(e.KeyChar);
+					onKeyPress(k);
+					e.Handled = k.handled;
+				}
+			};
+			c.KeyUp += (sender, e) =>
+			{
+				if (keyPreview && !e.Handled)
+				{
+					KeyEvent k = new KeyEvent((int)e.KeyData);
+					onKeyUp(k);
+					e.Handled = k.handled;
+				}
+			};
+
 			c.GotFocus += (sender, e) =>
 			{
 				Control child = Control.fromPeer((WF.Control)sender);
