@@ -3,17 +3,20 @@
 // given after the parts' root folder. In their plainest form: each string ID that the parts' code names literally
 // (getLocalizedString, LString) has that ID as its text, but an ID of the STRING_IDS_AND_DEFAULTS tables has the text
 // that its table gives (which those lookups fall back to without the files); each image ID gets a
-// blank image (an icon where the code casts it to one), each image-list ID a list of one blank image, and each image
+// blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image, and each image
 // index ID (LInteger, which Localizer reads from the image file) index 0 of such a list. A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
-// of 009's default FontDescription (12, regular) in place of their ID.
+// of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
+// user exception is made with (its first argument) is a string ID too.
 using System.IO;
 using System.Text.RegularExpressions;
 using com.ms.wfc.core;
 
 var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*[\w.]*?)?\b(?:getLocalized|getL|L)(String|StringWithArguments|Integer|ImageList|Image)"
 	+ @"(?:\(\s*\(?\s*@?""([^""\\]+)""|\([^;""]*\?\s*""([^""\\]+)""\s*:\s*""([^""\\]+)"")");
+var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHost's icons, cast to Icon there
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");
+var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
 var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");
 var row = new Regex(@"new\s+(?:System\.)?[Ss]tring\[\]\s*\{\s*""([^""\\]+)""\s*,\s*""((?:[^""\\]|\\.)*)""");
@@ -42,8 +45,13 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 						break;
 				}
 			}
+		foreach (Match m in resIcon.Matches(text))
+			images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Icon(System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon())));
 		foreach (Match m in feature.Matches(text))
 			strings.setProperty(m.Groups[1].Value, numbers.ContainsKey(m.Groups[1].Value) ? numbers[m.Groups[1].Value] : m.Groups[1].Value);
+		foreach (Match m in exception.Matches(text))
+			if (!strings.contains(m.Groups[1].Value))
+				strings.setProperty(m.Groups[1].Value, m.Groups[1].Value);
 		foreach (Match m in table.Matches(text))
 			foreach (Match r in row.Matches(m.Value))
 				strings.setProperty(r.Groups[1].Value, Regex.Unescape(r.Groups[2].Value));

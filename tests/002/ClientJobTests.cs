@@ -108,6 +108,26 @@ namespace tests.p002
 		}
 
 		[Fact]
+		public void A3DSketchCommittedInThePartIsUndoneAndRedone()
+		{
+			ClientContext client = ClientRun.Ensure();
+			Profile profile = new Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part2", false, null);
+			new DesignContext().setRootSession(session, false);
+			com.renvonix.engineering.server.EngineeringSession server = (com.renvonix.engineering.server.EngineeringSession)Orb.getSingleton().narrow((IRemote)session);
+
+			session.newSketchXYZSession("Sketch3D", true);
+			Assert.NotNull(session.commitSketchXYZSession(true));
+			Assert.True(server.canUndo());
+			server.undoChange();
+			Assert.True(server.canRedo());
+			server.redoChange();
+
+			Assert.False(server.canRedo());
+		}
+
+		[Fact]
 		public void AFileDepositedInALocalRepositoryIsWithdrawnAsItWasPut()
 		{
 			ClientContext client = ClientRun.Ensure();

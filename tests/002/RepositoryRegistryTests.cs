@@ -42,6 +42,30 @@ namespace tests.p002
 		}
 
 		[Fact]
+		public void MainWithACountRegistersThatManyRepositoriesAndLoadsThemBack()
+		{
+			// main writes its test file to d:\RepoRegTest.txt, which is d:/RepoRegTest.txt under the working directory here.
+			string folder = Path.Combine(Path.GetTempPath(), "p002-main-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(folder, "d:"));
+			string working = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = folder;
+			string output;
+			try
+			{
+				output = RunMain(new string[] { "3" });
+			}
+			finally
+			{
+				Environment.CurrentDirectory = working;
+			}
+
+			Assert.True(output.Contains("Succeeded"), output);
+			RepositoryRegistry written = new RepositoryRegistry();
+			written.loadFromFile(new java.io.File(Path.Combine(folder, "d:", "RepoRegTest.txt")));
+			Assert.Equal(3, written.getAll().size());
+		}
+
+		[Fact]
 		public void ASavedRegistryLoadsBackEveryRepository()
 		{
 			RepositoryRegistry saved = new RepositoryRegistry();

@@ -16,15 +16,16 @@ namespace tests.p017
 		/// <summary>The server's services with the Admin authenticating against the account store.</summary>
 		private const string OS_SERVICES = "Services=com.renvonix.design.server.DesignSessionFactory;DesignSessionFactory AllocationFree,com.renvonix.drawing.server.DrawingSessionFactory;DrawingSessionFactory AllocationFree,com.renvonix.BOM.server.BOMTableSessionFactory;BOMTableSessionFactory AllocationFree,com.renvonix.repository.server.RepositoryService;RepositoryService,com.renvonix.admin.server.Admin;Admin AuthenticateOS RenvonixUsers LocalHost n/a LocalHost";
 
-		/// <summary>The README's accounts: the user group, the administrators and one user.</summary>
+		/// <summary>The README's accounts: the user group, the administrators and two users.</summary>
 		private const string SEED = "var os = com.renvonix.os.OSAdapter.getSingleton();"
 			+ "foreach (var g in new[]{\"RenvonixUsers\",\"Administrators\"}) try { os.createLocalGroup(null, g); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}"
-			+ "try { os.createUser(null, \"p017user\", \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}"
-			+ "os.addUserToLocalGroup(null, \"p017user\", \"RenvonixUsers\");";
+			+ "foreach (var u in new[]{\"p017user\",\"p017peer\"}) { try { os.createUser(null, u, \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}"
+			+ "os.addUserToLocalGroup(null, u, \"RenvonixUsers\"); }";
 
-		/// <summary>The README's seed of the admin database for an account of the store: the user's
-		/// row and its publishing, as the admin's own account creation writes them.</summary>
-		private const string DB_SEED = "INSERT INTO RenvonixServer_User (userID, userName, userType, userPrivileges, userForwardingOptions) SELECT UUID(), 'p017user@p017', 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT * FROM RenvonixServer_User WHERE userName = 'p017user@p017'); INSERT INTO RenvonixServer_Publishing (entityID, ownerID, isPublishedToAll, publishingType) SELECT userID, userID, 0, 1 FROM RenvonixServer_User WHERE userName = 'p017user@p017' AND userID NOT IN (SELECT entityID FROM RenvonixServer_Publishing);";
+		/// <summary>The README's seed of the admin database for an account of the store: the users'
+		/// rows and their publishing, as the admin's own account creation writes them.</summary>
+		private const string DB_SEED = "INSERT INTO RenvonixServer_User (userID, userName, userType, userPrivileges, userForwardingOptions) SELECT UUID(), 'p017user@p017', 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT * FROM RenvonixServer_User WHERE userName = 'p017user@p017'); INSERT INTO RenvonixServer_Publishing (entityID, ownerID, isPublishedToAll, publishingType) SELECT userID, userID, 0, 1 FROM RenvonixServer_User WHERE userName = 'p017user@p017' AND userID NOT IN (SELECT entityID FROM RenvonixServer_Publishing);"
+			+ " INSERT INTO RenvonixServer_User (userID, userName, userType, userPrivileges, userForwardingOptions) SELECT UUID(), 'p017peer@p017', 0, 0, 0 FROM DUAL WHERE NOT EXISTS (SELECT * FROM RenvonixServer_User WHERE userName = 'p017peer@p017'); INSERT INTO RenvonixServer_Publishing (entityID, ownerID, isPublishedToAll, publishingType) SELECT userID, userID, 0, 1 FROM RenvonixServer_User WHERE userName = 'p017peer@p017' AND userID NOT IN (SELECT entityID FROM RenvonixServer_Publishing);";
 
 		/// <summary>A client that signs in to the server at URL as WHO with PW (ClientSecurityContext
 		/// asking its handler, as ClientContext does) and looks up the Admin.</summary>
@@ -57,6 +58,22 @@ if (System.Environment.GetEnvironmentVariable(""JOB"") == ""team"") {
   team.addRole(""Designer""); team.addRoleToMember(uc.getUser(), ""Designer"");
   admin.updateTeam(uc, team);
   System.Console.WriteLine(""read back "" + admin.getTeamByName(name) + "" roles of owner "" + admin.getTeamByName(name).getRolesForMember(uc.getUser()));
+}
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""policy"") {
+  var name = admin.createTeam(uc, ""p017team"" + System.DateTime.Now.Ticks).ToString();
+  admin.setTeamPublishingPolicy(uc, name, new com.renvonix.admin.PublishingPolicy(uc.getUser(), true, true));
+  System.Console.WriteLine(""published to all "" + admin.getTeamPublishingPolicy(uc, name).isPublishedToAll);
+}
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""send"") {
+  admin.getMailboxesForUser(uc);
+  var message = new com.renvonix.messaging.Message(0, 0, 0, uc.getUser(), null, ""p017 text "" + System.DateTime.Now.Ticks, null, ""p017 subject"", null);
+  message.addUserRecipient(new com.renvonix.admin.BoundUser(""p017peer@p017""));
+  System.Console.WriteLine(""sent "" + message.getTextMessage() + "" as "" + admin.sendUserMessage(uc, message));
+}
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""read"") {
+  admin.getMailboxesForUser(uc);
+  foreach (var m in admin.readMessages(uc, ""Inbox"", admin.readMessageReferencesInMailbox(uc, ""Inbox"")))
+    System.Console.WriteLine(""read from "" + m.getSender() + "": "" + m.getSubject() + "" / "" + m.getTextMessage());
 }
 System.Environment.Exit(0);
 ";
@@ -168,8 +185,10 @@ System.Environment.Exit(0);
 			}
 		}
 
-		[Fact]
-		public void ASignedInUserAddsATeamWithARoleAndReadsThemBack()
+		/// <summary>Seeds the accounts and their admin-database rows, starts the server with OS
+		/// authentication and the alias p017, and runs the client script as p017user and then as
+		/// p017peer with the given jobs; gives what each printed.</summary>
+		private static string[] runJobs(string job, string peerJob)
 		{
 			run("-e '" + SEED + "'");
 			Process seed = Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + DB_SEED + "\"") { UseShellExecute = false });
@@ -182,14 +201,38 @@ System.Environment.Exit(0);
 			Process server = startServer(OS_SERVICES + "\\\",\\\"ServerAlias=p017", out url, output);
 			try
 			{
-				string job = run(script, "URL", url, "WHO", "p017user", "PW", "p017-pw", "JOB", "team");
-				Assert.True(job.Contains("signed in as p017user@p017") && job.Contains("roles of owner Array( Designer )"), job + output);
+				string user = run(script, "URL", url, "WHO", "p017user", "PW", "p017-pw", "JOB", job);
+				string peer = peerJob == null ? "" : run(script, "URL", url, "WHO", "p017peer", "PW", "p017-pw", "JOB", peerJob);
+				lock (output) return new string[] { user, peer, output.ToString() };
 			}
 			finally
 			{
 				stop(server);
 				File.Delete(script);
 			}
+		}
+
+		[Fact]
+		public void AMessageSentToAnotherUserIsReadInTheirInbox()
+		{
+			string[] outputs = runJobs("send", "read");
+			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p017 text [0-9]+) as [0-9]+");
+			Assert.True(sent.Success, string.Join("\n", outputs));
+			Assert.True(outputs[1].Contains("read from p017user@p017: p017 subject / " + sent.Groups[1].Value), string.Join("\n", outputs));
+		}
+
+		[Fact]
+		public void ATeamPublishedToAllReadsBackAsPublishedToAll()
+		{
+			string[] outputs = runJobs("policy", null);
+			Assert.True(outputs[0].Contains("published to all True"), string.Join("\n", outputs));
+		}
+
+		[Fact]
+		public void ASignedInUserAddsATeamWithARoleAndReadsThemBack()
+		{
+			string[] outputs = runJobs("team", null);
+			Assert.True(outputs[0].Contains("signed in as p017user@p017") && outputs[0].Contains("roles of owner Array( Designer )"), string.Join("\n", outputs));
 		}
 	}
 }

@@ -577,7 +577,7 @@ namespace com.renvonix.executive.locale {
         private static IResourceManager[] imageResourceManagers;
         private static IResourceEditor resourceEditor;
         private static bool canEditResources;
-        private static List mruStrings;
+        private static List mruStrings = new List();
         private static bool isInitialized;
 
         [DllImport("ShFolder", CharSet = CharSet.Unicode),

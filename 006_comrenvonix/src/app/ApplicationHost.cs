@@ -1742,9 +1742,7 @@ namespace com.renvonix.app
 
                 public override System.Delegate createDelegateHelper(object target, string method)
                 {
-                    // The helper type is looked up by its assembly-qualified nested name. Renaming
-                    // or moving these nested classes breaks the lookup at runtime.
-                    System.Type helperType = this.GetType().Assembly.GetType("com.renvonix.app.ApplicationHost+InternetConnectionMonitor+ProcessUpdateInvoker+_$ProcessUpdateInvoker$_Helper");
+                    System.Type helperType = typeof(ProcessUpdateHelper);
                     if (method == null)
                     {
                         throw new java.lang.NullPointerException();

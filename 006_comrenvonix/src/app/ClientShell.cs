@@ -1883,6 +1883,34 @@ namespace com.renvonix.app {
             return createOK;
         }
         
+        /// <summary>
+        /// Reads the session's design version map (each design its version references, with that
+        /// design's current version) from the version's repository and keeps it on the session.
+        /// With alertNewerVersions the version status page is shown when designs are missing, or
+        /// outdated while the user's "Alert on Newer Version" option is on; without it, outdated
+        /// designs move to their latest versions at once. Returns true when designs are still
+        /// missing.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        public virtual bool createDesignVersionMap(com.renvonix.engineering.IEngineeringSession session, bool alertNewerVersions) {
+            com.renvonix.repository.RepositoryVersionReference rootVersion = session.getCurrentVersion();
+            if ((rootVersion == null)) {
+                return false;
+            }
+            com.renvonix.admin.UserContext userContext = session.getUserContext();
+            com.renvonix.repository.ConstituentMap constituentMap = com.renvonix.repository.RepositoryProviderManager.getSingleton().getRepository(userContext, rootVersion.getRepositoryIdentifier()).getConstituentMap(userContext, rootVersion);
+            session.setConstituentMapLocal(constituentMap);
+            com.renvonix.repository.client.VersionStatusMediator mediator = new com.renvonix.repository.client.VersionStatusMediator(userContext, new ClientShell.SessionVersionUpdater(this, session), new java.lang.Integer(rootVersion.getItemType()));
+            com.renvonix.repository.ui.VersionStatusPage page = new com.renvonix.repository.ui.VersionStatusPage(rootVersion, this, mediator, constituentMap, alertNewerVersions, session.getRootSession().getObsoleteVersionSet());
+            if ((alertNewerVersions && ((page.areAnyOutdated() && mediator.isAutoUpdateChecked()) || page.areAnyNotfound()))) {
+                new com.renvonix.ui.StandardDialog(this, page).showDialog(this, new ClientShell.VersionStatusDialogHandler(this, mediator, session));
+            }
+            else {
+                mediator.commit();
+            }
+            return page.areAnyNotfound();
+        }
+        
         public virtual bool setDesignVersionMap(com.renvonix.engineering.IEngineeringSession subSession) {
             bool createOK = this.setDesignVersionMap(subSession, true, true);
             return createOK;

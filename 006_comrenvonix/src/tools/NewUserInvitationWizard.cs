@@ -191,6 +191,20 @@ namespace com.renvonix.tools
 			this.stepPages[oldStepIndex].destroyControls();
 		}
 
+		/// <summary>
+		/// The product text of the invitation: the localized message, read once, with its host
+		/// name and user name tokens replaced by the host's name and sign-in name.
+		/// </summary>
+		private String getProductMessage()
+		{
+			if (cachedProductMessage == null)
+			{
+				cachedProductMessage = LString.getLocalizedString("DLG_NewUserInvitationWizard_PRODUCT_MESSAGE");
+			}
+			String message = replaceToken(cachedProductMessage, TOKEN_HOSTNAME, hostName);
+			return replaceToken(message, TOKEN_USERNAME, hostUser.getUserName());
+		}
+
 		private String getEmailMessage()
 		{
 			// The personal note comes first, then two blank lines, then the product text. A note

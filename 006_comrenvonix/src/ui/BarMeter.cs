@@ -396,9 +396,7 @@ namespace com.renvonix.ui
 			}
 			public override System.Delegate createDelegateHelper(object param1, string param2)
 			{
-				// The helper type is looked up by name, so renaming this class or its nesting
-				// breaks delegate creation.
-				return System.Delegate.CreateDelegate(this.GetType().Assembly.GetType("com.renvonix.ui.BarMeter+SetValueInvoker+_$SetValueInvoker$_Helper"), param1, param2);
+				return System.Delegate.CreateDelegate(typeof(ValueSetter), param1, param2);
 			}
 			public override object dynamicInvokeHelper(object[] args)
 			{

@@ -37,9 +37,7 @@ namespace com.renvonix.ui
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public override Delegate createDelegateHelper(System.Object @object, String method)
 		{
-			// The helper type is looked up by this nested name, so renaming the class or the
-			// helper breaks delegate creation.
-			Type helperType = GetType().Assembly.GetType("com.renvonix.ui.ImageButtonAdapterEventHandler+_$ImageButtonAdapterEventHandler$_Helper");
+			Type helperType = typeof(HandlerDelegate);
 			if (method == null)
 			{
 				throw new java.lang.NullPointerException();

@@ -385,7 +385,7 @@ namespace com.renvonix.ui
 			}
 			public override System.Delegate createDelegateHelper(System.Object @object, String method)
 			{
-				return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.StatusBarProgress+StringInvoker+_$StringInvoker$_Helper"), @object, method ?? throw new java.lang.NullPointerException());
+				return System.Delegate.CreateDelegate(typeof(Handler), @object, method ?? throw new java.lang.NullPointerException());
 			}
 			public override System.Object dynamicInvokeHelper(Object[] args)
 			{
@@ -412,7 +412,7 @@ namespace com.renvonix.ui
 			}
 			public override System.Delegate createDelegateHelper(System.Object @object, String method)
 			{
-				return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.StatusBarProgress+LongInvoker+_$LongInvoker$_Helper"), @object, method ?? throw new java.lang.NullPointerException());
+				return System.Delegate.CreateDelegate(typeof(Handler), @object, method ?? throw new java.lang.NullPointerException());
 			}
 			public override System.Object dynamicInvokeHelper(Object[] args)
 			{
@@ -441,7 +441,7 @@ namespace com.renvonix.ui
 			}
 			public override System.Delegate createDelegateHelper(System.Object @object, String method)
 			{
-				return System.Delegate.CreateDelegate(GetType().Assembly.GetType("com.renvonix.ui.StatusBarProgress+BooleanInvoker+_$BooleanInvoker$_Helper"), @object, method ?? throw new java.lang.NullPointerException());
+				return System.Delegate.CreateDelegate(typeof(Handler), @object, method ?? throw new java.lang.NullPointerException());
 			}
 			public override System.Object dynamicInvokeHelper(Object[] args)
 			{

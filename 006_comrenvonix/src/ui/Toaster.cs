@@ -98,7 +98,7 @@ namespace com.renvonix.ui {
 			ApplicationContext.initializeClass(new DefaultProblemReporter());
 			if (args.Length > 0) {
 				// The program's own online icon. It only runs when at least one argument is given.
-				Icon icon = (Icon)(object) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_ONLINE_ICON");
+				Icon icon = (Icon) LImage.getLocalizedImage("RENVONIX_ONLINE_ICON");
 				for (int i = 0; i < args.Length; i++) {
 					String message = args[i];
 					toast(message, icon, new MessagePrinter(message), null);

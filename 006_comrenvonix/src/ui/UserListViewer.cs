@@ -571,7 +571,7 @@ namespace com.renvonix.ui
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			public override System.Delegate createDelegateHelper(System.Object object_Renamed, System.String method)
 			{
-				return System.Delegate.CreateDelegate(this.GetType().Assembly.GetType("com.renvonix.ui.UserListViewer+AddItemInvoker+_$AddItemInvoker$_Helper"), object_Renamed, method ?? throw new System.NullReferenceException());
+				return System.Delegate.CreateDelegate(typeof(bl), object_Renamed, method ?? throw new System.NullReferenceException());
 			}
 
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

@@ -302,6 +302,14 @@ namespace com.renvonix.geometry
             return new PointUV(u - that.u, v - that.v);
         }
 
+        /// <summary>The mirror image of this point across the axis (its projection on the axis, then as far again).</summary>
+        public PointUV reflect(AxisUV axis)
+        {
+            PointUV foot = axis.getPointProjection(this);
+            return new PointUV(2 * foot.u - u, 2 * foot.v - v);
+        }
+
+
         /// <summary>
         /// "(u, v)" with each value right-aligned in the width and rounded to the decimals.
         /// </summary>

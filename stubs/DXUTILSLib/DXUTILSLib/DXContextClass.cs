@@ -69,8 +69,8 @@ namespace DXUTILSLib
 			System.Array transform;
 			if (cameraTransforms.TryGetValue(viewport, out transform))
 				return transform.Clone();
-			// Identity until a transform is set.
-			return new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
+			// Identity until a transform is set: the three rotation rows, then the translation row.
+			return new double[] { 1, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0 };
 		}
 
 		public virtual int getFrameColor(int handle)
@@ -218,8 +218,26 @@ namespace DXUTILSLib
 		{
 		}
 
+		/// <summary>Turns the kept camera (its rows and its position) about the axis by theta radians.</summary>
 		public virtual void rotateCamera(int viewport, double originX, double originY, double originZ, double directionX, double directionY, double directionZ, double theta)
 		{
+			double length = System.Math.Sqrt(directionX * directionX + directionY * directionY + directionZ * directionZ);
+			if (length == 0)
+				return;
+			double kx = directionX / length, ky = directionY / length, kz = directionZ / length;
+			double c = System.Math.Cos(theta), s = System.Math.Sin(theta);
+			double[] m = (double[])getCameraTransform(viewport);
+			for (int row = 0; row < 4; row++)
+			{
+				// Rows 0-2 are directions; row 3 is a point, turned about the axis origin.
+				double o = row == 3 ? 1 : 0;
+				double x = m[row * 3] - o * originX, y = m[row * 3 + 1] - o * originY, z = m[row * 3 + 2] - o * originZ;
+				double dot = (kx * x + ky * y + kz * z) * (1 - c);
+				m[row * 3] = x * c + (ky * z - kz * y) * s + kx * dot + o * originX;
+				m[row * 3 + 1] = y * c + (kz * x - kx * z) * s + ky * dot + o * originY;
+				m[row * 3 + 2] = z * c + (kx * y - ky * x) * s + kz * dot + o * originZ;
+			}
+			cameraTransforms[viewport] = m;
 		}
 
 		public virtual void saveFHLImage(int viewport, int frame, string fileName, ref double l, ref double r, ref double b, ref double t, ref int width, ref int height)

@@ -18,6 +18,9 @@ namespace RenvonixAddOn
 		/// <summary>Has the add-on write its data for the session into its persistent stream.</summary>
 		void SavePersistentData(string sessionID, int meshProviderHandle);
 
+		/// <summary>Has the add-on read its data for the session from its persistent stream.</summary>
+		void LoadPersistentData(string sessionID, bool documentOpened);
+
 		/// <summary>Runs the add-on's command; an interactive command comes back as an IRenvonixAddOnCommand, else null.</summary>
 		object InvokeCommand(int menuID, string sessionID);
 

@@ -579,6 +579,30 @@ namespace com.renvonix.addon.client
             }
         }
 
+        /// <summary>
+        /// The load counterpart of localSaveAddOnsData: each of the given add-ons (null: every
+        /// loaded one) with a persistent stream reads its data for the session; documentOpened
+        /// tells it whether the session's workspace has just been loaded.
+        /// </summary>
+        public virtual void LoadAddOnsData(Array addOns, bool documentOpened, IEngineeringSession session)
+        {
+            System.String sessionId = ((IReplicatingSession)session).getIdentifier().ToString();
+            AddOn[] addOnList = getLoadedAddOns();
+            if (addOns != null)
+            {
+                addOnList = new AddOn[addOns.size()];
+                addOns.copyTo(addOnList);
+            }
+            for (int i = 0; i < addOnList.Length; i++)
+            {
+                AddOn addOn = addOnList[i];
+                if ((addOn.GetAddOnInterface() != null) && addOn.hasPersistentStream())
+                {
+                    addOn.GetAddOnInterface().LoadPersistentData(sessionId, documentOpened);
+                }
+            }
+        }
+
         public virtual System.Int32 getSize()
 		{
 			return loadedAddOns.size();

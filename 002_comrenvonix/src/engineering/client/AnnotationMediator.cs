@@ -367,7 +367,19 @@ namespace com.renvonix.engineering.client {
     }
 
 		 
+    /// <summary>
+    /// A mediator kept by the context serves every page that opens on it: unless it is modifying
+    /// an existing annotation, the page starts on a new annotation and not on one left from an
+    /// earlier use.
+    /// </summary>
+    public virtual void  ensureCleanAnnotation() {
+        if (!this.modificationMode) {
+            this.setSourceAnnotationHolder(null);
+        }
+    }
+
     public virtual void  setReInitializeAnnotation(bool reInitializeAnnotation) {
+
         this.reInitializeAnnotation = reInitializeAnnotation;
     }
 

@@ -28,6 +28,10 @@ namespace com.renvonix.tutorial.client {
         private static string tutorialDownloadURL;
         private static string manifestURL;
         /// <summary>
+        /// Discovery properties read by initDiscoveryResources, named after the getters they fill.
+        /// </summary>
+        private static readonly string[] DISCOVERY_PROPERTIES = new string[] { "TutorialLatestManifestVersion", "TutorialDownloadURL", "TutorialManifestURL" };
+        /// <summary>
         /// Maps a workspace type to a tutorial file name.
         /// </summary>
         private static readonly HashMap workspaceToFileMap;
@@ -175,6 +179,20 @@ namespace com.renvonix.tutorial.client {
                 Console.Write(e.StackTrace);
             }
         } //initialize
+        
+        /// <summary>
+        /// Looks the tutorial server's manifest and download addresses and the latest manifest
+        /// version up on the discovery server through the executive; a property the server leaves
+        /// empty keeps its default, and a failed lookup throws to the caller.
+        /// </summary>
+        public virtual void initDiscoveryResources() {
+            Executive executive = Executive.getSingleton();
+            executive.loadPropertiesFromWeb(DISCOVERY_PROPERTIES);
+            string version = executive.getProperty(DISCOVERY_PROPERTIES[0]);
+            latestManifestVersion = (version != null) ? java.lang.Integer.parseInt(version.Trim()) : DEFAULT_LATEST_MANIFEST_VERSION;
+            tutorialDownloadURL = executive.getProperty(DISCOVERY_PROPERTIES[1]) ?? DEFAULT_TUTORIAL_DOWNLOAD_URL;
+            manifestURL = executive.getProperty(DISCOVERY_PROPERTIES[2]) ?? DEFAULT_MANIFEST_URL;
+        } //initDiscoveryResources
         
         /// <summary>
         /// Compares the manifest version read from disk with the latest version held in the static

@@ -450,7 +450,7 @@ namespace com.renvonix.design.app
 
                     cell = standardPropertyGrid.getCell(row, 1);
 
-                    if (standardDesignPropertydataType == EngineeringProperty.DATATYPE_DATETIME)
+                    if (standardDesignPropertydataType == IEngineeringProperties.DATA_TYPE_DATE)
                     {
                         com.renvonix.ui.DateTimePicker dtControl = new com.renvonix.ui.DateTimePicker();
                         // The picker starts empty with a None option so a date property can stay
@@ -699,7 +699,7 @@ namespace com.renvonix.design.app
             Cell cell = standardPropertyGrid.getCell(row, 0);
             EngineeringProperty item = (EngineeringProperty)cell.getObject();
             int standardDesignPropertydataType = item.getDataType();
-            if (standardDesignPropertydataType == EngineeringProperty.DATATYPE_DATETIME)
+            if (standardDesignPropertydataType == IEngineeringProperties.DATA_TYPE_DATE)
             {
                 cell = standardPropertyGrid.getCell(row, 1);
                 //Get the value from the control

@@ -1,6 +1,7 @@
 using System;
 using com.ms.wfc.ui;
 using com.ms.wfc.core;
+using com.renvonix.executive.locale;
 
 namespace com.renvonix.design.app
 {
@@ -180,6 +181,75 @@ namespace com.renvonix.design.app
 		};
 
 		return result;	
+	}
+
+	/// <summary>
+	/// The design summary followed by the mass properties as "name = value" lines: 7 mass,
+	/// 8 volume, 9 surface area, 11 achieved accuracy, 13 principal moments, 15-17 centre of
+	/// gravity x, y, z, 19 mass moment of inertia with its rows at 20-22, 24 principal axes with
+	/// X, Y, Z at 25-27 (CheckBodyPage writes its log from these positions).
+	/// </summary>
+	public virtual string[] getMassProperties(com.renvonix.topology.MassProperties massProperties, com.renvonix.design.client.DesignContext context)
+	{
+		string[] summary = getDesignSummary();
+		com.renvonix.geometry.PointXYZ cog = massProperties.getCenterofGravity();
+		double[] inertia = massProperties.getMassMomentofInertia();
+		double[] principal = massProperties.getPrincipalMomentofInertia();
+		return new string[]
+		{
+			summary[0], summary[1], summary[2], summary[3], summary[4], summary[5], summary[6],
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Mass") + " = " + format(massProperties.getMass()),
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Volume") + " = " + format(massProperties.getVolume()),
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Surface_Area") + " = " + format(massProperties.getSurfaceArea()),
+			"",
+			accuracyLabel.getText() + " = " + format(massProperties.getAchievedAccuracy()),
+			"",
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Principal_Axes_Inertia") + " = " + format(principal, 0),
+			"",
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Center_Of_Gravity") + " = " + format(cog != null ? cog.x : 0.0),
+			format(cog != null ? cog.y : 0.0),
+			format(cog != null ? cog.z : 0.0),
+			"",
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Mass_Moment_Of_Inertia") + " = ",
+			format(inertia, 0), format(inertia, 3), format(inertia, 6),
+			"",
+			LString.getLocalizedString("DLG_PDFPublishingWizard_Physical_Properties_Principal_Axes") + " = ",
+			"" + massProperties.getPrincipalAxisX(), "" + massProperties.getPrincipalAxisY(), "" + massProperties.getPrincipalAxisZ()
+		};
+	}
+
+	private static string format(double value)
+	{
+		return System.Math.Round(value, PROPERTY_PRECISION).ToString(System.Globalization.CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>Three values of the array from start, tab-separated (empty past its end).</summary>
+	private static string format(double[] values, int start)
+	{
+		string text = "";
+		for (int i = start; values != null && i < start + 3 && i < values.Length; i++)
+			text += (i > start ? "\t" : "") + format(values[i]);
+		return text;
+	}
+
+	/// <summary>The accuracy of the chosen combo item (MassProperties.ACCURACY_*).</summary>
+	private void onSetAccuracy(object source, com.ms.wfc.core.Event e)
+	{
+		accuracyName = accuracyComboBox.getText();
+		if (accuracyName.Equals(LString.getLocalizedString("DLG_ACCURACY_LOW")))
+			accuracy = com.renvonix.topology.MassProperties.ACCURACY_LOW;
+		else if (accuracyName.Equals(LString.getLocalizedString("DLG_ACCURACY_MEDIUM")))
+			accuracy = com.renvonix.topology.MassProperties.ACCURACY_MEDIUM;
+		else if (accuracyName.Equals(LString.getLocalizedString("DLG_ACCURACY_HIGH")))
+			accuracy = com.renvonix.topology.MassProperties.ACCURACY_HIGH;
+		else if (accuracyName.Equals(LString.getLocalizedString("DLG_ACCURACY_VERYHIGH")))
+			accuracy = com.renvonix.topology.MassProperties.ACCURACY_VERYHIGH;
+	}
+
+	/// <summary>Computes the current design's mass properties at the chosen accuracy and shows them.</summary>
+	private void onCalculateMassProperties(object source, com.ms.wfc.core.Event e)
+	{
+		physicalPropertiesEdit.setLines(getMassProperties(context.getCurrentDesign().getMassProperties(accuracy), context));
 	}
 
 	/// <summary>

@@ -126,6 +126,15 @@ namespace com.renvonix.design.app
 			}
 		}
 		
+		/// <summary>
+		/// The vertical scale factor of the page's font: its text height over the 13 pixels of the
+		/// base font size the pages are laid out for.
+		/// </summary>
+		private float getScaleY()
+		{
+			return com.renvonix.ui.GraphicsHelper.getTextSize(this, "X").y / 13f;
+		}
+		
 		private void  customizePage()
 		{
 			int offset = 6;

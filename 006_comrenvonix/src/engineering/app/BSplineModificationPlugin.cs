@@ -615,7 +615,7 @@ namespace com.renvonix.engineering.app
 			}
 		}
 		
-		private static readonly CursorSponsor bsplinePointCursorSponsor = new cqg();
+		private static readonly CursorSponsor bsplinePointCursorSponsor = new CursorSponsor(Class.FromType(typeof(BSplinePoint)), "MOVE_CURSOR");
 		
 		private FactorySponsor bsplinePointFrameSponsor;
 		

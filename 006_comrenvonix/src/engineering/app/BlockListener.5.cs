@@ -336,7 +336,7 @@ namespace com.renvonix.engineering.app
           }
           public virtual int getDOFStatus()
           {
-            int dofStatus = IClientImputedGeometry.DOF_STATUS_SPANNING;
+            int dofStatus = IReferenceFigureUV.UNDER_DEFINED;
             return dofStatus;
           }
           public virtual bool isConstrained()

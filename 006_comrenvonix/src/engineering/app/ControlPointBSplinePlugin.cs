@@ -282,7 +282,7 @@ namespace com.renvonix.engineering.app
                     PointUV controlPoint = (PointUV)cpIter.get();
                     HotSpotUV hotSpot = this.getListener().newHotSpotUV(null, controlPoint);
                     hotSpot.setColor(CONTROL_POINT_COLOR);
-                    hotSpot.setHotSpotType(StyleManager.SOLID_HOTSPOT);
+                    hotSpot.setHotSpotType(com.renvonix.ui.directX.HotSpot.HOT_SPOT_DOT);
                     hotSpot.setHotSpotPenWidth(1);
                     this.previewPointFrames.add(hotSpot);
                     cpIter.advance();
@@ -314,7 +314,7 @@ namespace com.renvonix.engineering.app
                             this.previewSymbols.add(contSymbol);
                             HotSpotUV hotSpot = this.getListener().newHotSpotUV(null, continuityPoint);
                             hotSpot.setColor(HINT_POINT_COLOR);
-                            hotSpot.setHotSpotType(StyleManager.BOX_HOTSPOT);
+                            hotSpot.setHotSpotType(com.renvonix.ui.directX.HotSpot.HOT_SPOT_RECTANGLE);
                             hotSpot.setHotSpotPenWidth(2);
                             this.previewPointFrames.add(hotSpot);
                         }

@@ -310,8 +310,8 @@ namespace com.renvonix.engineering.app
 				return ;
 			insideChange = true;
 			System.String rtf = taggedFieldRichEdit.getRTF();
-			this.taggedFieldRichEdit.setBackColor(ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.PALE_BKGND_COLOR)));
-			this.taggedFieldRichEdit.setForeColor(ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.PALE_TEXT_COLOR)));
+			this.taggedFieldRichEdit.setBackColor(ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.BACKGROUND_COLOR_INDEX)));
+			this.taggedFieldRichEdit.setForeColor(ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.ANNOTATION_COLOR_INDEX)));
 			if (StringImpl.length(taggedFieldRichEdit.getText()) > 0)
 			{
 				this.taggedFieldRichEdit.setRTF(rtf);

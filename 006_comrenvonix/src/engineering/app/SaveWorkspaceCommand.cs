@@ -229,6 +229,23 @@ namespace com.renvonix.engineering.app{
 				}
 			}
 		}
+		/// <summary>
+		/// Points the saved sessions at the versions just written, registering each old version as
+		/// replaced by its new one in the root session.
+		/// </summary>
+		private void replaceVersions(IEngineeringSession rootSession) {
+			com.fenvovio.jgl.Sequence sessions = mediator.getSubSessions();
+			sessions.add(rootSession);
+			for (int i = 0; i < sessions.size(); i++) {
+				IEngineeringSession saved = (IEngineeringSession)sessions.at(i);
+				SaveWorkspaceData data = mediator.getSaveData(saved);
+				RepositoryVersionReference newVersion = data == null ? null : data.getVersionReference();
+				if (newVersion == null) continue;
+				RepositoryVersionReference oldVersion = saved.getCurrentVersion();
+				if (oldVersion != null && !oldVersion.Equals(newVersion)) rootSession.registerOldAndReplacedVersions(oldVersion, newVersion);
+				saved.setCurrentVersion(newVersion);
+			}
+		}
 		public override com.renvonix.utils.Alerter getAlerter() {
 			StandardBrowser browser = editor.getStandardBrowser();
 			com.renvonix.utils.Alerter browserDirty = browser.getChangeAlerter();

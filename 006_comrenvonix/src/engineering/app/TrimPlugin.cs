@@ -475,8 +475,39 @@ namespace com.renvonix.engineering.app
             }
         }
 
+        /// <summary>
+        /// Shows the same part of a B-spline as previewSplineTrim does of a spline: from the start
+        /// to the first intersection (case 2), from it to the end (case 1), or between the first
+        /// and last intersections (case 0), cut from a copy by splitting it there.
+        /// </summary>
+        private void previewBSplineTrim(BSplineCurveUV curve)
+        {
+            int solCase = mediator.getSolutionCaseNumber();
+            Sequence previewIntersections = mediator.getPreviewIntersections();
+            if (previewIntersections.isEmpty()) { return; }
+            BSplineCurveUV copy = (BSplineCurveUV)curve.copy();
+            PointUV v1 = (PointUV)((Pair)previewIntersections.front()).first;
+            if (solCase == 2)
+            {
+                copy.split(copy.getParameterAtPoint(v1), true);
+            }
+            else if (solCase == 1)
+            {
+                copy.split(copy.getParameterAtPoint(v1), false);
+            }
+            else if (solCase == 0 && previewIntersections.size() > 1)
+            {
+                PointUV v2 = (PointUV)((Pair)previewIntersections.back()).first;
+                bool v1First = copy.getParameterAtPoint(v1) < copy.getParameterAtPoint(v2);
+                copy.split(copy.getParameterAtPoint(v1First ? v2 : v1), true);
+                copy.split(copy.getParameterAtPoint(v1First ? v1 : v2), false);
+            }
+            previewFigure = copy;
+        }
+
         private void previewSplineTrim(SplineUV spline)
         {
+
             int solCase = mediator.getSolutionCaseNumber();
             Sequence previewIntersections = mediator.getPreviewIntersections();
             // With no intersections there is nothing to preview, and the earlier preview figure is

@@ -149,6 +149,13 @@ namespace com.renvonix.engineering.app
 		/// on the edits. Resources fill the combo items before the mediator values are selected by
 		/// index. initMediator creates helper, so updatePageHelper can only run after it.
 		/// </summary>
+		/// <summary>
+		/// Advanced model units may be set only where the page may change the units.
+		/// </summary>
+		private bool showAdvancedModelUnits()
+		{
+			return canUpdateUnits;
+		}
 		public UnitOptionsPage(UnitOptionsMediator mediator, bool canUpdateUnits, bool synchronizeDisplayModelUnits)
 		{
 			this.canUpdateUnits = canUpdateUnits;

@@ -566,8 +566,8 @@ namespace com.renvonix.engineering.ui
 		
 		private void initUIScheme(ColorScheme colorScheme)
 		{
-			com.ms.wfc.ui.Color workColor	= ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.WORK_COLOR_ID));
-			com.ms.wfc.ui.Color editColor	= ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.EDITABLE_TEXT_COLOR_ID));
+			com.ms.wfc.ui.Color workColor	= ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.BACKGROUND_COLOR_INDEX));
+			com.ms.wfc.ui.Color editColor	= ColorScheme.convertColorIntToWFCColor(colorScheme.getColor(ColorScheme.ANNOTATION_COLOR_INDEX));
 			dualDimLowerTextRichEdit.setBackColor(workColor);
 			dualDimPrefixRichEdit.setBackColor(workColor);
 			dualDimSuffixRichEdit.setBackColor(workColor);

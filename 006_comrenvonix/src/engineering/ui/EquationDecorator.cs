@@ -117,6 +117,13 @@ namespace com.renvonix.engineering.ui
 		{
 			return editorDialogResult;
 		}
+		/// <summary>
+		/// The assembly holding the decorator's resources, as designer code hands it in; resources
+		/// are found through the control's own type here, so nothing is kept.
+		/// </summary>
+		public virtual void setAssembly(System.Reflection.Assembly assembly) 
+		{
+		}
 		public virtual IEngineeringWorkspaceEditor getEditor()
 		{
 			return editor;

@@ -155,6 +155,12 @@ namespace com.renvonix.repository.ui
 			return dialogResult;
 		}
 
+		/// <summary>The restore command shows the page through showPage.</summary>
+		public override void showPage()
+		{
+			showRestorePage();
+		}
+
 		public virtual void setMultiSelect(bool canMultiSelect)
 		{
 			fileList.setMultiSelect(canMultiSelect);
@@ -233,8 +239,8 @@ namespace com.renvonix.repository.ui
 				this.selectedFileNames = new String[items.Length];
 				for (int i = 0; i < items.Length; i++)
 				{
-					// The time column text, not the file name, is stored as the selection key;
-					// canEnableOk relies on this array being non-empty.
+					// The sub item after the time column (not shown) holds the restore file name,
+					// the selection key; canEnableOk relies on this array being non-empty.
 					selectedFileNames[i] = items[i].getSubItem(TIME_COLUMN_INDEX);
 				}
 			}
@@ -291,6 +297,42 @@ namespace com.renvonix.repository.ui
 			this.setNewControls(new Control[] {
 			restoreLable,
 			fileList});
+		}
+
+		/// <summary>
+		/// Lists the restore files of the restore folder that the restore index names: the
+		/// original item's name, the number of files its autosave wrote, its location and the
+		/// restore file's time; the restore file name follows as a sub item the list does not show.
+		/// </summary>
+		private void loadFileList()
+		{
+			String[] fileNames = wfc.io.File.getFiles(wfc.io.File.combine(restoreFolder, renvonixFileFilter));
+			for (int i = 0; i < fileNames.Length; i++)
+			{
+				String fileName = fileNames[i];
+				if (fileName.Equals(CURRENT_DIRECTORY) || fileName.Equals(PARENT_DIRECTORY) || !indexHelper.isItemIndexed(fileName))
+					continue;
+				RepositoryReference target = new RepositoryReference(indexHelper.getTargetReference(fileName));
+				restoreFileTargetRVRMap.put(fileName, target);
+				String time = new java.util.Date(new java.io.File(wfc.io.File.combine(restoreFolder, fileName)).lastModified()).toLocaleString();
+				fileList.addItem(new ListItem(target.getItemName(), getImageIndexForFile(fileName), new String[] {
+					indexHelper.getNumFilesAffected(fileName).ToString(), target.getItemReference(), time, fileName}));
+			}
+		}
+
+		/// <summary>
+		/// Opens the next queued restore file in its editor; its completed client update
+		/// (recoverNext) opens the one after. An opened file leaves the restore index.
+		/// </summary>
+		public virtual void openNextRvrInTheList()
+		{
+			if (recoveryIndex >= recoveryListCount)
+				return;
+			String fileName = (String)listOfRvrsToBeRecovered.at(recoveryIndex++);
+			RepositoryVersionReference rvr = RepositoryContext.getSingleton().getCurrentVersion(RepositoryReference.createReferenceFromFilePath(wfc.io.File.combine(restoreFolder, fileName)));
+			com.renvonix.app.ClientShell shell = com.renvonix.app.CommandCenter.getSingleton();
+			shell.launchEditor(shell.getBusyBodyContextObject(), rvr, true, true, recoverNext);
+			indexHelper.deleteRestoreIndexItem(fileName);
 		}
 
 		/// <summary>

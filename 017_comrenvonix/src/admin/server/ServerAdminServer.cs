@@ -75,8 +75,7 @@ namespace com.renvonix.admin.server
                                    int linkClassID, int linkDirection, int linkQualifier)
         {
             // Only links that leave the object this spider was built for are considered. Links met
-            // while on any other object are ignored. The permiscuousObjectClassID field is not
-            // read anywhere in this method.
+            // while on any other object are ignored.
             if (currentObjectClassID == objectClassID)
             {
                 switch (peerObjectClassID)
@@ -172,8 +171,8 @@ namespace com.renvonix.admin.server
 
                     // This case reads no component and ignores both flags. Unlike the other cases
                     // it needs direction 1 and link class 0.
-                    case 5:
-                        if (linkClassID == 0)
+                    default:
+                        if (peerObjectClassID == permiscuousObjectClassID && linkClassID == 0)
                         {
                             if (linkDirection == 1)
                             {

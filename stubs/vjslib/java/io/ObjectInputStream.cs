@@ -139,7 +139,7 @@ namespace java.io
 						if (resolveEnabled)
 						{
 							object resolved = resolveObject(obj);
-							handles[handles.IndexOf(obj)] = resolved;
+							handles[handles.FindIndex(h => ReferenceEquals(h, obj))] = resolved;
 							return resolved;
 						}
 						return obj;

@@ -313,7 +313,7 @@ namespace com.renvonix.design.app.SM
             if (theName == null || theName.Length == 0)
                 mediator.setName(mediator.getIndexedName(LString.getLocalizedString("DLG_FlangePage_Default_Name")));
 
-            ISheetMetalAnchor sma = mediator.getContext().getEngineeringSession().getSheetMetalAnchor();
+            ISheetMetalAnchor sma = ((IDesignSession)mediator.getContext().getEngineeringSession()).getSheetMetalAnchor();
 
             // These names are kept so that a global button can bind a value to the global
             // parameter by name, and so that populate can tell whether an equation refers to it.
@@ -388,7 +388,7 @@ namespace com.renvonix.design.app.SM
             int selectedIndex = typeComboBox.getSelectedIndex();
 
             // if user selects a custom relief type, then there should be no change to the global setting
-            ISheetMetalAnchor sma = mediator.getContext().getEngineeringSession().getSheetMetalAnchor();
+            ISheetMetalAnchor sma = ((IDesignSession)mediator.getContext().getEngineeringSession()).getSheetMetalAnchor();
             IIntegerParameter temp1 = sma.getBendReliefType();
             // Picking the index that matches the part's global relief type binds the flange to the
             // global parameter by name rather than storing a fixed index. After that, a later

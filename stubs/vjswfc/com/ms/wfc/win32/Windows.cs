@@ -112,7 +112,22 @@ namespace com.ms.wfc.win32
 			return old;
 		}
 
+		private static bool beep = true;
+
+		/// <summary>System settings: only the warning beeper (SPI_GETBEEP 1, SPI_SETBEEP 2) is kept, in this process;
+		/// getting it gives no value back through an int passed by value, so the call only succeeds. Other settings fail.</summary>
+		public static bool SystemParametersInfo(int action, int param, global::com.ms.win32.RECT pvParam, int winIni)
+		{
+			if (action == 2)
+			{
+				beep = param != 0;
+				return true;
+			}
+			return action == 1;
+		}
+
 		/// <summary>Windows Forms keeps no update region to take a part out of, so the part stays to be painted.</summary>
+
 		public static bool ValidateRect(int hwnd, global::com.ms.win32.RECT rect)
 		{
 			return fromHandle(hwnd) is global::com.ms.wfc.ui.Control;

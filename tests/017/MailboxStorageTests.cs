@@ -1,0 +1,50 @@
+using System.IO;
+using com.renvonix.admin.server;
+using com.renvonix.messaging;
+using Xunit;
+
+namespace tests.p017
+{
+	/// <summary>
+	/// The server's mailbox storage (MailboxManager's FileMessageRepository) and the mailbox tree
+	/// as the Orb's object streams carry it to the client.
+	/// </summary>
+	public class MailboxStorageTests
+	{
+		[Fact]
+		public void AReferenceIntoAMailboxNotMadeIsRefusedAndAStoredMessageIsReadThroughItsReference()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
+			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
+			foreach (java.io.File dir in dirs) dir.mkdirs();
+			FileMessageRepository repository = new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
+			Message message = new Message(repository.nextMessageId(), 0, 0, new com.renvonix.admin.BoundUser("a@p017"), null, "text", null, "subject", null);
+			repository.insertMessage(message, 0);
+			IMessageRepository.MailboxNotFoundException refused = Assert.Throws<IMessageRepository.MailboxNotFoundException>(() => repository.insertMessageReferenceInMailbox("a@p017", "Sent Items", message.getMessageId()));
+			Assert.True(refused.getMessage().Contains("\"Sent Items\" does not exist"), refused.getMessage());
+			repository.insertMailbox("a@p017", "Mailbox", "Sent Items");
+			repository.insertMessageReferenceInMailbox("a@p017", "Sent Items", message.getMessageId());
+			long[] references = repository.readMessageReferencesInMailbox("a@p017", "Sent Items");
+			Assert.Equal(new long[] { message.getMessageId() }, references);
+			Assert.Equal("subject", repository.readMessage(references[0]).getSubject());
+			Assert.NotNull(repository.readMailboxesForUser("a@p017", null).findMailbox("Sent Items"));
+		}
+
+		[Fact]
+		public void AMailboxTreeCrossesTheObjectStreamsWithItsChildren()
+		{
+			Mailbox tree = new Mailbox(null, "Mailbox");
+			tree.addChild(new Mailbox(null, "Inbox"));
+			tree.addChild(new Mailbox(null, "Sent Items"));
+			java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
+			java.io.ObjectOutputStream output = new java.io.ObjectOutputStream(bytes);
+			output.writeObject(tree);
+			output.flush();
+			java.io.ObjectInputStream input = new java.io.ObjectInputStream(new java.io.ByteArrayInputStream(bytes.toByteArray()));
+			input.enableResolveObject(true);
+			Mailbox read = (Mailbox)input.readObject();
+			Assert.Equal(2, read.getChildren().size());
+			Assert.Same(read, read.findMailbox("Sent Items").getParent());
+		}
+	}
+}
