@@ -6,7 +6,7 @@ namespace com.renvonix.app
         private com.fenvovio.jgl.Array modules;
         [com.ms.vjsharp.cor.JavaFlags(32778)]
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-        private static java.lang.Class @class;
+        private static java.lang.Class @class = java.lang.Class.FromType(typeof(ApplicationModuleContext));
         private static com.renvonix.app.ApplicationModuleContext singleton;
         [com.ms.vjsharp.cor.JavaFlags(0)]
         public com.renvonix.design.app.SheetMetalModule sheetMetalModule;

@@ -11,7 +11,7 @@ namespace com.renvonix.app{
 		/// <summary>
 		/// Never assigned here, so getSingleton returns null unless something else sets it.
 		/// </summary>
-		private static CommandCenterProfilePrototype singleton;
+		private static CommandCenterProfilePrototype singleton = new CommandCenterProfilePrototype();
 		private CommandCenterProfilePrototype():base()
 			{
 			setValue(ICommandCenterProfileKeys.COMMAND_CENTER_PROTOTYPE_PRESENT,(object)java.lang.Boolean.TRUE);

@@ -1872,7 +1872,15 @@ namespace com.renvonix.ui
         [JavaFlags(266)]
         private static int SetWindowTheme(int hwnd, string lpname1, string lpname2)
         {
-            return StandardBrowser.SetWindowThemeNative(hwnd, lpname1, lpname2);
+            try
+            {
+                return StandardBrowser.SetWindowThemeNative(hwnd, lpname1, lpname2);
+            }
+            catch (System.DllNotFoundException)
+            {
+                // No uxtheme (Mono): windows have no visual style to switch off.
+                return 0;
+            }
         }
         /// <summary>
         /// Before the window has a handle, the bottom panel cannot be measured, so the request is

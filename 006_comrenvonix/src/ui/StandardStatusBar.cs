@@ -26,8 +26,8 @@ namespace com.renvonix.ui
 		public static int panelHeight = 22;
 		public static int barHeight = 24;
 
-		private static readonly Icon mailIcon, sessionIcon, onlineIcon, offlineIcon;
-		private static readonly Bitmap cancelIcon;
+		private static readonly Icon mailIcon = (Icon) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_MAIL_ICON"), sessionIcon = (Icon) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_SESSION_ICON"), onlineIcon = (Icon) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_ONLINE_ICON"), offlineIcon = (Icon) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_OFFLINE_ICON");
+		private static readonly Bitmap cancelIcon = (Bitmap) com.renvonix.executive.locale.LImage.getLocalizedImage("RENVONIX_CANCEL_BITMAP");
 		private ToolTip tooltip = null;
 		private SList cancelCallbacks = new SList();
 

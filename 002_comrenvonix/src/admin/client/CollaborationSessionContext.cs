@@ -20,7 +20,7 @@ namespace com.renvonix.admin.client
 	{
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(0x800A)]
-		static private java.lang.Class classLock;
+		static private java.lang.Class classLock = java.lang.Class.FromType(typeof(CollaborationSessionContext));
 		public const int ACTIVE = 1;
 		public const int INACTIVE = 2;
 		public const int LEADER = 4;

@@ -287,6 +287,32 @@ namespace com.renvonix.drawing.client
 		}
 		
 		/// <summary>
+		/// The template's dimension styles that have the name of one of the drawing's own, keyed
+		/// by their id in the template.
+		/// </summary>
+		public virtual OrderedMap getClashingTemplateDimStyles()
+		{
+			OrderedMap clashing = new OrderedMap();
+			if (templateBlockDefinition == null || templateBlockDefinition.getWorkspace() == null)
+				return clashing;
+			OrderedMap existing = getEngineeringContext().getEngineeringSession().getEngineeringWorkspace().getDimStyles();
+			HashSet existingNames = new HashSet();
+			for (java.util.Enumeration e = existing.elements(); e.hasMoreElements(); )
+				existingNames.add(((DimensionStyle) e.nextElement()).getName());
+			OrderedMap templateStyles = templateBlockDefinition.getWorkspace().getDimStyles();
+			java.util.Enumeration ids = templateStyles.keys();
+			java.util.Enumeration styles = templateStyles.elements();
+			while (ids.hasMoreElements())
+			{
+				object id = ids.nextElement();
+				DimensionStyle style = (DimensionStyle) styles.nextElement();
+				if (existingNames.get(style.getName()) != null)
+					clashing.add(id, style);
+			}
+			return clashing;
+		}
+		
+		/// <summary>
 		/// Gets the template's thumbnail.
 		/// </summary>
 		/// <returns> an <code>ItemThumbnail</code> representing the current selected template </returns>

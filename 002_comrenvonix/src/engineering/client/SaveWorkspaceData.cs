@@ -523,6 +523,13 @@ namespace com.renvonix.engineering.client {
 			setFolderReference(folderReference);
 		}
 		
+		/// <summary>Moves the item into the named vault and its repository.</summary>
+		public virtual void  setVaultAndRepository(String vaultName, IRepository repository)
+		{
+			this.vaultName = vaultName;
+			this.repository = repository;
+		}
+		
 		public virtual void  setName(String name)
 		{
 			// Renaming is ignored while saving as a new version. setNameForFileToVault skips this

@@ -288,6 +288,11 @@ namespace com.renvonix.engineering.client
 			return this.canCheckOutAllItems;
 		}
 		
+		public virtual void  checkForDuplicateItems()
+		{
+			this.checkForDuplicates();
+		}
+		
 		public virtual void  checkItemsInRepository()
 		{
 			// Reinitialize saveDataTemporaryReferenceMap so that the next time doesItemExist is called in isNew

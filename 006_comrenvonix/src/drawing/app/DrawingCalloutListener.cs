@@ -47,6 +47,25 @@ namespace com.renvonix.drawing.app
             this.calloutFrame.remove();
         }
     }
+    /// <summary>
+    /// The picked design edge or part becomes the callout's owner view and the point holder its
+    /// leader follows; false when the pick lies on no drawing view.
+    /// </summary>
+    private bool processDesignPick(Object select, int currentX, int currentY)
+    {
+        if (select is ViewPartInstance)
+        {
+            ( (AnnotationMediator)(this.mediator) ).setAnnotationOwner((IDraftingComponent)((ViewPartInstance)select).getView());
+            return ((ViewPartInstance)select).getView() != null;
+        }
+        com.fenvovio.jgl.Array ownerAndPointHolder = getAnnotationOwnerAndPointHolder(select, TransformUV.IDENTITY_TRANSFORM, currentX, currentY);
+        if (ownerAndPointHolder.at(0) == null)
+        {
+            return false;
+        }
+        ( (AnnotationMediator)(this.mediator) ).setAnnotationOwnerAndPointHolder(ownerAndPointHolder);
+        return true;
+    }
     public override void executeClickCommand(int currentX, int currentY)
     {
         DrawingCalloutListener _this = this;

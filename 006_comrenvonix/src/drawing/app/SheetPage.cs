@@ -496,6 +496,50 @@ namespace com.renvonix.drawing.app
             this.heightEdit.setValue(DEFAULT_HEIGHT);
         }
 
+        /// <summary>
+        /// The page works on the context's template mediator from here until showPageModal
+        /// releases it; the helper keeps the controls in line with it.
+        /// </summary>
+        private void initMediator(DrawingTemplateMediator mediator, bool isModifyingSheet, bool isEmptyDrawing)
+        {
+            this.mediator = mediator;
+            mediator.setIsModifyingSheet(isModifyingSheet);
+            this.creatingEmptyDrawing = isEmptyDrawing;
+            this.createEmptyDrawingCheckBox.setChecked(isEmptyDrawing);
+            ((Mediator)mediator).activate();
+            this.templateRadio.setChecked(!mediator.useBlankSheet());
+            this.helper = new SheetPageHelper(this, this, mediator, mediator);
+        }
+
+        /// <summary>
+        /// Lists the mediator's template, then the system default, and selects the mediator's.
+        /// </summary>
+        private void updateTemplates()
+        {
+            if (this.mediator == null || !this.templateListUpdateRequired)
+                return;
+            this.templateListUpdateRequired = false;
+            ItemThumbnail current = this.mediator.getTemplateThumbnail();
+            ItemThumbnail systemDefault = DrawingTemplateMediator.getSystemDefaultTemplate();
+            this.templateCombo.removeAll();
+            if (current != null)
+                this.templateCombo.addItem(current);
+            if (systemDefault != null && !systemDefault.Equals(current))
+                this.templateCombo.addItem(systemDefault);
+            if (this.templateCombo.getItemCount() > 0)
+                this.templateCombo.setSelectedIndex(0);
+        }
+
+        /// <summary>
+        /// The chosen template goes to the mediator, which reads its block for the preview.
+        /// </summary>
+        private void onTemplateSelectionChanged(Object source, Event @event)
+        {
+            ItemThumbnail template = this.templateCombo.getSelectedItem() as ItemThumbnail;
+            if (template != null && !template.Equals(this.mediator.getTemplateThumbnail()))
+                this.mediator.setTemplateThumbnail(template);
+        }
+
         private void initTemplateSelection()
         {
             java.lang.Runnable selectionTask = new TemplateSelectionTask(this);
@@ -607,7 +651,7 @@ namespace com.renvonix.drawing.app
             ((Control)this.browseButton).setTabIndex(this.tabCounter++);
             ((Control)this.browseButton).setText(LString.getLocalizedString("DLG_JoinSessionPage_312"));
             // IGNORE as the dialog result keeps the Browse button from closing the dialog.
-            this.browseButton.setDialogResult(GenericControl.DIALOGRESULT_IGNORE);
+            this.browseButton.setDialogResult(com.ms.wfc.ui.DialogResult.IGNORE);
             ((Control)this.browseButton).addOnClick(new EventHandler(this, "onBrowseButtonClicked"));
             this.blankSheetRadio.setControlID("blankSheetRadio");
             ((Control)this.blankSheetRadio).setLocation(new Point(8, 100));

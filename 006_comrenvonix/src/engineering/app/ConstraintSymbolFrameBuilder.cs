@@ -639,6 +639,42 @@ namespace com.renvonix.engineering.app
 			return substitutes;
 		}
 		
+		/// <summary> Circles and arcs: their points at each whole degree; other figures: start, end
+		/// and centroid.</summary>
+		private Sequence getAvailablePositionsOnSourceUV(System.Object source, FigureUV figure)
+		{
+			Sequence positions = new Array();
+			if (figure is CircularFigureUV)
+			{
+				CircularFigureUV circle = (CircularFigureUV) figure;
+				for (int degree = 0; degree < 360; degree++)
+				{
+					double angle = degree * Math.PI / 180.0;
+					positions.add(new PointUV(circle.getCenter().u + circle.getRadius() * Math.Cos(angle), circle.getCenter().v + circle.getRadius() * Math.Sin(angle)));
+				}
+			}
+			else if (figure != null)
+			{
+				positions.add(figure.getStart());
+				positions.add(figure.getEnd());
+				positions.add(figure.getCentroid());
+			}
+			return positions;
+		}
+		
+		/// <summary> Start, end and centroid of a 3D figure.</summary>
+		private Sequence getAvailablePositionsOnSourceXYZ(System.Object source, FigureXYZ figure)
+		{
+			Sequence positions = new Array();
+			if (figure != null)
+			{
+				positions.add(figure.getStart());
+				positions.add(figure.getEnd());
+				positions.add(figure.getCentroid());
+			}
+			return positions;
+		}
+		
 		/// <summary> When a constraint is selected and any primitive is hovered over, the
 		/// line displayed to help the user align objects needs to know the "available"
 		/// positions on the hovered primitive to draw its line to.

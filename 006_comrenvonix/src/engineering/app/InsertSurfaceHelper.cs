@@ -195,6 +195,16 @@ namespace com.renvonix.engineering.app
 			BusyBodyManager.stop(busyBodyContext);
 		}	
 		
+		/// <summary>
+		/// Hands the chosen file and its options to the design's insert surface mediator.
+		/// </summary>
+		private static void insertSurface(DesignEditor editor, java.io.File file, com.renvonix.engineering.InsertSurfaceOperationOptions options, IBusyBodyContextObject busyBodyContext, ClientShell shell)
+		{
+			InsertSurfaceMediator mediator = editor.getContext().getInsertSurfaceMediator();
+			mediator.setInsertSurfaceOperationOptions(options);
+			mediator.setRemoteFile(new RemoteFile(file, false, true));
+		}
+		
 		/**
 		 * Returns the interoperability profile from user preferences
 		 */

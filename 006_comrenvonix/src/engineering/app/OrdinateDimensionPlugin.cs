@@ -303,7 +303,7 @@ namespace com.renvonix.engineering.app
 				annotation.getPrimaryMeasurement().setFormat(distFormat);
 				if (style.showDualDimensions)
 				{
-					Annotation2D dualAnnotation = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), tiDimension);
+					DimensionAnnotation dualAnnotation = annotation.createDualDimensionAnnotation(annotation.getUnitOptions(), tiDimension);
 					tiDimension.setDualAnnotation(dualAnnotation);
 					dualAnnotation.updateForModifiedDimensionStyle(tiDimension);
 				}
@@ -324,6 +324,25 @@ namespace com.renvonix.engineering.app
 		{
 			EntityHeaderProperties headerProperties = new EntityHeaderProperties(getContext().getCurrentDimensionEntityLayerId(), null);
 			return headerProperties;
+		}
+		
+		/// <summary>The picked primitive's figure when it is a circle or an arc.</summary>
+		private CircularFigureUV getCircularFigureFromPickedObject()
+		{
+			return (primitive == null ? null : primitive.getFigure()) as CircularFigureUV;
+		}
+		
+		/// <summary>The picked primitive's figure when it is a line.</summary>
+		private LineUV getLinearFigureFromPickedObject()
+		{
+			return (primitive == null ? null : primitive.getFigure()) as LineUV;
+		}
+		
+		/// <summary>A dependent dimension drives when its distance from the base point, across the
+		/// baseline, can still be constrained.</summary>
+		private bool isDrivingDimension(OrdinateDimensionUV dimension)
+		{
+			return getListener().getSession().canConstrainDistance(baseDimensionBasePoint, dependentDimensionBasePoint, baselineAxis.getAxis().perpendicular().direction);
 		}
 		
 		private bool getIsCircularFigure(bool whenClick, PointUV[] nextPoint)

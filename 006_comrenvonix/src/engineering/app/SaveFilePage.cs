@@ -1035,6 +1035,25 @@ namespace com.renvonix.engineering.app
             return true;
         }
         /// <summary>
+        /// The names of the rows, one a line, whose vault file is checked in, so cannot be
+        /// overwritten until it is checked out.
+        /// </summary>
+        private String CheckForCheckedInItems()
+        {
+            String items = "";
+            for (int i = 0; i < grdSaveAsData.RowCount; i++)
+            {
+                Integer intKey = (Integer)grdSaveAsData[COLUMN_ROW_INDEX, i].Value;
+                SaveWorkspaceData data = mediator.getSaveData((IEngineeringSession)saveDataMap[intKey]);
+                RepositoryReference reference = data.getInitialRepositoryReference();
+                if (reference != null && data.getSaveAction() == SaveWorkspaceData.SAVE_ACTION_CHANGE && VaultManager.getSingleton().isCheckedIn(data.getVaultName(), reference.getFilepathFromFileReference()))
+                {
+                    items += data.getName() + "\n";
+                }
+            }
+            return items;
+        }
+        /// <summary>
         /// Function to set the warning image depending on the save action
         /// if duplicates , OverWrite , Copying
         /// </summary>

@@ -124,6 +124,22 @@ namespace com.renvonix.engineering.ui
 		private com.renvonix.ui.FlatLabel ownerResultLabel = new com.renvonix.ui.FlatLabel();
 		private com.renvonix.ui.FlatLabel typeResultLabel = new com.renvonix.ui.FlatLabel();
 
+		/// <summary>
+		/// Collects the externally driven parameters whose source file is not there; true when any is.
+		/// </summary>
+		private bool validateParameterXRefs()
+		{
+			com.fenvovio.jgl.ForwardIterator it = session.getParameters().start();
+			while (!it.atEnd())
+			{
+				IParameter parameter = (IParameter)it.nextElement();
+				if (parameter.isExternallyDriven() && (parameter.getExternalDriver() == null || !global::System.IO.File.Exists(parameter.getExternalDriver().getSourceDocumentID())))
+				{
+					missingXRefParameters.add(parameter);
+				}
+			}
+			return !missingXRefParameters.isEmpty();
+		}
 		public EquationEditorPage(IEngineeringWorkspaceEditor owner) : this(owner, (EquationEditorMediator)null)
 		{
 		}

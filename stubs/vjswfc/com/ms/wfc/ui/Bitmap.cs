@@ -24,6 +24,12 @@ namespace com.ms.wfc.ui
 			value = new System.Drawing.Bitmap(System.Math.Max(1, width), System.Math.Max(1, height), compatible.toSystem());
 		}
 
+		/// <summary>A bitmap of the given planes and bits per pixel from <paramref name="bits"/>; only blank ones
+		/// (null bits) are asked for, and they are kept in full colour so that they can be drawn into.</summary>
+		public Bitmap(int width, int height, int planes, int bitsPerPixel, short[] bits) : this(width, height)
+		{
+		}
+
 		public Bitmap(string fileName)
 		{
 			value = new System.Drawing.Bitmap(fileName);

@@ -10,11 +10,21 @@ namespace com.ms.wfc.ui
 		/// <summary>The brush is drawn where the image has pixels (PATCOPY through the image's shape).</summary>
 		public static readonly RasterOp BRUSH = new RasterOp(0x00F00021);
 
+		/// <summary>The image is copied over the target (SRCCOPY).</summary>
+		public static readonly RasterOp SOURCE = new RasterOp(0x00CC0020);
+
 		private readonly int rop;
 
 		private RasterOp(int rop)
 		{
 			this.rop = rop;
+		}
+
+		/// <summary>Both operations at once: their pixels ANDed (for BRUSH and SOURCE, MERGECOPY's 0xC0);
+		/// Graphics draws such a combination as the plain image.</summary>
+		public virtual RasterOp andWith(RasterOp other)
+		{
+			return new RasterOp(rop & other.rop);
 		}
 
 		public virtual int getRop()
