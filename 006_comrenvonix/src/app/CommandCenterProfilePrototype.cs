@@ -9,7 +9,7 @@ namespace com.renvonix.app{
 
 		public const string MENU_PROFILE_KEY="CommandCenterBrowser.Menu" ;
 		/// <summary>
-		/// Never assigned here, so getSingleton returns null unless something else sets it.
+		/// The one instance, made when the class is first used.
 		/// </summary>
 		private static CommandCenterProfilePrototype singleton = new CommandCenterProfilePrototype();
 		private CommandCenterProfilePrototype():base()

@@ -4,7 +4,7 @@ namespace com.renvonix.BOM.app
 {
 	public class BOMProfilePrototype : com.renvonix.utils.ProfilePrototype, IBOMProfileKeys
 	{
-		private static BOMProfilePrototype singleton;
+		private static BOMProfilePrototype singleton = new BOMProfilePrototype();
 		
 		private BOMProfilePrototype()
 		{

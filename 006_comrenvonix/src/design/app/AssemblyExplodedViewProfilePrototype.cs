@@ -11,7 +11,7 @@ namespace com.renvonix.design.app
 	{
 		public const string MENU_PROFILE_KEY = "DesignAssembly.Menu";
 		
-		private static AssemblyExplodedViewProfilePrototype singleton;
+		private static AssemblyExplodedViewProfilePrototype singleton = new AssemblyExplodedViewProfilePrototype();
 		
 		/// <summary>
 		/// Private, so instances can only be created inside this class. Each setValue stores one

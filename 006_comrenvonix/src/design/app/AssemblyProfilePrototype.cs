@@ -38,7 +38,7 @@ namespace com.renvonix.design.app
 	{
     public const System.String MENU_PROFILE_KEY = "DesignAssembly.Menu";
 
-    static private AssemblyProfilePrototype singleton = null;
+    static private AssemblyProfilePrototype singleton = new AssemblyProfilePrototype();
     /// <summary>
     /// Fills this profile with the defaults for the assembly editing mode. Every key except the
     /// presence flag gets ASSEMBLY_PREFIX, so these entries stay apart from the same base keys

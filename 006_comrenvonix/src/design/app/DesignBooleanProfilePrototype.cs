@@ -17,7 +17,7 @@ namespace com.renvonix.design.app
         /// <summary>
         /// Static field returned by getSingleton; nothing in this class assigns it.
         /// </summary>
-        static DesignBooleanProfilePrototype singleton = null;
+        static DesignBooleanProfilePrototype singleton = new DesignBooleanProfilePrototype();
 
         /// <summary>
         /// Builds the default profile for the boolean-operation mode. Each entry is stored under
@@ -44,8 +44,7 @@ namespace com.renvonix.design.app
         }
 
         /// <summary>
-        /// Returns the static field as it stands, which may be null; this method creates no
-        /// instance.
+        /// Returns the one instance, made when the class is first used.
         /// </summary>
         public static DesignBooleanProfilePrototype getSingleton()
         {

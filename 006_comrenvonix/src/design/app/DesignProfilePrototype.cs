@@ -16,7 +16,7 @@ namespace com.renvonix.design.app {
       /// </summary>
       public const string MENU_PROFILE_KEY = "DesignEditor.Menu";
 
-      private static DesignProfilePrototype singleton;
+      private static DesignProfilePrototype singleton = new DesignProfilePrototype();
 
       /// <summary>
       /// Fills the prototype with a default value for each profile key. Each options profile is
@@ -44,8 +44,7 @@ namespace com.renvonix.design.app {
       }
 
       /// <summary>
-      /// Returns the static field as it is. Nothing shown here ever assigns it, so the caller gets
-      /// whatever was set elsewhere, or null.
+      /// Returns the one instance, made when the class is first used.
       /// </summary>
       public static DesignProfilePrototype getSingleton() {
          DesignProfilePrototype singleton = DesignProfilePrototype.singleton;

@@ -11,7 +11,7 @@ namespace com.renvonix.design.app {
     public class SheetMetalProfilePrototype : 
             com.renvonix.utils.ProfilePrototype, ISheetMetalProfileKeys {
         
-        private static SheetMetalProfilePrototype singleton;
+        private static SheetMetalProfilePrototype singleton = new SheetMetalProfilePrototype();
         
         public const string MENU_PROFILE_KEY = "DesignSheetMetal.Menu";
         
