@@ -55,7 +55,16 @@ namespace com.renvonix.os.win32
 			try
 			{
 				ptr_guid = com.ms.dll.DllLib.allocHGlobal(GUID_SIZE);
-				int hr = CoCreateGuid(ptr_guid);
+				int hr;
+				try
+				{
+					hr = CoCreateGuid(ptr_guid);
+				}
+				catch (System.DllNotFoundException)
+				{
+					// No OLE library (Mono): the J# runtime makes the new GUID itself.
+					return new com.renvonix.utils.Guid();
+				}
 				// CoCreateGuid returns an HRESULT; only 0 is treated as success here.
 				if (hr != 0)
 				{
@@ -230,7 +239,15 @@ namespace com.renvonix.os.win32
 		public override System.String getTempPath()
 		{
 			java.lang.StringBuffer nameBuffer = new java.lang.StringBuffer(MAX_PATH);
-			GetTempPath(nameBuffer.capacity(), nameBuffer);
+			try
+			{
+				GetTempPath(nameBuffer.capacity(), nameBuffer);
+			}
+			catch (System.DllNotFoundException)
+			{
+				// No Windows kernel library (Mono): the runtime's temp folder, with its separator.
+				return System.IO.Path.GetTempPath();
+			}
 			System.String tempDir = nameBuffer.ToString();
 			return tempDir;
 		}

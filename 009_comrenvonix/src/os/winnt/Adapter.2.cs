@@ -854,7 +854,17 @@ namespace com.renvonix.os.winnt
             int buffer = 0;
             try
             {
-                int pid = GetCurrentProcessId();
+                int pid;
+                try
+                {
+                    pid = GetCurrentProcessId();
+                }
+                catch (System.DllNotFoundException)
+                {
+                    // No Windows API (Mono): the account this process runs under, as the runtime
+                    // knows it.
+                    return new com.renvonix.utils.User((System.String)null, System.Environment.UserName);
+                }
                 hProcess = OpenProcess(1024, false, pid);
                 if (hProcess == 0)
                 {
