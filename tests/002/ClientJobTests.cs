@@ -92,7 +92,7 @@ namespace tests.p002
 	/// </summary>
 	public class ClientJobTests
 	{
-		[Fact(Skip = "open: another test can replace the process's SecurityContext, and the started client then has no user context")]
+		[Fact]
 		public void APartOpensThroughTheDesignContextOfflineBehindTheLicenceCheck()
 		{
 			ClientContext client = ClientRun.Ensure();
@@ -107,7 +107,7 @@ namespace tests.p002
 			Assert.IsType<PartInstance>(context.getCurrentDesign());
 		}
 
-		[Fact(Skip = "open: another test can replace the process's SecurityContext, and the started client then has no user context")]
+		[Fact]
 		public void A3DSketchCommittedInThePartIsUndoneAndRedone()
 		{
 			ClientContext client = ClientRun.Ensure();
@@ -127,7 +127,7 @@ namespace tests.p002
 			Assert.False(server.canRedo());
 		}
 
-		[Fact(Skip = "open: another test can replace the process's SecurityContext, and the started client then has no user context")]
+		[Fact]
 		public void ADistanceDimensionInASketchOfThePartTakesItsNewDrivingValue()
 		{
 			ClientContext client = ClientRun.Ensure();
@@ -156,7 +156,7 @@ namespace tests.p002
 			Assert.Equal(0.03, ((com.renvonix.parametrics.IDoubleParameter)dimension.getParameter()).getDoubleValue(), 9);
 		}
 
-		[Fact(Skip = "open: another test can replace the process's SecurityContext, and the started client then has no user context")]
+		[Fact]
 		public void AFileDepositedInALocalRepositoryIsWithdrawnAsItWasPut()
 		{
 			ClientContext client = ClientRun.Ensure();

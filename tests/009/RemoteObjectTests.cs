@@ -67,6 +67,9 @@ namespace tests.p009
 		public void AnObjectOnAnotherNetIsCalledThroughItsProxy()
 		{
 			ApplicationStart.Ensure();
+			// The process's security context is put back afterwards: a started client keeps its own.
+			com.renvonix.security.SecurityContext previous = null;
+			try { previous = com.renvonix.security.SecurityContext.getSingleton(); } catch (java.lang.RuntimeException) { }
 			com.renvonix.security.SecurityContext.setSecurityContext(new OpenSecurityContext());
 			ThreadPool threadPool = ApplicationContext.getSingleton().getThreadPool();
 			Net server = Net.createServerNet(threadPool, new ProcessEndPoint("//127.0.0.1:0"), null, 0, null);
@@ -104,6 +107,7 @@ namespace tests.p009
 					client.terminate();
 				}
 				server.terminate();
+				com.renvonix.security.SecurityContext.setSecurityContext(previous);
 			}
 		}
 	}
