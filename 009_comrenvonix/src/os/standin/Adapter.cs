@@ -8,7 +8,8 @@ namespace com.renvonix.os.standin
 	/// which Mono does not have: OSAdapter.getSingleton gives it on other platforms. It keeps this
 	/// machine's accounts (name, password hash, flags, comment) and groups in one file,
 	/// "Accounts.txt" in the common application data folder; the server name is not looked at.
-	/// Everything else is the winnt adapter's.
+	/// New GUIDs, the temp folder and the local user come from the runtime (no ole32/kernel32
+	/// here). Everything else is the winnt adapter's.
 	/// </summary>
 	public class Adapter : com.renvonix.os.winnt.Adapter
 	{
@@ -102,6 +103,24 @@ namespace com.renvonix.os.standin
 				result.add(name);
 			}
 			return result;
+		}
+
+		// No OLE library here: the J# runtime makes the new GUID itself.
+		public override com.renvonix.utils.Guid createNewGuid()
+		{
+			return new com.renvonix.utils.Guid();
+		}
+
+		// The runtime's temp folder, with its separator, as GetTempPath gives it.
+		public override string getTempPath()
+		{
+			return System.IO.Path.GetTempPath();
+		}
+
+		// The account this process runs under, as the runtime knows it.
+		public override User getLocalUser()
+		{
+			return new User((string)null, System.Environment.UserName);
 		}
 
 		public override void logonUser(User user, string password)

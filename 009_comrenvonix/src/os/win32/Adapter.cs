@@ -55,16 +55,7 @@ namespace com.renvonix.os.win32
 			try
 			{
 				ptr_guid = com.ms.dll.DllLib.allocHGlobal(GUID_SIZE);
-				int hr;
-				try
-				{
-					hr = CoCreateGuid(ptr_guid);
-				}
-				catch (System.DllNotFoundException)
-				{
-					// No OLE library (Mono): the J# runtime makes the new GUID itself.
-					return new com.renvonix.utils.Guid();
-				}
+				int hr = CoCreateGuid(ptr_guid);
 				// CoCreateGuid returns an HRESULT; only 0 is treated as success here.
 				if (hr != 0)
 				{
@@ -239,15 +230,7 @@ namespace com.renvonix.os.win32
 		public override System.String getTempPath()
 		{
 			java.lang.StringBuffer nameBuffer = new java.lang.StringBuffer(MAX_PATH);
-			try
-			{
-				GetTempPath(nameBuffer.capacity(), nameBuffer);
-			}
-			catch (System.DllNotFoundException)
-			{
-				// No Windows kernel library (Mono): the runtime's temp folder, with its separator.
-				return System.IO.Path.GetTempPath();
-			}
+			GetTempPath(nameBuffer.capacity(), nameBuffer);
 			System.String tempDir = nameBuffer.ToString();
 			return tempDir;
 		}

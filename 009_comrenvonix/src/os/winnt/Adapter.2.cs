@@ -854,17 +854,7 @@ namespace com.renvonix.os.winnt
             int buffer = 0;
             try
             {
-                int pid;
-                try
-                {
-                    pid = GetCurrentProcessId();
-                }
-                catch (System.DllNotFoundException)
-                {
-                    // No Windows API (Mono): the account this process runs under, as the runtime
-                    // knows it.
-                    return new com.renvonix.utils.User((System.String)null, System.Environment.UserName);
-                }
+                int pid = GetCurrentProcessId();
                 hProcess = OpenProcess(1024, false, pid);
                 if (hProcess == 0)
                 {
