@@ -8,7 +8,7 @@ namespace com.renvonix.os.standin
 	/// which Mono does not have: OSAdapter.getSingleton gives it on other platforms. It keeps this
 	/// machine's accounts (name, password hash, flags, comment) and groups in one file,
 	/// "Accounts.txt" in the common application data folder; the server name is not looked at.
-	/// New GUIDs, the temp folder and the local user come from the runtime (no ole32/kernel32
+	/// New GUIDs, the temp folder, new temp files and the local user come from the runtime (no ole32/kernel32
 	/// here). Everything else is the winnt adapter's.
 	/// </summary>
 	public class Adapter : com.renvonix.os.winnt.Adapter
@@ -115,6 +115,31 @@ namespace com.renvonix.os.standin
 		public override string getTempPath()
 		{
 			return System.IO.Path.GetTempPath();
+		}
+
+		// Names are tried as the win32 adapter tries them; the runtime creates the new empty file.
+		public override string getTempFileName(string directory, string namePrefix, string extension)
+		{
+			if (extension == null)
+			{
+				return base.getTempFileName(directory, namePrefix, extension);
+			}
+			if (directory == null)
+			{
+				directory = getTempPath();
+			}
+			for (int iCounter = 0; ; iCounter++)
+			{
+				string newPath = directory + namePrefix + iCounter + extension;
+				try
+				{
+					new System.IO.FileStream(newPath, System.IO.FileMode.CreateNew).Close();
+					return newPath;
+				}
+				catch (System.IO.IOException)
+				{
+				}
+			}
 		}
 
 		// The account this process runs under, as the runtime knows it.

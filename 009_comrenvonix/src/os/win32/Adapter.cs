@@ -203,17 +203,7 @@ namespace com.renvonix.os.win32
 						// CREATE_NEW fails if the file appeared after the Exists check, so the
 						// loop moves on to the next counter instead of taking a name already in
 						// use.
-						int fileHandle;
-						try
-						{
-							fileHandle = CreateFile(newPath, com.renvonix.os.win32.Adapter.GENERIC_WRITE, 0, null, com.renvonix.os.win32.Adapter.CREATE_NEW, 0, 0);
-						}
-						catch (System.DllNotFoundException)
-						{
-							// No Windows kernel library (Mono): the runtime creates the new file.
-							new System.IO.FileStream(newPath, System.IO.FileMode.CreateNew).Close();
-							break;
-						}
+						int fileHandle = CreateFile(newPath, com.renvonix.os.win32.Adapter.GENERIC_WRITE, 0, null, com.renvonix.os.win32.Adapter.CREATE_NEW, 0, 0);
 						if (fileHandle != com.renvonix.os.win32.Adapter.INVALID_HANDLE_VALUE)
 						{
 							// Only the name is returned; the empty file stays on disk to keep the
