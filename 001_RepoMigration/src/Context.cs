@@ -4,16 +4,26 @@
 /// counts. Each counter array has 10 slots indexed by item type.
 /// </summary>
 public class Context {
-    private static readonly string IDENTITY_VALUE_PREFIX;
+    private static readonly string IDENTITY_VALUE_PREFIX = " (";
     private const string IDENTITY_VALUE_SUFFIX = ")";
     private const int MAX_INDEX = 20;
     public const int REPO_TO_FILE = 1;
     public const int REPO_TO_MFILE = 2;
     public const int FILE_TO_MFILE = 3;
+    /// <summary>
+    /// SOAP is the option that takes one repository at a time: repository to file, whose copy page
+    /// migrates only the selected repository.
+    /// </summary>
+    public sealed class MigrationOption {
+        public const int SOAP = REPO_TO_FILE;
+    }
     private const string LOCAL_CONFIG_FILE = "LocalRepositories.cfg";
     private const string RENVONIX_DIR = "Renvonix Design";
     private const string DEFAULT_USERNAME = "default user";
-    private static readonly string[] TYPE_NAMES;
+    /// <summary>
+    /// The item types by their number (RepositoryReference.TYPE_*); slot 0 is "not available".
+    /// </summary>
+    private static readonly string[] TYPE_NAMES = { "", "Part", "Assembly", "Drawing", "Symbol", "External", "BOM", "Sheet Metal", "Catalog Feature", "Sheet Metal Catalog Feature" };
     private readonly System.Windows.Forms.Control backButton;
     private readonly System.Windows.Forms.Control nextButton;
     private readonly System.Windows.Forms.Control anotherButton;
@@ -34,7 +44,7 @@ public class Context {
     private int[] failureCounts;
     private int totalFailureCount;
     public System.IO.StreamWriter logFile;
-    public static string logFilename;
+    public static string logFilename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RepoMigration.log");
     /// <summary>
     /// The buttons are kept so pages can enable or disable navigation. Each call creates a new
     /// fileSystemGuid.

@@ -16,6 +16,7 @@ using com.ms.com;
 
 using Array = com.fenvovio.jgl.Array;
 using Guid = com.renvonix.utils.Guid;
+using IStream = System.Runtime.InteropServices.ComTypes.IStream;
 
 public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl, IPage
 {
@@ -32,9 +33,9 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
     /// Static maps shared by every page instance. Each holds Guid to Item, Guid to vault RVR
     /// string, and root repository identifier to opened repository.
     /// </summary>
-    static HashMap fileItemsMap;
-    static HashMap repoRvrToVaultRvrMap;
-    static HashMap fileRepositoryMap;
+    static HashMap fileItemsMap = new HashMap();
+    static HashMap repoRvrToVaultRvrMap = new HashMap();
+    static HashMap fileRepositoryMap = new HashMap();
 
     private const int UNPROCESSED = 0;
     private const int PROCESSING  = 1;
@@ -424,7 +425,12 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
             IStorage rootStorage = StgOpenStorage(storageFile.getAbsolutePath(), 0, 18, 0, 0);
             // The item's STEP text lives in the "STEP_DATA" stream of the compound file; every
             // pass below reads from and writes back to this one stream.
-            IStream comStream = rootStorage.OpenStream("STEP_DATA", 0, 18, 0);
+            IStream comStream = null;
+            int openResult = rootStorage.OpenStream("STEP_DATA", IntPtr.Zero, 18, 0, ref comStream);
+            if (openResult != 0)
+            {
+                throw new com.ms.com.ComFailException(openResult);
+            }
 
             Array linesIn = new Array();
             Array linesOut = new Array();
@@ -584,11 +590,210 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
             return original;
         }
 
+        private void streamToArray(IStream comStream, Array lines)
+        {
+            // The whole stream, just opened, is read and split into lines; arrayToStream writes
+            // them back with CRLF endings.
+            com.ms.wfc.io.MemoryStream memoryStream = new com.ms.wfc.io.MemoryStream();
+            com.renvonix.utils.FileHelper.copyIStreamToMemoryStream(comStream, memoryStream);
+            java.io.DataInputStream inStream = new java.io.DataInputStream(new java.io.ByteArrayInputStream(memoryStream.toByteArray()));
+            lines.clear();
+            string line;
+            while ((line = inStream.readLine()) != null)
+            {
+                lines.add(line);
+            }
+        }
+
+        /// <summary>
+        /// The vault reference for a reference of the source tree: the newer reference that
+        /// crossMap gives for it (if any), moved to the vault document made for its Guid. Null when
+        /// no vault document was made for it.
+        /// </summary>
+        private RepositoryVersionReference toVaultReference(RepositoryVersionReference rvr, HashMap crossMap)
+        {
+            RepositoryVersionReference current = (RepositoryVersionReference)crossMap.get(rvr);
+            if (current == null)
+            {
+                current = rvr;
+            }
+            string vaultRVR = (string)ExecuteFileToMFilesPage.repoRvrToVaultRvrMap.get(current.getGuid());
+            if (String.IsNullOrEmpty(vaultRVR))
+            {
+                return null;
+            }
+            return new RepositoryVersionReference(vaultRVR, current.getGuid(), current.getVersionNumber(), current.getItemType());
+        }
+
+        /// <summary>
+        /// Notes a reference that has no vault document once, as the constituents pass does.
+        /// </summary>
+        private void noteMissing(RepositoryVersionReference rvr, HashMap missingPaths)
+        {
+            ReferenceParser parser = new ReferenceParser(rvr.getItemReference());
+            string path = parser.getFolderReferenceForDisplay() + parser.getItemName() + RepositoryReference.getFileExtensionFromItemType(rvr.getItemType());
+            if (missingPaths.get(path) == null)
+            {
+                missingPaths.put(path, path);
+                missingPathsFromStepFile.add(path);
+            }
+        }
+
+        /// <summary>
+        /// Copies linesIn to linesOut. In each entry of the given STEP entity (joined over lines up
+        /// to its ";"), every quoted value that is an archived version reference is replaced by its
+        /// vault reference; references without a vault document stay and are noted as missing.
+        /// Returns whether any entry changed.
+        /// </summary>
+        private bool processReferenceStrings(string entity, Array linesIn, Array linesOut, HashMap missingPaths, HashMap crossMap)
+        {
+            bool changed = false;
+            string startKey = "=" + entity + "(";
+            for (int i = 0; i < linesIn.size(); i++)
+            {
+                string line = (string)linesIn.at(i);
+                if (line.IndexOf(startKey) == -1)
+                {
+                    linesOut.add(line);
+                    continue;
+                }
+                string acc = line;
+                while (!acc.EndsWith(";"))
+                {
+                    if (++i == linesIn.size())
+                    {
+                        throw new java.lang.Exception("Unexpected end-of-file");
+                    }
+                    acc += (string)linesIn.at(i);
+                }
+                int index = acc.IndexOf(startKey) + startKey.Length;
+                string[] parms = parseParms(entity, acc.Substring(index, acc.Length - 2 - index));
+                bool entryChanged = false;
+                for (int p = 0; p < parms.Length; p++)
+                {
+                    string parm = parms[p].Trim();
+                    if (parm.Length < 2 || parm[0] != '\'' || parm[parm.Length - 1] != '\'')
+                    {
+                        continue;
+                    }
+                    RepositoryVersionReference rvr = null;
+                    try
+                    {
+                        rvr = RepositoryVersionReference.fromString(parm.Substring(1, parm.Length - 2).Replace("''", "'"));
+                    }
+                    catch (System.Exception)
+                    {
+                    }
+                    if (rvr == null || rvr.getGuid() == null)
+                    {
+                        continue;
+                    }
+                    RepositoryVersionReference vaultReference = toVaultReference(rvr, crossMap);
+                    if (vaultReference == null)
+                    {
+                        noteMissing(rvr, missingPaths);
+                        continue;
+                    }
+                    parms[p] = quoteString(vaultReference.toArchivableString());
+                    entryChanged = true;
+                }
+                if (entryChanged)
+                {
+                    acc = acc.Substring(0, index) + String.Join(",", parms) + ");";
+                    changed = true;
+                }
+                linesOut.add(acc);
+            }
+            return changed;
+        }
+
+        private bool processSTRINGVALUEPAIR(Array linesIn, Array linesOut, HashMap crossMap)
+        {
+            return processReferenceStrings("STRINGVALUEPAIR", linesIn, linesOut, new HashMap(), crossMap);
+        }
+
+        private bool processDESIGNINCLUSION(Array linesIn, Array linesOut, HashMap missingPaths, HashMap crossMap)
+        {
+            return processReferenceStrings("DESIGNINCLUSION", linesIn, linesOut, missingPaths, crossMap);
+        }
+
+        private bool processDIMENSIONPOOL(Array linesIn, Array linesOut, HashMap crossMap)
+        {
+            return processReferenceStrings("DIMENSIONPOOL", linesIn, linesOut, new HashMap(), crossMap);
+        }
+
+        private bool processBOMRECORDID(Array linesIn, Array linesOut, HashMap crossMap)
+        {
+            return processReferenceStrings("BOMRECORDID", linesIn, linesOut, new HashMap(), crossMap);
+        }
+
+        /// <summary>
+        /// A RepositoryVersionReference entry holds its reference in fields, in the order its
+        /// sponsor writes them: guid, versionNumber, repositoryName, itemReference, repositoryGuid,
+        /// v3RepositoryName, itemType, repositoryType. An entry whose Guid has a vault document is
+        /// pointed at it (a file-system reference, so an empty repository guid); the others stay and
+        /// are noted as missing.
+        /// </summary>
+        private bool processREPOSITORYVERSIONREFERENCE(Array linesIn, Array linesOut, HashMap missingPaths, HashMap crossMap)
+        {
+            bool changed = false;
+            string startKey = "=REPOSITORYVERSIONREFERENCE(";
+            for (int i = 0; i < linesIn.size(); i++)
+            {
+                string line = (string)linesIn.at(i);
+                if (line.IndexOf(startKey) == -1)
+                {
+                    linesOut.add(line);
+                    continue;
+                }
+                string acc = line;
+                while (!acc.EndsWith(";"))
+                {
+                    if (++i == linesIn.size())
+                    {
+                        throw new java.lang.Exception("Unexpected end-of-file");
+                    }
+                    acc += (string)linesIn.at(i);
+                }
+                int index = acc.IndexOf(startKey) + startKey.Length;
+                string[] parms = parseParms("REPOSITORYVERSIONREFERENCE", acc.Substring(index, acc.Length - 2 - index));
+                if (parms.Length < 8)
+                {
+                    throw new java.lang.Exception("Error parsing REPOSITORYVERSIONREFERENCE entry");
+                }
+                // Read back as the sponsor reads it: an empty repository guid is a file-system
+                // repository.
+                string repositoryGuid = parms[4].Trim().Trim('\'');
+                string repositoryName = parms[2].Trim().Trim('\'').Replace("''", "'");
+                RepositoryIdentifier identifier = repositoryGuid.Length == 0 ? RepositoryIdentifier.newFileRepositoryIdentifier(repositoryName)
+                    : new RepositoryIdentifier(new Guid(repositoryGuid), repositoryName, parms[5].Trim().Trim('\'').Replace("''", "'"), java.lang.Integer.parseInt(parms[7].Trim()));
+                RepositoryVersionReference rvr = new RepositoryVersionReference(identifier, parms[3].Trim().Trim('\'').Replace("''", "'"), new Guid(parms[0].Trim().Trim('\'')), java.lang.Integer.parseInt(parms[1].Trim()));
+                rvr.setItemType(java.lang.Integer.parseInt(parms[6].Trim()));
+                RepositoryVersionReference vaultReference = toVaultReference(rvr, crossMap);
+                if (vaultReference == null)
+                {
+                    noteMissing(rvr, missingPaths);
+                    linesOut.add(acc);
+                    continue;
+                }
+                RepositoryIdentifier vaultIdentifier = vaultReference.getRepositoryIdentifier();
+                parms[1] = java.lang.Integer.toString(vaultReference.getVersionNumber());
+                parms[2] = quoteString(vaultIdentifier.name);
+                parms[3] = quoteString(vaultReference.getRelativeItemReference());
+                parms[4] = "''";
+                parms[5] = quoteString(vaultIdentifier.v3Name);
+                parms[7] = java.lang.Integer.toString(vaultIdentifier.type);
+                linesOut.add(acc.Substring(0, index) + String.Join(",", parms) + ");");
+                changed = true;
+            }
+            return changed;
+        }
+
         private void arrayToStream(IStream comStream, Array lines)
         {
             // The stream is cut to zero length before writing, so a shorter text leaves no old
             // bytes at the end.
-            comStream.Seek(0L, 0);
+            comStream.Seek(0L, 0, IntPtr.Zero);
             comStream.SetSize(0L);
 
             for (int i = 0; i < lines.size(); i++)
@@ -597,7 +802,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
                 // default string encoding.
                 String str = (string)lines.at(i) + "\r\n";
                 sbyte[] sbytes = com.ms.vjsharp.lang.StringImpl.getBytes(str);
-                comStream.Write(sbytes, 0, sbytes.Length);
+                comStream.Write((byte[])(object)sbytes, sbytes.Length, IntPtr.Zero);
             }
             // The stream is opened transacted (mode 18), so nothing is saved until Commit.
             comStream.Commit(0);
@@ -838,14 +1043,18 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
             fileRepositoryIdentifier = new RepositoryIdentifier(fileGuid, root, "", 1);
 
             String userName = (String)com.ms.wfc.app.SystemInformation.getUserName();
-            // When the root is already in the map, fileRepository is not reassigned and stays on
-            // the last root that was opened.
+            // A root opened before (the map is static, so also by an earlier copy page) is taken
+            // from the map.
             if (fileRepositoryMap.get(fileRepositoryIdentifier) == null)
             {
 
                 RepositoryProviderManager.getSingleton().registerFileRepositoryProvider(new com.renvonix.repository.server.FileRepository.FileRepositoryProvider(userName));
                 fileRepository = RepositoryProviderManager.getSingleton().getRepository(userContext, fileRepositoryIdentifier);
                 fileRepositoryMap.add(fileRepositoryIdentifier, fileRepository);
+            }
+            else
+            {
+                fileRepository = (IRepository)fileRepositoryMap.get(fileRepositoryIdentifier);
             }
         }
         catch (System.Exception ex)
@@ -1308,33 +1517,25 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
 
     #region Ole32.dll 
 
-   [System.Runtime.InteropServices.DllImport("OLE32", EntryPoint="StgIsStorageFile", CharSet=System.Runtime.InteropServices.CharSet.Unicode)]
-   private static extern int StgIsStorageFileNative(String filename);
-
-   // for buffered read storage mode is
-   // STGM_TRANSACTED | STGM_READ | STGM_SHARE_DENY_WRITE
-   [System.Runtime.InteropServices.DllImport("OLE32", EntryPoint="StgOpenStorage", CharSet=System.Runtime.InteropServices.CharSet.Auto)]
-   private static extern int StgOpenStorageNative([MarshalAs(UnmanagedType.BStr)] String name, int priorityStorage, int mode, int snbPtr, int reserved, [MarshalAs(UnmanagedType.Interface)] out com.ms.com.ILWrappers.IStorage dummy);
-
    /// <summary>
    /// Wraps the native call; any result other than S_OK throws ComFailException, so callers always
    /// get a valid storage.
    /// </summary>
    public static IStorage StgOpenStorage(String name, int priorityStorage, int mode, int snbPtr, int reserved)
    {
-       com.ms.com.ILWrappers.IStorage dummy;
-       int result = StgOpenStorageNative(name, priorityStorage, mode, snbPtr, reserved, out dummy);
+       IStorage dummy = null;
+       int result = Ole32API.StgOpenStorage(name, null, (STGM)mode, (IntPtr)snbPtr, (uint)reserved, ref dummy);
 
        if (result != 0)
        {
            throw new com.ms.com.ComFailException(result);
        }
-       return com.ms.com.JCW.__IStorage_Helper.getJavaCOMInterfaceWrapper(dummy);
+       return dummy;
    }
 
    public static int StgIsStorageFile(String filename)
    {
-       return StgIsStorageFileNative(filename);
+       return Ole32API.StgIsStorageFile(filename);
    }
     #endregion
 }

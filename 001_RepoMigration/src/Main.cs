@@ -12,16 +12,12 @@ using java.io;
 using java.text;
 using java.lang.reflect;
 
-using com.renvonix.client.delegates.standard;
 
 using com.renvonix.repository;
-using com.renvonix.serialization;
 using com.renvonix.server;
-using com.renvonix.vault;
 
 using com.ms.wfc.ui;
 
-using com.renvonix.archive;
 public class Main
 {
     private const string RENVONIX_REGISTRY_KEY_PATH = "Software\\Renvonix, Inc.\\Renvonix Design";
@@ -61,6 +57,11 @@ public class Main
             }
         }
         catch(COMException ce)
+        {}
+        // Mono has no running object table (GetActiveObject is not implemented there, and the
+        // design program's RegisterActiveObject fails the same way), so no instance can be
+        // registered: taken as not running, as above.
+        catch(NotImplementedException)
         {}
         
         try

@@ -55,7 +55,7 @@ public class SourcePage : System.Windows.Forms.UserControl, IPage
     [com.ms.vjsharp.cor.JavaFlags(24)]
     public const string DEFAULT_BACKUP_EXTENSION = ".arb";
     [com.ms.vjsharp.cor.JavaFlags(24)]
-    public static readonly string DEFAULT_BACKUP_FILTER;
+    public static readonly string DEFAULT_BACKUP_FILTER = "Repository backup (*.arb)|*.arb";
     public SourcePage(Context context)
     {
         this.context = context;

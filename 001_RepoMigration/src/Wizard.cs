@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using RepoMigration.Properties;
+using ApplicationContext = com.renvonix.utils.ApplicationContext;
 
 /// <summary>
 /// Five-page wizard hosting one page control at a time in pagePanel; indexes 0 to 4 map to intro,

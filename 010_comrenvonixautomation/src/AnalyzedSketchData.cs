@@ -152,6 +152,11 @@ public class AnalyzedSketchData : IAnalyzedSketchData
 	private RenvonixRoot root;
 	private RenvonixSession session;
 	private RenvonixSketch sketch;
+	ValreVo.IObjectCollector ValreVo.IAnalyzedSketchData.DegenerateFigures { get { return get_DegenerateFigures(); } }
+	ValreVo.IObjectCollector ValreVo.IAnalyzedSketchData.DisjointEnds { get { return get_DisjointEnds(); } }
+	ValreVo.IObjectCollector ValreVo.IAnalyzedSketchData.Intersections { get { return get_Intersections(); } }
+	ValreVo.IObjectCollector ValreVo.IAnalyzedSketchData.OpenLoops { get { return get_OpenLoops(); } }
+	ValreVo.IObjectCollector ValreVo.IAnalyzedSketchData.OverLaps { get { return get_OverLaps(); } }
 } // end of class
 
 }

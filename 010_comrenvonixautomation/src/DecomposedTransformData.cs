@@ -139,6 +139,20 @@ public class DecomposedTransformData : IUnknown, IDecomposedTransformData, ICOMA
 		
 		return _ncw_obj;
 	}
+	double ValreVo.IDecomposedTransformData.RotateAngle { get { return get_RotateAngle(); } }
+	ValreVo.IADVector ValreVo.IDecomposedTransformData.RotateVector { get { return get_RotateVector(); } }
+	double ValreVo.IDecomposedTransformData.RotateX { get { return get_RotateX(); } }
+	double ValreVo.IDecomposedTransformData.RotateY { get { return get_RotateY(); } }
+	double ValreVo.IDecomposedTransformData.RotateZ { get { return get_RotateZ(); } }
+	double ValreVo.IDecomposedTransformData.ScaleX { get { return get_ScaleX(); } }
+	double ValreVo.IDecomposedTransformData.ScaleY { get { return get_ScaleY(); } }
+	double ValreVo.IDecomposedTransformData.ScaleZ { get { return get_ScaleZ(); } }
+	double ValreVo.IDecomposedTransformData.ShearXY { get { return get_ShearXY(); } }
+	double ValreVo.IDecomposedTransformData.ShearYZ { get { return get_ShearYZ(); } }
+	double ValreVo.IDecomposedTransformData.ShearZX { get { return get_ShearZX(); } }
+	double ValreVo.IDecomposedTransformData.TranslateX { get { return get_TranslateX(); } }
+	double ValreVo.IDecomposedTransformData.TranslateY { get { return get_TranslateY(); } }
+	double ValreVo.IDecomposedTransformData.TranslateZ { get { return get_TranslateZ(); } }
 } // end of class
 
 }

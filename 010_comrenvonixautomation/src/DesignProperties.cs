@@ -343,5 +343,12 @@ namespace com.renvonix.automation
 			object ncw_obj = _ncw_obj;
 			return ncw_obj;
 		}
+		ValreVo.ADUnits ValreVo.IADDesignProperties.AngleDisplayUnits { get { return get_AngleDisplayUnits(); } }
+		double ValreVo.IADDesignProperties.Density { get { return get_Density(); } set { set_Density(value); } }
+		string ValreVo.IADDesignProperties.Description { get { return get_Description(); } set { set_Description(value); } }
+		ValreVo.ADUnits ValreVo.IADDesignProperties.LengthDisplayUnits { get { return get_LengthDisplayUnits(); } }
+		ValreVo.ADUnits ValreVo.IADDesignProperties.MassUnits { get { return get_MassUnits(); } }
+		ValreVo.ADUnits ValreVo.IADDesignProperties.ModelUnits { get { return get_ModelUnits(); } }
+		string ValreVo.IADDesignProperties.Number { get { return get_Number(); } set { set_Number(value); } }
 	}
 }

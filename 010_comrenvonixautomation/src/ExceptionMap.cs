@@ -19,6 +19,15 @@ namespace com.renvonix.automation
         private const System.Int32 SEVERITY_ERROR = 3;
         private const System.Int32 FACILITY_STORAGE = 3;
 
+        /// <summary> Names of the layer's own codes that the occurrence calls use (messages in customErrorMap). </summary>
+        public const System.Int32 BADWORKINGCONTEXT = -2147220918;
+        public const System.Int32 CANTDELETEROOT = -2147220917;
+        public const System.Int32 CANTMODIFYSUBASMMEMBER = -2147220723;
+        public const System.Int32 CANTREADDEFAULTSUBASM = -2147220733;
+        public const System.Int32 INVALIDTRANSFORM = -2147220725;
+        public const System.Int32 MEMBERINVALID = -2147220982;
+        public const System.Int32 ROOTNOTEDITABLE = -2147220728;
+
         private java.util.Hashtable errorMap;
         private java.util.Hashtable javaErrorMap;
         private java.util.Hashtable customErrorMap;

@@ -100,5 +100,10 @@ namespace com.renvonix.automation {
 		{
 			return ObjectImpl.jloToString(this);
 		}
+		bool ValreVo.INotificationSelector.Administrate { get { return get_Administrate(); } set { set_Administrate(value); } }
+		bool ValreVo.INotificationSelector.CheckIn { get { return get_CheckIn(); } set { set_CheckIn(value); } }
+		bool ValreVo.INotificationSelector.CheckOut { get { return get_CheckOut(); } set { set_CheckOut(value); } }
+		bool ValreVo.INotificationSelector.Delete { get { return get_Delete(); } set { set_Delete(value); } }
+		bool ValreVo.INotificationSelector.Write { get { return get_Write(); } set { set_Write(value); } }
 	}
 }

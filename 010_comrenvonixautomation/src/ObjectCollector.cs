@@ -188,7 +188,7 @@ namespace com.renvonix.automation
 		public ObjectCollector() 
 		{
 			list = new com.fenvovio.jgl.Array();
-			objectType = unchecked((ADObjectType) - 1);
+			objectType = unchecked((ADObjectType)(-1));
 		}
 		
 		[JavaFlags(4227077)]
@@ -213,6 +213,9 @@ namespace com.renvonix.automation
 				_ncw_obj = new ObjectCollector_NCW(this);
 			return _ncw_obj;
 		}
+		int ValreVo.IObjectCollector.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IObjectCollector.Enum { get { return get_Enum(); } }
+		ValreVo.ADObjectType ValreVo.IObjectCollector.ObjectType { get { return get_ObjectType(); } }
 	}
 
 }

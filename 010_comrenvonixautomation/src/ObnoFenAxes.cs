@@ -569,5 +569,8 @@ namespace com.renvonix.automation
             }
             return null;
         }
+		int ValreVo.IADDesignAxes.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADDesignAxes.Enum { get { return get_Enum(); } }
+		ValreVo.IADDesignSession ValreVo.IADDesignAxes.Session { get { return get_Session(); } }
     }
 }

@@ -475,5 +475,14 @@ namespace com.renvonix.automation
 				}
 			}
 		}
+		ValreVo.ADDesignGeometryType ValreVo.IADDesignAxis.AxisType { get { return get_AxisType(); } }
+		ValreVo.IADVector ValreVo.IADDesignAxis.Direction { get { return get_Direction(); } }
+		string ValreVo.IADDesignAxis.Name { get { return get_Name(); } set { set_Name(value); } }
+		ValreVo.IObjectCollector ValreVo.IADDesignAxis.Parameters { get { return get_Parameters(); } }
+		ValreVo.IADRoot ValreVo.IADDesignAxis.Root { get { return get_Root(); } }
+		ValreVo.IADDesignSession ValreVo.IADDesignAxis.Session { get { return get_Session(); } }
+		ValreVo.IObjectCollector ValreVo.IADDesignAxis.SourceObjects { get { return get_SourceObjects(); } }
+		ValreVo.ADObjectType ValreVo.IADDesignAxis.Type { get { return get_Type(); } }
+		void ValreVo.IADDesignAxis.GetGeometry(out ValreVo.IADPoint ppPoint1, out ValreVo.IADPoint ppVector) { ppPoint1 = default; ppVector = default; GetGeometry(ref ppPoint1, ref ppVector); }
 	}
 }

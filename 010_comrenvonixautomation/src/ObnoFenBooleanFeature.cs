@@ -34,5 +34,6 @@ namespace com.renvonix.automation
 		{
 			return null;
 		}
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

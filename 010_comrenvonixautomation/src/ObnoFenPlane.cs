@@ -355,7 +355,7 @@ namespace com.renvonix.automation
 				{
 					com.fenvovio.jgl.Sequence parameters = ((IDesignAssociatedPlane)this.plane).getParameters
 						();
-					java.util.Enumeration ient = ((Container)parameters).elements();
+					java.util.Enumeration ient = ((com.fenvovio.jgl.Container)parameters).elements();
 					ObjectCollector objColl = new ObjectCollector();
 					while (ient.hasMoreElements())
 					{
@@ -1072,5 +1072,14 @@ namespace com.renvonix.automation
 			[JavaFlags(16)]
 			public readonly RenvonixSession session;
 		}
+		string ValreVo.IADDesignPlane.Name { get { return get_Name(); } set { set_Name(value); } }
+		ValreVo.IADVector ValreVo.IADDesignPlane.Normal { get { return get_Normal(); } }
+		ValreVo.IObjectCollector ValreVo.IADDesignPlane.Parameters { get { return get_Parameters(); } }
+		ValreVo.ADDesignGeometryType ValreVo.IADDesignPlane.PlaneType { get { return get_PlaneType(); } }
+		ValreVo.IADRoot ValreVo.IADDesignPlane.Root { get { return get_Root(); } }
+		ValreVo.IADDesignSession ValreVo.IADDesignPlane.Session { get { return get_Session(); } }
+		ValreVo.IObjectCollector ValreVo.IADDesignPlane.SourceObjects { get { return get_SourceObjects(); } }
+		ValreVo.ADObjectType ValreVo.IADDesignPlane.Type { get { return get_Type(); } }
+		void ValreVo.IADDesignPlane.GetGeometry(out ValreVo.IADPoint ppPoint1, out ValreVo.IADPoint ppPoint2, out ValreVo.IADPoint ppPoint3) { ppPoint1 = default; ppPoint2 = default; ppPoint3 = default; GetGeometry(ref ppPoint1, ref ppPoint2, ref ppPoint3); }
 	}
 }

@@ -51,23 +51,23 @@ namespace com.renvonix.automation{
                 this.outer = planes;
                 if (planes == null)
                 {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)planes);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)planes);
                 }
             }
             
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
             [JavaFlags(4227077)]
-            public override System.Object MemberwiseClone()
+            public override global::System.Object MemberwiseClone()
             {
-                com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
-                System.Object __result = base.MemberwiseClone();
+                com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+                global::System.Object __result = base.MemberwiseClone();
                 return __result;
             }//MemberwiseClone;
             
             [JavaFlags(4227073)]
-            public override System.String ToString()
+            public override global::System.String ToString()
             {
-                System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+                global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
                 return __result;
             }//ToString;
         }
@@ -95,23 +95,23 @@ namespace com.renvonix.automation{
                 this.outer = planes;
                 if (planes == null)
                 {
-                    com.ms.vjsharp.lang.ObjectImpl.getClass((System.Object)planes);
+                    com.ms.vjsharp.lang.ObjectImpl.getClass((global::System.Object)planes);
                 }
             }
             
             [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
             [JavaFlags(4227077)]
-            public override System.Object MemberwiseClone()
+            public override global::System.Object MemberwiseClone()
             {
-                com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
-                System.Object __result = base.MemberwiseClone();
+                com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+                global::System.Object __result = base.MemberwiseClone();
                 return __result;
             }//MemberwiseClone;
             
             [JavaFlags(4227073)]
-            public override System.String ToString()
+            public override global::System.String ToString()
             {
-                System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+                global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
                 return __result;
             }//ToString;
         }
@@ -119,7 +119,7 @@ namespace com.renvonix.automation{
         public virtual com.ms.com.IUnknown get_NewEnum()
         {
             ObnoFenPlanes self = this;
-            com.ms.com.IUnknown __result = com.ms.com.JCW.__IUnknown_Helper.AttemptQI((System.Object)self.getAutoEnum());
+            com.ms.com.IUnknown __result = com.ms.com.JCW.__IUnknown_Helper.AttemptQI((global::System.Object)self.getAutoEnum());
             return __result;
         }//get_NewEnum;
         
@@ -140,21 +140,21 @@ namespace com.renvonix.automation{
         }//GetEnumerator;
         
         /// <seealso cref="ValreVo.IADDesignPlanes.Item"/>
-        public virtual ValreVo.IADDesignPlane Item(System.Object vIndex)
+        public virtual ValreVo.IADDesignPlane Item(global::System.Object vIndex)
         {
             // Indexes are zero-based. A 16-bit or 32-bit integer selects by position, a string
             // selects by name, and any other type is rejected. When the session is no longer
             // valid, nothing is looked up and null is returned.
             int index = -1;
-            System.Type type = vIndex.GetType();
+            global::System.Type type = vIndex.GetType();
             if (this.session.isSessionValid())
             {
-                switch (System.Type.GetTypeCode(type))
+                switch (global::System.Type.GetTypeCode(type))
                 {
                     case TypeCode.Int16:
                     case TypeCode.Int32:
                     {
-                        if (System.Type.GetTypeCode(type) == TypeCode.Int16)
+                        if (global::System.Type.GetTypeCode(type) == TypeCode.Int16)
                         {
                             index = Marshal.ReadInt16(vIndex, 0);
                         }
@@ -178,7 +178,7 @@ namespace com.renvonix.automation{
                                 com.renvonix.design.IDesignPlane designPlane = ((com.renvonix.design.IDesignPlane)(this.designPlanes.at(index)));
                                 return ((ValreVo.IADDesignPlane)(this.session.getAutomationWrapper(designPlane)));
                             } //try
-                            catch (System.Exception e)
+                            catch (global::System.Exception e)
                             {
                                 Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                                 com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -193,7 +193,7 @@ namespace com.renvonix.automation{
                     // unmatched name returns null, not an error.
                     case TypeCode.String:
                     {
-                        System.String name = ((System.String)(vIndex));
+                        global::System.String name = ((global::System.String)(vIndex));
                         try
                         {
                             java.util.Enumeration enumerator = this.designPlanes.elements();
@@ -207,7 +207,7 @@ namespace com.renvonix.automation{
                                 } //if
                             } //while
                         } //try
-                        catch (System.Exception e)
+                        catch (global::System.Exception e)
                         {
                             Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                             com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -266,7 +266,7 @@ namespace com.renvonix.automation{
         }//IADDesignPlanes.Session;
         
         /// <seealso cref="ValreVo.IADDesignPlanes.CreateBy3Points"/>
-        public virtual ValreVo.IADDesignPlane CreateBy3Points(ValreVo.IADOccurrence occurrence1, object pnt1, ValreVo.IADOccurrence occurrence2, object pnt2, ValreVo.IADOccurrence occurrence3, object pnt3, System.String name)
+        public virtual ValreVo.IADDesignPlane CreateBy3Points(ValreVo.IADOccurrence occurrence1, object pnt1, ValreVo.IADOccurrence occurrence2, object pnt2, ValreVo.IADOccurrence occurrence3, object pnt3, global::System.String name)
         {
             ObnoFenPlanes self = this;
             com.renvonix.design.GeometryInfoHolder pih = null;
@@ -274,7 +274,7 @@ namespace com.renvonix.automation{
             com.renvonix.design.IDesignGeometryOperation operation = null;
             com.renvonix.parametrics.IParameterTransaction currentTransaction = null;
             com.renvonix.design.IDesignPlane plane = null;
-            System.Object marker = null;
+            global::System.Object marker = null;
             if (pnt1 != null && pnt2 != null && pnt3 != null)
             {
                 // A point that is not a live design point or vertex resolves to a null remote. The
@@ -321,7 +321,7 @@ namespace com.renvonix.automation{
                         // A geometry producer can return null or invalid geometry for degenerate
                         // input such as collinear points. That case raises the invalid-geometry
                         // code and no state is created.
-                        if (((System.Object)xyz) != null && xyz.isValid())
+                        if (((global::System.Object)xyz) != null && xyz.isValid())
                         {
                             operation = engSession.getOperationFactory().newDesignGeometryOperation(null, gp);
                             operation.setGeometryName(name);
@@ -342,7 +342,7 @@ namespace com.renvonix.automation{
                     // an open transaction is cancelled.
                     currentTransaction = null;
                 } //try
-                catch (System.Exception e)
+                catch (global::System.Exception e)
                 {
                     Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                     com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -352,7 +352,7 @@ namespace com.renvonix.automation{
                     ((ObnoFenSession)(self.session)).stopChanging(marker);
                     // Cancelling only an open transaction avoids cancelling one that
                     // newCurrentState already closed.
-                    if (((System.Object)currentTransaction) != null)
+                    if (((global::System.Object)currentTransaction) != null)
                     {
                         if (currentTransaction.isOpen())
                         {
@@ -372,7 +372,7 @@ namespace com.renvonix.automation{
         }//IADDesignPlanes.CreateBy3Points;
         
         /// <seealso cref="ValreVo.IADDesignPlanes.CreateAtAngleToPlane"/>
-        public virtual ValreVo.IADDesignPlane CreateAtAngleToPlane(ValreVo.IADOccurrence planeOcc, System.Object planeObject, ValreVo.IADOccurrence axisOcc, System.Object axisObject, System.Object angleVariant, System.String name)
+        public virtual ValreVo.IADDesignPlane CreateAtAngleToPlane(ValreVo.IADOccurrence planeOcc, global::System.Object planeObject, ValreVo.IADOccurrence axisOcc, global::System.Object axisObject, global::System.Object angleVariant, global::System.String name)
         {
             ObnoFenPlanes self = this;
             com.renvonix.design.GeometryInfoHolder pih = null;
@@ -382,7 +382,7 @@ namespace com.renvonix.automation{
             com.renvonix.design.IMember planeMember = null;
             com.renvonix.design.IMember axisMember = null;
             com.renvonix.design.IDesignPlane plane = null;
-            System.Object marker = null;
+            global::System.Object marker = null;
             int errorCode = this.SUCCESS;
             // The default name is resolved before the try block, so a failure here escapes without
             // passing through ExceptionMap.
@@ -474,7 +474,7 @@ namespace com.renvonix.automation{
                     } //if
                 } //if
             } //try
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                 com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -482,7 +482,7 @@ namespace com.renvonix.automation{
             finally
             {
                 ((ObnoFenSession)(this.session)).stopChanging(marker);
-                if (((System.Object)currentTransaction) != null)
+                if (((global::System.Object)currentTransaction) != null)
                 {
                     if (currentTransaction.isOpen())
                     {
@@ -495,7 +495,7 @@ namespace com.renvonix.automation{
         }//IADDesignPlanes.CreateAtAngleToPlane;
         
         /// <seealso cref="ValreVo.IADDesignPlanes.CreateAtOffsetToPlane"/>
-        public virtual ValreVo.IADDesignPlane CreateAtOffsetToPlane(ValreVo.IADOccurrence occurrence, System.Object planeObject, System.Object offsetVariant, System.String name)
+        public virtual ValreVo.IADDesignPlane CreateAtOffsetToPlane(ValreVo.IADOccurrence occurrence, global::System.Object planeObject, global::System.Object offsetVariant, global::System.String name)
         {
             ObnoFenPlanes self = this;
             com.renvonix.design.GeometryInfoHolder pih = null;
@@ -505,7 +505,7 @@ namespace com.renvonix.automation{
             com.renvonix.design.IMember member = null;
             com.renvonix.net.IRemote face = null;
             com.renvonix.design.IDesignPlane plane = null;
-            System.Object marker = null;
+            global::System.Object marker = null;
             int errorCode = 0x0000;
             com.renvonix.design.IDesignSession engSession = ((com.renvonix.design.IDesignSession)(self.session.getEngineeringSession()));
             if (name == null || name.Equals(""))
@@ -553,12 +553,12 @@ namespace com.renvonix.automation{
                         {
                             // The offset starts at 0.0 and is then replaced by the client's value.
                             // An expression that fails the syntax check leaves the offset at 0.0.
-                            com.renvonix.parametrics.IDoubleParameter offset = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).newDoubleParameter((System.String)null, new java.lang.Double((double)(0.000000)));
+                            com.renvonix.parametrics.IDoubleParameter offset = ((com.renvonix.engineering.IEngineeringSessionReplicated)engSession).newDoubleParameter((global::System.String)null, new java.lang.Double((double)(0.000000)));
                             self.processVariant(offsetVariant, ((com.renvonix.parametrics.IParameter)offset), engSession, false);
                             pih.setDistanceOffset(offset);
                             gp = engSession.getGeometryProducer(pih);
                             com.renvonix.geometry.PlaneXYZ xyz = ((com.renvonix.geometry.PlaneXYZ)(gp.calculateValidGeometry()));
-                            if (((System.Object)xyz) != null && xyz.isValid())
+                            if (((global::System.Object)xyz) != null && xyz.isValid())
                             {
                                 operation = engSession.getOperationFactory().newDesignGeometryOperation(null, gp);
                                 operation.setGeometryName(name);
@@ -586,7 +586,7 @@ namespace com.renvonix.automation{
                     } //if
                 } //if
             } //try
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                 com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -594,7 +594,7 @@ namespace com.renvonix.automation{
             finally
             {
                 ((ObnoFenSession)(self.session)).stopChanging(marker);
-                if (((System.Object)currentTransaction) != null)
+                if (((global::System.Object)currentTransaction) != null)
                 {
                     if (currentTransaction.isOpen())
                     {
@@ -620,7 +620,7 @@ namespace com.renvonix.automation{
         /// Returns null for stale objects and for any type other than a design point or vertex.
         /// Callers rely on later validation rather than checking here.
         /// </summary>
-        private com.renvonix.net.IRemote getRemotePoint(System.Object pnt)
+        private com.renvonix.net.IRemote getRemotePoint(global::System.Object pnt)
         {
             ObnoFenPlanes self = this;
             com.renvonix.net.IRemote remote = null;
@@ -647,7 +647,7 @@ namespace com.renvonix.automation{
         /// Shared by the angle method. Returns null without raising an error when the holder cannot
         /// commit, and raises the invalid-geometry code when the producer yields nothing usable.
         /// </summary>
-        private com.renvonix.design.IDesignPlane generatePlane(com.renvonix.design.GeometryInfoHolder planeInfoHolder, com.renvonix.parametrics.IParameterTransaction currentTransaction, System.String name, com.renvonix.design.IDesignSession designSession)
+        private com.renvonix.design.IDesignPlane generatePlane(com.renvonix.design.GeometryInfoHolder planeInfoHolder, com.renvonix.parametrics.IParameterTransaction currentTransaction, global::System.String name, com.renvonix.design.IDesignSession designSession)
         {
             com.renvonix.design.IGeometryProducer gp = null;
             com.renvonix.design.IDesignGeometryOperation operation = null;
@@ -658,7 +658,7 @@ namespace com.renvonix.automation{
                 {
                     gp = designSession.getGeometryProducer(planeInfoHolder);
                     com.renvonix.geometry.PlaneXYZ xyz = ((com.renvonix.geometry.PlaneXYZ)(gp.calculateValidGeometry()));
-                    if (((System.Object)xyz) != null && xyz.isValid())
+                    if (((global::System.Object)xyz) != null && xyz.isValid())
                     {
                         operation = designSession.getOperationFactory().newDesignGeometryOperation(null, gp);
                         operation.setGeometryName(name);
@@ -671,7 +671,7 @@ namespace com.renvonix.automation{
                     } //if
                 } //if
             } //try
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                 com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -685,17 +685,17 @@ namespace com.renvonix.automation{
         /// example, 2 with isNegative becomes -2.0. Null input throws from GetType before the
         /// switch.
         /// </summary>
-        private void processVariant(System.Object paramVariant, com.renvonix.parametrics.IParameter parameter, com.renvonix.design.IDesignSession designSession, bool isNegative)
+        private void processVariant(global::System.Object paramVariant, com.renvonix.parametrics.IParameter parameter, com.renvonix.design.IDesignSession designSession, bool isNegative)
         {
             com.renvonix.engineering.MeasurementFormat format = null;
-            System.Type type = paramVariant.GetType();
+            global::System.Type type = paramVariant.GetType();
             int intValue = -1;
-            switch (System.Type.GetTypeCode(type))
+            switch (global::System.Type.GetTypeCode(type))
             {
                 case TypeCode.Int16:
                 case TypeCode.Int32:
                 {
-                    if (System.Type.GetTypeCode(type) == TypeCode.Int16)
+                    if (global::System.Type.GetTypeCode(type) == TypeCode.Int16)
                     {
                         intValue = Marshal.ReadInt16(paramVariant, 0);
                     }
@@ -713,7 +713,7 @@ namespace com.renvonix.automation{
                     if (parameter is com.renvonix.parametrics.IAngleParameter)
                     {
                         com.renvonix.geometry.AngleUV ang = com.renvonix.geometry.AngleUV.fromRadians(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((System.Object)ang));
+                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)ang));
                     } //if
                     else
                     {
@@ -726,7 +726,7 @@ namespace com.renvonix.automation{
                 
                 case TypeCode.String:
                 {
-                    System.String equation = ((System.String)(paramVariant));
+                    global::System.String equation = ((global::System.String)(paramVariant));
                     // A string is first tried as a plain number. For example, "0.5" becomes 0.5
                     // radians for an angle or 0.5 model units for a distance. Only text that does
                     // not parse this way is handled as an expression.
@@ -746,11 +746,11 @@ namespace com.renvonix.automation{
                     {
                         doubleVal = java.lang.Double.valueOf(equation);
                     } //try
-                    catch (System.Exception e)
+                    catch (global::System.Exception e)
                     {
                         Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                     } //catch
-                    if (((System.Object)doubleVal) == null)
+                    if (((global::System.Object)doubleVal) == null)
                     {
                         // The distance parser's delimiters are used for angle expressions as well.
                         // The unit format, however, follows the parameter kind.
@@ -762,8 +762,8 @@ namespace com.renvonix.automation{
                         {
                             // The parameter receives both the normalized model-unit form and the
                             // unit-completed form of the expression as a pair.
-                            com.fenvovio.jgl.Pair equPair = new com.fenvovio.jgl.Pair((System.Object)preprocessor.getFinalNormalizedModelUnitForm(), (System.Object)preprocessor.getUnitCompletedForm());
-                            ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((System.Object)equPair));
+                            com.fenvovio.jgl.Pair equPair = new com.fenvovio.jgl.Pair((global::System.Object)preprocessor.getFinalNormalizedModelUnitForm(), (global::System.Object)preprocessor.getUnitCompletedForm());
+                            ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)equPair));
                         } //if
                     } //if
                     else if (parameter is com.renvonix.parametrics.IAngleParameter)
@@ -777,7 +777,7 @@ namespace com.renvonix.automation{
                         {
                             doubleVal1 = com.renvonix.geometry.AngleUV.fromRadians(1.000000 * ((double)(doubleVal.doubleValue())));
                         } //if
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((System.Object)doubleVal1));
+                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)doubleVal1));
                     } //if
                     else
                     {
@@ -785,7 +785,7 @@ namespace com.renvonix.automation{
                         {
                             doubleVal = new java.lang.Double(1.000000 * -1.000000 * ((double)(doubleVal.doubleValue())));
                         } //if
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((System.Object)doubleVal));
+                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)doubleVal));
                     } //if
                     break;
                 } //case
@@ -801,7 +801,7 @@ namespace com.renvonix.automation{
                     if (parameter is com.renvonix.parametrics.IAngleParameter)
                     {
                         com.renvonix.geometry.AngleUV ang = com.renvonix.geometry.AngleUV.fromRadians(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((System.Object)ang));
+                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)ang));
                     } //if
                     else
                     {
@@ -824,7 +824,7 @@ namespace com.renvonix.automation{
                     if (parameter is com.renvonix.parametrics.IAngleParameter)
                     {
                         com.renvonix.geometry.AngleUV ang = com.renvonix.geometry.AngleUV.fromRadians(value);
-                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((System.Object)ang));
+                        ((com.renvonix.engineering.IEngineeringSessionReplicated)designSession).setParameterValue(parameter, ((global::System.Object)ang));
                     } //if
                     else
                     {
@@ -864,7 +864,7 @@ namespace com.renvonix.automation{
                 } //while
                 return new EnumVariant(autoDesignPlanes);
             } //try
-            catch (System.Exception e)
+            catch (global::System.Exception e)
             {
                 Throwable e1 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                 com.renvonix.automation.ExceptionMap.getSingleton().handleException(e1);
@@ -875,7 +875,7 @@ namespace com.renvonix.automation{
         /// <summary>
         /// Only the six listed wrapper types can pass. Null or any other object counts as invalid.
         /// </summary>
-        private bool isObjectValid(System.Object automationObject)
+        private bool isObjectValid(global::System.Object automationObject)
         {
             if (automationObject is RenvonixFace)
             {
@@ -906,17 +906,17 @@ namespace com.renvonix.automation{
         
         [JavaThrownExceptions(@"1;java/lang/CloneNotSupportedException;")]
         [JavaFlags(4227077)]
-        public new virtual System.Object MemberwiseClone()
+        public new virtual global::System.Object MemberwiseClone()
         {
-            com.ms.vjsharp.lang.ObjectImpl.clone((System.Object)this);
-            System.Object __result = base.MemberwiseClone();
+            com.ms.vjsharp.lang.ObjectImpl.clone((global::System.Object)this);
+            global::System.Object __result = base.MemberwiseClone();
             return __result;
         }//MemberwiseClone;
         
         [JavaFlags(4227073)]
-        public override System.String ToString()
+        public override global::System.String ToString()
         {
-            System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((System.Object)this);
+            global::System.String __result = com.ms.vjsharp.lang.ObjectImpl.jloToString((global::System.Object)this);
             return __result;
         }//ToString;
         
@@ -931,5 +931,8 @@ namespace com.renvonix.automation{
         private com.renvonix.engineering.MeasurementParser distanceParser;
         
         private com.renvonix.engineering.MeasurementParser angleParser;
+        int ValreVo.IADDesignPlanes.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADDesignPlanes.Enum { get { return get_Enum(); } }
+        ValreVo.IADDesignSession ValreVo.IADDesignPlanes.Session { get { return get_Session(); } }
     }
 }

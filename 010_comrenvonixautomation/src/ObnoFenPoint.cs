@@ -1009,5 +1009,13 @@ namespace com.renvonix.automation
 
 		}
 		
+		ValreVo.IADPoint ValreVo.IADDesignPoint.Geometry { get { return get_Geometry(); } }
+		string ValreVo.IADDesignPoint.Name { get { return get_Name(); } set { set_Name(value); } }
+		ValreVo.IObjectCollector ValreVo.IADDesignPoint.Parameters { get { return get_Parameters(); } }
+		ValreVo.ADDesignGeometryType ValreVo.IADDesignPoint.PointType { get { return get_PointType(); } }
+		ValreVo.IADRoot ValreVo.IADDesignPoint.Root { get { return get_Root(); } }
+		ValreVo.IADDesignSession ValreVo.IADDesignPoint.Session { get { return get_Session(); } }
+		ValreVo.IObjectCollector ValreVo.IADDesignPoint.SourceObjects { get { return get_SourceObjects(); } }
+		ValreVo.ADObjectType ValreVo.IADDesignPoint.Type { get { return get_Type(); } }
 	}
 }

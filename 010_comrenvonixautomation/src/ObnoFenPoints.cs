@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using com.renvonix.design;
 using com.renvonix.executive;
 using com.renvonix.parametrics;
-using com.renvonix.parametrics.utils;
 using com.fenvovio.jgl;
 using com.renvonix.engineering;
 using com.ms.vjsharp.cor;
@@ -372,5 +371,8 @@ namespace com.renvonix.automation
 				return utf16String;
 			}
 		}
+		int ValreVo.IADDesignPoints.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADDesignPoints.Enum { get { return get_Enum(); } }
+		ValreVo.IADDesignSession ValreVo.IADDesignPoints.Session { get { return get_Session(); } }
 	}
 }

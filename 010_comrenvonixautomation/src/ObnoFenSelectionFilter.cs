@@ -343,5 +343,15 @@ namespace com.renvonix.automation {
                 ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
             }
         }
+        bool ValreVo.IADDesignSelectionFilter.Annotations { get { return get_Annotations(); } set { set_Annotations(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Axes { get { return get_Axes(); } set { set_Axes(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Dimensions { get { return get_Dimensions(); } set { set_Dimensions(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Planes { get { return get_Planes(); } set { set_Planes(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Points { get { return get_Points(); } set { set_Points(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Redlines { get { return get_Redlines(); } set { set_Redlines(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Sketches2D { get { return get_Sketches2D(); } set { set_Sketches2D(value); } }
+        bool ValreVo.IADDesignSelectionFilter.Sketches3D { get { return get_Sketches3D(); } set { set_Sketches3D(value); } }
+        ValreVo.ADSelectionFilterOption ValreVo.IADDesignSelectionFilter.Solid { get { return get_Solid(); } set { set_Solid(value); } }
+        ValreVo.ADSelectionFilterOption ValreVo.IADDesignSelectionFilter.Surface { get { return get_Surface(); } set { set_Surface(value); } }
     }
 }

@@ -11,7 +11,6 @@ using com.renvonix.design.app;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.net;
 using com.renvonix.collaboration;
-using com.renvonix.utils.variables;
 using com.renvonix.ui;
 using com.renvonix.engineering.client;
 
@@ -1340,5 +1339,39 @@ namespace com.renvonix.automation
             }
             return false;
         }
+        /// <summary>
+        /// A design colour int holds the RGB part in its low 24 bits and the opacity in its top byte
+        /// (ColorScheme.convertWFCColorToABGRInt); the automation Transparency is the rest to 100 percent.
+        /// </summary>
+        public virtual int getTransparency(int colorRef)
+        {
+            return 100 - com.renvonix.utils.ColorScheme.getPercentOpacity(colorRef);
+        }
+
+        /// <summary> The design colour int of an RGB value and a transparency in percent. </summary>
+        public virtual int getColorRef(int rgb, int transparency)
+        {
+            return (((100 - transparency) * 255 / 100) << 24) | (rgb & 0xFFFFFF);
+        }
+
+        ValreVo.IADConfiguration ValreVo.IADDesignSession.ActiveConfiguration { get { return get_ActiveConfiguration(); } set { set_ActiveConfiguration(value); } }
+        ValreVo.IADPoint ValreVo.IADDesignSession.CameraPosition { get { return get_CameraPosition(); } }
+        int ValreVo.IADDesignSession.CircularFacets { get { return get_CircularFacets(); } }
+        ValreVo.IADConfigurations ValreVo.IADDesignSession.Configurations { get { return get_Configurations(); } }
+        ValreVo.IADDesignAxes ValreVo.IADDesignSession.DesignAxes { get { return get_DesignAxes(); } }
+        ValreVo.IADDesignPlanes ValreVo.IADDesignSession.DesignPlanes { get { return get_DesignPlanes(); } }
+        ValreVo.IADDesignPoints ValreVo.IADDesignSession.DesignPoints { get { return get_DesignPoints(); } }
+        ValreVo.IADDesignProperties ValreVo.IADDesignSession.DesignProperties { get { return get_DesignProperties(); } }
+        bool ValreVo.IADDesignSession.HasErrors { get { return get_HasErrors(); } }
+        ValreVo.IADIGESOptions ValreVo.IADDesignSession.IGESOptions { get { return get_IGESOptions(); } }
+        bool ValreVo.IADDesignSession.IsPerspective { get { return get_IsPerspective(); } }
+        bool ValreVo.IADDesignSession.IsSectioning { get { return get_IsSectioning(); } }
+        double ValreVo.IADDesignSession.ModelTolerance { get { return get_ModelTolerance(); } }
+        ValreVo.IADSavedViews ValreVo.IADDesignSession.SavedViews { get { return get_SavedViews(); } }
+        ValreVo.IADDesignSelectionFilter ValreVo.IADDesignSession.SelectionFilter { get { return get_SelectionFilter(); } }
+        ValreVo.IADTransformation ValreVo.IADDesignSession.ViewTransform { get { return get_ViewTransform(); } }
+        string ValreVo.IADSession.Name { get { return get_Name(); } }
+        ValreVo.IADParameters ValreVo.IADSession.Parameters { get { return get_Parameters(); } }
+        ValreVo.ADObjectSubType ValreVo.IADSession.SessionType { get { return get_SessionType(); } }
     }
 }

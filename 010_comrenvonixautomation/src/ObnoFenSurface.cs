@@ -12,20 +12,11 @@ using com.renvonix.geometry;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.parametrics;
-using com.renvonix.parametrics.client;
-using com.renvonix.expression;
 using com.renvonix.topology;
-using com.renvonix.appviews;
 using com.renvonix.client;
-using com.renvonix.modeling;
-using com.renvonix.modeling.app;
-using com.renvonix.modeling.client;
-using com.renvonix.modeling.client.ui;
-using com.renvonix.cache;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.client.ui;
 using com.renvonix.design;
 
 namespace com.renvonix.automation {
@@ -169,7 +160,7 @@ namespace com.renvonix.automation {
             // refused before a change or transaction is opened.
             TransformXYZ t = ((RenvonixTransformation)transform).getTransform();
             TransformXYZ.DecomposedTransformData decomposedTrans = t.decompose();
-            if (decomposedTrans.hasShear() || decomposedTrans.hasScale())
+            if (decomposedTrans.hasShear || decomposedTrans.hasScale)
                 throw ExceptionMap.getSingleton().getCustomException(-2147220732);
             IParameterTransaction paramTransaction = default(IParameterTransaction);
             IDesignSession designSession = (IDesignSession)session.getEngineeringSession();
@@ -285,5 +276,13 @@ namespace com.renvonix.automation {
         [NonSerialized]
         [EditorBrowsable(EditorBrowsableState.Never)]
         private Object _ncw_obj;
+        ValreVo.IADEdges ValreVo.IADDesignSurface.Edges { get { return get_Edges(); } }
+        ValreVo.IADFaces ValreVo.IADDesignSurface.Faces { get { return get_Faces(); } }
+        string ValreVo.IADDesignSurface.Name { get { return get_Name(); } set { set_Name(value); } }
+        ValreVo.IADRoot ValreVo.IADDesignSurface.Root { get { return get_Root(); } }
+        ValreVo.IADPartSession ValreVo.IADDesignSurface.Session { get { return get_Session(); } }
+        ValreVo.IADTransformation ValreVo.IADDesignSurface.Transform { get { return get_Transform(); } set { set_Transform(value); } }
+        ValreVo.ADObjectType ValreVo.IADDesignSurface.Type { get { return get_Type(); } }
+        ValreVo.IADVertices ValreVo.IADDesignSurface.Vertices { get { return get_Vertices(); } }
     }
 }

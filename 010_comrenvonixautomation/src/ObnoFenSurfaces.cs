@@ -13,20 +13,11 @@ using com.renvonix.geometry;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.parametrics;
-using com.renvonix.parametrics.client;
-using com.renvonix.expression;
 using com.renvonix.topology;
-using com.renvonix.appviews;
 using com.renvonix.client;
-using com.renvonix.modeling;
-using com.renvonix.modeling.app;
-using com.renvonix.modeling.client;
-using com.renvonix.modeling.client.ui;
-using com.renvonix.cache;
 using com.renvonix.engineering;
 using com.renvonix.engineering.app;
 using com.renvonix.engineering.client;
-using com.renvonix.engineering.client.ui;
 using com.renvonix.design;
 
 namespace com.renvonix.automation {
@@ -305,5 +296,8 @@ namespace com.renvonix.automation {
         }
 
         #endregion
+        int ValreVo.IADDesignSurfaces.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADDesignSurfaces.Enum { get { return get_Enum(); } }
+        ValreVo.IADPartSession ValreVo.IADDesignSurfaces.Session { get { return get_Session(); } }
     }
 }

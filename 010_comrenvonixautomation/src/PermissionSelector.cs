@@ -109,5 +109,10 @@ namespace com.renvonix.automation
 		{
 			return ObjectImpl.jloToString(this);
 		}
+		bool ValreVo.IPermissionSelector.Administrate { get { return get_Administrate(); } set { set_Administrate(value); } }
+		bool ValreVo.IPermissionSelector.Delete { get { return get_Delete(); } set { set_Delete(value); } }
+		bool ValreVo.IPermissionSelector.Read { get { return get_Read(); } set { set_Read(value); } }
+		bool ValreVo.IPermissionSelector.ViewOnly { get { return get_ViewOnly(); } set { set_ViewOnly(value); } }
+		bool ValreVo.IPermissionSelector.Write { get { return get_Write(); } set { set_Write(value); } }
 	}
 }

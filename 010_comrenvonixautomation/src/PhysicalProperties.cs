@@ -256,5 +256,22 @@ namespace com.renvonix.automation {
 		{
 			return ObjectImpl.jloToString(this);
 		}
+		int ValreVo.IADPhysicalProperties.EdgesCount { get { return get_EdgesCount(); } }
+		int ValreVo.IADPhysicalProperties.FacesCount { get { return get_FacesCount(); } }
+		int ValreVo.IADPhysicalProperties.LumpsCount { get { return get_LumpsCount(); } }
+		double ValreVo.IADPhysicalProperties.Mass { get { return get_Mass(); } }
+		string ValreVo.IADPhysicalProperties.Material { get { return get_Material(); } }
+		int ValreVo.IADPhysicalProperties.PartsCount { get { return get_PartsCount(); } }
+		double ValreVo.IADPhysicalProperties.SurfaceArea { get { return get_SurfaceArea(); } }
+		int ValreVo.IADPhysicalProperties.UniquePartsCount { get { return get_UniquePartsCount(); } }
+		int ValreVo.IADPhysicalProperties.VerticesCount { get { return get_VerticesCount(); } }
+		double ValreVo.IADPhysicalProperties.Volume { get { return get_Volume(); } }
+		void ValreVo.IADPhysicalProperties.GetCenterOfGravity(out double pX, out double pY, out double pZ) { pX = default; pY = default; pZ = default; GetCenterOfGravity(ref pX, ref pY, ref pZ); }
+		void ValreVo.IADPhysicalProperties.GetExtents(out ValreVo.IADPoint ppLower, out ValreVo.IADPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
+		void ValreVo.IADPhysicalProperties.GetMomentsOfInertia(out double pXX, out double pYY, out double pZZ, out double pYZ, out double pZX, out double pXY) { pXX = default; pYY = default; pZZ = default; pYZ = default; pZX = default; pXY = default; GetMomentsOfInertia(ref pXX, ref pYY, ref pZZ, ref pYZ, ref pZX, ref pXY); }
+		void ValreVo.IADPhysicalProperties.GetPrincipalAxis1(out double pX, out double pY, out double pZ) { pX = default; pY = default; pZ = default; GetPrincipalAxis1(ref pX, ref pY, ref pZ); }
+		void ValreVo.IADPhysicalProperties.GetPrincipalAxis2(out double pX, out double pY, out double pZ) { pX = default; pY = default; pZ = default; GetPrincipalAxis2(ref pX, ref pY, ref pZ); }
+		void ValreVo.IADPhysicalProperties.GetPrincipalAxis3(out double pX, out double pY, out double pZ) { pX = default; pY = default; pZ = default; GetPrincipalAxis3(ref pX, ref pY, ref pZ); }
+		void ValreVo.IADPhysicalProperties.GetPrincipalMomentsOfInertia(out double pM1, out double pM2, out double pM3) { pM1 = default; pM2 = default; pM3 = default; GetPrincipalMomentsOfInertia(ref pM1, ref pM2, ref pM3); }
 	}
 }

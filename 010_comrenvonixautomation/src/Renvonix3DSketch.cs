@@ -470,5 +470,12 @@ namespace com.renvonix.automation {
             return ObjectImpl.jloToString((object)this);
         }
     }
+        /// <summary> A sketch is suppressed with the state of its define operation. </summary>
+        public virtual bool get_IsSuppressed()
+        {
+            return isObjectValid() && ((com.renvonix.engineering.ISuppressible)((IDesignOperation)sketchXYZ.getDefineSketchOperation()).getState()).isSuppressed();
+        }
+
+        bool ValreVo.IAD3DSketch.IsSuppressed { get { return get_IsSuppressed(); } }
     }
 }

@@ -180,5 +180,9 @@ namespace com.renvonix.automation
 			}
 			return null;
 		}
+		ValreVo.IADPoint ValreVo.IAD3DSketchBspline.EndPoint { get { return get_EndPoint(); } }
+		ValreVo.IADPoint ValreVo.IAD3DSketchBspline.StartPoint { get { return get_StartPoint(); } }
+		ValreVo.ADGeometryType ValreVo.IAD3DSketchFigure.FigureType { get { return get_FigureType(); } }
+		void ValreVo.IAD3DSketchBspline.GetDefinition(out int pOrder, out int pNumCtlPoints, out int pNumKnots, out bool pIsRational, out bool pIsClosed, out bool pIsPlanar) { pOrder = default; pNumCtlPoints = default; pNumKnots = default; pIsRational = default; pIsClosed = default; pIsPlanar = default; GetDefinition(ref pOrder, ref pNumCtlPoints, ref pNumKnots, ref pIsRational, ref pIsClosed, ref pIsPlanar); }
 	}
 }

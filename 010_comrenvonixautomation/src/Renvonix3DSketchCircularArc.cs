@@ -140,7 +140,7 @@ namespace com.renvonix.automation {
 
         /// <summary>  This method get figure type.
         ///  </summary>
-        public override ADGeometryType FigureType {
+        public virtual ADGeometryType FigureType {
             get {
                 // Arcs are reported with the circle geometry type; there is no separate arc type.
                 ADGeometryType result = ADGeometryType.adGeomCircle;

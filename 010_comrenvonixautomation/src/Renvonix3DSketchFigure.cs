@@ -148,5 +148,10 @@ namespace com.renvonix.automation
 		{
 			this.sketch = sketch;
 		}
+		ValreVo.ADGeometryType ValreVo.IAD3DSketchFigure.FigureType { get { return get_FigureType(); } }
+		bool ValreVo.IAD3DSketchFigure.IsReference { get { return get_IsReference(); } }
+		ValreVo.IADRoot ValreVo.IAD3DSketchFigure.Root { get { return get_Root(); } }
+		ValreVo.IAD3DSketch ValreVo.IAD3DSketchFigure.Sketch { get { return get_Sketch(); } }
+		ValreVo.ADObjectType ValreVo.IAD3DSketchFigure.Type { get { return get_Type(); } }
 	}
 }

@@ -4,8 +4,6 @@ using System.Collections;
 using System.Runtime.InteropServices;
 
 using com.renvonix.design;
-using com.renvonix.design.sketch;
-using com.renvonix.Sketchable;
 using com.renvonix.design.sketchXYZ;
 using com.renvonix.geometry;
 using com.fenvovio.jgl;
@@ -392,5 +390,8 @@ namespace com.renvonix.automation
 			}
 			return false;
 		}
+		int ValreVo.IAD3DSketchFigures.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IAD3DSketchFigures.Enum { get { return get_Enum(); } }
+		ValreVo.IAD3DSketch ValreVo.IAD3DSketchFigures.Sketch { get { return get_Sketch(); } }
 	}
 }

@@ -122,5 +122,9 @@ namespace com.renvonix.automation
 			// the callers, is reported through the exception map.
 			return (LineXYZ) ((com.renvonix.design.sketchXYZ.ISketchXYZComponent)sketchLine).getFigure();
 		}
+		ValreVo.IAD3DSketchPoint ValreVo.IAD3DSketchLine.End { get { return get_End(); } }
+		double ValreVo.IAD3DSketchLine.Length { get { return get_Length(); } }
+		ValreVo.IAD3DSketchPoint ValreVo.IAD3DSketchLine.Start { get { return get_Start(); } }
+		ValreVo.ADGeometryType ValreVo.IAD3DSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -5,7 +5,6 @@ using ValreVo;
 
 using com.renvonix.design;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.Sketchable;
 using com.renvonix.constraint;
 using com.renvonix.geometry;
 
@@ -171,5 +170,10 @@ namespace com.renvonix.automation
 			// always null for points built from a reference point.
 			return session.isObjectValid(this);
 		}
+		bool ValreVo.IAD3DSketchPoint.IsSketchNode { get { return get_IsSketchNode(); } }
+		double ValreVo.IAD3DSketchPoint.X { get { return get_X(); } }
+		double ValreVo.IAD3DSketchPoint.Y { get { return get_Y(); } }
+		double ValreVo.IAD3DSketchPoint.Z { get { return get_Z(); } }
+		ValreVo.ADGeometryType ValreVo.IAD3DSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

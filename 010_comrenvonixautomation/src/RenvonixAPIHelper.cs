@@ -228,6 +228,42 @@ namespace com.renvonix.automation
 		{
 			return this.openAssemblyOrPartRVR(version, true);
 		}
+		/// <summary>
+		/// Opens the part or assembly of the version as a design session, its design versions
+		/// moved to their latest versions, and, when asked and the shell is there, in its editor.
+		/// </summary>
+		public virtual IDesignSession openAssemblyOrPartRVR(RepositoryVersionReference version, bool launchEditor)
+		{
+			IDesignSession result;
+			try
+			{
+				RepositoryContext singleton = RepositoryContext.getSingleton();
+				ISerializedWorkspace serializedWorkspace = singleton.getSerializedWorkspace(version, true);
+				ClientContext singleton2 = ClientContext.getSingleton();
+				com.renvonix.design.IDesignSessionFactory designSessionFactory = singleton2.allocateDesignSessionFactory();
+				this.initializeDesignProfile();
+				IDesignSession designSession = designSessionFactory.newRepositorySession(singleton2.getUserContext(), version, serializedWorkspace, null, null);
+				ClientShell singleton3 = CommandCenter.getSingleton();
+				if (singleton3 != null)
+				{
+					singleton3.createDesignVersionMap(designSession, false);
+				}
+				designSession.updateAllVersions();
+				if (launchEditor && singleton3 != null)
+				{
+					singleton3.launchDesignEditorOnExistingSession(designSession.getBusyBodyContext(), designSession, false, true, true, this.callback);
+					this.waitForClientUpdate();
+				}
+				result = designSession;
+			}
+			catch (System.Exception inner)
+			{
+				java.lang.Throwable ex;
+				ExceptionMap.getSingleton().handleException(ex = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(inner));
+				result = null;
+			}
+			return result;
+		}
 		public virtual com.renvonix.drawing.IDrawingSession OpenDrawingRVR(RepositoryVersionReference version)
 		{
 			com.renvonix.drawing.IDrawingSession result;
@@ -244,7 +280,7 @@ namespace com.renvonix.automation
 				com.renvonix.drawing.IDrawingSession drawingSession = drawingSessionFactory.newRepositorySession(singleton2.getUserContext(), version, serializedWorkspace, null);
 				// Points each referenced design version at its latest version and refreshes, so
 				// the drawing opens against current data.
-				ClientShell.createDesignVersionMapWithLatestVersions(drawingSession);
+				CommandCenter.getSingleton().createDesignVersionMap(drawingSession, false);
 				drawingSession.updateAllVersions();
 				ClientShell singleton3 = CommandCenter.getSingleton();
 				// With no shell there is no editor to wait for, so the session is returned without
@@ -277,7 +313,7 @@ namespace com.renvonix.automation
 				// Ensures the BOM profile prototype exists before the session uses the profile.
 				this.initializeBOMProfile();
 				com.renvonix.BOM.IBOMTableSession bOMTableSession = bOMTableSessionFactory.newRepositorySession(singleton.getUserContext(), version, serializedWorkspace, null, null);
-				ClientShell.createDesignVersionMapWithLatestVersions(bOMTableSession);
+				CommandCenter.getSingleton().createDesignVersionMap(bOMTableSession, false);
 				bOMTableSession.updateAllVersions();
 				ClientShell singleton3 = CommandCenter.getSingleton();
 				if (singleton3 != null)
@@ -516,7 +552,7 @@ namespace com.renvonix.automation
 							}
 							else
 							{
-								((com.renvonix.drawing.IDrawingSessionReplicated)drawingContext.getSession()).newEmptySheet(serializableImage.getName(), null, 0, false, new com.fenvovio.jgl.Array(), 1.0, 1.0, null, ClientContext.getSingleton().getUserContext());
+								((com.renvonix.drawing.IDrawingSessionReplicated)drawingContext.getSession()).newEmptySheet(serializableImage.getName(), null, 0, false, new com.fenvovio.jgl.Array(), 1.0, 1.0, null, ClientContext.getSingleton().getUserContext(), com.renvonix.geometry.ExtentUV.EMPTY_UV, false, true);
 								// num counts non-null images only, so num - 1 is the new sheet's
 								// index even when null entries were skipped.
 								drawingContext.getSession().setActiveSheetByIndex(num - 1);
@@ -854,7 +890,7 @@ namespace com.renvonix.automation
 			{
 				// A missing key, a missing value or any registry error counts as false. The value
 				// must equal "Yes", ignoring case.
-				RegistryKey registryKey = Registry.LocalMachine.OpenSubKey("Software\\Renvonix, Inc.\\Renvonix Design");
+				Microsoft.Win32.RegistryKey registryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Renvonix, Inc.\\Renvonix Design");
 				if (registryKey != null)
 				{
 					return string.Equals((System.String) registryKey.GetValue("AllowObsoleteAPI"), "Yes", System.StringComparison.CurrentCultureIgnoreCase);

@@ -33,5 +33,6 @@ namespace com.renvonix.automation
             IADParameter v = getParameter();
             return v;
 		}
+		ValreVo.IADParameter ValreVo.IADAlignConstraint.Offset { get { return get_Offset(); } }
 	}
 }

@@ -24,5 +24,6 @@ namespace com.renvonix.automation
             IADParameter l = getParameter();
             return l;
 		}
+		ValreVo.IADParameter ValreVo.IADAngleConstraint.Angle { get { return get_Angle(); } }
 	}
 }

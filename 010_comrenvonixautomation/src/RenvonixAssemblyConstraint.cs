@@ -280,5 +280,11 @@ namespace com.renvonix.automation
 
 			return rc;
 		}
+		ValreVo.ADAssemblyConstraintType ValreVo.IADAssemblyConstraint.ConstraintType { get { return get_ConstraintType(); } }
+		bool ValreVo.IADAssemblyConstraint.HasError { get { return get_HasError(); } }
+		bool ValreVo.IADAssemblyConstraint.IsSuppressed { get { return get_IsSuppressed(); } set { set_IsSuppressed(value); } }
+		string ValreVo.IADAssemblyConstraint.Name { get { return get_Name(); } }
+		ValreVo.IObjectCollector ValreVo.IADAssemblyConstraint.Participants { get { return get_Participants(); } }
+		ValreVo.ADObjectType ValreVo.IADAssemblyConstraint.Type { get { return get_Type(); } }
 	}
 }

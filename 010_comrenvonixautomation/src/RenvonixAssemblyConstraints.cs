@@ -180,5 +180,7 @@ namespace com.renvonix.automation
 	
 			return null;
 		}
+		int ValreVo.IADAssemblyConstraints.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADAssemblyConstraints.Enum { get { return get_Enum(); } }
 	}
 }

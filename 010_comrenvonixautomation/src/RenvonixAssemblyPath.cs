@@ -193,5 +193,7 @@ namespace com.renvonix.automation
 				EnumVariant rc = new EnumVariant(array);
                 return rc;
 		}
+		int ValreVo.IADAssemblyPath.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADAssemblyPath.Enum { get { return get_Enum(); } }
 	}
 }

@@ -2285,6 +2285,14 @@ namespace com.renvonix.automation
 				return null;
 			}
 		}
+		ValreVo.IADOccurrence ValreVo.IADAssemblySession.ActiveOccurrence { get { return get_ActiveOccurrence(); } set { set_ActiveOccurrence(value); } }
+		ValreVo.IADAssemblyConstraints ValreVo.IADAssemblySession.AssemblyConstraints { get { return get_AssemblyConstraints(); } }
+		ValreVo.IADExplodedViews ValreVo.IADAssemblySession.ExplodedViews { get { return get_ExplodedViews(); } }
+		ValreVo.IADOccurrence ValreVo.IADAssemblySession.RootOccurrence { get { return get_RootOccurrence(); } }
+		ValreVo.IADParameters ValreVo.IADSession.Parameters { get { return get_Parameters(); } }
+		ValreVo.IADRoot ValreVo.IADSession.Root { get { return get_Root(); } }
+		ValreVo.ADObjectSubType ValreVo.IADSession.SessionType { get { return get_SessionType(); } }
+		string ValreVo.IADSession.Name { get { return get_Name(); } }
 	}
 
 }

@@ -7,8 +7,6 @@ using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using System.Runtime.InteropServices;
-using com.renvonix.mapping.com;
-using com.renvonix.mapping.vjs;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.com;
@@ -90,5 +88,13 @@ namespace com.renvonix.automation
 			string str = ObjectImpl.jloToString(this);
 			return str;
 		}
+		ValreVo.ADBOMTextAlignment ValreVo.IADBOMColumn.DataAlignment { get { return get_DataAlignment(); } }
+		ValreVo.ADBOMDataType ValreVo.IADBOMColumn.DataType { get { return get_DataType(); } }
+		ValreVo.ADBOMTextAlignment ValreVo.IADBOMColumn.HeaderAlignment { get { return get_HeaderAlignment(); } }
+		bool ValreVo.IADBOMColumn.IsVisible { get { return get_IsVisible(); } }
+		string ValreVo.IADBOMColumn.Name { get { return get_Name(); } }
+		ValreVo.IADBOMTableSession ValreVo.IADBOMColumn.Session { get { return get_Session(); } }
+		ValreVo.ADObjectType ValreVo.IADBOMColumn.Type { get { return get_Type(); } }
+		double ValreVo.IADBOMColumn.Width { get { return get_Width(); } }
 	}
 }

@@ -7,8 +7,6 @@ using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using System.Runtime.InteropServices;
-using com.renvonix.mapping.com;
-using com.renvonix.mapping.vjs;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.com;
@@ -85,5 +83,11 @@ namespace com.renvonix.automation
 			string str = ObjectImpl.jloToString(this);
 			return str;
 		}
+		double ValreVo.IADBOMRow.Height { get { return get_Height(); } }
+		bool ValreVo.IADBOMRow.IsCustomDefined { get { return get_IsCustomDefined(); } }
+		bool ValreVo.IADBOMRow.IsVisible { get { return get_IsVisible(); } }
+		string ValreVo.IADBOMRow.ItemNumber { get { return get_ItemNumber(); } }
+		ValreVo.IADBOMTableSession ValreVo.IADBOMRow.Session { get { return get_Session(); } }
+		ValreVo.ADObjectType ValreVo.IADBOMRow.Type { get { return get_Type(); } }
 	}
 }

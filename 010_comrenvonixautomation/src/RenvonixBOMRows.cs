@@ -8,8 +8,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using System.Collections;
 using System.Runtime.InteropServices;
-using com.renvonix.mapping.com;
-using com.renvonix.mapping.vjs;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.com;
@@ -76,5 +74,7 @@ namespace com.renvonix.automation
 			string str = ObjectImpl.jloToString(this);
 			return str;
 		}
+		int ValreVo.IADBOMRows.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADBOMRows.Enum { get { return get_Enum(); } }
 	}
 }

@@ -9,8 +9,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using com.renvonix.mapping.com;
-using com.renvonix.mapping.vjs;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.com;
@@ -244,5 +242,17 @@ namespace com.renvonix.automation
 			object obj = _ncw_obj;
 			return obj;
 		}
+		int ValreVo.IADBOMTableSession.ColumnCount { get { return get_ColumnCount(); } }
+		ValreVo.IADDataFont ValreVo.IADBOMTableSession.DataFont { get { return get_DataFont(); } }
+		int ValreVo.IADBOMTableSession.DataFontColor { get { return get_DataFontColor(); } }
+		ValreVo.IADDataFont ValreVo.IADBOMTableSession.HeaderFont { get { return get_HeaderFont(); } }
+		int ValreVo.IADBOMTableSession.HeaderFontColor { get { return get_HeaderFontColor(); } }
+		double ValreVo.IADBOMTableSession.HeaderRowHeight { get { return get_HeaderRowHeight(); } }
+		bool ValreVo.IADBOMTableSession.IsBottomUpDisplay { get { return get_IsBottomUpDisplay(); } }
+		int ValreVo.IADBOMTableSession.RowCount { get { return get_RowCount(); } }
+		ValreVo.ADBOMTableStyle ValreVo.IADBOMTableSession.Style { get { return get_Style(); } }
+		string ValreVo.IADSession.Name { get { return get_Name(); } }
+		ValreVo.IADParameters ValreVo.IADSession.Parameters { get { return get_Parameters(); } }
+		ValreVo.ADObjectSubType ValreVo.IADSession.SessionType { get { return get_SessionType(); } }
 	}
 }

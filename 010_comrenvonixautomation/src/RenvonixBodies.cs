@@ -9,8 +9,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using System.Collections;
 using System.Runtime.InteropServices;
-using com.renvonix.mapping.com;
-using com.renvonix.mapping.vjs;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.com;
@@ -167,5 +165,8 @@ namespace com.renvonix.automation
 			string str = ObjectImpl.jloToString(this);
 			return str;
 		}
+		int ValreVo.IADBodies.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADBodies.Enum { get { return get_Enum(); } }
+		ValreVo.IADPartSession ValreVo.IADBodies.Session { get { return get_Session(); } }
 	}
 }

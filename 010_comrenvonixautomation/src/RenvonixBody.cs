@@ -9,8 +9,6 @@ using com.ms.wfc.ui;
 using com.ms.wfc.html;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using com.renvonix.mapping.com;
-using com.renvonix.mapping.vjs;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.ms.com;
@@ -253,5 +251,14 @@ namespace com.renvonix.automation
 			object obj = _ncw_obj;
 			return obj;
 		}
+		ValreVo.IADEdges ValreVo.IADBody.Edges { get { return get_Edges(); } }
+		ValreVo.IADFaces ValreVo.IADBody.Faces { get { return get_Faces(); } }
+		ValreVo.IADLumps ValreVo.IADBody.Lumps { get { return get_Lumps(); } }
+		ValreVo.IADPartSession ValreVo.IADBody.Part { get { return get_Part(); } }
+		ValreVo.IADShells ValreVo.IADBody.Shells { get { return get_Shells(); } }
+		int ValreVo.IADBody.TimeStamp { get { return get_TimeStamp(); } }
+		ValreVo.ADTopologyType ValreVo.IADBody.TopologyType { get { return get_TopologyType(); } }
+		ValreVo.ADObjectType ValreVo.IADBody.Type { get { return get_Type(); } }
+		ValreVo.IADVertices ValreVo.IADBody.Vertices { get { return get_Vertices(); } }
 	}
 }

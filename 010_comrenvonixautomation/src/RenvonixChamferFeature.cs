@@ -275,5 +275,15 @@ namespace com.renvonix.automation
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADParameter ValreVo.IADVertexChamferFeature.Distance1 { get { return get_Distance1(); } }
+		ValreVo.IADParameter ValreVo.IADVertexChamferFeature.Distance2 { get { return get_Distance2(); } }
+		ValreVo.IADParameter ValreVo.IADVertexChamferFeature.Distance3 { get { return get_Distance3(); } }
+		ValreVo.IObjectCollector ValreVo.IADVertexChamferFeature.Vertices { get { return get_Vertices(); } }
+		ValreVo.IADParameter ValreVo.IADChamferFeature.Angle { get { return get_Angle(); } }
+		ValreVo.IADParameter ValreVo.IADChamferFeature.Distance1 { get { return get_Distance1(); } }
+		ValreVo.IADParameter ValreVo.IADChamferFeature.Distance2 { get { return get_Distance2(); } }
+		ValreVo.IObjectCollector ValreVo.IADChamferFeature.EdgesAndFaces { get { return get_EdgesAndFaces(); } }
+		bool ValreVo.IADChamferFeature.TangentPropagate { get { return get_TangentPropagate(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

@@ -65,11 +65,15 @@ namespace com.renvonix.automation
 		 * @com.exclude
 		 */
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public override object getNETCallableWrapper() {
+		public virtual object getNETCallableWrapper() {
 			if (_ncw_obj == null) {
 				_ncw_obj = new com.renvonix.automation.RenvonixCircle_NCW(this);
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADVector ValreVo.IADCircle.Axis { get { return get_Axis(); } }
+		ValreVo.IADPoint ValreVo.IADCircle.Center { get { return get_Center(); } }
+		double ValreVo.IADCircle.Radius { get { return get_Radius(); } }
+		ValreVo.ADGeometryType ValreVo.IADCurve.CurveType { get { return get_CurveType(); } }
 	}
 }

@@ -105,11 +105,17 @@ namespace com.renvonix.automation
 		 * @com.exclude
 		 */
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public override object getNETCallableWrapper() {
+		public virtual object getNETCallableWrapper() {
 			if (_ncw_obj == null) {
 				_ncw_obj = new com.renvonix.automation.RenvonixCircularArc_NCW(this);
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADVector ValreVo.IADCircularArc.Axis { get { return get_Axis(); } }
+		ValreVo.IADPoint ValreVo.IADCircularArc.Center { get { return get_Center(); } }
+		ValreVo.IADPoint ValreVo.IADCircularArc.End { get { return get_End(); } }
+		double ValreVo.IADCircularArc.Radius { get { return get_Radius(); } }
+		ValreVo.IADPoint ValreVo.IADCircularArc.Start { get { return get_Start(); } }
+		ValreVo.ADGeometryType ValreVo.IADCurve.CurveType { get { return get_CurveType(); } }
 	}
 }

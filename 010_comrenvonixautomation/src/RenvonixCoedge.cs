@@ -171,5 +171,13 @@ namespace com.renvonix.automation
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADBody ValreVo.IADCoedge.Body { get { return get_Body(); } }
+		ValreVo.IADEdge ValreVo.IADCoedge.Edge { get { return get_Edge(); } }
+		bool ValreVo.IADCoedge.IsSenseReversed { get { return get_IsSenseReversed(); } }
+		ValreVo.IADLoop ValreVo.IADCoedge.Loop { get { return get_Loop(); } }
+		ValreVo.IADPartSession ValreVo.IADCoedge.Part { get { return get_Part(); } }
+		ValreVo.IADCoedge ValreVo.IADCoedge.PartnerCoedge { get { return get_PartnerCoedge(); } }
+		ValreVo.ADTopologyType ValreVo.IADCoedge.TopologyType { get { return get_TopologyType(); } }
+		ValreVo.ADObjectType ValreVo.IADCoedge.Type { get { return get_Type(); } }
 	}
 }

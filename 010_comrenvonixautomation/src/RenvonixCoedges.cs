@@ -120,5 +120,8 @@ namespace com.renvonix.automation
 		{
 			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
+		int ValreVo.IADCoedges.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADCoedges.Enum { get { return get_Enum(); } }
+		ValreVo.IADPartSession ValreVo.IADCoedges.Session { get { return get_Session(); } }
 	}
 }

@@ -243,5 +243,9 @@ namespace com.renvonix.automation {
       return _ncw_obj;
     }
 
+      int ValreVo.IADCompositeFigure.Count { get { return get_Count(); } }
+      ValreVo.DIEnum ValreVo.IADCompositeFigure.Enum { get { return get_Enum(); } }
+      ValreVo.IADSketchShapePattern ValreVo.IADCompositeFigure.ShapePattern { get { return get_ShapePattern(); } }
+      ValreVo.IADComplexSketchFigure ValreVo.IADCompositeFigure.SketchFigure { get { return get_SketchFigure(); } }
   }
 }

@@ -144,5 +144,9 @@ namespace com.renvonix.automation {
       return _ncw_obj;
     }
 
+      ValreVo.IADDesignSession ValreVo.IADConfiguration.DesignSession { get { return get_DesignSession(); } }
+      ValreVo.ADConfigurationLockType ValreVo.IADConfiguration.Locks { get { return get_Locks(); } set { set_Locks(value); } }
+      string ValreVo.IADConfiguration.Name { get { return get_Name(); } }
+      ValreVo.ADObjectType ValreVo.IADConfiguration.Type { get { return get_Type(); } }
   }
 }

@@ -29,9 +29,9 @@ namespace com.renvonix.automation {
       this.configurations = configurations;
     }
 
-    public virtual com.renvonix.utils.IUnknown get_NewEnum()
+    public virtual com.ms.com.IUnknown get_NewEnum()
     {
-      return (com.renvonix.utils.IUnknown)getAutoEnum();
+      return (com.ms.com.IUnknown)getAutoEnum();
     }
 
     /// <summary>
@@ -259,5 +259,7 @@ namespace com.renvonix.automation {
       return _ncw_obj;
     }
 
+      int ValreVo.IADConfigurations.Count { get { return get_Count(); } }
+      ValreVo.DIEnum ValreVo.IADConfigurations.Enum { get { return get_Enum(); } }
   }
 }

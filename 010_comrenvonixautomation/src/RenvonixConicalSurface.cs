@@ -139,5 +139,11 @@ namespace com.renvonix.automation {
       return _ncw_obj;
     }
 
+      ValreVo.IADVector ValreVo.IADCone.Axis { get { return get_Axis(); } }
+      ValreVo.IADPoint ValreVo.IADCone.BasePoint { get { return get_BasePoint(); } }
+      double ValreVo.IADCone.HalfAngle { get { return get_HalfAngle(); } }
+      bool ValreVo.IADCone.IsExpanding { get { return get_IsExpanding(); } }
+      double ValreVo.IADCone.Radius { get { return get_Radius(); } }
+      ValreVo.ADGeometryType ValreVo.IADSurface.SurfaceType { get { return get_SurfaceType(); } }
   }
 }

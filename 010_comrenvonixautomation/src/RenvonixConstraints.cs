@@ -6,39 +6,14 @@ using java.util;
 using java.lang;
 using System.Windows.Forms;
 using com.renvonix;
-using com.renvonix.io;
-using com.renvonix.solids;
-using com.renvonix.solids.objectModel;
-using com.renvonix.assembly.objectModel;
 using com.renvonix.automation;
-using com.renvonix.automation.context;
-using com.renvonix.automation.data;
-using com.renvonix.automation.data.io;
-using com.renvonix.automation.data.io.library;
-using com.renvonix.automation.ServerServices;
 using com.renvonix.utils;
 using com.renvonix.net;
-using com.renvonix.rendering;
-using com.renvonix.units;
-using com.renvonix.acisserver;
-using com.renvonix.constraints;
-using com.renvonix.constraints.codes;
-using com.renvonix.modeeps;
-using com.renvonix.core;
 using com.renvonix.database;
 using com.renvonix.parametrics;
 using com.renvonix.design;
-using com.renvonix.design.stp;
-using com.renvonix.design.sketch;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.exceptions;
-using com.renvonix.api;
 using ValreVo;
-using com.renvonix.interfaces;
-using com.renvonix.mathengine;
-using com.renvonix.licensing;
-using com.renvonix.obnofen;
-using com.renvonix.obnofen.exception;
 
 namespace com.renvonix.automation
 {
@@ -59,6 +34,7 @@ namespace com.renvonix.automation
 			IADParameter returnValue = getParameter();
 			return returnValue;
 		}
+		ValreVo.IADParameter ValreVo.IADTangentInsideConstraint.Offset { get { return get_Offset(); } }
 	}
 
 	/// <summary>
@@ -78,5 +54,6 @@ namespace com.renvonix.automation
 			IADParameter returnValue = getParameter();
 			return returnValue;
 		}
+		ValreVo.IADParameter ValreVo.IADTangentOutsideConstraint.Offset { get { return get_Offset(); } }
 	}
 }

@@ -268,5 +268,10 @@ namespace com.renvonix.automation
 		private RenvonixEdge edge;
 
 		private bool isRational;
+		ValreVo.ADGeometryType ValreVo.IADCurve.CurveType { get { return get_CurveType(); } }
+		bool ValreVo.IADCurve.IsClosed { get { return get_IsClosed(); } }
+		ValreVo.ADObjectType ValreVo.IADCurve.Type { get { return get_Type(); } }
+		void ValreVo.IADCurve.GetParameterExtents(out double pParamMin, out double pParamMax) { pParamMin = default; pParamMax = default; GetParameterExtents(ref pParamMin, ref pParamMax); }
+		void ValreVo.IADBsplineCurve.GetDefinition(out int pOrder, out int pNumPoles, out int pNumKnots, out bool pIsRational, out bool pIsClosed, out bool pIsPlanar) { pOrder = default; pNumPoles = default; pNumKnots = default; pIsRational = default; pIsClosed = default; pIsPlanar = default; GetDefinition(ref pOrder, ref pNumPoles, ref pNumKnots, ref pIsRational, ref pIsClosed, ref pIsPlanar); }
 	}
 }

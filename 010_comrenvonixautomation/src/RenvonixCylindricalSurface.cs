@@ -55,5 +55,9 @@ namespace com.renvonix.automation
 			// Unlike the other getters, this skips the validity and cylinder checks.
 			return ((IGeometrySource)this.getFace()).getMajorRadius();
 		}
+		ValreVo.IADVector ValreVo.IADCylinder.Axis { get { return get_Axis(); } }
+		ValreVo.IADPoint ValreVo.IADCylinder.BasePoint { get { return get_BasePoint(); } }
+		double ValreVo.IADCylinder.Radius { get { return get_Radius(); } }
+		ValreVo.ADGeometryType ValreVo.IADSurface.SurfaceType { get { return get_SurfaceType(); } }
 	}
 }

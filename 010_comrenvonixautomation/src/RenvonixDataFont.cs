@@ -54,5 +54,11 @@ namespace com.renvonix.automation
 		public RenvonixDataFont()
 		{
 		}
+		bool ValreVo.IADDataFont.IsItalic { get { return get_IsItalic(); } }
+		bool ValreVo.IADDataFont.IsStrikeThrough { get { return get_IsStrikeThrough(); } }
+		bool ValreVo.IADDataFont.IsUnderline { get { return get_IsUnderline(); } }
+		string ValreVo.IADDataFont.Name { get { return get_Name(); } }
+		double ValreVo.IADDataFont.Size { get { return get_Size(); } }
+		ValreVo.ADObjectType ValreVo.IADDataFont.Type { get { return get_Type(); } }
 	}
 }

@@ -14,12 +14,7 @@ using com.fenvovio.jgl;
 using com.renvonix.executive;
 using com.renvonix.executive.locale;
 using com.renvonix.parametrics;
-using com.renvonix.appviews;
-using com.renvonix.modeling;
-using com.renvonix.modeling.app;
-using com.renvonix.cache;
 using com.renvonix.engineering;
-using com.renvonix.engineering.topology;
 using com.renvonix.engineering.app;
 using com.renvonix.design;
 
@@ -166,5 +161,10 @@ namespace com.renvonix.automation {
         [EditorBrowsable(EditorBrowsableState.Never)]
         private Object _ncw_obj;
         private IBlockDimension dimension;
+        ValreVo.ADDimensionType ValreVo.IADDimension.DimensionType { get { return get_DimensionType(); } }
+        ValreVo.IADParameter ValreVo.IADDimension.Parameter { get { return get_Parameter(); } }
+        ValreVo.IADRoot ValreVo.IADDimension.Root { get { return get_Root(); } }
+        ValreVo.IADPartSession ValreVo.IADDimension.Session { get { return get_Session(); } }
+        ValreVo.ADObjectType ValreVo.IADDimension.Type { get { return get_Type(); } }
     }
 }

@@ -7,23 +7,17 @@ namespace com.renvonix.automation
 	
 	using ValreVo;
 	
-	using com.renvonix.business;
 	
-	using com.renvonix.constants;
 	
 	using com.renvonix.constraint;
-	using com.renvonix.core;
 	
 	using com.renvonix.design;
 	using com.renvonix.engineering;
 	
-	using com.renvonix.lang;
 	
-	using com.renvonix.lib;
 	using com.renvonix.parametrics;
 	
 	
-	using com.renvonix.parsing;
 	using com.renvonix.server;
 	using com.renvonix.utils;
 	
@@ -98,7 +92,7 @@ namespace com.renvonix.automation
 				}
 				catch (System.Exception ex)
 				{
-					com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+					java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 					ExceptionMap.getSingleton().handleException(th);
 				}
 				// A failed wrapper lookup that the exception map does not rethrow still ends here
@@ -279,7 +273,7 @@ namespace com.renvonix.automation
 			catch (System.Exception ex)
 			{
 				
-				com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+				java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				ExceptionMap.getSingleton().handleException(th);
 			}
 			return null;
@@ -322,7 +316,7 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception ex)
 			{
-				com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+				java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				ExceptionMap.getSingleton().handleException(th);
 			}
 			return null;
@@ -365,7 +359,7 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception ex)
 			{
-				com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+				java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				ExceptionMap.getSingleton().handleException(th);
 			}
 			return null;
@@ -449,7 +443,7 @@ namespace com.renvonix.automation
 			}
 			catch (System.Exception ex)
 			{
-				com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+				java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				ExceptionMap.getSingleton().handleException(th);
 			}
 			return null;
@@ -477,7 +471,7 @@ namespace com.renvonix.automation
 			catch (System.Exception ex)
 			{
 				
-				com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+				java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				ExceptionMap.getSingleton().handleException(th);
 			}
 			return null;
@@ -516,7 +510,7 @@ namespace com.renvonix.automation
 			catch (System.Exception ex)
 			{
 				
-				com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+				java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 				ExceptionMap.getSingleton().handleException(th);
 			}
 			return ret;
@@ -688,5 +682,8 @@ namespace com.renvonix.automation
 				default:  return false;
 			}
 		}
+		int ValreVo.IADDimensions.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADDimensions.Enum { get { return get_Enum(); } }
+		ValreVo.IADSketch ValreVo.IADDimensions.Sketch { get { return get_Sketch(); } }
 	}
 }

@@ -12,9 +12,7 @@ namespace com.renvonix.automation
 	using com.renvonix.engineering;
 	
 	
-	using com.renvonix.human;
 	
-	using com.renvonix.lib;
 	
 	using com.renvonix.parametrics;
 	using com.renvonix.utils;
@@ -58,7 +56,7 @@ namespace com.renvonix.automation
 				}
 				catch (System.Exception ex)
 				{
-					com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+					java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 					ExceptionMap.getSingleton().handleException(th);
 				}
 			}
@@ -114,7 +112,7 @@ namespace com.renvonix.automation
 				}
 				catch (System.Exception ex)
 				{
-					com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+					java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 					ExceptionMap.getSingleton().handleException(th);
 				}
 				// A proxy is returned even after an error, holding whatever was resolved before
@@ -151,7 +149,7 @@ namespace com.renvonix.automation
 				}
 				catch (System.Exception ex)
 				{
-					com.ms.vjsharp.lang.ThrowableWrapper th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
+					java.lang.Throwable th = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
 					ExceptionMap.getSingleton().handleException(th);
 				}
 				// On error the collector returned holds the faces gathered up to that point.
@@ -211,5 +209,10 @@ namespace com.renvonix.automation
 			System.Object tempCall = this._ncw_obj;
 			return tempCall;
 		}
+		ValreVo.IADParameter ValreVo.IADDraftFeature.DraftAngleParameter { get { return get_DraftAngleParameter(); } }
+		ValreVo.IObjectCollector ValreVo.IADDraftFeature.DraftFaces { get { return get_DraftFaces(); } }
+		ValreVo.IADTargetProxy ValreVo.IADDraftFeature.DraftNeutralPlane { get { return get_DraftNeutralPlane(); } }
+		bool ValreVo.IADDraftFeature.IsOutwardDraft { get { return get_IsOutwardDraft(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

@@ -246,6 +246,14 @@ namespace com.renvonix.automation
 			System.String text = ObjectImpl.jloToString(this);
 			return text;
 		}
+		bool ValreVo.IADDrawingSelectionFilter.Annotations { get { return get_Annotations(); } set { set_Annotations(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Dimensions { get { return get_Dimensions(); } set { set_Dimensions(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Parts { get { return get_Parts(); } set { set_Parts(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Redlines { get { return get_Redlines(); } set { set_Redlines(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Segments { get { return get_Segments(); } set { set_Segments(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Sketches2D { get { return get_Sketches2D(); } set { set_Sketches2D(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Vertices { get { return get_Vertices(); } set { set_Vertices(value); } }
+		bool ValreVo.IADDrawingSelectionFilter.Views { get { return get_Views(); } set { set_Views(value); } }
 	}
 
 }

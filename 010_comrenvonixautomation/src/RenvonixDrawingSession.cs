@@ -1,7 +1,6 @@
 namespace com.renvonix.automation
 {
 	using System;
-	using com.renvonix.core;
 	using com.renvonix.drawing.app;
 	using com.renvonix.drawing.ui;
 	using com.renvonix.engineering;
@@ -145,7 +144,7 @@ namespace com.renvonix.automation
 				{
 					com.renvonix.drawing.IDrawing drawing = ((IDrawingSession) session).getWorkspace().
 						getOwnedDrawing();
-					return new RenvonixParameters((RenvonixRoot) get_Root(), (IADDrawingSession) this, drawing
+					return new RenvonixParameters((RenvonixRoot) get_Root(), this, drawing
 						.getParameters());
 				}
 			}
@@ -195,6 +194,10 @@ namespace com.renvonix.automation
 		{
 			return null;
 		}
+		ValreVo.IADDrawingSelectionFilter ValreVo.IADDrawingSession.SelectionFilter { get { return get_SelectionFilter(); } }
+		string ValreVo.IADSession.Name { get { return get_Name(); } }
+		ValreVo.IADParameters ValreVo.IADSession.Parameters { get { return get_Parameters(); } }
+		ValreVo.ADObjectSubType ValreVo.IADSession.SessionType { get { return get_SessionType(); } }
 	}
 
 }

@@ -377,6 +377,18 @@ namespace com.renvonix.automation
 			
 			return _ncw_obj;
 		}
+		ValreVo.IADBody ValreVo.IADEdge.Body { get { return get_Body(); } }
+		ValreVo.IADVertex ValreVo.IADEdge.EndVertex { get { return get_EndVertex(); } }
+		ValreVo.IADFaces ValreVo.IADEdge.Faces { get { return get_Faces(); } }
+		ValreVo.IADCurve ValreVo.IADEdge.Geometry { get { return get_Geometry(); } }
+		bool ValreVo.IADEdge.IsSenseReversed { get { return get_IsSenseReversed(); } }
+		global::System.Array ValreVo.IADEdge.Key { get { return get_Key(); } }
+		ValreVo.IADPartSession ValreVo.IADEdge.Part { get { return get_Part(); } }
+		ValreVo.IADVertex ValreVo.IADEdge.StartVertex { get { return get_StartVertex(); } }
+		int ValreVo.IADEdge.TimeStamp { get { return get_TimeStamp(); } }
+		ValreVo.ADTopologyType ValreVo.IADEdge.TopologyType { get { return get_TopologyType(); } }
+		ValreVo.ADObjectType ValreVo.IADEdge.Type { get { return get_Type(); } }
+		void ValreVo.IADEdge.GetExtents(out ValreVo.IADPoint ppLower, out ValreVo.IADPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
 	}
 
 }

@@ -132,6 +132,9 @@ namespace com.renvonix.automation
 			System.String text = ObjectImpl.jloToString(this);
 			return text;
 		}
+		int ValreVo.IADEdges.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADEdges.Enum { get { return get_Enum(); } }
+		ValreVo.IADPartSession ValreVo.IADEdges.Session { get { return get_Session(); } }
 	}
 
 }

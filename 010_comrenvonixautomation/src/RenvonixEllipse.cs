@@ -97,7 +97,7 @@ namespace com.renvonix.automation
 
 		[com.ms.vjsharp.cor.JavaFlags(32769)]
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		public override System.Object getNETCallableWrapper()
+		public virtual System.Object getNETCallableWrapper()
 		{
 			// Created once and cached, so COM clients always receive the same wrapper instance.
 			if (_ncw_obj == null)
@@ -107,6 +107,11 @@ namespace com.renvonix.automation
 			
 			return _ncw_obj;
 		}
+		ValreVo.IADVector ValreVo.IADEllipse.Axis { get { return get_Axis(); } }
+		ValreVo.IADPoint ValreVo.IADEllipse.Center { get { return get_Center(); } }
+		double ValreVo.IADEllipse.MajorAxis { get { return get_MajorAxis(); } }
+		double ValreVo.IADEllipse.MinorMajorRatio { get { return get_MinorMajorRatio(); } }
+		ValreVo.ADGeometryType ValreVo.IADCurve.CurveType { get { return get_CurveType(); } }
 	}
 
 }

@@ -155,11 +155,18 @@ namespace com.renvonix.automation
 		}
 
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public override System.Object getNETCallableWrapper()
+        public virtual System.Object getNETCallableWrapper()
         {
             // Created lazily and reused, so repeated calls hand back the same wrapper instance.
             if (_ncw_obj == null) _ncw_obj = new RenvonixEllipticalArc_NCW(this);
             return _ncw_obj;
         }
+		ValreVo.IADVector ValreVo.IADEllipticalArc.Axis { get { return get_Axis(); } }
+		ValreVo.IADPoint ValreVo.IADEllipticalArc.Center { get { return get_Center(); } }
+		ValreVo.IADPoint ValreVo.IADEllipticalArc.End { get { return get_End(); } }
+		double ValreVo.IADEllipticalArc.MajorAxis { get { return get_MajorAxis(); } }
+		double ValreVo.IADEllipticalArc.MinorMajorRatio { get { return get_MinorMajorRatio(); } }
+		ValreVo.IADPoint ValreVo.IADEllipticalArc.Start { get { return get_Start(); } }
+		ValreVo.ADGeometryType ValreVo.IADCurve.CurveType { get { return get_CurveType(); } }
     } // class RenvonixEllipticalArc 
 } // namespace com.renvonix.automation

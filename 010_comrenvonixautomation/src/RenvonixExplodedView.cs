@@ -95,5 +95,12 @@ namespace com.renvonix.automation
 			if (_ncw_obj == null) _ncw_obj = new RenvonixExplodedView_NCW(this);
 			return _ncw_obj;
 		}
+		ValreVo.IADExplodedViewSteps ValreVo.IADExplodedView.ExplodedViewSteps { get { return get_ExplodedViewSteps(); } }
+		string ValreVo.IADExplodedView.Identifier { get { return get_Identifier(); } }
+		bool ValreVo.IADExplodedView.IsCurrent { get { return get_IsCurrent(); } }
+		string ValreVo.IADExplodedView.Name { get { return get_Name(); } }
+		ValreVo.IADRoot ValreVo.IADExplodedView.Root { get { return get_Root(); } }
+		ValreVo.IADAssemblySession ValreVo.IADExplodedView.Session { get { return get_Session(); } }
+		ValreVo.ADObjectType ValreVo.IADExplodedView.Type { get { return get_Type(); } }
 	} // class RenvonixExplodedView 
 } // namespace com.renvonix.automation

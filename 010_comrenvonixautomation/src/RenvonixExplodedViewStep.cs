@@ -102,5 +102,11 @@ namespace com.renvonix.automation
 			if (_ncw_obj == null) _ncw_obj = new RenvonixExplodedViewStep_NCW(this);
 			return _ncw_obj;
 		}
+		string ValreVo.IADExplodedViewStep.Description { get { return get_Description(); } }
+		ValreVo.IADExplodedView ValreVo.IADExplodedViewStep.ExplodedView { get { return get_ExplodedView(); } }
+		string ValreVo.IADExplodedViewStep.Name { get { return get_Name(); } }
+		ValreVo.IADOccurrences ValreVo.IADExplodedViewStep.Occurrences { get { return get_Occurrences(); } }
+		int ValreVo.IADExplodedViewStep.SerialNumber { get { return get_SerialNumber(); } }
+		ValreVo.ADObjectType ValreVo.IADExplodedViewStep.Type { get { return get_Type(); } }
 	} // class RenvonixExplodedViewStep 
 } // namespace com.renvonix.automation

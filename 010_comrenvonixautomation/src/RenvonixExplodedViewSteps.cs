@@ -160,5 +160,7 @@ namespace com.renvonix.automation
 			if (_ncw_obj == null) _ncw_obj = new RenvonixExplodedViewSteps_NCW(this);
 			return _ncw_obj;
 		}
+		int ValreVo.IADExplodedViewSteps.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADExplodedViewSteps.Enum { get { return get_Enum(); } }
 	}
 }

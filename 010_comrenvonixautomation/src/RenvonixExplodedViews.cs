@@ -186,5 +186,8 @@ namespace com.renvonix.automation
 			if (_ncw_obj == null) _ncw_obj = new RenvonixExplodedViews_NCW(this);
 			return _ncw_obj;
 		}
+		int ValreVo.IADExplodedViews.Count { get { return get_Count(); } }
+		ValreVo.IADExplodedView ValreVo.IADExplodedViews.CurrentExplodedView { get { return get_CurrentExplodedView(); } }
+		ValreVo.DIEnum ValreVo.IADExplodedViews.Enum { get { return get_Enum(); } }
 	}
 }

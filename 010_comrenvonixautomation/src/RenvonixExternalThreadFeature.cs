@@ -200,5 +200,12 @@ namespace com.renvonix.automation
 			if (_ncw_obj == null) _ncw_obj = new RenvonixExternalThreadFeature_NCW(this);
 			return _ncw_obj;
 		}
+		string ValreVo.IADExternalThreadFeature.Callout { get { return get_Callout(); } }
+		string ValreVo.IADExternalThreadFeature.CalloutRTF { get { return get_CalloutRTF(); } }
+		bool ValreVo.IADExternalThreadFeature.HasEdgeChamfer { get { return get_HasEdgeChamfer(); } }
+		double ValreVo.IADExternalThreadFeature.MajorDiameter { get { return get_MajorDiameter(); } }
+		ValreVo.IADParameter ValreVo.IADExternalThreadFeature.MinorDiameter { get { return get_MinorDiameter(); } }
+		ValreVo.IADParameter ValreVo.IADExternalThreadFeature.ThreadLength { get { return get_ThreadLength(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	} // class RenvonixExternalThreadFeature 
 } // namespace com.renvonix.automation

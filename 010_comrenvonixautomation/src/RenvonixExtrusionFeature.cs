@@ -28,7 +28,7 @@ namespace com.renvonix.automation
 			this.state = state;
 		}
 
-		public override ValreVo.ADPartFeatureType FeatureType
+		public virtual ValreVo.ADPartFeatureType FeatureType
 		{
 			get
 			{

@@ -422,5 +422,6 @@ namespace com.renvonix.automation
         IFace face;
 
         bool isExtentsRecomputed;
+        void ValreVo.IADFace.GetExtents(out ValreVo.IADPoint ppLower, out ValreVo.IADPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
     }
 }

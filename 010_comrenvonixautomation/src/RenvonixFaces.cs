@@ -24,7 +24,7 @@ namespace com.renvonix.automation
 				RenvonixFaces renvonixFaces = this;
 				// A new snapshot enumerator is built on every call, so faces added later are not
 				// seen by enumerators that already exist.
-				return JCW.__IUnknown_Helper.AttemptQI(renvonixFaces.getAutoEnum());
+				return com.ms.com.JCW.__IUnknown_Helper.AttemptQI(renvonixFaces.getAutoEnum());
 			}
 		}
 

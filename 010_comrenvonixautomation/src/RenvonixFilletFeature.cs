@@ -82,7 +82,7 @@ namespace com.renvonix.automation
 					// Errors are not thrown across COM; they go to the shared exception map and
 					// the caller gets null.
 					Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-					IExceptionMap exceptionMap = ExceptionMap.getSingleton();
+					ExceptionMap exceptionMap = ExceptionMap.getSingleton();
 					exceptionMap.handleException(throwable);
 					edgesOrFaces = null;
 				}
@@ -106,7 +106,7 @@ namespace com.renvonix.automation
 			catch (System.Exception ex)
 			{
 				Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-				IExceptionMap exceptionMap = ExceptionMap.getSingleton();
+				ExceptionMap exceptionMap = ExceptionMap.getSingleton();
 				exceptionMap.handleException(throwable);
 				constantRadius = null;
 			}
@@ -165,7 +165,7 @@ namespace com.renvonix.automation
 			catch (System.Exception ex)
 			{
 				Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-				IExceptionMap exceptionMap = ExceptionMap.getSingleton();
+				ExceptionMap exceptionMap = ExceptionMap.getSingleton();
 				exceptionMap.handleException(throwable);
 				startRadiusParams = null;
 			}
@@ -198,7 +198,7 @@ namespace com.renvonix.automation
 			catch (System.Exception ex)
 			{
 				Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex);
-				IExceptionMap exceptionMap = ExceptionMap.getSingleton();
+				ExceptionMap exceptionMap = ExceptionMap.getSingleton();
 				exceptionMap.handleException(throwable);
 				endRadiusParams = null;
 			}
@@ -238,5 +238,12 @@ namespace com.renvonix.automation
 			}
 			return this._ncw_obj;
 		}
+		ValreVo.IADParameter ValreVo.IADFilletFeature.ConstantRadius { get { return get_ConstantRadius(); } }
+		ValreVo.IObjectCollector ValreVo.IADFilletFeature.EdgesOrFaces { get { return get_EdgesOrFaces(); } }
+		ValreVo.IObjectCollector ValreVo.IADFilletFeature.EndRadiusParams { get { return get_EndRadiusParams(); } }
+		bool ValreVo.IADFilletFeature.IsConstantRadius { get { return get_IsConstantRadius(); } }
+		ValreVo.IObjectCollector ValreVo.IADFilletFeature.StartRadiusParams { get { return get_StartRadiusParams(); } }
+		bool ValreVo.IADFilletFeature.TangentPropagate { get { return get_TangentPropagate(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

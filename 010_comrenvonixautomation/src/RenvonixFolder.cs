@@ -65,7 +65,7 @@ namespace com.renvonix.automation
 				com.renvonix.repository.app.CopyChangeItem cci = new com.renvonix.repository.app.CopyChangeItem(undo, redo, refsEmpty, fromRefs, reference, repos);
 				// The copy runs as a change item with fixed undo and redo labels. The first
 				// thumbnail it returns is taken as the new folder.
-				newFolder = (com.renvonix.repository.FolderThumbnail)((com.renvonix.repository.app.ChangeItem)cci).doCopyForAutomation()[0];
+				newFolder = (com.renvonix.repository.FolderThumbnail)cci.doCopyForAutomation()[0];
 			}
 			catch (com.renvonix.repository.RepositoryException e)
 			{
@@ -650,5 +650,7 @@ namespace com.renvonix.automation
 		
 		[NonSerialized(), JavaFlags(0x8082), EditorBrowsable(EditorBrowsableState.Never)]
         private System.Object _ncw_obj;
+		string ValreVo.IADFolder.Reference { get { return get_Reference(); } }
+		ValreVo.IADRepository ValreVo.IADFolder.Repository { get { return get_Repository(); } }
 	}
 }

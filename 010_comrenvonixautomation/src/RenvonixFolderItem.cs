@@ -59,7 +59,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             {
                 com.renvonix.repository.ReferenceParser refParser = new com.renvonix.repository.ReferenceParser(repoReference.getItemReference());
                 com.renvonix.repository.FolderThumbnail folder = RenvonixRoot.getFolder(refParser.getFolderReference());
-                com.renvonix.repository.Thumbnail[] folderItems = repoContext.getFoldersItems(refParser.getFolderReference());
+                com.renvonix.repository.FolderThumbnail folderItems = repoContext.getFoldersItems(refParser.getFolderReference());
                 return repoContext.getItem(repoReference);
             }
             catch (com.renvonix.repository.RepositoryException re)

@@ -517,5 +517,6 @@ namespace com.renvonix.automation
 			object ret_ = this._ncw_obj;
 			return ret_;
 		}
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

@@ -30,7 +30,7 @@ namespace com.renvonix.automation
         }
     
     
-        public override ValreVo.ADPartFeatureType FeatureType {
+        public virtual ValreVo.ADPartFeatureType FeatureType {
             get {
                 // The feature type is fixed for this class, whatever the state holds.
                 ValreVo.ADPartFeatureType retVal = ValreVo.ADPartFeatureType.PART_FEATURE_HOLE;

@@ -35,7 +35,7 @@ namespace com.renvonix.automation
 				// can also mean the read failed.
 				empty_IsMSBO = @this.getOptions().getWriteMSBO() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
                 ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -51,7 +51,7 @@ namespace com.renvonix.automation
 				options.setWriteMSBO(pIsMSBO) ;
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -65,7 +65,7 @@ namespace com.renvonix.automation
 			{
 				empty_IsAutoCAD = @this.getOptions().getWriteForAutocad() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -92,7 +92,7 @@ namespace com.renvonix.automation
 				options.setWriteForAutocad(pIsAutoCAD) ;
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -106,7 +106,7 @@ namespace com.renvonix.automation
 			{
 				empty_IsJAMA = @this.getOptions().getWriteForJAMA() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -130,7 +130,7 @@ namespace com.renvonix.automation
 				options.setWriteForJAMA(pIsJAMA) ;
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -144,7 +144,7 @@ namespace com.renvonix.automation
 			{
 				empty_HasWireAsCopiousData = @this.getOptions().getWriteWireAsCopious() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -160,7 +160,7 @@ namespace com.renvonix.automation
 				options.setWriteWireAsCopious(pHasWireAsCopiousData) ;
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -176,7 +176,7 @@ namespace com.renvonix.automation
 				// including 2, reads as false.
 				empty_HasTrimmedCurves = (@this.getOptions().getWriteTrimCurvePreferences() == 1) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -204,7 +204,7 @@ namespace com.renvonix.automation
 				}
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -218,7 +218,7 @@ namespace com.renvonix.automation
 			{
 				empty_HasTrimSurfacesAsNURBS = @this.getOptions().getWriteTrimSurfaceAsNurbs() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -243,7 +243,7 @@ namespace com.renvonix.automation
 				}
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -260,7 +260,7 @@ namespace com.renvonix.automation
 			{
 				empty_HasEllipsesAsNURBS = @this.getOptions().getWriteForSolidWorks() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -285,7 +285,7 @@ namespace com.renvonix.automation
 				options.setWriteForSolidWorks(pHasEllipsesAsNURBS) ;
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -299,7 +299,7 @@ namespace com.renvonix.automation
 			{
 				empty_HasBoundedSurfaces = @this.getOptions().getWriteBounded143Surface() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -315,7 +315,7 @@ namespace com.renvonix.automation
 				options.setWriteBounded143Surface(pHasBoundedSurfaces) ;
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -350,7 +350,7 @@ namespace com.renvonix.automation
 						return empty_Units;
 				} // switch
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -393,7 +393,7 @@ namespace com.renvonix.automation
 				}
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -410,7 +410,7 @@ namespace com.renvonix.automation
 			{
 				empty_EOLLength = @this.getOptions().getWriteEndLineCharacter() ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -435,7 +435,7 @@ namespace com.renvonix.automation
 				}
 				ClientContext.getSingleton().getUserProfile().setValue("IGES", options) ;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
@@ -458,12 +458,22 @@ namespace com.renvonix.automation
 				}
 				return options;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
 			}
 			return null;
 		}
+		int ValreVo.IADIGESOptions.EOLLength { get { return get_EOLLength(); } set { set_EOLLength(value); } }
+		bool ValreVo.IADIGESOptions.HasBoundedSurfaces { get { return get_HasBoundedSurfaces(); } set { set_HasBoundedSurfaces(value); } }
+		bool ValreVo.IADIGESOptions.HasEllipsesAsNURBS { get { return get_HasEllipsesAsNURBS(); } set { set_HasEllipsesAsNURBS(value); } }
+		bool ValreVo.IADIGESOptions.HasTrimSurfacesAsNURBS { get { return get_HasTrimSurfacesAsNURBS(); } set { set_HasTrimSurfacesAsNURBS(value); } }
+		bool ValreVo.IADIGESOptions.HasTrimmedCurves { get { return get_HasTrimmedCurves(); } set { set_HasTrimmedCurves(value); } }
+		bool ValreVo.IADIGESOptions.HasWireAsCopiousData { get { return get_HasWireAsCopiousData(); } set { set_HasWireAsCopiousData(value); } }
+		bool ValreVo.IADIGESOptions.IsAutoCAD { get { return get_IsAutoCAD(); } set { set_IsAutoCAD(value); } }
+		bool ValreVo.IADIGESOptions.IsJAMA { get { return get_IsJAMA(); } set { set_IsJAMA(value); } }
+		bool ValreVo.IADIGESOptions.IsMSBO { get { return get_IsMSBO(); } set { set_IsMSBO(value); } }
+		ValreVo.ADUnits ValreVo.IADIGESOptions.Units { get { return get_Units(); } set { set_Units(value); } }
 	} // end of class RenvonixIGESOptions
 } // end of namespace com.renvonix.automation

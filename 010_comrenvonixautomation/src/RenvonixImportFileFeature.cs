@@ -36,5 +36,6 @@ namespace com.renvonix.automation
 		    ADPartFeatureType empty_FeatureType = ADPartFeatureType.ADPartFeatureType_ImportFile;
 			return empty_FeatureType;
 		}
+        ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	} //  end of class RenvonixImportFileFeature
 } // end of namespace com.renvonix.automation

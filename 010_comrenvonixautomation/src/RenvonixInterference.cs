@@ -111,5 +111,9 @@ namespace com.renvonix.automation
 				return null;
 			}
 		}
+		double ValreVo.IADInterference.InterferenceVolume { get { return get_InterferenceVolume(); } }
+		ValreVo.IADOccurrence ValreVo.IADInterference.Part1 { get { return get_Part1(); } }
+		ValreVo.IADOccurrence ValreVo.IADInterference.Part2 { get { return get_Part2(); } }
+		void ValreVo.IADInterference.GetExtents(out ValreVo.IADPoint ppLower, out ValreVo.IADPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
 	} //  end of class RenvonixInterference
 } // end of namespace com.renvonix.automation

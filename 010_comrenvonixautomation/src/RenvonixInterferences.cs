@@ -103,12 +103,14 @@ namespace com.renvonix.automation
                 EnumVariant ev = new EnumVariant(col);				
 				return ev;
 			}
-			catch (System.Exception __1st_ex)
+			catch (global::System.Exception __1st_ex)
 			{
 			    Throwable __2nd_ex;
 				ExceptionMap.getSingleton().handleException(__2nd_ex = ThrowableWrapper.wrapThrowable(__1st_ex)) ;
 			}
 			return null;
 		}
+		int ValreVo.IADInterferences.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADInterferences.Enum { get { return get_Enum(); } }
 	} //  end of class RenvonixInterferences
 } // end of namespace com.renvonix.automation

@@ -45,5 +45,8 @@ namespace com.renvonix.automation
 			return dirVec == (VectorXYZ)null?null:new RenvonixVector(dirVec);
 		}
 		
+		ValreVo.IADVector ValreVo.IADLine.DirectionVector { get { return get_DirectionVector(); } }
+		ValreVo.IADPoint ValreVo.IADLine.StartPoint { get { return get_StartPoint(); } }
+		ValreVo.ADGeometryType ValreVo.IADCurve.CurveType { get { return get_CurveType(); } }
 	} //  end of class RenvonixLine
 } // end of namespace com.renvonix.automation

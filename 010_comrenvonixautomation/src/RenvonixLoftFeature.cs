@@ -103,7 +103,7 @@ namespace com.renvonix.automation
                     iterator.advance();
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -120,7 +120,7 @@ namespace com.renvonix.automation
                 // than an error.
                 return (feature.getOperation().getLoftableGuideCurves().size() > 0);
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -147,7 +147,7 @@ namespace com.renvonix.automation
                         return ADLoftGuideType.adLGT_UseTree;
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -183,7 +183,7 @@ namespace com.renvonix.automation
                     iterator.advance();
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -198,7 +198,7 @@ namespace com.renvonix.automation
             {
                 return feature.getOperation().minimizeTwist();
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -213,7 +213,7 @@ namespace com.renvonix.automation
             {
                 return feature.getOperation().isMinimizeCurvature();
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -228,7 +228,7 @@ namespace com.renvonix.automation
             {
                 return feature.getOperation().useSimplified();
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -243,7 +243,7 @@ namespace com.renvonix.automation
             {
                 return feature.getOperation().closedBody();
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -267,7 +267,7 @@ namespace com.renvonix.automation
                 int num3 = (num2 == 0) ? 0 : 1;
                 return (num3 != 0);
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -290,7 +290,7 @@ namespace com.renvonix.automation
                 // the exception map, with 0.0 returned if it does not rethrow.
                 return ((java.lang.Double) takeOffValues.at(stageIndex)).doubleValue();
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -310,7 +310,7 @@ namespace com.renvonix.automation
                 Sequence takeOffAngles = feature.getOperation().getTakeOffAngles();
                 return ((java.lang.Double) takeOffAngles.at(stageIndex)).doubleValue();
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -406,5 +406,15 @@ namespace com.renvonix.automation
             object ncw_obj = this._ncw_obj;
             return ncw_obj;
         }
+        ValreVo.IObjectCollector ValreVo.IADLoftFeature.CrossSections { get { return get_CrossSections(); } }
+        ValreVo.ADLoftGuideType ValreVo.IADLoftFeature.GuideCurveType { get { return get_GuideCurveType(); } }
+        ValreVo.IObjectCollector ValreVo.IADLoftFeature.GuideCurves { get { return get_GuideCurves(); } }
+        bool ValreVo.IADLoftFeature.IsConnectEnds { get { return get_IsConnectEnds(); } }
+        bool ValreVo.IADLoftFeature.IsCutout { get { return get_IsCutout(); } }
+        bool ValreVo.IADLoftFeature.IsMinimizeCurvature { get { return get_IsMinimizeCurvature(); } }
+        bool ValreVo.IADLoftFeature.IsMinimizeTwist { get { return get_IsMinimizeTwist(); } }
+        bool ValreVo.IADLoftFeature.IsSimplifySurface { get { return get_IsSimplifySurface(); } }
+        bool ValreVo.IADLoftFeature.IsUsingGuideCurves { get { return get_IsUsingGuideCurves(); } }
+        ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
     }
 }

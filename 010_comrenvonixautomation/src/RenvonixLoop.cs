@@ -75,7 +75,7 @@ namespace com.renvonix.automation
                     return (RenvonixBody) this.session.getAutomationWrapper(this.loop.getOwningBody());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -92,7 +92,7 @@ namespace com.renvonix.automation
                     return (RenvonixFace) this.session.getAutomationWrapper(this.loop.getFace());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -110,7 +110,7 @@ namespace com.renvonix.automation
                     return new RenvonixEdges(this.root, this.session, this.loop.getEdges());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -129,7 +129,7 @@ namespace com.renvonix.automation
                     return new RenvonixCoedges(this.root, this.session, this.loop.getEdgeReferences());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -192,5 +192,13 @@ namespace com.renvonix.automation
             object ncw_obj = this._ncw_obj;
             return ncw_obj;
         }
+        ValreVo.IADBody ValreVo.IADLoop.Body { get { return get_Body(); } }
+        ValreVo.IADCoedges ValreVo.IADLoop.Coedges { get { return get_Coedges(); } }
+        ValreVo.IADEdges ValreVo.IADLoop.Edges { get { return get_Edges(); } }
+        ValreVo.IADFace ValreVo.IADLoop.Face { get { return get_Face(); } }
+        bool ValreVo.IADLoop.IsOuter { get { return get_IsOuter(); } }
+        ValreVo.IADPartSession ValreVo.IADLoop.Part { get { return get_Part(); } }
+        ValreVo.ADTopologyType ValreVo.IADLoop.TopologyType { get { return get_TopologyType(); } }
+        ValreVo.ADObjectType ValreVo.IADLoop.Type { get { return get_Type(); } }
     }
 }

@@ -52,7 +52,7 @@ namespace com.renvonix.automation
         public virtual IUnknown get_NewEnum()
         {
             RenvonixLoops loops = this;
-            IUnknown unknown = JCW.__IUnknown_Helper.AttemptQI(loops.getAutoEnum());
+            IUnknown unknown = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(loops.getAutoEnum());
             return unknown;
         }
 
@@ -135,5 +135,8 @@ namespace com.renvonix.automation
             string str = ObjectImpl.jloToString(this);
             return str;
         }
+        int ValreVo.IADLoops.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADLoops.Enum { get { return get_Enum(); } }
+        ValreVo.IADPartSession ValreVo.IADLoops.Session { get { return get_Session(); } }
     }
 }

@@ -73,7 +73,7 @@ namespace com.renvonix.automation
                     return (RenvonixBody) this.session.getAutomationWrapper(this.lump.getOwningBody());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -91,7 +91,7 @@ namespace com.renvonix.automation
                     return new RenvonixShells(this.root, this.session, this.lump.getShells());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -109,7 +109,7 @@ namespace com.renvonix.automation
                     return new RenvonixFaces(this.root, this.session, this.lump.getFaces());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -126,7 +126,7 @@ namespace com.renvonix.automation
                     return new RenvonixEdges(this.root, this.session, this.lump.getEdges());
                 }
             }
-            catch (System.Exception exception)
+            catch (global::System.Exception exception)
             {
                 Throwable throwable = ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
@@ -181,5 +181,12 @@ namespace com.renvonix.automation
             object ncw_obj = this._ncw_obj;
             return ncw_obj;
         }
+        ValreVo.IADBody ValreVo.IADLump.Body { get { return get_Body(); } }
+        ValreVo.IADEdges ValreVo.IADLump.Edges { get { return get_Edges(); } }
+        ValreVo.IADFaces ValreVo.IADLump.Faces { get { return get_Faces(); } }
+        ValreVo.IADPartSession ValreVo.IADLump.Part { get { return get_Part(); } }
+        ValreVo.IADShells ValreVo.IADLump.Shells { get { return get_Shells(); } }
+        ValreVo.ADTopologyType ValreVo.IADLump.TopologyType { get { return get_TopologyType(); } }
+        ValreVo.ADObjectType ValreVo.IADLump.Type { get { return get_Type(); } }
     }
 }

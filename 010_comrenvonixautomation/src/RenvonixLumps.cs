@@ -35,7 +35,7 @@ namespace com.renvonix.automation
         public virtual IUnknown get_NewEnum()
         {
             RenvonixLumps lumps = this;
-            IUnknown unknown = JCW.__IUnknown_Helper.AttemptQI(lumps.getAutoEnum());
+            IUnknown unknown = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(lumps.getAutoEnum());
             return unknown;
         }
 
@@ -130,5 +130,8 @@ namespace com.renvonix.automation
             string str = ObjectImpl.jloToString(this);
             return str;
         }
+        int ValreVo.IADLumps.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADLumps.Enum { get { return get_Enum(); } }
+        ValreVo.IADPartSession ValreVo.IADLumps.Session { get { return get_Session(); } }
     }
 }

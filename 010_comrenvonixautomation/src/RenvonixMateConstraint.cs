@@ -26,5 +26,6 @@ namespace com.renvonix.automation
             IADParameter parameter = base.getParameter();
             return parameter;
         }
+        ValreVo.IADParameter ValreVo.IADMateConstraint.Offset { get { return get_Offset(); } }
     }
 }

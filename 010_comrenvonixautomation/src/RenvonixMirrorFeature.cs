@@ -84,5 +84,6 @@ public class RenvonixMirrorFeature : RenvonixPartFeature, IUnknown, IADMirrorFea
 			_ncw_obj = new com.renvonix.automation.RenvonixMirrorFeature_NCW(this);
 		return _ncw_obj;
 	}
+	ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 } // class RenvonixMirrorFeature
 } // namespace com.renvonix.automation

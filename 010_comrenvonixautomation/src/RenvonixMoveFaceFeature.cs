@@ -82,5 +82,6 @@ public class RenvonixMoveFaceFeature : RenvonixPartFeature, IUnknown, IADMoveFac
 			_ncw_obj = new com.renvonix.automation.RenvonixMoveFaceFeature_NCW(this);
 		return _ncw_obj;
 	}
+	ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 } // class RenvonixMoveFaceFeature
 } // namespace com.renvonix.automation

@@ -294,6 +294,17 @@ namespace com.renvonix.automation
 			System.Object _retval = base.MemberwiseClone();
 			return _retval;
 		}
+		ValreVo.IADPoint ValreVo.IADSavedView.CameraPosition { get { return get_CameraPosition(); } }
+		ValreVo.IADDesignSession ValreVo.IADSavedView.DesignSession { get { return get_DesignSession(); } }
+		double ValreVo.IADSavedView.FarClippingDistanceFromCamera { get { return get_FarClippingDistanceFromCamera(); } }
+		double ValreVo.IADSavedView.FieldOfView { get { return get_FieldOfView(); } }
+		bool ValreVo.IADSavedView.IsPerspective { get { return get_IsPerspective(); } }
+		string ValreVo.IADSavedView.Name { get { return get_Name(); } }
+		double ValreVo.IADSavedView.NearClippingDistanceFromCamera { get { return get_NearClippingDistanceFromCamera(); } }
+		ValreVo.IADTransformation ValreVo.IADSavedView.Orientation { get { return get_Orientation(); } }
+		double ValreVo.IADSavedView.OrthographicScaleFactor { get { return get_OrthographicScaleFactor(); } }
+		ValreVo.IADPoint ValreVo.IADSavedView.TargetPosition { get { return get_TargetPosition(); } }
+		ValreVo.ADObjectType ValreVo.IADSavedView.Type { get { return get_Type(); } }
 	}
 
 	/// <summary>
@@ -397,5 +408,37 @@ namespace com.renvonix.automation
 			System.String _retval = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 			return _retval;
 		}
+		/// <summary>
+		/// An integer index counts from 0 in the order of the custom orientations; a string is matched
+		/// against the saved view names. An index out of range or an unknown name raises the
+		/// invalid-index error.
+		/// </summary>
+		public virtual ValreVo.IADSavedView Item(object index)
+		{
+			if (index is short || index is int)
+			{
+				int i = System.Convert.ToInt32(index);
+				if (i >= 0 && i < this.customOrientations.size())
+				{
+					return new RenvonixSavedView(this.designSession, (com.renvonix.utils.NameValuePair)this.customOrientations.at(i));
+				}
+			}
+			else if (index is string)
+			{
+				java.util.Enumeration elements = this.customOrientations.elements();
+				while (elements.hasMoreElements())
+				{
+					RenvonixSavedView savedView = new RenvonixSavedView(this.designSession, (com.renvonix.utils.NameValuePair)elements.nextElement());
+					if (savedView.get_Name() == (string)index)
+					{
+						return savedView;
+					}
+				}
+			}
+			throw ExceptionMap.getSingleton().getCustomException(-2147220986);
+		}
+
+		int ValreVo.IADSavedViews.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADSavedViews.Enum { get { return get_Enum(); } }
 	}
 }

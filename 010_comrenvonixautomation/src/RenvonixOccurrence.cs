@@ -821,7 +821,7 @@ System.Object tempObject;
             com.renvonix.geometry.TransformXYZ.DecomposedTransformData decompTransform = transform.decompose();
             // A transform is valid when it has no scale and no shear, so rotation and translation
             // pass; null is invalid.
-            isValid = (!decompTransform.hasScale() && !decompTransform.hasShear()) ? true : false;
+            isValid = (!decompTransform.hasScale && !decompTransform.hasShear) ? true : false;
 		}
 		
 		return isValid;
@@ -981,5 +981,28 @@ System.Object tempObject;
 			_ncw_obj = new com.renvonix.automation.RenvonixOccurrence_NCW(this);
 		return _ncw_obj;
 	}
+	int ValreVo.IADOccurrence.Color { get { return get_Color(); } set { set_Color(value); } }
+	ValreVo.IADConfiguration ValreVo.IADOccurrence.Configuration { get { return get_Configuration(); } }
+	ValreVo.IADDesignSession ValreVo.IADOccurrence.DesignSession { get { return get_DesignSession(); } }
+	bool ValreVo.IADOccurrence.IsAnchored { get { return get_IsAnchored(); } set { set_IsAnchored(value); } }
+	bool ValreVo.IADOccurrence.IsFlexible { get { return get_IsFlexible(); } set { set_IsFlexible(value); } }
+	bool ValreVo.IADOccurrence.IsHidden { get { return get_IsHidden(); } set { set_IsHidden(value); } }
+	bool ValreVo.IADOccurrence.IsSuppressed { get { return get_IsSuppressed(); } set { set_IsSuppressed(value); } }
+	global::System.Array ValreVo.IADOccurrence.Key { get { return get_Key(); } }
+	ValreVo.IADTransformation ValreVo.IADOccurrence.LocalTransform { get { return get_LocalTransform(); } }
+	string ValreVo.IADOccurrence.Name { get { return get_Name(); } }
+	int ValreVo.IADOccurrence.NestLevel { get { return get_NestLevel(); } }
+	ValreVo.IADOccurrences ValreVo.IADOccurrence.Occurrences { get { return get_Occurrences(); } }
+	ValreVo.IADAssemblySession ValreVo.IADOccurrence.ParentAssemblySession { get { return get_ParentAssemblySession(); } }
+	ValreVo.IADOccurrence ValreVo.IADOccurrence.ParentOccurrence { get { return get_ParentOccurrence(); } }
+	ValreVo.IADAssemblyPath ValreVo.IADOccurrence.Path { get { return get_Path(); } }
+	int ValreVo.IADOccurrence.Reflectivity { get { return get_Reflectivity(); } set { set_Reflectivity(value); } }
+	ValreVo.IADAssemblySession ValreVo.IADOccurrence.RootAssemblySession { get { return get_RootAssemblySession(); } }
+	ValreVo.IADOccurrence ValreVo.IADOccurrence.RootOccurrence { get { return get_RootOccurrence(); } }
+	int ValreVo.IADOccurrence.TotalLeafNodes { get { return get_TotalLeafNodes(); } }
+	int ValreVo.IADOccurrence.Transparency { get { return get_Transparency(); } set { set_Transparency(value); } }
+	ValreVo.ADObjectType ValreVo.IADOccurrence.Type { get { return get_Type(); } }
+	ValreVo.IADTransformation ValreVo.IADOccurrence.WorldTransform { get { return get_WorldTransform(); } }
+	void ValreVo.IADOccurrence.GetExtents(out ValreVo.IADPoint ppLower, out ValreVo.IADPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
 } // class RenvonixOccurrence
 } // namespace com.renvonix.automation

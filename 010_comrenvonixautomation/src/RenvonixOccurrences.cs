@@ -411,5 +411,7 @@ namespace com.renvonix.automation
             }
             return _ncw_obj;
         }//getNETCallableWrapper
+        int ValreVo.IADOccurrences.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADOccurrences.Enum { get { return get_Enum(); } }
     }//class RenvonixOccurrences
 }

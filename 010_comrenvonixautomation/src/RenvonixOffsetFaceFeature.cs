@@ -145,5 +145,8 @@ namespace com.renvonix.automation
             }
             return _ncw_obj;
         }
+        ValreVo.IObjectCollector ValreVo.IADOffsetFaceFeature.OffsetFaces { get { return get_OffsetFaces(); } }
+        ValreVo.IADParameter ValreVo.IADOffsetFaceFeature.OffsetParameter { get { return get_OffsetParameter(); } }
+        ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
     }
 }

@@ -277,5 +277,9 @@ namespace com.renvonix.automation
             }
             return _ncw_obj;
         }//getNETCallableWrapper
+        ValreVo.IAD2DPoint ValreVo.IADSketchBspline.EndPoint { get { return get_EndPoint(); } }
+        ValreVo.IAD2DPoint ValreVo.IADSketchBspline.StartPoint { get { return get_StartPoint(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
+        void ValreVo.IADSketchBspline.GetDefinition(out int pOrder, out int pNumCtlPoints, out int pNumKnots, out bool pIsRational, out bool pIsClosed, out bool pIsPeriodic) { pOrder = default; pNumCtlPoints = default; pNumKnots = default; pIsRational = default; pIsClosed = default; pIsPeriodic = default; GetDefinition(ref pOrder, ref pNumCtlPoints, ref pNumKnots, ref pIsRational, ref pIsClosed, ref pIsPeriodic); }
     }
 }

@@ -86,5 +86,8 @@ namespace com.renvonix.automation
             }
             return _ncw_obj;
         }//getNETCallableWrapper
+        ValreVo.IADSketchPoint ValreVo.IADSketchCircle.Center { get { return get_Center(); } }
+        double ValreVo.IADSketchCircle.Radius { get { return get_Radius(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
     }
 }

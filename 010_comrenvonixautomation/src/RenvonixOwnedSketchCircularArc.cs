@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJ.Lang;
 
 using System.Runtime.InteropServices;
 using com.ms.com;
@@ -137,5 +136,11 @@ namespace com.renvonix.automation {
 
             return arc;
         }
+        ValreVo.IADSketchPoint ValreVo.IADSketchCircularArc.Center { get { return get_Center(); } }
+        ValreVo.IADSketchPoint ValreVo.IADSketchCircularArc.End { get { return get_End(); } }
+        double ValreVo.IADSketchCircularArc.IncludedAngle { get { return get_IncludedAngle(); } }
+        double ValreVo.IADSketchCircularArc.Radius { get { return get_Radius(); } }
+        ValreVo.IADSketchPoint ValreVo.IADSketchCircularArc.Start { get { return get_Start(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJ.Lang;
 
 using System.Runtime.InteropServices;
 using com.ms.com;
@@ -125,5 +124,10 @@ namespace com.renvonix.automation {
         {            
             return (com.renvonix.geometry.EllipseUV) getCompositeSubFigure();
         }
+        ValreVo.IADSketchPoint ValreVo.IADSketchEllipse.Center { get { return get_Center(); } }
+        double ValreVo.IADSketchEllipse.MajorAxis { get { return get_MajorAxis(); } }
+        double ValreVo.IADSketchEllipse.MajorAxisAngle { get { return get_MajorAxisAngle(); } }
+        double ValreVo.IADSketchEllipse.MinorMajorRatio { get { return get_MinorMajorRatio(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJ.Lang;
 
 using System.Runtime.InteropServices;
 using com.ms.com;
@@ -164,5 +163,12 @@ namespace com.renvonix.automation
             // The cast throws if the sub-figure is of another kind; callers catch it.
             return (com.renvonix.geometry.EllipticalArcUV) getCompositeSubFigure();
         }
+        ValreVo.IADSketchPoint ValreVo.IADSketchEllipticArc.Center { get { return get_Center(); } }
+        ValreVo.IADSketchPoint ValreVo.IADSketchEllipticArc.End { get { return get_End(); } }
+        double ValreVo.IADSketchEllipticArc.MajorAxis { get { return get_MajorAxis(); } }
+        double ValreVo.IADSketchEllipticArc.MajorAxisAngle { get { return get_MajorAxisAngle(); } }
+        double ValreVo.IADSketchEllipticArc.MinorMajorRatio { get { return get_MinorMajorRatio(); } }
+        ValreVo.IADSketchPoint ValreVo.IADSketchEllipticArc.Start { get { return get_Start(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJ.Lang;
 
 using System.Runtime.InteropServices;
 using com.ms.com;
@@ -154,5 +153,22 @@ namespace com.renvonix.automation {
         {
             return owner;
         }
+        private object _ncw_obj;
+
+        public virtual object getNETCallableWrapper()
+        {
+            if (_ncw_obj == null)
+            {
+                _ncw_obj = new RenvonixOwnedSketchFigure_NCW(this);
+            }
+            return _ncw_obj;
+        }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
+        bool ValreVo.IADSketchFigure.IsAnchored { get { return get_IsAnchored(); } set { set_IsAnchored(value); } }
+        bool ValreVo.IADSketchFigure.IsOwned { get { return get_IsOwned(); } }
+        bool ValreVo.IADSketchFigure.IsReference { get { return get_IsReference(); } set { set_IsReference(value); } }
+        ValreVo.IADRoot ValreVo.IADSketchFigure.Root { get { return get_Root(); } }
+        ValreVo.IADSketch ValreVo.IADSketchFigure.Sketch { get { return get_Sketch(); } }
+        ValreVo.ADObjectType ValreVo.IADSketchFigure.Type { get { return get_Type(); } }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Microsoft.VisualJ.Lang;
 
 using System.Runtime.InteropServices;
 using com.ms.com;
@@ -88,5 +87,9 @@ namespace com.renvonix.automation {
             return (com.renvonix.geometry.LineUV) getCompositeSubFigure();
         }
 
+        ValreVo.IADSketchPoint ValreVo.IADSketchLine.End { get { return get_End(); } }
+        double ValreVo.IADSketchLine.Length { get { return get_Length(); } }
+        ValreVo.IADSketchPoint ValreVo.IADSketchLine.Start { get { return get_Start(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
     }
  }

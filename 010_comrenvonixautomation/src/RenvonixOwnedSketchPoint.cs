@@ -1,4 +1,3 @@
-using Microsoft.VisualJ.Lang;
 
 using System.Runtime.InteropServices;
 using com.ms.com;
@@ -57,5 +56,10 @@ namespace com.renvonix.automation
         public override ValreVo.ADGeometryType get_FigureType() {
             return ValreVo.ADGeometryType.igeometryPoint2d;
         }
+        bool ValreVo.IADSketchPoint.IsSketchNode { get { return get_IsSketchNode(); } }
+        double ValreVo.IADSketchPoint.X { get { return get_X(); } }
+        double ValreVo.IADSketchPoint.Y { get { return get_Y(); } }
+        ValreVo.ADObjectType ValreVo.IADSketchFigure.Type { get { return get_Type(); } }
+        ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
     }
 }

@@ -736,22 +736,22 @@ namespace com.renvonix.automation
 			switch (parameter.getType())
 			{
 				
-				case com.renvonix.parametrics.IParameter.TYPE_ANGULAR
+				case com.renvonix.parametrics.IParameter.ANGLE
   :
 					val = com.renvonix.parametrics.ParametricsHelper.parseAngle(inputString, workspace.getAngleFactory().newFormat(), new AngularInputParser(this, workspace));
 					break;
 				
-				case com.renvonix.parametrics.IParameter.TYPE_LINEAR
+				case com.renvonix.parametrics.IParameter.DISTANCE
   :
 					val = com.renvonix.parametrics.ParametricsHelper.parseDistance(inputString, workspace.getDistanceFactory().newFormat(), new LinearInputParser(this, workspace));
 					break;
 				
-				case com.renvonix.parametrics.IParameter.TYPE_INTEGER
+				case com.renvonix.parametrics.IParameter.INTEGER
   :
 					val = com.renvonix.parametrics.ParametricsHelper.parseInteger(inputString);
 					break;
 				
-				case com.renvonix.parametrics.IParameter.TYPE_RATIONAL
+				case com.renvonix.parametrics.IParameter.SCALE
   :
 					val = com.renvonix.parametrics.ParametricsHelper.parseDouble(inputString);
 					break;

@@ -45,9 +45,9 @@ namespace com.renvonix.automation
 		/// Builds a snapshot list, so parameters added or removed while enumerating do not affect
 		/// this pass.
 		/// </summary>
-		public virtual System.Collections.IEnumerator GetEnumerator()
+		public virtual global::System.Collections.IEnumerator GetEnumerator()
 		{
-			System.Collections.ArrayList list = new System.Collections.ArrayList(getParameters().size());
+			global::System.Collections.ArrayList list = new global::System.Collections.ArrayList(getParameters().size());
 			java.util.Enumeration e = getParameters().elements();
 			while (e.hasMoreElements())
 			{
@@ -56,7 +56,7 @@ namespace com.renvonix.automation
 				// session's wrappers rather than copies made here.
 				list.Add((RenvonixParameter)session.getAutomationWrapper(param));
 			}
-			System.Collections.IEnumerator i = list.GetEnumerator();
+			global::System.Collections.IEnumerator i = list.GetEnumerator();
 			return i;
 		}
 
@@ -83,19 +83,19 @@ namespace com.renvonix.automation
 			}
 
 			int i = -1;
-			System.Type indexType = vIndex.GetType();
-			switch (System.Type.GetTypeCode(indexType))
+			global::System.Type indexType = vIndex.GetType();
+			switch (global::System.Type.GetTypeCode(indexType))
 			{
-				case System.TypeCode.Int16:
+				case global::System.TypeCode.Int16:
 				
-					i = System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0); 
+					i = global::System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0); 
 					break;
 				
-				case System.TypeCode.Int32:
+				case global::System.TypeCode.Int32:
 
 					break;
 
-				case System.TypeCode.String:
+				case global::System.TypeCode.String:
 				{
 					string name = (string)vIndex;
 					try
@@ -112,7 +112,7 @@ namespace com.renvonix.automation
 							}
 						}
 					}
-					catch (System.Exception) 
+					catch (global::System.Exception) 
 					{
 						throw ExceptionMap.getSingleton().getCustomException(-2147220969);
 					}
@@ -126,9 +126,9 @@ namespace com.renvonix.automation
 					throw ExceptionMap.getSingleton().getCustomException(-2147220987);
 			}
 
-			if (System.Type.GetTypeCode(indexType) == System.TypeCode.Int32)
+			if (global::System.Type.GetTypeCode(indexType) == global::System.TypeCode.Int32)
 			{
-				i = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0); 
+				i = global::System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0); 
 			}
 			
 			// Valid positions run from 0 to Count - 1; for 3 parameters, 3 is rejected.
@@ -141,7 +141,7 @@ namespace com.renvonix.automation
 				IParameter param = (IParameter)getParameters().at(i);
 				return (RenvonixParameter)session.getAutomationWrapper(param);
 			}
-			catch (System.Exception e)
+			catch (global::System.Exception e)
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
@@ -210,7 +210,7 @@ namespace com.renvonix.automation
 						throw ExceptionMap.getSingleton().getCustomException(-2147220975);
 				} 
 			}
-			catch (System.Exception e) 
+			catch (global::System.Exception e) 
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
@@ -293,5 +293,17 @@ namespace com.renvonix.automation
 		{
 			return (parameters != null) ? parameters : new com.fenvovio.jgl.Array();
 		}
+		private object _ncw_obj;
+
+		public virtual object getNETCallableWrapper()
+		{
+			if (_ncw_obj == null)
+			{
+				_ncw_obj = new RenvonixParameters_NCW(this);
+			}
+			return _ncw_obj;
+		}
+		int ValreVo.IADParameters.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADParameters.Enum { get { return get_Enum(); } }
 	}
 }

@@ -81,7 +81,7 @@ namespace com.renvonix.automation
 					throw ExceptionMap.getSingleton().getCustomException(-2147220932);
 				}
 			}
-			catch (System.Exception e)
+			catch (global::System.Exception e)
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
@@ -102,7 +102,7 @@ namespace com.renvonix.automation
 		public virtual ValreVo.ADPartFeatureType get_FeatureType()
 		{
 			// Every call to this property fails with a COM error instead of returning a type.
-			throw new com.ms.com.ComFailException(System.Convert.ToInt32(-2147467263L));
+			throw new com.ms.com.ComFailException(global::System.Convert.ToInt32(-2147467263L));
 		}
 
 		public virtual bool get_IsSuppressed()
@@ -124,7 +124,7 @@ namespace com.renvonix.automation
 					session.suppressState(state, isSuppressed);
 				}
 			}
-			catch (System.Exception e)
+			catch (global::System.Exception e)
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
@@ -154,7 +154,7 @@ namespace com.renvonix.automation
 				ppLower = new RenvonixPoint(ext.lower);
 				ppUpper = new RenvonixPoint(ext.upper);
 			}
-			catch (System.Exception e)
+			catch (global::System.Exception e)
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
@@ -224,7 +224,7 @@ namespace com.renvonix.automation
 					}
 				}
 			} 
-			catch (System.Exception e) 
+			catch (global::System.Exception e) 
 			{
 				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
 			}
@@ -258,5 +258,25 @@ namespace com.renvonix.automation
 		{
 			return session.isObjectValid(this);
 		}
+		private object _ncw_obj;
+
+		public virtual object getNETCallableWrapper()
+		{
+			if (_ncw_obj == null)
+			{
+				_ncw_obj = new RenvonixPartFeature_NCW(this);
+			}
+			return _ncw_obj;
+		}
+		ValreVo.IADFaces ValreVo.IADPartFeature.Faces { get { return get_Faces(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
+		bool ValreVo.IADPartFeature.HasError { get { return get_HasError(); } }
+		bool ValreVo.IADPartFeature.IsSheetMetalFeature { get { return get_IsSheetMetalFeature(); } }
+		bool ValreVo.IADPartFeature.IsSuppressed { get { return get_IsSuppressed(); } set { set_IsSuppressed(value); } }
+		string ValreVo.IADPartFeature.Name { get { return get_Name(); } set { set_Name(value); } }
+		ValreVo.IADRoot ValreVo.IADPartFeature.Root { get { return get_Root(); } }
+		ValreVo.IADSession ValreVo.IADPartFeature.Session { get { return get_Session(); } }
+		ValreVo.ADObjectType ValreVo.IADPartFeature.Type { get { return get_Type(); } }
+		void ValreVo.IADPartFeature.GetExtents(out ValreVo.IADPoint ppLower, out ValreVo.IADPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
 	}
 }

@@ -4,13 +4,9 @@ namespace com.renvonix.automation {
     using System.ComponentModel;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
-    using com.renvonix.constraints;
-    using com.renvonix.core;
     using com.renvonix.design;
-    using com.renvonix.dom;
     using com.renvonix.design.ops;
     using com.renvonix.design.server;
-    using com.renvonix.design.solid;
     using com.renvonix.engineering;
     using com.renvonix.executive;
     using com.renvonix.executive.locale;
@@ -43,9 +39,9 @@ namespace com.renvonix.automation {
     using System.Windows.Forms;
     
     
-    [System.Runtime.InteropServices.ComVisible(true)]
+    [global::System.Runtime.InteropServices.ComVisible(true)]
     [JavaInterfaces("1;ValreVo/IADPartFeatures;")]
-    [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [global::System.Runtime.InteropServices.ClassInterface(global::System.Runtime.InteropServices.ClassInterfaceType.None)]
     public class RenvonixPartFeatures : ValreVo.IADPartFeatures {
         #region field: root
         private RenvonixRoot root;
@@ -104,14 +100,14 @@ namespace com.renvonix.automation {
         /// Takes a snapshot of wrappers so that .NET foreach does not observe later changes to the
         /// feature list.
         /// </summary>
-        public virtual System.Collections.IEnumerator GetEnumerator() {
-            System.Collections.ArrayList arrayList = new System.Collections.ArrayList(this.features.size());
+        public virtual global::System.Collections.IEnumerator GetEnumerator() {
+            global::System.Collections.ArrayList arrayList = new global::System.Collections.ArrayList(this.features.size());
             Enumeration enumeration = this.features.elements();
             while (enumeration.hasMoreElements()) {
                 IDesignState iDesignState = (IDesignState)enumeration.nextElement();
                 arrayList.Add((RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState));
             }
-            System.Collections.IEnumerator enumerator = arrayList.GetEnumerator();
+            global::System.Collections.IEnumerator enumerator = arrayList.GetEnumerator();
             return enumerator;
         }
 
@@ -126,14 +122,14 @@ namespace com.renvonix.automation {
         public virtual ValreVo.IADPartFeature Item(object vIndex) {
             int num = -1;
             if (this.session.isSessionValid()) {
-                System.Type type = vIndex.GetType();
-                switch (System.Type.GetTypeCode(type)) {
+                global::System.Type type = vIndex.GetType();
+                switch (global::System.Type.GetTypeCode(type)) {
                     case TypeCode.Int16:
                     case TypeCode.Int32: {
-                        if (System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
+                        if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
                             num = Marshal.ReadInt16(vIndex, 0);
                         }
-                        if (System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
+                        if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
                             num = Marshal.ReadInt32(vIndex, 0);
                         }
                         // Bounds are checked against the feature list given to the constructor.
@@ -146,7 +142,7 @@ namespace com.renvonix.automation {
                             RenvonixPartFeature renvonixPartFeature = (RenvonixPartFeature)this.session.getAutomationWrapper(iDesignState);
                             return renvonixPartFeature;
                         }
-                        catch (System.Exception throwable) {
+                        catch (global::System.Exception throwable) {
                             java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
                             ExceptionMap.getSingleton().handleException(throwable2);
                             break;
@@ -167,7 +163,7 @@ namespace com.renvonix.automation {
                                 }
                             }
                         }
-                        catch (System.Exception throwable3) {
+                        catch (global::System.Exception throwable3) {
                             java.lang.Throwable throwable4;
                             java.lang.Throwable throwable5 = (throwable4 = ThrowableWrapper.wrapThrowable(throwable3));
                             ExceptionMap.getSingleton().handleException(throwable4);
@@ -238,7 +234,7 @@ namespace com.renvonix.automation {
                 RenvonixPartFeature renvonixPartFeature3 = renvonixPartFeature2;
                 return renvonixPartFeature3;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
                 ExceptionMap.getSingleton().handleException(throwable2);
             }
@@ -257,7 +253,7 @@ namespace com.renvonix.automation {
                 IDesignSessionReplicated iDesignSessionReplicated = (IDesignSessionReplicated)((IDesignSession)this.session.getEngineeringSession());
                 iDesignSessionReplicated.setCurrentState(iDesignState);
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -516,7 +512,7 @@ namespace com.renvonix.automation {
                             }
                         }
                     }
-                    catch (System.Exception throwable) {
+                    catch (global::System.Exception throwable) {
                         java.lang.Throwable throwable2;
                         java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                         ExceptionMap.getSingleton().handleException(throwable2);
@@ -625,7 +621,7 @@ namespace com.renvonix.automation {
                 ValreVo.IADVertexChamferFeature iADVertexChamferFeature2 = iADVertexChamferFeature;
                 return iADVertexChamferFeature2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -705,7 +701,7 @@ namespace com.renvonix.automation {
                 ValreVo.IADFilletFeature iADFilletFeature2 = iADFilletFeature;
                 return iADFilletFeature2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -730,7 +726,7 @@ namespace com.renvonix.automation {
         /// arrays must have exactly one entry per edge or face. For example, 3 edges need 3 start
         /// radii and 3 end radii, with entry i belonging to the i-th collected target.
         /// </summary>
-        public virtual ValreVo.IADFilletFeature AddVariableRadiusFilletFeature(ValreVo.IObjectCollector colEdgesAndFaces, ref System.Array pStartRads, ref System.Array pEndRads, bool bTangentPropagate, String name) {
+        public virtual ValreVo.IADFilletFeature AddVariableRadiusFilletFeature(ValreVo.IObjectCollector colEdgesAndFaces, ref global::System.Array pStartRads, ref global::System.Array pEndRads, bool bTangentPropagate, String name) {
             RenvonixPartFeatures renvonixPartFeatureS = this;
             IDesignSession designSession = (IDesignSession)this.session.getEngineeringSession();
             Sequence sequence = new Array();
@@ -817,7 +813,7 @@ namespace com.renvonix.automation {
                 ValreVo.IADFilletFeature iADFilletFeature2 = iADFilletFeature;
                 return iADFilletFeature2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -897,7 +893,7 @@ namespace com.renvonix.automation {
                 ValreVo.IADOffsetFaceFeature iADOffsetFaceFeature2 = iADOffsetFaceFeature;
                 return iADOffsetFaceFeature2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -1012,7 +1008,7 @@ namespace com.renvonix.automation {
                     return iADScaleFeature2;
                 }
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -1117,7 +1113,7 @@ namespace com.renvonix.automation {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220939);
                 }
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -1143,7 +1139,7 @@ namespace com.renvonix.automation {
         /// The thickness count must equal the multi-face count and be at least one whenever the
         /// array is supplied.
         /// </summary>
-        public virtual ValreVo.IADShellFeature AddShellFeature(ValreVo.IObjectCollector colfaces, object thickness, bool Isshelloutward, ValreVo.IObjectCollector colMultiThickFaces, ref System.Array multiThicknesses, String shellParameterName, String name) {
+        public virtual ValreVo.IADShellFeature AddShellFeature(ValreVo.IObjectCollector colfaces, object thickness, bool Isshelloutward, ValreVo.IObjectCollector colMultiThickFaces, ref global::System.Array multiThicknesses, String shellParameterName, String name) {
             RenvonixPartFeatures renvonixPartFeatureS = this;
             Object object1 = null;
             object1 = this.session.startChanging();
@@ -1188,7 +1184,7 @@ namespace com.renvonix.automation {
                             for (int i = 0; i < sequence2.size(); i++) {
                                 // Each thickness entry is unboxed as a double, so an array of
                                 // integers or strings fails with a cast error here.
-                                thicknessArray[i] = (double)((System.Collections.IList)multiThicknesses)[i];
+                                thicknessArray[i] = (double)((global::System.Collections.IList)multiThicknesses)[i];
                             }
                         }
                         else {
@@ -1243,7 +1239,7 @@ namespace com.renvonix.automation {
                 ValreVo.IADShellFeature iADShellFeature2 = iADShellFeature;
                 return iADShellFeature2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -1437,7 +1433,7 @@ namespace com.renvonix.automation {
                 RenvonixTappedThreadInfo renvonixTappedThreadInfo2 = renvonixTappedThreadInfo;
                 return renvonixTappedThreadInfo2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -1722,7 +1718,7 @@ namespace com.renvonix.automation {
                             throw ExceptionMap.getSingleton().getCustomException(-2147220939);
                         }
                     }
-                    catch (System.Exception throwable) {
+                    catch (global::System.Exception throwable) {
                         java.lang.Throwable throwable2;
                         java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                         ExceptionMap.getSingleton().handleException(throwable2);
@@ -1823,7 +1819,7 @@ namespace com.renvonix.automation {
                         }
                     }
                 }
-                catch (System.Exception throwable) {
+                catch (global::System.Exception throwable) {
                     java.lang.Throwable throwable2;
                     java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                     ExceptionMap.getSingleton().handleException(throwable2);
@@ -1951,7 +1947,7 @@ namespace com.renvonix.automation {
                     }
                 }
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -2231,7 +2227,7 @@ namespace com.renvonix.automation {
                 ValreVo.IADHoleFeature iADHoleFeature2 = iADHoleFeature;
                 return iADHoleFeature2;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -2287,7 +2283,7 @@ namespace com.renvonix.automation {
                 EnumVariant enumVariant = new EnumVariant(array);
                 return enumVariant;
             }
-            catch (System.Exception throwable) {
+            catch (global::System.Exception throwable) {
                 java.lang.Throwable throwable2;
                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                 ExceptionMap.getSingleton().handleException(throwable2);
@@ -2307,16 +2303,16 @@ namespace com.renvonix.automation {
         /// </summary>
         private void processVariant(object paramVariant, IParameter parameter, IDesignSession designSession, bool isNegative) {
             MeasurementFormat measurementFormat = null;
-            System.Type type = paramVariant.GetType();
+            global::System.Type type = paramVariant.GetType();
             int num = -1;
             double num2 = 0;
-            switch (System.Type.GetTypeCode(type)) {
+            switch (global::System.Type.GetTypeCode(type)) {
                 case TypeCode.Int16:
                 case TypeCode.Int32: {
-                    if (System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
+                    if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
                         num = Marshal.ReadInt16(paramVariant, 0);
                     }
-                    if (System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
+                    if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
                         num = Marshal.ReadInt32(paramVariant, 0);
                     }
                     if (isNegative) {
@@ -2361,7 +2357,7 @@ namespace com.renvonix.automation {
                     try {
                         value = Double.valueOf(text);
                     }
-                    catch (System.Exception throwable) {
+                    catch (global::System.Exception throwable) {
                         java.lang.Throwable throwable2 = ThrowableWrapper.wrapThrowable(throwable);
                     }
                     if (value == null) {
@@ -2401,7 +2397,7 @@ namespace com.renvonix.automation {
                 default: {
                     // Single is not in the switch, so it is picked up here. Any other type, such
                     // as bool or decimal, is rejected as an invalid argument.
-                    if (System.Type.GetTypeCode(type) == TypeCode.Single) {
+                    if (global::System.Type.GetTypeCode(type) == TypeCode.Single) {
                         float value2 = (float)paramVariant;
                         if (isNegative) {
                             value2 = -1 * value2;
@@ -2431,10 +2427,10 @@ namespace com.renvonix.automation {
         public static double getdoubleValueFromVariant(object paramVariant) {
             double result;
             if (isVariantValid(paramVariant)) {
-                System.Type type = paramVariant.GetType();
+                global::System.Type type = paramVariant.GetType();
                 int num = -1;
                 double num2 = 0;
-                switch (System.Type.GetTypeCode(type)) {
+                switch (global::System.Type.GetTypeCode(type)) {
                     case TypeCode.Int16: {
                         num = Marshal.ReadInt16(paramVariant, 0);
                         num2 = num;
@@ -2450,7 +2446,7 @@ namespace com.renvonix.automation {
                         break;
                     }
                     default: {
-                        switch (System.Type.GetTypeCode(type)) {
+                        switch (global::System.Type.GetTypeCode(type)) {
                             case TypeCode.Single: {
                                 float value = (float)paramVariant;
                                 num2 = value;
@@ -2461,7 +2457,7 @@ namespace com.renvonix.automation {
                                 try {
                                     num2 = Double.parseDouble(text);
                                 }
-                                catch (System.Exception throwable) {
+                                catch (global::System.Exception throwable) {
                                     java.lang.Throwable throwable2;
                                     java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                                 }
@@ -2493,8 +2489,8 @@ namespace com.renvonix.automation {
                 result = false;
             }
             else {
-                System.Type type = inputVariant.GetType();
-                switch (System.Type.GetTypeCode(type)) {
+                global::System.Type type = inputVariant.GetType();
+                switch (global::System.Type.GetTypeCode(type)) {
                     case TypeCode.Int16:
                     case TypeCode.Int32:
                     case TypeCode.Double:
@@ -2518,10 +2514,10 @@ namespace com.renvonix.automation {
         [JavaFlags(8)]
         public static bool checkForValidAngleFromVariant(object paramVariant) {
             bool flag = true;
-            System.Type type = paramVariant.GetType();
+            global::System.Type type = paramVariant.GetType();
             int num = -1;
             double num2 = 0;
-            switch (System.Type.GetTypeCode(type)) {
+            switch (global::System.Type.GetTypeCode(type)) {
                 case TypeCode.Int16: {
                     num = Marshal.ReadInt16(paramVariant, 0);
                     num2 = num;
@@ -2537,7 +2533,7 @@ namespace com.renvonix.automation {
                     break;
                 }
                 default: {
-                    switch (System.Type.GetTypeCode(type)) {
+                    switch (global::System.Type.GetTypeCode(type)) {
                         case TypeCode.Single: {
                             float value = (float)paramVariant;
                             num2 = value;
@@ -2548,7 +2544,7 @@ namespace com.renvonix.automation {
                             try {
                                 num2 = Double.parseDouble(text);
                             }
-                            catch (System.Exception throwable) {
+                            catch (global::System.Exception throwable) {
                                 java.lang.Throwable throwable2;
                                 java.lang.Throwable throwable3 = (throwable2 = ThrowableWrapper.wrapThrowable(throwable));
                             }
@@ -2750,5 +2746,10 @@ namespace com.renvonix.automation {
             }
             #endregion
         }
+        int ValreVo.IADPartFeatures.Count { get { return get_Count(); } }
+        ValreVo.IADPartFeature ValreVo.IADPartFeatures.CurrentFeature { get { return get_CurrentFeature(); } set { set_CurrentFeature(value); } }
+        ValreVo.IADPartFeature ValreVo.IADPartFeatures.CurrentState { get { return get_CurrentState(); } set { set_CurrentState(value); } }
+        ValreVo.DIEnum ValreVo.IADPartFeatures.Enum { get { return get_Enum(); } }
+        ValreVo.IADPartSession ValreVo.IADPartFeatures.Session { get { return get_Session(); } }
     }
 }

@@ -79,7 +79,7 @@ namespace com.renvonix.automation
 
 		#region Application logic methods and properties
         /// <summary>Retrieve the FacetData property. The FacetData is the Triangle list for the external surfaces of the part.</summary>
-        public virtual System.Array FacetData 
+        System.Array ValreVo.IADPartSession.FacetData 
 		{ 
 			get 
 			{
@@ -90,7 +90,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Set or retrieve the Color property. The Color specifies the part color.</summary>
-        public virtual int Color 
+        int ValreVo.IADPartSession.Color 
 		{ 
 			get 
 			{
@@ -105,7 +105,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Set or retrieve the Transparency property. The Transparency specifies the part transparency.</summary>
-        public virtual int Transparency 
+        int ValreVo.IADPartSession.Transparency 
 		{ 
 			get 
 			{
@@ -120,7 +120,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Set or retrieve the Reflectivity property. The Reflectivity specifies the part reflectivity.</summary>
-        public virtual int Reflectivity 
+        int ValreVo.IADPartSession.Reflectivity 
 		{ 
 			get 
 			{
@@ -135,7 +135,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Retrieve the Sketches property.</summary>
-        public virtual ValreVo.IADSketches Sketches 
+        ValreVo.IADSketches ValreVo.IADPartSession.Sketches 
 		{ 
 			get 
 			{
@@ -146,7 +146,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Retrieve the Sketches3D property.</summary>
-        public virtual ValreVo.IAD3DSketches Sketches3D 
+        ValreVo.IAD3DSketches ValreVo.IADPartSession.Sketches3D 
 		{ 
 			get 
 			{
@@ -157,7 +157,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Retrieve the Bodies property.</summary>
-        public virtual ValreVo.IADBodies Bodies 
+        ValreVo.IADBodies ValreVo.IADPartSession.Bodies 
 		{ 
 			get 
 			{
@@ -168,7 +168,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Retrieve the DesignSurfaces property.</summary>
-        public virtual ValreVo.IADDesignSurfaces DesignSurfaces 
+        ValreVo.IADDesignSurfaces ValreVo.IADPartSession.DesignSurfaces 
 		{ 
 			get 
 			{
@@ -179,7 +179,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Retrieve the FeatureCount property. The Feature Count contains the number of features in this session.</summary>
-        public virtual int FeatureCount 
+        int ValreVo.IADPartSession.FeatureCount 
 		{ 
 			get 
 			{
@@ -190,7 +190,7 @@ namespace com.renvonix.automation
 
 
         /// <summary>Retrieve the Features property. The Features represent the individual features in this part.</summary>
-        public virtual ValreVo.IADPartFeatures Features 
+        ValreVo.IADPartFeatures ValreVo.IADPartSession.Features 
 		{ 
 			get 
 			{
@@ -1410,5 +1410,9 @@ namespace com.renvonix.automation
 			}
         }
 		#endregion
+        string ValreVo.IADSession.Name { get { return get_Name(); } }
+        ValreVo.IADRoot ValreVo.IADSession.Root { get { return get_Root(); } }
+        ValreVo.ADObjectSubType ValreVo.IADSession.SessionType { get { return get_SessionType(); } }
+        ValreVo.IADParameters ValreVo.IADSession.Parameters { get { return get_Parameters(); } }
     }
 }

@@ -32,7 +32,7 @@ namespace com.renvonix.automation
         /// Get the feature type.
         /// </summary>
         /// <value>The type of feature</value>
-        public override ADPartFeatureType FeatureType
+        public virtual ADPartFeatureType FeatureType
 		{
 			get
 			{

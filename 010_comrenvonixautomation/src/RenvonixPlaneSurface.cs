@@ -35,7 +35,7 @@ namespace com.renvonix.automation
 		/// <value>
 		/// Type from the Renvonix API enumerator.
 		/// </value>
-		public override ADGeometryType SurfaceType
+		public virtual ADGeometryType SurfaceType
 		{
 			get
 			{

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using ValreVo;
 using com.renvonix.geometry;
-using com.renvonix.solid;
 
 namespace com.renvonix.automation
 {

@@ -46,7 +46,7 @@ namespace com.renvonix.automation
         /// <value>
         /// The remove faces feature type.
         /// </value>
-        public override ADPartFeatureType FeatureType
+        public virtual ADPartFeatureType FeatureType
 		{
 			// The type is fixed by the class and does not depend on the design state.
 			get
@@ -74,7 +74,7 @@ namespace com.renvonix.automation
         /// <returns>
         /// Returns null.
         /// </returns>
-        public override System.String getText()
+        public override global::System.String getText()
 		{
 			return null;
 		}

@@ -14,7 +14,6 @@ namespace com.renvonix.automation
 	using RepositoryIdentifier = com.renvonix.repository.RepositoryIdentifier;
 	using UserContext = com.renvonix.admin.UserContext;
 	using RepositoryContext = com.renvonix.repository.client.RepositoryContext;
-	using DesignRepository = com.renvonix.repository.DesignRepository;
 	
 	/// <summary> This object represents a single external Repository that is visible to the user </summary>
 	[ClassInterface(ClassInterfaceType.None), ComVisible(true)]

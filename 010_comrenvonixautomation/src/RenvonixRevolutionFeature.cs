@@ -159,5 +159,10 @@ namespace com.renvonix.automation
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADParameter ValreVo.IADRevolutionFeature.AngleParameter { get { return get_AngleParameter(); } }
+		ValreVo.IADTargetProxy ValreVo.IADRevolutionFeature.Axis { get { return get_Axis(); } }
+		bool ValreVo.IADRevolutionFeature.IsCutout { get { return get_IsCutout(); } }
+		ValreVo.IADSketch ValreVo.IADRevolutionFeature.Sketch { get { return get_Sketch(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

@@ -1,18 +1,15 @@
 namespace com.renvonix.automation {
     using com.renvonix.app;
-    using com.renvonix.espresso;
     using com.ms.com;
     using java.lang;
     using java.util;
     using com.ms.win32;
-    using com.ms.fx;
     using com.ms.dll;
     using com.ms.wfc.app;
     using com.ms.wfc.core;
     using com.ms.wfc.html;
     using com.ms.wfc.ui;
     using com.ms.wfc.io;
-    using com.ms.wfc.unsafenative;
     using com.ms.wfc.data;
     using System;
     using System.Collections;
@@ -44,7 +41,7 @@ namespace com.renvonix.automation {
         private EventManagerInternal eventManager;
         
         /// <summary> Keeps track of the top level sessions for access in Sessions property. </summary>
-        private System.Collections.ArrayList topLevelSessions;
+        private global::System.Collections.ArrayList topLevelSessions;
         
         private com.renvonix.utils.EventNotifier clientUpdateNotifier;
         
@@ -58,7 +55,7 @@ namespace com.renvonix.automation {
             this.agentProperties = new com.renvonix.utils.Profile();
             this.nextNewPartNumber = 1;
             this.nextNewAssemblyNumber = 1;
-            this.topLevelSessions = new System.Collections.ArrayList();
+            this.topLevelSessions = new global::System.Collections.ArrayList();
             this.clientUpdateNotifier = new com.renvonix.utils.EventNotifier();
             // The observer is created once here and is added to the design factory in
             // onApplicationLoad and removed in onApplicationClose. The same instance has to be
@@ -138,7 +135,7 @@ namespace com.renvonix.automation {
                         (-2147220990));
                 }
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
                 return null;
@@ -185,7 +182,7 @@ namespace com.renvonix.automation {
                         (-2147220921));
                 }
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
@@ -217,7 +214,7 @@ namespace com.renvonix.automation {
                         (-2147220920));
                 }
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
@@ -260,7 +257,7 @@ namespace com.renvonix.automation {
             try {
                 renvonixRepositories = new RenvonixRepositories(this);
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
@@ -285,7 +282,7 @@ namespace com.renvonix.automation {
                      = repositoryContext.getRepositoryThumbnailByName(name);
                 renvonixRepository = new RenvonixRepository(this, repositoryThumbnail);
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
@@ -334,7 +331,7 @@ namespace com.renvonix.automation {
                         .getActiveSessions(), bomFactory.getActiveSessions());
                 return renvonixSessions;
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
                 return null;
@@ -378,7 +375,7 @@ namespace com.renvonix.automation {
                             com.renvonix.client.ClientContext.getSingleton()
                                 .getUserContext().getUser());
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
                 return null;
@@ -410,7 +407,7 @@ namespace com.renvonix.automation {
                 
                 return null;
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
                 return null;
@@ -521,7 +518,7 @@ namespace com.renvonix.automation {
         /// <exception cref="RenvonixException"> may occur because of an IO error, or an error creating the session </exception>
         /// <summary> or some other session processing error
         /// </summary>
-        public virtual ValreVo.IADSession ImportImages(ref System.Array filePaths) {
+        public virtual ValreVo.IADSession ImportImages(ref global::System.Array filePaths) {
             if (!com.renvonix.client.ClientContext.getSingleton().mayUse3DImportExport()) {
                 throw ExceptionMap.getSingleton().getCustomException((-2147220705));
             }
@@ -673,7 +670,7 @@ namespace com.renvonix.automation {
                 // an error.
                 return null;
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
                 return null;
@@ -733,7 +730,7 @@ namespace com.renvonix.automation {
                 // given, it is still sent.
                 com.renvonix.messaging.client.MailboxContext.getSingleton().sendMessage(msgObj);
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
                 ExceptionMap.getSingleton().handleException(throwable);
             }
@@ -768,7 +765,7 @@ namespace com.renvonix.automation {
         }
         
         /// <summary> No longer supported; always throws. </summary>
-        public virtual void RegisterAgent(ref System.Array pAgentBytes) {
+        public virtual void RegisterAgent(ref global::System.Array pAgentBytes) {
             throw ExceptionMap.getSingleton().getCustomException(
                 (-2147220729));
         }
@@ -777,6 +774,19 @@ namespace com.renvonix.automation {
         public virtual void RunAgent(string className) {
             throw ExceptionMap.getSingleton().getCustomException(
                 (-2147220729));
+        }
+        
+        /// <summary> The password as the client keeps it encrypted (PasswordHelper). </summary>
+        public virtual string EncryptPassword(string plainTextPassword) {
+            return com.renvonix.os.PasswordHelper.encryptPassword(plainTextPassword);
+        }
+        
+        /// <summary> Not implemented; always fails, as InitializeDebug: the running client
+        /// starts the root (AutomationContext), there is no start through the hook. </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+        public virtual void Initialize(string serverURL, string loginID, string passwd,
+             bool disableSecureMode, int unused) {
+            throw new com.ms.com.ComFailException((-2147467263));
         }
         
         /// <summary> Not implemented; always fails. </summary>
@@ -807,7 +817,7 @@ namespace com.renvonix.automation {
                     }
                 }
             }
-            catch (System.Exception exception) {
+            catch (global::System.Exception exception) {
                 java.lang.Throwable e = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(exception);
             }
 
@@ -895,7 +905,7 @@ namespace com.renvonix.automation {
                             
                             hWnd = User32.GetWindow(hWnd, 2); // GW_HWNDNEXT
                         }
-                        catch (System.Exception) {
+                        catch (global::System.Exception) {
                             // Any failure while walking ends the walk, and the method returns
                             // null.
                             hWnd = 0;
@@ -903,7 +913,7 @@ namespace com.renvonix.automation {
                     }
                 }
             }
-            catch (System.Exception e) {
+            catch (global::System.Exception e) {
                 com.renvonix.utils.ApplicationContext.debug(e.Message);
             }
             
@@ -1201,12 +1211,12 @@ namespace com.renvonix.automation {
                 }
                 
                 [com.ms.vjsharp.cor.JavaFlags(32770)]
-                [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+                [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
                 private RenvonixRoot.DesignFactoryObserver observer;
             }
             
             [com.ms.vjsharp.cor.JavaFlags(32770)]
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private RenvonixRoot root;
         }
         
@@ -1273,7 +1283,7 @@ namespace com.renvonix.automation {
             }
             
             [com.ms.vjsharp.cor.JavaFlags(32770)]
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private RenvonixRoot outerRoot;
             
             [com.ms.vjsharp.cor.JavaFlags(16)]
@@ -1321,7 +1331,7 @@ namespace com.renvonix.automation {
             }
             
             [com.ms.vjsharp.cor.JavaFlags(32770)]
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private RenvonixRoot outerRoot;
             
             [com.ms.vjsharp.cor.JavaFlags(16)]
@@ -1369,11 +1379,22 @@ namespace com.renvonix.automation {
             }
             
             [com.ms.vjsharp.cor.JavaFlags(32770)]
-            [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+            [global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
             private RenvonixRoot outerRoot;
             
             [com.ms.vjsharp.cor.JavaFlags(16)]
             public readonly RenvonixRoot root;
         }
+        object ValreVo.IADRoot.EventManager { get { return get_EventManager(); } }
+        string ValreVo.IADRoot.LanguageForResources { get { return get_LanguageForResources(); } }
+        ValreVo.IADUsers ValreVo.IADRoot.ListedUsers { get { return get_ListedUsers(); } }
+        ValreVo.IADRepositories ValreVo.IADRoot.Repositories { get { return get_Repositories(); } }
+        ValreVo.IADSessions ValreVo.IADRoot.Sessions { get { return get_Sessions(); } }
+        ValreVo.IADTeams ValreVo.IADRoot.Teams { get { return get_Teams(); } }
+        ValreVo.IADSession ValreVo.IADRoot.TopmostSession { get { return get_TopmostSession(); } }
+        ValreVo.ADObjectType ValreVo.IADRoot.Type { get { return get_Type(); } }
+        ValreVo.IADUser ValreVo.IADRoot.User { get { return get_User(); } }
+        ValreVo.IADVaultInfo ValreVo.IADRoot.VaultInfo { get { return get_VaultInfo(); } }
+        string ValreVo.IADRoot.Version { get { return get_Version(); } }
     }
 }

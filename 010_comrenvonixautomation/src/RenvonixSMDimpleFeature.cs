@@ -17,5 +17,7 @@ namespace com.renvonix.automation {
 		public override ValreVo.ADPartFeatureType get_FeatureType() {
 			return ((ValreVo.ADPartFeatureType)(15));
 		}
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
+		bool ValreVo.IADPartFeature.IsSheetMetalFeature { get { return get_IsSheetMetalFeature(); } }
 	}
 }

@@ -34,5 +34,7 @@ namespace com.renvonix.automation {
 				this._ncw_obj = new RenvonixSMUnbendFeature_NCW(this);
 			return this._ncw_obj;
 		}
+		bool ValreVo.IADPartFeature.IsSheetMetalFeature { get { return get_IsSheetMetalFeature(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

@@ -133,7 +133,7 @@ namespace com.renvonix.automation
 		}
 
 		public RenvonixScaleFeature(RenvonixRoot root, RenvonixPartSession session, com.renvonix.design.IDesignState state)
-			: base(root, (RenvonixSession)session, state)
+			: base(root, session, state)
 		{
 			this.root = root;
 			this.session = session;
@@ -196,5 +196,12 @@ namespace com.renvonix.automation
 			System.Object _retval = this._ncw_obj;
 			return _retval;
 		}
+		bool ValreVo.IADScaleFeature.IsUniformScaling { get { return get_IsUniformScaling(); } }
+		bool ValreVo.IADScaleFeature.ScaleAboutCenteroid { get { return get_ScaleAboutCenteroid(); } }
+		ValreVo.IADParameter ValreVo.IADScaleFeature.UniformScaleFactor { get { return get_UniformScaleFactor(); } }
+		ValreVo.IADParameter ValreVo.IADScaleFeature.UniformScaleFactorX { get { return get_UniformScaleFactorX(); } }
+		ValreVo.IADParameter ValreVo.IADScaleFeature.UniformScaleFactorY { get { return get_UniformScaleFactorY(); } }
+		ValreVo.IADParameter ValreVo.IADScaleFeature.UniformScaleFactorZ { get { return get_UniformScaleFactorZ(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

@@ -269,6 +269,7 @@ namespace com.renvonix.automation
 				// Unlike Save, the mediator here is built for the root session and all its
 				// sub-sessions. Each one gets the same destination below.
 				com.renvonix.engineering.client.SaveWorkspaceMediator saveWorkspaceMediator = new com.renvonix.engineering.client.SaveWorkspaceMediator(this.session, rootVersionReference, true, true, 0);
+				this.lastSaveMediator = saveWorkspaceMediator;
 				saveWorkspaceMediator.setExportFileMediator(new com.renvonix.engineering.client.ExportFileMediator(this.session));
 				if (flag)
 				{
@@ -1293,5 +1294,15 @@ namespace com.renvonix.automation
 				return result;
 			}
 		}
+		ValreVo.IADGeometryFactory ValreVo.IADSession.GeometryFactory { get { return get_GeometryFactory(); } }
+		string ValreVo.IADSession.Identifier { get { return get_Identifier(); } }
+		bool ValreVo.IADSession.IsGUIVisible { get { return get_IsGUIVisible(); } }
+		string ValreVo.IADSession.Name { get { return get_Name(); } }
+		ValreVo.IADParameters ValreVo.IADSession.Parameters { get { return get_Parameters(); } }
+		object ValreVo.IADSession.PreviewSnapshot { get { return get_PreviewSnapshot(); } }
+		ValreVo.IADRoot ValreVo.IADSession.Root { get { return get_Root(); } }
+		ValreVo.IObjectCollector ValreVo.IADSession.SelectedObjects { get { return get_SelectedObjects(); } }
+		ValreVo.ADObjectSubType ValreVo.IADSession.SessionType { get { return get_SessionType(); } }
+		ValreVo.ADObjectType ValreVo.IADSession.Type { get { return get_Type(); } }
 	}
 }

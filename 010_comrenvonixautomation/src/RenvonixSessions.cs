@@ -313,5 +313,7 @@ namespace com.renvonix.automation
             object result = _ncw_obj;
             return result;
         }
+        int ValreVo.IADSessions.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADSessions.Enum { get { return get_Enum(); } }
     }
 }

@@ -181,5 +181,12 @@ namespace com.renvonix.automation
             object result = _ncw_obj;
             return result;
         }
+        ValreVo.IADBody ValreVo.IADShell.Body { get { return get_Body(); } }
+        ValreVo.IADEdges ValreVo.IADShell.Edges { get { return get_Edges(); } }
+        ValreVo.IADFaces ValreVo.IADShell.Faces { get { return get_Faces(); } }
+        ValreVo.IADLump ValreVo.IADShell.Lump { get { return get_Lump(); } }
+        ValreVo.IADPartSession ValreVo.IADShell.Part { get { return get_Part(); } }
+        ValreVo.ADTopologyType ValreVo.IADShell.TopologyType { get { return get_TopologyType(); } }
+        ValreVo.ADObjectType ValreVo.IADShell.Type { get { return get_Type(); } }
     }
 }

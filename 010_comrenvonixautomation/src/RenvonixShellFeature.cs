@@ -215,5 +215,11 @@ namespace com.renvonix.automation
             object result = _ncw_obj;
             return result;
         }
+        bool ValreVo.IADShellFeature.IsShellOutward { get { return get_IsShellOutward(); } }
+        ValreVo.IObjectCollector ValreVo.IADShellFeature.MultiThicknessFaces { get { return get_MultiThicknessFaces(); } }
+        global::System.Array ValreVo.IADShellFeature.MultiThicknesses { get { return get_MultiThicknesses(); } }
+        ValreVo.IObjectCollector ValreVo.IADShellFeature.RemovedFaces { get { return get_RemovedFaces(); } }
+        ValreVo.IADParameter ValreVo.IADShellFeature.StandardThickness { get { return get_StandardThickness(); } }
+        ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
     }
 }

@@ -130,5 +130,8 @@ namespace com.renvonix.automation
             string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             return str;
         }
+        int ValreVo.IADShells.Count { get { return get_Count(); } }
+        ValreVo.DIEnum ValreVo.IADShells.Enum { get { return get_Enum(); } }
+        ValreVo.IADPartSession ValreVo.IADShells.Session { get { return get_Session(); } }
     }
 }

@@ -802,5 +802,39 @@ namespace com.renvonix.automation
 			
 		}
          #endregion
+		/// <summary>
+		/// Runs the sketch checks of the sketch's block analysis on this sketch (healing it first when
+		/// asked) and hands back what they found. The mediator orders its flags intersections before
+		/// overlaps.
+		/// </summary>
+		public virtual ValreVo.IAnalyzedSketchData Analyze(bool bDisjointEnds, bool bOpenLoops, bool bOverLaps, bool bSelfIntersections, bool bDegenerateFigures, bool bHealSketch, double dblHealingTolerance)
+		{
+			try
+			{
+				if (isObjectValid())
+				{
+					com.renvonix.design.IDesignSketchSession sketchSession = ((com.renvonix.design.IDesignSession)session.getEngineeringSession()).getSketchSessionForSketch(sketch);
+					com.renvonix.engineering.client.BlockAnalysisMediator mediator = new com.renvonix.engineering.client.BlockAnalysisMediator(null, sketchSession);
+					com.fenvovio.jgl.Sequence data = mediator.analyzeAndHeal(bDisjointEnds, bOpenLoops, bSelfIntersections, bOverLaps, bDegenerateFigures, bHealSketch, dblHealingTolerance);
+					return new AnalyzedSketchData(root, session, this, data);
+				}
+			}
+			catch (System.Exception e)
+			{
+				ExceptionMap.getSingleton().handleException(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+			}
+			return null;
+		}
+
+		/// <summary> A sketch is suppressed with the state of its define operation. </summary>
+		public virtual bool get_IsSuppressed()
+		{
+			return isObjectValid() && ((com.renvonix.engineering.ISuppressible)sketch.getDefineSketchOperation().getState()).isSuppressed();
+		}
+
+		bool ValreVo.IADSketch.IsSuppressed { get { return get_IsSuppressed(); } }
+		void ValreVo.IADSketch.GetExtents(out ValreVo.IAD2DPoint ppLower, out ValreVo.IAD2DPoint ppUpper) { ppLower = default; ppUpper = default; GetExtents(ref ppLower, ref ppUpper); }
+		void ValreVo.IADSketch.MapFromSketchToWorld(double uCoord, double vCoord, out ValreVo.IADPoint xyzPoint) { xyzPoint = default; MapFromSketchToWorld(uCoord, vCoord, ref xyzPoint); }
+		void ValreVo.IADSketch.MapFromWorldToSketch(ValreVo.IADPoint xyzPoint, out double uCoord, out double vCoord) { uCoord = default; vCoord = default; MapFromWorldToSketch(xyzPoint, ref uCoord, ref vCoord); }
 	}
 }

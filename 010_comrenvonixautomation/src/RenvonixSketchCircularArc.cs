@@ -150,5 +150,11 @@ namespace com.renvonix.automation {
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADSketchPoint ValreVo.IADSketchCircularArc.Center { get { return get_Center(); } }
+		ValreVo.IADSketchPoint ValreVo.IADSketchCircularArc.End { get { return get_End(); } }
+		double ValreVo.IADSketchCircularArc.IncludedAngle { get { return get_IncludedAngle(); } }
+		double ValreVo.IADSketchCircularArc.Radius { get { return get_Radius(); } }
+		ValreVo.IADSketchPoint ValreVo.IADSketchCircularArc.Start { get { return get_Start(); } }
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -147,5 +147,10 @@ namespace com.renvonix.automation {
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADSketchPoint ValreVo.IADSketchEllipse.Center { get { return get_Center(); } }
+		double ValreVo.IADSketchEllipse.MajorAxis { get { return get_MajorAxis(); } }
+		double ValreVo.IADSketchEllipse.MajorAxisAngle { get { return get_MajorAxisAngle(); } }
+		double ValreVo.IADSketchEllipse.MinorMajorRatio { get { return get_MinorMajorRatio(); } }
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -188,5 +188,12 @@ namespace com.renvonix.automation {
 			}
 			return _ncw_obj;
 		}
+		ValreVo.IADSketchPoint ValreVo.IADSketchEllipticArc.Center { get { return get_Center(); } }
+		ValreVo.IADSketchPoint ValreVo.IADSketchEllipticArc.End { get { return get_End(); } }
+		double ValreVo.IADSketchEllipticArc.MajorAxis { get { return get_MajorAxis(); } }
+		double ValreVo.IADSketchEllipticArc.MajorAxisAngle { get { return get_MajorAxisAngle(); } }
+		double ValreVo.IADSketchEllipticArc.MinorMajorRatio { get { return get_MinorMajorRatio(); } }
+		ValreVo.IADSketchPoint ValreVo.IADSketchEllipticArc.Start { get { return get_Start(); } }
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

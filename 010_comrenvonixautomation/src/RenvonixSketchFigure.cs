@@ -67,7 +67,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         }
         catch (System.Exception e)
         {
-            com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+            java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
             ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
         }
     }
@@ -133,7 +133,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         }
         catch (System.Exception e)
         {
-            com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+            java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
             ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
         }
 
@@ -166,7 +166,7 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
         }
         catch (System.Exception e)
         {
-            com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+            java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
             ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
         }
     }
@@ -297,5 +297,12 @@ public class RenvonixSketchFigure : com.ms.com.IUnknown, ValreVo.IADSketchFigure
             _ncw_obj = new com.renvonix.automation.RenvonixSketchFigure_NCW(this);
         return _ncw_obj;
     }
+	ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
+	bool ValreVo.IADSketchFigure.IsAnchored { get { return get_IsAnchored(); } set { set_IsAnchored(value); } }
+	bool ValreVo.IADSketchFigure.IsOwned { get { return get_IsOwned(); } }
+	bool ValreVo.IADSketchFigure.IsReference { get { return get_IsReference(); } set { set_IsReference(value); } }
+	ValreVo.IADRoot ValreVo.IADSketchFigure.Root { get { return get_Root(); } }
+	ValreVo.IADSketch ValreVo.IADSketchFigure.Sketch { get { return get_Sketch(); } }
+	ValreVo.ADObjectType ValreVo.IADSketchFigure.Type { get { return get_Type(); } }
 }
 }

@@ -770,5 +770,8 @@ namespace com.renvonix.automation
 				return factory;
 			}
 		}
+		int ValreVo.IADSketchFigures.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADSketchFigures.Enum { get { return get_Enum(); } }
+		ValreVo.IADSketch ValreVo.IADSketchFigures.Sketch { get { return get_Sketch(); } }
 	}
 }

@@ -95,5 +95,9 @@ namespace com.renvonix.automation {
 				this._ncw_obj = new RenvonixSketchLine_NCW(this);
 			return this._ncw_obj;
 		}
+		ValreVo.IADSketchPoint ValreVo.IADSketchLine.End { get { return get_End(); } }
+		double ValreVo.IADSketchLine.Length { get { return get_Length(); } }
+		ValreVo.IADSketchPoint ValreVo.IADSketchLine.Start { get { return get_Start(); } }
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -130,5 +130,10 @@ namespace com.renvonix.automation {
 				this._ncw_obj = new RenvonixSketchPoint_NCW(this);
 			return this._ncw_obj;
 		}
+		bool ValreVo.IADSketchPoint.IsSketchNode { get { return get_IsSketchNode(); } }
+		double ValreVo.IADSketchPoint.X { get { return get_X(); } }
+		double ValreVo.IADSketchPoint.Y { get { return get_Y(); } }
+		ValreVo.ADObjectType ValreVo.IADSketchFigure.Type { get { return get_Type(); } }
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -65,5 +65,8 @@ namespace com.renvonix.automation {
 				this._ncw_obj = new RenvonixSketchShapePattern_NCW(this);
 			return this._ncw_obj;
 		}
+		ValreVo.IADCompositeFigure ValreVo.IADComplexSketchFigure.CompositeFigure { get { return get_CompositeFigure(); } }
+		ValreVo.IADCompositeFigure ValreVo.IADSketchShapePattern.CompositeFigure { get { return get_CompositeFigure(); } }
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -63,5 +63,6 @@ namespace com.renvonix.automation {
 				this._ncw_obj = new RenvonixSketchText_NCW(this);
 			return this._ncw_obj;
 		}
+		ValreVo.ADGeometryType ValreVo.IADSketchFigure.FigureType { get { return get_FigureType(); } }
 	}
 }

@@ -93,7 +93,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 }
                 catch (System.Exception e)
                 {
-                    com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+                    java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                     ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
                 }
                 break;
@@ -120,7 +120,7 @@ public class RenvonixSketches : ValreVo.IADSketches
                 }
                 catch (System.Exception e)
                 {
-                    com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+                    java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
                     ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
                 }
                 break;
@@ -224,7 +224,7 @@ public class RenvonixSketches : ValreVo.IADSketches
         }
         catch (System.Exception e)
         {
-            com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+            java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
             ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
         }
         finally
@@ -255,7 +255,7 @@ public class RenvonixSketches : ValreVo.IADSketches
         }
         catch (System.Exception e)
         {
-            com.ms.vjsharp.lang.ThrowableWrapper thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
+            java.lang.Throwable thrown = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
             ExceptionMap.getSingleton().handleException((java.lang.Throwable)thrown);
         }
 
@@ -290,5 +290,8 @@ public class RenvonixSketches : ValreVo.IADSketches
         System.String result = ObjectImpl.jloToString(this);
         return result;
     }
+	int ValreVo.IADSketches.Count { get { return get_Count(); } }
+	ValreVo.DIEnum ValreVo.IADSketches.Enum { get { return get_Enum(); } }
+	ValreVo.IADDesignSession ValreVo.IADSketches.Session { get { return get_Session(); } }
 }
 }

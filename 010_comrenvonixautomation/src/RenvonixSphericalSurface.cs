@@ -61,5 +61,8 @@ namespace com.renvonix.automation {
 				this._ncw_obj = new RenvonixSphericalSurface_NCW(this);
 			return this._ncw_obj;
 		}
+		ValreVo.IADPoint ValreVo.IADSphere.Center { get { return get_Center(); } }
+		double ValreVo.IADSphere.Radius { get { return get_Radius(); } }
+		ValreVo.ADGeometryType ValreVo.IADSurface.SurfaceType { get { return get_SurfaceType(); } }
 	}
 }

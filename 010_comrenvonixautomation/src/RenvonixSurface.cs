@@ -8,41 +8,16 @@ using com.ms.vjsharp.cor;
 using com.fenvovio.jgl;
 using java.util;
 using com.renvonix;
-using com.renvonix.io;
 using com.renvonix.geometry;
 using com.renvonix.topology;
-using com.renvonix.solids;
-using com.renvonix.solids.objectModel;
-using com.renvonix.assembly.objectModel;
 using com.renvonix.automation;
-using com.renvonix.automation.context;
-using com.renvonix.automation.data;
-using com.renvonix.automation.data.io;
-using com.renvonix.automation.data.io.library;
-using com.renvonix.automation.ServerServices;
 using com.renvonix.utils;
 using com.renvonix.net;
-using com.renvonix.rendering;
-using com.renvonix.units;
-using com.renvonix.acisserver;
-using com.renvonix.constraints;
-using com.renvonix.constraints.codes;
-using com.renvonix.modeeps;
-using com.renvonix.core;
 using com.renvonix.database;
 using com.renvonix.parametrics;
 using com.renvonix.design;
-using com.renvonix.design.stp;
-using com.renvonix.design.sketch;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.exceptions;
-using com.renvonix.api;
 using ValreVo;
-using com.renvonix.interfaces;
-using com.renvonix.mathengine;
-using com.renvonix.licensing;
-using com.renvonix.obnofen;
-using com.renvonix.obnofen.exception;
 
 namespace com.renvonix.automation
 {
@@ -232,7 +207,7 @@ namespace com.renvonix.automation
 		/// Each caller array must already have the exact length of the face data; its length sizes
 		/// the SafeArray and its upper bound is checked against the result.
 		/// </summary>
-		public virtual void GetData(ref Array uKnotVector, ref Array vKnotVector, ref Array pPoles, ref Array pWeights)
+		public virtual void GetData(ref global::System.Array uKnotVector, ref global::System.Array vKnotVector, ref global::System.Array pPoles, ref global::System.Array pWeights)
 		{
 			bool rational = true;
 			try
@@ -407,5 +382,12 @@ namespace com.renvonix.automation
 		private bool isRational;
 		[NonSerialized, EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32898)]
 		private object __ncw_obj;
+		ValreVo.ADGeometryType ValreVo.IADSurface.SurfaceType { get { return get_SurfaceType(); } }
+		ValreVo.ADObjectType ValreVo.IADSurface.Type { get { return get_Type(); } }
+		void ValreVo.IADSurface.GetFirstDerivative(double paramU, double paramV, out ValreVo.IADVector ppVectorU, out ValreVo.IADVector ppVectorV) { ppVectorU = default; ppVectorV = default; GetFirstDerivative(paramU, paramV, ref ppVectorU, ref ppVectorV); }
+		void ValreVo.IADSurface.GetParamAtPoint(ValreVo.IADPoint pPoint, out double pParamU, out double pParamV) { pParamU = default; pParamV = default; GetParamAtPoint(pPoint, ref pParamU, ref pParamV); }
+		void ValreVo.IADSurface.GetParameterExtents(out double pUmin, out double pUmax, out double pVmin, out double pVmax) { pUmin = default; pUmax = default; pVmin = default; pVmax = default; GetParameterExtents(ref pUmin, ref pUmax, ref pVmin, ref pVmax); }
+		void ValreVo.IADSurface.GetSecondDerivative(double paramU, double paramV, out ValreVo.IADVector ppVectorUU, out ValreVo.IADVector ppVectorUV, out ValreVo.IADVector ppVectorVV) { ppVectorUU = default; ppVectorUV = default; ppVectorVV = default; GetSecondDerivative(paramU, paramV, ref ppVectorUU, ref ppVectorUV, ref ppVectorVV); }
+		void ValreVo.IADBsplineSurface.GetDefinition(out int pOrderU, out int pOrderV, out int pNumPolesU, out int pNumPolesV, out int pNumKnotsU, out int pNumKnotsV, out bool pIsRational, out bool pIsClosedU, out bool pvIsClosedV, out bool pIsPlanar) { pOrderU = default; pOrderV = default; pNumPolesU = default; pNumPolesV = default; pNumKnotsU = default; pNumKnotsV = default; pIsRational = default; pIsClosedU = default; pvIsClosedV = default; pIsPlanar = default; GetDefinition(ref pOrderU, ref pOrderV, ref pNumPolesU, ref pNumPolesV, ref pNumKnotsU, ref pNumKnotsV, ref pIsRational, ref pIsClosedU, ref pvIsClosedV, ref pIsPlanar); }
 	}
 }

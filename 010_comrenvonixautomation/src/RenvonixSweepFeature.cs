@@ -9,41 +9,16 @@ using com.fenvovio.jgl;
 using java.util;
 using System.Windows.Forms;
 using com.renvonix;
-using com.renvonix.io;
 using com.renvonix.topology;
 using com.renvonix.engineering;
-using com.renvonix.solids;
-using com.renvonix.solids.objectModel;
-using com.renvonix.assembly.objectModel;
 using com.renvonix.automation;
-using com.renvonix.automation.context;
-using com.renvonix.automation.data;
-using com.renvonix.automation.data.io;
-using com.renvonix.automation.data.io.library;
-using com.renvonix.automation.ServerServices;
 using com.renvonix.utils;
 using com.renvonix.net;
-using com.renvonix.rendering;
-using com.renvonix.units;
-using com.renvonix.acisserver;
-using com.renvonix.constraints;
-using com.renvonix.constraints.codes;
-using com.renvonix.modeeps;
-using com.renvonix.core;
 using com.renvonix.database;
 using com.renvonix.parametrics;
 using com.renvonix.design;
-using com.renvonix.design.stp;
-using com.renvonix.design.sketch;
 using com.renvonix.design.sketchXYZ;
-using com.renvonix.design.exceptions;
-using com.renvonix.api;
 using ValreVo;
-using com.renvonix.interfaces;
-using com.renvonix.mathengine;
-using com.renvonix.licensing;
-using com.renvonix.obnofen;
-using com.renvonix.obnofen.exception;
 using Microsoft.Win32;
 
 namespace com.renvonix.automation
@@ -454,5 +429,15 @@ namespace com.renvonix.automation
 		private RenvonixPartSession session;
 		private IDesignState state;
 		[NonSerialized, EditorBrowsable(EditorBrowsableState.Never)]private Object __ncw_obj;
+		ValreVo.IADParameter ValreVo.IADSweepFeature.DraftParameter { get { return get_DraftParameter(); } }
+		ValreVo.IADTargetProxy ValreVo.IADSweepFeature.EndCondition { get { return get_EndCondition(); } }
+		ValreVo.ADPartFeatureEndCondition ValreVo.IADSweepFeature.EndConditionType { get { return get_EndConditionType(); } }
+		bool ValreVo.IADSweepFeature.IsCutout { get { return get_IsCutout(); } }
+		bool ValreVo.IADSweepFeature.IsOutwardDraft { get { return get_IsOutwardDraft(); } set { set_IsOutwardDraft(value); } }
+		bool ValreVo.IADSweepFeature.IsRigid { get { return get_IsRigid(); } set { set_IsRigid(value); } }
+		ValreVo.IObjectCollector ValreVo.IADSweepFeature.Path { get { return get_Path(); } }
+		ValreVo.IADSketch ValreVo.IADSweepFeature.Sketch { get { return get_Sketch(); } }
+		double ValreVo.IADSweepFeature.ToGeometryOffset { get { return get_ToGeometryOffset(); } }
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

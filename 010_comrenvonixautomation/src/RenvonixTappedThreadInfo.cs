@@ -141,5 +141,15 @@ namespace com.renvonix.automation {
 		public virtual TappedThread getTappedThread() {
 			return threadInfo;
 		}
+		bool ValreVo.IADTappedThreadInfo.IsValidThread { get { return get_IsValidThread(); } }
+		double ValreVo.IADTappedThreadInfo.MajorDiameter { get { return get_MajorDiameter(); } }
+		double ValreVo.IADTappedThreadInfo.MinorDiameter { get { return get_MinorDiameter(); } }
+		string ValreVo.IADTappedThreadInfo.Name { get { return get_Name(); } }
+		double ValreVo.IADTappedThreadInfo.Pitch { get { return get_Pitch(); } }
+		double ValreVo.IADTappedThreadInfo.PitchDiameter { get { return get_PitchDiameter(); } }
+		double ValreVo.IADTappedThreadInfo.TapDrillDiameter { get { return get_TapDrillDiameter(); } }
+		string ValreVo.IADTappedThreadInfo.ThreadClass { get { return get_ThreadClass(); } }
+		double ValreVo.IADTappedThreadInfo.ThreadLength { get { return get_ThreadLength(); } }
+		ValreVo.ADTappedThreadType ValreVo.IADTappedThreadInfo.ThreadType { get { return get_ThreadType(); } }
 	}
 }

@@ -29,5 +29,7 @@ namespace com.renvonix.automation
 		public virtual object get_Target() {
 			return target;
 		}
+		ValreVo.IADOccurrence ValreVo.IADTargetProxy.Occurrence { get { return get_Occurrence(); } }
+		object ValreVo.IADTargetProxy.Target { get { return get_Target(); } }
 	}
 }

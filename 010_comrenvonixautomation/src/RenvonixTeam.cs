@@ -79,5 +79,10 @@ namespace com.renvonix.automation {
 		private Team3 getTeam() {
 			throw ExceptionMap.getSingleton().getCustomException(E_NOTIMPL);
 		}
+		string ValreVo.IADTeam.Name { get { return get_Name(); } }
+		ValreVo.IADTeamRoles ValreVo.IADTeam.Roles { get { return get_Roles(); } }
+		ValreVo.IADRoot ValreVo.IADTeam.Root { get { return get_Root(); } }
+		ValreVo.IADUsers ValreVo.IADTeam.TeamMembers { get { return get_TeamMembers(); } }
+		ValreVo.ADObjectType ValreVo.IADTeam.Type { get { return get_Type(); } }
 	}
 }

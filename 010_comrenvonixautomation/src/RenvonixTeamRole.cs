@@ -43,5 +43,9 @@ namespace com.renvonix.automation {
 		public virtual IADRoot get_Root() {
 			return root;
 		}
+		string ValreVo.IADTeamRole.RoleName { get { return get_RoleName(); } }
+		ValreVo.IADRoot ValreVo.IADTeamRole.Root { get { return get_Root(); } }
+		string ValreVo.IADTeamRole.TeamName { get { return get_TeamName(); } }
+		ValreVo.ADObjectType ValreVo.IADTeamRole.Type { get { return get_Type(); } }
 	}
 }

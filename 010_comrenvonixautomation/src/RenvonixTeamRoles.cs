@@ -51,5 +51,7 @@ namespace com.renvonix.automation {
 		private EnumVariant getAutoEnum() {
 			throw ExceptionMap.getSingleton().getCustomException(E_NOTIMPL);
 		}
+		int ValreVo.IADTeamRoles.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADTeamRoles.Enum { get { return get_Enum(); } }
 	}
 }

@@ -50,5 +50,7 @@ namespace com.renvonix.automation {
 		private EnumVariant getAutoEnum() {
 			throw ExceptionMap.getSingleton().getCustomException(E_NOTIMPL);
 		}
+		int ValreVo.IADTeams.Count { get { return get_Count(); } }
+		ValreVo.DIEnum ValreVo.IADTeams.Enum { get { return get_Enum(); } }
 	}
 }

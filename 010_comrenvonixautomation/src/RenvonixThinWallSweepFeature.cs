@@ -1,8 +1,6 @@
 using System.Runtime.InteropServices;
 using com.renvonix.automation;
 using com.renvonix.geometry;
-using com.renvonix.tess;
-using com.generationjava.io;
 using com.fenvovio.jgl;
 using com.ms.vjsharp.cor;
 using com.ms.com;
@@ -39,5 +37,6 @@ namespace com.renvonix.automation {
 		public override string getText() {
 			return null;
 		}
+		ValreVo.ADPartFeatureType ValreVo.IADPartFeature.FeatureType { get { return get_FeatureType(); } }
 	}
 }

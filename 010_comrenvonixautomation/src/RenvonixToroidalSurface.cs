@@ -1,10 +1,6 @@
 using System.Runtime.InteropServices;
 using com.renvonix.geometry;
-using com.renvonix.mfg;
-using com.renvonix.mfg.engine;
-using com.renvonix.economy;
 using com.renvonix.design;
-using com.renvonix.material;
 using com.renvonix.automation;
 using com.renvonix.utils;
 using com.ms.com;
@@ -70,5 +66,10 @@ namespace com.renvonix.automation {
 			// Same -1 sentinel as the major radius for an invalid face.
 			return -1;
 		}
+		ValreVo.IADVector ValreVo.IADTorus.Axis { get { return get_Axis(); } }
+		ValreVo.IADPoint ValreVo.IADTorus.Center { get { return get_Center(); } }
+		double ValreVo.IADTorus.MajorRadius { get { return get_MajorRadius(); } }
+		double ValreVo.IADTorus.MinorRadius { get { return get_MinorRadius(); } }
+		ValreVo.ADGeometryType ValreVo.IADSurface.SurfaceType { get { return get_SurfaceType(); } }
 	}
 }

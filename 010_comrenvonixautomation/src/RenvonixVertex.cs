@@ -239,6 +239,14 @@ public class RenvonixVertex : IUnknown, IADVertex, IAdapter, ICOMAccessable
 		
 		return _ncw_obj;
 	}
+	ValreVo.IADBody ValreVo.IADVertex.Body { get { return get_Body(); } }
+	ValreVo.IADEdges ValreVo.IADVertex.Edges { get { return get_Edges(); } }
+	ValreVo.IADFaces ValreVo.IADVertex.Faces { get { return get_Faces(); } }
+	global::System.Array ValreVo.IADVertex.Key { get { return get_Key(); } }
+	ValreVo.IADPartSession ValreVo.IADVertex.Part { get { return get_Part(); } }
+	ValreVo.IADPoint ValreVo.IADVertex.Point { get { return get_Point(); } }
+	ValreVo.ADTopologyType ValreVo.IADVertex.TopologyType { get { return get_TopologyType(); } }
+	ValreVo.ADObjectType ValreVo.IADVertex.Type { get { return get_Type(); } }
 } // end of class
 
 }

@@ -32,7 +32,7 @@ public class RenvonixVertices : IADVertices
 	
 	public virtual IUnknown get_NewEnum()
 	{
-		IUnknown _new = JCW.__IUnknown_Helper.AttemptQI(getAutoEnum());
+		IUnknown _new = com.ms.com.JCW.__IUnknown_Helper.AttemptQI(getAutoEnum());
 		return _new;
 	}
 	
@@ -128,6 +128,9 @@ public class RenvonixVertices : IADVertices
 	private RenvonixRoot root;
 	private RenvonixPartSession session;
 	private com.fenvovio.jgl.Sequence vertices;
+	int ValreVo.IADVertices.Count { get { return get_Count(); } }
+	ValreVo.DIEnum ValreVo.IADVertices.Enum { get { return get_Enum(); } }
+	ValreVo.IADPartSession ValreVo.IADVertices.Session { get { return get_Session(); } }
 } // end of class
 
 }

@@ -13,6 +13,27 @@ namespace com.renvonix.resources
 		{
 		}
         #endregion
+        #region Public Method(s)
+        /// <summary>
+        /// Adds the image files of the working directory (the folder ResourceScript runs in) to the
+        /// engine, each under its file name without the extension: icons (.ico) as icons, bitmaps
+        /// (.bmp, .gif, .jpg, .png) as images.
+        /// </summary>
+        public virtual void addResources(ResourceEngine engine)
+        {
+            string[] files = System.IO.Directory.GetFiles(System.IO.Directory.GetCurrentDirectory());
+            System.Array.Sort(files, System.StringComparer.Ordinal);
+            foreach (string file in files)
+            {
+                string name = System.IO.Path.GetFileNameWithoutExtension(file);
+                string extension = System.IO.Path.GetExtension(file).ToLowerInvariant();
+                if (extension == ".ico")
+                    engine.addIcon(name, new Icon(file));
+                else if (extension == ".bmp" || extension == ".gif" || extension == ".jpg" || extension == ".png")
+                    engine.addImage(name, new Bitmap(file));
+            }
+        }
+        #endregion
         #region Protected Method(s)
         /// <summary>
         /// Java-style clone. ObjectImpl.clone runs first, then the shallow memberwise copy is

@@ -49,7 +49,7 @@ namespace com.renvonix.resources
 		/// Keys are lower-case three-letter language codes and values are Java encoding names. A
 		/// code listed twice in the table would keep only its last encoding.
 		/// </summary>
-		private static readonly HashMap encodingMap = MapFactory.createWrappedHashMap();
+		private static readonly HashMap encodingMap = new HashMap();
 		private const string DEFAULT_ENCODING = "UTF8";
 		private static readonly string[][] encodings = { 
 			new string[]{"enu", "iso-8859-1"}, 	// English (U.S.)
@@ -456,6 +456,36 @@ namespace com.renvonix.resources
 		#endregion
 	
 		#region Private Method(s)
+		/// <summary>
+		/// Turns the escapes of a resource text file's value (\\, \n, \t, \r) into the characters
+		/// they stand for; a backslash before any other character, or at the end, stays.
+		/// </summary>
+		private static string formatString(string value)
+		{
+			System.Text.StringBuilder result = new System.Text.StringBuilder(value.Length);
+			for (int i = 0; i < value.Length; i++)
+			{
+				char c = value[i];
+				if (c == '\\' && i + 1 < value.Length && "\\ntr".IndexOf(value[i + 1]) != -1)
+				{
+					char next = value[++i];
+					c = next == 'n' ? '\n' : next == 't' ? '\t' : next == 'r' ? '\r' : '\\';
+				}
+				result.Append(c);
+			}
+			return result.ToString();
+		}
+
+		/// <summary>
+		/// The language licence code of a three-letter language code: the value of the MASK_LANG_
+		/// constant named after it (e.g. "ell" gives MASK_LANG_ELL, 10). A language without such a
+		/// constant has no code, and the lookup throws.
+		/// </summary>
+		private static int getLangLicenseCode(string tla)
+		{
+			return java.lang.Class.FromType(typeof(ResourceFileHandler)).getField(LANG_MASK_PREFIX + tla.ToUpper()).getInt(null);
+		}
+
 		/// <summary>
 		/// Errors on close are swallowed so cleanup in finally blocks cannot hide the original
 		/// exception.

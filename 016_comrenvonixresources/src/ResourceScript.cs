@@ -26,7 +26,7 @@ public class ResourceScript
 	private const double DEFAULT_SCALING_FACTOR = 1.4;
 	private const System.String DELIMITER = "~";
 
-	private static readonly BinaryPredicate stringSortPredicate;
+	private static readonly BinaryPredicate stringSortPredicate = new ResourceScript.KeyPairPredicate();
 
 	private ResourceEngine resourceEngine;
 	private ResourceBuilder resourceBuilder;

@@ -75,6 +75,25 @@ if (System.Environment.GetEnvironmentVariable(""JOB"") == ""read"") {
   foreach (var m in admin.readMessages(uc, ""Inbox"", admin.readMessageReferencesInMailbox(uc, ""Inbox"")))
     System.Console.WriteLine(""read from "" + m.getSender() + "": "" + m.getSubject() + "" / "" + m.getTextMessage());
 }
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""sendfile"") {
+  admin.getMailboxesForUser(uc);
+  var path = System.IO.Path.GetTempFileName(); System.IO.File.WriteAllText(path, ""p017 file "" + System.DateTime.Now.Ticks);
+  var message = new com.renvonix.messaging.Message(0, 0, 0, uc.getUser(), null, ""with a file"", null, ""p017 file subject"", null);
+  var file = new RemoteFile(new java.io.File(path));
+  message.addAttachment(file);
+  message.addUserRecipient(new com.renvonix.admin.BoundUser(""p017peer@p017""));
+  admin.sendUserMessage(uc, message);
+  System.Console.WriteLine(""sent "" + System.IO.File.ReadAllText(path));
+  file.getFile().delete(); System.IO.File.Delete(path);
+}
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""readfile"") {
+  admin.getMailboxesForUser(uc);
+  foreach (var m in admin.readMessages(uc, ""Inbox"", admin.readMessageReferencesInMailbox(uc, ""Inbox"")))
+    for (var e = m.attachments(); e.hasMoreElements(); ) {
+      var file = e.nextElement() as RemoteFile;
+      if (file != null) System.Console.WriteLine(""file from "" + m.getSender() + "": "" + System.IO.File.ReadAllText(file.getFile().getAbsolutePath()));
+    }
+}
 System.Environment.Exit(0);
 ";
 
@@ -219,6 +238,17 @@ System.Environment.Exit(0);
 			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p017 text [0-9]+) as [0-9]+");
 			Assert.True(sent.Success, string.Join("\n", outputs));
 			Assert.True(outputs[1].Contains("read from p017user@p017: p017 subject / " + sent.Groups[1].Value), string.Join("\n", outputs));
+		}
+
+		/// <summary>A file travels in a message (a RemoteFile attachment): the sender's copy is gone
+		/// once it is sent, the other user reads its bytes from their Inbox.</summary>
+		[Fact]
+		public void AFileSentInAMessageIsReadFromTheOtherUsersInbox()
+		{
+			string[] outputs = runJobs("sendfile", "readfile");
+			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p017 file [0-9]+)");
+			Assert.True(sent.Success, string.Join("\n", outputs));
+			Assert.True(outputs[1].Contains("file from p017user@p017: " + sent.Groups[1].Value), string.Join("\n", outputs));
 		}
 
 		[Fact]

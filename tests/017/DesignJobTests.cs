@@ -28,7 +28,7 @@ namespace tests.p017
 			return session;
 		}
 
-		private static IDesignSession NewExtrudedPart()
+		internal static IDesignSession NewExtrudedPart()
 		{
 			return NewExtrudedPart(BooleanOperator.UNION_OPERATOR);
 		}

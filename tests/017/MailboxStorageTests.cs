@@ -30,6 +30,29 @@ namespace tests.p017
 			Assert.NotNull(repository.readMailboxesForUser("a@p017", null).findMailbox("Sent Items"));
 		}
 
+		/// <summary>A file in a message (a RemoteFile attachment) is stored with its bytes: it reads
+		/// back after the sender's copy is gone.</summary>
+		[Fact]
+		public void AStoredMessageKeepsTheBytesOfItsFile()
+		{
+			tests.p017.EngineStart.Ensure();
+			string root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
+			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
+			foreach (java.io.File dir in dirs) dir.mkdirs();
+			string source = Path.Combine(root, "drawing.txt");
+			File.WriteAllText(source, "the file's bytes");
+			FileMessageRepository repository = new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
+			Message message = new Message(repository.nextMessageId(), 0, 0, new com.renvonix.admin.BoundUser("a@p017"), null, "text", null, "subject", null);
+			com.renvonix.net.RemoteFile file = new com.renvonix.net.RemoteFile(new java.io.File(source));
+			message.addAttachment(file);
+			repository.insertMessage(message, 0);
+			file.getFile().delete();
+			File.Delete(source);
+			com.renvonix.net.RemoteFile read = (com.renvonix.net.RemoteFile)repository.readMessage(message.getMessageId()).getAttachments().at(0);
+			Assert.Equal("the file's bytes", File.ReadAllText(read.getFile().getAbsolutePath()));
+			Assert.Equal(16, read.getSize());
+		}
+
 		[Fact]
 		public void AMailboxTreeCrossesTheObjectStreamsWithItsChildren()
 		{

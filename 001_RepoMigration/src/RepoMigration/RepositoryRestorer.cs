@@ -11,7 +11,7 @@ namespace RepoMigration {
         private const string NAME_EXTENSION = ".name";
         private const string LOCAL_CONFIG_FILE = "LocalRepositories.cfg";
         private const string DEFAULT_USERNAME = "default user";
-        private static readonly string IDENTITY_VALUE_PREFIX;
+        private static readonly string IDENTITY_VALUE_PREFIX = " (";
         private const string IDENTITY_VALUE_SUFFIX = ")";
         private const int MAX_INDEX = 20;
         public RepositoryRestorer() {
@@ -25,6 +25,78 @@ namespace RepoMigration {
             string repositoriesPath = new java.lang.StringBuffer().append(com.renvonix.utils.ApplicationContext.getLocalProfileProductDataPath()).append(System.IO.Path.DirectorySeparatorChar).append(DEFAULT_USERNAME).append(System.IO.Path.DirectorySeparatorChar).append(REPOSITORIES_DIR_NAME).ToString();
             restoreRepository(archiveLocation, repositoriesPath);
         }
+        /// <summary>
+        /// Restores a repository backup (a zip archive of the repository's database, its binaries
+        /// and its "Identifier") into a folder named after its Guid under repositoriesPath, and
+        /// registers it for the default user, where the wizard's context finds it. A repository
+        /// folder already there is kept with the backup extension; a registered repository of
+        /// the same name gets the restored one a " (n)" name.
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;System/Exception;")]
+        public static void restoreRepository(string archiveLocation, string repositoriesPath) {
+            // The shell opens zip files by their extension, so the archive is unzipped from a
+            // ".zip" copy.
+            System.IO.FileInfo zipCopy = new System.IO.FileInfo(System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetRandomFileName() + ".zip"));
+            System.IO.DirectoryInfo unzipped = null;
+            try {
+                System.IO.File.Copy(archiveLocation, zipCopy.FullName);
+                unzipped = getTempFolder();
+                if (!tryWindowsUnzip(zipCopy.FullName, unzipped.FullName) || !System.IO.File.Exists(System.IO.Path.Combine(unzipped.FullName, DATABASE_NAME))) {
+                    throw new System.Exception("Not a repository backup: " + archiveLocation);
+                }
+                java.io.FileInputStream identifierStream = new java.io.FileInputStream(System.IO.Path.Combine(unzipped.FullName, IDENTIFIER_NAME));
+                com.renvonix.repository.RepositoryIdentifier identifier;
+                try {
+                    identifier = com.renvonix.repository.RepositoryIdentifier.fromStream(identifierStream);
+                }
+                finally {
+                    identifierStream.close();
+                }
+                string location = System.IO.Path.Combine(repositoriesPath, identifier.guid.ToString());
+                if (System.IO.Directory.Exists(location)) {
+                    tryDelete(new System.IO.DirectoryInfo(location + BACKUP_EXTENSION));
+                    System.IO.Directory.Move(location, location + BACKUP_EXTENSION);
+                }
+                System.IO.Directory.CreateDirectory(repositoriesPath);
+                System.IO.Directory.Move(unzipped.FullName, location);
+                unzipped = null;
+
+                java.io.File registryFile = new java.io.File(new java.lang.StringBuffer().append(com.renvonix.utils.ApplicationContext.getRoamingProfileProductDataPath()).append(System.IO.Path.DirectorySeparatorChar).append(DEFAULT_USERNAME).ToString(), LOCAL_CONFIG_FILE);
+                com.renvonix.repository.client.RepositoryRegistry registry = new com.renvonix.repository.client.RepositoryRegistry();
+                if (registryFile.exists()) {
+                    registry.loadFromFile(registryFile);
+                }
+                string name = identifier.name;
+                for (int index = 2; index <= MAX_INDEX && isNameTaken(registry, name, identifier); index++) {
+                    name = identifier.name + IDENTITY_VALUE_PREFIX + index + IDENTITY_VALUE_SUFFIX;
+                }
+                identifier = new com.renvonix.repository.RepositoryIdentifier(identifier.guid, name, identifier.v3Name, identifier.type);
+                System.IO.File.WriteAllText(System.IO.Path.Combine(location, com.renvonix.utils.FileHelper.encodeToSafeFileName(name) + NAME_EXTENSION), "");
+                registry.remove(identifier);
+                registry.add(new com.renvonix.repository.client.LocalRepositoryInfo(identifier, location));
+                registryFile.getParentFile().mkdirs();
+                registry.saveToFile(registryFile);
+            }
+            finally {
+                tryDelete(zipCopy);
+                tryDelete(unzipped);
+            }
+        }
+
+        /// <summary>
+        /// Whether another registered repository (another Guid) has this name.
+        /// </summary>
+        private static bool isNameTaken(com.renvonix.repository.client.RepositoryRegistry registry, string name, com.renvonix.repository.RepositoryIdentifier identifier) {
+            java.util.Enumeration registered = registry.getAll().elements();
+            while (registered.hasMoreElements()) {
+                com.renvonix.repository.RepositoryIdentifier other = ((com.renvonix.repository.client.LocalRepositoryInfo)registered.nextElement()).identifier;
+                if (!other.guid.Equals(identifier.guid) && other.name.Equals(name)) {
+                    return true;
+                }
+            }
+            return false;
+        }
+
         /// <summary>
         /// Copies the archive's top-level items into the destination using the Windows shell. It
         /// returns false on any exception and true otherwise.

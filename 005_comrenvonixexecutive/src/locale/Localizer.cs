@@ -916,6 +916,9 @@ namespace com.renvonix.executive.locale {
 
         [JavaFlags(0x8)]
         public static object getLocalizedObject(Localizable localizable) {
+            // The resource files are loaded at the first lookup when no start has loaded them (a
+            // program without the setup, such as the repository migration wizard).
+            initialize();
             string resourceID = localizable.resourceID;
             // Edited resources always take priority and are never written to the cache.
             object regularObject = resourceEditor != null ? resourceEditor.getResourceObject(resourceID) : null;

@@ -140,11 +140,11 @@ namespace com.renvonix.ui
 
         #region static members
 
-        private static Brush ACTIVE_CAPTION_BRUSH;
-        private static Pen ACTIVE_CAPTION_PEN;
-        private static Color BACKGROUND_COLOR;
-        private static Font CAPTION_FONT;
-        private static Color CAPTION_TEXT_COLOR;
+        private static Brush ACTIVE_CAPTION_BRUSH = StyleSheet.getSingleton().getStandardBrush(3);
+        private static Pen ACTIVE_CAPTION_PEN = StyleSheet.getSingleton().getStandardPen(10);
+        private static Color BACKGROUND_COLOR = StyleSheet.getSingleton().getToolbarColor();
+        private static Font CAPTION_FONT = StyleSheet.getSingleton().getCaptionFont();
+        private static Color CAPTION_TEXT_COLOR = StyleSheet.getSingleton().getExplorerBorderColor();
         private static string DUMMY_STRING = "Dummy";
 
         private Control contents;

@@ -106,10 +106,8 @@ namespace com.renvonix.admin
 
 		[JavaThrownExceptions("1;System/Exception;")]
 		[JavaFlags(4)]
-		public CalendarBlockRecurring(SerializationInfo serializationInfo, StreamingContext context)
+		public CalendarBlockRecurring(SerializationInfo serializationInfo, StreamingContext context):base(serializationInfo, context)
 		{
-			// This constructor reads only the recurrence fields and calls the base parameterless
-			// constructor, so the start and end times are not restored from the stream.
 			pattern = serializationInfo.GetInt64(SERIALIZATION_ID_PATTERN);
 			repeatsEvery = serializationInfo.GetInt32(SERIALIZATION_ID_REPEATS_EVERY);
 			endsAfterOccurences = serializationInfo.GetInt32(SERIALIZATION_ID_ENDS_AFTER_OCCURRENCES);
@@ -119,8 +117,7 @@ namespace com.renvonix.admin
 		[JavaThrownExceptions("1;System/Exception;")]
 		public override void  GetObjectData(SerializationInfo serializationInfo, StreamingContext context)
 		{
-			// Only recurrence fields are written here. This override does not call the base
-			// version, so the start and end times are not included.
+			base.GetObjectData(serializationInfo, context);
 			serializationInfo.AddValue(SERIALIZATION_ID_PATTERN, pattern);
 			serializationInfo.AddValue(SERIALIZATION_ID_REPEATS_EVERY, repeatsEvery);
 			serializationInfo.AddValue(SERIALIZATION_ID_ENDS_AFTER_OCCURRENCES, endsAfterOccurences);

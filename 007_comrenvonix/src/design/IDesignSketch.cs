@@ -18,6 +18,8 @@ namespace com.renvonix.design
     /// </summary>
     public interface IDesignSketch : IDesignComponent, IDesignDeletable, ILoftable, IRemoteNameProducer, IRemotePlaneProducerXYZ
     {
+        /// <summary> true if the sketch can be deleted from the design </summary>
+        bool canDelete();
         int countDisplayPrimitives();
         int countGuidePrimitives();
         Sequence getAllProxies();

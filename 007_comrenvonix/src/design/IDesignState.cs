@@ -10,6 +10,11 @@ namespace com.renvonix.design
 	 public interface IDesignState:IDesignComponent, IDesignDeletable, com.renvonix.utils.IRemoteNameProducer
 	 {
 	 /// <summary>
+	/// returns true if this state can be deleted from the design
+	/// </summary>
+	bool canDelete();
+
+	 /// <summary>
 	/// returns true if this state can be suppressed
 	/// <returns>boolean</returns>
 	/// </summary>

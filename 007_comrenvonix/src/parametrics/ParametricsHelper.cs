@@ -119,6 +119,30 @@ namespace com.renvonix.parametrics
 			return outputValue;
 		}
 
+		/// <summary> The Integer that the string holds as a plain whole number, else null (so
+		/// the caller takes the string as an equation). </summary>
+		public static System.Object parseInteger(System.String inputString)
+		{
+			int value;
+			if (inputString != null && int.TryParse(inputString.Trim(), global::System.Globalization.NumberStyles.Integer, global::System.Globalization.CultureInfo.InvariantCulture, out value))
+			{
+				return new java.lang.Integer(value);
+			}
+			return null;
+		}
+
+		/// <summary> The Double that the string holds as a plain number (in the locale's decimal
+		/// separator or '.'), else null (so the caller takes the string as an equation). </summary>
+		public static System.Object parseDouble(System.String inputString)
+		{
+			double value;
+			if (inputString != null && double.TryParse(internalizeEquation(inputString).Trim(), global::System.Globalization.NumberStyles.Float, global::System.Globalization.CultureInfo.InvariantCulture, out value))
+			{
+				return new java.lang.Double(value);
+			}
+			return null;
+		}
+
 		// ---------------------------------------------------------------------------
 		public static System.String localizeEquation(System.String inputString)
 		{

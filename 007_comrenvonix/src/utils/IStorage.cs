@@ -13,16 +13,16 @@ namespace com.renvonix.utils
 	public interface IStorage
 	{
 		[PreserveSig]
-		int CreateStream([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, uint grfMode, uint reserved1, uint reserved2, ref IStream ppstm);
+		int CreateStream([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, uint grfMode, uint reserved1, uint reserved2, [In, Out] ref IStream ppstm);
 
 		[PreserveSig]
-		int OpenStream([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, IntPtr reserved1, uint grfMode, uint reserved2, ref IStream ppstm);
+		int OpenStream([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, IntPtr reserved1, uint grfMode, uint reserved2, [In, Out] ref IStream ppstm);
 
 		[PreserveSig]
-		int CreateStorage([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, uint grfMode, uint reserved1, uint reserved2, ref IStorage ppstg);
+		int CreateStorage([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, uint grfMode, uint reserved1, uint reserved2, [In, Out] ref IStorage ppstg);
 
 		[PreserveSig]
-		int OpenStorage([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, IStorage pstgPriority, uint grfMode, IntPtr snbExclude, uint reserved, ref IStorage ppstg);
+		int OpenStorage([MarshalAs(UnmanagedType.LPWStr)] string pwcsName, IStorage pstgPriority, uint grfMode, IntPtr snbExclude, uint reserved, [In, Out] ref IStorage ppstg);
 
 		[PreserveSig]
 		int CopyTo(uint ciidExclude, IntPtr rgiidExclude, IntPtr snbExclude, IStorage pstgDest);

@@ -12,14 +12,57 @@ namespace com.renvonix.utils
 		{
 		}
 
-		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
-		public static extern int StgOpenStorage(string pwcsName, IStorage pstgPriority, STGM grfMode, IntPtr snbExclude, uint reserved, ref IStorage ppstgOpen);
+		[DllImport("ole32.dll", EntryPoint = "StgOpenStorage", CharSet = CharSet.Unicode)]
+		private static extern int StgOpenStorageOle32(string pwcsName, IStorage pstgPriority, STGM grfMode, IntPtr snbExclude, uint reserved, ref IStorage ppstgOpen);
 
-		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
-		public static extern int StgCreateDocfile(string pwcsName, STGM grfMode, uint reserved, ref IStorage ppstgOpen);
+		[DllImport("ole32.dll", EntryPoint = "StgCreateDocfile", CharSet = CharSet.Unicode)]
+		private static extern int StgCreateDocfileOle32(string pwcsName, STGM grfMode, uint reserved, ref IStorage ppstgOpen);
 
-		[DllImport("ole32.dll", CharSet = CharSet.Unicode)]
-		public static extern int StgIsStorageFile(string pwcsName);
+		[DllImport("ole32.dll", EntryPoint = "StgIsStorageFile", CharSet = CharSet.Unicode)]
+		private static extern int StgIsStorageFileOle32(string pwcsName);
+
+		// Where ole32 is absent (Mono), the structured storage functions are those of its stand-in (stubs/Ole32).
+		public static int StgOpenStorage(string pwcsName, IStorage pstgPriority, STGM grfMode, IntPtr snbExclude, uint reserved, ref IStorage ppstgOpen)
+		{
+			try
+			{
+				return StgOpenStorageOle32(pwcsName, pstgPriority, grfMode, snbExclude, reserved, ref ppstgOpen);
+			}
+			catch (DllNotFoundException)
+			{
+				object storage;
+				int result = Ole32.StructuredStorage.StgOpenStorage(pwcsName, (uint) grfMode, out storage);
+				ppstgOpen = (IStorage) storage;
+				return result;
+			}
+		}
+
+		public static int StgCreateDocfile(string pwcsName, STGM grfMode, uint reserved, ref IStorage ppstgOpen)
+		{
+			try
+			{
+				return StgCreateDocfileOle32(pwcsName, grfMode, reserved, ref ppstgOpen);
+			}
+			catch (DllNotFoundException)
+			{
+				object storage;
+				int result = Ole32.StructuredStorage.StgCreateDocfile(pwcsName, (uint) grfMode, out storage);
+				ppstgOpen = (IStorage) storage;
+				return result;
+			}
+		}
+
+		public static int StgIsStorageFile(string pwcsName)
+		{
+			try
+			{
+				return StgIsStorageFileOle32(pwcsName);
+			}
+			catch (DllNotFoundException)
+			{
+				return Ole32.StructuredStorage.StgIsStorageFile(pwcsName);
+			}
+		}
 
 		[DllImport("ole32.dll", EntryPoint = "CoCreateInstance", PreserveSig = false)]
 		[return: MarshalAs(UnmanagedType.IUnknown)]

@@ -176,6 +176,16 @@ namespace com.renvonix.utils
             {
                 temporaryFileMap = new com.fenvovio.jgl.HashMap();
                 ApplicationContext.getSingleton().registerAutoSingleton(this);
+                try
+                {
+                    // This process's lock file, held open while the factory lives; selfDestruct
+                    // closes and removes it.
+                    TemporaryFile.lockFile = new java.io.FileOutputStream(TemporaryFile.getTemporaryDirectoryPath() + FILE_PREFIX
+                            + TemporaryFile.getProcessID() + LCK_EXTENSION);
+                }
+                catch (java.io.IOException)
+                {
+                }
             }
             public virtual void selfDestruct()
             {

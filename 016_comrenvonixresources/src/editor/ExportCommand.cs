@@ -30,6 +30,33 @@ namespace com.renvonix.resources.editor {
             this.dialogEditor = editor.getDialogEditor();
         }
         
+        /// <summary>
+        /// Asks for a base file name and writes the destination strings and dialogs as text files
+        /// (base_xxx.txt, baseDlg_xxx.txt) and as a resource file (base_xxx.resources).
+        /// </summary>
+        public override void execute() {
+            LocaleCode code = this.editor.getTable().getDestinationLocaleCode();
+            SaveFileDialog dialog = new SaveFileDialog();
+            dialog.setInitialDir(this.editor.getExportDirectory());
+            dialog.setFileName(Localizer.STRING_RESOURCES_BASE_NAME);
+            if (this.processOK(dialog, code)) {
+                String baseName = dialog.getFileName();
+                this.editor.setExportDirectory(File.getDirectory(baseName));
+                com.fenvovio.jgl.HashMap resourceMap = new com.fenvovio.jgl.HashMap();
+                java.util.Enumeration records = this.editor.getTable().getRecords().elements();
+                while (records.hasMoreElements()) {
+                    StringRecord record = (StringRecord) records.nextElement();
+                    resourceMap.put(record.resourceID, record.destinationString);
+                }
+                this.dialogEditor.fillInDialogResources(resourceMap);
+                ResourceFileHandler.exportToTextFile(resourceMap, 
+                    new java.io.File(this.createFileName(baseName, code, ".txt", false)), 
+                    new java.io.File(this.createFileName(baseName, code, ".txt", true)), code);
+                ResourceFileHandler.writeResources(
+                    new java.io.File(this.createFileName(baseName, code, ".resources", false)), resourceMap);
+            }
+        }
+
         private String createFileName(String baseName, LocaleCode code, 
             String extension, bool isDialogFile) {
             // For example, base "App" with three-letter code "deu" gives "App_deu.txt", or

@@ -6,7 +6,7 @@ namespace com.renvonix.resources.editor
  * IStringEditorProfileKeys, the keys used to access the application context
  * profile.
  */
-public class IStringEditorProfileKeys
+public interface IStringEditorProfileKeys
 {
 	public const System.String MENU_KEY			= "StringEditor.Menu";
 	public const System.String POPUP_MENU_KEY		= "StringEditor.PopupMenu";

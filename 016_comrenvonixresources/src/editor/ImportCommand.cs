@@ -31,6 +31,54 @@ namespace com.renvonix.resources.editor
         }
 
         /// <summary>
+        /// Reads the chosen file (by the filter picked: string text, dialog text, resources or
+        /// Eurocity) as destination resources of the editor.
+        /// </summary>
+        public override void execute()
+        {
+            com.ms.wfc.ui.OpenFileDialog dialog = new com.ms.wfc.ui.OpenFileDialog();
+            dialog.setFilter("String files (*.txt)|*.txt|Dialog files (*.txt)|*.txt|Resource files (*.resources)|*.resources|Eurocity files (*.txt)|*.txt");
+            dialog.setInitialDir(stringEditor.getExportDirectory());
+            if (dialog.showDialog() != com.ms.wfc.ui.DialogResult.OK)
+            {
+                return;
+            }
+            try
+            {
+                java.io.File file = new java.io.File(dialog.getFileName());
+                HashMap map;
+                switch (dialog.getFilterIndex())
+                {
+                    case FILTER_DIALOG_TXT:
+                        map = importDialogTextFile(file);
+                        break;
+                    case FILTER_RESOURCES:
+                        map = importResourcesFile(file);
+                        break;
+                    case FILTER_EUROCITY:
+                        HashMap sourceMap = new HashMap();
+                        java.util.Enumeration records = stringEditor.getTable().getRecords().elements();
+                        while (records.hasMoreElements())
+                        {
+                            StringRecord record = (StringRecord)records.nextElement();
+                            sourceMap.put(record.resourceID, record.sourceString);
+                        }
+                        map = importEurocityFile(file, sourceMap);
+                        break;
+                    default:
+                        map = importStringTextFile(file);
+                        break;
+                }
+                dialogEditor.reloadDestinationResources(map);
+                stringEditor.reloadDestinationResources(map);
+            }
+            catch (Exception e)
+            {
+                com.renvonix.utils.ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+            }
+        }
+
+        /// <summary>
         /// Returns the Eurocity value stored under the ampersand-stripped candidate, or null
         /// unchanged. Failing that, text before the first ellipsis is looked up and the ellipsis
         /// re-appended, so "&amp;Open..." can match a key "Open". With no match the original

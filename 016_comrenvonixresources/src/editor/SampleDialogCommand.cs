@@ -7,12 +7,8 @@ using com.ms.wfc.html;
 using com.ms.wfc.data;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.controls;
-using com.renvonix.controls.table;
-using com.renvonix.client.executive.data;
 using com.renvonix.executive;
 
-using com.ms.wfc.ui.design;
 
 
 namespace com.renvonix.resources.editor
@@ -26,6 +22,11 @@ namespace com.renvonix.resources.editor
 			// Kept so the command can reach the editor it was built for; nothing else here reads
 			// it.
 			this.editor = editor;
+		}
+
+		public override void execute()
+		{
+			SampleDialog.display(editor);
 		}
 	}
 }

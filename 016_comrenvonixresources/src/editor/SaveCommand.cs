@@ -9,17 +9,11 @@ using com.ms.wfc.html;
 using com.ms.wfc.data;
 using com.renvonix.ui;
 using com.renvonix.utils;
-using com.renvonix.controls;
-using com.renvonix.controls.table;
-using com.renvonix.client.executive.data;
 using com.renvonix.executive;
 using com.renvonix.resources ;
 using com.ms.wfc.io;
-using com.renvonix.client.graphics;
-using com.renvonix.ui.utils;
 using com.renvonix.executive.locale;
 
-using com.ms.wfc.ui.design;
 
 using com.renvonix.tools;
 
@@ -37,6 +31,31 @@ namespace com.renvonix.resources.editor
 			this.dialogEditor = stringEditor.getDialogEditor();
 		}
 		
+		/// <summary>
+		/// Writes the destination strings and the dialogs to the destination language's resource
+		/// file (the file the editor opened), then keeps the language profile and clears the
+		/// dirty state.
+		/// </summary>
+		public override void execute()
+		{
+			StringTable table = stringEditor.getTable();
+			java.io.File destinationFile = new java.io.File(Localizer.getResourceDirectoryPath(), Localizer.getLocaleFileNameFromBase(new com.ms.wfc.app.Locale(table.getDestinationLocaleCode().getLocaleID()), "ObnoFen"));
+			if (!isFileWritable(destinationFile.getAbsolutePath()))
+				return;
+			com.fenvovio.jgl.HashMap resourceMap = new com.fenvovio.jgl.HashMap();
+			java.util.Enumeration records = table.getRecords().elements();
+			while (records.hasMoreElements())
+			{
+				StringRecord record = (StringRecord) records.nextElement();
+				resourceMap.put(record.resourceID, record.destinationString);
+			}
+			dialogEditor.fillInDialogResources(resourceMap);
+			ResourceFileHandler.writeResources(destinationFile, resourceMap);
+			table.setDestinationResourceVersion(ResourceFileHandler.readVersion(destinationFile));
+			table.saveProfile();
+			stringEditor.clearDirty();
+		}
+
 		public override com.renvonix.utils.Alerter getAlerter()
 		{
 			com.renvonix.utils.Alerter tempAlerter;

@@ -9,7 +9,6 @@ using com.renvonix.ui;
 using com.renvonix.client;
 using com.renvonix.executive.locale;
 
-using com.ms.wfc.ui.design;
 namespace com.renvonix.resources.editor
 {
 	public class SelectLocalePage:StandardPage, IDialogObserver
@@ -23,6 +22,12 @@ namespace com.renvonix.resources.editor
 			this.installedLocaleLabel = new FlatLabel();
 			this.installedLocaleCombo = new FlatComboBox();
 			this.initForm();
+			// The languages to translate into: every language the locale table knows.
+			LocaleCode[] localeCodes = LocaleCode.getLocaleCodes();
+			for (int i = 0; i < localeCodes.Length; i++)
+			{
+				this.installedLocaleCombo.addHelperEntry(localeCodes[i].getLanguage(), localeCodes[i], null);
+			}
 		}
 		
 		/// <summary>

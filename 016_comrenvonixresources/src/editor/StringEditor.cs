@@ -10,9 +10,7 @@ using com.ms.wfc.ui;
 using java.io;
 using java.lang;
 
-using vj.cor;
 
-using com.renvonix.core;
 using com.renvonix.executive.locale;
 using com.renvonix.resources.editor;
 using com.renvonix.ui;
@@ -31,10 +29,10 @@ namespace   com.renvonix.resources.editor
 		
 		
 		private const int STATUS_PANEL_WIDTH = 255;
-		private static readonly int STATUS_PANEL_HEIGHT;
+		private static readonly int STATUS_PANEL_HEIGHT = com.renvonix.ui.StatusBarPanel.STANDARD_HEIGHT;
 		
 		private static readonly ImageList icons;
-		private static readonly LocaleCode sourceLocale;
+		private static readonly LocaleCode sourceLocale = LocaleCode.DEFAULT_LOCALE;
         private static string exportDirectory;
         private static LocaleCode destinationLocale;
 		
@@ -42,7 +40,7 @@ namespace   com.renvonix.resources.editor
 				 
 		private StandardStatusBar statusBar;
 		private StatusBarItem stringStatusItem;
-		private StatusBarPanel statusPanel;
+		private com.renvonix.ui.StatusBarPanel statusPanel;
 		
 		private Profile userProfile;
 		private HashMap adapterMap;
@@ -56,6 +54,29 @@ namespace   com.renvonix.resources.editor
 		
 		public StringEditor():this(new StringGrid())
 		{
+		}
+		
+		/// <summary>
+		/// Asks for the destination language and loads the source (English) and destination
+		/// resources into the string table; with a table, the window around the grid is built and
+		/// the editor serves Localizer as its resource editor.
+		/// </summary>
+		public StringEditor(StringGrid grid):base(grid, new Control[0], null)
+		{
+			this.grid = grid;
+			this.userProfile = com.renvonix.client.ClientContext.getSingleton().getUserProfile();
+			this.adapterMap = new HashMap();
+			this.statusPanel = new com.renvonix.ui.StatusBarPanel();
+			this.stringStatusItem = new StatusBarItem();
+			
+			this.initLocales();
+			
+			if (table != null)
+			{
+				table.addObserver(this);
+				this.initUI();
+				Localizer.setResourceEditor(this);
+			}
 		}
 		
 		public virtual Control getResourceEditorControl()

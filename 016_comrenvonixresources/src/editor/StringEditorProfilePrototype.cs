@@ -22,7 +22,7 @@ public class StringEditorProfilePrototype : ProfilePrototype, IStringEditorProfi
     private const int KeyTab = 9;
     private const int KeyDelete = 46;
     private const int KeyF1 = 112;
-    private static StringEditorProfilePrototype singleton;
+    private static StringEditorProfilePrototype singleton = new StringEditorProfilePrototype();
 
     private StringEditorProfilePrototype() {
         this.setValue(IStringEditorProfileKeys.STRING_EDITOR_PROTOTYPE_PRESENT, java.lang.Boolean.TRUE);
@@ -34,7 +34,7 @@ public class StringEditorProfilePrototype : ProfilePrototype, IStringEditorProfi
         this.setValue(IStringEditorProfileKeys.STRING_EDITOR_PREFIX + "DEFAULT_SHORTCUTS", getStandardShortcuts());
     }
     /// <summary>
-    /// Returns null unless the static field has been set; the private constructor keeps other
+    /// The one instance, made when the class is first used; the private constructor keeps other
     /// classes from creating instances.
     /// </summary>
     public static StringEditorProfilePrototype getSingleton() {

@@ -2,10 +2,7 @@ namespace com.renvonix.resources.editor;
 
 using System;
 using System.ComponentModel;
-using com.renvonix.resources.client;
-using com.renvonix.resources.client.async;
 using com.renvonix.ui;
-using com.renvonix.ui.controls;
 using com.renvonix.ui.grid;
 using com.renvonix.utils;
 using com.ms.wfc.app;
@@ -180,6 +177,13 @@ public partial class StringGrid : Grid, IExtendedObserver
             return;
         }
         this.table.setCellValue(recordIndex, valueIndex, text);
+    }
+    /// <summary>
+    /// A translation must keep the source's "~" separators (the parts of a menu text), so it has
+    /// as many of them as the source.
+    /// </summary>
+    private bool isInputValid(string source, string input) {
+        return source.Split('~').Length == input.Split('~').Length;
     }
     private void refresh(object argument) {
         // Table notifications can arrive on another thread, so the call is marshalled onto the

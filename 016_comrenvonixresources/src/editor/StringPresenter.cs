@@ -1,6 +1,5 @@
 namespace com.renvonix.resources.editor;
 
-using com.renvonix.resources.client;
 using com.ms.wfc.data;
 using com.ms.wfc.ui;
 using com.ms.win32;

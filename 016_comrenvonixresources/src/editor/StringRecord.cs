@@ -100,6 +100,19 @@ namespace com.renvonix.resources.editor {
             string result = value;
             return result;
         }
+        /// <summary>
+        /// Sets the translation (column 1) from the escaped text the grid shows; the record is then
+        /// checked again, and a new translation ends a changed-source state. Other columns are
+        /// left as they are.
+        /// </summary>
+        public virtual void setValue(int columnIndex, string value) {
+            if (columnIndex == 1) {
+                destinationString = unFormatString(value);
+                formattedDestinationString = formatString(destinationString);
+                isSourceChanged = false;
+                checkIfTranslated();
+            }
+        }
         public override int GetHashCode() {
             int hash = com.ms.vjsharp.lang.StringImpl.hashCode(resourceID);
             return hash;

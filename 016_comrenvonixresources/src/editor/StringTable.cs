@@ -212,6 +212,14 @@ namespace com.renvonix.resources.editor
 		{
 			changes.reset();
 		}
+		public virtual void  undoChange()
+		{
+			changes.undo();
+		}
+		public virtual void  redoChange()
+		{
+			changes.redo();
+		}
 		public virtual void update(java.util.Observable observable, System.Object @object)
 		{
 			//Perform the row propogation all at once.

@@ -6,5 +6,6 @@ namespace com.renvonix.design
         IDesignSketch getSketch();
         com.renvonix.parametrics.IAngleParameter getRevolveAngle();
         com.renvonix.topology.BooleanOperator getOperator();
+        com.renvonix.geometry.IRemoteAxisProducerXYZ getRevolveAxisProducer();
     }
 }

@@ -26,9 +26,9 @@ namespace com.renvonix.rose
 		}
 
 		/// <summary>
-		/// The body as a brep representation that keeps the kernel's SAB data of the body, with a
-		/// context naming the units. A body already translated for the current design gives the
-		/// same representation.
+		/// The body as a brep representation whose item, a manifold solid brep, keeps the kernel's
+		/// SAB data of the body, with a context naming the units. A body already translated for
+		/// the current design gives the same representation.
 		/// </summary>
 		public static RoseObject bodyToStepBrep(RoseDesign design, com.renvonix.topology.server.SolidBody body, System.String lengthUnit, System.String angleUnit)
 		{
@@ -41,7 +41,11 @@ namespace com.renvonix.rose
 				context.putString(angleUnit, "plane_angle_unit");
 				brep.putObject(context, "context_of_items");
 				System.SByte[] sabData = com.renvonix.topology.server.EntityStringWrapper.convertToSABData(body.getContext(), new com.renvonix.topology.ITopologyObject[] { body }, 0, true, true);
-				brep.putString(com.renvonix.topology.server.EntityStringWrapper.getSABDataAsString(sabData), "sab_data");
+				RoseObject solid = design.newInstance("manifold_solid_brep", null);
+				solid.putString(com.renvonix.topology.server.EntityStringWrapper.getSABDataAsString(sabData), "sab_data");
+				RoseAggregate items = design.newSetAggregation("representation_item");
+				items.addObject(solid);
+				brep.putAggregate(items, "items");
 				if (solidBodyRoseObjectMap != null)
 				{
 					solidBodyRoseObjectMap.put(body, brep);

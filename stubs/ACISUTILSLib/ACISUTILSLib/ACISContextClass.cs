@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes holds the units code and the handles of the saved entities (good in this process only), and listRestoreFromFile* put those entities back in a list.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the handles of the saved entities (good in this process only), and listRestoreFromFile*/listRestoreFromMemory put copies of those entities in a list.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -244,12 +244,26 @@ namespace ACISUTILSLib
 
 		public virtual int listRestoreFromFile(int entities, string filename, bool isText, bool restoreAttributes, ACISPart part)
 		{
-			string[] lines = System.IO.File.ReadAllLines(filename);
+			return restore(entities, System.IO.File.ReadAllLines(filename));
+		}
+
+		/// <summary>Puts copies of the saved entities (new bodies, as a restore makes them) in the list; answers the saved units code.</summary>
+		private int restore(int entities, string[] lines)
+		{
 			for (int i = 1; i < lines.Length; i++)
 			{
-				listOf(entities).Add(int.Parse(lines[i]));
+				listOf(entities).Add(Bodies.copy(int.Parse(lines[i])));
 			}
 			return int.Parse(lines[0]);
+		}
+
+		/// <summary>What listSaveToFile writes: the units code, then one handle a line.</summary>
+		private List<string> saved(int entities, int unitsCode)
+		{
+			List<string> lines = new List<string>();
+			lines.Add(unitsCode.ToString());
+			lines.AddRange(listOf(entities).ConvertAll(entity => entity.ToString()));
+			return lines;
 		}
 
 		public virtual int listRestoreFromFileAndCheckUnits(int entities, string filename, bool isText, bool restoreAttributes, bool overrideUnitsChosen, ACISPart part)
@@ -259,6 +273,9 @@ namespace ACISUTILSLib
 
 		public virtual void listRestoreFromMemory(int entities, ref System.Array tmp_arr, bool restoreAllAttributes, ACISPart part, bool p4)
 		{
+			byte[] data = new byte[tmp_arr.Length];
+			System.Buffer.BlockCopy(tmp_arr, 0, data, 0, data.Length);
+			restore(entities, System.Text.Encoding.ASCII.GetString(data).Split(new[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries));
 		}
 
 		public virtual void listRestoreFromMemoryAndApplyTransf(ACISPart part, int entities, ref System.Array tmp_arr, ref System.Array tmp1_arr, bool restoreAllAttributes, int options, bool removeRefinement)
@@ -271,15 +288,15 @@ namespace ACISUTILSLib
 
 		public virtual void listSaveToFile(int entities, int color, string filename, int version, bool isText, bool saveAttributes, bool saveAutographs, int unitsCode, ACISPart part)
 		{
-			List<string> lines = new List<string>();
-			lines.Add(unitsCode.ToString());
-			lines.AddRange(listOf(entities).ConvertAll(entity => entity.ToString()));
-			System.IO.File.WriteAllLines(filename, lines);
+			System.IO.File.WriteAllLines(filename, saved(entities, unitsCode));
 		}
 
 		public virtual System.Array listSaveToMemory(int entities, int unitsCode, bool saveAllAttributes, bool saveAutographs, ACISPart part)
 		{
-			return new sbyte[0];
+			byte[] data = System.Text.Encoding.ASCII.GetBytes(string.Join("\n", saved(entities, unitsCode)));
+			sbyte[] result = new sbyte[data.Length];
+			System.Buffer.BlockCopy(data, 0, result, 0, data.Length);
+			return result;
 		}
 
 		public virtual int makeBodyCopiesAndCombine(ACISPart part, int hToolEntityList, ref System.Array bodyTransformMappingRef, ref System.Array pTransformBuf, ref System.Array guidArrayRef, int numTransforms, int options)

@@ -38,7 +38,7 @@ namespace ACISUTILSLib
 			return false;
 		}
 
-		/// <summary>A body swept from the faces of a planar body: each face, its copy at the far end, and a side face for each edge.</summary>
+		/// <summary>The planar body swept in place (as the kernel sweeps a sheet body): each face, its copy at the far end, and a side face for each edge.</summary>
 		internal static int sweep(int planarBody)
 		{
 			List<int> swept = new List<int>();
@@ -58,7 +58,15 @@ namespace ACISUTILSLib
 				for (int i = 0; i < bottom.Count; i++)
 					swept.Add(newEntity(edges, new List<int> { bottom[i], top[i], sides[i], sides[(i + 1) % sides.Count] }));
 			}
-			return newEntity(faces, swept);
+			faces[planarBody] = swept;
+			return planarBody;
+		}
+
+		/// <summary>A new body with the faces of the given one, or the entity itself when it is no body of the stand-in.</summary>
+		internal static int copy(int entity)
+		{
+			List<int> bodyFaces;
+			return faces.TryGetValue(entity, out bodyFaces) ? newEntity(faces, new List<int>(bodyFaces)) : entity;
 		}
 	}
 }

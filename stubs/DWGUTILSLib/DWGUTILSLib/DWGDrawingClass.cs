@@ -1,4 +1,4 @@
-// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back, the dimension text and arrow sizes set on it are handed back, and no file is read or written, so reading finds no block or entity.
+// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back and is kept (layers, line types, and the entities of each block), the dimension text and arrow sizes set on it are handed back, and saveFile writes what it keeps as an ASCII DXF file (for the DWG file type too: the binary DWG format is not written here), model space as ENTITIES, other blocks as BLOCKS. No file is read, so reading finds no block or entity.
 namespace DWGUTILSLib
 {
 	public class DWGDrawingClass : IDWGDrawing
@@ -7,81 +7,147 @@ namespace DWGUTILSLib
 		private DwgProgressReporter progressReporter;
 		private bool dimensionSizesSet;
 		private double dimensionTextSize, dimensionArrowSize;
+		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, string> names = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, string>();
+		private readonly System.Collections.Generic.List<IDWGPlaceHolder> blocks = new System.Collections.Generic.List<IDWGPlaceHolder>();
+		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Text.StringBuilder> entities = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Text.StringBuilder>();
+		private readonly System.Text.StringBuilder layers = new System.Text.StringBuilder();
+
+		/// <summary>Keeps an entity of the block as DXF group codes and values (code, value, code, value ...).</summary>
+		private void keep(DWGPlaceHolder block, DWGPlaceHolder layer, int color, string type, params object[] groups)
+		{
+			IDWGPlaceHolder owner = (IDWGPlaceHolder) block ?? modelSpace;
+			System.Text.StringBuilder text;
+			if (!entities.TryGetValue(owner, out text))
+			{
+				entities[owner] = text = new System.Text.StringBuilder();
+				if (owner != modelSpace)
+					blocks.Add(owner);
+			}
+			string layerName;
+			group(text, 0, type);
+			group(text, 8, layer != null && names.TryGetValue(layer, out layerName) ? layerName : "0");
+			if (color >= 0)
+				group(text, 62, color);
+			for (int i = 0; i + 1 < groups.Length; i += 2)
+				group(text, (int) groups[i], groups[i + 1]);
+		}
+
+		private static void group(System.Text.StringBuilder text, int code, object value)
+		{
+			text.Append(code).Append('\n').Append(System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)).Append('\n');
+		}
+
+		private static double degrees(double radians)
+		{
+			return radians * 180 / System.Math.PI;
+		}
+
+		private IDWGPlaceHolder block(DWGPlaceHolder owner, DWGPlaceHolder layer, int color, string type, params object[] groups)
+		{
+			keep(owner, layer, color, type, groups);
+			return new DWGPlaceHolderClass();
+		}
 
 		public virtual IDWGPlaceHolder addAngularDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder dimensionLayerHandle, DWGPlaceHolder dimOverrideLineTypeHandle, int dimOverrideColor, double dimLnTypeScaleToApply, string dimText, int p6, double endPtOfStartAxisScaledU, double endPtOfStartAxisScaledV, double startPtScaledU, double startPtScaledV, double endPtOfEndAxisScaledU, double endPtOfEndAxisScaledV, double endPtScaledU, double endPtScaledV, double midPtScaledU, double midPtScaledV)
 		{
-			return new DWGPlaceHolderClass();
+			return block(pBlockHandle, dimensionLayerHandle, dimOverrideColor, "DIMENSION", 70, 2, 1, dimText, 13, endPtOfStartAxisScaledU, 23, endPtOfStartAxisScaledV, 14, startPtScaledU, 24, startPtScaledV, 15, endPtOfEndAxisScaledU, 25, endPtOfEndAxisScaledV, 16, endPtScaledU, 26, endPtScaledV, 11, midPtScaledU, 21, midPtScaledV);
 		}
 
 		public virtual void addBSplineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, int flag, int degree, System.Array knotVector, System.Array controlPoints, System.Array weights)
 		{
+			keep(blockHandle, layerHandle, overrideColorIndex, "SPLINE", 70, flag, 71, degree, 72, knotVector.Length, 73, controlPoints.Length / 2);
 		}
 
 		public virtual void addCircleEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double x, double y, double radius)
 		{
+			keep(blockHandle, layerHandle, overrideColorIndex, "CIRCLE", 10, x, 20, y, 40, radius);
 		}
 
 		public virtual void addCircularArcEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double circularArcCenterX, double circularArcCenterY, double circularArcRadius, double @as, double ae)
 		{
+			keep(blockHandle, layerHandle, overrideColorIndex, "ARC", 10, circularArcCenterX, 20, circularArcCenterY, 40, circularArcRadius, 50, degrees(@as), 51, degrees(ae));
 		}
 
 		public virtual IDWGPlaceHolder addDiameterDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double p6, double dimensionPointWithScaleU, double dimensionPointWithScaleV, double addedOffsetPointU, double addedOffsetPointV, double midPointU, double midPointV, double p13)
 		{
-			return new DWGPlaceHolderClass();
+			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 3, 1, fields, 10, dimensionPointWithScaleU, 20, dimensionPointWithScaleV, 15, addedOffsetPointU, 25, addedOffsetPointV, 11, midPointU, 21, midPointV);
 		}
 
 		public virtual void addEllipseEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double x, double y, double xRadius, double yRadius, double minorOverMajor, double startAngle, double endAngle)
 		{
+			keep(blockHandle, layerHandle, overrideColorIndex, "ELLIPSE", 10, x, 20, y, 11, xRadius, 21, 0.0, 40, minorOverMajor, 41, startAngle, 42, endAngle);
 		}
 
 		public virtual void addHatchEntityToBlock(DWGPlaceHolder blockHandle, string szPatternName, int hatchingColor, int[] patternControllingData, double[] hatchSpacing, int[] hatchBoundaryPolyPointCount, double[] hatchPatternInformation, double[] loopDataByLoop)
 		{
+			keep(blockHandle, null, hatchingColor, "HATCH", 2, szPatternName, 91, hatchBoundaryPolyPointCount.Length);
 		}
 
 		public virtual IDWGPlaceHolder addInsertEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double offsetU, double offsetV, double xScale, double yScale, double rotationAngle)
 		{
-			return new DWGPlaceHolderClass();
+			return block(blockHandle, layerHandle, overrideColorIndex, "INSERT", 10, offsetU, 20, offsetV, 41, xScale, 42, yScale, 50, degrees(rotationAngle));
 		}
 
 		public virtual IDWGPlaceHolder addLayer(string name, int colorIndex, bool isVisible, bool isDeletable, int weight, DWGPlaceHolder linePattern)
 		{
-			return new DWGPlaceHolderClass();
+			IDWGPlaceHolder layer = new DWGPlaceHolderClass();
+			names[layer] = name;
+			group(layers, 0, "LAYER");
+			group(layers, 2, name);
+			group(layers, 70, 0);
+			group(layers, 62, isVisible ? colorIndex : -colorIndex);
+			group(layers, 6, linePattern != null && names.ContainsKey(linePattern) ? names[linePattern] : "CONTINUOUS");
+			return layer;
 		}
 
 		public virtual void addLineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double endPointU, double endPointV, double centerApproximationU, double centerApproximationV)
 		{
+			keep(blockHandle, layerHandle, overrideColorIndex, "LINE", 10, endPointU, 20, endPointV, 11, centerApproximationU, 21, centerApproximationV);
 		}
 
 		public virtual IDWGPlaceHolder addLineType(string linePatternName, string name, double len, int cnt, double[] lengths)
 		{
-			return new DWGPlaceHolderClass();
+			IDWGPlaceHolder lineType = new DWGPlaceHolderClass();
+			names[lineType] = name;
+			return lineType;
 		}
 
 		public virtual IDWGPlaceHolder addLinearDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double p6, double dimensionPointWithScaleU, double dimensionPointWithScaleV, double addedOffsetPointU, double addedOffsetPointV, double midPointU, double midPointV)
 		{
-			return new DWGPlaceHolderClass();
+			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 0, 1, fields, 13, dimensionPointWithScaleU, 23, dimensionPointWithScaleV, 14, addedOffsetPointU, 24, addedOffsetPointV, 11, midPointU, 21, midPointV);
 		}
 
 		public virtual void addMTextEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandleToUse, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double xvalue, double yvalue, string mTextValue, double nominalTextHeight, double rotationAngleInRadians, int attach, int justify, double cos, double sin)
 		{
+			keep(blockHandle, layerHandleToUse, overrideColorIndex, "MTEXT", 10, xvalue, 20, yvalue, 40, nominalTextHeight, 71, attach, 72, justify, 1, mTextValue, 50, degrees(rotationAngleInRadians));
 		}
 
 		public virtual IDWGPlaceHolder addOrdinateDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double textRotation, double endU, double endV, double textLocationU, double textLocationV, double startU, double startV)
 		{
-			return new DWGPlaceHolderClass();
+			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 6, 1, fields, 13, startU, 23, startV, 14, endU, 24, endV, 11, textLocationU, 21, textLocationV);
 		}
 
 		public virtual void addPolyLineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double[] pointCoordinates)
 		{
+			object[] groups = new object[2 + 2 * pointCoordinates.Length];
+			groups[0] = 90;
+			groups[1] = pointCoordinates.Length / 2;
+			for (int i = 0; i < pointCoordinates.Length; i++)
+			{
+				groups[2 + 2 * i] = i % 2 == 0 ? 10 : 20;
+				groups[3 + 2 * i] = pointCoordinates[i];
+			}
+			keep(blockHandle, layerHandle, overrideColorIndex, "LWPOLYLINE", groups);
 		}
 
 		public virtual IDWGPlaceHolder addRadiusDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double p6, double centerWithOffsetPointU, double centerWithOffsetPointV, double dimensionPointWithScaleU, double dimensionPointWithScaleV, double midPointU, double midPointV, double p13)
 		{
-			return new DWGPlaceHolderClass();
+			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 4, 1, fields, 10, centerWithOffsetPointU, 20, centerWithOffsetPointV, 15, dimensionPointWithScaleU, 25, dimensionPointWithScaleV, 11, midPointU, 21, midPointV);
 		}
 
 		public virtual void addSplineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, System.Array sa)
 		{
+			keep(blockHandle, layerHandle, overrideColorIndex, "SPLINE", 73, sa.Length / 2);
 		}
 
 		public virtual void closeDrawing()
@@ -231,6 +297,38 @@ namespace DWGUTILSLib
 
 		public virtual void saveFile(string fileName, int fileType, int version)
 		{
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			group(text, 0, "SECTION");
+			group(text, 2, "HEADER");
+			group(text, 9, "$DIMTXT");
+			group(text, 40, dimensionTextSize);
+			group(text, 9, "$DIMASZ");
+			group(text, 40, dimensionArrowSize);
+			group(text, 0, "ENDSEC");
+			group(text, 0, "SECTION");
+			group(text, 2, "TABLES");
+			group(text, 0, "TABLE");
+			group(text, 2, "LAYER");
+			text.Append(layers);
+			group(text, 0, "ENDTAB");
+			group(text, 0, "ENDSEC");
+			group(text, 0, "SECTION");
+			group(text, 2, "BLOCKS");
+			for (int i = 0; i < blocks.Count; i++)
+			{
+				group(text, 0, "BLOCK");
+				group(text, 2, "*U" + (i + 1));
+				text.Append(entities[blocks[i]]);
+				group(text, 0, "ENDBLK");
+			}
+			group(text, 0, "ENDSEC");
+			group(text, 0, "SECTION");
+			group(text, 2, "ENTITIES");
+			if (entities.ContainsKey(modelSpace))
+				text.Append(entities[modelSpace]);
+			group(text, 0, "ENDSEC");
+			group(text, 0, "EOF");
+			System.IO.File.WriteAllText(fileName, text.ToString());
 		}
 
 		public virtual void setDatabaseData(int angleUnit, int linearUnit, int dwUnit, double dimTxtSize, double dimArrowSize)

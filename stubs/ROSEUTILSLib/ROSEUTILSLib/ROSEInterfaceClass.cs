@@ -1,4 +1,4 @@
-// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory (a saved design is found again by its file name while the process runs; no STEP file is written or read), each holding instances with named attributes and aggregates with indexed items.
+// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory, each holding instances with named attributes and aggregates with indexed items; a saved design is found again by its file name while the process runs, and saveDesign writes it to its file in the exchange structure of ISO 10303-21 (header, then one #n=ENTITY(...) record an instance, aggregates inline), each parameter written with its attribute name (name:value) since the stand-in knows no schema's attribute order. No file is read.
 using System.Collections.Generic;
 
 namespace ROSEUTILSLib
@@ -16,6 +16,7 @@ namespace ROSEUTILSLib
 		private class Instance
 		{
 			public string entityName;
+			public bool aggregate;
 			public readonly Dictionary<string, object> attributes = new Dictionary<string, object>();
 			public readonly List<object> items = new List<object>();
 		}
@@ -145,7 +146,66 @@ namespace ROSEUTILSLib
 			if (designs.TryGetValue(design, out saved))
 			{
 				savedDesigns[key(saved.filename)] = design;
+				write(saved);
 			}
+		}
+
+		private static void write(Design design)
+		{
+			Dictionary<int, int> numbers = new Dictionary<int, int>();
+			foreach (int instance in design.instances)
+			{
+				if (!find(instance).aggregate)
+				{
+					numbers[instance] = numbers.Count + 1;
+				}
+			}
+			System.Text.StringBuilder text = new System.Text.StringBuilder();
+			text.Append("ISO-10303-21;\nHEADER;\nFILE_DESCRIPTION((''),'2;1');\n");
+			text.Append("FILE_NAME(" + quote(System.IO.Path.GetFileName(design.filename)) + "," + quote(System.DateTime.UtcNow.ToString("s")) + ",(''),(''),'','','');\n");
+			text.Append("FILE_SCHEMA((" + quote(design.schemaName) + "));\nENDSEC;\nDATA;\n");
+			foreach (KeyValuePair<int, int> number in numbers)
+			{
+				Instance instance = find(number.Key);
+				List<string> parameters = new List<string>();
+				foreach (KeyValuePair<string, object> attribute in instance.attributes)
+				{
+					parameters.Add(attribute.Key + ":" + format(attribute.Value, numbers));
+				}
+				text.Append("#" + number.Value + "=" + (instance.entityName ?? "").ToUpperInvariant() + "(" + string.Join(",", parameters) + ");\n");
+			}
+			text.Append("ENDSEC;\nEND-ISO-10303-21;\n");
+			System.IO.File.WriteAllText(design.filename, text.ToString());
+		}
+
+		private static string quote(string text)
+		{
+			return "'" + (text ?? "").Replace("\\", "\\\\").Replace("'", "''") + "'";
+		}
+
+		private static string format(object value, Dictionary<int, int> numbers)
+		{
+			if (value is Reference)
+			{
+				int target = ((Reference) value).instance;
+				Instance found = find(target);
+				if (found != null && found.aggregate)
+				{
+					return "(" + string.Join(",", found.items.ConvertAll(item => format(item, numbers))) + ")";
+				}
+				int number;
+				return numbers.TryGetValue(target, out number) ? "#" + number : "$";
+			}
+			if (value is string)
+				return quote((string) value);
+			if (value is bool)
+				return (bool) value ? ".T." : ".F.";
+			if (value is double)
+			{
+				string number = ((double) value).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+				return number.Contains(".") || number.Contains("E") ? number : number + ".";
+			}
+			return value == null ? "$" : System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public virtual void emptyYourself(int design)
@@ -173,7 +233,7 @@ namespace ROSEUTILSLib
 		/// <summary>An aggregate of the schema names of the design.</summary>
 		public virtual int identifyFile(int design)
 		{
-			int aggregate = create(design, "SchemasAggregate");
+			int aggregate = newAggregate(design, "SchemasAggregate");
 			Design owner;
 			if (aggregate != 0 && designs.TryGetValue(design, out owner) && owner.schemaName != null)
 			{
@@ -191,7 +251,7 @@ namespace ROSEUTILSLib
 		public virtual string getIndexedSchemaName(int aggregate, int index) { return indexed(aggregate, index) as string; }
 
 		public virtual int newInstance(int design, string entityName) { return create(design, entityName); }
-		public virtual int newAggregate(int design, string aggregateName) { return create(design, aggregateName); }
+		public virtual int newAggregate(int design, string aggregateName) { int aggregate = create(design, aggregateName); if (aggregate != 0) find(aggregate).aggregate = true; return aggregate; }
 
 		/// <summary>The first instance of the entity in the design.</summary>
 		public virtual int findObject(int design, string entityName)
@@ -225,7 +285,7 @@ namespace ROSEUTILSLib
 					}
 				}
 			}
-			int aggregate = create(design, "SetOf" + entityName);
+			int aggregate = newAggregate(design, "SetOf" + entityName);
 			foreach (int instance in matches)
 			{
 				Reference reference;

@@ -7,7 +7,7 @@ namespace com.renvonix.drawing.app
 	{
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		[com.ms.vjsharp.cor.JavaFlags(32778)]
-		private static java.lang.Class drawingBrowserClass;
+		private static java.lang.Class drawingBrowserClass = java.lang.Class.FromType(typeof(DrawingBrowser));
 		private static string exportDirectory;
 		private readonly DrawingBrowser.UpdateContextViewerInvoker updateContextViewerInvoker;
 		private readonly DrawingBrowser.DefaultUpdateDialogInvoker defaultUpdateDialogInvoker;

@@ -14,10 +14,9 @@ namespace com.renvonix.drawing.app
 	public class DrawingPrintOptionsMediator : ProfileMediator, IDrawingProfileKeys
 	{
 		/// <summary>
-		/// Static and not assigned in this class. It must be set before the first instance is
-		/// created, because the base constructor receives it.
+		/// The profile key of the print options; the base constructor receives it.
 		/// </summary>
-		public static String PRINT_OPTIONS_PROFILE_KEY;
+		public static String PRINT_OPTIONS_PROFILE_KEY = "DrawingPrint.Options";
 		private bool dataChanged;
 		private bool printBlackAndWhite;
 		private bool printScreen;

@@ -418,6 +418,6 @@ namespace com.renvonix.drawing.app
 			return recoveryProfile;
 		}
 		public const System.String MENU_PROFILE_KEY = "DrawingBrowser.Menu";
-		private static DrawingProfilePrototype singleton;
+		private static DrawingProfilePrototype singleton = new DrawingProfilePrototype();
 	}
 }

@@ -5,7 +5,7 @@ namespace com.renvonix.drawing.app {
     [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/drawing/app/IDrawingProfileKeys;")]
     public class ViewOptionsMediator : com.renvonix.client.ProfileMediator, IDrawingProfileKeys {
 
-        public static string VIEW_OPTIONS_PROFILE_KEY;
+        public static string VIEW_OPTIONS_PROFILE_KEY = "DrawingView.Options";
         private bool changed;
         private bool useThirdAngleProjection;
         private bool scaleToFit;

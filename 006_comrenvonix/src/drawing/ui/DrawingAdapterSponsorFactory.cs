@@ -16,7 +16,7 @@ namespace com.renvonix.drawing.ui
 
 	public partial class DrawingAdapterSponsorFactory
 	{
-		private static LinearMap iconIndexMap;
+		private static LinearMap iconIndexMap = new LinearMap();
 		private static readonly Font NORMAL_FONT;
 		private static readonly Font BOLD_FONT;
 		private static readonly Font ITALICS_FONT;
@@ -24,8 +24,8 @@ namespace com.renvonix.drawing.ui
 		/// These factories produce the label for a figure's class. The sponsors below treat a null
 		/// result as "no label" and use a fallback text instead.
 		/// </summary>
-		private static readonly SponsoredFactory labelFactory;
-		private static readonly SponsoredFactory guideLabelFactory;
+		private static readonly SponsoredFactory labelFactory = new SponsoredFactory();
+		private static readonly SponsoredFactory guideLabelFactory = new SponsoredFactory();
 
 		public DrawingAdapterSponsorFactory()
 		{

@@ -22,11 +22,11 @@ using java.util;
 namespace com.renvonix.drawing.ui {
 public class SheetViewer : SceneViewer
 {
-    public static readonly CursorSponsor annotationCursorSponsor;
-    public static readonly CursorSponsor redlineCursorSponsor;
-    public static readonly CursorSponsor segmentCursorSponsor;
-    public static readonly CursorSponsor topologyEdgeCursorSponsor;
-    public static readonly CursorSponsor silhouetteEdgeCursorSponsor;
+    public static readonly CursorSponsor annotationCursorSponsor = new CursorSponsor(Class.FromType(typeof(IAnnotationHolder)), "trail_annotations");
+    public static readonly CursorSponsor redlineCursorSponsor = new CursorSponsor(Class.FromType(typeof(IRedlineHolder)), "trail_annotations");
+    public static readonly CursorSponsor segmentCursorSponsor = new CursorSponsor(Class.FromType(typeof(com.renvonix.drawing.IProjectedSegment)), "trail_segments");
+    public static readonly CursorSponsor topologyEdgeCursorSponsor = new CursorSponsor(Class.FromType(typeof(ViewEdgeInstance)), "trail_edges");
+    public static readonly CursorSponsor silhouetteEdgeCursorSponsor = new CursorSponsor(Class.FromType(typeof(ViewSilhouetteEdge)), "trail_edges");
     public static readonly Image focusIndicatorImage;
 
     private bool cursorHintsShown;

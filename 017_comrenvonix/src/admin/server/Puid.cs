@@ -14,7 +14,7 @@ namespace com.renvonix.admin.server
 	[System.Serializable]
 	public sealed class Puid
 	{
-		public static readonly Puid NULL_PUID;
+		public static readonly Puid NULL_PUID = new Puid(null);
 		private readonly string puidString;
 
 		public Puid(string puidString)

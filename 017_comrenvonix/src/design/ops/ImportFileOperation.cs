@@ -162,6 +162,15 @@ namespace com.renvonix.design.ops
 		{
 		}
 
+		/// <summary>
+		/// The part's body is the imported one (copied into the part's topology context when
+		/// setSolidBody asked for that).
+		/// </summary>
+		public override void executePart(DesignPartState state, TopologyTransaction transaction)
+		{
+			state.setSolidBody(transaction, getSolidBody(), copyIntoTopologyContext);
+		}
+
 		public virtual void setSolidBody(SolidBody inputBody, bool copyIntoTopologyContext)
 		{
 			this.inputBody = inputBody;

@@ -100,6 +100,33 @@ namespace java.io
 						((Externalizable)obj).readExternal(this);
 						return obj;
 					}
+				case ObjectStreams.TagDotNet:
+					{
+						global::System.Type t = java.lang.Class.ToType(resolveClass(new ObjectStreamClass(input.readUTF())));
+						object obj = global::System.Runtime.Serialization.FormatterServices.GetUninitializedObject(t);
+						handles.Add(obj);
+						global::System.Runtime.Serialization.SerializationInfo info = new global::System.Runtime.Serialization.SerializationInfo(t, new global::System.Runtime.Serialization.FormatterConverter());
+						for (int n = input.readInt(); n > 0; n--)
+						{
+							string name = input.readUTF();
+							global::System.Type type = ObjectStreams.findType(input.readUTF());
+							info.AddValue(name, readObject(), type);
+						}
+						global::System.Reflection.ConstructorInfo constructor = t.GetConstructor(global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic, null, new global::System.Type[] { typeof(global::System.Runtime.Serialization.SerializationInfo), typeof(global::System.Runtime.Serialization.StreamingContext) }, null);
+						if (constructor == null)
+						{
+							throw new InvalidClassException(t.FullName);
+						}
+						try
+						{
+							constructor.Invoke(obj, new object[] { info, ObjectStreams.Context });
+						}
+						catch (global::System.Reflection.TargetInvocationException ex)
+						{
+							throw com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ex.InnerException);
+						}
+						return resolved(obj);
+					}
 				case ObjectStreams.TagObject:
 					{
 						global::System.Type t = java.lang.Class.ToType(resolveClass(new ObjectStreamClass(input.readUTF())));
@@ -136,16 +163,21 @@ namespace java.io
 							currentObject = savedObject;
 							currentClass = savedClass;
 						}
-						if (resolveEnabled)
-						{
-							object resolved = resolveObject(obj);
-							handles[handles.FindIndex(h => ReferenceEquals(h, obj))] = resolved;
-							return resolved;
-						}
-						return obj;
+						return resolved(obj);
 					}
 			}
 			throw new StreamCorruptedException("invalid type code " + tag);
+		}
+
+		private object resolved(object obj)
+		{
+			if (resolveEnabled)
+			{
+				object resolved = resolveObject(obj);
+				handles[handles.FindIndex(h => ReferenceEquals(h, obj))] = resolved;
+				return resolved;
+			}
+			return obj;
 		}
 
 		private void readFields(object obj, global::System.Type c)

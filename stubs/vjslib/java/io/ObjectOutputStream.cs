@@ -126,6 +126,21 @@ namespace java.io
 				((Externalizable)obj).writeExternal(this);
 				return;
 			}
+			if (ObjectStreams.dotNetSerializable(t))
+			{
+				global::System.Runtime.Serialization.SerializationInfo info = new global::System.Runtime.Serialization.SerializationInfo(t, new global::System.Runtime.Serialization.FormatterConverter());
+				((global::System.Runtime.Serialization.ISerializable)obj).GetObjectData(info, ObjectStreams.Context);
+				output.writeByte(ObjectStreams.TagDotNet);
+				output.writeUTF(t.AssemblyQualifiedName);
+				output.writeInt(info.MemberCount);
+				foreach (global::System.Runtime.Serialization.SerializationEntry entry in info)
+				{
+					output.writeUTF(entry.Name);
+					output.writeUTF(entry.ObjectType.AssemblyQualifiedName);
+					writeObject(entry.Value);
+				}
+				return;
+			}
 			output.writeByte(ObjectStreams.TagObject);
 			output.writeUTF(t.AssemblyQualifiedName);
 			object savedObject = currentObject;

@@ -6,12 +6,15 @@ namespace java.io
 	/// (not Java's wire format; both ends are this runtime), and which fields of a class are written.
 	/// A field is written unless it is static, [NonSerialized], or Java transient (JavaFlags bit 0x80).
 	/// A class's private writeObject(ObjectOutputStream)/readObject(ObjectInputStream) replace its default fields.
+	/// A .NET-serializable class of the program that is not java.io.Serializable but implements ISerializable
+	/// (RemoteFile, SerializableTime, ...) goes the .NET way, as the J# runtime's streams took such classes:
+	/// the entries of its GetObjectData are written, and its (SerializationInfo, StreamingContext) constructor reads them.
 	/// </summary>
 	internal static class ObjectStreams
 	{
 		internal const int Magic = 0x4A534F53; // "JSOS"
 
-		internal const sbyte TagNull = 0, TagHandle = 1, TagString = 2, TagArray = 3, TagPrimitive = 4, TagObject = 5, TagExternal = 6, TagEnum = 7, TagClass = 8;
+		internal const sbyte TagNull = 0, TagHandle = 1, TagString = 2, TagArray = 3, TagPrimitive = 4, TagObject = 5, TagExternal = 6, TagEnum = 7, TagClass = 8, TagDotNet = 9;
 
 		private const System.Reflection.BindingFlags Declared = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
 
@@ -79,6 +82,13 @@ namespace java.io
 			}
 			return false;
 		}
+
+		internal static bool dotNetSerializable(System.Type t)
+		{
+			return typeof(System.Runtime.Serialization.ISerializable).IsAssignableFrom(t) && !typeof(Serializable).IsAssignableFrom(t) && !t.Assembly.GlobalAssemblyCache;
+		}
+
+		internal static readonly System.Runtime.Serialization.StreamingContext Context = new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.Other);
 
 		internal static System.Type findType(string name)
 		{

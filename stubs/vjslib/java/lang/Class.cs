@@ -27,7 +27,8 @@ namespace java.lang
 
 		public static global::System.Type ToType(Class c) => c?.type;
 
-		/// <summary>Finds a class by its dotted name (inner classes with '$' or '+') in every loaded assembly.</summary>
+		/// <summary>Finds a class by its dotted name (inner classes with '$' or '+') in every loaded assembly, then in the
+		/// assemblies not yet loaded beside this runtime's own (the program's folder).</summary>
 		public static Class forName(string className)
 		{
 			if (className == null)
@@ -49,9 +50,41 @@ namespace java.lang
 			}
 			if (t == null)
 			{
+				t = fromProgramFolder(name);
+			}
+			if (t == null)
+			{
 				throw new ClassNotFoundException(className);
 			}
 			return FromType(t);
+		}
+
+		private static global::System.Type fromProgramFolder(string name)
+		{
+			global::System.Collections.Generic.HashSet<string> loaded = new global::System.Collections.Generic.HashSet<string>(global::System.StringComparer.OrdinalIgnoreCase);
+			foreach (global::System.Reflection.Assembly assembly in global::System.AppDomain.CurrentDomain.GetAssemblies())
+			{
+				loaded.Add(assembly.GetName().Name);
+			}
+			foreach (string file in global::System.IO.Directory.GetFiles(global::System.IO.Path.GetDirectoryName(typeof(Class).Assembly.Location), "*.dll"))
+			{
+				if (!loaded.Contains(global::System.IO.Path.GetFileNameWithoutExtension(file)))
+				{
+					try
+					{
+						global::System.Type t = global::System.Reflection.Assembly.LoadFrom(file).GetType(name, false);
+						if (t != null)
+						{
+							return t;
+						}
+					}
+					catch (global::System.Exception)
+					{
+						// not a loadable assembly (a native library): skipped
+					}
+				}
+			}
+			return null;
 		}
 
 		public string getName() => type.FullName.Replace('+', '$');

@@ -10,6 +10,12 @@ namespace com.ms.com
 			guid = new System.Guid(text);
 		}
 
+		/// <summary>The GUID of its fields (data1, data2, data3 and the eight bytes of data4).</summary>
+		public _Guid(int a, short b, short c, sbyte d, sbyte e, sbyte f, sbyte g, sbyte h, sbyte i, sbyte j, sbyte k)
+		{
+			guid = new System.Guid(a, b, c, (byte)d, (byte)e, (byte)f, (byte)g, (byte)h, (byte)i, (byte)j, (byte)k);
+		}
+
 		/// <summary>A new, unique GUID.</summary>
 		public _Guid()
 		{

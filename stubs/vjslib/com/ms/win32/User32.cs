@@ -9,11 +9,29 @@ namespace com.ms.win32
 
 		private static readonly System.Collections.Generic.Dictionary<int, System.Collections.Generic.Queue<MSG>> threadQueues = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.Queue<MSG>>();
 
-		/// <summary>Queues a message for the thread (an id from Kernel32.GetCurrentThreadId); GetMessage on that thread takes it.</summary>
+		private static readonly System.Collections.Generic.Dictionary<int, System.Action<int, int, int>> threadLoops = new System.Collections.Generic.Dictionary<int, System.Action<int, int, int>>();
+
+		/// <summary>Marks the calling thread as one that runs a window message loop: messages posted to it go to <paramref name="deliver"/> (WFC's loop).</summary>
+		public static void setThreadMessageLoop(System.Action<int, int, int> deliver)
+		{
+			lock (threadQueues)
+			{
+				threadLoops[Kernel32.GetCurrentThreadId()] = deliver;
+			}
+		}
+
+		/// <summary>Queues a message for the thread (an id from Kernel32.GetCurrentThreadId); GetMessage on that thread takes it,
+		/// or the thread's window message loop when it runs one.</summary>
 		public static bool PostThreadMessage(int threadId, int msg, int wParam, int lParam)
 		{
 			lock (threadQueues)
 			{
+				System.Action<int, int, int> deliver;
+				if (threadLoops.TryGetValue(threadId, out deliver))
+				{
+					deliver(msg, wParam, lParam);
+					return true;
+				}
 				System.Collections.Generic.Queue<MSG> queue;
 				if (!threadQueues.TryGetValue(threadId, out queue))
 				{
@@ -457,6 +475,29 @@ namespace com.ms.win32
 		{
 			System.Windows.Forms.Form form = System.Windows.Forms.Form.ActiveForm;
 			return form == null ? 0 : handleOf(form);
+		}
+
+		/// <summary>
+		/// The window in the given relation: GW_HWNDNEXT (2) is the next open form after the window's
+		/// form (the forms in the order they were opened stand for the z-order), or 0.
+		/// </summary>
+		public static int GetWindow(int hwnd, int uCmd)
+		{
+			System.Windows.Forms.Control control = controlOf(hwnd);
+			System.Windows.Forms.Form form = control as System.Windows.Forms.Form ?? control?.FindForm();
+			if (uCmd != 2 || form == null)
+			{
+				return 0;
+			}
+			System.Windows.Forms.FormCollection forms = System.Windows.Forms.Application.OpenForms;
+			for (int i = 0; i < forms.Count - 1; i++)
+			{
+				if (forms[i] == form)
+				{
+					return handleOf(forms[i + 1]);
+				}
+			}
+			return 0;
 		}
 
 		/// <summary>The parent window (or owner of a top-level form), or 0.</summary>

@@ -91,8 +91,24 @@ namespace com.ms.wfc.app
 
 		private static readonly System.Collections.Generic.List<Filter> filters = new System.Collections.Generic.List<Filter>();
 
+		private static System.Windows.Forms.Control loop;
+
 		public static void addMessageFilter(IMessageFilter f)
 		{
+			if (loop == null)
+			{
+				// Thread messages posted to this (the loop's) thread reach the filters through the loop.
+				loop = new System.Windows.Forms.Control();
+				System.IntPtr handle = loop.Handle;
+				global::com.ms.win32.User32.setThreadMessageLoop((msg, wParam, lParam) => loop.BeginInvoke((System.Action)(() =>
+				{
+					System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(System.IntPtr.Zero, msg, (System.IntPtr)wParam, (System.IntPtr)lParam);
+					foreach (Filter each in filters.ToArray())
+					{
+						each.PreFilterMessage(ref m);
+					}
+				})));
+			}
 			Filter w = new Filter(f);
 			filters.Add(w);
 			System.Windows.Forms.Application.AddMessageFilter(w);

@@ -35,6 +35,17 @@ namespace com.ms.wfc.io
             stream = new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode, fileAccess, (System.IO.FileShare)share);
         }
 
+        /// <summary>Opens an existing file for reading.</summary>
+        public static File openRead(string name)
+        {
+            return new File(name, FileMode.OPEN, FileAccess.READ);
+        }
+
+        public virtual bool canRead()
+        {
+            return stream.CanRead;
+        }
+
         public override void flush()
         {
             stream.Flush();
@@ -111,7 +122,8 @@ namespace com.ms.wfc.io
         /// <summary>True when the path starts at a root (a drive or a separator).</summary>
         public static bool isRooted(string path)
         {
-            return System.IO.Path.IsPathRooted(path);
+            // A Windows drive ("C:\x") or backslash ("\\server\x") root counts here as well.
+            return System.IO.Path.IsPathRooted(path) || path.StartsWith("\\") || (path.Length > 1 && path[1] == ':');
         }
 
         /// <summary>A file's attribute bits, those of System.IO.FileAttributes (0x20 is the archive bit).</summary>

@@ -8,6 +8,8 @@ namespace com.ms.wfc.io
 
         public const int OPEN = (int)System.IO.FileMode.Open;
 
+        public const int OPEN_OR_CREATE = (int)System.IO.FileMode.OpenOrCreate;
+
         private FileMode()
         {
         }

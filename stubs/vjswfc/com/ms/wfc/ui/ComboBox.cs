@@ -56,9 +56,11 @@ namespace com.ms.wfc.ui
 			return box().SelectedIndex;
 		}
 
+		/// <summary>Selects the item; an index past the items selects nothing (as the list control's own
+		/// CB_SETCURSEL fails, e.g. a designer's index 0 on a list still empty).</summary>
 		public virtual void setSelectedIndex(int value)
 		{
-			box().SelectedIndex = value;
+			box().SelectedIndex = value < box().Items.Count ? value : -1;
 		}
 
 		/// <summary>Adds the item; its index in the list.</summary>

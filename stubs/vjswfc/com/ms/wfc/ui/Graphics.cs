@@ -418,14 +418,16 @@ namespace com.ms.wfc.ui
 			textColor = value;
 		}
 
+		/// <summary>null selects the null pen (no outline), as in WFC.</summary>
 		public virtual void setPen(Pen value)
 		{
-			pen = value;
+			pen = value ?? Pen.NULL;
 		}
 
+		/// <summary>null selects the null (hollow) brush, as in WFC.</summary>
 		public virtual void setBrush(Brush value)
 		{
-			brush = value;
+			brush = value ?? Brush.NULL;
 		}
 
 		public virtual Font getFont()

@@ -108,6 +108,9 @@ namespace com.ms.wfc.ui
 			list.Images[index] = newImage.toSystem();
 		}
 
+		/// <summary>The images as a resource stores them.</summary>
+		public virtual ImageListStreamer getImageStream() => new ImageListStreamer(images.ConvertAll(image => image.toSystem()).ToArray());
+
 		/// <summary>Takes the images of a streamer, sized as its first image.</summary>
 		public virtual void setImageStream(ImageListStreamer stream)
 		{

@@ -46,6 +46,12 @@ namespace com.ms.wfc.win32
 			return true;
 		}
 
+		/// <summary>OleCreatePictureIndirect: the OLE picture of the described bitmap (its image from the handle table).</summary>
+		public static global::com.ms.com.IUnknown OleCreatePictureIndirect(global::com.ms.wfc.ole32.PICTDESC desc, global::com.ms.com._Guid riid, bool own)
+		{
+			return new OlePicture(fromHandle(desc.handle));
+		}
+
 		public static object fromHandle(int handle)
 		{
 			lock (handles)

@@ -1,0 +1,41 @@
+using com.renvonix.admin;
+using com.renvonix.repository;
+using Xunit;
+
+namespace tests.p017
+{
+	/// <summary>
+	/// Classes that write themselves for .NET serialization (ISerializable, not java.io.Serializable)
+	/// cross the Orb's object streams and the mail store through their GetObjectData and their
+	/// (SerializationInfo, StreamingContext) constructor.
+	/// </summary>
+	public class ObjectStreamTests
+	{
+		private static object roundTrip(object value)
+		{
+			java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
+			java.io.ObjectOutputStream output = new java.io.ObjectOutputStream(bytes);
+			output.writeObject(value);
+			output.flush();
+			return new java.io.ObjectInputStream(new java.io.ByteArrayInputStream(bytes.toByteArray())).readObject();
+		}
+
+		/// <summary>A calendar block's times (not fields of the stream) come back from its own data,
+		/// a recurring block's with its pattern; an unlocked item (no lock time) comes back unlocked.</summary>
+		[Fact]
+		public void ACalendarBlockKeepsItsTimesAndAnUnlockedItemStaysUnlocked()
+		{
+			CalendarBlockDiscrete block = (CalendarBlockDiscrete)roundTrip(new CalendarBlockDiscrete(new com.ms.wfc.app.Time(2026, 12, 13, 10, 30, 0), null));
+			Assert.Equal(new com.ms.wfc.app.Time(2026, 12, 13, 10, 30, 0).ToString(), block.StartDateTime);
+			Assert.Equal("null", block.EndDateTime);
+			CalendarBlockRecurring weekly = (CalendarBlockRecurring)roundTrip(new CalendarBlockRecurring(new com.ms.wfc.app.Time(2026, 12, 14, 9, 0, 0), new com.ms.wfc.app.Time(2026, 12, 14, 10, 0, 0), 0x20200, 1, 5, null));
+			Assert.Equal(new com.ms.wfc.app.Time(2026, 12, 14, 9, 0, 0).ToString(), weekly.StartDateTime);
+			Assert.Equal(0x20200, weekly.Pattern);
+
+			ItemThumbnail item = (ItemThumbnail)roundTrip(new ItemThumbnail("bracket", null, null, 3, null, false, null, 10, 10));
+			Assert.Equal("bracket", item.getName());
+			Assert.Equal(3, item.getCurrentVersionID());
+			Assert.Null(item.getLockTimestamp());
+		}
+	}
+}

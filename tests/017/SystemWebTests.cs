@@ -1,0 +1,28 @@
+using com.renvonix.admin;
+using com.renvonix.admin.server;
+using Xunit;
+
+namespace tests.p017
+{
+	/// <summary>The admin's object web: queries on the users it holds.</summary>
+	public class SystemWebTests
+	{
+		/// <summary>At start the admin adds each user with no Puid (Puid.NULL_PUID); a Puid given later
+		/// finds the user, and a null Puid given after it leaves it in place.</summary>
+		[Fact]
+		public void AUserAddedWithoutAPuidIsFoundByThePuidItGetsLater()
+		{
+			EngineStart.Ensure();
+			Assert.True(Puid.NULL_PUID.isNullPuid());
+			SystemWeb web = new SystemWeb(null, null, null, null, null, null);
+			BoundUser user = new BoundUser("web1@p017");
+			web.addUser(user, com.renvonix.os.OSAdapter.getSingleton().createNewGuid(), Puid.NULL_PUID, true, true, 0, false);
+			Assert.Null(web.getPuidForUser(user, true));
+			Assert.True(web.isUserPublishedToAll(user));
+			web.setUserPuid(user, new Puid(" S-1-5-21-7 "));
+			Assert.Equal(user, web.getUserForPuid(new Puid("S-1-5-21-7"), true));
+			web.setUserPuid(user, Puid.NULL_PUID);
+			Assert.Equal(new Puid("S-1-5-21-7"), web.getPuidForUser(user, true));
+		}
+	}
+}
