@@ -4,7 +4,8 @@
 // (getLocalizedString, LString) has that ID as its text, but an ID of the STRING_IDS_AND_DEFAULTS tables has the text
 // that its table gives (which those lookups fall back to without the files); each image ID gets a
 // blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image, and each image
-// index ID (LInteger, which Localizer reads from the image file) index 0 of such a list. A feature's string
+// index ID (LInteger, which Localizer reads from the image file; also the design tree's FEATURE_ICON_ IDs, which its code
+// picks in a variable first) index 0 of such a list. A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
 // user exception is made with (its first argument) is a string ID too.
@@ -16,6 +17,7 @@ var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*[\w.]*?)?\b(?:getLocal
 	+ @"(?:\(\s*\(?\s*@?""([^""\\]+)""|\([^;""]*\?\s*""([^""\\]+)""\s*:\s*""([^""\\]+)"")");
 var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHost's icons, cast to Icon there
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");
+var featureIcon = new Regex(@"""(FEATURE_ICON_[A-Z0-9_]+|HIDDEN_PART_ICON)""");  // the design tree's icon index IDs, chosen before LInteger reads them
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
 var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");
@@ -49,6 +51,9 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 			images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Icon(System.Drawing.Icon.FromHandle(new System.Drawing.Bitmap(16, 16).GetHicon())));
 		foreach (Match m in feature.Matches(text))
 			strings.setProperty(m.Groups[1].Value, numbers.ContainsKey(m.Groups[1].Value) ? numbers[m.Groups[1].Value] : m.Groups[1].Value);
+		foreach (Match m in featureIcon.Matches(text))
+			if (!images.contains(m.Groups[1].Value))
+				images.setProperty(m.Groups[1].Value, new java.lang.Integer(0));
 		foreach (Match m in exception.Matches(text))
 			if (!strings.contains(m.Groups[1].Value))
 				strings.setProperty(m.Groups[1].Value, m.Groups[1].Value);

@@ -48,6 +48,8 @@ namespace com.renvonix.automation.example
 			parameters.OpenParameterTransaction();
 			width.Value = 0.025;
 			parameters.CloseParameterTransaction();
+			// a parameters collection is the list of the moment: the new one is in the next one read
+			parameters = part.Parameters;
 			log.WriteLine("parameter Width: " + parameters.Item("Width").Value + " (" + parameters.Count + " parameters)");
 
 			part.RegenerateDesign(false);

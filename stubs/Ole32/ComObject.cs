@@ -27,7 +27,6 @@ namespace Ole32
 		{
 			public object target;
 			public Guid iid;
-			public IntPtr ccw;
 			public IntPtr vtable;
 			public int count;
 		}
@@ -35,7 +34,9 @@ namespace Ole32
 		/// <summary>An interface pointer (one reference, the caller's) to target as its COM interface type.</summary>
 		public static IntPtr Wrap(object target, Type type)
 		{
-			IntPtr ccw = onOwnThread(delegate { return Marshal.GetComInterfaceForObject(target, type); });
+			// The runtime's own reference is given back at once: the object is kept alive by the live table until the
+			// last Release of the block, and the runtime frees its wrapper only once the object is collected.
+			IntPtr ccw = onOwnThread(delegate { IntPtr pointer = Marshal.GetComInterfaceForObject(target, type); Marshal.Release(pointer); return pointer; });
 			int slots = 3 + type.GetMethods().Length;
 			IntPtr ccwVtable = Marshal.ReadIntPtr(ccw);
 			IntPtr vtable = Marshal.AllocHGlobal(slots * IntPtr.Size);
@@ -52,7 +53,6 @@ namespace Ole32
 			Entry entry = new Entry();
 			entry.target = target;
 			entry.iid = type.GUID;
-			entry.ccw = ccw;
 			entry.vtable = vtable;
 			entry.count = 1;
 			lock (live)
@@ -146,7 +146,6 @@ namespace Ole32
 				}
 				live.Remove(self);
 			}
-			Marshal.Release(entry.ccw);
 			Marshal.FreeHGlobal(entry.vtable);
 			Marshal.FreeHGlobal(self);
 			IDisposable disposable = entry.target as IDisposable;

@@ -119,10 +119,14 @@ System.Environment.Exit(0);
 			}
 			using (Process process = Process.Start(info))
 			{
-				string error = process.StandardError.ReadToEndAsync().Result;
-				string output = process.StandardOutput.ReadToEnd();
-				process.WaitForExit(120000);
-				return output + error;
+				System.Threading.Tasks.Task<string> error = process.StandardError.ReadToEndAsync();
+				System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
+				// A client prints what it found before it exits; one that does not end is stopped.
+				if (!process.WaitForExit(120000))
+				{
+					process.Kill();
+				}
+				return output.Result + error.Result;
 			}
 		}
 

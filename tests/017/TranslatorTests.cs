@@ -48,6 +48,26 @@ namespace tests.p017
 		}
 
 		[Fact]
+		public void AFileOfAKindNotTakenIsRefused()
+		{
+			ClientStart.Ensure();
+			string path = TempFile(".xyz");
+			File.WriteAllText(path, "not a model");
+			try
+			{
+				java.lang.Exception[] thrown = new java.lang.Exception[1];
+				IDesignSession session = ClientServices.DesignSessionFactory().newImportedSession(ClientServices.User(), new Profile(), new RemoteFile(new java.io.File(path), false, true), null, new ImportFileOperationOptions(), new Out(), thrown, null);
+
+				Assert.Null(session);
+				Assert.Equal("SERVER_THIS_FILE_CANNOT", ((com.renvonix.executive.locale.LException)thrown[0]).getResourceID());
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
 		public void APartWrittenToStepAP203IsReadBackWithItsBody()
 		{
 			IDesignSession box = DesignJobTests.NewExtrudedPart();
@@ -80,6 +100,68 @@ namespace tests.p017
 			finally
 			{
 				File.Delete(path);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A drawing written to DWG through its workspace (DwgExporter to the DWG stand-in), and a page
+	/// published to PDF through the workspace's PDF calls (RenvonixToPDFConverter to the PDF
+	/// stand-in).
+	/// </summary>
+	public class DrawingExportTests
+	{
+		private static com.renvonix.drawing.IDrawingSession NewDrawing()
+		{
+			com.renvonix.drawing.IDrawingSessionFactory factory = (com.renvonix.drawing.IDrawingSessionFactory)ClientStart.Lookup(com.renvonix.drawing.IDrawingSessionFactory.DEFAULT_MARKER);
+			return factory.newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, com.renvonix.geometry.ExtentUV.EMPTY_UV);
+		}
+
+		[Fact]
+		public void ADrawingWrittenToDwgHoldsItsLayers()
+		{
+			com.renvonix.drawing.IDrawingSession session = NewDrawing();
+			string path = Path.Combine(Path.GetTempPath(), "p017-drawing-" + System.Guid.NewGuid().ToString("N") + ".dwg");
+			try
+			{
+				((com.renvonix.drawing.IDrawingWorkspace)session.getWorkspace()).exportToAutoCadFile(path, 9, 0, true, null);
+
+				string dxf = File.ReadAllText(path);
+				Assert.True(dxf.Contains("ENTITIES"), dxf);
+				Assert.True(dxf.Contains("LAYER"), dxf);
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		[Fact]
+		public void AnImagePublishedToPdfIsAPageWithItsTitle()
+		{
+			com.renvonix.drawing.IDrawingSession session = NewDrawing();
+			string image = Path.Combine(Path.GetTempPath(), "p017-sheet-" + System.Guid.NewGuid().ToString("N") + ".png");
+			string pdf = Path.ChangeExtension(image, ".pdf");
+			using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(40, 20))
+			{
+				bitmap.Save(image, System.Drawing.Imaging.ImageFormat.Png);
+			}
+			try
+			{
+				com.renvonix.engineering.IEngineeringWorkspace workspace = (com.renvonix.engineering.IEngineeringWorkspace)session.getWorkspace();
+				workspace.publishImageToPDF(null, "1", image, pdf, 612, 792, 40, 20, 36, 756, 576, 36, 1);
+				workspace.addTitleAndFooterToPDFPage(null, "1", pdf, 1, 612, 792, "Sheet1", null, null, 36, "Drawing1", null, null);
+
+				string text = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(File.ReadAllBytes(pdf));
+				Assert.True(text.StartsWith("%PDF-"), text);
+				Assert.True(text.Contains("/Count 1"), text);
+				Assert.True(text.Contains("/Subtype /Image"), text);
+				Assert.True(text.Contains("(Sheet1) Tj"), text);
+			}
+			finally
+			{
+				File.Delete(image);
+				File.Delete(pdf);
 			}
 		}
 	}

@@ -638,7 +638,19 @@ namespace com.renvonix.ui {
 			// The RECT is copied into its interop helper before the call, and the filled helper is
 			// copied back afterwards. A null argument is passed through as null.
 			RECT.RECTHelper helper = (pvParam == null) ? null : ((RECT.RECTHelper)pvParam.getUrtStruct());
-			bool result = SystemParametersInfoHelper(uiAction, uiParam, helper, fWinIni);
+			bool result;
+			try {
+				result = SystemParametersInfoHelper(uiAction, uiParam, helper, fWinIni);
+			}
+			catch (System.EntryPointNotFoundException) {
+				// No user32 (Mono): the work area comes from the J# runtime's window calls.
+				int[] area = new int[4];
+				result = com.ms.win32.User32.SystemParametersInfo(uiAction, uiParam, area, fWinIni);
+				if (pvParam != null) {
+					pvParam.left = area[0]; pvParam.top = area[1]; pvParam.right = area[2]; pvParam.bottom = area[3];
+				}
+				return result;
+			}
 			if (pvParam != null)
 				pvParam.copyToJavaStruct(helper);
 			return result;

@@ -31,7 +31,7 @@ namespace   com.renvonix.resources.editor
 		private const int STATUS_PANEL_WIDTH = 255;
 		private static readonly int STATUS_PANEL_HEIGHT = com.renvonix.ui.StatusBarPanel.STANDARD_HEIGHT;
 		
-		private static readonly ImageList icons;
+		private static readonly ImageList icons = LImageList.getLocalizedImageList("DESIGN_ICONS");
 		private static readonly LocaleCode sourceLocale = LocaleCode.DEFAULT_LOCALE;
         private static string exportDirectory;
         private static LocaleCode destinationLocale;

@@ -29,10 +29,9 @@ namespace com.renvonix.dwg{
 		 [JavaFlags(1028)]
 		public abstract void registerConverters(IRunTimeEntityTypes typeGetter);
 		/// <summary>
-		/// Never assigned in this class, so addEntityConverter, getEntityConverter and
-		/// removeAllConverters depend on it being set from elsewhere before they are called.
+		/// The one manager that addEntityConverter, getEntityConverter and removeAllConverters use.
 		/// </summary>
-		private static DwgConverterManager converterManager;
+		private static DwgConverterManager converterManager = new DwgConverterManager();
 		
 		public static DwgConverterManager getConverterManger()
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory, each holding instances with named attributes and aggregates with indexed items; a saved design is found again by its file name while the process runs, and saveDesign writes it to its file in the exchange structure of ISO 10303-21 (header, then one #n=ENTITY(...) record an instance, aggregates inline), each parameter written with its attribute name (name:value) since the stand-in knows no schema's attribute order. No file is read.
+// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory, each holding instances with named attributes and aggregates with indexed items; a saved design is found again by its file name while the process runs, and saveDesign writes it to its file in the exchange structure of ISO 10303-21 (header, then one #n=ENTITY(...) record an instance, aggregates inline), each parameter written with its attribute name (name:value) since the stand-in knows no schema's attribute order; a file of that form that is not in memory is read back by findDesign (and useDesign).
 using System.Collections.Generic;
 
 namespace ROSEUTILSLib
@@ -121,7 +121,15 @@ namespace ROSEUTILSLib
 		public virtual int findDesign(string filename)
 		{
 			int design;
-			return savedDesigns.TryGetValue(key(filename), out design) ? design : 0;
+			if (!savedDesigns.TryGetValue(key(filename), out design) && System.IO.File.Exists(filename))
+			{
+				design = read(filename);
+				if (design != 0)
+				{
+					savedDesigns[key(filename)] = design;
+				}
+			}
+			return design;
 		}
 
 		public virtual int newDesign(string filename, string schemaName)
@@ -138,6 +146,154 @@ namespace ROSEUTILSLib
 		{
 			int design = findDesign(filename);
 			return design != 0 ? design : newDesign(filename, schemaName);
+		}
+
+		/// <summary>
+		/// A design read back from a file that saveDesign wrote (0 for a file of another form):
+		/// each #n=ENTITY(name:value,...) record an instance, each inline list an aggregate.
+		/// </summary>
+		private int read(string filename)
+		{
+			string text = System.IO.File.ReadAllText(filename);
+			int start = text.IndexOf("\nDATA;");
+			if (start < 0)
+			{
+				return 0;
+			}
+			int schemaStart = text.IndexOf("FILE_SCHEMA(('");
+			string schema = schemaStart < 0 ? null : text.Substring(schemaStart + 14, text.IndexOf('\'', schemaStart + 14) - schemaStart - 14);
+			int design = newDesign(filename, schema);
+			try
+			{
+				readRecords(design, text, start);
+			}
+			catch (System.Exception)
+			{
+				// Not a file in the form saveDesign writes (e.g. positional parameters): none is found, as for an
+				// unreadable file.
+				emptyYourself(design);
+				designs.Remove(design);
+				return 0;
+			}
+			return design;
+		}
+
+		private void readRecords(int design, string text, int start)
+		{
+			Dictionary<int, int> numbers = new Dictionary<int, int>();
+			List<int> records = new List<int>();
+			for (int i = text.IndexOf('#', start); i >= 0 && i < text.Length; i = next(text, i))
+			{
+				int equals = text.IndexOf('=', i);
+				int open = text.IndexOf('(', equals);
+				numbers[int.Parse(text.Substring(i + 1, equals - i - 1))] = create(design, text.Substring(equals + 1, open - equals - 1));
+				records.Add(open);
+			}
+			int record = 0;
+			foreach (KeyValuePair<int, int> number in numbers)
+			{
+				int i = records[record++] + 1;
+				while (text[i] != ')')
+				{
+					int colon = text.IndexOf(':', i);
+					string attribute = text.Substring(i, colon - i);
+					foreach (char c in attribute)
+					{
+						if (!char.IsLetterOrDigit(c) && c != '_')
+						{
+							throw new System.FormatException("Not a name:value parameter: " + attribute);
+						}
+					}
+					i = colon + 1;
+					put(number.Value, attribute, value(design, text, ref i, numbers));
+					if (text[i] == ',')
+					{
+						i++;
+					}
+				}
+			}
+		}
+
+		/// <summary>Where the record after the one at i starts: past its closing ");" outside strings.</summary>
+		private static int next(string text, int i)
+		{
+			bool quoted = false;
+			for (; i < text.Length; i++)
+			{
+				if (text[i] == '\'')
+				{
+					quoted = !quoted;
+				}
+				else if (!quoted && text[i] == ';')
+				{
+					int hash = text.IndexOf('#', i);
+					int end = text.IndexOf("ENDSEC;", i);
+					return hash >= 0 && (end < 0 || hash < end) ? hash : -1;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>The value at i, as format writes it; i is left after it.</summary>
+		private object value(int design, string text, ref int i, Dictionary<int, int> numbers)
+		{
+			char c = text[i];
+			if (c == '\'')
+			{
+				System.Text.StringBuilder content = new System.Text.StringBuilder();
+				for (i++; !(text[i] == '\'' && (i + 1 >= text.Length || text[i + 1] != '\'')); i++)
+				{
+					if ((text[i] == '\'' || text[i] == '\\') && text[i + 1] == text[i])
+					{
+						i++;
+					}
+					content.Append(text[i]);
+				}
+				i++;
+				return content.ToString();
+			}
+			if (c == '(')
+			{
+				int aggregate = newAggregate(design, null);
+				for (i++; text[i] != ')'; )
+				{
+					add(aggregate, value(design, text, ref i, numbers));
+					if (text[i] == ',')
+					{
+						i++;
+					}
+				}
+				i++;
+				Reference list;
+				list.instance = aggregate;
+				return list;
+			}
+			int end = i;
+			while (end < text.Length && text[end] != ',' && text[end] != ')')
+			{
+				end++;
+			}
+			string token = text.Substring(i, end - i);
+			i = end;
+			if (token == "$")
+			{
+				return null;
+			}
+			if (token == ".T." || token == ".F.")
+			{
+				return token == ".T.";
+			}
+			if (c == '#')
+			{
+				Reference reference;
+				numbers.TryGetValue(int.Parse(token.Substring(1)), out reference.instance);
+				return reference;
+			}
+			if (token.IndexOfAny(new char[] { '.', 'E', 'e' }) >= 0)
+			{
+				return double.Parse(token, System.Globalization.CultureInfo.InvariantCulture);
+			}
+			return int.Parse(token, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public virtual void saveDesign(int design)
@@ -163,7 +319,7 @@ namespace ROSEUTILSLib
 			System.Text.StringBuilder text = new System.Text.StringBuilder();
 			text.Append("ISO-10303-21;\nHEADER;\nFILE_DESCRIPTION((''),'2;1');\n");
 			text.Append("FILE_NAME(" + quote(System.IO.Path.GetFileName(design.filename)) + "," + quote(System.DateTime.UtcNow.ToString("s")) + ",(''),(''),'','','');\n");
-			text.Append("FILE_SCHEMA((" + quote(design.schemaName) + "));\nENDSEC;\nDATA;\n");
+			text.Append("FILE_SCHEMA((" + quote((design.schemaName ?? "").ToUpperInvariant()) + "));\nENDSEC;\nDATA;\n");
 			foreach (KeyValuePair<int, int> number in numbers)
 			{
 				Instance instance = find(number.Key);
@@ -261,7 +417,7 @@ namespace ROSEUTILSLib
 			{
 				foreach (int instance in owner.instances)
 				{
-					if (getEntityNameOf(instance) == entityName)
+					if (string.Equals(getEntityNameOf(instance), entityName, System.StringComparison.OrdinalIgnoreCase))
 					{
 						return instance;
 					}
@@ -279,7 +435,7 @@ namespace ROSEUTILSLib
 			{
 				foreach (int instance in owner.instances)
 				{
-					if (getEntityNameOf(instance) == entityName)
+					if (string.Equals(getEntityNameOf(instance), entityName, System.StringComparison.OrdinalIgnoreCase))
 					{
 						matches.Add(instance);
 					}
@@ -299,7 +455,20 @@ namespace ROSEUTILSLib
 		public virtual int findtopologyObject(int topologyHandle) { return 0; }
 
 		public virtual string getEntityName(int design, int instance) { return getEntityNameOf(instance); }
-		public virtual string getAttribute(int design, int instance) { return getEntityNameOf(instance); }
+		/// <summary>The attribute set on a union (select) instance, as callers read it: x.getObject(x.getAttribute()); an instance with none gives its entity name.</summary>
+		public virtual string getAttribute(int design, int instance)
+		{
+			Instance found = find(instance);
+			if (found == null)
+			{
+				return null;
+			}
+			foreach (string attribute in found.attributes.Keys)
+			{
+				return attribute;
+			}
+			return found.entityName;
+		}
 
 		public virtual void addBoolean(int design, int aggregate, bool value) { add(aggregate, value); }
 		public virtual void addDouble(int design, int aggregate, double value) { add(aggregate, value); }

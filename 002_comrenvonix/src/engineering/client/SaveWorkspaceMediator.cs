@@ -1517,6 +1517,8 @@ namespace com.renvonix.engineering.client
 				if (this.autosave)
 					newReference.setOriginalReference(session.getCurrentVersion());
 				session.setCurrentVersion(newReference);
+				// The save data hands the new version to the callers that commit (SaveWorkspaceCommand, automation).
+				saveData.setVersionReference(newReference);
 				
 				// Reaching this point for the root clears the flag that an earlier exception set,
 				// so a non-fatal error raised earlier in the save is not reported.

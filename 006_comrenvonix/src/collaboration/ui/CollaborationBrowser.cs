@@ -995,7 +995,7 @@ namespace com.renvonix.collaboration.ui
         [JavaFlags(0x2A)]
         private class KeyFilter : com.renvonix.ui.Hook
         {
-            private static readonly com.fenvovio.jgl.HashSet registeredBrowsers;
+            private static readonly com.fenvovio.jgl.HashSet registeredBrowsers = new com.fenvovio.jgl.HashSet();
 
             private static CollaborationBrowser.KeyFilter keyFilterSingleton;
 

@@ -610,7 +610,7 @@ public class ExternalCosmeticThreadPage:SymbolInsertionPage
         public override System.Delegate createDelegateHelper(Object object_Renamed, System.String method)
         {
             SetTextMethod _this = this;
-            System.Type type_Renamed = _this.GetType().Assembly.GetType("com.renvonix.design.app.ExternalCosmeticThreadPage+SetTextMethod+_$SetTextMethod$_Helper");
+            System.Type type_Renamed = typeof(_SetTextMethod_Delegate);
             System.Delegate retVal_ =
                         global::System.Delegate.CreateDelegate(type_Renamed, object_Renamed, method);
             return retVal_;

@@ -22,6 +22,21 @@ namespace com.renvonix.design.ui
 		public static readonly int SM_HOLE_INDEX;
 		public static readonly com.ms.wfc.ui.Font UNDERLINE_FONT;
 
+		static DesignAdapterSponsorFactory()
+		{
+			// The class-to-icon entries are not known: every class takes the fallback icons.
+			iconIndexMap = new com.renvonix.utils.LinearMap();
+			suppressedIconIndexMap = new com.renvonix.utils.LinearMap();
+			hiddenIconIndexMap = new com.renvonix.utils.LinearMap();
+			predicate = new com.fenvovio.jgl.predicates.EqualTo();
+			defaultOrientationStrings = new com.fenvovio.jgl.HashMap();
+			NORMAL_FONT = com.ms.wfc.ui.Font.DEFAULT_GUI;
+			BOLD_FONT = new com.ms.wfc.ui.Font(NORMAL_FONT, com.ms.wfc.ui.FontWeight.BOLD, false, false, false);
+			ITALICS_FONT = new com.ms.wfc.ui.Font(NORMAL_FONT, com.ms.wfc.ui.FontWeight.NORMAL, true, false, false);
+			UNDERLINE_FONT = new com.ms.wfc.ui.Font(NORMAL_FONT, com.ms.wfc.ui.FontWeight.NORMAL, false, true, false);
+			SM_HOLE_INDEX = com.renvonix.executive.locale.LInteger.getLocalizedInteger("FEATURE_ICON_SM_HOLE");
+		}
+
 		public static DesignAdapterSelector newSelector(com.renvonix.design.client.DesignContext context)
 		{
 			// Feature sponsors go into a separate factory handed to the state sponsor. Feature

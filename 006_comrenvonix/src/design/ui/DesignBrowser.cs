@@ -287,9 +287,8 @@ namespace com.renvonix.design.ui{
             [EditorBrowsable(EditorBrowsableState.Never)]
             public override System.Delegate createDelegateHelper(object @object, string method)
             {
-                // The helper delegate type is looked up by its exact nested name in this assembly;
-                // renaming the enclosing classes breaks the lookup.
-                Type t = this.GetType().Assembly.GetType("com.renvonix.design.ui.DesignBrowser+UpdateContextViewerInvoker+_$UpdateContextViewerInvoker$_Helper");
+                // The delegate type is the two-argument UpdateContextViewerCall that invoke casts to.
+                Type t = typeof(UpdateContextViewerCall);
                 object o = @object;
                 // A null method name throws before the delegate is created.
                 string s = method == null ? throw new java.lang.NullPointerException() : method;

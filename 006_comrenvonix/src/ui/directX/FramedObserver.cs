@@ -532,9 +532,7 @@ namespace com.renvonix.ui.directX
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			public override System.Delegate createDelegateHelper(System.Object @object, System.String method)
 			{
-				// The helper type is looked up by name, so renaming this class or its nesting
-				// breaks delegate creation.
-				System.Type type = this.GetType().Assembly.GetType("com.renvonix.ui.directX.FramedObserver+UpdateFramedSelectionInvoker+_$UpdateFramedSelectionInvoker$_Helper");
+				System.Type type = typeof(UUpdateFramedSelectionInvoker);
 				if (method == null)
 					throw new java.lang.NullPointerException();
 				return System.Delegate.CreateDelegate(type, @object, method);

@@ -2555,10 +2555,7 @@ namespace com.renvonix.ui.directX
             [EditorBrowsable(EditorBrowsableState.Never)]
             public override System.Delegate createDelegateHelper(object @object, string method)
             {
-                // The helper delegate type is looked up by its full nested name as a string.
-                // Renaming or moving this class, or its generated helper, makes GetType return
-                // null and breaks delegate creation.
-                Type helperType = this.GetType().Assembly.GetType("com.renvonix.ui.directX.SpaceBallController+SpaceBallButtonHandler+_$SpaceBallButtonHandler$_Helper");
+                Type helperType = typeof(ButtonCallback);
                 object target = @object;
                 string methodName = method;
                 // A null method name is rejected with a Java NullPointerException before
@@ -2615,7 +2612,7 @@ namespace com.renvonix.ui.directX
             {
                 // The nested helper type is resolved by a name string here too. It must match the
                 // class name exactly.
-                Type helperType = this.GetType().Assembly.GetType("com.renvonix.ui.directX.SpaceBallController+SpaceBallMoveHandler+_$SpaceBallMoveHandler$_Helper");
+                Type helperType = typeof(MoveCallback);
                 object target = @object;
                 string methodName = method;
                 if (method == null)
@@ -2669,7 +2666,7 @@ namespace com.renvonix.ui.directX
             {
                 // The helper type name string must stay in step with this class's name and
                 // nesting.
-                Type helperType = this.GetType().Assembly.GetType("com.renvonix.ui.directX.SpaceBallController+SpaceBallResetHandler+_$SpaceBallResetHandler$_Helper");
+                Type helperType = typeof(ResetCallback);
                 object target = @object;
                 string methodName = method;
                 if (method == null)

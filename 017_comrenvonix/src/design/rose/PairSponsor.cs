@@ -189,13 +189,57 @@ namespace com.renvonix.design.rose
 
 
       /// <summary>
-      /// Import always returns null, so a pair is not rebuilt when the file is read back.
+      /// Reads the pair back from the union member that exportObject chose: its key, and its value of
+      /// that member's type. Orientation pairs are not read back.
       /// </summary>
       public override object importObject(RoseObject entity)
       {
-         object pair = null;
-         
-         return pair;
+         string dataType = entity.getAttribute();
+         RoseObject member = entity.getObject(dataType);
+         if (member == null)
+         {
+            return null;
+         }
+         object value = null;
+         if (string.Equals(dataType, "_IntegerValuePair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = new java.lang.Integer(member.getInteger("integerValue"));
+         }
+         else if (string.Equals(dataType, "_BooleanValuePair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = new java.lang.Boolean(member.getBoolean("booleanValue"));
+         }
+         else if (string.Equals(dataType, "_StringValuePair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = member.getString("stringValue");
+         }
+         else if (string.Equals(dataType, "_RealValuePair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = new java.lang.Double(member.getDouble("realValue"));
+         }
+         else if (string.Equals(dataType, "_RealValuesPair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            Array realValues = new Array();
+            RoseAggregate aggregate = member.getAggregate("realValues");
+            for (int i = 0; aggregate != null && i < aggregate.getCount(); i++)
+            {
+               realValues.add(new java.lang.Double(aggregate.getDouble(i)));
+            }
+            value = realValues;
+         }
+         else if (string.Equals(dataType, "_FontDescriptionPair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = getImportObject(member.getObject("fontDescriptionValue"));
+         }
+         else if (string.Equals(dataType, "_MeasurementFormatPair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = getImportObject(member.getObject("measurementFormatValue"));
+         }
+         else if (string.Equals(dataType, "_HatchPatternPair", System.StringComparison.OrdinalIgnoreCase))
+         {
+            value = getImportObject(member.getObject("hatchPatternValue"));
+         }
+         return new NameValuePair(member.getString("key"), value);
       } //importObject 
 
 

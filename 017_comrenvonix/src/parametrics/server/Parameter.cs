@@ -628,7 +628,12 @@ namespace com.renvonix.parametrics.server
 			ownerUpdateRequired = true;
 			isValidConstant = true;
 			if (equation == null || table == null)
+			{
+				// A plain value is what the solver starts from, so evaluateAll keeps it.
+				if (variable != null && value != null)
+					variable.setInitialValue(asDoubleValue());
 				return;
+			}
 			var parser = table.getParser();
 			try
 			{

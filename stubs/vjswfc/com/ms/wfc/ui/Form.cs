@@ -17,6 +17,16 @@ namespace com.ms.wfc.ui
 			};
 			hookForm();
 			watchChildren(form());
+			form().VisibleChanged += (s, e) => shown |= form().Visible;
+		}
+
+		private bool shown;
+
+		/// <summary>WFC creates a form (createControl) when it is first shown: a window made earlier (through getHandle,
+		/// e.g. to lock its updates while it is built) does not count.</summary>
+		public override bool getCreated()
+		{
+			return shown && base.getCreated();
 		}
 
 		protected override WF.Control createPeer()

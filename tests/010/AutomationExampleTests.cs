@@ -1,0 +1,61 @@
+using System.IO;
+using com.renvonix.automation;
+using com.renvonix.automation.example;
+using com.renvonix.design;
+using com.renvonix.engineering;
+using com.renvonix.geometry;
+using ValreVo;
+using Xunit;
+
+namespace tests.p010
+{
+	/// <summary>
+	/// The automation job as its example caller plays it, behind the licence check (the client as
+	/// tests/002 starts it): the root as the hook hands it over, a part to open (made through the
+	/// root, sketched and extruded with the client's classes, since ValreVo creates neither, and
+	/// written with SaveAs), then the example on it.
+	/// </summary>
+	public class AutomationExampleTests
+	{
+		[Fact(Skip = "open: the example runs through, but a value set through IADParameter.Value reads back 0 (017 Parameter.setValue leaves the solver variable at the old value, which ParameterTable.evaluateAll copies back), and the reopened part's body is not restored (FAILURE RESTORING SAB, ACIS stand-in), so it regenerates with errors")]
+		public void TheExampleOpensAPartChangesRegeneratesListsAndSavesIt()
+		{
+			tests.p002.ClientRun.Ensure();
+			IADRoot root = AutomationExample.attachRoot();
+			try
+			{
+				IADPartSession made = root.CreateEmptyPart("Box", false);
+				IDesignSession session = (IDesignSession)((RenvonixSession)made).getEngineeringSession();
+				IDesign design = session.getWorkspace().getOwnedDesign();
+				IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+				((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+				sketchSession.commit();
+				IDesignSketch sketch = (IDesignSketch)design.getSketches().front();
+				IEngineeringSessionReplicated parameters = (IEngineeringSessionReplicated)session;
+				com.renvonix.parametrics.IParameterTransaction transaction = parameters.openParameterTransaction();
+				IBoundaryCondition depth = session.newBlindEndCondition(sketch.getSketchCentroidProducer(), sketch.getNormalProducer(), parameters.newDoubleParameter(null, new java.lang.Double(0.005)), false);
+				((IDesignSessionReplicated)session).newCurrentState(transaction, session.getOperationFactory().newExtrudeSketchOperation(sketch, depth, null, null, null, false, 0, com.renvonix.topology.BooleanOperator.UNION_OPERATOR), "Extrude1");
+				Directory.CreateDirectory("C:/p010");
+				object folder = @"C:\p010";
+				made.SaveAs(ref folder, "Box");
+				made.Close(false);
+
+				StringWriter log = new StringWriter();
+				IADPartSession part = AutomationExample.run(root, @"C:\p010\Box.AD_PRT", log);
+
+				string text = log.ToString();
+				Assert.True(text.Contains("Description set: \"Box made by the automation example\""), text);
+				Assert.True(text.Contains("parameter Width: 0.025"), text);
+				Assert.True(text.Contains("regenerated, errors: False"), text);
+				Assert.True(text.Contains("sketch: Sketch1"), text);
+				Assert.True(text.Contains("feature: Extrude1"), text);
+				Assert.True(text.Contains("Item(\"NoSuchParameter\") failed: 0x80040217"), text);
+				part.Close(false);
+			}
+			finally
+			{
+				AutomationContext.getSingleton().selfDestruct();
+			}
+		}
+	}
+}

@@ -1,0 +1,147 @@
+using System;
+using com.ms.com;
+using com.renvonix.automation;
+using com.renvonix.geometry;
+using com.renvonix.utils;
+using ValreVo;
+using Xunit;
+
+namespace tests.p010
+{
+	/// <summary>
+	/// The rules the automation collections rest on: one cursor for both enumerator protocols,
+	/// S_FALSE when fewer items remain than asked for, and the custom error past the end.
+	/// </summary>
+	public class EnumeratorTests
+	{
+		private static EnumVariant Over(params object[] items)
+		{
+			com.fenvovio.jgl.Array list = new com.fenvovio.jgl.Array();
+			foreach (object item in items) list.add(item);
+			return new EnumVariant(list);
+		}
+
+		[Fact]
+		public void NextFillsWhatIsLeftAndReportsSFalse()
+		{
+			EnumVariant e = Over("a", "b", "c");
+			Variant[] items = new Variant[5];
+			int[] fetched = new int[1];
+			Assert.Throws<ComSuccessException>(() => e.Next(5, items, fetched));
+			Assert.Equal(3, fetched[0]);
+			Assert.Equal("c", items[2].getObject());
+			Assert.Throws<ComFailException>(() => Over("a", "b").Next(2, new Variant[2], null));
+		}
+
+		[Fact]
+		public void BothProtocolsShareOneCursorAndResetRestartsIt()
+		{
+			EnumVariant e = Over("a", "b", "c");
+			e.Skip(1);
+			Assert.Equal("b", e.NextElement());
+			Assert.Throws<ComSuccessException>(() => e.Skip(2));
+			Assert.False(e.HasMoreElements());
+			ComFailException past = Assert.Throws<ComFailException>(() => e.NextElement());
+			Assert.Equal(-2147220715, past.getHResult());
+			e.Reset();
+			Assert.Equal("a", e.NextElement());
+		}
+	}
+
+	/// <summary>
+	/// A transform handed out by the automation API: its 4x4 array (translation in the last row),
+	/// its decomposition into scale, rotation and translation, and composing it with its inverse.
+	/// </summary>
+	public class TransformTests
+	{
+		// scale 2, 90 degrees about Z, moved by (1, 2, 3): rows x' = (0, 2, 0), y' = (-2, 0, 0), z' = (0, 0, 2)
+		private static readonly RenvonixTransformation transform = new RenvonixTransformation(new TransformXYZ(0, 2, 0, -2, 0, 0, 0, 0, 2, 1, 2, 3));
+
+		[Fact]
+		public void TheArrayIsTheRowMajorMatrixWithTheTranslationLast()
+		{
+			Assert.Equal(new double[] { 0, 2, 0, 0, -2, 0, 0, 0, 0, 0, 2, 0, 1, 2, 3, 1 }, (double[])transform.Array());
+		}
+
+		[Fact]
+		public void DecomposeGivesScaleRotationAndTranslation()
+		{
+			IDecomposedTransformData data = ((IADTransformation)transform).Decompose();
+			Assert.Equal(2, data.ScaleX, 9);
+			Assert.Equal(2, data.ScaleY, 9);
+			Assert.Equal(2, data.ScaleZ, 9);
+			Assert.Equal(0, data.ShearXY, 9);
+			Assert.Equal(Math.PI / 2, data.RotateZ, 9);
+			Assert.Equal(0, data.RotateX, 9);
+			Assert.Equal(3, data.TranslateZ, 9);
+			Assert.Equal(Math.PI / 2, data.RotateAngle, 9);
+			Assert.Equal(1, Math.Abs(data.RotateVector.Z), 9);
+		}
+
+		[Fact]
+		public void ATransformAppliedToItsInverseIsTheIdentity()
+		{
+			IADTransformation inverse = transform.Inverse();
+			Assert.True(transform.Apply(inverse).IsEqualTo(RenvonixTransformation.getIdentityTransform()));
+			Assert.False(transform.IsEqualTo(inverse));
+		}
+	}
+
+	/// <summary>
+	/// Event routing: a session change reaches OnSessionChange with one item and one change type per
+	/// added, modified, removed or selected note (other notes are dropped, and a summary without
+	/// such notes raises nothing); terminate drops the subscribers.
+	/// </summary>
+	public class EventRoutingTests
+	{
+		[Fact]
+		public void OnlyAddModifyRemoveAndSelectNotesReachOnSessionChange()
+		{
+			EventManagerInternal events = new EventManagerInternal();
+			int raised = 0;
+			Array seenItems = null, seenTypes = null;
+			((EventManager)events).OnSessionChange += (IADSession s, ref Array items, ref Array types) => { raised++; seenItems = items; seenTypes = types; };
+
+			ObservationSummary summary = new ObservationSummary();
+			summary.addNote(ObservationNote.newAddNote("a", null));
+			summary.addNote(ObservationNote.newInfoNote("b", null, ObservationNote.NO_ADJECTIVE));
+			summary.addNote(ObservationNote.newModifyNote("c", null));
+			summary.addNote(ObservationNote.newRemoveNote("d", null));
+			summary.addNote(ObservationNote.newSaveNote("e", null, ObservationNote.NO_ADJECTIVE));
+			summary.addNote(ObservationNote.newSelectNote("f"));
+			events.fireOnSessionChange(null, summary);
+
+			Assert.Equal(1, raised);
+			Assert.Equal(4, seenItems.Length);
+			// without a session there is no automation wrapper: each slot keeps -1 and null
+			Assert.Equal(new int[] { -1, -1, -1, -1 }, (int[])seenTypes);
+
+			ObservationSummary infoOnly = new ObservationSummary();
+			infoOnly.addNote(ObservationNote.newInfoNote("b", null, ObservationNote.NO_ADJECTIVE));
+			events.fireOnSessionChange(null, infoOnly);
+			events.fireOnSessionChange(null, null);
+			Assert.Equal(1, raised);
+		}
+
+		[Fact]
+		public void EachEventGoesToItsOwnSubscribersAndTerminateDropsThem()
+		{
+			EventManagerInternal events = new EventManagerInternal();
+			string log = "";
+			((EventManager)events).OnInitialize += () => log += "init ";
+			((EventManager)events).OnSessionOpen += s => log += "open ";
+			((EventManager)events).OnModelLoadComplete += s => log += "loaded ";
+			((EventManager)events).OnTerminate += () => log += "terminate ";
+
+			events.fireOnInitialize();
+			events.fireOnSessionOpen(null);
+			events.fireOnSessionLoadComplete(null);
+			events.fireOnSessionClose(null);
+			events.fireOnTerminate();
+			events.terminate();
+			events.fireOnSessionOpen(null);
+
+			Assert.Equal("init open loaded terminate ", log);
+		}
+	}
+}
