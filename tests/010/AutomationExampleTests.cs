@@ -17,7 +17,7 @@ namespace tests.p010
 	/// </summary>
 	public class AutomationExampleTests
 	{
-		[Fact(Skip = "open: the example runs through, but a value set through IADParameter.Value reads back 0 (017 Parameter.setValue leaves the solver variable at the old value, which ParameterTable.evaluateAll copies back), and the reopened part's body is not restored (FAILURE RESTORING SAB, ACIS stand-in), so it regenerates with errors")]
+		[Fact]
 		public void TheExampleOpensAPartChangesRegeneratesListsAndSavesIt()
 		{
 			tests.p002.ClientRun.Ensure();

@@ -47,9 +47,12 @@ namespace tests.p016
 			{
 				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
 				{
-					captions += form.Text + ";";
-					form.Close();
-					return;
+					if (form.GetType().FullName.StartsWith("System.Windows.Forms.MessageBox"))
+					{
+						captions += form.Text + ";";
+						form.Close();
+						return;
+					}
 				}
 			};
 			try

@@ -17,10 +17,10 @@ namespace tests.p017
 	/// </summary>
 	public class DesignJobTests
 	{
-		private static IDesignSession NewSketchedPart()
+		private static IDesignSession NewSketchedPart(Profile userProfile = null)
 		{
 			ClientStart.Ensure();
-			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), userProfile ?? new Profile(), "Part1", false, null);
 			IDesign design = session.getWorkspace().getOwnedDesign();
 			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
 			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
@@ -28,14 +28,14 @@ namespace tests.p017
 			return session;
 		}
 
-		internal static IDesignSession NewExtrudedPart()
+		internal static IDesignSession NewExtrudedPart(Profile userProfile = null)
 		{
-			return NewExtrudedPart(BooleanOperator.UNION_OPERATOR);
+			return NewExtrudedPart(BooleanOperator.UNION_OPERATOR, userProfile);
 		}
 
-		private static IDesignSession NewExtrudedPart(BooleanOperator @operator)
+		private static IDesignSession NewExtrudedPart(BooleanOperator @operator, Profile userProfile = null)
 		{
-			IDesignSession session = NewSketchedPart();
+			IDesignSession session = NewSketchedPart(userProfile);
 			IDesign design = session.getWorkspace().getOwnedDesign();
 			IDesignSketch sketch = (IDesignSketch)design.getSketches().front();
 			IEngineeringSessionReplicated parameters = (IEngineeringSessionReplicated)session;

@@ -5,7 +5,7 @@ namespace com.renvonix.app{
 	public class HelpBrowser:com.renvonix.ui.StandardManagedBrowser
 	{
 		[com.ms.vjsharp.cor.JavaFlags(32778)][System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-		private static java.lang.Class helpBrowserClass ;
+		private static java.lang.Class helpBrowserClass = java.lang.Class.FromType(typeof(HelpBrowser));
 		private const  int HWND_TOP=0;
 		private const  int HWND_BOTTOM=1;
 		private const  int HWND_TOPMOST=-1;

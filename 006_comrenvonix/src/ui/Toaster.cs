@@ -144,6 +144,19 @@ namespace com.renvonix.ui {
 			// Prevent background erasing to avoid flicker
 		}
 		
+		public override void onPaint(PaintEvent @event) {
+			// The notice is drawn into the buffer (border, icon, message, logo) and copied in one
+			// step. The border is a plain caption colour: GradientFill (msimg32) is not called.
+			Graphics graphics = buffer.getGraphics();
+			graphics.fill(0, 0, FULL_SIZE.x, FULL_SIZE.y, new Brush(Color.ACTIVECAPTION));
+			graphics.fill(BORDER_WIDTH, BORDER_WIDTH, FULL_SIZE.x - 2 * BORDER_WIDTH, FULL_SIZE.y - 2 * BORDER_WIDTH, new Brush(Color.WHITE));
+			if (slice.icon != null)
+				graphics.drawImage(slice.icon, ICON_AT.x, ICON_AT.y);
+			graphics.drawString(slice.message, messageRect, TextFormat.WORDBREAK);
+			graphics.drawImage(logo, logoAt.x, logoAt.y);
+			@event.graphics.drawImage(buffer, 0, 0);
+		}
+		
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		private static void cook() {
 			lock (typeof(Toaster)) {

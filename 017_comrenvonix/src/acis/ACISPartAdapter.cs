@@ -290,12 +290,29 @@ namespace com.renvonix.acis
 
         public override Sequence restoreFromFile(String __filename, bool __textMode, bool __withHistory, Sequence __stateIDs, bool __restoreAutographTables)
         {
-            return null;
+            return restoreFromFile(__filename, __textMode, __withHistory, __stateIDs, __restoreAutographTables, false, null, null, false);
         }
 
+        /// <summary>
+        /// Reads the bodies that saveToFile wrote into this part and closes one state for each
+        /// requested state ID (a state with a new ID when none is given); answers those states in order.
+        /// </summary>
         public override Sequence restoreFromFile(String __filename, bool __textMode, bool __withHistory, Sequence __stateIDs, bool __restoreAutographTables, bool __restoreSurfaces, Design __design, java.lang.Integer __configID, bool __restoreAutographTablesFromSurface)
         {
-            return null;
+            TopologyContainer restored = newContainer();
+            restored.restoreFromSATFile(__filename, __textMode, true, this);
+            for (int i = 0; i < restored.countContents(); i++)
+            {
+                ACISBodyAdapter.newInstance(this, restored.get(i).GetHashCode());
+            }
+            Sequence result = new com.fenvovio.jgl.Array();
+            int count = __stateIDs == null || __stateIDs.size() == 0 ? 1 : __stateIDs.size();
+            for (int i = 0; i < count; i++)
+            {
+                int stateID = __stateIDs != null && __stateIDs.size() > i ? ((java.lang.Integer) __stateIDs.at(i)).intValue() : 0;
+                result.add(openTransaction(stateID, null).close());
+            }
+            return result;
         }
 
         public override int rollToState(TopologyState __state)
@@ -309,9 +326,10 @@ namespace com.renvonix.acis
             
         }
 
+        /// <summary>Writes the bodies of this part (getAll) to a SAB file that restoreFromFile reads.</summary>
         public override void saveToFile(String __filename, bool __textMode, bool __saveHistory, int __unitsCode)
         {
-            
+            getAll().saveToSATFile(__filename, 0, 0, __textMode, true, true, __unitsCode, this);
         }
 
         public override void saveToSATFile(Sequence __solidBodies, Sequence __transforms, Sequence __colors, String __filename, int __version, bool __isText, bool __saveAttributes, int __unitsCode)

@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the handles of the saved entities (good in this process only), and listRestoreFromFile*/listRestoreFromMemory put copies of those entities in a list.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the saved entities (a body with its faces and their edges, another entity as its handle), and listRestoreFromFile*/listRestoreFromMemory rebuild those bodies as new ones in a list.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -247,22 +247,22 @@ namespace ACISUTILSLib
 			return restore(entities, System.IO.File.ReadAllLines(filename));
 		}
 
-		/// <summary>Puts copies of the saved entities (new bodies, as a restore makes them) in the list; answers the saved units code.</summary>
+		/// <summary>Puts the saved entities in the list (bodies rebuilt as new bodies, as a restore makes them); answers the saved units code.</summary>
 		private int restore(int entities, string[] lines)
 		{
 			for (int i = 1; i < lines.Length; i++)
 			{
-				listOf(entities).Add(Bodies.copy(int.Parse(lines[i])));
+				listOf(entities).Add(Bodies.rebuild(lines[i]));
 			}
 			return int.Parse(lines[0]);
 		}
 
-		/// <summary>What listSaveToFile writes: the units code, then one handle a line.</summary>
+		/// <summary>What listSaveToFile writes: the units code, then one entity a line (Bodies.describe).</summary>
 		private List<string> saved(int entities, int unitsCode)
 		{
 			List<string> lines = new List<string>();
 			lines.Add(unitsCode.ToString());
-			lines.AddRange(listOf(entities).ConvertAll(entity => entity.ToString()));
+			lines.AddRange(listOf(entities).ConvertAll(Bodies.describe));
 			return lines;
 		}
 

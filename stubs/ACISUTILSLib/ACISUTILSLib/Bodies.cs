@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: what the stand-in keeps of the bodies it makes (the faces of each body, the edges of each face), so that a body handed back to the kernel still has its faces and edges; no geometry is kept.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: what the stand-in keeps of the bodies it makes (the faces of each body, the edges of each face), so that a body handed back to the kernel still has its faces and edges, and how a saved file holds them; no geometry is kept.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -62,11 +62,35 @@ namespace ACISUTILSLib
 			return planarBody;
 		}
 
-		/// <summary>A new body with the faces of the given one, or the entity itself when it is no body of the stand-in.</summary>
-		internal static int copy(int entity)
+		/// <summary>How a saved file holds an entity: a body as "body " and its faces (';' between), each face as its edges (',' between); any other entity as its handle.</summary>
+		internal static string describe(int entity)
 		{
 			List<int> bodyFaces;
-			return faces.TryGetValue(entity, out bodyFaces) ? newEntity(faces, new List<int>(bodyFaces)) : entity;
+			if (!faces.TryGetValue(entity, out bodyFaces))
+				return entity.ToString();
+			return "body " + string.Join(";", bodyFaces.ConvertAll(face => string.Join(",", edgesOf(face))));
+		}
+
+		/// <summary>The entity a line of describe stands for: a new body with new faces and edges (an edge shared by faces stays shared), or the handle itself.</summary>
+		internal static int rebuild(string line)
+		{
+			if (!line.StartsWith("body "))
+				return int.Parse(line);
+			Dictionary<string, int> newEdges = new Dictionary<string, int>();
+			List<int> bodyFaces = new List<int>();
+			string described = line.Substring(5);
+			foreach (string face in described.Length == 0 ? new string[0] : described.Split(';'))
+			{
+				List<int> faceEdges = new List<int>();
+				foreach (string edge in face.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+				{
+					if (!newEdges.ContainsKey(edge))
+						newEdges[edge] = Handles.newHandle();
+					faceEdges.Add(newEdges[edge]);
+				}
+				bodyFaces.Add(newEntity(edges, faceEdges));
+			}
+			return newEntity(faces, bodyFaces);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the DirectX renderer's COM interop library (DXUTILSLib), written for this project: the renderer context; frames, viewports, meshes and lights get new handles, what is set on them (app data, colour, camera, front, perspective, clipping planes) is kept and handed back, and nothing is drawn.
+// Stand-in for the DirectX renderer's COM interop library (DXUTILSLib), written for this project: the renderer context; frames, viewports, meshes, lights and the mesh provider get new handles, what is set on them (app data, colour, camera, front, perspective, clipping planes) is kept and handed back, and nothing is drawn.
 using System.Collections.Generic;
 
 namespace DXUTILSLib
@@ -6,6 +6,7 @@ namespace DXUTILSLib
 	public class DXContextClass : IDXContext
 	{
 		private static int lastHandle;
+		private int meshProvider;
 		private readonly Dictionary<int, int> appData = new Dictionary<int, int>();
 		private readonly Dictionary<int, int> frameColors = new Dictionary<int, int>();
 		private readonly Dictionary<int, System.Array> cameraTransforms = new Dictionary<int, System.Array>();
@@ -82,9 +83,12 @@ namespace DXUTILSLib
 		{
 		}
 
+		/// <summary>The handle of this context's mesh provider (made on the first request), which a save hands to the mesh pool with the faces and edges whose meshes it writes.</summary>
 		public virtual int getRenvonixMeshProvider()
 		{
-			return 0;
+			if (meshProvider == 0)
+				meshProvider = newHandle();
+			return meshProvider;
 		}
 
 		public virtual int getSurfaceDC(int viewport)

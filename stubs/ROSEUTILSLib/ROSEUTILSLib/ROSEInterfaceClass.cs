@@ -1,4 +1,4 @@
-// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory, each holding instances with named attributes and aggregates with indexed items; a saved design is found again by its file name while the process runs, and saveDesign writes it to its file in the exchange structure of ISO 10303-21 (header, then one #n=ENTITY(...) record an instance, aggregates inline), each parameter written with its attribute name (name:value) since the stand-in knows no schema's attribute order; a file of that form that is not in memory is read back by findDesign (and useDesign).
+// Stand-in for the ROSE STEP engine's COM interop library (ROSEUTILSLib), written for this project: keeps designs in memory, each holding instances with named attributes and aggregates with indexed items; a saved design is found again by its file name while the process runs, until it is emptied, and saveDesign writes it to its file in the exchange structure of ISO 10303-21 (header, then one #n=ENTITY(...) record an instance, aggregates inline), each parameter written with its attribute name (name:value) since the stand-in knows no schema's attribute order; a file of that form that is not in memory is read back by findDesign (and useDesign).
 using System.Collections.Generic;
 
 namespace ROSEUTILSLib
@@ -374,6 +374,15 @@ namespace ROSEUTILSLib
 					instances.Remove(instance);
 				}
 				owner.instances.Clear();
+			}
+			// An emptied design is no longer found by its file name: the next findDesign reads the file
+			// again (the program reuses its temp file names, e.g. tempSTPFile0.stp, for each open).
+			foreach (string name in new List<string>(savedDesigns.Keys))
+			{
+				if (savedDesigns[name] == design)
+				{
+					savedDesigns.Remove(name);
+				}
 			}
 		}
 

@@ -47,7 +47,7 @@ namespace com.renvonix.engineering.app
 		[JavaFlags(28)] 
 		public const String CHANNEL_PROPERTY_CURRENT_ACTION = "CurrentAction";
 
-		private static ImageList icons;
+		private static ImageList icons = com.renvonix.executive.locale.LImageList.getLocalizedImageList("DESIGN_ICONS");
 		/// <summary>The HTML help notice that a page has been navigated to (HHN_FIRST, -860).</summary>
 		private const int HHN_NAVCOMPLETE = -860;
 		private static readonly bool isXPOrLater = getIsXPOrLater();

@@ -333,8 +333,9 @@ namespace com.renvonix.home.app
 					string localeCodeTLA = resourceTFS.Substring(resourceIndex-3,3);
 					LocaleCode lc = LocaleCode.lookupThreeLetterCode(localeCodeTLA);
 					// Several resource files can carry the same code, so each LocaleCode is added
-					// only once.
-					if (!locales.contains(lc)) {
+					// only once. The default files (ObnoFen.resources, ObnoFenImages.resources)
+					// carry no code: their three letters name no locale.
+					if (lc != null && !locales.contains(lc)) {
 						locales.add(lc);
 					}
 				}                

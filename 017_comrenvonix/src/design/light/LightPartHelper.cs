@@ -402,18 +402,17 @@ namespace com.renvonix.design.light
 			}
 		}
 		/// <summary>
-		/// These keys are never given a value here, so all of them start as null; setters and
-		/// getters must use the same key for each value.
+		/// The names of the values in a mesh stream; setters and getters use the same key for each value.
 		/// </summary>
-		private static string COLOR;
-		private static string REFLECTIVITY;
-		private static string DENSITY;
-		private static string NAME;
-		private static string UNITS;
-		private static string EXTENT;
-		private static string STATE_ID;
-		private static string EDGE_COLOR;
-		private static string CONFIG_ID;
+		private static string COLOR = "COLOR";
+		private static string REFLECTIVITY = "REFLECTIVITY";
+		private static string DENSITY = "DENSITY";
+		private static string NAME = "NAME";
+		private static string UNITS = "UNITS";
+		private static string EXTENT = "EXTENT";
+		private static string STATE_ID = "STATE_ID";
+		private static string EDGE_COLOR = "EDGE_COLOR";
+		private static string CONFIG_ID = "CONFIG_ID";
 		public LightPartHelper()
 		{
 		}

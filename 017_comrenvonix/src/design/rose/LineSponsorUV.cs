@@ -11,11 +11,10 @@ namespace com.renvonix.design.rose
 	public sealed class LineSponsorUV : ConversionSponsor, IReferenceDependent
 	{
         /// <summary>
-        /// These fields are never assigned, so both hold 0. The start/end tests below therefore
-        /// compare against 0 for both.
+        /// The dependent index written for a reference that drives the line's start, and for its end.
         /// </summary>
-        private static int START_DEPENDENT;
-        private static int END_DEPENDENT;
+        private static int START_DEPENDENT = 0;
+        private static int END_DEPENDENT = 1;
 		public LineSponsorUV(STEPConverter converter)
             : base(converter, Class.FromType(typeof(LineUV)), "line")
 		{

@@ -59,6 +59,8 @@ namespace com.ms.wfc.ui
 			return result;
 		}
 
+		private bool handleReported;
+
 		private void hookPeer()
 		{
 			peer.Paint += (s, e) =>
@@ -113,19 +115,28 @@ namespace com.ms.wfc.ui
 			};
 			peer.Enter += (s, e) => onEnter(global::com.ms.wfc.core.Event.EMPTY);
 			peer.Leave += (s, e) => onLeave(global::com.ms.wfc.core.Event.EMPTY);
-			peer.Move += (s, e) => onMove(global::com.ms.wfc.core.Event.EMPTY);
+			// As in Win32, no move is reported before the window's creation has been (Mono moves it while creating it).
+			peer.Move += (s, e) => { if (handleReported) onMove(global::com.ms.wfc.core.Event.EMPTY); };
 			peer.VisibleChanged += (s, e) => onVisibleChanged(global::com.ms.wfc.core.Event.EMPTY);
 			peer.EnabledChanged += (s, e) => onEnabledChanged(global::com.ms.wfc.core.Event.EMPTY);
 			peer.HandleCreated += (s, e) =>
 			{
 				onCreateHandle(global::com.ms.wfc.core.Event.EMPTY);
+				handleReported = true;
 				if (!controlCreated)
 				{
 					controlCreated = true;
+					// As WFC's createControl: the (visible) child windows are made before onCreateControl.
+					WF.Control[] children = new WF.Control[peer.Controls.Count];
+					peer.Controls.CopyTo(children, 0);
+					foreach (WF.Control child in children)
+					{
+						child.CreateControl();
+					}
 					onCreateControl();
 				}
 			};
-			peer.HandleDestroyed += (s, e) => onDestroyHandle(global::com.ms.wfc.core.Event.EMPTY);
+			peer.HandleDestroyed += (s, e) => { handleReported = false; onDestroyHandle(global::com.ms.wfc.core.Event.EMPTY); };
 			peer.Disposed += (s, e) => onDispose(global::com.ms.wfc.core.Event.EMPTY);
 			peer.DragDrop += (s, e) => fireDrag(e, 0);
 			peer.DragEnter += (s, e) => fireDrag(e, 1);

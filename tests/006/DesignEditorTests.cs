@@ -1,0 +1,62 @@
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.design.client;
+using com.renvonix.design.ui;
+using com.renvonix.engineering;
+using com.renvonix.geometry;
+using com.renvonix.parametrics;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p006
+{
+	/// <summary>
+	/// What FILE > New > Part builds for its editor (ClientShell.OpenDesign.onUpdate → DesignEditor →
+	/// DesignBrowser): the design tree's selector for the new part's DesignContext; then the rule that
+	/// refuses an extrude of zero depth (ExtrudeSketchMediator.canCommit asks the blind end
+	/// condition, DepthCondition.isValid).
+	/// </summary>
+	public class DesignEditorTests
+	{
+		private static DesignContext NewPart(out IDesignSession session)
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			return context;
+		}
+
+		[Fact]
+		public void ANewPartsDesignTreeAdaptsThePart()
+		{
+			IDesignSession session;
+			DesignContext context = NewPart(out session);
+
+			DesignAdapterSelector selector = DesignAdapterSponsorFactory.newSelector(context);
+
+			Assert.NotNull(selector.getAdapter(context.getCurrentDesign()));
+		}
+
+		[Fact]
+		public void AnExtrudeDepthOfZeroIsRefusedAndAnyOtherTaken()
+		{
+			IDesignSession session;
+			NewPart(out session);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+			sketchSession.commit();
+			IDesignSketch sketch = (IDesignSketch)design.getSketches().front();
+			IEngineeringSessionReplicated parameters = (IEngineeringSessionReplicated)session;
+
+			IBoundaryCondition zero = session.newBlindEndCondition(sketch.getSketchCentroidProducer(), sketch.getNormalProducer(), parameters.newDoubleParameter(null, new java.lang.Double(0.0)), false);
+			IBoundaryCondition depth = session.newBlindEndCondition(sketch.getSketchCentroidProducer(), sketch.getNormalProducer(), parameters.newDoubleParameter(null, new java.lang.Double(-0.005)), false);
+
+			Assert.False(zero.isValid());
+			Assert.True(depth.isValid());
+		}
+	}
+}
