@@ -13,7 +13,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using com.ms.wfc.core;
 
-var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*(?:\([Oo]bject\)\s*)?[\w.]*?)?\b(?:getLocalized|getL|L)(String|StringWithArguments|Integer|ImageList|Image)"
+var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*(?:\([Oo]bject\)\s*)?[\w.\s]*?)?\b(?:getLocalized|getL|L)(String|StringWithArguments|Integer|ImageList|Image)"
 	+ @"(?:\(\s*\(?\s*(?:\((?:System\.)?String\)\s*)?@?""([^""\\]+)""|\([^;""]*\?\s*""([^""\\]+)""\s*:\s*""([^""\\]+)"")");
 var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHost's icons, cast to Icon there
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");

@@ -1253,7 +1253,7 @@ namespace com.renvonix.repository.app
 		/// <summary>
 		/// Icons
 		/// </summary>
-		private static com.ms.wfc.ui.ImageList icons;
+		private static com.ms.wfc.ui.ImageList icons = com.renvonix.executive.locale.LImageList.getLocalizedImageList("REPOSITORY_ICONS");
 		/// <summary>
 		/// The repository layout profile
 		/// </summary>

@@ -23,11 +23,13 @@ namespace com.ms.wfc.ui
 		public const int TOP = 16;
 		public const int BOTTOM = 64;
 
+		/// <summary>At most one column bit and one row bit; a value without one is left or middle, as the
+		/// program's own controls (FlatBase, FlatLabel) draw and pass such values.</summary>
 		public static bool valid(int value)
 		{
 			int h = value & 7;
 			int v = value & 112;
-			return (value & ~119) == 0 && (h == 1 || h == 2 || h == 4) && (v == 16 || v == 32 || v == 64);
+			return (value & ~119) == 0 && (h == 0 || h == 1 || h == 2 || h == 4) && (v == 0 || v == 16 || v == 32 || v == 64);
 		}
 
 		/// <summary>The Win32 DrawText flags (DT_) that place text so.</summary>

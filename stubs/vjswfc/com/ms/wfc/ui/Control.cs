@@ -126,12 +126,12 @@ namespace com.ms.wfc.ui
 				if (!controlCreated)
 				{
 					controlCreated = true;
-					// As WFC's createControl: the (visible) child windows are made before onCreateControl.
+					// As WFC's createControl: the child windows are made before onCreateControl.
 					WF.Control[] children = new WF.Control[peer.Controls.Count];
 					peer.Controls.CopyTo(children, 0);
 					foreach (WF.Control child in children)
 					{
-						child.CreateControl();
+						System.IntPtr childHandle = child.Handle;
 					}
 					onCreateControl();
 				}
