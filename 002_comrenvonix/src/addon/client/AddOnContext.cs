@@ -17,9 +17,9 @@ namespace com.renvonix.addon.client
 {
 	public partial class AddOnContext : java.util.Observable
 	{
-        private static readonly HashMap idToMaskMap;
+        private static readonly HashMap idToMaskMap = new HashMap();
 
-        private static string ADDON_SETUP_FILENAME;
+        private static string ADDON_SETUP_FILENAME = "AddOnSelections.xml";
 
         private const string PHOTORENDER_ID = "{2CCFC993-B0E5-4F02-9592-F9FF29FB821B}";
 

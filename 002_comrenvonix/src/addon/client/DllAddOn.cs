@@ -32,17 +32,17 @@ namespace com.renvonix.addon.client
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void AddOnExportFileInvoker([MarshalAs(UnmanagedType.LPWStr)] System.String strFilePath, [MarshalAs(UnmanagedType.LPWStr)] System.String strFileDescription, System.String sessionName, System.Int32 reserved1, System.Int32 reserved2);
 
-        private static System.String ADDON_LOAD_FUNCTION;
+        private static System.String ADDON_LOAD_FUNCTION = "AddOnLoad";
 
-        private static System.String ADDON_INVOKE_FUNCTION;
+        private static System.String ADDON_INVOKE_FUNCTION = "AddOnInvoke";
 
-        private static System.String ADDON_UNLOAD_FUNCTION;
+        private static System.String ADDON_UNLOAD_FUNCTION = "AddOnUnload";
 
-        private static System.String ADDON_GETADDONINTERFACE_FUNCTION;
+        private static System.String ADDON_GETADDONINTERFACE_FUNCTION = "GetAddOnInterface";
 
-        private static System.String ADDON_IMPORTFILE_FUNCTION;
+        private static System.String ADDON_IMPORTFILE_FUNCTION = "AddOnImportFile";
 
-        private static System.String ADDON_EXPORTFILE_FUNCTION;
+        private static System.String ADDON_EXPORTFILE_FUNCTION = "AddOnExportFile";
 
         private readonly System.Boolean isLicensed;
 
