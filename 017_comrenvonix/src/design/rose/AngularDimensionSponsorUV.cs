@@ -5,16 +5,13 @@ namespace com.renvonix.design.rose {
 	/// </summary>
 	public sealed class AngularDimensionSponsorUV : com.renvonix.design.rose.DimensionSponsorUV {
 		
-		/// <summary>
-		/// These indices are never assigned here, so all four read as 0 unless set elsewhere.
-		/// </summary>
-		private static int START_AXIS_DEPENDENT;
+		private static int START_AXIS_DEPENDENT = 0;
 		
-		private static int END_AXIS_DEPENDENT;
+		private static int END_AXIS_DEPENDENT = 1;
 		
-		private static int START_POINT_DEPENDENT;
+		private static int START_POINT_DEPENDENT = 2;
 		
-		private static int END_POINT_DEPENDENT;
+		private static int END_POINT_DEPENDENT = 3;
 		
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public AngularDimensionSponsorUV(com.renvonix.rose.STEPConverter converter) : 

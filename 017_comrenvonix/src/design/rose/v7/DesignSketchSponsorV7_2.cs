@@ -13,12 +13,11 @@ namespace com.renvonix.design.rose.v7{
    public class DesignSketchSponsorV7_2 : ConversionSponsor
    {
       /// <summary>
-      /// These three are never assigned and so all stay 0; export then writes 0 for both true and
-      /// false, and import reads every stored value as true.
+      /// A record without "adjustPlane" reads 0, the undefined value.
       /// </summary>
-      private static int ADJUST_UNDEFINED;
-      private static int ADJUST_TRUE;
-      private static int ADJUST_FALSE;
+      private static int ADJUST_UNDEFINED = 0;
+      private static int ADJUST_TRUE = 1;
+      private static int ADJUST_FALSE = 2;
 
       public DesignSketchSponsorV7_2(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignSketch)), "DesignSketch")
       {
