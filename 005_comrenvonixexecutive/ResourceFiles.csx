@@ -4,8 +4,8 @@
 // (getLocalizedString, LString) has that ID as its text, but an ID of the STRING_IDS_AND_DEFAULTS tables has the text
 // that its table gives (which those lookups fall back to without the files); each image ID gets a
 // blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image, and each image
-// index ID (LInteger, which Localizer reads from the image file; also the design tree's FEATURE_ICON_ IDs, which its code
-// picks in a variable first) index 0 of such a list. A feature's string
+// index ID (LInteger, which Localizer reads from the image file; also the design tree's FEATURE_ICON_ IDs and the drawing
+// tree's DRAWING_DRAWING_ICON, which their code picks in a variable first) index 0 of such a list. A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
 // user exception is made with (its first argument) is a string ID too.
@@ -17,7 +17,7 @@ var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*(?:\([Oo]bject\)\s*)?[
 	+ @"(?:\(\s*\(?\s*(?:\((?:System\.)?String\)\s*)?@?""([^""\\]+)""|\([^;""]*\?\s*""([^""\\]+)""\s*:\s*""([^""\\]+)"")");
 var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHost's icons, cast to Icon there
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");
-var featureIcon = new Regex(@"""(FEATURE_ICON_[A-Z0-9_]+|HIDDEN_PART_ICON)""");  // the design tree's icon index IDs, chosen before LInteger reads them
+var featureIcon = new Regex(@"""(FEATURE_ICON_[A-Z0-9_]+|HIDDEN_PART_ICON|DRAWING_DRAWING_ICON)""");  // the design and drawing trees' icon index IDs, chosen before LInteger reads them
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
 var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");

@@ -24,8 +24,8 @@ public class DirectionChooser
 	private const int STATE_NOTVISIBLE = 0;
 	private const int STATE_VISIBLE = 1;
 
-	public static readonly CursorSponsor moveArrowCursorSponsor = null;
-	public static readonly CursorSponsor rotateArrowCursorSponsor = null;
+	public static readonly CursorSponsor moveArrowCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(MoveArrow)), "MOVE_REF_ARROW_CURSOR");
+	public static readonly CursorSponsor rotateArrowCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(RotateArrow)), "ROTATE_REF_ARROW_CURSOR");
 
 	[NonSerialized]
 	public static readonly float [] MoveArrowVertexData = null;

@@ -20,18 +20,16 @@ namespace com.renvonix.ui
 	{
 		private readonly int hookHandle;
 
-		[DllImport("user32", CharSet = CharSet.Ansi, EntryPoint = "CallNextHookEx")]
+		// user32's hook calls, through the J# runtime's (no user32 under Mono).
 		[JavaFlags(266)]
-		private extern static int CallNextHookEx(int hKeyboardHookProc, int code, int wParam, int lParam);
+		private static int CallNextHookEx(int hKeyboardHookProc, int code, int wParam, int lParam) => User32.CallNextHookEx(hKeyboardHookProc, code, wParam, lParam);
 
-		[DllImport("user32", CharSet = CharSet.Ansi, EntryPoint = "UnhookWindowsHookEx")]
 		[JavaFlags(266)]
-		private extern static bool UnhookWindowsHookEx(int hKeyboardHookProc);
+		private static bool UnhookWindowsHookEx(int hKeyboardHookProc) => User32.UnhookWindowsHookEx(hKeyboardHookProc);
 
-		[DllImport("user32", CharSet = CharSet.Ansi, EntryPoint = "SetWindowsHookEx")]
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(33034)]
-		private extern static int SetWindowsHookExNative(int hookType, Delegate hookCallback, int hMod, int dwThreadId);
+		private static int SetWindowsHookExNative(int hookType, Delegate hookCallback, int hMod, int dwThreadId) => User32.SetWindowsHookEx(hookType, hookCallback, hMod, dwThreadId);
 
 		public Hook(int hookType)
 		{

@@ -102,6 +102,8 @@ namespace com.renvonix.repository {
             string serialName;
             string fullPath;
             RepositoryIdentifier repositoryIdentifier;
+            // A rooted path of a Unix system with no drive in it ("/srv/a/b.ad_prt" under Mono) names the same file as the UNC path "\\srv\a\b.ad_prt" there.
+            if(inputPath.StartsWith("/") && inputPath.IndexOf(":") == -1 && System.IO.Path.DirectorySeparatorChar == '/') inputPath = "\\" + inputPath.Replace('/', '\\');
             // For "\\srv\a\b.ad_prt" the serial name becomes "//srv" and the path "/a/b.ad_prt".
             if(inputPath.StartsWith("\\\\")) {
                 colonPosition = inputPath.IndexOf("\\", 2);

@@ -50,12 +50,13 @@ namespace com.renvonix.engineering.client
 		}
 
 		/// <summary>
-		/// The item type extension of the saved workspace, e.g. ".AD_PRT"; null when it has none.
+		/// The file extension of the saved item's type, as the file repository names the file
+		/// (e.g. ".AD_PRT"), so that a restore name is the restore file's name; null when it has none.
 		/// </summary>
 		private System.String getExtension(SaveWorkspaceData saveData)
 		{
-			System.String extension = saveData.getExtension();
-			return (extension == null || extension.Length == 0) ? null : extension;
+			int itemType = saveData.getItemType();
+			return (itemType == com.renvonix.repository.RepositoryReference.TYPE_NOT_AVAILABLE) ? null : com.renvonix.repository.RepositoryReference.getFileExtensionFromItemType(itemType);
 		}
 
 		/// <summary>
@@ -106,7 +107,7 @@ namespace com.renvonix.engineering.client
 				try
 				{
 					IEngineeringSession rootSession = session.getRootSession();
-					SaveWorkspaceMediator mediator = new SaveWorkspaceMediator(rootSession, rootSession.getCurrentVersion(), false, 0);
+					SaveWorkspaceMediator mediator = new SaveWorkspaceMediator(rootSession, rootSession.getCurrentVersion(), true, false, 0);
 					mediator.setAutosaveContext(autosave);
 					SaveWorkspaceData rootData = mediator.getRootSaveData();
 					com.renvonix.repository.RepositoryReference rootReference = rootData.getInitialRepositoryReference();

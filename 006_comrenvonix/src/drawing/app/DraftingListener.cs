@@ -96,13 +96,13 @@ namespace com.renvonix.drawing.app
                 ExternalThreadPropertiesPage.show(browser);
             }
         }
-        public static readonly CursorSponsor segmentCursorSponsor;
+        public static readonly CursorSponsor segmentCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(IProjectedSegment)), "DIMENSION_CURSOR");
 
-        public static readonly CursorSponsor silhouetteEdgeCursorSponsor;
+        public static readonly CursorSponsor silhouetteEdgeCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.topology.ISilhouetteEdge)), "DIMENSION_CURSOR");
 
-        public static readonly CursorSponsor topologyEdgeCursorSponsor;
+        public static readonly CursorSponsor topologyEdgeCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.topology.IEdge)), "DIMENSION_CURSOR");
 
-        public static readonly CursorSponsor projectedVertexCursorSponsor;
+        public static readonly CursorSponsor projectedVertexCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(IProjectedVertex)), "DIMENSION_CURSOR");
 
         public const int PRIMITIVE_PEN_WIDTH = 1;
 

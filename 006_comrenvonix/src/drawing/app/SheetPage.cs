@@ -31,12 +31,15 @@ namespace com.renvonix.drawing.app
         private const double DEFAULT_WIDTH = 8.5 * INCHES_TO_MM;
         private const double DEFAULT_HEIGHT = 11.0 * INCHES_TO_MM;
         private static readonly String DRAWING_TEMPLATE_FOLDER;
-        private static readonly String CUSTOM_PAGESIZE;
+        private static readonly String CUSTOM_PAGESIZE = "Custom";
         /// <summary>
         /// The first entry is the default selection, both for selectedPageSize and for
         /// pageSizeCombo.
         /// </summary>
-        private static readonly PageSizeAdapter[] pageSizes;
+        private static readonly PageSizeAdapter[] pageSizes = { new PageSizeAdapter("A (8.5 x 11 in)", DEFAULT_WIDTH, DEFAULT_HEIGHT), new PageSizeAdapter("B (11 x 17 in)", 11 * INCHES_TO_MM, 17 * INCHES_TO_MM),
+            new PageSizeAdapter("C (17 x 22 in)", 17 * INCHES_TO_MM, 22 * INCHES_TO_MM), new PageSizeAdapter("D (22 x 34 in)", 22 * INCHES_TO_MM, 34 * INCHES_TO_MM), new PageSizeAdapter("E (34 x 44 in)", 34 * INCHES_TO_MM, 44 * INCHES_TO_MM),
+            new PageSizeAdapter("A4 (210 x 297 mm)", 210, 297), new PageSizeAdapter("A3 (297 x 420 mm)", 297, 420), new PageSizeAdapter("A2 (420 x 594 mm)", 420, 594), new PageSizeAdapter("A1 (594 x 841 mm)", 594, 841),
+            new PageSizeAdapter("A0 (841 x 1189 mm)", 841, 1189), new PageSizeAdapter(CUSTOM_PAGESIZE, DEFAULT_WIDTH, DEFAULT_HEIGHT) };
 
         [com.ms.vjsharp.cor.JavaFlags(42)]
         private class PageSizeAdapter 
@@ -606,6 +609,41 @@ namespace com.renvonix.drawing.app
             // The dialog may be null while the page is being built and the text is first set.
             if (this.dialog != null)
                 this.dialog.checkOk();
+        }
+
+        /// <summary>
+        /// A custom size typed into the width or height edit goes to the mediator; insideEdit keeps the
+        /// helper's refresh from writing the edits back meanwhile.
+        /// </summary>
+        private void onPageSizeChanged(Object source, Event @event)
+        {
+            if (this.mediator == null || !this.widthEdit.getVisible())
+                return;
+            this.insideEdit = true;
+            this.mediator.setPageWidth(this.widthEdit.getDoubleValue());
+            this.mediator.setPageHeight(this.heightEdit.getDoubleValue());
+            this.insideEdit = false;
+        }
+
+        private void onPageSizeSelectionChanged(Object source, Event @event)
+        {
+            this.checkBlankSheetEnabled();
+        }
+
+        /// <summary>
+        /// A scale part that is a number above 0 goes to the mediator; other text is replaced by the
+        /// mediator's value again.
+        /// </summary>
+        private void onValidateScale(Object source, Event @event)
+        {
+            double numerator, denominator;
+            System.Globalization.CultureInfo invariant = System.Globalization.CultureInfo.InvariantCulture;
+            if (double.TryParse(Localizer.internalizeNumber(this.numeratorEdit.getText()), System.Globalization.NumberStyles.Float, invariant, out numerator) && numerator > 0)
+                this.mediator.setNumerator(numerator);
+            if (double.TryParse(Localizer.internalizeNumber(this.denominatorEdit.getText()), System.Globalization.NumberStyles.Float, invariant, out denominator) && denominator > 0)
+                this.mediator.setDenominator(denominator);
+            this.numeratorEdit.setText(Localizer.localizeNumber(java.lang.Double.toString(this.mediator.getNumerator())));
+            this.denominatorEdit.setText(Localizer.localizeNumber(java.lang.Double.toString(this.mediator.getDenominator())));
         }
 
         private void setCustomTemplateSize(bool show)

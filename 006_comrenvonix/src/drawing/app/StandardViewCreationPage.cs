@@ -645,6 +645,16 @@ namespace com.renvonix.drawing.app
             updateCanvas(false);
 		}
 
+        /// <summary>
+        /// The chosen configuration is read when the views are made (getSelectedConfigID); the preview and OK follow it.
+        /// </summary>
+        private void onConfigurationsComboSelectionChanged(object source, Event @event)
+        {
+            updateCanvas(false);
+            if (dialog != null)
+                dialog.checkOk();
+        }
+
         private void changeControlsStatus(bool foundMissingConfiguration)
         {
             borderedCanvas.setVisible(!foundMissingConfiguration);

@@ -146,9 +146,9 @@ namespace com.renvonix.engineering.app
 			} //ToString
 		} //IDKeeper
 
-		private static readonly SponsoredFactory labelFactory;
+		private static readonly SponsoredFactory labelFactory = new SponsoredFactory();
 
-		private static readonly SponsoredFactory guideLabelFactory;
+		private static readonly SponsoredFactory guideLabelFactory = new SponsoredFactory();
 
 		/// <summary>
 		/// Each numbered sponsor gets its own keeper, so block primitives, decorators, reference

@@ -58,45 +58,45 @@ namespace com.renvonix.engineering.app
 
 		public static int CENTERLINE_COLOR;
 
-		public static readonly com.renvonix.utils.FactorySponsor circleSponsor;
+		public static readonly com.renvonix.utils.FactorySponsor circleSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(CircleUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor circularArcSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor circularArcSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(CircularArcUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor circularPatternSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor circularPatternSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(IBlockPatternPrimitive)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor centerLineCursorSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor centerLineCursorSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(CenterLineUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor compositeSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor compositeSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(CompositeFigureUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor textFigureSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor textFigureSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(TextFigureUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor dimensionSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor dimensionSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(IBlockDimension)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor instanceSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor instanceSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(IBlockInstance)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor ellipseSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor ellipseSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(EllipseUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor ellipticalArcSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor ellipticalArcSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(EllipticalArcUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor hotSpotSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor hotSpotSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(HotSpot)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor lineSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor lineSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(LineUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor pointSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor pointSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(PointUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor referencePointSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor referencePointSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(IReferencePointUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor splineSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor splineSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(SplineUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor bsplineSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor bsplineSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(BSplineCurveUV)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor taggedFieldDefinitionCursorSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor taggedFieldDefinitionCursorSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(ITaggedFieldDefinition)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor taggedFieldInstanceCursorSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor taggedFieldInstanceCursorSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(TaggedFieldInstance)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor constraintSymbolCursorSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor constraintSymbolCursorSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(ConstraintSymbol)), "MOVE_CURSOR");
 
-		public static readonly com.renvonix.ui.CursorSponsor annotationCursorSponsor;
+		public static readonly com.renvonix.ui.CursorSponsor annotationCursorSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(Annotation)), "MOVE_CURSOR");
 
 		/// <summary>
 		/// A distance in screen pixels, not world units.

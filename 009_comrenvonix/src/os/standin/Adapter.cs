@@ -8,7 +8,7 @@ namespace com.renvonix.os.standin
 	/// which Mono does not have: OSAdapter.getSingleton gives it on other platforms. It keeps this
 	/// machine's accounts (name, password hash, flags, comment) and groups in one file,
 	/// "Accounts.txt" in the common application data folder; the server name is not looked at.
-	/// New GUIDs, the temp folder, new temp files and the local user come from the runtime (no ole32/kernel32
+	/// New GUIDs, the temp folder, new temp files, the local user and the thread id come from the runtime (no ole32/kernel32
 	/// here). Everything else is the winnt adapter's.
 	/// </summary>
 	public class Adapter : com.renvonix.os.winnt.Adapter
@@ -140,6 +140,12 @@ namespace com.renvonix.os.standin
 				{
 				}
 			}
+		}
+
+		// The calling thread, as the runtime numbers it (no kernel32 here).
+		public override int getCurrentThreadID()
+		{
+			return System.Threading.Thread.CurrentThread.ManagedThreadId;
 		}
 
 		// The account this process runs under, as the runtime knows it.

@@ -1376,8 +1376,8 @@ namespace com.renvonix.repository.server
         public virtual RepositoryVersionReference getCurrentVersion(RepositoryReference itemReference)
         {
             bool constituentsOnly = false;
-            // The guid on the reference must match the guid stored in the file, otherwise null is
-            // returned.
+            // The guid on the reference, when it has one (a reference made from a file path has
+            // none), must match the guid stored in the file, otherwise null is returned.
             com.renvonix.repository.RepositoryVersionReference rvr = checkReference(itemReference, null, constituentsOnly);
             return rvr;
         }
@@ -1427,7 +1427,7 @@ namespace com.renvonix.repository.server
                     sessionRvr = rvr;
                     // A file of the same name whose stored guid differs is treated as a different
                     // item and is not returned.
-                    if (rvr != null && sessionRvr != null && repoReferenceGuid.Equals(sessionRvr.getGuid()))
+                    if (rvr != null && sessionRvr != null && (repoReferenceGuid == null || repoReferenceGuid.Equals(sessionRvr.getGuid())))
                     {
                         return sessionRvr;
                     }
@@ -1440,7 +1440,7 @@ namespace com.renvonix.repository.server
                 com.renvonix.repository.RepositoryVersionReference sessionRvr = null;
                 com.renvonix.repository.RepositoryVersionReference rvr = doesFileExist(itemName + ext, profileHolder, constituentsOnly);
                 sessionRvr = rvr;
-                if (rvr != null && sessionRvr != null && repoReferenceGuid.Equals(sessionRvr.getGuid()))
+                if (rvr != null && sessionRvr != null && (repoReferenceGuid == null || repoReferenceGuid.Equals(sessionRvr.getGuid())))
                 {
                     return sessionRvr;
                 }

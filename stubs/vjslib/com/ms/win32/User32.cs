@@ -967,5 +967,80 @@ namespace com.ms.win32
 			}
 			return o?.GetType().GetMethod("toSystemIcon", System.Type.EmptyTypes)?.Invoke(o, null) as System.Drawing.Icon;
 		}
+
+		private static readonly System.Collections.Generic.Dictionary<int, KeyboardHook> hooks = new System.Collections.Generic.Dictionary<int, KeyboardHook>();
+
+		private static int lastHook;
+
+		/// <summary>
+		/// A WH_KEYBOARD hook of one thread, as a message filter of that thread's window loop: each key message the
+		/// loop takes goes to the hook procedure as Windows gives it (HC_ACTION 0, the virtual key, the key flags with
+		/// bit 31 set on release); a procedure that answers non-zero keeps the key from its window.
+		/// </summary>
+		private sealed class KeyboardHook : System.Windows.Forms.IMessageFilter
+		{
+			internal readonly System.Delegate proc;
+
+			internal KeyboardHook(System.Delegate proc)
+			{
+				this.proc = proc;
+			}
+
+			public bool PreFilterMessage(ref System.Windows.Forms.Message m)
+			{
+				if (m.Msg < 0x100 || m.Msg > 0x105 || m.Msg == 0x102 || m.Msg == 0x103)
+				{
+					return false;
+				}
+				int flags = (int)m.LParam.ToInt64();
+				if (m.Msg == 0x101 || m.Msg == 0x105)
+				{
+					flags |= unchecked((int)0xC0000000);
+				}
+				return (int)proc.DynamicInvoke(0, (int)m.WParam.ToInt64(), flags) != 0;
+			}
+		}
+
+		/// <summary>
+		/// Installs a hook procedure (the delegate handed to native code) for a thread. WH_KEYBOARD (2) on the calling
+		/// thread is the kind worked here, through its window loop (KeyboardHook); for the other kinds and threads
+		/// there is no such hook here, and 0 is returned as Windows does when it cannot install one.
+		/// </summary>
+		public static int SetWindowsHookEx(int hookType, System.Delegate hookProc, int module, int threadId)
+		{
+			if (hookType != 2 || hookProc == null || threadId != Kernel32.GetCurrentThreadId())
+			{
+				return 0;
+			}
+			KeyboardHook hook = new KeyboardHook(hookProc);
+			System.Windows.Forms.Application.AddMessageFilter(hook);
+			lock (hooks)
+			{
+				hooks[++lastHook] = hook;
+				return lastHook;
+			}
+		}
+
+		/// <summary>Removes a hook that SetWindowsHookEx installed; false for a handle that is not (or no longer) one.</summary>
+		public static bool UnhookWindowsHookEx(int hook)
+		{
+			KeyboardHook keyboardHook;
+			lock (hooks)
+			{
+				if (!hooks.TryGetValue(hook, out keyboardHook))
+				{
+					return false;
+				}
+				hooks.Remove(hook);
+			}
+			System.Windows.Forms.Application.RemoveMessageFilter(keyboardHook);
+			return true;
+		}
+
+		/// <summary>Each hook here is called on its own, with no hook after it in a chain: 0, the key goes on to its window.</summary>
+		public static int CallNextHookEx(int hook, int code, int wParam, int lParam)
+		{
+			return 0;
+		}
 	}
 }

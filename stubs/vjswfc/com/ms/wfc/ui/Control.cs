@@ -123,6 +123,11 @@ namespace com.ms.wfc.ui
 			{
 				onCreateHandle(global::com.ms.wfc.core.Event.EMPTY);
 				handleReported = true;
+				// A window made by Windows Forms (not through createHandle) still runs the class's createHandle, after onCreateHandle as in WFC.
+				if (!creatingHandle)
+				{
+					createHandle();
+				}
 				if (!controlCreated)
 				{
 					controlCreated = true;
@@ -1388,12 +1393,22 @@ namespace com.ms.wfc.ui
 			peer.CreateControl();
 		}
 
+		private bool creatingHandle;
+
 		public virtual void createHandle()
 		{
 			if (!peer.IsHandleCreated)
 			{
-				peer.CreateControl();
-				System.IntPtr h = peer.Handle;
+				creatingHandle = true;
+				try
+				{
+					peer.CreateControl();
+					System.IntPtr h = peer.Handle;
+				}
+				finally
+				{
+					creatingHandle = false;
+				}
 			}
 		}
 

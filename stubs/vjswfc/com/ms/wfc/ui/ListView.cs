@@ -126,6 +126,9 @@ namespace com.ms.wfc.ui
 
 		public virtual ListItem addItem(ListItem item)
 		{
+			// As WFC, the list shows what the item answers (a subclass may answer its text and image itself).
+			item.toSystem().Text = item.getText() ?? "";
+			item.toSystem().ImageIndex = item.getImageIndex();
 			list().Items.Add(item.toSystem());
 			return item;
 		}
