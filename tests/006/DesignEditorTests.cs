@@ -58,5 +58,17 @@ namespace tests.p006
 			Assert.False(zero.isValid());
 			Assert.True(depth.isValid());
 		}
+
+		/// <summary>
+		/// The key hook that every design editor sets up (collaboration's KeyFilter, a ui Hook of type
+		/// WH_KEYBOARD on the UI thread) stands on this runtime, passes keys on, and comes off again.
+		/// </summary>
+		[Fact]
+		public void EditorKeyHookStandsPassesKeysOnAndComesOff()
+		{
+			com.renvonix.ui.Hook hook = new com.renvonix.ui.Hook(2);
+			Assert.Equal(0, hook.callback(0, 0x41, 0));
+			hook.terminate();
+		}
 	}
 }

@@ -182,9 +182,25 @@ namespace com.ms.wfc.ui
 
 		// ---- children and parent
 
+		// WFC docks the children in the order of its array, Windows Forms from the last child to the first, so
+		// the array stands in reverse among the peer's children (a tab control's pages keep their order).
+		private bool reversed()
+		{
+			return !(peer is WF.TabControl);
+		}
+
+		private int peerIndex(int index)
+		{
+			return reversed() ? peer.Controls.Count - 1 - index : index;
+		}
+
 		public virtual void add(Control c)
 		{
 			peer.Controls.Add(c.peer);
+			if (reversed())
+			{
+				peer.Controls.SetChildIndex(c.peer, 0);
+			}
 		}
 
 		public virtual bool contains(Control c)
@@ -257,9 +273,9 @@ namespace com.ms.wfc.ui
 		public virtual void setNewControls(Control[] controls)
 		{
 			peer.Controls.Clear();
-			foreach (Control c in controls)
+			for (int i = 0; i < controls.Length; i++)
 			{
-				peer.Controls.Add(c.peer);
+				peer.Controls.Add(controls[reversed() ? controls.Length - 1 - i : i].peer);
 			}
 		}
 
@@ -270,7 +286,7 @@ namespace com.ms.wfc.ui
 
 		public virtual Control getControl(int index)
 		{
-			return fromPeer(peer.Controls[index]);
+			return fromPeer(peer.Controls[peerIndex(index)]);
 		}
 
 		public virtual Control[] getControls()
@@ -278,7 +294,7 @@ namespace com.ms.wfc.ui
 			Control[] result = new Control[peer.Controls.Count];
 			for (int i = 0; i < result.Length; i++)
 			{
-				result[i] = fromPeer(peer.Controls[i]);
+				result[i] = fromPeer(peer.Controls[peerIndex(i)]);
 			}
 			return result;
 		}
