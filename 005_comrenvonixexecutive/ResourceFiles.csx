@@ -18,6 +18,7 @@ var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*(?:\([Oo]bject\)\s*)?[
 var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHost's icons, cast to Icon there
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");
 var featureIcon = new Regex(@"""(FEATURE_ICON_[A-Z0-9_]+|HIDDEN_PART_ICON|DRAWING_DRAWING_ICON)""");  // the design and drawing trees' icon index IDs, chosen before LInteger reads them
+var fileFilter = new Regex(@"setFilter\(\s*(?:com\.renvonix\.executive\.locale\.)?LString\.getLocalizedString\(\s*""([^""\\]+)""");  // an open dialog's filter: the ID as description, all files as pattern
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
 var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");
@@ -54,6 +55,8 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 		foreach (Match m in featureIcon.Matches(text))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new java.lang.Integer(0));
+		foreach (Match m in fileFilter.Matches(text))
+			strings.setProperty(m.Groups[1].Value, m.Groups[1].Value + "|*.*");
 		foreach (Match m in exception.Matches(text))
 			if (!strings.contains(m.Groups[1].Value))
 				strings.setProperty(m.Groups[1].Value, m.Groups[1].Value);

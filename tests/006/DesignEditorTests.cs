@@ -60,6 +60,20 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The normal arrow the editor puts on each reference plane (PlaneInstanceFrameAdapter's
+		/// DisplayAxis along +Z) has a mesh, its tip 8 × 0.01 out along the normal.
+		/// </summary>
+		[Fact]
+		public void APlaneNormalArrowHasAMeshTippedAlongTheNormal()
+		{
+			FigureXYZ arrow = new DisplayAxis(PointXYZ.ORIGIN_XYZ, VectorXYZ.UNIT_NORMAL_Z).getFigure();
+			float[] vertices = arrow.getVertexData().get();
+			float tip = float.MinValue;
+			for (int i = 2; i < vertices.Length; i += 3) tip = System.Math.Max(tip, vertices[i]);
+			Assert.Equal(0.08, tip, 6);
+		}
+
+		/// <summary>
 		/// The key hook that every design editor sets up (collaboration's KeyFilter, a ui Hook of type
 		/// WH_KEYBOARD on the UI thread) stands on this runtime, passes keys on, and comes off again.
 		/// </summary>

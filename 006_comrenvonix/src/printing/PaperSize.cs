@@ -11,7 +11,10 @@ namespace com.renvonix.printing {
   /// </summary>
   public class PaperSize {
     public static readonly com.fenvovio.jgl.HashMap pageSizeMap;
-    private static readonly com.fenvovio.jgl.Array paperSizes;
+    // Sizes in millimetres with their Windows DEVMODE paper codes (DMPAPER_LETTER 1, TABLOID 3, LEGAL 5, A3 8, A4 9, A5 11, CSHEET 24, DSHEET 25, ESHEET 26, A2 66).
+    private static readonly com.fenvovio.jgl.Array paperSizes = new com.fenvovio.jgl.Array(new Object[] { new PaperSize("A6", DMPAPER_A6, 105, 148), new PaperSize("B6 (JIS)", DMPAPER_B6_JIS, 128, 182),
+      new PaperSize("A5", 11, 148, 210), new PaperSize("Letter", 1, 215.9, 279.4), new PaperSize("A4", 9, 210, 297), new PaperSize("Legal", 5, 215.9, 355.6), new PaperSize("Tabloid", 3, 279.4, 431.8),
+      new PaperSize("A3", 8, 297, 420), new PaperSize("C", 24, 431.8, 558.8), new PaperSize("A2", 66, 420, 594), new PaperSize("D", 25, 558.8, 863.6), new PaperSize("E", 26, 863.6, 1117.6) });
     /// <summary>
     /// Tolerance added to every paper dimension, so a page slightly larger than a paper size still
     /// matches it.

@@ -19,6 +19,45 @@ namespace com.renvonix.geometry
     private double tailLength = 1.0;
     private double tailWidth = 1.0;
     
+    static ArrowXYZ()
+    {
+      // The template arrow points along -Y with its tip at the origin: a square head 3 long and 3
+      // wide, then a square shaft 1 wide up to the end point (0, 7, 0). Flat faces, so each face
+      // has its own vertices and normals.
+      System.Collections.Generic.List<float> v = new System.Collections.Generic.List<float>(), n = new System.Collections.Generic.List<float>();
+      System.Collections.Generic.List<int> f = new System.Collections.Generic.List<int>();
+      float[] sx = { -1f, 1f, 1f, -1f }, sz = { -1f, -1f, 1f, 1f };
+      for (int k = 0, j = 1; k < 4; k++, j = (k + 1) % 4)
+      {
+        addFace(v, n, f, new float[] { 0f, 0f, 0f, 1.5f * sx[k], 3f, 1.5f * sz[k], 1.5f * sx[j], 3f, 1.5f * sz[j] });
+        addFace(v, n, f, new float[] { 0.5f * sx[k], 3f, 0.5f * sz[k], 0.5f * sx[k], 7f, 0.5f * sz[k], 0.5f * sx[j], 7f, 0.5f * sz[j], 0.5f * sx[j], 3f, 0.5f * sz[j] });
+      }
+      addFace(v, n, f, new float[] { -1.5f, 3f, -1.5f, 1.5f, 3f, -1.5f, 1.5f, 3f, 1.5f, -1.5f, 3f, 1.5f });
+      addFace(v, n, f, new float[] { -0.5f, 7f, -0.5f, 0.5f, 7f, -0.5f, 0.5f, 7f, 0.5f, -0.5f, 7f, 0.5f });
+      f.Add(0);
+      vertexData = v.ToArray();
+      normalData = n.ToArray();
+      faceData = f.ToArray();
+    }
+
+    private static void addFace(System.Collections.Generic.List<float> v, System.Collections.Generic.List<float> n, System.Collections.Generic.List<int> f, float[] p)
+    {
+      // The normal of the first three corners, turned away from the Y axis (caps face +Y).
+      double ax = p[3] - p[0], ay = p[4] - p[1], az = p[5] - p[2], bx = p[6] - p[0], by = p[7] - p[1], bz = p[8] - p[2];
+      double nx = ay * bz - az * by, ny = az * bx - ax * bz, nz = ax * by - ay * bx, len = Math.Sqrt(nx * nx + ny * ny + nz * nz);
+      double cx = 0.0, cz = 0.0;
+      int count = p.Length / 3, first = v.Count / 3;
+      for (int i = 0; i < count; i++) { cx += p[i * 3]; cz += p[i * 3 + 2]; }
+      double s = (Math.Abs(nx) + Math.Abs(nz) < 1E-9 ? ny : nx * cx + nz * cz) < 0.0 ? -1.0 : 1.0;
+      f.Add(count);
+      for (int i = 0; i < count; i++)
+      {
+        v.Add(p[i * 3]); v.Add(p[i * 3 + 1]); v.Add(p[i * 3 + 2]);
+        n.Add((float) (s * nx / len)); n.Add((float) (s * ny / len)); n.Add((float) (s * nz / len));
+        f.Add(first + (s > 0.0 ? i : count - 1 - i));
+      }
+    }
+    
     public ArrowXYZ(OwnedPointHolderXYZ arrowheadPoint, VectorXYZ directionVector, double scale, double headLength, double headWidth, double tailLength, double tailWidth)
     {
       this.arrowheadPoint = arrowheadPoint;

@@ -14,7 +14,7 @@ namespace com.renvonix.drawing.app
 		#region Member variables
 
 		// common images
-		private static readonly ImageList arrowImageList;
+		private static readonly ImageList arrowImageList = com.renvonix.executive.locale.LImageList.getLocalizedImageList("DRAWING_VIEWER_ICONS");
 
 		// Grid positions
 		private const int COL1 = 10;

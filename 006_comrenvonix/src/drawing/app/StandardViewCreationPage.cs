@@ -38,7 +38,7 @@ namespace com.renvonix.drawing.app
         private const int ROW2 = 85;
         private const int ROW3 = 145;
 
-        private static readonly ImageList arrowImageList;		
+        private static readonly ImageList arrowImageList = LImageList.getLocalizedImageList("DRAWING_VIEWER_ICONS");		
 
         private bool isLoadingComplete = true;
         private java.util.Observer contextObserver;
