@@ -25,6 +25,26 @@ namespace com.renvonix.geometry
         [NonSerialized]
         public static readonly int[] faceData;
 
+        static ToroidXYZ()
+        {
+            // The default ring (major radius 10, minor radius 1, about the Z axis at the origin) as
+            // 24 by 12 quads with smooth normals; the face data is Figure's: a count, the indices, a 0 at the end.
+            const int around = 24, tube = 12;
+            vertexData = new float[around * tube * 3];
+            normalData = new float[around * tube * 3];
+            faceData = new int[around * tube * 5 + 1];
+            for (int i = 0, k = 0; i < around; i++)
+                for (int j = 0; j < tube; j++, k++)
+                {
+                    double u = 2.0 * Math.PI * i / around, w = 2.0 * Math.PI * j / tube;
+                    double nx = Math.Cos(w) * Math.Cos(u), ny = Math.Cos(w) * Math.Sin(u), nz = Math.Sin(w);
+                    normalData[k * 3] = (float) nx; normalData[k * 3 + 1] = (float) ny; normalData[k * 3 + 2] = (float) nz;
+                    vertexData[k * 3] = (float) (10.0 * Math.Cos(u) + nx); vertexData[k * 3 + 1] = (float) (10.0 * Math.Sin(u) + ny); vertexData[k * 3 + 2] = (float) nz;
+                    int i1 = (i + 1) % around, j1 = (j + 1) % tube;
+                    faceData[k * 5] = 4; faceData[k * 5 + 1] = k; faceData[k * 5 + 2] = i1 * tube + j; faceData[k * 5 + 3] = i1 * tube + j1; faceData[k * 5 + 4] = i * tube + j1;
+                }
+        }
+
         private PointXYZ center;
 
         private VectorXYZ unitNormal;
