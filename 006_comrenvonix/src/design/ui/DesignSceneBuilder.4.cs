@@ -240,23 +240,7 @@ namespace com.renvonix.design.ui {
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateSilhouettes(com.renvonix.utils.IBusyBodyContextObject key, bool rebuildScene) {
-                if (silhouetteFrame != null) {
-                    silhouetteFrame.releaseAllMeshes();
-                    silhouetteFrame.remove();
-                    silhouetteFrame = null;
-                }
-                com.renvonix.topology.ISolidBody body = part.getSolidBody();
-                if (!sceneBuilder.showSilhouettes || body == null) {
-                    return;
-                }
-                com.renvonix.ui.directX.GeometryCanvas canvas = getCanvas();
-                // The camera looks from its position at the scene's origin.
-                com.fenvovio.jgl.Sequence edges = body.getSilhouetteEdges(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, canvas.getCameraPosition(), com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, !canvas.isUsingPerspective());
-                silhouetteFrame = newChild();
-                silhouetteFrame.setDefaultMeshID(EDGE_MESH_PRIORITY);
-                for (com.fenvovio.jgl.ForwardIterator each = edges.start(); !each.atEnd(); ) {
-                    silhouetteFrame.newWireMesh((com.renvonix.utils.IMeshProducer)each.nextElement());
-                }
+                silhouetteFrame = replaceSilhouettes(this, silhouetteFrame, sceneBuilder.showSilhouettes ? part.getSolidBody() : null);
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateVertices() {
@@ -311,6 +295,29 @@ namespace com.renvonix.design.ui {
         }
         [com.ms.vjsharp.cor.JavaFlags(32)]
         [com.ms.vjsharp.cor.InnerAttribute]
+        /// <summary>
+        /// Takes down a wrapper's old silhouette frame and, for a body, draws its silhouette edges as
+        /// the camera now sees it in a new child frame of the wrapper, which it returns (else null).
+        /// </summary>
+        private static com.renvonix.ui.directX.FrameAdapter replaceSilhouettes(com.renvonix.ui.directX.FrameAdapter wrapper, com.renvonix.ui.directX.FrameAdapter oldFrame, com.renvonix.topology.ISolidBody body) {
+            if (oldFrame != null) {
+                oldFrame.releaseAllMeshes();
+                oldFrame.remove();
+            }
+            if (body == null) {
+                return null;
+            }
+            com.renvonix.ui.directX.GeometryCanvas canvas = wrapper.getCanvas();
+            // The camera looks from its position at the scene's origin.
+            com.fenvovio.jgl.Sequence edges = body.getSilhouetteEdges(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, canvas.getCameraPosition(), com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, !canvas.isUsingPerspective());
+            com.renvonix.ui.directX.FrameAdapter frame = wrapper.newChild();
+            frame.setDefaultMeshID(EDGE_MESH_PRIORITY);
+            for (com.fenvovio.jgl.ForwardIterator each = edges.start(); !each.atEnd(); ) {
+                frame.newWireMesh((com.renvonix.utils.IMeshProducer)each.nextElement());
+            }
+            return frame;
+        }
+
         public partial class SurfaceInstanceWrapper : com.renvonix.ui.directX.FrameAdapter {
             private DesignSceneBuilder sceneBuilder;
             private com.renvonix.design.client.SurfaceInstance surface;
@@ -656,23 +663,7 @@ namespace com.renvonix.design.ui {
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateSilhouettes(com.renvonix.utils.IBusyBodyContextObject key, bool rebuildScene) {
-                if (silhouetteFrame != null) {
-                    silhouetteFrame.releaseAllMeshes();
-                    silhouetteFrame.remove();
-                    silhouetteFrame = null;
-                }
-                com.renvonix.topology.ISolidBody body = surface.getSolidBody();
-                if (!sceneBuilder.showSilhouettes || body == null) {
-                    return;
-                }
-                com.renvonix.ui.directX.GeometryCanvas canvas = getCanvas();
-                // The camera looks from its position at the scene's origin.
-                com.fenvovio.jgl.Sequence edges = body.getSilhouetteEdges(com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, canvas.getCameraPosition(), com.renvonix.geometry.PointXYZ.ORIGIN_XYZ, !canvas.isUsingPerspective());
-                silhouetteFrame = newChild();
-                silhouetteFrame.setDefaultMeshID(EDGE_MESH_PRIORITY);
-                for (com.fenvovio.jgl.ForwardIterator each = edges.start(); !each.atEnd(); ) {
-                    silhouetteFrame.newWireMesh((com.renvonix.utils.IMeshProducer)each.nextElement());
-                }
+                silhouetteFrame = replaceSilhouettes(this, silhouetteFrame, sceneBuilder.showSilhouettes ? surface.getSolidBody() : null);
             }
             [com.ms.vjsharp.cor.JavaFlags(0)]
             public virtual void updateVertices() {
