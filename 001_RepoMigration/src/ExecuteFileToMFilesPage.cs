@@ -640,6 +640,24 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
         }
 
         /// <summary>
+        /// The STEP entry that starts at linesIn[i], joined over lines up to its ";"; i is left at
+        /// its last line. Running out of lines before that is a corrupt file.
+        /// </summary>
+        private static string joinEntry(Array linesIn, ref int i)
+        {
+            string acc = (string)linesIn.at(i);
+            while (!acc.EndsWith(";"))
+            {
+                if (++i == linesIn.size())
+                {
+                    throw new java.lang.Exception("Unexpected end-of-file");
+                }
+                acc += (string)linesIn.at(i);
+            }
+            return acc;
+        }
+
+        /// <summary>
         /// Copies linesIn to linesOut. In each entry of the given STEP entity (joined over lines up
         /// to its ";"), every quoted value that is an archived version reference is replaced by its
         /// vault reference; references without a vault document stay and are noted as missing.
@@ -657,15 +675,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
                     linesOut.add(line);
                     continue;
                 }
-                string acc = line;
-                while (!acc.EndsWith(";"))
-                {
-                    if (++i == linesIn.size())
-                    {
-                        throw new java.lang.Exception("Unexpected end-of-file");
-                    }
-                    acc += (string)linesIn.at(i);
-                }
+                string acc = joinEntry(linesIn, ref i);
                 int index = acc.IndexOf(startKey) + startKey.Length;
                 string[] parms = parseParms(entity, acc.Substring(index, acc.Length - 2 - index));
                 bool entryChanged = false;
@@ -746,15 +756,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
                     linesOut.add(line);
                     continue;
                 }
-                string acc = line;
-                while (!acc.EndsWith(";"))
-                {
-                    if (++i == linesIn.size())
-                    {
-                        throw new java.lang.Exception("Unexpected end-of-file");
-                    }
-                    acc += (string)linesIn.at(i);
-                }
+                string acc = joinEntry(linesIn, ref i);
                 int index = acc.IndexOf(startKey) + startKey.Length;
                 string[] parms = parseParms("REPOSITORYVERSIONREFERENCE", acc.Substring(index, acc.Length - 2 - index));
                 if (parms.Length < 8)
