@@ -5,7 +5,8 @@
 // that its table gives (which those lookups fall back to without the files); each image ID gets a
 // blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image, and each image
 // index ID (LInteger, which Localizer reads from the image file; also the design tree's FEATURE_ICON_ IDs and the drawing
-// tree's DRAWING_DRAWING_ICON, which their code picks in a variable first) index 0 of such a list. A feature's string
+// tree's DRAWING_DRAWING_ICON, which their code picks in a variable first, and the toolbar buttons' <command ID>_ICON, which
+// the toolbars compose) index 0 of such a list. A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
 // user exception is made with (its first argument) is a string ID too.
@@ -19,8 +20,12 @@ var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHo
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");
 var featureIcon = new Regex(@"""(FEATURE_ICON_[A-Z0-9_]+|HIDDEN_PART_ICON|DRAWING_DRAWING_ICON)""");  // the design and drawing trees' icon index IDs, chosen before LInteger reads them
 var fileFilter = new Regex(@"setFilter\(\s*(?:com\.renvonix\.executive\.locale\.)?LString\.getLocalizedString\(\s*""([^""\\]+)""");  // an open dialog's filter: the ID as description, all files as pattern
+var literal = new Regex(@"""([A-Z][A-Z0-9_]+)""");  // a toolbar button's command ID, whose icon index ID is <ID>_ICON (StandardBrowser, CustomToolbarsPage)
+var literals = new HashSet<string>();
+var cursor = new Regex(@"CursorSponsor\s*\([^;""]*,\s*""([^""\\]+)""\s*\)");  // a cursor sponsor's cursor image ID (its second argument), a blank image
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
+var placeholders = new[] { "MODIFY_SELECTION", "HIDE_SELECTION", "EDIT_PARTS_SUBASSEM", "CMD_VIEW_SELECTION" };  // DesignEditor's selection menu texts, which name the selection at their {0}
 var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");
 var row = new Regex(@"new\s+(?:System\.)?[Ss]tring\[\]\s*\{\s*""([^""\\]+)""\s*,\s*""((?:[^""\\]|\\.)*)""");
 var strings = new ResourceSet();
@@ -57,13 +62,23 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 				images.setProperty(m.Groups[1].Value, new java.lang.Integer(0));
 		foreach (Match m in fileFilter.Matches(text))
 			strings.setProperty(m.Groups[1].Value, m.Groups[1].Value + "|*.*");
+		foreach (Match m in cursor.Matches(text))
+			if (!images.contains(m.Groups[1].Value))
+				images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Bitmap(16, 16));
 		foreach (Match m in exception.Matches(text))
 			if (!strings.contains(m.Groups[1].Value))
 				strings.setProperty(m.Groups[1].Value, m.Groups[1].Value);
+		foreach (Match m in literal.Matches(text))
+			literals.Add(m.Groups[1].Value);
 		foreach (Match m in table.Matches(text))
 			foreach (Match r in row.Matches(m.Value))
 				strings.setProperty(r.Groups[1].Value, Regex.Unescape(r.Groups[2].Value));
 	}
+foreach (string id in literals)
+	if (literals.Contains(id + "_ICON") && !images.contains(id + "_ICON"))
+		images.setProperty(id + "_ICON", new java.lang.Integer(0));
+foreach (string id in placeholders)
+	strings.setProperty(id, id + " {0}");
 for (int i = 1; i < Args.Length; i++) {
 	Directory.CreateDirectory(Args[i]);
 	foreach (var entry in new[] { Tuple.Create("ObnoFen", strings), Tuple.Create("ObnoFenImages", images) }) {

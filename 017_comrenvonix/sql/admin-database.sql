@@ -1,9 +1,10 @@
 -- The admin server's database (Admin.getAdminDatabase, AD_Adapter "ADO/Provider=MariaDB;..."): the tables
 -- that DatabaseInfoPersistor, the authentication provider and the audit log read and write, for MariaDB.
 -- Ids are the text form of com.renvonix.utils.Guid; flags the admin SQL writes as '1'/'0' are BOOLEAN.
+-- A user row that the admin inserts (insertUserSystemInfo) leaves userForwardingOptions out, which start-up reads as a number.
 CREATE TABLE RenvonixServer_User (
   userID VARCHAR(64) PRIMARY KEY, userName VARCHAR(255) NOT NULL UNIQUE, userType INT, userPrivileges BIGINT,
-  userForwardingOptions INT,
+  userForwardingOptions INT DEFAULT 0,
   Full_Name TEXT, Title TEXT, Company TEXT, Web_Site TEXT, Email TEXT, Address_1 TEXT, Address_2 TEXT, City TEXT,
   State_Province TEXT, Country_Region TEXT, Zip_Postal_Code TEXT, Business_Phone TEXT, Business_Fax TEXT,
   Mobile_Phone TEXT, Messenger_Signin TEXT,

@@ -9,7 +9,7 @@ namespace tests.p006
 	/// The Command Center's jobs through the client's own classes: its menu ids reach their commands
 	/// (ui/CommandMap), a toast rises from the bottom of the work area (Toaster), the options' general
 	/// page lists the languages of the localized resource files, and the help and add-on pages find
-	/// their icons in the shipped resources.
+	/// their icons in the shipped resources; TOOLS > Options' OK saves the user's profile, offline too.
 	/// </summary>
 	public class CommandCenterJobTests
 	{
@@ -71,6 +71,96 @@ namespace tests.p006
 			tests.p017.ClientStart.Ensure();
 			Assert.IsType<com.ms.wfc.ui.Icon>(LImage.getLocalizedImage("HELPDOC"));
 			Assert.IsType<com.ms.wfc.ui.Icon>(LImage.getLocalizedImage("DEFAULT_ADDON_ICON"));
+		}
+
+		[Fact]
+		public void OptionsCommittedOfflineSaveTheUsersProfileWithTheCommandCenterDefaults()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			com.fenvovio.jgl.serialization.ISerializationSurrogateManager before = com.fenvovio.jgl.serialization.SerializationContext.getSingleton().getSerializationSurrogateManager();
+			// As ApplicationHost sets it at the start; the Command Center adds its defaults to the user's profile.
+			com.fenvovio.jgl.serialization.SerializationContext.initializeClass(com.renvonix.app.SerializationSurrogateManager.getSingleton());
+			com.renvonix.utils.Profile profile = client.getUserProfile();
+			profile.addPrototype(com.renvonix.app.CommandCenterProfilePrototype.getSingleton());
+			java.io.File file = (java.io.File)typeof(com.renvonix.client.ClientContext).GetMethod("getLocalUserProfileFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(client, null);
+			try
+			{
+				profile.setValue(@"Display Options\Prompt For Filenames", java.lang.Boolean.TRUE);
+				new OptionsPageMediator(new IOptionsPage[0]).commitPendingChanges();
+
+				Assert.False(profile.isModified());
+				com.renvonix.utils.Profile saved = (com.renvonix.utils.Profile)com.renvonix.utils.FileHelper.readObjectFromFile(file);
+				Assert.Equal(java.lang.Boolean.TRUE, saved.getValue(@"Display Options\Prompt For Filenames"));
+				Assert.Equal(java.lang.Boolean.TRUE, saved.getValue(com.renvonix.app.ICommandCenterProfileKeys.COMMAND_CENTER_PROTOTYPE_PRESENT));
+			}
+			finally
+			{
+				profile.resetEntry(@"Display Options\Prompt For Filenames", false);
+				for (com.renvonix.utils.Profile p = profile; p != null; p = p.Prototype)
+				{
+					if (p.Prototype == com.renvonix.app.CommandCenterProfilePrototype.getSingleton())
+					{
+						p.Prototype = null;
+					}
+				}
+				client.saveUserProfile();
+				com.fenvovio.jgl.serialization.SerializationContext.initializeClass(before);
+			}
+		}
+
+		/// <summary>Stands for the host's message loop: each tip-off drains the broker's queue on its own thread.</summary>
+		private sealed class LoopMarshaller : IUIThreadMarshaller
+		{
+			public readonly System.Collections.Concurrent.BlockingCollection<int> tipOffs = new System.Collections.Concurrent.BlockingCollection<int>();
+			public volatile int drained;
+
+			public LoopMarshaller()
+			{
+				new System.Threading.Thread(() => { foreach (int t in tipOffs.GetConsumingEnumerable()) { UIThreadBroker.processUIThreadMarshallingRequest(); drained++; } }) { IsBackground = true }.Start();
+			}
+
+			public int getThreadID() { return -2; }
+			public void issueUIThreadMarshallingTipOff() { tipOffs.Add(0); }
+			public void issueUIThreadMarshallingTipOff(int wParam, int lParam) { }
+			public void registerCustomHandler(int customMessageID, IUIThreadMarshaller.ICustomHandler handler) { }
+		}
+
+		private sealed class Mark : com.fenvovio.jgl.BinaryFunction
+		{
+			public volatile bool ran;
+			public object execute(object a, object b) { ran = true; return null; }
+		}
+
+		[Fact]
+		public void ACallMarshalledWhileTheSplashPageDisablesTheWindowsRunsOnceTheyAreEnabled()
+		{
+			tests.p017.ClientStart.Ensure();
+			FieldInfo marshallerField = typeof(UIThreadBroker).GetField("threadMarshaller", BindingFlags.NonPublic | BindingFlags.Static);
+			FieldInfo disabledField = typeof(com.renvonix.executive.SplashForm).GetField("disabled", BindingFlags.NonPublic | BindingFlags.Instance);
+			com.renvonix.executive.SplashForm splash = com.renvonix.executive.SplashForm.getSingleton();
+			object marshallerBefore = marshallerField.GetValue(null);
+			object disabledBefore = disabledField.GetValue(splash);
+			LoopMarshaller loop = new LoopMarshaller();
+			marshallerField.SetValue(null, loop);
+			disabledField.SetValue(splash, true);
+			try
+			{
+				Mark mark = new Mark();
+				System.Threading.Thread caller = new System.Threading.Thread(() => new UIThreadBroker().execute(null, mark, null, null)) { IsBackground = true };
+				caller.Start();
+				while (loop.drained == 0) System.Threading.Thread.Sleep(10);
+				Assert.False(mark.ran);
+				disabledField.SetValue(splash, false);
+
+				Assert.True(caller.Join(5000));
+				Assert.True(mark.ran);
+			}
+			finally
+			{
+				disabledField.SetValue(splash, disabledBefore);
+				marshallerField.SetValue(null, marshallerBefore);
+				loop.tipOffs.CompleteAdding();
+			}
 		}
 	}
 }

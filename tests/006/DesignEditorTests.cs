@@ -60,6 +60,56 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// 3D sketch mode (CMD_SKETCH3D_MODE → DesignEditor.createSketchXYZListener) pushes a
+		/// SketchXYZContext on the part's context, which starts a new 3D sketch session; a line from
+		/// two typed points (LineXYZPlugin) and the context's commit leave the part with one 3D sketch.
+		/// </summary>
+		[Fact]
+		public void A3DSketchWithALineIsAddedToThePart()
+		{
+			IDesignSession session;
+			DesignContext context = NewPart(out session);
+			com.renvonix.design.client.sketchXYZ.SketchXYZContext sketchContext = new com.renvonix.design.client.sketchXYZ.SketchXYZContext(context, true);
+
+			sketchContext.pushContextNow();
+			com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated sketchSession = (com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)sketchContext.getSession();
+			sketchSession.newLinePrimitive(sketchSession.newReferencePoint(PointXYZ.ORIGIN_XYZ), sketchSession.newReferencePoint(new PointXYZ(0.02, 0.01, 0.005)), true, false, new EntityHeaderProperties(0, null));
+			Assert.Equal(1, sketchContext.getSession().getSketch().getNormalPrimitives().size());
+			sketchContext.commit();
+
+			Assert.Equal(1, session.getWorkspace().getOwnedDesign().getSketchXYZs().size());
+		}
+
+		/// <summary>
+		/// Sheet metal (FILE > New > Sheet Metal Part, then CMD_INSERT_STOCK's tab page): the part's
+		/// TabMediator takes the selected sketch and its commit applies a tab to the sheet-metal part.
+		/// </summary>
+		[Fact]
+		public void ATabMadeFromTheSelectedSketchIsAppliedToASheetMetalPart()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "SheetMetal1", true, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.05, 0.03)), true, false, new EntityHeaderProperties(0, null));
+			sketchSession.commit();
+			com.renvonix.design.client.SM.TabMediator tab = (com.renvonix.design.client.SM.TabMediator)context.getTabMediator();
+
+			tab.activate();
+			context.select(design.getSketches().front());
+			tab.commit();
+
+			IDesignState state = (IDesignState)session.getAllStates().back();
+			Assert.True(context.isSheetMetal());
+			Assert.IsAssignableFrom<com.renvonix.design.ITabOperation>(state.getOperation());
+			Assert.True(state.isApplied());
+		}
+
+		/// <summary>
 		/// The normal arrow the editor puts on each reference plane (PlaneInstanceFrameAdapter's
 		/// DisplayAxis along +Z) has a mesh, its tip 8 × 0.01 out along the normal.
 		/// </summary>

@@ -5,11 +5,34 @@ using Xunit;
 namespace tests.p006
 {
 	/// <summary>
-	/// The 3D view's rotate (DesignListener.rotateScene → GeometryCanvas.rotateScene) turns the
+	/// VIEW > Top (ViewCommandFactory's OrientViewCommand) takes the named view from the part's
+	/// CustomOrientationMediator and sets it on the canvas: the renderer's camera then has world +Y
+	/// toward the viewer and the part's front (+Z) down. The 3D view's rotate (DesignListener.rotateScene → GeometryCanvas.rotateScene) turns the
 	/// camera that the renderer keeps; the canvas reads the camera back from the renderer.
 	/// </summary>
 	public class DesignViewTests
 	{
+		[Fact]
+		public void TheTopViewTurnsTheRenderersCameraToLookDownY()
+		{
+			tests.p017.ClientStart.Ensure();
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			com.renvonix.utils.Profile profile = new com.renvonix.utils.Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			com.renvonix.design.client.DesignContext context = new com.renvonix.design.client.DesignContext();
+			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
+			GeometryCanvas canvas = new GeometryCanvas();
+			canvas.setSize(new com.ms.wfc.ui.Point(200, 150));
+			canvas.getHandle();
+			canvas.getTextSize("x");
+
+			canvas.setSceneTransform((TransformXYZ)context.getCustomOrientationMediator().getOrientation("TOP").first);
+
+			TransformXYZ camera = canvas.getCameraTransform();
+			Assert.Equal(1, camera.transform(VectorXYZ.UNIT_NORMAL_Y).z, 9);
+			Assert.Equal(-1, camera.transform(VectorXYZ.UNIT_NORMAL_Z).y, 9);
+		}
+
 		[Fact]
 		public void RotatingTheSceneTurnsTheRenderersCamera()
 		{

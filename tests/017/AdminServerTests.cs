@@ -132,7 +132,7 @@ System.Environment.Exit(0);
 
 		/// <summary>Starts the README's server command on a free port of this machine and waits for
 		/// "Server started on"; gives the process, its URL and what it printed.</summary>
-		private static Process startServer(string extraSetting, out string url, System.Text.StringBuilder output)
+		private static Process startServer(string extraSetting, out string url, System.Text.StringBuilder output, string before = "")
 		{
 			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 			probe.Start();
@@ -140,7 +140,7 @@ System.Environment.Exit(0);
 			probe.Stop();
 			url = "//127.0.0.1:" + port;
 			string settings = "\\\"ServerBindUrl=" + url + "\\\",\\\"ServerContactUrl=" + url + "\\\",\\\"Secure=disabled\\\"" + (extraSetting != null ? ",\\\"" + extraSetting + "\\\"" : "");
-			Process server = Process.Start(csharp("-e \"com.renvonix.server.ServerProgram.main(new string[]{" + settings + "});\""));
+			Process server = Process.Start(csharp("-e \"" + before + "com.renvonix.server.ServerProgram.main(new string[]{" + settings + "});\""));
 			System.Threading.ManualResetEvent started = new System.Threading.ManualResetEvent(false);
 			server.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
 			server.OutputDataReceived += (s, e) =>
@@ -260,6 +260,45 @@ System.Environment.Exit(0);
 		{
 			string[] outputs = runJobs("policy", null);
 			Assert.True(outputs[0].Contains("published to all True"), string.Join("\n", outputs));
+		}
+
+		/// <summary>Job 27's "add a user": the Admin's UserAdminWebService, on the port of the registry's
+		/// UserAdminServicePort, is called over .NET Remoting as its outside caller (a web service
+		/// client) does; an administrator of the account store adds a user, who then signs in. A wrong
+		/// administrator password is refused (-1).</summary>
+		[Fact]
+		public void AnAdministratorAddsAUserWhoThenSignsIn()
+		{
+			run("-e '" + SEED + "try { os.createUser(null, \"p017admin\", \"p017-pw\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {} try { os.addUserToLocalGroup(null, \"p017admin\", \"Administrators\"); } catch (com.renvonix.os.OSAdapter.OSAdapterException) {}'");
+			string script = Path.GetTempFileName() + ".csx", addUser = Path.GetTempFileName() + ".csx";
+			File.WriteAllText(script, CLIENT);
+			File.WriteAllText(addUser, "var svc = (com.renvonix.admin.server.UserAdminWebService)System.Activator.GetObject(typeof(com.renvonix.admin.server.UserAdminWebService), \"tcp://127.0.0.1:\" + System.Environment.GetEnvironmentVariable(\"PORT\") + \"/UserAdminWebService\");"
+				+ "System.Console.WriteLine(\"added \" + svc.createAndAddUser(\"p017admin\", System.Environment.GetEnvironmentVariable(\"PW\"), System.Environment.GetEnvironmentVariable(\"WHO\"), \"p017-new\", \"\", false, false));");
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			probe.Start();
+			string port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
+			probe.Stop();
+			// The server's own process sets the port, so that no other process's write of the key comes between.
+			string key = "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\\\"Software\\\\Renvonix, Inc.\\\\Renvonix Design\\\")";
+			System.Text.StringBuilder output = new System.Text.StringBuilder();
+			string url, who = "p017new" + System.DateTime.Now.Ticks % 1000000;
+			Process server = startServer(OS_SERVICES + "\\\",\\\"ServerAlias=p017", out url, output, key + ".SetValue(\\\"UserAdminServicePort\\\", " + port + ", Microsoft.Win32.RegistryValueKind.DWord);");
+			try
+			{
+				string refused = run(addUser, "PORT", port, "WHO", who, "PW", "wrong");
+				Assert.True(refused.Contains("added -1"), refused + output);
+				string added = run(addUser, "PORT", port, "WHO", who, "PW", "p017-pw");
+				Assert.True(added.Contains("added 0"), added + output);
+				string signedIn = run(script, "URL", url, "WHO", who, "PW", "p017-new");
+				Assert.True(signedIn.Contains("signed in as " + who + "@p017"), signedIn + output);
+			}
+			finally
+			{
+				stop(server);
+				run("-e \"" + key + ".DeleteValue(\\\"UserAdminServicePort\\\", false);\"");
+				File.Delete(script);
+				File.Delete(addUser);
+			}
 		}
 
 		[Fact]

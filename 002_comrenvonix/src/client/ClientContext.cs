@@ -1260,11 +1260,10 @@ namespace com.renvonix.client
 
             try
             {
-                this.localUserProfileChecksum = com.renvonix.utils.FileHelper.writeObjectToFile(this.userProfile, this.getLocalUserProfileFile());
-                com.renvonix.admin.IAdmin admin = this.getAdmin();
-                if (admin != null)
+                this.localUserProfileChecksum = this.writeLocalUserProfile(this.userProfile);
+                if (this.adminSurrogate.haveAdmin())
                 {
-                    admin.saveUserProfile(this.getUserContext(), this.userProfile);
+                    this.adminSurrogate.saveUserProfile(this.getUserContext(), this.userProfile);
                 }
 
                 this.userProfile.clearModified();

@@ -46,7 +46,7 @@ namespace com.renvonix.app
 			// context to a SurrogateSelector twice would throw.
 			if (this.singletonSurrogareSelector == null)
 			{
-				this.singletonSurrogareSelector = new System.Runtime.Serialization.SurrogateSelector();
+				this.singletonSurrogareSelector = new ProfileSurrogateSelector();
 				// With StreamingContextStates.All the surrogates match any context. A narrower
 				// state would stop them matching contexts outside it.
 				this.singletonStreamingContext = new System.Runtime.Serialization.StreamingContext(System.Runtime.Serialization.StreamingContextStates.All);
@@ -58,6 +58,18 @@ namespace com.renvonix.app
 			}
 		}
 		
+		/// <summary>
+		/// A SurrogateSelector matches only the exact type registered; the prototypes in a profile's
+		/// chain (CommandCenterProfilePrototype, ...) are Profiles too and take Profile's surrogate.
+		/// </summary>
+		private class ProfileSurrogateSelector : System.Runtime.Serialization.SurrogateSelector
+		{
+			public override System.Runtime.Serialization.ISerializationSurrogate GetSurrogate(System.Type type, System.Runtime.Serialization.StreamingContext context, out System.Runtime.Serialization.ISurrogateSelector selector)
+			{
+				return base.GetSurrogate(typeof(com.renvonix.utils.Profile).IsAssignableFrom(type) ? typeof(com.renvonix.utils.Profile) : type, context, out selector);
+			}
+		}
+
 		[com.ms.vjsharp.cor.JavaFlags(4227077)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()

@@ -53,7 +53,20 @@ namespace com.renvonix.printing
 		/// and callers then use the stock dialog.
 		/// </summary>
 		[DllImport("Templates.dll", CharSet=CharSet.Ansi, EntryPoint="GetTemplate"), JavaFlags(265)]
-		public static extern int GetTemplate(string templateName);
+		private static extern int GetTemplateNative(string templateName);
+
+		// Where the native library is absent (Mono), its stand-in (stubs/Templates) answers.
+		public static int GetTemplate(string templateName)
+		{
+			try
+			{
+				return GetTemplateNative(templateName);
+			}
+			catch (DllNotFoundException)
+			{
+				return global::Templates.TemplateLibrary.GetTemplate(templateName);
+			}
+		}
 
 		/// <summary>
 		/// Reads a button's check state with BM_GETCHECK (240). Only state 1 counts as checked, so

@@ -305,6 +305,23 @@ namespace com.renvonix.ui{
 
 			}
 
+			/// <summary>
+			/// Asks where the PDF goes (a save dialog with the page's title and PDF filter, starting at the current location);
+			/// the chosen path goes into the location edit, whose change handler stores it.
+			/// </summary>
+			private void onBrowseClicked(Object source, com.ms.wfc.core.Event e)
+			{
+				System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog();
+				dialog.Title = SAVE_DIALOG_TITLE;
+				dialog.Filter = PDFPublishingWizard.ensureCorrectFilter(PDF_FILE_FILTER);
+				dialog.DefaultExt = ".pdf";
+				dialog.FileName = saveLocationEdit.getText();
+				if (dialog.ShowDialog().Equals(System.Windows.Forms.DialogResult.OK))
+				{
+					saveLocationEdit.setText(dialog.FileName);
+				}
+			}
+
 			private void updateSaveLocation()
 			{
 				//when saving from PSharer, the location is fixed

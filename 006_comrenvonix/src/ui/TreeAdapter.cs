@@ -587,7 +587,12 @@ public partial class UIThreadBroker
 			{
 				while (!isInvokeDone)
 				{
-					System.Threading.Monitor.Wait(this, WAIT_TIME);
+					// A tip-off taken while the splash page disables the application windows runs only
+					// special invokers; each wait that times out tips the UI thread off again.
+					if (!System.Threading.Monitor.Wait(this, WAIT_TIME))
+					{
+						threadMarshaller.issueUIThreadMarshallingTipOff();
+					}
 				}
 			}
 			if (errorException != null)

@@ -20,12 +20,12 @@ namespace com.renvonix.engineering
 		public const bool
 			DEFAULT_ADDTNL_SKETCH_ANGLE_SNAPS_ON = true;
 		/// <summary>
-		/// Extra snap angles are stored as Integers, while the incremental snap angle is a double.
+		/// Extra snap angles in degrees, as Doubles (as the sketch options store them and the angle inference reads them).
 		/// </summary>
 		public static readonly Sequence
 			DEFAULT_ADDTNL_SKETCH_ANGLE_SNAPS = new com.fenvovio.jgl.Array(new object[] {
-			                                                                  new java.lang.Integer(30),
-			                                                                  new java.lang.Integer(60)
+			                                                                  new java.lang.Double(30),
+			                                                                  new java.lang.Double(60)
 			                                                                  });
 		
 		public const bool

@@ -17,9 +17,10 @@ public sealed class PDFPublishingPackage
 
     static private bool areLibrariesInitialized = false;
 
-    static private com.fenvovio.jgl.HashMap localizedStringsMap;
+    // Both maps are read only; their entries are in no file here, so every key finds none.
+    static private com.fenvovio.jgl.HashMap localizedStringsMap = new com.fenvovio.jgl.HashMap();
 
-    static private com.fenvovio.jgl.HashMap errorMessages;
+    static private com.fenvovio.jgl.HashMap errorMessages = new com.fenvovio.jgl.HashMap();
 
     /// <summary>
     /// The constructor registers the instance with the application context, which can later call

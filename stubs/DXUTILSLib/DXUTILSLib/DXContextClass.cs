@@ -1,4 +1,4 @@
-// Stand-in for the DirectX renderer's COM interop library (DXUTILSLib), written for this project: the renderer context; frames, viewports, meshes, lights and the mesh provider get new handles, what is set on them (app data, colour, camera, front, perspective, clipping planes) is kept and handed back, and nothing is drawn.
+// Stand-in for the DirectX renderer's COM interop library (DXUTILSLib), written for this project: the renderer context; frames, viewports, meshes, lights and the mesh provider get new handles, what is set on them (app data, colour, camera, front, perspective, clipping planes) is kept and handed back, points go between world and viewport pixels through the kept camera and plane, and nothing is drawn.
 using System.Collections.Generic;
 
 namespace DXUTILSLib
@@ -13,6 +13,7 @@ namespace DXUTILSLib
 		private readonly Dictionary<int, double> fronts = new Dictionary<int, double>();
 		private readonly Dictionary<int, bool> perspectives = new Dictionary<int, bool>();
 		private readonly Dictionary<int, double[]> viewportPlanes = new Dictionary<int, double[]>();
+		private readonly Dictionary<int, int[]> viewportSizes = new Dictionary<int, int[]>();
 
 		/// <summary>A new handle for a frame, viewport, mesh or light; never 0.</summary>
 		private static int newHandle()
@@ -113,17 +114,50 @@ namespace DXUTILSLib
 
 		public virtual void getViewportPlane(int viewport, ref double leftClippingValue, ref double rightClippingValue, ref double bottomClippingValue, ref double topClippingValue)
 		{
-			double[] plane;
-			if (!viewportPlanes.TryGetValue(viewport, out plane))
-				return;
+			double[] plane = viewportPlaneOf(viewport);
 			leftClippingValue = plane[0];
 			rightClippingValue = plane[1];
 			bottomClippingValue = plane[2];
 			topClippingValue = plane[3];
 		}
 
+		/// <summary>
+		/// The world point at a pixel (x/w, y/w) and depth z/w: the pixel's point of the viewport plane (which lies at view z 0,
+		/// the camera at view z = front looking down -z), moved back by the depth (1 = front units behind the plane; in
+		/// perspective along the line from the camera), then taken from view to world by the inverse of the camera transform.
+		/// </summary>
 		public virtual void inverseViewportTransform(int viewport, double fourDVectorX, double fourDVectorY, double fourDVectorZ, double fourDVectorW, ref double threeDOutX, ref double threeDOutY, ref double threeDOutZ)
 		{
+			double[] plane = viewportPlaneOf(viewport);
+			int[] size = valueOf(viewportSizes, viewport);
+			if (size == null || size[0] == 0 || size[1] == 0)
+				return;
+			double depth = fourDVectorZ / fourDVectorW, front = valueOf(fronts, viewport);
+			double u = plane[0] + fourDVectorX / fourDVectorW / size[0] * (plane[1] - plane[0]);
+			double v = plane[3] - fourDVectorY / fourDVectorW / size[1] * (plane[3] - plane[2]);
+			double[] q = valueOf(perspectives, viewport) ? new double[] { u * (1 + depth), v * (1 + depth), -front * depth } : new double[] { u, v, -front * depth };
+			double[] m = (double[])getCameraTransform(viewport);
+			for (int i = 0; i < 3; i++)
+				q[i] -= m[9 + i];
+			// q = p * M + t with M's rows m[0..2], m[3..5], m[6..8]: p = q * inverse(M), the inverse by cofactors.
+			double det = m[0] * (m[4] * m[8] - m[5] * m[7]) - m[1] * (m[3] * m[8] - m[5] * m[6]) + m[2] * (m[3] * m[7] - m[4] * m[6]);
+			if (det == 0)
+				return;
+			threeDOutX = (q[0] * (m[4] * m[8] - m[5] * m[7]) - q[1] * (m[3] * m[8] - m[5] * m[6]) + q[2] * (m[3] * m[7] - m[4] * m[6])) / det;
+			threeDOutY = (-q[0] * (m[1] * m[8] - m[2] * m[7]) + q[1] * (m[0] * m[8] - m[2] * m[6]) - q[2] * (m[0] * m[7] - m[1] * m[6])) / det;
+			threeDOutZ = (q[0] * (m[1] * m[5] - m[2] * m[4]) - q[1] * (m[0] * m[5] - m[2] * m[3]) + q[2] * (m[0] * m[4] - m[1] * m[3])) / det;
+		}
+
+		/// <summary>The viewport's plane (left, right, bottom, top); a new viewport's is the canvas's default 25 by 25 square about the origin, widened to the viewport's shape.</summary>
+		private double[] viewportPlaneOf(int viewport)
+		{
+			double[] plane;
+			if (viewportPlanes.TryGetValue(viewport, out plane))
+				return plane;
+			int[] size = valueOf(viewportSizes, viewport);
+			double aspect = size == null || size[0] == 0 || size[1] == 0 ? 1 : (double)size[0] / size[1];
+			double halfU = 12.5 * System.Math.Max(1, aspect), halfV = 12.5 * System.Math.Max(1, 1 / aspect);
+			return viewportPlanes[viewport] = new double[] { -halfU, halfU, -halfV, halfV };
 		}
 
 		public virtual object lockDisplay()
@@ -177,7 +211,9 @@ namespace DXUTILSLib
 
 		public virtual int newViewport(int handle, bool p1, bool displayViewport, int width, int height)
 		{
-			return newHandle();
+			int viewport = newHandle();
+			viewportSizes[viewport] = new int[] { width, height };
+			return viewport;
 		}
 
 		public virtual int newWireMesh(ref System.Array vertexDataCopy, ref System.Array faceDataCopy)
@@ -392,8 +428,19 @@ namespace DXUTILSLib
 		{
 		}
 
+		/// <summary>The pixel, depth and perspective divisor of a world point: the inverse of inverseViewportTransform.</summary>
 		public virtual void viewportTransform(int viewport, double p1, double p2, double p3, ref double screenX, ref double screenY, ref double screenZ, ref double differential)
 		{
+			double[] plane = viewportPlaneOf(viewport), m = (double[])getCameraTransform(viewport);
+			int[] size = valueOf(viewportSizes, viewport);
+			double front = valueOf(fronts, viewport);
+			if (size == null || front == 0)
+				return;
+			double x = p1 * m[0] + p2 * m[3] + p3 * m[6] + m[9], y = p1 * m[1] + p2 * m[4] + p3 * m[7] + m[10], z = p1 * m[2] + p2 * m[5] + p3 * m[8] + m[11];
+			screenZ = -z / front;
+			differential = valueOf(perspectives, viewport) ? 1 + screenZ : 1;
+			screenX = (x / differential - plane[0]) / (plane[1] - plane[0]) * size[0];
+			screenY = (plane[3] - y / differential) / (plane[3] - plane[2]) * size[1];
 		}
 	}
 }

@@ -37,7 +37,17 @@ namespace com.renvonix.design.client
 		public const string TOP_LEFT_VIEW = @"TOP_LEFT";
 		public const string TOP_RIGHT_VIEW = @"TOP_RIGHT";
 		public const string TOP_VIEW = @"TOP";
-		private static Sequence defaultOrientations;
+		// The built-in views, each zoomed to fit (no extent): the scene turned so that the named side faces the viewer (+Z)
+		// with +Y up, as the front view shows the XY plane; isometric and dimetric look from the front, right and top.
+		private static Sequence defaultOrientations = new Array(new object[] {
+			new NameValuePair(FRONT_VIEW, new Pair(TransformXYZ.IDENTITY_TRANSFORM, null)),
+			new NameValuePair(BACK_VIEW, new Pair(TransformXYZ.newRotationAboutY(AngleUV.fromDegrees(180)), null)),
+			new NameValuePair(LEFT_VIEW, new Pair(TransformXYZ.newRotationAboutY(AngleUV.fromDegrees(90)), null)),
+			new NameValuePair(RIGHT_VIEW, new Pair(TransformXYZ.newRotationAboutY(AngleUV.fromDegrees(-90)), null)),
+			new NameValuePair(TOP_VIEW, new Pair(TransformXYZ.newRotationAboutX(AngleUV.fromDegrees(90)), null)),
+			new NameValuePair(BOTTOM_VIEW, new Pair(TransformXYZ.newRotationAboutX(AngleUV.fromDegrees(-90)), null)),
+			new NameValuePair(ISOMETRIC_VIEW, new Pair(TransformXYZ.newRotationAboutY(AngleUV.fromDegrees(-45)).multiply(TransformXYZ.newRotationAboutX(AngleUV.fromRadians(Math.Asin(Math.Sqrt(1.0 / 3))))), null)),
+			new NameValuePair(DIMETRIC_VIEW, new Pair(TransformXYZ.newRotationAboutY(AngleUV.fromRadians(-Math.Acos(Math.Sqrt(7.0 / 8)))).multiply(TransformXYZ.newRotationAboutX(AngleUV.fromRadians(Math.Asin(1.0 / 3)))), null)) });
 		private NameValuePair[] orientations;
 		private NameValuePair[] parentOrientations;
 		private TransformXYZ selectedTransform;

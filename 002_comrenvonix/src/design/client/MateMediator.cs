@@ -20,7 +20,7 @@ namespace com.renvonix.design.client
 	public class MateMediator:OperationMediator
 	{
 		public const char SYSTEM_TOKEN = '§';
-		public static com.renvonix.geometry.AngleUV defaultAngle;
+		public static com.renvonix.geometry.AngleUV defaultAngle = com.renvonix.geometry.AngleUV.ZERO;
 		[JavaFlags(0x14)]
 		public readonly StateNode READY_TO_START;
 		[JavaFlags(0x14)]

@@ -6,9 +6,9 @@ namespace com.renvonix.engineering.client {
      */
     public class PreviewOptionsMediator : com.renvonix.client.ProfileMediator {
         
-        public static string PREVIEW_PROFILE_KEY;
+        public static string PREVIEW_PROFILE_KEY = "Preview";
         
-        public static string SHOW_PREVIEW_OPTION;
+        public static string SHOW_PREVIEW_OPTION = "Show Preview";
         
         /**
          * Original value of the show preview option
@@ -22,8 +22,6 @@ namespace com.renvonix.engineering.client {
         
         public PreviewOptionsMediator() : 
                 base(PREVIEW_PROFILE_KEY) {
-            // The key passed to the base constructor is the static PREVIEW_PROFILE_KEY, which must
-            // be assigned before the first instance is created.
             PreviewOptionsMediator previewOptionsMediator = this;
             previewOptionsMediator.initializeMediatorVariables();
         }

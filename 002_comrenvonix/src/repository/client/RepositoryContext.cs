@@ -3041,8 +3041,9 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 	{
 		RepositoryIdentifier identifier = reference.getRepositoryIdentifier();
 		// The item key is the repository GUID followed by the item GUID. It is the same for every
-		// version and is not affected by renames.
-		string key = identifier.guid.ToString() + reference.getGuid().ToString();
+		// version and is not affected by renames. A reference made from a file path has no item GUID (Java's
+		// concatenation takes a null as text; the item is then looked up in its repository).
+		string key = identifier.guid.ToString() + reference.getGuid();
 		return key;
 	}
 	/// <summary>Gets the registry file and content used to persist local repository information

@@ -82,6 +82,8 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
         this.addViewer(viewer);
         this.addViewer(features);
         this.buildAll();
+        // The editor's watcher of its context: hands design events to its viewers and switches plugins and exploded-view mode.
+        this.viewerRebroadcaster = new DesignObserverRebroadcaster(this, context);
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]

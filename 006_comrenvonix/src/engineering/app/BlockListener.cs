@@ -244,7 +244,7 @@ namespace com.renvonix.engineering.app
 			this.m_vpss_relativePickAlerter = new com.renvonix.utils.Alerter();
 			// Starts with the edit-sketch cursor. It is replaced by the current cursor id further
 			// down, if one is set.
-			this.rolloverHelper = new com.renvonix.engineering.ui.RolloverHelper((Cursor)(object)com.renvonix.executive.locale.LImage.getLocalizedImage("EDITSKETCH_CURSOR"));
+			this.rolloverHelper = new com.renvonix.engineering.ui.RolloverHelper((Cursor)com.renvonix.executive.locale.LImage.getLocalizedImage("EDITSKETCH_CURSOR"));
 			this.isValidOrientationForDragging = true;
 			this.constraintHotSpots = new com.fenvovio.jgl.Array();
 			this.hintLines = new com.fenvovio.jgl.Array();
@@ -285,7 +285,7 @@ namespace com.renvonix.engineering.app
 			// The default cursor falls back to the edit-sketch cursor when no cursor id is
 			// current. The same cursor is given to the rollover helper and to the canvas so that
 			// they agree.
-			Cursor defaultCursor = (Cursor)(object)com.renvonix.executive.locale.LImage.getLocalizedImage(this.getCurrentCursorId() != null ? this.getCurrentCursorId() : "EDITSKETCH_CURSOR");
+			Cursor defaultCursor = (Cursor)com.renvonix.executive.locale.LImage.getLocalizedImage(this.getCurrentCursorId() != null ? this.getCurrentCursorId() : "EDITSKETCH_CURSOR");
 			this.rolloverHelper.setDefaultCursor(defaultCursor);
 			((com.ms.wfc.ui.Control)(this.getActiveCanvas())).setCursor(defaultCursor);
 			this.rolloverHelper.setBrowser(this.owner.getStandardBrowser());

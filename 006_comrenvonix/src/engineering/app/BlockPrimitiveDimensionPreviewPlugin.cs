@@ -40,48 +40,48 @@ namespace com.renvonix.engineering.app
 		
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer LINE;
+		public static readonly java.lang.Integer LINE = new java.lang.Integer(0);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer CIRCLE;
+		public static readonly java.lang.Integer CIRCLE = new java.lang.Integer(1);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer ARC_CENTER_START_END;
+		public static readonly java.lang.Integer ARC_CENTER_START_END = new java.lang.Integer(2);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer ARC_START_END_RADIUS;
+		public static readonly java.lang.Integer ARC_START_END_RADIUS = new java.lang.Integer(3);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer ARC_TANGENT_START_END;
+		public static readonly java.lang.Integer ARC_TANGENT_START_END = new java.lang.Integer(4);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer LINE_LENGTH;
+		public static readonly java.lang.Integer LINE_LENGTH = new java.lang.Integer(0);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer LINE_ANGLE;
+		public static readonly java.lang.Integer LINE_ANGLE = new java.lang.Integer(1);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer CIRCLE_DIAMETER;
+		public static readonly java.lang.Integer CIRCLE_DIAMETER = new java.lang.Integer(2);
 		
 		[com.ms.vjsharp.cor.JavaFlags(28)]
-		public static readonly java.lang.Integer ARC_RADIUS;
+		public static readonly java.lang.Integer ARC_RADIUS = new java.lang.Integer(3);
 		
 		/// <summary>
 		/// Pixel width given to a box when it is first added; it is then resized to fit its text.
 		/// </summary>
 		private const int DEFAULT_WIDTH = 50;
 		
-		private static readonly java.lang.Integer DISTANCE_TYPE;
+		private static readonly java.lang.Integer DISTANCE_TYPE = new java.lang.Integer(0);
 		
-		private static readonly java.lang.Integer ANGLE_TYPE;
+		private static readonly java.lang.Integer ANGLE_TYPE = new java.lang.Integer(1);
 		
-		private static readonly java.lang.Integer LINE_LENGTH_CONSORT;
+		private static readonly java.lang.Integer LINE_LENGTH_CONSORT = new java.lang.Integer(0);
 		
-		private static readonly java.lang.Integer LINE_ANGLE_CONSORT;
+		private static readonly java.lang.Integer LINE_ANGLE_CONSORT = new java.lang.Integer(1);
 		
-		private static readonly java.lang.Integer CIRCLE_DIAMETER_CONSORT;
+		private static readonly java.lang.Integer CIRCLE_DIAMETER_CONSORT = new java.lang.Integer(2);
 		
-		private static readonly java.lang.Integer ARC_RADIUS_CONSORT;
+		private static readonly java.lang.Integer ARC_RADIUS_CONSORT = new java.lang.Integer(3);
 		
 		/// <summary>
 		/// Gap length passed to getGapVector for the leader line drawn from the arc end when the

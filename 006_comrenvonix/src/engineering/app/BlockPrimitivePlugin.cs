@@ -11,43 +11,43 @@ namespace com.renvonix.engineering.app
     public abstract class BlockPrimitivePlugin : BlockInferencePlugin
     {
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_POINT = new com.renvonix.utils.InterestArea("PICK_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_START_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_START_POINT = new com.renvonix.utils.InterestArea("PICK_START_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_END_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_END_POINT = new com.renvonix.utils.InterestArea("PICK_END_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_RADIUS_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_RADIUS_POINT = new com.renvonix.utils.InterestArea("PICK_RADIUS_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_MAJOR_RADIUS_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_MAJOR_RADIUS_POINT = new com.renvonix.utils.InterestArea("PICK_MAJOR_RADIUS_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_MINOR_RADIUS_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_MINOR_RADIUS_POINT = new com.renvonix.utils.InterestArea("PICK_MINOR_RADIUS_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_CENTER_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_CENTER_POINT = new com.renvonix.utils.InterestArea("PICK_CENTER_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_FIRST_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_FIRST_POINT = new com.renvonix.utils.InterestArea("PICK_FIRST_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_SECOND_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_SECOND_POINT = new com.renvonix.utils.InterestArea("PICK_SECOND_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_THIRD_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_THIRD_POINT = new com.renvonix.utils.InterestArea("PICK_THIRD_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_NEXT_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_NEXT_POINT = new com.renvonix.utils.InterestArea("PICK_NEXT_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_RELATIVE_POINT;
+        public static readonly com.renvonix.utils.InterestArea PICK_RELATIVE_POINT = new com.renvonix.utils.InterestArea("PICK_RELATIVE_POINT");
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_SOURCE;
+        public static readonly com.renvonix.utils.InterestArea PICK_SOURCE = new com.renvonix.utils.InterestArea("PICK_SOURCE");
 
         private bool constructionMode;
 

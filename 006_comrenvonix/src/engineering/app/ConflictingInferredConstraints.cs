@@ -11,25 +11,30 @@ namespace com.renvonix.engineering.app {
         /// </summary>
         private static readonly com.fenvovio.jgl.HashMap conflictingConstraintsMap = new com.fenvovio.jgl.HashMap();
         
-        private static readonly Integer LINE;
+        private static readonly Integer LINE = new Integer(0);
         
-        private static readonly Integer CIRCLE;
+        private static readonly Integer CIRCLE = new Integer(1);
         
-        private static readonly Integer ARC_CENTER_START_END;
+        private static readonly Integer ARC_CENTER_START_END = new Integer(2);
         
-        private static readonly Integer ARC_START_END_RADIUS;
+        private static readonly Integer ARC_START_END_RADIUS = new Integer(3);
         
-        private static readonly Integer ARC_TANGENT_START_END;
+        private static readonly Integer ARC_TANGENT_START_END = new Integer(4);
         
-        private static readonly Integer LINE_LENGTH;
+        private static readonly Integer LINE_LENGTH = new Integer(0);
         
-        private static readonly Integer LINE_ANGLE;
+        private static readonly Integer LINE_ANGLE = new Integer(1);
         
-        private static readonly Integer CIRCLE_DIAMETER;
+        private static readonly Integer CIRCLE_DIAMETER = new Integer(2);
         
-        private static readonly Integer ARC_RADIUS;
+        private static readonly Integer ARC_RADIUS = new Integer(3);
         
-        private static readonly Integer ARC_INCLUDED_ANGLE;
+        private static readonly Integer ARC_INCLUDED_ANGLE = new Integer(4);
+
+        // The class's static initializer (lost from the J# build) fills the table.
+        static ConflictingInferredConstraints() {
+            initializeConflictingConstraints();
+        }
         
         /// <summary>
         /// Fills the table that maps a (figure type, parameter) Pair to the constraint codes it

@@ -9,12 +9,18 @@ namespace com.renvonix.engineering.app
 {
 	public class PrecedenceInferredConstraints
 	{
-		public static readonly java.lang.Integer FIRST_PRECEDENCE_ID;
-		public static readonly java.lang.Integer SECOND_PRECEDENCE_ID;
+		public static readonly java.lang.Integer FIRST_PRECEDENCE_ID = new java.lang.Integer(1);
+		public static readonly java.lang.Integer SECOND_PRECEDENCE_ID = new java.lang.Integer(2);
 
-		private static readonly com.fenvovio.jgl.HashMap firstPrecedenceConstraintsMap;
+		private static readonly com.fenvovio.jgl.HashMap firstPrecedenceConstraintsMap = new com.fenvovio.jgl.HashMap();
 		
-		private static readonly com.fenvovio.jgl.HashMap secondPrecedenceConstraintsMap;
+		private static readonly com.fenvovio.jgl.HashMap secondPrecedenceConstraintsMap = new com.fenvovio.jgl.HashMap();
+
+		// The class's static initializer (lost from the J# build) fills the maps.
+		static PrecedenceInferredConstraints()
+		{
+			setPrecedenceConstraints();
+		}
 
 		/// <summary>
 		/// Fills both maps; it must run after the static map fields are assigned, or the add calls

@@ -289,11 +289,9 @@ namespace com.renvonix.engineering.app{
 						isAddOnDirty = ClientContext.getSingleton().getAddOnContext().isDirty(editor.getEngineeringContext().getEngineeringSession());
 					}
 					
-					if(this.editor is CollaborationBrowser){
+					if(this.editor is CollaborationBrowser && ((CollaborationBrowser)editor).getCollaborating()){
 						com.renvonix.net.collaboration.CollaborationContext transportContext = ((CollaborationBrowser)editor).getCollaborationContext();
 						com.renvonix.ui.StandardBrowser browser = this.editor.getStandardBrowser();
-						// A missing collaboration context throws here, and the catch then makes
-						// the method return true.
 						if(transportContext.isBatonHolder() && (browser.isDirty() 
 							|| editor.getEngineeringContext().getEngineeringSession().isDirty() || isAddOnDirty))
 							return true;

@@ -122,7 +122,7 @@ namespace com.renvonix.engineering.ui
         /// <summary>
         /// Shared across instances; setPrecision and getFactory both change its current precision.
         /// </summary>
-        private static MeasurementFactory doubleFactory;
+        private static MeasurementFactory doubleFactory = new MeasurementFactory(new DoubleDelimiterSet());
         private MeasurementParser doubleParser;
         private double spinnerIncrement = 0.0;
         private int precision;

@@ -616,6 +616,19 @@ namespace com.renvonix.engineering.ui
 			button.setSize(getSize());
 		}
 		/// <summary>
+		/// Method onBuddyMouseEnter: over a buddy whose parameter holds an equation, the tooltip shows
+		/// it (the user's expression when there is one, as resetValue shows); onBuddyMouseLeave takes it off.
+		/// </summary>
+		private void onBuddyMouseEnter(Object source, com.ms.wfc.core.Event event_) 
+		{
+			IParameter currentParameter = getParameter();
+			if (currentParameter != null && currentParameter.hasEquation())
+			{
+				String expression = currentParameter.getUserExpression();
+				equationToolTip.setToolTip(buddy, expression != null ? expression : currentParameter.getEquation());
+			}
+		}
+		/// <summary>
 		/// Method onBuddyMouseLeave
 		/// </summary>
 		private void onBuddyMouseLeave(Object source, com.ms.wfc.core.Event event_) 

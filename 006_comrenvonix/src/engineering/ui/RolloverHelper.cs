@@ -181,7 +181,9 @@ namespace com.renvonix.engineering.ui
 
 		public Cursor implementGetCursor(Object object_Renamed)
 		{
-			Cursor result = (Cursor) this.rolloverCursorFactory.newPossibleInstance(object_Renamed);
+			// The sponsors give the cursor images of the resources, which become cursors here.
+			Object cursor = this.rolloverCursorFactory.newPossibleInstance(object_Renamed);
+			Cursor result = cursor is com.ms.wfc.ui.Image ? (Cursor)(com.ms.wfc.ui.Image)cursor : (Cursor)cursor;
 			return result;
 		}
 

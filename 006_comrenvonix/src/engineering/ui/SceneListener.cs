@@ -397,8 +397,17 @@ namespace com.renvonix.engineering.ui
 		{
 		}
 
+		/// <summary>
+		/// Selects what the mouse rests on (the context's rollover, with the point where it was
+		/// picked); a click on nothing clears the selection. While multi-selecting, or with
+		/// control held, the object is added to the selection.
+		/// </summary>
 		public override void executeClickCommand(int currentX, int currentY)
 		{
+			if (!selectionEnabled)
+				return;
+			SceneBuilder builder = getSceneBuilder();
+			builder.getContext().select(builder.getContext().getRollover(), builder.getLastPickedPoint(), !multiSelecting && !isControlling());
 		}
 
 		public override void executeDoubleClickCommand(int currentX, int currentY)
@@ -495,8 +504,10 @@ namespace com.renvonix.engineering.ui
 		{
 		}
 
+		/// <summary>Rolls over what lies under the mouse.</summary>
 		public override void updateMoveLocation(int currentX, int currentY)
 		{
+			updateRollover(currentX, currentY);
 		}
 
 		public override void wheelRoll(double delta)

@@ -42,6 +42,8 @@ namespace com.renvonix.repository.app
 			this.fileSizePanel = new com.renvonix.ui.StatusBarPanel();
 			this.fileSizeItem = new com.renvonix.ui.StatusBarItem();
 			folderViewer.setRepositoryBrowser(this);
+			// The item list follows the folder selected in the tree, as in the save and insert pages.
+			itemViewer.setFolderViewer(folderViewer);
 			folderViewer.addOnAfterSelect(new com.ms.wfc.ui.TreeViewEventHandler(this, "onFolderClick"));
 			folderViewer.addOnKeyUpInTree(new com.ms.wfc.ui.KeyEventHandler(this, "onRepoKeyUp"));
 			folderViewer.addOnTreeGotFocus(new com.ms.wfc.core.EventHandler(this, "onControlGotFocus"));

@@ -1172,8 +1172,11 @@ namespace com.renvonix.ui.directX
             invalidate();
         }
 
+        // A mesh without an ID of its own takes the frame's default one (its pick priority).
         public virtual void addVisualMesh(MeshAdapter mesh)
         {
+            if (mesh.getID() == 0)
+                mesh.setID(defaultMeshID);
             addVisualMeshAdapterOnly(mesh);
             invalidate();
         }

@@ -42,6 +42,7 @@ namespace com.renvonix.net.collaboration
 			this.contextObservable = new ContextObservable(this);
 			PeerEndPoint leaderEndPoint = Orb.getSingleton().getPeerEndPointOfObject(leaderCollaborationContext);
 			this.leader = currentBatonHolder = new CollaborationParticipant(leaderEndPoint, leaderUser, 269, this.nextParticipantID++);
+			memberDataMap.put(leaderEndPoint, new MemberData(this, leaderCollaborationContext, leader));
 			this.name = name;
 			this.properties = properties;
 			if (chatHistory != null)

@@ -62,11 +62,13 @@ namespace com.renvonix.net.collaboration {
 		
 		/// <summary>
 		/// The record of one replicated call on the session: the method's name, its argument
-		/// classes by name and the arguments, kept as they are for invoking here.
+		/// classes by name and the arguments, kept as they are for invoking here and serialized in
+		/// tokenizedArguments for another process or a recording. An update is made only for a call
+		/// that starts a change, so its origin is this instance.
 		/// </summary>
 		public ReplicationUpdate(ReplicatingSession session, string methodName, java.lang.Class[] argumentClasses, object[] arguments, long sequenceNumber) {
 			this.sequenceNumber = sequenceNumber;
-			this.origin = null;
+			this.origin = com.renvonix.executive.Executive.getInstanceID();
 			this.methodName = methodName;
 			this.sessionID = session.getSessionID();
 			this.argumentClassNames = new string[argumentClasses.Length];
@@ -74,6 +76,9 @@ namespace com.renvonix.net.collaboration {
 				this.argumentClassNames[index] = argumentClasses[index].getName();
 			}
 			this.arguments = arguments;
+			java.io.ByteArrayOutputStream stream = new java.io.ByteArrayOutputStream();
+			com.renvonix.executive.system.Serializer.writeObject(arguments, stream, new RemoteFileSubstitute(this));
+			this.tokenizedArguments = stream.toByteArray();
 		}
 				public override bool Equals(object that) {
 			ReplicationUpdate rr;
@@ -134,6 +139,9 @@ namespace com.renvonix.net.collaboration {
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public void prepareToInvoke(ReplicatingSession session) {
+			if (arguments == null) {
+				arguments = (object[])com.renvonix.executive.system.Serializer.readObject(new java.io.ByteArrayInputStream(tokenizedArguments), null, new RemoteFileSubstitute(this));
+			}
 		}
 		
 		/// <summary><p> Adds a remote file agent to the remote file agent array. </p></summary>
@@ -286,6 +294,9 @@ namespace com.renvonix.net.collaboration {
 				}
 				else if (@object is RemoteFile) {
 					update.addRemoteFile((RemoteFile)@object);
+				}
+				else if (@object is RemoteFileAgentToken) {
+					@object = update.getRemoteFileAgent((RemoteFileAgentToken)@object);
 				}
 				object r = @object;
 				return r;

@@ -168,12 +168,14 @@ namespace com.renvonix.admin.server
 		}
 		public Publishing3 readUserPublishing(BoundUser owner,Guid userPrincipalID)
 		{
-			Publishing3 result = null;
+			// A user with no file yet (an account just made) starts unpublished.
+			Publishing3 result = hasUserInfo(owner) ? null : new Publishing3(userPrincipalID);
 			return result;
 		}
 		public UserSystemInfo readUserSystemInfo(BoundUser owner)
 		{
-			UserSystemInfo result = null;
+			// A user with no file yet (an account just made) starts with a new system info.
+			UserSystemInfo result = hasUserInfo(owner) ? null : new UserSystemInfo();
 			return result;
 		}
 		public void writeRepositoryPublishing(BoundUser owner,RepositoryIdentifier repositoryIdentifier,Publishing3 publishing)

@@ -60,7 +60,7 @@ namespace com.renvonix.admin.server
             
             try{
                 System.Runtime.Remoting.RemotingConfiguration.RegisterWellKnownServiceType(
-                    Type.GetType("com.renvonix.admin.server.UserAdminWebService,renvonix-server_Server"),
+                    typeof(UserAdminWebService),
                     "UserAdminWebService",
                     System.Runtime.Remoting.WellKnownObjectMode.Singleton);
 

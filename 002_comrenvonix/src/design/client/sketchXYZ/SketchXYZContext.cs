@@ -610,6 +610,50 @@ public class SketchXYZContext : EngineeringContext, ISketchConstraintContext
 			// firstTime is cleared only after every connector has been registered.
 			firstTime = false;
 	}
+	/// <summary>
+	/// Called just after this context is on the context stack. Takes a session that modifies the selected 3D sketch (when
+	/// the selection is to be edited), else starts a new 3D sketch; a collaborator without the baton joins the 3D sketch in
+	/// progress. Then attaches what onPopContext detaches, the selection connectors once.
+	/// </summary>
+	public override void onPushContext()
+	{
+		ISketchXYZSession sketchSession;
+		if (!designContext.isCollaborating() || designContext.isBatonHolder())
+		{
+			object candidate = (designContext.countCurrentSelectedElements() == 1) ? designContext.getCurrentFirstSelectedElement() : null;
+			if (candidate is IDesignSketchXYZ && editSelectedSketch)
+			{
+				currentDesignSketch = (IDesignSketchXYZ) candidate;
+				sketchSession = ((IDesignSessionReplicated) designContext.getCurrentSession()).modifySketchXYZSession(currentDesignSketch);
+			}
+			else
+			{
+				sketchSession = designContext.getCurrentSession().newSketchXYZSession(getNewSketchName(), true);
+			}
+		}
+		else
+		{
+			sketchSession = designContext.getCurrentSession().getCurrentSketchXYZSession();
+			currentDesignSketch = (sketchSession != null) ? sketchSession.getDesignSketch() : null;
+		}
+		setSketchSession(sketchSession);
+		base.onPushContext();
+		if (firstTime)
+		{
+			onFirstTime();
+		}
+		addCurrentSelectionObserver(primitiveRebroadcaster);
+		addCurrentSelectionObserver(helperPointObserver);
+		if (getEditAlerter() != null)
+		{
+			getEditAlerter().registerFilterSponsor(refPointToNodePrimitiveSponsor);
+		}
+		if (lastMediator != null)
+		{
+			lastMediator.activate();
+		}
+		designContext.setAllowConcurrentFeatureEdit(false);
+	}
 	/**
 	 * Do not call.  This is only called by ContextStack.pop().
 	 * NOTE - make sure the remote object has been updated before calling base

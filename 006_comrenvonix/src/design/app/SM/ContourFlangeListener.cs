@@ -38,7 +38,7 @@ namespace com.renvonix.design.app.SM
 		private FrameAdapter sketchFrameAdapter;
 		private InterestArea oldInterestArea;
 		private InterestArea SET_DEPTH;
-		private static readonly CursorSponsor depthPointSponsor;
+		private static readonly CursorSponsor depthPointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(DepthDragPoint)), "MOVE_CURSOR");
 		private DepthDragPoint depthDragPoint;
 		private FactorySponsor depthPointFrameSponsor;
 		private IDesignSketch previewSketch;

@@ -61,7 +61,7 @@ namespace com.renvonix.design.app.SM
 
 		private InterestArea SET_LEG_LENGTH;
 
-		private static readonly CursorSponsor legLengthPointSponsor;
+		private static readonly CursorSponsor legLengthPointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(LegLengthDragPoint)), "MOVE_CURSOR");
 
 		[InnerAttribute]
 		[JavaFlags(34)]

@@ -2633,17 +2633,18 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 		}
 
-		public static readonly CursorSponsor circularArcSponsor;
-		public static readonly CursorSponsor compositeSponsor;
-		public static readonly CursorSponsor dimensionSponsor;
-		public static readonly CursorSponsor hotSpotSponsor;
-		public static readonly CursorSponsor lineSponsor;
-		public static readonly CursorSponsor pointSponsor;
-		public static readonly CursorSponsor referencePointSponsor;
-		public static readonly CursorSponsor bsplineSponsor;
+		// The rollover cursors of the sketch's figures, points and dimensions: they are dragged, as in BlockListener.
+		public static readonly CursorSponsor circularArcSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(CircularArcXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor compositeSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(CompositeFigureXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor dimensionSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(IDimensionPrimitiveXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor hotSpotSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(HotSpotXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor lineSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(LineXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor pointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(PointXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor referencePointSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(IReferencePointXYZ)), "MOVE_CURSOR");
+		public static readonly CursorSponsor bsplineSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(BSplineCurveXYZ)), "MOVE_CURSOR");
 		public static readonly CursorSponsor constraintSymbolCursorSponsor;
-		public static readonly CursorSponsor blockPointCursorSponsor;
-		public static readonly CursorSponsor blockPrimitiveCursorSponsor;
+		public static readonly CursorSponsor blockPointCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(SketchBlockPoint)), "MOVE_CURSOR");
+		public static readonly CursorSponsor blockPrimitiveCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(SketchBlockPrimitive)), "MOVE_CURSOR");
 		private const int DIMENSION_EDIT_TRAILING_PRECISION = 12;
 
 		[InnerAttribute]

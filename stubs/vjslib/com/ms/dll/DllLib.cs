@@ -35,6 +35,10 @@ namespace com.ms.dll
 
 		public static void freeHGlobal(int ptr)
 		{
+			if (ptr == 0)
+			{
+				return; // as Marshal.FreeHGlobal of a null pointer: nothing to free
+			}
 			System.IntPtr address = toIntPtr(ptr);
 			lock (blocks)
 			{

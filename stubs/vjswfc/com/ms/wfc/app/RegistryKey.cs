@@ -81,9 +81,10 @@ namespace com.ms.wfc.app
 			}
 		}
 
+		/// <summary>A value that is not there is no error (callers delete values that may be absent, e.g. MRUHelper, OfflineIdentityManager).</summary>
 		public virtual void deleteValue(string name)
 		{
-			key.DeleteValue(name);
+			key.DeleteValue(name, false);
 		}
 
 		public virtual void deleteSubKeyTree(string name)

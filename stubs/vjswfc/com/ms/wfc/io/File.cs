@@ -163,10 +163,19 @@ namespace com.ms.wfc.io
             return entries;
         }
 
-        /// <summary>The roots of the file system ("c:\\" on Windows, "/" and the mount points here).</summary>
+        /// <summary>The drive roots ("C:\\"): here a drive is a folder named after its letter ("C:" or "c:") in
+        /// the working directory, as a drive path such as C:\\parts names the folder C:/parts there.</summary>
         public static string[] getLogicalDrives()
         {
-            return System.IO.Directory.GetLogicalDrives();
+            System.Collections.Generic.List<string> drives = new System.Collections.Generic.List<string>();
+            foreach (string folder in System.IO.Directory.GetDirectories("."))
+            {
+                string name = System.IO.Path.GetFileName(folder);
+                if (name.Length == 2 && name[1] == ':' && char.IsLetter(name[0]))
+                    drives.Add(name + "\\");
+            }
+            drives.Sort(System.StringComparer.Ordinal);
+            return drives.ToArray();
         }
 
         /// <summary>Makes the folder and any missing folders above it.</summary>

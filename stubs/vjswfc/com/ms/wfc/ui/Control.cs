@@ -61,6 +61,10 @@ namespace com.ms.wfc.ui
 
 		private bool handleReported;
 
+		private bool mousePressed;
+
+		private System.Action clickAfterMouseUp;
+
 		private void hookPeer()
 		{
 			peer.Paint += (s, e) =>
@@ -75,11 +79,12 @@ namespace com.ms.wfc.ui
 					g.release();
 				}
 			};
-			peer.MouseDown += (s, e) => onMouseDown(new MouseEvent(e));
+			// A click made with the mouse is reported after its mouse-up, as WFC does (WinForms reports it before): handlers read in onClick what onMouseUp set.
+			peer.MouseDown += (s, e) => { mousePressed = true; onMouseDown(new MouseEvent(e)); };
 			peer.MouseMove += (s, e) => onMouseMove(new MouseEvent(e));
-			peer.MouseUp += (s, e) => onMouseUp(new MouseEvent(e));
+			peer.MouseUp += (s, e) => { mousePressed = false; onMouseUp(new MouseEvent(e)); System.Action click = clickAfterMouseUp; clickAfterMouseUp = null; if (click != null) click(); };
 			peer.MouseWheel += (s, e) => onMouseWheel(new MouseEvent(e));
-			peer.Click += (s, e) => onClick(global::com.ms.wfc.core.Event.EMPTY);
+			peer.Click += (s, e) => { if (mousePressed) clickAfterMouseUp = () => onClick(global::com.ms.wfc.core.Event.EMPTY); else onClick(global::com.ms.wfc.core.Event.EMPTY); };
 			peer.MouseEnter += (s, e) => onMouseEnter(global::com.ms.wfc.core.Event.EMPTY);
 			peer.MouseLeave += (s, e) => onMouseLeave(global::com.ms.wfc.core.Event.EMPTY);
 			peer.TextChanged += (s, e) =>
@@ -90,7 +95,7 @@ namespace com.ms.wfc.ui
 			peer.FontChanged += (s, e) => propertyChanged(PropertyConstants.FONT);
 			peer.BackColorChanged += (s, e) => propertyChanged(PropertyConstants.BACK_COLOR);
 			peer.ForeColorChanged += (s, e) => propertyChanged(PropertyConstants.FORE_COLOR);
-			peer.DoubleClick += (s, e) => onDoubleClick(global::com.ms.wfc.core.Event.EMPTY);
+			peer.DoubleClick += (s, e) => { if (mousePressed) clickAfterMouseUp = () => onDoubleClick(global::com.ms.wfc.core.Event.EMPTY); else onDoubleClick(global::com.ms.wfc.core.Event.EMPTY); };
 			peer.KeyDown += (s, e) =>
 			{
 				KeyEvent k = new KeyEvent((int)e.KeyData);

@@ -49,6 +49,7 @@ namespace com.ms.wfc.ui
 		{
 			bands.Add(band);
 			band.owner = this;
+			band.fit();
 			panel().Controls.Add(band.holder);
 			relayout();
 		}

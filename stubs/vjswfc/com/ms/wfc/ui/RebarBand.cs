@@ -1,7 +1,7 @@
 // Stand-in for WFC (com.ms.wfc.ui), written for this project.
 namespace com.ms.wfc.ui
 {
-	/// <summary>A band of a Rebar: one child control (a tool bar) with its width, minimum width and whether it starts a new row.</summary>
+	/// <summary>A band of a Rebar: one child control (a tool bar) with its width (its length along the rebar, which is its height in a vertical rebar), minimum width and whether it starts a new row.</summary>
 	public class RebarBand : global::com.ms.wfc.core.Component
 	{
 		internal readonly System.Windows.Forms.Panel holder = new System.Windows.Forms.Panel();
@@ -9,6 +9,8 @@ namespace com.ms.wfc.ui
 		private Control child;
 
 		private int minChildWidth;
+
+		private int width = 100;
 
 		private bool bandBreak;
 
@@ -21,7 +23,15 @@ namespace com.ms.wfc.ui
 		public RebarBand()
 		{
 			holder.Margin = new System.Windows.Forms.Padding(0, 0, 2, 2);
-			holder.Width = 100;
+			fit();
+		}
+
+		/// <summary>Sizes the holder: the band's width along the rebar, the child's height across it (as a rebar takes a child's size, in its own terms also when vertical).</summary>
+		internal void fit()
+		{
+			bool vertical = owner != null && owner.getOrientation() == Rebar.VERTICAL;
+			int thickness = child == null ? 1 : System.Math.Max(1, child.getPeer().Height);
+			holder.Size = vertical ? new System.Drawing.Size(thickness, width) : new System.Drawing.Size(width, thickness);
 		}
 
 		public virtual Control getChildControl() => child;
@@ -33,16 +43,17 @@ namespace com.ms.wfc.ui
 			if (value != null)
 			{
 				holder.Controls.Add(value.getPeer());
-				holder.Height = System.Math.Max(1, value.getPeer().Height);
 			}
+			fit();
 			owner?.relayout();
 		}
 
-		public virtual int getWidth() => holder.Width;
+		public virtual int getWidth() => width;
 
 		public virtual void setWidth(int value)
 		{
-			holder.Width = System.Math.Max(value, minChildWidth);
+			width = System.Math.Max(value, minChildWidth);
+			fit();
 			owner?.relayout();
 		}
 
@@ -51,9 +62,10 @@ namespace com.ms.wfc.ui
 		public virtual void setMinChildWidth(int value)
 		{
 			minChildWidth = value;
-			if (holder.Width < value)
+			if (width < value)
 			{
-				holder.Width = value;
+				width = value;
+				fit();
 			}
 		}
 

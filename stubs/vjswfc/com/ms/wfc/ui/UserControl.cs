@@ -16,7 +16,12 @@ namespace com.ms.wfc.ui
 
 		public virtual void setActiveControl(Control value) => ((WF.ContainerControl)getPeer()).ActiveControl = value == null ? null : value.getPeer();
 
-		public virtual void setBorderStyle(int value) => ((WF.UserControl)getPeer()).BorderStyle = (WF.BorderStyle)value;
+		/// <summary>A control border (BorderStyle); the form styles (FormBorderStyle.FIXED_DIALOG...) that pages set on themselves leave it as it is.</summary>
+		public virtual void setBorderStyle(int value)
+		{
+			if (value <= BorderStyle.FIXED_3D)
+				((WF.UserControl)getPeer()).BorderStyle = (WF.BorderStyle)value;
+		}
 
 		/// <summary>The font size that the layout was made for; System.Windows.Forms scales from its own font.</summary>
 		public virtual void setAutoScaleBaseSize(Point size)

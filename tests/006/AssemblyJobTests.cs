@@ -1,0 +1,114 @@
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.design.client;
+using com.renvonix.engineering.client;
+using com.renvonix.geometry;
+using com.renvonix.repository;
+using com.renvonix.topology;
+using Xunit;
+
+namespace tests.p006
+{
+	/// <summary>
+	/// The assembly jobs as the design editor's commands drive them behind the licence check: two
+	/// saved parts inserted into a new assembly (INSERT_DESIGN: canInsertVersion, then
+	/// PreviewListener.commitInsertion's newVersionInclusion), a mate of a face of each (MATE_DESIGNS:
+	/// the context's MateMediator with the picked faces selected; the ACIS stand-in classes no face, so
+	/// no mate kind is feasible and none is committed), a new configuration (the
+	/// configuration page's mediator), a regenerate; then an exploded view (INSERT_NEW_EXPLODEDVIEW).
+	/// </summary>
+	public class AssemblyJobTests : System.IDisposable
+	{
+		// A drive path, as the save dialog gives: 'C:\x' is the folder 'C:/x' under the working directory.
+		private readonly string folder = "p006-asm-" + System.Guid.NewGuid().ToString("N");
+		private readonly ClientContext client = tests.p002.ClientRun.Ensure();
+
+		public AssemblyJobTests()
+		{
+			System.IO.Directory.CreateDirectory("C:/" + folder);
+		}
+
+		public void Dispose()
+		{
+			System.IO.Directory.Delete("C:/" + folder, true);
+		}
+
+		/// <summary>A box part saved as SaveWorkspaceCommand saves it; answers its version.</summary>
+		private RepositoryVersionReference SavedPart(string name)
+		{
+			DesignContext part = new DesignContext();
+			part.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			SaveWorkspaceMediator mediator = new SaveWorkspaceMediator(part.getEngineeringSession(), part.getCurrentVersion(), false, false, new DXUTILSLib.DXContextClass().getRenvonixMeshProvider());
+			mediator.getCurrentSaveData().setName(name);
+			mediator.getCurrentSaveData().setFolderReference(RepositoryReference.createReferenceFromFilePath(@"C:\" + folder).ToString());
+			mediator.commit();
+			return mediator.getSaveData(part.getEngineeringSession()).getVersionReference();
+		}
+
+		/// <summary>A new assembly's context with the two saved parts inserted as a click in the view inserts them.</summary>
+		private DesignContext AssemblyOfTwoParts()
+		{
+			RepositoryVersionReference[] parts = { SavedPart("BoxA"), SavedPart("BoxB") };
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyAssemblySession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Assembly1", null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			foreach (RepositoryVersionReference part in parts)
+			{
+				Assert.True(session.canInsertVersion(part));
+				((IDesignSessionReplicated)session).newVersionInclusion(part, null, TransformXYZ.IDENTITY_TRANSFORM);
+			}
+			return context;
+		}
+
+		/// <summary>The instance of a face of the i-th inclusion's part, as the scene builder's pick finds it.</summary>
+		private static MatingInstance Face(DesignContext context, int inclusion, int face)
+		{
+			PartInstance part = (PartInstance)((InclusionInstance)((AssemblyInstance)context.getCurrentDesign()).getSubInclusions().at(inclusion)).getIncludedDesign();
+			part.updateVertices();
+			part.updateEdges();
+			part.updateFaces();
+			return (MatingInstance)part.findTopologyInstance((IFace)part.getSolidBody().getFaces().at(face));
+		}
+
+		[Fact]
+		public void TwoSavedPartsAreInsertedPickedForAMateConfiguredAndRegenerated()
+		{
+			DesignContext context = AssemblyOfTwoParts();
+			IDesignAssembly assembly = (IDesignAssembly)context.getCurrentDesign().getDesign();
+			Assert.Equal(2, assembly.countInclusions());
+
+			// MATE_DESIGNS: its page reads the mate's angle parameter (a new one at the default angle), then a face of each part is picked.
+			MateMediator mate = context.getMateMediator();
+			mate.activate();
+			Assert.NotNull(mate.getAngle());
+			context.select(Face(context, 0, 0), null, false);
+			context.select(Face(context, 1, 1), null, false);
+			Assert.Equal(2, mate.getMatableObjects().size());
+			mate.deactivate();
+
+			int configurations = assembly.getConfigurations().size();
+			DesignAssemblyConfigurationMediator configuration = context.getDesignAssemblyConfigurationMediator();
+			configuration.setAssemblyConfiguration(null);
+			configuration.setName("Open");
+			configuration.commitPendingChanges();
+			Assert.Equal(configurations + 1, assembly.getConfigurations().size());
+
+			((IDesignSessionReplicated)context.getCurrentSession()).regenerateDesign(true);
+			Assert.Equal(2, assembly.countInclusions());
+		}
+
+		[Fact]
+		public void ANewExplodedViewOfTheAssemblyIsEdited()
+		{
+			DesignContext context = AssemblyOfTwoParts();
+			IDesignAssembly assembly = (IDesignAssembly)context.getCurrentDesign().getDesign();
+			IDesignSessionReplicated session = (IDesignSessionReplicated)context.getCurrentSession();
+
+			IAssemblyExplodedView view = session.newAssemblyExplodedView("Exploded View1", null);
+			session.editAssemblyExplodedView(view, true);
+
+			Assert.Equal(1, assembly.getAssemblyExplodedViews().size());
+			Assert.Same(view, context.getCurrentSession().getCurrentAssemblyExplodedView());
+		}
+	}
+}

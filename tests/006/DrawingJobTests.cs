@@ -1,0 +1,128 @@
+using System.IO;
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.design.client;
+using com.renvonix.drawing;
+using com.renvonix.drawing.client;
+using com.renvonix.engineering.client;
+using com.renvonix.geometry;
+using com.renvonix.repository;
+using com.renvonix.repository.client;
+using Xunit;
+
+namespace tests.p006
+{
+	/// <summary>
+	/// The drawing job behind the licence check: the part file picked in the drawing's part-file dialog
+	/// (OpenDialogHelper takes the picked file's item from RepositoryContext.getItemFromRepo, by a
+	/// reference made from its path), two views of it on the drawing's sheet, the drawing saved as
+	/// SaveDrawingCommand saves it and opened again as ClientShell opens a drawing version.
+	/// </summary>
+	public class DrawingJobTests : System.IDisposable
+	{
+		// A drive path, as the save dialog gives: 'C:\x' is the folder 'C:/x' under the working directory.
+		private readonly string folder = "p006-drawing-" + System.Guid.NewGuid().ToString("N");
+
+		public DrawingJobTests()
+		{
+			tests.p002.ClientRun.Ensure();
+			Directory.CreateDirectory("C:/" + folder);
+		}
+
+		public void Dispose()
+		{
+			Directory.Delete("C:/" + folder, true);
+		}
+
+		private RepositoryVersionReference Save(EngineeringContext context, string name)
+		{
+			SaveWorkspaceMediator mediator = new SaveWorkspaceMediator(context.getEngineeringSession(), context.getCurrentVersion(), false, false, new DXUTILSLib.DXContextClass().getRenvonixMeshProvider());
+			mediator.getCurrentSaveData().setName(name);
+			mediator.getCurrentSaveData().setFolderReference(RepositoryReference.createReferenceFromFilePath(@"C:\" + folder).ToString());
+			mediator.commit();
+			Assert.False(mediator.wasExceptionSavingRootSession(), mediator.getExceptionMessage());
+			return mediator.getSaveData(context.getEngineeringSession()).getVersionReference();
+		}
+
+		private static IPrincipalView View(DrawingContext context, RepositoryVersionReference part, PlaneXYZ plane, double u, string name)
+		{
+			return context.getSession().newPrincipalView(context.getActiveDrawingSheet(), part, null, 0, "Default", new PlaneHolderXYZ(plane), TransformXYZ.IDENTITY_TRANSFORM, new PointUV(u, 0.1), 1, 1, name, false, true, false, false, false, false, false, false, name, false, false, false, false, false, false, false, false, true, true, true, false);
+		}
+
+		/// <summary>The user's profile as ClientShell prepares it for a drawing (initializeDesignProfile, initializeDrawingProfile).</summary>
+		private static com.renvonix.utils.Profile DrawingUserProfile()
+		{
+			com.renvonix.utils.Profile profile = tests.p017.SaveOpenTests.ClientUserProfile();
+			profile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
+			return profile;
+		}
+
+		[Fact]
+		public void ADrawingWithTwoViewsOfAPickedPartFileIsSavedAndOpensAgain()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DesignContext partContext = new DesignContext();
+			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			Save(partContext, "Box");
+
+			ItemThumbnail picked = RepositoryContext.getSingleton().getItemFromRepo(RepositoryReference.createReferenceFromFilePath(@"C:\" + folder + @"\Box.AD_PRT"));
+			RepositoryVersionReference part = new RepositoryVersionReference(picked.getRepositoryReference(), picked.getCurrentVersionID());
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front");
+			View(context, part, PlaneXYZ.PLANE_ZX, 0.2, "Top");
+			TextNoteMediator note = Note(context, "BREAK SHARP EDGES");
+			note.commitCurrentAnnotation();
+			Assert.Equal(1, context.getActiveDrawingSheet().getAllAnnotationHolders().size());
+			RepositoryVersionReference saved = Save(context, "Drawing1");
+
+			IDrawingSession opened = client.allocateDrawingSessionFactory().newRepositorySession(client.getUserContext(), saved, RepositoryContext.getSingleton().getSerializedWorkspace(saved, false), null);
+			DrawingContext reopened = new DrawingContext();
+			reopened.setSession(opened, true, true);
+
+			Assert.True(File.Exists("C:/" + folder + "/Drawing1.AD_DRW"));
+			Assert.Equal(2, reopened.getActiveDrawingSheet().getDrawingViews().size());
+			IDrawingView view = (IDrawingView)reopened.getActiveDrawingSheet().getDrawingViews().at(0);
+			Assert.Equal(part.getRepositoryItemReference(), view.getDesignVersion().getRepositoryItemReference());
+			Assert.Equal(1, reopened.getActiveDrawingSheet().getAllAnnotationHolders().size());
+			com.renvonix.engineering.IAnnotationHolder holder = (com.renvonix.engineering.IAnnotationHolder)reopened.getActiveDrawingSheet().getAllAnnotationHolders().at(0);
+			string text = ((com.renvonix.engineering.TextNote)holder.getAnnotation()).getRichTextString();
+			Assert.True(text.Contains("BREAK SHARP EDGES"), text);
+		}
+
+		/// <summary>
+		/// A note as INSERT_NOTE and the drawing's datum listener make it: the note page's text sent to the sheet's
+		/// TextNoteMediator, the sheet clicked where the note goes (the listener's placement click, after which its double click commits).
+		/// </summary>
+		private static TextNoteMediator Note(DrawingContext context, string text)
+		{
+			TextNoteMediator note = context.getTextNoteMediator();
+			note.activate();
+			note.setSourceAnnotationHolder(null);
+			note.setCommitStatus(false);
+			note.ensureCleanAnnotation();
+			note.setTextNoteString(text);
+			note.setNoteText(text);
+			note.setAnnotationOwner((IDraftingComponent)context.getActiveDrawingSheet());
+			PointHolderXYZ at = new PointHolderXYZ(new PointXYZ(0.15, 0.05, 0));
+			note.getAnnotation().setAnchorPoint(at);
+			note.setLastClickedAnchorPt(at);
+			note.setCurrentInterestArea(AnnotationMediator.COMMIT_ANNOTATION);
+			return note;
+		}
+
+		[Fact]
+		public void ANoteWithoutTextOrLeaderIsNotCommitted()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Drawing2", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			TextNoteMediator note = Note(context, "");
+			Assert.False(note.canCommit());
+			note.commitCurrentAnnotation();
+			Assert.Equal(0, context.getActiveDrawingSheet().getAllAnnotationHolders().size());
+			note.setTextNoteString("X");
+			Assert.True(note.canCommit());
+		}
+	}
+}

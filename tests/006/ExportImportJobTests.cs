@@ -1,0 +1,63 @@
+using System.IO;
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.drawing;
+using com.renvonix.engineering;
+using com.renvonix.engineering.client;
+using Xunit;
+
+namespace tests.p006
+{
+	/// <summary>
+	/// The export and import job behind the licence check, through the mediators that the commands
+	/// hand the chosen format to: a part written as STEP AP203 and ACIS R19 SAT (the part's
+	/// ExportFileCommand formats 2 and 36), a drawing as AutoCAD 2007 DWG (the drawing's format 32),
+	/// and the STEP file read back as ImportFileHelper reads a file.
+	/// </summary>
+	public class ExportImportJobTests
+	{
+		[Fact]
+		public void APartExportedToStepAndSatAndADrawingToDwgAndTheStepFileImported()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			string stem = Path.Combine(Path.GetTempPath(), "p006-export-" + System.Guid.NewGuid().ToString("N"));
+			try
+			{
+				IDesignSession part = tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile());
+				new ExportFileMediator(part).export(2, stem + ".stp");
+				new ExportFileMediator(part).export(36, stem + ".sat");
+				IDrawingSession drawing = client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Drawing1", null, 1, 1, com.renvonix.geometry.ExtentUV.EMPTY_UV);
+				new ExportFileMediator(drawing).export(32, stem + ".dwg");
+
+				ImportFileMediator mediator = new ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
+				IEngineeringSession imported = mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(stem + ".stp"), true, true), new ImportFileOperationOptions(), new com.renvonix.net.Out(), new string[1]);
+
+				Assert.True(new FileInfo(stem + ".sat").Length > 0);
+				Assert.True(new FileInfo(stem + ".dwg").Length > 0);
+				Assert.Equal(6, ((IDesignPart)((IDesignSession)imported).getWorkspace().getOwnedDesign()).getSolidBody().getFaces().size());
+			}
+			finally
+			{
+				foreach (string file in Directory.GetFiles(Path.GetDirectoryName(stem), Path.GetFileName(stem) + "*"))
+					File.Delete(file);
+			}
+		}
+
+		/// <summary>
+		/// CMD_PUBLISH_TO_PDF_FILE's publish (the wizard's mediator → the workspace → RenvonixToPDFConverter) of an item
+		/// for which no 3D model (U3D file) was recorded: refused before the PDF stand-in is called, no file, and the
+		/// error code's message looked up in the package's message map, which has no entry for it.
+		/// </summary>
+		[Fact]
+		public void APublishWithNoThreeDModelWritesNoPdf()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			string pdf = Path.Combine(Path.GetTempPath(), "p006-publish-" + System.Guid.NewGuid().ToString("N") + ".pdf");
+			IDrawingSession drawing = client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Drawing1", null, 1, 1, com.renvonix.geometry.ExtentUV.EMPTY_UV);
+			string[] error = new string[] { "" };
+			((IEngineeringWorkspace)drawing.getWorkspace()).publishToPDF(null, "1", false, pdf, true, null, null, null, null, null, 0, 0, 0, 0, 0, 0, true, new PDFPublishItem(), false, 0xFFFFFF, 0xFFFFFF, new com.renvonix.geometry.PointXYZ(0, 0, 0), new com.renvonix.geometry.PointXYZ(0, 0, 0), 0, 0, 0, 1, 1, null, null, false, new int[1], error, new com.fenvovio.jgl.Array(), false, false);
+			Assert.False(File.Exists(pdf));
+			Assert.Null(error[0]);
+		}
+	}
+}
