@@ -13,9 +13,8 @@ namespace tests.p006
 	/// The assembly jobs as the design editor's commands drive them behind the licence check: two
 	/// saved parts inserted into a new assembly (INSERT_DESIGN: canInsertVersion, then
 	/// PreviewListener.commitInsertion's newVersionInclusion), a mate of a face of each (MATE_DESIGNS:
-	/// the context's MateMediator with the picked faces selected; the ACIS stand-in classes no face, so
-	/// no mate kind is feasible and none is committed), a new configuration (the
-	/// configuration page's mediator), a regenerate; then an exploded view (INSERT_NEW_EXPLODEDVIEW).
+	/// the context's MateMediator with facing planar faces of the two loaded parts selected, committed as one
+	/// mate constraint), a new configuration (the configuration page's mediator), a regenerate; then an exploded view (INSERT_NEW_EXPLODEDVIEW).
 	/// </summary>
 	public class AssemblyJobTests : System.IDisposable
 	{
@@ -55,19 +54,29 @@ namespace tests.p006
 			foreach (RepositoryVersionReference part in parts)
 			{
 				Assert.True(session.canInsertVersion(part));
+				// As the insert command does once a part is preloaded: its body (the SAB_DATA) is loaded for the part's active configuration.
+				IDesignSession sub = (IDesignSession)((com.renvonix.engineering.IEngineeringSession)session).getRootSession().getSubSessionForVersion(part);
+				Assert.True(((IDesignSessionReplicated)sub).loadBodyForLightWorkspace(sub.getWorkspace().getOwnedDesign().getActiveConfiguration().getId()));
 				((IDesignSessionReplicated)session).newVersionInclusion(part, null, TransformXYZ.IDENTITY_TRANSFORM);
 			}
 			return context;
 		}
 
-		/// <summary>The instance of a face of the i-th inclusion's part, as the scene builder's pick finds it.</summary>
-		private static MatingInstance Face(DesignContext context, int inclusion, int face)
+		/// <summary>The instance of the face of the i-th inclusion's part whose plane faces along z (up or down), as the scene builder's pick finds it.</summary>
+		private static MatingInstance Face(DesignContext context, int inclusion, double z)
 		{
 			PartInstance part = (PartInstance)((InclusionInstance)((AssemblyInstance)context.getCurrentDesign()).getSubInclusions().at(inclusion)).getIncludedDesign();
 			part.updateVertices();
 			part.updateEdges();
 			part.updateFaces();
-			return (MatingInstance)part.findTopologyInstance((IFace)part.getSolidBody().getFaces().at(face));
+			IFace face = null;
+			for (com.fenvovio.jgl.ForwardIterator faces = part.getSolidBody().getFaces().start(); !faces.atEnd();)
+			{
+				IFace next = (IFace)faces.nextElement();
+				if (next.hasNormalPlane() && next.getNormalPlane().normal.z == z)
+					face = next;
+			}
+			return (MatingInstance)part.findTopologyInstance(face);
 		}
 
 		[Fact]
@@ -77,14 +86,22 @@ namespace tests.p006
 			IDesignAssembly assembly = (IDesignAssembly)context.getCurrentDesign().getDesign();
 			Assert.Equal(2, assembly.countInclusions());
 
-			// MATE_DESIGNS: its page reads the mate's angle parameter (a new one at the default angle), then a face of each part is picked.
+			// MATE_DESIGNS: its page reads the mate's angle parameter (a new one at the default angle), then a face of each part is picked:
+			// the first part's bottom and the second's top, planes facing each other (the ACIS stand-in's planes), so mate, orient, align
+			// and angle are feasible and the default kind is a mate; OK commits it.
 			MateMediator mate = context.getMateMediator();
 			mate.activate();
 			Assert.NotNull(mate.getAngle());
-			context.select(Face(context, 0, 0), null, false);
+			context.select(Face(context, 0, -1), null, false);
 			context.select(Face(context, 1, 1), null, false);
 			Assert.Equal(2, mate.getMatableObjects().size());
+			Assert.Equal(1 | 2 | 4 | 8, mate.getFeasibleConstraintTypes());
+			Assert.Equal(1, mate.getType());
+			mate.commitPendingChanges();
+			Assert.True(mate.constraintAppliedSuccessfully());
 			mate.deactivate();
+			Assert.Equal(1, assembly.countMatings());
+			Assert.Equal(0, assembly.countMatingsWithErrors());
 
 			int configurations = assembly.getConfigurations().size();
 			DesignAssemblyConfigurationMediator configuration = context.getDesignAssemblyConfigurationMediator();

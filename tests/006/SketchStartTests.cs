@@ -48,6 +48,43 @@ namespace tests.p006
 			Assert.Equal(0, none.size());
 		}
 
+		/// <summary>
+		/// While the line tool previews, each inference icon is placed at a position that the symbol
+		/// frame builder offers on the figure; DisplaySymbol takes those positions as PointXYZ.
+		/// </summary>
+		[Fact]
+		public void AnInferenceIconGoesToAPositionOnTheLineInThePreview()
+		{
+			tests.p017.ClientStart.Ensure();
+			GeometryCanvas canvas = new GeometryCanvas();
+			canvas.getHandle();
+			LineUV line = new LineUV(new PointUV(1, 2), new PointUV(5, 2));
+			com.fenvovio.jgl.Sequence positions = new com.renvonix.engineering.app.ConstraintSymbolFrameBuilder(new NoListener(), null).getAvailablePositionsOnSource(line);
+			com.fenvovio.jgl.Array images = new com.fenvovio.jgl.Array();
+			images.add(new com.fenvovio.jgl.Pair(new java.lang.Integer(1), new com.fenvovio.jgl.Pair(positions.at(1), new java.lang.Integer(-1))));
+			com.renvonix.engineering.app.DisplaySymbol symbol = new com.renvonix.engineering.app.DisplaySymbol(line);
+			symbol.setImages(images);
+			FrameAdapter frame = canvas.getRoot().newChild();
+
+			symbol.updateFrame(frame);
+
+			Assert.Equal(new PointXYZ(5, 2, 0).ToString(), frame.getChild(0).getTransform().transform(new PointXYZ(0, 0, 0)).ToString());
+		}
+
+		class NoListener : com.renvonix.engineering.ui.ISketchListener
+		{
+			public void setPlugin(com.renvonix.engineering.ui.ISketchPlugin plugin) { }
+			public string getActionTextResourceID() { return null; }
+			public com.renvonix.utils.Alerter getConstraintSymbolAlerter() { return null; }
+			public com.renvonix.engineering.client.ConstraintSymbolConsort getConstraintSymbolConsort() { return null; }
+			public com.renvonix.utils.ColorScheme getColorScheme() { return null; }
+			public com.fenvovio.jgl.Sequence getGuidePrimitives() { return null; }
+			public com.fenvovio.jgl.Sequence getDisplayPrimitives() { return null; }
+			public com.renvonix.engineering.ISketchConstraintSession getSketchConstraintSession() { return null; }
+			public PointUV getUnsnappedPoint(int u, int v) { return null; }
+			public GeometryCanvas getActiveCanvas() { return null; }
+		}
+
 		[Fact]
 		public void TheLineToolsSnapAnglesComeFromTheDefaultSketchOptions()
 		{

@@ -247,8 +247,19 @@ namespace com.renvonix.acis
             return false;
         }
 
+        /// <summary>The face (type 3) or edge (type 4, as the light workspace asks) of this context's bodies with that persistent ID; null when none has it.</summary>
         public override ITopologyObject getTopologyFromPersistentID(int __topologyType, int __persistentID)
         {
+            foreach (ACISBodyAdapter body in new List<ACISBodyAdapter>(bodies.Values))
+            {
+                ForwardIterator iterator = (__topologyType == 3 ? body.getFaces() : body.getEdges()).start();
+                while (!iterator.atEnd())
+                {
+                    ITopologyObject topology = (ITopologyObject)iterator.nextElement();
+                    if (topology.getPersistentID() == __persistentID)
+                        return topology;
+                }
+            }
             return null;
         }
 
@@ -430,8 +441,24 @@ namespace com.renvonix.acis
             
         }
 
+        /// <summary>The face or edge of the given body (of any body of this context when none is given) with that autograph; null when none has it.</summary>
         public override ITopologyObject findEntityFromBody(String __topologyAutograph, ISolidBody __givenBody)
         {
+            foreach (ACISBodyAdapter body in new List<ACISBodyAdapter>(bodies.Values))
+            {
+                if (__givenBody != null && !__givenBody.Equals(body))
+                    continue;
+                foreach (Sequence topologies in new Sequence[] { body.getFaces(), body.getEdges() })
+                {
+                    ForwardIterator iterator = topologies.start();
+                    while (!iterator.atEnd())
+                    {
+                        ITopologyObject topology = (ITopologyObject)iterator.nextElement();
+                        if (topology.getAutograph() == __topologyAutograph)
+                            return topology;
+                    }
+                }
+            }
             return null;
         }
 

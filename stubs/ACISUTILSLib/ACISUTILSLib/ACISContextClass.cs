@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the saved entities (a body with its faces and their edges, another entity as its handle), and listRestoreFromFile*/listRestoreFromMemory rebuild those bodies as new ones in a list.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges, an edge the points it was made through (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the saved entities (a body with its faces and their edges, another entity as its handle), and listRestoreFromFile*/listRestoreFromMemory rebuild those bodies as new ones in a list.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -314,10 +314,12 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
-		/// <summary>A new edge handle; the stand-in keeps no curve for it.</summary>
+		/// <summary>A new edge handle; the stand-in keeps its three points, no curve.</summary>
 		public virtual int makeEdgeThroughPoints(double startX, double startY, double startZ, double midX, double midY, double midZ, double endX, double endY, double endZ, bool hasTransaction)
 		{
-			return Handles.newHandle();
+			int edge = Handles.newHandle();
+			Bodies.points[edge] = new double[] { startX, startY, startZ, midX, midY, midZ, endX, endY, endZ };
+			return edge;
 		}
 
 		public virtual int makeHelicalBody(ACISPart part, double axisPointX, double axisPointY, double axisPointZ, double axisVectorX, double axisVectorY, double axisVectorZ, bool handedness, bool reversed, int inputType, double height, double revolutions, int pitchType, double startPitch, double endPitch, double pitchRatio, double taperAngle, int startConditionType, double startTransitionAngle, double startFlatAngle, int endConditionType, double endTransitionAngle, double endFlatAngle, int planarBody, bool parallelOrientation, ref System.Array loopIdArray, ref System.Array curveIdArray)
@@ -477,7 +479,7 @@ namespace ACISUTILSLib
 
 		public virtual int sweepAlongVector(ACISPart part, int planarBody, double vectorX, double vectorY, double vectorZ, int options, ref System.Array idArrayRef1, ref System.Array idArrayRef2)
 		{
-			return Bodies.sweep(planarBody);
+			return Bodies.sweep(planarBody, vectorX, vectorY, vectorZ);
 		}
 
 		public virtual int sweepAroundAxis(ACISPart part, int planarBody, double rootX, double rootY, double rootZ, double axisX, double axisY, double axisZ, double radians, ref System.Array nloopIdArray, ref System.Array ncurveIdArray)

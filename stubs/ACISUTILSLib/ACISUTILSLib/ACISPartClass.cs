@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: a part of the kernel; persistent attributes are kept per entity, the faces and edges of the bodies the stand-in made are given (Bodies), the geometry queries leave their out values as they are and answer zero, false or empty.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: a part of the kernel; persistent attributes are kept per entity, the faces and edges of the bodies the stand-in made are given with their persistent IDs, which are also their autographs (Bodies), a face whose edges' points lie in one plane is planar with that plane, the other geometry queries leave their out values as they are and answer zero, false or empty.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -120,9 +120,10 @@ namespace ACISUTILSLib
 			return Bodies.faces.TryGetValue(body, out faces) ? Bodies.newEntity(Bodies.faces, new List<int>(faces)) : 0;
 		}
 
+		/// <summary>The stand-in names an entity by its persistent ID (Bodies), whatever the op-code.</summary>
 		public virtual string entityGetAutograph(int entity, int p1)
 		{
-			return string.Empty;
+			return Bodies.persistentID(entity).ToString();
 		}
 
 		public virtual void entityGetBound(int body, ref double minX, ref double maxX, ref double minY, ref double maxY, ref double minZ, ref double maxZ)
@@ -178,7 +179,7 @@ namespace ACISUTILSLib
 
 		public virtual string entityGetFullAutograph(int entity)
 		{
-			return string.Empty;
+			return Bodies.persistentID(entity).ToString();
 		}
 
 		public virtual int entityGetLoops(int entity, int loopList)
@@ -212,7 +213,7 @@ namespace ACISUTILSLib
 
 		public virtual int entityGetPersistentID(int face)
 		{
-			return 0;
+			return Bodies.persistentID(face);
 		}
 
 		public virtual int entityGetPointRelation(int face, double pointX, double pointY, double pointZ)
@@ -282,7 +283,7 @@ namespace ACISUTILSLib
 
 		public virtual string entityRememberAutograph(int entity, int rememberInBody)
 		{
-			return string.Empty;
+			return Bodies.persistentID(entity).ToString();
 		}
 
 		public virtual void entitySetPersistantAttributes(int entity, string persistantAttribute)
@@ -358,10 +359,20 @@ namespace ACISUTILSLib
 
 		public virtual void faceGetPlaneData(int face, ref double rootX, ref double rootY, ref double rootZ, ref double firstX, ref double firstY, ref double firstZ, ref double secondX, ref double secondY, ref double secondZ)
 		{
+			double[] plane = Bodies.plane(face);
+			if (plane == null)
+				return;
+			rootX = plane[0]; rootY = plane[1]; rootZ = plane[2];
+			firstX = plane[3]; firstY = plane[4]; firstZ = plane[5];
+			secondX = plane[6]; secondY = plane[7]; secondZ = plane[8];
 		}
 
 		public virtual void faceGetPlaneNormal(int face, ref double normalX, ref double normalY, ref double normalZ)
 		{
+			double[] plane = Bodies.plane(face);
+			if (plane == null)
+				return;
+			normalX = plane[3]; normalY = plane[4]; normalZ = plane[5];
 		}
 
 		public virtual void faceGetPointAtParam(int face, double uParam, double vParam, ref double pointX, ref double pointY, ref double pointZ)
@@ -427,7 +438,7 @@ namespace ACISUTILSLib
 
 		public virtual bool faceIsPlanar(int face)
 		{
-			return false;
+			return Bodies.plane(face) != null;
 		}
 
 		public virtual bool faceIsSpherical(int face)

@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: what the stand-in keeps of the bodies it makes (the faces of each body, the edges of each face), so that a body handed back to the kernel still has its faces and edges, and how a saved file holds them; no geometry is kept.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: what the stand-in keeps of the bodies it makes (the faces of each body, the edges of each face), so that a body handed back to the kernel still has its faces and edges, the three points an edge was made through (start, middle, end) and the plane they span for a face, the persistent IDs that a restore keeps, and how a saved file holds them; no curves or surfaces are kept.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -7,6 +7,15 @@ namespace ACISUTILSLib
 	{
 		internal static readonly Dictionary<int, List<int>> faces = new Dictionary<int, List<int>>();
 		internal static readonly Dictionary<int, List<int>> edges = new Dictionary<int, List<int>>();
+		internal static readonly Dictionary<int, double[]> points = new Dictionary<int, double[]>();
+		internal static readonly Dictionary<int, int> persistentIDs = new Dictionary<int, int>();
+
+		/// <summary>The persistent ID of an entity: the one a saved file gave it on a restore, else its handle.</summary>
+		internal static int persistentID(int entity)
+		{
+			int id;
+			return persistentIDs.TryGetValue(entity, out id) ? id : entity;
+		}
 
 		internal static int newEntity(Dictionary<int, List<int>> parts, List<int> children)
 		{
@@ -38,8 +47,8 @@ namespace ACISUTILSLib
 			return false;
 		}
 
-		/// <summary>The planar body swept in place (as the kernel sweeps a sheet body): each face, its copy at the far end, and a side face for each edge.</summary>
-		internal static int sweep(int planarBody)
+		/// <summary>The planar body swept in place (as the kernel sweeps a sheet body) along the vector: each face, its copy at the far end (its edges' points moved by the vector), and a side face for each edge.</summary>
+		internal static int sweep(int planarBody, double x, double y, double z)
 		{
 			List<int> swept = new List<int>();
 			List<int> planarFaces;
@@ -51,6 +60,9 @@ namespace ACISUTILSLib
 				foreach (int edge in bottom)
 				{
 					top.Add(Handles.newHandle());
+					double[] through;
+					if (points.TryGetValue(edge, out through))
+						points[top[top.Count - 1]] = new double[] { through[0] + x, through[1] + y, through[2] + z, through[3] + x, through[4] + y, through[5] + z, through[6] + x, through[7] + y, through[8] + z };
 					sides.Add(Handles.newHandle());
 				}
 				swept.Add(newEntity(edges, bottom));
@@ -62,16 +74,91 @@ namespace ACISUTILSLib
 			return planarBody;
 		}
 
-		/// <summary>How a saved file holds an entity: a body as "body " and its faces (';' between), each face as its edges (',' between); any other entity as its handle.</summary>
+		/// <summary>The plane of a face whose edges' points all lie in one plane: its root point, its normal (turned away from the middle of its body's points, as a solid's face faces out) and a unit vector in it, each as x, y, z; null for another face.</summary>
+		internal static double[] plane(int face)
+		{
+			List<double[]> at = pointsOf(face);
+			if (at.Count < 3)
+				return null;
+			double[] root = at[0], first = null, normal = null;
+			foreach (double[] point in at)
+			{
+				double[] d = minus(point, root);
+				if (first == null && length(d) > 1E-09)
+					first = scale(d, 1 / length(d));
+				else if (first != null && normal == null && length(cross(first, d)) > 1E-09 * length(d))
+					normal = scale(cross(first, d), 1 / length(cross(first, d)));
+			}
+			if (normal == null)
+				return null;
+			foreach (double[] point in at)
+				if (System.Math.Abs(dot(minus(point, root), normal)) > 1E-09 * (1 + length(minus(point, root))))
+					return null;
+			foreach (KeyValuePair<int, List<int>> body in faces)
+				if (body.Value.Contains(face))
+				{
+					double[] middle = new double[3];
+					List<double[]> all = new List<double[]>();
+					foreach (int other in body.Value)
+						all.AddRange(pointsOf(other));
+					foreach (double[] point in all)
+						middle = new double[] { middle[0] + point[0] / all.Count, middle[1] + point[1] / all.Count, middle[2] + point[2] / all.Count };
+					if (dot(minus(root, middle), normal) < 0)
+						normal = scale(normal, -1);
+					break;
+				}
+			return new double[] { root[0], root[1], root[2], normal[0], normal[1], normal[2], first[0], first[1], first[2] };
+		}
+
+		/// <summary>The points of a face's edges (each edge's start, middle and end, where the stand-in keeps them).</summary>
+		private static List<double[]> pointsOf(int face)
+		{
+			List<double[]> result = new List<double[]>();
+			List<int> faceEdges;
+			double[] through;
+			if (edges.TryGetValue(face, out faceEdges))
+				foreach (int edge in faceEdges)
+					if (points.TryGetValue(edge, out through))
+						for (int i = 0; i < 9; i += 3)
+							result.Add(new double[] { through[i], through[i + 1], through[i + 2] });
+			return result;
+		}
+
+		private static double[] minus(double[] a, double[] b)
+		{
+			return new double[] { a[0] - b[0], a[1] - b[1], a[2] - b[2] };
+		}
+
+		private static double[] scale(double[] a, double factor)
+		{
+			return new double[] { a[0] * factor, a[1] * factor, a[2] * factor };
+		}
+
+		private static double dot(double[] a, double[] b)
+		{
+			return a[0] * b[0] + a[1] * b[1] + a[2] * b[2];
+		}
+
+		private static double[] cross(double[] a, double[] b)
+		{
+			return new double[] { a[1] * b[2] - a[2] * b[1], a[2] * b[0] - a[0] * b[2], a[0] * b[1] - a[1] * b[0] };
+		}
+
+		private static double length(double[] a)
+		{
+			return System.Math.Sqrt(dot(a, a));
+		}
+
+		/// <summary>How a saved file holds an entity: a body as "body " and its faces (';' between), each face as its persistent ID, '/' and its edges (',' between), an edge as its persistent ID and the nine coordinates of its points where kept (' ' between); any other entity as its handle.</summary>
 		internal static string describe(int entity)
 		{
 			List<int> bodyFaces;
 			if (!faces.TryGetValue(entity, out bodyFaces))
 				return entity.ToString();
-			return "body " + string.Join(";", bodyFaces.ConvertAll(face => string.Join(",", edgesOf(face))));
+			return "body " + string.Join(";", bodyFaces.ConvertAll(face => persistentID(face) + "/" + string.Join(",", edgesOf(face).ConvertAll(edge => points.ContainsKey(edge) ? persistentID(edge) + " " + string.Join(" ", System.Array.ConvertAll(points[edge], c => c.ToString("R", System.Globalization.CultureInfo.InvariantCulture))) : persistentID(edge).ToString()))));
 		}
 
-		/// <summary>The entity a line of describe stands for: a new body with new faces and edges (an edge shared by faces stays shared), or the handle itself.</summary>
+		/// <summary>The entity a line of describe stands for: a new body with new faces and edges keeping their persistent IDs (an edge shared by faces stays shared), or the handle itself.</summary>
 		internal static int rebuild(string line)
 		{
 			if (!line.StartsWith("body "))
@@ -82,13 +169,18 @@ namespace ACISUTILSLib
 			foreach (string face in described.Length == 0 ? new string[0] : described.Split(';'))
 			{
 				List<int> faceEdges = new List<int>();
-				foreach (string edge in face.Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
+				foreach (string edge in face.Substring(face.IndexOf('/') + 1).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries))
 				{
-					if (!newEdges.ContainsKey(edge))
-						newEdges[edge] = Handles.newHandle();
-					faceEdges.Add(newEdges[edge]);
+					string[] parts = edge.Split(' ');
+					if (!newEdges.ContainsKey(parts[0]))
+						persistentIDs[newEdges[parts[0]] = Handles.newHandle()] = int.Parse(parts[0]);
+					if (parts.Length == 10)
+						points[newEdges[parts[0]]] = System.Array.ConvertAll(edge.Substring(parts[0].Length + 1).Split(' '), c => double.Parse(c, System.Globalization.CultureInfo.InvariantCulture));
+					faceEdges.Add(newEdges[parts[0]]);
 				}
 				bodyFaces.Add(newEntity(edges, faceEdges));
+				if (face.IndexOf('/') > 0)
+					persistentIDs[bodyFaces[bodyFaces.Count - 1]] = int.Parse(face.Substring(0, face.IndexOf('/')));
 			}
 			return newEntity(faces, bodyFaces);
 		}

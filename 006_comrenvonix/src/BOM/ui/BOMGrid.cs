@@ -31,6 +31,16 @@ public static double PIXELS_PER_MM_X;
 //-----------------------------------------------------------------------------
 public static double PIXELS_PER_MM_Y;
 //-----------------------------------------------------------------------------
+// The screen's scale at start (the J# static initializer, lost in the conversion), as onSystemSettingChanged sets it.
+static BOMGrid()
+{
+	Graphics g = Graphics.createScreenGraphics();
+	PIXELS_PER_MM_X = g.getLogicalSizeX(1) / 25.4;
+	PIXELS_PER_MM_Y = g.getLogicalSizeY(1) / 25.4;
+	LOGICAL_SCALE_X = g.getLogicalSizeX(1) / 96.0;
+	LOGICAL_SCALE_Y = g.getLogicalSizeY(1) / 96.0;
+}
+//-----------------------------------------------------------------------------
 public const int AUTOFIT_ROW = 1;
 //-----------------------------------------------------------------------------
 private static readonly Font FIXED_ROW_FONT = new Font(new Font(System.Drawing.SystemFonts.StatusFont), 12, FontSize.POINTS, FontWeight.BOLD, false, false, false);
@@ -1040,6 +1050,17 @@ private bool isNumberInArray(int number, int[] array)
 //-----------------------------------------------------------------------------
 private void onBeforeSort(object @object, BeforeSortEvent @event)
 {
+}
+//-----------------------------------------------------------------------------
+// The accepted text of the current cell goes to the table: on the header row it names the column,
+// on a data row it is the record's value (grid positions map as the BOM commands map them).
+private void onAfterEdit(object @object, AfterEditEvent @event)
+{
+	Cell cell = this.getCurCell();
+	if ( cell.rowPos == getHeaderPosition() )
+		((IBOMTableSessionReplicated)bomSession).setColumnDisplayName(cell.colPos-ColumnHeaderOffset, @event.text);
+	else
+		((IBOMTableSessionReplicated)bomSession).setCellValue(cell.rowPos-getRowDataOffset(), cell.colPos-ColumnHeaderOffset, @event.text);
 }
 //-----------------------------------------------------------------------------
 private void onColumnResized(object @object, ValueChangedEvent @event)

@@ -640,7 +640,7 @@ namespace com.renvonix.engineering.app
 		}
 		
 		/// <summary> Circles and arcs: their points at each whole degree; other figures: start, end
-		/// and centroid.</summary>
+		/// and centroid; as PointXYZ in the figure's plane (DisplaySymbol places its images there).</summary>
 		private Sequence getAvailablePositionsOnSourceUV(System.Object source, FigureUV figure)
 		{
 			Sequence positions = new Array();
@@ -650,14 +650,14 @@ namespace com.renvonix.engineering.app
 				for (int degree = 0; degree < 360; degree++)
 				{
 					double angle = degree * Math.PI / 180.0;
-					positions.add(new PointUV(circle.getCenter().u + circle.getRadius() * Math.Cos(angle), circle.getCenter().v + circle.getRadius() * Math.Sin(angle)));
+					positions.add(new PointUV(circle.getCenter().u + circle.getRadius() * Math.Cos(angle), circle.getCenter().v + circle.getRadius() * Math.Sin(angle)).asXYZ());
 				}
 			}
 			else if (figure != null)
 			{
-				positions.add(figure.getStart());
-				positions.add(figure.getEnd());
-				positions.add(figure.getCentroid());
+				positions.add(figure.getStart().asXYZ());
+				positions.add(figure.getEnd().asXYZ());
+				positions.add(figure.getCentroid().asXYZ());
 			}
 			return positions;
 		}

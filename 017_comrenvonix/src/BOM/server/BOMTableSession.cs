@@ -598,8 +598,9 @@ namespace com.renvonix.BOM.server
             com.renvonix.design.IDesignSession designSession = null;
             com.renvonix.repository.RepositoryVersionReference version = getBOMTableWorkspace().getOwnedBOMTable().getDesignVersion();
             // The configuration id is taken from the owned table and passed to the design session
-            // with a null second argument.
-            java.lang.Integer configurationID = new java.lang.Integer(getBOMTableWorkspace().getOwnedBOMTable().getConfigurationID());
+            // with a null second argument; a table without one (-1) passes null, the design's active configuration.
+            int tableConfigurationID = getBOMTableWorkspace().getOwnedBOMTable().getConfigurationID();
+            java.lang.Integer configurationID = (tableConfigurationID == -1) ? null : new java.lang.Integer(tableConfigurationID);
 
             if (version != null)
             {
