@@ -252,13 +252,9 @@ namespace com.renvonix.acis
         {
             foreach (ACISBodyAdapter body in new List<ACISBodyAdapter>(bodies.Values))
             {
-                ForwardIterator iterator = (__topologyType == 3 ? body.getFaces() : body.getEdges()).start();
-                while (!iterator.atEnd())
-                {
-                    ITopologyObject topology = (ITopologyObject)iterator.nextElement();
-                    if (topology.getPersistentID() == __persistentID)
-                        return topology;
-                }
+                ITopologyObject topology = findTopology(__topologyType == 3 ? body.getFaces() : body.getEdges(), t => t.getPersistentID() == __persistentID);
+                if (topology != null)
+                    return topology;
             }
             return null;
         }
@@ -448,16 +444,22 @@ namespace com.renvonix.acis
             {
                 if (__givenBody != null && !__givenBody.Equals(body))
                     continue;
-                foreach (Sequence topologies in new Sequence[] { body.getFaces(), body.getEdges() })
-                {
-                    ForwardIterator iterator = topologies.start();
-                    while (!iterator.atEnd())
-                    {
-                        ITopologyObject topology = (ITopologyObject)iterator.nextElement();
-                        if (topology.getAutograph() == __topologyAutograph)
-                            return topology;
-                    }
-                }
+                ITopologyObject topology = findTopology(body.getFaces(), t => t.getAutograph() == __topologyAutograph) ?? findTopology(body.getEdges(), t => t.getAutograph() == __topologyAutograph);
+                if (topology != null)
+                    return topology;
+            }
+            return null;
+        }
+
+        /// <summary>The first of the topologies that matches; null when none does.</summary>
+        private static ITopologyObject findTopology(Sequence topologies, System.Predicate<ITopologyObject> matches)
+        {
+            ForwardIterator iterator = topologies.start();
+            while (!iterator.atEnd())
+            {
+                ITopologyObject topology = (ITopologyObject)iterator.nextElement();
+                if (matches(topology))
+                    return topology;
             }
             return null;
         }

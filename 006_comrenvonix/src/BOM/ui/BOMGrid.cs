@@ -39,6 +39,7 @@ static BOMGrid()
 	PIXELS_PER_MM_Y = g.getLogicalSizeY(1) / 25.4;
 	LOGICAL_SCALE_X = g.getLogicalSizeX(1) / 96.0;
 	LOGICAL_SCALE_Y = g.getLogicalSizeY(1) / 96.0;
+	g.dispose();
 }
 //-----------------------------------------------------------------------------
 public const int AUTOFIT_ROW = 1;
