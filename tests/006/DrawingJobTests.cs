@@ -49,12 +49,17 @@ namespace tests.p006
 			return context.getSession().newPrincipalView(context.getActiveDrawingSheet(), part, null, 0, "Default", new PlaneHolderXYZ(plane), TransformXYZ.IDENTITY_TRANSFORM, new PointUV(u, 0.1), 1, 1, name, false, true, false, false, false, false, false, false, name, false, false, false, false, false, false, false, false, true, true, true, false);
 		}
 
-		/// <summary>The user's profile as ClientShell prepares it for a drawing (initializeDesignProfile, initializeDrawingProfile).</summary>
+		private static com.renvonix.utils.Profile drawingProfile;
+
+		/// <summary>The user's profile as ClientShell prepares it for a drawing (initializeDesignProfile, initializeDrawingProfile), once.</summary>
 		private static com.renvonix.utils.Profile DrawingUserProfile()
 		{
-			com.renvonix.utils.Profile profile = tests.p017.SaveOpenTests.ClientUserProfile();
-			profile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
-			return profile;
+			if (drawingProfile == null)
+			{
+				drawingProfile = tests.p017.SaveOpenTests.ClientUserProfile();
+				drawingProfile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
+			}
+			return drawingProfile;
 		}
 
 		[Fact]
@@ -88,6 +93,48 @@ namespace tests.p006
 			com.renvonix.engineering.IAnnotationHolder holder = (com.renvonix.engineering.IAnnotationHolder)reopened.getActiveDrawingSheet().getAllAnnotationHolders().at(0);
 			string text = ((com.renvonix.engineering.TextNote)holder.getAnnotation()).getRichTextString();
 			Assert.True(text.Contains("BREAK SHARP EDGES"), text);
+		}
+
+		/// <summary>
+		/// A dimension as SKETCH_QUICK_DIMENSION makes it on a line of a view (QuickDimensionPlugin's single-axis pick):
+		/// the drafting context switched to the view under the cursor, the view's projected segment made a primitive,
+		/// a parallel dimension between the primitive's end points committed in a change transaction; the saved
+		/// drawing opened again holds it, with the edge's length.
+		/// </summary>
+		[Fact]
+		public void ADimensionOnAViewsProjectedEdgeIsSavedAndOpensAgain()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DesignContext partContext = new DesignContext();
+			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			RepositoryVersionReference part = Save(partContext, "Box");
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing3", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			IDrawingView view = View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front");
+			IProjectedSegment segment = (IProjectedSegment)((IProjectedEdge)view.getProjectedEdges().at(0)).getSegments().front();
+			LineUV edge = (LineUV)segment.getFigure();
+
+			DraftingContext drafting = new DraftingContext(context);
+			drafting.pushContextNow();
+			drafting.switchDraftingSession(view);
+			com.renvonix.engineering.IBlockDefinitionSessionReplicated session = (com.renvonix.engineering.IBlockDefinitionSessionReplicated)drafting.getSession();
+			session.openChangeTransaction();
+			com.renvonix.engineering.IPrimitive line = (com.renvonix.engineering.IPrimitive)drafting.newPrimitiveForObject(segment, false, true, true);
+			com.renvonix.constraint.IReferencePointUV start = line.findNearestReferencePoint(edge.getStart()), end = line.findNearestReferencePoint(edge.getEnd());
+			com.renvonix.engineering.DimensionStyle style = drafting.getDefaultDimensionStyle();
+			com.renvonix.engineering.EntityHeaderProperties properties = new com.renvonix.engineering.EntityHeaderProperties(drafting.getCurrentDimensionEntityLayerId(), null);
+			com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(style, drafting.getUnitOptions(), properties, new com.renvonix.engineering.Measurement(0.0, drafting.getDefaultDistanceFormat()), new com.renvonix.utils.TextBundle(style.dimTextFont));
+			com.renvonix.engineering.LinearDimensionUV dimension = com.renvonix.engineering.LinearDimensionUV.newParallelDimension(style, annotation, properties, start.getPoint(), end.getPoint(), new PointUV(0.05, 0.05), null);
+			session.newCartesianDimension(dimension, start, end, null, null, false);
+			session.closeChangeTransaction();
+			Assert.Equal(1, context.getActiveDrawingSheet().getAllDimensions().size());
+			RepositoryVersionReference saved = Save(context, "Drawing3");
+
+			DrawingContext reopened = new DrawingContext();
+			reopened.setSession(client.allocateDrawingSessionFactory().newRepositorySession(client.getUserContext(), saved, RepositoryContext.getSingleton().getSerializedWorkspace(saved, false), null), true, true);
+			Assert.Equal(1, reopened.getActiveDrawingSheet().getAllDimensions().size());
+			com.renvonix.engineering.IBlockDimension read = (com.renvonix.engineering.IBlockDimension)reopened.getActiveDrawingSheet().getAllDimensions().at(0);
+			Assert.Equal(edge.getLength(), read.getDimension().getDoubleValue(), 9);
 		}
 
 		/// <summary>

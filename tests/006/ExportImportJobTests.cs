@@ -1,9 +1,13 @@
 using System.IO;
+using System.Reflection;
+using com.renvonix.BOM.app;
+using com.renvonix.BOM.client;
 using com.renvonix.client;
 using com.renvonix.design;
 using com.renvonix.drawing;
 using com.renvonix.engineering;
 using com.renvonix.engineering.client;
+using com.renvonix.utils;
 using Xunit;
 
 namespace tests.p006
@@ -58,6 +62,59 @@ namespace tests.p006
 			((IEngineeringWorkspace)drawing.getWorkspace()).publishToPDF(null, "1", false, pdf, true, null, null, null, null, null, 0, 0, 0, 0, 0, 0, true, new PDFPublishItem(), false, 0xFFFFFF, 0xFFFFFF, new com.renvonix.geometry.PointXYZ(0, 0, 0), new com.renvonix.geometry.PointXYZ(0, 0, 0), 0, 0, 0, 1, 1, null, null, false, new int[1], error, new com.fenvovio.jgl.Array(), false, false);
 			Assert.False(File.Exists(pdf));
 			Assert.Null(error[0]);
+		}
+
+		/// <summary>
+		/// The wizard's publish (PDFPublishingWizard.publishItem) sends an item by its template: a drawing page goes to
+		/// the PDF printer's device context (the PDF stand-in has no printer: no PDF, and the code's message map has no
+		/// text for its code), not down the mediator's 3D path, which a model page takes (the mediator then keeps the
+		/// workspace). The wizard's owner is a BOM editor: a drawing window needs the Command Center.
+		/// </summary>
+		[Fact]
+		public void ADrawingPageGoesToThePdfPrinterAndOnlyAModelPageTakesThe3DPath()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			BindingFlags all = BindingFlags.NonPublic | BindingFlags.Instance;
+			Profile user = client.getUserProfile();
+			bool bomDefaults = user.getValue(IBOMProfileKeys.BOM_PROTOTYPE_PRESENT) == null;
+			string pdf = Path.Combine(Path.GetTempPath(), "p006-publish-" + System.Guid.NewGuid().ToString("N") + ".pdf");
+			BOMContext context = new BOMContext();
+			context.setSession(client.allocateBOMTableSessionFactory().newEmptyBOMTableSession(client.getUserContext(), "BOM1"));
+			BOMEditor editor = new BOMEditor(context, false, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new BOMModule().getEditorPlugin(user) }), true, null);
+			com.renvonix.ui.PDFPublishingWizard wizard = new com.renvonix.ui.PDFPublishingWizard(editor, 0);
+			MethodInfo publishItem = typeof(com.renvonix.ui.PDFPublishingWizard).GetMethod("publishItem", all);
+			FieldInfo workspace = typeof(PDFPublishingMediator).GetField("currentWorkspace", all);
+			bool automation = !com.renvonix.automation.AutomationContext.isClassInitialized();
+			try
+			{
+				com.renvonix.automation.AutomationContext.initializeClass(null, false, false); // as ApplicationHost starts it (the 3D path hands on its hook)
+				PDFPublishItem item = new PDFPublishItem();
+				item.selectedTemplate = PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE;
+				publishItem.Invoke(wizard, new object[] { item, pdf, false });
+				Assert.False(File.Exists(pdf));
+				Assert.Null(workspace.GetValue(context.getPDFPublishingMediator()));
+
+				item.selectedTemplate = PDFPublishItem.MODEL_ONLY_FULL_PAGE_TEMPLATE;
+				publishItem.Invoke(wizard, new object[] { item, pdf, false });
+				Assert.NotNull(workspace.GetValue(context.getPDFPublishingMediator()));
+			}
+			finally
+			{
+				wizard.dispose();
+				editor.dispose();
+				if (automation)
+				{
+					com.renvonix.automation.AutomationContext.getSingleton().selfDestruct();
+				}
+				FieldInfo prototype = typeof(Profile).GetField("prototype", all);
+				for (Profile p = user; bomDefaults && p != null; p = (Profile)prototype.GetValue(p))
+				{
+					if (prototype.GetValue(p) == BOMProfilePrototype.getSingleton())
+					{
+						p.removePrototype();
+					}
+				}
+			}
 		}
 	}
 }

@@ -12,7 +12,8 @@ namespace tests.p006
 	/// The repository browser's FILE_NEW_REPOSITORY job behind the licence check: its page
 	/// (CreateRepositoryPage) lists the drives, takes a drive path typed into its path box as the
 	/// folder, and the command makes the local repository there (RepositoryContext). A drive path
-	/// such as 'C:\x' is the folder 'C:/x' under the working directory.
+	/// such as 'C:\x' is the folder 'C:/x' under the working directory. Then the browser's commands
+	/// on a file deposited there, through the context calls they make.
 	/// </summary>
 	public class RepositoryJobTests
 	{
@@ -72,6 +73,157 @@ namespace tests.p006
 					repositories.deleteRepository(identifier);
 				}
 				Directory.Delete("C:/" + folder, true);
+			}
+		}
+			/// <summary>
+		/// A local repository with notes.txt deposited in its root folder as the browser's DEPOSIT
+		/// does after its file dialog (createItem with an unknown-type workspace, then addItem).
+		/// </summary>
+		private sealed class Deposited : System.IDisposable
+		{
+			public readonly RepositoryContext Repositories;
+			public readonly string Folder = "p006-repo-" + System.Guid.NewGuid().ToString("N");
+			public readonly RepositoryIdentifier Identifier;
+			public readonly string Root;
+			public readonly ItemThumbnail Item;
+
+			public Deposited()
+			{
+				tests.p002.ClientRun.Ensure();
+				RepositoryContext.initializeClass();
+				Repositories = RepositoryContext.getSingleton();
+				string name = "p006-" + System.Guid.NewGuid().ToString("N");
+				Directory.CreateDirectory("C:/" + Folder);
+				if (!Repositories.getRepositoryRegistryFileForCurrentUser().exists())
+				{
+					new RepositoryRegistry().saveToFile(Repositories.getRepositoryRegistryFileForCurrentUser());
+				}
+				Repositories.createLocalRepository(name, Path.GetFullPath("C:/" + Folder));
+				Repositories.onClientInitialized();
+				com.fenvovio.jgl.Sequence active = Repositories.getActiveRepositories(true);
+				for (int i = 0; i < active.size(); i++)
+				{
+					if (((DesignRepositoryThumbnail)active.at(i)).getIdentifier().name == name)
+					{
+						Identifier = ((DesignRepositoryThumbnail)active.at(i)).getIdentifier();
+					}
+				}
+				IRepository repository = Repositories.getRepository(Identifier);
+				Root = Repositories.getReferenceTemplate(repository);
+				ReferenceParser parser = new ReferenceParser(Root);
+				parser.setItemName("notes.txt");
+				string file = Path.GetFullPath("C:/" + Folder + "/notes.txt");
+				File.WriteAllText(file, "notes of the test");
+				com.renvonix.utils.Profile profile = new com.renvonix.utils.Profile();
+				profile.setValue("secureObjectType", 32);
+				Item = repository.createItem(com.renvonix.client.ClientContext.getSingleton().getUserContext(), parser.getReference(), new com.renvonix.utils.SerializedWorkspace(new java.io.File(file), profile), "");
+				Repositories.addItem(Root, Item);
+			}
+
+			/// <summary>The item as the browser's list shows it (the context's cached thumbnail).</summary>
+			public ItemThumbnail Listed()
+			{
+				return Repositories.getItem(Item.getRepositoryReference());
+			}
+
+			public string Withdrawn()
+			{
+				com.renvonix.utils.ISerializedWorkspace workspace = Repositories.getCurrentWorkspace(Item.getRepositoryReference(), false);
+				com.renvonix.net.Orb.getSingleton().moveObjectLocal(workspace);
+				return File.ReadAllText(((com.renvonix.utils.SerializedWorkspace)com.renvonix.net.Orb.getSingleton().narrow(workspace)).getStorageFile().getAbsolutePath());
+			}
+
+			public void Dispose()
+			{
+				Repositories.deleteRepository(Identifier);
+				Directory.Delete("C:/" + Folder, true);
+			}
+		}
+
+		/// <summary>A deposit is version 1 in its folder, checked out to the depositor.</summary>
+		[Fact]
+		public void ADepositedFileIsVersionOneCheckedOutToTheDepositor()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				Assert.Equal(1, deposited.Listed().getCurrentVersionID());
+				Assert.Equal(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser(), deposited.Listed().getLockUser());
+				Assert.Equal(1, deposited.Repositories.getFoldersItems(deposited.Root).getItems().size());
+			}
+		}
+
+		/// <summary>
+		/// CHECK_IN and CHECK_OUT: the listed item (what the commands test to enable themselves)
+		/// loses its lock on check-in and gets the user's lock back on check-out.
+		/// </summary>
+		[Fact]
+		public void CheckInAndCheckOutChangeTheLockOfTheListedItem()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				deposited.Repositories.checkInItem(new ItemThumbnail[] { deposited.Listed() }, false);
+				Assert.Null(deposited.Listed().getLockUser());
+
+				deposited.Repositories.checkOutItem(new ItemThumbnail[] { deposited.Listed() }, false);
+				Assert.Equal(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser(), deposited.Listed().getLockUser());
+			}
+		}
+
+		/// <summary>
+		/// OPEN_ITEM_WITH a program: the copy it changes comes back as version 2 when it exits,
+		/// and WITHDRAW then gives the changed file.
+		/// </summary>
+		[Fact]
+		public void AFileChangedInItsProgramComesBackAsTheNextVersion()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				string program = Path.GetFullPath("C:/" + deposited.Folder + "/edit.sh");
+				File.WriteAllText(program, "#!/bin/sh\nsleep 1; echo changed >> \"$1\"\n");
+				System.Diagnostics.Process.Start("chmod", "+x " + program).WaitForExit();
+
+				RepositoryAppLauncher.launchApp(deposited.Listed(), program, null, true);
+				for (int i = 0; i < 60 && deposited.Listed().getCurrentVersionID() < 2; i++)
+				{
+					System.Threading.Thread.Sleep(500);
+				}
+
+				Assert.Equal(2, deposited.Listed().getCurrentVersionID());
+				Assert.Equal("notes of the test" + "changed\n", deposited.Withdrawn());
+			}
+		}
+
+		/// <summary>REPOSITORY_SEARCH by item name, as the search page sends it.</summary>
+		[Fact]
+		public void ASearchByNameFindsTheDepositedItem()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				com.fenvovio.jgl.Array criteria = new com.fenvovio.jgl.Array();
+				criteria.add(new com.renvonix.utils.NameValuePair("__ItemName", "notes.txt"));
+				com.fenvovio.jgl.Array searched = new com.fenvovio.jgl.Array();
+				searched.add(deposited.Repositories.getRepositoryThumbnail(deposited.Identifier));
+
+				com.fenvovio.jgl.Sequence found = deposited.Repositories.searchRepositories(searched, criteria, null, null, 0, true, true);
+
+				Assert.Equal(1, found.size());
+				Assert.Equal("notes.txt", ((ItemThumbnail)found.at(0)).getName());
+			}
+		}
+
+		/// <summary>
+		/// REPO_PROPERTIES reads the creator, the times and the size from the item's profile.
+		/// </summary>
+		[Fact]
+		public void TheItemsPropertiesHoldItsCreatorAndSize()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				com.renvonix.utils.Profile properties = deposited.Listed().getProfile();
+
+				Assert.Equal(com.renvonix.client.ClientContext.getSingleton().getUserContext().getUser().ToString(), properties.getValue("Creation_Author"));
+				Assert.Equal(deposited.Listed().getTotalSizeInBytes().ToString(), properties.getValue("TotalSize"));
+				Assert.NotNull(properties.getValue("Last_Modification_Time"));
 			}
 		}
 	}

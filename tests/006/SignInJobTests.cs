@@ -10,7 +10,7 @@ namespace tests.p006
 	/// starts it and seeds its users): the client starts as Client.main does with "-i -h URL", behind
 	/// the licence check (ClientContext.run returns at once; the state a licence that may connect gives
 	/// is set by reflection), signs in through ClientContext.runIdentity/runSignIn with a host that
-	/// answers the sign-in page, and sends and reads messages through its MailboxContext. Each client
+	/// answers the sign-in page, and sends and reads messages (a file attached) through its MailboxContext. Each client
 	/// is a process of its own (one Orb and one security context a process).
 	/// </summary>
 	public class SignInJobTests
@@ -74,12 +74,20 @@ System.Console.WriteLine(""signed in as "" + client.getUserContext().getUser() +
 var mailbox = com.renvonix.messaging.client.MailboxContext.getSingleton();
 if (System.Environment.GetEnvironmentVariable(""JOB"") == ""send"") {
   var message = new com.renvonix.messaging.Message(0, 0, 0, null, null, ""p006 text "" + System.DateTime.Now.Ticks, null, ""p006 subject"", null);
+  var path = System.IO.Path.GetTempFileName(); System.IO.File.WriteAllText(path, ""p006 file "" + System.DateTime.Now.Ticks);
+  var file = new com.renvonix.net.RemoteFile(new java.io.File(path));
+  message.addAttachment(file);
   message.addUserRecipient(new com.renvonix.admin.BoundUser(""p017peer@p017""));
   mailbox.sendMessage(message);
-  System.Console.WriteLine(""sent "" + message.getTextMessage());
+  System.Console.WriteLine(""sent "" + message.getTextMessage() + "" with "" + System.IO.File.ReadAllText(path));
+  file.getFile().delete(); System.IO.File.Delete(path);
 }
 if (System.Environment.GetEnvironmentVariable(""JOB"") == ""read"")
-  foreach (var m in mailbox.readMessages(mailbox.getInbox())) System.Console.WriteLine(""read from "" + m.getSender() + "": "" + m.getTextMessage());
+  foreach (var m in mailbox.readMessages(mailbox.getInbox()))
+    for (var e = m.attachments(); e.hasMoreElements(); ) {
+      var f = e.nextElement() as com.renvonix.net.RemoteFile;
+      if (f != null) System.Console.WriteLine(""read from "" + m.getSender() + "": "" + m.getTextMessage() + "" with "" + System.IO.File.ReadAllText(f.getFile().getAbsolutePath()));
+    }
 System.Environment.Exit(0);
 ";
 
@@ -112,7 +120,7 @@ System.Environment.Exit(0);
 				string[] outputs = new string[triesAndJobs.Length / 2];
 				for (int i = 0; i < outputs.Length; i++)
 				{
-					outputs[i] = (string)Call("run", "-r:build/Program/renvonix.dll -r:build/Program/renvonix-executive.dll -r:build/Program/jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", triesAndJobs[2 * i], "JOB", triesAndJobs[2 * i + 1] });
+					outputs[i] = (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", triesAndJobs[2 * i], "JOB", triesAndJobs[2 * i + 1] });
 				}
 				return outputs;
 			}
@@ -131,12 +139,12 @@ System.Environment.Exit(0);
 			Assert.True(output.Contains("sign-in asked, reason 2") && output.Contains("signed in as p017user@p017, online True"), output);
 		}
 
-		[Fact(Skip = "open (server, issue 10): once a signed-in client process has ended, the next sign-in to that server waits for more than two minutes; run by hand, the reader gets the message")]
-		public void AMessageSentFromTheClientsMailboxIsReadInTheOtherUsersInbox()
+		[Fact]
+		public void AMessageWithAFileSentFromTheClientsMailboxIsReadInTheOtherUsersInbox()
 		{
 			string[] outputs = RunClients("p017user/p017-pw", "send", "p017peer/p017-pw", "read");
 
-			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p006 text [0-9]+)");
+			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p006 text [0-9]+ with p006 file [0-9]+)");
 			Assert.True(sent.Success, string.Join("\n", outputs));
 			Assert.True(outputs[1].Contains("read from p017user@p017: " + sent.Groups[1].Value), string.Join("\n", outputs));
 		}

@@ -99,8 +99,9 @@ System.Environment.Exit(0);
 
 		private static ProcessStartInfo csharp(string arguments)
 		{
-			ProcessStartInfo info = new ProcessStartInfo("csharp", "-r:build/Program/017_comrenvonix.dll -r:build/Program/002_comrenvonix.dll -r:build/Program/009_comrenvonix.dll -r:build/Program/007_comrenvonix.dll -r:build/Program/vjslib.dll " + arguments);
-			info.WorkingDirectory = root;
+			// From the program folder, as the client starts: Localizer finds its strings in c:\Renvonix\Lang there.
+			ProcessStartInfo info = new ProcessStartInfo("csharp", "-r:017_comrenvonix.dll -r:002_comrenvonix.dll -r:009_comrenvonix.dll -r:007_comrenvonix.dll -r:vjslib.dll " + arguments);
+			info.WorkingDirectory = Path.Combine(root, "build", "Program");
 			info.UseShellExecute = false;
 			info.RedirectStandardOutput = true;
 			info.RedirectStandardError = true;

@@ -2552,21 +2552,30 @@ namespace com.renvonix.app {
             }
             
             /// <summary>
-            /// Only prepares the BOM profile and an empty context. The editor is created elsewhere.
+            /// Prepares the BOM profile and a context holding a new empty BOM table session. With a
+            /// null name the context gets no session, which onUpdate detects to roll back the counter.
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(4)]
             [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
             public override void onRun() {
                 this.shell.initializeBOMProfile();
                 this.context = new com.renvonix.BOM.client.BOMContext();
+                string name = this.shell.getNextNewBOMName();
+                if ((name != null)) {
+                    this.context.setSession(com.renvonix.client.ClientContext.getSingleton().allocateBOMTableSessionFactory().newEmptyBOMTableSession(this.launchContext, name));
+                }
             }
             
             /// <summary>
-            /// Creates the editor on the empty context on the UI thread and shows it, as the other
-            /// new-editor workers do.
+            /// Creates the editor on the new table's context on the UI thread and shows it, as the
+            /// other new-editor workers do; a cancelled name gives back its number.
             /// </summary>
             [com.ms.vjsharp.cor.JavaFlags(4)]
             public override void onUpdate() {
+                if ((this.context.getSession() == null)) {
+                    this.shell.nextNewBOMNumber = (this.shell.nextNewBOMNumber + -1);
+                    return;
+                }
                 com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory = this.shell.getEditorPluginFactory();
                 this.editor = new com.renvonix.BOM.app.BOMEditor(this.context, true, editorPluginFactory, true, null);
                 this.editor.addOnClosed(this.shell.browserClosedHandler);

@@ -841,17 +841,53 @@ namespace com.renvonix.ui
 			Array defectivePartList = new Array();
 			Array constituentFilePaths = attachModelToPDF ? getFilePathsForConstituentsOfDesign(null) : null;
 			double front = canvas != null ? canvas.getFrontClippingPlaneDistanceFromCamera() : 0;
-			mediator.publishToPDF(preview, pdfFilePath, overwriteAppendResult != APPEND, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs,
-				logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, true, item,
-				canvas != null && canvas.isUsingPerspective(), 0xFFFFFF, 0xFFFFFF, canvas != null ? canvas.getCameraPosition() : new com.renvonix.geometry.PointXYZ(0, 0, 0), new com.renvonix.geometry.PointXYZ(0, 0, 0),
-				front, canvas != null ? front + canvas.getVisibleSpan() : 0, canvas != null ? canvas.getFieldOfView() : 0, canvas != null ? canvas.getScaleFactor() : 1, (double) width[0] / height[0],
-				savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, ClientContext.getSingleton().isXpress(), fileIOError, publishingError, defectivePartList, launchPDF, sendForReview);
+			if (item.selectedTemplate == PDFPublishItem.DRAWING_ONLY_FULL_PAGE_TEMPLATE || item.selectedTemplate == PDFPublishItem.DRAWING_ONLY_HALF_PAGE_AND_TEXT_TEMPLATE)
+				publishDrawing(pdfFilePath, publishingError);
+			else
+				mediator.publishToPDF(preview, pdfFilePath, overwriteAppendResult != APPEND, constituentFilePaths, additionalAttachFilePaths, physicalPropertiesIDs, designPropertiesIDs,
+					logoImagePath, logoWidth, logoHeight, logoLeft, logoTop, logoRight, logoBottom, true, item,
+					canvas != null && canvas.isUsingPerspective(), 0xFFFFFF, 0xFFFFFF, canvas != null ? canvas.getCameraPosition() : new com.renvonix.geometry.PointXYZ(0, 0, 0), new com.renvonix.geometry.PointXYZ(0, 0, 0),
+					front, canvas != null ? front + canvas.getVisibleSpan() : 0, canvas != null ? canvas.getFieldOfView() : 0, canvas != null ? canvas.getScaleFactor() : 1, (double) width[0] / height[0],
+					savedViewNamesToBePublished, savedViewNamesWithButtonsToBePublished, ClientContext.getSingleton().isXpress(), fileIOError, publishingError, defectivePartList, launchPDF, sendForReview);
 			if (fileIOError[0] != 0)
 				displayFileIOError(fileIOError[0]);
 			else if (publishingError[0] != null)
 				FlatMessageBox.show(publishingError[0], MESSAGE_BOX_TITLE);
 			if (defectivePartList.size() > 0)
 				displayDefectivePartsList(defectivePartList);
+		}
+
+		/// <summary>
+		/// A drawing needs no 3D model: its active sheet is printed, as PRINT_DRAWING prints it, onto the device context
+		/// of a PDF printer (page size and layout of the wizard) writing pdfFilePath. A printer that can't be had comes
+		/// back as the publishing's error code, whose message goes into publishingError[0].
+		/// </summary>
+		private void publishDrawing(String pdfFilePath, String[] publishingError)
+		{
+			int[] printer = new int[1];
+			int[] errorCode = new int[1];
+			int hDC = mediator.getPDFPrinterDC(ownerBrowser.getHandle(), pageWidth, pageHeight, pageWidth > pageHeight ? PDFPublishItem.PDF_LANDSCAPE : PDFPublishItem.PDF_POTRAIT, printer, errorCode);
+			if (errorCode[0] != 0)
+			{
+				publishingError[0] = com.renvonix.publishing.PDFPublishingPackage.getStringFromErrorCode((PDFPublishUtilsLib.ADToPDFErrorConstant) errorCode[0]);
+				return;
+			}
+			DOCINFO docInfo = new DOCINFO();
+			docInfo.lpszDocName = getSessionName();
+			docInfo.lpszOutput = pdfFilePath;
+			if (com.ms.wfc.win32.Windows.StartDoc(hDC, docInfo) > 0)
+			{
+				com.renvonix.drawing.IDrawingSheet sheet = ((DrawingBrowser) ownerBrowser).getContext().getActiveDrawingSheet();
+				Graphics graphics = new Graphics(hDC);
+				com.ms.wfc.win32.Windows.StartPage(hDC);
+				((DrawingBrowser) ownerBrowser).getActiveSheetViewer().getCanvas().print(graphics, sheet.getExtents(false), true, false, null, sheet.hasFHLViews());
+				com.ms.wfc.win32.Windows.EndPage(hDC);
+				graphics.dispose();
+				com.ms.wfc.win32.Windows.EndDoc(hDC);
+				if (launchPDF)
+					mediator.openPDFFile(pdfFilePath);
+			}
+			com.ms.wfc.win32.Windows.DeleteDC(hDC);
 		}
 
 		private void openPDFInThread(String pdfFilePath, bool preview, PDFPublishItem itemToBePublished)

@@ -130,9 +130,10 @@ namespace com.renvonix.acis
 			return ACISEntityAdapter.getAutographForEntityWithSMOpcode(part, edge, p0);
 		}
 
+		/// <summary>The line of a straight edge, from its start towards its end.</summary>
 		public override AxisXYZ getAxis()
 		{
-			return null;
+			return isStraight() ? new AxisXYZ(getStartPoint(), getEndPoint()) : null;
 		}
 
 		public override void getBsplineCurveData(com.ms.com.SafeArray p0, com.ms.com.SafeArray p1, com.ms.com.SafeArray p2)
@@ -205,9 +206,10 @@ namespace com.renvonix.acis
 			
 		}
 
+		/// <summary>A straight edge's unit direction, start to end.</summary>
 		public override VectorXYZ getDirection()
 		{
-			return null;
+			return isStraight() ? getAxis().direction.normalize() : null;
 		}
 
 		public override System.Double getDistance(TransformXYZ p0, ITopologyObject p1, TransformXYZ p2, PointXYZ[] p3, PointXYZ[] p4)
@@ -482,8 +484,12 @@ namespace com.renvonix.acis
 			return false;
 		}
 
+		/// <summary>An edge of a sheet-metal layer face.</summary>
 		public override System.Boolean isLayerEdge()
 		{
+			for (ForwardIterator faces = getFaces().start(); !faces.atEnd(); )
+				if (((IFace) faces.nextElement()).isLayerFace())
+					return true;
 			return false;
 		}
 
@@ -512,9 +518,11 @@ namespace com.renvonix.acis
 			return false;
 		}
 
+		/// <summary>An open edge as long as the line between its ends.</summary>
 		public override System.Boolean isStraight()
 		{
-			return false;
+			PointXYZ start = getStartPoint(), end = getEndPoint();
+			return start != null && end != null && !start.Equals(end) && System.Math.Abs(getPerimeter() - start.distance(end)) <= 1E-09 * (1 + getPerimeter());
 		}
 
 		public override System.Boolean isToroidal()

@@ -232,9 +232,36 @@ namespace com.renvonix.acis
             return null;
         }
 
+        /// <summary>
+        /// The plainest projection (no hidden-line removal, no silhouettes): each model edge of each body whose ends
+        /// the kernel gives, carried by its body's transform and mapped onto the projection plane, as one visible line
+        /// segment, its topology index being its place in the body's edges; an edge seen end-on is left out.
+        /// </summary>
         public override ProjectionContext getProjection(Sequence __solidBodies, Sequence __transforms, Sequence __members, bool __needOccluded, com.renvonix.geometry.PointXYZ __eyePosition, com.renvonix.geometry.PointXYZ __targetPosition, bool __needPerspective, bool __needHiddenLines, bool __needTangentEdges, com.renvonix.geometry.PlaneXYZ __projectionPlane, Sequence __edgeSet, Sequence __vertexSet, bool __inSeparateThread, com.renvonix.utils.IBusyBodyContextObject __busyBodyContextObject)
         {
-            return null;
+            TopologyContainer projectionBodies = newContainer();
+            for (int b = 0; b < __solidBodies.size(); b++)
+            {
+                ISolidBody body = (ISolidBody) __solidBodies.at(b);
+                com.renvonix.geometry.TransformXYZ transform = (com.renvonix.geometry.TransformXYZ) __transforms.at(b);
+                com.renvonix.utils.Guid memberGuid = __members == null || __members.at(b) == null ? null : ((DesignMember) __members.at(b)).getGuid();
+                projectionBodies.add(body);
+                Sequence edges = body.getEdges();
+                for (int i = 0; i < edges.size(); i++)
+                {
+                    IEdge edge = (IEdge) edges.at(i);
+                    if (edge.getStartPoint() == null || edge.getEndPoint() == null)
+                        continue;
+                    com.renvonix.geometry.PointXYZ start = transform.transform(edge.getStartPoint()), end = transform.transform(edge.getEndPoint());
+                    com.renvonix.geometry.PointUV startUV = __projectionPlane.mapXYZtoUV(start), endUV = __projectionPlane.mapXYZtoUV(end);
+                    if (startUV.equals(endUV, 1E-09))
+                        continue;
+                    com.renvonix.drawing.server.ProjectedEdge projected = HLMProjectedEdgeFactory.getSingleton().getProjectedEdge(memberGuid, false, false, i, -1, -1, -1);
+                    projected.setSegments(new com.fenvovio.jgl.Array(1, new com.renvonix.drawing.server.ProjectedSegment(new com.renvonix.geometry.LineUV(startUV, endUV), start, end, 0, 1, -1)));
+                    __edgeSet.add(projected);
+                }
+            }
+            return new ProjectionContext(0, projectionBodies);
         }
 
         public override ProjectionContext getSectionProjection(Sequence __solidBodies, Sequence __bodyTransforms, Sequence __members, Sequence __uncutMembers, java.lang.Integer __configurationID, com.renvonix.geometry.TransformXYZ __viewTransform, int __reasonForCallIndicator, bool __needOccluded, IWire __wire, com.renvonix.geometry.VectorXYZ __viewDirection, com.renvonix.geometry.VectorXYZ __sectionDirection, bool __needHiddenLines, bool __needTangentEdges, com.renvonix.geometry.PlaneXYZ __projectionPlane, Sequence __edgeSet, Sequence __vertexSet, bool __inSeparateThread, com.fenvovio.jgl.HashMap __memberOutlineSegmentMap)

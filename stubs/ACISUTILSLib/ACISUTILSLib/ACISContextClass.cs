@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges, an edge the points it was made through (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the saved entities (a body with its faces and their edges, another entity as its handle), and listRestoreFromFile*/listRestoreFromMemory rebuild those bodies as new ones in a list.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: the kernel context; entity lists really keep what is put in, parts are new ACISPartClass objects; a planar body and a body swept along a vector keep their faces and edges, an edge's length is its line's or arc's through its points, an edge the points it was made through (Bodies), the other modelling calls make nothing (no entity: handle 0, empty arrays, zero). A SAT file that listSaveToFile writes (and the bytes of listSaveToMemory) holds the units code and the saved entities (a body with its faces and their edges, another entity as its handle), and listRestoreFromFile*/listRestoreFromMemory rebuild those bodies as new ones in a list.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -74,9 +74,25 @@ namespace ACISUTILSLib
 		{
 		}
 
+		/// <summary>The length of an edge through its three kept points: the line's, or the arc's through them; 0 for another entity.</summary>
 		public virtual double edgeGetPerimeter(int edge)
 		{
-			return 0;
+			double[] p;
+			if (!Bodies.points.TryGetValue(edge, out p))
+				return 0;
+			double a = distance(p, 0, 3), b = distance(p, 3, 6), c = distance(p, 0, 6);
+			double area2 = System.Math.Sqrt(System.Math.Max(0, (a + b + c) * (-a + b + c) * (a - b + c) * (a + b - c))) / 2;
+			if (c < 1E-12 * (a + b))
+				return System.Math.PI * a;
+			if (area2 < 1E-12 * (a + b) * (a + b))
+				return c;
+			double radius = a * b * c / (2 * area2), angle = 2 * System.Math.Asin(System.Math.Min(1, a / (2 * radius))) + 2 * System.Math.Asin(System.Math.Min(1, b / (2 * radius)));
+			return radius * angle;
+		}
+
+		private static double distance(double[] p, int i, int j)
+		{
+			return System.Math.Sqrt((p[i] - p[j]) * (p[i] - p[j]) + (p[i + 1] - p[j + 1]) * (p[i + 1] - p[j + 1]) + (p[i + 2] - p[j + 2]) * (p[i + 2] - p[j + 2]));
 		}
 
 		public virtual void entityCheck(int entityToCheck, int checkLevel, ref int errorListArray, ref System.Array nextEntityArray)

@@ -1,5 +1,6 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: a part of the kernel; persistent attributes are kept per entity, the faces and edges of the bodies the stand-in made are given with their persistent IDs, which are also their autographs (Bodies), a face whose edges' points lie in one plane is planar with that plane, the other geometry queries leave their out values as they are and answer zero, false or empty.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: a part of the kernel; persistent attributes are kept per entity, the faces and edges of the bodies the stand-in made (and the faces holding an edge) are given with their persistent IDs, which are also their autographs, and an edge's vertices at its start and end (Bodies), a body with faces is its own lump, a union adds the tool's faces to the body, a face whose edges' points lie in one plane is planar with that plane, an entity's bound is the box of its edges' points, the other geometry queries leave their out values as they are and answer zero, false or empty.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace ACISUTILSLib
 {
@@ -7,8 +8,12 @@ namespace ACISUTILSLib
 	{
 		private readonly Dictionary<int, string> persistantAttributes = new Dictionary<int, string>();
 
+		/// <summary>A union (operator 0) adds the tool's faces to the body; other operators leave it as it is.</summary>
 		public virtual void bodyApplyBoolean(int num1, int num2, int num3)
 		{
+			List<int> toolFaces;
+			if (num2 == 0 && Bodies.faces.ContainsKey(num1) && Bodies.faces.TryGetValue(num3, out toolFaces))
+				Bodies.faces[num1].AddRange(toolFaces);
 		}
 
 		public virtual void bodyApplyImportOptions(ref int bodyIn, bool healOnImport, bool makeTolerantOnImport, bool stitchSurfacesOnImport, bool unstitchSolidsOnImport, bool discardNonSolidFaces, ref System.Array healingAnalysisArray)
@@ -21,6 +26,7 @@ namespace ACISUTILSLib
 
 		public virtual void bodyApplySpecialBoolean(int num1, int num2, int num3, SpecialBooleanContext booleanContext)
 		{
+			bodyApplyBoolean(num1, num2, num3);
 		}
 
 		public virtual int bodyBuildMoldCavity(int num1, ref System.Array blankTransArr, int solidBody_1, ref System.Array cavityTransArr)
@@ -38,9 +44,10 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
+		/// <summary>A body with faces is its own one lump.</summary>
 		public virtual int bodyGetLump(int body)
 		{
-			return 0;
+			return Bodies.faces.ContainsKey(body) && Bodies.faces[body].Count > 0 ? body : 0;
 		}
 
 		public virtual System.Array bodyGetSilhouetteEdges(int body, ref System.Array sa_double_m, double fromPtX, double fromPtY, double fromPtZ, double toPtX, double toPtY, double toPtZ, bool needParallelProj)
@@ -126,8 +133,17 @@ namespace ACISUTILSLib
 			return Bodies.persistentID(entity).ToString();
 		}
 
+		/// <summary>The box of the points kept of the entity's edges (a body's, a face's or its own, Bodies); for another entity the out values stay as they are.</summary>
 		public virtual void entityGetBound(int body, ref double minX, ref double maxX, ref double minY, ref double maxY, ref double minZ, ref double maxZ)
 		{
+			List<double> x = new List<double>(), y = new List<double>(), z = new List<double>();
+			double[] p;
+			foreach (int edge in new List<int>(Bodies.edgesOf(body)) { body })
+				if (Bodies.points.TryGetValue(edge, out p))
+					for (int i = 0; i < 9; i += 3) { x.Add(p[i]); y.Add(p[i + 1]); z.Add(p[i + 2]); }
+			if (x.Count == 0)
+				return;
+			minX = x.Min(); maxX = x.Max(); minY = y.Min(); maxY = y.Max(); minZ = z.Min(); maxZ = z.Max();
 		}
 
 		public virtual int entityGetCoedges(int entity, int coedgeList)
@@ -148,10 +164,18 @@ namespace ACISUTILSLib
 		{
 		}
 
+		/// <summary>The faces of a body, or the faces of bodies that hold an edge.</summary>
 		public virtual int entityGetFaces(int body, int entList)
 		{
 			List<int> faces;
-			return addAll(entList, Bodies.faces.TryGetValue(body, out faces) ? faces : new List<int>());
+			if (Bodies.faces.TryGetValue(body, out faces))
+				return addAll(entList, faces);
+			List<int> holding = new List<int>();
+			foreach (List<int> bodyFaces in Bodies.faces.Values)
+				foreach (int face in bodyFaces)
+					if (Bodies.edgesOf(face).Contains(body) && !holding.Contains(face))
+						holding.Add(face);
+			return addAll(entList, holding);
 		}
 
 		private static int addAll(int entList, List<int> entities)
@@ -256,9 +280,10 @@ namespace ACISUTILSLib
 			return new int[0];
 		}
 
+		/// <summary>An edge's start and end vertex where the stand-in keeps its points (Bodies.verticesOf); none for another entity.</summary>
 		public virtual int entityGetVertices(int body, int entList)
 		{
-			return 0;
+			return addAll(entList, Bodies.verticesOf(body));
 		}
 
 		public virtual bool entityIsBody(int bodyHandle)
@@ -498,6 +523,13 @@ namespace ACISUTILSLib
 
 		public virtual void vertexGetGeometryPos(int vertex, ref double x, ref double y, ref double z)
 		{
+			double[] at;
+			if (Bodies.vertexPoints.TryGetValue(vertex, out at))
+			{
+				x = at[0];
+				y = at[1];
+				z = at[2];
+			}
 		}
 	}
 }

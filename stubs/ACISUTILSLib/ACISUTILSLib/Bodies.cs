@@ -1,4 +1,4 @@
-// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: what the stand-in keeps of the bodies it makes (the faces of each body, the edges of each face), so that a body handed back to the kernel still has its faces and edges, the three points an edge was made through (start, middle, end) and the plane they span for a face, the persistent IDs that a restore keeps, and how a saved file holds them; no curves or surfaces are kept.
+// Stand-in for the ACIS geometry kernel's COM interop library (ACISUTILSLib), written for this project: what the stand-in keeps of the bodies it makes (the faces of each body, the edges of each face), so that a body handed back to the kernel still has its faces and edges, the three points an edge was made through (start, middle, end), a vertex at its start and one at its end, and the plane they span for a face, the persistent IDs that a restore keeps, and how a saved file holds them; no curves or surfaces are kept.
 using System.Collections.Generic;
 
 namespace ACISUTILSLib
@@ -9,6 +9,21 @@ namespace ACISUTILSLib
 		internal static readonly Dictionary<int, List<int>> edges = new Dictionary<int, List<int>>();
 		internal static readonly Dictionary<int, double[]> points = new Dictionary<int, double[]>();
 		internal static readonly Dictionary<int, int> persistentIDs = new Dictionary<int, int>();
+		internal static readonly Dictionary<int, List<int>> vertices = new Dictionary<int, List<int>>();
+		internal static readonly Dictionary<int, double[]> vertexPoints = new Dictionary<int, double[]>();
+
+		/// <summary>The vertices of an edge whose points are kept: its start and its end (made once, at those points); none for another entity.</summary>
+		internal static List<int> verticesOf(int entity)
+		{
+			double[] through;
+			if (!vertices.ContainsKey(entity) && points.TryGetValue(entity, out through))
+			{
+				vertices[entity] = new List<int> { Handles.newHandle(), Handles.newHandle() };
+				vertexPoints[vertices[entity][0]] = new double[] { through[0], through[1], through[2] };
+				vertexPoints[vertices[entity][1]] = new double[] { through[6], through[7], through[8] };
+			}
+			return vertices.ContainsKey(entity) ? vertices[entity] : new List<int>();
+		}
 
 		/// <summary>The persistent ID of an entity: the one a saved file gave it on a restore, else its handle.</summary>
 		internal static int persistentID(int entity)
@@ -47,7 +62,7 @@ namespace ACISUTILSLib
 			return false;
 		}
 
-		/// <summary>The planar body swept in place (as the kernel sweeps a sheet body) along the vector: each face, its copy at the far end (its edges' points moved by the vector), and a side face for each edge.</summary>
+		/// <summary>The planar body swept in place (as the kernel sweeps a sheet body) along the vector: each face, its copy at the far end (its edges' points moved by the vector), and a side face for each edge (between the side edges swept from its start and from the next edge's start).</summary>
 		internal static int sweep(int planarBody, double x, double y, double z)
 		{
 			List<int> swept = new List<int>();
@@ -64,6 +79,8 @@ namespace ACISUTILSLib
 					if (points.TryGetValue(edge, out through))
 						points[top[top.Count - 1]] = new double[] { through[0] + x, through[1] + y, through[2] + z, through[3] + x, through[4] + y, through[5] + z, through[6] + x, through[7] + y, through[8] + z };
 					sides.Add(Handles.newHandle());
+					if (through != null)
+						points[sides[sides.Count - 1]] = new double[] { through[0], through[1], through[2], through[0] + x / 2, through[1] + y / 2, through[2] + z / 2, through[0] + x, through[1] + y, through[2] + z };
 				}
 				swept.Add(newEntity(edges, bottom));
 				swept.Add(newEntity(edges, top));

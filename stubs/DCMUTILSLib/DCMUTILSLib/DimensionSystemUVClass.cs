@@ -1,6 +1,6 @@
 // Stand-in for the DCM solver's COM interop library (DCMUTILSLib), written for this project: a 2D dimension system. It keeps the nodes
 // that the application adds and hands each its reference. Geometry is not solved: it stays where the
-// application put it, statuses are "unknown" (0) and splines are refused (status 1). Equations between
+// application put it, statuses are "unknown" (0), but a radius of zero or less is not consistent (5), and splines are refused (status 1). Equations between
 // variables (the parameter tables' "name = expression") are solved: each equation sets its first
 // variable (the one its left side names) from the others, by Newton steps on the residual the
 // application computes; other variables keep their start values.
@@ -9,6 +9,7 @@ namespace DCMUTILSLib
 	public class DimensionSystemUVClass : IDimensionSystemUV
 	{
 		private const int NOT_SUPPORTED = 1;
+		private const int NOT_CONSISTENT = 5;
 		private readonly NodeTable nodes = new NodeTable();
 
 		public void fix(IApplicationGeometryUV geometry) { }
@@ -32,7 +33,8 @@ namespace DCMUTILSLib
 		public void eraseDimensionNode(IApplicationDimensionUV dimension) { nodes.remove(dimension.getReference()); }
 		public void eraseRadiusDimensionNode(IApplicationDimensionUV dimension) { nodes.remove(dimension.getReference()); }
 		public int getDimensionNodeStatus(IApplicationDimensionUV dimension) { return 0; }
-		public int getRadiusDimensionNodeStatus(IApplicationDimensionUV dimension) { return 0; }
+		/// <summary>A radius of zero or less cannot be met (not consistent); any other is "unknown".</summary>
+		public int getRadiusDimensionNodeStatus(IApplicationDimensionUV dimension) { return dimension.getValue() > 0 ? 0 : NOT_CONSISTENT; }
 
 		public void addParameterNode(IApplicationParameterUV parameter, IApplicationGeometryUV geometry, IApplicationDimensionUV dimension)
 		{

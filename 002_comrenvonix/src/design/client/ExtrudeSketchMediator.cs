@@ -583,6 +583,12 @@ public sealed class ExtrudeSketchMediator : DraftSketchMediator, IExtrudeSketchP
 		DesignContext context = base.getContext();
 		this.consort = new ExtrudeSketchConsort(this, context.getDefaultDistanceFormat(), context.getDefaultAngleFormat(), context.getUnitOptions(), context.getDefaultDimensionStyle(), context.getCurrentDefaultUnitConversionFactor());
 		context.addCurrentSelectionObserver(this.selectionObserver);
+		// Editing an existing operation takes up its sketch, direction and operator first, as the
+		// other feature mediators do on activation.
+		if (base.getCurrentOperation() != null)
+		{
+			this.updateCurrentOperation();
+		}
 	}
 
 	[JavaFlags(4)]

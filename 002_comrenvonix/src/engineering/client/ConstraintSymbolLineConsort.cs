@@ -16,8 +16,8 @@ namespace com.renvonix.engineering.client
 		private static HashMap constraintAllocationMap;
 		/// <summary> The block consort being processed</summary>
 		private static ConstraintSymbolConsort consort;
-		/// <summary> Holds all parameters of the placement positions for symbols attached to figures</summary>
-		private static double[] placementParams;
+		/// <summary> Holds all parameters of the placement positions for symbols attached to figures: from the middle of the line outwards, as the arc's (its ends have their own zones)</summary>
+		private static double[] placementParams = new double[]{0.5d, 0.4d, 0.6d, 0.3d, 0.7d, 0.2d, 0.8d, 0.45d, 0.55d, 0.35d, 0.65d, 0.25d, 0.75d, 0.15d, 0.85d, 0.425d, 0.575d, 0.325d, 0.625d, 0.375d, 0.525d, 0.1d, 0.9d};
 		/// <summary>
 		/// Counts the symbols already placed at the start point during one processPrimitive call.
 		/// It is reset to 0 by reInitialize, and getVacantLocation(1024) stops offering slots once

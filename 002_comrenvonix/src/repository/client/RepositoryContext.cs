@@ -660,6 +660,7 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 			IRepository repository = RepositoryProviderManager.getSingleton().getRepository(callerContext, references[i].getRepositoryIdentifier());
 			RepositoryReference[] item = new RepositoryReference[] { references[i] };
 			thumbnails[i] = (lockThem ? repository.lockItem(callerContext, item, reportConflict) : repository.unlockItem(callerContext, item, reportConflict))[0];
+			this.updateItem(thumbnails[i]);
 		}
 		return thumbnails;
 	}

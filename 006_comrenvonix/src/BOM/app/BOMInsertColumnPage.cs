@@ -72,21 +72,21 @@ namespace com.renvonix.BOM.app
 
         private const int COLUMN_INDEX_DATA_TYPE = 2;
 
-        private static readonly ImageList arrowImageList;
+        private static readonly ImageList arrowImageList = LImageList.getLocalizedImageList("DRAWING_VIEWER_ICONS");
 
-        private static readonly String USER_DEFINED_COLUMN;
+        private static readonly String USER_DEFINED_COLUMN = LString.getLocalizedString("RENVONIX_USER_DEFINED_COLUMN");
 
-        private static readonly String DATA_TYPE_NUMBER_AS_STRING;
+        private static readonly String DATA_TYPE_NUMBER_AS_STRING = LString.getLocalizedString("RENVONIX_DATA_TYPE_NUMBER");
 
-        private static readonly String DATA_TYPE_TEXT_AS_STRING;
+        private static readonly String DATA_TYPE_TEXT_AS_STRING = LString.getLocalizedString("RENVONIX_DATA_TYPE_TEXT");
 
-        private static readonly String DATA_TYPE_DATE_AS_STRING;
+        private static readonly String DATA_TYPE_DATE_AS_STRING = LString.getLocalizedString("RENVONIX_DATA_TYPE_DATE");
 
-        private static readonly String DATA_TYPE_PARAMETER_AS_STRING;
+        private static readonly String DATA_TYPE_PARAMETER_AS_STRING = LString.getLocalizedString("RENVONIX_DATA_TYPE_PARAMETER");
 
-        private static readonly String INVALID_BOM_PARAMETER_TITLE;
+        private static readonly String INVALID_BOM_PARAMETER_TITLE = LString.getLocalizedString("RENVONIX_INVALID_BOM_PARAMETER_TITLE");
 
-        private static readonly String INVALID_BOM_PARAMETER_MSG;
+        private static readonly String INVALID_BOM_PARAMETER_MSG = LString.getLocalizedString("RENVONIX_INVALID_BOM_PARAMETER_MSG");
 
         private StandardDialog dialog;
 
@@ -118,7 +118,8 @@ namespace com.renvonix.BOM.app
 
         private ImageButton downArrowButton;
 
-        private static readonly String[] DATA_TYPE_LIST;
+        // In the order of the data type codes (0 number, 1 text, 2 date, 3 parameter).
+        private static readonly String[] DATA_TYPE_LIST = { DATA_TYPE_NUMBER_AS_STRING, DATA_TYPE_TEXT_AS_STRING, DATA_TYPE_DATE_AS_STRING, DATA_TYPE_PARAMETER_AS_STRING };
 
         /// <summary>
         /// Fills the grid from the given columns in order, then lists every standard property not

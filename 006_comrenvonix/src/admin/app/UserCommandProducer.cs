@@ -44,7 +44,8 @@ namespace com.renvonix.admin.app {
         /// <summary>The user commands: their IDs (as the command maps ask for them) and the factories that make them.</summary>
         private readonly UserCommandProducer.CommandEntry[] commandEntries = new UserCommandProducer.CommandEntry[] {
             new UserCommandProducer.CommandEntry("SEND_EMAIL", new UserCommandProducer.SendEmailCommandFactory()),
-            new UserCommandProducer.CommandEntry("PUBLISH_REPOSITORY", new UserCommandProducer.PublishRepositoryCommandFactory())
+            new UserCommandProducer.CommandEntry("PUBLISH_REPOSITORY", new UserCommandProducer.PublishRepositoryCommandFactory()),
+            new UserCommandProducer.CommandEntry("GET_USER_INFO", new UserCommandProducer.GetUserInfoCommandFactory())
         };
         
         public UserCommandProducer(com.renvonix.app.ClientShell shell, com.renvonix.admin.ui.IUserCommandConsumer consumer, string[] commandIDsWanted, com.renvonix.utils.IBusyBodyContextObject busyBodyObjectContext) {
@@ -526,6 +527,34 @@ namespace com.renvonix.admin.app {
             public override string ToString() {
                 string str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
                 return str;
+            }
+        }
+        
+        /// <summary>GET_USER_INFO, which the principal lists of the sharing, security and publishing pages ask for.</summary>
+        public class GetUserInfoCommandFactory : com.fenvovio.jgl.UnaryFunction {
+            public virtual object execute(object @object) {
+                return new GetUserInfoCommand((UserCommandProducer)@object);
+            }
+        }
+        
+        /// <summary>
+        /// Shows the selected user's information page (UserInformationPage), as the contact
+        /// search's More Information button does.
+        /// </summary>
+        public class GetUserInfoCommand : com.renvonix.ui.MenuCommand {
+            private UserCommandProducer producer;
+            
+            public override void execute() {
+                new com.renvonix.ui.StandardDialog(null, new UserInformationPage((com.renvonix.admin.BoundUser)this.producer.consumer.getSelectedObjects()[0]), 72).showDialog();
+            }
+            
+            /// <summary>Exactly one selected item (bit 8), and that one a user.</summary>
+            public override bool isAvailable() {
+                return UserCommandProducer.checkRequiredConditions(this.producer, 8) && this.producer.consumer.getSelectedObjects()[0] is com.renvonix.admin.BoundUser;
+            }
+            
+            public GetUserInfoCommand(UserCommandProducer producer) {
+                this.producer = producer;
             }
         }
         

@@ -829,7 +829,7 @@ namespace com.renvonix.admin.ui
 		public const int SHOW_TEAMS = 2;
 		
 		private const System.String PUBLISHING_OPTIONS_PROFILE_KEY = "PublishingDialog.Settings";
-		private static readonly string DEFAULT_TAB_KEY;
+		private static readonly string DEFAULT_TAB_KEY = PUBLISHING_OPTIONS_PROFILE_KEY + "\\Default Tab";
 		
 		private System.String baseHelpID;
 		

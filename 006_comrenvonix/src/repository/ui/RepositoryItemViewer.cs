@@ -27,7 +27,7 @@ namespace com.renvonix.repository.ui
     public partial class RepositoryItemViewer : StandardUserControl, IExtendedObserver, IRepositoryItemViewer
     {
         private static ImageList stateImageList = LImageList.getLocalizedImageList("CHECKBOXES");
-        private static Array iconIndexCache = null;
+        private static Array iconIndexCache = new Array();
         private static Bitmap previewUnavailable = null;
         private static Icon cacheOverlayIcon = null;
         private static Icon cachingOverlayIcon = null;

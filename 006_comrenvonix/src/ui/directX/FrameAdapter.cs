@@ -621,8 +621,8 @@ namespace com.renvonix.ui.directX
         }
         
         /// <summary>
-        /// Releases the meshes of, and removes, each child the predicate accepts; when recursive,
-        /// the children it rejects are searched the same way.
+        /// Releases the meshes of, and removes, each child the predicate accepts (all when it is
+        /// null); when recursive, the children it rejects are searched the same way.
         /// </summary>
         private void internalCallRemoveAndReleaseMeshesOnAllChildren(com.fenvovio.jgl.UnaryPredicate childFramePredicate, bool recursive)
         {
@@ -632,7 +632,7 @@ namespace com.renvonix.ui.directX
             for (int i = 0; i < children.Length; i++)
             {
                 FrameAdapter child = (FrameAdapter)children[i];
-                if (childFramePredicate.execute(child))
+                if (childFramePredicate == null || childFramePredicate.execute(child))
                 {
                     child.releaseAllMeshes();
                     child.remove();

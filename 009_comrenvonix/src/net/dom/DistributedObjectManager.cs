@@ -209,11 +209,11 @@ private ProcessProxy getProcessProxy(PeerEndPoint peerEndPoint)
 {
 	lock (remoteProcessProxyMap)
 	{
-		ProcessProxy processProxy = (ProcessProxy)remoteProcessProxyMap.get(peerEndPoint.peerProcessEndPoint);
+		ProcessProxy processProxy = (ProcessProxy)remoteProcessProxyMap.get(peerEndPoint);
 		if (processProxy == null || !processProxy.isAlive())
 		{
 			processProxy = new TransportProcessProxy(context, this, acquireConnection(peerEndPoint));
-			remoteProcessProxyMap.put(peerEndPoint.peerProcessEndPoint, processProxy);
+			remoteProcessProxyMap.put(peerEndPoint, processProxy);
 		}
 		return processProxy;
 	}

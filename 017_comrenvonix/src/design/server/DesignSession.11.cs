@@ -162,7 +162,7 @@ namespace com.renvonix.design.server
 		public virtual AxisAnglePlaneProducer newAxisAnglePlaneProducer(OperationTargetProxy planeProxy, OperationTargetProxy axisProxy, com.renvonix.parametrics.server.AngleParameter angle, bool alignOption)
 		{
 			AxisAnglePlaneProducer newAxisAnglePlaneProducer = new AxisAnglePlaneProducer(planeProxy, axisProxy, angle, alignOption);
-			
+			newAxisAnglePlaneProducer.setWorkspace(this.getWorkspace());
 			AxisAnglePlaneProducer wsReturnObject = newAxisAnglePlaneProducer;
 			return wsReturnObject;
 		}

@@ -200,7 +200,8 @@ namespace com.renvonix.repository.server
 
 		/// <summary>
 		/// The thumbnail of a stored item: its lock (LockUserID, LockDate), its active version and
-		/// that version's profile, whether it has notes, and its sizes. No history is added.
+		/// that version's profile with the item's own properties, whether it has notes, and its
+		/// sizes. No history is added.
 		/// </summary>
 		public virtual ItemThumbnail createItemThumbnail(StoreItem storeItem)
 		{
@@ -208,10 +209,18 @@ namespace com.renvonix.repository.server
 			StoreProperty lockUser = storeItem.getProperty("LockUserID");
 			StoreProperty lockDate = storeItem.getProperty("LockDate");
 			StoreVersion activeVersion = storeItem.getVersion(storeItem.getActiveVersionNumber());
+			Profile profile = (activeVersion == null) ? null : createProfile(activeVersion);
+			// The item's own properties (creation, modification, access, size) join its version's,
+			// as the client's properties page reads them from the thumbnail's profile.
+			for (ForwardIterator itemProps = storeItem.getPropertyGroup(0).start(); profile != null && !itemProps.atEnd(); )
+			{
+				StoreProperty itemProperty = (StoreProperty) itemProps.nextElement();
+				profile.setValue(itemProperty.getName(), itemProperty.getValue());
+			}
 			return new ItemThumbnail(itemRef.getName(), false,
 				(lockUser == null) ? null : new BoundUser(lockUser.getValue().ToString()),
 				(lockDate == null) ? null : new java.util.Date(java.util.Date.parse(lockDate.getValue().ToString())),
-				storeItem.getActiveVersionNumber(), (activeVersion == null) ? null : createProfile(activeVersion),
+				storeItem.getActiveVersionNumber(), profile,
 				storeItem.getProperty("Note_ID") != null, createRepositoryReference(itemRef),
 				getSizeProperty(storeItem, "TotalSize"), getSizeProperty(storeItem, "TransferSize"));
 		}

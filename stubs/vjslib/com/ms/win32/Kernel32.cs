@@ -480,7 +480,7 @@ namespace com.ms.win32
 			}
 		}
 
-		private static readonly System.Collections.Generic.Dictionary<int, System.Diagnostics.Process> processes = new System.Collections.Generic.Dictionary<int, System.Diagnostics.Process>();
+		internal static readonly System.Collections.Generic.Dictionary<int, System.Diagnostics.Process> processes = new System.Collections.Generic.Dictionary<int, System.Diagnostics.Process>();
 
 		/// <summary>A handle of this stand-in for the running process, 0 when there is none.</summary>
 		public static int OpenProcess(int desiredAccess, bool inheritHandle, int processId)

@@ -194,6 +194,20 @@ namespace com.ms.wfc.ui
 			return !(peer is WF.TabControl);
 		}
 
+		// A FILL child fills the space that the other docked children leave, wherever it stands in WFC's array:
+		// it docks last, so it stands first among the peer's children.
+		private void dockFillLast()
+		{
+			int n = 0;
+			foreach (WF.Control c in new System.Collections.ArrayList(peer.Controls))
+			{
+				if (c.Dock == WF.DockStyle.Fill && reversed())
+				{
+					peer.Controls.SetChildIndex(c, n++);
+				}
+			}
+		}
+
 		private int peerIndex(int index)
 		{
 			return reversed() ? peer.Controls.Count - 1 - index : index;
@@ -206,6 +220,7 @@ namespace com.ms.wfc.ui
 			{
 				peer.Controls.SetChildIndex(c.peer, 0);
 			}
+			dockFillLast();
 		}
 
 		public virtual bool contains(Control c)
@@ -282,6 +297,7 @@ namespace com.ms.wfc.ui
 			{
 				peer.Controls.Add(controls[reversed() ? controls.Length - 1 - i : i].peer);
 			}
+			dockFillLast();
 		}
 
 		public virtual int getControlCount()
@@ -405,6 +421,7 @@ namespace com.ms.wfc.ui
 		public virtual void setDock(int value)
 		{
 			peer.Dock = (WF.DockStyle)value;
+			getParent()?.dockFillLast();
 		}
 
 		public virtual int getDock()

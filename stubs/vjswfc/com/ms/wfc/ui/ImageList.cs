@@ -44,7 +44,8 @@ namespace com.ms.wfc.ui
 
 		public virtual Image[] getImages() => images.ToArray();
 
-		public virtual Image getImage(int index) => images[index];
+		/// <summary>A copy of the image, as WFC draws one from its list: disposing it leaves the image that was added alone (a status bar's cancel button disposes its list's images, and the next editor's status bar takes the same static bitmap).</summary>
+		public virtual Image getImage(int index) => new Bitmap(new System.Drawing.Bitmap(images[index].toSystem()));
 
 		public virtual Image get(int index) => images[index];
 

@@ -1,0 +1,57 @@
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.design.client;
+using com.renvonix.design.SM;
+using com.renvonix.engineering;
+using com.renvonix.geometry;
+using com.renvonix.topology;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p006
+{
+	/// <summary>
+	/// Sheet metal, as the editor does it (CMD_INSERT_STOCK's tab, then CMD_INSERT_FLANGE on an
+	/// edge): the tab leaves a body whose two sides are layer faces, and a flange on a straight
+	/// layer edge of it (FlangeMediator → SheetMetalOperationFactory → the flange's sketch on the
+	/// bend plane → ACISSolidBodyFactory.createFlange) adds its plate to the body.
+	/// </summary>
+	public class SheetMetalTests
+	{
+		[Fact]
+		public void AFlangeOnALayerEdgeOfATabIsAddedToTheBody()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "SheetMetal2", true, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)part.getPlanes().front(), "Sketch1");
+			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.05, 0.03)), true, false, new EntityHeaderProperties(0, null));
+			sketchSession.commit();
+			com.renvonix.design.client.SM.TabMediator tab = (com.renvonix.design.client.SM.TabMediator)context.getTabMediator();
+			tab.activate();
+			context.select(part.getSketches().front());
+			tab.commit();
+			IEdge edge = null;
+			for (com.fenvovio.jgl.ForwardIterator edges = part.getSolidBody().getEdges().start(); edge == null && !edges.atEnd(); )
+			{
+				IEdge candidate = (IEdge)edges.nextElement();
+				if (candidate.isStraight() && candidate.isLayerEdge())
+					edge = candidate;
+			}
+			com.renvonix.design.client.SM.FlangeMediator flange = (com.renvonix.design.client.SM.FlangeMediator)context.getFlangeMediator();
+
+			flange.activate();
+			context.select(((PartInstance)context.getCurrentDesign()).findTopologyInstance(edge));
+			flange.commit();
+
+			IDesignState state = (IDesignState)session.getAllStates().back();
+			Assert.IsAssignableFrom<IFlangeOperation>(state.getOperation());
+			Assert.True(state.isApplied());
+			Assert.Equal(12, part.getSolidBody().getFaces().size());
+		}
+	}
+}
