@@ -48,6 +48,29 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// A file of a kind that no translator takes (here .txt, which ImportFileHelper hands on with the
+		/// default file type): the mediator that ImportFileHelper calls throws the design factory's
+		/// refusal, SERVER_THIS_FILE_CANNOT, as an ImportException, which the helper turns into a warning line.
+		/// </summary>
+		[Fact]
+		public void AFileOfAKindNotTakenIsRefusedByTheImportMediator()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			string path = Path.Combine(Path.GetTempPath(), "p006-import-" + System.Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(path, "not a model");
+			try
+			{
+				ImportFileMediator mediator = new ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
+				ImportFileMediator.ImportException refused = Assert.Throws<ImportFileMediator.ImportException>(() => mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(path), true, true), new ImportFileOperationOptions(), new com.renvonix.net.Out(), new string[1]));
+				Assert.Equal("SERVER_THIS_FILE_CANNOT", ((com.renvonix.executive.locale.LException)refused.getInnerException()).getResourceID());
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
+		/// <summary>
 		/// CMD_PUBLISH_TO_PDF_FILE's publish (the wizard's mediator → the workspace → RenvonixToPDFConverter) of an item
 		/// for which no 3D model (U3D file) was recorded: refused before the PDF stand-in is called, no file, and the
 		/// error code's message looked up in the package's message map, which has no entry for it.

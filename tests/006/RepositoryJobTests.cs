@@ -226,5 +226,50 @@ namespace tests.p006
 				Assert.NotNull(properties.getValue("Last_Modification_Time"));
 			}
 		}
+
+		/// <summary>
+		/// WHERE_USED_IMMEDIATE_PARENT_ASSEMBLY on a part saved in the repository with an assembly
+		/// that includes it: the command enables itself for the part and, after its dialog chose the
+		/// repository, the context's where-used query lists the assembly.
+		/// </summary>
+		[Fact]
+		public void WhereUsedOnASavedPartListsTheAssemblyThatIncludesIt()
+		{
+			using (Deposited deposited = new Deposited())
+			{
+				com.renvonix.client.ClientContext client = com.renvonix.client.ClientContext.getSingleton();
+				com.renvonix.design.client.DesignContext part = new com.renvonix.design.client.DesignContext();
+				part.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+				RepositoryVersionReference saved = Saved(part, "Box", deposited.Root);
+				com.renvonix.design.IDesignSession session = client.allocateDesignSessionFactory().newEmptyAssemblySession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Assembly1", null);
+				com.renvonix.design.client.DesignContext assembly = new com.renvonix.design.client.DesignContext();
+				assembly.setRootSession(session, false);
+				Assert.True(session.canInsertVersion(saved));
+				((com.renvonix.design.IDesignSessionReplicated)session).newVersionInclusion(saved, null, com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM);
+				Saved(assembly, "Assembly1", deposited.Root);
+
+				// As the browser lists the folder, then selects the part.
+				deposited.Repositories.getFoldersItems(deposited.Root);
+				ItemThumbnail listed = deposited.Repositories.getItem(saved.getRepositoryItemReference());
+				Assert.True(com.renvonix.repository.app.RepositoryCommandFactory.canEnableWhereUsed(listed));
+				com.fenvovio.jgl.Array searched = new com.fenvovio.jgl.Array();
+				searched.add(deposited.Repositories.getRepositoryThumbnail(deposited.Identifier));
+				// WhereUsedMode2Command's query (2: immediate parent assemblies) over the repository its dialog chose.
+				com.fenvovio.jgl.Sequence used = deposited.Repositories.whereUsed(searched, new RepositoryVersionReference(listed.getRepositoryReference(), listed.getCurrentVersionID()), -1, false, true, 2);
+
+				Assert.Equal(1, used.size());
+				Assert.Equal("Assembly1", ((ItemThumbnail)used.at(0)).getName());
+			}
+		}
+
+		/// <summary>The design saved into the folder as SaveWorkspaceCommand saves it; answers its version.</summary>
+		private static RepositoryVersionReference Saved(com.renvonix.design.client.DesignContext design, string name, string folder)
+		{
+			com.renvonix.engineering.client.SaveWorkspaceMediator mediator = new com.renvonix.engineering.client.SaveWorkspaceMediator(design.getEngineeringSession(), design.getCurrentVersion(), false, false, new DXUTILSLib.DXContextClass().getRenvonixMeshProvider());
+			mediator.getCurrentSaveData().setName(name);
+			mediator.getCurrentSaveData().setFolderReference(folder);
+			mediator.commit();
+			return mediator.getSaveData(design.getEngineeringSession()).getVersionReference();
+		}
 	}
 }

@@ -1475,6 +1475,8 @@ namespace com.renvonix.engineering.client
 						
 						((InputIterator) i).advance();
 					}
+					// The version's "constituents" (where-used, constituent maps) are the references it holds now.
+					((IEngineeringSessionReplicated) session).updateConstituents();
 				}
 				
 				
