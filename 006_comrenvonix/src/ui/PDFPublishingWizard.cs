@@ -875,19 +875,8 @@ namespace com.renvonix.ui
 			DOCINFO docInfo = new DOCINFO();
 			docInfo.lpszDocName = getSessionName();
 			docInfo.lpszOutput = pdfFilePath;
-			if (com.ms.wfc.win32.Windows.StartDoc(hDC, docInfo) > 0)
-			{
-				com.renvonix.drawing.IDrawingSheet sheet = ((DrawingBrowser) ownerBrowser).getContext().getActiveDrawingSheet();
-				Graphics graphics = new Graphics(hDC);
-				com.ms.wfc.win32.Windows.StartPage(hDC);
-				((DrawingBrowser) ownerBrowser).getActiveSheetViewer().getCanvas().print(graphics, sheet.getExtents(false), true, false, null, sheet.hasFHLViews());
-				com.ms.wfc.win32.Windows.EndPage(hDC);
-				graphics.dispose();
-				com.ms.wfc.win32.Windows.EndDoc(hDC);
-				if (launchPDF)
-					mediator.openPDFFile(pdfFilePath);
-			}
-			com.ms.wfc.win32.Windows.DeleteDC(hDC);
+			if (com.renvonix.drawing.app.DrawingCommandFactory.PrintDrawingCommand.printSheets((DrawingBrowser) ownerBrowser, hDC, docInfo, null, false, true, false) && launchPDF)
+				mediator.openPDFFile(pdfFilePath);
 		}
 
 		private void openPDFInThread(String pdfFilePath, bool preview, PDFPublishItem itemToBePublished)

@@ -209,7 +209,8 @@ namespace com.renvonix.acis
 		/// <summary>A straight edge's unit direction, start to end.</summary>
 		public override VectorXYZ getDirection()
 		{
-			return isStraight() ? getAxis().direction.normalize() : null;
+			AxisXYZ axis = getAxis();
+			return axis == null ? null : axis.direction.normalize();
 		}
 
 		public override System.Double getDistance(TransformXYZ p0, ITopologyObject p1, TransformXYZ p2, PointXYZ[] p3, PointXYZ[] p4)
@@ -522,7 +523,8 @@ namespace com.renvonix.acis
 		public override System.Boolean isStraight()
 		{
 			PointXYZ start = getStartPoint(), end = getEndPoint();
-			return start != null && end != null && !start.Equals(end) && System.Math.Abs(getPerimeter() - start.distance(end)) <= 1E-09 * (1 + getPerimeter());
+			double perimeter = getPerimeter();
+			return start != null && end != null && !start.Equals(end) && System.Math.Abs(perimeter - start.distance(end)) <= 1E-09 * (1 + perimeter);
 		}
 
 		public override System.Boolean isToroidal()

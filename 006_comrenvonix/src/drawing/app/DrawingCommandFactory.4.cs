@@ -907,8 +907,7 @@ namespace com.renvonix.drawing.app
 
 			/// <summary>
 			/// Prints the sheets checked in the drawing print dialog, or the active sheet when none
-			/// is checked, a page each on the printer the dialog returns. Each sheet is made active
-			/// so that the sheet viewer's canvas draws it; the active sheet is restored after.
+			/// is checked, a page each on the printer the dialog returns.
 			/// </summary>
 			public override void execute()
 			{
@@ -918,14 +917,25 @@ namespace com.renvonix.drawing.app
 				{
 					return;
 				}
-				int hDC = dialog.getPrinterDC();
 				com.ms.win32.DOCINFO docInfo = new com.ms.win32.DOCINFO();
 				docInfo.lpszDocName = com.renvonix.executive.locale.LString.getLocalizedString("DLG_DrawingCommandFactory_809");
-				if (com.ms.wfc.win32.Windows.StartDoc(hDC, docInfo) > 0)
+				printSheets(browser, dialog.getPrinterDC(), docInfo, dialog.getPrintedSheets(), dialog.getPrintScreen(), dialog.getScaleToFit(), dialog.getPrintBlackAndWhite());
+			}
+
+			/// <summary>
+			/// Prints the given sheets (the active one when none is given) onto the device context as one
+			/// document, a page each. Each sheet is made active so that the sheet viewer's canvas draws it;
+			/// the active sheet is restored after. The context is deleted; false when the document could
+			/// not be started.
+			/// </summary>
+			public static bool printSheets(DrawingBrowser browser, int hDC, com.ms.win32.DOCINFO docInfo, int[] printed, bool printScreen, bool scaleToFit, bool blackAndWhite)
+			{
+				com.renvonix.drawing.client.DrawingContext context = browser.getContext();
+				bool started = com.ms.wfc.win32.Windows.StartDoc(hDC, docInfo) > 0;
+				if (started)
 				{
 					com.fenvovio.jgl.Sequence sheets = context.getDrawing().getSheets();
 					int activeIndex = sheets.indexOf(context.getActiveDrawingSheet());
-					int[] printed = dialog.getPrintedSheets();
 					if (printed == null || printed.Length == 0)
 					{
 						printed = new int[] { activeIndex };
@@ -937,13 +947,13 @@ namespace com.renvonix.drawing.app
 						IDrawingSheet sheet = context.getActiveDrawingSheet();
 						com.renvonix.ui.directX.GeometryCanvas canvas = browser.getActiveSheetViewer().getCanvas();
 						com.ms.wfc.win32.Windows.StartPage(hDC);
-						if (dialog.getPrintScreen())
+						if (printScreen)
 						{
-							canvas.printScreen(graphics, sheet.getExtents(false), dialog.getPrintBlackAndWhite());
+							canvas.printScreen(graphics, sheet.getExtents(false), blackAndWhite);
 						}
 						else
 						{
-							canvas.print(graphics, sheet.getExtents(false), dialog.getScaleToFit(), dialog.getPrintBlackAndWhite(), null, sheet.hasFHLViews());
+							canvas.print(graphics, sheet.getExtents(false), scaleToFit, blackAndWhite, null, sheet.hasFHLViews());
 						}
 						com.ms.wfc.win32.Windows.EndPage(hDC);
 					}
@@ -952,6 +962,7 @@ namespace com.renvonix.drawing.app
 					context.getSession().setActiveSheetByIndex(activeIndex);
 				}
 				com.ms.wfc.win32.Windows.DeleteDC(hDC);
+				return started;
 			}
 
 			public PrintDrawingCommand(DrawingBrowser b)

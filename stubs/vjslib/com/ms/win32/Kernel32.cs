@@ -480,25 +480,30 @@ namespace com.ms.win32
 			}
 		}
 
-		internal static readonly System.Collections.Generic.Dictionary<int, System.Diagnostics.Process> processes = new System.Collections.Generic.Dictionary<int, System.Diagnostics.Process>();
+		private static readonly System.Collections.Generic.Dictionary<int, System.Diagnostics.Process> processes = new System.Collections.Generic.Dictionary<int, System.Diagnostics.Process>();
 
 		/// <summary>A handle of this stand-in for the running process, 0 when there is none.</summary>
 		public static int OpenProcess(int desiredAccess, bool inheritHandle, int processId)
 		{
 			try
 			{
-				System.Diagnostics.Process process = System.Diagnostics.Process.GetProcessById(processId);
-				lock (processes)
-				{
-					processes[processId] = process;
-				}
-				return processId;
+				return handleOf(System.Diagnostics.Process.GetProcessById(processId));
 			}
 			catch (System.ArgumentException)
 			{
 				Fail(87);
 				return 0;
 			}
+		}
+
+		/// <summary>This stand-in's handle for a process (its id), known to the process calls from then on.</summary>
+		internal static int handleOf(System.Diagnostics.Process process)
+		{
+			lock (processes)
+			{
+				processes[process.Id] = process;
+			}
+			return process.Id;
 		}
 
 		/// <summary>exitCode[0] gets the exit code, or STILL_ACTIVE (0x103) while the process runs.</summary>

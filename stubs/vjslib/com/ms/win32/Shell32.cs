@@ -21,15 +21,7 @@ namespace com.ms.win32
 				}
 				System.Diagnostics.Process process = System.Diagnostics.Process.Start(start);
 				info.hInstApp = 33;
-				info.hProcess = process == null ? 0 : process.Id;
-				if (process != null)
-				{
-					// The handle is the process id, known to Kernel32's process calls (GetExitCodeProcess).
-					lock (Kernel32.processes)
-					{
-						Kernel32.processes[process.Id] = process;
-					}
-				}
+				info.hProcess = process == null ? 0 : Kernel32.handleOf(process);
 				return true;
 			}
 			catch (System.Exception)

@@ -198,10 +198,14 @@ namespace com.ms.wfc.ui
 		// it docks last, so it stands first among the peer's children.
 		private void dockFillLast()
 		{
+			if (!reversed())
+			{
+				return;
+			}
 			int n = 0;
 			foreach (WF.Control c in new System.Collections.ArrayList(peer.Controls))
 			{
-				if (c.Dock == WF.DockStyle.Fill && reversed())
+				if (c.Dock == WF.DockStyle.Fill)
 				{
 					peer.Controls.SetChildIndex(c, n++);
 				}
