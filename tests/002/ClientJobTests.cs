@@ -40,6 +40,19 @@ namespace tests.p002
 			}
 		}
 
+		/// <summary>
+		/// Waits until the session's notifications have reached the client's contexts. The client's
+		/// host has its UI thread take them before the next input (ApplicationHost sets
+		/// UIThreadNegotiator's producer); this host sets none, so the session's agent runs them on
+		/// its default negotiator, a RunnableQueue, beside the test's thread. Its waitUntilDone is
+		/// the signal, as the agent's own flush(true) waits on its queue.
+		/// </summary>
+		public static void AwaitNotifications(object session)
+		{
+			object agent = ((com.renvonix.net.collaboration.ReplicatingSession)Orb.getSingleton().narrow((IRemote)session)).getCollaborationSessionAgent();
+			((RunnableQueue)typeof(com.renvonix.net.collaboration.CollaborationSessionAgent).GetField("threadNegotiator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(agent)).waitUntilDone();
+		}
+
 		private static object Call(ClientContext client, string method)
 		{
 			try

@@ -92,5 +92,59 @@ System.Environment.Exit(0);
 
 			Assert.True(output.Contains("listed p017peer@p017") && !output.Contains("listed p017user@p017") && output.Contains("user information True"), output);
 		}
+
+		/// <summary>The Add/Remove dialog of the sharing page starts its selected teams with the policy's team names and
+		/// roles, which its OK reads back into the new policy (before, OK dropped every team of the policy).</summary>
+		[Fact]
+		public void TheAddRemoveDialogListsThePolicysTeamsAndRoles()
+		{
+			tests.p002.ClientRun.Ensure();
+			PublishingPolicy policy = new PublishingPolicy(new BoundUser("p006user@p017"));
+			policy.addTeamName("p006user@p017: p006team");
+			policy.addRole(new Role("p006user@p017: p006team", "Designer"));
+			PublishingDialog dialog = new PublishingDialog(null, policy, "p006", null, PublishingDialog.SHOW_TEAMS, "", "", false);
+			PrincipalListView teams = (PrincipalListView)typeof(PublishingDialog).GetField("selectTeamList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+			Assert.Equal(new object[] { "p006user@p017: p006team", new Role("p006user@p017: p006team", "Designer") }, System.Array.ConvertAll(teams.getItems(), item => ((PrincipalListItem)item).getTarget()));
+		}
+
+		// the client's own repository service (as prepareToRun creates it) and a local repository opened in it (as
+		// RepositoryContext.openLocalRepository does); then the sharing page's read of its policy from the server
+		private const string SHARE_STEP = @"var service = (com.renvonix.repository.IRepositoryService)com.renvonix.net.Orb.getSingleton().createService(null, ""com.renvonix.repository.server.RepositoryService"", ""RepositoryService"", new string[0]);
+var id = service.openRepository(client.getUserContext().getUser(), new com.renvonix.repository.RepositoryIdentifier(com.renvonix.os.OSAdapter.getSingleton().createNewGuid(), ""p006share""), System.Environment.GetEnvironmentVariable(""DIR""), null, false, true).getIdentifier();
+com.renvonix.admin.PublishingPolicy policy = null;
+for (int i = 0; i < 30 && policy == null; i++) try { policy = client.getAdmin().getRepositoryPublishingPolicy(client.getUserContext(), id); } catch (System.Exception e) { System.Console.WriteLine(""not yet: "" + e.Message); System.Threading.Thread.Sleep(1000); }
+System.Console.WriteLine(""sharing policy of "" + id.name + "": owner "" + (policy == null ? null : policy.owner) + "", shared with all "" + (policy != null && policy.isPublishedToAll));
+System.Environment.Exit(0);
+";
+
+		/// <summary>The Sharing tab of a client's own file-system repository: the server's admin learns of the
+		/// repository from the client's repository service and gives its policy (owned by the signed-in user, shared
+		/// with no one), where it answered "Object not found" while a repository it had never seen had no publishing.</summary>
+		[Fact]
+		public void TheServerGivesTheSharingPolicyOfTheClientsOwnRepository()
+		{
+			System.Type server = typeof(tests.p017.AdminServerTests);
+			Call("run", "-e '" + Const(server, "SEED") + "'", new string[0]);
+			string client = Const(typeof(SignInJobTests), "CLIENT");
+			string script = Path.GetTempFileName() + ".csx", dir = Directory.CreateDirectory(script + ".repository").FullName;
+			File.WriteAllText(script, client.Substring(0, client.LastIndexOf("System.Environment.Exit(0);")) + SHARE_STEP);
+			Process server0 = null;
+			string output;
+			try
+			{
+				Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + Const(server, "DB_SEED") + "\"") { UseShellExecute = false }).WaitForExit();
+				object[] start = { Const(server, "OS_SERVICES") + "\\\",\\\"ServerAlias=p017", null, new System.Text.StringBuilder(), "" };
+				server0 = (Process)Call("startServer", start);
+				output = (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", "p017user/p017-pw", "JOB", "", "DIR", dir });
+			}
+			finally
+			{
+				if (server0 != null) Call("stop", server0);
+				File.Delete(script);
+				if (Directory.Exists(dir)) Directory.Delete(dir, true);
+			}
+
+			Assert.True(output.Contains("sharing policy of p006share: owner p017user@p017, shared with all False"), output);
+		}
 	}
 }

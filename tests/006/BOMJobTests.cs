@@ -10,7 +10,8 @@ namespace tests.p006
 	/// <summary>
 	/// FILE_NEW_BOM behind the licence check (the licence state for BOMs and drawings is set by
 	/// reflection in the test only): the new empty table in a BOMContext as ClientShell.OpenNewBOM
-	/// builds it, its BOMEditor with the BOM module's plugin, whose edit command map runs APPEND_ROW;
+	/// builds it, its BOMEditor with the BOM module's plugin, listed by name in WORKSPACE's window list,
+	/// whose edit command map runs APPEND_ROW;
 	/// then the name that FILE > New asks for when "Prompt For Filenames" is on (NewItemPage).
 	/// </summary>
 	public class BOMJobTests
@@ -46,6 +47,7 @@ namespace tests.p006
 			bool bomDefaults = user.getValue(IBOMProfileKeys.BOM_PROTOTYPE_PRESENT) == null;
 			features.SetValue(client, new BOMFeatures());
 			BOMEditor editor = null;
+			ExportImportJobTests.Shell shell = new ExportImportJobTests.Shell();
 			try
 			{
 				BOMContext context = new BOMContext();
@@ -53,6 +55,10 @@ namespace tests.p006
 				editor = new BOMEditor(context, false, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new BOMModule().getEditorPlugin(user) }), true, null);
 				editor.show();
 				Assert.Equal(0, context.getTable().getRecordCount());
+				// WORKSPACE's list of open windows names it by its title before the product's title.
+				editor.setCommandShell(shell);
+				shell.addBrowser(editor);
+				Assert.Equal(com.renvonix.executive.locale.LString.getLocalizedString("DLG_BrowserCommandFactory_1403", new java.lang.Integer(1), "BOM1 - " + com.renvonix.executive.locale.LString.getLocalizedString("DOM_BILL_OF_MATERIALS")), new com.renvonix.ui.BrowserCommandFactory.WorkspaceIsOpenCommand(editor, 0).getMenuText());
 
 				editor.getCommandMap().getCommand(editor, "APPEND_ROW").execute();
 
@@ -71,6 +77,7 @@ namespace tests.p006
 				{
 					editor.dispose();
 				}
+				shell.dispose();
 				features.SetValue(client, enabler);
 				for (Profile p = user; bomDefaults && p != null; p = (Profile)prototype.GetValue(p))
 				{

@@ -97,6 +97,7 @@ namespace tests.p006
 			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
 			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.05, 0.03)), true, false, new EntityHeaderProperties(0, null));
 			sketchSession.commit();
+			tests.p002.ClientRun.AwaitNotifications(session);
 			com.renvonix.design.client.SM.TabMediator tab = (com.renvonix.design.client.SM.TabMediator)context.getTabMediator();
 
 			tab.activate();

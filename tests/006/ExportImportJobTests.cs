@@ -70,6 +70,47 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>A client shell as the Command Center is one, without its window's menus.</summary>
+		internal sealed class Shell : com.renvonix.app.ClientShell
+		{
+			public override ProfilePrototype getProfilePrototype() { return com.renvonix.app.CommandCenterProfilePrototype.getSingleton(); }
+		}
+
+		/// <summary>
+		/// The same refusal as IMPORT_FILE meets it (ImportFileHelper with the shell, after the file dialog):
+		/// the warning line that the message page lists is the refusal's message, not the exception's class name.
+		/// </summary>
+		[Fact]
+		public void ARefusedImportWarnsWithTheRefusalsMessage()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			string path = Path.Combine(Path.GetTempPath(), "p006-import-" + System.Guid.NewGuid().ToString("N") + ".txt");
+			File.WriteAllText(path, "not a model");
+			Shell shell = new Shell();
+			// The shell's profile set-up (initializeDesignProfile...) finds every prototype present in a profile of
+			// the test's own, so the user's profile and the shared prototypes' chains stay as they are.
+			FieldInfo userProfile = typeof(ClientContext).GetField("userProfile", BindingFlags.NonPublic | BindingFlags.Instance);
+			object user = userProfile.GetValue(client);
+			Profile present = new Profile();
+			foreach (string key in new string[] { com.renvonix.design.app.IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT, com.renvonix.design.app.IPartProfileKeys.PART_PROTOTYPE_PRESENT, com.renvonix.design.app.ISheetMetalProfileKeys.SHEET_METAL_PROTOTYPE_PRESENT, com.renvonix.design.app.IAssemblyProfileKeys.ASSEMBLY_PROTOTYPE_PRESENT, com.renvonix.design.app.IAssemblyExplodedViewProfileKeys.ASSEMBLYEXPLODEDVIEW_PROTOTYPE_PRESENT, com.renvonix.design.app.IDesignBooleanProfileKeys.DESIGNBOOLEAN_PROTOTYPE_PRESENT, com.renvonix.drawing.app.IDrawingProfileKeys.DRAWING_PROTOTYPE_PRESENT, IBOMProfileKeys.BOM_PROTOTYPE_PRESENT })
+			{
+				present.setValue(key, java.lang.Boolean.TRUE);
+			}
+			userProfile.SetValue(client, present);
+			try
+			{
+				com.renvonix.net.Out warnings = new com.renvonix.net.Out();
+				Assert.False(com.renvonix.engineering.app.ImportFileHelper.importFile(shell, new java.io.File(path), new ImportFileOperationOptions(), warnings, new string[1], null));
+				Assert.Equal("SERVER_THIS_FILE_CANNOT", ((com.fenvovio.jgl.Sequence)warnings.getArgument()).at(0));
+			}
+			finally
+			{
+				userProfile.SetValue(client, user);
+				shell.dispose();
+				File.Delete(path);
+			}
+		}
+
 		/// <summary>
 		/// CMD_PUBLISH_TO_PDF_FILE's publish (the wizard's mediator → the workspace → RenvonixToPDFConverter) of an item
 		/// for which no 3D model (U3D file) was recorded: refused before the PDF stand-in is called, no file, and the

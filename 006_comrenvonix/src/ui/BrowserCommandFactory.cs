@@ -50,7 +50,7 @@ namespace com.renvonix.ui
         /// </summary>
         private static int NO_WORKSPACES_OPEN;
         private static int currentWorkspaceOpen;
-        private static readonly String APP_TITLE;
+        private static readonly String APP_TITLE = StandardBrowser.getProductTitle();
 
         /// <summary>
         /// Commands that open a new window and can notify a caller once it is ready. Plain execute

@@ -23,7 +23,7 @@ namespace com.renvonix.admin.ui
 		}
 		
 		/// <summary>
-		/// Lists are filled only when SHOW_USERS is set. The constructor ends with updateControls
+		/// The user lists are filled only when SHOW_USERS is set, the selected teams only when SHOW_TEAMS is set. The constructor ends with updateControls
 		/// so the buttons match the empty edits and selections. Loading failures are reported and
 		/// leave the page usable with whatever was loaded.
 		/// </summary>
@@ -115,6 +115,13 @@ namespace com.renvonix.admin.ui
 						this.selectedUserList.endUpdate();
 					}
 					this.selectedUserList.resizeListWidth();
+				}
+				if ((showTypes & SHOW_TEAMS) == SHOW_TEAMS && currentPolicy != null)
+				{
+					// The policy's teams and roles, as processOk reads them back (a team name String or a Role).
+					for (int i = 0; i < currentPolicy.getTeamNames().size(); i++) this.selectTeamList.addItem(new PrincipalListItem(currentPolicy.getTeamNames().at(i)));
+					for (int i = 0; i < currentPolicy.getRoles().size(); i++) this.selectTeamList.addItem(new PrincipalListItem(currentPolicy.getRoles().at(i)));
+					this.selectTeamList.resizeListWidth();
 				}
 			}
 			catch (System.Exception t)

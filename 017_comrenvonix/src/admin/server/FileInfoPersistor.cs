@@ -148,7 +148,8 @@ namespace com.renvonix.admin.server
 		}
 		public Publishing3 readRepositoryPublishing(BoundUser owner,RepositoryIdentifier repositoryIdentifier,Guid ownerPrincipalID)
 		{
-			Publishing3 result = null;
+			// A repository with no file yet (a client's repository the server has not seen) starts unpublished.
+			Publishing3 result = getRepositoryPublishingFile(owner, repositoryIdentifier).exists() ? null : new Publishing3(ownerPrincipalID);
 			return result;
 		}
 		public Team3 readTeam(BoundUser owner,TeamThumbnail teamThumbnail)
