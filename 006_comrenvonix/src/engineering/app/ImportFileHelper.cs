@@ -421,7 +421,7 @@ namespace com.renvonix.engineering.app
 				// "out".
 				rc = false;
 				Object argument = tempOut.getArgument();
-                String strLog = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e).getMessage();
+                String strLog = e.Message;
                 if (strLog != null)
 				{
                     if (!(argument is com.fenvovio.jgl.Sequence))

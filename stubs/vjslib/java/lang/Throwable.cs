@@ -66,6 +66,7 @@ namespace java.lang
 		/// <summary>J#'s Object.clone(), which exception classes override.</summary>
 		public new virtual object MemberwiseClone() => base.MemberwiseClone();
 
-		public override string Message => detailMessage ?? GetType().FullName;
+		/// <summary>The converted code reads getMessage() as Message, so a class's own getMessage (LException's localized text) answers it.</summary>
+		public override string Message => getMessage() ?? GetType().FullName;
 	}
 }
