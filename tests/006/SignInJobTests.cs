@@ -57,6 +57,7 @@ class ScriptHost : IApplicationHost {
   public void storeIdentity(UserAndPassword identity) { }
   public void terminate() { }
 }
+class PageObserver : java.util.Observer { public void update(java.util.Observable o, object argument) { } }
 BindingFlags st = BindingFlags.NonPublic | BindingFlags.Static, ins = BindingFlags.NonPublic | BindingFlags.Instance;
 com.renvonix.executive.locale.Localizer.loadResources();
 typeof(com.renvonix.app.Client).GetMethod(""setDefaultConfigurationProperties"", st, null, System.Type.EmptyTypes, null).Invoke(null, null);
@@ -88,6 +89,13 @@ if (System.Environment.GetEnvironmentVariable(""JOB"") == ""read"")
       var f = e.nextElement() as com.renvonix.net.RemoteFile;
       if (f != null) System.Console.WriteLine(""read from "" + m.getSender() + "": "" + m.getTextMessage() + "" with "" + System.IO.File.ReadAllText(f.getFile().getAbsolutePath()));
     }
+// an options page's OK: the profile, observed as the pages observe it, saved locally and on the server
+if (System.Environment.GetEnvironmentVariable(""JOB"") == ""profile"") {
+  client.getUserProfile().addObserver(new PageObserver());
+  client.getUserProfile().setValue(""p006 option"", ""p006 "" + System.DateTime.Now.Ticks);
+  client.saveUserProfile();
+}
+System.Console.WriteLine(""option "" + client.getUserProfile().getValue(""p006 option""));
 System.Environment.Exit(0);
 ";
 
@@ -147,6 +155,17 @@ System.Environment.Exit(0);
 			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p006 text [0-9]+ with p006 file [0-9]+)");
 			Assert.True(sent.Success, string.Join("\n", outputs));
 			Assert.True(outputs[1].Contains("read from p017user@p017: " + sent.Groups[1].Value), string.Join("\n", outputs));
+		}
+
+		/// <summary>Options saved while signed in reach the server's copy of the profile, which the next sign-in
+		/// takes (the profile's observers, held weakly, are not sent; before, sending them failed).</summary>
+		[Fact]
+		public void OptionsSavedWhileSignedInAreTheProfileOfTheNextSignIn()
+		{
+			string[] outputs = RunClients("p017user/p017-pw", "profile", "p017user/p017-pw", "");
+
+			System.Text.RegularExpressions.Match saved = System.Text.RegularExpressions.Regex.Match(outputs[0], "option (p006 [0-9]+)");
+			Assert.True(saved.Success && outputs[1].Contains("option " + saved.Groups[1].Value), string.Join("\n", outputs));
 		}
 	}
 }

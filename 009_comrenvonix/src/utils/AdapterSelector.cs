@@ -523,6 +523,7 @@ namespace com.renvonix.utils
 	public class Alerter : Notable
 	{
 		
+		[global::System.NonSerialized][global::com.ms.vjsharp.cor.JavaFlags(130)]
 		private com.fenvovio.jgl.DList observers;
 		
 		public Alerter() 
@@ -594,6 +595,13 @@ namespace com.renvonix.utils
 			base.onDeserializingChild();
 			// The observer list restarts empty after deserialization, so observers are not carried
 			// over.
+			observers = new com.fenvovio.jgl.DList();
+		}
+		
+		[global::com.ms.vjsharp.cor.JavaThrownExceptions("2;java/lang/ClassNotFoundException;java/io/IOException;")]
+		private void readObject(global::java.io.ObjectInputStream stream)
+		{
+			stream.defaultReadObject();
 			observers = new com.fenvovio.jgl.DList();
 		}
 		

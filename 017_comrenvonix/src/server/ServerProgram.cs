@@ -13,6 +13,8 @@ namespace com.renvonix.server
 		public static void main(string[] args)
 		{
 			ApplicationContext.initializeClass(new ProblemReporter(), true);
+			// As the client's ApplicationHost does: the users' profiles are persisted through their surrogate.
+			com.fenvovio.jgl.serialization.SerializationContext.initializeClass(com.renvonix.app.SerializationSurrogateManager.getSingleton());
 			for (int i = 0; i < args.Length; i++)
 			{
 				// Split here, not by addRuntimeProperty(nameValue): service parameters hold spaces.

@@ -5,7 +5,7 @@ namespace com.renvonix.admin.server
         [com.ms.vjsharp.cor.JavaInterfaces("12;com/renvonix/admin/IAdmin;com/renvonix/admin/server/IServerAdmin;com/renvonix/admin/IUserAdmin;com/renvonix/net/IOrbEventSubscriber;com/renvonix/admin/server/IServerSecurityHandler;com/renvonix/repository/IRepositoryRenameHandler;com/renvonix/admin/server/CollaborationSessionShell+CollaborationSessionShell_ICallback;com/renvonix/admin/server/RepositoryServiceShell+RepositoryServiceShell_ICallback;com/renvonix/admin/server/MailboxManager+MailboxManager_ICallback;com/renvonix/admin/server/CalendarManager+CalendarManager_ICallback;com/renvonix/admin/server/BackupManager+BackupManager_ICallback;com/renvonix/admin/server/UserAdminWebService+UserAdminWebService_ICallback;")]
     public sealed partial class Admin : com.renvonix.net.ServiceAdapter, IAdmin, IServerAdmin, IUserAdmin, com.renvonix.net.IOrbEventSubscriber, IServerSecurityHandler, com.renvonix.repository.IRepositoryRenameHandler, CollaborationSessionShell.CollaborationSessionShell_ICallback, RepositoryServiceShell.RepositoryServiceShell_ICallback, MailboxManager.MailboxManager_ICallback, CalendarManager.CalendarManager_ICallback, BackupManager.BackupManager_ICallback, com.renvonix.admin.server.UserAdminWebService.UserAdminWebService_ICallback
     {
-        private static readonly string PUBLISH_USER_KEY;
+        private static readonly string PUBLISH_USER_KEY = "COLLABORATION_PUBLISH";
         public const string AUTHENTICATE_NONE_STRING = "AuthenticateNone";
         public const string AUTHENTICATE_OS_STRING = "AuthenticateOS";
         private const string THREAD_PROPERTY_INITIALIZATION = "Initialization";

@@ -717,8 +717,7 @@ namespace com.renvonix.admin.server
 			
 			try
 			{
-				FileStream inputStream = new FileStream(file.getAbsolutePath(), FileMode.Open, FileAccess.Read);
-				Object obj = FileHelper.readObjectFromFile(inputStream, null, null);
+				Object obj = FileHelper.readObjectFromFile(file, null, null);
 				if (!expectedClass.isInstance(obj))
 				{
 					throw new System.Exception("Persisted file does not contain an object of the expected class");
@@ -824,8 +823,7 @@ namespace com.renvonix.admin.server
 				ApplicationContext.debug("Persisting a " + str + " in file " + file);
 				// OpenOrCreate does not truncate, so a shorter object written over a longer file
 				// leaves trailing bytes of the old content.
-				FileStream outputStream = new FileStream(file.getAbsolutePath(), FileMode.OpenOrCreate, FileAccess.ReadWrite);
-				FileHelper.writeObjectToFile(_object, outputStream, null);
+				FileHelper.writeObjectToFile(_object, file, null);
 			}
 			catch (System.Exception)
 			{
