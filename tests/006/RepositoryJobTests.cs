@@ -262,6 +262,24 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>SaveWorkspaceCommand's page for saving into a repository lists a part's formats, and choosing one
+		/// gives the name its extension (before, the formats' names were null and the page threw).</summary>
+		[Fact]
+		public void TheRepositorySaveAsPageListsThePartsFormats()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.renvonix.design.client.DesignContext part = new com.renvonix.design.client.DesignContext();
+			part.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			com.renvonix.engineering.client.SaveWorkspaceMediator mediator = new com.renvonix.engineering.client.SaveWorkspaceMediator(part.getEngineeringSession(), part.getCurrentVersion(), false, false, new DXUTILSLib.DXContextClass().getRenvonixMeshProvider());
+			mediator.getCurrentSaveData().setName("Box");
+			com.renvonix.repository.app.SaveAsPropertiesPage page = new com.renvonix.repository.app.SaveAsPropertiesPage();
+			page.setSaveWorkspaceDataMediator(mediator);
+			page.fileOptionsComboBox.setSelectedIndex(1);
+
+			Assert.Equal("STEP AP203 file (*.stp)", page.fileOptionsComboBox.getItems()[1]);
+			Assert.Equal("Box.stp", mediator.getCurrentSaveData().getName());
+		}
+
 		/// <summary>The design saved into the folder as SaveWorkspaceCommand saves it; answers its version.</summary>
 		private static RepositoryVersionReference Saved(com.renvonix.design.client.DesignContext design, string name, string folder)
 		{
