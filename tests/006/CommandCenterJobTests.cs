@@ -13,6 +13,21 @@ namespace tests.p006
 	/// </summary>
 	public class CommandCenterJobTests
 	{
+		/// <summary>The tray's TRAY_ICON_TOAST_ENABLED turns toasts off and keeps that in the user's profile, under
+		/// the key that the host's run reads at the next start (the key was lost, and the command threw).</summary>
+		[Fact]
+		public void TheTrayToastCommandKeepsItsChoiceInTheProfile()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			// The command needs only the host's toast flag; the host's constructor sets process-wide handlers.
+			com.renvonix.app.ApplicationHost host = (com.renvonix.app.ApplicationHost)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.ApplicationHost));
+			typeof(com.renvonix.app.ApplicationHost).GetField("isToastEnabled", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(host, true);
+			new com.renvonix.app.ApplicationHost.ToastEnabledCommand(host).execute();
+
+			string key = (string)typeof(com.renvonix.app.ApplicationHost).GetField("ENABLE_TOAST_KEY", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			Assert.Equal(java.lang.Boolean.FALSE, client.getUserProfile().getValue(key));
+		}
+
 		[Fact]
 		public void EachNewFileKindAndRecentFileGetsItsOwnCommand()
 		{

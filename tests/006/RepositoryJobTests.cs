@@ -280,6 +280,39 @@ namespace tests.p006
 			Assert.Equal("Box.stp", mediator.getCurrentSaveData().getName());
 		}
 
+		/// <summary>A resizable form of the save pages (StdWindowsForm, wired as SaveFilePage wires it) opens again at
+		/// the size it was left at (before, the size was divided by a scale of 0).</summary>
+		[Fact]
+		public void ASaveFormOpensAgainAtTheSizeItWasLeftAt()
+		{
+			tests.p002.ClientRun.Ensure();
+			string title = "p006-" + System.Guid.NewGuid().ToString("N");
+			int width;
+			using (SizedForm first = new SizedForm(title))
+			{
+				first.Show();
+				first.Size = new System.Drawing.Size(420, 310);
+				width = first.ClientSize.Width;
+				first.dispose();
+			}
+			using (SizedForm second = new SizedForm(title))
+			{
+				second.Show();
+				Assert.Equal(width, second.Width);
+			}
+		}
+
+		private sealed class SizedForm : StdWindowsForm
+		{
+			public SizedForm(string title)
+			{
+				Text = title;
+				FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
+				Resize += onResize;
+				HandleCreated += onCreateHandle;
+			}
+		}
+
 		/// <summary>The design saved into the folder as SaveWorkspaceCommand saves it; answers its version.</summary>
 		private static RepositoryVersionReference Saved(com.renvonix.design.client.DesignContext design, string name, string folder)
 		{

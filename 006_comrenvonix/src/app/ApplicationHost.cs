@@ -14,7 +14,7 @@ namespace com.renvonix.app
         private static readonly com.renvonix.web.app.WebControlCommandMap webControlCommandMap;
         private const int PBT_APMSUSPEND = 4;
         private const string APP_HOST_OPTIONS_PROFILE_KEY = "ApplicationHost.Options";
-        private static readonly string ENABLE_TOAST_KEY;
+        private static readonly string ENABLE_TOAST_KEY = APP_HOST_OPTIONS_PROFILE_KEY + "\\Enable Toast";
         private const string ENABLE_RECONNECT_MESSAGE = "Do not show reconnect Server Message";
         private const int CODE_WINDOWS_LOGON = 200;
         private const int CODE_WINDOWS_LOGOUT = 201;

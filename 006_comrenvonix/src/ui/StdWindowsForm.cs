@@ -23,8 +23,8 @@ namespace com.renvonix.ui
 	/// </summary>
 	public class StdWindowsForm : WindowsFormsForm
 	{
-		private static readonly double logicalScaleX;
-		private static readonly double logicalScaleY;
+		private static readonly double logicalScaleX = 1d;
+		private static readonly double logicalScaleY = 1d;
 		/// <summary>
 		/// Shared by all instances and loaded from the profile on first use, so every dialog adds
 		/// to the same tables.
