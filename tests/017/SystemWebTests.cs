@@ -24,5 +24,21 @@ namespace tests.p017
 			web.setUserPuid(user, Puid.NULL_PUID);
 			Assert.Equal(new Puid("S-1-5-21-7"), web.getPuidForUser(user, true));
 		}
+
+		/// <summary>The notifier of the clients that watch a user: one who comes online reads as online, an away
+		/// one as online and away, one who leaves as offline (before, each status was a null and read as offline).</summary>
+		[Fact]
+		public void AUserWhoComesOnlineReadsAsOnlineToTheWatchingClients()
+		{
+			EngineStart.Ensure();
+			ClientSessionNotifier notifier = new ClientSessionNotifier();
+			BoundUser user = new BoundUser("web2@p017");
+			notifier.onUserOnline(user);
+			Assert.Equal(UserStatus.STATUS_ONLINE, notifier.getStatus(user));
+			notifier.onUserExtendedStatusChange(user, UserStatus.EX_STATUS_AWAY);
+			Assert.Equal(UserStatus.STATUS_ONLINE | UserStatus.EX_STATUS_AWAY, notifier.getStatus(user));
+			notifier.onUserOffline(user);
+			Assert.Equal(ClientSessionNotifier.STATUS_OFFLINE, notifier.getStatus(user));
+		}
 	}
 }

@@ -22,18 +22,18 @@ namespace com.renvonix.admin.server {
         /// seconds.
         /// </summary>
         private const long CLOCK_INTERVAL = 15000L;
-        private static readonly java.lang.Integer ONLINE;
-        private static readonly java.lang.Integer BUSY;
-        private static readonly java.lang.Integer AWAY;
-        private static readonly java.lang.Integer APPEAR_OFFLINE;
+        private static readonly java.lang.Integer ONLINE = new java.lang.Integer(com.renvonix.admin.UserStatus.STATUS_ONLINE);
+        private static readonly java.lang.Integer BUSY = new java.lang.Integer(com.renvonix.admin.UserStatus.STATUS_ONLINE | com.renvonix.admin.UserStatus.EX_STATUS_BUSY);
+        private static readonly java.lang.Integer AWAY = new java.lang.Integer(com.renvonix.admin.UserStatus.STATUS_ONLINE | com.renvonix.admin.UserStatus.EX_STATUS_AWAY);
+        private static readonly java.lang.Integer APPEAR_OFFLINE = new java.lang.Integer(com.renvonix.admin.UserStatus.STATUS_ONLINE | com.renvonix.admin.UserStatus.EX_STATUS_APPEAR_OFFLINE);
         /// <summary>
         /// NEED_AA_LINKS, NEED_OBJECTS and NEED_BOTH are compared by reference in the need-tracking
         /// code and in syncClients, so only these shared instances may be stored in
         /// needyClientSessionMap.
         /// </summary>
-        private static readonly java.lang.Integer NEED_AA_LINKS;
-        private static readonly java.lang.Integer NEED_OBJECTS;
-        private static readonly java.lang.Integer NEED_BOTH;
+        private static readonly java.lang.Integer NEED_AA_LINKS = new java.lang.Integer(1);
+        private static readonly java.lang.Integer NEED_OBJECTS = new java.lang.Integer(2);
+        private static readonly java.lang.Integer NEED_BOTH = new java.lang.Integer(3);
         private readonly com.fenvovio.jgl.HashSet clientSessionSet;
         private readonly com.fenvovio.jgl.HashMap needyClientSessionMap;
         private readonly com.fenvovio.jgl.HashSet disabledUserSet;
