@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using com.renvonix.admin;
@@ -62,6 +63,31 @@ System.Environment.Exit(0);
 			return (string)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		}
 
+		/// <summary>Seeds the README's users and the admin database (with the SQL given after it), starts the server
+		/// with OS authentication and the alias p017, and runs SignInJobTests' client script, signed in as p017user,
+		/// with the step in place of its end; gives what the client printed.</summary>
+		private static string RunClientStep(string step, string sql, params string[] environment)
+		{
+			System.Type server = typeof(tests.p017.AdminServerTests);
+			Call("run", "-e '" + Const(server, "SEED") + "'", new string[0]);
+			string client = Const(typeof(SignInJobTests), "CLIENT");
+			string script = Path.GetTempFileName() + ".csx";
+			File.WriteAllText(script, client.Substring(0, client.LastIndexOf("System.Environment.Exit(0);")) + step);
+			Process server0 = null;
+			try
+			{
+				Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + Const(server, "DB_SEED") + sql + "\"") { UseShellExecute = false }).WaitForExit();
+				object[] start = { Const(server, "OS_SERVICES") + "\\\",\\\"ServerAlias=p017", null, new System.Text.StringBuilder(), "" };
+				server0 = (Process)Call("startServer", start);
+				return (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", "p017user/p017-pw", "JOB", "" }.Concat(environment).ToArray());
+			}
+			finally
+			{
+				if (server0 != null) Call("stop", server0);
+				File.Delete(script);
+			}
+		}
+
 		/// <summary>The publishing dialog lists the users that the server publishes (admin.getUsers; p017peer is
 		/// published to all for this test, as its publishing row says), not the signed-in user, and its user
 		/// information command applies to the one listed user.</summary>
@@ -69,25 +95,14 @@ System.Environment.Exit(0);
 		public void ThePublishingDialogOfTheAdministrationPagesListsAPublishedUserFromTheServer()
 		{
 			const string publish = "UPDATE RenvonixServer_Publishing p JOIN RenvonixServer_User u ON p.entityID = u.userID SET p.isPublishedToAll = {0} WHERE u.userName = 'p017peer@p017'";
-			System.Type server = typeof(tests.p017.AdminServerTests);
-			Call("run", "-e '" + Const(server, "SEED") + "'", new string[0]);
-			string client = Const(typeof(SignInJobTests), "CLIENT");
-			string script = Path.GetTempFileName() + ".csx";
-			File.WriteAllText(script, client.Substring(0, client.LastIndexOf("System.Environment.Exit(0);")) + ADMIN_STEP);
-			Process server0 = null;
 			string output;
 			try
 			{
-				Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + Const(server, "DB_SEED") + " " + string.Format(publish, 1) + "\"") { UseShellExecute = false }).WaitForExit();
-				object[] start = { Const(server, "OS_SERVICES") + "\\\",\\\"ServerAlias=p017", null, new System.Text.StringBuilder(), "" };
-				server0 = (Process)Call("startServer", start);
-				output = (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", "p017user/p017-pw", "JOB", "" });
+				output = RunClientStep(ADMIN_STEP, " " + string.Format(publish, 1));
 			}
 			finally
 			{
-				if (server0 != null) Call("stop", server0);
 				Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + string.Format(publish, 0) + "\"") { UseShellExecute = false }).WaitForExit();
-				File.Delete(script);
 			}
 
 			Assert.True(output.Contains("listed p017peer@p017") && !output.Contains("listed p017user@p017") && output.Contains("user information True"), output);
@@ -123,25 +138,15 @@ System.Environment.Exit(0);
 		[Fact]
 		public void TheServerGivesTheSharingPolicyOfTheClientsOwnRepository()
 		{
-			System.Type server = typeof(tests.p017.AdminServerTests);
-			Call("run", "-e '" + Const(server, "SEED") + "'", new string[0]);
-			string client = Const(typeof(SignInJobTests), "CLIENT");
-			string script = Path.GetTempFileName() + ".csx", dir = Directory.CreateDirectory(script + ".repository").FullName;
-			File.WriteAllText(script, client.Substring(0, client.LastIndexOf("System.Environment.Exit(0);")) + SHARE_STEP);
-			Process server0 = null;
+			string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "p006share-" + System.Guid.NewGuid().ToString("N"))).FullName;
 			string output;
 			try
 			{
-				Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + Const(server, "DB_SEED") + "\"") { UseShellExecute = false }).WaitForExit();
-				object[] start = { Const(server, "OS_SERVICES") + "\\\",\\\"ServerAlias=p017", null, new System.Text.StringBuilder(), "" };
-				server0 = (Process)Call("startServer", start);
-				output = (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", "p017user/p017-pw", "JOB", "", "DIR", dir });
+				output = RunClientStep(SHARE_STEP, "", "DIR", dir);
 			}
 			finally
 			{
-				if (server0 != null) Call("stop", server0);
-				File.Delete(script);
-				if (Directory.Exists(dir)) Directory.Delete(dir, true);
+				Directory.Delete(dir, true);
 			}
 
 			Assert.True(output.Contains("sharing policy of p006share: owner p017user@p017, shared with all False"), output);
