@@ -75,6 +75,35 @@ namespace tests.p011
 			Assert.Equal("7", grid.getCell(2, 1).getText());
 		}
 
+		/// <summary>
+		/// A key typed in the focused grid of a shown window starts the cell's edit: the grid hands the focus to
+		/// its editor, and its own lost focus, finding the focus in that editor, keeps the edit open.
+		/// </summary>
+		[Fact]
+		public void AKeyTypedInTheFocusedGridOpensTheCellsEditor()
+		{
+			TestGrid grid = NewGrid(NewTable(new Part("nut", 2)));
+			com.ms.wfc.ui.Form form = new com.ms.wfc.ui.Form();
+			form.setSize(320, 240);
+			grid.setDock(com.ms.wfc.ui.ControlDock.FILL);
+			form.add(grid);
+			try
+			{
+				form.setVisible(true);
+				grid.setCell(1, 1);
+				grid.focus();
+				grid.onKeyPress(new com.ms.wfc.ui.KeyPressEvent('7'));
+
+				Assert.True(grid.getIsEditingCell());
+				Assert.True(grid.getCellEditor().getVisible());
+				Assert.Equal("27", grid.getCellEditor().getText());
+			}
+			finally
+			{
+				form.dispose();
+			}
+		}
+
 		private bool vetoEdits;
 
 		private void onAfterEdit(object source, AfterEditEvent e)

@@ -616,10 +616,16 @@ namespace com.ms.wfc.ui
 		}
 
 
+		/// <summary>As Win32's GetFocus: a window that is taking the focus has it already while the one losing it
+		/// handles its WM_KILLFOCUS (Mono sets the new window's focus only after that message).</summary>
 		public virtual bool getFocused()
 		{
-			return peer.Focused;
+			return peer.Focused || (focusTaker != System.IntPtr.Zero && peer.IsHandleCreated && peer.Handle == focusTaker);
 		}
+
+		/// <summary>The window that takes the focus (WM_KILLFOCUS's wParam) while a peer handles that message.</summary>
+		[System.ThreadStatic]
+		private static System.IntPtr focusTaker;
 
 		public virtual bool focus()
 		{
@@ -1682,7 +1688,19 @@ namespace com.ms.wfc.ui
 					return;
 				}
 				global::com.ms.wfc.app.Message wm = new global::com.ms.wfc.app.Message(m);
-				owner.wndProc(wm);
+				System.IntPtr taker = focusTaker;
+				if (m.Msg == 0x0008)
+				{
+					focusTaker = m.WParam;
+				}
+				try
+				{
+					owner.wndProc(wm);
+				}
+				finally
+				{
+					focusTaker = taker;
+				}
 				m = wm.toSystem();
 			}
 
