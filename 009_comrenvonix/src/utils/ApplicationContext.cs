@@ -625,7 +625,8 @@ namespace com.renvonix.utils
 		}
 
 		/// <summary>The installation's home folder, from the HomeDirectory value of the program's
-		/// local machine key, or c:\Renvonix when it is not set.</summary>
+		/// local machine key, or c:\Renvonix when it is not set, written with this system's separator
+		/// as the paths that the callers join to it are.</summary>
 		public static System.String getHomeDirectoryPath()
 		{
 			lock (typeof(ApplicationContext))
@@ -634,7 +635,7 @@ namespace com.renvonix.utils
 				{
 					RegistryKey key = Registry.LOCAL_MACHINE.getSubKey(DEFAULT_RENVONIX_REG_KEY_PATH, true);
 					object home = (key != null) ? key.getValue("HomeDirectory") : null;
-					homeDirectoryPath = (home != null) ? home.ToString() : DEFAULT_HOME_DIRECTORY_PATH;
+					homeDirectoryPath = (home != null) ? home.ToString() : DEFAULT_HOME_DIRECTORY_PATH.Replace('\\', System.IO.Path.DirectorySeparatorChar);
 				}
 				return homeDirectoryPath;
 			}
