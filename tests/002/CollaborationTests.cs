@@ -44,6 +44,11 @@ namespace tests.p002
 			ClientContext client = ClientRun.Ensure();
 			int logLevel = ApplicationContext.getSingleton().getLogLevel();
 			ApplicationContext.getSingleton().setLogLevel(3);
+			// The client runs inside the executive that the start made from HomeDirectory: a
+			// recorded change's origin is its instance.
+			System.Reflection.FieldInfo executive = typeof(com.renvonix.executive.Executive).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			object executiveBefore = executive.GetValue(null);
+			tests.p005.SplashDriver.WithHomeDirectory(Path.GetFullPath(ApplicationContext.getHomeDirectoryPath()), () => com.renvonix.executive.Executive.getSingleton());
 			try
 			{
 				System.DateTime start = System.DateTime.Now.AddSeconds(-1);
@@ -71,6 +76,7 @@ namespace tests.p002
 			finally
 			{
 				ApplicationContext.getSingleton().setLogLevel(logLevel);
+				executive.SetValue(null, executiveBefore);
 			}
 		}
 	}
