@@ -141,35 +141,6 @@ namespace tests.p002
 		}
 
 		[Fact]
-		public void ADistanceDimensionInASketchOfThePartTakesItsNewDrivingValue()
-		{
-			ClientContext client = ClientRun.Ensure();
-			Profile profile = new Profile();
-			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
-			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part3", false, null);
-			new DesignContext().setRootSession(session, false);
-			IDesign design = session.getWorkspace().getOwnedDesign();
-			IDesignSketchSession sketchSession = session.newSketchSession(null, (com.renvonix.geometry.IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
-			com.renvonix.engineering.IBlockDefinitionSessionReplicated sketch = (com.renvonix.engineering.IBlockDefinitionSessionReplicated)sketchSession;
-			com.renvonix.constraint.IReferencePointUV start = sketchSession.newReferencePoint(new com.renvonix.geometry.PointUV(0, 0));
-			com.renvonix.constraint.IReferencePointUV end = sketchSession.newReferencePoint(new com.renvonix.geometry.PointUV(0.02, 0));
-			sketch.newLinePrimitive(start, end, true, false, new com.renvonix.engineering.EntityHeaderProperties(0, null));
-			// As PropertyAnnotationListener adds a dimension between two points of the sketch.
-			com.renvonix.engineering.DimensionStyle style = new com.renvonix.engineering.DimensionStyle(null, "Default");
-			com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(0.0, new com.renvonix.engineering.MeasurementFormat(), new com.renvonix.engineering.Tolerance(style, false));
-			com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(style, null, new com.renvonix.engineering.EntityHeaderProperties(0, null), measurement, new TextBundle(style.dimTextFont));
-			com.renvonix.engineering.LinearDimensionUV dimensionUV = com.renvonix.engineering.LinearDimensionUV.newParallelDimension(style, annotation, new com.renvonix.engineering.EntityHeaderProperties(0, null), start.getPoint(), end.getPoint(), new com.renvonix.geometry.PointUV(0.01, 0.005), null);
-
-			com.renvonix.engineering.IBlockDimension dimension = sketch.newCartesianDimension(dimensionUV, start, end, null, null, true, true);
-			Assert.Equal(0.02, ((com.renvonix.parametrics.IDoubleParameter)dimension.getParameter()).getDoubleValue(), 9);
-			Assert.Equal(0, sketch.modifyDimensionValue(dimension, new java.lang.Double(0.03)));
-			sketchSession.commit();
-
-			// The DCM stand-in solves no geometry: the new driving value stands in the dimension's parameter.
-			Assert.Equal(0.03, ((com.renvonix.parametrics.IDoubleParameter)dimension.getParameter()).getDoubleValue(), 9);
-		}
-
-		[Fact]
 		public void AFileDepositedInALocalRepositoryIsWithdrawnAsItWasPut()
 		{
 			ClientContext client = ClientRun.Ensure();

@@ -47,29 +47,6 @@ namespace tests.p006
 			}
 		}
 
-		/// <summary>
-		/// A file of a kind that no translator takes (here .txt, which ImportFileHelper hands on with the
-		/// default file type): the mediator that ImportFileHelper calls throws the design factory's
-		/// refusal, SERVER_THIS_FILE_CANNOT, as an ImportException, which the helper turns into a warning line.
-		/// </summary>
-		[Fact]
-		public void AFileOfAKindNotTakenIsRefusedByTheImportMediator()
-		{
-			ClientContext client = tests.p002.ClientRun.Ensure();
-			string path = Path.Combine(Path.GetTempPath(), "p006-import-" + System.Guid.NewGuid().ToString("N") + ".txt");
-			File.WriteAllText(path, "not a model");
-			try
-			{
-				ImportFileMediator mediator = new ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
-				ImportFileMediator.ImportException refused = Assert.Throws<ImportFileMediator.ImportException>(() => mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(path), true, true), new ImportFileOperationOptions(), new com.renvonix.net.Out(), new string[1]));
-				Assert.Equal("SERVER_THIS_FILE_CANNOT", ((com.renvonix.executive.locale.LException)refused.getInnerException()).getResourceID());
-			}
-			finally
-			{
-				File.Delete(path);
-			}
-		}
-
 		/// <summary>A client shell as the Command Center is one, without its window's menus.</summary>
 		internal sealed class Shell : com.renvonix.app.ClientShell
 		{
@@ -77,8 +54,10 @@ namespace tests.p006
 		}
 
 		/// <summary>
-		/// The same refusal as IMPORT_FILE meets it (ImportFileHelper with the shell, after the file dialog):
-		/// the warning line that the message page lists is the refusal's message, not the exception's class name.
+		/// A file of a kind that no translator takes (here .txt, which ImportFileHelper hands on with the
+		/// default file type), as IMPORT_FILE meets it (ImportFileHelper with the shell, after the file dialog):
+		/// the design factory refuses it, SERVER_THIS_FILE_CANNOT, the mediator throws that as an ImportException,
+		/// and the warning line that the message page lists is the refusal's message, not the exception's class name.
 		/// </summary>
 		[Fact]
 		public void ARefusedImportWarnsWithTheRefusalsMessage()

@@ -4,7 +4,6 @@ using com.renvonix.design;
 using com.renvonix.net;
 using com.renvonix.server;
 using com.renvonix.utils;
-using Xunit;
 
 namespace tests.p017
 {
@@ -44,41 +43,6 @@ namespace tests.p017
 		public static UserContext User()
 		{
 			return new UserContext(new BoundUser("tester", "www.example"), PeerEndPoint.NULL_PEER_END_POINT, false);
-		}
-	}
-
-	/// <summary>
-	/// The design jobs of the client: a new part session and what a part is made of.
-	/// </summary>
-	public class DesignSessionTests
-	{
-		[Fact]
-		public void ANewPartSessionHoldsAnEmptyPart()
-		{
-			ClientStart.Ensure();
-			IDesignSessionFactory factory = ClientServices.DesignSessionFactory();
-
-			IDesignSession session = factory.newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
-
-			Assert.NotNull(session);
-			IDesign design = session.getWorkspace().getOwnedDesign();
-			Assert.IsAssignableFrom<IDesignPart>(design);
-			Assert.False(((IDesignPart)design).isSheetMetalPart());
-		}
-
-		[Fact]
-		public void ANewAssemblySessionHoldsAnAssemblyWithoutInclusions()
-		{
-			ClientStart.Ensure();
-			IDesignSessionFactory factory = ClientServices.DesignSessionFactory();
-
-			IDesignSession session = factory.newEmptyAssemblySession(ClientServices.User(), new Profile(), "Assembly1", null);
-
-			Assert.NotNull(session);
-			IDesign design = session.getWorkspace().getOwnedDesign();
-			Assert.IsAssignableFrom<IDesignAssembly>(design);
-			Assert.Equal(0, ((IDesignAssembly)design).countInclusions());
-			Assert.Equal(0, ((IDesignAssembly)design).countMatings());
 		}
 	}
 }

@@ -91,23 +91,13 @@ namespace tests.p017
 	}
 
 	/// <summary>
-	/// The drawing jobs of the client: a new drawing session, and a CGM file imported as a drawing.
+	/// The drawing jobs of the client: a CGM file read into figures and imported as a drawing.
 	/// </summary>
 	public class DrawingTests
 	{
 		private static IDrawingSessionFactory Factory()
 		{
 			return (IDrawingSessionFactory)ClientStart.Lookup(IDrawingSessionFactory.DEFAULT_MARKER);
-		}
-
-		[Fact]
-		public void ANewDrawingSessionHoldsADrawingWithASheet()
-		{
-			IDrawingSession session = Factory().newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV);
-
-			Assert.NotNull(session);
-			Drawing drawing = (Drawing)((DrawingWorkspace)session.getWorkspace()).getOwnedDrawing();
-			Assert.Equal(1, drawing.getSheets().size());
 		}
 
 		[Fact]

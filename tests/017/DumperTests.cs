@@ -37,48 +37,34 @@ namespace tests.p017
 			return new Guid(System.Guid.NewGuid().ToString("B").ToUpperInvariant());
 		}
 
+		/// <summary>TeamSystemInfo, Publishing3 and UserSystemInfo .main: each prints the fields of the object its file holds.</summary>
 		[Fact]
-		public void TeamSystemInfoDumpsItsIdAndRoles()
+		public void EachServerObjectDumperPrintsTheFieldsOfTheObjectItsFileHolds()
 		{
 			Guid team = NewGuid();
-			TeamSystemInfo info = new TeamSystemInfo(team);
+			TeamSystemInfo teamInfo = new TeamSystemInfo(team);
 			Guid role = NewGuid();
-			info.addRoleToRoleIDPair(new com.fenvovio.jgl.Pair("Designers", role));
-
-			string text = Run(info, TeamSystemInfo.main);
-
-			Assert.True(text.Contains("teamID = " + team), text);
-			Assert.True(text.Contains("Designers"), text);
-			Assert.True(text.Contains(role.ToString()), text);
-		}
-
-		[Fact]
-		public void Publishing3DumpsItsOwnerAndFlags()
-		{
+			teamInfo.addRoleToRoleIDPair(new com.fenvovio.jgl.Pair("Designers", role));
 			Guid owner = NewGuid();
-			Publishing3 publishing = new Publishing3(owner, true);
-
-			string text = Run(publishing, Publishing3.main);
-
-			Assert.True(text.Contains("isPublishedToAll = true"), text);
-			Assert.True(text.Contains("ownerID = " + owner), text);
-		}
-
-		[Fact]
-		public void UserSystemInfoDumpsItsIdAndOwnedTeams()
-		{
-			UserSystemInfo info = new UserSystemInfo(1);
+			UserSystemInfo userInfo = new UserSystemInfo(1);
 			Guid user = NewGuid();
-			info.setUserID(user);
-			info.addOwnedTeamName("Tooling");
+			userInfo.setUserID(user);
+			userInfo.addOwnedTeamName("Tooling");
 
-			string text = Run(info, UserSystemInfo.main);
+			string teamText = Run(teamInfo, TeamSystemInfo.main);
+			string publishingText = Run(new Publishing3(owner, true), Publishing3.main);
+			string userText = Run(userInfo, UserSystemInfo.main);
 
-			Assert.True(text.Contains("userType = 1"), text);
-			Assert.True(text.Contains("userID = " + user), text);
-			Assert.True(text.Contains("    Tooling"), text);
+			Assert.True(teamText.Contains("teamID = " + team), teamText);
+			Assert.True(teamText.Contains("Designers"), teamText);
+			Assert.True(teamText.Contains(role.ToString()), teamText);
+			Assert.True(publishingText.Contains("isPublishedToAll = true"), publishingText);
+			Assert.True(publishingText.Contains("ownerID = " + owner), publishingText);
+			Assert.True(userText.Contains("userType = 1"), userText);
+			Assert.True(userText.Contains("userID = " + user), userText);
+			Assert.True(userText.Contains("    Tooling"), userText);
 		}
-	
+
 		/// <summary>
 		/// A message stored by the server's file mailbox (reference count, then the serialized
 		/// message) is printed by FileMessageHandler -M.
@@ -110,5 +96,5 @@ namespace tests.p017
 			Assert.True(text.Contains("subject: Bracket"), text);
 			Assert.True(text.Contains("The bracket is ready."), text);
 		}
-}
+	}
 }

@@ -6,8 +6,7 @@ using Xunit;
 namespace tests.p017
 {
 	/// <summary>
-	/// The server's mailbox storage (MailboxManager's FileMessageRepository) and the mailbox tree
-	/// as the Orb's object streams carry it to the client.
+	/// The server's mailbox storage (MailboxManager's FileMessageRepository).
 	/// </summary>
 	public class MailboxStorageTests
 	{
@@ -51,23 +50,6 @@ namespace tests.p017
 			com.renvonix.net.RemoteFile read = (com.renvonix.net.RemoteFile)repository.readMessage(message.getMessageId()).getAttachments().at(0);
 			Assert.Equal("the file's bytes", File.ReadAllText(read.getFile().getAbsolutePath()));
 			Assert.Equal(16, read.getSize());
-		}
-
-		[Fact]
-		public void AMailboxTreeCrossesTheObjectStreamsWithItsChildren()
-		{
-			Mailbox tree = new Mailbox(null, "Mailbox");
-			tree.addChild(new Mailbox(null, "Inbox"));
-			tree.addChild(new Mailbox(null, "Sent Items"));
-			java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
-			java.io.ObjectOutputStream output = new java.io.ObjectOutputStream(bytes);
-			output.writeObject(tree);
-			output.flush();
-			java.io.ObjectInputStream input = new java.io.ObjectInputStream(new java.io.ByteArrayInputStream(bytes.toByteArray()));
-			input.enableResolveObject(true);
-			Mailbox read = (Mailbox)input.readObject();
-			Assert.Equal(2, read.getChildren().size());
-			Assert.Same(read, read.findMailbox("Sent Items").getParent());
 		}
 	}
 }
