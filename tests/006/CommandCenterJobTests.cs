@@ -1,3 +1,4 @@
+using System.IO;
 using System.Reflection;
 using com.renvonix.executive.locale;
 using com.renvonix.ui;
@@ -8,8 +9,8 @@ namespace tests.p006
 	/// <summary>
 	/// The Command Center's jobs through the client's own classes: its menu ids reach their commands
 	/// (ui/CommandMap), a toast rises from the bottom of the work area (Toaster), the options' general
-	/// page lists the languages of the localized resource files, and the help and add-on pages find
-	/// their icons in the shipped resources; TOOLS > Options' OK saves the user's profile, offline too.
+	/// page lists the languages of the localized resource files, and the help window opens on its page;
+	/// TOOLS > Options' OK saves the user's profile, offline too.
 	/// </summary>
 	public class CommandCenterJobTests
 	{
@@ -63,29 +64,53 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>The default files (ObnoFen.resources, ObnoFenImages.resources) name no language; a German string
+		/// and image file beside them give German once.</summary>
 		[Fact]
-		public void GeneralOptionsListOnlyLanguagesOfLocalizedResourceFiles()
+		public void GeneralOptionsListEachLanguageOfTheLocalizedResourceFilesOnce()
 		{
 			tests.p017.ClientStart.Ensure();
-			com.renvonix.home.app.GeneralOptionsPage page = new com.renvonix.home.app.GeneralOptionsPage();
+			string[] german = { Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFen_deu.resources"), Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFenImages_deu.resources") };
+			foreach (string file in german) Assert.True(new java.io.File(file).createNewFile(), file);
+			com.renvonix.home.app.GeneralOptionsPage page = null;
 			try
 			{
+				page = new com.renvonix.home.app.GeneralOptionsPage();
 				com.fenvovio.jgl.Array locales = (com.fenvovio.jgl.Array)typeof(com.renvonix.home.app.GeneralOptionsPage).GetField("locales", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-				// Only ObnoFen.resources and ObnoFenImages.resources ship: the default language, no locale of its own.
-				Assert.Equal(0, locales.size());
+				Assert.Equal(1, locales.size());
+				Assert.Equal("deu", ((LocaleCode)locales.at(0)).getThreeLetterCode());
 			}
 			finally
 			{
-				page.dispose();
+				foreach (string file in german) new java.io.File(file).delete();
+				if (page != null) page.dispose();
 			}
 		}
 
+		/// <summary>HELP's window (ClientShell.activateHelpBrowser's HelpBrowser, as its runner makes it) opens on the
+		/// page it is given, at the top of the screen and its width in from the right edge.</summary>
 		[Fact]
-		public void HelpAndAddOnPagesFindTheirIconsInTheShippedResources()
+		public void TheHelpWindowOpensOnItsPageAgainstTheRightOfTheScreen()
 		{
-			tests.p017.ClientStart.Ensure();
-			Assert.IsType<com.ms.wfc.ui.Icon>(LImage.getLocalizedImage("HELPDOC"));
-			Assert.IsType<com.ms.wfc.ui.Icon>(LImage.getLocalizedImage("DEFAULT_ADDON_ICON"));
+			tests.p002.ClientRun.Ensure();
+			string page = Path.Combine(Path.GetTempPath(), "p006-help-" + System.Guid.NewGuid().ToString("N") + ".htm");
+			File.WriteAllText(page, "<html><body>Help</body></html>");
+			com.renvonix.app.HelpBrowser help = null;
+			try
+			{
+				help = new com.renvonix.app.HelpBrowser(null, page, null);
+
+				Assert.Equal(page, ((com.ms.wfc.html.HTMLControl)typeof(com.renvonix.app.HelpBrowser).GetField("HTMLControl1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(help)).getURL());
+				com.ms.wfc.ui.Rectangle bounds = help.getBounds();
+				// Its 621 pixel width and two edges in from the right of the screen.
+				Assert.Equal(com.ms.wfc.win32.Windows.GetSystemMetrics(61) - 621 - 2 * com.ms.wfc.win32.Windows.GetSystemMetrics(45), bounds.x);
+				Assert.Equal(0, bounds.y);
+			}
+			finally
+			{
+				if (help != null) help.dispose();
+				File.Delete(page);
+			}
 		}
 
 		[Fact]

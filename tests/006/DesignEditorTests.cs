@@ -124,16 +124,62 @@ namespace tests.p006
 			Assert.Equal(0.08, tip, 6);
 		}
 
+		/// <summary>A key hook as collaboration's KeyFilter is one, noting the keys it is called with.</summary>
+		private sealed class KeyNotingHook : com.renvonix.ui.Hook
+		{
+			public string keys = "";
+
+			public KeyNotingHook() : base(2) { }
+
+			public override int callback(int code, int wParam, int lParam)
+			{
+				keys += (char)wParam;
+				return base.callback(code, wParam, lParam);
+			}
+		}
+
+		/// <summary>Queues a key press for the control's window, as the window system does (Mono's own queue).</summary>
+		private static void PostKeyDown(System.Windows.Forms.Control control, char key)
+		{
+			System.Type xplat = typeof(System.Windows.Forms.Form).Assembly.GetType("System.Windows.Forms.XplatUI");
+			System.Type msg = typeof(System.Windows.Forms.Form).Assembly.GetType("System.Windows.Forms.Msg");
+			xplat.GetMethod("PostMessage", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public, null, new System.Type[] { typeof(System.IntPtr), msg, typeof(System.IntPtr), typeof(System.IntPtr) }, null)
+				.Invoke(null, new object[] { control.Handle, System.Enum.ToObject(msg, 0x100), (System.IntPtr)key, (System.IntPtr)1 });
+		}
+
 		/// <summary>
 		/// The key hook that every design editor sets up (collaboration's KeyFilter, a ui Hook of type
-		/// WH_KEYBOARD on the UI thread) stands on this runtime, passes keys on, and comes off again.
+		/// WH_KEYBOARD on the UI thread) is called with each key of the thread's window loop, passes it
+		/// on to its window, and once terminated is called no more.
 		/// </summary>
 		[Fact]
-		public void EditorKeyHookStandsPassesKeysOnAndComesOff()
+		public void EditorKeyHookSeesKeysPassesThemOnAndComesOff()
 		{
-			com.renvonix.ui.Hook hook = new com.renvonix.ui.Hook(2);
-			Assert.Equal(0, hook.callback(0, 0x41, 0));
-			hook.terminate();
+			System.Windows.Forms.Form form = new System.Windows.Forms.Form();
+			System.Windows.Forms.TextBox box = new System.Windows.Forms.TextBox();
+			form.Controls.Add(box);
+			string received = "";
+			box.KeyDown += (s, e) => received += (char)e.KeyValue;
+			KeyNotingHook hook = null;
+			form.Shown += (s, e) =>
+			{
+				hook = new KeyNotingHook();
+				PostKeyDown(box, 'A');
+				form.BeginInvoke((System.Action)(() =>
+				{
+					hook.terminate();
+					PostKeyDown(box, 'B');
+					form.BeginInvoke((System.Action)form.Close);
+				}));
+			};
+			System.Windows.Forms.Timer stop = new System.Windows.Forms.Timer { Interval = 10000 };
+			stop.Tick += (s, e) => form.Close();
+			stop.Start();
+			System.Windows.Forms.Application.Run(form);
+			stop.Dispose();
+
+			Assert.Equal("A", hook.keys);
+			Assert.Equal("AB", received);
 		}
 	}
 }

@@ -14,10 +14,23 @@ namespace tests.p006
 		public void TheDrawingTreesSponsorsTakeTheDrawingIconFromTheImageFile()
 		{
 			tests.p017.ClientStart.Ensure();
+			// The shipped image file gives every index 0: the drawing icon's index is set apart here, as an
+			// edited resource is laid over the file's.
+			java.lang.Integer drawingIcon = new java.lang.Integer(7);
+			com.ms.wfc.util.HashTable edited = new com.ms.wfc.util.HashTable();
+			edited.setValue("DRAWING_DRAWING_ICON", drawingIcon);
+			com.renvonix.executive.locale.Localizer.reloadResourceCache(edited);
+			try
+			{
+				int index = DrawingAdapterSponsorFactory.getIconIndexForClass(java.lang.Class.FromType(typeof(com.renvonix.drawing.IDrawing)));
 
-			int index = DrawingAdapterSponsorFactory.getIconIndexForClass(java.lang.Class.FromType(typeof(com.renvonix.drawing.IDrawing)));
-
-			Assert.Equal(com.renvonix.executive.locale.LInteger.getLocalizedInteger("DRAWING_VIEW_ICON"), index);
+				Assert.Equal(drawingIcon.intValue(), index);
+			}
+			finally
+			{
+				edited.setValue("DRAWING_DRAWING_ICON", new java.lang.Integer(0));
+				com.renvonix.executive.locale.Localizer.reloadResourceCache(edited);
+			}
 		}
 	}
 }

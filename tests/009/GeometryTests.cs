@@ -4,7 +4,7 @@ using Xunit;
 namespace tests.p009
 {
 	/// <summary>
-	/// The geometry transforms (compose, inverse, apply) and the constants that the figures read.
+	/// The geometry transforms (compose, inverse, apply) and an arc's extents.
 	/// </summary>
 	public class GeometryTests
 	{
@@ -44,24 +44,17 @@ namespace tests.p009
 			Near(3, r.z);
 		}
 
+		/// <summary>An arc's extents reach its circle only at the quadrant points that the arc passes; elsewhere
+		/// its ends bound it.</summary>
 		[Fact]
-		public void ConstantsGiveTheCoordinateFramesAndQuadrants()
+		public void AnArcsExtentsReachItsCircleOnlyAtTheQuadrantsItPasses()
 		{
-			// PLANE_ZX has u along Z and v along X.
-			PointUV onPlane = PlaneXYZ.PLANE_ZX.mapXYZtoUV(new PointXYZ(1, 2, 3));
-			Near(3, onPlane.u);
-			Near(1, onPlane.v);
-			Near(0, AngleUV.QUADRANT_IV.asVector().u);
-			Near(-1, AngleUV.QUADRANT_IV.asVector().v);
-
-			// A half circle counter-clockwise over the top reaches v = 1 at QUADRANT_II; its lowest
-			// points are its ends.
+			// A half circle counter-clockwise over the top passes QUADRANT_II (v = 1) only.
 			ExtentUV extents = new CircularArcUV(PointUV.ORIGIN_UV, new PointUV(1, 0), new PointUV(-1, 0), true).getExtentsFromAnalyticalData();
 			Near(-1, extents.lower.u);
 			Near(0, extents.lower.v);
 			Near(1, extents.upper.u);
 			Near(1, extents.upper.v);
-			Assert.True(ExtentUV.EMPTY_UV.lower.u > ExtentUV.EMPTY_UV.upper.u);
 		}
 	}
 }

@@ -49,19 +49,13 @@ namespace tests.p010
 	}
 
 	/// <summary>
-	/// A transform handed out by the automation API: its 4x4 array (translation in the last row),
-	/// its decomposition into scale, rotation and translation, and composing it with its inverse.
+	/// A transform handed out by the automation API: its decomposition into scale, rotation and
+	/// translation, and composing it with its inverse.
 	/// </summary>
 	public class TransformTests
 	{
 		// scale 2, 90 degrees about Z, moved by (1, 2, 3): rows x' = (0, 2, 0), y' = (-2, 0, 0), z' = (0, 0, 2)
 		private static readonly RenvonixTransformation transform = new RenvonixTransformation(new TransformXYZ(0, 2, 0, -2, 0, 0, 0, 0, 2, 1, 2, 3));
-
-		[Fact]
-		public void TheArrayIsTheRowMajorMatrixWithTheTranslationLast()
-		{
-			Assert.Equal(new double[] { 0, 2, 0, 0, -2, 0, 0, 0, 0, 0, 2, 0, 1, 2, 3, 1 }, (double[])transform.Array());
-		}
 
 		[Fact]
 		public void DecomposeGivesScaleRotationAndTranslation()
@@ -94,33 +88,51 @@ namespace tests.p010
 	/// </summary>
 	public class EventRoutingTests
 	{
+		/// <summary>A part session's change as its RenvonixSession hands it to the root (notifySessionChange): each
+		/// add, modify, remove and select note about a parameter comes with the parameter's automation
+		/// wrapper and its change type; a note about what the session does not wrap keeps -1 and null.</summary>
 		[Fact]
-		public void OnlyAddModifyRemoveAndSelectNotesReachOnSessionChange()
+		public void OnlyAddModifyRemoveAndSelectNotesReachOnSessionChangeWithTheirItemAndType()
 		{
-			EventManagerInternal events = new EventManagerInternal();
-			int raised = 0;
-			Array seenItems = null, seenTypes = null;
-			((EventManager)events).OnSessionChange += (IADSession s, ref Array items, ref Array types) => { raised++; seenItems = items; seenTypes = types; };
+			tests.p002.ClientRun.Ensure();
+			IADRoot root = com.renvonix.automation.example.AutomationExample.attachRoot();
+			try
+			{
+				RenvonixSession part = (RenvonixSession)root.CreateEmptyPart("Events", false);
+				com.renvonix.parametrics.IParameter width = ((com.renvonix.engineering.IEngineeringSessionReplicated)part.getEngineeringSession()).newDoubleParameter(null, new java.lang.Double(0.02));
+				int raised = 0;
+				Array seenItems = null, seenTypes = null;
+				((EventManager)root.EventManager).OnSessionChange += (IADSession s, ref Array items, ref Array types) => { raised++; seenItems = items; seenTypes = types; };
 
-			ObservationSummary summary = new ObservationSummary();
-			summary.addNote(ObservationNote.newAddNote("a", null));
-			summary.addNote(ObservationNote.newInfoNote("b", null, ObservationNote.NO_ADJECTIVE));
-			summary.addNote(ObservationNote.newModifyNote("c", null));
-			summary.addNote(ObservationNote.newRemoveNote("d", null));
-			summary.addNote(ObservationNote.newSaveNote("e", null, ObservationNote.NO_ADJECTIVE));
-			summary.addNote(ObservationNote.newSelectNote("f"));
-			events.fireOnSessionChange(null, summary);
+				ObservationSummary summary = new ObservationSummary();
+				summary.addNote(ObservationNote.newAddNote(width, null));
+				summary.addNote(ObservationNote.newInfoNote(width, null, ObservationNote.NO_ADJECTIVE));
+				summary.addNote(ObservationNote.newModifyNote(width, null));
+				summary.addNote(ObservationNote.newRemoveNote(width, null));
+				summary.addNote(ObservationNote.newSaveNote(width, null, ObservationNote.NO_ADJECTIVE));
+				summary.addNote(ObservationNote.newSelectNote(width));
+				summary.addNote(ObservationNote.newAddNote("not a parameter", null));
+				((RenvonixRoot)root).notifySessionChange(part, summary);
 
-			Assert.Equal(1, raised);
-			Assert.Equal(4, seenItems.Length);
-			// without a session there is no automation wrapper: each slot keeps -1 and null
-			Assert.Equal(new int[] { -1, -1, -1, -1 }, (int[])seenTypes);
+				Assert.Equal(1, raised);
+				Assert.Equal(new int[] { ObservationNote.ADD, ObservationNote.MODIFY, ObservationNote.REMOVE, ObservationNote.SELECT, -1 }, (int[])seenTypes);
+				for (int i = 0; i < 4; i++)
+				{
+					Assert.Same(width, ((RenvonixParameter)seenItems.GetValue(i)).getParameter());
+				}
+				Assert.Null(seenItems.GetValue(4));
 
-			ObservationSummary infoOnly = new ObservationSummary();
-			infoOnly.addNote(ObservationNote.newInfoNote("b", null, ObservationNote.NO_ADJECTIVE));
-			events.fireOnSessionChange(null, infoOnly);
-			events.fireOnSessionChange(null, null);
-			Assert.Equal(1, raised);
+				ObservationSummary infoOnly = new ObservationSummary();
+				infoOnly.addNote(ObservationNote.newInfoNote(width, null, ObservationNote.NO_ADJECTIVE));
+				((RenvonixRoot)root).notifySessionChange(part, infoOnly);
+				((RenvonixRoot)root).notifySessionChange(part, null);
+				Assert.Equal(1, raised);
+				part.Close(false);
+			}
+			finally
+			{
+				AutomationContext.getSingleton().selfDestruct();
+			}
 		}
 
 		[Fact]

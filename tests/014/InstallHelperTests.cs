@@ -36,8 +36,9 @@ namespace tests.p014
 			try
 			{
 				Assert.Equal("", Printed(() => SecurityHelper.main(new[] { file + ".missing" })));
-				// The Windows security calls it makes are not on this system: it says so and returns.
-				Assert.NotEqual("", Printed(() => SecurityHelper.main(new[] { file })));
+				// The Windows security library that it calls is not on this system: it names it and returns.
+				string printed = Printed(() => SecurityHelper.main(new[] { file }));
+				Assert.True(printed.IndexOf("advapi32", StringComparison.OrdinalIgnoreCase) >= 0, printed);
 			}
 			finally
 			{

@@ -6,18 +6,16 @@ namespace tests.p017
 {
 	/// <summary>
 	/// Classes that write themselves for .NET serialization (ISerializable, not java.io.Serializable)
-	/// cross the Orb's object streams and the mail store through their GetObjectData and their
-	/// (SerializationInfo, StreamingContext) constructor.
+	/// cross the Orb through their GetObjectData and their (SerializationInfo, StreamingContext)
+	/// constructor: written and read by the Orb's Serializer as its ObjectStreamer calls it.
 	/// </summary>
 	public class ObjectStreamTests
 	{
 		private static object roundTrip(object value)
 		{
 			java.io.ByteArrayOutputStream bytes = new java.io.ByteArrayOutputStream();
-			java.io.ObjectOutputStream output = new java.io.ObjectOutputStream(bytes);
-			output.writeObject(value);
-			output.flush();
-			return new java.io.ObjectInputStream(new java.io.ByteArrayInputStream(bytes.toByteArray())).readObject();
+			com.renvonix.executive.system.Serializer.writeObject(value, bytes, null);
+			return com.renvonix.executive.system.Serializer.readObject(new java.io.ByteArrayInputStream(bytes.toByteArray()), null, null);
 		}
 
 		/// <summary>A calendar block's times (not fields of the stream) come back from its own data,

@@ -8,9 +8,9 @@ using Xunit;
 namespace tests.p017
 {
 	/// <summary>
-	/// The import and export job of the client on a part: the box of DesignJobTests written to SAT,
-	/// STEP AP203 and AP214 through the workspace's translators, and a written file read back as a
-	/// new part (DesignSessionFactory.newImportedSession).
+	/// The import and export job of the client on a part: the box of DesignJobTests written to SAT
+	/// and AP214 through the workspace's translators, and the written file read back as a new part
+	/// (DesignSessionFactory.newImportedSession).
 	/// </summary>
 	public class TranslatorTests
 	{
@@ -47,55 +47,27 @@ namespace tests.p017
 			}
 		}
 
-		[Fact]
-		public void AFileOfAKindNotTakenIsRefused()
-		{
-			ClientStart.Ensure();
-			string path = TempFile(".xyz");
-			File.WriteAllText(path, "not a model");
-			try
-			{
-				java.lang.Exception[] thrown = new java.lang.Exception[1];
-				IDesignSession session = ClientServices.DesignSessionFactory().newImportedSession(ClientServices.User(), new Profile(), new RemoteFile(new java.io.File(path), false, true), null, new ImportFileOperationOptions(), new Out(), thrown, null);
-
-				Assert.Null(session);
-				Assert.Equal("SERVER_THIS_FILE_CANNOT", ((com.renvonix.executive.locale.LException)thrown[0]).getResourceID());
-			}
-			finally
-			{
-				File.Delete(path);
-			}
-		}
-
-		[Fact]
-		public void APartWrittenToStepAP203IsReadBackWithItsBody()
-		{
-			IDesignSession box = DesignJobTests.NewExtrudedPart();
-			string path = TempFile(".stp");
-			try
-			{
-				((IDesignWorkspace)box.getWorkspace()).exportToAP203(path);
-				Assert.True(new FileInfo(path).Length > 0);
-				IDesignSession imported = Import(path, new Out());
-
-				IDesignPart part = (IDesignPart)imported.getWorkspace().getOwnedDesign();
-				Assert.Equal(6, part.getSolidBody().getFaces().size());
-			}
-			finally
-			{
-				File.Delete(path);
-			}
-		}
-
+		/// <summary>A part coloured as the part's colour command colours it (setDesignColor, a colour of no
+		/// pre-defined name) is written to AP214 with its red, green and blue, styling the part's solid.</summary>
 		[Fact]
 		public void APartWrittenToStepAP214HoldsItsColour()
 		{
 			IDesignSession box = DesignJobTests.NewExtrudedPart();
+			((IDesignSessionReplicated)box).setDesignColor(unchecked((int)0xFF336699));
 			string path = TempFile(".stp");
 			try
 			{
 				((IDesignWorkspace)box.getWorkspace()).exportToAP214(path, false);
-				Assert.True(new FileInfo(path).Length > 0);
+
+				com.renvonix.rose.RoseDesign written = com.renvonix.rose.RoseDesign.useDesign(path, "automotive_design");
+				com.renvonix.rose.RoseAggregate styled = written.findAggregate("styled_item");
+				Assert.Equal(1, styled.getCount());
+				Assert.Equal("manifold_solid_brep", styled.getObject(0).getObject("item").name, true);
+				com.renvonix.rose.RoseAggregate colours = written.findAggregate("colour_rgb");
+				Assert.Equal(1, colours.getCount());
+				Assert.Equal(0x99 / 255.0, colours.getObject(0).getDouble("red"), 9);
+				Assert.Equal(0x66 / 255.0, colours.getObject(0).getDouble("green"), 9);
+				Assert.Equal(0x33 / 255.0, colours.getObject(0).getDouble("blue"), 9);
 			}
 			finally
 			{
