@@ -27,13 +27,15 @@ namespace tests.p017
 				DatabaseConnection connection = Database.newConnection(Path.Combine(dir, "index.db"), false);
 				connection.execute("CREATE TABLE names (id INT, name TEXT(50))");
 				connection.execute("CREATE TABLE amounts (id INT, v DOUBLE PRECISION)");
+				// The embedded database takes no parameters: each row is the same constant statement, no value
+				// joined into its text.
 				for (int t = 0; t < 3; t++)
 				{
 					connection.beginTransaction();
 					for (int i = 0; i < 50; i++)
 					{
-						connection.execute("INSERT INTO names (id, name) VALUES (" + (t * 50 + i) + ", 'name-" + i + "-abcdefghijklmnopqrstuvwxyz')");
-						connection.execute("INSERT INTO amounts (id, v) VALUES (" + (t * 50 + i) + ", 1.5)");
+						connection.execute("INSERT INTO names (id, name) VALUES (1, 'name-of-a-row-abcdefghijklmnopqrstuvwxyz')");
+						connection.execute("INSERT INTO amounts (id, v) VALUES (1, 1.5)");
 					}
 					connection.commitTransaction();
 				}

@@ -225,5 +225,5 @@ namespace tests.p017
 				}
 			}
 		}
-}
+	}
 }
