@@ -110,10 +110,26 @@ namespace tests.p006
 			RepositoryVersionReference part = Save(partContext, "Box");
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing3", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
-			IDrawingView view = View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front");
+			LineUV edge = Dimension(context, View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front"));
+			Assert.Equal(1, context.getActiveDrawingSheet().getAllDimensions().size());
+			RepositoryVersionReference saved = Save(context, "Drawing3");
+
+			DrawingContext reopened = new DrawingContext();
+			reopened.setSession(client.allocateDrawingSessionFactory().newRepositorySession(client.getUserContext(), saved, RepositoryContext.getSingleton().getSerializedWorkspace(saved, false), null), true, true);
+			Assert.Equal(1, reopened.getActiveDrawingSheet().getAllDimensions().size());
+			com.renvonix.engineering.IBlockDimension read = (com.renvonix.engineering.IBlockDimension)reopened.getActiveDrawingSheet().getAllDimensions().at(0);
+			Assert.Equal(edge.getLength(), read.getDimension().getDoubleValue(), 9);
+		}
+
+		/// <summary>
+		/// A dimension as SKETCH_QUICK_DIMENSION makes it on a line of a view (QuickDimensionPlugin's single-axis pick and
+		/// setupDimension): the drafting context switched to the view, the view's first projected segment made a primitive,
+		/// a parallel dimension between the primitive's end points committed in a change transaction. Gives the edge.
+		/// </summary>
+		private static LineUV Dimension(DrawingContext context, IDrawingView view)
+		{
 			IProjectedSegment segment = (IProjectedSegment)((IProjectedEdge)view.getProjectedEdges().at(0)).getSegments().front();
 			LineUV edge = (LineUV)segment.getFigure();
-
 			DraftingContext drafting = new DraftingContext(context);
 			drafting.pushContextNow();
 			drafting.switchDraftingSession(view);
@@ -123,18 +139,48 @@ namespace tests.p006
 			com.renvonix.constraint.IReferencePointUV start = line.findNearestReferencePoint(edge.getStart()), end = line.findNearestReferencePoint(edge.getEnd());
 			com.renvonix.engineering.DimensionStyle style = drafting.getDefaultDimensionStyle();
 			com.renvonix.engineering.EntityHeaderProperties properties = new com.renvonix.engineering.EntityHeaderProperties(drafting.getCurrentDimensionEntityLayerId(), null);
-			com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(style, drafting.getUnitOptions(), properties, new com.renvonix.engineering.Measurement(0.0, drafting.getDefaultDistanceFormat()), new com.renvonix.utils.TextBundle(style.dimTextFont));
+			com.renvonix.engineering.Measurement measurement = new com.renvonix.engineering.Measurement(0.0, drafting.getDefaultDistanceFormat());
+			com.renvonix.engineering.DimensionAnnotation.updateForModifiedDimensionStyle(measurement, 0, null, false, style, false);
+			com.renvonix.engineering.DimensionAnnotation annotation = new com.renvonix.engineering.DimensionAnnotation(style, drafting.getUnitOptions(), properties, measurement, new com.renvonix.utils.TextBundle(style.dimTextFont));
 			com.renvonix.engineering.LinearDimensionUV dimension = com.renvonix.engineering.LinearDimensionUV.newParallelDimension(style, annotation, properties, start.getPoint(), end.getPoint(), new PointUV(0.05, 0.05), null);
 			session.newCartesianDimension(dimension, start, end, null, null, false);
 			session.closeChangeTransaction();
-			Assert.Equal(1, context.getActiveDrawingSheet().getAllDimensions().size());
-			RepositoryVersionReference saved = Save(context, "Drawing3");
+			return edge;
+		}
 
-			DrawingContext reopened = new DrawingContext();
-			reopened.setSession(client.allocateDrawingSessionFactory().newRepositorySession(client.getUserContext(), saved, RepositoryContext.getSingleton().getSerializedWorkspace(saved, false), null), true, true);
-			Assert.Equal(1, reopened.getActiveDrawingSheet().getAllDimensions().size());
-			com.renvonix.engineering.IBlockDimension read = (com.renvonix.engineering.IBlockDimension)reopened.getActiveDrawingSheet().getAllDimensions().at(0);
-			Assert.Equal(edge.getLength(), read.getDimension().getDoubleValue(), 9);
+		/// <summary>
+		/// EXPORT_FILE's AutoCAD 2007 DWG (the mediator's format 32, as ExportFileCommand calls it after its dialog) of a
+		/// drawing with two views and a dimension, and the file imported as IMPORT_FILE imports it (ImportFileMediator):
+		/// a new drawing whose sheet holds the views' edges as lines and the dimension as a block instance, whose
+		/// definition holds the dimension's lines and its text.
+		/// </summary>
+		[Fact]
+		public void ADrawingWithTwoViewsAndADimensionExportedToDwgIsImportedWithItsEntities()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DesignContext partContext = new DesignContext();
+			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			RepositoryVersionReference part = Save(partContext, "Box");
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing4", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			IDrawingView[] views = { View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front"), View(context, part, PlaneXYZ.PLANE_ZX, 0.2, "Top") };
+			Dimension(context, views[0]);
+			string path = "C:/" + folder + "/Drawing4.dwg";
+			new ExportFileMediator(context.getSession()).export(32, path);
+
+			com.renvonix.engineering.ImportFileMediator mediator = new com.renvonix.engineering.ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
+			IDrawingSession imported = (IDrawingSession)mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(path), true, true), new com.renvonix.engineering.ImportFileOperationOptions(), new com.renvonix.net.Out(), new string[1]);
+
+			int edges = 0;
+			foreach (IDrawingView view in views)
+				for (int i = 0; i < view.getProjectedEdges().size(); i++)
+					edges += ((IProjectedEdge)view.getProjectedEdges().at(i)).getSegments().size();
+			com.renvonix.engineering.IBlockDefinition sheet = ((IDraftingComponent)((IDrawingWorkspace)imported.getWorkspace()).getOwnedDrawing().getSheets().at(0)).getBlockDefinition();
+			Assert.Equal(edges, sheet.getDisplayPrimitives().size());
+			Assert.Equal(1, sheet.getInstances().size());
+			com.renvonix.engineering.IBlockDefinition dimension = ((com.renvonix.engineering.IBlockInstance)sheet.getInstances().at(0)).getDefinition();
+			Assert.NotEqual(0, dimension.getDisplayPrimitives().size());
+			Assert.NotEqual(0, dimension.getTaggedFieldDefinitions().size());
 		}
 
 		/// <summary>

@@ -47,6 +47,30 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// A .dwg file that holds other text, as the import mediator hands it to the drawing factory: the DWG converter
+		/// (DwgDrawingConverter.importDWGFile) is refused by the DWG library's open and reports SERVER_FILE_WAS_NOT_2; no
+		/// drawing comes back.
+		/// </summary>
+		[Fact]
+		public void ADwgFileThatHoldsOtherTextIsRefusedWithTheConvertersMessage()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			string path = Path.Combine(Path.GetTempPath(), "p006-import-" + System.Guid.NewGuid().ToString("N") + ".dwg");
+			File.WriteAllText(path, "not a drawing");
+			try
+			{
+				ImportFileMediator mediator = new ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
+				com.renvonix.net.Out messages = new com.renvonix.net.Out();
+				Assert.Null(mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(path), true, true), new ImportFileOperationOptions(), messages, new string[1]));
+				Assert.Equal("SERVER_FILE_WAS_NOT_2", ((com.fenvovio.jgl.Sequence)messages.getArgument()).at(0));
+			}
+			finally
+			{
+				File.Delete(path);
+			}
+		}
+
 		/// <summary>A client shell as the Command Center is one, without its window's menus.</summary>
 		internal sealed class Shell : com.renvonix.app.ClientShell
 		{

@@ -302,6 +302,27 @@ System.Environment.Exit(0);
 			}
 		}
 
+		/// <summary>
+		/// The admin database of an AD_Adapter value that names SQL Server's provider ("ADO/Provider=SQLOLEDB;…", the
+		/// AdminDatabaseADO that Admin.getAdminDatabase makes of it): ADO has no such provider here, so the write is
+		/// refused when its connection opens, and the admin reports it as its AdminException, not as done.
+		/// </summary>
+		[Fact]
+		public void AWriteThroughAProviderThatIsNotInstalledIsRefused()
+		{
+			ClientStart.Ensure();
+			com.renvonix.admin.server.AdminDatabaseADO database = new com.renvonix.admin.server.AdminDatabaseADO("Provider=SQLOLEDB;Data Source=127.0.0.1;Initial Catalog=renvonix");
+			try
+			{
+				com.renvonix.admin.AdminException refused = Assert.Throws<com.renvonix.admin.AdminException>(() => database.execute("UPDATE RenvonixServer_User SET userType = 0 WHERE userName = 'p017user@p017'"));
+				Assert.True(refused.getMessage().Contains("Provider cannot be found"), refused.getMessage());
+			}
+			finally
+			{
+				database.close();
+			}
+		}
+
 		[Fact]
 		public void ASignedInUserAddsATeamWithARoleAndReadsThemBack()
 		{

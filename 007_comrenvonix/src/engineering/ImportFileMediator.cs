@@ -112,8 +112,9 @@ namespace com.renvonix.engineering
 			return newEngSession;
 		}
 		
-		/// <summary>Imports the specified file: a drawing that this program wrote to STEP opens as a
-		/// new drawing session, any other file as a design session under the root session. The
+		/// <summary>Imports the specified file: a drawing that this program wrote to STEP, and a file
+		/// of the other kinds that a drawing takes (CGM, DWG, DXF), opens as a new drawing session,
+		/// any other file as a design session under the root session. The
 		/// imported file's name goes to fileNames[0]; all driven versions of the new session are
 		/// brought up to date.
 		/// 
@@ -124,7 +125,8 @@ namespace com.renvonix.engineering
 		public virtual IEngineeringSession importFile(RemoteFile remoteFile, ImportFileOperationOptions importFileOptions, Out @out, string[] fileNames)
 		{
 			IEngineeringSession session;
-			if (isRenvonixNativeDrawing(remoteFile, getFileExtension(remoteFile.sourceName)))
+			string extension = ("" + getFileExtension(remoteFile.sourceName)).ToLowerInvariant();
+			if (extension == "cgm" || extension == "dwg" || extension == "dxf" || isRenvonixNativeDrawing(remoteFile, extension))
 			{
 				session = drawingFactory.newImportedSession(userContext, userProfile, remoteFile, @out, importFileOptions, busyBodyKey);
 			}

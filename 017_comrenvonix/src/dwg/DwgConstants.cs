@@ -2,28 +2,28 @@ namespace com.renvonix.dwg
 {
 	/// <summary>
 	/// The DWG entity kinds that the converters are registered under and that NullConverter
-	/// names; the numbers are this project's own, apart from the codes the converters write as
-	/// numbers.
+	/// names: the library's entity type codes (IDWGConstants), but for the ordinate dimension,
+	/// which the library reports as a dimension; its number is this project's own.
 	/// </summary>
 	public sealed class DwgConstants
 	{
-		public const int POINT = 201;
-		public const int LINE3D = 202;
-		public const int FACE3D = 203;
-		public const int SOLID = 204;
-		public const int TRACE = 205;
-		public const int SHAPE = 206;
-		public const int REGION = 207;
-		public const int SOLID3D = 208;
-		public const int ATTRIB = 209;
-		public const int ATTRDEF = 210;
-		public const int POLYLINE = 211;
-		public const int RAY = 212;
-		public const int XLINE = 213;
-		public const int MTEXT = 214;
-		public const int LEADER = 215;
-		public const int TOLERANCE = 216;
-		public const int MLINE = 217;
+		public const int POINT = IDWGConstants.AD_ENT_POINT;
+		public const int LINE3D = IDWGConstants.AD_ENT_LINE3D;
+		public const int FACE3D = IDWGConstants.AD_ENT_FACE3D;
+		public const int SOLID = IDWGConstants.AD_ENT_SOLID;
+		public const int TRACE = IDWGConstants.AD_ENT_TRACE;
+		public const int SHAPE = IDWGConstants.AD_ENT_SHAPE;
+		public const int REGION = IDWGConstants.AD_ENT_REGION;
+		public const int SOLID3D = IDWGConstants.AD_ENT_SOLID3D;
+		public const int ATTRIB = IDWGConstants.AD_ENT_ATTRIB;
+		public const int ATTRDEF = IDWGConstants.AD_ENT_ATTDEF;
+		public const int POLYLINE = IDWGConstants.AD_ENT_POLYLINE;
+		public const int RAY = IDWGConstants.AD_ENT_RAY;
+		public const int XLINE = IDWGConstants.AD_ENT_XLINE;
+		public const int MTEXT = IDWGConstants.AD_ENT_MTEXT;
+		public const int LEADER = IDWGConstants.AD_ENT_LEADER;
+		public const int TOLERANCE = IDWGConstants.AD_ENT_TOLERANCE;
+		public const int MLINE = IDWGConstants.AD_ENT_MLINE;
 		public const int ORDINATE_DIMENSION = 218;
 
 		private DwgConstants()

@@ -19,7 +19,7 @@ namespace com.renvonix.dwg
         public const int AD_DWG = 0x00000000;
         public const int AD_DXF = 0x00000001;
         public const int AD_BDXF = 0x00000002;
-        private static DwgColorConverter colorConverter;
+        private static DwgColorConverter colorConverter = DwgColorConverter.getInstance();
         private static double INCHES_TO_MM;
 
         /**

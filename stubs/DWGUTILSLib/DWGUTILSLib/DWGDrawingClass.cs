@@ -1,4 +1,4 @@
-// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back and is kept (layers, line types, and the entities of each block), the dimension text and arrow sizes set on it are handed back, and saveFile writes what it keeps as an ASCII DXF file (for the DWG file type too: the binary DWG format is not written here), model space as ENTITIES, other blocks as BLOCKS. No file is read, so reading finds no block or entity.
+// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back and is kept (layers, line types, and the entities of each block), the dimension text and arrow sizes set on it are handed back, and saveFile writes what it keeps as an ASCII DXF file (for the DWG file type too: the binary DWG format is not written here), model space as ENTITIES, other blocks as BLOCKS (a dimension or insert names its block). openDrawing reads such a file back (any other file is refused, as the library refuses a file it cannot read): its layers, blocks and entities, of which lines, circles, arcs, multiline texts, light polylines, dimensions and inserts give their data back; entity types are the library's codes (IDWGConstants' AD_ENT_ values).
 namespace DWGUTILSLib
 {
 	public class DWGDrawingClass : IDWGDrawing
@@ -9,27 +9,85 @@ namespace DWGUTILSLib
 		private double dimensionTextSize, dimensionArrowSize;
 		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, string> names = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, string>();
 		private readonly System.Collections.Generic.List<IDWGPlaceHolder> blocks = new System.Collections.Generic.List<IDWGPlaceHolder>();
-		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Text.StringBuilder> entities = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Text.StringBuilder>();
-		private readonly System.Text.StringBuilder layers = new System.Text.StringBuilder();
+		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Collections.Generic.List<Entity>> entities = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Collections.Generic.List<Entity>>();
+		private readonly System.Collections.Generic.List<Entity> layers = new System.Collections.Generic.List<Entity>();
+		private int nextBlockHeader;
+		private static readonly string[] entityTypeNames = { "LINE", "CIRCLE", "ELLIPSE", "SPLINE", "ARC", "INSERT", "DIMENSION", "MTEXT", "LWPOLYLINE", "HATCH" };
+		private static readonly int[] entityTypes = { 1, 3, 5, 6, 8, 14, 23, 28, 10001, 10002 };
+
+		/// <summary>A layer or an entity: its DXF type and its group codes and values, its handle too.</summary>
+		private sealed class Entity : DWGPlaceHolderClass
+		{
+			public readonly string type;
+			public readonly System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, string>> groups = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<int, string>>();
+
+			public Entity(string type)
+			{
+				this.type = type;
+			}
+
+			public void add(int code, object value)
+			{
+				groups.Add(new System.Collections.Generic.KeyValuePair<int, string>(code, System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)));
+			}
+
+			/// <summary>The value of the code's first group (the nth of them for the light polyline's points), null without one.</summary>
+			public string text(int code, int nth = 0)
+			{
+				foreach (System.Collections.Generic.KeyValuePair<int, string> g in groups)
+					if (g.Key == code && nth-- == 0)
+						return g.Value;
+				return null;
+			}
+
+			public double number(int code, int nth = 0)
+			{
+				string value = text(code, nth);
+				return value == null ? 0 : double.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+			}
+		}
 
 		/// <summary>Keeps an entity of the block as DXF group codes and values (code, value, code, value ...).</summary>
-		private void keep(DWGPlaceHolder block, DWGPlaceHolder layer, int color, string type, params object[] groups)
+		private Entity keep(DWGPlaceHolder block, DWGPlaceHolder layer, int color, string type, params object[] groups)
 		{
-			IDWGPlaceHolder owner = (IDWGPlaceHolder) block ?? modelSpace;
-			System.Text.StringBuilder text;
-			if (!entities.TryGetValue(owner, out text))
-			{
-				entities[owner] = text = new System.Text.StringBuilder();
-				if (owner != modelSpace)
-					blocks.Add(owner);
-			}
+			Entity entity = new Entity(type);
 			string layerName;
-			group(text, 0, type);
-			group(text, 8, layer != null && names.TryGetValue(layer, out layerName) ? layerName : "0");
+			entity.add(8, layer != null && names.TryGetValue(layer, out layerName) ? layerName : "0");
 			if (color >= 0)
-				group(text, 62, color);
+				entity.add(62, color);
 			for (int i = 0; i + 1 < groups.Length; i += 2)
-				group(text, (int) groups[i], groups[i + 1]);
+				entity.add((int) groups[i], groups[i + 1]);
+			entitiesOf((IDWGPlaceHolder) block ?? modelSpace).Add(entity);
+			return entity;
+		}
+
+		private System.Collections.Generic.List<Entity> entitiesOf(IDWGPlaceHolder block)
+		{
+			System.Collections.Generic.List<Entity> list;
+			if (!entities.TryGetValue(block, out list))
+				entities[block] = list = new System.Collections.Generic.List<Entity>();
+			return list;
+		}
+
+		/// <summary>A new block, named as DXF names an anonymous one.</summary>
+		private IDWGPlaceHolder newBlock(string name)
+		{
+			IDWGPlaceHolder block = new DWGPlaceHolderClass();
+			names[block] = name ?? "*U" + (blocks.Count + 1);
+			blocks.Add(block);
+			return block;
+		}
+
+		private IDWGPlaceHolder blockNamed(string name)
+		{
+			return blocks.Find(block => names[block] == name);
+		}
+
+		private static void write(System.Text.StringBuilder text, Entity entity)
+		{
+			group(text, 0, entity.type);
+			foreach (System.Collections.Generic.KeyValuePair<int, string> g in entity.groups)
+				group(text, g.Key, g.Value);
 		}
 
 		private static void group(System.Text.StringBuilder text, int code, object value)
@@ -42,15 +100,9 @@ namespace DWGUTILSLib
 			return radians * 180 / System.Math.PI;
 		}
 
-		private IDWGPlaceHolder block(DWGPlaceHolder owner, DWGPlaceHolder layer, int color, string type, params object[] groups)
-		{
-			keep(owner, layer, color, type, groups);
-			return new DWGPlaceHolderClass();
-		}
-
 		public virtual IDWGPlaceHolder addAngularDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder dimensionLayerHandle, DWGPlaceHolder dimOverrideLineTypeHandle, int dimOverrideColor, double dimLnTypeScaleToApply, string dimText, int p6, double endPtOfStartAxisScaledU, double endPtOfStartAxisScaledV, double startPtScaledU, double startPtScaledV, double endPtOfEndAxisScaledU, double endPtOfEndAxisScaledV, double endPtScaledU, double endPtScaledV, double midPtScaledU, double midPtScaledV)
 		{
-			return block(pBlockHandle, dimensionLayerHandle, dimOverrideColor, "DIMENSION", 70, 2, 1, dimText, 13, endPtOfStartAxisScaledU, 23, endPtOfStartAxisScaledV, 14, startPtScaledU, 24, startPtScaledV, 15, endPtOfEndAxisScaledU, 25, endPtOfEndAxisScaledV, 16, endPtScaledU, 26, endPtScaledV, 11, midPtScaledU, 21, midPtScaledV);
+			return keep(pBlockHandle, dimensionLayerHandle, dimOverrideColor, "DIMENSION", 70, 2, 1, dimText, 13, endPtOfStartAxisScaledU, 23, endPtOfStartAxisScaledV, 14, startPtScaledU, 24, startPtScaledV, 15, endPtOfEndAxisScaledU, 25, endPtOfEndAxisScaledV, 16, endPtScaledU, 26, endPtScaledV, 11, midPtScaledU, 21, midPtScaledV);
 		}
 
 		public virtual void addBSplineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, int flag, int degree, System.Array knotVector, System.Array controlPoints, System.Array weights)
@@ -70,7 +122,7 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder addDiameterDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double p6, double dimensionPointWithScaleU, double dimensionPointWithScaleV, double addedOffsetPointU, double addedOffsetPointV, double midPointU, double midPointV, double p13)
 		{
-			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 3, 1, fields, 10, dimensionPointWithScaleU, 20, dimensionPointWithScaleV, 15, addedOffsetPointU, 25, addedOffsetPointV, 11, midPointU, 21, midPointV);
+			return keep(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 3, 1, fields, 10, dimensionPointWithScaleU, 20, dimensionPointWithScaleV, 15, addedOffsetPointU, 25, addedOffsetPointV, 11, midPointU, 21, midPointV);
 		}
 
 		public virtual void addEllipseEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double x, double y, double xRadius, double yRadius, double minorOverMajor, double startAngle, double endAngle)
@@ -85,18 +137,20 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder addInsertEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double offsetU, double offsetV, double xScale, double yScale, double rotationAngle)
 		{
-			return block(blockHandle, layerHandle, overrideColorIndex, "INSERT", 10, offsetU, 20, offsetV, 41, xScale, 42, yScale, 50, degrees(rotationAngle));
+			IDWGPlaceHolder block = newBlock(null);
+			keep(blockHandle, layerHandle, overrideColorIndex, "INSERT", 2, names[block], 10, offsetU, 20, offsetV, 41, xScale, 42, yScale, 50, degrees(rotationAngle));
+			return block;
 		}
 
 		public virtual IDWGPlaceHolder addLayer(string name, int colorIndex, bool isVisible, bool isDeletable, int weight, DWGPlaceHolder linePattern)
 		{
-			IDWGPlaceHolder layer = new DWGPlaceHolderClass();
+			Entity layer = new Entity("LAYER");
 			names[layer] = name;
-			group(layers, 0, "LAYER");
-			group(layers, 2, name);
-			group(layers, 70, 0);
-			group(layers, 62, isVisible ? colorIndex : -colorIndex);
-			group(layers, 6, linePattern != null && names.ContainsKey(linePattern) ? names[linePattern] : "CONTINUOUS");
+			layer.add(2, name);
+			layer.add(70, 0);
+			layer.add(62, isVisible ? colorIndex : -colorIndex);
+			layer.add(6, linePattern != null && names.ContainsKey(linePattern) ? names[linePattern] : "CONTINUOUS");
+			layers.Add(layer);
 			return layer;
 		}
 
@@ -114,7 +168,7 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder addLinearDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double p6, double dimensionPointWithScaleU, double dimensionPointWithScaleV, double addedOffsetPointU, double addedOffsetPointV, double midPointU, double midPointV)
 		{
-			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 0, 1, fields, 13, dimensionPointWithScaleU, 23, dimensionPointWithScaleV, 14, addedOffsetPointU, 24, addedOffsetPointV, 11, midPointU, 21, midPointV);
+			return keep(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 0, 1, fields, 13, dimensionPointWithScaleU, 23, dimensionPointWithScaleV, 14, addedOffsetPointU, 24, addedOffsetPointV, 11, midPointU, 21, midPointV);
 		}
 
 		public virtual void addMTextEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandleToUse, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double xvalue, double yvalue, string mTextValue, double nominalTextHeight, double rotationAngleInRadians, int attach, int justify, double cos, double sin)
@@ -124,7 +178,7 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder addOrdinateDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double textRotation, double endU, double endV, double textLocationU, double textLocationV, double startU, double startV)
 		{
-			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 6, 1, fields, 13, startU, 23, startV, 14, endU, 24, endV, 11, textLocationU, 21, textLocationV);
+			return keep(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 6, 1, fields, 13, startU, 23, startV, 14, endU, 24, endV, 11, textLocationU, 21, textLocationV);
 		}
 
 		public virtual void addPolyLineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, double[] pointCoordinates)
@@ -142,7 +196,7 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder addRadiusDimensionToBlock(DWGPlaceHolder pBlockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, string fields, double p6, double centerWithOffsetPointU, double centerWithOffsetPointV, double dimensionPointWithScaleU, double dimensionPointWithScaleV, double midPointU, double midPointV, double p13)
 		{
-			return block(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 4, 1, fields, 10, centerWithOffsetPointU, 20, centerWithOffsetPointV, 15, dimensionPointWithScaleU, 25, dimensionPointWithScaleV, 11, midPointU, 21, midPointV);
+			return keep(pBlockHandle, layerHandle, overrideColorIndex, "DIMENSION", 70, 4, 1, fields, 10, centerWithOffsetPointU, 20, centerWithOffsetPointV, 15, dimensionPointWithScaleU, 25, dimensionPointWithScaleV, 11, midPointU, 21, midPointV);
 		}
 
 		public virtual void addSplineEntityToBlock(DWGPlaceHolder blockHandle, DWGPlaceHolder layerHandle, DWGPlaceHolder overrideLineTypeHandle, int overrideColorIndex, double lineTypeScale, System.Array sa)
@@ -160,6 +214,15 @@ namespace DWGUTILSLib
 
 		public virtual void getArcData(DWGPlaceHolder entityID, ref double c_x, ref double c_y, ref double c_z, ref double s_x, ref double s_y, ref double s_z, ref double e_x, ref double e_y, ref double e_z, ref double radius)
 		{
+			Entity arc = (Entity) entityID;
+			c_x = arc.number(10);
+			c_y = arc.number(20);
+			radius = arc.number(40);
+			double start = arc.number(50) * System.Math.PI / 180, end = arc.number(51) * System.Math.PI / 180;
+			s_x = c_x + radius * System.Math.Cos(start);
+			s_y = c_y + radius * System.Math.Sin(start);
+			e_x = c_x + radius * System.Math.Cos(end);
+			e_y = c_y + radius * System.Math.Sin(end);
 		}
 
 		public virtual void getAttributeData(DWGPlaceHolder entityID, ref double locX, ref double locY, ref bool isInvisible, ref bool isConstant, ref bool verify, ref bool isPreset, ref string tag, ref string value, ref double height, ref double addAlignLocX, ref double addAlignLocY, ref double extrusionX, ref bool hasAlignLoc, ref bool hasExtrusion, ref int horizJust, ref int vertJust, ref double rotAngle, ref double oblqueAngle)
@@ -176,11 +239,23 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder getBlockInstanceData(DWGPlaceHolder p0, ref bool hasAttributesFollow, ref double insertionPointX, ref double insertionPointY, ref double insertionPointZ, ref double scaleX, ref double scaleY, ref double scaleZ, ref double extrusionX, ref double extrusionY, ref double extrusionZ, ref double basePointX, ref double basePointY, ref double basePointZ, ref double rotation)
 		{
-			return null;
+			Entity insert = (Entity) p0;
+			insertionPointX = insert.number(10);
+			insertionPointY = insert.number(20);
+			scaleX = insert.number(41);
+			scaleY = insert.number(42);
+			scaleZ = 1;
+			extrusionZ = 1;
+			rotation = insert.number(50) * System.Math.PI / 180;
+			return blockNamed(insert.text(2));
 		}
 
 		public virtual void getCircleData(DWGPlaceHolder entityID, ref double cenX, ref double cenY, ref double viewportRadius)
 		{
+			Entity circle = (Entity) entityID;
+			cenX = circle.number(10);
+			cenY = circle.number(20);
+			viewportRadius = circle.number(40);
 		}
 
 		public virtual void getDatabaseData(ref int db_version, ref int db_insunits, ref int db_measurement, ref double db_dimtxt, ref double db_dimasz, ref int db_codepage)
@@ -191,9 +266,12 @@ namespace DWGUTILSLib
 			db_dimasz = dimensionArrowSize;
 		}
 
+		/// <summary>The dimension's type and its block, whose insertion point (DXF 12/22) is the origin: the block holds the dimension where it stands.</summary>
 		public virtual IDWGPlaceHolder getDimensionData(DWGPlaceHolder entityID, ref int dimType, ref double x, ref double y)
 		{
-			return null;
+			Entity dimension = (Entity) entityID;
+			dimType = (int) dimension.number(70);
+			return blockNamed(dimension.text(2));
 		}
 
 		public virtual void getEllipseData(DWGPlaceHolder entityID, ref double pointX, ref double pointY, ref double pointZ, ref double centerX, ref double centerY, ref double centerZ, ref double semiMajorRadiusX, ref double semiMajorRadiusY, ref double semiMajorRadiusZ, ref double extrusionDirectionX, ref double extrusionDirectionY, ref double extrusionDirectionZ, ref double axisRatio, ref double beginningParam, ref double endingParam)
@@ -202,12 +280,32 @@ namespace DWGUTILSLib
 
 		public virtual IDWGPlaceHolder getEmptyDimensionBlock(DWGPlaceHolder dimensionEntityId)
 		{
-			return new DWGPlaceHolderClass();
+			IDWGPlaceHolder block = newBlock(null);
+			((Entity) dimensionEntityId).add(2, names[block]);
+			return block;
 		}
 
+		/// <summary>
+		/// The entity's type, colour (256, by layer, where it has none) and layer, with the layer's colour, on/off
+		/// flag and line type; line type and weight are by layer, the layer's weight standard (-3), no extrusion.
+		/// </summary>
 		public virtual IDWGPlaceHolder getEntityHeaderData(DWGPlaceHolder entityIDHolder, ref int dwgEntityType, ref double dwgEntityLineTypeHandle, ref int dwgEntityColor, ref int dwgEntityLineTypeScale, ref double dwgEntityThickness, ref double dwgEntityReactors, ref double dwgEntityXDICTHandle, ref double dwgEntityLineTypeScaleDbl, ref int dwgEntityLayerLinePatternHandle, ref int dwgEntityFlag, ref string dwgEntityLineType, ref int dwgEntityLayerColor, ref int dwgEntityLayerLockFlag, ref int dwgEntityLayerONOFFFlag, ref int dwgEntityLayerFreezeFlag, ref string dwgEntityLayer, ref string dwgEntityLayerLineType, ref int dwgEntityLayerPlotFlag)
 		{
-			return null;
+			Entity entity = (Entity) entityIDHolder;
+			int type = System.Array.IndexOf(entityTypeNames, entity.type);
+			dwgEntityType = type < 0 ? -1 : entityTypes[type];
+			dwgEntityColor = entity.text(62) == null ? 256 : (int) entity.number(62);
+			dwgEntityLineTypeScaleDbl = 1;
+			dwgEntityFlag = -1;
+			dwgEntityLineType = "BYLAYER";
+			string layerName = dwgEntityLayer = entity.text(8);
+			Entity layer = layers.Find(l => l.text(2) == layerName);
+			int layerColor = layer == null ? 7 : (int) layer.number(62);
+			dwgEntityLayerColor = System.Math.Abs(layerColor);
+			dwgEntityLayerONOFFFlag = layerColor < 0 ? 0 : 1;
+			dwgEntityLayerLineType = layer == null ? "CONTINUOUS" : layer.text(6);
+			dwgEntityLayerPlotFlag = -3;
+			return entity;
 		}
 
 		public virtual object getEntityLineTypeData(DWGPlaceHolder entityIDHolder, string lineTypeToBeUsed)
@@ -224,18 +322,40 @@ namespace DWGUTILSLib
 			return new double[0];
 		}
 
+		/// <summary>Six numbers a vertex: x, y, z, bulge, start and end width (straight, no width here).</summary>
 		public virtual System.Array getLightWeightPolyLineVertexPoints(DWGPlaceHolder p0, ref bool isClosed)
 		{
-			return new double[0];
+			Entity polyline = (Entity) p0;
+			double[] vertices = new double[6 * (int) polyline.number(90)];
+			for (int i = 0; i < vertices.Length; i += 6)
+			{
+				vertices[i] = polyline.number(10, i / 6);
+				vertices[i + 1] = polyline.number(20, i / 6);
+			}
+			return vertices;
 		}
 
 		public virtual void getLineData(DWGPlaceHolder entityID, ref double startX, ref double startY, ref double startZ, ref double endX, ref double endY, ref double endZ)
 		{
+			Entity line = (Entity) entityID;
+			startX = line.number(10);
+			startY = line.number(20);
+			endX = line.number(11);
+			endY = line.number(21);
 		}
 
 		public virtual string getMTextData(DWGPlaceHolder entityID, ref double longitude, ref double latitude, ref double elevation, ref double height, ref int attachment, ref double width, ref double textAngle, ref bool hasFormatting, ref double directionX, ref double directionY, ref double directionZ)
 		{
-			return string.Empty;
+			Entity text = (Entity) entityID;
+			longitude = text.number(10);
+			latitude = text.number(20);
+			height = text.number(40);
+			attachment = (int) text.number(71);
+			textAngle = text.number(50) * System.Math.PI / 180;
+			directionX = System.Math.Cos(textAngle);
+			directionY = System.Math.Sin(textAngle);
+			hasFormatting = text.text(1).IndexOf('\\') >= 0;
+			return text.text(1);
 		}
 
 		public virtual IDWGPlaceHolder getModelSpaceObjHandle()
@@ -243,10 +363,14 @@ namespace DWGUTILSLib
 			return modelSpace;
 		}
 
+		/// <summary>The blocks in their order; none is a paper space (no layout is written here).</summary>
 		public virtual IDWGPlaceHolder getNextBlockHeader(ref string paperSpaceName, ref bool isPaperSpace, ref bool hasMoreBlocks)
 		{
-			hasMoreBlocks = false;
-			return null;
+			IDWGPlaceHolder block = nextBlockHeader < blocks.Count ? blocks[nextBlockHeader++] : null;
+			paperSpaceName = block == null ? null : names[block];
+			isPaperSpace = false;
+			hasMoreBlocks = nextBlockHeader < blocks.Count;
+			return block;
 		}
 
 		public virtual void getPointData(DWGPlaceHolder entityID, ref double xCoord, ref double yCoord, ref double zCoord, ref double extent)
@@ -291,8 +415,55 @@ namespace DWGUTILSLib
 		{
 		}
 
+		/// <summary>The number that follows the header variable's name (group 9), 0 without one.</summary>
+		private static double headerValue(Entity header, string variable)
+		{
+			int at = header.groups.FindIndex(g => g.Key == 9 && g.Value == variable);
+			return at < 0 || at + 1 == header.groups.Count ? 0 : double.Parse(header.groups[at + 1].Value, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>Reads a file as saveFile writes it: pairs of lines (group code, value) from the first section to EOF.</summary>
 		public virtual void openDrawing(string fileName)
 		{
+			string[] lines = System.IO.File.ReadAllLines(fileName);
+			System.Collections.Generic.List<Entity> records = new System.Collections.Generic.List<Entity>();
+			int i = 0, code;
+			for (; i + 1 < lines.Length && int.TryParse(lines[i], out code) && (code == 0 || records.Count > 0); i += 2)
+			{
+				if (code == 0)
+					records.Add(new Entity(lines[i + 1]));
+				else
+					records[records.Count - 1].add(code, lines[i + 1]);
+			}
+			if (i < lines.Length || records.Count == 0 || records[0].type != "SECTION" || records[records.Count - 1].type != "EOF")
+				throw new System.Runtime.InteropServices.COMException("Cannot read the drawing file " + fileName);
+			Entity header = records.Find(record => record.type == "SECTION" && record.text(2) == "HEADER");
+			if (header != null)
+			{
+				dimensionSizesSet = true;
+				dimensionTextSize = headerValue(header, "$DIMTXT");
+				dimensionArrowSize = headerValue(header, "$DIMASZ");
+			}
+			string section = null;
+			IDWGPlaceHolder block = null;
+			foreach (Entity record in records)
+			{
+				if (record.type == "SECTION")
+					section = record.text(2);
+				else if (record.type == "ENDSEC")
+					section = null;
+				else if (record.type == "BLOCK")
+					block = newBlock(record.text(2));
+				else if (record.type == "ENDBLK")
+					block = null;
+				else if (section == "TABLES" && record.type == "LAYER")
+				{
+					names[record] = record.text(2);
+					layers.Add(record);
+				}
+				else if (section == "BLOCKS" && block != null || section == "ENTITIES")
+					entitiesOf(block ?? modelSpace).Add(record);
+			}
 		}
 
 		public virtual void saveFile(string fileName, int fileType, int version)
@@ -309,23 +480,25 @@ namespace DWGUTILSLib
 			group(text, 2, "TABLES");
 			group(text, 0, "TABLE");
 			group(text, 2, "LAYER");
-			text.Append(layers);
+			foreach (Entity layer in layers)
+				write(text, layer);
 			group(text, 0, "ENDTAB");
 			group(text, 0, "ENDSEC");
 			group(text, 0, "SECTION");
 			group(text, 2, "BLOCKS");
-			for (int i = 0; i < blocks.Count; i++)
+			foreach (IDWGPlaceHolder block in blocks)
 			{
 				group(text, 0, "BLOCK");
-				group(text, 2, "*U" + (i + 1));
-				text.Append(entities[blocks[i]]);
+				group(text, 2, names[block]);
+				foreach (Entity entity in entitiesOf(block))
+					write(text, entity);
 				group(text, 0, "ENDBLK");
 			}
 			group(text, 0, "ENDSEC");
 			group(text, 0, "SECTION");
 			group(text, 2, "ENTITIES");
-			if (entities.ContainsKey(modelSpace))
-				text.Append(entities[modelSpace]);
+			foreach (Entity entity in entitiesOf(modelSpace))
+				write(text, entity);
 			group(text, 0, "ENDSEC");
 			group(text, 0, "EOF");
 			System.IO.File.WriteAllText(fileName, text.ToString());
@@ -354,11 +527,12 @@ namespace DWGUTILSLib
 
 		public virtual void startBlockHeaderGet()
 		{
+			nextBlockHeader = 0;
 		}
 
 		public virtual IDwgEntityIterator startEntityGet(DWGPlaceHolder spaceBlockID)
 		{
-			return new DwgEntityIteratorClass();
+			return new DwgEntityIteratorClass(entitiesOf(spaceBlockID).ToArray());
 		}
 
 		public virtual IDwgEntityIterator startPolylineVertexGet(DWGPlaceHolder entityID)

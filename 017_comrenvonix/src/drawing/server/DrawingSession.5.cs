@@ -387,7 +387,13 @@ namespace com.renvonix.drawing.server
         {
             try
             {
-                this.setDrawingWorkspace(DrawingWorkspace.newImportedWorkspace(this, userProfile, remoteFile, importFileOptions, @out, this.getUserContext()));
+                DrawingWorkspace imported = DrawingWorkspace.newImportedWorkspace(this, userProfile, remoteFile, importFileOptions, @out, this.getUserContext());
+                // A file that was not imported leaves the session without a workspace, also when the
+                // DWG converter had begun an empty drawing in it.
+                if (imported == null)
+                    this.workspace = null;
+                else
+                    this.setDrawingWorkspace(imported);
             }
             catch (System.Exception re)
             {

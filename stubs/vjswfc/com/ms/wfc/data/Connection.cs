@@ -1,8 +1,8 @@
 // Stand-in for WFC (com.ms.wfc.data), written for this project: an ADO connection. ADO's OLE DB providers
 // (the database engines behind it) are not here. A connection string naming Provider=MariaDB (or MySQL)
 // hands on to that database server through MySqlConnector: commands run there and their rows come back
-// as recordsets (the outer join "*=" of ADO's SQL Server dialect, which MariaDB lacks, goes as LEFT JOIN). Any other provider keeps only the connection's state and its transaction level, and a
-// command run on it gives an empty recordset.
+// as recordsets (the outer join "*=" of ADO's SQL Server dialect, which MariaDB lacks, goes as LEFT JOIN). Any other provider
+// is refused when the connection opens, as ADO refuses a provider that is not installed.
 namespace com.ms.wfc.data
 {
 	public class Connection
@@ -53,6 +53,10 @@ namespace com.ms.wfc.data
 				System.Data.Common.DbCommand mode = database.CreateCommand();
 				mode.CommandText = "SET SESSION sql_mode = CONCAT(@@sql_mode, ',NO_BACKSLASH_ESCAPES')";
 				mode.ExecuteNonQuery();
+			}
+			else
+			{
+				throw new global::com.ms.wfc.core.WFCException("Provider cannot be found. It may not be properly installed.");
 			}
 			isOpen = true;
 		}
@@ -108,14 +112,10 @@ namespace com.ms.wfc.data
 			}
 		}
 
-		/// <summary>Runs the command text (one statement or several): the rows of its first result, none without a database.</summary>
+		/// <summary>Runs the command text (one statement or several): the rows of its first result.</summary>
 		public virtual Recordset execute(string commandText, int options)
 		{
 			assertOpen();
-			if (database == null)
-			{
-				return new Recordset();
-			}
 			using (System.Data.Common.DbDataReader reader = command(commandText).ExecuteReader())
 			{
 				Recordset result = Recordset.read(reader);
@@ -135,7 +135,7 @@ namespace com.ms.wfc.data
 		public virtual int executeUpdate(string commandText)
 		{
 			assertOpen();
-			return database == null ? 0 : command(commandText).ExecuteNonQuery();
+			return command(commandText).ExecuteNonQuery();
 		}
 
 		/// <summary>
