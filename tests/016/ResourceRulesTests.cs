@@ -107,6 +107,49 @@ namespace tests.p016
 			Assert.False(menu.isSemiTranslated);
 		}
 
+		/// <summary>
+		/// RESOURCE_EDITOR's opening (ClientShell.activateResourceEditor) where the English resources are missing (the
+		/// build ships none): the editor's "Missing resource file" box shows, no window fails while it is made, and no
+		/// editor without strings is opened.
+		/// </summary>
+		[Fact]
+		public void WithoutEnglishResourcesTheEditorSaysSoAndNoneOpens()
+		{
+			tests.p002.ClientRun.Ensure();
+			Assert.False(File.Exists(Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFen_enu.resources")));
+			string seen = "";
+			System.Threading.ThreadExceptionEventHandler failed = (o, e) => seen += e.Exception.GetType().Name + ";";
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 300;
+			timer.Tick += (o, e) =>
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form.Modal)
+					{
+						seen += form.Text + ";";
+						form.Close();
+						return;
+					}
+				}
+			};
+			tests.p006.ExportImportJobTests.Shell shell = new tests.p006.ExportImportJobTests.Shell();
+			System.Windows.Forms.Application.ThreadException += failed;
+			timer.Start();
+			try
+			{
+				shell.activateResourceEditor();
+				Assert.Equal("Missing resource file;", seen);
+				Assert.False(shell.isShowingResourceEditor());
+			}
+			finally
+			{
+				timer.Dispose();
+				System.Windows.Forms.Application.ThreadException -= failed;
+				shell.dispose();
+			}
+		}
+
 		[Fact]
 		public void AnEditOfATranslationIsUnescapedAndUndoneAndRedone()
 		{

@@ -168,6 +168,12 @@ namespace com.renvonix.app {
             com.renvonix.ui.StandardBrowser b = ((com.renvonix.ui.StandardBrowser)(com.fenvovio.jgl.algorithms.Finding.detect(this.browsers, new ClientShell.IsResourceEditor(this))));
             if ((b == null)) {
                 b = ((com.renvonix.ui.StandardBrowser)(java.lang.Class.forName("com.renvonix.resources.editor.StringEditor").newInstance()));
+                // An editor that found no strings to edit (no English resources, or no language chosen) has built no
+                // window and has not become the localizer's resource editor: it is not shown.
+                if (((object)com.renvonix.executive.locale.Localizer.getResourceEditor()) != b) {
+                    b.dispose();
+                    return;
+                }
                 b.addOnClosed(this.browserClosedHandler);
                 b.setCommandShell(this);
                 this.showBrowser(b);

@@ -122,7 +122,15 @@ namespace com.ms.wfc.ui
 			peer.Leave += (s, e) => onLeave(global::com.ms.wfc.core.Event.EMPTY);
 			// As in Win32, no move is reported before the window's creation has been (Mono moves it while creating it).
 			peer.Move += (s, e) => { if (handleReported) onMove(global::com.ms.wfc.core.Event.EMPTY); };
-			peer.VisibleChanged += (s, e) => onVisibleChanged(global::com.ms.wfc.core.Event.EMPTY);
+			peer.VisibleChanged += (s, e) =>
+			{
+				// A form whose window was made before its showing is created now (createsControlWithHandle).
+				if (peer.Visible && peer.IsHandleCreated)
+				{
+					createControlOnce();
+				}
+				onVisibleChanged(global::com.ms.wfc.core.Event.EMPTY);
+			};
 			peer.EnabledChanged += (s, e) => onEnabledChanged(global::com.ms.wfc.core.Event.EMPTY);
 			peer.HandleCreated += (s, e) =>
 			{
@@ -133,17 +141,9 @@ namespace com.ms.wfc.ui
 				{
 					createHandle();
 				}
-				if (!controlCreated)
+				if (createsControlWithHandle())
 				{
-					controlCreated = true;
-					// As WFC's createControl: the child windows are made before onCreateControl.
-					WF.Control[] children = new WF.Control[peer.Controls.Count];
-					peer.Controls.CopyTo(children, 0);
-					foreach (WF.Control child in children)
-					{
-						System.IntPtr childHandle = child.Handle;
-					}
-					onCreateControl();
+					createControlOnce();
 				}
 			};
 			peer.HandleDestroyed += (s, e) => { handleReported = false; onDestroyHandle(global::com.ms.wfc.core.Event.EMPTY); };
@@ -155,6 +155,28 @@ namespace com.ms.wfc.ui
 		}
 
 		private bool controlCreated;
+
+		/// <summary>Whether the window's creation is the control's (WFC's createControl); a form's is its first showing.</summary>
+		internal virtual bool createsControlWithHandle()
+		{
+			return true;
+		}
+
+		internal void createControlOnce()
+		{
+			if (!controlCreated)
+			{
+				controlCreated = true;
+				// As WFC's createControl: the child windows are made before onCreateControl.
+				WF.Control[] children = new WF.Control[peer.Controls.Count];
+				peer.Controls.CopyTo(children, 0);
+				foreach (WF.Control child in children)
+				{
+					System.IntPtr childHandle = child.Handle;
+				}
+				onCreateControl();
+			}
+		}
 
 		private void fireDrag(WF.DragEventArgs e, int kind)
 		{

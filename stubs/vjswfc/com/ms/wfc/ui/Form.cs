@@ -22,6 +22,13 @@ namespace com.ms.wfc.ui
 
 		private bool shown;
 
+		/// <summary>A window made before the form is shown (through getHandle, e.g. as a dialog's owner) does not
+		/// create the form: onCreateControl waits for its showing.</summary>
+		internal override bool createsControlWithHandle()
+		{
+			return form().Visible;
+		}
+
 		/// <summary>WFC creates a form (createControl) when it is first shown: a window made earlier (through getHandle,
 		/// e.g. to lock its updates while it is built) does not count.</summary>
 		public override bool getCreated()
