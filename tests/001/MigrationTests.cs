@@ -225,8 +225,7 @@ namespace tests.p001
 		public void WithoutTheRegistryKeyTheWizardSaysSoAndStops()
 		{
 			const string path = @"Software\Renvonix, Inc.\Renvonix Design";
-			Microsoft.Win32.RegistryKey existing = Registry.CurrentUser.OpenSubKey(path);
-			System.Collections.Generic.List<object[]> saved = existing == null ? null : Save(existing, "", new System.Collections.Generic.List<object[]>());
+			RegistrySnapshot saved = new RegistrySnapshot(Registry.CurrentUser, path);
 			Registry.CurrentUser.DeleteSubKeyTree(path, false);
 			try
 			{
@@ -245,24 +244,8 @@ namespace tests.p001
 			}
 			finally
 			{
-				Registry.CurrentUser.DeleteSubKeyTree(path, false);
-				if (saved != null)
-				{
-					Registry.CurrentUser.CreateSubKey(path);
-					foreach (object[] value in saved)
-						Registry.CurrentUser.CreateSubKey(path + value[0]).SetValue((string)value[1], value[2]);
-				}
+				saved.Restore();
 			}
-		}
-
-		/// <summary>The values of the key and of its subkeys (subkey path, name, value), to put back after the test.</summary>
-		private static System.Collections.Generic.List<object[]> Save(RegistryKey key, string subPath, System.Collections.Generic.List<object[]> values)
-		{
-			foreach (string name in key.GetValueNames())
-				values.Add(new object[] { subPath, name, key.GetValue(name) });
-			foreach (string sub in key.GetSubKeyNames())
-				Save(key.OpenSubKey(sub), subPath + "\\" + sub, values);
-			return values;
 		}
 
 		/// <summary>

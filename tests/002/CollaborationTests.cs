@@ -46,8 +46,7 @@ namespace tests.p002
 			ApplicationContext.getSingleton().setLogLevel(3);
 			// The client runs inside the executive that the start made from HomeDirectory: a
 			// recorded change's origin is its instance.
-			System.Reflection.FieldInfo executive = typeof(com.renvonix.executive.Executive).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-			object executiveBefore = executive.GetValue(null);
+			object executiveBefore = tests.p005.SplashDriver.SetExecutive(null);
 			tests.p005.SplashDriver.WithHomeDirectory(Path.GetFullPath(ApplicationContext.getHomeDirectoryPath()), () => com.renvonix.executive.Executive.getSingleton());
 			try
 			{
@@ -76,7 +75,7 @@ namespace tests.p002
 			finally
 			{
 				ApplicationContext.getSingleton().setLogLevel(logLevel);
-				executive.SetValue(null, executiveBefore);
+				tests.p005.SplashDriver.SetExecutive(executiveBefore);
 			}
 		}
 	}

@@ -20,6 +20,8 @@ namespace tests.p005
 			string home = Path.Combine(Path.GetTempPath(), "p005-" + Guid.NewGuid().ToString("N")) + "/";
 			object first = null;
 			object second = null;
+			// A start begins with no executive; one that another test made is put back afterwards.
+			object before = SplashDriver.SetExecutive(null);
 			SplashDriver.WithHomeDirectory(home, () =>
 			{
 				Thread user = new Thread(() =>
@@ -38,6 +40,7 @@ namespace tests.p005
 				Executive.main(new string[0]);
 				user.Join();
 			});
+			SplashDriver.SetExecutive(before);
 			Directory.Delete(home, true);
 
 			Assert.NotNull(first);

@@ -67,6 +67,15 @@ namespace tests.p005
 			}));
 		}
 
+		/// <summary>Makes <paramref name="executive"/> the one that Executive.getSingleton gives (null: none yet, as at a start); returns the one before.</summary>
+		public static object SetExecutive(object executive)
+		{
+			FieldInfo singleton = typeof(com.renvonix.executive.Executive).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static);
+			object before = singleton.GetValue(null);
+			singleton.SetValue(null, executive);
+			return before;
+		}
+
 		public static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);

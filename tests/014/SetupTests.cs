@@ -25,6 +25,8 @@ namespace tests.p014
 		private readonly string web;
 		private readonly object previousHome;
 		private readonly Executive executive;
+		/// <summary>The user's keys of the product, which the uninstall takes away: each test starts without them and puts them back.</summary>
+		private readonly RegistrySnapshot userKeys = new RegistrySnapshot(Microsoft.Win32.Registry.CurrentUser, "Software\\Renvonix, Inc.");
 
 		public SetupTests()
 		{
@@ -34,16 +36,17 @@ namespace tests.p014
 			Microsoft.Win32.RegistryKey product = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ProductKey);
 			previousHome = product.GetValue("HomeDirectory");
 			product.SetValue("HomeDirectory", Path.Combine(root, "home") + "/");
+			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\Renvonix, Inc.", false);
 			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(ProductKey);
 			// With PDFCreator present the setup has no notice to show after an update.
 			Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\PDFCreator");
-			SetSingleton(null);
+			tests.p005.SplashDriver.SetExecutive(null);
 			executive = Executive.getSingleton();
 		}
 
 		public void Dispose()
 		{
-			SetSingleton(null);
+			tests.p005.SplashDriver.SetExecutive(null);
 			Microsoft.Win32.RegistryKey product = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(ProductKey);
 			if (previousHome != null)
 				product.SetValue("HomeDirectory", previousHome);
@@ -51,13 +54,8 @@ namespace tests.p014
 				product.DeleteValue("HomeDirectory", false);
 			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\PDFCreator", false);
 			Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree("Software\\RenvonixSetupTest", false);
-			Microsoft.Win32.Registry.CurrentUser.CreateSubKey(ProductKey).DeleteValue("SwapState", false);
+			userKeys.Restore();
 			Directory.Delete(root, true);
-		}
-
-		private static void SetSingleton(Executive value)
-		{
-			typeof(Executive).GetField("singleton", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
 		}
 
 		/// <summary>What the discovery server would answer; a file:// script means patching from CD.</summary>
