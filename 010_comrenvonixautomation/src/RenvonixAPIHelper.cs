@@ -280,7 +280,7 @@ namespace com.renvonix.automation
 				com.renvonix.drawing.IDrawingSession drawingSession = drawingSessionFactory.newRepositorySession(singleton2.getUserContext(), version, serializedWorkspace, null);
 				// Points each referenced design version at its latest version and refreshes, so
 				// the drawing opens against current data.
-				CommandCenter.getSingleton().createDesignVersionMap(drawingSession, false);
+				ClientShell.createDesignVersionMapWithLatestVersions(drawingSession);
 				drawingSession.updateAllVersions();
 				ClientShell singleton3 = CommandCenter.getSingleton();
 				// With no shell there is no editor to wait for, so the session is returned without
@@ -313,7 +313,7 @@ namespace com.renvonix.automation
 				// Ensures the BOM profile prototype exists before the session uses the profile.
 				this.initializeBOMProfile();
 				com.renvonix.BOM.IBOMTableSession bOMTableSession = bOMTableSessionFactory.newRepositorySession(singleton.getUserContext(), version, serializedWorkspace, null, null);
-				CommandCenter.getSingleton().createDesignVersionMap(bOMTableSession, false);
+				ClientShell.createDesignVersionMapWithLatestVersions(bOMTableSession);
 				bOMTableSession.updateAllVersions();
 				ClientShell singleton3 = CommandCenter.getSingleton();
 				if (singleton3 != null)

@@ -57,7 +57,9 @@ namespace tests.p006
 			if (drawingProfile == null)
 			{
 				drawingProfile = tests.p017.SaveOpenTests.ClientUserProfile();
-				drawingProfile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
+				// Only where the design defaults do not already lead to them (the prototypes are shared), as initializeDrawingProfile.
+				if (drawingProfile.getValue(com.renvonix.drawing.app.IDrawingProfileKeys.DRAWING_PROTOTYPE_PRESENT) == null)
+					drawingProfile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
 			}
 			return drawingProfile;
 		}

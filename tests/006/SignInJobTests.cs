@@ -7,7 +7,8 @@ namespace tests.p006
 {
 	/// <summary>
 	/// The client's side of jobs 10 and 26 against the README's server (tests.p017.AdminServerTests
-	/// starts it and seeds its users): the client starts as Client.main does with "-i -h URL", behind
+	/// starts it and seeds its users): the client starts as Client.main does with "-i -h URL" (or "-i"
+	/// alone, finding the server by the registry values that the running server writes), behind
 	/// the licence check (ClientContext.run returns at once; the state a licence that may connect gives
 	/// is set by reflection), signs in through ClientContext.runIdentity/runSignIn with a host that
 	/// answers the sign-in page, and sends and reads messages (a file attached) through its MailboxContext. Each client
@@ -62,7 +63,7 @@ BindingFlags st = BindingFlags.NonPublic | BindingFlags.Static, ins = BindingFla
 com.renvonix.executive.locale.Localizer.loadResources();
 typeof(com.renvonix.app.Client).GetMethod(""setDefaultConfigurationProperties"", st, null, System.Type.EmptyTypes, null).Invoke(null, null);
 ApplicationContext.initializeClass(new ProblemReporter(), true);
-typeof(com.renvonix.app.Client).GetMethod(""processCommandLineArguments"", st).Invoke(null, new object[] { new string[] { ""-i"", ""-h"", System.Environment.GetEnvironmentVariable(""URL"") } });
+typeof(com.renvonix.app.Client).GetMethod(""processCommandLineArguments"", st).Invoke(null, new object[] { System.Environment.GetEnvironmentVariable(""URL"") == null ? new string[] { ""-i"" } : new string[] { ""-i"", ""-h"", System.Environment.GetEnvironmentVariable(""URL"") } });
 ClientContext.initializeClass(new ScriptHost(), new com.renvonix.admin.server.ServerAdminSurrogate(""""));
 var client = ClientContext.getSingleton();
 client.run();
@@ -110,8 +111,9 @@ System.Environment.Exit(0);
 		}
 
 		/// <summary>Seeds the README's users, starts the server with OS authentication and the alias
-		/// p017, and runs the client script once for each (TRIES, JOB) pair; gives what each printed.</summary>
-		private static string[] RunClients(params string[] triesAndJobs)
+		/// p017, and runs the client script (given the server's URL, or not) once for each (TRIES, JOB) pair;
+		/// gives what each printed, then what the server printed.</summary>
+		private static string[] RunClients(bool withUrl, params string[] triesAndJobs)
 		{
 			Call("run", "-e '" + Const("SEED") + "'", new string[0]);
 			using (Process seed = Process.Start(new ProcessStartInfo("mariadb", "renvonix -e \"" + Const("DB_SEED") + "\"") { UseShellExecute = false }))
@@ -125,11 +127,16 @@ System.Environment.Exit(0);
 			Process server = (Process)Call("startServer", start);
 			try
 			{
-				string[] outputs = new string[triesAndJobs.Length / 2];
-				for (int i = 0; i < outputs.Length; i++)
+				// Mono's registry reaches its files (where a new process reads it) within 3 s of a change.
+				if (!withUrl) System.Threading.Thread.Sleep(4000);
+				string[] outputs = new string[triesAndJobs.Length / 2 + 1];
+				for (int i = 0; i < outputs.Length - 1; i++)
 				{
-					outputs[i] = (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, new string[] { "URL", (string)start[1], "TRIES", triesAndJobs[2 * i], "JOB", triesAndJobs[2 * i + 1] });
+					string[] environment = { "TRIES", triesAndJobs[2 * i], "JOB", triesAndJobs[2 * i + 1], "URL", (string)start[1] };
+					System.Array.Resize(ref environment, withUrl ? 6 : 4);
+					outputs[i] = (string)Call("run", "-r:renvonix.dll -r:renvonix-executive.dll -r:jgl.dll " + script, environment);
 				}
+				lock (output) outputs[outputs.Length - 1] = output.ToString();
 				return outputs;
 			}
 			finally
@@ -139,18 +146,22 @@ System.Environment.Exit(0);
 			}
 		}
 
+		/// <summary>The client, started without -h, finds the running server by the registry (the server's
+		/// Server subkey); the server's services monitor takes the client's session (no failed assert, no
+		/// subtree missing).</summary>
 		[Fact]
 		public void AWrongPasswordIsRefusedAndTheUserThenSignsInFromTheClientStart()
 		{
-			string output = RunClients("p017user/wrong p017user/p017-pw", "")[0];
+			string[] outputs = RunClients(false, "p017user/wrong p017user/p017-pw", "");
 
-			Assert.True(output.Contains("sign-in asked, reason 2") && output.Contains("signed in as p017user@p017, online True"), output);
+			Assert.True(outputs[0].Contains("sign-in asked, reason 2") && outputs[0].Contains("signed in as p017user@p017, online True"), outputs[0]);
+			Assert.False(outputs[1].Contains("Assert Failed!") || outputs[1].Contains("Subtree not found"), outputs[1]);
 		}
 
 		[Fact]
 		public void AMessageWithAFileSentFromTheClientsMailboxIsReadInTheOtherUsersInbox()
 		{
-			string[] outputs = RunClients("p017user/p017-pw", "send", "p017peer/p017-pw", "read");
+			string[] outputs = RunClients(true, "p017user/p017-pw", "send", "p017peer/p017-pw", "read");
 
 			System.Text.RegularExpressions.Match sent = System.Text.RegularExpressions.Regex.Match(outputs[0], "sent (p006 text [0-9]+ with p006 file [0-9]+)");
 			Assert.True(sent.Success, string.Join("\n", outputs));
@@ -162,7 +173,7 @@ System.Environment.Exit(0);
 		[Fact]
 		public void OptionsSavedWhileSignedInAreTheProfileOfTheNextSignIn()
 		{
-			string[] outputs = RunClients("p017user/p017-pw", "profile", "p017user/p017-pw", "");
+			string[] outputs = RunClients(true, "p017user/p017-pw", "profile", "p017user/p017-pw", "");
 
 			System.Text.RegularExpressions.Match saved = System.Text.RegularExpressions.Regex.Match(outputs[0], "option (p006 [0-9]+)");
 			Assert.True(saved.Success && outputs[1].Contains("option " + saved.Groups[1].Value), string.Join("\n", outputs));

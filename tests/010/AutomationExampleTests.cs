@@ -57,5 +57,37 @@ namespace tests.p010
 				AutomationContext.getSingleton().selfDestruct();
 			}
 		}
+
+		/// <summary>A drawing opens through the root where no Command Center is up: its design version map
+		/// is read with each design at its latest version (ClientShell.createDesignVersionMapWithLatestVersions).</summary>
+		[Fact]
+		public void ADrawingOpensThroughTheRootWithNoCommandCenterUp()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			IADRoot root = AutomationExample.attachRoot();
+			string folder = "p010-" + System.Guid.NewGuid().ToString("N");
+			try
+			{
+				// The user's profile with the design and drawing defaults, as the shell's initializeDesignProfile and initializeDrawingProfile add them.
+				com.renvonix.utils.Profile profile = client.getUserProfile();
+				if (profile.getValue(com.renvonix.design.app.IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null) profile.addPrototype(com.renvonix.design.app.DesignProfilePrototype.getSingleton());
+				if (profile.getValue(com.renvonix.drawing.app.IDrawingProfileKeys.DRAWING_PROTOTYPE_PRESENT) == null) profile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
+				RenvonixSession made = ((RenvonixRoot)root).getSessionWrapper(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), profile, "Sheet", null, 1, 1, ExtentUV.EMPTY_UV));
+				Directory.CreateDirectory("C:/" + folder);
+				object destination = @"C:\" + folder;
+				made.SaveAs(ref destination, "Sheet");
+				made.Close(false);
+
+				IADSession opened = root.OpenFile(@"C:\" + folder + @"\Sheet.AD_DRW");
+
+				Assert.IsAssignableFrom<IADDrawingSession>(opened);
+				((RenvonixSession)opened).Close(false);
+			}
+			finally
+			{
+				AutomationContext.getSingleton().selfDestruct();
+				Directory.Delete("C:/" + folder, true);
+			}
+		}
 	}
 }

@@ -161,6 +161,7 @@ System.Environment.Exit(0);
 			server.Dispose();
 		}
 
+		/// <summary>The README's command serves; a second start on the port in use ends with 1.</summary>
 		[Fact]
 		public void TheReadmeCommandStartsTheServerWithItsAdmin()
 		{
@@ -178,6 +179,13 @@ System.Environment.Exit(0);
 				{
 					client.Connect(System.Net.IPAddress.Loopback, int.Parse(url.Substring(url.LastIndexOf(':') + 1)));
 					Assert.True(client.Connected);
+				}
+				using (Process second = Process.Start(csharp("-e \"com.renvonix.server.ServerProgram.main(new string[]{\\\"ServerBindUrl=" + url + "\\\",\\\"ServerContactUrl=" + url + "\\\",\\\"Secure=disabled\\\"});\"")))
+				{
+					System.Threading.Tasks.Task<string> said = second.StandardOutput.ReadToEndAsync(), error = second.StandardError.ReadToEndAsync();
+					bool ended = second.WaitForExit(120000);
+					if (!ended) second.Kill();
+					Assert.True(ended && second.ExitCode == 1 && (said.Result + error.Result).Contains("Address already in use"), said.Result + error.Result);
 				}
 			}
 			finally
@@ -280,7 +288,7 @@ System.Environment.Exit(0);
 			string port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port.ToString();
 			probe.Stop();
 			// The server's own process sets the port, so that no other process's write of the key comes between.
-			string key = "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\\\"Software\\\\Renvonix, Inc.\\\\Renvonix Design\\\")";
+			string key = "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\\\"Software\\\\Renvonix, Inc.\\\\Renvonix Design\\\\Server\\\")";
 			System.Text.StringBuilder output = new System.Text.StringBuilder();
 			string url, who = "p017new" + System.DateTime.Now.Ticks % 1000000;
 			Process server = startServer(OS_SERVICES + "\\\",\\\"ServerAlias=p017", out url, output, key + ".SetValue(\\\"UserAdminServicePort\\\", " + port + ", Microsoft.Win32.RegistryValueKind.DWord);");

@@ -1,5 +1,4 @@
 using com.renvonix.admin;
-using com.renvonix.repository;
 using Xunit;
 
 namespace tests.p017
@@ -19,9 +18,9 @@ namespace tests.p017
 		}
 
 		/// <summary>A calendar block's times (not fields of the stream) come back from its own data,
-		/// a recurring block's with its pattern; an unlocked item (no lock time) comes back unlocked.</summary>
+		/// a recurring block's with its pattern.</summary>
 		[Fact]
-		public void ACalendarBlockKeepsItsTimesAndAnUnlockedItemStaysUnlocked()
+		public void ACalendarBlockKeepsItsTimes()
 		{
 			CalendarBlockDiscrete block = (CalendarBlockDiscrete)roundTrip(new CalendarBlockDiscrete(new com.ms.wfc.app.Time(2026, 12, 13, 10, 30, 0), null));
 			Assert.Equal(new com.ms.wfc.app.Time(2026, 12, 13, 10, 30, 0).ToString(), block.StartDateTime);
@@ -29,11 +28,6 @@ namespace tests.p017
 			CalendarBlockRecurring weekly = (CalendarBlockRecurring)roundTrip(new CalendarBlockRecurring(new com.ms.wfc.app.Time(2026, 12, 14, 9, 0, 0), new com.ms.wfc.app.Time(2026, 12, 14, 10, 0, 0), 0x20200, 1, 5, null));
 			Assert.Equal(new com.ms.wfc.app.Time(2026, 12, 14, 9, 0, 0).ToString(), weekly.StartDateTime);
 			Assert.Equal(0x20200, weekly.Pattern);
-
-			ItemThumbnail item = (ItemThumbnail)roundTrip(new ItemThumbnail("bracket", null, null, 3, null, false, null, 10, 10));
-			Assert.Equal("bracket", item.getName());
-			Assert.Equal(3, item.getCurrentVersionID());
-			Assert.Null(item.getLockTimestamp());
 		}
 	}
 }

@@ -382,9 +382,9 @@ namespace com.renvonix.app {
         /// <returns>String - With networking performance info.</returns>
         private String getNetworkingPerformance()
         {
-            // Performance figures exist only when the Orb runs in network (client) mode, 1. In every other
+            // Performance figures exist only when the Orb runs in network mode. In every other
             // mode a localized "unavailable" message is returned instead of null.
-            if (1 != Orb.getSingleton().getMode())
+            if (Orb.CLIENT != Orb.getSingleton().getMode())
             {
                 return LString.getLocalizedString("RENVONIX_CONNECTION_STATUS_UNAVAILABL");
             }

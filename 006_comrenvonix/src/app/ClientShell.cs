@@ -753,7 +753,18 @@ namespace com.renvonix.app {
         }
         
         public virtual void launchBOMEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool canEdit, com.fenvovio.jgl.UnaryPredicate callback) {
-            ClientShell.OpenBOMWorkspace launcher;
+            ClientShell.OpenBOMWorkspace launcher = new ClientShell.OpenBOMWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
+            if ((callback != null)) {
+                launcher.setCallback(callback);
+            }
+            this.launchWorkspace(busyBodyContext, launcher);
+        }
+        
+        /// <summary>
+        /// Runs a workspace launcher (BOM, design or drawing) under the busy context; failures are
+        /// reported.
+        /// </summary>
+        private void launchWorkspace(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, ClientShell.ThreadWorker launcher) {
             try {
                 // The first step is consumed at once, before the launcher starts.
                 int[] steps = new int[] {
@@ -764,10 +775,6 @@ namespace com.renvonix.app {
                 com.renvonix.utils.BusyBodyManager.start(busyBodyContext, steps);
                 com.renvonix.utils.BusyBodyManager.consume(busyBodyContext);
                 com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContext, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_183"));
-                launcher = new ClientShell.OpenBOMWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
-                if ((callback != null)) {
-                    launcher.setCallback(callback);
-                }
                 launcher.execute();
             }
             catch (System.Exception e) {
@@ -913,15 +920,6 @@ namespace com.renvonix.app {
         /// was not requested.
         /// </summary>
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
-        /// <summary>
-        /// Opens a native file from the disk in its editor, at the file's current version.
-        /// </summary>
-        public virtual void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext userContext, string filePath, bool editMode, bool newWindow) {
-            com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(filePath);
-            com.renvonix.repository.RepositoryVersionReference version = com.renvonix.repository.client.RepositoryContext.getSingleton().getCurrentVersion(reference);
-            this.launchEditor(busyBodyContext, version, editMode, newWindow);
-        }
-        
         public virtual void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.repository.RepositoryVersionReference version, bool editMode, bool newWindow) {
             try {
                 com.renvonix.ui.StandardBrowser b = this.findIfFileIsOpen(version);
@@ -986,6 +984,15 @@ namespace com.renvonix.app {
                     throw;
                 }
             }
+        }
+        
+        /// <summary>
+        /// Opens a native file from the disk in its editor, at the file's current version.
+        /// </summary>
+        public virtual void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext userContext, string filePath, bool editMode, bool newWindow) {
+            com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(filePath);
+            com.renvonix.repository.RepositoryVersionReference version = com.renvonix.repository.client.RepositoryContext.getSingleton().getCurrentVersion(reference);
+            this.launchEditor(busyBodyContext, version, editMode, newWindow);
         }
         
         /// <summary>
@@ -1109,27 +1116,11 @@ namespace com.renvonix.app {
         }
 
         public virtual void launchDesignEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool canEdit, com.fenvovio.jgl.UnaryPredicate callback) {
-            ClientShell.OpenDesignWorkspace launcher;
-            try {
-                // Steps as in launchBOMEditor: the first is consumed at once, before the launcher starts.
-                int[] steps = new int[] {
-                        10,
-                        25,
-                        40,
-                        25};
-                com.renvonix.utils.BusyBodyManager.start(busyBodyContext, steps);
-                com.renvonix.utils.BusyBodyManager.consume(busyBodyContext);
-                com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContext, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_183"));
-                launcher = new ClientShell.OpenDesignWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
-                if ((callback != null)) {
-                    launcher.setCallback(callback);
-                }
-                launcher.execute();
+            ClientShell.OpenDesignWorkspace launcher = new ClientShell.OpenDesignWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
+            if ((callback != null)) {
+                launcher.setCallback(callback);
             }
-            catch (System.Exception e) {
-                java.lang.Throwable __exception = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-                com.renvonix.utils.ApplicationContext.report(__exception);
-            }
+            this.launchWorkspace(busyBodyContext, launcher);
         }
         
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
@@ -1816,27 +1807,11 @@ namespace com.renvonix.app {
         }
 
         private void launchDrawingBrowser(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext launchContext, com.renvonix.repository.RepositoryVersionReference version, com.renvonix.utils.ISerializedWorkspace workspace, bool canEdit, com.fenvovio.jgl.UnaryPredicate callback) {
-            ClientShell.OpenDrawingWorkspace launcher;
-            try {
-                // Steps as in launchBOMEditor: the first is consumed at once, before the launcher starts.
-                int[] steps = new int[] {
-                        10,
-                        25,
-                        40,
-                        25};
-                com.renvonix.utils.BusyBodyManager.start(busyBodyContext, steps);
-                com.renvonix.utils.BusyBodyManager.consume(busyBodyContext);
-                com.renvonix.utils.BusyBodyManager.setProgressText(busyBodyContext, com.renvonix.executive.locale.LString.getLocalizedString("DLG_ClientShell_183"));
-                launcher = new ClientShell.OpenDrawingWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
-                if ((callback != null)) {
-                    launcher.setCallback(callback);
-                }
-                launcher.execute();
+            ClientShell.OpenDrawingWorkspace launcher = new ClientShell.OpenDrawingWorkspace(this, busyBodyContext, launchContext, version, workspace, canEdit);
+            if ((callback != null)) {
+                launcher.setCallback(callback);
             }
-            catch (System.Exception e) {
-                java.lang.Throwable __exception = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
-                com.renvonix.utils.ApplicationContext.report(__exception);
-            }
+            this.launchWorkspace(busyBodyContext, launcher);
         }
         
         public virtual bool preloadRepositorySubSession(com.renvonix.repository.RepositoryVersionReference versionReference, com.renvonix.engineering.IEngineeringSession parentSession) {
@@ -1899,6 +1874,21 @@ namespace com.renvonix.app {
         /// </summary>
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
         public virtual bool createDesignVersionMap(com.renvonix.engineering.IEngineeringSession session, bool alertNewerVersions) {
+            return ClientShell.createDesignVersionMap(session, this, new ClientShell.SessionVersionUpdater(this, session), alertNewerVersions);
+        }
+        
+        /// <summary>
+        /// The design version map read as above with every outdated design moved to its latest
+        /// version, and nothing shown: it needs no shell (the automation API opens sessions where
+        /// none is up).
+        /// </summary>
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        public static void createDesignVersionMapWithLatestVersions(com.renvonix.engineering.IEngineeringSession session) {
+            ClientShell.createDesignVersionMap(session, null, new ClientShell.VersionUpdater(session), false);
+        }
+        
+        [com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
+        private static bool createDesignVersionMap(com.renvonix.engineering.IEngineeringSession session, ClientShell shell, com.renvonix.repository.IVersionUpdateFunction updater, bool alertNewerVersions) {
             com.renvonix.repository.RepositoryVersionReference rootVersion = session.getCurrentVersion();
             if ((rootVersion == null)) {
                 return false;
@@ -1906,10 +1896,10 @@ namespace com.renvonix.app {
             com.renvonix.admin.UserContext userContext = session.getUserContext();
             com.renvonix.repository.ConstituentMap constituentMap = com.renvonix.repository.RepositoryProviderManager.getSingleton().getRepository(userContext, rootVersion.getRepositoryIdentifier()).getConstituentMap(userContext, rootVersion);
             session.setConstituentMapLocal(constituentMap);
-            com.renvonix.repository.client.VersionStatusMediator mediator = new com.renvonix.repository.client.VersionStatusMediator(userContext, new ClientShell.SessionVersionUpdater(this, session), new java.lang.Integer(rootVersion.getItemType()));
-            com.renvonix.repository.ui.VersionStatusPage page = new com.renvonix.repository.ui.VersionStatusPage(rootVersion, this, mediator, constituentMap, alertNewerVersions, session.getRootSession().getObsoleteVersionSet());
+            com.renvonix.repository.client.VersionStatusMediator mediator = new com.renvonix.repository.client.VersionStatusMediator(userContext, updater, new java.lang.Integer(rootVersion.getItemType()));
+            com.renvonix.repository.ui.VersionStatusPage page = new com.renvonix.repository.ui.VersionStatusPage(rootVersion, shell, mediator, constituentMap, alertNewerVersions, session.getRootSession().getObsoleteVersionSet());
             if ((alertNewerVersions && ((page.areAnyOutdated() && mediator.isAutoUpdateChecked()) || page.areAnyNotfound()))) {
-                new com.renvonix.ui.StandardDialog(this, page).showDialog(this, new ClientShell.VersionStatusDialogHandler(this, mediator, session));
+                new com.renvonix.ui.StandardDialog(shell, page).showDialog(shell, new ClientShell.VersionStatusDialogHandler(shell, mediator, session));
             }
             else {
                 mediator.commit();

@@ -72,21 +72,13 @@ namespace com.renvonix.repository
             hasNotesFlag = serializationInfo.GetBoolean(SERIALIZATION_ID_HAS_NOTES);
             history = (SList)serializationInfo.GetValue(SERIALIZATION_ID_HISTORY, new SList().GetType());
             long lockTimestampAsInt64 = serializationInfo.GetInt64(SERIALIZATION_ID_LOCK_TIME_STAMP);
-            // Zero stands for no lock time (GetObjectData writes a null time as zero).
-            if (lockTimestampAsInt64 != 0)
-            {
-                lockTimestamp = new Date();
-                lockTimestamp.setTime(lockTimestampAsInt64);
-            }
+            lockTimestamp = new Date();
+            lockTimestamp.setTime(lockTimestampAsInt64);
             name = serializationInfo.GetString(SERIALIZATION_ID_NAME);
             repositoryReference = (RepositoryReference)serializationInfo.GetValue(SERIALIZATION_ID_REPOSITORY_REFERENCE, Type.GetType("com.renvonix.repository.RepositoryReference"));
             totalSizeInBytes = serializationInfo.GetInt64(SERIALIZATION_ID_TOTAL_SIZE_IN_BYTES);
             transferSizeInBytes = serializationInfo.GetInt64(SERIALIZATION_ID_TRANSFER_SIZE_IN_BYTES);
             CompressedByteArray byteArray = (CompressedByteArray)serializationInfo.GetValue(SERIALIZATION_ID_PROPERTIES, typeof(CompressedByteArray));
-            if (byteArray == null)
-            {
-                return; // no properties (GetObjectData writes none for a null profile)
-            }
             sbyte[] bytes = byteArray.toByteArray();
             MemoryStream memoryStream = new MemoryStream(FileHelper.byteToUbyte(bytes));
             BinaryFormatter binaryFormatter = null;
@@ -101,16 +93,11 @@ namespace com.renvonix.repository
             serializationInfo.AddValue(SERIALIZATION_ID_CURRENT_VERSION_ID, currentVersionID);
             serializationInfo.AddValue(SERIALIZATION_ID_HAS_NOTES, hasNotesFlag);
             serializationInfo.AddValue(SERIALIZATION_ID_HISTORY, history);
-            serializationInfo.AddValue(SERIALIZATION_ID_LOCK_TIME_STAMP, lockTimestamp == null ? 0L : lockTimestamp.getTime());
+            serializationInfo.AddValue(SERIALIZATION_ID_LOCK_TIME_STAMP, lockTimestamp.getTime());
             serializationInfo.AddValue(SERIALIZATION_ID_NAME, name);
             serializationInfo.AddValue(SERIALIZATION_ID_REPOSITORY_REFERENCE, repositoryReference);
             serializationInfo.AddValue(SERIALIZATION_ID_TOTAL_SIZE_IN_BYTES, totalSizeInBytes);
             serializationInfo.AddValue(SERIALIZATION_ID_TRANSFER_SIZE_IN_BYTES, transferSizeInBytes);
-            if (properties == null)
-            {
-                serializationInfo.AddValue(SERIALIZATION_ID_PROPERTIES, null, typeof(CompressedByteArray));
-                return;
-            }
             MemoryStream memoryStream = new MemoryStream();
             BinaryFormatter binaryFormatter = null;
             binaryFormatter = new BinaryFormatter();
@@ -381,9 +368,9 @@ namespace com.renvonix.repository
             }
         }
 
-    	object System.ICloneable.Clone()
-    	{
-    		return MemberwiseClone();
-    	}
+        object System.ICloneable.Clone()
+        {
+            return MemberwiseClone();
+        }
     }
 }

@@ -17,6 +17,11 @@ namespace com.renvonix.utils
 		/// </summary>
 		public const int REPLICATOR = 1;
 		public const int REPLICA = 2;
+		/// <summary>
+		/// The services monitor's tree: it takes its services' changes as a replica and logs them
+		/// again for those who query it.
+		/// </summary>
+		public const int TYPE_APPLICATIONS = REPLICATOR | REPLICA;
 		private System.String treeKey;
 		private System.String treeName;
 		private int mode;

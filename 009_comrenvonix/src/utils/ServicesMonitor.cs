@@ -185,8 +185,10 @@ namespace com.renvonix.utils
         }
 
         /// <summary>
-        /// A service reports its property changes as a ServiceEvent; they go into the service's
-        /// host subtree and are queued as a change.
+        /// A service reports its properties as a ServiceEvent: all of them as a copy of its tree
+        /// (notifyAllMonitoredProperties), which replaces the service's subtree under its host, or
+        /// the changes to its tree, which are made again in that subtree (the service's tree key);
+        /// either is queued as a change.
         /// </summary>
         public void update(com.renvonix.net.IRemoteObservable observable, System.Object argument)
         {
@@ -205,9 +207,16 @@ namespace com.renvonix.utils
                     {
                         hostTree = servicesPropertyTree.addSubtree(host, host);
                     }
-                    if (serviceEvent.getServiceEventArgument() is PropertyTreeChanges)
+                    if (serviceEvent.getServiceEventArgument() is PropertyTree)
                     {
-                        hostTree.applyPropertyTreeChanges((PropertyTreeChanges) serviceEvent.getServiceEventArgument());
+                        PropertyTree serviceTree = (PropertyTree) serviceEvent.getServiceEventArgument();
+                        hostTree.removeSubTree(serviceTree.getTreeKey());
+                        hostTree.attachSubTree(serviceTree);
+                    }
+                    else if (serviceEvent.getServiceEventArgument() is PropertyTreeChanges)
+                    {
+                        PropertyTreeChanges changes = (PropertyTreeChanges) serviceEvent.getServiceEventArgument();
+                        hostTree.getSubTree(changes.treeKey).applyPropertyTreeChanges(changes);
                     }
                     addEvent(servicesPropertyTree.getPropertyTreeChanges());
                 }
@@ -273,7 +282,7 @@ namespace com.renvonix.utils
         /// </summary>
         private void initializePropertyTree()
         {
-            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.REPLICATOR);
+            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.TYPE_APPLICATIONS);
                 
             com.fenvovio.jgl.Sequence peerHosts = com.renvonix.net.Orb.getSingleton().getAllPeerHostNames();
             com.fenvovio.jgl.ForwardIterator it = peerHosts.start();
@@ -301,7 +310,7 @@ namespace com.renvonix.utils
         {
             eventQueue = new com.fenvovio.jgl.Queue();
             // The tree starts with no hosts until an ORB_RESET fills it.
-            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.REPLICATOR);
+            servicesPropertyTree = new PropertyTree(SERVICE_PROPERTY, SERVICE_PROPERTY, PropertyTree.TYPE_APPLICATIONS);
         }
 	}
 }
