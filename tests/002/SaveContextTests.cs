@@ -73,6 +73,27 @@ namespace tests.p002
 			Assert.Equal(6, ((IDesignPart)reopened.getCurrentDesign().getDesign()).getSolidBody().getFaces().size());
 		}
 
+		/// <summary>
+		/// The description and number that the design properties page commits (PropertyGeneralOptionsMediator) are
+		/// written back by the next save, into the workspace and its product, and come back when the part is opened.
+		/// </summary>
+		[Fact]
+		public void APartsDescriptionAndNumberAreKeptOverASave()
+		{
+			DesignContext context;
+			SavedPart("Box", out context);
+			PropertyGeneralOptionsMediator page = new PropertyGeneralOptionsMediator(context);
+			page.initDesignProperties("Bracket for the frame", "Box", "N-17", "", new Profile(), true);
+			page.commitPendingChanges();
+			RepositoryVersionReference saved = Save(context, "Box");
+			ClientContext client = ClientContext.getSingleton();
+
+			IDesignSession opened = client.allocateDesignSessionFactory().newRepositorySession(client.getUserContext(), saved, RepositoryContext.getSingleton().getSerializedWorkspace(saved, false), null, null);
+
+			Assert.Equal("Bracket for the frame", ((IWorkspace)opened.getWorkspace()).getProperty("description"));
+			Assert.Equal("N-17", ((IWorkspace)opened.getWorkspace()).getProperty("number"));
+		}
+
 		[Fact]
 		public void ADrawingContextShowsAPrincipalViewOfTheSavedPart()
 		{

@@ -70,7 +70,8 @@ namespace com.renvonix.engineering.client {
 		private String             vaultName;
 		private Object             vaultPropertiesObject;
 		/// <summary>
-		/// Takes the workspace and dirty flag of the session, and the name, folder and repository
+		/// Takes the workspace and dirty flag of the session, the workspace's description and number
+		/// (which the save writes back, updateWorkspaceProperties), and the name, folder and repository
 		/// of the reference; a repository that can't be had is noted for isRepositoryNotFound. A
 		/// temporary reference has no folder or repository yet. The vault name is set before the
 		/// save action, which compares against it.
@@ -81,6 +82,8 @@ namespace com.renvonix.engineering.client {
 			this.workspace = session.getEngineeringWorkspace();
 			this.initialReference = reference;
 			this.isDirty = session.isDirty();
+			this.description = (String) ((IWorkspace) this.workspace).getProperty("description");
+			this.number = (String) ((IWorkspace) this.workspace).getProperty("number");
 			this.name = reference.getItemName();
 			this.originalName = this.name;
 			if (!reference.isTemporaryReference())
