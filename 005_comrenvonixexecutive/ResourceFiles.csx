@@ -9,7 +9,9 @@
 // the toolbars compose) index 0 of such a list. A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
-// user exception is made with (its first argument) is a string ID too.
+// user exception is made with (its first argument) is a string ID too. A string that the code puts into a file dialog's
+// filter is an entry "ID|pattern" of the file kind that the code pairs with it (its filter index constant, its name, or the
+// extension that the command or the import takes), ending in a bar where the code joins such strings with nothing between.
 using System.IO;
 using System.Text.RegularExpressions;
 using com.ms.wfc.core;
@@ -19,7 +21,17 @@ var call = new Regex(@"(\((?:com\.ms\.wfc\.ui\.)?Icon\)\s*(?:\([Oo]bject\)\s*)?[
 var resIcon = new Regex(@"getResIcon\(\s*""([^""\\]+)""");  // 006 ApplicationHost's icons, cast to Icon there
 var feature = new Regex(@"getFeatureString\(\s*""[^""\\]*""\s*,\s*""([^""\\]+)""");
 var featureIcon = new Regex(@"""(FEATURE_ICON_[A-Z0-9_]+|HIDDEN_PART_ICON|DRAWING_DRAWING_ICON)""");  // the design and drawing trees' icon index IDs, chosen before LInteger reads them
-var fileFilter = new Regex(@"setFilter\(\s*(?:com\.renvonix\.executive\.locale\.)?LString\.getLocalizedString\(\s*""([^""\\]+)""");  // an open dialog's filter: the ID as description, all files as pattern
+var filters = new Dictionary<string, string> {  // each ID's pattern; a trailing bar where the code joins the strings directly
+	{ "DLG_ExportFileCommand_473", "*.AD_*|" },  // the native entry (ialibre) of the part and drawing exports; "*.AD_*" is the code's native file pattern
+	{ "DLG_ExportFileCommand_DWG_2007", "*.dwg|" }, { "DLG_ExportFileCommand_DWG_2004", "*.dwg|" }, { "DLG_ExportFileCommand_DWG_2000", "*.dwg|" }, { "DLG_ExportFileCommand_DWG_14", "*.dwg|" },
+	{ "DLG_ExportFileCommand_DXF_2007", "*.dxf|" }, { "DLG_ExportFileCommand_DXF_2004", "*.dxf|" }, { "DLG_ExportFileCommand_DXF_2000", "*.dxf|" }, { "DLG_ExportFileCommand_DXF_14", "*.dxf|" },
+	{ "RENVONIX_JPEG_IMAGE_FILE", "*.jpg|" }, { "RENVONIX_BITMAP_FILE_BMP", "*.bmp|" }, { "RENVONIX_PNG_FILE_PNG", "*.png|" }, { "RENVONIX_TIFF_FILE_TIFF", "*.tiff|" },
+	{ "RENVONIX_GIF_FILE_GIF", "*.gif|" }, { "RENVONIX_ENHANCED_METAFILE_FILE", "*.emf|" },  // ExportFileMediator's extension of each format
+	{ "DOCINTEROP_FILETYPES", "*.AD_BOM|DOCINTEROP_FILETYPES|*.csv|DOCINTEROP_FILETYPES|*.csv" },  // the BOM export's native, CSV, CSV with hidden rows
+	{ "DLG_ImportFileHelper_1057", "*.stp;*.step;*.igs;*.sat;*.3dm;*.dwg;*.dxf;*.cgm" }, { "DLG_ImportFileHelper_AllFiles", "*.*" },  // what ImportFileHelper takes
+	{ "DLG_OpenDesign_Filter", "*.AD_*" }, { "DLG_OpenDesign_Drawing", "*.AD_PRT;*.AD_SMP;*.AD_ASM" }, { "DLG_OpenDesign_DRW", "*.AD_DRW" },
+	{ "DLG_OpenDesign_BOM", "*.AD_BOM" }, { "DLG_OpenDesign_Symbol_Filter", "*.AD_SYM" }, { "DLG_PDFPublishingWizard_PDFFileFilter", "*.pdf" },
+	{ "DLG_CHECK_BODY_RICH_TEXT_FORMAT", "*.rtf" }, { "DLG_BrowserCommandFactory_1401", "*{1}" }, { "DLG_RepositoryCommandFactory_1303", "*.*" } };
 var literal = new Regex(@"""([A-Z][A-Z0-9_]+)""");  // a toolbar button's command ID, whose icon index ID is <ID>_ICON (StandardBrowser, CustomToolbarsPage)
 var literals = new HashSet<string>();
 var cursor = new Regex(@"CursorSponsor\s*\([^;""]*,\s*""([^""\\]+)""\s*\)");  // a cursor sponsor's cursor image ID (its second argument), a blank image
@@ -60,8 +72,6 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 		foreach (Match m in featureIcon.Matches(text))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new java.lang.Integer(0));
-		foreach (Match m in fileFilter.Matches(text))
-			strings.setProperty(m.Groups[1].Value, m.Groups[1].Value + "|*.*");
 		foreach (Match m in cursor.Matches(text))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Bitmap(16, 16));
@@ -77,6 +87,8 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 foreach (string id in literals)
 	if (literals.Contains(id + "_ICON") && !images.contains(id + "_ICON"))
 		images.setProperty(id + "_ICON", new java.lang.Integer(0));
+foreach (var filter in filters)
+	strings.setProperty(filter.Key, filter.Key + "|" + filter.Value);
 foreach (string id in placeholders)
 	strings.setProperty(id, id + " {0}");
 for (int i = 1; i < Args.Length; i++) {

@@ -78,6 +78,25 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// EXPORT_FILE's save dialog for a drawing joins the shipped strings of its kinds with nothing between them (the
+		/// native entry, each AutoCAD kind, the images), and drops one closing bar: each string is an entry "ID|pattern|",
+		/// so the dialog takes the filter (bare IDs made it throw), and the 2007 DWG entry, format 32's, is "*.dwg".
+		/// </summary>
+		[Fact]
+		public void TheExportDialogTakesTheFilterJoinedFromTheShippedStrings()
+		{
+			tests.p017.ClientStart.Ensure();
+			string filter = "";
+			foreach (string id in new string[] { "DLG_ExportFileCommand_473", "DLG_ExportFileCommand_DWG_2007", "DLG_ExportFileCommand_DXF_2007", "DLG_ExportFileCommand_DWG_2004", "DLG_ExportFileCommand_DXF_2004", "DLG_ExportFileCommand_DWG_2000", "DLG_ExportFileCommand_DXF_2000", "DLG_ExportFileCommand_DWG_14", "DLG_ExportFileCommand_DXF_14", "RENVONIX_JPEG_IMAGE_FILE", "RENVONIX_BITMAP_FILE_BMP", "RENVONIX_ENHANCED_METAFILE_FILE", "RENVONIX_PNG_FILE_PNG", "RENVONIX_TIFF_FILE_TIFF", "RENVONIX_GIF_FILE_GIF" })
+				filter += com.renvonix.executive.locale.LString.getLocalizedString(id);
+			filter = filter.Substring(0, filter.Length - 1);
+
+			using (System.Windows.Forms.SaveFileDialog dialog = new System.Windows.Forms.SaveFileDialog())
+				dialog.Filter = filter;
+			Assert.Equal("*.dwg", filter.Split('|')[3]);
+		}
+
+		/// <summary>
 		/// A file of a kind that no translator takes (here .txt, which ImportFileHelper hands on with the
 		/// default file type), as IMPORT_FILE meets it (ImportFileHelper with the shell, after the file dialog):
 		/// the design factory refuses it, SERVER_THIS_FILE_CANNOT, the mediator throws that as an ImportException,
