@@ -219,5 +219,23 @@ namespace tests.p006
 			note.setTextNoteString("X");
 			Assert.True(note.canCommit());
 		}
+
+		/// <summary>
+		/// A note's image as the sheet draws it (DecalAnnotationFrameAdapter.refreshAnnotation → AnnotationRasterizer): its
+		/// extents come from the text measured in a metafile (RichTextHelper), and the image is a metafile of that frame.
+		/// The metafile's size is in pixels, as an image's; in HIMETRIC the note measured metres and its picture failed.
+		/// </summary>
+		[Fact]
+		public void ANotesImageIsMadeFromItsMeasuredText()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Drawing4", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			com.renvonix.engineering.Annotation annotation = Note(context, "BREAK SHARP EDGES").getAnnotation();
+
+			com.renvonix.ui.PositionedBitmap image = com.renvonix.ui.AnnotationRasterizer.getPositionedImage(annotation, annotation.getExtentsInMillimetersWithoutLeader(), new PointUV(1, 1), new com.ms.wfc.ui.Pen(com.ms.wfc.ui.Color.BLACK), true, com.renvonix.ui.directX.GeometryCanvas.IMAGE_MAGNIFICATION_FACTOR, false, AngleUV.ZERO, com.ms.wfc.ui.Color.BLACK, 1.0);
+
+			Assert.NotNull(image.getImage());
+		}
 	}
 }

@@ -79,14 +79,14 @@ namespace com.ms.wfc.ui
 			return new Graphics(graphics);
 		}
 
-		/// <summary>The frame size in HIMETRIC units: for a metafile without a given frame, the size of what was drawn.</summary>
+		/// <summary>The size in pixels, as an image's: for a metafile without a given frame, the size of what was drawn.</summary>
 		public override Point getSize()
 		{
 			if (sizedByDrawing && hasDrawn)
 			{
-				return new Point((int)System.Math.Ceiling(drawn.Width * HimetricPerPixel), (int)System.Math.Ceiling(drawn.Height * HimetricPerPixel));
+				return new Point((int)System.Math.Ceiling(drawn.Width), (int)System.Math.Ceiling(drawn.Height));
 			}
-			return new Point((int)(bitmap.Width * HimetricPerPixel), (int)(bitmap.Height * HimetricPerPixel));
+			return new Point(bitmap.Width, bitmap.Height);
 		}
 
 		public virtual Point getRenderedSize() => new Point(bitmap.Width, bitmap.Height);
