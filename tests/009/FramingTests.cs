@@ -79,5 +79,28 @@ namespace tests.p009
 			Assert.Equal(-1, text.IndexOfAny("&= \r\n".ToCharArray()));
 			Assert.Equal(all, ByteArrayHelper.decodeFromUrl(encoded).toByteArray());
 		}
+
+		/// <summary>
+		/// Base64's tester (main) compares each argument with what its encoding decodes to: a text comes back, a
+		/// lone surrogate, which the byte conversion cannot carry, does not.
+		/// </summary>
+		[Fact]
+		public void Base64MainReportsWhetherEachArgumentComesBackFromItsEncoding()
+		{
+			java.io.ByteArrayOutputStream output = new java.io.ByteArrayOutputStream();
+			java.io.PrintStream saved = java.lang.System.@out;
+			java.lang.System.setOut(new java.io.PrintStream(output, true));
+			try
+			{
+				Base64.main(new[] { "Renvonix", "\ud800" });
+			}
+			finally
+			{
+				java.lang.System.setOut(saved);
+			}
+			string[] lines = output.toString().Split('\n');
+			Assert.StartsWith("SUCCESS: Renvonix UmVudm9uaXg= Renvonix", lines[0]);
+			Assert.StartsWith("FAILURE: ", lines[1]);
+		}
 	}
 }

@@ -109,7 +109,7 @@ namespace com.renvonix.utils{
 				System.String data = args[i];
 				System.String encoded = encode(data);
 				sbyte[] decodedBytes = decode(encoded);
-				System.String decoded = com.ms.vjsharp.lang.StringImpl.createString(data);
+				System.String decoded = com.ms.vjsharp.lang.StringImpl.createString(decodedBytes);
 				if (com.ms.vjsharp.lang.StringImpl.equals(data, decoded))
 					java.lang.System.@out.print("SUCCESS: ");
 				else
