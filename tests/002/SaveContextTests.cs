@@ -197,6 +197,22 @@ namespace tests.p002
 		}
 
 		/// <summary>
+		/// After an autosave the part counts as unchanged since it (its restore file holds the changes), so the change
+		/// notes that follow start no new countdown until the part is edited again.
+		/// </summary>
+		[Fact]
+		public void AfterAnAutosaveThePartIsUnchangedSinceIt()
+		{
+			string name = "Plate" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+			Autosave(name, AutosaveContext.AUTOSAVE_ACTION_SAVE, (context, saved, index) =>
+			{
+				context.getAutosaveContext().saveWorkspace();
+
+				Assert.False(context.getEngineeringSession().getRootSession().isDirtyAfterAutosave());
+			});
+		}
+
+		/// <summary>
 		/// Autosaving the same item again writes over its one restore file (one name per item for
 		/// the session); a restore file of that name left by an earlier session is kept, and the
 		/// new one gets a name with a time in it.

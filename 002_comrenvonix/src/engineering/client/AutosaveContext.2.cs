@@ -93,7 +93,7 @@ namespace com.renvonix.engineering.client
 		{
 			/// <summary>
 			/// Saves the root session and its sub-sessions under restore names in the restore
-			/// folder, records the root in the restore index and returns to idle. Editing is
+			/// folder, records the root in the restore index, marks the root unchanged since this autosave and returns to idle. Editing is
 			/// switched off meanwhile (AUTOSAVESTART/AUTOSAVEEND notes), and a cancel of the busy
 			/// body interrupts the save.
 			/// </summary>
@@ -121,7 +121,11 @@ namespace com.renvonix.engineering.client
 					}
 					mediator.commit();
 					if (!mediator.wasExceptionSavingRootSession())
+					{
 						autosave.addRootToRestoreIndex();
+						// The restore file holds the changes: the next countdown waits for the next edit.
+						rootSession.clearDirtyAfterAutosave();
+					}
 				}
 				catch (System.Exception e)
 				{
