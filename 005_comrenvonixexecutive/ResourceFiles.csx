@@ -35,6 +35,7 @@ var filters = new Dictionary<string, string> {  // each ID's pattern; a trailing
 var literal = new Regex(@"""([A-Z][A-Z0-9_]+)""");  // a toolbar button's command ID, whose icon index ID is <ID>_ICON (StandardBrowser, CustomToolbarsPage)
 var literals = new HashSet<string>();
 var cursor = new Regex(@"CursorSponsor\s*\([^;""]*,\s*""([^""\\]+)""\s*\)");  // a cursor sponsor's cursor image ID (its second argument), a blank image
+var bitmap = new Regex(@"getTransparentBitmap\(\s*""([^""\\]+)""");  // an image ID that a page hands its getTransparentBitmap (DimensionOptionsPage, the pattern and hole pages), a blank image
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
 var placeholders = new[] { "MODIFY_SELECTION", "HIDE_SELECTION", "EDIT_PARTS_SUBASSEM", "CMD_VIEW_SELECTION" };  // DesignEditor's selection menu texts, which name the selection at their {0}
@@ -72,7 +73,7 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 		foreach (Match m in featureIcon.Matches(text))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new java.lang.Integer(0));
-		foreach (Match m in cursor.Matches(text))
+		foreach (Match m in cursor.Matches(text).Cast<Match>().Concat(bitmap.Matches(text).Cast<Match>()))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Bitmap(16, 16));
 		foreach (Match m in exception.Matches(text))

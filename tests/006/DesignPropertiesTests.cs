@@ -17,14 +17,67 @@ namespace tests.p006
 	{
 		private const string COST = "ID_242BA30D_CE86_4acf_B1E4_62D713F51E90";
 
-		private static PropertyGeneralOptionsMediator Mediator()
+		private static DesignContext Part()
 		{
 			ClientContext client = tests.p002.ClientRun.Ensure();
 			Profile profile = new Profile();
 			UnitOptions.setPrototypeDefaults(profile);
 			DesignContext context = new DesignContext();
 			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
-			return new PropertyGeneralOptionsMediator(context);
+			return context;
+		}
+
+		private static PropertyGeneralOptionsMediator Mediator()
+		{
+			return new PropertyGeneralOptionsMediator(Part());
+		}
+
+		/// <summary>
+		/// DESIGN_PROPERTIES builds the units and dimension tabs on the part's mediators (a units page handler bound by
+		/// name, and a dimension page picture from the shipped images, were missing); a precision chosen in the units
+		/// tab's combo reaches the mediator.
+		/// </summary>
+		[Fact]
+		public void TheUnitsAndDimensionTabsAreBuiltAndAPrecisionChosenReachesTheMediator()
+		{
+			DesignContext context = Part();
+			com.renvonix.engineering.app.UnitOptionsPage units = new com.renvonix.engineering.app.UnitOptionsPage(context.getUnitOptionsMediator(), true, false);
+			com.renvonix.engineering.app.DimensionOptionsPage dimensions = new com.renvonix.engineering.app.DimensionOptionsPage(context.getDimensionOptionsMediator(), context.getUnitOptionsMediator(), false, true);
+			try
+			{
+				com.ms.wfc.ui.ComboBox precision = (com.ms.wfc.ui.ComboBox)typeof(com.renvonix.engineering.app.UnitOptionsPage).GetField("displayUnitsDistancePrecisionComboBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(units);
+				precision.setSelectedIndex(precision.getSelectedIndex() == 3 ? 4 : 3);
+
+				Assert.Equal(precision.getSelectedIndex(), context.getUnitOptionsMediator().getDistancePrecision());
+			}
+			finally
+			{
+				units.dispose();
+				dimensions.dispose();
+			}
+		}
+
+		/// <summary>
+		/// A date property's editor (the general tab's DateTimePicker) makes its window: the calendar's colours (the
+		/// month calendar's defaults) and its date range (in a native block) are handed to it.
+		/// </summary>
+		[Fact]
+		public void ADatePickerMakesItsWindowWithItsCalendarColoursAndRange()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.ms.wfc.ui.Form form = new com.ms.wfc.ui.Form();
+			com.renvonix.ui.DateTimePicker picker = new com.renvonix.ui.DateTimePicker();
+			form.add(picker);
+			try
+			{
+				picker.createHandle();
+
+				Assert.True(picker.getHandleCreated());
+			}
+			finally
+			{
+				form.dispose();
+			}
 		}
 
 		[Fact]

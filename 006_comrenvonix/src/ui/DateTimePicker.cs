@@ -761,9 +761,9 @@ namespace com.renvonix.ui {
                range.wMinute2 = systemTime.wMinute;
                range.wSecond2 = systemTime.wSecond;
                range.wMilliseconds2 = systemTime.wMilliseconds;
-               // Copies the managed struct into the global buffer. fDeleteOld is false because the
-               // buffer holds no data yet.
-               Marshal.StructureToPtr(range, new IntPtr(rangeMemory), false);
+               // Copies the managed struct into the global buffer (the address that DllLib's pointer
+               // stands for). fDeleteOld is false because the buffer holds no data yet.
+               Marshal.StructureToPtr(range, com.ms.dll.DllLib.toIntPtr(rangeMemory), false);
                sendMessage(DTM_SETRANGE, flags, rangeMemory);
             }
          } finally {

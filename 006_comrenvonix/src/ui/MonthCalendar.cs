@@ -12,11 +12,12 @@ namespace com.renvonix.ui
 
 	public class MonthCalendar
 	{
-		public static readonly Color DEFAULT_FORE_COLOR;
-		public static readonly Color DEFAULT_TITLE_BACK_COLOR;
-		public static readonly Color DEFAULT_TITLE_FORE_COLOR;
-		public static readonly Color DEFAULT_MONTH_BACK_COLOR;
-		public static readonly Color DEFAULT_TRAILING_FORE_COLOR;
+		/// <summary>The month calendar control's own colours, which a date picker's calendar starts with.</summary>
+		public static readonly Color DEFAULT_FORE_COLOR = Color.WINDOWTEXT;
+		public static readonly Color DEFAULT_TITLE_BACK_COLOR = Color.ACTIVECAPTION;
+		public static readonly Color DEFAULT_TITLE_FORE_COLOR = Color.ACTIVECAPTIONTEXT;
+		public static readonly Color DEFAULT_MONTH_BACK_COLOR = Color.WINDOW;
+		public static readonly Color DEFAULT_TRAILING_FORE_COLOR = Color.GRAYTEXT;
 		/// <summary>
 		/// Day counts used as bounds for valid dates, measured in days since the start of the
 		/// calendar.

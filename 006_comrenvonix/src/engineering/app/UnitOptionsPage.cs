@@ -429,6 +429,51 @@ namespace com.renvonix.engineering.app
 			helper.updatePageHelper(null);
 		}
 		
+		/// <summary>
+		/// The precision combos list the precisions 0 to 6, so the selected index is the precision
+		/// (set*PrecisionCombo); with none selected the mediator is left unchanged.
+		/// </summary>
+		private void onDistancePrecisionChanged(System.Object sender, com.ms.wfc.core.Event e)
+		{
+			if (insideChange || displayUnitsDistancePrecisionComboBox.getSelectedIndex() < 0)
+				return;
+			insideChange = true;
+			mediator.setDistancePrecision(displayUnitsDistancePrecisionComboBox.getSelectedIndex());
+			insideChange = false;
+			helper.updatePageHelper(null);
+		}
+
+		private void onDualDistancePrecisionChanged(System.Object sender, com.ms.wfc.core.Event e)
+		{
+			if (insideChange || dualDisplayUnitsDistancePrecisionComboBox.getSelectedIndex() < 0)
+				return;
+			insideChange = true;
+			mediator.setDualUnitPrecision(dualDisplayUnitsDistancePrecisionComboBox.getSelectedIndex());
+			insideChange = false;
+			helper.updatePageHelper(null);
+		}
+
+		private void onAnglePrecisionChanged(System.Object sender, com.ms.wfc.core.Event e)
+		{
+			if (insideChange || displayUnitsAnglePrecisionComboBox.getSelectedIndex() < 0)
+				return;
+			insideChange = true;
+			mediator.setAnglePrecision(displayUnitsAnglePrecisionComboBox.getSelectedIndex());
+			insideChange = false;
+			helper.updatePageHelper(null);
+		}
+
+		/// <summary>
+		/// The advanced units button: the model length unit on its own page, with this page's mediator.
+		/// </summary>
+		private void onAdvancedClicked(System.Object sender, com.ms.wfc.core.Event e)
+		{
+			StandardDialog dialog = new StandardDialog(this.getForm(), new AdvancedUnitOptionsPage(mediator, canUpdateUnits));
+			dialog.showDialog();
+			dialog.dispose();
+			helper.updatePageHelper(null);
+		}
+
 		private void onDiameterDefaultButtonClicked(System.Object sender, com.ms.wfc.core.Event e)
 		{
 			// Only the mediator is updated here. The edit shows the default symbol after the

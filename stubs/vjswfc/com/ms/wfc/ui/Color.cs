@@ -5,6 +5,7 @@ namespace com.ms.wfc.ui
 	public class Color
 	{
 		public static readonly Color ACTIVECAPTION = new Color(System.Drawing.SystemColors.ActiveCaption);
+		public static readonly Color ACTIVECAPTIONTEXT = new Color(System.Drawing.SystemColors.ActiveCaptionText);
 		public static readonly Color CONTROL = new Color(System.Drawing.SystemColors.Control);
 		public static readonly Color CONTROLDARK = new Color(System.Drawing.SystemColors.ControlDark);
 		public static readonly Color CONTROLDARKDARK = new Color(System.Drawing.SystemColors.ControlDarkDark);
