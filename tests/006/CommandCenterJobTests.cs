@@ -202,5 +202,42 @@ namespace tests.p006
 				loop.tipOffs.CompleteAdding();
 			}
 		}
+
+		/// <summary>The welcome page draws its hint into a white strip made transparent first, so that only the glyphs
+		/// land on its background. The strip's pixels were freed when it was made transparent, so the hint never showed
+		/// and its drawing corrupted the native heap (the client's crashes at its start).</summary>
+		[Fact]
+		public void TheWelcomePagesHintIsDrawnOverItsBackground()
+		{
+			tests.p017.ClientStart.Ensure();
+			com.renvonix.home.app.WelcomePage page = (com.renvonix.home.app.WelcomePage)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.home.app.WelcomePage));
+			System.GC.SuppressFinalize(page);
+			System.Drawing.Bitmap background = new System.Drawing.Bitmap(600, 300);
+			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(background))
+			{
+				g.Clear(System.Drawing.Color.Red);
+			}
+			BindingFlags ins = BindingFlags.NonPublic | BindingFlags.Instance;
+			typeof(com.renvonix.home.app.WelcomePage).GetField("watermarkBmp", ins).SetValue(page, new com.ms.wfc.ui.Bitmap(background));
+			typeof(com.renvonix.home.app.WelcomePage).GetField("messageLabelSize", ins).SetValue(page, new com.ms.wfc.ui.Point(500, 22));
+			typeof(com.renvonix.home.app.WelcomePage).GetField("messageLocation", ins).SetValue(page, new com.ms.wfc.ui.Point(50, 215));
+			typeof(com.renvonix.home.app.WelcomePage).GetField("messageString", ins).SetValue(page, "DLG_WelcomePage_1");
+			System.Drawing.Bitmap screen = new System.Drawing.Bitmap(600, 300);
+
+			page.onPaint(new com.ms.wfc.ui.PaintEvent(new com.ms.wfc.ui.Graphics(screen), new com.ms.wfc.ui.Rectangle(0, 0, 600, 300)));
+
+			int glyphs = 0, shown = 0;
+			for (int x = 50; x < 550; x++)
+			{
+				for (int y = 215; y < 237; y++)
+				{
+					System.Drawing.Color c = screen.GetPixel(x, y);
+					glyphs += c.R < 128 ? 1 : 0;
+					shown += c.R > 200 && c.G < 50 ? 1 : 0;
+				}
+			}
+			Assert.True(glyphs > 50, glyphs + " glyph pixels");
+			Assert.True(shown > 500 * 22 * 9 / 10, shown + " pixels of the background");
+		}
 	}
 }

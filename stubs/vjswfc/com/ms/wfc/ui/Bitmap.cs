@@ -35,8 +35,14 @@ namespace com.ms.wfc.ui
 			value = new System.Drawing.Bitmap(fileName);
 		}
 
+		/// <summary>The System.Drawing bitmap; a transparent one that has a graphics has what that graphics drew since
+		/// also keyed out, as WFC leaves the transparent colour out whenever the bitmap is drawn.</summary>
 		public override System.Drawing.Image toSystem()
 		{
+			if (key != null && graphics != null)
+			{
+				keyOut();
+			}
 			return value;
 		}
 
@@ -69,13 +75,52 @@ namespace com.ms.wfc.ui
 
 		private Color transparentColor;
 
+		/// <summary>The colour left out while the bitmap is transparent.</summary>
+		private System.Drawing.Color? key;
+
 		/// <summary>Draw with the transparent color (set, else the bottom-left pixel's) left out.</summary>
 		public virtual void setTransparent(bool value)
 		{
 			transparent = value;
+			key = null;
 			if (value)
 			{
-				this.value.MakeTransparent(transparentColor != null ? transparentColor.toSystem() : this.value.GetPixel(0, this.value.Height - 1));
+				key = transparentColor != null ? transparentColor.toSystem() : this.value.GetPixel(0, this.value.Height - 1);
+				keyOut();
+			}
+		}
+
+		/// <summary>
+		/// Makes the pixels of the key colour transparent in the bitmap's own memory. System.Drawing's MakeTransparent
+		/// puts a keyed copy in the bitmap's place and frees the pixels on which the bitmap's graphics (getGraphics)
+		/// goes on drawing, which corrupts the native heap; only a bitmap without alpha, which has to change its
+		/// format, takes that copy.
+		/// </summary>
+		private void keyOut()
+		{
+			if (!System.Drawing.Image.IsAlphaPixelFormat(value.PixelFormat))
+			{
+				value.MakeTransparent(key.Value);
+				return;
+			}
+			System.Drawing.Imaging.BitmapData data = value.LockBits(new System.Drawing.Rectangle(0, 0, value.Width, value.Height), System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			try
+			{
+				int[] pixels = new int[data.Stride / 4 * data.Height];
+				System.Runtime.InteropServices.Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+				int rgb = key.Value.ToArgb() & 0xFFFFFF;
+				for (int i = 0; i < pixels.Length; i++)
+				{
+					if ((pixels[i] & 0xFFFFFF) == rgb)
+					{
+						pixels[i] = 0;
+					}
+				}
+				System.Runtime.InteropServices.Marshal.Copy(pixels, 0, data.Scan0, pixels.Length);
+			}
+			finally
+			{
+				value.UnlockBits(data);
 			}
 		}
 
@@ -89,7 +134,8 @@ namespace com.ms.wfc.ui
 			transparentColor = color;
 			if (transparent)
 			{
-				value.MakeTransparent(color.toSystem());
+				key = color.toSystem();
+				keyOut();
 			}
 		}
 
