@@ -48,8 +48,6 @@ namespace com.ms.wfc.app
 			threadException = (ThreadExceptionEventHandler)global::com.ms.lang.Delegate.combine(threadException, h);
 		}
 
-		public static void removeOnThreadException(ThreadExceptionEventHandler h) => threadException = (ThreadExceptionEventHandler)global::com.ms.lang.Delegate.remove(threadException, h);
-
 		/// <summary>Calls the handler each time the message loop runs out of messages.</summary>
 		public static void addOnIdle(global::com.ms.wfc.core.EventHandler h)
 		{
@@ -112,16 +110,6 @@ namespace com.ms.wfc.app
 			Filter w = new Filter(f);
 			filters.Add(w);
 			System.Windows.Forms.Application.AddMessageFilter(w);
-		}
-
-		public static void removeMessageFilter(IMessageFilter f)
-		{
-			Filter w = filters.Find(x => x.target == f);
-			if (w != null)
-			{
-				filters.Remove(w);
-				System.Windows.Forms.Application.RemoveMessageFilter(w);
-			}
 		}
 	}
 }

@@ -26,12 +26,6 @@ namespace com.ms.wfc.app
 			return new global::com.ms.wfc.ui.Rectangle(r.X, r.Y, r.Width, r.Height);
 		}
 
-		public static global::com.ms.wfc.ui.Rectangle getWorkingArea()
-		{
-			System.Drawing.Rectangle r = System.Windows.Forms.SystemInformation.WorkingArea;
-			return new global::com.ms.wfc.ui.Rectangle(r.X, r.Y, r.Width, r.Height);
-		}
-
 		public static int getMonitorCount() => System.Windows.Forms.SystemInformation.MonitorCount;
 
 		public static bool getMonitorsSameDisplayFormat() => System.Windows.Forms.SystemInformation.MonitorsSameDisplayFormat;

@@ -10,11 +10,6 @@ namespace com.ms.wfc.app
 		{
 		}
 
-		/// <summary>The C# form, from a method group.</summary>
-		public ThreadExceptionEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, ThreadExceptionEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

@@ -27,11 +27,6 @@ namespace com.ms.wfc.app
 			value = new System.DateTime(year, month, day, hour, minute, second);
 		}
 
-		public Time(int year, int month, int day, int hour, int minute, int second, int millis)
-		{
-			value = new System.DateTime(year, month, day, hour, minute, second, millis);
-		}
-
 		/// <summary>The date and time of a Win32 SYSTEMTIME.</summary>
 		public Time(global::com.ms.win32.SYSTEMTIME time) : this(new System.DateTime(time.wYear, time.wMonth, time.wDay, time.wHour, time.wMinute, time.wSecond, time.wMilliseconds))
 		{
@@ -73,19 +68,13 @@ namespace com.ms.wfc.app
 
 		public virtual int getSecond() => value.Second;
 
-		public virtual int getMillis() => value.Millisecond;
-
 		/// <summary>The date alone, at midnight.</summary>
 		public virtual Time getDate() => new Time(value.Date);
-
-		public virtual Time addDays(int days) => new Time(value.AddDays(days));
 
 		/// <summary>This time plus the given 100-nanosecond units.</summary>
 		public virtual Time add(long units) => new Time(value.AddTicks(units));
 
 		public virtual int getDayOfYear() => value.DayOfYear;
-
-		public virtual Time addSeconds(int seconds) => new Time(value.AddSeconds(seconds));
 
 		/// <summary>Negative, zero or positive as this time is before, at or after <paramref name="other"/>.</summary>
 		public virtual int compareTo(Time other) => value.CompareTo(other.value);

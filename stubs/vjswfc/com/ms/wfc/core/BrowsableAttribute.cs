@@ -13,10 +13,5 @@ namespace com.ms.wfc.core
 		{
 			this.browsable = browsable;
 		}
-
-		public virtual bool isBrowsable()
-		{
-			return browsable;
-		}
 	}
 }

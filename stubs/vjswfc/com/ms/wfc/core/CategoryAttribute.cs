@@ -5,11 +5,6 @@ namespace com.ms.wfc.core
 	{
 		private readonly string name;
 
-		public CategoryAttribute(string name)
-		{
-			this.name = name;
-		}
-
 		public virtual string getName()
 		{
 			return name;

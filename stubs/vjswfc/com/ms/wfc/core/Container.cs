@@ -26,8 +26,6 @@ namespace com.ms.wfc.core
 
 		public virtual IComponent[] getComponents() => components.ToArray();
 
-		public virtual int getComponentCount() => components.Count;
-
 		public virtual void dispose()
 		{
 			IComponent[] all = components.ToArray();

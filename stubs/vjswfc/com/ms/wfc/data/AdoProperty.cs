@@ -7,12 +7,6 @@ namespace com.ms.wfc.data
 
 		private readonly object value;
 
-		public AdoProperty(string name, object value)
-		{
-			this.name = name;
-			this.value = value;
-		}
-
 		public virtual string getName()
 		{
 			return name;

@@ -9,10 +9,6 @@ namespace com.ms.wfc.html
 		{
 		}
 
-		public CommandStateChangeHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, CommandStateChangeEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

@@ -5,10 +5,6 @@ namespace com.ms.wfc.html
 	{
 		public delegate void Callback(object sender, DWebBrowserEventsNavigateCompleteEvent e);
 
-		public DWebBrowserEventsNavigateCompleteHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/html/DWebBrowserEventsNavigateCompleteEvent;)V")
-		{
-		}
-
 		public DWebBrowserEventsNavigateCompleteHandler(Callback callback) : base(callback)
 		{
 		}

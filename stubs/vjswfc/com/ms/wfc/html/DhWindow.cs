@@ -18,11 +18,6 @@ namespace com.ms.wfc.html
 			return url;
 		}
 
-		public virtual int getScroll()
-		{
-			return scroll;
-		}
-
 		public virtual void setScroll(int value)
 		{
 			scroll = value;

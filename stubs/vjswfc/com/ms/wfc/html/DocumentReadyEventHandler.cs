@@ -9,10 +9,6 @@ namespace com.ms.wfc.html
 		{
 		}
 
-		public DocumentReadyEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, DocumentReadyEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

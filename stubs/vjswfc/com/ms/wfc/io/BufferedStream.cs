@@ -11,10 +11,6 @@ namespace com.ms.wfc.io
 			this.stream = stream;
 		}
 
-		public BufferedStream(IByteStream stream, int bufferSize) : this(stream)
-		{
-		}
-
 		public override void close() => stream.close();
 
 		public override void flush() => stream.flush();

@@ -6,11 +6,6 @@ namespace com.ms.wfc.ui
 	{
 		private Form containingForm;
 
-		public virtual Form getContainingForm()
-		{
-			return containingForm;
-		}
-
 		public virtual void setContainingForm(Form value)
 		{
 			containingForm = value;

@@ -7,7 +7,5 @@ namespace com.ms.wfc.ui
 		public const int NORMAL = 0;
 
 		public const int UPPER = 1;
-
-		public const int LOWER = 2;
 	}
 }

@@ -6,6 +6,5 @@ namespace com.ms.wfc.ui
 		public const int ANSI = 0;
 		public const int DEFAULT = 1;
 		public const int SYMBOL = 2;
-		public const int OEM = 255;
 	}
 }

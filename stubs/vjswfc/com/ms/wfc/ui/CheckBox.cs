@@ -92,11 +92,6 @@ namespace com.ms.wfc.ui
 			checkStateChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(checkStateChangedHandler, value);
 		}
 
-		public virtual void removeOnCheckStateChanged(global::com.ms.wfc.core.EventHandler value)
-		{
-			checkStateChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(checkStateChangedHandler, value);
-		}
-
 		public virtual void onCheckStateChanged(global::com.ms.wfc.core.Event e)
 		{
 			checkStateChangedHandler?.invoke(this, e);

@@ -47,13 +47,6 @@ namespace com.ms.wfc.ui
 			return r;
 		}
 
-		public virtual object[] getCheckedItems()
-		{
-			object[] r = new object[box().CheckedItems.Count];
-			box().CheckedItems.CopyTo(r, 0);
-			return r;
-		}
-
 		public virtual object[] getSelectedItems()
 		{
 			object[] r = new object[box().SelectedItems.Count];

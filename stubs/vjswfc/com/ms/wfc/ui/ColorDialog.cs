@@ -21,8 +21,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setAllowFullOpen(bool value) => chooser.AllowFullOpen = value;
 
-		public virtual void setAnyColor(bool value) => chooser.AnyColor = value;
-
 		public virtual void setSolidColorOnly(bool value) => chooser.SolidColorOnly = value;
 	}
 }

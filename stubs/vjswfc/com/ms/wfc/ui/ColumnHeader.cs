@@ -37,7 +37,5 @@ namespace com.ms.wfc.ui
 		public virtual void setTextAlignment(int value) => setTextAlign(value);
 
 		public virtual int getIndex() => header.Index;
-
-		public virtual ListView getListView() => header.ListView == null ? null : (ListView)Control.fromPeer(header.ListView);
 	}
 }

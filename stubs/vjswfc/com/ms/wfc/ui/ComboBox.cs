@@ -114,11 +114,6 @@ namespace com.ms.wfc.ui
 			list().MaxDropDownItems = value;
 		}
 
-		public virtual void setDropDownWidth(int value)
-		{
-			list().DropDownWidth = value;
-		}
-
 		public virtual void setMaxLength(int value)
 		{
 			list().MaxLength = value;
@@ -201,11 +196,6 @@ namespace com.ms.wfc.ui
 			return list().FindString(s);
 		}
 
-		public virtual int findStringExact(string s)
-		{
-			return list().FindStringExact(s);
-		}
-
 		public virtual void selectAll()
 		{
 			list().SelectAll();
@@ -221,20 +211,10 @@ namespace com.ms.wfc.ui
 			list().SelectionStart = value;
 		}
 
-		public virtual int getSelectionLength()
-		{
-			return list().SelectionLength;
-		}
-
 		/// <summary>Where the selection ends: the text from the selection start to here is selected.</summary>
 		public virtual void setSelectionEnd(int value)
 		{
 			list().SelectionLength = System.Math.Max(0, value - list().SelectionStart);
-		}
-
-		public virtual void setSelectionLength(int value)
-		{
-			list().SelectionLength = value;
 		}
 
 		public virtual void beginUpdate()
@@ -282,31 +262,10 @@ namespace com.ms.wfc.ui
 			list().DrawMode = (WF.DrawMode)value;
 		}
 
-		public virtual int getDrawMode()
-		{
-			return (int)list().DrawMode;
-		}
-
 		public virtual void addOnDrawItem(DrawItemEventHandler value)
 		{
 			hookDraw();
 			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.combine(drawItemHandler, value);
-		}
-
-		public virtual void removeOnDrawItem(DrawItemEventHandler value)
-		{
-			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.remove(drawItemHandler, value);
-		}
-
-		public virtual void addOnMeasureItem(MeasureItemEventHandler value)
-		{
-			hookDraw();
-			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.combine(measureItemHandler, value);
-		}
-
-		public virtual void removeOnMeasureItem(MeasureItemEventHandler value)
-		{
-			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.remove(measureItemHandler, value);
 		}
 
 		public virtual void onDrawItem(DrawItemEvent e)

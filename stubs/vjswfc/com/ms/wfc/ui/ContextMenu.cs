@@ -22,8 +22,6 @@ namespace com.ms.wfc.ui
 		/// <summary>Shows the menu at pos, in the client coordinates of control.</summary>
 		public virtual void show(Control control, Point pos) => menu.Show(control.getPeer(), new System.Drawing.Point(pos.x, pos.y));
 
-		public virtual Control getSourceControl() => Control.fromPeer(menu.SourceControl);
-
 		public virtual void addOnPopup(global::com.ms.wfc.core.EventHandler h) => popup = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(popup, h);
 
 		public virtual void removeOnPopup(global::com.ms.wfc.core.EventHandler h) => popup = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(popup, h);

@@ -1010,11 +1010,6 @@ namespace com.ms.wfc.ui
 			layoutHandler = (LayoutEventHandler)global::com.ms.lang.Delegate.combine(layoutHandler, value);
 		}
 
-		public virtual void removeOnLayout(LayoutEventHandler value)
-		{
-			layoutHandler = (LayoutEventHandler)global::com.ms.lang.Delegate.remove(layoutHandler, value);
-		}
-
 		public virtual void onGotFocus(global::com.ms.wfc.core.Event e)
 		{
 			gotFocusHandler?.invoke(this, e);
@@ -1224,21 +1219,11 @@ namespace com.ms.wfc.ui
 			enterHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(enterHandler, value);
 		}
 
-		public virtual void removeOnEnter(global::com.ms.wfc.core.EventHandler value)
-		{
-			enterHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(enterHandler, value);
-		}
-
 		private global::com.ms.wfc.core.EventHandler leaveHandler;
 
 		public virtual void addOnLeave(global::com.ms.wfc.core.EventHandler value)
 		{
 			leaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(leaveHandler, value);
-		}
-
-		public virtual void removeOnLeave(global::com.ms.wfc.core.EventHandler value)
-		{
-			leaveHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(leaveHandler, value);
 		}
 
 		private global::com.ms.wfc.core.EventHandler moveHandler;
@@ -1255,38 +1240,13 @@ namespace com.ms.wfc.ui
 
 		private global::com.ms.wfc.core.EventHandler visibleChangedHandler;
 
-		public virtual void addOnVisibleChanged(global::com.ms.wfc.core.EventHandler value)
-		{
-			visibleChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(visibleChangedHandler, value);
-		}
-
-		public virtual void removeOnVisibleChanged(global::com.ms.wfc.core.EventHandler value)
-		{
-			visibleChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(visibleChangedHandler, value);
-		}
-
 		private global::com.ms.wfc.core.EventHandler enabledChangedHandler;
-
-		public virtual void addOnEnabledChanged(global::com.ms.wfc.core.EventHandler value)
-		{
-			enabledChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(enabledChangedHandler, value);
-		}
-
-		public virtual void removeOnEnabledChanged(global::com.ms.wfc.core.EventHandler value)
-		{
-			enabledChangedHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(enabledChangedHandler, value);
-		}
 
 		private global::com.ms.wfc.core.EventHandler createHandleHandler;
 
 		public virtual void addOnCreateHandle(global::com.ms.wfc.core.EventHandler value)
 		{
 			createHandleHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(createHandleHandler, value);
-		}
-
-		public virtual void removeOnCreateHandle(global::com.ms.wfc.core.EventHandler value)
-		{
-			createHandleHandler = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(createHandleHandler, value);
 		}
 
 		private global::com.ms.wfc.core.EventHandler destroyHandleHandler;
@@ -1490,11 +1450,6 @@ namespace com.ms.wfc.ui
 		public virtual void sendToBack()
 		{
 			peer.SendToBack();
-		}
-
-		public virtual bool getAllowDrop()
-		{
-			return peer.AllowDrop;
 		}
 
 		public virtual void setAllowDrop(bool value)

@@ -14,17 +14,7 @@ namespace com.ms.wfc.ui
 
 		public const int RIGHT = 8;
 
-		public const int TOPLEFT = TOP | LEFT;
-
-		public const int TOPRIGHT = TOP | RIGHT;
-
-		public const int BOTTOMLEFT = BOTTOM | LEFT;
-
 		public const int BOTTOMRIGHT = BOTTOM | RIGHT;
-
-		public const int LEFTRIGHT = LEFT | RIGHT;
-
-		public const int TOPBOTTOM = TOP | BOTTOM;
 
 		public const int ALL = TOP | BOTTOM | LEFT | RIGHT;
 	}

@@ -6,10 +6,8 @@ namespace com.ms.wfc.ui
 		public static readonly Cursor DEFAULT = new Cursor(System.Windows.Forms.Cursors.Default);
 		public static readonly Cursor ARROW = new Cursor(System.Windows.Forms.Cursors.Arrow);
 		public static readonly Cursor WAIT = new Cursor(System.Windows.Forms.Cursors.WaitCursor);
-		public static readonly Cursor HAND = new Cursor(System.Windows.Forms.Cursors.Hand);
 		public static readonly Cursor HSPLIT = new Cursor(System.Windows.Forms.Cursors.HSplit);
 		public static readonly Cursor VSPLIT = new Cursor(System.Windows.Forms.Cursors.VSplit);
-		public static readonly Cursor IBEAM = new Cursor(System.Windows.Forms.Cursors.IBeam);
 		public static readonly Cursor SIZEALL = new Cursor(System.Windows.Forms.Cursors.SizeAll);
 		public static readonly Cursor SIZEWE = new Cursor(System.Windows.Forms.Cursors.SizeWE);
 		public static readonly Cursor SIZENS = new Cursor(System.Windows.Forms.Cursors.SizeNS);

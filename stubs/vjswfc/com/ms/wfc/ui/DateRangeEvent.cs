@@ -6,11 +6,5 @@ namespace com.ms.wfc.ui
 		public readonly global::com.ms.wfc.app.Time start;
 
 		public readonly global::com.ms.wfc.app.Time end;
-
-		public DateRangeEvent(global::com.ms.wfc.app.Time start, global::com.ms.wfc.app.Time end)
-		{
-			this.start = start;
-			this.end = end;
-		}
 	}
 }

@@ -5,14 +5,6 @@ namespace com.ms.wfc.ui
 	{
 		public delegate void Callback(object sender, DateRangeEvent e);
 
-		public DateRangeEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/DateRangeEvent;)V")
-		{
-		}
-
-		public DateRangeEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, DateRangeEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

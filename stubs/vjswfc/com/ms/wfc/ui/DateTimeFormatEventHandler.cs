@@ -5,14 +5,6 @@ namespace com.ms.wfc.ui
 	{
 		public delegate void Callback(object sender, DateTimeFormatEvent e);
 
-		public DateTimeFormatEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/DateTimeFormatEvent;)V")
-		{
-		}
-
-		public DateTimeFormatEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, DateTimeFormatEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

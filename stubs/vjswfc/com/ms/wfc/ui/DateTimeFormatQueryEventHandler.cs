@@ -5,14 +5,6 @@ namespace com.ms.wfc.ui
 	{
 		public delegate void Callback(object sender, DateTimeFormatQueryEvent e);
 
-		public DateTimeFormatQueryEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/DateTimeFormatQueryEvent;)V")
-		{
-		}
-
-		public DateTimeFormatQueryEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, DateTimeFormatQueryEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

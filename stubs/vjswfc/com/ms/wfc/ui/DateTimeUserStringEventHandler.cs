@@ -5,14 +5,6 @@ namespace com.ms.wfc.ui
 	{
 		public delegate void Callback(object sender, DateTimeUserStringEvent e);
 
-		public DateTimeUserStringEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/DateTimeUserStringEvent;)V")
-		{
-		}
-
-		public DateTimeUserStringEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, DateTimeUserStringEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

@@ -5,14 +5,6 @@ namespace com.ms.wfc.ui
 	{
 		public delegate void Callback(object sender, DateTimeWmKeyDownEvent e);
 
-		public DateTimeWmKeyDownEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/DateTimeWmKeyDownEvent;)V")
-		{
-		}
-
-		public DateTimeWmKeyDownEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, DateTimeWmKeyDownEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

@@ -12,8 +12,6 @@ namespace com.ms.wfc.ui
 
 		public const int ABORT = 3;
 
-		public const int RETRY = 4;
-
 		public const int IGNORE = 5;
 
 		public const int YES = 6;

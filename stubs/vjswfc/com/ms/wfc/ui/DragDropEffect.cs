@@ -10,8 +10,6 @@ namespace com.ms.wfc.ui
 
 		public const int MOVE = 2;
 
-		public const int LINK = 4;
-
 		public const int SCROLL = unchecked((int)0x80000000);
 
 		public const int ALL = COPY | MOVE | SCROLL;

@@ -6,10 +6,6 @@ namespace com.ms.wfc.ui
 	{
 		public const int NONE = 0;
 
-		public const int SELECTED = 1;
-
-		public const int GRAYED = 2;
-
 		public const int DISABLED = 4;
 
 		public const int CHECKED = 8;

@@ -9,9 +9,5 @@ namespace com.ms.wfc.ui
 		public const int OWNERDRAWFIXED = 1;
 
 		public const int OWNER_DRAW_FIXED = OWNERDRAWFIXED;
-
-		public const int OWNERDRAWVARIABLE = 2;
-
-		public const int OWNER_DRAW_VARIABLE = OWNERDRAWVARIABLE;
 	}
 }

@@ -67,16 +67,6 @@ namespace com.ms.wfc.ui
 			box().SelectionStart = value;
 		}
 
-		public virtual int getSelectionLength()
-		{
-			return box().SelectionLength;
-		}
-
-		public virtual void setSelectionLength(int value)
-		{
-			box().SelectionLength = value;
-		}
-
 		public virtual void selectAll()
 		{
 			box().SelectAll();
@@ -104,11 +94,6 @@ namespace com.ms.wfc.ui
 			box().AcceptsReturn = value;
 		}
 
-		public virtual bool getAcceptsReturn()
-		{
-			return box().AcceptsReturn;
-		}
-
 		public virtual int getSelectionEnd() => box().SelectionStart + box().SelectionLength;
 
 		public virtual void setSelectionEnd(int value) => box().SelectionLength = System.Math.Max(0, value - box().SelectionStart);
@@ -123,11 +108,6 @@ namespace com.ms.wfc.ui
 		public virtual void setPasswordChar(char value)
 		{
 			box().PasswordChar = value;
-		}
-
-		public virtual char getPasswordChar()
-		{
-			return box().PasswordChar;
 		}
 
 		public virtual void setWordWrap(bool value)
@@ -155,34 +135,9 @@ namespace com.ms.wfc.ui
 			box().Select(start, length);
 		}
 
-		public virtual int getTextLength()
-		{
-			return box().TextLength;
-		}
-
-		public virtual void appendText(string value)
-		{
-			box().AppendText(value);
-		}
-
 		public virtual void clear()
 		{
 			box().Clear();
-		}
-
-		public virtual bool getModified()
-		{
-			return box().Modified;
-		}
-
-		public virtual void setModified(bool value)
-		{
-			box().Modified = value;
-		}
-
-		public virtual void scrollToCaret()
-		{
-			box().ScrollToCaret();
 		}
 
 	}

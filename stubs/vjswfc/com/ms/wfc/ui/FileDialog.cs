@@ -23,15 +23,11 @@ namespace com.ms.wfc.ui
 
 		public virtual void setFilterIndex(int value) => fileDialog().FilterIndex = value;
 
-		public virtual string getInitialDir() => fileDialog().InitialDirectory;
-
 		public virtual void setInitialDir(string value) => fileDialog().InitialDirectory = value;
 
 		public virtual string getTitle() => fileDialog().Title;
 
 		public virtual void setTitle(string value) => fileDialog().Title = value;
-
-		public virtual string getDefaultExt() => fileDialog().DefaultExt;
 
 		public virtual void setDefaultExt(string value) => fileDialog().DefaultExt = value;
 
@@ -44,8 +40,6 @@ namespace com.ms.wfc.ui
 		public virtual void setRestoreDirectory(bool value) => fileDialog().RestoreDirectory = value;
 
 		public virtual void setValidateNames(bool value) => fileDialog().ValidateNames = value;
-
-		public virtual void setDereferenceLinks(bool value) => fileDialog().DereferenceLinks = value;
 
 		public virtual void setShowHelp(bool value) => fileDialog().ShowHelp = value;
 	}

@@ -22,8 +22,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setMinSize(int value) => chooser.MinSize = value;
 
-		public virtual void setMaxSize(int value) => chooser.MaxSize = value;
-
 		public virtual void setFontMustExist(bool value) => chooser.FontMustExist = value;
 
 		public virtual void setAllowVerticalFonts(bool value) => chooser.AllowVerticalFonts = value;

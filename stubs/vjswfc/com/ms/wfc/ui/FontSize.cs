@@ -3,10 +3,7 @@ namespace com.ms.wfc.ui
 {
 	public class FontSize : global::com.ms.wfc.core.Enum
 	{
-		public const int CELLHEIGHT = 0;
-		public const int CHARACTERHEIGHT = 1;
 		public const int PIXELS = 2;
-		public const int EM = 4;
 		public const int POINTS = 8;
 	}
 }

@@ -9,16 +9,8 @@ namespace com.ms.wfc.ui
 		public const int BOLD = 1;
 		public const int ITALIC = 2;
 		public const int UNDERLINE = 4;
-		public const int STRIKEOUT = 8;
-
 		public static int get_Regular() => REGULAR;
 
-		public static int get_Bold() => BOLD;
-
-		public static int get_Italic() => ITALIC;
-
 		public static int get_Underline() => UNDERLINE;
-
-		public static int get_Strikeout() => STRIKEOUT;
 	}
 }

@@ -3,7 +3,6 @@ namespace com.ms.wfc.ui
 {
 	public class FontType
 	{
-		public const int RASTER = 1;
 		public const int DEVICE = 2;
 		public const int TRUETYPE = 4;
 	}

@@ -5,14 +5,10 @@ namespace com.ms.wfc.ui
 	{
 		public const int DONTCARE = 0;
 		public const int THIN = 100;
-		public const int EXTRALIGHT = 200;
 		public const int LIGHT = 300;
 		public const int NORMAL = 400;
 		public const int REGULAR = 400;
 		public const int MEDIUM = 500;
-		public const int SEMIBOLD = 600;
 		public const int BOLD = 700;
-		public const int EXTRABOLD = 800;
-		public const int HEAVY = 900;
 	}
 }

@@ -59,11 +59,6 @@ namespace com.ms.wfc.ui
 			form().ShowInTaskbar = value;
 		}
 
-		public virtual bool getTopMost()
-		{
-			return form().TopMost;
-		}
-
 		public virtual void setTopMost(bool value)
 		{
 			form().TopMost = value;
@@ -228,11 +223,6 @@ namespace com.ms.wfc.ui
 		public virtual bool getIsMDIContainer()
 		{
 			return form().IsMdiContainer;
-		}
-
-		public virtual void setIsMDIContainer(bool value)
-		{
-			form().IsMdiContainer = value;
 		}
 
 		/// <summary>The control that holds the MDI children.</summary>
@@ -452,16 +442,6 @@ namespace com.ms.wfc.ui
 			form().DialogResult = (WF.DialogResult)value;
 		}
 
-		public virtual void setMinTrackSize(Point value)
-		{
-			form().MinimumSize = new System.Drawing.Size(value.x, value.y);
-		}
-
-		public virtual void setMaxTrackSize(Point value)
-		{
-			form().MaximumSize = new System.Drawing.Size(value.x, value.y);
-		}
-
 		public virtual Point getMinTrackSize()
 		{
 			return new Point(form().MinimumSize.Width, form().MinimumSize.Height);
@@ -472,19 +452,9 @@ namespace com.ms.wfc.ui
 			return new Point(form().MaximumSize.Width, form().MaximumSize.Height);
 		}
 
-		public virtual bool getKeyPreview()
-		{
-			return form().KeyPreview;
-		}
-
 		public virtual void setKeyPreview(bool value)
 		{
 			form().KeyPreview = value;
-		}
-
-		public virtual void setOpacity(double value)
-		{
-			form().Opacity = value;
 		}
 
 		public virtual void setAutoScroll(bool value)

@@ -7,11 +7,5 @@ namespace com.ms.wfc.ui
 		public const int MANUAL = 0;
 
 		public const int CENTER_SCREEN = 1;
-
-		public const int WINDOWS_DEFAULT_LOCATION = 2;
-
-		public const int WINDOWS_DEFAULT_BOUNDS = 3;
-
-		public const int CENTER_PARENT = 4;
 	}
 }

@@ -12,14 +12,6 @@ namespace com.ms.wfc.ui
 
 		public virtual string getHelpString(Control c) => provider.GetHelpString(c.getPeer());
 
-		public virtual void setHelpString(Control c, string value) => provider.SetHelpString(c.getPeer(), value);
-
-		public virtual string getHelpKeyword(Control c) => provider.GetHelpKeyword(c.getPeer());
-
-		public virtual void setHelpKeyword(Control c, string value) => provider.SetHelpKeyword(c.getPeer(), value);
-
-		public virtual bool getShowHelp(Control c) => provider.GetShowHelp(c.getPeer());
-
 		public virtual void setShowHelp(Control c, bool value) => provider.SetShowHelp(c.getPeer(), value);
 
 		public override void dispose() => provider.Dispose();

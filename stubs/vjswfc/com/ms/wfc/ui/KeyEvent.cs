@@ -33,11 +33,6 @@ namespace com.ms.wfc.ui
 			return (keyData & 0x20000) != 0;
 		}
 
-		public virtual bool getAlt()
-		{
-			return (keyData & 0x40000) != 0;
-		}
-
 		/// <summary>The character of the key, as the key code's low byte (letters upper case unless Shift is up).</summary>
 		public virtual char getKeyChar()
 		{

@@ -6,10 +6,6 @@ namespace com.ms.wfc.ui
 	{
 		public const int NONE = 0;
 
-		public const int LBUTTON = 1;
-
-		public const int RBUTTON = 2;
-
 		public const int BACK = 8;
 
 		public const int TAB = 9;
@@ -18,23 +14,15 @@ namespace com.ms.wfc.ui
 
 		public const int ENTER = 13;
 
-		public const int SHIFTKEY = 16;
-
 		public const int CONTROLKEY = 17;
 
 		public const int MENU = 18;
-
-		public const int PAUSE = 19;
-
-		public const int CAPITAL = 20;
 
 		public const int ESCAPE = 27;
 
 		public const int SPACE = 32;
 
 		public const int PAGEUP = 33;
-
-		public const int PRIOR = 33;
 
 		public const int PAGEDOWN = 34;
 
@@ -62,19 +50,11 @@ namespace com.ms.wfc.ui
 
 		public const int D2 = 50;
 
-		public const int D3 = 51;
-
 		public const int D4 = 52;
-
-		public const int D5 = 53;
 
 		public const int D6 = 54;
 
 		public const int D7 = 55;
-
-		public const int D8 = 56;
-
-		public const int D9 = 57;
 
 		public const int A = 65;
 
@@ -136,32 +116,14 @@ namespace com.ms.wfc.ui
 
 		public const int F3 = 114;
 
-		public const int F4 = 115;
-
-		public const int F5 = 116;
-
-		public const int F6 = 117;
-
-		public const int F7 = 118;
-
-		public const int F8 = 119;
-
 		public const int F9 = 120;
 
 		public const int F10 = 121;
-
-		public const int F11 = 122;
-
-		public const int F12 = 123;
-
-		public const int KEY_CODE = 0xFFFF;
 
 		public const int SHIFT = 0x10000;
 
 		public const int CONTROL = 0x20000;
 
 		public const int ALT = 0x40000;
-
-		public const int MODIFIERS = unchecked((int)0xFFFF0000);
 	}
 }

@@ -148,11 +148,6 @@ namespace com.ms.wfc.ui
 			list().SelectionMode = (WF.SelectionMode)value;
 		}
 
-		public virtual int getSelectionMode()
-		{
-			return (int)list().SelectionMode;
-		}
-
 		public virtual int[] getSelectedIndices()
 		{
 			int[] r = new int[list().SelectedIndices.Count];
@@ -175,21 +170,6 @@ namespace com.ms.wfc.ui
 		public virtual void setSelected(int index, bool value)
 		{
 			list().SetSelected(index, value);
-		}
-
-		public virtual void clearSelected()
-		{
-			list().ClearSelected();
-		}
-
-		public virtual int getTopIndex()
-		{
-			return list().TopIndex;
-		}
-
-		public virtual void setTopIndex(int value)
-		{
-			list().TopIndex = value;
 		}
 
 		public virtual int indexFromPoint(int x, int y)
@@ -244,11 +224,6 @@ namespace com.ms.wfc.ui
 			list().MultiColumn = value;
 		}
 
-		public virtual void setHorizontalScrollbar(bool value)
-		{
-			list().HorizontalScrollbar = value;
-		}
-
 		private DrawItemEventHandler drawItemHandler;
 
 		private MeasureItemEventHandler measureItemHandler;
@@ -284,31 +259,10 @@ namespace com.ms.wfc.ui
 			list().DrawMode = (WF.DrawMode)value;
 		}
 
-		public virtual int getDrawMode()
-		{
-			return (int)list().DrawMode;
-		}
-
 		public virtual void addOnDrawItem(DrawItemEventHandler value)
 		{
 			hookDraw();
 			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.combine(drawItemHandler, value);
-		}
-
-		public virtual void removeOnDrawItem(DrawItemEventHandler value)
-		{
-			drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.remove(drawItemHandler, value);
-		}
-
-		public virtual void addOnMeasureItem(MeasureItemEventHandler value)
-		{
-			hookDraw();
-			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.combine(measureItemHandler, value);
-		}
-
-		public virtual void removeOnMeasureItem(MeasureItemEventHandler value)
-		{
-			measureItemHandler = (MeasureItemEventHandler)global::com.ms.lang.Delegate.remove(measureItemHandler, value);
 		}
 
 		public virtual void onDrawItem(DrawItemEvent e)

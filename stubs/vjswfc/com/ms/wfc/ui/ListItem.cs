@@ -36,8 +36,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setImageIndex(int value) => item.ImageIndex = value;
 
-		public virtual int getStateImageIndex() => item.StateImageIndex;
-
 		public virtual void setStateImageIndex(int value) => item.StateImageIndex = value;
 
 		public virtual bool getChecked() => item.Checked;
@@ -97,10 +95,6 @@ namespace com.ms.wfc.ui
 				item.SubItems.Add(v ?? "");
 			}
 		}
-
-		public virtual int getSubItemCount() => item.SubItems.Count - 1;
-
-		public virtual ListView getListView() => item.ListView == null ? null : (ListView)Control.fromPeer(item.ListView);
 
 		public virtual Rectangle getBounds()
 		{

@@ -185,24 +185,9 @@ namespace com.ms.wfc.ui
 			return r;
 		}
 
-		public virtual int getSelectedCount() => list().SelectedItems.Count;
-
-		public virtual ListItem[] getCheckedItems()
-		{
-			WF.ListView.CheckedListViewItemCollection s = list().CheckedItems;
-			ListItem[] r = new ListItem[s.Count];
-			for (int i = 0; i < r.Length; i++)
-			{
-				r[i] = ListItem.fromSystem(s[i]);
-			}
-			return r;
-		}
-
 		public virtual ListItem getFocusedItem() => ListItem.fromSystem(list().FocusedItem);
 
 		public virtual ListItem getItemAt(int x, int y) => ListItem.fromSystem(list().GetItemAt(x, y));
-
-		public virtual ListItem getTopItem() => ListItem.fromSystem(list().TopItem);
 
 		public virtual void ensureVisible(int index) => list().EnsureVisible(index);
 
@@ -237,15 +222,11 @@ namespace com.ms.wfc.ui
 			list().SmallImageList = value == null ? null : value.toSystem();
 		}
 
-		public virtual ImageList getSmallImageList() => smallImages;
-
 		public virtual void setLargeImageList(ImageList value)
 		{
 			largeImages = value;
 			list().LargeImageList = value == null ? null : value.toSystem();
 		}
-
-		public virtual ImageList getLargeImageList() => largeImages;
 
 		public virtual void setStateImageList(ImageList value)
 		{
@@ -253,15 +234,11 @@ namespace com.ms.wfc.ui
 			list().StateImageList = value == null ? null : value.toSystem();
 		}
 
-		public virtual ImageList getStateImageList() => stateImages;
-
 		public virtual void beginUpdate() => list().BeginUpdate();
 
 		public virtual void endUpdate() => list().EndUpdate();
 
 		public virtual void addOnColumnClick(ColumnClickEventHandler h) => columnClick = (ColumnClickEventHandler)global::com.ms.lang.Delegate.combine(columnClick, h);
-
-		public virtual void removeOnColumnClick(ColumnClickEventHandler h) => columnClick = (ColumnClickEventHandler)global::com.ms.lang.Delegate.remove(columnClick, h);
 
 		public virtual void addOnItemCheck(ItemCheckEventHandler h) => itemCheck = (ItemCheckEventHandler)global::com.ms.lang.Delegate.combine(itemCheck, h);
 
@@ -272,8 +249,6 @@ namespace com.ms.wfc.ui
 		public virtual void removeOnSelectedIndexChanged(global::com.ms.wfc.core.EventHandler h) => selectedIndexChanged = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(selectedIndexChanged, h);
 
 		public virtual void addOnItemActivate(global::com.ms.wfc.core.EventHandler h) => itemActivate = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(itemActivate, h);
-
-		public virtual void removeOnItemActivate(global::com.ms.wfc.core.EventHandler h) => itemActivate = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(itemActivate, h);
 
 		public virtual void addOnItemDrag(ItemDragEventHandler h) => itemDrag = (ItemDragEventHandler)global::com.ms.lang.Delegate.combine(itemDrag, h);
 
@@ -292,8 +267,6 @@ namespace com.ms.wfc.ui
 		private LabelEditEventHandler afterLabelEdit;
 
 		public virtual void addOnAfterLabelEdit(LabelEditEventHandler h) => afterLabelEdit = (LabelEditEventHandler)global::com.ms.lang.Delegate.combine(afterLabelEdit, h);
-
-		public virtual void removeOnAfterLabelEdit(LabelEditEventHandler h) => afterLabelEdit = (LabelEditEventHandler)global::com.ms.lang.Delegate.remove(afterLabelEdit, h);
 
 		public virtual void onAfterLabelEdit(LabelEditEvent e) => afterLabelEdit?.invoke(this, e);
 	}

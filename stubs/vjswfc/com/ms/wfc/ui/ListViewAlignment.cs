@@ -9,7 +9,5 @@ namespace com.ms.wfc.ui
 		public const int LEFT = 1;
 
 		public const int TOP = 2;
-
-		public const int SNAPTOGRID = 5;
 	}
 }

@@ -10,8 +10,6 @@ namespace com.ms.wfc.ui
 		{
 		}
 
-		public MainMenu(MenuItem[] items) : this() => setMenuItems(items);
-
 		internal override System.Windows.Forms.Menu toSystemMenu() => menu;
 
 		public System.Windows.Forms.MainMenu toSystem() => menu;

@@ -21,8 +21,6 @@ namespace com.ms.wfc.ui
 
 		public MenuItem(string text, global::com.ms.wfc.core.EventHandler onClick) : this(text) => addOnClick(onClick);
 
-		public MenuItem(string text, global::com.ms.wfc.core.EventHandler onClick, int shortcut) : this(text, onClick) => setShortcut(shortcut);
-
 		public MenuItem(string text, MenuItem[] items) : this(text) => setMenuItems(items);
 
 		/// <summary>WFC's full form: merge type and order, shortcut (a Keys value), text, click/popup/select handlers and sub-items.</summary>
@@ -59,17 +57,7 @@ namespace com.ms.wfc.ui
 
 		public virtual void setChecked(bool value) => item.Checked = value;
 
-		public virtual bool getRadioCheck() => item.RadioCheck;
-
 		public virtual void setRadioCheck(bool value) => item.RadioCheck = value;
-
-		public virtual bool getDefaultItem() => item.DefaultItem;
-
-		public virtual void setDefaultItem(bool value) => item.DefaultItem = value;
-
-		public virtual bool getBreak() => item.Break;
-
-		public virtual void setBreak(bool value) => item.Break = value;
 
 		/// <summary>The shortcut as a System.Windows.Forms.Shortcut value (0 none).</summary>
 		public virtual int getShortcut() => (int)item.Shortcut;
@@ -86,10 +74,6 @@ namespace com.ms.wfc.ui
 			}
 		}
 
-		public virtual bool getShowShortcut() => item.ShowShortcut;
-
-		public virtual void setShowShortcut(bool value) => item.ShowShortcut = value;
-
 		public virtual int getIndex() => item.Index;
 
 		public virtual void performClick() => item.PerformClick();
@@ -103,8 +87,6 @@ namespace com.ms.wfc.ui
 		public virtual void removeOnPopup(global::com.ms.wfc.core.EventHandler h) => popup = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(popup, h);
 
 		public virtual void addOnSelect(global::com.ms.wfc.core.EventHandler h) => select = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(select, h);
-
-		public virtual void removeOnSelect(global::com.ms.wfc.core.EventHandler h) => select = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(select, h);
 
 		public virtual void onClick(global::com.ms.wfc.core.Event e) => click?.invoke(this, e);
 

@@ -44,12 +44,6 @@ namespace com.ms.wfc.ui
 
 		public const int DEFBUTTON3 = 0x200;
 
-		public const int APPLMODAL = 0x0;
-
-		public const int SYSTEMMODAL = 0x1000;
-
-		public const int TASKMODAL = 0x2000;
-
 		/// <summary>Shows the box in front of the owner's window.</summary>
 		public static int show(Control owner, string text, string caption, int style)
 		{

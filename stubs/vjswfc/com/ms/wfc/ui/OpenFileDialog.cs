@@ -8,11 +8,5 @@ namespace com.ms.wfc.ui
 		protected override System.Windows.Forms.FileDialog fileDialog() => open;
 
 		public virtual void setMultiselect(bool value) => open.Multiselect = value;
-
-		public virtual bool getMultiselect() => open.Multiselect;
-
-		public virtual void setReadOnlyChecked(bool value) => open.ReadOnlyChecked = value;
-
-		public virtual void setShowReadOnly(bool value) => open.ShowReadOnly = value;
 	}
 }

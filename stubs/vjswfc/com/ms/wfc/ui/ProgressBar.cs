@@ -50,10 +50,5 @@ namespace com.ms.wfc.ui
 		{
 			bar().Step = value;
 		}
-
-		public virtual void performStep()
-		{
-			bar().PerformStep();
-		}
 	}
 }

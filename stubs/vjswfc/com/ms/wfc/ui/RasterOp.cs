@@ -26,10 +26,5 @@ namespace com.ms.wfc.ui
 		{
 			return new RasterOp(rop & other.rop);
 		}
-
-		public virtual int getRop()
-		{
-			return rop;
-		}
 	}
 }

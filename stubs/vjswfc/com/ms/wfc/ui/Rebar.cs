@@ -65,18 +65,6 @@ namespace com.ms.wfc.ui
 
 		public virtual RebarBand[] getBands() => bands.ToArray();
 
-		public virtual int getBandCount() => bands.Count;
-
-		public virtual void removeBand(RebarBand band)
-		{
-			if (bands.Remove(band))
-			{
-				panel().Controls.Remove(band.holder);
-				band.owner = null;
-				relayout();
-			}
-		}
-
 		public virtual void removeAllBands()
 		{
 			foreach (RebarBand b in bands)
@@ -101,11 +89,7 @@ namespace com.ms.wfc.ui
 
 		public virtual void addOnHeightChange(global::com.ms.wfc.core.EventHandler h) => heightChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(heightChange, h);
 
-		public virtual void removeOnHeightChange(global::com.ms.wfc.core.EventHandler h) => heightChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(heightChange, h);
-
 		public virtual void addOnLayoutChange(global::com.ms.wfc.core.EventHandler h) => layoutChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.combine(layoutChange, h);
-
-		public virtual void removeOnLayoutChange(global::com.ms.wfc.core.EventHandler h) => layoutChange = (global::com.ms.wfc.core.EventHandler)global::com.ms.lang.Delegate.remove(layoutChange, h);
 
 		public virtual void onHeightChange(global::com.ms.wfc.core.Event e) => heightChange?.invoke(this, e);
 

@@ -57,8 +57,6 @@ namespace com.ms.wfc.ui
 			owner?.relayout();
 		}
 
-		public virtual int getMinChildWidth() => minChildWidth;
-
 		public virtual void setMinChildWidth(int value)
 		{
 			minChildWidth = value;
@@ -92,7 +90,5 @@ namespace com.ms.wfc.ui
 		public virtual string getText() => text;
 
 		public virtual void setText(string value) => text = value ?? "";
-
-		public virtual Rebar getRebar() => owner;
 	}
 }

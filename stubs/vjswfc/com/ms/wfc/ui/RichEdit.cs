@@ -79,10 +79,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setSelectionStart(int value) => box().SelectionStart = value;
 
-		public virtual int getSelectionLength() => box().SelectionLength;
-
-		public virtual void setSelectionLength(int value) => box().SelectionLength = value;
-
 		public virtual int getSelectionEnd() => box().SelectionStart + box().SelectionLength;
 
 		public virtual void setSelectionEnd(int value) => box().SelectionLength = System.Math.Max(0, value - box().SelectionStart);
@@ -119,17 +115,9 @@ namespace com.ms.wfc.ui
 
 		public virtual void setMaxLength(int value) => box().MaxLength = value;
 
-		public virtual int getTextLength() => box().TextLength;
-
 		public virtual void clear() => box().Clear();
 
-		public virtual void appendText(string text) => box().AppendText(text);
-
-		public virtual void scrollToCaret() => box().ScrollToCaret();
-
 		public virtual int find(string text) => box().Find(text);
-
-		public virtual void loadFile(string path) => box().LoadFile(path);
 
 		public virtual void saveFile(string path) => box().SaveFile(path);
 	}

@@ -8,8 +8,6 @@ namespace com.ms.wfc.ui
 		public const int HORIZONTAL = 1;
 		public const int VERTICAL = 2;
 		public const int BOTH = 3;
-		public const int FORCED_HORIZONTAL = 5;
-		public const int FORCED_VERTICAL = 6;
 		public const int FORCED_BOTH = 7;
 
 		public static bool valid(int value)

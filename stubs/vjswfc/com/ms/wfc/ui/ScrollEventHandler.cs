@@ -5,10 +5,6 @@ namespace com.ms.wfc.ui
 	{
 		public delegate void Callback(object sender, ScrollEvent e);
 
-		public ScrollEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/ScrollEvent;)V")
-		{
-		}
-
 		public ScrollEventHandler(Callback callback) : base(callback)
 		{
 		}

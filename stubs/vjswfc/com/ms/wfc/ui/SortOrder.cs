@@ -7,7 +7,5 @@ namespace com.ms.wfc.ui
 		public const int NONE = 0;
 
 		public const int ASCENDING = 1;
-
-		public const int DESCENDING = 2;
 	}
 }

@@ -19,12 +19,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void addOnSplitterMoved(SplitterEventHandler h) => splitterMoved = (SplitterEventHandler)global::com.ms.lang.Delegate.combine(splitterMoved, h);
 
-		public virtual void removeOnSplitterMoved(SplitterEventHandler h) => splitterMoved = (SplitterEventHandler)global::com.ms.lang.Delegate.remove(splitterMoved, h);
-
-		public virtual void addOnSplitterMoving(SplitterEventHandler h) => splitterMoving = (SplitterEventHandler)global::com.ms.lang.Delegate.combine(splitterMoving, h);
-
-		public virtual void removeOnSplitterMoving(SplitterEventHandler h) => splitterMoving = (SplitterEventHandler)global::com.ms.lang.Delegate.remove(splitterMoving, h);
-
 		public virtual void onSplitterMoved(SplitterEvent e) => splitterMoved?.invoke(this, e);
 
 		public virtual void onSplitterMoving(SplitterEvent e) => splitterMoving?.invoke(this, e);
@@ -34,8 +28,6 @@ namespace com.ms.wfc.ui
 		public virtual void setMinSize(int value) => ((WF.Splitter)getPeer()).MinSize = value;
 
 		public virtual int getMinSize() => ((WF.Splitter)getPeer()).MinSize;
-
-		public virtual int getSplitPosition() => ((WF.Splitter)getPeer()).SplitPosition;
 
 		public virtual void setSplitPosition(int value) => ((WF.Splitter)getPeer()).SplitPosition = value;
 

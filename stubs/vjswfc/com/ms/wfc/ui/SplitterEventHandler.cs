@@ -1,16 +1,12 @@
 // Stand-in for WFC, written for this project.
 namespace com.ms.wfc.ui
 {
-	/// <summary>The J# delegate for a SplitterEvent: new SplitterEventHandler(target, "methodName") or a C# method group.</summary>
+	/// <summary>The J# delegate for a SplitterEvent: new SplitterEventHandler(target, "methodName").</summary>
 	public sealed class SplitterEventHandler : global::com.ms.lang.MulticastDelegate
 	{
 		public delegate void Callback(object sender, SplitterEvent e);
 
 		public SplitterEventHandler(object target, string method) : base(target, method, "(Ljava/lang/Object;Lcom/ms/wfc/ui/SplitterEvent;)V")
-		{
-		}
-
-		public SplitterEventHandler(Callback callback) : base(callback)
 		{
 		}
 

@@ -10,12 +10,6 @@ namespace com.ms.wfc.ui
 
 		private WF.StatusBar bar() => (WF.StatusBar)getPeer();
 
-		public virtual void setShowPanels(bool value) => bar().ShowPanels = value;
-
-		public virtual bool getShowPanels() => bar().ShowPanels;
-
-		public virtual void setSizingGrip(bool value) => bar().SizingGrip = value;
-
 		public virtual void setPanels(StatusBarPanel[] panels)
 		{
 			bar().Panels.Clear();
@@ -23,16 +17,6 @@ namespace com.ms.wfc.ui
 			{
 				bar().Panels.Add(p.toSystem());
 			}
-		}
-
-		public virtual StatusBarPanel[] getPanels()
-		{
-			StatusBarPanel[] r = new StatusBarPanel[bar().Panels.Count];
-			for (int i = 0; i < r.Length; i++)
-			{
-				r[i] = bar().Panels[i].Tag as StatusBarPanel;
-			}
-			return r;
 		}
 
 		public virtual void addPanel(StatusBarPanel panel) => bar().Panels.Add(panel.toSystem());

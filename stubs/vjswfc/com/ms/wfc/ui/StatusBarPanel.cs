@@ -25,8 +25,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setWidth(int value) => panel.Width = value;
 
-		public virtual void setMinWidth(int value) => panel.MinWidth = value;
-
 		/// <summary>HorizontalAlignment values.</summary>
 		public virtual void setAlignment(int value) => panel.Alignment = (System.Windows.Forms.HorizontalAlignment)value;
 

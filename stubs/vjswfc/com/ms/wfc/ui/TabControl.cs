@@ -29,8 +29,6 @@ namespace com.ms.wfc.ui
 
 		public virtual int getTabCount() => tabs().TabCount;
 
-		public virtual TabPage getTabPage(int index) => (TabPage)Control.fromPeer(tabs().TabPages[index]);
-
 		public virtual void setImageList(ImageList value)
 		{
 			imageList = value;
@@ -60,12 +58,6 @@ namespace com.ms.wfc.ui
 		/// <summary>TabAlignment values (TOP 0, BOTTOM 1, LEFT 2, RIGHT 3, as System.Windows.Forms).</summary>
 		public virtual void setAlignment(int value) => tabs().Alignment = (WF.TabAlignment)value;
 
-		public virtual Rectangle getTabRect(int index)
-		{
-			System.Drawing.Rectangle r = tabs().GetTabRect(index);
-			return new Rectangle(r.X, r.Y, r.Width, r.Height);
-		}
-
 		private DrawItemEventHandler drawItemHandler;
 
 		private bool drawHooked;
@@ -81,11 +73,7 @@ namespace com.ms.wfc.ui
 			tabs().DrawMode = (WF.TabDrawMode)value;
 		}
 
-		public virtual int getDrawMode() => (int)tabs().DrawMode;
-
 		public virtual void addOnDrawItem(DrawItemEventHandler value) => drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.combine(drawItemHandler, value);
-
-		public virtual void removeOnDrawItem(DrawItemEventHandler value) => drawItemHandler = (DrawItemEventHandler)global::com.ms.lang.Delegate.remove(drawItemHandler, value);
 
 		public virtual void onDrawItem(DrawItemEvent e)
 		{

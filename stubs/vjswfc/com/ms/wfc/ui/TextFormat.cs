@@ -10,14 +10,7 @@ namespace com.ms.wfc.ui
 		public const int BOTTOM = 8;
 		public const int WORDBREAK = 16;
 		public const int SINGLELINE = 32;
-		public const int EXPANDTABS = 64;
-		public const int NOCLIPPING = 256;
 		public const int NOPREFIX = 2048;
-		public const int EDITCONTROL = 8192;
-		public const int PATHELLIPSIS = 16384;
-		public const int ENDELLIPSIS = 32768;
-		public const int WORDELLIPSIS = 262144;
-
 		public static bool valid(int value)
 		{
 			return (value & ~(1 | 2 | 4 | 8 | 16 | 32 | 64 | 256 | 2048 | 8192 | 16384 | 32768 | 262144)) == 0;

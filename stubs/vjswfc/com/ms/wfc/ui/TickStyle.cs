@@ -6,8 +6,6 @@ namespace com.ms.wfc.ui
 	{
 		public const int NONE = 0;
 
-		public const int TOPLEFT = 1;
-
 		public const int BOTTOMRIGHT = 2;
 
 		public const int BOTH = 3;

@@ -24,14 +24,6 @@ namespace com.ms.wfc.ui
 			node.SelectedImageIndex = selectedImageIndex;
 		}
 
-		public TreeNode(string text, int imageIndex, int selectedImageIndex, TreeNode[] children) : this(text, imageIndex, selectedImageIndex)
-		{
-			foreach (TreeNode c in children)
-			{
-				addNode(c);
-			}
-		}
-
 		public WF.TreeNode toSystem() => node;
 
 		public static TreeNode fromSystem(WF.TreeNode n) => n == null ? null : n.Tag as TreeNode;
@@ -63,10 +55,6 @@ namespace com.ms.wfc.ui
 		public virtual Color getBackColor() => new Color(node.BackColor);
 
 		public virtual void setBackColor(Color value) => node.BackColor = value.toSystem();
-
-		public virtual Font getNodeFont() => node.NodeFont == null ? null : new Font(node.NodeFont);
-
-		public virtual void setNodeFont(Font value) => node.NodeFont = value.toSystem();
 
 		public virtual int addNode(TreeNode child)
 		{
@@ -121,17 +109,9 @@ namespace com.ms.wfc.ui
 
 		public virtual int getIndex() => node.Index;
 
-		public virtual TreeNode getFirstNode() => fromSystem(node.FirstNode);
-
-		public virtual TreeNode getLastNode() => fromSystem(node.LastNode);
-
 		public virtual TreeNode getNextNode() => fromSystem(node.NextNode);
 
 		public virtual TreeNode getPrevNode() => fromSystem(node.PrevNode);
-
-		public virtual TreeNode getNextVisibleNode() => fromSystem(node.NextVisibleNode);
-
-		public virtual TreeNode getPrevVisibleNode() => fromSystem(node.PrevVisibleNode);
 
 		public virtual string getFullPath() => node.FullPath;
 
@@ -149,8 +129,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void expand() => node.Expand();
 
-		public virtual void expandAll() => node.ExpandAll();
-
 		public virtual void collapse() => node.Collapse();
 
 		public virtual void toggle() => node.Toggle();
@@ -158,8 +136,6 @@ namespace com.ms.wfc.ui
 		public virtual void ensureVisible() => node.EnsureVisible();
 
 		public virtual void beginEdit() => node.BeginEdit();
-
-		public virtual void endEdit(bool cancel) => node.EndEdit(cancel);
 
 		public virtual void remove() => node.Remove();
 

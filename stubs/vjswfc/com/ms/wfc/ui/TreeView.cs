@@ -119,11 +119,7 @@ namespace com.ms.wfc.ui
 
 		public virtual void setShowLines(bool value) => tree().ShowLines = value;
 
-		public virtual void setShowPlusMinus(bool value) => tree().ShowPlusMinus = value;
-
 		public virtual void setCheckBoxes(bool value) => tree().CheckBoxes = value;
-
-		public virtual void setHotTracking(bool value) => tree().HotTracking = value;
 
 		public virtual void setFullRowSelect(bool value) => tree().FullRowSelect = value;
 
@@ -143,49 +139,21 @@ namespace com.ms.wfc.ui
 
 		public virtual void endUpdate() => tree().EndUpdate();
 
-		public virtual void expandAll() => tree().ExpandAll();
-
-		public virtual void collapseAll() => tree().CollapseAll();
-
 		public virtual void addOnAfterSelect(TreeViewEventHandler h) => afterSelect = (TreeViewEventHandler)global::com.ms.lang.Delegate.combine(afterSelect, h);
 
 		public virtual void removeOnAfterSelect(TreeViewEventHandler h) => afterSelect = (TreeViewEventHandler)global::com.ms.lang.Delegate.remove(afterSelect, h);
 
 		public virtual void addOnAfterExpand(TreeViewEventHandler h) => afterExpand = (TreeViewEventHandler)global::com.ms.lang.Delegate.combine(afterExpand, h);
 
-		public virtual void removeOnAfterExpand(TreeViewEventHandler h) => afterExpand = (TreeViewEventHandler)global::com.ms.lang.Delegate.remove(afterExpand, h);
-
 		public virtual void addOnAfterCollapse(TreeViewEventHandler h) => afterCollapse = (TreeViewEventHandler)global::com.ms.lang.Delegate.combine(afterCollapse, h);
-
-		public virtual void removeOnAfterCollapse(TreeViewEventHandler h) => afterCollapse = (TreeViewEventHandler)global::com.ms.lang.Delegate.remove(afterCollapse, h);
-
-		public virtual void addOnAfterCheck(TreeViewEventHandler h) => afterCheck = (TreeViewEventHandler)global::com.ms.lang.Delegate.combine(afterCheck, h);
-
-		public virtual void removeOnAfterCheck(TreeViewEventHandler h) => afterCheck = (TreeViewEventHandler)global::com.ms.lang.Delegate.remove(afterCheck, h);
 
 		public virtual void addOnBeforeSelect(TreeViewCancelEventHandler h) => beforeSelect = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.combine(beforeSelect, h);
 
-		public virtual void removeOnBeforeSelect(TreeViewCancelEventHandler h) => beforeSelect = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.remove(beforeSelect, h);
-
 		public virtual void addOnBeforeExpand(TreeViewCancelEventHandler h) => beforeExpand = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.combine(beforeExpand, h);
-
-		public virtual void removeOnBeforeExpand(TreeViewCancelEventHandler h) => beforeExpand = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.remove(beforeExpand, h);
-
-		public virtual void addOnBeforeCollapse(TreeViewCancelEventHandler h) => beforeCollapse = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.combine(beforeCollapse, h);
-
-		public virtual void removeOnBeforeCollapse(TreeViewCancelEventHandler h) => beforeCollapse = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.remove(beforeCollapse, h);
-
-		public virtual void addOnBeforeCheck(TreeViewCancelEventHandler h) => beforeCheck = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.combine(beforeCheck, h);
-
-		public virtual void removeOnBeforeCheck(TreeViewCancelEventHandler h) => beforeCheck = (TreeViewCancelEventHandler)global::com.ms.lang.Delegate.remove(beforeCheck, h);
 
 		public virtual void addOnBeforeLabelEdit(NodeLabelEditEventHandler h) => beforeLabelEdit = (NodeLabelEditEventHandler)global::com.ms.lang.Delegate.combine(beforeLabelEdit, h);
 
-		public virtual void removeOnBeforeLabelEdit(NodeLabelEditEventHandler h) => beforeLabelEdit = (NodeLabelEditEventHandler)global::com.ms.lang.Delegate.remove(beforeLabelEdit, h);
-
 		public virtual void addOnAfterLabelEdit(NodeLabelEditEventHandler h) => afterLabelEdit = (NodeLabelEditEventHandler)global::com.ms.lang.Delegate.combine(afterLabelEdit, h);
-
-		public virtual void removeOnAfterLabelEdit(NodeLabelEditEventHandler h) => afterLabelEdit = (NodeLabelEditEventHandler)global::com.ms.lang.Delegate.remove(afterLabelEdit, h);
 
 		public virtual void addOnItemDrag(ItemDragEventHandler h) => itemDrag = (ItemDragEventHandler)global::com.ms.lang.Delegate.combine(itemDrag, h);
 

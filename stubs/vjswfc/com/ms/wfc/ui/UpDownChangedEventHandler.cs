@@ -9,10 +9,6 @@ namespace com.ms.wfc.ui
 		{
 		}
 
-		public UpDownChangedEventHandler(Callback callback) : base(callback)
-		{
-		}
-
 		public void invoke(object sender, UpDownChangedEvent e)
 		{
 			((Callback)__sysDelegate).Invoke(sender, e);

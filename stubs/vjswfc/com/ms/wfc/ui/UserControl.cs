@@ -51,8 +51,6 @@ namespace com.ms.wfc.ui
 		/// <summary>Whether the key events of the controls inside also reach this control's onKeyDown, onKeyPress and onKeyUp (as a form's key preview).</summary>
 		public virtual void setKeyPreview(bool value) => keyPreview = value;
 
-		public virtual bool getKeyPreview() => keyPreview;
-
 		private void watch(WF.Control c)
 		{
 			c.KeyDown += (sender, e) =>

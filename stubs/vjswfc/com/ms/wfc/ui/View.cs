@@ -4,15 +4,11 @@ namespace com.ms.wfc.ui
 	/// <summary>A list view's view (System.Windows.Forms.View's values; REPORT is the details view).</summary>
 	public class View : global::com.ms.wfc.core.Enum
 	{
-		public const int LARGEICON = 0;
-
 		public const int DETAILS = 1;
 
 		public const int REPORT = DETAILS;
 
 		public const int DETAIL = DETAILS;
-
-		public const int SMALLICON = 2;
 
 		public const int LIST = 3;
 	}

@@ -9,10 +9,6 @@ namespace com.ms.wfc.util
 		{
 		}
 
-		public HashTable(int capacity)
-		{
-		}
-
 		public virtual object getValue(object key) => key == null ? null : table[key];
 
 		public virtual void setValue(object key, object value)
@@ -36,18 +32,6 @@ namespace com.ms.wfc.util
 
 		public virtual bool containsKey(object key) => key != null && table.Contains(key);
 
-		public virtual bool containsValue(object value)
-		{
-			foreach (object v in table.Values)
-			{
-				if (object.Equals(v, value))
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
 		public virtual int getSize() => table.Count;
 
 		public virtual bool isEmpty() => table.Count == 0;
@@ -69,8 +53,6 @@ namespace com.ms.wfc.util
 		}
 
 		public virtual IEnumerator getKeyEnumerator() => new ArrayEnumerator(getKeys());
-
-		public virtual IEnumerator getValueEnumerator() => new ArrayEnumerator(getValues());
 
 		/// <summary>J#'s Object.clone(): a copy holding the same keys and values.</summary>
 		public new virtual object MemberwiseClone()
