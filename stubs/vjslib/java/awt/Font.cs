@@ -32,8 +32,6 @@ namespace java.awt
 
 		public bool isItalic() => (style & ITALIC) != 0;
 
-		public bool isPlain() => style == PLAIN;
-
 		public override bool Equals(object obj) => obj is Font && ((Font)obj).name == name && ((Font)obj).style == style && ((Font)obj).size == size;
 
 		public override int GetHashCode() => name.GetHashCode() ^ style ^ size;

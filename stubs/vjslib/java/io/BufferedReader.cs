@@ -10,8 +10,6 @@ namespace java.io
 
 		public BufferedReader(Reader @in) => this.@in = @in;
 
-		public BufferedReader(Reader @in, int size) => this.@in = @in;
-
 		public override int read()
 		{
 			if (pushback != -2)

@@ -9,8 +9,6 @@ namespace java.io
 
 		public BufferedWriter(Writer @out) => this.@out = @out;
 
-		public BufferedWriter(Writer @out, int size) => this.@out = @out;
-
 		public override void write(char[] cbuf, int off, int len)
 		{
 			buffer.Append(cbuf, off, len);

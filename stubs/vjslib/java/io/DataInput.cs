@@ -7,8 +7,6 @@ namespace java.io
 
 		void readFully(sbyte[] b, int off, int len);
 
-		int skipBytes(int n);
-
 		bool readBoolean();
 
 		sbyte readByte();

@@ -28,17 +28,6 @@ namespace java.io
 			}
 		}
 
-		public int skipBytes(int n)
-		{
-			int total = 0;
-			int cur;
-			while (total < n && (cur = (int)@in.skip(n - total)) > 0)
-			{
-				total += cur;
-			}
-			return total;
-		}
-
 		private int next()
 		{
 			int c = @in.read();

@@ -12,10 +12,6 @@ namespace java.io
 
 		public static readonly string separator = separatorChar.ToString();
 
-		public static readonly char pathSeparatorChar = global::System.IO.Path.PathSeparator;
-
-		public static readonly string pathSeparator = pathSeparatorChar.ToString();
-
 		private readonly string path;
 
 		public File(string pathname)
@@ -86,11 +82,7 @@ namespace java.io
 			return p == null ? null : new File(p);
 		}
 
-		public bool isAbsolute() => global::System.IO.Path.IsPathRooted(path);
-
 		public string getAbsolutePath() => path.Length == 0 ? global::System.Environment.CurrentDirectory : global::System.IO.Path.GetFullPath(path);
-
-		public File getAbsoluteFile() => new File(getAbsolutePath());
 
 		public string getCanonicalPath()
 		{
@@ -103,8 +95,6 @@ namespace java.io
 				throw new IOException(e.Message);
 			}
 		}
-
-		public File getCanonicalFile() => new File(getCanonicalPath());
 
 		public bool exists() => global::System.IO.File.Exists(path) || global::System.IO.Directory.Exists(path);
 
@@ -127,24 +117,6 @@ namespace java.io
 				return 0L;
 			}
 			return (long)(global::System.IO.File.GetLastWriteTimeUtc(path) - new global::System.DateTime(1970, 1, 1, 0, 0, 0, global::System.DateTimeKind.Utc)).TotalMilliseconds;
-		}
-
-		public bool setLastModified(long time)
-		{
-			if (!exists())
-			{
-				return false;
-			}
-			global::System.DateTime t = new global::System.DateTime(1970, 1, 1, 0, 0, 0, global::System.DateTimeKind.Utc).AddMilliseconds(time);
-			if (isDirectory())
-			{
-				global::System.IO.Directory.SetLastWriteTimeUtc(path, t);
-			}
-			else
-			{
-				global::System.IO.File.SetLastWriteTimeUtc(path, t);
-			}
-			return true;
 		}
 
 		public bool setReadOnly()
@@ -184,12 +156,6 @@ namespace java.io
 			{
 			}
 			return false;
-		}
-
-		public void deleteOnExit()
-		{
-			string p = path;
-			global::System.AppDomain.CurrentDomain.ProcessExit += (s, e) => new File(p).delete();
 		}
 
 		public bool createNewFile()
@@ -338,17 +304,6 @@ namespace java.io
 					return f;
 				}
 			}
-		}
-
-		public static File[] listRoots()
-		{
-			string[] drives = global::System.IO.Directory.GetLogicalDrives();
-			File[] r = new File[drives.Length];
-			for (int i = 0; i < drives.Length; i++)
-			{
-				r[i] = new File(drives[i]);
-			}
-			return r;
 		}
 
 		public int compareTo(object other) => string.Compare(path, ((File)other).path, separatorChar == '\\' ? global::System.StringComparison.OrdinalIgnoreCase : global::System.StringComparison.Ordinal);

@@ -6,7 +6,5 @@ namespace java.io
 		public IOException() { }
 
 		public IOException(string message) : base(message) { }
-
-		public IOException(string message, java.lang.Throwable cause) : base(message, cause) { }
 	}
 }

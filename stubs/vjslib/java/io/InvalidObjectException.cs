@@ -3,6 +3,5 @@ namespace java.io
 {
 	public class InvalidObjectException : ObjectStreamException
 	{
-		public InvalidObjectException(string message) : base(message) { }
 	}
 }

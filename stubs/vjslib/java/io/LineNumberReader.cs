@@ -18,7 +18,5 @@ namespace java.io
 		}
 
 		public int getLineNumber() => lineNumber;
-
-		public void setLineNumber(int n) => lineNumber = n;
 	}
 }

@@ -250,8 +250,6 @@ namespace java.io
 
 		public void readFully(sbyte[] b, int off, int len) => input.readFully(b, off, len);
 
-		public int skipBytes(int n) => input.skipBytes(n);
-
 		public bool readBoolean() => input.readBoolean();
 
 		public sbyte readByte() => input.readByte();

@@ -1,7 +1,7 @@
 // Stand-in for the J# runtime (vjslib), written for this project.
 namespace java.io
 {
-	/// <summary>java.io.PrintStream: prints text in the platform encoding and swallows errors (checkError).</summary>
+	/// <summary>java.io.PrintStream: prints text in the platform encoding and swallows errors.</summary>
 	public class PrintStream : FilterOutputStream
 	{
 		private readonly bool autoFlush;
@@ -68,12 +68,6 @@ namespace java.io
 			{
 				error = true;
 			}
-		}
-
-		public bool checkError()
-		{
-			flush();
-			return error;
 		}
 
 		public void print(string s)

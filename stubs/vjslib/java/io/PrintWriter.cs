@@ -1,7 +1,7 @@
 // Stand-in for the J# runtime (vjslib), written for this project.
 namespace java.io
 {
-	/// <summary>java.io.PrintWriter: prints text to a Writer (or an OutputStream) and swallows errors (checkError).</summary>
+	/// <summary>java.io.PrintWriter: prints text to a Writer (or an OutputStream) and swallows errors.</summary>
 	public class PrintWriter : Writer
 	{
 		protected Writer @out;
@@ -70,12 +70,6 @@ namespace java.io
 			{
 				error = true;
 			}
-		}
-
-		public bool checkError()
-		{
-			flush();
-			return error;
 		}
 
 		public void print(string s) => write(s ?? "null");

@@ -27,8 +27,6 @@ namespace java.io
 
 		public RandomAccessFile(File file, string mode) : this(file.getPath(), mode) { }
 
-		public long getFilePointer() => stream.Position;
-
 		public void seek(long pos) => stream.Position = pos;
 
 		public long length() => stream.Length;
@@ -46,13 +44,6 @@ namespace java.io
 		public void readFully(sbyte[] b) => input.readFully(b);
 
 		public void readFully(sbyte[] b, int off, int len) => input.readFully(b, off, len);
-
-		public int skipBytes(int n)
-		{
-			long k = global::System.Math.Max(0, global::System.Math.Min(n, stream.Length - stream.Position));
-			stream.Position += k;
-			return (int)k;
-		}
 
 		public bool readBoolean() => input.readBoolean();
 

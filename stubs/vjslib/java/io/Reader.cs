@@ -11,8 +11,6 @@ namespace java.io
 
 		protected Reader() => @lock = this;
 
-		protected Reader(object @lock) => this.@lock = @lock;
-
 		public abstract int read(char[] cbuf, int off, int len);
 
 		public abstract void close();

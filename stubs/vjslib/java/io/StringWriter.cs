@@ -7,8 +7,6 @@ namespace java.io
 
 		public StringWriter() { }
 
-		public StringWriter(int initialSize) => buf.Capacity = initialSize;
-
 		public override void write(char[] cbuf, int off, int len) => buf.Append(cbuf, off, len);
 
 		public override void write(string str) => buf.Append(str);

@@ -11,8 +11,6 @@ namespace java.io
 
 		protected Writer() => @lock = this;
 
-		protected Writer(object @lock) => this.@lock = @lock;
-
 		public abstract void write(char[] cbuf, int off, int len);
 
 		public abstract void flush();

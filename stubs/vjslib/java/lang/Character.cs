@@ -31,10 +31,6 @@ namespace java.lang
 
 		public static bool isSpaceChar(char c) => char.IsSeparator(c);
 
-		public static bool isUpperCase(char c) => char.IsUpper(c);
-
-		public static bool isLowerCase(char c) => char.IsLower(c);
-
 		public static bool isUnicodeIdentifierStart(char c) => char.IsLetter(c) || char.GetUnicodeCategory(c) == global::System.Globalization.UnicodeCategory.LetterNumber;
 
 		public static bool isUnicodeIdentifierPart(char c)
@@ -48,10 +44,6 @@ namespace java.lang
 				|| cat == global::System.Globalization.UnicodeCategory.NonSpacingMark || cat == global::System.Globalization.UnicodeCategory.SpacingCombiningMark
 				|| cat == global::System.Globalization.UnicodeCategory.Format;
 		}
-
-		public static bool isJavaIdentifierStart(char c) => isUnicodeIdentifierStart(c) || c == '_' || c == '$';
-
-		public static bool isJavaIdentifierPart(char c) => isUnicodeIdentifierPart(c) || c == '$';
 
 		public static char toUpperCase(char c) => char.ToUpperInvariant(c);
 

@@ -132,13 +132,9 @@ namespace java.lang
 
 		public bool isAssignableFrom(Class other) => type.IsAssignableFrom(other.type);
 
-		public bool isInterface() => type.IsInterface;
-
 		public bool isArray() => type.IsArray;
 
 		public bool isPrimitive() => type.IsPrimitive;
-
-		public Class getComponentType() => type.IsArray ? FromType(type.GetElementType()) : null;
 
 		public Class getSuperclass() => type.IsInterface ? null : FromType(type.BaseType);
 
@@ -167,17 +163,6 @@ namespace java.lang
 		public java.lang.reflect.Method getMethod(string name, Class[] parameterTypes)
 		{
 			global::System.Reflection.MethodInfo m = type.GetMethod(name, global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Static, null, types(parameterTypes), null);
-			if (m == null)
-			{
-				throw new NoSuchMethodException(getName() + "." + name);
-			}
-			return new java.lang.reflect.Method(m);
-		}
-
-		/// <summary>The method of that name and parameter classes declared by this class, whatever its access.</summary>
-		public java.lang.reflect.Method getDeclaredMethod(string name, Class[] parameterTypes)
-		{
-			global::System.Reflection.MethodInfo m = type.GetMethod(name, global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Static | global::System.Reflection.BindingFlags.DeclaredOnly, null, types(parameterTypes), null);
 			if (m == null)
 			{
 				throw new NoSuchMethodException(getName() + "." + name);

@@ -4,7 +4,5 @@ namespace java.lang
 	public class CloneNotSupportedException : Exception
 	{
 		public CloneNotSupportedException() { }
-
-		public CloneNotSupportedException(string message) : base(message) { }
 	}
 }

@@ -10,10 +10,6 @@ namespace java.lang
 		/// <summary>Java's smallest positive double (not .NET's double.MinValue).</summary>
 		public const double MIN_VALUE = double.Epsilon;
 
-		public const double POSITIVE_INFINITY = double.PositiveInfinity;
-
-		public const double NEGATIVE_INFINITY = double.NegativeInfinity;
-
 		public const double NaN = double.NaN;
 
 		public static readonly Class TYPE = Class.FromType(typeof(double));
@@ -58,8 +54,6 @@ namespace java.lang
 		public static bool isInfinite(double d) => double.IsInfinity(d);
 
 		public static long doubleToLongBits(double d) => double.IsNaN(d) ? 0x7ff8000000000000L : global::System.BitConverter.DoubleToInt64Bits(d);
-
-		public static long doubleToRawLongBits(double d) => global::System.BitConverter.DoubleToInt64Bits(d);
 
 		public static double longBitsToDouble(long bits) => global::System.BitConverter.Int64BitsToDouble(bits);
 

@@ -7,8 +7,6 @@ namespace java.lang
 
 		public Error(string message) : base(message) { }
 
-		public Error(string message, Throwable cause) : base(message, cause) { }
-
 		public Error(Throwable cause) : base(cause) { }
 	}
 }

@@ -9,10 +9,6 @@ namespace java.lang
 
 		public const float MIN_VALUE = float.Epsilon;
 
-		public const float POSITIVE_INFINITY = float.PositiveInfinity;
-
-		public const float NEGATIVE_INFINITY = float.NegativeInfinity;
-
 		public const float NaN = float.NaN;
 
 		public static readonly Class TYPE = Class.FromType(typeof(float));

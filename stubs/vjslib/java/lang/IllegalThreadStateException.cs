@@ -4,7 +4,5 @@ namespace java.lang
 	public class IllegalThreadStateException : IllegalArgumentException
 	{
 		public IllegalThreadStateException() { }
-
-		public IllegalThreadStateException(string message) : base(message) { }
 	}
 }

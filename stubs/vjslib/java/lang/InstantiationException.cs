@@ -4,7 +4,5 @@ namespace java.lang
 	public class InstantiationException : Exception
 	{
 		public InstantiationException() { }
-
-		public InstantiationException(string message) : base(message) { }
 	}
 }

@@ -43,10 +43,6 @@ namespace java.lang
 
 		public static string toHexString(int i) => global::System.Convert.ToString(i, 16);
 
-		public static string toBinaryString(int i) => global::System.Convert.ToString(i, 2);
-
-		public static string toOctalString(int i) => global::System.Convert.ToString(i, 8);
-
 		public override int intValue() => value;
 
 		public override long longValue() => value;

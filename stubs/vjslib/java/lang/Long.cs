@@ -134,8 +134,6 @@ namespace java.lang
 
 		public static string toHexString(long l) => global::System.Convert.ToString(l, 16);
 
-		public static string toBinaryString(long l) => global::System.Convert.ToString(l, 2);
-
 		public override int intValue() => (int)value;
 
 		public override long longValue() => value;

@@ -64,10 +64,6 @@ namespace java.lang
 
 		public static double ceil(double a) => global::System.Math.Ceiling(a);
 
-		public static double rint(double a) => global::System.Math.Round(a, global::System.MidpointRounding.ToEven);
-
-		public static double IEEEremainder(double a, double b) => global::System.Math.IEEERemainder(a, b);
-
 		/// <summary>Java's round: floor(a + 0.5).</summary>
 		public static long round(double a)
 		{
@@ -94,9 +90,5 @@ namespace java.lang
 				return random0.NextDouble();
 			}
 		}
-
-		public static double toRadians(double deg) => deg / 180.0 * PI;
-
-		public static double toDegrees(double rad) => rad * 180.0 / PI;
 	}
 }

@@ -4,7 +4,5 @@ namespace java.lang
 	public class NoClassDefFoundError : LinkageError
 	{
 		public NoClassDefFoundError() { }
-
-		public NoClassDefFoundError(string message) : base(message) { }
 	}
 }

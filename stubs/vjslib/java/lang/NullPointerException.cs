@@ -4,7 +4,5 @@ namespace java.lang
 	public class NullPointerException : RuntimeException
 	{
 		public NullPointerException() { }
-
-		public NullPointerException(string message) : base(message) { }
 	}
 }

@@ -12,20 +12,9 @@ namespace java.lang
 
 		public java.io.InputStream getInputStream() => new java.io.InputStream.NetStream(process.StandardOutput.BaseStream);
 
-		public java.io.InputStream getErrorStream() => new java.io.InputStream.NetStream(process.StandardError.BaseStream);
-
 		public int waitFor()
 		{
 			process.WaitForExit();
-			return process.ExitCode;
-		}
-
-		public int exitValue()
-		{
-			if (!process.HasExited)
-			{
-				throw new IllegalThreadStateException("process has not exited");
-			}
 			return process.ExitCode;
 		}
 

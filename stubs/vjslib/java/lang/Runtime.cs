@@ -16,13 +16,9 @@ namespace java.lang
 
 		public long freeMemory() => global::System.Math.Max(0, totalMemory() - global::System.GC.GetTotalMemory(false));
 
-		public long maxMemory() => long.MaxValue;
-
 		public void gc() => global::System.GC.Collect();
 
 		public void exit(int status) => System.exit(status);
-
-		public int availableProcessors() => global::System.Environment.ProcessorCount;
 
 		public Process exec(string command)
 		{

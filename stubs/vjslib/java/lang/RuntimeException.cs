@@ -7,8 +7,6 @@ namespace java.lang
 
 		public RuntimeException(string message) : base(message) { }
 
-		public RuntimeException(string message, Throwable cause) : base(message, cause) { }
-
 		public RuntimeException(Throwable cause) : base(cause) { }
 	}
 }

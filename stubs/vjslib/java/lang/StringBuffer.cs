@@ -146,13 +146,6 @@ namespace java.lang
 			sb[index] = c;
 		}
 
-		public StringBuffer deleteCharAt(int index)
-		{
-			check(index, sb.Length - 1);
-			sb.Remove(index, 1);
-			return this;
-		}
-
 		public StringBuffer delete(int start, int end)
 		{
 			if (end > sb.Length)

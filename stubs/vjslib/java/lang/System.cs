@@ -94,8 +94,6 @@ namespace java.lang
 
 		public static string setProperty(string key, string value) => (string)getProperties().setProperty(key, value);
 
-		public static string getenv(string name) => global::System.Environment.GetEnvironmentVariable(name);
-
 		public static void exit(int status)
 		{
 			global::System.Console.Out.Flush();
@@ -104,17 +102,11 @@ namespace java.lang
 
 		public static void gc() => global::System.GC.Collect();
 
-		public static void runFinalization() => global::System.GC.WaitForPendingFinalizers();
-
 		public static void setOut(java.io.PrintStream stream) => @out = stream;
 
 		public static void setErr(java.io.PrintStream stream) => err = stream;
 
 		public static void setIn(java.io.InputStream stream) => @in = stream;
-
-		public static void loadLibrary(string name)
-		{
-		}
 
 		public static void load(string name)
 		{

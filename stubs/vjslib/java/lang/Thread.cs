@@ -193,8 +193,6 @@ namespace java.lang
 			}
 		}
 
-		public bool isDaemon() => daemon;
-
 		public void setPriority(int p)
 		{
 			if (p < MIN_PRIORITY || p > MAX_PRIORITY)

@@ -10,8 +10,6 @@ namespace java.lang
 
 		public ThreadGroup(string name) => this.name = name;
 
-		public ThreadGroup(ThreadGroup parent, string name) => this.name = name;
-
 		public string getName() => name;
 	}
 }

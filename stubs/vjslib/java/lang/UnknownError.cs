@@ -4,7 +4,5 @@ namespace java.lang
 	public class UnknownError : VirtualMachineError
 	{
 		public UnknownError() { }
-
-		public UnknownError(string message) : base(message) { }
 	}
 }

@@ -17,42 +17,13 @@ namespace java.math
 			scaleValue = scale;
 		}
 
-		public BigDecimal(BigInteger val) : this(val.ToBigInteger(), 0) { }
-
 		public BigDecimal(BigInteger unscaledVal, int scale) : this(unscaledVal.ToBigInteger(), scale) { }
-
-		public BigDecimal(double val) : this(val.ToString("R", global::System.Globalization.CultureInfo.InvariantCulture)) { }
-
-		public BigDecimal(string val)
-		{
-			string s = val.Trim();
-			int exp = 0;
-			int e = s.IndexOfAny(new char[] { 'e', 'E' });
-			if (e >= 0)
-			{
-				exp = int.Parse(s.Substring(e + 1), global::System.Globalization.CultureInfo.InvariantCulture);
-				s = s.Substring(0, e);
-			}
-			int dot = s.IndexOf('.');
-			if (dot >= 0)
-			{
-				scaleValue = s.Length - dot - 1;
-				s = s.Remove(dot, 1);
-			}
-			scaleValue -= exp;
-			if (!global::System.Numerics.BigInteger.TryParse(s, global::System.Globalization.NumberStyles.AllowLeadingSign, global::System.Globalization.CultureInfo.InvariantCulture, out unscaled))
-			{
-				throw new java.lang.NumberFormatException(val);
-			}
-		}
 
 		public static BigDecimal valueOf(long val) => new BigDecimal(new global::System.Numerics.BigInteger(val), 0);
 
 		public static BigDecimal valueOf(long unscaledVal, int scale) => new BigDecimal(new global::System.Numerics.BigInteger(unscaledVal), scale);
 
 		public int scale() => scaleValue;
-
-		public BigInteger unscaledValue() => new BigInteger(unscaled);
 
 		public int signum() => unscaled.Sign;
 
@@ -123,10 +94,6 @@ namespace java.math
 		public BigDecimal negate() => new BigDecimal(-unscaled, scaleValue);
 
 		public BigDecimal abs() => unscaled.Sign < 0 ? negate() : this;
-
-		public BigDecimal movePointLeft(int n) => new BigDecimal(unscaled, scaleValue + n);
-
-		public BigDecimal movePointRight(int n) => new BigDecimal(unscaled, scaleValue - n);
 
 		public int compareTo(object other)
 		{

@@ -210,25 +210,15 @@ namespace java.math
 
 		public BigInteger pow(int exponent) => new BigInteger(global::System.Numerics.BigInteger.Pow(value, exponent));
 
-		public BigInteger gcd(BigInteger val) => new BigInteger(global::System.Numerics.BigInteger.GreatestCommonDivisor(value, val.value));
-
 		public BigInteger negate() => new BigInteger(-value);
 
 		public BigInteger abs() => new BigInteger(global::System.Numerics.BigInteger.Abs(value));
 
 		public int signum() => value.Sign;
 
-		public BigInteger shiftLeft(int n) => new BigInteger(value << n);
-
-		public BigInteger shiftRight(int n) => new BigInteger(value >> n);
-
 		public BigInteger and(BigInteger val) => new BigInteger(value & val.value);
 
 		public BigInteger or(BigInteger val) => new BigInteger(value | val.value);
-
-		public BigInteger xor(BigInteger val) => new BigInteger(value ^ val.value);
-
-		public bool testBit(int n) => !((value >> n) & 1).IsZero;
 
 		public int bitLength()
 		{

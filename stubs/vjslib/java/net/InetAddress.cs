@@ -93,8 +93,6 @@ namespace java.net
 			return hostName;
 		}
 
-		public string getHostAddress() => address.ToString();
-
 		/// <summary>The raw address bytes, network order.</summary>
 		public sbyte[] getAddress() => (sbyte[])(System.Array)address.GetAddressBytes();
 

@@ -4,7 +4,5 @@ namespace java.net
 	public class MalformedURLException : java.io.IOException
 	{
 		public MalformedURLException() { }
-
-		public MalformedURLException(string message) : base(message) { }
 	}
 }

@@ -61,8 +61,6 @@ namespace java.net
 
 		public void setSoTimeout(int timeout) => socket.ReceiveTimeout = timeout;
 
-		public int getSoTimeout() => socket.ReceiveTimeout;
-
 		public InetAddress getInetAddress() => new InetAddress(((System.Net.IPEndPoint)socket.LocalEndPoint).Address, null);
 
 		public int getLocalPort() => ((System.Net.IPEndPoint)socket.LocalEndPoint).Port;

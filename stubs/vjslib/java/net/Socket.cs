@@ -160,30 +160,14 @@ namespace java.net
 
 		public bool isClosed() => closed;
 
-		public bool isConnected() => socket != null && socket.Connected;
-
 		public void setSoTimeout(int timeout)
 		{
 			socket.ReceiveTimeout = timeout;
 		}
 
-		public int getSoTimeout() => socket.ReceiveTimeout;
-
 		public void setTcpNoDelay(bool on) => socket.NoDelay = on;
 
-		public bool getTcpNoDelay() => socket.NoDelay;
-
-		public void setKeepAlive(bool on) => socket.SetSocketOption(System.Net.Sockets.SocketOptionLevel.Socket, System.Net.Sockets.SocketOptionName.KeepAlive, on);
-
-		public void setSoLinger(bool on, int linger) => socket.LingerState = new System.Net.Sockets.LingerOption(on, linger);
-
-		public void setSendBufferSize(int size) => socket.SendBufferSize = size;
-
-		public void setReceiveBufferSize(int size) => socket.ReceiveBufferSize = size;
-
 		public InetAddress getInetAddress() => socket == null || socket.RemoteEndPoint == null ? null : new InetAddress(((System.Net.IPEndPoint)socket.RemoteEndPoint).Address, null);
-
-		public InetAddress getLocalAddress() => new InetAddress(((System.Net.IPEndPoint)socket.LocalEndPoint).Address, null);
 
 		public int getPort() => socket == null || socket.RemoteEndPoint == null ? 0 : ((System.Net.IPEndPoint)socket.RemoteEndPoint).Port;
 

@@ -1,7 +1,7 @@
 // Stand-in for the J# runtime (vjslib), written for this project.
 namespace java.net
 {
-	/// <summary>java.net.URLDecoder: undoes URLEncoder ('+' as space, %xx bytes).</summary>
+	/// <summary>java.net.URLDecoder: decodes application/x-www-form-urlencoded text ('+' as space, %xx bytes).</summary>
 	public class URLDecoder
 	{
 		public static string decode(string s) => decode(s, "UTF-8");

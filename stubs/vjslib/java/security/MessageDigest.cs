@@ -24,8 +24,6 @@ namespace java.security
 			return new Hash(algorithm, h);
 		}
 
-		public string getAlgorithm() => algorithm;
-
 		public abstract void update(sbyte input);
 
 		public abstract void update(sbyte[] input, int offset, int len);

@@ -8,8 +8,6 @@ namespace java.security
 
 		public SecureRandom() { }
 
-		public SecureRandom(sbyte[] seed) { }
-
 		protected override int next(int bits)
 		{
 			byte[] b = new byte[4];
@@ -25,13 +23,6 @@ namespace java.security
 
 		public virtual void setSeed(sbyte[] seed)
 		{
-		}
-
-		public static sbyte[] getSeed(int numBytes)
-		{
-			sbyte[] r = new sbyte[numBytes];
-			new SecureRandom().nextBytes(r);
-			return r;
 		}
 	}
 }

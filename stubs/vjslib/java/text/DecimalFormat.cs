@@ -27,14 +27,10 @@ namespace java.text
 			minimumIntegerDigits = intPart.Length - intPart.Replace("0", "").Length;
 		}
 
-		public virtual string toPattern() => pattern;
-
 		private int groupingSize = 3;
 
 		/// <summary>The number of integer digits between grouping separators (3 in "#,##0").</summary>
 		public virtual void setGroupingSize(int value) => groupingSize = value;
-
-		public virtual int getGroupingSize() => groupingSize;
 
 		private global::System.Globalization.NumberFormatInfo numberFormat()
 		{

@@ -11,8 +11,6 @@ namespace java.text
 
 		public virtual void applyPattern(string p) => pattern = p;
 
-		public virtual string toPattern() => pattern;
-
 		public static string format(string pattern, object[] arguments) => new MessageFormat(pattern).format(arguments);
 
 		public override string format(object obj) => format(obj as object[] ?? new object[] { obj });

@@ -31,8 +31,6 @@ namespace java.text
 			return f;
 		}
 
-		public static NumberFormat getPercentInstance() => new DecimalFormat("#,##0%");
-
 		public abstract string format(double number);
 
 		public virtual string format(long number) => format((double)number);
@@ -88,30 +86,14 @@ namespace java.text
 			if (minimumFractionDigits > maximumFractionDigits) minimumFractionDigits = maximumFractionDigits;
 		}
 
-		public virtual int getMaximumFractionDigits() => maximumFractionDigits;
-
 		public virtual void setMinimumFractionDigits(int n)
 		{
 			minimumFractionDigits = global::System.Math.Max(0, n);
 			if (maximumFractionDigits < minimumFractionDigits) maximumFractionDigits = minimumFractionDigits;
 		}
 
-		public virtual int getMinimumFractionDigits() => minimumFractionDigits;
-
-		public virtual void setMinimumIntegerDigits(int n) => minimumIntegerDigits = global::System.Math.Max(0, n);
-
-		public virtual int getMinimumIntegerDigits() => minimumIntegerDigits;
-
-		public virtual void setMaximumIntegerDigits(int n)
-		{
-		}
-
 		public virtual void setGroupingUsed(bool value) => groupingUsed = value;
 
-		public virtual bool isGroupingUsed() => groupingUsed;
-
 		public virtual void setParseIntegerOnly(bool value) => parseIntegerOnly = value;
-
-		public virtual bool isParseIntegerOnly() => parseIntegerOnly;
 	}
 }

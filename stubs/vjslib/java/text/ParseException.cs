@@ -6,7 +6,5 @@ namespace java.text
 		private readonly int errorOffset;
 
 		public ParseException(string s, int errorOffset) : base(s) => this.errorOffset = errorOffset;
-
-		public int getErrorOffset() => errorOffset;
 	}
 }

@@ -11,11 +11,7 @@ namespace java.text
 
 		public SimpleDateFormat(string pattern) => this.pattern = pattern;
 
-		public SimpleDateFormat(string pattern, java.util.Locale locale) => this.pattern = pattern;
-
 		public void applyPattern(string p) => pattern = p;
-
-		public string toPattern() => pattern;
 
 		/// <summary>The .NET custom format for the Java pattern.</summary>
 		private string netPattern()

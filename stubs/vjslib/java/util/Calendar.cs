@@ -10,12 +10,9 @@ namespace java.util
 
 		public const int ERA = 0, YEAR = 1, MONTH = 2, WEEK_OF_YEAR = 3, WEEK_OF_MONTH = 4, DATE = 5, DAY_OF_MONTH = 5, DAY_OF_YEAR = 6,
 			DAY_OF_WEEK = 7, DAY_OF_WEEK_IN_MONTH = 8, AM_PM = 9, HOUR = 10, HOUR_OF_DAY = 11, MINUTE = 12, SECOND = 13, MILLISECOND = 14,
-			ZONE_OFFSET = 15, DST_OFFSET = 16, FIELD_COUNT = 17;
+			ZONE_OFFSET = 15, DST_OFFSET = 16;
 
 		public const int SUNDAY = 1, MONDAY = 2, TUESDAY = 3, WEDNESDAY = 4, THURSDAY = 5, FRIDAY = 6, SATURDAY = 7;
-
-		public const int JANUARY = 0, FEBRUARY = 1, MARCH = 2, APRIL = 3, MAY = 4, JUNE = 5, JULY = 6, AUGUST = 7, SEPTEMBER = 8, OCTOBER = 9,
-			NOVEMBER = 10, DECEMBER = 11;
 
 		public const int AM = 0, PM = 1;
 
@@ -124,10 +121,6 @@ namespace java.util
 		public Date getTime() => new Date(time);
 
 		public void setTime(Date date) => time = date.getTime();
-
-		public long getTimeInMillis() => time;
-
-		public void setTimeInMillis(long millis) => time = millis;
 
 		public TimeZone getTimeZone() => zone;
 

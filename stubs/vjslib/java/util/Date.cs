@@ -20,8 +20,6 @@ namespace java.util
 
 		public Date(int year, int month, int date) : this(year, month, date, 0, 0, 0) { }
 
-		public Date(int year, int month, int date, int hrs, int min) : this(year, month, date, hrs, min, 0) { }
-
 		public Date(int year, int month, int date, int hrs, int min, int sec)
 		{
 			global::System.DateTime local = new global::System.DateTime(1900 + year, 1, 1, 0, 0, 0, global::System.DateTimeKind.Unspecified).AddMonths(month).AddDays(date - 1).AddHours(hrs).AddMinutes(min).AddSeconds(sec);
@@ -85,13 +83,7 @@ namespace java.util
 
 		public int getDay() => (int)local().DayOfWeek;
 
-		public int getHours() => local().Hour;
-
 		public int getMinutes() => local().Minute;
-
-		public int getSeconds() => local().Second;
-
-		public int getTimezoneOffset() => -TimeZone.getDefault().getOffset(time) / 60000;
 
 		public string toGMTString() => toDateTime(time).ToString("d MMM yyyy HH:mm:ss 'GMT'", global::System.Globalization.CultureInfo.InvariantCulture);
 

@@ -72,8 +72,6 @@ namespace java.util
 			}
 		}
 
-		public virtual bool containsValue(object value) => contains(value);
-
 		public virtual bool containsKey(object key)
 		{
 			if (key == null)

@@ -3,8 +3,6 @@ namespace java.util
 {
 	public interface Iterator
 	{
-		bool hasNext();
-
 		object next();
 
 		void remove();

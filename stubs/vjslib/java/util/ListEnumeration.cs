@@ -21,8 +21,6 @@ namespace java.util
 			return items[index++];
 		}
 
-		public bool hasNext() => hasMoreElements();
-
 		public object next() => nextElement();
 
 		public void remove() => throw new java.lang.UnsupportedOperationException();

@@ -5,15 +5,9 @@ namespace java.util
 	[global::System.Serializable]
 	public sealed class Locale : java.lang.Cloneable, java.io.Serializable
 	{
-		public static readonly Locale ENGLISH = new Locale("en", "");
-
 		public static readonly Locale US = new Locale("en", "US");
 
 		public static readonly Locale UK = new Locale("en", "GB");
-
-		public static readonly Locale GERMANY = new Locale("de", "DE");
-
-		public static readonly Locale FRANCE = new Locale("fr", "FR");
 
 		private static Locale defaultLocale;
 
@@ -43,13 +37,7 @@ namespace java.util
 			return defaultLocale;
 		}
 
-		public static void setDefault(Locale locale) => defaultLocale = locale;
-
 		public string getLanguage() => language;
-
-		public string getCountry() => country;
-
-		public string getVariant() => variant;
 
 		public global::System.Globalization.CultureInfo ToCultureInfo()
 		{

@@ -10,8 +10,6 @@ namespace java.util
 
 		private long seed;
 
-		private double nextNextGaussian;
-
 		private bool haveNextNextGaussian;
 
 		public Random() : this(global::System.DateTime.UtcNow.Ticks ^ global::System.Environment.TickCount) { }
@@ -58,12 +56,6 @@ namespace java.util
 			return val;
 		}
 
-		public virtual long nextLong() => ((long)next(32) << 32) + next(32);
-
-		public virtual bool nextBoolean() => next(1) != 0;
-
-		public virtual float nextFloat() => next(24) / (float)(1 << 24);
-
 		public virtual double nextDouble() => (((long)next(26) << 27) + next(27)) / (double)(1L << 53);
 
 		public virtual void nextBytes(sbyte[] bytes)
@@ -74,30 +66,6 @@ namespace java.util
 				{
 					bytes[i++] = (sbyte)rnd;
 				}
-			}
-		}
-
-		public virtual double nextGaussian()
-		{
-			lock (this)
-			{
-				if (haveNextNextGaussian)
-				{
-					haveNextNextGaussian = false;
-					return nextNextGaussian;
-				}
-				double v1, v2, s;
-				do
-				{
-					v1 = 2 * nextDouble() - 1;
-					v2 = 2 * nextDouble() - 1;
-					s = v1 * v1 + v2 * v2;
-				}
-				while (s >= 1 || s == 0);
-				double multiplier = global::System.Math.Sqrt(-2 * global::System.Math.Log(s) / s);
-				nextNextGaussian = v2 * multiplier;
-				haveNextNextGaussian = true;
-				return v1 * multiplier;
 			}
 		}
 	}

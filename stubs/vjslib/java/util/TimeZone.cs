@@ -31,8 +31,6 @@ namespace java.util
 			return defaultZone ?? new TimeZone(global::System.TimeZoneInfo.Local);
 		}
 
-		public static void setDefault(TimeZone zone) => defaultZone = zone;
-
 		/// <summary>The zone of the id ("GMT", "UTC", "GMT+hh:mm", or a system zone id); GMT when unknown, as in Java.</summary>
 		public static TimeZone getTimeZone(string id)
 		{
@@ -62,17 +60,6 @@ namespace java.util
 			{
 				return new TimeZone(global::System.TimeZoneInfo.Utc) { id = "GMT" };
 			}
-		}
-
-		public static string[] getAvailableIDs()
-		{
-			global::System.Collections.ObjectModel.ReadOnlyCollection<global::System.TimeZoneInfo> zones = global::System.TimeZoneInfo.GetSystemTimeZones();
-			string[] ids = new string[zones.Count];
-			for (int i = 0; i < ids.Length; i++)
-			{
-				ids[i] = zones[i].Id;
-			}
-			return ids;
 		}
 
 		public virtual string getID() => id;

@@ -214,18 +214,6 @@ namespace java.util
 			}
 		}
 
-		public virtual void insertElementAt(object obj, int index)
-		{
-			lock (this)
-			{
-				if (index < 0 || index > elementData.Count)
-				{
-					throw new java.lang.ArrayIndexOutOfBoundsException(index + " > " + elementData.Count);
-				}
-				elementData.Insert(index, obj);
-			}
-		}
-
 		public virtual void addElement(object obj)
 		{
 			lock (this)

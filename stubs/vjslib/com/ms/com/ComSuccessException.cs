@@ -5,11 +5,5 @@ namespace com.ms.com
 	public class ComSuccessException : ComException
 	{
 		public ComSuccessException() : base(1) { }
-
-		public ComSuccessException(int hr) : base(hr) { }
-
-		public ComSuccessException(int hr, string message) : base(hr, message) { }
-
-		public ComSuccessException(string message) : base(1, message) { }
 	}
 }

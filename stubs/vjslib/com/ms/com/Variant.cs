@@ -5,8 +5,8 @@ namespace com.ms.com
 	public class Variant
 	{
 		public const short VariantEmpty = 0, VariantNull = 1, VariantShort = 2, VariantInt = 3, VariantFloat = 4, VariantDouble = 5, VariantCurrency = 6,
-			VariantDate = 7, VariantString = 8, VariantDispatch = 9, VariantError = 10, VariantBoolean = 11, VariantVariant = 12, VariantObject = 13,
-			VariantByte = 17, VariantArray = 0x2000, VariantByref = 0x4000;
+			VariantDate = 7, VariantString = 8, VariantDispatch = 9, VariantBoolean = 11,
+			VariantByte = 17, VariantArray = 0x2000;
 
 		private object value;
 
@@ -41,15 +41,9 @@ namespace com.ms.com
 
 		public int toInt() => global::System.Convert.ToInt32(value);
 
-		public void putInt(int v) => putObject(v);
-
 		public short getShort() => global::System.Convert.ToInt16(value);
 
-		public void putShort(short v) => putObject(v);
-
 		public double getDouble() => global::System.Convert.ToDouble(value);
-
-		public double toDouble() => global::System.Convert.ToDouble(value);
 
 		public void putDouble(double v) => putObject(v);
 
@@ -66,28 +60,6 @@ namespace com.ms.com
 		public override string ToString() => value == null ? "null" : value.ToString();
 
 		public void putString(string v) => putObject(v);
-
-		public object getDispatch() => value;
-
-		public void putDispatch(object v) => putObject(v);
-
-		public SafeArray toSafeArray() => (SafeArray)value;
-
-		public SafeArray getSafeArray() => (SafeArray)value;
-
-		public void putSafeArray(SafeArray v) => putObject(v);
-
-		public void putEmpty()
-		{
-			value = null;
-			vt = VariantEmpty;
-		}
-
-		public void putNull()
-		{
-			value = null;
-			vt = VariantNull;
-		}
 
 		public bool isNull() => vt == VariantNull || vt == VariantEmpty;
 	}

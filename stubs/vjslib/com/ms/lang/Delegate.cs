@@ -81,18 +81,6 @@ namespace com.ms.lang
 			return result;
 		}
 
-		public virtual Delegate[] getInvocationList()
-		{
-			System.Delegate[] list = __sysDelegate.GetInvocationList();
-			Delegate[] result = new Delegate[list.Length];
-			for (int i = 0; i < list.Length; i++)
-			{
-				result[i] = (Delegate)MemberwiseClone();
-				result[i].__sysDelegate = list[i];
-			}
-			return result;
-		}
-
 		object System.ICloneable.Clone()
 		{
 			return MemberwiseClone();

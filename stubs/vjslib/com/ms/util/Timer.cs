@@ -14,8 +14,6 @@ namespace com.ms.util
 
 		private System.Threading.Timer timer;
 
-		public Timer(TimerListener listener, long period) : this(listener, period, false) { }
-
 		public Timer(TimerListener listener, long period, bool repeat)
 		{
 			this.listener = listener;
@@ -72,12 +70,6 @@ namespace com.ms.util
 		}
 
 		public virtual long getPeriod() => period;
-
-		public virtual void setPeriod(long value) => period = value;
-
-		public virtual bool getRepeat() => repeat;
-
-		public virtual void setRepeat(bool value) => repeat = value;
 
 		public virtual TimerListener getListener() => listener;
 

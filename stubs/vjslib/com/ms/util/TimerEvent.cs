@@ -5,7 +5,5 @@ namespace com.ms.util
 	public class TimerEvent : java.util.EventObject
 	{
 		public TimerEvent(Timer source) : base(source) { }
-
-		public Timer getTimer() => (Timer)getSource();
 	}
 }

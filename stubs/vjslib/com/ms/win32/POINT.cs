@@ -10,11 +10,5 @@ namespace com.ms.win32
 		public POINT()
 		{
 		}
-
-		public POINT(int x, int y)
-		{
-			this.x = x;
-			this.y = y;
-		}
 	}
 }

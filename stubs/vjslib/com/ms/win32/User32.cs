@@ -111,12 +111,6 @@ namespace com.ms.win32
 			return wasDisabled;
 		}
 
-		public static bool IsWindowEnabled(int hwnd)
-		{
-			System.Windows.Forms.Control control = controlOf(hwnd);
-			return control != null && control.Enabled;
-		}
-
 		/// <summary>Calls <paramref name="proc"/> with each open top-level window of this thread until it returns false.</summary>
 		public static bool EnumThreadWindows(int threadId, WNDENUMPROC proc, int lparam)
 		{

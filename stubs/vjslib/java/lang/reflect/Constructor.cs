@@ -11,11 +11,6 @@ namespace java.lang.reflect
 			this.constructor = constructor;
 		}
 
-		public java.lang.Class getDeclaringClass()
-		{
-			return java.lang.Class.FromType(constructor.DeclaringType);
-		}
-
 		/// <summary>A new object made by the constructor; an exception it throws comes wrapped in an InvocationTargetException.</summary>
 		public object newInstance(object[] args)
 		{

@@ -30,11 +30,6 @@ namespace java.lang.reflect
 			return java.lang.Class.FromType(field.FieldType);
 		}
 
-		public java.lang.Class getDeclaringClass()
-		{
-			return java.lang.Class.FromType(field.DeclaringType);
-		}
-
 		private object read(object obj)
 		{
 			if (!field.IsStatic && obj == null)

@@ -11,19 +11,9 @@ namespace java.lang.reflect
 			this.method = method;
 		}
 
-		public global::System.Reflection.MethodInfo toMethodInfo()
-		{
-			return method;
-		}
-
 		public string getName()
 		{
 			return method.Name;
-		}
-
-		public java.lang.Class getDeclaringClass()
-		{
-			return java.lang.Class.FromType(method.DeclaringType);
 		}
 
 		public java.lang.Class getReturnType()

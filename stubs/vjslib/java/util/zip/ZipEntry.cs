@@ -53,10 +53,6 @@ namespace java.util.zip
 
 		public void setCompressedSize(long value) => compressedSize = value;
 
-		public long getCrc() => crc;
-
-		public void setCrc(long value) => crc = value;
-
 		public long getTime() => time;
 
 		public void setTime(long value) => time = value;

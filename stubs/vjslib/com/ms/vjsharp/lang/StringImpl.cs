@@ -276,16 +276,6 @@ namespace com.ms.vjsharp.lang
 			return new string(chars);
 		}
 
-		public static string copyValueOf(char[] chars)
-		{
-			return new string(chars);
-		}
-
-		public static int compareToIgnoreCase(string s, string other)
-		{
-			return string.CompareOrdinal(s.ToUpperInvariant().ToLowerInvariant(), other.ToUpperInvariant().ToLowerInvariant());
-		}
-
 		public static bool startsWith(string s, string prefix, int offset)
 		{
 			return offset >= 0 && offset <= s.Length && string.CompareOrdinal(s, offset, prefix, 0, prefix.Length) == 0 && offset + prefix.Length <= s.Length;
@@ -298,25 +288,6 @@ namespace com.ms.vjsharp.lang
 				return -1;
 			}
 			return s.LastIndexOf(str, System.Math.Min(fromIndex + str.Length - 1, s.Length - 1) < 0 ? 0 : System.Math.Min(fromIndex + str.Length - 1, s.Length - 1), System.StringComparison.Ordinal);
-		}
-
-		public static bool regionMatches(string s, int toffset, string other, int ooffset, int len)
-		{
-			return regionMatches(s, false, toffset, other, ooffset, len);
-		}
-
-		public static bool regionMatches(string s, bool ignoreCase, int toffset, string other, int ooffset, int len)
-		{
-			if (toffset < 0 || ooffset < 0 || toffset + len > s.Length || ooffset + len > other.Length)
-			{
-				return false;
-			}
-			return string.Compare(s, toffset, other, ooffset, len, ignoreCase ? System.StringComparison.OrdinalIgnoreCase : System.StringComparison.Ordinal) == 0;
-		}
-
-		public static string intern(string s)
-		{
-			return string.Intern(s);
 		}
 	}
 }

@@ -65,12 +65,6 @@ namespace com.ms.vjsharp.util
 			return (long)value;
 		}
 
-		/// <summary>Java's (long) cast of a float.</summary>
-		public static long floatToLong(float value)
-		{
-			return doubleToLong(value);
-		}
-
 		public static void cacheStackTrace(java.lang.Throwable throwable)
 		{
 		}
