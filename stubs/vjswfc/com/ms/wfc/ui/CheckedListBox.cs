@@ -38,8 +38,6 @@ namespace com.ms.wfc.ui
 		/// <summary>The item's CheckState.</summary>
 		public virtual int getItemCheck(int index) => (int)box().GetItemCheckState(index);
 
-		public virtual void setItemCheck(int index, int value) => box().SetItemCheckState(index, (WF.CheckState)value);
-
 		public virtual int[] getCheckedIndices()
 		{
 			int[] r = new int[box().CheckedIndices.Count];

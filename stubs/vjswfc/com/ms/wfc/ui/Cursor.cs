@@ -27,11 +27,6 @@ namespace com.ms.wfc.ui
 			System.Windows.Forms.Cursor.Position = new System.Drawing.Point(p.x, p.y);
 		}
 
-		public static void setPosition(int x, int y)
-		{
-			System.Windows.Forms.Cursor.Position = new System.Drawing.Point(x, y);
-		}
-
 		private readonly System.Windows.Forms.Cursor value;
 
 		public Cursor(System.Windows.Forms.Cursor value)

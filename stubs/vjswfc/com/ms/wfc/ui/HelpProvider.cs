@@ -10,10 +10,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setHelpFile(string value) => provider.HelpNamespace = value;
 
-		public virtual string getHelpString(Control c) => provider.GetHelpString(c.getPeer());
-
-		public virtual void setShowHelp(Control c, bool value) => provider.SetShowHelp(c.getPeer(), value);
-
 		public override void dispose() => provider.Dispose();
 	}
 }

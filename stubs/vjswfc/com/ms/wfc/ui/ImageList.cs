@@ -96,8 +96,6 @@ namespace com.ms.wfc.ui
 
 		public virtual int getHandle() => list.Handle.ToInt32();
 
-		public virtual void draw(Graphics g, int x, int y, int index) => g.drawImage(images[index], new Rectangle(x, y, list.ImageSize.Width, list.ImageSize.Height), true);
-
 		public override void dispose() => list.Dispose();
 
 		/// <summary>The image at the index as a bitmap.</summary>

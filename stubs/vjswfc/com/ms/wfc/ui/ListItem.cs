@@ -28,8 +28,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setText(string value) => item.Text = value ?? "";
 
-		public virtual object getData() => data;
-
 		public virtual void setData(object value) => data = value;
 
 		public virtual int getImageIndex() => item.ImageIndex;

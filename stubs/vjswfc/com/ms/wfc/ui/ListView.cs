@@ -74,8 +74,6 @@ namespace com.ms.wfc.ui
 			return c;
 		}
 
-		public virtual void addColumn(ColumnHeader c) => list().Columns.Add(c.toSystem());
-
 		public virtual void setColumns(ColumnHeader[] columns)
 		{
 			list().Columns.Clear();
@@ -98,8 +96,6 @@ namespace com.ms.wfc.ui
 		public virtual ColumnHeader getColumn(int index) => list().Columns[index].Tag as ColumnHeader;
 
 		public virtual int getColumnCount() => list().Columns.Count;
-
-		public virtual void removeColumn(int index) => list().Columns.RemoveAt(index);
 
 		public virtual void removeAllColumns() => list().Columns.Clear();
 
@@ -188,8 +184,6 @@ namespace com.ms.wfc.ui
 		public virtual ListItem getFocusedItem() => ListItem.fromSystem(list().FocusedItem);
 
 		public virtual ListItem getItemAt(int x, int y) => ListItem.fromSystem(list().GetItemAt(x, y));
-
-		public virtual void ensureVisible(int index) => list().EnsureVisible(index);
 
 		public virtual void setMultiSelect(bool value) => list().MultiSelect = value;
 

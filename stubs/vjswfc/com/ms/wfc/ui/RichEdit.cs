@@ -118,7 +118,5 @@ namespace com.ms.wfc.ui
 		public virtual void clear() => box().Clear();
 
 		public virtual int find(string text) => box().Find(text);
-
-		public virtual void saveFile(string path) => box().SaveFile(path);
 	}
 }

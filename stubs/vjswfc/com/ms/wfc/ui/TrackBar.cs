@@ -30,8 +30,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setMaximum(int value) => bar().Maximum = value;
 
-		public virtual void setRange(int min, int max) => bar().SetRange(min, max);
-
 		public virtual int getSmallChange() => bar().SmallChange;
 
 		public virtual void setSmallChange(int value) => bar().SmallChange = value;

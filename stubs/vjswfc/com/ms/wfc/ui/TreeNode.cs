@@ -32,8 +32,6 @@ namespace com.ms.wfc.ui
 
 		public virtual void setText(string value) => node.Text = value;
 
-		public virtual object getData() => data;
-
 		public virtual void setData(object value) => data = value;
 
 		public virtual int getImageIndex() => node.ImageIndex;
@@ -100,8 +98,6 @@ namespace com.ms.wfc.ui
 		public virtual TreeNode getNode(int index) => fromSystem(node.Nodes[index]);
 
 		public virtual int getNodeCount() => node.Nodes.Count;
-
-		public virtual int getNodeCount(bool includeSubTrees) => node.GetNodeCount(includeSubTrees);
 
 		public virtual TreeNode getParent() => fromSystem(node.Parent);
 

@@ -87,8 +87,6 @@ namespace com.ms.wfc.ui
 
 		public virtual int getNodeCount() => tree().Nodes.Count;
 
-		public virtual int getNodeCount(bool includeSubTrees) => tree().GetNodeCount(includeSubTrees);
-
 		public virtual void removeAll() => tree().Nodes.Clear();
 
 		public virtual TreeNode getSelectedNode() => TreeNode.fromSystem(tree().SelectedNode);

@@ -36,10 +36,6 @@ namespace com.ms.wfc.util
 
 		public virtual void clear() => items.Clear();
 
-		public virtual object[] toArray() => items.ToArray();
-
-		public virtual void copyTo(object[] array, int index) => items.CopyTo(array, index);
-
 		public virtual IEnumerator getItemEnumerator() => new ArrayEnumerator(items.ToArray());
 
 		/// <summary>J#'s Object.clone(): a copy holding the same items.</summary>
