@@ -95,11 +95,6 @@ namespace com.fenvovio.jgl
 			position--;
 		}
 
-		public virtual void retreat(int n)
-		{
-			position -= n;
-		}
-
 		public virtual int index()
 		{
 			return position;

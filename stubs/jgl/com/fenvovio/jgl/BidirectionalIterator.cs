@@ -5,7 +5,5 @@ namespace com.fenvovio.jgl
 	public interface BidirectionalIterator : ForwardIterator
 	{
 		void retreat();
-
-		void retreat(int n);
 	}
 }

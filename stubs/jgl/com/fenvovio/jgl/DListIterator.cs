@@ -16,13 +16,5 @@ namespace com.fenvovio.jgl
 		public override object clone() => new DListIterator(this);
 
 		public virtual void retreat() => node = node.previous;
-
-		public virtual void retreat(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				node = node.previous;
-			}
-		}
 	}
 }

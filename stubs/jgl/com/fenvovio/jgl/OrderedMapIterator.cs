@@ -85,14 +85,6 @@ namespace com.fenvovio.jgl
 
 		public virtual void retreat() => node = node.previous;
 
-		public virtual void retreat(int n)
-		{
-			for (int i = 0; i < n; i++)
-			{
-				node = node.previous;
-			}
-		}
-
 		public virtual int distance(ForwardIterator iterator)
 		{
 			ListNode target = ((OrderedMapIterator)iterator).node;
