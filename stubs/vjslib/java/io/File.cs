@@ -119,16 +119,6 @@ namespace java.io
 			return (long)(global::System.IO.File.GetLastWriteTimeUtc(path) - new global::System.DateTime(1970, 1, 1, 0, 0, 0, global::System.DateTimeKind.Utc)).TotalMilliseconds;
 		}
 
-		public bool setReadOnly()
-		{
-			if (!isFile())
-			{
-				return false;
-			}
-			global::System.IO.File.SetAttributes(path, global::System.IO.File.GetAttributes(path) | global::System.IO.FileAttributes.ReadOnly);
-			return true;
-		}
-
 		public bool delete()
 		{
 			try
@@ -270,24 +260,6 @@ namespace java.io
 				}
 			}
 			return r.ToArray();
-		}
-
-		public File[] listFiles() => toFiles(list());
-
-		public File[] listFiles(FilenameFilter filter) => toFiles(list(filter));
-
-		private File[] toFiles(string[] names)
-		{
-			if (names == null)
-			{
-				return null;
-			}
-			File[] files = new File[names.Length];
-			for (int i = 0; i < names.Length; i++)
-			{
-				files[i] = new File(this, names[i]);
-			}
-			return files;
 		}
 
 		public static File createTempFile(string prefix, string suffix) => createTempFile(prefix, suffix, null);

@@ -96,10 +96,6 @@ namespace java.lang
 
 		public override double doubleValue() => value;
 
-		public bool isNaN() => double.IsNaN(value);
-
-		public bool isInfinite() => double.IsInfinity(value);
-
 		public int compareTo(object other) => value.CompareTo(((Double)other).value);
 
 		public override bool Equals(object obj) => obj is Double && doubleToLongBits(((Double)obj).value) == doubleToLongBits(value);

@@ -50,8 +50,6 @@ namespace java.lang
 
 		public override double doubleValue() => value;
 
-		public bool isNaN() => float.IsNaN(value);
-
 		public int compareTo(object other) => value.CompareTo(((Float)other).value);
 
 		public override bool Equals(object obj) => obj is Float && floatToIntBits(((Float)obj).value) == floatToIntBits(value);

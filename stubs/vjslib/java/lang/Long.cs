@@ -19,8 +19,6 @@ namespace java.lang
 
 		public static long parseLong(string s) => parse(s, 10, "long");
 
-		public static long parseLong(string s, int radix) => parse(s, radix, "long");
-
 		public static Long valueOf(string s) => new Long(parseLong(s));
 
 		public static Long valueOf(long l) => new Long(l);

@@ -176,8 +176,6 @@ namespace java.lang
 			return this;
 		}
 
-		public string substring(int start) => substring(start, sb.Length);
-
 		public string substring(int start, int end)
 		{
 			if (start < 0 || end > sb.Length || start > end)
@@ -192,8 +190,6 @@ namespace java.lang
 		public int indexOf(string s, int from) => sb.ToString().IndexOf(s, global::System.Math.Max(0, global::System.Math.Min(from, sb.Length)), global::System.StringComparison.Ordinal);
 
 		public int lastIndexOf(string s) => sb.ToString().LastIndexOf(s, global::System.StringComparison.Ordinal);
-
-		public void getChars(int srcBegin, int srcEnd, char[] dst, int dstBegin) => sb.CopyTo(srcBegin, dst, dstBegin, srcEnd - srcBegin);
 
 		private static void check(int index, int max)
 		{

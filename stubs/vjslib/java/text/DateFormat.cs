@@ -49,19 +49,9 @@ namespace java.text
 
 		public static DateFormat getInstance() => getDateTimeInstance(SHORT, SHORT);
 
-		public static DateFormat getDateInstance() => getDateInstance(DEFAULT);
-
 		public static DateFormat getDateInstance(int style) => new SimpleDateFormat(datePattern(style));
 
-		public static DateFormat getDateInstance(int style, java.util.Locale locale) => getDateInstance(style);
-
-		public static DateFormat getTimeInstance() => getTimeInstance(DEFAULT);
-
 		public static DateFormat getTimeInstance(int style) => new SimpleDateFormat(timePattern(style));
-
-		public static DateFormat getTimeInstance(int style, java.util.Locale locale) => getTimeInstance(style);
-
-		public static DateFormat getDateTimeInstance() => getDateTimeInstance(DEFAULT, DEFAULT);
 
 		public static DateFormat getDateTimeInstance(int dateStyle, int timeStyle) => new SimpleDateFormat(datePattern(dateStyle) + " " + timePattern(timeStyle));
 

@@ -21,8 +21,6 @@ namespace java.text
 
 		public static NumberFormat getInstance(java.util.Locale locale) => new DecimalFormat();
 
-		public static NumberFormat getNumberInstance(java.util.Locale locale) => new DecimalFormat();
-
 		public static NumberFormat getIntegerInstance()
 		{
 			DecimalFormat f = new DecimalFormat();

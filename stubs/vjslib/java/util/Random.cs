@@ -36,26 +36,6 @@ namespace java.util
 
 		public virtual int nextInt() => next(32);
 
-		public virtual int nextInt(int n)
-		{
-			if (n <= 0)
-			{
-				throw new java.lang.IllegalArgumentException("n must be positive");
-			}
-			if ((n & -n) == n)
-			{
-				return (int)((n * (long)next(31)) >> 31);
-			}
-			int bits, val;
-			do
-			{
-				bits = next(31);
-				val = bits % n;
-			}
-			while (bits - val + (n - 1) < 0);
-			return val;
-		}
-
 		public virtual double nextDouble() => (((long)next(26) << 27) + next(27)) / (double)(1L << 53);
 
 		public virtual void nextBytes(sbyte[] bytes)

@@ -31,37 +31,6 @@ namespace java.util
 			return defaultZone ?? new TimeZone(global::System.TimeZoneInfo.Local);
 		}
 
-		/// <summary>The zone of the id ("GMT", "UTC", "GMT+hh:mm", or a system zone id); GMT when unknown, as in Java.</summary>
-		public static TimeZone getTimeZone(string id)
-		{
-			if (id == "GMT" || id == "UTC")
-			{
-				return new TimeZone(global::System.TimeZoneInfo.Utc) { id = id };
-			}
-			if (id.StartsWith("GMT") && id.Length > 4)
-			{
-				string[] parts = id.Substring(4).Split(':');
-				int h, m = 0;
-				if (int.TryParse(parts[0], out h) && (parts.Length < 2 || int.TryParse(parts[1], out m)))
-				{
-					global::System.TimeSpan offset = new global::System.TimeSpan(h, m, 0);
-					if (id[3] == '-')
-					{
-						offset = offset.Negate();
-					}
-					return new TimeZone(global::System.TimeZoneInfo.CreateCustomTimeZone(id, offset, id, id)) { id = id };
-				}
-			}
-			try
-			{
-				return new TimeZone(global::System.TimeZoneInfo.FindSystemTimeZoneById(id));
-			}
-			catch (global::System.Exception)
-			{
-				return new TimeZone(global::System.TimeZoneInfo.Utc) { id = "GMT" };
-			}
-		}
-
 		public virtual string getID() => id;
 
 		public virtual void setID(string id) => this.id = id;
@@ -81,8 +50,6 @@ namespace java.util
 		public virtual bool inDaylightTime(Date date) => info.IsDaylightSavingTime(Date.toDateTime(date.getTime()));
 
 		public string getDisplayName() => info.DisplayName;
-
-		public string getDisplayName(bool daylight, int style) => daylight ? info.DaylightName : info.StandardName;
 
 		public virtual object clone() => MemberwiseClone();
 	}

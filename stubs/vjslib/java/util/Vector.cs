@@ -260,14 +260,6 @@ namespace java.util
 			}
 		}
 
-		public virtual object[] toArray()
-		{
-			lock (this)
-			{
-				return elementData.ToArray();
-			}
-		}
-
 		public virtual object clone()
 		{
 			lock (this)

@@ -47,8 +47,6 @@ namespace com.ms.com
 
 		public void setDouble(int i, double v) => data.SetValue(v, i);
 
-		public void setDouble(int i, int j, double v) => data.SetValue(v, i, j);
-
 		public int getInt(int i) => global::System.Convert.ToInt32(data.GetValue(i));
 
 		public void setInt(int i, int v) => data.SetValue(global::System.Convert.ChangeType(v, data.GetType().GetElementType()), i);
@@ -66,8 +64,6 @@ namespace com.ms.com
 		public void setString(int i, string v) => data.SetValue(v, i);
 
 		public object getObject(int i) => data.GetValue(i);
-
-		public void setObject(int i, object v) => data.SetValue(v, i);
 
 		public double[] toDoubleArray()
 		{

@@ -39,27 +39,17 @@ namespace com.ms.com
 
 		public int getInt() => global::System.Convert.ToInt32(value);
 
-		public int toInt() => global::System.Convert.ToInt32(value);
-
 		public short getShort() => global::System.Convert.ToInt16(value);
 
 		public double getDouble() => global::System.Convert.ToDouble(value);
-
-		public void putDouble(double v) => putObject(v);
 
 		public float getFloat() => global::System.Convert.ToSingle(value);
 
 		public bool getBoolean() => global::System.Convert.ToBoolean(value);
 
-		public bool toBoolean() => global::System.Convert.ToBoolean(value);
-
-		public void putBoolean(bool v) => putObject(v);
-
 		public string getString() => (string)value;
 
 		public override string ToString() => value == null ? "null" : value.ToString();
-
-		public void putString(string v) => putObject(v);
 
 		public bool isNull() => vt == VariantNull || vt == VariantEmpty;
 	}
