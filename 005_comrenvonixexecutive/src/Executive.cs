@@ -70,7 +70,9 @@ namespace com.renvonix.executive
 		/// </summary>
 		public static void main(string[] args)
 		{
-			applicationArguments = (args != null) ? args : new string[0];
+			// "-y" (a start, or the client's restart) and "-z" (a restart forced online) are the
+			// executive's own switches; the rest goes on to the application.
+			applicationArguments = Array.FindAll((args != null) ? args : new string[0], arg => String.Compare(arg, "-y", true) != 0 && String.Compare(arg, "-z", true) != 0);
 			ApplicationTerminateHandlerRegistrar.getSingleton().registerHandler(ExecutiveTerminateHandler.getSingleton());
 			try
 			{

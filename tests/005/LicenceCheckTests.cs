@@ -20,6 +20,7 @@ namespace tests.p005
 			string home = Path.Combine(Path.GetTempPath(), "p005-" + Guid.NewGuid().ToString("N")) + "/";
 			object first = null;
 			object second = null;
+			string[] handedOn = null;
 			// A start begins with no executive; one that another test made is put back afterwards.
 			object before = SplashDriver.SetExecutive(null);
 			SplashDriver.WithHomeDirectory(home, () =>
@@ -37,8 +38,10 @@ namespace tests.p005
 					SplashDriver.Press(second ?? SplashDriver.WaitForPage(null, null), second != null ? ILicenseCheck.RESULT_EXIT : SplashForm.BUTTON_EXIT);
 				});
 				user.Start();
-				Executive.main(new string[0]);
+				// As the launcher starts it without arguments.
+				Executive.main(new string[] { "-y" });
 				user.Join();
+				handedOn = Executive.getSingleton().getApplicationArguments();
 			});
 			SplashDriver.SetExecutive(before);
 			Directory.Delete(home, true);
@@ -49,6 +52,8 @@ namespace tests.p005
 			// The page comes back as "the entered key is invalid", holding the key that was typed.
 			Assert.Equal(2, SplashDriver.Field(second, "queryType"));
 			Assert.Equal("ABCDE-ABCDE-ABCDE-ABCDE-ABCDE", SplashDriver.Field(second, "previousKey"));
+			// "-y" is the executive's own switch: the client, which refuses it, is handed nothing.
+			Assert.Empty(handedOn);
 		}
 	}
 }

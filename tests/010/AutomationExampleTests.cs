@@ -40,8 +40,9 @@ namespace tests.p010
 				made.SaveAs(ref folder, "Box");
 				made.Close(false);
 
+				// The session's events are written from its notification thread as well.
 				StringWriter log = new StringWriter();
-				IADPartSession part = AutomationExample.run(root, @"C:\p010\Box.AD_PRT", log);
+				IADPartSession part = AutomationExample.run(root, @"C:\p010\Box.AD_PRT", TextWriter.Synchronized(log));
 
 				string text = log.ToString();
 				Assert.True(text.Contains("Description set: \"Box made by the automation example\""), text);
