@@ -77,9 +77,8 @@ namespace tests.p017
 	}
 
 	/// <summary>
-	/// A drawing written to DWG through its workspace (DwgExporter to the DWG stand-in), and a page
-	/// published to PDF through the workspace's PDF calls (RenvonixToPDFConverter to the PDF
-	/// stand-in).
+	/// A page published to PDF through the drawing workspace's PDF calls (RenvonixToPDFConverter to
+	/// the PDF stand-in). A drawing's DWG export is taken by DrawingJobTests, with its import.
 	/// </summary>
 	public class DrawingExportTests
 	{
@@ -87,25 +86,6 @@ namespace tests.p017
 		{
 			com.renvonix.drawing.IDrawingSessionFactory factory = (com.renvonix.drawing.IDrawingSessionFactory)ClientStart.Lookup(com.renvonix.drawing.IDrawingSessionFactory.DEFAULT_MARKER);
 			return factory.newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, com.renvonix.geometry.ExtentUV.EMPTY_UV);
-		}
-
-		[Fact]
-		public void ADrawingWrittenToDwgHoldsItsLayers()
-		{
-			com.renvonix.drawing.IDrawingSession session = NewDrawing();
-			string path = Path.Combine(Path.GetTempPath(), "p017-drawing-" + System.Guid.NewGuid().ToString("N") + ".dwg");
-			try
-			{
-				((com.renvonix.drawing.IDrawingWorkspace)session.getWorkspace()).exportToAutoCadFile(path, 9, 0, true, null);
-
-				string dxf = File.ReadAllText(path);
-				Assert.True(dxf.Contains("ENTITIES"), dxf);
-				Assert.True(dxf.Contains("LAYER"), dxf);
-			}
-			finally
-			{
-				File.Delete(path);
-			}
 		}
 
 		[Fact]
