@@ -48,7 +48,8 @@ namespace tests.p017
 		}
 
 		/// <summary>A part coloured as the part's colour command colours it (setDesignColor, a colour of no
-		/// pre-defined name) is written to AP214 with its red, green and blue, styling the part's solid.</summary>
+		/// pre-defined name) is written to AP214 with its red, green and blue, styling the part's solid, and
+		/// the file is read back as that part, with its faces and its colour.</summary>
 		[Fact]
 		public void APartWrittenToStepAP214HoldsItsColour()
 		{
@@ -68,6 +69,11 @@ namespace tests.p017
 				Assert.Equal(0x99 / 255.0, colours.getObject(0).getDouble("red"), 9);
 				Assert.Equal(0x66 / 255.0, colours.getObject(0).getDouble("green"), 9);
 				Assert.Equal(0x33 / 255.0, colours.getObject(0).getDouble("blue"), 9);
+
+				IDesign imported = Import(path, new Out()).getWorkspace().getOwnedDesign();
+				Assert.IsAssignableFrom<IDesignPart>(imported);
+				Assert.Equal(6, ((IDesignPart)imported).getSolidBody().getFaces().size());
+				Assert.Equal(unchecked((int)0xFF336699), imported.getColor());
 			}
 			finally
 			{

@@ -135,17 +135,28 @@ namespace com.renvonix.design.rose
         }
 
         /// <summary>
-        /// A shape definition representation whose definition is the shape of the workspace's
-        /// product definition; the caller sets the representation it uses.
+        /// The shape definition representation of the workspace's product definition that uses the
+        /// shape representation. Exporting the product writes it (AP203ProductDefinitionSponsor, with the
+        /// shape as the helper's body); one is made here only for a product that this file already holds.
         /// </summary>
         protected RoseObject createBasicCMDataForShapeRep(RoseObject shapeRep, com.renvonix.design.server.DesignWorkspace workspace)
         {
             com.renvonix.design.server.DesignConfiguration configuration = (com.renvonix.design.server.DesignConfiguration)workspace.getOwnedDesignLocal().getActiveConfiguration();
+            RoseObject productDefinition = getNewProductDefinition(shapeRep, workspace, configuration);
+            RoseAggregate shapeDefReps = getRoseDesign().findAggregate("shape_definition_representation");
+            for (int i = 0; shapeDefReps != null && i < shapeDefReps.getCount(); i++)
+            {
+                if (shapeRep.Equals(shapeDefReps.getObject(i).getObject("used_representation")))
+                {
+                    return shapeDefReps.getObject(i);
+                }
+            }
             RoseObject productDefinitionShape = getRoseDesign().newInstance("product_definition_shape", null);
             addName(productDefinitionShape);
-            productDefinitionShape.putObject(getNewProductDefinition(shapeRep, workspace, configuration), "definition");
+            productDefinitionShape.putObject(productDefinition, "definition");
             RoseObject shapeDefRep = getRoseDesign().newInstance("shape_definition_representation", null);
             shapeDefRep.putObject(productDefinitionShape, "definition");
+            shapeDefRep.putObject(shapeRep, "used_representation");
             return shapeDefRep;
         }
 
