@@ -80,6 +80,37 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// DESIGN_PROPERTIES' general tab shows the part's name, number and description over the part data group box,
+		/// which the page lists after them among the tab's controls (WFC's first control is on top).
+		/// </summary>
+		[Fact]
+		public void TheGeneralTabShowsTheNameNumberAndDescriptionOverThePartDataGroupBox()
+		{
+			// The page reads only its editor's context; the editor's window needs the Command Center.
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.DesignEditor));
+			typeof(com.renvonix.design.ui.DesignBrowser).GetField("context", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(editor, Part());
+			com.renvonix.design.app.DesignPropertiesPage page = new com.renvonix.design.app.DesignPropertiesPage(editor);
+			try
+			{
+				System.Windows.Forms.Control tab = (System.Windows.Forms.Control)Field(page, "generalTab").getPeer();
+				foreach (string name in new[] { "generalDesignNameEdit", "generalDesignNumberEdit", "generalDesignDescriptionEdit" })
+				{
+					com.ms.wfc.ui.Control edit = Field(page, name);
+					Assert.Same(edit.getPeer(), tab.GetChildAtPoint(new System.Drawing.Point(edit.getLeft() + 2, edit.getTop() + 2)));
+				}
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
+		private static com.ms.wfc.ui.Control Field(object page, string name)
+		{
+			return (com.ms.wfc.ui.Control)page.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+		}
+
 		[Fact]
 		public void ANumberOrDatePropertyRefusesTextAndTextPropertiesTakeIt()
 		{

@@ -209,44 +209,45 @@ namespace com.ms.wfc.ui
 
 		// ---- children and parent
 
-		// WFC docks the children in the order of its array, Windows Forms from the last child to the first, so
-		// the array stands in reverse among the peer's children (a tab control's pages keep their order).
+		// WFC puts the first child of its array on top of its siblings (a label over a group box drawn after it)
+		// and docks the children in the array's order; Windows Forms puts its first child on top too, but docks
+		// from the last child to the first. So the children that are not docked stand in the array's order, above
+		// the docked ones, which stand in reverse, a FILL child first: it fills what the others leave, wherever it
+		// stands in the array (a tab control's pages keep their order).
 		private bool reversed()
 		{
 			return !(peer is WF.TabControl);
 		}
 
-		// A FILL child fills the space that the other docked children leave, wherever it stands in WFC's array:
-		// it docks last, so it stands first among the peer's children.
-		private void dockFillLast()
+		// Puts the peers of the children, given in WFC's order, in that order among the peer's children.
+		private void arrange(Control[] controls)
 		{
-			if (!reversed())
+			int n = controls.Length;
+			int[] keys = new int[n], places = new int[n];
+			for (int i = 0; i < n; i++)
 			{
-				return;
+				WF.DockStyle dock = controls[i].peer.Dock;
+				keys[i] = !reversed() || dock == WF.DockStyle.None ? i : (dock == WF.DockStyle.Fill ? 2 * n : 4 * n) - i;
+				places[i] = i;
 			}
-			int n = 0;
-			foreach (WF.Control c in new System.Collections.ArrayList(peer.Controls))
+			System.Array.Sort(keys, places);
+			for (int i = 0; i < n; i++)
 			{
-				if (c.Dock == WF.DockStyle.Fill)
+				WF.Control c = controls[places[i]].peer;
+				if (c.Parent != peer)
 				{
-					peer.Controls.SetChildIndex(c, n++);
+					peer.Controls.Add(c);
 				}
+				peer.Controls.SetChildIndex(c, i);
 			}
-		}
-
-		private int peerIndex(int index)
-		{
-			return reversed() ? peer.Controls.Count - 1 - index : index;
 		}
 
 		public virtual void add(Control c)
 		{
-			peer.Controls.Add(c.peer);
-			if (reversed())
-			{
-				peer.Controls.SetChildIndex(c.peer, 0);
-			}
-			dockFillLast();
+			System.Collections.Generic.List<Control> controls = new System.Collections.Generic.List<Control>(getControls());
+			controls.Remove(c);
+			controls.Add(c);
+			arrange(controls.ToArray());
 		}
 
 		public virtual bool contains(Control c)
@@ -319,11 +320,7 @@ namespace com.ms.wfc.ui
 		public virtual void setNewControls(Control[] controls)
 		{
 			peer.Controls.Clear();
-			for (int i = 0; i < controls.Length; i++)
-			{
-				peer.Controls.Add(controls[reversed() ? controls.Length - 1 - i : i].peer);
-			}
-			dockFillLast();
+			arrange(controls);
 		}
 
 		public virtual int getControlCount()
@@ -333,17 +330,28 @@ namespace com.ms.wfc.ui
 
 		public virtual Control getControl(int index)
 		{
-			return fromPeer(peer.Controls[peerIndex(index)]);
+			return getControls()[index];
 		}
 
+		/// <summary>The children in WFC's order: those not docked in their order, then the docked ones in reverse.</summary>
 		public virtual Control[] getControls()
 		{
-			Control[] result = new Control[peer.Controls.Count];
-			for (int i = 0; i < result.Length; i++)
+			System.Collections.Generic.List<Control> result = new System.Collections.Generic.List<Control>();
+			for (int i = 0; i < peer.Controls.Count; i++)
 			{
-				result[i] = fromPeer(peer.Controls[peerIndex(i)]);
+				if (!reversed() || peer.Controls[i].Dock == WF.DockStyle.None)
+				{
+					result.Add(fromPeer(peer.Controls[i]));
+				}
 			}
-			return result;
+			for (int i = peer.Controls.Count - 1; i >= 0; i--)
+			{
+				if (reversed() && peer.Controls[i].Dock != WF.DockStyle.None)
+				{
+					result.Add(fromPeer(peer.Controls[i]));
+				}
+			}
+			return result.ToArray();
 		}
 
 		public virtual Control getParent()
@@ -446,8 +454,10 @@ namespace com.ms.wfc.ui
 		/// <summary>WFC DockStyle values equal System.Windows.Forms.DockStyle's.</summary>
 		public virtual void setDock(int value)
 		{
+			Control parent = getParent();
+			Control[] siblings = parent?.getControls();
 			peer.Dock = (WF.DockStyle)value;
-			getParent()?.dockFillLast();
+			parent?.arrange(siblings);
 		}
 
 		public virtual int getDock()
