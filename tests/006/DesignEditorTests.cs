@@ -40,6 +40,32 @@ namespace tests.p006
 			Assert.NotNull(selector.getAdapter(context.getCurrentDesign()));
 		}
 
+		/// <summary>
+		/// The design tree paints the part's node, selected, with its icon from the feature viewer's icons and in the
+		/// style sheet's highlight text colour (DesignExplorer's image list and ContextExplorer's colours had lost their
+		/// initializers: every paint of the tree stopped at a NullReferenceException).
+		/// </summary>
+		[Fact]
+		public void TheDesignTreePaintsThePartsSelectedNode()
+		{
+			IDesignSession session;
+			DesignContext context = NewPart(out session);
+			DesignExplorer explorer = new DesignExplorer();
+			explorer.getTree().setSize(200, 100);
+			explorer.getTree().createHandle();
+			explorer.getTree().addNode(new com.renvonix.ui.AdaptedTreeNode((com.renvonix.ui.ITreeAdapter)DesignAdapterSponsorFactory.newSelector(context).getAdapter(context.getCurrentDesign())));
+			((com.fenvovio.jgl.Sequence)typeof(com.renvonix.engineering.ui.ContextExplorer).GetField("selectedItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(explorer)).add(context.getCurrentDesign());
+			com.ms.wfc.ui.Bitmap bitmap = new com.ms.wfc.ui.Bitmap(200, 100);
+			com.ms.wfc.ui.Graphics graphics = bitmap.getGraphics();
+			graphics.setOpaque(false);
+
+			explorer.paintNodes(explorer.getTree().getNodes(), new com.ms.wfc.ui.PaintEvent(graphics, new com.ms.wfc.ui.Rectangle(0, 0, 200, 100)), new com.fenvovio.jgl.Array());
+			graphics.dispose();
+
+			com.ms.wfc.ui.Rectangle node = explorer.getTree().getNodes()[0].getBounds();
+			Assert.Equal(com.renvonix.ui.StyleSheet.getSingleton().getHighlightColor().getRGB() & 0xffffff, bitmap.getPixel(node.x + 1, node.y + 1).getRGB() & 0xffffff);
+		}
+
 		[Fact]
 		public void AnExtrudeDepthOfZeroIsRefusedAndAnyOtherTaken()
 		{

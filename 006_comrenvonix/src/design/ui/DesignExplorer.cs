@@ -53,6 +53,14 @@ public class DesignExplorer:ContextExplorer
 	private TreeNode dragNodeStartParent;
 	private bool isDragExpanded;
 	
+	static DesignExplorer()
+	{
+		// The nodes' icon indexes (the FEATURE_ICON_ IDs) point into the feature viewer's icons; an
+		// icon with an overlay is drawn into the 16 pixel buffer.
+		images = LImageList.getLocalizedImageList("FEATURE_VIEWER_ICONS");
+		buffer = new Bitmap(16, 16);
+	}
+	
 	public DesignExplorer()
 	{
 		enableDrag();

@@ -27,16 +27,16 @@ namespace com.renvonix.engineering.ui {
     private const int ShadowPenIndex = 14;
     private const int GreyPenIndex = 15;
 
-    // styleSheet
-    private static StyleSheet styleSheet;
-    private static Color highlightColor;
-    private static Color highlightTextColor;
-    private static Color textColor;
-    private static Brush highlightBrush;
+    // styleSheet (as refreshStyleSheetSettings takes them again after a setting change)
+    private static StyleSheet styleSheet = StyleSheet.getSingleton();
+    private static Color highlightColor = styleSheet.getHighlightColor();
+    private static Color highlightTextColor = styleSheet.getHighlightTextColor();
+    private static Color textColor = styleSheet.getStandardTextColor();
+    private static Brush highlightBrush = styleSheet.getStandardBrush(HighlightBrushIndex);
     private static Brush previewBrush;
-    private static Brush backgroundBrush;
-    private static Pen shadowPen;
-    private static Pen greyPen;
+    private static Brush backgroundBrush = styleSheet.getStandardBrush(BackgroundBrushIndex);
+    private static Pen shadowPen = styleSheet.getStandardPen(ShadowPenIndex);
+    private static Pen greyPen = styleSheet.getStandardPen(GreyPenIndex);
     // styleSheet --end
     
     private TreeNode focusedNode;
