@@ -2,7 +2,8 @@
 // that Localizer reads, ObnoFen.resources and ObnoFenImages.resources, with Localizer's own writer, into each folder
 // given after the parts' root folder. In their plainest form: each string ID that the parts' code names literally
 // (getLocalizedString, LString) has that ID as its text, but an ID of the STRING_IDS_AND_DEFAULTS tables has the text
-// that its table gives (which those lookups fall back to without the files); each image ID gets a
+// that its table gives (which those lookups fall back to without the files), and a language's name (lang_name_<code>,
+// which LocaleCode.toLocalizedLanguage composes) the name that LocaleCode's table gives; each image ID gets a
 // blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image, and each image
 // index ID (LInteger, which Localizer reads from the image file; also the design tree's FEATURE_ICON_ IDs and the drawing
 // tree's DRAWING_DRAWING_ICON, which their code picks in a variable first, and the toolbar buttons' <command ID>_ICON, which
@@ -92,6 +93,8 @@ foreach (var filter in filters)
 	strings.setProperty(filter.Key, filter.Key + "|" + filter.Value);
 foreach (string id in placeholders)
 	strings.setProperty(id, id + " {0}");
+foreach (var code in com.renvonix.executive.locale.LocaleCode.getLocaleCodes())  // the language names, whose IDs LocaleCode composes from its table's codes
+	strings.setProperty(com.renvonix.executive.locale.LocaleCode.LANGUAGE_TAG + code.getThreeLetterCode(), code.getLanguage());
 for (int i = 1; i < Args.Length; i++) {
 	Directory.CreateDirectory(Args[i]);
 	foreach (var entry in new[] { Tuple.Create("ObnoFen", strings), Tuple.Create("ObnoFenImages", images) }) {

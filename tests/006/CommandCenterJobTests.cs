@@ -65,24 +65,26 @@ namespace tests.p006
 		}
 
 		/// <summary>The default files (ObnoFen.resources, ObnoFenImages.resources) name no language; a German string
-		/// and image file beside them give German once.</summary>
+		/// and image file and a French string file beside them give French and German once each, sorted by their names
+		/// in the strings (which the shipped files lacked: the sort stopped at a NullReferenceException).</summary>
 		[Fact]
-		public void GeneralOptionsListEachLanguageOfTheLocalizedResourceFilesOnce()
+		public void GeneralOptionsListEachLanguageOfTheLocalizedResourceFilesOnceByName()
 		{
 			tests.p017.ClientStart.Ensure();
-			string[] german = { Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFen_deu.resources"), Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFenImages_deu.resources") };
-			foreach (string file in german) Assert.True(new java.io.File(file).createNewFile(), file);
+			string[] files = { Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFen_deu.resources"), Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFenImages_deu.resources"), Path.Combine(Localizer.getResourceDirectoryPath(), "ObnoFen_fra.resources") };
+			foreach (string file in files) Assert.True(new java.io.File(file).createNewFile(), file);
 			com.renvonix.home.app.GeneralOptionsPage page = null;
 			try
 			{
 				page = new com.renvonix.home.app.GeneralOptionsPage();
 				com.fenvovio.jgl.Array locales = (com.fenvovio.jgl.Array)typeof(com.renvonix.home.app.GeneralOptionsPage).GetField("locales", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
-				Assert.Equal(1, locales.size());
-				Assert.Equal("deu", ((LocaleCode)locales.at(0)).getThreeLetterCode());
+				Assert.Equal(2, locales.size());
+				Assert.Equal("fra", ((LocaleCode)locales.at(0)).getThreeLetterCode());
+				Assert.Equal("deu", ((LocaleCode)locales.at(1)).getThreeLetterCode());
 			}
 			finally
 			{
-				foreach (string file in german) new java.io.File(file).delete();
+				foreach (string file in files) new java.io.File(file).delete();
 				if (page != null) page.dispose();
 			}
 		}
