@@ -49,5 +49,46 @@ namespace tests.p006
 			Assert.Equal(0, camera.m00, 9);
 			Assert.Equal(1, camera.m01, 9);
 		}
+
+		/// <summary>
+		/// A selection highlighted again and again (FramedObserver.updateSelectionObserver) takes its pooled substitute
+		/// frame off the set frame and puts it back each time: the set frame's emptying (removeAllChildren) took the
+		/// children off by removing them, and the removed pooled frame then stayed on, added again at each highlight.
+		/// </summary>
+		[Fact]
+		public void AHighlightedSelectionPutsItsSubstituteFrameBackOnce()
+		{
+			tests.p017.ClientStart.Ensure();
+			GeometryCanvas canvas = new GeometryCanvas();
+			canvas.getHandle();
+			FrameAdapter highlight = canvas.getRoot().newChild();
+			SubstitutingObserver observer = new SubstitutingObserver(canvas, canvas.getRoot().newChild());
+			observer.setPrimarySetFrame(highlight);
+			com.renvonix.utils.Selection selection = new com.renvonix.utils.Selection();
+			selection.add("view");
+
+			for (int i = 0; i < 3; i++)
+			{
+				observer.updateSelectionObserver(selection, null);
+			}
+
+			Assert.Equal(1, highlight.countChildren());
+		}
+
+		/// <summary>As a drawing's highlight substitutes a view's extents frame for the view.</summary>
+		private sealed class SubstitutingObserver : FramedObserver
+		{
+			private readonly FrameAdapter substitute;
+
+			public SubstitutingObserver(GeometryCanvas canvas, FrameAdapter substitute) : base(canvas, 2, 0)
+			{
+				this.substitute = substitute;
+			}
+
+			public override com.fenvovio.jgl.Sequence getPrimarySubstitutes(object original)
+			{
+				return new com.fenvovio.jgl.Array(1, new com.fenvovio.jgl.Pair(substitute, TransformXYZ.IDENTITY_TRANSFORM));
+			}
+		}
 	}
 }

@@ -595,11 +595,17 @@ namespace com.renvonix.ui.directX
         }
         
         /// <summary>
-        /// Removes every child frame; each child takes itself off this frame's list as it goes.
+        /// Takes every child frame off this frame. The children stay, as the visual frames that
+        /// removeAllVisuals lets go of, to be attached again (a pooled substitute frame, a frame
+        /// that FrameBuilder finds for its object); callRemoveOnAllChildren removes them.
         /// </summary>
         public void  removeAllChildren(bool deferComCalls)
         {
-            callRemoveOnAllChildren(deferComCalls);
+            if (childFrames == null)
+                return;
+            object[] children = childSnapshot();
+            for (int i = 0; i < children.Length; i++)
+                removeChild((FrameAdapter)children[i], deferComCalls);
         }
         
         /// <summary>The child frames as they stand, so children can be removed while walking them.</summary>
