@@ -186,6 +186,89 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The dimension of a drawing exported to DWG and imported again comes back as its one text, the value that the
+		/// drawing shows. Its rich text (RichTextHelper.makeRichText, a RichEdit's RTF) is read by DwgRichText, which takes
+		/// every run outside the font table as text: Mono's RichTextBox wrote a generator group that the rich edit control
+		/// does not write, which came back as a run "Mono RichTextBox" of infinite height before the value, and as two more texts.
+		/// </summary>
+		[Fact]
+		public void ADimensionExportedToDwgIsImportedAsItsValueAlone()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DesignContext partContext = new DesignContext();
+			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			RepositoryVersionReference part = Save(partContext, "Box");
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing5", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			Dimension(context, View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front"));
+			string path = "C:/" + folder + "/Drawing5.dwg";
+			new ExportFileMediator(context.getSession()).export(32, path);
+
+			com.renvonix.engineering.ImportFileMediator mediator = new com.renvonix.engineering.ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
+			IDrawingSession imported = (IDrawingSession)mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(path), true, true), new com.renvonix.engineering.ImportFileOperationOptions(), new com.renvonix.net.Out(), new string[1]);
+			com.renvonix.engineering.IBlockDefinition sheet = ((IDraftingComponent)((IDrawingWorkspace)imported.getWorkspace()).getOwnedDrawing().getSheets().at(0)).getBlockDefinition();
+			com.fenvovio.jgl.Sequence texts = ((com.renvonix.engineering.IBlockInstance)sheet.getInstances().at(0)).getDefinition().getTaggedFieldDefinitions();
+			com.renvonix.engineering.DimensionUV exported = ((com.renvonix.engineering.IBlockDimension)context.getActiveDrawingSheet().getAllDimensions().at(0)).getDimension();
+			string value = com.renvonix.utils.RichTextHelper.getTextFromRTF(((com.renvonix.engineering.Text)exported.getMeasurementAnnotation().getTextObjects().at(0)).getString());
+			Assert.Equal(1, texts.size());
+			Assert.Equal(value.Trim(), com.renvonix.utils.RichTextHelper.getTextFromRTF(((com.renvonix.engineering.server.TaggedFieldDefinition)texts.at(0)).getDefaultValue()).Trim());
+		}
+
+		/// <summary>
+		/// A drawing exported to DWG is offered for import in its own unit: the import's units page starts at the unit of
+		/// the file's header (DwgDrawing.getAcadUnit, 0 for millimetres, the drawing's unit). A file without it is guessed
+		/// from its dimension text size, feet here, and the drawing's texts came in 304.8 times too large.
+		/// </summary>
+		[Fact]
+		public void ADrawingExportedToDwgIsOfferedForImportInItsOwnUnit()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing6", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			string path = "C:/" + folder + "/Drawing6.dwg";
+			new ExportFileMediator(context.getSession()).export(32, path);
+
+			Assert.Equal(0, client.getClientDrawingSessionFactory().getAcadUnit(path));
+		}
+
+		/// <summary>
+		/// A rectangle drawn on the sheet on the dashed layer, exported to DWG: the file's line type of the layer's pattern
+		/// holds the pattern's dashes in the drawing's millimetres (DwgExporter.exportLinePattern, inches times 25.4 over
+		/// the drawing's unit factor; they were 0).
+		/// </summary>
+		[Fact]
+		public void ADashedRectangleIsExportedToDwgWithItsDashesInMillimetres()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing7", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			DraftingContext drafting = new DraftingContext(context);
+			drafting.pushContextNow();
+			drafting.switchDraftingSession((IDraftingComponent)context.getActiveDrawingSheet());
+			com.renvonix.engineering.IBlockDefinitionSessionReplicated session = (com.renvonix.engineering.IBlockDefinitionSessionReplicated)drafting.getSession();
+			com.renvonix.engineering.IBlockDefinitionSession points = (com.renvonix.engineering.IBlockDefinitionSession)session;
+			session.openChangeTransaction();
+			session.addRectangle(points.newReferencePoint(new PointUV(0.01, 0.01)), points.newReferencePoint(new PointUV(0.05, 0.03)), true, false, new com.renvonix.engineering.EntityHeaderProperties(com.renvonix.engineering.EntityLayer.DASHED_ID, null));
+			session.closeChangeTransaction();
+			string path = "C:/" + folder + "/Drawing7.dwg";
+			new ExportFileMediator(context.getSession()).export(32, path);
+
+			// The line type record (group 0 LTYPE) and its dash lengths (group 49), as DXF writes them.
+			string[] lines = File.ReadAllLines(path);
+			int record = 1;
+			while (lines[record - 1] != "0" || lines[record] != "LTYPE")
+				record++;
+			System.Collections.Generic.List<double> dashes = new System.Collections.Generic.List<double>();
+			for (int i = record + 1; lines[i] != "0"; i += 2)
+				if (lines[i] == "49")
+					dashes.Add(double.Parse(lines[i + 1], System.Globalization.CultureInfo.InvariantCulture));
+			com.fenvovio.jgl.Sequence segments = new com.renvonix.engineering.LineManager().getPatternById("DASHED").getLengthSegments();
+			Assert.Equal(segments.size(), dashes.Count);
+			for (int i = 0; i < dashes.Count; i++)
+				Assert.Equal(((LengthSegment)segments.at(i)).getLength() * 25.4, dashes[i], 9);
+		}
+
+		/// <summary>
 		/// A note as INSERT_NOTE and the drawing's datum listener make it: the note page's text sent to the sheet's
 		/// TextNoteMediator, the sheet clicked where the note goes (the listener's placement click, after which its double click commits).
 		/// </summary>

@@ -20,7 +20,7 @@ namespace com.renvonix.dwg
         public const int AD_DXF = 0x00000001;
         public const int AD_BDXF = 0x00000002;
         private static DwgColorConverter colorConverter = DwgColorConverter.getInstance();
-        private static double INCHES_TO_MM;
+        private static double INCHES_TO_MM = 25.4;
 
         /**
         * Handle to Renvonix Design DWG database.
@@ -278,7 +278,7 @@ namespace com.renvonix.dwg
             if ((lineType == null) && (!com.ms.vjsharp.lang.StringImpl.equalsIgnoreCase(linePatternName, "CONTINUOUS")))
             {
                 // Segment lengths are turned from inches to millimetres and then divided by the
-                // drawing unit factor. INCHES_TO_MM is static and not assigned in this class.
+                // drawing unit factor.
                 double scale_factor = INCHES_TO_MM / drawingUnitConversionFactor;
                 System.String name = linePattern.getName();
                 double len = linePattern.getPatternLength() * scale_factor;

@@ -1,16 +1,19 @@
-// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back and is kept (layers, line types, and the entities of each block), the dimension text and arrow sizes set on it are handed back, and saveFile writes what it keeps as an ASCII DXF file (for the DWG file type too: the binary DWG format is not written here), model space as ENTITIES, other blocks as BLOCKS (a dimension or insert names its block). openDrawing reads such a file back (any other file is refused, as the library refuses a file it cannot read): its layers, blocks and entities, of which lines, circles, arcs, multiline texts, light polylines, dimensions and inserts give their data back; entity types are the library's codes (IDWGConstants' AD_ENT_ values).
+// Stand-in for the DWG library's COM interop library (DWGUTILSLib), written for this project: a DWG drawing; each object added gets a new handle back and is kept (layers, line types, and the entities of each block), the units and the dimension text and arrow sizes set on it are its header and are handed back, and saveFile writes what it keeps as an ASCII DXF file (for the DWG file type too: the binary DWG format is not written here), model space as ENTITIES, other blocks as BLOCKS (a dimension or insert names its block). openDrawing reads such a file back (any other file is refused, as the library refuses a file it cannot read): its header, layers, blocks and entities, of which lines, circles, arcs, multiline texts, light polylines, dimensions and inserts give their data back; entity types are the library's codes (IDWGConstants' AD_ENT_ values).
 namespace DWGUTILSLib
 {
 	public class DWGDrawingClass : IDWGDrawing
 	{
 		private readonly DWGPlaceHolderClass modelSpace = new DWGPlaceHolderClass();
 		private DwgProgressReporter progressReporter;
-		private bool dimensionSizesSet;
+		private bool headerSet;
 		private double dimensionTextSize, dimensionArrowSize;
+		/// <summary>The header's $AUNITS, $INSUNITS (0 unitless, 1 inches, 2 feet, 4 mm, 5 cm, 6 m) and $MEASUREMENT (0 English, 1 metric).</summary>
+		private int angleUnits, insertionUnits, measurement;
 		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, string> names = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, string>();
 		private readonly System.Collections.Generic.List<IDWGPlaceHolder> blocks = new System.Collections.Generic.List<IDWGPlaceHolder>();
 		private readonly System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Collections.Generic.List<Entity>> entities = new System.Collections.Generic.Dictionary<IDWGPlaceHolder, System.Collections.Generic.List<Entity>>();
 		private readonly System.Collections.Generic.List<Entity> layers = new System.Collections.Generic.List<Entity>();
+		private readonly System.Collections.Generic.List<Entity> lineTypes = new System.Collections.Generic.List<Entity>();
 		private int nextBlockHeader;
 		private static readonly string[] entityTypeNames = { "LINE", "CIRCLE", "ELLIPSE", "SPLINE", "ARC", "INSERT", "DIMENSION", "MTEXT", "LWPOLYLINE", "HATCH" };
 		private static readonly int[] entityTypes = { 1, 3, 5, 6, 8, 14, 23, 28, 10001, 10002 };
@@ -159,10 +162,20 @@ namespace DWGUTILSLib
 			keep(blockHandle, layerHandle, overrideColorIndex, "LINE", 10, endPointU, 20, endPointV, 11, centerApproximationU, 21, centerApproximationV);
 		}
 
+		/// <summary>A line type as DXF's LTYPE: its name, description, total length and its dash lengths.</summary>
 		public virtual IDWGPlaceHolder addLineType(string linePatternName, string name, double len, int cnt, double[] lengths)
 		{
-			IDWGPlaceHolder lineType = new DWGPlaceHolderClass();
-			names[lineType] = name;
+			Entity lineType = new Entity("LTYPE");
+			names[lineType] = linePatternName;
+			lineType.add(2, linePatternName);
+			lineType.add(70, 0);
+			lineType.add(3, name);
+			lineType.add(72, 65);
+			lineType.add(73, cnt);
+			lineType.add(40, len);
+			for (int i = 0; i < cnt; i++)
+				lineType.add(49, lengths[i]);
+			lineTypes.Add(lineType);
 			return lineType;
 		}
 
@@ -260,8 +273,10 @@ namespace DWGUTILSLib
 
 		public virtual void getDatabaseData(ref int db_version, ref int db_insunits, ref int db_measurement, ref double db_dimtxt, ref double db_dimasz, ref int db_codepage)
 		{
-			if (!dimensionSizesSet)
+			if (!headerSet)
 				return;
+			db_insunits = insertionUnits;
+			db_measurement = measurement;
 			db_dimtxt = dimensionTextSize;
 			db_dimasz = dimensionArrowSize;
 		}
@@ -413,6 +428,7 @@ namespace DWGUTILSLib
 
 		public virtual void newFile(bool isMetric)
 		{
+			measurement = isMetric ? 1 : 0;
 		}
 
 		/// <summary>The number that follows the header variable's name (group 9), 0 without one.</summary>
@@ -440,7 +456,9 @@ namespace DWGUTILSLib
 			Entity header = records.Find(record => record.type == "SECTION" && record.text(2) == "HEADER");
 			if (header != null)
 			{
-				dimensionSizesSet = true;
+				headerSet = true;
+				insertionUnits = (int) headerValue(header, "$INSUNITS");
+				measurement = (int) headerValue(header, "$MEASUREMENT");
 				dimensionTextSize = headerValue(header, "$DIMTXT");
 				dimensionArrowSize = headerValue(header, "$DIMASZ");
 			}
@@ -471,6 +489,12 @@ namespace DWGUTILSLib
 			System.Text.StringBuilder text = new System.Text.StringBuilder();
 			group(text, 0, "SECTION");
 			group(text, 2, "HEADER");
+			group(text, 9, "$AUNITS");
+			group(text, 70, angleUnits);
+			group(text, 9, "$INSUNITS");
+			group(text, 70, insertionUnits);
+			group(text, 9, "$MEASUREMENT");
+			group(text, 70, measurement);
 			group(text, 9, "$DIMTXT");
 			group(text, 40, dimensionTextSize);
 			group(text, 9, "$DIMASZ");
@@ -478,6 +502,11 @@ namespace DWGUTILSLib
 			group(text, 0, "ENDSEC");
 			group(text, 0, "SECTION");
 			group(text, 2, "TABLES");
+			group(text, 0, "TABLE");
+			group(text, 2, "LTYPE");
+			foreach (Entity lineType in lineTypes)
+				write(text, lineType);
+			group(text, 0, "ENDTAB");
 			group(text, 0, "TABLE");
 			group(text, 2, "LAYER");
 			foreach (Entity layer in layers)
@@ -506,7 +535,10 @@ namespace DWGUTILSLib
 
 		public virtual void setDatabaseData(int angleUnit, int linearUnit, int dwUnit, double dimTxtSize, double dimArrowSize)
 		{
-			dimensionSizesSet = true;
+			headerSet = true;
+			angleUnits = angleUnit;
+			insertionUnits = linearUnit;
+			measurement = dwUnit;
 			dimensionTextSize = dimTxtSize;
 			dimensionArrowSize = dimArrowSize;
 		}

@@ -18,7 +18,15 @@ namespace com.ms.wfc.ui
 
 		public virtual void paste() => box().Paste();
 
-		public virtual string getRTF() => box().Rtf;
+		public virtual string getRTF() => controlRtf(box().Rtf);
+
+		/// <summary>
+		/// The RTF in the form that the Win32 rich edit control under WFC's RichEdit writes: a default font of its font table,
+		/// the table straight after the header, and no generator group. Mono's RichTextBox writes \deff-1 when the box's
+		/// font is not in the table, a line break before the table and a {\*\generator Mono RichTextBox;} group before the
+		/// text, which the program's RTF readers (RtfToMetafile, 017's DwgRichText) read as text.
+		/// </summary>
+		private static string controlRtf(string rtf) => rtf.Replace("\\deff-1", "\\deff0").Replace(System.Environment.NewLine + "{\\fonttbl", "{\\fonttbl").Replace("{\\*\\generator Mono RichTextBox;}", "");
 
 		public virtual void setRTF(string value)
 		{
@@ -32,7 +40,7 @@ namespace com.ms.wfc.ui
 			}
 		}
 
-		public virtual string getSelRTF() => box().SelectedRtf;
+		public virtual string getSelRTF() => controlRtf(box().SelectedRtf);
 
 		public virtual void setSelRTF(string value) => box().SelectedRtf = value;
 
