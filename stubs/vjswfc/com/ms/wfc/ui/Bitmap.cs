@@ -46,10 +46,10 @@ namespace com.ms.wfc.ui
 			return value;
 		}
 
-		/// <summary>The graphics that draws on this bitmap.</summary>
+		/// <summary>The graphics that draws on this bitmap, the same one until its user disposes it.</summary>
 		public virtual Graphics getGraphics()
 		{
-			if (graphics == null)
+			if (graphics == null || graphics.disposed)
 			{
 				graphics = new Graphics(value);
 			}

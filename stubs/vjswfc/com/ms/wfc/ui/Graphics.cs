@@ -392,10 +392,14 @@ namespace com.ms.wfc.ui
 			}
 		}
 
+		/// <summary>Set once disposed; a bitmap then hands out a new graphics (Bitmap.getGraphics).</summary>
+		internal bool disposed;
+
 		public virtual void dispose()
 		{
 			release();
 			value.Dispose();
+			disposed = true;
 		}
 
 		public virtual Color getBackColor()

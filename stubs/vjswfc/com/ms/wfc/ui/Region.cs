@@ -39,7 +39,11 @@ namespace com.ms.wfc.ui
 			{
 				p[i] = new System.Drawing.Point(points[i].x, points[i].y);
 			}
-			path.AddPolygon(p);
+			// Fewer than three points bound nothing: the region is empty, as Windows makes it.
+			if (p.Length >= 3)
+			{
+				path.AddPolygon(p);
+			}
 			return new Region(new System.Drawing.Region(path));
 		}
 
