@@ -268,6 +268,94 @@ namespace tests.p006
 				Assert.Equal(((LengthSegment)segments.at(i)).getLength() * 25.4, dashes[i], 9);
 		}
 
+		private static object Field(object owner, string name)
+		{
+			return owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+		}
+
+		/// <summary>
+		/// DRAWING_PROPERTIES' detailing and threads tabs (DetailingOptionsPage, ThreadRepresentationOptionsPage, as
+		/// DrawingPropertiesPage builds them): an owner-drawn layer list draws a layer's item, a layer picked in it
+		/// reaches the mediator, and the detailing tab paints its filled arrow styles and, twice, its hatch preview.
+		/// The lists' draw handlers, bound by name, were missing (the properties did not open); an arrow's hatching
+		/// lines, polygons of two points, failed the fill, and the preview's second paint drew with the graphics that
+		/// its first paint had disposed (each ended the program).
+		/// </summary>
+		[Fact]
+		public void TheDrawingPropertiesLayerListsDrawTheirLayersAndTheDetailingTabPaints()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing8", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			com.renvonix.drawing.app.DetailingOptionsPage detailing = new com.renvonix.drawing.app.DetailingOptionsPage(context.getDetailingOptionsMediator(), context.getUnitOptionsMediator());
+			com.renvonix.drawing.app.ThreadRepresentationOptionsPage threads = new com.renvonix.drawing.app.ThreadRepresentationOptionsPage(context.getThreadRepresentationOptionsMediator());
+			try
+			{
+				com.ms.wfc.ui.Bitmap bitmap = new com.ms.wfc.ui.Bitmap(150, 20);
+				com.ms.wfc.ui.Graphics graphics = bitmap.getGraphics();
+				graphics.fill(new com.ms.wfc.ui.Rectangle(0, 0, 150, 20), new com.ms.wfc.ui.Brush(com.ms.wfc.ui.Color.WHITE));
+				com.ms.wfc.ui.ComboBox border = (com.ms.wfc.ui.ComboBox)Field(detailing, "detailViewTypeComboBox");
+				border.onDrawItem(new com.ms.wfc.ui.DrawItemEvent(graphics, 2, new com.ms.wfc.ui.Rectangle(0, 0, 150, 20), 0));
+				bool drawn = false;
+				for (int x = 0; x < 150; x++)
+					drawn |= (bitmap.getPixel(x, 10).getRGB() & 0xffffff) != 0xffffff;
+				Assert.True(drawn);
+				border.setSelectedIndex(2);
+				Assert.Equal(((com.renvonix.engineering.EntityLayer)context.getEntityLayers().at(2)).getId(), context.getDetailingOptionsMediator().getDetailViewLayerId());
+				((com.ms.wfc.ui.ComboBox)Field(threads, "intMinorDiaAxialLayerComboBox")).setSelectedIndex(5);
+				Assert.Equal(((com.renvonix.engineering.EntityLayer)context.getEntityLayers().at(5)).getId(), context.getThreadRepresentationOptionsMediator().getInternalMinorDiaAxialLayerID());
+
+				com.ms.wfc.ui.ComboBox arrows = (com.ms.wfc.ui.ComboBox)Field(detailing, "detailViewArrowCombo");
+				for (int i = 0; i < arrows.getItemCount(); i++)
+					arrows.onDrawItem(new com.ms.wfc.ui.DrawItemEvent(graphics, i, new com.ms.wfc.ui.Rectangle(0, 0, 150, 20), 0));
+				object hatch = Field(detailing, "hatchPropertiesBox");
+				System.Reflection.MethodInfo paint = hatch.GetType().GetMethod("onPaintPreview", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				for (int i = 0; i < 2; i++)
+					paint.Invoke(hatch, new object[] { null, new com.ms.wfc.ui.PaintEvent(graphics, new com.ms.wfc.ui.Rectangle(0, 0, 150, 20)) });
+				graphics.dispose();
+			}
+			finally
+			{
+				detailing.dispose();
+				threads.dispose();
+			}
+		}
+
+		/// <summary>
+		/// SET_LAYER's page on a drawing (SetEntityLayerPage on the context's EntityLayerOptionsMediator, as the drawing's
+		/// and its sketch's listeners make it) lists the drawing's layers, and a line scale and weight typed into it reach
+		/// the mediator, whose values the layer change applies with the page's override. The page's scale and weight
+		/// handlers, bound by name, were missing (the page did not open), and the mediator loaded no layers (a layer
+		/// id asked of it failed).
+		/// </summary>
+		[Fact]
+		public void TheSetLayerPageListsTheDrawingsLayersAndTakesAScaleAndWeight()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing9", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			EntityLayerOptionsMediator mediator = context.getEntityLayerOptionsMediator();
+			com.renvonix.engineering.app.SetEntityLayerPage page = new com.renvonix.engineering.app.SetEntityLayerPage(mediator);
+			try
+			{
+				Assert.Equal(context.getEntityLayers().size(), mediator.getEntityLayers().size());
+				mediator.setCurrentId(com.renvonix.engineering.EntityLayer.DASHED_ID);
+				com.renvonix.engineering.ui.DoubleEdit scale = (com.renvonix.engineering.ui.DoubleEdit)Field(page, "scaleEdit");
+				com.renvonix.engineering.ui.DoubleEdit weight = (com.renvonix.engineering.ui.DoubleEdit)Field(page, "weightEdit");
+				scale.setValue(2.5);
+				scale.onValueChanged(com.ms.wfc.core.Event.EMPTY);
+				weight.setValue(0.35);
+				weight.onValueChanged(com.ms.wfc.core.Event.EMPTY);
+
+				Assert.Equal(2.5, mediator.getNewScale(), 9);
+				Assert.Equal(0.35, mediator.getNewWeight(), 9);
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
 		/// <summary>
 		/// A note as INSERT_NOTE and the drawing's datum listener make it: the note page's text sent to the sheet's
 		/// TextNoteMediator, the sheet clicked where the note goes (the listener's placement click, after which its double click commits).

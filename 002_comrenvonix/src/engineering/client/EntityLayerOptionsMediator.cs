@@ -27,8 +27,14 @@ namespace com.renvonix.engineering.client
         {
         }
 
+        /// <summary>
+        /// Loads the session's layers (copies, so that a cancel leaves them) and both current ids.
+        /// </summary>
         public override void updateProperties()
         {
+            entityLayerManager.setEntityLayers(this.getEngineeringContext().getLayerManager().getClonedEntityLayers());
+            entityLayerManager.setCurrentEntityLayerId(this.getEngineeringContext().getCurrentEntityLayerId());
+            entityLayerManager.setCurrentDimensionEntityLayerId(this.getEngineeringContext().getCurrentDimensionEntityLayerId());
         }
 
         [JavaFlags(4)]

@@ -295,6 +295,10 @@ namespace com.renvonix.drawing.app {
             hatchOffsetAngleEdit.setCaptionLabel(hatchOffsetAngleLabel);
         }
 
+        void onDrawDetailTypeCombo(object source, com.ms.wfc.ui.DrawItemEvent e) {
+            ThreadRepresentationOptionsPage.drawLayerItem(source, e);
+        }
+
         void onDetailArrowStyleChanged(object source, com.ms.wfc.core.Event e) {
             if (insideChange)
                 return;

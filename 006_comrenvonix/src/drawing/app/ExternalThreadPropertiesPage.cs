@@ -297,6 +297,11 @@ namespace com.renvonix.drawing.app
 			insideChange = false;
 		}
 
+		private void onDrawLayerTypeComboBox(object source, com.ms.wfc.ui.DrawItemEvent _event)
+		{
+			ThreadRepresentationOptionsPage.drawLayerItem(source, _event);
+		}
+
 		private void onExtMinorDiaRadialLayerChanged(object source, com.ms.wfc.core.Event _event)
 		{
                 if (insideChange)

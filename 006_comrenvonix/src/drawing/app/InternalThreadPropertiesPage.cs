@@ -244,6 +244,11 @@ namespace com.renvonix.drawing.app
 			insideChange = false;
 		}
 
+		private void onDrawLayerTypeComboBox(object source, com.ms.wfc.ui.DrawItemEvent e)
+		{
+			ThreadRepresentationOptionsPage.drawLayerItem(source, e);
+		}
+
 		private void onIntMinorDiaRadialLayerChanged(object source, com.ms.wfc.core.Event e)
 		{
 			if (insideChange)

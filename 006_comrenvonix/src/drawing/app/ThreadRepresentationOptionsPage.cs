@@ -237,6 +237,25 @@ namespace com.renvonix.drawing.app {
          insideChange = false;
       }
 
+      private void onDrawLayerTypeComboBox(object source, DrawItemEvent e) {
+         drawLayerItem(source, e);
+      }
+
+      /// <summary>
+      /// Draws an owner-drawn layer list's item, its layer and line pattern text; index -1 draws
+      /// the selection shown in the closed box. The drawing pages' layer lists share it.
+      /// </summary>
+      internal static void drawLayerItem(object source, DrawItemEvent e) {
+         FlatComboBox comboBox = (FlatComboBox)source;
+         int index = (e.index != -1) ? e.index : comboBox.getSelectedIndex();
+         e.drawBackground();
+         if (index >= 0 && index < comboBox.getItemCount()) {
+            e.graphics.setTextColor(((e.state & 1) != 0) ? Color.HIGHLIGHTTEXT : Color.WINDOWTEXT);
+            e.graphics.drawString(comboBox.getItem(index).ToString(), e.rect, TextFormat.DEFAULT);
+         }
+         e.drawFocusRect();
+      }
+
       /// <summary>
       /// Stores the chosen layer's ID, not the layer itself. With no selection, the mediator keeps
       /// its previous value.

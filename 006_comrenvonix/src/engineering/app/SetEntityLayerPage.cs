@@ -252,6 +252,14 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		mediator.setNewLinePattern((LinePattern) comboPatternSelected.getValue());
 	}
 
+	private void onScaleChanged(Object source, com.ms.wfc.core.Event @event) {
+		mediator.setNewScale(scaleEdit.getDoubleValue());
+	}
+
+	private void onWeightChanged(Object source, com.ms.wfc.core.Event @event) {
+		mediator.setNewWeight(weightEdit.getDoubleValue());
+	}
+
 	/// <summary>
 	/// The controls are enabled or disabled first, and only then is the check state handed to the
 	/// mediator.
