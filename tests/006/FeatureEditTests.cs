@@ -45,5 +45,46 @@ namespace tests.p006
 			Assert.Equal(1, session.getAllStates().size());
 			Assert.Equal(0.025, ((IDesignPart)design).getSolidBody().getExtents().upper.z, 9);
 		}
+
+		/// <summary>
+		/// CUT_HOLE's page (HolePage) on a part's editor: a thread series picked in its combo gives the hole the
+		/// series' first thread, and a custom thread length typed into its edit reaches the hole (the three
+		/// handlers that the page binds by name, and the series names and thread lengths, were missing: the page
+		/// did not open).
+		/// </summary>
+		[Fact]
+		public void TheHolePagesSeriesGivesTheHoleItsThreadAndACustomLengthReachesIt()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			DesignContext context = new DesignContext();
+			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
+			// The page takes the part's context from its editor; the editor's window (its 3D view needs the Command
+			// Center) is left out.
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.DesignEditor));
+			typeof(com.renvonix.design.ui.DesignBrowser).GetField("context", field).SetValue(editor, context);
+			com.renvonix.design.app.HolePage page = new com.renvonix.design.app.HolePage(editor, true);
+			try
+			{
+				com.ms.wfc.ui.ComboBox series = (com.ms.wfc.ui.ComboBox)typeof(com.renvonix.design.app.HolePage).GetField("seriesComboBox", field).GetValue(page);
+				for (int i = 0; i < series.getItemCount(); i++)
+					if (series.getItem(i).ToString() == "Metric Coarse")
+						series.setSelectedIndex(i);
+				Assert.Equal("M6x1", context.getHoleMediator().getTappedThread().getName());
+
+				((com.ms.wfc.ui.ComboBox)typeof(com.renvonix.design.app.HolePage).GetField("threadLengthComboBox", field).GetValue(page)).setSelectedIndex(1);
+				com.renvonix.engineering.ui.DistanceEdit custom = (com.renvonix.engineering.ui.DistanceEdit)typeof(com.renvonix.design.app.HolePage).GetField("customThreadLengthDistanceEdit", field).GetValue(page);
+				Assert.True(custom.getEnabled());
+				custom.setValue(0.012);
+				custom.onValueChanged(com.ms.wfc.core.Event.EMPTY);
+				Assert.Equal(0.012, context.getHoleMediator().getThreadLength(), 9);
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
 	}
 }

@@ -33,6 +33,30 @@ namespace com.renvonix.engineering
         private static TappedThreadManager instance;
 
         /// <summary>The manager shared by all callers, made (and its thread table read) on first use.</summary>
+        /// <summary>
+        /// The length lists start with the hole's depth (-1, the whole hole, as HoleOperation reads
+        /// it) and custom (0, a length the user types); then a few lengths, in centimetres.
+        /// </summary>
+        static TappedThreadManager()
+        {
+            HOLE_DEPTH = "Hole Depth";
+            CUSTOM = "Custom";
+            englishThreadLengths = newThreadLengths(" in", inchToCm, 0.25, 0.5, 0.75, 1.0);
+            metricThreadLengths = newThreadLengths(" mm", mmToCm, 5, 10, 15, 20, 25);
+        }
+
+        private static Sequence newThreadLengths(string unit, double toCm, params double[] lengths)
+        {
+            Sequence list = new Array();
+            list.add(new ComboBoxHelper(HOLE_DEPTH, new java.lang.Double(-1.0)));
+            list.add(new ComboBoxHelper(CUSTOM, new java.lang.Double(0.0)));
+            foreach (double length in lengths)
+            {
+                list.add(new ComboBoxHelper(length + unit, new java.lang.Double(length * toCm)));
+            }
+            return list;
+        }
+
         public static TappedThreadManager getInstance()
         {
             lock (typeof(TappedThreadManager))

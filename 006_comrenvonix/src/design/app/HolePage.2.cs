@@ -575,6 +575,52 @@ namespace com.renvonix.design.app
 			mediator.forceUpdate();
 		}
 
+		/// <summary>
+		/// A series lists its threads and thread lengths; the hole takes the series' first thread
+		/// (the none thread for the none series), as a thread picked in its combo is taken.
+		/// </summary>
+		private void onSeriesComboIndexChanged(Object source, Event e)
+		{
+			if (insideChange)
+				return;
+			insideChange = true;
+			java.lang.Integer series = (java.lang.Integer)seriesComboBox.getSelectedHelperObject();
+			threadSeries = (series != null) ? series.intValue() : 0;
+			mediator.setTappedThread(noneTappedThread);
+			loadThreadLengthsIntoComboBox(mediator.getTappedThreadManager().getThreadLengthsBySeries(threadSeries));
+			loadThreadsIntoComboBox(mediator.getTappedThreadManager().getInternalThreadsBySeries(threadSeries));
+			mediator.forceUpdate();
+			updateThreadsControls();
+			insideChange = false;
+		}
+
+		/// <summary>
+		/// The chosen length (the hole's depth, a listed length, or custom, whose length the custom
+		/// edit then takes) goes to the hole's thread.
+		/// </summary>
+		private void onThreadLenghthComboBoxIndexChanged(Object source, Event e)
+		{
+			if (insideChange)
+				return;
+			insideChange = true;
+			java.lang.Double length = (java.lang.Double)threadLengthComboBox.getSelectedHelperObject();
+			if (length != null)
+				mediator.setThreadLength(length.doubleValue());
+			mediator.forceUpdate();
+			updateThreadsControls();
+			insideChange = false;
+		}
+
+		private void onCustomThreadLengthDistanceEditValueChanged(Object source, Event e)
+		{
+			if (insideChange)
+				return;
+			insideChange = true;
+			mediator.setThreadLength(customThreadLengthDistanceEdit.getDoubleValue());
+			mediator.forceUpdate();
+			insideChange = false;
+		}
+
 		private void onThreadTypeComboBoxSelectedIndexChanged(Object source, Event e)
 		{
 			// insideChange guards against re-entry. Setting the thread and refreshing the thread

@@ -280,7 +280,26 @@ namespace com.renvonix.design.app
 		/// <summary>
 		/// Static, so all instances of the page share the same series name map.
 		/// </summary>
-		private static HashMap seriesNames;
+		private static HashMap seriesNames = newSeriesNames();
+
+		/// <summary>
+		/// The series that TappedThread names, by their codes (UN is UNS's code).
+		/// </summary>
+		private static HashMap newSeriesNames()
+		{
+			HashMap names = new HashMap();
+			names.add(new java.lang.Integer(TappedThread.UNC), "UNC");
+			names.add(new java.lang.Integer(TappedThread.UNF), "UNF");
+			names.add(new java.lang.Integer(TappedThread.UNEF), "UNEF");
+			names.add(new java.lang.Integer(TappedThread.UNS), "UNS");
+			names.add(new java.lang.Integer(TappedThread.METRIC_COARSE), "Metric Coarse");
+			names.add(new java.lang.Integer(TappedThread.METRIC_FINE), "Metric Fine");
+			names.add(new java.lang.Integer(TappedThread.METRIC_SPECIAL), "Metric Special");
+			names.add(new java.lang.Integer(TappedThread.NPT), "NPT");
+			names.add(new java.lang.Integer(TappedThread.GENERIC_ENGLISH), "Generic English");
+			names.add(new java.lang.Integer(TappedThread.GENERIC_METRIC), "Generic Metric");
+			return names;
+		}
 		#endregion
 
 		public HolePage(DesignEditor owner)
