@@ -29,6 +29,25 @@ namespace tests.p006
 			Assert.Equal(java.lang.Boolean.FALSE, client.getUserProfile().getValue(key));
 		}
 
+		/// <summary>SHOW_LOG_WINDOW (ClientShell.activateDebugBrowser) opens the log window with its log page (the save
+		/// button's handler, bound by name, was missing: the window did not open).</summary>
+		[Fact]
+		public void TheLogWindowOpensWithItsLogPage()
+		{
+			tests.p002.ClientRun.Ensure();
+			ExportImportJobTests.Shell shell = new ExportImportJobTests.Shell();
+			try
+			{
+				shell.activateDebugBrowser(null, "Local", com.renvonix.net.PeerEndPoint.NULL_PEER_END_POINT);
+
+				Assert.True(shell.isShowingDebugBrowser());
+			}
+			finally
+			{
+				shell.dispose();
+			}
+		}
+
 		[Fact]
 		public void EachNewFileKindAndRecentFileGetsItsOwnCommand()
 		{

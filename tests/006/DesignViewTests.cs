@@ -33,6 +33,30 @@ namespace tests.p006
 			Assert.Equal(-1, camera.transform(VectorXYZ.UNIT_NORMAL_Z).y, 9);
 		}
 
+		/// <summary>
+		/// SELECT_COLOR's colour picker (ColorPickerPage, as DesignCommandFactory's MemberColorCommand makes it): an
+		/// opacity typed into its edit moves its trackbar and is the picker's opacity, a reflectivity above the
+		/// trackbar's 100 is taken as 100 (the edits' handlers, bound by name, were missing: the picker did not open).
+		/// </summary>
+		[Fact]
+		public void TheColourPickerTakesATypedOpacityAndClampsATypedReflectivity()
+		{
+			tests.p017.ClientStart.Ensure();
+			com.ms.wfc.ui.Color red = com.ms.wfc.ui.Color.RED;
+			com.renvonix.ui.ColorPickerPage page = new com.renvonix.ui.ColorPickerPage(com.renvonix.utils.ColorScheme.getDefaultScheme(), com.renvonix.ui.ColorPickerPage.LAYOUT_MEMBER, null, true, true, red, red, 100, 75, red, red, 100, 75);
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			com.ms.wfc.ui.Control opacity = (com.ms.wfc.ui.Control)typeof(com.renvonix.ui.ColorPickerPage).GetField("opacityEdit", field).GetValue(page);
+			com.ms.wfc.ui.Control reflectivity = (com.ms.wfc.ui.Control)typeof(com.renvonix.ui.ColorPickerPage).GetField("reflectEdit", field).GetValue(page);
+			opacity.setText("40");
+			opacity.onLeave(com.ms.wfc.core.Event.EMPTY);
+			reflectivity.setText("150%");
+			reflectivity.onLeave(com.ms.wfc.core.Event.EMPTY);
+
+			Assert.Equal(40, page.getOverrideOpacity());
+			Assert.Equal("40%", opacity.getText());
+			Assert.Equal(100, page.getOverrideReflectivity());
+		}
+
 		[Fact]
 		public void RotatingTheSceneTurnsTheRenderersCamera()
 		{

@@ -389,6 +389,34 @@ namespace com.renvonix.ui
 			processOK = true;
 		} //onValueChanged
 
+		/// <summary>
+		/// A percentage typed into an edit moves its trackbar, clamped to the trackbar's range;
+		/// the trackbar's handler then takes the value and writes it back as "n%". Text that is no
+		/// number is put back as the value held.
+		/// </summary>
+		private void onOpacityTextChanged(Object sender, Event e)
+		{
+			setTrackbarFromText(opacityTrackbar, opacityEdit);
+		} //onOpacityTextChanged
+
+		private void onReflectTextChanged(Object sender, Event e)
+		{
+			setTrackbarFromText(reflectTrackbar, reflectEdit);
+		} //onReflectTextChanged
+
+		private void setTrackbarFromText(FlatTrackBar trackbar, FlatEdit edit)
+		{
+			try
+			{
+				int value = Integer.parseInt(edit.getText().Replace("%", "").Trim());
+				trackbar.setValue(Math.Max(trackbar.getMinimum(), Math.Min(value, trackbar.getMaximum())));
+			}
+			catch (java.lang.NumberFormatException)
+			{
+			}
+			onValueChanged(trackbar, null);
+		} //setTrackbarFromText
+
 		private void onRadioButtonClick(Object sender, Event e)
 		{
 			// Any sender other than the override radio button, meaning the part radio button,

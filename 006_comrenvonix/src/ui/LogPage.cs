@@ -110,6 +110,28 @@ namespace com.renvonix.ui
 			logViewer.setBorderStyle(com.ms.wfc.ui.BorderStyle.FIXED_SINGLE);
 			this.setNewControls(new com.ms.wfc.ui.Control[] { logViewer, saveButton });
 		}
+		/// <summary>
+		/// The viewer writes each entry to its log file as it arrives; the save button copies that
+		/// file where the user chooses.
+		/// </summary>
+		private void  saveLogText(System.Object sender, com.ms.wfc.core.Event event_Renamed)
+		{
+			com.ms.wfc.ui.SaveFileDialog dialog = new com.ms.wfc.ui.SaveFileDialog();
+			dialog.setTitle(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_SAVE_LOG_"));
+			dialog.setDefaultExt("txt");
+			dialog.setOverwritePrompt(true);
+			if (dialog.showDialog() == com.ms.wfc.ui.DialogResult.OK)
+			{
+				try
+				{
+					com.renvonix.utils.FileHelper.copyFile(logViewer.saveContentsInFile(), new java.io.File(dialog.getFileName()));
+				}
+				catch (System.Exception exception)
+				{
+					com.renvonix.utils.ApplicationContext.report(exception);
+				}
+			}
+		}
 		private void  onDoubleClick(System.Object sender, com.ms.wfc.core.Event event_Renamed)
 		{
 			if (com.ms.wfc.ui.MessageBox.show(com.renvonix.executive.locale.LString.getLocalizedString("DLG_LogForm_1415"), com.renvonix.executive.locale.LString.getLocalizedString("DLG_LogForm_1416"), com.ms.wfc.ui.MessageBox.YESNO | com.ms.wfc.ui.MessageBox.ICONQUESTION) == com.ms.wfc.ui.DialogResult.YES)

@@ -50,8 +50,7 @@ namespace com.renvonix.ui
         /// <returns>The location</returns>
         public virtual com.ms.wfc.ui.Point getControlLocation()
         {
-            // Only locPoint is returned here. It stays null until something assigns it, and
-            // nothing shown in this class assigns it.
+            // Null unless OK took a location (the location box is disabled for the dialog itself).
             return locPoint;
         }
 
@@ -61,8 +60,7 @@ namespace com.renvonix.ui
         /// <returns>The size</returns>
         public virtual com.ms.wfc.ui.Point getControlSize()
         {
-            // Only sizePoint is returned here. It is likewise null until assigned, and nothing
-            // shown in this class assigns it.
+            // Null unless OK took a size.
             return sizePoint;
         }
 
@@ -82,6 +80,31 @@ namespace com.renvonix.ui
         /// <param name="event">The cancel event to process</param>
         public override void onClosing(com.ms.wfc.core.CancelEvent @event)
         {
+        }
+
+        /// <summary>
+        /// Responds to the OK button: takes the "x,y" location (while its box is enabled) and the
+        /// "width,height" size, and closes the dialog with OK. Text that is not two numbers keeps
+        /// the dialog open.
+        /// </summary>
+        public virtual void onOk(Object sender, com.ms.wfc.core.Event @event)
+        {
+            try
+            {
+                locPoint = locEdit.getEnabled() ? toPoint(locEdit.getText()) : null;
+                sizePoint = toPoint(sizeEdit.getText());
+            }
+            catch (System.Exception)
+            {
+                return;
+            }
+            setDialogResult(com.ms.wfc.ui.DialogResult.OK);
+        }
+
+        private static com.ms.wfc.ui.Point toPoint(string text)
+        {
+            string[] values = text.Split(',');
+            return new com.ms.wfc.ui.Point(int.Parse(values[0].Trim()), int.Parse(values[1].Trim()));
         }
 
         /// <summary>

@@ -84,6 +84,13 @@ namespace com.renvonix.engineering.app
     {
     }
 
+    private void onTextChangeForNote(object source, Event @event)
+    {
+      insideChange = true;
+      mediator.setNoteText(textNoteEdit.getRTF());
+      insideChange = false;
+    }
+
     private void onNoteTextEditEnter(object source, Event @event)
     {
       StandardDialog dlg = helper.getDialog();

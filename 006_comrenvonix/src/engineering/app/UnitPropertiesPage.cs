@@ -176,6 +176,19 @@ namespace com.renvonix.engineering.app
 			denominatorPowerOfTwo = ((Integer) cbh.getValue()).intValue();
 		} //onDenominatorComboChanged
 
+		/// <summary>
+		/// Takes the decimal places typed into the precision edit. Text that is no number is put
+		/// back as the precision held.
+		/// </summary>
+		private void onPrecisionEditChanged(object source, com.ms.wfc.core.Event e)
+		{
+			try {
+				precision = Integer.parseInt(distancePrecisionEdit.getText().Trim());
+			} catch (NumberFormatException) {
+				distancePrecisionEdit.setText(System.Convert.ToString(precision));
+			}
+		} //onPrecisionEditChanged
+
 		private void onUnitsComboChanged(object source, com.ms.wfc.core.Event e)
 		{
 			FlatComboBox sourceComboBox = (FlatComboBox) source;
