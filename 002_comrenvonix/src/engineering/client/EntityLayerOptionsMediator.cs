@@ -28,10 +28,13 @@ namespace com.renvonix.engineering.client
         }
 
         /// <summary>
-        /// Loads the session's layers (copies, so that a cancel leaves them) and both current ids.
+        /// Loads the session's layers (copies, so that a cancel leaves them) and both current ids;
+        /// a context without layers (a BOM's) leaves none.
         /// </summary>
         public override void updateProperties()
         {
+            if (this.getEngineeringContext().getEntityLayers() == null)
+                return;
             entityLayerManager.setEntityLayers(this.getEngineeringContext().getLayerManager().getClonedEntityLayers());
             entityLayerManager.setCurrentEntityLayerId(this.getEngineeringContext().getCurrentEntityLayerId());
             entityLayerManager.setCurrentDimensionEntityLayerId(this.getEngineeringContext().getCurrentDimensionEntityLayerId());
