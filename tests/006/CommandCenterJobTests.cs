@@ -192,8 +192,13 @@ namespace tests.p006
 			public object execute(object a, object b) { ran = true; return null; }
 		}
 
-		[Fact]
-		public void ACallMarshalledWhileTheSplashPageDisablesTheWindowsRunsOnceTheyAreEnabled()
+		/// <summary>A call marshalled while the splash page disables the windows (the start's "no internet" message) runs
+		/// once they are enabled, an asynchronous one too: the start's default part window, handed on asynchronously
+		/// (ClientShell.update), waited for the next call and came with the first FILE_NEW_PART's window.</summary>
+		[Theory]
+		[InlineData(false)]
+		[InlineData(true)]
+		public void ACallMarshalledWhileTheSplashPageDisablesTheWindowsRunsOnceTheyAreEnabled(bool asynchronous)
 		{
 			tests.p017.ClientStart.Ensure();
 			FieldInfo marshallerField = typeof(UIThreadBroker).GetField("threadMarshaller", BindingFlags.NonPublic | BindingFlags.Static);
@@ -207,13 +212,15 @@ namespace tests.p006
 			try
 			{
 				Mark mark = new Mark();
-				System.Threading.Thread caller = new System.Threading.Thread(() => new UIThreadBroker().execute(null, mark, null, null)) { IsBackground = true };
+				UIThreadBroker broker = new UIThreadBroker();
+				System.Threading.Thread caller = new System.Threading.Thread(() => { if (asynchronous) broker.executeAsync(null, mark, null, null); else broker.execute(null, mark, null, null); }) { IsBackground = true };
 				caller.Start();
 				while (loop.drained == 0) System.Threading.Thread.Sleep(10);
 				Assert.False(mark.ran);
 				disabledField.SetValue(splash, false);
 
 				Assert.True(caller.Join(5000));
+				for (int i = 0; i < 500 && !mark.ran; i++) System.Threading.Thread.Sleep(10);
 				Assert.True(mark.ran);
 			}
 			finally

@@ -572,17 +572,14 @@ public partial class UIThreadBroker
 		}
 
 		/// <summary>
-		/// Queues the invoker and tips off the UI thread. An asynchronous one returns at once; else the
-		/// caller waits until the UI thread has run it, and gets what it threw.
+		/// Queues the invoker and tips off the UI thread, then waits until the UI thread has run it and
+		/// throws what it threw. An asynchronous one waits on its broker's own thread (AsyncInvocation),
+		/// whose run reports the failure, so its caller has gone on.
 		/// </summary>
 		public void invokeAndWait()
 		{
 			pushInvoker(this);
 			threadMarshaller.issueUIThreadMarshallingTipOff();
-			if (isAsync)
-			{
-				return;
-			}
 			lock (this)
 			{
 				while (!isInvokeDone)
