@@ -326,7 +326,8 @@ namespace tests.p006
 		/// and its sketch's listeners make it) lists the drawing's layers, and a line scale and weight typed into it reach
 		/// the mediator, whose values the layer change applies with the page's override. The page's scale and weight
 		/// handlers, bound by name, were missing (the page did not open), and the mediator loaded no layers (a layer
-		/// id asked of it failed).
+		/// id asked of it failed). The scale's text lies beside its arrows (the up-down took a NumericUpDown's width and
+		/// covered it).
 		/// </summary>
 		[Fact]
 		public void TheSetLayerPageListsTheDrawingsLayersAndTakesAScaleAndWeight()
@@ -342,6 +343,7 @@ namespace tests.p006
 				mediator.setCurrentId(com.renvonix.engineering.EntityLayer.DASHED_ID);
 				com.renvonix.engineering.ui.DoubleEdit scale = (com.renvonix.engineering.ui.DoubleEdit)Field(page, "scaleEdit");
 				com.renvonix.engineering.ui.DoubleEdit weight = (com.renvonix.engineering.ui.DoubleEdit)Field(page, "weightEdit");
+				Assert.True(scale.getEditor().getWidth() > 0 && scale.getSpinner().getLeft() >= scale.getEditor().getWidth(), "the scale's text has room beside its arrows");
 				scale.setValue(2.5);
 				scale.onValueChanged(com.ms.wfc.core.Event.EMPTY);
 				weight.setValue(0.35);

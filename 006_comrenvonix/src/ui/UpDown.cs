@@ -5,7 +5,8 @@ namespace com.renvonix.ui
 
 	/// <summary>
 	/// A spinner over a System.Windows.Forms.NumericUpDown: each step moves the value by one and
-	/// tells the up-down listeners the step, so a buddy control can apply it.
+	/// tells the up-down listeners the step, so a buddy control can apply it. It is as wide as its
+	/// arrows, as its callers set it beside their own edit.
 	/// </summary>
 	public class UpDown : Control
 	{
@@ -43,6 +44,7 @@ namespace com.renvonix.ui
 			public Spinner(UpDown owner)
 			{
 				this.owner = owner;
+				Width = WF.SystemInformation.VerticalScrollBarWidth;
 				Minimum = int.MinValue;
 				Maximum = int.MaxValue;
 				ValueChanged += (s, e) => owner.valueChanged?.invoke(owner, com.ms.wfc.core.Event.EMPTY);
