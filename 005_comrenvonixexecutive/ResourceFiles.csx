@@ -4,10 +4,10 @@
 // (getLocalizedString, LString) has that ID as its text, but an ID of the STRING_IDS_AND_DEFAULTS tables has the text
 // that its table gives (which those lookups fall back to without the files), and a language's name (lang_name_<code>,
 // which LocaleCode.toLocalizedLanguage composes) the name that LocaleCode's table gives; each image ID gets a
-// blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image, and each image
+// blank image (an icon where the code casts it to one, as ApplicationHost.getResIcon does), each image-list ID a list of one blank image (the drawing viewer's, two), and each image
 // index ID (LInteger, which Localizer reads from the image file; also the design tree's FEATURE_ICON_ IDs and the drawing
 // tree's DRAWING_DRAWING_ICON, which their code picks in a variable first, and the toolbar buttons' <command ID>_ICON, which
-// the toolbars compose) index 0 of such a list. A feature's string
+// the toolbars compose) index 0 of such a list (the drawing viewer's arrows, 1). A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
 // user exception is made with (its first argument) is a string ID too. A string that the code puts into a file dialog's
@@ -86,6 +86,11 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 			foreach (Match r in row.Matches(m.Value))
 				strings.setProperty(r.Groups[1].Value, Regex.Unescape(r.Groups[2].Value));
 	}
+// The drawing tree draws the drawing viewer's images as bitmaps, the view and BOM pages' arrow buttons (ImageButton) as
+// icons, and CachedImageList keeps one kind an index: the arrows are the list's second image.
+images.setProperty("DRAWING_VIEWER_ICONS", new com.ms.wfc.ui.ImageListStreamer(new System.Drawing.Image[] { new System.Drawing.Bitmap(16, 16), new System.Drawing.Bitmap(16, 16) }));
+foreach (string id in new[] { "DRAWING_UP_ARROW", "DRAWING_DOWN_ARROW", "DRAWING_LEFT_ARROW", "DRAWING_RIGHT_ARROW", "DRAWING_LEFT_ROTATE_ARROW", "DRAWING_RIGHT_ROTATE_ARROW" })
+	images.setProperty(id, new java.lang.Integer(1));
 foreach (string id in literals)
 	if (literals.Contains(id + "_ICON") && !images.contains(id + "_ICON"))
 		images.setProperty(id + "_ICON", new java.lang.Integer(0));

@@ -322,6 +322,33 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// A new drawing's tree (DrawingExplorer on the sponsors that DrawingBrowser registers) paints its node with the
+		/// drawing viewer's icons, and INSERT_COLUMN's page, whose arrow buttons take their icons from that list as THREE_VIEW's
+		/// do, then opens. The tree's list had no initializer (its paint stopped at a NullReferenceException), and arrows at
+		/// the tree's index failed the pages' cast of the bitmap to an icon.
+		/// </summary>
+		[Fact]
+		public void TheDrawingTreePaintsItsNodesAndAnArrowPageThenOpens()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing10", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			com.renvonix.drawing.ui.DrawingAdapterSelector selector = new com.renvonix.drawing.ui.DrawingAdapterSelector();
+			com.renvonix.drawing.ui.DrawingAdapterSponsorFactory.registerAllSponsors(selector);
+			com.renvonix.drawing.ui.DrawingExplorer explorer = new com.renvonix.drawing.ui.DrawingExplorer();
+			explorer.getTree().setSize(200, 100);
+			explorer.getTree().createHandle();
+			explorer.getTree().addNode(new com.renvonix.ui.AdaptedTreeNode((com.renvonix.ui.ITreeAdapter)selector.getAdapter(context.getDrawing())));
+			com.ms.wfc.ui.Graphics graphics = new com.ms.wfc.ui.Bitmap(200, 100).getGraphics();
+
+			explorer.paintNodes(explorer.getTree().getNodes(), new com.ms.wfc.ui.PaintEvent(graphics, new com.ms.wfc.ui.Rectangle(0, 0, 200, 100)), new com.fenvovio.jgl.Array());
+			graphics.dispose();
+			new com.renvonix.BOM.app.BOMInsertColumnPage(new com.fenvovio.jgl.SList()).dispose();
+
+			Assert.NotEmpty(explorer.getTree().getNodes());
+		}
+
+		/// <summary>
 		/// SET_LAYER's page on a drawing (SetEntityLayerPage on the context's EntityLayerOptionsMediator, as the drawing's
 		/// and its sketch's listeners make it) lists the drawing's layers, and a line scale and weight typed into it reach
 		/// the mediator, whose values the layer change applies with the page's override. The page's scale and weight

@@ -17,7 +17,9 @@ namespace com.renvonix.drawing.ui
 	/// </summary>
 	public class DrawingExplorer : ContextExplorer
 	{
-		static com.ms.wfc.ui.ImageList images;
+		// The nodes' icon indexes (the DRAWING_ IDs that DrawingAdapterSponsorFactory picks) point into the drawing
+		// viewer's icons.
+		static com.ms.wfc.ui.ImageList images = LImageList.getLocalizedImageList("DRAWING_VIEWER_ICONS");
 		
 		public DrawingExplorer()
 		{
