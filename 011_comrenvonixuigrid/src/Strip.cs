@@ -99,10 +99,19 @@ namespace com.renvonix.ui.grid
 		private System.Object @object;
 
 		/// <summary>
-		/// These are declared readonly and are not assigned anywhere in this class, so they stay 0.
+		/// The screen's scale against 96 dpi, by which pages size their strips: 1.0 at 96 dpi, 1.25 at 120.
 		/// </summary>
 		public static readonly double LOGICAL_SIZE_X;
 		public static readonly double LOGICAL_SIZE_Y;
+
+		// The J# static initializer, lost in the conversion.
+		static Strip()
+		{
+			com.ms.wfc.ui.Graphics g = com.ms.wfc.ui.Graphics.createScreenGraphics();
+			LOGICAL_SIZE_X = g.getLogicalSizeX(1) / 96.0;
+			LOGICAL_SIZE_Y = g.getLogicalSizeY(1) / 96.0;
+			g.dispose();
+		}
 
 		/// <summary> Gets the set size of this Strip, or the Grid's default size.</summary>
 		public virtual int getSize()

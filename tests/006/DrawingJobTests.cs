@@ -354,7 +354,7 @@ namespace tests.p006
 		/// the mediator, whose values the layer change applies with the page's override. The page's scale and weight
 		/// handlers, bound by name, were missing (the page did not open), and the mediator loaded no layers (a layer
 		/// id asked of it failed). The scale's text lies beside its arrows (the up-down took a NumericUpDown's width and
-		/// covered it).
+		/// covered it). The grid paints the layers' names (its columns, sized by Strip's screen scale, were 0 wide).
 		/// </summary>
 		[Fact]
 		public void TheSetLayerPageListsTheDrawingsLayersAndTakesAScaleAndWeight()
@@ -371,6 +371,14 @@ namespace tests.p006
 				com.renvonix.engineering.ui.DoubleEdit scale = (com.renvonix.engineering.ui.DoubleEdit)Field(page, "scaleEdit");
 				com.renvonix.engineering.ui.DoubleEdit weight = (com.renvonix.engineering.ui.DoubleEdit)Field(page, "weightEdit");
 				Assert.True(scale.getEditor().getWidth() > 0 && scale.getSpinner().getLeft() >= scale.getEditor().getWidth(), "the scale's text has room beside its arrows");
+				com.renvonix.ui.grid.Grid grid = (com.renvonix.ui.grid.Grid)Field(page, "entityLayerGrid");
+				System.Drawing.Bitmap painted = new System.Drawing.Bitmap(grid.getWidth(), grid.getHeight());
+				grid.getPeer().DrawToBitmap(painted, new System.Drawing.Rectangle(0, 0, painted.Width, painted.Height));
+				bool named = false;
+				for (int x = 0, top = grid.getRow(0).getSize() + grid.getRow(1).getSize(); x < grid.getCol(0).getSize(); x++)
+					for (int y = top; y < top + grid.getRow(2).getSize(); y++)
+						named |= painted.GetPixel(x, y).GetBrightness() < 0.3f;
+				Assert.True(named, "the grid paints the second layer's name");
 				scale.setValue(2.5);
 				scale.onValueChanged(com.ms.wfc.core.Event.EMPTY);
 				weight.setValue(0.35);
