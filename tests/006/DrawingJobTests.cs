@@ -445,5 +445,37 @@ namespace tests.p006
 
 			Assert.NotNull(image.getImage());
 		}
+
+		/// <summary>
+		/// A DWG drawn in millimetres imported as IMPORT_FILE imports it with FEET picked on its units page: the dimension's
+		/// text, 3 units high, is 3 feet high (a font of thousands of points), and the drawing's scene makes its picture
+		/// (SceneBuilder's PlainTaggedFieldInstanceAdapter: the text measured, a metafile of its frame, the text drawn into
+		/// it). The WFC stand-in made a bitmap of the whole frame (libgdiplus refused it) and realized the font at its size
+		/// (FreeType refused it and every later text failed, GenericError): Windows records and measures any size.
+		/// </summary>
+		[Fact]
+		public void ADimensionTextImportedInFeetFromAMillimetreDwgIsDrawn()
+		{
+			string path = "C:/" + folder + "/mm.dwg";
+			File.WriteAllText(path, string.Join("\n", "0", "SECTION", "2", "HEADER", "9", "$INSUNITS", "70", "4", "0", "ENDSEC", "0", "SECTION", "2", "TABLES",
+				"0", "TABLE", "2", "LAYER", "0", "LAYER", "2", "0", "70", "0", "62", "7", "6", "CONTINUOUS", "0", "ENDTAB", "0", "ENDSEC",
+				"0", "SECTION", "2", "BLOCKS", "0", "BLOCK", "2", "*U1", "0", "MTEXT", "8", "0", "10", "1", "20", "1", "40", "3", "71", "4", "72", "1", "1", "0.254", "50", "0", "0", "ENDBLK", "0", "ENDSEC",
+				"0", "SECTION", "2", "ENTITIES", "0", "DIMENSION", "8", "0", "70", "0", "1", "<>", "13", "0", "23", "0", "14", "1", "24", "0", "11", "1", "21", "1", "2", "*U1", "0", "ENDSEC", "0", "EOF"));
+			ClientContext client = ClientContext.getSingleton();
+			com.renvonix.engineering.ImportFileOperationOptions feet = new com.renvonix.engineering.ImportFileOperationOptions();
+			feet.setUnit(4);
+			com.renvonix.engineering.ImportFileMediator mediator = new com.renvonix.engineering.ImportFileMediator(client.getUserContext(), client.getUserProfile(), client.getClientDesignSessionFactory(), client.getClientDrawingSessionFactory(), null);
+			IDrawingSession imported = (IDrawingSession)mediator.importFile(new com.renvonix.net.RemoteFile(new java.io.File(path), true, true), feet, new com.renvonix.net.Out(), new string[1]);
+			com.renvonix.engineering.IBlockDefinition sheet = ((IDraftingComponent)((IDrawingWorkspace)imported.getWorkspace()).getOwnedDrawing().getSheets().at(0)).getBlockDefinition();
+			com.renvonix.engineering.TaggedFieldInstance text = (com.renvonix.engineering.TaggedFieldInstance)((com.renvonix.engineering.IBlockInstance)sheet.getInstances().at(0)).getTaggedFieldInstances().at(0);
+			com.renvonix.ui.directX.GeometryCanvas canvas = new com.renvonix.ui.directX.GeometryCanvas();
+			canvas.setSize(new com.ms.wfc.ui.Point(200, 150));
+			canvas.getHandle();
+
+			com.renvonix.engineering.ui.TaggedFieldInstanceAdapter picture = new com.renvonix.engineering.ui.SceneBuilder.TaggedFieldInstanceSponsor.PlainTaggedFieldInstanceAdapter(null, canvas, text, null);
+
+			Assert.True(text.getTextBundle().getFont().getSizeInPoints() > 1000);
+			Assert.Equal(1, picture.getVisualMeshes().size());
+		}
 	}
 }

@@ -30,6 +30,39 @@ namespace com.ms.wfc.ui
 			return value;
 		}
 
+		/// <summary>The most pixels an em of text spans on a device here, the widest surface that cairo draws on: FreeType, under
+		/// libgdiplus, realizes no em of about twice that, and the face then fails every later text of the program
+		/// (GenericError). Windows measures and draws an outline font of any size.</summary>
+		internal const float MaxEmPixels = 32767f;
+
+		/// <summary>The pixels of the em at which libgdiplus realizes <paramref name="font"/> on <paramref name="g"/>: its size on
+		/// the device times the transform's scale, and once more that scale where the transform magnifies.</summary>
+		internal static float emPixels(System.Drawing.Graphics g, System.Drawing.Font font)
+		{
+			using (System.Drawing.Drawing2D.Matrix transform = g.Transform)
+			{
+				float[] m = transform.Elements;
+				float scale = (float)System.Math.Sqrt(System.Math.Abs(m[0] * m[3] - m[1] * m[2]));
+				return (font.Unit == System.Drawing.GraphicsUnit.Pixel ? font.Size : font.SizeInPoints * g.DpiY / 72f) * scale * System.Math.Max(1f, scale);
+			}
+		}
+
+		/// <summary>The text's size as TextRenderer measures it; a font whose em passes MaxEmPixels on <paramref name="g"/> is
+		/// measured at the size that brings it to MaxEmPixels, and the measure scaled back up, as an outline's measures scale.</summary>
+		internal static System.Drawing.Size measureText(System.Drawing.Graphics g, string text, System.Drawing.Font font, System.Drawing.Size proposed, System.Windows.Forms.TextFormatFlags flags)
+		{
+			float k = emPixels(g, font) / MaxEmPixels;
+			if (!(k > 1))
+			{
+				return System.Windows.Forms.TextRenderer.MeasureText(g, text, font, proposed, flags);
+			}
+			using (System.Drawing.Font fitting = new System.Drawing.Font(font.FontFamily, font.Size / k, font.Style, font.Unit))
+			{
+				System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(g, text, fitting, new System.Drawing.Size((int)(proposed.Width / k), (int)(proposed.Height / k)), flags);
+				return new System.Drawing.Size((int)System.Math.Round(size.Width * k), (int)System.Math.Round(size.Height * k));
+			}
+		}
+
 		public virtual string getName()
 		{
 			return value.Name;

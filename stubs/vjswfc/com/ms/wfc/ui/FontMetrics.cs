@@ -34,9 +34,9 @@ namespace com.ms.wfc.ui
 			using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(b))
 			{
 				const string sample = "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-				System.Drawing.Size all = System.Windows.Forms.TextRenderer.MeasureText(g, sample, font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding);
+				System.Drawing.Size all = Font.measureText(g, sample, font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding);
 				averageWidth = (all.Width + sample.Length / 2) / sample.Length;
-				maxWidth = System.Windows.Forms.TextRenderer.MeasureText(g, "W", font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding).Width;
+				maxWidth = Font.measureText(g, "W", font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding).Width;
 			}
 		}
 	}

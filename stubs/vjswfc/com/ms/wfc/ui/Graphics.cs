@@ -553,7 +553,7 @@ namespace com.ms.wfc.ui
 		/// <summary>The size of the text in the current font.</summary>
 		public virtual Point getTextSize(string s)
 		{
-			System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(value, s, font.toSystem(), System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding);
+			System.Drawing.Size size = Font.measureText(value, s, font.toSystem(), System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding);
 			return new Point(size.Width, size.Height);
 		}
 
@@ -626,7 +626,7 @@ namespace com.ms.wfc.ui
 		/// <summary>The size of the text in the current font laid out in <paramref name="width"/> pixels; <paramref name="format"/> takes the Win32 DT_ flags (16 breaks words).</summary>
 		public virtual Point getTextSize(string s, int width, int format)
 		{
-			System.Drawing.Size size = System.Windows.Forms.TextRenderer.MeasureText(value, s, font.toSystem(), new System.Drawing.Size(width, int.MaxValue), (System.Windows.Forms.TextFormatFlags)format | System.Windows.Forms.TextFormatFlags.NoPadding);
+			System.Drawing.Size size = Font.measureText(value, s, font.toSystem(), new System.Drawing.Size(width, int.MaxValue), (System.Windows.Forms.TextFormatFlags)format | System.Windows.Forms.TextFormatFlags.NoPadding);
 			return new Point(size.Width, size.Height);
 		}
 

@@ -4,7 +4,9 @@ namespace com.ms.wfc.ui
 	/// <summary>
 	/// A WFC metafile: a picture recorded by drawing into its Graphics. libgdiplus (Mono) cannot record
 	/// enhanced metafiles, so this one records into a 32-bit bitmap of the metafile's frame, whose
-	/// size is given in HIMETRIC units (0.01 mm) as in WFC and kept at 96 dots per inch.
+	/// size is given in HIMETRIC units (0.01 mm) as in WFC and kept at 96 dots per inch. Windows records
+	/// a frame of any size (a metafile holds drawing commands, not pixels): a frame whose side passes
+	/// MaxSide pixels at 96 dots per inch is kept at the fewer dots per inch that bring it to MaxSide.
 	/// </summary>
 	public class Metafile : Image
 	{
@@ -43,10 +45,15 @@ namespace com.ms.wfc.ui
 			}
 		}
 
+		/// <summary>The longest side of the bitmap recorded into, in pixels (no screen is wider).</summary>
+		private const int MaxSide = 4096;
+
 		public Metafile(Rectangle frame)
 		{
 			this.frame = frame;
-			bitmap = new System.Drawing.Bitmap(System.Math.Max(1, (int)System.Math.Ceiling(frame.width / HimetricPerPixel)), System.Math.Max(1, (int)System.Math.Ceiling(frame.height / HimetricPerPixel)), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			double perPixel = System.Math.Max(HimetricPerPixel, System.Math.Max(frame.width, frame.height) / (double)MaxSide);
+			bitmap = new System.Drawing.Bitmap(System.Math.Max(1, (int)System.Math.Ceiling(frame.width / perPixel)), System.Math.Max(1, (int)System.Math.Ceiling(frame.height / perPixel)), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+			bitmap.SetResolution((float)(2540 / perPixel), (float)(2540 / perPixel));
 		}
 
 		public Metafile(Point size) : this(new Rectangle(0, 0, size.x, size.y)) { }

@@ -338,7 +338,7 @@ namespace com.ms.wfc.win32
 			}
 			lock (measure)
 			{
-				return System.Windows.Forms.TextRenderer.MeasureText(measure, text, font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding | System.Windows.Forms.TextFormatFlags.NoPrefix).Width;
+				return global::com.ms.wfc.ui.Font.measureText(measure, text, font, System.Drawing.Size.Empty, System.Windows.Forms.TextFormatFlags.NoPadding | System.Windows.Forms.TextFormatFlags.NoPrefix).Width;
 			}
 		}
 
@@ -421,6 +421,12 @@ namespace com.ms.wfc.win32
 				return true;
 			}
 			global::com.ms.wfc.ui.Metafile.recordDrawing(s, new System.Drawing.RectangleF(anchor[0].X + (left - x) * scaleX, anchor[0].Y + top * scaleY, width * scaleX, metrics.height * scaleY));
+			// Text whose em passes Font.MaxEmPixels, the widest surface here, is left undrawn: at most a piece of one of its
+			// glyphs would fall on the surface.
+			if (global::com.ms.wfc.ui.Font.emPixels(s, logicalFont) > global::com.ms.wfc.ui.Font.MaxEmPixels)
+			{
+				return true;
+			}
 			System.Drawing.Drawing2D.GraphicsState state = s.Save();
 			try
 			{
