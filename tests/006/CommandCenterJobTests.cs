@@ -48,6 +48,41 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>A progress shown and ended while a menu is open (StatusBarProgress takes and releases the mouse capture, as
+		/// when the start's default part window comes) ends the menu, as the capture's change ends Win32's menu mode: the menu
+		/// stayed open, closed by neither a click outside nor Escape, and its title opened it no more.</summary>
+		[Fact]
+		public void AProgressWhileAMenuIsOpenEndsTheMenu()
+		{
+			tests.p002.ClientRun.Ensure();
+			ExportImportJobTests.Shell shell = new ExportImportJobTests.Shell();
+			try
+			{
+				System.Windows.Forms.Form form = (System.Windows.Forms.Form)shell.getPeer();
+				form.Show();
+				com.ms.wfc.ui.MenuItem file = new com.ms.wfc.ui.MenuItem("FILE", new com.ms.wfc.ui.MenuItem[] { new com.ms.wfc.ui.MenuItem("CLOSE_WINDOW") });
+				shell.getMenu().add(file);
+				int popups = 0;
+				file.toSystem().Popup += (s, e) => popups++;
+				System.Action clickTheFirstMenu = () =>
+				{
+					System.Windows.Forms.Cursor.Position = form.PointToScreen(new System.Drawing.Point(8, -System.Windows.Forms.SystemInformation.MenuHeight / 2));
+					typeof(System.Windows.Forms.Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { System.Windows.Forms.Message.Create(form.Handle, 0xA1, (System.IntPtr)1, System.IntPtr.Zero) });
+				};
+				clickTheFirstMenu();
+				StatusBarProgress progress = new StatusBarProgress(shell);
+				progress.displayProgressItem();
+				progress.internalTerminate();
+				clickTheFirstMenu();
+
+				Assert.Equal(2, popups);
+			}
+			finally
+			{
+				shell.dispose();
+			}
+		}
+
 		[Fact]
 		public void EachNewFileKindAndRecentFileGetsItsOwnCommand()
 		{

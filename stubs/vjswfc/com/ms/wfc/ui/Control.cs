@@ -1474,6 +1474,13 @@ namespace com.ms.wfc.ui
 
 		public virtual void setCapture(bool value)
 		{
+			// Win32 ends a window's menu mode once the mouse capture changes hands or is released; here a form's open menu
+			// holds the capture through its tracker, and would stay open, taking neither clicks nor keys, once that was lost.
+			for (int i = 0; value != peer.Capture && i < WF.Application.OpenForms.Count; i++)
+			{
+				object tracker = typeof(WF.Control).GetProperty("ActiveTracker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(WF.Application.OpenForms[i]);
+				tracker?.GetType().GetMethod("Deactivate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tracker, null);
+			}
 			peer.Capture = value;
 		}
 
