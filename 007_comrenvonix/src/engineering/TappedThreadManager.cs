@@ -32,7 +32,6 @@ namespace com.renvonix.engineering
         /// </summary>
         private static TappedThreadManager instance;
 
-        /// <summary>The manager shared by all callers, made (and its thread table read) on first use.</summary>
         /// <summary>
         /// The length lists start with the hole's depth (-1, the whole hole, as HoleOperation reads
         /// it) and custom (0, a length the user types); then a few lengths, in centimetres.
@@ -57,6 +56,7 @@ namespace com.renvonix.engineering
             return list;
         }
 
+        /// <summary>The manager shared by all callers, made (and its thread table read) on first use.</summary>
         public static TappedThreadManager getInstance()
         {
             lock (typeof(TappedThreadManager))
