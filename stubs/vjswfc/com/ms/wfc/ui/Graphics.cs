@@ -349,7 +349,9 @@ namespace com.ms.wfc.ui
 			{
 				transform.TransformPoints(corner);
 			}
-			Metafile.recordDrawing(value, new System.Drawing.RectangleF(corner[0].X, corner[0].Y, image.toSystem().Width, image.toSystem().Height));
+			// One look at the System.Drawing image: a transparent bitmap keys out what its graphics drew at each (Bitmap.toSystem).
+			System.Drawing.Image img = image.toSystem();
+			Metafile.recordDrawing(value, new System.Drawing.RectangleF(corner[0].X, corner[0].Y, img.Width, img.Height));
 			if (rop == RasterOp.TARGET)
 			{
 				return;
@@ -364,12 +366,11 @@ namespace com.ms.wfc.ui
 				using (System.Drawing.Imaging.ImageAttributes a = new System.Drawing.Imaging.ImageAttributes())
 				{
 					a.SetColorMatrix(m);
-					System.Drawing.Image img = image.toSystem();
 					value.DrawImage(img, new System.Drawing.Rectangle(p.x, p.y, img.Width, img.Height), 0, 0, img.Width, img.Height, System.Drawing.GraphicsUnit.Pixel, a);
 				}
 				return;
 			}
-			value.DrawImageUnscaled(image.toSystem(), p.x, p.y);
+			value.DrawImageUnscaled(img, p.x, p.y);
 		}
 
 		/// <summary>A handle of this graphics (its "device context") in the stand-in's handle table (com.ms.wfc.win32.Windows).</summary>
