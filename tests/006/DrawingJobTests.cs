@@ -98,6 +98,26 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// COMMANDCENTER_OPEN_DESIGN's open dialog (OpenDialogHelper) takes a picked drawing saved under its part's
+		/// name, in the part's folder, as the drawing's item, not as the part's that the same name also names.
+		/// </summary>
+		[Fact]
+		public void ADrawingPickedUnderItsPartsNameInTheOpenDialogIsTheDrawing()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DesignContext partContext = new DesignContext();
+			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			Save(partContext, "Bracket");
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Bracket", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			RepositoryVersionReference drawing = Save(context, "Bracket");
+
+			com.renvonix.ui.OpenDialogHelper helper = new com.renvonix.ui.OpenDialogHelper(null, null);
+			System.Collections.ArrayList picked = (System.Collections.ArrayList)typeof(com.renvonix.ui.OpenDialogHelper).GetMethod("getRvrList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(helper, new object[] { new string[] { @"C:\" + folder + @"\Bracket.AD_DRW" } });
+			Assert.Equal(drawing, picked[0]);
+		}
+
+		/// <summary>
 		/// A dimension as SKETCH_QUICK_DIMENSION makes it on a line of a view (QuickDimensionPlugin's single-axis pick):
 		/// the drafting context switched to the view under the cursor, the view's projected segment made a primitive,
 		/// a parallel dimension between the primitive's end points committed in a change transaction; the saved

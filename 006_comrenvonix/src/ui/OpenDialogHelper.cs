@@ -165,7 +165,10 @@ namespace com.renvonix.ui
 			System.Collections.ArrayList references = new System.Collections.ArrayList();
 			for (int i = 0; i < fileNames.Length; i++)
 			{
-				com.renvonix.repository.ItemThumbnail item = com.renvonix.repository.client.RepositoryContext.getSingleton().getItemFromRepo(RepositoryReference.createReferenceFromFilePath(fileNames[i]));
+				// The path's reference has no item type; the file's kind is its extension's, as a part and its drawing may share a name.
+				RepositoryReference reference = RepositoryReference.createReferenceFromFilePath(fileNames[i]);
+				reference.setItemType(RepositoryReference.getRenvonixFileTypeFromExtension(Path.GetExtension(fileNames[i])));
+				com.renvonix.repository.ItemThumbnail item = com.renvonix.repository.client.RepositoryContext.getSingleton().getItemFromRepo(reference);
 				references.Add(new RepositoryVersionReference(item.getRepositoryReference(), item.getCurrentVersionID()));
 			}
 			return references;
