@@ -313,6 +313,28 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// OPEN_REPOSITORY_BROWSER: the browser, made as ClientShell.activateRepositoryBrowser makes it, shows its folder
+		/// tree with a width to click in (it was made with no split, which the split viewer reads as 0 per cent).
+		/// </summary>
+		[Fact]
+		public void TheRepositoryBrowsersFolderTreeHasAWidth()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.renvonix.repository.app.RepositoryBrowser browser = new com.renvonix.repository.app.RepositoryBrowser(null);
+			try
+			{
+				browser.show();
+				System.Windows.Forms.Application.DoEvents();
+				com.ms.wfc.ui.TreeView tree = ((RepositoryFolderViewer)Field(browser, "folderViewer")).getTree();
+				Assert.True(tree.getWidth() > 100, "folder tree " + tree.getBounds());
+			}
+			finally
+			{
+				browser.dispose();
+			}
+		}
+
 		/// <summary>The design saved into the folder as SaveWorkspaceCommand saves it; answers its version.</summary>
 		private static RepositoryVersionReference Saved(com.renvonix.design.client.DesignContext design, string name, string folder)
 		{

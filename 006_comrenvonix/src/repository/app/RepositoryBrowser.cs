@@ -24,13 +24,14 @@ namespace com.renvonix.repository.app
 		{
 		}
 		/// <summary>
-		/// Builds the window around the two panes: the folder viewer on the left, the item viewer
-		/// as the main control; their selection, key and focus events drive the browser.
+		/// Builds the window around the two panes: the folder viewer on the left, 200 pixels wide as
+		/// the editors' trees, the item viewer as the main control; their selection, key and focus
+		/// events drive the browser.
 		/// </summary>
 		public RepositoryBrowser(com.renvonix.repository.ui.RepositoryFolderViewer folderViewer,
 			com.renvonix.repository.ui.RepositoryItemViewer itemViewer,
 			com.renvonix.utils.IBusyBodyContextObject busyBodyContextObject) :
-			base(itemViewer, new com.ms.wfc.ui.Control[] { folderViewer }, null)
+			base(itemViewer, new com.ms.wfc.ui.Control[] { folderViewer }, new com.renvonix.ui.StandardBrowser.CreationProperties(200))
 		{
 			this.folderViewer = folderViewer;
 			this.itemViewer = itemViewer;
