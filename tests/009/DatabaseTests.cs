@@ -189,6 +189,20 @@ namespace tests.p009
 		}
 
 		[Fact]
+		public void AnIntColumnIsReadBackAsALongWhenTheDatabaseIsOpenedAgain()
+		{
+			string db;
+			DatabaseConnection connection = NewPartsDatabase(out db);
+			connection.execute("CREATE TABLE items (row_id INT, name TEXT(50))");
+			connection.execute("INSERT INTO items (row_id, name) VALUES (7, 'bolt')");
+			connection.close();
+
+			connection = Database.newConnection(db, true);
+			Assert.Equal(new java.lang.Long(7), connection.execute("SELECT row_id FROM items").getRow(0).getField(0));
+			connection.close();
+		}
+
+		[Fact]
 		public void UniqueColumnRefusesASecondEqualValue()
 		{
 			string db;

@@ -108,12 +108,13 @@ public class CreateTableCommand : SQLCommand {
                 break;
             case STATE_COLUMN_NAME:
                 switch(keyword.enumValue) {
-                    // VARCHAR, INT and CHAR all map to TYPE_CHAR, so INT columns are stored as
-                    // character data.
                     case Keyword.VARCHAR:
-                    case Keyword.INT:
                     case Keyword.TEXT:
                         currentColumnType = ColumnDefinition.TYPE_STRING;
+                        state = STATE_COLUMN_TYPE;
+                        break;
+                    case Keyword.INT:
+                        currentColumnType = ColumnDefinition.TYPE_LONG;
                         state = STATE_COLUMN_TYPE;
                         break;
                     case Keyword.UNIQUEIDENTIFIER:
