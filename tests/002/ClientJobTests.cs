@@ -34,7 +34,13 @@ namespace tests.p002
 					{
 						Call(client, "runSignIn");
 					}
+					// The start loads the user's local repositories under a licence that lets the
+					// user create them: the licence state is set for the start by the test alone.
+					System.Reflection.FieldInfo features = typeof(ClientContext).GetField("featureEnabler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+					object licence = features.GetValue(client);
+					features.SetValue(client, new RepositoryFeatures());
 					Call(client, "runLaunch");
+					features.SetValue(client, licence);
 				}
 				return ClientContext.getSingleton();
 			}
@@ -63,6 +69,11 @@ namespace tests.p002
 			{
 				throw e.InnerException;
 			}
+		}
+
+		private sealed class RepositoryFeatures : com.renvonix.admin.LicenseFeatureAdapter
+		{
+			public override bool getMayCreateRepositories() { return true; }
 		}
 
 		private sealed class OfflineHost : IApplicationHost
@@ -141,6 +152,23 @@ namespace tests.p002
 		}
 
 		[Fact]
+		public void TheStartMakesTheUsersRegistryAndLoadsItsDefaultRepository()
+		{
+			ClientContext client = ClientRun.Ensure();
+			RepositoryContext repositories = RepositoryContext.getSingleton();
+			repositories.onClientInitialized();
+
+			Assert.True(repositories.getRepositoryRegistryFileForCurrentUser().exists());
+			com.fenvovio.jgl.Sequence active = repositories.getActiveRepositories(true);
+			bool listed = false;
+			for (int i = 0; i < active.size(); i++)
+			{
+				listed |= ((DesignRepositoryThumbnail)active.at(i)).getIdentifier().name == client.getUserContext().getUser().getNonLocalizedUserName();
+			}
+			Assert.True(listed);
+		}
+
+		[Fact]
 		public void AFileDepositedInALocalRepositoryIsWithdrawnAsItWasPut()
 		{
 			ClientContext client = ClientRun.Ensure();
@@ -148,13 +176,6 @@ namespace tests.p002
 			RepositoryContext repositories = RepositoryContext.getSingleton();
 			string location = Path.Combine(Path.GetTempPath(), "p002-repos-" + System.Guid.NewGuid().ToString("N"));
 			string name = "p002-" + System.Guid.NewGuid().ToString("N");
-			// The start makes the user's registry of local repositories (loadLocalRepositories), but only
-			// under a licence that lets the user create repositories: here it is made empty.
-			java.io.File registry = repositories.getRepositoryRegistryFileForCurrentUser();
-			if (!registry.exists())
-			{
-				new RepositoryRegistry().saveToFile(registry);
-			}
 			repositories.createLocalRepository(name, location);
 			repositories.onClientInitialized();
 			DesignRepositoryThumbnail thumbnail = null;

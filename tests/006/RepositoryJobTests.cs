@@ -43,13 +43,7 @@ namespace tests.p006
 				Assert.Equal("C:", directory.getSelectedDrive());
 				Assert.Equal(@"C:\" + folder, page.getPath());
 
-				// As CreateRepositoryCommand does after OK; the start makes the user's registry
-				// only under a licence that lets the user create repositories: here it is made empty.
-				java.io.File registry = repositories.getRepositoryRegistryFileForCurrentUser();
-				if (!registry.exists())
-				{
-					new RepositoryRegistry().saveToFile(registry);
-				}
+				// As CreateRepositoryCommand does after OK.
 				repositories.createLocalRepository(page.getRepositoryName(), page.getPath());
 				repositories.onClientInitialized();
 				com.fenvovio.jgl.Sequence active = repositories.getActiveRepositories(true);
@@ -94,10 +88,6 @@ namespace tests.p006
 				Repositories = RepositoryContext.getSingleton();
 				string name = "p006-" + System.Guid.NewGuid().ToString("N");
 				Directory.CreateDirectory("C:/" + Folder);
-				if (!Repositories.getRepositoryRegistryFileForCurrentUser().exists())
-				{
-					new RepositoryRegistry().saveToFile(Repositories.getRepositoryRegistryFileForCurrentUser());
-				}
 				Repositories.createLocalRepository(name, Path.GetFullPath("C:/" + Folder));
 				Repositories.onClientInitialized();
 				com.fenvovio.jgl.Sequence active = Repositories.getActiveRepositories(true);

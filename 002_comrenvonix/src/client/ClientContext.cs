@@ -1465,6 +1465,15 @@ namespace com.renvonix.client
             this.clientDrawingSessionFactory = (com.renvonix.drawing.IDrawingSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DrawingSessionFactory");
             this.clientDesignSessionFactory = (com.renvonix.design.IDesignSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "DesignSessionFactory");
             this.clientBOMTableSessionFactory = (com.renvonix.BOM.IBOMTableSessionFactory)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "BOMTableSessionFactory");
+            // The local repository service is up: the user's local repositories are loaded under
+            // the host's loading status, whose busy body shows their progress.
+            com.renvonix.utils.IBusyBodyContextObject busyBody = this.applicationHost.setStatus(com.renvonix.client.IApplicationHost.STATUS_LOADING_REPOSITORIES);
+            com.fenvovio.jgl.Sequence failedRepositories = com.renvonix.repository.client.RepositoryContext.getSingleton().loadLocalRepositories((com.renvonix.repository.IRepositoryService)com.renvonix.net.Orb.getSingleton().lookup((com.renvonix.net.PeerEndPoint)null, "RepositoryService"), busyBody);
+            if (failedRepositories.size() > 0)
+            {
+                this.applicationHost.noteLocalRepositoryLoadFailure(failedRepositories);
+            }
+
             this.applicationHost.setStatus(1);
             com.renvonix.utils.ApplicationContext.trace("ClientContext: Ready");
             this.applicationHost.noteStateChange(null);
