@@ -107,6 +107,29 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// Each update of the 3D sketch (SketchXYZListener.updateAll) forces an adapter for every primitive through
+		/// SketchXYZAdapterSponsorFactory's sponsors; the figure sponsor's label factories had lost their initializers,
+		/// so a line clicked in 3D sketch mode stopped every update at a NullReferenceException.
+		/// </summary>
+		[Fact]
+		public void A3DSketchsLineIsAdaptedByTheSketchsSponsors()
+		{
+			IDesignSession session;
+			DesignContext context = NewPart(out session);
+			com.renvonix.design.client.sketchXYZ.SketchXYZContext sketchContext = new com.renvonix.design.client.sketchXYZ.SketchXYZContext(context, true);
+			sketchContext.pushContextNow();
+			com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated sketchSession = (com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)sketchContext.getSession();
+			sketchSession.newLinePrimitive(sketchSession.newReferencePoint(PointXYZ.ORIGIN_XYZ), sketchSession.newReferencePoint(new PointXYZ(0.02, 0.01, 0)), true, false, new EntityHeaderProperties(0, null));
+			com.renvonix.design.app.sketchXYZ.SketchXYZListener listener = (com.renvonix.design.app.sketchXYZ.SketchXYZListener)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.sketchXYZ.SketchXYZListener));
+			typeof(com.renvonix.design.app.sketchXYZ.SketchXYZListener).GetField("context", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(listener, sketchContext);
+			AdapterSelector selector = new AdapterSelector();
+
+			com.renvonix.design.app.sketchXYZ.SketchXYZAdapterSponsorFactory.registerAllSponsors(selector, listener);
+
+			Assert.NotNull(selector.forceAdapter(sketchContext.getDefinition().getNormalPrimitives().front()));
+		}
+
+		/// <summary>
 		/// Sheet metal (FILE > New > Sheet Metal Part, then CMD_INSERT_STOCK's tab page): the part's
 		/// TabMediator takes the selected sketch and its commit applies a tab to the sheet-metal part.
 		/// </summary>

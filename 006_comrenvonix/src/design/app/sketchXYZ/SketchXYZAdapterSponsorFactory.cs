@@ -61,9 +61,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 		}
 
-		private static readonly SponsoredFactory figureXYZLabelFactory;
-		private static readonly SponsoredFactory referenceFigureXYZLabelFactory;
-		private static readonly SponsoredFactory figureUVLabelFactory;
+		private static readonly SponsoredFactory figureXYZLabelFactory = new SponsoredFactory();
+		private static readonly SponsoredFactory referenceFigureXYZLabelFactory = new SponsoredFactory();
+		private static readonly SponsoredFactory figureUVLabelFactory = new SponsoredFactory();
 
 
 		/// <summary>
