@@ -55,8 +55,35 @@ namespace tests.p002
 		/// </summary>
 		public static void AwaitNotifications(object session)
 		{
+			Notifications(session).waitUntilDone();
+		}
+
+		/// <summary>
+		/// Runs one step of an editor (a mediator's activation, a value typed on its page, its OK) as
+		/// the client's UI thread takes it: UIThreadNegotiator posts the notifications that the step
+		/// raises to the thread's next message, so they reach the contexts after the step, never while
+		/// it runs. The queue is held during the step, then waited for.
+		/// </summary>
+		public static void Step(object session, System.Action step)
+		{
+			RunnableQueue notifications = Notifications(session);
+			notifications.waitUntilDone();
+			notifications.enable(false);
+			try
+			{
+				step();
+			}
+			finally
+			{
+				notifications.enable(true);
+			}
+			notifications.waitUntilDone();
+		}
+
+		private static RunnableQueue Notifications(object session)
+		{
 			object agent = ((com.renvonix.net.collaboration.ReplicatingSession)Orb.getSingleton().narrow((IRemote)session)).getCollaborationSessionAgent();
-			((RunnableQueue)typeof(com.renvonix.net.collaboration.CollaborationSessionAgent).GetField("threadNegotiator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(agent)).waitUntilDone();
+			return (RunnableQueue)typeof(com.renvonix.net.collaboration.CollaborationSessionAgent).GetField("threadNegotiator", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(agent);
 		}
 
 		private static object Call(ClientContext client, string method)

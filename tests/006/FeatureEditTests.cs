@@ -31,16 +31,19 @@ namespace tests.p006
 			sketchSession.commit();
 			tests.p002.ClientRun.AwaitNotifications(session);
 			ExtrudeSketchMediator extrude = (ExtrudeSketchMediator)context.getExtrudeSketchMediator();
-			extrude.activate();
-			context.clearSelection();
-			context.select(design.getSketches().front());
-			extrude.setDepth(new java.lang.Double(0.01));
-			extrude.commit();
+			tests.p002.ClientRun.Step(session, () =>
+			{
+				extrude.activate();
+				context.clearSelection();
+				context.select(design.getSketches().front());
+			});
+			tests.p002.ClientRun.Step(session, () => extrude.setDepth(new java.lang.Double(0.01)));
+			tests.p002.ClientRun.Step(session, extrude.commit);
 			Assert.Equal(0.01, ((IDesignPart)design).getSolidBody().getExtents().upper.z, 9);
 
-			extrude.setCurrentOperation(((IDesignState)session.getAllStates().back()).getOperation());
-			extrude.setDepth(new java.lang.Double(0.025));
-			extrude.commit();
+			tests.p002.ClientRun.Step(session, () => extrude.setCurrentOperation(((IDesignState)session.getAllStates().back()).getOperation()));
+			tests.p002.ClientRun.Step(session, () => extrude.setDepth(new java.lang.Double(0.025)));
+			tests.p002.ClientRun.Step(session, extrude.commit);
 
 			Assert.Equal(1, session.getAllStates().size());
 			Assert.Equal(0.025, ((IDesignPart)design).getSolidBody().getExtents().upper.z, 9);
