@@ -305,12 +305,15 @@ namespace tests.p006
 
 		/// <summary>
 		/// OPEN_REPOSITORY_BROWSER: the browser, made as ClientShell.activateRepositoryBrowser makes it, shows its folder
-		/// tree with a width to click in (it was made with no split, which the split viewer reads as 0 per cent).
+		/// tree with a width to click in (it was made with no split, which the split viewer reads as 0 per cent), and
+		/// in it the repositories that the start loaded.
 		/// </summary>
 		[Fact]
-		public void TheRepositoryBrowsersFolderTreeHasAWidth()
+		public void TheRepositoryBrowsersFolderTreeHasAWidthAndTheLoadedRepositories()
 		{
 			tests.p002.ClientRun.Ensure();
+			RepositoryContext.getSingleton().onClientInitialized();
+			RepositoryContext.getSingleton().getActiveRepositories(true);
 			com.renvonix.repository.app.RepositoryBrowser browser = new com.renvonix.repository.app.RepositoryBrowser(null);
 			try
 			{
@@ -318,6 +321,7 @@ namespace tests.p006
 				System.Windows.Forms.Application.DoEvents();
 				com.ms.wfc.ui.TreeView tree = ((RepositoryFolderViewer)Field(browser, "folderViewer")).getTree();
 				Assert.True(tree.getWidth() > 100, "folder tree " + tree.getBounds());
+				Assert.NotEqual(0, tree.getNodeCount());
 			}
 			finally
 			{

@@ -53,6 +53,9 @@ namespace com.renvonix.repository.app
 			itemViewer.addOnItemGotFocus(new com.ms.wfc.core.EventHandler(this, "onControlGotFocus"));
 			itemViewer.addOnKeyUpInList(new com.ms.wfc.ui.KeyEventHandler(this, "onRepoKeyUp"));
 			buildAll(busyBodyContextObject);
+			// The tree starts with the repositories already loaded, as the pages around a folder
+			// viewer fill theirs; later ones come through the context's folder events.
+			folderViewer.refresh();
 		}
 		public override bool canSelectAll()
 		{
