@@ -98,7 +98,7 @@ namespace tests.p002
 			}
 		}
 
-		private sealed class RepositoryFeatures : com.renvonix.admin.LicenseFeatureAdapter
+		internal sealed class RepositoryFeatures : com.renvonix.admin.LicenseFeatureAdapter
 		{
 			public override bool getMayCreateRepositories() { return true; }
 		}
@@ -193,6 +193,50 @@ namespace tests.p002
 				listed |= ((DesignRepositoryThumbnail)active.at(i)).getIdentifier().name == client.getUserContext().getUser().getNonLocalizedUserName();
 			}
 			Assert.True(listed);
+		}
+
+		/// <summary>A busy body that shows nothing, kept under itself.</summary>
+		private sealed class Progress : BusyBodyItem, IBusyBodyContextObject
+		{
+			public override void onUpdate() { }
+			public override void onSetProgressText(string text) { }
+			public override void onSetSecondaryText(string text) { }
+			public override void onStart() { }
+			public override void onTerminate() { }
+			public override void onAllowCancel(bool allowCancel) { }
+			public override void onCancel() { }
+			public override void onChangeDisplayAnimation(bool value) { }
+		}
+
+		[Fact]
+		public void TheLoadOfThreeRepositoriesShowsItsProgress()
+		{
+			ClientContext client = ClientRun.Ensure();
+			RepositoryContext repositories = RepositoryContext.getSingleton();
+			java.io.File file = repositories.getRepositoryRegistryFileForCurrentUser();
+			byte[] listed = File.ReadAllBytes(file.getAbsolutePath());
+			// Three repositories whose folders are gone: counted in the load's progress, not opened.
+			RepositoryRegistry registry = new RepositoryRegistry();
+			for (int i = 0; i < 3; i++)
+			{
+				registry.add(new LocalRepositoryInfo(new RepositoryIdentifier(new Guid(), "gone" + i, ""), Path.Combine(Path.GetTempPath(), "p002-gone-" + System.Guid.NewGuid().ToString("N"))));
+			}
+			registry.saveToFile(file);
+			System.Reflection.FieldInfo features = typeof(ClientContext).GetField("featureEnabler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			object licence = features.GetValue(client);
+			features.SetValue(client, new ClientRun.RepositoryFeatures());
+			Progress progress = new Progress();
+			BusyBodyManager.add(progress, progress);
+			try
+			{
+				Assert.Equal(0, repositories.loadLocalRepositories((IRepositoryService)Orb.getSingleton().lookup((PeerEndPoint)null, "RepositoryService"), progress).size());
+			}
+			finally
+			{
+				BusyBodyManager.remove(progress);
+				features.SetValue(client, licence);
+				File.WriteAllBytes(file.getAbsolutePath(), listed);
+			}
 		}
 
 		[Fact]

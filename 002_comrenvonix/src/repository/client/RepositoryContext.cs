@@ -1625,14 +1625,15 @@ public partial class RepositoryContext : IAutoSingleton, IRemoteObserver, IOrbEv
 				//In the busy body, the amount of progress to consume per repository.
 				if (busyBody != null)
 				{
-					// Progress is split evenly by integer division. Three repositories get 33
-					// each, for a total of 99, not 100.
+					// Progress is split evenly by integer division, the remainder going to the
+					// first repository, so that the increments total 100 as the busy body requires.
 					int increment = 100 / repCount;
 					int[] progressArray = new int[repCount];
 					for (int i = 0; i < progressArray.Length; i++)
 					{
 						progressArray[i] = increment;
 					}
+					progressArray[0] += 100 % repCount;
 					BusyBodyManager.start(busyBody, progressArray);
 				}
 				try
