@@ -329,6 +329,44 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// FILE_NEW_REPOSITORY's page, shown over the repository browser, gives the focus back to the browser's folder
+		/// tree when it closes, as Windows gives a closed dialog's owner its activation back: DEPOSIT needs the focus on
+		/// a folder (isFocusOnFolder), and with no window focused a click in the tree did not give it the focus either.
+		/// </summary>
+		[Fact]
+		public void TheFolderTreeHasTheFocusAgainWhenAPageOverTheBrowserCloses()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.renvonix.repository.app.RepositoryBrowser browser = new com.renvonix.repository.app.RepositoryBrowser(null);
+			System.Windows.Forms.Timer cancel = new System.Windows.Forms.Timer();
+			cancel.Tick += (s, e) =>
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+				{
+					if (form.Modal)
+					{
+						form.Close();
+						return;
+					}
+				}
+			};
+			try
+			{
+				browser.show();
+				((RepositoryFolderViewer)Field(browser, "folderViewer")).getTree().focus();
+				Assert.True(browser.isFocusOnFolder());
+				cancel.Start();
+				Assert.Equal(2, new CreateRepositoryPage(null).displayPage(browser));
+				Assert.True(browser.isFocusOnFolder());
+			}
+			finally
+			{
+				cancel.Dispose();
+				browser.dispose();
+			}
+		}
+
 		/// <summary>The design saved into the folder as SaveWorkspaceCommand saves it; answers its version.</summary>
 		private static RepositoryVersionReference Saved(com.renvonix.design.client.DesignContext design, string name, string folder)
 		{

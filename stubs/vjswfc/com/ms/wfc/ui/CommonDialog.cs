@@ -6,12 +6,12 @@ namespace com.ms.wfc.ui
 	{
 		protected abstract System.Windows.Forms.CommonDialog dialog();
 
-		public virtual int showDialog() => (int)dialog().ShowDialog();
+		public virtual int showDialog() => Form.modal(() => dialog().ShowDialog());
 
 		public virtual int showDialog(Control owner)
 		{
 			System.Windows.Forms.IWin32Window w = owner == null ? null : owner.getPeer();
-			return (int)(w == null ? dialog().ShowDialog() : dialog().ShowDialog(w));
+			return Form.modal(() => w == null ? dialog().ShowDialog() : dialog().ShowDialog(w));
 		}
 
 		public virtual void reset() => dialog().Reset();

@@ -285,7 +285,25 @@ namespace com.ms.wfc.ui
 		/// <summary>Shows the form as a modal dialog; the DialogResult (System.Windows.Forms numbering) that ended it.</summary>
 		public virtual int showDialog()
 		{
-			return (int)form().ShowDialog();
+			return modal(() => form().ShowDialog());
+		}
+
+		/// <summary>Shows a modal dialog. Windows activates again the window that was active before it (its owner), whose
+		/// focus goes back to its active control; Mono leaves that to a window manager (XplatUI.Activate), and without one
+		/// no window had the focus after a dialog, nor took it on a click.</summary>
+		internal static int modal(System.Func<WF.DialogResult> show)
+		{
+			WF.Form active = null;
+			foreach (WF.Form f in WF.Application.OpenForms)
+			{
+				if (f.ContainsFocus)
+				{
+					active = f;
+				}
+			}
+			int result = (int)show();
+			active?.Focus();
+			return result;
 		}
 
 		/// <summary>The font size that the layout was made for; System.Windows.Forms scales from its own font.</summary>
@@ -474,7 +492,7 @@ namespace com.ms.wfc.ui
 
 		public virtual int showDialog(Form owner)
 		{
-			return (int)form().ShowDialog(owner == null ? null : owner.getPeer());
+			return modal(() => form().ShowDialog(owner == null ? null : owner.getPeer()));
 		}
 
 	}
