@@ -112,8 +112,7 @@ namespace tests.p006
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Bracket", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			RepositoryVersionReference drawing = Save(context, "Bracket");
 
-			com.renvonix.ui.OpenDialogHelper helper = new com.renvonix.ui.OpenDialogHelper(null, null);
-			System.Collections.ArrayList picked = (System.Collections.ArrayList)typeof(com.renvonix.ui.OpenDialogHelper).GetMethod("getRvrList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(helper, new object[] { new string[] { @"C:\" + folder + @"\Bracket.AD_DRW" } });
+			System.Collections.ArrayList picked = (System.Collections.ArrayList)typeof(com.renvonix.ui.OpenDialogHelper).GetMethod("getRvrList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { new string[] { @"C:\" + folder + @"\Bracket.AD_DRW" } });
 			Assert.Equal(drawing, picked[0]);
 		}
 

@@ -160,7 +160,7 @@ namespace com.renvonix.ui
 		/// <summary>
 		/// The current version of each picked file, in the order picked.
 		/// </summary>
-		private System.Collections.ArrayList getRvrList(System.String[] fileNames)
+		internal static System.Collections.ArrayList getRvrList(System.String[] fileNames)
 		{
 			System.Collections.ArrayList references = new System.Collections.ArrayList();
 			for (int i = 0; i < fileNames.Length; i++)

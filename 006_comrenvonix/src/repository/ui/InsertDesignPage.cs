@@ -321,10 +321,9 @@ namespace com.renvonix.repository.ui
 				}
 				else if (selectedFileNames != null)
 				{
-					for (int i = 0; i < selectedFileNames.Length; i++)
+					foreach (RepositoryVersionReference rvr in OpenDialogHelper.getRvrList(selectedFileNames))
 					{
-						ItemThumbnail item = RepositoryContext.getSingleton().getItemFromRepo(RepositoryReference.createReferenceFromFilePath(selectedFileNames[i]));
-						versions.add(new RepositoryVersionReference(item.getRepositoryReference(), item.getCurrentVersionID()));
+						versions.add(rvr);
 					}
 				}
 				for (int i = 0; i < versions.size(); i++)
