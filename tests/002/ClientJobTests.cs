@@ -36,11 +36,7 @@ namespace tests.p002
 					}
 					// The start loads the user's local repositories under a licence that lets the
 					// user create them: the licence state is set for the start by the test alone.
-					System.Reflection.FieldInfo features = typeof(ClientContext).GetField("featureEnabler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-					object licence = features.GetValue(client);
-					features.SetValue(client, new RepositoryFeatures());
-					Call(client, "runLaunch");
-					features.SetValue(client, licence);
+					MayCreateRepositories(client, () => Call(client, "runLaunch"));
 				}
 				return ClientContext.getSingleton();
 			}
@@ -98,7 +94,23 @@ namespace tests.p002
 			}
 		}
 
-		internal sealed class RepositoryFeatures : com.renvonix.admin.LicenseFeatureAdapter
+		/// <summary>Runs <paramref name="action"/> with the client's licence state letting the user create repositories.</summary>
+		public static void MayCreateRepositories(ClientContext client, System.Action action)
+		{
+			System.Reflection.FieldInfo features = typeof(ClientContext).GetField("featureEnabler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			object licence = features.GetValue(client);
+			features.SetValue(client, new RepositoryFeatures());
+			try
+			{
+				action();
+			}
+			finally
+			{
+				features.SetValue(client, licence);
+			}
+		}
+
+		private sealed class RepositoryFeatures : com.renvonix.admin.LicenseFeatureAdapter
 		{
 			public override bool getMayCreateRepositories() { return true; }
 		}
@@ -195,19 +207,6 @@ namespace tests.p002
 			Assert.True(listed);
 		}
 
-		/// <summary>A busy body that shows nothing, kept under itself.</summary>
-		private sealed class Progress : BusyBodyItem, IBusyBodyContextObject
-		{
-			public override void onUpdate() { }
-			public override void onSetProgressText(string text) { }
-			public override void onSetSecondaryText(string text) { }
-			public override void onStart() { }
-			public override void onTerminate() { }
-			public override void onAllowCancel(bool allowCancel) { }
-			public override void onCancel() { }
-			public override void onChangeDisplayAnimation(bool value) { }
-		}
-
 		[Fact]
 		public void TheLoadOfThreeRepositoriesShowsItsProgress()
 		{
@@ -222,19 +221,15 @@ namespace tests.p002
 				registry.add(new LocalRepositoryInfo(new RepositoryIdentifier(new Guid(), "gone" + i, ""), Path.Combine(Path.GetTempPath(), "p002-gone-" + System.Guid.NewGuid().ToString("N"))));
 			}
 			registry.saveToFile(file);
-			System.Reflection.FieldInfo features = typeof(ClientContext).GetField("featureEnabler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			object licence = features.GetValue(client);
-			features.SetValue(client, new ClientRun.RepositoryFeatures());
-			Progress progress = new Progress();
+			tests.p017.ClientStart.QuietProgress progress = new tests.p017.ClientStart.QuietProgress();
 			BusyBodyManager.add(progress, progress);
 			try
 			{
-				Assert.Equal(0, repositories.loadLocalRepositories((IRepositoryService)Orb.getSingleton().lookup((PeerEndPoint)null, "RepositoryService"), progress).size());
+				ClientRun.MayCreateRepositories(client, () => Assert.Equal(0, repositories.loadLocalRepositories((IRepositoryService)Orb.getSingleton().lookup((PeerEndPoint)null, "RepositoryService"), progress).size()));
 			}
 			finally
 			{
 				BusyBodyManager.remove(progress);
-				features.SetValue(client, licence);
 				File.WriteAllBytes(file.getAbsolutePath(), listed);
 			}
 		}

@@ -33,8 +33,8 @@ namespace tests.p017
 			return Orb.getSingleton().lookup((PeerEndPoint)null, marker);
 		}
 
-		/// <summary>Progress that shows nothing, as a host without a window would.</summary>
-		private sealed class QuietProgress : BusyBodyItem
+		/// <summary>Progress that shows nothing, as a host without a window would; a busy body may be kept under it.</summary>
+		internal sealed class QuietProgress : BusyBodyItem, IBusyBodyContextObject
 		{
 			public override void onUpdate() { }
 			public override void onSetProgressText(string text) { }
