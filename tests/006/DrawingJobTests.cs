@@ -97,12 +97,21 @@ namespace tests.p006
 			Assert.True(text.Contains("BREAK SHARP EDGES"), text);
 		}
 
+		/// <summary>A shell that keeps the version it is asked to open, in place of the editor's window.</summary>
+		internal sealed class OpeningShell : com.renvonix.app.ClientShell
+		{
+			public RepositoryVersionReference opened;
+			public override com.renvonix.utils.ProfilePrototype getProfilePrototype() { return null; }
+			public override void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, RepositoryVersionReference version, bool editMode, bool newWindow) { opened = version; }
+		}
+
 		/// <summary>
 		/// COMMANDCENTER_OPEN_DESIGN's open dialog (OpenDialogHelper) takes a picked drawing saved under its part's
-		/// name, in the part's folder, as the drawing's item, not as the part's that the same name also names.
+		/// name, in the part's folder, as the drawing's item, not as the part's that the same name also names; so does
+		/// the client with the drawing's file handed to it (openFiles runs ClientShell.launchEditor with the files).
 		/// </summary>
 		[Fact]
-		public void ADrawingPickedUnderItsPartsNameInTheOpenDialogIsTheDrawing()
+		public void ADrawingPickedUnderItsPartsNameInTheOpenDialogOrHandedToTheClientIsTheDrawing()
 		{
 			ClientContext client = ClientContext.getSingleton();
 			DesignContext partContext = new DesignContext();
@@ -114,6 +123,11 @@ namespace tests.p006
 
 			System.Collections.ArrayList picked = (System.Collections.ArrayList)typeof(com.renvonix.ui.OpenDialogHelper).GetMethod("getRvrList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, new object[] { new string[] { @"C:\" + folder + @"\Bracket.AD_DRW" } });
 			Assert.Equal(drawing, picked[0]);
+
+			OpeningShell shell = (OpeningShell)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(OpeningShell));
+			System.GC.SuppressFinalize(shell);
+			shell.launchEditor(new string[] { @"C:\" + folder + @"\Bracket.AD_DRW" }, false);
+			Assert.Equal(drawing, shell.opened);
 		}
 
 		/// <summary>

@@ -991,6 +991,7 @@ namespace com.renvonix.app {
         /// </summary>
         public virtual void launchEditor(com.renvonix.utils.IBusyBodyContextObject busyBodyContext, com.renvonix.admin.UserContext userContext, string filePath, bool editMode, bool newWindow) {
             com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(filePath);
+            reference.setItemType(com.renvonix.repository.RepositoryReference.getRenvonixFileTypeFromExtension(System.IO.Path.GetExtension(filePath)));
             com.renvonix.repository.RepositoryVersionReference version = com.renvonix.repository.client.RepositoryContext.getSingleton().getCurrentVersion(reference);
             this.launchEditor(busyBodyContext, version, editMode, newWindow);
         }

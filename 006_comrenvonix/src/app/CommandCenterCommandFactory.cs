@@ -438,6 +438,7 @@ namespace com.renvonix.app
 					{
 						filterIndexForConstituents = dialog.FilterIndex;
 						com.renvonix.repository.RepositoryReference reference = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(dialog.FileName);
+						reference.setItemType(com.renvonix.repository.RepositoryReference.getRenvonixFileTypeFromExtension(System.IO.Path.GetExtension(dialog.FileName)));
 						com.renvonix.repository.ItemThumbnail item = com.renvonix.repository.client.RepositoryContext.getSingleton().getItemFromRepo(reference);
 						new com.renvonix.repository.app.ConstituentsPage(ClientContext.getSingleton().getUserContext(), item).showPage(commandCenter);
 					}

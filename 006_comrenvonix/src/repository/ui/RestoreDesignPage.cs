@@ -329,7 +329,9 @@ namespace com.renvonix.repository.ui
 			if (recoveryIndex >= recoveryListCount)
 				return;
 			String fileName = (String)listOfRvrsToBeRecovered.at(recoveryIndex++);
-			RepositoryVersionReference rvr = RepositoryContext.getSingleton().getCurrentVersion(RepositoryReference.createReferenceFromFilePath(wfc.io.File.combine(restoreFolder, fileName)));
+			RepositoryReference reference = RepositoryReference.createReferenceFromFilePath(wfc.io.File.combine(restoreFolder, fileName));
+			reference.setItemType(RepositoryReference.getRenvonixFileTypeFromExtension(wfc.io.File.getExtension(fileName)));
+			RepositoryVersionReference rvr = RepositoryContext.getSingleton().getCurrentVersion(reference);
 			com.renvonix.app.ClientShell shell = com.renvonix.app.CommandCenter.getSingleton();
 			shell.launchEditor(shell.getBusyBodyContextObject(), rvr, true, true, recoverNext);
 			indexHelper.deleteRestoreIndexItem(fileName);
