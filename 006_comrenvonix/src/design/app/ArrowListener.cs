@@ -14,12 +14,12 @@ namespace com.renvonix.design.app
 {
     public class ArrowListener : DesignListener
     {
-        private static readonly Cursor arrowCursor;
+        private static readonly Cursor arrowCursor = (Cursor) LImage.getLocalizedImage("REF_ARROW_CURSOR");
         
-        private static readonly Cursor moveCursor;
+        private static readonly Cursor moveCursor = (Cursor) LImage.getLocalizedImage("MOVE_REF_ARROW_CURSOR");
 
-        private static readonly Cursor rotateCursor;
-        public static readonly InterestArea PLACE_ARROW;
+        private static readonly Cursor rotateCursor = (Cursor) LImage.getLocalizedImage("ROTATE_REF_ARROW_CURSOR");
+        public static readonly InterestArea PLACE_ARROW = new InterestArea();
 
         /// <summary>
         /// Default arrow axis angle, in degrees.

@@ -48,9 +48,9 @@ namespace com.renvonix.design.app {
         
         private Point minTrackSize;
         
-        private static readonly Color DIALOG_BACKGROUND;
+        private static readonly Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
         
-        private static readonly com.fenvovio.jgl.HashMap defaultMapping;
+        private static readonly com.fenvovio.jgl.HashMap defaultMapping = new com.fenvovio.jgl.HashMap();
         
         /// <summary>
         /// Builds the page for either a browser owner or a plain scene owner. Only browser mode

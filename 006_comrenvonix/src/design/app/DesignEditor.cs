@@ -57,7 +57,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     private bool sketchXYZActive;
     /// <summary>The sketch toolbar mode last applied: true for the 3D sketch toolbar.</summary>
     private bool dnu;
-    private static readonly bool isWin9x;
+    private static readonly bool isWin9x = com.renvonix.os.OSAdapter.getSingleton().isWindows9x();
 
     public DesignEditor(com.renvonix.design.client.DesignContext context, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool tryToSaveOnExit, bool canEdit, com.renvonix.ui.StandardBrowser.CreationProperties creationProps)
                 : this(context, new com.renvonix.design.ui.DesignSceneViewer(), new com.renvonix.design.ui.DesignExplorer(), editorPluginFactory, tryToSaveOnExit, canEdit, creationProps) {

@@ -210,8 +210,8 @@ namespace com.renvonix.design.app
             private EditSketchPage page;
         }
 
-        private static Color DIALOG_COLOR;
-		private static System.String profileID;
+        private static Color DIALOG_COLOR = com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor();
+		private static System.String profileID = com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY + '\\' + "Alert on Edit Sketch";
 
 		private System.Boolean editSelected;
 		private System.Int32 result;

@@ -15,7 +15,7 @@ namespace com.renvonix.design.app {
     /// </summary>
     public class HelixListener : PreviewTopologyListener {
         
-        public static readonly com.renvonix.ui.CursorSponsor lineSponsor;
+        public static readonly com.renvonix.ui.CursorSponsor lineSponsor = new com.renvonix.ui.CursorSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IBlockPrimitive)), "MOVE_CURSOR");
         
         private com.renvonix.design.client.HelixMediator mediator;
         

@@ -44,7 +44,7 @@ namespace com.renvonix.design.app
         private FrameAdapter depthHotSpotFrame = null;
         private MeshAdapter depthHotSpotMesh = null;
         private FactorySponsor depthPointFrameSponsor;
-        private static readonly CursorSponsor depthPointCursorSponsor;
+        private static readonly CursorSponsor depthPointCursorSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(DepthDragPoint)), "MOVE_CURSOR");
         public DepthDragPoint depthDragPoint;
         private bool stopMoveRollover = false;
         private bool setPushPull = false;

@@ -26,9 +26,9 @@ namespace com.renvonix.design.app
  /// </summary>
  public  abstract class PartInstanceListener : DesignListener
  {
-  public static readonly Cursor MOVE_DESIGN_CURSOR;
-  public static readonly Cursor ROTATE_DESIGN_CURSOR;
-  public static readonly Cursor DUPLICATE_DESIGN_CURSOR;
+  public static readonly Cursor MOVE_DESIGN_CURSOR = (Cursor) com.renvonix.executive.locale.LImage.getLocalizedImage("MOVE_CURSOR");
+  public static readonly Cursor ROTATE_DESIGN_CURSOR = (Cursor) com.renvonix.executive.locale.LImage.getLocalizedImage("ROTATE_CURSOR");
+  public static readonly Cursor DUPLICATE_DESIGN_CURSOR = (Cursor) com.renvonix.executive.locale.LImage.getLocalizedImage("INSERTDESIGN_CURSOR");
   private const int TRANSFORM_ROTATION=0;
 
   private const int TRANSFORM_GENERAL=1;

@@ -12,7 +12,7 @@ namespace com.renvonix.design.app
 		private com.renvonix.engineering.ui.EquationDecorator scaleFactorDecoratorX;
 		private com.renvonix.engineering.ui.EquationDecorator scaleFactorDecoratorY;
 		private com.renvonix.engineering.ui.EquationDecorator scaleFactorDecoratorZ;
-		private static int SCALE_FACTOR_PRECISION;
+		private static int SCALE_FACTOR_PRECISION = 3;
 		private com.renvonix.engineering.ui.DoubleEdit scaleFactorEdit;
 		private com.renvonix.ui.FlatLabel scaleFactorLabel;
 		private com.renvonix.engineering.ui.DoubleEdit scaleFactorEditX;

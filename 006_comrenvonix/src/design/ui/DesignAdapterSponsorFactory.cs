@@ -1243,10 +1243,10 @@ namespace com.renvonix.design.ui
 
 		private class DesignConfigurationTreeAdapter : com.renvonix.ui.TreeAdapter
 		{
-			private static readonly int INACTIVE_UNLOCKED_CONFIGURATION_INDEX;
-			private static readonly int INACTIVE_LOCKED_CONFIGURATION_INDEX;
-			private static readonly int INACTIVE_PARTIAL_CONFIGURATION_INDEX;
-			private static readonly int DELETED_CONFIGURATION_INDEX;
+			private static readonly int INACTIVE_UNLOCKED_CONFIGURATION_INDEX = com.renvonix.executive.locale.LInteger.getLocalizedInteger("FEATURE_ICON_INACTIVE_UNLOCKED_CONFIGURATION");
+			private static readonly int INACTIVE_LOCKED_CONFIGURATION_INDEX = com.renvonix.executive.locale.LInteger.getLocalizedInteger("FEATURE_ICON_INACTIVE_LOCKED_CONFIGURATION");
+			private static readonly int INACTIVE_PARTIAL_CONFIGURATION_INDEX = com.renvonix.executive.locale.LInteger.getLocalizedInteger("FEATURE_ICON_INACTIVE_PARTIAL_CONFIGURATION");
+			private static readonly int DELETED_CONFIGURATION_INDEX = com.renvonix.executive.locale.LInteger.getLocalizedInteger("FEATURE_ICON_DELETED_CONFIGURATION");
 
 			/// <summary>
 			/// The extra true passed to the base constructor differs from the other adapters, which

@@ -27,23 +27,23 @@ namespace com.renvonix.design.ui
 /// </summary>
 public class DesignExplorer:ContextExplorer
 {
-	private static readonly int ERROR_OVERLAY_INDEX;
+	private static readonly int ERROR_OVERLAY_INDEX = LInteger.getLocalizedInteger("FEATURE_ICON_ERROR_OVERLAY");
 	private static readonly int SUPPRESS_OVERLAY_INDEX;
-	private static readonly int SUPPRESSED_MATE_INDEX;
-	public static readonly int PART_INDEX;
-	public static readonly int ASSEMBLY_INDEX;
-	public static readonly int SHEETMETAL_PART_INDEX;
-	public static readonly int SUPPRESSED_PART_INDEX;
-	public static readonly int SUPPRESSED_SHEETMETAL_PART_INDEX;
-	public static readonly int SUPPRESSED_ASSEMBLY_INDEX;
-	public static readonly int MISSING_CONFIG_PART_INDEX;
-	public static readonly int MISSING_CONFIG_SHEETMETAL_PART_INDEX;
-	public static readonly int MISSING_CONFIG_ASSEMBLY_INDEX;
-	public static readonly int HIDDEN_PART_INDEX;
-	public static readonly int HIDDEN_SHEETMETAL_PART_INDEX;
-	public static readonly int HIDDEN_ASSEMBLY_INDEX;
-	private static readonly int ROLLED_BACK_ICON_INDEX;
-	private static readonly int ANCHOR_MEMBER_ICON_INDEX;
+	private static readonly int SUPPRESSED_MATE_INDEX = LInteger.getLocalizedInteger("SUPPRESSED_MATE_ICON");
+	public static readonly int PART_INDEX = LInteger.getLocalizedInteger("FEATURE_ICON_PART");
+	public static readonly int ASSEMBLY_INDEX = LInteger.getLocalizedInteger("FEATURE_ICON_ASSEMBLY");
+	public static readonly int SHEETMETAL_PART_INDEX = LInteger.getLocalizedInteger("FEATURE_ICON_SHEET_METAL");
+	public static readonly int SUPPRESSED_PART_INDEX = LInteger.getLocalizedInteger("SUPPRESSED_PART_ICON");
+	public static readonly int SUPPRESSED_SHEETMETAL_PART_INDEX = LInteger.getLocalizedInteger("SUPPRESSED_SHEETMETAL_PART_ICON");
+	public static readonly int SUPPRESSED_ASSEMBLY_INDEX = LInteger.getLocalizedInteger("SUPPRESSED_ASSEMBLY_ICON");
+	public static readonly int MISSING_CONFIG_PART_INDEX = LInteger.getLocalizedInteger("FEATURE_ICON_PART_MISSING_CONFIG");
+	public static readonly int MISSING_CONFIG_SHEETMETAL_PART_INDEX = LInteger.getLocalizedInteger("SHEETMETAL_PART_MISSING_CONFIG_ICON");
+	public static readonly int MISSING_CONFIG_ASSEMBLY_INDEX = LInteger.getLocalizedInteger("FEATURE_ICON_ASSEMBLY_MISSING_CONFIG");
+	public static readonly int HIDDEN_PART_INDEX = LInteger.getLocalizedInteger("HIDDEN_PART_ICON");
+	public static readonly int HIDDEN_SHEETMETAL_PART_INDEX = LInteger.getLocalizedInteger("HIDDEN_SHEETMETAL_PART_ICON");
+	public static readonly int HIDDEN_ASSEMBLY_INDEX = LInteger.getLocalizedInteger("HIDDEN_ASSEMBLY_ICON");
+	private static readonly int ROLLED_BACK_ICON_INDEX = LInteger.getLocalizedInteger("FEATURE_PART_ROLLED_BACK_ICON");
+	private static readonly int ANCHOR_MEMBER_ICON_INDEX = LInteger.getLocalizedInteger("ANCHOR_MEMBER_ICON");
 	private static ImageList images;
 	private static ImageList stateImages;
 	private static Bitmap buffer;

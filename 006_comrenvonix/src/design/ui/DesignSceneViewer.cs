@@ -3057,7 +3057,7 @@ namespace com.renvonix.design.ui
 		public static readonly CursorSponsor arrowCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.collaboration.ParticipantArrow)), "trail_arrows");
 		public static readonly CursorSponsor annotationCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), "trail_annotations");
 		public static readonly CursorSponsor redlineCursorSponsor = new CursorSponsor (java.lang.Class.FromType(typeof(com.renvonix.engineering.IRedlineHolder)), "trail_annotations");
-		public static readonly Image focusIndicatorImage;
+		public static readonly Image focusIndicatorImage = LImage.getLocalizedImage("FOCUS_ARROW_ICON");
 
 		/// <summary>
 		/// FeatureCursorSponsor chooses the cursor image for each instance (newInstance).

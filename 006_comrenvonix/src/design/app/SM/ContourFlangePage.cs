@@ -21,8 +21,8 @@ namespace com.renvonix.design.app.SM
    /// </summary>
    public class ContourFlangePage : StandardPage
    {
-      private static readonly System.String TO_DEPTH;
-      private static readonly System.String MID_PLANE;
+      private static readonly System.String TO_DEPTH = LString.getLocalizedString("EXTRUDE_TO_DEPTH");
+      private static readonly System.String MID_PLANE = LString.getLocalizedString("EXTRUDE_MID_PLANE");
       
       /// <summary>
       /// Mediator depth-type values. The combo items are listed in the same order, so the two

@@ -37,7 +37,7 @@ namespace com.renvonix.design.app.sketchXYZ
         /// Interest area used while the spline is being committed. It is set before submitSpline so
         /// hints and state show the commit step.
         /// </summary>
-        public static InterestArea COMMIT_SPLINE;
+        public static InterestArea COMMIT_SPLINE = new InterestArea();
         public Sequence previewSymbols;
         public Sequence previewPointFrames;
 

@@ -16,9 +16,9 @@ namespace com.renvonix.design.app.sketchXYZ
     /// </summary>
     public class CoincidentConstraintXYZPlugin : ConstraintXYZPlugin
     {
-        private static readonly InterestArea PICK_FIRST;
-        private static readonly InterestArea PICK_SECOND;
-        private static readonly InterestArea PICK_POINT;
+        private static readonly InterestArea PICK_FIRST = new InterestArea();
+        private static readonly InterestArea PICK_SECOND = new InterestArea();
+        private static readonly InterestArea PICK_POINT = new InterestArea();
 
         public override bool reInitialize()
         {

@@ -9,9 +9,9 @@ namespace com.renvonix.design.app.sketchXYZ
 	public class CollinearConstraintXYZPlugin : ConstraintXYZPlugin
 	{
 		
-		private static readonly com.renvonix.utils.InterestArea PICK_FIRST;
-		private static readonly com.renvonix.utils.InterestArea PICK_SECOND;
-		private static readonly com.renvonix.utils.InterestArea PICK_NEXT;
+		private static readonly com.renvonix.utils.InterestArea PICK_FIRST = new com.renvonix.utils.InterestArea();
+		private static readonly com.renvonix.utils.InterestArea PICK_SECOND = new com.renvonix.utils.InterestArea();
+		private static readonly com.renvonix.utils.InterestArea PICK_NEXT = new com.renvonix.utils.InterestArea();
 
 		public override bool reInitialize()
 		{

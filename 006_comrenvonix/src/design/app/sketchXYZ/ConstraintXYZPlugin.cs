@@ -496,15 +496,15 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		private Sequence projectedEntities = new Array();
 		
-		private static readonly InterestArea GEOMETRY_STATUS_UNDER_DEFINED;
-		private static readonly InterestArea GEOMETRY_STATUS_WELL_DEFINED;
-		private static readonly InterestArea GEOMETRY_STATUS_OVER_DEFINED;
-		private static readonly InterestArea GEOMETRY_STATUS_FIXED;
-		private static readonly InterestArea GEOMETRY_STATUS_FROZEN;
-		private static readonly InterestArea GEOMETRY_STATUS_UNKNOWN;
-		private static readonly InterestArea GEOMETRY_STATUS_NON_ALGEBRAIC;
-		private static readonly InterestArea GEOMETRY_STATUS_NOT_CHANGED;
-		private static readonly InterestArea GEOMETRY_STATUS_NOT_CONSISTENT;
+		private static readonly InterestArea GEOMETRY_STATUS_UNDER_DEFINED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_WELL_DEFINED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_OVER_DEFINED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_FIXED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_FROZEN = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_UNKNOWN = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_NON_ALGEBRAIC = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_NOT_CHANGED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_NOT_CONSISTENT = new InterestArea();
 		
 		private SelectionObserver selectionObserver;
 		

@@ -18,7 +18,7 @@ namespace com.renvonix.design.app.sketchXYZ
 	/// </summary>
 	public class DirectionConstraintXYZPlugin:ConstraintXYZPlugin
 	{
-		private static readonly InterestArea PICK_FIRST;
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
 		
 		public override bool reInitialize()
 		{

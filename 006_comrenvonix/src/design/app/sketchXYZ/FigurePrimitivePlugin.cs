@@ -24,27 +24,27 @@ namespace com.renvonix.design.app.sketchXYZ
 	/// </summary>
 	public abstract class FigurePrimitivePlugin : InferencePlugin
 	{
-		public static readonly InterestArea PICK_POINT;
+		public static readonly InterestArea PICK_POINT = new InterestArea("PICK_POINT");
 
-		public static readonly InterestArea PICK_START_POINT;
+		public static readonly InterestArea PICK_START_POINT = new InterestArea("PICK_START_POINT");
 
-		public static readonly InterestArea PICK_END_POINT;
+		public static readonly InterestArea PICK_END_POINT = new InterestArea("PICK_END_POINT");
 
-		public static readonly InterestArea PICK_RADIUS_POINT;
+		public static readonly InterestArea PICK_RADIUS_POINT = new InterestArea("PICK_RADIUS_POINT");
 
-		public static readonly InterestArea PICK_MAJOR_RADIUS_POINT;
+		public static readonly InterestArea PICK_MAJOR_RADIUS_POINT = new InterestArea("PICK_MAJOR_RADIUS_POINT");
 
-		public static readonly InterestArea PICK_MINOR_RADIUS_POINT;
+		public static readonly InterestArea PICK_MINOR_RADIUS_POINT = new InterestArea("PICK_MINOR_RADIUS_POINT");
 
-		public static readonly InterestArea PICK_CENTER_POINT;
+		public static readonly InterestArea PICK_CENTER_POINT = new InterestArea("PICK_CENTER_POINT");
 
-		public static readonly InterestArea PICK_FIRST_POINT;
+		public static readonly InterestArea PICK_FIRST_POINT = new InterestArea("PICK_FIRST_POINT");
 
-		public static readonly InterestArea PICK_SECOND_POINT;
+		public static readonly InterestArea PICK_SECOND_POINT = new InterestArea("PICK_SECOND_POINT");
 
-		public static readonly InterestArea PICK_THIRD_POINT;
+		public static readonly InterestArea PICK_THIRD_POINT = new InterestArea("PICK_THIRD_POINT");
 
-		public static readonly InterestArea PICK_NEXT_POINT;
+		public static readonly InterestArea PICK_NEXT_POINT = new InterestArea("PICK_NEXT_POINT");
 
 		private bool constructionMode = false;
 

@@ -57,7 +57,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 		}
 
-		public static readonly InterestArea PICK_FILLET_FIGURE;
+		public static readonly InterestArea PICK_FILLET_FIGURE = new InterestArea();
 
 		private FilletXYZMediator mediator;
 

@@ -16,7 +16,7 @@ namespace com.renvonix.design.app.sketchXYZ
 	/// </summary>
 	public class FixedConstraintXYZPlugin : ConstraintXYZPlugin
 	{
-		private static readonly InterestArea PICK_FIRST;
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
 
 		/// <summary>
 		/// It always goes back to the first-pick state, so the tool can be reused for another set

@@ -338,8 +338,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			return s;
 		}
 
-		private static readonly InterestArea PICK_START_VECTOR;
-		private static readonly InterestArea PICK_END_VECTOR;
+		private static readonly InterestArea PICK_START_VECTOR = new InterestArea();
+		private static readonly InterestArea PICK_END_VECTOR = new InterestArea();
 		private com.renvonix.geometry.VectorXYZ slopeAtStart;
 		private com.renvonix.geometry.VectorXYZ slopeAtEnd;
 		private int nCurrentInterpolationPoints;

@@ -92,9 +92,9 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 		}
 
-		public static readonly InterestArea PICK_DRAG_DIMENSION;
-		public static readonly InterestArea PICK_DRAG_MOVEOBJECT;
-		public static readonly InterestArea PICK_OBJECTS;
+		public static readonly InterestArea PICK_DRAG_DIMENSION = new InterestArea();
+		public static readonly InterestArea PICK_DRAG_MOVEOBJECT = new InterestArea();
+		public static readonly InterestArea PICK_OBJECTS = new InterestArea();
 		public static readonly InterestArea PICK_DRAG_SELECT;
 
 		/// <summary>

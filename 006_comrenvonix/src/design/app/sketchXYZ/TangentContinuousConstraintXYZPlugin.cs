@@ -10,8 +10,8 @@ namespace com.renvonix.design.app.sketchXYZ
 	/// </summary>
 	public class TangentContinuousConstraintXYZPlugin : com.renvonix.design.app.sketchXYZ.ConstraintXYZPlugin
 	{
-		private static readonly com.renvonix.utils.InterestArea PICK_FIRST;
-		private static readonly com.renvonix.utils.InterestArea PICK_SECOND;
+		private static readonly com.renvonix.utils.InterestArea PICK_FIRST = new com.renvonix.utils.InterestArea();
+		private static readonly com.renvonix.utils.InterestArea PICK_SECOND = new com.renvonix.utils.InterestArea();
 		/// <summary>
 		/// Every restart goes back to waiting for the first curve.
 		/// </summary>
