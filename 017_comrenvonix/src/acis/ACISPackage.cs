@@ -14,7 +14,7 @@ namespace com.renvonix.acis
 	public sealed class ACISPackage : com.renvonix.utils.Package, IAutoSingleton
 	{
 		private ComHost host;
-		private static HashMap errorMessages;
+		private static HashMap errorMessages = new HashMap();
 		private static ACISPackage singleton;
 		private static IACISContext context;
 		private static SMACISCONTEXTSERVERLib.ISMACISContext sheetMetalContext;

@@ -26,7 +26,7 @@ namespace com.renvonix.dcm
 		/// <summary>
 		/// Tolerance used for parallel-axis tests, fillet denominators and the constant-term check.
 		/// </summary>
-		private static readonly double EPSILON;
+		private static readonly double EPSILON = PointXYZ.EPSILON;
 		private Router startRouter;
 		private Router axisRouter;
 		private Router lineRouter;

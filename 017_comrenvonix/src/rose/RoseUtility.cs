@@ -20,12 +20,12 @@ namespace com.renvonix.rose {
             private com.fenvovio.jgl.Sequence weights;
             private bool closed;
             private bool selfIntersected;
-            public static String PIECEWISE_BEZIER_KNOTS;
-            public static String UNIFORM_KNOTS;
-            public static String QUASI_UNIFORM_KNOTS;
-            public static String CIRCULAR_ARC;
-            public static String ELLIPTIC_ARC;
-            public static String UNSPECIFIED;
+            public static String PIECEWISE_BEZIER_KNOTS = "piecewise_bezier_knots";
+            public static String UNIFORM_KNOTS = "uniform_knots";
+            public static String QUASI_UNIFORM_KNOTS = "quasi_uniform_knots";
+            public static String CIRCULAR_ARC = "circular_arc";
+            public static String ELLIPTIC_ARC = "elliptic_arc";
+            public static String UNSPECIFIED = "unspecified";
             /// <summary>
             /// The multiplicity sequence comes before the knot sequence in this argument list. Keep
             /// that order when calling, because both are untyped Sequences and swapping them would
@@ -128,12 +128,12 @@ namespace com.renvonix.rose {
             private com.fenvovio.jgl.Sequence weights;
             private bool closed;
             private bool selfIntersected;
-            public static String PIECEWISE_BEZIER_KNOTS;
-            public static String UNIFORM_KNOTS;
-            public static String QUASI_UNIFORM_KNOTS;
-            public static String CIRCULAR_ARC;
-            public static String ELLIPTIC_ARC;
-            public static String UNSPECIFIED;
+            public static String PIECEWISE_BEZIER_KNOTS = "piecewise_bezier_knots";
+            public static String UNIFORM_KNOTS = "uniform_knots";
+            public static String QUASI_UNIFORM_KNOTS = "quasi_uniform_knots";
+            public static String CIRCULAR_ARC = "circular_arc";
+            public static String ELLIPTIC_ARC = "elliptic_arc";
+            public static String UNSPECIFIED = "unspecified";
             /// <summary>
             /// The multiplicity sequence precedes the knot sequence here too. closed and
             /// selfIntersected default to false until they are set.

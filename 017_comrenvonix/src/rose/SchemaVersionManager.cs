@@ -37,7 +37,7 @@ namespace com.renvonix.rose
         private bool avb;
         private int[] schemaList;
         private bool supportIntermediateBuilds;
-        private static readonly int[] SUPPORTED_BUILDS;
+        private static readonly int[] SUPPORTED_BUILDS = new int[0];
 
         /// <summary>
         /// Picks the schema and conversion sponsors for a design file whose header version is

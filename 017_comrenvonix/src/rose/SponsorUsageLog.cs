@@ -10,13 +10,13 @@ namespace com.renvonix.rose {
         /// Sponsor classes that have exported at least once; it is static, so it spans every
         /// converter and file in the process.
         /// </summary>
-        private static com.fenvovio.jgl.Set usedExportSponsors;
+        private static com.fenvovio.jgl.Set usedExportSponsors = new com.fenvovio.jgl.HashSet();
 
         /// <summary>
         /// Sponsor classes that have imported at least once, kept for the whole process like the
         /// export set.
         /// </summary>
-        private static com.fenvovio.jgl.Set usedImportSponsors;
+        private static com.fenvovio.jgl.Set usedImportSponsors = new com.fenvovio.jgl.HashSet();
 
         /// <summary>
         /// Lists the sponsors whose export flag is set, adds their classes to the session set and

@@ -61,11 +61,11 @@ namespace com.renvonix.BOM.server
 
 		private int constituentsChanged = UNINITIALIZED;
 
-		private static int UNINITIALIZED;
+		private static int UNINITIALIZED = -1;
 
-		private static int TRUE;
+		private static int TRUE = 1;
 
-		private static int FALSE;
+		private static int FALSE = 0;
 
 		private readonly BinaryPredicate dateSortPredicate;
 
@@ -1010,8 +1010,8 @@ namespace com.renvonix.BOM.server
 
 		/// <summary>
 		/// The answer is cached in anyConstituentsObsolete as a three-state int, so the traversal
-		/// runs only on the first call. Nothing in this class resets the field to UNINITIALIZED, so
-		/// later changes do not show up through this method.
+		/// runs only on the first call after the table is made or updated (update resets the field
+		/// to UNINITIALIZED).
 		/// </summary>
 		[JavaFlags(4)]
 		public virtual bool anyConstituentsUnreplaced()

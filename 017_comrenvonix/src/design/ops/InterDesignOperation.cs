@@ -5,7 +5,7 @@ namespace com.renvonix.design.ops{
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/design/IInterDesignOperation;")]
 	public abstract class InterDesignOperation : DesignMateOperation, IInterDesignOperation
 	{		
-		public  static int INTERDESIGNTYPE;
+		public  static int INTERDESIGNTYPE = com.renvonix.design.IRenvonixMatingsConstants.INTERDESIGN;
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public com.fenvovio.jgl.Sequence allFigures = null;

@@ -9,7 +9,7 @@ namespace com.renvonix.design.ops
 	/// </summary>
 	public class LinearPatternOperation : PatternOperation, ILinearPatternOperation
 	{
-		private static readonly com.renvonix.geometry.VectorXYZ NO_VECTOR;
+		private static readonly com.renvonix.geometry.VectorXYZ NO_VECTOR = new com.renvonix.geometry.VectorXYZ(0.0, 0.0, 0.0);
 		private com.renvonix.parametrics.server.DoubleParameter patternSpacing1;
 		private com.renvonix.parametrics.server.DoubleParameter patternSpacing2;
 		private com.renvonix.parametrics.server.IntegerParameter patternCount1;

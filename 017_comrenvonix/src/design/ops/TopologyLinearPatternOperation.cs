@@ -17,7 +17,7 @@ using com.ms.vjsharp.cor;
 [JavaInterfaces("1;com/renvonix/design/ITopologyLinearPatternOperation;")]
 public class TopologyLinearPatternOperation : TopologyPatternOperation, ITopologyLinearPatternOperation
 {
-    private static readonly VectorXYZ NO_VECTOR;
+    private static readonly VectorXYZ NO_VECTOR = new VectorXYZ(0.0, 0.0, 0.0);
     private DoubleParameter patternSpacing1;
     private DoubleParameter patternSpacing2;
     private IntegerParameter patternCount1;

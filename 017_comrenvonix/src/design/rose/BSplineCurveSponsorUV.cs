@@ -54,7 +54,7 @@ namespace com.renvonix.design.rose
         }
 
         // help functions
-        private static double tol;
+        private static double tol = PointXYZ.EPSILON;
         
         /// <summary>
         /// Boxes each double as java.lang.Double for the JGL sequences that NurbCurveUV takes.

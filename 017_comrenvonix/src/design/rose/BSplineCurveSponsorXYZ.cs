@@ -54,7 +54,7 @@ namespace com.renvonix.design.rose
         }
 
         // help functions
-        private static double tol;
+        private static double tol = PointXYZ.EPSILON;
         
         private static Sequence getArrayFromDoubles(double[] doubles) 
         {

@@ -8,10 +8,9 @@ namespace com.renvonix.design.rose
 	public class BlockPatternCircleShapePatternSponsor:com.renvonix.rose.ConversionSponsor, IReferenceDependent
 	{
 		/// <summary>
-		/// Never assigned in this class, so it keeps the default 0. An exported index of 0 marks
-		/// the pattern point holder, and -1 marks any other holder.
+		/// An exported index of 0 marks the pattern point holder, and -1 marks any other holder.
 		/// </summary>
-		private static int CIRCLE_SHAPE_PATTERN_REFERENCE;
+		private static int CIRCLE_SHAPE_PATTERN_REFERENCE = 0;
 
 		/// <summary>
 		/// Binds CircleShapePattern to the STEP entity type named "CircleShapePattern". Export and
@@ -51,8 +50,8 @@ namespace com.renvonix.design.rose
 			// The dependent must be the CircleShapePattern rebuilt on import, or this cast throws.
 			com.renvonix.engineering.CircleShapePattern thisCircleShape = (com.renvonix.engineering.CircleShapePattern) dependent;
 			int dependentIndex = referenceDependent.getInteger("dependentIndex");
-			// Only the index written for the pattern point holder re-links a dependency. With the
-			// default 0, a stored -1 is skipped.
+			// Only the index written for the pattern point holder re-links a dependency; a stored
+			// -1 is skipped.
 			if (dependentIndex == CIRCLE_SHAPE_PATTERN_REFERENCE)
 			{
 				// The reference must be a ReferencePointUV for this index, or the cast throws.

@@ -8,10 +8,9 @@ namespace com.renvonix.design.rose
 	public class BlockPatternGridXPatternSponsor:com.renvonix.rose.ConversionSponsor, IReferenceDependent
 	{
 		/// <summary>
-		/// Never assigned in this class, so it keeps the default 0. An exported index of 0 marks
-		/// the pattern point holder, and -1 marks any other holder.
+		/// An exported index of 0 marks the pattern point holder, and -1 marks any other holder.
 		/// </summary>
-		private static int GRIDX_SHAPE_PATTERN_REFERENCE;
+		private static int GRIDX_SHAPE_PATTERN_REFERENCE = 0;
 		
 		/// <summary>
 		/// Binds GridXShapePattern to the STEP entity type "GridXShapePattern".

@@ -7,10 +7,9 @@ namespace com.renvonix.design.rose
 	public class BlockPatternGridYPatternSponsor:com.renvonix.rose.ConversionSponsor, IReferenceDependent
 	{
 		/// <summary>
-		/// Never assigned in this class, so it keeps the default 0. An exported index of 0 marks
-		/// the pattern point holder, and -1 marks any other holder.
+		/// An exported index of 0 marks the pattern point holder, and -1 marks any other holder.
 		/// </summary>
-		private static int GRIDY_SHAPE_PATTERN_REFERENCE;
+		private static int GRIDY_SHAPE_PATTERN_REFERENCE = 0;
 		
 		/// <summary>
 		/// Binds GridYShapePattern to the STEP entity type "GridYShapePattern".

@@ -19,10 +19,9 @@ namespace com.renvonix.design.rose
     public class BlockPatternSingleShapePatternSponsor : ConversionSponsor, IReferenceDependent
     {
         /// <summary>
-        /// This field is never assigned here, so it holds 0, which is distinct from the -1 written
-        /// for holders that are not the pattern point.
+        /// 0, distinct from the -1 written for holders that are not the pattern point.
         /// </summary>
-        private static int SINGLE_SHAPE_PATTERN_REFERENCE;
+        private static int SINGLE_SHAPE_PATTERN_REFERENCE = 0;
         
         [JavaFlags(0)]
         public BlockPatternSingleShapePatternSponsor(STEPConverter converter) 

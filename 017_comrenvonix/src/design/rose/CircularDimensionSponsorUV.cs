@@ -20,11 +20,11 @@ namespace com.renvonix.design.rose
 	public class CircularDimensionSponsorUV:DimensionSponsorUV, IReferenceDependentXYZ
 	{
 		/// <summary>
-		/// Left uninitialised, so both indices stay 0 and compare equal; the center branch is
-		/// always taken first when they match.
+		/// Values of the stored dependentIndex: 0 ties the dimension's center to a reference point,
+		/// 1 ties its radius to a reference circle.
 		/// </summary>
-		private static int CENTER_DEPENDENT;
-		private static int RADIUS_DEPENDENT;
+		private static int CENTER_DEPENDENT = 0;
+		private static int RADIUS_DEPENDENT = 1;
 		[JavaFlags(0)]
 		public CircularDimensionSponsorUV(STEPConverter converter):base(converter, java.lang.Class.FromType(typeof(CircularDimensionUV)), "CircularDimension")
 		{

@@ -8,9 +8,9 @@ namespace com.renvonix.design.rose
     /// </summary>
     public class DesignSketchSponsor : ConversionSponsor
     {
-        private static int ADJUST_UNDEFINED;
-        private static int ADJUST_TRUE;
-        private static int ADJUST_FALSE;
+        private static int ADJUST_UNDEFINED = 0;
+        private static int ADJUST_TRUE = 1;
+        private static int ADJUST_FALSE = 2;
 
         public DesignSketchSponsor(STEPConverter converter)
             : base(converter, java.lang.Class.FromType(typeof(com.renvonix.design.server.DesignSketch)), "DesignSketch")

@@ -19,7 +19,7 @@ namespace com.renvonix.design.rose
 	/// </summary>
 	public sealed class DesignStateSponsor : ConversionSponsor
 	{
-		private static com.renvonix.utils.ProductVersion pre50StateVersion;
+		private static com.renvonix.utils.ProductVersion pre50StateVersion = new com.renvonix.utils.ProductVersion("PRODUCTVERSION 4,0,0,4000");
 
 		public DesignStateSponsor(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(DesignState)), "DesignState"){}
 

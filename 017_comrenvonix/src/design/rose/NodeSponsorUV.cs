@@ -16,10 +16,9 @@ namespace com.renvonix.design.rose
 	public sealed class NodeSponsorUV : ConversionSponsor, IReferenceDependent
 	{
 		/// <summary>
-		/// Never assigned, so it holds 0 and a node's own holder is stored as index 0; any other
-		/// holder is stored as -1.
+		/// A node's own holder is stored as index 0; any other holder is stored as -1.
 		/// </summary>
-		private static int NODE_DEPENDENT;
+		private static int NODE_DEPENDENT = 0;
 
 		public NodeSponsorUV(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(NodeUV)), "NodeUV")
 		{

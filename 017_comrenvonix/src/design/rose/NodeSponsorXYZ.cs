@@ -15,10 +15,9 @@ namespace com.renvonix.design.rose
 	public sealed class NodeSponsorXYZ : ConversionSponsor, IReferenceDependentXYZ
 	{
 		/// <summary>
-		/// Never assigned, so it holds 0; the node's own holder is saved as 0 and anything else as
-		/// -1.
+		/// The node's own holder is saved as 0 and anything else as -1.
 		/// </summary>
-		private static int NODE_DEPENDENT;
+		private static int NODE_DEPENDENT = 0;
 
 		public NodeSponsorXYZ(STEPConverter converter) : base(converter, java.lang.Class.FromType(typeof(NodeXYZ)), "NodeXYZ")
 		{

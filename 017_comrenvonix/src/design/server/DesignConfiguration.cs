@@ -13,8 +13,8 @@ namespace com.renvonix.design.server
 	public abstract class DesignConfiguration : com.renvonix.net.collaboration.ReplicatableObject, IDesignConfiguration, com.renvonix.utils.INameHolder, IDesignDeletable
 	{
 		
-		public static int HIDE_FEATURE_COLORS_BIT;
-		public static int USE_PART_COLOR_BIT;
+		public static int HIDE_FEATURE_COLORS_BIT = 1;
+		public static int USE_PART_COLOR_BIT = 2;
 		private java.lang.Integer id;
 		private System.String name;
 		private Design design;

@@ -12,16 +12,13 @@ namespace com.renvonix.design.server
 	/// </summary>
 	public class FaceOperationAssociator : HashMap
 	{
-		/// <summary>
-		/// These statics are never assigned here, so they hold their default values.
-		/// </summary>
-		private static string SEPARATOR;
+		private static string SEPARATOR = ":";
 
-		private static int MEMBER;
+		private static int MEMBER = 0;
 
-		private static int FACE;
+		private static int FACE = 1;
 
-		private static int OPERATION;
+		private static int OPERATION = 2;
 
 		public FaceOperationAssociator()
 		{

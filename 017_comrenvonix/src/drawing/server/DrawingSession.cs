@@ -53,7 +53,7 @@ namespace com.renvonix.drawing.server
         private const double VIEW_TITLE_TEXT_SIZE_FACTOR = 1.33333333;
         private Integer modifiedTemplateDefaultDimStyleId;
         private Sequence pendingNotes;
-        private static readonly int[] EXCLUDE_SECTION_LETTERS;
+        private static readonly int[] EXCLUDE_SECTION_LETTERS = new int[] { 'I', 'O', 'Q' };
         private const int GAP_BETWEEN_VIEWS = 0x19;
         private const string BACK_VIEW = "BACK";
         private const string LEFT_VIEW = "LEFT";

@@ -45,9 +45,9 @@ namespace com.renvonix.drawing.server
 
 		private const int THREAD_PLANE_INDEX = 2;
 
-		private static readonly java.lang.Integer THREAD_MAJOR_FACE_ID;
+		private static readonly java.lang.Integer THREAD_MAJOR_FACE_ID = new java.lang.Integer(0);
 
-		private static readonly java.lang.Integer THREAD_CAP_FACE_ID;
+		private static readonly java.lang.Integer THREAD_CAP_FACE_ID = new java.lang.Integer(1);
 
 		private java.lang.Integer activeConfigurationID;
 

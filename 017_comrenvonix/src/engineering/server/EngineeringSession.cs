@@ -26,7 +26,7 @@ namespace com.renvonix.engineering.server {
     public abstract partial class EngineeringSession : com.renvonix.net.collaboration.ReplicatingSession, IEngineeringSessionServerOnly, IEngineeringSessionObserver {
         [com.ms.vjsharp.cor.JavaFlags(20)]
         public readonly IEngineeringSessionBroker broker;
-        private static readonly int[] INVALID_DATUM_NOTATIONS;
+        private static readonly int[] INVALID_DATUM_NOTATIONS = new int[] { 'I', 'O', 'Q' };
         private HashSet obsoleteVersionSet;
         private HashMap constituentChangeMap;
         private EngineeringSessionFactory sessionFactory;

@@ -19,10 +19,10 @@ namespace com.renvonix.design.rose.v6
 		/// These indices are written on export and compared on import, so both sides must see the
 		/// same values.
 		/// </summary>
-		private static System.Int32 START_AXIS_DEPENDENT;
-		private static System.Int32 END_AXIS_DEPENDENT;
-		private static System.Int32 START_POINT_DEPENDENT;
-		private static System.Int32 END_POINT_DEPENDENT;
+		private static System.Int32 START_AXIS_DEPENDENT = 0;
+		private static System.Int32 END_AXIS_DEPENDENT = 1;
+		private static System.Int32 START_POINT_DEPENDENT = 2;
+		private static System.Int32 END_POINT_DEPENDENT = 3;
 		
 		public AngularDimensionSponsorUVV6(com.renvonix.rose.STEPConverter converter):
 			base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.AngularDimensionUV)), "AngularDimension")

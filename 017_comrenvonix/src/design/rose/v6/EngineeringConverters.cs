@@ -2,9 +2,9 @@ using System;
 using com.renvonix.rose;
 namespace com.renvonix.design.rose.v6 {
     public sealed class LinearDimensionSponsorUVV6 : DimensionSponsorUVV6 {
-        private static int START_DEPENDENT;
-        private static int END_DEPENDENT;
-        private static int AXIS_DEPENDENT;
+        private static int START_DEPENDENT = 1;
+        private static int END_DEPENDENT = 2;
+        private static int AXIS_DEPENDENT = 3;
         public LinearDimensionSponsorUVV6(com.renvonix.rose.STEPConverter converter): base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.LinearDimensionUV)), "LinearDimension") {
         }
         public override void exportDependentIndex(com.renvonix.geometry.OwnedValue holder, com.renvonix.rose.RoseObject referenceDependent) {
@@ -495,7 +495,7 @@ namespace com.renvonix.design.rose.v6 {
         }
     }
     public class TextNoteSponsorV6 : AnnotationSponsor {
-        private static readonly string DEFAULT_GRAPHIC_FONT_NAME;
+        private static readonly string DEFAULT_GRAPHIC_FONT_NAME = "Arial";
         public TextNoteSponsorV6(com.renvonix.rose.STEPConverter converter): base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.TextNote)), "TextNote") {
         }
         /// <summary>Called to export a TextNote.</summary>

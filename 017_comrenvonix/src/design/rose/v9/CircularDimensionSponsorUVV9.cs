@@ -11,12 +11,11 @@ namespace com.renvonix.design.rose.v9
     public class CircularDimensionSponsorUVV9 : DimensionSponsorUVV9, IReferenceDependentXYZ
     {
         /// <summary>
-        /// Never assigned here, so it stays 0. RADIUS_DEPENDENT also stays 0, which means the
-        /// centre test always matches first on import.
+        /// Values of the stored dependentIndex: 0 for the centre holder, 1 for the radius holder.
         /// </summary>
-        private static int CENTER_DEPENDENT;
+        private static int CENTER_DEPENDENT = 0;
 
-        private static int RADIUS_DEPENDENT;
+        private static int RADIUS_DEPENDENT = 1;
 
         public CircularDimensionSponsorUVV9(com.renvonix.rose.STEPConverter converter)
             : base(converter, java.lang.Class.FromType(typeof(com.renvonix.engineering.CircularDimensionUV)), "CircularDimension")
