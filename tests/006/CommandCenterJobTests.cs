@@ -29,6 +29,18 @@ namespace tests.p006
 			Assert.Equal(java.lang.Boolean.FALSE, client.getUserProfile().getValue(key));
 		}
 
+		/// <summary>The start's web command (-w "step_file=...", the StartupWeb property): checkStartupWebProperty looks each key up
+		/// through the host's getCommand in its web command map, which was never made (NullReferenceException, nothing imported).</summary>
+		[Fact]
+		public void TheStartsWebCommandStepFileIsTheFileImport()
+		{
+			// getCommand needs no more of the host than its class; the host's constructor sets process-wide handlers.
+			com.renvonix.app.ApplicationHost host = (com.renvonix.app.ApplicationHost)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.ApplicationHost));
+
+			Assert.IsType<com.renvonix.web.app.WebCommandFactory.ImportFileCommand>(host.getCommand("step_file"));
+			Assert.Null(host.getCommand("nosuch"));
+		}
+
 		/// <summary>SHOW_LOG_WINDOW (ClientShell.activateDebugBrowser) opens the log window with its log page (the save
 		/// button's handler, bound by name, was missing: the window did not open).</summary>
 		[Fact]

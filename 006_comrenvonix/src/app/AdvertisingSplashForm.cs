@@ -21,7 +21,7 @@ public class AdvertisingSplashForm : Form
 {
 	// Constants
 	private const String DEFAULT_AD_FILE = "close.html";
-	private static readonly String DEFAULT_AD_FILE_PATH;
+	private static readonly String DEFAULT_AD_FILE_PATH = com.renvonix.utils.ApplicationContext.getHomeDirectoryPath() + java.io.File.separator + DEFAULT_AD_FILE;
 
 	// Member Variables
 	private NoScrollWebControl webControl;

@@ -22,7 +22,7 @@ namespace com.renvonix.app {
         private const int PROCESSOR_MIPS_R4000 = 4000;
         private const int PROCESSOR_ALPHA_21064 = 21064;
 
-        private static Color FORM_BACKGROUND;
+        private static Color FORM_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
         private FlatPictureBox iconBox;
         private FlatLabel copyrightLabel;
         private FlatRichEdit versionBox;

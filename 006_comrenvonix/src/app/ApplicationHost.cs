@@ -11,7 +11,7 @@ namespace com.renvonix.app
         public const int START_AUTOMATION = 2;
 
         private static readonly com.fenvovio.jgl.HashMap workspaceKeyToCommandIDMap;
-        private static readonly com.renvonix.web.app.WebControlCommandMap webControlCommandMap;
+        private static readonly com.renvonix.web.app.WebControlCommandMap webControlCommandMap = new com.renvonix.web.app.WebControlCommandMap();
         private const int PBT_APMSUSPEND = 4;
         private const string APP_HOST_OPTIONS_PROFILE_KEY = "ApplicationHost.Options";
         private static readonly string ENABLE_TOAST_KEY = APP_HOST_OPTIONS_PROFILE_KEY + "\\Enable Toast";
@@ -30,7 +30,7 @@ namespace com.renvonix.app
         /// beyond it is added to the idle totals.
         /// </summary>
         private const long CONSIDER_IDLE_AFTER_MILLISECONDS = 300000L;
-        private static readonly string[] ADVERTISEMENT_PROPERTIES;
+        private static readonly string[] ADVERTISEMENT_PROPERTIES = new string[] { "OnlineAdCheckInterval", "OnlineAdTimeToShutDown" };
 
         private readonly com.fenvovio.jgl.HashMap alertHandlerMap = new com.fenvovio.jgl.HashMap();
         private readonly com.fenvovio.jgl.HashMap substitutionMap = new com.fenvovio.jgl.HashMap();

@@ -29,7 +29,7 @@ namespace com.renvonix.app
 		private static int dlgFrameHeight;
 		private static int borderHeight;
 		private static int framesizeHeight;
-		private static int windowElementHeights;
+		private static int windowElementHeights = com.ms.wfc.win32.Windows.GetSystemMetrics(4) + 2 * com.ms.wfc.win32.Windows.GetSystemMetrics(33); // SM_CYCAPTION, SM_CYFRAME
 		private static CommandCenter singleton;
 		private const String DELIMITOR = " - ";
 		private bool isShowingOptionsDialog = false;

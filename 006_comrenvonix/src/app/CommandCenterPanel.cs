@@ -49,7 +49,7 @@ namespace com.renvonix.app
 		private static String COMMUNITY_ROOT_URL = "http://www.vendor.example/community/admin.php?";
 		private static String ADVERTISEMENT_PANE_URL = "http://www.vendor.example/community/ad.php?ver=";
 				
-		private static readonly String DEFAULT_AD_FILE_PATH;
+		private static readonly String DEFAULT_AD_FILE_PATH = Disco.getSingleton().getBaseResourceURL() + "Advertising/" + DEFAULT_AD_FILE;
 
 		private const String DEFAULT_AD_FILE = "messages.html";
 		

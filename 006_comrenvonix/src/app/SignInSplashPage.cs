@@ -7,8 +7,8 @@ namespace com.renvonix.app
 	public class SignInSplashPage : com.renvonix.executive.SplashPage
 	{
 		private const System.String RESOURCE_REGISTRATION_URL = "RegistrationUrl";
-		private static readonly System.String RESET_PASSWORD_TEXT;
-		private static readonly System.String REGISTRATION_TEXT;
+		private static readonly System.String RESET_PASSWORD_TEXT = com.renvonix.executive.locale.LString.getLocalizedString("DLG_LogonDialog_RESET_PASSWORD_TEXT");
+		private static readonly System.String REGISTRATION_TEXT = com.renvonix.executive.locale.LString.getLocalizedString("DLG_LogonDialog_REGISTRATION_TEXT");
 		private const int MAX_USER_EDIT_WIDTH = 150;
 		private const int MIN_USER_LABEL_WIDTH = 80;
 		private const int SPACING = 5;

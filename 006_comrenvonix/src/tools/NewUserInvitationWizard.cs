@@ -17,7 +17,7 @@ namespace com.renvonix.tools
 	{
 		private readonly string FORM_TITLE;
 
-		private static readonly Color PAGE_BACKGROUND;
+		private static readonly Color PAGE_BACKGROUND = new Color(238, 236, 225);
 
 		private const int LEFT_MARGIN = 15;
 
@@ -45,9 +45,9 @@ namespace com.renvonix.tools
 
 		private readonly String TOKEN_USERNAME;
 
-		private static readonly double LOGICAL_SCALE_X;
+		private static readonly double LOGICAL_SCALE_X = GraphicsHelper.getLogicalScalingX();
 
-		private static readonly double LOGICAL_SCALE_Y;
+		private static readonly double LOGICAL_SCALE_Y = GraphicsHelper.getLogicalScalingY();
 
 		private String hostName;
 

@@ -11,7 +11,7 @@ namespace com.renvonix.ui{
 	public class DirectoryDialog : ResourceForm, INonLocalizable
 	{
 		[com.ms.vjsharp.cor.JavaFlags(12)]
-		public static Color DIALOG_BACKGROUND;
+		public static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public DirectoryPage directoryPage=new DirectoryPage();

@@ -28,7 +28,7 @@ namespace com.renvonix.ui
 		public static readonly Font NORMAL_FONT = StandardPage.NORMAL_FONT;
 		public static readonly Font BOLD_FONT = StandardPage.BOLD_FONT;
 		[JavaFlags(0xc)]
-		public static Color DIALOG_BACKGROUND;
+		public static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 		public static readonly System.String ALL_FILES_WILDCARD = "*.*";
 		public static readonly System.String CURRENT_DIRECTORY = ".";
 		public static readonly System.String PARENT_DIRECTORY = "..";

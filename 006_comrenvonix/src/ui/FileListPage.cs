@@ -784,7 +784,7 @@ namespace com.renvonix.ui
     
     private ColumnHeader[] columns;
     // Colors
-    private static com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+    private static com.ms.wfc.ui.Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 
   }
 }

@@ -736,12 +736,12 @@ namespace com.renvonix.ui
 
 		public class ClassInfo : LocalizableControl.ClassInfo
 		{
-			public static readonly PropertyInfo ImageIndex;
+			public static readonly PropertyInfo ImageIndex = new PropertyInfo(java.lang.Class.FromType(typeof(FlatBase)), "imageIndex", java.lang.Class.FromType(typeof(int)));
 			public static readonly PropertyInfo imageList;
-			public static readonly PropertyInfo ImageAlign;
-			public static readonly PropertyInfo TextAlign;
-			public static readonly PropertyInfo Style;
-			public static readonly PropertyInfo ShowFocusRect;
+			public static readonly PropertyInfo ImageAlign = new PropertyInfo(java.lang.Class.FromType(typeof(FlatBase)), "imageAlign", java.lang.Class.FromType(typeof(int)));
+			public static readonly PropertyInfo TextAlign = new PropertyInfo(java.lang.Class.FromType(typeof(FlatBase)), "textAlign", java.lang.Class.FromType(typeof(int)));
+			public static readonly PropertyInfo Style = new PropertyInfo(java.lang.Class.FromType(typeof(FlatBase)), "style", java.lang.Class.FromType(typeof(int)));
+			public static readonly PropertyInfo ShowFocusRect = new PropertyInfo(java.lang.Class.FromType(typeof(FlatBase)), "showFocusRect", java.lang.Class.FromType(typeof(bool)));
 
 			public override void getProperties(IProperties props)
 			{

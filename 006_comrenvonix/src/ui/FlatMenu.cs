@@ -15,11 +15,11 @@ namespace com.renvonix.ui
         /// These must be assigned before any menu is constructed, because the constructor applies
         /// them.
         /// </summary>
-        public static SWFC.Color BACKGROUND_COLOR;
-        public static SWFC.Color TEXT_COLOR;
-        public static SWFC.Color INACTIVE_COLOR;
-        public static SWFC.Color HIGHLIGHT_COLOR;
-        public static SWFC.Font MENU_FONT;
+        public static SWFC.Color BACKGROUND_COLOR = StyleSheet.getSingleton().getMenuColor();
+        public static SWFC.Color TEXT_COLOR = StyleSheet.getSingleton().getMenuTextColor();
+        public static SWFC.Color INACTIVE_COLOR = StyleSheet.getSingleton().getMenuDisabledTextColor();
+        public static SWFC.Color HIGHLIGHT_COLOR = StyleSheet.getSingleton().getMenuHighlightColor();
+        public static SWFC.Font MENU_FONT = StyleSheet.getSingleton().getMenuFont();
         private SWFCCore.EventHandler flyoutClosedHandler;
         private SWFCCore.EventHandler flyoutExecuteHandler;
         private MenuCommandAdapter[] adapters;

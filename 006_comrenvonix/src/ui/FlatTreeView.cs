@@ -11,7 +11,7 @@ namespace com.renvonix.ui
 	[JavaInterfaces("1;com/renvonix/ui/ILocalizableControl;")]
 	public class FlatTreeView : TreeView, ILocalizableControl
 	{
-		public static readonly bool XPORLATER;
+		public static readonly bool XPORLATER = true;
 
 		private const int MENU_SPACING = 2;
 

@@ -9,7 +9,7 @@ namespace com.renvonix.ui
 	/// </summary>
 	public class FloatingDialog : PlacedDialog
 	{
-		private static Color DIALOG_BACKGROUND;
+		private static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 
 		private IDialogObserver observer;
 

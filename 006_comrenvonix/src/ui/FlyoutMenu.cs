@@ -12,11 +12,11 @@ namespace com.renvonix.ui
 	/// </summary>
 	public class FlyoutMenu : FlatMenu
 	{
-		private static Brush BACKGROUND_BRUSH;
+		private static Brush BACKGROUND_BRUSH = new Brush(FlatMenu.BACKGROUND_COLOR);
 
-		private static Brush HIGHLIGHT_BRUSH;
+		private static Brush HIGHLIGHT_BRUSH = new Brush(FlatMenu.HIGHLIGHT_COLOR);
 
-		private static Pen TEXT_PEN;
+		private static Pen TEXT_PEN = new Pen(FlatMenu.TEXT_COLOR);
 
 		private int lineSpacing;
 

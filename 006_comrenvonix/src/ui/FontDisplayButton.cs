@@ -188,7 +188,7 @@ namespace com.renvonix.ui
             public readonly static PropertyInfo font;
 
             /// <summary>Describes the FontChanged event.</summary>
-            public readonly static EventInfo fontChanged;
+            public readonly static EventInfo fontChanged = new EventInfo(java.lang.Class.FromType(typeof(FontDisplayButton)), "fontChanged", java.lang.Class.FromType(typeof(EventHandler)));
 
             /// <summary>
             /// Gets the properties defined by this class.  Extenders

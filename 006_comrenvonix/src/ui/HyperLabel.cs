@@ -22,11 +22,11 @@ namespace com.renvonix.ui
 			}
 		}
 
-		private static readonly Color BACK_COLOR;
+		private static readonly Color BACK_COLOR = StyleSheet.getSingleton().getDialogBackgroundColor();
 
-		private static readonly Font UNDERLINED_FONT;
+		private static readonly Font UNDERLINED_FONT = new Font(StyleSheet.getSingleton().getStandardFont(), FontWeight.REGULAR, false, true, false);
 
-		private static readonly Font NON_UNDERLINED_FONT;
+		private static readonly Font NON_UNDERLINED_FONT = new Font(StyleSheet.getSingleton().getStandardFont(), FontWeight.REGULAR, false, false, false);
 
 		private Color browseTextColor;
 

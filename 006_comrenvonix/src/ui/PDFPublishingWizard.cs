@@ -32,17 +32,17 @@ namespace com.renvonix.ui
 		[JavaFlags(0x0)]
 		public com.ms.wfc.core.Container components = new com.ms.wfc.core.Container();
 
-		static readonly string MESSAGE_BOX_TITLE;
-		static readonly string INVALID_FILE_NAME_OR_EXTENSION;
-		static readonly string INVALID_FOLDER_NAME;
-		static readonly string INCORRECT_FILE_ERROR;
-		static readonly string INCORRECT_FOLDER_ERROR;
-		static readonly string OUT_OF_MEMORY_ERROR;
-		static readonly string ACCESS_VIOLATION_ERROR;
-		static readonly string SHARING_VIOLATION_ERROR;
-		static readonly string COMPATIBLE_VERSION_NOT_FOUND_ERROR;
-		static readonly string DEFECTIVE_PARTLIST_ERROR_MESSAGE;
-		static readonly string FILE_IS_LOCKED;
+		static readonly string MESSAGE_BOX_TITLE = LString.getLocalizedString("DLG_PDFPublishingWizard_MESSAGE_BOX_TITLE");
+		static readonly string INVALID_FILE_NAME_OR_EXTENSION = LString.getLocalizedString("DLG_PDFPublishingWizard_INVALID_FILE_NAME_OR_EXTENSION");
+		static readonly string INVALID_FOLDER_NAME = LString.getLocalizedString("DLG_PDFPublishingWizard_INVALID_FOLDER_NAME");
+		static readonly string INCORRECT_FILE_ERROR = LString.getLocalizedString("DLG_PDFPublishingWizard_INCORRECT_FILE_ERROR");
+		static readonly string INCORRECT_FOLDER_ERROR = LString.getLocalizedString("DLG_PDFPublishingWizard_INCORRECT_FOLDER_ERROR");
+		static readonly string OUT_OF_MEMORY_ERROR = LString.getLocalizedString("DLG_PDFPublishingWizard_OUT_OF_MEMORY_ERROR");
+		static readonly string ACCESS_VIOLATION_ERROR = LString.getLocalizedString("DLG_PDFPublishingWizard_ACCESS_VIOLATION_ERROR");
+		static readonly string SHARING_VIOLATION_ERROR = LString.getLocalizedString("DLG_PDFPublishingWizard_SHARING_VIOLATION_ERROR");
+		static readonly string COMPATIBLE_VERSION_NOT_FOUND_ERROR = LString.getLocalizedString("DLG_PDFPublishingWizard_COMPATIBLE_VERSION_NOT_FOUND_ERROR");
+		static readonly string DEFECTIVE_PARTLIST_ERROR_MESSAGE = LString.getLocalizedString("DLG_PDFPublishingWizard_DEFECTIVE_PARTLIST_ERROR_MESSAGE");
+		static readonly string FILE_IS_LOCKED = LString.getLocalizedString("DLG_PDFPublishingWizard_FILE_IS_LOCKED");
 
 		private const int SE_ERR_ACCESSDENIED = 5;
 		private const int SE_ERR_SHARE = 26;
@@ -95,8 +95,8 @@ namespace com.renvonix.ui
 		private HashMap PDFPublishItemToPDFFilePaths = new HashMap();
 		private double pageWidth = 8.5;
 		private double pageHeight = 11.0;
-		private static readonly double LOGICAL_SCALE_X;
-		private static readonly double LOGICAL_SCALE_Y;
+		private static readonly double LOGICAL_SCALE_X = GraphicsHelper.getLogicalScalingX();
+		private static readonly double LOGICAL_SCALE_Y = GraphicsHelper.getLogicalScalingY();
 
 		private const int OVERWRITE = 0;
 		private const int APPEND = 1;

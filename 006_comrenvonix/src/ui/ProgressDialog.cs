@@ -21,7 +21,7 @@ namespace com.renvonix.ui
 		private bool isAnimationVisible;
 		private bool isTimeLeftVisible;
 
-		private static Color DIALOG_BACKGROUND;
+		private static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 		
 		private const int ANIMATION_WIDTH = 45;
 		private const int ANIMATION_HEIGHT = 45;

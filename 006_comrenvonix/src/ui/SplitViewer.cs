@@ -17,9 +17,9 @@ namespace com.renvonix.ui
 	/// </summary>
 	[JavaInterfaces("1;com/renvonix/ui/INonLocalizable;")]
 	public class SplitViewer : UserControl,INonLocalizable{
-		public static int MIN_SIZE;
+		public static int MIN_SIZE = 25;
 		public static int CONTROL_INDEX_NONE;
-		public static int CONTROL_INDEX_EXPLORER;
+		public static int CONTROL_INDEX_EXPLORER = 1;
 		public static int CONTROL_INDEX_CONTENTS;
 		/// <summary>
 		///      This option is retained until the component has been normalized
@@ -496,8 +496,6 @@ namespace com.renvonix.ui
 			splitter.setDock(DockStyle.LEFT);
 			splitter.setLocation(new Point(200, 0));
 			splitter.setSize(new Point(3, 600));
-			// MIN_SIZE is never assigned here, so unless set elsewhere both limits keep the static
-			// default of zero.
 			splitter.setMinSize(MIN_SIZE);
 			splitter.setMinExtra(MIN_SIZE);
 			splitter.setTabIndex(1);

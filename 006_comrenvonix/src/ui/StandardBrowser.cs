@@ -132,7 +132,7 @@ namespace com.renvonix.ui
         public const string BROWSER_SPLIT_WIDTH = "Browser Split Width";
         public const string BROWSER_EXPLORER_IS_VISIBLE = "Browser Explorer Is Visible";
         private Observer toolbarProfileObserver;
-        public static int TOOLBAR_INDEX_UNDEFINED;
+        public static int TOOLBAR_INDEX_UNDEFINED = -1;
         private static float DPI_NORMAL_FONT;
         [JavaFlags(20)]
         public readonly bool showAdvertisements;

@@ -25,7 +25,7 @@ namespace com.renvonix.ui {
 		public const int NOHIDEHELP = 96;
 		public const int WM_COMMIT_VALUE = 31607;
 		static readonly com.ms.wfc.ui.Font font;
-		static float DPI_NORMAL_FONT;
+		static float DPI_NORMAL_FONT = 96f;
 		const int OK_MASK = 21;
 		const int CANCEL_MASK = 42;
 		com.ms.wfc.ui.Icon titleIcon;
@@ -33,7 +33,7 @@ namespace com.renvonix.ui {
 		StandardPage page;
 		com.ms.wfc.core.EventHandler onResizeEventHandler;
 		int buttons;
-		static com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+		static com.ms.wfc.ui.Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 		bool handleReturn;
 		bool modalDialog;
 		bool insideActivate;

@@ -12,7 +12,7 @@ namespace com.renvonix.ui
 		private FlatRichEdit richEdit;
 		private FlatCheckBox doNotShowCheck;
 		private string profileID;
-		static private Color DIALOG_COLOR;
+		static private Color DIALOG_COLOR = StyleSheet.getSingleton().getDialogBackgroundColor();
 		private WarningPage()
 		{
 			richEdit = new FlatRichEdit();

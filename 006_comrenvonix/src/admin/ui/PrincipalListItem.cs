@@ -18,7 +18,7 @@ namespace com.renvonix.admin.ui
 	{
 		public PrincipalListView parent;
 
-        private static readonly string UNPUBLISHED_NAME;
+        private static readonly string UNPUBLISHED_NAME = LString.getLocalizedString("RENVONIX_UNPUBLISHED_NAME");
 
 		private object target;
 		public PrincipalListItem(object target)

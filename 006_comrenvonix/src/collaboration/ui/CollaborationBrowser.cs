@@ -26,7 +26,7 @@ namespace com.renvonix.collaboration.ui
 
         public static readonly Point SNAPSHOT_BITMAP_SIZE;
 
-        private static readonly Color[] userPalette;
+        private static readonly Color[] userPalette = new Color[] { Color.RED, Color.BLUE, Color.GREEN, Color.MAGENTA, Color.CYAN };
         
         private const string CHANNEL_PROPERTY_TERMINATOR = "|";
         

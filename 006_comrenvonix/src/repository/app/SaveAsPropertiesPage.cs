@@ -7,7 +7,7 @@ namespace com.renvonix.repository.app
     public class SaveAsPropertiesPage : com.renvonix.repository.app.CommonSavePropertiesPage
     {
         [JavaFlags(12)]
-        public static new com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+        public static new com.ms.wfc.ui.Color DIALOG_BACKGROUND = com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor();
         
         [JavaFlags(4)]
         public bool disableFileOptions;

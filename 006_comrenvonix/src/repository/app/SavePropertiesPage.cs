@@ -12,7 +12,7 @@ namespace com.renvonix.repository.app
 	public class SavePropertiesPage : CommonSavePropertiesPage
 	{
 
-		private static com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+		private static com.ms.wfc.ui.Color DIALOG_BACKGROUND = com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor();
 
 		private com.ms.wfc.core.Container components;
 

@@ -31,9 +31,9 @@ namespace com.renvonix.repository.ui
 		[JavaFlags(0x18)]
 		public const String DEFAULT_BACKUP_EXTENSION = ".arb";
 		[JavaFlags(0x18)]
-		public static readonly String DEFAULT_BACKUP_EXTENSION_FILTER;
+		public static readonly String DEFAULT_BACKUP_EXTENSION_FILTER = DEFAULT_BACKUP_EXTENSION;
 		[JavaFlags(0x18)]
-		public static readonly String DEFAULT_BACKUP_FILTER;
+		public static readonly String DEFAULT_BACKUP_FILTER = LString.getLocalizedString("RENVONIX_REPOSITORY_BACKUP") + "|*" + DEFAULT_BACKUP_EXTENSION;
 		private const int CLIENT_WIDTH = 500;
 		private const int BORDER = 4;
 		private const int SPACING = 8;

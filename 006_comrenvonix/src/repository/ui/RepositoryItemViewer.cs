@@ -52,15 +52,15 @@ namespace com.renvonix.repository.ui
         private const int CF_PART_SUBTYPE = 8;
         private const int CF_SHEET_METAL_SUBTYPE = 16;
 
-        private static readonly int PART_ICON_INDEX;
-        private static readonly int ASSEMBLY_ICON_INDEX;
-        private static readonly int SHEET_METAL_ICON_INDEX;
-        private static readonly int CF_PART_ICON_INDEX;
-        private static readonly int CF_SHEET_METAL_ICON_INDEX;
-        private static readonly int DRAWING_ICON_INDEX;
-        private static readonly int SYMBOL_ICON_INDEX;
-        private static readonly int UNKNOWN_ICON_INDEX;
-        private static readonly int BOM_ICON_INDEX;
+        private static readonly int PART_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_PART_ICON");
+        private static readonly int ASSEMBLY_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_ASSEMBLY_ICON");
+        private static readonly int SHEET_METAL_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_SHEET_METAL_ICON");
+        private static readonly int CF_PART_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_CF_PART_ICON");
+        private static readonly int CF_SHEET_METAL_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_CF_SHEET_METAL_ICON");
+        private static readonly int DRAWING_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_DRAWING_ICON");
+        private static readonly int SYMBOL_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_SYMBOL_ICON");
+        private static readonly int UNKNOWN_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_UNKNOWN_ICON");
+        private static readonly int BOM_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_BOM_ICON");
 
         private static readonly int CACHE_PART_ICON_INDEX;
         private static readonly int CACHE_ASSEMBLY_ICON_INDEX;

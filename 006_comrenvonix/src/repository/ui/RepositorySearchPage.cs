@@ -1092,10 +1092,7 @@ namespace com.renvonix.repository.ui
         private FlatCheckedListBox repositoriesCheckedListBox = new FlatCheckedListBox();
         private bool updatingSelectDeselect = false;
 
-    /// <summary>
-    /// Has no initializer shown, so it keeps the default Color value.
-    /// </summary>
-    static private readonly Color NON_EDITABLE_TEXT_COLOR;
+    static private readonly Color NON_EDITABLE_TEXT_COLOR = StyleSheet.getSingleton().getDisabledTextColor();
     static private readonly int ITEM_SIZE_BETWEEN = 0;
     static private readonly int ITEM_SIZE_GREATER_THAN = 1;
     static private readonly int ITEM_SIZE_LESS_THAN = 2;

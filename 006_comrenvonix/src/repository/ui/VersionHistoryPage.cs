@@ -19,7 +19,7 @@ namespace com.renvonix.repository.ui
 {
 	public class VersionHistoryPage : ResourceControl
 	{
-		private static ImageList imageList;
+		private static ImageList imageList = com.renvonix.executive.locale.LImageList.getLocalizedImageList("VERSION_HISTORY_ICONS");
 		private Alerter alerter;
 
 		private com.ms.wfc.core.Container components = new com.ms.wfc.core.Container();

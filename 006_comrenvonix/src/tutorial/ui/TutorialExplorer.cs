@@ -12,9 +12,9 @@ namespace com.renvonix.tutorial.ui
 {
 	public class TutorialExplorer : StandardUserControl, java.util.Observer, ITutorialProvider
 	{
-		private static readonly Color backgroundColor;
-		private static readonly Color foregroundColor;
-		private static readonly ExplorerPrototype prototype;
+		private static readonly Color backgroundColor = StyleSheet.getSingleton().getExplorerBackgroundColor();
+		private static readonly Color foregroundColor = StyleSheet.getSingleton().getStandardTextColor();
+		private static readonly ExplorerPrototype prototype = new ExplorerPrototype();
 		private readonly Router updateRouter;
 		private readonly ExplorerCommandMap commandMap;
 		private Router popupRouter;

@@ -10,7 +10,7 @@ namespace com.renvonix.ui.directX
 	
 	public class DirectXException : LRuntimeException, com.renvonix.ui.directX.IDirectXConstants
 	{
-		private static HashMap errorMessages;
+		private static HashMap errorMessages = new HashMap();
 		private java.lang.Exception exception;
 		private System.Exception currentException;
 		
