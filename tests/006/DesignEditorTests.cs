@@ -130,6 +130,17 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The 3D sketch's tangent arc (CMD_SKETCH3D_CIRCULEARC_TSE) makes its tool from the tool's class, as
+		/// SketchXYZPluginCommand does; the tool's source pick follows the figure tools' end point pick
+		/// (FigurePrimitivePlugin.PICK_END_POINT), whose lost initializer kept the class from loading.
+		/// </summary>
+		[Fact]
+		public void The3DSketchsTangentArcToolIsMade()
+		{
+			Assert.NotNull(java.lang.Class.FromType(typeof(com.renvonix.design.app.sketchXYZ.TangentCircularArcXYZPlugin)).newInstance());
+		}
+
+		/// <summary>
 		/// Sheet metal (FILE > New > Sheet Metal Part, then CMD_INSERT_STOCK's tab page): the part's
 		/// TabMediator takes the selected sketch and its commit applies a tab to the sheet-metal part.
 		/// </summary>
