@@ -12,7 +12,7 @@ namespace com.renvonix.engineering.app
 {
 	public class AddLayerPage:StandardPage, IDialogObserver
 	{
-		private static ImageList iconList;
+		private static ImageList iconList = LImageList.getLocalizedImageList("DESIGN_ICONS");
 		private ConfigurationMediator mediator;
 		private StandardDialog dialog;
 		private UserControl owner;
@@ -147,8 +147,6 @@ namespace com.renvonix.engineering.app
 		
 		private void  initResources()
 		{
-			// iconList is static and never assigned here, so the button image depends on it being
-			// set elsewhere.
 			this.colorButton.setImageList(AddLayerPage.iconList);
 			this.colorButton.setImageIndex(0);
 		}

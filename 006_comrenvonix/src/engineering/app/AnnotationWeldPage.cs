@@ -77,7 +77,7 @@ namespace com.renvonix.engineering.app
 
 		private com.fenvovio.jgl.Sequence arrowStyles;
 
-		private static Color DIALOG_BACKGROUND;
+		private static Color DIALOG_BACKGROUND = StyleSheet.getSingleton().getDialogBackgroundColor();
 
 		private Container components;
 

@@ -13,7 +13,7 @@ namespace com.renvonix.engineering.app
 		/// Hint key for this tool; initHints registers its text and the observer shows it again
 		/// after each preview.
 		/// </summary>
-		public static readonly com.renvonix.utils.InterestArea SELECT_PRIMITIVE_LIST;
+		public static readonly com.renvonix.utils.InterestArea SELECT_PRIMITIVE_LIST = new com.renvonix.utils.InterestArea();
 		private com.renvonix.constraint.IReferencePointUV figureStartPoint;
 
 		private com.renvonix.engineering.client.BlockOffsetMediator mediator;

@@ -12,9 +12,9 @@ namespace com.renvonix.engineering.app
 	public class CollinearBlockConstraintsPlugin : Constraints2DPlugin
 	{
 		// Define the area of the screen where the user is to select.
-		private static readonly InterestArea PICK_FIRST;
-		private static readonly InterestArea PICK_SECOND;
-		private static readonly InterestArea PICK_NEXT;
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
+		private static readonly InterestArea PICK_SECOND = new InterestArea();
+		private static readonly InterestArea PICK_NEXT = new InterestArea();
 
 		/*
 			* @return true if it successfully initialized each element.

@@ -11,23 +11,23 @@ namespace com.renvonix.engineering.app {
     [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/ui/IDialogObserver;")]
     public class ConfirmSaveAsPage : com.renvonix.ui.StandardPage, com.renvonix.ui.IDialogObserver {
         
-        private static com.ms.wfc.ui.ImageList imageList;
+        private static com.ms.wfc.ui.ImageList imageList = LImageList.getLocalizedImageList("REPOSITORY_ICONS");
         
-        private static readonly int PART_ICON_INDEX;
+        private static readonly int PART_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_PART_ICON");
         
-        private static readonly int ASSEMBLY_ICON_INDEX;
+        private static readonly int ASSEMBLY_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_ASSEMBLY_ICON");
         
-        private static readonly int DRAWING_ICON_INDEX;
+        private static readonly int DRAWING_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_DRAWING_ICON");
         
-        private static readonly int UNKNOWN_ICON_INDEX;
+        private static readonly int UNKNOWN_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_UNKNOWN_ICON");
         
-        private static readonly int BOM_ICON_INDEX;
+        private static readonly int BOM_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_BOM_ICON");
         
-        private static readonly int SHEET_METAL_ICON_INDEX;
+        private static readonly int SHEET_METAL_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_SHEET_METAL_ICON");
         
-        private static readonly int CF_SHEET_METAL_ICON_INDEX;
+        private static readonly int CF_SHEET_METAL_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_CF_SHEET_METAL_ICON");
         
-        private static readonly int CF_PART_ICON_INDEX;
+        private static readonly int CF_PART_ICON_INDEX = LInteger.getLocalizedInteger("REPO_UI_CF_PART_ICON");
         
         private SaveWorkspaceMediator mediator;
         

@@ -42,19 +42,19 @@ namespace com.renvonix.engineering.app
 		private Sequence projectedEntities;
 		/// <summary>The one pick area that the constraint plug-ins share for all their picks.</summary>
 		public static readonly InterestArea PICK_INTEREST_AREA = new InterestArea();
-		private static readonly InterestArea GEOMETRY_STATUS_UNDER_DEFINED;
-		private static readonly InterestArea GEOMETRY_STATUS_WELL_DEFINED;
-		private static readonly InterestArea GEOMETRY_STATUS_OVER_DEFINED;
-		private static readonly InterestArea GEOMETRY_STATUS_FIXED;
-		private static readonly InterestArea GEOMETRY_STATUS_FROZEN;
-		private static readonly InterestArea GEOMETRY_STATUS_UNKNOWN;
-		private static readonly InterestArea GEOMETRY_STATUS_NON_ALGEBRAIC;
+		private static readonly InterestArea GEOMETRY_STATUS_UNDER_DEFINED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_WELL_DEFINED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_OVER_DEFINED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_FIXED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_FROZEN = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_UNKNOWN = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_NON_ALGEBRAIC = new InterestArea();
 		/// <summary>
 		/// Each status area is looked up by the status string the mediator returns for the hovered
 		/// geometry. See setUpGeometryStatusMap.
 		/// </summary>
-		private static readonly InterestArea GEOMETRY_STATUS_NOT_CHANGED;
-		private static readonly InterestArea GEOMETRY_STATUS_NOT_CONSISTENT;
+		private static readonly InterestArea GEOMETRY_STATUS_NOT_CHANGED = new InterestArea();
+		private static readonly InterestArea GEOMETRY_STATUS_NOT_CONSISTENT = new InterestArea();
 		private SelectionObserver selectionObserver;
 		private UnaryPredicate rolloverCallback;
 		public override bool isSelectAllAllowed()

@@ -25,8 +25,8 @@ namespace com.renvonix.engineering.app
      /// </summary>
      public class CoradialBlockConstraintsPlugin : Constraints2DPlugin
      {
-        private static readonly InterestArea PICK_FIRST;
-        private static readonly InterestArea PICK_SECOND;
+        private static readonly InterestArea PICK_FIRST = new InterestArea();
+        private static readonly InterestArea PICK_SECOND = new InterestArea();
 
         /// <summary>
         /// Each restart goes back to asking for the first pick, so a half-finished selection from a

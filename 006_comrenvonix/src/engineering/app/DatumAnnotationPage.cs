@@ -23,7 +23,7 @@ namespace com.renvonix.engineering.app
   /// </summary>
   public class DatumAnnotationPage : StandardPage
   {
-    private static com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+    private static com.ms.wfc.ui.Color DIALOG_BACKGROUND = com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor();
 
 
     private DatumMediator mediator;

@@ -322,7 +322,7 @@ namespace com.renvonix.engineering.app
             }
         }
 
-		private static com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+		private static com.ms.wfc.ui.Color DIALOG_BACKGROUND = com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor();
 
 		private void initMediator()
 		{

@@ -2026,7 +2026,7 @@ namespace com.renvonix.engineering.app
 
 		private Sequence protectedTokenIndex;
 
-		private static char newLineChar;
+		private static char newLineChar = '\r';
 
 		private bool insideChange;
 

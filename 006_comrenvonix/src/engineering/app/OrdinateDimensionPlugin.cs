@@ -22,10 +22,10 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public sealed class OrdinateDimensionPlugin : SelectionPlugin
 	{
-		private static readonly InterestArea PICK_ORIGIN_TEXT_POINT;
-		private static readonly InterestArea PICK_BASELINE;
-		private static readonly InterestArea PICK_ORIGIN;
-		private static readonly InterestArea PICK_DEPENDENT_DIMENSION_POINT;
+		private static readonly InterestArea PICK_ORIGIN_TEXT_POINT = new InterestArea();
+		private static readonly InterestArea PICK_BASELINE = new InterestArea();
+		private static readonly InterestArea PICK_ORIGIN = new InterestArea();
+		private static readonly InterestArea PICK_DEPENDENT_DIMENSION_POINT = new InterestArea();
 		private OrdinateDimensionUV activeDimension;
 		private IBlockDimension baseDimension;
 		private LineUV baseline;

@@ -14,9 +14,9 @@ namespace com.renvonix.engineering.app
 	public class ParallelBlockConstraintsPlugin : Constraints2DPlugin
 	{
 
-		private static readonly InterestArea PICK_FIRST;
-		private static readonly InterestArea PICK_SECOND;
-		private static readonly InterestArea PICK_NEXT;
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
+		private static readonly InterestArea PICK_SECOND = new InterestArea();
+		private static readonly InterestArea PICK_NEXT = new InterestArea();
 		
 		public override bool reInitialize()
 		{

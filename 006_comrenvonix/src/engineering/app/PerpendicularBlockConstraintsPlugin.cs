@@ -16,8 +16,8 @@ namespace com.renvonix.engineering.app
 	/// </summary>
 	public class PerpendicularBlockConstraintsPlugin : Constraints2DPlugin
 	{
-		private static readonly InterestArea PICK_FIRST;
-		private static readonly InterestArea PICK_SECOND;
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
+		private static readonly InterestArea PICK_SECOND = new InterestArea();
 
 		public override bool reInitialize()
 		{

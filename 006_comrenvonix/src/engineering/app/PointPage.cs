@@ -54,7 +54,7 @@ namespace com.renvonix.engineering.app
 		private FlatGroupBox cartesianModeGroupBox;
 		private FlatGroupBox polarModeGroupBox;
 		public static readonly Font NORMAL_FONT;
-		public static readonly Font BOLD_FONT;
+		public static readonly Font BOLD_FONT = new Font(Font.DEFAULT_GUI, FontWeight.BOLD, false, false, false);
 		private static readonly Font ITALICS_FONT;
 		
 		public PointPage(EngineeringBrowser owner) : base()

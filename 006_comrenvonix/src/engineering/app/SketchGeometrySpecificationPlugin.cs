@@ -13,7 +13,7 @@ namespace com.renvonix.engineering.app
     {
         private SketchGeometrySpecificationMediator mediator;
         private MediatorObserver helper;
-        private static readonly InterestArea SELECT_ITEMS;
+        private static readonly InterestArea SELECT_ITEMS = new InterestArea();
 
         public override void initialize(BlockListener listener)
         {

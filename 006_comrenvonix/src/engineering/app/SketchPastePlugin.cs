@@ -13,7 +13,7 @@ namespace com.renvonix.engineering.app
 {
 	public class SketchPastePlugin : BlockInferencePlugin
 	{
-		private static readonly InterestArea PASTE_SKETCH;
+		private static readonly InterestArea PASTE_SKETCH = new InterestArea();
 		
 		private IBlockClipboardWorkspace blockClipboardWorkspace;
 		private Sequence sketchEntitiesToPaste;

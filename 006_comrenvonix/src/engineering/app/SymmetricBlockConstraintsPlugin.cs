@@ -24,16 +24,16 @@ namespace com.renvonix.engineering.app
 	//   e.g., line-line, spline-spline, arc-arc, etc
 	public class SymmetricBlockConstraintsPlugin : Constraints2DPlugin
 	{
-		private static readonly InterestArea PICK_FIRST;
-		private static readonly InterestArea PICK_POINT;
-		private static readonly InterestArea PICK_LINE;
-		private static readonly InterestArea PICK_CIRCLE;
-		private static readonly InterestArea PICK_CIRCULARARC;
-		private static readonly InterestArea PICK_ELLIPSE;
-		private static readonly InterestArea PICK_ELLIPTICALARC;
-		private static readonly InterestArea PICK_SPLINE;
-		private static readonly InterestArea PICK_BSPLINE;
-		private static readonly InterestArea PICK_AXIS;
+		private static readonly InterestArea PICK_FIRST = new InterestArea();
+		private static readonly InterestArea PICK_POINT = new InterestArea();
+		private static readonly InterestArea PICK_LINE = new InterestArea();
+		private static readonly InterestArea PICK_CIRCLE = new InterestArea();
+		private static readonly InterestArea PICK_CIRCULARARC = new InterestArea();
+		private static readonly InterestArea PICK_ELLIPSE = new InterestArea();
+		private static readonly InterestArea PICK_ELLIPTICALARC = new InterestArea();
+		private static readonly InterestArea PICK_SPLINE = new InterestArea();
+		private static readonly InterestArea PICK_BSPLINE = new InterestArea();
+		private static readonly InterestArea PICK_AXIS = new InterestArea();
 		public override bool reInitialize()
 		{
 			base.reInitialize();

@@ -17,8 +17,8 @@ namespace com.renvonix.engineering.app
         /// These two states only choose hint strings. One is for hovering with nothing to trim, the
         /// other is for when a trimmed piece is previewed.
         /// </summary>
-        public static InterestArea PICK_TRIM_FIGURE;
-        public static InterestArea PICK_SELECTEDTRIM_FIGURE;
+        public static InterestArea PICK_TRIM_FIGURE = new InterestArea();
+        public static InterestArea PICK_SELECTEDTRIM_FIGURE = new InterestArea();
 
         /// <summary>
         /// Trim geometry and the commit itself come from the context's shared mediator. This plugin

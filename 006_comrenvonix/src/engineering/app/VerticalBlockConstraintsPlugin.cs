@@ -16,9 +16,9 @@ namespace com.renvonix.engineering.app
         // ***************************************** Fields
 
 
-        private static readonly InterestArea PICK_FIRST;
-        private static readonly InterestArea PICK_SECOND_POINT;
-        private static readonly InterestArea PICK_NEXT_POINT;
+        private static readonly InterestArea PICK_FIRST = new InterestArea();
+        private static readonly InterestArea PICK_SECOND_POINT = new InterestArea();
+        private static readonly InterestArea PICK_NEXT_POINT = new InterestArea();
 
         //***************************************** Initialization
 

@@ -16,8 +16,8 @@ public sealed class ExtendPlugin : BlockDefinitionPlugin
 	/// <summary>
 	/// These areas are never assigned here, so both stay null unless set elsewhere.
 	/// </summary>
-	public static InterestArea PICK_EXTEND_FIGURE;
-	public static InterestArea PICK_CLICKEXTEND_FIGURE;
+	public static InterestArea PICK_EXTEND_FIGURE = new InterestArea();
+	public static InterestArea PICK_CLICKEXTEND_FIGURE = new InterestArea();
 	private ExtendMediator mediator;
 	private MediatorObserver helper;
 	private FigureUV previewFigure;

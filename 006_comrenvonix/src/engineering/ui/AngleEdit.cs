@@ -209,7 +209,7 @@ using System.Windows.Forms;
 		[JavaFlags(41)]
 		new public class ClassInfo : MeasurementEdit.ClassInfo
 		{
-			public new static readonly PropertyInfo angle;
+			public new static readonly PropertyInfo angle = new PropertyInfo(java.lang.Class.FromType(typeof(AngleEdit)), "angle", java.lang.Class.FromType(typeof(AngleUV)));
 			public new static readonly PropertyInfo spinnerIncrement;
 			/// <summary>
 			/// The base properties are added first, then angle and spinnerIncrement.

@@ -33,7 +33,7 @@ namespace com.renvonix.engineering.ui {
     private static Color highlightTextColor = styleSheet.getHighlightTextColor();
     private static Color textColor = styleSheet.getStandardTextColor();
     private static Brush highlightBrush = styleSheet.getStandardBrush(HighlightBrushIndex);
-    private static Brush previewBrush;
+    private static Brush previewBrush = styleSheet.getStandardBrush(StyleSheet.PREVIEW_HIGHLIGHT_BRUSH);
     private static Brush backgroundBrush = styleSheet.getStandardBrush(BackgroundBrushIndex);
     private static Pen shadowPen = styleSheet.getStandardPen(ShadowPenIndex);
     private static Pen greyPen = styleSheet.getStandardPen(GreyPenIndex);

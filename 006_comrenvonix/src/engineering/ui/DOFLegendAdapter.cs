@@ -122,7 +122,7 @@ namespace com.renvonix.engineering.ui
             return tmp;
         }
 
-        private static readonly PointUV LEGEND_ORIGIN;
+        private static readonly PointUV LEGEND_ORIGIN = PointUV.ORIGIN_UV;
         private const double BOX_SIZE = 15;
         private const double BOX_SPACING = 10;
         private const double TEXT_SPACING = 20;

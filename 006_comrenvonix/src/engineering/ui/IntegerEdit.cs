@@ -12,8 +12,8 @@ namespace com.renvonix.engineering.ui
     /// Measurement field holding a java.lang.Integer; any other value reads as 0.
     /// </summary>
     public class IntegerEdit : com.renvonix.engineering.ui.MeasurementEdit {
-        private static com.renvonix.engineering.MeasurementFactory integerFactory;
-        private static com.renvonix.engineering.MeasurementParser integerParser;
+        private static com.renvonix.engineering.MeasurementFactory integerFactory = new com.renvonix.engineering.MeasurementFactory(new IntegerDelimiterSet());
+        private static com.renvonix.engineering.MeasurementParser integerParser = new IntegerMeasurementParser();
         
         public override double getDoubleValue() {
             double returnDouble;

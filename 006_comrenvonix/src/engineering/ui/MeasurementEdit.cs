@@ -777,13 +777,13 @@ namespace com.renvonix.engineering.ui
         {
             public static readonly com.ms.wfc.core.PropertyInfo acceptEquations;
             public static readonly com.ms.wfc.core.PropertyInfo showFormatted;
-            public static readonly com.ms.wfc.core.PropertyInfo showSpinner;
-            public static readonly com.ms.wfc.core.PropertyInfo spinnerWidth;
+            public static readonly com.ms.wfc.core.PropertyInfo showSpinner = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "showSpinner", java.lang.Class.FromType(typeof(bool)));
+            public static readonly com.ms.wfc.core.PropertyInfo spinnerWidth = new com.ms.wfc.core.PropertyInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "spinnerWidth", java.lang.Class.FromType(typeof(int)));
             public static readonly com.ms.wfc.core.PropertyInfo value;
             // Declare the valueChanged event.
             public static readonly com.ms.wfc.core.EventInfo valueChanged;
             // Declare the equationEntered event.
-            public static readonly com.ms.wfc.core.EventInfo equationEntered;
+            public static readonly com.ms.wfc.core.EventInfo equationEntered = new com.ms.wfc.core.EventInfo(java.lang.Class.FromType(typeof(MeasurementEdit)), "equationEntered", java.lang.Class.FromType(typeof(com.ms.wfc.core.EventHandler)));
 
             public ClassInfo()
             {

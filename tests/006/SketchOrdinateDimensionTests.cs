@@ -1,0 +1,71 @@
+using com.renvonix.client;
+using com.renvonix.design;
+using com.renvonix.design.app;
+using com.renvonix.design.client;
+using com.renvonix.engineering;
+using com.renvonix.engineering.app;
+using com.renvonix.geometry;
+using com.renvonix.utils;
+using Xunit;
+
+namespace tests.p006
+{
+	/// <summary>
+	/// SKETCH_ORDINATE_DIMENSION in a part's sketch as the user places it (EngineeringCommandFactory's
+	/// ordinate command on the design editor's sketch listener, OrdinateDimensionPlugin's clicks on the
+	/// sketch view): the first click takes the rectangle's bottom line as the baseline, the second its
+	/// corner as the origin, the third the base dimension's text; the plugin tells its steps apart by
+	/// its pick areas, and each step shows its own hint.
+	/// </summary>
+	public class SketchOrdinateDimensionTests
+	{
+		[Fact]
+		public void AnOrdinateDimensionTakesItsBaselineThenItsOriginAndIsPlaced()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile user = client.getUserProfile();
+			lock (client)
+			{
+				if (user.getValue(IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null)
+					user.addPrototype(DesignProfilePrototype.getSingleton());
+			}
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			// The editor's views check the display device with the command center, which this client has not opened.
+			if (com.renvonix.app.CommandCenter.getSingleton() == null)
+				typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
+			DesignEditor editor = new DesignEditor(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new PartModule().getEditorPlugin(user) }), false, true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+			try
+			{
+				editor.setSize(800, 600);
+				editor.show();
+				context.select(session.getWorkspace().getOwnedDesign().getPlanes().front());
+				SketchListener listener = editor.createSketchListener(false);
+				IBlockDefinitionSession sketch = listener.getSession();
+				((IBlockDefinitionSessionReplicated)sketch).addRectangle(sketch.newReferencePoint(new PointUV(0, 0)), sketch.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+				tests.p002.ClientRun.AwaitNotifications(session);
+				EngineeringCommandFactory.newSketchOrdinateDimension(editor).execute();
+				com.renvonix.ui.directX.GeometryCanvas canvas = listener.getActiveCanvas();
+				System.Func<double, double, com.ms.wfc.ui.Point> at = (u, v) => canvas.worldToScreen(new PointXYZ(u, v, 0));
+				OrdinateDimensionPlugin plugin = (OrdinateDimensionPlugin)listener.getActivePlugin();
+
+				com.ms.wfc.ui.Point baseline = at(0.01, 0), origin = at(0.0005, 0), text = at(-0.005, -0.005);
+				plugin.click(baseline.x, baseline.y);
+				string originHint = editor.getStatusBar().getHintItem().getText();
+				plugin.click(origin.x, origin.y);
+				plugin.updateMoveLocation(text.x, text.y);
+				plugin.click(text.x, text.y);
+
+				Assert.Equal(1, sketch.getDefinition().getDimensions().size());
+				Assert.Equal("PICK_ORIGINE", originHint);
+			}
+			finally
+			{
+				editor.dispose();
+			}
+		}
+	}
+}
