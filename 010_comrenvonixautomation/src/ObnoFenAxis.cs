@@ -13,7 +13,7 @@ namespace com.renvonix.automation
 		private RenvonixRoot root;
 		private RenvonixSession session;
 		private com.renvonix.design.IDesignAxis axis;
-		private static com.renvonix.utils.Router sourceRouter;
+		private static com.renvonix.utils.Router sourceRouter = new com.renvonix.utils.Router();
 
 		public ObnoFenAxis(RenvonixRoot root, RenvonixSession session, com.renvonix.design.IDesignAxis axis)
 		{

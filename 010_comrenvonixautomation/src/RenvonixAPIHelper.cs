@@ -203,8 +203,8 @@ namespace com.renvonix.automation
 		private RenvonixAPIHelper.UpdateUnaryPredicate callback;
 		private readonly RenvonixAPIHelper.OpenFileInGUIInvoker openFileInvoker;
 		private static readonly string SHEETMETAL_EXTENSION;
-		private static readonly string DWG_EXTENSION;
-		private static readonly string DXF_EXTENSION;
+		private static readonly string DWG_EXTENSION = "dwg";
+		private static readonly string DXF_EXTENSION = "dxf";
 		public RenvonixAPIHelper()
 		{
 			this.clientUpdateNotifier = new com.renvonix.utils.EventNotifier();

@@ -31,10 +31,9 @@ public class RenvonixOccurrence : IUnknown, IADOccurrence, IAdapter, com.ms.vjsh
 {
 	private const int TRANSFORM_GENERAL = 1;
 	/// <summary>
-	/// Never assigned here, so it holds the default zero; getColorInternal returns it when an
-	/// occurrence has no color of its own.
+	/// getColorInternal returns it when an occurrence has no color of its own.
 	/// </summary>
-	private static int GRAY_COLOR;
+	private static int GRAY_COLOR = 0x808080;
 	
 	// This value contains a reference to the session object that contains this occurrence.
 	// It is needed to retrieve information about the occurrence.

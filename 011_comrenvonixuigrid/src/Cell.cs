@@ -590,6 +590,6 @@ namespace com.renvonix.ui.grid
 		private com.ms.wfc.ui.Control editor;
 		private sbyte canEdit;
 		private Object @object;
-		private static int DT_NOPREFIX;
+		private static int DT_NOPREFIX = 0x00000800;
 	}
 }

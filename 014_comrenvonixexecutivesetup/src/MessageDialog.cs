@@ -20,11 +20,7 @@ namespace com.renvonix.executive.setup
         /// <summary>Exit button flag.</summary>
         public const int BUTTON_EXIT = 8;
 
-        /// <summary>
-        /// BUTTON_SIZE is never assigned in this class. As a Point struct it keeps its default of
-        /// (0,0).
-        /// </summary>
-        private static readonly Point BUTTON_SIZE;
+        private static readonly Point BUTTON_SIZE = new Point(75, 23);
         private const int SPACING = 8;
 
         private readonly Label messageLabel = new Label();
@@ -120,7 +116,7 @@ namespace com.renvonix.executive.setup
             if ((buttonIDs & BUTTON_EXIT) != 0) buttonCount += 1;
 
             // This centres the visible buttons in the 507-wide client area. For example, with 2
-            // buttons 80 wide and SPACING 8: (507 - (160 + 8)) / 2 = 169. With no flags set, the
+            // buttons 75 wide and SPACING 8: (507 - (150 + 8)) / 2 = 174. With no flags set, the
             // expression becomes (507 + 8) / 2.
             int xloc = (getClientSize().x - (buttonCount * BUTTON_SIZE.x + (buttonCount - 1) * SPACING)) / 2;
             int yloc = retryButton.getLocation().y;

@@ -28,7 +28,7 @@ namespace com.renvonix.automation
 
 		public static System.Guid hookClsid;
 
-		public static System.Guid IID_IUnknown;
+		public static System.Guid IID_IUnknown = new System.Guid("00000000-0000-0000-C000-000000000046");
 
 		public static System.Guid hookIid;
 

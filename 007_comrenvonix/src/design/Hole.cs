@@ -34,10 +34,10 @@ namespace com.renvonix.design
 		public const int MAJOR = 2;
 		public const int TAPDRILL = 3;
 
-		public static System.Int32 SHAFTHOLESTEP_ID;
-		public static System.Int32 BASEBLINDHOLESTEP_ID;
-		public static System.Int32 DRILLTIPHOLESTEP_ID;
-		public static System.Int32 TAPEREDHOLESTEP_ID;
+		public static System.Int32 SHAFTHOLESTEP_ID = 1;
+		public static System.Int32 BASEBLINDHOLESTEP_ID = 2;
+		public static System.Int32 DRILLTIPHOLESTEP_ID = 3;
+		public static System.Int32 TAPEREDHOLESTEP_ID = 4;
 		private double diameter;
 		private System.Int32 threadDiameterSource;
 		private IBoundaryCondition boundaryCondition;

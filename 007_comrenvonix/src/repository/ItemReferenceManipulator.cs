@@ -11,15 +11,15 @@ namespace com.renvonix.repository
     public sealed class ItemReferenceManipulator
     {
 
-        private static System.String SEPERATOR;
+        private static System.String SEPERATOR = ".";
 
-        private static System.String SYMBOL_EXTENSION;
+        private static System.String SYMBOL_EXTENSION = ".AD_SYM";
 
-        private static System.String ASSM_EXTENSION;
+        private static System.String ASSM_EXTENSION = ".AD_ASM";
 
-        private static System.String PART_EXTENSION;
+        private static System.String PART_EXTENSION = ".AD_PRT";
 
-        private static System.String DRAWING_EXTENSION;
+        private static System.String DRAWING_EXTENSION = ".AD_DRW";
 
         private static System.String UNKNOWN_EXTENSION;
 

@@ -420,7 +420,7 @@ return (QueuedSegment) this.segmentQueue.popFront();
 [com.ms.vjsharp.cor.JavaFlags(42)]
 private class QueuedSegment {
 [com.ms.vjsharp.cor.JavaFlags(24)]
-public static readonly QueuedSegment END_OF_TRACK;
+public static readonly QueuedSegment END_OF_TRACK = new QueuedSegment(AudioSegment.END_OF_TRACK);
 [com.ms.vjsharp.cor.JavaFlags(16)]
 public readonly AudioSegment segment;
 [com.ms.vjsharp.cor.JavaFlags(16)]

@@ -223,7 +223,7 @@ namespace com.renvonix.geometry {
     }
 
     public sealed class FigureBSplineTransformer {
-        private static double SMALL;
+        private static double SMALL = PointXYZ.EPSILON;
 
         public FigureBSplineTransformer() {
         }

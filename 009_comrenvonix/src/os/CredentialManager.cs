@@ -89,7 +89,7 @@ namespace com.renvonix.os
 		/// getCredentials compares the last Win32 error against this field, so an empty enumeration
 		/// is only told apart from a real failure when it holds the platform's not-found code.
 		/// </summary>
-		public static int ERROR_NOT_FOUND;
+		public static int ERROR_NOT_FOUND = 1168;
 		[DllImport("Advapi32", EntryPoint="CredFree", CharSet=CharSet.Unicode, SetLastError=true), com.ms.vjsharp.cor.JavaFlags(265)]
 		public extern static void CredFree(int Buffer);
 		[DllImport("Advapi32", EntryPoint="CredGetSessionTypes", CharSet=CharSet.Unicode, SetLastError=true), com.ms.vjsharp.cor.JavaFlags(265)]

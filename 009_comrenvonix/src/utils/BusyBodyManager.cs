@@ -405,10 +405,7 @@ namespace com.renvonix.utils {
 		/// </summary>
 		private static java.util.Hashtable busyBodyLookup = new java.util.Hashtable();
 		
-		/// <summary>
-		/// This readonly field is never assigned here, so it keeps its default value of zero.
-		/// </summary>
-		private static readonly int graphicsTrackingMessage;
+		private static readonly int graphicsTrackingMessage = com.ms.win32.Constants.WM_PAINT;
 		
 		private static  BusyBodyItem defaultBusyBodyItem;
 	}

@@ -22,7 +22,7 @@ namespace com.renvonix.design.client
 
         public const int TO_NEXT = 4;
 
-        private static double DEFAULT_DEPTH;
+        private static double DEFAULT_DEPTH = 1.0;
 
         private IBoundaryCondition boundaryCondition;
 

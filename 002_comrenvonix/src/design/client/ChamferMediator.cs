@@ -12,15 +12,15 @@ namespace com.renvonix.design.client
     /// </summary>
     public abstract class ChamferMediator : TopologyMediator
     {
-        public static double DEFAULT_LEFT_SETBACK;
+        public static double DEFAULT_LEFT_SETBACK = 0.1;
 
-        public static double DEFAULT_RIGHT_SETBACK;
+        public static double DEFAULT_RIGHT_SETBACK = 0.1;
 
-        public static int CHAMFER_TYPE_DISTANCE_DISTANCE;
+        public static int CHAMFER_TYPE_DISTANCE_DISTANCE = 0;
 
-        public static int CHAMFER_TYPE_ANGLE_DISTANCE;
+        public static int CHAMFER_TYPE_ANGLE_DISTANCE = 1;
 
-        public static int CHAMFER_TYPE_EQUAL_DISTANCE;
+        public static int CHAMFER_TYPE_EQUAL_DISTANCE = 2;
 
         public com.renvonix.parametrics.IDoubleParameter leftSetback;
 

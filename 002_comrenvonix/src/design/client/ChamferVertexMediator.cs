@@ -13,13 +13,13 @@ namespace com.renvonix.design.client
     public sealed class ChamferVertexMediator : TopologyMediator
     {
         /// <summary> Default setback distance to apply to the first chamfer. </summary>
-        public static double DEFAULT_DISTANCE1;
+        public static double DEFAULT_DISTANCE1 = 0.1;
 
         /// <summary> Default setback distance to apply to the second chamfer. </summary>
-        public static double DEFAULT_DISTANCE2;
+        public static double DEFAULT_DISTANCE2 = 0.1;
 
         /// <summary> Default setback distance to apply to the third chamfer. </summary>
-        public static double DEFAULT_DISTANCE3;
+        public static double DEFAULT_DISTANCE3 = 0.1;
 
         /// <summary> The setback distance to apply to the first chamfer. </summary>
         private IDoubleParameter distance1;

@@ -14,8 +14,8 @@ namespace com.renvonix.design.client{
 		/// Feeds lastMinorDiameter and lastThreadLength, which are kept in display units and used
 		/// when no operation supplies parameters.
 		/// </summary>
-		public static double DEFAULT_MINOR_DIAMETER;
-		public static double DEFAULT_THREAD_LENGTH;
+		public static double DEFAULT_MINOR_DIAMETER = 0.1;
+		public static double DEFAULT_THREAD_LENGTH = 1.0;
 		[JavaFlags(4)]
 		public com.renvonix.parametrics.IDoubleParameter minorDiameter;
 		[JavaFlags(4)]

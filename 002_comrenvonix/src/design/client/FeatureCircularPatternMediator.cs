@@ -110,8 +110,8 @@ namespace com.renvonix.design.client
 		/// Starting count and spacing for a new pattern before any value has been remembered from
 		/// an earlier use.
 		/// </summary>
-		public static int defaultPatternNo;
-		public static AngleUV defaultSpacing;
+		public static int defaultPatternNo = 1;
+		public static AngleUV defaultSpacing = AngleUV.fromDegrees(90);
 		public static readonly InterestArea ROTATION_AXIS = new InterestArea("ROTATION_AXIS");
 		private com.renvonix.parametrics.IIntegerParameter patternNo;
 		private int lastPatternNo;

@@ -107,10 +107,10 @@ namespace com.renvonix.design.client
 		}
 		public static readonly InterestArea DIRECTION_ONE = new InterestArea("DIRECTION_ONE");
 		public static readonly InterestArea DIRECTION_TWO = new InterestArea("DIRECTION_TWO");
-		public static int DEFAULT_PATTERN_NO1;
-		public static int DEFAULT_PATTERN_NO2;
-		public static double DEFAULT_SPACING1;
-		public static double DEFAULT_SPACING2;
+		public static int DEFAULT_PATTERN_NO1 = 1;
+		public static int DEFAULT_PATTERN_NO2 = 1;
+		public static double DEFAULT_SPACING1 = 1.0;
+		public static double DEFAULT_SPACING2 = 1.0;
 		private com.renvonix.parametrics.IIntegerParameter patternNo1;
 		private com.renvonix.parametrics.IIntegerParameter patternNo2;
 		private com.renvonix.parametrics.IDoubleParameter spacing1;

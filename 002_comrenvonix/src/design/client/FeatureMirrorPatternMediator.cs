@@ -68,8 +68,8 @@ namespace com.renvonix.design.client
 				return result;
 			}
 		}
-		public static InterestArea MIRROR_PLANE;
-		public static InterestArea FEATURE_LIST;
+		public static InterestArea MIRROR_PLANE = new InterestArea("MIRROR_PLANE");
+		public static InterestArea FEATURE_LIST = new InterestArea("FEATURE_LIST");
 		private MatingInstance planeInstance;
 		private bool mirrorPlaneChanged;
 		private SelectionRebroadcaster rebroadcaster;

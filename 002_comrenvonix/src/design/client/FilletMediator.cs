@@ -13,9 +13,9 @@ namespace com.renvonix.design.client
     /// </summary>
     public sealed class FilletMediator : TopologyMediator
     {
-        public static int FILLET_TYPE_CONSTANT_RADIUS;
-        public static int FILLET_TYPE_VARIABLE_RADIUS;
-        public static double DEFAULT_RADIUS;
+        public static int FILLET_TYPE_CONSTANT_RADIUS = 0;
+        public static int FILLET_TYPE_VARIABLE_RADIUS = 1;
+        public static double DEFAULT_RADIUS = 0.1;
         private IDoubleParameter radius;
         private double lastRadius;
         private double lastStartRadius;

@@ -21,8 +21,8 @@ namespace com.renvonix.design.client
     /// </summary>
     abstract public class GeometrySpecificationMediator : DesignStateMediator
     {
-        public static InterestArea ENTITY_LIST;
-        public static InterestArea PARAMETER_EDITING;
+        public static InterestArea ENTITY_LIST = new InterestArea("ENTITY_LIST");
+        public static InterestArea PARAMETER_EDITING = new InterestArea("PARAMETER_EDITING");
         private static double DEFAULT_OFFSET = 0.0;
         private static AngleUV DEFAULT_ANGLE = new AngleUV(0.0, 0.0);
         private Router router;

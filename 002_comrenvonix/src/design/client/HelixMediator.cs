@@ -16,11 +16,11 @@ namespace com.renvonix.design.client {
 		private const double DEFAULT_REVOLUTIONS = 5d;
 		private const double DEFAULT_PITCH_RATIO = 1d;
 		private const double DEFAULT_PITCH_END = 1d;
-		private static readonly AngleUV DEFAULT_TAPER;
-		private static readonly AngleUV DEFAULT_START_TRANSITION_ANGLE;
-		private static readonly AngleUV DEFAULT_START_FLAT_ANGLE;
-		private static readonly AngleUV DEFAULT_END_TRANSITION_ANGLE;
-		private static readonly AngleUV DEFAULT_END_FLAT_ANGLE;
+		private static readonly AngleUV DEFAULT_TAPER = AngleUV.ZERO;
+		private static readonly AngleUV DEFAULT_START_TRANSITION_ANGLE = AngleUV.ZERO;
+		private static readonly AngleUV DEFAULT_START_FLAT_ANGLE = AngleUV.ZERO;
+		private static readonly AngleUV DEFAULT_END_TRANSITION_ANGLE = AngleUV.ZERO;
+		private static readonly AngleUV DEFAULT_END_FLAT_ANGLE = AngleUV.ZERO;
 		private const bool DEFAULT_ROTATION_TYPE = true;
 		private const bool DEFAULT_DIRECTION = false;
 		private const bool DEFAULT_ORIENTATION = true;

@@ -28,7 +28,7 @@ namespace com.renvonix.design.client
 		private const int AngledConstraint = 8;
 		private const int TangentConstraint = 16;
 
-		public static AngleUV defaultAngle;
+		public static AngleUV defaultAngle = AngleUV.ZERO;
 		private DesignContext context;
 		public MatingInstance first;
 		public MatingInstance second;

@@ -13,7 +13,7 @@ namespace com.renvonix.design.client
 	/// </summary>
 	public sealed class RevolveSketchMediator : ThinSketchMediator, IRevolveSketchProducer
 	{
-		public static AngleUV defaultAngle;
+		public static AngleUV defaultAngle = AngleUV.TWO_PI;
 
 		public static readonly InterestArea SELECT_AXIS = new InterestArea("SELECT_AXIS");
 

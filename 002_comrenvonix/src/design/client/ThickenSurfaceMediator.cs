@@ -11,7 +11,7 @@ namespace com.renvonix.design.client {
         private bool mn = false;
         private com.renvonix.parametrics.IDoubleParameter thickness;
         private SurfaceInstance surface = null;
-        private static double DEFAULT_THICKNESS;
+        private static double DEFAULT_THICKNESS = ShellMediator.DEFAULT_THICKNESS;
         private com.renvonix.utils.SelectionRebroadcaster rebroadcaster;
         public ThickenSurfaceMediator(DesignContext context) : base(context, java.lang.Class.FromType(typeof(IThickenSurfaceOperation))) {
             rebroadcaster = new Rebroadcaster(this, this);

@@ -25,8 +25,8 @@ namespace com.renvonix.design.client
     public sealed class TopologyCircularPatternMediator : TopologyPatternMediator
     {
 
-        public static int defaultPatternNo;
-        public static AngleUV defaultSpacing;
+        public static int defaultPatternNo = 1;
+        public static AngleUV defaultSpacing = AngleUV.fromDegrees(90);
         public static readonly InterestArea ROTATION_AXIS = new InterestArea("ROTATION_AXIS");
         public TopologyCircularPatternMediator(DesignContext context)
             : base(context, java.lang.Class.FromType(typeof(ITopologyCircularPatternOperation)))

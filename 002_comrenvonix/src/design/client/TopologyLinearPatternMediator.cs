@@ -68,10 +68,10 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public static readonly com.renvonix.utils.InterestArea DIRECTION_ONE = new OpaqueInterestArea("DIRECTION_ONE");
 		public static readonly com.renvonix.utils.InterestArea DIRECTION_TWO = new OpaqueInterestArea("DIRECTION_TWO");
-		public static int DEFAULT_PATTERN_NO1;
-		public static int DEFAULT_PATTERN_NO2;
-		public static double DEFAULT_SPACING1;
-		public static double DEFAULT_SPACING2;
+		public static int DEFAULT_PATTERN_NO1 = 1;
+		public static int DEFAULT_PATTERN_NO2 = 1;
+		public static double DEFAULT_SPACING1 = 1.0;
+		public static double DEFAULT_SPACING2 = 1.0;
 		private bool updatingSelection = false;
 		private com.renvonix.parametrics.IIntegerParameter patternNo1;
 		private com.renvonix.parametrics.IIntegerParameter patternNo2;

@@ -22,9 +22,9 @@ namespace com.renvonix.design.client
 	{
 		public static readonly InterestArea NO_CROSS_FACES = new InterestArea("NO_CROSS_FACES");
 
-		public static InterestArea SEED_FACE;
+		public static InterestArea SEED_FACE = new InterestArea("SEED_FACE");
 
-		public static InterestArea UNSPECIFIED_AREA;
+		public static InterestArea UNSPECIFIED_AREA = new InterestArea("UNSPECIFIED_AREA");
 
 		private FaceInstance seedFaceInstance;
 

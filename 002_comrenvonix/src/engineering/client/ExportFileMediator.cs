@@ -53,7 +53,7 @@ namespace com.renvonix.engineering.client
         /// </summary>
         public static readonly String EMPTY_BOM;
         public static readonly bool onlyDWGAllowed = Environment.GetEnvironmentVariable("RENVONIX_ONLY_DWG", EnvironmentVariableTarget.Machine) == "true";
-        private static readonly String renvonix;
+        private static readonly String renvonix = "Renvonix Design file";
         private static readonly String ap203 = "STEP AP203 file (*.stp)";
         private static readonly String ap214 = "STEP AP214 file (*.stp)";
         private static readonly String iges = "IGES file (*.igs)";

@@ -21,7 +21,7 @@ namespace com.renvonix.tutorial.client {
         public const int CONFIG_SCHEMA_VERSION = 1;
         // TutorialContext singleton
         private static TutorialContext singleton;
-        private static int DEFAULT_LATEST_MANIFEST_VERSION;
+        private static int DEFAULT_LATEST_MANIFEST_VERSION = 1;
         private static string DEFAULT_TUTORIAL_DOWNLOAD_URL;
         private static string DEFAULT_MANIFEST_URL;
         private static int latestManifestVersion;

@@ -83,6 +83,6 @@ namespace com.renvonix.net.collaboration
 		/// </summary>
 		public const int NULL_CHANNEL = -1;
 
-		public static readonly CollaborationParticipant ALIAS_BATON_HOLDER;
+		public static readonly CollaborationParticipant ALIAS_BATON_HOLDER = new CollaborationParticipant(PeerEndPoint.NULL_PEER_END_POINT, null, 0, -1);
 	}
 }

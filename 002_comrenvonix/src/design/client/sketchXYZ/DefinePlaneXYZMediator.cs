@@ -17,9 +17,9 @@ namespace com.renvonix.design.client.sketchXYZ
 	/// </summary>
 	public class DefinePlaneXYZMediator : Mediator
 	{
-		public static InterestArea PICK_PLANE;
-		public static InterestArea PICK_AXIS;
-		public static InterestArea PICK_ORIGIN;
+		public static InterestArea PICK_PLANE = new InterestArea("PICK_PLANE");
+		public static InterestArea PICK_AXIS = new InterestArea("PICK_AXIS");
+		public static InterestArea PICK_ORIGIN = new InterestArea("PICK_ORIGIN");
 		private TransformXYZ originalCCSTransform = null;
 		private SketchXYZContext context;
 		private Object planeSource = null;
