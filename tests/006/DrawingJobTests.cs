@@ -510,5 +510,44 @@ namespace tests.p006
 			Assert.True(text.getTextBundle().getFont().getSizeInPoints() > 1000);
 			Assert.Equal(1, picture.getVisualMeshes().size());
 		}
+
+		/// <summary>
+		/// DETAIL_VIEW in a drawing's window (DraftCommandFactory's command hands DetailViewPlugin to the drafting
+		/// listener) takes its picks in turn: it waits first for the definition figure, with that pick's hint in the
+		/// status bar, in its first pick, where the listener switches to the view under the cursor; once its views are
+		/// made it waits for their location (setupPlacementPreview), no longer in its first pick. The two picks' keys
+		/// had lost their initializers: the first pick showed the location's hint and every click was taken as the first.
+		/// </summary>
+		[Fact]
+		public void ADetailViewWaitsForItsDefinitionFigureAndThenForItsLocation()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing11", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			// The drawing's views check the display device with the command center, which this client has not opened.
+			if (com.renvonix.app.CommandCenter.getSingleton() == null)
+				typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
+			com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(client.getUserProfile()) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+			try
+			{
+				browser.setSize(800, 600);
+				browser.show();
+				com.renvonix.drawing.app.DraftCommandFactory.newDetailView(browser).execute();
+				com.renvonix.drawing.app.DraftingListener listener = (com.renvonix.drawing.app.DraftingListener)browser.getActiveSheetViewer().getListenerContext().getCurrentListener();
+				com.renvonix.drawing.app.DetailViewPlugin plugin = (com.renvonix.drawing.app.DetailViewPlugin)listener.getActivePlugin();
+				Assert.Equal("DLG_DetailViewPlugin_793", browser.getStatusBar().getHintItem().getText());
+				Assert.True(plugin.isInPickStartMode());
+
+				// As setupContext goes on once its views are made (here none, on the sheet itself).
+				plugin.setActiveSessionTransform(TransformUV.IDENTITY_TRANSFORM);
+				plugin.setupPlacementPreview(100, 100);
+
+				Assert.False(plugin.isInPickStartMode());
+			}
+			finally
+			{
+				browser.dispose();
+			}
+		}
 	}
 }

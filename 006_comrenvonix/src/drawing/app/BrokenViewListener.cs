@@ -92,7 +92,7 @@ namespace com.renvonix.drawing.app
 			}
 		}
 		
-		private static readonly CursorSponsor brokenFigureSponsor;
+		private static readonly CursorSponsor brokenFigureSponsor = new CursorSponsor(java.lang.Class.FromType(typeof(BrokenFigureForDrag)), "MOVE_CURSOR");
 		
 		public BrokenViewListener(SheetViewer viewer, BrokenViewMediator mediator):base(viewer, "ACTION_BrokenViewListener")
 		{

@@ -8,7 +8,7 @@ namespace com.renvonix.drawing.app
 {
 	public class CalloutAnnotationPage : com.renvonix.ui.StandardPage
 	{
-		private static com.ms.wfc.ui.Color DIALOG_BACKGROUND;
+		private static com.ms.wfc.ui.Color DIALOG_BACKGROUND = com.renvonix.ui.StyleSheet.getSingleton().getDialogBackgroundColor();
 		private com.renvonix.drawing.client.CalloutAnnotationMediator mediator;
 		private com.renvonix.ui.PageHelper helper;
 		private com.renvonix.drawing.app.DrawingBrowser owner;

@@ -23,7 +23,7 @@ namespace com.renvonix.drawing.app
     {
         private com.renvonix.ui.directX.GeometryCanvas canvas;
 
-        private static readonly InterestArea PASTE_ANNOTATION;
+        private static readonly InterestArea PASTE_ANNOTATION = new InterestArea();
         private com.renvonix.ui.directX.FrameAdapter previewFrame;
         private IDraftingComponent viewUnderCursor;
         private int lastSelectionFilter;

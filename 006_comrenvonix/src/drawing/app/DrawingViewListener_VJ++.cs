@@ -6,8 +6,8 @@ namespace com.renvonix.drawing.app
     {
         private com.renvonix.drawing.ui.DrawingSceneBuilder sceneBuilder;
 
-        public static readonly com.renvonix.utils.InterestArea DRAWING_PICK_OBJECTS;
-        public static readonly com.renvonix.utils.InterestArea DRAWING_PICK_DRAG_SELECT;
+        public static readonly com.renvonix.utils.InterestArea DRAWING_PICK_OBJECTS = new com.renvonix.utils.InterestArea();
+        public static readonly com.renvonix.utils.InterestArea DRAWING_PICK_DRAG_SELECT = new com.renvonix.utils.InterestArea();
         /// <summary>
         /// Distance in screen pixels within which a dragged linear dimension's text snaps to the
         /// dimension center.

@@ -26,7 +26,7 @@ namespace com.renvonix.drawing.app {
     /// sheet.
     /// </summary>
     public sealed class SectionViewPlugin : ViewInsertionPlugin {
-        static		  double              EXTENT_PADDING;
+        static		  double              EXTENT_PADDING = 1E-06;
         public class SectionAnnotationPreviewAdapter : DecalAnnotationFrameAdapter {
             public SectionAnnotationPreviewAdapter(SectionViewPlugin plugin, GeometryCanvas dummy0, object dummy1, FrameAdapter dummy2): base(dummy0, dummy1, dummy2) {
                 this.plugin = plugin;

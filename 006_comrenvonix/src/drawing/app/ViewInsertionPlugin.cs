@@ -7,11 +7,11 @@ namespace com.renvonix.drawing.app {
     public abstract class ViewInsertionPlugin : com.renvonix.engineering.app.SelectionPlugin {
 
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_VIEW_DEFINITON_FIGURE;
+        public static readonly com.renvonix.utils.InterestArea PICK_VIEW_DEFINITON_FIGURE = new com.renvonix.utils.InterestArea();
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_VIEW_DIRECTION;
+        public static readonly com.renvonix.utils.InterestArea PICK_VIEW_DIRECTION = new com.renvonix.utils.InterestArea();
         [com.ms.vjsharp.cor.JavaFlags(28)]
-        public static readonly com.renvonix.utils.InterestArea PICK_FINAL_VIEW_LOCATION;
+        public static readonly com.renvonix.utils.InterestArea PICK_FINAL_VIEW_LOCATION = new com.renvonix.utils.InterestArea();
 
         /// <summary>
         /// Pick sequence: PICK_VIEW_DEFINITON_FIGURE, then PICK_FINAL_VIEW_LOCATION.

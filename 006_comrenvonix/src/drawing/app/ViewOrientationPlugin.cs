@@ -5,7 +5,7 @@ namespace com.renvonix.drawing.app {
     /// </summary>
     public abstract class ViewOrientationPlugin : ViewInsertionPlugin {
 
-        public static readonly com.renvonix.utils.InterestArea PICK_VIEW_ORIENTATION;
+        public static readonly com.renvonix.utils.InterestArea PICK_VIEW_ORIENTATION = new com.renvonix.utils.InterestArea();
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public bool hasDialogControl;

@@ -852,21 +852,21 @@ namespace com.renvonix.drawing.ui
 			///<summary>A boolean indicating whether or not the child design should be displayed.</summary>
 			private bool showViewDesign;
 
-			private static readonly int DRAWING_VIEW_INDEX;
-			private static readonly int DRAFT_DRAWING_VIEW_INDEX;
-			private static readonly int DRAWING_FRONT_VIEW_INDEX;
-			private static readonly int DRAFT_DRAWING_FRONT_VIEW_INDEX;
-			private static readonly int DRAWING_VIEW_MARKUP_INDEX;
-			private static readonly int DRAFT_DRAWING_VIEW_MARKUP_INDEX;
-			private static readonly int DRAWING_FRONT_VIEW_MARKUP_INDEX;
-			private static readonly int DRAFT_DRAWING_FRONT_VIEW_MARKUP_INDEX;
-			private static readonly int DRG_VIEW_MARKUP_MISSING_CONFIG_INDEX;
-			private static readonly int DRAFT_DRG_VIEW_MARKUP_MISSING_CONFIG_INDEX;
-			private static readonly int DRG_FRONT_VIEW_MARKUP_MISSING_CONFIG_INDEX;
-			private static readonly int DRAFT_DRG_FRONT_VIEW_MARKUP_MISSING_CONFIG_INDEX;
-			private static readonly int BOM_VIEW_INDEX;
-			private static readonly int BOM_VIEW_MARKUP_INDEX;
-			private static readonly int BOM_VIEW_MARKUP_MISSING_CONFIG_INDEX;
+			private static readonly int DRAWING_VIEW_INDEX = LInteger.getLocalizedInteger("DRAWING_VIEW_ICON");
+			private static readonly int DRAFT_DRAWING_VIEW_INDEX = LInteger.getLocalizedInteger("DRAFT_DRAWING_VIEW_ICON");
+			private static readonly int DRAWING_FRONT_VIEW_INDEX = LInteger.getLocalizedInteger("DRAWING_FRONT_VIEW_ICON");
+			private static readonly int DRAFT_DRAWING_FRONT_VIEW_INDEX = LInteger.getLocalizedInteger("DRAFT_DRAWING_FRONT_VIEW_ICON");
+			private static readonly int DRAWING_VIEW_MARKUP_INDEX = LInteger.getLocalizedInteger("DRAWING_VIEW_MARKUP_ICON");
+			private static readonly int DRAFT_DRAWING_VIEW_MARKUP_INDEX = LInteger.getLocalizedInteger("DRAFT_DRAWING_VIEW_MARKUP_ICON");
+			private static readonly int DRAWING_FRONT_VIEW_MARKUP_INDEX = LInteger.getLocalizedInteger("DRAWING_FRONT_VIEW_MARKUP_ICON");
+			private static readonly int DRAFT_DRAWING_FRONT_VIEW_MARKUP_INDEX = LInteger.getLocalizedInteger("DRAFT_DRAWING_FRONT_VIEW_MARKUP_ICON");
+			private static readonly int DRG_VIEW_MARKUP_MISSING_CONFIG_INDEX = LInteger.getLocalizedInteger("DRG_VIEW_MARKUP_MISSING_CONFIG_ICON");
+			private static readonly int DRAFT_DRG_VIEW_MARKUP_MISSING_CONFIG_INDEX = LInteger.getLocalizedInteger("DRAFT_DRG_VIEW_MARKUP_MISSING_CONFIG_ICON");
+			private static readonly int DRG_FRONT_VIEW_MARKUP_MISSING_CONFIG_INDEX = LInteger.getLocalizedInteger("DRG_FRONT_VIEW_MARKUP_MISSING_CONFIG_ICON");
+			private static readonly int DRAFT_DRG_FRONT_VIEW_MARKUP_MISSING_CONFIG_INDEX = LInteger.getLocalizedInteger("DRAFT_DRG_FRONT_VIEW_MARKUP_MISSING_CONFIG_ICON");
+			private static readonly int BOM_VIEW_INDEX = LInteger.getLocalizedInteger("DRAWING_BOM_ICON");
+			private static readonly int BOM_VIEW_MARKUP_INDEX = LInteger.getLocalizedInteger("DRAWING_BOM_MARKUP_ICON");
+			private static readonly int BOM_VIEW_MARKUP_MISSING_CONFIG_INDEX = LInteger.getLocalizedInteger("DRAWING_BOM_MARKUP_MISSING_CONFIG_ICON");
 
 			/// <summary>
 			/// This constructor takes an ISheetInhabitant and an int index into an PNG file as it's arguments and then 
@@ -1425,9 +1425,9 @@ namespace com.renvonix.drawing.ui
         /// </summary>
         private class InclusionTreeAdapter : TreeAdapter
         {
-            private static readonly int SECTIONED_ASSEMBLY_INDEX;
-            private static readonly int SECTIONED_PART_INDEX;
-            private static readonly int SECTIONED_SHEET_METAL_INDEX;
+            private static readonly int SECTIONED_ASSEMBLY_INDEX = LInteger.getLocalizedInteger("SECTIONED_ASSEMBLY_ICON");
+            private static readonly int SECTIONED_PART_INDEX = LInteger.getLocalizedInteger("SECTIONED_PART_ICON");
+            private static readonly int SECTIONED_SHEET_METAL_INDEX = LInteger.getLocalizedInteger("SECTIONED_SHEET_METAL_ICON");
 
             /// <summary>
             /// This constructor takes a selector and a designTreeAdapter and creates a new inclusionTreeAdapter to 
@@ -1559,8 +1559,8 @@ namespace com.renvonix.drawing.ui
         /// </summary>
         private class PartTreeAdapter : DesignTreeAdapter
         {
-            private static readonly int SECTIONED_PART_INDEX;
-            private static readonly int SECTIONED_SHEET_METAL_INDEX;
+            private static readonly int SECTIONED_PART_INDEX = LInteger.getLocalizedInteger("SECTIONED_PART_ICON");
+            private static readonly int SECTIONED_SHEET_METAL_INDEX = LInteger.getLocalizedInteger("SECTIONED_SHEET_METAL_ICON");
 
             private ViewPartInstance part;
 
@@ -1689,9 +1689,9 @@ namespace com.renvonix.drawing.ui
         }
         private class BOMTableTreeAdapter : TreeAdapter
         {
-            private static readonly int BOM_VIEW_INDEX;
-            private static readonly int BOM_VIEW_MARKUP_INDEX;
-            private static readonly int BOM_VIEW_MARKUP_MISSING_CONFIG_INDEX;
+            private static readonly int BOM_VIEW_INDEX = LInteger.getLocalizedInteger("DRAWING_BOM_ICON");
+            private static readonly int BOM_VIEW_MARKUP_INDEX = LInteger.getLocalizedInteger("DRAWING_BOM_MARKUP_ICON");
+            private static readonly int BOM_VIEW_MARKUP_MISSING_CONFIG_INDEX = LInteger.getLocalizedInteger("DRAWING_BOM_MARKUP_MISSING_CONFIG_ICON");
 
             private IBOMTable table;
             private IDesign design;

@@ -27,7 +27,7 @@ public class SheetViewer : SceneViewer
     public static readonly CursorSponsor segmentCursorSponsor = new CursorSponsor(Class.FromType(typeof(com.renvonix.drawing.IProjectedSegment)), "trail_segments");
     public static readonly CursorSponsor topologyEdgeCursorSponsor = new CursorSponsor(Class.FromType(typeof(ViewEdgeInstance)), "trail_edges");
     public static readonly CursorSponsor silhouetteEdgeCursorSponsor = new CursorSponsor(Class.FromType(typeof(ViewSilhouetteEdge)), "trail_edges");
-    public static readonly Image focusIndicatorImage;
+    public static readonly Image focusIndicatorImage = LImage.getLocalizedImage("FOCUS_ARROW_ICON");
 
     private bool cursorHintsShown;
     private bool dofHintsShown;
