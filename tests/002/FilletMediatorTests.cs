@@ -13,7 +13,7 @@ namespace tests.p002
 	/// <summary>
 	/// FEATURE's fillet as FilletPage drives FilletMediator: an edge of a box picked, the type combo's
 	/// second item (variable radius; the page hands the mediator the combo's index), its tangent box
-	/// cleared, a start and an end radius typed for the edge, OK. The fillet is a variable one with the edge's own radii (before,
+	/// ticked as the page opens (the edge's tangent chain), a start and an end radius typed for the edge, OK. The fillet is a variable one with the edge's own radii (before,
 	/// both fillet types were 0: the mediator took the pick for a constant fillet's and gave the
 	/// operation the shared radius as the edge's start and end).
 	/// </summary>
@@ -50,7 +50,6 @@ namespace tests.p002
 				context.select(((PartInstance)context.getCurrentDesign()).findTopologyInstance(edge));
 			});
 			ClientRun.Step(session, () => fillet.setFilletType(1));
-			ClientRun.Step(session, () => fillet.setTangentPropagate(false));
 			ClientRun.Step(session, () =>
 			{
 				fillet.setStartRadius(new java.lang.Double(0.001));

@@ -302,7 +302,11 @@ namespace com.renvonix.acis
 
 		public override Sequence getOrderedTangentContinuousEdges(Sequence p0, Sequence p1)
 		{
-			return null;
+			// The kernel stand-in orders no chains of tangent edges: the chain is this edge alone,
+			// not reversed, with its length.
+			p0.add(java.lang.Boolean.FALSE);
+			p1.add(new java.lang.Double(getPerimeter()));
+			return new com.fenvovio.jgl.Array(new object[] { this });
 		}
 
 		public override ISolidBody getOwningBody()
