@@ -971,9 +971,9 @@ namespace com.renvonix.engineering{
 			RENVONIX_STARTUP_DUAL_ANGLE_UNITS = com.renvonix.engineering.UnitOptions.DEGREES;
 			RENVONIX_STARTUP_DUAL_DISPLAY_UNITS = com.renvonix.engineering.UnitOptions.MILLIMETERS;
 			RENVONIX_STARTUP_DUAL_DISPLAY_UNITS_STRING = DelimiterSet.MILLIMETERS_STRING;
-			// The text size default is 0.0 and it is written into the profile by
-			// setPrototypeDefaults.
-			DEFAULT_TEXT_SIZE = 0.0;
+			// The text size default is the default font size, as a workspace without a text size
+			// reads it; setPrototypeDefaults writes it into the profile.
+			DEFAULT_TEXT_SIZE = com.renvonix.utils.TextConstants.DEFAULT_TEXT_FONTSIZE;
 			DEFAULT_SHOW_LEADING_ZERO = false;
 			DEFAULT_TRAILING_ZEROS_STATUS = com.renvonix.engineering.UnitOptions.SHOW;
 			DEFAULT_DIAMETER_SYMBOL = "?";
