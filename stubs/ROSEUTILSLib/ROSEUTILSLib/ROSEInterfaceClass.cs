@@ -506,7 +506,8 @@ namespace ROSEUTILSLib
 		public virtual void putBoolean(int design, int instance, bool value, string attributeName) { put(instance, attributeName, value); }
 		public virtual void putDouble(int design, int instance, double value, string attributeName) { put(instance, attributeName, value); }
 		public virtual void putInteger(int design, int instance, int value, string attributeName) { put(instance, attributeName, value); }
-		public virtual void putString(int design, int instance, string value, string attributeName) { put(instance, attributeName, value); }
+		/// <summary>A null string comes over COM as a null BSTR, which is the empty string: it is kept, and read back, as "".</summary>
+		public virtual void putString(int design, int instance, string value, string attributeName) { put(instance, attributeName, value ?? ""); }
 
 		public virtual void putObject(int design, int instance, int value, string attributeName)
 		{
