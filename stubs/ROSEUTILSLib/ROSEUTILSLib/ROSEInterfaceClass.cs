@@ -69,8 +69,39 @@ namespace ROSEUTILSLib
 				return 0;
 			}
 			int instance = ((Reference) value).instance;
+			if (isUnsetSelect(instance))
+			{
+				return 0;
+			}
 			entityName = getEntityNameOf(instance);
 			return instance;
+		}
+
+		/// <summary>
+		/// A select (union) with no branch set: an instance holding nothing, of a type whose other instances hold
+		/// their select branch ("_" and the chosen type). A STEP file has no value for it ($), so it reads back as none.
+		/// </summary>
+		private static bool isUnsetSelect(int instance)
+		{
+			Instance found = find(instance);
+			if (found == null || found.aggregate || found.attributes.Count > 0)
+			{
+				return false;
+			}
+			foreach (Instance other in instances.Values)
+			{
+				if (string.Equals(other.entityName, found.entityName, System.StringComparison.OrdinalIgnoreCase))
+				{
+					foreach (string attribute in other.attributes.Keys)
+					{
+						if (attribute.StartsWith("_"))
+						{
+							return true;
+						}
+					}
+				}
+			}
+			return false;
 		}
 
 		private static string getEntityNameOf(int instance)
@@ -464,7 +495,7 @@ namespace ROSEUTILSLib
 		public virtual int findtopologyObject(int topologyHandle) { return 0; }
 
 		public virtual string getEntityName(int design, int instance) { return getEntityNameOf(instance); }
-		/// <summary>The attribute set on a union (select) instance, as callers read it: x.getObject(x.getAttribute()); an instance with none gives its entity name.</summary>
+		/// <summary>The attribute set on a union (select) instance, as callers read it: x.getObject(x.getAttribute()); an instance with none gives none.</summary>
 		public virtual string getAttribute(int design, int instance)
 		{
 			Instance found = find(instance);
@@ -476,7 +507,7 @@ namespace ROSEUTILSLib
 			{
 				return attribute;
 			}
-			return found.entityName;
+			return null;
 		}
 
 		public virtual void addBoolean(int design, int aggregate, bool value) { add(aggregate, value); }
