@@ -525,8 +525,11 @@ namespace tests.p006
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing11", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			// The drawing's views check the display device with the command center, which this client has not opened.
-			if (com.renvonix.app.CommandCenter.getSingleton() == null)
-				typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
+			// It is taken away again after the test, as later tests run with no command center up.
+			System.Reflection.FieldInfo center = typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			bool noCenter = com.renvonix.app.CommandCenter.getSingleton() == null;
+			if (noCenter)
+				center.SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
 			com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(client.getUserProfile()) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
 			try
 			{
@@ -547,6 +550,8 @@ namespace tests.p006
 			finally
 			{
 				browser.dispose();
+				if (noCenter)
+					center.SetValue(null, null);
 			}
 		}
 	}

@@ -35,8 +35,11 @@ namespace tests.p006
 			DesignContext context = new DesignContext();
 			context.setRootSession(session, false);
 			// The editor's views check the display device with the command center, which this client has not opened.
-			if (com.renvonix.app.CommandCenter.getSingleton() == null)
-				typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
+			// It is taken away again after the test, as later tests run with no command center up.
+			System.Reflection.FieldInfo center = typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			bool noCenter = com.renvonix.app.CommandCenter.getSingleton() == null;
+			if (noCenter)
+				center.SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
 			DesignEditor editor = new DesignEditor(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new PartModule().getEditorPlugin(user) }), false, true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
 			try
 			{
@@ -65,6 +68,8 @@ namespace tests.p006
 			finally
 			{
 				editor.dispose();
+				if (noCenter)
+					center.SetValue(null, null);
 			}
 		}
 	}
