@@ -78,8 +78,9 @@ namespace ROSEUTILSLib
 		}
 
 		/// <summary>
-		/// A select (union) with no branch set: an instance holding nothing, of a type whose other instances hold
-		/// their select branch ("_" and the chosen type). A STEP file has no value for it ($), so it reads back as none.
+		/// A select (union) with no branch set in a saved or read design: an instance holding nothing, of a type whose
+		/// other instances in the design hold their select branch ("_" and the chosen type). A STEP file has no value
+		/// for it ($), so it reads back as none. A design still being written holds selects whose branch is set later.
 		/// </summary>
 		private static bool isUnsetSelect(int instance)
 		{
@@ -88,15 +89,26 @@ namespace ROSEUTILSLib
 			{
 				return false;
 			}
-			foreach (Instance other in instances.Values)
+			foreach (KeyValuePair<int, Design> design in designs)
 			{
-				if (string.Equals(other.entityName, found.entityName, System.StringComparison.OrdinalIgnoreCase))
+				if (design.Value.instances.Contains(instance))
 				{
-					foreach (string attribute in other.attributes.Keys)
+					if (!savedDesigns.ContainsValue(design.Key))
 					{
-						if (attribute.StartsWith("_"))
+						return false;
+					}
+					foreach (int other in design.Value.instances)
+					{
+						Instance each = find(other);
+						if (each != null && string.Equals(each.entityName, found.entityName, System.StringComparison.OrdinalIgnoreCase))
 						{
-							return true;
+							foreach (string attribute in each.attributes.Keys)
+							{
+								if (attribute.StartsWith("_"))
+								{
+									return true;
+								}
+							}
 						}
 					}
 				}
