@@ -530,7 +530,7 @@ namespace tests.p006
 			bool noCenter = com.renvonix.app.CommandCenter.getSingleton() == null;
 			if (noCenter)
 				center.SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
-			com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(client.getUserProfile()) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+			com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(DrawingUserProfile()) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
 			try
 			{
 				browser.setSize(800, 600);
