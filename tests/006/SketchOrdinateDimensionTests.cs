@@ -23,9 +23,12 @@ namespace tests.p006
 		public void AnOrdinateDimensionTakesItsBaselineThenItsOriginAndIsPlaced()
 		{
 			ClientContext client = tests.p002.ClientRun.Ensure();
-			// A user profile with the design defaults, as ClientShell.initializeDesignProfile gives the client's.
-			Profile user = new Profile();
-			user.addPrototype(DesignProfilePrototype.getSingleton());
+			Profile user = client.getUserProfile();
+			lock (client)
+			{
+				if (user.getValue(IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null)
+					user.addPrototype(DesignProfilePrototype.getSingleton());
+			}
 			Profile profile = new Profile();
 			UnitOptions.setPrototypeDefaults(profile);
 			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
