@@ -191,6 +191,26 @@ namespace tests.p002
 		}
 
 		[Fact]
+		public void ASketchOpenedAgainForEditingIsRecordedAsModified()
+		{
+			ClientContext client = ClientRun.Ensure();
+			Profile profile = new Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part4", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			session.newSketchSession(null, (com.renvonix.geometry.IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+			IDesignSketch sketch = session.commitSketchSession(true, true);
+			DesignContext.ChangeRecorder recorder = new DesignContext.ChangeRecorder(context);
+
+			// the note of DesignSession.modifySketchSession, as DesignContext.updateContext hands it on
+			recorder.record(sketch, ObservationNote.newModifyNote(sketch, design, IDesignSession.BEGINSKETCHMODE));
+
+			Assert.True(recorder.hasChanges());
+		}
+
+		[Fact]
 		public void TheStartMakesTheUsersRegistryAndLoadsItsDefaultRepository()
 		{
 			ClientContext client = ClientRun.Ensure();
