@@ -76,6 +76,15 @@ namespace tests.p006
 		}
 
 		[Fact]
+		public void AValueBoxWithItsSpinnerIsSearchedForTheFocusAsTheEquationGridPaintsItsCells()
+		{
+			tests.p017.ClientStart.Ensure();
+			com.renvonix.engineering.ui.DistanceEdit edit = new com.renvonix.engineering.ui.DistanceEdit();
+
+			Assert.False(com.renvonix.ui.grid.ControlEx.containsFocus(edit));
+		}
+
+		[Fact]
 		public void TheContinuousLinePatternIsShownAndTheDashedOnesAreNotContinuous()
 		{
 			LineManager lines = new LineManager();

@@ -325,7 +325,7 @@ namespace com.ms.wfc.ui
 
 		public virtual int getControlCount()
 		{
-			return peer.Controls.Count;
+			return getControls().Length;
 		}
 
 		public virtual Control getControl(int index)
@@ -333,7 +333,8 @@ namespace com.ms.wfc.ui
 			return getControls()[index];
 		}
 
-		/// <summary>The children in WFC's order: those not docked in their order, then the docked ones in reverse.</summary>
+		/// <summary>The children in WFC's order: those not docked in their order, then the docked ones in reverse. A peer's own
+		/// inner control (a rebar band's holder, an up-down box's edit) stands for the WFC controls under it, if any.</summary>
 		public virtual Control[] getControls()
 		{
 			System.Collections.Generic.List<Control> result = new System.Collections.Generic.List<Control>();
@@ -341,17 +342,30 @@ namespace com.ms.wfc.ui
 			{
 				if (!reversed() || peer.Controls[i].Dock == WF.DockStyle.None)
 				{
-					result.Add(fromPeer(peer.Controls[i]));
+					addOwned(result, peer.Controls[i]);
 				}
 			}
 			for (int i = peer.Controls.Count - 1; i >= 0; i--)
 			{
 				if (reversed() && peer.Controls[i].Dock != WF.DockStyle.None)
 				{
-					result.Add(fromPeer(peer.Controls[i]));
+					addOwned(result, peer.Controls[i]);
 				}
 			}
 			return result.ToArray();
+		}
+
+		private static void addOwned(System.Collections.Generic.List<Control> result, WF.Control c)
+		{
+			if (fromPeer(c) != null)
+			{
+				result.Add(fromPeer(c));
+				return;
+			}
+			foreach (WF.Control inner in c.Controls)
+			{
+				addOwned(result, inner);
+			}
 		}
 
 		public virtual Control getParent()
