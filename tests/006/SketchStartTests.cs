@@ -106,5 +106,15 @@ namespace tests.p006
 				user.setValue(com.renvonix.client.IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY, saved);
 			}
 		}
+
+		/// <summary>A 3D constraint's second pick clears the first: the selection's change adds nothing, and the 3D sketch's
+		/// context observer passes its first added element, none, on to the active tool.</summary>
+		[Fact]
+		public void ASelectionChangeThatAddsNothingReachesThe3DSketchWithoutAPoint()
+		{
+			com.renvonix.design.app.sketchXYZ.SketchXYZListener listener = (com.renvonix.design.app.sketchXYZ.SketchXYZListener)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.sketchXYZ.SketchXYZListener));
+
+			new com.renvonix.design.app.sketchXYZ.SketchXYZListener.ContextObserver(listener).update(null, new Selection());
+		}
 	}
 }

@@ -38,7 +38,8 @@ namespace com.fenvovio.jgl
 
 		public virtual bool atEnd() => node == set.chain.end;
 
-		public virtual object get() => node == set.chain.end ? throw new java.util.NoSuchElementException("OrderedSetIterator at the end") : node.value;
+		/// <summary>The element here; at the end, where no element stands, none (callers such as the 3D sketch's selection observer pass it on).</summary>
+		public virtual object get() => node == set.chain.end ? null : node.value;
 
 		public virtual object get(int offset)
 		{
