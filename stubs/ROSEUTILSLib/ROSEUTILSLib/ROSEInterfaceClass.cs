@@ -93,22 +93,25 @@ namespace ROSEUTILSLib
 			{
 				if (design.Value.instances.Contains(instance))
 				{
-					if (!savedDesigns.ContainsValue(design.Key))
+					// A handle belongs to the one design that created it.
+					return savedDesigns.ContainsValue(design.Key) && holdsSelectBranch(design.Value, found.entityName);
+				}
+			}
+			return false;
+		}
+
+		private static bool holdsSelectBranch(Design design, string entityName)
+		{
+			foreach (int other in design.instances)
+			{
+				Instance each = find(other);
+				if (each != null && string.Equals(each.entityName, entityName, System.StringComparison.OrdinalIgnoreCase))
+				{
+					foreach (string attribute in each.attributes.Keys)
 					{
-						return false;
-					}
-					foreach (int other in design.Value.instances)
-					{
-						Instance each = find(other);
-						if (each != null && string.Equals(each.entityName, found.entityName, System.StringComparison.OrdinalIgnoreCase))
+						if (attribute.StartsWith("_"))
 						{
-							foreach (string attribute in each.attributes.Keys)
-							{
-								if (attribute.StartsWith("_"))
-								{
-									return true;
-								}
-							}
+							return true;
 						}
 					}
 				}

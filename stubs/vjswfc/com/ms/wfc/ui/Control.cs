@@ -357,9 +357,10 @@ namespace com.ms.wfc.ui
 
 		private static void addOwned(System.Collections.Generic.List<Control> result, WF.Control c)
 		{
-			if (fromPeer(c) != null)
+			Control owned = fromPeer(c);
+			if (owned != null)
 			{
-				result.Add(fromPeer(c));
+				result.Add(owned);
 				return;
 			}
 			foreach (WF.Control inner in c.Controls)
