@@ -55,6 +55,46 @@ namespace tests.p002
 		}
 
 		/// <summary>
+		/// The client's user profile with the design defaults, and then the drawing defaults when asked, as
+		/// ClientShell.initializeDesignProfile and initializeDrawingProfile add them before an editor opens: the
+		/// editors read their toolbars from it.
+		/// </summary>
+		public static Profile UserProfileWithDefaults(ClientContext client, bool drawing)
+		{
+			Profile user = client.getUserProfile();
+			lock (client)
+			{
+				if (user.getValue(com.renvonix.design.app.IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null)
+					user.addPrototype(com.renvonix.design.app.DesignProfilePrototype.getSingleton());
+				if (drawing && user.getValue(com.renvonix.drawing.app.IDrawingProfileKeys.DRAWING_PROTOTYPE_PRESENT) == null)
+					user.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
+			}
+			return user;
+		}
+
+		/// <summary>
+		/// Runs <paramref name="action"/> with a command center in place: an editor's views check the display device
+		/// with it, and this client has not opened one. It is taken away again after, as later tests run with no
+		/// command center up.
+		/// </summary>
+		public static void WithCommandCenter(System.Action action)
+		{
+			System.Reflection.FieldInfo center = typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+			bool noCenter = com.renvonix.app.CommandCenter.getSingleton() == null;
+			if (noCenter)
+				center.SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
+			try
+			{
+				action();
+			}
+			finally
+			{
+				if (noCenter)
+					center.SetValue(null, null);
+			}
+		}
+
+		/// <summary>
 		/// Runs one step of an editor (a mediator's activation, a value typed on its page, its OK) as
 		/// the client's UI thread takes it: UIThreadNegotiator posts the notifications that the step
 		/// raises to the thread's next message, so they reach the contexts after the step, never while

@@ -524,42 +524,31 @@ namespace tests.p006
 			ClientContext client = ClientContext.getSingleton();
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing11", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
-			// The browser reads its toolbars from the client's user profile: the design, then the drawing defaults, as the shell adds them.
-			com.renvonix.utils.Profile user = client.getUserProfile();
-			lock (client)
+			com.renvonix.utils.Profile user = tests.p002.ClientRun.UserProfileWithDefaults(client, true);
+			tests.p002.ClientRun.WithCommandCenter(() =>
 			{
-				if (user.getValue(com.renvonix.design.app.IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null) user.addPrototype(com.renvonix.design.app.DesignProfilePrototype.getSingleton());
-				if (user.getValue(com.renvonix.drawing.app.IDrawingProfileKeys.DRAWING_PROTOTYPE_PRESENT) == null) user.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
-			}
-			// The drawing's views check the display device with the command center, which this client has not opened.
-			// It is taken away again after the test, as later tests run with no command center up.
-			System.Reflection.FieldInfo center = typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-			bool noCenter = com.renvonix.app.CommandCenter.getSingleton() == null;
-			if (noCenter)
-				center.SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
-			com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(user) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
-			try
-			{
-				browser.setSize(800, 600);
-				browser.show();
-				com.renvonix.drawing.app.DraftCommandFactory.newDetailView(browser).execute();
-				com.renvonix.drawing.app.DraftingListener listener = (com.renvonix.drawing.app.DraftingListener)browser.getActiveSheetViewer().getListenerContext().getCurrentListener();
-				com.renvonix.drawing.app.DetailViewPlugin plugin = (com.renvonix.drawing.app.DetailViewPlugin)listener.getActivePlugin();
-				Assert.Equal("DLG_DetailViewPlugin_793", browser.getStatusBar().getHintItem().getText());
-				Assert.True(plugin.isInPickStartMode());
+				com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(user) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				try
+				{
+					browser.setSize(800, 600);
+					browser.show();
+					com.renvonix.drawing.app.DraftCommandFactory.newDetailView(browser).execute();
+					com.renvonix.drawing.app.DraftingListener listener = (com.renvonix.drawing.app.DraftingListener)browser.getActiveSheetViewer().getListenerContext().getCurrentListener();
+					com.renvonix.drawing.app.DetailViewPlugin plugin = (com.renvonix.drawing.app.DetailViewPlugin)listener.getActivePlugin();
+					Assert.Equal("DLG_DetailViewPlugin_793", browser.getStatusBar().getHintItem().getText());
+					Assert.True(plugin.isInPickStartMode());
 
-				// As setupContext goes on once its views are made (here none, on the sheet itself).
-				plugin.setActiveSessionTransform(TransformUV.IDENTITY_TRANSFORM);
-				plugin.setupPlacementPreview(100, 100);
+					// As setupContext goes on once its views are made (here none, on the sheet itself).
+					plugin.setActiveSessionTransform(TransformUV.IDENTITY_TRANSFORM);
+					plugin.setupPlacementPreview(100, 100);
 
-				Assert.False(plugin.isInPickStartMode());
-			}
-			finally
-			{
-				browser.dispose();
-				if (noCenter)
-					center.SetValue(null, null);
-			}
+					Assert.False(plugin.isInPickStartMode());
+				}
+				finally
+				{
+					browser.dispose();
+				}
+			});
 		}
 	}
 }

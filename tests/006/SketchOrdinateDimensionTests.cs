@@ -23,54 +23,44 @@ namespace tests.p006
 		public void AnOrdinateDimensionTakesItsBaselineThenItsOriginAndIsPlaced()
 		{
 			ClientContext client = tests.p002.ClientRun.Ensure();
-			Profile user = client.getUserProfile();
-			lock (client)
-			{
-				if (user.getValue(IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null)
-					user.addPrototype(DesignProfilePrototype.getSingleton());
-			}
+			Profile user = tests.p002.ClientRun.UserProfileWithDefaults(client, false);
 			Profile profile = new Profile();
 			UnitOptions.setPrototypeDefaults(profile);
 			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
 			DesignContext context = new DesignContext();
 			context.setRootSession(session, false);
-			// The editor's views check the display device with the command center, which this client has not opened.
-			// It is taken away again after the test, as later tests run with no command center up.
-			System.Reflection.FieldInfo center = typeof(com.renvonix.app.CommandCenter).GetField("singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-			bool noCenter = com.renvonix.app.CommandCenter.getSingleton() == null;
-			if (noCenter)
-				center.SetValue(null, System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.app.CommandCenter)));
-			DesignEditor editor = new DesignEditor(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new PartModule().getEditorPlugin(user) }), false, true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
-			try
+			tests.p002.ClientRun.WithCommandCenter(() =>
 			{
-				editor.setSize(800, 600);
-				editor.show();
-				context.select(session.getWorkspace().getOwnedDesign().getPlanes().front());
-				SketchListener listener = editor.createSketchListener(false);
-				IBlockDefinitionSession sketch = listener.getSession();
-				((IBlockDefinitionSessionReplicated)sketch).addRectangle(sketch.newReferencePoint(new PointUV(0, 0)), sketch.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
-				tests.p002.ClientRun.AwaitNotifications(session);
-				EngineeringCommandFactory.newSketchOrdinateDimension(editor).execute();
-				com.renvonix.ui.directX.GeometryCanvas canvas = listener.getActiveCanvas();
-				System.Func<double, double, com.ms.wfc.ui.Point> at = (u, v) => canvas.worldToScreen(new PointXYZ(u, v, 0));
-				OrdinateDimensionPlugin plugin = (OrdinateDimensionPlugin)listener.getActivePlugin();
+				DesignEditor editor = new DesignEditor(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new PartModule().getEditorPlugin(user) }), false, true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				try
+				{
+					editor.setSize(800, 600);
+					editor.show();
+					context.select(session.getWorkspace().getOwnedDesign().getPlanes().front());
+					SketchListener listener = editor.createSketchListener(false);
+					IBlockDefinitionSession sketch = listener.getSession();
+					((IBlockDefinitionSessionReplicated)sketch).addRectangle(sketch.newReferencePoint(new PointUV(0, 0)), sketch.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+					tests.p002.ClientRun.AwaitNotifications(session);
+					EngineeringCommandFactory.newSketchOrdinateDimension(editor).execute();
+					com.renvonix.ui.directX.GeometryCanvas canvas = listener.getActiveCanvas();
+					System.Func<double, double, com.ms.wfc.ui.Point> at = (u, v) => canvas.worldToScreen(new PointXYZ(u, v, 0));
+					OrdinateDimensionPlugin plugin = (OrdinateDimensionPlugin)listener.getActivePlugin();
 
-				com.ms.wfc.ui.Point baseline = at(0.01, 0), origin = at(0.0005, 0), text = at(-0.005, -0.005);
-				plugin.click(baseline.x, baseline.y);
-				string originHint = editor.getStatusBar().getHintItem().getText();
-				plugin.click(origin.x, origin.y);
-				plugin.updateMoveLocation(text.x, text.y);
-				plugin.click(text.x, text.y);
+					com.ms.wfc.ui.Point baseline = at(0.01, 0), origin = at(0.0005, 0), text = at(-0.005, -0.005);
+					plugin.click(baseline.x, baseline.y);
+					string originHint = editor.getStatusBar().getHintItem().getText();
+					plugin.click(origin.x, origin.y);
+					plugin.updateMoveLocation(text.x, text.y);
+					plugin.click(text.x, text.y);
 
-				Assert.Equal(1, sketch.getDefinition().getDimensions().size());
-				Assert.Equal("PICK_ORIGINE", originHint);
-			}
-			finally
-			{
-				editor.dispose();
-				if (noCenter)
-					center.SetValue(null, null);
-			}
+					Assert.Equal(1, sketch.getDefinition().getDimensions().size());
+					Assert.Equal("PICK_ORIGINE", originHint);
+				}
+				finally
+				{
+					editor.dispose();
+				}
+			});
 		}
 	}
 }

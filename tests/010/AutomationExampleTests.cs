@@ -69,10 +69,7 @@ namespace tests.p010
 			string folder = "p010-" + System.Guid.NewGuid().ToString("N");
 			try
 			{
-				// The user's profile with the design and drawing defaults, as the shell's initializeDesignProfile and initializeDrawingProfile add them.
-				com.renvonix.utils.Profile profile = client.getUserProfile();
-				if (profile.getValue(com.renvonix.design.app.IDesignProfileKeys.DESIGN_PROTOTYPE_PRESENT) == null) profile.addPrototype(com.renvonix.design.app.DesignProfilePrototype.getSingleton());
-				if (profile.getValue(com.renvonix.drawing.app.IDrawingProfileKeys.DRAWING_PROTOTYPE_PRESENT) == null) profile.addPrototype(com.renvonix.drawing.app.DrawingProfilePrototype.getSingleton());
+				com.renvonix.utils.Profile profile = tests.p002.ClientRun.UserProfileWithDefaults(client, true);
 				RenvonixSession made = ((RenvonixRoot)root).getSessionWrapper(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), profile, "Sheet", null, 1, 1, ExtentUV.EMPTY_UV));
 				Directory.CreateDirectory("C:/" + folder);
 				object destination = @"C:\" + folder;
