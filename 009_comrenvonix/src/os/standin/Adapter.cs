@@ -8,7 +8,7 @@ namespace com.renvonix.os.standin
 	/// which Mono does not have: OSAdapter.getSingleton gives it on other platforms. It keeps this
 	/// machine's accounts (name, password hash, flags, comment) and groups in one file,
 	/// "Accounts.txt" in the common application data folder; the server name is not looked at.
-	/// New GUIDs, the temp folder, new temp files, the local user and the thread id come from the runtime (no ole32/kernel32
+	/// New GUIDs, the temp folder, new temp files, the local user, the thread id and the version text come from the runtime (no ole32/kernel32
 	/// here). Everything else is the winnt adapter's.
 	/// </summary>
 	public class Adapter : com.renvonix.os.winnt.Adapter
@@ -146,6 +146,12 @@ namespace com.renvonix.os.standin
 		public override int getCurrentThreadID()
 		{
 			return System.Threading.Thread.CurrentThread.ManagedThreadId;
+		}
+
+		// The system's name and version, as the runtime knows them (no kernel32 here).
+		public override string getVersionText()
+		{
+			return System.Environment.OSVersion.VersionString;
 		}
 
 		// The account this process runs under, as the runtime knows it.
