@@ -10,9 +10,12 @@
 // the toolbars compose) index 0 of such a list (the drawing viewer's arrows, 1). A feature's string
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
-// user exception is made with (its first argument) is a string ID too. A string that the code puts into a file dialog's
-// filter is an entry "ID|pattern" of the file kind that the code pairs with it (its filter index constant, its name, or the
-// extension that the command or the import takes), ending in a bar where the code joins such strings with nothing between.
+// user exception is made with (its first argument) is a string ID too, and so is one that ResourceAccessor.getString or
+// DesignAdapterSponsorFactory.getString reads, or a string constant of a file that hands it to getLocalizedString; the
+// colour scheme page's IDs of the built-in schemes have the IDs of ColorScheme's names as their text, as the page
+// selects a scheme by its name. A string that the code puts into a file dialog's filter is an entry "ID|pattern" of the
+// file kind that the code pairs with it (its filter index constant, its name, or the extension that the command or the
+// import takes), ending in a bar where the code joins such strings with nothing between.
 using System.IO;
 using System.Text.RegularExpressions;
 using com.ms.wfc.core;
@@ -38,7 +41,11 @@ var literals = new HashSet<string>();
 var cursor = new Regex(@"CursorSponsor\s*\([^;""]*,\s*""([^""\\]+)""\s*\)");  // a cursor sponsor's cursor image ID (its second argument), a blank image
 var bitmap = new Regex(@"getTransparentBitmap\(\s*""([^""\\]+)""");  // an image ID that a page hands its getTransparentBitmap (DimensionOptionsPage, the pattern and hole pages), a blank image
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
+var accessor = new Regex(@"(?:\b(?:ResourceAccessor|DesignAdapterSponsorFactory)\.|(?<![.\w]))getString\(\s*""([^""\\]+)""");  // 009's ResourceAccessor and the design tree's DesignAdapterSponsorFactory.getString (bare in its own file)
+var constant = new Regex(@"\bconst\s+(?:System\.)?[Ss]tring\s+(\w+)\s*=\s*""([^""\\]+)""");  // a string constant, an ID where the file hands it to getLocalizedString
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
+var schemes = new Dictionary<string, string> { { "VERY_DARK_BACKGROUND_SCHEME", "VERY_DARK_BG_COLOR" }, { "DARK_BACKGROUND_SCHEME", "DARK_BG_COLOR" },
+	{ "LIGHT_BACKGROUND_SCHEME", "LIGHT_BG_COLOR" }, { "VERY_LIGHT_BACKGROUND_SCHEME", "VERY_LIGHT_BG_COLOR" } };  // ColorSchemePage's IDs of the built-in schemes, whose texts it matches with ColorScheme's names
 var placeholders = new[] { "MODIFY_SELECTION", "HIDE_SELECTION", "EDIT_PARTS_SUBASSEM", "CMD_VIEW_SELECTION" };  // DesignEditor's selection menu texts, which name the selection at their {0}
 var table = new Regex(@"(?s)STRING_IDS_AND_DEFAULTS\s*=.*?\}\s*\}\s*;");
 var row = new Regex(@"new\s+(?:System\.)?[Ss]tring\[\]\s*\{\s*""([^""\\]+)""\s*,\s*""((?:[^""\\]|\\.)*)""");
@@ -77,9 +84,12 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 		foreach (Match m in cursor.Matches(text).Cast<Match>().Concat(bitmap.Matches(text).Cast<Match>()))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Bitmap(16, 16));
-		foreach (Match m in exception.Matches(text))
+		foreach (Match m in exception.Matches(text).Cast<Match>().Concat(accessor.Matches(text).Cast<Match>()))
 			if (!strings.contains(m.Groups[1].Value))
 				strings.setProperty(m.Groups[1].Value, m.Groups[1].Value);
+		foreach (Match m in constant.Matches(text))
+			if (Regex.IsMatch(text, @"\b(?:getLocalized|getL|L)String(?:WithArguments)?\(\s*" + m.Groups[1].Value + @"\s*[,)]") && !strings.contains(m.Groups[2].Value))
+				strings.setProperty(m.Groups[2].Value, m.Groups[2].Value);
 		foreach (Match m in literal.Matches(text))
 			literals.Add(m.Groups[1].Value);
 		foreach (Match m in table.Matches(text))
@@ -96,6 +106,8 @@ foreach (string id in literals)
 		images.setProperty(id + "_ICON", new java.lang.Integer(0));
 foreach (var filter in filters)
 	strings.setProperty(filter.Key, filter.Key + "|" + filter.Value);
+foreach (var scheme in schemes)
+	strings.setProperty(scheme.Key, scheme.Value);
 foreach (string id in placeholders)
 	strings.setProperty(id, id + " {0}");
 foreach (var code in com.renvonix.executive.locale.LocaleCode.getLocaleCodes())  // the language names, whose IDs LocaleCode composes from its table's codes
