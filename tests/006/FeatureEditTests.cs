@@ -89,5 +89,33 @@ namespace tests.p006
 				page.dispose();
 			}
 		}
+
+		/// <summary>
+		/// ACIS_DRAFT's page (DraftPage) on a part's editor, its draft mediator active as DraftListener leaves it:
+		/// the page opens on a new draft's angle, DraftMediator.defaultAngle (lost: the page's constructor stopped
+		/// at a NullReferenceException), zero, which holds OK back until an angle is typed.
+		/// </summary>
+		[Fact]
+		public void TheDraftPageOpensOnTheMediatorsDefaultAngle()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			DesignContext context = new DesignContext();
+			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.DesignEditor));
+			typeof(com.renvonix.design.ui.DesignBrowser).GetField("context", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(editor, context);
+			context.getDraftMediator().activate();
+			com.renvonix.design.app.DraftPage page = new com.renvonix.design.app.DraftPage(editor);
+			try
+			{
+				Assert.Equal(0d, context.getDraftMediator().getDraftAngle().getDoubleValue());
+				Assert.False(context.getDraftMediator().canCommit());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
 	}
 }

@@ -11,7 +11,7 @@ namespace com.renvonix.design.client
 	{	public static readonly InterestArea FACE_BASED_ENTITIES = new InterestArea();
 		public static readonly InterestArea FACE_BASED_NEUTRAL_PLANE = new InterestArea();
 		public static readonly InterestArea SET_ANGLE = new InterestArea();
-		public static readonly AngleUV defaultAngle;
+		public static readonly AngleUV defaultAngle = AngleUV.ZERO;
 		public const int FACE_BASED_DRAFT_TYPE = 0;
 		private bool draftReversed;
 		private object plane;
