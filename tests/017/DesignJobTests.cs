@@ -112,5 +112,22 @@ namespace tests.p017
 
 			Assert.Equal(0, assembly.countInclusions());
 		}
+
+		/// <summary>
+		/// LAYERS on a part (ConfigurationPage through the part's session): the session lists the part's
+		/// default layer, and a layer added as the page adds it is listed after it and is current (the
+		/// session had no configuration context: the page did not open).
+		/// </summary>
+		[Fact]
+		public void APartsLayersListTheDefaultAndANewCurrentLayer()
+		{
+			IDesignSession session = NewSketchedPart();
+			Assert.Equal(1, session.getConfigurations().size());
+
+			((IEngineeringSessionReplicated)session).newCurrentConfiguration("Layer1", false, false, 0xff, null, "");
+
+			Assert.Equal(2, session.getConfigurations().size());
+			Assert.Equal("Layer1", session.getCurrentConfiguration().getName());
+		}
 	}
 }

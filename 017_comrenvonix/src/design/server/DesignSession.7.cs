@@ -291,7 +291,7 @@ namespace com.renvonix.design.server
 			// The design must be read from the workspace before initializeEngineeringSession,
 			// which takes the design's parameter table.
 			this.design = workspace.getOwnedDesignLocal();
-			initializeEngineeringSession(workspace, this.design.getParameterTable(), null, new DesignSession.DesignObservationContext(this));
+			initializeEngineeringSession(workspace, this.design.getParameterTable(), new ConfigurationContext(), new DesignSession.DesignObservationContext(this));
 			this.operationFactory = new DesignOperationFactory(this);
 			this.sheetMetalOperationFactory = new SheetMetalOperationFactory(this);
 			this.geometryFactory = new DesignGeometryFactory(workspace);
