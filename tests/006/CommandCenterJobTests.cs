@@ -109,6 +109,31 @@ namespace tests.p006
 			Assert.Null(map.getCommand(null, "NO_SUCH_COMMAND"));
 		}
 
+		/// <summary>A saved part's recent file (SaveWorkspaceCommand.savePostProcess: "name - type" and the archivable reference)
+		/// gives MRU_n's menu text and the reference that it opens (MruCommand): the entry's delimiter was the reference's own, so
+		/// the menu showed the reference and the open cut its type "T1" off as the reference (IndexOutOfBoundsException).</summary>
+		[Fact]
+		public void ASavedPartsRecentFileGivesBackItsNameAndTheReferenceThatOpensIt()
+		{
+			tests.p017.ClientStart.Ensure();
+			com.renvonix.utils.User user = new com.renvonix.utils.User("p006-" + System.Guid.NewGuid().ToString("N"));
+			com.renvonix.repository.RepositoryReference path = com.renvonix.repository.RepositoryReference.createReferenceFromFilePath(@"C:\parts\Box.AD_PRT");
+			com.renvonix.repository.RepositoryReference saved = new com.renvonix.repository.RepositoryReference(path.getItemReference(), new com.renvonix.utils.Guid(), -2147483648, com.renvonix.repository.RepositoryReference.TYPE_PART);
+			string shown = saved.getItemName() + " - " + com.renvonix.repository.RepositoryReference.getStringRepofItemType(saved.getItemType());
+			try
+			{
+				com.renvonix.utils.MRUHelper recent = new com.renvonix.repository.RepositoryMRUHelper(user);
+				recent.addMRUFile(shown, saved.toArchivableString());
+
+				Assert.Equal(shown, recent.getDisplayName(1));
+				Assert.Equal(saved.toArchivableString(), new com.renvonix.repository.RepositoryReference(recent.getActualName(1)).toArchivableString());
+			}
+			finally
+			{
+				com.renvonix.utils.ApplicationContext.getRenvonixRegistryKeyFromCurrentUser(false).getSubKey("User Settings").deleteSubKeyTree(user.ToString());
+			}
+		}
+
 		[Fact]
 		public void ToastRisesTwoAndAHalfWidthsInFromTheRightOfTheWorkArea()
 		{

@@ -9,7 +9,7 @@ namespace com.renvonix.utils
 	/// </summary>
 	public class MRUHelper : ExtendedObservable
 	{
-		public static string DELIMITOR = "|";
+		public static string DELIMITOR = "*";
 
 		private const int MAX_MRUITEMS = 10;
 
