@@ -10,7 +10,7 @@ namespace com.renvonix.engineering {
 [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/engineering/IMeasurementToolConstants;")]
 public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasurementToolConstants {
     
-    private static readonly SponsoredFactory propertyFactory = null;
+    private static readonly SponsoredFactory propertyFactory = new SponsoredFactory();
     
     private int mode = 0;
     private int type = 0;
@@ -26,6 +26,20 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
         this.type = 1;
         this.measurementPreviewData = new MeasurementPreviewData();
         this.measurementSummary = null;
+    }
+    
+    static BlockMeasurementToolVisitor() {
+        propertyFactory.registerSponsor(new ReferencePointSponsor(java.lang.Class.FromType(typeof(com.renvonix.constraint.IReferencePointUV))));
+        propertyFactory.registerSponsor(new BlockPrimitiveSponsor(java.lang.Class.FromType(typeof(IBlockPrimitive))));
+        propertyFactory.registerSponsor(new CompositeFigureSponsor(java.lang.Class.FromType(typeof(CompositeFigureUV))));
+        propertyFactory.registerSponsor(new LineSponsor(java.lang.Class.FromType(typeof(LineUV))));
+        propertyFactory.registerSponsor(new CircleSponsor(java.lang.Class.FromType(typeof(CircleUV))));
+        propertyFactory.registerSponsor(new CircularArcSponsor(java.lang.Class.FromType(typeof(CircularArcUV))));
+        propertyFactory.registerSponsor(new EllipseSponsor(java.lang.Class.FromType(typeof(EllipseUV))));
+        propertyFactory.registerSponsor(new EllipticalArcSponsor(java.lang.Class.FromType(typeof(EllipticalArcUV))));
+        propertyFactory.registerSponsor(new SplineSponsor(java.lang.Class.FromType(typeof(SplineUV))));
+        propertyFactory.registerSponsor(new BSplineCurveSponsor(java.lang.Class.FromType(typeof(BSplineCurveUV))));
+        propertyFactory.registerSponsor(new NodeSponsor(java.lang.Class.FromType(typeof(NodeUV))));
     }
     
     /// <summary>

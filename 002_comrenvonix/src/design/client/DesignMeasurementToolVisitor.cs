@@ -680,6 +680,20 @@ namespace com.renvonix.design.client
 			projectionPlane        = null;
 		}
 
+		static DesignMeasurementToolVisitor()
+		{
+			propertyFactory = new SponsoredFactory();
+			propertyFactory.registerSponsor(new SurfaceSponsor(java.lang.Class.FromType(typeof(SurfaceInstance))));
+			propertyFactory.registerSponsor(new VertexSponsor(java.lang.Class.FromType(typeof(VertexInstance))));
+			propertyFactory.registerSponsor(new EdgeSponsor(java.lang.Class.FromType(typeof(EdgeInstance))));
+			propertyFactory.registerSponsor(new FaceSponsor(java.lang.Class.FromType(typeof(FaceInstance))));
+			propertyFactory.registerSponsor(new AxisSponsor(java.lang.Class.FromType(typeof(AxisInstance))));
+			propertyFactory.registerSponsor(new PlaneSponsor(java.lang.Class.FromType(typeof(PlaneInstance))));
+			propertyFactory.registerSponsor(new PointSponsor(java.lang.Class.FromType(typeof(PointInstance))));
+			propertyFactory.registerSponsor(new PartSponsor(java.lang.Class.FromType(typeof(PartInstance))));
+			propertyFactory.registerSponsor(new AssemblySponsor(java.lang.Class.FromType(typeof(AssemblyInstance))));
+		}
+
     #endregion Construction
 
     #region IMeasurementToolConstants Implementation

@@ -84,6 +84,27 @@ namespace com.renvonix.engineering.app
 
 		//----------
 		/// <summary>
+		/// Each summary name of the measurement visitors is its own label.
+		/// </summary>
+		//----------
+		static MeasurementToolPage()
+		{
+			labelMapping = new LinearMap();
+			String[] names = new String[] { "ANGLE", "ASSEMBLY", "AXIS", "CENTER", "CENTER OF MASS", "CIRCLE", "CIRCULAR ARC", "CIRCULAR EDGE", "CIRCULARARC", "CIRCUMFERENCE",
+				"CLOSED EDGE", "COMPOSITE FIGURE", "CONICAL", "CYLINDRICAL", "DIAMETER", "DIRECTION", "DISTANCE", "DOM_DELTA_U", "DOM_DELTA_V", "DX", "DY", "DZ", "EDGES",
+				"ELLIPSE", "ELLIPTICAL ARC", "ELLIPTICAL EDGE", "ELLIPTICALARC", "END", "FACES", "INNER_PERIMETER", "LENGTH", "LINE", "MAJOR RADIUS", "MASS", "MINOR RADIUS",
+				"MOMENTS OF INERTIA", "NODE", "NON-PLANAR", "NORMAL DIRECTION", "OPEN EDGE", "ORIGIN", "OUTER_PERIMETER", "PART", "PARTS", "PERIMETER", "PLANAR", "PLANE",
+				"POINT", "PRINCIPAL AXIS X", "PRINCIPAL AXIS Y", "PRINCIPAL AXIS Z", "PRINCIPAL MOMENTS OF INERTIA", "RADIUS", "SPHERICAL", "SPLINE", "START", "STRAIGHT",
+				"SURFACE", "SURFACE AREA", "TOROIDAL", "TOTAL AREA", "TOTAL LENGTH", "TOTAL_ANGLE", "TOTAL_DISTANCE", "U DIRECTION", "UNIQUE PARTS", "V DIRECTION",
+				"VERTEX", "VERTICIES", "VOLUME" };
+			for (int i = 0; i < names.Length; i++)
+			{
+				labelMapping.add(names[i], names[i]);
+			}
+		}
+
+		//----------
+		/// <summary>
 		/// Hooks cleared if closed w/o finish.
 		/// </summary>
 		//----------
