@@ -967,7 +967,7 @@ namespace com.renvonix.ui
 				                        ", imageIndex = " + imageIndex + " ... ");
                     java.lang.System.@out.println(" !!!!!!!! com.ms.wfc.ui.Icon.copyHandle() returns 0 !!!!!!!!!!!");
                 }
-                System.Drawing.Icon toolbarButtonIcon = System.Drawing.Icon.FromHandle(new System.IntPtr(hand));
+                System.Drawing.Icon toolbarButtonIcon = new com.ms.wfc.ui.Icon(hand).toSystemIcon();
                 // Each converted icon is kept so that its native handle can be destroyed in
                 // clearImageResources.
                 convertedIconsSet.add(toolbarButtonIcon);
@@ -1140,7 +1140,7 @@ namespace com.renvonix.ui
             // So the form can have an icon
             com.ms.wfc.ui.Icon smallIcon = (com.ms.wfc.ui.Icon)LImage.getLocalizedImage("RENVONIX_ICON_SMALL");
             int iinstance = smallIcon.copyHandle();
-            System.Drawing.Icon tempIcon = System.Drawing.Icon.FromHandle(new System.IntPtr(iinstance));
+            System.Drawing.Icon tempIcon = new com.ms.wfc.ui.Icon(iinstance).toSystemIcon();
             this.Icon = tempIcon;
         }
 

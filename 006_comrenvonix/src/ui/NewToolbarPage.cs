@@ -52,7 +52,7 @@ namespace com.renvonix.ui
 		{
 			com.ms.wfc.ui.Icon ico = (com.ms.wfc.ui.Icon) LImage.getLocalizedImage("RENVONIX_ICON_SMALL");
 			int hIcon = ico.copyHandle();
-			this.Icon = (System.Drawing.Icon) System.Drawing.Icon.FromHandle(new IntPtr(hIcon));
+			this.Icon = new com.ms.wfc.ui.Icon(hIcon).toSystemIcon();
 		}
 
 		// the owner is passed in so the toolbars can be copied from there...

@@ -22,10 +22,10 @@ namespace com.ms.wfc.ui
 			return (WF.ListBox)getPeer();
 		}
 
-		/// <summary>Adds an item at the end; returns its index.</summary>
+		/// <summary>Adds an item at the end (a null item as an empty entry); returns its index.</summary>
 		public virtual int addItem(object item)
 		{
-			return box().Items.Add(item);
+			return box().Items.Add(item ?? "");
 		}
 
 		public virtual void insertItem(int index, object item)
@@ -65,8 +65,13 @@ namespace com.ms.wfc.ui
 			return box().SelectedIndex;
 		}
 
+		/// <summary>Selects the item at the index (-1: none); an index past the items is an invalid argument.</summary>
 		public virtual void setSelectedIndex(int value)
 		{
+			if (value < -1 || value >= box().Items.Count)
+			{
+				throw new global::com.ms.wfc.core.WFCInvalidArgumentException(value.ToString());
+			}
 			box().SelectedIndex = value;
 		}
 
