@@ -911,8 +911,13 @@ namespace com.ms.wfc.ui
 			return p != null && p.defIsInputChar(c);
 		}
 
+		/// <summary>Disposes the child controls, then the control's window.</summary>
 		public override void dispose()
 		{
+			foreach (Control child in getControls())
+			{
+				child.dispose();
+			}
 			peer.Dispose();
 			if (handle != 0)
 			{

@@ -385,7 +385,18 @@ namespace com.ms.wfc.ui
 			if (!closedHooked)
 			{
 				closedHooked = true;
-				form().FormClosed += (s, e) => onClosed(global::com.ms.wfc.core.Event.EMPTY);
+				form().FormClosed += (s, e) =>
+				{
+					onClosed(global::com.ms.wfc.core.Event.EMPTY);
+					// A modeless form is disposed as it closes (WFC's close), and Windows then activates its owner, which
+					// Mono leaves to a window manager.
+					if (!form().Modal)
+					{
+						WF.Form owner = form().Owner;
+						dispose();
+						owner?.Focus();
+					}
+				};
 				form().Activated += (s, e) => onActivate(global::com.ms.wfc.core.Event.EMPTY);
 				form().Deactivate += (s, e) => onDeactivate(global::com.ms.wfc.core.Event.EMPTY);
 			}
