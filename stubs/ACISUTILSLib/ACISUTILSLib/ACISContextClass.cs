@@ -119,9 +119,21 @@ namespace ACISUTILSLib
 			return 0;
 		}
 
+		/// <summary>The distance between two vertices that the stand-in keeps (Bodies.vertexPoints), each placed by its transform, and the two points; 0 for other entities.</summary>
 		public virtual double getDistance(int entity1, ref System.Array t1Array, int entity2, ref System.Array t2Array, ref double p1X, ref double p1Y, ref double p1Z, ref double p2X, ref double p2Y, ref double p2Z)
 		{
-			return 0;
+			double[] at1, at2;
+			if (!Bodies.vertexPoints.TryGetValue(entity1, out at1) || !Bodies.vertexPoints.TryGetValue(entity2, out at2))
+				return 0;
+			at1 = Bodies.transformed(at1, (double[])t1Array);
+			at2 = Bodies.transformed(at2, (double[])t2Array);
+			p1X = at1[0];
+			p1Y = at1[1];
+			p1Z = at1[2];
+			p2X = at2[0];
+			p2Y = at2[1];
+			p2Z = at2[2];
+			return Bodies.length(Bodies.minus(at1, at2));
 		}
 
 		public virtual void getEntityEvaluationPoint(int hEntity, ref System.Array u_IN, ref double u, ref double v, ref double w)

@@ -280,7 +280,7 @@ namespace ACISUTILSLib
 			return new int[0];
 		}
 
-		/// <summary>An edge's start and end vertex where the stand-in keeps its points (Bodies.verticesOf); none for another entity.</summary>
+		/// <summary>An edge's start and end vertex where the stand-in keeps its points, a face's or a body's vertices (Bodies.verticesOf); none for another entity.</summary>
 		public virtual int entityGetVertices(int body, int entList)
 		{
 			return addAll(entList, Bodies.verticesOf(body));

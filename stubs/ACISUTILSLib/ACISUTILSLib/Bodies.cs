@@ -12,7 +12,7 @@ namespace ACISUTILSLib
 		internal static readonly Dictionary<int, List<int>> vertices = new Dictionary<int, List<int>>();
 		internal static readonly Dictionary<int, double[]> vertexPoints = new Dictionary<int, double[]>();
 
-		/// <summary>The vertices of an edge whose points are kept: its start and its end (made once, at those points); none for another entity.</summary>
+		/// <summary>The vertices of an edge whose points are kept: its start and its end (made once, at those points); of a face or a body, its edges' vertices, one to a point; none for another entity.</summary>
 		internal static List<int> verticesOf(int entity)
 		{
 			double[] through;
@@ -22,7 +22,23 @@ namespace ACISUTILSLib
 				vertexPoints[vertices[entity][0]] = new double[] { through[0], through[1], through[2] };
 				vertexPoints[vertices[entity][1]] = new double[] { through[6], through[7], through[8] };
 			}
-			return vertices.ContainsKey(entity) ? vertices[entity] : new List<int>();
+			if (vertices.ContainsKey(entity))
+				return vertices[entity];
+			List<int> result = new List<int>();
+			foreach (int edge in edgesOf(entity))
+				foreach (int vertex in verticesOf(edge))
+					if (!result.Exists(other => length(minus(vertexPoints[other], vertexPoints[vertex])) < 1E-09))
+						result.Add(vertex);
+			return result;
+		}
+
+		/// <summary>A point placed by a transform as the kernel takes it: twelve values, the 3x3 rotation and scale by rows, then the translation.</summary>
+		internal static double[] transformed(double[] point, double[] transform)
+		{
+			double[] result = new double[3];
+			for (int i = 0; i < 3; i++)
+				result[i] = point[0] * transform[i] + point[1] * transform[3 + i] + point[2] * transform[6 + i] + transform[9 + i];
+			return result;
 		}
 
 		/// <summary>The persistent ID of an entity: the one a saved file gave it on a restore, else its handle.</summary>
@@ -141,7 +157,7 @@ namespace ACISUTILSLib
 			return result;
 		}
 
-		private static double[] minus(double[] a, double[] b)
+		internal static double[] minus(double[] a, double[] b)
 		{
 			return new double[] { a[0] - b[0], a[1] - b[1], a[2] - b[2] };
 		}
@@ -161,7 +177,7 @@ namespace ACISUTILSLib
 			return new double[] { a[1] * b[2] - a[2] * b[1], a[2] * b[0] - a[0] * b[2], a[0] * b[1] - a[1] * b[0] };
 		}
 
-		private static double length(double[] a)
+		internal static double length(double[] a)
 		{
 			return System.Math.Sqrt(dot(a, a));
 		}
