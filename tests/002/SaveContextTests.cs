@@ -143,6 +143,7 @@ namespace tests.p002
 			Profile user = ClientContext.getSingleton().getUserProfile();
 			object options = user.getValue("Recover Options");
 			Profile recover = new Profile();
+			com.renvonix.engineering.client.RecoveryOptionsMediator.setDefaults(recover);
 			recover.setValue("Part Autosave Action", new java.lang.Integer(action));
 			recover.setValue("Part Autosave Time", new java.lang.Integer(20));
 			user.setValue("Recover Options", recover);

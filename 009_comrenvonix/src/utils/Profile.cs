@@ -280,7 +280,8 @@ namespace com.renvonix.utils {
         }
         /// <summary>
         /// Sets the value under its key. A key with backslashes names nested profiles, which are
-        /// made when missing; each component passed is added to currentPath.
+        /// made when missing; each component passed is added to currentPath. The observers are told the
+        /// key and value as a NameValuePair.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void setValueAndPath(NameValuePair nvp, SList currentPath) {
@@ -302,7 +303,7 @@ namespace com.renvonix.utils {
                 subProfile.setValueAndPath(new NameValuePair(nextPath, nvp.getValue()), currentPath);
             }
             modified = true;
-            noteChanges((System.Object) null);
+            noteChanges(nvp);
         }
         [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void resetEntry(System.String key) {
