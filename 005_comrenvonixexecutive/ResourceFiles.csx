@@ -38,6 +38,7 @@ var filters = new Dictionary<string, string> {  // each ID's pattern; a trailing
 	{ "DLG_CHECK_BODY_RICH_TEXT_FORMAT", "*.rtf" }, { "DLG_BrowserCommandFactory_1401", "*{1}" }, { "DLG_RepositoryCommandFactory_1303", "*.*" } };
 var literal = new Regex(@"""([A-Z][A-Z0-9_]+)""");  // a toolbar button's command ID, whose icon index ID is <ID>_ICON (StandardBrowser, CustomToolbarsPage)
 var literals = new HashSet<string>();
+var selectionFilters = new Regex(@"newFilters\(\s*new\s+string\[\]\s*\{([^}]*)\}");  // DesignSceneBuilder's selection filter IDs, each handed to getLocalizedString by newFilters
 var cursor = new Regex(@"CursorSponsor\s*\([^;""]*,\s*""([^""\\]+)""\s*\)");  // a cursor sponsor's cursor image ID (its second argument), a blank image
 var bitmap = new Regex(@"getTransparentBitmap\(\s*""([^""\\]+)""");  // an image ID that a page hands its getTransparentBitmap (DimensionOptionsPage, the pattern and hole pages), a blank image
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
@@ -90,6 +91,9 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 		foreach (Match m in constant.Matches(text))
 			if (Regex.IsMatch(text, @"\b(?:getLocalized|getL|L)String(?:WithArguments)?\(\s*" + m.Groups[1].Value + @"\s*[,)]") && !strings.contains(m.Groups[2].Value))
 				strings.setProperty(m.Groups[2].Value, m.Groups[2].Value);
+		foreach (Match m in selectionFilters.Matches(text))
+			foreach (Match id in literal.Matches(m.Groups[1].Value))
+				strings.setProperty(id.Groups[1].Value, id.Groups[1].Value);
 		foreach (Match m in literal.Matches(text))
 			literals.Add(m.Groups[1].Value);
 		foreach (Match m in table.Matches(text))

@@ -8,10 +8,13 @@ namespace com.ms.wfc.ui
 	{
 		private ItemCheckEventHandler itemCheck;
 
+		private bool adding;
+
 		public CheckedListBox()
 		{
 			box().ItemCheck += (s, e) =>
 			{
+				if (adding) return;
 				ItemCheckEvent c = new ItemCheckEvent(e.Index, (int)e.NewValue, (int)e.CurrentValue);
 				onItemCheck(c);
 				e.NewValue = (WF.CheckState)c.newValue;
@@ -28,8 +31,20 @@ namespace com.ms.wfc.ui
 			box().Items.AddRange(items);
 		}
 
-		/// <summary>Adds the item, checked or not; returns its index.</summary>
-		public virtual int addItem(object item, bool isChecked) => box().Items.Add(item, isChecked);
+		/// <summary>Adds the item, checked or not; returns its index. The add raises no item check, as WFC's does not
+		/// (SelectionFilterPage's check handler fills the list again).</summary>
+		public virtual int addItem(object item, bool isChecked)
+		{
+			adding = true;
+			try
+			{
+				return box().Items.Add(item, isChecked);
+			}
+			finally
+			{
+				adding = false;
+			}
+		}
 
 		public virtual bool getItemChecked(int index) => box().GetItemChecked(index);
 
