@@ -47,11 +47,11 @@ namespace tests.p006
 					OrdinateDimensionPlugin plugin = (OrdinateDimensionPlugin)listener.getActivePlugin();
 
 					com.ms.wfc.ui.Point baseline = at(0.01, 0), origin = at(0.0005, 0), text = at(-0.005, -0.005);
-					plugin.click(baseline.x, baseline.y);
+					// Each click is a step of the UI thread: the sketch's notifications reach the listener after it, before the window closes.
+					tests.p002.ClientRun.Step(session, () => plugin.click(baseline.x, baseline.y));
 					string originHint = editor.getStatusBar().getHintItem().getText();
-					plugin.click(origin.x, origin.y);
-					plugin.updateMoveLocation(text.x, text.y);
-					plugin.click(text.x, text.y);
+					tests.p002.ClientRun.Step(session, () => plugin.click(origin.x, origin.y));
+					tests.p002.ClientRun.Step(session, () => { plugin.updateMoveLocation(text.x, text.y); plugin.click(text.x, text.y); });
 
 					Assert.Equal(1, sketch.getDefinition().getDimensions().size());
 					Assert.Equal("PICK_ORIGINE", originHint);

@@ -46,12 +46,13 @@ namespace tests.p014
 			}
 		}
 
-		/// <summary>What the action printed on java.lang.System.out.</summary>
+		/// <summary>What the action printed on java.lang.System.out from its own thread: the client's other threads
+		/// print their problem reports there too, and those go on to the stream that was set.</summary>
 		private static string Printed(Action action)
 		{
 			java.io.PrintStream saved = java.lang.System.@out;
 			MemoryStream text = new MemoryStream();
-			java.lang.System.setOut(new java.io.PrintStream(text, true));
+			java.lang.System.setOut(new java.io.PrintStream(new ThreadOutputStream(new java.io.PrintStream(text, true), saved), true));
 			try
 			{
 				action();
@@ -61,6 +62,23 @@ namespace tests.p014
 				java.lang.System.setOut(saved);
 			}
 			return System.Text.Encoding.UTF8.GetString(text.ToArray());
+		}
+
+		private sealed class ThreadOutputStream : java.io.OutputStream
+		{
+			private readonly System.Threading.Thread thread = System.Threading.Thread.CurrentThread;
+			private readonly java.io.OutputStream own, others;
+
+			public ThreadOutputStream(java.io.OutputStream own, java.io.OutputStream others)
+			{
+				this.own = own;
+				this.others = others;
+			}
+
+			public override void write(int b)
+			{
+				(System.Threading.Thread.CurrentThread == thread ? own : others).write(b);
+			}
 		}
 	}
 }
