@@ -24,7 +24,7 @@ namespace tests.p010
 			IADRoot root = AutomationExample.attachRoot();
 			try
 			{
-				IADPartSession made = root.CreateEmptyPart("Box", false);
+				IADPartSession made = EventRoutingTests.AsTheClientCalls(root, () => root.CreateEmptyPart("Box", false));
 				IDesignSession session = (IDesignSession)((RenvonixSession)made).getEngineeringSession();
 				IDesign design = session.getWorkspace().getOwnedDesign();
 				IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
@@ -42,7 +42,7 @@ namespace tests.p010
 
 				// The session's events are written from its notification thread as well.
 				StringWriter log = new StringWriter();
-				IADPartSession part = AutomationExample.run(root, @"C:\p010\Box.AD_PRT", TextWriter.Synchronized(log));
+				IADPartSession part = EventRoutingTests.AsTheClientCalls(root, () => AutomationExample.run(root, @"C:\p010\Box.AD_PRT", TextWriter.Synchronized(log)));
 
 				string text = log.ToString();
 				Assert.True(text.Contains("Description set: \"Box made by the automation example\""), text);

@@ -98,7 +98,7 @@ namespace tests.p010
 			IADRoot root = com.renvonix.automation.example.AutomationExample.attachRoot();
 			try
 			{
-				RenvonixSession part = (RenvonixSession)root.CreateEmptyPart("Events", false);
+				RenvonixSession part = (RenvonixSession)AsTheClientCalls(root, () => root.CreateEmptyPart("Events", false));
 				com.renvonix.parametrics.IParameter width = ((com.renvonix.engineering.IEngineeringSessionReplicated)part.getEngineeringSession()).newDoubleParameter(null, new java.lang.Double(0.02));
 				int raised = 0;
 				Array seenItems = null, seenTypes = null;
@@ -132,6 +132,21 @@ namespace tests.p010
 			finally
 			{
 				AutomationContext.getSingleton().selfDestruct();
+			}
+		}
+
+		/// <summary>
+		/// Runs a caller's call as the client takes it: the call and the root's design factory observer both run on
+		/// the client's UI thread (the observer hands its work to the Command Center's update thread), so the observer
+		/// never wraps a new session while the call wraps it too. This host has no Command Center, and the observer runs
+		/// on the factory's notifier thread: it waits for the root's session selector, which both wrap through, until
+		/// the call returns.
+		/// </summary>
+		internal static T AsTheClientCalls<T>(IADRoot root, Func<T> call)
+		{
+			lock (typeof(RenvonixRoot).GetField("sessionAdapterSelector", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(root))
+			{
+				return call();
 			}
 		}
 
