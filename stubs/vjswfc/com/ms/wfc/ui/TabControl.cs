@@ -86,6 +86,13 @@ namespace com.ms.wfc.ui
 
 		public virtual void onSelectedIndexChanged(global::com.ms.wfc.core.Event e) => selectedIndexChanged?.invoke(this, e);
 
+		/// <summary>Disposes the control; its pages taken away as it goes select no tab for its handlers.</summary>
+		public override void dispose()
+		{
+			selectedIndexChanged = null;
+			base.dispose();
+		}
+
 		public virtual void setTabs(TabPage[] value)
 		{
 			tabs().TabPages.Clear();
