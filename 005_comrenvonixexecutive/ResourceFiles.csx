@@ -43,6 +43,7 @@ var cursor = new Regex(@"CursorSponsor\s*\([^;""]*,\s*""([^""\\]+)""\s*\)");  //
 var bitmap = new Regex(@"getTransparentBitmap\(\s*""([^""\\]+)""");  // an image ID that a page hands its getTransparentBitmap (DimensionOptionsPage, the pattern and hole pages), a blank image
 var exception = new Regex(@"new\s+(?:Repository|General)\w*Exception\s*\(\s*""([A-Z][A-Z0-9_]+)""");
 var accessor = new Regex(@"(?:\b(?:ResourceAccessor|DesignAdapterSponsorFactory)\.|(?<![.\w]))getString\(\s*""([^""\\]+)""");  // 009's ResourceAccessor and the design tree's DesignAdapterSponsorFactory.getString (bare in its own file)
+var category = new Regex(@"\.@?add\(\s*""([A-Z][A-Z0-9_]+)""\s*,\s*new\s+(?:System\.)?[Ss]tring\s*\[\d*\]");  // a profile prototype's custom toolbar category, a key of its features map that StandardBrowser looks up
 var constant = new Regex(@"\bconst\s+(?:System\.)?[Ss]tring\s+(\w+)\s*=\s*""([^""\\]+)""");  // a string constant, an ID where the file hands it to getLocalizedString
 var numbers = new Dictionary<string, string> { { "DIMENSION_DEFAULT_FONT_SIZE", "12" }, { "DIMENSION_DEFAULT_FONT_STYLE", "0" } };
 var schemes = new Dictionary<string, string> { { "VERY_DARK_BACKGROUND_SCHEME", "VERY_DARK_BG_COLOR" }, { "DARK_BACKGROUND_SCHEME", "DARK_BG_COLOR" },
@@ -85,7 +86,7 @@ foreach (string part in Directory.GetDirectories(Args[0], "0*").OrderBy(part => 
 		foreach (Match m in cursor.Matches(text).Cast<Match>().Concat(bitmap.Matches(text).Cast<Match>()))
 			if (!images.contains(m.Groups[1].Value))
 				images.setProperty(m.Groups[1].Value, new com.ms.wfc.ui.Bitmap(16, 16));
-		foreach (Match m in exception.Matches(text).Cast<Match>().Concat(accessor.Matches(text).Cast<Match>()))
+		foreach (Match m in exception.Matches(text).Cast<Match>().Concat(accessor.Matches(text).Cast<Match>()).Concat(category.Matches(text).Cast<Match>()))
 			if (!strings.contains(m.Groups[1].Value))
 				strings.setProperty(m.Groups[1].Value, m.Groups[1].Value);
 		foreach (Match m in constant.Matches(text))
