@@ -7,7 +7,23 @@ namespace com.ms.wfc.ui
 	{
 		protected override WF.Control createPeer()
 		{
-			return new WF.Label();
+			return new Peer();
+		}
+
+		/// <summary>A Win32 static control draws the lines that fit and clips the last; Mono's label draws only whole lines, and
+		/// nothing where the label is lower than one line of its font. Such a label draws its text clipped.</summary>
+		private sealed class Peer : WF.Label
+		{
+			protected override void OnPaint(WF.PaintEventArgs e)
+			{
+				if (AutoSize || ClientSize.Height >= Font.Height)
+				{
+					base.OnPaint(e);
+					return;
+				}
+				WF.TextFormatFlags align = TextAlign == System.Drawing.ContentAlignment.TopCenter ? WF.TextFormatFlags.HorizontalCenter : TextAlign == System.Drawing.ContentAlignment.TopRight ? WF.TextFormatFlags.Right : WF.TextFormatFlags.Left;
+				WF.TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : System.Drawing.SystemColors.GrayText, align | WF.TextFormatFlags.WordBreak | (UseMnemonic ? 0 : WF.TextFormatFlags.NoPrefix));
+			}
 		}
 
 		/// <summary>One of HorizontalAlignment's values (LEFT 0, RIGHT 1, CENTER 2).</summary>
