@@ -11,7 +11,8 @@
 // (getFeatureString) is one more string ID; the two that DimensionConstants parses as integers carry the size and style
 // of 009's default FontDescription (12, regular) in place of their ID. The resource ID that a repository or general
 // user exception is made with (its first argument) is a string ID too, and so is one that ResourceAccessor.getString or
-// DesignAdapterSponsorFactory.getString reads, or a string constant of a file that hands it to getLocalizedString; the
+// DesignAdapterSponsorFactory.getString reads, a string constant of a file that hands it to getLocalizedString, a
+// selection filter ID that DesignSceneBuilder hands to newFilters, and a profile prototype's custom toolbar category; the
 // colour scheme page's IDs of the built-in schemes have the IDs of ColorScheme's names as their text, as the page
 // selects a scheme by its name. A string that the code puts into a file dialog's filter is an entry "ID|pattern" of the
 // file kind that the code pairs with it (its filter index constant, its name, or the extension that the command or the

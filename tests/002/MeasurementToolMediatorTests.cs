@@ -1,8 +1,6 @@
-using com.renvonix.client;
 using com.renvonix.design;
 using com.renvonix.design.client;
 using com.renvonix.engineering;
-using com.renvonix.geometry;
 using com.renvonix.topology;
 using com.renvonix.utils;
 using Xunit;
@@ -20,25 +18,13 @@ namespace tests.p002
 		[Fact]
 		public void OneEdgePickedGivesItsSummaryWithItsLength()
 		{
-			ClientContext client = ClientRun.Ensure();
+			ClientRun.Ensure();
 			Profile profile = new Profile();
 			UnitOptions.setPrototypeDefaults(profile);
-			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			IDesignSession session = tests.p017.DesignJobTests.NewExtrudedPart(profile);
 			DesignContext context = new DesignContext();
 			context.setRootSession(session, false);
 			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
-			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)part.getPlanes().front(), "Sketch1");
-			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
-			sketchSession.commit();
-			ClientRun.AwaitNotifications(session);
-			ExtrudeSketchMediator extrude = (ExtrudeSketchMediator)context.getExtrudeSketchMediator();
-			ClientRun.Step(session, () =>
-			{
-				extrude.activate();
-				context.select(part.getSketches().front());
-			});
-			ClientRun.Step(session, () => extrude.setDepth(new java.lang.Double(0.01)));
-			ClientRun.Step(session, extrude.commit);
 			IEdge edge = (IEdge)part.getSolidBody().getEdges().front();
 			com.renvonix.engineering.client.MeasurementToolMediator measurement = context.getMeasurementToolMediator();
 
