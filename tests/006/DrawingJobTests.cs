@@ -97,6 +97,36 @@ namespace tests.p006
 			Assert.True(text.Contains("BREAK SHARP EDGES"), text);
 		}
 
+		/// <summary>
+		/// CLOSE_WINDOW on a saved drawing's window with placed views: the window disposes its views' canvases, each handing
+		/// its meshes' handles to an int buffer (GeometryCanvas.dispose), and closes with the client going on.
+		/// </summary>
+		[Fact]
+		public void ASavedDrawingsWindowWithPlacedViewsClosesAndDisposesItsCanvases()
+		{
+			ClientContext client = ClientContext.getSingleton();
+			DesignContext partContext = new DesignContext();
+			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			RepositoryVersionReference part = Save(partContext, "Box");
+			DrawingContext context = new DrawingContext();
+			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing12", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
+			View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front");
+			View(context, part, PlaneXYZ.PLANE_ZX, 0.2, "Top");
+			Save(context, "Drawing12");
+			com.renvonix.utils.Profile user = tests.p002.ClientRun.UserProfileWithDefaults(client, true);
+			tests.p002.ClientRun.WithCommandCenter(() =>
+			{
+				com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(user) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				browser.setCommandShell(new OpeningShell());
+				browser.setSize(800, 600);
+				browser.show();
+
+				browser.getCommandMap().getCommand(browser, "CLOSE_WINDOW").execute();
+
+				Assert.True(browser.getPeer().IsDisposed);
+			});
+		}
+
 		/// <summary>A shell that keeps the version it is asked to open, in place of the editor's window.</summary>
 		internal sealed class OpeningShell : com.renvonix.app.ClientShell
 		{

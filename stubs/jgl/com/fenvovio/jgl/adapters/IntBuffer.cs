@@ -46,6 +46,8 @@ namespace com.fenvovio.jgl.adapters
 			return null;
 		}
 
+		public virtual void add(int value) => items.Add(value);
+
 		public override void pushBack(object @object) => add(@object);
 
 		public override void clear() => items.Clear();
