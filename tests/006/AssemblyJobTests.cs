@@ -114,6 +114,44 @@ namespace tests.p006
 			Assert.Equal(2, assembly.countInclusions());
 		}
 
+		/// <summary>
+		/// INSERT_DESIGN's placement in a new assembly's window: the part handed on by the insert dialog is placed by a
+		/// click in the view, then the RENVONIX_INSERTING page's finish (its cancel button) ends the placement; the page's
+		/// dialog is disposed, the page with it, and the window's default listener is back.
+		/// </summary>
+		[Fact]
+		public void APartPlacedByAClickAndTheInsertPagesFinishLeaveTheWindowOnItsDefaultListener()
+		{
+			com.fenvovio.jgl.Sequence parts = new com.fenvovio.jgl.Array();
+			parts.add(SavedPart("BoxA"));
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyAssemblySession(client.getUserContext(), tests.p017.SaveOpenTests.ClientUserProfile(), "Assembly2", null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			com.renvonix.utils.Profile user = tests.p002.ClientRun.UserProfileWithDefaults(client, false);
+			tests.p002.ClientRun.WithCommandCenter(() =>
+			{
+				com.renvonix.design.app.DesignEditor editor = new com.renvonix.design.app.DesignEditor(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.design.app.AssemblyModule().getEditorPlugin(user) }), false, true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				try
+				{
+					editor.setSize(800, 600);
+					editor.show();
+					com.renvonix.design.ui.InsertLocationListener insert = new com.renvonix.design.ui.InsertLocationListener(editor.getActiveSceneViewer(), parts, null, editor);
+					insert.executeClickCommand(400, 300);
+					com.ms.wfc.ui.Form dialog = insert.previewModePage.getParentForm();
+
+					((com.ms.wfc.ui.Button)dialog.getCancelButton()).performClick();
+
+					Assert.True(dialog.getPeer().IsDisposed);
+					Assert.NotSame(insert, editor.getActiveSceneViewer().getCurrentListener());
+					Assert.Equal(1, ((IDesignAssembly)context.getCurrentDesign().getDesign()).countInclusions());
+				}
+				finally
+				{
+					editor.dispose();
+				}
+			});
+		}
+
 		[Fact]
 		public void ANewExplodedViewOfTheAssemblyIsEdited()
 		{

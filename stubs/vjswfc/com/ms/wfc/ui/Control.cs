@@ -911,9 +911,16 @@ namespace com.ms.wfc.ui
 			return p != null && p.defIsInputChar(c);
 		}
 
-		/// <summary>Disposes the child controls, then the control's window.</summary>
+		private bool disposing;
+
+		/// <summary>Disposes the child controls, then the control's window; a control being disposed, or disposed, is not disposed again.</summary>
 		public override void dispose()
 		{
+			if (disposing)
+			{
+				return;
+			}
+			disposing = true;
 			foreach (Control child in getControls())
 			{
 				child.dispose();
