@@ -97,6 +97,42 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// EXPORT_FILE's check of the file chosen in its dialog (isFileWritable, at the dialog's OK): a file that cannot be
+		/// opened for writing, here one in a folder that is not there, is refused with the RENVONIX_UNABLE_TO_WRITE message
+		/// and the export goes no further, where the failed open ended the client.
+		/// </summary>
+		[Fact]
+		public void AnExportFileThatCannotBeOpenedForWritingIsRefusedWithAMessage()
+		{
+			tests.p017.ClientStart.Ensure();
+			string caption = null;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 200;
+			timer.Tick += (o, e) =>
+			{
+				foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+					if (form.Modal)
+					{
+						caption = form.Text;
+						form.Close();
+						return;
+					}
+			};
+			timer.Start();
+			object writable;
+			try
+			{
+				writable = typeof(com.renvonix.drawing.app.ExportFileCommand).GetMethod("isFileWritable", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new com.renvonix.drawing.app.ExportFileCommand(null), new object[] { Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"), "Drawing1.dwg") });
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			Assert.False((bool)writable);
+			Assert.Equal("RENVONIX_RENVONIX_DESIGN", caption);
+		}
+
+		/// <summary>
 		/// A file of a kind that no translator takes (here .txt, which ImportFileHelper hands on with the
 		/// default file type), as IMPORT_FILE meets it (ImportFileHelper with the shell, after the file dialog):
 		/// the design factory refuses it, SERVER_THIS_FILE_CANNOT, the mediator throws that as an ImportException,

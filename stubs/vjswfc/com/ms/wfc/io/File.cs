@@ -9,7 +9,20 @@ namespace com.ms.wfc.io
         /// <summary>Opens the file in one of the FileMode ways.</summary>
         public File(string name, int mode)
         {
-            stream = new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode);
+            stream = open(() => new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode));
+        }
+
+        /// <summary>Opens the stream; an open that fails throws WinIOException, as a failed Win32 open does in WFC.</summary>
+        private static System.IO.FileStream open(System.Func<System.IO.FileStream> opening)
+        {
+            try
+            {
+                return opening();
+            }
+            catch (System.Exception e)
+            {
+                throw new WinIOException(e.Message);
+            }
         }
 
         /// <summary>The path with either separator turned into this system's one, as Windows takes both.</summary>
@@ -32,7 +45,7 @@ namespace com.ms.wfc.io
         public File(string name, int mode, int access, int share)
         {
             System.IO.FileAccess fileAccess = access == int.MinValue ? System.IO.FileAccess.Read : access == 0x40000000 ? System.IO.FileAccess.Write : access == unchecked((int)0xC0000000) ? System.IO.FileAccess.ReadWrite : (System.IO.FileAccess)access;
-            stream = new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode, fileAccess, (System.IO.FileShare)share);
+            stream = open(() => new System.IO.FileStream(localPath(name), (System.IO.FileMode)mode, fileAccess, (System.IO.FileShare)share));
         }
 
         /// <summary>Opens an existing file for reading.</summary>
