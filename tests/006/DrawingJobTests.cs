@@ -44,6 +44,24 @@ namespace tests.p006
 			return mediator.getSaveData(context.getEngineeringSession()).getVersionReference();
 		}
 
+		/// <summary>A box part saved as SaveWorkspaceCommand saves it; answers its version.</summary>
+		private RepositoryVersionReference SavedPart(string name)
+		{
+			DesignContext part = new DesignContext();
+			part.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
+			return Save(part, name);
+		}
+
+		/// <summary>The drawing's window, as ClientShell opens it with the user's profile, shown.</summary>
+		private static com.renvonix.drawing.app.DrawingBrowser ShownBrowser(DrawingContext context)
+		{
+			com.renvonix.utils.Profile user = tests.p002.ClientRun.UserProfileWithDefaults(ClientContext.getSingleton(), true);
+			com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(user) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+			browser.setSize(800, 600);
+			browser.show();
+			return browser;
+		}
+
 		private static IPrincipalView View(DrawingContext context, RepositoryVersionReference part, PlaneXYZ plane, double u, string name)
 		{
 			return context.getSession().newPrincipalView(context.getActiveDrawingSheet(), part, null, 0, "Default", new PlaneHolderXYZ(plane), TransformXYZ.IDENTITY_TRANSFORM, new PointUV(u, 0.1), 1, 1, name, false, true, false, false, false, false, false, false, name, false, false, false, false, false, false, false, false, true, true, true, false);
@@ -68,9 +86,7 @@ namespace tests.p006
 		public void ADrawingWithTwoViewsOfAPickedPartFileIsSavedAndOpensAgain()
 		{
 			ClientContext client = ClientContext.getSingleton();
-			DesignContext partContext = new DesignContext();
-			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
-			Save(partContext, "Box");
+			SavedPart("Box");
 
 			ItemThumbnail picked = RepositoryContext.getSingleton().getItemFromRepo(RepositoryReference.createReferenceFromFilePath(@"C:\" + folder + @"\Box.AD_PRT"));
 			RepositoryVersionReference part = new RepositoryVersionReference(picked.getRepositoryReference(), picked.getCurrentVersionID());
@@ -105,21 +121,16 @@ namespace tests.p006
 		public void ASavedDrawingsWindowWithPlacedViewsClosesAndDisposesItsCanvases()
 		{
 			ClientContext client = ClientContext.getSingleton();
-			DesignContext partContext = new DesignContext();
-			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
-			RepositoryVersionReference part = Save(partContext, "Box");
+			RepositoryVersionReference part = SavedPart("Box");
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing12", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front");
 			View(context, part, PlaneXYZ.PLANE_ZX, 0.2, "Top");
 			Save(context, "Drawing12");
-			com.renvonix.utils.Profile user = tests.p002.ClientRun.UserProfileWithDefaults(client, true);
 			tests.p002.ClientRun.WithCommandCenter(() =>
 			{
-				com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(user) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				com.renvonix.drawing.app.DrawingBrowser browser = ShownBrowser(context);
 				browser.setCommandShell(new OpeningShell());
-				browser.setSize(800, 600);
-				browser.show();
 
 				browser.getCommandMap().getCommand(browser, "CLOSE_WINDOW").execute();
 
@@ -144,9 +155,7 @@ namespace tests.p006
 		public void ADrawingPickedUnderItsPartsNameInTheOpenDialogOrHandedToTheClientIsTheDrawing()
 		{
 			ClientContext client = ClientContext.getSingleton();
-			DesignContext partContext = new DesignContext();
-			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
-			Save(partContext, "Bracket");
+			SavedPart("Bracket");
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Bracket", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			RepositoryVersionReference drawing = Save(context, "Bracket");
@@ -170,9 +179,7 @@ namespace tests.p006
 		public void ADimensionOnAViewsProjectedEdgeIsSavedAndOpensAgain()
 		{
 			ClientContext client = ClientContext.getSingleton();
-			DesignContext partContext = new DesignContext();
-			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
-			RepositoryVersionReference part = Save(partContext, "Box");
+			RepositoryVersionReference part = SavedPart("Box");
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing3", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			LineUV edge = Dimension(context, View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front"));
@@ -223,9 +230,7 @@ namespace tests.p006
 		public void ADrawingWithTwoViewsAndADimensionExportedToDwgIsImportedWithItsEntities()
 		{
 			ClientContext client = ClientContext.getSingleton();
-			DesignContext partContext = new DesignContext();
-			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
-			RepositoryVersionReference part = Save(partContext, "Box");
+			RepositoryVersionReference part = SavedPart("Box");
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing4", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			IDrawingView[] views = { View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front"), View(context, part, PlaneXYZ.PLANE_ZX, 0.2, "Top") };
@@ -258,9 +263,7 @@ namespace tests.p006
 		public void ADimensionExportedToDwgIsImportedAsItsValueAlone()
 		{
 			ClientContext client = ClientContext.getSingleton();
-			DesignContext partContext = new DesignContext();
-			partContext.setRootSession(tests.p017.DesignJobTests.NewExtrudedPart(tests.p017.SaveOpenTests.ClientUserProfile()), false);
-			RepositoryVersionReference part = Save(partContext, "Box");
+			RepositoryVersionReference part = SavedPart("Box");
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing5", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
 			Dimension(context, View(context, part, PlaneXYZ.PLANE_XY, 0.1, "Front"));
@@ -554,14 +557,11 @@ namespace tests.p006
 			ClientContext client = ClientContext.getSingleton();
 			DrawingContext context = new DrawingContext();
 			context.setSession(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), DrawingUserProfile(), "Drawing11", null, 1, 1, ExtentUV.EMPTY_UV), true, true);
-			com.renvonix.utils.Profile user = tests.p002.ClientRun.UserProfileWithDefaults(client, true);
 			tests.p002.ClientRun.WithCommandCenter(() =>
 			{
-				com.renvonix.drawing.app.DrawingBrowser browser = new com.renvonix.drawing.app.DrawingBrowser(context, new com.renvonix.engineering.ui.EditorPluginFactory(new com.renvonix.engineering.ui.EditorPlugin[] { new com.renvonix.drawing.app.DrawingModule().getEditorPlugin(user) }), true, new com.renvonix.ui.StandardBrowser.CreationProperties(200));
+				com.renvonix.drawing.app.DrawingBrowser browser = ShownBrowser(context);
 				try
 				{
-					browser.setSize(800, 600);
-					browser.show();
 					com.renvonix.drawing.app.DraftCommandFactory.newDetailView(browser).execute();
 					com.renvonix.drawing.app.DraftingListener listener = (com.renvonix.drawing.app.DraftingListener)browser.getActiveSheetViewer().getListenerContext().getCurrentListener();
 					com.renvonix.drawing.app.DetailViewPlugin plugin = (com.renvonix.drawing.app.DetailViewPlugin)listener.getActivePlugin();
