@@ -93,6 +93,10 @@ namespace Renvonix.MigrationToVault
                 for (int i = 0; i < repoInfos.Count; i++)
                 {
                     RepositoryInformation repoInfo = (RepositoryInformation)repoInfos[i];
+                    if (isCancelled)
+                    {
+                        break;
+                    }
                     context.setSelectedRepository(repoInfo);
                     string statusMessage = " " + Renvonix.Executive.Locale.LString.getLocalizedString("MIGRATION_PROCESSING") + " " + repoInfo.identifier.getLocalizedName();
                     logMessage(statusMessage, context.logFile);
@@ -307,6 +311,7 @@ namespace Renvonix.MigrationToVault
                 catch (System.Exception exception1)
                 {
                     System.Exception exception = exception1;
+                    outerInstance.context.noteItemFailure(thumbnail.ItemType, thumbnail.Name, exception.Message);
                 }
             }
 
@@ -727,7 +732,7 @@ namespace Renvonix.MigrationToVault
                 for (int i = 0; i < lines.Count; i++)
                 {
                     string line = ((string)lines[i]) + "\r\n";
-                    sbyte[] bytesOut = (sbyte[])(object)Encoding.Default.GetBytes(line);
+                    sbyte[] bytesOut = (sbyte[])(object)Encoding.GetEncoding(28591).GetBytes(line);
                     comStream.Write(bytesOut, 0, bytesOut.Length);
                 }
                 comStream.Commit(0);
