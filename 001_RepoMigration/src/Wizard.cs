@@ -57,6 +57,7 @@ public class Wizard : System.Windows.Forms.Form
             System.Windows.Forms.MessageBox.Show(value.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             // On init failure no page is loaded, so currentPage stays null and the navigation
             // handlers must not be reached.
+            backButton.Enabled = nextButton.Enabled = anotherButton.Enabled = false;
             return;
         }
         gotoPage(0);
@@ -153,9 +154,9 @@ public class Wizard : System.Windows.Forms.Form
 
     private void onCancel(object source, System.EventArgs event_Renamed)
     {
-        // The page may refuse cancelling; when it agrees, the process exits at once instead of
-        // closing the form.
-        if (((IPage)currentPage).cancel())
+        // The page may refuse cancelling; when it agrees, or no page was loaded, the process exits
+        // at once instead of closing the form.
+        if (currentPage == null || ((IPage)currentPage).cancel())
         {
             System.Environment.Exit(0);
         }
