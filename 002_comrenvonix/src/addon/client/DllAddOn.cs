@@ -234,8 +234,8 @@ namespace com.renvonix.addon.client
         }
 
         /// <summary>
-        /// Load, invoke and unload entry points are required; if any is missing a Win32Exception is
-        /// thrown after the handle is already set.
+        /// Load, invoke and unload entry points are required; if any is missing the library is freed
+        /// and a Win32Exception is thrown.
         /// </summary>
         public virtual void doLoad(Control parent, System.Int32 pAutomationHook)
         {
@@ -251,6 +251,8 @@ namespace com.renvonix.addon.client
             if (this.loadFunctionPointer == 0)
             {
                 System.Int32 lastError = Kernel32.GetLastError();
+                Kernel32.FreeLibrary(this.moduleHandle);
+                this.moduleHandle = 0;
                 throw new Win32Exception(lastError);
             }
 
@@ -259,6 +261,8 @@ namespace com.renvonix.addon.client
             if (this.invokeFunctionPointer == 0)
             {
                 System.Int32 lastError = Kernel32.GetLastError();
+                Kernel32.FreeLibrary(this.moduleHandle);
+                this.moduleHandle = 0;
                 throw new Win32Exception(lastError);
             }
 
@@ -267,6 +271,8 @@ namespace com.renvonix.addon.client
             if (this.unloadFunctionPointer == 0)
             {
                 System.Int32 lastError = Kernel32.GetLastError();
+                Kernel32.FreeLibrary(this.moduleHandle);
+                this.moduleHandle = 0;
                 throw new Win32Exception(lastError);
             }
 
