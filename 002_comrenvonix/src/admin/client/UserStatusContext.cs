@@ -115,6 +115,18 @@ namespace com.renvonix.admin.client
             }
 
             [JavaFlags(0)]
+            public virtual void resume()
+            {
+                lock (this)
+                {
+                    if (!isTerminated && !addSet.isEmpty())
+                    {
+                        checkQueue();
+                    }
+                }
+            }
+
+            [JavaFlags(0)]
             public virtual void terminate()
             {
                 isTerminated = true;
@@ -326,6 +338,7 @@ namespace com.renvonix.admin.client
                     if (clientContext.isOnline())
                     {
                         checkAddedToAnothersContacts();
+                        monitoredUserRequestQueue.resume();
                     }
                     else
                     {
