@@ -461,8 +461,13 @@ namespace com.renvonix.design.client
 						assemblyInstance = (AssemblyInstance) ((MatingInstance) item).getOwner();
 						if (!partInstanceSelection.contains(assemblyInstance))
 							partInstanceSelection.add(assemblyInstance);
-						if (!assemblyInstanceSelection.contains(assemblyInstance))
-							assemblyInstanceSelection.add(assemblyInstance);
+						assemblyInstance.collectAllSubParts(partInstances);
+						for (int i = 0; i < partInstances.size(); i++)
+						{
+							PartInstance tempInst = (PartInstance) partInstances.at(i);
+							if (!assemblyInstanceSelection.contains(tempInst))
+								assemblyInstanceSelection.add(tempInst);
+						}
 					}
 					else
 					{
