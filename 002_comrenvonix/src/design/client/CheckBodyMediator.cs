@@ -108,7 +108,7 @@ namespace com.renvonix.design.client
                 // takes priority over the part's body.
                 localBody.check(checkLevel, topObjects, checkTopologyDescription);
             }
-            else
+            else if (body != null)
             {
                 body.check(checkLevel, topObjects, checkTopologyDescription);
             }
