@@ -526,6 +526,7 @@ namespace com.renvonix.design.client
 			operationAlreadyExists = false;
 			
 			currentAxisInstance = null;
+			originalAxisInstance = null;
 			circularAngleValue = null;
 			layerTwistAngleValue = null;
 			layerSpacingValue = null;
@@ -539,6 +540,10 @@ namespace com.renvonix.design.client
 			originalLayerCountValue = null;
 			useCompleteRevolution = false;
 			originalUseCompleteRevolution = false;
+			circularAngleReversed = false;
+			layerSpacingReversed = false;
+			originalCircularAngleReversed = false;
+			originalLayerSpacingReversed = false;
 			
 			circularAngle = null;
 			layerTwistAngle = null;
