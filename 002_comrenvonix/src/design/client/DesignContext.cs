@@ -2807,7 +2807,7 @@ namespace com.renvonix.design.client
 		private void  setCurrentSession(DesignInstance design, bool setInclusionPath, bool refreshTopology, bool notify)
 		{
             DesignContext me = this;
-			if (currentSession != null && currentSession != rootSession)
+			if (design != currentDesign && currentSession != null && currentSession != rootSession)
 			{
 				((IRemoteObservable) currentSession).deleteObserver((IRemoteObserver) this);
 			}
