@@ -283,7 +283,7 @@ namespace com.renvonix.design.client
 				vertexSub = (VertexInstance)argument;
 				transform = vertexSub.getOwner().getTransform();
 				vertex    = vertexSub.getVertex();
-				info      = new Array(new Object[]{ new NameValuePair("VERTEX", vertexSub), new NameValuePair("POINT", vertex.getPoint()) } );
+				info      = new Array(new Object[]{ new NameValuePair("VERTEX", vertexSub), new NameValuePair("POINT", transform.transform(vertex.getPoint())) } );
 				return info;
 			}
 		}
@@ -1328,6 +1328,7 @@ namespace com.renvonix.design.client
 				{
 					dst          = projectionPlane.project(dst);
 					closePoint[0] = projectionPlane.project(closePoint[0]);
+					distance     = dst.distance(closePoint[0]);
 				}
 				measurementPreviewData.addLinear(dst, closePoint[0]);
 				measurement = this_.makeMeasurement(distance, MeasurementData.LINEAR_MEASURE);
