@@ -156,6 +156,7 @@ namespace com.renvonix.design.client
             if (needRegeneration())
             {
                 getContext().getCurrentSession().regenerateDesign(false, true);
+                edgeMap = null;
             }
             base.noteChanges(argument);
         }
