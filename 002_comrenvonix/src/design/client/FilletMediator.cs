@@ -185,7 +185,7 @@ namespace com.renvonix.design.client
                 modifyParameterValue(((FilletMediator.FilletData)(this.topology.at(currentInstance))).getStartRadius(), radius);
                 // The new value is remembered so the next edge added starts with the same start
                 // radius.
-                lastStartRadius = ((FilletMediator.FilletData)(this.topology.at(currentInstance))).getStartRadius().getDoubleValue();
+                lastStartRadius = modelToDisplayDistanceUnits(((FilletMediator.FilletData)(this.topology.at(currentInstance))).getStartRadius().getDoubleValue());
             }
         }
         public void setEndRadius(object radius)
@@ -193,7 +193,7 @@ namespace com.renvonix.design.client
             if (currentInstance >= 0 && currentInstance < this.topology.size())
             {
                 modifyParameterValue(((FilletMediator.FilletData)(this.topology.at(currentInstance))).getEndRadius(), radius);
-                lastEndRadius = ((FilletMediator.FilletData)(this.topology.at(currentInstance))).getEndRadius().getDoubleValue();
+                lastEndRadius = modelToDisplayDistanceUnits(((FilletMediator.FilletData)(this.topology.at(currentInstance))).getEndRadius().getDoubleValue());
             }
         }
         public void setFilletType(int filletType)
