@@ -591,10 +591,9 @@ public sealed class HoleMediator : DesignStateMediator
             locatingSketch = getSession().commitSketchSession();
             // Commit order matters: the boundary condition is committed first, then the sketch
             // session. The sketch the session returns is kept as the locating sketch. The hole is
-            // copied with MemberwiseClone, which is a shallow copy: later field changes on
-            // currentHole stay out of the operation, but objects it refers to are shared.
+            // copied with copy(), so later changes on currentHole stay out of the operation.
             return getFactory().newHoleOperation(locatingSketch,
-		(Hole)currentHole.MemberwiseClone());
+		currentHole.copy());
         }
 
         public override void onDeactivate()
@@ -923,7 +922,7 @@ public sealed class HoleMediator : DesignStateMediator
 		    modelToDisplayDistanceUnits(
                     counterSunkDrilledHole.getDiameter());
                 lastCounterSunkDrilledDrillAngle =
-		    counterSunkDrilledHole.getCounterSinkAngle();
+		    counterSunkDrilledHole.getAngle();
             }
             if (counterSunkHole != null)
             {
