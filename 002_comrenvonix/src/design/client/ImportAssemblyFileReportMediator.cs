@@ -104,6 +104,7 @@ namespace com.renvonix.design.client {
 			ImportFileOperationReport notationReport = null;
 			notationReport = getImportFileReportAtIndex(newIndex);
 			currentPartInstance = getPartInstanceAtIndex(newIndex);
+			setImportFileOptions(getImportFileOptionsAtIndex(newIndex));
 			setImportFileReport(notationReport);
 			// The changed flag is set before noteChanges so listeners reading it rebuild the
 			// report view for the new part.
