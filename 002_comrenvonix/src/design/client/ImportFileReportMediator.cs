@@ -326,7 +326,7 @@ namespace com.renvonix.design.client {
 		
 		public virtual bool isCurrent() {
 			bool result = this.owner != (AssemblyInstance) null
-					&& ((AssemblyInstance) this.owner).Equals(this.design.getContext().getCurrentDesign())
+					&& ((AssemblyInstance) this.owner).Equals(this.context.getCurrentDesign())
 					? true
 					: false;
 			return result;
