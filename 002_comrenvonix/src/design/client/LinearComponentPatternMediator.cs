@@ -555,6 +555,12 @@ namespace com.renvonix.design.client
             originalColumnDirectionInstance = null;
             currentLayerDirectionInstance = null;
             originalLayerDirectionInstance = null;
+            rowDirectionReversed = false;
+            columnDirectionReversed = false;
+            layerDirectionReversed = false;
+            originalRowDirectionReversed = false;
+            originalColumnDirectionReversed = false;
+            originalLayerDirectionReversed = false;
             return;
         }
 
@@ -621,7 +627,10 @@ namespace com.renvonix.design.client
             InclusionInstance findInclusion = ((AssemblyInstance)(getContext().getCurrentDesign())).findInclusion((IDesignInclusion)originalPatternable);
             // Adds to seedComponents without clearing it first, so recording twice would leave two
             // entries.
-            seedComponents.add(findInclusion.getIncludedDesign());
+            if (findInclusion != null)
+            {
+                seedComponents.add(findInclusion.getIncludedDesign());
+            }
             return;
         }
 
