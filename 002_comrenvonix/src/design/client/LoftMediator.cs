@@ -89,7 +89,9 @@ namespace com.renvonix.design.client
 			if (rebroadcaster.getRebroadcastSelection().getSelectedElements() != null && selectedXSectionsList.size() == 0)
 			{
 				selectedXSectionsList = rebroadcaster.getRebroadcastSelection().getSelectedElements();
-				ForwardIterator fwi = selectedXSectionsList.start();
+				Sequence candidates = new Array();
+				Copying.copy(selectedXSectionsList, candidates);
+				ForwardIterator fwi = candidates.start();
 				while (!fwi.atEnd())
 				{
 					object obj = fwi.nextElement();
@@ -413,7 +415,10 @@ namespace com.renvonix.design.client
 			// minimization is forced off, and this also changes the stored option.
 			if (!isGuideEnabled)
 			{
-				selectedGuideCurves.clear();
+				if (selectedGuideCurves != null)
+				{
+					selectedGuideCurves.clear();
+				}
 			}
 			else
 			{
