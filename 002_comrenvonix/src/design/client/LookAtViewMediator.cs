@@ -166,8 +166,8 @@ namespace com.renvonix.design.client
 						// that check chose.
 						if (this.isReversed())
 						{
-							vectorXYZ = vectorXYZ.negate();
-							this.viewPlane = new com.renvonix.geometry.PlaneXYZ(this.viewPlane.origin, this.viewPlane.normal, vectorXYZ);
+							vectorXYZ2 = vectorXYZ2.negate();
+							this.viewPlane = new com.renvonix.geometry.PlaneXYZ(this.viewPlane.origin, this.viewPlane.normal, vectorXYZ2);
 						}
 					}
 					else
