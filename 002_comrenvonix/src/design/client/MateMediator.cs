@@ -973,7 +973,13 @@ namespace com.renvonix.design.client
                             // The fallback prefers an axis lying in the first selection's plane
                             // (normal × U vector). With no plane it uses any direction
                             // perpendicular to the first normal.
-                            angleDirection = firstNormal.crossProduct(plane.getUvector());
+                            VectorXYZ uVector = plane.getUvector();
+                            IDesignMember firstMember = firstInstance.getMember();
+                            if (firstMember != null)
+                            {
+                                uVector = firstMember.getTransform().transform(uVector);
+                            }
+                            angleDirection = firstNormal.crossProduct(uVector);
                         }
                         else
                         {
@@ -1031,7 +1037,7 @@ namespace com.renvonix.design.client
                 {
                     MatingInstance candidate = (MatingInstance)iterator.nextElement();
                     first = candidate;
-                    if (firstInstance != null && (System.Object)candidate.getOwner() != (System.Object)firstInstance.getOwner() && (System.Object)candidate != (System.Object)first)
+                    if (firstInstance != null && (System.Object)candidate.getOwner() != (System.Object)firstInstance.getOwner() && (System.Object)candidate != (System.Object)secondInstance)
                     {
                         break;
                     }
