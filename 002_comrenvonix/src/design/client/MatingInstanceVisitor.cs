@@ -461,7 +461,7 @@ namespace com.renvonix.design.client
 		}
 
 		/// <summary>
-		/// Only types 1, 4, 8 and 16 get a concrete mating. Every other value, including 0 and 2,
+		/// Only types 1, 2, 4, 8 and 16 get a concrete mating. Every other value, including 0,
 		/// gets UndefinedType.
 		/// </summary>
 		public virtual MatingType newMatingType(int type, double value, int tangentFlag, bool DCMAligned)
@@ -472,6 +472,9 @@ namespace com.renvonix.design.client
 			{
 				case 1:
 					defaultMating = new MatingInstanceVisitor.DefaultMate(this, value);
+					break;
+				case 2:
+					defaultMating = new MatingInstanceVisitor.DefaultOrient(this, value);
 					break;
 				case 4:
 					defaultMating = new MatingInstanceVisitor.DefaultAlign(this, value, DCMAligned);
