@@ -1060,10 +1060,7 @@ namespace com.renvonix.design.client
 				if (axis is EdgeInstance || axis is AxisInstance)
 				{
 					IRemoteAxisProducerXYZ remoteAxisProducerXYZ2 = ((axis == null) ? null : ((IRemoteAxisProducerXYZ)axis.getTarget()));
-					if (directMoveTransform.isIdentity())
-					{
-						result = getFactory().newMoveFaceOperation(array, moveType, remoteAxisProducerXYZ2, offset);
-					}
+					result = getFactory().newMoveFaceOperation(array, moveType, remoteAxisProducerXYZ2, offset);
 					hookedAxis = ((IAxisProducerXYZ)remoteAxisProducerXYZ2).getAxis();
 					hookedPlane = null;
 					hookedMoveOffset = new Double(offset.getDoubleValue());
