@@ -654,6 +654,7 @@ public class PartInstance : DesignInstance {
 					if (assemblyInstance.Equals(getContext().getCurrentDesign()) && assemblyInstance.getOwner() != null) {
 						setMember(member);
 						foundMember = true;
+						break;
 					}
 					includeInstance = assemblyInstance.getOwner();
 					if (includeInstance != null) {
