@@ -324,7 +324,7 @@ namespace com.renvonix.design.client
 				if (!isNotFirst)
 				{
 					// The check runs only on the first component; with an empty holder the method
-					// returns without the matching noteStopChange.
+					// closes the change and returns.
 					if (pm.getTransformHolder() != null && pm.getTransformHolder().isValid())
 					{
 						// getLastTransform removes the step it returns, so each call undoes one
@@ -332,7 +332,10 @@ namespace com.renvonix.design.client
 						transform = pm.getTransformHolder().getLastTransform().invert();
 					}
 					else
+					{
+						getSession().noteStopChange();
 						return;
+					}
 					isNotFirst = true;
 				}
 				DesignInstance inst = (DesignInstance) connt.nextElement();
@@ -573,9 +576,6 @@ namespace com.renvonix.design.client
 			public override void updateSelectionObserver(Selection selection, object argument)
 			{
 				var selected = selection.countSelectedElements () <= 0 ? null : selection.getFirstSelectedElement ();
-				// Edit membership is judged from the first selected element and applied to all
-				// elements.
-				bool isPartOfEdit = DesignContext.isPartOfCurrentEdit (selected);
 				if (selected != null)
 				{
 					bool isAxis = (selected is AxisInstance) || ((selected is EdgeInstance) && (((IGeometrySource) ((EdgeInstance) selected).getEdge()).hasSymmetryAxis()));
@@ -611,7 +611,7 @@ namespace com.renvonix.design.client
 								}
 								else
 									continue;
-								if (isPartOfEdit && (!(owner is AssemblyInstance)) && (!containinginstance.components.contains(owner)))
+								if (DesignContext.isPartOfCurrentEdit (selected) && (!(owner is AssemblyInstance)) && (!containinginstance.components.contains(owner)))
 									containinginstance.components.add(owner);
 							}
 						}
