@@ -488,6 +488,7 @@ namespace com.renvonix.design.client
 					if (getContext().getIsDesignBooleanContext())
 					{
 						IDesignMember member = null;
+						object selected = item;
 						if (item is PartInstance &&
 							!components.contains(item))
 						{
@@ -495,6 +496,7 @@ namespace com.renvonix.design.client
 						}
 						else if (item is TopologyInstance)
 						{
+							selected = ((TopologyInstance) item).getPart();
 							member = ((TopologyInstance) item).getPart().getMember();
 						}
 
@@ -506,7 +508,7 @@ namespace com.renvonix.design.client
 							{
 								setCurrentInterestArea(
 									SELECT_PART_OR_SUBASSEMBLY);
-								components.add(item);
+								components.add(selected);
 								inputChanged = true;
 							}
 						}
