@@ -162,16 +162,15 @@ namespace com.renvonix.design.client
 			java.lang.Double oldThickness = (java.lang.Double) facePairs.get(face);
 			ErrorHandling.assert(oldThickness != null);
 
-			// The stored value is made positive, but the ratio uses the signed input, so a
-			// negative value flips the sign of the other faces and of the standard thickness. An
-			// old thickness of zero gives an infinite or NaN ratio.
+			// The stored value is made positive, and the ratio uses the same positive value. An
+			// old thickness of zero gives no usable ratio, so the other values stay as they are.
 			facePairs.put(face, new java.lang.Double(java.lang.Math.abs(newThickness)));
 
-			double ratio = newThickness / oldThickness.doubleValue();
+			double ratio = java.lang.Math.abs(newThickness) / oldThickness.doubleValue();
 
 			// With constant ratios every other face and the standard thickness scale by new/old.
 			// For example, changing 2 to 3 multiplies each of the others by 1.5.
-			if (constantRatios)
+			if (constantRatios && oldThickness.doubleValue() != 0.0)
 			{
 				Sequence keys = facePairs.getKeys();
 				for (int i = 0; i < keys.size(); ++ i)
@@ -185,8 +184,17 @@ namespace com.renvonix.design.client
 					}
 				}
 
-				setThickness(new java.lang.Double(getThickness().getDouble().doubleValue() *
-					ratio));
+				// The faces are already scaled above, so they are not scaled again here.
+				constantRatios = false;
+				try
+				{
+					setThickness(new java.lang.Double(getThickness().getDouble().doubleValue() *
+						ratio));
+				}
+				finally
+				{
+					constantRatios = true;
+				}
 			}
 		}
 
