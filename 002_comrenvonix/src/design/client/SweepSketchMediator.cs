@@ -367,9 +367,7 @@ namespace com.renvonix.design.client {
                         object selectedObject = iterator.get();
                         if ((selectedObject is IDesignSketch)) {
                             if (selectedObject == sketch) {
-                                // The profile sketch is removed from the incoming sequence so it
-                                // can't become a path.
-                                selectedObjects.remove(selectedObject);
+                                // The profile sketch is skipped so it can't become a path.
                             }
                             else {
                                 pathObjects.add(selectedObject);
