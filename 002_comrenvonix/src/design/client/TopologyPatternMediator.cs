@@ -234,6 +234,9 @@ namespace com.renvonix.design.client
 		public virtual void clearNoCrossFaceInstances()
 		{
 			((Container)noCrossFaceInstances).clear();
+			bumpFaces = null;
+			bumpEdges = null;
+			bumpFaceInstances = null;
 			changed = true;
 		}
 
@@ -409,12 +412,15 @@ namespace com.renvonix.design.client
 			Sequence noCrossFaces = iTopologyPatternOperation.getNoCrossFaces();
 			ForwardIterator forwardIterator = ((Container)noCrossFaces).start();
 			// Adds to the current no-cross list without clearing it first, and lookups that find
-			// nothing add null entries.
+			// nothing are skipped.
 			while (((Enumeration)forwardIterator).hasMoreElements())
 			{
 				object obj = ((InputIterator)forwardIterator).get();
 				MatingInstance matingInstance = findTargetInstance(null, obj);
-				((Container)noCrossFaceInstances).add((object)matingInstance);
+				if (matingInstance != null)
+				{
+					((Container)noCrossFaceInstances).add((object)matingInstance);
+				}
 				((InputIterator)forwardIterator).advance();
 			}
 		}
@@ -447,6 +453,9 @@ namespace com.renvonix.design.client
 				if (((Container)selectedObjects).isEmpty())
 					return;
 				((Container)noCrossFaceInstances).clear();
+				bumpFaces = null;
+				bumpEdges = null;
+				bumpFaceInstances = null;
 				ForwardIterator forwardIterator = ((Container)selectedObjects).start();
 				while (((Enumeration)forwardIterator).hasMoreElements())
 				{
