@@ -281,8 +281,7 @@ namespace com.renvonix.design.client.sketchXYZ
 
         /// <summary>
         /// Only an IReferenceInterpolatedBSplineCurveXYZ supplies coords and magnitudes. For any
-        /// other primary figure, the previous interpolatedCoords and enable flags are left as they
-        /// were.
+        /// other primary figure, interpolatedCoords is cleared and both ends are disabled.
         /// </summary>
         private void updateInterpolationCoordsAndMagnitudes()
         {
@@ -317,6 +316,12 @@ namespace com.renvonix.design.client.sketchXYZ
                         this.endEnabled = true;
                         this.endMagnitude = refBSplineEndMag.doubleValue();
                     }
+                }
+                else
+                {
+                    this.interpolatedCoords = null;
+                    this.startEnabled = false;
+                    this.endEnabled = false;
                 }
             }
         }
@@ -366,6 +371,8 @@ namespace com.renvonix.design.client.sketchXYZ
         {
             // The curve is rebuilt as a cubic through interpolatedCoords, with no tangent
             // directions or normals fixed. Only the enabled magnitudes are applied.
+            if (this.interpolatedCoords == null)
+                return;
             this.previewBSplineCurveXYZ = CalculatorXYZ.getSingleton().createBSplineByInterpolation(this.interpolatedCoords,
                                                                                                     3, //degree
                                                                                                     null,//beginVec
