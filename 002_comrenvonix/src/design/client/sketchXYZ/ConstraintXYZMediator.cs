@@ -199,6 +199,7 @@ namespace com.renvonix.design.client.sketchXYZ
                 int parabolicTypeConstraint = targetConstraintType;
                 ISketchXYZSession session = this.getContext().getSession();
                 HashSet sharedExternals = new HashSet();
+                bool isFirstEntity = true;
                 Sequence elementFigures = new com.fenvovio.jgl.Array();
                 for (java.util.Enumeration entitiesEnumerator = entities.elements(); entitiesEnumerator.hasMoreElements(); )
                 {
@@ -234,11 +235,12 @@ namespace com.renvonix.design.client.sketchXYZ
                             }
                         }
 
-                        // The first entity's set seeds the intersection. If a later intersection
-                        // comes out empty, the next entity reseeds it instead of keeping it empty.
-                        if (sharedExternals.isEmpty())
+                        // The first entity's set seeds the intersection. Once the intersection
+                        // comes out empty, it stays empty.
+                        if (isFirstEntity)
                         {
                             sharedExternals = allConstraints;
+                            isFirstEntity = false;
                         }
                         else
                         {
