@@ -278,9 +278,9 @@ namespace com.renvonix.engineering.client
 		}
 
 		/// <summary>
-		/// Discards any unsaved local edits and takes a shallow MemberwiseClone of the context's
-		/// options. Referenced objects such as the arrowhead and fonts stay shared with the
-		/// context, so setters that mutate the arrowhead in place also change the context's copy.
+		/// Discards any unsaved local edits and takes a copy of the context's options.
+		/// AnnotationOptions.MemberwiseClone gives the copy its own arrowheads, so in-place edits
+		/// stay local; fonts stay shared with the context and are only ever replaced.
 		/// </summary>
 		public override void updateProperties()
 		{
