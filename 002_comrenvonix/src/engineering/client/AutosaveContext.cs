@@ -258,14 +258,14 @@ namespace com.renvonix.engineering.client
 				if (System.IO.File.Exists(newname))
 				{
 					newRestoreName = title + restoreFileSuffix + java.lang.System.currentTimeMillis();
-					newRestoreName = newRestoreName + getExtension(saveData);
+					newRestoreName = newRestoreName + tempString;
 				}
 				fileNameRestoreFileNameMap.add(key, newRestoreName);
 			}
 			
 			// Strips the extension from the stored restore name to get the save title, e.g.
-			// "Bracket_Restore.AD_PRT" gives "Bracket_Restore". The name must contain a dot; with
-			// a null extension in the timestamp branch there is none, and Substring throws.
+			// "Bracket_Restore.AD_PRT" gives "Bracket_Restore". The name always contains a dot,
+			// since a missing extension defaults to ".AD_PRT".
 			title = newRestoreName.Substring(0, newRestoreName.LastIndexOf("."));
 			
 			saveData.setName(title);
@@ -464,14 +464,14 @@ namespace com.renvonix.engineering.client
 					if (changedValuePair.getName().Equals("Recover Options"))
 					{
 						this.nc.getProfileKeys();
-						// Runs only for context types that have recovery keys. The time value is
-						// unboxed without a null check, so the profile must contain it.
-						if (this.nc.AutosaveActionKey != "" && this.nc.AutosaveTimeKey != "")
+						// Runs only for initialized context types that have recovery keys and a
+						// restore folder. A missing time defaults to 20 minutes.
+						if (this.nc.AutosaveActionKey != "" && this.nc.AutosaveTimeKey != "" && this.nc.initialized && System.IO.Directory.Exists(this.nc.restoreFolderPath))
 						{
 							bool current_action_status = this.nc.isAutosaveEnabled();
 							com.renvonix.utils.Profile recoverProfile = (com.renvonix.utils.Profile) changedValuePair.getValue();
-							int autosave_time = ((java.lang.Integer) recoverProfile.getValue(this.nc.AutosaveTimeKey)).intValue();
-							this.nc.setupTimer(autosave_time);
+							java.lang.Integer autosave_time = (java.lang.Integer) recoverProfile.getValue(this.nc.AutosaveTimeKey);
+							this.nc.setupTimer(autosave_time != null ? autosave_time.intValue() : 20);
 							java.lang.Integer status = (java.lang.Integer) recoverProfile.getValue(this.nc.AutosaveActionKey);
 							if (status != null)
 							{
