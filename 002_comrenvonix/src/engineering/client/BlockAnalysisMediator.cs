@@ -277,13 +277,13 @@ namespace com.renvonix.engineering.client
             return result;
         }
         /// <summary>
-        /// Returns null when the list is empty or the index is below zero. An index at or past the
-        /// end of the list is not checked here.
+        /// Returns null when the list is empty, the index is below zero, or the index is at or
+        /// past the end of the list.
         /// </summary>
         public virtual BlockAnalysisData getCurrentAnalysisData()
         {
             BlockAnalysisData result;
-            if (analysisDataList.isEmpty() || currentAnalysisDataIndex < 0)
+            if (analysisDataList.isEmpty() || currentAnalysisDataIndex < 0 || currentAnalysisDataIndex >= analysisDataList.size())
             {
                 result = null;
             }
