@@ -118,6 +118,10 @@ namespace com.renvonix.engineering.client
 					this.items = null;
 					this.context.clearSelection();
 				}
+				else
+				{
+					this.items = this.context.getCurrentSelectedElements();
+				}
 				this.noteChanges();
 			}
 		}
