@@ -113,11 +113,12 @@ namespace com.renvonix.engineering.client
 				for (com.fenvovio.jgl.ForwardIterator iter02 = constraints.start(); !iter02.atEnd(); iter02.advance())
 				{
 					com.renvonix.constraint.IConstraintUV cons = (com.renvonix.constraint.IConstraintUV) (System.Object) iter02.get();
-					uniqueCons.add(cons);
+					if (uniqueCons.count(cons) == 0)
+						uniqueCons.add(cons);
 				}
 			}
-			// unique() only removes adjacent duplicates and the list is not sorted, so a
-			// constraint shared by figures that are not next to each other can still appear twice.
+			// unique() only removes adjacent duplicates and the list is not sorted; a constraint
+			// already present is not added again above, so shared constraints appear once.
 			uniqueCons.unique();
 			// A copy is stored, so changes to uniqueCons do not reach callers of
 			// getMatchedConstraints().
