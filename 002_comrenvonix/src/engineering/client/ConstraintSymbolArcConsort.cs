@@ -648,13 +648,13 @@ namespace com.renvonix.engineering.client
 				com.renvonix.constraint.IReferencePointXYZ majorPoint = primitive.getReferencePoint(figure.getMajorRadiusPoint());
 				if (majorPoint != null && ((com.renvonix.constraint.IReferenceFigureXYZ) majorPoint).isFixed())
 				{
-					// The major and minor points use FIXED_SYMBOL here, not FIXED_3D_SYMBOL.
-					submitConstraint(primitive, null, null, getVacantLocation(MAJOR_VACANCY), MAJOR_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
+					// The major and minor points use FIXED_3D_SYMBOL here, like the other points.
+					submitConstraint(primitive, null, null, getVacantLocation(MAJOR_VACANCY), MAJOR_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
 				com.renvonix.constraint.IReferencePointXYZ minorPoint = primitive.getReferencePoint(figure.getMinorRadiusPoint());
 				if (minorPoint != null && ((com.renvonix.constraint.IReferenceFigureXYZ) minorPoint).isFixed())
 				{
-					submitConstraint(primitive, null, null, getVacantLocation(MINOR_VACANCY), MINOR_ZONE, FIXED_SYMBOL, LOCATION_VISIBLE);
+					submitConstraint(primitive, null, null, getVacantLocation(MINOR_VACANCY), MINOR_ZONE, FIXED_3D_SYMBOL, LOCATION_VISIBLE);
 				}
 			}
 		}
