@@ -764,7 +764,7 @@ namespace com.renvonix.engineering.client
 				object lastFigure = referenceFigures.back();
 				bool isPrimary = lastFigure == primaryFigure;
 				
-				Sequence replacementConstraints = new Array();
+				Sequence replacementConstraints = consort.getEquivalentConstraints(constraints);
 				java.util.Enumeration replacementIterator = replacementConstraints.elements();
 				bool replacementFound = false;
 				IConstraintUV replacementConstraint = null;
