@@ -136,10 +136,9 @@ namespace com.renvonix.engineering.client
                 while (!iter.atEnd())
                 {
                     {
-                        com.renvonix.geometry.OwnedPointHolderXYZ holder = (com.renvonix.geometry.OwnedPointHolderXYZ)iter.nextElement();
-                        if (holder != null)
+                        com.renvonix.geometry.PointXYZ point = (com.renvonix.geometry.PointXYZ)iter.nextElement();
+                        if (point != null)
                         {
-                            com.renvonix.geometry.PointXYZ point = holder.getPoint();
                             double dist = point.distance(centroid);
                             if (dist < shortestDist)
                             {
