@@ -112,7 +112,9 @@ public class Constraints2DMediator : BlockIntersectionMediator
 	// Takes a shallow copy of the caller's sequence, so later adds or removes on the caller's
 	// sequence do not change the help points stored here. The points inside are shared, not
 	// copied.
-	this.helpPoints = (Sequence)typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(helpPoints, null);
+	this.helpPoints = new com.fenvovio.jgl.Array();
+	java.util.Enumeration iterHelp = helpPoints.elements();
+	while (iterHelp.hasMoreElements()) this.helpPoints.add(iterHelp.nextElement());
   }
 
   public override void commitPendingChanges()
@@ -161,6 +163,7 @@ public class Constraints2DMediator : BlockIntersectionMediator
       java.util.Enumeration iterRefFigs = entities.elements();
       Sequence additionalRefFigs = new com.fenvovio.jgl.Array();
       HashSet intersectRefConst = new HashSet();
+      bool firstEntity = true;
       while (iterRefFigs.hasMoreElements())
       {
         object entry = iterRefFigs.nextElement();
@@ -193,13 +196,12 @@ public class Constraints2DMediator : BlockIntersectionMediator
               constrSet.add(constraint);
           }
 
-          // Keeps only the constraints common to every entity. An empty set also counts as the
-          // first set, so if one entity contributes nothing, the next entity's set takes its place
-          // and the intersection starts over.
-          if (!intersectRefConst.isEmpty()) {
+          // Keeps only the constraints common to every entity. Once the intersection is empty,
+          // it stays empty.
+          if (!firstEntity) {
             intersectRefConst = intersectRefConst.intersection(constrSet);
           }
-          else intersectRefConst = constrSet;
+          else { intersectRefConst = constrSet; firstEntity = false; }
         }
       }
       
