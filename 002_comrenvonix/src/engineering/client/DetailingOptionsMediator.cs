@@ -458,9 +458,8 @@ namespace com.renvonix.engineering.client
 			}
 		}
 		/// <summary>
-		/// Takes a shallow MemberwiseClone of the drawing's options. Nested objects such as
-		/// centerLineBundle and hatch may be shared with the drawing, so edits to them can reach
-		/// the drawing before a commit.
+		/// Takes a copy of the drawing's options. DetailingOptions.MemberwiseClone duplicates the
+		/// nested centerLineBundle and hatch, so edits to them do not reach the drawing before a commit.
 		/// </summary>
 		public override void updateProperties()
 		{
