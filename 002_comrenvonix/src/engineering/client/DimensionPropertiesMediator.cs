@@ -1241,6 +1241,7 @@ namespace com.renvonix.engineering.client
             // one.
             this.differentDimPropBits = 0;	// this is just initialization
             this.modifiedDimPropBits = 0;
+            this.haveMixedModeDimStyles = false;
             this.isLinear = false;
             // Starts as true and is cleared below if the first dimension turns out to be angular.
             this.isFirstLinear = true;
@@ -3089,8 +3090,8 @@ namespace com.renvonix.engineering.client
             if (isFirstLinear)
             {
                 localDimStyle.setLengthUnits(dualFormat.getUnits(), true);
-                // This sets the primary lengthFormat from the dual format, not dualLengthFormat.
-                localDimStyle.lengthFormat = dualFormat.getPrimarySegmentType();
+                // This sets dualLengthFormat from the dual format.
+                localDimStyle.dualLengthFormat = dualFormat.getPrimarySegmentType();
                 localDimStyle.dualLengthPrecision = dualFormat.getTrailingPrecision();
                 localDimStyle.setAngleUnits(defaultDimStyle.getExternalAngleUnits(true), true);
                 localDimStyle.dualAnglePrecision = defaultDimStyle.dualAnglePrecision;
@@ -3100,8 +3101,8 @@ namespace com.renvonix.engineering.client
                 localDimStyle.setAngleUnits(dualFormat.getUnits(), true);
                 localDimStyle.dualAnglePrecision = dualFormat.getTrailingPrecision();
                 localDimStyle.setLengthUnits(defaultDimStyle.getExternalLengthUnits(true), true);
-                localDimStyle.lengthFormat = defaultDimStyle.lengthFormat;
-                localDimStyle.lengthPrecision = defaultDimStyle.lengthPrecision;
+                localDimStyle.dualLengthFormat = defaultDimStyle.dualLengthFormat;
+                localDimStyle.dualLengthPrecision = defaultDimStyle.dualLengthPrecision;
             }
         }
 
