@@ -712,6 +712,7 @@ namespace com.renvonix.engineering.client {
                 if (!nameMatchesNonCurrentDimStyle(name) && !currentWorkspaceDimStyle.getName().Equals(name, StringComparison.OrdinalIgnoreCase)){
                     addCurrentWorkspaceDimStyleToModifiedStyles();
                     currentWorkspaceDimStyle.setName(name);
+                    noteChanges();
                     return ;
                 }
             }
