@@ -2066,7 +2066,7 @@ namespace com.renvonix.engineering.client
                 }
                 // Switching the root always resets the current session to the root as well.
                 setCurrentEngineeringSession(session);
-                if (updateAllFormats)
+                if (updateAllFormats && (session != null))
                 {
                     session.getEngineeringWorkspace().updateAllFormats();
                 }
