@@ -176,5 +176,11 @@ namespace com.renvonix.engineering.client
 		{
 			base.onDeactivate(); sourcePrimitive = null; targetPrimitive = null;
 		}
+
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public override void onDeactivate()
+		{
+			OnDeactivate();
+		}
 	}
 }
