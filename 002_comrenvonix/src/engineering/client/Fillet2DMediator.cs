@@ -299,9 +299,9 @@ namespace com.renvonix.engineering.client
 				secondPrimitive = (size >= 2) ? (IBlockPrimitive) selectedPrimitives.at(1) : null; if ((!context.isValidSelection(firstPrimitive))) firstPrimitive = null; if ((!context.isValidSelection(secondPrimitive))) secondPrimitive = null;
 			}
 			else {
-				// This loop repeats until two slots are filled, so it only ends if the selection
-				// holds at least two valid, distinct primitives.
-				while (getFilletPrimitives().size() < 2) {
+				// A single pass over the selection fills the empty slots it can; a slot stays
+				// empty if the selection lacks enough valid, distinct primitives.
+				if (getFilletPrimitives().size() < 2) {
 					ForwardIterator iter = selectedPrimitives.start(); while ((!iter.atEnd())) {
 						IBlockPrimitive p = (IBlockPrimitive) iter.nextElement(); if ((context.isValidSelection(p))) {
 							if (firstPrimitive == null && !p.Equals(secondPrimitive))
