@@ -74,6 +74,7 @@ namespace com.renvonix.engineering.client
 			((Profile) this.getValue()).setValue(OVERLAY_SHOW_SKETCH_OVERLAY, (Object)val1);
 			
 			base.commitPendingChanges();
+			this.settingsChanged = false;
 			this.noteChanges();
 		}
 		
