@@ -55,11 +55,12 @@ namespace com.renvonix.engineering.client {
         
         public override void commitPendingChanges() {
             // The profile is written and changes are noted only when the value differs from the
-            // one loaded at construction. Toggling the option and toggling it back writes nothing.
+            // last committed one. Toggling the option and toggling it back writes nothing.
             if ((showPreview != originalSetting)) {
                 ((com.renvonix.utils.Profile)this.getValue()).setValue(SHOW_PREVIEW_OPTION, ((object)new java.lang.Boolean(showPreview)));
                 base.commitPendingChanges();
                 noteChanges();
+                originalSetting = showPreview;
             }
         }
         
@@ -72,8 +73,8 @@ namespace com.renvonix.engineering.client {
             else {
                 showPreview = showPreviewObject.booleanValue();
             }
-            // This baseline is never updated after a commit, so later comparisons still use the
-            // value read at construction.
+            // This baseline is updated after each commit, so later comparisons use the last
+            // committed value.
             originalSetting = showPreview;
         }
     }
