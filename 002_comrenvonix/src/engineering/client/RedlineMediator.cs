@@ -228,14 +228,14 @@ namespace com.renvonix.engineering.client
 			var annotationOptions = getEngineeringContext().getAnnotationOptions(); 
 			
 			
-			var optionFont = annotationOptions.annotationFont;
+			var optionFont = new FontDescription(annotationOptions.annotationFont);
 			
 			// Every note is forced to size 15, whatever size the annotation option font has.
 			optionFont.setSize(REDLINE_FONT_SIZE);
 			
 			
 			// Uses the anchor and alignment current at this moment. A later setTextAnchorPoint
-			// call moves the existing text instead.
+			// call replaces the text with a moved copy.
 			Text text = new Text(textAnchorPoint, new TextBundle(optionFont, textAlign), 
 			                     noteText);
 			
@@ -290,9 +290,8 @@ namespace com.renvonix.engineering.client
 			else
 			{
 	
-				// MemberwiseClone is a shallow copy, so reference members such as the text objects
-				// are shared with the holder's redline. Edits that change such an object in place
-				// rather than replace it also reach the holder.
+				// Redline.MemberwiseClone copies the figure and the date, but the text object stays
+				// shared with the holder's redline, so edits replace the text rather than change it.
 				redline = (Redline) sourceRedlineHolder.getRedline().MemberwiseClone();
 				color = redline.getColor();
 				penWidth = redline.getPenWidth();
@@ -320,10 +319,12 @@ namespace com.renvonix.engineering.client
 	
 					Text text = (Text) list.front();
 	
-					text.setAnchorPoint(anchorPoint);
+					TextBundle bundle = new TextBundle(text.getBundle());
 					
-					text.getBundle().setFormat(textAlign);
-					text.getBundle().getFont().setSize(REDLINE_FONT_SIZE);
+					bundle.setFormat(textAlign);
+					bundle.getFont().setSize(REDLINE_FONT_SIZE);
+					
+					redline.setText(new Text(anchorPoint, bundle, text.getString()));
 	
 				}
 	
