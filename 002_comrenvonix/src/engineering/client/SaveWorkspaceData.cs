@@ -179,7 +179,7 @@ namespace com.renvonix.engineering.client {
 		
 		public virtual String getFullNameWithExtension()
 		{
-			return getFolderReference() + name + getItemType();
+			return getFolderReference() + name + getExtension();
 		}
 		
 		public virtual RepositoryReference getInitialRepositoryReference()
