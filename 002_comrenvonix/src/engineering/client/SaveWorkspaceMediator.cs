@@ -746,7 +746,7 @@ namespace com.renvonix.engineering.client
 				// Only need to update currentRootFolderReference if we've changed names.
 				if ((rootFolderReference != null && !(rootFolderReference.Equals(this.currentRootFolderReference))))
 				{
-					RepositoryVersionReference rootMatch = (!isSaveAs() && doesRootExist()) ? null : thisMediator.findExistingItemWhichMatchesRoot(newSaveData);
+					RepositoryVersionReference rootMatch = (!isSaveAs() && doesRootExist()) ? null : thisMediator.findExistingItemWhichMatchesRoot(rootSaveData);
 					
 					com.fenvovio.jgl.Sequence allConstituents = thisMediator.getRootConstituents(rootMatch);
 					
