@@ -263,12 +263,14 @@ namespace com.renvonix.engineering.client
 		public virtual void setCurrentGeometry(IDesignAssociatedGeometry currentGeometry)
 		{
 			this.currentGeometry = currentGeometry;
+			this.entities = new Array();
 			// Throws if currentGeometry is null, because getGeometryProducer is called on it here.
 			this.router.execute(currentGeometry.getGeometryProducer());
+			Sequence loadedEntities = this.entities;
 			this.getContext().clearSelection();
 			// Selecting the entities notifies the filter, which rebuilds the entity list and the
 			// holder from the new selection.
-			this.getContext().selectAll(this.entities, true);
+			this.getContext().selectAll(loadedEntities, true);
 			this.setLocalParameters();
 		}
 
