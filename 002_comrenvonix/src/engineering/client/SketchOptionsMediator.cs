@@ -157,9 +157,9 @@ namespace com.renvonix.engineering.client
 			profile.setValue("Sketch Incremental Angle Snap On", (object)new Boolean(this.shouldIncrmntlAngleSnap));
 			profile.setValue("Sketch Incremental Angle Snap", (object)new Double(this.incrmntlAngleSnap));
 			profile.setValue("Sketch Additional Angle Snap On", (object)new Boolean(this.shouldAddtnlAngleSnap));
-			// Stores the mediator's own sequence in the profile, so later additions and removals
-			// also change the profile's sequence.
-			profile.setValue("Sketch Additional Angle Snaps", (object)this.addtnlAngleSnaps);
+			// Stores a copy of the mediator's sequence in the profile, so later additions and
+			// removals do not change the profile's sequence before the next commit.
+			profile.setValue("Sketch Additional Angle Snaps", (object)(Sequence)((ICloneable)this.addtnlAngleSnaps).Clone());
 			profile.setValue("Sketch Add Horizontal Node Node Constraint", this.constraintMap.get("Sketch Add Horizontal Node Node Constraint"));
 			profile.setValue("Sketch Add Horizontal Lines Constraint", this.constraintMap.get("Sketch Add Horizontal Lines Constraint"));
 			profile.setValue("Sketch Add Vertical Node Node Constraint", this.constraintMap.get("Sketch Add Vertical Node Node Constraint"));
