@@ -251,9 +251,9 @@ namespace com.renvonix.engineering.client
 		/// <exclude />
 		public virtual double getDistanceIncrementsInMM()
 		{
-			int modelUnitIndex = DelimiterSet.getInternalUnitIndex(modelUnitString);
+			int displayUnitIndex = DelimiterSet.getInternalUnitIndex(getDisplayUnitString());
 			int millimeterIndex = DelimiterSet.getInternalUnitIndex(DelimiterSet.MILLIMETERS_STRING);
-			double factor = DelimiterSet.getConversionFactor(modelUnitIndex, millimeterIndex);
+			double factor = DelimiterSet.getConversionFactor(displayUnitIndex, millimeterIndex);
 			double result = distanceIncrements * factor;
 			return result;
 		}
@@ -1274,7 +1274,6 @@ namespace com.renvonix.engineering.client
 
 		private void setDualDisplayUnitsWithoutZerosChange(int dualUnits)
 		{
-			if (localDimStyle.getExternalLengthUnits(true) != dualUnits)
 			{
 				localDimStyle.setLengthUnits(dualUnits, true);
 				switch (dualUnits)
