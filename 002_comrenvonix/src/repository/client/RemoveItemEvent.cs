@@ -51,7 +51,7 @@ namespace com.renvonix.repository.client
 				{
 					itemViewer.removeFolderItems(removedRegularItemThumbnails);
 				}
-				else if (!removedRecycledItemThumbnails.isEmpty())
+				if (!removedRecycledItemThumbnails.isEmpty())
 				{
 					itemViewer.removeRecycledItems(removedRecycledItemThumbnails);
 				}
