@@ -177,9 +177,10 @@ namespace com.renvonix.repository.client
 						cacheTree.updateStatus();
 						
 						// The loop repeats only when the iteration was cut short, by the work
-						// budget or by cancelIteration. A pass that visits the whole tree ends the
-						// thread until the timer or a cache request starts it again.
-						keepGoing = cacheContext.isIterationCancelled();
+						// budget or by cancelIteration, while caching is enabled. A pass that visits
+						// the whole tree, or one cut short by disabling caching, ends the thread
+						// until the timer, a cache request or enabling caching starts it again.
+						keepGoing = cacheContext.isIterationCancelled() && enableCachingCallerSet.isEmpty();
 					}
 					catch (Exception e)
 					{
@@ -349,7 +350,8 @@ namespace com.renvonix.repository.client
 				lock (synchronizer)
 				{
 					// The set holds callers that have disabled caching, and caching runs only
-					// while it is empty. enable removes the caller and disable adds it.
+					// while it is empty. enable removes the caller and disable adds it; a disable
+					// cuts the running pass short, and the last enable starts a new one.
 					bool callerSetWasEmpty = enableCachingCallerSet.isEmpty();
 
 					if (enable)
@@ -363,9 +365,13 @@ namespace com.renvonix.repository.client
 					
 					bool callerSetIsEmpty = enableCachingCallerSet.isEmpty();
 					
-					if (enableCachingCallerSet.isEmpty())
+					if (!callerSetIsEmpty)
 					{
 						cacheContext.cancelIteration();
+					}
+					else if (!callerSetWasEmpty)
+					{
+						this.timeTriggered(null);
 					}
 					
 					// The change is traced only when the state flips between enabled and disabled.
@@ -624,6 +630,11 @@ namespace com.renvonix.repository.client
 				{
 					Throwable exception = Throwable.instance(e);
 					ApplicationContext.debug("RepositoryCacheManager.getItemsCurrentWorkspace: repositoryReference=" + repositoryVersionReference + ",exception=" + exception);
+					
+					if (workspaceNamedPropsMap.get(repositoryVersionReference) == null)
+					{
+						notFoundInCacheArray.pushBack(repositoryVersionReference);
+					}
 				}
 			}
 			
