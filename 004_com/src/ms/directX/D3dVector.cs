@@ -117,7 +117,7 @@ namespace com.ms.directX
 		public virtual IntPtr getAddr()
 		{
 			// The helper is pinned only once; later calls reuse the same address, and the handle
-			// is not freed anywhere in this class.
+			// is freed when this vector is finalized.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
 				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
@@ -127,6 +127,14 @@ namespace com.ms.directX
 			// getUrtStruct first if the public fields have changed.
 			Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, fDeleteOld: false);
 			return _addr_of_struct_fld;
+		}
+
+		~D3dVector()
+		{
+			if (_gc_handle_fld.IsAllocated)
+			{
+				_gc_handle_fld.Free();
+			}
 		}
 
 		[JavaFlags(32769)]
