@@ -51,14 +51,15 @@ namespace com.renvonix.executive
 
         /// <summary>
         /// Passing empty strings for file name and new name makes CabinetFile copy every entry. A
-        /// false return (not a cabinet, or a failed copy) is not turned into an exception here.
+        /// false return (not a cabinet, or a failed copy) is reported as a CabExtractorException.
         /// </summary>
         public static void extractAll(string cabFile, string destination, IUserInterface ui)
         {
             try
             {
                 CabinetFile cab = new CabinetFile();
-                cab.extractCab(cabFile, destination, "", "");
+                if (!cab.extractCab(cabFile, destination, "", ""))
+                    throw new CabExtractorException("Extraction of " + cabFile + " failed");
             }
             catch (Exception x)
             {
