@@ -236,9 +236,10 @@ namespace com.renvonix.executive
 				System.String hostName = null;
 				int port = 0;
 				System.String path = null;
+				bool secure = StringImpl.startsWith(StringImpl.toLowerCase(url), HTTPS_PROTOCOL);
 				try
 				{
-					int offset = StringImpl.length(HTTP_PROTOCOL);
+					int offset = StringImpl.length(secure ? HTTPS_PROTOCOL : HTTP_PROTOCOL);
 					
 					int indexOfColon = StringImpl.indexOf(url, ':', offset);
 					int indexOfSlash = StringImpl.indexOf(url, '/', offset);
@@ -254,7 +255,7 @@ namespace com.renvonix.executive
 					else
 					{
 						hostName = StringImpl.substring(url, offset, indexOfSlash);
-						port = 80;
+						port = secure ? 443 : 80;
 					}
 					path = StringImpl.substring(url, indexOfSlash + 1);
 				}
@@ -274,7 +275,7 @@ namespace com.renvonix.executive
 				int[] lpdwBufferLength = new int[]{ 4 };
 				while (lpdwStatus[0] != Wininet.HTTP_STATUS_OK)
 				{
-					hHttpRequest = Wininet.HttpOpenRequest(hInternetConnection, "GET", path, null, null, 0, 0x04400000, 0);
+					hHttpRequest = Wininet.HttpOpenRequest(hInternetConnection, "GET", path, null, null, 0, 0x04400000 | (secure ? 0x00800000 : 0), 0);
 					if (hHttpRequest == 0)
 					{
 						int error = Wininet.GetLastError();
