@@ -247,6 +247,10 @@ namespace com.renvonix.executive
 							responseContent.write(contentBlock, 0, bytesRead[0]);
 							contentRemaining -= bytesRead[0];
 						}
+						else
+						{
+							throw new HttpRequestException("InternetReadFile returned no data before the full content length was received");
+						}
 					}
 
 
