@@ -136,6 +136,7 @@ namespace com.renvonix.executive
         // Hidden from the taskbar before closing; singleton is cleared last, so the next
         // getSingleton builds a new form with fresh metrics.
         singleton.setShowInTaskbar(false);
+        singleton.currentPage = null;
         singleton.close();
         Application.doEvents();
         singleton = null;
