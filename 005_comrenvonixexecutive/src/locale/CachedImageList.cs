@@ -30,15 +30,15 @@ public sealed class CachedImageList : ImageList, System.ICloneable
         // The slot holds null until the first fetch. The referent is strongly held here, so a
         // cached value is dropped only when reset clears it or when it is found disposed.
         WeakReference weakReference = (WeakReference)weakImages.elementAt(index);
-        Bitmap bm = weakReference != null ? (Bitmap)weakReference.getReferent() : null;
+        Bitmap bm = weakReference != null ? weakReference.getReferent() as Bitmap : null;
         // A disposed bitmap is treated as a cache miss and fetched again from the base list.
         if (Localizer.isDisposed(bm))
             bm = null;
         if (bm == null)
         {
             bm = base.getBitmap(index);
-            // Bitmaps, icons and images share one slot per index, so a getIcon after a getBitmap
-            // on the same index hits the cast and fails unless the slot holds an Icon.
+            // Bitmaps, icons and images share one slot per index, so an entry of the other type
+            // counts as a miss and is replaced here.
             weakImages.setElementAt(new WeakReference(this, bm), index);
         }
         return bm;
@@ -47,8 +47,8 @@ public sealed class CachedImageList : ImageList, System.ICloneable
     public override Icon getIcon(int index)
     {
         WeakReference weakReference = (WeakReference)weakImages.elementAt(index);
-        // The cast assumes this slot was last filled by getIcon or held an Icon from getImage.
-        Icon icon = weakReference != null ? (Icon)weakReference.getReferent() : null;
+        // A slot holding anything other than an Icon counts as a miss.
+        Icon icon = weakReference != null ? weakReference.getReferent() as Icon : null;
         // A disposed icon counts as a miss, like a disposed bitmap.
         if (Localizer.isDisposed(icon))
             icon = null;
