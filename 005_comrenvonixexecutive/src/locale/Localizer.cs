@@ -471,8 +471,12 @@ namespace com.renvonix.executive.locale {
                 /// referenced
                 object[] keys = classNames.getKeys();
                 dataStream.writeInt(keys.Length);
+                Class[] ordered = new Class[keys.Length];
                 for (int i = 0; i < keys.Length; i++) {
-                    dataStream.writeString(((Class)keys[i]).getName());
+                    ordered[((java.lang.Integer)classNames.getValue(keys[i])).intValue()] = (Class)keys[i];
+                }
+                for (int i = 0; i < ordered.Length; i++) {
+                    dataStream.writeString(ordered[i].getName());
                 }
             }
 
