@@ -1438,7 +1438,7 @@ namespace com.renvonix.BOM.app
 									int column=selCols[colIndex]-1;
 									// Header, gutter and rows above the data are skipped; a null
 									// original value leaves the cell unchanged.
-									if(row<0||column<0)
+									if(row<0||row>=table.getRecordCount()||column<0)
 									{
 										colIndex++;
 										continue;
