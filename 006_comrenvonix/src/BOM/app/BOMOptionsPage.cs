@@ -114,11 +114,15 @@ namespace com.renvonix.BOM.app
       try
       {
         ((com.ms.wfc.ui.Control)(dialog)).setCursor(com.ms.wfc.ui.Cursor.WAIT);
-        // When the mediator cannot commit, nothing is saved, yet OK still returns true and the
-        // dialog closes.
+        // When the mediator cannot commit, nothing is saved, and OK returns false so the
+        // dialog stays open.
         if (this.getMediator().canCommit())
         {
           this.getMediator().commit();
+        }
+        else
+        {
+          return false;
         }
       }
       finally
