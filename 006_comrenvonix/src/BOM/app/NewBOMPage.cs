@@ -131,10 +131,10 @@ namespace com.renvonix.BOM.app
 			dng = bomRadio.getChecked();
 			isNewBOMFromTemplateSelected = standardTemplateRadio.getChecked();
 			dnh = bomTemplateRadio.getChecked();
-			// The standard combo's item is cast even when the custom template is used;
-			// selectedTemplate is read only by code that wants it.
+			// The standard combo's item is taken even when the custom template is used, and is
+			// null unless it is a template adapter; selectedTemplate is read only by code that wants it.
 			if (!bomTemplateRadio.getChecked())
-				selectedTemplate = (com.renvonix.engineering.client.ItemThumbnailAdapter) standardTemplateCombo.getSelectedItem();
+				selectedTemplate = standardTemplateCombo.getSelectedItem() as com.renvonix.engineering.client.ItemThumbnailAdapter;
 			return true;
 		}
 		
@@ -459,7 +459,8 @@ namespace com.renvonix.BOM.app
 				}
 				
 				standardTemplateCombo.setEnabled(true);
-				standardTemplateCombo.setSelectedIndex(0);
+				if (standardTemplateCombo.getItemCount() > 0)
+					standardTemplateCombo.setSelectedIndex(0);
 				
 				standardTemplateCombo.endUpdate();
 				
@@ -573,9 +574,9 @@ namespace com.renvonix.BOM.app
 							readActiveConfigurationID = true;
 						
 						bool addSuppressRefCalc = false;
-						// Both the major version (at least 12) and the build number (above 4) must
-						// match before the extra reference block is expected in each record.
-						if ((workspaceVersion != null && (workspaceVersion.getMajorVersion() >= 12 && workspaceVersion.getBuildNumber() > 4)))
+						// Major versions after 12, and major version 12 with a build number above 4,
+						// carry the extra reference block in each record.
+						if ((workspaceVersion != null && (workspaceVersion.getMajorVersion() > 12 || (workspaceVersion.getMajorVersion() == 12 && workspaceVersion.getBuildNumber() > 4))))
 							addSuppressRefCalc = true;
 						
 						// Records are read until any read throws, so end of stream and a malformed
