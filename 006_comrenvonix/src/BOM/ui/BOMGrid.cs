@@ -195,9 +195,13 @@ public virtual void autoFit(int number, int rowOrCol)
 	{
 		((IBOMTableSessionReplicated)this.bomSession).setColumnWidth(number-this.getFixedCols(), ((double)fontHeight)/PIXELS_PER_MM_X);
 	}
+	else if ( number == this.getHeaderPosition() )
+	{
+		((IBOMTableSessionReplicated)this.bomSession).setHeaderRowHeight(((double)fontHeight)/PIXELS_PER_MM_Y);
+	}
 	else
 	{
-		((IBOMTableSessionReplicated)this.bomSession).setRowHeight(number - this.getFixedRows(), ((double)fontHeight)/PIXELS_PER_MM_Y);
+		((IBOMTableSessionReplicated)this.bomSession).setRowHeight(number - this.getRowDataOffset(), ((double)fontHeight)/PIXELS_PER_MM_Y);
 	}
 }
 //-----------------------------------------------------------------------------
