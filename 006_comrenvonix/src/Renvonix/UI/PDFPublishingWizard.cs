@@ -157,10 +157,16 @@ namespace com.renvonix.ui
                     if (logoImagePath != null)
                         maxImageHeight = maxImageHeight - 75;
                     break;
+                // This template gives the snapshot the upper right quarter inside the margins.
+                case 4:
+                    maxImageWidth = Utilities.doubleToInt((item.pageWidth - item.marginLeft - item.marginRight) / 2);
+                    maxImageHeight = Utilities.doubleToInt((item.pageHeight - item.marginTop - item.marginBottom) / 2);
+                    if (logoImagePath != null)
+                        maxImageHeight = maxImageHeight - 75;
+                    break;
                 // These templates give the snapshot half of the width inside the margins.
                 case 17:
                 case 18:
-                case 4:
                     maxImageWidth = Utilities.doubleToInt((item.pageWidth - item.marginLeft - item.marginRight) / 2);
                     maxImageHeight = Utilities.doubleToInt(item.pageHeight - item.marginTop - item.marginBottom);
                     if (logoImagePath != null)
@@ -244,6 +250,8 @@ namespace com.renvonix.ui
                 case 5:
                 case 9:
                 case 16:
+                case 2048:
+                case 2049:
                 case 3: // in this case its not only image ..
                     left = item.marginLeft;
                     top = item.pageHeight - item.marginTop;
