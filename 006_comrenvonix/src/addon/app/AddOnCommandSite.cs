@@ -260,7 +260,10 @@ namespace com.renvonix.addon.app
 		/// </summary>
 		public virtual void  StopChangingModel()
 		{
-			((EngineeringBrowser) browser).getEngineeringContext().getEngineeringSession().getRootSession().stopRecordingAndObserving();
+			if (browser is EngineeringBrowser)
+			{
+				((EngineeringBrowser) browser).getEngineeringContext().getEngineeringSession().getRootSession().stopRecordingAndObserving();
+			}
 		}
 		
 		
@@ -763,6 +766,7 @@ namespace com.renvonix.addon.app
 					// Otherwise, switching to the default listener ends the running command.
 					if (cmdAddOn.IsTwoWayToggle())
 					{
+						cmdAddOn.OnTerminate();
 						((AddOnCommandSite) commandSite).internalTerminate();
 						ComLib.release(commandSite);
 						commandSite = null;
@@ -770,10 +774,9 @@ namespace com.renvonix.addon.app
 					else
 					{
 						AddOnCommandSite.activateDefaultListener(parentBrowser);
+						cmdAddOn.OnTerminate();
 					}
-					// OnTerminate is called after the site's cleanup, and then the command
-					// reference is released.
-					cmdAddOn.OnTerminate();
+					// The command reference is released once the command has terminated.
 					ComLib.release(cmdAddOn);
 					cmdAddOn = null;
 				}
