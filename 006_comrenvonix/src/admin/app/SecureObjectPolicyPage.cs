@@ -713,8 +713,8 @@ namespace com.renvonix.admin.app
         }
 
         /// <summary>
-        /// As loadAccessList, but for rights with a notification description. There is no early
-        /// return when rights is null.
+        /// As loadAccessList, but for rights with a notification description. It also returns
+        /// early when rights is null.
         /// </summary>
         private void loadNotificationList()
         {
@@ -724,6 +724,10 @@ namespace com.renvonix.admin.app
             {
                 SecureListItem item = (SecureListItem)items[0];
                 SecureObjectRights rights = item.rights;
+                if (rights == null)
+                {
+                    return;
+                }
                 Right[] rightsArray = rights.getRights();
                 com.fenvovio.jgl.Array rightsToSortForNotification = new com.fenvovio.jgl.Array(rightsArray);
                 com.fenvovio.jgl.algorithms.Sorting.sort(rightsToSortForNotification, this.sortRightsArray);
@@ -949,7 +953,8 @@ namespace com.renvonix.admin.app
                     // Collects displayed principals that are missing from the folder policy before
                     // copying, so their entries can be zeroed in the children below.
                     this.updateUnlistedPrincipals();
-                    java.util.Enumeration enumeration = this.policy.getDefaultChildPolicies().elements();
+                    com.fenvovio.jgl.Sequence defaultChildren = this.policy.getDefaultChildPolicies();
+                    java.util.Enumeration enumeration = (defaultChildren != null) ? defaultChildren.elements() : new com.fenvovio.jgl.Array().elements();
                     while (enumeration.hasMoreElements())
                     {
                         // Copies the folder's default mask and every user, team and role entry
