@@ -223,7 +223,7 @@ namespace com.renvonix.admin.ui
 					com.renvonix.admin.BoundUser newUser = new com.renvonix.admin.BoundUser(unlistedName);
 					if (!selectedUserListContains(newUser))
 					{
-						if (cannotAddSet.get(newUser) == null)
+						if (cannotAddSet.get(new PrincipalListItem(newUser)) == null)
 						{
 							selectedUserList.addItem(new PrincipalListItem(newUser));
 							policy.addUser(newUser);
