@@ -285,7 +285,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 			this.resizeColumns();
 			// One row per well-known property; row 0 is treated by the presenter as a header row
 			// and shows nothing.
-			this.setRowCount(UserPropertyDefinition.WELL_KNWON_PROPERTIES.Length);
+			this.setRowCount(UserPropertyDefinition.WELL_KNWON_PROPERTIES.Length + 1);
 		}
 
     	public override void onEnterCell(EnterCellEvent @event)
@@ -372,7 +372,7 @@ public class UserPropertiesPage : StandardPage, IOptionsPage
 			this.callback = callback;
 			// Invalidation covers columns 0 to 2 when editable and 0 to 1 when read-only, matching
 			// the columns created by the grid.
-			this.gridRect = new GridRect(grid, 0, 0, UserPropertyDefinition.WELL_KNWON_PROPERTIES.Length - 1, callback != null ? 2 : 1);
+			this.gridRect = new GridRect(grid, 0, 0, UserPropertyDefinition.WELL_KNWON_PROPERTIES.Length, callback != null ? 2 : 1);
 		}
 
 		public virtual void afterEdit(AfterEditEvent @event)
