@@ -62,6 +62,7 @@ namespace com.renvonix.app
             //{{INIT_CONTROLS
             this.initForm();
             //}}
+            requestCommentsEdit.setText(requestComments);
         }
         /// <summary>
         /// Cancel handler. Not Used.
