@@ -311,6 +311,21 @@ namespace com.renvonix.app
 					}
 				}
 			}
+			// A switch still pending at the end never received its value.
+			switch (System.Char.ToUpper(currArgument))
+			{
+				
+				case 'H':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + currArgument);
+				
+				case 'L':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + currArgument);
+				
+				case 'P':  throw new java.lang.Exception("Expecting proxy username/password for " + "command line switch: -" + currArgument);
+				
+				case '*':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + currArgument);
+				
+				default:  break;
+				
+			}
 		}
 		
 		/// <summary>
