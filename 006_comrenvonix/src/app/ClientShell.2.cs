@@ -568,7 +568,10 @@ namespace com.renvonix.app
 				}
 				// The edit rights are set on the context after the editor is shown, so the
 				// restrictions above override the editor's initial edit state.
-				context.setCanEdit(localCanEdit);
+				if (context != null)
+				{
+					context.setCanEdit(localCanEdit);
+				}
 				if (session != null)
 				{
 					// Light workspaces are loaded on a thread only during loading of bodies and
