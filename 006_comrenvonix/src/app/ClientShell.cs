@@ -1400,10 +1400,12 @@ namespace com.renvonix.app {
         /// false only when the marker came back as -1. onClosing then kills the process instead of
         /// closing normally.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual bool isReadyForShutDown() {
-            this.inBrowserShutdown = true;
-            int marker = this.notifier.getEventMarker();
+            int marker;
+            lock (this) {
+                this.inBrowserShutdown = true;
+                marker = this.notifier.getEventMarker();
+            }
             for (
             ; ((this.comCallCounter > 0) 
                         && (marker != -1)); 
