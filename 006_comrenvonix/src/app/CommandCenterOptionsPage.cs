@@ -115,13 +115,12 @@ namespace com.renvonix.app
 		}
 
 		/// <summary>
-		/// Runs on the UI thread through the UIThreadBroker. It touches authenticationOptionsPage
-		/// and userPropertiesPage without null checks, and those pages exist only when the client
-		/// can go online.
+		/// Runs on the UI thread through the UIThreadBroker. It does nothing when the client cannot
+		/// go online, since authenticationOptionsPage and userPropertiesPage exist only when it can.
 		/// </summary>
 		public virtual void update(ExtendedObservable observable, Object @object)
 		{
-			if (observable is ClientContext)
+			if (observable is ClientContext && authenticationOptionsPage != null && userPropertiesPage != null)
 			{
 				authenticationOptionsPage.checkState();
 				if (ClientContext.getSingleton().isOnline())
