@@ -217,11 +217,13 @@ namespace com.renvonix.app
 
     public virtual void onOrbEvent (OrbEvent @event) {
       switch (@event.type) {
-      // A dropped connection ends the receive as a local error, whatever state it interrupts.
+      // A dropped connection ends a pending or transferring receive as a local error.
       case 2:
-        state = STATE_LOCAL_EXCEPTION;
-        localException = new ConnectionClosedException ("RENVONIX_THE_CONNECTION_HAS", true);
-        onThreadNotification ();
+        if (state == STATE_PENDING || state == STATE_TRANSFERING) {
+          localException = new ConnectionClosedException ("RENVONIX_THE_CONNECTION_HAS", true);
+          state = STATE_LOCAL_EXCEPTION;
+          onThreadNotification ();
+        }
         break;
       }
     }
