@@ -337,7 +337,10 @@ namespace com.renvonix.app
             components.dispose();
             for (int i = 0; sendFileInfos != null && i < sendFileInfos.Length; i++)
             {
-                sendFileInfos[i].remoteFile.getFile().delete();
+                if (sendFileInfos[i] != null)
+                {
+                    sendFileInfos[i].remoteFile.getFile().delete();
+                }
             }
         }
 
