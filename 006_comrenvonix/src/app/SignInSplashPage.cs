@@ -149,7 +149,7 @@ namespace com.renvonix.app
 				{
 					((com.ms.wfc.ui.Control)this.userNameCombo).setEnabled(true);
 				}
-				else if (!((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).isEmpty())
+				else if ((object)this.clientState.getUserIdentities() != null && !((com.fenvovio.jgl.Container)this.clientState.getUserIdentities()).isEmpty())
 				{
 					// The first saved identity is used only as the default name when no
 					// originalUser is given.
@@ -256,6 +256,10 @@ namespace com.renvonix.app
 					// with result 1, so it stores them too.
 					this.user = new com.renvonix.utils.User((System.String)null, com.ms.vjsharp.lang.StringImpl.trim(this.userNameCombo.getText()));
 					this.password = com.ms.vjsharp.lang.StringImpl.trim(this.passwordEdit.getText());
+					if (!this.checkCurrentIdentity())
+					{
+						return false;
+					}
 					break;
 				
 				case 8: 
@@ -263,7 +267,7 @@ namespace com.renvonix.app
 					this.user = this.originalUser;
 					break;
 			}
-			// Every result closes the dialog. For results other than 1 and 8, the user and
+			// Every other result closes the dialog. For results other than 1 and 8, the user and
 			// password stay as they were.
 			return true;
 		}
