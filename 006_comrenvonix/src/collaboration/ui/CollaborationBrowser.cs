@@ -535,7 +535,7 @@ namespace com.renvonix.collaboration.ui
                 }
                 // The session is terminated only when this is the last primary-editor window on
                 // it, so other windows of the same session keep it alive.
-                if ((this.getPrimaryBrowserCount() == 1))
+                if ((this.isChannelPrimaryEditor && (this.getPrimaryBrowserCount() == 1)))
                 {
                     this.collaborationContext.terminate();
                 }
