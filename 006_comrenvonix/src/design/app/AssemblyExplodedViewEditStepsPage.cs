@@ -434,8 +434,8 @@ namespace com.renvonix.design.app {
 
         /// <summary>
         /// Commits the name. A blank entry is replaced by the stored name. Any entry equal to an
-        /// existing list item, including the step's own current name, is rejected and the stored
-        /// name is shown again.
+        /// existing list item, including the step's own current name, is rejected and the name in
+        /// the list is restored in the mediator and shown again.
         /// </summary>
         private void onStepNameLostFocus(object source, Event e) {
             int selectedIndex = -1;
@@ -466,7 +466,11 @@ namespace com.renvonix.design.app {
                     stepsList.setItem(selectedIndex, entry);
                     stepsList.setSelected(selectedIndex, true);
                 } else {
-                    stepNameEdit.setText(mediator.getStepName(selectedIndex));
+                    String listName = (String)stepsList.getItem(selectedIndex);
+                    if (String.CompareOrdinal(origName, listName) != 0) {
+                        mediator.setStepName(selectedIndex, listName);
+                    }
+                    stepNameEdit.setText(listName);
                 }
             } else {
                 stepNameEdit.setText(mediator.getStepName(selectedIndex));
