@@ -193,8 +193,17 @@ namespace com.renvonix.design.app
 		{
 			// The pair is checked in both orders, so A then B and B then A count as the same pair
 			// and are joined only once.
-			bool b = (firstGroup.contains(first) && secondGroup.contains(second)) ||
-				(firstGroup.contains(second) && secondGroup.contains(first));
+			bool b = false;
+			for (int i = 0; i < firstGroup.size(); i++)
+			{
+				object a = firstGroup.at(i);
+				object c = secondGroup.at(i);
+				if ((object.Equals(a, first) && object.Equals(c, second)) ||
+					(object.Equals(a, second) && object.Equals(c, first)))
+				{
+					b = true;
+				}
+			}
 			return b;
 		}
 
