@@ -72,8 +72,8 @@ namespace com.renvonix.design.app {
             // axis-specific panels.
             base.populateDialog();
             AxisSpecificationMediator asm = ((AxisSpecificationMediator)(this.getMediator()));
-            // panelAngle is a child of panelDistance (see initForm). Hiding the distance panel
-            // therefore also hides the angle option, whatever isAngleOptionVisible returns.
+            // panelAngle and panelDistance both sit on optionsHolder (see initForm), so each
+            // panel follows its own option.
             this.panelDistance.setVisible(asm.isDistanceOptionVisible());
             this.panelAngle.setVisible(asm.isAngleOptionVisible());
             // Values are refreshed from the mediator's parameters before the reverse flags are
@@ -145,6 +145,7 @@ namespace com.renvonix.design.app {
             this.distanceOffset.setText("");
             this.distanceOffset.setValue(0);
             this.panelAngle.setControlID("panelAngle");
+            this.panelAngle.setLocation(new Point(8, 13));
             this.panelAngle.setSize(new Point(164, 64));
             this.panelAngle.setTabIndex(0);
             this.panelAngle.setText("panel1");
@@ -176,16 +177,16 @@ namespace com.renvonix.design.app {
             this.setNewControls(new Control[] {
                         this.optionsHolder,
                         this.entityGroup});
-            // Adding panelDistance carries panelAngle along with it, since panelAngle is nested
-            // inside panelDistance below.
+            // panelDistance and panelAngle take the same place on optionsHolder (as the option
+            // groups of PlaneSpecificationPage do), each shown by its own option.
             this.optionsHolder.add(this.panelDistance);
+            this.optionsHolder.add(this.panelAngle);
             this.panelAngle.setNewControls(new Control[] {
                         this.angleOffset,
                         this.checkBoxAngle});
-            // panelAngle is nested here rather than added to optionsHolder, which ties its
-            // visibility to panelDistance.
+            // panelAngle is added to optionsHolder rather than nested here, so its visibility is
+            // independent of panelDistance.
             this.panelDistance.setNewControls(new Control[] {
-                        this.panelAngle,
                         this.checkBoxDistance,
                         this.distanceOffset});
         }
