@@ -215,10 +215,14 @@ public class CMApprovalPage : com.renvonix.ui.StandardPage
             tmpApprover = (com.renvonix.design.StepPDM.Approver)itemToApproverMap.get(selectedItem);
             tmpPair = tmpApprover.getPersonOrgAssignment();
             // With a single approver the date shown and edited is the approval's own date, not the
-            // approver's assignment.
+            // approver's assignment. An approver without a date assignment starts from a copy of it.
             if (approvers.size() == 1)
             {
                 tmpDateTime = approval.getDateTime();
+            }
+            else if (tmpApprover.getDateTimeAssignment() == null)
+            {
+                tmpDateTime = (com.renvonix.design.StepPDM.DateTime)approval.getDateTime().MemberwiseClone();
             }
             else
             {
@@ -277,7 +281,7 @@ public class CMApprovalPage : com.renvonix.ui.StandardPage
             // gets its own copy of the approval date. Otherwise it would have no date of its own.
             if (singleApprover != null && singleApprover.getDateTimeAssignment() == null)
             {
-                singleApprover.addDateTimeAssignment(new com.renvonix.design.StepPDM.DateTimeAssignment(new com.renvonix.design.StepPDM.DateTimeRole("sign_off_date"), (com.renvonix.design.StepPDM.DateTime)copyInstance(approval.getDateTime())));
+                singleApprover.addDateTimeAssignment(new com.renvonix.design.StepPDM.DateTimeAssignment(new com.renvonix.design.StepPDM.DateTimeRole("sign_off_date"), (com.renvonix.design.StepPDM.DateTime)approval.getDateTime().MemberwiseClone()));
             }
             updateListView();
         }
