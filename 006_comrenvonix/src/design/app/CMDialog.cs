@@ -519,6 +519,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
             break;
 
         case APPROVAL_TAB: 
+            approvalPage.show();
             approvalPage.setApprovalInfo(productVersion.getApproval());
             break;
 
@@ -563,6 +564,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
             break;
 
         case APPROVAL_TAB: 
+            approvalPage.show();
             approvalPage.setApprovalInfo(securityClassification.getApproval());
             break;
 
@@ -612,6 +614,7 @@ public class CMDialog : com.renvonix.ui.StandardPage
             break;
 
         case APPROVAL_TAB: 
+            approvalPage.show();
             approvalPage.setApprovalInfo(productDefinition.getApproval());
             break;
 
