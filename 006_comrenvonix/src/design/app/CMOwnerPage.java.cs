@@ -74,9 +74,10 @@ namespace com.renvonix.design.app
 			// pass initial data to the person page
 			StepPDM.PersonOrganization personOrg = 
 				(StepPDM.PersonOrganization)(selectedPOA.getPersonOrg().MemberwiseClone());
-			// The role is not copied, so edits made by the person page act on the assignment's own
-			// role even if the dialog is cancelled.
-			StepPDM.PersonOrganizationRole role = selectedPOA.getRole();
+			// The role is copied, so edits made by the person page only reach the assignment
+			// when the dialog is confirmed.
+			StepPDM.PersonOrganizationRole role = 
+				(StepPDM.PersonOrganizationRole)(selectedPOA.getRole().MemberwiseClone());
 			CMPersonPage personOrgPage = new CMPersonPage(role, 
 				                                          roleNames, false, 
 														  personOrg.getPerson(), personOrg.getOrganization());
