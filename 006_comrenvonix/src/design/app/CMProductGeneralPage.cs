@@ -61,6 +61,8 @@ namespace com.renvonix.design.app
 
 			com.fenvovio.jgl.Array tempNodes = new com.fenvovio.jgl.Array();
 
+			System.Collections.Hashtable categoryNodes = new System.Collections.Hashtable();
+
 			ForwardIterator categoriesIterator = productCategories.start();
 
 			while ( ! categoriesIterator.atEnd())
@@ -71,19 +73,32 @@ namespace com.renvonix.design.app
 
 				com.renvonix.design.StepPDM.ProductCategory currentParent = category.getParent();
 
-                // Each category gets its own chain of nodes built from the category up to its
-                // topmost ancestor, so a shared ancestor appears once per descendant in the
-                // sequence.
+                // Each category gets one node; its chain is built up towards its topmost ancestor
+                // until it meets a node already in the tree, so a shared ancestor appears once.
                 CategoryNode currentPanel = null,
-                             prevPanel   = new CategoryNode(currentCategory);
+                             prevPanel   = (CategoryNode)categoryNodes[currentCategory];
+
+                bool placed = prevPanel != null;
+
+                if (!placed)
+                {
+                    prevPanel = new CategoryNode(currentCategory);
+                    categoryNodes[currentCategory] = prevPanel;
+                }
 
                 // Only the leaf node of each chain is kept, so it can be expanded into view once
                 // the whole tree is built.
                 tempNodes.pushBack(prevPanel);
 
-				while (currentParent != null)
+				while (!placed && currentParent != null)
 				{
-                    currentPanel = new CategoryNode(currentParent);
+                    currentPanel = (CategoryNode)categoryNodes[currentParent];
+                    placed = currentPanel != null;
+                    if (!placed)
+                    {
+                        currentPanel = new CategoryNode(currentParent);
+                        categoryNodes[currentParent] = currentPanel;
+                    }
                     currentPanel.addNode(prevPanel);
 
 					currentCategory = currentParent;
@@ -95,7 +110,8 @@ namespace com.renvonix.design.app
 				}
 
 				// Handle the root
-                categories.getNode(0).addNode(prevPanel);
+                if (!placed)
+                    categories.getNode(0).addNode(prevPanel);
 			}
 
             ForwardIterator iterator1 = tempNodes.begin();
@@ -144,8 +160,9 @@ namespace com.renvonix.design.app
             com.renvonix.design.StepPDM.ProductCategory currentCategory = node.getCategory();
 
             // A related category cannot take subcategories, so it is swapped for a plain
-            // ProductCategory with the same name and description, and the parent, the tree node
-            // and the sequence are all repointed to the new object.
+            // ProductCategory with the same name and description; the parent and the tree node are
+            // repointed to the new object. The sequence holds the product's related categories
+            // only, so the old one leaves it and the new subcategory takes its place.
             if (currentCategory is ProductRelatedCategory)
             {
                 ProductCategory newCategory = new ProductCategory(currentCategory.getName(), currentCategory.getDescription());
