@@ -146,7 +146,15 @@ namespace com.renvonix.design.app
 
                 // Runs on lost focus, not on each keystroke, so a half-typed value is not
                 // validated.
-                int intEntry = (new java.lang.Integer(s)).intValue();
+                int intEntry;
+                try
+                {
+                    intEntry = (new java.lang.Integer(s)).intValue();
+                }
+                catch (Exception)
+                {
+                    intEntry = -1;
+                }
                 // Accepts 0 through maxInt inclusive here, while the spinner wraps at maxInt,
                 // treating it as exclusive.
                 if (intEntry > maxInt || intEntry < 0)
@@ -188,7 +196,15 @@ namespace com.renvonix.design.app
 		{
 				// The spinner wraps: stepping up from maxInt - 1 gives 0, and down from 0 gives
 				// maxInt - 1, e.g. with maxInt 60, 59 + 1 shows 0.
-				int value = getValue() + e.delta; 
+				int value;
+				try
+				{
+					value = getValue() + e.delta;
+				}
+				catch (Exception)
+				{
+					return;
+				}
 
 				if (value >= maxInt) value = 0; 
 
