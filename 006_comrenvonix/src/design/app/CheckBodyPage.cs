@@ -272,8 +272,8 @@ namespace com.renvonix.design.app
 			saveDialog.setDefaultExt(LString.getLocalizedString("DLG_CHECK_BODY_RTF"));
 			saveDialog.setTitle(LString.getLocalizedString("DLG_CHECK_BODY_SAVE_REPORT"));
 			
-			// The dialog is unhooked while the modal save dialog is open and rehooked in the
-			// finally block, so it is restored whether the write succeeds or fails.
+			// The dialog is unhooked while the modal save dialog is open and rehooked afterwards,
+			// so it is restored whether the save is cancelled or the write succeeds or fails.
 			helperDialog.unhook();
 			int result = saveDialog.showDialog();
 			if (result == DialogResult.OK)
@@ -313,6 +313,10 @@ namespace com.renvonix.design.app
 				{
 					helperDialog.rehook();
 				}
+			}
+			else
+			{
+				helperDialog.rehook();
 			}
 		}
 
