@@ -56,6 +56,8 @@ namespace com.renvonix.design.app
                 currentSeedDesignInstance = null;
 
                 seedSubstituteFrame.remove();
+
+                seedSubstituteFrame = null;
             }
 
 
