@@ -382,10 +382,8 @@ namespace com.renvonix.design.app
             // put replaces any point with the same name. processOk rejects duplicate names before
             // this is reached.
             rotations.put(name, rotationObject);
-            // Storing also calls updateRotations, which rebuilds the list before the item is added
-            // below.
+            // Storing also calls updateRotations, which rebuilds the list including the new item.
             storeRotationsInProfile();
-            viewsList.addItem(name);
             viewsList.setSelectedItem(name);
             sceneOwner.getActiveSceneViewer().getDesignSceneBuilder().setRotationObject(rotationObject);
         }
@@ -764,6 +762,11 @@ namespace com.renvonix.design.app
                     else if (selectedElement is EdgeInstance)
                     {
                         rotationObject = ((EdgeInstance)selectedElement).getEdge().getSymmetryAxis();
+                        // An edge without a symmetry axis falls back to the last picked point.
+                        if (rotationObject == null)
+                        {
+                            rotationObject = outerType.sceneOwner.getContext().getLastPickedPoint();
+                        }
                     }
                     else if (selectedElement is AxisInstance) 
                     {
