@@ -95,6 +95,11 @@ namespace com.renvonix.design.app
 		public override void  updateMoveLocation(int currentX, int currentY)
 		{
 			System.Object renderingThread = getRenderingThread();
+			if (renderingThread == null)
+			{
+				updateRollover(currentX, currentY);
+				return;
+			}
 			Monitor.Enter(renderingThread);
 
 			try
