@@ -2767,7 +2767,7 @@ namespace com.renvonix.design.app
             {
               incIns = (InclusionInstance)obj;
               idsn = ((InclusionInstance)obj).getIncludedDesign();
-              if (!idsn.isAssembly() || idsn.isMissingConfiguration())
+              if ((Object)idsn == null || !idsn.isAssembly() || idsn.isMissingConfiguration())
               {
                 return 0 != 0;
               }
