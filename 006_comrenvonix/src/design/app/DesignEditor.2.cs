@@ -570,14 +570,15 @@ public partial class DesignEditor :
 
  private void updateCommandMap(DesignContext context)
  {
-  // Configuration rights only limit the command map when configurations are not allowed. In that
-  // case any configuration other than the declassified one gets view-only commands.
+  // Without edit rights the editor gets view-only commands. Otherwise configuration rights only
+  // limit the command map when configurations are not allowed. In that case any configuration
+  // other than the declassified one gets view-only commands.
   DesignInstance designInstance = context.getCurrentDesign();
   IDesign design = designInstance.getDesign();
 
-  if (!ClientContext.getSingleton().mayUseDesignConfigurations())
+  if (!this.getCanEdit() || !ClientContext.getSingleton().mayUseDesignConfigurations())
   {
-   if (!design.getActiveConfiguration().getId().Equals(design.getDeclassifiedConfigurationID()))
+   if (!this.getCanEdit() || !design.getActiveConfiguration().getId().Equals(design.getDeclassifiedConfigurationID()))
    {
     setCommandMap(getCurrentEditorPlugin().getViewCommandMap());
    }
