@@ -107,7 +107,8 @@ namespace com.renvonix.design.app {
             }
             // Selecting an item can raise onCopyFromChanged, which copies that configuration's
             // locks into the mediator. With an empty list, index 0 may not exist.
-            copyFromCombo.setSelectedIndex(selected);
+            if (index > 0)
+               copyFromCombo.setSelectedIndex(selected);
          }
 
          string workingName = mediator.getName();
