@@ -113,6 +113,7 @@ namespace com.renvonix.design.app {
       Profile getGeneralOptions() {
          Profile profile = new Profile();
          GeneralOptionsMediator.setDefaults(profile);
+         DesignPrintOptionsMediator.setDefaults(profile);
          Profile profile1 = profile;
          return profile1;
       }
