@@ -47,6 +47,11 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override void cancelDragging()
         {
+            getActiveCanvas().resumeMeshRefinements();
+            getViewer().stopChangingView();
+            getActiveCanvas().enableRemedialRendering(true);
+            getActiveCanvas().setWantRemedial(true);
+            recomputeRotationPoint = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -117,11 +122,11 @@ namespace com.renvonix.design.app
                 recomputeRotationPoint = false;
             }
 
-            // Each step zooms by the vertical movement since the last event, at 1% per pixel. For
-            // example, a move of 10 px down gives a factor of 1.1, and 10 px up gives 0.9. A move
-            // of 100 px up in one event gives a factor of 0.
+            // Each step zooms by the vertical movement since the last event, at about 1% per pixel.
+            // For example, a move of 10 px down gives a factor of about 1.105, and 10 px up about
+            // 0.905. The factor stays positive for any move.
             int deltaY = currentY - getLastLocation().y;
-            getViewer().zoom(1.0 + deltaY / 100.0, origin);
+            getViewer().zoom(System.Math.Exp(deltaY / 100.0), origin);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
