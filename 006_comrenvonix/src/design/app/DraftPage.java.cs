@@ -191,16 +191,15 @@ namespace com.renvonix.design.app
    [MethodImpl(MethodImplOptions.NoInlining)]
    void onRemoveDraftFaceItems(Object source, Event @event)
    {
-      // Rebuilds the selection as the indices of every face except the selected one. Only one
-      // index is dropped, even though the list allows several to be selected. When nothing is
-      // selected, the index of -1 matches nothing and all faces are kept.
+      // Rebuilds the selection as the indices of every face except the selected ones. When
+      // nothing is selected, all faces are kept.
       Sequence faceSelection = new Array();
-      int selectedIndex = faceDraftList.getSelectedIndex();
+      int[] selectedIndices = faceDraftList.getSelectedIndices();
       int count = faceDraftList.getItemCount();
 
       // Go over remaining items and add only remaining ones to the selection list
       for (int i = 0; i < count; i++)
-         if (i != selectedIndex)
+         if (System.Array.IndexOf(selectedIndices, i) < 0)
             faceSelection.add(new java.lang.Integer(i));
 
       mediator.resetDraftFacesSelection(faceSelection);
