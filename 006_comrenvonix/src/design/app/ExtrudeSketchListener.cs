@@ -195,12 +195,15 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
       this.previewBase.addChild(this.depthHotSpotFrame);
     }
 
-    // The hot-spot mesh is rebuilt on every call, replacing any handle cleared by updateProfile.
+    // The hot-spot mesh is built only when missing, replacing any handle cleared by updateProfile.
     this.depthHotSpotFrame.setDefaultMeshID(DEPTH_HOT_SPOT_PRIORITY);
-    this.depthHotSpotMesh = this.depthHotSpotFrame.newPreloadedBillboardMesh(
-        18,
-        0x4, 
-        0x4);
+    if (this.depthHotSpotMesh == null)
+    {
+      this.depthHotSpotMesh = this.depthHotSpotFrame.newPreloadedBillboardMesh(
+          18,
+          0x4, 
+          0x4);
+    }
 
     this.isPreviewing = true; 
   }
@@ -612,10 +615,6 @@ public sealed partial class ExtrudeSketchListener : PreviewTopologyListener
         }
         VectorXYZ arrowShift = this.mediator.getBoundaryCondition().getDirection();
         arrowShift = arrowShift.normalize();
-        if (this.mediator.getBoundaryCondition() is IMidPlaneCondition)
-        {
-          depth = depth * 2;
-        }
         // The handle sits at |depth| along the unit direction from the sketch center, so a
         // negative depth still puts it on the direction's side.
         arrowShift = arrowShift.scale(java.lang.Math.abs(depth));
