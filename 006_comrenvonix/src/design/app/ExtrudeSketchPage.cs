@@ -530,7 +530,8 @@ namespace com.renvonix.design.app
 			setDirectionCheck(mediator.isNormalDirectionExtrude());
 
 			setGapType(mediator.getGapType());
-			offsetEdit.setValue(mediator.getBoundaryConditionMediator().getTopologyOffset());
+			if (insideChange == false)
+				offsetEdit.setValue(mediator.getBoundaryConditionMediator().getTopologyOffset());
 
 			setDirectionEdit(mediator.getBoundaryConditionMediator().getExtrudeDirection());
 
