@@ -252,7 +252,7 @@ namespace com.renvonix.design.app
 				bool toBeIncluded = false;
 				for (int j = 0; j < selectedDisplayItems.Length; j++)
 				{
-					if (selectedDisplayItems[j].getIndex() == i)
+					if (!(ti is com.renvonix.design.client.SurfaceInstance) && selectedDisplayItems[j].getIndex() == i)
 					{
 						toBeIncluded = true;
 						break;
@@ -263,7 +263,10 @@ namespace com.renvonix.design.app
 					selectedEntities.add(ti);
 				} 
 				it.advance();
-				i++;
+				if (!(ti is com.renvonix.design.client.SurfaceInstance))
+				{
+					i++;
+				}
 			}
 			((com.renvonix.design.client.DesignMediator) mediator).selectAll(selectedEntities);
 		} //onRemoveItems
