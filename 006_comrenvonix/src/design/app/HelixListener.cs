@@ -147,12 +147,12 @@ namespace com.renvonix.design.app {
                     }
                     IBlockPrimitive axis = this.mediator.getAxis();
                     // The axis is drawn again in the highlight colour on top of the reference
-                    // lines, using the sketch figure as its mesh.
+                    // lines, using its own figure as its mesh.
                     if ((axis != null)) {
                         FrameAdapter adapter = ((FrameAdapter)(this.getActiveCanvas().forceVisualForObject(axis)));
                         this.referenceLineHighlightFrame.addChild(adapter);
                         adapter.setTransform(targetTransform);
-                        adapter.newWireMesh(((IMeshProducer)(((SketchOperationMediator)(this.mediator)).getSketch().getFigure())));
+                        adapter.newWireMesh(((IMeshProducer)(axis.getFigure())));
                     }
                 }
             }
