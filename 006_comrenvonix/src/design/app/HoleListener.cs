@@ -347,7 +347,7 @@ namespace com.renvonix.design.app
 				if (plane is IFace)
 					instance = part.findTopologyInstance((ITopologyObject) (IFace) plane);
 				if (plane is IDesignPlane)
-					instance = (((DesignInstance) part)).findPlaneInstance((IDesignPlane) plane);
+					instance = design.findPlaneInstance((IDesignPlane) plane);
 				return instance;
 			}
 			if (plane is IFace)
