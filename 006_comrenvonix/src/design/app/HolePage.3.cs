@@ -82,15 +82,15 @@ namespace com.renvonix.design.app{
 	                onTextChangeForSimpleDrilledDiameter(null, com.ms.wfc.core.Event.EMPTY);
 	            }
 	        } else if (hole is TaperedHole) {
-	            taperedMajorDiameterLabel.setEnabled(true);
-	            taperedMajorDiameterEdit.setEnabled(true);
+	            taperedMinorDiameterLabel.setEnabled(true);
+	            taperedMinorDiameterEdit.setEnabled(true);
 	            if (setDiameter) {
 	                taperedMajorDiameterEdit.setValue(diameter);
 	                onTextChangeForTaperedMajorDiameter(null, com.ms.wfc.core.Event.EMPTY);
 	            }
 	        } else if (hole is TaperedDrilledHole) {
-	            taperedDrilledMajorDiameterLabel.setEnabled(true);
-	            taperedDrilledMajorDiameterEdit.setEnabled(true);
+	            taperedDrilledMinorDiameterLabel.setEnabled(true);
+	            taperedDrilledMinorDiameterEdit.setEnabled(true);
 	            if (setDiameter) {
 	                taperedDrilledMajorDiameterEdit.setValue(diameter);
 	                onTextChangeForTaperedDrilledMajorDiameter(null, com.ms.wfc.core.Event.EMPTY);
