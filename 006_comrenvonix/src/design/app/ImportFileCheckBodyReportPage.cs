@@ -215,12 +215,16 @@ namespace com.renvonix.design.app
 				finally
 				{
 					// This runs only when the user confirmed the save; if the dialog is cancelled,
-					// the hook released above is not restored here.
+					// the hook released above is restored in the else branch below.
 					if (helperDialog != null)
 					{
 						helperDialog.rehook();
 					}
 				}
+			}
+			else if (helperDialog != null)
+			{
+				helperDialog.rehook();
 			}
 		}
 
