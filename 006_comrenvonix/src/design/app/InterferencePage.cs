@@ -107,7 +107,7 @@ namespace com.renvonix.design.app
             this.interferenceListView.setView(com.ms.wfc.ui.View.DETAILS);
             this.interferenceListView.setColumns(new com.ms.wfc.ui.ColumnHeader[] {this.interferenceColumn, this.part1Column, this.part2Column, this.volumeColumn});
             
-            this.interferenceListView.addOnKeyDown(new com.ms.wfc.ui.KeyEventHandler(this, "interferenceKeyDown"));
+            this.interferenceListView.addOnKeyUp(new com.ms.wfc.ui.KeyEventHandler(this, "interferenceKeyDown"));
 
             this.interferenceListView.addOnItemActivate(new com.ms.wfc.core.EventHandler(this, "interferenceSelectionChanged"));
             this.interferenceListView.addOnColumnClick(new com.ms.wfc.ui.ColumnClickEventHandler(this, "onListColumnClicked"));
@@ -686,14 +686,14 @@ namespace com.renvonix.design.app
         private void onRemoveItemsGroup1(object source, com.ms.wfc.core.Event e)
         {
             Sequence selectedItems = new com.fenvovio.jgl.Array();
-            // This collects every index except the single selected one. Those are the items to
+            // This collects every index that is not selected. Those are the items to
             // keep. For 4 items with index 2 selected, the kept list is 0, 1, 3.
             int selIndex = group1ListBox.getSelectedIndex();
             int counter = group1ListBox.getItemCount();
 
             for(int i = 0; i < counter ; i++)
             {
-                if(i != selIndex)
+                if(!group1ListBox.getSelected(i))
                 {
                     selectedItems.add(new java.lang.Integer(i));
                 }                
@@ -713,7 +713,7 @@ namespace com.renvonix.design.app
 
             for(int i = 0; i < counter ; i++)
             {
-                if(i != selIndex)
+                if(!group2ListBox.getSelected(i))
                 {
                     selectedItems.add(new java.lang.Integer(i));
                 }     
@@ -1123,7 +1123,6 @@ namespace com.renvonix.design.app
 
             public virtual bool execute(Object first, Object second)
             {
-                bool VALUE = true;
                 bool compareResult = false;
                 String data1 = null;
                 String data2 = null;
@@ -1132,6 +1131,15 @@ namespace com.renvonix.design.app
 
                 // Only columns 1–3 have a key. For any other sortCol the switch leaves
                 // compareResult false, so no item is ordered before another.
+                // When sorting descending, the two items are swapped so the less-than test
+                // orders them in reverse.
+                if (!page.sortAscending)
+                {
+                    Object temp = first;
+                    first = second;
+                    second = temp;
+                }
+
                 switch (page.sortCol)
                 {
                     case 1:
@@ -1160,10 +1168,9 @@ namespace com.renvonix.design.app
                         break;
                 }
 
-                // When sorting descending, XOR with true negates the ascending result. So for two
-                // items with volumes 2.0 and 5.0, "2.0 before 5.0" is true ascending and false
-                // descending. Equal keys compare false ascending but true descending.
-                bool retVal = !page.sortAscending ? compareResult ^ VALUE : compareResult;
+                // For two items with volumes 2.0 and 5.0, "2.0 before 5.0" is true ascending and
+                // false descending. Equal keys compare false in both directions.
+                bool retVal = compareResult;
                 
                 return retVal;
             }
