@@ -456,7 +456,12 @@ namespace com.renvonix.design.app
             com.fenvovio.jgl.Sequence newGuides = this.mediator.getSelectedGuideCurveList();
             // The guides are copied out before clear(), because newGuides is the mediator's own
             // list and clearing it would otherwise lose them.
-            Copying.copy(newGuides, this.lastGuides);
+            if (!this.guideCurvesCheckBox.getChecked())
+            {
+                com.fenvovio.jgl.Sequence stash = new com.fenvovio.jgl.Array();
+                Copying.copy(newGuides, stash);
+                this.lastGuides = stash;
+            }
             newGuides.clear();
             this.mediator.setSelectedGuideCurveList(newGuides);
             if (this.selectedGuideCurveList != null)
