@@ -244,7 +244,7 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override void onDeactivate()
         {
-            ((Mediator)mediator).deleteObserver((java.util.Observer)helper);
+            ((Mediator)inferenceMediator).deleteObserver((java.util.Observer)helper);
             ((Mediator)mediator).deactivate();
             setMultiSelecting(false);
             if (page != null && !page.isPageClosed())
