@@ -183,9 +183,8 @@ namespace com.renvonix.design.app
   {
    DesignContext context;
    context=this.getContext();
-   // The && binds tighter than ||, so the baton holder can edit even when the browser does not
-   // allow editing.
-   if (((DesignSceneViewer)(/*javacast*/this.getViewer())).getBrowser().canEdit()&&!((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating()||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder()) {
+   // Editing needs a browser that allows it, and when collaborating the baton as well.
+   if (((DesignSceneViewer)(/*javacast*/this.getViewer())).getBrowser().canEdit()&&(!((/*javacast*/(EngineeringContext)context) as EngineeringContext).isCollaborating()||((/*javacast*/(EngineeringContext)context) as EngineeringContext).isBatonHolder())) {
     ((/*javacast*/(EngineeringContext)context) as EngineeringContext).editObject(((/*javacast*/(EngineeringContext)context) as EngineeringContext).getRollover(),true);
    }
   }
@@ -285,7 +284,7 @@ namespace com.renvonix.design.app
      canvas=this.getActiveCanvas();
      clientRect=((/*javacast*/(Control)canvas) as Control).getClientRect();
      if (!clientRect.contains(currentX,currentY)) {
-      return false;
+      return moved;
      }
      if (!this.hasStartedDragging && !this.canStartDragging(currentX, currentY)) {
       return false;
