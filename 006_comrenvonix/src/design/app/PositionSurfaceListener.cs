@@ -108,12 +108,17 @@ namespace com.renvonix.design.app
 					this.erasePreview(previewBaseFrame);
 				}
 				this.body = this.mediator.getBody();
-				// If the mediator has no body yet, no frame is created, and the transform calls
-				// below need previewFrame already set.
+				// If the mediator has no body yet, an empty frame is restored and the first pass
+				// is repeated on the next update.
 				if (this.body != null && interestChanged == this.forFirsttime)
 				{
 					this.initPreview(previewBaseFrame);
 					this.getViewer().getDesignSceneBuilder().attachBodyToTopologyBuilder(this.body, this.previewFrame);
+				}
+				else if (interestChanged == this.forFirsttime)
+				{
+					this.initPreview(previewBaseFrame);
+					return;
 				}
 				this.forFirsttime = false;
 				com.renvonix.geometry.TransformXYZ viewingTransform = null;
