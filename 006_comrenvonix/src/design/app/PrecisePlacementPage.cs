@@ -146,21 +146,17 @@ namespace com.renvonix.design.app
         } //method
 
         /// <summary>
-        /// Builds the indexes of every row except the selected one and passes them back as the new
-        /// selection. Only getSelectedIndex is read, so with several rows selected in this
-        /// multi-select list only one index is left out. Example: four rows with row 1 selected
-        /// give the indexes 0, 2 and 3.
+        /// Builds the indexes of every row except the selected ones and passes them back as the new
+        /// selection. Every selected index of this multi-select list is left out. Example: four
+        /// rows with row 1 selected give the indexes 0, 2 and 3.
         /// </summary>
         private void onRemoveItems(object source, Event @event)
         {
             Sequence s = new com.fenvovio.jgl.Array();
-            int selected = this.selectedComponentsList.getSelectedIndex();
-
             for(int i=0;i<this.selectedComponentsList.getItemCount();i++)
             {
-                // When nothing is selected, getSelectedIndex is expected to return an index
-                // matching no row, so every row is kept.
-                if (i!=selected)
+                // When nothing is selected, every row is kept.
+                if (!this.selectedComponentsList.getSelected(i))
                 {
                     s.add(new java.lang.Integer(i));
                 }
@@ -376,7 +372,7 @@ namespace com.renvonix.design.app
             this.selectedComponentsList.setSize(new Point(163, 80));
             this.selectedComponentsList.setTabIndex(4);
             this.selectedComponentsList.setText("");
-            // Several rows can be selected, but onRemoveItems acts on only one selected index.
+            // Several rows can be selected, and onRemoveItems acts on every selected index.
             this.selectedComponentsList.setSelectionMode(SelectionMode.MULTIEXTENDED);
             this.selectedComponentsList.setUseTabStops(true);
             this.selectedComponentsList.addOnRemoveItems(new com.ms.wfc.core.EventHandler(this, "onRemoveItems"));
