@@ -33,6 +33,7 @@ namespace com.renvonix.design.app
 		private AdaptedPropertyView propertyView = new AdaptedPropertyView();
 		private FlatCheckBox alertOnErrorsCheck = new FlatCheckBox();
 		private FlatRichEdit errorLabel = new FlatRichEdit();
+		private Font normalErrorFont = null;
 
 		public PropertiesPage(StandardBrowser owner, IPropertyAdapter adapter)
 		: this(owner, adapter, false)
@@ -83,6 +84,10 @@ namespace com.renvonix.design.app
 			// its last state in this page.
 			alertOnErrorsCheck.setChecked(new GeneralOptionsMediator().getAlertOnErrors());
 			ErrorState [] errors = adapter.getErrors();
+			if (normalErrorFont == null)
+				normalErrorFont = errorLabel.getFont();
+			errorLabel.setFont(normalErrorFont);
+			errorLabel.setText(LString.getLocalizedString("RENVONIX_NO_ERRORS"));
 			// Only the first error is shown, and it is shown in bold (weight 700); an empty array
 			// or a null first entry keeps the "no errors" text.
 			if (errors != null && errors.Length > 0 && errors[0] != null)
