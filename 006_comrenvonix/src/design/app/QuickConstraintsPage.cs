@@ -369,6 +369,10 @@ namespace com.renvonix.design.app
 				break;
 			case (PAGE_STATE_AWAKE_DYNAMIC) :
 				setEnabled(true);
+				angleLabel.setEnabled(true);
+				offsetLabel.setEnabled(true);
+				okButton.setEnabled(true);
+				cancelButton.setEnabled(true);
 				hintLabel.setVisible(false);
 				flipButton.setVisible(true);
 				setDialgLocation(x + currentX, y + currentY);
