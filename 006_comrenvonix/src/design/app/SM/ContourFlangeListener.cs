@@ -383,13 +383,13 @@ namespace com.renvonix.design.app.SM
 				{
 					// Each end that carries a flange is pulled inward by that bend's offset, so
 					// the tab stops where the bend begins.
-					double attach1Offset = computeBendOffset(attachedFlange1.getAlignment(), attachedFlange1.getAngle().getRadians(), attachedFlange1.getRadius(), thickness);
+					double attach1Offset = computeBendOffset(attachedFlange1.getAlignment(), attachedFlange1.getAngle().getRadians(), attachedFlange1.getOverrideRadius() ? attachedFlange1.getRadius() : mediator.getBendRadius().getDoubleValue(), thickness);
 					VectorXYZ vOffset = tabMaterialVectorBase.scale(attach1Offset);
 					totalTabStart = totalTabStart.add(vOffset.asPoint());
 				}
 				if (attachedFlange2 != null)
 				{
-					double attach2Offset = computeBendOffset(attachedFlange2.getAlignment(), attachedFlange2.getAngle().getRadians(), attachedFlange2.getRadius(), thickness);
+					double attach2Offset = computeBendOffset(attachedFlange2.getAlignment(), attachedFlange2.getAngle().getRadians(), attachedFlange2.getOverrideRadius() ? attachedFlange2.getRadius() : mediator.getBendRadius().getDoubleValue(), thickness);
 					VectorXYZ vOffset2 = tabMaterialVectorBase.reverse().scale(attach2Offset);
 					totalTabEnd = totalTabEnd.add(vOffset2.asPoint());
 				}
@@ -530,6 +530,10 @@ namespace com.renvonix.design.app.SM
 				double rad = !attach1.getOverrideRadius() ? radius : attach1.getRadius();
 				double attachedOffset = computeBendOffset(attach1.getAlignment(), attach1.getAngle().getRadians(), rad, thickness);
 				length -= attachedOffset;
+				if (length < 0)
+				{
+					length = 0.0;
+				}
 			}
 						// unbent part of flange
 			PointUV endPoint1 = null;
@@ -607,9 +611,9 @@ namespace com.renvonix.design.app.SM
             if (attach1 != null)
 			{
 				PointXYZ attach1Stacking = sketchUvPlane.mapUVtoXYZ(rightBendEnd);
-				// Chooses on the raw entered length. A non-positive entered length also leaves the
-				// computed leg at 0, so endPoint1 is set in that case.
-				PointXYZ attach1LineEnd = !(flange.getLength().doubleValue() > 0) ? sketchUvPlane.mapUVtoXYZ(endPoint1) : sketchUvPlane.mapUVtoXYZ(rightBendStart2);
+				// Chooses on the computed leg length. A zero leg uses endPoint1, which is set in
+				// that case.
+				PointXYZ attach1LineEnd = !(length > 0) ? sketchUvPlane.mapUVtoXYZ(endPoint1) : sketchUvPlane.mapUVtoXYZ(rightBendStart2);
 				PointXYZ attach1AdjacentPt = sketchUvPlane.mapUVtoXYZ(rightBendStart3);
 				VectorXYZ attacher1Vector = new VectorXYZ(attach1Stacking, attach1LineEnd);
 
