@@ -264,8 +264,11 @@ namespace com.renvonix.design.app.SM
       }
 
       com.renvonix.geometry.PointXYZ endPoint = edge.getEndPoint();
-      // The end section always uses the edge direction as its normal, even on curved edges.
-      plane = new com.renvonix.geometry.PlaneXYZ(endPoint, direction);
+      // As at the start, a straight edge uses its own direction as the end section normal; a curved
+      // edge uses the two adjacent directions at the end.
+      plane = edge.isStraight()
+          ? new com.renvonix.geometry.PlaneXYZ(endPoint, direction)
+          : new com.renvonix.geometry.PlaneXYZ(endPoint, adjDirs[3].crossProduct(adjDirs[2]));
 
       // adjDirs[2] and adjDirs[3] are the adjacent directions at the end point, just as [0] and
       // [1] are at the start.
