@@ -268,7 +268,7 @@ namespace com.renvonix.design.app.SM
 
             // At the opposite limit, directions near 180 degrees apart, vector1+vector2 is almost
             // zero and normalizing it becomes unstable.
-            com.renvonix.geometry.PointUV center = centerPoint.add(vector1.add(vector2).normalize().scale(radius / cos).asPoint());
+            com.renvonix.geometry.PointUV center = centerPoint.add(vector1.add(vector2).normalize().scale(radius / sin).asPoint());
 
             vector1 = vector1.reverse();
             vector2 = vector2.reverse();
