@@ -318,7 +318,7 @@ namespace com.renvonix.design.app.SM
 				// flipped below to keep the leg length measured along the same direction.
 				bool flag = Math.abs(axisXYZ.direction.normalize().dotProduct(vectorXYZ3.normalize())) > 0.9063;
 				PlaneXYZ planeXYZ2 = (!flag)?new PlaneXYZ(pointXYZ, normalize3, vectorXYZ3):new PlaneXYZ(pointXYZ, vectorXYZ3, normalize3);
-				PointUV rayIntersectUV = planeXYZ2.getRayIntersectUV(selectionRay);
+				PointUV rayIntersectUV = getDesign().getTransform().transform(planeXYZ2).getRayIntersectUV(selectionRay);
 				// The leg length as measured from the end of the bend arc; it is then converted to
 				// the convention set by the leg length type, mirroring the amounts updatePreview
 				// subtracts.
