@@ -147,9 +147,8 @@ namespace com.renvonix.design.app.SM
 						FigureUV sketch = profile2.getProfileFigure();
 						PlaneXYZ basePlane = profile2.getProfilePlane();
 						
-						// Reads profile1, not profile2, and the result is unused; if profile1 is
-						// null, this throws.
-						IMember base_Renamed = profile1.getBasePlaneMember();
+						// Reads the second profile's base plane member; the result is unused.
+						IMember base_Renamed = profile2.getBasePlaneMember();
 						if (sketch != null)
 						{
 							secondProfileFrame.newWireMesh(sketch);
@@ -167,7 +166,7 @@ namespace com.renvonix.design.app.SM
 					// general options profile.
 					if (orientSketch)
 					{
-						if (reloadView)
+						if (reloadView && profile1 != null)
 						{
 							getViewer().startChangingView();
 							// The camera always faces the first profile's plane; this also needs
