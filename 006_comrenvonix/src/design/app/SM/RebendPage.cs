@@ -125,8 +125,8 @@ namespace com.renvonix.design.app.SM
 
         /// <summary>
         /// Rebuilds the bend list without the rows chosen in the list box, then replaces the
-        /// mediator's bends with it. Rows map to mediator bends by position, so the list must hold
-        /// every bend in the same order.
+        /// mediator's bends with it. Rows map by position to the bends the list shows, so bends the
+        /// list hides are kept and not counted.
         /// </summary>
         private void onRemoveBends(object sender, Event e)
         {
@@ -138,6 +138,12 @@ namespace com.renvonix.design.app.SM
             while (!it.atEnd())
             {
                 object obj = it.nextElement();
+
+                if (new BendItem(this, (FaceInstance) obj).getSource() == null)
+                {
+                    updated.add(obj);
+                    continue;
+                }
 
                 bool inSelection = false;
                 // A linear scan over the selected rows; the cost is bends times selected rows,
