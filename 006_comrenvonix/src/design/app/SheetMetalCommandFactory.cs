@@ -378,9 +378,10 @@ public partial class SheetMetalCommandFactory {
                         DesignInstance currentDesign = 
                                 editor.getContext().getCurrentDesign();
                         bool available = false;
-                        // Treats the current design as a part; the part's body is read here, not
-                        // the instance's.
-                        if (((((PartInstance)currentDesign).getPart().getSolidBody())
+                        // Any design other than a part disables it; for a part, the part's body is
+                        // read here, not the instance's.
+                        if (!(currentDesign is PartInstance) ||
+                                ((((PartInstance)currentDesign).getPart().getSolidBody())
                                         != null)) {
                                 available = false;
                         } else if (editor.getContext().isFlattened()) {
@@ -423,7 +424,8 @@ public partial class SheetMetalCommandFactory {
                         DesignInstance currentDesign = 
                                editor.getContext().getCurrentDesign();
                         bool available = false;
-                        if (((((PartInstance)currentDesign).getPart().getSolidBody())
+                        if (!(currentDesign is PartInstance) ||
+                                ((((PartInstance)currentDesign).getPart().getSolidBody())
                                 != null)) {
                                 available = false;
                         } else if (editor.getContext().isFlattened()) {
