@@ -178,8 +178,14 @@ StandardPage
  private void facesListSelectedIndexChanged(object source,Event @event){
   try {
    ListItem item=this.facesList.getFocusedItem();
-   // getFocusedItem returns null when no row has focus, giving a NullReferenceException here; only
-   // WFCException is caught below.
+   // getFocusedItem returns null when no row has focus; the editor is then disabled and no row is
+   // chosen.
+   if (item==null){
+    this.currentFaceSelection=-1;
+    this.faceThicknessEdit.setEnabled(false);
+    this.multiThicklabel.setEnabled(false);
+    return;
+   }
    this.currentFaceSelection=item.getIndex();
    this.faceThicknessEdit.setEnabled(true);
    this.multiThicklabel.setEnabled(true);
