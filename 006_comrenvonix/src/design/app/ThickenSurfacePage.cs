@@ -199,8 +199,8 @@ namespace com.renvonix.design.app
 
 		private void  onDirectionButtonClick(System.Object sender, com.ms.wfc.core.Event e)
 		{
-			// Forward clears both the both-sides and reversed flags. Reverse only sets reversed,
-			// so it can stay combined with both-sides in the mediator.
+			// Forward clears both the both-sides and reversed flags. Reverse sets reversed and
+			// one-side, so it does not stay combined with both-sides in the mediator.
 			if (sender == forwardDirectionButton)
 			{
 				mediator.setOneSide(true);
@@ -208,6 +208,7 @@ namespace com.renvonix.design.app
 			}
 			else if (sender == reverseDirectionButton)
 			{
+				mediator.setOneSide(true);
 				mediator.setReversed(true);
 			}
 			else if (sender == bothsSidesButton)
