@@ -101,19 +101,23 @@ namespace com.renvonix.design.app
 			double spacing1 = mediator.getFirstSpacing().getDouble().doubleValue();
 			double spacing2 = mediator.getSecondSpacing().getDouble().doubleValue();
 			// The extents reach the full count times the spacing in each direction, which bounds
-			// every copy. The reverse flags are not read here.
+			// every copy. The reverse flags flip each direction as in updatePreview.
 			VectorXYZ firstVector = getVector(mediator.getFirstDirection(),noOfRows*spacing1);
+			firstVector = mediator.isReverse1()?firstVector.negate():firstVector;
 			VectorXYZ secondVector = getVector(mediator.getSecondDirection(),noOfColumn*spacing2);
+			secondVector = mediator.isReverse2()?secondVector.negate():secondVector;
 			
 			ExtentXYZ originalExtents = mediator.getFeatureExtents();
 			Sequence edges = mediator.getBumpEdges();
 
-			// Only the original and the two end positions are merged. The design transform is
+			// The original, the two end positions and the combined corner are merged. The design transform is
 			// applied last, turning the design-local box into scene space.
 			ExtentXYZ newExtent1 = TransformXYZ.newTranslation(firstVector).transform(originalExtents);
 			ExtentXYZ unionExtent = originalExtents.add(newExtent1);
 			ExtentXYZ newExtent2 = TransformXYZ.newTranslation(secondVector).transform(originalExtents);
 			unionExtent = unionExtent.add(newExtent2);			
+			ExtentXYZ newExtent3 = TransformXYZ.newTranslation(firstVector.add(secondVector).asPoint()).transform(originalExtents);
+			unionExtent = unionExtent.add(newExtent3);
 			
 			TransformXYZ designTransform = getDesign().getTransform();
 
