@@ -169,10 +169,10 @@ namespace com.renvonix.drawing.server {
                         isExtract1 = true;
                     }
                     bool isExtract2 = false;
-                    // Files with major version 12 or later and a build number above 4 add a
+                    // Files with a major version after 12, or 12 with a build number above 4, add a
                     // counted list of four-int entries to each record. For example, a count of 2
                     // means 8 more ints to skip.
-                    if ((object)version != null && version.getMajorVersion() >= 12 && version.getBuildNumber() > 4) {
+                    if ((object)version != null && (version.getMajorVersion() > 12 || (version.getMajorVersion() == 12 && version.getBuildNumber() > 4))) {
                         isExtract2 = true;
                     }
                     // The loop has no record count; it stops only when a read throws, normally at
