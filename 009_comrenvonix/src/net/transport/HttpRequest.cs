@@ -120,6 +120,10 @@ namespace com.renvonix.net.transport
 							data.write(bytes, 0, lpdwNumberOfBytesRead[0]);
 							remaining -= lpdwNumberOfBytesRead[0];
 						}
+						else
+						{
+							throw new com.renvonix.net.NetException("InternetReadFile returned no data before the full content length was received", false);
+						}
 					}
 					if (!com.renvonix.executive.Wininet.InternetReadFile(this.handleRequest, contentBuffer, 1, lpdwNumberOfBytesRead) || lpdwNumberOfBytesRead[0] != 0)
 					{
