@@ -147,8 +147,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
 
         /// <summary>
         /// For item type 5 only. The raw file goes into a new vault document and is checked in,
-        /// with no reference fix-up. Errors are swallowed, so a failed copy is neither counted nor
-        /// logged.
+        /// with no reference fix-up. A failed copy is counted and logged as a failure.
         /// </summary>
         public void copyExternalItems(ExecuteFileToMFilesPage page)
         {
@@ -181,7 +180,7 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
             }
             catch (System.Exception ex)
             {
-                System.Exception ex1 = ex;
+                owner.context.noteItemFailure(thumbnail.getItemType(), thumbnail.getName(), ex.Message);
             }
         }
 
@@ -800,10 +799,10 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
 
             for (int i = 0; i < lines.size(); i++)
             {
-                // Each line is written with CRLF endings, turned into bytes by the J# runtime's
-                // default string encoding.
+                // Each line is written with CRLF endings, one byte a character (Latin-1), as
+                // streamToArray read it.
                 String str = (string)lines.at(i) + "\r\n";
-                sbyte[] sbytes = com.ms.vjsharp.lang.StringImpl.getBytes(str);
+                sbyte[] sbytes = com.ms.vjsharp.lang.StringImpl.getBytes(str, "ISO8859_1");
                 comStream.Write((byte[])(object)sbytes, sbytes.Length, IntPtr.Zero);
             }
             // The stream is opened transacted (mode 18), so nothing is saved until Commit.
