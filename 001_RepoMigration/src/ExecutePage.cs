@@ -887,7 +887,7 @@ public partial class ExecutePage : System.Windows.Forms.UserControl, IPage
 				String line = (String) lines.at(lineindex);
 				// Every line, including the last, ends with CRLF.
 				line = line + "\r\n";
-				sbyte[] lineBytes = (sbyte[])(object)Encoding.Default.GetBytes(line);
+				sbyte[] lineBytes = (sbyte[])(object)Encoding.GetEncoding(28591).GetBytes(line);
 				comStream.Write(lineBytes, 0, lineBytes.Length);
 			}
 
