@@ -290,9 +290,8 @@ namespace com.renvonix.drawing.ui
 		{
 			
 			com.renvonix.drawing.client.DrawingContext context = getContext();
-			// && binds tighter than ||, so the baton holder may edit even without edit or markup
-			// rights.
-			if ((getViewer().getBrowser().canEdit() == true || getViewer().getBrowser().canMarkupOnly() == true) && context.isCollaborating() == false || context.isBatonHolder() == true)
+			// Editing needs edit or markup rights, and when collaborating the baton as well.
+			if ((getViewer().getBrowser().canEdit() == true || getViewer().getBrowser().canMarkupOnly() == true) && (context.isCollaborating() == false || context.isBatonHolder() == true))
 			{
 				Object rolloverItem = getContext().getRollover();
 				if (rolloverItem != null && getContext().isCurrentlySelected(rolloverItem) == false)
