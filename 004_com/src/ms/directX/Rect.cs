@@ -122,8 +122,8 @@ namespace com.ms.directX
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual IntPtr getAddr()
 		{
-			// Pins the helper on the first call and keeps it pinned; later calls write into the
-			// same address.
+			// Pins the helper on the first call and keeps it pinned until this rect is finalized;
+			// later calls write into the same address.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
 				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
@@ -133,6 +133,14 @@ namespace com.ms.directX
 			// syncs those first.
 			Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, fDeleteOld: false);
 			return _addr_of_struct_fld;
+		}
+
+		~Rect()
+		{
+			if (_gc_handle_fld.IsAllocated)
+			{
+				_gc_handle_fld.Free();
+			}
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
