@@ -26,6 +26,8 @@ namespace com.renvonix.drawing.ui {
 		[JavaFlags(0x4)] 
 		public override void cancelDragging() {
 			stopRendering();
+			getActiveCanvas().enableRemedialRendering(wasRemedialRendering);
+			getViewer().stopChangingView();
 		}
 		[JavaFlags(0x4)] 
 		public override Cursor getCurrentCursor() {
@@ -52,9 +54,9 @@ namespace com.renvonix.drawing.ui {
 		public override void updateDragLocation(int currentX, int currentY) {
 			// move up or down, zoom in or out (opposite from screen)
 			int deltaY = currentY - getLastLocation().y;
-			// Each pixel of vertical movement changes the zoom by 1%; for example 10 pixels down
-			// gives a factor of 1.1.
-			getActiveCanvas().zoom(1 + ((double) deltaY) / 100.0);
+			// Each pixel of vertical movement changes the zoom by about 1%; for example 10 pixels
+			// down gives a factor of about 1.105. The factor stays positive for any move.
+			getActiveCanvas().zoom(System.Math.Exp(((double) deltaY) / 100.0));
 		}
 		[JavaFlags(0x4)] 
 		public override void updateMoveLocation(int currentX, int currentY) {
