@@ -148,18 +148,19 @@ namespace com.renvonix.design.app
 		}
 		
 		/// <summary>
-		/// Removes only the first selected entry, even though the list allows several to be
-		/// selected; the index into the mediator's feature sequence assumes the list shows the
-		/// features in the same order. Nothing is done when no entry is selected, where the index
-		/// is -1.
+		/// Removes every selected entry, from the last up, so the indices still to come keep
+		/// their place; the index into the mediator's feature sequence assumes the list shows the
+		/// features in the same order. Nothing is done when no entry is selected.
 		/// </summary>
 		private void onRemoveItems(object sender, Event e)
 		{
 			com.fenvovio.jgl.Sequence sequence = mediator.getFeatures();
+			int[] selected = featureList.getSelectedIndices();
 
-			if (featureList.getSelectedIndex() >= 0)
+			if (selected.Length > 0)
 			{
-				sequence.remove(sequence.at(featureList.getSelectedIndex()));
+				for (int k = selected.Length - 1; k >= 0; k--)
+					sequence.remove(sequence.at(selected[k]));
 				mediator.removeSelectedFeature(sequence);
 			}
 		}
