@@ -98,14 +98,16 @@ namespace com.renvonix.design.app
 			mediator.clearAllFeatures();
 		}
 		void onRemoveItems(object sender, Event @event) {
-			// A negative index means no row is selected, in which case nothing is removed.
-			int i = featureList.getSelectedIndex();
-			if (i >= 0) {
-				// The item at the selected row is removed from the mediator's feature sequence and
-				// the reduced sequence is handed back; this relies on the list rows being in the
-				// same order as that sequence, which setFeatureList keeps.
+			// With no row selected nothing is removed.
+			int[] selected = featureList.getSelectedIndices();
+			if (selected.Length > 0) {
+				// The items at the selected rows are removed from the mediator's feature sequence,
+				// the last first so the others keep their index, and the reduced sequence is handed
+				// back; this relies on the list rows being in the same order as that sequence,
+				// which setFeatureList keeps.
 				Sequence features = mediator.getFeatures();
-				features.remove(features.at(i));
+				for (int k = selected.Length - 1; k >= 0; k--)
+					features.remove(features.at(selected[k]));
 				mediator.removeSelectedFeature(features);
 			}
 		}
