@@ -862,7 +862,10 @@ namespace com.renvonix.design.client
 					getCurrentDesign()).findInclusion((IDesignInclusion) originalPatternable);
 				// The seed is restored from the stored patternable so that arePropertiesChanged
 				// and commit can read it through seedComponents.
-				seedComponents.add(instance.getIncludedDesign());
+				if (instance != null)
+				{
+					seedComponents.add(instance.getIncludedDesign());
+				}
 			}
 		}
 		
