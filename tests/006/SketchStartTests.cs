@@ -107,6 +107,65 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// SNAP_AND_CONSTRAINT_SETTINGS opens on a new SketchOptionsMediator over the user's sketch options;
+		/// an extra snap angle is written by OK, and one added after that stays out of the profile until
+		/// the next OK (before, the mediator did not open: it took the angle list for an ICloneable).
+		/// </summary>
+		[Fact]
+		public void TheSnapSettingsKeepAnExtraAngleOutOfTheProfileUntilItIsCommitted()
+		{
+			Profile user = tests.p002.ClientRun.Ensure().getUserProfile();
+			object saved = user.getValue(com.renvonix.client.IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY);
+			Profile options = new Profile();
+			SketchOptionsMediator.setDefaults(options);
+			user.setValue(com.renvonix.client.IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY, options);
+			try
+			{
+				SketchOptionsMediator mediator = new SketchOptionsMediator();
+				int defaults = mediator.getAddtnlAngleSnaps().size();
+				mediator.addAddtnlAngleSnap(AngleUV.fromDegrees(33));
+				mediator.commitPendingChanges();
+				mediator.addAddtnlAngleSnap(AngleUV.fromDegrees(44));
+
+				com.fenvovio.jgl.Sequence stored = (com.fenvovio.jgl.Sequence)options.getValue("Sketch Additional Angle Snaps");
+				Assert.Equal(defaults + 1, stored.size());
+			}
+			finally
+			{
+				user.setValue(com.renvonix.client.IUserProfileKeys.SKETCH_OPTIONS_PROFILE_KEY, saved);
+			}
+		}
+
+		/// <summary>
+		/// The sketch's analysis page with the last finding of two crossing lines chosen, then run again
+		/// without the intersection check: the chosen finding is gone and the page gets none (before, the
+		/// old index read past the end of the shorter list).
+		/// </summary>
+		[Fact]
+		public void AnAnalysisRunAgainWithFewerFindingsHasNoCurrentFinding()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			com.renvonix.design.IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			new com.renvonix.design.client.DesignContext().setRootSession(session, false);
+			com.renvonix.design.IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)session.getWorkspace().getOwnedDesign().getPlanes().front(), "Sketch1");
+			com.renvonix.engineering.IBlockDefinitionSessionReplicated sketch = (com.renvonix.engineering.IBlockDefinitionSessionReplicated)sketchSession;
+			sketch.newLinePrimitive(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.02)), true, false, new com.renvonix.engineering.EntityHeaderProperties(0, null));
+			sketch.newLinePrimitive(sketchSession.newReferencePoint(new PointUV(0, 0.02)), sketchSession.newReferencePoint(new PointUV(0.02, 0)), true, false, new com.renvonix.engineering.EntityHeaderProperties(0, null));
+			BlockAnalysisMediator analysis = new BlockAnalysisMediator(null, sketchSession);
+			analysis.analyze();
+			int found = analysis.getAnalysisDataListCount();
+			analysis.setCurrentAnalysisDataIndex(found - 1);
+
+			analysis.setCheckSelfIntersections(false);
+			analysis.analyze();
+
+			Assert.InRange(analysis.getAnalysisDataListCount(), 1, found - 1);
+			Assert.Null(analysis.getCurrentAnalysisData());
+		}
+
 		/// <summary>A 3D constraint's second pick clears the first: the selection's change adds nothing, and the 3D sketch's
 		/// context observer passes its first added element, none, on to the active tool.</summary>
 		[Fact]
