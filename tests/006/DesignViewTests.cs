@@ -34,6 +34,27 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// A redline's note (RedlineNotePage's text to the part's RedlineMediator) is written at the redline size;
+		/// the part's annotation font, the default of every later note, keeps its size (before, the note's size
+		/// was set on that font itself).
+		/// </summary>
+		[Fact]
+		public void ARedlineNoteLeavesTheAnnotationFontItsSize()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			com.renvonix.utils.Profile profile = new com.renvonix.utils.Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			com.renvonix.design.client.DesignContext context = new com.renvonix.design.client.DesignContext();
+			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
+			float size = context.getAnnotationOptions().annotationFont.getSize();
+
+			context.getRedlineMediator().setNoteText("Check");
+
+			Assert.Equal(com.renvonix.engineering.client.RedlineMediator.REDLINE_FONT_SIZE, context.getRedlineMediator().getRedline().getText().getBundle().getFont().getSize());
+			Assert.Equal(size, context.getAnnotationOptions().annotationFont.getSize());
+		}
+
+		/// <summary>
 		/// SELECT_COLOR's colour picker (ColorPickerPage, as DesignCommandFactory's MemberColorCommand makes it): an
 		/// opacity typed into its edit moves its trackbar and is the picker's opacity, a reflectivity above the
 		/// trackbar's 100 is taken as 100 (the edits' handlers, bound by name, were missing: the picker did not open).
