@@ -106,6 +106,38 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// The product management dialog's general tab for a product (CMProductGeneralPage, opened from the design
+		/// properties page) shows a category that two of the product's categories share once, with both under it
+		/// (each category's chain up to the root was built anew: the shared one stood twice, each copy with one child).
+		/// </summary>
+		[Fact]
+		public void ASharedParentCategoryStandsOnceWithBothItsSubcategories()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.renvonix.design.StepPDM.ProductCategory fasteners = new com.renvonix.design.StepPDM.ProductCategory("Fasteners", "");
+			com.fenvovio.jgl.Array categories = new com.fenvovio.jgl.Array();
+			foreach (string name in new[] { "Bolts", "Nuts" })
+			{
+				com.renvonix.design.StepPDM.ProductRelatedCategory category = new com.renvonix.design.StepPDM.ProductRelatedCategory(name, "");
+				fasteners.addLinkToSubcategory(new com.renvonix.design.StepPDM.ProductCategoryRelationship("", "", category));
+				categories.add(category);
+			}
+			com.renvonix.design.app.CMProductGeneralPage page = new com.renvonix.design.app.CMProductGeneralPage(null);
+			try
+			{
+				page.setGeneralInfo(categories);
+
+				com.ms.wfc.ui.TreeNode root = ((com.ms.wfc.ui.TreeView)Field(page, "categories")).getNode(0);
+				Assert.Equal(1, root.getNodeCount());
+				Assert.Equal(2, root.getNode(0).getNodeCount());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
 		private static com.ms.wfc.ui.Control Field(object page, string name)
 		{
 			return (com.ms.wfc.ui.Control)page.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
