@@ -138,6 +138,34 @@ namespace tests.p006
 			}
 		}
 
+		/// <summary>
+		/// An approval's hour edit (CMTimeEdit, on the product management dialog's approval tab) emptied and then
+		/// stepped up with its arrow leaves the empty entry (the step parsed it and threw from the arrow's handler);
+		/// a typed hour then steps on, from 23 round to 0.
+		/// </summary>
+		[Fact]
+		public void AnEmptiedHourStepsWithoutAnErrorAndATypedHourWrapsRound()
+		{
+			tests.p002.ClientRun.Ensure();
+			com.renvonix.design.app.CMTimeEdit hours = new com.renvonix.design.app.CMTimeEdit();
+			hours.setMaxInt(24);
+			try
+			{
+				com.ms.wfc.ui.Control text = Field(hours, "flatEdit1");
+				com.renvonix.ui.UpDown arrows = (com.renvonix.ui.UpDown)Field(hours, "upDown1");
+				text.setText("");
+				arrows.increment();
+
+				text.setText("23");
+				arrows.increment();
+				Assert.Equal(0, hours.getValue());
+			}
+			finally
+			{
+				hours.dispose();
+			}
+		}
+
 		private static com.ms.wfc.ui.Control Field(object page, string name)
 		{
 			return (com.ms.wfc.ui.Control)page.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
