@@ -5,7 +5,7 @@ namespace com.fenvovio.jgl
 {
 	/// <summary>A sequence kept in one growable block, reached by index.</summary>
 	[System.Serializable]
-	public class Array : Sequence
+	public class Array : Sequence, System.ICloneable
 	{
 		internal List<object> items;
 
@@ -75,6 +75,12 @@ namespace com.fenvovio.jgl
 		}
 
 		public new object MemberwiseClone()
+		{
+			return clone();
+		}
+
+		/// <summary>System.ICloneable's name for clone(), as J# gives a cloneable class.</summary>
+		object System.ICloneable.Clone()
 		{
 			return clone();
 		}
