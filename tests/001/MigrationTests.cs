@@ -174,6 +174,22 @@ namespace tests.p001
 			}
 		}
 
+		/// <summary>A character past ASCII in a part's STEP data reaches the vault as it was.</summary>
+		[Fact]
+		public void AValuePastAsciiReachesTheVaultUnchanged()
+		{
+			using (MigrationWorld world = new MigrationWorld())
+			{
+				world.Part("Bracket", "#1=STRINGVALUEPAIR('standardDesignProperties\\\\\\\\Material','Messing \u00e4');");
+				Context context = world.Context();
+
+				Assert.True(MigrationWorld.OnWindowThread(() => new ExecuteFileToMFilesPage(context).execute()));
+
+				string step = MigrationWorld.StepData(world.VaultFile("Bracket"));
+				Assert.True(step.Contains("'Messing \u00e4'"), step);
+			}
+		}
+
 		/// <summary>
 		/// A part's STEP data names the parts it uses by repository version references: one to a
 		/// part that moves with it is pointed at that part's vault document, one to a part that is
