@@ -55,5 +55,18 @@ namespace tests.p005
 			// "-y" is the executive's own switch: the client, which refuses it, is handed nothing.
 			Assert.Empty(handedOn);
 		}
+
+		/// <summary>The executive's clean-up closes the splash form that still shows its progress page.</summary>
+		[Fact]
+		public void TheSplashFormClosesAtTheEndThoughAPageIsShown()
+		{
+			SplashForm form = SplashForm.getSingleton();
+			form.setVisible(true);
+			form.displayFullProgress("Starting", null);
+
+			SplashForm.terminate();
+
+			Assert.True(((System.Windows.Forms.Control)form.getPeer()).IsDisposed);
+		}
 	}
 }
