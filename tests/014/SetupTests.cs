@@ -189,6 +189,16 @@ namespace tests.p014
 			Assert.True(told.Contains("Renvonix Design.exe"), told);
 		}
 
+		/// <summary>A bundle's cab that is no cabinet is reported, not taken as extracted.</summary>
+		[Fact]
+		public void ACabThatIsNoCabinetIsNotTakenAsExtracted()
+		{
+			string cab = Path.Combine(web, "core.cab");
+			File.WriteAllText(cab, "not a cabinet");
+
+			Assert.Throws<CabExtractor.CabExtractorException>(() => CabExtractor.extractAll(cab, executive.programDir.getAbsolutePath() + "\\", executive.getUserInterface()));
+		}
+
 		[Fact]
 		public void ScriptKeepsTheBundlesOfItsLocaleAndExpandsMacros()
 		{
