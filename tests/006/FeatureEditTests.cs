@@ -91,6 +91,38 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// CUT_HOLE on a part twice: a countersunk drilled hole's drill angle set to 100° the first time is the
+		/// angle that the next hole of that kind starts with (before, the countersink angle, 82° or 90°, was
+		/// remembered as the drill angle).
+		/// </summary>
+		[Fact]
+		public void TheNextCountersunkDrilledHoleStartsWithTheDrillAngleSetBefore()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			DesignContext context = new DesignContext();
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			context.setRootSession(session, false);
+			HoleMediator hole = context.getHoleMediator();
+			tests.p002.ClientRun.Step(session, () =>
+			{
+				hole.activate();
+				hole.setCurrentHole(hole.getCounterSunkDrilledHole());
+				hole.getCounterSunkDrilledHole().setAngle(AngleUV.fromDegrees(100.0));
+			});
+			tests.p002.ClientRun.Step(session, hole.cancel);
+			tests.p002.ClientRun.Step(session, () =>
+			{
+				hole.activate();
+				hole.setCurrentHole(hole.getCounterSunkDrilledHole());
+			});
+
+			Assert.Equal(100.0, hole.getCounterSunkDrilledHole().getAngle().getDegrees(), 9);
+			tests.p002.ClientRun.Step(session, hole.cancel);
+		}
+
+		/// <summary>
 		/// ACIS_DRAFT's page (DraftPage) on a part's editor, its draft mediator active as DraftListener leaves it:
 		/// the page opens on a new draft's angle, DraftMediator.defaultAngle (lost: the page's constructor stopped
 		/// at a NullReferenceException), zero, which holds OK back until an angle is typed.
