@@ -250,6 +250,25 @@ namespace tests.p002
 			Assert.True(recorder.hasChanges());
 		}
 
+		/// <summary>CHECK_BODY on a new part, which has no body yet: the check finds no problem (before, it stopped at a NullReferenceException).</summary>
+		[Fact]
+		public void TheBodyCheckOfANewPartFindsNoProblem()
+		{
+			ClientContext client = ClientRun.Ensure();
+			Profile profile = new Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part5", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			CheckBodyMediator check = context.getCheckBodyMediator();
+			ClientRun.Step(session, check.activate);
+
+			ClientRun.Step(session, check.apply);
+
+			Assert.True(check.getProblemTopologyObjects().isEmpty());
+			ClientRun.Step(session, check.cancel);
+		}
+
 		[Fact]
 		public void TheStartMakesTheUsersRegistryAndLoadsItsDefaultRepository()
 		{
