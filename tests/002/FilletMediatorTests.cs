@@ -62,5 +62,47 @@ namespace tests.p002
 			Assert.Equal(0.001, ((IDoubleParameter)operation.getStartRadiuses().front()).getDoubleValue(), 9);
 			Assert.Equal(0.002, ((IDoubleParameter)operation.getEndRadiuses().front()).getDoubleValue(), 9);
 		}
+
+		/// <summary>
+		/// A variable fillet's start radius typed for one edge of a box is the start radius of the next edge
+		/// picked (before, the remembered radius was read as display units and converted again).
+		/// </summary>
+		[Fact]
+		public void TheNextEdgePickedStartsWithTheStartRadiusTypedBefore()
+		{
+			ClientContext client = ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)part.getPlanes().front(), "Sketch1");
+			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+			sketchSession.commit();
+			ClientRun.AwaitNotifications(session);
+			ExtrudeSketchMediator extrude = (ExtrudeSketchMediator)context.getExtrudeSketchMediator();
+			ClientRun.Step(session, () =>
+			{
+				extrude.activate();
+				context.select(part.getSketches().front());
+			});
+			ClientRun.Step(session, () => extrude.setDepth(new java.lang.Double(0.01)));
+			ClientRun.Step(session, extrude.commit);
+			PartInstance instance = (PartInstance)context.getCurrentDesign();
+			FilletMediator fillet = context.getFilletMediator();
+			ClientRun.Step(session, () =>
+			{
+				fillet.activate();
+				context.select(instance.findTopologyInstance((IEdge)part.getSolidBody().getEdges().at(0)));
+			});
+			ClientRun.Step(session, () => fillet.setFilletType(1));
+			ClientRun.Step(session, () => fillet.setStartRadius(new java.lang.Double(0.001)));
+
+			ClientRun.Step(session, () => context.select(instance.findTopologyInstance((IEdge)part.getSolidBody().getEdges().at(1)), false));
+
+			Assert.Equal(0.001, fillet.getStartRadius().getDoubleValue(), 9);
+			ClientRun.Step(session, fillet.cancel);
+		}
 	}
 }
