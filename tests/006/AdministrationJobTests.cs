@@ -122,6 +122,27 @@ System.Environment.Exit(0);
 			Assert.Equal(new object[] { "p006user@p017: p006team", new Role("p006user@p017: p006team", "Designer") }, System.Array.ConvertAll(teams.getItems(), item => ((PrincipalListItem)item).getTarget()));
 		}
 
+		/// <summary>The User Information tab of the options (UserPropertiesPage) lists every well-known user property
+		/// below its grid's header row, the last (the messenger sign-in name) included, which it left out.</summary>
+		[Fact]
+		public void TheUserInformationPageListsEveryUserProperty()
+		{
+			tests.p002.ClientRun.Ensure();
+			UserPropertiesPage page = new UserPropertiesPage(new UserProperties());
+			try
+			{
+				com.renvonix.ui.grid.Grid grid = (com.renvonix.ui.grid.Grid)typeof(UserPropertiesPage).GetField("grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+				grid.createHandle();
+				int count = UserPropertyDefinition.WELL_KNWON_PROPERTIES.Length;
+				Assert.Equal(count + 1, grid.getRowCount());
+				Assert.Equal(com.renvonix.executive.locale.LString.getLocalizedString(UserPropertyDefinition.getResourceIDForDefinition(UserPropertyDefinition.WELL_KNWON_PROPERTIES[count - 1])), grid.getCell(count, 0).getText());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
 		// the client's own repository service (as prepareToRun creates it) and a local repository opened in it (as
 		// RepositoryContext.openLocalRepository does); then the sharing page's read of its policy from the server
 		private const string SHARE_STEP = @"var service = (com.renvonix.repository.IRepositoryService)com.renvonix.net.Orb.getSingleton().createService(null, ""com.renvonix.repository.server.RepositoryService"", ""RepositoryService"", new string[0]);
