@@ -149,5 +149,79 @@ namespace tests.p006
 				page.dispose();
 			}
 		}
+
+		/// <summary>
+		/// CUT_SHELL's page (ShellPage) on a part's editor: a click on its multi-thickness face list while no
+		/// row has the focus (the list is empty until faces are picked) leaves the face thickness edit disabled
+		/// (the focused item was read without a check: the click stopped at a NullReferenceException).
+		/// </summary>
+		[Fact]
+		public void AClickOnTheShellPagesEmptyFaceListLeavesTheFaceThicknessDisabled()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			DesignContext context = new DesignContext();
+			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.DesignEditor));
+			typeof(com.renvonix.design.ui.DesignBrowser).GetField("context", field).SetValue(editor, context);
+			com.renvonix.design.app.ShellPage page = new com.renvonix.design.app.ShellPage(editor);
+			try
+			{
+				((com.ms.wfc.ui.Control)typeof(com.renvonix.design.app.ShellPage).GetField("facesList", field).GetValue(page)).onClick(com.ms.wfc.core.Event.EMPTY);
+				Assert.False(((com.ms.wfc.ui.Control)typeof(com.renvonix.design.app.ShellPage).GetField("faceThicknessEdit", field).GetValue(page)).getEnabled());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
+		/// <summary>
+		/// BOSS_LOFT's page (LoftPage) on a part's editor, its loft mediator active with a guide sketch picked:
+		/// the guides turned off and on twice on the page come back each time (the page stashed the guides into
+		/// the very list it had handed the mediator, so the second turn-off copied that list into itself
+		/// without end and then emptied it).
+		/// </summary>
+		[Fact]
+		public void TheLoftPagesGuidesTurnedOffAndOnTwiceComeBack()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			DesignContext context = new DesignContext();
+			context.setRootSession(session, false);
+			IDesign design = session.getWorkspace().getOwnedDesign();
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)design.getPlanes().front(), "Sketch1");
+			((IBlockDefinitionSessionReplicated)sketchSession).addRectangle(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.01)), true, false, new EntityHeaderProperties(0, null));
+			sketchSession.commit();
+			tests.p002.ClientRun.AwaitNotifications(session);
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.DesignEditor));
+			typeof(com.renvonix.design.ui.DesignBrowser).GetField("context", field).SetValue(editor, context);
+			LoftMediator loft = context.getLoftMediator();
+			loft.activate();
+			com.renvonix.design.app.LoftPage page = new com.renvonix.design.app.LoftPage(editor);
+			try
+			{
+				com.fenvovio.jgl.Sequence guides = new com.fenvovio.jgl.Array();
+				guides.add(design.getSketches().front());
+				loft.setIsGuideEnabled(true);
+				loft.setSelectedGuideCurveList(guides);
+				com.ms.wfc.ui.CheckBox check = (com.ms.wfc.ui.CheckBox)typeof(com.renvonix.design.app.LoftPage).GetField("guideCurvesCheckBox", field).GetValue(page);
+				foreach (bool on in new bool[] { false, true, false, true })
+				{
+					check.setChecked(on);
+					check.onClick(com.ms.wfc.core.Event.EMPTY);
+				}
+				Assert.Equal(1, loft.getSelectedGuideCurveList().size());
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
 	}
 }
