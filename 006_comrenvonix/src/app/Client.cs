@@ -299,6 +299,28 @@ namespace com.renvonix.app
 					throw new java.lang.Exception((LString.getLocalizedString("DLG_ClientShell_182") + s));
 				}
 			}
+			// A switch still pending at the end never received its value.
+			switch (char.ToUpperInvariant(switchChar))
+			{
+				
+				case 'F': 
+					throw new java.lang.Exception("Expecting filename for command line switch: -" + switchChar);
+				
+				case 'H': 
+					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + switchChar);
+				
+				case 'L': 
+					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + switchChar);
+				
+				case 'P': 
+					throw new java.lang.Exception("Expecting proxy username/password for command line switch: -" + switchChar);
+				
+				case 'W': 
+					throw new java.lang.Exception("Expecting token for command line switch: -" + switchChar);
+				
+				case '*': 
+					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + switchChar);
+				}
 			// The host switch turns security on unless -i appears anywhere on the line, regardless
 			// of order: "-h srv -i" and "-i -h srv" both leave Secure disabled.
 			if (bSetSwitch && (!bIgnoreCertificateErrors))
