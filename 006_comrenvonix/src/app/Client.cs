@@ -118,6 +118,31 @@ namespace com.renvonix.app
 			
 			return value_Renamed;
 		}
+		/// <summary>A switch that still waits for its value is an error naming it.</summary>
+		private static void  checkNoPendingSwitch(char switchChar)
+		{
+			switch (char.ToUpperInvariant(switchChar))
+			{
+				
+				case 'F': 
+					throw new java.lang.Exception("Expecting filename for command line switch: -" + switchChar);
+				
+				case 'H': 
+					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + switchChar);
+				
+				case 'L': 
+					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + switchChar);
+				
+				case 'P': 
+					throw new java.lang.Exception("Expecting proxy username/password for command line switch: -" + switchChar);
+				
+				case 'W': 
+					throw new java.lang.Exception("Expecting token for command line switch: -" + switchChar);
+				
+				case '*': 
+					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + switchChar);
+			}
+		}
 		private static void  processCommandLineArguments(System.String[] arguments)
 		{
 			bool bSetSwitch = false;	// if user specifies host, use secure protocol by default
@@ -144,27 +169,7 @@ namespace com.renvonix.app
 				{
 					// A new switch while the previous one still waits for its value is an error,
 					// so "-h -l" throws for the pending 'h' before -l is looked at.
-					switch (char.ToUpperInvariant(switchChar))
-					{
-						
-						case 'F': 
-							throw new java.lang.Exception("Expecting filename for command line switch: -" + switchChar);
-						
-						case 'H': 
-							throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + switchChar);
-						
-						case 'L': 
-							throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + switchChar);
-						
-						case 'P': 
-							throw new java.lang.Exception("Expecting proxy username/password for command line switch: -" + switchChar);
-						
-						case 'W': 
-							throw new java.lang.Exception("Expecting token for command line switch: -" + switchChar);
-						
-						case '*': 
-							throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + switchChar);
-						}
+					checkNoPendingSwitch(switchChar);
 					
 					// Value-taking switches only record the switch character here; the next token
 					// supplies the value and then resets switchChar to '\0'.
@@ -300,27 +305,7 @@ namespace com.renvonix.app
 				}
 			}
 			// A switch still pending at the end never received its value.
-			switch (char.ToUpperInvariant(switchChar))
-			{
-				
-				case 'F': 
-					throw new java.lang.Exception("Expecting filename for command line switch: -" + switchChar);
-				
-				case 'H': 
-					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + switchChar);
-				
-				case 'L': 
-					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + switchChar);
-				
-				case 'P': 
-					throw new java.lang.Exception("Expecting proxy username/password for command line switch: -" + switchChar);
-				
-				case 'W': 
-					throw new java.lang.Exception("Expecting token for command line switch: -" + switchChar);
-				
-				case '*': 
-					throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + switchChar);
-				}
+			checkNoPendingSwitch(switchChar);
 			// The host switch turns security on unless -i appears anywhere on the line, regardless
 			// of order: "-h srv -i" and "-i -h srv" both leave Secure disabled.
 			if (bSetSwitch && (!bIgnoreCertificateErrors))

@@ -179,6 +179,26 @@ namespace com.renvonix.app
 		private System.String secure;
 		private System.String ignoreCertificateErrors;
 		
+		/// <summary>A switch that still waits for its value is an error naming it.</summary>
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
+		private static void checkNoPendingSwitch(char currArgument)
+		{
+			switch (System.Char.ToUpper(currArgument))
+			{
+				
+				case 'H':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + currArgument);
+				
+				case 'L':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + currArgument);
+				
+				case 'P':  throw new java.lang.Exception("Expecting proxy username/password for " + "command line switch: -" + currArgument);
+				
+				case '*':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + currArgument);
+				
+				default:  break;
+				
+			}
+		}
+		
 		/// <summary>
 		/// Parses switches of the form -X, each optionally followed by its value as the next
 		/// argument. -H, -L and -* must be followed by a value. -I, -Q, -S and -? stand alone. Any
@@ -208,20 +228,7 @@ namespace com.renvonix.app
 					// A switch arriving while another still waits for its value means that value
 					// was never given, so the pending switch is reported. 'P' is listed, but no
 					// switch in the shown code ever sets it pending.
-					switch (System.Char.ToUpper(currArgument))
-					{
-						
-						case 'H':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + currArgument);
-						
-						case 'L':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + currArgument);
-						
-						case 'P':  throw new java.lang.Exception("Expecting proxy username/password for " + "command line switch: -" + currArgument);
-						
-						case '*':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + currArgument);
-						
-						default:  break;
-						
-					}
+					checkNoPendingSwitch(currArgument);
 					// we had no pending argument, check the switch
 					newArg = s[1];
 					switch (System.Char.ToUpper(newArg))
@@ -312,20 +319,7 @@ namespace com.renvonix.app
 				}
 			}
 			// A switch still pending at the end never received its value.
-			switch (System.Char.ToUpper(currArgument))
-			{
-				
-				case 'H':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_160") + currArgument);
-				
-				case 'L':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_161") + currArgument);
-				
-				case 'P':  throw new java.lang.Exception("Expecting proxy username/password for " + "command line switch: -" + currArgument);
-				
-				case '*':  throw new java.lang.Exception(LString.getLocalizedString("DLG_ClientShell_164") + currArgument);
-				
-				default:  break;
-				
-			}
+			checkNoPendingSwitch(currArgument);
 		}
 		
 		/// <summary>
