@@ -112,9 +112,7 @@ public class Constraints2DMediator : BlockIntersectionMediator
 	// Takes a shallow copy of the caller's sequence, so later adds or removes on the caller's
 	// sequence do not change the help points stored here. The points inside are shared, not
 	// copied.
-	this.helpPoints = new com.fenvovio.jgl.Array();
-	java.util.Enumeration iterHelp = helpPoints.elements();
-	while (iterHelp.hasMoreElements()) this.helpPoints.add(iterHelp.nextElement());
+	this.helpPoints = (Sequence)helpPoints.MemberwiseClone();
   }
 
   public override void commitPendingChanges()

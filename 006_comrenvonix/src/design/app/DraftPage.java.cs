@@ -194,12 +194,11 @@ namespace com.renvonix.design.app
       // Rebuilds the selection as the indices of every face except the selected ones. When
       // nothing is selected, all faces are kept.
       Sequence faceSelection = new Array();
-      int[] selectedIndices = faceDraftList.getSelectedIndices();
       int count = faceDraftList.getItemCount();
 
       // Go over remaining items and add only remaining ones to the selection list
       for (int i = 0; i < count; i++)
-         if (System.Array.IndexOf(selectedIndices, i) < 0)
+         if (!faceDraftList.getSelected(i))
             faceSelection.add(new java.lang.Integer(i));
 
       mediator.resetDraftFacesSelection(faceSelection);

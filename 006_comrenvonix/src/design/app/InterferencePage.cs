@@ -688,7 +688,6 @@ namespace com.renvonix.design.app
             Sequence selectedItems = new com.fenvovio.jgl.Array();
             // This collects every index that is not selected. Those are the items to
             // keep. For 4 items with index 2 selected, the kept list is 0, 1, 3.
-            int selIndex = group1ListBox.getSelectedIndex();
             int counter = group1ListBox.getItemCount();
 
             for(int i = 0; i < counter ; i++)
@@ -708,7 +707,6 @@ namespace com.renvonix.design.app
         private void onRemoveItemsGroup2(object source, com.ms.wfc.core.Event e)
         {
             Sequence selectedItems = new com.fenvovio.jgl.Array();
-            int selIndex = group2ListBox.getSelectedIndex();
             int counter = group2ListBox.getItemCount();
 
             for(int i = 0; i < counter ; i++)
