@@ -172,15 +172,9 @@ namespace com.renvonix.engineering.client
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public virtual void OnDeactivate()
-		{
-			base.onDeactivate(); sourcePrimitive = null; targetPrimitive = null;
-		}
-
-		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void onDeactivate()
 		{
-			OnDeactivate();
+			base.onDeactivate(); sourcePrimitive = null; targetPrimitive = null;
 		}
 	}
 }
