@@ -144,8 +144,8 @@ namespace com.renvonix.design.app.sketchXYZ
 		
 		public override void  postInitialize()
 		{
-			// onFirstTime keeps the preselected elements from setting isLastSelectionValid, so a
-			// selection carried over into the tool never applies a constraint by itself.
+			// onFirstTime keeps the preselected elements from changing isLastSelectionValid, which
+			// starts true, so a preselection that canApply accepts applies the constraint at once.
 			onFirstTime = true;
 			selectionObserver.reset(getContext().getPrimitiveSelection());
 			updateOnSelectionChanged(getContext().getCurrentSelectedElements());
@@ -405,7 +405,7 @@ namespace com.renvonix.design.app.sketchXYZ
 						if (!entities.contains(primitive) && isValidSelection(primitive, entities))
 						{
 							// During postInitialize the validity flag is left alone, so the
-							// preselection does not trigger apply.
+							// preselection leaves it at the value it starts with.
 							if (!onFirstTime)
 								isLastSelectionValid = true;
 							if (projectedElements)
@@ -432,14 +432,18 @@ namespace com.renvonix.design.app.sketchXYZ
 			{
 				// Drops help points whose primitive is no longer an entity, so helpPointsMap keys
 				// remain a subset of entities.
+				Sequence staleKeys = new Array();
 				HashMapIterator iter = helpPointsMap.begin();
 				while (!iter.atEnd())
 				{
 					System.Object key = iter.key();
 					if (!entities.contains(key))
-						helpPointsMap.remove(key);
+						staleKeys.add(key);
 					iter.advance();
 				}
+				java.util.Enumeration stale = staleKeys.elements();
+				while (stale.hasMoreElements())
+					helpPointsMap.remove(stale.nextElement());
 			}
 		}
 		
