@@ -32,7 +32,8 @@ namespace com.renvonix.design.app.sketchXYZ
             base.cancelChangeTransaction();
             if (this.context != null) 
             {
-                this.context.cancel();
+                this.removeProjectedEntities(this.projectedEntities);
+                this.context = this.context.cancel();
             }
             this.resetTransaction();
         } //cancelChangeTransaction
