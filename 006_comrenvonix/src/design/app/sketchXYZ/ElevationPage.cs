@@ -130,7 +130,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			ElevationPage tempThis = this;
 			double elevation = elevationEdit.getDoubleValue();
 			
-			tempThis.getSketchXYZListener().setElevation(elevation, false);
+			if (tempThis.getSketchXYZListener() != null)
+				tempThis.getSketchXYZListener().setElevation(elevation, false);
 		}
 		
 		private void  onElevationKeyUp(System.Object sender, com.ms.wfc.ui.KeyEvent event_Renamed)
@@ -152,7 +153,8 @@ namespace com.renvonix.design.app.sketchXYZ
 				elevationKeyUpEdit.setValue(elevation);
 				elevationKeyUpEdit.commitCurrentValue();
 				double elev = elevationKeyUpEdit.getDoubleValue();
-				xYZl.setElevation(elev, false);
+				if (xYZl != null)
+					xYZl.setElevation(elev, false);
 			}
 		}
 		
