@@ -318,6 +318,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 				this.dragSelection.clear();
 				this.getContext().removeSelectionFilterCallback(this.dragRolloverCallback);
+				if (this.isDraggingWhole)
+				{
+					this.getSession().stopRecordingDefinitionSnapshot();
+					this.getSession().cancelChangeTransaction();
+					this.isDraggingWhole = false;
+				}
 			}
 		}
 		
