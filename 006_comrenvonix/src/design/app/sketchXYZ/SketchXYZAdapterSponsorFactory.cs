@@ -37,7 +37,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			/// </summary>
 			public virtual int getID(Object newObject)
 			{
-				return ++unknownType_ID;
+				return unknownType_ID++;
 			}
 
 			public IDKeeper()
@@ -191,7 +191,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 
 				// Any type not listed above shares the counter inherited from the base keeper.
-				return ++unknownType_ID;
+				return unknownType_ID++;
 			}
 
 			[JavaFlags(2)]
