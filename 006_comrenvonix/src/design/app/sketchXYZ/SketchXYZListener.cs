@@ -1028,7 +1028,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			}
 			if (referencePointXyz2 != null && addHotSpot)
 				addConstraintHotSpot(referencePointXyz2);
-			if (duplicateExisting)
+			if (duplicateExisting && referencePointXyz2 != null)
 				sketchXyzListener.setLastPoint(new PointXYZ(referencePointXyz2.getPoint()));
 			return referencePointXyz2;
 		}
