@@ -187,7 +187,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		/// <summary>
 		/// Circumcentre of three points, worked out in the UV frame of their plane. csA is twice
 		/// the signed triangle area, so collinear points make it zero and give infinite or NaN
-		/// coordinates rather than null. Example: (0,0), (2,0), (0,2) give csA = 4, csD = -8, csB =
+		/// coordinates, for which null is returned. Example: (0,0), (2,0), (0,2) give csA = 4, csD = -8, csB =
 		/// 8, and a centre of (1,1).
 		/// </summary>
 		private com.renvonix.geometry.PointXYZ getCenter(com.renvonix.geometry.PointXYZ point1, com.renvonix.geometry.PointXYZ point2, com.renvonix.geometry.PointXYZ point3)
@@ -209,6 +209,10 @@ namespace com.renvonix.design.app.sketchXYZ
 			double csD = (-1.0) * (rowOneSquares * (pointYTwo - pointYThree) - (pointYOne * (rowTwoSquares - rowThreeSquares)) + 1.0 * (rowTwoSquares * pointYThree - rowThreeSquares * pointYTwo));
 			double csB = rowOneSquares * (pointXTwo - pointXThree) - pointXOne * (rowTwoSquares - rowThreeSquares) + 1.0 * (rowTwoSquares * pointXThree - rowThreeSquares * pointXTwo);
 			com.renvonix.geometry.PointUV newPointXYZ = new com.renvonix.geometry.PointUV((-1.0) * csD / (2.0 * csA), (-1.0) * csB / (2.0 * csA));
+			if (double.IsNaN(newPointXYZ.u) || double.IsNaN(newPointXYZ.v) || double.IsInfinity(newPointXYZ.u) || double.IsInfinity(newPointXYZ.v))
+			{
+				return null;
+			}
 			com.renvonix.geometry.PointXYZ theCenter = localPlane.mapUVtoXYZ(newPointXYZ);
 			return theCenter;
 		}
