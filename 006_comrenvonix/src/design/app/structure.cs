@@ -115,6 +115,7 @@ public class ExportCatalogFeaturePage : com.renvonix.ui.StandardPage
       ownerForm = null;
       saveAsPropertiesPage = null;
       saveAsPage = null;
+      saveAsFilePage = null;
       saveAsTreePage = null;
       saveWorkspaceMediator = null;
       // The cursor is put back only if one was captured before the wait cursor was set.
