@@ -34,9 +34,9 @@ namespace com.renvonix.design.ui
 			else
 			{
 				AssociatedMatingsCategory thatCategory = (AssociatedMatingsCategory) that;
-				// Compares by reference the sequences built by two calls. Each call builds a new
-				// SList, so this is false even for the same instance.
-				return (System.Object) getAssociatedMatings() == (System.Object) thatCategory.getAssociatedMatings();
+				// Compares the contents of the sequences built by two calls, since each call
+				// builds a new SList.
+				return (System.Object) this == (System.Object) thatCategory || getAssociatedMatings().Equals(thatCategory.getAssociatedMatings());
 			}
 		}
 		public virtual Sequence getAssociatedMatings()
