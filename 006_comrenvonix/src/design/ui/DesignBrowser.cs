@@ -170,6 +170,7 @@ namespace com.renvonix.design.ui{
                             hadInsertNote = sender.hasInsertSurfaceAddNote(((IDesignEvent) argument).getObservations().getAllNotes());
                     }
                     ClientShell c = null;
+                    bool progressStarted = false;
                     // A busy context is fetched only when the event carried an insert note;
                     // otherwise bctx stays null and no progress calls are made below.
                     IBusyBodyContextObject bctx = (hadInsertNote == false) ? null : ((IReplicatingSession)((EngineeringContext)sender).getEngineeringSession()).getBusyBodyContext();
@@ -192,6 +193,7 @@ namespace com.renvonix.design.ui{
                                 NS[I0] = i0;
                             }
                             BusyBodyManager.start(bctx, NS);
+                            progressStarted = true;
                         }
                     }
                     // The design tree is rebuilt before any viewer is told of the change, so
@@ -204,7 +206,7 @@ namespace com.renvonix.design.ui{
                             Control vc = v.getControl();
                             // Each viewer consumes one progress step before it is updated,
                             // matching the one share per viewer set up at start.
-                            if (hadInsertNote && c != null)
+                            if (progressStarted)
                             {
                                 BusyBodyManager.consume(bctx);
                                 if (v is ContextExplorer)
@@ -240,6 +242,9 @@ namespace com.renvonix.design.ui{
                     if (hadInsertNote && c != null)
                     {
                         c.setCursor(Cursor.DEFAULT);
+                    }
+                    if (progressStarted)
+                    {
                         BusyBodyManager.stop(bctx);
                     }
                 }
