@@ -38,7 +38,10 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
         if ((( EngineeringContext)context).getShowStatus( "Show Coordinate system"))
         {
            
-            originGlyphFrame.newWireMesh((  IMeshProducer) getOriginFigure());            
+            if ( originGlyphFrame != null)
+            {
+                originGlyphFrame.newWireMesh((  IMeshProducer) getOriginFigure());
+            }
 
             // Now for all the temporary Item coordinate system holders
             int k = coordinateSystemSetFrame.countChildren();
@@ -143,9 +146,9 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
             if ( (( IDesignReferenceGeometry) nextPoint.getDesignPoint()).isVisible())
             {
                 designFA = ( FrameAdapter) getCanvas().forceVisualForObject( nextPoint);
-                designFA.updateSource();
                 if ( designFA != null)
                 {
+                    designFA.updateSource();
                     designPointSetFrame.addChild( designFA);
                 }
             }
@@ -526,10 +529,10 @@ public sealed partial class DesignSceneBuilder : SceneBuilder
                 && !isSuppressed)
             {
                 FrameAdapter referenceGeometryFrame = ( FrameAdapter) getCanvas().forceVisualForObject( geo);
-                referenceGeometryFrame.updateSource();
-                referenceGeometryFrame.setPenWidth( thickness);
                 if ( referenceGeometryFrame != null)
                 {
+                    referenceGeometryFrame.updateSource();
+                    referenceGeometryFrame.setPenWidth( thickness);
                     setFrame.addChild( referenceGeometryFrame);
                 }
             }
