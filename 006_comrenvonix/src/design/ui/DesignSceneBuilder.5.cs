@@ -211,6 +211,7 @@ namespace com.renvonix.design.ui
 				// the last.
 				f.clearRecursive();
 				this.cleanupHighLightFrame();
+				this.labelFrame = null;
 				this.outLineFrame = this.newChild();
 				this.outLineFrame.setPenWidth(this.penWidth);
 				this.fillFrame = this.newChild();
@@ -310,10 +311,6 @@ namespace com.renvonix.design.ui
 					f.removeVisualMesh(shadedMesh);
 				}
 
-				// The arrow scale is the canvas's visible span times the unit scale magnitude, so
-				// the normal arrow keeps a size relative to the view rather than to the plane.
-				prepareHighLightFrame(plane, designExtentUV, viewableSpace);
-
 				bool isVisible = ((ReferenceGeometryInstance)sourcePlane).isVisible();
 				outlineMesh.setVisible(isVisible);
 				if (shadedMesh != null)
@@ -330,6 +327,10 @@ namespace com.renvonix.design.ui
 				{
 					labelFrame = this.sceneBuilder.makePlaneTextLabelFrame(this, plane, designExtentUV, isVisible);
 				}
+				// The arrow scale is the canvas's visible span times the unit scale magnitude, so
+				// the normal arrow keeps a size relative to the view rather than to the plane.
+				prepareHighLightFrame(plane, designExtentUV, viewableSpace);
+
 				// The transform is set last, after all UV-space meshes exist.
 				this.setTransform(plane.asTransform());
 			}
