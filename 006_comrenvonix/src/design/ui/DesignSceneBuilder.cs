@@ -246,7 +246,7 @@ namespace com.renvonix.design.ui
 			// There are cases where we get the VisualAdapter with the source of TimeStampedTopology, but it is not valid.
 			// Look for that case and bail out before doing the work that goes along with it.
 
-			if ((fcnt >=5)
+			if ((fcnt > 5)
 				&& (uobj is TimeStampedTopology)
 				&& (!getRestrictedPick() || ((TimeStampedTopology) uobj).isValid()))
 			{
