@@ -482,11 +482,14 @@ namespace com.renvonix.design.ui
 			{
 				ParticipantArrow existingArrow = (ParticipantArrow)arrowMap.get(arrow.getOwner());
 
-				// This doesn't directly affect the scene - the scene change happens in each canvas' visualization method
-				existingArrow.setInterestPoint(arrow.getInterestPoint());
-				existingArrow.setOrientation(arrow.getOrientation());
-				
-				getListenerContext().processAllCanvases(new PlaceArrowFunction(this, existingArrow));
+				if (existingArrow != null)
+				{
+					// This doesn't directly affect the scene - the scene change happens in each canvas' visualization method
+					existingArrow.setInterestPoint(arrow.getInterestPoint());
+					existingArrow.setOrientation(arrow.getOrientation());
+					
+					getListenerContext().processAllCanvases(new PlaceArrowFunction(this, existingArrow));
+				}
 			}
 		}
 
