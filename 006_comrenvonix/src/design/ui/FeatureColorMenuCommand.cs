@@ -39,9 +39,10 @@ namespace com.renvonix.design.ui
 			{
 				Sequence colorableDesignStates = self.getColorableDesignStatesFromSelection(selectedItems);
 				
+				if ( !colorableDesignStates.isEmpty() )
 				{
-					// popBack removes the last colourable state; if the selection had no
-					// colourable items this fails on an empty sequence.
+					// popBack removes the last colourable state; this runs only when the
+					// selection has colourable items.
 					IDesignPartState designState = (IDesignPartState) colorableDesignStates.popBack();
 					int pageType = 2;
 					IDesign design = designState.getOwner().getOwnedDesign();
@@ -296,8 +297,9 @@ namespace com.renvonix.design.ui
 					if ( owner.isCurrent() )
 					{
 						IDesignState designState = ((DesignInstance) surface.getPart()).getDesign().findDesignSurfaceState( surface.getDesignSurface() );
-						// findDesignSurfaceState may return null, and that null is added as it is.
-						foundStates.add( designState );
+						// findDesignSurfaceState may return null; a null state is skipped.
+						if ( designState != null )
+							foundStates.add( designState );
 					}
 				}
 				si.advance();
