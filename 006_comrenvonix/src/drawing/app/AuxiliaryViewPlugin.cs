@@ -192,8 +192,7 @@ namespace com.renvonix.drawing.app
 					VectorXYZ finalDirection = figure.asVector().crossProduct(pickVector).normalize();
 					if (finalDirection.Equals(VectorXYZ.UNIT_NORMAL_Z.reverse()))
 					{
-						figure.reverse();
-						return new LineUV(figure.getStart(), figure.getEnd());
+						return new LineUV(figure.getEnd(), figure.getStart());
 					}
 					else
 					{
