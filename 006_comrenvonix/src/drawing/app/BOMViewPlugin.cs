@@ -46,7 +46,7 @@ namespace com.renvonix.drawing.app
 		}
 		/// <summary>
 		/// Moves every created view by the drag displacement, then closes the transaction and the
-		/// changing session opened in createViews.
+		/// changing session that setupContext opened before createViews.
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void commitDrawingViewPosition()
