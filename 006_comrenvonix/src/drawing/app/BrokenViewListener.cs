@@ -170,6 +170,7 @@ namespace com.renvonix.drawing.app
 			// The filter in force before is kept so onDeactivate can restore it exactly.
 			previousFilter = getViewer().getSelectionFilter();
 			getViewer().setSelectionFilter(previousFilter | BROKEN_FIGURE_PRIORITY);
+			ensurePreviewFrame();
 			
 			// set common appearance settings for our "previewFrame"
 			//
@@ -288,6 +289,17 @@ namespace com.renvonix.drawing.app
 			previewFrame = null;
 		}
 		
+		private void  ensurePreviewFrame()
+		{
+			if (previewFrame == null)
+			{
+				previewFrame = sceneBuilder.getPreviewFrame().newChild();
+				previewFrame.setColor(getViewer().getSceneBuilder().getColorScheme().getColor(22));
+				previewFrame.setColorOverride(true);
+				previewFrame.setTransform(TransformXYZ.IDENTITY_TRANSFORM);
+			}
+		}
+		
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		public override void  executeClickCommand(int currentX, int currentY)
 		{
@@ -318,6 +330,7 @@ namespace com.renvonix.drawing.app
 				}
 				else
 				{
+					Enclosing_Instance.ensurePreviewFrame();
 					Enclosing_Instance.previewFrame.removeAllVisuals();
 					Enclosing_Instance.updatePreview(Enclosing_Instance.previewFrame);
 					Enclosing_Instance.invalidateAllCanvases();
