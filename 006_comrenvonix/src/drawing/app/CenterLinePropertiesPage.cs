@@ -255,7 +255,7 @@ namespace com.renvonix.drawing.app
         /// </summary>
         private void onSetDefaultProperties(Object source, com.ms.wfc.core.Event e)
         {
-            if (insideChange)
+            if (insideChange || helper == null)
                 return;
             this.insideChange = true;
             // The flag is already set here; updatePageHelper sets and clears it again itself.
