@@ -17,8 +17,8 @@ namespace com.renvonix.drawing.app
       private DetailViewAnnotationMediator mediator = null;
       private MediatorObserver mediatorObserver     = null;
       /// <summary>
-      /// True until the first mediator update; that update adds the mediator's figure to the
-      /// session as a primitive exactly once.
+      /// True until the first mediator update after each activation; that update adds the
+      /// mediator's figure to the session as a primitive exactly once per activation.
       /// </summary>
       private bool initialize                       = false;
 
@@ -63,6 +63,7 @@ namespace com.renvonix.drawing.app
          // mediator first notifies.
          mediatorObserver = new DetailViewAnnotationObserver(this, mediator);
 
+         initialize = true;
          mediator.activate();
       }
 
