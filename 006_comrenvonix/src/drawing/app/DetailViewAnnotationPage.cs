@@ -19,8 +19,8 @@ namespace com.renvonix.drawing.app
    public class DetailViewAnnotationPage : StandardPage
    {
       /// <summary>
-      /// Set while the dialog writes its own controls; onNameEditChanged does not read it, so
-      /// populateDialog still pushes the text back into the mediator.
+      /// Set while the dialog writes its own controls; onNameEditChanged does not update the
+      /// mediator while it is set.
       /// </summary>
       private bool insideChange = false;
 
@@ -103,6 +103,10 @@ namespace com.renvonix.drawing.app
 
       private void onNameEditChanged(object source, com.ms.wfc.core.Event e)
       {
+         if (insideChange)
+         {
+            return;
+         }
          // Every keystroke updates the mediator name at once; nothing waits for OK.
          mediator.setName(nameEdit.getText());
       }
