@@ -29,7 +29,7 @@ namespace com.renvonix.drawing.app
       public override Sequence createViews()
       {
          IDrawingSession session = getDrawingContext().getSession();   
-         // Paired with stopChangingSession in both createViews and commitDrawingViewPosition.
+         // Paired with the stopChangingSession at the end of createViews.
          session.startChangingSession();
 
          string viewNotation = session.getNextViewNotation(java.lang.Class.FromType(typeof(DetailView)));
