@@ -309,6 +309,15 @@ namespace com.renvonix.drawing.app
             return false;
          }
 
+         /// <summary>
+         /// Popup menus hide the command through isRequired; toolbars and keys go by isAvailable,
+         /// so both take the same test.
+         /// </summary>
+         public override bool isAvailable ()
+         {
+            return isRequired();
+         }
+
          public ReverseSectionViewCommand (DrawingBrowser browser)
          {
             this.browser = browser;
