@@ -674,6 +674,7 @@ namespace com.renvonix.drawing.app
             if (this.subScene != null)
             {
                 this.subScene.detachFromScene();
+                this.subScene = null;
             }
         }
 
@@ -850,7 +851,11 @@ namespace com.renvonix.drawing.app
 
         private void updateZoom()
         {
-            this.getActivePlugin().updatePreviewLines(true, true);
+            BlockDefinitionPlugin activePlugin = this.getActivePlugin();
+            if (activePlugin != null)
+            {
+                activePlugin.updatePreviewLines(true, true);
+            }
         }
     }
 }
