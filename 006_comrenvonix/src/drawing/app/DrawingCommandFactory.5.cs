@@ -188,8 +188,8 @@ namespace com.renvonix.drawing.app
             {
                 browser = (DrawingBrowser)u_browser;
                 selectedCells = new com.fenvovio.jgl.Array();
-                // Both lists are created once and only ever added to, so cells gathered in one
-                // availability check stay in them for later checks and for execute.
+                // Both lists are created once and refilled on each availability check; execute
+                // uses what the last check left in them.
                 cellsToDelete = new com.fenvovio.jgl.Array();
                 // The listener is captured when the command is built, so every later call works on
                 // the table active at that moment and assumes the current listener is a
@@ -247,6 +247,8 @@ namespace com.renvonix.drawing.app
 
             private void setCellsToDelete()
             {
+                selectedCells.clear();
+                cellsToDelete.clear();
                 this.setSelectedCells();
                 bool allRowsSelected = this.areAllRowsSelected();
                 bool allColumnsSelected = this.areAllColumnsSelected();
@@ -445,9 +447,8 @@ namespace com.renvonix.drawing.app
             public readonly DrawingBrowser browser;
             public ProjectSheetDraftViewsCommand(DrawingBrowser u_browser)
             {
-                // This list is created once and only grows; views added by earlier isRequired
-                // calls are kept and are reprojected by execute even if they have since been
-                // projected.
+                // This list is created once and refilled by each isRequired call; execute
+                // reprojects the views gathered by the last call.
                 draftViewsToProject = new com.fenvovio.jgl.Array();
                 browser = u_browser;
             }
@@ -468,6 +469,7 @@ namespace com.renvonix.drawing.app
             public override System.Boolean isRequired()
             {
                 bool amRequired = true; 
+                draftViewsToProject.clear();
                 DrawingContext context = browser.getContext();
                 IDrawingSheet sheet = context.getActiveDrawingSheet();
                 Sequence inhabitants = sheet.getInhabitants();
@@ -478,7 +480,7 @@ namespace com.renvonix.drawing.app
                     if (inhabitant is IDrawingView)
                     {
                         IDrawingView view = (IDrawingView)inhabitant;
-                        // The contains check prevents duplicates when isRequired runs repeatedly.
+                        // The contains check prevents duplicate entries.
                         if (!view.getIsProjected() && !draftViewsToProject.contains(view))
                         {
                             draftViewsToProject.add(view);
