@@ -383,7 +383,10 @@ namespace com.renvonix.drawing.app
                     this.mouseOverFeature = DrawingDatumListener.OVER_NO_EXTENTS;
 
                 if (lastMouseOverFeature != mouseOverFeature)
+                {
+                    this.erasePreview();
                     this.updatePreview();
+                }
             }
             else if (mediator.getCurrentInterestArea() == AnnotationMediator.SELECT_TARGET ||
                 mediator.getCurrentInterestArea() == AnnotationMediator.SELECT_TARGET_NEW_NOTE)
