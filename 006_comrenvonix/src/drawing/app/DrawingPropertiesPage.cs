@@ -498,7 +498,7 @@ namespace com.renvonix.drawing.app
 		{
 			// Unchecking also fires this handler for the button being cleared. The guard drops
 			// that call, so only the newly checked button decides applyChangesTo.
-			if (this.insideChange)
+			if (this.insideChange || !this.applyToBothRadioButton.getChecked())
 			{
 				return;
 			}
@@ -515,7 +515,7 @@ namespace com.renvonix.drawing.app
 		
 		private void onApplyToDocumentRadioChecked(object source, Event e)
 		{
-			if (this.insideChange)
+			if (this.insideChange || !this.applyToDocumentRadioButton.getChecked())
 			{
 				return;
 			}
@@ -532,7 +532,7 @@ namespace com.renvonix.drawing.app
 		
 		private void onApplyToSystemRadioChecked(object source, Event e)
 		{
-			if (this.insideChange)
+			if (this.insideChange || !this.applyToSystemRadioButton.getChecked())
 			{
 				return;
 			}
