@@ -71,13 +71,12 @@ namespace com.renvonix.drawing.app
 			// The controls must exist before initMediator, because it builds the page helper and
 			// populate writes into these controls.
 			this.initForm();
-			// This must run before initLayersComboBox, which reads the layers through the mediator
-			// assigned here.
-			this.initMediator(mediator);
+			// The mediator is stored first, because initLayersComboBox reads the layers through it.
+			// The layer lists are filled before initMediator, whose populate selects items in them.
+			this.mediator = mediator;
 			this.initLayersComboBox();
-			// This second call repopulates the page once the layer lists hold items. The call made
-			// inside initMediator runs while the three combo boxes are still empty, so no layer
-			// can be selected at that point.
+			this.initMediator(mediator);
+			// This second call repopulates the page once construction is complete.
 			helper.updatePageHelper(null);
 			this.setHelpID("EXTERNAL_THREAD_PROPERTIES");
 			this.setLayout(0);
