@@ -99,8 +99,8 @@ namespace com.renvonix.drawing.app{
         //---------------------------------------------------------
 
         public virtual bool hasHatchPropertiesBoxChanged() {
-            // drk becomes true on any edit sent to the mediator, including the edits made by
-            // initialize itself, and nothing shown here resets it to false.
+            // drk becomes true on any edit sent to the mediator; initialize resets it to false
+            // once its own edits are done.
             bool hatchChanged = this.drk;
             return hatchChanged;
         } //end method hasHatchPropertiesBoxChanged
@@ -122,6 +122,7 @@ namespace com.renvonix.drawing.app{
                 this.setHatchingStartOffset(hatch.getTweakDistance());
             } //end if
             this.initComboBoxPattern();
+            this.drk = false;
         } //end method initialize
 
         //---------------------------------------------------------
@@ -508,7 +509,7 @@ namespace com.renvonix.drawing.app{
 			startOffsetLabel.setTabIndex(11);
 			startOffsetLabel.setTabStop(false);
 			startOffsetLabel.setText(LString.getLocalizedString("RENVONIX_START_OFFSET"));
-			// startOffsetLabel and startOffsetEdit are not in this list, so they are not added as
+			// startOffsetLabel and startOffsetEdit are in this list, so they are added as
 			// controls here.
 			setNewControls(new Control[] {colorButtonPanel,
 						colorButton,
@@ -520,7 +521,9 @@ namespace com.renvonix.drawing.app{
 						flatLabelScale,
 						hatchingScale,
 						flatLabelLineWeight,
-						lineWeight});
+						lineWeight,
+						startOffsetLabel,
+						startOffsetEdit});
 			}//初始化表单结束
 
 		/*
