@@ -178,6 +178,9 @@ namespace com.renvonix.drawing.app
 			}
 			mediator.setInternalThreads(newInternalThreads);
 
+			// Fill the layer combo boxes before the helper populates the page
+			initLayersComboBox();
+
 			helper = new PageHelper2(this, this, mediator);
 			helper.updatePageHelper(null);
 		}
