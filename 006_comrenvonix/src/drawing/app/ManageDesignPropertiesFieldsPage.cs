@@ -113,15 +113,14 @@ namespace com.renvonix.drawing.app
 
                     // The name comes from the design's owning workspace; a missing or non-string
                     // "name" property gives an empty name, not an error.
-                    Object pdo = ((IWorkspace)design.getOwner()).getProperty("name");
+                    Object pdo = (design == null) ? null : ((IWorkspace)design.getOwner()).getProperty("name");
                     String xyzzy = pdo is String ? (String)pdo : "";
                     String designName = xyzzy;
 
                     RepositoryVersionReference dgnVersion = drgView.getDesignVersion();
                     String fileExt = com.renvonix.repository.RepositoryReference.getFileExtensionFromItemType(dgnVersion.getItemType());
                     Integer dgnConfigID = new Integer(drgView.getActiveConfigurationID());
-                    // design is used for its owner before this null check, so a null design throws
-                    // first.
+                    // A null design gives an empty configuration name.
                     IDesignConfiguration dgnConfig = (design == null) ? null : design.getConfigurationById(dgnConfigID);
                     String  dgnConfigName = (dgnConfig == null) ? "" : dgnConfig.getName();
                         
@@ -152,8 +151,8 @@ namespace com.renvonix.drawing.app
 
                 // With no match, selectedView is null and the value column is cleared.
                 populateStdPropertiesGrid(selectedView, selectedConfig);
-                // If an exception is thrown above, this line is skipped and insideChange stays
-                // true until the caller resets it.
+                // If an exception is thrown above, this line is skipped and the catch below
+                // resets insideChange.
                 insideChange = false;
             }
             catch (Exception ex)
@@ -164,6 +163,7 @@ namespace com.renvonix.drawing.app
                 Console.WriteLine("Exception in ManageDesignPropertiesFieldsPage.initDesignsCombo () - "
                                 + cSException.Message);
                 ApplicationContext.logException(cSException);
+                insideChange = false;
             }
 
             // If nothing matched, the first entry is selected; with views present that is the
@@ -332,8 +332,9 @@ namespace com.renvonix.drawing.app
                 cell = stdPropertyGrid.getCell(rows, 1);
                 Color color = new Color(220, 220, 220);
                 cell.setBackColor(color);
+                cell.setText("");
 
-                if (selectedView == null)
+                if (selectedView == null || selectedView.getDesign() == null)
                 {
                     cell.setText("");
                 }
@@ -350,8 +351,7 @@ namespace com.renvonix.drawing.app
                     {
                         if (prop.getDataType() == IEngineeringProperties.DATA_TYPE_DATE)
                         {
-                            // An empty date string is skipped, so the cell keeps whatever value it
-                            // had before.
+                            // An empty date string is skipped, so the cell stays blank.
                             if (val is String
                                 && ((String)val).Length == 0)
                                 continue;
