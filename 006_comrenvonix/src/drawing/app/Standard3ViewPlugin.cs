@@ -128,11 +128,12 @@ namespace com.renvonix.drawing.app
 
 				oBusyBodyContext = getBusyBodyContext();
 
+				bool isDesignLoaded = true;
+
 				try
 				{
 					// The design is loaded only on click, and only if it was not loaded earlier.
-					// Any load failure is swallowed, so views are still placed after a failed
-					// load.
+					// A load failure is shown to the user and no views are placed.
 					if (!isLoadingComplete)
 					{
 						BusyBodyManager.start(oBusyBodyContext, 1);
@@ -150,8 +151,10 @@ namespace com.renvonix.drawing.app
 						BusyBodyManager.consume(oBusyBodyContext);
 					}
 				}
-				catch (System.Exception)
+				catch (System.Exception ex)
 				{
+					isDesignLoaded = false;
+					com.renvonix.ui.FlatMessageBox.show(ex.Message);
 				}
 				finally
 				{
@@ -160,7 +163,14 @@ namespace com.renvonix.drawing.app
 					BusyBodyManager.stop(oBusyBodyContext);
 				}
 
-				commitDrawingViewPosition();
+				if (isDesignLoaded)
+				{
+					commitDrawingViewPosition();
+				}
+				else
+				{
+					restoreActiveConfiguration();
+				}
 			}
 
 			// The plug-in shuts down after any click, including clicks made outside the placement
