@@ -465,8 +465,11 @@ namespace com.renvonix.drawing.app
 			if (configurationsCombo.getItemCount() > 0)
 			{
 				ComboBoxHelper helper = (ComboBoxHelper) configurationsCombo.getSelectedItem();
-				DesignConfigurationInstance instance = (DesignConfigurationInstance) helper.getValue();
-				offsetDensity = instance.getID();
+				if (helper != null)
+				{
+					DesignConfigurationInstance instance = (DesignConfigurationInstance) helper.getValue();
+					offsetDensity = instance.getID();
+				}
 			}
 			return offsetDensity;
 		}
