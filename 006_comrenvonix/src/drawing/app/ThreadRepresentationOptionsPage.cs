@@ -127,9 +127,9 @@ namespace com.renvonix.drawing.app {
          intEmptyAngleEdit.setContext(mediator.getEngineeringContext());
 
          // This order matters. The controls must exist before initMediator fills them.
-         // initMediator already refreshes the helper, but the layer combo boxes are still empty at
-         // that point, so nothing can be selected. The refresh below, after the combo boxes are
-         // filled, is the one that actually selects the stored layers.
+         // initMediator fills the layer combo boxes before it refreshes the helper. They are
+         // rebuilt below, which clears their selections, so the refresh after that is the one
+         // that selects the stored layers.
          initForm();
          this.setLayout(0);
          initMediator(mediator);
@@ -202,6 +202,7 @@ namespace com.renvonix.drawing.app {
          // The page is passed both as the owning control and as the page to refresh. The mediator
          // is passed both as the generic mediator and as the thread mediator.
          helper = new ThreadPageHelper(this, this, mediator, mediator);
+         initLayersComboBox();
          helper.updatePageHelper(null);
       }
 
