@@ -76,11 +76,11 @@ namespace com.renvonix.drawing.app {
         /// </summary>
         public virtual void onEscape(bool activateDefault) {
             base.onEscape();
+            if (this.transactionOpened) {
+                ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).cancelChangeTransaction();
+                this.transactionOpened = false;
+            }
             if (this.getCurrentInterestArea() == com.renvonix.drawing.app.ViewInsertionPlugin.PICK_FINAL_VIEW_LOCATION) {
-                if (this.transactionOpened) {
-                    ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).cancelChangeTransaction();
-                    this.transactionOpened = false;
-                }
                 if (!this.isFirstMove()) {
                     ((com.renvonix.engineering.IEngineeringSessionReplicated) this.getDrawingContext().getSession()).cancelChangeTransaction();
                 }
@@ -106,8 +106,10 @@ namespace com.renvonix.drawing.app {
                 if (this.isClickingOnRightObject(rollover)) {
                     // The flag is set before the transaction opens, so that a failure during setup
                     // still leaves escape able to cancel it.
-                    this.transactionOpened = true;
-                    ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).openChangeTransaction();
+                    if (!this.transactionOpened) {
+                        this.transactionOpened = true;
+                        ((com.renvonix.engineering.IBlockDefinitionSessionReplicated) this.getSession()).openChangeTransaction();
+                    }
                     this.setRolloverObject(rollover);
                     this.setupContext(currentX, currentY);
                 }
