@@ -113,7 +113,7 @@ namespace com.renvonix.drawing.app {
 
         [com.ms.vjsharp.cor.JavaFlags(4)]
         public override void terminate() {
-            if (this.getDialogControl()) {
+            if (this.getDialogControl() && this.controls != null) {
                 this.controls.close();
             }
             base.terminate();
