@@ -77,7 +77,7 @@ namespace com.renvonix.drawing.ui
 		         }
 		         // The stop marker clears drv but is not itself queued. Every other note is
 		         // queued, and while drv is set the method returns after queuing it.
-		         if (outerThis.changeStopped(observationNotes))
+		         if (outerThis.changeStopped(new com.fenvovio.jgl.Array(1, note)))
 		         {
 		            drv = false;
 		         }
