@@ -501,6 +501,7 @@ namespace com.renvonix.drawing.ui
 
 		            CORCollections.Sequence iTaggedDesignDrawingSeq = new CORCollections.Array();
 		            CORCollections.Sequence iTaggedDimensionDrawingSeq = new CORCollections.Array();
+		            CORCollections.Sequence iTaggedDesignDimensionSeq = new CORCollections.Array();
 		            CORCollections.Sequence iTaggedDrawingSeq = new CORCollections.Array();
 
 		            taggedSetFrame.removeAllChildren();
@@ -528,19 +529,19 @@ namespace com.renvonix.drawing.ui
 		                        Geometry.TransformUV curTFITransform = (Geometry.TransformUV)(eInstanceHeaderPropsTransforms.nextElement());
 
 		                        // Sort tags into design and drawing specific tag collections
+		                        // Transforms go into separate sequences for design and drawing
+		                        // tags, kept in step with the tag collections passed to the
+		                        // apply calls below.
 		                        if (curTFI.getTaggedFieldDefinition().isDesignTag())
 		                        {
 		                            iTaggedDesignDrawingSeq.add(curTFI);
+		                            iTaggedDesignDimensionSeq.add(curTFITransform);
 		                        }
 		                        else
 		                        {
 		                            iTaggedDrawingSeq.add(curTFI);
+		                            iTaggedDimensionDrawingSeq.add(curTFITransform);
 		                        }
-
-		                        // Transforms go into one shared sequence for both design and
-		                        // drawing tags, and that same sequence is passed to both apply
-		                        // calls below.
-		                        iTaggedDimensionDrawingSeq.add(curTFITransform);
 		                    }
 		                }
 
@@ -564,7 +565,7 @@ namespace com.renvonix.drawing.ui
 		                drw.applyTaggedInstanceText(
 		                    iTaggedDesignDrawingSeq,
 		                    taggedDesignSetFrame,
-		                    iTaggedDimensionDrawingSeq,
+		                    iTaggedDesignDimensionSeq,
 		                    (updateTaggedFieldInstances == UPDATE_DESIGN_TAG_INSTANCES)
 		                );
 		            }
