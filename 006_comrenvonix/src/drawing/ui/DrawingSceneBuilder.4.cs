@@ -156,9 +156,9 @@ namespace com.renvonix.drawing.ui
                         if (dragSubject != null && !dragView.getIsProjected())
                         {
                             com.renvonix.geometry.ExtentXYZ itemExtents = dragSubject.getExtents();
-                            // maxDistance is overwritten by each view, not accumulated, so the
-                            // setback reflects only the last non-projected view with a design.
-                            maxDistance = itemExtents.lower.distance(itemExtents.upper);
+                            // maxDistance is accumulated across views, so the setback reflects
+                            // the largest non-projected view with a design.
+                            maxDistance = System.Math.Max(maxDistance, itemExtents.lower.distance(itemExtents.upper));
                             com.renvonix.geometry.PointXYZ[] points = itemExtents.getCorners();
                             for (int i = 0; i < points.Length; i++)
                             {
