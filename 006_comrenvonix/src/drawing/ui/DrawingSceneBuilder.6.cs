@@ -151,6 +151,7 @@ namespace com.renvonix.drawing.ui
 					// The bounding box is set even when the extents are null or empty; the wire
 					// cube is added only for non-empty extents.
 					setBoundingBox(extents);
+					extentSetFrame.releaseAllMeshes();
 					if (extents != null && !extents.isEmpty())
 					{
 						extentSetFrame.newWireMesh((com.renvonix.utils.IMeshProducer) new com.renvonix.geometry.ExtentCubeXYZ(extents));
@@ -312,13 +313,13 @@ namespace com.renvonix.drawing.ui
 
 			/// <summary>
 			/// Returns the screen point for a vertex and caches it by index. The cache is sized
-			/// from the first vertex array it sees, so it holds only while that vertex count stays
-			/// the same. It is cleared in remedialRender on forceUpdate or recompute, which is when
+			/// from the vertex array it is given and is rebuilt when that vertex count changes.
+			/// It is cleared in remedialRender on forceUpdate or recompute, which is when
 			/// cached points would be stale.
 			/// </summary>
 			public virtual com.ms.wfc.ui.Point getScreenPoint(com.renvonix.geometry.TransformXYZ matrix, com.renvonix.geometry.PointXYZ[] vertices, int index)
 			{
-				if (screenPoints == null)
+				if (screenPoints == null || screenPoints.Length != vertices.Length)
 				{
 					screenPoints = new com.ms.wfc.ui.Point[vertices.Length];
 				}
