@@ -32,15 +32,15 @@ namespace com.renvonix.drawing.ui
 
 			public override void  update(FrameAdapter frame, Object object_Renamed)
 			{
-				// Both branches leave showHighlight equal to updateAll, so dependency on the
-				// changed view does not alter the result here.
+				// A frame belonging to a view that depends on the changed principal view always
+				// gets a view update.
 				bool showHighlight = updateAll;
 				if (changedObject is IPrincipalView)
 				{
 					IPrincipalView view = (IPrincipalView) changedObject;
 					if (((ISheetInhabitant) view).getAllRecursiveDependentViews().contains(object_Renamed))
 					{
-						showHighlight = updateAll;
+						showHighlight = true;
 					}
 				}
 				// Dimension bitmaps are recreated for this frame only when a full update is
