@@ -287,7 +287,7 @@ namespace com.renvonix.drawing.ui
 
 					// Frame 6 holds the owning view only when the path is at least that deep;
 					// shorter paths leave topology null, so no part is found here.
-					if (pickPath.countFrames() >= 6)
+					if (pickPath.countFrames() > 6)
 					{
 						topology = pickPath.getFrame(6).getSource();
 					}
@@ -343,7 +343,7 @@ namespace com.renvonix.drawing.ui
 
 			// A mesh id of 0 never resolves to a sheet inhabitant, so frame 6 is read only for
 			// non-zero ids on deep enough paths.
-			if (pickPath.countFrames() >= 6 && meshId != 0)
+			if (pickPath.countFrames() > 6 && meshId != 0)
 			{
 				topOfPickPathSource = pickPath.getFrame(6).getSource();
 			}
