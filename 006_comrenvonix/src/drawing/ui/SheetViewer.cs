@@ -717,6 +717,8 @@ public class SheetViewer : SceneViewer
                         // Zooms to the active view's extents widened by 10% of their size. For
                         // example, a view 200 wide and 100 high is expanded by 20 and 10.
                         canvas.zoom(extentsInUV.expand(extentsInUV.getWidth() * 0.1, extentsInUV.getHeight() * 0.1));
+                        this.getDrawingSceneBuilder().updateZoom();
+                        this.stopChangingView();
                         return;
                     }
                 }
