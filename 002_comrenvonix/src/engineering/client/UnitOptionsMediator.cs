@@ -831,6 +831,18 @@ namespace com.renvonix.engineering.client
 		}
 
 		/// <exclude />
+		public virtual void setModelUnits(int modelUnits)
+		{
+			if (modelUnits != getModelUnits())
+			{
+				// The inverse of getUnitsFromString: 0 to 4 are millimeters, centimeters, meters,
+				// inches and feet.
+				modelUnitString = new string[] { DelimiterSet.MILLIMETERS_STRING, DelimiterSet.CENTIMETERS_STRING, DelimiterSet.METERS_STRING, DelimiterSet.STANDARD_INCHES_STRING, DelimiterSet.STANDARD_FEET_STRING }[modelUnits];
+				noteDataChanged();
+			}
+		}
+
+		/// <exclude />
 		public virtual double getMassPropertiesAccuracy()
 		{
 			double result = massPropertiesAccuracy;

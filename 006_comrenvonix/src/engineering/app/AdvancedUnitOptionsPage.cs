@@ -186,6 +186,8 @@ namespace com.renvonix.engineering.app
 		
 			try
 			{
+				mediator.setModelUnits(modelUnitsCombo.getSelectedIndex());
+
 				updateDisplayPrecisionRange();
 			}
 			finally
