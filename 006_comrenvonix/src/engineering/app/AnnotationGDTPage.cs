@@ -1400,10 +1400,11 @@ namespace com.renvonix.engineering.app
 			bool selected = false;
 			
 			// Clear the earlier selection first.
+			bool wasPopulate = isPopulate;
 			isPopulate = true;
 			for (int j = 0; j < numberOfCollectionDatum; j++)
 				listBox.setSelected(j, false);
-			isPopulate = false;
+			isPopulate = wasPopulate;
 			
 			com.fenvovio.jgl.ForwardIterator i = datums.start();
 			while (!i.atEnd())
