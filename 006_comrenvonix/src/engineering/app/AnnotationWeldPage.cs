@@ -620,6 +620,7 @@ namespace com.renvonix.engineering.app
 				// handler.
 				staggerCheck.setChecked(false);
 				staggerCheck.setEnabled(false);
+				weldAnnotation.setStagger(false);
 			}
 			mediator.setIsEdited(true);
 			mediator.noteChanges();
