@@ -137,7 +137,7 @@ namespace com.renvonix.engineering.app
 			this.dataList.setLabelWrap(false);
 			this.dataList.setView( 1);
 			this.dataList.setColumns(new ColumnHeader[] {this.numColumn, this.typeColumn});
-			((Control) this.dataList).addOnKeyDown(new KeyEventHandler(this.onDataListKeyDown));
+			((Control) this.dataList).addOnKeyUp(new KeyEventHandler(this.onDataListKeyDown));
 			// Activation fires this handler for a mouse pick; arrow keys are routed to the same
 			// handler from onDataListKeyDown so keyboard moves also change the current problem.
 			this.dataList.addOnItemActivate(new EventHandler(this.onDataListSelectionChanged));
