@@ -159,7 +159,7 @@ public class BlockInferenceConsort : com.renvonix.constraint.IConstraintTypesUV
                 // The ray from the centre through the pick point is scaled by 2, so it reaches the
                 // arc even when the pick lies up to one radius outside it.
                 java.util.Enumeration intersections = inferenceHint1.getIntersections(new com.renvonix.geometry.LineUV(center, new com.renvonix.geometry.VectorUV(center, pickPoint).scale(2))).elements();
-                com.renvonix.geometry.PointUV pickPoint2 = intersections == null?null:(com.renvonix.geometry.PointUV) intersections.nextElement();
+                com.renvonix.geometry.PointUV pickPoint2 = (intersections == null || !intersections.hasMoreElements())?null:(com.renvonix.geometry.PointUV) intersections.nextElement();
                 // The squared distance is compared with the squared threshold, which avoids a
                 // square root. The projection is used only if it lies within the threshold of the
                 // pick.
