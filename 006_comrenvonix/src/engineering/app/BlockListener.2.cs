@@ -464,7 +464,7 @@ namespace com.renvonix.engineering.app
 			{
 				bool updateConstraints = false;
 				// Rendering stays suspended for the whole rebuild. Every exit path below resumes
-				// it, except the exception path.
+				// it, including the exception path.
 				that.getActiveCanvas().suspendRender();
 				that.getActiveCanvas().executeDeferedComCalls();
 				if (@event is com.renvonix.utils.ObservationSummary)
@@ -596,6 +596,7 @@ namespace com.renvonix.engineering.app
 				System.Exception e_Renamed = e;
 				java.lang.System.@out.println("Exception in BlockListener.updateAll () - " + e_Renamed.Message);
 				com.renvonix.utils.ApplicationContext.logException(e_Renamed);
+				that.getActiveCanvas().resumeRender();
 			}
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
