@@ -992,7 +992,7 @@ namespace com.renvonix.engineering.app
 			}
 			// The last point is only updated for constrained picks. Plain hover queries do not
 			// move it.
-			if (leaveConstrained)
+			if (leaveConstrained && (object)tempReference != null)
 			{
 				me.setLastPoint(new com.renvonix.geometry.PointUV(tempReference.getPoint().u, tempReference.getPoint().v));
 			}
