@@ -1427,7 +1427,7 @@ namespace com.renvonix.engineering.app
 		
 		/// <summary> Removes all symbol frames for a specific primitive.
 		/// </summary>
-		private void  removeSymbolFramesForPrimitive(IBlockPrimitive primitive)
+		private void  removeSymbolFramesForPrimitive(System.Object primitive)
 		{
 			FrameAdapter symbolRootFrame = getSymbolRootFrame(primitive);
 			if (symbolRootFrame != null)
@@ -1480,7 +1480,7 @@ namespace com.renvonix.engineering.app
 			while (!child.atEnd())
 			{
 				// find the parameter symbol
-				IBlockPrimitive requestee = (IBlockPrimitive) child.nextElement();
+				System.Object requestee = child.nextElement();
 				removeSymbolFramesForPrimitive(requestee);
 			}
 		}
