@@ -262,7 +262,7 @@ namespace com.renvonix.engineering.app
 			eG.clearRect(dstRect);
 			// The disabled picture is taken from the source starting at row 162, directly below
 			// the enabled picture, which starts at row 0.
-			sourceRect = new com.ms.wfc.ui.Rectangle(0, 162, 186, 324);
+			sourceRect = new com.ms.wfc.ui.Rectangle(0, 162, 186, 162);
 			eG.drawImage(SPACING_CONTROL_LARGE_IMAGE, sourceRect, dstRect, false);
 		}
 		private void  initUIScheme()
