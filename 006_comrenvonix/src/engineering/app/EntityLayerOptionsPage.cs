@@ -520,18 +520,18 @@ namespace com.renvonix.engineering.app
 		}
 
 		/// <summary>
-		/// Seeds the scale or weight editor with the stored string, which is parsed as a double.
+		/// Seeds the scale or weight editor with the value of the entered row's layer.
 		/// </summary>
 		private void onCellSelectionChanged(Object sender, EnterCellEvent _event)
 		{
-			if(_event.col == SCALE_COLUMN)
+			if(_event.row > 0 && _event.col == SCALE_COLUMN)
 			{
-				java.lang.Double value = new java.lang.Double(selectedScaleString);
+				java.lang.Double value = new java.lang.Double(((EntityLayer) mediator.getEntityLayers().at(_event.row - 1)).getLineScale());
 				scaleDoubleEdit.setValue(value);
 			}
-			else if(_event.col == WEIGHT_COLUMN)
+			else if(_event.row > 0 && _event.col == WEIGHT_COLUMN)
 			{
-				java.lang.Double value = new java.lang.Double(selectedWeightString);
+				java.lang.Double value = new java.lang.Double(((EntityLayer) mediator.getEntityLayers().at(_event.row - 1)).getWeight());
 				weightDoubleEdit.setValue(value); 
 			}
 		}
@@ -746,8 +746,8 @@ namespace com.renvonix.engineering.app
 				private EntityLayerOptionsPage.EntityLayerPresenter presenter;
 									
 				/// <summary>
-				/// isBefore starts as !sortAscending and is then set by the column case. Ascending
-				/// returns isBefore unchanged; descending returns it inverted. Text columns compare
+				/// isBefore is set by the column case. Descending swaps the two layers first, so
+				/// it stays a strict order. Text columns compare
 				/// upper-cased text. Color, scale and weight use &gt;, so with ascending true 2.0
 				/// is placed before 1.0. Visible and locked put true before false.
 				/// </summary>
@@ -755,6 +755,12 @@ namespace com.renvonix.engineering.app
 				{
 					bool invert = true;
 					bool isBefore = presenter.sortAscending ^ invert;
+					if(!presenter.sortAscending)
+					{
+						Object temp = first;
+						first = second;
+						second = temp;
+					}
 					switch(presenter.page.sortCol)
 					{
 						case NAME_COLUMN:	String first2 =  ((EntityLayer)first).getName().ToUpper();
@@ -787,9 +793,7 @@ namespace com.renvonix.engineering.app
 													isBefore = false;
 												break;
 					}
-					if(presenter.sortAscending)
-						return isBefore;
-					return isBefore^invert;
+					return isBefore;
 				}
 
 				public LayerComparer(EntityLayerOptionsPage.EntityLayerPresenter owner)
