@@ -176,10 +176,10 @@ namespace com.renvonix.engineering.app
 				}
 			}
 			
-			// Runs even when the list is empty, so the editor and button are re-enabled unless a
-			// design tag is selected.
-			this.insertSymbolButton.setEnabled(!isDesignTag);
-			this.taggedFieldRichEdit.setEnabled(!isDesignTag);
+			// Enables the editor and button only when an item is selected and it is not a
+			// design tag.
+			this.insertSymbolButton.setEnabled(tagFieldListHelper != null && !isDesignTag);
+			this.taggedFieldRichEdit.setEnabled(tagFieldListHelper != null && !isDesignTag);
 			
 			if(tagFieldListHelper != null)
 			{
@@ -235,9 +235,8 @@ namespace com.renvonix.engineering.app
 			insideChange = true;
 			//get selected item
 			TaggedFieldListHelper tagFieldListHelper = (TaggedFieldListHelper)this.taggedFieldListBox.getSelectedItem();
-			// Assumes a selection exists; with no item selected the cast yields null and this line
-			// throws.
-			if(tagFieldListHelper.instance != null)
+			// With no item selected the cast yields null and nothing is stored.
+			if(tagFieldListHelper != null && tagFieldListHelper.instance != null)
 			{
 				// The whole RTF is stored, so values written back from the editor always start as
 				// rich text.
