@@ -86,14 +86,14 @@ namespace com.renvonix.engineering.app
         }
 
         /// <summary>
-        /// This writes the mediator's spacings into the edits with no unit conversion, unlike
+        /// This writes the mediator's spacings into the edits with the same unit conversion as
         /// updateUSpacing and the other helper updates.
         /// </summary>
         public virtual void populate()
         {
-            this.uSpacingEdit.setValue(this.gridMediator.getUSpacing());
-            this.vSpacingEdit.setValue(this.gridMediator.getVSpacing());
-            this.wSpacingEdit.setValue(this.gridMediator.getWSpacing());
+            this.updateUSpacing(this.gridMediator.getUSpacing());
+            this.updateVSpacing(this.gridMediator.getVSpacing());
+            this.updateWSpacing(this.gridMediator.getWSpacing());
         }
 
         public override void onCreateControl()
