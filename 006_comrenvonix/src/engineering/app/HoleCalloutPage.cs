@@ -919,8 +919,12 @@ namespace com.renvonix.engineering.app
 							// removed. After Ctrl+Z the clipboard is emptied, so the same text
 							// cannot be restored twice.
 							string pastedString = (string) Clipboard.getDataObject().getData(java.lang.Class.FromType(typeof(string)));
-							// getData can return null when the clipboard holds no text; StartsWith
-							// would then throw.
+							// getData can return null when the clipboard holds no text; nothing
+							// is inserted then.
+							if (pastedString == null)
+							{
+								break;
+							}
 							if(pastedString.StartsWith("{\\rtf", StringComparison.Ordinal))
 							{
 								holeCalloutRichEdit.setSelRTF(pastedString);
