@@ -85,6 +85,7 @@ namespace com.renvonix.engineering.app
             if (onlyDWGAllowed)
             {
                 openFileDlg.Filter = ensureCorrectFilter("AutoCAD® DWG files (*.dwg)|*.dwg|AutoCAD® DXF files (*.dxf)|*.dxf|All files (*.*)|*.*");
+                populateFilterDescriptions(openFileDlg.Filter);
             }
             else
             {
@@ -339,7 +340,7 @@ namespace com.renvonix.engineering.app
             // vrml requires a list of images
             if (importFileOptions.getFileType() == ImportFileOperationOptions.IMAGE_FILE_TYPE)
             {
-                String fileName = file.getPath() + java.io.File.separator + file.getName();
+                String fileName = file.getPath();
                 importImages(shell, new String[] { fileName }, busyBodyKey);
                 return rc;
             }
