@@ -331,6 +331,7 @@ namespace com.renvonix.engineering.app
 		private void onOverideUnitsComboChanged(Object source, Event e)
 		{
 			importMediator.getImportFileOptions().setOverrideUnitsCode(ImportFileOptionsPage.mapComboToUnitsIndex(unitsComboBox.getSelectedIndex()));
+			importMediator.setChanged();
 		}
 
 		private void onSurfaceOverideUnitsChanged(Object source, Event e)
