@@ -77,7 +77,15 @@ namespace com.renvonix.engineering.app
 				if(__loglevel >= 3)
 					java.lang.System.@out.println("[File Import Started]... Current Time: " + new Time().formatLongTime() + ".");
 				
-				insertSurface(browser,shell,openFileDialog.getFileName(),@out,warningMessage,busyBodyKey);
+				try
+				{
+					insertSurface(browser,shell,openFileDialog.getFileName(),@out,warningMessage,busyBodyKey);
+				}
+				finally
+				{
+					if(context.getInsertSurfaceMediator().isActive())
+						context.getInsertSurfaceMediator().deactivate();
+				}
 
 				// Now show how long it took to import file...
 				long totalTime = java.lang.System.currentTimeMillis() - startTime;
@@ -125,7 +133,10 @@ namespace com.renvonix.engineering.app
 			else if (String.Equals("3dm", fileExtension, StringComparison.OrdinalIgnoreCase))
 				options.setFileType(2);
 			else
+			{
+				BusyBodyManager.stop(busyBodyContext);
 				throw new java.lang.Exception(LString.getLocalizedString("SERVER_INSERTSURFACE_INVALID_FILETYPE"));
+			}
 			
 			// Always true once the throw above is passed; it only fences the dialog block.
 			if (options.getFileType() == 1 || options.getFileType() == 0 || options.getFileType() == 2)
@@ -180,19 +191,24 @@ namespace com.renvonix.engineering.app
 			// When the dialog is skipped, the options built from the profile go straight to the
 			// import.
 			shell.setCursor(Cursor.WAIT);
-			BusyBodyManager.setProgressText(busyBodyContext,LString.getLocalizedString("SERVER_PROCESSING",fileName));
-			
-			// Remember the last direcotory
-			saveDirectoryPath(fileName);
-			
-			// Now import the file
-			insertSurface((DesignEditor) browser, new java.io.File(fileName), options, busyBodyContext, shell);
+			try
+			{
+				BusyBodyManager.setProgressText(busyBodyContext,LString.getLocalizedString("SERVER_PROCESSING",fileName));
 				
-			// Not in a finally block, so if the import throws, the wait cursor and progress are
-			// left as they are.
-			shell.setCursor(Cursor.DEFAULT);
-			BusyBodyManager.consume(busyBodyContext);
-			BusyBodyManager.stop(busyBodyContext);
+				// Remember the last direcotory
+				saveDirectoryPath(fileName);
+				
+				// Now import the file
+				insertSurface((DesignEditor) browser, new java.io.File(fileName), options, busyBodyContext, shell);
+			}
+			finally
+			{
+				// In a finally block, so the wait cursor and progress are restored even if the
+				// import throws.
+				shell.setCursor(Cursor.DEFAULT);
+				BusyBodyManager.consume(busyBodyContext);
+				BusyBodyManager.stop(busyBodyContext);
+			}
 		}	
 		
 		/// <summary>
