@@ -272,6 +272,7 @@ namespace com.renvonix.engineering.app
 
 			// Get the show options on insert setting that was set earlier...
 			showOptionsCheckBox.setChecked(insertSurfaceOptions.getShowOptionsOnInsert());			
+			showOptionsOnImport = insertSurfaceOptions.getShowOptionsOnInsert();
 		}
 					
 		/***********************************************************/
