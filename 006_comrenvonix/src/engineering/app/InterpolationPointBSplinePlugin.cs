@@ -481,9 +481,9 @@ namespace com.renvonix.engineering.app
 			VectorUV sideVector = null;
 			if (@object != null)
 			{
-				if (@object is IBlockPrimitive)
+				if (@object is IBlockPrimitive || @object is EdgeInstance)
 				{
-					if (((IBlockPrimitive)@object).getFigure() is LineUV)
+					if (@object is IBlockPrimitive && ((IBlockPrimitive)@object).getFigure() is LineUV)
 					{
 						sideVector = ((LineUV)((IBlockPrimitive)@object).getFigure()).asVector();
 					}
