@@ -421,9 +421,12 @@ namespace com.renvonix.engineering.app
 			{
 				PointUV point = new PointUV(this.distanceXEdit.getDoubleValue(), 
 					this.distanceYEdit.getDoubleValue());
-				// The last point is dereferenced without a null check, so relative Cartesian entry
-				// expects the block listener to always have a last point.
+				// Without a last point the offset is taken from the UV origin.
 				PointUV lastPoint = bl.getLastPoint();
+				if (lastPoint == null)
+				{
+					lastPoint = new PointUV(PointUV.ORIGIN_UV);
+				}
 				// In relative mode only points are offset by the last picked point; a vector keeps
 				// the typed components as they are. Example: typed (3, 4) with last point (10, 2)
 				// gives point (13, 6) but vector (3, 4).
@@ -524,7 +527,7 @@ namespace com.renvonix.engineering.app
 			{
 				if (this.mode == 0)
 				{ // point
-					PointUV point = (bl == null)?new PointUV(PointUV.ORIGIN_UV):
+					PointUV point = (bl.getLastPoint() == null)?new PointUV(PointUV.ORIGIN_UV):
 						bl.getLastPoint();
 					// Relative polar points are measured from the last picked point. Example: last
 					// point (1, 1), radius 2 at 0 degrees gives (3, 1).
