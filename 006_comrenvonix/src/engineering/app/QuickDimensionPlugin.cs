@@ -47,7 +47,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 	{
 		base.cancelChangeTransaction();    
 
-		if (context!=null) context.cancel();
+		if (context!=null) context=context.cancel();
 
 		resetTransaction();
 
@@ -765,6 +765,7 @@ public sealed partial class QuickDimensionPlugin : SelectionPlugin
 				{
 					((IBlockDefinitionSessionReplicated)listener.getSession()).cancelChangeTransaction();
 					plugin.resetDimensionStatus();
+					plugin.canPickObjectToDimension=true;
 					plugin.isChangeTransactionOpened--;
 					return(null);
 				}
