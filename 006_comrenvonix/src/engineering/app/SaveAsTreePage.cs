@@ -159,6 +159,7 @@ namespace com.renvonix.engineering.app
 						// missing; the RepositoryUserException is caught below as a
 						// RepositoryException and reported, so the dialog stays open with result
 						// still false.
+						mediator.setCurrentSaveData(data, false);
 						throw new RepositoryUserException("RENVONIX_PLEASE_SELECT_A_1_0", destinationError);
 					}
 					if (ConfirmNames(dialog))
