@@ -1741,15 +1741,13 @@ namespace com.renvonix.engineering.app
                 {
                     for (int i = 0; i < grdSaveAsData.RowCount; i++)
                     {
-                        // Only ticked rows are marked to be versioned, meaning checked in, on
-                        // save.
-                        if (Convert.ToBoolean(grdSaveAsData[COLUMN_CHECKIN, i].Value))
-                        {
-                            Integer intKey = (Integer)grdSaveAsData[COLUMN_ROW_INDEX, i].Value;
-                            IEngineeringSession session = (IEngineeringSession)saveDataMap[intKey];
-                            SaveWorkspaceData saveData = mediator.getSaveData(session);
-                            saveData.setVersion(true);
-                        }
+                        // Ticked rows are marked to be versioned, meaning checked in, on save;
+                        // unticked rows are cleared.
+                        bool checkIn = Convert.ToBoolean(grdSaveAsData[COLUMN_CHECKIN, i].Value);
+                        Integer intKey = (Integer)grdSaveAsData[COLUMN_ROW_INDEX, i].Value;
+                        IEngineeringSession session = (IEngineeringSession)saveDataMap[intKey];
+                        SaveWorkspaceData saveData = mediator.getSaveData(session);
+                        saveData.setVersion(checkIn);
                     }
                 }
             }
