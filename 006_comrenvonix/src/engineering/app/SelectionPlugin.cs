@@ -128,7 +128,14 @@ namespace com.renvonix.engineering.app
 					getSession().cancelReferenceFigureTransform();			
 				dragSelection.clear();
 				getContext().removeSelectionFilterCallback(dragRolloverCallback);
+				if (isDraggingWhole)
+				{
+					getSession().stopRecordingDefinitionSnapshot();
+					getSession().cancelChangeTransaction();
+					isDraggingWhole = false;
+				}
 			}            
+			allRelatedPrimitives = null;
 		}
 		
 		public override void doubleClick(int currentX, int currentY)
@@ -400,7 +407,7 @@ namespace com.renvonix.engineering.app
 				}
 	        }
 	        // The copy keeps dragSelection apart from the local array.
-	        dragSelection = (Sequence)array.MemberwiseClone();
+	        dragSelection = new Array(array);
 	        status = !dragSelection.isEmpty();
 	        return status;
 	    }
