@@ -248,6 +248,9 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 		this.commentColumn.setSize(COMMENT_SIZE * grid_width / 56);
 	}
 	private void onPatternChanged(Object source, com.ms.wfc.core.Event @event) {
+		if (insideChange) {
+			return;
+		}
 		ComboBoxHelper comboPatternSelected = (ComboBoxHelper) comboPatternsForLayer.getSelectedItem();
 		mediator.setNewLinePattern((LinePattern) comboPatternSelected.getValue());
 	}
@@ -357,7 +360,9 @@ public class SetEntityLayerPage : com.renvonix.ui.StandardPage {
 			LinePattern aLinePattern = (LinePattern) linePatternElementsForComboPatternLayer.nextElement();
 			comboPatternsForLayer.addItem(new ComboBoxHelper(aLinePattern.getName(), aLinePattern));
 		}
+		insideChange = true;
 		comboPatternsForLayer.setSelectedIndex(0);
+		insideChange = false;
 	}
 	
 	
