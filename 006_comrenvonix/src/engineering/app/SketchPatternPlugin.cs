@@ -91,7 +91,7 @@ namespace com.renvonix.engineering.app
 		/// <summary>
 		/// The mediator comes from the context and may be null. When it is not editing, this tries
 		/// to restore the point of a block pattern primitive so the preview opens there.
-		/// initMediator is called without a null check, so a null mediator fails at that call.
+		/// initMediator is only called when the mediator is set.
 		/// </summary>
 		public override void initialize(BlockListener listener)
 		{
@@ -106,7 +106,8 @@ namespace com.renvonix.engineering.app
 					previewSelectedPoint(point);
 				}
 			}
-			initMediator();
+			if (sketchPatternMediator != null)
+				initMediator();
 		}
 
 		/// <summary>
