@@ -120,11 +120,11 @@ namespace com.renvonix.engineering.app
 			}
 			else
 			{
-				// Any item is accepted as the first symmetric item; the kind it sets limits what
-				// the second pick may be.
+				// A point or a block primitive is accepted as the first symmetric item; the kind it
+				// sets limits what the second pick may be.
 				if (collection.size() == 1)
 				{
-					returnBool = true;
+					returnBool = entity is IReferencePointUV || isNodePrimitive(entity) || entity is IBlockPrimitive;
 				}
 				else
 				{
