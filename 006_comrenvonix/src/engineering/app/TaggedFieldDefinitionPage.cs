@@ -437,9 +437,8 @@ public class TaggedFieldDefinitionPage : SymbolInsertionPage{
             this.defaultValueEdit.selectAll();
             this.nameTagEdit.setSelFont(newFont);
             // The new color is applied when the old selection color was null and the new one is
-            // not, or when the two differ. If selColor is null and color is also null, the
-            // right-hand side is still evaluated.
-            if (selColor == (com.ms.wfc.ui.Color)null && color != (com.ms.wfc.ui.Color)null || !selColor.Equals(color)) {
+            // not, or when the old one is not null and the two differ.
+            if (selColor == (com.ms.wfc.ui.Color)null && color != (com.ms.wfc.ui.Color)null || selColor != (com.ms.wfc.ui.Color)null && !selColor.Equals(color)) {
                 this.defaultValueEdit.setSelColor(color);
                 this.nameTagEdit.setSelColor(color);
             }
