@@ -88,6 +88,8 @@ namespace com.renvonix.engineering.app
 					// the arc end rather than used raw.
 					modifyArc(center, pickPoint);
 					pickPoint = getArcEnd();
+				} else {
+					return pickPoint;
 				}
 				
 				// Check for relations on the radius value
