@@ -215,7 +215,9 @@ namespace com.renvonix.engineering.app {
          }
          else {
             // Brings the direction flag up to date with the final pick before the arc is created.
-            setPreviousQuadrantAndRightHandRule();
+            if (this.refIntermediate != null) {
+               setPreviousQuadrantAndRightHandRule();
+            }
             submitCircularArc();
             // submitCircularArc already calls reInitialize, which sets this stage. This call
             // repeats it.
