@@ -664,7 +664,7 @@ namespace com.renvonix.engineering.app
             if (insideChange)
                 return ;
             insideChange = true;
-            mediator.setShowDualDimTrailingZeros(showDualDimTrailingZeroes || (dualSuppressTrailingZerosCheckBox.getChecked() == false));
+            mediator.setShowDualDimTrailingZeros(showDualDimTrailingZeroes || dualSuppressTrailingZerosCheckBox.getChecked());
             insideChange = false;
         }
 
