@@ -84,7 +84,7 @@ namespace com.renvonix.engineering.ui
 					// Arrow slots can be null where no arrow figure was produced.
 					if (this.arrowMeshes[i] == null)
 						continue;
-					this.removeVisualMesh(this.arrowMeshes[i]);
+					this.arrowheadFrame.removeVisualMesh(this.arrowMeshes[i]);
 					this.arrowMeshes[i].release();
 					this.arrowMeshes[i] = null;
 				}
@@ -123,6 +123,7 @@ namespace com.renvonix.engineering.ui
 		public virtual void  updateLeaders()
 		{
 			this.releaseAllMeshes();
+			this.leaderMesh = null;
 			arrowheadFrame.releaseAllMeshes();
 			arrowheadFrame.setRequireRemedial(false);
 			// Without a window handle the old meshes are already released and nothing new is
