@@ -48,7 +48,7 @@ namespace com.renvonix.engineering.ui
 			internal delegate void al(String text);
 
 			public SetTextMethod(System.Object object0, String method) : 
-					base(object0, method, "()V")
+					base(object0, method, "(Ljava/lang/String;)V")
 			{
 			}
 
@@ -62,9 +62,8 @@ namespace com.renvonix.engineering.ui
 			public override Delegate createDelegateHelper(System.Object object0, String method) 
 			{
 				SetTextMethod dummy = this;
-				// The helper type is looked up by its full nested name, so renaming or moving this
-				// class or its helper makes the lookup return null.
-				Type type = this.GetType().Assembly.GetType("com.renvonix.engineering.ui.DimensionPropertiesPage+SetTextMethod+_$SetTextMethod$_Helper");
+				// The method is bound to the nested one-string delegate type al.
+				Type type = typeof(al);
 				// A null method name fails here with a Java-style exception before any delegate is
 				// created.
 				if (method == null)
