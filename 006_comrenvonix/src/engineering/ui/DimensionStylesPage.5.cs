@@ -30,7 +30,7 @@ namespace com.renvonix.engineering.ui
         public sealed class SetTextMethod : com.ms.lang.Delegate
         {
             public SetTextMethod(Object object_Renamed, System.String method) : 
-                    base(object_Renamed, method, "()V")
+                    base(object_Renamed, method, "(Ljava/lang/String;)V")
             {
             }
             /// <summary>
@@ -50,10 +50,8 @@ namespace com.renvonix.engineering.ui
             [JavaFlags(32769)]
             public override System.Delegate createDelegateHelper(Object object_Renamed, System.String method)
             {
-                // Resolves the generated helper delegate type by name from this class's assembly,
-                // so renaming SetTextMethod or its nesting breaks the lookup.
-                DimensionStylesPage.SetTextMethod enclosingInstance = this;
-                System.Type assembly = enclosingInstance.GetType().Assembly.GetType("com.renvonix.engineering.ui.DimensionStylesPage+SetTextMethod+_$SetTextMethod$_Helper");
+                // The method is bound to the nested one-string delegate type TextHandler.
+                System.Type assembly = typeof(TextHandler);
                 object target = object_Renamed;
                 string methodName = method;
                 // A null method name raises a Java NullPointerException before the delegate is
