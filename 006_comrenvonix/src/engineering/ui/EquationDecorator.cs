@@ -245,9 +245,13 @@ namespace com.renvonix.engineering.ui
 			} 
 			catch (Exception) 
 			{
-				// If getEquationPreprocessor itself throws, prepro is still null here and these
-				// checks would throw in turn.
-				if (!prepro.isDimensionalityValid()) 
+				// If getEquationPreprocessor itself throws, prepro is still null here and the
+				// box is marked with the unknown error.
+				if (prepro == null) 
+				{
+					buddy.setInvalid(LString.getLocalizedString("RENVONIX_UNKNOWN_ERROR"));
+				} 
+				else if (!prepro.isDimensionalityValid()) 
 				{
 					buddy.setInvalid(LString.getLocalizedString("RENVONIX_DIMENSIONA_ERROR"));
 				} 
