@@ -1380,7 +1380,6 @@ namespace com.renvonix.engineering.ui
 							// exportEquation.
 							continue;
 						}
-						presenter.insertRow(new InsertStripEvent(equationGrid.getRowCount()));
 						if (string.CompareOrdinal(equation.ToLower(), UNAVAILABLE.ToLower()) == 0)
 						{
 							equation = null;
@@ -1440,6 +1439,11 @@ namespace com.renvonix.engineering.ui
 						thisPage.submitEquation(param, newEquation);
 					}
 					submitComment(param, comment);
+					// A row is added only if the imported parameter passes the current view filter.
+					if (presenter.canPresentParameter(param))
+					{
+						presenter.insertRow(new InsertStripEvent(equationGrid.getRowCount()));
+					}
 				}
 			}
 			catch (System.Exception e)
