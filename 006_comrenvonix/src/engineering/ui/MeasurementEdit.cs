@@ -609,8 +609,10 @@ namespace com.renvonix.engineering.ui
         //
         private void formatEditorText()
         {
-            if (value is string) 
+            if (value is string) {
              editor.setText((string)value);
+             return;
+            }
 
             if(getShowFormatted() && !invalidEquationEntered) {
                 double doubleValue = getDoubleValue();
