@@ -88,9 +88,9 @@ namespace com.renvonix.home.app {
 
     public override void onPaint(com.ms.wfc.ui.PaintEvent e) {
       com.ms.wfc.ui.Rectangle clipRect = e.clipRect;
-      // Width and height are taken as clip right and bottom minus the origin, so source and
-      // destination are the same region of the watermark and it lines up with the page.
-      com.ms.wfc.ui.Rectangle bounds = new com.ms.wfc.ui.Rectangle(clipRect.x, clipRect.y, clipRect.width - clipRect.x, clipRect.height - clipRect.y);
+      // Width and height are taken straight from the clip, so source and destination are the
+      // same region of the watermark and it lines up with the page.
+      com.ms.wfc.ui.Rectangle bounds = new com.ms.wfc.ui.Rectangle(clipRect.x, clipRect.y, clipRect.width, clipRect.height);
       e.graphics.drawImage((Image) this.watermarkBmp, bounds, bounds, false);
 
       // The hint is drawn into a white-filled bitmap with white as the transparent color, so only
@@ -122,7 +122,7 @@ namespace com.renvonix.home.app {
       com.ms.wfc.ui.Point size = button.getSize();
       com.ms.wfc.ui.Rectangle sourceBnds = new com.ms.wfc.ui.Rectangle(0, 0, size.x, size.y);
       com.ms.wfc.ui.Rectangle bnds = new com.ms.wfc.ui.Rectangle(location.x, location.y, size.x, size.y);
-      e.graphics.drawImage((Image) this.watermarkBmp, bnds, sourceBnds, false);
+      e.graphics.drawImage((Image) this.watermarkBmp, sourceBnds, bnds, false);
     }
 
     private void onPageBackgroundPaint(object sender, com.ms.wfc.ui.PaintEvent @event) {
