@@ -249,8 +249,8 @@ namespace com.renvonix.printing
 				if (ps == null)
 				{
 					fields |= c.DM_PAPERWIDTH | c.DM_PAPERLENGTH;
-					com.ms.dll.DllLib.write2(pDevMode, com.ms.dll.DllLib.offsetOf(Class.FromType(typeof(com.ms.win32.DEVMODE)), "dmPaperWidth"), (short)com.ms.vjsharp.util.Utilities.doubleToInt(printExtents.getWidth() * 10.0));
-					com.ms.dll.DllLib.write2(pDevMode, com.ms.dll.DllLib.offsetOf(Class.FromType(typeof(com.ms.win32.DEVMODE)), "dmPaperLength"), (short)com.ms.vjsharp.util.Utilities.doubleToInt(printExtents.getHeight() * 10.0));
+					com.ms.dll.DllLib.write2(pDevMode, com.ms.dll.DllLib.offsetOf(Class.FromType(typeof(com.ms.win32.DEVMODE)), "dmPaperWidth"), (short)com.ms.vjsharp.util.Utilities.doubleToInt(System.Math.Min(printExtents.getWidth(), printExtents.getHeight()) * 10.0));
+					com.ms.dll.DllLib.write2(pDevMode, com.ms.dll.DllLib.offsetOf(Class.FromType(typeof(com.ms.win32.DEVMODE)), "dmPaperLength"), (short)com.ms.vjsharp.util.Utilities.doubleToInt(System.Math.Max(printExtents.getWidth(), printExtents.getHeight()) * 10.0));
 				}
 				else
 				{
