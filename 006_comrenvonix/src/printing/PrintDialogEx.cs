@@ -44,8 +44,8 @@ namespace com.renvonix.printing
 
 		/// <summary>
 		/// Shows the dialog and returns PD_RESULT_PRINT when the user prints; on print it also
-		/// stores the printer DC. Any other action, including cancel, is reported as
-		/// PD_RESULT_APPLY. A failing HRESULT throws.
+		/// stores the printer DC. Cancel is reported as PD_RESULT_CANCEL, and any other action
+		/// as PD_RESULT_APPLY. A failing HRESULT throws.
 		/// </summary>
 		public virtual int showDialog(com.ms.wfc.ui.Form parent, string templateName, bool largeTemplate, ExtentUV printExtents, int pageCount, bool collate, IPrintDialogCallback callback)
 		{
@@ -114,6 +114,8 @@ namespace com.renvonix.printing
 					com.ms.dll.DllLib.propagateStructFields(pdex, true);
 					printerDC = pdex.hDC.ToInt32();
 					return PD_RESULT_PRINT;
+				case PD_RESULT_CANCEL:
+					return PD_RESULT_CANCEL;
 				default:
 					return PD_RESULT_APPLY;
 			}
