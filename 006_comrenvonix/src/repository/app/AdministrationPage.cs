@@ -349,7 +349,7 @@ namespace com.renvonix.repository.app
 		{
 			if (getInvokeRequired())
 			{
-				new MethodInvoker(this, "updateUI");
+				invokeAsync(new MethodInvoker(this, "updateUI"));
 				return;
 			}
 
