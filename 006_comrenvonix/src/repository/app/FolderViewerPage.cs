@@ -94,8 +94,9 @@ namespace com.renvonix.repository.app
             }
             catch (Exception e)
             {
-                // The error is reported to the user, but the method still returns true.
+                // The error is reported to the user and the dialog stays open.
                 ApplicationContext.report(com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e));
+                return false;
             }
 
             return true;
