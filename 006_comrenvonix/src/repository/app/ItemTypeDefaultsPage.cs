@@ -17,7 +17,7 @@ namespace com.renvonix.repository.app
 	public partial class ItemTypeDefaultsPage : StandardPage
 	{
 		private FlatLabel label;
-		private static AdvancedSecurityMediator mediator;
+		private AdvancedSecurityMediator mediator;
 		/// <summary>
 		/// Shared comparator that orders rights by mask bit. It is used wherever rights are listed
 		/// so that row indexes agree across methods.
@@ -37,9 +37,8 @@ namespace com.renvonix.repository.app
 		public ItemTypeDefaultsPage(AdvancedSecurityMediator mediator)
 		{
 			setLocalizationMode(2);
-			// The mediator is static, so constructing another page replaces the one that every
-			// instance uses.
-			ItemTypeDefaultsPage.mediator = mediator;
+			// Each page keeps its own mediator, so each dialog is told about its own changes.
+			this.mediator = mediator;
 			principals = mediator.getPrincipals();
 			policy = mediator.getSecureObjectPolicy();
 			// The controls must exist before the principal list is filled and the rights rows are
@@ -243,6 +242,7 @@ namespace com.renvonix.repository.app
 						}
 
 						objPolicy.setDefaultUserAccessMask(acc);
+						policy.setDefaultChildPolicy(objPolicy);
 					}
 				}
 
