@@ -165,7 +165,9 @@ public class MoveChangeItem : RepositoryChangeItem {
 				// arg1 must be a WeakReference to the browser. The change is moved from the undo
 				// stack to the redo stack there.
 				RepositoryBrowser browser = (RepositoryBrowser) ((com.ms.vm.WeakReference) arg1).getReferent();
-				browser.getChangeContext().moveCurrentUndoToRedoStack();
+				if (browser != null) {
+					browser.getChangeContext().moveCurrentUndoToRedoStack();
+				}
 				return null;
 			}
 			
@@ -180,7 +182,9 @@ public class MoveChangeItem : RepositoryChangeItem {
 			public virtual Object execute(Object arg1, Object arg2) {
 				// arg1 must be a WeakReference to the browser whose change transaction is closed.
 				RepositoryBrowser browser = (RepositoryBrowser) ((com.ms.vm.WeakReference) arg1).getReferent();
-				browser.getChangeContext().closeTransaction();
+				if (browser != null) {
+					browser.getChangeContext().closeTransaction();
+				}
 				return null;
 			}
 			
