@@ -76,6 +76,16 @@ namespace com.renvonix.repository.app
 			updateFormAfterItemCheck();
 		}
 
+		private void onCustomPropertyListMouseUp(object source, com.ms.wfc.ui.MouseEvent e)
+		{
+			updateFormAfterItemCheck();
+		}
+
+		private void onCustomPropertyListKeyUp(object source, com.ms.wfc.ui.KeyEvent e)
+		{
+			updateFormAfterItemCheck();
+		}
+
 		private void onSelectAllClicked(object source, com.ms.wfc.core.Event e)
 		{
 			selectOrDeselectAllProperties(true);
@@ -289,10 +299,12 @@ namespace com.renvonix.repository.app
 			customPropertiesCheckList.setSorted(false);
 			customPropertiesCheckList.setTabStop(true);
 			customPropertiesCheckList.setTabIndex(0);
-			// Bound to the selected-index change rather than an item-check event. Because
-			// check-on-click is on, a click both selects and toggles, so the button states follow
-			// the click.
+			// Bound to the selected-index change rather than an item-check event. Mouse-up and
+			// key-up are also bound, because clicking the selected item or toggling by keyboard
+			// changes a check without changing the selection.
 			customPropertiesCheckList.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onCustomPropertyItemChecked"));
+			customPropertiesCheckList.addOnMouseUp(new com.ms.wfc.ui.MouseEventHandler(this, "onCustomPropertyListMouseUp"));
+			customPropertiesCheckList.addOnKeyUp(new com.ms.wfc.ui.KeyEventHandler(this, "onCustomPropertyListKeyUp"));
 			selectAllButton.setControlID("selectAllButton");
 			selectAllButton.setText(com.renvonix.executive.locale.LString.getLocalizedString("DLG_RepositoryAddCustomPropertiesPage_SelectAll"));
 			selectAllButton.setEnabled(true);
