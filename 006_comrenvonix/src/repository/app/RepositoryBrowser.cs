@@ -467,11 +467,14 @@ namespace com.renvonix.repository.app
 		/// </param>
 		public override void onClosing(com.ms.wfc.core.CancelEvent @event)
 		{
-			// The viewers are disposed after the base handler, whether or not the base cancelled
-			// the close through the event.
+			// The viewers are disposed after the base handler, unless the base cancelled the close
+			// through the event.
 			base.onClosing(@event);
-			folderViewer.dispose();
-			itemViewer.dispose();
+			if (!@event.cancel)
+			{
+				folderViewer.dispose();
+				itemViewer.dispose();
+			}
 		}
 		/// <summary>
 		/// Callback method that will be called by the system when the window is created.
