@@ -588,9 +588,11 @@ namespace com.renvonix.repository.app
                                 continue;
                             }
                         }
-                        catch (Exception) 
+                        catch (Exception ex2) 
                         {
-                            java.lang.System.@out.println();
+                            Throwable e2 = ThrowableWrapper.wrapThrowable(ex2);
+                            ApplicationContext.report(e2);
+                            continue;
                         }
                         try 
                         {
