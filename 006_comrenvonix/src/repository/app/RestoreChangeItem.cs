@@ -116,8 +116,8 @@ namespace com.renvonix.repository.app
 
 		public override System.Object implementUnapply()
 		{
-			// Restored items are moved back into the Recycle Bin. Folders are only added to it
-			// here and are not removed from their restored location.
+			// Restored items are moved back into the Recycle Bin. The returned folders carry their
+			// Recycle Bin reference, so each is removed from its original location first.
 			Thumbnail[] thumbnails = (Thumbnail[])repository.undo(userContext, browserID, getTransactionID());
 			foreach (Thumbnail thumbnail in thumbnails)
 			{
@@ -130,6 +130,7 @@ namespace com.renvonix.repository.app
 				else if (thumbnail is FolderThumbnail)
 				{					
 					FolderThumbnail folderThumbnail = (FolderThumbnail)thumbnail;
+					repositoryContext.removeFolder(((RecycledFolderThumbnail)folderThumbnail).getOriginalLocation());
 					repositoryContext.addCopiedFolder(recycleBinReference, folderThumbnail);
 				}				
 			}
