@@ -196,21 +196,21 @@ namespace com.renvonix.repository.app
 		}
 		
 		//============================================
-		/// <summary> Get the publishing policy based on the 
-		/// values in the principal list.
+		/// <summary> Get a publishing policy holding every principal
+		/// of the current policy, including those the list's filters hide.
 		/// </summary>
-		private PublishingPolicy getPolicyFromList()
+		private PublishingPolicy getPolicyOfAllPrincipals()
 		{
 			// The current user becomes the owner of the new policy.
 			BoundUser userSender = ClientContext.getSingleton().getUserContext().getUser();
 			PublishingPolicy newPolicy = new PublishingPolicy(userSender);
 			
-			// Only the items shown in the list go into the policy; principals of a kind filtered
-			// out by the checkboxes are left out.
-			ListItem[] listItems = principalList.getItems();
-			for (int i = 0; i < listItems.Length; ++i)
+			// The share-with-all choice stays on this page, so this policy does not offer it to
+			// the dialog.
+			foreach (com.fenvovio.jgl.Sequence principals in new com.fenvovio.jgl.Sequence[] { currentPolicy.getUsers(), currentPolicy.getTeamNames(), currentPolicy.getRoles() })
+			for (java.util.Enumeration enumeration = principals.elements(); enumeration.hasMoreElements(); )
 			{
-				object target = ((PrincipalListItem) listItems[i]).getTarget();
+				object target = enumeration.nextElement();
 				
 				if (target is BoundUser)
 				{
@@ -302,9 +302,8 @@ namespace com.renvonix.repository.app
 			ClientShell cmdShell = (ClientShell) browser.getCommandShell();
             UserCommandBinder binder = new UserCommandBinder(cmdShell, new System.String[] { "GET_USER_INFO" });
 			
-			// The dialog receives a policy built from the visible list, so it shows only the
-			// principals that pass the current filters.
-			PublishingDialog pubDlg = new PublishingDialog(browser, getPolicyFromList(), LString.getLocalizedString("Add_Remove_Principals"), binder);
+			// The dialog receives every principal of the current policy, whatever the filters.
+			PublishingDialog pubDlg = new PublishingDialog(browser, getPolicyOfAllPrincipals(), LString.getLocalizedString("Add_Remove_Principals"), binder);
 			pubDlg.setBaseHelpID("Add_Remove_Principals");
 			// A result of 1 means the dialog was accepted. Any other result leaves the policy and
 			// the dirty flag unchanged.
