@@ -152,7 +152,7 @@ namespace com.renvonix.repository.ui
 		{
 			int selectedIndex = objectTypeList.getSelectedIndex();
 			
-			if (selectedIndex != - 1)
+			if (selectedIndex != - 1 && !loadingSelection)
 			{
 				// CacheSettings is replaced rather than changed, so the whole entry is built from
 				// the current control states.
@@ -164,13 +164,16 @@ namespace com.renvonix.repository.ui
 
 		/// <summary>
 		/// Loads the selected type's entry into the controls; with no selection every box is
-		/// cleared. The setChecked calls raise onChange, which writes the partially loaded controls
-		/// back into the same slot, so the order of these lines matters.
+		/// cleared. The setChecked calls raise onChange, which does not write the partially loaded
+		/// controls back into the slot while loading is in progress.
 		/// </summary>
 		private void  onSelectedObjectChange(Object sender, Event e)
 		{
 			int selectedIndex = objectTypeList.getSelectedIndex();
 
+			loadingSelection = true;
+			try
+			{
 			enableCheck.setChecked(selectedIndex != - 1 && objectCacheSettings[selectedIndex].isCachingEnabled);
 			mostRecentRadio.setChecked(selectedIndex != - 1 && objectCacheSettings[selectedIndex].latestVersionOnly);
 			// The two radios are set from the same flag so exactly one of them is checked when a
@@ -178,6 +181,11 @@ namespace com.renvonix.repository.ui
 			entireHistoryRadio.setChecked(selectedIndex != - 1 && !objectCacheSettings[selectedIndex].latestVersionOnly);
 			constituentsCheck.setChecked(selectedIndex != - 1 && objectCacheSettings[selectedIndex].cacheConstituents);
 			highPriorityCheck.setChecked(selectedIndex != - 1 && objectCacheSettings[selectedIndex].highPriority);
+			}
+			finally
+			{
+				loadingSelection = false;
+			}
 
 			updateControls();
 		}
@@ -297,6 +305,7 @@ namespace com.renvonix.repository.ui
 		/// </summary>
 		private readonly String folderReference;
 		private CacheSettings[] objectCacheSettings;
+		private bool loadingSelection = false;
 		//{{DECLARE_CONTROLS
 		[com.ms.vjsharp.cor.JavaFlags(0)] public Container components = new Container();
 		[com.ms.vjsharp.cor.JavaFlags(0)] public FlatLabel folderLabel = new FlatLabel();
