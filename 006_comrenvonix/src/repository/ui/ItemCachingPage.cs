@@ -101,16 +101,17 @@ namespace com.renvonix.repository.ui
 			folderEdit.setText( parser.getFolderReferenceForDisplay() );
 			itemEdit.setText( parser.getItemName() );
 
-			enableCheck.setChecked( cacheItemSettings
+			CacheItemSettings settings = cacheItemSettings;
+			enableCheck.setChecked( settings
 					.cacheSettings.isCachingEnabled );
-			mostRecentRadio.setChecked( cacheItemSettings
+			mostRecentRadio.setChecked( settings
 					.cacheSettings.latestVersionOnly );
 			// The two radios are set as exact opposites, so exactly one is checked after loading.
-			entireHistoryRadio.setChecked( ! cacheItemSettings
+			entireHistoryRadio.setChecked( ! settings
 					.cacheSettings.latestVersionOnly );
-			constituentsCheck.setChecked( cacheItemSettings
+			constituentsCheck.setChecked( settings
 					.cacheSettings.cacheConstituents );
-			highPriorityCheck.setChecked( cacheItemSettings
+			highPriorityCheck.setChecked( settings
 					.cacheSettings.highPriority);
 
 			// The reason label shows only when caching is switched off but the item is already in
