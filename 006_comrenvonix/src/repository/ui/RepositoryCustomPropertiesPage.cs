@@ -97,6 +97,11 @@ namespace com.renvonix.repository.ui {
                 this.dialog.checkOk();
             }
         }
+        private void onPropertyKeyUp(System.Object source, com.ms.wfc.ui.KeyEvent e) {
+            if (this.dialog != null) {
+                this.dialog.checkOk();
+            }
+        }
         private void initForm() {
             this.setSize(new com.ms.wfc.ui.Point(180, 170));
             this.setText(LString.getLocalizedString("DLG_RepositoryCustomProperties_Title"));
@@ -113,14 +118,16 @@ namespace com.renvonix.repository.ui {
             this.customPropertiesList.setSize(new com.ms.wfc.ui.Point(140, 150));
             this.customPropertiesList.setEnabled(true);
             this.customPropertiesList.setVisible(true);
-            // With check-on-click, one click both selects and toggles an item, so the
-            // selection-change event also fires for checkbox changes.
+            // With check-on-click, one click both selects and toggles an item; toggles that do not
+            // change the selection (re-clicks, keyboard) are caught by the click and key-up events.
             this.customPropertiesList.setCheckOnClick(true);
             this.customPropertiesList.setThreeDCheckBoxes(true);
 
             // The handler is bound by method name; renaming onPropertyChecked breaks this binding
             // without a compile error.
             this.customPropertiesList.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onPropertyChecked"));
+            this.customPropertiesList.addOnClick(new com.ms.wfc.core.EventHandler(this, "onPropertyChecked"));
+            this.customPropertiesList.addOnKeyUp(new com.ms.wfc.ui.KeyEventHandler(this, "onPropertyKeyUp"));
 
             setNewControls(new com.ms.wfc.ui.Control[] { 
                                                             this.customPropertiesLabel,
