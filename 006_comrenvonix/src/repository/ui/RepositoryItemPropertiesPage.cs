@@ -467,8 +467,8 @@ namespace com.renvonix.repository.ui
                     }
                     else if(strValue == null || StringImpl.length(strValue) == 0)
                     {
-                        // Clearing a value that had text is not recorded as a change here.
-                        atLeastOnePropertyChanged = false ;
+                        // Clearing a value that had text is a change.
+                        atLeastOnePropertyChanged = true ;
                     }
                     else
                     {
