@@ -370,7 +370,7 @@ namespace com.renvonix.repository.ui
             // we don't have to do this strange dance now as we know the browser that the search came from
             // so we can figure out where the search came from with no doubt and only give the result back to that
             // but we still have to report the search back to all repositories..
-            RepositoryBrowser browser = folderViewer.getBrowser();
+            RepositoryBrowser browser = (folderViewer != null?folderViewer.getBrowser():null);
             // searchTypeSequence is passed as null.
             com.fenvovio.jgl.Sequence sequence = null;
             com.fenvovio.jgl.Sequence searchTypeSequence = null;
