@@ -163,12 +163,15 @@ namespace com.renvonix.tutorial.ui
 								root.setText(root.getAdapter().getText());
 							}
 							treeView.updateAdaptedRoot();
-							treeView.endUpdate();
 						}
 						catch (System.Exception t)
 						{
 							java.lang.Throwable ex = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(t);
 							ex.printStackTrace();
+						}
+						finally
+						{
+							treeView.endUpdate();
 						}
 					}
 				}
@@ -376,7 +379,10 @@ namespace com.renvonix.tutorial.ui
 		
 		private void  onTreeViewLostFocus(object source, Event event_Renamed)
 		{
-			treeSelectCallback.onTreeSelect();
+			if (treeSelectCallback != null)
+			{
+				treeSelectCallback.onTreeSelect();
+			}
 		}
 		
 		private void  onTreeViewKeyDown(object sender, KeyEvent event_Renamed)
