@@ -132,7 +132,7 @@ namespace com.renvonix.ui
 			// if there are no descendants in the data model, then remove any child
 			// nodes from this tree node.
 
-			if (!adapter.hasDescendants((AdaptedTreeNode) (this.getParent())))
+			if (!adapter.hasDescendants(this.getParent() as AdaptedTreeNode))
 			{
 				// The parent passed to hasDescendants may be null for a root node or a non-adapted
 				// node, because the cast of getParent() yields null for a null parent.
@@ -226,11 +226,11 @@ namespace com.renvonix.ui
 				// from the data model (the names of the new source object and adapter
 				// may be different from the original)
 
-				java.util.Enumeration descendantArray = descendantAdapters.elements();
+				java.util.Enumeration descendantArray = (descendantAdapters != null) ? descendantAdapters.elements() : null;
 				nodes = getNodes();
 
 				// This assumes the enumeration yields exactly nodes.Length elements. A null
-				// descendant container with zero nodes still reaches elements() here.
+				// descendant container leaves zero nodes, so the loop does not run.
 				for (int i = nodes.Length, j = 0; j < i; j++)
 				{
 					ITreeAdapter newChildAdapter = (ITreeAdapter) (descendantArray.nextElement());
