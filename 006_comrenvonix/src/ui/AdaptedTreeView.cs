@@ -297,9 +297,9 @@ namespace com.renvonix.ui
 			if (!getInvokeRequired())
 			{
 				beginUpdate();
-				// This throws if no roots have been set yet, or after onDestroyHandle clears
+				// No roots are traversed if none have been set yet, or after onDestroyHandle clears
 				// rootNodes.
-				java.util.Enumeration children = rootNodes.elements();
+				java.util.Enumeration children = (rootNodes == null) ? new com.fenvovio.jgl.Array().elements() : rootNodes.elements();
 				while (children.hasMoreElements())
 				{
 					AdaptedTreeNode child = (AdaptedTreeNode)(children.nextElement());
