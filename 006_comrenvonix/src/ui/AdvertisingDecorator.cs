@@ -91,10 +91,10 @@ namespace com.renvonix.ui
                 if (url != null && url.Length > 0)
                 {
                     this.loadAdURL(url);
-                    this.adControl.setVisible(true);
+                    this.threadBroker.execute((object)this.adControl, new com.renvonix.ui.AdvertisingDecorator.SetVisibleFunction(this, true), (object)null, (object)null);
                 }
                 else
-                    this.adControl.setVisible(false);
+                    this.threadBroker.execute((object)this.adControl, new com.renvonix.ui.AdvertisingDecorator.SetVisibleFunction(this, false), (object)null, (object)null);
         }
 
         /// <summary>
@@ -283,6 +283,24 @@ namespace com.renvonix.ui
             {
                 this.owner = owner;
                 this.url = url;
+            }
+        }
+
+        private class SetVisibleFunction : com.fenvovio.jgl.BinaryFunction
+        {
+            private AdvertisingDecorator owner;
+            private bool visible;
+
+            public virtual object execute(object dummy1, object dummy2)
+            {
+                this.owner.adControl.setVisible(this.visible);
+                return null;
+            }
+
+            public SetVisibleFunction(AdvertisingDecorator owner, bool visible)
+            {
+                this.owner = owner;
+                this.visible = visible;
             }
         }
 
