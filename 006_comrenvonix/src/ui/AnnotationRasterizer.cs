@@ -153,6 +153,7 @@ namespace com.renvonix.ui
                 graphics.setOpaque(false);
                 graphics.setCoordinateSystem(2);//2 is the proper value for Cad stuff
 
+                rtfToMetafile = null;
                 // Text is drawn before figures. Only a FinishAnnotation can request flipped text.
                 drawText(graphics, annotation.getTextObjects(), textColor, forceTextToPenColor, annotation is FinishAnnotation && ((FinishAnnotation)annotation).getFlipText(), false);
                 drawFigure(graphics, shoulderPtLength, annotation.getFigure());
@@ -168,10 +169,10 @@ namespace com.renvonix.ui
                 }
 
                 //Rotate image returned if rotation is non-zero (finish annotation case used to rotate its text)
-                if (!AngleUV.ZERO.Equals(rotationAngle))
+                if (!AngleUV.ZERO.Equals(rotationAngle) && rtfToMetafile != null)
                 {
-                    // Uses the RtfToMetafile left over from the last rich-text draw. If no rich
-                    // text has been drawn yet it is still null, and this call throws.
+                    // Uses the RtfToMetafile from this annotation's last rich-text draw; rotation
+                    // is skipped when this annotation drew no rich text.
                     Point textSize = rtfToMetafile.getSize(metafile, true);
                     textSize = new Point((int)(textSize.x * PIXEL_TO_POINT_RATIO), (int)(textSize.y * PIXEL_TO_POINT_RATIO));
                     PointUV textCenter = new PointUV(textSize.x / 2.0, textSize.y / 2.0);
