@@ -515,11 +515,20 @@ namespace com.renvonix.ui
 		/// </summary>
 		public override void dispose()
 		{
-			edgePreviewFrame.releaseAllMeshes();
-			edgePreviewFrame.remove();
-			facePreviewFrame.releaseAllMeshes();
-			facePreviewFrame.remove();
-			rootPreviewFrame.remove();
+			if (edgePreviewFrame != null)
+			{
+				edgePreviewFrame.releaseAllMeshes();
+				edgePreviewFrame.remove();
+			}
+			if (facePreviewFrame != null)
+			{
+				facePreviewFrame.releaseAllMeshes();
+				facePreviewFrame.remove();
+			}
+			if (rootPreviewFrame != null)
+			{
+				rootPreviewFrame.remove();
+			}
 			base.dispose();
 			this.components.dispose();
 		} //dispose
