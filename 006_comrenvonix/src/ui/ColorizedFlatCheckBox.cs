@@ -285,9 +285,10 @@ namespace com.renvonix.ui {
 				checkBox.x = rectangle.x + rectangle.width - checkBox.width;
 			else if ((checkAlign & ALIGN_CENTER) != 0)
 				checkBox.x = rectangle.x + (rectangle.width - checkBox.width) / 2;
+			else
+				checkBox.x = rectangle.x;
 
-			// Vertical placement also sets checkBox.y, but drawBorder ignores it and centres
-			// vertically at x 0.
+			// Vertical placement sets checkBox.y, which drawBorder uses together with checkBox.x.
 			if ((checkAlign & ALIGN_BOTTOM) != 0)
 				checkBox.y = rectangle.y + rectangle.height - checkBox.height;
 			else if ((checkAlign & ALIGN_TOP) != 0)
@@ -353,9 +354,9 @@ namespace com.renvonix.ui {
 
 			gBackground.drawImage(CHECKBOX_BORDER, 0, 0);
 
-			// Drawn at x 0 and centred on the control height, whatever checkAlign says.
-			graphics.drawImage(background, 0, (getHeight() - checkBox.height) /2);
-			graphics.drawImage(border, 0, (getHeight() - checkBox.height) /2);
+			// Drawn at the position computed from checkAlign.
+			graphics.drawImage(border, checkBox.x, checkBox.y);
+			graphics.drawImage(background, checkBox.x, checkBox.y);
 
 			// Only the checked state draws a mark; indeterminate looks the same as unchecked.
 			if(checkState == CheckState.CHECKED) {
@@ -363,7 +364,7 @@ namespace com.renvonix.ui {
 					gCheck.drawImage(ENABLED_CHECK_SYMBOL, 0, 0);
 				else
 					gCheck.drawImage(DISABLED_CHECK_SYMBOL, 0, 0);
-				graphics.drawImage(check, 0, (getHeight() - checkBox.height) /2);
+				graphics.drawImage(check, checkBox.x, checkBox.y);
 			}
 
 			// All temporary bitmaps and graphics are released on every paint.
