@@ -295,6 +295,8 @@ namespace com.renvonix.ui {
          if (value != null) {
             com.ms.win32.SYSTEMTIME systemTime = value.toSystemTime();
             sendMessage(DTM_SETSYSTEMTIME, GDT_VALID, systemTime);
+         } else if (!validTime && getShowNone()) {
+            sendMessage(DTM_SETSYSTEMTIME, GDT_NONE, (com.ms.win32.SYSTEMTIME)null);
          }
          updateUpDown();
          setAllControlColors();
@@ -852,16 +854,17 @@ namespace com.renvonix.ui {
                }
             }
             value = time;
+            if (time == null) {
+               // After this, getValue returns null instead of a fresh Time, which matches the
+               // "none" state of the checkbox.
+               validTime = false;
+            }
             if (getHandleCreated()) {
                int flag = GDT_NONE;
                com.ms.win32.SYSTEMTIME systemTime = null;
                if (time != null) {
                   flag = GDT_VALID;
                   systemTime = time.toSystemTime();
-               } else {
-                  // After this, getValue returns null instead of a fresh Time, which matches the
-                  // "none" state of the checkbox.
-                  validTime = false;
                }
                sendMessage(DTM_SETSYSTEMTIME, flag, systemTime);
             }
