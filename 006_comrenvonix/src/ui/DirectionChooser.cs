@@ -320,7 +320,7 @@ public class DirectionChooser
 	/// </summary>
 	public virtual void  processZoom()
 	{
-		if (currentState == STATE_VISIBLE)
+		if (currentState == STATE_VISIBLE && triadScaleFrame != null)
 		{
 			double triadScale = getTriadScale();
 			TransformXYZ triadTransform = TransformXYZ.newScale(triadScale);
@@ -409,6 +409,8 @@ public class DirectionChooser
 		// projected onto the axis, so the triad origin always lies on the axis near where the user
 		// clicked.
 		PointXYZ selPoint = vectorPlane.getRayIntersectXYZ(selectRay);
+		if (selPoint == null)
+			return false;
 
 		//The axis.Y is the up arrow: y = arrow.end.y.
 		//The axis.X is the crossproduct of
@@ -622,6 +624,11 @@ public class DirectionChooser
 	private void  displayTriad()
 	{
 		GeometryCanvas canvas = listener.getActiveCanvas();
+		if (triadFrame == null)
+		{
+			currentState = STATE_VISIBLE;
+			return;
+		}
 		
 		// Frame chain: triadFrame holds the translation to the origin, triadScaleFrame the zoom
 		// scale, and the visual, highlight and rollover frames are its children, so all three
