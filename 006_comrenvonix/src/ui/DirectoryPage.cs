@@ -772,7 +772,7 @@ namespace com.renvonix.ui
 			DirectoryPage.BROWSEINFO bi = new DirectoryPage.BROWSEINFO();
 			System.Int32 handle = this.getHandle();
 			bi.ownerHandle = handle;
-			bi.ulFlags = (bi.ulFlags | BIF_USENEWUI | BIF_BROWSEFORCOMPUTER | BIF_SHAREABLE);
+			bi.ulFlags = (bi.ulFlags | BIF_USENEWUI | BIF_SHAREABLE);
 			DirectoryPage.ITEMIDLIST ppidl = SHBrowseForFolder(bi);
 			if (ppidl == null)
 				return ;
@@ -1215,12 +1215,13 @@ namespace com.renvonix.ui
 			while ((stackString.Trim()).Length > 0)
 			{
 				// With no separator left, LastIndexOf gives -1, so the whole remainder becomes the
-				// segment. The remainder is then left as it is, and the loop ends only once that
-				// remainder is blank.
+				// segment. The remainder is then emptied, so the loop ends after that segment.
 				int filePos = stackString.LastIndexOf("\\");
 				System.String tStr = stackString.Substring(filePos + 1);
 				if (filePos != - 1)
 					stackString = stackString.Substring(0, (filePos) - (0));
+				else
+					stackString = "";
 				stack_.push(tStr);
 				// A doubled separator is collapsed here, so an empty segment is not pushed for it.
 				if (stackString.EndsWith("\\"))
