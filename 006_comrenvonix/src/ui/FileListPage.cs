@@ -162,8 +162,8 @@ namespace com.renvonix.ui
       fileList.beginUpdate();
       try
       {
-        // This is set before enumeration, so a folder whose listing failed part-way still counts
-        // as loaded and is skipped by line 141 next time.
+        // This is set before enumeration and cleared again if the listing fails part-way, so
+        // that folder is read again next time.
         currentPath = inputPath;
         string _searchPath = File.combine(inputPath, fileFilter);
 
@@ -200,7 +200,10 @@ namespace com.renvonix.ui
         }
       }
       catch (com.ms.wfc.io.WinIOException e)
-      {}
+      {
+        currentPath = null;
+        ApplicationContext.getSingleton().getProblemReporter().report(e);
+      }
       finally
       {
         fileList.endUpdate();
