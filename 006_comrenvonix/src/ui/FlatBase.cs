@@ -498,6 +498,7 @@ namespace com.renvonix.ui
 				Bitmap bitmap = new Bitmap(image.getSize().x, image.getSize().y);
 				Graphics bitmapGraphics = bitmap.getGraphics();
 				bitmapGraphics.drawImage(image, 0, 0);
+				bitmapGraphics.dispose();
 				bitmap.setTransparent(true);
 				if (image is Bitmap)
 				{
