@@ -89,6 +89,7 @@ namespace com.renvonix.ui
         [JavaFlags(4)]
         public override void onKeyPress(KeyPressEvent @event)
         {
+            base.onKeyPress(@event);
             // Swallows the Tab, Escape and Enter characters when capture is on, so no character is
             // inserted for them.
             if (this.processInputKey && isProcessInputKey(@event.keyChar))
