@@ -124,7 +124,7 @@ namespace com.renvonix.ui
         public override bool processMnemonic(char c)
         {
             if (Control.isMnemonic(c, getText()) 
-                    && canSelect())
+                    && getEnabled() && getVisible())
             {
                 Control parent = getParent();
                 if (parent != null) 
