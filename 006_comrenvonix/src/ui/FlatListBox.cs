@@ -204,7 +204,7 @@ namespace com.renvonix.ui
 
 				// A new item index is checked once; moving again over the same index resets
 				// lastIndex to -1, so the next move checks it again.
-				if (i != lastIndex)
+				if (i >= 0 && i != lastIndex)
 				{
 					displayRect = rectToScreen(getItemRect(i));
 
