@@ -244,7 +244,7 @@ public class ClassInfo : RichEdit.ClassInfo
             {
                 pvObject.dwEffects |= 2;
             }
-            this.sendMessage(0x444, 4, pvObject);
+            this.sendMessage(0x444, 1, pvObject);
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ public class ClassInfo : RichEdit.ClassInfo
             pvObject.cbSize = SIZE_OF_CHARFORMAT_STRUCT;
             pvObject.dwMask = -2147483648;
             pvObject.yHeight = (int) (Utilities.floatToInt(newSizeInPoints) * 20);
-            this.sendMessage(0x444, 4, pvObject);
+            this.sendMessage(0x444, 1, pvObject);
         }
     
 
