@@ -49,8 +49,10 @@ namespace com.renvonix.ui
 			page.setLocation(systemBorder.x, systemBorder.y);
 			pageSocket.add(page);
 			pageSocket.setVisible(true);
-			// The socket takes the page's size; the page stays at its own fixed size.
+			// The client area, and so the fill-docked socket, takes the page's size plus its inset;
+			// the page stays at its own fixed size.
 			pageSocket.setSize(page.getSize());
+			this.setClientSize(page.getSize().x + 2 * systemBorder.x, page.getSize().y + 2 * systemBorder.y);
 			this.setBackColor(DIALOG_BACKGROUND);
 			this.setText(page.getText());
 		}
