@@ -51,7 +51,7 @@ namespace com.renvonix.ui
             // A HandlePanel equals another with equal contents, and also equals the bare contents
             // object itself.
             return candidate is HandlePanel
-                ? ((HandlePanel)candidate).contents.Equals(contents)
+                ? object.Equals(((HandlePanel)candidate).contents, contents)
                 : (candidate == null || !candidate.Equals(contents)
                     ? false
                     : true);
@@ -174,9 +174,9 @@ namespace com.renvonix.ui
             
             graphics.setTextColor(CAPTION_TEXT_COLOR);
             graphics.setFont(CAPTION_FONT);
-            // Requires contents to be set; the caption text comes from the hosted control and not
-            // from this panel.
-            graphics.drawString(contents.getText(), clientRect.x, clientRect.y);
+            // With no contents the caption is empty; the caption text comes from the hosted control
+            // and not from this panel.
+            graphics.drawString(contents == null ? "" : contents.getText(), clientRect.x, clientRect.y);
 
             // The original pen and brush are put back because the Graphics object belongs to the
             // paint event.
