@@ -295,8 +295,9 @@ namespace com.renvonix.ui
 						lowerPatternIterator--;
 						upperPatternIterator++;
 					} else {
-						upperPatternIterator++;
-						lowerPatternIterator--;
+						int swapIterator = lowerPatternIterator;
+						lowerPatternIterator = upperPatternIterator - 1;
+						upperPatternIterator = swapIterator + 1;
 					}
 					segmentLinePattern = hatchSegment.getLinePattern();
 					if (hatchSegment.hasDashedLines())
