@@ -20,6 +20,10 @@ namespace com.renvonix.ui
 		public ImageViewer()
 		{
 			@fixed = false;
+			if (BACKGROUND_BRUSH == null)
+			{
+				BACKGROUND_BRUSH = new Brush(StyleSheet.getSingleton().getToolbarColor());
+			}
 			// The handler is subscribed per instance; dispose removes it with an equal handler.
 			Application.addOnSettingChange(new EventHandler(this, "refreshStyleSheetSettings"));
 		}
