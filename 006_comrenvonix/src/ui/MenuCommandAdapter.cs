@@ -110,8 +110,8 @@ namespace com.renvonix.ui
 		}
 		
 		/// <summary>
-		/// Searches depth-first and stops at the first required leaf; a null entry in the array
-		/// would throw here.
+		/// Searches depth-first and stops at the first required leaf; null entries are separators
+		/// and are skipped.
 		/// </summary>
 		private bool areSubMenusRequired(com.renvonix.ui.MenuCommandAdapter[] subAdapters)
 		{
@@ -121,6 +121,10 @@ namespace com.renvonix.ui
 			for (i = 0; i < subAdapters.Length; i++)
 			{
 				com.renvonix.ui.MenuCommandAdapter subAdapter = subAdapters[i];
+				if (subAdapter == null)
+				{
+					continue;
+				}
 				com.renvonix.ui.MenuCommandAdapter[] temp = subAdapter.getSubAdapters();
 				
 				if (temp != null)
