@@ -138,6 +138,7 @@ namespace com.renvonix.ui
 				{
 					RepositoryVersionReference rvr = (RepositoryVersionReference) rvrNames.Current;
 					System.String sRvrName = (System.String) rvrs.Current;
+					rvrs.MoveNext();
 					// A rejected reference shows an error message, and the remaining references
 					// are still processed.
 					if (!predicate.execute(rvr))
