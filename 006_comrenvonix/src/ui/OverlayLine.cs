@@ -77,9 +77,10 @@ namespace com.renvonix.ui
 			// are gaps.
 			bool penDown = startSegment >= 0;
 			bool finished = false;
-			// Repeats the whole pattern until the end point is reached. segmentCount keeps
-			// increasing across calls, so segments before startSegment are skipped only by that
-			// running count.
+			segmentCount = 0;
+			// Repeats the whole pattern until the end point is reached. segmentCount starts at
+			// zero on each call and keeps increasing across passes, so segments before
+			// startSegment are skipped only by that running count.
 			for (double length = 0; length < totalLength; )
 			{
 				double newLength = 0;
