@@ -151,7 +151,8 @@ namespace com.renvonix.ui
 						string topic = subPage.getHelpID();
 						// The tab's own help ID is prefixed with this page's name, so help for a
 						// tab resolves to a topic under the template selection page.
-						subPage.setHelpID("PDFTemplateSelectionPage_" + topic);
+						if (topic == null || !topic.StartsWith("PDFTemplateSelectionPage_", System.StringComparison.Ordinal))
+							subPage.setHelpID("PDFTemplateSelectionPage_" + topic);
 					}
 				}
 			}
