@@ -107,6 +107,7 @@ namespace com.renvonix.ui {
                     // Forgetting the different name here means a later switch back to the other
                     // choice starts with an empty edit box.
                     differentPDFName = null;
+                    continueDifferentPDFEdit.setText("");
                 }
             }
 
