@@ -460,10 +460,13 @@ namespace com.renvonix.ui
 					{
 						StandardTabPage standardTabPage;
 						standardTabPage =(StandardTabPage)tabPage;
-						// Each selection prepends "TextInputPage_" to the current help id, so
-						// selecting the same tab twice gives
-						// "TextInputPage_TextInputPage_TitleTabPage".
-						standardTabPage.setHelpID("TextInputPage_" + standardTabPage.getHelpID());
+						// Prepends "TextInputPage_" to the current help id unless it is already
+						// there, so selecting the same tab twice keeps "TextInputPage_TitleTabPage".
+						String helpID = standardTabPage.getHelpID();
+						if (helpID == null || !helpID.StartsWith("TextInputPage_"))
+						{
+							standardTabPage.setHelpID("TextInputPage_" + helpID);
+						}
 					}
 				}
 			}
