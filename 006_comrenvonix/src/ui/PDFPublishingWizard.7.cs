@@ -235,9 +235,8 @@ namespace com.renvonix.ui
                 if (renvonixDirectoryDialog.showDialog() == 1)
                 {
                     string renvonixDirectoryDialogPath = renvonixDirectoryDialog.getPath();
-                    // The dialog path is used as a directory prefix, so it must end in a
-                    // backslash; later code builds paths as folderPath + name + ".pdf" with no
-                    // separator of its own. An empty path returned here would throw on index -1.
+                    // The dialog path is used as a directory prefix, so it is stored ending in a
+                    // backslash. An empty path returned here would throw on index -1.
                     if (renvonixDirectoryDialogPath[renvonixDirectoryDialogPath.Length - 1] == '\\')
                     {
                         folderPath = renvonixDirectoryDialogPath;
@@ -276,7 +275,7 @@ namespace com.renvonix.ui
                 // neither, the previous value is left unchanged.
                 if (folderPath != null && folderPath.Length >  0 && pdfName != null && pdfName.Length >  0 && bo != false)
                 {
-                    dzs.pdfSaveLocation = folderPath + pdfName + ".pdf" ;
+                    dzs.pdfSaveLocation = withSeparator(folderPath) + pdfName + ".pdf" ;
                 }
                 else if (folderPath != null && folderPath.Length >  0 && bo != false)
                 {
@@ -311,14 +310,18 @@ namespace com.renvonix.ui
                 if (folderPath != null && folderPath.Length >  0)
                 {
                     // Unlike the PDF name handler, this does not check that the text is an
-                    // existing directory and appends no separator, so a typed "C:\Out" with "plan"
-                    // gives "C:\Outplan.pdf".
-                    dzs.pdfSaveLocation = folderPath + PDFFileNameEdit.getText() + ".pdf";
+                    // existing directory; a missing separator is added, so a typed "C:\Out" with
+                    // "plan" gives "C:\Out\plan.pdf".
+                    dzs.pdfSaveLocation = withSeparator(folderPath) + PDFFileNameEdit.getText() + ".pdf";
                 }
                 else
                 {
                     dzs.pdfSaveLocation = null;
                 }
+            }
+            private static string withSeparator(string path)
+            {
+                return path.EndsWith("\\") ? path : path + "\\";
             }
     	}
 	}
