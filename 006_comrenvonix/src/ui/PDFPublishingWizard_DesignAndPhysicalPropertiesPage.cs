@@ -18,11 +18,14 @@ namespace com.renvonix.ui
 				int[] checkedIndices = physicalPropetiesList.getCheckedIndices();
 				if (checkedIndices != null && checkedIndices.Length > 0)
 				{
-					// The array is allocated only when at least one item is checked, and its
-					// length equals the checked count. For example, 3 of 12 items ticked gives a
-					// length of 3. When nothing is checked, physicalPropertiesIDs is left as it
-					// was before this call.
+					// The array length equals the checked count. For example, 3 of 12 items
+					// ticked gives a length of 3. When nothing is checked, physicalPropertiesIDs
+					// is set to an empty array.
 					this.dzr.physicalPropertiesIDs = new int[checkedIndices.Length];
+				}
+				else
+				{
+					this.dzr.physicalPropertiesIDs = new int[0];
 				}
 				int idIndex = 0;
 				int index;
@@ -68,6 +71,10 @@ namespace com.renvonix.ui
 				if (designCheckedIndices != null && designCheckedIndices.Length > 0)
 				{
 					this.dzr.designPropertiesIDs = new int[designCheckedIndices.Length];
+				}
+				else
+				{
+					this.dzr.designPropertiesIDs = new int[0];
 				}
 				// The counter is reset here so that design IDs start filling from element 0 of
 				// their own array.
