@@ -1021,9 +1021,8 @@ namespace com.renvonix.ui
 			public virtual void updateValue(long current)
 			{
 				this.current = current;
-				// The minimum is reset while the maximum is still zero, so the first sample seeds
-				// it and an all-zero series keeps taking the newest value as its minimum.
-				if (this.maximum == 0 || current < this.minimum)
+				// The first sample seeds the minimum; after that it only moves down.
+				if (this.averageCount == 0 || current < this.minimum)
 				{
 					this.minimum = current;
 				}
