@@ -12,7 +12,7 @@ namespace com.renvonix.ui {
     [com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/ui/INonLocalizable;")]
     public class PlacedDialog : com.renvonix.ui.ResourceForm, com.renvonix.ui.INonLocalizable {
         /// <summary>
-        /// Divisors applied to measured client sizes before storing; at 1 the stored width equals
+        /// Divisors applied to measured sizes before storing; at 1 the stored width equals
         /// the measured width.
         /// </summary>
         private static readonly double logicalScaleX = 1d;
@@ -62,9 +62,8 @@ namespace com.renvonix.ui {
         }
         
         /// <summary>
-        /// Centres, then moves right by one width and up by one height before clamping to the
-        /// primary monitor, so the window never extends past its right or bottom edge or above or
-        /// left of zero.
+        /// Centres, then clamps to the primary monitor, so the window never extends past its right
+        /// or bottom edge or above or left of zero.
         /// </summary>
         public override void centerToScreen() {
             
@@ -73,10 +72,8 @@ namespace com.renvonix.ui {
             com.ms.wfc.ui.Point location = getLocation();
             
             com.ms.wfc.ui.Point size = getSize();
-            // Example: an 800x600 screen and a 200x100 window centred at (300,250) move to
-            // (500,150), which still fits.
-            location.x += size.x;
-            location.y -= size.y;
+            // Example: an 800x600 screen and a 200x100 window centred at (300,250) stay there,
+            // which still fits.
             
             com.ms.wfc.ui.Point screenSize = com.ms.wfc.app.SystemInformation.getPrimaryMonitorSize();
             
@@ -207,7 +204,7 @@ namespace com.renvonix.ui {
         }
         
         /// <summary>
-        /// Stores the client rectangle, while onCreateHandle restores with setSize, which sets the
+        /// Stores the outer bounds, which onCreateHandle restores with setSize, which sets the
         /// outer size.
         /// </summary>
         public override void onResize(com.ms.wfc.core.Event eventObj) {
@@ -216,7 +213,7 @@ namespace com.renvonix.ui {
             
             if (isResizable && getVisible() && ClientContext.isClassInitialized()) {
                 
-                com.ms.wfc.ui.Rectangle size = getClientRect();
+                com.ms.wfc.ui.Rectangle size = getBounds();
                 
                 DialogPosition dp = (DialogPosition)dialogSizes.get(getText());
                 
