@@ -97,8 +97,8 @@ namespace com.renvonix.ui {
         }
         
         /// <summary>
-        /// Order matters: a maximized browser skips recentring even when it has no entry or is off
-        /// screen, and goes on to the checksum test below.
+        /// Order matters: a maximized browser skips recentring when it is off screen, and goes on
+        /// to the checksum test below; one with no entry is always given a centred one.
         /// </summary>
         public virtual com.ms.wfc.ui.Point getBrowserPosition() {
             
@@ -110,7 +110,7 @@ namespace com.renvonix.ui {
             // loaded in onCreateHandle first.
             if ((browserPos==null) || (isBrowserVisibleOnScreen()==false)) {
                 
-                if (isBrowserMaximized()==false) {
+                if ((browserPos==null) || (isBrowserMaximized()==false)) {
                     
                     centerToScreen(new com.ms.wfc.ui.Point(0,0));
                     
