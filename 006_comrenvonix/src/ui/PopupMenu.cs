@@ -295,11 +295,14 @@ namespace com.renvonix.ui {
 					// cbSize has to be set before GetMenuInfo, which uses it to know the structure
 					// size.
 					mi.cbSize = DllLib.sizeOf(java.lang.Class.FromType(typeof(MENUINFO)));
+					DllLib.copy(mi, 0, _alloc_pMI1, DllLib.sizeOf(mi));
 					GetMenuInfo(hMENU1, _alloc_pMI1);
+					mi = (MENUINFO)DllLib.ptrToStruct(java.lang.Class.FromType(typeof(MENUINFO)), _alloc_pMI1);
 					// Only the submenu-propagation and background bits are set, so SetMenuInfo
 					// changes only hbrBack.
 					mi.fMask = unchecked((int)0x80000002); // MIM_APPLYTOSUBMENUS | MIM_BACKGROUND
 					mi.hbrBack = Gdi32.GetStockObject(0); // WHITE_BRUSH
+					DllLib.copy(mi, 0, _alloc_pMI1, DllLib.sizeOf(mi));
 					SetMenuInfo(hMENU1, _alloc_pMI1);
 					// The memory is freed only on the success path; an exception thrown earlier
 					// skips this line.
