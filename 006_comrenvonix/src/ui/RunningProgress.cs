@@ -175,9 +175,9 @@ namespace com.renvonix.ui
 				{
 					progressDialog.enableCancelButton(false);
 				}
-				else if (curState && !allowCancel)
+				else if (curState && allowCancel)
 				{
-					progressDialog.showCancelButton(false);
+					progressDialog.enableCancelButton(true);
 				}
                 else if (!curState)
                 {
