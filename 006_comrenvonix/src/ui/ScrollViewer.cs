@@ -198,6 +198,7 @@ namespace com.renvonix.ui
                 // Replaces all child controls, so the viewer only ever holds the one scrolled
                 // control.
                 setNewControls(new com.ms.wfc.ui.Control[] { contents });
+                this.contents = contents;
             }
         }
     }
