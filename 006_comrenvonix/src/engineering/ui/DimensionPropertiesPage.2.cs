@@ -173,8 +173,8 @@ namespace com.renvonix.engineering.ui
 		{
 			// Each small image is cut from a vertical strip in the large image: arrow icons are 45
 			// pixels tall at offsets 0, 45 and 90; dual icons 30 pixels at 0, 30, 60; spacing
-			// icons 162 pixels at 0 and 162. The rectangles here are built as (0, top, width, top
-			// + height) by these values.
+			// icons 162 pixels at 0 and 162. The rectangles here are built as (0, top, width, height)
+			// by these values.
 			Rectangle pullRectangle = new Rectangle(0,0,45,45);
 			Rectangle pasteRectangle = new Rectangle(0,0,45,45);
 		
@@ -192,7 +192,7 @@ namespace com.renvonix.engineering.ui
 			gfx = ARROW_POSITION_INSIDE.getGraphics();
 			gfx.setBackColor(Color.WHITE);
 			gfx.clearRect(pasteRectangle);
-			pullRectangle = new Rectangle(0,45,45,90);
+			pullRectangle = new Rectangle(0,45,45,45);
 			gfx.drawImage(ARROW_POSITION_LARGE_IMAGE, pullRectangle, pasteRectangle, false);
 			
 
@@ -201,7 +201,7 @@ namespace com.renvonix.engineering.ui
 			gfx = ARROW_POSITION_SMART.getGraphics();
 			gfx.setBackColor(Color.WHITE);
 			gfx.clearRect(pasteRectangle);
-			pullRectangle = new Rectangle(0,90,45,135);
+			pullRectangle = new Rectangle(0,90,45,45);
 			gfx.drawImage(ARROW_POSITION_LARGE_IMAGE, pullRectangle, pasteRectangle, false);
 			
 			pullRectangle = new Rectangle(0,0,90,30);
@@ -219,7 +219,7 @@ namespace com.renvonix.engineering.ui
 			gfx = DUAL_POSITION_BELOW.getGraphics();
 			gfx.setBackColor(Color.WHITE);
 			gfx.clearRect(pasteRectangle);
-			pullRectangle = new Rectangle(0,30,90,60);
+			pullRectangle = new Rectangle(0,30,90,30);
 			gfx.drawImage(DUAL_POSITION_LARGE_IMAGE, pullRectangle, pasteRectangle, false);
 			
 			DUAL_POSITION_ABOVE.setTransparent(true);
@@ -227,7 +227,7 @@ namespace com.renvonix.engineering.ui
 			gfx = DUAL_POSITION_ABOVE.getGraphics();
 			gfx.setBackColor(Color.WHITE);
 			gfx.clearRect(pasteRectangle);
-			pullRectangle = new Rectangle(0,60,90,90);
+			pullRectangle = new Rectangle(0,60,90,30);
 			gfx.drawImage(DUAL_POSITION_LARGE_IMAGE, pullRectangle, pasteRectangle, false);
 			
 			pullRectangle = new Rectangle(0,0,186,162);
@@ -245,7 +245,7 @@ namespace com.renvonix.engineering.ui
 			gfx = SPACING_CONTROL_DISABLE.getGraphics();
 			gfx.setBackColor(Color.WHITE);
 			gfx.clearRect(pasteRectangle);
-			pullRectangle = new Rectangle(0,162,186,324);
+			pullRectangle = new Rectangle(0,162,186,162);
 			gfx.drawImage(SPACING_CONTROL_LARGE_IMAGE, pullRectangle, pasteRectangle, false);
 
 			
