@@ -223,5 +223,37 @@ namespace tests.p006
 				page.dispose();
 			}
 		}
+
+		/// <summary>
+		/// INSERT_POINT's page (PointSpecificationPage) on a part's editor, opened on a point projected onto a plane:
+		/// the point mediator then holds the point's u and v offsets and no third coordinate (as
+		/// PlaneProjectedPointProducer.getCoordinates gives them), and the page shows the offsets (it read the
+		/// missing third: the page's constructor stopped at a NullReferenceException).
+		/// </summary>
+		[Fact]
+		public void ThePointPageOpensOnAProjectedPointsTwoOffsets()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			DesignContext context = new DesignContext();
+			context.setRootSession(client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null), false);
+			System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			com.renvonix.design.app.DesignEditor editor = (com.renvonix.design.app.DesignEditor)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.design.app.DesignEditor));
+			typeof(com.renvonix.design.ui.DesignBrowser).GetField("context", field).SetValue(editor, context);
+			PointSpecificationMediator point = context.getPointSpecificationMediator();
+			point.activate();
+			point.setCoordinates(new double[] { 0.01, 0.02, 0 });
+			point.getCoordinates()[2] = null;
+			com.renvonix.design.app.PointSpecificationPage page = new com.renvonix.design.app.PointSpecificationPage(editor);
+			try
+			{
+				Assert.Equal(0.01, ((com.renvonix.engineering.ui.DistanceEdit)typeof(com.renvonix.design.app.PointSpecificationPage).GetField("xValue", field).GetValue(page)).getDoubleValue(), 9);
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
 	}
 }
