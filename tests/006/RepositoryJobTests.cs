@@ -218,6 +218,28 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// REPO_PROPERTIES: a key typed into the item's description (a FlatEdit) reaches the page's
+		/// key-press handler, which lets the dialog's OK save the edit.
+		/// </summary>
+		[Fact]
+		public void AKeyTypedIntoTheItemsDescriptionLetsItsPropertiesBeSaved()
+		{
+			tests.p002.ClientRun.Ensure();
+			RepositoryItemPropertiesPage page = new RepositoryItemPropertiesPage(false);
+			try
+			{
+				System.Windows.Forms.Control description = ((com.ms.wfc.ui.Control)Field(page, "descriptionEdit")).getPeer();
+				typeof(System.Windows.Forms.Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(description, new object[] { new System.Windows.Forms.KeyPressEventArgs('x') });
+
+				Assert.True(page.canEnableOk(null));
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
+
+		/// <summary>
 		/// WHERE_USED_IMMEDIATE_PARENT_ASSEMBLY on a part saved in the repository with an assembly
 		/// that includes it: the command enables itself for the part and, after its dialog chose the
 		/// repository, the context's where-used query lists the assembly.
