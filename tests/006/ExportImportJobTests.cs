@@ -238,5 +238,31 @@ namespace tests.p006
 				}
 			}
 		}
+
+		/// <summary>
+		/// The wizard's HTML page (PublishToHTMLPage, as the wizard makes it) saves the PDF in the folder typed into its
+		/// folder box: a folder typed without a closing backslash and a name give the file in that folder (it was the
+		/// folder's and the file's names run together, in the folder above).
+		/// </summary>
+		[Fact]
+		public void APdfNamedOnTheHtmlPageIsSavedInTheTypedFolder()
+		{
+			tests.p002.ClientRun.Ensure();
+			BindingFlags all = BindingFlags.NonPublic | BindingFlags.Instance;
+			com.renvonix.ui.PDFPublishingWizard wizard = (com.renvonix.ui.PDFPublishingWizard)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(com.renvonix.ui.PDFPublishingWizard));
+			System.Type type = typeof(com.renvonix.ui.PDFPublishingWizard).GetNestedType("PublishToHTMLPage", BindingFlags.NonPublic);
+			com.ms.wfc.ui.Control page = (com.ms.wfc.ui.Control)System.Activator.CreateInstance(type, new object[] { wizard, wizard });
+			try
+			{
+				((com.ms.wfc.ui.Control)type.GetField("PDFFileNameEdit", all).GetValue(page)).setText("plan");
+				((com.ms.wfc.ui.Control)type.GetField("directoryEdit", all).GetValue(page)).setText(@"C:\Out");
+
+				Assert.Equal(@"C:\Out\plan.pdf", typeof(com.renvonix.ui.PDFPublishingWizard).GetField("pdfSaveLocation", all).GetValue(wizard));
+			}
+			finally
+			{
+				page.dispose();
+			}
+		}
 	}
 }
