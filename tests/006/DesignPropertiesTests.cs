@@ -58,6 +58,29 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The units tab's dual trailing zeros box is shown checked when the part shows them
+		/// (UnitOptionsPage.setDualSuppressTrailingZeros); a click on it stores what it then shows.
+		/// </summary>
+		[Fact]
+		public void TheDualTrailingZerosBoxStoresWhatAClickShows()
+		{
+			DesignContext context = Part();
+			com.renvonix.engineering.app.UnitOptionsPage units = new com.renvonix.engineering.app.UnitOptionsPage(context.getUnitOptionsMediator(), true, false);
+			try
+			{
+				com.ms.wfc.ui.CheckBox trailing = (com.ms.wfc.ui.CheckBox)typeof(com.renvonix.engineering.app.UnitOptionsPage).GetField("dualSuppressTrailingZerosCheckBox", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(units);
+				bool show = !trailing.getChecked();
+				trailing.setChecked(show);
+
+				Assert.Equal(show ? UnitOptions.SHOW : UnitOptions.SUPPRESS, context.getUnitOptionsMediator().getShowDualDimTrailingZeroStatus());
+			}
+			finally
+			{
+				units.dispose();
+			}
+		}
+
+		/// <summary>
 		/// A date property's editor (the general tab's DateTimePicker) makes its window: the calendar's colours (the
 		/// month calendar's defaults) and its date range (in a native block) are handed to it.
 		/// </summary>
