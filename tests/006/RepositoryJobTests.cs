@@ -304,7 +304,7 @@ namespace tests.p006
 			{
 				first.Show();
 				first.Size = new System.Drawing.Size(420, 310);
-				width = first.ClientSize.Width;
+				width = first.Width;
 				first.dispose();
 			}
 			using (SizedForm second = new SizedForm(title))

@@ -17,7 +17,7 @@ using java.util;
 namespace com.renvonix.ui
 {
 	/// <summary>
-	/// Form base class that saves each dialog's position and, for sizable borders, its client size
+	/// Form base class that saves each dialog's position and, for sizable borders, its size
 	/// in the user profile. Entries are keyed by window Text, so dialogs with the same caption
 	/// share one entry.
 	/// </summary>
@@ -149,24 +149,23 @@ namespace com.renvonix.ui
 		{
 			if (Visible && ClientContext.isClassInitialized())
 			{
-				DrawingRectangle clientArea = ClientRectangle;
+				DrawingRectangle bounds = Bounds;
 				DialogPosition dialogSize = (DialogPosition)dialogSizes.get(Text);
 				if (dialogSize != null)
 				{
 					// Stores the size divided by the logical scale, so a width of 300 at scale 1.5
 					// is saved as 200.
-					dialogSize.setWidth(Utilities.doubleToInt(clientArea.Width / logicalScaleX));
-					dialogSize.setHeight(Utilities.doubleToInt(clientArea.Height / logicalScaleY));
+					dialogSize.setWidth(Utilities.doubleToInt(bounds.Width / logicalScaleX));
+					dialogSize.setHeight(Utilities.doubleToInt(bounds.Height / logicalScaleY));
 				}
 			}
 		}
 
 		public virtual void centerToScreen()
 		{
+			CenterToScreen();
 			DrawingPoint location = Location;
 			DrawingPoint size = new DrawingPoint(Size);
-			location.X = location.X + size.X;
-			location.Y = location.Y - size.Y;
 
 			DrawingPoint screenSize = new DrawingPoint(WindowsFormsSystemInformation.PrimaryMonitorSize);
 
