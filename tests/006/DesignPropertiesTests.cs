@@ -81,6 +81,30 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The units tab's advanced page (AdvancedUnitOptionsPage) keeps a model unit picked in its combo: the mediator
+		/// takes it, so the combo shows it and the part is given it as its Default Units.
+		/// </summary>
+		[Fact]
+		public void AModelUnitPickedInTheAdvancedUnitsPageIsKept()
+		{
+			DesignContext context = Part();
+			com.renvonix.engineering.app.AdvancedUnitOptionsPage advanced = new com.renvonix.engineering.app.AdvancedUnitOptionsPage(context.getUnitOptionsMediator(), true);
+			try
+			{
+				com.ms.wfc.ui.ComboBox model = (com.ms.wfc.ui.ComboBox)typeof(com.renvonix.engineering.app.AdvancedUnitOptionsPage).GetField("modelUnitsCombo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(advanced);
+				int picked = model.getSelectedIndex() == 0 ? 1 : 0;
+				model.setSelectedIndex(picked);
+
+				Assert.Equal(picked, model.getSelectedIndex());
+				Assert.Equal(picked == 0 ? "MM" : "CM", context.getUnitOptionsMediator().getModelUnitString());
+			}
+			finally
+			{
+				advanced.dispose();
+			}
+		}
+
+		/// <summary>
 		/// A date property's editor (the general tab's DateTimePicker) makes its window: the calendar's colours (the
 		/// month calendar's defaults) and its date range (in a native block) are handed to it.
 		/// </summary>
