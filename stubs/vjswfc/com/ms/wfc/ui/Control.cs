@@ -779,10 +779,15 @@ namespace com.ms.wfc.ui
 
 		/// <summary>
 		/// Delivers a window message whose lParam is a structure (a class in its native layout): it is
-		/// passed as a pointer to a copy, and what the window procedure writes there is read back.
+		/// passed as a pointer to a copy, and what the window procedure writes there is read back. A null
+		/// structure is passed as a zero lParam.
 		/// </summary>
 		public virtual int sendMessage(int msg, int wParam, object lParam)
 		{
+			if (lParam == null)
+			{
+				return sendMessage(msg, wParam, 0);
+			}
 			System.IntPtr block = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(lParam));
 			try
 			{
