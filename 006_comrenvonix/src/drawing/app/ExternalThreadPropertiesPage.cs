@@ -71,13 +71,7 @@ namespace com.renvonix.drawing.app
 			// The controls must exist before initMediator, because it builds the page helper and
 			// populate writes into these controls.
 			this.initForm();
-			// The mediator is stored first, because initLayersComboBox reads the layers through it.
-			// The layer lists are filled before initMediator, whose populate selects items in them.
-			this.mediator = mediator;
-			this.initLayersComboBox();
 			this.initMediator(mediator);
-			// This second call repopulates the page once construction is complete.
-			helper.updatePageHelper(null);
 			this.setHelpID("EXTERNAL_THREAD_PROPERTIES");
 			this.setLayout(0);
 		}
@@ -219,6 +213,9 @@ namespace com.renvonix.drawing.app
 			// The helper is created only after the mediator has its threads. Its update reads
 			// isActive and the current values from the mediator.
 			mediator.setExternalThreads(externalThreads);
+			// The layer lists read the layers through the mediator, and are filled before
+			// populate selects items in them.
+			this.initLayersComboBox();
 			helper = new ThreadPageHelper(this, this, mediator);
 			helper.updatePageHelper(null);
 		}

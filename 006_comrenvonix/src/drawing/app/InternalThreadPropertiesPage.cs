@@ -47,13 +47,9 @@ namespace com.renvonix.drawing.app
 			initForm();
 			//-------------------
 			
+			// Also fills the layer combo boxes (they need the mediator's drafting context) and
+			// updates the helper.
 			initMediator(mediator);
-
-			// Must come after the init mediator since we need the Drafting Context
-			initLayersComboBox();
-
-			// Update the helper now that the mediator is defined
-			helper.updatePageHelper(null);
 
 			// Register help text
 			setHelpID("INTERNAL_THREAD_PROPERTIES");

@@ -127,15 +127,10 @@ namespace com.renvonix.drawing.app {
          intEmptyAngleEdit.setContext(mediator.getEngineeringContext());
 
          // This order matters. The controls must exist before initMediator fills them.
-         // initMediator fills the layer combo boxes before it refreshes the helper. They are
-         // rebuilt below, which clears their selections, so the refresh after that is the one
-         // that selects the stored layers.
+         // initMediator fills the layer combo boxes before its refresh selects the stored layers.
          initForm();
          this.setLayout(0);
          initMediator(mediator);
-         initLayersComboBox();
-         // Selects the stored layer in each combo box now that the lists hold entries.
-         helper.updatePageHelper(null);
 
          setHelpID("THREADS");
 
