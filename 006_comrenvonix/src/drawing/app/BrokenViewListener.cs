@@ -101,7 +101,6 @@ namespace com.renvonix.drawing.app
 			this.mediator = mediator;
 			this.sceneBuilder = viewer.getDrawingSceneBuilder();
 			this.canvas = sceneBuilder.getCanvas();
-			this.previewFrame = sceneBuilder.getPreviewFrame().newChild();
 			activate();
 		}
 		
@@ -171,16 +170,6 @@ namespace com.renvonix.drawing.app
 			previousFilter = getViewer().getSelectionFilter();
 			getViewer().setSelectionFilter(previousFilter | BROKEN_FIGURE_PRIORITY);
 			ensurePreviewFrame();
-			
-			// set common appearance settings for our "previewFrame"
-			//
-			// first: set the color for the entire frame
-			previewFrame.setColor(getViewer().getSceneBuilder().getColorScheme().getColor(22));
-			// second: ensure that the above color selection cascades down through all
-			// objects in the frame tree
-			previewFrame.setColorOverride(true);
-			// finaly: start the frame with the Identity transform (no object group transforms)
-			previewFrame.setTransform(TransformXYZ.IDENTITY_TRANSFORM);
 			
 			// observe the mediator to keep the preview up to date
 			mediatorObserver = new AnonymousClassMediatorObserver(this, mediator);
@@ -289,13 +278,24 @@ namespace com.renvonix.drawing.app
 			previewFrame = null;
 		}
 		
+		/// <summary>
+		/// Makes the preview frame when there is none: at activation, and again after erasePreview
+		/// dropped it while the listener stays active.
+		/// </summary>
 		private void  ensurePreviewFrame()
 		{
 			if (previewFrame == null)
 			{
 				previewFrame = sceneBuilder.getPreviewFrame().newChild();
+				
+				// set common appearance settings for our "previewFrame"
+				//
+				// first: set the color for the entire frame
 				previewFrame.setColor(getViewer().getSceneBuilder().getColorScheme().getColor(22));
+				// second: ensure that the above color selection cascades down through all
+				// objects in the frame tree
 				previewFrame.setColorOverride(true);
+				// finaly: start the frame with the Identity transform (no object group transforms)
 				previewFrame.setTransform(TransformXYZ.IDENTITY_TRANSFORM);
 			}
 		}
