@@ -106,11 +106,20 @@ namespace com.renvonix.design.app
 			{
 				// As in populateDialog, each entry is checked for null separately, so a partly
 				// filled array leaves the undefined fields at their previous values.
-				if (coord[0] != null) this.xValue.setValue(coord[0].getDoubleValue());
-				if (coord[1] != null) this.yValue.setValue(coord[1].getDoubleValue());
-				if (coord[2] != null) this.zValue.setValue(coord[2].getDoubleValue());
-				if (coord[0] != null) this.projectionOptions.uValue.setValue(coord[0].getDoubleValue());
-				if (coord[1] != null) this.projectionOptions.vValue.setValue(coord[1].getDoubleValue());
+				if (coord[0] != null)
+				{
+					this.xValue.setValue(coord[0].getDoubleValue());
+					this.projectionOptions.uValue.setValue(coord[0].getDoubleValue());
+				}
+				if (coord[1] != null)
+				{
+					this.yValue.setValue(coord[1].getDoubleValue());
+					this.projectionOptions.vValue.setValue(coord[1].getDoubleValue());
+				}
+				if (coord[2] != null)
+				{
+					this.zValue.setValue(coord[2].getDoubleValue());
+				}
 			}
 			if (pointSpecificationHelper.isRatioOptionVisible())
 			{
