@@ -251,8 +251,7 @@ namespace com.renvonix.addon.client
             if (this.loadFunctionPointer == 0)
             {
                 System.Int32 lastError = Kernel32.GetLastError();
-                Kernel32.FreeLibrary(this.moduleHandle);
-                this.moduleHandle = 0;
+                this.doUnload();
                 throw new Win32Exception(lastError);
             }
 
@@ -261,8 +260,7 @@ namespace com.renvonix.addon.client
             if (this.invokeFunctionPointer == 0)
             {
                 System.Int32 lastError = Kernel32.GetLastError();
-                Kernel32.FreeLibrary(this.moduleHandle);
-                this.moduleHandle = 0;
+                this.doUnload();
                 throw new Win32Exception(lastError);
             }
 
@@ -271,8 +269,7 @@ namespace com.renvonix.addon.client
             if (this.unloadFunctionPointer == 0)
             {
                 System.Int32 lastError = Kernel32.GetLastError();
-                Kernel32.FreeLibrary(this.moduleHandle);
-                this.moduleHandle = 0;
+                this.doUnload();
                 throw new Win32Exception(lastError);
             }
 

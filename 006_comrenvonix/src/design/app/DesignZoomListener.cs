@@ -47,11 +47,8 @@ namespace com.renvonix.design.app
         [JavaFlags(4)]
         public override void cancelDragging()
         {
-            getActiveCanvas().resumeMeshRefinements();
-            getViewer().stopChangingView();
-            getActiveCanvas().enableRemedialRendering(true);
-            getActiveCanvas().setWantRemedial(true);
-            recomputeRotationPoint = true;
+            // A cancelled drag is ended as a finished one; stopDragging does not read the point.
+            stopDragging(0, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
