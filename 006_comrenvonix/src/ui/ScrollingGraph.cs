@@ -255,7 +255,7 @@ namespace com.renvonix.ui
 			int hPadding = g.getTextSize("8888 M").x;
 			int vPitch = (height - 2 * vPadding) / VERTICAL_GRID_COUNT;
 			// The graph is never wider than MAX_QUEUE_SIZE, so one pixel column holds one sample.
-			Rectangle graphBounds = new Rectangle(hPadding, vPadding, java.lang.Math.min(MAX_QUEUE_SIZE, (width - 2 * hPadding)), vPitch * VERTICAL_GRID_COUNT);
+			Rectangle graphBounds = new Rectangle(hPadding, vPadding, java.lang.Math.max(0, java.lang.Math.min(MAX_QUEUE_SIZE, (width - 2 * hPadding))), vPitch * VERTICAL_GRID_COUNT);
 			
 			// Allocate samples to fit graph extents
 			
