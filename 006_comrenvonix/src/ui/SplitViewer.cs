@@ -359,7 +359,7 @@ namespace com.renvonix.ui
 			if (!usingHeightProportion){
 				// Compute the proper height either of the followed control or of the 
 				// other control.
-				int newHeight = Utilities.doubleToInt((java.lang.Math.abs(split) / 100d) * getHeight());
+				int newHeight = (split <= 0) ? Utilities.doubleToInt((java.lang.Math.abs(split) / 100d) * getHeight()) : split;
 				// Only recorded when proportions are off; with the explorer followed the new
 				// height is the explorer's, otherwise it is the remainder, so 400 high with a
 				// 100-pixel explorer stores 300.
