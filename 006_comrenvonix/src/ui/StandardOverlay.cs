@@ -655,6 +655,7 @@ namespace com.renvonix.ui{
             else
             {
                 browser.removeOverlay(this);
+                browser.getContents().removeOnMouseEnter(new EventHandler(this.onCanvasMouseEnter));
                 this.close();
             }
         }
@@ -725,7 +726,7 @@ namespace com.renvonix.ui{
             // uncapped height, so hovering can grow the overlay past the full mode size.
             pageWidth = (page.getWidth() <= MaxPageWidth) ? page.getWidth() : MaxPageWidth;
             pageHeight = (page.getHeight() <= MaxPageHeight) ? page.getHeight() : MaxPageHeight;
-            if (showAll)
+            if (showAll || !pageHasMore)
             {
                 OverlayHeight = pageHeight + 4;
             }
