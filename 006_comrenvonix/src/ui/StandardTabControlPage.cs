@@ -31,8 +31,10 @@ namespace com.renvonix.ui {
 			tabControl.add(tabPage);
 			
 			// make sure the static texts are all aligned
-			Control control = tabPage.getControl(0);
-			control.addOnResize(new com.ms.wfc.core.EventHandler(this.onPageResize));
+			if (tabPage.getControlCount() > 0) {
+				Control control = tabPage.getControl(0);
+				control.addOnResize(new com.ms.wfc.core.EventHandler(this.onPageResize));
+			}
 			// Running it once at once sizes the container to the new page without waiting for a
 			// resize.
 			onPageResize(null, null);
