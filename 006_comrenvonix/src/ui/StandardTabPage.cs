@@ -70,9 +70,11 @@ namespace com.renvonix.ui
       // should be up to each derived class to do that, but for now we do this automatically
       if( disablePage )
       {
-        // When the whole page is targeted, only the page's own enabled state changes and the child
-        // controls keep theirs; the early return skips the per-control loop.
+        // When the whole page is targeted, the page's own enabled state changes and the same state
+        // is applied to the child controls before returning.
         base.setEnabled( disableControls );
+        for( int i = 0; i < this.getControlCount(); ++i )
+          this.getControl(i).setEnabled( disableControls );
         return;
       }
 
