@@ -126,7 +126,7 @@ namespace com.renvonix.ui {
 									// The selected tab's own menu is added only when it was
 									// registered with both a command map and a menu.
 									Pair commandMapAndMenu = (Pair) tabPageToInfoMap.get(tabPage);
-									if ((commandMapAndMenu.first != null) && (commandMapAndMenu.second != null)) {
+									if ((commandMapAndMenu != null) && (commandMapAndMenu.first != null) && (commandMapAndMenu.second != null)) {
 										CommandMap pageCommandMap = (CommandMap) commandMapAndMenu.first;
 										Object[] pageMenu = (Object[]) commandMapAndMenu.second;
 										addMenuItem(new TabCommandAdapter(this, tabPage, wrapCommands(pageMenu, pageCommandMap)));
