@@ -130,7 +130,7 @@ namespace com.renvonix.ui
                     string fileName = ("TempIcon" + extension);
                     tempFilePath = com.ms.wfc.io.File.combine(tempDirectoryPath, fileName);
                     com.ms.win32.SHFILEINFO fileinfo = new com.ms.win32.SHFILEINFO();
-                    int result = com.ms.win32.Shell32.SHGetFileInfo(fileName, FILE_ATTRIBUTE_NORMAL, fileinfo, com.ms.dll.DllLib.sizeOf(java.lang.Class.FromType(typeof(com.ms.win32.SHFILEINFO))), SHGFI_USEFILEATTRIBUTES | SHGFI_ICON | SHGFI_SMALLICON);
+                    int result = com.ms.win32.Shell32.SHGetFileInfo(fileName, FILE_ATTRIBUTE_NORMAL, fileinfo, com.ms.dll.DllLib.sizeOf(java.lang.Class.FromType(typeof(com.ms.win32.SHFILEINFO))), SHGFI_USEFILEATTRIBUTES | SHGFI_ICON | (enclosingSystemImageListTempName.smallIcons ? SHGFI_SMALLICON : 0));
                     // A zero result means failure. Throwing here sends control to the catch block,
                     // which applies the fallback.
                     if ((result == 0))
