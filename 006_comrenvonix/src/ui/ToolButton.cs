@@ -49,6 +49,9 @@ public class ToolButton
 	 */
 	public ToolButton(ToolbarCommandAdapter adapter) : base() {
 		this.adapter = adapter;
+		if (SELECTED_BK_BRUSH == null) {
+			refreshStyleSheetSettings(null, null);
+		}
 		// Subscribes to system setting changes; dispose() removes the subscription, so every
 		// button must be disposed or it stays referenced by Application.
 		Application.addOnSettingChange(new com.ms.wfc.core.EventHandler(this, "refreshStyleSheetSettings"));
