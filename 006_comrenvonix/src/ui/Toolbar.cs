@@ -183,9 +183,9 @@ namespace com.renvonix.ui {
 
 		[JavaFlags(4)]
 		public virtual void layoutControl() {
-			// Only RIGHT docking is treated as vertical here, while Separator also treats LEFT as
-			// vertical.
-			bool isVerticalDock = getDock() == ControlDock.RIGHT ? true : false;
+			// LEFT and RIGHT docking are both treated as vertical here, as Separator also treats
+			// them.
+			bool isVerticalDock = (getDock() == ControlDock.RIGHT || getDock() == ControlDock.LEFT) ? true : false;
 			com.ms.wfc.ui.Point location = new com.ms.wfc.ui.Point(Toolbar.BORDER_OFFSET, Toolbar.BORDER_OFFSET);
 			int count = 0;
 			int right = 0;
