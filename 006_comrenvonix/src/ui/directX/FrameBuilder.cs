@@ -55,8 +55,8 @@ namespace com.renvonix.ui.directX
 		*/
 		public static void removeStyledChildren(FrameAdapter parent, bool deferComCalls)
 		{
-			// Captures the child count before the loop; the loop only empties each child and never
-			// detaches it, so indices stay valid.
+			// Captures the child count before the loop; the loop only empties styled children and
+			// never detaches them, so indices stay valid.
 			int numberChildren = parent.countChildren();
 			
 			for (int i = 0; i < numberChildren; i++)
@@ -65,8 +65,11 @@ namespace com.renvonix.ui.directX
 				
 				// Children are emptied before the parent drops them, so a styled child reused
 				// later holds no stale grandchildren or visuals.
-				child.removeAllChildren(deferComCalls);
-				child.removeAllVisuals(deferComCalls);
+				if (child.countChildren() > 0)
+				{
+					child.removeAllChildren(deferComCalls);
+					child.removeAllVisuals(deferComCalls);
+				}
 			}
 			
 			// Also remove any children and visuals that parent has
