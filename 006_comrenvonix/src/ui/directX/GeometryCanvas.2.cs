@@ -66,6 +66,7 @@ namespace com.renvonix.ui.directX
 							}
 							Region region = Region.createPolygonal(polygon);
 							offscreenGraphics.fill(region, brush);
+							region.dispose();
 						}
 					}
 					// The brush is disposed only on the normal path. After an exception it is left
@@ -401,7 +402,7 @@ namespace com.renvonix.ui.directX
 
 			int fontHandle = com.ms.wfc.win32.Windows.CreateFont(height, width, escapement, orientation, weight,
 				italic ? 1 : 0, underline ? 1 : 0, strikeOut ? 1 : 0,
-				0, 0, 0, quality,
+				charSet, 0, 0, quality,
 				0, fontDescription.getFontName());
 			currentFont = new Font(fontHandle);
 			return currentFont;

@@ -47,6 +47,11 @@ namespace com.ms.wfc.ui
 			return new Region(new System.Drawing.Region(path));
 		}
 
+		public virtual void dispose()
+		{
+			value.Dispose();
+		}
+
 		public virtual System.Drawing.Region toSystem()
 		{
 			return value;
