@@ -750,6 +750,9 @@ namespace com.renvonix.ui.directX {
 				double[] resultZ = new double[1];
 				if (this.viewport != 0) {
 					this.dxContext.inverseViewportTransform(this.viewport, fourDVectorX, fourDVectorY, fourDVectorZ, fourDVectorW, ref threeDOutX[0], ref threeDOutY[0], ref threeDOutZ[0]);
+					resultX[0] = threeDOutX[0];
+					resultY[0] = threeDOutY[0];
+					resultZ[0] = threeDOutZ[0];
 				}
 				d3dVector.x = (float)resultX[0];
 				d3dVector.y = (float)resultY[0];
