@@ -79,7 +79,7 @@ namespace com.renvonix.ui.directX
 			{
 				// Only the stop call that brings the level back to 0 releases anything. Inner
 				// stops only decrement.
-				if ((offscreenLevel += - 1) == 0)
+				if (offscreenLevel > 0 && (offscreenLevel += - 1) == 0)
 				{
 					if (offscreenGraphics != null)
 					{
