@@ -132,6 +132,7 @@ namespace com.renvonix.ui.directX
                 graphics.setBrush(oldBrush);
                 graphics.setPen(oldPen);
                 graphics.dispose();
+                @event.graphics.drawImage(bitmap, new Point(0, 0));
                 bitmap.dispose();
             }
 
