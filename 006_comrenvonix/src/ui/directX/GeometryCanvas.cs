@@ -29,7 +29,7 @@ namespace com.renvonix.ui.directX
 
         /// <summary>
         /// The software-rasterizer fields are set only after the private constructor has run. This
-        /// overload is the only one that stores them.
+        /// overload stores them, as does the sibling overload that takes only the flag.
         /// </summary>
         public GeometryCanvas(bool forceSoftwareRasterizer, int targetSegmentsPerCircle, bool inheritContextSegmentsPerCircle)
             : this(null, forceSoftwareRasterizer, targetSegmentsPerCircle, inheritContextSegmentsPerCircle)
@@ -51,6 +51,8 @@ namespace com.renvonix.ui.directX
         public GeometryCanvas(GeometryCanvas sibling, bool forceSoftwareRasterizer)
             : this(sibling, forceSoftwareRasterizer, defaultSegmentsPerCircle, false)
         {
+            this.forceSoftwareRasterizer = forceSoftwareRasterizer;
+            usingSoftware = forceSoftwareRasterizer;
         }
 
         public GeometryCanvas(GeometryCanvas sibling, bool forceSoftwareRasterizer, int targetSegmentsPerCircle)
@@ -677,7 +679,7 @@ namespace com.renvonix.ui.directX
                 int vertexCount = faces[index++];
                 if (vertexCount > 0)
                 {
-                    Point start = points[faces[index++]];
+                    Point start = new Point(points[faces[index++]]);
                     // Move start to new upper corner according to image dimentions
                     start.x -= (minX - adjust);
                     // The y axis is flipped so that figure "up" becomes bitmap "up". A point at
@@ -685,7 +687,7 @@ namespace com.renvonix.ui.directX
                     start.y = maxY - (start.y - adjust);
                     for (int j = 1; j < vertexCount; ++j)
                     {
-                        Point end = points[faces[index++]];
+                        Point end = new Point(points[faces[index++]]);
                         end.x -= (minX - adjust);
                         end.y = maxY - (end.y - adjust);
                         // Segments whose two ends coincide after mapping are skipped, so no
@@ -845,7 +847,7 @@ namespace com.renvonix.ui.directX
             executeDeferedComCalls(false);
 
             Sequence visuals = visualSelector.getAllAdapters();
-            if (visuals.size() > 0)
+            if (sibling == null && visuals.size() > 0)
             {
                 com.fenvovio.jgl.adapters.IntBuffer handleBuffer = new com.fenvovio.jgl.adapters.IntBuffer();
                 ForwardIterator iterator = visuals.start();
@@ -866,15 +868,20 @@ namespace com.renvonix.ui.directX
                 }
                 int[] handles = handleBuffer.get();
                 System.Array handlesArray = handles;
-                dxContext.releaseHandles(ref handlesArray);
-                ((System.Collections.IList)handlesArray).Clear();
+                if (dxContext != null)
+                {
+                    dxContext.releaseHandles(ref handlesArray);
+                    ((System.Collections.IList)handlesArray).Clear();
+                }
             }
-            // The selectors are cleared here even when they are shared with a sibling, which
-            // empties them for that sibling too.
-            visualSelector.clearAdapters();
-            textOverlaySelector.clearAdapters();
-            figureOverlaySelector.clearAdapters();
-            imageOverlaySelector.clearAdapters();
+            // The selectors are cleared only when they are not shared with a sibling.
+            if (sibling == null)
+            {
+                visualSelector.clearAdapters();
+                textOverlaySelector.clearAdapters();
+                figureOverlaySelector.clearAdapters();
+                imageOverlaySelector.clearAdapters();
+            }
             // Explicitly release global objects
             releaseOffscreenResources();
             // Only Font and Pen entries in the resource map are disposed. Any other kind of
