@@ -1341,9 +1341,9 @@ namespace com.renvonix.ui.directX
 
 				//Start the Space Ball Timer
 				spaceBallTimer.setEnabled(true);
-				// A new handler object is added on every move and deactivate removes only one, so
-				// how many handlers end up attached depends on how the timer's remove matches
-				// handlers.
+				// Any earlier handler is removed before the new one is added, so only one stays
+				// attached for deactivate to remove.
+				spaceBallTimer.removeOnTimer(new EventHandler(this, "onSpaceBallTimerExpired"));
 				spaceBallTimer.addOnTimer(new EventHandler(this, "onSpaceBallTimerExpired"));
 			}		
 		}
