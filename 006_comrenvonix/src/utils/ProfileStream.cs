@@ -33,12 +33,13 @@ namespace com.renvonix.utils
 					formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 					// The profile is serialized into memory first, so the stream receives bytes
 					// only after serialization completes. Any failure leaves the stream untouched,
-					// and the exception is not passed on.
+					// and the exception is passed on to the caller.
 					formatter.Serialize(memoryStream, this.profile);
 					stream.writeBytes(FileHelper.ubyteToByte(memoryStream.ToArray()));
 				}
 				catch (System.Exception e)
 				{
+					throw;
 				}
 				finally
 				{
