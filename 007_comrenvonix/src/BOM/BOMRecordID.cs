@@ -55,14 +55,15 @@ namespace com.renvonix.BOM
             else
             {
                 BOMRecordID them = (BOMRecordID)that;
-                // A null ID or configuration ID on the other object is treated one-sidedly. With
-                // them.configID null, any configID here matches, but with them.id null the records
-                // never match. This makes a.Equals(b) able to differ from b.Equals(a).
+                // A null configuration ID matches only another null configuration ID, and with
+                // either id null the records never match, so a.Equals(b) equals b.Equals(a).
                 bool itemsEqual = true, isEqual = false, typeEqual = false;
                 if (them.id != null)
                    isEqual = them.id.Equals(this.id);
                 if (them.configID != null)
                     itemsEqual = them.configID.Equals(this.configID);
+                else
+                    itemsEqual = (this.configID == null);
                 typeEqual = (them.itemType == this.itemType);
 				System.Boolean temp;
 				if (!isEqual || !itemsEqual || !typeEqual)
