@@ -134,8 +134,8 @@ namespace com.renvonix.admin
 
 		public override System.Int32 GetHashCode()
 		{
-            // This throws when the start time is null, even though Equals accepts a null start.
-            return this.startDateTime.GetHashCode();
+            // A null start time hashes to zero, since Equals treats two null starts as equal.
+            return (this.startDateTime != null)?this.startDateTime.GetHashCode():0;
 		}
 
 
