@@ -47,6 +47,7 @@ namespace com.renvonix.admin
 			this.serverAlias = serverAlias;
 			this.serverRepository = serverRepository;
 			this.publishedToAll = publishedToAll;
+			this.administrator = administrator;
 		} //constructor
 /*--------------------------------------- Constructor 4 -----------------------------------------*/
 		public RenvonixAccount(String userName) : base(userName)
