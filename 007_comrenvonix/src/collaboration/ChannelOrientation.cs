@@ -51,9 +51,8 @@ namespace com.renvonix.collaboration
         public virtual System.String[] getPropertyKeys()
         {
             System.String[] keys = new System.String[new java.lang.Integer(propertyMap.size()).intValue()];
-            // This enumerates map values, not keys, and casts each one to String. A non-string
-            // value throws.
-            java.util.Enumeration enumerator = propertyMap.elements();
+            // This enumerates map keys and casts each one to String.
+            java.util.Enumeration enumerator = propertyMap.keys();
             int i = 0;
             while (enumerator.hasMoreElements())
             {
