@@ -63,12 +63,12 @@ namespace com.renvonix.collaboration
         }
 
         /// <summary>
-        /// The hash uses only the class name, but Equals ignores the class name. Equal objects with
-        /// different target classes can therefore hash differently.
+        /// The hash uses only the token, which Equals also compares. Equal objects therefore
+        /// hash the same whatever their target classes.
         /// </summary>
         public override System.Int32 GetHashCode()
         {
-            return com.ms.vjsharp.lang.StringImpl.hashCode(targetClassName);
+            return this.token == null ? 0 : this.token.GetHashCode();
         }
         public override System.String ToString()
         {
