@@ -52,9 +52,9 @@ public class ParticipantCursor {
     }
 
     public override int GetHashCode() {
-        // Color-only hash; points within 0.01 in x and y of each other may still differ in color,
-        // so hashing color stays consistent only when colors match.
-        int hash = colorIndex;
+        // Cursors with points compare equal regardless of color and within a tolerance, so they
+        // share one hash; cursors without points hash by color.
+        int hash = pointXYZ == null ? colorIndex : 0;
         return (hash);
     }
 
