@@ -43,9 +43,8 @@ public class AtEdgeParameterPointInfoHolder : RatioInfoHolder {
     * @return	the can commit
     */
    public override bool canCommit() {
-      // Returns false only when both are null; a null edge with a member set reaches isStraight on
-      // null.
-      if(edge == null && edgeMember == null) {
+      // Returns false when there is no edge to check for straightness.
+      if(edge == null) {
          return (false);
       }
       return edge.isStraight();
