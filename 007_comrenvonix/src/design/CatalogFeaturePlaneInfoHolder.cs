@@ -65,9 +65,14 @@ public class CatalogFeaturePlaneInfoHolder : PlaneInfoHolder {
     */
 
    public override bool canCommit() {
-      // Neither remote is checked for null here, and no member transform is applied, so
+      // Unresolved geometry cannot commit, and no member transform is applied, so
       // parallelism is judged in the geometry's own frame.
-      return !(makePlane(plane).normal.isParallel(makeAxis(axis).direction));
+      var planeGeometry = makePlane(plane);
+      var axisGeometry = makeAxis(axis);
+      if (planeGeometry == null || axisGeometry == null) {
+         return false;
+      }
+      return !(planeGeometry.normal.isParallel(axisGeometry.direction));
    }
 
    /**
