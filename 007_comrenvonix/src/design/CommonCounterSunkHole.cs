@@ -69,7 +69,7 @@ namespace com.renvonix.design
 			double radialStep = (counterSinkDiameter - getDiameter()) / 2.0;
 			// The result is negative or zero for angles in the range isValid accepts, and it
 			// scales with the radial step.
-			return -System.Math.Atan(counterSinkAngle.getRadians()) * radialStep;
+			return -radialStep / System.Math.Tan(counterSinkAngle.getRadians() / 2.0);
 		}
 		
 		public virtual void setCounterSinkAngle(com.renvonix.geometry.AngleUV counterSinkAngle)
