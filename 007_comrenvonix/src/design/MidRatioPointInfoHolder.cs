@@ -25,7 +25,7 @@ namespace com.renvonix.design
 		}
 		
 		/// <summary>
-		/// Needs both ends set by a remote or a member, and two distinct points.
+		/// Needs both ends set by a remote, and two distinct points.
 		/// </summary>
 		public override bool canCommit()
 		{
@@ -33,8 +33,11 @@ namespace com.renvonix.design
 			{
 				return false;
 			}
-            // This uses the remotes even when only a member was supplied, so a null remote with a
-            // non-null member throws here.
+            // The points are read from the remotes, so a member without a remote cannot commit.
+            if (this.point1Remote == null || this.point2Remote == null)
+            {
+                return false;
+            }
             return !(point1Remote.getPoint().Equals(point2Remote.getPoint()));
 		}
 		
