@@ -45,8 +45,12 @@ namespace com.renvonix.design
 				return false;
 			}
 			
-			// Only the remotes are queried, so a member without a remote throws here even though
+			// Only the remotes are queried, so a member without a remote cannot commit even though
 			// the check above passes.
+			if (planeRemote == null || axisRemote == null)
+			{
+				return false;
+			}
 			PlaneXYZ p = planeRemote.getPlane();
 			AxisXYZ a = axisRemote.getAxis();
 			if (p != null && a != null)
