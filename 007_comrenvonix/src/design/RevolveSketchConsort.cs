@@ -287,6 +287,10 @@ namespace com.renvonix.design
                     // offsets and the angle.
                     thinDimensionUV.modifyDimension(maxPointInDimPlaneUV, revolveInnerInDimPlaneUV, arcEndPtDim);
                 }
+                else
+                {
+                    thinDimensionXYZ = null;
+                }
             }
         }
 
