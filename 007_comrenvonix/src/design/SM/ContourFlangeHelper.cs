@@ -247,7 +247,7 @@ namespace com.renvonix.design.SM {
                 }
                 // Stopping at processed primitives or at the tab ends the walk on closed or looped
                 // chains.
-                if (processedPrimitives.get(nextPrimitive) != null || nextPrimitive == tabPrimitive) {
+                if (nextPrimitive == null || processedPrimitives.get(nextPrimitive) != null || nextPrimitive == tabPrimitive) {
                     result = null;
                 }
                 else {
@@ -615,13 +615,18 @@ namespace com.renvonix.design.SM {
                         edgeDirection = faceDirection.crossProduct(sketchNormal);
                     }
                 }
-                perpendicular = edgeDirection.perpendicular();
-                if (perpendicular.dotProduct(faceDirection) < 0) {
-                    reverseThickness = true;
+                if (edgeDirection == null) {
+                    result = null;
                 }
-                axis = new com.renvonix.geometry.AxisXYZ(point, edgeDirection);
-                axisUV = sketchPlane.mapXYZtoUV(axis);
-                result = axisUV.asLine();
+                else {
+                    perpendicular = edgeDirection.perpendicular();
+                    if (perpendicular.dotProduct(faceDirection) < 0) {
+                        reverseThickness = true;
+                    }
+                    axis = new com.renvonix.geometry.AxisXYZ(point, edgeDirection);
+                    axisUV = sketchPlane.mapXYZtoUV(axis);
+                    result = axisUV.asLine();
+                }
             }
             else {
                 result = null;
