@@ -29,7 +29,7 @@ namespace com.renvonix.design.StepPDM
 		public static readonly string LOC_DECLASSIFICATION_DATE = com.renvonix.utils.Globals.toStringStatic("Declassification Date");
 		public static readonly string LOC_DISAPPROVED = com.renvonix.utils.Globals.toStringStatic("Disapproved");
 		public static readonly string LOC_MADE = com.renvonix.utils.Globals.toStringStatic("Made");
-		public static readonly string LOC_NOT_KNOWN = com.renvonix.utils.Globals.toStringStatic("Made");
+		public static readonly string LOC_NOT_KNOWN = com.renvonix.utils.Globals.toStringStatic("Not Known");
 		public static readonly string LOC_NOT_YET_APPROVED = com.renvonix.utils.Globals.toStringStatic("Not Yet");
 		public static readonly string LOC_PART_SUPPLIER = com.renvonix.utils.Globals.toStringStatic("Part Supplier");
 		public static readonly string LOC_PROPRIETARY = com.renvonix.utils.Globals.toStringStatic("Proprietary");
