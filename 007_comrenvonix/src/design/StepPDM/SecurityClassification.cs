@@ -90,9 +90,11 @@ namespace com.renvonix.design.StepPDM
 				_copy.dateTimeAssignments = new com.fenvovio.jgl.Array();
 				// inject folds each source element into the target via the copier, which pushes a
 				// clone and returns the target as the running value.
-				com.fenvovio.jgl.algorithms.Applying.inject(dateTimeAssignments, _copy.dateTimeAssignments, new DateTimeAssignmentCopier(this));
+				if (dateTimeAssignments != null)
+					com.fenvovio.jgl.algorithms.Applying.inject(dateTimeAssignments, _copy.dateTimeAssignments, new DateTimeAssignmentCopier(this));
 				_copy.personOrgAssignments = new com.fenvovio.jgl.Array();
-				com.fenvovio.jgl.algorithms.Applying.inject(personOrgAssignments, _copy.personOrgAssignments, new PersonOrgAssignmentCopier(this));
+				if (personOrgAssignments != null)
+					com.fenvovio.jgl.algorithms.Applying.inject(personOrgAssignments, _copy.personOrgAssignments, new PersonOrgAssignmentCopier(this));
 				// Throws if approval is null, since it is dereferenced without a check.
 				_copy.approval = (Approval) approval.MemberwiseClone();
 				return _copy;
