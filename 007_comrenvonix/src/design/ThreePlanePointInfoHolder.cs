@@ -23,9 +23,8 @@ namespace  com.renvonix.design
 		
 		public override bool canCommit()
 		{
-			// Commit fails when a plane has neither a remote nor a member. The parallel checks
-			// still read the remotes, so a null remote with a non-null member would throw there.
-			if (plane1Remote == null && plane1Member == null || plane2Remote == null && plane2Member == null || plane3Remote == null && plane3Member == null)
+			// Commit fails when a plane has no remote, since the parallel checks read the remotes.
+			if (plane1Remote == null || plane2Remote == null || plane3Remote == null)
 				return false;
 			// Three planes meet in a single point only when no two are parallel and the line of
 			// any two is not parallel to the third.
