@@ -81,9 +81,11 @@ namespace com.renvonix.drawing
 		/// <returns></returns>
 		public override Annotation copyTransform( Sequence roots, PointXYZ shoulder )
 		{
-			// The copy is built through the full constructor, so its figure offsets come from
-			// initBreakerParameter and are not taken from this instance.
+			// The copy is built through the full constructor, and its figure offsets are then
+			// taken from this instance.
 			Annotation viewBreakerAnnot = new BrokenViewAnnotation( this.getAnnotationOptions(), this.getHeaderProperties().copy(), this.getBrokenViewStyle(), this.getBrokenViewWidth(), this.getBrokenViewAngle(), this.getOwnerView() );
+			((BrokenViewAnnotation)viewBreakerAnnot).setFigure1Offset( this.getFigure1Offset(), false );
+			((BrokenViewAnnotation)viewBreakerAnnot).setFigure2Offset( this.getFigure2Offset(), false );
 			return viewBreakerAnnot;
 		}
 
@@ -310,7 +312,10 @@ namespace com.renvonix.drawing
 			this.ownerView = ownerView;
 			if (initParam)
 			{
-				annotation.calculateProjectedRegion();
+				if (ownerView != null)
+				{
+					annotation.calculateProjectedRegion();
+				}
 				annotation.initBreakerParameter();
 			}
 		}
