@@ -161,7 +161,7 @@ namespace com.renvonix.drawing {
         // millimetres. buffer * scale is therefore half the diameter in millimetres.
         double diameter = getDiameter() * POINTS_PER_MILLIMETER / getTextScale();
         double buffer = diameter / 2;
-        double scale = getTextScale() * MILLIMETER_PER_POINTS;
+        double scale = getTextScale();
 
         // For a line shape or a bent leader, the leader attaches at the right end when the leader
         // end lies past the balloon centre, and at the left end (the origin) otherwise.
