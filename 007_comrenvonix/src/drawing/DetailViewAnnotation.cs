@@ -169,7 +169,7 @@ namespace com.renvonix.drawing {
     public override FigureUV getAnnotationFigure() {
       DetailViewAnnotation child = this;
       CompositeFigureUV boundingFigure = child.getCenteredViewDefinitionFigure(PointUV.ORIGIN_UV);
-      TransformUV transform = TransformUV.newScale(Annotation.MILLIMETER_PER_POINTS);
+      TransformUV transform = TransformUV.newScale(1.0 / Annotation.MILLIMETER_PER_POINTS);
       boundingFigure.applyTransform(transform);
       double leaderStart = child.getLeaderStartRadius() / Annotation.MILLIMETER_PER_POINTS;
       double leaderLength = getLeaderLength() / Annotation.MILLIMETER_PER_POINTS;
