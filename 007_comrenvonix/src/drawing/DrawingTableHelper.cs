@@ -82,10 +82,10 @@ namespace com.renvonix.drawing {
 			// u runs to the right and v runs up from the table's upper-right corner, so cells to
 			// the left give a negative du and cells below give a negative dv.
 			if (tableCell.isHeadCell()) {
-				du =  -getWidth(tableCell, resizeTableCellData);
+				du =  -getWidth(tableCell);
 				dv = (corner == 1)?
 									0 :
-									getHeight(tableCell, resizeTableCellData);
+									getHeight(tableCell);
 			} else if (tableCell.isRowLabelCell()) {
 				ITableCell topCell = tableCell.getTopCell();
 				ITableCell headCell = tableCell.getHeadCell();
