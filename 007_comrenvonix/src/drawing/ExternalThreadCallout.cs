@@ -368,9 +368,10 @@ namespace com.renvonix.drawing {
 		 */
 		public virtual void setThreadCalloutString(string threadCalloutString) {
 			this.threadCalloutString = threadCalloutString;
-			// The cached text is cleared so the next getTextObjects call rebuilds it from the new
-			// string.
+			// The cached text and attachment points are cleared so the next calls rebuild them
+			// from the new string.
 			resetTextObjects();
+			attachmentPoints = null;
 		}
 
 		/**
