@@ -765,6 +765,8 @@ namespace com.renvonix.engineering
 					this.secondTextClipPoint = (PointUV)this.boxAndArcCrossPoints.popBack();
 					this.isFirstTextClipPointInsideArc = this.insideArc.isPointOnArc(this.firstTextClipPoint);
 					this.isSecondTextClipPointInsideArc = this.insideArc.isPointOnArc(this.secondTextClipPoint);
+					this.firstArc = this.insideArc;
+					this.secondArc = this.insideArc;
 					if (!this.dimension.getSuppressFirstDimensionLine())
 					{
 						// The first arc is shortened to the text only when the clip point lies on
