@@ -141,6 +141,10 @@ namespace com.renvonix.engineering
 					annotationLeaders.add(tempLeader);
 				}
 				annotationCopy.setLeaders(annotationLeaders);
+				if (overrideAnnotationOptions != null)
+				{
+					annotationCopy.overrideAnnotationOptions = (AnnotationOptions) overrideAnnotationOptions.MemberwiseClone();
+				}
 				return annotationCopy;
 			}
 			catch (java.lang.CloneNotSupportedException cns)
