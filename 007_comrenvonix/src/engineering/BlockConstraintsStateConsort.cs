@@ -96,9 +96,9 @@ namespace com.renvonix.engineering {
 
                             // Each adjacent pair (0,1), (1,2) and so on is checked on its own. For
                             // 4 figures that makes 3 pairs. If all 3 are equal the result is
-                            // "all". If any pair returns NOT_ALL, the result is "not all".
-                            // Otherwise it is "none". getEqualStatus only fills ALL or NONE, so
-                            // the "not all" branch depends on what it returns.
+                            // "all". If some but not all pairs are equal, or any pair returns
+                            // NOT_ALL, the result is "not all". Otherwise it is "none".
+                            // getEqualStatus only fills ALL or NONE.
                             int tempStatus = thisTemp.getEqualStatus((Sequence) tempArray.MemberwiseClone());
 
                             if (tempStatus == ALL_HAVE_SUCH_CONSTRAINT)
@@ -112,7 +112,7 @@ namespace com.renvonix.engineering {
                         if (count == equalCount)
                             status = ALL_HAVE_SUCH_CONSTRAINT;
 
-                        else if (notEqualCount > 0)
+                        else if (notEqualCount > 0 || equalCount > 0)
                             status = NOT_ALL_HAVE_SUCH_CONSTRAINT;
 
                         else
@@ -145,6 +145,7 @@ namespace com.renvonix.engineering {
         public virtual Sequence getNonConstrained() {
             BlockConstraintsStateConsort thisTemp = this;
             Enumeration keys = container.keys();
+            nonConstrained.clear();
 
             while (keys.hasMoreElements()) {
                 Object key = keys.nextElement();
@@ -178,8 +179,8 @@ namespace com.renvonix.engineering {
                 }
             }
 
-            // The accumulated list is not cleared between calls, and reset clears only the map.
-            // Keys added earlier stay in later results.
+            // The list is rebuilt on each call, so keys from earlier calls do not stay in later
+            // results.
             Sequence temp = (Sequence) nonConstrained.MemberwiseClone();
             return temp;
         }
