@@ -493,9 +493,9 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
                                 if (this.type == 2 && md.format == BlockMeasurementToolVisitor.MeasurementData.ANGULAR_MEASURE) {
                                     angle = AngleUV.fromDegrees(md.value);
                                     value = 0.0D;
+                                    totalAngle = totalAngle.add(angle);
                                 }
                             }
-                            totalAngle = totalAngle.add(angle);
                             totalValue += value;
                         }
                     }
@@ -761,7 +761,8 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
     private BlockMeasurementToolVisitor.MeasurementData getCircularAxisMeasurement(CircularFigureUV circle, LineUV line) {
         PointUV axisProjection = line.getProjection(circle.getCenter());
         double distance = circle.getCenter().distance(axisProjection);
-        PointUV circleIntersection = circle.getCenter().add(axisProjection.subtract(circle.getCenter()).scale(circle.getRadius() / distance));
+        // A line through the centre gives no direction to the foot, so the line's normal is taken.
+        PointUV circleIntersection = (distance < 1e-06) ? circle.getCenter().offset(line.asVector().perpendicular().scale(circle.getRadius())) : circle.getCenter().add(axisProjection.subtract(circle.getCenter()).scale(circle.getRadius() / distance));
         // An arc that does not reach that point is measured from whichever of its endpoints lies
         // nearer the segment.
         if (circle is CircularArcUV && !((CircularArcUV)circle).isPointOnArc(circleIntersection)) {
