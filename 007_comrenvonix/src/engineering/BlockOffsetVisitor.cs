@@ -103,7 +103,7 @@ namespace com.renvonix.engineering{
 					numDisjoint++;
 					if (lead == null) {
 						lead = figureA;
-						leadOffset = offsetFigureA;
+						leadOffset = start ? offsetFigureA : offsetFigureB;
 					}
 					codeContainer.add(new java.lang.Integer(figureCode));
 
