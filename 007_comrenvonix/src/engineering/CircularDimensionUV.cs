@@ -132,11 +132,11 @@ namespace com.renvonix.engineering
 				
 				case 3:  // radial
 					IPlanarFigureProducer affectedArcProducer = null;
-					// The transformed copy is discarded, and the radial copy is built with a null
-					// arc producer.
+					// A block-primitive arc producer is copied through the same transform, and the
+					// radial copy is bound to that transformed producer.
 					if (arcProducer is IBlockPrimitive) {
 						IBlockPrimitive blockPrimitive = (IBlockPrimitive) arcProducer;
-						blockPrimitive.getTransformedCopy(transform);
+						affectedArcProducer = (IPlanarFigureProducer) blockPrimitive.getTransformedCopy(transform);
 					}
 					
 					newCircularDimension = newRadialDimension(dimStyle, newAnnotation, getHeaderProperties().copy(), newCenter, newRadius, newTextPoint, affectedArcProducer);
