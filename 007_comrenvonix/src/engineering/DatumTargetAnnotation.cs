@@ -269,9 +269,10 @@ namespace com.renvonix.engineering
 		public virtual void setTargetType(int targetType)
 		{
 			this.targetType = targetType;
-			// Unlike the other setters this does not reset cached data, so cached drawings may
-			// keep the previous target type until another reset.
+			// Like the other setters this resets cached data, so cached drawings pick up the
+			// new target type.
 			setArrowHead();
+			resetCachedData();
 		}
 
 		public override string ToString()
