@@ -12,11 +12,12 @@ namespace com.renvonix.engineering
 			{
 				text = new java.lang.StringBuffer().append(text).append(" (").ToString();
 			}
+			int start = com.ms.vjsharp.lang.StringImpl.length(text);
 			if (format.getTrailingPrecision() == 0)
 			{
 				// With no decimals the value is truncated to an int; the 1E-06 nudge keeps values
 				// such as 2.9999999 from showing as 2.
-				text = new java.lang.StringBuffer().append(text).append(com.ms.vjsharp.util.Utilities.doubleToInt(getValue() + 1E-06D)).ToString();
+				text = new java.lang.StringBuffer().append(text).append(com.ms.vjsharp.util.Utilities.doubleToInt(getValue() >= 0D ? getValue() + 1E-06D : getValue() - 1E-06D)).ToString();
 			}
 			else
 			{
@@ -40,14 +41,14 @@ namespace com.renvonix.engineering
 			if (!format.getShowLeadingZero())
 			{
 				// Dropping the leading zero: "-0.5" becomes "-.5" by skipping "-0", and "0.5"
-				// becomes ".5". This assumes a prefix string of zero length.
+				// becomes ".5". The cut is made where the number starts, after any prefix and parenthesis.
 				if (value < 0D && System.Math.Abs(value) < 1D)
 				{
-					text = new java.lang.StringBuffer().append("-").append(com.ms.vjsharp.lang.StringImpl.substring(text, 2)).ToString();
+					text = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.substring(text, 0, start)).append("-").append(com.ms.vjsharp.lang.StringImpl.substring(text, start + 2)).ToString();
 				}
 				else if (value < 1D && value >= 0D)
 				{
-					text = com.ms.vjsharp.lang.StringImpl.substring(text, 1);
+					text = new java.lang.StringBuffer().append(com.ms.vjsharp.lang.StringImpl.substring(text, 0, start)).append(com.ms.vjsharp.lang.StringImpl.substring(text, start + 1)).ToString();
 				}
 			}
 			// Trailing zero status 1 always pads; 0 pads fractions but strips the point from whole
