@@ -159,9 +159,11 @@ namespace com.renvonix.engineering
                 (thatDetailingOptions.centerLineBundle.equals(centerLineBundle) == false)||
                 (thatDetailingOptions.hatch.Equals(hatch) == false)||
                 (thatDetailingOptions.autoOffsetHatchAngle != autoOffsetHatchAngle)||
-                (thatDetailingOptions.hatchingAngleOffset != hatchingAngleOffset)||
+                (object.Equals(thatDetailingOptions.hatchingAngleOffset, hatchingAngleOffset) == false)||
                 (thatDetailingOptions.detailViewFont.Equals(detailViewFont) == false)||
-                (thatDetailingOptions.detailViewArrow != detailViewArrow)||
+                (thatDetailingOptions.detailViewArrow.getArrowStyle() != detailViewArrow.getArrowStyle())||
+                (thatDetailingOptions.detailViewArrow.getLength() != detailViewArrow.getLength())||
+                (thatDetailingOptions.detailViewArrow.getWidth() != detailViewArrow.getWidth())||
                 (thatDetailingOptions.detailViewLayerId != detailViewLayerId)||
                 (StringImpl.equals(thatDetailingOptions.detailViewName, detailViewName) == false)||
                 (thatDetailingOptions.sectionViewFont.Equals(sectionViewFont) == false)||
