@@ -1155,7 +1155,7 @@ namespace com.renvonix.engineering
 			if (isBasicToleranceAnnotation() && !showDualDimension())
 			{
 				ExtentUV extentUV = measurementAnnotation.getTextSpecificExtents(true, false).expandAsPercentage(0.1);
-				extentUV = extentUV.union(measurementAnnotation.getTextSpecificExtents(false, true).expand(getTextGap() * getPaperSpaceScale()));
+				extentUV = extentUV.union(measurementAnnotation.getTextSpecificExtents(false, true).expand(getTextGap()));
 				result = new RectangleUV(extentUV.scale(scaleFactor).offset(getTextPoint()));
 			}
 			else
