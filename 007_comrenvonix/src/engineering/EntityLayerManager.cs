@@ -307,7 +307,7 @@ namespace com.renvonix.engineering
                     false,
                     false,
                     EntityLayerManager.DEFAULT_LINE_WIEGHT,
-                    continuous
+                    center
                 );
 
             EntityLayer layerDashed =
