@@ -40,8 +40,8 @@ namespace com.renvonix.engineering {
 		/// right anchor lies tan(60) further along the same shoulder height, so a leader can attach
 		/// to either end of the shoulder line.
 		/// </summary>
-		private static readonly PointUV LEFT_ANCHOR = new PointUV (-0.866 * MILLIMETER_PER_POINTS, SHOULDER_LENGTH_RATIO * MILLIMETER_PER_POINTS);
-		private static readonly PointUV RIGHT_ANCHOR = new PointUV ( (-0.866 + TAN_60) * MILLIMETER_PER_POINTS, SHOULDER_LENGTH_RATIO * MILLIMETER_PER_POINTS );
+		private static readonly PointUV LEFT_ANCHOR = new PointUV (-0.866, SHOULDER_LENGTH_RATIO);
+		private static readonly PointUV RIGHT_ANCHOR = new PointUV ( (-0.866 + TAN_60), SHOULDER_LENGTH_RATIO );
 		private static readonly string[] attachmentOptions = { "LowerLeft", "LowerRight" };
 
 		private int lay;
@@ -80,6 +80,7 @@ namespace com.renvonix.engineering {
 			result.waviness = StringImpl.createString ( waviness );
 			result.waveSpacing = StringImpl.createString ( waveSpacing );
 			result.method = StringImpl.createString ( method );
+			result.flipTextRequired = this.flipTextRequired;
 			result.setAttachmentPointIndex ( this.getAttachmentPointIndex () );
 			return ( Annotation ) result;
 		}
