@@ -74,13 +74,17 @@ namespace com.renvonix.engineering
             }
             if (getNumerator() != 0)
             {
-                // Values below one in size show only the fraction; the sign then comes from
-                // neither part, since the numerator is printed as its absolute value.
+                // Values below one in size show only the fraction; a negative one gets its sign
+                // written before it, since the numerator is printed as its absolute value.
                 if (getValue() >= 1.0 || getValue() <= -1.0)
                 {
                     value = value + com.ms.vjsharp.util.Utilities.doubleToInt(getValue());
                 }
                 value = value + " ";
+                if (getValue() < 0.0 && getValue() > -1.0)
+                {
+                    value = value + "-";
+                }
                 value = value + System.Math.Abs(getNumerator());
                 value = value + "/";
                 value = value + getDenominator();
