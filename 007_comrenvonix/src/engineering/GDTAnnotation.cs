@@ -724,11 +724,10 @@ namespace com.renvonix.engineering
 
             annotationFigure.applyTransform(TransformUV.newScale(getScale()));
             if (allAround && bentLeader()) {
-                // Calling getAttachmentPoint fills shoulderPoint from the fresh corners when no
-                // earlier call has set it.
-                if (shoulderPoint == null) {
-                    getAttachmentPoint(); // shoulder point is calculated in there
-                }
+                // Calling getAttachmentPoint fills shoulderPoint from the fresh corners.
+                shoulderPoint = null;
+                attachmentPoints = null;
+                getAttachmentPoint(); // shoulder point is calculated in there
                 if (shoulderPoint != null) {
                     annotationFigure.addFigure(new CircleUV(shoulderPoint, 0.5 * getScale()));
                 }
