@@ -539,6 +539,7 @@ namespace com.renvonix.engineering
 			// richTextString is always cleared here, unlike the other setters, where clearing is
 			// optional.
 			textObjects = null;
+			attachmentPoints = null;
 			richTextString = null;
 		}
 		
