@@ -211,7 +211,7 @@ namespace com.renvonix.engineering
 			{
 				// The character is built from a numeric code point rather than a literal, so the
 				// source file holds no non-ASCII degree sign.
-				int degInt = 730;
+				int degInt = 176;
 				
 				char deg = (char) degInt;
 				
