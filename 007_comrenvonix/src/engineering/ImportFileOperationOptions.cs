@@ -240,9 +240,10 @@ namespace com.renvonix.engineering
 				createHealingReport = target.createHealingReport;
 				createConversionLog = target.createConversionLog;
 				showImportAdvisor = target.showImportAdvisor;
-				// unit and both acad options are not copied, so the new object has unit 3 and true
-				// for both acad flags whatever the source holds.
 				fileType = target.fileType;
+				unit = target.unit;
+				acadMaintainViewportProjection = target.acadMaintainViewportProjection;
+				acadImportOnlyVisibleLayers = target.acadImportOnlyVisibleLayers;
 			}
 		}
 		
