@@ -146,8 +146,11 @@ namespace com.renvonix.engineering
 				makeTolerantOnInsert = target.makeTolerantOnInsert;
 				overrideUnits = target.overrideUnits;
 				overrideUnitsCode = target.overrideUnitsCode;
-				// showOptionsOnInsert, isText, restoreAttributes and unit are not copied, so the
-				// new object holds their defaults whatever the source holds.
+				// showOptionsOnInsert, isText, restoreAttributes and unit are copied as well.
+				showOptionsOnInsert = target.showOptionsOnInsert;
+				isText = target.isText;
+				restoreAttributes = target.restoreAttributes;
+				unit = target.unit;
 				fileType = target.fileType;
 			}
 		}
