@@ -133,9 +133,8 @@ public abstract class LegacyDeviationToleranceAnnotation:LegacyDimensionAnnotati
 		System.String toleranceString = getLowerToleranceMarkerString(getPrimaryMeasurement().getTolerance().getToleranceLower());
 		System.String richString = RichTextHelper.makeRichText(toleranceString, 2, getToleranceFont());
 		
-		// The lower value sits below the baseline by 0.67 of getScale(), not of the font size, so
-		// the two offsets differ unless those values are equal.
-		Text toleranceObject = new Text(new PointUV(0, -(getScale()) * TOLERANCE_LINE_PAD), getPrimaryToleranceBundle(), richString);
+		// The lower value sits below the baseline by 0.67 of the tolerance font size in points.
+		Text toleranceObject = new Text(new PointUV(0, -(getToleranceFont().getSizeInPoints()) * TOLERANCE_LINE_PAD), getPrimaryToleranceBundle(), richString);
 		
 		return toleranceObject;
 	}
