@@ -163,6 +163,8 @@ namespace com.renvonix.engineering {
 			// #12765 Dim Mods, to break the isDimensionModifiable condition for the upper text, this is done
 			this.dualAnnotation.setShowDimensionUnits(true);
 
+			this.cachedAnnotationExtents = null;
+
 			return this.dualAnnotation;
 		}
 
@@ -402,7 +404,7 @@ namespace com.renvonix.engineering {
 		public virtual void setDualDimToPrimaryDimPosition(int dualDimToPrimaryDimPosition, bool setOverride) {
 			// An unchanged value returns early, so neither the override flag nor the cached
 			// extents change.
-			if (this.dualDimToPrimaryDimPosition == dualDimToPrimaryDimPosition) {
+			if ((setOverride ? this.getDualDimToPrimaryDimPosition() : this.dualDimToPrimaryDimPosition) == dualDimToPrimaryDimPosition) {
                 // Same value, don't set anything.
                 return;
 			}
@@ -483,8 +485,8 @@ namespace com.renvonix.engineering {
 		}
 
 		public virtual void setPrimaryMeasurementBundle(TextBundle primaryMeasurementBundle) {
-			this.primaryToleranceBundle = primaryMeasurementBundle;
-
+			// The measurement bundle is built from the font on each call, so only the caches are
+			// reset; the font comes through setFont.
 			// Need to reset the annotation to recalculate for width changes, etc.
 			this.resetCachedTextObjects();
 			this.cachedAnnotationExtents = null;
@@ -532,7 +534,7 @@ namespace com.renvonix.engineering {
 		}
 
 		public virtual void setTextFont(FontDescription description) {
-			this.getPrimaryMeasurementBundle().setFont(description);
+			this.setFont(description);
 			this.getPrimaryToleranceBundle().setFont(description);
 
 			if (this.hasUpperText()) {
@@ -885,6 +887,7 @@ namespace com.renvonix.engineering {
                 // Dropping the reference removes the dual; setting it on again builds a new one
                 // from the unit options.
                 dualAnnotation = null;
+                cachedAnnotationExtents = null;
             }
         }
 	}
