@@ -111,11 +111,15 @@ namespace com.renvonix.engineering
             startHolder.initialize(start, dimension.getStartHolder());
             endHolder.initialize(end, dimension.getEndHolder());
 
-            // A null axis drops the axis holder for good; a later initialize with an axis then has
-            // no holder to initialize.
+            // A null axis drops the axis holder; a later initialize with an axis creates a new
+            // holder.
             if (axis == null)
             {
                 axisHolder = null;
+            }
+            else if (axisHolder == null)
+            {
+                axisHolder = new DimensionAxisHolderXYZ(this, axis, dimension.getAxisHolder(), this);
             }
             else
             {
