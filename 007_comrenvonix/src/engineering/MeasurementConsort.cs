@@ -249,9 +249,9 @@ namespace com.renvonix.engineering
 			}
 			else
 			{
-				// Adds a quarter turn to the normal-to-direction angle; setAngleMeasurement then
-				// folds the sum back into zero to pi.
-				setAngleMeasurement(src.normal.findAngle(dst.direction).add(com.renvonix.geometry.AngleUV.HALF_PI));
+				// Subtracts a quarter turn from the normal-to-direction angle; setAngleMeasurement then
+				// folds the difference back into zero to pi.
+				setAngleMeasurement(src.normal.findAngle(dst.direction).subtract(com.renvonix.geometry.AngleUV.HALF_PI));
 			}
 		}
 
