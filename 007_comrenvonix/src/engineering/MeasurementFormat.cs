@@ -402,6 +402,10 @@ namespace com.renvonix.engineering
 
 		public virtual bool isDegreesMinutes()
 		{
+			if (segmentFormats.size() < 2)
+			{
+				return false;
+			}
 			MeasurementSegmentFormat primaryFormat = (MeasurementSegmentFormat) segmentFormats.at(0);
 			MeasurementSegmentFormat secondaryFormat = (MeasurementSegmentFormat) segmentFormats.at(1);
 			return ((primaryFormat.getUnitString().Equals(com.renvonix.engineering.DelimiterSet.SPECIAL_DEGREES_STRING) || primaryFormat.getUnitString().Equals(com.renvonix.engineering.DelimiterSet.SPECIAL_ENGLISH_DEGREES_STRING)) && secondaryFormat.getUnitString().Equals("'") ? 1 : 0) != 0;
