@@ -225,7 +225,7 @@ namespace com.renvonix.engineering
 		[Obsolete]
 		public virtual void removeAllSegments()
 		{
-			Enumeration enumeration = segmentFormats.elements();
+			Enumeration enumeration = getSegmentFormats().elements();
 			while (enumeration.hasMoreElements())
 			{
 				MeasurementSegmentFormat measurementSegmentFormat = (MeasurementSegmentFormat)enumeration.nextElement();
