@@ -318,6 +318,7 @@ namespace com.renvonix.engineering
 							}
 
 							isRetryingParse = true;
+							previousToken = 0;
 							parse(defaultUnitString);
 							isRetryingParse = false;
 						}
