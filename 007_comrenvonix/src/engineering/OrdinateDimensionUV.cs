@@ -301,7 +301,7 @@ namespace com.renvonix.engineering
             privateBreakLine2UV = new com.renvonix.geometry.LineUV( 
                 outerJogPoint, this.extensionLineEndPoint);
             // Marked as done, so that a rebuild does not move the text a second time.
-            this.extensionLineAlignmentStatus = 2;
+            if (this.extensionLineAlignmentStatus == 1) { this.extensionLineAlignmentStatus = 2; }
             var figureUV = new com.renvonix.geometry.CompositeFigureUV();
             figureUV.addFigure(firstExtensionLineUV);
             figureUV.addFigure(extensionLineJogsUV);
