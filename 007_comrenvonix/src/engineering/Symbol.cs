@@ -68,14 +68,14 @@ namespace com.renvonix.engineering
 			this.symbolFigure = symbolFigure;
 		}
 		/// <summary>
-		/// Returns true unless the token is a word (-2). On a bad token it logs the error and skips
+		/// Returns true unless the token is a word (-3). On a bad token it logs the error and skips
 		/// to the end of the line (10) or end of file, so parsing can resume on the next line.
 		/// </summary>
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		private bool isTokenInvalid(string tokenType, int tokenReturn)
 		{
 			bool invalidToken;
-			if (tokenReturn != -2)
+			if (tokenReturn != StreamTokenizer.TT_WORD)
 			{
 				java.lang.System.err.println(new StringBuffer().append("Invalid token for ").append(tokenType).append(":").append(symbolStreamTokenizer.sval).ToString());
 				while (tokenReturn != 10 && tokenReturn != StreamTokenizer.TT_EOF)
