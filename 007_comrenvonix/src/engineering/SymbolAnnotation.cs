@@ -30,13 +30,14 @@ namespace com.renvonix.engineering
 		}
 
 		/// <summary>
-		/// The figure is copied, but the text sequence and thumbnail are not carried to the copy.
+		/// The figure is copied and the text sequence is carried to the copy, but the thumbnail is not.
 		/// </summary>
 		public override Annotation copyTransform(Sequence roots, PointXYZ shoulder)
 		{
 			SymbolAnnotation copy = new SymbolAnnotation(getAnnotationOptions(), getHeaderProperties().copy(), (IPointProducerXYZ) new PointHolderXYZ(shoulder), leadersCopyTransform(roots, shoulder));
 			superCopy(copy);
 			copy.figure = (FigureUV) (figure == null?null:figure.copy());
+			copy.text = text;
 			return copy;
 		}
 
