@@ -27,9 +27,9 @@ namespace com.renvonix.engineering
         }
         public virtual void applyTransform(TransformUV transform)
         {
-            // This moves the anchor but does not clear the cached extents, so any cached extents
-            // keep the old position.
+            // This moves the anchor and clears the cached extents so they follow the new position.
             this.anchorPoint = transform.transform(this.anchorPoint);
+            this.extents = null;
         }
         public virtual PointUV getAnchorPoint()
         {
