@@ -407,8 +407,8 @@ namespace com.renvonix.messaging
 		}
 		
 		/// <summary>
-		/// Only Deleted Items can be emptied. Each child deletes itself, which removes it from the
-		/// list that is being enumerated here.
+		/// Only Deleted Items can be emptied. The children are copied first, then each child deletes
+		/// itself from the list.
 		/// </summary>
 		public virtual void empty()
 		{
@@ -417,11 +417,16 @@ namespace com.renvonix.messaging
 				return ;
 			}
 			 
+			Mailbox[] snapshot = new Mailbox[getChildren().size()];
 			java.util.Enumeration childEnum = getChildren().elements();
-			while (childEnum.hasMoreElements())
+			int count = 0;
+			while (childEnum.hasMoreElements() && count < snapshot.Length)
 			{
-				Mailbox child = (Mailbox)childEnum.nextElement();
-				child.delete();
+				snapshot[count++] = (Mailbox)childEnum.nextElement();
+			}
+			for (int i = 0; i < count; i++)
+			{
+				snapshot[i].delete();
 			}
 		}
 		
