@@ -24,6 +24,10 @@ namespace com.renvonix.messaging
 			this.message = message;
 		}
 
+		public MessageReference()
+		{
+		}
+
 		public MessageReference(long messageId)
 		{
 			this.messageId = messageId;
