@@ -257,7 +257,18 @@ namespace com.renvonix.repository
 		// ---------------------------------------------------------------------------
 		public virtual com.fenvovio.jgl.Sequence getAllAvailableConstituents(RepositoryVersionReference versionRef)
 		{
+			return getAllAvailableConstituents(versionRef, new com.fenvovio.jgl.SList());
+		}
+
+		// ---------------------------------------------------------------------------
+		private com.fenvovio.jgl.Sequence getAllAvailableConstituents(RepositoryVersionReference versionRef, com.fenvovio.jgl.SList visited)
+		{
 			com.fenvovio.jgl.SList l = new com.fenvovio.jgl.SList();
+			if (visited.contains(versionRef))
+			{
+				return l;
+			}
+			visited.add(versionRef);
 			System.Object o = getConstituents(versionRef);
 			// Items that only have a status are left out, while items with no entry at all are
 			// still listed.
@@ -277,9 +288,9 @@ namespace com.renvonix.repository
 				while (!i.atEnd())
 				{
 					RepositoryVersionReference child = (RepositoryVersionReference) i.nextElement();
-					// Recursion follows child lists; a cycle among references would recurse
-					// without end, since only the results are checked for duplicates.
-					com.fenvovio.jgl.Sequence ret = getAllAvailableConstituents(child);
+					// Recursion follows child lists; references already visited are not
+					// followed again.
+					com.fenvovio.jgl.Sequence ret = getAllAvailableConstituents(child, visited);
 					com.fenvovio.jgl.ForwardIterator retIter = ret.start();
 					while (!retIter.atEnd())
 					{
@@ -424,10 +435,9 @@ namespace com.renvonix.repository
 							{
 								totalSize += size;
 								this.sizeMap.add(childRef, new java.lang.Long(size));
+								// Children are queued only the first time they are seen.
+								q.add(childRef);
 							}
-							// Children are queued even when already seen; a cycle among references
-							// would make this loop run without end.
-							q.add(childRef);
 						}
 					}
 				}
