@@ -116,9 +116,22 @@ namespace com.renvonix.repository
             }
             finally
             {
-                // The reader is never closed here, only dropped, so the file handle stays open
-                // until the runtime frees it.
+                // The reader is closed here, which also closes the file reader beneath it.
                 line = null;
+                try
+                {
+                    if (reader != null)
+                    {
+                        reader.close();
+                    }
+                    else if (fileReader != null)
+                    {
+                        fileReader.close();
+                    }
+                }
+                catch (System.Exception)
+                {
+                }
                 fileReader = null;
                 reader = null;
             }
