@@ -334,6 +334,8 @@ namespace com.renvonix.repository
                 STGM.TRANSACTED | STGM.SHARE_DENY_WRITE | STGM.READWRITE,
                 System.IntPtr.Zero, 0, ref aStorage);
 
+            if (aStorage == null)
+                throw new COMException("Unable to open storage: " + fileToLock);
             
             // Keyed by the exact path string, so unlock must pass the same spelling, slashes and
             // case included.
