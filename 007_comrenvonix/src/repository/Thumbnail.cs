@@ -74,6 +74,15 @@ namespace com.renvonix.repository {
         {
             return (that is Thumbnail) ? String.Equals(this.getReference(), ((Thumbnail)that).getReference()) : base.Equals(that);
         }
+
+        /// <summary>
+        /// Hash code derived from the reference string, consistent with Equals.
+        /// </summary>
+        public override int GetHashCode()
+        {
+            System.String reference = this.getReference();
+            return (reference == null) ? 0 : reference.GetHashCode();
+        }
 		
 		/* (non-Javadoc)
 		* @see java.lang.Object#toString()
