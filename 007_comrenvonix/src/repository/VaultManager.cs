@@ -632,9 +632,14 @@ namespace com.renvonix.repository
 			// Reverse lookup by value. When several names share an ID, the first one found is
 			// returned; when none does, the result is null.
 			java.lang.Integer builtInId = new java.lang.Integer(vaultBuiltInPropertyID);
-			java.util.Enumeration Keys = ADToMVaultPropertyNameMap.keys(builtInId);
-			if((Keys != null) && (Keys.hasMoreElements()))
-				return (string) Keys.nextElement();
+			HashMapIterator iter = ADToMVaultPropertyNameMap.begin();
+			while(!iter.atEnd())
+			{
+				Pair pair = (Pair) iter.nextElement();
+				Pair builtInPropId = (Pair) pair.second;
+				if(builtInId.equals(builtInPropId.first))
+					return (string) pair.first;
+			}
 			return null;
 		}
 		// get vault builtin id from ad name
