@@ -192,6 +192,15 @@ namespace com.renvonix.audio
         public int @record(sbyte[] buffer)
         {
             System.Int32 amountRecorded;
+            try
+            {
+                this.uncompressIfNecessary();
+            }
+            catch (System.Exception failure)
+            {
+                java.lang.Throwable failure2 = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(failure);
+                throw new java.lang.RuntimeException(failure2.getMessage());
+            }
             if (this.uncompressedSamples == null)
             {
                 this.uncompressedSamples = new sbyte[4096];
@@ -199,6 +208,7 @@ namespace com.renvonix.audio
             }
             amountRecorded = java.lang.Math.min((System.Int32)(this.uncompressedSamples.Length) - (System.Int32)this.recordedBytes, ((System.Int32)(buffer.Length)));
             java.lang.System.arraycopy(buffer, 0, this.uncompressedSamples, (System.Int32)this.recordedBytes, amountRecorded);
+            this.compressedSamples = null;
 
             recordedBytes += amountRecorded;
             // Keeps recordedBytes within the buffer length.
