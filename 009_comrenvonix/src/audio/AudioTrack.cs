@@ -364,12 +364,20 @@ namespace com.renvonix.audio
                     throw new java.lang.Exception(new System.Text.StringBuilder(255).Append("Unsupported bits per sample: ").Append(bitsPerSample).ToString());
                 }
 
+                dis.skip(chunkSize - WAVE_FORMAT_CHUNK_SIZE + (chunkSize & 1));
                 dataVals = new sbyte[4];
                 dis.readFully(dataVals);
                 dataValue = this.byteArrayToString(dataVals);
-                // The chunk tag read just before is not checked against "data".
                 dataSize = dis.readInt();
                 dataSize = this.reverseIntBytes(dataSize);
+                // Chunks other than "data" are skipped, including their pad byte.
+                while (!com.ms.vjsharp.lang.StringImpl.equals(dataValue, DATA_VALUE))
+                {
+                    dis.skip(dataSize + (dataSize & 1));
+                    dis.readFully(dataVals);
+                    dataValue = this.byteArrayToString(dataVals);
+                    dataSize = this.reverseIntBytes(dis.readInt());
+                }
                 amountRead = 0;
                 while (amountRead < dataSize)
                 {
