@@ -32,7 +32,9 @@ namespace com.renvonix.audio {
 							int level = 0;
 							while (!availableRecordBuffers.isEmpty())
 							{
-								com.ms.win32.WAVEHDR waveHeader = ((com.ms.win32.WAVEHDR) availableRecordBuffers.popFront());
+								com.ms.win32.WAVEHDR waveHeader;
+								lock (availableRecordBuffers)
+									waveHeader = ((com.ms.win32.WAVEHDR) availableRecordBuffers.popFront());
 								// The reported level is the highest of all buffers drained in this
 								// pass; an empty buffer counts as 0.
 								level = java.lang.Math.max(level, self.processRecordedBuffer(waveHeader));
@@ -43,8 +45,21 @@ namespace com.renvonix.audio {
 								// A header must be unprepared and prepared again before each
 								// waveInAddBuffer; the order is copy the data out, mark the buffer
 								// in use, prepare it, then hand it to the driver.
-								self.prepareBufferForRecording(waveHeader);
-								self.sendBufferToAudioDriver(waveHeader);
+								try
+								{
+									self.prepareBufferForRecording(waveHeader);
+									self.sendBufferToAudioDriver(waveHeader);
+								}
+								catch (System.Exception)
+								{
+									// A buffer the driver did not take goes back to the available list.
+									lock (availableRecordBuffers)
+									{
+										inUseRecordBuffers.remove(new java.lang.Integer(waveHeader.lpData));
+										availableRecordBuffers.pushBack(waveHeader);
+									}
+									throw;
+								}
 							}
 							observable.noteChanges(new Recorder.MonitorEvent(level));
 						}
@@ -86,7 +101,9 @@ namespace com.renvonix.audio {
 			// bytes it took, and the loop goes on until every byte has been placed.
 			do 
 			{
-				bytesRecordedToSegments += currentSegment.record(bytes);
+				sbyte[] remainingBytes = new sbyte[bytes.Length - bytesRecordedToSegments];
+				System.Array.Copy(bytes, bytesRecordedToSegments, remainingBytes, 0, remainingBytes.Length);
+				bytesRecordedToSegments += currentSegment.record(remainingBytes);
 				if (currentSegment.isFull())
 				{
 					// A full segment is handed over and replaced at once, so no further bytes go
@@ -106,7 +123,8 @@ namespace com.renvonix.audio {
 		{
 			// The data pointer is the key that links a driver callback back to its header.
 			java.lang.Integer key = new java.lang.Integer(waveHeader.lpData);
-			inUseRecordBuffers.put(key, waveHeader);
+			lock (availableRecordBuffers)
+				inUseRecordBuffers.put(key, waveHeader);
 		}
 		
 		
@@ -158,9 +176,12 @@ namespace com.renvonix.audio {
 							
 							// Only buffers found in the in-use map move to the available list, so
 							// a done header that comes in twice is queued once.
-							com.ms.win32.WAVEHDR alreadyDoneWaveHeader = (com.ms.win32.WAVEHDR) inUseRecordBuffers.remove(key);
-							if (alreadyDoneWaveHeader != null)
-								availableRecordBuffers.pushBack(alreadyDoneWaveHeader);
+							lock (availableRecordBuffers)
+							{
+								com.ms.win32.WAVEHDR alreadyDoneWaveHeader = (com.ms.win32.WAVEHDR) inUseRecordBuffers.remove(key);
+								if (alreadyDoneWaveHeader != null)
+									availableRecordBuffers.pushBack(alreadyDoneWaveHeader);
+							}
 							
 							notifier.signalEvent();
 						}
@@ -306,7 +327,8 @@ namespace com.renvonix.audio {
 			}
 			public virtual void  onRecordedSegment(AudioSegment audioSegment)
 			{
-				segmentQueue.pushBack(audioSegment);
+				lock (segmentQueue)
+					segmentQueue.pushBack(audioSegment);
 				notifier.signalEvent();
 			}
 			public virtual void  run()
@@ -315,9 +337,14 @@ namespace com.renvonix.audio {
 				
 				while (true)
 				{
-					if (!segmentQueue.isEmpty())
+					AudioSegment audioSegment = null;
+					lock (segmentQueue)
 					{
-						AudioSegment audioSegment = (AudioSegment) segmentQueue.popFront();
+						if (!segmentQueue.isEmpty())
+							audioSegment = (AudioSegment) segmentQueue.popFront();
+					}
+					if (audioSegment != null)
+					{
 						recordedSegmentCallback.onRecordedSegment(audioSegment);
 						// End of track is the last segment passed on, and this worker stops after
 						// it.
