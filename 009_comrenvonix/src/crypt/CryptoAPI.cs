@@ -62,7 +62,7 @@ namespace com.renvonix.crypt
 		/// <summary>
 		/// CryptoAPI.MS_ENHANCED_PROV
 		/// </summary>
-		public const	string		MS_ENHANCED_PROV = "Microsoft Enhanced Cryptographic Provider ";
+		public const	string		MS_ENHANCED_PROV = "Microsoft Enhanced Cryptographic Provider v1.0";
 		
 		/// <summary>
 		/// CryptoAPI.MS_STRONG_PROV
@@ -179,7 +179,7 @@ namespace com.renvonix.crypt
 		/// <summary>
 		/// CryptoAPI.X509_ASN_ENCODING
 		/// </summary>
-		public const	int			X509_ASN_ENCODING = 0x00000002;
+		public const	int			X509_ASN_ENCODING = 0x00000001;
 		
 		/// <summary>
 		/// CryptoAPI.PKCS_7_ASN_ENCODING
@@ -304,8 +304,14 @@ namespace com.renvonix.crypt
 		/// DLL-import for "Advapi32" namespace, entry "CryptReleaseContext"
 		/// </summary>
 		[DllImport("Advapi32", EntryPoint = "CryptReleaseContext", CharSet = CharSet.Ansi, SetLastError = true)]
+		[com.ms.vjsharp.cor.JavaFlags(33034)]
+		private static extern bool CryptReleaseContextNative ( int hProv, int dwFlags);
+
 		[com.ms.vjsharp.cor.JavaFlags(265)]
-		public static extern bool CryptReleaseContext ( long hProv, int dwFlags);
+		public static bool CryptReleaseContext ( long hProv, int dwFlags)
+		{
+			return CryptoAPI.CryptReleaseContextNative((int)hProv, dwFlags);
+		}
 
 		/// <summary>
 		/// pszProvName and pcbProvName follow the native buffer-and-length pattern, but the length
@@ -357,7 +363,7 @@ namespace com.renvonix.crypt
 		/// <summary>
 		/// DLL-import for "Advapi32" namespace, entry "CryptAcquireCertificatePrivateKey"
 		/// </summary>
-		[DllImport("Advapi32", EntryPoint = "CryptAcquireCertificatePrivateKey", CharSet = CharSet.Ansi, SetLastError = true)]
+		[DllImport("crypt32", EntryPoint = "CryptAcquireCertificatePrivateKey", CharSet = CharSet.Ansi, SetLastError = true)]
 		[com.ms.vjsharp.cor.JavaFlags(265)]
 		public static extern bool CryptAcquireCertificatePrivateKey ( int pCert, int dwFlags, int pvReserved, [In, Out] int[] phCryptProv, [In, Out] int[] pdwKeySpec, [In, Out] int[] pfCallerFreeProv);
 
@@ -1926,7 +1932,7 @@ namespace com.renvonix.crypt
 		public class CRYPT_KEY_PROV_INFO : com.ms.vjsharp.@struct.IJavaStruct
 		{
 			/// <summary>
-			/// Names are marshalled as ANSI string pointers here. cProvParam counts the entries at
+			/// Names are marshalled as wide-character string pointers here. cProvParam counts the entries at
 			/// rgProvParam, which is kept as a raw integer address and never walked by this
 			/// wrapper.
 			/// </summary>
@@ -1934,10 +1940,10 @@ namespace com.renvonix.crypt
 			[JavaFlags(32809)]
 			public class CRYPT_KEY_PROV_INFOHelper
 			{
-				[MarshalAs(UnmanagedType.LPStr)]
+				[MarshalAs(UnmanagedType.LPWStr)]
 				[JavaFlags(32769)]
 				public string pwszContainerName;
-				[MarshalAs(UnmanagedType.LPStr)]
+				[MarshalAs(UnmanagedType.LPWStr)]
 				[JavaFlags(32769)]
 				public string pwszProvName;
 				[MarshalAs(UnmanagedType.I4)]
