@@ -154,7 +154,7 @@ namespace com.renvonix.database
 						{
 							command.onSeparator(separator);
 						}
-						else if (c != ' ' && c != '\t')
+						else if (c != ' ' && c != '\t' && c != '\r' && c != '\n')
 						{
 							tokenLength = 0;
 							token[tokenLength++] = c;
@@ -175,9 +175,9 @@ namespace com.renvonix.database
 					{
 						// A word ends on a blank, a separator, a quote, or the last character.
 						// Only the last character is kept as part of the word.
-						if (c == ' ' || c == '\t' || index == length - 1 || separator != null || c == '\'')
+						if (c == ' ' || c == '\t' || c == '\r' || c == '\n' || index == length - 1 || separator != null || c == '\'')
 						{
-							if (c != ' ' && c != '\t' && separator == null && c != '\'')
+							if (c != ' ' && c != '\t' && c != '\r' && c != '\n' && separator == null && c != '\'')
 							{
 								token[tokenLength++] = c;
 							}
