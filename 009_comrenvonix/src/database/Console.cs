@@ -41,8 +41,13 @@ public class Console {
                 sbyte[] bytes = new sbyte[200];
                 try {
                     int length = java.lang.System.@in.read(bytes);
+                    if (length < 0)
+                        {
+                        done = true;
+                        continue;
+                        }
                     // Cuts off the last two bytes, taken as a CR/LF pair. A line ending in LF only
-                    // loses one real character, and a length below 2 throws, which the inner catch
+                    // loses one real character, and a length of 0 or 1 throws, which the inner catch
                     // reports.
                     String command = Encoding.Default.GetString((byte[])(object)bytes, 0, length - 2);
                     if(command.Equals("exit", StringComparison.OrdinalIgnoreCase))
