@@ -68,7 +68,12 @@ namespace com.renvonix.database
 			java.io.File temporaryDirectory = new java.io.File(com.renvonix.utils.TemporaryFile.getTemporaryDirectoryPath());
 			// The filter deletes every leftover temp file as a side effect and accepts none, so
 			// the list call only sweeps the directory.
-			temporaryDirectory.list(new TemporaryFileFilter(this));
+			// Only the first database open in this process sweeps, so no open instance loses its
+			// temp files.
+			if (databaseMap.isEmpty())
+			{
+				temporaryDirectory.list(new TemporaryFileFilter(this));
+			}
 
 			// Only writable databases watch the clock, because idle compaction rewrites the file.
 			if (!tableFactory.isReadOnly())
@@ -192,7 +197,7 @@ namespace com.renvonix.database
 		public void  update(com.renvonix.utils.ExtendedObservable observable, System.Object argument)
 		{
 			// Runs on each clock tick; onIdle itself checks whether compaction is due.
-			if (java.lang.System.currentTimeMillis() - lastAccessedAt > ASSUME_IDLE_AFTER)
+			if (isIdle())
 			{
 				onIdle();
 			}
@@ -453,6 +458,8 @@ namespace com.renvonix.database
 		
 		private void onIdle()
 		{
+			// The map lock is taken before the write lock, in the same order closeConnection uses.
+			System.Threading.Monitor.Enter(databaseMap);
 			synchronizer.lockWrite();
 			System.Object profilingIdentifier = null;
 			bool isCollectingGarbage = false;
@@ -540,6 +547,7 @@ namespace com.renvonix.database
 				
 				noteAccessEnd();
 				synchronizer.unlock();
+				System.Threading.Monitor.Exit(databaseMap);
 			}
 		}
 		
