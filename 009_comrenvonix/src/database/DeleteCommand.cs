@@ -211,6 +211,21 @@ namespace com.renvonix.database
 					}
 					break;
 				
+				case STATE_TABLE: 
+					switch (separator.enumValue)
+					{
+						
+						case Separator.SEMICOLON: 
+							state = STATE_TERMINATED;
+							break;
+						
+						default: 
+							throwInvalid(separator);
+							break;
+						
+					}
+					break;
+				
 				default: 
 					throwInvalid(separator);
 					break;
