@@ -340,7 +340,7 @@ namespace com.renvonix.database {
 					}
 				}
 				else {
-					// Two non-negative or two non-positive sbytes keep their unsigned order under
+					// Two non-negative or two negative sbytes keep their unsigned order under
 					// a signed compare, e.g. 0xFF (-1) > 0x80 (-128).
 					if ((leftByte >= 0) && (rightByte >= 0)) {
 						if (leftByte > rightByte) {
@@ -350,7 +350,7 @@ namespace com.renvonix.database {
 							return -1;
 						}
 					}
-					else if ((leftByte <= 0) && (rightByte <= 0)) {
+					else if ((leftByte < 0) && (rightByte < 0)) {
 						if (leftByte > rightByte) {
 							return 1;
 						}
