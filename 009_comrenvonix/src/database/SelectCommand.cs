@@ -405,6 +405,10 @@ namespace com.renvonix.database
 				{
 					this.state = STATE_TABLES_SEPARATOR;
 				}
+				else if (enumValue == Separator.SEMICOLON)
+				{
+					this.state = STATE_TERMINATED;
+				}
 				else
 				{
 					this.throwInvalid(separator);
