@@ -501,9 +501,9 @@ namespace com.renvonix.database
 				}
 			}
 			long identifier = row.getIdentifier();
-			// The header is written first with identifier + 1. For example, inserting row 7 stores
-			// 8 as the next identifier.
-			writeIndexHeader(1 + identifier);
+			// The header is written first with identifier + 1, unless nextIdentifier is already
+			// higher. For example, inserting row 7 stores at least 8 as the next identifier.
+			writeIndexHeader((1 + identifier > nextIdentifier) ? (1 + identifier) : nextIdentifier);
 			sbyte[] rowBytes = row.toByteArray(false);
 			long recordOffset = recordFile.length();
 			// The record is appended at the end of the record file. Length is stored as a short in
