@@ -662,7 +662,7 @@ namespace com.renvonix.database
 			[JavaFlags(0), JavaThrownExceptions("1;java/lang/Exception;")]
 			public virtual long recover(java.io.File dataFile, int hDataFile, long currentDataFileSize, short oldRecoveryID)
 			{
-				long validDataLength = 0L;
+				long validDataLength = -1L;
 				if (this.recoveryFile != null)
 					if (this.recoveryFile.exists())
 					{
@@ -681,7 +681,7 @@ namespace com.renvonix.database
 									throw new java.lang.Exception("TransactingFile.recover: recovery ID mismatch");
 								// The first record must carry no data; its position is the data
 								// length to truncate back to. Every later record must carry data.
-								if (validDataLength == 0L)
+								if (validDataLength < 0L)
 								{
 									if (record.buffer != null)
 										throw new java.lang.Exception("TransactingFile.recover: Invalid recovery file (1)");
@@ -710,7 +710,7 @@ namespace com.renvonix.database
 						{
 							// When no header record was read, the data file is left untouched,
 							// although the recovery file is still deleted.
-							if (validDataLength > 0L)
+							if (validDataLength >= 0L)
 							{
 								this.fileIO.fileSeek(dataFile, hDataFile, validDataLength);
 								this.fileIO.fileSetEndOfFile(dataFile, hDataFile);
