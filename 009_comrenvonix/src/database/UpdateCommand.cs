@@ -106,6 +106,8 @@ namespace com.renvonix.database
 
             // Resetting the state lets the same command object be parsed again.
             this.state = STATE_NULL;
+            this.columnNames = new com.fenvovio.jgl.Array();
+            this.fieldValues = new com.fenvovio.jgl.Array();
         }
 
         public override void onIdentifier(Identifier identifier)
