@@ -126,7 +126,7 @@ namespace com.renvonix.database
                 {
                     case Separator.LEFT_PAREN:
                         // The pending NOT is taken by the new group and then cleared. A NOT before
-                        // a plain comparison is cleared only when a group is opened.
+                        // a plain comparison is cleared when that comparison is added.
                         this.currentCondition = this.currentCondition.beginGroup(this.not);
                         this.not = false;
                         break;
@@ -270,6 +270,7 @@ namespace com.renvonix.database
                 // added; otherwise tokens keep accumulating.
                 this.symbolBuffer.clear();
                 this.groupsDisabled = false;
+                this.not = false;
             }
         }
     }
