@@ -106,10 +106,9 @@ namespace com.renvonix.email.mapi
             // native side sees up-to-date data.
             if (this._addr_of_struct_fld.Equals(IntPtr.Zero))
             {
-                // The pinned handle is never freed here, so the helper stays fixed in memory for
-                // as long as this object exists.
-                this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-                this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+                // The native block is never freed here, so the address stays valid for as long
+                // as this object exists.
+                this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MapiFileDescHelper)));
             }
             Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
             IntPtr ptr = this._addr_of_struct_fld;
