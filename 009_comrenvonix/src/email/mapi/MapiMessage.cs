@@ -96,15 +96,14 @@ namespace com.renvonix.email.mapi
         }
         [JavaFlags(32769), EditorBrowsable(EditorBrowsableState.Never)]
         public virtual IntPtr getAddr() {
-            // The helper is pinned once, on first use, and its address is reused afterwards. The
-            // handle is never freed here, so the helper stays pinned for as long as this object
+            // A native block is allocated once, on first use, and its address is reused afterwards.
+            // The block is never freed here, so it stays allocated for as long as this object
             // exists.
             if (_addr_of_struct_fld.Equals(IntPtr.Zero))
             {
-                _gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-                _addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+                _addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MapiMessage.MapiMessageHelper)));
             }
-            // The current helper values are written over the pinned block on every call, so the
+            // The current helper values are written over the native block on every call, so the
             // returned address always reflects the latest getUrtStruct or copy.
             Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
             return _addr_of_struct_fld;
