@@ -72,12 +72,11 @@ namespace com.renvonix.email.mapi
         }
         [JavaFlags(32769), EditorBrowsable(EditorBrowsableState.Never)]
         public virtual IntPtr getAddr() {
-            // The helper is pinned on first use and stays pinned. The same address is returned
+            // Native memory for the helper is allocated on first use and kept. The same address is returned
             // each time, refreshed from the helper.
             if (_addr_of_struct_fld.Equals(IntPtr.Zero))
             {
-                _gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-                _addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+                _addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(MapiRecipDesc.MapiRecipDescHelper)));
             }
             Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
             return _addr_of_struct_fld;
