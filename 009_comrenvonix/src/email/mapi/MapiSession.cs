@@ -28,12 +28,12 @@ namespace com.renvonix.email.mapi
             }
             handleOut = new int[i];
             // The first attempt uses flags 0. Only if it fails is logon retried with flag 1, so an
-            // existing session is tried before the client may show UI. The retry runs whether or
-            // not okToShowUI is set.
+            // existing session is tried before the client may show UI. The retry runs only when
+            // okToShowUI is set.
             logonResult = Mapi.MAPILogon(0, null, null, 0, 0, handleOut);
             if (logonResult != 0)
             {
-                retryResult = Mapi.MAPILogon(0, null, null, 1, 0, handleOut);
+                retryResult = okToShowUI ? Mapi.MAPILogon(0, null, null, 1, 0, handleOut) : logonResult;
                 if (retryResult != 0)
                 {
                     // When both attempts fail, the reported code is the one from the first
@@ -169,6 +169,11 @@ namespace com.renvonix.email.mapi
                 {
                     DllLib.freeHGlobal(pRecips);
                 }
+                for (int i = 0; i < resolvedBuffers.size(); i++)
+                {
+                    Mapi.MAPIFreeBuffer(((java.lang.Integer)resolvedBuffers.elementAt(i)).intValue());
+                }
+                resolvedBuffers.removeAllElements();
                 if (pFiles != 0)
                 {
                     DllLib.freeHGlobal(pFiles);
@@ -221,10 +226,9 @@ namespace com.renvonix.email.mapi
                         {
                             DllLib.write4(pTarget, offset, DllLib.read4(array[0], offset));
                         }
-                        // The resolved entry belongs to MAPI and is freed right after its bytes
-                        // are copied. Pointer fields copied with it therefore keep pointing at
-                        // memory that has already been released.
-                        Mapi.MAPIFreeBuffer(array[0]);
+                        // The resolved entry belongs to MAPI and is kept until the send finishes,
+                        // so pointer fields copied with it stay valid.
+                        resolvedBuffers.addElement(new java.lang.Integer(array[0]));
                         resolvedCount++;
                         index++;
                         break;
@@ -242,5 +246,6 @@ namespace com.renvonix.email.mapi
         }
         private int sessionHandle;
         private bool okToShowUI;
+        private java.util.Vector resolvedBuffers = new java.util.Vector();
     }
 }
