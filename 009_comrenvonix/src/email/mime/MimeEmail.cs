@@ -48,11 +48,18 @@ namespace com.renvonix.email.mime {
          if (this.getAuthor() != null)
             smtpPipe.writeDataLine(new StringBuffer().append("From:").append(' ').append((Object) this.getAuthor()).ToString());
          Enumeration enumeration1 = this.recipients();
-         // Each recipient gets its own To line, so three recipients give three To headers.
+         // All recipients share one To line, separated by commas.
+         StringBuffer toLine = null;
          while (enumeration1.hasMoreElements()) {
             Entity recipient = (Entity) enumeration1.nextElement();
-            smtpPipe.writeDataLine(new StringBuffer().append("To:").append(' ').append((Object) recipient).ToString());
+            if (toLine == null)
+               toLine = new StringBuffer().append("To:").append(' ');
+            else
+               toLine.append(',').append(' ');
+            toLine.append((Object) recipient);
          }
+         if (toLine != null)
+            smtpPipe.writeDataLine(toLine.ToString());
          Enumeration enumeration2 = this.copyRecipients();
          while (enumeration2.hasMoreElements()) {
             Entity copyRecipient = (Entity) enumeration2.nextElement();
