@@ -99,6 +99,7 @@ namespace com.renvonix.email.smtp {
                   finally {
                      Monitor.Exit(object3);
                   }
+                  return;
                }
             }
             finally {
