@@ -408,11 +408,16 @@ namespace com.renvonix.email.smtp
 			}
 			else
 			{
-				textPipe.write(entity.getFullName());
+				textPipe.write(EMAIL_START);
+				textPipe.write(EMAIL_END);
 			}
 			textPipe.write("\r\n");
 			textPipe.flush();
 			int status = readStatus(null);
+			if (status / 100 != 2)
+			{
+				throw new java.io.IOException("MAIL FROM rejected with status " + status);
+			} //if
 		} //mailFrom
 
 		/// <summary>
@@ -428,6 +433,10 @@ namespace com.renvonix.email.smtp
 			textPipe.write("\r\n");
 			textPipe.flush();
 			int status = readStatus(null);
+			if (status / 100 != 2)
+			{
+				throw new java.io.IOException("RCPT TO rejected with status " + status);
+			} //if
 		} //addRecipient
 
 		//
@@ -445,6 +454,10 @@ namespace com.renvonix.email.smtp
 			textPipe.writeln("DATA");
 			textPipe.flush();
 			int status = readStatus(null);
+			if (status != 354)
+			{
+				throw new java.io.IOException("DATA rejected with status " + status);
+			} //if
 		} //startData
 
 		//
