@@ -239,9 +239,9 @@ namespace com.renvonix.geometry
     public bool isInThirdOrFourthQuadrant()
     {
       bool flag;
-      // Compares the stored radians directly, so a negative angle in the lower half-plane such as
-      // -π/2 is not reported here; only values strictly between π and 2π pass.
-      if (!isGreaterThan(PI) || !isLessThan(TWO_PI))
+      // Compares the stored radians directly; values strictly between π and 2π, or strictly
+      // between -π and 0 (such as -π/2), pass.
+      if ((!isGreaterThan(PI) || !isLessThan(TWO_PI)) && !(radians > -Math.PI && radians < 0.0))
         flag = false;
       else
         flag = true;
@@ -303,6 +303,8 @@ namespace com.renvonix.geometry
         }
         else
         {
+          if (angleUV5.getRadians() >= TWO_PI_Radians)
+            angleUV5 = angleUV5.subtract(TWO_PI);
           if (angleUV5.getDegrees() >= angleUV4.getDegrees())
             flag = false;
           else
