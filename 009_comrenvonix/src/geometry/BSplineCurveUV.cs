@@ -909,15 +909,12 @@ namespace com.renvonix.geometry
 			if (rational)
 			{
 				num5 = weights[num2];
-				weights[num2] = num5 + num4;
 			}
 			controlPoints[2 * num2] = controlPoints[2 * num2] * num5 + num4 * vector.u;
 			if (rational)
 			{
-				// This reads weights[num2 + 1], the next point's weight, for the v coordinate, so
-				// on the last control point the index goes past the end of the array.
-				num5 = weights[num2 + 1];
-				weights[num2 + 1] = num5 + num4;
+				// The same point's weight is used for the v coordinate, then updated once.
+				weights[num2] = num5 + num4;
 			}
 			controlPoints[2 * num2 + 1] = controlPoints[2 * num2 + 1] * num5 + num4 * vector.v;
 			resetCachedData();
@@ -1251,8 +1248,14 @@ namespace com.renvonix.geometry
 			numControlPoints -= num9;
 			if (num9 > 0)
 			{
-				// The control point array is trimmed to the new count. The knot and weight arrays
-				// keep their old length and their tail is stale.
+				// The control point and weight arrays are trimmed to the new count. The knot array
+				// keeps its old length and its tail is stale.
+				if (rational)
+				{
+					var array6 = (double[])weights.Clone();
+					weights = new double[numControlPoints];
+					System.Array.Copy(array6, weights, numControlPoints);
+				}
 				var array5 = (double[])controlPoints.Clone();
 				var _this = this;
 				var num25 = 2 * numControlPoints;
