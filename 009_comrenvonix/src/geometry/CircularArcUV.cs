@@ -60,9 +60,13 @@ namespace com.renvonix.geometry
 
          bool isRight;
 
-         // Diagonal terms with the same sign keep the handedness. Mirrors such as m00 = -1, m11 =
+         // A positive determinant keeps the handedness. Mirrors such as m00 = -1, m11 =
          // 1 reverse the travel direction, so the flag flips.
-         if (((transform.m00 < 0.0D) && (transform.m11 < 0.0D)) || ((transform.m00 > 0.0D) && (transform.m11 > 0.0D)))
+         PointUV origin = transform.transform(new PointUV(0.0D, 0.0D));
+         VectorUV uAxis = transform.transform(new PointUV(1.0D, 0.0D)).subtract(origin).asVector();
+         VectorUV vAxis = transform.transform(new PointUV(0.0D, 1.0D)).subtract(origin).asVector();
+         double determinant = uAxis.u * vAxis.v - uAxis.v * vAxis.u;
+         if (determinant > 0.0D)
          {
             isRight = rightHandRule;
          }
