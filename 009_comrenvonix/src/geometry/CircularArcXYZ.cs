@@ -264,7 +264,11 @@ namespace com.renvonix.geometry {
             PointXYZ end = this.getEnd();
             VectorXYZ vectorXYZ = point.subtract(start).asVector();
             VectorXYZ vectorXYZ2 = end.subtract(start).asVector();
-            double num = 0.0;
+            PlaneXYZ basePlane = this.getBasePlane();
+            PointUV pointUV = basePlane.mapXYZtoUV(start);
+            PointUV pointUV2 = basePlane.mapXYZtoUV(end);
+            PointUV pointUV3 = basePlane.mapXYZtoUV(point);
+            double num = (pointUV3.u - pointUV.u) * (pointUV2.v - pointUV.v) - (pointUV3.v - pointUV.v) * (pointUV2.u - pointUV.u);
             bool result;
             if (this.rightHandRule) {
                 result = num > 0.0;
