@@ -173,9 +173,9 @@ namespace com.renvonix.geometry
 	   		//If the constant is 0 then we will not be getting an intersection point.
 	      if (Math.abs(constant) < .000001) { return 0; }
 
-	      // When b is close to 0 the roots are treated as ±sqrt(c/a), so the two points lie at
+	      // When b is close to 0 the roots are treated as ±sqrt(-c/a), so the two points lie at
 	      // equal distances before and after the ray start.
-	      double calc = constant / squared;
+	      double calc = -constant / squared;
 	      if (calc <= 0) {
 	      	//we will not have any intersection points because we are calcing a square root.
 	        return 0;
