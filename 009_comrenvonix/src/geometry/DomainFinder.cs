@@ -71,6 +71,8 @@ namespace com.renvonix.geometry {
 	    // nearer to, and snap points within 1E-09 radians of an end to within.
 	    double startDelta = java.lang.Math.abs(domFinder.pointAngle.getRadians() - domFinder.startAngle.getRadians());
 	    double endDelta = java.lang.Math.abs(domFinder.pointAngle.getRadians() - domFinder.endAngle.getRadians());
+	    startDelta = java.lang.Math.min(startDelta, AngleUV.TWO_PI.getRadians() - startDelta);
+	    endDelta = java.lang.Math.min(endDelta, AngleUV.TWO_PI.getRadians() - endDelta);
 		// Right-handed arcs sweep from angle zero up to the end angle. Left-handed arcs cover the
 		// range from the end angle up to two pi.
 		if (domFinder.isRightHanded())
