@@ -100,8 +100,8 @@ namespace com.renvonix.geometry
 			// Angles are measured from the major axis. When start exceeds end, the end is raised
 			// by a full turn so the span stays positive, e.g. start 5.5 and end 0.5 radians give
 			// end 6.78 and a span of about 1.28.
-			double start = getStartAngle().radians;
-			double end = getEndAngle().radians;
+			double start = rightHandRule ? getStartAngle().radians : getEndAngle().radians;
+			double end = rightHandRule ? getEndAngle().radians : getStartAngle().radians;
 			
 			if (start > end)
 			{
@@ -232,8 +232,8 @@ namespace com.renvonix.geometry
 			}
 			
 			// calculate parametric start and end angles
-			double pStart = getParameterAtPoint(getStart(), false);
-			double pEnd = getParameterAtPoint(getEnd(), false);
+			double pStart = getParameterAtPoint(rightHandRule ? getStart() : getEnd(), false);
+			double pEnd = getParameterAtPoint(rightHandRule ? getEnd() : getStart(), false);
 			
 			// in counter-clockwise travel, start angle will be first
 			// and end angle second in the list.  The angles must be adjusted
