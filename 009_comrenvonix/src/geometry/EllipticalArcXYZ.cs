@@ -351,7 +351,7 @@ namespace com.renvonix.geometry
 		{
 			EllipticalArcXYZ eArc = this;
 			
-			AngleUV endAngle = eArc.calculateParametricAngle(getEndAngle());
+			AngleUV endAngle = eArc.calculateParametricAngle(getEndAngle().subtract(getMajorAxisAngle()));
 			return endAngle;
 		}
 		
@@ -377,7 +377,7 @@ namespace com.renvonix.geometry
 		{
 			EllipticalArcXYZ eArc = this;
 			
-			AngleUV startAngle = eArc.calculateParametricAngle(getStartAngle());
+			AngleUV startAngle = eArc.calculateParametricAngle(getStartAngle().subtract(getMajorAxisAngle()));
 			return startAngle;
 		}
 		
