@@ -167,11 +167,11 @@ namespace com.renvonix.geometry
 			else
 			{
 				// For an axis-aligned ellipse the extremes are the four quarter turns. This branch
-				// returns them in ascending order, which is not the major/major/minor/minor order
-				// of the non-prime branch.
+				// returns them in the same major/major/minor/minor pair order as the non-prime
+				// branch.
 				result[0] = 0;
-				result[1] = java.lang.Math.PI/2.0;
-				result[2] =  java.lang.Math.PI;
+				result[1] = java.lang.Math.PI;
+				result[2] =  java.lang.Math.PI/2.0;
 				result[3] =  java.lang.Math.PI * 3.0/2.0;
 			}
 
@@ -830,7 +830,7 @@ namespace com.renvonix.geometry
 					beginAngle = cumLen - len + interpolateFinal;
 					set1 = true;
 					// Stop early only when no half-turns are counted. Otherwise cumLen must reach
-					// the end of the table, because it is reused as the length per counted turn.
+					// the end of the table, because it is reused as the length per counted half-turn.
 					if( numFullCircles == 0 )
 						if( set2 )
 							break;
@@ -863,9 +863,9 @@ namespace com.renvonix.geometry
 				result2=-result2;
 			
 			double result = result2-beginAngle;
-			// Each counted turn adds 2*cumLen to the length.
+			// Each counted half-turn adds cumLen to the length.
 			if( numFullCircles != 0 )
-				result = result + (numFullCircles * 2.0 * cumLen);
+				result = result + (numFullCircles * cumLen);
 			
             // The integrand was divided by the major radius, so the result is scaled back up here.
             result = the_a * result;
