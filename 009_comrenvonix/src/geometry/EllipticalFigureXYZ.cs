@@ -225,13 +225,22 @@ namespace com.renvonix.geometry
 				AngleUV endAngle = mappedCenter.findAngle(mappedEnd);
 				// compute the difference
 				double difference = endAngle.getRadians() - startAngle.getRadians();
+				// A right-handed arc sweeps counter-clockwise from start to end, a left-handed one
+				// clockwise, whichever angle is numerically larger.
+				bool rightHanded = !(this is EllipticalArcXYZ) || ((EllipticalArcXYZ)this).isRightHandRule();
+				if(rightHanded && difference < 0.0)
+					difference += AngleUV.TWO_PI.getRadians();
+				else if(!rightHanded && difference > 0.0)
+					difference -= AngleUV.TWO_PI.getRadians();
 				// compute the final angle
 				angle = startAngle.getRadians() + (difference * param);
 			}
 			PointUV finalCenter = this.getBasePlane().mapXYZtoUV(this.getCenter());
-			// The point is built from the radii along the plane's u and v axes and then mapped
+			// The point is built from the radii along the major and minor axes and then mapped
 			// back to 3D. Parameters outside [0, 1] return null above.
-			PointUV finalPoint = new PointUV(finalCenter.u + this.getMajorRadius() * java.lang.Math.cos(angle), finalCenter.v + this.getMinorRadius() * java.lang.Math.sin(angle));
+			double axisAngle = this.getMajorAxisAngle().getRadians();
+			double t = angle - axisAngle;
+			PointUV finalPoint = new PointUV(finalCenter.u + this.getMajorRadius() * java.lang.Math.cos(t) * java.lang.Math.cos(axisAngle) - this.getMinorRadius() * java.lang.Math.sin(t) * java.lang.Math.sin(axisAngle), finalCenter.v + this.getMajorRadius() * java.lang.Math.cos(t) * java.lang.Math.sin(axisAngle) + this.getMinorRadius() * java.lang.Math.sin(t) * java.lang.Math.cos(axisAngle));
 			PointXYZ result = this.getBasePlane().mapUVtoXYZ(finalPoint);
 			return result;
 		}
