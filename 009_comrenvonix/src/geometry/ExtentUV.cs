@@ -369,7 +369,7 @@ namespace com.renvonix.geometry
 				}
 				else
 				{
-					result = ExtentUV.min(first, second);
+					result = secondInfinite ? first : ExtentUV.min(first, second);
 				}
 			}
 			return result;
@@ -394,7 +394,7 @@ namespace com.renvonix.geometry
 				}
 				else
 				{
-					result = ExtentUV.max(first, second);
+					result = secondInfinite ? first : ExtentUV.max(first, second);
 				}
 			}
 			return result;
