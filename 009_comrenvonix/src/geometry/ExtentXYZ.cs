@@ -304,7 +304,7 @@ namespace com.renvonix.geometry
 				}
 				else
 				{
-					result = ExtentXYZ.min(first, second);
+					result = secondInfinite ? first : ExtentXYZ.min(first, second);
 				}
 			}
 			return result;
@@ -326,7 +326,7 @@ namespace com.renvonix.geometry
 				}
 				else
 				{
-					result = ExtentXYZ.max(first, second);
+					result = secondInfinite ? first : ExtentXYZ.max(first, second);
 				}
 			}
 			return result;
