@@ -199,6 +199,7 @@ namespace com.renvonix.geometry {
             // The mesh fields are not serialized, so after deserialization the segment count is
             // reset to the default and the mesh is rebuilt on first access.
             this.segmentCount = Figure.STANDARD_SEGMENT_COUNT;
+            this.normalData = new float[0];
         }
 
         public Figure() {
@@ -650,8 +651,8 @@ namespace com.renvonix.geometry {
             weights[1] = weights[3] = threePointsPlusWeight.wqr;
 
             knots[0] = knots[1] = knots[2] = 0.0;
-            knots[3] = 0.5;
-            knots[4] = knots[5] = knots[6] = 1.0;
+            knots[3] = knots[4] = 0.5;
+            knots[5] = knots[6] = knots[7] = 1.0;
 
             BSplineCurveUV returnValue = new com.renvonix.geometry.BSplineCurveUV(2, false, false, 5, controlPoints, weights, knots);
 
