@@ -647,7 +647,7 @@ namespace com.renvonix.geometry {
 							} else if (prevRunVal == null && nextRunVal != null) {
 								Pair lastIntersectionData = new Pair(nextRunVal, firstPt);
 								endPointIntersections.add(lastIntersectionData);
-							} else {
+							} else if (nextRunVal == null && prevRunVal == null) {
 								// Type 0 means every point lay on the line. The entry then holds
 								// both end points, and getHatchLineIntersections expands them into
 								// two results.
@@ -825,7 +825,7 @@ namespace com.renvonix.geometry {
 							} else if (prevRunVal == null && nextRunVal != null) {
 								Pair lastIntersectionData = new Pair(nextRunVal, firstPt);
 								endPointIntersections.add(lastIntersectionData);
-							} else {
+							} else if (nextRunVal == null && prevRunVal == null) {
 								Pair lastIntersectionData = new Pair(new java.lang.Integer(0), new Pair(firstPt, lastPt));
 								endPointIntersections.add(lastIntersectionData);
 								innerIntersectionsOnly = false;
