@@ -116,13 +116,13 @@ namespace com.renvonix.geometry
             // truncates to 2, giving 4.
             int numberOfUIntervals = com.ms.vjsharp.util.Utilities.doubleToInt((Math.Abs(pickPoint.u - origin.u) + adjustedUSpacing / 2) / adjustedUSpacing);
             int numberOfVIntervals = com.ms.vjsharp.util.Utilities.doubleToInt((Math.Abs(pickPoint.v - origin.v) + adjustedVSpacing / 2) / adjustedVSpacing);
-            // The sign is taken from the pick coordinate itself, not from its offset to the
-            // origin. The returned point is measured from 0, not from the origin.
-            if (pickPoint.u < 0.0)
+            // The sign is taken from the offset of the pick coordinate to the origin, and the
+            // returned point is measured from the origin.
+            if (pickPoint.u - origin.u < 0.0)
                 numberOfUIntervals = -numberOfUIntervals;
-            if (pickPoint.v < 0.0)
+            if (pickPoint.v - origin.v < 0.0)
                 numberOfVIntervals = -numberOfVIntervals;
-            PointUV closestPoint = new PointUV(numberOfUIntervals * adjustedUSpacing, numberOfVIntervals * adjustedVSpacing);
+            PointUV closestPoint = new PointUV(origin.u + numberOfUIntervals * adjustedUSpacing, origin.v + numberOfVIntervals * adjustedVSpacing);
             return closestPoint;
         }
 
@@ -135,13 +135,13 @@ namespace com.renvonix.geometry
             int numberOfUIntervals = com.ms.vjsharp.util.Utilities.doubleToInt((Math.Abs(pickPoint.x - getOrigin().u) + getAdjustedDisplayedUSpacing() / 2) / getAdjustedDisplayedUSpacing());
             int numberOfVIntervals = com.ms.vjsharp.util.Utilities.doubleToInt((Math.Abs(pickPoint.y - getOrigin().v) + getAdjustedDisplayedVSpacing() / 2) / getAdjustedDisplayedVSpacing());
             int numberOfWIntervals = com.ms.vjsharp.util.Utilities.doubleToInt((Math.Abs(pickPoint.z) + getAdjustedDisplayedWSpacing() / 2) / getAdjustedDisplayedWSpacing());
-            if (pickPoint.x < 0.0)
+            if (pickPoint.x - getOrigin().u < 0.0)
                 numberOfUIntervals = -numberOfUIntervals;
-            if (pickPoint.y < 0.0)
+            if (pickPoint.y - getOrigin().v < 0.0)
                 numberOfVIntervals = -numberOfVIntervals;
             if (pickPoint.z < 0.0)
                 numberOfWIntervals = -numberOfWIntervals;
-            PointXYZ closestPoint = new PointXYZ(numberOfUIntervals * getAdjustedDisplayedUSpacing(), numberOfVIntervals * getAdjustedDisplayedVSpacing(), numberOfWIntervals * getAdjustedDisplayedWSpacing());
+            PointXYZ closestPoint = new PointXYZ(getOrigin().u + numberOfUIntervals * getAdjustedDisplayedUSpacing(), getOrigin().v + numberOfVIntervals * getAdjustedDisplayedVSpacing(), numberOfWIntervals * getAdjustedDisplayedWSpacing());
             return closestPoint;
         }
 
@@ -153,9 +153,9 @@ namespace com.renvonix.geometry
         public virtual ExtentUV getMeshExtents() {
             if (meshExtents == null) 
             {
-                // Subtracting a negated half size adds it, so both corners of this extent end up
-                // at origin plus half the width and height.
-                meshExtents = new ExtentUV(origin.subtract(new PointUV(-width / 2, -height / 2)), origin.add(new PointUV(width / 2, height / 2)));
+                // The corners of this extent lie at origin minus and plus half the width and
+                // height.
+                meshExtents = new ExtentUV(origin.subtract(new PointUV(width / 2, height / 2)), origin.add(new PointUV(width / 2, height / 2)));
             }
             ExtentUV theMeshExtents = meshExtents;
             return theMeshExtents;
