@@ -46,8 +46,8 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
-        /// Defaults leave linePattern null; Equals, GetHashCode, ToString and getIsVisible call
-        /// into the pattern.
+        /// Defaults leave linePattern null; Equals, GetHashCode, ToString and getIsVisible allow
+        /// for a null pattern.
         /// </summary>
         public LineStyle()
         {
@@ -72,7 +72,8 @@ namespace com.renvonix.geometry
 					 lineScale == lineStyle.lineScale && 
 					 isVisible == lineStyle.isVisible && 
 					 weight == lineStyle.weight &&
-					 linePattern.getName().Equals(lineStyle.linePattern.getName()) )
+					 (linePattern == null ? lineStyle.linePattern == null :
+					  lineStyle.linePattern != null && linePattern.getName().Equals(lineStyle.linePattern.getName())) )
 				{
 					returnValue = true;
 				}
@@ -84,7 +85,7 @@ namespace com.renvonix.geometry
 		public override System.String ToString()
 		{
 		    System.String returnValue =   "Visible " + isVisible + " Color: " + color 
-			    		           +  "  linePatternName" +getLinePattern().getName(); 
+			    		           +  "  linePatternName" +(getLinePattern() == null ? "" : getLinePattern().getName()); 
 		    return returnValue;
 		}
 
@@ -92,7 +93,7 @@ namespace com.renvonix.geometry
 		{
 			// Scale and weight are truncated, so 1.2 and 1.9 hash the same.
 			System.Int32 returnValue =   color + (int)(lineScale) + (int)(weight) 
-				+ linePattern.getName().GetHashCode();
+				+ (linePattern == null ? 0 : linePattern.getName().GetHashCode());
 		        
 		    return returnValue;
 		}
@@ -118,7 +119,7 @@ namespace com.renvonix.geometry
 		public virtual System.Boolean getIsVisible()
 		{
 			System.Boolean returnValue;
-			if (linePattern.getIsVisible() == false)
+			if (linePattern != null && linePattern.getIsVisible() == false)
 			{
 				returnValue = false;
 			}
