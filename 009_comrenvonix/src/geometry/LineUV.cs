@@ -559,7 +559,11 @@ public class LineUV : SimpleFigureUV
     /// </summary>
     public virtual bool isPointOnSegment(PointUV point)
     {
-        var retVal = getStart().subtract(point).asVector().dotProduct(getEnd().subtract(point).asVector()) < 0;
+        var toStart = getStart().subtract(point);
+        var toEnd   = getEnd().subtract(point);
+        var cross   = toStart.u * toEnd.v - toStart.v * toEnd.u;
+        var retVal = toStart.asVector().dotProduct(toEnd.asVector()) < 0
+                     && Math.abs(cross) <= 1.0e-6 * getLength();
 
         return retVal;
     }
