@@ -303,9 +303,9 @@ namespace com.renvonix.geometry
 		{
 			PointXYZ newOrigin = intersect(getAxisPerpendicular(axis.origin));
 			// The axis direction is treated as a point relative to the projected origin,
-			// projected, and subtracted from it. The result runs from the projected tip back to
-			// the origin, so it is negated compared with the input direction.
-			VectorXYZ newVector = newOrigin.subtract(intersect(getAxisPerpendicular(axis.direction.add(newOrigin.asVector()).asPoint()))).asVector();
+			// projected, and the origin is subtracted from it. The result runs from the origin to
+			// the projected tip, so it follows the projection of the input direction.
+			VectorXYZ newVector = intersect(getAxisPerpendicular(axis.direction.add(newOrigin.asVector()).asPoint())).subtract(newOrigin).asVector();
 			AxisXYZ newAxis = new AxisXYZ(newOrigin, newVector);
 			return newAxis;
 		}
