@@ -233,6 +233,12 @@ namespace com.renvonix.geometry
 		{
 			polyPoints.clear();
 			Copying.copy(pointHolders, polyPoints);
+			ForwardIterator iterator = polyPoints.start();
+			while (!iterator.atEnd())
+			{
+				((OwnedPointHolderUV)iterator.nextElement()).setOwner(this);
+			}
+
 			resetCachedData();
 		}
 	}
