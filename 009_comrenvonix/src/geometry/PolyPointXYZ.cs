@@ -73,6 +73,8 @@ namespace com.renvonix.geometry
 				IPointHolderXYZ pointHolderXYZ = (IPointHolderXYZ)enumeration.nextElement();
 				pointHolderXYZ.setPoint(transform.transform(pointHolderXYZ.getPoint()));
 			}
+
+			resetCachedData();
 		}
 
 		public virtual PointXYZ[] asPoints()
