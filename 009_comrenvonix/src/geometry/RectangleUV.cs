@@ -32,6 +32,7 @@ namespace com.renvonix.geometry
 			angleHolder = new OwnedAngleHolderUV(this);
 			heightHolder = new OwnedDoubleValueHolder(this);
 			widthHolder = new OwnedDoubleValueHolder(this);
+			calculatePerpendicularAngle();
 		}
 
 		public RectangleUV(ExtentUV extents)
