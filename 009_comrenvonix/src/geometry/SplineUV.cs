@@ -107,11 +107,11 @@ namespace com.renvonix.geometry
             double h1 = t * t * (3 - 2 * t);
             double h2 = t * (t - 1) * (t - 1);
             double h3 = t * t * (t - 1);
-            u[0] = (float) (((OwnedPointHolderUV) pointHolders.at(i)).
-                getPoint().u + aX[i] * h1 + bX[i] *
+            u[0] = (float) (((PointUV) meshPoints.at(i)).
+                u + aX[i] * h1 + bX[i] *
                        h2 + cX[i] * h3);
-            v[0] = (float) (((OwnedPointHolderUV) pointHolders.at(i)).
-                getPoint().v + aY[i] * h1 + bY[i] *
+            v[0] = (float) (((PointUV) meshPoints.at(i)).
+                v + aY[i] * h1 + bY[i] *
                        h2 + cY[i] * h3);
         }
         public override FigureUV copy()
@@ -144,10 +144,10 @@ namespace com.renvonix.geometry
             }
             for (int i = 0; i < size; i++)
             {
-                PointUV thisPoint = (PointUV) thisHolders.at(i);
-                PointUV thatPoint0 = (PointUV) thatHolders.at(i);
+                PointUV thisPoint = holderPoint(thisHolders.at(i));
+                PointUV thatPoint0 = holderPoint(thatHolders.at(i));
                 // lastIndex walks backward as i walks forward, for the reversed comparison.
-                PointUV thatPoint1 = (PointUV) thatHolders.at(lastIndex);
+                PointUV thatPoint1 = holderPoint(thatHolders.at(lastIndex));
                 if (!thisPoint.Equals(thatPoint0))
                 {
                     matching0 = false;
@@ -163,6 +163,14 @@ namespace com.renvonix.geometry
                 return false;
             }
             return areEquivalent;
+        }
+        private static PointUV holderPoint(object holder)
+        {
+            if (holder is PointUV)
+            {
+                return (PointUV) holder;
+            }
+            return ((OwnedPointHolderUV) holder).getPoint();
         }
         public virtual SplineUV.DisplayInterval getDisplayInterval()
         {
