@@ -1388,7 +1388,9 @@ namespace com.renvonix.geometry
                             extents = extents.add(charExtent);
                         }
 
-                        displayFigure.addFigures(charExtent);
+                        CompositeFigureUV glyphCopy = (CompositeFigureUV)charCachedGlyph.copy();
+                        glyphCopy.applyTransform(TransformUV.newTranslation(offset, 0));
+                        displayFigure.addFigure(glyphCopy);
                     }
                 }
                 FigureUV result = displayFigure;
@@ -1403,13 +1405,23 @@ namespace com.renvonix.geometry
                 // The GDI+ font is built at the family's em height, so the glyph coordinates and
                 // advances come back in em units; getEmToCharHeightScale then converts them to the
                 // character height.
-                int hfont = ownerFigure.getFont().ToHfont().ToInt32();
+                System.Drawing.Font gdiFont = ownerFigure.getFont();
+                IntPtr hfontPtr = gdiFont.ToHfont();
+                int hfont = hfontPtr.ToInt32();
                 System.Array glyphData = new int[0];
                 // The returned array is a flat stream: character count, then per character its x
                 // advance and contour count, per contour a curve count, per curve a primitive type
                 // and point count followed by that many (u, v) pairs. Every read below must
                 // consume exactly one field in this order, or all later fields shift.
-                GdiPlusContext.getSingleton().getGlyphInformation(lineString, hfont, ref glyphData);
+                try
+                {
+                    GdiPlusContext.getSingleton().getGlyphInformation(lineString, hfont, ref glyphData);
+                }
+                finally
+                {
+                    com.ms.wfc.win32.Windows.DeleteObject(hfont);
+                    gdiFont.Dispose();
+                }
                 int[] glyphDescription = (int[])glyphData;
                 int gdIter = 0;
 
