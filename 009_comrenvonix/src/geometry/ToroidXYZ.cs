@@ -201,18 +201,18 @@ namespace com.renvonix.geometry
                 if (num1 < num2)
                 {
                     point1.setPoint(intersections[0]);
-                    // The direction sign is judged from the x components alone: positive when the
-                    // hit lies ahead of the start along x.
-                    isPositive1[0] = (intersections[0].x - ray.start.x) / ray.getVector().x > 0;
+                    // The direction sign is judged along the ray direction: positive when the
+                    // hit lies ahead of the start.
+                    isPositive1[0] = isAheadOfStart(intersections[0], ray);
                     point2.setPoint(intersections[1]);
-                    isPositive2[0] = (intersections[1].x - ray.start.x) / ray.getVector().x > 0;
+                    isPositive2[0] = isAheadOfStart(intersections[1], ray);
                 }
                 else
                 {
                     point1.setPoint(intersections[1]);
-                    isPositive1[0] = (intersections[1].x - ray.start.x) / ray.getVector().x > 0;
+                    isPositive1[0] = isAheadOfStart(intersections[1], ray);
                     point2.setPoint(intersections[0]);
-                    isPositive2[0] = (intersections[0].x - ray.start.x) / ray.getVector().x > 0;
+                    isPositive2[0] = isAheadOfStart(intersections[0], ray);
                 }
                 length = 2;
             }
@@ -223,10 +223,16 @@ namespace com.renvonix.geometry
             else
             {
                 point1.setPoint(intersections[0]);
-                isPositive1[0] = (intersections[0].x - ray.start.x) / ray.getVector().x > 0;
+                isPositive1[0] = isAheadOfStart(intersections[0], ray);
                 length = 1;
             }
             return length;
+        }
+
+        private static bool isAheadOfStart(PointXYZ hit, RayXYZ ray)
+        {
+            VectorXYZ direction = ray.getVector();
+            return (hit.x - ray.start.x) * direction.x + (hit.y - ray.start.y) * direction.y + (hit.z - ray.start.z) * direction.z > 0;
         }
 
         public override PointXYZ getStart()
