@@ -277,15 +277,15 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
-        /// With applyScaleZ the Z factor is sqrt(m00^2 + m11^2); for a uniform scale of 2 that is
-        /// sqrt(8), about 2.83. Otherwise Z is left at 1.
+        /// With applyScaleZ the Z factor is sqrt(|m00*m11 - m01*m10|); for a uniform scale of 2 that
+        /// is 2. Otherwise Z is left at 1.
         /// </summary>
         public TransformXYZ asXYZ(bool applyScaleZ)
         {
             double num = 1;
             if (applyScaleZ)
             {
-                num = Math.Pow(m00 * m00 + m11 * m11, 0.5);
+                num = Math.Pow(Math.Abs(m00 * m11 - m01 * m10), 0.5);
             }
             TransformXYZ transformXYZ = new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, num, m20, m21, 0);
             return transformXYZ;
@@ -376,8 +376,8 @@ namespace com.renvonix.geometry
         }
 
         /// <summary>
-        /// Handles lines, arcs and rectangles only and returns null for any other figure. Arcs keep
-        /// their original rotation sense even under a mirroring transform.
+        /// Handles lines, arcs and rectangles only and returns null for any other figure. Arcs have
+        /// their rotation sense reversed under a mirroring transform.
         /// </summary>
         public FigureUV transform(FigureUV figure)
         {
@@ -390,7 +390,7 @@ namespace com.renvonix.geometry
             else if (figure is CircularArcUV)
             {
                 CircularArcUV circularArcUV = (CircularArcUV)figure;
-                FigureUV figureUV1 = new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule());
+                FigureUV figureUV1 = new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule() != (m00 * m11 - m01 * m10 < 0));
                 return figureUV1;
             }
             else if (!(figure is RectangleUV))
