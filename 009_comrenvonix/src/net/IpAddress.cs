@@ -150,8 +150,12 @@ namespace com.renvonix.net
 				return false;
 			
 			IpAddress thatIpAddress = (IpAddress) that;
-			bool ret = (address[0] == thatIpAddress.address[0]) && (address[1] == thatIpAddress.address[1]) && (address[2] == thatIpAddress.address[2]) && (address[3] == thatIpAddress.address[3]) ? true : false;
-			return ret;
+			if (address.Length != thatIpAddress.address.Length)
+				return false;
+			for (int i = 0; i < address.Length; i++)
+				if (address[i] != thatIpAddress.address[i])
+					return false;
+			return true;
 		}
 		
 		/// <summary> Gets an address for this IP address in String format.
