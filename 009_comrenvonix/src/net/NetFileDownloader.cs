@@ -79,6 +79,7 @@ namespace com.renvonix.net {
                 string server = null;
                 int port = 0;
                 string objectName = null;
+                bool secure = StringImpl.startsWith(StringImpl.toLowerCase(url), "https");
                 try {
                     string doubleSlash = "//";
                     int serverBeginIndex = StringImpl.indexOf(url, doubleSlash) + StringImpl.length(doubleSlash);
@@ -93,7 +94,7 @@ namespace com.renvonix.net {
                         port = Integer.parseInt(portString);
                     } else {
                         server = StringImpl.substring(url, serverBeginIndex, indexOfSlash);
-                        port = 80; // use the default HTTP port
+                        port = secure ? 443 : 80; // use the default HTTP or HTTPS port
                     }
                     objectName = StringImpl.substring(url, (indexOfSlash + 1));
                 }
@@ -121,7 +122,8 @@ namespace com.renvonix.net {
                                     | 16384 
                                     | 67108864 
                                     | 256
-                                    | 4194304;
+                                    | 4194304
+                                    | (secure ? 8388608 : 0);
                     
                     httpRequest = com.renvonix.executive.Wininet.HttpOpenRequest(httpSession, 
                                 "GET", objectName, null, null, 0, 
