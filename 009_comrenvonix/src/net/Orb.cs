@@ -591,8 +591,8 @@ namespace com.renvonix.net
 					iterator.advance();
 				}
 				
-				// get remote services if no net
-				if (net == null)
+				// get remote services if there is a net
+				if (net != null)
 				{
 					lock (peerOrbInfoMap)
 					{
@@ -973,7 +973,7 @@ namespace com.renvonix.net
 				{
 					return ;
 				}
-				if (connectState.getIsTimeToConnect())
+				if (!connectState.getIsTimeToConnect())
 				{
 					return ;
 				}
