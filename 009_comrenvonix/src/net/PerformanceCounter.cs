@@ -131,6 +131,7 @@ namespace com.renvonix.net
 		 /// Returns a new array built from the keys, so callers may keep or change it freely. The
 		 /// local endpoint is left out even when it has an entry.
 		 /// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public Sequence getConnections()
 		{
 			Sequence sequence = new com.fenvovio.jgl.Array();
@@ -211,6 +212,7 @@ namespace com.renvonix.net
 		 /// <summary>
 		 /// Unlike getConnections, this list includes every key, the local endpoint among them.
 		 /// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		 public Sequence getPeers()
 		{
 			Sequence sequence = new com.fenvovio.jgl.Array();
