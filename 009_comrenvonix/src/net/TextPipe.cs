@@ -149,7 +149,12 @@ namespace com.renvonix.net
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public virtual char read()
 		{
-			char data = (char) in_Renamed.read();
+			int ch = in_Renamed.read();
+			if (ch == - 1)
+			{
+				throw new java.io.EOFException();
+			}
+			char data = (char) ch;
 			return data;
 		}
 
@@ -225,13 +230,21 @@ namespace com.renvonix.net
 				{
 					state++;
 				}
-				else if (state > 0 && state < length - 1)
+				else if (state > 0)
 				{
 					for (int i = 0; i < state; i++)
 					{
 						lineBuffer.append(target[i]);
 					}
-					state = 0;
+					if (c == target[0])
+					{
+						state = 1;
+					}
+					else
+					{
+						lineBuffer.append(c);
+						state = 0;
+					}
 				}
 				else
 				{
