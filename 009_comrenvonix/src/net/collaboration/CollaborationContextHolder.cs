@@ -33,7 +33,7 @@ namespace com.renvonix.net.collaboration
 			// COMMENT-net_public_V2.1.1 01E, modified this method
 			if (argument is ContextEvent) {
 				ContextEvent contextEvent = (ContextEvent)argument;
-				if (contextEvent is ContextTerminateEvent) {
+				if (contextEvent is ContextTerminateEvent && Object.ReferenceEquals(observable, collaborationContext)) {
 					// Observers are notified while the old channel is still held, and before the
 					// references are cleared.
 					noteChanges(new CollaborationHolderEvent(null, channel, contextEvent));
