@@ -271,7 +271,7 @@ namespace com.renvonix.net.collaboration
 			
 			bool noteChanges = false;
 			
-			this.synchronizer.lockRead();
+			this.synchronizer.lockWrite();
 			try
 			{
 				if (requestor != this.batonRequestor)
