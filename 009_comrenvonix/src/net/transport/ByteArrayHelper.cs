@@ -209,9 +209,10 @@ namespace com.renvonix.net.transport
                 
                 if (byteChar != searchChar)
 				{
-					// On mismatch the search restarts at 0, or at 1 if this byte equals the first
-					// search byte; it never backtracks further.
-					state = ((byteChar != possibleStartChar)?0:1);
+					// On mismatch the search restarts at 0 from the byte after the previous
+					// candidate start.
+					i -= state - 1;
+					state = 0;
 				}
 				++i;
 			}
@@ -233,11 +234,12 @@ namespace com.renvonix.net.transport
 
                 searchChar = (char) (searchArray[state++] & 0xFF);
 				
-				// Letters compare case-insensitively, but the restart check uses the exact first
-				// byte.
+				// Letters compare case-insensitively; on mismatch the search restarts from the
+				// byte after the previous candidate start.
 				if (java.lang.Character.toUpperCase(byteChar) != java.lang.Character.toUpperCase(searchChar))
 				{
-					state = ((byteChar != possibleStartChar)?0:1);
+					i -= state - 1;
+					state = 0;
 				}
 				++i;
 			}
@@ -251,9 +253,9 @@ namespace com.renvonix.net.transport
 			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
 			for (int i = startAt; i < endAt; i++)
 			{
-				// The cast keeps the byte's sign, so bytes 0x80-0xFF become chars 0xFF80-0xFFFF
-				// rather than 0x80-0xFF.
-				stringBuffer.append((char) byteArray[i]);
+				// The byte is masked to its unsigned value, so bytes 0x80-0xFF become chars
+				// 0x80-0xFF.
+				stringBuffer.append((char) (byteArray[i] & 0xFF));
 			}
 			string result = stringBuffer.ToString();
 			return result;
