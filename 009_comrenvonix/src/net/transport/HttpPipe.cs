@@ -541,7 +541,14 @@ namespace com.renvonix.net.transport {
             object monitorTarget = this.pendingSendRequests;
             System.Threading.Monitor.Enter(monitorTarget);
             try {
+                com.fenvovio.jgl.SList queuedSince = new com.fenvovio.jgl.SList();
+                while (!this.pendingSendRequests.isEmpty()) {
+                    queuedSince.pushBack(this.pendingSendRequests.popFront());
+                }
                 com.fenvovio.jgl.algorithms.Applying.forEach(sendRequests, new SendRequestRequeuer(this));
+                while (!queuedSince.isEmpty()) {
+                    this.pendingSendRequests.pushBack(queuedSince.popFront());
+                }
             }
             finally {
                 System.Threading.Monitor.Exit(monitorTarget);
@@ -748,7 +755,8 @@ namespace com.renvonix.net.transport {
         }
 
         /// <summary>
-        /// Puts each request back at the front of the given pipe's queue. The caller must hold the
+        /// Appends each request to the given pipe's queue, in the order applied; requeueSendRequests
+        /// moves requests queued since behind them. The caller must hold the
         /// queue lock, as requeueSendRequests does.
         /// </summary>
         public class SendRequestRequeuer : com.fenvovio.jgl.UnaryFunction {
@@ -759,7 +767,7 @@ namespace com.renvonix.net.transport {
                 HttpPipe.SendRequest sendRequest = ((HttpPipe.SendRequest)@object);
                 if ((!(sendRequest.message is com.renvonix.net.core.ILowPriorityMessage)))
                     this.pipe.normalPriorityMessagePending = true;
-                this.pipe.pendingSendRequests.pushFront(sendRequest);
+                this.pipe.pendingSendRequests.pushBack(sendRequest);
                 object result = null;
                 return result;
             }
