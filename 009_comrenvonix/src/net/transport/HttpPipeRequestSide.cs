@@ -315,7 +315,10 @@ namespace com.renvonix.net.transport
 						// This runs on every path, including the return and continue, so the
 						// request goes back to the factory once per attempt.
 						if (request != null)
+						{
 							HttpRequestFactory.getSingleton().freeRequest(request);
+							request = null;
+						}
 					}
 				}
 
