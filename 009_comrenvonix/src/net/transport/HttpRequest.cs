@@ -333,7 +333,7 @@ namespace com.renvonix.net.transport
 									
 									case com.renvonix.executive.Wininet.ERROR_SUCCESS: 
 										
-										statusCode[0] = 200;
+										statusCode[0] = 0;
 										break;
 									
 									case com.renvonix.executive.Wininet.ERROR_CANCELLED: 
