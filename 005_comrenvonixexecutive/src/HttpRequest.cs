@@ -594,7 +594,7 @@ namespace com.renvonix.executive
 							{
 								case Wininet.ERROR_SUCCESS:
 								{
-									success[0] = Wininet.HTTP_STATUS_OK;
+									success[0] = 0;
 									break;
 								}
 								
