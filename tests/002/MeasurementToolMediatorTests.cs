@@ -39,5 +39,19 @@ namespace tests.p002
 			Assert.Equal("LENGTH", length.getName());
 			Assert.Equal(0.01, ((java.lang.Double)length.getValue()).doubleValue(), 9);
 		}
+
+		/// <summary>A plane and an axis that leaves it at 30 degrees measure 30 degrees (the quarter turn was added to
+		/// the normal's angle, giving the supplement, 150).</summary>
+		[Fact]
+		public void AnAxisAtThirtyDegreesToAPlaneMeasuresThirtyDegrees()
+		{
+			ClientRun.Ensure();
+			MeasurementConsort consort = new MeasurementConsort(new MeasurementFactory(new AngleDelimiterSet(DelimiterSet.SPECIAL_DEGREES_STRING)).newFormat(), new MeasurementFactory(new DistanceDelimiterSet(DelimiterSet.MILLIMETERS_STRING)).newFormat());
+			com.renvonix.geometry.PointXYZ origin = com.renvonix.geometry.PointXYZ.ORIGIN_XYZ;
+			consort.setTarget(new com.renvonix.geometry.PlaneXYZ(origin, com.renvonix.geometry.VectorXYZ.UNIT_NORMAL_Z), com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, true);
+			consort.setTarget(new com.renvonix.geometry.AxisXYZ(origin, new com.renvonix.geometry.VectorXYZ(System.Math.Sqrt(3) / 2, 0, 0.5)), com.renvonix.geometry.TransformXYZ.IDENTITY_TRANSFORM, false);
+
+			Assert.Equal(30.0, consort.getMeasurement().getValue(), 6);
+		}
 	}
 }
