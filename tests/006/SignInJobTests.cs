@@ -178,5 +178,20 @@ System.Environment.Exit(0);
 			System.Text.RegularExpressions.Match saved = System.Text.RegularExpressions.Regex.Match(outputs[0], "option (p006 [0-9]+)");
 			Assert.True(saved.Success && outputs[1].Contains("option " + saved.Groups[1].Value), string.Join("\n", outputs));
 		}
+
+		/// <summary>Emptying Deleted Items removes every folder in it (each folder's delete took it out of the list
+		/// being walked, so every second one stayed).</summary>
+		[Fact]
+		public void EmptyingDeletedItemsRemovesEveryFolderInIt()
+		{
+			com.renvonix.messaging.Mailbox deleted = new com.renvonix.messaging.Mailbox(null, com.renvonix.messaging.Mailbox.ROOT_MAILBOX_NAME).addChild(com.renvonix.messaging.Mailbox.DELETED_MAILBOX_NAME);
+			deleted.addChild("one");
+			deleted.addChild("two");
+			deleted.addChild("three");
+
+			deleted.empty();
+
+			Assert.False(deleted.hasChildren());
+		}
 	}
 }
