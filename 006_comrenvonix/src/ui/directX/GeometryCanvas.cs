@@ -29,7 +29,7 @@ namespace com.renvonix.ui.directX
 
         /// <summary>
         /// The software-rasterizer fields are set only after the private constructor has run. This
-        /// overload stores them, as does the sibling overload that takes only the flag.
+        /// overload stores them, as do the sibling overloads that take the flag.
         /// </summary>
         public GeometryCanvas(bool forceSoftwareRasterizer, int targetSegmentsPerCircle, bool inheritContextSegmentsPerCircle)
             : this(null, forceSoftwareRasterizer, targetSegmentsPerCircle, inheritContextSegmentsPerCircle)
@@ -58,6 +58,8 @@ namespace com.renvonix.ui.directX
         public GeometryCanvas(GeometryCanvas sibling, bool forceSoftwareRasterizer, int targetSegmentsPerCircle)
             : this(sibling, forceSoftwareRasterizer, targetSegmentsPerCircle, false)
         {
+            this.forceSoftwareRasterizer = forceSoftwareRasterizer;
+            usingSoftware = forceSoftwareRasterizer;
         }
 
         /// <summary>
