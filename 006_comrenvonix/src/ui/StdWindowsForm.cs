@@ -133,7 +133,7 @@ namespace com.renvonix.ui
 		{
 			// Moves made while the form is hidden are ignored, so layout during construction does
 			// not overwrite the saved spot.
-			if (ClientContext.isClassInitialized() && Visible)
+			if (ClientContext.isClassInitialized() && Visible && (dialogPositions != null))
 			{
 				DrawingPoint logicalOrigin = Location;
 				DialogPosition dialogSize = (DialogPosition)dialogPositions.get(Text);
@@ -147,7 +147,7 @@ namespace com.renvonix.ui
 
 		public virtual void onResize(System.Object sender, System.EventArgs e)
 		{
-			if (Visible && ClientContext.isClassInitialized())
+			if (Visible && ClientContext.isClassInitialized() && (dialogSizes != null))
 			{
 				DrawingRectangle bounds = Bounds;
 				DialogPosition dialogSize = (DialogPosition)dialogSizes.get(Text);
