@@ -44,6 +44,9 @@ public class ToolButtonBuddy : ToolButton, java.util.Observer
 			
 	 	createHashTable();
 	 	setUpAlerters();
+		if (BLACK_PEN == null) {
+			refreshStyleSheetSettings(null, null);
+		}
 		Application.addOnSettingChange(new com.ms.wfc.core.EventHandler(this, "refreshStyleSheetSettings"));
 	}
 	
