@@ -39,6 +39,20 @@ namespace com.renvonix.email.mime {
       }
       
       
+      // All the entities share one header line, separated by commas; no entity, no line.
+      private void writeAddressLine(SmtpPipe smtpPipe, String header, Enumeration entities) {
+         StringBuffer line = null;
+         while (entities.hasMoreElements()) {
+            if (line == null)
+               line = new StringBuffer().append(header).append(' ');
+            else
+               line.append(',').append(' ');
+            line.append((Object) (Entity) entities.nextElement());
+         }
+         if (line != null)
+            smtpPipe.writeDataLine(line.ToString());
+      }
+      
       [JavaFlags(4)]
       
       [JavaThrownExceptions("1;java/io/IOException;")]
@@ -47,24 +61,8 @@ namespace com.renvonix.email.mime {
          // From and Reply-To are left out when null; Subject is always written, even when null.
          if (this.getAuthor() != null)
             smtpPipe.writeDataLine(new StringBuffer().append("From:").append(' ').append((Object) this.getAuthor()).ToString());
-         Enumeration enumeration1 = this.recipients();
-         // All recipients share one To line, separated by commas.
-         StringBuffer toLine = null;
-         while (enumeration1.hasMoreElements()) {
-            Entity recipient = (Entity) enumeration1.nextElement();
-            if (toLine == null)
-               toLine = new StringBuffer().append("To:").append(' ');
-            else
-               toLine.append(',').append(' ');
-            toLine.append((Object) recipient);
-         }
-         if (toLine != null)
-            smtpPipe.writeDataLine(toLine.ToString());
-         Enumeration enumeration2 = this.copyRecipients();
-         while (enumeration2.hasMoreElements()) {
-            Entity copyRecipient = (Entity) enumeration2.nextElement();
-            smtpPipe.writeDataLine(new StringBuffer().append("cc:").append(' ').append((Object) copyRecipient).ToString());
-         }
+         this.writeAddressLine(smtpPipe, "To:", this.recipients());
+         this.writeAddressLine(smtpPipe, "cc:", this.copyRecipients());
          if (this.getReplyTo() != null)
             smtpPipe.writeDataLine(new StringBuffer().append("Reply-To:").append(' ').append((Object) this.getReplyTo()).ToString());
          smtpPipe.writeDataLine(new StringBuffer().append("Subject:").append(' ').append(this.getSubject()).ToString());
