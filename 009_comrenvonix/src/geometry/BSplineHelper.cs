@@ -610,6 +610,9 @@ namespace com.renvonix.geometry
 
     			// get rid of unused control points
     			numControlPoints -= t;
+    			// The weights keep one entry a control point, or a copy of the curve is no longer rational.
+    			if(isRational)
+      				System.Array.Resize(ref weights, numControlPoints);
    
     			// load new weights, control points, knots
     			splineCurve.setControlPointsInternal(controlPoints);
