@@ -56,5 +56,30 @@ namespace tests.p009
 			Near(1, extents.upper.u);
 			Near(1, extents.upper.v);
 		}
+
+		/// <summary>A box added to the default empty box, either way round, is that box: the empty box's
+		/// infinite bounds are left out.</summary>
+		[Fact]
+		public void ABoxAddedToTheEmptyBoxIsThatBox()
+		{
+			ExtentXYZ box = new ExtentXYZ(new PointXYZ(1, 2, 3), new PointXYZ(4, 5, 6));
+			foreach (ExtentXYZ sum in new ExtentXYZ[] { box.add(new ExtentXYZ()), new ExtentXYZ().add(box) })
+			{
+				Assert.Equal(box.lower, sum.lower);
+				Assert.Equal(box.upper, sum.upper);
+			}
+		}
+
+		/// <summary>A grid away from the origin meshes its area, and a pick snaps to the grid point nearest
+		/// it, counted from the grid's origin.</summary>
+		[Fact]
+		public void AGridMeshesItsAreaAndSnapsFromItsOrigin()
+		{
+			GridUV grid = new GridUV(new PointUV(0.5, 0.5), 1, 1, 20, 20);
+			Assert.True(grid.getVertexCount() > 0);
+			PointUV snapped = grid.findClosestGridPoint(new PointUV(2.4, -0.3));
+			Near(2.5, snapped.u);
+			Near(-0.5, snapped.v);
+		}
 	}
 }
