@@ -569,9 +569,9 @@ public sealed class BlockMeasurementToolVisitor : MeasurementToolVisitor, IMeasu
                                 if (this.type == 2 && md.format == BlockMeasurementToolVisitor.MeasurementData.ANGULAR_MEASURE) {
                                     angle = AngleUV.fromDegrees(md.value);
                                     value = 0.0D;
+                                    totalAngle = totalAngle.add(angle);
                                 }
                             }
-                            totalAngle = totalAngle.add(angle);
                             totalValue += value;
                         }
                         firstPrimary = secondPrimary;
