@@ -174,6 +174,16 @@ namespace tests.p009
 		}
 
 		[Fact]
+		public void AStatementMayRunOverSeveralLines()
+		{
+			string db;
+			DatabaseConnection connection = NewPartsDatabase(out db);
+
+			Assert.Equal("nut", Rows(connection, "SELECT name\r\nFROM parts\nWHERE id = 2"));
+			connection.close();
+		}
+
+		[Fact]
 		public void RolledBackTransactionLeavesNoRows()
 		{
 			string db;
