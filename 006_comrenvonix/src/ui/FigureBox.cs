@@ -110,6 +110,7 @@ namespace com.renvonix.ui
 					}
 					Region region = Region.createPolygonal(linePoints);
 					graphics.fill(region, brush);
+					region.dispose();
 				}
 			}
 		}
