@@ -123,6 +123,35 @@ namespace tests.p006
 		}
 
 		/// <summary>
+		/// The countersunk hole that the hole page offers, at an 82° sink: its shaft starts where the sink cone
+		/// ends, the radial step over the tangent of half the angle below the face, as the cone's own step is
+		/// built (before, the arctangent of the angle times the step).
+		/// </summary>
+		[Fact]
+		public void ACountersunkHolesShaftStartsWhereItsSinkConeEnds()
+		{
+			ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			UnitOptions.setPrototypeDefaults(profile);
+			DesignContext context = new DesignContext();
+			IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			context.setRootSession(session, false);
+			HoleMediator hole = context.getHoleMediator();
+			CounterSunkHole sunk = null;
+			tests.p002.ClientRun.Step(session, () =>
+			{
+				hole.activate();
+				hole.setCurrentHole(sunk = hole.getCounterSunkHole());
+				sunk.setCounterSinkAngle(AngleUV.fromDegrees(82.0));
+			});
+
+			double step = (sunk.getCounterSinkDiameter() - sunk.getDiameter()) / 2.0;
+			Assert.True(step > 0.0);
+			Assert.Equal(-step / System.Math.Tan(AngleUV.fromDegrees(41.0).getRadians()), sunk.getShaftStartDepth(), 9);
+			tests.p002.ClientRun.Step(session, hole.cancel);
+		}
+
+		/// <summary>
 		/// ACIS_DRAFT's page (DraftPage) on a part's editor, its draft mediator active as DraftListener leaves it:
 		/// the page opens on a new draft's angle, DraftMediator.defaultAngle (lost: the page's constructor stopped
 		/// at a NullReferenceException), zero, which holds OK back until an angle is typed.
