@@ -114,7 +114,7 @@ namespace com.renvonix.engineering
 			// and the rest is carried as a remainder for the next segment.
 			if (format.hasFollowingSegments())
 			{
-				setValue(com.ms.vjsharp.util.Utilities.doubleToLong(num + 1E-06D));
+				setValue(com.ms.vjsharp.util.Utilities.doubleToLong(num >= 0D ? num + 1E-06D : num - 1E-06D));
 				setRemainder(inputValue - getValue()/format.getPhysicalToDisplayUnitConversionFactor());
 			}
 			else if (format.isRounding())
