@@ -206,7 +206,9 @@ namespace com.renvonix.engineering
         //***********************************************************************************
         public virtual bool equalDetailView(DetailingOptions that) 
 		{
-            if(detailViewArrow.Equals(that.detailViewArrow) == false ||
+            if(detailViewArrow.getArrowStyle() != that.detailViewArrow.getArrowStyle() ||
+                detailViewArrow.getLength() != that.detailViewArrow.getLength() ||
+                detailViewArrow.getWidth() != that.detailViewArrow.getWidth() ||
                 detailViewFont.Equals(that.detailViewFont) == false ||
                 StringImpl.equals(detailViewName, that.detailViewName) == false ||
                 detailViewLayerId != that.detailViewLayerId
