@@ -238,5 +238,22 @@ namespace tests.p009
 			Assert.ThrowsAny<Exception>(() => connection.execute("DROP TABLE parts"));
 			connection.close();
 		}
+
+		/// <summary>A where clause compares INT values by their whole value and a NOT negates only the comparison it
+		/// stands before; a select may end with a semicolon.</summary>
+		[Fact]
+		public void WhereComparesWholeLongsAndNotNegatesOnlyItsOwnComparison()
+		{
+			string db;
+			DatabaseConnection connection = NewPartsDatabase(out db);
+			connection.execute("CREATE TABLE items (row_id INT, name TEXT(50))");
+			connection.execute("INSERT INTO items (row_id, name) VALUES (0, 'zero')");
+			connection.execute("INSERT INTO items (row_id, name) VALUES (200, 'big')");
+
+			Assert.Equal("zero", Rows(connection, "SELECT name FROM items WHERE row_id < 128"));
+			Assert.Equal("nut", Rows(connection, "SELECT name FROM parts WHERE NOT id = 1 AND name = 'nut'"));
+			Assert.Equal("1.0,bolt|2.0,nut", Rows(connection, "SELECT * FROM parts;"));
+			connection.close();
+		}
 	}
 }
