@@ -81,5 +81,27 @@ namespace tests.p009
 			Near(2.5, snapped.u);
 			Near(-0.5, snapped.v);
 		}
+
+		/// <summary>An ellipse's length is its perimeter, and an elliptical arc keeps its length when reversed.</summary>
+		[Fact]
+		public void AnEllipsesLengthIsItsPerimeterAndAReversedArcKeepsItsLength()
+		{
+			// Radii 2 and 1: the perimeter is about 9.6884.
+			Assert.Equal(9.6884, new EllipseUV(PointUV.ORIGIN_UV, 2, 1, AngleUV.ZERO).getLength(), 2);
+			EllipticalArcUV quarter = new EllipticalArcUV(PointUV.ORIGIN_UV, new PointUV(2, 0), new PointUV(0, 1), new PointUV(2, 0), new PointUV(0, 1), true);
+			double length = quarter.getLength();
+			Assert.Equal(9.6884 / 4, length, 2);
+			quarter.reverse();
+			Assert.Equal(length, quarter.getLength(), 9);
+		}
+
+		/// <summary>A counter-clockwise arc holds the angle of its own start.</summary>
+		[Fact]
+		public void AnArcHoldsTheAngleOfItsStart()
+		{
+			CircularArcUV arc = new CircularArcUV(PointUV.ORIGIN_UV, new PointUV(0, 1), new PointUV(1, 0), true);
+			Assert.True(AngleUV.HALF_PI.isWithinArc(arc));
+			Assert.False(AngleUV.QUARTER_PI.isWithinArc(arc));
+		}
 	}
 }
