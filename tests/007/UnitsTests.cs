@@ -41,5 +41,16 @@ namespace tests.p007
 			factory.setCurrentFormat(DelimiterSet.FEET_AND_INCHES, SegmentType.DECIMAL_SEGMENT, 2);
 			Assert.Equal("1 " + DelimiterSet.getUnitString(DelimiterSet.FEET_AND_INCHES) + " 6.00 \"", factory.newMeasurement(457.2).getDisplayString(true));
 		}
+
+		[Fact]
+		public void NegativeWholeValuesKeepTheirMagnitude()
+		{
+			MeasurementFactory factory = new MeasurementFactory(new DistanceDelimiterSet(DelimiterSet.MILLIMETERS_STRING));
+			factory.setCurrentFormat(DelimiterSet.MILLIMETERS, SegmentType.DECIMAL_SEGMENT, 0);
+			Assert.Equal("-3 MM", factory.newMeasurement(-3.0).getDisplayString(true));
+
+			factory.setCurrentFormat(DelimiterSet.FEET_AND_INCHES, SegmentType.DECIMAL_SEGMENT, 2);
+			Assert.Equal("-3 " + DelimiterSet.getUnitString(DelimiterSet.FEET_AND_INCHES) + " 0.00 \"", factory.newMeasurement(-914.4).getDisplayString(true));
+		}
 	}
 }
