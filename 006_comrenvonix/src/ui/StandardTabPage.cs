@@ -68,15 +68,9 @@ namespace com.renvonix.ui
       // some tabs are fully enabled with the whole page disabled, so it is not a good
       // default approach to ignore the disableControls flag in this case - perhaps it
       // should be up to each derived class to do that, but for now we do this automatically
+      // When the whole page is targeted, the page's own enabled state changes too.
       if( disablePage )
-      {
-        // When the whole page is targeted, the page's own enabled state changes and the same state
-        // is applied to the child controls before returning.
         base.setEnabled( disableControls );
-        for( int i = 0; i < this.getControlCount(); ++i )
-          this.getControl(i).setEnabled( disableControls );
-        return;
-      }
 
 			// Applies the state to direct children only; controls nested inside them are reached
 			// only through their parents.

@@ -161,9 +161,7 @@ namespace com.renvonix.engineering
                 (thatDetailingOptions.autoOffsetHatchAngle != autoOffsetHatchAngle)||
                 (object.Equals(thatDetailingOptions.hatchingAngleOffset, hatchingAngleOffset) == false)||
                 (thatDetailingOptions.detailViewFont.Equals(detailViewFont) == false)||
-                (thatDetailingOptions.detailViewArrow.getArrowStyle() != detailViewArrow.getArrowStyle())||
-                (thatDetailingOptions.detailViewArrow.getLength() != detailViewArrow.getLength())||
-                (thatDetailingOptions.detailViewArrow.getWidth() != detailViewArrow.getWidth())||
+                (thatDetailingOptions.detailViewArrow.isEqualTo(detailViewArrow) == false)||
                 (thatDetailingOptions.detailViewLayerId != detailViewLayerId)||
                 (StringImpl.equals(thatDetailingOptions.detailViewName, detailViewName) == false)||
                 (thatDetailingOptions.sectionViewFont.Equals(sectionViewFont) == false)||
@@ -206,9 +204,7 @@ namespace com.renvonix.engineering
         //***********************************************************************************
         public virtual bool equalDetailView(DetailingOptions that) 
 		{
-            if(detailViewArrow.getArrowStyle() != that.detailViewArrow.getArrowStyle() ||
-                detailViewArrow.getLength() != that.detailViewArrow.getLength() ||
-                detailViewArrow.getWidth() != that.detailViewArrow.getWidth() ||
+            if(detailViewArrow.isEqualTo(that.detailViewArrow) == false ||
                 detailViewFont.Equals(that.detailViewFont) == false ||
                 StringImpl.equals(detailViewName, that.detailViewName) == false ||
                 detailViewLayerId != that.detailViewLayerId

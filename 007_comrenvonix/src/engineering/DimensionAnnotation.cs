@@ -1450,7 +1450,7 @@ namespace com.renvonix.engineering {
                 double measurementLowerTolerance = (measurement.getTolerance().getToleranceLower() / format.getConversionFactor());
                 // An overridden value is parsed from the override string and converted back from
                 // display units. A string that cannot be parsed falls back to the measured value.
-                double correctedValue = getCorrectedValue(measurement, format);
+                double correctedValue = measurement.getCorrectedValue(format);
                 // For example, value 10 with lower tolerance 0.1 and conversion factor 1 gives a
                 // lower bound of 9.9.
                 double lowerBound = (correctedValue - measurementLowerTolerance);
@@ -1465,7 +1465,7 @@ namespace com.renvonix.engineering {
                 com.renvonix.engineering.Measurement measurement = dimensionAnnotation.getPrimaryMeasurement();
                 com.renvonix.engineering.MeasurementFormat format = measurement.getFormat();
                 double measurementUpperTolerance = (measurement.getTolerance().getToleranceUpper() / format.getConversionFactor());
-                double correctedValue = getCorrectedValue(measurement, format);
+                double correctedValue = measurement.getCorrectedValue(format);
                 // For example, value 10 with upper tolerance 0.2 and conversion factor 1 gives an
                 // upper bound of 10.2.
                 double upperBound = (correctedValue + measurementUpperTolerance);
@@ -1482,18 +1482,6 @@ namespace com.renvonix.engineering {
                 s[1] = ((!dimensionAnnotation.getShowParenthesis()) ? "" : "(");
                 string finalString = com.renvonix.utils.RichTextHelper.appendRichTextStrings(s, 1, dimensionAnnotation.getFont());
                 return finalString;
-            }
-            
-            private static double getCorrectedValue(com.renvonix.engineering.Measurement measurement, com.renvonix.engineering.MeasurementFormat format) {
-                if (!measurement.getIsDimValueOverridden()) {
-                    return measurement.getValue();
-                }
-                try {
-                    return (java.lang.Double.valueOf(measurement.getOverrideString()).doubleValue() / format.getPhysicalToDisplayUnitConversionFactor());
-                }
-                catch (java.lang.NumberFormatException) {
-                    return measurement.getValue();
-                }
             }
             
             private LimitToleranceStrategy() {

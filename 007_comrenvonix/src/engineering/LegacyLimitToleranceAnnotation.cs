@@ -97,7 +97,7 @@ namespace com.renvonix.engineering
             double toleranceOffset = measurement.getTolerance().getToleranceLower() / format.getConversionFactor();
             // An overridden dimension value is parsed from its override string and converted back
             // from display units; a string that does not parse as a double gives the measured value.
-            double upperToleranceValue = getCorrectedValue(measurement, format);
+            double upperToleranceValue = measurement.getCorrectedValue(format);
             // The lower limit is the value minus the lower tolerance; for example, 25.0 with an
             // offset of 0.1 shows 24.9.
             double displayValue = upperToleranceValue - toleranceOffset;
@@ -108,26 +108,12 @@ namespace com.renvonix.engineering
             return toleranceTextObject;
         }
 
-        private static double getCorrectedValue(Measurement measurement, MeasurementFormat format)
-        {
-            if (!measurement.getIsDimValueOverridden())
-                return measurement.getValue();
-            try
-            {
-                return java.lang.Double.valueOf(measurement.getOverrideString()).doubleValue() / format.getPhysicalToDisplayUnitConversionFactor();
-            }
-            catch (java.lang.NumberFormatException)
-            {
-                return measurement.getValue();
-            }
-        }
-
         private Text getUpperToleranceText()
         {
             Measurement measurement = getPrimaryMeasurement();
             MeasurementFormat format = measurement.getFormat();
             double toleranceOffset = measurement.getTolerance().getToleranceUpper() / format.getConversionFactor();
-            double upperToleranceValue = getCorrectedValue(measurement, format);
+            double upperToleranceValue = measurement.getCorrectedValue(format);
             // The upper limit is the value plus the upper tolerance; for example, 25.0 with an
             // offset of 0.2 shows 25.2.
             double displayValue = upperToleranceValue + toleranceOffset;

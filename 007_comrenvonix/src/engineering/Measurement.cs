@@ -235,6 +235,24 @@ namespace com.renvonix.engineering
             return overrideString;
         }
 
+        /// <summary>
+        /// The value a limit is drawn from: the override string parsed and converted back from display
+        /// units, or the measured value when it is not overridden or its text is not a number.
+        /// </summary>
+        internal double getCorrectedValue(MeasurementFormat format)
+        {
+            if (!getIsDimValueOverridden())
+                return getValue();
+            try
+            {
+                return java.lang.Double.valueOf(getOverrideString()).doubleValue() / format.getPhysicalToDisplayUnitConversionFactor();
+            }
+            catch (java.lang.NumberFormatException)
+            {
+                return getValue();
+            }
+        }
+
         public virtual IParameter getParameter()
         {
             return parameter;

@@ -41,16 +41,8 @@ namespace com.renvonix.design.app
 			this.setLayout(0);
 		}
 		
-		[com.ms.vjsharp.cor.JavaFlags(4)]
-		public override void populateDialog()
+		private void setCoordinateFields(com.renvonix.parametrics.IDoubleParameter[] coord)
 		{
-			base.populateDialog();
-			com.renvonix.design.client.PointSpecificationMediator pointSpecificationHelper = (com.renvonix.design.client.PointSpecificationMediator) this . getMediator ( );
-			this.coordinateOptions.setVisible(pointSpecificationHelper.isCoordinateOptionVisible());
-			this.ratioOptions.setVisible(pointSpecificationHelper.isRatioOptionVisible());
-			this.ratioEdit.setValue(pointSpecificationHelper.getRatio());
-			this.projectionOptions.setVisible(pointSpecificationHelper.isProjectionOptionVisible());
-			com.renvonix.parametrics.IDoubleParameter[] coord = pointSpecificationHelper.getCoordinates();
 			// Each axis is checked for null separately, so a mode that defines only some
 			// coordinates leaves the other fields at their previous values.
 			if (coord != null)
@@ -74,6 +66,19 @@ namespace com.renvonix.design.app
 					this.zValue.setValue(coord[2].getDoubleValue());
 				}
 			}
+		}
+
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public override void populateDialog()
+		{
+			base.populateDialog();
+			com.renvonix.design.client.PointSpecificationMediator pointSpecificationHelper = (com.renvonix.design.client.PointSpecificationMediator) this . getMediator ( );
+			this.coordinateOptions.setVisible(pointSpecificationHelper.isCoordinateOptionVisible());
+			this.ratioOptions.setVisible(pointSpecificationHelper.isRatioOptionVisible());
+			this.ratioEdit.setValue(pointSpecificationHelper.getRatio());
+			this.projectionOptions.setVisible(pointSpecificationHelper.isProjectionOptionVisible());
+			com.renvonix.parametrics.IDoubleParameter[] coord = pointSpecificationHelper.getCoordinates();
+			this.setCoordinateFields(coord);
 			if (pointSpecificationHelper.getGeometryInfoHolder() is OffsetPointInfoHolder)
 			{
 				this.xLabel.setText(com.renvonix.executive.locale.LString.getLocalizedString("VALREVO_OFFSET_1"));
@@ -102,25 +107,7 @@ namespace com.renvonix.design.app
 				pointSpecificationHelper.setName(pointSpecificationHelper.getIndexedName(com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_POINT")));
 			}
 			com.renvonix.parametrics.IDoubleParameter[] coord = pointSpecificationHelper.getCoordinates();
-			if (coord != null)
-			{
-				// As in populateDialog, each entry is checked for null separately, so a partly
-				// filled array leaves the undefined fields at their previous values.
-				if (coord[0] != null)
-				{
-					this.xValue.setValue(coord[0].getDoubleValue());
-					this.projectionOptions.uValue.setValue(coord[0].getDoubleValue());
-				}
-				if (coord[1] != null)
-				{
-					this.yValue.setValue(coord[1].getDoubleValue());
-					this.projectionOptions.vValue.setValue(coord[1].getDoubleValue());
-				}
-				if (coord[2] != null)
-				{
-					this.zValue.setValue(coord[2].getDoubleValue());
-				}
-			}
+			this.setCoordinateFields(coord);
 			if (pointSpecificationHelper.isRatioOptionVisible())
 			{
 				this.ratioEdit.setValue(pointSpecificationHelper.getRatio());

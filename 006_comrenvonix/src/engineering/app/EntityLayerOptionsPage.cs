@@ -68,13 +68,6 @@ namespace com.renvonix.engineering.app
 			SELECTED_ROW_LINE_COLOR = new com.ms.wfc.ui.Color(255, 128, 0);
 		private const int SELECTED_ROW_LINE_SIZE = 2;
 
-		/// <summary>
-		/// These hold the scale and weight of the row most recently rendered by getCell. When a
-		/// scale or weight cell is entered, they become the starting value of the editor.
-		/// </summary>
-		private string selectedScaleString = "1.0";
-		private string selectedWeightString = "0.1";
-
 		private double DEFAULT_SCALE = 1.0;
 		private double DEFAULT_WEIGHT = 0.1;
 		
@@ -873,17 +866,14 @@ namespace com.renvonix.engineering.app
 												break;
 							case SCALE_COLUMN:    
 								// Formatting is done with the flag value 202 and the format built
-								// above. The raw value is also stored as the editor's starting
-								// text.
+								// above.
 								int flags = 202;
 								String scaleString = FormattedStringBuilder.getFormattedString(format, flags, true, true, layerToReturn.getLineScale());
-							    page.selectedScaleString = java.lang.Double.toString(layerToReturn.getLineScale());
 								e.cell.setText(page.mediator.getlocalizedString(scaleString));
 								break;
 							case WEIGHT_COLUMN:	
 								int flags2 = 202;
 								String weightString = FormattedStringBuilder.getFormattedString(format, flags2, true, true, layerToReturn.getWeight());
-								page.selectedWeightString = java.lang.Double.toString(layerToReturn.getWeight());
 								e.cell.setText(page.mediator.getlocalizedString(weightString));
 								break;
 							case IS_VISIBLE_COLUMN:	e.cell.setBoolean(layerToReturn.getIsVisible());

@@ -783,10 +783,11 @@ FlatMessageBox.ICONWARNING);
 
         /// <summary>
         /// Filter strings alternate description and pattern, so only the even segments are kept.
-        /// For example "A|*.a|B|*.b" adds "A" and "B".
+        /// For example "A|*.a|B|*.b" makes the list "A", "B", in place of the last dialog's.
         /// </summary>
         private static void populateFilterDescriptions(String allFilters)
         {
+            filterStrings.clear();
             String description = allFilters;
             int n = description.IndexOf('|');
             while(n != -1)

@@ -98,9 +98,7 @@ namespace com.renvonix.repository.ui {
             }
         }
         private void onPropertyKeyUp(System.Object source, com.ms.wfc.ui.KeyEvent e) {
-            if (this.dialog != null) {
-                this.dialog.checkOk();
-            }
+            onPropertyChecked(source, e);
         }
         private void initForm() {
             this.setSize(new com.ms.wfc.ui.Point(180, 170));

@@ -196,7 +196,6 @@ namespace com.renvonix.net.transport
 		/// </summary>
 		public static int indexOf(ManagedByteArray managedByteArray, int startAt, sbyte[] searchArray)
 		{
-			char possibleStartChar = (char) ((searchArray.Length == 0)?0:(searchArray[0] & 0xFF));
 			sbyte[] byteArray = managedByteArray.getByteArray();
 			int i = startAt;
 			int state = 0;
@@ -223,7 +222,6 @@ namespace com.renvonix.net.transport
 
 		public static int indexOfIgnoreCase(ManagedByteArray managedByteArray, int startAt, sbyte[] searchArray)
 		{
-			char possibleStartChar = (char) ((searchArray.Length == 0)?0:(searchArray[0] & 0xFF));
 			sbyte[] byteArray = managedByteArray.getByteArray();
 			int i = startAt;
 			int state = 0;

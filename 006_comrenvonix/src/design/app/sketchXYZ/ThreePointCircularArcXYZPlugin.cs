@@ -209,12 +209,8 @@ namespace com.renvonix.design.app.sketchXYZ
 			double csD = (-1.0) * (rowOneSquares * (pointYTwo - pointYThree) - (pointYOne * (rowTwoSquares - rowThreeSquares)) + 1.0 * (rowTwoSquares * pointYThree - rowThreeSquares * pointYTwo));
 			double csB = rowOneSquares * (pointXTwo - pointXThree) - pointXOne * (rowTwoSquares - rowThreeSquares) + 1.0 * (rowTwoSquares * pointXThree - rowThreeSquares * pointXTwo);
 			com.renvonix.geometry.PointUV newPointXYZ = new com.renvonix.geometry.PointUV((-1.0) * csD / (2.0 * csA), (-1.0) * csB / (2.0 * csA));
-			if (double.IsNaN(newPointXYZ.u) || double.IsNaN(newPointXYZ.v) || double.IsInfinity(newPointXYZ.u) || double.IsInfinity(newPointXYZ.v))
-			{
-				return null;
-			}
 			com.renvonix.geometry.PointXYZ theCenter = localPlane.mapUVtoXYZ(newPointXYZ);
-			return theCenter;
+			return theCenter.isValid() ? theCenter : null;
 		}
 		private void processMoveLocation(com.renvonix.constraint.IReferencePointXYZ refPoint)
 		{
