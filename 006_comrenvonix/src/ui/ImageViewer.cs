@@ -22,7 +22,7 @@ namespace com.renvonix.ui
 			@fixed = false;
 			if (BACKGROUND_BRUSH == null)
 			{
-				BACKGROUND_BRUSH = new Brush(StyleSheet.getSingleton().getToolbarColor());
+				refreshStyleSheetSettings(null, null);
 			}
 			// The handler is subscribed per instance; dispose removes it with an equal handler.
 			Application.addOnSettingChange(new EventHandler(this, "refreshStyleSheetSettings"));

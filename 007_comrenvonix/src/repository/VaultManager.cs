@@ -57,19 +57,8 @@ namespace com.renvonix.repository
 					int vautBuiltInId = vProp.PropertyDef;
 					// ADToMVaultPropertyNameMap is null until initializeClass has found an M-Files
 					// client. Calling this earlier throws, and the method returns false.
-					HashMapIterator iter = ADToMVaultPropertyNameMap.begin();
 					// check if D Server property
-					bool dsrvProp = false;
-					while(!iter.atEnd())
-					{
-						Pair pair = (Pair) iter.nextElement();
-						Pair builtInPropId = (Pair) pair.second;
-						int value = ((java.lang.Integer) builtInPropId.first).intValue();
-						if (value == vautBuiltInId)
-						{
-							dsrvProp = true;
-						}
-					}
+					bool dsrvProp = toADProperyName(vautBuiltInId) != null;
 					// Returns true only if the set holds a property that is neither in the design
 					// property map nor in the excluded built-in IDs listed here, and that has a
 					// non-empty display value.
