@@ -21,7 +21,12 @@ namespace com.renvonix.net.transport
 		
 		[JavaThrownExceptions("1;java/io/IOException;")]
 		public override void close(){
-			base.close();
+			try {
+				if (outputStream != null)
+					outputStream.flush();
+			} finally {
+				base.close();
+			}
 			// Buffered wrappers exist only if requested, hence the null checks.
 			if (inputStream != null)
 				inputStream.close();
