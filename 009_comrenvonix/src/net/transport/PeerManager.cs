@@ -108,7 +108,8 @@ namespace com.renvonix.net.transport {
 				PeerEndPoint domainPeerEndPoint = peerEndPoint.getDomainPeerEndPoint( );
 				peer = getPeer( domainPeerEndPoint );
 				if(peer == null) {
-					peer = (Peer)routeViaDomainMap.get( domainPeerEndPoint );
+					ForeignDomain route = (ForeignDomain)routeViaDomainMap.get( domainPeerEndPoint );
+					if(route != null) peer = getRouteViaPeer( route );
 				}
 			}
 			return peer;
@@ -267,7 +268,7 @@ namespace com.renvonix.net.transport {
 		/// </summary>
 		private void rebuildRouteViaDomainMap( ) {
 			// A copy is needed because the build step removes each destination it reaches again,
-			// so only lost destinations are left in it.
+			// so only lost or now directly connected destinations are left in it.
 			HashMap formerRouteViaDomainMap = (HashMap)routeViaDomainMap.MemberwiseClone( );
 			routeViaDomainMap.clear( );
 			Applying.forEach( domainPeerEntryMap,
@@ -275,8 +276,21 @@ namespace com.renvonix.net.transport {
 			java.util.Enumeration keys = formerRouteViaDomainMap.keys( );
 			while(keys.hasMoreElements( )) {
 				PeerEndPoint peerEndPoint = (PeerEndPoint)keys.nextElement( );
-				notePeerTermination( peerEndPoint );
+				if(domainPeerEntryMap.get( peerEndPoint ) == null) {
+					notePeerTermination( peerEndPoint );
+				}
 			}
+		}
+		private Peer getRouteViaPeer( ForeignDomain route ) {
+			java.util.Enumeration entries = domainPeerEntryMap.elements( );
+			while(entries.hasMoreElements( )) {
+				DomainPeerEntry domainPeerEntry = (DomainPeerEntry)entries.nextElement( );
+				Array foreignDomains = domainPeerEntry.getForeignDomains( );
+				for(int i = 0;i < foreignDomains.size( );i++) {
+					if(foreignDomains.at( i ) == (object)route) return domainPeerEntry.peer;
+				}
+			}
+			return null;
 		}
 		private void removePeer( PeerEndPoint peerEndPoint ) {
 			DomainPeerEntry domainPeerEntry = (DomainPeerEntry)domainPeerEntryMap.remove( peerEndPoint );
