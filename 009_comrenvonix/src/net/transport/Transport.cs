@@ -784,7 +784,11 @@ namespace com.renvonix.net.transport {
         
         private void onPeerTerminatedMessage(Peer peer, PeerTerminatedMessage message) {
             // Drops repeats of a broadcast already handled before recording or forwarding it.
-            if ((dropBreadcrumb(message.breadcrumb) != null)) {
+            bool isNew;
+            lock (breadcrumbMap) {
+                isNew = ((message.breadcrumb == null) || (breadcrumbMap.get(message.breadcrumb) == null));
+            }
+            if (isNew) {
                 peerManager.reportPeerTermination(message.terminatedPeerEndPoint);
                 // Broadcast, but do not send back to source peer
                 broadcastPeerTermination(message.terminatedPeerEndPoint, message.sourcePeerEndPoint, message.breadcrumb);
@@ -792,7 +796,11 @@ namespace com.renvonix.net.transport {
         }
         
         private void onReportForeignDomainsMessage(Peer peer, ReportForeignDomainsMessage message) {
-            if ((dropBreadcrumb(message.breadcrumb) != null)) {
+            bool isNew;
+            lock (breadcrumbMap) {
+                isNew = ((message.breadcrumb == null) || (breadcrumbMap.get(message.breadcrumb) == null));
+            }
+            if (isNew) {
                 peerManager.importForeignDomains(peer.peerEndPoint, message.foreignDomains);
                 // Broadcast, but do not send back to source peer
                 broadcastForeignDomains(message.sourcePeerEndPoint, message.breadcrumb);
