@@ -70,8 +70,8 @@ namespace com.renvonix.objectWeb
 			{
 				{
 					linkClassIDs[i] = sublinks.at(i, INDEX_CLASS); // Never varies.
-					// Direction is 0 when the class column equals the side constant, otherwise 1.
-					linkDirections[i] = (sublinks.at(i, INDEX_CLASS) == parms) ? 0 : 1;
+					// Direction is 0 when the direction column equals the side constant, otherwise 1.
+					linkDirections[i] = (sublinks.at(i, INDEX_DIRECTION) == parms) ? 0 : 1;
 					linkQualifiers[i] = sublinks.at(i, INDEX_QUALIFIER);
 				}
 			}
