@@ -122,13 +122,13 @@ namespace  com.renvonix.objectWeb
       } //doesObjectExist
       
       /// <summary>
-      /// A keyed component that can be null may leave an object out of its map. If several
-      /// components are keyed, an object can also appear in more than one map and be fired more
-      /// than once.
+      /// A keyed component that can be null may leave an object out of its map. An object that
+      /// appears in more than one map is fired only once.
       /// </summary>
       public virtual void fireEventToAll(int eventClassID, System.Object eventData)
       {
          {
+            com.fenvovio.jgl.HashSet firedSet = new com.fenvovio.jgl.HashSet();
             int i;
             for (i = 0; i < keyMaps.Length; i++)
             {
@@ -139,7 +139,11 @@ namespace  com.renvonix.objectWeb
                   for (iterator = objIDMap.elements(); iterator.hasMoreElements(); )
                   {
                      com.renvonix.objectWeb.WebObject obj = (com.renvonix.objectWeb.WebObject) (System.Object) iterator.nextElement();
-                     obj.fireEvent(eventClassID, eventData);
+                     if (firedSet.@get(obj) == null)
+                     {
+                        firedSet.put(obj);
+                        obj.fireEvent(eventClassID, eventData);
+                     }
                   }
                }
             }
@@ -205,10 +209,20 @@ namespace  com.renvonix.objectWeb
             System.Object[] comList;
             {
                int i;
-               // Assumes component 0 is keyed and never null. Otherwise the map is missing, or the
-               // size does not match the objects.
-               comList = new System.Object[keyMaps[0].size()];
-               java.util.Enumeration iterator = keyMaps[0].elements();
+               // Objects are gathered from every key map, each object once.
+               com.fenvovio.jgl.HashSet objSet = new com.fenvovio.jgl.HashSet();
+               int m;
+               for (m = 0; m < keyMaps.Length; m++)
+               {
+                  if (keyMaps[m] != null)
+                  {
+                     java.util.Enumeration mapIterator;
+                     for (mapIterator = keyMaps[m].elements(); mapIterator.hasMoreElements(); )
+                        objSet.put(mapIterator.nextElement());
+                  }
+               }
+               comList = new System.Object[objSet.size()];
+               java.util.Enumeration iterator = objSet.elements();
                i = 0;
                while (iterator.hasMoreElements())
                {
@@ -254,9 +268,8 @@ namespace  com.renvonix.objectWeb
                for (i = 0; i < componentClasses.Length; i++)
                {
                   com.renvonix.objectWeb.WebObjectComponentClass cc = componentClasses[i];
-                  // This assumes keyed components are non-null. A null component would still be
-                  // passed to makeKeyFor here.
-                  if (cc.keyProducer != null)
+                  // A null keyed component has no key entry, so it is skipped here.
+                  if (cc.keyProducer != null && obj.components[i] != null)
                   {
                      System.Object component = obj.components[i];
                      com.renvonix.objectWeb.WebObjectKey wcKey = cc.keyProducer.makeKeyFor(component);
@@ -276,7 +289,7 @@ namespace  com.renvonix.objectWeb
             for (i = 0; i < componentClasses.Length; i++)
             {
                com.renvonix.objectWeb.WebObjectComponentClass cc = componentClasses[i];
-               if (cc.keyProducer != null)
+               if (cc.keyProducer != null && obj.components[i] != null)
                {
                   System.Object component = obj.components[i];
                   com.renvonix.objectWeb.WebObjectKey wcKey = cc.keyProducer.makeKeyFor(component);
