@@ -306,7 +306,7 @@ public Account ()
         }
         public virtual bool getStorageLimited()
         {
-            bool toReturn = ((this.storageLimit == -(1))? 1 : 0) != 0;
+            bool toReturn = ((this.storageLimit >= 0)? 1 : 0) != 0;
             return toReturn;
         }
         public virtual int getStorageLimit()
