@@ -46,20 +46,20 @@ namespace com.renvonix.os {
 		ptr = (int) com.ms.dll.DllLib.read4(handle, 12);
 		comment = com.ms.dll.DllLib.ptrToString(ptr);
 
-		// The 8-byte value at offset 16 is passed to the Date constructor unchanged. That
-		// constructor treats it as milliseconds since 1970.
+		// The 8-byte value at offset 16 counts 100ns units since 1601. It is converted to
+		// milliseconds since 1970, which the Date constructor expects.
 		time = com.ms.dll.DllLib.read8(handle, 16);
-		dateLastWritten = new java.util.Date(time);
+		dateLastWritten = new java.util.Date(time / 10000L - 11644473600000L);
 
 		int vBlobSize = (int) com.ms.dll.DllLib.read4(handle, 24);
 		java.lang.System.@out.println(new java.lang.StringBuffer().append("credBlobSize = ").append(vBlobSize).ToString());
 
 		int xOffset1 = 28;
 		int vUnknown1 = (int) com.ms.dll.DllLib.read4(handle, xOffset1);
-		int vAttribCount = (int) com.ms.dll.DllLib.read4(handle, xOffset1 + 4);
+		int vAttribCount = (int) com.ms.dll.DllLib.read4(handle, xOffset1 + 8);
 		java.lang.System.@out.println(new java.lang.StringBuffer().append("attributeCount = ").append(vAttribCount).ToString());
 
-		int xOffset2 = xOffset1 + 4;
+		int xOffset2 = xOffset1 + 16;
 
 		ptr = (int) com.ms.dll.DllLib.read4(handle, xOffset2);
 		targetAlias = com.ms.dll.DllLib.ptrToString(ptr);
