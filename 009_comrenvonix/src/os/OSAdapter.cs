@@ -460,7 +460,7 @@ namespace com.renvonix.os {
 						} else {
 							if (vex.wProductType == VER_NT_SERVER) {
 							
-								if (vex.dwMajorVersion == 5 && vex.dwMinorVersion == 1)
+								if (vex.dwMajorVersion == 5 && vex.dwMinorVersion == 2)
 									sb.append("Microsoft Windows .NET ");
 									
 								// Datacenter is tested before enterprise, so a mask with both bits
