@@ -47,7 +47,7 @@ namespace com.renvonix.os
 
 		public const int VER_MINOR_WIN_XP = 1;
 
-		public const int VER_MINOR_WIN_DOTNET_SERVER = 1;
+		public const int VER_MINOR_WIN_DOTNET_SERVER = 2;
 
 		public const int VER_MINOR_VISTA = 0;
 
@@ -151,8 +151,7 @@ namespace com.renvonix.os
         {
             if (this._addr_of_struct_fld.Equals(System.IntPtr.Zero))
             {
-                this._gc_handle_fld = System.Runtime.InteropServices.GCHandle.Alloc(this._helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-                this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+                this._addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(typeof(com.renvonix.os.OSVERSIONINFOEX.OSVERSIONINFOEXHelper)));
             }
             System.Runtime.InteropServices.Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
             System.IntPtr var_var = this._addr_of_struct_fld;
