@@ -30,7 +30,7 @@ namespace com.renvonix.os
         {
             System.Security.Cryptography.RNGCryptoServiceProvider rng = new System.Security.Cryptography.RNGCryptoServiceProvider();
 
-            int length2 = 20;
+            int length2 = length;
             byte[] b = new byte[length2];
             rng.GetBytes(b);
 
