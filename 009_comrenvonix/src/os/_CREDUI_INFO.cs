@@ -133,14 +133,13 @@ namespace com.renvonix.os
 		[JavaFlags(32769)]
 		public virtual IntPtr getAddr()
 		{
-			// Pins the helper on first use and keeps that address; the handle is not released
-			// here.
+			// Allocates native memory on first use and keeps that address; the memory is not
+			// released here.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero)) {
-				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+				_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(_CREDUI_INFOHelper)));
 			}
 
-			// The pinned memory is refreshed from the helper on every call, but not from the
+			// The native memory is refreshed from the helper on every call, but not from the
 			// public fields.
 			Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 
