@@ -92,12 +92,11 @@ namespace com.renvonix.os
 		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
 		public virtual global::System.IntPtr getAddr()
 		{
-			// The helper is pinned only on the first call. Later calls reuse the same address, so
-			// a caller may keep the pointer between calls.
+			// Native memory for the record is allocated only on the first call. Later calls reuse
+			// the same address, so a caller may keep the pointer between calls.
 			if (this._addr_of_struct_fld.Equals(global::System.IntPtr.Zero))
 			{
-				_gc_handle_fld = global::System.Runtime.InteropServices.GCHandle.Alloc(_helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+				_addr_of_struct_fld = global::System.Runtime.InteropServices.Marshal.AllocHGlobal(global::System.Runtime.InteropServices.Marshal.SizeOf(typeof(global::com.renvonix.os._USERNAME_TARGET_CREDENTIAL_INFO._USERNAME_TARGET_CREDENTIAL_INFOHelper)));
 			}
 			
 			// The third argument, false, means whatever is at the address is not freed before the
