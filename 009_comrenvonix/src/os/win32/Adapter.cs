@@ -211,6 +211,12 @@ namespace com.renvonix.os.win32
 							CloseHandle(fileHandle);
 							break;
 						}
+						// Nothing occupies the name, so the failure is not a collision and
+						// another counter value would fail the same way.
+						if (!System.IO.File.Exists(newPath) && !System.IO.Directory.Exists(newPath))
+						{
+							throw new com.renvonix.os.OSAdapter.OSAdapterException("Adapter.getTempFileName: could not create file " + newPath);
+						}
 					}
 					iCounter++;
 				}
