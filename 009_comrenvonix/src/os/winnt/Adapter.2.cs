@@ -649,7 +649,7 @@ namespace com.renvonix.os.winnt
                 {
                     if (USER_INFO_3_Pointer != 0)
                     {
-                        com.ms.dll.DllLib.freeHGlobal(USER_INFO_3_Pointer);
+                        NetApiBufferFree(USER_INFO_3_Pointer);
                     }
                 }
             }
@@ -694,7 +694,7 @@ namespace com.renvonix.os.winnt
             {
                 if (USER_INFO_3_Pointer != 0)
                 {
-                    com.ms.dll.DllLib.freeHGlobal(USER_INFO_3_Pointer);
+                    NetApiBufferFree(USER_INFO_3_Pointer);
                 }
             }
         }
