@@ -473,7 +473,7 @@ namespace com.renvonix.os.winnt
 				flags |= 2;
 			if ((userInfo3.usri3_flags & UF_PASSWD_CANT_CHANGE) != 0)
 				flags |= 4;
-			if ((userInfo3.usri3_flags & 0x400000) != 0)
+			if ((userInfo3.usri3_flags & UF_PASSWD_NOTREQD) != 0)
 				flags |= 8;
 			if ((userInfo3.usri3_flags & UF_LOCKOUT) != 0)
 				flags |= 16;
