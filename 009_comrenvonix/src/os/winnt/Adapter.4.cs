@@ -240,6 +240,11 @@ namespace com.renvonix.os.winnt
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 				public System.String DomainName = null;
 				
+				[System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.LPWStr)]
+				[com.ms.vjsharp.cor.JavaFlags(32769)]
+				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+				public System.String DnsForestName = null;
+				
 				[System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.I4)]
 				[com.ms.vjsharp.cor.JavaFlags(32769)]
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
