@@ -377,8 +377,7 @@ namespace com.renvonix.os.winnt
 			{
 				if (_addr_of_struct_fld.Equals(System.IntPtr.Zero))
 				{
-					_gc_handle_fld = System.Runtime.InteropServices.GCHandle.Alloc(_helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(_helper_struct));
 				}
 				// Because the nested struct is inline, the current nested values go out to native
 				// memory on every call.
@@ -560,8 +559,7 @@ namespace com.renvonix.os.winnt
 			{
 				if (_addr_of_struct_fld.Equals(System.IntPtr.Zero))
 				{
-					_gc_handle_fld = System.Runtime.InteropServices.GCHandle.Alloc(_helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(_helper_struct));
 				}
 				// The string fields are marshalled into newly allocated native strings on each
 				// call. The false argument means earlier ones are not released here.
