@@ -303,12 +303,11 @@ namespace com.renvonix.os.winnt
 			{
 				if(_addr_of_struct_fld.Equals(System.IntPtr.Zero))
 				{
-					// Pinning happens only on the first call, while the cached address is still
+					// Native memory is allocated only on the first call, while the cached address is still
 					// zero. Later calls reuse that address. The string field marshals as a pointer
 					// to UTF-16 text, so StructureToPtr writes a pointer value rather than the
 					// characters.
-					_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(LOCALGROUP_MEMBERS_INFO_1Helper)));
 				}
 				Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 
@@ -520,11 +519,10 @@ namespace com.renvonix.os.winnt
 			{
 				if(_addr_of_struct_fld.Equals(System.IntPtr.Zero))
 				{
-					// Pinning happens only on the first call, while the cached address is still
+					// Native memory is allocated only on the first call, while the cached address is still
 					// zero. Later calls reuse that address. The domain-and-name string marshals as
 					// a pointer to UTF-16 text.
-					_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(LOCALGROUP_MEMBERS_INFO_2Helper)));
 				}
 				Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 
