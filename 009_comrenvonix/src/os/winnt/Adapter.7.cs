@@ -545,13 +545,13 @@ namespace com.renvonix.os.winnt {
         [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Unicode)]
         public class USER_INFO_11 {     
             /// <summary>
-            /// Strings here marshal as BSTR and not as plain wide-character pointers, so native
-            /// code sees length-prefixed strings.
+            /// Strings here marshal as plain wide-character pointers, so native code sees
+            /// null-terminated UTF-16 strings.
             /// </summary>
-            [MarshalAs(UnmanagedType.BStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string usri1_name;
             
-            [MarshalAs(UnmanagedType.BStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string usri1_password;
             
             /// <summary>
@@ -561,15 +561,15 @@ namespace com.renvonix.os.winnt {
             public int usri1_password_age;
             public int usri1_priv;
 
-            [MarshalAs(UnmanagedType.BStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string usri1_home_dir;
 
-            [MarshalAs(UnmanagedType.BStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string comment;
             
             public int usri1_flags;
 
-            [MarshalAs(UnmanagedType.BStr)]
+            [MarshalAs(UnmanagedType.LPWStr)]
             public string usri1_script_path;
             
             [JavaFlags(32770)]
