@@ -143,7 +143,7 @@ namespace com.renvonix.os.winnt
 		/// </summary>
 		public const int UNITS_PER_DAY = 24;
 
-		public const int UNITS_PER_WEEK = 7;
+		public const int UNITS_PER_WEEK = UNITS_PER_DAY * 7;
 
 		/// <summary>
 		/// Privilege levels are ordered values, not bits: guest 0, user 1, admin 2.
