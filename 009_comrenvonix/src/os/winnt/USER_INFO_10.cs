@@ -50,7 +50,7 @@ namespace com.renvonix.os.winnt
 		private int _status_field = 0;
 
 		/// <summary>
-		/// Address of the pinned helper; zero until getAddr first runs.
+		/// Address of the native copy of the helper; zero until getAddr first runs.
 		/// </summary>
 		[JavaFlags(32898)]
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -127,12 +127,11 @@ namespace com.renvonix.os.winnt
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual IntPtr getAddr()
 		{
-			// The helper is pinned only on the first call, so its address stays the same on later
+			// Native memory is allocated only on the first call, so its address stays the same on later
 			// calls. Each call still rewrites the native image from the helper's current values.
 			if (this._addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USER_INFO_10.USER_INFO_10Helper)));
 			}
 			// Passing false skips freeing the strings written by an earlier call to this address.
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
