@@ -109,12 +109,11 @@ namespace com.renvonix.os.winnt
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual IntPtr getAddr()
 		{
-			// The helper is pinned once and its address kept; every call writes the current
-			// comment to that address.
+			// Native memory for the helper is allocated once and its address kept; every call
+			// writes the current comment to that address.
 			if (this._addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(USER_INFO_1012.USER_INFO_1012Helper)));
 			}
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
 			IntPtr result = this._addr_of_struct_fld;
