@@ -75,6 +75,7 @@ public abstract class BusyBody:IBusyBody
 		public abstract bool isDone();
 		public abstract float getSubPercentage();
 		public abstract float getPercentConsumed();
+		public abstract void  reset();
 		public Work(BusyBody container):base()
 		{
 		}
@@ -106,6 +107,11 @@ public abstract class BusyBody:IBusyBody
 		override public void  consume(long units)
 		{
 			consumedUnits += units;
+		}
+		
+		override public void  reset()
+		{
+			consumedUnits = 0;
 		}
 		
 		override public float getSubPercentage()
@@ -174,11 +180,16 @@ public abstract class BusyBody:IBusyBody
 			consumedUnits = (int) (consumedUnits + units);
 		}
 		
+		override public void  reset()
+		{
+			consumedUnits = 0;
+		}
+		
 		override public float getSubPercentage()
 		{
 			// A nested level gets this unit's weight as a fraction of this level's block. The
 			// block is floored at 1e-6 so a nested level never gets a zero block.
-			float result = unitIncrements[consumedUnits] / 100f * (percentBlock < 1E-06?0.000001f:percentBlock); // have a min tolerance  
+			float result = unitIncrements[System.Math.Min(consumedUnits, unitIncrements.Length - 1)] / 100f * (percentBlock < 1E-06?0.000001f:percentBlock); // have a min tolerance  
 			return result;
 		}
 		
@@ -672,9 +683,10 @@ public abstract class BusyBody:IBusyBody
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void  resetInternal()
 	{
-		// A fresh list drops every level, so after a reset the next start becomes a new root level
-		// with 100 percent.
-		workStack = new com.fenvovio.jgl.SList();
+		// Every level's progress is zeroed while the levels themselves stay on the stack.
+		java.util.Enumeration stackEnum = workStack.start();
+		while (stackEnum.hasMoreElements())
+			((Work) stackEnum.nextElement()).reset();
 		onReset();
 	}
 	
