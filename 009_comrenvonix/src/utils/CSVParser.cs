@@ -95,7 +95,8 @@ namespace com.renvonix.utils
                             {
                                 rowSeq.add(com.ms.vjsharp.lang.StringImpl.createString(wordBuffer));
                                 wordBuffer = new java.lang.StringBuffer();
-                                while (inCharPeek != 65535 && inCharPeek != csvSeparator)
+                                while (inCharPeek != 65535 && inCharPeek != csvSeparator
+                                    && inCharPeek != NEWLINE && inCharPeek != CARRAIGERETURN)
                                 {
                                     inChar = inCharPeek;
                                     inCharPeek = (char)streamReader.read();
@@ -143,6 +144,10 @@ namespace com.renvonix.utils
                     if (inChar == 65535)
                         break;
                 } //end while !=-1
+                if (wordBuffer.length() != 0)
+                    rowSeq.add(com.ms.vjsharp.lang.StringImpl.createString(wordBuffer));
+                if (rowSeq.size() > 0)
+                    qCsvSeq.add(rowSeq);
             } //End try
             catch (java.io.IOException)
             {//Begin catch
