@@ -265,8 +265,12 @@ namespace com.renvonix.utils
             {
                 clearHistory(redoHistory);
                 clearHistory(undoHistory);
-                // Open transactions are dropped without being neutralized, so any
-                // ChangeTransaction still held keeps its context.
+                // Open transactions are neutralized before being dropped, so any
+                // ChangeTransaction still held loses its context.
+                while (!transactions.isEmpty())
+                {
+                    clearHistory((DList)((ChangeTransaction)transactions.popFront()).neutralize());
+                }
                 transactions.clear();
                 setIsDirty(false);
                 noteChanges(null);
