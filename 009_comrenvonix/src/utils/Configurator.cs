@@ -440,7 +440,7 @@ private string[] parseNameValue(string nameValueString)
 
 			// If there is an equals sign after the equals sign(refer to variable firstEqualsIndex),
 			// then the format of the nameValueString is NOT as we expect - throw an exception.
-			if (StringImpl.indexOf(nameValueString, firstEqualsIndex + 1, 61) != - 1)
+			if (firstEqualsIndex == -1 || StringImpl.indexOf(nameValueString, firstEqualsIndex + 1, 61) != - 1)
 			{
 				// Only one '=' is accepted, so "a=b=c" is rejected here. "a=" is accepted and
 				// gives name "a" with an empty value.
