@@ -332,9 +332,9 @@ namespace com.renvonix.utils
 		
 		/// <summary>
 		/// Returns the program registered for the file, or null. FindExecutable codes of 32 or less
-		/// are errors. As a fallback the registry shell\open\command value is returned as is,
-		/// possibly with arguments and placeholders, and any failure in that chain, such as a
-		/// missing key, gives null.
+		/// are errors. As a fallback the program path is taken from the registry
+		/// shell\open\command value, without its arguments and placeholders, and any failure in
+		/// that chain, such as a missing key, gives null.
 		/// </summary>
 		public static String getRegisteredApp(String filePathOnDisk)
 		{
@@ -360,12 +360,29 @@ namespace com.renvonix.utils
 					String defKey = (String)extKey.getValue(null);
 					RegistryKey defKeyHandle = Registry.CLASSES_ROOT.getSubKey(defKey);
 					RegistryKey defOpenKeyHandle = defKeyHandle.getSubKey("shell\\open\\command");
-					registeredApp = (String)defOpenKeyHandle.getValue(null);
+					registeredApp = getCommandProgram((String)defOpenKeyHandle.getValue(null));
 				} catch (System.Exception) {
 					return null;
 				}
 			}
 			return registeredApp;
+		}
+
+		private static String getCommandProgram(String command)
+		{
+			String text = command.Trim();
+			if (text.StartsWith("\""))
+			{
+				int end = text.IndexOf('"', 1);
+				return (end > 1) ? text.Substring(1, end - 1) : null;
+			}
+			for (int i = text.IndexOf(' '); i > 0; i = text.IndexOf(' ', i + 1))
+			{
+				if (System.IO.File.Exists(text.Substring(0, i)))
+					return text.Substring(0, i);
+			}
+			int space = text.IndexOf(' ');
+			return (space > 0) ? text.Substring(0, space) : ((text.Length > 0) ? text : null);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/utils/GeneralUserException;")]
