@@ -308,6 +308,8 @@ namespace com.renvonix.utils
 							bufStream.Write(buffer, 0, byteCount);
                             dummy -= byteCount;
                         }
+                        else
+                            break;
                     }
 
                     bufStream.Flush();
@@ -528,12 +530,14 @@ namespace com.renvonix.utils
 					formatter.SurrogateSelector = surrogate;
 				else
 					formatter.SurrogateSelector = SerializationContext.getSingleton().getSerializationSurrogateManager().getSurrogateSelector();
+				long startPosition = (checksumOut != null && checksumOut.Length == 1) ? fileStream.Position : 0;
 				object deserializedObj = formatter.Deserialize(fileStream);
 
 				if (checksumOut != null && checksumOut.Length == 1)
 				{
 					MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 					md5.Initialize();
+					fileStream.Position = startPosition;
 					checksumOut[0] = BitConverter.ToInt64(md5.ComputeHash(fileStream), 0);
 				}
 
@@ -643,10 +647,13 @@ namespace com.renvonix.utils
 					formatter.SurrogateSelector = surrogateSelector;
 				else
 					formatter.SurrogateSelector = SerializationContext.getSingleton().getSerializationSurrogateManager().getSurrogateSelector();
+				long startPosition = fileStream.Position;
 				formatter.Serialize(fileStream, obj);
 
 				MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 				md5.Initialize();
+				fileStream.Flush();
+				fileStream.Position = startPosition;
 				return BitConverter.ToInt64(md5.ComputeHash(fileStream), 0);
 			}
 			finally
