@@ -120,12 +120,12 @@ namespace com.renvonix.utils
 		{
 			// Skip moves the position by the count with no lower bound check, and fails rather
 			// than stopping short at the end.
-			int newPosition = this.currentPosition + (int) count;
-			if (newPosition > this.endPosition)
+			long newPosition = this.currentPosition + count;
+			if (count > this.endPosition - this.currentPosition)
 			{
 				throw new java.io.IOException("skip called with argument beyond EOF");
 			}
-			this.currentPosition = newPosition;
+			this.currentPosition = (int) newPosition;
 			long result = count;
 			return result;
 		}
