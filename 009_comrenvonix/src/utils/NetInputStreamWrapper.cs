@@ -95,6 +95,10 @@ namespace com.renvonix.utils
 			    readBytes = new byte[len];
 				// At end of stream Stream.Read returns 0, not the -1 that Java callers expect.
 				readByteCount = netStream.Read(readBytes, 0, count);
+				if (readByteCount == 0 && count > 0)
+				{
+					return -1;
+				}
 				for (i = 0; i < readByteCount; i++)
 				{
 					buffer[offset + i] = (sbyte) readBytes[i];
@@ -113,12 +117,12 @@ namespace com.renvonix.utils
 		}
 		
 		/// <summary>
-		/// Needs a seekable stream, and it returns the new absolute position, not the number of
-		/// bytes skipped.
+		/// Needs a seekable stream, and it returns the number of bytes skipped.
 		/// </summary>
 		public override long skip(long count)
 		{
-			long skipCount = netStream.Seek(count, System.IO.SeekOrigin.Current);
+			long startPosition = netStream.Position;
+			long skipCount = netStream.Seek(count, System.IO.SeekOrigin.Current) - startPosition;
 			return skipCount;
 		}
 	}
