@@ -425,7 +425,7 @@ namespace com.renvonix.utils
 				int currentProcess = Kernel32.GetCurrentProcess();
 				int moduleHandle = Kernel32.GetModuleHandle(null);
 				int num2 = 80;
-				num = DllLib.allocHGlobal(num2);
+				num = DllLib.allocHGlobal(num2 * 2);
 				int num3 = PerformanceMonitor.GetModuleBaseName(currentProcess, moduleHandle, num, num2);
 				if (num3 == 0)
 				{
