@@ -419,11 +419,10 @@ namespace com.renvonix.utils {
                 com.renvonix.utils.Profile subProfile = (com.renvonix.utils.Profile) mapping.get(currentComponent);
                 if (subProfile != null)
                     value = subProfile.getValue(nextPath, fromPrototype);
-                // When the nested profile lacks the key, only the rest of the path is tried on
-                // this profile's prototype. For "a\b", the prototype is asked for "b" before the
-                // full "a\b" is tried below.
+                // When the nested profile lacks the key, the full path is tried on this
+                // profile's prototype.
                 if (value == null && prototype != null) {
-                    value = prototype.getValue(nextPath, fromPrototype);
+                    value = prototype.getValue(path, fromPrototype);
                     if (value != null)
                         fromPrototype[0] = true;
                 }
