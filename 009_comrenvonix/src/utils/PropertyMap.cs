@@ -92,10 +92,10 @@ namespace com.renvonix.utils
 				java.util.Enumeration newKeys = newProperties.propertyNames();
                 while (newKeys.hasMoreElements())
                 {
-                    // Reads each value from the raw table, so names that come only from the new
-                    // set's defaults give null.
+                    // Reads each value through getProperty, so names that come only from the new
+                    // set's defaults give their default value.
                     System.String key = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(newKeys.nextElement());
-                    ((java.util.Hashtable)mapping).put(key, ((java.util.Hashtable)newProperties).get(key));
+                    ((java.util.Hashtable)mapping).put(key, newProperties.getProperty(key));
                 }
 			}
 		}
