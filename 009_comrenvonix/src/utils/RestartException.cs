@@ -6,9 +6,9 @@ namespace com.renvonix.utils
 	public class RestartException : com.renvonix.executive.locale.LException
 	{
 		/// <summary>
-		/// The text is looked up already, then passed as a resource ID because of the true flag.
+		/// The resource ID is passed and looked up by the base because of the true flag.
 		/// </summary>
-		public RestartException():base(com.renvonix.executive.locale.LString.getLocalizedString("CORE_THE_APPLICATIO_IS"), true)
+		public RestartException():base("CORE_THE_APPLICATIO_IS", true)
 		{
 		}
 		
