@@ -123,7 +123,9 @@ namespace com.renvonix.utils
 			richEdit.setRTF(richTextString);
 			richEdit.selectAll();
 			richEdit.setSelectedText("");
-			return richEdit.getRTF();
+			string rtf = richEdit.getRTF();
+			richEdit.dispose();
+			return rtf;
 		}
 		public static Sequence getFirstRTFFontProperties(string rtfText)
 		{
@@ -295,7 +297,9 @@ namespace com.renvonix.utils
 				richEdit.setSelAlignment( ( (Integer)propertyValue ).intValue() );
 			}
 
-			return richEdit.getRTF();
+			string rtf = richEdit.getRTF();
+			richEdit.dispose();
+			return rtf;
 		}
 
 		public static string modifyRTFFontSize(string rtfText, double newSizeIn)
@@ -657,7 +661,9 @@ namespace com.renvonix.utils
 			RichEdit richEdit = new RichEdit();
 			richEdit.setRTF(richTextString);
 			setFontOnRichEdit(richEdit, font);
-			return richEdit.getRTF();
+			string rtf = richEdit.getRTF();
+			richEdit.dispose();
+			return rtf;
 		}
 		/// <summary>
 		/// This method returns a RTF String giving the the input text and
@@ -712,16 +718,20 @@ namespace com.renvonix.utils
 		{
 			if ( !richTextString.StartsWith( @"{\rtf1") )
 				return richTextString;
-			// As in modifyPropertyOnRTF, empty text takes the colour as the fore colour; without a
-			// selection setSelColor applies at the caret.
+			// As in modifyPropertyOnRTF, empty text takes the colour as the fore colour; visible
+			// text is selected so setSelColor covers all of it.
 			RichEdit richEdit = new RichEdit();
 			richEdit.setRTF(richTextString);
 			bool haveVisibleCharacters = (getTextFromRTF(richTextString).Trim().Length != 0);
-			if (haveVisibleCharacters)
+			if (haveVisibleCharacters) {
+				richEdit.selectAll();
 				richEdit.setSelColor(newColor);
+			}
 			else
 				richEdit.setForeColor(newColor);
-			return richEdit.getRTF();
+			string rtf = richEdit.getRTF();
+			richEdit.dispose();
+			return rtf;
 		}
 
 		private ExtentUV internalGetTextExtentsPrepared(string text, int alignment, FontDescription fontDescription, bool useFontScaleFactor)
@@ -948,7 +958,7 @@ namespace com.renvonix.utils
 						continue;
 					} else if (c == '°') {
 						strConvert.append("\\u176?");
-					} else if (c == '{' || c == '}') {
+					} else if (c == '{' || c == '}' || c == '\\') {
 						strConvert.append("\\");
 						strConvert.append(c);
 					} else if ((int)c > 127 && (int)c < 256) {
@@ -1045,7 +1055,7 @@ namespace com.renvonix.utils
 				case 1250: // E. European
 					return 238;
 				case 1251: // Cyrillic
-					return 238;
+					return 204;
 				case 1252: // Western
 					return 0;
 				case 1253: // Greek
