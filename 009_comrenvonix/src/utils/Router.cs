@@ -71,7 +71,7 @@ namespace com.renvonix.utils
 		public virtual bool isRouteConnectorAvailable(System.Object instance)
 		{
 			// This lookup takes no lock, unlike execute.
-			bool result = (routerRoot == null)? false : routerRoot.isRouteConnectorAvailable(instance);
+			bool result = (instance == null)? (nullConnector != null) : (routerRoot == null)? false : routerRoot.isRouteConnectorAvailable(instance);
 			return result;
 		}
 
