@@ -296,7 +296,7 @@ namespace com.renvonix.utils {
             } else if (size > 18) { relSize = 7;
             } else if (size > 16) { relSize = 5;
             } else if (size > 12) { relSize = 4;
-            } else if (size > 11) { relSize = 4;
+            } else if (size > 11) { relSize = 3;
             }
             result.append("<FONT FACE=\""+escapeHtml(currentFont.getName())+"\""+
                           " COLOR=#"+Utils.intToHex(ColorScheme.convertWFCColorToColorInt(currentColor),6)+
@@ -665,8 +665,10 @@ namespace com.renvonix.utils {
             renderString("}");
         }
         private void unicode(long param, bool useParam) {
-            renderString("&#"+param+";");
-            position = (int)(position + mm);
+            renderString("&#"+(param < 0 ? param + 65536 : param)+";");
+            for (long k = 0; k < mm && position < bufferLength; k++) {
+                position += (buffer[position] == '\\' && position + 1 < bufferLength && buffer[position+1] == '\'') ? 4 : 1;
+            }
         }
         private char getHexValue(char ch) {
             switch (ch) {
