@@ -379,7 +379,7 @@ namespace com.renvonix.utils
 				}
 				// initialize resets zoom to 1, so the zoom assignment must come after this call.
 				this.initialize();
-				this.location = offset;
+				this.location = new Point(offset.x, offset.y);
 				this.flipTextRequired = flipTextRequired;
 				this.useFontScaleFactor = useFontScaleFactor;
 				this.buffer = buffer;
@@ -778,12 +778,14 @@ namespace com.renvonix.utils
 		private void popState()
 		{
 			// Any pending text is flushed as a line when a group closes, so text before a closing
-			// brace is kept even without a \par.
+			// brace is kept even without a \par. The line stays current, so text after the brace
+			// goes on the same row, and it is listed only once.
 			if (!currentLine.isEmpty())
 			{
 				int lineWidth = currentLine.getWidth();
 				maxWidth = Math.max(maxWidth,lineWidth);
-				lines.add(currentLine);
+				if (!lines.contains(currentLine))
+					lines.add(currentLine);
 			}
 			if (currentFormat == null)
 			{
@@ -923,11 +925,12 @@ namespace com.renvonix.utils
 				if (ch == '-')
 				{
 					hasNeg = true;
-					ch = buffer[position++];
+					position++;
 					if (position == buffer.Length)
 					{
 						throw new EndOfStringException(this);
 					}
+					ch = buffer[position];
 				}//end if -
     
 				if (Character.isDigit(ch))
@@ -1731,7 +1734,8 @@ namespace com.renvonix.utils
 			// Paragraph spacing is stamped onto the line when it ends, using the latest \sa and
 			// \sb seen.
 			currentLine.spaceAfter = paragraphSpaceAfter;
-			this.lines.add(currentLine);
+			if (!this.lines.contains(currentLine))
+				this.lines.add(currentLine);
 			currentLine = new Line(this);
 			currentLine.spaceBefore = paragraphSpaceBefore;
 		}//end par
