@@ -95,7 +95,9 @@ namespace com.renvonix.utils{
                 this.startSelecting();
                 com.fenvovio.jgl.ForwardIterator fi = collection.start();
                 while (!fi.atEnd()) {
-                    this.implementAdd(fi.get());
+                    if (!(this.isSelected(fi.get()))) {
+                        this.implementAdd(fi.get());
+                    }
                     fi.advance();
                 }
                 this.stopSelecting();
