@@ -30,9 +30,9 @@ namespace com.renvonix.utils{
             this.inputTime = null;
             this.longTime = 0;
             this.longTime = serializationInfo.GetInt64(SERIALIZATION_ID_TIME);
-            // On reading, a stored zero becomes the Time for file time zero, not null as in the
+            // On reading, a stored zero becomes null, as in the
             // original object.
-            this.inputTime = com.ms.wfc.app.Time.fromFileTime(this.longTime);
+            this.inputTime = (this.longTime == 0) ? null : com.ms.wfc.app.Time.fromFileTime(this.longTime);
         }
         
         [JavaThrownExceptions("1;System/Exception;")]
