@@ -139,8 +139,12 @@ namespace com.renvonix.utils
                         }
                         else
                         {
-                            // Chars are appended without escaping, so backslashes and braces in
-                            // the text reach the RTF unchanged.
+                            // Backslashes and braces are escaped with a backslash; other chars
+                            // are appended as they stand.
+                            if (c == '\\' || c == '{' || c == '}')
+                            {
+                                stringBuffer.append('\\');
+                            }
                             stringBuffer.append(c);
                         }
                     }
