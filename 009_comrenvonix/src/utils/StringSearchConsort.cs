@@ -104,7 +104,7 @@ namespace com.renvonix.utils
         public bool isPatternMatched(string target, string source)
         {
             this.decodePatternString(source);
-            bool flag = false;
+            bool flag = true;
             int position = 0;
             int previousKind = -1;
             com.fenvovio.jgl.ForwardIterator forwardIterator = this.searchCards.start();
@@ -116,7 +116,7 @@ namespace com.renvonix.utils
                     // Both ? and * step position on by one, so each needs at least one char before
                     // the next literal; for example "a*b" does not match "ab".
                     position++;
-                    previousKind = 2;
+                    previousKind = previousKind == 1 ? 1 : 2;
                 }
                 else
                 {
@@ -128,8 +128,7 @@ namespace com.renvonix.utils
                     else
                     {
                         // This test is true while position is at most the target length, so a
-                        // literal card after position has run past the end is skipped and does not
-                        // fail here.
+                        // literal card after position has run past the end fails here.
                         if (StringImpl.length(target) + 1 - position > 0)
                         {
                             if (previousKind == 1)
@@ -167,6 +166,10 @@ namespace com.renvonix.utils
                             }
                             previousKind = 0;
                         }
+                        else
+                        {
+                            return false;
+                        }
                     }
                 }
                 forwardIterator.advance();
@@ -179,6 +182,10 @@ namespace com.renvonix.utils
                 {
                     flag = false;
                 }
+            }
+            else if (position - 1 > StringImpl.length(target))
+            {
+                flag = false;
             }
             bool result = flag;
             return result;
@@ -236,8 +243,8 @@ namespace com.renvonix.utils
             }
         }
         /// <summary>
-        /// Moves locator past * and ?, so a run such as "**" yields one card here and the rest are
-        /// skipped.
+        /// Moves locator past a * that follows a *, so a run such as "**" yields one card here and
+        /// the rest are skipped; a ? or a single * stops it.
         /// </summary>
         private int getNextCharIndex()
         {
@@ -247,6 +254,10 @@ namespace com.renvonix.utils
                 if (c != '?' && c != '*')
                 {
                     return this.locator;
+                }
+                if (c == '?' || this.locator == 0 || StringImpl.charAt(this.source, this.locator - 1) != '*')
+                {
+                    return -1;
                 }
                 this.locator++;
             }
