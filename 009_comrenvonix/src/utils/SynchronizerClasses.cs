@@ -271,9 +271,13 @@ namespace com.renvonix.utils {
                 // Runs on every exit, including timeout and cancel. A pending handoff is cleared
                 // only by the thread that presented its ID, so other waiters wake into a free
                 // lock.
-                if (this.lockHandoffID == handoffID)
+                if (this.lockHandoffID == handoffID) {
 
                     this.lockHandoffID = 0;
+
+                    if (handoffID != 0) jcore.ObjectImpl.notifyAll(this);
+
+                }
 
             }
 
@@ -366,9 +370,13 @@ namespace com.renvonix.utils {
 
             } finally {
 
-                if (this.lockHandoffID == handoffID)
+                if (this.lockHandoffID == handoffID) {
 
                     this.lockHandoffID = 0;
+
+                    if (handoffID != 0) jcore.ObjectImpl.notifyAll(this);
+
+                }
 
             }
 
