@@ -109,7 +109,7 @@ namespace com.renvonix.utils
 		{
 			if ((format & VERTICAL_MASK) != 0)
 			{
-				format ^= VERTICAL_MASK;
+				format &= ~VERTICAL_MASK;
 			}
 			format |= HORIZONTAL_MASK;
 		}
@@ -117,7 +117,7 @@ namespace com.renvonix.utils
 		{
 			if ((format & HORIZONTAL_MASK) != 0)
 			{
-				format ^= HORIZONTAL_MASK;
+				format &= ~HORIZONTAL_MASK;
 			}
 			format |= VERTICAL_MASK;
 		}
