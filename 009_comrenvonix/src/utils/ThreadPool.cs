@@ -276,9 +276,9 @@ namespace com.renvonix.utils
 			activeThreads = new com.fenvovio.jgl.HashSet();
 			availableThreads = new com.fenvovio.jgl.DList();
 			this.threadGroup = new java.lang.ThreadGroup(threadGroupName);
-			// The maxIdleThreads argument is ignored here, so the idle limit starts at 500 until
+			// The idle limit starts at the maxIdleThreads argument until
 			// setMaxIdleThreads is called.
-			this.setMaxIdleThreads(500);
+			this.setMaxIdleThreads(maxIdleThreads);
 		}
 		public ThreadPool(string threadGroupName) : this(threadGroupName, 20)
 		{
