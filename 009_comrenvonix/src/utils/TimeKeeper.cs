@@ -41,12 +41,12 @@ namespace com.renvonix.utils
 			stopwatch.stop();
 			report("TimeKeeper.stop: " + description + ", report follows");
 			int[] lapTimes = stopwatch.getLapTimes();
-			// Each description is printed with the lap time at its own index, which holds only
-			// while no more than 1000 laps were marked since start().
-			for (int i = 0; i < descriptions.size(); ++i)
+			// The lap buffer wraps, so only the most recent laps (up to its length) are still held;
+			// each of those descriptions is printed with the lap time in its wrapped slot.
+			for (int i = System.Math.Max(0, descriptions.size() - lapTimes.Length); i < descriptions.size(); ++i)
 			{
 				System.String d = (System.String) descriptions.at(i);
-				report("  " + d + ": " + lapTimes[i]);
+				report("  " + d + ": " + lapTimes[i % lapTimes.Length]);
 			}
 			report("  Total: " + stopwatch.getTotalTime());
 		}
@@ -116,8 +116,8 @@ namespace com.renvonix.utils
 				int index = lapCount;
 				lapCount = index + 1;
 				
-				// The lap buffer wraps: with 1000 slots, lap 1001 overwrites slot 0, so stop() can
-				// print a late lap's time next to an early description.
+				// The lap buffer wraps: with 1000 slots, lap 1001 overwrites slot 0, so stop()
+				// prints only the laps still held.
 				laps[index % laps.Length] = getLapTime();
 			}
 
