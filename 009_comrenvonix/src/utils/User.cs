@@ -45,8 +45,8 @@ namespace com.renvonix.utils
 
 	    public User(System.String domainName, System.String userName) {
 		    this.domainName = domainName;
-		    // Only this constructor lower-cases; the single-string constructor keeps the case it
-		    // is given, so two Users built from the same text can differ in Equals.
+		    // Both constructors lower-case the name, so two Users built from the same text match
+		    // in Equals.
 		    this.userName = userName.ToLower();
 	    }
 
@@ -58,11 +58,11 @@ namespace com.renvonix.utils
 		    // "corp\\sub" and name "ann".
 		    int dSlashPosition = fullName.LastIndexOf('\\');
 		    if (dSlashPosition == -1) {
-			    userName = fullName;
+			    userName = fullName.ToLower();
 		    }
 		    else {
 		 	    domainName = fullName.Substring(0, (dSlashPosition) - (0));
-			    userName = fullName.Substring(dSlashPosition + 1, (fullName.Length) - (dSlashPosition + 1));
+			    userName = fullName.Substring(dSlashPosition + 1, (fullName.Length) - (dSlashPosition + 1)).ToLower();
 		    }
 	    }
 
