@@ -166,6 +166,7 @@ namespace com.renvonix.utils
 			System.Xml.XmlTextWriter xMLw = null;
 			try {
 				rootCollections = new com.fenvovio.jgl.Array();
+				currentCollection = null;
 				// Builds the in-memory tree first, so if serialize throws the output file is never
 				// created or truncated.
 				serialize();
