@@ -47,7 +47,10 @@ namespace com.renvonix.utils
 				}
 				if ( file.exists() )
 				{
-					file.renameTo( backFile );
+					if ( !file.renameTo( backFile ) )
+					{
+						throw new IOException( "Unable to rename \"" + file.getAbsolutePath() + "\" to its backup" );
+					}
 				}
 				// Opening the stream creates a fresh, empty archive at the original path.
 				fileOutputStream = new FileOutputStream( file );
@@ -198,7 +201,12 @@ namespace com.renvonix.utils
 			assertReading();
 			// getFile returns the name as first stored, so the lookup uses the stored casing even
 			// when the caller's casing differs.
-			String fullName = currentDir.getFullName() + currentDir.getFile( fileName );
+			String storedName = currentDir.getFile( fileName );
+			if ( storedName == null )
+			{
+				throw new IOException( "File not found" );
+			}
+			String fullName = currentDir.getFullName() + storedName;
 			ZipEntry entry = zipFile.getEntry( fullName );
 			if ( entry == null )
 			{
