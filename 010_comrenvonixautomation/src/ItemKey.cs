@@ -69,7 +69,7 @@ namespace com.renvonix.automation {
 			diagData = stream.getByteArray().getByteArray();
 			java.lang.StringBuffer str = new java.lang.StringBuffer();
 			for (int i = 0; i < diagData.Length; i++) {
-				str.append((char)diagData[i]);
+				str.append((char)(diagData[i] & 0xFF));
 			}
 			return new ItemKey(str.ToString());
 		}
