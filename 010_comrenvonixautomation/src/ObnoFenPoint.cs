@@ -41,7 +41,7 @@ namespace com.renvonix.automation
 		/// <summary>
 		/// The source router.
 		/// </summary>
-		private static Router sourceRouter = new Router(); // com.renvonix.utils.Router
+		private Router sourceRouter = new Router(); // com.renvonix.utils.Router
 
 		[NonSerialized, JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never)]
 		private object _ncw_obj;
@@ -56,7 +56,7 @@ namespace com.renvonix.automation
 			this.session = session;
 			this.point = point;
 			
-			// The router is static, so every instance shares these connectors. Each registration
+			// Each instance has its own router, so these connectors use this point's session. Each registration
 			// keys a connector on a producer interface, and each connector holds the session
 			// passed in here.
 			sourceRouter.registerConnector(Class.FromType(typeof(IOffsetPointProducer)),
