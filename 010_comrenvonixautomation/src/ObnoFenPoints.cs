@@ -286,6 +286,10 @@ namespace com.renvonix.automation
 			}
 			else
 			{
+				if (transaction.isOpen())
+				{
+					((IEngineeringSessionReplicated)this.session.getEngineeringSession()).cancelParameterTransaction();
+				}
 				throw ExceptionMap.getSingleton().getCustomException(-2147220960);
 			}
 			return null;
