@@ -21,6 +21,7 @@ namespace com.renvonix.automation {
         public ObnoFenSelectionFilter(ObnoFenSession designSession) {
             ownerSession = designSession;
             com.renvonix.ui.StandardBrowser browser = null;
+            bool matched = false;
             com.renvonix.engineering.IEngineeringSession engineeringSession = designSession.getEngineeringSession();
             com.renvonix.app.ClientShell shell = com.renvonix.app.CommandCenter.getSingleton();
             if (shell != null) {
@@ -33,16 +34,17 @@ namespace com.renvonix.automation {
                         // Reference comparison: a browser counts as the owner only if it holds the
                         // very same engineering session object.
                         if ((object)engineeringSession == (object)browserSession) {
+                            matched = true;
                             break;
                         }
                     }
                 }
             }
-            // If no engineering browser matches the session, the loop leaves browser set to the
-            // last element enumerated, and when the shell or its browser list is empty it stays
-            // null. The cast and call here then run on that value, and a null browser throws out
-            // of the constructor.
-            viewer = ((com.renvonix.design.app.DesignEditor)(object)browser).getActiveSceneViewer();
+            // If no engineering browser matches the session, or the matching browser is not a
+            // design editor, no viewer is taken and viewer stays null.
+            if (matched && (object)browser is com.renvonix.design.app.DesignEditor) {
+                viewer = ((com.renvonix.design.app.DesignEditor)(object)browser).getActiveSceneViewer();
+            }
         }
         public virtual ValreVo.ADSelectionFilterOption get_Solid() {
             try {
