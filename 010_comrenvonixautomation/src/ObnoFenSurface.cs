@@ -172,7 +172,8 @@ namespace com.renvonix.automation {
                 paramTransaction = ((IEngineeringSessionReplicated)designSession).openParameterTransaction();
                 // The given transform is applied on top of the surface's current one; it does not
                 // replace it. Passing the identity leaves the surface where it is.
-                TransformXYZ transformXYZ = surface.getTransform().multiply(t);
+                TransformXYZ currentTransform = surface.getTransform();
+                TransformXYZ transformXYZ = (currentTransform == default(TransformXYZ)) ? t : currentTransform.multiply(t);
                 IDesignOperationFactory designOpFactory = designSession.getOperationFactory();
                 ITopologyOperation designOp = designOpFactory.newInsertSurfaceOperation(surface, surface.getEntityWrapperObject(
                     ), transformXYZ);
