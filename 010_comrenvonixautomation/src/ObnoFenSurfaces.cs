@@ -193,12 +193,11 @@ namespace com.renvonix.automation {
                     options.setOverrideUnitsCode(3);
                     break;
                 case ValreVo.ADUnits.adMillimeters:
-                // Millimeters and kilometers map to the same override code, so a kilometer
-                // override is treated as that code.
-                case ValreVo.ADUnits.adKilometers:
                     options.setOverrideUnits(true);
                     options.setOverrideUnitsCode(4);
                     break;
+                // Kilometers have no override code of their own, so a kilometer override is
+                // rejected as an unsupported unit.
                 default:
                     throw ExceptionMap.getSingleton().getCustomException(-2147220730);
                 }
