@@ -226,9 +226,9 @@ namespace com.renvonix.automation {
                         // any other numeric type raises the bad-type error.
                         if (System.Type.GetTypeCode(type).
                         Equals(System.TypeCode.Int32))
-                            index = (int) Marshal.ReadInt32(vIndex, 0);
+                            index = (int) vIndex;
                         else
-                            index = Marshal.ReadInt16(vIndex, 0);
+                            index = (short) vIndex;
                         // Out-of-range indexes raise a custom error instead of returning null.
                         if (index < 0 || index >= sketches.size())
                             throw ExceptionMap.getSingleton().getCustomException(-2147220986);
