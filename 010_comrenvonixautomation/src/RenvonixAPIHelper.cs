@@ -719,6 +719,8 @@ namespace com.renvonix.automation
 			ClientShell singleton = CommandCenter.getSingleton();
 			if (singleton != null)
 			{
+				try
+				{
 				System.String extension = File.getExtension(filePath);
 				int renvonixFileTypeFromExtension = RepositoryReference.getRenvonixFileTypeFromExtension(extension);
 				ClientContext singleton2 = ClientContext.getSingleton();
@@ -744,6 +746,12 @@ namespace com.renvonix.automation
 					this.callback.setBrowser(standardBrowser);
 					singleton.showBrowser(standardBrowser);
 					this.notifyOnClientUpdate();
+				}
+				}
+				catch (System.Exception)
+				{
+					this.notifyOnClientUpdate();
+					throw;
 				}
 			}
 			// Always returns null; the caller reads the session from the callback's browser
