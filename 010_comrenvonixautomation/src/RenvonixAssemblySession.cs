@@ -641,7 +641,7 @@ namespace com.renvonix.automation
 				} 
 				else 
 				{
-					if (System.Type.GetTypeCode(vType).Equals(System.TypeCode.Object)) {
+					if (System.Type.GetTypeCode(vType).Equals(System.TypeCode.Object) && !(vVar is Array)) {
 						if (vVar is RenvonixOccurrence) {
 							RenvonixOccurrence occ = (RenvonixOccurrence)vVar;
 							members = session.getTopLevelMembersForOccurrence(occ);
@@ -2003,7 +2003,9 @@ namespace com.renvonix.automation
 							int colorRef = getColorRef(rgb, value);
 							colors[i] = colorRef;
 						}
-						((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberColor(members, colors[i]);
+						com.fenvovio.jgl.Sequence singleMember = new com.fenvovio.jgl.Array();
+						singleMember.add(member);
+						((com.renvonix.design.IDesignSessionReplicated)(com.renvonix.design.IDesignSession)getEngineeringSession()).setMemberColor(singleMember, colors[i]);
 					}
 				}
 			}
