@@ -78,11 +78,11 @@ namespace com.renvonix.automation
 				switch (System.Type.GetTypeCode(type))
 				{
 					case System.TypeCode.Int16:
-						index = Marshal.ReadInt16(vIndex, 0);
+						index = (short)vIndex;
 						break;
 
 					case System.TypeCode.Int32:
-						index = Marshal.ReadInt32(vIndex, 0);
+						index = (int)vIndex;
 						break;
 						
 					case System.TypeCode.String:
