@@ -76,7 +76,11 @@ namespace com.renvonix.automation
 			
 			// The copy keeps this folder's root, so it resolves repositories through the same
 			// session.
-			ValreVo.IADFolder copyFolder = new RenvonixFolder(root, newFolder);
+			RenvonixFolder copyFolder = new RenvonixFolder(root, newFolder);
+			if (newFolder != null && newFolderName != null && newFolderName.Length > 0 && !newFolderName.Equals(newFolder.getName()))
+			{
+				copyFolder.Rename(newFolderName);
+			}
 			return copyFolder;
 		}
 		
@@ -333,7 +337,7 @@ namespace com.renvonix.automation
 				{
 					options |= 2;
 				}
-				getRepositoryLocal().setFolderPolicy(getUserContext(), folder.getReference(), secureObjectPolicy, options);
+				getRepositoryLocal().setFolderPolicy(getUserContext(), folder.getReference(), getFolderPolicy(), options);
 			}
 			catch (System.Exception e)
 			{
