@@ -145,6 +145,8 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             ExceptionMap.getSingleton().handleException(exception);
         }
 
+        if (item == null)
+            return null;
         return new RenvonixFolderItem(this.root, item);
     }
 
@@ -158,10 +160,10 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
             com.renvonix.repository.ReferenceParser refParser = new com.renvonix.repository.ReferenceParser(repoContext.getReferenceTemplate(repo));
             refParser.addFolderToPath(com.renvonix.repository.IRepository.RECYCLE_BIN_FOLDER);
             string recycleBin = refParser.getReference();
-            // An item whose reference already contains the recycle bin folder name is deleted
-            // permanently; any other item is moved to the recycle bin first. The test is a plain
-            // substring match on the whole reference.
-            if (com.ms.vjsharp.lang.StringImpl.indexOf(this.folderItem.getReference(), com.renvonix.repository.IRepository.RECYCLE_BIN_FOLDER) == -1)
+            // An item in the recycle bin or a folder under it is deleted permanently; any other
+            // item is moved to the recycle bin first. The test compares the start of the item's
+            // folder reference with the recycle bin reference.
+            if (!new com.renvonix.repository.ReferenceParser(this.folderItem.getReference()).getFolderReference().StartsWith(recycleBin, System.StringComparison.Ordinal))
             {
                 string[] properties;
                 properties = new string[0];
