@@ -70,7 +70,7 @@ namespace com.renvonix.automation
                             if (hole is com.renvonix.design.CounterSunkDrilledHole) {
                                 return ValreVo.ADHoleType.HOLE_COUNTERSINK_DRILLED;
                             }
-                            if (hole is com.renvonix.design.CounterDrilledDrilledHole) {
+                            if (hole is com.renvonix.design.SimpleHole) {
                                 return ValreVo.ADHoleType.HOLE_DRILLED;
                             }
                             if (hole is com.renvonix.design.SimpleDrilledHole) {
