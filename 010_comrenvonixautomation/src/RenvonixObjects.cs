@@ -198,8 +198,8 @@ namespace com.renvonix.automation
 					com.renvonix.design.ui.DesignSceneViewer viewer = ((com.renvonix.design.app.DesignEditor)browser).getActiveSceneViewer();
 					com.renvonix.design.client.DesignInstance instance = viewer.getContext().getCurrentDesign();
 					com.renvonix.geometry.TransformXYZ orientation = null;
-					// The orientation value is computed in both branches but never used
-					// afterwards.
+					// The orientation value is computed in both branches and applied to the
+					// canvas below.
 					if (!instance.isRoot())
 					{
 						orientation = instance.getTransform().invert().multiply(this.transform);
@@ -212,7 +212,7 @@ namespace com.renvonix.automation
 					com.renvonix.geometry.TransformXYZ originalTransform = canvas.getSceneTransform();
 					com.renvonix.geometry.ExtentUV originalExtents = canvas.getViewportExtents();
 					canvas.suspendRender();
-					canvas.setSceneTransform(this.transform);
+					canvas.setSceneTransform(orientation);
 					// Null extents mean the view stored no zoom, so the canvas fits the whole
 					// scene.
 					if ((this.extents == null))
