@@ -559,6 +559,7 @@ namespace com.renvonix.automation
 				{
 					session.getEngineeringSession().openParameterTransaction();
 					session.getEngineeringSession().removeParameter(parameter);
+					session.getEngineeringSession().closeParameterTransaction();
 					session = null;
 					parameter = null;
 				}
