@@ -217,7 +217,7 @@ namespace com.renvonix.automation
 							} 
 						}
 						
-						if (array.size() > 0)
+						if ((i == sz - 1) && (array.size() > 0))
 						{
 							return new RenvonixFaces((RenvonixRoot)get_Root(), (RenvonixPartSession)get_Session(), array);						
 						}
