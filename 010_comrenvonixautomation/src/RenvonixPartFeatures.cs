@@ -614,6 +614,7 @@ namespace com.renvonix.automation {
                 IDesignOperationFactory designOperationFactory = designSession.getOperationFactory();
                 ITopologyOperation iTopologyOperation = designOperationFactory.newChamferVertexOperation(sequence, doubleParameter, doubleParameter2, doubleParameter3, num);
                 ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
+                parameterTransaction = null;
                 if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
                     renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
                 }
@@ -809,6 +810,9 @@ namespace com.renvonix.automation {
                 ITopologyOperation iTopologyOperation = designOperationFactory.newFilletOperation(sequence, sequence2, sequence3, bTangentPropagate);
                 ((IDesignSessionReplicated)designSession).newCurrentState(parameterTransaction, (IDesignOperation)iTopologyOperation, name);
                 parameterTransaction = null;
+                if (((IDesignOperation)iTopologyOperation).getState().hasErrors()) {
+                    renvonixPartFeatureS.throwErrorOfOperation(iTopologyOperation);
+                }
                 ValreVo.IADFilletFeature iADFilletFeature = iTopologyOperation == null ? null : (RenvonixFilletFeature)this.session.getAutomationWrapper(((IDesignOperation)iTopologyOperation).getState());
                 ValreVo.IADFilletFeature iADFilletFeature2 = iADFilletFeature;
                 return iADFilletFeature2;
@@ -1196,13 +1200,13 @@ namespace com.renvonix.automation {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220916);
                 }
                 if (sequence != null) {
-                    for (int i = 0; i < sequence.size(); i++) {
+                    for (int i = sequence.size() - 1; i >= 0; i--) {
                         IFace face = (IFace)sequence.at(i);
                         // Faces are compared by position with the multi-thickness list. An entry
                         // is dropped from the faces to remove when the same index in both lists
                         // holds the same face. The loop indexes the second list with the first
                         // list's indices.
-                        if (sequence.at(i).Equals(sequence2.at(i))) {
+                        if (i < sequence2.size() && sequence.at(i).Equals(sequence2.at(i))) {
                             sequence.remove(face);
                         }
                     }
