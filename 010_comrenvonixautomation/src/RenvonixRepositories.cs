@@ -90,11 +90,11 @@ namespace com.renvonix.automation
 			// other type raises the custom exception.
 			if (System.Type.GetTypeCode(type) == System.TypeCode.Int16)
 			{
-				index = System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0);
+				index = (short) vIndex;
 			}
 			else if (System.Type.GetTypeCode(type) == System.TypeCode.Int32)
 			{
-				index = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0);
+				index = (int) vIndex;
 			}
 			else if (System.Type.GetTypeCode(type) == System.TypeCode.String)
 			{
