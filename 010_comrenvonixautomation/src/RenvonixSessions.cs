@@ -36,8 +36,8 @@ namespace com.renvonix.automation
         
         public virtual System.Collections.IEnumerator GetEnumerator()
         {
-            // The list is sized for design and drawing sessions only, because just those two lists
-            // are copied into it.
+            // The list is sized for design and drawing sessions; parts-list sessions, when that list
+            // exists, are appended after them.
             System.Collections.ArrayList list = new System.Collections.ArrayList(((com.fenvovio.jgl.Container) this.designSessionList).size() + ((com.fenvovio.jgl.Container) this.drawingSessionList).size());
             java.util.Enumeration enumerator = ((com.fenvovio.jgl.Container) this.designSessionList).elements();
             while (enumerator.hasMoreElements())
@@ -56,6 +56,17 @@ namespace com.renvonix.automation
                 System.Collections.ArrayList wrappers = list;
                 RenvonixRoot owner = this.root;
                 wrappers.Add(owner.getSessionWrapper(engineeringSession2));
+            }
+            if (this.bomSessionList != null)
+            {
+                enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
+                while (enumerator.hasMoreElements())
+                {
+                    com.renvonix.engineering.IEngineeringSession engineeringSession3 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                    System.Collections.ArrayList wrappers = list;
+                    RenvonixRoot owner = this.root;
+                    wrappers.Add(owner.getSessionWrapper(engineeringSession3));
+                }
             }
             System.Collections.IEnumerator result = list.GetEnumerator();
             return result;
@@ -87,9 +98,9 @@ namespace com.renvonix.automation
             {
                 // Only 16-bit and 32-bit integers and strings are accepted as an index. Any other
                 // variant type is rejected by the default case.
-                case System.TypeCode.Int16: index = System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0);
+                case System.TypeCode.Int16: index = (short) vIndex;
                     break;
-                case System.TypeCode.Int32: index = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0);
+                case System.TypeCode.Int32: index = (int) vIndex;
                     break;
                 case System.TypeCode.String:
                     string variant = com.ms.vjsharp.lang.__n214b0f1c28eed475ce67c68b.genCastToString(vIndex);
@@ -157,32 +168,35 @@ namespace com.renvonix.automation
                                 }
                             }
                         }
-                        // The parts-list list is searched the same way, and a match here also
-                        // replaces an earlier one.
-                        enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
-                        while (enumerator.hasMoreElements())
-                        {
-                            com.renvonix.engineering.IEngineeringSession engineeringSession5 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                            int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession5.getName());
-                            if (comparison == 0)
-                            {
-                                RenvonixRoot owner = this.root;
-                                session = owner.getSessionWrapper(engineeringSession5);
-                                break;
-                            }
-                        }
-                        if (session == null)
+                        // The parts-list list, when it exists, is searched the same way, and a
+                        // match here also replaces an earlier one.
+                        if (this.bomSessionList != null)
                         {
                             enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
                             while (enumerator.hasMoreElements())
                             {
-                                com.renvonix.engineering.IEngineeringSession engineeringSession6 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession6).getIdentifier().ToString());
+                                com.renvonix.engineering.IEngineeringSession engineeringSession5 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession5.getName());
                                 if (comparison == 0)
                                 {
                                     RenvonixRoot owner = this.root;
-                                    session = owner.getSessionWrapper(engineeringSession6);
+                                    session = owner.getSessionWrapper(engineeringSession5);
                                     break;
+                                }
+                            }
+                            if (session == null)
+                            {
+                                enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
+                                while (enumerator.hasMoreElements())
+                                {
+                                    com.renvonix.engineering.IEngineeringSession engineeringSession6 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                                    int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession6).getIdentifier().ToString());
+                                    if (comparison == 0)
+                                    {
+                                        RenvonixRoot owner = this.root;
+                                        session = owner.getSessionWrapper(engineeringSession6);
+                                        break;
+                                    }
                                 }
                             }
                         }
@@ -251,7 +265,7 @@ namespace com.renvonix.automation
         }
         
         /// <summary>
-        /// Builds a snapshot of wrappers in design-then-drawing order. Sessions opened or closed
+        /// Builds a snapshot of wrappers in design, drawing, then parts-list order. Sessions opened or closed
         /// later do not change an enumerator that was already handed out.
         /// </summary>
         private EnumVariant getAutoEnum()
@@ -272,6 +286,17 @@ namespace com.renvonix.automation
                 com.fenvovio.jgl.Array items = collection;
                 RenvonixRoot owner = this.root;
                 items.add(owner.getSessionWrapper(engineeringSession2));
+            }
+            if (this.bomSessionList != null)
+            {
+                enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
+                while (enumerator.hasMoreElements())
+                {
+                    com.renvonix.engineering.IEngineeringSession engineeringSession3 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                    com.fenvovio.jgl.Array items = collection;
+                    RenvonixRoot owner = this.root;
+                    items.add(owner.getSessionWrapper(engineeringSession3));
+                }
             }
             EnumVariant result = new EnumVariant(collection);
             return result;
