@@ -411,8 +411,8 @@ namespace com.renvonix.automation
 					IDesignSketchSession designSketchSession = ((IDesignSession)session.getEngineeringSession()).getSketchSessionForSketch((IDesignSketch)sketch.getSource());
 					if (currentSketchSession == designSketchSession && designSketchSession != null)
 					{
-						PointUV pointUV = new PointUV(xlow, ylow);
-						PointUV pointUV1 = new PointUV(xhigh, yhigh);
+						PointUV pointUV = sketch.mapUserUVToSketchUV(new PointUV(xlow, ylow));
+						PointUV pointUV1 = sketch.mapUserUVToSketchUV(new PointUV(xhigh, yhigh));
 						// The two opposite corners become reference points, and the session builds
 						// the rectangle's figures from them.
 						IReferencePointUV referencePointUV = designSketchSession.newReferencePoint(pointUV);
