@@ -217,7 +217,7 @@ namespace com.renvonix.automation
 					SafeArray apoles = new SafeArray(5, pPoles.GetLength(0));
 					SafeArray auKnots = new SafeArray(5, uKnotVector.GetLength(0));
 					SafeArray avKnots = new SafeArray(5, vKnotVector.GetLength(0));
-					SafeArray aweights = new SafeArray(5, pWeights.GetLength(0));
+					SafeArray aweights = new SafeArray(5, pWeights == null ? 0 : pWeights.GetLength(0));
 					getFace().getBsplineSurfaceData(apoles, auKnots, avKnots, aweights);
 					double[] weights = aweights.toDoubleArray();
 					double[] poles = apoles.toDoubleArray();
