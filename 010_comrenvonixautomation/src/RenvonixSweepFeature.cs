@@ -166,7 +166,7 @@ namespace com.renvonix.automation
 					if (term is IOffsetTopologyEndCondition)
 					{
 						occ = (RenvonixOccurrence) get_EndCondition().Occurrence;
-						m = (IDesignMember) occ.getMember();
+						m = (occ == null ? null : (IDesignMember) occ.getMember());
 						targetTopology = ((IOffsetTopologyEndCondition) term).getTopologyTarget();
 						offset = ((IOffsetTopologyEndCondition) term).getTopologyOffset();
 					}
