@@ -767,7 +767,7 @@ namespace com.renvonix.ui.grid
 		/// </summary>
 		public virtual void  startEdit()
 		{
-			if (editingCell)
+			if (editingCell || !getCurCellExists())
 			{
 				return ;
 			}
