@@ -120,7 +120,7 @@ namespace com.renvonix.ui.grid{
         }
 
         private void enterCell(object source, com.renvonix.ui.grid.EnterCellEvent e){
-            rs.setAbsolutePosition(this.grid.getRow());
+            rs.setAbsolutePosition(this.toRecPos(this.grid.getRow()));
         }
 
         private void moveComplete(object source, RecordsetEvent e){
