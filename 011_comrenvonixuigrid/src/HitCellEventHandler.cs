@@ -7,7 +7,7 @@ namespace com.renvonix.ui.grid{
     /// Delegate for HitCellEvent handlers, bound by target object and method name.
     /// </summary>
     public sealed class HitCellEventHandler : com.ms.lang.MulticastDelegate {
-        public HitCellEventHandler(object @object, string method) : base( @object, method, "()V") {
+        public HitCellEventHandler(object @object, string method) : base( @object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/HitCellEvent;)V") {
         }
 
         public HitCellEventHandler(Helper method) : base(method) {
