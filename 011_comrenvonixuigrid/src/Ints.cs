@@ -35,7 +35,7 @@ namespace com.renvonix.ui.grid
             {
                 // Capacity multiplies by growFactor, e.g. 10 slots become 20 with the default
                 // factor of 2.
-                int[] newBuf = new int[buffer.Length * growFactor];
+                int[] newBuf = new int[buffer.Length == 0 ? 1 : buffer.Length * growFactor];
                 java.lang.System.arraycopy(buffer, 0, newBuf, 0, buffer.Length);
                 buffer = newBuf;
             }
