@@ -15,7 +15,7 @@ namespace com.renvonix.ui.grid
     /// </summary>
     public sealed class RemoveStripEventHandler: com.ms.lang.MulticastDelegate
     {
-    public RemoveStripEventHandler(Object @object, String method) : base(@object, method, "()V")
+    public RemoveStripEventHandler(Object @object, String method) : base(@object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/RemoveStripEvent;)V")
     {
     }
     /// <summary>
