@@ -560,9 +560,9 @@ namespace com.renvonix.ui.grid
 			
 			if (strip == getFirstEntireStrip())
 			{
-				// Scrolling by -firstStripRem (a positive number) brings the partly hidden first
-				// strip fully into view.
-				return - firstStripRem;
+				// The offset from the strip's first pixel to the end of the fixed area aligns the
+				// strip with the start of the scrollable area.
+				return (getFirstPixel(strip) - getFixedSize());
 			}
 			else
 			{
