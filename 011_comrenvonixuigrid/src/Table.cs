@@ -433,6 +433,10 @@ namespace com.renvonix.ui.grid
 			FieldInfo fInfo = getCurFieldInfo();
 			int first = 0;
 			int upto = ac - 1;
+			if (upto < 0)
+			{
+				return - 1; // Not found
+			}
 			while (true)
 			{
 				int mid = first + (upto - first) / 2;
