@@ -75,9 +75,9 @@ namespace com.renvonix.executive.setup
 				STARTUPINFO StartupInfo = new STARTUPINFO();
 				PROCESS_INFORMATION PI = new PROCESS_INFORMATION();
 				
-				// The command line is the full path followed by a space and the expanded
-				// arguments, so a path containing spaces reaches CreateProcess unquoted.
-				bool bres = Kernel32.CreateProcess(null, destination + java.io.File.separator + name + " " + arguments, null, null, false, NORMAL_PRIORITY_CLASS, 0, null, StartupInfo, PI);
+				// The command line is the quoted full path followed by a space and the expanded
+				// arguments.
+				bool bres = Kernel32.CreateProcess(null, "\"" + destination + java.io.File.separator + name + "\" " + arguments, null, null, false, NORMAL_PRIORITY_CLASS, 0, null, StartupInfo, PI);
 				if (!bres)
 				{
 					throw new java.lang.Exception(com.renvonix.executive.setup.SetupStrings.getLocalizedString("SETUP_FAILED_TO_INSTALL_APP", name));
@@ -162,7 +162,7 @@ namespace com.renvonix.executive.setup
 			
 			// The version is compared only when the file exists and the base check passed, and it
 			// must match the file version string exactly.
-			if (retVal && version != null)
+			if (retVal && version != null && version.Length > 0)
 			{
 				string fileVersion = Registrar.getFileVersion(f.getAbsolutePath());
 				if (!version.Equals(fileVersion))
