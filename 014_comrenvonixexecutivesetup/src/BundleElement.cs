@@ -21,9 +21,12 @@ namespace com.renvonix.executive.setup
 
          XmlNodeList childNodes = element.ChildNodes;
          for (int i = 0; i < childNodes.Count; i++) {
-            // Every child node is cast to XmlElement. A text, comment or whitespace node under the
-            // element would make this cast throw.
-            XmlElement childElement = (XmlElement) childNodes[i];
+            // Only element children are taken; text, comment and whitespace nodes under the
+            // element are skipped.
+            XmlElement childElement = childNodes[i] as XmlElement;
+            if (childElement == null) {
+               continue;
+            }
             // Each child gets the same componentDeliveryMap and installedByInstaller flag as this
             // element, and it gets this element as its parent.
             BundleElement childBundleElement = bundleManager.newBundleElement(childElement, this, componentDeliveryMap, installedByInstaller);
