@@ -236,7 +236,7 @@ namespace com.renvonix.executive.setup
 			}
 			// The version is only checked once the file has been found, and it has to match
 			// exactly as a string.
-			if (ok && version != null)
+			if (ok && version != null && version.Length > 0)
 			{
 				System.String foundVersion = Registrar.getFileVersion(file.getAbsolutePath());
 				if (!version.Equals(foundVersion))
