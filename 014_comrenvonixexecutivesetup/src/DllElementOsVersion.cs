@@ -292,14 +292,14 @@ public class DllElementOsVersion : BundleElement
 					}
 
 					// The product type is consulted only when the extended call succeeded. Its
-					// text is appended after whatever name the version checks above chose; it does
-					// not replace it.
+					// text replaces whatever name the version checks above chose.
 					if (groupType)
 					{
 						if (osvi.wProductType == 1) // VER_NT_WORKSTATION
 						{
 							if (osvi.dwMajorVersion == 5 && osvi.dwMinorVersion == 1)
 							{
+								buffer.Length = 0;
 								buffer.Append("Windows XP");
 							}
 						}
@@ -307,6 +307,7 @@ public class DllElementOsVersion : BundleElement
 						{
 							if (osvi.dwMajorVersion == 5 && osvi.dwMinorVersion == 1)
 							{
+								buffer.Length = 0;
 								buffer.Append("Windows .NET");
 							}
 						}
@@ -408,7 +409,7 @@ public class DllElementOsVersion : BundleElement
 			ok = false;
 		}
 		System.String fileVersion;
-		if (ok && version != null)
+		if (ok && version != null && version.Length > 0)
 		{
 			fileVersion = Registrar.getFileVersion(file.getAbsolutePath());
 			if (!com.ms.vjsharp.lang.StringImpl.equals(version, (System.Object) fileVersion))
