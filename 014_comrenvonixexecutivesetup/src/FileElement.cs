@@ -85,7 +85,7 @@ namespace com.renvonix.executive.setup
 		
 		public  override void  preInstall(BundleManager bundleManager)
 		{
-			java.io.File f = new java.io.File(destination + java.io.File.separator + name);
+			java.io.File f = new java.io.File(destination + java.io.File.separator + (!System.String.IsNullOrEmpty(installName)?installName:name));
 			
 			if (!f.exists())
 			{
@@ -111,7 +111,7 @@ namespace com.renvonix.executive.setup
 				return ;
 			}
 			
-			java.io.File file = new java.io.File(destination + java.io.File.separator + name);
+			java.io.File file = new java.io.File(destination + java.io.File.separator + (!System.String.IsNullOrEmpty(installName)?installName:name));
 			if (file.exists())
 			{
 				com.ms.wfc.io.File.setAttributes(file.getAbsolutePath(), 0);
@@ -129,7 +129,7 @@ namespace com.renvonix.executive.setup
 		{
 			bool success = base.verifyInstall(bundleManager, problemLog);
 
-			java.io.File dest = new java.io.File(destination + java.io.File.separator + name);
+			java.io.File dest = new java.io.File(destination + java.io.File.separator + (!System.String.IsNullOrEmpty(installName)?installName:name));
 
 			if (!dest.exists())
 			{
