@@ -104,9 +104,9 @@ namespace com.renvonix.executive.setup
         public override void postUninstall(BundleManager bundleManager, ArrayList excludeElements)
         {
             base.postUninstall(bundleManager, excludeElements);
-            // BinarySearch is only meaningful if excludeElements is sorted in an order that fits
-            // these elements. A result of -1 is taken to mean that this folder is not excluded.
-            if (excludeElements.BinarySearch(this) == -1)
+            // Contains compares with Equals, so the list need not be sorted. A false result means
+            // that this folder is not excluded.
+            if (!excludeElements.Contains(this))
             {
                 java.util.Vector errors = new java.util.Vector();
                 java.util.Vector dirs = new java.util.Vector();
