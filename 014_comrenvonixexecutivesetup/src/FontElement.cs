@@ -172,6 +172,8 @@ namespace com.renvonix.executive.setup
                     // The original destination is kept in actualDestination so the intended
                     // location is not lost.
                     destination = bundleManager.setup.getExecutive().homeDir.getAbsolutePath();
+                    needReboot = true;
+                    updateRenvonixBatchFile(bundleManager);
                 }
             }
             base.preInstall(bundleManager);
@@ -246,8 +248,8 @@ namespace com.renvonix.executive.setup
             bool found = true;
             base.uninstall(bundleManager, excludeElements);
             // Uninstall is skipped when this font is excluded or when a reboot is pending.
-            // BinarySearch relies on excludeElements being sorted.
-            if (excludeElements.BinarySearch(this) != -1 || needReboot == found)
+            // Contains compares elements with Equals, so excludeElements need not be sorted.
+            if (excludeElements.Contains(this) || needReboot == found)
             {
                 return;
             }
