@@ -92,7 +92,7 @@ namespace com.renvonix.executive.setup
             excludeElements)
         {
             // do not uninstall if excluded
-            if (excludeElements.BinarySearch(this) != -1)
+            if (excludeElements.Contains(this))
                 return;
 
             // get key
