@@ -207,14 +207,16 @@ namespace com.renvonix.executive.setup
                                                     messageBoxAcceptButton,
                                                     messageBoxCancelButton,
                                                     0); // flags
-            // Only dialog results 1, 2 and 8 map back; the 4 result and any other value, such as a
-            // window close, return closeResult.
+            // Dialog results 1, 2, 4 and 8 map back; any other value, such as a
+            // window close, returns closeResult.
             switch (userResponse)
             {
                 case 1:
                     return 1;
                 case 2:
                     return 4;
+                case 4:
+                    return 2;
                 case 8:
                     return 64;
                 default:
