@@ -1006,7 +1006,8 @@ namespace com.renvonix.executive.setup
 
 		private bool checkUpdateRequirements(SetupScript setupScript)
 		{
-			string installedVersion    = database.getObject(CONTEXT_INSTALLED_VERSION, null).ToString();
+			object installedVersionObject = database.getObject(CONTEXT_INSTALLED_VERSION, null);
+			string installedVersion    = installedVersionObject != null ? installedVersionObject.ToString() : null;
 			if (installedVersion != null)
 			{
 				installedVersion = installedVersion.Replace(','.ToString(),'.'.ToString());
