@@ -153,6 +153,7 @@ namespace com.renvonix.executive.setup
 				if (y.Length == x.Length)
 				{
 					s.setValue(name, null);
+					base.postUninstall(bundleManager, excludeElements);
 					return ;
 				}
 				// Removes only the first occurrence: for "a;b;" minus "b;", value_ is 2 and z is
