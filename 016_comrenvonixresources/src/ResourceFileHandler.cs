@@ -53,7 +53,7 @@ namespace com.renvonix.resources
 		private const string DEFAULT_ENCODING = "UTF8";
 		private static readonly string[][] encodings = { 
 			new string[]{"enu", "iso-8859-1"}, 	// English (U.S.)
-			new string[]{"chs", "ANSI_X3.4-1968"},  // Simplified Chinese
+			new string[]{"chs", "GBK"},  // Simplified Chinese
 			new string[]{"jpn", "iso-8859-1"}, 	// Japanese
 			new string[]{"des", "ANSI_X3.4-1968"},  // de - CH, Swiss German
 			new string[]{"deu", "iso-8859-1"}, 	// de - DE, German
@@ -379,7 +379,16 @@ namespace com.renvonix.resources
 		**/
 		public static int readVersion(java.io.File resourceFile)
 		{
-			int version = Localizer.readVersion(new File(resourceFile.getAbsolutePath(), 3, unchecked((int) 0x80000000), 3));
+			File sof = new File(resourceFile.getAbsolutePath(), 3, unchecked((int) 0x80000000), 3);
+			int version;
+			try
+			{
+				version = Localizer.readVersion(sof);
+			}
+			finally
+			{
+				sof.close();
+			}
 			return version;
 		}
 		
