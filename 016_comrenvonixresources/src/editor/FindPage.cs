@@ -408,7 +408,7 @@ namespace com.renvonix.resources.editor {
             this.isSearching = true;
             if (isReverse)
             {
-                for (int i = num2; i >= 0; i += -1)
+                for (int i = (num2 < records.size()) ? num2 : records.size() - 1; i >= 0; i += -1)
                 {
                     StringRecord stringRecord = (StringRecord)records.at(i);
                     if (this.isStringPresent(stringRecord, searchString, num))
