@@ -144,6 +144,7 @@ namespace com.renvonix.resources.editor
                         case 'r':
                             {
                                 newChars[newCharsIndex] = chars[index];
+                                newChars[++newCharsIndex] = chars[++index];
                                 break;
                             }
                         default:
