@@ -207,10 +207,10 @@ public partial class StringGrid : Grid, IExtendedObserver
     private sealed class RefreshInvoker : com.ms.lang.Delegate
     {
         /// <summary>
-        /// The signature string names one method taking no arguments, while the Callback delegate
-        /// takes one object.
+        /// The signature string names one method taking one object, matching the Callback
+        /// delegate.
         /// </summary>
-        public RefreshInvoker(object @object, string method) : base(@object, method, "()V") {
+        public RefreshInvoker(object @object, string method) : base(@object, method, "(Ljava/lang/Object;)V") {
         }
         public void invoke(object argument) {
             ((Callback)(object)this.__sysDelegate).Invoke(argument);
