@@ -46,9 +46,8 @@ namespace com.renvonix.BOM.rose
             int headerAlignment = entity.getInteger("headerAlignment");
             int dataAlignment = entity.getInteger("dataAlignment");
 
-            // isVisible is read but not passed on: the header is created with 0 as its first
-            // argument and true as its last.
-            object bomColumnHeader = table.newBOMColumnHeader(
+            // The header is appended (its last argument) and hidden again when it was saved hidden.
+            BOMTable.BOMColumnHeader bomColumnHeader = table.newBOMColumnHeader(
                 0,
                 propertyID,
                 displayName,
@@ -58,6 +57,10 @@ namespace com.renvonix.BOM.rose
                 headerAlignment,
                 dataAlignment,
                 true);
+            if (!isVisible)
+            {
+                table.hideColumn(bomColumnHeader);
+            }
 
             return bomColumnHeader;
         }
