@@ -274,6 +274,7 @@ namespace com.renvonix.BOM.server
 					if (stdDesignPropsBuiltVersionNum == null || stdDesignPropsBuiltVersionNum.intValue() != thisVersionRef.getVersionNumber())
 					{
 						stdDesignProps.clear();
+						stdDesignPropsBuilt.clear();
 						designFullLoaded = buildStandardDesignPropInfo(design, item);
 					}
 					// Get thru a function, since it involves checking against the cached design too.
@@ -290,6 +291,7 @@ namespace com.renvonix.BOM.server
 						parameterIDs.clear();
 						parameterTypes.clear();
 						parameterValues.clear();
+						parametersBuilt.clear();
 						designFullLoaded = buildParametersInfo(design, item, configID);
 					}
 					// Get thru a function, since it involves checking against the cached design too.
