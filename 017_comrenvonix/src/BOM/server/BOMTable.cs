@@ -2528,9 +2528,17 @@ namespace com.renvonix.BOM.server
 			{
 				Sequence values = new Array();
 				Enumeration e = fields.elements();
+				int i = 0;
 				while (e.hasMoreElements())
 				{
-					values.add(((BOMTable.BOMDataCell)e.nextElement()).getValue());
+					BOMTable.BOMDataCell cell = (BOMTable.BOMDataCell)e.nextElement();
+					int columnIndex = i++;
+					if (onlyVisibleCells && columnIndex < this.enclosingTable.columns.size() && !((BOMTable.BOMColumnHeader
+						)this.enclosingTable.columns.at(columnIndex)).isVisible())
+					{
+						continue;
+					}
+					values.add(cell.getValue());
 				}
 				return values;
 			}
