@@ -106,7 +106,7 @@ namespace com.renvonix.BOM.server {
                                         else {
                                             // Columns without a source value get an empty string
                                             // so that the row still has one entry per column.
-                                            if ((colPropType.intValue() & 16)
+                                            if (colPropType.intValue()
                                                  == 16) {
                                                 if (colDataType == 3) {
                                                     newRecords.add(((string)values.nextElement()));
