@@ -227,8 +227,8 @@ public class BOMTableWorkspace : EngineeringWorkspace, IBOMTableWorkspace
 
   public override void replaceVersion(RepositoryVersionReference oldVersion, RepositoryVersionReference newVersion)
   {
-    // Assumes the table has a design version; a null one throws here.
-    if(bom.getDesignVersion().Equals(oldVersion))
+    // A table without a design version has nothing to replace.
+    if(bom.getDesignVersion()!=null && bom.getDesignVersion().Equals(oldVersion))
     {
       bom.setDesignVersion(newVersion);
       // The table is refreshed only when the reference now points at a different item, not just a
