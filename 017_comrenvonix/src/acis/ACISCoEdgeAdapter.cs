@@ -81,6 +81,10 @@ namespace com.renvonix.acis
 				// The partner is wrapped with this coedge's surface body, so the partner shares
 				// its context.
 				int partner = getPart().getPart().coedgeGetPartner(coedge);
+				if (partner == 0)
+				{
+					return null;
+				}
 				return newInstance(getPart(), surfaceBody, partner);
 			}
 			catch (com.ms.com.ComException e)
