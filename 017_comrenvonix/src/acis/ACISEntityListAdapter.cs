@@ -439,6 +439,8 @@ public sealed class ACISEntityListAdapter : com.renvonix.topology.server.Topolog
 				// must be an ACISPartAdapter, or the cast throws.
 				part = ((currentPart == null)?((ACISUTILSLib.ACISPart)null)
 							: ((ACISUTILSLib.ACISPart)(((com.renvonix.acis.ACISPartAdapter)currentPart).getPart())));
+				// The import adds entities to the list, so the cache is discarded.
+				entityCache = null;
 				// Same 265000-byte log buffer as the IGES import.
 				tmp_arr = new sbyte[265000];
 				result = getAcisContext().listImportFrom3DM(entities, filename, returnConversionLog,
