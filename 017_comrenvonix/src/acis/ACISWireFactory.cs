@@ -102,25 +102,31 @@ namespace com.renvonix.acis
             Edge edge;
             int id;
             ACISPartAdapter part;
-            // Planar paths go through the plane-and-figure overload. Lines and splines become a
-            // single-edge list. Any other path is split by the edge factory.
+            // Planar paths go through the plane-and-figure overload. Lines and splines in a
+            // transaction become a single-edge list. Any other path is split by the edge factory.
             if (path is PlanarPathXYZ)
             {
                 planeXYZ = ((PlanarPathXYZ)path).getBasePlane();
                 figureUV = ((PlanarPathXYZ)path).getFigure();
                 wire = this.newInstance(transaction, planeXYZ, figureUV);
             }
-            else if (path is LineXYZ || path is SplineXYZ)
+            else if ((path is LineXYZ || path is SplineXYZ) && transaction != null)
             {
-                // This branch dereferences transaction, so a null transaction throws here even
-                // though later lines test for null; errors here are also not wrapped in
-                // ACISException.
+                // The list comes from the transaction's context; without a transaction the path
+                // is split by the edge factory below. Any failure is wrapped in ACISException.
+                try
+                {
                 acisEntityListAdapter = (ACISEntityListAdapter) transaction.getContext().newContainer();
                 edge = edgeFactory.newInstance(transaction, (PathXYZ) path);
                 acisEntityListAdapter.add(edge);
                 id = getAcisContext().makeEdgesWire(acisEntityListAdapter.GetHashCode(), transaction == null);
                 part = transaction != null ? (ACISPartAdapter) transaction.getContext() : null;
                 wire = ACISWireAdapter.newInstance(part, id);
+                }
+                catch (Exception exception)
+                {
+                    throw new ACISException(exception);
+                }
             }
             else
             {
