@@ -552,7 +552,7 @@ namespace com.renvonix.admin.server
 				}
 				catch (com.renvonix.admin.AdminException)
 				{
-					return 0;
+					throw;
 				}
 				finally
 				{
