@@ -513,7 +513,7 @@ finally{com.renvonix.utils.Tracer.pop(trace);}}
 
 /// <summary>
 /// Allows the logon when no auxiliary provider is set. A provider exception is reported and the
-/// logon is still allowed.
+/// logon is refused.
 /// </summary>
 private bool  checkAuxiliaryAuthentication(com.renvonix.utils.User user, string password)
 {
@@ -531,6 +531,7 @@ allow=auxiliaryAuthenticationProvider.allowLogon(user.getUserName(),password);
 catch (System.Exception e){
 java.lang.Throwable throwable = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(e);
 com.renvonix.utils.ApplicationContext.report(throwable,false,false);
+allow=false;
 }
 return allow;
 }
