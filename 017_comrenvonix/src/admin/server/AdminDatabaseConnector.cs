@@ -84,8 +84,11 @@ namespace com.renvonix.admin.server
 			}
 			else
 			{
-				// This push happens outside the queue lock.
-				connectionQueue.pushBack(connection);
+				// This push happens under the queue lock.
+				lock (connectionQueue)
+				{
+					connectionQueue.pushBack(connection);
+				}
 			}
 			updateCounters();
 			notifier.signalEvent();
@@ -286,7 +289,10 @@ namespace com.renvonix.admin.server
 				connectionID = ++lastConnectionID;
 			}
 			AdminDatabaseConnection connection = new AdminDatabaseConnection(this);
-            connectionQueue.pushBack(connection);
+			lock (connectionQueue)
+			{
+				connectionQueue.pushBack(connection);
+			}
 			ApplicationContext.assignThreadTo(connection, new System.Text.StringBuilder().Append("DatabaseConnection ").Append(identifier).Append(" (").Append(connectionID).Append(")").ToString(), true);
 		}
 		
