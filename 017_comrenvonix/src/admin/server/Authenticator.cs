@@ -234,9 +234,9 @@ public sealed class Authenticator
         // its remaining fields are written last.
         OSAdapter.getSingleton().createUser(serverInfo.serverName,
             mangledUserAccount.userName, mangledUserAccount.password);     // throws OSAdapterException
-        setRenvonixUser(mangledUserAccount.userName, true);
+        setRenvonixUser(userAccount.userName, true);
         OSAdapter.getSingleton().updateUserAccount(
-            serverInfo.serverName, userAccount);    // throws OSAdapterException
+            serverInfo.serverName, mangledUserAccount);    // throws OSAdapterException
    }
 
     /** @exception com.renvonix.utils.UserNotFoundException */
@@ -573,11 +573,11 @@ public sealed class Authenticator
     private UserAccount mangleUserAccount(UserAccount userAccount)
     {
         String name = userAccount.userName;
-        String unmanagledName = unmangleUserName(name);
-        if (unmanagledName.Equals(name)) {
+        String mangledName = mangleUserName(name);
+        if (mangledName.Equals(name)) {
             return userAccount;
         } else {
-            return new UserAccount(unmanagledName, userAccount.password, userAccount.passwordLastChangedAt,
+            return new UserAccount(mangledName, userAccount.password, userAccount.passwordLastChangedAt,
                 userAccount.privilege, userAccount.flags, userAccount.fullName, userAccount.comment, 
                 userAccount.userComment, userAccount.lastLogonAt, userAccount.lastLogoffAt, userAccount.accountExpiresAt, 
                 userAccount.storageLimit, userAccount.badPasswordCount, userAccount.numberOfLogons, userAccount.countryCode, 
