@@ -116,10 +116,11 @@ namespace com.renvonix.admin.server
 				if (tempRepository == null)
 				{
 					java.lang.System.@out.println("!!!!!!!!!!!!! repository = null, thumbnail is a " + com.ms.vjsharp.lang.ObjectImpl.getClass(thumbnail).getName());
+					return false;
 				}
 				com.renvonix.repository.IRepository itemRepository = ((com.renvonix.repository.DesignRepositoryThumbnail) item).getDesignRepository();
 				// When the passed thumbnail has no repository, the message above is printed and
-				// this call then fails on the null.
+				// false is returned before this call.
 				temp_bool = tempRepository.Equals(itemRepository);
 			}
 			return temp_bool;
