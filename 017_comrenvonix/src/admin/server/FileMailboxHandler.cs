@@ -30,6 +30,11 @@ namespace com.renvonix.admin.server
 			java.io.File backupUsersDir = new java.io.File(backupDir, "Users");
 			// The backup path uses the raw user name while the live path uses the encoded one, so
 			// the two trees are named differently for the same user.
+			if (!isValidMailboxName(user.getUserName()))
+			{
+				backupLog.add(new java.lang.StringBuffer().append("Could not back up mailbox of user ").append(user.getUserName()).ToString());
+				return ;
+			}
 			java.io.File backupMailboxDir = new java.io.File(new java.io.File(backupUsersDir, user.getUserName()), "Mailbox");
 			// A directory that already exists counts as success; only a failed mkdirs is logged,
 			// and that user's mailbox is then skipped.
