@@ -35,8 +35,8 @@ namespace com.renvonix.admin.server
 			
 			
 			// The filter deletes inside accept() and always returns false, so list() is called
-			// only for this side effect and its result is ignored. Every copy of the message in
-			// the directory is deleted, not just one.
+			// only for this side effect and its result is ignored. Only one copy of the message
+			// in the directory is deleted.
 			directory.list(new DeleteReferenceFilter(this, filePrefix, messageReferenceFound));
 			// Throws only when no file matched at all. A failed delete still counts as found.
 			if ( ! messageReferenceFound[0] )
@@ -154,7 +154,8 @@ namespace com.renvonix.admin.server
 				java.io.File referenceFile = new java.io.File(dir, name);
 				// Matches files that start with "<id>." and end in ".ref", whatever the copy
 				// number between them is.
-				if ( ! referenceFile.isDirectory()
+				if ( ! messageReferenceFound[0]
+				     && ! referenceFile.isDirectory()
 				     && StringImpl.startsWith(name, filePrefix)
 				     && StringImpl.endsWith(name, REFERENCE_FILE_EXTENSION) )
 				{
