@@ -158,6 +158,7 @@ namespace com.renvonix.admin.server
 			catch (System.Exception __dummyCatchVar4)
 			{
 				System.Exception e = __dummyCatchVar4;
+				messageRepository.rollback();
 				throw new AdminException(e);
 			}
 			finally
@@ -190,6 +191,7 @@ namespace com.renvonix.admin.server
 			catch (System.Exception __dummyCatchVar5)
 			{
 				System.Exception e = __dummyCatchVar5;
+				messageRepository.rollback();
 				throw new AdminException(e);
 			}
 			finally
