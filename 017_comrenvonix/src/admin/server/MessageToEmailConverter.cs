@@ -196,6 +196,10 @@ namespace com.renvonix.admin.server{
 			else if (message.hasTextMessage())
 			{
 				content = message.getTextMessage();
+				if (content.StartsWith("{\\rtf"))
+				{
+					content = RtfToPlainText.decode(content);
+				}
 				if (content.Length < 50)
 				{
 					subject = content;
