@@ -204,9 +204,8 @@ namespace com.renvonix.admin.server {
 			{
 				childDefaultLocks = new HashMap();
 			}
-			// Uses JGL HashMap.add, which may keep an existing entry for the key instead of
-			// replacing it.
-			childDefaultLocks.add(new java.lang.Integer(secureObjectType), defaultLock);
+			// Uses JGL HashMap.put, which replaces any existing entry for the key.
+			childDefaultLocks.put(new java.lang.Integer(secureObjectType), defaultLock);
 		}
 		
 		public int getSecureObjectType()
@@ -293,9 +292,9 @@ namespace com.renvonix.admin.server {
 			{
 				teamPolicies = new HashMap();
 			}
-			// Uses add, like setChildDefaultLock, so a second call for the same team may leave the
-			// earlier policy in place.
-			teamPolicies.add(teamId, new TeamPolicy(accessMask, notificationMask));
+			// Uses put, like setChildDefaultLock, so a second call for the same team replaces the
+			// earlier policy.
+			teamPolicies.put(teamId, new TeamPolicy(accessMask, notificationMask));
 		}
 		
 		[JavaFlags(4227077)]
