@@ -1169,7 +1169,7 @@ namespace com.renvonix.admin.server {
 				SystemInfoManager.CacheKey cacheKey = new SystemInfoManager.CacheKey(owner, 1, null);
 				Synchronizer synchronizer = this.synchronizerFactory.getSynchronizer(cacheKey);
 				
-				synchronizer.lockRead();
+				synchronizer.lockWrite();
 				try {
 					DecayingReference systemInfoReference = (DecayingReference) this.cache.get(cacheKey);
 					UserSystemInfo userSystemInfo = (null == systemInfoReference) ? null : (UserSystemInfo) systemInfoReference.getReferent();
@@ -1282,7 +1282,7 @@ namespace com.renvonix.admin.server {
 				SystemInfoManager.CacheKey cacheKey = new SystemInfoManager.CacheKey(owner, 1, null);
 				Synchronizer synchronizer = this.synchronizerFactory.getSynchronizer(cacheKey);
 						
-				synchronizer.lockRead();
+				synchronizer.lockWrite();
 				try {
 					DecayingReference systemInfoReference = (DecayingReference) this.cache.get(cacheKey);
 					UserSystemInfo userSystemInfo = (null == systemInfoReference) ? null : (UserSystemInfo) systemInfoReference.getReferent();
@@ -1315,7 +1315,7 @@ namespace com.renvonix.admin.server {
 				SystemInfoManager.CacheKey cacheKey = new SystemInfoManager.CacheKey(owner, 1, null);
 				Synchronizer synchronizer = this.synchronizerFactory.getSynchronizer(cacheKey);
 				
-				synchronizer.lockRead();
+				synchronizer.lockWrite();
 				try {
 					DecayingReference systemInfoReference = (DecayingReference) this.cache.get(cacheKey);
 					UserSystemInfo userSystemInfo = (null == systemInfoReference) ? null : (UserSystemInfo) systemInfoReference.getReferent();
@@ -1348,7 +1348,7 @@ namespace com.renvonix.admin.server {
 				SystemInfoManager.CacheKey cacheKey = new SystemInfoManager.CacheKey(owner, 1, null);
 				Synchronizer synchronizer = this.synchronizerFactory.getSynchronizer(cacheKey);
 				
-				synchronizer.lockRead();
+				synchronizer.lockWrite();
 				try {
 					DecayingReference systemInfoReference = (DecayingReference) this.cache.get(cacheKey);
 					UserSystemInfo userSystemInfo = (null == systemInfoReference) ? null : (UserSystemInfo) systemInfoReference.getReferent();
@@ -1381,7 +1381,7 @@ namespace com.renvonix.admin.server {
 				SystemInfoManager.CacheKey cacheKey = new SystemInfoManager.CacheKey(owner, 1, null);
 				Synchronizer synchronizer = this.synchronizerFactory.getSynchronizer(cacheKey);
 				
-				synchronizer.lockRead();
+				synchronizer.lockWrite();
 				try {
 					DecayingReference systemInfoReference = (DecayingReference) this.cache.get(cacheKey);
 					UserSystemInfo userSystemInfo = (null == systemInfoReference) ? null : (UserSystemInfo) systemInfoReference.getReferent();
@@ -1448,7 +1448,7 @@ namespace com.renvonix.admin.server {
 				SystemInfoManager.CacheKey cacheKey = new SystemInfoManager.CacheKey(owner, 1, null);
 				Synchronizer synchronizer = this.synchronizerFactory.getSynchronizer(cacheKey);
 				
-				synchronizer.lockRead();
+				synchronizer.lockWrite();
 				try {
 					DecayingReference systemInfoReference = (DecayingReference) this.cache.get(cacheKey);
 					UserSystemInfo userSystemInfo = (systemInfoReference != null) ? (UserSystemInfo) systemInfoReference.getReferent() : null;
