@@ -133,7 +133,7 @@ public virtual SystemAppointmentRequest2 addAppointmentRequest(SystemAppointment
 {
     bool overlaps = isConflictingWithAnother(request);
     int attributes = (overlaps ? 256 : 0);
-    attributes = request.getAttributes() & -4096;
+    attributes |= request.getAttributes() & -4096;
     attributes |= 1;
     SystemAppointmentRequest2 newRequest = new SystemAppointmentRequest2(request, attributes);
     if (commit) {
