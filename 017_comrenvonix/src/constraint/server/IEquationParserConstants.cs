@@ -80,12 +80,12 @@ namespace com.renvonix.constraint.server
         /// <summary>
         /// The array is indexed by token code, so its order must follow the codes above. A 3 marks
         /// a token as nonlinear and -1 marks it as not, so index 1 (ACOS) is 3 and index 3
-        /// (ASSIGNMENT) is -1. It covers only indexes 0 to 36, so a code of 37 or higher is out of
+        /// (ASSIGNMENT) is -1. It covers only indexes 0 to 37, so a code of 38 or higher is out of
         /// range for it.
         /// </summary>
-        static readonly int[] NONLINEARTOKENPRIORITY = { -1, 3, 3, -1, 3, -1, -1, -1, 3, 3, 3, -1, 3, 3,
-                                        -1, 3, 3, 3, -1, -1, 3, -1, -1, -1, -1, -1, -1,
-                                        -1, -1, -1, 3, -1, 3, 3, 3, -1, -1 };
+        static readonly int[] NONLINEARTOKENPRIORITY = { -1, 3, 3, -1, 3, 3, -1, -1, 3, 3, 3, -1, 3, 3,
+                                        -1, -1, 3, 3, -1, -1, 3, -1, -1, -1, -1, -1, -1,
+                                        -1, -1, -1, 3, -1, 3, 3, -1, 3, 3, 3 };
 
         /// <summary>
         /// Tolerances of 1.0E-9. A residual whose magnitude is below this is treated as zero.
