@@ -1129,7 +1129,7 @@ namespace com.renvonix.constraint.server
             currentTerm = (NonLinearEquationTerm) terms.front();
             // Reads the variable from the first term before the null test below, so an empty
             // sequence is never handled by the null branch. The integer rounding further down
-            // needs this variable to be non-null.
+            // applies only when this variable is non-null.
             Variable isInteger = currentTerm.getVariable();
             if (currentTerm != null)
             {
@@ -1143,7 +1143,7 @@ namespace com.renvonix.constraint.server
                 getNextTerm();
                 // For an integer variable, the right side is truncated toward zero. For example,
                 // 2.7 becomes 2 and -2.7 becomes -2.
-                if (isInteger.getIsInteger())
+                if (isInteger != null && isInteger.getIsInteger())
                 {
                     double dblValue = evaluateExpression();
                     result += (dblValue >= 0.0)? Math.Floor(dblValue): Math.Ceiling(dblValue);
