@@ -489,7 +489,7 @@ namespace com.renvonix.constraint.server
 
         /// <summary>
         /// Returns whether the solver accepted the change, and always resets afterwards.
-        /// Scaffolding is removed and original fixes are restored only when some figure was queued.
+        /// Scaffolding is removed and original fixes are restored only when something was queued.
         /// </summary>
         public bool resize()
         {
@@ -501,7 +501,7 @@ namespace com.renvonix.constraint.server
             {
                 this.context.evaluateAll();
             }
-            if(!this.oldFigures.isEmpty())
+            if(!this.oldFigures.isEmpty() || !this.constraints.isEmpty() || !this.newFigures.isEmpty())
             {
                 if(this.resizeStatus)
                 {
