@@ -20,10 +20,11 @@ namespace com.renvonix.constraint.server
 	public sealed class ResizerXYZ:com.renvonix.dcm.IDCM2Constants
 	{
 		/// <summary>
-		/// Old figures that were fixed and have been unfixed here; resize() fixes them again.
+		/// Old figures taken over in this batch; resize() fixes again those that were fixed.
 		/// Membership also stops a figure being added twice.
 		/// </summary>
 		private com.fenvovio.jgl.HashSet oldFigures; // of type IReferenceFigureXYZ
+		private com.fenvovio.jgl.HashSet freeFigures; // of type IReferenceFigureXYZ, not fixed again
 		private com.fenvovio.jgl.Array newFigures; // of type IReferenceFigureXYZ
 		private com.fenvovio.jgl.Array constraints; // of type DCMConstraintXYZ
 		private ConstraintContextXYZ context;
@@ -36,6 +37,7 @@ namespace com.renvonix.constraint.server
 			oldFigures = new com.fenvovio.jgl.HashSet();
 			newFigures = new com.fenvovio.jgl.Array();
 			constraints = new com.fenvovio.jgl.Array();
+			freeFigures = new com.fenvovio.jgl.HashSet();
 			forcePositions = false;
 			resizeStatus = true;
 			this.context = context;
@@ -47,6 +49,7 @@ namespace com.renvonix.constraint.server
 			oldFigures = new com.fenvovio.jgl.HashSet();
 			newFigures = new com.fenvovio.jgl.Array();
 			constraints = new com.fenvovio.jgl.Array();
+			freeFigures = new com.fenvovio.jgl.HashSet();
 			// Set to false and then overwritten with the argument, so the final value is the
 			// passed flag.
 			this.forcePositions = false;
@@ -273,12 +276,16 @@ namespace com.renvonix.constraint.server
 		{
 			if (oldFigures.get(oldFigure) == null)
 			{
-				// Only fixed figures are recorded and unfixed; free figures are already able to
-				// move and are left out, so they are not fixed again later.
+				// Every figure is recorded; only fixed ones are unfixed, and free ones are noted
+				// so they are not fixed again later.
+				oldFigures.add(oldFigure);
 				if (oldFigure.isFixed())
 				{
-					oldFigures.add(oldFigure);
 					oldFigure.unfix();
+				}
+				else
+				{
+					freeFigures.add(oldFigure);
 				}
 			}
 		}
@@ -327,6 +334,7 @@ namespace com.renvonix.constraint.server
 			constraints.clear();
 			newFigures.clear();
 			oldFigures.clear();
+			freeFigures.clear();
 			resizeStatus = true;
 		}
 		
@@ -374,7 +382,11 @@ namespace com.renvonix.constraint.server
 				com.fenvovio.jgl.ForwardIterator k = oldFigures.start();
 				while (!k.atEnd())
 				{
-					((IReferenceFigureXYZ) ((System.Object) k.nextElement())).fix();
+					IReferenceFigureXYZ oldFigure = (IReferenceFigureXYZ) ((System.Object) k.nextElement());
+					if (freeFigures.get(oldFigure) == null)
+					{
+						oldFigure.fix();
+					}
 				}
 
 				// Second solve with the fixed state put back, so the figures settle with no
