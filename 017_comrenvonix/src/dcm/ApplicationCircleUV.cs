@@ -118,8 +118,8 @@ ApplicationCircleUV
 
 		theta = upperBound;
 
-		theta /= 3.141592653589793;
-		theta /= 2;
+		theta *= 3.141592653589793;
+		theta *= 2;
 
 		radius = circle.getRadius();
 
@@ -148,8 +148,8 @@ ApplicationCircleUV
 
 		theta = lowerBound;
 
-		theta /= 3.141592653589793;
-		theta /= 2;
+		theta *= 3.141592653589793;
+		theta *= 2;
 
 		radius = circle.getRadius();
 
