@@ -103,7 +103,7 @@ ApplicationCircularArcUV
 	delta = origin.subtract(center);
 
 	aT = uB;
-	thetaT	= theta * aT / (uB - lB);
+	thetaT	= theta / (uB - lB);
 	angle = thetaT * aT;
 
 	cos_thetaT = java.lang.Math.cos(angle);
@@ -150,7 +150,7 @@ ApplicationCircularArcUV
 	delta = origin.subtract(center);
 
 	aT = lB;
-	thetaT	= theta * aT / (uB - lB);
+	thetaT	= theta / (uB - lB);
 	angle = thetaT * aT;
 
 	cos_thetaT = java.lang.Math.cos(angle);
