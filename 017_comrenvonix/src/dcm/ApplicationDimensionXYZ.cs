@@ -709,8 +709,7 @@ namespace com.renvonix.dcm
 
 			/// <summary>
 			/// This runs in reverse order to addReference: the parameter is unfixed before its
-			/// reference is dropped. fixedParameter ends up false, so a later addReference will not
-			/// refix it.
+			/// reference is dropped. fixedParameter is kept, so a later addReference will refix it.
 			/// </summary>
 			[vjcor.JavaFlags(17)]
 			public void removeReference()
@@ -718,7 +717,7 @@ namespace com.renvonix.dcm
 				if (parameter != null)
 				{
 					if (fixedParameter)
-						unfixHelpParameter();
+						parameter.unfix();
 					parameter.removeReference();
 				}
 			} // removeReference
