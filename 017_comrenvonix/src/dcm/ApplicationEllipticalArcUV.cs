@@ -43,7 +43,7 @@ namespace com.renvonix.dcm {
       }
 
       /// <summary>
-      /// Maps t linearly onto the angle, startAngle + beta*t with beta = alpha/(uB-lB), and returns
+      /// Maps t linearly onto the angle, startAngle + beta*(t-lB) with beta = alpha/(uB-lB), and returns
       /// the point with its first and second derivatives in t. For example, with bounds [0, 1], a
       /// start of 0 and an included angle of pi/2, t = 0.5 gives the angle pi/4.
       /// </summary>
@@ -76,7 +76,7 @@ namespace com.renvonix.dcm {
             // Each derivative picks up a factor of beta by the chain rule. This division is
             // undefined when the bounds are equal.
             beta= (alpha / (uB - lB));
-            a2= beta * t + startAngle.getRadians();
+            a2= beta * (t - lB) + startAngle.getRadians();
             c= java.lang.Math.cos(a2);
             s= java.lang.Math.sin(a2);
             u[0]= a * c + center.u;
@@ -109,7 +109,7 @@ namespace com.renvonix.dcm {
          PointUV center= ((EllipticalFigureUV) arc).getCenter();
          t= uB;
          beta= (alpha / (uB - lB));
-         double a2= beta * t + startAngle.getRadians();
+         double a2= beta * (t - lB) + startAngle.getRadians();
          c= java.lang.Math.cos(a2);
          s= java.lang.Math.sin(a2);
          u[0]= a * c + center.u;
@@ -145,7 +145,7 @@ namespace com.renvonix.dcm {
          PointUV center= ((EllipticalFigureUV) arc).getCenter();
          t= lB;
          beta= (alpha / (uB - lB));
-         double a2= beta * t + startAngle.getRadians();
+         double a2= beta * (t - lB) + startAngle.getRadians();
          c= java.lang.Math.cos(a2);
          s= java.lang.Math.sin(a2);
          u[0]= a * c + center.u;
