@@ -234,6 +234,11 @@ namespace com.renvonix.dcm
             if (this.fixed_Renamed)
             {
                 this.fixed_Renamed = false;
+                if (this.deferedFix)
+                {
+                    this.deferedFix = false;
+                    return;
+                }
                 // The same solver fix call is made as in fix(); the cleared flag read back through
                 // the callback is what tells the two apart.
                 this.context.getSystem().fix(ApplicationGeometryXYZCallback.newInstance(this));
