@@ -158,7 +158,7 @@ namespace com.renvonix.dcm
 			}
 			// Slots past the used points get the last parameter, so the array stays
 			// non-decreasing; this assumes there is at least one point.
-			for (int i = inpoints; i < targetSplineData.ipNumber; i++)
+			for (int i = start + inpoints; i < targetSplineData.ipNumber; i++)
 			{
 				targetSplineData.ipParameters[i] = parameters[inpoints - 1];
 			}
