@@ -106,8 +106,9 @@ namespace com.renvonix.dcm
 		[JavaFlags(4)]
 		public override void implementGetParametricPeriod(double[] period)
 		{
-			// The period is the whole parameter span, uB - lB.
-			period[0] = uB - lB;
+			// An open polyline is not periodic, so its period is zero; a closed one repeats over
+			// the whole parameter span, uB - lB.
+			period[0] = polyline.isClosed() ? uB - lB : 0.0;
 		}
 
 		[JavaFlags(4)]
