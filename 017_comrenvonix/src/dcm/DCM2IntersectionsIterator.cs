@@ -561,7 +561,7 @@ namespace com.renvonix.dcm
 							}
 							if (flag)
 							{
-								buffer.add(it.getChordPoint());
+								buffer.add(point);
 							}
 						}
 						else
@@ -593,8 +593,6 @@ namespace com.renvonix.dcm
 			Array buffer2 = new Array();
 			Array polygonList1 = new Array();
 			Array polygonList2 = new Array();
-			polygonList1.add(splineA.getMeshPoints());
-			polygonList2.add(splineB.getMeshPoints());
 			Sequence polygon1 = splineA.getMeshPoints();
 			Sequence polygon2 = splineB.getMeshPoints();
 			polygonList1.add(new Pair(polygon1, (System.Int32) (-1)));
@@ -672,7 +670,7 @@ namespace com.renvonix.dcm
 						else
 						{
 							Pair newPair = new Pair(splineB.getLocalPolygon(index, stackSize, it.getLeftBound(), it.getRightBound()), (System.Int32) index);
-							polygonList1.add(newPair);
+							polygonList2.add(newPair);
 							continue;
 						}
 					}
@@ -742,6 +740,11 @@ namespace com.renvonix.dcm
 					removeEllipticalArcMisses((EllipticalArcUV) figure);
 					removeLineMisses(line);
 				}
+				else if (figure is EllipseUV)
+				{
+					addIntersectionPoints((EllipseUV) figure, line);
+					removeLineMisses(line);
+				}
 				Sequence solution = getIntersections();
 				if (solution != null)
 				{
@@ -798,7 +801,7 @@ namespace com.renvonix.dcm
 					{
 						// The hits were already taken into solution, so the shared set is cleared
 						// before the next segment pair.
-						initializeSolutionSet();
+						intersections = new Array();
 						ForwardIterator it = solution.start();
 						while (!it.atEnd())
 						{
