@@ -312,7 +312,7 @@ namespace com.renvonix.executive.setup
 			{
 				STARTUPINFO StartupInfo = new STARTUPINFO();
 				PROCESS_INFORMATION PI = new PROCESS_INFORMATION();
-				bool bres = Kernel32.CreateProcess(null, destination + java.io.File.separator + name, null, null, false, ApplicationElement.NORMAL_PRIORITY_CLASS, 0, null, StartupInfo, PI);
+				bool bres = Kernel32.CreateProcess(null, "\"" + destination + java.io.File.separator + name + "\"", null, null, false, ApplicationElement.NORMAL_PRIORITY_CLASS, 0, null, StartupInfo, PI);
 				if (!bres)
 				{
 					throw new java.lang.Exception(SetupStrings.getLocalizedString("SETUP_FAILED_TO_INSTALL_APP", name));
@@ -389,7 +389,7 @@ namespace com.renvonix.executive.setup
 				retVal = false;
 			}
 			
-			if (retVal && version != null)
+			if (retVal && version != null && version.Length > 0)
 			{
 				System.String fileVersion = Registrar.getFileVersion(f.getAbsolutePath());
 				if (!version.Equals(fileVersion))
