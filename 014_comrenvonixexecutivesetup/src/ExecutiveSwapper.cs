@@ -94,7 +94,7 @@ namespace com.renvonix.executive.setup
 			}
 			com.ms.win32.STARTUPINFO startupInfo = new com.ms.win32.STARTUPINFO();
 			com.ms.win32.PROCESS_INFORMATION processInfo = new com.ms.win32.PROCESS_INFORMATION();
-			bool success = com.ms.win32.Kernel32.CreateProcess(null, hostExec.getAbsolutePath(), null, null, false, NORMAL_PRIORITY_CLASS, 0, setup.getExecutive().tempDir.getAbsolutePath(), startupInfo, processInfo);
+			bool success = com.ms.win32.Kernel32.CreateProcess(null, "\"" + hostExec.getAbsolutePath() + "\"", null, null, false, NORMAL_PRIORITY_CLASS, 0, setup.getExecutive().tempDir.getAbsolutePath(), startupInfo, processInfo);
 			
 			if (!success) throw new System.Exception("The file " + hostExec + " failed to execute.");
 			java.lang.System.exit(0);
