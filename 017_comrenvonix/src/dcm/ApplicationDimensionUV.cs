@@ -1037,9 +1037,9 @@ namespace com.renvonix.dcm
 			}
 			
 			/// <summary>
-			/// Unfixing happens before the reference is dropped, the reverse of addReference. Even
-			/// so, fixedParameter ends up false, so a later addReference on the same instance will
-			/// not fix the parameter again.
+			/// Unfixing happens before the reference is dropped, the reverse of addReference.
+			/// fixedParameter is kept, so a later addReference on the same instance will fix the
+			/// parameter again.
 			/// </summary>
 			[com.ms.vjsharp.cor.JavaFlags(17)] public void removeReference()
 			{
@@ -1047,7 +1047,7 @@ namespace com.renvonix.dcm
 				{
 					if (fixedParameter)
 					{
-						unfixHelpParameter();
+						parameter.unfix();
 					}
 					parameter.removeReference();
 				}
