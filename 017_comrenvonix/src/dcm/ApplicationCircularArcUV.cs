@@ -57,12 +57,12 @@ ApplicationCircularArcUV
 	// The included angle is spread across the bounds. For an angle of π/2 with bounds 0..1, t =
 	// 0.5 puts the point π/4 from the arc start.
 	thetaT	= theta / (uB - lB);
-	aT	= thetaT * t;
+	aT	= thetaT * (t - lB);
 
 	cos_thetaT = java.lang.Math.cos(aT);
 	sin_thetaT = java.lang.Math.sin(aT);
 
-	// The position is the start offset rotated by aT about the center, so t = 0 always gives the
+	// The position is the start offset rotated by aT about the center, so t = lB always gives the
 	// arc start.
 	u[0] = ((delta.u * cos_thetaT) - (delta.v * sin_thetaT)) +
 		center.u;
@@ -104,7 +104,7 @@ ApplicationCircularArcUV
 
 	aT = uB;
 	thetaT	= theta / (uB - lB);
-	angle = thetaT * aT;
+	angle = thetaT * (aT - lB);
 
 	cos_thetaT = java.lang.Math.cos(angle);
 	sin_thetaT = java.lang.Math.sin(angle);
@@ -151,7 +151,7 @@ ApplicationCircularArcUV
 
 	aT = lB;
 	thetaT	= theta / (uB - lB);
-	angle = thetaT * aT;
+	angle = thetaT * (aT - lB);
 
 	cos_thetaT = java.lang.Math.cos(angle);
 	sin_thetaT = java.lang.Math.sin(angle);
