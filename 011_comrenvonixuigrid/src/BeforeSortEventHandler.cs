@@ -9,7 +9,7 @@ namespace com.renvonix.ui.grid
 	{
 
 		public BeforeSortEventHandler(System.Object @object, System.String method)
-			: base(@object, method, "()V")
+			: base(@object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/BeforeSortEvent;)V")
 		{
 		} // constructor
 

@@ -16,7 +16,7 @@ namespace com.renvonix.ui.grid
 		private delegate void Callback(System.Object source, DrawCellEvent _event);
 	
 		public DrawCellEventHandler(System.Object _object, string method):
-			  base(_object, method, "()V") {
+			  base(_object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/DrawCellEvent;)V") {
 		}
 
 	    public void invoke(System.Object source, DrawCellEvent _event) {

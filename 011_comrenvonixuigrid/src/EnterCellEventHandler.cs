@@ -16,7 +16,7 @@ namespace com.renvonix.ui.grid
 		public delegate void Callback(System.Object source, EnterCellEvent _event);
 	
 		public EnterCellEventHandler(System.Object _object, string method):
-			  base(_object, method, "()V") {
+			  base(_object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/EnterCellEvent;)V") {
 		}
 
 		public EnterCellEventHandler(Callback method) : base(method) {

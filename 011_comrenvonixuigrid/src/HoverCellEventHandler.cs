@@ -7,7 +7,7 @@ namespace com.renvonix.ui.grid{
     /// Delegate for HoverCellEvent handlers, bound by target object and method name.
     /// </summary>
     public sealed class HoverCellEventHandler : com.ms.lang.MulticastDelegate {
-        public HoverCellEventHandler(object @object, string method) : base( @object, method, "()V") {
+        public HoverCellEventHandler(object @object, string method) : base( @object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/HoverCellEvent;)V") {
         }
 
         public void invoke(object source, HoverCellEvent @event){

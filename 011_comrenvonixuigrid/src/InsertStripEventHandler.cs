@@ -15,7 +15,7 @@ namespace com.renvonix.ui.grid
     /// </summary>
     public sealed class InsertStripEventHandler: com.ms.lang.MulticastDelegate
     {
-    public InsertStripEventHandler(Object @object, String method) : base(@object, method, "()V")
+    public InsertStripEventHandler(Object @object, String method) : base(@object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/InsertStripEvent;)V")
     {
     }
     /// <summary>

@@ -32,7 +32,7 @@ namespace com.renvonix.ui.grid
 
 	public sealed class ValueChangeEventHandler : com.ms.lang.MulticastDelegate
 	{
-		public ValueChangeEventHandler(Object @object, String method):base (@object, method, "()V")
+		public ValueChangeEventHandler(Object @object, String method):base (@object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/ValueChangeEvent;)V")
 		{
 		}
 

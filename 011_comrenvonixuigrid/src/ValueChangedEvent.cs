@@ -28,7 +28,7 @@ namespace com.renvonix.ui.grid
 
 	public sealed class ValueChangedEventHandler : com.ms.lang.MulticastDelegate
 	{
-		public ValueChangedEventHandler(Object @object, String method):base (@object, method, "()V")
+		public ValueChangedEventHandler(Object @object, String method):base (@object, method, "(Ljava/lang/Object;Lcom/renvonix/ui/grid/ValueChangedEvent;)V")
 		{
 		}
 
