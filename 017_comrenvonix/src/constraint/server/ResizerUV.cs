@@ -19,10 +19,11 @@ namespace com.renvonix.constraint.server
     public sealed class ResizerUV : IDCM2Constants
     {
         /// <summary>
-        /// Old figures that were fixed and got unfixed for this resize. They are refixed at the
-        /// end, and membership also stops an old figure being queued twice.
+        /// Old figures taken over for this resize; those that were fixed are refixed at the end,
+        /// and membership also stops an old figure being queued twice.
         /// </summary>
         private HashSet oldFigures;
+        private HashSet freeFigures; // old figures that were not fixed, so are not fixed again
         private Array newFigures;
         private Array constraints;
         private ConstraintContextUV context;
@@ -35,6 +36,7 @@ namespace com.renvonix.constraint.server
         public ResizerUV(ConstraintContextUV context)
         {
             this.oldFigures = new HashSet();
+            this.freeFigures = new HashSet();
             this.newFigures = new Array();
             this.constraints = new Array();
             this.forcePositions = false;
@@ -50,6 +52,7 @@ namespace com.renvonix.constraint.server
         public ResizerUV(ConstraintContextUV context, bool forcePositions)
         {
             this.oldFigures = new HashSet();
+            this.freeFigures = new HashSet();
             this.newFigures = new Array();
             this.constraints = new Array();
             this.forcePositions = false;
@@ -164,8 +167,7 @@ namespace com.renvonix.constraint.server
 
         public void addAxis(ReferenceAxisUV oldAxis, AxisUV target)
         {
-            // HashSet.get returning null means the figure is not yet queued. Only fixed figures
-            // enter the set, so an unfixed figure can be queued again.
+            // HashSet.get returning null means the figure is not yet queued.
             if(this.oldFigures.get(oldAxis) == null)
             {
                 ReferenceAxisUV referenceaxisuv = this.context.newReferenceAxis(target);
@@ -226,15 +228,22 @@ namespace com.renvonix.constraint.server
         }
 
         /// <summary>
-        /// Only fixed figures are recorded and unfixed. resize() refixes exactly these, so figures
-        /// that started free stay free.
+        /// Every figure is recorded; only fixed ones are unfixed, and free ones are noted so that
+        /// resize() does not fix them, and figures that started free stay free.
         /// </summary>
         public void addPassenger(ReferenceFigureUV oldFigure)
         {
-            if(this.oldFigures.get(oldFigure) == null && oldFigure.isFixed())
+            if(this.oldFigures.get(oldFigure) == null)
             {
                 this.oldFigures.add(oldFigure);
-                oldFigure.unfix();
+                if(oldFigure.isFixed())
+                {
+                    oldFigure.unfix();
+                }
+                else
+                {
+                    this.freeFigures.add(oldFigure);
+                }
             }
         }
 
@@ -484,6 +493,7 @@ namespace com.renvonix.constraint.server
             this.constraints.clear();
             this.newFigures.clear();
             this.oldFigures.clear();
+            this.freeFigures.clear();
             this.resizeStatus = true;
         }
 
@@ -527,7 +537,10 @@ namespace com.renvonix.constraint.server
                 while(!forwarditerator2.atEnd()) 
                 {
                     ReferenceFigureUV referencefigureuv1 = (ReferenceFigureUV)forwarditerator2.nextElement();
-                    referencefigureuv1.fix();
+                    if(this.freeFigures.get(referencefigureuv1) == null)
+                    {
+                        referencefigureuv1.fix();
+                    }
                 }
 
                 // This second solve settles the geometry once the scaffolds are gone and the old
