@@ -91,10 +91,10 @@ namespace com.renvonix.automation
 		    switch (typeCode)
 		    {
                 case TypeCode.Int16:
-				    index = (short) System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0);
+				    index = (short) vIndex;
 				    break;
                 case TypeCode.Int32:
-				    index = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0);
+				    index = (int) vIndex;
 				    break;
                 case TypeCode.String:
 				    throw new com.ms.com.ComFailException(-2147467263);
@@ -133,10 +133,10 @@ namespace com.renvonix.automation
 			switch (typeCode) 
 			{
 				case TypeCode.Int16:
-					index = (short) System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0);
+					index = (short) vIndex;
 					break;
 				case TypeCode.Int32:
-					index = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0);
+					index = (int) vIndex;
 					break;
 				case TypeCode.String:
 					throw new com.ms.com.ComFailException(-2147467263);

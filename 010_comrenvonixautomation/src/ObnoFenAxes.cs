@@ -78,7 +78,7 @@ namespace com.renvonix.automation
 				switch (System.Type.GetTypeCode(type))
 				{
 					case TypeCode.Int16:
-						index = Marshal.ReadInt16(vIndex, 0);
+						index = (short) vIndex;
 						break;
 					case TypeCode.Int32:
 						// Int32 deliberately falls out of the switch. The index is read after the
@@ -119,7 +119,7 @@ namespace com.renvonix.automation
 				// If we are sent an Int32 we get here
 				if (System.Type.GetTypeCode(type).Equals(System.TypeCode.Int32))
 				{
-				    index = Marshal.ReadInt32(vIndex, 0);
+				    index = (int) vIndex;
 				}
 
 

@@ -156,11 +156,11 @@ namespace com.renvonix.automation{
                     {
                         if (global::System.Type.GetTypeCode(type) == TypeCode.Int16)
                         {
-                            index = Marshal.ReadInt16(vIndex, 0);
+                            index = (short) vIndex;
                         }
                         else
                         {
-                            index = Marshal.ReadInt32(vIndex, 0);
+                            index = (int) vIndex;
                         }
                         // Valid positions run from 0 to Count-1. With 3 planes, 3 and -1 both
                         // raise the out-of-range error rather than returning null.
@@ -697,11 +697,11 @@ namespace com.renvonix.automation{
                 {
                     if (global::System.Type.GetTypeCode(type) == TypeCode.Int16)
                     {
-                        intValue = Marshal.ReadInt16(paramVariant, 0);
+                        intValue = (short) paramVariant;
                     }
                     else
                     {
-                        intValue = Marshal.ReadInt32(paramVariant, 0);
+                        intValue = (int) paramVariant;
                     }
                     if (isNegative)
                     {

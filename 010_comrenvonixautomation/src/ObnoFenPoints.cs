@@ -69,10 +69,10 @@ namespace com.renvonix.automation
 				switch (Type.GetTypeCode(type))
 				{
 					case TypeCode.Int16:
-						num = Marshal.ReadInt16(vIndex, 0);
+						num = (short) vIndex;
 						break;
 					case TypeCode.Int32:
-						num = Marshal.ReadInt32(vIndex, 0);
+						num = (int) vIndex;
 						break;
 					case TypeCode.String:
 						string str = (string)vIndex;

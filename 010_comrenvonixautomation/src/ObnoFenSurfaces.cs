@@ -74,10 +74,9 @@ namespace com.renvonix.automation {
                 switch (Type.GetTypeCode(type)) {
                 case TypeCode.Int16:
                 case TypeCode.Int32:
-                    // The boxed integer is read directly from the object's memory, with the width
-                    // chosen by its type code.
-                    if (TypeCode.Int16.Equals(Type.GetTypeCode(type))) index = Marshal.ReadInt16(vIndex, 0);
-                    if (TypeCode.Int32.Equals(Type.GetTypeCode(type))) index = Marshal.ReadInt32(vIndex, 0);
+                    // The boxed integer is unboxed with the width chosen by its type code.
+                    if (TypeCode.Int16.Equals(Type.GetTypeCode(type))) index = (short) vIndex;
+                    if (TypeCode.Int32.Equals(Type.GetTypeCode(type))) index = (int) vIndex;
                     // Valid positions are 0 to Count-1; for three surfaces, 3 or -1 is rejected.
                     if (index < 0 || index >= surfaces.size()) throw ExceptionMap.getSingleton().getCustomException(
                         -2147220986);

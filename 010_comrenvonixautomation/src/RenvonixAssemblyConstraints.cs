@@ -87,13 +87,9 @@ namespace com.renvonix.automation
 					case TypeCode.Int16:
 						/* add any countable types to this list */
 					case TypeCode.Int32:
-						// The boxed value is read as 16 bits first and re-read as 32 bits for
-						// Int32, so both index widths are accepted; indexes are zero-based.
-						index = Marshal.ReadInt16(vIndex, 0);
-						if (Type.GetTypeCode(argType) == TypeCode.Int32)
-						{
-							index = Marshal.ReadInt32(vIndex, 0);
-						}
+						// Both index widths are converted from the boxed value; indexes are
+						// zero-based.
+						index = System.Convert.ToInt32(vIndex);
 
 						// is it out of range
 						if (index < 0 || index >= (allConstraints.size()))

@@ -126,13 +126,9 @@ namespace com.renvonix.automation
 				case TypeCode.Int16:
 					/* add any countable types to this list */
 				case TypeCode.Int32:
-					// Reads 16 bits, then re-reads 32 bits for Int32 so both widths work; indexes
-					// count from the root at zero.
-					index = Marshal.ReadInt16(vIndex, 0);
-					if (Type.GetTypeCode(argType) == TypeCode.Int32)
-					{
-						index = Marshal.ReadInt32(vIndex, 0);
-					}
+					// Both widths are converted from the boxed value; indexes count from the root
+					// at zero.
+					index = System.Convert.ToInt32(vIndex);
 
 					// is it out of range
 					if (index < 0 || index >= (occurrences.size()))

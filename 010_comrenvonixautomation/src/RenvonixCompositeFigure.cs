@@ -81,13 +81,13 @@ namespace com.renvonix.automation {
           case System.TypeCode.Int16:
             // Int16 falls through to the Int32 case; the type check there keeps this value from
             // being overwritten.
-            i = System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0);
+            i = (short) vIndex;
           goto case System.TypeCode.Int32;
           
           case System.TypeCode.Int32:
             if(System.Type.GetTypeCode(t).Equals(System.TypeCode.Int32))
             {
-              i = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0);
+              i = (int) vIndex;
             }
             // An index equal to the count is out of range, so an empty composite rejects every
             // index.

@@ -65,13 +65,13 @@ namespace com.renvonix.automation {
         switch(System.Type.GetTypeCode(t))
         {
           case System.TypeCode.Int16:
-            i = System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0);
+            i = (short) vIndex;
             goto case System.TypeCode.Int32;
           
           case System.TypeCode.Int32:
             if(System.Type.GetTypeCode(t).Equals(System.TypeCode.Int32))
             {
-              i = System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0);
+              i = (int) vIndex;
             }
             if(i < 0 || i >= configurations.size())
             {

@@ -586,12 +586,12 @@ namespace com.renvonix.automation
 				case System.TypeCode.Int32: 
 					if (((System.Enum) System.Type.GetTypeCode(intf)).Equals(System.TypeCode.Int16))
 					{
-						intResult = System.Runtime.InteropServices.Marshal.ReadInt16(paramVariant, 0);
+						intResult = (short) paramVariant;
 					}
 					
 					if (((System.Enum) System.Type.GetTypeCode(intf)).Equals(System.TypeCode.Int32))
 					{
-						intResult = System.Runtime.InteropServices.Marshal.ReadInt32(paramVariant, 0);
+						intResult = (int) paramVariant;
 					}
 					
 					if (isNegative)

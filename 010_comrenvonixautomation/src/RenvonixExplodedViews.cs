@@ -82,13 +82,11 @@ namespace com.renvonix.automation
 				switch (System.Type.GetTypeCode(type))
 				{
 					case System.TypeCode.Int16:
-						// vIndex is a boxed value, so this read goes through Marshal rather than a
-						// direct unbox.
-						index = Marshal.ReadInt16(vIndex, 0);
+						index = (short) vIndex;
 						break;
 
 					case System.TypeCode.Int32:
-						index = Marshal.ReadInt32(vIndex, 0);
+						index = (int) vIndex;
 						break;
 						
 					case System.TypeCode.String:

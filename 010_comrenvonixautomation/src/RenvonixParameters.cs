@@ -88,7 +88,7 @@ namespace com.renvonix.automation
 			{
 				case global::System.TypeCode.Int16:
 				
-					i = global::System.Runtime.InteropServices.Marshal.ReadInt16(vIndex, 0); 
+					i = (short) vIndex; 
 					break;
 				
 				case global::System.TypeCode.Int32:
@@ -128,7 +128,7 @@ namespace com.renvonix.automation
 
 			if (global::System.Type.GetTypeCode(indexType) == global::System.TypeCode.Int32)
 			{
-				i = global::System.Runtime.InteropServices.Marshal.ReadInt32(vIndex, 0); 
+				i = (int) vIndex; 
 			}
 			
 			// Valid positions run from 0 to Count - 1; for 3 parameters, 3 is rejected.

@@ -127,10 +127,10 @@ namespace com.renvonix.automation {
                     case TypeCode.Int16:
                     case TypeCode.Int32: {
                         if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
-                            num = Marshal.ReadInt16(vIndex, 0);
+                            num = (short) vIndex;
                         }
                         if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
-                            num = Marshal.ReadInt32(vIndex, 0);
+                            num = (int) vIndex;
                         }
                         // Bounds are checked against the feature list given to the constructor.
                         // With 3 features, valid indices are 0 to 2.
@@ -2314,10 +2314,10 @@ namespace com.renvonix.automation {
                 case TypeCode.Int16:
                 case TypeCode.Int32: {
                     if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int16)) {
-                        num = Marshal.ReadInt16(paramVariant, 0);
+                        num = (short) paramVariant;
                     }
                     if (global::System.Type.GetTypeCode(type).Equals(TypeCode.Int32)) {
-                        num = Marshal.ReadInt32(paramVariant, 0);
+                        num = (int) paramVariant;
                     }
                     if (isNegative) {
                         num = -num;
@@ -2436,12 +2436,12 @@ namespace com.renvonix.automation {
                 double num2 = 0;
                 switch (global::System.Type.GetTypeCode(type)) {
                     case TypeCode.Int16: {
-                        num = Marshal.ReadInt16(paramVariant, 0);
+                        num = (short) paramVariant;
                         num2 = num;
                         break;
                     }
                     case TypeCode.Int32: {
-                        num = Marshal.ReadInt32(paramVariant, 0);
+                        num = (int) paramVariant;
                         num2 = num;
                         break;
                     }
@@ -2523,12 +2523,12 @@ namespace com.renvonix.automation {
             double num2 = 0;
             switch (global::System.Type.GetTypeCode(type)) {
                 case TypeCode.Int16: {
-                    num = Marshal.ReadInt16(paramVariant, 0);
+                    num = (short) paramVariant;
                     num2 = num;
                     break;
                 }
                 case TypeCode.Int32: {
-                    num = Marshal.ReadInt32(paramVariant, 0);
+                    num = (int) paramVariant;
                     num2 = num;
                     break;
                 }

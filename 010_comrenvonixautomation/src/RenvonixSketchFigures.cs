@@ -92,10 +92,10 @@ namespace com.renvonix.automation
 				switch (Type.GetTypeCode(type))
 				{
 					case TypeCode.Int16:
-						input = Marshal.ReadInt16(vIndex, 0);
+						input = (short) vIndex;
 						break;
 					case TypeCode.Int32:
-						input = Marshal.ReadInt32(vIndex, 0);
+						input = (int) vIndex;
 						break;
 					default:
 						throw ExceptionMap.getSingleton().getCustomException(-2147220987);

@@ -73,11 +73,11 @@ public class RenvonixSketches : ValreVo.IADSketches
             case TypeCode.Int32: 
                 if (System.Type.GetTypeCode(typeObj).Equals((object)TypeCode.Int16))
                 {
-                    index = Marshal.ReadInt16(vIndex, 0);
+                    index = (short) vIndex;
                 }
                 if (System.Type.GetTypeCode(typeObj).Equals((object)TypeCode.Int32))
                 {
-                    index = Marshal.ReadInt32(vIndex, 0);
+                    index = (int) vIndex;
                 }
                 // Range check runs before the lookup, so an index of -1, or any index on an empty
                 // collection, raises a custom error rather than reaching the sequence.
