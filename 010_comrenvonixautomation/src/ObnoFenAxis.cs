@@ -13,15 +13,15 @@ namespace com.renvonix.automation
 		private RenvonixRoot root;
 		private RenvonixSession session;
 		private com.renvonix.design.IDesignAxis axis;
-		private static com.renvonix.utils.Router sourceRouter = new com.renvonix.utils.Router();
+		private com.renvonix.utils.Router sourceRouter = new com.renvonix.utils.Router();
 
 		public ObnoFenAxis(RenvonixRoot root, RenvonixSession session, com.renvonix.design.IDesignAxis axis)
 		{
 			this.root = root;
 			this.session = session;
 			this.axis = axis;
-			// The router is static, so every new wrapper registers all seven connectors again on
-			// the shared instance, each bound to this wrapper's session.
+			// Each wrapper has its own router, so all seven connectors are bound to this wrapper's
+			// session.
 			sourceRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.ITwoPlaneAxisProducer)), new TwoPlaneSourceConnector(session));
 			sourceRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.ITwoPointAxisProducer)), new TwoPointSourceConnector(session));
 			sourceRouter.registerConnector(java.lang.Class.FromType(typeof(com.renvonix.design.IOneEdgeAxisProducer)), new OneEdgeSourceConnector(session));
