@@ -444,7 +444,7 @@ namespace com.renvonix.automation
 				{
 					options |= 2;
 				}
-				getRepositoryLocal().setFolderPolicy(getUserContext(), folder.getReference(), secureObjectPolicy, options);
+				getRepositoryLocal().setFolderPolicy(getUserContext(), folder.getReference(), getFolderPolicy(), options);
 				if (unPublishingRepository)
 				{
 					this.UnPublish(pUsers, pTeams, pRoles);
@@ -474,7 +474,7 @@ namespace com.renvonix.automation
 				{
 					options |= 2;
 				}
-				getRepositoryLocal().setFolderPolicy(getUserContext(), folder.getReference(), secureObjectPolicy, options);
+				getRepositoryLocal().setFolderPolicy(getUserContext(), folder.getReference(), getFolderPolicy(), options);
 			}
 			catch (System.Exception e)
 			{
