@@ -136,11 +136,11 @@ namespace com.renvonix.automation
 				if (this.isObjectValid())
 				{
 					// Element type 5 with the caller's lengths is used to size the buffers the
-					// edge fills. A null caller array throws here, and that error goes to the
-					// exception map.
+					// edge fills; no weights array gives an empty weights buffer. A null poles or
+					// knot array throws here, and that error goes to the exception map.
 					var safeArray = new SafeArray(5, pPoles.GetLength(0));
 					var safeArray2 = new SafeArray(5, knotVector.GetLength(0));
-					var safeArray3 = new SafeArray(5, pWeights.GetLength(0));
+					var safeArray3 = new SafeArray(5, pWeights == null ? 0 : pWeights.GetLength(0));
 					this.getEdge().getBsplineCurveData(safeArray, safeArray2, safeArray3);
 					var array = safeArray3.toDoubleArray();
 					var array2 = safeArray.toDoubleArray();
