@@ -351,6 +351,8 @@ namespace com.renvonix.utils
 					byteCount = (int)Marshal.ReadInt64(pCount);
 					if (byteCount == -1)
 						throw new IOException();
+					if (byteCount == 0)
+						break;
 
 					memoryStream.write(ubyteToByte(buffer), 0, byteCount);
 					dummy -= byteCount;
