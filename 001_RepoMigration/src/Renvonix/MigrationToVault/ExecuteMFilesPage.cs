@@ -701,7 +701,7 @@ namespace Renvonix.MigrationToVault
                 while (sizeRead > 0)
                 {
                     int numRead = comStream.Read(buffer, 0, (sizeRead < buffer.Length) ? sizeRead : buffer.Length);
-                    if (-1 == numRead)
+                    if (numRead <= 0)
                     {
                         throw new Exception("Unexpected end-of-file");
                     }
