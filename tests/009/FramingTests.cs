@@ -102,5 +102,26 @@ namespace tests.p009
 			Assert.StartsWith("SUCCESS: Renvonix UmVudm9uaXg= Renvonix", lines[0]);
 			Assert.StartsWith("FAILURE: ", lines[1]);
 		}
+
+		/// <summary>
+		/// A .NET stream read through the Java stream wrapper ends with -1 and counts a skip in
+		/// bytes skipped; a byte array stream refuses a skip past its end however long the count.
+		/// </summary>
+		[Fact]
+		public void WrappedStreamsEndWithMinusOneAndSkipOnlyWithinTheirBytes()
+		{
+			NetInputStreamWrapper wrapper = new NetInputStreamWrapper(new System.IO.MemoryStream(new byte[] { 1, 2, 3, 4, 5, 6 }));
+			Assert.Equal(1, wrapper.read());
+			Assert.Equal(2L, wrapper.skip(2));
+			sbyte[] buffer = new sbyte[8];
+			Assert.Equal(3, wrapper.read(buffer, 0, buffer.Length));
+			Assert.Equal(4, buffer[0]);
+			Assert.Equal(-1, wrapper.read(buffer, 0, buffer.Length));
+
+			ManagedByteArrayInputStream stream = new ManagedByteArrayInputStream(new ManagedByteArray(new sbyte[] { 1, 2, 3 }));
+			Assert.Equal(1, stream.read());
+			Assert.Throws<java.io.IOException>(() => stream.skip(long.MaxValue));
+			Assert.Equal(2, stream.read());
+		}
 	}
 }

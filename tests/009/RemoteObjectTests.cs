@@ -110,5 +110,21 @@ namespace tests.p009
 				com.renvonix.security.SecurityContext.setSecurityContext(previous);
 			}
 		}
+
+		/// <summary>
+		/// A search time left empty is carried as a serialized time and comes back empty, not as
+		/// the first file time.
+		/// </summary>
+		[Fact]
+		public void AnEmptySerializedTimeComesBackEmpty()
+		{
+			System.IO.MemoryStream stream = new System.IO.MemoryStream();
+			System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+			formatter.Serialize(stream, new SerializableTime(null));
+			stream.Position = 0;
+			SerializableTime time = (SerializableTime)formatter.Deserialize(stream);
+			Assert.Null(time.getTime());
+			Assert.Equal("", time.ToString());
+		}
 	}
 }
