@@ -337,5 +337,31 @@ System.Environment.Exit(0);
 			string[] outputs = runJobs("team", null);
 			Assert.True(outputs[0].Contains("signed in as p017user@p017") && outputs[0].Contains("roles of owner Array( Designer )"), string.Join("\n", outputs));
 		}
+
+		/// <summary>The admin's principal exchange, with no publishing to convert.</summary>
+		private sealed class NoPublishing : com.renvonix.admin.server.IPrincipalExchange
+		{
+			public com.renvonix.admin.server.Publishing3 policyToPublishing(com.renvonix.admin.PublishingPolicy policy) { return null; }
+			public com.renvonix.admin.PublishingPolicy publishingToPolicy(com.renvonix.admin.server.Publishing3 publishing) { return null; }
+			public com.renvonix.utils.Guid userToUserID(com.renvonix.admin.BoundUser user) { return null; }
+			public com.renvonix.admin.BoundUser userIDToUser(com.renvonix.utils.Guid principalID) { return null; }
+		}
+
+		private static com.renvonix.admin.server.SystemAppointmentRequest2 request(int startHour, int startMinute, int endHour, int endMinute)
+		{
+			return new com.renvonix.admin.server.SystemAppointmentRequest2(new NoPublishing(), new com.renvonix.admin.AppointmentRequest(new com.renvonix.utils.Guid(),
+				new com.renvonix.admin.CalendarBlockDiscrete(new com.ms.wfc.app.Time(2026, 12, 14, startHour, startMinute, 0), new com.ms.wfc.app.Time(2026, 12, 14, endHour, endMinute, 0)), null, 0));
+		}
+
+		/// <summary>A new appointment request that overlaps an event of the user's calendar is marked
+		/// conflicting (256); one that does not is not.</summary>
+		[Fact]
+		public void ANewAppointmentRequestOverlappingAnEventIsMarkedConflicting()
+		{
+			com.renvonix.admin.server.SystemUserCalendar calendar = new com.renvonix.admin.server.SystemUserCalendar();
+			calendar.addAppointmentRequest(request(9, 0, 10, 0), true);
+			Assert.Equal(256, calendar.addAppointmentRequest(request(9, 30, 10, 30), false).getAttributes() & 256);
+			Assert.Equal(0, calendar.addAppointmentRequest(request(11, 0, 12, 0), false).getAttributes() & 256);
+		}
 	}
 }
