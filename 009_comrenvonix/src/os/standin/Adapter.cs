@@ -138,6 +138,11 @@ namespace com.renvonix.os.standin
 				}
 				catch (System.IO.IOException)
 				{
+					// Nothing occupies the name, so another counter value would fail the same way.
+					if (!System.IO.File.Exists(newPath) && !System.IO.Directory.Exists(newPath))
+					{
+						throw new OSAdapterException("Adapter.getTempFileName: could not create file " + newPath);
+					}
 				}
 			}
 		}
