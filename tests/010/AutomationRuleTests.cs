@@ -49,6 +49,32 @@ namespace tests.p010
 	}
 
 	/// <summary>
+	/// A caller's plain integer index picks the item at that position.
+	/// </summary>
+	public class CollectionIndexTests
+	{
+		[Fact]
+		public void AnIntegerIndexFindsTheSession()
+		{
+			tests.p002.ClientRun.Ensure();
+			IADRoot root = com.renvonix.automation.example.AutomationExample.attachRoot();
+			try
+			{
+				RenvonixSession part = (RenvonixSession)EventRoutingTests.AsTheClientCalls(root, () => root.CreateEmptyPart("Indexed", false));
+				IADSessions sessions = root.Sessions;
+				bool found = false;
+				for (int i = 0; i < sessions.Count; i++) found |= sessions.Item(i) == part;
+				Assert.True(found);
+				part.Close(false);
+			}
+			finally
+			{
+				AutomationContext.getSingleton().selfDestruct();
+			}
+		}
+	}
+
+	/// <summary>
 	/// A transform handed out by the automation API: its decomposition into scale, rotation and
 	/// translation, and composing it with its inverse.
 	/// </summary>
