@@ -122,6 +122,37 @@ namespace tests.p014
 			Assert.Null(Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RenvonixSetupTest"));
 		}
 
+		/// <summary>
+		/// The next release keeps Samples as a merging folder: the update removes the old release's
+		/// elements, leaves the merged folder, and installs the new one.
+		/// </summary>
+		[Fact]
+		public void AnUpdateRemovesTheOldReleaseAndKeepsTheMergedFolder()
+		{
+			Setup2 setup = new Setup2(executive);
+			setup.database.storeObject("InstalledVersion", new VersionObject("1,0,0,1"));
+			setup.database.storeObject("InstalledBundles", new ArrayObject(new Bundle[0]));
+			Release("1,0,0,2");
+			Discovered("SetupScriptUrl", "file://" + Path.Combine(web, "Setup.xml"));
+			Discovered("SetupScriptVersion", "1,0,0,2");
+			Discovered("DownloadUrl", "file://" + web);
+			setup.execute();
+			File.WriteAllText(Program("Samples/mine.txt"), "mine");
+
+			Release("1,0,0,3");
+			WriteCab(Path.Combine(web, "core.cab"), "core.bun", CoreBundle.Replace("name='Samples'", "name='Samples' merge='yes'").Replace("value='7'", "value='8'"),
+				"core.txt", "cor3", "Samples\\a.txt", "b");
+			Discovered("SetupScriptVersion", "1,0,0,3");
+			new Setup2(executive).execute();
+
+			Assert.Equal("cor3", File.ReadAllText(Program("core.txt")));
+			Assert.Equal("b", File.ReadAllText(Program("Samples/a.txt")));
+			Assert.True(File.Exists(Program("Samples/mine.txt")));
+			Assert.Equal(8, Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\RenvonixSetupTest").GetValue("Level"));
+			ExecutiveDatabase database = new ExecutiveDatabase(executive, new FileInfo(Program("Executive.db")));
+			Assert.Equal("1,0,0,3", database.getObject("InstalledVersion", null).ToString());
+		}
+
 		[Fact]
 		public void RebuiltDatabaseVerifiesListsAndUninstalls()
 		{
