@@ -104,6 +104,21 @@ namespace tests.p011
 			}
 		}
 
+		/// <summary>A key typed in a grid that has no rows opens no editor.</summary>
+		[Fact]
+		public void AKeyTypedInAGridWithoutRowsOpensNoEditor()
+		{
+			TestGrid grid = new TestGrid();
+			grid.setFixedRows(0);
+			grid.setColCount(2);
+			grid.setTable(NewTable());
+			Assert.Equal(0, grid.getRowCount());
+
+			grid.onKeyPress(new com.ms.wfc.ui.KeyPressEvent('7'));
+
+			Assert.False(grid.getIsEditingCell());
+		}
+
 		private bool vetoEdits;
 
 		private void onAfterEdit(object source, AfterEditEvent e)
