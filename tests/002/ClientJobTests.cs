@@ -231,6 +231,20 @@ namespace tests.p002
 		}
 
 		[Fact]
+		public void TransactionsOpenAtAResetOfTheChangesCloseAndCancelQuietly()
+		{
+			com.renvonix.utils.ChangeContext changes = new com.renvonix.utils.ChangeContext();
+			com.renvonix.utils.ChangeTransaction outer = changes.openTransaction();
+			com.renvonix.utils.ChangeTransaction inner = changes.openTransaction();
+			changes.reset();
+
+			inner.cancel();
+			outer.close();
+			Assert.Equal(0, changes.countTransactions());
+			Assert.False(outer.isActive());
+		}
+
+		[Fact]
 		public void ASketchOpenedAgainForEditingIsRecordedAsModified()
 		{
 			ClientContext client = ClientRun.Ensure();
