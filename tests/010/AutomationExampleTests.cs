@@ -87,5 +87,28 @@ namespace tests.p010
 				Directory.Delete("C:/" + folder, true);
 			}
 		}
+
+		/// <summary>A temp file name asked for in a folder that is not there fails instead of counting on forever.</summary>
+		[Fact]
+		public void ATempFileNameInAMissingFolderFails()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			IADRoot root = AutomationExample.attachRoot();
+			try
+			{
+				com.renvonix.utils.Profile profile = tests.p002.ClientRun.UserProfileWithDefaults(client, true);
+				RenvonixSession made = ((RenvonixRoot)root).getSessionWrapper(client.allocateDrawingSessionFactory().newEmptyDrawingSession(client.getUserContext(), profile, "Sheet", null, 1, 1, ExtentUV.EMPTY_UV));
+				string missing = Path.Combine(Path.GetTempPath(), "p010-" + System.Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+				System.Threading.Tasks.Task<string> naming = System.Threading.Tasks.Task.Run(() => made.getTempFileNameWithSameExtn("Sheet.stp", missing, "export"));
+
+				Assert.Same(naming, System.Threading.Tasks.Task.WhenAny(naming, System.Threading.Tasks.Task.Delay(30000)).Result);
+				Assert.IsType<com.renvonix.os.OSAdapter.OSAdapterException>(naming.Exception.InnerException);
+				made.Close(false);
+			}
+			finally
+			{
+				AutomationContext.getSingleton().selfDestruct();
+			}
+		}
 	}
 }
