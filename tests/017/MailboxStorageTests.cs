@@ -51,5 +51,23 @@ namespace tests.p017
 			Assert.Equal("the file's bytes", File.ReadAllText(read.getFile().getAbsolutePath()));
 			Assert.Equal(16, read.getSize());
 		}
+
+		/// <summary>A message referenced twice in one mailbox (two copies) keeps one reference when one
+		/// is deleted, as MailboxManager.deleteMessage takes one reference and one count away.</summary>
+		[Fact]
+		public void DeletingOneOfTwoReferencesToAMessageInAMailboxKeepsTheOther()
+		{
+			string root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
+			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
+			foreach (java.io.File dir in dirs) dir.mkdirs();
+			FileMessageRepository repository = new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
+			Message message = new Message(repository.nextMessageId(), 0, 0, new com.renvonix.admin.BoundUser("a@p017"), null, "text", null, "subject", null);
+			repository.insertMessage(message, 0);
+			repository.insertMailbox("a@p017", "Mailbox", "Inbox");
+			repository.insertMessageReferenceInMailbox("a@p017", "Inbox", message.getMessageId());
+			repository.insertMessageReferenceInMailbox("a@p017", "Inbox", message.getMessageId());
+			repository.deleteMessageReferenceInMailbox("a@p017", "Inbox", message.getMessageId());
+			Assert.Equal(new long[] { message.getMessageId() }, repository.readMessageReferencesInMailbox("a@p017", "Inbox"));
+		}
 	}
 }
