@@ -150,12 +150,11 @@ namespace com.renvonix.os
 		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32769)]
 		public virtual IntPtr getAddr()
 		{
-			// Pinned once. Later calls reuse the address and only rewrite the helper's contents
+			// Allocated once. Later calls reuse the address and only rewrite the helper's contents
 			// there.
 			if (this._addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(this._helper_struct));
 			}
 			// fDeleteOld is false, so strings written to this block by an earlier call are not
 			// freed here.

@@ -98,12 +98,11 @@ namespace com.renvonix.os
 		[JavaFlags(32769), EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual IntPtr getAddr()
 		{
-			// The address is fixed after the first call because the helper stays pinned. Each call
+			// The address is fixed after the first call because the native memory stays allocated. Each call
 			// rewrites the helper's current contents there.
 			if (this._addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(this._helper_struct));
 			}
 			Marshal.StructureToPtr(this._helper_struct, this._addr_of_struct_fld, false);
 			return this._addr_of_struct_fld;

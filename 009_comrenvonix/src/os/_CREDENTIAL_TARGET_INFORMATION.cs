@@ -135,15 +135,14 @@ namespace com.renvonix.os
 		[JavaFlags(32769)]
 		public virtual IntPtr getAddr()
 		{
-			// The helper is pinned once, on the first call, and the same address is reused
-			// afterwards. The handle is never freed here, so the helper stays pinned for the life
+			// Native memory is allocated once, on the first call, and the same address is reused
+			// afterwards. The memory is never freed here, so it stays allocated for the life
 			// of this object.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero)) {
-				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+				_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
 			}
 
-			// Rewrites the pinned block from the helper on every call, so native code sees the
+			// Rewrites the native block from the helper on every call, so native code sees the
 			// helper's current values. The public fields reach native code only after getUrtStruct
 			// has copied them in.
 			Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);

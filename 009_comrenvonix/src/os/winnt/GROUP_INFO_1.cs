@@ -109,12 +109,11 @@ namespace com.renvonix.os.winnt
 		[JavaFlags(32769)]
 		public virtual IntPtr getAddr()
 		{
-			// The helper is pinned once and its address kept, so later calls reuse the same
+			// Native memory for the helper is allocated once and its address kept, so later calls reuse the same
 			// address; each call still rewrites the current helper values into that memory.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+				_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
 			}
 			// Passing false skips freeing the string pointers a previous call wrote into this
 			// block.

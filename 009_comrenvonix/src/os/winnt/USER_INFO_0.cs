@@ -104,12 +104,11 @@ namespace com.renvonix.os.winnt
 		[JavaFlags(32769)]
 		public virtual IntPtr getAddr()
 		{
-			// Pinned only on the first call; later calls write the current helper into the same
-			// pinned block.
+			// Allocated only on the first call; later calls write the current helper into the same
+			// native block.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+				_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
 			}
 			Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
 			return _addr_of_struct_fld;

@@ -135,12 +135,11 @@ namespace com.renvonix.os.winnt
 		[JavaFlags(32769)]
 		public virtual IntPtr getAddr()
 		{
-			// The first call pins the helper and keeps its address; later calls rewrite the
-			// current values into that block without pinning again.
+			// The first call allocates native memory for the helper and keeps its address; later calls rewrite the
+			// current values into that block without allocating again.
 			if (_addr_of_struct_fld.Equals(IntPtr.Zero))
 			{
-				_gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-				_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+				_addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
 			}
 			// The false argument leaves the string pointers written by earlier calls in place
 			// rather than freeing them.

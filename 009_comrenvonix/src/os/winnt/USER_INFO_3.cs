@@ -168,12 +168,11 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 	[com.ms.vjsharp.cor.JavaFlagsAttribute(32769)]
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	public virtual System.IntPtr getAddr()    {
-			// The address is taken only once: the first call pins the helper and keeps both the
-			// handle and the address, and every later call reuses them.
+			// The address is taken only once: the first call allocates native memory for the helper and
+			// keeps the address, and every later call reuses it.
 			if (this._addr_of_struct_fld.Equals(System.IntPtr.Zero))
 			{
-				this._gc_handle_fld = GCHandle.Alloc(this._helper_struct, GCHandleType.Pinned);
-				this._addr_of_struct_fld = this._gc_handle_fld.AddrOfPinnedObject();
+				this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(this._helper_struct));
 			}
 			// The current helper contents are written to the stored address on every call, so the
 			// memory matches the helper as it is now. The false argument means strings written
