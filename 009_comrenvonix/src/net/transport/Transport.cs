@@ -514,6 +514,12 @@ namespace com.renvonix.net.transport {
             return newBreadcrumb;
         }
         
+        private bool isNewBreadcrumb(com.renvonix.utils.Guid breadcrumb) {
+            lock (breadcrumbMap) {
+                return ((breadcrumb == null) || (breadcrumbMap.get(breadcrumb) == null));
+            }
+        }
+        
         private Peer getLocalDomainPeer() {
             com.renvonix.utils.ErrorHandling.assert(!context.isDomainServer, 
                 "Transport.getLocalDomainPeer: cannot be called by domain server transport");
@@ -784,11 +790,7 @@ namespace com.renvonix.net.transport {
         
         private void onPeerTerminatedMessage(Peer peer, PeerTerminatedMessage message) {
             // Drops repeats of a broadcast already handled before recording or forwarding it.
-            bool isNew;
-            lock (breadcrumbMap) {
-                isNew = ((message.breadcrumb == null) || (breadcrumbMap.get(message.breadcrumb) == null));
-            }
-            if (isNew) {
+            if (isNewBreadcrumb(message.breadcrumb)) {
                 peerManager.reportPeerTermination(message.terminatedPeerEndPoint);
                 // Broadcast, but do not send back to source peer
                 broadcastPeerTermination(message.terminatedPeerEndPoint, message.sourcePeerEndPoint, message.breadcrumb);
@@ -796,11 +798,7 @@ namespace com.renvonix.net.transport {
         }
         
         private void onReportForeignDomainsMessage(Peer peer, ReportForeignDomainsMessage message) {
-            bool isNew;
-            lock (breadcrumbMap) {
-                isNew = ((message.breadcrumb == null) || (breadcrumbMap.get(message.breadcrumb) == null));
-            }
-            if (isNew) {
+            if (isNewBreadcrumb(message.breadcrumb)) {
                 peerManager.importForeignDomains(peer.peerEndPoint, message.foreignDomains);
                 // Broadcast, but do not send back to source peer
                 broadcastForeignDomains(message.sourcePeerEndPoint, message.breadcrumb);
