@@ -263,8 +263,8 @@ namespace com.renvonix.net.transport {
 		}
 		/// <summary>
 		/// Clears the route map and rebuilds it from the foreign domains each neighbour domain last
-		/// reported. Any destination still in the old copy afterwards is no longer reachable and is
-		/// reported as terminated.
+		/// reported. Any destination still in the old copy afterwards that is not a direct neighbour
+		/// is no longer reachable and is reported as terminated.
 		/// </summary>
 		private void rebuildRouteViaDomainMap( ) {
 			// A copy is needed because the build step removes each destination it reaches again,
