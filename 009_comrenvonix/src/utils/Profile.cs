@@ -419,14 +419,8 @@ namespace com.renvonix.utils {
                 com.renvonix.utils.Profile subProfile = (com.renvonix.utils.Profile) mapping.get(currentComponent);
                 if (subProfile != null)
                     value = subProfile.getValue(nextPath, fromPrototype);
-                // When the nested profile lacks the key, the full path is tried on this
-                // profile's prototype.
-                if (value == null && prototype != null) {
-                    value = prototype.getValue(path, fromPrototype);
-                    if (value != null)
-                        fromPrototype[0] = true;
-                }
             }
+            // A key missing here, nested or not, is looked up by its full path in the prototype.
             if (value == null && prototype != null) {
                 value = prototype.getValue(path, fromPrototype);
                 if (value != null)
