@@ -145,7 +145,6 @@ namespace com.renvonix.utils
                                 // position now points one past the matched literal; found counts
                                 // from position - 1, which is why 1 is taken off.
                                 position += found + ((StringSearchConsort.NormalCard)card).getLength() - 1;
-                                flag = true;
                             }
                             else
                             {
@@ -162,7 +161,6 @@ namespace com.renvonix.utils
                                 {
                                     return false;
                                 }
-                                flag = true;
                             }
                             previousKind = 0;
                         }
