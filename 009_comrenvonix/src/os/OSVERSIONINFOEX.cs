@@ -69,10 +69,6 @@ namespace com.renvonix.os
 		[com.ms.vjsharp.cor.JavaFlags(32898)]
 		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 		private System.IntPtr _addr_of_struct_fld;
-		[System.NonSerialized()]
-		[com.ms.vjsharp.cor.JavaFlags(32898)]
-		[System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-		private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
 		public OSVERSIONINFOEX()
 		{
 			this._helper_struct = new com.renvonix.os.OSVERSIONINFOEX.OSVERSIONINFOEXHelper();

@@ -26,9 +26,6 @@ namespace com.renvonix.os
 		[NonSerialized, JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never)]
 		private IntPtr _addr_of_struct_fld;
 
-		[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32898), NonSerialized]
-		private GCHandle _gc_handle_fld;
-
 		public int Flags;
 
 		public int Type;

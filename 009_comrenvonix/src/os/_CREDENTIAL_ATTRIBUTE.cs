@@ -24,9 +24,6 @@ namespace com.renvonix.os
 		[NonSerialized, JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never)]
 		private IntPtr _addr_of_struct_fld;
 
-		[NonSerialized, EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32898)]
-		private GCHandle _gc_handle_fld;
-
 		public string Keyword;
 
 		public int Flags;

@@ -45,11 +45,6 @@ namespace com.renvonix.os
 		[JavaFlags(32898)]
 		private System.IntPtr _addr_of_struct_fld;
 
-		[NonSerialized]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[JavaFlags(32898)]
-		private GCHandle _gc_handle_fld;
-
 		public _CREDENTIAL_TARGET_INFORMATION() : base()
 		{
 			_helper_struct = new _CREDENTIAL_TARGET_INFORMATIONHelper();

@@ -38,7 +38,7 @@ namespace com.renvonix.os
 		
 		/// <summary>
 		/// The call through ObjectImpl.clone comes before the shallow copy, as for Java objects. A
-		/// clone shares the helper, pin handle and address with its source.
+		/// clone shares the helper and address with its source.
 		/// </summary>
 		[global::com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		[global::com.ms.vjsharp.cor.JavaFlags(0x408005)]
@@ -164,11 +164,6 @@ namespace com.renvonix.os
 		[global::com.ms.vjsharp.cor.JavaFlags(0x8082)]
 		private System.IntPtr _addr_of_struct_fld;
 		
-		[System.NonSerialized]
-		[global::System.ComponentModel.EditorBrowsable(global::System.ComponentModel.EditorBrowsableState.Never)]
-		[global::com.ms.vjsharp.cor.JavaFlags(0x8082)]
-		private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
-
 
 
         /// <summary>

@@ -300,11 +300,6 @@ namespace com.renvonix.os.winnt
 			[com.ms.vjsharp.cor.JavaFlags(32898)]
 			private nint _addr_of_struct_fld;
 			
-			[System.NonSerialized]
-			[com.ms.vjsharp.cor.JavaFlags(32898)]
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
-			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			private com.renvonix.os.winnt.Adapter kl;
@@ -487,11 +482,6 @@ namespace com.renvonix.os.winnt
 			[System.NonSerialized]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private nint _addr_of_struct_fld;
-			
-			[System.NonSerialized]
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			[com.ms.vjsharp.cor.JavaFlags(32898)]
-			private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
 			
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]

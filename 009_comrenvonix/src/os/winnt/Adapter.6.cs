@@ -219,11 +219,6 @@ namespace com.renvonix.os.winnt
 			[NonSerialized]
 			private IntPtr _addr_of_struct_fld;
 
-			[NonSerialized]
-			[EditorBrowsable(EditorBrowsableState.Never)]
-			[JavaFlags(32898)]
-			private GCHandle _gc_handle_fld;
-
 			[JavaFlags(0)]
 			public LOCALGROUP_MEMBERS_INFO_1(Adapter adapter)
 			{
@@ -251,7 +246,7 @@ namespace com.renvonix.os.winnt
 			[JavaFlags(4227077)]
 			public virtual Object MemberwiseClone()
 			{
-				// The clone is shallow, so it shares the helper, the handle and the cached address
+				// The clone is shallow, so it shares the helper and the cached address
 				// with the original.
 				ObjectImpl.clone(this);
 				Object thisArray = base.MemberwiseClone();
@@ -443,11 +438,6 @@ namespace com.renvonix.os.winnt
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32898)]
 			private IntPtr _addr_of_struct_fld;
-
-			[JavaFlags(32898)]
-			[EditorBrowsable(EditorBrowsableState.Never)]
-			[NonSerialized]
-			private GCHandle _gc_handle_fld;
 
 			[JavaFlags(0)]
 			public LOCALGROUP_MEMBERS_INFO_2(Adapter adapter)

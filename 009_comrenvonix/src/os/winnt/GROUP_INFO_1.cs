@@ -32,10 +32,6 @@ namespace com.renvonix.os.winnt
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32898)]
 		private IntPtr _addr_of_struct_fld;
-		[NonSerialized]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[JavaFlags(32898)]
-		private GCHandle _gc_handle_fld;
 		public string grpi1_name;
 		public string grpi1_comment;
 		public GROUP_INFO_1()

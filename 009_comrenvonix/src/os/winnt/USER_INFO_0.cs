@@ -31,10 +31,6 @@ namespace com.renvonix.os.winnt
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32898)]
 		private IntPtr _addr_of_struct_fld;
-		[NonSerialized]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[JavaFlags(32898)]
-		private GCHandle _gc_handle_fld;
 		public string usri0_name;
 		/// <summary>
 		/// Level number that callers can pair with this record's layout.

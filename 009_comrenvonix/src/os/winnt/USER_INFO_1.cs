@@ -31,10 +31,6 @@ namespace com.renvonix.os.winnt
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		[JavaFlags(32898)]
 		private IntPtr _addr_of_struct_fld;
-		[NonSerialized]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[JavaFlags(32898)]
-		private GCHandle _gc_handle_fld;
 		public string usri1_name;
 		public string usri1_password;
 		public int usri1_password_age;

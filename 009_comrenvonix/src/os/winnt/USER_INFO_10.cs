@@ -57,11 +57,6 @@ namespace com.renvonix.os.winnt
 		[NonSerialized]
 		private IntPtr _addr_of_struct_fld;
 
-		[JavaFlags(32898)]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[NonSerialized]
-		private GCHandle _gc_handle_fld;
-
 		public USER_INFO_10()
 		{
 			this.initStructHelper(_helper_struct);

@@ -45,11 +45,6 @@ namespace com.renvonix.os.winnt
 		[NonSerialized]
 		private IntPtr _addr_of_struct_fld;
 
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[NonSerialized]
-		[JavaFlags(32898)]
-		private GCHandle _gc_handle_fld;
-
 		public USER_INFO_1003()
 		{
 			this.initStructHelper(_helper_struct);

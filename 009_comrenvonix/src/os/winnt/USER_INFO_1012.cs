@@ -45,11 +45,6 @@ namespace com.renvonix.os.winnt
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private IntPtr _addr_of_struct_fld;
 
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[JavaFlags(32898)]
-		[NonSerialized]
-		private GCHandle _gc_handle_fld;
-
 		public USER_INFO_1012()
 		{
 			this.initStructHelper(_helper_struct);

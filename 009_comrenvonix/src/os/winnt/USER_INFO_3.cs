@@ -63,8 +63,8 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 	[com.ms.vjsharp.cor.JavaThrownExceptionsAttribute("1;java/lang/CloneNotSupportedException;")]
 	public virtual System.Object MemberwiseClone()    {
 		// The result of this call is not used; it runs for its check, which is declared to throw
-		// CloneNotSupportedException. The copy itself is shallow, so the clone shares the helper,
-		// the pinned handle and the stored address.
+		// CloneNotSupportedException. The copy itself is shallow, so the clone shares the helper and
+		// the stored address.
 		com.ms.vjsharp.lang.ObjectImpl.clone(this);
 		System.Object jlo_clone = base.MemberwiseClone();
 		return jlo_clone;
@@ -472,20 +472,11 @@ public class USER_INFO_3 : com.renvonix.os.winnt.USER_INFO, com.ms.vjsharp.@stru
 	private int _status_field;
 
 	/// <summary>
-	/// Zero until getAddr first pins the helper; non-zero afterwards.
+	/// Zero until getAddr first allocates the native memory; non-zero afterwards.
 	/// </summary>
 	[System.NonSerialized]
 	[EditorBrowsable(EditorBrowsableState.Never)]
 	[com.ms.vjsharp.cor.JavaFlagsAttribute(32898)]
 	private System.IntPtr _addr_of_struct_fld;
-
-	/// <summary>
-	/// Handle that keeps the helper pinned at the address returned by getAddr. It is only ever
-	/// allocated here.
-	/// </summary>
-	[System.NonSerialized]
-	[EditorBrowsable(EditorBrowsableState.Never)]
-	[com.ms.vjsharp.cor.JavaFlagsAttribute(32898)]
-	private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
 }
 }
