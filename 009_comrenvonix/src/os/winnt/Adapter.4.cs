@@ -66,11 +66,6 @@ namespace com.renvonix.os.winnt
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private System.IntPtr _addr_of_struct_fld;
 			
-			[System.NonSerialized()]
-			[com.ms.vjsharp.cor.JavaFlags(32898)]
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
-			
 			[com.ms.vjsharp.cor.JavaFlags(0)]
 			public DOMAIN_CONTROLLER_INFO(com.renvonix.os.winnt.Adapter a)
 			{
@@ -308,16 +303,14 @@ namespace com.renvonix.os.winnt
 			public virtual System.IntPtr getAddr()
 			{
 				System.IntPtr result;
-				// The helper is pinned only on the first call, and the same address is returned
-				// from then on for the life of this object. The handle is kept in _gc_handle_fld
-				// and is never freed in this class.
+				// Native memory is allocated only on the first call, and the same address is returned
+				// from then on for the life of this object. It is never freed in this class.
 				if (_addr_of_struct_fld == System.IntPtr.Zero)
 				{
-					_gc_handle_fld = System.Runtime.InteropServices.GCHandle.Alloc((System.Object) _helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(_helper_struct));
 				}
 				result = _addr_of_struct_fld;
-				// Every call rewrites the pinned memory from the helper's current fields. Passing
+				// Every call rewrites that native memory from the helper's current fields. Passing
 				// false means whatever earlier string pointers sit in that memory are not released
 				// first, so callers see the latest helper values only after calling getAddr again.
 				System.Runtime.InteropServices.Marshal.StructureToPtr((System.Object) _helper_struct, _addr_of_struct_fld, System.Convert.ToBoolean(false));
@@ -351,11 +344,6 @@ namespace com.renvonix.os.winnt
 			[com.ms.vjsharp.cor.JavaFlags(32898)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private System.IntPtr _addr_of_struct_fld;
-			
-			[System.NonSerialized()]
-			[com.ms.vjsharp.cor.JavaFlags(32898)]
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
 			
 			/// <summary>
 			/// The BStr marshalling here applies only to this managed field. Native calls go
@@ -513,10 +501,9 @@ namespace com.renvonix.os.winnt
 				System.IntPtr result;
 				if (_addr_of_struct_fld == System.IntPtr.Zero)
 				{
-					// Pinned once and then reused, as in DOMAIN_CONTROLLER_INFO.getAddr. The
+					// Allocated once and then reused, as in DOMAIN_CONTROLLER_INFO.getAddr. The
 					// memory is rewritten on every call.
-					_gc_handle_fld = System.Runtime.InteropServices.GCHandle.Alloc((System.Object) _helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(_helper_struct));
 				}
 				result = _addr_of_struct_fld;
 				System.Runtime.InteropServices.Marshal.StructureToPtr((System.Object) _helper_struct, _addr_of_struct_fld, System.Convert.ToBoolean(false));
@@ -550,11 +537,6 @@ namespace com.renvonix.os.winnt
 			[com.ms.vjsharp.cor.JavaFlags(32898)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private System.IntPtr _addr_of_struct_fld;
-			
-			[System.NonSerialized()]
-			[com.ms.vjsharp.cor.JavaFlags(32898)]
-			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private System.Runtime.InteropServices.GCHandle _gc_handle_fld;
 			
 			/// <summary>
 			/// The only member of this struct. The helper type named in the attributes is not
@@ -644,12 +626,11 @@ namespace com.renvonix.os.winnt
 			public virtual System.IntPtr getAddr()
 			{
 				System.IntPtr result;
-				// Pinned on first use and reused afterwards. Every call copies the helper into
+				// Allocated on first use and reused afterwards. Every call copies the helper into
 				// that memory again.
 				if (_addr_of_struct_fld == System.IntPtr.Zero)
 				{
-					_gc_handle_fld = System.Runtime.InteropServices.GCHandle.Alloc((System.Object) _helper_struct, System.Runtime.InteropServices.GCHandleType.Pinned);
-					_addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+					_addr_of_struct_fld = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(_helper_struct));
 				}
 				result = _addr_of_struct_fld;
 				System.Runtime.InteropServices.Marshal.StructureToPtr((System.Object) _helper_struct, _addr_of_struct_fld, System.Convert.ToBoolean(false));

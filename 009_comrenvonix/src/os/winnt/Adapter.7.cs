@@ -18,7 +18,7 @@ namespace com.renvonix.os.winnt {
         
         /// <summary>
         /// Callers that link against this type must hold full trust, because it hands out raw
-        /// addresses of pinned memory to native code.
+        /// addresses of native memory to native code.
         /// </summary>
         [PermissionSet(SecurityAction.LinkDemand, Name="FullTrust")]
         [JavaFlags(32)]
@@ -49,10 +49,6 @@ namespace com.renvonix.os.winnt {
                 [JavaFlags(32898)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 private IntPtr _addr_of_struct_fld;
-                [NonSerialized()]
-                [JavaFlags(32898)]
-                [EditorBrowsable(EditorBrowsableState.Never)]
-                private GCHandle _gc_handle_fld;
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 public virtual void copyToJavaStruct(object _new_data) {
@@ -83,13 +79,12 @@ namespace com.renvonix.os.winnt {
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 public virtual IntPtr getAddr() {
-                    // The helper is pinned only once, on first use. After that the same address is
+                    // Native memory is allocated only once, on first use. After that the same address is
                     // reused, so it stays valid across calls and native code can keep using it.
                     if (_addr_of_struct_fld.Equals(IntPtr.Zero)) {
-                        this._gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-                        this._addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+                        this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
                     }
-                    // The managed helper is written into the pinned memory on every call, so
+                    // The managed helper is written into that memory on every call, so
                     // native code always sees the latest helper values. Passing false means
                     // existing native strings at that address are not freed first.
                     Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
@@ -252,11 +247,10 @@ namespace com.renvonix.os.winnt {
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 public virtual IntPtr getAddr() {
-                    // Pins the helper on first use and keeps that address. Every later call
+                    // Allocates native memory on first use and keeps that address. Every later call
                     // rewrites the same memory.
                     if (_addr_of_struct_fld.Equals(IntPtr.Zero)) {
-                        this._gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-                        this._addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+                        this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
                     }
                     Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
                     IntPtr retValue = _addr_of_struct_fld;
@@ -358,10 +352,6 @@ namespace com.renvonix.os.winnt {
                 [JavaFlags(32898)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 private IntPtr _addr_of_struct_fld;
-                [NonSerialized()]
-                [JavaFlags(32898)]
-                [EditorBrowsable(EditorBrowsableState.Never)]
-                private GCHandle _gc_handle_fld;
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 public virtual void copyToJavaStruct(object _new_data) {
@@ -394,10 +384,9 @@ namespace com.renvonix.os.winnt {
                 [JavaFlags(32769)]
                 [EditorBrowsable(EditorBrowsableState.Never)]
                 public virtual IntPtr getAddr() {
-                    // Pinned once. The returned address stays stable while this wrapper lives.
+                    // Allocated once. The returned address stays stable while this wrapper lives.
                     if (_addr_of_struct_fld.Equals(IntPtr.Zero)) {
-                        this._gc_handle_fld = GCHandle.Alloc(_helper_struct, GCHandleType.Pinned);
-                        this._addr_of_struct_fld = _gc_handle_fld.AddrOfPinnedObject();
+                        this._addr_of_struct_fld = Marshal.AllocHGlobal(Marshal.SizeOf(_helper_struct));
                     }
                     Marshal.StructureToPtr(_helper_struct, _addr_of_struct_fld, false);
                     IntPtr retValue = _addr_of_struct_fld;
