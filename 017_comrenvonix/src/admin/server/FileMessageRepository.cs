@@ -87,7 +87,7 @@ namespace com.renvonix.admin.server
 		public virtual void  deleteMessageReferenceInDomain(System.String domain, long messageId)
 		{
 			java.io.File domainMsgDir = getDomainMessageDir(domain);
-			// Removes every copy of the message's reference in the domain folder.
+			// Removes one copy of the message's reference in the domain folder.
 			messageReferenceHandler.deleteMessageReference(domainMsgDir, messageId);
 		}
 		//------------------------------------------------------------------------------
