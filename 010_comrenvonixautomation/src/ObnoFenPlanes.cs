@@ -3,7 +3,6 @@ namespace com.renvonix.automation{
     using System.ComponentModel;
     using System.Collections;
     
-    using Marshal = System.Runtime.InteropServices.Marshal;
     using System.Runtime.InteropServices;using com.ms.vjsharp.cor;using java.lang;
     
     [ClassInterface(ClassInterfaceType.None)]

@@ -2,7 +2,6 @@ namespace com.renvonix.automation {
     using System;
     using System.Collections;
     using System.ComponentModel;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
     using com.renvonix.design;
     using com.renvonix.design.ops;
@@ -35,7 +34,6 @@ namespace com.renvonix.automation {
     using Short = java.lang.Short;
     using String = System.String;
     using System.ComponentModel;
-    using System.Runtime.InteropServices;
     using System.Windows.Forms;
     
     
