@@ -558,16 +558,9 @@ namespace com.renvonix.ui.grid
 				strip = getFirstStripAtEnd();
 			}
 			
-			if (strip == getFirstEntireStrip())
-			{
-				// The offset from the strip's first pixel to the end of the fixed area aligns the
-				// strip with the start of the scrollable area.
-				return (getFirstPixel(strip) - getFixedSize());
-			}
-			else
-			{
-				return (getFirstPixel(strip) - getFixedSize());
-			}
+			// The offset from the strip's first pixel to the end of the fixed area aligns the
+			// strip with the start of the scrollable area.
+			return (getFirstPixel(strip) - getFixedSize());
 		}
 		
 		[JavaFlags(0)]
