@@ -260,35 +260,21 @@ namespace  com.renvonix.objectWeb
          {
             com.renvonix.objectWeb.WebObject obj = getObject(keyComponentID, key);
             this.assert((obj != null), "removeObject", 1, key);
-            // Links are removed first so that link-removal events fire while the object is still
-            // registered. Class-event handlers then run after the key entries are gone.
-            obj.removeAllLinks();
-            {
-               int i;
-               for (i = 0; i < componentClasses.Length; i++)
-               {
-                  com.renvonix.objectWeb.WebObjectComponentClass cc = componentClasses[i];
-                  // A null keyed component has no key entry, so it is skipped here.
-                  if (cc.keyProducer != null && obj.components[i] != null)
-                  {
-                     System.Object component = obj.components[i];
-                     com.renvonix.objectWeb.WebObjectKey wcKey = cc.keyProducer.makeKeyFor(component);
-                     keyMaps[i].@remove(wcKey);
-                  }
-               }
-            }
-            onRemoveObject(obj);
+            removeObject(obj);
          }
       } //removeObject
       
       public virtual void removeObject(com.renvonix.objectWeb.WebObject obj)
       {
+         // Links are removed first so that link-removal events fire while the object is still
+         // registered. Class-event handlers then run after the key entries are gone.
          obj.removeAllLinks();
          {
             int i;
             for (i = 0; i < componentClasses.Length; i++)
             {
                com.renvonix.objectWeb.WebObjectComponentClass cc = componentClasses[i];
+               // A null keyed component has no key entry, so it is skipped here.
                if (cc.keyProducer != null && obj.components[i] != null)
                {
                   System.Object component = obj.components[i];
