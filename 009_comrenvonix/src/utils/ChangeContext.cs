@@ -271,7 +271,6 @@ namespace com.renvonix.utils
                 {
                     clearHistory((DList)((ChangeTransaction)transactions.popFront()).neutralize());
                 }
-                transactions.clear();
                 setIsDirty(false);
                 noteChanges(null);
             }
