@@ -784,7 +784,7 @@ namespace com.renvonix.utils
 			{
 				int lineWidth = currentLine.getWidth();
 				maxWidth = Math.max(maxWidth,lineWidth);
-				if (!lines.contains(currentLine))
+				if (lines.isEmpty() || lines.back() != currentLine)
 					lines.add(currentLine);
 			}
 			if (currentFormat == null)
@@ -1734,7 +1734,7 @@ namespace com.renvonix.utils
 			// Paragraph spacing is stamped onto the line when it ends, using the latest \sa and
 			// \sb seen.
 			currentLine.spaceAfter = paragraphSpaceAfter;
-			if (!this.lines.contains(currentLine))
+			if (this.lines.isEmpty() || this.lines.back() != currentLine)
 				this.lines.add(currentLine);
 			currentLine = new Line(this);
 			currentLine.spaceBefore = paragraphSpaceBefore;
