@@ -62,9 +62,17 @@ namespace com.renvonix.executive.setup
 			return ;
 		}
 		
+		/// <summary>
+		/// The file's name on disk: installName when the bundle gives one, otherwise name.
+		/// </summary>
+		private System.String installedFileName()
+		{
+			return !System.String.IsNullOrEmpty(installName)?installName:name;
+		}
+		
 		public  override java.io.OutputStream openOutputStream(BundleManager bundleManager, System.String fileName)
 		{
-			java.io.File dest = new java.io.File(destination, !System.String.IsNullOrEmpty(installName)?installName:name);
+			java.io.File dest = new java.io.File(destination, installedFileName());
 			
 			try
 			{
@@ -85,7 +93,7 @@ namespace com.renvonix.executive.setup
 		
 		public  override void  preInstall(BundleManager bundleManager)
 		{
-			java.io.File f = new java.io.File(destination + java.io.File.separator + (!System.String.IsNullOrEmpty(installName)?installName:name));
+			java.io.File f = new java.io.File(destination + java.io.File.separator + installedFileName());
 			
 			if (!f.exists())
 			{
@@ -111,7 +119,7 @@ namespace com.renvonix.executive.setup
 				return ;
 			}
 			
-			java.io.File file = new java.io.File(destination + java.io.File.separator + (!System.String.IsNullOrEmpty(installName)?installName:name));
+			java.io.File file = new java.io.File(destination + java.io.File.separator + installedFileName());
 			if (file.exists())
 			{
 				com.ms.wfc.io.File.setAttributes(file.getAbsolutePath(), 0);
@@ -129,7 +137,7 @@ namespace com.renvonix.executive.setup
 		{
 			bool success = base.verifyInstall(bundleManager, problemLog);
 
-			java.io.File dest = new java.io.File(destination + java.io.File.separator + (!System.String.IsNullOrEmpty(installName)?installName:name));
+			java.io.File dest = new java.io.File(destination + java.io.File.separator + installedFileName());
 
 			if (!dest.exists())
 			{
