@@ -420,21 +420,14 @@ namespace com.renvonix.resources
 		{
             // Stays 0 if the old file cannot be read, so a first write gets version 1.
             int version = 0;
-		    File sof = null;
 		    try 
 		    {
- 			    sof = new File(destinationFile.getAbsolutePath(), 3, unchecked((int) 0x80000000), 3);
-			    version = Localizer.readVersion(sof);
+			    version = readVersion(destinationFile);
 		    }
 		    catch(Exception e)
             {
                 // A failed version read is only logged, and the write still goes ahead.
                 ThrowableWrapper.wrapThrowable(e).printStackTrace();
-		    }
-		    finally 
-		    {
-		        if (sof != null)
-		            sof.close();
 		    }
 		    File file = null;
 		    try 
