@@ -100,8 +100,6 @@ namespace com.renvonix.acis
             FigureUV figureUV;
             ACISEntityListAdapter acisEntityListAdapter;
             Edge edge;
-            int id;
-            ACISPartAdapter part;
             // Planar paths go through the plane-and-figure overload. Lines and splines in a
             // transaction become a single-edge list. Any other path is split by the edge factory.
             if (path is PlanarPathXYZ)
@@ -119,14 +117,13 @@ namespace com.renvonix.acis
                 acisEntityListAdapter = (ACISEntityListAdapter) transaction.getContext().newContainer();
                 edge = edgeFactory.newInstance(transaction, (PathXYZ) path);
                 acisEntityListAdapter.add(edge);
-                id = getAcisContext().makeEdgesWire(acisEntityListAdapter.GetHashCode(), transaction == null);
-                part = transaction != null ? (ACISPartAdapter) transaction.getContext() : null;
-                wire = ACISWireAdapter.newInstance(part, id);
                 }
                 catch (Exception exception)
                 {
                     throw new ACISException(exception);
                 }
+                // The container overload joins the one-edge list into a wire.
+                wire = this.newInstance(transaction, (TopologyContainer) acisEntityListAdapter);
             }
             else
             {
