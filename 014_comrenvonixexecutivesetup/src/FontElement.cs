@@ -168,12 +168,7 @@ namespace com.renvonix.executive.setup
                 bool deleted = com.ms.win32.Gdi32.RemoveFontResource(FontFileName);
                 if (!deleted)
                 {
-                    actualDestination = destination;
-                    // The original destination is kept in actualDestination so the intended
-                    // location is not lost.
-                    destination = bundleManager.setup.getExecutive().homeDir.getAbsolutePath();
-                    needReboot = true;
-                    updateRenvonixBatchFile(bundleManager);
+                    redirectUntilReboot(bundleManager);
                 }
             }
             base.preInstall(bundleManager);
@@ -203,10 +198,7 @@ namespace com.renvonix.executive.setup
                 // after the reboot.
                 if (!deleted)
                 {
-                    actualDestination = destination;
-                    destination = bundleManager.setup.getExecutive().homeDir.getAbsolutePath();
-                    needReboot = true;
-                    element.updateRenvonixBatchFile(bundleManager);
+                    element.redirectUntilReboot(bundleManager);
                     base.preInstall(bundleManager);
                     return;
                 }
@@ -290,6 +282,18 @@ namespace com.renvonix.executive.setup
                 throw new java.lang.Exception("Invalid font file name " + value + ".");
             }
             return value;
+        }
+
+        /// <summary>
+        /// Sends the copy to the executive's home directory and marks a reboot. The original
+        /// destination is kept in actualDestination so the intended location is not lost.
+        /// </summary>
+        private void redirectUntilReboot(BundleManager bundleManager)
+        {
+            actualDestination = destination;
+            destination = bundleManager.setup.getExecutive().homeDir.getAbsolutePath();
+            needReboot = true;
+            updateRenvonixBatchFile(bundleManager);
         }
 
         /// <summary>
