@@ -10,13 +10,19 @@ namespace tests.p017
 	/// </summary>
 	public class MailboxStorageTests
 	{
+		/// <summary>A repository over fresh mail, users and domains folders under a new temp root.</summary>
+		private static FileMessageRepository NewRepository(out string root)
+		{
+			root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
+			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
+			foreach (java.io.File dir in dirs) dir.mkdirs();
+			return new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
+		}
+
 		[Fact]
 		public void AReferenceIntoAMailboxNotMadeIsRefusedAndAStoredMessageIsReadThroughItsReference()
 		{
-			string root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
-			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
-			foreach (java.io.File dir in dirs) dir.mkdirs();
-			FileMessageRepository repository = new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
+			FileMessageRepository repository = NewRepository(out _);
 			Message message = new Message(repository.nextMessageId(), 0, 0, new com.renvonix.admin.BoundUser("a@p017"), null, "text", null, "subject", null);
 			repository.insertMessage(message, 0);
 			IMessageRepository.MailboxNotFoundException refused = Assert.Throws<IMessageRepository.MailboxNotFoundException>(() => repository.insertMessageReferenceInMailbox("a@p017", "Sent Items", message.getMessageId()));
@@ -35,12 +41,10 @@ namespace tests.p017
 		public void AStoredMessageKeepsTheBytesOfItsFile()
 		{
 			tests.p017.EngineStart.Ensure();
-			string root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
-			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
-			foreach (java.io.File dir in dirs) dir.mkdirs();
+			string root;
+			FileMessageRepository repository = NewRepository(out root);
 			string source = Path.Combine(root, "drawing.txt");
 			File.WriteAllText(source, "the file's bytes");
-			FileMessageRepository repository = new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
 			Message message = new Message(repository.nextMessageId(), 0, 0, new com.renvonix.admin.BoundUser("a@p017"), null, "text", null, "subject", null);
 			com.renvonix.net.RemoteFile file = new com.renvonix.net.RemoteFile(new java.io.File(source));
 			message.addAttachment(file);
@@ -57,10 +61,7 @@ namespace tests.p017
 		[Fact]
 		public void DeletingOneOfTwoReferencesToAMessageInAMailboxKeepsTheOther()
 		{
-			string root = Path.Combine(Path.GetTempPath(), "p017-mail-" + System.Guid.NewGuid().ToString("N"));
-			java.io.File[] dirs = { new java.io.File(Path.Combine(root, "mail")), new java.io.File(Path.Combine(root, "users")), new java.io.File(Path.Combine(root, "domains")) };
-			foreach (java.io.File dir in dirs) dir.mkdirs();
-			FileMessageRepository repository = new FileMessageRepository(dirs[0], dirs[1], dirs[2]);
+			FileMessageRepository repository = NewRepository(out _);
 			Message message = new Message(repository.nextMessageId(), 0, 0, new com.renvonix.admin.BoundUser("a@p017"), null, "text", null, "subject", null);
 			repository.insertMessage(message, 0);
 			repository.insertMailbox("a@p017", "Mailbox", "Inbox");
