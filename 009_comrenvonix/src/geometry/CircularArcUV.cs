@@ -62,11 +62,7 @@ namespace com.renvonix.geometry
 
          // A positive determinant keeps the handedness. Mirrors such as m00 = -1, m11 =
          // 1 reverse the travel direction, so the flag flips.
-         PointUV origin = transform.transform(new PointUV(0.0D, 0.0D));
-         VectorUV uAxis = transform.transform(new PointUV(1.0D, 0.0D)).subtract(origin).asVector();
-         VectorUV vAxis = transform.transform(new PointUV(0.0D, 1.0D)).subtract(origin).asVector();
-         double determinant = uAxis.u * vAxis.v - uAxis.v * vAxis.u;
-         if (determinant > 0.0D)
+         if (transform.determinant() > 0.0D)
          {
             isRight = rightHandRule;
          }

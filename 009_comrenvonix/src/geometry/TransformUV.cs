@@ -285,10 +285,18 @@ namespace com.renvonix.geometry
             double num = 1;
             if (applyScaleZ)
             {
-                num = Math.Pow(Math.Abs(m00 * m11 - m01 * m10), 0.5);
+                num = Math.Pow(Math.Abs(determinant()), 0.5);
             }
             TransformXYZ transformXYZ = new TransformXYZ(m00, m01, 0, m10, m11, 0, 0, 0, num, m20, m21, 0);
             return transformXYZ;
+        }
+
+        /// <summary>
+        /// Determinant of the linear part; negative for a mirroring transform.
+        /// </summary>
+        public double determinant()
+        {
+            return m00 * m11 - m01 * m10;
         }
 
         public override bool Equals(object @object)
@@ -323,7 +331,7 @@ namespace com.renvonix.geometry
         /// </summary>
         public TransformUV invert()
         {
-            double num = m00 * m11 - m10 * m01;
+            double num = determinant();
             if (Math.Abs(num) < EPSILON)
             {
                 TransformUV transformUV = null;
@@ -390,7 +398,7 @@ namespace com.renvonix.geometry
             else if (figure is CircularArcUV)
             {
                 CircularArcUV circularArcUV = (CircularArcUV)figure;
-                FigureUV figureUV1 = new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule() != (m00 * m11 - m01 * m10 < 0));
+                FigureUV figureUV1 = new CircularArcUV(transform(circularArcUV.getCenter()), transform(circularArcUV.getStart()), transform(circularArcUV.getEnd()), circularArcUV.isRightHandRule() != (determinant() < 0));
                 return figureUV1;
             }
             else if (!(figure is RectangleUV))
