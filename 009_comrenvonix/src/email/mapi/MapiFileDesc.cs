@@ -33,8 +33,6 @@ namespace com.renvonix.email.mapi
         private int _status_field;
         [EditorBrowsable(EditorBrowsableState.Never), NonSerialized, JavaFlags(0x8082)]
         private IntPtr _addr_of_struct_fld;
-        [NonSerialized, EditorBrowsable(EditorBrowsableState.Never), JavaFlags(0x8082)]
-        private GCHandle _gc_handle_fld;
 
         public MapiFileDesc()
         {

@@ -161,8 +161,6 @@ namespace com.renvonix.email.mapi
         private int _status_field;
         [JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never), NonSerialized()]
         private IntPtr _addr_of_struct_fld;
-        [JavaFlags(32898), EditorBrowsable(EditorBrowsableState.Never), NonSerialized()]
-        private GCHandle _gc_handle_fld;
         [JavaFlags(32772), EditorBrowsable(EditorBrowsableState.Never)]
         public MapiMessage(MapiMessage.MapiMessageHelper _obj) {
             _helper_struct = _obj;
