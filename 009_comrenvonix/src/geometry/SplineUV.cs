@@ -103,7 +103,6 @@ namespace com.renvonix.geometry
         /// </summary>
         public virtual void calculateSplinePosition(int i, double t, double[] u, double[] v)
         {
-            com.fenvovio.jgl.Sequence pointHolders = getPointHolders();
             double h1 = t * t * (3 - 2 * t);
             double h2 = t * (t - 1) * (t - 1);
             double h3 = t * t * (t - 1);
