@@ -231,8 +231,7 @@ namespace com.renvonix.geometry
 
         private static bool isAheadOfStart(PointXYZ hit, RayXYZ ray)
         {
-            VectorXYZ direction = ray.getVector();
-            return (hit.x - ray.start.x) * direction.x + (hit.y - ray.start.y) * direction.y + (hit.z - ray.start.z) * direction.z > 0;
+            return hit.subtract(ray.start).asVector().dotProduct(ray.getVector()) > 0;
         }
 
         public override PointXYZ getStart()
