@@ -1252,9 +1252,7 @@ namespace com.renvonix.geometry
 				// keeps its old length and its tail is stale.
 				if (rational)
 				{
-					var array6 = (double[])weights.Clone();
-					weights = new double[numControlPoints];
-					System.Array.Copy(array6, weights, numControlPoints);
+					System.Array.Resize(ref weights, numControlPoints);
 				}
 				var array5 = (double[])controlPoints.Clone();
 				var _this = this;
