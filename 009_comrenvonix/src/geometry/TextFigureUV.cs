@@ -1378,7 +1378,8 @@ namespace com.renvonix.geometry
                     
                         // The glyph's extent is moved by its advance offset before it is merged
                         // into the line extents.
-                        charExtent = TransformUV.newTranslation(offset, 0).transform(charExtent);
+                        TransformUV translation = TransformUV.newTranslation(offset, 0);
+                        charExtent = translation.transform(charExtent);
                         if (extents == null) 
                         {
                             extents = charExtent;
@@ -1389,7 +1390,7 @@ namespace com.renvonix.geometry
                         }
 
                         CompositeFigureUV glyphCopy = (CompositeFigureUV)charCachedGlyph.copy();
-                        glyphCopy.applyTransform(TransformUV.newTranslation(offset, 0));
+                        glyphCopy.applyTransform(translation);
                         displayFigure.addFigure(glyphCopy);
                     }
                 }
