@@ -23,12 +23,7 @@ namespace com.renvonix.geometry
 		public PolyPointUV(Sequence points)
 		{
 			polyPoints = new Array();
-			Copying.copy(points, polyPoints);
-			ForwardIterator iterator = points.start();
-			while (!iterator.atEnd())
-			{
-				((OwnedPointHolderUV)iterator.nextElement()).setOwner(this);
-			}
+			adoptPointHolders(points);
 		}
 
 		protected PolyPointUV(PointUV[] points)
@@ -232,14 +227,22 @@ namespace com.renvonix.geometry
 		public virtual void setPointHolders(Sequence pointHolders)
 		{
 			polyPoints.clear();
+			adoptPointHolders(pointHolders);
+			resetCachedData();
+		}
+
+		/// <summary>
+		/// Fills the empty point list with the holders, each of which must be an
+		/// OwnedPointHolderUV, and re-owns them by this figure.
+		/// </summary>
+		private void adoptPointHolders(Sequence pointHolders)
+		{
 			Copying.copy(pointHolders, polyPoints);
 			ForwardIterator iterator = polyPoints.start();
 			while (!iterator.atEnd())
 			{
 				((OwnedPointHolderUV)iterator.nextElement()).setOwner(this);
 			}
-
-			resetCachedData();
 		}
 	}
 }
