@@ -37,10 +37,6 @@ namespace com.renvonix.utils
 					formatter.Serialize(memoryStream, this.profile);
 					stream.writeBytes(FileHelper.ubyteToByte(memoryStream.ToArray()));
 				}
-				catch (System.Exception e)
-				{
-					throw;
-				}
 				finally
 				{
 					FileHelper.closeStream(memoryStream);
