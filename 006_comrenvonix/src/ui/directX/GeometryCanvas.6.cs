@@ -745,18 +745,12 @@ namespace com.renvonix.ui.directX {
 		private D3dVector screenToWorld(double fourDVectorX, double fourDVectorY, double fourDVectorZ, double fourDVectorW, double[] threeDOutX, double[] threeDOutY, double[] threeDOutZ) {
 			D3dVector d3dVector = new D3dVector();
 			try {
-				double[] resultX = new double[1];
-				double[] resultY = new double[1];
-				double[] resultZ = new double[1];
 				if (this.viewport != 0) {
 					this.dxContext.inverseViewportTransform(this.viewport, fourDVectorX, fourDVectorY, fourDVectorZ, fourDVectorW, ref threeDOutX[0], ref threeDOutY[0], ref threeDOutZ[0]);
-					resultX[0] = threeDOutX[0];
-					resultY[0] = threeDOutY[0];
-					resultZ[0] = threeDOutZ[0];
+					d3dVector.x = (float)threeDOutX[0];
+					d3dVector.y = (float)threeDOutY[0];
+					d3dVector.z = (float)threeDOutZ[0];
 				}
-				d3dVector.x = (float)resultX[0];
-				d3dVector.y = (float)resultY[0];
-				d3dVector.z = (float)resultZ[0];
 			}
 			catch (System.Exception __exception) {
 				System.Exception ex = __exception;
