@@ -29,10 +29,6 @@ namespace com.renvonix.design
 		/// </summary>
 		public override bool canCommit()
 		{
-			if ((this.point1Remote == null && this.point1Member == null) || (this.point2Remote == null && this.point2Member == null))
-			{
-				return false;
-			}
             // The points are read from the remotes, so a member without a remote cannot commit.
             if (this.point1Remote == null || this.point2Remote == null)
             {
