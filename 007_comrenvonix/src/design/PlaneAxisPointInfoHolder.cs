@@ -40,13 +40,7 @@ namespace com.renvonix.design
 		/// </summary>
 		public override bool canCommit()
 		{
-			if ((planeRemote == null && planeMember == null) || (axisRemote == null && axisMember == null))
-			{
-				return false;
-			}
-			
-			// Only the remotes are queried, so a member without a remote cannot commit even though
-			// the check above passes.
+			// Only the remotes are queried, so a member without a remote cannot commit.
 			if (planeRemote == null || axisRemote == null)
 			{
 				return false;
