@@ -886,8 +886,7 @@ namespace com.renvonix.engineering {
             } else {
                 // Dropping the reference removes the dual; setting it on again builds a new one
                 // from the unit options.
-                dualAnnotation = null;
-                cachedAnnotationExtents = null;
+                setDualAnnotation(null);
             }
         }
 	}
