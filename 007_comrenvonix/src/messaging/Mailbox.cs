@@ -417,16 +417,11 @@ namespace com.renvonix.messaging
 				return ;
 			}
 			 
-			Mailbox[] snapshot = new Mailbox[getChildren().size()];
-			java.util.Enumeration childEnum = getChildren().elements();
-			int count = 0;
-			while (childEnum.hasMoreElements() && count < snapshot.Length)
+			java.util.Enumeration childEnum = ((Sequence) getChildren().MemberwiseClone()).elements();
+			while (childEnum.hasMoreElements())
 			{
-				snapshot[count++] = (Mailbox)childEnum.nextElement();
-			}
-			for (int i = 0; i < count; i++)
-			{
-				snapshot[i].delete();
+				Mailbox child = (Mailbox)childEnum.nextElement();
+				child.delete();
 			}
 		}
 		
