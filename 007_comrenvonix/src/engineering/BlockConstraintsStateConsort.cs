@@ -16,7 +16,6 @@ namespace com.renvonix.engineering {
         private bool allLines;
         private HashMap container;
         private Sequence figures;
-        private Sequence nonConstrained;
         private com.renvonix.constraint.IReferenceAxisUV horizontalAxis;
         private com.renvonix.constraint.IReferenceAxisUV verticalAxis;
         private IBlockDefinitionSession session;
@@ -29,7 +28,6 @@ namespace com.renvonix.engineering {
             allLines = true;
             container = new HashMap();
             figures = new Array();
-            nonConstrained = new Array();
             horizontalAxis = null;
             verticalAxis = null;
             this.session = null;
@@ -145,7 +143,7 @@ namespace com.renvonix.engineering {
         public virtual Sequence getNonConstrained() {
             BlockConstraintsStateConsort thisTemp = this;
             Enumeration keys = container.keys();
-            nonConstrained.clear();
+            Sequence nonConstrained = new Array();
 
             while (keys.hasMoreElements()) {
                 Object key = keys.nextElement();
@@ -181,8 +179,7 @@ namespace com.renvonix.engineering {
 
             // The list is rebuilt on each call, so keys from earlier calls do not stay in later
             // results.
-            Sequence temp = (Sequence) nonConstrained.MemberwiseClone();
-            return temp;
+            return nonConstrained;
         }
 
         public virtual void reset() {
