@@ -22,7 +22,8 @@ namespace com.renvonix.automation
             this.root = root;
             this.designSessionList = designSessionList;
             this.drawingSessionList = drawingSessionList;
-            this.bomSessionList = bomSessionList;
+            // The parts-list list is optional; a missing one is kept as an empty list.
+            this.bomSessionList = (bomSessionList != null) ? bomSessionList : new com.fenvovio.jgl.Array();
         }
 
         public virtual com.ms.com.IUnknown get_NewEnum()
@@ -57,16 +58,13 @@ namespace com.renvonix.automation
                 RenvonixRoot owner = this.root;
                 wrappers.Add(owner.getSessionWrapper(engineeringSession2));
             }
-            if (this.bomSessionList != null)
+            enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
+            while (enumerator.hasMoreElements())
             {
-                enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
-                while (enumerator.hasMoreElements())
-                {
-                    com.renvonix.engineering.IEngineeringSession engineeringSession3 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                    System.Collections.ArrayList wrappers = list;
-                    RenvonixRoot owner = this.root;
-                    wrappers.Add(owner.getSessionWrapper(engineeringSession3));
-                }
+                com.renvonix.engineering.IEngineeringSession engineeringSession3 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                System.Collections.ArrayList wrappers = list;
+                RenvonixRoot owner = this.root;
+                wrappers.Add(owner.getSessionWrapper(engineeringSession3));
             }
             System.Collections.IEnumerator result = list.GetEnumerator();
             return result;
@@ -74,9 +72,9 @@ namespace com.renvonix.automation
         
         public virtual int get_Count()
         {
-            // The parts-list list is optional and counts as zero when it is null. The design and
-            // drawing lists must not be null.
-            int result = ((com.fenvovio.jgl.Container) designSessionList).size() + ((com.fenvovio.jgl.Container) drawingSessionList).size() + ((bomSessionList != null) ? ((com.fenvovio.jgl.Container) bomSessionList).size() : 0);
+            // The parts-list list is optional and counts as zero when it was not given. The design
+            // and drawing lists must not be null.
+            int result = ((com.fenvovio.jgl.Container) designSessionList).size() + ((com.fenvovio.jgl.Container) drawingSessionList).size() + ((com.fenvovio.jgl.Container) bomSessionList).size();
             return result;
         }
 
@@ -168,35 +166,32 @@ namespace com.renvonix.automation
                                 }
                             }
                         }
-                        // The parts-list list, when it exists, is searched the same way, and a
-                        // match here also replaces an earlier one.
-                        if (this.bomSessionList != null)
+                        // The parts-list list is searched the same way, and a match here also
+                        // replaces an earlier one.
+                        enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
+                        while (enumerator.hasMoreElements())
+                        {
+                            com.renvonix.engineering.IEngineeringSession engineeringSession5 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                            int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession5.getName());
+                            if (comparison == 0)
+                            {
+                                RenvonixRoot owner = this.root;
+                                session = owner.getSessionWrapper(engineeringSession5);
+                                break;
+                            }
+                        }
+                        if (session == null)
                         {
                             enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
                             while (enumerator.hasMoreElements())
                             {
-                                com.renvonix.engineering.IEngineeringSession engineeringSession5 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, engineeringSession5.getName());
+                                com.renvonix.engineering.IEngineeringSession engineeringSession6 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                                int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession6).getIdentifier().ToString());
                                 if (comparison == 0)
                                 {
                                     RenvonixRoot owner = this.root;
-                                    session = owner.getSessionWrapper(engineeringSession5);
+                                    session = owner.getSessionWrapper(engineeringSession6);
                                     break;
-                                }
-                            }
-                            if (session == null)
-                            {
-                                enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
-                                while (enumerator.hasMoreElements())
-                                {
-                                    com.renvonix.engineering.IEngineeringSession engineeringSession6 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                                    int comparison = com.ms.vjsharp.lang.StringImpl.compareTo(variant, ((com.renvonix.net.collaboration.IReplicatingSession) engineeringSession6).getIdentifier().ToString());
-                                    if (comparison == 0)
-                                    {
-                                        RenvonixRoot owner = this.root;
-                                        session = owner.getSessionWrapper(engineeringSession6);
-                                        break;
-                                    }
                                 }
                             }
                         }
@@ -216,7 +211,7 @@ namespace com.renvonix.automation
                 // Positions run across all lists as one range: design sessions first, then drawing
                 // sessions, then parts-list sessions when that list exists. With 3 design, 2
                 // drawing and 4 parts-list sessions, valid indexes are 0 to 8.
-                if ((index < 0) || (index >= ((com.fenvovio.jgl.Container) this.designSessionList).size() + ((com.fenvovio.jgl.Container) this.drawingSessionList).size() + ((this.bomSessionList != null) ? ((com.fenvovio.jgl.Container) this.bomSessionList).size() : 0)))
+                if ((index < 0) || (index >= ((com.fenvovio.jgl.Container) this.designSessionList).size() + ((com.fenvovio.jgl.Container) this.drawingSessionList).size() + ((com.fenvovio.jgl.Container) this.bomSessionList).size()))
                 {
                     throw ExceptionMap.getSingleton().getCustomException(-2147220986);
                 }
@@ -287,16 +282,13 @@ namespace com.renvonix.automation
                 RenvonixRoot owner = this.root;
                 items.add(owner.getSessionWrapper(engineeringSession2));
             }
-            if (this.bomSessionList != null)
+            enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
+            while (enumerator.hasMoreElements())
             {
-                enumerator = ((com.fenvovio.jgl.Container) this.bomSessionList).elements();
-                while (enumerator.hasMoreElements())
-                {
-                    com.renvonix.engineering.IEngineeringSession engineeringSession3 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
-                    com.fenvovio.jgl.Array items = collection;
-                    RenvonixRoot owner = this.root;
-                    items.add(owner.getSessionWrapper(engineeringSession3));
-                }
+                com.renvonix.engineering.IEngineeringSession engineeringSession3 = ((com.renvonix.engineering.EngineeringSessionThumbnail) enumerator.nextElement()).session;
+                com.fenvovio.jgl.Array items = collection;
+                RenvonixRoot owner = this.root;
+                items.add(owner.getSessionWrapper(engineeringSession3));
             }
             EnumVariant result = new EnumVariant(collection);
             return result;
