@@ -216,11 +216,11 @@ namespace com.renvonix.automation
 								}
 							} 
 						}
-						
-						if ((i == sz - 1) && (array.size() > 0))
-						{
-							return new RenvonixFaces((RenvonixRoot)get_Root(), (RenvonixPartSession)get_Session(), array);						
-						}
+					}
+					
+					if (array.size() > 0)
+					{
+						return new RenvonixFaces((RenvonixRoot)get_Root(), (RenvonixPartSession)get_Session(), array);						
 					}
 				}
 			} 
