@@ -21,7 +21,6 @@ namespace com.renvonix.automation {
         public ObnoFenSelectionFilter(ObnoFenSession designSession) {
             ownerSession = designSession;
             com.renvonix.ui.StandardBrowser browser = null;
-            bool matched = false;
             com.renvonix.engineering.IEngineeringSession engineeringSession = designSession.getEngineeringSession();
             com.renvonix.app.ClientShell shell = com.renvonix.app.CommandCenter.getSingleton();
             if (shell != null) {
@@ -34,16 +33,16 @@ namespace com.renvonix.automation {
                         // Reference comparison: a browser counts as the owner only if it holds the
                         // very same engineering session object.
                         if ((object)engineeringSession == (object)browserSession) {
-                            matched = true;
+                            // If no engineering browser matches the session, or the matching
+                            // browser is not a design editor, no viewer is taken and viewer stays
+                            // null.
+                            if ((object)browser is com.renvonix.design.app.DesignEditor) {
+                                viewer = ((com.renvonix.design.app.DesignEditor)(object)browser).getActiveSceneViewer();
+                            }
                             break;
                         }
                     }
                 }
-            }
-            // If no engineering browser matches the session, or the matching browser is not a
-            // design editor, no viewer is taken and viewer stays null.
-            if (matched && (object)browser is com.renvonix.design.app.DesignEditor) {
-                viewer = ((com.renvonix.design.app.DesignEditor)(object)browser).getActiveSceneViewer();
             }
         }
         public virtual ValreVo.ADSelectionFilterOption get_Solid() {
