@@ -141,6 +141,7 @@ namespace com.renvonix.database
 			{
 				char c = chars[index];
 				com.renvonix.database.Separator separator = com.renvonix.database.Separator.getSeparator(c);
+				bool blank = c == ' ' || c == '\t' || c == '\r' || c == '\n';
 				switch (state)
 				{
 					case STATE_NULL:
@@ -154,7 +155,7 @@ namespace com.renvonix.database
 						{
 							command.onSeparator(separator);
 						}
-						else if (c != ' ' && c != '\t' && c != '\r' && c != '\n')
+						else if (!blank)
 						{
 							tokenLength = 0;
 							token[tokenLength++] = c;
@@ -175,9 +176,9 @@ namespace com.renvonix.database
 					{
 						// A word ends on a blank, a separator, a quote, or the last character.
 						// Only the last character is kept as part of the word.
-						if (c == ' ' || c == '\t' || c == '\r' || c == '\n' || index == length - 1 || separator != null || c == '\'')
+						if (blank || index == length - 1 || separator != null || c == '\'')
 						{
-							if (c != ' ' && c != '\t' && c != '\r' && c != '\n' && separator == null && c != '\'')
+							if (!blank && separator == null && c != '\'')
 							{
 								token[tokenLength++] = c;
 							}
