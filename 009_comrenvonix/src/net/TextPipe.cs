@@ -219,12 +219,7 @@ namespace com.renvonix.net
 			int length = target.Length;
 			do
 			{
-				int ch = in_Renamed.read();
-				if (ch == - 1)
-				{
-					throw new java.io.EOFException();
-				}
-				char c = (char) ch;
+				char c = read();
 				// A partial match is held back, not appended, until it either completes or breaks.
 				if (c == target[state])
 				{
