@@ -122,8 +122,7 @@ public class RenvonixFolderItem : RenvonixAccessible, com.ms.com.IUnknown, Valre
 
     /// <summary>
     /// Copies this item into the destination folder's repository and wraps the first copied item.
-    /// If the copy fails the handled exception leaves item null, and a wrapper around null is still
-    /// returned.
+    /// If the copy fails the handled exception leaves item null, and null is returned.
     /// </summary>
     public virtual ValreVo.IADFolderItem Copy(ValreVo.IADFolder pDestination, string newItemName)
     {
