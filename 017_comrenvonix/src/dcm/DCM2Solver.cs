@@ -204,9 +204,12 @@ namespace com.renvonix.dcm
 				closedVectors[2 * closedIndex + 1] = 0.0;
 				closedParameters[closedIndex] = chordLengths[pointCount - 1];
 				closedTypes[closedIndex] = 3;
-				// openSpline is null if the solver fails, and the calls below would then fail on
-				// it.
+				// openSpline is null if the solver fails, and then null is returned.
 				com.renvonix.geometry.BSplineCurveUV openSpline = createBSplineByInterpolation(degree, periodicity, rationality, rigidity, closedVectors, closedParameters, closedTypes, (double[])null, (int[])null);
+				if (openSpline == null)
+				{
+					return null;
+				}
 				double[] range = openSpline.getParametricRange();
 				double startParameter = range[0];
 				double endParameter = range[1];
