@@ -555,7 +555,7 @@ namespace com.renvonix.dcm
 
             // Each non-null supplied condition adds one entry. A closed curve with no given slopes
             // instead gets two derived slope entries.
-            if (useEndConditions)
+            if (useEndConditions && !useClampedConditions && !useNaturalConditions)
             {
                 // For closed curves add two end conditions by default
                 if (data.ipClosed && (slopeAtStart == null) && (slopeAtEnd == null))
