@@ -645,7 +645,7 @@ namespace com.renvonix.dcm
 			/// </summary>
 			public void execute(object @object, object argument)
 			{
-                this.calculator.axisRouter.execute(argument, ((IReferenceAxisUV)@object).getAxis());
+                this.calculator.axisRouter.execute(argument, ((com.renvonix.constraint.IReferenceAxisXYZ)@object).getAxis());
 			}
 			public ReferenceAxisConnector(DCMCalculatorXYZ calculator)
 			{
@@ -742,7 +742,7 @@ namespace com.renvonix.dcm
             private DCMCalculatorXYZ calculator;
 			public void execute(object @object, object assumedAxis)
 			{
-				this.calculator.addIntersectionPoints((LineXYZ)@object, (com.renvonix.geometry.AxisXYZ)assumedAxis);
+				this.calculator.addIntersectionPoints((com.renvonix.geometry.AxisXYZ)assumedAxis, (LineXYZ)@object);
 			}
 			public LineAxisConnector(DCMCalculatorXYZ calculator)
 			{
@@ -773,7 +773,7 @@ namespace com.renvonix.dcm
             private DCMCalculatorXYZ calculator;
             public void execute(object @object, object assumedAxis)
 			{
-				this.calculator.addIntersectionPoints((CircleXYZ)@object, (com.renvonix.geometry.AxisXYZ)assumedAxis);
+				this.calculator.addIntersectionPoints((com.renvonix.geometry.AxisXYZ)assumedAxis, (CircleXYZ)@object);
 			}
 			public CircleAxisConnector(DCMCalculatorXYZ calculator)
 			{
@@ -931,12 +931,12 @@ namespace com.renvonix.dcm
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private DCMCalculatorXYZ calculator;
             /// <summary>
-            /// Unwraps the reference to its plain circle before dispatching on the circle/axis
+            /// Unwraps the reference to its plain circle before dispatching on the axis/circle
             /// overload.
             /// </summary>
             public void execute(object @object, object assumedAxis)
 			{
-				this.calculator.addIntersectionPoints(((com.renvonix.constraint.IReferenceCircleXYZ)@object).getCircle(), (com.renvonix.geometry.AxisXYZ)assumedAxis);
+				this.calculator.addIntersectionPoints((com.renvonix.geometry.AxisXYZ)assumedAxis, ((com.renvonix.constraint.IReferenceCircleXYZ)@object).getCircle());
 			}
 			public ReferenceCircleAxisConnector(DCMCalculatorXYZ calculator)
 			{
