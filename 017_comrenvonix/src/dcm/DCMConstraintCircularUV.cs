@@ -132,8 +132,9 @@ namespace com.renvonix.dcm
 		public override int check(IReferenceFigureUV figure)
 		{
 			ErrorHandling.assert(figure != null);
-			// refFigure is set only for the duration of the check and is cleared again before
-			// returning.
+			// refFigure is set only for the duration of the check and its previous value is
+			// restored before returning.
+			ReferenceFigureUV previousFigure = refFigure;
 			refFigure = (ReferenceFigureUV) Orb.getSingleton().narrow((IRemote) figure);
 			ApplicationGeometryUV geom = ((IApplicationGeometryHolderUV) refFigure).getGeometry();
 			// The geometry's reference count is raised around the solver check and lowered right
@@ -141,7 +142,7 @@ namespace com.renvonix.dcm
 			geom.addReference();
 			int status = context.checkConstraint(dimension, geom, null, null, null);
 			geom.removeReference();
-			refFigure = null;
+			refFigure = previousFigure;
 			return status;
 		}
 		
