@@ -257,8 +257,11 @@ namespace com.renvonix.dcm
 		{
 			pair.getOwner().forgetConstraint(this);
 			pair.primitiveRemove();
-			// Throws if no axis was ever set, because remove unfixes it without a null check.
-			directionAxis.unfix();
+			// Unfixes the direction axis only if one was ever set.
+			if (directionAxis != null)
+			{
+				directionAxis.unfix();
+			}
 		}
 
 		/** Let the client program set the alignment property of
