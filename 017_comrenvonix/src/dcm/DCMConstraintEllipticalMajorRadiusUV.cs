@@ -115,9 +115,10 @@ namespace com.renvonix.dcm
 		public override void  constrain(com.renvonix.constraint.server.ReferenceFigureUV figure)
 		{
 			ApplicationGeometryUV geometry;
-			// The figure passed in is not stored in refFigure; the geometry keeps the added
+			// The figure passed in is stored in refFigure; the geometry keeps the added
 			// reference until remove.
 			com.renvonix.utils.ErrorHandling.assert(refFigure == null);
+			refFigure = figure;
 			geometry = ((IApplicationGeometryHolderUV) figure).getGeometry();
 			geometry.addReference();
 			dimension.add(geometry);
@@ -172,7 +173,7 @@ namespace com.renvonix.dcm
 		public override void  remove()
 		{
 			// The constraint is forgotten by the context before the dimension is removed. The
-			// figure's reference is released only if preApplyReferenceFigures set one.
+			// figure's reference is released only if constrain or preApplyReferenceFigures set one.
 			context.forgetConstraint(this);
 			dimension.remove();
 			if (refFigure != null)
