@@ -5,7 +5,7 @@ namespace com.renvonix.dcm
 	/// Adapts an ellipse minor-radius constraint to the solver through one dimension of type 11
 	/// bound to a single figure. Type 11 must stay in step with getType.
 	/// </summary>
-	public class DCMConstraintEllipticalMinorRadiusUV : com.renvonix.constraint.server.ConstraintEllipticalMinorRadiusUV, com.renvonix.constraint.IConstraintEllipticalMajorRadiusUV, IApplicationEllipticalMinorRadiusDimensionUV, IDCM2Constants
+	public class DCMConstraintEllipticalMinorRadiusUV : com.renvonix.constraint.server.ConstraintEllipticalMinorRadiusUV, com.renvonix.constraint.IConstraintEllipticalMinorRadiusUV, IApplicationEllipticalMinorRadiusDimensionUV, IDCM2Constants
 	{
 		private ApplicationDimensionUV dimension;
 		private com.renvonix.constraint.server.ReferenceFigureUV refFigure;
@@ -113,6 +113,7 @@ namespace com.renvonix.dcm
 			ApplicationGeometryUV geometry;
 			// The geometry reference added here is held until remove.
 			com.renvonix.utils.ErrorHandling.assert(refFigure == null);
+			refFigure = figure;
 			geometry = ((IApplicationGeometryHolderUV) figure).getGeometry();
 			geometry.addReference();
 			dimension.add(geometry);
@@ -164,7 +165,7 @@ namespace com.renvonix.dcm
 		public override void  remove()
 		{
 			// The figure's reference is released only when refFigure was set by
-			// preApplyReferenceFigures.
+			// constrain or preApplyReferenceFigures.
 			context.forgetConstraint(this);
 			dimension.remove();
 			if (refFigure != null)
