@@ -74,9 +74,10 @@ namespace com.renvonix.dcm
 		public override int check(com.renvonix.constraint.IReferenceFigureUV figureA, com.renvonix.constraint.IReferenceFigureUV figureB, com.renvonix.constraint.IReferencePointUV point)
 		{
 			int retValue;
-			// Returns 0 only when both pair checks pass; otherwise pair1's result, which may be 0
-			// when only pair2 failed. pair1 may be checked twice.
-			retValue = (((pair1.check(figureA, (com.renvonix.constraint.IReferenceFigureUV) point) == 0) && ((pair2.check(figureB, (com.renvonix.constraint.IReferenceFigureUV) point) == 0)))?0:pair1.check(figureA, (com.renvonix.constraint.IReferenceFigureUV) point));
+			// Returns 0 only when both pair checks pass; otherwise pair1's result when it failed,
+			// else pair2's result.
+			retValue = pair1.check(figureA, (com.renvonix.constraint.IReferenceFigureUV) point);
+			retValue = ((retValue != 0)?retValue:pair2.check(figureB, (com.renvonix.constraint.IReferenceFigureUV) point));
 			return retValue;
 		}
 
