@@ -1199,7 +1199,6 @@ namespace com.renvonix.dcm
 			System.Array weights = new double[0];
 			System.Array controlGNodeHandles = new int[0];
 			status = system.enquireSplineData((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refCurve), numControlPoints[0], 0, 0, degree[0], periodicity[0], rationality[0], rigidity[0], ref  knots, ref  controlPoints, ref  weights, ref  controlGNodeHandles);
-		    status = 1;
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
 				com.renvonix.utils.ApplicationContext.logVerbose("DimensionSystemAdapterXYZ:modifyBSplineGeometry () - Failed to enquire spline data : DCM_BS_STATUS = " + status);
@@ -1289,7 +1288,7 @@ namespace com.renvonix.dcm
 			pTypes = new int[0];
 			pGNodeHandles = new int[0];
 			pWeights = new double[0];
-			pDurations = new double[0];
+			pDurations = new int[0];
 			status = system.enquireSplineInterpolationData((DCMUTILSLib.IApplicationGeometryXYZ) COMCallbackWrappers.dcm.ApplicationGeometryXYZCallback.newInstance((COMCallbackWrappers.dcm.IApplicationGeometryXYZCallback) refBSpline), numIPs[0], 0, 0, ref  pVectors, ref  pParameters, ref  pTypes, ref  pGNodeHandles, ref  pWeights, ref  pDurations);
 			if (status != BSPLINE_STATUS_SUCCESS)
 			{
