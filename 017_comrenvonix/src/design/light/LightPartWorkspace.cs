@@ -631,7 +631,7 @@ namespace com.renvonix.design.light
 				ITopologyObject sourceTopology = base.findTopologyObjectFromString(signature, configID);
 				if (sourceTopology != null)
 				{
-					LightSolidBody lightSolidBody = (LightSolidBody)((LightPart)this.design).getSolidBody();
+					LightSolidBody lightSolidBody = (LightSolidBody)((configID != null) ? ((LightPart)this.design).getSolidBodyForConfiguration(configID) : ((LightPart)this.design).getSolidBody());
 					ITopologyObject mappedLightTopology = lightSolidBody.getMappedLightTopology(sourceTopology);
 					result = mappedLightTopology;
 					return result;
@@ -1722,9 +1722,6 @@ namespace com.renvonix.design.light
 			//------------------------------------------------------------------------
 			public void getMeshData(com.fenvovio.jgl.adapters.IntArray[] facets, com.fenvovio.jgl.adapters.FloatArray[] vertexData, com.fenvovio.jgl.adapters.FloatArray[] normalData)
 			{
-				facets = null;
-				vertexData = null;
-				normalData = null;
 				if (this.getWorkspace().getLoadState() == 1)
 				{
 					DesignPart designPart = (DesignPart)this.outerWorkspace.getOwnedDesignLocal();
