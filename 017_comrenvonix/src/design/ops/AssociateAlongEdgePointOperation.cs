@@ -51,6 +51,7 @@ namespace com.renvonix.design.ops
 			{
 				java.lang.Throwable t = com.ms.vjsharp.lang.ThrowableWrapper.wrapThrowable(ee);
 				t.printStackTrace();
+				throw;
 			}
 			Sequence result = refFigures;
 			return result;
