@@ -76,6 +76,10 @@ namespace com.renvonix.design.ops
         {
             throw new DimpleOperation.DimpleOperationNoBaseException (this);
         }
+        if (depth == null || draftAngle == null || dieRadius == null || punchRadius == null || profileCornerRadius == null)
+        {
+            throw new DimpleOperation.DimpleOperationInternalException (this);
+        }
         // The draft angle is passed in radians; the first slot of booleanContext is filled here
         // and used later by applyToolToPart.
         SolidBody targetBody = SolidBodyFactory.getSingleton ().createDimple (transaction, part, tool, sketchFace, thickness,
@@ -92,7 +96,7 @@ namespace com.renvonix.design.ops
     }
         /// <summary>
         /// Always a union; each non-null parameter is claimed by this operation, and null
-        /// parameters are allowed but are dereferenced when the tool body is built.
+        /// parameters are allowed but make building the tool body fail with a TopologyException.
         /// </summary>
         public DimpleOperation(DesignSketch sketch, DoubleParameter depth, AngleParameter draftAngle, bool sketchAlignmentInside, bool cutoutMaterial, bool includeRounding, DoubleParameter dieRadius, DoubleParameter punchRadius, bool roundProfileCorners, DoubleParameter profileCornerRadius)
             : base (sketch, BooleanOperator.UNION_OPERATOR )
