@@ -105,6 +105,10 @@ namespace com.renvonix.design.ops
         private VectorXYZ getDirection()
         {
             EdgeBasedDraftOperation edgeBasedDraftOperation = this;
+            if (edgeBasedDraftOperation.getPlaneObject() == null)
+            {
+                edgeBasedDraftOperation.setPlaneObject();
+            }
             VectorXYZ local = edgeBasedDraftOperation.getPlane().normal;
             return local;
         }
