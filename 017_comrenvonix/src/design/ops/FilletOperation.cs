@@ -109,10 +109,10 @@ namespace com.renvonix.design.ops {
             newOp = new FilletOperation(getWorkspace(), copyTransformTargets(transform, getTargetProxies()),
                   radius.copy(), tangentPropagate);
          }else{
-            // The same start and end sequences and their parameters are passed on, not copies, so
-            // the new operation's constructor makes itself their owner.
+            // Copies of the start and end sequences and their parameters are passed on, so the new
+            // operation's constructor makes itself the owner of the copies.
             newOp = new FilletOperation(getWorkspace(), copyTransformTargets(transform, getTargetProxies()),
-                  startRadiuses, endRadiuses, tangentPropagate);
+                  copyRadiuses(startRadiuses), copyRadiuses(endRadiuses), tangentPropagate);
          }
             
          return newOp;
@@ -127,12 +127,24 @@ namespace com.renvonix.design.ops {
             newOp = new FilletOperation(getWorkspace(), mirrorTargets(plane, getTargetProxies()),
                            radius.copy(), tangentPropagate);
          }else{
-            // As in copyTransform, the radius sequences are passed on, and the mirrored operation
-            // takes ownership of their parameters.
+            // As in copyTransform, copies of the radius sequences are passed on, and the mirrored
+            // operation takes ownership of the copied parameters.
             newOp = new FilletOperation(getWorkspace(),  mirrorTargets(plane, getTargetProxies()),
-                           startRadiuses, endRadiuses, tangentPropagate);
+                           copyRadiuses(startRadiuses), copyRadiuses(endRadiuses), tangentPropagate);
          }
          return newOp;
+      }
+
+      //**************************************************************************
+      // return a new sequence holding copies of the given radius parameters
+      private static com.fenvovio.jgl.Sequence copyRadiuses(com.fenvovio.jgl.Sequence radiuses) {
+         com.fenvovio.jgl.Sequence copies = new com.fenvovio.jgl.Array();
+         com.fenvovio.jgl.ForwardIterator iter = radiuses.start();
+         while (!iter.atEnd()) {
+            copies.add(((DoubleParameter) iter.get()).copy());
+            iter.advance();
+         }
+         return copies;
       }
       
       //**************************************************************************
@@ -167,9 +179,11 @@ namespace com.renvonix.design.ops {
                if (topologyObject is IEdge) {
                   
                   if (!tangentPropagate) {
-                     edgesArray.add(topologyObject);
-                     startRadiiList.add(new java.lang.Double(startRadius));
-                     endRadiiList.add(new java.lang.Double(endRadius));
+                     if (!edgesArray.contains(topologyObject)) {
+                        edgesArray.add(topologyObject);
+                        startRadiiList.add(new java.lang.Double(startRadius));
+                        endRadiiList.add(new java.lang.Double(endRadius));
+                     }
                   } else {
                      // If we use tangentPropagate, we need to get all the edges that this edge is
                      // tangent to and we construct an array of the lengths
@@ -222,12 +236,14 @@ namespace com.renvonix.design.ops {
                            currentDist += length / totalLength;
                            startingRadiusValue = startRadius + (currentDist * blendDist);
                         }
-                        edgesArray.add(linkedEdge);
-                        // For an edge whose flag is false, the start list gets the value at the
-                        // near end of the run and the end list gets the value at the far end. For
-                        // a flagged edge, the two are swapped.
-                        startRadiiList.add(new java.lang.Double(endingRadiusValue));
-                        endRadiiList.add(new java.lang.Double(startingRadiusValue));
+                        if (!edgesArray.contains(linkedEdge)) {
+                           edgesArray.add(linkedEdge);
+                           // For an edge whose flag is false, the start list gets the value at the
+                           // near end of the run and the end list gets the value at the far end. For
+                           // a flagged edge, the two are swapped.
+                           startRadiiList.add(new java.lang.Double(endingRadiusValue));
+                           endRadiiList.add(new java.lang.Double(startingRadiusValue));
+                        }
                      }
                   }
                } else if (topologyObject is IFace) {
