@@ -355,7 +355,7 @@ namespace com.renvonix.design.ops
             targetProxy      = new OperationTargetProxy(workspaceAxis);
 
             // The parameter objects are shared with the source rather than duplicated. Passing
-            // true makes the copy their owner, so the last operation built claims them.
+            // false leaves the source operation as their owner.
             operation =  new HelixOperation(getOperator(), 
                                             designSketchCopy,
                                             targetProxy, 
@@ -376,7 +376,7 @@ namespace com.renvonix.design.ops
                                             pitchType, 
                                             startConditionType, 
                                             endConditionType,
-                                            true);
+                                            false);
             return operation;
         }
 
@@ -413,9 +413,9 @@ namespace com.renvonix.design.ops
 
             targetProxy = new OperationTargetProxy(workspaceAxis);
 
-            // The parameter objects are shared with the source operation, not copied. Passing true
-            // re-owns them to the new operation, so later edits to height, pitch and the other
-            // settings reach this copy too.
+            // The parameter objects are shared with the source operation, not copied. Passing false
+            // keeps the source as their owner, while later edits to height, pitch and the other
+            // settings still reach this copy through the shared objects.
             return new HelixOperation(getOperator(),
                                       designSketchMirrored,
                                       targetProxy,  
@@ -436,7 +436,7 @@ namespace com.renvonix.design.ops
                                       pitchType,
                                       startConditionType,
                                       endConditionType,
-                                      true);
+                                      false);
         }
 
         public class HelixException : TopologyException
