@@ -330,7 +330,10 @@ namespace com.renvonix.design.ops
 							temporarySABFile = saveBodyToFile(targetBody, true);
 							// Clears the context after caching, so the body lives only in the SAB
 							// file from then on.
-							allBodies.clearContents();
+							if (temporarySABFile != null && temporarySABFile.exists())
+								allBodies.clearContents();
+							else
+								temporarySABFile = null;
 						}
 					}
 				}
