@@ -78,6 +78,10 @@ namespace com.renvonix.design.ops{
 			com.renvonix.design.ops.InterDesignOperation self = this;
 			com.fenvovio.jgl.Sequence diskPath = new com.fenvovio.jgl.Array();
 			findMasterGuidPathToDependent();
+			if (this.masterGuidPathToDependent == null)
+			{
+				return diskPath;
+			}
 			// Entries are popped from this clone rather than from masterGuidPathToDependent.
 			com.fenvovio.jgl.Sequence path = (com.fenvovio.jgl.Sequence) this.masterGuidPathToDependent.MemberwiseClone();
 			// With no mating there is no top assembly to start from, so the result is empty.
@@ -323,6 +327,7 @@ namespace com.renvonix.design.ops{
 				while (!pathEnum.atEnd())
 				{
 					masterGuid = (com.renvonix.utils.Guid) pathEnum.nextElement();
+					inclusion = null;
 					com.fenvovio.jgl.ForwardIterator e = allMasters.start();
 					while (!e.atEnd())
 					{
@@ -332,6 +337,10 @@ namespace com.renvonix.design.ops{
 							inclusion = master.getInclusion();
 							break;
 						}
+					}
+					if (inclusion == null)
+					{
+						return null;
 					}
 					design = inclusion.getIncludedDesign();
 					if (design is IDesignAssembly)
