@@ -105,9 +105,9 @@ namespace com.renvonix.design.ops
 					updateDependencies();
 				}
 
-				// This assumes updateDependencies found a plane; if it did not, actualPlane is
-				// still null here.
-				TransformXYZ mirrorTransform = actualPlane.mirrorAbout();
+				// If updateDependencies found no plane, the identity transform is used, as in
+				// getStepTransform.
+				TransformXYZ mirrorTransform = (actualPlane != null) ? actualPlane.mirrorAbout() : TransformXYZ.IDENTITY_TRANSFORM;
 				// The mirror transform is multiplied onto the transform handed down, so nested
 				// sub-operations get the mirror combined with any outer pattern step.
 				TransformXYZ stepTransform = mirrorTransform.multiply(currentTransform);
