@@ -53,7 +53,7 @@ namespace com.renvonix.design.ops
 			com.renvonix.topology.IEdge baseEdge = !reversed ? thisOperation.getOpposingLayerEdge(clickedEdge) : clickedEdge;
 
 			// A missing opposite edge ends the operation quietly and leaves the part unchanged.
-			if (baseEdge == null)
+			if (baseEdge == null || layerEdge == null)
 				return;
 
 			IFace layerFace = thisOperation.getLayerFace(layerEdge);
