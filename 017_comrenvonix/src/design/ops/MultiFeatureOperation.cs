@@ -288,9 +288,9 @@ public virtual IDoubleParameter newScaleParameter(object @object)
 	}
 	else if (@object is java.lang.Double)
 	{
-		// A boxed Double goes through newDoubleParameter, not newScaleParameter, unlike the string
+		// A boxed Double goes through newScaleParameter, like the string
 		// branch.
-		result = newDoubleParameter(((java.lang.Double)@object).doubleValue());
+		result = newScaleParameter(((java.lang.Double)@object).doubleValue());
 	}
 	else
 	{
