@@ -220,7 +220,7 @@ namespace com.renvonix.design.ops
 		{
 			targetRemote = false;
 			this.member = member;
-			this.halfspace = 0;
+			this.halfspace = halfspace;
 			// An edge with a non-zero opcode is identified by its opcode-specific autograph and
 			// skips the surface stateID capture done for other topology objects.
 			if (original is com.renvonix.topology.IEdge && nSMOpcode != 0)
