@@ -248,11 +248,11 @@ public abstract class PatternOperation : TopologyOperation, IPatternOperation
             
             // Links to the first source, so a pattern of a pattern still points at the real
             // feature.
-            if (op.getOriginalOperation() == null)
+            if (newOperation != null && op.getOriginalOperation() == null)
             {
                 newOperation.setOriginalOperation(op);
             } //if
-            else
+            else if (newOperation != null)
             {
                 newOperation.setOriginalOperation(op.getOriginalOperation());
             } //else
