@@ -82,7 +82,7 @@ namespace com.renvonix.design.ops
         {
 
             int thin = 0;
-            if (outsideOffset == null || insideOffset == null)
+            if (outsideOffset == null && insideOffset == null)
             {
                 thin = 0;
             } else
