@@ -99,9 +99,9 @@ public partial class TopologyCircularPatternOperation : TopologyPatternOperation
         SolidBody solidBodyLocal = designPart.getSolidBodyLocal();
         TopologyContainer topologyContainer = this.getSeedAndNoCrossFaces(transaction);
         AxisXYZ axis;
-        // The axis comes straight from the target without the proxy transform; getRotationAxis,
-        // which applies it, is not used here.
-        AxisXYZ axis2 = axis = ((IAxisProducerXYZ)((IRemoteAxisProducerXYZ)this.axisProxy.findAxisTarget(this.getWorkspace()))).getAxis();
+        // The axis is taken from the target and mapped through the proxy transform, as
+        // getRotationAxis does.
+        AxisXYZ axis2 = axis = this.axisProxy.getTransform().transform(((IAxisProducerXYZ)((IRemoteAxisProducerXYZ)this.axisProxy.findAxisTarget(this.getWorkspace()))).getAxis());
         // Reversing keeps the origin and flips only the direction, which turns the pattern the
         // other way about the same line.
         if (this.reversed)
