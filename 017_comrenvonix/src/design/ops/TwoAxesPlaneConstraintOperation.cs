@@ -36,6 +36,7 @@ namespace com.renvonix.design.ops {
 				if (startProxy.Equals(secondAxisProxy)) {
 					constraints.add(getContext().newCoincidentConstraint());
 					constraints.add(getContext().newCoincidentConstraint());
+					constraints.add(getContext().newCoincidentConstraint());
 				}
 			}
 			return constraints;
