@@ -135,6 +135,8 @@ namespace com.renvonix.design.ops
     {
       try
       {
+        if (getSecond() == null)
+          return null;
         return findTargetForProxy(getSecond().getProxy(), refreshProxyTimeStamp);
       }
       catch (com.renvonix.constraint.ConstraintException)
@@ -311,7 +313,7 @@ namespace com.renvonix.design.ops
     [JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]
     public virtual com.renvonix.constraint.IReferenceFigureXYZ getSecondReferenceFigure(System.Boolean overRideWithAxis)
     {
-      return getSecond().getReferenceFigure();
+      return getSecond().getReferenceFigure(overRideWithAxis);
     }
 
     public virtual System.Object getSecondTarget()
