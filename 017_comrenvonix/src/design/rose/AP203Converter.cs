@@ -169,8 +169,8 @@ namespace com.renvonix.design.rose
                 converter.addName(shapeRep);
                 com.renvonix.rose.RoseObject nextAssemblyUsageOccurrence = converter.getAP203CMConversionHelper().exportAP203CMData(workspaceProduct, shapeRep);
                 productDefinition = converter.getAP203CMConversionHelper().getFinalExportedProductDefinition(nextAssemblyUsageOccurrence);
-                // Only set on the new-representation branch; when shapeRep was already mapped,
-                // roseAggregate stays null and the addObject call in the loop depends on it.
+                // A new representation starts with an empty item set; an already mapped one
+                // reuses its existing items.
                 roseAggregate = ap203File.newSetAggregation("representation_item");
                 converter.addToWorkspaceShapeRepMap(workspace, shapeRep, configuration);
                 this.shapeRepProductMap.put(shapeRep, productDefinition);
@@ -181,6 +181,11 @@ namespace com.renvonix.design.rose
                 // Relies on the earlier export having stored the product definition for this
                 // representation.
                 productDefinition = (com.renvonix.rose.RoseObject)this.shapeRepProductMap.get(shapeRep);
+                roseAggregate = shapeRep.getAggregate("items");
+                if (roseAggregate == null)
+                {
+                    roseAggregate = ap203File.newSetAggregation("representation_item");
+                }
             }
 
             Sequence inclusions = assembly.getInclusions();
@@ -227,9 +232,9 @@ namespace com.renvonix.design.rose
                 com.renvonix.rose.RoseObject childProductDefinition = (com.renvonix.rose.RoseObject)this.shapeRepProductMap.get(childRep);
                 if (childProductDefinition == null)
                 {
-                    // Passes the parent's product, not a child product, when the child has no
-                    // product definition yet.
-                    com.renvonix.rose.RoseObject nextAUO_1 = converter.getAP203CMConversionHelper().exportAP203CMData(workspaceProduct, childRep);
+                    // Builds the child's product definition from the child's product when it has
+                    // none yet.
+                    com.renvonix.rose.RoseObject nextAUO_1 = converter.getAP203CMConversionHelper().exportAP203CMData(converter.getProductForWorkspace(childWorkspace, childConfiguration), childRep);
                     childProductDefinition = converter.getAP203CMConversionHelper().getFinalExportedProductDefinition(nextAUO_1);
                     this.shapeRepProductMap.put(childRep, childProductDefinition);
                 }
