@@ -67,10 +67,11 @@ namespace com.renvonix.design.rose {
             Sequence dateTimeAssignments = getConverter().getAP203CMConversionHelper().getDateTimeAssignments(entity);
             Sequence approvals = getConverter().getAP203CMConversionHelper().getApprovals(entity);
             
-            // Unlike the other sponsors, the approvals list is not checked, so a null list throws;
-            // only the last approval is kept.
+            // A null or empty approvals list gives no approval;
+            // otherwise only the last approval is kept.
+            Approval approval = (approvals == null || approvals.isEmpty()) ? null : (Approval)approvals.back();
             Object obj = 
-                new SecurityClassification(name, purpose, levelName, dateTimeAssignments, personOrgAssignments, (Approval)approvals.back());
+                new SecurityClassification(name, purpose, levelName, dateTimeAssignments, personOrgAssignments, approval);
             return obj;
         }
     }
