@@ -119,6 +119,7 @@ namespace com.renvonix.design.rose
     	{
     	    RoseDesign ap214File = RoseDesign.newDesign(fileName, "automotive_design");
     	    setRoseDesign(ap214File);
+    	    mdgpr = null;
     	    cmData = AP214CMData.newAP214CMData(ap214File, workspace);
             // Each export starts with an empty shape rep map, so nothing registered by an earlier
             // file is reused in this one.
@@ -175,6 +176,7 @@ namespace com.renvonix.design.rose
     	    {
     	        RoseDesign ap214File = RoseDesign.newDesign(filename, "automotive_design");
     	        setRoseDesign(ap214File);
+    	        mdgpr = null;
     	        DesignPart part = (DesignPart) design;
     	        SolidBody body = (SolidBody) part.getSolidBodyForConfiguration(configuration.getId());
     	        if (body != null)
