@@ -109,7 +109,7 @@ namespace com.renvonix.design.rose
 			// Rebuilds the parameter map from its key/value pairs. If a key repeats, the map's add
 			// decides which value is kept.
 			RoseAggregate parameter_infos = entity.getAggregate("parameters");
-			int res_count = parameter_infos.getCount();
+			int res_count = parameter_infos == null ? 0 : parameter_infos.getCount();
 			for (int i = 0; i < res_count; i++)
 			{
 				RoseObject info = parameter_infos.getObject(i);
