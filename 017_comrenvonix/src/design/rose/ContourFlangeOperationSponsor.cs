@@ -31,7 +31,7 @@ public sealed class ContourFlangeOperationSponsor : MultiFeatureOperationSponsor
         entity.putObject(getExportObject(op.getBendRadius()), "bendRadius");
         entity.putObject(getExportObject(op.getDepth()), "depth");
         entity.putInteger(op.getDepthType(), "depthType");
-        // Written under "thicknessReversed", but import reads "reversed", so the two names must be
+        // Written under "thicknessReversed", and import reads the same name, so the two names must be
         // kept in agreement for the flag to round-trip.
         entity.putBoolean(op.getReverseThickness(), "thicknessReversed");
         entity.putBoolean(op.getUseUnfoldLength(), "useUnfoldLength");
@@ -71,8 +71,8 @@ public sealed class ContourFlangeOperationSponsor : MultiFeatureOperationSponsor
         ParameterTable ptable = ((DesignWorkspaceSponsor)getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace().getOwnedDesignLocal().getParameterTable();
         OperationTargetProxy proxy = (OperationTargetProxy)getImportObject(entity.getObject("edgeProxy"));
         DoubleParameter bendRadius = (DoubleParameter)getImportObject(entity.getObject("bendRadius"));
-        // Reads "reversed", which is not the name export writes this flag under.
-        bool thicknessReversed = entity.getBoolean("reversed");
+        // Reads "thicknessReversed", the name export writes this flag under.
+        bool thicknessReversed = entity.getBoolean("thicknessReversed");
         bool useUnfoldLength = entity.getBoolean("useUnfoldLength");
         DoubleParameter kFactor = (DoubleParameter)getImportObject(entity.getObject("kFactor"));
         DoubleParameter unfoldLength = (DoubleParameter)getImportObject(entity.getObject("unfoldLength"));
