@@ -82,10 +82,11 @@ public sealed class DesignAssemblySponsor : DesignSponsor
         // Inclusions are imported before matings, and null inclusions are skipped without leaving
         // a gap; matings are inserted even when null.
         int inclusionCount = inclusions.getCount();
+        int inclusionIndex = 0;
         for (int i = 0; i < inclusionCount; i++)
         {
             DesignInclusion inclusion = (DesignInclusion)getImportObject(inclusions.getObject(i));
-            if(null != inclusion) assembly.insertInclusion(i,inclusion);
+            if(null != inclusion) assembly.insertInclusion(inclusionIndex++,inclusion);
         }
         
         RoseAggregate matings = entity.getAggregate("matings");
