@@ -73,8 +73,10 @@ public sealed class DesignBooleanOperationSponsor : BooleanOperationSponsor
 
         // Make sure that the auto-inclusions from this dedicated workspace have
         // the correct owning workspace.
-        DesignAssembly dedicatedAssembly = (DesignAssembly)dedicatedWorkspace.getOwnedDesignLocal();
-        dedicatedAssembly.replaceVersionOfBlankInclusions(importWorkspace.getCurrentVersion(), null);
+        if (dedicatedWorkspace != null) {
+            DesignAssembly dedicatedAssembly = (DesignAssembly)dedicatedWorkspace.getOwnedDesignLocal();
+            dedicatedAssembly.replaceVersionOfBlankInclusions(importWorkspace.getCurrentVersion(), null);
+        }
         
         
         
