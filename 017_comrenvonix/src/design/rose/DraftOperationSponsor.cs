@@ -24,7 +24,7 @@ namespace com.renvonix.design.rose
 		public override TopologyOperation newImportTopologyOperation(com.renvonix.rose.RoseObject entity)
 		{
 			// Creates the draft in the design workspace that is currently being imported.
-			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("AngleParameter"));
+			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("draftAngle"));
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			com.renvonix.design.ops.TopologyOperation result = new DraftOperation(sponsor.getCurrentImportWorkspace(), angle);
 			return result;
