@@ -33,8 +33,8 @@ namespace com.renvonix.design.rose
 			Sequence edgeProxies = new Array();
 			Sequence faceProxies = new Array();
 			getImportAggregate(entity.getAggregate("edgeProxies"), edgeProxies);
-			getImportAggregate(entity.getAggregate("faceProxy"), faceProxies);
-			PlaneXYZ plane = (PlaneXYZ) getImportObject(entity.getObject("draftDirectionPlane"));
+			getImportAggregate(entity.getAggregate("faceProxies"), faceProxies);
+			PlaneXYZ plane = (PlaneXYZ) getImportObject(entity.getObject("PlaneXYZ"));
 			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("AngleParameter"));
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			com.renvonix.design.ops.TopologyOperation result = new EdgeBasedDraftOperation(sponsor.getCurrentImportWorkspace(), edgeProxies, faceProxies, plane, angle);
