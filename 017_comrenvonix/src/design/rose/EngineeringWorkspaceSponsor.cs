@@ -61,9 +61,9 @@ public abstract class EngineeringWorkspaceSponsor : ConversionSponsor
 		while (dimStyleKeys.hasMoreElements())
 		{
 			DimensionStyle oldStyle = (DimensionStyle) dimStyleKeys.nextElement();
-			// add returns null when the style was new, so only styles that matched one already
+			// add returns null when the style was new, so only styles that matched none already
 			// collected go into oldDimStyles.
-			if (newDimStyles.add(oldStyle) != null)
+			if (newDimStyles.add(oldStyle) == null)
 				oldDimStyles.add(oldStyle);
 		}
 
