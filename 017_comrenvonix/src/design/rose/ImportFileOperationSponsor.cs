@@ -183,9 +183,9 @@ namespace com.renvonix.design.rose
 			// The compressed file may have failed to save.  If so, return an empty ImportFileOperation
 			bool savedCompressedFile = false;
 			IStorage rootStorage = this.getConverter().getWorkspaceRootStorage();
-			// When storage exists, the body is assumed to come from the stream, and the operation
-			// is returned without a body here.
-			if (rootStorage != null)
+			// When storage exists and no boundary geometry was written, the body is assumed to come
+			// from the stream, and the operation is returned without a body here.
+			if (rootStorage != null && entity.getObject("importedBody") == null)
 			{
 				savedCompressedFile = true;
 			}
