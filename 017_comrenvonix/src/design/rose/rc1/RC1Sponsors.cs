@@ -157,9 +157,8 @@ public sealed class RevolveSketchOperationSponsorRC1:BooleanSketchOperationSpons
 	public override com.renvonix.design.ops.BooleanOperation newImportBooleanOperation(RoseObject entity, com.renvonix.topology.BooleanOperator @operator)
 	{
 		com.renvonix.design.server.DesignSketch extrudeSketch = importDesignSketch(entity);
-		// The cast requires the axis in the file to import as a primary axis; any other kind of
-		// axis fails here with a cast error.
-		DesignPrimaryAxis axis = (DesignPrimaryAxis) this.getImportObject(entity.getObject("axis")); //$NON-NLS-1$
+		// The axis in the file may import as any kind of design axis, primary or symmetry.
+		com.renvonix.design.server.DesignAxis axis = (com.renvonix.design.server.DesignAxis) this.getImportObject(entity.getObject("axis")); //$NON-NLS-1$
         ParameterTable parameterTable = ((DesignWorkspaceSponsor) this.getConversionSponsor("DesignWorkspace")).getCurrentImportWorkspace().getOwnedDesignLocal().getParameterTable(); //$NON-NLS-1$
 		AngleParameter revolveAngle = parameterTable.newAngleParameter(this.newAngleName(), (string) null, (com.renvonix.geometry.AngleUV) this.getImportObject(entity.getObject("revolveAngle")), false); //$NON-NLS-1$
 
