@@ -380,7 +380,7 @@ public override void importDesign(RoseObject entity, Design design)
                         System.Runtime.InteropServices.Marshal.ReleaseComObject(stream);
 						stream = null;
 						Sequence            validStates          = new com.fenvovio.jgl.Array();
-						int                 stateIDValid         = lastValidState.getStateID();
+						int                 stateIDValid         = lastValidState != null ? lastValidState.getStateID() : INVALID_RESTORATION_STATE_ID;
 						DesignPartState     tempState            = null;
 						
 						// Non-active configurations restore up to their own current state. A
