@@ -38,7 +38,8 @@ namespace com.renvonix.design.rose.v2
 			}
 			else
 			{
-				dimension.setDiametricOption(getDimensionStyle().diametricDimensionOption);
+				if (parentDimStyle != null)
+					dimension.setDiametricOption(parentDimStyle.diametricDimensionOption);
 			}
 			
 			// The annotation and driver are applied after the kind of dimension is set.
