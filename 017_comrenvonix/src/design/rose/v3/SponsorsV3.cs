@@ -94,6 +94,7 @@ namespace com.renvonix.design.rose.v3 {
             entity.putDouble(r.getScale(), "zoomScale");  
             entity.putString(r.getCreator(), "creator");        
             entity.putObject(getExportObject(new DateTime(r.getCreationDate())), "creationDate");  
+            entity.putObject(helper.getExportObject(r.getAnchorPoint()), "anchorPoint");
             Text t = r.getText();
             if (t != null)  {
                 entity.putObject(getExportObject(t.getBundle()), "textBundle");        
@@ -102,7 +103,7 @@ namespace com.renvonix.design.rose.v3 {
             }
         }
         public override Object importObject(RoseObject entity)  {
-            // The anchor point is read from "anchorPoint", which this export never writes.
+            // The anchor point is read from "anchorPoint", which this export writes through the helper.
             IPointProducerXYZ anchorPoint = getImportedAnchorPoint(entity);
             
             Redline r = new Redline();
