@@ -58,6 +58,11 @@ namespace com.renvonix.design.rose.v5_1
 			result.setUpperText(this.getUpperText(entity));
 			
 			double legacyScale = this.getScale(entity);
+			// A zero scale is treated as not stored, so the annotation keeps its default scale.
+			if (legacyScale != 0)
+			{
+				result.setScale(legacyScale);
+			}
 			result.setShowDimensionUnits(this.getShowDimensionUnits(entity));
 			return result;
 		} //importObject
