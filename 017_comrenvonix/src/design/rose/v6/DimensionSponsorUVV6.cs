@@ -50,8 +50,8 @@ namespace com.renvonix.design.rose.v6
 			LegacyDimensionAnnotation legacyDimensionAnnotation = (LegacyDimensionAnnotation)this.getImportObject(entity.getObject("measurementAnnotation"));
 			java.lang.Integer annotationPlacement = null;
 			DimensionBundle dimensionBundle = (DimensionBundle)this.getImportObject(entity.getObject("bundle"));
-			// The bundle is tested for null here, but from the overshoot onward it is read with no
-			// check, so a dimension with no bundle fails further down.
+			// The bundle is tested for null here and again before its other values are read, so a
+			// dimension with no bundle keeps the values copied from its own style.
 			if (dimensionBundle != null)
 			{
 				annotationPlacement = new java.lang.Integer(dimensionBundle.getAnnotationPlacement());
@@ -100,20 +100,23 @@ namespace com.renvonix.design.rose.v6
 			{
 				dimensionStyle.annotationPlacement = annotationPlacement.intValue();
 			}
-			dimensionStyle.dimLineOvershoot = dimensionBundle.getDimLineOvershoot();
-			dimensionStyle.dimLinePlacement = dimensionBundle.getDimLinePlacement();
-			dimensionStyle.extensionGap = dimensionBundle.getExtensionGap();
-			dimensionStyle.extensionOvershoot = dimensionBundle.getExtensionOvershoot();
-			// The arrow heads are cloned so the style does not share arrow objects with the
-			// bundle.
-			dimensionStyle.firstArrowHead = (ArrowHead)dimensionBundle.getFirstArrowHead().MemberwiseClone();
-			dimensionStyle.secondArrowHead = (ArrowHead)dimensionBundle.getSecondArrowHead().MemberwiseClone();
-			dimensionStyle.shoulderLength = dimensionBundle.getShoulderLength();
-			dimensionStyle.textGap = dimensionBundle.getTextGap();
-			dimension.suppressFirstDimensionLine = dimensionBundle.getSuppressFirstDimensionLine();
-			dimension.suppressSecondDimensionLine = dimensionBundle.getSuppressSecondDimensionLine();
-			dimension.suppressFirstExtensionLine = dimensionBundle.getSuppressFirstExtensionLine();
-			dimension.suppressSecondExtensionLine = dimensionBundle.getSuppressSecondExtensionLine();
+			if (dimensionBundle != null)
+			{
+				dimensionStyle.dimLineOvershoot = dimensionBundle.getDimLineOvershoot();
+				dimensionStyle.dimLinePlacement = dimensionBundle.getDimLinePlacement();
+				dimensionStyle.extensionGap = dimensionBundle.getExtensionGap();
+				dimensionStyle.extensionOvershoot = dimensionBundle.getExtensionOvershoot();
+				// The arrow heads are cloned so the style does not share arrow objects with the
+				// bundle.
+				dimensionStyle.firstArrowHead = (ArrowHead)dimensionBundle.getFirstArrowHead().MemberwiseClone();
+				dimensionStyle.secondArrowHead = (ArrowHead)dimensionBundle.getSecondArrowHead().MemberwiseClone();
+				dimensionStyle.shoulderLength = dimensionBundle.getShoulderLength();
+				dimensionStyle.textGap = dimensionBundle.getTextGap();
+				dimension.suppressFirstDimensionLine = dimensionBundle.getSuppressFirstDimensionLine();
+				dimension.suppressSecondDimensionLine = dimensionBundle.getSuppressSecondDimensionLine();
+				dimension.suppressFirstExtensionLine = dimensionBundle.getSuppressFirstExtensionLine();
+				dimension.suppressSecondExtensionLine = dimensionBundle.getSuppressSecondExtensionLine();
+			}
 			DimensionAnnotation dimensionAnnotation = new DimensionAnnotation(legacyDimensionAnnotation);
 			dimension.setMeasurementAnnotation(dimensionAnnotation);
 			dimensionAnnotation.setDimensionStyle(dimensionStyle);
