@@ -519,14 +519,14 @@ namespace com.renvonix.design.rose.v6 {
             }
             com.renvonix.geometry.IPointProducerXYZ anchorPoint = getImportedAnchorPoint(entity);
             double scale = getScale(entity);
-            string text = names[0];
+            string text = (len > 0) ? names[0] : "";
             // A first line with no RTF marker is taken as a plain-text note and rebuilt as RTF.
             // Only the first stored line is used as the note text.
             if (text.IndexOf("{\\rtf") < 0) // legacy note
             {
                 // convert legacy font to richedit
                 com.ms.wfc.ui.RichEdit richEdit = new com.ms.wfc.ui.RichEdit();
-                richEdit.setText(names[0]);
+                richEdit.setText(text);
                 // The legacy text is given a single font whose size is the stored scale, applied
                 // to the whole selection.
                 com.ms.wfc.ui.Font legacy = new com.ms.wfc.ui.Font(DEFAULT_GRAPHIC_FONT_NAME, (float)scale);
@@ -623,7 +623,10 @@ namespace com.renvonix.design.rose.v6 {
             double scale = getScale(entity);
             // The annotation is given a copy of its current font, so it no longer shares that font
             // object.
-            annotation.setFont(new com.renvonix.utils.FontDescription(annotation.getFont()));
+            com.renvonix.utils.FontDescription fontDescription = new com.renvonix.utils.FontDescription(annotation.getFont());
+            fontDescription.setSize((float)scale);
+            fontDescription.setUnits(8);
+            annotation.setFont(fontDescription);
             // The leader point is brought back in line with the anchor point only after the
             // anchor, leaders and all symbol figures have been restored.
             annotation.updateLeaderPoint(annotation.getAnchorPoint());
