@@ -137,7 +137,7 @@ namespace com.renvonix.design.rose.v7{
            TopologyContainer contentsLight = topologyContext.getAll();
            
            int lightNumberOfContents = contentsLight.countContents();
-           if (lightNumberOfContents > 0){
+           if (lightNumberOfContents > 0 && stateToRestore != null){
              solidBody = (SolidBody) contentsLight.get(0);
    
              stateToRestore.setSolidBody(null, solidBody);
