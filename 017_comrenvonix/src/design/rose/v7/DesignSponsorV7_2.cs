@@ -234,9 +234,12 @@ namespace com.renvonix.design.rose.v7
                     // name.
                     DesignSectionView sectionView = 
 		            (DesignSectionView)getImportObject(entity2);
+                    if (sectionView != null)
+                    {
                     sectionView.setName(
                         design.getIndexedNewSectionViewName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_SECTIONVIEW"))); 
                     design.addSectionView(sectionView);
+                    }
                 }
             }
 
