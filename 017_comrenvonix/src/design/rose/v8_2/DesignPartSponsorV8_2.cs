@@ -101,6 +101,12 @@ public sealed class DesignPartSponsorV8_2 : DesignSponsorV8_2
 				if (body != null)
 				{
 					((DesignPart) design).getWorkspace().setTopologyContext(tc);
+					if (lastValidState == null)
+					{
+						design.forceRegeneration();
+						design.regenerate(null);
+						return;
+					}
 					lastValidState.setSolidBody(null, body);
 					// A failed reapply is ignored here. The method still returns, so the stream
 					// and B-rep paths are never tried.
