@@ -237,8 +237,11 @@ namespace com.renvonix.design.rose.v9
                             if (flag3)
                             {
                                 ((com.renvonix.design.server.DesignPart)design).getWorkspace().setTopologyContext(topologyContext);
-                                designPartState2.setSolidBody((com.renvonix.topology.server.TopologyTransaction)null, solidBody);
-                                designPartState2.reApply(lightPartWorkspace.getActiveTopologyState());
+                                if (designPartState2 != null)
+                                {
+                                    designPartState2.setSolidBody((com.renvonix.topology.server.TopologyTransaction)null, solidBody);
+                                    designPartState2.reApply(lightPartWorkspace.getActiveTopologyState());
+                                }
                             }
                             else
                             {
