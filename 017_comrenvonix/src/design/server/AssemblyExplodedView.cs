@@ -618,10 +618,10 @@ namespace com.renvonix.design.server
 				while (!((com.fenvovio.jgl.InputIterator)memberIterator).atEnd())
 				{
 					DesignMember inputMemberLocal = (DesignMember)(DesignMember)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)(IDesignMember)(IDesignMember)((java.util.Enumeration)memberIterator).nextElement());
-					// A member with no entry in the map gives a null holder here, and the next
-					// line then fails.
+					// A member with no entry in the map gives a null holder here, and is
+					// skipped.
 					DesignMemberExplodedViewInfoHolder memberInfo = (DesignMemberExplodedViewInfoHolder)(DesignMemberExplodedViewInfoHolder)this.memberToConfigMap.@get((object)inputMemberLocal);
-					TrailDefinition trailDef = memberInfo.getTrailDefinitionLocal();
+					TrailDefinition trailDef = memberInfo == null ? null : memberInfo.getTrailDefinitionLocal();
 					if (trailDef != null)
 					{
 						trailDef.setVisible(inputVisibility);
