@@ -330,7 +330,7 @@ namespace com.renvonix.design.server
 					pivotHolder.setMovable(false);
 					movableHolder.setMovable(false);
 					movableHolder.addMove(prefDir, null);
-					movableHolder.addMove(prefDir, null);
+					this.addToExplodedMemberList(movableMember);
 
 					return true;
 				}
