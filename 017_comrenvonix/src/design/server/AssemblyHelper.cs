@@ -971,11 +971,11 @@ namespace com.renvonix.design.server
 				{
 					java.lang.Integer integer = null;
 					bool flag = inclusion.isSuppressed(assemblyConfigurationID);
-					// A suppressed inclusion ends the whole loop over the remaining inclusions at
-					// this level, not just this one.
+					// A suppressed inclusion is skipped, and the remaining inclusions at this level
+					// are still visited.
 					if (flag && !this.includeSuppressedComponents)
 					{
-						break;
+						continue;
 					}
 					bool flag2 = true;
 					java.util.Enumeration enumeration = this.inclusionMap.values(inclusion);
