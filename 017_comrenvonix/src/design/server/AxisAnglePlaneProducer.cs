@@ -78,9 +78,9 @@ namespace com.renvonix.design.server
 					// target is cast to an edge without a type check here.
 					com.fenvovio.jgl.Sequence faces = ((com.renvonix.topology.IFaceSource) (com.renvonix.topology.IEdge) axisObj).getFaces();
 					com.fenvovio.jgl.ForwardIterator faceIter = ((com.fenvovio.jgl.Container) faces).start();
-					// Scans the edge's faces until one is both a layer face and cylindrical; no
-					// end check is made, so the edge must own such a face.
-					while(sourceFace == null)
+					// Scans the edge's faces until one is both a layer face and cylindrical,
+					// stopping after the last face when none matches.
+					while(sourceFace == null && ((java.util.Enumeration) faceIter).hasMoreElements())
 					{
 						com.renvonix.topology.IFace face = (com.renvonix.topology.IFace) ((java.util.Enumeration) faceIter).nextElement();
 						if(face.isLayerFace() == useEdgeForAlign && face.isCylindrical() == useEdgeForAlign)
