@@ -2162,8 +2162,8 @@ namespace com.renvonix.design.server
 			if (target == null)
 			{
 				// For a null target, targetIndex becomes the index of the first available state
-				// minus 1, so source is inserted before that state. The states.at call below
-				// relies on that index being at least 0.
+				// minus 1, so source is inserted before that state. When that index is -1 there is
+				// no state before the insertion point, so target becomes null.
 				target = ((DesignState)(getStates().front()));
 				if (target == source)
 					return;
@@ -2172,7 +2172,9 @@ namespace com.renvonix.design.server
 					target = ((DesignState)(states.back()));
 				}
 				targetIndex = findStateIndex(target) - 1;
-				target = ((DesignState)(states.at(targetIndex)));
+				if (targetIndex < 0)
+					target.invalidate();
+				target = (targetIndex >= 0) ? ((DesignState)(states.at(targetIndex))) : null;
 			}
 			// Source is invalidated, and so is the state that follows the insertion point, so
 			// regeneration restarts at the earliest changed position.
