@@ -33,7 +33,7 @@ namespace com.renvonix.design.server
 		{
 			// Either reference may be missing; the caller gets null instead of a plane and must
 			// keep its current one.
-			if (planeProducer == null || axisProducer == null)
+			if (planeProducer == null || axisProducer == null || angle == null)
 				return null;
 			// Each reference's geometry is moved by its proxy transform first, so base plane and
 			// axis are in the same frame before turning.
