@@ -767,7 +767,7 @@ namespace com.renvonix.design.server {
 		public virtual int getIndexOfMating(IMating inputMating)
 		{
 			Mating mating = (Mating)com.renvonix.net.Orb.getSingleton().narrow((com.renvonix.net.IRemote)inputMating);
-			int returnValue = matings.indexOf(inputMating);
+			int returnValue = matings.indexOf(mating);
 			return returnValue;
 		}
 		
@@ -2761,6 +2761,7 @@ namespace com.renvonix.design.server {
 				inclusion.setFixed(false);
 			
 			inclusion.onRemoveFromAssembly();
+			guidInclusionMap.remove(inclusion.getGuid());
 			
 			// The inclusions list and the inclusion are passed to the list removal restorer as the
 			// container and element to put back. The removal from the list itself is left to that
@@ -3761,8 +3762,8 @@ namespace com.renvonix.design.server {
 
 		/// <summary>
 		/// A missing sub-assembly member is created from the inclusion named by the first guid of
-		/// the path. When that inclusion is not found, null is added to the member list and
-		/// returned.
+		/// the path. When that inclusion is not found, nothing is added to the member list and
+		/// null is returned.
 		/// </summary>
 		public virtual DesignSubAssemblyMember getDesignSubAssemblyMember(Sequence guidPath)
 		{
@@ -3772,7 +3773,8 @@ namespace com.renvonix.design.server {
 			{
 				DesignInclusion inc = (DesignInclusion) findInclusion((com.renvonix.utils.Guid) guidPath.front());
 				returnValue = (inc == null?null:new DesignSubAssemblyMember(inc, guidPath));
-				addDesignSubAssemblyMember(returnValue);
+				if (returnValue != null)
+					addDesignSubAssemblyMember(returnValue);
 
 				return returnValue;
 			}
