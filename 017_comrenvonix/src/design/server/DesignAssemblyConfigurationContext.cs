@@ -155,9 +155,9 @@ namespace com.renvonix.design.server
                             Pair cfgNameDataPair = (Pair) inclCfgDataPair.second;
                             System.String inclOverrideName = (System.String) cfgNameDataPair.first;
 
-                            // An override whose stored name is null throws here, unlike the
+                            // An override whose stored name is null is skipped here, like the
                             // null-checked name in getUpdatedConfigIDAndName.
-                            if (inclOverrideName.Equals(targetConfig.getName()))
+                            if (inclOverrideName != null && inclOverrideName.Equals(targetConfig.getName()))
                                 designConfiguration.setInclusionConfiguration(inclusion, targetConfig.getId(), targetConfig.getName(), IDesignConfiguration.AVAILABLE);
                         } 
                         else if (actionCode == 2)
@@ -165,7 +165,7 @@ namespace com.renvonix.design.server
                             Pair cfgNameDataPair = (Pair) inclCfgDataPair.second;
                             System.String inclOverrideName = (System.String) cfgNameDataPair.first;
 
-                            if (inclOverrideName.Equals(targetConfig.getName()))
+                            if (inclOverrideName != null && inclOverrideName.Equals(targetConfig.getName()))
                                 designConfiguration.setInclusionConfiguration(inclusion, targetConfig.getId(), targetConfig.getName(), IDesignConfiguration.AVAILABLE);
                             else
                             {
