@@ -174,14 +174,14 @@ namespace com.renvonix.design.server
 					while (iter.hasMoreElements())
 					{
 						DesignConfiguration currentConfig = (DesignConfiguration) iter.get();
-						currentConfig.setCurrentSectionView((DesignSectionView) this.item, true);
+						currentConfig.setCurrentSectionView(this.undo ? (DesignSectionView) this.item : null, true);
 						iter.advance();
 					}
 					iter = (ForwardIterator) this.explodedViewList.start();
 					while (iter.hasMoreElements())
 					{
 						DesignAssemblyConfiguration currentConfig = (DesignAssemblyConfiguration) iter.get();
-						currentConfig.setAssemblyExplodedView((AssemblyExplodedView) this.item);
+						currentConfig.setAssemblyExplodedView(this.undo ? (AssemblyExplodedView) this.item : null);
 						iter.advance();
 					}
 				}
