@@ -1149,9 +1149,9 @@ namespace com.renvonix.design.server
 
 		public virtual void updateAllVersions(bool deepUpdate, RepositoryVersionReference overRidingParentRvr, HashMap inputReplacedReferencesMap)
 		{
-			// Both the overriding parent reference and the replaced-references map are dropped
-			// here, so callers of this overload get the same result as the one-argument form.
-			updateAllVersions(deepUpdate, null, null, null);
+			// The overriding parent reference and the replaced-references map are passed on to
+			// the four-argument form, with no configuration id.
+			updateAllVersions(deepUpdate, overRidingParentRvr, inputReplacedReferencesMap, null);
 		}
 
 		public override void updateAllVersions(bool deepUpdate, RepositoryVersionReference overRidingParentRvr, HashMap inputReplacedReferencesMap, java.lang.Integer configurationID)
