@@ -619,10 +619,19 @@ namespace com.renvonix.design.server
 				// both lists must have the same order.
 				DesignStateChangeRecorder r = (DesignStateChangeRecorder) designStateChangeRecorders.at(stateIndex);
 				r.setHasTopologyState(true);
-				// The ordered list is replaced with just the imported state rather than extended,
-				// so earlier entries are lost after this call.
+				// The ordered list is rebuilt in history order from the recorders that carry a
+				// topology state, so the imported state joins the existing entries.
 				orderedTopologyStateIDs.clear();
-				orderedTopologyStateIDs.add(new java.lang.Integer(stateID));
+				ForwardIterator it = configuration.designPart.getAllStates().start();
+				int i = 0;
+				while (it.hasMoreElements() && i < designStateChangeRecorders.size())
+				{
+					DesignState s = (DesignState) it.get();
+					if (((DesignStateChangeRecorder) designStateChangeRecorders.at(i)).getHasTopologyState())
+						orderedTopologyStateIDs.add(new java.lang.Integer(s.getStateID()));
+					i++;
+					it.advance();
+				}
 				//----------------------------------------
 			}
 			
