@@ -141,10 +141,10 @@ namespace com.renvonix.design.server
         /// </summary>
         private bool dragConstrainedMembers(Sequence members, TransformXYZ transform, int flag, IReferenceFigureXYZ figure, AxisXYZ rotationAxis, bool resetContext, bool useMinimumMove) {
             bool flag2 = false;
-            // Stays false unless a constrained solve succeeds. The finally block therefore also
-            // rolls back when every member was unconstrained, when the list was empty, or when an
-            // exception was caught.
+            // Stays false unless a constrained solve succeeds. The finally block rolls back only
+            // when a constrained solve ran and returned false.
             bool flag3 = false;
+            bool flag4 = false;
             Sequence referenceSets = new Array();
             ConstraintContextXYZ context = ((DesignAssembly) this.design).getConstraintContext();
 
@@ -183,6 +183,7 @@ namespace com.renvonix.design.server
                     } else {
                         flag3 = context.evaluateDragInGeneralRigidly(referenceSets, transform);
                     }
+                    flag4 = !flag3;
                 }
 
                 // A direct move of an unconstrained member is enough to report success, even if
@@ -193,7 +194,7 @@ namespace com.renvonix.design.server
                 handleException(t);
                 return false;
             } finally {
-                if (!flag3) {
+                if (flag4) {
                     context.undoEvaluationToPrevious();
                 }
             }
@@ -341,10 +342,13 @@ namespace com.renvonix.design.server
             Sequence inclusionPath = getInclusionPath();
             IDesignInclusion inclusion = null;
 
-            // This loop ends only once findNextInclusionInPath has used up the path. Each result
-            // is dereferenced without a null check.
+            // This loop ends once findNextInclusionInPath has used up the path. If no next
+            // inclusion is found, the leaf cannot be reached and the result is false.
             while (!inclusionPath.isEmpty()) {
                 inclusion = current.findNextInclusionInPath(inclusionPath, rootDesign);
+                if (inclusion == null) {
+                    return false;
+                }
                 rootDesign = inclusion.getIncludedDesign();
             }
 
@@ -794,13 +798,13 @@ namespace com.renvonix.design.server
                     // matches one of the given masters. The filtered list is what gets passed down
                     // into sub-assemblies.
                     if (masters != null) {
-                        java.util.Enumeration includedMasters = included.elements();
+                        java.util.Enumeration includedMasters = ((Sequence)included.MemberwiseClone()).elements();
 
                         while (includedMasters.hasMoreElements()) {
                             DesignMaster employedMaster = (DesignMaster)includedMasters.nextElement();
                             Object employedDO = employedMaster.getProxy().getProxiedTarget();
 
-                            // Elements are removed from the sequence while it is being enumerated.
+                            // Elements are removed from the sequence while a copy of it is enumerated.
                             if (!(employedDO is DesignSlave)) {
                                 included.remove(employedMaster);
                             } else {
