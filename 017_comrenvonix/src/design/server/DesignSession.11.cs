@@ -605,6 +605,9 @@ public virtual FlangeAxisProducer newFlangeAxis(IDesignWorkspace workspace, com.
 			DesignMember activeMember = null;
 			if (this.design is DesignAssembly)
 				topLevelAssembly = (DesignAssembly)this.design;
+			// A part session has no assembly snapshot to restore.
+			else
+				return;
 			
 			// The restore runs inside observation, so the changes it makes are summarised and
 			// reported when observation stops.
