@@ -666,8 +666,10 @@ namespace com.renvonix.design.server
 				
                 if ((object)parameterChangeContext != null)
                 {
+                    this.designSession.design.getConfigurationContext().setParameterChangeStatus(DesignConfigurationContext.UNDO_PARAMETER_CHANGES);
                     parameterChangeContext.undo();
                     this.designSession.design.getParameterTable().updateOwners();
+                    this.designSession.design.getConfigurationContext().setParameterChangeStatus(DesignConfigurationContext.DO_PARAMETER_CHANGES);
                 }
                 
                 // Uses the same unapply and reapply bracket as implementApply, with the old plane
