@@ -775,14 +775,18 @@ namespace com.renvonix.design.server
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			public override object implementUnapply()
 			{
-				// The anchor is always restored. The leader points are restored only when a leader
-				// index was given.
+				// The anchor is always restored. The to point is restored only when a leader
+				// index was given, and the first leader's from point only when apply changed it.
 				bwf.setAnchorPoint(oldAnchor);
 				
 				if (bwg >= 0)
 				{
 					((com.renvonix.engineering.Leader) (object) bwf.getLeaders().at(bwg)).setToPoint(oldRoot);
-					((com.renvonix.engineering.Leader) (object) bwf.getLeaders().at(bwg)).setFromPoint(oldFromPoint);
+				}
+				
+				if (bwf.hasLeader() && bwi != null)
+				{
+					((com.renvonix.engineering.Leader) (object) bwf.getLeaders().front()).setFromPoint(oldFromPoint);
 				}
 				
 				session.getObservationContext().newModifyNote((System.Object) bwf, (System.Object) session.design);
