@@ -496,10 +496,10 @@ namespace com.renvonix.design.server
 	            PointUV upper = bounds.upper;
 	            PointUV lower = bounds.lower;
 	
-	            // Despite the name, this takes the smaller of width and height, then adds two hole
+	            // This takes the larger of width and height, then adds two hole
 	            // diameters to give the depth of the base block. For example, a 40 x 30 sketch
-	            // with a 5 diameter hole gives a depth of 30 + 10 = 40.
-	            var heightWidthMax = Math.min(bounds.getWidth(), bounds.getHeight());
+	            // with a 5 diameter hole gives a depth of 40 + 10 = 50.
+	            var heightWidthMax = Math.max(bounds.getWidth(), bounds.getHeight());
 	            heightWidthMax += 2 * holeDiameter;
 	            // This takes half the larger extent plus one hole diameter as the margin around
 	            // the sketch bounds. For a 40 x 30 sketch with a 5 diameter hole the margin is 20
