@@ -24,8 +24,10 @@ namespace com.renvonix.design.server {
             // current observation so they surface once with the parent's result, instead of
             // triggering a nested regeneration from inside the regeneration itself.
             if (getDesign() is DesignAssembly && ((DesignAssembly)getDesign()).isRegenerating()) {
-                ObservationSummary regenSummary = (ObservationSummary)argument;
-                getObservationContext().appendSummary(regenSummary);
+                ObservationSummary regenSummary = argument as ObservationSummary;
+                if (regenSummary != null) {
+                    getObservationContext().appendSummary(regenSummary);
+                }
                 return;
             }
 
