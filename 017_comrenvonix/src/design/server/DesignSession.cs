@@ -295,7 +295,7 @@ namespace com.renvonix.design.server
                 {
                     removeDesignConfiguration((DesignConfiguration)object_Renamed);
                 }
-                else
+                else if (!(object_Renamed is IAnnotationHolder))
                 {
                     ErrorHandling.errorFound();
                 }
