@@ -1292,7 +1292,7 @@ namespace com.renvonix.design.server
                 if (iremoteplaneproducerxyz is ICatalogFeaturePlaneProducer)
                 {
                     IAngleParameter iangleparameter = ((ICatalogFeaturePlaneProducer)iremoteplaneproducerxyz).getAngle();
-                    if (iangleparameter != null)
+                    if (iangleparameter != null && iangleparameter.getOwner() == null)
                     {
                         ((Parameter)iangleparameter).setOwner(parentSketch);
                     }
