@@ -1006,7 +1006,10 @@ namespace com.renvonix.design.server
 				{
 					IDesignSketch sketch = (IDesignSketch) iterator.nextElement();
 					IDesignState sketchState = getChildStateDefiningSketch(sketch);
-					subStates.add(sketchState);
+					if (sketchState != null)
+					{
+						subStates.add(sketchState);
+					}
 				}
 			}
 			subStates.add(state);
@@ -1015,10 +1018,11 @@ namespace com.renvonix.design.server
 			ForwardIterator iter = subStates.start();
 			while (!iter.atEnd())
 			{
-				// All moved states are taken out before any are reinserted. Any indices found
-				// above still refer to the list as it was before the removal.
+				// All moved states are taken out before any are reinserted; the target's index is
+				// then found again in the shortened list.
 				childStates.remove(iter.nextElement());
 			}
+			targetIndex = target != null ? findChildStateIndex(target) : -1;
 
 
 			iter = subStates.start();
@@ -1122,11 +1126,14 @@ namespace com.renvonix.design.server
 						while (!iterator.atEnd())
 						{
 							IDesignSketch sketch = (IDesignSketch) iterator.nextElement();
-							// A sketch with no defining child state gives null here, and setParent
-							// then throws.
+							// A sketch with no defining child state gives null here, and is
+							// skipped.
 							DesignState sketchState = (DesignState)getChildStateDefiningSketch(sketch);
-							childStates.remove(sketchState);
-							sketchState.setParent(null);
+							if (sketchState != null)
+							{
+								childStates.remove(sketchState);
+								sketchState.setParent(null);
+							}
 						}
 					}
 				}
