@@ -139,6 +139,10 @@ namespace com.renvonix.design.server
 						return new Array();
 					}
 				}
+				if (inclusions.isEmpty())
+				{
+					return new Array();
+				}
 				// Starts from the members of the deepest inclusion.
 				IDesignInclusion topLevel = (IDesignInclusion)inclusions.popFront();
 				Sequence topLevelMembers = topLevel.getMembers();
@@ -186,6 +190,10 @@ namespace com.renvonix.design.server
 				{
 					Guid g = (Guid)path.popFront();
 					incl = des.findInclusion(g);
+					if (incl == null)
+					{
+						return null;
+					}
 					// Each guid is looked up in the design reached by the previous one, so the
 					// path order must run from outermost to innermost.
 					des = (IDesignAssembly)incl.getIncludedDesign();
