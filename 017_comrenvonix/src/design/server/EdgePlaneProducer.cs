@@ -49,6 +49,10 @@ public class EdgePlaneProducer : DesignComponent, IEdgePlaneProducer
 				break;
 			}
 		}
+		if (face == null)
+		{
+			return null;
+		}
 		PointXYZ pointXYZ = edge.getStartPoint().add(edge.getEndPoint()).divide(2.0);
 		VectorXYZ normal = face.findPointNormal(pointXYZ);
 		return new PlaneXYZ(pointXYZ, normal, edge.getDirection());
