@@ -99,7 +99,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 		{
 			return false;
 		}
-		if (stepName != null && inputStep.getStepName() != null && string.CompareOrdinal(stepName, inputStep.getStepName()) == 0 && owner.Equals((object)inputStep.getOwnerView()))
+		if (stepName != null && inputStep.getStepName() != null && string.CompareOrdinal(stepName, inputStep.getStepName()) == 0 && object.Equals(owner, (object)inputStep.getOwnerView()))
 		{
 			return true;
 		}
@@ -122,8 +122,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 	}
 
 	/// <summary>
-	/// Sets the list to null after clearing it. Most readers below check for null, but
-	/// getDesignMemberExplodedViewInfoHolder does not.
+	/// Sets the list to null after clearing it. The readers below check for null.
 	/// </summary>
 	public virtual void removeAllMemberInfoHolders()
 	{
@@ -193,7 +192,7 @@ namespace com.renvonix.design.server{public partial class ExplodedStepInfoHolder
 
 	public virtual IDesignMemberExplodedViewInfoHolder getDesignMemberExplodedViewInfoHolder(int index)
 	{
-		if (((Container)explodedMemberInfoHolderList).isEmpty() || index < 0 || index >= ((Container)explodedMemberInfoHolderList).size())
+		if (explodedMemberInfoHolderList == null || ((Container)explodedMemberInfoHolderList).isEmpty() || index < 0 || index >= ((Container)explodedMemberInfoHolderList).size())
 		{
 			return null;
 		}
