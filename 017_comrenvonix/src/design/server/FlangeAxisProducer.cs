@@ -152,7 +152,7 @@ namespace com.renvonix.design.server
 						java.lang.System.@out.println("EdgeforFlange is NULL. Did not recompute CoolPts.");
 					}
 				}
-				else if (axisType == FLANGE_AXIS_INNER_INT || axisType == FLANGE_AXIS_OUTER_INT)
+				else if ((axisType == FLANGE_AXIS_INNER_INT || axisType == FLANGE_AXIS_OUTER_INT) && edge != null)
 				{
 					double bendRadius = BendRadius.getDoubleValue();
 					double thickness = Thickness.getDoubleValue();
@@ -160,8 +160,7 @@ namespace com.renvonix.design.server
 					// Angles above pi radians are treated as reflex and use the helper's line
 					// without a setback.
 					bool isReflexBend = bendAngle > AngleUV.PI.getRadians();
-					// This branch has no null check for the edge and always asks for the non-cool
-					// line.
+					// This branch always asks for the non-cool line.
 					SheetMetalHelper.getSingleton().GetCoolLineEndPts(ObjectImpl.hashCode(edge), BendAlignmentType, bendAngle, bendRadius, thickness, UseUnFoldLength, (KFactor != null) ? KFactor.getDoubleValue() : 1.0, (UnfoldLength != null) ? UnfoldLength.getDoubleValue() : 1.0, IsMatchTaper, IsTrimSideBends, false, startCoords, endCoords);
 					PointXYZ start = new PointXYZ(startCoords[0], startCoords[1], startCoords[2]);
 					PointXYZ end = new PointXYZ(endCoords[0], endCoords[1], endCoords[2]);
@@ -216,13 +215,16 @@ namespace com.renvonix.design.server
 		}
 
 		/// <summary>
-		/// If calculateAxis returns null, the asLine call throws.
+		/// If calculateAxis returns null, no axis or line is set.
 		/// </summary>
 		public override void updateAxis()
 		{
 			xAxisXYZ = calculateAxis();
-			setAxis(xAxisXYZ);
-			setLine(xAxisXYZ.asLine());
+			if (xAxisXYZ != null)
+			{
+				setAxis(xAxisXYZ);
+				setLine(xAxisXYZ.asLine());
+			}
 		}
 
 		/// <summary>
