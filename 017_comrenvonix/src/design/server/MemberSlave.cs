@@ -195,11 +195,11 @@ namespace com.renvonix.design.server
             {
                 MemberSlave compareMs = (MemberSlave)@object;
                 // Guids match when both are null or equal. The identifier check calls Equals on
-                // this side, so a null identifier here with a non-null one on the other side will
-                // throw.
+                // this side only when the identifier here is non-null; a null identifier matches
+                // only another null identifier.
                 if (guid == compareMs.guid || (guid != null && guid.Equals(compareMs.guid)))
                     if (projectedObjectIdentifier == compareMs.projectedObjectIdentifier ||
-                            projectedObjectIdentifier.Equals(compareMs.projectedObjectIdentifier))
+                            (projectedObjectIdentifier != null && projectedObjectIdentifier.Equals(compareMs.projectedObjectIdentifier)))
                         retval = true;
                     else
                         retval = false;
