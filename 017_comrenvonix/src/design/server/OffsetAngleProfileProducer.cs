@@ -62,25 +62,28 @@ namespace com.renvonix.design.server
 		public virtual void  setAngle(IAngleParameter newAngle)
 		{
 			this.angle = (com.renvonix.parametrics.server.AngleParameter)Orb.getSingleton().narrow(newAngle);
+			this.planeProducer = null;
 		}
 		public virtual void  setOffset(IDoubleParameter newOffset)
 		{
 			this.offset = (com.renvonix.parametrics.server.DoubleParameter)Orb.getSingleton().narrow(newOffset);
+			this.planeProducer = null;
 		}
 		public virtual void  setCenterOffsetU(IDoubleParameter newOffsetU)
 		{
 			this.centerOffsetU = (com.renvonix.parametrics.server.DoubleParameter)Orb.getSingleton().narrow(newOffsetU);
+			this.planeProducer = null;
 		}
 		public virtual void  setCenterOffsetV(IDoubleParameter newOffsetV)
 		{
 			this.centerOffsetV = (com.renvonix.parametrics.server.DoubleParameter)Orb.getSingleton().narrow(newOffsetV);
+			this.planeProducer = null;
 		}
 		public override PlaneXYZ getProfilePlane()
 		{
 
-			// The producer is built once from the current parameters and base plane proxy. Only
-			// setbasePlaneProxy clears it, so later parameter setters do not reach an existing
-			// producer.
+			// The producer is built once from the current parameters and base plane proxy.
+			// setbasePlaneProxy and the parameter setters clear it so that it is rebuilt.
 			if (planeProducer == null)
 			{
 				planeProducer = new OffsetAnglePlaneProducer(getbasePlaneProxy(), offset, angle, centerOffsetU, centerOffsetV);
