@@ -58,7 +58,10 @@ namespace com.renvonix.design.server
 		{
 			// The normal is taken at the untransformed hit point and then carried through the same
 			// proxy transform as the point, which keeps the two consistent.
-			VectorXYZ normalBeforeTransform = this.getFace().findPointNormal(this.getPointBeforeTransform());
+			IFace face = this.getFace();
+			if ((face == null))
+				return null;
+			VectorXYZ normalBeforeTransform = face.findPointNormal(this.getPointBeforeTransform());
 			VectorXYZ normalAfterTransform = this.faceProxy.getTransform().transform(normalBeforeTransform);
 			return normalAfterTransform;
 		}
