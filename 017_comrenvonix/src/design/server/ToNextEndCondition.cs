@@ -153,9 +153,9 @@ namespace com.renvonix.design.server
 					{
 						// A new distance replaces the current one unless the current one is both
 						// smaller and above MIN_DEPTH, so a near-zero hit (for example 0.0000005
-						// at the root's own face) yields to the next hit such as 12.0. If that
-						// near-zero hit comes last, however, it still wins.
-						distanceToHit = ((distanceToHit < newDistance && distanceToHit > MIN_DEPTH)) ? distanceToHit : newDistance;
+						// at the root's own face) yields to the next hit such as 12.0. A new
+						// near-zero hit never replaces the current one.
+						distanceToHit = ((distanceToHit < newDistance && distanceToHit > MIN_DEPTH) || newDistance <= MIN_DEPTH) ? distanceToHit : newDistance;
 					}
 				}
 			}
