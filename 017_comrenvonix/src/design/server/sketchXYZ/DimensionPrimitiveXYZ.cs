@@ -23,7 +23,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		private IDimensionProducer baseDimension = null;
 		private DimensionXYZ dimension;
 		private DimensionFormatter dimensionFormatter = null;
-		private com.fenvovio.jgl.Sequence dependentDimensionSet = null;
+		private com.fenvovio.jgl.Sequence dependentDimensionSet = new com.fenvovio.jgl.Array();
 
 		//** persisted fields
 		Parameter parameter;
@@ -160,9 +160,16 @@ namespace com.renvonix.design.server.sketchXYZ
 						signMismatch = true;
 					}
 				}
-				// The constraint takes the parameter's value, so the parameter stays the source of
-				// truth after a cached reset.
-				cc.setValue(parameter.getValue());
+				// The constraint takes the parameter's value, keeping its own sign for a Cartesian
+				// dimension, so the parameter stays the source of truth after a cached reset.
+				if (signMismatch)
+				{
+					cc.setValue(new java.lang.Double(-((java.lang.Double) parameter.getValue()).doubleValue()));
+				}
+				else
+				{
+					cc.setValue(parameter.getValue());
+				}
 			}
 		}
 
