@@ -256,6 +256,10 @@ namespace com.renvonix.design.server.sketchXYZ
 						secondaryReferenceFigures.remove(tempObject);
 						primaryReferenceFigure = (com.renvonix.constraint.IReferenceFigureXYZ) tempObject;
 					}
+					else
+					{
+						primaryReferenceFigure = null;
+					}
 				}
 				if (secondaryReferenceFigures != null)
 				{
