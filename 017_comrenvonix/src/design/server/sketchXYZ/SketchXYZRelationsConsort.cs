@@ -578,11 +578,6 @@ namespace com.renvonix.design.server.sketchXYZ {
                                     if (!refFigure.isFixed()) {
                                         session.recordFixGeometry(refFigure);
                                     }
-                                    else {
-                                        if (refFigure.isFixed()) {
-                                            session.recordUnfixGeometry(refFigure);
-                                        }
-                                    }
                                 }
                             }
                         }
@@ -710,13 +705,15 @@ namespace com.renvonix.design.server.sketchXYZ {
                         Sequence helpSeq = new  Array();
                         helpSeq.add(refPoint1);
                         helpSeq.add(refPoint2);
-                        returnv = this.checkCoincident(helpSeq, null, context);
+                        if (!this.checkCoincident(helpSeq, null, context)) {
+                            returnv = false;
+                        }
                     }
                     else {
                         // Concentric between non-point figures is refused when both centres or
                         // both figures are already fixed, because neither could then move to line
                         // up.
-                        if (((((com.renvonix.constraint.IReferenceFigureXYZ)refPoint1).isFixed() && ((com.renvonix.constraint.IReferenceFigureXYZ)refPoint2).isFixed()) 
+                        if ((((refPoint1 != null) && (refPoint2 != null) && ((com.renvonix.constraint.IReferenceFigureXYZ)refPoint1).isFixed() && ((com.renvonix.constraint.IReferenceFigureXYZ)refPoint2).isFixed()) 
                                     || (refFigure1.isFixed() && refFigure2.isFixed()))) {
                             returnv = false;
                         }
