@@ -166,15 +166,15 @@ namespace com.renvonix.design.server.sketchXYZ
         }
 
         /// <summary>
-        /// The fixed check is made on the narrowed figure, but the recorded direction constraint
-        /// receives the argument exactly as passed in.
+        /// The fixed check is made on the narrowed figure, and the recorded direction constraint
+        /// also receives the narrowed figure.
         /// </summary>
         public virtual void fixReferenceFigureDirection(IReferenceFigureXYZ refFigure)
         {
             IReferenceFigureXYZ narrowFigure = (IReferenceFigureXYZ)orb.narrow((IRemote)refFigure);
             if (!narrowFigure.isFixed())
             {
-                recordConstrainDirection(refFigure);
+                recordConstrainDirection(narrowFigure);
             }
         }
 
@@ -323,7 +323,7 @@ namespace com.renvonix.design.server.sketchXYZ
                 {
                     IReferencePointXYZ refPoint = (IReferencePointXYZ)((InputIterator)pnt).get();
                     NodeXYZ nodeLocal = new NodeXYZ(refPoint.getPoint());
-                    FigurePrimitiveXYZ nodePrimitive = new FigurePrimitiveXYZ(nodeLocal, getHeaderProperties());
+                    FigurePrimitiveXYZ nodePrimitive = new FigurePrimitiveXYZ(nodeLocal, headerProperties);
                     figurePrimitives.add((System.Object)nodePrimitive);
                     this.recordConstrainNode(nodePrimitive, nodeLocal, refPoint, true);
                     recordAddPrimitive(nodePrimitive, display, @fixed, true);
