@@ -31,7 +31,7 @@ namespace com.renvonix.design.server.sketchXYZ {
 			IReferenceFigureXYZ startFigure = (IReferenceFigureXYZ)orb.narrow(refStartFigure);
 			IReferenceFigureXYZ endFigure = (IReferenceFigureXYZ)orb.narrow(refEndFigure);
 			IReferencePointXYZ startPoint = startFigure is IReferencePointXYZ ? (IReferencePointXYZ)startFigure : (IReferencePointXYZ)orb.narrow(refStartPoint);
-			IReferencePointXYZ endPoint = refEndFigure is IReferencePointXYZ ? (IReferencePointXYZ)endFigure : (IReferencePointXYZ)orb.narrow(refEndPoint);
+			IReferencePointXYZ endPoint = endFigure is IReferencePointXYZ ? (IReferencePointXYZ)endFigure : (IReferencePointXYZ)orb.narrow(refEndPoint);
 			Parameter parameter2 = (Parameter)orb.narrow(parameter);
 			openChangeTransaction();
 			hookupDefaultDimStyleForDimension(dimension); 
@@ -119,11 +119,11 @@ namespace com.renvonix.design.server.sketchXYZ {
 			openChangeTransaction();
 			PlanarFigureXYZ hub = new PlaneFigureXYZ(refPlane2.getPlane());
 			FigurePrimitiveXYZ primitive = new FigurePrimitiveXYZ(hub, getHeaderProperties());
-			primitive.setPrimaryReferenceFigure(refPlane);
-			refPlane.addDependentPlaneHolder(hub.getBasePlaneHolder());
+			primitive.setPrimaryReferenceFigure(refPlane2);
+			recordAddDependentPlane(refPlane2, hub.getBasePlaneHolder());
 			// The plane's origin becomes its own reference point, forced into the solution, so the
 			// plane has a point that constraints and drags can hold.
-			IReferencePointXYZ refopoint = newReferencePointLocal(refPlane.getOrigin());
+			IReferencePointXYZ refopoint = newReferencePointLocal(refPlane2.getOrigin());
 			recordForceGeometryInSolution(refopoint);
 			primitive.addSecondaryReferenceFigure(refopoint);
 			
