@@ -147,10 +147,10 @@ namespace com.renvonix.design.server.sketchXYZ
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public virtual com.renvonix.constraint.server.ConstraintCircularXYZ recordConstrainRadius(com.renvonix.constraint.IReferenceCircleXYZ refCircle, double radiusOrDiameter, bool isDiameter)
 		{
-			// When isDiameter is true the value is doubled before going to newRadiusConstraint, so
-			// a value of 5 yields a constraint built from 10; the single-argument overload always
+			// When isDiameter is true the value is halved before going to newRadiusConstraint, so
+			// a value of 10 yields a constraint built from 5; the single-argument overload always
 			// passes false.
-			com.renvonix.constraint.server.ConstraintCircularXYZ constraint=(!isDiameter)?sketch.getConstraintContext().newRadiusConstraint(radiusOrDiameter):sketch.getConstraintContext().newRadiusConstraint(radiusOrDiameter * 2);
+			com.renvonix.constraint.server.ConstraintCircularXYZ constraint=(!isDiameter)?sketch.getConstraintContext().newRadiusConstraint(radiusOrDiameter):sketch.getConstraintContext().newRadiusConstraint(radiusOrDiameter / 2);
 			recordConstrainCircle(constraint, refCircle);
 			return constraint;
 		}
