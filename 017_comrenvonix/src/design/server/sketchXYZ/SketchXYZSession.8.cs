@@ -348,7 +348,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			[com.ms.vjsharp.cor.JavaFlags(4)]
 			override public System.Object implementUnapply()
 			{
-				referencePlane.addDependentNormalAxisHolder(axisHolder);
+				referencePlane.removeDependentNormalAxisHolder(axisHolder);
 				session.getObservationContext().newRemoveNote(referencePlane, session.getObservationNoteParent());
 				System.Object tmpObj = null;
 				return tmpObj;
