@@ -491,9 +491,9 @@ namespace com.renvonix.design.server.sketchXYZ
 			public override object implementApply()
 			{
 				// The figure's role is recorded at apply time so undo can restore it as primary or
-				// secondary; this assumes the primitive has a primary reference figure, since
-				// Equals is called on it.
-				this.isPrimary = this.primitive.getPrimaryReferenceFigure().Equals(this.figure);
+				// secondary; a primitive with no primary reference figure treats the figure as
+				// secondary.
+				this.isPrimary = object.Equals(this.primitive.getPrimaryReferenceFigure(), this.figure);
 				this.primitive.removeReferenceFigure(this.figure);
 				this.outer.getObservationContext().newRemoveNote(this.figure, this.primitive);
 				object r = null;
