@@ -174,7 +174,7 @@ namespace com.renvonix.drawing.cgm {
             double x23 = x2 - x3;
             double x3_2 = x3 * x3;
             double y3_2 = y3 * y3;
-            double g = ((y1 - y3) * (x1_2 - x2_2 + y1_2 - y2_2) + y12 * (x3_2 - x2_2 + y3_2 - y2_2)) / (2.0 * (y23 * x12 - x23 * y12));
+            double g = (y23 * (x1_2 - x2_2 + y1_2 - y2_2) + y12 * (x3_2 - x2_2 + y3_2 - y2_2)) / (2.0 * (y23 * x12 - x23 * y12));
             double f = (y23 != 0.0) ? (x2_2 - x3_2 + y2_2 - y3_2 - 2 * g * x23) / (2.0 * y23) : (x1_2 - x2_2 + y1_2 - y2_2 - 2 * g * x12) / (2.0 * y12);
             circarc(g, f, x1 - g, y1 - f, x3 - g, y3 - f, Math.Sqrt((x1 - g) * (x1 - g) + (y1 - f) * (y1 - f)), closed);
         }
