@@ -103,8 +103,8 @@ namespace com.renvonix.drawing.cgm {
         }
 
         /// <summary>
-        /// Returns an angle only in -π/2..π for the axes; off-axis results come from Atan alone, so
-        /// quadrants II and III are not distinguished.
+        /// Returns an angle in -π..π; axis points are handled directly, off-axis results come from
+        /// Atan2 so every quadrant is distinguished.
         /// </summary>
         public static double toAngle(double x, double y) {
             double d;
@@ -113,7 +113,7 @@ namespace com.renvonix.drawing.cgm {
             else if (x == 0.0)
                 d = (y < 0.0) ? -Math.PI / 2 : Math.PI / 2;
             else {
-                d = Math.Atan(y / x);
+                d = Math.Atan2(y, x);
             }
             return d;
         }
