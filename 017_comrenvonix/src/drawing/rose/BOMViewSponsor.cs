@@ -149,9 +149,9 @@ namespace com.renvonix.drawing.rose
 								pStream.Read(buffer, 1024, pnBytesRead);
 								bytesRead = (int)System.Runtime.InteropServices.Marshal.ReadInt64(pnBytesRead);
 							
-								// The whole buffer is appended on every pass, including the last
-								// partial block.
-								memStream.write(FileHelper.ubyteToByte(buffer), 0, buffer.Length);
+								// Only the bytes returned by this read are appended, including the
+								// last partial block.
+								memStream.write(FileHelper.ubyteToByte(buffer), 0, bytesRead);
 							}
 							memStream.setPosition(0L);
 							image = com.ms.wfc.ui.Image.loadImage(memStream);
