@@ -87,11 +87,16 @@ namespace com.renvonix.drawing.rose {
                 // import, because importObject consumes it and then clears it.
                 DrawingWorkspaceSponsor val = ((DrawingWorkspaceSponsor)(this.getCurrentConversionSponsor("DrawingWorkspace")));
                 val.setNextWorkspaceVersion(version);
-                object ans = this.importRootObject(fileName, profile);
-                // The static import state is cleared straight after the import, so the next import
-                // does not see this workspace or profile. The profiling pop still runs in finally
-                // if anything throws.
-                DrawingWorkspaceSponsor.resetImportedWorkspace();
+                object ans;
+                try {
+                    ans = this.importRootObject(fileName, profile);
+                }
+                finally {
+                    // The static import state and the pending version are cleared after the import,
+                    // also when it throws, so the next import does not see this workspace or profile.
+                    val.setNextWorkspaceVersion(null);
+                    DrawingWorkspaceSponsor.resetImportedWorkspace();
+                }
                 DrawingWorkspace drawingWorkspace;
                 // A root object that is not a DrawingWorkspace gives null and no exception.
                 if ((ans is com.renvonix.drawing.server.DrawingWorkspace)) {
