@@ -223,7 +223,7 @@ namespace com.renvonix.drawing.server
 	        IDesign viewOwnerDesign = owningView.getDesign();
 	        if ((viewOwnerDesign is IDesignAssembly) && (!(owningView is ISectionView)) && (!(owningView.getReferenceView() is ISectionView))) {
                 IDesignAssembly ownerAssembly = (IDesignAssembly)viewOwnerDesign;
-                IDesignMember owningMember = ownerAssembly.getMemberByGuid(memberGuid);
+                IDesignMember owningMember = ownerAssembly.getMemberByGuid(memberGuid, true);
                 memberTransform = owningMember.getTransform();
                 IEngineeringWorkspace assemblyWorkspace = (IEngineeringWorkspace) viewOwnerDesign.getOwner();
                 double assemblyUnits = assemblyWorkspace.getDefaultUnitConversionFactor();
