@@ -594,7 +594,7 @@ namespace com.renvonix.drawing.server
 			int first = getFirstRow();
 			int last = getLastRow();
 			Sequence records = table.getRecords(true);
-			for (int a = first; a <= last; a += 1)
+			for (int a = first; (a <= last) && (a < records.size()); a += 1)
 			{
 				IBOMRecord record = (IBOMRecord)records.at(a);
 				Sequence values = record.getValues(true);
