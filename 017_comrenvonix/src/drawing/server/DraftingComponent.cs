@@ -56,14 +56,18 @@ namespace com.renvonix.drawing.server
 		}
 		
 		/// <summary>
-		/// Only annotation holders are removed and disowned here; a redline holder passed in is
-		/// left in its list with its owner unchanged.
+		/// Annotation and redline holders are removed from their list and disowned here.
 		/// </summary>
 		public virtual void  removeAbstractAnnotationHolder(AbstractAnnotationHolder holder)
 		{
 			if (holder is AnnotationHolder)
 			{
 				annotations.remove(holder);
+				holder.setOwner(null);
+			}
+			else if (holder is RedlineHolder)
+			{
+				redlines.remove(holder);
 				holder.setOwner(null);
 			}
 		}
