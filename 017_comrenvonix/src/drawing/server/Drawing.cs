@@ -460,6 +460,8 @@ namespace com.renvonix.drawing.server
 		public Sequence getNewlyAvailableDimensionsToProject(DrawingView view)
 		{
 			Sequence dimensions = new Array();
+			if (view.getDesignVersion() == null)
+				return dimensions;
 			HashMap pool = (HashMap) dimensionPoolMap.get(new DesignReferenceConfigurationKey(view.getDesignVersion().getRepositoryItemReference(), view.getActiveConfigurationID()));
 			if ((pool == null || pool.isEmpty()))
 				return dimensions;
@@ -630,18 +632,17 @@ namespace com.renvonix.drawing.server
 		[JavaFlags(17)]
 		public void setBomTableVersion(RepositoryVersionReference bomTableVersion)
 		{
-			// The stored version changes only when the new reference names a different item, or
-			// one side is null. A new version of the same item leaves the stored value as it is.
-			// The flag records whether this call replaced it.
+			// The flag is set only when the new reference names a different item, or one side is
+			// null. The stored version is always replaced by the given one.
 			if (((this.bomTableVersion != null) && (!this.bomTableVersion.isSameItem(bomTableVersion))) || ((bomTableVersion != null) && ((!bomTableVersion.isSameItem(this.bomTableVersion)))))
 			{
-				this.bomTableVersion = bomTableVersion;
 				bomTableChanged = true;
 			}
 			else
 			{
 				bomTableChanged = false;
 			}
+			this.bomTableVersion = bomTableVersion;
 		}
 
 		/// <summary>
