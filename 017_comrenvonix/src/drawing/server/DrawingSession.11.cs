@@ -456,14 +456,16 @@ public class ww : ChangeItem {
     ((EngineeringSession)this.session).startRecordingAndObserving();
     //UNALIGN THE VIEW
     this.alignedView.setAlignment(false);
+    // Undo applies the stored scale whenever a scale was applied, whether or not an offset was
+    // also applied.
+    if(this.scaleChanged) {
+      ((DrawingView)this.alignedView).applyScale(this.scaleDenominator, this.scaleNumerator);
+    }
     //restore OFFSET
     if(this.offsetChanged) {
-      // Undo applies the stored scale only inside the offset branch, so the scale is reapplied
-      // only when an offset was also applied.
-      if(this.scaleChanged) {
-        ((DrawingView)this.alignedView).applyScale(this.scaleDenominator, this.scaleNumerator);
-      }
       ((DrawingView)this.alignedView).applyOffset(this.offsetVector.reverse().asPoint());
+    }
+    if(this.scaleChanged || this.offsetChanged) {
       this.session.getObservationContext().newModifyNote((Object)this.alignedView, (Object)((SheetInhabitant)this.alignedView).getSheet(), IDrawingSession.RESTOREALIGNMENT);
     }
     ((EngineeringSession)this.session).stopRecordingAndObserving();
