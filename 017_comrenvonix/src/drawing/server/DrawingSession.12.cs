@@ -713,8 +713,10 @@ namespace com.renvonix.drawing.server
                     java.lang.System.@out.println("Design loading ABORTED in DrawingSession.loadDesignForDrawings()");
                     theOuter.unlockModelUpdate();
                 }
-                catch (System.Exception)
+                catch (System.Exception e)
                 {
+                    java.lang.System.@out.println("Design loading FAILED in DrawingSession.loadDesignForDrawings(): " + e);
+                    com.renvonix.utils.ApplicationContext.logException(e);
                 }
                 finally
                 {
