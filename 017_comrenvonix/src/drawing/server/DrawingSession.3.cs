@@ -137,11 +137,12 @@ namespace com.renvonix.drawing.server
 			}
 			catch(Exception e)
 			{
-				// Any failure is logged and swallowed; stopRecordingAndObserving is then skipped,
+				// Any failure is logged and swallowed; the recording is still stopped,
 				// and the caller gets no exception.
 				Exception exception = e;
 				Console.Out.WriteLine("Exception in DrawingSession.createDependentViews () - " + exception.Message);
 				ApplicationContext.logException(exception);
+				stopRecordingAndObserving();
 			}
 			finally
 			{
