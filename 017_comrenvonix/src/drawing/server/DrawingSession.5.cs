@@ -671,11 +671,11 @@ namespace com.renvonix.drawing.server
                 drgSess.updateDatumAnnotations(annotationOptions.datumArrowStyle);
             }
             // The dual distance format is compared by reference, not with Equals, so an equal but
-            // different instance counts as a change. This flag is computed but not used below.
+            // different instance counts as a change. This flag feeds the format rebuild below.
             bool dimPropertiesChanged = showDualDimensions != newDimStyle.showDualDimensions || dualDimUnits != newDimStyle.getInternalLengthUnits(true) || dualDistanceFormat != (MeasurementFormat)drgSpace.getProperty("Dual Distance Format") || showDualLeadingZero != newDimStyle.showDualLeadingZero || dualDimPosition != newDimStyle.dualDimPosition || showDualDimTrailingZeros != newDimStyle.showDualDimTrailingZeros;
             // Formats are rebuilt only once here, because the base call was the variant that skips
             // updateAllFormats.
-            if (unitsWtFormatsChanged || fontSettingsChanged || spacingControlChanged || linesPlacementChanged || arrowParamsStyleChanged || arrowHeadChanged)
+            if (unitsWtFormatsChanged || fontSettingsChanged || spacingControlChanged || linesPlacementChanged || arrowParamsStyleChanged || arrowHeadChanged || dimStyleSymbolChange || showDimensionUnitsChange || dimPropertiesChanged)
             {
                 drgSpace.updateAllFormats();
             }
