@@ -59,7 +59,11 @@ namespace com.renvonix.drawing.server
 			// annotations and dependants go too.
 			for (ForwardIterator iterator = ((Container)inhabitant.getAllRecursiveDependentViews()).start(); !iterator.atEnd(); )
 			{
-				restorers.add(this.implementRemoveView((SheetInhabitant)iterator.nextElement(), null, null));
+				SheetInhabitant dependentView = (SheetInhabitant)iterator.nextElement();
+				// A view already taken off by an earlier nested removal is not removed again.
+				if (dependentView is DrawingView && this.isObsolete((DrawingView)dependentView))
+					continue;
+				restorers.add(this.implementRemoveView(dependentView, null, null));
 			}
 			Restorer restorer = drgSheet.removeInhabitant(inhabitant);
 			// The drafting session tied to the view's block definition is dropped once the view is
