@@ -301,8 +301,19 @@ namespace com.renvonix.drawing.server
 
         public virtual void closeSessionForAnnotation()
         {
-            // Uses draftingSessionForAnnotation as the map key.
-            this.draftingSessions.remove(this.draftingSessionForAnnotation);
+            // Finds the block definition key that maps to draftingSessionForAnnotation.
+            object annotationSessionKey = null;
+            ForwardIterator i = this.draftingSessions.start();
+            while (!i.atEnd()) {
+                Pair pair = (Pair) i.nextElement();
+                if (this.draftingSessionForAnnotation != null && pair.second == this.draftingSessionForAnnotation) {
+                    annotationSessionKey = pair.first;
+                    break;
+                }
+            }
+            if (annotationSessionKey != null) {
+                this.draftingSessions.remove(annotationSessionKey);
+            }
             base.getObservationContext().newModifyNote(null, null, IDrawingSession.EDITVIEWANNOTATION);
         }
 
