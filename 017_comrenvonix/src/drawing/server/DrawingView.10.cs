@@ -351,12 +351,12 @@ namespace com.renvonix.drawing.server
                 }
                 catch (global::System.Exception ex)
                 {
-                    // Read failures are only logged and reported; execution carries on to the
-                    // callout lookup, which then depends on whatever the topology context already
-                    // holds.
+                    // Read failures are logged and reported, and the member is treated as having
+                    // no external threads.
                     java.lang.System.@out.println("FAILURE READING EXTERNAL_THREAD_OPERATIONS_DATA Stream - " + ex.Message);
                     com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(ex);
                     //that's okay, just means no tapped/holeOps exist on this part
+                    return threadPairMap;
                 }
             }
 
