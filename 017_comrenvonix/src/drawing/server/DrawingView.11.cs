@@ -189,13 +189,13 @@ namespace com.renvonix.drawing.server
 					com.fenvovio.jgl.Sequence projectedBodies = getProjectionBodies();
 					// With no source member and exactly one projected body, that body is assumed
 					// to hold the target.
-					if (sourceMember == null && projectedBodies.size() == 1)
+					if (sourceMember == null && projectedBodies != null && projectedBodies.size() == 1)
 					{
 						com.renvonix.topology.ITopologyObject bodyTarget = sourceProxy.findTopologyTarget(designWorkspace, (com.renvonix.topology.ISolidBody) projectedBodies.front());
 						sourceProxy.upgradeAutograph(bodyTarget);
 						return bodyTarget;
 					}
-					if (sourceMember != null)
+					if (sourceMember != null && projectedBodies != null)
 					{
 						// look for the projected body that belongs to the source member
 						com.renvonix.design.ops.OperationTargetProxy operationTargetProxy = new com.renvonix.design.ops.OperationTargetProxy((com.renvonix.design.server.Member) null, sourceProxy.getProxiedTarget());
