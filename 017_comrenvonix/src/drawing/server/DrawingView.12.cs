@@ -402,7 +402,7 @@ namespace com.renvonix.drawing.server
             // we re-construct the Edges from the Faces
             if (shouldUseCapFaceData(designWorkspace))
             {
-                if (topologyObject is IEdge)
+                if (topologyObject is IEdge && member != null)
                 {
                     Face face = ((Edge)topologyObject).getManifoldChildFace();
                     IFace otherFace = face == null ? null : face.getOtherManifoldFaceAcrossEdge();
@@ -410,14 +410,13 @@ namespace com.renvonix.drawing.server
 
                     // When the manifold child face has a full autograph, the silhouette is rebuilt
                     // from that one face; otherwise both faces across the edge are used. If face
-                    // is null this branch still calls face.getAutograph(), and member must be
-                    // non-null on both paths.
+                    // is null no reconstruction is done, and a null member skips this block.
                     if (faceFullAutograph != null)
                         solidBody = designWorkspace.reconstructSilhouetteEdgesFromOneFace(solidBody,
                                                                                     faceFullAutograph,
                                                                                     member.getReferenceFrame(),
                                                                                     member.getPart().getEntityTolerance());
-                    else
+                    else if (face != null)
                         solidBody = designWorkspace.reconstructSilhouetteEdgesFromManifoldFaces(solidBody,
                                                                                         face.getAutograph(),
                                                                                         otherFace == null ? null : otherFace.getAutograph(),
