@@ -1034,7 +1034,7 @@ namespace com.renvonix.drawing.server
 				{
 					// The search uses indexOf equality, so the stored instance may be a different
 					// object equal to target.
-					index = this.projectedEdges.indexOf(target);
+					index = (this.projectedEdges == null)?-1:this.projectedEdges.indexOf(target);
 					if (index != -1)
 					{
 						return_326 = (IProjectedEdge) this.projectedEdges.at(index);
@@ -1105,13 +1105,13 @@ namespace com.renvonix.drawing.server
 			{
 				com.fenvovio.jgl.HashMapIterator targetSilhouetteEdgeIter = targetSilhouetteEdgesByMember.find(new java.lang.Integer(cachedTarget.getSilhouetteFaceIndex()));
 				// Nothing is replaced when the face has no entry or only holds the Integer marker.
-				if ((targetSilhouetteEdgeIter == targetSilhouetteEdgesByMember.end()) || (targetSilhouetteEdgeIter.value() is java.lang.Integer))
+				if ((targetSilhouetteEdgeIter.Equals(targetSilhouetteEdgesByMember.end())) || (targetSilhouetteEdgeIter.value() is java.lang.Integer))
 				{
 					return;
 				}
 				// Walks forward from the first entry for this face index and removes only the
 				// entry that is the very same object as cachedTarget.
-				while (targetSilhouetteEdgeIter != targetSilhouetteEdgesByMember.end())
+				while (!targetSilhouetteEdgeIter.Equals(targetSilhouetteEdgesByMember.end()))
 				{
 					if (((System.Object) targetSilhouetteEdgeIter.value() == (System.Object) cachedTarget))
 					{
