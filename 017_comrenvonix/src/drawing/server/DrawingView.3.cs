@@ -408,7 +408,7 @@ namespace com.renvonix.drawing.server
 						{
 							holeAnnotation.setDesignPart(designPart);
 						}
-						if (!holeAnnotation.getDesignPart().Equals(designPart))
+						if (holeAnnotation.getDesignPart() == null || !holeAnnotation.getDesignPart().Equals(designPart))
 						{
 							continue;
 						}
