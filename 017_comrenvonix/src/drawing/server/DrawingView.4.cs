@@ -88,6 +88,10 @@ namespace com.renvonix.drawing.server
 				}
 			}
 			HashMap externalExistingThreadThreadCalloutsData = topologyContext.getExternalThreadsCalloutData(false);
+			if(externalExistingThreadThreadCalloutsData == null)
+			{
+				return null;
+			}
 			
 			// The map is keyed by configuration id; the pair holds the callout count first and the
 			// sequence of ExternalThreadCalloutInfoBag second.
