@@ -481,7 +481,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 					   projectedFigureLocal.setSegmentCount(segmentCount);
 				   }
 			   }
-			   else
+			   else if (projectedFigureLocal != null)
 			   {
 				   projectedFigureLocal.setSegmentCount(36);
 			   }
