@@ -360,7 +360,7 @@ namespace com.renvonix.drawing.server {
                 if ((part == null) && annotation2.getDesignMemberGuid().Equals(nULL_GUID)) {
                     annotation2.setDesignPart(designPart);
                 }
-                if (annotation2.getDesignPart().Equals(designPart)) {
+                if ((annotation2.getDesignPart() != null) && annotation2.getDesignPart().Equals(designPart)) {
                     set.add(new java.lang.Integer(annotation2.getHoleInfoProviderStateID()));
                 }
             }
