@@ -163,7 +163,7 @@ namespace com.renvonix.drawing.server
 
         // Only threads whose start plane is perpendicular to the view plane get a callout. A
         // thread seen end-on is skipped.
-        if( !startPlane.isPerpendicular( this.getPlane() ) ) continue;
+        if( !startPlane.isPerpendicular( memberTransform.invert().transform( this.getPlane() ) ) ) continue;
 
         // An index of -1 means the thread has no chamfer face.
         com.renvonix.topology.IFace chamferFace = ( chamferFaceIndex == -1 ) ? null : localTopologyContext.findTopologyFace( chamferFaceIndex, sourceSolidBody );
