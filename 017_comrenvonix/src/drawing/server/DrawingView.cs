@@ -588,7 +588,10 @@ namespace com.renvonix.drawing.server
 					faceIter.hasMoreElements();)
 				{
 					//for each cached face command
-					ProjectedFHLSilhouetteEdge fhlSilCmd = (ProjectedFHLSilhouetteEdge) faceIter.nextElement();
+					object faceEntry = faceIter.nextElement();
+					if (!(faceEntry is ProjectedFHLSilhouetteEdge))
+						continue;
+					ProjectedFHLSilhouetteEdge fhlSilCmd = (ProjectedFHLSilhouetteEdge) faceEntry;
 					ProjectedFHLSilhouetteEdge fhlSilCmdCopy= fhlSilCmd.shallowCopy();
 					fhlSilCmdCopy.setDrawingView(targetView);
 					
