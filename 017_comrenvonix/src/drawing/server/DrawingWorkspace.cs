@@ -180,7 +180,7 @@ namespace com.renvonix.drawing.server
 				// Only the major and minor numbers are checked; for example 8.1 returns false,
 				// while 8.2 and 9.0 return true. When the property is missing, light loading is
 				// allowed.
-				if (productVersion.getMajorVersion() <= 8 && productVersion.getMinorVersion() < 2)
+				if (productVersion.getMajorVersion() < 8 || (productVersion.getMajorVersion() == 8 && productVersion.getMinorVersion() < 2))
 				{
 					return false;
 				}
