@@ -292,7 +292,7 @@ namespace com.renvonix.drawing.server
 				com.renvonix.topology.ISolidBody projBody = projContext.getProjectionBodyByGuid(getMemberGuid());
 				// When the context has no body for this member, the body container is searched; a
 				// topology error there means no edge.
-				if (projBody == null) {
+				if (projBody == null && topContext != null) {
 					try {
 						projBody = topContext.findProjectionBodyByGuid(
 									projContext.getProjectionBodyContainer(), getMemberGuid());
