@@ -62,9 +62,9 @@ namespace com.renvonix.drawing.server
 				}
 				else
 				{
-					// The flag is inverted here: endPoint false takes the edge's end point and
-					// true takes its start point.
-					this.point = ((com.renvonix.drawing.server.SheetInhabitant) (this.view)).getPlane().mapXYZtoUV((this.endPoint == false) ? this.projectedEdge.getEndPoint() : this.projectedEdge.getStartPoint());
+					// endPoint false takes the edge's start point and
+					// true takes its end point.
+					this.point = ((com.renvonix.drawing.server.SheetInhabitant) (this.view)).getPlane().mapXYZtoUV((this.endPoint == false) ? this.projectedEdge.getStartPoint() : this.projectedEdge.getEndPoint());
 				}
 			}
 			return this.point;
