@@ -1162,11 +1162,10 @@ namespace com.renvonix.drawing.server
                     // duplicate entries below never changes the map kept on the view.
                     HashMap sectionFigures = new HashMap(sectionedFaceOutlineSegmentMap);
 
-                    // Taking this branch needs getHasMemberNotCutInSection() to have run at least
-                    // once, because the flag is null until then and unboxing it here fails. The
+                    // The uncut-member flag is computed here if it is not known yet. The
                     // outline-segment map is also used only while the view is projected; otherwise
                     // the figures come from the section bodies.
-                    if (hasMemberNotCutInSection.booleanValue() && isProjected && sectionFigures.size() > 0)
+                    if (getHasMemberNotCutInSection().booleanValue() && isProjected && sectionFigures.size() > 0)
                     {
                         java.util.Enumeration e = sectionFigures.keys();
                         Guid lastMemberGuid = null;
@@ -1213,6 +1212,7 @@ namespace com.renvonix.drawing.server
                                 // Once we have compiled the compisite figure we then add
                                 // this figure to the casting
                                 workingCasting.addFigure(compositeFigure);
+                                compositeFigure = new CompositeFigureUV();
                             }
                             // Insert the composited casting into the map so that it can be transferred later
                             memberFigureMap.add(memberGuid, workingCasting);
