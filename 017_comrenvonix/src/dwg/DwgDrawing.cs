@@ -854,9 +854,9 @@ namespace com.renvonix.dwg
 				}
 				else
 				{
-					// Unlike the entity header, this negates without taking the absolute value, so
-					// a positive stored weight of 25 gives -0.25.
-					return - this.lineWeight * 0.01;
+					// As in the entity header, the absolute value is taken, so a stored weight of
+					// 25 gives 0.25.
+					return System.Math.Abs(this.lineWeight * 0.01);
 				}
 			}
 			
