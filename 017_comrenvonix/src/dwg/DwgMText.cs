@@ -188,8 +188,8 @@ namespace com.renvonix.dwg
 			int num = -1;
             string text = "";
             this.emptyLine = false;
-            // Fixed capacity: more than 25 paragraph breaks would index past the array.
-            string[] array = new string[DwgMText.MAXIMUM_LINE_COUNT];
+            // Capacity covers every possible token, with at least the default line count.
+            string[] array = new string[global::System.Math.Max(DwgMText.MAXIMUM_LINE_COUNT, StringImpl.length(this.mText) + 1)];
 			string text2 = this.mText;
 			string text3 = "";
 			// The tokenizer drops a leading delimiter, so a string starting with one is treated as
