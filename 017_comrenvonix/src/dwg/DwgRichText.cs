@@ -483,6 +483,10 @@ namespace com.renvonix.dwg
 				if(!isFontName)
 				{
 					appendToCurrentText("\\U+" + Utils.intToHex(parameter, 4));
+					// After a numeric parameter the stream sits on its last digit, so step past it
+					// before skipping the fallback characters.
+					if(bParameter && textStream.hasMoreChar())
+						textStream.getChar();
 					for(int i= 0; (i < unicodeStep) && textStream.hasMoreChar(); i++)
 						textStream.getChar();
 				}
@@ -612,8 +616,9 @@ namespace com.renvonix.dwg
 				this.characterSet = "c" + Integer.toString(characterSet);
 				this.p= "p0";
 				// Height is given relative to the first font size, so 20 against a base of 10
-				// writes \H2.0x;. Sizes of 0 or equal to the base add no height code.
-				this.textHeight = ((fontSize == 0 || fontSize == owner.baseFontSize) ? "" : "\\H" + Float.toString((float)(fontSize / owner.baseFontSize)) + "x;");
+				// writes \H2.0x;. Sizes of 0 or equal to the base, or any size before a base is
+				// set, add no height code.
+				this.textHeight = ((fontSize == 0 || owner.baseFontSize == 0 || fontSize == owner.baseFontSize) ? "" : "\\H" + Float.toString((float)(fontSize / owner.baseFontSize)) + "x;");
 				this.acadColorIndex= Integer.toString(acadColorIndex);
 			}
 
