@@ -80,10 +80,9 @@ namespace com.renvonix.dwg
 				if (!entityHeader.isLineTypeByLayer())
 				{
 					string lineTypeName = entityHeader.getLineTypeName();
-					// Can return null when the line type name is not yet registered with
-					// linePatternManager; patterns are added only through getLinePattern when a
-					// layer is created.
-					LinePattern pattern = linePatternManager.getPatternById(lineTypeName);
+					// getLinePattern loads and registers the pattern with linePatternManager when
+					// the line type name is not yet known there.
+					LinePattern pattern = getLinePattern(lineTypeName, dwgEntity.entityID);
 					entityProperties.setLinePattern(pattern);
 				}
 				if (!entityHeader.isLineWeightByLayer())
