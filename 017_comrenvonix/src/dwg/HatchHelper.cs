@@ -22,7 +22,7 @@ namespace com.renvonix.dwg
 	    {
             patternMap = new HashMap();            
             patternMap.add("SOLID, Solid fill", "SOLID");
-            patternMap.add("ANGLE (Angle Steel), Angle steel", "ANGLE, Angle steel");
+            patternMap.add("ANGLE (Angle Steel), Angle steel", "ANGLE");
             patternMap.add("ANSI31 (Iron BrickStone), ANSI Iron, Brick, Stone masonry", "ANSI31");
             patternMap.add("ANSI32 (Steel), ANSI Steel", "ANSI32");
             patternMap.add("ANSI33 (Bronze Brass), ANSI Bronze, Brass, Copper", "ANSI33");
@@ -445,12 +445,12 @@ namespace com.renvonix.dwg
                 }
                 else if(tempFig2 is PolyLineUV)
                 {
-                    // The lines split from a polyline are queued at the back, so they are written
-                    // after the figures that are still waiting in the queue.
+                    // The lines split from a polyline are queued at the front, so they are written
+                    // before the figures that are still waiting in the queue.
                     Sequence pseudoFigs = hh.splitPolyLine((PolyLineUV)tempFig2);
                     while (!pseudoFigs.isEmpty())
                     {
-                        tempBoundary.pushBack(pseudoFigs.popFront());
+                        tempBoundary.pushFront(pseudoFigs.popBack());
                     }
                 }
                 else if(tempFig2 is CompositeFigureUV)
@@ -458,7 +458,7 @@ namespace com.renvonix.dwg
                     Sequence pseudoFigs = ((CompositeFigureUV)tempFig2).getFigures();
                     while (!pseudoFigs.isEmpty())
                     {
-                        tempBoundary.pushBack(pseudoFigs.popFront());
+                        tempBoundary.pushFront(pseudoFigs.popBack());
                     }
                 }
             }
