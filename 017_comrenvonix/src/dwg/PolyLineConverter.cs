@@ -101,6 +101,8 @@ namespace com.renvonix.dwg
 			}
 			if (! isFirstAssigned)
 				points.add(startingLocation); // close line if closed
+			if (points.isEmpty())
+				return null;
 
 			DwgInsert block;
 			// Outside an insert, a new insert is made with origin, unit scale, no rotation and
@@ -118,7 +120,7 @@ namespace com.renvonix.dwg
 			{
 				block = (DwgInsert) entity.getParentSpace();
 			}
-			// popFront would run on an empty sequence if no vertex was kept.
+			// At least one vertex was kept, so popFront has an element.
 			PointUV priorPoint = (PointUV) points.popFront();
 			while (! points.isEmpty())
 			{
