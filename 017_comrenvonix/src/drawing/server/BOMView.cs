@@ -221,9 +221,8 @@ namespace com.renvonix.drawing.server
 				double r = 0.0;
 				Sequence records = table.getRecords(true);
 
-				// Unlike getDataCells, this does not clamp to the record count, so lastRow must be
-				// a valid index.
-				for (int i = firstRow; i <= lastRow; i++)
+				// Like getDataCells, this stops at the record count as well as lastRow.
+				for (int i = firstRow; (i <= lastRow) && (i < records.size()); i++)
 				{
 					r += ((IBOMRecord)records.at(i)).getHeight();
 				}
@@ -510,7 +509,7 @@ namespace com.renvonix.drawing.server
 				double r = 0.0;
 				Sequence records = table.getRecords(true);
 
-				for (int i = firstRow; i <= lastRow; i += 1)
+				for (int i = firstRow; (i <= lastRow) && (i < records.size()); i += 1)
 				{
 					r += ((IBOMRecord)records.at(i)).getHeight();
 				}
