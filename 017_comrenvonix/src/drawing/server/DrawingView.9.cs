@@ -58,8 +58,8 @@ namespace com.renvonix.drawing.server
       com.renvonix.topology.server.TopologyContext localTopologyContext = designWorkspace.getTopologyContextForConfiguration( stateID, false );
 
       // The thread callout data is read from the workspace stream only when the topology context
-      // holds none yet. A failed read is reported and not rethrown, so the lookups that follow
-      // still run against whatever data the context holds.
+      // holds none yet. A failed read is reported, and the member is treated as having no
+      // external threads.
       if( localTopologyContext.getExternalThreadsCalloutData( false ) == null )
       {
         try
@@ -87,6 +87,7 @@ namespace com.renvonix.drawing.server
           System.Exception wfcException = problem;
           java.lang.System.@out.println( "FAILURE READING EXTERNAL_THREAD_OPERATIONS_DATA Stream - " + wfcException.Message );
           com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report( wfcException );
+          return externalThreadCallouts;
         }
       }
 
