@@ -167,7 +167,8 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
 
                             java.lang.System.@out.println("FAILURE READING EXTERNAL_THREAD_OPERATIONS_DATA Stream - " + e.Message);
                             com.renvonix.utils.ApplicationContext.getSingleton().getProblemReporter().report(e);
-
+                            // Without thread data the callout is left as it is.
+                            continue;
                         }
                     }
 
