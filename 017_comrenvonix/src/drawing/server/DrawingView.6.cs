@@ -197,7 +197,7 @@ public abstract partial class DrawingView : com.renvonix.drawing.server.SheetInh
                             com.renvonix.geometry.RayXYZ rayXYZ1 = (com.renvonix.geometry.RayXYZ)atcb.startCenterRays.front();
                             com.renvonix.geometry.PlaneXYZ pl1 = new com.renvonix.geometry.PlaneXYZ(rayXYZ1.start, rayXYZ1.getVector());
 
-                            if (!pl1.isPerpendicular(this.getPlane())) {
+                            if (!pl1.isPerpendicular(projXfm.invert().transform(this.getPlane()))) {
                                 break;
                             }
                             removeProp = false;
