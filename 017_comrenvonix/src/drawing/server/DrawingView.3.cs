@@ -568,7 +568,7 @@ namespace com.renvonix.drawing.server
 							// decides the result: it needs a non-empty callout string and a thread
 							// plane perpendicular to this view's plane, which means the thread
 							// axis lies in the view plane. Later bags are not checked.
-							return threadCalloutString.Length != 0 && planeXYZ.isPerpendicular(this.getPlane());
+							return threadCalloutString.Length != 0 && planeXYZ.isPerpendicular((findDesignMember == null) ? this.getPlane() : this.getProjectedMemberTransform(findDesignMember).invert().transform(this.getPlane()));
 						}
 					}
 				}
