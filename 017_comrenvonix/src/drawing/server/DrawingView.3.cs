@@ -67,7 +67,7 @@ namespace com.renvonix.drawing.server
 			{
 				// Returns the stored vertex equal to the target, or null when this view holds no
 				// equal vertex.
-				int index = this.projectedVertices.indexOf(target);
+				int index = (this.projectedVertices == null)?-1:this.projectedVertices.indexOf(target);
 				if (index != -1)
 				{
 					return (com.renvonix.drawing.IProjectedVertex) this.projectedVertices.at(index);
