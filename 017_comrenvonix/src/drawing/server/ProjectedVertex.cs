@@ -138,7 +138,7 @@ namespace com.renvonix.drawing.server
 						// The body is looked up in the projection context first and, only if that
 						// fails, through the topology context.
 						ISolidBody projectionBody = projectionContext.getProjectionBodyByGuid(this.getMemberGuid());
-						if (projectionBody == null)
+						if (projectionBody == null && tcx != null)
 						{
 							com.renvonix.utils.Guid assemblyMemberGuid = this.getMemberGuid();
 							
