@@ -121,6 +121,35 @@ namespace tests.p017
 			Assert.Equal("A1", ((CgmText)context.Texts.elementAt(0)).Content);
 		}
 
+		/// <summary>
+		/// A CIRCULAR ARC 3 POINT through (60,50), (56,58) and (40,50) lies on the circle of radius 10
+		/// about (50,50); the open arc's outline ends at its centre.
+		/// </summary>
+		[Fact]
+		public void AThreePointCgmArcIsDrawnAboutItsCentre()
+		{
+			byte[] metricOne = new byte[] { 0x3F, 0x80, 0x00, 0x00 };   // 1.0f
+			byte[] data = new CgmWriter()
+				.Element(0, 1, CgmWriter.Text("arc"))
+				.Element(0, 3, CgmWriter.Text("sheet"))
+				.Element(2, 1, CgmWriter.I16(1), metricOne)
+				.Element(2, 6, CgmWriter.I16(0, 0, 200, 100))
+				.Element(0, 4)
+				.Element(4, 13, CgmWriter.I16(60, 50, 56, 58, 40, 50))
+				.Element(0, 5)
+				.Element(0, 2)
+				.ToArray();
+			CgmContext context = new CgmContext();
+			new CgmBinaryReader(context, new java.io.ByteArrayInputStream(ToSbytes(data))).readElement();
+			((CgmPicture)context.Pictures.elementAt(0)).render();
+
+			PolyLineUV arc = Assert.IsType<PolyLineUV>(context.Figures.elementAt(0));
+			PointUV centre = arc.getPoint(CgmPicture.E_SEGM);
+			Assert.Equal(50.0, centre.u, 6);
+			Assert.Equal(50.0, centre.v, 6);
+			Assert.Equal(10.0, arc.getPoint(0).distance(centre), 6);
+		}
+
 		[Fact]
 		public void ACgmFileIsImportedAsADrawing()
 		{
