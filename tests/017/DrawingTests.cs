@@ -173,6 +173,28 @@ namespace tests.p017
 			}
 		}
 
+		/// <summary>
+		/// When the drawing's new parts list is deposited, its temporary version is replaced by the
+		/// repository's version (Drawing.replaceVersion), and the drawing refers to that version.
+		/// </summary>
+		[Fact]
+		public void ADrawingTakesTheDepositedVersionOfItsPartsList()
+		{
+			IDrawingSession session = Factory().newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV);
+			Drawing drawing = (Drawing)((DrawingWorkspace)session.getWorkspace()).getOwnedDrawing();
+			com.renvonix.repository.ReferenceParser parser = com.renvonix.repository.ReferenceParser.createParser(new com.renvonix.repository.RepositoryIdentifier(new Guid(), "Test Repository", "Test Repository").ToString());
+			parser.addFolderToPath("Parts");
+			parser.setItemName("BOM1");
+			Guid item = new Guid();
+			com.renvonix.repository.RepositoryVersionReference temporary = new com.renvonix.repository.RepositoryVersionReference(parser.getItemReference(), item, -1);
+			com.renvonix.repository.RepositoryVersionReference deposited = new com.renvonix.repository.RepositoryVersionReference(parser.getItemReference(), item, 1);
+			drawing.setBomTableVersion(temporary);
+
+			drawing.replaceVersion(null, temporary, deposited, false);
+
+			Assert.Equal(1, drawing.getBomTableVersion().getVersionNumber());
+		}
+
 		internal static sbyte[] ToSbytes(byte[] data)
 		{
 			sbyte[] result = new sbyte[data.Length];
