@@ -46,6 +46,7 @@ namespace com.renvonix.design.ops
             }
             catch (TopologyException)
             {
+                throw;
             }
             Sequence result = refFigures;
             return result;
