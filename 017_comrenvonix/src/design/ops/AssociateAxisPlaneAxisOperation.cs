@@ -55,6 +55,7 @@ namespace com.renvonix.design.ops
 			}
 			catch (TopologyException)
 			{
+				throw;
             }
             Sequence result = refFigures;
 			return result;
