@@ -43,6 +43,7 @@ namespace com.renvonix.design.ops
 			}
 			catch (com.renvonix.topology.TopologyException)
 			{
+				throw;
 			}
 			com.fenvovio.jgl.Sequence result;
 			result = referenceFigures;
