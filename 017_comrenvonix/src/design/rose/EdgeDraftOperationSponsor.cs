@@ -35,7 +35,7 @@ namespace com.renvonix.design.rose
 			getImportAggregate(entity.getAggregate("edgeProxies"), edgeProxies);
 			getImportAggregate(entity.getAggregate("faceProxies"), faceProxies);
 			PlaneXYZ plane = (PlaneXYZ) getImportObject(entity.getObject("PlaneXYZ"));
-			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("AngleParameter"));
+			AngleParameter angle = (AngleParameter) getImportObject(entity.getObject("draftAngle"));
 			DesignWorkspaceSponsor sponsor = (DesignWorkspaceSponsor) getConversionSponsor("DesignWorkspace");
 			com.renvonix.design.ops.TopologyOperation result = new EdgeBasedDraftOperation(sponsor.getCurrentImportWorkspace(), edgeProxies, faceProxies, plane, angle);
 			return result;
