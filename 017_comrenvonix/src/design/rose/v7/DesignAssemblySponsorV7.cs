@@ -27,12 +27,12 @@ namespace com.renvonix.design.rose.v7{
       RoseAggregate inclusionAggregate = entity.getAggregate("inclusions");
 
       int inclusionInstances = inclusionAggregate.getCount();
-      // Inclusions that import as null are skipped but the index still advances, so later
-      // inclusions keep their stored positions.
+      // Inclusions that import as null are skipped without leaving a gap.
+      int inclusionIndex = 0;
       for (int i = 0; i < inclusionInstances; i++) {
       DesignInclusion DesignInclusion = (DesignInclusion) getImportObject(inclusionAggregate.getObject(i));
         if (DesignInclusion !=null) {
-          assy.insertInclusion(i, DesignInclusion);
+          assy.insertInclusion(inclusionIndex++, DesignInclusion);
         }
       }
 
@@ -101,10 +101,11 @@ namespace com.renvonix.design.rose.v7{
       RoseAggregate inclusionAggregate = entity.getAggregate("inclusions");
 
       int inclusionInstances = inclusionAggregate.getCount();
+      int inclusionIndex = 0;
       for (int i = 0; i < inclusionInstances; i++) {
       DesignInclusion DesignInclusion = (DesignInclusion) getImportObject(inclusionAggregate.getObject(i));
         if (DesignInclusion !=null) {
-          assy.insertInclusion(i, DesignInclusion);
+          assy.insertInclusion(inclusionIndex++, DesignInclusion);
         }
       }
 
