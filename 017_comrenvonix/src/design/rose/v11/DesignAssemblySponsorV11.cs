@@ -58,14 +58,14 @@ namespace com.renvonix.design.rose.v11
 			DesignAssembly assembly = (DesignAssembly) design;
 			RoseAggregate inclusionAgg = entity.getAggregate("inclusions");
 			int numInclusions = inclusionAgg.getCount();
+			int inclusionIndex = 0;
 			for (int i = 0; i < numInclusions; i++)
 			{
 				DesignInclusion inclusion = (DesignInclusion) getImportObject(inclusionAgg.getObject(i));
-				// Null inclusions are skipped but still use index i, so insert positions keep the
-				// saved indices.
+				// Null inclusions are skipped without leaving a gap.
 				if (inclusion != null)
 				{
-					assembly.insertInclusion(i, inclusion);
+					assembly.insertInclusion(inclusionIndex++, inclusion);
 				}
 			}
 			RoseAggregate matingAgg = entity.getAggregate("matings");
