@@ -207,6 +207,7 @@ namespace com.renvonix.design.rose.v4
 				int count = sectionViewsAggregate.getCount();
 				for (int i = 0; i < count; i++) {
 					DesignSectionView tempSectionView = (DesignSectionView) getImportObject(sectionViewsAggregate.getObject(i));
+					if (tempSectionView == null) continue;
 					// The saved section view name is replaced by a newly indexed localized name.
 					tempSectionView.setName(design.getIndexedNewSectionViewName(LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_SECTIONVIEW")));
 					design.addSectionView(tempSectionView);
