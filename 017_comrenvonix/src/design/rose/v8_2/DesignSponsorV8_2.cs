@@ -204,6 +204,7 @@ public abstract class DesignSponsorV8_2 : ConversionSponsor
 			for (int i = 0; i < nSize; i++)
 			{
 				DesignSectionView view = (DesignSectionView)getImportObject(sectionViewAggregate.getObject(i));
+				if (view == null) continue;
 				// Imported section views are renamed with fresh indexed localized names, not their
 				// stored ones.
 				view.setName(design.getIndexedNewSectionViewName(LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_SECTIONVIEW")));
