@@ -129,6 +129,7 @@ namespace com.renvonix.design.rose.v9
                 for (int i = 0; i < numViews; i++)
                 {
                     DesignSectionView sectionView = (DesignSectionView)getImportObject(sectionViewArray.getObject(i));
+                    if (sectionView == null) continue;
                     // Every imported section view is renamed with a fresh indexed name, so names
                     // stored in the file are not kept.
                     sectionView.setName(design.getIndexedNewSectionViewName(com.renvonix.executive.locale.LString.getLocalizedString("DLG_DesignAdapterSponsorFactory_SECTIONVIEW")));
