@@ -130,6 +130,7 @@ public sealed override object importObject(RoseObject entity)
 			for (int i = 0; i < sectionViewAggregateCount; i++) {
 				sectionView = (DesignSectionView)getImportObject(
 					sectionViewsAggregate.getObject(i));
+				if (sectionView == null) continue;
 				sectionView.setName(design.getIndexedNewSectionViewName(
 					com.renvonix.executive.locale.LString.getLocalizedString(
 					"DLG_DesignAdapterSponsorFactory_SECTIONVIEW")));
