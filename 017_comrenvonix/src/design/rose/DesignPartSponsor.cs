@@ -583,7 +583,7 @@ namespace com.renvonix.design.rose
 							istmSAB = null;
 							
 							com.fenvovio.jgl.Sequence dummyIDSeq = new com.fenvovio.jgl.Array();
-							int restoreStateID = ((com.renvonix.design.server.DesignState) appliableState).getStateID();
+							int restoreStateID = appliableState != null ? ((com.renvonix.design.server.DesignState) appliableState).getStateID() : INVALID_RESTORATION_STATE_ID;
 							// An inactive configuration restores against its own current state.
 							// Without one, it is marked with sync value 2 and its stream is not
 							// restored.
