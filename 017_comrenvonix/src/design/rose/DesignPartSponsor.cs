@@ -535,8 +535,11 @@ namespace com.renvonix.design.rose
 							if (isSolidBodyFromActiveConfig)
 							{
 								((com.renvonix.design.server.DesignPart) design).getWorkspace().setTopologyContext(currentTplgCtx);
-								appliableState.setSolidBody(null, solidBodyFromActiveConfig);
-								appliableState.reApply(lightWorkspace.getActiveTopologyState());
+								if (appliableState != null)
+								{
+									appliableState.setSolidBody(null, solidBodyFromActiveConfig);
+									appliableState.reApply(lightWorkspace.getActiveTopologyState());
+								}
 							}
 							else
 							{
