@@ -338,8 +338,11 @@ public override void importDesign(RoseObject entity, Design design)
 						if (isActiveSolidBody)
 						{
 							((DesignPart)design).getWorkspace().setTopologyContext(currentTopologyContext);
-							lastValidState.setSolidBody(null, activeSolidBody);
-							lastValidState.reApply(importWorkspace.getActiveTopologyState());
+							if (lastValidState != null)
+							{
+								lastValidState.setSolidBody(null, activeSolidBody);
+								lastValidState.reApply(importWorkspace.getActiveTopologyState());
+							}
 						}
 						else
 						{
