@@ -284,7 +284,7 @@ namespace com.renvonix.design.rose.v9
                             al.Sequence sequence = new al.Array();
                             // The active configuration restores at the topology-bearing state.
                             // Other configurations restore at their own current state.
-                            int num3 = ((com.renvonix.design.server.DesignState)designPartState2).getStateID();
+                            int num3 = flag3 ? ((com.renvonix.design.server.DesignState)designPartState2).getStateID() : 0;
                             if (!flag3)
                             {
                                 com.renvonix.design.server.DesignPartState designPartState3 = (com.renvonix.design.server.DesignPartState)designPartConfiguration.getCurrentState();
