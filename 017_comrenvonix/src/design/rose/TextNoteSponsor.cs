@@ -72,8 +72,7 @@ namespace com.renvonix.design.rose
 		    // opposite of the stored flag.
 		    bool TRUE = true;
 
-			// A missing "lines" aggregate gives zero lines, but lines[0] is read below without any
-			// check.
+			// A missing "lines" aggregate gives zero lines, and then an empty note text.
 			int lineCount = (entity.getAggregate("lines") != null) ? entity.getAggregate("lines").getCount() : 0;
 			System.String[] lines = new System.String[lineCount];
 			for (int i = 0; i < lineCount; i++)
@@ -83,14 +82,14 @@ namespace com.renvonix.design.rose
 			/* Note: This also handles importing all legacy files (plain text) */
 			IPointProducerXYZ insertionPoint = getImportedAnchorPoint(entity);
 			double textHeight = getScale(entity);
-			System.String richText = lines[0];
+			System.String richText = (lineCount > 0) ? lines[0] : "";
 			// Text that does not contain "{\rtf" is treated as plain legacy text. It is converted
 			// to RTF in the default font, at the height returned by getScale.
-			if (lines[0].IndexOf("{\\rtf") < 0)
+			if (richText.IndexOf("{\\rtf") < 0)
 			{
 				//Convert from Plain Text for legacy files
 				RichEdit convert = new RichEdit();
-				convert.setText(lines[0]);
+				convert.setText(richText);
 				Font font = new Font(DEFAULT_GRAPHIC_FONT_NAME, (System.Single) textHeight);
 
 				convert.selectAll();
