@@ -104,7 +104,7 @@ namespace com.renvonix.design.rose.v6
                         ((DesignPart)design).getWorkspace().setTopologyContext(backupContext);
                         TopologyContainer bodies = backupContext.getAll();
                         int num = bodies.countContents();
-                        if (num > 0)
+                        if (num > 0 && stateForFace != null)
                         {
 
                             solidBody = (SolidBody)bodies.get(0);
