@@ -129,5 +129,35 @@ namespace tests.p017
 			Assert.Equal(2, session.getConfigurations().size());
 			Assert.Equal("Layer1", session.getCurrentConfiguration().getName());
 		}
+
+		/// <summary>
+		/// The solver's 3D calculator (DCMCalculatorXYZ, as EngineeringSessionFactory installs it): an axis
+		/// along x and a line crossing it at x = 2 meet in one point.
+		/// </summary>
+		[Fact]
+		public void AnAxisAndALineCrossingItMeetInOnePoint()
+		{
+			EngineStart.Ensure();
+			AxisXYZ axis = new AxisXYZ(new PointXYZ(0, 0, 0), new VectorXYZ(1, 0, 0));
+			LineXYZ line = new LineXYZ(new PointXYZ(2, -1, 0), new PointXYZ(2, 1, 0));
+
+			com.fenvovio.jgl.Sequence points = new com.renvonix.dcm.DCMCalculatorXYZ().findIntersectionPoints(axis, line).getIntersections();
+
+			Assert.Equal(1, points.size());
+			Assert.Equal(2.0, ((PointXYZ)points.front()).x, 9);
+		}
+
+		/// <summary>
+		/// A 3D spline through two points with a start slope (DCM3BSplineData, as DCM3Solver sends it
+		/// to the solver): the two points take the chord-direction slopes at both ends, four entries.
+		/// </summary>
+		[Fact]
+		public void TwoSplinePointsWithAStartSlopeGetBothEndSlopes()
+		{
+			com.renvonix.dcm.DCM3BSplineData data = com.renvonix.dcm.DCM3BSplineData.fromInterpolatedCoordinates(new double[] { 0, 0, 0, 1, 0, 0 }, 3, new VectorXYZ(0, 1, 0), null);
+
+			Assert.Equal(4, data.ipNumber);
+			Assert.Equal(new int[] { 2, 0, 0, 2 }, data.ipTypes);
+		}
 	}
 }
