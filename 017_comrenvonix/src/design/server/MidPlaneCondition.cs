@@ -28,7 +28,7 @@ namespace com.renvonix.design.server
 			// to a fixed point and a depth copy, so later producer edits do not reach it.
 			IBoundaryCondition retval = new com.renvonix.design.server.MidPlaneCondition(getWorkspace(),
 				keepProducers?getRootPointProducer():new PointHolderXYZ(rootPoint), 
-				getDirectionProducer().copyTransform(transform), 
+				getDirectionProducer() == null ? null : getDirectionProducer().copyTransform(transform), 
 				keepProducers?getDepthLocal():getDepthCopy(), getIsDepthNegative());
 			
 			return retval;
