@@ -195,6 +195,20 @@ namespace tests.p017
 			Assert.Equal(1, drawing.getBomTableVersion().getVersionNumber());
 		}
 
+		/// <summary>
+		/// A drawing stored by a release older than 8.2 is loaded whole (DrawingWorkspace.isLightLoadCapable),
+		/// 7.5 as much as 8.1.
+		/// </summary>
+		[Fact]
+		public void ADrawingOfARelease7Point5IsNotLightLoaded()
+		{
+			IDrawingSession session = Factory().newEmptyDrawingSession(ClientServices.User(), new Profile(), "Drawing1", null, 1, 1, ExtentUV.EMPTY_UV);
+			DrawingWorkspace workspace = (DrawingWorkspace)session.getWorkspace();
+			workspace.setProperty("stepFileVersion", "PRODUCTVERSION 7,5,0,1");
+
+			Assert.False(workspace.isLightLoadCapable());
+		}
+
 		internal static sbyte[] ToSbytes(byte[] data)
 		{
 			sbyte[] result = new sbyte[data.Length];
