@@ -231,6 +231,10 @@ namespace com.renvonix.design.server
 				{
 					Guid g = (Guid)path.popFront();
 					incl = des.findInclusion(g);
+					if (incl == null)
+					{
+						return false;
+					}
 					// Suppression is checked before availability, and only when the caller asks
 					// for it.
 					if (checkForSuppressed && incl.isSuppressed(owningAssemblyConfigID))
