@@ -30,7 +30,7 @@ public class BlockDimension : ReplicatableObject, IBlockDimension, IParameterOwn
 
 	// This is a Set of DimensiondeProducers that base their own 
 	// DimensionUV on this DimensionUV. 
-	private Sequence dependentDimensionSet = null;
+	private Sequence dependentDimensionSet = new com.fenvovio.jgl.Array();
 
 	// The persistent DimensionUV associated with this BlockDimension.
 	private DimensionUV dimension;
@@ -117,10 +117,6 @@ public class BlockDimension : ReplicatableObject, IBlockDimension, IParameterOwn
 		return restorer;
 	}
 
-	/// <summary>
-	/// dependentDimensionSet is never created in this class, so it must be set up elsewhere before
-	/// this is called.
-	/// </summary>
 	public virtual void addToDependentDimensionSet( IDimensionProducer dependent ) {
 		dependentDimensionSet.add( dependent );
 	}
