@@ -159,5 +159,22 @@ namespace tests.p017
 			Assert.Equal(4, data.ipNumber);
 			Assert.Equal(new int[] { 2, 0, 0, 2 }, data.ipTypes);
 		}
+
+		/// <summary>
+		/// A part inserted into an assembly and taken out again (the undo of its insert, through
+		/// DesignAssembly.removeInclusion) is no longer found by its guid.
+		/// </summary>
+		[Fact]
+		public void AnInclusionTakenOutIsNoLongerFoundByItsGuid()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyAssemblySession(ClientServices.User(), new Profile(), "Assembly1", null);
+			IDesignAssembly assembly = (IDesignAssembly)session.getWorkspace().getOwnedDesign();
+			IDesignInclusion inclusion = ((IDesignSessionReplicated)session).newEmptyPartInclusion(new Profile(), "Part1", TransformXYZ.IDENTITY_TRANSFORM);
+
+			session.undoChange();
+
+			Assert.Null(assembly.findInclusion(inclusion.getGuid()));
+		}
 	}
 }
