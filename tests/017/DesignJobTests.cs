@@ -176,5 +176,28 @@ namespace tests.p017
 
 			Assert.Null(assembly.findInclusion(inclusion.getGuid()));
 		}
+
+		/// <summary>
+		/// A variable-radius fillet copied as a pattern step copies it (FilletOperation.copyTransform):
+		/// the fillet's start and end radii stay its own, the copy gets radii of its own.
+		/// </summary>
+		[Fact]
+		public void ACopiedVariableFilletKeepsItsOwnRadii()
+		{
+			IDesignSession session = NewExtrudedPart();
+			IDesignPart part = (IDesignPart)session.getWorkspace().getOwnedDesign();
+			IEngineeringSessionReplicated parameters = (IEngineeringSessionReplicated)session;
+			com.fenvovio.jgl.Array edges = new com.fenvovio.jgl.Array(), starts = new com.fenvovio.jgl.Array(), ends = new com.fenvovio.jgl.Array();
+			edges.add(part.getSolidBody().getEdges().at(0));
+			starts.add(parameters.newDoubleParameter(null, new java.lang.Double(0.001)));
+			ends.add(parameters.newDoubleParameter(null, new java.lang.Double(0.002)));
+			com.renvonix.design.ops.FilletOperation fillet = (com.renvonix.design.ops.FilletOperation)session.getOperationFactory().newFilletOperation(edges, starts, ends, false);
+
+			com.renvonix.design.ops.FilletOperation copy = (com.renvonix.design.ops.FilletOperation)fillet.copyTransform(TransformXYZ.IDENTITY_TRANSFORM);
+
+			Assert.Same(fillet, ((com.renvonix.parametrics.server.Parameter)starts.at(0)).getOwner());
+			Assert.Same(fillet, ((com.renvonix.parametrics.server.Parameter)ends.at(0)).getOwner());
+			Assert.Same(copy, ((com.renvonix.parametrics.server.Parameter)copy.getStartRadiuses().at(0)).getOwner());
+		}
 	}
 }
