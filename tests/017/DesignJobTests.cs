@@ -199,5 +199,22 @@ namespace tests.p017
 			Assert.Same(fillet, ((com.renvonix.parametrics.server.Parameter)ends.at(0)).getOwner());
 			Assert.Same(copy, ((com.renvonix.parametrics.server.Parameter)copy.getStartRadiuses().at(0)).getOwner());
 		}
+
+		/// <summary>
+		/// 3D SKETCH from a file of single points (SketchFromFileMediator, creation type 1): the nodes
+		/// are put on the layer the mediator passes, not on the session's default layer.
+		/// </summary>
+		[Fact]
+		public void NodesSketchedFromFilePointsAreOnTheGivenLayer()
+		{
+			IDesignSession session = NewSketchedPart();
+			com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated sketch = (com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)session.newSketchXYZSession("Sketch3D", true);
+			com.fenvovio.jgl.Array points = new com.fenvovio.jgl.Array();
+			points.add(new PointXYZ(0.01, 0.02, 0.03));
+
+			com.fenvovio.jgl.Sequence nodes = sketch.newFigurePrimitivesFromPoints(points, 1, true, false, new EntityHeaderProperties(EntityLayer.DASHED_ID, null));
+
+			Assert.Equal(EntityLayer.DASHED_ID, ((com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ)nodes.front()).getHeaderProperties().getLayerID());
+		}
 	}
 }
