@@ -215,16 +215,11 @@ namespace com.renvonix.design.server
 		}
 
 		/// <summary>
-		/// If calculateAxis returns null, no axis or line is set.
+		/// calculateAxis sets the axis and line when it finds an axis; otherwise none is set.
 		/// </summary>
 		public override void updateAxis()
 		{
-			xAxisXYZ = calculateAxis();
-			if (xAxisXYZ != null)
-			{
-				setAxis(xAxisXYZ);
-				setLine(xAxisXYZ.asLine());
-			}
+			calculateAxis();
 		}
 
 		/// <summary>
