@@ -991,8 +991,6 @@ namespace com.renvonix.design.server
 		public virtual void moveChildState(DesignState state, DesignState target)
 		{
 			int stateIndex = findChildStateIndex(state);
-			// A null target gives -1, so the moved states are inserted from index 0 onward.
-			int targetIndex = target != null ? findChildStateIndex(target) : -1;
 			Sequence subStates = new com.fenvovio.jgl.Array();
 			DesignOperation operation = state.getOperationLocal();
 			if (operation is TopologyOperation)
@@ -1022,7 +1020,8 @@ namespace com.renvonix.design.server
 				// then found again in the shortened list.
 				childStates.remove(iter.nextElement());
 			}
-			targetIndex = target != null ? findChildStateIndex(target) : -1;
+			// A null target gives -1, so the moved states are inserted from index 0 onward.
+			int targetIndex = target != null ? findChildStateIndex(target) : -1;
 
 
 			iter = subStates.start();
