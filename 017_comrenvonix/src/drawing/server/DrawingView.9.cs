@@ -131,6 +131,8 @@ namespace com.renvonix.drawing.server
         filteringIndex = localTopologyContext.findTopologyIndex( edgeTarget, sourceSolidBody );
       }
 
+      // The view plane in the member's own coordinates, where the thread planes are given.
+      com.renvonix.geometry.PlaneXYZ memberViewPlane = memberTransform.invert().transform( this.getPlane() );
       ForwardIterator iter = threadCalloutSequence.start();
       while( !iter.atEnd() )
       {
@@ -164,7 +166,7 @@ namespace com.renvonix.drawing.server
 
         // Only threads whose start plane is perpendicular to the view plane get a callout. A
         // thread seen end-on is skipped.
-        if( !startPlane.isPerpendicular( memberTransform.invert().transform( this.getPlane() ) ) ) continue;
+        if( !startPlane.isPerpendicular( memberViewPlane ) ) continue;
 
         // An index of -1 means the thread has no chamfer face.
         com.renvonix.topology.IFace chamferFace = ( chamferFaceIndex == -1 ) ? null : localTopologyContext.findTopologyFace( chamferFaceIndex, sourceSolidBody );
