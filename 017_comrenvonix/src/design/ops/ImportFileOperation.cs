@@ -330,7 +330,7 @@ namespace com.renvonix.design.ops
 							temporarySABFile = saveBodyToFile(targetBody, true);
 							// Clears the context after caching, so the body lives only in the SAB
 							// file from then on.
-							if (temporarySABFile != null && temporarySABFile.exists())
+							if (isTemporarySABFileValid())
 								allBodies.clearContents();
 							else
 								temporarySABFile = null;
