@@ -11,8 +11,8 @@ namespace com.renvonix.design.ops
 	public class AssociateToroidPointOperation : AssociateMateOperation
 	{
 		/// <summary>
-		/// When the producer fails with a TopologyException, the error is swallowed and an empty
-		/// sequence is returned. One constraint then has no matching figure.
+		/// When the producer fails with a TopologyException, the error is passed on, so execute
+		/// records it and tries again.
 		/// </summary>
 		[com.ms.vjsharp.cor.JavaFlags(4)]
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/constraint/ConstraintException;")]
