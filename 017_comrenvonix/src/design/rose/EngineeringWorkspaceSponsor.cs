@@ -61,9 +61,10 @@ public abstract class EngineeringWorkspaceSponsor : ConversionSponsor
 		while (dimStyleKeys.hasMoreElements())
 		{
 			DimensionStyle oldStyle = (DimensionStyle) dimStyleKeys.nextElement();
-			// add returns null when the style was new, so only styles that matched none already
-			// collected go into oldDimStyles.
-			if (newDimStyles.add(oldStyle) == null)
+			// add returns null when the style was new, or the collected style it matched. A new
+			// style, or one equal to the default, goes into oldDimStyles.
+			DimensionStyle match = newDimStyles.add(oldStyle);
+			if (match == null || match == defaultDimStyle)
 				oldDimStyles.add(oldStyle);
 		}
 
