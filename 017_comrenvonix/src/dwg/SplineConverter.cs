@@ -134,12 +134,13 @@ namespace com.renvonix.dwg
 					index++;
 				}
 
-				// The tangents go through the same projection as points, so the translation part
-				// of the transform is applied to them too.
+				// The tangents go through the same projection as points, and the projected origin
+				// is subtracted so the translation part of the transform is not applied to them.
 				com.renvonix.geometry.PointUV startTangent = getProjectedPoint(startTangentX[0], startTangentY[0], startTangentZ[0], transform, projectionPlane);
 				com.renvonix.geometry.PointUV endTangent = getProjectedPoint(endTangentX[0], endTangentY[0], endTangentZ[0], transform, projectionPlane);
+				com.renvonix.geometry.PointUV tangentOrigin = getProjectedPoint(0.0, 0.0, 0.0, transform, projectionPlane);
 				com.renvonix.utils.CalculatorUV calc = com.renvonix.utils.CalculatorUV.getSingleton();
-				importObject = calc.createBSplineByInterpolation(fitPointData, degree[0], new com.renvonix.geometry.VectorUV(startTangent.u, startTangent.v), new com.renvonix.geometry.VectorUV(endTangent.u, endTangent.v), (com.renvonix.geometry.VectorUV) null, (com.renvonix.geometry.VectorUV) null);
+				importObject = calc.createBSplineByInterpolation(fitPointData, degree[0], new com.renvonix.geometry.VectorUV(startTangent.u - tangentOrigin.u, startTangent.v - tangentOrigin.v), new com.renvonix.geometry.VectorUV(endTangent.u - tangentOrigin.u, endTangent.v - tangentOrigin.v), (com.renvonix.geometry.VectorUV) null, (com.renvonix.geometry.VectorUV) null);
 
 			}
 			else
