@@ -235,7 +235,7 @@ public class BSplineTrimmer : Trimmer
         } //if case 0 else (1,2)
         
         // The replacements are fixed while the source is deleted, so the constraint solver cannot
-        // move them then; they are unfixed right after.
+        // move them then; they are unfixed right after unless the source was fixed.
         ReferenceFigureUV rc3 = null;
         if (primitive != null)
         {
@@ -260,12 +260,12 @@ public class BSplineTrimmer : Trimmer
             deletePrimitive(source, false);
         }
         
-        if (rc3 != null)
+        if (rc3 != null && !originallyFixed)
         {
             rc3.unfix();
         } //if
         
-        if (rc4 != null)
+        if (rc4 != null && !originallyFixed)
         {
             rc4.unfix();
         } //if
