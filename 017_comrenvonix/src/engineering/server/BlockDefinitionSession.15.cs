@@ -259,7 +259,7 @@ namespace com.renvonix.engineering.server
 						if (prim is BlockPatternPrimitive || prim is TextPrimitive)
 						{
 							com.renvonix.constraint.server.ReferenceSetUV drag_set = jgl_observable_block_instances.getReferenceSet(prim);
-							if (!drag_set.isFixed())
+							if (!drag_set.isFixed() && !referenceSets.contains(drag_set))
 							{
 								((com.fenvovio.jgl.Container) referenceSets).add(drag_set);
 							}
@@ -299,8 +299,8 @@ namespace com.renvonix.engineering.server
 							((com.fenvovio.jgl.Container) geometries).add(geometry);
 							// If a free figure belongs to a pattern or text primitive, the figure
 							// is dragged through that primitive's reference set instead of on its
-							// own. The primitive's set is added even when it is fixed, and it can
-							// be added more than once.
+							// own. The primitive's set is added even when it is fixed, and it is
+							// added only once.
 							com.fenvovio.jgl.Sequence dragable_prims = jgl_observable_block_instances.findPrimitivesRelatedTo(geometry);
 							com.fenvovio.jgl.ForwardIterator _enum1 = (com.fenvovio.jgl.ForwardIterator) ((com.fenvovio.jgl.Container) dragable_prims).start();
 							while (!((com.fenvovio.jgl.InputIterator) _enum1).atEnd())
@@ -309,7 +309,11 @@ namespace com.renvonix.engineering.server
 								if (dragable_prim is BlockPatternPrimitive || dragable_prim is TextPrimitive)
 								{
 									geometries.remove(geometry);
-									((com.fenvovio.jgl.Container) referenceSets).add(jgl_observable_block_instances.getReferenceSet(dragable_prim));
+									com.renvonix.constraint.server.ReferenceSetUV prim_set = jgl_observable_block_instances.getReferenceSet(dragable_prim);
+									if (!referenceSets.contains(prim_set))
+									{
+										((com.fenvovio.jgl.Container) referenceSets).add(prim_set);
+									}
 								}
 							}
 						}
