@@ -491,8 +491,7 @@ namespace com.renvonix.engineering.server
 					// if not, cancel
 					if (succeeded)
 					{
-						bsplineGeom = (BSplineCurveUV) blockPrim.getFigure();
-						controlPoints = bsplineGeom.getControlPoints();
+						controlPoints = ((BSplineCurveUV) blockPrim.getFigure()).getControlPoints();
 						PointUV test = new PointUV(controlPoints[2 * controlPointIndexNormalized], controlPoints[2 * controlPointIndexNormalized + 1]);
 						// The solver can accept the geometry and still move the dragged point.
 						// Success therefore means the stored figure holds exactly newPoint at that
@@ -583,11 +582,11 @@ namespace com.renvonix.engineering.server
 				succeeded = modifyBSplineGeometryInternal(blockPrim, bsplineGeom);
 				if (succeeded)
 				{
-					bsplineGeom = (BSplineCurveUV) blockPrim.getFigure();
+					BSplineCurveUV insertedBSpline = (BSplineCurveUV) blockPrim.getFigure();
 					double[] evaluated = new double[2];
 					// Success also requires the stored curve to pass through newPoint at
 					// curveParameter. A failed evaluation counts as failure.
-					if (!bsplineGeom.evaluate(curveParameter, 0, false, evaluated) || (!newPoint.Equals(new PointUV(evaluated[0], evaluated[1]))))
+					if (!insertedBSpline.evaluate(curveParameter, 0, false, evaluated) || (!newPoint.Equals(new PointUV(evaluated[0], evaluated[1]))))
 					{
 						succeeded = false;
 					}
