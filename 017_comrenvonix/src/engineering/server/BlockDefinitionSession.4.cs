@@ -408,7 +408,7 @@ namespace com.renvonix.engineering.server
 			start = (com.renvonix.constraint.server.ReferencePointUV) orb.narrow(refStart);
 			end = (com.renvonix.constraint.server.ReferencePointUV) orb.narrow(refEnd);
 			
-			return center.getPoint().Equals(majorRadius.getPoint()) || center.getPoint().Equals(minorRadius.getPoint()) && !start.getPoint().Equals(end.getPoint())?null:session.implementNewEllipticalArcPrimitive(center, majorRadius, minorRadius, start, end, rightHandRule, display, @fixed);
+			return center.getPoint().Equals(majorRadius.getPoint()) || center.getPoint().Equals(minorRadius.getPoint()) || start.getPoint().Equals(end.getPoint())?null:session.implementNewEllipticalArcPrimitive(center, majorRadius, minorRadius, start, end, rightHandRule, display, @fixed);
 		}
 		
 		/// <summary>
