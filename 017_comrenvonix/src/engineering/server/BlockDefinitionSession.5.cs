@@ -466,7 +466,7 @@ namespace com.renvonix.engineering.server
 			com.renvonix.utils.ErrorHandling.assert(existsPrimitive, "The given block primitive does not exist!");
 			
 			existsPrimitive = false;
-			itor = primitives.start();
+			itor = blockPrimitive.getReferenceFigures().start();
 			while (!itor.atEnd())
 			{
 				if ((object) ((com.renvonix.constraint.IReferenceFigureUV) itor.@get()) == refFigOld)
