@@ -470,7 +470,7 @@ namespace com.renvonix.engineering.server
 			bool noPrims = true;
 			Sequence displayPrims = definition.getDisplayPrimitives();
 			if(displayPrims.isEmpty()) {
-				noPrims = false;
+				return true;
 			}
 			ForwardIterator itDummy = displayPrims.start();
 			while(!itDummy.atEnd()) {
@@ -487,7 +487,7 @@ namespace com.renvonix.engineering.server
 			bool noGuides = true;
 			Sequence guidePrims = definition.getGuidePrimitives();
 			if(guidePrims.isEmpty()) {
-				noGuides = false;
+				return true;
 			}
 			ForwardIterator itGuide = guidePrims.start();
 			while(!itGuide.atEnd()) {
