@@ -408,8 +408,8 @@ public abstract partial class BlockDefinitionSession : com.renvonix.net.collabor
 		com.renvonix.constraint.server.ReferenceAxisUV axisRef3=definition.getConstraintContext().newReferenceAxis(line3.asAxis());
 		com.renvonix.constraint.server.ReferencePointUV startRef0=newReferencePointLocal(point01);
 		com.renvonix.constraint.server.ReferencePointUV startRef1=newReferencePointLocal(point11);
-		com.renvonix.constraint.server.ReferencePointUV startRef2=newReferencePointLocal(point11);
-		com.renvonix.constraint.server.ReferencePointUV startRef3=newReferencePointLocal(point21);
+		com.renvonix.constraint.server.ReferencePointUV startRef2=newReferencePointLocal(point21);
+		com.renvonix.constraint.server.ReferencePointUV startRef3=newReferencePointLocal(point31);
 		this.recordAddDependentPoint(refPoint01,line3.getEndHolder());
 		this.recordAddDependentPoint(startRef0,line0.getStartHolder());
 		this.recordAddDependentPoint(refPoint11,line0.getEndHolder());
