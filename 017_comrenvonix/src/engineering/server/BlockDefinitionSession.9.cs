@@ -683,9 +683,9 @@ namespace com.renvonix.engineering.server
                     if (dofStatus != currentDofStatus)
                     {
                         // Status 2 on an elliptical figure is shown by two callouts, of status 3
-                        // and 4, so those are kept and noted rather than removed. With any other
-                        // current status a callout that does not match is removed.
-                        if (currentDofStatus == 2)
+                        // and 4, so those are kept and noted rather than removed. Otherwise a
+                        // callout that does not match is removed.
+                        if (currentDofStatus == 2 && primitive.getFigure() is EllipticalFigureUV)
                         {
                             if (dofStatus == 3)
                             {
