@@ -299,7 +299,7 @@ public class BlockDimension : ReplicatableObject, IBlockDimension, IParameterOwn
 		// set.
 		stream.defaultReadObject(); // Do the default serialized read first.
 
-		if ( parameter!=null ) {
+		if ( ( parameter!=null ) && ( projectedDesignDimension == false ) ) {
 			parameter.setOwner( this ); // this had to have been set up as the owner when the parameter was instantiated.
 		}
 	}
