@@ -819,6 +819,9 @@ namespace com.renvonix.engineering.server {
         private void addHorizontalOrVerticalForPoints(int type, Sequence items, ConstraintContextUV context) {
             BlockRelationsConsort self = this;
             try {
+                if (items.isEmpty()) {
+                    return;
+                }
                 ReferencePointUV firstRef = items.front() is Primitive ? (ReferencePointUV)((Primitive)items.front()).getPrimaryReferenceFigureLocal()
                 : (ReferencePointUV)items.front();
                 double v = firstRef.getPoint().v;
@@ -2389,7 +2392,7 @@ namespace com.renvonix.engineering.server {
             FigureUV circleTarget = target.getFigure();
             IReferenceFigureUV sourceCenter = source.getReferencePoint(circleSource.getCentroid());
             IReferenceFigureUV sourcePrimary = source.getPrimaryReferenceFigure();
-            IReferenceFigureUV targetCenter = target.getReferencePoint(circleSource.getCentroid());
+            IReferenceFigureUV targetCenter = target.getReferencePoint(circleTarget.getCentroid());
             IReferenceFigureUV targetPrimary = target.getPrimaryReferenceFigure();
             IReferenceFigureUV axisPrimary = axis.getPrimaryReferenceFigure();
             Sequence items = session.findExternalConstraints(axisPrimary);
@@ -2415,7 +2418,7 @@ namespace com.renvonix.engineering.server {
             IReferenceFigureUV sourcePrimary = source.getPrimaryReferenceFigure();
             IReferenceFigureUV sourceStart = source.getReferencePoint(cirSource.getStart());
             IReferenceFigureUV sourceEnd = source.getReferencePoint(cirSource.getEnd());
-            IReferenceFigureUV targetCenter = target.getReferencePoint(cirSource.getCentroid());
+            IReferenceFigureUV targetCenter = target.getReferencePoint(cirTarget.getCentroid());
             IReferenceFigureUV targetPrimary = target.getPrimaryReferenceFigure();
             IReferenceFigureUV targetStart = target.getReferencePoint(cirTarget.getStart());
             IReferenceFigureUV targetEnd = target.getReferencePoint(cirTarget.getEnd());
@@ -2447,7 +2450,7 @@ namespace com.renvonix.engineering.server {
             FigureUV elipseTarget = target.getFigure();
             IReferenceFigureUV sourceCenter = source.getReferencePoint(elipseSource.getCentroid());
             IReferenceFigureUV sourcePrimary = source.getPrimaryReferenceFigure();
-            IReferenceFigureUV targetCenter = target.getReferencePoint(elipseSource.getCentroid());
+            IReferenceFigureUV targetCenter = target.getReferencePoint(elipseTarget.getCentroid());
             IReferenceFigureUV targetPrimary = target.getPrimaryReferenceFigure();
             IReferenceFigureUV axisPrimary = axis.getPrimaryReferenceFigure();
             Sequence items = session.findExternalConstraints(axisPrimary);
@@ -2473,7 +2476,7 @@ namespace com.renvonix.engineering.server {
             IReferenceFigureUV sourcePrimary = source.getPrimaryReferenceFigure();
             IReferenceFigureUV sourceStart = source.getReferencePoint(elipseSource.getStart());
             IReferenceFigureUV sourceEnd = source.getReferencePoint(elipseSource.getEnd());
-            IReferenceFigureUV targetCenter = target.getReferencePoint(elipseSource.getCentroid());
+            IReferenceFigureUV targetCenter = target.getReferencePoint(elipseTarget.getCentroid());
             IReferenceFigureUV targetPrimary = target.getPrimaryReferenceFigure();
             IReferenceFigureUV targetStart = target.getReferencePoint(elipseTarget.getStart());
             IReferenceFigureUV targetEnd = target.getReferencePoint(elipseTarget.getEnd());
@@ -2519,7 +2522,7 @@ namespace com.renvonix.engineering.server {
                     if (symmetryConstraint.matches(axisPrimary, sourceStart, targetStart)) {
                         constraint.remove();
                     }
-                    else if (symmetryConstraint.matches(axisPrimary, sourcePrimary, sourceFirst)) {
+                    else if (symmetryConstraint.matches(axisPrimary, sourcePrimary, target.getPrimaryReferenceFigure())) {
                         constraint.remove();
                     }
                     else if (symmetryConstraint.matches(axisPrimary, sourceEnd, targetEnd)) {
@@ -2541,7 +2544,7 @@ namespace com.renvonix.engineering.server {
                 ConstraintUV constraint = (ConstraintUV) iter.nextElement();
                 if (constraint.getType() == CONSTRAINT_SYMMETRY) {
                     ConstraintSymmetryUV symmetryConstraint = (ConstraintSymmetryUV) constraint;
-                    if (symmetryConstraint.matches(axisPrimary, sourcePrimary, sourceFirst)) {
+                    if (symmetryConstraint.matches(axisPrimary, sourcePrimary, target.getPrimaryReferenceFigure())) {
                         constraint.remove();
                     }
                 }
