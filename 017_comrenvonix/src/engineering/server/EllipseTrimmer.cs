@@ -67,10 +67,10 @@ namespace com.renvonix.engineering.server
 						BlockPrimitive newSpline = (BlockPrimitive) getSession().newSplinePrimitive(createReferencePolygon(newPoints), true, false, source.getHeaderProperties().copy());
 						deletePrimitive(endPrimitive, true);
 						endPrimitive = newSpline;
-						// The same spline was already replaced from primA, so the old primA must
-						// be deleted too.
+						// The same spline is also primA, so primA must point to the new one
+						// too.
 						if (isSameTrimmer) {
-							deletePrimitive(primA, true);
+							primA = newSpline;
 						}
 					}
 				}
