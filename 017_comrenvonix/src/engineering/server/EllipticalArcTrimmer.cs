@@ -113,7 +113,7 @@ namespace com.renvonix.engineering.server
                 {
                     com.fenvovio.jgl.Sequence splinePoints = null;
                     // When both intersections lie on the same spline, it is split once at both
-                    // points and the duplicate reference in intersectedPrimitive1 is deleted too.
+                    // points and intersectedPrimitive1 is pointed at the new spline too.
                     if (oneSpline)
                     {
                         splinePoints = solution.getNewSplinePoints(((com.renvonix.geometry.SplineUV) primitiveToKeep.getFigure()).getMeshPoints(), intersectionPoint1, keepPoint);
@@ -129,7 +129,7 @@ namespace com.renvonix.engineering.server
                         primitiveToKeep = newSplinePrimitive;
                         if (oneSpline)
                         {
-                            deletePrimitive(intersectedPrimitive1, true);
+                            intersectedPrimitive1 = newSplinePrimitive;
                         }
                     }
                 }
