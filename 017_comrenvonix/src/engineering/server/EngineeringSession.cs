@@ -764,9 +764,8 @@ namespace com.renvonix.engineering.server {
         }
         
         public virtual void modifyCurrentConfiguration(System.String name, bool isHidden, bool isLocked, System.Int32 color, LinePattern linePattern, System.String comment) {
-            // The locked flag passed in is ignored and the current configuration is always set
-            // locked.
-            modifyConfiguration(configurations.getCurrentConfiguration(), name, isHidden, true, color, linePattern, comment);
+            // The locked flag passed in is applied to the current configuration.
+            modifyConfiguration(configurations.getCurrentConfiguration(), name, isHidden, isLocked, color, linePattern, comment);
         }
         
         public virtual void removeInhabitants(Sequence inhabitants) {
@@ -1599,10 +1598,9 @@ namespace com.renvonix.engineering.server {
                     IEngineeringSession rootSession = broker.getRootSession();
                     UserContext userContext = rootSession.getUserContext();
                     IBOMTableSessionFactory bomTableSessionFactory = ServerContext.getSingleton().allocateBOMTableSessionFactory(userContext);
-                    bomTableSessionFactory.newSubSession(((IBOMTableWorkspace)workspace), rootSession);
-                    // newSubSession is called twice here, and only the second session is
-                    // registered with the broker.
-                    broker.registerSessionForWorkspace(bomTableSessionFactory.newSubSession(((IBOMTableWorkspace)workspace), rootSession));
+                    IEngineeringSession bomTableSession = bomTableSessionFactory.newSubSession(((IBOMTableWorkspace)workspace), rootSession);
+                    // The single new session is registered with the broker.
+                    broker.registerSessionForWorkspace(bomTableSession);
                 }
             }
             catch (System.Exception t) {
