@@ -41,9 +41,10 @@ namespace com.renvonix.engineering.server
 				for (ForwardIterator sessionsItr = sessions.start(); !sessionsItr.atEnd(); sessionsItr.advance())
 				{
 					IEngineeringSession session = (IEngineeringSession) sessionsItr.get();
-					// Every listed session must have a workspace with a current version; a null
-					// anywhere in this chain throws while the list is locked.
-					EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, Orb.getSingleton().getLocalPeerEndPoint(), session.getEngineeringWorkspace().getCurrentVersion().getName());
+					// A session without a workspace is listed with a null name.
+					IEngineeringWorkspace workspace = session.getEngineeringWorkspace();
+					System.String name = (workspace == null)?(null):workspace.getCurrentVersion().getName();
+					EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, Orb.getSingleton().getLocalPeerEndPoint(), name);
 					
 					thumbnails.add(thumbnail);
 				}
@@ -123,6 +124,7 @@ namespace com.renvonix.engineering.server
 				{
 					BusyBodyManager.terminate(busyBody);
 				}
+				throw;
 			}
 			if (busyBody != null)
 			{
@@ -139,7 +141,9 @@ namespace com.renvonix.engineering.server
 			// root, so a repeated removal sends no event.
 			if (sessions.remove(session) == 1 && session.getRootSession() == session)
 			{
-				EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint(), session.getEngineeringWorkspace().getCurrentVersion().getName());
+				IEngineeringWorkspace workspace = session.getEngineeringWorkspace();
+				System.String name = (workspace == null)?(null):workspace.getCurrentVersion().getName();
+				EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint(), name);
 				
 				setChanged();
 				// Event code 1 marks a removal.
