@@ -781,6 +781,7 @@
                 // Possible measurement change means we have to propagate this down into the constituents
                 if (measurementChange)
                 {
+                    this.initializeMeasurementFactories();
                     this.updateAllFormats();
                 }
             }
