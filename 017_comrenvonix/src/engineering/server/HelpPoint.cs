@@ -347,6 +347,8 @@ namespace com.renvonix.engineering.server
 			else if (_this.point1.isOutsideOfEnd(line))
 				_this.point1 = line.getEnd();
 			_this.point2 = _this.point1;
+			if (!_this.point1.isWithinArc(arc) && _this.point1.distance(arc.getStart()) < _this.point1.distance(arc.getEnd()))
+				_this.point1 = arc.getStart();
 		}
 		
 		private void  calculateHelpPoints(EllipseUV ellipse, AxisUV assumedAxis)
