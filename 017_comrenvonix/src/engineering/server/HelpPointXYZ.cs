@@ -52,12 +52,14 @@ namespace com.renvonix.engineering.server{
 
 		/// <summary>
 		/// Runs the routers on the two figures and writes the resulting pair into element 0 of each
-		/// output array, so both arrays need a length of at least 1. If no routine runs, the values
-		/// from the previous call, or null on a fresh instance, are written instead.
+		/// output array, so both arrays need a length of at least 1. If no routine runs, null is
+		/// written instead.
 		/// </summary>
 		public virtual void calculateHelpPoint(com.renvonix.constraint.IReferenceFigureXYZ figure1, com.renvonix.constraint.IReferenceFigureXYZ figure2, com.renvonix.geometry.PointXYZ[] helper1, com.renvonix.geometry.PointXYZ[] helper2) {
 			// Both fields are written by a private calculateHelpPoints overload reached through
 			// the routers.
+			point1 = null;
+			point2 = null;
 			startRouter.execute(figure1, figure2);
 			helper1[0] = point1;
 			helper2[0] = point2;
@@ -588,13 +590,16 @@ namespace com.renvonix.engineering.server{
 		/// <summary>
 		/// Compares every pair made of one candidate from each figure and stores the
 		/// shortest-distance pair in result1 and result2. If either count is 0, the defaults are
-		/// stored instead. With a count of 1, the second holder of that figure still holds
-		/// ORIGIN_XYZ and takes part in the comparison.
+		/// stored instead. With a count of 1, the second holder of that figure is set to its first
+		/// holder's point before the comparison, and the pair of the two first holders wins a tie
+		/// with such a copy.
 		/// </summary>
 		private void findClosestPair(com.renvonix.geometry.PointHolderXYZ pointA, com.renvonix.geometry.PointHolderXYZ pointB, Int32 nCount1, com.renvonix.geometry.PointHolderXYZ pointC, com.renvonix.geometry.PointHolderXYZ pointD, Int32 nCount2, com.renvonix.geometry.PointXYZ default1, com.renvonix.geometry.PointXYZ default2, com.renvonix.geometry.PointHolderXYZ result1, com.renvonix.geometry.PointHolderXYZ result2) {
 			com.renvonix.geometry.PointXYZ point1 = default1;
 			com.renvonix.geometry.PointXYZ point2 = default2;
 			if (nCount1 > 0 && nCount2 > 0) {
+				if (nCount1 == 1) pointB.setPoint(pointA.getPoint());
+				if (nCount2 == 1) pointD.setPoint(pointC.getPoint());
 				Double distanceAC = pointA.getPoint().distance(pointC.getPoint());
 				Double distanceAD = pointA.getPoint().distance(pointD.getPoint());
 				Double distanceBC = pointB.getPoint().distance(pointC.getPoint());
@@ -602,7 +607,7 @@ namespace com.renvonix.engineering.server{
 				//
 				// Choose the distance with the smallest length value.
 				//
-				if (distanceAC < distanceAD && distanceAC < distanceBC && distanceAC < distanceBD) {
+				if (distanceAC <= distanceAD && distanceAC <= distanceBC && distanceAC < distanceBD) {
 					point1 = pointA.getPoint();
 					point2 = pointC.getPoint();
 				} else if (distanceAD < distanceAC && distanceAD < distanceBC && distanceAD < distanceBD) {
