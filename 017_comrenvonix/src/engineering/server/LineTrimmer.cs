@@ -93,11 +93,11 @@ namespace com.renvonix.engineering.server
               BlockPrimitive newPrim = (BlockPrimitive)getSession().newSplinePrimitive(createReferencePolygon(newPoints), true, false, source.getHeaderProperties().copy());
               deletePrimitive(rightPrimitive, true);
               rightPrimitive = newPrim;
-              // The left spline was not rebuilt above because isSame was true, so the original is
-              // still referenced by leftPrimitive and is deleted here alongside the right one.
+              // The left spline was not rebuilt above because isSame was true, so leftPrimitive
+              // still refers to the original and is pointed at the rebuilt spline as well.
               if(isSame) 
               {
-                deletePrimitive(leftPrimitive, true);
+                leftPrimitive = newPrim;
               }
             }
           }
