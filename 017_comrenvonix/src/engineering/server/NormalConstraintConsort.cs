@@ -92,9 +92,10 @@ namespace com.renvonix.engineering.server
 			// The mode must be set before routing, because the routed routine reads it to choose
 			// between checking and recording.
 			setCheckRelations(true);
+			setCheckedValue(false);
 			startRouter.execute(figure1, figure2);
-			// checkedValue is not cleared before routing. If no routine runs for this pair of
-			// types, the value returned is the one left by an earlier call.
+			// checkedValue is cleared before routing. If no routine runs for this pair of
+			// types, the value returned is false.
 			var result = checkedValue;
 			return result;
 		}
