@@ -167,7 +167,7 @@ namespace com.renvonix.parametrics.server
 		
 		public void  setUserExpression(Parameter parameter, System.String newUserExpression)
 		{
-			System.String oldUserExpression = parameter.getExpression();
+			System.String oldUserExpression = parameter.getUserExpression();
 			recordChange(new SetUserExpressionItem(this, parameter, newUserExpression, oldUserExpression));
 		}
 		
