@@ -340,6 +340,10 @@ namespace com.renvonix.publishing
 			}
 			catch (System.Exception)
 			{
+				if (((System.Enum) errorCode).Equals(PDFPublishUtilsLib.ADToPDFErrorConstant.NO_ERROR))
+				{
+					throw;
+				}
 			}
 			finally
 			{
