@@ -205,6 +205,7 @@ namespace com.renvonix.repository.server
 		{
 			ItemThumbnail[] lockedThumbnails = null;
 			Sequence lockedList = new Array();
+			Sequence checkedOutList = new Array();
 			Sequence conflictList = new Array();
 			VaultManager vaultManager = VaultManager.getSingleton();
 
@@ -235,17 +236,32 @@ namespace com.renvonix.repository.server
 				// get file path
 				System.String filepath = refParser.getFolderReferenceForDisplay() + refParser.getItemName() + fileExtension;
 
-				// check out document (lock) and accumulate lists of lock return values
+				// check out document (lock) and accumulate lists of lock return values; a document
+				// that was already checked out counts as locked but was not checked out by this call
+				bool wasCheckedIn = vaultManager.isCheckedIn(vaultName, filepath);
 				bool success = vaultManager.checkout(vaultName, filepath);
 				if (success)
+				{
 					lockedList.add(repoReference);
+					if (wasCheckedIn)
+						checkedOutList.add(repoReference);
+				}
 				else
 					conflictList.add(repoReference);
 			}
-			// A single conflict fails the whole call with the first conflicting reference, even
-			// though the other documents remain checked out.
+			// A single conflict fails the whole call with the first conflicting reference, after
+			// the documents checked out by this call are checked in again.
 			if (conflictList.size() > 0)
 			{
+				if (!checkedOutList.isEmpty())
+				{
+					RepositoryReference[] lockedRefs = new RepositoryReference[checkedOutList.size()];
+					int j = 0;
+					java.util.Enumeration lockedRefsEnum = checkedOutList.elements();
+					while (lockedRefsEnum.hasMoreElements())
+						lockedRefs[j++] = (RepositoryReference)lockedRefsEnum.nextElement();
+					unlockItem(userContext, lockedRefs, reportConflict);
+				}
 				System.String failedFirstRefForDisplay = ((RepositoryReference)conflictList.at(0)).toShortDisplayString();
 				FileLockedByOtherUserException ex = new FileLockedByOtherUserException(failedFirstRefForDisplay);
 				throw ex;
