@@ -432,10 +432,10 @@ namespace com.renvonix.repository.server
 
                     if (!searchEndsWithWildCard)
                     {
-                        // The last piece ends at the end of the value exactly when its position
-                        // plus its length equals the value's length.
+                        // The last piece must appear at the end of the value, wherever else it
+                        // may also occur.
                         if ((index == (searchStrings.size()-1)) && 
-                            (Position != (propertyValue.Length - searchStr.Length)))
+                            !(propertyValue.ToLower()).EndsWith(searchStr.ToLower()))
                         {
                             searchResult = false;
                             break;
