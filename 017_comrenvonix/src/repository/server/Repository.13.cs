@@ -273,7 +273,8 @@ namespace com.renvonix.repository.server {
                         }
                  
                         StoreProperty propCTime = currentVer.getProperty("Version_Timestamp");
-                        map.setTimeStamp(currentVerRef, ((System.String) propCTime.getValue()));
+                        if (propCTime != null)
+                            map.setTimeStamp(currentVerRef, ((System.String) propCTime.getValue()));
                         map.addConstituents(currentVerRef, constituentSeq);
                         map.addCurrentVersion(workingRef, currentVerRef);
                         map.addCurrentVersion(currentVerRef, currentVerRef);
