@@ -606,11 +606,12 @@ namespace com.renvonix.repository.server
                                 newLock.setPrincipalPolicy(server, guid, principalAccess, principalNotification);
                                 principalIDPointer++;
                             }
-                            // The child loop runs childObjectTypeCount times for every server, but
-                            // childLockPointer keeps advancing and is never reset. This makes the
-                            // number of servers times childObjectTypeCount the number of child
-                            // entries read.
-                            for (int j = 0; j < childObjectTypeCount; j++)
+                            // The child loop runs the per-server child object count times for each
+                            // server, and childLockPointer keeps advancing and is never reset, so
+                            // server i reads the child slice that follows those of earlier servers.
+                            int serverChildCount = (i < childObjectCount) ?
+                                ((Integer) childObjectCountProperty.getValue(i)).intValue() : 0;
+                            for (int j = 0; j < serverChildCount; j++)
                             {
                                 int childObjectType = ((Integer) childObjectTypeProperty.getValue(childLockPointer)).intValue();
                                 SecureObjectLock3 child = SecureObjectLock3.createDefaultLock(childObjectType);
