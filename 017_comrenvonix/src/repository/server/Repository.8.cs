@@ -255,7 +255,7 @@ namespace com.renvonix.repository.server
 					newProperty = StoreProperty.addValue(existingProperty, (new Date()).toGMTString());
 					newProperties.add(newProperty);
 					existingProperty = mapping.getProperty("Label_Author");
-					newProperty = StoreProperty.addValue(existingProperty, "FatAlbert@myserver");
+					newProperty = StoreProperty.addValue(existingProperty, userContext.getUser().toNonLocalizedString());
 					newProperties.add(newProperty);
 				}					
 				else
@@ -270,7 +270,7 @@ namespace com.renvonix.repository.server
 					newProperties.add(prop);
 					prop = new StoreProperty("Label_Timestamp", 4, (new Date()).toGMTString());
 					newProperties.add(prop);
-					prop = new StoreProperty("Label_Author", 4, "FatAlbert@myserver");
+					prop = new StoreProperty("Label_Author", 4, userContext.getUser().toNonLocalizedString());
 					newProperties.add(prop);
 				}
 				store.setObjectProperties(storeItemRef, newProperties);
