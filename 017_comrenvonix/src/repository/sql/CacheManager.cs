@@ -1325,12 +1325,14 @@ namespace com.renvonix.repository.sql
 				database.addCollectionItemLink(parentNode.rowID, itemNode.rowID);
 			}
 
-			// Moved nodes already had their old link removed above, so exactly one link exists
-			// after commit.
+			// Moved nodes already had their old link removed above, so at most one link exists
+			// after commit. Collections moved to the top level get no link row.
 			for (int index = 0; index < movedCollections.size(); index++) {
 				CollectionCacheNode collectionNode = (CollectionCacheNode)movedCollections.at(index);
 				CollectionCacheNode parentNode = (CollectionCacheNode)collectionNode.getParentNode(false);
-				database.addCollectionCollectionLink(parentNode.rowID, collectionNode.rowID);
+				if (!parentNode.isRoot) {
+					database.addCollectionCollectionLink(parentNode.rowID, collectionNode.rowID);
+				}
 			}
 
 			for (int index = 0; index < movedItems.size(); index++) {
