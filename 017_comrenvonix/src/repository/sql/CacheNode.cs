@@ -379,10 +379,14 @@ public abstract class CacheNode:SQLStoreComponent
 						transactionState |= STATE_DELETED_PROPERTIES;
 					}
 					
-					// The type recorded here is taken from the new property, not from the cached
-					// one it replaces; a replaced property is also listed as deleted so commit
-					// removes the old stored rows before the new ones are written.
-					Integer oldPropertyType = new Integer(curProperty.getPropertyType());
+					// The type recorded here is taken from the cached property it replaces; a
+					// replaced property is also listed as deleted so commit
+					// removes the old stored rows before the new ones are written. A blob
+					// loaded from the database holds its blob name and so reads as a string.
+					int oldType = ((StoreProperty) propertyCacheMap.get((System.Object) curPropertyName)).getPropertyType();
+					if (oldType == 20 && curProperty.getPropertyType() == 40)
+						oldType = 40;
+					Integer oldPropertyType = new Integer(oldType);
 					transactionDeletedPropertyMap.put((System.Object) curPropertyName, (System.Object) oldPropertyType);
 				}
 			}
