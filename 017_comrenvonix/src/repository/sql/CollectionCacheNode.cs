@@ -888,13 +888,14 @@ namespace com.renvonix.repository.sql {
             // The rename map always points a current key at the key the node is stored under in
             // itemCacheMap. On a second rename, the new key inherits the first one's original key.
             // Example: rename a→b, then b→c, gives "c-1" → "a-1", not "c-1" → "b-1". The entry for
-            // b stays in the map.
+            // b is removed from the map.
             string newKey = self.buildMapKey(newName, type);
             string oldKey = self.buildMapKey(oldName, type);
             // This lookup must use the raw key. Going through getItemKey would already redirect
             // it.
             string origKey = (string)this.transactionRenamedItemMap.get(oldKey);
             if (origKey != null) {
+                this.transactionRenamedItemMap.remove(oldKey);
                 this.transactionRenamedItemMap.put(newKey, origKey);
             } else {
                 this.transactionRenamedItemMap.put(newKey, oldKey);
@@ -923,6 +924,7 @@ namespace com.renvonix.repository.sql {
             string oldKey = self.buildMapKey(oldName, type);
             string origKey = (string)this.transactionRenamedSubCollectionMap.get(oldKey);
             if (origKey != null) {
+                this.transactionRenamedSubCollectionMap.remove(oldKey);
                 this.transactionRenamedSubCollectionMap.put(newKey, origKey);
             } else {
                 this.transactionRenamedSubCollectionMap.put(newKey, oldKey);
