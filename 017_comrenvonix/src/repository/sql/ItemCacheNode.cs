@@ -19,7 +19,7 @@ namespace com.renvonix.repository.sql
 		
 		private com.fenvovio.jgl.HashMap transactionAddedVersionMap;
 		private System.String transactionRename;
-		private int transactionActiveVersionNumber;
+		private int transactionActiveVersionNumber = -1;
 
 		public ItemCacheNode(CacheTree tree, System.Int64 rowID, com.renvonix.utils.Guid guid, System.String name, int type, int activeVersionNumber):base(tree, rowID)
 		{
@@ -136,11 +136,10 @@ namespace com.renvonix.repository.sql
 		
 		public virtual int getActiveVersionNumber()
 		{
-			// Zero means no version change is staged in this transaction, so the committed active
-			// number applies. A transaction that deletes every version stages 0 from
-			// getMaxVersionNumber, which falls back to the committed number rather than reporting
-			// 0.
-			int versionNo = transactionActiveVersionNumber == 0?activeVersionNumber:transactionActiveVersionNumber;
+			// Minus one means no version change is staged in this transaction, so the committed
+			// active number applies. A transaction that deletes every version stages 0 from
+			// getMaxVersionNumber, which is reported as 0.
+			int versionNo = transactionActiveVersionNumber == -1?activeVersionNumber:transactionActiveVersionNumber;
 			return versionNo;
 		}
 		
@@ -379,11 +378,11 @@ namespace com.renvonix.repository.sql
 			}
 			
 			// On commit, the staged name and active number replace the committed values. A null
-			// name or a zero number means nothing was staged.
+			// name or a number of minus one means nothing was staged.
 			if (transactionRename != null)
 				name = transactionRename;
 			
-			if (transactionActiveVersionNumber != 0)
+			if (transactionActiveVersionNumber != -1)
 				activeVersionNumber = transactionActiveVersionNumber;
 		}
 		
@@ -395,7 +394,7 @@ namespace com.renvonix.repository.sql
 			// version cache stay as they were.
 			transactionAddedVersionMap = null;
 			transactionRename = null;
-			transactionActiveVersionNumber = 0;
+			transactionActiveVersionNumber = -1;
 		}
 		
 		public virtual void  prepareToCacheProperties(com.fenvovio.jgl.HashSet itemSet, com.fenvovio.jgl.HashSet versionSet, QueryInfo queryInfo)
