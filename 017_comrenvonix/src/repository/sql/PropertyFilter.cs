@@ -167,7 +167,7 @@ namespace com.renvonix.repository.sql
 		}
 		/// <summary>
 		/// Returns 1, -1 or 0 for values of the same kind. Numbers of any boxed type compare
-		/// through longValue, so 2.9 and 2 compare equal. Booleans order false below true.
+		/// through longValue, then doubleValue when the whole parts match, so 2.9 and 2 differ. Booleans order false below true.
 		/// </summary>
 		private static int compareObjects(System.Object left, System.Object right)
 		{
@@ -187,6 +187,10 @@ namespace com.renvonix.repository.sql
 				if (leftLong > rightLong)
 					cresult = 1;
 				else if (leftLong < rightLong)
+					cresult = ( - 1);
+				else if (leftNumber.doubleValue() > rightNumber.doubleValue())
+					cresult = 1;
+				else if (leftNumber.doubleValue() < rightNumber.doubleValue())
 					cresult = ( - 1);
 				else
 					cresult = 0;
