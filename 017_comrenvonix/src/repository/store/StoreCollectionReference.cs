@@ -73,15 +73,15 @@ namespace com.renvonix.repository.store {
 
         /// <summary>
         /// Returns the ancestor of this reference that sits one level below collectionRef, or null
-        /// when this path does not contain collectionRef's path or equals it. For example, with
+        /// when this path does not lie below collectionRef's path. For example, with
         /// this at "r/a/b/c" and collectionRef at "r/a", the result is "r/a/b".
         /// </summary>
         public StoreCollectionReference getChildCollectionOf(StoreCollectionReference collectionRef) {
 
             StoreCollectionReference ret;
 
-            // This is a substring test anywhere in the path, not a prefix test.
-            if (this.collectionPath.IndexOf(collectionRef.collectionPath) == -1) {
+            // This is a prefix test on the given path followed by a separator.
+            if (!this.collectionPath.StartsWith(collectionRef.collectionPath + PATH_SEPARATOR, StringComparison.Ordinal)) {
                 ret = null;
 
             } else if (this.collectionPath.Equals(collectionRef.collectionPath)) {
