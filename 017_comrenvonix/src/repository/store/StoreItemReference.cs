@@ -101,11 +101,9 @@ namespace com.renvonix.repository.store {
 
         public override int GetHashCode() {
 
-            // Without a GUID, this throws when the collection or name is null. It can also
-            // disagree with Equals when one side has a GUID and the other does not.
-            return (this.itemGuid == null)
-                        ? this.collectionReference.GetHashCode() + this.itemName.GetHashCode() + this.itemType
-                            : this.itemGuid.GetHashCode();
+            // Equals may match by GUID or by path, and a GUID-only reference carries no path or
+            // type, so only a constant value agrees with Equals in every case.
+            return 0;
         }
 
         public override String ToString() {
