@@ -448,13 +448,14 @@ namespace com.renvonix.rose
 		}
 		
 		/// <summary>
-		/// The item set gets one empty union entry; poItem and poItemString are not stored in it.
+		/// The item set gets one union entry that holds poItem under the branch named by poItemString.
 		/// </summary>
 		private RoseObject createPandOAssignment(RoseObject poItem, System.String poItemString)
 		{
 			RoseObject assignment = roseDesign.newInstance("applied_person_and_organization_assignment", null);
 			assignment.putObject(roseDesign.newInstance("SetOfperson_and_organization_item", null), "items");
 			assignment.getAggregate("items").addObject(roseDesign.newInstance("person_and_organization_item", null));
+			assignment.getAggregate("items").getObject(0).putUnionObject(poItem, poItemString);
 			return assignment;
 		}
 		
