@@ -180,6 +180,13 @@ namespace com.renvonix.rose {
           RoseObject lengthMeasureWithUnitObject = newRoseObject("length_measure_with_unit");
           RoseObject measureValueObject = newRoseObject("measure_value");
           measureValueObject.putDouble(new java.lang.Double(annotation.getTolerance1Pattern()).doubleValue(), "_length_measure");
+          lengthMeasureWithUnitObject.putObject(measureValueObject, "value_component");
+          RoseObject lengthUnitObject = newRoseObject("length_unit_and_si_unit");
+          lengthUnitObject.putString("metre", "name");
+          lengthUnitObject.putString("milli", "prefix");
+          RoseObject unitObject = newRoseObject("unit");
+          unitObject.putUnionObject(lengthUnitObject, "_named_unit");
+          lengthMeasureWithUnitObject.putObject(unitObject, "unit_component");
           // The length_measure_with_unit is stored under "magnitude" on the tolerance record
           // passed in.
           roseAnnotationObject.putObject(lengthMeasureWithUnitObject, "magnitude");
@@ -392,6 +399,7 @@ namespace com.renvonix.rose {
             angularityToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            angularityToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             // The tolerance value is read last, so a parse failure there comes after the datum
             // objects have been created in the design.
             converter.addMeasureWithUnit(angularityToleranceObject, annotation);
@@ -424,6 +432,7 @@ namespace com.renvonix.rose {
             circularRunoutToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            circularRunoutToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(circularRunoutToleranceObject, annotation);
 
           }
@@ -440,11 +449,10 @@ namespace com.renvonix.rose {
           }
 
           /// <summary>
-          /// Creates a circular_runout_tolerance record, the same entity as
-          /// CircularRunOutToleranceSponsor.
+          /// Creates a roundness_tolerance record for the circularity annotation.
           /// </summary>
           public override void exportObject(GDTAnnotation annotation){
-            RoseObject circularRunoutToleranceObject = converter.newRoseObject("circular_runout_tolerance");
+            RoseObject circularRunoutToleranceObject = converter.newRoseObject("roundness_tolerance");
             RoseObject measureWithUnitObject = converter.newRoseObject("measure_with_unit");
             RoseObject datumReferenceObject = converter.newRoseObject("datum_reference");
             RoseObject datumObject = converter.createDatum(annotation);
@@ -455,6 +463,7 @@ namespace com.renvonix.rose {
             circularRunoutToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            circularRunoutToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(circularRunoutToleranceObject, annotation);
           }
 
@@ -485,6 +494,7 @@ namespace com.renvonix.rose {
             concentricityToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            concentricityToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(concentricityToleranceObject, annotation);
 
           }
@@ -517,6 +527,7 @@ namespace com.renvonix.rose {
             cylindricityToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            cylindricityToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(cylindricityToleranceObject, annotation);
           }
 
@@ -547,6 +558,7 @@ namespace com.renvonix.rose {
             flatnessToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            flatnessToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(flatnessToleranceObject, annotation);
           }
 
@@ -564,10 +576,10 @@ namespace com.renvonix.rose {
 
           /// <summary>
           /// Follows the same steps as the angularity sponsor, with the entity name
-          /// "linear_profile_tolerance".
+          /// "line_profile_tolerance".
           /// </summary>
           public override void exportObject(GDTAnnotation annotation){
-            RoseObject lineProfileToleranceObject = converter.newRoseObject("linear_profile_tolerance");
+            RoseObject lineProfileToleranceObject = converter.newRoseObject("line_profile_tolerance");
             RoseObject measureWithUnitObject = converter.newRoseObject("measure_with_unit");
             RoseObject datumReferenceObject = converter.newRoseObject("datum_reference");
             RoseObject datumObject = converter.createDatum(annotation);
@@ -578,6 +590,7 @@ namespace com.renvonix.rose {
             lineProfileToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            lineProfileToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(lineProfileToleranceObject, annotation);
           }
 
@@ -595,11 +608,11 @@ namespace com.renvonix.rose {
 
           /// <summary>
           /// Follows the same steps as the angularity sponsor, with the entity name exactly
-          /// "parralelism_tolerance". The design must recognise that name for newInstance to
+          /// "parallelism_tolerance". The design must recognise that name for newInstance to
           /// produce a record.
           /// </summary>
           public override void exportObject(GDTAnnotation annotation){
-            RoseObject parallelismToleranceObject = converter.newRoseObject("parralelism_tolerance");
+            RoseObject parallelismToleranceObject = converter.newRoseObject("parallelism_tolerance");
             RoseObject measureWithUnitObject = converter.newRoseObject("measure_with_unit");
             RoseObject datumReferenceObject = converter.newRoseObject("datum_reference");
             RoseObject datumObject = converter.createDatum(annotation);
@@ -610,6 +623,7 @@ namespace com.renvonix.rose {
             parallelismToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            parallelismToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(parallelismToleranceObject, annotation);
           }
 
@@ -640,6 +654,7 @@ namespace com.renvonix.rose {
             perpendicularityToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            perpendicularityToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(perpendicularityToleranceObject, annotation);
           }
 
@@ -670,6 +685,7 @@ namespace com.renvonix.rose {
             positionToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            positionToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(positionToleranceObject, annotation);
           }
 
@@ -700,6 +716,7 @@ namespace com.renvonix.rose {
             straightnessToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            straightnessToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(straightnessToleranceObject, annotation);
           }
 
@@ -730,6 +747,7 @@ namespace com.renvonix.rose {
             surfaceProfileToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            surfaceProfileToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(surfaceProfileToleranceObject, annotation);
           }
 
@@ -761,6 +779,7 @@ namespace com.renvonix.rose {
             symmetryToleranceObject.putAggregate(datumReferenceSetAggregation, "datum_system");
             RoseObject shapeAspectObject = converter.newRoseObject("shape_aspect");
             shapeAspectObject.putObject(converter.prod_def_shape, "of_shape");
+            symmetryToleranceObject.putObject(shapeAspectObject, "toleranced_shape_aspect");
             converter.addMeasureWithUnit(symmetryToleranceObject, annotation);
           }
 
