@@ -340,6 +340,7 @@ namespace com.renvonix.rose
 					System.String entityName = manifoldSolidBrep.name;
 					System.String workspaceName = getUniqueName(shapeRepWorkspaceName);
                     if ((entityName.ToLower() == "manifold_solid_brep") ||
+                        (entityName.ToLower() == "faceted_brep") ||
                         (entityName.ToLower() == "brep_with_voids"))
 					{
 
@@ -940,10 +941,26 @@ namespace com.renvonix.rose
 			}
 
 			DesignAssembly parentAssembly = null;
-			// parentAssembly stays null when the parent is a part, and the insert below needs an
-			// assembly.
+			// A parent that was built as a part is wrapped in a new assembly, as in
+			// buildUpAssembly, because the insert below needs an assembly.
 			if (parentWorkspace.getOwnedDesignLocal() is DesignAssembly)
 				parentAssembly = (DesignAssembly) parentWorkspace.getOwnedDesignLocal();
+			else
+			{
+				referencesNeedUpdate = true;
+				String workspaceName = parentWorkspace.getName();
+				DesignWorkspace newParentWorkspace = loadAssemblyIntoNewWorkspace(parentGeometricRep.getObject("used_representation"),
+									   "assembly", userProfile);
+				shapeDefRepWorkspaceMap.put(parentGeometricRep, newParentWorkspace);
+				parentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
+				newParentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
+				parentAssembly = (DesignAssembly) newParentWorkspace.getOwnedDesignLocal();
+				DesignInclusion oldExisitng = new DesignInclusion(parentAssembly, parentWorkspace.getCurrentVersion());
+				parentAssembly.insertInclusion(0, oldExisitng);
+				goodReferenceInclusionMap.put(oldExisitng.getVersion(), oldExisitng);
+				oldReferenceUpdatedWorkspaceMap.put(parentWorkspace.getCurrentVersion(), newParentWorkspace);
+				parentWorkspace = newParentWorkspace;
+			}
 
 			DesignInclusion inclusion = new DesignInclusion(parentAssembly, sourceGeometricRepWorkspace.getCurrentVersion());
 			// The target placement is applied first and the source origin second, and they are
@@ -1071,21 +1088,30 @@ namespace com.renvonix.rose
 
 				com.renvonix.rose.RoseObject itemDefinedTransformationItem1ZDirection = itemDefinedTransformation.getObject("axis");
 				com.renvonix.rose.RoseObject itemDefinedTransformationItem1XDirection = itemDefinedTransformation.getObject("ref_direction");
-				com.renvonix.rose.RoseAggregate itemDefinedTransformationItem1ZCoordinates = itemDefinedTransformationItem1XDirection.getAggregate("direction_ratios");
-				double currentInclusionXZDirectionX = itemDefinedTransformationItem1ZCoordinates.getDouble(0);
-				double currentInclusionXZDirectionY = itemDefinedTransformationItem1ZCoordinates.getDouble(1);
-				double currentInclusionXZDirectionZ = itemDefinedTransformationItem1ZCoordinates.getDouble(2);
+				com.renvonix.rose.RoseAggregate itemDefinedTransformationItem1ZCoordinates = itemDefinedTransformationItem1XDirection != null ? itemDefinedTransformationItem1XDirection.getAggregate("direction_ratios") : null;
+				double currentInclusionXZDirectionX = itemDefinedTransformationItem1ZCoordinates != null ? itemDefinedTransformationItem1ZCoordinates.getDouble(0) : 1.0;
+				double currentInclusionXZDirectionY = itemDefinedTransformationItem1ZCoordinates != null ? itemDefinedTransformationItem1ZCoordinates.getDouble(1) : 0.0;
+				double currentInclusionXZDirectionZ = itemDefinedTransformationItem1ZCoordinates != null ? itemDefinedTransformationItem1ZCoordinates.getDouble(2) : 0.0;
 				com.renvonix.geometry.VectorXYZ currentInclusionXDirection = new com.renvonix.geometry.VectorXYZ(currentInclusionXZDirectionX,
 									   currentInclusionXZDirectionY,
 									   currentInclusionXZDirectionZ).normalize();
 
-				com.renvonix.rose.RoseAggregate itemDefinedTransformationItem1XCoordinates = itemDefinedTransformationItem1ZDirection.getAggregate("direction_ratios");
-				double currentInclusionZDirectionX = itemDefinedTransformationItem1XCoordinates.getDouble(0);
-				double currentInclusionZDirectionY = itemDefinedTransformationItem1XCoordinates.getDouble(1);
-				double currentInclusionZDirectionZ = itemDefinedTransformationItem1XCoordinates.getDouble(2);
+				com.renvonix.rose.RoseAggregate itemDefinedTransformationItem1XCoordinates = itemDefinedTransformationItem1ZDirection != null ? itemDefinedTransformationItem1ZDirection.getAggregate("direction_ratios") : null;
+				double currentInclusionZDirectionX = itemDefinedTransformationItem1XCoordinates != null ? itemDefinedTransformationItem1XCoordinates.getDouble(0) : 0.0;
+				double currentInclusionZDirectionY = itemDefinedTransformationItem1XCoordinates != null ? itemDefinedTransformationItem1XCoordinates.getDouble(1) : 0.0;
+				double currentInclusionZDirectionZ = itemDefinedTransformationItem1XCoordinates != null ? itemDefinedTransformationItem1XCoordinates.getDouble(2) : 1.0;
 				com.renvonix.geometry.VectorXYZ currentInclusionZDirection = new com.renvonix.geometry.VectorXYZ(currentInclusionZDirectionX,
 									   currentInclusionZDirectionY,
 									   currentInclusionZDirectionZ).normalize();
+				if (itemDefinedTransformationItem1XDirection == null)
+				{
+					double defaultX = (currentInclusionZDirection.y == 0 && currentInclusionZDirection.z == 0) ? 0.0 : 1.0;
+					double defaultY = 1.0 - defaultX;
+					double dot = defaultX * currentInclusionZDirection.x + defaultY * currentInclusionZDirection.y;
+					currentInclusionXDirection = new com.renvonix.geometry.VectorXYZ(defaultX - dot * currentInclusionZDirection.x,
+									   defaultY - dot * currentInclusionZDirection.y,
+									   -dot * currentInclusionZDirection.z).normalize();
+				}
 
 				// Y is only orthonormal when ref_direction is perpendicular to axis, because X is
 				// not projected onto the plane normal to Z.
