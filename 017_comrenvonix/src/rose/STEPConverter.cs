@@ -85,8 +85,8 @@ namespace com.renvonix.rose {
         }
 
         public virtual RoseObject exportAP203CMData(com.renvonix.design.StepPDM.Product product) {
-            // The export map is built only once, so sponsors replaced after the first export are
-            // not seen by it.
+            // The export map is built only when missing, so sponsors replaced after it was built
+            // are not seen by it.
             this.initializeExportMap();
             RoseObject result = this.getExportObject(product);
             return result;
@@ -94,8 +94,12 @@ namespace com.renvonix.rose {
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void exportSTEPFile(object root, string filename, bool isFileExported) {
-            // Export objects already cached by an earlier call are reused rather than written
-            // again.
+            // Each file gets a fresh export map and fresh contexts, because earlier ones belong to
+            // a previous design.
+            this.exportMap = null;
+            this.applicationContext = null;
+            this.mechanicalContext = null;
+            this.designContext = null;
             this.initializeExportMap();
             if (isFileExported) {
                 this.setExportMode();
