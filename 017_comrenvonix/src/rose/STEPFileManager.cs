@@ -94,13 +94,17 @@ namespace com.renvonix.rose
 		public static bool checkVersionMatch(ProductVersion currentVersion, System.String fileVersion)
 		{
 			// The file version is split on commas; more than four fields overflows version_info,
-			// and fewer than two leaves version_info[1] null for parseInt.
+			// and fewer than two fields is treated as a mismatch.
 			java.util.StringTokenizer st_version = new java.util.StringTokenizer(fileVersion, ",");
 			System.String[] version_info = new System.String[4];
 			int index = 0;
 			while (st_version.hasMoreElements())
 			{
 				version_info[index++] = (System.String) st_version.nextElement();
+			}
+			if (index < 2 || version_info[0].Length == 0)
+			{
+				return false;
 			}
 			// Keeps only the last character of the first field, so the major version is one digit:
 			// a field "V5" gives 5, and "12" gives 2.
