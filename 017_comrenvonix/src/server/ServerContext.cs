@@ -412,6 +412,10 @@ namespace com.renvonix.server
             }
             UserContextPrincipalData data = getUserContextPrincipalData(userContext);
             Sequence repositoryPublishedToPrincipals = getRepositoryPublishedToPrincipals(identifier);
+            if (repositoryPublishedToPrincipals == null)
+            {
+                return false;
+            }
             bool isPublished = repositoryPublishedToPrincipals.contains(Guid.NULL_GUID);
             // A repository counts as published to the caller if it lists NULL_GUID or any of the
             // caller's principal IDs. An unpublished repository denies all access, whatever the
@@ -589,8 +593,8 @@ namespace com.renvonix.server
             while (childDefaultLocks.hasMoreElements())
             {
                 SecureObjectLock3 childDefaultLock = (SecureObjectLock3)childDefaultLocks.nextElement();
-                // Child default locks are passed through exportLock here, not importLock.
-                SecureObjectLock3 importedChildLock = exportLock(childDefaultLock, owner);
+                // Child default locks are passed through importLock as well.
+                SecureObjectLock3 importedChildLock = importLock(childDefaultLock, owner);
                 importedLock.setChildDefaultLock(serverAlias, childDefaultLock.secureObjectType, importedChildLock);
             }
             return importedLock;
