@@ -224,10 +224,11 @@ namespace com.renvonix.topology.server
 				{
 					sabFileName = OSAdapter.getSingleton().getTempFileName(null, "DP", ".sab");
 					fileOutputStream = new java.io.FileOutputStream(sabFileName);
-					// The stream is not flushed or closed until finally, which runs after the
-					// restore below has read the file, so the restore may see the file before all
-					// of it is on disk.
+					// The stream is closed before the restore below reads the file, so all of the
+					// data is on disk when it is read.
 					fileOutputStream.write(this.sabDataAsByteArray);
+					fileOutputStream.close();
+					fileOutputStream = null;
 					outputSABDataContainer.restoreFromSABFileAndApplyTransf(sabFileName, currentContext, transform, restoreAllAttributes, options);
 				}
 			}
