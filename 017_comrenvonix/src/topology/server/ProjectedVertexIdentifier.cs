@@ -41,8 +41,8 @@ namespace com.renvonix.topology.server
 		}
 		
 		/// <summary>
-		/// Compares only the vertex proxy. Pseudo-vertices have a null proxy, so any two of them
-		/// compare equal.
+		/// Compares the vertex proxy. Pseudo-vertices have a null proxy, so they are compared
+		/// by edge identifier and end-point flag.
 		/// </summary>
 		public override bool Equals(System.Object @object)
 		{
@@ -51,7 +51,7 @@ namespace com.renvonix.topology.server
 			{
 				com.renvonix.topology.server.ProjectedVertexIdentifier pvId;
 				pvId = (com.renvonix.topology.server.ProjectedVertexIdentifier) @object;
-				if (this.topologyProxy == pvId.topologyProxy || this.topologyProxy != null && this.topologyProxy.Equals(pvId.topologyProxy))
+				if (this.topologyProxy != null && (this.topologyProxy == pvId.topologyProxy || this.topologyProxy.Equals(pvId.topologyProxy)) || this.topologyProxy == null && pvId.topologyProxy == null && System.Object.Equals(this.projectedEdgeIdentifier, pvId.projectedEdgeIdentifier) && this.avf == pvId.avf)
 				{
 					equals = true;
 				}
