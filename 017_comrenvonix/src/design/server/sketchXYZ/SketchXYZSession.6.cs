@@ -463,8 +463,8 @@ namespace com.renvonix.design.server.sketchXYZ
 		}
 		
 		/// <summary>
-		/// As written, this is true when at least one of the normal or construction lists is
-		/// non-empty and contains none of the given primitives. An empty list never counts.
+		/// True when the normal list or the construction list contains none of the given
+		/// primitives; an empty list contains none of them.
 		/// </summary>
 		private bool isReferencePointShared(com.fenvovio.jgl.Container primitives)
 		{
@@ -472,7 +472,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			Sequence normalPrimitives = sketch.getNormalPrimitives();
 			if (normalPrimitives.isEmpty())
 			{
-				result = false;
+				return true;
 			}
 			for (ForwardIterator iter = normalPrimitives.start(); !iter.atEnd(); iter.advance())
 			{
@@ -490,7 +490,7 @@ namespace com.renvonix.design.server.sketchXYZ
 			Sequence constructionPrimitives = sketch.getConstructionPrimitives();
 			if (constructionPrimitives.isEmpty())
 			{
-				result2 = false;
+				return true;
 			}
 			for (ForwardIterator iter = constructionPrimitives.start(); !iter.atEnd(); iter.advance())
 			{
