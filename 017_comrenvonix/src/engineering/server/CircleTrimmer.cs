@@ -95,7 +95,7 @@ public class CircleTrimmer : Trimmer
 			    
 			    if (equal)
 			    {
-			      deletePrimitive(primitive1, true);
+			      primitive1 = replacement;
 			    } //if
 			} //if
 		} //if
