@@ -127,7 +127,7 @@ namespace com.renvonix.engineering.server
 								deletePrimitive(extend2, true);
 								extend2 = tempBlockPrimitive;
 								if (tp1tp2same)
-									deletePrimitive(targetPrimitive1, true);
+									targetPrimitive1 = tempBlockPrimitive;
 							}
 						}
 
