@@ -229,7 +229,7 @@ namespace com.renvonix.engineering.server
         
         // The new axis and the crossed non-spline figures are fixed only while the source is
         // deleted, so the solver run by that deletion cannot move them; they are unfixed right
-        // after.
+        // after, except the new axis of a fixed source.
         if(newRefAxis != null)
           newRefAxis.fix();
         if(leftRefFigParent != null) 
@@ -251,7 +251,7 @@ namespace com.renvonix.engineering.server
           deletePrimitive(source, false);
         }
         
-        if(newRefAxis != null)
+        if(newRefAxis != null && !freezeSource)
           newRefAxis.unfix();
         if(leftRefFigParent != null) 
         {
