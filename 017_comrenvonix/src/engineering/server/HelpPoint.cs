@@ -268,8 +268,7 @@ namespace com.renvonix.engineering.server
 		}
 		
 		/// <summary>
-		/// The axis-arc step may move point2 onto the arc start, but point2 is then overwritten
-		/// with the clamped line point.
+		/// point2 takes the clamped line point and is then checked against the arc itself.
 		/// </summary>
 		private void  calculateHelpPoints(LineUV line, CircularArcUV arc)
 		{
@@ -281,6 +280,8 @@ namespace com.renvonix.engineering.server
 			else if (_this.point1.isOutsideOfEnd(line))
 				_this.point1 = line.getEnd();
 			_this.point2 = _this.point1;
+			if (!_this.point2.isWithinArc(arc) && _this.point2.distance(arc.getStart()) < _this.point2.distance(arc.getEnd()))
+				_this.point2 = arc.getStart();
 		}
 		
 		private void  calculateHelpPoints(CircularArcUV arc, CircleUV assumedCircle)
