@@ -53,11 +53,13 @@ namespace com.renvonix.engineering.server
 		/// Fills helper1[0] with the point for figure1 and helper2[0] with the point for figure2.
 		/// Both arrays must have at least one element; only element 0 is written. The results pass
 		/// through the point1 and point2 fields, so one instance must not run two calculations at
-		/// the same time. Nothing here resets the fields before a run, so they keep whatever the
-		/// last calculation stored.
+		/// the same time. The fields are reset to the origin before a run, so a pair that no
+		/// calculation handles gives the origin, as on a fresh instance.
 		/// </summary>
 		public virtual void  calculateHelpPoint(FigureUV figure1, FigureUV figure2, PointUV[] helper1, PointUV[] helper2)
 		{
+			this.point1 = com.renvonix.geometry.PointUV.ORIGIN_UV;
+			this.point2 = com.renvonix.geometry.PointUV.ORIGIN_UV;
 			this.startRouter.execute(figure1, figure2);
 			helper1[0] = this.point1;
 			helper2[0] = this.point2;
@@ -69,6 +71,8 @@ namespace com.renvonix.engineering.server
 		/// </summary>
 		public virtual void  calculateHelpPoint(AxisUV figure1, FigureUV figure2, PointUV[] helper1, PointUV[] helper2)
 		{
+			this.point1 = com.renvonix.geometry.PointUV.ORIGIN_UV;
+			this.point2 = com.renvonix.geometry.PointUV.ORIGIN_UV;
 			this.startRouter.execute(figure1, figure2);
 			helper1[0] = this.point1;
 			helper2[0] = this.point2;
