@@ -85,9 +85,9 @@ namespace com.renvonix.engineering.server
 			// The mode must be set before routing, because the overload reads it to choose between
 			// testing and recording.
 			setCheckRelations(true);
+			setCheckedValue(false);
 			startRouter.execute(figure1, (object)figure2);
-			// Only meaningful after a dispatch that reached a check branch. Otherwise this is the
-			// value left by an earlier call.
+			// False unless a check branch ran and passed.
 			return checkedValue;
 		}
 
