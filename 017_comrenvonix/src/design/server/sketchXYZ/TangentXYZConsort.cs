@@ -85,6 +85,7 @@ namespace com.renvonix.design.server.sketchXYZ
 		public virtual bool checkRelations(IReferenceFigureXYZ figure1, IReferenceFigureXYZ figure2)
 		{
 			setCheckRelations(true);
+			setCheckedValue(false);
 			startRouter.execute(figure1, figure2);
 			return checkedValue;
 		}
