@@ -86,6 +86,22 @@ namespace tests.p017
 		}
 
 		[Fact]
+		public void UndoingAUserExpressionOfADrivenParameterRestoresTheOldExpression()
+		{
+			ParameterTable table = NewTable();
+			DoubleParameter a = table.newDistanceParameter("width", "4", new java.lang.Double(0), true);
+			a.setExternalDriver(new com.renvonix.parametrics.ExternalParameterDriver("Part1", "width"));
+			a.setExternallyDriven(true);
+			ParameterTransaction transaction = new ParameterTransaction(table);
+			transaction.setUserExpression(a, "2+2");
+			transaction.close();
+
+			transaction.getChanges().undo();
+
+			Assert.Null(a.getUserExpression());
+		}
+
+		[Fact]
 		public void CancellingATransactionDropsItsChanges()
 		{
 			ParameterTable table = NewTable();
