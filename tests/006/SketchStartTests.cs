@@ -166,6 +166,40 @@ namespace tests.p006
 			Assert.Null(analysis.getCurrentAnalysisData());
 		}
 
+		/// <summary>
+		/// SKETCH_TRIM of the middle of a fixed line between two lines crossing it (addTrim, case 0, as
+		/// LineTrimmer takes it): both kept pieces stay fixed.
+		/// </summary>
+		[Fact]
+		public void BothPiecesOfAFixedLineTrimmedBetweenTwoCrossingLinesStayFixed()
+		{
+			com.renvonix.client.ClientContext client = tests.p002.ClientRun.Ensure();
+			Profile profile = new Profile();
+			com.renvonix.engineering.UnitOptions.setPrototypeDefaults(profile);
+			com.renvonix.design.IDesignSession session = client.allocateDesignSessionFactory().newEmptyPartSession(client.getUserContext(), profile, "Part1", false, null);
+			com.renvonix.design.IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)session.getWorkspace().getOwnedDesign().getPlanes().front(), "Sketch1");
+			com.renvonix.engineering.IBlockDefinitionSessionReplicated sketch = (com.renvonix.engineering.IBlockDefinitionSessionReplicated)sketchSession;
+			com.renvonix.engineering.EntityHeaderProperties header = new com.renvonix.engineering.EntityHeaderProperties(0, null);
+			com.renvonix.engineering.IBlockPrimitive line = sketch.newLinePrimitive(sketchSession.newReferencePoint(new PointUV(0, 0.01)), sketchSession.newReferencePoint(new PointUV(0.03, 0.01)), true, true, header);
+			com.fenvovio.jgl.Array crossings = new com.fenvovio.jgl.Array();
+			crossings.add(new com.fenvovio.jgl.Pair(new PointUV(0.01, 0.01), sketch.newLinePrimitive(sketchSession.newReferencePoint(new PointUV(0.01, 0)), sketchSession.newReferencePoint(new PointUV(0.01, 0.02)), true, false, header)));
+			crossings.add(new com.fenvovio.jgl.Pair(new PointUV(0.02, 0.01), sketch.newLinePrimitive(sketchSession.newReferencePoint(new PointUV(0.02, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0.02)), true, false, header)));
+
+			sketch.addTrim(line, crossings, new com.fenvovio.jgl.Array(), new com.fenvovio.jgl.Array(), new PointUV(0.015, 0.01), 0);
+
+			int pieces = 0;
+			for (com.fenvovio.jgl.ForwardIterator i = ((com.renvonix.engineering.IBlockDefinitionSession)sketchSession).getDefinition().getDisplayPrimitives().start(); !i.atEnd(); i.advance())
+			{
+				com.renvonix.engineering.IBlockPrimitive piece = (com.renvonix.engineering.IBlockPrimitive)i.get();
+				if (System.Math.Abs(piece.getFigure().getStart().v - 0.01) < 1e-9)
+				{
+					pieces++;
+					Assert.True(piece.getPrimaryReferenceFigure().isFixed());
+				}
+			}
+			Assert.Equal(2, pieces);
+		}
+
 		/// <summary>A 3D constraint's second pick clears the first: the selection's change adds nothing, and the 3D sketch's
 		/// context observer passes its first added element, none, on to the active tool.</summary>
 		[Fact]
