@@ -468,14 +468,14 @@ namespace com.renvonix.rose
 		
 		/// <summary>
 		/// Builds the current local date and time. The zone offset is given as whole hours plus a
-		/// sense, with daylight saving not counted.
+		/// sense, with daylight saving counted while it is in effect.
 		/// </summary>
 		private RoseObject createDateAndTime()
 		{
 			java.util.GregorianCalendar calendar = new java.util.GregorianCalendar();
 			// ZONE_OFFSET is in milliseconds; integer division drops part hours, so +5:30
 			// (19800000 ms) gives 5.
-			int offset = calendar.get(java.util.Calendar.ZONE_OFFSET) / 3600000;
+			int offset = (calendar.get(java.util.Calendar.ZONE_OFFSET) + calendar.get(java.util.Calendar.DST_OFFSET)) / 3600000;
 			System.String sense = offset >= 0?"ahead":"behind";
 			// Made positive because the direction is carried by sense; -18000000 ms gives 5,
 			// "behind".
