@@ -29,10 +29,10 @@ namespace com.renvonix.design.StepPDM
 			com.ms.wfc.app.Time now = new com.ms.wfc.app.Time();
 			java.util.TimeZone calendarTimeZone = java.util.TimeZone.getDefault();
         
-			// The raw offset ignores daylight saving. Its sign becomes the "ahead"/"behind" text,
+			// The offset counts daylight saving. Its sign becomes the "ahead"/"behind" text,
 			// and the magnitude is split into hours and minutes. For example, -19800000 ms gives
 			// 330 minutes: behind, 5 h 30 min.
-			int offsetInMillis = calendarTimeZone.getRawOffset();
+			int offsetInMillis = calendarTimeZone.getOffset(java.lang.System.currentTimeMillis());
 			System.String sign = offsetInMillis >= 0 ? "ahead" : "behind";
 			if (offsetInMillis < 0)
 				offsetInMillis = - offsetInMillis;
