@@ -59,6 +59,29 @@ namespace tests.p017
 			Assert.Equal(12, part.getSolidBody().getEdges().size());
 		}
 
+		/// <summary>
+		/// A rectangle from its four corners (ThreePointRectanglePlugin through addRectangle): each edge
+		/// runs from its own corner, also when the rectangle is turned; an elliptical arc whose start is
+		/// its end is not made (newEllipticalArcPrimitive answers null, as a circular arc's does).
+		/// </summary>
+		[Fact]
+		public void ARectangleFromFourCornersHasEachEdgeFromItsCorner()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesignSketchSession sketchSession = session.newSketchSession(null, (IRemotePlaneProducerXYZ)session.getWorkspace().getOwnedDesign().getPlanes().front(), "Sketch1");
+			IBlockDefinitionSessionReplicated sketch = (IBlockDefinitionSessionReplicated)sketchSession;
+			PointUV[] corners = { new PointUV(0, 0), new PointUV(0.02, 0.02), new PointUV(0.01, 0.03), new PointUV(-0.01, 0.01) };
+
+			com.fenvovio.jgl.Sequence edges = sketch.addRectangle(sketchSession.newReferencePoint(corners[0]), sketchSession.newReferencePoint(corners[1]), sketchSession.newReferencePoint(corners[2]), sketchSession.newReferencePoint(corners[3]), true, false, new EntityHeaderProperties(0, null));
+
+			for (int i = 0; i < 4; i++)
+			{
+				Assert.Equal(corners[i], ((IBlockPrimitive)edges.at(i)).getFigure().getStart());
+			}
+			Assert.Null(sketch.newEllipticalArcPrimitive(sketchSession.newReferencePoint(new PointUV(0, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0)), sketchSession.newReferencePoint(new PointUV(0, 0.01)), sketchSession.newReferencePoint(new PointUV(0.02, 0)), sketchSession.newReferencePoint(new PointUV(0.02, 0)), true, true, false, new EntityHeaderProperties(0, null)));
+		}
+
 		[Fact]
 		public void UndoingTheExtrudeTakesTheBodyAwayAndRedoBringsItBack()
 		{
