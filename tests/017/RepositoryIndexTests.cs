@@ -49,5 +49,33 @@ namespace tests.p017
 				try { Directory.Delete(dir, true); } catch (System.Exception) { }
 			}
 		}
+
+		/// <summary>
+		/// The store's cache over that index, one transaction after another: an item renamed twice
+		/// in a transaction answers to its last name alone and commits under it, and a transaction
+		/// that deletes every version of an item leaves it with no active version.
+		/// </summary>
+		[Fact]
+		public void TheStoreCacheCommitsADoubleRenameAndTheDeletionOfEveryVersion()
+		{
+			com.renvonix.repository.sql.CacheTree tree = new com.renvonix.repository.sql.CacheTree();
+			com.renvonix.repository.sql.CollectionCacheNode root = new com.renvonix.repository.sql.CollectionCacheNode(tree, 0L, 0, "", true);
+			tree.setCollectionTree(root);
+			com.renvonix.repository.sql.ItemCacheNode item = new com.renvonix.repository.sql.ItemCacheNode(tree, 1L, new com.renvonix.utils.Guid(System.Guid.NewGuid().ToString("B").ToUpperInvariant()), "a", 1, 0);
+			root.addTransactionItemNode(item, false);
+			item.addTransactionVersionNode(new com.renvonix.repository.sql.VersionCacheNode(tree, 1L, 1L, 1, "blob"));
+			tree.commitTransaction();
+
+			root.renameTransactionItem("a", 1, "b");
+			root.renameTransactionItem("b", 1, "c");
+			Assert.Null(root.getItemNode("b", 1, true));
+			tree.commitTransaction();
+			Assert.Same(item, root.getItemNode("c", 1, true));
+
+			item.deleteTransactionVersion(1);
+			Assert.Equal(0, item.getActiveVersionNumber());
+			tree.commitTransaction();
+			Assert.Equal(0, item.getActiveVersionNumber());
+		}
 	}
 }
