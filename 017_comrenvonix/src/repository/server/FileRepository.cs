@@ -876,6 +876,7 @@ namespace com.renvonix.repository.server
             com.renvonix.repository.ItemThumbnail[] returnThumbnails = null;
             com.fenvovio.jgl.Sequence itemsLocked = new com.fenvovio.jgl.Array();
             com.fenvovio.jgl.Sequence itemsNotLocked = new com.fenvovio.jgl.Array();
+            com.fenvovio.jgl.Sequence pathsLockedNow = new com.fenvovio.jgl.Array();
 
             // Items whose type cannot be determined are skipped silently. They appear neither in
             // the returned thumbnails nor in the conflict report.
@@ -917,6 +918,7 @@ namespace com.renvonix.repository.server
                         // attempted.
                         RepositoryProviderManager.getSingleton().lockStorageForFileItem(pathWithExt);
                         itemsLocked.pushBack(currItem);
+                        pathsLockedNow.pushBack(pathWithExt);
                     }
                     catch (System.Exception e)
                     {
@@ -926,9 +928,13 @@ namespace com.renvonix.repository.server
                 }
             }
 
-            // If at least 1 item wasn't able to be locked, then report it back so user knows
+            // If at least 1 item wasn't able to be locked, then report it back so user knows,
+            // after the storages locked by this call are released again
             if (itemsNotLocked.size() > 0)
             {
+                java.util.Enumeration lockedPaths = pathsLockedNow.elements();
+                while (lockedPaths.hasMoreElements())
+                    RepositoryProviderManager.getSingleton().unlockStorageForFileItem((String)lockedPaths.nextElement());
                 String nameOfFile = ((RepositoryReference)itemsNotLocked.at(0)).toShortDisplayString();
                 com.renvonix.repository.FileLockedByOtherUserException excep = new com.renvonix.repository.FileLockedByOtherUserException(nameOfFile);
                 throw excep;
