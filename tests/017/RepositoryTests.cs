@@ -162,7 +162,8 @@ namespace tests.p017
 	
 		/// <summary>
 		/// Search in a folder by item name, with a wildcard, as the client's search page asks it:
-		/// only the item whose name matches comes back.
+		/// only the item whose name matches comes back. The name is matched with its type's extension
+		/// (".AD_PRT" for a part), so "*t" finds both parts, though each has a "t" earlier as well.
 		/// </summary>
 		[Fact]
 		public void SearchFindsItemsByNamePattern()
@@ -183,6 +184,49 @@ namespace tests.p017
 
 					Assert.Equal(1, found.size());
 					Assert.Equal("Bracket", ((ItemThumbnail)found.at(0)).getRepositoryReference().getItemName());
+
+					criteria = new com.fenvovio.jgl.Array();
+					criteria.add(new NameValuePair("__ItemName", "*t"));
+					found = repository.search(local.User, local.FolderReference("Parts"), criteria, new com.fenvovio.jgl.Array(), 0, true, true, true, true);
+					Assert.Equal(2, found.size());
+				}
+				catch (System.Exception e) when (!(e is Xunit.Sdk.XunitException))
+				{
+					throw Explain(e);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A label placed on an item shows in its history with its text and with the user who
+		/// placed it as author.
+		/// </summary>
+		[Fact]
+		public void ALabelShowsInTheHistoryWithTheUserWhoPlacedIt()
+		{
+			using (LocalRepository local = new LocalRepository())
+			{
+				try
+				{
+					IRepository repository = local.Repository;
+					repository.openRepository(local.User);
+					repository.createFolder(local.User, new Guid(System.Guid.NewGuid().ToString("B").ToUpperInvariant()), local.FolderReference("Parts"));
+					RepositoryReference reference = repository.createItem(local.User, local.ItemReference("Parts", "Bracket"), local.Workspace("a", 2), "").getRepositoryReference();
+
+					repository.labelItem(local.User, new RepositoryReference[] { reference }, "Released");
+
+					LabelThumbnail label = null;
+					for (java.util.Enumeration history = repository.getHistory(local.User, reference).getHistory().elements(); history.hasMoreElements(); )
+					{
+						object entry = history.nextElement();
+						if (entry is LabelThumbnail)
+						{
+							label = (LabelThumbnail)entry;
+						}
+					}
+					Assert.NotNull(label);
+					Assert.Equal("Released", label.getLabel());
+					Assert.Equal(local.User.getUser(), label.getUser());
 				}
 				catch (System.Exception e) when (!(e is Xunit.Sdk.XunitException))
 				{
