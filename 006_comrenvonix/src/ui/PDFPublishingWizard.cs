@@ -535,20 +535,31 @@ namespace com.renvonix.ui
 
 				// The second argument is false only when the wizard was launched with executedFrom
 				// == 2. previewPDF passes the same flag.
-				publish(false, executedFrom != 2);
+				try
+				{
+					publish(false, executedFrom != 2);
+				}
+				finally
+				{
+					ownerBrowser.setCursor(Cursor.ARROW);
 
-				ownerBrowser.setCursor(Cursor.ARROW);
-
-				if (dialog1 != null)
-					dialog1.close();
+					if (dialog1 != null)
+						dialog1.close();
+				}
 			}
 		}
 
 		private void previewPDF()
 		{
 			ownerBrowser.setCursor(Cursor.WAIT);
-			publish(true, executedFrom != 2);
-			ownerBrowser.setCursor(Cursor.ARROW);
+			try
+			{
+				publish(true, executedFrom != 2);
+			}
+			finally
+			{
+				ownerBrowser.setCursor(Cursor.ARROW);
+			}
 		}
 
 		/// <summary>
