@@ -79,7 +79,7 @@ namespace com.renvonix.dwg
 				double majorLengthValue = angle.getCosine() * viewportRadiusVal;
 				// The projected normal gives the foreshortened direction, so the full radius lies
 				// at 90° from it.
-				com.renvonix.geometry.AngleUV majorAngle = com.renvonix.geometry.PointUV.ORIGIN_UV.findAngle(majorAxisDirViewportPoint).add(com.renvonix.geometry.AngleUV.HALF_PI);
+				com.renvonix.geometry.AngleUV majorAngle = getProjectedPoint(viewPlane.origin, viewportTransform, viewPlane).findAngle(majorAxisDirViewportPoint).add(com.renvonix.geometry.AngleUV.HALF_PI);
 				return new com.renvonix.geometry.EllipseUV(projectedCenterSurfacePt, viewportRadiusVal, majorLengthValue, majorAngle);
 			}
 		}
