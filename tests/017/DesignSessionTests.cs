@@ -1,9 +1,13 @@
 using com.renvonix.admin;
 using com.renvonix.admin.server;
+using com.renvonix.constraint;
 using com.renvonix.design;
+using com.renvonix.engineering;
+using com.renvonix.geometry;
 using com.renvonix.net;
 using com.renvonix.server;
 using com.renvonix.utils;
+using Xunit;
 
 namespace tests.p017
 {
@@ -43,6 +47,53 @@ namespace tests.p017
 		public static UserContext User()
 		{
 			return new UserContext(new BoundUser("tester", "www.example"), PeerEndPoint.NULL_PEER_END_POINT, false);
+		}
+	}
+	/// <summary>
+	/// A part's design session as the client's pages drive it: LAYERS (ConfigurationMediator) and the
+	/// sketch relation checks (Constraints2DMediator through checkBlockRelations).
+	/// </summary>
+	public class DesignSessionTests
+	{
+		/// <summary>
+		/// A new current layer renamed with its locked box clear stays unlocked (before, it was always
+		/// locked).
+		/// </summary>
+		[Fact]
+		public void ANewLayerChangedUnlockedStaysUnlocked()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+
+			((IEngineeringSessionReplicated)session).newCurrentConfiguration("Layer1", false, false, 0xff, null, "");
+
+			((IEngineeringSessionReplicated)session).modifyCurrentConfiguration("Layer2", false, false, 0xff, null, "");
+
+			Assert.Equal("Layer2", session.getCurrentConfiguration().getName());
+			Assert.False(session.getCurrentConfiguration().isLocked());
+		}
+
+		/// <summary>
+		/// In a sketch, a circle and a line touching it pass the normal and tangent checks, and two
+		/// lines after them pass neither (before, no check runs for two lines and they got the
+		/// circle's pass).
+		/// </summary>
+		[Fact]
+		public void TwoLinesAreNeitherNormalNorTangentAfterACircleAndALinePassed()
+		{
+			ClientStart.Ensure();
+			IDesignSession session = ClientServices.DesignSessionFactory().newEmptyPartSession(ClientServices.User(), new Profile(), "Part1", false, null);
+			IDesignSketchSession sketch = session.newSketchSession(null, (IRemotePlaneProducerXYZ)session.getWorkspace().getOwnedDesign().getPlanes().front(), "Sketch1");
+			EntityHeaderProperties header = new EntityHeaderProperties(0, null);
+			IBlockPrimitive circle = sketch.newCirclePrimitive(sketch.newReferencePoint(new PointUV(0, 0)), 0.01, true, false, header);
+			IBlockPrimitive line = sketch.newLinePrimitive(sketch.newReferencePoint(new PointUV(-0.02, 0.01)), sketch.newReferencePoint(new PointUV(0.02, 0.01)), true, false, header);
+			IBlockPrimitive other = sketch.newLinePrimitive(sketch.newReferencePoint(new PointUV(-0.02, -0.02)), sketch.newReferencePoint(new PointUV(0.02, -0.03)), true, false, header);
+
+			foreach (int relation in new int[] { IConstraintTypesUV.NORMAL, IConstraintTypesUV.TANGENT })
+			{
+				Assert.True(sketch.checkBlockRelations(relation, new com.fenvovio.jgl.Array(new object[] { circle, line })));
+				Assert.False(sketch.checkBlockRelations(relation, new com.fenvovio.jgl.Array(new object[] { line, other })));
+			}
 		}
 	}
 }
