@@ -941,25 +941,14 @@ namespace com.renvonix.rose
 			}
 
 			DesignAssembly parentAssembly = null;
-			// A parent that was built as a part is wrapped in a new assembly, as in
-			// buildUpAssembly, because the insert below needs an assembly.
+			// A parent that was built as a part is wrapped in a new assembly, as buildUpAssembly
+			// does, because the insert below needs an assembly.
 			if (parentWorkspace.getOwnedDesignLocal() is DesignAssembly)
 				parentAssembly = (DesignAssembly) parentWorkspace.getOwnedDesignLocal();
 			else
 			{
-				referencesNeedUpdate = true;
-				String workspaceName = parentWorkspace.getName();
-				DesignWorkspace newParentWorkspace = loadAssemblyIntoNewWorkspace(parentGeometricRep.getObject("used_representation"),
-									   "assembly", userProfile);
-				shapeDefRepWorkspaceMap.put(parentGeometricRep, newParentWorkspace);
-				parentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
-				newParentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
-				parentAssembly = (DesignAssembly) newParentWorkspace.getOwnedDesignLocal();
-				DesignInclusion oldExisitng = new DesignInclusion(parentAssembly, parentWorkspace.getCurrentVersion());
-				parentAssembly.insertInclusion(0, oldExisitng);
-				goodReferenceInclusionMap.put(oldExisitng.getVersion(), oldExisitng);
-				oldReferenceUpdatedWorkspaceMap.put(parentWorkspace.getCurrentVersion(), newParentWorkspace);
-				parentWorkspace = newParentWorkspace;
+				parentWorkspace = wrapPartInAssembly(parentGeometricRep, parentWorkspace, userProfile);
+				parentAssembly = (DesignAssembly) parentWorkspace.getOwnedDesignLocal();
 			}
 
 			DesignInclusion inclusion = new DesignInclusion(parentAssembly, sourceGeometricRepWorkspace.getCurrentVersion());
@@ -1190,6 +1179,45 @@ namespace com.renvonix.rose
 			resolveProductDefinitionConflict(workspace, false);
 		}
 
+		/// <summary>
+		/// Wraps the part workspace of parentGeometricRep in a new assembly and returns the
+		/// assembly's workspace.
+		/// </summary>
+		private DesignWorkspace wrapPartInAssembly(com.renvonix.rose.RoseObject parentGeometricRep, DesignWorkspace parentWorkspace, com.renvonix.utils.Profile userProfile)
+		{
+			// A parent that was first built as a part cannot take inclusions,
+			// so it is wrapped in a new assembly whose first inclusion is the
+			// old part. referencesNeedUpdate makes getAPAssemblyWorkspace run
+			// updateVersionReferences afterwards, so that other inclusions
+			// still pointing at the old part's version are redirected to the
+			// wrapper.
+			referencesNeedUpdate = true;
+			String workspaceName = parentWorkspace.getName();
+			DesignWorkspace newParentWorkspace = loadAssemblyIntoNewWorkspace(parentGeometricRep.getObject("used_representation"),
+								   "assembly", userProfile);
+			shapeDefRepWorkspaceMap.put(parentGeometricRep, newParentWorkspace);
+			// Both the old part workspace and its replacement keep the
+			// original workspace name under the DEFAULT_NAME property, because
+			// the replacement is created with the fixed name "assembly".
+			parentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
+			newParentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
+
+			DesignAssembly newCurrentAssembly = (DesignAssembly) newParentWorkspace.getOwnedDesignLocal();
+			DesignInclusion oldExisitng = new DesignInclusion(newCurrentAssembly, parentWorkspace.getCurrentVersion());
+			newCurrentAssembly.insertInclusion(0, oldExisitng);
+			// goodReferenceInclusionMap remembers the single inclusion that
+			// must keep pointing at the old part version, namely the wrapper's
+			// own. updateVersionReferences skips that inclusion when it swaps
+			// references, which stops the wrapper from ending up including
+			// itself.
+			goodReferenceInclusionMap.put(oldExisitng.getVersion(), oldExisitng);
+
+			// Keyed by the old part's version, so that any later inclusion of
+			// that version can be redirected to the wrapper assembly.
+			oldReferenceUpdatedWorkspaceMap.put(parentWorkspace.getCurrentVersion(), newParentWorkspace);
+			return newParentWorkspace;
+		}
+
 		private void buildUpAssembly(ImportFileOperationOptions importFileOptions, com.renvonix.utils.Profile userProfile, com.renvonix.utils.IBusyBodyContextObject busyBodyKey)
 		{
 			com.renvonix.rose.RoseAggregate cdsrs = ownedDesign.findAggregate("context_dependent_shape_representation");
@@ -1232,39 +1260,8 @@ namespace com.renvonix.rose
 							}
 							else
 							{
-								// A parent that was first built as a part cannot take inclusions,
-								// so it is wrapped in a new assembly whose first inclusion is the
-								// old part. referencesNeedUpdate makes getAPAssemblyWorkspace run
-								// updateVersionReferences afterwards, so that other inclusions
-								// still pointing at the old part's version are redirected to the
-								// wrapper.
-								referencesNeedUpdate = true;
-								String workspaceName = parentWorkspace.getName();
-								DesignWorkspace newParentWorkspace = loadAssemblyIntoNewWorkspace(parentGeometricRep.getObject("used_representation"),
-													   "assembly", userProfile);
-								shapeDefRepWorkspaceMap.put(parentGeometricRep, newParentWorkspace);
-								// Both the old part workspace and its replacement keep the
-								// original workspace name under the DEFAULT_NAME property, because
-								// the replacement is created with the fixed name "assembly".
-								parentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
-								newParentWorkspace.setProperty(DEFAULT_NAME, workspaceName);
-
-								DesignAssembly newCurrentAssembly = (DesignAssembly) newParentWorkspace.getOwnedDesignLocal();
-								DesignInclusion oldExisitng = new DesignInclusion(newCurrentAssembly, parentWorkspace.getCurrentVersion());
-								newCurrentAssembly.insertInclusion(0, oldExisitng);
-								// goodReferenceInclusionMap remembers the single inclusion that
-								// must keep pointing at the old part version, namely the wrapper's
-								// own. updateVersionReferences skips that inclusion when it swaps
-								// references, which stops the wrapper from ending up including
-								// itself.
-								goodReferenceInclusionMap.put(oldExisitng.getVersion(), oldExisitng);
-
-								// Keyed by the old part's version, so that any later inclusion of
-								// that version can be redirected to the wrapper assembly.
-								oldReferenceUpdatedWorkspaceMap.put(parentWorkspace.getCurrentVersion(), newParentWorkspace);
-
-								parentWorkspace = newParentWorkspace;
-								currentAssembly = newCurrentAssembly;
+								parentWorkspace = wrapPartInAssembly(parentGeometricRep, parentWorkspace, userProfile);
+								currentAssembly = (DesignAssembly) parentWorkspace.getOwnedDesignLocal();
 
 							}
 
