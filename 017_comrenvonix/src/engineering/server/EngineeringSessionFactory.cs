@@ -41,10 +41,7 @@ namespace com.renvonix.engineering.server
 				for (ForwardIterator sessionsItr = sessions.start(); !sessionsItr.atEnd(); sessionsItr.advance())
 				{
 					IEngineeringSession session = (IEngineeringSession) sessionsItr.get();
-					// A session without a workspace is listed with a null name.
-					IEngineeringWorkspace workspace = session.getEngineeringWorkspace();
-					System.String name = (workspace == null)?(null):workspace.getCurrentVersion().getName();
-					EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, Orb.getSingleton().getLocalPeerEndPoint(), name);
+					EngineeringSessionThumbnail thumbnail = newThumbnail(session);
 					
 					thumbnails.add(thumbnail);
 				}
@@ -64,16 +61,23 @@ namespace com.renvonix.engineering.server
 			sessions.add(session);
 			if (session.getRootSession() == session)
 			{
-				IEngineeringWorkspace workspace = session.getEngineeringWorkspace();
-				// A root session without a workspace is announced with a null name instead of
-				// failing.
-				System.String name = (workspace == null)?(null):workspace.getCurrentVersion().getName();
-				EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint(), name);
+				EngineeringSessionThumbnail thumbnail = newThumbnail(session);
 				setChanged();
 				// Event code 0 marks an addition; the filter keeps ServicesMonitor observers from
 				// receiving it.
 				notifyObservers(new EngineeringSessionFactoryEvent(0, thumbnail), false, 0, new SessionAddedObserverFilter(this));
 			}
+		}
+		
+		/// <summary>
+		/// The session's thumbnail. A session without a workspace, which addSession accepts, is
+		/// listed and announced with a null name instead of failing.
+		/// </summary>
+		private EngineeringSessionThumbnail newThumbnail(IEngineeringSession session)
+		{
+			IEngineeringWorkspace workspace = session.getEngineeringWorkspace();
+			System.String name = (workspace == null)?(null):workspace.getCurrentVersion().getName();
+			return new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, Orb.getSingleton().getLocalPeerEndPoint(), name);
 		}
 		
 		public System.String getHostname()
@@ -141,9 +145,7 @@ namespace com.renvonix.engineering.server
 			// root, so a repeated removal sends no event.
 			if (sessions.remove(session) == 1 && session.getRootSession() == session)
 			{
-				IEngineeringWorkspace workspace = session.getEngineeringWorkspace();
-				System.String name = (workspace == null)?(null):workspace.getCurrentVersion().getName();
-				EngineeringSessionThumbnail thumbnail = new EngineeringSessionThumbnail(getHostname(), session.getUserContext().getUser(), session, com.renvonix.net.Orb.getSingleton().getLocalPeerEndPoint(), name);
+				EngineeringSessionThumbnail thumbnail = newThumbnail(session);
 				
 				setChanged();
 				// Event code 1 marks a removal.
