@@ -2507,7 +2507,7 @@ namespace com.renvonix.engineering.server {
             FigureUV lineSource = source.getFigure();
             FigureUV lineTarget = target.getFigure();
             IReferenceFigureUV sourcePrimary = source.getPrimaryReferenceFigure();
-            IReferenceFigureUV sourceFirst = source.getPrimaryReferenceFigure();
+            IReferenceFigureUV targetPrimary = target.getPrimaryReferenceFigure();
             IReferenceFigureUV sourceStart = source.getReferencePoint(lineSource.getStart());
             IReferenceFigureUV sourceEnd = source.getReferencePoint(lineSource.getEnd());
             IReferenceFigureUV targetStart = target.getReferencePoint(lineTarget.getStart());
@@ -2522,7 +2522,7 @@ namespace com.renvonix.engineering.server {
                     if (symmetryConstraint.matches(axisPrimary, sourceStart, targetStart)) {
                         constraint.remove();
                     }
-                    else if (symmetryConstraint.matches(axisPrimary, sourcePrimary, target.getPrimaryReferenceFigure())) {
+                    else if (symmetryConstraint.matches(axisPrimary, sourcePrimary, targetPrimary)) {
                         constraint.remove();
                     }
                     else if (symmetryConstraint.matches(axisPrimary, sourceEnd, targetEnd)) {
@@ -2536,7 +2536,7 @@ namespace com.renvonix.engineering.server {
             FigureUV figureSource = source.getFigure();
             FigureUV figureTarget = target.getFigure();
             IReferenceFigureUV sourcePrimary = source.getPrimaryReferenceFigure();
-            IReferenceFigureUV sourceFirst = source.getPrimaryReferenceFigure();
+            IReferenceFigureUV targetPrimary = target.getPrimaryReferenceFigure();
             IReferenceFigureUV axisPrimary = axis.getPrimaryReferenceFigure();
             Sequence items = session.findExternalConstraints(axisPrimary);
             java.util.Enumeration iter = items.elements();
@@ -2544,7 +2544,7 @@ namespace com.renvonix.engineering.server {
                 ConstraintUV constraint = (ConstraintUV) iter.nextElement();
                 if (constraint.getType() == CONSTRAINT_SYMMETRY) {
                     ConstraintSymmetryUV symmetryConstraint = (ConstraintSymmetryUV) constraint;
-                    if (symmetryConstraint.matches(axisPrimary, sourcePrimary, target.getPrimaryReferenceFigure())) {
+                    if (symmetryConstraint.matches(axisPrimary, sourcePrimary, targetPrimary)) {
                         constraint.remove();
                     }
                 }
