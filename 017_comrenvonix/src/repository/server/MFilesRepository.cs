@@ -205,7 +205,7 @@ namespace com.renvonix.repository.server
 		{
 			ItemThumbnail[] lockedThumbnails = null;
 			Sequence lockedList = new Array();
-			Sequence checkedOutList = new Array();
+			Array checkedOutList = new Array();
 			Sequence conflictList = new Array();
 			VaultManager vaultManager = VaultManager.getSingleton();
 
@@ -256,10 +256,7 @@ namespace com.renvonix.repository.server
 				if (!checkedOutList.isEmpty())
 				{
 					RepositoryReference[] lockedRefs = new RepositoryReference[checkedOutList.size()];
-					int j = 0;
-					java.util.Enumeration lockedRefsEnum = checkedOutList.elements();
-					while (lockedRefsEnum.hasMoreElements())
-						lockedRefs[j++] = (RepositoryReference)lockedRefsEnum.nextElement();
+					checkedOutList.copyTo(lockedRefs);
 					unlockItem(userContext, lockedRefs, reportConflict);
 				}
 				System.String failedFirstRefForDisplay = ((RepositoryReference)conflictList.at(0)).toShortDisplayString();
