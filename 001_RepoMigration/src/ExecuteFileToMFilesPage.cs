@@ -296,10 +296,10 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
         /// </summary>
         private void fixupMFilesProfileConstituents(Profile profile, HashMap crossMap)
         {
-            Object obj = profile.getValue("constituents");
-            if (obj is Profile)
+            Object constituentsValue = profile.getValue("constituents");
+            if (constituentsValue is Profile)
             {
-                Profile constituent = (Profile)obj;
+                Profile constituent = (Profile)constituentsValue;
 
                 // extract list of constituent RVR
                 Sequence vr = new Array();
@@ -801,8 +801,8 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
             {
                 // Each line is written with CRLF endings, one byte a character (Latin-1), as
                 // streamToArray read it.
-                String str = (string)lines.at(i) + "\r\n";
-                sbyte[] sbytes = com.ms.vjsharp.lang.StringImpl.getBytes(str, "ISO8859_1");
+                String lineText = (string)lines.at(i) + "\r\n";
+                sbyte[] sbytes = com.ms.vjsharp.lang.StringImpl.getBytes(lineText, "ISO8859_1");
                 comStream.Write((byte[])(object)sbytes, sbytes.Length, IntPtr.Zero);
             }
             // The stream is opened transacted (mode 18), so nothing is saved until Commit.
@@ -1141,8 +1141,8 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
     {
         for (int i = 0; i < this.fileItems.size(); i++)
         {
-            object obj0 = this.fileItems.at(i);
-            this.createNewMFilesDocument(obj0);
+            object itemGuid = this.fileItems.at(i);
+            this.createNewMFilesDocument(itemGuid);
         }
        
     }
@@ -1314,8 +1314,8 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
                 return;
             }
 
-            object obj0 = fileItems.at(i);
-            Item fileItem = (Item)ExecuteFileToMFilesPage.fileItemsMap.get(obj0);
+            object itemGuid = fileItems.at(i);
+            Item fileItem = (Item)ExecuteFileToMFilesPage.fileItemsMap.get(itemGuid);
             this.clearCurrentStatus();
             // i counts from 0, so the first file shows as "0 of n".
             this.addToCurrentStatus(LString.getLocalizedString("MIGRATION_SAVING") + " " + i + " of " + fileItems.size() + ") :");
@@ -1382,8 +1382,8 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
     private void createMissingConstituentsLogFile(System.IO.StreamWriter logFile)
     {
         logMessage(" Source Folder :" + context.getSourceRootDir(), logFile);
-        String str = "=========================================================================";
-        logMessage(str, logFile);
+        String separatorLine = "=========================================================================";
+        logMessage(separatorLine, logFile);
         logMessage("    ", logFile);
         logMessage(" " + LString.getLocalizedString("MIGRATION_MIGRATED") + context.getSuccessCount(), logFile);
         logMessage("    ", logFile);
@@ -1408,8 +1408,8 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
 
         for (int i = 0; i < this.fileItems.size(); i++)
         {
-            Object obj0 = fileItems.at(i);
-            Item fileItem = (Item)ExecuteFileToMFilesPage.fileItemsMap.get(obj0);
+            Object itemGuid = fileItems.at(i);
+            Item fileItem = (Item)ExecuteFileToMFilesPage.fileItemsMap.get(itemGuid);
             for (int j = 0; j < fileItem.missingPathsFromConstituents.size(); j++)
             {
                 key = (String)(fileItem.missingPathsFromConstituents.at(j));
@@ -1436,8 +1436,8 @@ public partial class ExecuteFileToMFilesPage : System.Windows.Forms.UserControl,
         }
         for (int i = 0; i < this.fileItems.size(); i++)
         {
-            Object obj0 = fileItems.at(i);
-            Item fileItem = (Item)ExecuteFileToMFilesPage.fileItemsMap.get(obj0);
+            Object itemGuid = fileItems.at(i);
+            Item fileItem = (Item)ExecuteFileToMFilesPage.fileItemsMap.get(itemGuid);
             for (int j = 0; j < fileItem.missingPathsFromStepFile.size(); j++)
             {
                 key = (String)(fileItem.missingPathsFromStepFile.at(j));
