@@ -250,15 +250,13 @@ namespace com.renvonix.admin.client
 		public override System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String str = ObjectImpl.jloToString(this);
-			return str;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
@@ -292,15 +290,13 @@ namespace com.renvonix.admin.client
 			public virtual System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object o = base.MemberwiseClone();
-				return o;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String str = ObjectImpl.jloToString(this);
-				return str;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

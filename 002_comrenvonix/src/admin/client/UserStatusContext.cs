@@ -163,8 +163,7 @@ namespace com.renvonix.admin.client
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
@@ -226,8 +225,7 @@ namespace com.renvonix.admin.client
             public virtual object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
@@ -433,61 +431,61 @@ namespace com.renvonix.admin.client
         /// </summary>
         public bool compareUsers(BoundUser firstUser, BoundUser secondUser)
         {
-            bool @bool;
+            bool sortsBefore;
             try
             {
-                @bool = false;
-                bool flag = firstUser is RenvonixAssistant;
-                bool flag2 = secondUser is RenvonixAssistant;
-                if (flag && flag2)
+                sortsBefore = false;
+                bool firstIsAssistant = firstUser is RenvonixAssistant;
+                bool secondIsAssistant = secondUser is RenvonixAssistant;
+                if (firstIsAssistant && secondIsAssistant)
                 {
-                    RenvonixAssistant @as = (RenvonixAssistant)firstUser;
-                    RenvonixAssistant as2 = (RenvonixAssistant)secondUser;
-                    System.String string2 = @as.ToString();
-                    System.String string3 = as2.ToString();
+                    RenvonixAssistant firstAssistant = (RenvonixAssistant)firstUser;
+                    RenvonixAssistant secondAssistant = (RenvonixAssistant)secondUser;
+                    System.String firstText = firstAssistant.ToString();
+                    System.String secondText = secondAssistant.ToString();
                     // When both are the named assistant, the result is true either way, so the
                     // order between them depends on argument order.
-                    if (StringImpl.equals(string2, "Renvonix Assistant"))
+                    if (StringImpl.equals(firstText, "Renvonix Assistant"))
                     {
-                        @bool = true;
+                        sortsBefore = true;
                     }
-                    else if (StringImpl.equals(string3, "Renvonix Assistant"))
+                    else if (StringImpl.equals(secondText, "Renvonix Assistant"))
                     {
-                        @bool = false;
+                        sortsBefore = false;
                     }
                     else
                     {
-                        @bool = StringImpl.compareTo(string2, string3) < 0;
+                        sortsBefore = StringImpl.compareTo(firstText, secondText) < 0;
                     }
                 }
-                else if (flag)
+                else if (firstIsAssistant)
                 {
-                    @bool = true;
+                    sortsBefore = true;
                 }
-                else if (flag2)
+                else if (secondIsAssistant)
                 {
-                    @bool = false;
+                    sortsBefore = false;
                 }
                 else
                 {
                     UserStatus userStatus = getUserStatus(firstUser, false);
                     UserStatus userStatus2 = getUserStatus(secondUser, false);
-                    bool flag3 = userStatus.isOnline() && userStatus.getExtendedStatus() != 64;
-                    bool flag4 = userStatus2.isOnline() && userStatus2.getExtendedStatus() != 64;
-                    if (flag3 == flag4)
+                    bool firstIsOnline = userStatus.isOnline() && userStatus.getExtendedStatus() != 64;
+                    bool secondIsOnline = userStatus2.isOnline() && userStatus2.getExtendedStatus() != 64;
+                    if (firstIsOnline == secondIsOnline)
                     {
-                        @bool = StringImpl.compareTo(firstUser.getUserName(), secondUser.getUserName()) < 0;
+                        sortsBefore = StringImpl.compareTo(firstUser.getUserName(), secondUser.getUserName()) < 0;
                     }
-                    else if (flag3 && !flag4)
+                    else if (firstIsOnline && !secondIsOnline)
                     {
-                        @bool = true;
+                        sortsBefore = true;
                     }
-                    else if (!flag3)
+                    else if (!firstIsOnline)
                     {
-                        @bool = false;
+                        sortsBefore = false;
                     }
                 }
-                return @bool;
+                return sortsBefore;
             }
             catch (System.Exception exception)
             {
@@ -555,7 +553,7 @@ namespace com.renvonix.admin.client
         public long getPeerEffectiveTransferRate(BoundUser user, bool wait, IPeerEffectiveTransferRateProgress progressCallback)
         {
             java.lang.Long @long;
-            long num;
+            long transferRate;
             if (user is RenvonixAssistant)
             {
                 // An assistant is replaced by the user it was bound to, so its rate is keyed on
@@ -569,18 +567,18 @@ namespace com.renvonix.admin.client
             @long = (java.lang.Long)boundUserToTransferRateMap.get(user);
             if (@long != null && !wait)
             {
-                num = @long.longValue();
+                transferRate = @long.longValue();
             }
             else if (@long == null && !wait)
             {
-                num = -1L;
+                transferRate = -1L;
             }
             else
             {
                 PeerEndPoint userPeerEndPoint = ClientContext.getSingleton().getAdmin().getUserPeerEndPoint(user);
                 if (userPeerEndPoint == null || Orb.getSingleton().getLocalPeerEndPoint().Equals(userPeerEndPoint))
                 {
-                    num = 0L;
+                    transferRate = 0L;
                 }
                 else
                 {
@@ -588,10 +586,10 @@ namespace com.renvonix.admin.client
                     @long = new java.lang.Long(peerEffectiveTransferRate);
                     boundUserToTransferRateMap.put(user, @long);
                     noteChanges();
-                    num = @long.longValue();
+                    transferRate = @long.longValue();
                 }
             }
-            return num;
+            return transferRate;
         }
 
         /// <summary>
@@ -631,8 +629,8 @@ namespace com.renvonix.admin.client
                 // 66.
                 if (clientContext.getUserContext().getUser().Equals(user))
                 {
-                    int num = clientContext.isOnline() ? (2 | extendedStatus) : 1;
-                    userStatus2 = new UserStatus(user, num, userStatus2.userProperties);
+                    int ownStatus = clientContext.isOnline() ? (2 | extendedStatus) : 1;
+                    userStatus2 = new UserStatus(user, ownStatus, userStatus2.userProperties);
                 }
                 userStatus = userStatus2;
             }
@@ -898,14 +896,14 @@ namespace com.renvonix.admin.client
                         
                         System.String fullName = (property != null) ? property.value : null;
 
-                        bool[] flag = new bool[1];
-                        bool[] flag2 = new bool[1];
-                        // flag[0] and flag2[0] are out-parameters filled by the dialog. flag2[0]
-                        // means add as a contact, and flag[0] is passed on as the block setting.
-                        // Both are used only when the query returns true.
-                        if (ClientContext.getSingleton().queryConfirmAddedToAnothersContacts(userStatus.user, fullName, flag, flag2))
+                        bool[] blockContactOut = new bool[1];
+                        bool[] addToContactsOut = new bool[1];
+                        // blockContactOut[0] and addToContactsOut[0] are out-parameters filled by the
+                        // dialog. addToContactsOut[0] means add as a contact, and blockContactOut[0] is
+                        // passed on as the block setting. Both are used only when the query returns true.
+                        if (ClientContext.getSingleton().queryConfirmAddedToAnothersContacts(userStatus.user, fullName, blockContactOut, addToContactsOut))
                         {
-                            if (flag2[0])
+                            if (addToContactsOut[0])
                             {
                                 // getContacts returns a fresh copy, so adding to it does not touch
                                 // the map. setContacts replaces the whole contact list on the
@@ -920,7 +918,7 @@ namespace com.renvonix.admin.client
                             blockUsers(new Array(new System.Object[]
 							{
 								userStatus.user
-							}), flag[0]);
+							}), blockContactOut[0]);
                         }
                     }
                     catch (System.Exception exception)
