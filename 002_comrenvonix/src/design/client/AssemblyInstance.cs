@@ -331,8 +331,7 @@ namespace com.renvonix.design.client
 		
 		public override bool isDedicatedAssembly()
 		{
-			bool flag = assembly.isDedicatedAssembly();
-			return flag;
+			return assembly.isDedicatedAssembly();
 		}
 		
 		public override bool setPartOfCurrentEdit(bool currentEditFlag)

@@ -214,8 +214,7 @@ namespace com.renvonix.design.client
             if (currentProbTopologyIndex >= 0 && problemTopologyObjects.size() - 1 >= currentProbTopologyIndex)
             {
                 ForwardIterator iter = problemTopologyObjects.start();
-                ITopologyObject obj = (ITopologyObject)iter.get(currentProbTopologyIndex);
-                return obj;
+                return (ITopologyObject)iter.get(currentProbTopologyIndex);
             }
             return null;
         }

@@ -638,15 +638,13 @@ namespace com.renvonix.design.client
 		public override System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object obj = base.MemberwiseClone();
-			return obj;
+			return base.MemberwiseClone();
 		}
 		
 			[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String str = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return str;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
             }
 		/// <summary>

@@ -54,8 +54,7 @@ namespace com.renvonix.design.client
 		}
 		public virtual string getText()
 		{
-			string text = configuration.getName();
-			return text;
+			return configuration.getName();
 		}
 		public virtual bool isActive()
 		{

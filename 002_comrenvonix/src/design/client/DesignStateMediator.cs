@@ -204,8 +204,7 @@ namespace com.renvonix.design.client
 
 		public virtual bool canPushPull()
 		{
-			bool v = canCommit();
-			return v;
+			return canCommit();
 		}
 
 		public virtual void applyPreviewOperation()

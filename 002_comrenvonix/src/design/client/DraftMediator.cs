@@ -55,8 +55,7 @@ namespace com.renvonix.design.client
 		}
 		public virtual IAngleParameter getDraftAngle()
 		{	this.setParameters();
-			IAngleParameter u = this.draftAngle;
-			return u;
+			return this.draftAngle;
 		}
 		public virtual string getDraftName()
 		{	string u = this.name;
@@ -111,8 +110,7 @@ namespace com.renvonix.design.client
 		}
 		public override bool isTopologyValid()
 		{	DraftMediator v = this;
-			bool u = v.isFaceDraftValid();
-			return u;
+			return v.isFaceDraftValid();
 		}
 		/// <summary>
 		/// Items are Integer indices into the entries as they were before this call, which is why
@@ -250,8 +248,7 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public override ITopologyOperation newOperation()
 		{	DraftMediator v = this;
-			ITopologyOperation u = v.getFactory().newFaceDraftOperation(v.replacement(this.getFaceDraftEntries()), (IRemotePlaneProducerXYZ)v.replacement((object)this.getPlaneProducer()), this.getDraftAngle(), this.isDraftReversed());
-			return u;
+			return v.getFactory().newFaceDraftOperation(v.replacement(this.getFaceDraftEntries()), (IRemotePlaneProducerXYZ)v.replacement((object)this.getPlaneProducer()), this.getDraftAngle(), this.isDraftReversed());
 		}
 		public override void updateCurrentOperation()
 		{	object u = (IDraftOperation)this.getCurrentOperation();
@@ -303,8 +300,7 @@ namespace com.renvonix.design.client
 			while (v.hasMoreElements())
 			{	u.add(y.replacement(v.nextElement()));
 			}
-			Sequence x = u;
-			return x;
+			return u;
 		}
 		private object replacement(object instance)
 		{	object u = null;
@@ -314,8 +310,7 @@ namespace com.renvonix.design.client
 			else
 			{	u = instance;
 			}
-			object v = u;
-			return v;
+			return u;
 		}
 		/// <summary>
 		/// For face entries the list is rebuilt from the whole selection. A face already used as
@@ -391,8 +386,7 @@ namespace com.renvonix.design.client
 		}
 		public virtual IAngleParameter getDraftAngle()
 		{	this.setParameters();
-			IAngleParameter u = this.draftAngle;
-			return u;
+			return this.draftAngle;
 		}
 		public override bool canCommit()
 		{	bool u;
@@ -619,8 +613,7 @@ namespace com.renvonix.design.client
 			else
 			{	v = ((IDesignAssemblyOperation)u).getMating();
 			}
-			IMating x = v;
-			return x;
+			return v;
 		}
 		public virtual void setType(int type)
 		{	this.setType(type, -1);
@@ -1026,8 +1019,7 @@ namespace com.renvonix.design.client
 			else
 			{	y = 1;
 			}
-			bool x = y != 0;
-			return x;
+			return y != 0;
 		}
 	}
 }

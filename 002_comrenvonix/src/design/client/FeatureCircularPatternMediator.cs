@@ -180,8 +180,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		/// <summary>
@@ -227,8 +226,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		public bool isReverse()
@@ -254,8 +252,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		public override bool isSelectableState(IDesignState designState)

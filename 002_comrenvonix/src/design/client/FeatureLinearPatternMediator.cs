@@ -149,8 +149,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		public MatingInstance getFirstDirection()
@@ -233,8 +232,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		public bool isReverse1()
@@ -278,8 +276,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		public void setFirstPatternNo(object patternNo1)

@@ -92,8 +92,7 @@ namespace com.renvonix.design.client
 			{
 				result = 1;
 			}
-			bool flag = result != 0;
-			return flag;
+			return result != 0;
 		}
 
 		public void clearMirrorPlane()

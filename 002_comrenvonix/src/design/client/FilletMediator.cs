@@ -495,8 +495,7 @@ namespace com.renvonix.design.client
             [com.ms.vjsharp.cor.JavaFlags(4227073)]
             public override string ToString()
             {
-                string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-                return text;
+                return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
             }
         }
     }

@@ -615,8 +615,7 @@ namespace com.renvonix.design.client
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-				return text;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 			}
 		} // Settings
 
@@ -662,8 +661,7 @@ namespace com.renvonix.design.client
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
-				return text;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString((object)this);
 			}
 		} // SelectionHandler
     } // InterferenceMediator

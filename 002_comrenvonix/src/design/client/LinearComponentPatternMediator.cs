@@ -141,8 +141,7 @@ namespace com.renvonix.design.client
 
             public override System.String ToString()
             {
-                System.String str = ObjectImpl.jloToString(this);
-                return str;
+                return ObjectImpl.jloToString(this);
             }
         }
 

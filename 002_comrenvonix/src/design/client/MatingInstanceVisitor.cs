@@ -392,8 +392,7 @@ namespace com.renvonix.design.client
 			{
 				result = true;
 			}
-			bool r = result;
-			return r;
+			return result;
 		}
 
 		/// <summary>

@@ -76,26 +76,22 @@ namespace com.renvonix.design.client
 
 		public virtual bool isSystemName()
 		{
-			bool u = this.isSystemNameFlag;
-			return u;
+			return this.isSystemNameFlag;
 		}
 		
 		public virtual bool isOldFormat()
 		{
-			bool u = this.isOldFormatFlag;
-			return u;
+			return this.isOldFormatFlag;
 		}
 
 		public virtual int getIndex()
 		{
-			int u = this.index;
-			return u;
+			return this.index;
 		}
 		
 		public virtual System.String getName()
 		{
-			System.String u = this.totalName;
-			return u;
+			return this.totalName;
 		}
 		
 		/// <summary>
@@ -213,15 +209,13 @@ namespace com.renvonix.design.client
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object u = base.MemberwiseClone();
-			return u;
+			return base.MemberwiseClone();
 		}
 		
 		[JavaFlags(0x408001)]
 		public override System.String ToString()
 		{
-			System.String u = ObjectImpl.jloToString(this);
-			return u;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

@@ -32,8 +32,7 @@ namespace com.renvonix.design.client
 		public override bool canCommit()
 		{
 			// Both lists must be non-empty before the operation can be committed.
-			bool u =this.isSelectionValid();
-			if (u)
+			if (this.isSelectionValid())
 			{
 				return true;
 			}
@@ -45,14 +44,12 @@ namespace com.renvonix.design.client
 
 		public virtual Sequence getSelectedBlanks()
 		{
-			Sequence u =blanks;
-			return u;
+			return blanks;
 		}
 
 		public virtual Sequence getSelectedPlugs()
 		{
-			Sequence u = plugs;
-			return u;
+			return plugs;
 		}
 
 		public virtual bool isSelectionValid()
@@ -66,8 +63,7 @@ namespace com.renvonix.design.client
 			{
 				v = 0;
 			}
-			bool u =v!=0;
-			return u;
+			return v!=0;
 		}
 		
 		[JavaFlags(0x4)]
@@ -95,8 +91,7 @@ namespace com.renvonix.design.client
 				((Container) plugsOfInclusions).add(inc.getInclusion());
 				it2.advance();
 			}
-			ITopologyOperation u = getFactory().newMoldCavityOperation(blanksOfInclusions, plugsOfInclusions);
-			return u;
+			return getFactory().newMoldCavityOperation(blanksOfInclusions, plugsOfInclusions);
 		}
 
 		[JavaFlags(0x4)]
@@ -199,15 +194,13 @@ namespace com.renvonix.design.client
 			public override System.Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				System.Object u = base.MemberwiseClone();
-				return u;
+				return base.MemberwiseClone();
 			}
 			
 			[JavaFlags(0x408001)]
 			public override System.String ToString()
 			{
-				System.String u = ObjectImpl.jloToString(this);
-				return u;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -916,16 +916,16 @@ namespace com.renvonix.design.client
 				Sequence selectedElements = selection.getSelectedElements();
 				Set removedElements = selection.getRemovedElements();
 				Set addedElements = selection.getAddedElements();
-				object obj = null;
+				object changedElement = null;
 				if (!removedElements.isEmpty())
 				{
-					obj = removedElements.start().nextElement();
+					changedElement = removedElements.start().nextElement();
 				}
 				if (!addedElements.isEmpty())
 				{
-					obj = addedElements.start().nextElement();
+					changedElement = addedElements.start().nextElement();
 				}
-				if (!hookedMoveFaces.isEmpty() && obj is FaceInstance && !moveFaces.contains(obj))
+				if (!hookedMoveFaces.isEmpty() && changedElement is FaceInstance && !moveFaces.contains(changedElement))
 				{
 					setIsUpdatingAutoCommit(true);
 					applyPreviewOperation();
@@ -1200,7 +1200,7 @@ namespace com.renvonix.design.client
 		public virtual bool highlightSnappedFace(PointXYZ point, double depth, double snapTolerance)
 		{
 			bool result = false;
-			double num = snapTolerance;
+			double closestDistance = snapTolerance;
 			double num2 = 0.0;
 			FaceInstance faceInstance = null;
 			ForwardIterator forwardIterator = snappedFaces.start();
@@ -1208,10 +1208,10 @@ namespace com.renvonix.design.client
 			{
 				FaceInstance faceInstance2 = (FaceInstance)forwardIterator.nextElement();
 				PlaneXYZ plane = ((IPlaneProducerXYZ)faceInstance2.getFace()).getPlane();
-				double num3 = Math.abs(plane.distance(point));
-				if (num3 < snapTolerance && num3 < num)
+				double distance = Math.abs(plane.distance(point));
+				if (distance < snapTolerance && distance < closestDistance)
 				{
-					num = num3;
+					closestDistance = distance;
 					faceInstance = faceInstance2;
 				}
 			}
@@ -1245,17 +1245,17 @@ namespace com.renvonix.design.client
 		/// </summary>
 		public virtual IFace snapToFace(PointXYZ point)
 		{
-			double num = 0.0;
+			double farthestDistance = 0.0;
 			FaceInstance faceInstance = null;
 			ForwardIterator forwardIterator = snappedFaces.start();
 			while (!forwardIterator.atEnd())
 			{
 				FaceInstance faceInstance2 = (FaceInstance)forwardIterator.nextElement();
 				PlaneXYZ plane = ((IPlaneProducerXYZ)faceInstance2.getFace()).getPlane();
-				double num2 = Math.abs(plane.distance(point));
-				if (num2 < getDepthIncrement() && num2 > num)
+				double distance = Math.abs(plane.distance(point));
+				if (distance < getDepthIncrement() && distance > farthestDistance)
 				{
-					num = num2;
+					farthestDistance = distance;
 					faceInstance = faceInstance2;
 				}
 			}
@@ -1573,8 +1573,8 @@ namespace com.renvonix.design.client
 				java.lang.System.@out.println("process pocket selection, input selection is invalid");
 				return;
 			}
-			object obj = elements.start().nextElement();
-			if (!(obj is FaceInstance))
+			object picked = elements.start().nextElement();
+			if (!(picked is FaceInstance))
 			{
 				return;
 			}
@@ -1587,10 +1587,10 @@ namespace com.renvonix.design.client
 				ForwardIterator forwardIterator = sequence2.start();
 				while (!forwardIterator.atEnd())
 				{
-					object obj2 = forwardIterator.nextElement();
-					if (!moveFaces.contains(obj2))
+					object pocketFace = forwardIterator.nextElement();
+					if (!moveFaces.contains(pocketFace))
 					{
-						moveFaces.add(obj2);
+						moveFaces.add(pocketFace);
 					}
 				}
 			}
@@ -1602,10 +1602,10 @@ namespace com.renvonix.design.client
 				ForwardIterator forwardIterator2 = sequence4.start();
 				while (!forwardIterator2.atEnd())
 				{
-					object obj3 = forwardIterator2.nextElement();
-					if (moveFaces.contains(obj3))
+					object pocketFace = forwardIterator2.nextElement();
+					if (moveFaces.contains(pocketFace))
 					{
-						moveFaces.remove(obj3);
+						moveFaces.remove(pocketFace);
 					}
 				}
 			}
@@ -1640,13 +1640,13 @@ namespace com.renvonix.design.client
 			// is kept.
 			if (currentArea == SELECT_MOVE_FACES)
 			{
-				object obj = ((!elements.isEmpty()) ? elements.front() : null);
-				if (obj is FaceInstance && moveType == 4 && !((IGeometrySource)((FaceInstance)obj).getFace()).hasNormalPlane())
+				object firstElement = ((!elements.isEmpty()) ? elements.front() : null);
+				if (firstElement is FaceInstance && moveType == 4 && !((IGeometrySource)((FaceInstance)firstElement).getFace()).hasNormalPlane())
 				{
 					highlightCurrentFocus();
 					return;
 				}
-				if (obj == null || obj is FaceInstance)
+				if (firstElement == null || firstElement is FaceInstance)
 				{
 					moveFaces.clear();
 				}
@@ -1654,74 +1654,74 @@ namespace com.renvonix.design.client
 			ForwardIterator forwardIterator = elements.start();
 			while (!forwardIterator.atEnd())
 			{
-				object obj2 = forwardIterator.nextElement();
-				if (currentArea == SELECT_MOVE_FACES && obj2 is FaceInstance)
+				object element = forwardIterator.nextElement();
+				if (currentArea == SELECT_MOVE_FACES && element is FaceInstance)
 				{
 					// Only faces with no surface instance are added. Any other face is taken back
 					// out of the selection.
-					if (((FaceInstance)obj2).getSurface() == null)
+					if (((FaceInstance)element).getSurface() == null)
 					{
-						moveFaces.add(obj2);
+						moveFaces.add(element);
 					}
 					else
 					{
-						moveFaceMediator.getContext().getCurrentSelection().remove(obj2);
+						moveFaceMediator.getContext().getCurrentSelection().remove(element);
 					}
 					continue;
 				}
 				if (currentArea == SELECT_PLANAR_GEOM)
 				{
-					if (obj2 is FaceInstance || obj2 is PlaneInstance)
+					if (element is FaceInstance || element is PlaneInstance)
 					{
-						planarGeometryInstance = (MatingInstance)obj2;
+						planarGeometryInstance = (MatingInstance)element;
 						continue;
 					}
 				}
 				if (currentArea == SELECT_PLANAR_FROM_POINT)
 				{
-					if (obj2 is VertexInstance || obj2 is PointInstance)
+					if (element is VertexInstance || element is PointInstance)
 					{
-						fromPoint = (MatingInstance)obj2;
+						fromPoint = (MatingInstance)element;
 						continue;
 					}
 				}
 				if (currentArea == SELECT_PLANAR_TO_POINT)
 				{
-					if (obj2 is VertexInstance || obj2 is PointInstance)
+					if (element is VertexInstance || element is PointInstance)
 					{
-						toPoint = (MatingInstance)obj2;
+						toPoint = (MatingInstance)element;
 						continue;
 					}
 				}
 				if (currentArea == SELECT_AXIS)
 				{
-					if (obj2 is EdgeInstance || obj2 is AxisInstance)
+					if (element is EdgeInstance || element is AxisInstance)
 					{
-						if (isReferenceValid((MatingInstance)obj2))
+						if (isReferenceValid((MatingInstance)element))
 						{
 							// Picking a new axis after a valid move discards the earlier move.
-							if (!obj2.Equals(axis) && canCommit())
+							if (!element.Equals(axis) && canCommit())
 							{
 								directMoveTransform = TransformXYZ.IDENTITY_TRANSFORM;
 								directMoveVector = new VectorXYZ(0.0, 0.0, 0.0);
 								setOffset(new Double(0.0));
 							}
-							axis = (MatingInstance)obj2;
+							axis = (MatingInstance)element;
 						}
 						continue;
 					}
 				}
-				if (currentArea == SELECT_MOVE_REFERENCE && (obj2 is EdgeInstance || obj2 is AxisInstance || obj2 is FaceInstance || obj2 is PlaneInstance) && isReferenceValid((MatingInstance)obj2))
+				if (currentArea == SELECT_MOVE_REFERENCE && (element is EdgeInstance || element is AxisInstance || element is FaceInstance || element is PlaneInstance) && isReferenceValid((MatingInstance)element))
 				{
 					// Changing the reference keeps the move done so far by folding it into
 					// directMoveTransform, then restarts the offset from 0.
-					if (!obj2.Equals(axis) && canCommit())
+					if (!element.Equals(axis) && canCommit())
 					{
 						directMoveTransform = getMoveTransform();
 						directMoveVector = new VectorXYZ(0.0, 0.0, 0.0);
 						setOffset(new Double(0.0));
 					}
-					axis = (MatingInstance)obj2;
+					axis = (MatingInstance)element;
 					moveFaceMediator.internalUpdateMoveXYZ();
 				}
 			}

@@ -38,13 +38,11 @@ namespace com.renvonix.design.client
 		}
 		public virtual IDoubleParameter[] getCoordinates()
 		{
-			IDoubleParameter[] temp = coordinates;
-			return temp;
+			return coordinates;
 		}
 		public virtual double getRatio()
 		{
-			double temp = ratio;
-			return temp;
+			return ratio;
 		}
 		public virtual void setRatio(double ratio)
 		{
@@ -104,8 +102,7 @@ namespace com.renvonix.design.client
 		}
 		public override GeometryInfoHolderFactory getGeometryInfoHolderFactory()
 		{
-			GeometryInfoHolderFactory temp = PointInfoHolderFactory.getSingleton();
-			return temp;
+			return PointInfoHolderFactory.getSingleton();
 		}
 		/// <summary>
 		/// @see ParameterMediator#onActivate

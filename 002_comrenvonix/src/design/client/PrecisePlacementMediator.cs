@@ -150,20 +150,17 @@ namespace com.renvonix.design.client
 		public IAngleParameter getAngle()
 		{
 			setParameters();
-			IAngleParameter temp = angle;
-			return temp;
+			return angle;
 		}
 		/// <returns>instance.</returns>
 		public MatingInstance getAxisObject()
 		{
-			MatingInstance temp = axisObject;
-			return temp;
+			return axisObject;
 		}
 		/// <returns>components.</returns>
 		public Sequence getComponents()
 		{
-			Sequence temp = components;
-			return temp;
+			return components;
 		}
 		/// <summary>
 		/// @see PrecisePlacementMediator#getTranslationDX
@@ -171,8 +168,7 @@ namespace com.renvonix.design.client
 		public IDoubleParameter getTranslationDX()
 		{
 			setParameters();
-			IDoubleParameter temp = dxTranslation;
-			return temp;
+			return dxTranslation;
 		}
 		/// <summary>
 		/// @see PrecisePlacementMediator#getTranslationDY
@@ -180,8 +176,7 @@ namespace com.renvonix.design.client
 		public IDoubleParameter getTranslationDY()
 		{
 			setParameters();
-			IDoubleParameter temp = dyTranslation;
-			return temp;
+			return dyTranslation;
 		}
 		/// <summary>
 		/// @see PrecisePlacementMediator#getTranslationDZ
@@ -189,8 +184,7 @@ namespace com.renvonix.design.client
 		public IDoubleParameter getTranslationDZ()
 		{
 			setParameters();
-			IDoubleParameter temp = dzTranslation;
-			return temp;
+			return dzTranslation;
 		}
 		/// <summary>
 		/// is applied.
@@ -198,8 +192,7 @@ namespace com.renvonix.design.client
 		/// <returns>is applied.</returns>
 		public bool isApplied()
 		{
-			bool temp = applied;
-			return temp;
+			return applied;
 		}
 		/// <summary>
 		/// is reversed.
@@ -207,8 +200,7 @@ namespace com.renvonix.design.client
 		/// <returns>is reversed.</returns>
 		public bool isReversed()
 		{
-			bool temp = reversed;
-			return temp;
+			return reversed;
 		}
 		/// <summary>
 		/// is valid transform.
@@ -222,8 +214,7 @@ namespace com.renvonix.design.client
 				excluded = 1;
 			else
 				excluded = 0;
-			bool temp = excluded != 0;
-			return temp;
+			return excluded != 0;
 		}
 		/// <summary>
 		/// Resets component selection.
@@ -413,8 +404,7 @@ namespace com.renvonix.design.client
 				angle = (this.angle == null) ? AngleUV.ZERO : this.angle.getAngle().reverse();
 			else
 				angle = (this.angle == null) ? AngleUV.ZERO : this.angle.getAngle();
-			TransformXYZ temp = TransformXYZ.newRotationAboutAxis(angle, rotationAxis);
-			return temp;
+			return TransformXYZ.newRotationAboutAxis(angle, rotationAxis);
 		}
 		/// <summary>
 		/// Creates translation using specified transform model.
@@ -435,8 +425,7 @@ namespace com.renvonix.design.client
 		/// <returns>axis.</returns>
 		private AxisXYZ getAxis()
 		{
-			AxisXYZ temp = axis;
-			return temp;
+			return axis;
 		}
 		private AxisXYZ getRotationAxis(MatingInstance instance)
 		{
@@ -483,14 +472,12 @@ namespace com.renvonix.design.client
 				// pure translation.
 				transform = transform.multiply(pm.createRotation(axis));
 			}
-			TransformXYZ temp = transform;
-			return temp;
+			return transform;
 		}
 		/// <returns>holder</returns>
 		private TransformationsHolder getTransformHolder()
 		{
-			TransformationsHolder temp = transformHolder;
-			return temp;
+			return transformHolder;
 		}
 		/// <param name="isTrue"> is applied</param>
 		private void  setApplied(bool isTrue)
@@ -567,8 +554,7 @@ namespace com.renvonix.design.client
 			/// </summary>
 			public bool isValid()
 			{
-				bool temp = transforms.size() > 0;
-				return temp;
+				return transforms.size() > 0;
 			}
 		}
 		public class AnonymousClassSelectionObserver : SelectionObserver

@@ -12,38 +12,32 @@ namespace com.renvonix.design.client
 		/// <see cref="IDeletable.canDelete"/>
 		public virtual bool canDelete()
 		{
-			bool temp = getDesignReferenceGeometry().canDelete();
-			return temp;
+			return getDesignReferenceGeometry().canDelete();
 		}
 		public override IRemote getTarget()
 		{
-			IRemote temp = getDesignReferenceGeometry();
-			return temp;
+			return getDesignReferenceGeometry();
 		}
         public abstract IDesignReferenceGeometry getDesignReferenceGeometry();
 		public virtual bool isEditable()
 		{
-			bool temp = getDesignReferenceGeometry().isEditable();
-			return temp;
+			return getDesignReferenceGeometry().isEditable();
 		}
 		/// <see cref="IDeletable.isInUse"/>
 		public virtual bool isInUse()
 		{
-			bool temp = getDesignReferenceGeometry().hasDependencies();
-			return temp;
+			return getDesignReferenceGeometry().hasDependencies();
 		}
 		public virtual bool isVisible()
 		{
 			// Visibility depends on the owner's active configuration.
 			Integer configurationId = getOwner().getConfigurationID();
-			bool temp = getDesignReferenceGeometry().isVisible(configurationId);
-			return temp;
+			return getDesignReferenceGeometry().isVisible(configurationId);
 		}
 		public IDesignState designState;
 		public virtual IDesignState getDesignState()
 		{
-			IDesignState temp = designState;
-			return temp;
+			return designState;
 		}
 		public virtual bool isSuppressed()
 		{

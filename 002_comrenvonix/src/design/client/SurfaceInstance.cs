@@ -176,8 +176,7 @@ namespace com.renvonix.design.client {
 		
 		public override string getText()
 		{
-			string text = designSurface.getName();
-			return text;
+			return designSurface.getName();
 		}
 		
 		public virtual IDesignSurface getDesignSurface()

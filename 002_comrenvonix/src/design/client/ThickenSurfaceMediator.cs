@@ -3,12 +3,12 @@ namespace com.renvonix.design.client {
     using com.fenvovio.jgl;
 
     /// <summary>
-    /// Thickens one selected surface. mm means reversed and mn means both sides. Faces are mapped
+    /// Thickens one selected surface, optionally reversed or on both sides. Faces are mapped
     /// to their surface by Rebroadcaster.
     /// </summary>
     public class ThickenSurfaceMediator : TopologyMediator {
-        private bool mm;
-        private bool mn = false;
+        private bool reversed;
+        private bool bothSides = false;
         private com.renvonix.parametrics.IDoubleParameter thickness;
         private SurfaceInstance surface = null;
         private static double DEFAULT_THICKNESS = ShellMediator.DEFAULT_THICKNESS;
@@ -82,11 +82,11 @@ namespace com.renvonix.design.client {
         }
 
         public virtual bool isReversed() {
-            return mm;
+            return reversed;
         }
 
         public virtual void setReversed(bool isReversed) {
-            mm = isReversed;
+            reversed = isReversed;
             noteChanges();
         }
 
@@ -102,12 +102,12 @@ namespace com.renvonix.design.client {
         public virtual void setOneSide(bool oneSide) {
             bool id = true;
             // Stores the inverse of oneSide, since the field means both sides.
-            mn = oneSide ^ id;
+            bothSides = oneSide ^ id;
             noteChanges();
         }
 
         public virtual bool isBothSides() {
-            return mn;
+            return bothSides;
         }
 
         public override void onActivate() {
@@ -124,8 +124,8 @@ namespace com.renvonix.design.client {
         public override void onDeactivate() {
             getContext().removeCurrentSelectionObserver(rebroadcaster);
             getRebroadcaster().getRebroadcastSelection().clear();
-            mn = false;
-            mm = false;
+            bothSides = false;
+            reversed = false;
             surface = null;
             base.onDeactivate();
         }
@@ -153,15 +153,15 @@ namespace com.renvonix.design.client {
             if(selectedSurface != null) {
                 targetSurface = selectedSurface.getDesignSurface();
             }
-            ITopologyOperation operation = getFactory().newThickenSurfaceOperation(targetSurface, mm, mn, thickness, getOperator());
+            ITopologyOperation operation = getFactory().newThickenSurfaceOperation(targetSurface, reversed, bothSides, thickness, getOperator());
             return operation;
         }
 
         public override void updateCurrentOperation() {
             IThickenSurfaceOperation operation = (IThickenSurfaceOperation)getCurrentOperation();
             if (operation != null) {
-                mm = operation.isReversed();
-                mn = operation.isBothSides();
+                reversed = operation.isReversed();
+                bothSides = operation.isBothSides();
                 // Copies the operation's value into the existing parameter rather than swapping
                 // the parameter object.
                 modifyParameterValue(thickness, new java.lang.Double(operation.getThickness().getDoubleValue()));

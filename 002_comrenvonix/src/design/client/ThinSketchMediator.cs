@@ -171,8 +171,7 @@ namespace com.renvonix.design.client
                 i = 0;
             else
                 i = 1;
-            bool flag = i != 0;
-            return flag;
+            return i != 0;
         }
 
         private IDoubleParameter outsideOffset;

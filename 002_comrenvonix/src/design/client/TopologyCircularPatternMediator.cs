@@ -44,8 +44,7 @@ namespace com.renvonix.design.client
 
         public object getAxisInstance()
         {
-            object obj = axisInstance;
-            return obj;
+            return axisInstance;
         }
 
         public AxisXYZ getAxisXYZInstance()
@@ -78,8 +77,7 @@ namespace com.renvonix.design.client
                 j = 1;
             else
                 j = 0;
-            bool flag = j != 0;
-            return flag;
+            return j != 0;
         }
 
         private bool isSpacingValid()
@@ -89,8 +87,7 @@ namespace com.renvonix.design.client
                 i = 0;
             else
                 i = 1;
-            bool flag = i != 0;
-            return flag;
+            return i != 0;
         }
 
         private bool isPatternNoValid()
@@ -100,8 +97,7 @@ namespace com.renvonix.design.client
                 i = 0;
             else
                 i = 1;
-            bool flag = i != 0;
-            return flag;
+            return i != 0;
         }
 
         public IIntegerParameter getPatternNo()
@@ -126,14 +122,12 @@ namespace com.renvonix.design.client
 
         public bool getUseCompleteRevolution()
         {
-            bool flag = useCompleteRevolution;
-            return flag;
+            return useCompleteRevolution;
         }
 
         public bool isReverse()
         {
-            bool flag = reverse;
-            return flag;
+            return reverse;
         }
 
         public void clearAxis()
@@ -199,8 +193,7 @@ namespace com.renvonix.design.client
             bool flag1 = angleuv.Equals(targetValue) ^ flag;
             setParameters();
             modifyParameterValue(spacing, targetValue);
-            bool flag2 = flag1;
-            return flag2;
+            return flag1;
         }
 
         public void setUseCompleteRevolution(bool targetVal)
@@ -471,15 +464,13 @@ namespace com.renvonix.design.client
             public override object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                object obj = base.MemberwiseClone();
-                return obj;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override string ToString()
             {
-                string s = ObjectImpl.jloToString(this);
-                return s;
+                return ObjectImpl.jloToString(this);
             }
         }
 

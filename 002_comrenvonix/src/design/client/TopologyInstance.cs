@@ -42,14 +42,12 @@ namespace com.renvonix.design.client
 
         public override object getSource()
         {
-            object obj = getTopology();
-            return obj;
+            return getTopology();
         }
 
         public override string getText()
         {
-            string s = text;
-            return s;
+            return text;
         }
 
         public virtual string[] getProperties()
@@ -64,8 +62,7 @@ namespace com.renvonix.design.client
         {
             // Visibility follows the owning part, so this needs the part, which terminate sets to
             // null.
-            bool flag = getPart().isVisible();
-            return flag;
+            return getPart().isVisible();
         }
 
         public virtual PartInstance getPart()
@@ -86,8 +83,7 @@ namespace com.renvonix.design.client
         /// </summary>
         public virtual int getStateID()
         {
-            int i = stateID;
-            return i;
+            return stateID;
         }
 
         public override IRemote getTarget()

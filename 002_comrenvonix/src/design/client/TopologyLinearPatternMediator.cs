@@ -52,14 +52,12 @@ namespace com.renvonix.design.client
 			public override System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object _gen_result = base.MemberwiseClone();
-				return _gen_result;
+				return base.MemberwiseClone();
 			}
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]  
 			public override System.String ToString()
 			{
-				System.String _gen_result = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return _gen_result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		/// <summary>
@@ -155,8 +153,7 @@ namespace com.renvonix.design.client
 		
 		public MatingInstance getFirstDirection()
 		{
-			 MatingInstance _gen_result = this.direction1;
-			return _gen_result;
+			 return this.direction1;
 		}
 		
 		public void  clearDirection2()
@@ -188,47 +185,40 @@ namespace com.renvonix.design.client
 			// The parameter objects are created lazily, so every getter and setter calls
 			// setParameters before touching them.
 			this.setParameters();
-			 com.renvonix.parametrics.IIntegerParameter _gen_result = this.patternNo1;
-			return _gen_result;
+			 return this.patternNo1;
 		}
 		
 		public com.renvonix.parametrics.IDoubleParameter getFirstSpacing()
 		{
 			this.setParameters();
-			 com.renvonix.parametrics.IDoubleParameter _gen_result = this.spacing1;
-			return _gen_result;
+			 return this.spacing1;
 		}
 		
 		public MatingInstance getSecondDirection()
 		{
-			 MatingInstance _gen_result = this.direction2;
-			return _gen_result;
+			 return this.direction2;
 		}
 		
 		public com.renvonix.parametrics.IIntegerParameter getSecondPatternNo()
 		{
 			this.setParameters();
-			 com.renvonix.parametrics.IIntegerParameter _gen_result = this.patternNo2;
-			return _gen_result;
+			 return this.patternNo2;
 		}
 		
 		public com.renvonix.parametrics.IDoubleParameter getSecondSpacing()
 		{
 			this.setParameters();
-			 com.renvonix.parametrics.IDoubleParameter _gen_result = this.spacing2;
-			return _gen_result;
+			 return this.spacing2;
 		}
 		
 		public bool isReverse1()
 		{
-			bool _gen_result = this.reverse1;
-			return _gen_result;
+			return this.reverse1;
 		}
 		
 		public bool isReverse2()
 		{
-			bool _gen_result = this.reverse2;
-			return _gen_result;
+			return this.reverse2;
 		}
 		
 		public void  setFirstPatternNo(System.Object patternNo1)
@@ -415,8 +405,7 @@ namespace com.renvonix.design.client
 				previousSelection.add(this.direction2);
 			}
 			
-			 com.fenvovio.jgl.Sequence _gen_result = previousSelection;
-			return _gen_result;
+			 return previousSelection;
 		}
 		
 		public override void  setCurrentInterestArea(com.renvonix.utils.InterestArea targetInterestArea)

@@ -21,14 +21,12 @@ namespace com.renvonix.design.client
 		public override bool canCommit()
 		{
 			// Committing needs at least one topology object picked.
-			bool _gen_result = this.isTopologyValid();
-			return _gen_result;
+			return this.isTopologyValid();
 		}
 		
 		public virtual com.fenvovio.jgl.Sequence getTopologyObjects()
 		{
-			 com.fenvovio.jgl.Sequence _gen_result = ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection().getSelectedElements();
-			return _gen_result;
+			 return ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection().getSelectedElements();
 		}
 		
 		public virtual bool isTopologyValid()
@@ -38,14 +36,12 @@ namespace com.renvonix.design.client
 				_test = 0;
 			else
 				_test = 1;
-			bool _gen_result = _test != 0;
-			return _gen_result;
+			return _test != 0;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]  
 		public virtual com.renvonix.utils.Selection getSelection()
 		{
-			 com.renvonix.utils.Selection _gen_result = ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection();
-			return _gen_result;
+			 return ((com.renvonix.utils.BaseSelectionRebroadcaster) this.getRebroadcaster()).getRebroadcastSelection();
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]  
 		public virtual com.fenvovio.jgl.Container getTopologyInstances(com.fenvovio.jgl.Container topology)
@@ -64,8 +60,7 @@ namespace com.renvonix.design.client
 				}
 			}
 			
-			 com.fenvovio.jgl.Container _gen_result = designInstances;
-			return _gen_result;
+			 return designInstances;
 		}
 		[com.ms.vjsharp.cor.JavaFlags(4)]  
 		public override void  onActivate()
@@ -99,15 +94,13 @@ namespace com.renvonix.design.client
 				assumedTopology.add(((TopologyInstance) i.get()).getTopology());
 			}
 			
-			 com.fenvovio.jgl.Sequence _gen_result = assumedTopology;
-			return _gen_result;
+			 return assumedTopology;
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)] 
 		public virtual com.renvonix.utils.SelectionRebroadcaster getRebroadcaster()
 		{
-			 com.renvonix.utils.SelectionRebroadcaster _gen_result = this.rebroadcaster;
-			return _gen_result;
+			 return this.rebroadcaster;
 		}
 	}
 }

@@ -45,17 +45,14 @@ namespace com.renvonix.design.client.SM
 				// producer must lie on a local face; any other producer is accepted only when the
 				// workspace subType is 16 or 8.
 				com.renvonix.geometry.IRemotePlaneProducerXYZ planeProducerXYZ = sketch.getPlaneProducer();
-				bool flag = true;
-				bool flag2 = !(planeProducerXYZ is com.renvonix.topology.IFace);
-				if (flag2)
+				bool isFace = true;
+				if (!(planeProducerXYZ is com.renvonix.topology.IFace))
 				{
-					flag = false;
-					bool flag3 = planeProducerXYZ is com.renvonix.design.ICatalogFeaturePlaneProducer;
-					if (flag3)
+					isFace = false;
+					if (planeProducerXYZ is com.renvonix.design.ICatalogFeaturePlaneProducer)
 					{
 						com.renvonix.design.ICatalogFeaturePlaneProducer catalogFeaturePlaneProducer = (com.renvonix.design.ICatalogFeaturePlaneProducer)planeProducerXYZ;
-						bool flag4 = !catalogFeaturePlaneProducer.isOnLocalFace();
-						if (flag4)
+						if (!catalogFeaturePlaneProducer.isOnLocalFace())
 						{
 							result = false;
 							return result;
@@ -66,8 +63,7 @@ namespace com.renvonix.design.client.SM
 						// The property is cast to java.lang.Integer without a null or type check,
 						// so the workspace must always carry an integer subType here.
 						object property = base.getSession().getWorkspace().getProperty("subType");
-						bool flag5 = ((java.lang.Integer)property).intValue() != 16 && ((java.lang.Integer)property).intValue() != 8;
-						if (flag5)
+						if (((java.lang.Integer)property).intValue() != 16 && ((java.lang.Integer)property).intValue() != 8)
 						{
 							result = false;
 							return result;
@@ -76,18 +72,15 @@ namespace com.renvonix.design.client.SM
 				}
 				// Only true plane producers that are faces reach the layer and bend checks;
 				// catalog and subType-approved producers skip them.
-				bool flag6 = flag;
-				if (flag6)
+				if (isFace)
 				{
 					com.renvonix.topology.IFace face = (com.renvonix.topology.IFace)planeProducerXYZ;
-					bool flag7 = !face.isLayerFace();
-					if (flag7)
+					if (!face.isLayerFace())
 					{
 						result = false;
 						return result;
 					}
-					bool flag8 = face.isOnBend();
-					if (flag8)
+					if (face.isOnBend())
 					{
 						result = false;
 						return result;
@@ -95,58 +88,50 @@ namespace com.renvonix.design.client.SM
 				}
 				// Depth is checked for existence and validity here, but its positivity only at the
 				// end, after the base checks, so a zero or negative depth still fails commit.
-				bool flag9 = this.depthParameter == null || !this.depthParameter.isValid();
-				if (flag9)
+				if (this.depthParameter == null || !this.depthParameter.isValid())
 				{
 					result = false;
 				}
 				else
 				{
 					// A draft angle of exactly zero is allowed; only negative angles are rejected.
-					bool flag10 = this.draftAngleParameter == null || !this.draftAngleParameter.isValid() || this.draftAngleParameter.getAngle().isLessThan(com.renvonix.geometry.AngleUV.ZERO);
-					if (flag10)
+					if (this.draftAngleParameter == null || !this.draftAngleParameter.isValid() || this.draftAngleParameter.getAngle().isLessThan(com.renvonix.geometry.AngleUV.ZERO))
 					{
 						result = false;
 					}
 					else
 					{
-						bool flag11 = this.includeRounding;
-						if (flag11)
+						if (this.includeRounding)
 						{
 							// With rounding on, the die radius must be strictly positive. The
 							// punch radius is required only when the material is not cut out, so a
 							// cut-out dimple commits with any punch radius.
-							bool flag12 = this.dieRadiusParameter == null || !this.dieRadiusParameter.isValid() || this.dieRadiusParameter.getDoubleValue() <= 0.0;
-							if (flag12)
+							if (this.dieRadiusParameter == null || !this.dieRadiusParameter.isValid() || this.dieRadiusParameter.getDoubleValue() <= 0.0)
 							{
 								result = false;
 								return result;
 							}
-							bool flag13 = !this.isMaterialCutOut;
-							if (flag13)
+							if (!this.isMaterialCutOut)
 							{
-								bool flag14 = this.punchRadiusParameter == null || !this.punchRadiusParameter.isValid() || this.punchRadiusParameter.getDoubleValue() <= 0.0;
-								if (flag14)
+								if (this.punchRadiusParameter == null || !this.punchRadiusParameter.isValid() || this.punchRadiusParameter.getDoubleValue() <= 0.0)
 								{
 									result = false;
 									return result;
 								}
 							}
 						}
-						bool flag15 = this.roundProfileCorners;
-						if (flag15)
+						if (this.roundProfileCorners)
 						{
 							// The profile corner radius is validated only while profile corners
 							// are rounded; otherwise its value is ignored.
-							bool flag16 = this.profileRadiusParameter == null || !this.profileRadiusParameter.isValid() || this.profileRadiusParameter.getDoubleValue() <= 0.0;
-							if (flag16)
+							if (this.profileRadiusParameter == null || !this.profileRadiusParameter.isValid() || this.profileRadiusParameter.getDoubleValue() <= 0.0)
 							{
 								result = false;
 								return result;
 							}
 						}
-						bool flag17 = !base.canCommit() || !(this.depthParameter.getDoubleValue() > 0.0);
-						result = !flag17;
+						bool cannotCommit = !base.canCommit() || !(this.depthParameter.getDoubleValue() > 0.0);
+						result = !cannotCommit;
 					}
 				}
 			}
@@ -267,8 +252,7 @@ namespace com.renvonix.design.client.SM
 			com.renvonix.design.SM.IDimpleOperation dimpleOperation = (com.renvonix.design.SM.IDimpleOperation)getCurrentOperation();
 			// Editing an existing dimple copies its parameters and flags; creating a new one
 			// builds default parameters from the sheet metal anchor.
-			bool flag = dimpleOperation != null;
-			if (flag)
+			if (dimpleOperation != null)
 			{
 				this.depthParameter = dimpleOperation.getDepth();
 				this.draftAngleParameter = dimpleOperation.getDraftAngle();

@@ -124,62 +124,52 @@ namespace com.renvonix.design.client.sketchXYZ
 
         public virtual double getStartMagnitude()
         {
-            double retval = this.startMagnitude;
-            return retval;
+            return this.startMagnitude;
         }
 
         public virtual double getEndMagnitude()
         {
-            double retval = this.endMagnitude;
-            return retval;
+            return this.endMagnitude;
         }
 
         public virtual bool isStartEnabled()
         {
-            bool retval = this.startEnabled;
-            return retval;
+            return this.startEnabled;
         }
 
         public virtual bool isEndEnabled()
         {
-            bool retval = this.endEnabled;
-            return retval;
+            return this.endEnabled;
         }
 
         public virtual BSplineCurveXYZ getPreviewBSpline()
         {
-            BSplineCurveXYZ retval = this.previewBSplineCurveXYZ;
-            return retval;
+            return this.previewBSplineCurveXYZ;
         }
 
         public virtual IFigurePrimitiveXYZ getPrimitive()
         {
-            IFigurePrimitiveXYZ retval = this.bSplinePrimitive;
-            return retval;
+            return this.bSplinePrimitive;
         }
 
         public virtual VectorXYZ getStartTangent()
         {
-            VectorXYZ retval = this.startVecXYZ;
-            return retval;
+            return this.startVecXYZ;
         }
 
         public virtual VectorXYZ getEndTangent()
         {
-            VectorXYZ retval = this.endVecXYZ;
-            return retval;
+            return this.endVecXYZ;
         }
 
         public virtual PointXYZ getStartPoint()
         {
-            PointXYZ retval = this.startPntXYZ;
-            return retval;
+            return this.startPntXYZ;
         }
 
         public virtual PointXYZ getEndPoint()
         {
-            PointXYZ retval = this.endPntXYZ;
-            return retval;
+            return this.endPntXYZ;
         }
 
         public virtual void setStartMagnitude(double value)

@@ -91,8 +91,7 @@ namespace com.renvonix.design.client.sketchXYZ
 
         public virtual int getConstraintStatus()
         {
-            int retval = constraintStatus;
-            return retval;
+            return constraintStatus;
         }
 
         public virtual String getGeometryStatus(IReferenceFigureXYZ referenceFigure)

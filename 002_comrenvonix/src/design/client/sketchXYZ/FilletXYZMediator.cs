@@ -525,14 +525,12 @@ namespace com.renvonix.design.client.sketchXYZ {
             [JavaFlags(4227077)]
             public virtual Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                Object local = base.MemberwiseClone();
-                return local;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string local = ObjectImpl.jloToString(this);
-                return local;
+                return ObjectImpl.jloToString(this);
             }
         }
         
@@ -546,8 +544,7 @@ namespace com.renvonix.design.client.sketchXYZ {
             private FilletXYZMediator mediator;
             
             public virtual bool execute(Object candidate) {
-                bool local = this.mediator.isValidRollover(candidate);
-                return local;
+                return this.mediator.isValidRollover(candidate);
             }
             
             public FilletXYZMediatorInnerRolloverCallback(FilletXYZMediator outer) {
@@ -561,14 +558,12 @@ namespace com.renvonix.design.client.sketchXYZ {
             [JavaFlags(4227077)]
             public virtual Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                Object local = base.MemberwiseClone();
-                return local;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string local = ObjectImpl.jloToString(this);
-                return local;
+                return ObjectImpl.jloToString(this);
             }
         }
 
@@ -612,14 +607,12 @@ namespace com.renvonix.design.client.sketchXYZ {
             [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
             public override Object MemberwiseClone() {
                 ObjectImpl.clone(this);
-                Object local = base.MemberwiseClone();
-                return local;
+                return base.MemberwiseClone();
             }
             
             [JavaFlags(4227073)]
             public override string ToString() {
-                string local = ObjectImpl.jloToString(this);
-                return local;
+                return ObjectImpl.jloToString(this);
             }
         }
     }

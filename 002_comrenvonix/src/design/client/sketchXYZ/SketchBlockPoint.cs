@@ -33,14 +33,12 @@ namespace com.renvonix.design.client.sketchXYZ {
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             ObjectImpl.clone(this);
-            Object local = base.MemberwiseClone();
-            return local;
+            return base.MemberwiseClone();
         }
         
         [JavaFlags(4227073)]
         public override string ToString() {
-            string local = ObjectImpl.jloToString(this);
-            return local;
+            return ObjectImpl.jloToString(this);
         }
     }
     
@@ -62,14 +60,12 @@ namespace com.renvonix.design.client.sketchXYZ {
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
         public virtual Object MemberwiseClone() {
             ObjectImpl.clone(this);
-            Object local = base.MemberwiseClone();
-            return local;
+            return base.MemberwiseClone();
         }
         
         [JavaFlags(4227073)]
         public override string ToString() {
-            string local = ObjectImpl.jloToString(this);
-            return local;
+            return ObjectImpl.jloToString(this);
         }
     }
 }
