@@ -277,8 +277,7 @@ namespace com.renvonix.drawing.client
 			while (toCheck.hasMoreElements())
 			{
 				EntityLayer enl = (EntityLayer) toCheck.nextElement();
-				bool isC = ((java.lang.Boolean) clashing.nextElement()).booleanValue();
-				if (isC)
+				if (((java.lang.Boolean) clashing.nextElement()).booleanValue())
 				{
 					clashingEntityLayers.add(enl.getName());
 				}
