@@ -479,8 +479,7 @@ namespace com.renvonix.engineering.client
 		/// </summary>
 		private  bool getIndividualType(int constraints, int type)
 		{
-			bool temp = ((constraints & type) == type);
-			return temp;
+			return ((constraints & type) == type);
 		}
 		
 		private  bool getIntersectionFilterStatus()

@@ -50,8 +50,7 @@ namespace com.renvonix.engineering.client
 	/// </summary>
 	public double displayToModelDistanceUnits(double displayValue)
 	    {
-	        double val = displayValue * getContext().getUnitOptions().getCurrentDistanceFactory().getCurrentDisplayUnitConversionFactor();
-	        return val;
+	        return displayValue * getContext().getUnitOptions().getCurrentDistanceFactory().getCurrentDisplayUnitConversionFactor();
 	    }
 	    // get and set methods
 	    public virtual BlockDefinitionContext getContext()
@@ -83,8 +82,7 @@ namespace com.renvonix.engineering.client
 	/// </summary>
 	public double getModelUnitAdjustmentFactor()
 	    {
-	        double val = context.getUnitOptions().getCurrentDistanceFactory().getCurrentModelUnitConversionFactor() * context.getDefaultDistanceFormat().getConversionFactor();
-	        return val;
+	        return context.getUnitOptions().getCurrentDistanceFactory().getCurrentModelUnitConversionFactor() * context.getDefaultDistanceFormat().getConversionFactor();
 	    }
 
 	    public virtual IBlockDefinitionSession getSession()
@@ -96,8 +94,7 @@ namespace com.renvonix.engineering.client
 	    public virtual Sequence getTaggedFieldDefinitions()
 	    {
 
-	        Sequence ret = context.getTaggedFieldSelection().getSelectedElements();
-	        return ret;
+	        return context.getTaggedFieldSelection().getSelectedElements();
 	    }
 
 	    /// <summary>
@@ -107,8 +104,7 @@ namespace com.renvonix.engineering.client
 	    public virtual bool isBlockValid()
 	    {
 	        IBlockDefinition def = context.getDefinition();
-	        bool ret = (def != null && def.countDisplayPrimitives() > 0);
-	        return ret;
+	        return (def != null && def.countDisplayPrimitives() > 0);
 	    }
 
 	/// <summary>
@@ -116,8 +112,7 @@ namespace com.renvonix.engineering.client
 	/// </summary>
 	public double modelToDisplayDistanceUnits(double modelValue)
 	    {
-	        double val = modelValue / context.getUnitOptions().getCurrentDistanceFactory().getCurrentDisplayUnitConversionFactor();
-	        return val;
+	        return modelValue / context.getUnitOptions().getCurrentDistanceFactory().getCurrentDisplayUnitConversionFactor();
 	    }
 
 	    public virtual void selectAll(Container objects)
@@ -136,8 +131,7 @@ namespace com.renvonix.engineering.client
 
 	    public virtual Sequence getSelectedPrimitives()
 	    {
-	        Sequence val = context.getSelectedPrimitives();
-	        return val;
+	        return context.getSelectedPrimitives();
 	    }
 	}
 }

@@ -54,20 +54,17 @@ namespace com.renvonix.engineering.client
 	        {
 	            i = 1;
 	        }
-	        bool flag = i != 0;
-	        return flag;
+	        return i != 0;
 	    }
 
 	    public virtual double getDistance()
 	    {
-	        double d = distance;
-	        return d;
+	        return distance;
 	    }
 
 	    public virtual bool getIsFlip()
 	    {
-	        bool flag = isFlipped;
-	        return flag;
+	        return isFlipped;
 	    }
 
 	    /// <summary>
@@ -134,8 +131,7 @@ namespace com.renvonix.engineering.client
 
 	    public virtual bool getValidValues()
 	    {
-	        bool flag = validValues;
-	        return flag;
+	        return validValues;
 	    }
 
 	    public virtual void setDistance(double distance)
@@ -171,8 +167,7 @@ namespace com.renvonix.engineering.client
 
 	    public virtual int getGapType()
 	    {
-	        int i = gapType;
-	        return i;
+	        return gapType;
 	    }
 
 	    /// <summary>
@@ -236,8 +231,7 @@ namespace com.renvonix.engineering.client
 	            returnSequence.@add(thisFigure);
 	            inputs.advance();
 	        }
-	        Sequence ret = returnSequence;
-	        return ret;
+	        return returnSequence;
 	    }
 
 	    [JavaFlags(32)]

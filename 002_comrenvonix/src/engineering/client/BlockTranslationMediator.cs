@@ -64,8 +64,7 @@ namespace com.renvonix.engineering.client
         public virtual TransformUV getTransform()
         {
             // This is null until both points are picked.
-            TransformUV tempvar_1 = (((this.startPoint) != null) && ((this.endPoint) != null)) ? TransformUV.newTranslation(this.endPoint.subtract(this.startPoint)) : null;
-            return tempvar_1;
+            return (((this.startPoint) != null) && ((this.endPoint) != null)) ? TransformUV.newTranslation(this.endPoint.subtract(this.startPoint)) : null;
         }
         
         public virtual Boolean getTranslateCopy()
@@ -76,20 +75,17 @@ namespace com.renvonix.engineering.client
 
         public virtual Sequence getEntities()
         {
-            Sequence tempvar_0 = this.entities;
-            return tempvar_0;
+            return this.entities;
         }
         
         public virtual PointUV getStartPoint()
         {
-            PointUV tempvar_0 = this.startPoint;
-            return tempvar_0;
+            return this.startPoint;
         }
         
         public virtual PointUV getEndPoint()
         {
-            PointUV tempvar_0 = this.endPoint;
-            return tempvar_0;
+            return this.endPoint;
         }
 
         public virtual void setTranslateCopy(Boolean translateCopy)

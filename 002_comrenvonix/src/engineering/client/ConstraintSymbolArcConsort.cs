@@ -335,8 +335,7 @@ namespace com.renvonix.engineering.client
 					com.fenvovio.jgl.HashMapIterator hashThang = constraintAllocationMap.find(new java.lang.Double(params_Renamed[index]));
 					if (!hashThang.atEnd())
 					{
-						bool visibility = ((java.lang.Boolean) hashThang.value()).booleanValue();
-						if (visibility)
+						if (((java.lang.Boolean) hashThang.value()).booleanValue())
 							return new com.fenvovio.jgl.Pair(new java.lang.Integer(index), new java.lang.Boolean(false));
 					}
 				}
@@ -357,8 +356,7 @@ namespace com.renvonix.engineering.client
 						return new com.fenvovio.jgl.Pair(new java.lang.Integer(offset), new java.lang.Boolean(true));
 					else
 					{
-						bool visibility = ((java.lang.Boolean) hashThang.value()).booleanValue();
-						if (visibility)
+						if (((java.lang.Boolean) hashThang.value()).booleanValue())
 							return new com.fenvovio.jgl.Pair(new java.lang.Integer(offset), new java.lang.Boolean(false));
 					}
 					// When the walk passes below zero with every visited entry full, the request
@@ -506,10 +504,9 @@ namespace com.renvonix.engineering.client
 				while (innerEqItr.hasMoreElements())
 				{
 					com.renvonix.constraint.IConstraintUV eqConstraint = (com.renvonix.constraint.IConstraintUV) innerEqItr.nextElement();
-					// XOR with true inverts atEnd(), so pp holds when eqConstraint is already
+					// XOR with true inverts atEnd(), so the test holds when eqConstraint is already
 					// present in the consort's constraintsMap.
-					bool pp = consort.constraintsMap.find(eqConstraint).atEnd() ^ on;
-					if (pp)
+					if (consort.constraintsMap.find(eqConstraint).atEnd() ^ on)
 					{
 						// firstOne is shared across the whole loop. Once any symbol has been
 						// placed, later matched constraints only collocate.
@@ -553,8 +550,7 @@ namespace com.renvonix.engineering.client
 				while (innerEqItr.hasMoreElements())
 				{
 					com.renvonix.constraint.IConstraintXYZ eqConstraint = (com.renvonix.constraint.IConstraintXYZ) innerEqItr.nextElement();
-					bool pp = consort.constraintsMap.find(eqConstraint).atEnd() ^ on;
-					if (pp)
+					if (consort.constraintsMap.find(eqConstraint).atEnd() ^ on)
 					{
 						if (!firstOne)
 						{
@@ -684,8 +680,7 @@ namespace com.renvonix.engineering.client
 				while (innerItr.hasMoreElements())
 				{
 					com.renvonix.constraint.IConstraintUV eqConstraint = (com.renvonix.constraint.IConstraintUV) innerItr.nextElement();
-					bool pp = consort.constraintsMap.find(eqConstraint).atEnd() ^ on;
-					if (pp)
+					if (consort.constraintsMap.find(eqConstraint).atEnd() ^ on)
 					{
 						if (!firstOne)
 						{
@@ -727,8 +722,7 @@ namespace com.renvonix.engineering.client
 				while (innerItr.hasMoreElements())
 				{
 					com.renvonix.constraint.IConstraintXYZ eqConstraint = (com.renvonix.constraint.IConstraintXYZ) innerItr.nextElement();
-					bool pp = consort.constraintsMap.find(eqConstraint).atEnd() ^ on;
-					if (pp)
+					if (consort.constraintsMap.find(eqConstraint).atEnd() ^ on)
 					{
 						if (!firstOne)
 						{

@@ -48,7 +48,7 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolNodeConsort constraintSymbolNodeConsort = new ConstraintSymbolNodeConsort();
 			switch (placementZone)
 			{
-				case 8:
+				case IConstraintSymbolConstants.SYMBOL_ON_FIGURE:
 				{
 					// A null point for the parameter gives no anchor. Otherwise the parameter has
 					// already been turned into a point, so the node consort receives 0.0 in its
@@ -56,12 +56,12 @@ namespace com.renvonix.engineering.client
 					PointUV parametricPoint = bSplineCurveUV.getParametricPoint(placementParameter);
 					return (parametricPoint == null) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, parametricPoint, offset, 0.0, flipNormal, placementZone);
 				}
-				case 16:
+				case IConstraintSymbolConstants.SYMBOL_AT_START:
 				{
 					// A closed curve has no distinct start point to mark, so null is returned.
 					return (!bSplineCurveUV.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveUV.getStart(), offset, placementParameter, flipNormal, placementZone);
 				}
-				case 32:
+				case IConstraintSymbolConstants.SYMBOL_AT_END:
 				{
 					return (!bSplineCurveUV.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveUV.getEnd(), offset, placementParameter, flipNormal, placementZone);
 				}
@@ -81,16 +81,16 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolNodeConsort constraintSymbolNodeConsort = new ConstraintSymbolNodeConsort();
 			switch (placementZone)
 			{
-				case 8:
+				case IConstraintSymbolConstants.SYMBOL_ON_FIGURE:
 				{
 					PointXYZ parametricPoint = bSplineCurveXYZ.getParametricPoint(placementParameter);
 					return (parametricPoint == null) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, parametricPoint, offset, 0.0, flipNormal, placementZone);
 				}
-				case 16:
+				case IConstraintSymbolConstants.SYMBOL_AT_START:
 				{
 					return (!bSplineCurveXYZ.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveXYZ.getStart(), offset, placementParameter, flipNormal, placementZone);
 				}
-				case 32:
+				case IConstraintSymbolConstants.SYMBOL_AT_END:
 				{
 					return (!bSplineCurveXYZ.isOpen()) ? null : constraintSymbolNodeConsort.getAnchorPoint(consort, bSplineCurveXYZ.getEnd(), offset, placementParameter, flipNormal, placementZone);
 				}
@@ -212,9 +212,9 @@ namespace com.renvonix.engineering.client
 		{
 			PointUV result;
 			double[] range = spline.getParametricRange();
-			double num = range[0];
-			double num2 = range[1];
-			if (parameter == num)
+			double start = range[0];
+			double end = range[1];
+			if (parameter == start)
 			{
 				if (ConstraintSymbolBSplineConsort.startPointPlacementParameter != 3)
 				{
@@ -222,7 +222,7 @@ namespace com.renvonix.engineering.client
 					return result;
 				}
 			}
-			else if (parameter == num2)
+			else if (parameter == end)
 			{
 				if (ConstraintSymbolBSplineConsort.endPointPlacementParameter != 3)
 				{
@@ -230,7 +230,7 @@ namespace com.renvonix.engineering.client
 					return result;
 				}
 			}
-			else if (parameter > num && parameter < num2)
+			else if (parameter > start && parameter < end)
 			{
 				result = spline.getParametricPoint(parameter);
 				return result;
@@ -246,9 +246,9 @@ namespace com.renvonix.engineering.client
 		{
 			PointXYZ result;
 			double[] range = spline.getParametricRange();
-			double num = range[0];
-			double num2 = range[1];
-			if (parameter == num)
+			double start = range[0];
+			double end = range[1];
+			if (parameter == start)
 			{
 				if (ConstraintSymbolBSplineConsort.startPointPlacementParameter != 3)
 				{
@@ -256,7 +256,7 @@ namespace com.renvonix.engineering.client
 					return result;
 				}
 			}
-			else if (parameter == num2)
+			else if (parameter == end)
 			{
 				if (ConstraintSymbolBSplineConsort.endPointPlacementParameter != 3)
 				{
@@ -264,7 +264,7 @@ namespace com.renvonix.engineering.client
 					return result;
 				}
 			}
-			else if (parameter > num && parameter < num2)
+			else if (parameter > start && parameter < end)
 			{
 				result = spline.getParametricPoint(parameter);
 				return result;
@@ -284,9 +284,9 @@ namespace com.renvonix.engineering.client
 			{
 				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
 				double[] range = bSplineCurveUV.getParametricRange();
-				double num = range[0];
-				double num2 = range[1];
-				cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 32768, 2);
+				double start = range[0];
+				double end = range[1];
+				cs.submitConstraint(primitive, null, null, (start + end) / 2.0, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 32768, IConstraintSymbolConstants.DEFAULT_VISUAL);
 			}
 		}
 
@@ -297,9 +297,9 @@ namespace com.renvonix.engineering.client
 			{
 				BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
 				double[] range = bSplineCurveXYZ.getParametricRange();
-				double num = range[0];
-				double num2 = range[1];
-				cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 4194304, 2);
+				double start = range[0];
+				double end = range[1];
+				cs.submitConstraint(primitive, null, null, (start + end) / 2.0, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 4194304, IConstraintSymbolConstants.DEFAULT_VISUAL);
 			}
 		}
 
@@ -315,22 +315,22 @@ namespace com.renvonix.engineering.client
 			{
 				BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
 				double[] range = bSplineCurveUV.getParametricRange();
-				double num = range[0];
-				double num2 = range[1];
+				double start = range[0];
+				double end = range[1];
 				if (primitive.getPrimaryReferenceFigure().isFixed())
 				{
-					cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 8192, 2);
+					cs.submitConstraint(primitive, null, null, (start + end) / 2.0, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 8192, IConstraintSymbolConstants.DEFAULT_VISUAL);
 				}
 				else
 				{
 					// getReferencePoint is tested for null before isFixed is called on the result.
 					if (bSplineCurveUV.isOpen() && primitive.getReferencePoint(bSplineCurveUV.getStart()) != null && primitive.getReferencePoint(bSplineCurveUV.getStart()).isFixed())
 					{
-						cs.submitConstraint(primitive, null, null, num, 16, 8192, 0);
+						cs.submitConstraint(primitive, null, null, start, IConstraintSymbolConstants.SYMBOL_AT_START, 8192, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
 					if (bSplineCurveUV.isOpen() && primitive.getReferencePoint(bSplineCurveUV.getEnd()) != null && primitive.getReferencePoint(bSplineCurveUV.getEnd()).isFixed())
 					{
-						cs.submitConstraint(primitive, null, null, num2, 32, 8192, 0);
+						cs.submitConstraint(primitive, null, null, end, IConstraintSymbolConstants.SYMBOL_AT_END, 8192, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
 				}
 			}
@@ -346,21 +346,21 @@ namespace com.renvonix.engineering.client
 			{
 				BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
 				double[] range = bSplineCurveXYZ.getParametricRange();
-				double num = range[0];
-				double num2 = range[1];
+				double start = range[0];
+				double end = range[1];
 				if (primitive.getPrimaryReferenceFigure().isFixed())
 				{
-					cs.submitConstraint(primitive, null, null, (num + num2) / 2.0, 8, 2097152, 2);
+					cs.submitConstraint(primitive, null, null, (start + end) / 2.0, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 2097152, IConstraintSymbolConstants.DEFAULT_VISUAL);
 				}
 				else
 				{
 					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getStart()) != null && ((IReferenceFigureXYZ)primitive.getReferencePoint(bSplineCurveXYZ.getStart())).isFixed())
 					{
-						cs.submitConstraint(primitive, null, null, num, 16, 2097152, 0);
+						cs.submitConstraint(primitive, null, null, start, IConstraintSymbolConstants.SYMBOL_AT_START, 2097152, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
 					if (bSplineCurveXYZ.isOpen() && primitive.getReferencePoint(bSplineCurveXYZ.getEnd()) != null && ((IReferenceFigureXYZ)primitive.getReferencePoint(bSplineCurveXYZ.getEnd())).isFixed())
 					{
-						cs.submitConstraint(primitive, null, null, num2, 32, 2097152, 0);
+						cs.submitConstraint(primitive, null, null, end, IConstraintSymbolConstants.SYMBOL_AT_END, 2097152, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
 				}
 			}
@@ -392,13 +392,13 @@ namespace com.renvonix.engineering.client
 					if (referencePoint != null && referenceFigureUV.Equals(referencePoint))
 					{
 						placementParameter = range[0];
-						placementZone = 16;
+						placementZone = IConstraintSymbolConstants.SYMBOL_AT_START;
 						break;
 					}
 					if (referencePoint2 != null && referenceFigureUV.Equals(referencePoint2))
 					{
 						placementParameter = range[1];
-						placementZone = 32;
+						placementZone = IConstraintSymbolConstants.SYMBOL_AT_END;
 						break;
 					}
 				}
@@ -424,20 +424,20 @@ namespace com.renvonix.engineering.client
 				// Zone 4 is submitted even though getLocation gives null.
 				if (bSplineCurveUV.isClosed() || (!referenceFigureUV.Equals(referencePointUV) && !referenceFigureUV.Equals(referencePointUV2)))
 				{
-					cs.submitConstraint(primitive, constraintUV, constraintUV, -1.0, 4, 2048, 1);
+					cs.submitConstraint(primitive, constraintUV, constraintUV, -1.0, IConstraintSymbolConstants.SYMBOL_NOT_SHOWN, 2048, IConstraintSymbolConstants.NO_VISUAL);
 				}
 				else
 				{
 					double[] range = bSplineCurveUV.getParametricRange();
-					double num = range[0];
-					double num2 = range[1];
+					double start = range[0];
+					double end = range[1];
 					if (referenceFigureUV.Equals(referencePointUV))
 					{
-						cs.submitConstraint(primitive, constraintUV, constraintUV, num, 16, 2048, 0);
+						cs.submitConstraint(primitive, constraintUV, constraintUV, start, IConstraintSymbolConstants.SYMBOL_AT_START, 2048, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
 					else if (referenceFigureUV.Equals(referencePointUV2))
 					{
-						cs.submitConstraint(primitive, constraintUV, constraintUV, num2, 32, 2048, 0);
+						cs.submitConstraint(primitive, constraintUV, constraintUV, end, IConstraintSymbolConstants.SYMBOL_AT_END, 2048, IConstraintSymbolConstants.SINGLE_VISUAL);
 					}
 				}
 			}
@@ -448,8 +448,8 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolBSplineConsort ms = this;
 			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
 			double[] range = bSplineCurveUV.getParametricRange();
-			double num = range[0];
-			double num2 = range[1];
+			double start = range[0];
+			double end = range[1];
 			java.util.Enumeration enumeration = constraints.elements();
 			while (enumeration.hasMoreElements())
 			{
@@ -460,8 +460,8 @@ namespace com.renvonix.engineering.client
 					// When the help data's first value is null, the marker goes at the midpoint of
 					// the parametric range.
 					java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairUV.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-					double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
-					ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num3, 8, 16384, 2);
+					double placementParameter = d == null ? (start + end) / 2.0 : d.doubleValue();
+					ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 16384, IConstraintSymbolConstants.DEFAULT_VISUAL);
 				}
 			}
 		}
@@ -473,7 +473,7 @@ namespace com.renvonix.engineering.client
 			while (!forwardIterator.atEnd())
 			{
 				IConstraintUV symbolConstraint = (IConstraintUV)forwardIterator.nextElement();
-				cs.submitConstraint(primitive, symbolConstraint, symbolConstraint, -1.0, 4, 4096, 1);
+				cs.submitConstraint(primitive, symbolConstraint, symbolConstraint, -1.0, IConstraintSymbolConstants.SYMBOL_NOT_SHOWN, 4096, IConstraintSymbolConstants.NO_VISUAL);
 			}
 		}
 
@@ -484,7 +484,7 @@ namespace com.renvonix.engineering.client
 			while (!forwardIterator.atEnd())
 			{
 				IConstraintXYZ symbolConstraint = (IConstraintXYZ)forwardIterator.nextElement();
-				cs.submitConstraint(primitive, symbolConstraint, symbolConstraint, -1.0, 4, 131072, 1);
+				cs.submitConstraint(primitive, symbolConstraint, symbolConstraint, -1.0, IConstraintSymbolConstants.SYMBOL_NOT_SHOWN, 131072, IConstraintSymbolConstants.NO_VISUAL);
 			}
 		}
 
@@ -493,8 +493,8 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolBSplineConsort ms = this;
 			BSplineCurveUV bSplineCurveUV = (BSplineCurveUV)((IBlockComponent)primitive).getFigure();
 			double[] range = bSplineCurveUV.getParametricRange();
-			double num = range[0];
-			double num2 = range[1];
+			double start = range[0];
+			double end = range[1];
 			java.util.Enumeration enumeration = constraints.elements();
 			while (enumeration.hasMoreElements())
 			{
@@ -513,24 +513,24 @@ namespace com.renvonix.engineering.client
 					{
 						if (consort.isPointAtExtremityOfFigure(bSplineCurveUV.getStart(), figure))
 						{
-							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num, 8, 256, 0);
+							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, start, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 256, IConstraintSymbolConstants.SINGLE_VISUAL);
 						}
 						else if (consort.isPointAtExtremityOfFigure(bSplineCurveUV.getEnd(), figure))
 						{
-							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num2, 8, 256, 0);
+							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, end, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 256, IConstraintSymbolConstants.SINGLE_VISUAL);
 						}
 						else
 						{
 							java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairUV.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-							double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
-							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num3, 8, 256, 2);
+							double placementParameter = d == null ? (start + end) / 2.0 : d.doubleValue();
+							ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 256, IConstraintSymbolConstants.DEFAULT_VISUAL);
 						}
 					}
 					else
 					{
 						java.lang.Double d2 = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairUV.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-						double num4 = d2 == null ? (num + num2) / 2.0 : d2.doubleValue();
-						ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, num4, 8, 256, 2);
+						double placementParameter = d2 == null ? (start + end) / 2.0 : d2.doubleValue();
+						ms.submitConstraint(primitive, constraintPairUV, constraintPairUV, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 256, IConstraintSymbolConstants.DEFAULT_VISUAL);
 					}
 				}
 			}
@@ -541,8 +541,8 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolBSplineConsort ms = this;
 			BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
 			double[] range = bSplineCurveXYZ.getParametricRange();
-			double num = range[0];
-			double num2 = range[1];
+			double start = range[0];
+			double end = range[1];
 			java.util.Enumeration enumeration = constraints.elements();
 			while (enumeration.hasMoreElements())
 			{
@@ -555,24 +555,24 @@ namespace com.renvonix.engineering.client
 					{
 						if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getStart(), figure))
 						{
-							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num, 8, 128, 0);
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, start, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 128, IConstraintSymbolConstants.SINGLE_VISUAL);
 						}
 						else if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getEnd(), figure))
 						{
-							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num2, 8, 128, 0);
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, end, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 128, IConstraintSymbolConstants.SINGLE_VISUAL);
 						}
 						else
 						{
 							java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-							double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
-							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num3, 8, 128, 2);
+							double placementParameter = d == null ? (start + end) / 2.0 : d.doubleValue();
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 128, IConstraintSymbolConstants.DEFAULT_VISUAL);
 						}
 					}
 					else
 					{
 						java.lang.Double d2 = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-						double num4 = d2 == null ? (num + num2) / 2.0 : d2.doubleValue();
-						ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num4, 8, 128, 2);
+						double placementParameter = d2 == null ? (start + end) / 2.0 : d2.doubleValue();
+						ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 128, IConstraintSymbolConstants.DEFAULT_VISUAL);
 					}
 				}
 			}
@@ -583,8 +583,8 @@ namespace com.renvonix.engineering.client
 			ConstraintSymbolBSplineConsort ms = this;
 			BSplineCurveXYZ bSplineCurveXYZ = (BSplineCurveXYZ)primitive.getFigure();
 			double[] range = bSplineCurveXYZ.getParametricRange();
-			double num = range[0];
-			double num2 = range[1];
+			double start = range[0];
+			double end = range[1];
 			java.util.Enumeration enumeration = constraints.elements();
 			while (enumeration.hasMoreElements())
 			{
@@ -597,24 +597,24 @@ namespace com.renvonix.engineering.client
 					{
 						if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getStart(), figure))
 						{
-							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num, 8, 67108864, 0);
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, start, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 67108864, IConstraintSymbolConstants.SINGLE_VISUAL);
 						}
 						else if (consort.isPointAtExtremityOfFigure(bSplineCurveXYZ.getEnd(), figure))
 						{
-							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num2, 8, 67108864, 0);
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, end, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 67108864, IConstraintSymbolConstants.SINGLE_VISUAL);
 						}
 						else
 						{
 							java.lang.Double d = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-							double num3 = d == null ? (num + num2) / 2.0 : d.doubleValue();
-							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num3, 8, 67108864, 2);
+							double placementParameter = d == null ? (start + end) / 2.0 : d.doubleValue();
+							ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 67108864, IConstraintSymbolConstants.DEFAULT_VISUAL);
 						}
 					}
 					else
 					{
 						java.lang.Double d2 = (java.lang.Double)((com.fenvovio.jgl.Pair)constraintPairXYZ.getHelpData(primitive.getPrimaryReferenceFigure())).first;
-						double num4 = d2 == null ? (num + num2) / 2.0 : d2.doubleValue();
-						ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, num4, 8, 67108864, 2);
+						double placementParameter = d2 == null ? (start + end) / 2.0 : d2.doubleValue();
+						ms.submitConstraint(primitive, constraintPairXYZ, constraintPairXYZ, placementParameter, IConstraintSymbolConstants.SYMBOL_ON_FIGURE, 67108864, IConstraintSymbolConstants.DEFAULT_VISUAL);
 					}
 				}
 			}
@@ -644,16 +644,16 @@ namespace com.renvonix.engineering.client
 			PointUV location = cs.getLocation(bSplineCurveUV, placementParameter);
 			if (location != null)
 			{
-				if (placementZone == 16)
+				if (placementZone == IConstraintSymbolConstants.SYMBOL_AT_START)
 				{
 					ConstraintSymbolBSplineConsort.startPointPlacementParameter = ConstraintSymbolBSplineConsort.startPointPlacementParameter + 1;
 				}
-				else if (placementZone == 32)
+				else if (placementZone == IConstraintSymbolConstants.SYMBOL_AT_END)
 				{
 					ConstraintSymbolBSplineConsort.endPointPlacementParameter = ConstraintSymbolBSplineConsort.endPointPlacementParameter + 1;
 				}
 			}
-			else if (placementZone != 4)
+			else if (placementZone != IConstraintSymbolConstants.SYMBOL_NOT_SHOWN)
 			{
 				return;
 			}
@@ -673,16 +673,16 @@ namespace com.renvonix.engineering.client
 			PointXYZ location = cs.getLocation(bSplineCurveXYZ, placementParameter);
 			if (location != null)
 			{
-				if (placementZone == 16)
+				if (placementZone == IConstraintSymbolConstants.SYMBOL_AT_START)
 				{
 					ConstraintSymbolBSplineConsort.startPointPlacementParameter = ConstraintSymbolBSplineConsort.startPointPlacementParameter + 1;
 				}
-				else if (placementZone == 32)
+				else if (placementZone == IConstraintSymbolConstants.SYMBOL_AT_END)
 				{
 					ConstraintSymbolBSplineConsort.endPointPlacementParameter = ConstraintSymbolBSplineConsort.endPointPlacementParameter + 1;
 				}
 			}
-			else if (placementZone != 4)
+			else if (placementZone != IConstraintSymbolConstants.SYMBOL_NOT_SHOWN)
 			{
 				return;
 			}

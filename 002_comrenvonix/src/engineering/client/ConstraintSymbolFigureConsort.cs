@@ -54,8 +54,7 @@ namespace com.renvonix.engineering.client
 
 		public override string ToString()
 		{
-			string text = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return text;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }

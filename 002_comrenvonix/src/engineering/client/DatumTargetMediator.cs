@@ -147,8 +147,7 @@ namespace com.renvonix.engineering.client
 		}
 		private static EntityHeaderProperties getHeaderProperties(EngineeringContext context)
 		{
-			EntityHeaderProperties u = new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
-			return u;
+			return new EntityHeaderProperties(context.getCurrentEntityLayerId(), null);
 		}
 	}
 }

@@ -26,143 +26,115 @@ namespace com.renvonix.engineering.client
 		}
 		public virtual int getCenterMarksStyle()
 		{
-			int u = localOptions.centerLineBundle.getCenterMarkStyle();
-			return u;
+			return localOptions.centerLineBundle.getCenterMarkStyle();
 		}
 		public virtual double getCenterMarksSize()
 		{
-			double u = localOptions.centerLineBundle.getShortDash();
-			return u;
+			return localOptions.centerLineBundle.getShortDash();
 		}
 		public virtual double getCenterLinesExtension()
 		{
-			double u = localOptions.centerLineBundle.getExtension();
-			return u;
+			return localOptions.centerLineBundle.getExtension();
 		}
 		public virtual double getCenterLinesGap()
 		{
-			double u = localOptions.centerLineBundle.getGap();
-			return u;
+			return localOptions.centerLineBundle.getGap();
 		}
 		public virtual int getDetailViewArrowStyle()
 		{
-			int u = localOptions.detailViewArrow.getArrowStyle();
-			return u;
+			return localOptions.detailViewArrow.getArrowStyle();
 		}
 		public virtual int getDetailViewLayerId()
 		{
-			int u = localOptions.detailViewLayerId;
-			return u;
+			return localOptions.detailViewLayerId;
 		}
 		public virtual FontDescription getDetailViewFont()
 		{
-			FontDescription u = localOptions.detailViewFont;
-			return u;
+			return localOptions.detailViewFont;
 		}
 		public virtual string getDetailViewName()
 		{
-			string u = localOptions.detailViewName;
-			return u;
+			return localOptions.detailViewName;
 		}
 		public virtual Hatch getHatch()
 		{
-			Hatch u = localOptions.hatch;
-			return u;
+			return localOptions.hatch;
 		}
 		public virtual HatchPattern getHatchPattern()
 		{
-			HatchPattern u = localOptions.hatch.getHatchPattern();
-			return u;
+			return localOptions.hatch.getHatchPattern();
 		}
 		public virtual double getHatchingAngle()
 		{
-			double u = localOptions.hatch.getHatchingAngle();
-			return u;
+			return localOptions.hatch.getHatchingAngle();
 		}
 		public virtual int getHatchingColor()
 		{
-			int u = localOptions.hatch.getHatchingColor();
-			return u;
+			return localOptions.hatch.getHatchingColor();
 		}
 		public virtual int getHatchingWeight()
 		{
-			int u = localOptions.hatch.getHatchingWeight();
-			return u;
+			return localOptions.hatch.getHatchingWeight();
 		}
 		public virtual double getHatchingStartOffset()
 		{
-			double u = localOptions.hatch.getTweakDistance();
-			return u;
+			return localOptions.hatch.getTweakDistance();
 		}
 		public virtual double getHatchingAngleOffset()
 		{
-			double u = localOptions.hatchingAngleOffset.getDegrees();
-			return u;
+			return localOptions.hatchingAngleOffset.getDegrees();
 		}
 		public virtual double getHatchingScale()
 		{
-			double u = localOptions.hatch.getHatchingScale();
-			return u;
+			return localOptions.hatch.getHatchingScale();
 		}
 		public virtual bool getAutoCreateBendCenters()
 		{
-			bool u = localOptions.autoCreateBendCenters;
-			return u;
+			return localOptions.autoCreateBendCenters;
 		}
 		public virtual bool getAutoCreateCenterLines()
 		{
-			bool u = localOptions.autoCreateCenterLines;
-			return u;
+			return localOptions.autoCreateCenterLines;
 		}
 		public virtual bool getAutoCreateCenterMarks()
 		{
-			bool u = localOptions.autoCreateCenterMarks;
-			return u;
+			return localOptions.autoCreateCenterMarks;
 		}
 		public virtual bool getAutoCreateCosmeticThreads()
 		{
-			bool u = localOptions.autoCreateCosmeticThreads;
-			return u;
+			return localOptions.autoCreateCosmeticThreads;
 		}
 		public virtual bool getAutoCreateHoleCallouts()
 		{
-			bool u = localOptions.autoCreateHoleCallouts;
-			return u;
+			return localOptions.autoCreateHoleCallouts;
 		}
 		public virtual bool getAutoCreateExternalThreadCallouts()
 		{
-			bool u = localOptions.autoCreateExternalThreadCallouts;
-			return u;
+			return localOptions.autoCreateExternalThreadCallouts;
 		}
 		public virtual bool getAutoProjectDesignDimensions()
 		{
-			bool u = localOptions.autoProjectDesignDimensions;
-			return u;
+			return localOptions.autoProjectDesignDimensions;
 		}
 		public virtual bool getAutoOffsetHatchAngles()
 		{
-			bool u = localOptions.autoOffsetHatchAngle;
-			return u;
+			return localOptions.autoOffsetHatchAngle;
 		}
 		public virtual bool useThirdAngleProjection()
 		{
-			bool u = localOptions.useThirdAngleProjection;
-			return u;
+			return localOptions.useThirdAngleProjection;
 		}
 		public virtual int getSectionViewStyle()
 		{
-			int u = localOptions.sectionViewStyle;
-			return u;
+			return localOptions.sectionViewStyle;
 		}
 		public virtual FontDescription getSectionViewFont()
 		{
-			FontDescription u = localOptions.sectionViewFont;
-			return u;
+			return localOptions.sectionViewFont;
 		}
 		public virtual string getSectionViewName()
 		{
-			string u = localOptions.sectionViewName;
-			return u;
+			return localOptions.sectionViewName;
 		}
 		/// <summary>
 		/// Negative sizes clamp to 0 (for example -2.5 becomes 0). The equality check uses the raw

@@ -21,58 +21,47 @@ namespace com.renvonix.engineering.client
 		}
 		public virtual int getAnnotationPlacement()
 		{
-			int u = localDimensionStyle.annotationPlacement;
-			return u;
+			return localDimensionStyle.annotationPlacement;
 		}
 		public virtual int getDiametricDimensionOption()
 		{
-			int u = localDimensionStyle.diametricDimensionOption;
-			return u;
+			return localDimensionStyle.diametricDimensionOption;
 		}
 		public virtual double getDimArrowLength()
 		{
-			double u = localDimensionStyle.firstArrowHead.getLength();
-			return u;
+			return localDimensionStyle.firstArrowHead.getLength();
 		}
 		public virtual int getDimArrowStyle()
 		{
-			int u = localDimensionStyle.firstArrowHead.getArrowStyle();
-			return u;
+			return localDimensionStyle.firstArrowHead.getArrowStyle();
 		}
 		public virtual double getDimArrowWidth()
 		{
-			double u = localDimensionStyle.firstArrowHead.getWidth();
-			return u;
+			return localDimensionStyle.firstArrowHead.getWidth();
 		}
 		public virtual double getDimLineOvershoot()
 		{
-			double u = localDimensionStyle.dimLineOvershoot;
-			return u;
+			return localDimensionStyle.dimLineOvershoot;
 		}
 		public virtual FontDescription getDimTextFont()
 		{
-			FontDescription u = localDimensionStyle.dimTextFont;
-			return u;
+			return localDimensionStyle.dimTextFont;
 		}
 		public virtual double getExtensionGap()
 		{
-			double u = localDimensionStyle.extensionGap;
-			return u;
+			return localDimensionStyle.extensionGap;
 		}
 		public virtual double getExtensionOvershoot()
 		{
-			double u = localDimensionStyle.extensionOvershoot;
-			return u;
+			return localDimensionStyle.extensionOvershoot;
 		}
 		public virtual double getShoulderLength()
 		{
-			double u = localDimensionStyle.shoulderLength;
-			return u;
+			return localDimensionStyle.shoulderLength;
 		}
 		public virtual double getTextGap()
 		{
-			double u = localDimensionStyle.textGap;
-			return u;
+			return localDimensionStyle.textGap;
 		}
 		public virtual void setAnnotationPlacement(int annotationPlacement)
 		{

@@ -55,8 +55,7 @@ namespace com.renvonix.engineering.client
 
 		public override bool canCommit()
 		{
-			bool u = canExtend;
-			return u;
+			return canExtend;
 		}
 
 		public virtual void checkExtension(IBlockPrimitive primitive, PointUV point)
@@ -141,26 +140,22 @@ namespace com.renvonix.engineering.client
 			//of extension curve with respect to the 
 			//selected point
 			//
-			int u = indicator;
-			return u;
+			return indicator;
 		}
 
 		public virtual PointUV getIntersection()
 		{
-			PointUV u = intersection;
-			return u;
+			return intersection;
 		}
 
 		public virtual IBlockPrimitive getSourcePrimitive()
 		{
-			IBlockPrimitive u = sourcePrimitive;
-			return u;
+			return sourcePrimitive;
 		}
 
 		public virtual IBlockPrimitive getTargetPrimitive()
 		{
-			IBlockPrimitive u = targetPrimitive;
-			return u;
+			return targetPrimitive;
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4)]

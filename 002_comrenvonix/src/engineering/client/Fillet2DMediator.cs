@@ -75,8 +75,7 @@ namespace com.renvonix.engineering.client
 			// Committing needs two primitives, at least one intersection, a helper point on each,
 			// and a radius that fits.
 			int t; if ((this.firstPrimitive == null || this.secondPrimitive == null || intersections.size() <= 0 || this.firstHelperPoint == null || this.secondHelperPoint == null || !isRadiusValid())) t = 0; else t = 1;
-			bool u = t != 0;
-			return u;
+			return t != 0;
 		}
 
 		public virtual bool commitFillet()
@@ -93,14 +92,12 @@ namespace com.renvonix.engineering.client
 
 		public virtual double getRadius()
 		{
-			double u = radius.getDoubleValue();
-			return u;
+			return radius.getDoubleValue();
 		}
 
 		public virtual IDoubleParameter getRadiusParameter()
 		{
-			IDoubleParameter u = radius;
-			return u;
+			return radius;
 		}
 
 		public virtual bool isRadiusValid()
@@ -250,8 +247,7 @@ namespace com.renvonix.engineering.client
 
 		private IDoubleParameter newDoubleParameter(double value)
 		{
-			IDoubleParameter d = parameterSession.newDoubleParameter(null, new java.lang.Double(value));
-			return d;
+			return parameterSession.newDoubleParameter(null, new java.lang.Double(value));
 		}
 
 		private void prepareCurrentTransaction()
@@ -353,8 +349,7 @@ namespace com.renvonix.engineering.client
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -399,8 +394,7 @@ namespace com.renvonix.engineering.client
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -81,8 +81,7 @@ namespace com.renvonix.engineering.client
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return s;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[com.ms.vjsharp.cor.InnerAttribute]
@@ -96,8 +95,7 @@ namespace com.renvonix.engineering.client
 
 			public virtual bool  execute(object argument)
 			{
-				bool u = rebroadcaster.canRebroadcast(argument);
-				return u;
+				return rebroadcaster.canRebroadcast(argument);
 			}
 			
 			public FilterPredicate(FilteredRebroadcaster t)
@@ -119,8 +117,7 @@ namespace com.renvonix.engineering.client
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string s = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return s;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

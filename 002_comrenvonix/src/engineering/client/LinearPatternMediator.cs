@@ -549,8 +549,7 @@ namespace com.renvonix.engineering.client
             }
             [JavaFlags(4227073)]
             public override System.String ToString() {
-                System.String str = ObjectImpl.jloToString(this);
-                return str;
+                return ObjectImpl.jloToString(this);
             }
         }
 	}

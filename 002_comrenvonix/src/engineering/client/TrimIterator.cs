@@ -417,15 +417,13 @@ namespace com.renvonix.engineering.client
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object v0 = base.MemberwiseClone();
-			return v0;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String v0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return v0;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
@@ -463,15 +461,13 @@ namespace com.renvonix.engineering.client
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object v0 = base.MemberwiseClone();
-				return v0;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String v0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return v0;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -510,15 +506,13 @@ namespace com.renvonix.engineering.client
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object v0 = base.MemberwiseClone();
-				return v0;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String v0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return v0;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -569,15 +563,13 @@ namespace com.renvonix.engineering.client
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object v0 = base.MemberwiseClone();
-				return v0;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String v0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return v0;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -627,15 +619,13 @@ namespace com.renvonix.engineering.client
 			public virtual System.Object MemberwiseClone()
 			{
 				com.ms.vjsharp.lang.ObjectImpl.clone(this);
-				System.Object v0 = base.MemberwiseClone();
-				return v0;
+				return base.MemberwiseClone();
 			}
 
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override System.String ToString()
 			{
-				System.String v0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return v0;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}

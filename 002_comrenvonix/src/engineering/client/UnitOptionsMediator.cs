@@ -1569,8 +1569,7 @@ namespace com.renvonix.engineering.client
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -1615,8 +1614,7 @@ namespace com.renvonix.engineering.client
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}
