@@ -63,8 +63,7 @@ namespace com.renvonix.repository.client
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		private const System.Int64 serialVersionUID = 1L; /* = 1L */
 		public readonly System.Int32 secureObjectType;

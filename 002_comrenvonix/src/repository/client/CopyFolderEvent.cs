@@ -68,8 +68,7 @@ namespace com.renvonix.repository.client
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		private System.String parentReference;
 		private FolderThumbnail copiedFolder;

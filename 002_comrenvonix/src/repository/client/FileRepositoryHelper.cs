@@ -43,9 +43,9 @@ namespace com.renvonix.repository.client
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 public static FileRepositoryHelper getSingleton()
 		{
-			// Creation is guarded by the lock on og so only one instance is made under concurrent
+			// Creation is guarded by the lock on the class object so only one instance is made under concurrent
 			// calls.
-			System.Object classLock = og;
+			System.Object classLock = fileRepositoryHelperClass;
 			System.Threading.Monitor.Enter(classLock);
 			try
 			{
@@ -67,7 +67,7 @@ public static FileRepositoryHelper getSingleton()
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 public static void  initializeClass()
 		{
-			System.Object classLock = og;
+			System.Object classLock = fileRepositoryHelperClass;
 			System.Threading.Monitor.Enter(classLock);
 			try
 			{
@@ -85,7 +85,7 @@ public static void  initializeClass()
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 public static System.Boolean isClassInitialized()
 		{
-			System.Object classLock = og;
+			System.Object classLock = fileRepositoryHelperClass;
 			System.Threading.Monitor.Enter(classLock);
 			try
 			{
@@ -169,12 +169,11 @@ public virtual System.Object MemberwiseClone()
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		private com.renvonix.admin.UserContext userContext;
 		private static FileRepositoryHelper singleton; //= null
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)][JavaFlags(32778)]
-		private static java.lang.Class og = java.lang.Class.FromType(typeof(FileRepositoryHelper));
+		private static java.lang.Class fileRepositoryHelperClass = java.lang.Class.FromType(typeof(FileRepositoryHelper));
 	} //end of class FileRepositoryHelper
 } //end of namespace com.renvonix.repository.client

@@ -45,8 +45,7 @@ public virtual System.Object MemberwiseClone()
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 	} //end of class RefreshWarningEvent
 } //end of namespace com.renvonix.repository.client

@@ -47,8 +47,7 @@ public virtual System.Object MemberwiseClone()
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		private System.String reference;
 	} //end of class RemoveAllItemsEvent

@@ -70,8 +70,7 @@ public virtual System.Object MemberwiseClone()
 		[JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 		private FolderThumbnail folder;
 	} //end of class RemoveFolderEvent

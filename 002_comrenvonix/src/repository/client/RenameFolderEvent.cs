@@ -48,8 +48,7 @@ namespace com.renvonix.repository.client
 		[JavaFlags(4227073)]
 		public override String ToString() 
 		{
-			String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 
 	}

@@ -256,8 +256,7 @@ namespace com.renvonix.repository.client
 		[JavaFlags(4227073)]
 		public override String ToString() 
 		{
-			String text = ObjectImpl.jloToString(this);
-			return text;
+			return ObjectImpl.jloToString(this);
 		}
 
 		[InnerAttribute]
@@ -280,8 +279,7 @@ namespace com.renvonix.repository.client
 			[JavaFlags(4227073)]
 			public override String ToString() 
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -348,8 +346,7 @@ namespace com.renvonix.repository.client
 			[JavaFlags(4227073)]
 			public override String ToString() 
 			{
-				String text = ObjectImpl.jloToString(this);
-				return text;
+				return ObjectImpl.jloToString(this);
 			}
 
 		}

@@ -40,8 +40,7 @@ namespace com.renvonix.repository.client
 			// The target is cast to IRemoteObservable at each call. If the wrapped repository does
 			// not implement it, every observer method throws an invalid cast instead of doing
 			// nothing.
-			bool u = ((com.renvonix.net.IRemoteObservable)targetRepository).addWeakObserver(observer);
-			return u;
+			return ((com.renvonix.net.IRemoteObservable)targetRepository).addWeakObserver(observer);
 		}
 
 		/// <summary>
@@ -55,15 +54,13 @@ namespace com.renvonix.repository.client
 
 		public bool addObserver(IRemoteObserver observer)
 		{
-			bool u = ((com.renvonix.net.IRemoteObservable)targetRepository).addObserver(observer);
-			return u;
+			return ((com.renvonix.net.IRemoteObservable)targetRepository).addObserver(observer);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Note addNote(UserContext userContext, RepositoryReference repoReference, string subject, string note)
 		{
-			Note u = targetRepository.addNote(userContext, repoReference, subject, note);
-			return u;
+			return targetRepository.addNote(userContext, repoReference, subject, note);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -75,36 +72,31 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Thumbnail[] copy(UserContext userContext, Guid browserID, string[] folderReferences, RepositoryReference[] itemReferences, string targetFolderReference, Guid transactionID, IBusyBodyItem busyBody, IPromptClient promptClient)
 		{
-			Thumbnail[] u = targetRepository.copy(userContext, browserID, folderReferences, itemReferences, targetFolderReference, transactionID, busyBody, promptClient);
-			return u;
+			return targetRepository.copy(userContext, browserID, folderReferences, itemReferences, targetFolderReference, transactionID, busyBody, promptClient);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public FolderThumbnail createFolder(UserContext userContext, Guid browserID, string folderReference)
 		{
-			FolderThumbnail u = targetRepository.createFolder(userContext, browserID, folderReference);
-			return u;
+			return targetRepository.createFolder(userContext, browserID, folderReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail createItem(UserContext userContext, string itemReference, ISerializedWorkspace initialWorkspace, string comment)
 		{
-			ItemThumbnail u = targetRepository.createItem(userContext, itemReference, initialWorkspace, comment);
-			return u;
+			return targetRepository.createItem(userContext, itemReference, initialWorkspace, comment);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail createItem(UserContext userContext, string itemReference, Guid guid, ISerializedWorkspace initialWorkspace, string comment)
 		{
-			ItemThumbnail u = targetRepository.createItem(userContext, itemReference, guid, initialWorkspace, comment);
-			return u;
+			return targetRepository.createItem(userContext, itemReference, guid, initialWorkspace, comment);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence createItems(UserContext userContext, Sequence pairsOfRVRWorkspaceAndComment)
 		{
-			Sequence u = targetRepository.createItems(userContext, pairsOfRVRWorkspaceAndComment);
-			return u;
+			return targetRepository.createItems(userContext, pairsOfRVRWorkspaceAndComment);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -116,8 +108,7 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Thumbnail[] deleteToRecycleBin(UserContext userContext, Guid browserID, string[] folderReferences, RepositoryReference[] itemReferences, Guid transactionID)
 		{
-			Thumbnail[] u = targetRepository.deleteToRecycleBin(userContext, browserID, folderReferences, itemReferences, transactionID);
-			return u;
+			return targetRepository.deleteToRecycleBin(userContext, browserID, folderReferences, itemReferences, transactionID);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -129,22 +120,19 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public RepositoryReference doesItemExist(UserContext userContext, string folderReference, string itemName, int itemType)
 		{
-			RepositoryReference u = targetRepository.doesItemExist(userContext, folderReference, itemName, itemType);
-			return u;
+			return targetRepository.doesItemExist(userContext, folderReference, itemName, itemType);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public HashMap doItemsExist(UserContext userContext, Sequence itemReferences)
 		{
-			HashMap u = targetRepository.doItemsExist(userContext, itemReferences);
-			return u;
+			return targetRepository.doItemsExist(userContext, itemReferences);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public HashMap doVersionsExist(UserContext userContext, Sequence versionReferences)
 		{
-			HashMap u = targetRepository.doVersionsExist(userContext, versionReferences);
-			return u;
+			return targetRepository.doVersionsExist(userContext, versionReferences);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -156,106 +144,91 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public CopyManifest fillCopyManifest(UserContext userContext, CopyManifest manifestToFill, PeerEndPoint targetRepoPeerEndPoint, IBusyBodyItem busyBody)
 		{
-			CopyManifest u = targetRepository.fillCopyManifest(userContext, manifestToFill, targetRepoPeerEndPoint, busyBody);
-			return u;
+			return targetRepository.fillCopyManifest(userContext, manifestToFill, targetRepoPeerEndPoint, busyBody);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public MoveManifest fillMoveManifest(UserContext userContext, MoveManifest manifestToFill, PeerEndPoint targetRepoPeerEndPoint, IBusyBodyItem busyBody)
 		{
-			MoveManifest u = targetRepository.fillMoveManifest(userContext, manifestToFill, targetRepoPeerEndPoint, busyBody);
-			return u;
+			return targetRepository.fillMoveManifest(userContext, manifestToFill, targetRepoPeerEndPoint, busyBody);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence getConstituents(UserContext userContext, RepositoryReference reference)
 		{
-			Sequence u = targetRepository.getConstituents(userContext, reference);
-			return u;
+			return targetRepository.getConstituents(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence getConstituents(UserContext userContext, RepositoryVersionReference reference)
 		{
-			Sequence u = targetRepository.getConstituents(userContext, reference);
-			return u;
+			return targetRepository.getConstituents(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ConstituentMap getConstituentMap(UserContext userContext, RepositoryVersionReference reference)
 		{
-			ConstituentMap u = targetRepository.getConstituentMap(userContext, reference);
-			return u;
+			return targetRepository.getConstituentMap(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ConstituentMap getConstituentMapLocalOnly(UserContext userContext, Sequence repoVersionRefs)
 		{
-			ConstituentMap u = targetRepository.getConstituentMapLocalOnly(userContext, repoVersionRefs);
-			return u;
+			return targetRepository.getConstituentMapLocalOnly(userContext, repoVersionRefs);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ConstituentsTree getConstituentsTree(UserContext userContext, RepositoryVersionReference reference)
 		{
-			ConstituentsTree u = targetRepository.getConstituentsTree(userContext, reference);
-			return u;
+			return targetRepository.getConstituentsTree(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ConstituentsTree getConstituentsTreeLocalOnly(UserContext userContext, Sequence repoVersionRefs)
 		{
-			ConstituentsTree u = targetRepository.getConstituentsTreeLocalOnly(userContext, repoVersionRefs);
-			return u;
+			return targetRepository.getConstituentsTreeLocalOnly(userContext, repoVersionRefs);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public RepositoryVersionReference getCurrentRepositoryReference(UserContext userContext, RepositoryReference reference)
 		{
-			RepositoryVersionReference u = targetRepository.getCurrentRepositoryReference(userContext, reference);
-			return u;
+			return targetRepository.getCurrentRepositoryReference(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public FolderThumbnail getFolder(UserContext userContext, string folderReference)
 		{
-			FolderThumbnail u = targetRepository.getFolder(userContext, folderReference);
-			return u;
+			return targetRepository.getFolder(userContext, folderReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public FolderThumbnail getFoldersOnly(UserContext userContext, string folderReference)
 		{
-			FolderThumbnail u = targetRepository.getFoldersOnly(userContext, folderReference);
-			return u;
+			return targetRepository.getFoldersOnly(userContext, folderReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public SecureObjectPolicy getFolderPolicy(UserContext userContext, string folderReference, Out adminOut)
 		{
-			SecureObjectPolicy u = targetRepository.getFolderPolicy(userContext, folderReference, adminOut);
-			return u;
+			return targetRepository.getFolderPolicy(userContext, folderReference, adminOut);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public FolderProperties getFolderProperties(UserContext userContext, string folderReference)
 		{
-			FolderProperties u = targetRepository.getFolderProperties(userContext, folderReference);
-			return u;
+			return targetRepository.getFolderProperties(userContext, folderReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail getHistory(UserContext userContext, RepositoryReference repoReference)
 		{
-			ItemThumbnail u = targetRepository.getHistory(userContext, repoReference);
-			return u;
+			return targetRepository.getHistory(userContext, repoReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail getItem(UserContext userContext, RepositoryReference repoReference)
 		{
-			ItemThumbnail u = targetRepository.getItem(userContext, repoReference);
-			return u;
+			return targetRepository.getItem(userContext, repoReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -264,15 +237,13 @@ namespace com.renvonix.repository.client
 			// Unlike the pass-through methods, userContext is not passed on here. The cache
 			// manager gets only the target repository and the reference, so the result cannot
 			// depend on which user asked.
-			Pair u = RepositoryCacheManager.getSingleton().getItemCurrentWorkspace(targetRepository, repoReference, forUpdate, includeHistory);
-			return u;
+			return RepositoryCacheManager.getSingleton().getItemCurrentWorkspace(targetRepository, repoReference, forUpdate, includeHistory);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public SecureObjectPolicy getItemPolicy(UserContext userContext, RepositoryReference repoReference, Out adminOut)
 		{
-			SecureObjectPolicy u = targetRepository.getItemPolicy(userContext, repoReference, adminOut);
-			return u;
+			return targetRepository.getItemPolicy(userContext, repoReference, adminOut);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -282,8 +253,7 @@ namespace com.renvonix.repository.client
 			// RepositoryCache instance shares one cache. The userContext, the target repository
 			// and forUpdate are all passed along so the manager can tell cached reads apart from
 			// fetches for update.
-			ISerializedWorkspace u = RepositoryCacheManager.getSingleton().getItemVersionWorkspace(userContext, targetRepository, repoReference, versionNumber, forUpdate);
-			return u;
+			return RepositoryCacheManager.getSingleton().getItemVersionWorkspace(userContext, targetRepository, repoReference, versionNumber, forUpdate);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -292,57 +262,49 @@ namespace com.renvonix.repository.client
 			// This is the batch form of getItemVersionWorkspace and goes through the same shared
 			// cache manager. The returned HashMap comes from the manager, not straight from the
 			// target repository.
-			HashMap u = RepositoryCacheManager.getSingleton().getItemsVersionWorkspace(userContext, targetRepository, repoVersionReferences, forUpdate);
-			return u;
+			return RepositoryCacheManager.getSingleton().getItemsVersionWorkspace(userContext, targetRepository, repoVersionReferences, forUpdate);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence getNoteHistory(UserContext userContext, RepositoryReference repoReference)
 		{
-			Sequence u = targetRepository.getNoteHistory(userContext, repoReference);
-			return u;
+			return targetRepository.getNoteHistory(userContext, repoReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public string getReferenceTemplate()
 		{
-			string u = targetRepository.getReferenceTemplate();
-			return u;
+			return targetRepository.getReferenceTemplate();
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public RepositoryIdentifier getRepositoryIdentifier()
 		{
-			RepositoryIdentifier u = targetRepository.getRepositoryIdentifier();
-			return u;
+			return targetRepository.getRepositoryIdentifier();
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public RepositoryVersionReference getSpecifiedVersion(UserContext userContext, RepositoryReference reference)
 		{
-			RepositoryVersionReference u = targetRepository.getSpecifiedVersion(userContext, reference);
-			return u;
+			return targetRepository.getSpecifiedVersion(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public RepositoryReference getUpdatedReference(UserContext userContext, RepositoryReference reference)
 		{
-			RepositoryReference u = targetRepository.getUpdatedReference(userContext, reference);
-			return u;
+			return targetRepository.getUpdatedReference(userContext, reference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence getUsersPerformingCopy()
 		{
-			Sequence u = targetRepository.getUsersPerformingCopy();
-			return u;
+			return targetRepository.getUsersPerformingCopy();
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public bool isReadOnly()
 		{
-			bool u = targetRepository.isReadOnly();
-			return u;
+			return targetRepository.isReadOnly();
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -360,29 +322,25 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail[] lockItem(UserContext userContext, RepositoryReference[] repoReferences, bool reportConflict)
 		{
-			ItemThumbnail[] u = targetRepository.lockItem(userContext, repoReferences, reportConflict);
-			return u;
+			return targetRepository.lockItem(userContext, repoReferences, reportConflict);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Thumbnail[] move(UserContext userContext, Guid browserID, string[] folderReferences, RepositoryReference[] itemReferences, string targetFolderReference, Guid transactionID, IBusyBodyItem busyBody)
 		{
-			Thumbnail[] u = targetRepository.move(userContext, browserID, folderReferences, itemReferences, targetFolderReference, transactionID, busyBody);
-			return u;
+			return targetRepository.move(userContext, browserID, folderReferences, itemReferences, targetFolderReference, transactionID, busyBody);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public FolderThumbnail openRepository(UserContext userContext)
 		{
-			FolderThumbnail u = targetRepository.openRepository(userContext);
-			return u;
+			return targetRepository.openRepository(userContext);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public int purge(UserContext userContext, RepositoryReference repoReference)
 		{
-			int u = targetRepository.purge(userContext, repoReference);
-			return u;
+			return targetRepository.purge(userContext, repoReference);
 		}
 
 		/// <summary>
@@ -392,15 +350,13 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public object redo(UserContext userContext, Guid browserID, Guid transactionID)
 		{
-			object u = targetRepository.redo(userContext, browserID, transactionID);
-			return u;
+			return targetRepository.redo(userContext, browserID, transactionID);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence remoteCopy(UserContext userContext, Sequence references, string tempLocation)
 		{
-			Sequence u = targetRepository.remoteCopy(userContext, references, tempLocation);
-			return u;
+			return targetRepository.remoteCopy(userContext, references, tempLocation);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -436,8 +392,7 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Thumbnail[] restore(UserContext userContext, Guid browserID, string[] folderReferences, RepositoryReference[] itemReferences, Guid transactionID)
 		{
-			Thumbnail[] u = targetRepository.restore(userContext, browserID, folderReferences, itemReferences, transactionID);
-			return u;
+			return targetRepository.restore(userContext, browserID, folderReferences, itemReferences, transactionID);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
@@ -449,8 +404,7 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence search(UserContext userContext, string folderReference, Sequence searchCriteriaHandledNatively, Sequence searchCriteriaHandledByExternalApp, int externalAppID, bool isLocalRepository, bool recursive, bool currentVersionOnly, bool handleNatively)
 		{
-			Sequence u = targetRepository.search(userContext, folderReference, searchCriteriaHandledNatively, searchCriteriaHandledByExternalApp, externalAppID, isLocalRepository, recursive, currentVersionOnly, handleNatively);
-			return u;
+			return targetRepository.search(userContext, folderReference, searchCriteriaHandledNatively, searchCriteriaHandledByExternalApp, externalAppID, isLocalRepository, recursive, currentVersionOnly, handleNatively);
 		}
 
 		/// <summary>
@@ -472,50 +426,43 @@ namespace com.renvonix.repository.client
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail setItemProperties(UserContext userContext, RepositoryReference reference, Sequence properties)
 		{
-			ItemThumbnail u = targetRepository.setItemProperties(userContext, reference, properties);
-			return u;
+			return targetRepository.setItemProperties(userContext, reference, properties);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail setVersionProperties(UserContext userContext, RepositoryVersionReference repoVersionReference, Sequence properties)
 		{
-			ItemThumbnail u = targetRepository.setVersionProperties(userContext, repoVersionReference, properties);
-			return u;
+			return targetRepository.setVersionProperties(userContext, repoVersionReference, properties);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/Exception;")]
 		public object undo(UserContext userContext, Guid browserID, Guid transactionID)
 		{
-			object u = targetRepository.undo(userContext, browserID, transactionID);
-			return u;
+			return targetRepository.undo(userContext, browserID, transactionID);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Pair undoMove(UserContext userContext, MoveManifest undoMoveManifest, string targetFolderReference, Guid transactionGUID, IBusyBodyItem busyBody, string[] folderReferencesToReturn, RepositoryReference[] itemReferencesToReturn, string undoTargetFolderReference)
 		{
-			Pair u = targetRepository.undoMove(userContext, undoMoveManifest, targetFolderReference, transactionGUID, busyBody, folderReferencesToReturn, itemReferencesToReturn, undoTargetFolderReference);
-			return u;
+			return targetRepository.undoMove(userContext, undoMoveManifest, targetFolderReference, transactionGUID, busyBody, folderReferencesToReturn, itemReferencesToReturn, undoTargetFolderReference);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail[] unlockItem(UserContext userContext, RepositoryReference[] repoReferences, bool reportConflict)
 		{
-			ItemThumbnail[] u = targetRepository.unlockItem(userContext, repoReferences, reportConflict);
-			return u;
+			return targetRepository.unlockItem(userContext, repoReferences, reportConflict);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public ItemThumbnail updateItem(UserContext userContext, RepositoryReference repoReference, ISerializedWorkspace serializedWorkspace, string comment, bool overwriteVersion, bool includeHistory)
 		{
-			ItemThumbnail u = targetRepository.updateItem(userContext, repoReference, serializedWorkspace, comment, overwriteVersion, includeHistory);
-			return u;
+			return targetRepository.updateItem(userContext, repoReference, serializedWorkspace, comment, overwriteVersion, includeHistory);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/renvonix/repository/RepositoryException;")]
 		public Sequence whereUsed(UserContext userContext, RepositoryVersionReference inputRvr, int externalAppID, bool currentVersionOnly, bool handleNatively)
 		{
-			Sequence u = targetRepository.whereUsed(userContext, inputRvr, externalAppID, currentVersionOnly, handleNatively);
-			return u;
+			return targetRepository.whereUsed(userContext, inputRvr, externalAppID, currentVersionOnly, handleNatively);
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(0)]
@@ -524,8 +471,7 @@ namespace com.renvonix.repository.client
 			// Compares the given repository with the wrapped target, not with this wrapper.
 			// Passing the RepositoryCache itself is equal only if the target's Equals says so. A
 			// null argument throws here, because Equals is called on it.
-			bool u = repository.Equals(targetRepository);
-			return u;
+			return repository.Equals(targetRepository);
 		}
 
 		[com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
@@ -535,8 +481,7 @@ namespace com.renvonix.repository.client
 			// The J# runtime clone check runs before the shallow copy. A clone would share the
 			// same targetRepository reference.
 			ObjectImpl.clone(this);
-			object u = base.MemberwiseClone();
-			return u;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
@@ -544,8 +489,7 @@ namespace com.renvonix.repository.client
 		{
 			// This uses the J# Object.toString form rather than the .NET default, so the text
 			// matches Java-side output.
-			string u = ObjectImpl.jloToString(this);
-			return u;
+			return ObjectImpl.jloToString(this);
 		}
 
 	}

@@ -17,15 +17,13 @@ namespace com.renvonix.repository.client
 		{
 			// The J# clone check runs first, then a shallow copy is made.
 			ObjectImpl.clone(this);
-			object u = base.MemberwiseClone();
-			return u;
+			return base.MemberwiseClone();
 		}
 
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string u = ObjectImpl.jloToString(this);
-			return u;
+			return ObjectImpl.jloToString(this);
 		}
 
 	}
