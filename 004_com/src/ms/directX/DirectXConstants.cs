@@ -41,8 +41,7 @@ namespace com.ms.directX
 				// 2166 is 0x876, so the result has the form 0x8876xxxx; for example, code 5 gives
 				// 0x88760005.
 				int facility = 2166;
-				int hr = MAKE_HRESULT(1, facility, code);
-				return hr;
+				return MAKE_HRESULT(1, facility, code);
 			}
 
 			/// <summary>
