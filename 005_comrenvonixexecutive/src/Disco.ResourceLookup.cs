@@ -97,8 +97,7 @@ namespace com.renvonix.executive
         /// </summary>
         public virtual string getBaseResourceURL()
         {
-            string result = (isSecure ? "https://" : "http://") + getCurrentServer() + ((port != (isSecure ? 443 : DISCO_DEFAULT_PORT)) ? ":" + port : "") + "/";
-            return result;
+            return (isSecure ? "https://" : "http://") + getCurrentServer() + ((port != (isSecure ? 443 : DISCO_DEFAULT_PORT)) ? ":" + port : "") + "/";
         }
     }
 }

@@ -416,8 +416,7 @@ namespace com.renvonix.executive
 				}
 			}
 			
-			System.String encoded = downloadDir.getAbsolutePath() + java.io.File.separator + encodedStr.ToString();
-			return encoded;
+			return downloadDir.getAbsolutePath() + java.io.File.separator + encodedStr.ToString();
 		}
 		
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -486,8 +485,7 @@ namespace com.renvonix.executive
 			[PInvokeHelperName("SHGetFolderPath<PInvokeHelper>ShFolder"), JavaFlags(265), DebuggerHidden]
 			public static int SHGetFolderPath(int hwndOwner, int nFolder, int hToken, int dwFlags, java.lang.StringBuffer pszPath)
 			{
-				int ret = nativeSHGetFolderPath(hwndOwner, nFolder, hToken, dwFlags, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(pszPath));
-				return ret;
+				return nativeSHGetFolderPath(hwndOwner, nFolder, hToken, dwFlags, com.ms.vjsharp.@struct.JavaStructMarshalHelper.marshalToSystemStringBuilder(pszPath));
 			}
 			public Win32()
 			{

@@ -29,8 +29,7 @@ namespace com.renvonix.executive
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -26,8 +26,7 @@ namespace com.renvonix.executive
 
 		public virtual int getTextAlign()
 		{
-			int x = textAlign;
-			return x;
+			return textAlign;
 		}
 
 		public virtual int getTextFormat()
@@ -158,8 +157,7 @@ namespace com.renvonix.executive
 		public override object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -45,8 +45,7 @@ namespace com.renvonix.executive
 				// Runs the J# clone check before copying, so a CloneNotSupportedException can
 				// surface first.
 				com.ms.vjsharp.lang.ObjectImpl.clone(tempObject);
-				System.Object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 			
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
@@ -54,8 +53,7 @@ namespace com.renvonix.executive
 			{
 				System.Object tempObject;
 				tempObject = this;
-				System.String result = com.ms.vjsharp.lang.ObjectImpl.jloToString(tempObject);
-				return result;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(tempObject);
 			}
 		}
 	}

@@ -25,15 +25,13 @@ namespace com.renvonix.executive
 		public virtual System.Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			System.Object t__result = base.MemberwiseClone();
-			return t__result;
+			return base.MemberwiseClone();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override System.String ToString()
 		{
-			System.String t__result = ObjectImpl.jloToString(this);
-			return t__result;
+			return ObjectImpl.jloToString(this);
 		}
 	}
 }

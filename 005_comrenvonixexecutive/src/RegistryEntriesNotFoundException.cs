@@ -30,8 +30,7 @@ namespace com.renvonix.executive
             // The J# clone call runs first so the CloneNotSupportedException check applies; its
             // result is discarded and the shallow copy below is returned.
             System.Object tempObject0 = com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
     }
 }

@@ -31,8 +31,7 @@ namespace com.renvonix.executive
         }
         public bool getEnabled()
         {
-            bool tempBoolean0 = this.button.getEnabled();
-            return tempBoolean0;
+            return this.button.getEnabled();
         }
         public void setEnabled(bool enabled)
         {
@@ -49,14 +48,12 @@ namespace com.renvonix.executive
             // The J# clone call's return value is ignored; the .NET shallow copy returned below
             // shares the same Button instance.
             com.ms.vjsharp.lang.ObjectImpl.clone(this);
-            System.Object o = base.MemberwiseClone();
-            return o;
+            return base.MemberwiseClone();
         }
         [com.ms.vjsharp.cor.JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String tempString0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-            return tempString0;
+            return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
         }
     }
 }

@@ -172,8 +172,7 @@ namespace com.renvonix.executive
       SplashButton[] buttons = createButtons(buttonIDs, acceptButton, cancelButton);
       SplashForm.ListPage page = new SplashForm.ListPage(buttons, message, list, closeResult);
       showPage(page);
-      int x = result;
-      return x;
+      return result;
     }
 
     ///<summary>Displays the specified message with a list of options to select from and waits for a button.</summary>
@@ -183,8 +182,7 @@ namespace com.renvonix.executive
       SplashButton[] buttons = createButtons(buttonIDs, acceptButton, cancelButton);
       SplashForm.ListOptionPage page = new SplashForm.ListOptionPage(buttons, message, options, descriptions, optionInOut, closeResult);
       showPage(page);
-      int x = result;
-      return x;
+      return result;
     }
    
     ///<summary>Displays the specified message with a check box option and waits for a button.</summary>
@@ -194,8 +192,7 @@ namespace com.renvonix.executive
       SplashButton[] buttons = createButtons(buttonIDs, acceptButton, cancelButton);
       SplashForm.CheckOptionPage page = new SplashForm.CheckOptionPage(buttons, message, optionText, optTrueMessage, optFalseMessage, optionOut, closeResult);
       showPage(page);
-      int x = result;
-      return x;
+      return result;
     }
    
     ///<summary>Displays the specified message with radio button options and waits for a button.</summary>
@@ -205,8 +202,7 @@ namespace com.renvonix.executive
       SplashButton[] buttons = createButtons(buttonIDs, acceptButton, cancelButton);
       SplashForm.RadioOptionPage page = new SplashForm.RadioOptionPage(buttons, message, options, descriptions, optionInOut, closeResult);
       showPage(page);
-      int x = result;
-      return x;
+      return result;
     }
    
     ///<summary>Displays the specified message with an overall progress bar.</summary>
@@ -265,8 +261,7 @@ namespace com.renvonix.executive
 
     public bool areApplicationWindowsDisabled()
     {
-      bool disabledFlag = this.disabled;
-      return disabledFlag;
+      return this.disabled;
     }
     
     public override void dispose()
@@ -423,8 +418,7 @@ namespace com.renvonix.executive
       
       
       update();
-      int x = result;
-      return x;
+      return result;
     } 
    
   #region SplashForm Methods
@@ -457,29 +451,25 @@ namespace com.renvonix.executive
     /// <exclude/>
     public Font getBoldFont() /* package-protected */
     {
-      Font ret = boldFont;
-      return ret;
+      return boldFont;
     }
     
     /// <exclude/>
     public Point getPageLocation() /* package-protected */
     {
-      Point ret = pageLocation;
-      return ret;
+      return pageLocation;
     }
     
     /// <exclude/>
     public Point getPageSize() /* package-protected */
     {
-      Point ret = pageSize;
-      return ret;
+      return pageSize;
     }
     
     /// <exclude/>
     public Font getNormalFont() /* package-protected */
     {
-      Font ret = normalFont;
-      return ret;
+      return normalFont;
     } 
   #endregion
 
@@ -1234,8 +1224,7 @@ namespace com.renvonix.executive
       // Pumps messages so that a pending click on the cancel button is handled before the flag is
       // read.
       Application.doEvents();
-      bool ret = cancelled;
-      return ret;
+      return cancelled;
     }
 
     public virtual void enableCancel(bool enable)

@@ -104,43 +104,37 @@ namespace com.renvonix.executive
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.ms.wfc.ui.Font getBoldFont()
 		{
-			com.ms.wfc.ui.Font boldFont = SplashForm.getSingleton().getBoldFont();
-			return boldFont;
+			return SplashForm.getSingleton().getBoldFont();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public int getFontHeight()
 		{
-			int fontHeight = ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont().getFontMetrics().height;
-			return fontHeight;
+			return ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont().getFontMetrics().height;
 		}
 
         [com.ms.vjsharp.cor.JavaFlags(20)]
         public int getFontMaxWidth()
         {
-            int fontMaxWidth = ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont().getFontMetrics().maxWidth;
-            return fontMaxWidth;
+            return ((com.ms.wfc.ui.Control) SplashForm.getSingleton()).getFont().getFontMetrics().maxWidth;
         }
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.ms.wfc.ui.Font getNormalFont()
 		{
-			com.ms.wfc.ui.Font normalFont = SplashForm.getSingleton().getNormalFont();
-			return normalFont;
+			return SplashForm.getSingleton().getNormalFont();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.ms.wfc.ui.Point getPageLocation()
 		{
-			com.ms.wfc.ui.Point pageLocation = SplashForm.getSingleton().getPageLocation();
-			return pageLocation;
+			return SplashForm.getSingleton().getPageLocation();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
 		public com.ms.wfc.ui.Point getPageSize()
 		{
-			com.ms.wfc.ui.Point pageSize = SplashForm.getSingleton().getPageSize();
-			return pageSize;
+			return SplashForm.getSingleton().getPageSize();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(20)]
@@ -205,8 +199,7 @@ namespace com.renvonix.executive
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string tempString0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tempString0;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 	}
 }
