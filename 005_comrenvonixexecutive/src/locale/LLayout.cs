@@ -48,15 +48,13 @@ namespace com.renvonix.executive.locale
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public Point getLocation()
 		{
-			Point p = new Point(location);
-			return p;
+			return new Point(location);
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public Point getSize()
 		{
-			Point p = new Point(size);
-			return p;
+			return new Point(size);
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]

@@ -98,24 +98,21 @@ namespace com.renvonix.executive.locale
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public System.String getDefaultMessage()
 		{
-			System.String t__result = LException.getDefaultMessage((java.lang.Throwable) this);
-			return t__result;
+			return LException.getDefaultMessage((java.lang.Throwable) this);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public java.lang.Throwable getInnerException()
 		{
-			java.lang.Throwable t__result = innerException;
-			return t__result;
+			return innerException;
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public LStringWithArguments getLocalizedMessageLString()
 		{
-			LStringWithArguments t__result = localizedMessage;
-			return t__result;
+			return localizedMessage;
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -132,8 +129,7 @@ namespace com.renvonix.executive.locale
 		[com.ms.vjsharp.cor.JavaFlags(17)]
 		public System.String getNonlocalizedMessage()
 		{
-			System.String t__result = nonlocalizedMessage;
-			return t__result;
+			return nonlocalizedMessage;
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -170,8 +166,7 @@ namespace com.renvonix.executive.locale
 		public override System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object t__result = base.MemberwiseClone();
-			return t__result;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -25,36 +25,31 @@ namespace com.renvonix.executive.locale
 		
 		public static System.String getLocalizedString(System.String resourceID)
 		{
-			System.String t__result = LString.getLString(resourceID).toLocalizedString();
-			return t__result;
+			return LString.getLString(resourceID).toLocalizedString();
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public static System.String getLocalizedString(System.String resourceID, System.Object[] positionalArguments)
 		{
-			System.String t__result = LString.getLString(resourceID).toLocalizedString(positionalArguments);
-			return t__result;
+			return LString.getLString(resourceID).toLocalizedString(positionalArguments);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public static System.String getLocalizedString(System.String resourceID, System.Object positionalArgument0)
 		{
-			System.String t__result = LString.getLString(resourceID).toLocalizedString(positionalArgument0);
-			return t__result;
+			return LString.getLString(resourceID).toLocalizedString(positionalArgument0);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public static System.String getLocalizedString(System.String resourceID, System.Object positionalArgument0, System.Object positionalArgument1)
 		{
-			System.String t__result = LString.getLString(resourceID).toLocalizedString(positionalArgument0, positionalArgument1);
-			return t__result;
+			return LString.getLString(resourceID).toLocalizedString(positionalArgument0, positionalArgument1);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public static System.String getLocalizedString(System.String resourceID, System.Object positionalArgument0, System.Object positionalArgument1, System.Object positionalArgument2)
 		{
-			System.String t__result = LString.getLString(resourceID).toLocalizedString(positionalArgument0, positionalArgument1, positionalArgument2);
-			return t__result;
+			return LString.getLString(resourceID).toLocalizedString(positionalArgument0, positionalArgument1, positionalArgument2);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -97,8 +92,7 @@ namespace com.renvonix.executive.locale
 		
 		public System.String toLocalizedString()
 		{
-			System.String t__result = toLocalizedString(NULL_ARGUMENTS);
-			return t__result;
+			return toLocalizedString(NULL_ARGUMENTS);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -107,24 +101,21 @@ namespace com.renvonix.executive.locale
 			// The one-, two- and three-argument overloads just pack their arguments into an array
 			// for toLocalizedString.
 			System.Object[] arguments = new System.Object[] { positionalArgument0 };
-			System.String t__result = toLocalizedString(arguments);
-			return t__result;
+			return toLocalizedString(arguments);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public System.String toLocalizedString(System.Object positionalArgument0, System.Object positionalArgument1)
 		{
 			System.Object[] arguments = new System.Object[] { positionalArgument0, positionalArgument1 };
-			System.String t__result = toLocalizedString(arguments);
-			return t__result;
+			return toLocalizedString(arguments);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
 		public System.String toLocalizedString(System.Object positionalArgument0, System.Object positionalArgument1, System.Object positionalArgument2)
 		{
 			System.Object[] arguments = new System.Object[] { positionalArgument0, positionalArgument1, positionalArgument2 };
-			System.String t__result = toLocalizedString(arguments);
-			return t__result;
+			return toLocalizedString(arguments);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		

@@ -40,8 +40,7 @@ namespace com.renvonix.executive.locale
 		
 		public virtual System.String toDefaultString()
 		{
-			System.String t__result = localizableString.toDefaultString(this.positionalArguments);
-			return t__result;
+			return localizableString.toDefaultString(this.positionalArguments);
 		}
 		//--------------------------------------------------------------------------------------------------------
 		
@@ -59,8 +58,7 @@ namespace com.renvonix.executive.locale
 		public virtual System.Object MemberwiseClone()
 		{
 			com.ms.vjsharp.lang.ObjectImpl.clone(this);
-			System.Object t__result = base.MemberwiseClone();
-			return t__result;
+			return base.MemberwiseClone();
 		}
 	}
 }

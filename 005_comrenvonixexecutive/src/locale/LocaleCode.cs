@@ -159,8 +159,7 @@ namespace com.renvonix.executive.locale
 			// into it changes what later callers see.
 			if (languageTable == null)
 				setupTables();
-			LocaleCode[] copyArray = languageTable;
-			return copyArray;
+			return languageTable;
 		}
 
 		[JavaFlags(25)]
@@ -241,32 +240,27 @@ namespace com.renvonix.executive.locale
 
 		public virtual String getLanguage()
 		{
-			String language = this.language;
-			return language;
+			return this.language;
 		}
 
 		public virtual int getLocaleID()
 		{
-			int localeID = this.localeID;
-			return localeID;
+			return this.localeID;
 		}
 
 		public virtual String getLocalizedLanguage(String threeLetterCode)
 		{
-			String language = toLocalizedLanguage(threeLetterCode);
-			return language;
+			return toLocalizedLanguage(threeLetterCode);
 		}
 
 		public virtual String getThreeLetterCode()
 		{
-			String threeLetterCode = this.threeLetterCode;
-			return threeLetterCode;
+			return this.threeLetterCode;
 		}
 
 		public override String ToString()
 		{
-			String language = this.language;
-			return language;
+			return this.language;
 		}
 
 		[JavaFlags(26)]
@@ -306,8 +300,7 @@ namespace com.renvonix.executive.locale
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 
 	}

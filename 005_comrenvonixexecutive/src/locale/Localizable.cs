@@ -68,8 +68,7 @@ namespace com.renvonix.executive.locale
 		public virtual Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 	}
 }

@@ -126,8 +126,7 @@ namespace com.renvonix.executive.locale
 		public override Object MemberwiseClone()
 		{
 			ObjectImpl.clone(this);
-			Object o = base.MemberwiseClone();
-			return o;
+			return base.MemberwiseClone();
 		}
 	}
 }
