@@ -82,8 +82,7 @@ namespace com.renvonix.executive.system{
 		[com.ms.vjsharp.cor.JavaFlags(4227073)]
 		public override string ToString()
 		{
-			string tempString0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-			return tempString0;
+			return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 		}
 		[com.ms.vjsharp.cor.JavaFlags(42)]
 		private class SubstitutingOutputStream : java.io.ObjectOutputStream
@@ -122,8 +121,7 @@ namespace com.renvonix.executive.system{
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string tempString0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tempString0;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 		
@@ -189,8 +187,7 @@ namespace com.renvonix.executive.system{
 			[com.ms.vjsharp.cor.JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string tempString0 = com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
-				return tempString0;
+				return com.ms.vjsharp.lang.ObjectImpl.jloToString(this);
 			}
 		}
 	}
