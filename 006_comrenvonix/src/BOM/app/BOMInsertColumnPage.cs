@@ -35,11 +35,11 @@ namespace com.renvonix.BOM.app
 
             [JavaFlags(32770)]
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-            private BOMInsertColumnPage dnf;
+            private BOMInsertColumnPage page;
 
             public PropertyData(BOMInsertColumnPage b, int propertyType, String propertyID, int dataType)
             {
-                this.dnf = b;
+                this.page = b;
                 if (b == null)
                 {
                     ObjectImpl.getClass(b);
@@ -220,20 +220,20 @@ namespace com.renvonix.BOM.app
                 // strings.
                 int dataType = 1;
                 cell = this.propertiesGrid.getCell(i, 2);
-                String text2 = cell.getText();
-                if (StringImpl.equals(text2, BOMInsertColumnPage.DATA_TYPE_DATE_AS_STRING))
+                String dataTypeText = cell.getText();
+                if (StringImpl.equals(dataTypeText, BOMInsertColumnPage.DATA_TYPE_DATE_AS_STRING))
                 {
                     dataType = 2;
                 }
 				else
 				{
-					if (StringImpl.equals(text2, BOMInsertColumnPage.DATA_TYPE_NUMBER_AS_STRING))
+					if (StringImpl.equals(dataTypeText, BOMInsertColumnPage.DATA_TYPE_NUMBER_AS_STRING))
 					{
 						dataType = 0;
 					}
 					else
 					{
-						if (StringImpl.equals(text2, BOMInsertColumnPage.DATA_TYPE_PARAMETER_AS_STRING))
+						if (StringImpl.equals(dataTypeText, BOMInsertColumnPage.DATA_TYPE_PARAMETER_AS_STRING))
 						{
 							dataType = 3;
 						}
@@ -333,19 +333,19 @@ namespace com.renvonix.BOM.app
         {
             int[] selectedRowIndexies = this.propertiesGrid.getSelRowNums();
             int rowCount = this.propertiesGrid.getRowCount();
-			bool flag;
+			bool enabled;
 
 			// A row count above 1 means at least one data row exists besides the header.
 			if (selectedRowIndexies.Length > 0 && this.propertiesGrid.getRowCount() > 1)
 			{
-				flag = true;
+				enabled = true;
 			}
 			else
 			{
-				flag = false;
+				enabled = false;
 			}
 
-            this.removeButton.setEnabled(flag);
+            this.removeButton.setEnabled(enabled);
         }
 
         /// <summary>
@@ -367,17 +367,17 @@ namespace com.renvonix.BOM.app
 
             this.upArrowButton.setEnabled(enabled);
 
-			bool flag;
+			bool downEnabled;
 			if (selectedRowIndexies.Length == 1 && this.propertiesGrid.getSelRow() < this.propertiesGrid.getRowCount() - 1)
 			{
-				flag = true;
+				downEnabled = true;
 			}
 			else
 			{
-				flag = false;
+				downEnabled = false;
 			}
 
-            this.downArrowButton.setEnabled(flag);
+            this.downArrowButton.setEnabled(downEnabled);
         }
 
         /// <summary>
@@ -386,20 +386,20 @@ namespace com.renvonix.BOM.app
         /// </summary>
         private void initGrid()
         {
-            int num = Utilities.doubleToInt(Strip.LOGICAL_SIZE_X * this.propertiesGrid.getWidth() / 3.0);
+            int columnWidth = Utilities.doubleToInt(Strip.LOGICAL_SIZE_X * this.propertiesGrid.getWidth() / 3.0);
             Column column = new Column();
             column.setText(LString.getLocalizedString("RENVONIX_PROPERTY"));
-            column.setSize(num - 1);
+            column.setSize(columnWidth - 1);
             column.setCanEdit(false);
             column.setTextAlignment(0);
             Column column2 = new Column();
             column2.setText(LString.getLocalizedString("RENVONIX_DISPLAY_AS"));
-            column2.setSize(num - 1);
+            column2.setSize(columnWidth - 1);
             column2.setCanEdit(true);
             column2.setTextAlignment(2);
             Column column3 = new Column();
             column3.setText(LString.getLocalizedString("RENVONIX_DATA_TYPE"));
-            column3.setSize(num);
+            column3.setSize(columnWidth);
             column3.setCanEdit(false);
             column3.setTextAlignment(2);
             this.propertiesGrid.setColumns(new Column[]
@@ -519,10 +519,10 @@ namespace com.renvonix.BOM.app
         {
             // On resize all three columns get the same third, without the one-unit trim made in
             // initGrid.
-            int num = Utilities.doubleToInt(Strip.LOGICAL_SIZE_X * this.propertiesGrid.getWidth() / 3.0);
+            int columnWidth = Utilities.doubleToInt(Strip.LOGICAL_SIZE_X * this.propertiesGrid.getWidth() / 3.0);
             for (int i = 0; i < this.propertiesGrid.getColumns().Length; i++)
             {
-                this.propertiesGrid.getCol(i).setSize(num);
+                this.propertiesGrid.getCol(i).setSize(columnWidth);
             }
         }
 
@@ -575,10 +575,10 @@ namespace com.renvonix.BOM.app
             // Type 16 marks a custom column; it starts as data type 1 (text) and gets a combo
             // editor so its type can be chosen.
             BOMInsertColumnPage.PropertyData propertyData = new BOMInsertColumnPage.PropertyData(this,16, text, 1);
-            int num = this.addRowToPropertyGrid(propertyData, text, text, false);
+            int row = this.addRowToPropertyGrid(propertyData, text, text, false);
             this.propertiesGrid.setCell(this.propertiesGrid.getRowCount() - 1, this.propertiesGrid.getColCount() - 1);
             this.propertiesGrid.focus();
-            Cell cell = this.propertiesGrid.getCell(num, 2);
+            Cell cell = this.propertiesGrid.getCell(row, 2);
             ComboBox comboBox = new ComboBox();
             comboBox.addOnSelectedIndexChanged(new com.ms.wfc.core.EventHandler(this, "onDataTypeComboSelectionChanged"));
             comboBox.setItems(BOMInsertColumnPage.DATA_TYPE_LIST);
@@ -603,15 +603,15 @@ namespace com.renvonix.BOM.app
 
         private void onUpArrowButtonClicked(Object source, Event e)
         {
-            int num = this.propertiesGrid.getSelRow();
+            int selectedRow = this.propertiesGrid.getSelRow();
             // Stops at row 1 so a data row is never swapped with header row 0.
-            if (num - 1 > 0)
+            if (selectedRow - 1 > 0)
             {
-                Row row = this.propertiesGrid.getRow(num);
-                Row row2 = this.propertiesGrid.getRow(num - 1);
-                this.propertiesGrid.setRow(num - 1, row);
-                this.propertiesGrid.setRow(num, row2);
-                this.propertiesGrid.setRow(num - 1);
+                Row row = this.propertiesGrid.getRow(selectedRow);
+                Row row2 = this.propertiesGrid.getRow(selectedRow - 1);
+                this.propertiesGrid.setRow(selectedRow - 1, row);
+                this.propertiesGrid.setRow(selectedRow, row2);
+                this.propertiesGrid.setRow(selectedRow - 1);
                 this.propertiesGrid.focus();
             }
             this.checkArrowButtonsStatus();
@@ -619,15 +619,15 @@ namespace com.renvonix.BOM.app
 
         private void onDownArrowButtonClicked(Object source, Event e)
         {
-            int num = this.propertiesGrid.getSelRow();
+            int selectedRow = this.propertiesGrid.getSelRow();
             // Moves down only when a row exists below the selected one.
-            if (this.propertiesGrid.getRowCount() > num + 1)
+            if (this.propertiesGrid.getRowCount() > selectedRow + 1)
             {
-                Row row = this.propertiesGrid.getRow(num);
-                Row row2 = this.propertiesGrid.getRow(num + 1);
-                this.propertiesGrid.setRow(num + 1, row);
-                this.propertiesGrid.setRow(num, row2);
-                this.propertiesGrid.setRow(num + 1);
+                Row row = this.propertiesGrid.getRow(selectedRow);
+                Row row2 = this.propertiesGrid.getRow(selectedRow + 1);
+                this.propertiesGrid.setRow(selectedRow + 1, row);
+                this.propertiesGrid.setRow(selectedRow, row2);
+                this.propertiesGrid.setRow(selectedRow + 1);
                 this.propertiesGrid.focus();
             }
             this.checkArrowButtonsStatus();
@@ -730,8 +730,8 @@ namespace com.renvonix.BOM.app
                 while (!inputIterator.atEnd())
                 {
                     java.lang.Integer integer = (java.lang.Integer)((java.util.Enumeration)inputIterator).nextElement();
-                    int num = integer.intValue();
-                    this.propertiesGrid.removeRows(num, num);
+                    int rowIndex = integer.intValue();
+                    this.propertiesGrid.removeRows(rowIndex, rowIndex);
                 }
                 InputIterator inputIterator2 = sList2.start();
                 while (!inputIterator2.atEnd())
@@ -751,8 +751,8 @@ namespace com.renvonix.BOM.app
             this.checkArrowButtonsStatus();
             // Removing a row can clear a duplicate, so the whole grid is rescanned with no edit
             // applied and OK follows the result.
-            bool flag = this.isParameterInUse(null, 0, 0);
-            this.enableOK = !flag;
+            bool inUse = this.isParameterInUse(null, 0, 0);
+            this.enableOK = !inUse;
             this.dialog.checkOk();
         }
 

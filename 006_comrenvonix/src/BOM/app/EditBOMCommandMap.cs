@@ -76,8 +76,7 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = new com.renvonix.BOM.app.SaveBOMCommand((com.renvonix.BOM.app.BOMEditor)@object, false, false);
-				return b;
+				return new com.renvonix.BOM.app.SaveBOMCommand((com.renvonix.BOM.app.BOMEditor)@object, false, false);
 			}
 		}
 		/// <summary>
@@ -88,40 +87,35 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.ui.RoutedCommandFactory.newUndo((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.ui.RoutedCommandFactory.newUndo((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class RedoFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.ui.RoutedCommandFactory.newRedo((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.ui.RoutedCommandFactory.newRedo((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class RefreshFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newRefresh((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newRefresh((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class DeleteFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDelete((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDelete((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class InsertColumnFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newInsertColumn((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newInsertColumn((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -132,24 +126,21 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newInsertColumn((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newInsertColumn((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class AppendRowFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAppendRow((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAppendRow((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class HideColumnsFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newHideColumns((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newHideColumns((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -159,56 +150,49 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAppendRow((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAppendRow((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class HideRowsFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newHideRows((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newHideRows((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class UnhideRowsFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newUnhideRows((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newUnhideRows((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class UnhideColumnsFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newUnhideColumns((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newUnhideColumns((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class DeleteColumnsFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDeleteColumns((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDeleteColumns((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class DeleteRowsFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDeleteRows((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDeleteRows((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class ClearSelectionFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newClearSelection((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newClearSelection((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -219,16 +203,14 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAutoFit((com.renvonix.BOM.app.BOMEditor)@object, 2);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAutoFit((com.renvonix.BOM.app.BOMEditor)@object, 2);
 			}
 		}
 		public class AutoFitFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAutoFit((com.renvonix.BOM.app.BOMEditor)@object, 2);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAutoFit((com.renvonix.BOM.app.BOMEditor)@object, 2);
 			}
 		}
 		/// <summary>
@@ -240,32 +222,28 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newHeaderAlignment((com.renvonix.BOM.app.BOMEditor)@object, 1);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newHeaderAlignment((com.renvonix.BOM.app.BOMEditor)@object, 1);
 			}
 		}
 		public class HeaderAlignCenterFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newHeaderAlignment((com.renvonix.BOM.app.BOMEditor)@object, 2);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newHeaderAlignment((com.renvonix.BOM.app.BOMEditor)@object, 2);
 			}
 		}
 		public class HeaderAlignRightFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newHeaderAlignment((com.renvonix.BOM.app.BOMEditor)@object, 4);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newHeaderAlignment((com.renvonix.BOM.app.BOMEditor)@object, 4);
 			}
 		}
 		public class HeaderFontFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newHeaderFont((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newHeaderFont((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -276,32 +254,28 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDataAlignment((com.renvonix.BOM.app.BOMEditor)@object, 1);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDataAlignment((com.renvonix.BOM.app.BOMEditor)@object, 1);
 			}
 		}
 		public class DataAlignCenterFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDataAlignment((com.renvonix.BOM.app.BOMEditor)@object, 2);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDataAlignment((com.renvonix.BOM.app.BOMEditor)@object, 2);
 			}
 		}
 		public class DataAlignRightFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDataAlignment((com.renvonix.BOM.app.BOMEditor)@object, 4);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDataAlignment((com.renvonix.BOM.app.BOMEditor)@object, 4);
 			}
 		}
 		public class DataFontFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newDataFont((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newDataFont((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -312,32 +286,28 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAlignment((com.renvonix.BOM.app.BOMEditor)@object, 1);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAlignment((com.renvonix.BOM.app.BOMEditor)@object, 1);
 			}
 		}
 		public class AlignCenterFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAlignment((com.renvonix.BOM.app.BOMEditor)@object, 2);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAlignment((com.renvonix.BOM.app.BOMEditor)@object, 2);
 			}
 		}
 		public class AlignRightFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newAlignment((com.renvonix.BOM.app.BOMEditor)@object, 4);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newAlignment((com.renvonix.BOM.app.BOMEditor)@object, 4);
 			}
 		}
 		public class FontFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newFont((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newFont((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -349,40 +319,35 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 0);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 0);
 			}
 		}
 		public class RowLinesFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 1);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 1);
 			}
 		}
 		public class ColumnLinesFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 2);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 2);
 			}
 		}
 		public class RowColumnLinesFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 3);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newTableStyle((com.renvonix.BOM.app.BOMEditor)@object, 3);
 			}
 		}
 		public class BottomUpDisplayFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newBottomUp((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newBottomUp((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -392,16 +357,14 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newResequenceItems((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newResequenceItems((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class RowHeightFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newSetRowHeight((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newSetRowHeight((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -411,16 +374,14 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newSetRowHeight((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newSetRowHeight((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		public class UpdateFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newUpdateTable((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newUpdateTable((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -431,24 +392,21 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newSortItems((com.renvonix.BOM.app.BOMEditor)@object, true);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newSortItems((com.renvonix.BOM.app.BOMEditor)@object, true);
 			}
 		}
 		public class SortDescendingFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newSortItems((com.renvonix.BOM.app.BOMEditor)@object, false);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newSortItems((com.renvonix.BOM.app.BOMEditor)@object, false);
 			}
 		}
 		public class UseSystemValueFunction : UnaryFunction
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newUseSystemValue((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newUseSystemValue((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 		/// <summary>
@@ -458,8 +416,7 @@ namespace com.renvonix.BOM.app
 		{
 			public virtual object execute(object @object)
 			{
-				object b = com.renvonix.BOM.app.BOMCommandFactory.newOptions((com.renvonix.BOM.app.BOMEditor)@object);
-				return b;
+				return com.renvonix.BOM.app.BOMCommandFactory.newOptions((com.renvonix.BOM.app.BOMEditor)@object);
 			}
 		}
 	}

@@ -14,9 +14,9 @@ namespace com.renvonix.BOM.app
 		private com.renvonix.repository.RepositoryVersionReference selectedDesign;
 		private com.renvonix.engineering.client.ItemThumbnailAdapter selectedTemplate;
 		private bool insertMode;
-		private bool dng;
+		private bool newBOMFromDesignSelected;
 		private bool isNewBOMFromTemplateSelected;
-		private bool dnh;
+		private bool bomTemplateSelected;
 		private java.lang.Integer selectedConfigurationID;
 		private com.renvonix.ui.FlatRadioButton bomRadio;
 		private com.renvonix.ui.FlatGroupBox templateGroupBox;
@@ -128,9 +128,9 @@ namespace com.renvonix.BOM.app
 			System.Object selectedConfigurationItem = configurationsCombo.getSelectedItem();
 			selectedConfigurationID = (selectedConfigurationItem != null)?((java.lang.Integer) ((com.renvonix.utils.ComboBoxHelper) selectedConfigurationItem).getValue()):null;
 			selectedDesign = (selectedDesignItem != null)?((com.renvonix.repository.RepositoryVersionReference) ((com.renvonix.utils.ComboBoxHelper) selectedDesignItem).getValue()):null;
-			dng = bomRadio.getChecked();
+			newBOMFromDesignSelected = bomRadio.getChecked();
 			isNewBOMFromTemplateSelected = standardTemplateRadio.getChecked();
-			dnh = bomTemplateRadio.getChecked();
+			bomTemplateSelected = bomTemplateRadio.getChecked();
 			// The standard combo's item is taken even when the custom template is used, and is
 			// null unless it is a template adapter; selectedTemplate is read only by code that wants it.
 			if (!bomTemplateRadio.getChecked())
@@ -175,12 +175,12 @@ namespace com.renvonix.BOM.app
 		
 		public virtual bool isNewBOMFromDesignSelected()
 		{
-			return dng;
+			return newBOMFromDesignSelected;
 		}
 		
 		public virtual bool shouldCreateTemplate()
 		{
-			return dnh;
+			return bomTemplateSelected;
 		}
 		
 		/// <summary>

@@ -63,8 +63,7 @@ namespace com.renvonix.BOM.app
 				// The argument must be a StandardBrowser; any other non-null type throws
 				// InvalidCastException from this cast. Null passes the cast and reaches the
 				// factory as null.
-				Object _pReturnValue = BrowserCommandFactory.newOpenCommand((StandardBrowser)(_object));
-				return _pReturnValue;
+				return BrowserCommandFactory.newOpenCommand((StandardBrowser)(_object));
 			}
 
 			public OpenDesignFunction(ViewBOMCommandMap _pInner)
@@ -86,16 +85,14 @@ namespace com.renvonix.BOM.app
 				// the copy from being made.
 				ObjectImpl.clone(this);
 				// Shallow copy: the clone shares the same owner reference as the original.
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
 				// Text comes from ObjectImpl.jloToString rather than the default .NET type name.
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -113,8 +110,7 @@ namespace com.renvonix.BOM.app
 				// Shares SaveBOMCommand with SaveAllFunction; only the third argument (false here)
 				// tells the two commands apart, so keep the two call sites in step when changing
 				// the constructor.
-				Object _pReturnValue = new SaveBOMCommand((BOMEditor)(_object), true, false);
-				return _pReturnValue;
+				return new SaveBOMCommand((BOMEditor)(_object), true, false);
 			}
 
 			public SaveDesignAsFunction(ViewBOMCommandMap _pInner)
@@ -131,15 +127,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -157,8 +151,7 @@ namespace com.renvonix.BOM.app
 				// SAVE_ALL builds the same SaveBOMCommand as SAVE_DESIGN_AS and differs only in
 				// this third argument, true here and false there; the second argument is true in
 				// both.
-				Object _pReturnValue = new SaveBOMCommand((BOMEditor)(_object), true, true);
-				return _pReturnValue;
+				return new SaveBOMCommand((BOMEditor)(_object), true, true);
 			}
 
 			public SaveAllFunction(ViewBOMCommandMap _pInner)
@@ -175,15 +168,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -200,8 +191,7 @@ namespace com.renvonix.BOM.app
 			{
 				// Requires a BOMEditor argument; a different type throws InvalidCastException
 				// before any command is built.
-				Object _pReturnValue = new ExportFileCommand((BOMEditor)(_object));
-				return _pReturnValue;
+				return new ExportFileCommand((BOMEditor)(_object));
 			}
 
 			public ExportFileFunction(ViewBOMCommandMap _pInner)
@@ -218,15 +208,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -244,8 +232,7 @@ namespace com.renvonix.BOM.app
 				// Print, print preview, hidden rows and columns and the toolbar commands all take
 				// a BOMEditor. Open, publish and the MRU commands take a StandardBrowser instead,
 				// so the object handed to execute must suit the key being run.
-				Object _pReturnValue = BOMCommandFactory.newPrint((BOMEditor)(_object));
-				return _pReturnValue;
+				return BOMCommandFactory.newPrint((BOMEditor)(_object));
 			}
 
 			public PrintFunction(ViewBOMCommandMap _pInner)
@@ -262,15 +249,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -285,8 +270,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BOMCommandFactory.newPrintPreview((BOMEditor)(_object));
-				return _pReturnValue;
+				return BOMCommandFactory.newPrintPreview((BOMEditor)(_object));
 			}
 
 			public PrintPreviewFunction(ViewBOMCommandMap _pInner)
@@ -303,15 +287,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -328,8 +310,7 @@ namespace com.renvonix.BOM.app
 			{
 				// Publishing works on a StandardBrowser, not a BOMEditor, unlike the print
 				// commands above.
-				Object _pReturnValue = PublishPDFCommandFactory.newPublishToPDFCommand((StandardBrowser)(_object));
-				return _pReturnValue;
+				return PublishPDFCommandFactory.newPublishToPDFCommand((StandardBrowser)(_object));
 			}
 
 			public PublishToPdfFunction(ViewBOMCommandMap _pInner)
@@ -346,15 +327,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -371,8 +350,7 @@ namespace com.renvonix.BOM.app
 			{
 				// Paired with CMD_PUBLISH_TO_PDF_FILE; both go through PublishPDFCommandFactory
 				// with the same browser argument.
-				Object _pReturnValue = PublishPDFCommandFactory.newContinuePublishingCommand((StandardBrowser)(_object));
-				return _pReturnValue;
+				return PublishPDFCommandFactory.newContinuePublishingCommand((StandardBrowser)(_object));
 			}
 
 			public ContinuePublishingFunction(ViewBOMCommandMap _pInner)
@@ -389,15 +367,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -414,8 +390,7 @@ namespace com.renvonix.BOM.app
 			{
 				// The index passed to newMruCommand must match the digit in the "MRU_n" key this
 				// function is registered under. MRU_0 maps to 0, and MRU_9 maps to 9.
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 0);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 0);
 			}
 
 			public Mru0Function(ViewBOMCommandMap _pInner)
@@ -432,15 +407,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -455,8 +428,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 1);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 1);
 			}
 
 			public Mru1Function(ViewBOMCommandMap _pInner)
@@ -473,15 +445,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -496,8 +466,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 2);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 2);
 			}
 
 			public Mru2Function(ViewBOMCommandMap _pInner)
@@ -514,15 +483,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -537,8 +504,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 3);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 3);
 			}
 
 			public Mru3Function(ViewBOMCommandMap _pInner)
@@ -555,15 +521,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -578,8 +542,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 4);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 4);
 			}
 
 			public Mru4Function(ViewBOMCommandMap _pInner)
@@ -596,15 +559,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -619,8 +580,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 5);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 5);
 			}
 
 			public Mru5Function(ViewBOMCommandMap _pInner)
@@ -637,15 +597,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -660,8 +618,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 6);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 6);
 			}
 
 			public Mru6Function(ViewBOMCommandMap _pInner)
@@ -678,15 +635,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -701,8 +656,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 7);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 7);
 			}
 
 			public Mru7Function(ViewBOMCommandMap _pInner)
@@ -719,15 +673,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -742,8 +694,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 8);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 8);
 			}
 
 			public Mru8Function(ViewBOMCommandMap _pInner)
@@ -760,15 +711,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -783,8 +732,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 9);
-				return _pReturnValue;
+				return BrowserCommandFactory.newMruCommand((StandardBrowser)(_object), 9);
 			}
 
 			public Mru9Function(ViewBOMCommandMap _pInner)
@@ -801,15 +749,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -826,8 +772,7 @@ namespace com.renvonix.BOM.app
 			{
 				// Returns a new command object on every call; the map itself keeps no reference to
 				// it.
-				Object _pReturnValue = BOMCommandFactory.newViewHiddenRows((BOMEditor)(_object));
-				return _pReturnValue;
+				return BOMCommandFactory.newViewHiddenRows((BOMEditor)(_object));
 			}
 
 			public ViewHiddenRowsFunction(ViewBOMCommandMap _pInner)
@@ -844,15 +789,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -867,8 +810,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BOMCommandFactory.newViewHiddenColumns((BOMEditor)(_object));
-				return _pReturnValue;
+				return BOMCommandFactory.newViewHiddenColumns((BOMEditor)(_object));
 			}
 
 			public ViewHiddenColumnsFunction(ViewBOMCommandMap _pInner)
@@ -885,15 +827,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -910,8 +850,7 @@ namespace com.renvonix.BOM.app
 			{
 				// CUSTOM_TOOLBARS and SELECT_TOOLBARS are separate keys backed by separate factory
 				// methods on the same BOMEditor argument.
-				Object _pReturnValue = BOMCommandFactory.newCustomToolbars((BOMEditor)(_object));
-				return _pReturnValue;
+				return BOMCommandFactory.newCustomToolbars((BOMEditor)(_object));
 			}
 
 			public CustomToolbarsFunction(ViewBOMCommandMap _pInner)
@@ -928,15 +867,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -951,8 +888,7 @@ namespace com.renvonix.BOM.app
 
 			public virtual Object execute(Object _object)
 			{
-				Object _pReturnValue = BOMCommandFactory.newSelectToolbars((BOMEditor)(_object));
-				return _pReturnValue;
+				return BOMCommandFactory.newSelectToolbars((BOMEditor)(_object));
 			}
 
 			public SelectToolbarsFunction(ViewBOMCommandMap _pInner)
@@ -969,15 +905,13 @@ namespace com.renvonix.BOM.app
 			public virtual Object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				Object _pReturnValue = base.MemberwiseClone();
-				return _pReturnValue;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string _pReturnValue = ObjectImpl.jloToString(this);
-				return _pReturnValue;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}
