@@ -89,23 +89,23 @@ namespace com.renvonix.admin.app
 		/// </summary>
 		public virtual bool processOk(com.renvonix.ui.StandardDialog dialog)
 		{
-			string str = this.newPasswordEdit.getText();
-			string str1 = this.confirmPasswordEdit.getText();
-			bool flag;
+			string newPasswordText = this.newPasswordEdit.getText();
+			string confirmation = this.confirmPasswordEdit.getText();
+			bool accepted;
 			// The comparison is exact and case-sensitive, so two empty entries count as matching.
-			if (!str.Equals(str1))
+			if (!newPasswordText.Equals(confirmation))
 			{
 				com.renvonix.ui.FlatMessageBox.show(dialog, LString.getLocalizedString("DLG_ChangePasswordDialog_Passwords_DoNot_Match"), LString.getLocalizedString("DLG_ChangePasswordDialog_Passwords_Different"), 48);
-				flag = false;
+				accepted = false;
 			}
 			else
 			{
-				this.newPassword = str;
+				this.newPassword = newPasswordText;
 				// The current password is read only once the new entries match.
 				this.currentPassword = this.currentPasswordEdit.getText();
-				flag = true;
+				accepted = true;
 			}
-			return flag;
+			return accepted;
 		}
 
 		public virtual string getNewPassword()
@@ -126,9 +126,9 @@ namespace com.renvonix.admin.app
 			this.dialog.setIgnorePlacement(true);
 			// The result of showDialog is returned after the dialog is closed; the dialog field
 			// keeps the closed instance.
-			int num = this.dialog.showDialog();
+			int dialogResult = this.dialog.showDialog();
 			this.dialog.close();
-			int num1 = num;
+			int num1 = dialogResult;
 			return num1;
 		}
 
