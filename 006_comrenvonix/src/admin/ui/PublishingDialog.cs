@@ -309,7 +309,7 @@ namespace com.renvonix.admin.ui
 					}
 					// The state of the save checkbox is recorded only after a successful check, so
 					// wantToSavePublishingPolicy reflects the last accepted OK.
-					dlq = saveCheck.getChecked();
+					savePublishingPolicy = saveCheck.getChecked();
 					return true;
 				}
 			}
@@ -411,7 +411,7 @@ namespace com.renvonix.admin.ui
 		
 		public virtual bool wantToSavePublishingPolicy()
 		{
-			return dlq;
+			return savePublishingPolicy;
 		}
 		
 		/// <summary>
@@ -828,7 +828,7 @@ namespace com.renvonix.admin.ui
 		}
 		
 		private readonly System.String       notFoundMessage;
-		private bool dlq;
+		private bool savePublishingPolicy;
 		
 		private bool allowSelectSelf;
 		
