@@ -269,14 +269,14 @@ namespace com.renvonix.collaboration.ui
         (object) new Integer(this.eventCount)
       }));
       // Once every event is played, Step and Play are both disabled.
-      bool flag = this.nextEventIndex >= this.eventCount;
-      this.stepButton.setEnabled(!flag && !this.timer.getEnabled());
+      bool allPlayed = this.nextEventIndex >= this.eventCount;
+      this.stepButton.setEnabled(!allPlayed && !this.timer.getEnabled());
       this.playButton.setText(this.timer.getEnabled() ? LString.getLocalizedString("DLG_SessionPlaybackDialog_6") : LString.getLocalizedString("DLG_SessionPlaybackDialog_5"));
       FlatButton playButton = this.playButton;
       // Play stays enabled while running, so it can act as Pause, even when the interval is 0.
       // When stopped it needs an interval above 0.
-      int num = !flag ? (this.timer.getEnabled() || this.interval > 0 ? 1 : 0) : 0;
-      playButton.setEnabled(num != 0);
+      int playEnabled = !allPlayed ? (this.timer.getEnabled() || this.interval > 0 ? 1 : 0) : 0;
+      playButton.setEnabled(playEnabled != 0);
     }
 
     private void initForm()
