@@ -25,7 +25,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class ma : UnaryFunction
+        public class UndoFunction : UnaryFunction
         {
             /// <summary>
             /// EditorBrowsable(Never) hides this field from completion lists. The constructor still
@@ -46,7 +46,7 @@ namespace com.renvonix.design.app
             /// Each instance belongs to the map that passes itself in here. The constructor table
             /// always passes this.
             /// </summary>
-            public ma(AssemblyExplodeCommandMap owner)
+            public UndoFunction(AssemblyExplodeCommandMap owner)
             {
                 // Assigned before the null test, so outer already holds owner when the test runs.
                 outer = owner;
@@ -88,7 +88,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class mb : UnaryFunction
+        public class RedoFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -99,7 +99,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => RoutedCommandFactory.newRedo((DesignEditor)object_Renamed);
 
-            public mb(AssemblyExplodeCommandMap owner)
+            public RedoFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -128,7 +128,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class mc : UnaryFunction
+        public class SelectAllFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -139,7 +139,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => RoutedCommandFactory.newSelectAll((DesignEditor)object_Renamed);
 
-            public mc(AssemblyExplodeCommandMap owner)
+            public SelectAllFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -168,7 +168,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class md : UnaryFunction
+        public class EditExplodedViewFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -179,7 +179,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newEditAssemblyExplodedView((DesignEditor)object_Renamed);
 
-            public md(AssemblyExplodeCommandMap owner)
+            public EditExplodedViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -208,7 +208,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class me : UnaryFunction
+        public class EditExplodedViewStepsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -219,7 +219,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newEditExplodedStepsCommand((DesignEditor)object_Renamed);
 
-            public me(AssemblyExplodeCommandMap owner)
+            public EditExplodedViewStepsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -248,7 +248,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class mf : UnaryFunction
+        public class EditBaseAssemblyFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -261,7 +261,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newExitAssemblyExplodedView((DesignEditor)object_Renamed);
 
-            public mf(AssemblyExplodeCommandMap owner)
+            public EditBaseAssemblyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -290,7 +290,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class mg : UnaryFunction
+        public class ExplodeAssemblyFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -301,7 +301,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newAutoExplosion((DesignEditor)object_Renamed);
 
-            public mg(AssemblyExplodeCommandMap owner)
+            public ExplodeAssemblyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -330,7 +330,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class mh : UnaryFunction
+        public class RestorePartsFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -341,7 +341,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newRestoreParts((DesignEditor)object_Renamed);
 
-            public mh(AssemblyExplodeCommandMap owner)
+            public RestorePartsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -370,7 +370,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class mi : UnaryFunction
+        public class ToggleTrailsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -382,7 +382,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleGlobalTrailVisibility((DesignEditor)object_Renamed);
 
-            public mi(AssemblyExplodeCommandMap owner)
+            public ToggleTrailsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -411,7 +411,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class mj : UnaryFunction
+        public class TogglePartTrailFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -423,7 +423,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleTrailVisibility((DesignEditor)object_Renamed);
 
-            public mj(AssemblyExplodeCommandMap owner)
+            public TogglePartTrailFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -452,7 +452,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class mk : UnaryFunction
+        public class ExpandExplosionFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -464,7 +464,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newScaleExplosion((DesignEditor)object_Renamed, true);
 
-            public mk(AssemblyExplodeCommandMap owner)
+            public ExpandExplosionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -493,7 +493,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class ml : UnaryFunction
+        public class ContractExplosionFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -505,7 +505,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newScaleExplosion((DesignEditor)object_Renamed, false);
 
-            public ml(AssemblyExplodeCommandMap owner)
+            public ContractExplosionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -534,7 +534,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class mm : UnaryFunction
+        public class ManualExplodeFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -545,7 +545,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newManualExplodeMode((DesignEditor)object_Renamed);
 
-            public mm(AssemblyExplodeCommandMap owner)
+            public ManualExplodeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -574,7 +574,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class mn : UnaryFunction
+        public class NewWorkspaceFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -586,7 +586,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => BrowserCommandFactory.newNewWorkspace((DesignEditor)object_Renamed);
 
-            public mn(AssemblyExplodeCommandMap owner)
+            public NewWorkspaceFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -615,7 +615,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class mo : UnaryFunction
+        public class OpenDesignFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -627,7 +627,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => FeatureCommandFactory.newOpenDesign((DesignEditor)object_Renamed);
 
-            public mo(AssemblyExplodeCommandMap owner)
+            public OpenDesignFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -656,7 +656,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class mp : UnaryFunction
+        public class CloseWindowFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -668,7 +668,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => BrowserCommandFactory.newCloseWindowCommand((DesignEditor)object_Renamed);
 
-            public mp(AssemblyExplodeCommandMap owner)
+            public CloseWindowFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -697,7 +697,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class mq : UnaryFunction
+        public class ImportFileFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -709,7 +709,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => new ImportFileCommand((DesignEditor)object_Renamed);
 
-            public mq(AssemblyExplodeCommandMap owner)
+            public ImportFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -738,7 +738,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class mr : UnaryFunction
+        public class AssemblyImportFileFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -751,7 +751,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => new ImportFileCommand((DesignEditor)object_Renamed);
 
-            public mr(AssemblyExplodeCommandMap owner)
+            public AssemblyImportFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -780,7 +780,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class mt : UnaryFunction
+        public class ExportFileFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -792,7 +792,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => new ExportFileCommand((DesignEditor)object_Renamed);
 
-            public mt(AssemblyExplodeCommandMap owner)
+            public ExportFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -821,7 +821,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class mu : UnaryFunction
+        public class SaveDesignAsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -834,7 +834,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => new SaveDesignCommand((DesignEditor)object_Renamed, true, false);
 
-            public mu(AssemblyExplodeCommandMap owner)
+            public SaveDesignAsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -863,7 +863,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class mv : UnaryFunction
+        public class PublishToPdfFileFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -876,7 +876,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => PublishPDFCommandFactory.newPublishToPDFCommand((StandardBrowser)object_Renamed);
 
-            public mv(AssemblyExplodeCommandMap owner)
+            public PublishToPdfFileFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -905,7 +905,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class mw : UnaryFunction
+        public class ContinuePublishingFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -917,7 +917,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => PublishPDFCommandFactory.newContinuePublishingCommand((StandardBrowser)object_Renamed);
 
-            public mw(AssemblyExplodeCommandMap owner)
+            public ContinuePublishingFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -946,7 +946,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class mx : UnaryFunction
+        public class PublishToHTMLFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -958,7 +958,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => PublishPDFCommandFactory.newPublishHTMLCommand((StandardBrowser)object_Renamed);
 
-            public mx(AssemblyExplodeCommandMap owner)
+            public PublishToHTMLFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -987,7 +987,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class my : UnaryFunction
+        public class DesignPropertiesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -999,7 +999,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newDesignProperties((DesignEditor)object_Renamed);
 
-            public my(AssemblyExplodeCommandMap owner)
+            public DesignPropertiesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1028,7 +1028,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class mz : UnaryFunction
+        public class ExitApplicationFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1041,7 +1041,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => new com.renvonix.app.ApplicationExitCommand((StandardBrowser)(DesignEditor)object_Renamed);
 
-            public mz(AssemblyExplodeCommandMap owner)
+            public ExitApplicationFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1070,7 +1070,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class na : UnaryFunction
+        public class CopyFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1081,7 +1081,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => RoutedCommandFactory.newCopy((DesignEditor)object_Renamed);
 
-            public na(AssemblyExplodeCommandMap owner)
+            public CopyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1110,7 +1110,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class nb : UnaryFunction
+        public class SetRotateModeFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1121,7 +1121,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newRotateMode((DesignEditor)object_Renamed);
 
-            public nb(AssemblyExplodeCommandMap owner)
+            public SetRotateModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1150,7 +1150,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nc : UnaryFunction
+        public class SetSelectModeFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1162,7 +1162,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetDefaultListener((DesignEditor)object_Renamed);
 
-            public nc(AssemblyExplodeCommandMap owner)
+            public SetSelectModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1191,7 +1191,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class nd : UnaryFunction
+        public class ZoomSelectionFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1203,7 +1203,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newZoomToSelection((DesignEditor)object_Renamed);
 
-            public nd(AssemblyExplodeCommandMap owner)
+            public ZoomSelectionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1232,7 +1232,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class ne : UnaryFunction
+        public class PanModeFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1243,7 +1243,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newPanMode((DesignEditor)object_Renamed);
 
-            public ne(AssemblyExplodeCommandMap owner)
+            public PanModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1272,7 +1272,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class nf : UnaryFunction
+        public class ToggleDesignExplorerFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1283,7 +1283,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleDesignExplorer((DesignEditor)object_Renamed);
 
-            public nf(AssemblyExplodeCommandMap owner)
+            public ToggleDesignExplorerFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1312,7 +1312,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class ng : UnaryFunction
+        public class NoSplitFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1323,7 +1323,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newUnSplitViewer((DesignEditor)object_Renamed);
 
-            public ng(AssemblyExplodeCommandMap owner)
+            public NoSplitFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1352,7 +1352,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nh : UnaryFunction
+        public class SplitHorizontalFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1363,7 +1363,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSplitViewerHorizontally((DesignEditor)object_Renamed);
 
-            public nh(AssemblyExplodeCommandMap owner)
+            public SplitHorizontalFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1392,7 +1392,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class ni : UnaryFunction
+        public class SplitVerticalFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1403,7 +1403,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSplitViewerVertically((DesignEditor)object_Renamed);
 
-            public ni(AssemblyExplodeCommandMap owner)
+            public SplitVerticalFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1432,7 +1432,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nj : UnaryFunction
+        public class SplitBothWaysFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1443,7 +1443,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSplitViewerFourWays((DesignEditor)object_Renamed);
 
-            public nj(AssemblyExplodeCommandMap owner)
+            public SplitBothWaysFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1472,7 +1472,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nk : UnaryFunction
+        public class ProfileOptionsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1483,7 +1483,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newEditProfileOptions((DesignEditor)object_Renamed);
 
-            public nk(AssemblyExplodeCommandMap owner)
+            public ProfileOptionsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1512,7 +1512,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nl : UnaryFunction
+        public class CustomToolbarsFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1523,7 +1523,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newCustomToolbars((DesignEditor)object_Renamed);
 
-            public nl(AssemblyExplodeCommandMap owner)
+            public CustomToolbarsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1552,7 +1552,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class nm : UnaryFunction
+        public class SelectToolbarsFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1563,7 +1563,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSelectToolbars((DesignEditor)object_Renamed);
 
-            public nm(AssemblyExplodeCommandMap owner)
+            public SelectToolbarsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1592,7 +1592,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class nn : UnaryFunction
+        public class ShowArrowsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1603,7 +1603,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleArrowStatus((DesignEditor)object_Renamed);
 
-            public nn(AssemblyExplodeCommandMap owner)
+            public ShowArrowsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1632,7 +1632,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class no : UnaryFunction
+        public class ViewSelectionFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1644,7 +1644,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.engineering.app.EngineeringCommandFactory.newViewSelection((DesignEditor)object_Renamed);
 
-            public no(AssemblyExplodeCommandMap owner)
+            public ViewSelectionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1673,7 +1673,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class np : UnaryFunction
+        public class ShowSelectionFiltersFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1685,7 +1685,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSelectionFilter((DesignEditor)object_Renamed);
 
-            public np(AssemblyExplodeCommandMap owner)
+            public ShowSelectionFiltersFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1714,7 +1714,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nq : UnaryFunction
+        public class FilterAssemblyFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1727,7 +1727,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 1);
 
-            public nq(AssemblyExplodeCommandMap owner)
+            public FilterAssemblyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1756,7 +1756,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class nr : UnaryFunction
+        public class FilterPartFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1767,7 +1767,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 4);
 
-            public nr(AssemblyExplodeCommandMap owner)
+            public FilterPartFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1796,7 +1796,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class ns : UnaryFunction
+        public class FilterFeatureFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1807,7 +1807,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 8);
 
-            public ns(AssemblyExplodeCommandMap owner)
+            public FilterFeatureFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1836,7 +1836,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class nt : UnaryFunction
+        public class FilterTopologyFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1848,7 +1848,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 622624);
 
-            public nt(AssemblyExplodeCommandMap owner)
+            public FilterTopologyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1877,7 +1877,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class nu : UnaryFunction
+        public class FilterDefaultTopologyFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1889,7 +1889,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 98336);
 
-            public nu(AssemblyExplodeCommandMap owner)
+            public FilterDefaultTopologyFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1918,7 +1918,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class nv : UnaryFunction
+        public class FilterFaceFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1929,7 +1929,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 32);
 
-            public nv(AssemblyExplodeCommandMap owner)
+            public FilterFaceFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1958,7 +1958,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nw : UnaryFunction
+        public class FilterEdgeFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -1969,7 +1969,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 32768);
 
-            public nw(AssemblyExplodeCommandMap owner)
+            public FilterEdgeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -1998,7 +1998,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nx : UnaryFunction
+        public class FilterVertexFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2009,7 +2009,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor)object_Renamed, 524288);
 
-            public nx(AssemblyExplodeCommandMap owner)
+            public FilterVertexFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2038,7 +2038,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class ny : UnaryFunction
+        public class FilterSketchFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2051,7 +2051,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 8192);
 
-            public ny(AssemblyExplodeCommandMap owner)
+            public FilterSketchFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2080,7 +2080,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class nz : UnaryFunction
+        public class FilterDimensionFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2091,7 +2091,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 1024);
 
-            public nz(AssemblyExplodeCommandMap owner)
+            public FilterDimensionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2120,7 +2120,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class oa : UnaryFunction
+        public class FilterAnnotationFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2131,7 +2131,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 512);
 
-            public oa(AssemblyExplodeCommandMap owner)
+            public FilterAnnotationFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2160,7 +2160,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class ob : UnaryFunction
+        public class FilterAxisFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2171,7 +2171,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 256);
 
-            public ob(AssemblyExplodeCommandMap owner)
+            public FilterAxisFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2200,7 +2200,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class oc : UnaryFunction
+        public class FilterPlaneFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2211,7 +2211,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 128);
 
-            public oc(AssemblyExplodeCommandMap owner)
+            public FilterPlaneFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2240,7 +2240,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class od : UnaryFunction
+        public class FilterPointFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2251,7 +2251,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 131072);
 
-            public od(AssemblyExplodeCommandMap owner)
+            public FilterPointFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2280,7 +2280,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class oe : UnaryFunction
+        public class FilterRedlineFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2291,7 +2291,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newToggleSelectionFilter((DesignEditor)object_Renamed, 1048576);
 
-            public oe(AssemblyExplodeCommandMap owner)
+            public FilterRedlineFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2320,7 +2320,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class of : UnaryFunction
+        public class PropertiesFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2331,7 +2331,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newShowProperties((DesignEditor)object_Renamed);
 
-            public of(AssemblyExplodeCommandMap owner)
+            public PropertiesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2360,7 +2360,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class og : UnaryFunction
+        public class StatusFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2373,7 +2373,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newShowProperties((DesignEditor)object_Renamed);
 
-            public og(AssemblyExplodeCommandMap owner)
+            public StatusFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2402,7 +2402,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class oh : UnaryFunction
+        public class MeasurementPropertiesFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2413,7 +2413,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => FeatureCommandFactory.newMeasurementTool((DesignEditor)object_Renamed);
 
-            public oh(AssemblyExplodeCommandMap owner)
+            public MeasurementPropertiesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2442,7 +2442,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class oi : UnaryFunction
+        public class PreviousViewFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2453,7 +2453,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newPreviousView((DesignEditor)object_Renamed);
 
-            public oi(AssemblyExplodeCommandMap owner)
+            public PreviousViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2482,7 +2482,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class oj : UnaryFunction
+        public class NextViewFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2493,7 +2493,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newNextView((DesignEditor)object_Renamed);
 
-            public oj(AssemblyExplodeCommandMap owner)
+            public NextViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2522,7 +2522,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class ol : UnaryFunction
+        public class DesignLookAtViewFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2533,7 +2533,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => FeatureCommandFactory.newLookAtView((DesignEditor)object_Renamed);
 
-            public ol(AssemblyExplodeCommandMap owner)
+            public DesignLookAtViewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2562,7 +2562,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class oo : UnaryFunction
+        public class ViewDesignSectionFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2573,7 +2573,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => FeatureCommandFactory.newViewSectioning((DesignEditor)object_Renamed);
 
-            public oo(AssemblyExplodeCommandMap owner)
+            public ViewDesignSectionFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2602,7 +2602,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class op : UnaryFunction
+        public class ZoomModeFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2615,7 +2615,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newZoomMode((IDesignSceneOwner)object_Renamed);
 
-            public op(AssemblyExplodeCommandMap owner)
+            public ZoomModeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2644,7 +2644,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class oq : UnaryFunction
+        public class ZoomRectangleFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2655,7 +2655,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newZoomToRectangle((IDesignSceneOwner)object_Renamed);
 
-            public oq(AssemblyExplodeCommandMap owner)
+            public ZoomRectangleFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2684,7 +2684,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class ot : UnaryFunction
+        public class ZoomFitFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2695,7 +2695,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newZoomToFit((IDesignSceneOwner)object_Renamed);
 
-            public ot(AssemblyExplodeCommandMap owner)
+            public ZoomFitFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2724,7 +2724,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class ou : UnaryFunction
+        public class SetWireframeFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2737,7 +2737,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewMode((IDesignSceneOwner)object_Renamed, 2);
 
-            public ou(AssemblyExplodeCommandMap owner)
+            public SetWireframeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2766,7 +2766,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class ov : UnaryFunction
+        public class SetShadedFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2777,7 +2777,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewMode((IDesignSceneOwner)object_Renamed, 1);
 
-            public ov(AssemblyExplodeCommandMap owner)
+            public SetShadedFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2806,7 +2806,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class ow : UnaryFunction
+        public class SetShadedWithBordersFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2817,7 +2817,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewMode((IDesignSceneOwner)object_Renamed, 3);
 
-            public ow(AssemblyExplodeCommandMap owner)
+            public SetShadedWithBordersFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2846,7 +2846,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class ox : UnaryFunction
+        public class SetShadedWithEdgesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2857,7 +2857,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewMode((IDesignSceneOwner)object_Renamed, 5);
 
-            public ox(AssemblyExplodeCommandMap owner)
+            public SetShadedWithEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2886,7 +2886,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class oy : UnaryFunction
+        public class SetVisibleEdgesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -2897,7 +2897,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewMode((IDesignSceneOwner)object_Renamed, 8);
 
-            public oy(AssemblyExplodeCommandMap owner)
+            public SetVisibleEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2926,7 +2926,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class oz : UnaryFunction
+        public class SetVisibleAndHiddenEdgesFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2938,7 +2938,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewMode((IDesignSceneOwner)object_Renamed, 16);
 
-            public oz(AssemblyExplodeCommandMap owner)
+            public SetVisibleAndHiddenEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -2967,7 +2967,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class pa : UnaryFunction
+        public class SetMemberWireframeFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -2980,7 +2980,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)object_Renamed, 2);
 
-            public pa(AssemblyExplodeCommandMap owner)
+            public SetMemberWireframeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3009,7 +3009,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class pb : UnaryFunction
+        public class SetMemberShadedFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3020,7 +3020,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)object_Renamed, 1);
 
-            public pb(AssemblyExplodeCommandMap owner)
+            public SetMemberShadedFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3049,7 +3049,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class pc : UnaryFunction
+        public class SetMemberShadedWithBordersFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3060,7 +3060,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)object_Renamed, 3);
 
-            public pc(AssemblyExplodeCommandMap owner)
+            public SetMemberShadedWithBordersFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3089,7 +3089,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class pd : UnaryFunction
+        public class SetMemberShadedWithEdgesFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3100,7 +3100,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)object_Renamed, 5);
 
-            public pd(AssemblyExplodeCommandMap owner)
+            public SetMemberShadedWithEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3129,7 +3129,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class pe : UnaryFunction
+        public class SetSilhouetteEdgesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3141,7 +3141,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetSilhouetteEdges((IDesignSceneOwner)object_Renamed);
 
-            public pe(AssemblyExplodeCommandMap owner)
+            public SetSilhouetteEdgesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3170,7 +3170,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class pf : UnaryFunction
+        public class ToggleWireframeFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3182,7 +3182,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleWireframeShaded((IDesignSceneOwner)object_Renamed);
 
-            public pf(AssemblyExplodeCommandMap owner)
+            public ToggleWireframeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3211,7 +3211,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class pg : UnaryFunction
+        public class SetFlatShadingFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3222,7 +3222,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetFlatShading((IDesignSceneOwner)object_Renamed);
 
-            public pg(AssemblyExplodeCommandMap owner)
+            public SetFlatShadingFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3251,7 +3251,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class ph : UnaryFunction
+        public class SetGoraudShadingFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3262,7 +3262,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetGoraudShading((IDesignSceneOwner)object_Renamed);
 
-            public ph(AssemblyExplodeCommandMap owner)
+            public SetGoraudShadingFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3291,7 +3291,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class pi : UnaryFunction
+        public class SetOrthographicFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3302,7 +3302,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetOrthographic((IDesignSceneOwner)object_Renamed);
 
-            public pi(AssemblyExplodeCommandMap owner)
+            public SetOrthographicFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3331,7 +3331,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class pj : UnaryFunction
+        public class SetPerspectiveFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3342,7 +3342,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newSetPerspective((IDesignSceneOwner)object_Renamed);
 
-            public pj(AssemblyExplodeCommandMap owner)
+            public SetPerspectiveFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3371,7 +3371,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class pk : UnaryFunction
+        public class CustomOrientationsFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3383,7 +3383,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newCustomOrientation((IDesignSceneOwner)object_Renamed);
 
-            public pk(AssemblyExplodeCommandMap owner)
+            public CustomOrientationsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3412,7 +3412,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class pl : UnaryFunction
+        public class RotationPointsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3423,7 +3423,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newCustomRotation((IDesignSceneOwner)object_Renamed);
 
-            public pl(AssemblyExplodeCommandMap owner)
+            public RotationPointsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3452,7 +3452,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class pm : UnaryFunction
+        public class ToggleAllrefsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3463,7 +3463,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleAllReferences((IDesignSceneOwner)object_Renamed);
 
-            public pm(AssemblyExplodeCommandMap owner)
+            public ToggleAllrefsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3492,7 +3492,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class pn : UnaryFunction
+        public class TogglePlanesFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3503,7 +3503,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newTogglePlanes((IDesignSceneOwner)object_Renamed);
 
-            public pn(AssemblyExplodeCommandMap owner)
+            public TogglePlanesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3532,7 +3532,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class po : UnaryFunction
+        public class ToggleAxesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3543,7 +3543,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleAxes((IDesignSceneOwner)object_Renamed);
 
-            public po(AssemblyExplodeCommandMap owner)
+            public ToggleAxesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3572,7 +3572,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class pp : UnaryFunction
+        public class TogglePointsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3583,7 +3583,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newTogglePoints((IDesignSceneOwner)object_Renamed);
 
-            public pp(AssemblyExplodeCommandMap owner)
+            public TogglePointsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3612,7 +3612,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
         [JavaFlags(32)]
-        public class pq : UnaryFunction
+        public class ToggleConstraintsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3623,7 +3623,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleConstraints((IDesignSceneOwner)object_Renamed);
 
-            public pq(AssemblyExplodeCommandMap owner)
+            public ToggleConstraintsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3652,7 +3652,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class pr : UnaryFunction
+        public class ToggleAnnotationsFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3663,7 +3663,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggle3DAnnotations((IDesignSceneOwner)object_Renamed);
 
-            public pr(AssemblyExplodeCommandMap owner)
+            public ToggleAnnotationsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3692,7 +3692,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class ps : UnaryFunction
+        public class ToggleSketchDimensionsFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3703,7 +3703,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleSketchDimensions((IDesignSceneOwner)object_Renamed);
 
-            public ps(AssemblyExplodeCommandMap owner)
+            public ToggleSketchDimensionsFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3732,7 +3732,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class pt : UnaryFunction
+        public class ToggleSketchesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3743,7 +3743,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleSketches((IDesignSceneOwner)object_Renamed);
 
-            public pt(AssemblyExplodeCommandMap owner)
+            public ToggleSketchesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3772,7 +3772,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class pu : UnaryFunction
+        public class ToggleRedlinesFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3783,7 +3783,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newToggleMarkups((IDesignSceneOwner)object_Renamed);
 
-            public pu(AssemblyExplodeCommandMap owner)
+            public ToggleRedlinesFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3812,7 +3812,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class pv : UnaryFunction
+        public class LocateNodeFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3823,7 +3823,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newLocateNode((DesignEditor)object_Renamed);
 
-            public pv(AssemblyExplodeCommandMap owner)
+            public LocateNodeFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3852,7 +3852,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class pw : UnaryFunction
+        public class PrintDesignFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -3863,7 +3863,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newPrintDesign((DesignEditor)object_Renamed);
 
-            public pw(AssemblyExplodeCommandMap owner)
+            public PrintDesignFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3892,7 +3892,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class px : UnaryFunction
+        public class PrintPreviewFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3903,7 +3903,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.newPrintDesignPreview((DesignEditor)object_Renamed);
 
-            public px(AssemblyExplodeCommandMap owner)
+            public PrintPreviewFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3932,7 +3932,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class py : UnaryFunction
+        public class OrientFrontFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3945,7 +3945,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "FRONT");
 
-            public py(AssemblyExplodeCommandMap owner)
+            public OrientFrontFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -3974,7 +3974,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class pz : UnaryFunction
+        public class OrientBackFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -3985,7 +3985,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "BACK");
 
-            public pz(AssemblyExplodeCommandMap owner)
+            public OrientBackFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4014,7 +4014,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
-        public class qa : UnaryFunction
+        public class OrientLeftFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -4025,7 +4025,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "LEFT");
 
-            public qa(AssemblyExplodeCommandMap owner)
+            public OrientLeftFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4054,7 +4054,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class qb : UnaryFunction
+        public class OrientRightFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -4065,7 +4065,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "RIGHT");
 
-            public qb(AssemblyExplodeCommandMap owner)
+            public OrientRightFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4094,7 +4094,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [InnerAttribute]
-        public class qc : UnaryFunction
+        public class OrientTopFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -4105,7 +4105,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "TOP");
 
-            public qc(AssemblyExplodeCommandMap owner)
+            public OrientTopFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4134,7 +4134,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class qd : UnaryFunction
+        public class OrientBottomFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -4145,7 +4145,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "BOTTOM");
 
-            public qd(AssemblyExplodeCommandMap owner)
+            public OrientBottomFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4174,7 +4174,7 @@ namespace com.renvonix.design.app
         [JavaFlags(32)]
         [InnerAttribute]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class qe : UnaryFunction
+        public class OrientIsometricFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -4185,7 +4185,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newOrientView((DesignEditor)object_Renamed, "ISOMETRIC");
 
-            public qe(AssemblyExplodeCommandMap owner)
+            public OrientIsometricFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4214,7 +4214,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class qf : UnaryFunction
+        public class RollClockwiseFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -4226,7 +4226,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newRollCamera((DesignEditor)object_Renamed, true);
 
-            public qf(AssemblyExplodeCommandMap owner)
+            public RollClockwiseFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4255,7 +4255,7 @@ namespace com.renvonix.design.app
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
         [JavaFlags(32)]
         [InnerAttribute]
-        public class qg : UnaryFunction
+        public class RollCounterClockwiseFunction : UnaryFunction
         {
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
             [JavaFlags(32770)]
@@ -4266,7 +4266,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => com.renvonix.design.ui.ViewCommandFactory.newRollCamera((DesignEditor)object_Renamed, false);
 
-            public qg(AssemblyExplodeCommandMap owner)
+            public RollCounterClockwiseFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4295,7 +4295,7 @@ namespace com.renvonix.design.app
         [InnerAttribute]
         [JavaFlags(32)]
         [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class qh : UnaryFunction
+        public class ActivateConfigurationCommandFunction : UnaryFunction
         {
             [JavaFlags(32770)]
             [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -4307,7 +4307,7 @@ namespace com.renvonix.design.app
             /// </summary>
             public virtual object execute(object object_Renamed) => DesignCommandFactory.activateConfiguration((DesignEditor)object_Renamed);
 
-            public qh(AssemblyExplodeCommandMap owner)
+            public ActivateConfigurationCommandFunction(AssemblyExplodeCommandMap owner)
             {
                 outer = owner;
                 if ((object)owner == null)
@@ -4343,126 +4343,126 @@ namespace com.renvonix.design.app
         {
             // The undo, redo and select-all entries come first, followed by the exploded-view
             // editing and explosion-step commands.
-            addCommand("UNDO", new ma(this));
-            addCommand("REDO", new mb(this));
-            addCommand("SELECTALL", new mc(this));
-            addCommand("EDIT_EXPLODEDVIEW", new md(this));
-            addCommand("CMD_EDIT_EXPLODED_VIEW_STEPS", new me(this));
-            addCommand("EDIT_BASE_ASSEMBLY", new mf(this));
-            addCommand("EXPLODE_ASSEMBLY", new mg(this));
-            addCommand("RESTORE_PARTS", new mh(this));
-            addCommand("TOGGLE_TRAILS", new mi(this));
-            addCommand("TOGGLE_PART_TRAIL", new mj(this));
-            addCommand("EXPAND_EXPLOSION", new mk(this));
-            addCommand("CONTRACT_EXPLOSION", new ml(this));
-            addCommand("MANUAL_EXPLODE", new mm(this));
+            addCommand("UNDO", new UndoFunction(this));
+            addCommand("REDO", new RedoFunction(this));
+            addCommand("SELECTALL", new SelectAllFunction(this));
+            addCommand("EDIT_EXPLODEDVIEW", new EditExplodedViewFunction(this));
+            addCommand("CMD_EDIT_EXPLODED_VIEW_STEPS", new EditExplodedViewStepsFunction(this));
+            addCommand("EDIT_BASE_ASSEMBLY", new EditBaseAssemblyFunction(this));
+            addCommand("EXPLODE_ASSEMBLY", new ExplodeAssemblyFunction(this));
+            addCommand("RESTORE_PARTS", new RestorePartsFunction(this));
+            addCommand("TOGGLE_TRAILS", new ToggleTrailsFunction(this));
+            addCommand("TOGGLE_PART_TRAIL", new TogglePartTrailFunction(this));
+            addCommand("EXPAND_EXPLOSION", new ExpandExplosionFunction(this));
+            addCommand("CONTRACT_EXPLOSION", new ContractExplosionFunction(this));
+            addCommand("MANUAL_EXPLODE", new ManualExplodeFunction(this));
             // File, publishing and application-level commands start here.
-            addCommand("NEW_WORKSPACE", new mn(this));
-            addCommand("OPEN_DESIGN", new mo(this));
-            addCommand("CLOSE_WINDOW", new mp(this));
+            addCommand("NEW_WORKSPACE", new NewWorkspaceFunction(this));
+            addCommand("OPEN_DESIGN", new OpenDesignFunction(this));
+            addCommand("CLOSE_WINDOW", new CloseWindowFunction(this));
             // IMPORT_FILE and ASSEMBLY_IMPORT_FILE are two keys with identical function bodies in
             // separate classes.
-            addCommand("IMPORT_FILE", new mq(this));
-            addCommand("ASSEMBLY_IMPORT_FILE", new mr(this));
-            addCommand("EXPORT_FILE", new mt(this));
-            addCommand("SAVE_DESIGN_AS", new mu(this));
-            addCommand("CMD_PUBLISH_TO_PDF_FILE", new mv(this));
-            addCommand("CMD_CONTINUE_PUBLISHING", new mw(this));
-            addCommand("CMD_PUBLISH_TO_HTML", new mx(this));
-            addCommand("DESIGN_PROPERTIES", new my(this));
-            addCommand("EXIT_APPLICATION", new mz(this));
-            addCommand("COPY", new na(this));
+            addCommand("IMPORT_FILE", new ImportFileFunction(this));
+            addCommand("ASSEMBLY_IMPORT_FILE", new AssemblyImportFileFunction(this));
+            addCommand("EXPORT_FILE", new ExportFileFunction(this));
+            addCommand("SAVE_DESIGN_AS", new SaveDesignAsFunction(this));
+            addCommand("CMD_PUBLISH_TO_PDF_FILE", new PublishToPdfFileFunction(this));
+            addCommand("CMD_CONTINUE_PUBLISHING", new ContinuePublishingFunction(this));
+            addCommand("CMD_PUBLISH_TO_HTML", new PublishToHTMLFunction(this));
+            addCommand("DESIGN_PROPERTIES", new DesignPropertiesFunction(this));
+            addCommand("EXIT_APPLICATION", new ExitApplicationFunction(this));
+            addCommand("COPY", new CopyFunction(this));
             // Interaction modes, split views, toolbar and explorer commands follow.
-            addCommand("SET_ROTATE_MODE", new nb(this));
-            addCommand("SET_SELECT_MODE", new nc(this));
-            addCommand("ZOOM_SELECTION", new nd(this));
-            addCommand("PAN_MODE", new ne(this));
-            addCommand("TOGGLE_DESIGN_EXPLORER", new nf(this));
-            addCommand("NO_SPLIT", new ng(this));
-            addCommand("SPLIT_HORIZONTAL", new nh(this));
-            addCommand("SPLIT_VERTICAL", new ni(this));
-            addCommand("SPLIT_BOTH_WAYS", new nj(this));
-            addCommand("PROFILE_OPTIONS", new nk(this));
-            addCommand("CUSTOM_TOOLBARS", new nl(this));
-            addCommand("SELECT_TOOLBARS", new nm(this));
-            addCommand("SHOW_ARROWS", new nn(this));
-            addCommand("CMD_VIEW_SELECTION", new no(this));
-            addCommand("CMD_SHOW_SELECTION_FILTERS", new np(this));
+            addCommand("SET_ROTATE_MODE", new SetRotateModeFunction(this));
+            addCommand("SET_SELECT_MODE", new SetSelectModeFunction(this));
+            addCommand("ZOOM_SELECTION", new ZoomSelectionFunction(this));
+            addCommand("PAN_MODE", new PanModeFunction(this));
+            addCommand("TOGGLE_DESIGN_EXPLORER", new ToggleDesignExplorerFunction(this));
+            addCommand("NO_SPLIT", new NoSplitFunction(this));
+            addCommand("SPLIT_HORIZONTAL", new SplitHorizontalFunction(this));
+            addCommand("SPLIT_VERTICAL", new SplitVerticalFunction(this));
+            addCommand("SPLIT_BOTH_WAYS", new SplitBothWaysFunction(this));
+            addCommand("PROFILE_OPTIONS", new ProfileOptionsFunction(this));
+            addCommand("CUSTOM_TOOLBARS", new CustomToolbarsFunction(this));
+            addCommand("SELECT_TOOLBARS", new SelectToolbarsFunction(this));
+            addCommand("SHOW_ARROWS", new ShowArrowsFunction(this));
+            addCommand("CMD_VIEW_SELECTION", new ViewSelectionFunction(this));
+            addCommand("CMD_SHOW_SELECTION_FILTERS", new ShowSelectionFiltersFunction(this));
             // Selection filters begin here. The entries through CMD_FILTER_VERTEX use the
             // set-style factory, and those from CMD_FILTER_SKETCH on use the toggle factory.
-            addCommand("CMD_FILTER_ASSEMBLY", new nq(this));
-            addCommand("CMD_FILTER_PART", new nr(this));
-            addCommand("CMD_FILTER_FEATURE", new ns(this));
-            addCommand("CMD_FILTER_TOPOLOGY", new nt(this));
-            addCommand("CMD_FILTER_DEFAULT_TOPOLOGY", new nu(this));
-            addCommand("CMD_FILTER_FACE", new nv(this));
-            addCommand("CMD_FILTER_EDGE", new nw(this));
-            addCommand("CMD_FILTER_VERTEX", new nx(this));
-            addCommand("CMD_FILTER_SKETCH", new ny(this));
-            addCommand("CMD_FILTER_DIMENSION", new nz(this));
-            addCommand("CMD_FILTER_ANNOTATION", new oa(this));
-            addCommand("CMD_FILTER_AXIS", new ob(this));
-            addCommand("CMD_FILTER_PLANE", new oc(this));
-            addCommand("CMD_FILTER_POINT", new od(this));
-            addCommand("CMD_FILTER_REDLINE", new oe(this));
+            addCommand("CMD_FILTER_ASSEMBLY", new FilterAssemblyFunction(this));
+            addCommand("CMD_FILTER_PART", new FilterPartFunction(this));
+            addCommand("CMD_FILTER_FEATURE", new FilterFeatureFunction(this));
+            addCommand("CMD_FILTER_TOPOLOGY", new FilterTopologyFunction(this));
+            addCommand("CMD_FILTER_DEFAULT_TOPOLOGY", new FilterDefaultTopologyFunction(this));
+            addCommand("CMD_FILTER_FACE", new FilterFaceFunction(this));
+            addCommand("CMD_FILTER_EDGE", new FilterEdgeFunction(this));
+            addCommand("CMD_FILTER_VERTEX", new FilterVertexFunction(this));
+            addCommand("CMD_FILTER_SKETCH", new FilterSketchFunction(this));
+            addCommand("CMD_FILTER_DIMENSION", new FilterDimensionFunction(this));
+            addCommand("CMD_FILTER_ANNOTATION", new FilterAnnotationFunction(this));
+            addCommand("CMD_FILTER_AXIS", new FilterAxisFunction(this));
+            addCommand("CMD_FILTER_PLANE", new FilterPlaneFunction(this));
+            addCommand("CMD_FILTER_POINT", new FilterPointFunction(this));
+            addCommand("CMD_FILTER_REDLINE", new FilterRedlineFunction(this));
             // PROPERTIES and STATUS produce the same command.
-            addCommand("PROPERTIES", new of(this));
-            addCommand("STATUS", new og(this));
-            addCommand("MEASUREMENT_PROPERTIES", new oh(this));
-            addCommand("PREVIOUS_VIEW", new oi(this));
-            addCommand("NEXT_VIEW", new oj(this));
-            addCommand("CMD_DESIGN_LOOK_AT_VIEW", new ol(this));
-            addCommand("CMD_VIEW_DESIGN_SECTION", new oo(this));
+            addCommand("PROPERTIES", new PropertiesFunction(this));
+            addCommand("STATUS", new StatusFunction(this));
+            addCommand("MEASUREMENT_PROPERTIES", new MeasurementPropertiesFunction(this));
+            addCommand("PREVIOUS_VIEW", new PreviousViewFunction(this));
+            addCommand("NEXT_VIEW", new NextViewFunction(this));
+            addCommand("CMD_DESIGN_LOOK_AT_VIEW", new DesignLookAtViewFunction(this));
+            addCommand("CMD_VIEW_DESIGN_SECTION", new ViewDesignSectionFunction(this));
             // From ZOOM_MODE through TOGGLE_REDLINES, the functions cast their argument to
             // IDesignSceneOwner, except CUSTOM_ORIENTATIONS, which uses a different factory but
             // the same cast.
-            addCommand("ZOOM_MODE", new op(this));
-            addCommand("ZOOM_RECTANGLE", new oq(this));
-            addCommand("ZOOM_FIT", new ot(this));
+            addCommand("ZOOM_MODE", new ZoomModeFunction(this));
+            addCommand("ZOOM_RECTANGLE", new ZoomRectangleFunction(this));
+            addCommand("ZOOM_FIT", new ZoomFitFunction(this));
             // The view-mode numbers here are 2, 1, 3, 5, 8 and 16. The four SET_MEMBER_ entries
             // after them repeat 2, 1, 3 and 5.
-            addCommand("SET_WIREFRAME", new ou(this));
-            addCommand("SET_SHADED", new ov(this));
-            addCommand("SET_SHADED_WITH_BORDERS", new ow(this));
-            addCommand("SET_SHADED_WITH_EDGES", new ox(this));
-            addCommand("SET_VISIBLE_EDGES", new oy(this));
-            addCommand("SET_VISIBLE_AND_HIDDEN_EDGES", new oz(this));
-            addCommand("SET_MEMBER_WIREFRAME", new pa(this));
-            addCommand("SET_MEMBER_SHADED", new pb(this));
-            addCommand("SET_MEMBER_SHADED_WITH_BORDERS", new pc(this));
-            addCommand("SET_MEMBER_SHADED_WITH_EDGES", new pd(this));
-            addCommand("SET_SILHOUETTE_EDGES", new pe(this));
-            addCommand("TOGGLE_WIREFRAME", new pf(this));
-            addCommand("SET_FLAT_SHADING", new pg(this));
-            addCommand("SET_GORAUD_SHADING", new ph(this));
-            addCommand("SET_ORTHOGRAPHIC", new pi(this));
-            addCommand("SET_PERSPECTIVE", new pj(this));
-            addCommand("CUSTOM_ORIENTATIONS", new pk(this));
-            addCommand("ROTATION_POINTS", new pl(this));
-            addCommand("TOGGLE_ALLREFS", new pm(this));
-            addCommand("TOGGLE_PLANES", new pn(this));
-            addCommand("TOGGLE_AXES", new po(this));
-            addCommand("TOGGLE_POINTS", new pp(this));
-            addCommand("TOGGLE_CONSTRAINTS", new pq(this));
-            addCommand("TOGGLE_ANNOTATIONS", new pr(this));
-            addCommand("TOGGLE_SKETCH_DIMENSIONS", new ps(this));
-            addCommand("TOGGLE_SKETCHES", new pt(this));
-            addCommand("TOGGLE_REDLINES", new pu(this));
-            addCommand("LOCATE_NODE", new pv(this));
-            addCommand("PRINT_DESIGN", new pw(this));
-            addCommand("CMD_PRINT_PREVIEW", new px(this));
+            addCommand("SET_WIREFRAME", new SetWireframeFunction(this));
+            addCommand("SET_SHADED", new SetShadedFunction(this));
+            addCommand("SET_SHADED_WITH_BORDERS", new SetShadedWithBordersFunction(this));
+            addCommand("SET_SHADED_WITH_EDGES", new SetShadedWithEdgesFunction(this));
+            addCommand("SET_VISIBLE_EDGES", new SetVisibleEdgesFunction(this));
+            addCommand("SET_VISIBLE_AND_HIDDEN_EDGES", new SetVisibleAndHiddenEdgesFunction(this));
+            addCommand("SET_MEMBER_WIREFRAME", new SetMemberWireframeFunction(this));
+            addCommand("SET_MEMBER_SHADED", new SetMemberShadedFunction(this));
+            addCommand("SET_MEMBER_SHADED_WITH_BORDERS", new SetMemberShadedWithBordersFunction(this));
+            addCommand("SET_MEMBER_SHADED_WITH_EDGES", new SetMemberShadedWithEdgesFunction(this));
+            addCommand("SET_SILHOUETTE_EDGES", new SetSilhouetteEdgesFunction(this));
+            addCommand("TOGGLE_WIREFRAME", new ToggleWireframeFunction(this));
+            addCommand("SET_FLAT_SHADING", new SetFlatShadingFunction(this));
+            addCommand("SET_GORAUD_SHADING", new SetGoraudShadingFunction(this));
+            addCommand("SET_ORTHOGRAPHIC", new SetOrthographicFunction(this));
+            addCommand("SET_PERSPECTIVE", new SetPerspectiveFunction(this));
+            addCommand("CUSTOM_ORIENTATIONS", new CustomOrientationsFunction(this));
+            addCommand("ROTATION_POINTS", new RotationPointsFunction(this));
+            addCommand("TOGGLE_ALLREFS", new ToggleAllrefsFunction(this));
+            addCommand("TOGGLE_PLANES", new TogglePlanesFunction(this));
+            addCommand("TOGGLE_AXES", new ToggleAxesFunction(this));
+            addCommand("TOGGLE_POINTS", new TogglePointsFunction(this));
+            addCommand("TOGGLE_CONSTRAINTS", new ToggleConstraintsFunction(this));
+            addCommand("TOGGLE_ANNOTATIONS", new ToggleAnnotationsFunction(this));
+            addCommand("TOGGLE_SKETCH_DIMENSIONS", new ToggleSketchDimensionsFunction(this));
+            addCommand("TOGGLE_SKETCHES", new ToggleSketchesFunction(this));
+            addCommand("TOGGLE_REDLINES", new ToggleRedlinesFunction(this));
+            addCommand("LOCATE_NODE", new LocateNodeFunction(this));
+            addCommand("PRINT_DESIGN", new PrintDesignFunction(this));
+            addCommand("CMD_PRINT_PREVIEW", new PrintPreviewFunction(this));
             // The orientation keys pass FRONT, BACK, LEFT, RIGHT, TOP, BOTTOM and ISOMETRIC as
             // strings.
-            addCommand("CMD_ORIENT_FRONT", new py(this));
-            addCommand("CMD_ORIENT_BACK", new pz(this));
-            addCommand("CMD_ORIENT_LEFT", new qa(this));
-            addCommand("CMD_ORIENT_RIGHT", new qb(this));
-            addCommand("CMD_ORIENT_TOP", new qc(this));
-            addCommand("CMD_ORIENT_BOTTOM", new qd(this));
-            addCommand("CMD_ORIENT_ISOMETRIC", new qe(this));
-            addCommand("CMD_ROLL_CLOCKWISE", new qf(this));
-            addCommand("CMD_ROLL_COUNTER_CLOCKWISE", new qg(this));
-            addCommand("ACTIVATE_CONFIGURATION_COMMAND", new qh(this));
+            addCommand("CMD_ORIENT_FRONT", new OrientFrontFunction(this));
+            addCommand("CMD_ORIENT_BACK", new OrientBackFunction(this));
+            addCommand("CMD_ORIENT_LEFT", new OrientLeftFunction(this));
+            addCommand("CMD_ORIENT_RIGHT", new OrientRightFunction(this));
+            addCommand("CMD_ORIENT_TOP", new OrientTopFunction(this));
+            addCommand("CMD_ORIENT_BOTTOM", new OrientBottomFunction(this));
+            addCommand("CMD_ORIENT_ISOMETRIC", new OrientIsometricFunction(this));
+            addCommand("CMD_ROLL_CLOCKWISE", new RollClockwiseFunction(this));
+            addCommand("CMD_ROLL_COUNTER_CLOCKWISE", new RollCounterClockwiseFunction(this));
+            addCommand("ACTIVATE_CONFIGURATION_COMMAND", new ActivateConfigurationCommandFunction(this));
         }
 
     } // end of class: AssemblyExplodeCommandMap

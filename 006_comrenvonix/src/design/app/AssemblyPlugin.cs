@@ -38,8 +38,7 @@ namespace com.renvonix.design.app
             {
                 canvasPopupMenu = builder.buildCanvasPopupMenu(canvasPopupMenuItems);
             }
-            com.renvonix.ui.PopupMenu result = canvasPopupMenu;
-            return result;
+            return canvasPopupMenu;
         }
 
         public override com.renvonix.ui.CommandMap getEditCommandMap()
@@ -66,8 +65,7 @@ namespace com.renvonix.design.app
 
         public override com.ms.wfc.ui.Icon getIcon()
         {
-            com.ms.wfc.ui.Icon icon = (com.ms.wfc.ui.Icon)(object)(com.renvonix.executive.locale.LImage.getLocalizedImage("ASSEMBLYDOC"));
-            return icon;
+            return (com.ms.wfc.ui.Icon)(object)(com.renvonix.executive.locale.LImage.getLocalizedImage("ASSEMBLYDOC"));
         }
 
         /// <summary>
@@ -80,14 +78,12 @@ namespace com.renvonix.design.app
             {
                 menus = builder.buildMenus(menuNameValuePairs);
             }
-            com.renvonix.ui.MenuCommandAdapter[] result = menus;
-            return result;
+            return menus;
         }
 
         public override com.renvonix.utils.Profile getMenuShortcuts()
         {
-            com.renvonix.utils.Profile result = menuShortcuts;
-            return result;
+            return menuShortcuts;
         }
 
         /// <summary>
@@ -100,32 +96,27 @@ namespace com.renvonix.design.app
             {
                 popupMenuConnectors = builder.buildConnectors(popupMenuPairs);
             }
-            com.renvonix.ui.PopupMenu.Connector[] result = popupMenuConnectors;
-            return result;
+            return popupMenuConnectors;
         }
 
         public override com.renvonix.utils.NameValuePair[] getPopupNameValuePairs()
         {
-            com.renvonix.utils.NameValuePair[] result = popupMenuPairs;
-            return result;
+            return popupMenuPairs;
         }
 
         public override string getProfileKeyPrefix()
         {
-            string result = IAssemblyProfileKeys.ASSEMBLY_PREFIX;
-            return result;
+            return IAssemblyProfileKeys.ASSEMBLY_PREFIX;
         }
 
         public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
         {
-            com.renvonix.utils.ProfilePrototype result = AssemblyProfilePrototype.getSingleton();
-            return result;
+            return AssemblyProfilePrototype.getSingleton();
         }
 
         public override int getType()
         {
-            int result = 2;
-            return result;
+            return 2;
         }
 
         public override com.renvonix.ui.CommandMap getViewCommandMap()
@@ -134,14 +125,12 @@ namespace com.renvonix.design.app
             {
                 viewCommandMap = new ViewCommandMap();
             }
-            com.renvonix.ui.CommandMap result = viewCommandMap;
-            return result;
+            return viewCommandMap;
         }
 
         public override bool hasExplorerPopups()
         {
-            bool result = true;
-            return result;
+            return true;
         }
 
         /// <summary>
@@ -170,14 +159,12 @@ namespace com.renvonix.design.app
         /// </summary>
         public override bool isEditCommandMap(com.renvonix.ui.CommandMap map)
         {
-            bool result = map is EditCommandMap;
-            return result;
+            return map is EditCommandMap;
         }
 
         public override string getAdDiscoveryResource()
         {
-            string result = "WorkspaceBannerURLAssembly";
-            return result;
+            return "WorkspaceBannerURLAssembly";
         }
     }
 }

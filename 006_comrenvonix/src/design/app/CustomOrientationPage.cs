@@ -59,7 +59,7 @@ namespace com.renvonix.design.app {
         /// </summary>
         public CustomOrientationPage(IDesignSceneOwner owner, bool isBrowser) {
             this.isBrowser = true;
-            this.changeObserver = new CustomOrientationPage.rr(this);
+            this.changeObserver = new CustomOrientationPage.ViewChangeObserver(this);
             this.components = new com.ms.wfc.core.Container();
             this.removeButton = new FlatButton();
             this.viewsList = new FlatListBox();
@@ -92,7 +92,7 @@ namespace com.renvonix.design.app {
             this.initResources();
             // The helper is created last because it holds this page, and showPage hands it to the
             // dialog.
-            this.helper = new CustomOrientationPage.rs(this, this, null);
+            this.helper = new CustomOrientationPage.CustomOrientationPageHelper(this, this, null);
         }
         
         /// <summary>
@@ -135,23 +135,23 @@ namespace com.renvonix.design.app {
         [JavaFlags(32)]
         [InnerAttribute()]
         [JavaInterfaces("1;java/util/Observer;")]
-        public class rr : Observer {
+        public class ViewChangeObserver : Observer {
             
             [EditorBrowsable(EditorBrowsableState.Never)]
             [JavaFlags(32770)]
-            private CustomOrientationPage etm;
+            private CustomOrientationPage page;
             
             /// <summary>
             /// Any change reported by the viewer may alter the previous/next view history, so the
             /// button states are recomputed.
             /// </summary>
             public virtual void update(Observable sender, object arg) {
-this.etm.checkButtons();
+this.page.checkButtons();
             }
             
-            public rr(CustomOrientationPage b) : 
+            public ViewChangeObserver(CustomOrientationPage b) : 
                     base() {
-                this.etm = b;
+                this.page = b;
                 if ((b == null)) {
                     ObjectImpl.getClass(b);
                 }
@@ -260,11 +260,11 @@ return retVal;
             
             [EditorBrowsable(EditorBrowsableState.Never)]
             [JavaFlags(32770)]
-            private CustomOrientationPage dnp;
+            private CustomOrientationPage page;
             
             [JavaFlags(0)]
             public ListData(CustomOrientationPage b, string itemId) {
-                this.dnp = b;
+                this.page = b;
                 if ((b == null)) {
                     ObjectImpl.getClass(b);
                 }
@@ -326,7 +326,7 @@ return retVal;
             nameStrPage.setText(LString.getLocalizedString("New_View"));
             StandardDialog dialog = new StandardDialog(this.owner, nameStrPage, 67);
             dialog.checkOk();
-            dialog.showDialog(this.owner, new CustomOrientationPage.rt(this, nameStrPage));
+            dialog.showDialog(this.owner, new CustomOrientationPage.AddOrientationResultHandler(this, nameStrPage));
             this.checkButtons();
             this.updateOrientations();
             this.viewsList.setSelectedItem(nameStrPage.getEditText());
@@ -334,14 +334,14 @@ return retVal;
 
         [InnerAttribute()]
         [JavaFlags(32)]
-        public class rt : DialogResultHandler {
+        public class AddOrientationResultHandler : DialogResultHandler {
             
             [JavaFlags(32770)]
             [EditorBrowsable(EditorBrowsableState.Never)]
-            private CustomOrientationPage eto;
+            private CustomOrientationPage page;
 
             [JavaFlags(16)]
-            public readonly SingleEditPage etp;
+            public readonly SingleEditPage editPage;
             
             /// <summary>
             /// An empty name and a duplicate name each show a warning and add nothing. Otherwise
@@ -349,27 +349,27 @@ return retVal;
             /// under the typed name.
             /// </summary>
             public override void onOk() {
-                if (this.etp.getEditText().Equals("")) {
+                if (this.editPage.getEditText().Equals("")) {
                     FlatMessageBox.show(LString.getLocalizedString("DLG_CustomOrientationDialog_398"), LString.getLocalizedString("DLG_CustomOrientationDialog_399"), 48);
                 }
                 else {
-                    if (this.eto.nameInUse(this.etp.getEditText())) {
+                    if (this.page.nameInUse(this.editPage.getEditText())) {
                         FlatMessageBox.show(LString.getLocalizedString("DLG_CustomOrientationDialog_400"), LString.getLocalizedString("DLG_CustomOrientationDialog_399"), 48);
                     }
                     else {
-                        GeometryCanvas activeCanvas = this.eto.sceneOwner.getActiveSceneViewer().getActiveCanvas();
-                        this.eto.mediator.addOrientation(this.etp.getEditText(), activeCanvas.getSceneTransform(), activeCanvas.getFrontPlaneExtents());
+                        GeometryCanvas activeCanvas = this.page.sceneOwner.getActiveSceneViewer().getActiveCanvas();
+                        this.page.mediator.addOrientation(this.editPage.getEditText(), activeCanvas.getSceneTransform(), activeCanvas.getFrontPlaneExtents());
                     }
                 }
             }
             
-            public rt(CustomOrientationPage b, SingleEditPage c) : 
+            public AddOrientationResultHandler(CustomOrientationPage b, SingleEditPage c) : 
                     base() {
-                this.eto = b;
+                this.page = b;
                 if ((b == null)) {
                     ObjectImpl.getClass(b);
                 }
-                this.etp = c;
+                this.editPage = c;
             }
         }
         
@@ -566,11 +566,11 @@ return retVal;
         
         [InnerAttribute()]
         [JavaFlags(32)]
-        public class rs : PageHelper {
+        public class CustomOrientationPageHelper : PageHelper {
             
             [JavaFlags(32770)]
             [EditorBrowsable(EditorBrowsableState.Never)]
-            private CustomOrientationPage etn;
+            private CustomOrientationPage page;
             
             public override void setDialog(StandardDialog dialog) {
                 base.setDialog(dialog);
@@ -597,12 +597,12 @@ return retVal;
             /// Cancel closes the page itself.
             /// </summary>
             public override void processCancel(StandardDialog dialog) {
-                this.etn.close();
+                this.page.close();
             }
             
-            public rs(CustomOrientationPage b, UserControl dummy0, Mediator dummy1) : 
+            public CustomOrientationPageHelper(CustomOrientationPage b, UserControl dummy0, Mediator dummy1) : 
                     base(dummy0, dummy1) {
-                this.etn = b;
+                this.page = b;
                 if ((b == null)) {
                     ObjectImpl.getClass(b);
                 }

@@ -31,8 +31,7 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
         // and the cached menu is returned.
         if (canvasPopupMenu == null)
             canvasPopupMenu = builder.buildCanvasPopupMenu(canvasPopupMenuItems);
-        com.renvonix.ui.PopupMenu popupMenu = canvasPopupMenu;
-        return popupMenu;
+        return canvasPopupMenu;
     }
 
     public override com.renvonix.ui.CommandMap getEditCommandMap()
@@ -41,14 +40,12 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
         // by its type.
         if (editCommandMap == null)
             editCommandMap = new DesignBooleanEditCommandMap();
-        com.renvonix.ui.CommandMap commandMap = editCommandMap;
-        return commandMap;
+        return editCommandMap;
     }
 
     public override com.ms.wfc.ui.Icon getIcon()
     {
-        com.ms.wfc.ui.Icon icon = (com.ms.wfc.ui.Icon)com.renvonix.executive.locale.LImage.getLocalizedImage("DESIGNBOOLEANDOC");
-        return icon;
+        return (com.ms.wfc.ui.Icon)com.renvonix.executive.locale.LImage.getLocalizedImage("DESIGNBOOLEANDOC");
     }
 
     public override com.renvonix.ui.MenuCommandAdapter[] getMenus(com.renvonix.ui.IMenuBuilder builder)
@@ -57,60 +54,51 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
         // the next call.
         if (menus == null)
             menus = builder.buildMenus(menuNameValuePairs);
-        com.renvonix.ui.MenuCommandAdapter[] amenucommandadapter = menus;
-        return amenucommandadapter;
+        return menus;
     }
 
     public override com.renvonix.utils.Profile getMenuShortcuts()
     {
-        com.renvonix.utils.Profile profile = menuShortcuts;
-        return profile;
+        return menuShortcuts;
     }
 
     public override com.renvonix.ui.PopupMenu.Connector[] getPopupConnectors(com.renvonix.ui.IMenuBuilder builder)
     {
         if (popupMenuConnectors == null)
             popupMenuConnectors = builder.buildConnectors(popupMenuPairs);
-        com.renvonix.ui.PopupMenu.Connector[] aconnector = popupMenuConnectors;
-        return aconnector;
+        return popupMenuConnectors;
     }
 
     public override com.renvonix.utils.NameValuePair[] getPopupNameValuePairs()
     {
-        com.renvonix.utils.NameValuePair[] anamevaluepair = popupMenuPairs;
-        return anamevaluepair;
+        return popupMenuPairs;
     }
 
     public override String getProfileKeyPrefix()
     {
-        String s = IDesignBooleanProfileKeys.DESIGNBOOLEAN_PREFIX;
-        return s;
+        return IDesignBooleanProfileKeys.DESIGNBOOLEAN_PREFIX;
     }
 
     public override com.renvonix.utils.ProfilePrototype getProfilePrototype()
     {
-        com.renvonix.utils.ProfilePrototype profileprototype = DesignBooleanProfilePrototype.getSingleton();
-        return profileprototype;
+        return DesignBooleanProfilePrototype.getSingleton();
     }
 
     public override int getType()
     {
-        int i = 6;
-        return i;
+        return 6;
     }
 
     public override com.renvonix.ui.CommandMap getViewCommandMap()
     {
         if (viewCommandMap == null)
             viewCommandMap = new DesignBooleanViewCommandMap();
-        com.renvonix.ui.CommandMap commandMap = viewCommandMap;
-        return commandMap;
+        return viewCommandMap;
     }
 
     public override bool hasExplorerPopups()
     {
-        bool flag = true;
-        return flag;
+        return true;
     }
 
     public override bool isAssociatedPlugin(com.renvonix.engineering.client.EngineeringContext context)
@@ -135,14 +123,12 @@ public class DesignBooleanPlugin : com.renvonix.engineering.ui.EditorPlugin
     {
         // The test is by type, so any DesignBooleanEditCommandMap counts, not only the instance
         // cached by this plugin.
-        bool flag = map is DesignBooleanEditCommandMap;
-        return flag;
+        return map is DesignBooleanEditCommandMap;
     }
 
     public override String getAdDiscoveryResource()
     {
-        String s = "WorkspaceBannerURLBoolean";
-        return s;
+        return "WorkspaceBannerURLBoolean";
     }
 
     private com.renvonix.utils.Profile menuShortcuts;

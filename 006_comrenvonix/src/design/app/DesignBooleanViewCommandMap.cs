@@ -40,8 +40,7 @@ namespace com.renvonix.design.app
 				// Any argument that is not a DesignEditor makes this cast throw
 				// InvalidCastException. A null argument passes the cast and reaches the factory as
 				// null. Every function in this map follows the same rule.
-				object result = DesignCommandFactory.newMemberColor((DesignEditor)object_);
-				return result;
+				return DesignCommandFactory.newMemberColor((DesignEditor)object_);
 			}
 
 			public MemberColorFunction(DesignBooleanViewCommandMap map)
@@ -63,16 +62,14 @@ namespace com.renvonix.design.app
 				ObjectImpl.clone(this);
 				// Runs after ObjectImpl.clone(this), whose result is not kept. The copy is
 				// shallow, so the clone shares the same owner map.
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
 				// Returns the Java-style object string, not a description of the command.
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -91,8 +88,7 @@ namespace com.renvonix.design.app
 			{
 				// The false argument is passed unchanged to the factory. Its meaning is decided in
 				// DesignCommandFactory, not here.
-				object result = DesignCommandFactory.newLaunchEditPart((DesignEditor)object_, false);
-				return result;
+				return DesignCommandFactory.newLaunchEditPart((DesignEditor)object_, false);
 			}
 
 			public LaunchEditPartFunction(DesignBooleanViewCommandMap map)
@@ -110,15 +106,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -136,8 +130,7 @@ namespace com.renvonix.design.app
 			private DesignBooleanViewCommandMap owner;
 			public virtual object execute(object object_)
 			{
-				object result = DesignCommandFactory.newEditRootAssembly((DesignEditor)object_);
-				return result;
+				return DesignCommandFactory.newEditRootAssembly((DesignEditor)object_);
 			}
 
 			public EditRootAssemblyFunction(DesignBooleanViewCommandMap map)
@@ -155,15 +148,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -180,8 +171,7 @@ namespace com.renvonix.design.app
 				// The first commit variant. The "_2" command uses
 				// newCommitDesignBooleanOperationCommand2 instead. Keep the two separate when
 				// renaming either one.
-				object result = DesignCommandFactory.newCommitDesignBooleanOperationCommand((DesignEditor)object_);
-				return result;
+				return DesignCommandFactory.newCommitDesignBooleanOperationCommand((DesignEditor)object_);
 			}
 
 			public CommitBooleanOperationFunction(DesignBooleanViewCommandMap map)
@@ -199,15 +189,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -225,8 +213,7 @@ namespace com.renvonix.design.app
 			private DesignBooleanViewCommandMap owner;
 			public virtual object execute(object object_)
 			{
-				object result = DesignCommandFactory.newCommitDesignBooleanOperationCommand2((DesignEditor)object_);
-				return result;
+				return DesignCommandFactory.newCommitDesignBooleanOperationCommand2((DesignEditor)object_);
 			}
 
 			public CommitBooleanOperation2Function(DesignBooleanViewCommandMap map)
@@ -244,15 +231,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -268,8 +253,7 @@ namespace com.renvonix.design.app
 			{
 				// The first discard variant. It is paired with the "_2" discard command in the
 				// same way the commit variants are paired.
-				object result = DesignCommandFactory.newDiscardDesignBooleanOperationCommand((DesignEditor)object_);
-				return result;
+				return DesignCommandFactory.newDiscardDesignBooleanOperationCommand((DesignEditor)object_);
 			}
 
 			public DiscardBooleanOperationFunction(DesignBooleanViewCommandMap map)
@@ -287,15 +271,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 
@@ -313,8 +295,7 @@ namespace com.renvonix.design.app
 			private DesignBooleanViewCommandMap owner;
 			public virtual object execute(object object_)
 			{
-				object result = DesignCommandFactory.newDiscardDesignBooleanOperationCommand2((DesignEditor)object_);
-				return result;
+				return DesignCommandFactory.newDiscardDesignBooleanOperationCommand2((DesignEditor)object_);
 			}
 
 			public DiscardBooleanOperation2Function(DesignBooleanViewCommandMap map)
@@ -332,15 +313,13 @@ namespace com.renvonix.design.app
 			public virtual object MemberwiseClone()
 			{
 				ObjectImpl.clone(this);
-				object result = base.MemberwiseClone();
-				return result;
+				return base.MemberwiseClone();
 			}
 
 			[JavaFlags(4227073)]
 			public override string ToString()
 			{
-				string result = ObjectImpl.jloToString(this);
-				return result;
+				return ObjectImpl.jloToString(this);
 			}
 		}
 	}

@@ -23,9 +23,7 @@ namespace com.renvonix.design.app
   {
     public static MenuCommand newAutoExplosion(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new AutoExplosionCommand(editorIn);
-      return command;
+      return new AutoExplosionCommand(editorIn);
     }
 
     /// <summary>
@@ -59,9 +57,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       /// <summary>
@@ -69,16 +65,12 @@ namespace com.renvonix.design.app
       /// </summary>
       public override Boolean isActive()
       {
-        Boolean flag;
-        flag = 0 != 0;
-        return flag;
+        return false;
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isAvailable()
@@ -114,9 +106,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newBigAssemblyMode(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new BigAssemblyModeCommand(editorIn);
-      return command;
+      return new BigAssemblyModeCommand(editorIn);
     }
 
     /// <summary>
@@ -138,30 +128,22 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getViewer().getAlerter();
-        return alerter;
+        return editor.getViewer().getAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean flag;
-        flag = editor.getActiveSceneViewer().isBamActive();
-        return flag;
+        return editor.getActiveSceneViewer().isBamActive();
       }
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
-        flag = editor.hasDesignLoaded();
-        return flag;
+        return editor.hasDesignLoaded();
       }
 
       public BigAssemblyModeCommand(DesignEditor editor)
@@ -172,9 +154,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newCircularComponentPattern(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new CircularComponentPatternCommand(editorIn);
-      return command;
+      return new CircularComponentPatternCommand(editorIn);
     }
 
     public class CircularComponentPatternCommand : MenuCommand
@@ -189,23 +169,17 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public CircularComponentPatternCommand(DesignEditor editor)
@@ -216,9 +190,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newLinearComponentPattern(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new LinearComponentPatternCommand(editorIn);
-      return command;
+      return new LinearComponentPatternCommand(editorIn);
     }
 
     public class LinearComponentPatternCommand : MenuCommand
@@ -233,23 +205,17 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public LinearComponentPatternCommand(DesignEditor editor)
@@ -260,9 +226,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newMinimumMoveMode(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new MinimumMoveModeCommand(editorIn);
-      return command;
+      return new MinimumMoveModeCommand(editorIn);
     }
 
     /// <summary>
@@ -282,37 +246,27 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getEditAlerter();
-        return alerter;
+        return editor.getEditAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean flag;
-        flag = editor.getContext().getMinimumMoveMode();
-        return flag;
+        return editor.getContext().getMinimumMoveMode();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public MinimumMoveModeCommand(DesignEditor editor)
@@ -323,9 +277,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newManualExplodeMode(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ManualExplodeModeCommand(editorIn);
-      return command;
+      return new ManualExplodeModeCommand(editorIn);
     }
 
     /// <summary>
@@ -361,37 +313,27 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getViewer().getAlerter();
-        return alerter;
+        return editor.getViewer().getAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean flag;
-        flag = editor.getAssemblyExplodedViewListener() != null && editor.getAssemblyExplodedViewListener().isActive();
-        return flag;
+        return editor.getAssemblyExplodedViewListener() != null && editor.getAssemblyExplodedViewListener().isActive();
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = editor.isEditingAssemblyExplodedView();
-        return result;
+        return editor.isEditingAssemblyExplodedView();
       }
 
       public ManualExplodeModeCommand(DesignEditor editor)
@@ -402,9 +344,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newScaleExplosion(DesignEditor editorIn, Boolean expandFlag)
     {
-      MenuCommand command;
-      command = new ScaleExplosionCommand(editorIn, expandFlag);
-      return command;
+      return new ScaleExplosionCommand(editorIn, expandFlag);
     }
 
     /// <summary>
@@ -436,23 +376,17 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getViewer().getAlerter();
-        return alerter;
+        return editor.getViewer().getAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean flag;
-        flag = 0 != 0;
-        return flag;
+        return false;
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       /// <summary>
@@ -505,9 +439,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newToggleTriadVisibility(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ToggleTriadVisibilityCommand(editorIn);
-      return command;
+      return new ToggleTriadVisibilityCommand(editorIn);
     }
 
     /// <summary>
@@ -538,37 +470,27 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getEditAlerter();
-        return alerter;
+        return editor.getEditAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean triadVisibility;
-        triadVisibility = editor.getContext().getTriadVisibility();
-        return triadVisibility;
+        return editor.getContext().getTriadVisibility();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public ToggleTriadVisibilityCommand(DesignEditor editor)
@@ -579,9 +501,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newToggleTrailVisibility(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ToggleTrailVisibilityCommand(editorIn);
-      return command;
+      return new ToggleTrailVisibilityCommand(editorIn);
     }
 
     /// <summary>
@@ -640,9 +560,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       /// <summary>
@@ -669,9 +587,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       /// <summary>
@@ -793,9 +709,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newRestoreParts(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new RestorePartsCommand(editorIn);
-      return command;
+      return new RestorePartsCommand(editorIn);
     }
 
     /// <summary>
@@ -839,23 +753,17 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean flag;
-        flag = 0 != 0;
-        return flag;
+        return false;
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       /// <summary>
@@ -951,9 +859,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newShowComponentGeometry(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ShowComponentGeometryCommand(editorIn);
-      return command;
+      return new ShowComponentGeometryCommand(editorIn);
     }
 
     /// <summary>
@@ -998,9 +904,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       public override Boolean isActive()
@@ -1036,9 +940,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isAvailable()
@@ -1103,9 +1005,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newToggleGlobalTrailVisibility(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ToggleGlobalTrailVisibilityCommand(editorIn);
-      return command;
+      return new ToggleGlobalTrailVisibilityCommand(editorIn);
     }
 
     /// <summary>
@@ -1137,9 +1037,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getChangeAlerter();
-        return alerter;
+        return editor.getChangeAlerter();
       }
 
       public override Boolean isActive()
@@ -1160,23 +1058,17 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = editor.isEditingAssemblyExplodedView();
-        return result;
+        return editor.isEditingAssemblyExplodedView();
       }
 
       public ToggleGlobalTrailVisibilityCommand(DesignEditor editor)
@@ -1230,9 +1122,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newMemberColor(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new MemberColorCommand(editorIn);
-      return command;
+      return new MemberColorCommand(editorIn);
     }
 
     /// <summary>
@@ -1696,9 +1586,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isRequired()
@@ -1729,9 +1617,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditEquation(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditEquationCommand(editorIn);
-      return command;
+      return new EditEquationCommand(editorIn);
     }
 
     public class EditEquationCommand : MenuCommand
@@ -1773,9 +1659,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newFixMember(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new FixMemberCommand(editorIn);
-      return command;
+      return new FixMemberCommand(editorIn);
     }
 
     /// <summary>
@@ -1815,9 +1699,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isAvailable()
@@ -1939,16 +1821,12 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getCurrentDesign().isAssembly();
-        return result;
+        return editor.getCurrentDesign().isAssembly();
       }
 
       public FixMemberCommand(DesignEditor editor)
@@ -1959,9 +1837,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newExitAssemblyExplodedView(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ExitAssemblyExplodedViewCommand(editorIn);
-      return command;
+      return new ExitAssemblyExplodedViewCommand(editorIn);
     }
 
     /// <summary>
@@ -1985,9 +1861,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isAvailable()
@@ -2028,9 +1902,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditAssemblyExplodedView(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditAssemblyExplodedViewCommand(editorIn);
-      return command;
+      return new EditAssemblyExplodedViewCommand(editorIn);
     }
 
     public class EditAssemblyExplodedViewCommand : MenuCommand
@@ -2055,9 +1927,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isAvailable()
@@ -2099,9 +1969,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = this.isAvailable();
-        return result;
+        return this.isAvailable();
       }
 
       public EditAssemblyExplodedViewCommand(DesignEditor editor)
@@ -2112,9 +1980,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditExplodedStepsCommand(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditExplodedStepsCommand(editorIn);
-      return command;
+      return new EditExplodedStepsCommand(editorIn);
     }
 
     public class EditExplodedStepsCommand : MenuCommand
@@ -2135,9 +2001,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getViewer().getAlerter();
-        return alerter;
+        return editor.getViewer().getAlerter();
       }
 
       public override Boolean isAvailable()
@@ -2203,9 +2067,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newInsertAssemblyExplodedView(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new InsertAssemblyExplodedViewCommand(editorIn);
-      return command;
+      return new InsertAssemblyExplodedViewCommand(editorIn);
     }
 
     public class InsertAssemblyExplodedViewCommand : MenuCommand
@@ -2237,9 +2099,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isAvailable()
@@ -2268,9 +2128,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newCopyAssemblyExplodedView(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new CopyAssemblyExplodedViewCommand(editorIn);
-      return command;
+      return new CopyAssemblyExplodedViewCommand(editorIn);
     }
 
     public class CopyAssemblyExplodedViewCommand : MenuCommand
@@ -2291,9 +2149,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isAvailable()
@@ -2338,9 +2194,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newInsertRedlineEllipse(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new InsertRedlineEllipseCommand(editorIn);
-      return command;
+      return new InsertRedlineEllipseCommand(editorIn);
     }
 
     public class InsertRedlineEllipseCommand : MenuCommand
@@ -2362,25 +2216,19 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isActive()
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        Boolean flag;
-        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineEllipsePlugin;
-        return flag;
+        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineEllipsePlugin;
       }
 
       public override Boolean isAvailable()
@@ -2410,9 +2258,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newInsertRedlineRectangle(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new InsertRedlineRectangleCommand(editorIn);
-      return command;
+      return new InsertRedlineRectangleCommand(editorIn);
     }
 
     public class InsertRedlineRectangleCommand : MenuCommand
@@ -2432,25 +2278,19 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isActive()
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        Boolean flag;
-        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineRectanglePlugin;
-        return flag;
+        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineRectanglePlugin;
       }
 
       public override Boolean isAvailable()
@@ -2477,9 +2317,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newInsertRedlineFreehand(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new InsertRedlineFreehandCommand(editorIn);
-      return command;
+      return new InsertRedlineFreehandCommand(editorIn);
     }
 
     public class InsertRedlineFreehandCommand : MenuCommand
@@ -2499,25 +2337,19 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isActive()
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        Boolean flag;
-        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineFreehandPlugin;
-        return flag;
+        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineFreehandPlugin;
       }
 
       public override Boolean isAvailable()
@@ -2544,9 +2376,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newInsertRedlineNote(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new InsertRedlineNoteCommand(editorIn);
-      return command;
+      return new InsertRedlineNoteCommand(editorIn);
     }
 
     public class InsertRedlineNoteCommand : MenuCommand
@@ -2567,25 +2397,19 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isActive()
       {
         GeometryListener theListener;
         theListener = editor.getActiveSceneViewer().getCurrentListener();
-        Boolean flag;
-        flag = (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineNotePlugin;
-        return flag;
+        return (Object)theListener is RedlineListener && (Object)((RedlineListener)(Object)theListener).getPlugin() is RedlineNotePlugin;
       }
 
       public override Boolean isAvailable()
@@ -2612,9 +2436,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newMakeSubAssemblyFlexible(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new MakeSubAssemblyFlexibleCommand(editorIn);
-      return command;
+      return new MakeSubAssemblyFlexibleCommand(editorIn);
     }
 
     public class MakeSubAssemblyFlexibleCommand : MenuCommand
@@ -2670,9 +2492,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       /// <summary>
@@ -2811,9 +2631,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getContext().getCurrentDesign().isAssembly();
-        return result;
+        return editor.getContext().getCurrentDesign().isAssembly();
       }
 
       /// <summary>
@@ -2866,9 +2684,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newPrintDesign(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new PrintDesignCommand(editorIn);
-      return command;
+      return new PrintDesignCommand(editorIn);
     }
 
     public class PrintDesignCommand : MenuCommand
@@ -2944,9 +2760,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newPrintDesignPreview(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new PrintDesignPreviewCommand(editorIn);
-      return command;
+      return new PrintDesignPreviewCommand(editorIn);
     }
 
     public class PrintDesignPreviewCommand : MenuCommand
@@ -2974,9 +2788,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newRedlineColor(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new RedlineColorCommand(editorIn);
-      return command;
+      return new RedlineColorCommand(editorIn);
     }
 
     public partial class RedlineColorCommand : MenuCommand
@@ -3020,9 +2832,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public override Boolean isAvailable()
@@ -3049,9 +2859,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newRedlineWidth(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new RedlineWidthCommand(editorIn);
-      return command;
+      return new RedlineWidthCommand(editorIn);
     }
 
     public class RedlineWidthCommand : MenuCommand
@@ -3069,9 +2877,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public override Boolean isAvailable()
@@ -3101,18 +2907,14 @@ namespace com.renvonix.design.app
     /// </summary>
     public static MenuCommand newLaunchEditPart(DesignEditor editorIn, Boolean executeSearch)
     {
-      MenuCommand command;
-      command = DesignCommandFactory.newLaunchEditPart(editorIn, executeSearch, 0 != 0);
-      return command;
+      return DesignCommandFactory.newLaunchEditPart(editorIn, executeSearch, 0 != 0);
     }
 
     public static MenuCommand newLaunchEditPart(DesignEditor editorIn, Boolean executeSearch, Boolean openInNewWindow)
     {
-      MenuCommand command;
       // The constructor takes openInNewWindow before executeSearch, which is the reverse of the
       // factory's parameter order.
-      command = new LaunchEditPartCommand(editorIn, openInNewWindow, executeSearch);
-      return command;
+      return new LaunchEditPartCommand(editorIn, openInNewWindow, executeSearch);
     }
 
     public partial class LaunchEditPartCommand : MenuCommand
@@ -3123,9 +2925,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isActive()
@@ -3152,9 +2952,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean isAvailable()
@@ -3323,9 +3121,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditRootAssembly(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditRootAssemblyCommand(editorIn);
-      return command;
+      return new EditRootAssemblyCommand(editorIn);
     }
 
     /// <summary>
@@ -3343,16 +3139,12 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = this.isRequired();
-        return result;
+        return this.isRequired();
       }
 
       public override Boolean isRequired()
@@ -3385,9 +3177,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newMakeDrawing(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new MakeDrawingCommand(editorIn);
-      return command;
+      return new MakeDrawingCommand(editorIn);
     }
 
     public class MakeDrawingCommand : MenuCommand
@@ -3445,16 +3235,12 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = ClientContext.getSingleton().mayUseDrawings();
-        return result;
+        return ClientContext.getSingleton().mayUseDrawings();
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       private DesignInstance getSelectedDesign()
@@ -3507,9 +3293,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newCommitDesignBooleanOperationCommand(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new CommitDesignBooleanOperationCommand(editorIn);
-      return command;
+      return new CommitDesignBooleanOperationCommand(editorIn);
     }
 
     public class CommitDesignBooleanOperationCommand : MenuCommand
@@ -3551,9 +3335,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = 1 != 0;
-        return result;
+        return true;
       }
 
       public CommitDesignBooleanOperationCommand(DesignEditor editor)
@@ -3564,9 +3346,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newCommitDesignBooleanOperationCommand2(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new CommitDesignBooleanOperationCommand2(editorIn);
-      return command;
+      return new CommitDesignBooleanOperationCommand2(editorIn);
     }
 
     public class CommitDesignBooleanOperationCommand2 : MenuCommand
@@ -3631,9 +3411,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newDiscardDesignBooleanOperationCommand(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new DiscardDesignBooleanOperationCommand(editorIn);
-      return command;
+      return new DiscardDesignBooleanOperationCommand(editorIn);
     }
 
     public class DiscardDesignBooleanOperationCommand : MenuCommand
@@ -3689,9 +3467,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = 1 != 0;
-        return result;
+        return true;
       }
 
       public DiscardDesignBooleanOperationCommand(DesignEditor editor)
@@ -3702,9 +3478,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newDiscardDesignBooleanOperationCommand2(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new DiscardDesignBooleanOperationCommand2(editorIn);
-      return command;
+      return new DiscardDesignBooleanOperationCommand2(editorIn);
     }
 
     public class DiscardDesignBooleanOperationCommand2 : MenuCommand
@@ -3782,9 +3556,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newDesignProperties(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new DesignPropertiesCommand(editorIn);
-      return command;
+      return new DesignPropertiesCommand(editorIn);
     }
 
     public class DesignPropertiesCommand : MenuCommand
@@ -3807,9 +3579,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean result;
-        result = !editor.getContext().getIsDesignBooleanContext();
-        return result;
+        return !editor.getContext().getIsDesignBooleanContext();
       }
 
       public DesignPropertiesCommand(DesignEditor editor)
@@ -3820,9 +3590,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newPhysicalProperties(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new PhysicalPropertiesCommand(editorIn);
-      return command;
+      return new PhysicalPropertiesCommand(editorIn);
     }
 
     public class PhysicalPropertiesCommand : MenuCommand
@@ -3842,9 +3610,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newCustomOrientation(IDesignSceneOwner editorIn)
     {
-      MenuCommand command;
-      command = new CustomOrientationCommand(editorIn);
-      return command;
+      return new CustomOrientationCommand(editorIn);
     }
 
     public class CustomOrientationCommand : MenuCommand
@@ -3858,23 +3624,17 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean orientationDialogShowing;
-        orientationDialogShowing = sceneOwner.isOrientationDialogShowing();
-        return orientationDialogShowing;
+        return sceneOwner.isOrientationDialogShowing();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = sceneOwner.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return sceneOwner.getActiveSceneViewer().getAlerter();
       }
 
       public CustomOrientationCommand(IDesignSceneOwner editor)
@@ -3885,16 +3645,12 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newRegenerate(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = DesignCommandFactory.newRegenerate(editorIn, 0 != 0);
-      return command;
+      return DesignCommandFactory.newRegenerate(editorIn, 0 != 0);
     }
 
     public static MenuCommand newRegenerate(DesignEditor editorIn, Boolean deepRegenerate)
     {
-      MenuCommand command;
-      command = new RegenerateCommand(editorIn, deepRegenerate);
-      return command;
+      return new RegenerateCommand(editorIn, deepRegenerate);
     }
 
     public class RegenerateCommand : MenuCommand
@@ -3960,9 +3716,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = ((CollaborationBrowser)editor).getCollaborationAlerter();
-        return alerter;
+        return ((CollaborationBrowser)editor).getCollaborationAlerter();
       }
 
       public RegenerateCommand(DesignEditor editor, Boolean deepRegenerate)
@@ -3974,9 +3728,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newGenerateToEnd(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new GenerateToEndCommand(editorIn);
-      return command;
+      return new GenerateToEndCommand(editorIn);
     }
 
     /// <summary>
@@ -4026,9 +3778,7 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = ((CollaborationBrowser)editor).getCollaborationAlerter();
-        return alerter;
+        return ((CollaborationBrowser)editor).getCollaborationAlerter();
       }
 
       public GenerateToEndCommand(DesignEditor editor)
@@ -4039,9 +3789,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newSelectionFilter(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new SelectionFilterCommand(editorIn);
-      return command;
+      return new SelectionFilterCommand(editorIn);
     }
 
     public class SelectionFilterCommand : MenuCommand
@@ -4055,23 +3803,17 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean selectionFilterDialogShowing;
-        selectionFilterDialogShowing = editor.isSelectionFilterDialogShowing();
-        return selectionFilterDialogShowing;
+        return editor.isSelectionFilterDialogShowing();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public SelectionFilterCommand(DesignEditor editor)
@@ -4083,9 +3825,7 @@ namespace com.renvonix.design.app
     public static MenuCommand newSketchDwg(DesignEditor designEditorIn, Boolean isConstruction)
     {
       // isConstruction is not used. The editor is passed both as the browser and as the editor.
-      MenuCommand command;
-      command = new SketchDwgCommand(designEditorIn, designEditorIn);
-      return command;
+      return new SketchDwgCommand(designEditorIn, designEditorIn);
     }
 
     public class SketchDwgCommand : SketchCommand
@@ -4108,9 +3848,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newSnapToGrid(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new SnapToGridCommand(editorIn);
-      return command;
+      return new SnapToGridCommand(editorIn);
     }
 
     public class SnapToGridCommand : MenuCommand
@@ -4131,9 +3869,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
-        flag = editor.isSketching();
-        return flag;
+        return editor.isSketching();
       }
 
       public override Boolean isActive()
@@ -4147,16 +3883,12 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = ClientContext.getSingleton().getUserProfile();
-        return alerter;
+        return ClientContext.getSingleton().getUserProfile();
       }
 
       public SnapToGridCommand(DesignEditor editor)
@@ -4167,9 +3899,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newToggleSelectionFilter(DesignEditor editorIn, Int32 filter)
     {
-      MenuCommand command;
-      command = new ToggleSelectionFilterCommand(editorIn, filter);
-      return command;
+      return new ToggleSelectionFilterCommand(editorIn, filter);
     }
 
     public class ToggleSelectionFilterCommand : MenuCommand
@@ -4198,24 +3928,18 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean flag;
         // Active only when all bits of selectionFlag are set, not when just some are.
-        flag = (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & selectionFlag) == selectionFlag;
-        return flag;
+        return (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & selectionFlag) == selectionFlag;
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public ToggleSelectionFilterCommand(DesignEditor editor, Int32 filter)
@@ -4227,9 +3951,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newSetTopologySelectionFilter(DesignEditor editorIn, Int32 filter)
     {
-      MenuCommand command;
-      command = new SetTopologySelectionFilterCommand(editorIn, filter);
-      return command;
+      return new SetTopologySelectionFilterCommand(editorIn, filter);
     }
 
     public class SetTopologySelectionFilterCommand : MenuCommand
@@ -4244,32 +3966,24 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean flag;
         // The mask selects the topology bits of the filter. The item is active when those bits
         // equal this command's filter exactly, and inSet makes the items behave as one choice.
-        flag = (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 622637) == topologyFilter;
-        return flag;
+        return (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 622637) == topologyFilter;
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean inSet()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public SetTopologySelectionFilterCommand(DesignEditor editor, Int32 filter)
@@ -4281,9 +3995,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newSetSurfaceSelectionFilter(DesignEditor editorIn, Int32 filter)
     {
-      MenuCommand command;
-      command = new SetSurfaceSelectionFilterCommand(editorIn, filter);
-      return command;
+      return new SetSurfaceSelectionFilterCommand(editorIn, filter);
     }
 
     public class SetSurfaceSelectionFilterCommand : MenuCommand
@@ -4298,31 +4010,23 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean flag;
         // As above, using the surface bits of the filter.
-        flag = (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 278546) == surfaceFilter;
-        return flag;
+        return (Object)editor.getActiveSceneViewer() != null && (((SceneViewer)editor.getActiveSceneViewer()).getSelectionFilter() & 278546) == surfaceFilter;
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Boolean inSet()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return editor.getActiveSceneViewer().getAlerter();
       }
 
       public SetSurfaceSelectionFilterCommand(DesignEditor editor, Int32 filter)
@@ -4334,9 +4038,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newCustomRotation(IDesignSceneOwner editorIn)
     {
-      MenuCommand command;
-      command = new CustomRotationCommand(editorIn);
-      return command;
+      return new CustomRotationCommand(editorIn);
     }
 
     public class CustomRotationCommand : MenuCommand
@@ -4350,23 +4052,17 @@ namespace com.renvonix.design.app
 
       public override Boolean isActive()
       {
-        Boolean rotationDialogShowing;
-        rotationDialogShowing = sceneOwner.isRotationDialogShowing();
-        return rotationDialogShowing;
+        return sceneOwner.isRotationDialogShowing();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = sceneOwner.getActiveSceneViewer().getAlerter();
-        return alerter;
+        return sceneOwner.getActiveSceneViewer().getAlerter();
       }
 
       public CustomRotationCommand(IDesignSceneOwner editor)
@@ -4377,9 +4073,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditLayers(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditLayersCommand(editorIn);
-      return command;
+      return new EditLayersCommand(editorIn);
     }
 
     public class EditLayersCommand : MenuCommand
@@ -4416,9 +4110,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newToggleArrowStatus(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ToggleArrowStatusCommand(editorIn);
-      return command;
+      return new ToggleArrowStatusCommand(editorIn);
     }
 
     public class ToggleArrowStatusCommand : MenuCommand
@@ -4449,30 +4141,22 @@ namespace com.renvonix.design.app
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = ((CollaborationBrowser)editor).getCollaborationAlerter();
-        return alerter;
+        return ((CollaborationBrowser)editor).getCollaborationAlerter();
       }
 
       public override Boolean isActive()
       {
-        Boolean arrowsVisible;
-        arrowsVisible = editor.areArrowsVisible();
-        return arrowsVisible;
+        return editor.areArrowsVisible();
       }
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
-        flag = (Object)((CollaborationBrowser)editor).getCollaborationContext() != null && !editor.isSketching();
-        return flag;
+        return (Object)((CollaborationBrowser)editor).getCollaborationContext() != null && !editor.isSketching();
       }
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public ToggleArrowStatusCommand(DesignEditor editor)
@@ -4483,9 +4167,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newToggleGrid(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ToggleGridCommand(editorIn);
-      return command;
+      return new ToggleGridCommand(editorIn);
     }
 
     public class ToggleGridCommand : MenuCommand
@@ -4508,9 +4190,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isAvailable()
       {
-        Boolean flag;
-        flag = editor.isSketching();
-        return flag;
+        return editor.isSketching();
       }
 
       public override Boolean isActive()
@@ -4524,16 +4204,12 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = ClientContext.getSingleton().getUserProfile();
-        return alerter;
+        return ClientContext.getSingleton().getUserProfile();
       }
 
       public ToggleGridCommand(DesignEditor editor)
@@ -4544,9 +4220,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand hideSelection(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new HideSelectionCommand(editorIn);
-      return command;
+      return new HideSelectionCommand(editorIn);
     }
 
     public class HideSelectionCommand : MenuCommand
@@ -4807,23 +4481,17 @@ namespace com.renvonix.design.app
 
       public override Boolean isStateful()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public override Alerter getAlerter()
       {
-        Alerter alerter;
-        alerter = editor.getSelectionAlerter();
-        return alerter;
+        return editor.getSelectionAlerter();
       }
 
       public override Boolean isRequired()
       {
-        Boolean flag;
-        flag = 1 != 0;
-        return flag;
+        return true;
       }
 
       public HideSelectionCommand(DesignEditor editor)
@@ -4834,9 +4502,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newLocateNode(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new LocateNodeCommand(editorIn);
-      return command;
+      return new LocateNodeCommand(editorIn);
     }
 
     public class LocateNodeCommand : MenuCommand
@@ -4881,9 +4547,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newShowProperties(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ShowPropertiesCommand(editorIn);
-      return command;
+      return new ShowPropertiesCommand(editorIn);
     }
 
     public class ShowPropertiesCommand : MenuCommand
@@ -4912,9 +4576,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newShowFeature(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ShowFeatureCommand(editorIn);
-      return command;
+      return new ShowFeatureCommand(editorIn);
     }
 
     public class ShowFeatureCommand : MenuCommand
@@ -4969,9 +4631,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditFeature(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditFeatureCommand(editorIn);
-      return command;
+      return new EditFeatureCommand(editorIn);
     }
 
     public class EditFeatureCommand : MenuCommand
@@ -5012,9 +4672,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newEditFeatureSketch(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new EditFeatureSketchCommand(editorIn);
-      return command;
+      return new EditFeatureSketchCommand(editorIn);
     }
 
     public class EditFeatureSketchCommand : MenuCommand
@@ -5067,9 +4725,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newDelete(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new DeleteCommand(editorIn);
-      return command;
+      return new DeleteCommand(editorIn);
     }
 
     public class DeleteCommand : MenuCommand
@@ -5175,9 +4831,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newDeleteMissingInclusion(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new DeleteMissingInclusionCommand(editorIn);
-      return command;
+      return new DeleteMissingInclusionCommand(editorIn);
     }
 
     public class DeleteMissingInclusionCommand : MenuCommand
@@ -5238,9 +4892,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = this.isAvailable();
-        return result;
+        return this.isAvailable();
       }
 
       /// <summary>
@@ -5281,9 +4933,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newSuppressFeature(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new SuppressFeatureCommand(editorIn);
-      return command;
+      return new SuppressFeatureCommand(editorIn);
     }
 
     public class SuppressFeatureCommand : MenuCommand
@@ -5523,9 +5173,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newExplodeState(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new ExplodeStateCommand(editorIn);
-      return command;
+      return new ExplodeStateCommand(editorIn);
     }
 
     public class ExplodeStateCommand : MenuCommand
@@ -5586,9 +5234,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = this.isAvailable();
-        return result;
+        return this.isAvailable();
       }
 
       private Sequence getDesignStatesFromSelection(Sequence selectedItems)
@@ -5618,23 +5264,17 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newColorFeatures(DesignEditor editorIn, Boolean isRequiredForInvalidSelection, Boolean isAvailableForInvalidLastSelected)
     {
-      MenuCommand command;
-      command = new FeatureColorMenuCommand(editorIn, isRequiredForInvalidSelection, isAvailableForInvalidLastSelected);
-      return command;
+      return new FeatureColorMenuCommand(editorIn, isRequiredForInvalidSelection, isAvailableForInvalidLastSelected);
     }
 
     public static MenuCommand newPartConfiguration(DesignEditor editor)
     {
-      MenuCommand command;
-      command = new PartConfigurationCommand(editor);
-      return command;
+      return new PartConfigurationCommand(editor);
     }
 
     public static MenuCommand newAssemblyConfiguration(DesignEditor editor, Boolean usedInExplorerPopup)
     {
-      MenuCommand command;
-      command = new AssemblyConfigurationCommand(editor, usedInExplorerPopup);
-      return command;
+      return new AssemblyConfigurationCommand(editor, usedInExplorerPopup);
     }
 
     public class PartConfigurationCommand : MenuCommand
@@ -5648,9 +5288,7 @@ namespace com.renvonix.design.app
 
       public override Boolean isRequired()
       {
-        Boolean result;
-        result = editor.getCurrentDesign().isPart() || editor.getCurrentDesign().isSheetMetal();
-        return result;
+        return editor.getCurrentDesign().isPart() || editor.getCurrentDesign().isSheetMetal();
       }
 
       public override Boolean isAvailable()
@@ -5741,9 +5379,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand activateConfiguration(DesignEditor editor)
     {
-      MenuCommand command;
-      command = new ActivateConfigurationCommand(editor);
-      return command;
+      return new ActivateConfigurationCommand(editor);
     }
 
     public class ActivateConfigurationCommand : MenuCommand
@@ -5873,9 +5509,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand lockConfiguration(DesignEditor editor)
     {
-      MenuCommand command;
-      command = new LockConfigurationCommand(editor);
-      return command;
+      return new LockConfigurationCommand(editor);
     }
 
     public class LockConfigurationCommand : MenuCommand
@@ -5974,9 +5608,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand unlockConfiguration(DesignEditor editor)
     {
-      MenuCommand command;
-      command = new UnlockConfigurationCommand(editor);
-      return command;
+      return new UnlockConfigurationCommand(editor);
     }
 
     public class UnlockConfigurationCommand : MenuCommand
@@ -6074,9 +5706,7 @@ namespace com.renvonix.design.app
 
     public static MenuCommand newSuppressSelection(DesignEditor editorIn)
     {
-      MenuCommand command;
-      command = new SuppressSelectionCommand(editorIn);
-      return command;
+      return new SuppressSelectionCommand(editorIn);
     }
 
     public class SuppressSelectionCommand : MenuCommand

@@ -90,8 +90,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newZoomMode((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newZoomMode((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -105,8 +104,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newZoomToRectangle((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newZoomToRectangle((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -120,8 +118,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newZoomToFit((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newZoomToFit((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -141,8 +138,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
         public virtual object execute(object @object) {
             // Wireframe uses 2, which matches SetMemberWireframeCommand.
-            object command = ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 2);
-            return command;
+            return ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 2);
         }//execute
     }
 
@@ -157,8 +153,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
         public virtual object execute(object @object) {
             // Shaded uses 1, which matches SetMemberShadedCommand.
-            object command = ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 1);
-            return command;
+            return ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 1);
         }//execute
     }
 
@@ -173,8 +168,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
         public virtual object execute(object @object) {
             // Shaded with borders uses 3, which matches SetMemberShadedWithBordersCommand.
-            object command = ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 3);
-            return command;
+            return ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 3);
         }//execute
     }
 
@@ -189,8 +183,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
         public virtual object execute(object @object) {
             // Shaded with edges uses 5, which matches SetMemberShadedWithEdgesCommand.
-            object command = ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 5);
-            return command;
+            return ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 5);
         }//execute
     }
 
@@ -205,8 +198,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
         public virtual object execute(object @object) {
             // Visible edges uses 8. It has no member counterpart here.
-            object command = ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 8);
-            return command;
+            return ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 8);
         }//execute
     }
 
@@ -221,8 +213,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
         public virtual object execute(object @object) {
             // Visible and hidden edges uses 16. It has no member counterpart here.
-            object command = ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 16);
-            return command;
+            return ViewCommandFactory.newSetViewMode((IDesignSceneOwner)@object, 16);
         }//execute
     }
 
@@ -239,8 +230,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetSilhouetteEdges((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newSetSilhouetteEdges((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -259,8 +249,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 2);
-            return command;
+            return ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 2);
         }//execute
     }
 
@@ -274,8 +263,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 1);
-            return command;
+            return ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 1);
         }//execute
     }
 
@@ -289,8 +277,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 3);
-            return command;
+            return ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 3);
         }//execute
     }
 
@@ -304,8 +291,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 5);
-            return command;
+            return ViewCommandFactory.newSetViewModeForParts((IDesignSceneOwner)@object, 5);
         }//execute
     }
 
@@ -323,8 +309,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleWireframeShaded((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleWireframeShaded((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -338,8 +323,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetFlatShading((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newSetFlatShading((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -353,8 +337,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetGoraudShading((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newSetGoraudShading((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -368,8 +351,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetOrthographic((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newSetOrthographic((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -383,8 +365,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newSetPerspective((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newSetPerspective((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -402,8 +383,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = DesignCommandFactory.newCustomOrientation((IDesignSceneOwner)@object);
-            return command;
+            return DesignCommandFactory.newCustomOrientation((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -417,8 +397,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = DesignCommandFactory.newCustomRotation((IDesignSceneOwner)@object);
-            return command;
+            return DesignCommandFactory.newCustomRotation((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -436,8 +415,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleAllReferences((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleAllReferences((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -451,8 +429,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newTogglePlanes((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newTogglePlanes((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -468,8 +445,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
         public virtual object execute(object @object) {
             // The factory method name is spelled newToggleCoordinatSystem and must be called
             // exactly as written.
-            object command = ViewCommandFactory.newToggleCoordinatSystem((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleCoordinatSystem((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -483,8 +459,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleOrientationGlyph((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleOrientationGlyph((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -498,8 +473,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleSurfaces((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleSurfaces((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -513,8 +487,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleAxes((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleAxes((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -528,8 +501,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newTogglePoints((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newTogglePoints((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -543,8 +515,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleConstraints((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleConstraints((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -558,8 +529,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggle3DAnnotations((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggle3DAnnotations((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -573,8 +543,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleSketchDimensions((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleSketchDimensions((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -588,8 +557,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleSketches((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleSketches((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -606,8 +574,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleMarkups((IDesignSceneOwner)@object);
-            return command;
+            return ViewCommandFactory.newToggleMarkups((IDesignSceneOwner)@object);
         }//execute
     }
 
@@ -625,8 +592,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = SketchXYZCommandFactory.newShowGuideLines((DesignEditor)@object);
-            return command;
+            return SketchXYZCommandFactory.newShowGuideLines((DesignEditor)@object);
         }//execute
     }
 
@@ -640,8 +606,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = SketchXYZCommandFactory.newShowCCSGlyph((DesignEditor)@object);
-            return command;
+            return SketchXYZCommandFactory.newShowCCSGlyph((DesignEditor)@object);
         }//execute
     }
 
@@ -659,8 +624,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = FeatureCommandFactory.newInterferences((DesignEditor)@object);
-            return command;
+            return FeatureCommandFactory.newInterferences((DesignEditor)@object);
         }//execute
     }
 
@@ -674,8 +638,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = DesignCommandFactory.newLocateNode((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newLocateNode((DesignEditor)@object);
         }//execute
     }
 
@@ -693,8 +656,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = DesignCommandFactory.newPrintDesign((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newPrintDesign((DesignEditor)@object);
         }//execute
     }
 
@@ -708,8 +670,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = DesignCommandFactory.newPrintDesignPreview((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newPrintDesignPreview((DesignEditor)@object);
         }//execute
     }
 
@@ -726,8 +687,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = DesignCommandFactory.newShowComponentGeometry((DesignEditor)@object);
-            return command;
+            return DesignCommandFactory.newShowComponentGeometry((DesignEditor)@object);
         }//execute
     }
 
@@ -745,8 +705,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleMatingsAll((DesignEditor)@object);
-            return command;
+            return ViewCommandFactory.newToggleMatingsAll((DesignEditor)@object);
         }//execute
     }
 
@@ -760,8 +719,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleMatingsByConstituent((DesignEditor)@object);
-            return command;
+            return ViewCommandFactory.newToggleMatingsByConstituent((DesignEditor)@object);
         }//execute
     }
 
@@ -775,8 +733,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleSuppressedFeatures((DesignEditor)@object);
-            return command;
+            return ViewCommandFactory.newToggleSuppressedFeatures((DesignEditor)@object);
         }//execute
     }
 
@@ -790,8 +747,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleSuppressedAssmConstraints((DesignEditor)@object);
-            return command;
+            return ViewCommandFactory.newToggleSuppressedAssmConstraints((DesignEditor)@object);
         }//execute
     }
 
@@ -805,8 +761,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = ViewCommandFactory.newToggleSuppressedAssmComponents((DesignEditor)@object);
-            return command;
+            return ViewCommandFactory.newToggleSuppressedAssmComponents((DesignEditor)@object);
         }//execute
     }
 
@@ -824,8 +779,7 @@ public class DesignCommandMap : com.renvonix.ui.CommandMap  {
 
 
         public virtual object execute(object @object) {
-            object command = new com.renvonix.tools.TestDisplayMenuCommand((DesignEditor)@object);
-            return command;
+            return new com.renvonix.tools.TestDisplayMenuCommand((DesignEditor)@object);
         }//execute
     }
 } //DesignCommandMap

@@ -394,7 +394,7 @@ public partial class DesignEditor :
        // sketch.
        if (!hasDragCircle)
        {
-        dnu = false;
+        sketchXYZToolbarApplied = false;
         ed.updateSketchToolbar(true);
        }
 
@@ -1170,10 +1170,10 @@ public partial class DesignEditor :
  public override void onToolbarsChanged()
  {
   bool useEditParent = true;
-  bool oldValue = dnu;
-  // Toggles dnu and passes the previous value to updateSketchToolbar. For example, false becomes
+  bool oldValue = sketchXYZToolbarApplied;
+  // Toggles sketchXYZToolbarApplied and passes the previous value to updateSketchToolbar. For example, false becomes
   // true and the toolbar update receives false.
-  dnu ^= useEditParent;
+  sketchXYZToolbarApplied ^= useEditParent;
 
   updateSketchToolbar(oldValue);
  }

@@ -23,37 +23,37 @@ namespace com.renvonix.design.app {
 		/// <summary>
 		/// Editing a part configuration opens the part configuration page.
 		/// </summary>
-		public class xd : com.renvonix.utils.IRouteConnector {
+		public class PartConfigurationEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public virtual void execute(object instance, object argument) {
 				new DesignPartConfigurationPage(editor).showPage();
 			}
-			public xd(DesignEditor editor) {
+			public PartConfigurationEditingConnector(DesignEditor editor) {
 				this.editor = editor;
 			}
 		}
 		/// <summary>
 		/// Editing an assembly configuration opens the assembly configuration page.
 		/// </summary>
-		public class xe : com.renvonix.utils.IRouteConnector {
+		public class AssemblyConfigurationEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public virtual void execute(object instance, object argument) {
 				new DesignAssemblyConfigurationPage(editor).showPage();
 			}
-			public xe(DesignEditor editor) {
+			public AssemblyConfigurationEditingConnector(DesignEditor editor) {
 				this.editor = editor;
 			}
 		}
-		public partial class xf : com.renvonix.utils.IRouteConnector {
+		public partial class ConfigurationViewingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
-			private DesignEditor ezj;
+			private DesignEditor editor;
 			/// <summary>
 			/// Activates the opened configuration in the editor.
 			/// </summary>
 			public virtual void execute(object instance, object argument) {
-				com.renvonix.net.collaboration.CollaborationContext collaborationContext = ((com.renvonix.collaboration.ui.CollaborationBrowser)ezj).getCollaborationContext();
+				com.renvonix.net.collaboration.CollaborationContext collaborationContext = ((com.renvonix.collaboration.ui.CollaborationBrowser)editor).getCollaborationContext();
 				// A configuration is switched only when there is no collaboration session or this
 				// client holds the baton; otherwise the open request is dropped silently.
 				if (collaborationContext == null || collaborationContext.isBatonHolder()) {
@@ -62,18 +62,18 @@ namespace com.renvonix.design.app {
 					if (!(instance is com.renvonix.design.client.DesignInstance.DeletedDesignConfigurationInstance)) {
 						com.renvonix.design.client.DesignConfigurationInstance configurationInstance = (com.renvonix.design.client.DesignConfigurationInstance) instance;
 						IDesignConfiguration designConfiguration = configurationInstance.getDesignConfiguration();
-						ezj.activateConfiguration(configurationInstance, designConfiguration);
+						editor.activateConfiguration(configurationInstance, designConfiguration);
 					}
 				}
 			}
-			public xf(DesignEditor editor) : base() {
-				this.ezj = editor;
+			public ConfigurationViewingConnector(DesignEditor editor) : base() {
+				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
 				}
 			}
 		}
-		public class xg : com.renvonix.utils.IRouteConnector {
+		public class MatingEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -92,7 +92,7 @@ namespace com.renvonix.design.app {
 				}
 				context.editObject(((IMating) mating).getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public xg(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public MatingEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -100,7 +100,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xh : com.renvonix.utils.IRouteConnector {
+		public class PatternMatingEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -117,7 +117,7 @@ namespace com.renvonix.design.app {
 				}
 				context.editObject(((IMating) mating).getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public xh(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public PatternMatingEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -125,7 +125,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xi : com.renvonix.utils.IRouteConnector {
+		public class InterDesignMatingEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -138,7 +138,7 @@ namespace com.renvonix.design.app {
 				context.clearSelection();
 				FlatMessageBox.show((com.ms.wfc.ui.Form) null, com.renvonix.executive.locale.LString.getLocalizedString("MSG_INTERDESIGN_MATING_MODIFY_WARNING"), com.renvonix.executive.locale.LString.getLocalizedString("INFORMATION"), 64);
 			}
-			public xi(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public InterDesignMatingEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -146,7 +146,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xj : com.renvonix.utils.IRouteConnector {
+		public class StateEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -177,7 +177,7 @@ namespace com.renvonix.design.app {
 					context.editObject(operation, java.lang.Boolean.TRUE.Equals(argument));
 				}
 			}
-			public xj(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public StateEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -185,7 +185,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xk : com.renvonix.utils.IRouteConnector {
+		public class SketchEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -213,7 +213,7 @@ namespace com.renvonix.design.app {
 					sketchPluginCommand.execute();
 				}
 			}
-			public xk(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public SketchEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -221,7 +221,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xl : com.renvonix.utils.IRouteConnector {
+		public class SketchXYZEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -244,7 +244,7 @@ namespace com.renvonix.design.app {
 					editor.getCommandMap().getCommand(editor, "CMD_SKETCH3D_EDIT").execute();
 				}
 			}
-			public xl(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public SketchXYZEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -252,7 +252,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xm : com.renvonix.utils.IRouteConnector {
+		public class PlaneInstanceEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -262,7 +262,7 @@ namespace com.renvonix.design.app {
 				IDesignPlane designPlane = ((PlaneInstance) instance).getDesignPlane();
 				context.editObject(designPlane, java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public xm(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public PlaneInstanceEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -270,7 +270,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xn : com.renvonix.utils.IRouteConnector {
+		public class PlaneEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -289,7 +289,7 @@ namespace com.renvonix.design.app {
 					context.editObject(designState.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 				}
 			}
-			public xn(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public PlaneEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -297,7 +297,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xo : com.renvonix.utils.IRouteConnector {
+		public class AxisInstanceEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -305,7 +305,7 @@ namespace com.renvonix.design.app {
 				IDesignAxis designAxis = ((AxisInstance) instance).getDesignAxis();
 				context.editObject(designAxis, java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public xo(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public AxisInstanceEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -313,14 +313,14 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xp : com.renvonix.utils.IRouteConnector {
+		public class AxisEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
 
-			public class xq : com.fenvovio.jgl.BinaryFunction {
+			public class SetCurrentAxisFunction : com.fenvovio.jgl.BinaryFunction {
 				[EditorBrowsable(EditorBrowsableState.Never)]
-				private DesignEditor.xp owner;
+				private DesignEditor.AxisEditingConnector owner;
 				/// <summary>
 				/// Callback run on the update thread; the mediator argument must be a
 				/// SketchAxisSpecificationMediator. Always returns null.
@@ -329,7 +329,7 @@ namespace com.renvonix.design.app {
 					((com.renvonix.engineering.client.SketchGeometrySpecificationMediator) ((com.renvonix.engineering.client.SketchAxisSpecificationMediator) mediator)).setCurrentGeometry((IDesignAssociatedGeometry) axis);
 					return null;
 				}
-				public xq(DesignEditor.xp owner) : base() {
+				public SetCurrentAxisFunction(DesignEditor.AxisEditingConnector owner) : base() {
 					this.owner = owner;
 					if (owner == null) {
 						com.ms.vjsharp.lang.ObjectImpl.getClass(owner);
@@ -361,13 +361,13 @@ namespace com.renvonix.design.app {
 						com.renvonix.engineering.app.SketchAxisSpecificationPage.show(editor, editor.getBlockListener(), editor.getBlockDefinitionContext());
 						if (DesignEditor.isWin9x) {
 							// On Windows 9x only, pumps pending messages limited to the registered
-							// "UIThreadNegotiator.TipOff" message id (min and max both num) before
+							// "UIThreadNegotiator.TipOff" message id (min and max both tipOffMessage) before
 							// the async geometry update is queued, so the UI thread has handled
 							// that message before the mediator work starts.
-							int num = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
-							com.ms.wfc.app.Application.doEvents(num, num);
+							int tipOffMessage = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
+							com.ms.wfc.app.Application.doEvents(tipOffMessage, tipOffMessage);
 						}
-						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.xp.xq(this), designAssociatedAxis, editor.getBlockDefinitionContext().getAxisSpecificationMediator());
+						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.AxisEditingConnector.SetCurrentAxisFunction(this), designAssociatedAxis, editor.getBlockDefinitionContext().getAxisSpecificationMediator());
 					}
 					else {
 						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designAssociatedAxis);
@@ -379,7 +379,7 @@ namespace com.renvonix.design.app {
 					}
 				}
 			}
-			public xp(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public AxisEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -387,7 +387,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public class xr : com.renvonix.utils.IRouteConnector {
+		public class PointInstanceEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -395,7 +395,7 @@ namespace com.renvonix.design.app {
 				IDesignPoint designPoint = ((PointInstance) instance).getDesignPoint();
 				context.editObject(designPoint, java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public xr(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public PointInstanceEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);
@@ -403,7 +403,7 @@ namespace com.renvonix.design.app {
 				this.context = context;
 			}
 		}
-		public partial class xs : com.renvonix.utils.IRouteConnector {
+		public partial class PointEditingConnector : com.renvonix.utils.IRouteConnector {
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			private DesignEditor editor;
 			public readonly com.renvonix.design.client.DesignContext context;
@@ -431,10 +431,10 @@ namespace com.renvonix.design.app {
 						if (DesignEditor.isWin9x) {
 							// Same Windows 9x message pump as the axis handler, done before the
 							// point specification mediator update is queued.
-							int num = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
-							com.ms.wfc.app.Application.doEvents(num, num);
+							int tipOffMessage = User32.RegisterWindowMessage("UIThreadNegotiator.TipOff");
+							com.ms.wfc.app.Application.doEvents(tipOffMessage, tipOffMessage);
 						}
-						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.xs.xt(this), designAssociatedPoint, editor.getBlockDefinitionContext().getPointSpecificationMediator());
+						((DesignBrowser) editor).getEngineeringContext().getUpdateThreadBroker().executeAsync((object)null, new DesignEditor.PointEditingConnector.SetCurrentPointFunction(this), designAssociatedPoint, editor.getBlockDefinitionContext().getPointSpecificationMediator());
 					}
 					else {
 						IDesignState designState = context.getCurrentDesign().getDesign().findReferenceGeometryState((IDesignReferenceGeometry) designAssociatedPoint);
@@ -446,7 +446,7 @@ namespace com.renvonix.design.app {
 					}
 				}
 			}
-			public xs(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
+			public PointEditingConnector(DesignEditor editor, com.renvonix.design.client.DesignContext context) : base() {
 				this.editor = editor;
 				if (editor == null) {
 					com.ms.vjsharp.lang.ObjectImpl.getClass(editor);

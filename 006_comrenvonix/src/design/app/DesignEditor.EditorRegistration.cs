@@ -76,65 +76,65 @@ namespace com.renvonix.design.app
             // Each connector is keyed by the Class of a type or interface, converted from the CLR
             // type with Class.FromType.
             context.registerEditingConnector(Class.FromType(typeof(DesignPartConfigurationInstance)),
-                new xd(this));
+                new PartConfigurationEditingConnector(this));
             context.registerEditingConnector(Class.FromType(typeof(DesignAssemblyConfigurationInstance)),
-                new xe(this));
+                new AssemblyConfigurationEditingConnector(this));
             // DesignConfigurationInstance gets a viewing connector, while the part and assembly
             // configuration instances above get editing connectors.
             context.registerViewingConnector(Class.FromType(typeof(DesignConfigurationInstance)),
-                new xf(this));
+                new ConfigurationViewingConnector(this));
             context.registerEditingConnector(Class.FromType(typeof(IDesignMating)),
-                new xg(this, context));
+                new MatingEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IPatternMating)),
-                new xh(this, context));
+                new PatternMatingEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IInterDesignMating)),
-                new xi(this, context));
+                new InterDesignMatingEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignState)),
-                new xj(this, context));
+                new StateEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignSketch)),
-                new xk(this, context));
+                new SketchEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignSketchXYZ)),
-                new xl(this, context));
+                new SketchXYZEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(PlaneInstance)),
-                new xm(this, context));
+                new PlaneInstanceEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignPlane)),
-                new xn(this, context));
+                new PlaneEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(AxisInstance)),
-                new xo(this, context));
+                new AxisInstanceEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignAxis)),
-                new xp(this, context));
+                new AxisEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(PointInstance)),
-                new xr(this, context));
+                new PointInstanceEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignPoint)),
-                new xs(this, context));
+                new PointEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDefineSketchOperation)),
-                new xu(this, context));
+                new DefineSketchEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDefineSketchXYZOperation)),
-                new xv(this, context));
+                new DefineSketchXYZEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignDimension)),
-                new xw(this, context));
+                new DesignDimensionEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)),
-                new xx(this, context));
+                new AnnotationHolderEditingConnector(this, context));
             context.registerViewingConnector(Class.FromType(typeof(com.renvonix.engineering.IRedlineHolder)),
-                new xy(this));
+                new RedlineHolderViewingConnector(this));
             // DesignSectionView is registered twice, once as a viewing connector and once as an
             // editing connector.
-            context.registerViewingConnector(Class.FromType(typeof(DesignSectionView)), new xz(this));
-            context.registerEditingConnector(Class.FromType(typeof(DesignSectionView)), new ya(this, context));
-            context.registerEditingConnector(Class.FromType(typeof(IHoleOperation)), new yb(this, context));
-            context.registerEditingConnector(Class.FromType(typeof(IChamferDDOperation)), new yc(this, context));
+            context.registerViewingConnector(Class.FromType(typeof(DesignSectionView)), new SectionViewViewingConnector(this));
+            context.registerEditingConnector(Class.FromType(typeof(DesignSectionView)), new SectionViewEditingConnector(this, context));
+            context.registerEditingConnector(Class.FromType(typeof(IHoleOperation)), new HoleEditingConnector(this, context));
+            context.registerEditingConnector(Class.FromType(typeof(IChamferDDOperation)), new ChamferDDEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IExternalCosmeticThreadOperation)),
-                new yd(this, context));
+                new ExternalCosmeticThreadEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(ICornerChamferOperation)),
-                new ye(this, context));
+                new CornerChamferEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignBooleanOperation)),
-                new yf(this, context));
-            context.registerEditingConnector(Class.FromType(typeof(SurfaceInstance)), new yg(this, context));
+                new DesignBooleanEditingConnector(this, context));
+            context.registerEditingConnector(Class.FromType(typeof(SurfaceInstance)), new SurfaceInstanceEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IDesignSurface)),
-                new yh(this, context));
-            context.registerEditingConnector(Class.FromType(typeof(FaceInstance)), new yi(this, context));
+                new SurfaceEditingConnector(this, context));
+            context.registerEditingConnector(Class.FromType(typeof(FaceInstance)), new FaceInstanceEditingConnector(this, context));
             context.registerEditingConnector(Class.FromType(typeof(IContourFlangeOperation)),
-                new yj(this, context));
+                new ContourFlangeEditingConnector(this, context));
             // From here on, generic OperationConnector instances are built from the context's
             // mediator for the operation, a page class and a listener class.
             context.registerEditingConnector(Class.FromType(typeof(IChamferVertexOperation)),
@@ -308,12 +308,12 @@ namespace com.renvonix.design.app
             // the editors are registered.
             DesignEditor this_sub_0 = this;
             Map commandAdapters = getAdapterMap();
-            commandAdapters.put("MODIFY_SELECTION", new yk(this));
-            commandAdapters.put("HIDE_SELECTION", new yl(this));
-            commandAdapters.put("EDIT_PARTS_SUBASSEM", new ym(this));
-            commandAdapters.put("CMD_VIEW_SELECTION", new yn(this));
-            commandAdapters.put("SUPPRESS", new yo(this));
-            commandAdapters.put("LOADED_ADDONS", new yp(this));
+            commandAdapters.put("MODIFY_SELECTION", new ModifySelectionMenuAdapterFactory(this));
+            commandAdapters.put("HIDE_SELECTION", new HideSelectionMenuAdapterFactory(this));
+            commandAdapters.put("EDIT_PARTS_SUBASSEM", new EditPartsSubassemMenuAdapterFactory(this));
+            commandAdapters.put("CMD_VIEW_SELECTION", new ViewSelectionMenuAdapterFactory(this));
+            commandAdapters.put("SUPPRESS", new SuppressMenuAdapterFactory(this));
+            commandAdapters.put("LOADED_ADDONS", new LoadedAddOnsMenuAdapterFactory(this));
             // Passing null updates the feature viewer with no context object.
             getFeatureViewer().updateContextViewer(null);
             this_sub_0.addEditors();
@@ -336,14 +336,14 @@ namespace com.renvonix.design.app
         }
         private void updateSketchToolbar(bool isSketchXYZActive)
         {
-            // dnu records the toolbar mode last applied. The body runs only when the requested
+            // sketchXYZToolbarApplied records the toolbar mode last applied. The body runs only when the requested
             // mode differs from it, so repeated calls with the same flag leave the toolbar alone.
-            // Callers that need a forced refresh must reset dnu first.
-            if (dnu != isSketchXYZActive)
+            // Callers that need a forced refresh must reset sketchXYZToolbarApplied first.
+            if (sketchXYZToolbarApplied != isSketchXYZActive)
             {
-                // dnu is updated before the profile lookup. If no profile is found below, the flag
+                // sketchXYZToolbarApplied is updated before the profile lookup. If no profile is found below, the flag
                 // still changes even though the adapters stay as they were.
-                dnu = isSketchXYZActive;
+                sketchXYZToolbarApplied = isSketchXYZActive;
                 // The toolbar is looked up by the 2D sketch toolbar's localized name in both
                 // modes. The same toolbar instance has its adapters swapped rather than a second
                 // toolbar being shown.
@@ -454,11 +454,11 @@ namespace com.renvonix.design.app
                 {
                     if (isSketchXYZActive())
                     {
-                        // Resetting dnu to false right before calling updateSketchToolbar(true)
+                        // Resetting sketchXYZToolbarApplied to false right before calling updateSketchToolbar(true)
                         // forces that method past its change check, so the 3D toolbar adapters are
-                        // reapplied after switching to a PartPlugin even when dnu already recorded
+                        // reapplied after switching to a PartPlugin even when sketchXYZToolbarApplied already recorded
                         // 3D mode.
-                        dnu = false;
+                        sketchXYZToolbarApplied = false;
                         this_sub_0.updateSketchToolbar(true);
                     }
                 }

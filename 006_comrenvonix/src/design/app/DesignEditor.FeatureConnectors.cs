@@ -19,7 +19,7 @@ namespace com.renvonix.design.app
 
 	public partial class DesignEditor : DesignBrowser, IDesignSceneOwner
 	{
-		public partial class xs : com.renvonix.utils.IRouteConnector
+		public partial class PointEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			/// <summary>
 			/// Binary function that makes the given geometry the current geometry of a sketch
@@ -29,18 +29,18 @@ namespace com.renvonix.design.app
 			[JavaInterfaces("1;com/fenvovio/jgl/BinaryFunction;")]
 			[JavaFlags(32)]
 			[InnerAttribute]
-			public class xt : BinaryFunction
+			public class SetCurrentPointFunction : BinaryFunction
 			{
 				[JavaFlags(32770)]
 				[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-				private DesignEditor.xs owner;
+				private DesignEditor.PointEditingConnector owner;
 				public virtual object execute(object point, object mediator)
 				{
 					((SketchGeometrySpecificationMediator) mediator).setCurrentGeometry((IDesignAssociatedGeometry)point);
 					// Always returns null; callers get nothing back from this function.
 					return null;
 				}
-				public xt(DesignEditor.xs b)
+				public SetCurrentPointFunction(DesignEditor.PointEditingConnector b)
 					:  base()
 				{
 					this.owner = b;
@@ -70,7 +70,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class xu : com.renvonix.utils.IRouteConnector
+		public class DefineSketchEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -84,7 +84,7 @@ namespace com.renvonix.design.app
 					((EngineeringContext) this.context).editObject(((IDefineSketchOperation) instance).getDefinedSketch(), true);
 				}
 			}
-			public xu(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public DefineSketchEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -114,7 +114,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class xv : com.renvonix.utils.IRouteConnector
+		public class DefineSketchXYZEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -126,7 +126,7 @@ namespace com.renvonix.design.app
 					((EngineeringContext) this.context).editObject(((IDefineSketchXYZOperation) instance).getDefinedSketchXYZ(), true);
 				}
 			}
-			public xv(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public DefineSketchXYZEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -156,7 +156,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class xw : com.renvonix.utils.IRouteConnector
+		public class DesignDimensionEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -168,7 +168,7 @@ namespace com.renvonix.design.app
 				object definingOperation = context.getCurrentDesign().getDesign().findDimensionSource((IDesignDimension) instance);
 				((EngineeringContext) this.context).editObject(definingOperation, java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public xw(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public DesignDimensionEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -198,7 +198,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class xx : com.renvonix.utils.IRouteConnector
+		public class AnnotationHolderEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -208,7 +208,7 @@ namespace com.renvonix.design.app
 				com.renvonix.engineering.Annotation annotation = ((IAnnotationHolder) instance).getAnnotation();
 				((EngineeringContext) this.context).editObject(annotation, true);
 			}
-			public xx(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public AnnotationHolderEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -238,7 +238,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class xy : com.renvonix.utils.IRouteConnector
+		public class RedlineHolderViewingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -253,7 +253,7 @@ namespace com.renvonix.design.app
 				// orientation.
 				gc.invalidate();
 			}
-			public xy(DesignEditor b)
+			public RedlineHolderViewingConnector(DesignEditor b)
 				:  base()
 			{
 				this.editor = b;
@@ -279,7 +279,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class xz : com.renvonix.utils.IRouteConnector
+		public class SectionViewViewingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -294,7 +294,7 @@ namespace com.renvonix.design.app
 						editor.activate3DSectionView((DesignSectionView)instance);
 				}
 			}
-			public xz(DesignEditor b)
+			public SectionViewViewingConnector(DesignEditor b)
 				:  base()
 			{
 				this.editor = b;
@@ -321,7 +321,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class ya : com.renvonix.utils.IRouteConnector
+		public class SectionViewEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -346,7 +346,7 @@ namespace com.renvonix.design.app
 					editor.activate3DSectionView(dsv);
 				}
 			}
-			public ya(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public SectionViewEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -376,7 +376,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yb : com.renvonix.utils.IRouteConnector
+		public class HoleEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -394,7 +394,7 @@ namespace com.renvonix.design.app
 					new HolePage(editor, false).showPage();
 				}
 			}
-			public yb(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public HoleEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -423,7 +423,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yc : com.renvonix.utils.IRouteConnector
+		public class ChamferDDEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -438,7 +438,7 @@ namespace com.renvonix.design.app
 					new ChamferDDPage(editor, false).showPage();
 				}
 			}
-			public yc(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public ChamferDDEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -467,7 +467,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yd : com.renvonix.utils.IRouteConnector
+		public class ExternalCosmeticThreadEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -482,7 +482,7 @@ namespace com.renvonix.design.app
 					new ExternalCosmeticThreadPage(editor).showPage();
 				}
 			}
-			public yd(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public ExternalCosmeticThreadEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -512,7 +512,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class ye : com.renvonix.utils.IRouteConnector
+		public class CornerChamferEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -527,7 +527,7 @@ namespace com.renvonix.design.app
 					new ChamferDDPage(editor, true).showPage();
 				}
 			}
-			public ye(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public CornerChamferEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -557,7 +557,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yf : com.renvonix.utils.IRouteConnector
+		public class DesignBooleanEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -588,7 +588,7 @@ namespace com.renvonix.design.app
 					context.getDesignBooleanMediator().setAssemblyWorkspace(null);
 				}
 			}
-			public yf(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public DesignBooleanEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -618,7 +618,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yg : com.renvonix.utils.IRouteConnector
+		public class SurfaceInstanceEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -628,7 +628,7 @@ namespace com.renvonix.design.app
 				IDesignSurface dSurface = ((SurfaceInstance) instance).getDesignSurface();
 				((EngineeringContext) this.context).editObject(dSurface, java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public yg(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public SurfaceInstanceEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -658,7 +658,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yh : com.renvonix.utils.IRouteConnector
+		public class SurfaceEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -678,7 +678,7 @@ namespace com.renvonix.design.app
 				}
 				((EngineeringContext) this.context).editObject(state.getOperation(), java.lang.Boolean.TRUE.Equals(argument));
 			}
-			public yh(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public SurfaceEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -708,7 +708,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class yi : com.renvonix.utils.IRouteConnector
+		public class FaceInstanceEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -741,7 +741,7 @@ namespace com.renvonix.design.app
 					}
 				}
 			}
-			public yi(DesignEditor b, com.renvonix.design.client.DesignContext c)
+			public FaceInstanceEditingConnector(DesignEditor b, com.renvonix.design.client.DesignContext c)
 				:  base()
 			{
 				this.editor = b;
@@ -767,7 +767,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/renvonix/utils/IRouteConnector;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public partial class yj : com.renvonix.utils.IRouteConnector
+		public partial class ContourFlangeEditingConnector : com.renvonix.utils.IRouteConnector
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]

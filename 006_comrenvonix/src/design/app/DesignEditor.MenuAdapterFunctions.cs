@@ -29,12 +29,12 @@ namespace com.renvonix.design.app
 {
 		public partial class DesignEditor : DesignBrowser, IDesignSceneOwner
 		{
-				public partial class yj : IRouteConnector
+				public partial class ContourFlangeEditingConnector : IRouteConnector
 				{
 						/// <summary>
 						/// Keeps the editor and context it is built with; it has no other state.
 						/// </summary>
-						public yj(DesignEditor outer, DesignContext context)
+						public ContourFlangeEditingConnector(DesignEditor outer, DesignContext context)
 						{
 								this.editor = outer;
 								// A null outer makes the getClass call fail at once, so the inner
@@ -67,11 +67,11 @@ namespace com.renvonix.design.app
 				}
 
 				/// <summary>
-				/// Turns a menu text into a SelectionTextMenuAdapter tied to this editor; yl, ym
-				/// and yn do exactly the same and differ only in type.
+				/// Turns a menu text into a SelectionTextMenuAdapter tied to this editor; HideSelectionMenuAdapterFactory,
+				/// EditPartsSubassemMenuAdapterFactory and ViewSelectionMenuAdapterFactory do exactly the same and differ only in type.
 				/// </summary>
 				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
-				public class yk : UnaryFunction
+				public class ModifySelectionMenuAdapterFactory : UnaryFunction
 				{
 						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 						private DesignEditor editor;
@@ -86,7 +86,7 @@ namespace com.renvonix.design.app
 
 						// The outer editor must not be null; the getClass call below fails before
 						// the function can be used.
-						public yk(DesignEditor outer)
+						public ModifySelectionMenuAdapterFactory(DesignEditor outer)
 						{
 								this.editor = outer;
 								if (outer == null) {
@@ -111,7 +111,7 @@ namespace com.renvonix.design.app
 				}
 
 				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
-				public class yl : UnaryFunction
+				public class HideSelectionMenuAdapterFactory : UnaryFunction
 				{
 						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 						private DesignEditor editor;
@@ -122,7 +122,7 @@ namespace com.renvonix.design.app
 								return result;
 						}
 
-						public yl(DesignEditor outer)
+						public HideSelectionMenuAdapterFactory(DesignEditor outer)
 						{
 								this.editor = outer;
 								if (outer == null) {
@@ -147,7 +147,7 @@ namespace com.renvonix.design.app
 				}
 
 				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
-				public class ym : UnaryFunction
+				public class EditPartsSubassemMenuAdapterFactory : UnaryFunction
 				{
 						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 						private DesignEditor editor;
@@ -158,7 +158,7 @@ namespace com.renvonix.design.app
 								return result;
 						}
 
-						public ym(DesignEditor outer)
+						public EditPartsSubassemMenuAdapterFactory(DesignEditor outer)
 						{
 								this.editor = outer;
 								if (outer == null) {
@@ -183,7 +183,7 @@ namespace com.renvonix.design.app
 				}
 
 				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
-				public class yn : UnaryFunction
+				public class ViewSelectionMenuAdapterFactory : UnaryFunction
 				{
 						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 						private DesignEditor editor;
@@ -194,7 +194,7 @@ namespace com.renvonix.design.app
 								return result;
 						}
 
-						public yn(DesignEditor outer)
+						public ViewSelectionMenuAdapterFactory(DesignEditor outer)
 						{
 								this.editor = outer;
 								if (outer == null) {
@@ -223,7 +223,7 @@ namespace com.renvonix.design.app
 				/// adapters above.
 				/// </summary>
 				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
-				public class yo : UnaryFunction
+				public class SuppressMenuAdapterFactory : UnaryFunction
 				{
 						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 						private DesignEditor editor;
@@ -234,7 +234,7 @@ namespace com.renvonix.design.app
 								return result;
 						}
 
-						public yo(DesignEditor outer)
+						public SuppressMenuAdapterFactory(DesignEditor outer)
 						{
 								this.editor = outer;
 								if (outer == null) {
@@ -263,7 +263,7 @@ namespace com.renvonix.design.app
 				/// parts.
 				/// </summary>
 				[JavaInterfaces(new object[] {"1;com/fenvovio/jgl/UnaryFunction;"}), JavaFlags(32), InnerAttribute]
-				public class yp : UnaryFunction
+				public class LoadedAddOnsMenuAdapterFactory : UnaryFunction
 				{
 						[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 						private DesignEditor editor;
@@ -273,11 +273,11 @@ namespace com.renvonix.design.app
 						// made.
 						public virtual object execute(object argument)
 						{
-								object result = new DesignEditor.yp.PartAddOnMenuAdapter(this, this.editor, this.editor.getContext(), __n214b0f1c28eed475ce67c68b.genCastToString(argument));
+								object result = new DesignEditor.LoadedAddOnsMenuAdapterFactory.PartAddOnMenuAdapter(this, this.editor, this.editor.getContext(), __n214b0f1c28eed475ce67c68b.genCastToString(argument));
 								return result;
 						}
 
-						public yp(DesignEditor outer)
+						public LoadedAddOnsMenuAdapterFactory(DesignEditor outer)
 						{
 								this.editor = outer;
 								if (outer == null) {
@@ -304,7 +304,7 @@ namespace com.renvonix.design.app
 						public class PartAddOnMenuAdapter : LoadedAddOnMenuAdapter
 						{
 								[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
-								private DesignEditor.yp owner;
+								private DesignEditor.LoadedAddOnsMenuAdapterFactory owner;
 
 								/// <summary>
 								/// Filter used by the base adapter: only add-ons whose showInPart
@@ -321,7 +321,7 @@ namespace com.renvonix.design.app
 								/// Passes the editor as the browser and keeps the enclosing
 								/// function as owner; the outer must not be null.
 								/// </summary>
-								public PartAddOnMenuAdapter(DesignEditor.yp outer, StandardBrowser browser, EngineeringContext context, string text) : base(browser, context, text)
+								public PartAddOnMenuAdapter(DesignEditor.LoadedAddOnsMenuAdapterFactory outer, StandardBrowser browser, EngineeringContext context, string text) : base(browser, context, text)
 								{
 										this.owner = outer;
 										if (outer == null) {

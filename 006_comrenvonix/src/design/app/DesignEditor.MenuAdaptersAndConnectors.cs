@@ -127,21 +127,21 @@ namespace com.renvonix.design.app {
         /// gives no text, the label is left as it was.
         /// </summary>
         public override void  updateSelectionObserver(com.renvonix.utils.Selection selection, Object argument) {
-          System.String str = "";
+          System.String selectionText = "";
           if (owner.getCommand()!=null && owner.getCommand().isAvailable()) {
             if (selection.countSelectedElements()>1) {
-              str = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_SELECTION");
+              selectionText = com.renvonix.executive.locale.LString.getLocalizedString("RENVONIX_SELECTION");
             } else {
               com.renvonix.utils.IAdapter myAdapter = owner.designEditorHidden.getAdapterSelector().findAdapter(selection.getFirstSelectedElement());
               if (myAdapter!=null) {
-                str = myAdapter.getText();
+                selectionText = myAdapter.getText();
               } // if
             } // if
           } // if
           Object[] parms = new Object[1];
-          parms[0] = str;
+          parms[0] = selectionText;
           if (owner.getCommand()!=null && owner.getCommand().isAvailable()) {
-            if (str.Length!=0) {
+            if (selectionText.Length!=0) {
               java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer(this.menuText);
               // The space is inserted just before the first '{', so a filled label reads as the
               // text, a space, then the name; with no '{' in the text, IndexOf returns -1 and

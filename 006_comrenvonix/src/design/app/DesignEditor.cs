@@ -56,7 +56,7 @@ public partial class DesignEditor : com.renvonix.design.ui.DesignBrowser, com.re
     private com.renvonix.ui.StandardDialog currentlyOpenedModalDialog;
     private bool sketchXYZActive;
     /// <summary>The sketch toolbar mode last applied: true for the 3D sketch toolbar.</summary>
-    private bool dnu;
+    private bool sketchXYZToolbarApplied;
     private static readonly bool isWin9x = com.renvonix.os.OSAdapter.getSingleton().isWindows9x();
 
     public DesignEditor(com.renvonix.design.client.DesignContext context, com.renvonix.engineering.ui.EditorPluginFactory editorPluginFactory, bool tryToSaveOnExit, bool canEdit, com.renvonix.ui.StandardBrowser.CreationProperties creationProps)

@@ -5,8 +5,8 @@ using com.ms.vjsharp.lang;
 using com.fenvovio.jgl;
 namespace com.renvonix.design.app {
 	public partial class EditCommandMap : ViewCommandMap {
-		#region age
-		public partial class age : UnaryFunction {
+		#region MakeDrawingOfDesignFunction
+		public partial class MakeDrawingOfDesignFunction : UnaryFunction {
 			[JavaFlags(4227073)]
 			public override string ToString() {
 			    String res = ObjectImpl.jloToString(this);
@@ -14,14 +14,14 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agf
+		#region SetLayerFunction
 		/// <summary>
 		/// Each nested class here adapts one editor command to the JGL UnaryFunction shape, so a
 		/// command table can build an edit action from whatever design editor is active when the
 		/// command runs.
 		/// </summary>
 		[JavaFlags(32), Inner, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class agf : UnaryFunction {
+		public class SetLayerFunction : UnaryFunction {
 			/// <summary>
 			/// The argument must be a DesignEditor or null. Any other type fails the cast with an
 			/// InvalidCastException before the factory is reached. A null passes the cast and goes
@@ -40,7 +40,7 @@ namespace com.renvonix.design.app {
 			/// </summary>
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agf(EditCommandMap editCommandMap) {
+			public SetLayerFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    // A null enclosing map is meant to fail here, at construction, through the
 			    // getClass call on the null reference, not later when the function is first
@@ -73,9 +73,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agg
+		#region RegenerateAssemblyDeepFunction
 		[JavaFlags(32), Inner, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class agg : UnaryFunction {
+		public class RegenerateAssemblyDeepFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This passes true to the regenerate factory. agh makes the identical call, so
@@ -85,7 +85,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agg(EditCommandMap editCommandMap) {
+			public RegenerateAssemblyDeepFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -104,9 +104,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agh
+		#region RegeneratePartDeepFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agh : UnaryFunction {
+		public class RegeneratePartDeepFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This is the same call and flag as agg. Changing one of the two does not change
@@ -116,7 +116,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agh(EditCommandMap editCommandMap) {
+			public RegeneratePartDeepFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -135,9 +135,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agi
+		#region CircularComponentPatternFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agi : UnaryFunction {
+		public class CircularComponentPatternFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // The circular pattern takes only the editor. Any pattern settings must come from
@@ -147,7 +147,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agi(EditCommandMap editCommandMap) {
+			public CircularComponentPatternFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -166,9 +166,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agj
+		#region LinearComponentPatternFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agj : UnaryFunction {
+		public class LinearComponentPatternFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This is the linear counterpart of agi, and it also takes no parameters beyond
@@ -178,7 +178,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agj(EditCommandMap editCommandMap) {
+			public LinearComponentPatternFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -197,9 +197,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agk
+		#region HideSelectionFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agk : UnaryFunction {
+		public class HideSelectionFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    // This works on the editor's current selection as it is at execute time, not at
 			    // construction time, because the function holds no selection of its own.
@@ -208,7 +208,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agk(EditCommandMap editCommandMap) {
+			public HideSelectionFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -227,9 +227,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agl
+		#region MakeSubAssemblyFlexibleFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agl : UnaryFunction {
+		public class MakeSubAssemblyFlexibleFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // As with every wrapper here, the editor cast is the only check made before the
@@ -239,7 +239,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agl(EditCommandMap editCommandMap) {
+			public MakeSubAssemblyFlexibleFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -258,9 +258,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agm
+		#region AssemblyBooleanFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agm : UnaryFunction {
+		public class AssemblyBooleanFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This is an assembly-level boolean built from the editor alone. The wrapper
@@ -270,7 +270,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agm(EditCommandMap editCommandMap) {
+			public AssemblyBooleanFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -289,9 +289,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agn
+		#region TrimModelFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agn : UnaryFunction {
+		public class TrimModelFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    // Trim and thicken (ago) both come from FeatureCommandFactory, like the assembly
 			    // boolean, while the sketch commands below use SketchXYZCommandFactory.
@@ -300,7 +300,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agn(EditCommandMap editCommandMap) {
+			public TrimModelFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -319,16 +319,16 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region ago
+		#region ThickenSurfaceFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class ago : UnaryFunction {
+		public class ThickenSurfaceFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res = FeatureCommandFactory.newThickenSurface((DesignEditor)obj);
 			    return res;
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public ago(EditCommandMap editCommandMap) {
+			public ThickenSurfaceFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -347,9 +347,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agp
+		#region Sketch3DModeFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agp : UnaryFunction {
+		public class Sketch3DModeFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This enters 3D sketch mode. agq builds the edit-sketch action from the same
@@ -359,7 +359,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agp(EditCommandMap editCommandMap) {
+			public Sketch3DModeFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -378,9 +378,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agq
+		#region Sketch3DEditFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agq : UnaryFunction {
+		public class Sketch3DEditFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = com.renvonix.design.app.sketchXYZ.SketchXYZCommandFactory.newSketchEdit((DesignEditor)obj);
@@ -388,7 +388,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agq(EditCommandMap editCommandMap) {
+			public Sketch3DEditFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -407,9 +407,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agr
+		#region Sketch3DConstraintParallelFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agr : UnaryFunction {
+		public class Sketch3DConstraintParallelFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // The constraint wrappers agr through agy all differ only in the factory method
@@ -420,7 +420,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agr(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintParallelFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -439,9 +439,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region ags
+		#region Sketch3DConstraintPerpendicularFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class ags : UnaryFunction {
+		public class Sketch3DConstraintPerpendicularFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = sketchXYZ.SketchXYZCommandFactory.newPerpendicularConstraint((DesignEditor)obj);
@@ -449,7 +449,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public ags(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintPerpendicularFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -468,9 +468,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agt
+		#region Sketch3DConstraintTangentContinuousFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agt : UnaryFunction {
+		public class Sketch3DConstraintTangentContinuousFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // The tangent-continuous constraint and the plain tangent constraint in agu are
@@ -480,7 +480,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agt(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintTangentContinuousFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -499,9 +499,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agu
+		#region Sketch3DConstraintTangentFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agu : UnaryFunction {
+		public class Sketch3DConstraintTangentFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = sketchXYZ.SketchXYZCommandFactory.newTangentConstraint((DesignEditor)obj);
@@ -509,7 +509,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agu(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintTangentFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -528,9 +528,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agv
+		#region Sketch3DConstraintCollinearFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agv : UnaryFunction {
+		public class Sketch3DConstraintCollinearFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = sketchXYZ.SketchXYZCommandFactory.newCollinearConstraint((DesignEditor)obj);
@@ -538,7 +538,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agv(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintCollinearFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -557,9 +557,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agw
+		#region Sketch3DConstraintAnchorFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agw : UnaryFunction {
+		public class Sketch3DConstraintAnchorFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = sketchXYZ.SketchXYZCommandFactory.newFixedConstraint((DesignEditor)obj);
@@ -567,7 +567,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agw(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintAnchorFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -586,9 +586,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agx
+		#region Sketch3DConstraintDirectionFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agx : UnaryFunction {
+		public class Sketch3DConstraintDirectionFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = sketchXYZ.SketchXYZCommandFactory.newDirectionConstraint((DesignEditor)obj);
@@ -596,7 +596,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agx(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintDirectionFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -615,9 +615,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agy
+		#region Sketch3DConstraintCoincidentFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agy : UnaryFunction {
+		public class Sketch3DConstraintCoincidentFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    res = sketchXYZ.SketchXYZCommandFactory.newCoincidentConstraint((DesignEditor)obj);
@@ -625,7 +625,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agy(EditCommandMap editCommandMap) {
+			public Sketch3DConstraintCoincidentFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -644,9 +644,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region agz
+		#region Sketch3DLineFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class agz : UnaryFunction {
+		public class Sketch3DLineFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This passes false for the second argument. aha makes the same call with true,
@@ -656,7 +656,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public agz(EditCommandMap editCommandMap) {
+			public Sketch3DLineFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);
@@ -675,9 +675,9 @@ namespace com.renvonix.design.app {
 			}
 		}
 		#endregion
-		#region aha
+		#region Sketch3DReferenceLineFunction
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), Inner]
-		public class aha : UnaryFunction {
+		public class Sketch3DReferenceLineFunction : UnaryFunction {
 			public virtual Object execute(Object obj) {
 			    Object res;
 			    // This passes true, the counterpart of agz.
@@ -686,7 +686,7 @@ namespace com.renvonix.design.app {
 			}
 			[JavaFlags(32770)]
 			private EditCommandMap outer;
-			public aha(EditCommandMap editCommandMap) {
+			public Sketch3DReferenceLineFunction(EditCommandMap editCommandMap) {
 			    outer = editCommandMap;
 			    if (editCommandMap == null) {
 			        ObjectImpl.getClass(editCommandMap);

@@ -14,7 +14,7 @@ namespace com.renvonix.design.app
         /// editors.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afi : UnaryFunction
+        public class FeatureColorMainMenuFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -31,7 +31,7 @@ namespace com.renvonix.design.app
             /// <summary>
             /// Binds this function to its enclosing map, as a Java inner class does.
             /// </summary>
-            public afi(EditCommandMap owner)
+            public FeatureColorMainMenuFunction(EditCommandMap owner)
             {
                 // The field is assigned before the null test. The test therefore cannot stop a
                 // null from being stored; it only makes construction fail afterwards.
@@ -72,7 +72,7 @@ namespace com.renvonix.design.app
         /// and clone rules as the colour-features function above.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afj : UnaryFunction
+        public class FixMemberFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -82,7 +82,7 @@ namespace com.renvonix.design.app
                 // is called.
                 return DesignCommandFactory.newFixMember((DesignEditor)@object);
             }
-            public afj(EditCommandMap owner)
+            public FixMemberFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -107,7 +107,7 @@ namespace com.renvonix.design.app
         /// a new toggle command; none of them keeps state in this function.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afk : UnaryFunction
+        public class AutoRegenerateFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -117,7 +117,7 @@ namespace com.renvonix.design.app
                 // Moving it to the other factory would change which command class is created.
                 return FeatureCommandFactory.newToggleAutoRegeneration((DesignEditor)@object);
             }
-            public afk(EditCommandMap owner)
+            public AutoRegenerateFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -144,7 +144,7 @@ namespace com.renvonix.design.app
         /// activated.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afl : UnaryFunction
+        public class UpdateOnActiveConfigFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -152,7 +152,7 @@ namespace com.renvonix.design.app
             {
                 return FeatureCommandFactory.newToggleUpdateOnActivateConfiguration((DesignEditor)@object);
             }
-            public afl(EditCommandMap owner)
+            public UpdateOnActiveConfigFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -176,7 +176,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a new regenerate command.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afm : UnaryFunction
+        public class RegenerateFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -184,7 +184,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newRegenerate((DesignEditor)@object);
             }
-            public afm(EditCommandMap owner)
+            public RegenerateFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -208,7 +208,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that regenerates through to the end.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afn : UnaryFunction
+        public class GenerateToEndFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -216,7 +216,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newGenerateToEnd((DesignEditor)@object);
             }
-            public afn(EditCommandMap owner)
+            public GenerateToEndFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -245,7 +245,7 @@ namespace com.renvonix.design.app
         /// one should be checked against the other.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afo : UnaryFunction
+        public class RegenerateAssemblyFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -253,7 +253,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newRegenerate((DesignEditor)@object);
             }
-            public afo(EditCommandMap owner)
+            public RegenerateAssemblyFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -277,7 +277,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a launch-edit-part command, with the flag set to true.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afp : UnaryFunction
+        public class EditPartsSubassemFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -285,7 +285,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newLaunchEditPart((DesignEditor)@object, true);
             }
-            public afp(EditCommandMap owner)
+            public EditPartsSubassemFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -312,7 +312,7 @@ namespace com.renvonix.design.app
         /// flag, as the function above.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afq : UnaryFunction
+        public class EditPartsSubassemCanvasFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -320,7 +320,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newLaunchEditPart((DesignEditor)@object, true);
             }
-            public afq(EditCommandMap owner)
+            public EditPartsSubassemCanvasFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -346,7 +346,7 @@ namespace com.renvonix.design.app
         /// method.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afr : UnaryFunction
+        public class EditPartsSubassemCanvasNewWindowFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -356,7 +356,7 @@ namespace com.renvonix.design.app
                 // single-flag overload.
                 return DesignCommandFactory.newLaunchEditPart((DesignEditor)@object, true, true);
             }
-            public afr(EditCommandMap owner)
+            public EditPartsSubassemCanvasNewWindowFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -381,7 +381,7 @@ namespace com.renvonix.design.app
         /// here that passes false.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afs : UnaryFunction
+        public class EditPartsSubassemContextFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -389,7 +389,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newLaunchEditPart((DesignEditor)@object, false);
             }
-            public afs(EditCommandMap owner)
+            public EditPartsSubassemContextFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -413,7 +413,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that edits the root assembly.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class aft : UnaryFunction
+        public class EditRootAssemblyFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -421,7 +421,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newEditRootAssembly((DesignEditor)@object);
             }
-            public aft(EditCommandMap owner)
+            public EditRootAssemblyFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -481,7 +481,7 @@ namespace com.renvonix.design.app
         /// from FeatureCommandFactory.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afv : UnaryFunction
+        public class InsertNewAssemblyFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -489,7 +489,7 @@ namespace com.renvonix.design.app
             {
                 return FeatureCommandFactory.newInsertNewAssembly((DesignEditor)@object);
             }
-            public afv(EditCommandMap owner)
+            public InsertNewAssemblyFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -513,7 +513,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that edits an equation.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afw : UnaryFunction
+        public class EquationFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -521,7 +521,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newEditEquation((DesignEditor)@object);
             }
-            public afw(EditCommandMap owner)
+            public EquationFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -548,7 +548,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a precise-placement command built by FeatureCommandFactory.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afx : UnaryFunction
+        public class PrecisePlacementFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -556,7 +556,7 @@ namespace com.renvonix.design.app
             {
                 return FeatureCommandFactory.newPrecisePlacement((DesignEditor)@object);
             }
-            public afx(EditCommandMap owner)
+            public PrecisePlacementFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -580,7 +580,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a minimum-move-mode command.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afy : UnaryFunction
+        public class MinimumMoveModeFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -588,7 +588,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newMinimumMoveMode((DesignEditor)@object);
             }
-            public afy(EditCommandMap owner)
+            public MinimumMoveModeFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -614,7 +614,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that toggles triad visibility.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class afz : UnaryFunction
+        public class ToggleTriadFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -622,7 +622,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newToggleTriadVisibility((DesignEditor)@object);
             }
-            public afz(EditCommandMap owner)
+            public ToggleTriadFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -646,7 +646,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that edits the assembly exploded view.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class aga : UnaryFunction
+        public class EditExplodedViewFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -654,7 +654,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newEditAssemblyExplodedView((DesignEditor)@object);
             }
-            public aga(EditCommandMap owner)
+            public EditExplodedViewFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -678,7 +678,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that leaves the assembly exploded view.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class agb : UnaryFunction
+        public class EditBaseAssemblyFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -686,7 +686,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newExitAssemblyExplodedView((DesignEditor)@object);
             }
-            public agb(EditCommandMap owner)
+            public EditBaseAssemblyFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -712,7 +712,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that inserts an assembly exploded view.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class agc : UnaryFunction
+        public class InsertNewExplodedViewFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -720,7 +720,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newInsertAssemblyExplodedView((DesignEditor)@object);
             }
-            public agc(EditCommandMap owner)
+            public InsertNewExplodedViewFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -744,7 +744,7 @@ namespace com.renvonix.design.app
         /// Maps a DesignEditor to a command that copies an assembly exploded view.
         /// </summary>
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public class agd : UnaryFunction
+        public class DuplicateExplodedViewFunction : UnaryFunction
         {
             [EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
             private EditCommandMap owner;
@@ -752,7 +752,7 @@ namespace com.renvonix.design.app
             {
                 return DesignCommandFactory.newCopyAssemblyExplodedView((DesignEditor)@object);
             }
-            public agd(EditCommandMap owner)
+            public DuplicateExplodedViewFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)
@@ -775,7 +775,7 @@ namespace com.renvonix.design.app
             }
         }
         [Inner, JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-        public partial class age : UnaryFunction
+        public partial class MakeDrawingOfDesignFunction : UnaryFunction
         {
             /// <summary>
             /// As in the other functions, this reference is set only by the constructor and is
@@ -794,7 +794,7 @@ namespace com.renvonix.design.app
             /// <summary>
             /// A null owner throws at construction, the same as in the other functions.
             /// </summary>
-            public age(EditCommandMap owner)
+            public MakeDrawingOfDesignFunction(EditCommandMap owner)
             {
                 this.owner = owner;
                 if (owner == null)

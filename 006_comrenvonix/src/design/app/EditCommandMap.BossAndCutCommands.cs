@@ -7,7 +7,7 @@ namespace com.renvonix.design.app
 {
 	public partial class EditCommandMap : ViewCommandMap
 	{
-		public partial class zf : UnaryFunction
+		public partial class PasteStamperFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Takes the active design editor and returns a new paste-stamp command for it. The
@@ -25,9 +25,9 @@ namespace com.renvonix.design.app
 			/// Keeps a reference to the enclosing map so this function object stays tied to the map
 			/// that created it.
 			/// </summary>
-			public zf(EditCommandMap pThis)
+			public PasteStamperFunction(EditCommandMap pThis)
 			{
-				fck = pThis;
+				owner = pThis;
 				if(pThis == null)
 				{
 					ObjectImpl.getClass(pThis);

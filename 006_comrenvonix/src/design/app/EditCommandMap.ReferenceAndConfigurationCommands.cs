@@ -14,11 +14,11 @@ namespace com.renvonix.design.app
         /// Each functor in this map takes the editor as its single argument and returns the command
         /// to start; the functor's class decides which command that is.
         /// </summary>
-        public class aaz : UnaryFunction
+        public class MenuCatalogFeatureFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public aaz(EditCommandMap owner)
+            public MenuCatalogFeatureFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -31,11 +31,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class aba : UnaryFunction
+        public class ExportCatalogFeatureFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public aba(EditCommandMap owner)
+            public ExportCatalogFeatureFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -46,11 +46,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abb : UnaryFunction
+        public class AcisDraftFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abb(EditCommandMap owner)
+            public AcisDraftFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -61,11 +61,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abc : UnaryFunction
+        public class NewAcisDraftFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abc(EditCommandMap owner)
+            public NewAcisDraftFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -78,11 +78,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abd : UnaryFunction
+        public class FilletEdgeFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abd(EditCommandMap owner)
+            public FilletEdgeFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -93,11 +93,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abe : UnaryFunction
+        public class NewFilletEdgeFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abe(EditCommandMap owner)
+            public NewFilletEdgeFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -110,11 +110,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abf : UnaryFunction
+        public class PlaneGeneralFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abf(EditCommandMap owner)
+            public PlaneGeneralFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -125,11 +125,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abg : UnaryFunction
+        public class PointFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abg(EditCommandMap owner)
+            public PointFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -140,11 +140,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abh : UnaryFunction
+        public class AxisFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abh(EditCommandMap owner)
+            public AxisFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -155,11 +155,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abi : UnaryFunction
+        public class Insert3DdimensionFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abi(EditCommandMap owner)
+            public Insert3DdimensionFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -170,11 +170,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abj : UnaryFunction
+        public class PartConfigurationCommandFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abj(EditCommandMap owner)
+            public PartConfigurationCommandFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -185,11 +185,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abk : UnaryFunction
+        public class AssemblyConfigurationCommandFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abk(EditCommandMap owner)
+            public AssemblyConfigurationCommandFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -203,11 +203,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abl : UnaryFunction
+        public class AssemblyConfigurationPopupCommandFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abl(EditCommandMap owner)
+            public AssemblyConfigurationPopupCommandFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -220,11 +220,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abm : UnaryFunction
+        public class LockConfigurationCommandFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abm(EditCommandMap owner)
+            public LockConfigurationCommandFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -237,11 +237,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abn : UnaryFunction
+        public class UnlockConfigurationCommandFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abn(EditCommandMap owner)
+            public UnlockConfigurationCommandFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -252,11 +252,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abo : UnaryFunction
+        public class EditFeatureFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abo(EditCommandMap owner)
+            public EditFeatureFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -267,11 +267,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abp : UnaryFunction
+        public class EditFeatureSketchFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abp(EditCommandMap owner)
+            public EditFeatureSketchFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -282,11 +282,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abq : UnaryFunction
+        public class InsertSurfaceFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abq(EditCommandMap owner)
+            public InsertSurfaceFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -300,11 +300,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abr : UnaryFunction
+        public class InsertDatumFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abr(EditCommandMap owner)
+            public InsertDatumFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -317,11 +317,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abt : UnaryFunction
+        public class InsertDatumTargetFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abt(EditCommandMap owner)
+            public InsertDatumTargetFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -332,11 +332,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abu : UnaryFunction
+        public class InsertWeldFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abu(EditCommandMap owner)
+            public InsertWeldFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -347,11 +347,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class abv : UnaryFunction
+        public class InsertFinishFunction : UnaryFunction
         {
             private EditCommandMap owner;
 
-            public abv(EditCommandMap owner)
+            public InsertFinishFunction(EditCommandMap owner)
             {
                 this.owner = owner;
             }
@@ -362,7 +362,7 @@ namespace com.renvonix.design.app
             }
         }
 
-        public partial class abw : UnaryFunction
+        public partial class InsertGdtFunction : UnaryFunction
         {
             private EditCommandMap owner;
 

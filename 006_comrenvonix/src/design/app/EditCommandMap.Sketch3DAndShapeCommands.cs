@@ -13,7 +13,7 @@ namespace com.renvonix.design.app
 		/// command. Each call builds a fresh command, and the editor is the only input it reads.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahb : UnaryFunction
+		public class Sketch3DSplineFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -26,7 +26,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchInterpolatedSpline((DesignEditor) @object, false);
 				return command;
 			}
-			public ahb(EditCommandMap owner)
+			public Sketch3DSplineFunction(EditCommandMap owner)
 			{
 				// The owner is stored before the null test, so the field is assigned even when
 				// owner is null.
@@ -61,7 +61,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new circle-arc sketch command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahc : UnaryFunction
+		public class Sketch3DCirculearcCseFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -72,7 +72,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchCircleArc((DesignEditor) @object, false);
 				return command;
 			}
-			public ahc(EditCommandMap owner)
+			public Sketch3DCirculearcCseFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -98,7 +98,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new tangent circle-arc sketch command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahd : UnaryFunction
+		public class Sketch3DCirculearcTseFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -109,7 +109,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchCircleArcTangent((DesignEditor) @object, false);
 				return command;
 			}
-			public ahd(EditCommandMap owner)
+			public Sketch3DCirculearcTseFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -136,7 +136,7 @@ namespace com.renvonix.design.app
 		/// radius.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahe : UnaryFunction
+		public class Sketch3DCirculearcSerFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -146,7 +146,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchCircleArcStartEndRadius((DesignEditor) @object, false);
 				return command;
 			}
-			public ahe(EditCommandMap owner)
+			public Sketch3DCirculearcSerFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -173,7 +173,7 @@ namespace com.renvonix.design.app
 		/// takes the editor alone, with no boolean flag.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahf : UnaryFunction
+		public class Sketch3DNodeFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -183,7 +183,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchNode((DesignEditor) @object);
 				return command;
 			}
-			public ahf(EditCommandMap owner)
+			public Sketch3DNodeFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -210,7 +210,7 @@ namespace com.renvonix.design.app
 		/// file. It takes the editor only.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahg : UnaryFunction
+		public class Sketch3DImportFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -220,7 +220,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchFromFile((DesignEditor) @object);
 				return command;
 			}
-			public ahg(EditCommandMap owner)
+			public Sketch3DImportFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -246,7 +246,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new fillet sketch command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahh : UnaryFunction
+		public class Sketch3DFilletFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -256,7 +256,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchFillet((DesignEditor) @object);
 				return command;
 			}
-			public ahh(EditCommandMap owner)
+			public Sketch3DFilletFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -283,7 +283,7 @@ namespace com.renvonix.design.app
 		/// point into a spline.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahi : UnaryFunction
+		public class Sketch3DSplineInsertInterpPntFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -293,7 +293,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newInsertSplineInterpolationPnt((DesignEditor) @object);
 				return command;
 			}
-			public ahi(EditCommandMap owner)
+			public Sketch3DSplineInsertInterpPntFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -319,7 +319,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new sketch-dimension command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahj : UnaryFunction
+		public class Sketch3DDimensionFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -329,7 +329,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchDimension((DesignEditor) @object);
 				return command;
 			}
-			public ahj(EditCommandMap owner)
+			public Sketch3DDimensionFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -355,7 +355,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new direct coordinate-entry command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahk : UnaryFunction
+		public class Sketch3DDceFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -365,7 +365,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newSketchDirectCoordinateEntry((DesignEditor) @object);
 				return command;
 			}
-			public ahk(EditCommandMap owner)
+			public Sketch3DDceFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -392,7 +392,7 @@ namespace com.renvonix.design.app
 		/// used as the factory gives it.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahl : UnaryFunction
+		public class Sketch3DCcsFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -402,7 +402,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newDefineCCS((DesignEditor) @object);
 				return command;
 			}
-			public ahl(EditCommandMap owner)
+			public Sketch3DCcsFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -428,7 +428,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new rotate-plane command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahm : UnaryFunction
+		public class Sketch3DRotatePlaneFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -438,7 +438,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newRotatePlane((DesignEditor) @object);
 				return command;
 			}
-			public ahm(EditCommandMap owner)
+			public Sketch3DRotatePlaneFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -464,7 +464,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new elevation-mode command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahn : UnaryFunction
+		public class Sketch3DElevateFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -474,7 +474,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newElevationMode((DesignEditor) @object);
 				return command;
 			}
-			public ahn(EditCommandMap owner)
+			public Sketch3DElevateFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -500,7 +500,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new direct elevation-entry command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class aho : UnaryFunction
+		public class Sketch3DElevationFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -510,7 +510,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newElevationDirectEntry((DesignEditor) @object);
 				return command;
 			}
-			public aho(EditCommandMap owner)
+			public Sketch3DElevationFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -536,7 +536,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new show-guide-lines command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahp : UnaryFunction
+		public class Sketch3DShowGuidesFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -546,7 +546,7 @@ namespace com.renvonix.design.app
 				object command = SketchXYZCommandFactory.newShowGuideLines((DesignEditor) @object);
 				return command;
 			}
-			public ahp(EditCommandMap owner)
+			public Sketch3DShowGuidesFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -573,7 +573,7 @@ namespace com.renvonix.design.app
 		/// sketch entries above, it is built by DesignCommandFactory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahq : UnaryFunction
+		public class SuppressSelectionFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -585,7 +585,7 @@ namespace com.renvonix.design.app
 				object command = DesignCommandFactory.newSuppressSelection((DesignEditor) @object);
 				return command;
 			}
-			public ahq(EditCommandMap owner)
+			public SuppressSelectionFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -613,7 +613,7 @@ namespace com.renvonix.design.app
 		/// second argument.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahr : UnaryFunction
+		public class SketchShapeRoundFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -625,7 +625,7 @@ namespace com.renvonix.design.app
 				object command = EngineeringCommandFactory.newSketchHoleRound((DesignEditor) @object, false);
 				return command;
 			}
-			public ahr(EditCommandMap owner)
+			public SketchShapeRoundFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -651,7 +651,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new square-hole sketch command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahs : UnaryFunction
+		public class SketchShapeSquareFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -661,7 +661,7 @@ namespace com.renvonix.design.app
 				object command = EngineeringCommandFactory.newSketchHoleSquare((DesignEditor) @object, false);
 				return command;
 			}
-			public ahs(EditCommandMap owner)
+			public SketchShapeSquareFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -687,7 +687,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new command from newSketchHoleObRound.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class aht : UnaryFunction
+		public class SketchShapeObRoundFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -697,7 +697,7 @@ namespace com.renvonix.design.app
 				object command = EngineeringCommandFactory.newSketchHoleObRound((DesignEditor) @object, false);
 				return command;
 			}
-			public aht(EditCommandMap owner)
+			public SketchShapeObRoundFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -723,7 +723,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new rectangular-hole sketch command.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahu : UnaryFunction
+		public class SketchShapeRectangleFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -733,7 +733,7 @@ namespace com.renvonix.design.app
 				object command = EngineeringCommandFactory.newSketchHoleRectangle((DesignEditor) @object, false);
 				return command;
 			}
-			public ahu(EditCommandMap owner)
+			public SketchShapeRectangleFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -760,7 +760,7 @@ namespace com.renvonix.design.app
 		/// rounded corners.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahv : UnaryFunction
+		public class SketchShapeRectangleWithRFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -770,7 +770,7 @@ namespace com.renvonix.design.app
 				object command = EngineeringCommandFactory.newSketchHoleRectangleWithRCorner((DesignEditor) @object, false);
 				return command;
 			}
-			public ahv(EditCommandMap owner)
+			public SketchShapeRectangleWithRFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)
@@ -796,7 +796,7 @@ namespace com.renvonix.design.app
 		/// Function object that maps a DesignEditor to a new command from newSketchHoleSingleD.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute]
-		public class ahw : UnaryFunction
+		public class SketchShapeSingleDFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private EditCommandMap outer;
@@ -808,7 +808,7 @@ namespace com.renvonix.design.app
 				object command = EngineeringCommandFactory.newSketchHoleSingleD((DesignEditor) @object, false);
 				return command;
 			}
-			public ahw(EditCommandMap owner)
+			public SketchShapeSingleDFunction(EditCommandMap owner)
 			{
 				this.outer = owner;
 				if (owner == null)

@@ -2,14 +2,14 @@ namespace com.renvonix.design.app
 {
 	public partial class EditCommandMap : com.renvonix.design.app.ViewCommandMap
 	{
-		public partial class abw : com.fenvovio.jgl.UnaryFunction
+		public partial class InsertGdtFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			/// <summary>
 			/// Builds a function object tied to one command map. The map reference is stored before
 			/// the null branch runs, so the field is set even on the path that then hands null to
 			/// the runtime.
 			/// </summary>
-			public abw(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public InsertGdtFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.owner = commandMap;
 				// Reached only when the map is null. The null reference goes to the runtime's
@@ -56,7 +56,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class abx : com.fenvovio.jgl.UnaryFunction
+		public class InsertNoteFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -77,7 +77,7 @@ namespace com.renvonix.design.app
 			/// Same construction rule as abw: the field is assigned first, then a null map goes to
 			/// the runtime getClass call.
 			/// </summary>
-			public abx(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public InsertNoteFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -115,7 +115,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class aby : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsHorizontalFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -131,7 +131,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The field is set before the null branch, matching every other class in this map.
 			/// </summary>
-			public aby(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsHorizontalFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -165,7 +165,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class abz : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsVerticalFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -180,7 +180,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The null map goes to the runtime getClass call after the field is stored.
 			/// </summary>
-			public abz(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsVerticalFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -213,7 +213,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class aca : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsParallelFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -229,7 +229,7 @@ namespace com.renvonix.design.app
 			/// Same constructor rule as the sibling classes: store, then route a null map to the
 			/// runtime.
 			/// </summary>
-			public aca(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsParallelFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -262,7 +262,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class acb : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsPerpendicularFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -277,7 +277,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The field is stored before the null map branch.
 			/// </summary>
-			public acb(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsPerpendicularFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -310,7 +310,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class acc : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsTangentFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -325,7 +325,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// A null map is handed to the runtime getClass call after assignment.
 			/// </summary>
-			public acc(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsTangentFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -358,7 +358,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acd : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsEqualFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -373,7 +373,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Store first, then the null branch, as in every class in this map.
 			/// </summary>
-			public acd(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsEqualFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -406,7 +406,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class ace : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsCollinearFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -421,7 +421,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Construction follows the same store-then-null-branch rule.
 			/// </summary>
-			public ace(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsCollinearFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -454,7 +454,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acf : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsConcentricFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -469,7 +469,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The field is assigned before a null map reaches the runtime call.
 			/// </summary>
-			public acf(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsConcentricFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -502,7 +502,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class acg : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsCoradialFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -517,7 +517,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Same constructor pattern: store, then null branch.
 			/// </summary>
-			public acg(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsCoradialFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -550,7 +550,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class ach : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsMidpointFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -565,7 +565,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The field is stored before the null branch runs.
 			/// </summary>
-			public ach(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsMidpointFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -598,7 +598,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class aci : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsSymmetricFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -613,7 +613,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// A null map goes to the runtime getClass call after assignment.
 			/// </summary>
-			public aci(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsSymmetricFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -646,7 +646,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acj : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsIntersectionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -661,7 +661,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Store, then the null branch, as elsewhere in this map.
 			/// </summary>
-			public acj(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsIntersectionFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -694,7 +694,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class ack : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsCoincidentFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -709,7 +709,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Constructor rule matches the sibling classes.
 			/// </summary>
-			public ack(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsCoincidentFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -742,7 +742,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acl : com.fenvovio.jgl.UnaryFunction
+		public class SketchConstraintsFixedFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -757,7 +757,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The field is set before the null branch.
 			/// </summary>
-			public acl(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchConstraintsFixedFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -790,7 +790,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acm : com.fenvovio.jgl.UnaryFunction
+		public class SketchQuickDimensionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -805,7 +805,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Store, then route a null map to the runtime call.
 			/// </summary>
-			public acm(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchQuickDimensionFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -838,7 +838,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
-		public class acn : com.fenvovio.jgl.UnaryFunction
+		public class SketchOrdinateDimensionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -853,7 +853,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Same constructor pattern as every class in this map.
 			/// </summary>
-			public acn(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchOrdinateDimensionFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -886,7 +886,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class aco : com.fenvovio.jgl.UnaryFunction
+		public class SelectSketchFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -901,7 +901,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The field is stored before the null branch.
 			/// </summary>
-			public aco(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SelectSketchFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -934,7 +934,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acp : com.fenvovio.jgl.UnaryFunction
+		public class SketchModeFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -949,7 +949,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// A null map goes to the runtime getClass call after assignment.
 			/// </summary>
-			public acp(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchModeFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -982,7 +982,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class acq : com.fenvovio.jgl.UnaryFunction
+		public class SketchNodeFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
@@ -997,7 +997,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Store, then the null branch.
 			/// </summary>
-			public acq(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchNodeFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -1031,7 +1031,7 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[com.ms.vjsharp.cor.InnerAttribute()]
-		public class acr : com.fenvovio.jgl.UnaryFunction
+		public class SketchRectangleTwoPointFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1047,7 +1047,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// Constructor rule matches the sibling classes.
 			/// </summary>
-			public acr(com.renvonix.design.app.EditCommandMap commandMap) : base()
+			public SketchRectangleTwoPointFunction(com.renvonix.design.app.EditCommandMap commandMap) : base()
 			{
 				this.commandMap = commandMap;
 				if (commandMap == null)
@@ -1077,14 +1077,14 @@ namespace com.renvonix.design.app
 		[com.ms.vjsharp.cor.InnerAttribute()]
 		[com.ms.vjsharp.cor.JavaFlags(32)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public partial class acs : com.fenvovio.jgl.UnaryFunction
+		public partial class SketchRectangleThreepointFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			/// <summary>
-			/// Holds the command map under a different field name than the sibling classes.
+			/// Holds the command map that created this function.
 			/// </summary>
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[com.ms.vjsharp.cor.JavaFlags(32770)]
-			private com.renvonix.design.app.EditCommandMap ffw;
+			private com.renvonix.design.app.EditCommandMap commandMap;
 			/// <summary>
 			/// Creates a three-point rectangle command from the given editor.
 			/// </summary>

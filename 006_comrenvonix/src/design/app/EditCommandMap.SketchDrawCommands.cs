@@ -10,13 +10,13 @@ using System.Windows.Forms;
 namespace com.renvonix.design.app {
   public partial class EditCommandMap : ViewCommandMap {
 
-    public partial class acs:UnaryFunction{
+    public partial class SketchRectangleThreepointFunction:UnaryFunction{
       /// <summary>
-      /// Stores b in ffw before the null branch runs, so ffw holds whatever was passed, null
+      /// Stores b in commandMap before the null branch runs, so commandMap holds whatever was passed, null
       /// included. The branch only hands b to ObjectImpl.getClass and keeps no result.
       /// </summary>
-      public acs(EditCommandMap b) {
-        this.ffw=b;
+      public SketchRectangleThreepointFunction(EditCommandMap b) {
+        this.commandMap=b;
         if (b==null) {
           ObjectImpl.getClass(b);
         }
@@ -27,7 +27,7 @@ namespace com.renvonix.design.app {
         // Runs before the copy and its result is dropped. If it raises the
         // CloneNotSupportedException declared above, no copy is made.
         ObjectImpl.clone(this);
-        // Object.MemberwiseClone makes a shallow copy, so the copy's ffw refers to the same
+        // Object.MemberwiseClone makes a shallow copy, so the copy's commandMap refers to the same
         // EditCommandMap as this one.
         object copy=base.MemberwiseClone();
         return copy;
@@ -48,7 +48,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class act:UnaryFunction{
+    public class SketchEllipseFunction:UnaryFunction{
       /// <summary>
       /// Hidden from editor completion. It is set only by the constructor, and a clone shares the
       /// same EditCommandMap.
@@ -70,7 +70,7 @@ namespace com.renvonix.design.app {
       /// Stores b before the null branch runs, so owner holds whatever was passed, null included.
       /// The branch only hands b to ObjectImpl.getClass and ignores the result.
       /// </summary>
-      public act(EditCommandMap b) {
+      public SketchEllipseFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -100,7 +100,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class acu:UnaryFunction{
+    public class SketchEllipseArcFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -109,7 +109,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)jloObject,false);
         return (command);
       }
-      public acu(EditCommandMap b) {
+      public SketchEllipseArcFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -135,7 +135,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class acv:UnaryFunction{
+    public class SketchPolygonFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -144,7 +144,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchPolygon((DesignEditor)jloObject,true);
         return (command);
       }
-      public acv(EditCommandMap b) {
+      public SketchPolygonFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -170,7 +170,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class acw:UnaryFunction{
+    public class SketchDragCircleFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -179,7 +179,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircle((DesignEditor)jloObject,false);
         return (command);
       }
-      public acw(EditCommandMap b) {
+      public SketchDragCircleFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -205,7 +205,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class acx:UnaryFunction{
+    public class SketchCircleArcCenterStartEndFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -214,7 +214,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircleArc((DesignEditor)jloObject,false);
         return (command);
       }
-      public acx(EditCommandMap b) {
+      public SketchCircleArcCenterStartEndFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -241,7 +241,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class acy:UnaryFunction{
+    public class SketchCircleArcThreePointFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -250,7 +250,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)jloObject,false);
         return (command);
       }
-      public acy(EditCommandMap b) {
+      public SketchCircleArcThreePointFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -277,7 +277,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class acz:UnaryFunction{
+    public class SketchCircleArcTangentFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -286,7 +286,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)jloObject,false);
         return (command);
       }
-      public acz(EditCommandMap b) {
+      public SketchCircleArcTangentFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -312,7 +312,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class ada:UnaryFunction{
+    public class SketchLineFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -321,7 +321,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchLine((DesignEditor)jloObject,false);
         return (command);
       }
-      public ada(EditCommandMap b) {
+      public SketchLineFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -348,7 +348,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adb:UnaryFunction{
+    public class SketchBSplineCpFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -357,7 +357,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchBSplineFromControlPoints((DesignEditor)jloObject,false);
         return (command);
       }
-      public adb(EditCommandMap b) {
+      public SketchBSplineCpFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -383,7 +383,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adc:UnaryFunction{
+    public class SketchBSplineInterpFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -392,7 +392,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchBSplineFromInterpolationPoints((DesignEditor)jloObject,false);
         return (command);
       }
-      public adc(EditCommandMap b) {
+      public SketchBSplineInterpFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -418,7 +418,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class ade:UnaryFunction{
+    public class SketchSplineRefFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -427,7 +427,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchSplineFromReferencePoints((DesignEditor)jloObject,false);
         return (command);
       }
-      public ade(EditCommandMap b) {
+      public SketchSplineRefFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -453,7 +453,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adf:UnaryFunction{
+    public class SketchRefRectangleTwoPointFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -462,7 +462,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchRectangleTwoPoint((DesignEditor)jloObject,true);
         return (command);
       }
-      public adf(EditCommandMap b) {
+      public SketchRefRectangleTwoPointFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -488,7 +488,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adg:UnaryFunction{
+    public class SketchRefRectangleThreePointFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -497,7 +497,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchRectangleThreePoint((DesignEditor)jloObject,true);
         return (command);
       }
-      public adg(EditCommandMap b) {
+      public SketchRefRectangleThreePointFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -523,7 +523,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adh:UnaryFunction{
+    public class SketchRefEllipseFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -532,7 +532,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchEllipse((DesignEditor)jloObject,true);
         return (command);
       }
-      public adh(EditCommandMap b) {
+      public SketchRefEllipseFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -558,7 +558,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adi:UnaryFunction{
+    public class SketchRefEllipseArcFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -567,7 +567,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchEllipseArc((DesignEditor)jloObject,true);
         return (command);
       }
-      public adi(EditCommandMap b) {
+      public SketchRefEllipseArcFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -593,7 +593,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adj:UnaryFunction{
+    public class SketchRefCircleFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -602,7 +602,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircle((DesignEditor)jloObject,true);
         return (command);
       }
-      public adj(EditCommandMap b) {
+      public SketchRefCircleFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -628,7 +628,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adk:UnaryFunction{
+    public class SketchRefCircleArcCenterStartEndFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -637,7 +637,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircleArc((DesignEditor)jloObject,true);
         return (command);
       }
-      public adk(EditCommandMap b) {
+      public SketchRefCircleArcCenterStartEndFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -664,7 +664,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adl:UnaryFunction{
+    public class SketchRefCircleArcThreePointFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -673,7 +673,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircleArcThreePoint((DesignEditor)jloObject,true);
         return (command);
       }
-      public adl(EditCommandMap b) {
+      public SketchRefCircleArcThreePointFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -700,7 +700,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adm:UnaryFunction{
+    public class SketchRefCircleArcTangentFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -709,7 +709,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchCircleArcTangent((DesignEditor)jloObject,true);
         return (command);
       }
-      public adm(EditCommandMap b) {
+      public SketchRefCircleArcTangentFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -735,7 +735,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class adn:UnaryFunction{
+    public class SketchRefLineFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -744,7 +744,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchLine((DesignEditor)jloObject,true);
         return (command);
       }
-      public adn(EditCommandMap b) {
+      public SketchRefLineFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -770,7 +770,7 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public class ado:UnaryFunction{
+    public class SketchRefLinePopupToolbarFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
       private EditCommandMap owner;
@@ -779,7 +779,7 @@ namespace com.renvonix.design.app {
           EngineeringCommandFactory.newSketchLine((DesignEditor)jloObject,true);
         return (command);
       }
-      public ado(EditCommandMap b) {
+      public SketchRefLinePopupToolbarFunction(EditCommandMap b) {
         this.owner=b;
         if (b==null) {
           ObjectImpl.getClass(b);
@@ -802,10 +802,10 @@ namespace com.renvonix.design.app {
     [JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
     [JavaFlags(32)]
     [InnerAttribute]
-    public partial class adp:UnaryFunction{
+    public partial class SketchRefBSplineCpFunction:UnaryFunction{
       [EditorBrowsable(EditorBrowsableState.Never)]
       [JavaFlags(32770)]
-      private EditCommandMap fgs;
+      private EditCommandMap owner;
       /// <summary>
       /// Builds the B-spline-from-control-points sketch command with the flag true. adb requests
       /// the false variant. The argument must be a DesignEditor or null, as in the other classes.

@@ -6,16 +6,16 @@ using com.renvonix.engineering.app;
 namespace com.renvonix.design.app {
 public partial class EditCommandMap : ViewCommandMap
 {
-	public partial class adp : com.fenvovio.jgl.UnaryFunction
+	public partial class SketchRefBSplineCpFunction : com.fenvovio.jgl.UnaryFunction
 	{
 		/// <summary>
-		/// Stores the owning map before the null test, so fgs is already set, possibly to null,
+		/// Stores the owning map before the null test, so owner is already set, possibly to null,
 		/// when the test below runs.
 		/// </summary>
-		public adp(EditCommandMap map)
+		public SketchRefBSplineCpFunction(EditCommandMap map)
 			:base()
 		{
-			fgs = map;
+			owner = map;
 			// The branch runs only for a null map, and its one call is made on that null
 			// reference.
 			if (map == null)
@@ -37,7 +37,7 @@ public partial class EditCommandMap : ViewCommandMap
 			// Runs before the copy and its result is discarded, so any exception it raises stops
 			// the clone before a copy exists.
 			ObjectImpl.clone(this);
-			// Shallow copy: the copy shares the same fgs reference as this instance.
+			// Shallow copy: the copy shares the same owner reference as this instance.
 			object result = base.MemberwiseClone();
 			return result;
 		}
@@ -1053,7 +1053,7 @@ public partial class EditCommandMap : ViewCommandMap
 	[Inner]
 	[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 	[JavaFlags(32)]
-	public partial class ael : com.fenvovio.jgl.UnaryFunction
+	public partial class SketchBsplineModRemKnotFunction : com.fenvovio.jgl.UnaryFunction
 	{
 		/// <summary>
 		/// Set by the constructor to the map passed in, which can be null.
@@ -1073,7 +1073,7 @@ public partial class EditCommandMap : ViewCommandMap
 		/// Same construction rule as the other functions: the field is assigned first, then the
 		/// null branch runs.
 		/// </summary>
-		public ael(EditCommandMap map)
+		public SketchBsplineModRemKnotFunction(EditCommandMap map)
 			:base()
 		{
 			commandMap = map;

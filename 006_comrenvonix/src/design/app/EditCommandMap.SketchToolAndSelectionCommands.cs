@@ -12,7 +12,7 @@ namespace com.renvonix.design.app
 		/// map and takes no constructor argument, unlike the entries below.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public partial class ael : com.fenvovio.jgl.UnaryFunction
+		public partial class SketchBsplineModRemKnotFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaThrownExceptions("1;java/lang/CloneNotSupportedException;"), JavaFlags(4227077)]
 			public virtual System.Object MemberwiseClone()
@@ -40,7 +40,7 @@ namespace com.renvonix.design.app
 		/// factory. This is the only entry here whose argument must satisfy two types.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aem : com.fenvovio.jgl.UnaryFunction
+		public class SketchAnalyzeFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -59,7 +59,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aem(EditCommandMap enclosing_instance)
+			public SketchAnalyzeFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				// This branch runs only for a null enclosing map, and only after the field has
@@ -94,7 +94,7 @@ namespace com.renvonix.design.app
 		/// factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aen : com.fenvovio.jgl.UnaryFunction
+		public class SketchAutoDimensionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -114,7 +114,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The map is stored even when null, so a null map never stops construction here.
 			/// </summary>
-			public aen(EditCommandMap enclosing_instance)
+			public SketchAutoDimensionFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -143,7 +143,7 @@ namespace com.renvonix.design.app
 		/// Builds the polar snap and constraint settings command for the given editor.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aeo : com.fenvovio.jgl.UnaryFunction
+		public class PolarSnapAndConstraintSettingsFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -155,7 +155,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aeo(EditCommandMap enclosing_instance)
+			public PolarSnapAndConstraintSettingsFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -184,7 +184,7 @@ namespace com.renvonix.design.app
 		/// Builds the command that toggles real-time dimensions for the given editor.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aep : com.fenvovio.jgl.UnaryFunction
+		public class ToggleRealTimeDimensionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -196,7 +196,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aep(EditCommandMap enclosing_instance)
+			public ToggleRealTimeDimensionFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -226,7 +226,7 @@ namespace com.renvonix.design.app
 		/// Builds the grid toggle through the design factory rather than the engineering one.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aeq : com.fenvovio.jgl.UnaryFunction
+		public class ToggleGridFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -238,7 +238,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aeq(EditCommandMap enclosing_instance)
+			public ToggleGridFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -267,7 +267,7 @@ namespace com.renvonix.design.app
 		/// Builds a named block command for the given editor through the engineering factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aer : com.fenvovio.jgl.UnaryFunction
+		public class CreateCustomSymbolFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -279,7 +279,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aer(EditCommandMap enclosing_instance)
+			public CreateCustomSymbolFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -308,7 +308,7 @@ namespace com.renvonix.design.app
 		/// Builds a smart-note command for the given editor.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aes : com.fenvovio.jgl.UnaryFunction
+		public class DefineTaggedFieldsFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -320,7 +320,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aes(EditCommandMap enclosing_instance)
+			public DefineTaggedFieldsFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -349,7 +349,7 @@ namespace com.renvonix.design.app
 		/// Builds a label-text command for the given editor.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aet : com.fenvovio.jgl.UnaryFunction
+		public class CreateTextnoteFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -361,7 +361,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aet(EditCommandMap enclosing_instance)
+			public CreateTextnoteFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -390,7 +390,7 @@ namespace com.renvonix.design.app
 		/// Builds the mate command through the feature factory, the only entry here that uses it.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aeu : com.fenvovio.jgl.UnaryFunction
+		public class MateDesignsFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -402,7 +402,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aeu(EditCommandMap enclosing_instance)
+			public MateDesignsFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -431,7 +431,7 @@ namespace com.renvonix.design.app
 		/// Builds an edit-selection command for the given editor.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aev : com.fenvovio.jgl.UnaryFunction
+		public class ModifySelectionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -443,7 +443,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aev(EditCommandMap enclosing_instance)
+			public ModifySelectionFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -473,7 +473,7 @@ namespace com.renvonix.design.app
 		/// in aex is a separate entry built by the design factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aew : com.fenvovio.jgl.UnaryFunction
+		public class DeleteFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -485,7 +485,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aew(EditCommandMap enclosing_instance)
+			public DeleteFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -514,7 +514,7 @@ namespace com.renvonix.design.app
 		/// Builds the command that deletes a missing inclusion, through the design factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aex : com.fenvovio.jgl.UnaryFunction
+		public class DeleteMissingInclusionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -526,7 +526,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aex(EditCommandMap enclosing_instance)
+			public DeleteMissingInclusionFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -555,7 +555,7 @@ namespace com.renvonix.design.app
 		/// Builds the suppress-feature command through the design factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aey : com.fenvovio.jgl.UnaryFunction
+		public class SuppressFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -567,7 +567,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aey(EditCommandMap enclosing_instance)
+			public SuppressFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -597,7 +597,7 @@ namespace com.renvonix.design.app
 		/// through a different factory method.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aez : com.fenvovio.jgl.UnaryFunction
+		public class SnapGridFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -609,7 +609,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aez(EditCommandMap enclosing_instance)
+			public SnapGridFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -638,7 +638,7 @@ namespace com.renvonix.design.app
 		/// Builds the edit-dimension command through the sketch factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afa : com.fenvovio.jgl.UnaryFunction
+		public class EditDimensionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -650,7 +650,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afa(EditCommandMap enclosing_instance)
+			public EditDimensionFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -679,7 +679,7 @@ namespace com.renvonix.design.app
 		/// Builds the explode-block command through the sketch factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afb : com.fenvovio.jgl.UnaryFunction
+		public class ExplodeBlockFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -691,7 +691,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afb(EditCommandMap enclosing_instance)
+			public ExplodeBlockFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -720,7 +720,7 @@ namespace com.renvonix.design.app
 		/// Builds the layer editing command through the design factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afc : com.fenvovio.jgl.UnaryFunction
+		public class LayersFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -732,7 +732,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afc(EditCommandMap enclosing_instance)
+			public LayersFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -761,7 +761,7 @@ namespace com.renvonix.design.app
 		/// Builds the rename command through the view factory in the ui package.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afd : com.fenvovio.jgl.UnaryFunction
+		public class RenameFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -773,7 +773,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afd(EditCommandMap enclosing_instance)
+			public RenameFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -802,7 +802,7 @@ namespace com.renvonix.design.app
 		/// Builds the quick-constraint mode command through the view factory in the ui package.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afe : com.fenvovio.jgl.UnaryFunction
+		public class QuickConstraintFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -814,7 +814,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afe(EditCommandMap enclosing_instance)
+			public QuickConstraintFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -843,7 +843,7 @@ namespace com.renvonix.design.app
 		/// Builds the member colour command through the design factory.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class aff : com.fenvovio.jgl.UnaryFunction
+		public class SelectColorFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -855,7 +855,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public aff(EditCommandMap enclosing_instance)
+			public SelectColorFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -884,7 +884,7 @@ namespace com.renvonix.design.app
 		/// Builds the member colour command through the design factory, exactly as aff does.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afg : com.fenvovio.jgl.UnaryFunction
+		public class SelectMemberColorFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -898,7 +898,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afg(EditCommandMap enclosing_instance)
+			public SelectMemberColorFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)
@@ -927,7 +927,7 @@ namespace com.renvonix.design.app
 		/// Builds the feature colouring command with a fixed pair of flags.
 		/// </summary>
 		[JavaFlags(32), JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), InnerAttribute()]
-		public class afh : com.fenvovio.jgl.UnaryFunction
+		public class FeatureColorRightMenuFunction : com.fenvovio.jgl.UnaryFunction
 		{
 
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
@@ -942,7 +942,7 @@ namespace com.renvonix.design.app
 				return o;
 			}
 			
-			public afh(EditCommandMap enclosing_instance)
+			public FeatureColorRightMenuFunction(EditCommandMap enclosing_instance)
 			{
 				enclosingMap = enclosing_instance;
 				if (enclosing_instance == null)

@@ -46,13 +46,11 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newAxis(DesignEditor editor) {
-            MenuCommand command = new FeatureMenuCommand(editor, java.lang.Class.FromType(typeof(AxisSpecificationPage)), java.lang.Class.FromType(typeof(AxisSpecificationListener)));
-            return command;
+            return new FeatureMenuCommand(editor, java.lang.Class.FromType(typeof(AxisSpecificationPage)), java.lang.Class.FromType(typeof(AxisSpecificationListener)));
         }
 
         public static MenuCommand newBossExtrude(DesignEditor editor) {
-            MenuCommand command = new BossExtrudeCommand(editor, editor);
-            return command;
+            return new BossExtrudeCommand(editor, editor);
         }
 
         public class BossExtrudeCommand : FlattenMenuCommand {
@@ -69,8 +67,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBossHelix(DesignEditor editor) {
-            MenuCommand command = new BossHelixCommand(editor, editor);
-            return command;
+            return new BossHelixCommand(editor, editor);
         }
 
         public class BossHelixCommand : FlattenMenuCommand {
@@ -87,8 +84,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBossLoft(DesignEditor editor) {
-            MenuCommand command = new BossLoftCommand(editor, editor);
-            return command;
+            return new BossLoftCommand(editor, editor);
         }
 
         public class BossLoftCommand : FlattenMenuCommand {
@@ -105,8 +101,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBossRevolve(DesignEditor editor) {
-            MenuCommand command = new BossRevolveCommand(editor, editor);
-            return command;
+            return new BossRevolveCommand(editor, editor);
         }
 
         public class BossRevolveCommand : FlattenMenuCommand {
@@ -123,8 +118,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBossSweep(DesignEditor editor) {
-            MenuCommand command = new BossSweepCommand(editor, editor);
-            return command;
+            return new BossSweepCommand(editor, editor);
         }
 
         public class BossSweepCommand : FlattenMenuCommand {
@@ -141,8 +135,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBooleanUnite(DesignEditor editor) {
-            MenuCommand command = new BooleanUniteCommand(editor, editor);
-            return command;
+            return new BooleanUniteCommand(editor, editor);
         }
 
         public class BooleanUniteCommand : FlattenMenuCommand {
@@ -171,8 +164,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBooleanSubtract(DesignEditor editor) {
-            MenuCommand command = new BooleanSubtractCommand(editor, editor);
-            return command;
+            return new BooleanSubtractCommand(editor, editor);
         }
 
         public class BooleanSubtractCommand : FlattenMenuCommand {
@@ -195,8 +187,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newBooleanIntersect(DesignEditor editor) {
-            MenuCommand command = new BooleanIntersectCommand(editor, editor);
-            return command;
+            return new BooleanIntersectCommand(editor, editor);
         }
 
         public class BooleanIntersectCommand : FlattenMenuCommand {
@@ -219,8 +210,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newTrimModel(DesignEditor editor) {
-            MenuCommand command = new TrimModelCommand(editor, editor);
-            return command;
+            return new TrimModelCommand(editor, editor);
         }
 
         public class TrimModelCommand : FlattenMenuCommand {
@@ -243,8 +233,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThickenSurface(DesignEditor editor) {
-            MenuCommand command = new ThickenSurfaceCommand(editor, editor);
-            return command;
+            return new ThickenSurfaceCommand(editor, editor);
         }
 
         public class ThickenSurfaceCommand : FlattenMenuCommand {
@@ -267,18 +256,15 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCircularPattern(DesignEditor editor) {
-            MenuCommand command = new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(FeatureCircularPatternPage)), java.lang.Class.FromType(typeof(CircularPatternListener)));
-            return command;
+            return new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(FeatureCircularPatternPage)), java.lang.Class.FromType(typeof(CircularPatternListener)));
         }
 
         public static MenuCommand newLinearPattern(DesignEditor editor) {
-            MenuCommand command = new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(FeatureLinearPatternPage)), java.lang.Class.FromType(typeof(LinearPatternListener)));
-            return command;
+            return new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(FeatureLinearPatternPage)), java.lang.Class.FromType(typeof(LinearPatternListener)));
         }
 
         public static MenuCommand newTopologyLinearPattern(DesignEditor editor) {
-            MenuCommand command = new TopologyLinearPatternCommand(editor, editor);
-            return command;
+            return new TopologyLinearPatternCommand(editor, editor);
         }
 
         public class TopologyLinearPatternCommand : FlattenMenuCommand {
@@ -302,8 +288,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newTopologyCircularPattern(DesignEditor editor) {
-            MenuCommand command = new TopologyCircularPatternCommand(editor, editor);
-            return command;
+            return new TopologyCircularPatternCommand(editor, editor);
         }
 
         public class TopologyCircularPatternCommand : FlattenMenuCommand {
@@ -326,13 +311,11 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newMirrorPattern(DesignEditor editor) {
-            MenuCommand command = new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(FeatureMirrorPatternPage)), java.lang.Class.FromType(typeof(MirrorPatternListener)));
-            return command;
+            return new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(FeatureMirrorPatternPage)), java.lang.Class.FromType(typeof(MirrorPatternListener)));
         }
 
         public static MenuCommand newChamferEdge(DesignEditor editor) {
-            MenuCommand command = new ChamferEdgeCommand(editor, editor);
-            return command;
+            return new ChamferEdgeCommand(editor, editor);
         }
 
         public class ChamferEdgeCommand : FlattenMenuCommand {
@@ -344,8 +327,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public ChamferEdgeCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -354,8 +336,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newExternalCosmeticThread(DesignEditor editor) {
-            MenuCommand command = new ExternalCosmeticThreadCommand(editor, editor);
-            return command;
+            return new ExternalCosmeticThreadCommand(editor, editor);
         }
 
         public class ExternalCosmeticThreadCommand : FlattenMenuCommand {
@@ -367,8 +348,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public ExternalCosmeticThreadCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -377,8 +357,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newChamferEdgeForPopupMenu(DesignEditor editor) {
-            MenuCommand command = new ChamferEdgePopupCommand(editor, editor);
-            return command;
+            return new ChamferEdgePopupCommand(editor, editor);
         }
 
         public class ChamferEdgePopupCommand : FlattenMenuCommand {
@@ -390,8 +369,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             /// <summary>
@@ -416,8 +394,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newChamferVertex(DesignEditor editor) {
-            MenuCommand command = new ChamferVertexCommand(editor, editor);
-            return command;
+            return new ChamferVertexCommand(editor, editor);
         }
 
         public class ChamferVertexCommand : FlattenMenuCommand {
@@ -429,8 +406,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public ChamferVertexCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -439,8 +415,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newChamferVertexForPopupMenu(DesignEditor editor) {
-            MenuCommand command = new ChamferVertexPopupCommand(editor, editor);
-            return command;
+            return new ChamferVertexPopupCommand(editor, editor);
         }
 
         public class ChamferVertexPopupCommand : FlattenMenuCommand {
@@ -452,8 +427,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             /// <summary>
@@ -477,8 +451,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCutExtrude(DesignEditor editor) {
-            MenuCommand command = new CutExtrudeCommand(editor, editor);
-            return command;
+            return new CutExtrudeCommand(editor, editor);
         }
 
         public class CutExtrudeCommand : FlattenMenuCommand {
@@ -495,8 +468,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCutHelix(DesignEditor editor) {
-            MenuCommand command = new CutHelixCommand(editor, editor);
-            return command;
+            return new CutHelixCommand(editor, editor);
         }
 
         public class CutHelixCommand : FlattenMenuCommand {
@@ -513,8 +485,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCutHole(DesignEditor editor) {
-            MenuCommand command = new CutHoleCommand(editor, editor);
-            return command;
+            return new CutHoleCommand(editor, editor);
         }
 
         public class CutHoleCommand : FlattenMenuCommand {
@@ -555,8 +526,7 @@ namespace com.renvonix.design.app {
                 new HolePage(designEditor, delayDialogDisplay = true).showPage();
             }
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public CutHoleCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -565,8 +535,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCutLoft(DesignEditor editor) {
-            MenuCommand command = new CutLoftCommand(editor, editor);
-            return command;
+            return new CutLoftCommand(editor, editor);
         }
 
         public class CutLoftCommand : FlattenMenuCommand {
@@ -583,8 +552,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCutRevolve(DesignEditor editor) {
-            MenuCommand command = new CutRevolveCommand(editor, editor);
-            return command;
+            return new CutRevolveCommand(editor, editor);
         }
 
         public class CutRevolveCommand : FlattenMenuCommand {
@@ -601,8 +569,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCutShell(DesignEditor editor) {
-            MenuCommand command = new CutShellCommand(editor, java.lang.Class.FromType(typeof(ShellPage)), java.lang.Class.FromType(typeof(ShellListener)));
-            return command;
+            return new CutShellCommand(editor, java.lang.Class.FromType(typeof(ShellPage)), java.lang.Class.FromType(typeof(ShellListener)));
         }
 
         public class CutShellCommand : FlattenMenuCommand {
@@ -617,13 +584,11 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newScale(DesignEditor editor) {
-            MenuCommand command = new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(PartScalePage)), java.lang.Class.FromType(typeof(ScaleListener)));
-            return command;
+            return new FlattenMenuCommand(editor, java.lang.Class.FromType(typeof(PartScalePage)), java.lang.Class.FromType(typeof(ScaleListener)));
         }
 
         public static MenuCommand newCutSweep(DesignEditor editor) {
-            MenuCommand command = new CutSweepCommand(editor, editor);
-            return command;
+            return new CutSweepCommand(editor, editor);
         }
 
         public class CutSweepCommand : FlattenMenuCommand {
@@ -640,8 +605,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newFaceAndEdgeTaper(DesignEditor editor) {
-            MenuCommand command = new FaceAndEdgeTaperCommand(editor, editor);
-            return command;
+            return new FaceAndEdgeTaperCommand(editor, editor);
         }
 
         public class FaceAndEdgeTaperCommand : FlattenMenuCommand {
@@ -653,8 +617,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public FaceAndEdgeTaperCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -663,8 +626,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newFaceAndEdgeTaperForPopupMenu(DesignEditor editor) {
-            MenuCommand command = new FaceAndEdgeTaperPopupCommand(editor, editor);
-            return command;
+            return new FaceAndEdgeTaperPopupCommand(editor, editor);
         }
 
         public class FaceAndEdgeTaperPopupCommand : FlattenMenuCommand {
@@ -676,8 +638,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public override bool isAvailable() {
@@ -698,8 +659,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newRemoveFace(DesignEditor editor) {
-            MenuCommand command = new RemoveFaceCommand(editor, editor);
-            return command;
+            return new RemoveFaceCommand(editor, editor);
         }
 
         public class RemoveFaceCommand : FlattenMenuCommand {
@@ -711,8 +671,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public RemoveFaceCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -721,8 +680,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newOffsetFace(DesignEditor editor) {
-            MenuCommand command = new OffsetFaceCommand(editor, editor);
-            return command;
+            return new OffsetFaceCommand(editor, editor);
         }
 
         public class OffsetFaceCommand : FlattenMenuCommand {
@@ -734,8 +692,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public OffsetFaceCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -744,8 +701,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newMoveFace(DesignEditor editor) {
-            MenuCommand command = new MoveFaceCommand(editor, editor);
-            return command;
+            return new MoveFaceCommand(editor, editor);
         }
 
         public class MoveFaceCommand : FlattenMenuCommand {
@@ -757,8 +713,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public MoveFaceCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -767,8 +722,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newPushPullFace(DesignEditor editor) {
-            MenuCommand command = new PushPullFaceCommand(editor, editor);
-            return command;
+            return new PushPullFaceCommand(editor, editor);
         }
 
         public class PushPullFaceCommand : FlattenMenuCommand {
@@ -780,8 +734,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public override bool isAvailable() {
@@ -796,8 +749,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newMovePocket(DesignEditor editor) {
-            MenuCommand command = new MovePocketCommand(editor, editor);
-            return command;
+            return new MovePocketCommand(editor, editor);
         }
 
         public class MovePocketCommand : FlattenMenuCommand {
@@ -809,8 +761,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public override bool isAvailable() {
@@ -825,8 +776,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newRemoveFeature(DesignEditor editor) {
-            MenuCommand command = new RemoveFeatureCommand(editor, editor);
-            return command;
+            return new RemoveFeatureCommand(editor, editor);
         }
 
         public class RemoveFeatureCommand : FlattenMenuCommand {
@@ -838,8 +788,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public override bool isAvailable() {
@@ -854,8 +803,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newOffsetRadius(DesignEditor editor) {
-            MenuCommand command = new OffsetRadiusCommand(editor, editor);
-            return command;
+            return new OffsetRadiusCommand(editor, editor);
         }
 
         public class OffsetRadiusCommand : FlattenMenuCommand {
@@ -867,8 +815,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public override bool isAvailable() {
@@ -883,8 +830,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInsertCatalogFeature(DesignEditor editor) {
-            MenuCommand command = new InsertCatalogFeatureCommand(editor, editor);
-            return command;
+            return new InsertCatalogFeatureCommand(editor, editor);
         }
 
         public class InsertCatalogFeatureCommand : FlattenMenuCommand {
@@ -896,8 +842,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public InsertCatalogFeatureCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -906,8 +851,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newExportCatalogFeature(DesignEditor editor) {
-            MenuCommand command = new ExportCatalogFeatureCommand(editor, editor);
-            return command;
+            return new ExportCatalogFeatureCommand(editor, editor);
         }
 
         public class ExportCatalogFeatureCommand : FlattenMenuCommand {
@@ -918,8 +862,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public ExportCatalogFeatureCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -928,8 +871,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newFilletEdge(DesignEditor editor) {
-            MenuCommand command = new FilletEdgeCommand(editor, editor);
-            return command;
+            return new FilletEdgeCommand(editor, editor);
         }
 
         public class FilletEdgeCommand : FlattenMenuCommand {
@@ -941,8 +883,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public FilletEdgeCommand(DesignEditor baseEditor, DesignEditor editor) : base(baseEditor) {
@@ -951,8 +892,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newFilletEdgeForPopupMenu(DesignEditor editor) {
-            MenuCommand command = new FilletEdgePopupCommand(editor, editor);
-            return command;
+            return new FilletEdgePopupCommand(editor, editor);
         }
 
         public class FilletEdgePopupCommand : FlattenMenuCommand {
@@ -964,8 +904,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isPart();
-                return required;
+                return designEditor.getCurrentDesign().isPart();
             }
 
             public override bool isAvailable() {
@@ -986,8 +925,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInsertAnotherInstance(DesignEditor editor) {
-            MenuCommand command = new InsertAnotherInstanceCommand(editor);
-            return command;
+            return new InsertAnotherInstanceCommand(editor);
         }
 
         public class InsertAnotherInstanceCommand : MenuCommand {
@@ -1040,13 +978,11 @@ namespace com.renvonix.design.app {
                 }
 
                 // we must have only one instance (valid DesignInstance) selected
-                bool rc = getSelectedVersion() != null;
-                return rc;
+                return getSelectedVersion() != null;
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             private Pair getSelectedVersion() {
@@ -1076,8 +1012,7 @@ namespace com.renvonix.design.app {
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = designEditor.getSelectionAlerter();
-                return alerter;
+                return designEditor.getSelectionAlerter();
             }
 
             public InsertAnotherInstanceCommand(DesignEditor editor) {
@@ -1086,8 +1021,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInsertDesign(DesignEditor editor) {
-            MenuCommand command = newInsertDesign(editor, false);
-            return command;
+            return newInsertDesign(editor, false);
         }
 
         public static MenuCommand newInsertDesign(DesignEditor editor, bool ignoreDialogPlacement) {
@@ -1095,8 +1029,7 @@ namespace com.renvonix.design.app {
             // is shared by the predicate and by execute, so the factory must be called with a
             // session already open. ignoreDialogPlacement is accepted but not used here.
             IBusyBodyContextObject busyBodyObject = ((IReplicatingSession) ((IEngineeringSession) editor.getCurrentSession()).getRootSession()).getBusyBodyContext();
-            MenuCommand command = new InsertDesignCommand(editor, busyBodyObject);
-            return command;
+            return new InsertDesignCommand(editor, busyBodyObject);
         }
 
         public class InsertDesignCommand : MenuCommand {
@@ -1141,13 +1074,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required =designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public InsertDesignCommand(DesignEditor editor, IBusyBodyContextObject busyBody) {
@@ -1212,8 +1143,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInsertNewAssembly(DesignEditor editor) {
-            MenuCommand command = new InsertNewAssemblyCommand(editor);
-            return command;
+            return new InsertNewAssemblyCommand(editor);
         }
 
         public class InsertNewAssemblyCommand : MenuCommand {
@@ -1261,13 +1191,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public InsertNewAssemblyCommand(DesignEditor editor) {
@@ -1276,8 +1204,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInsertNewPart(DesignEditor editor) {
-            MenuCommand command = new InsertNewPartCommand(editor);
-            return command;
+            return new InsertNewPartCommand(editor);
         }
 
         public class InsertNewPartCommand : MenuCommand {
@@ -1317,13 +1244,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public InsertNewPartCommand(DesignEditor editor) {
@@ -1332,8 +1257,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInsertNewSheetMetalPart(DesignEditor editor) {
-            MenuCommand command = new InsertNewSheetMetalPartCommand(editor);
-            return command;
+            return new InsertNewSheetMetalPartCommand(editor);
         }
 
         public class InsertNewSheetMetalPartCommand : MenuCommand {
@@ -1374,13 +1298,11 @@ namespace com.renvonix.design.app {
 
             public override bool isAvailable() {
                 // sheet metal support not active if false
-                bool required = designEditor.getCurrentDesign().isAssembly() && ClientContext.getSingleton().mayUseSheetMetal();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly() && ClientContext.getSingleton().mayUseSheetMetal();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly() && ClientContext.getSingleton().mayUseSheetMetal();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly() && ClientContext.getSingleton().mayUseSheetMetal();
             }
 
             public InsertNewSheetMetalPartCommand(DesignEditor editor) {
@@ -1389,8 +1311,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newInterferences(DesignEditor editor) {
-            MenuCommand command = new InterferencesCommand(editor);
-            return command;
+            return new InterferencesCommand(editor);
         }
 
         public class InterferencesCommand : MenuCommand {
@@ -1402,13 +1323,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public InterferencesCommand(DesignEditor editor) {
@@ -1417,8 +1336,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newAssemblyBoolean(DesignEditor editor) {
-            MenuCommand command = new AssemblyBooleanCommand(editor);
-            return command;
+            return new AssemblyBooleanCommand(editor);
         }
 
         public class AssemblyBooleanCommand : MenuCommand {
@@ -1430,8 +1348,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public AssemblyBooleanCommand(DesignEditor editor) {
@@ -1440,8 +1357,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newSectioningView(DesignEditor editor) {
-            MenuCommand command = new SectioningViewCommand(editor);
-            return command;
+            return new SectioningViewCommand(editor);
         }
 
         public class SectioningViewCommand : MenuCommand {
@@ -1458,8 +1374,7 @@ namespace com.renvonix.design.app {
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = getViewer(designEditor).getAlerter();
-                return alerter;
+                return getViewer(designEditor).getAlerter();
             }
 
             public override bool isAvailable() {
@@ -1470,8 +1385,7 @@ namespace com.renvonix.design.app {
                 // to PartInstance.
                 bool rc_ = ((collaborationContext == null) || (collaborationContext.isBatonHolder())) && (currentDesign.isAssembly() || 
                     (((PartInstance) currentDesign).getPart().getSolidBody() != null));
-                bool rc = rc_;
-                return rc;
+                return rc_;
             }
 
             public SectioningViewCommand(DesignEditor editor) {
@@ -1480,8 +1394,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newViewSectioning(DesignEditor editor) {
-            MenuCommand command = new ViewSectioningCommand(editor);
-            return command;
+            return new ViewSectioningCommand(editor);
         }
 
         public class ViewSectioningCommand : MenuCommand {
@@ -1507,13 +1420,11 @@ namespace com.renvonix.design.app {
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = getViewer(designEditor).getAlerter();
-                return alerter;
+                return getViewer(designEditor).getAlerter();
             }
 
             public override bool isStateful() {
-                bool rc = true;
-                return rc;
+                return true;
             }
 
             public override bool isActive() {
@@ -1523,15 +1434,13 @@ namespace com.renvonix.design.app {
                 // Active only while sectioning is on and the current section view equals the first
                 // selected element.
                 rc_ = rc_ && currentDesign.getCurrentSectionView().Equals(selection);
-                bool rc = rc_;
-                return rc;
+                return rc_;
             }
 
             public override bool isAvailable() {
                 CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
                 bool rc_ = ((collaborationContext == null) || (collaborationContext.isBatonHolder()));
-                bool rc = rc_;
-                return rc;
+                return rc_;
             }
 
             public ViewSectioningCommand(DesignEditor editor) {
@@ -1540,8 +1449,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newPrecisePlacement(DesignEditor editor) {
-            MenuCommand command = new PrecisePlacementCommand(editor);
-            return command;
+            return new PrecisePlacementCommand(editor);
         }
 
         public class PrecisePlacementCommand : MenuCommand {
@@ -1553,13 +1461,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public PrecisePlacementCommand(DesignEditor editor) {
@@ -1568,8 +1474,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newMateDesigns(DesignEditor editor) {
-            MenuCommand command = new MateDesignsCommand(editor);
-            return command;
+            return new MateDesignsCommand(editor);
         }
 
         public class MateDesignsCommand : MenuCommand {
@@ -1581,13 +1486,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override bool isRequired() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public MateDesignsCommand(DesignEditor editor) {
@@ -1596,8 +1499,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newAutoAssembly(DesignEditor editor) {
-            MenuCommand command = new AutoAssemblyCommand(editor);
-            return command;
+            return new AutoAssemblyCommand(editor);
         }
 
         public class AutoAssemblyCommand : MenuCommand {
@@ -1610,18 +1512,15 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isActive() {
-                bool rc = getViewer(designEditor).getCurrentListener() is AutoAssemblyListener;
-                return rc;
+                return getViewer(designEditor).getCurrentListener() is AutoAssemblyListener;
             }
 
             public override bool isAvailable() {
-                bool required = designEditor.getCurrentDesign().isAssembly();
-                return required;
+                return designEditor.getCurrentDesign().isAssembly();
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = designEditor.getChangeAlerter();
-                return alerter;
+                return designEditor.getChangeAlerter();
             }
 
             public AutoAssemblyCommand(DesignEditor editor) {
@@ -1630,8 +1529,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newLookAtView(DesignEditor editor) {
-            MenuCommand command = new LookAtViewCommand(editor);
-            return command;
+            return new LookAtViewCommand(editor);
         }
 
         public class LookAtViewCommand : MenuCommand {
@@ -1643,13 +1541,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc = !designEditor.isSketching() && !designEditor.isSketchingXYZ();
-                return rc;
+                return !designEditor.isSketching() && !designEditor.isSketchingXYZ();
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = getViewer(designEditor).getAlerter();
-                return alerter;
+                return getViewer(designEditor).getAlerter();
             }
 
             public LookAtViewCommand(DesignEditor editor) {
@@ -1658,8 +1554,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newReorientToWrkPlane(DesignEditor editor) {
-            MenuCommand command = new ReorientToWorkPlaneCommand(editor);
-            return command;
+            return new ReorientToWorkPlaneCommand(editor);
         }
 
         public class ReorientToWorkPlaneCommand : MenuCommand {
@@ -1699,13 +1594,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc = designEditor.isSketching() || designEditor.isSketchingXYZ();
-                return rc;
+                return designEditor.isSketching() || designEditor.isSketchingXYZ();
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = getViewer(designEditor).getAlerter();
-                return alerter;
+                return getViewer(designEditor).getAlerter();
             }
 
             public ReorientToWorkPlaneCommand(DesignEditor editor) {
@@ -1713,8 +1606,7 @@ namespace com.renvonix.design.app {
             }
         }
         public static MenuCommand newIsoReorientToWrkPlane(DesignEditor editor) {
-            MenuCommand command = new IsoReorientToWorkPlaneCommand(editor);
-            return command;
+            return new IsoReorientToWorkPlaneCommand(editor);
         }
 
         public class IsoReorientToWorkPlaneCommand : MenuCommand {
@@ -1817,13 +1709,11 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc = designEditor.isSketching() || designEditor.isSketchingXYZ();
-                return rc;
+                return designEditor.isSketching() || designEditor.isSketchingXYZ();
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = getViewer(designEditor).getAlerter();
-                return alerter;
+                return getViewer(designEditor).getAlerter();
             }
 
             public IsoReorientToWorkPlaneCommand(DesignEditor editor) {
@@ -1832,8 +1722,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCheckBody(DesignEditor editor) {
-            MenuCommand command = new CheckBodyCommand(editor);
-            return command;
+            return new CheckBodyCommand(editor);
         }
 
         public class CheckBodyCommand : MenuCommand {
@@ -1847,8 +1736,7 @@ namespace com.renvonix.design.app {
             public override bool isAvailable() {
                 // The command is hidden only while sketching in a collaboration by someone who
                 // does not hold the baton.
-                bool rc = !designEditor.isSketching() || !((EngineeringContext) designEditor.getContext()).isCollaborating() || ((EngineeringContext) designEditor.getContext()).isBatonHolder();
-                return rc;
+                return !designEditor.isSketching() || !((EngineeringContext) designEditor.getContext()).isCollaborating() || ((EngineeringContext) designEditor.getContext()).isBatonHolder();
             }
 
             public CheckBodyCommand(DesignEditor editor) {
@@ -1857,8 +1745,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newCheckSurfaceBody(DesignEditor editor) {
-            MenuCommand command = new CheckSurfaceBodyCommand(editor);
-            return command;
+            return new CheckSurfaceBodyCommand(editor);
         }
 
         public class CheckSurfaceBodyCommand : MenuCommand {
@@ -1880,8 +1767,7 @@ namespace com.renvonix.design.app {
                     IDesignState surfaceState = owner.getDesign().getStateForID(((SurfaceInstance) selection).getDesignSurface().getStateID());
                     // The surface's state must be applied, not suppressed and not pending, and its
                     // owner must be the current design.
-                    bool rc = owner.isCurrent() && surfaceState.isApplied() && !surfaceState.isSuppressed() && !surfaceState.isPending();
-                    return rc;
+                    return owner.isCurrent() && surfaceState.isApplied() && !surfaceState.isSuppressed() && !surfaceState.isPending();
                 }
                 else {
                     return false;
@@ -1894,8 +1780,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newLogProperties(DesignEditor editor) {
-            MenuCommand command = new LogPropertiesCommand(editor);
-            return command;
+            return new LogPropertiesCommand(editor);
         }
 
         public class LogPropertiesCommand : MenuCommand {
@@ -1911,8 +1796,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc = !designEditor.isSketching() || !((EngineeringContext) designEditor.getContext()).isCollaborating() || ((EngineeringContext) designEditor.getContext()).isBatonHolder();
-                return rc;
+                return !designEditor.isSketching() || !((EngineeringContext) designEditor.getContext()).isCollaborating() || ((EngineeringContext) designEditor.getContext()).isBatonHolder();
             }
 
             public LogPropertiesCommand(DesignEditor editor) {
@@ -1921,8 +1805,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newMeasurementTool(DesignEditor editor) {
-            MenuCommand command = new MeasurementToolCommand(editor);
-            return command;
+            return new MeasurementToolCommand(editor);
         }
 
         public class MeasurementToolCommand : MenuCommand {
@@ -1945,8 +1828,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isAvailable() {
-                bool rc = !designEditor.isSketchingXYZ();
-                return rc;
+                return !designEditor.isSketchingXYZ();
             }
 
             public MeasurementToolCommand(DesignEditor editor) {
@@ -1955,8 +1837,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newSurfaceMeasurementTool(DesignEditor editor) {
-            MenuCommand command = new SurfaceMeasurementToolCommand(editor);
-            return command;
+            return new SurfaceMeasurementToolCommand(editor);
         }
 
         public class SurfaceMeasurementToolCommand : MenuCommand {
@@ -1980,8 +1861,7 @@ namespace com.renvonix.design.app {
                 if(selection is SurfaceInstance) {
                     DesignInstance owner = ((MatingInstance)(SurfaceInstance)selection).getOwner();
                     IDesignState surfaceState = owner.getDesign().getStateForID(((SurfaceInstance) selection).getDesignSurface().getStateID());
-                    bool rc = surfaceState.isApplied() && !surfaceState.isSuppressed() && !surfaceState.isPending();
-                    return rc;
+                    return surfaceState.isApplied() && !surfaceState.isSuppressed() && !surfaceState.isPending();
                 }
                 else {
                     // Available for any selection other than a surface. A surface must be in an
@@ -1996,8 +1876,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newMoldCavity(DesignEditor editor) {
-            MenuCommand command = new MoldCavityCommand(editor);
-            return command;
+            return new MoldCavityCommand(editor);
         }
 
         public class MoldCavityCommand : MenuCommand {
@@ -2014,24 +1893,20 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newGeneralPlane(DesignEditor editor) {
-            MenuCommand command = new FeatureMenuCommand(editor, java.lang.Class.FromType(typeof(PlaneSpecificationPage)), java.lang.Class.FromType(typeof(PlaneSpecificationListener)));
-            return command;
+            return new FeatureMenuCommand(editor, java.lang.Class.FromType(typeof(PlaneSpecificationPage)), java.lang.Class.FromType(typeof(PlaneSpecificationListener)));
         }
 
         public static MenuCommand new3Ddimension(DesignEditor editor) {
             // Both the page and the listener classes are null here.
-            MenuCommand command = new FeatureMenuCommand(editor, (java.lang.Class) null, (java.lang.Class) null);
-            return command;
+            return new FeatureMenuCommand(editor, (java.lang.Class) null, (java.lang.Class) null);
         }
 
         public static MenuCommand newPoint(DesignEditor editor) {
-            MenuCommand command = new FeatureMenuCommand(editor, java.lang.Class.FromType(typeof(PointSpecificationPage)), java.lang.Class.FromType(typeof(PointSpecificationListener)));
-            return command;
+            return new FeatureMenuCommand(editor, java.lang.Class.FromType(typeof(PointSpecificationPage)), java.lang.Class.FromType(typeof(PointSpecificationListener)));
         }
 
         public static MenuCommand newOpenDesign(DesignEditor editor) {
-            MenuCommand command = new OpenDesignCommand(editor);
-            return command;
+            return new OpenDesignCommand(editor);
         }
 
         public class OpenDesignCommand : MenuCommand {
@@ -2082,8 +1957,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newOpenDesign(ClientShell shell) {
-            MenuCommand command = new ShellOpenDesignCommand(shell);
-            return command;
+            return new ShellOpenDesignCommand(shell);
         }
 
         public class ShellOpenDesignCommand : MenuCommand {
@@ -2130,8 +2004,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThinBossExtrude(DesignEditor editor) {
-            MenuCommand command = new ThinBossExtrudeCommand(editor, editor);
-            return command;
+            return new ThinBossExtrudeCommand(editor, editor);
         }
 
         public class ThinBossExtrudeCommand : FlattenMenuCommand {
@@ -2148,8 +2021,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThinBossRevolve(DesignEditor editor) {
-            MenuCommand command = new ThinBossRevolveCommand(editor, editor);
-            return command;
+            return new ThinBossRevolveCommand(editor, editor);
         }
 
         public class ThinBossRevolveCommand : FlattenMenuCommand {
@@ -2166,8 +2038,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThinBossSweep(DesignEditor editor) {
-            MenuCommand command = new ThinBossSweepCommand(editor, editor);
-            return command;
+            return new ThinBossSweepCommand(editor, editor);
         }
 
         public class ThinBossSweepCommand : FlattenMenuCommand {
@@ -2184,8 +2055,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThinCutExtrude(DesignEditor editor) {
-            MenuCommand command = new ThinCutExtrudeCommand(editor, editor);
-            return command;
+            return new ThinCutExtrudeCommand(editor, editor);
         }
 
         public class ThinCutExtrudeCommand : FlattenMenuCommand {
@@ -2202,8 +2072,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThinCutRevolve(DesignEditor editor) {
-            MenuCommand command = new ThinCutRevolveCommand(editor, editor);
-            return command;
+            return new ThinCutRevolveCommand(editor, editor);
         }
 
         public class ThinCutRevolveCommand : FlattenMenuCommand {
@@ -2220,8 +2089,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newThinCutSweep(DesignEditor editor) {
-            MenuCommand command = new ThinCutSweepCommand(editor, editor);
-            return command;
+            return new ThinCutSweepCommand(editor, editor);
         }
 
         public class ThinCutSweepCommand : FlattenMenuCommand {
@@ -2238,8 +2106,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newToggleAutoRegeneration(DesignEditor editor) {
-            MenuCommand command = new ToggleAutoRegenerationCommand(editor);
-            return command;
+            return new ToggleAutoRegenerationCommand(editor);
         }
 
         public class ToggleAutoRegenerationCommand : MenuCommand {
@@ -2252,8 +2119,7 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isActive() {
-                bool rc = FeatureCommandFactory.getContext(designEditor).getAutoRegenerate();
-                return rc;
+                return FeatureCommandFactory.getContext(designEditor).getAutoRegenerate();
             }
 
             public override bool isAvailable() {
@@ -2263,13 +2129,11 @@ namespace com.renvonix.design.app {
                 // collaborating, and only when the root design is an assembly.
                 rc_ = rc_ && ((IDesignSession) ((IEngineeringSession) designEditor.getCurrentSession()).getRootSession()).
                     getWorkspace().getOwnedDesign() is IDesignAssembly;
-                bool rc = rc_;
-                return rc;
+                return rc_;
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = ((CollaborationBrowser) designEditor).getCollaborationAlerter();
-                return alerter;
+                return ((CollaborationBrowser) designEditor).getCollaborationAlerter();
             }
 
             public ToggleAutoRegenerationCommand(DesignEditor editor) {
@@ -2278,8 +2142,7 @@ namespace com.renvonix.design.app {
         }
 
         public static MenuCommand newToggleUpdateOnActivateConfiguration(DesignEditor editor) {
-            MenuCommand command = new ToggleUpdateOnActivateConfigurationCommand(editor);
-            return command;
+            return new ToggleUpdateOnActivateConfigurationCommand(editor);
         }
 
         public class ToggleUpdateOnActivateConfigurationCommand : MenuCommand {
@@ -2291,19 +2154,16 @@ namespace com.renvonix.design.app {
             }
 
             public override bool isActive() {
-                bool rc = FeatureCommandFactory.getContext(designEditor).getUpdateActivatedConfiguration();
-                return rc;
+                return FeatureCommandFactory.getContext(designEditor).getUpdateActivatedConfiguration();
             }
 
             public override bool isAvailable() {
                 CollaborationContext collaborationContext = ((CollaborationBrowser) designEditor).getCollaborationContext();
-                bool rc = (collaborationContext == null) || (collaborationContext.isBatonHolder());
-                return rc;
+                return (collaborationContext == null) || (collaborationContext.isBatonHolder());
             }
 
             public override Alerter getAlerter() {
-                Alerter alerter = ((CollaborationBrowser) designEditor).getCollaborationAlerter();
-                return alerter;
+                return ((CollaborationBrowser) designEditor).getCollaborationAlerter();
             }
 
             public ToggleUpdateOnActivateConfigurationCommand(DesignEditor editor) {

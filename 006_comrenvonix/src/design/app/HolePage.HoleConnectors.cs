@@ -134,14 +134,14 @@ namespace com.renvonix.design.app
                 // update; the field writes that follow are the only change the page makes here.
                 owner.mediator.
                   setCurrentHoleNoUpdate(counterBoredDrilledHole);
-                double num = counterBoredDrilledHole.getDiameter();
-                double num2 = counterBoredDrilledHole.getCBoreDiameter
+                double diameter = counterBoredDrilledHole.getDiameter();
+                double counterboreDiameter = counterBoredDrilledHole.getCBoreDiameter
                   ();
-                double num3 = counterBoredDrilledHole.getCBoreDepth();
+                double counterboreDepth = counterBoredDrilledHole.getCBoreDepth();
                 AngleUV angle = counterBoredDrilledHole.getAngle();
-                owner.cBoredDrilledDiameter1Edit.setValue(num);
-                owner.cBoredDrilledDiameter2Edit.setValue(num2);
-                owner.cBoredDrilledDepth2Edit.setValue(num3);
+                owner.cBoredDrilledDiameter1Edit.setValue(diameter);
+                owner.cBoredDrilledDiameter2Edit.setValue(counterboreDiameter);
+                owner.cBoredDrilledDepth2Edit.setValue(counterboreDepth);
                 // Angle fields take radians; the AngleUV is turned into a plain number before it
                 // is written.
                 owner.cBoredDrilledEdit.setValue(
@@ -171,18 +171,18 @@ namespace com.renvonix.design.app
                   .getCounterDrilledDrilledHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(counterDrilledDrilledHole);
-                double num = counterDrilledDrilledHole.getDiameter();
-                double num2 = counterDrilledDrilledHole.
+                double diameter = counterDrilledDrilledHole.getDiameter();
+                double counterDrillDiameter = counterDrilledDrilledHole.
                   getCounterDrillDiameter();
-                double num3 = counterDrilledDrilledHole.
+                double counterDrillDepth = counterDrilledDrilledHole.
                   getCounterDrillDepth();
                 AngleUV drillAngle = counterDrilledDrilledHole.
                   getDrillAngle();
                 AngleUV counterDrillAngle = counterDrilledDrilledHole.
                   getCounterDrillAngle();
-                owner.cDrilledDrilledDiameter1Edit.setValue(num);
-                owner.cDrilledDrilledDiameter2Edit.setValue(num2);
-                owner.cDrilledDrilledDepth2Edit.setValue(num3);
+                owner.cDrilledDrilledDiameter1Edit.setValue(diameter);
+                owner.cDrilledDrilledDiameter2Edit.setValue(counterDrillDiameter);
+                owner.cDrilledDrilledDepth2Edit.setValue(counterDrillDepth);
                 // The drill angle goes to the "1" field and the counter drill angle to the "2"
                 // field, the same order as the diameters, where "1" is the hole and "2" is the
                 // counter drill.
@@ -213,12 +213,12 @@ namespace com.renvonix.design.app
                   getCounterBoredHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(counterBoredHole);
-                double num = counterBoredHole.getDiameter();
-                double num2 = counterBoredHole.getCBoreDiameter();
-                double num3 = counterBoredHole.getCBoreDepth();
-                owner.counterBoredDiameter1Edit.setValue(num);
-                owner.counterBoredDiameter2Edit.setValue(num2);
-                owner.counterBoredDepth2Edit.setValue(num3);
+                double diameter = counterBoredHole.getDiameter();
+                double counterboreDiameter = counterBoredHole.getCBoreDiameter();
+                double counterboreDepth = counterBoredHole.getCBoreDepth();
+                owner.counterBoredDiameter1Edit.setValue(diameter);
+                owner.counterBoredDiameter2Edit.setValue(counterboreDiameter);
+                owner.counterBoredDepth2Edit.setValue(counterboreDepth);
             }
             public CounterBoredHoleConnector(HolePage enclosing_)
             {
@@ -242,16 +242,16 @@ namespace com.renvonix.design.app
                   getCounterDrilledHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(counterDrilledHole);
-                double num = counterDrilledHole.getDiameter();
-                double num2 = counterDrilledHole.getCounterDrillDiameter
+                double diameter = counterDrilledHole.getDiameter();
+                double counterDrillDiameter = counterDrilledHole.getCounterDrillDiameter
                   ();
-                double num3 = counterDrilledHole.getCounterDrillDepth()
+                double counterDrillDepth = counterDrilledHole.getCounterDrillDepth()
                   ;
                 AngleUV counterDrillAngle = counterDrilledHole.
                   getCounterDrillAngle();
-                owner.counterDrilledDiameter1Edit.setValue(num);
-                owner.counterDrilledDiameter2Edit.setValue(num2);
-                owner.counterDrilledDepth2Edit.setValue(num3);
+                owner.counterDrilledDiameter1Edit.setValue(diameter);
+                owner.counterDrilledDiameter2Edit.setValue(counterDrillDiameter);
+                owner.counterDrilledDepth2Edit.setValue(counterDrillDepth);
                 owner.counterDrilledAngleEdit.setValue(
                   counterDrillAngle.getRadians());
             }
@@ -276,12 +276,12 @@ namespace com.renvonix.design.app
                   getCounterSunkHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(counterSunkHole);
-                double num = counterSunkHole.getDiameter();
-                double num2 = counterSunkHole.getCounterSinkDiameter();
+                double diameter = counterSunkHole.getDiameter();
+                double counterSinkDiameter = counterSunkHole.getCounterSinkDiameter();
                 AngleUV counterSinkAngle = counterSunkHole.
                   getCounterSinkAngle();
-                owner.counterSunkDiameter1Edit.setValue(num);
-                owner.counterSunkDiameter2Edit.setValue(num2);
+                owner.counterSunkDiameter1Edit.setValue(diameter);
+                owner.counterSunkDiameter2Edit.setValue(counterSinkDiameter);
                 owner.counterSunkAngleEdit.setValue(
                   counterSinkAngle.getRadians());
             }
@@ -308,14 +308,14 @@ namespace com.renvonix.design.app
                   getCounterSunkDrilledHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(counterSunkDrilledHole);
-                double num = counterSunkDrilledHole.getDiameter();
-                double num2 = counterSunkDrilledHole.
+                double diameter = counterSunkDrilledHole.getDiameter();
+                double counterSinkDiameter = counterSunkDrilledHole.
                   getCounterSinkDiameter();
                 AngleUV angle = counterSunkDrilledHole.getAngle();
                 AngleUV counterSinkAngle = counterSunkDrilledHole.
                   getCounterSinkAngle();
-                owner.cSunkDrilledDiameter1Edit.setValue(num);
-                owner.cSunkDrilledDiameter2Edit.setValue(num2);
+                owner.cSunkDrilledDiameter1Edit.setValue(diameter);
+                owner.cSunkDrilledDiameter2Edit.setValue(counterSinkDiameter);
                 owner.cSunkDrilled1AngleEdit.setValue(
                   angle.getRadians());
                 owner.cSunkDrilled2AngleEdit.setValue(
@@ -341,8 +341,8 @@ namespace com.renvonix.design.app
             {
                 SimpleHole simpleHole = owner.mediator.getSimpleHole();
                 owner.mediator.setCurrentHoleNoUpdate(simpleHole);
-                double num = simpleHole.getDiameter();
-                owner.simpleDiameterEdit.setValue(num);
+                double diameter = simpleHole.getDiameter();
+                owner.simpleDiameterEdit.setValue(diameter);
             }
             public SimpleHoleConnector(HolePage enclosing_)
             {
@@ -365,9 +365,9 @@ namespace com.renvonix.design.app
                   getSimpleDrilledHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(simpleDrilledHole);
-                double num = simpleDrilledHole.getDiameter();
+                double diameter = simpleDrilledHole.getDiameter();
                 AngleUV angle = simpleDrilledHole.getAngle();
-                owner.simpleDrilledDiameterEdit.setValue(num);
+                owner.simpleDrilledDiameterEdit.setValue(diameter);
                 owner.simpleDrilledAngleEdit.setValue(
                   angle.getRadians());
             }
@@ -392,10 +392,10 @@ namespace com.renvonix.design.app
                 TaperedHole taperedHole = owner.mediator.getTaperedHole();
                 owner.mediator.
                   setCurrentHoleNoUpdate(taperedHole);
-                double num = taperedHole.getDiameter();
-                double num2 = taperedHole.getMajorDiameter();
-                owner.taperedMinorDiameterEdit.setValue(num);
-                owner.taperedMajorDiameterEdit.setValue(num2);
+                double minorDiameter = taperedHole.getDiameter();
+                double majorDiameter = taperedHole.getMajorDiameter();
+                owner.taperedMinorDiameterEdit.setValue(minorDiameter);
+                owner.taperedMajorDiameterEdit.setValue(majorDiameter);
             }
             public TaperedHoleConnector(HolePage enclosing_)
             {
@@ -422,12 +422,12 @@ namespace com.renvonix.design.app
                 owner.mediator.
                   setCurrentHoleNoUpdate(taperedDrilledHole);
                 
-                double num = taperedDrilledHole.getDiameter();
-                double num2 = taperedDrilledHole.getMajorDiameter();
+                double minorDiameter = taperedDrilledHole.getDiameter();
+                double majorDiameter = taperedDrilledHole.getMajorDiameter();
                 
                 AngleUV drillAngle = taperedDrilledHole.getDrillAngle();
-                owner.taperedDrilledMinorDiameterEdit.setValue(num);
-                owner.taperedDrilledMajorDiameterEdit.setValue(num2);
+                owner.taperedDrilledMinorDiameterEdit.setValue(minorDiameter);
+                owner.taperedDrilledMajorDiameterEdit.setValue(majorDiameter);
                 owner.taperedDrilledAngleEdit.setValue(
                   drillAngle.getRadians());
             }

@@ -46,7 +46,7 @@ namespace com.renvonix.design.app
 
 		private void InitMediator()
 		{
-			helper = new ImportFileAdvisorPage.api(this, this, mediator);
+			helper = new ImportFileAdvisorPage.ImportFileAdvisorPageHelper(this, this, mediator);
 		}
 
 		/// <summary>
@@ -236,9 +236,9 @@ namespace com.renvonix.design.app
 		/// <summary>Presenter details for the options grid</summary>
 		private class OptionsGridPresenter : IGridPresenter
 		{
-			public OptionsGridPresenter(ImportFileAdvisorPage doh) : base()
+			public OptionsGridPresenter(ImportFileAdvisorPage page) : base()
 			{
-				this.doh = doh;
+				this.page = page;
 			}
 
 			public virtual void bind(Grid grid)
@@ -304,11 +304,11 @@ namespace com.renvonix.design.app
 
 						switch (row)
 						{
-							case 1: value = doh.mediator.getImportFileOptions().getHealOnImport(); break;
-							case 2: value = doh.mediator.getImportFileOptions().getMakeTolerantOnImport(); break;
-							case 3: value = doh.mediator.getImportFileOptions().getDiscardNonSolidFaces(); break;
-							case 4: value = doh.mediator.getImportFileOptions().getUnStitchOnImport(); break;
-							case 5: value = doh.mediator.getImportFileOptions().getStitchOnImport(); break;
+							case 1: value = page.mediator.getImportFileOptions().getHealOnImport(); break;
+							case 2: value = page.mediator.getImportFileOptions().getMakeTolerantOnImport(); break;
+							case 3: value = page.mediator.getImportFileOptions().getDiscardNonSolidFaces(); break;
+							case 4: value = page.mediator.getImportFileOptions().getUnStitchOnImport(); break;
+							case 5: value = page.mediator.getImportFileOptions().getStitchOnImport(); break;
 						}
 
 						// Each option row shows a checked or unchecked box icon. The icon indexes
@@ -333,11 +333,11 @@ namespace com.renvonix.design.app
 
 						switch (row)
 						{
-							case 1: value = doh.mediator.getImportFileReport().getSuggestHeal(); break;
-							case 2: value = doh.mediator.getImportFileReport().getSuggestMakeTolerant(); break;
-							case 3: value = doh.mediator.getImportFileReport().getSuggestDiscardNonSolidFaces(); break;
-							case 4: value = doh.mediator.getImportFileReport().getSuggestUnstitch(); break;
-							case 5: value = doh.mediator.getImportFileReport().getSuggestStitch(); break;
+							case 1: value = page.mediator.getImportFileReport().getSuggestHeal(); break;
+							case 2: value = page.mediator.getImportFileReport().getSuggestMakeTolerant(); break;
+							case 3: value = page.mediator.getImportFileReport().getSuggestDiscardNonSolidFaces(); break;
+							case 4: value = page.mediator.getImportFileReport().getSuggestUnstitch(); break;
+							case 5: value = page.mediator.getImportFileReport().getSuggestStitch(); break;
 						}
 					
 						if (row <= (NUM_IMPORT_OPTIONS))
@@ -392,7 +392,7 @@ namespace com.renvonix.design.app
 			}
 
 			private Grid grid;
-			private ImportFileAdvisorPage doh;
+			private ImportFileAdvisorPage page;
 
 			private readonly int NUM_IMPORT_OPTIONS = 5;
 		};
@@ -400,7 +400,7 @@ namespace com.renvonix.design.app
 		// this class wraps methods we may call to the page on reports, to avoid the brittle code
 		// of looking only at one action as a cue to refresh the page.
 		/// <summary>Mediator communication</summary>
-		public class api : PageHelper
+		public class ImportFileAdvisorPageHelper : PageHelper
 		{
 			/// <summary>
 			/// The page is refreshed only when the mediator reports that the file report changed,
@@ -409,9 +409,9 @@ namespace com.renvonix.design.app
 			public override void updatePageHelper(Object argument)
 			{
 				// apparently we don't get told we're active...only when something changes do we know
-				if (doh.mediator.getFileReportChanged()   )
+				if (page.mediator.getFileReportChanged()   )
 				{
-					doh.UpdateAdvisorDescription();
+					page.UpdateAdvisorDescription();
 				}
 			}
 
@@ -419,12 +419,12 @@ namespace com.renvonix.design.app
 			/// The control and mediator are passed only to the base PageHelper; this class keeps
 			/// the page itself for the refresh.
 			/// </summary>
-			public api(ImportFileAdvisorPage doh, UserControl dummy0, Mediator dummy1) : base(dummy0, dummy1)
+			public ImportFileAdvisorPageHelper(ImportFileAdvisorPage page, UserControl dummy0, Mediator dummy1) : base(dummy0, dummy1)
 			{
-				this.doh = doh;
+				this.page = page;
 			}
 
-			private ImportFileAdvisorPage doh;
+			private ImportFileAdvisorPage page;
 		};
 	}
 }

@@ -164,7 +164,7 @@ namespace com.renvonix.design.app
 			this.offsetDecorator.setControlID("offsetDecorator");
             offsetDecorator.setVisible(false);
         
-			helper = new MateDesignsPage.aqi(this, this, mediator);
+			helper = new MateDesignsPage.MateDesignsPageHelper(this, this, mediator);
 		}
 
 		
@@ -760,7 +760,7 @@ namespace com.renvonix.design.app
          */
 			public MateDesignEquationDecorator(MateDesignsPage b, IEngineeringWorkspaceEditor editor, MeasurementEdit buddy) : base(editor, buddy)
 			{
-				dop = b;
+				page = b;
 				if ((object) b == null)
 				{
 					com.ms.vjsharp.lang.ObjectImpl.getClass((object) b);
@@ -807,14 +807,14 @@ namespace com.renvonix.design.app
 			 */
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-			private MateDesignsPage dop;
+			private MateDesignsPage page;
 		}
 
         /** 
     /* PageHelper for the MateDesignsPage class. 
          */
         [JavaFlags(32)]
-        public class aqi : PageHelper
+        public class MateDesignsPageHelper : PageHelper
         {
             /** inProcessOk true or false flag indicating if we are processing OK
             */
@@ -828,35 +828,35 @@ namespace com.renvonix.design.app
             {
                 // An inactive mediator closes the dialog through processCancel, which also clears
                 // currentPage, and nothing else is refreshed.
-                if (!this.ftp.mediator.isActive())
+                if (!this.page.mediator.isActive())
                 {
                     ((PageHelper)this).processCancel(this.getDialog());
                     return;
                 }
-                ((MateDesignsPage)ftp).setItemList(this.ftp.mediator.getMatableObjects());
-                ((MateDesignsPage)ftp).setMateType(this.ftp.mediator.getType());
-                this.ftp.angleDecorator.resetValue();
-                this.ftp.offsetDecorator.resetValue();
-                this.ftp.setPreviewing(this.ftp.mediator.isPreviewing());
-                this.ftp.helper.checkDialogOk();
+                ((MateDesignsPage)page).setItemList(this.page.mediator.getMatableObjects());
+                ((MateDesignsPage)page).setMateType(this.page.mediator.getType());
+                this.page.angleDecorator.resetValue();
+                this.page.offsetDecorator.resetValue();
+                this.page.setPreviewing(this.page.mediator.isPreviewing());
+                this.page.helper.checkDialogOk();
                 // When OK cannot be enabled, the name edit shows a localized placeholder and is
                 // disabled, so no name can be typed for a constraint that cannot be committed yet.
                 if (((PageHelper)this).canEnableOk(this.getDialog()))
                 {
-                    this.ftp.setNameEdit(this.ftp.mediator.getName());
-                    this.ftp.nameEdit.setEnabled(true);
+                    this.page.setNameEdit(this.page.mediator.getName());
+                    this.page.nameEdit.setEnabled(true);
                 }
                 else
                 {
-                    this.ftp.setNameEdit(LString.getLocalizedString("DLG_MateDesignsPage_653_0", new Character('§')));
-                    this.ftp.nameEdit.setEnabled(false);
+                    this.page.setNameEdit(LString.getLocalizedString("DLG_MateDesignsPage_653_0", new Character('§')));
+                    this.page.nameEdit.setEnabled(false);
                 }
                 // Preview and the offset edit and decorator follow the same OK state as the name
                 // edit.
                 bool b = ((PageHelper)this).canEnableOk(getDialog());
-                this.ftp.previewCheck.setEnabled(b);
-                this.ftp.offsetEdit.setEnabled(b);
-                this.ftp.offsetDecorator.setEnabled(b);
+                this.page.previewCheck.setEnabled(b);
+                this.page.offsetEdit.setEnabled(b);
+                this.page.offsetDecorator.setEnabled(b);
             }
 
             /** 
@@ -885,15 +885,15 @@ namespace com.renvonix.design.app
                 // In editing mode the base OK handling decides the result. When creating, pending
                 // changes are committed and the mediator is reset, and true is returned without
                 // the base handling.
-                if (this.ftp.mediator.isInEditingMode())
+                if (this.page.mediator.isInEditingMode())
                 {
                     this.inProcessOk = true;
                     result = base.processOk(dialog);
                 }
                 else
                 {
-                    this.ftp.mediator.commitPendingChanges();
-                    ((ParameterMediator)this.ftp.mediator).postCommitReset();
+                    this.page.mediator.commitPendingChanges();
+                    ((ParameterMediator)this.page.mediator).postCommitReset();
                     result = true;
                 }
                 return result;
@@ -905,9 +905,9 @@ namespace com.renvonix.design.app
          * @param dummy0
          * @param dummy1
          */
-            public aqi(MateDesignsPage b, UserControl dummy0, com.renvonix.utils.Mediator dummy1) : base(dummy0, dummy1)
+            public MateDesignsPageHelper(MateDesignsPage b, UserControl dummy0, com.renvonix.utils.Mediator dummy1) : base(dummy0, dummy1)
             {
-                ftp = b;
+                page = b;
                 if ((object) b == null)
                 {
                     com.ms.vjsharp.lang.ObjectImpl.getClass((object) b);
@@ -919,7 +919,7 @@ namespace com.renvonix.design.app
             */
             [JavaFlags(32770)]
             [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-            private MateDesignsPage ftp;
+            private MateDesignsPage page;
         }
 
 

@@ -49,8 +49,7 @@ public override PopupMenu getCanvasPopupMenu(IMenuBuilder builder)
     {
         this.canvasPopupMenu = builder.buildCanvasPopupMenu(canvasPopupMenuItems);
     }
-    PopupMenu menu = this.canvasPopupMenu;
-    return menu;
+    return this.canvasPopupMenu;
 }//getCanvasPopupMenu
 
 /// <summary>
@@ -63,8 +62,7 @@ public override CommandMap getEditCommandMap()
     {
         this.editCommandMap = new EditCommandMap();
     }
-    CommandMap map = this.editCommandMap;
-    return map;
+    return this.editCommandMap;
 }//getEditCommandMap
 
 /// <summary>
@@ -74,8 +72,7 @@ public override CommandMap getEditCommandMap()
 public override Icon getIcon()
 {
     // The cast assumes the localized image for this key is an Icon.
-    Icon icon = (Icon)LImage.getLocalizedImage ("PARTDOC");
-    return icon;
+    return (Icon)LImage.getLocalizedImage ("PARTDOC");
 }//getIcon
 
 /// <summary>
@@ -88,8 +85,7 @@ public override MenuCommandAdapter[] getMenus(IMenuBuilder builder)
     {
         this.menus = builder.buildMenus(menuNameValuePairs);
     }
-    MenuCommandAdapter[] adapters = this.menus;
-    return adapters;
+    return this.menus;
 }//getMenus
 
 /// <summary>
@@ -99,8 +95,7 @@ public override MenuCommandAdapter[] getMenus(IMenuBuilder builder)
 public override Profile getMenuShortcuts()
 {
     // Returned as read from the profile in the constructor; later profile changes are not seen.
-    Profile shortcuts = this.menuShortcuts;
-    return shortcuts;
+    return this.menuShortcuts;
 }//getMenuShortcuts
 
 /// <summary>
@@ -113,8 +108,7 @@ public override PopupMenu.Connector[] getPopupConnectors(IMenuBuilder builder)
     {
         this.popupMenuConnectors = builder.buildConnectors(popupMenuPairs);
     }
-    PopupMenu.Connector[] connectors = this.popupMenuConnectors;
-    return connectors;
+    return this.popupMenuConnectors;
 }//getPopupConnectors
 
 /// <summary>
@@ -123,8 +117,7 @@ public override PopupMenu.Connector[] getPopupConnectors(IMenuBuilder builder)
 /// </summary>
 public override NameValuePair[] getPopupNameValuePairs()
 {
-    NameValuePair[] pairs = this.popupMenuPairs;
-    return pairs;
+    return this.popupMenuPairs;
 }//getPopupNameValuePairs
 
 /// <summary>
@@ -133,8 +126,7 @@ public override NameValuePair[] getPopupNameValuePairs()
 /// </summary>
 public override String getProfileKeyPrefix()
 {
-    String prefix = IPartProfileKeys.PART_PREFIX;
-    return prefix;
+    return IPartProfileKeys.PART_PREFIX;
 }//getProfileKeyPrefix
 
 /// <summary>
@@ -143,8 +135,7 @@ public override String getProfileKeyPrefix()
 /// </summary>
 public override ProfilePrototype getProfilePrototype()
 {
-    ProfilePrototype prototype = PartProfilePrototype.getSingleton();
-    return prototype;
+    return PartProfilePrototype.getSingleton();
 }//getProfilePrototype
 
 /// <summary>
@@ -154,8 +145,7 @@ public override ProfilePrototype getProfilePrototype()
 public override int getType()
 {
     // Fixed editor type code for this plugin; callers compare it against other plugins' codes.
-    int type = 1;
-    return type;
+    return 1;
 }//getType
 
 /// <summary>
@@ -168,8 +158,7 @@ public override CommandMap getViewCommandMap()
     {
         this.viewCommandMap = new ViewCommandMap();
     }
-    CommandMap map = this.viewCommandMap;
-    return map;
+    return this.viewCommandMap;
 }//getViewCommandMap
 
 /// <summary>
@@ -178,8 +167,7 @@ public override CommandMap getViewCommandMap()
 /// </summary>
 public override bool hasExplorerPopups()
 {
-    bool hasPopups = true;
-    return hasPopups;
+    return true;
 }//hasExplorerPopups
 
 /// <summary>
@@ -209,8 +197,7 @@ public override String getAdDiscoveryResource()
 public override bool isEditCommandMap(CommandMap map)
 {
     // Type test, so any subclass of EditCommandMap also counts as an edit map.
-    bool isEditMap = map is EditCommandMap;
-    return isEditMap;
+    return map is EditCommandMap;
 }//isEditCommandMap
 
 }//end of class PartPlugin

@@ -16,8 +16,7 @@ public partial class SheetMetalCommandFactory {
         /// and listener.
         /// </summary>
         public static MenuCommand newCornerChamfer(DesignEditor editor) {
-                MenuCommand cmd = new CornerChamferMenuCommand(editor, editor);
-                return cmd;
+                return new CornerChamferMenuCommand(editor, editor);
         }
         public static MenuCommand newCornerRound(DesignEditor editor) {
                 // Corner round, seam, dimple, punch, rebend, tab and unbend all use the shared
@@ -44,8 +43,7 @@ public partial class SheetMetalCommandFactory {
                 return cmd;
         }
         public static MenuCommand newFlatten(DesignEditor editor) {
-                MenuCommand cmd = new FlattenToggleMenuCommand(editor);
-                return cmd;
+                return new FlattenToggleMenuCommand(editor);
         }
         public static MenuCommand newFormDimple(DesignEditor editor) {
                 MenuCommand cmd = new FlattenMenuCommand(editor,
@@ -54,8 +52,7 @@ public partial class SheetMetalCommandFactory {
                 return cmd;
         }
         public static MenuCommand newInsertStock(DesignEditor editor) {
-                MenuCommand cmd = new InsertStockMenuCommand(editor);
-                return cmd;
+                return new InsertStockMenuCommand(editor);
         }
         public static MenuCommand newPunch(DesignEditor editor) {
                 MenuCommand cmd = new FlattenMenuCommand(editor,
@@ -70,8 +67,7 @@ public partial class SheetMetalCommandFactory {
                 return cmd;
         }
         public static MenuCommand newSetParameters(DesignEditor editor) {
-                MenuCommand cmd = new SetParametersMenuCommand(editor);
-                return cmd;
+                return new SetParametersMenuCommand(editor);
         }
         public static MenuCommand newTab(DesignEditor editor) {
                 MenuCommand cmd = new FlattenMenuCommand(editor,
@@ -86,20 +82,17 @@ public partial class SheetMetalCommandFactory {
                 return cmd;
         }
         public static MenuCommand newContourBaseFlange(DesignEditor editor) {
-                MenuCommand cmd = new ContourBaseFlangeMenuCommand(editor);
-                return cmd;
+                return new ContourBaseFlangeMenuCommand(editor);
         }
         public static MenuCommand newLoftedFlange(DesignEditor editor) {
-                MenuCommand cmd = new LoftedFlangeMenuCommand(editor);
-                return cmd;
+                return new LoftedFlangeMenuCommand(editor);
         }
 
         /// <summary>
         /// Returns the editor's active viewer, which the listeners are built on.
         /// </summary>
         private static DesignSceneViewer getViewer(DesignEditor editor) {
-                DesignSceneViewer viewer = editor.getActiveSceneViewer();
-                return viewer;
+                return editor.getActiveSceneViewer();
         }
 
         /// <summary>
@@ -172,12 +165,10 @@ public partial class SheetMetalCommandFactory {
                         bool on = true;
                         // XOR with true negates the flag, so flange commands are offered only
                         // while the part is not flattened.
-                        bool afterFlatten = editor.getContext().isFlattened() ^ on;
-                        return afterFlatten;
+                        return editor.getContext().isFlattened() ^ on;
                 }
                 public override Alerter getAlerter() {
-                        Alerter alerter = editor.getChangeAlerter();
-                        return alerter;
+                        return editor.getChangeAlerter();
                 }
 
                 /// <summary>
@@ -189,13 +180,11 @@ public partial class SheetMetalCommandFactory {
                         private FlangeMenuCommand outer; 
 
                         public virtual bool canEnableOk(StandardDialog dialog) {
-                                bool readyToDoFlange = true;
-                                return readyToDoFlange;
+                                return true;
                         }
 
                         public virtual bool processOk(StandardDialog dialog) {
-                                bool readyToDoFlange = true;
-                                return readyToDoFlange;
+                                return true;
                         }
 
                         public virtual void processCancel(StandardDialog dialog) {
@@ -296,8 +285,7 @@ public partial class SheetMetalCommandFactory {
                 /// The menu item shows as checked while the part is flattened.
                 /// </summary>
                 public override bool isActive() {
-                        bool active = editor.getContext().isFlattened();
-                        return active;
+                        return editor.getContext().isFlattened();
                 }
                 /// <summary>
                 /// Offered only for a part that already has a solid body; any other design or an
@@ -316,14 +304,12 @@ public partial class SheetMetalCommandFactory {
                 /// Tells the menu to treat this as a toggle with a checked state.
                 /// </summary>
                 public override bool isStateful() {
-                        bool dummy = true;
-                        return dummy;
+                        return true;
                 }
                 public override Alerter getAlerter() {
                         // Uses the design context as the alerter because the context's flattened
                         // state drives this item.
-                        Alerter alerter = editor.getContext();
-                        return alerter;
+                        return editor.getContext();
                 }
 
                 public FlattenToggleMenuCommand(DesignEditor editor) {
@@ -392,8 +378,7 @@ public partial class SheetMetalCommandFactory {
                         return available;
                 }
                 public override Alerter getAlerter() {
-                        Alerter alerter = editor.getViewer().getAlerter();
-                        return alerter;
+                        return editor.getViewer().getAlerter();
                 }
 
                 public ContourBaseFlangeMenuCommand(DesignEditor editor) {
@@ -437,8 +422,7 @@ public partial class SheetMetalCommandFactory {
                 }
 
                 public override Alerter getAlerter() {
-                        Alerter alerter = editor.getViewer().getAlerter();
-                        return alerter;
+                        return editor.getViewer().getAlerter();
                 }
 
                 public LoftedFlangeMenuCommand(DesignEditor editor) {

@@ -26,7 +26,7 @@ namespace com.renvonix.design.app
 		/// differs only in the call made in execute.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class asv : com.fenvovio.jgl.UnaryFunction
+		public class ExtrudeCutFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -41,7 +41,7 @@ namespace com.renvonix.design.app
 				return newPunch;
 			}
 
-			public asv(SheetMetalEditCommandMap this0)
+			public ExtrudeCutFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				// Only a null map takes this branch, and only after the field has been assigned.
@@ -79,7 +79,7 @@ namespace com.renvonix.design.app
 		/// SheetMetalCommandFactory.newUnbend.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class asw : com.fenvovio.jgl.UnaryFunction
+		public class UnbendFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -89,7 +89,7 @@ namespace com.renvonix.design.app
 				return newUnbend;
 			}
 
-			public asw(SheetMetalEditCommandMap this0)
+			public UnbendFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -118,7 +118,7 @@ namespace com.renvonix.design.app
 		/// Functor for rebend, built through SheetMetalCommandFactory.newRebend.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class asx : com.fenvovio.jgl.UnaryFunction
+		public class RebendFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -128,7 +128,7 @@ namespace com.renvonix.design.app
 				return newRebend;
 			}
 
-			public asx(SheetMetalEditCommandMap this0)
+			public RebendFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -157,7 +157,7 @@ namespace com.renvonix.design.app
 		/// Functor for flatten, built through SheetMetalCommandFactory.newFlatten.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class asy : com.fenvovio.jgl.UnaryFunction
+		public class UnfoldFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -167,7 +167,7 @@ namespace com.renvonix.design.app
 				return newFlatten;
 			}
 
-			public asy(SheetMetalEditCommandMap this0)
+			public UnfoldFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -197,7 +197,7 @@ namespace com.renvonix.design.app
 		/// SheetMetalCommandFactory.newContourBaseFlange.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class asz : com.fenvovio.jgl.UnaryFunction
+		public class InsertContourFlangeFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -207,7 +207,7 @@ namespace com.renvonix.design.app
 				return newContourBaseFlange;
 			}
 
-			public asz(SheetMetalEditCommandMap this0)
+			public InsertContourFlangeFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -236,7 +236,7 @@ namespace com.renvonix.design.app
 		/// Functor for the lofted flange, built through SheetMetalCommandFactory.newLoftedFlange.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ata : com.fenvovio.jgl.UnaryFunction
+		public class InsertLoftedFlangeFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -246,7 +246,7 @@ namespace com.renvonix.design.app
 				return newLoftedFlange;
 			}
 
-			public ata(SheetMetalEditCommandMap this0)
+			public InsertLoftedFlangeFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -276,7 +276,7 @@ namespace com.renvonix.design.app
 		/// DesignCommandFactory rather than the sheet-metal factory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atb : com.fenvovio.jgl.UnaryFunction
+		public class ExplodeStatesFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -286,7 +286,7 @@ namespace com.renvonix.design.app
 				return newExplodeState;
 			}
 
-			public atb(SheetMetalEditCommandMap this0)
+			public ExplodeStatesFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -316,7 +316,7 @@ namespace com.renvonix.design.app
 		/// DesignCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atc : com.fenvovio.jgl.UnaryFunction
+		public class MakeDrawingOfDesignFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -326,7 +326,7 @@ namespace com.renvonix.design.app
 				return newMakeDrawing;
 			}
 
-			public atc(SheetMetalEditCommandMap this0)
+			public MakeDrawingOfDesignFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -356,7 +356,7 @@ namespace com.renvonix.design.app
 		/// yields a new SaveDesignCommand and no command state carries over between saves.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atd : com.fenvovio.jgl.UnaryFunction
+		public class SaveDesignFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -368,7 +368,7 @@ namespace com.renvonix.design.app
 				return saveDesignCommand;
 			}
 
-			public atd(SheetMetalEditCommandMap this0)
+			public SaveDesignFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -397,7 +397,7 @@ namespace com.renvonix.design.app
 		/// Functor for undo, built through RoutedCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ate : com.fenvovio.jgl.UnaryFunction
+		public class UndoFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -407,7 +407,7 @@ namespace com.renvonix.design.app
 				return newUndo;
 			}
 
-			public ate(SheetMetalEditCommandMap this0)
+			public UndoFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -436,7 +436,7 @@ namespace com.renvonix.design.app
 		/// Functor for redo, built through RoutedCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atf : com.fenvovio.jgl.UnaryFunction
+		public class RedoFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -446,7 +446,7 @@ namespace com.renvonix.design.app
 				return newRedo;
 			}
 
-			public atf(SheetMetalEditCommandMap this0)
+			public RedoFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -475,7 +475,7 @@ namespace com.renvonix.design.app
 		/// Functor for cut, built through RoutedCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atg : com.fenvovio.jgl.UnaryFunction
+		public class CutFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -485,7 +485,7 @@ namespace com.renvonix.design.app
 				return newCut;
 			}
 
-			public atg(SheetMetalEditCommandMap this0)
+			public CutFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -515,7 +515,7 @@ namespace com.renvonix.design.app
 		/// newPasteStamper, so the two entries must not be merged or swapped.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ath : com.fenvovio.jgl.UnaryFunction
+		public class PasteFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -525,7 +525,7 @@ namespace com.renvonix.design.app
 				return newPaste;
 			}
 
-			public ath(SheetMetalEditCommandMap this0)
+			public PasteFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -555,7 +555,7 @@ namespace com.renvonix.design.app
 		/// RoutedCommandFactory.newPasteStamper.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ati : com.fenvovio.jgl.UnaryFunction
+		public class PasteStamperFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -565,7 +565,7 @@ namespace com.renvonix.design.app
 				return newPasteStamper;
 			}
 
-			public ati(SheetMetalEditCommandMap this0)
+			public PasteStamperFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -595,7 +595,7 @@ namespace com.renvonix.design.app
 		/// design factories.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atj : com.fenvovio.jgl.UnaryFunction
+		public class DeleteFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
@@ -605,7 +605,7 @@ namespace com.renvonix.design.app
 				return newDelete;
 			}
 
-			public atj(SheetMetalEditCommandMap this0)
+			public DeleteFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -634,7 +634,7 @@ namespace com.renvonix.design.app
 		/// Functor for select all, built through RoutedCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atk : com.fenvovio.jgl.UnaryFunction
+		public class SelectAllFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -643,7 +643,7 @@ namespace com.renvonix.design.app
 				return RoutedCommandFactory.newSelectAll((DesignEditor)@object);
 			}
 
-			public atk(SheetMetalEditCommandMap this0)
+			public SelectAllFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -672,7 +672,7 @@ namespace com.renvonix.design.app
 		/// Functor for editing the selection, built through EngineeringCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atl : com.fenvovio.jgl.UnaryFunction
+		public class ModifySelectionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -682,7 +682,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 
-			public atl(SheetMetalEditCommandMap this0)
+			public ModifySelectionFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -712,7 +712,7 @@ namespace com.renvonix.design.app
 		/// new..., but the shape is the same: the editor goes in and the command comes out.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atm : com.fenvovio.jgl.UnaryFunction
+		public class HideSelectionFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -721,7 +721,7 @@ namespace com.renvonix.design.app
 				return DesignCommandFactory.hideSelection((DesignEditor)@object);
 			}
 
-			public atm(SheetMetalEditCommandMap this0)
+			public HideSelectionFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -750,7 +750,7 @@ namespace com.renvonix.design.app
 		/// Functor for suppressing a feature, built through DesignCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atn : com.fenvovio.jgl.UnaryFunction
+		public class SuppressFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -759,7 +759,7 @@ namespace com.renvonix.design.app
 				return DesignCommandFactory.newSuppressFeature((DesignEditor)@object);
 			}
 
-			public atn(SheetMetalEditCommandMap this0)
+			public SuppressFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -788,7 +788,7 @@ namespace com.renvonix.design.app
 		/// Functor for member colour, built through DesignCommandFactory.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class ato : com.fenvovio.jgl.UnaryFunction
+		public class SelectColorFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -797,7 +797,7 @@ namespace com.renvonix.design.app
 				return DesignCommandFactory.newMemberColor((DesignEditor)@object);
 			}
 
-			public ato(SheetMetalEditCommandMap this0)
+			public SelectColorFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -826,7 +826,7 @@ namespace com.renvonix.design.app
 		/// Functor for colouring features with the flags set to true, false.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atp : com.fenvovio.jgl.UnaryFunction
+		public class FeatureColorRightMenuFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -837,7 +837,7 @@ namespace com.renvonix.design.app
 				return DesignCommandFactory.newColorFeatures((DesignEditor)@object, true, false);
 			}
 
-			public atp(SheetMetalEditCommandMap this0)
+			public FeatureColorRightMenuFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)
@@ -866,7 +866,7 @@ namespace com.renvonix.design.app
 		/// Functor for colouring features with the flags set to false, true.
 		/// </summary>
 		[InnerAttribute, JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;"), JavaFlags(32)]
-		public class atq : com.fenvovio.jgl.UnaryFunction
+		public class FeatureColorMainMenuFunction : com.fenvovio.jgl.UnaryFunction
 		{
 			[JavaFlags(32770), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
@@ -876,7 +876,7 @@ namespace com.renvonix.design.app
 				return DesignCommandFactory.newColorFeatures((DesignEditor)@object, false, true);
 			}
 
-			public atq(SheetMetalEditCommandMap this0)
+			public FeatureColorMainMenuFunction(SheetMetalEditCommandMap this0)
 			{
 				this.commandMap = this0;
 				if (this0 == null)

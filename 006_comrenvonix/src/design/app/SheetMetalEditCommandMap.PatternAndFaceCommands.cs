@@ -62,7 +62,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class auo : UnaryFunction
+		public class FilletEdgeFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -85,7 +85,7 @@ namespace com.renvonix.design.app
 			/// Same owner rule as the other command functions: a null map is rejected at
 			/// construction.
 			/// </summary>
-			public auo(SheetMetalEditCommandMap b)
+			public FilletEdgeFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -120,7 +120,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class aup : UnaryFunction
+		public class NewFilletEdgeFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -136,7 +136,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public aup(SheetMetalEditCommandMap b)
+			public NewFilletEdgeFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -170,7 +170,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class auq : UnaryFunction
+		public class ChamferEdgeFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -183,7 +183,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public auq(SheetMetalEditCommandMap b)
+			public ChamferEdgeFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -217,7 +217,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class aur : UnaryFunction
+		public class NewChamferEdgeFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -230,7 +230,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public aur(SheetMetalEditCommandMap b)
+			public NewChamferEdgeFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -264,7 +264,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class aus : UnaryFunction
+		public class ChamferVertexFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -277,7 +277,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public aus(SheetMetalEditCommandMap b)
+			public ChamferVertexFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -311,7 +311,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class aut : UnaryFunction
+		public class NewChamferVertexFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -324,7 +324,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public aut(SheetMetalEditCommandMap b)
+			public NewChamferVertexFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -358,7 +358,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class auu : UnaryFunction
+		public class PatternLinearFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -371,7 +371,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public auu(SheetMetalEditCommandMap b)
+			public PatternLinearFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -405,7 +405,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class auv : UnaryFunction
+		public class PatternCircularFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -418,7 +418,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public auv(SheetMetalEditCommandMap b)
+			public PatternCircularFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -453,7 +453,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class auw : UnaryFunction
+		public class TopologyPatternLinearFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -466,7 +466,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public auw(SheetMetalEditCommandMap b)
+			public TopologyPatternLinearFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -500,7 +500,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class aux : UnaryFunction
+		public class TopologyPatternCircularFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -513,7 +513,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public aux(SheetMetalEditCommandMap b)
+			public TopologyPatternCircularFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -547,7 +547,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class auy : UnaryFunction
+		public class PatternMirrorFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -560,7 +560,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public auy(SheetMetalEditCommandMap b)
+			public PatternMirrorFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -594,7 +594,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class auz : UnaryFunction
+		public class LopremoveFaceFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -607,7 +607,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public auz(SheetMetalEditCommandMap b)
+			public LopremoveFaceFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -641,7 +641,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class ava : UnaryFunction
+		public class LopoffsetFaceFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -654,7 +654,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public ava(SheetMetalEditCommandMap b)
+			public LopoffsetFaceFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -688,7 +688,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class avb : UnaryFunction
+		public class LopmoveFaceFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -701,7 +701,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avb(SheetMetalEditCommandMap b)
+			public LopmoveFaceFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -735,7 +735,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class avc : UnaryFunction
+		public class CatalogFeatureSmFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -748,7 +748,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avc(SheetMetalEditCommandMap b)
+			public CatalogFeatureSmFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -782,7 +782,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class avd : UnaryFunction
+		public class ExportCatalogFeatureFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -795,7 +795,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avd(SheetMetalEditCommandMap b)
+			public ExportCatalogFeatureFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -829,7 +829,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class ave : UnaryFunction
+		public class FaceAndEdgeTaperFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -842,7 +842,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public ave(SheetMetalEditCommandMap b)
+			public FaceAndEdgeTaperFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -876,7 +876,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class avf : UnaryFunction
+		public class FaceAndEdgeTaperForPopupMenuFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -889,7 +889,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avf(SheetMetalEditCommandMap b)
+			public FaceAndEdgeTaperForPopupMenuFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -924,7 +924,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class avg : UnaryFunction
+		public class LayersFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -937,7 +937,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avg(SheetMetalEditCommandMap b)
+			public LayersFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -972,7 +972,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class avh : UnaryFunction
+		public class AutoRegenerateFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -985,7 +985,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avh(SheetMetalEditCommandMap b)
+			public AutoRegenerateFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -1019,7 +1019,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class avi : UnaryFunction
+		public class UpdateOnActiveConfigFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -1032,7 +1032,7 @@ namespace com.renvonix.design.app
 			}
 
 			
-			public avi(SheetMetalEditCommandMap b)
+			public UpdateOnActiveConfigFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)
@@ -1063,7 +1063,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public partial class avj : UnaryFunction
+		public partial class RegenerateSmFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Like the other entries, this holds the enclosing map, set once in the constructor.
@@ -1086,7 +1086,7 @@ namespace com.renvonix.design.app
 			/// <summary>
 			/// The same null-owner check applies here as in every other command function.
 			/// </summary>
-			public avj(SheetMetalEditCommandMap b)
+			public RegenerateSmFunction(SheetMetalEditCommandMap b)
 			{
 				this.owner = b;
 				if (b == null)

@@ -19,11 +19,11 @@ namespace com.renvonix.design.app
         /// returns the command built for it, and the constructor keeps a reference to the owning
         /// map.
         /// </summary>
-        public class avk : UnaryFunction
+        public class RegenerateFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avk(SheetMetalEditCommandMap commandMap)
+            public RegenerateFunction(SheetMetalEditCommandMap commandMap)
             {
                 // A null map is accepted here, because nothing in this class dereferences the
                 // field.
@@ -41,11 +41,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avl : UnaryFunction
+        public class GenerateToEndSmFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avl(SheetMetalEditCommandMap commandMap)
+            public GenerateToEndSmFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -58,11 +58,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avm : UnaryFunction
+        public class EditPartsSubassemContextFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avm(SheetMetalEditCommandMap commandMap)
+            public EditPartsSubassemContextFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -75,11 +75,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avn : UnaryFunction
+        public class PlaneGeneralFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avn(SheetMetalEditCommandMap commandMap)
+            public PlaneGeneralFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -90,11 +90,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avo : UnaryFunction
+        public class InsertPointFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avo(SheetMetalEditCommandMap commandMap)
+            public InsertPointFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -105,11 +105,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avp : UnaryFunction
+        public class AxisFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avp(SheetMetalEditCommandMap commandMap)
+            public AxisFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -120,11 +120,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avq : UnaryFunction
+        public class InsertSurfaceFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avq(SheetMetalEditCommandMap commandMap)
+            public InsertSurfaceFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -140,11 +140,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avr : UnaryFunction
+        public class ToggleGridFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avr(SheetMetalEditCommandMap commandMap)
+            public ToggleGridFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -155,11 +155,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avs : UnaryFunction
+        public class EditFeatureFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avs(SheetMetalEditCommandMap commandMap)
+            public EditFeatureFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -170,11 +170,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avt : UnaryFunction
+        public class EditFeatureSketchFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avt(SheetMetalEditCommandMap commandMap)
+            public EditFeatureSketchFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -185,11 +185,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avu : UnaryFunction
+        public class PartConfigurationCommandFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avu(SheetMetalEditCommandMap commandMap)
+            public PartConfigurationCommandFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -200,11 +200,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avv : UnaryFunction
+        public class AssemblyConfigurationCommandFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avv(SheetMetalEditCommandMap commandMap)
+            public AssemblyConfigurationCommandFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -219,11 +219,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avw : UnaryFunction
+        public class AssemblyConfigurationPopupCommandFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avw(SheetMetalEditCommandMap commandMap)
+            public AssemblyConfigurationPopupCommandFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -237,11 +237,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avx : UnaryFunction
+        public class ActivateConfigurationCommandFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avx(SheetMetalEditCommandMap commandMap)
+            public ActivateConfigurationCommandFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -255,11 +255,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avy : UnaryFunction
+        public class LockConfigurationCommandFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avy(SheetMetalEditCommandMap commandMap)
+            public LockConfigurationCommandFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -274,11 +274,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class avz : UnaryFunction
+        public class UnlockConfigurationCommandFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public avz(SheetMetalEditCommandMap commandMap)
+            public UnlockConfigurationCommandFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -289,11 +289,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class awa : UnaryFunction
+        public class InsertDatumFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public awa(SheetMetalEditCommandMap commandMap)
+            public InsertDatumFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -304,11 +304,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class awb : UnaryFunction
+        public class InsertDatumTargetFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public awb(SheetMetalEditCommandMap commandMap)
+            public InsertDatumTargetFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -319,11 +319,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class awc : UnaryFunction
+        public class InsertWeldFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public awc(SheetMetalEditCommandMap commandMap)
+            public InsertWeldFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -334,11 +334,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class awd : UnaryFunction
+        public class InsertFinishFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public awd(SheetMetalEditCommandMap commandMap)
+            public InsertFinishFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -349,11 +349,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public class awe : UnaryFunction
+        public class InsertGdtFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public awe(SheetMetalEditCommandMap commandMap)
+            public InsertGdtFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }
@@ -364,11 +364,11 @@ namespace com.renvonix.design.app
             }
         }
 
-        public partial class awf : UnaryFunction
+        public partial class InsertNoteFunction : UnaryFunction
         {
             private SheetMetalEditCommandMap commandMap;
 
-            public awf(SheetMetalEditCommandMap commandMap)
+            public InsertNoteFunction(SheetMetalEditCommandMap commandMap)
             {
                 this.commandMap = commandMap;
             }

@@ -5,7 +5,7 @@ using com.fenvovio.jgl;
 using com.ms.vjsharp.lang;
 namespace com.renvonix.design.app {
 	public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap {
-		public partial class azn : UnaryFunction {
+		public partial class Sketch3DModeFunction : UnaryFunction {
 			[JavaFlags(4227073)]
 			public override string ToString() {
 				// Uses the runtime's default object text rather than any command name.
@@ -22,7 +22,7 @@ namespace com.renvonix.design.app {
 		/// </summary>
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azo : UnaryFunction {
+		public class Sketch3DEditFunction : UnaryFunction {
 			[EditorBrowsable(EditorBrowsableState.Never), JavaFlags(32770)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -40,7 +40,7 @@ namespace com.renvonix.design.app {
 			/// Stores the enclosing command map before the null test, so the field is set even when
 			/// the test then runs with a null argument.
 			/// </summary>
-			public azo(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DEditFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				// The test runs only for a null map. The getClass call then receives that null
 				// reference and is not used for a result.
@@ -67,7 +67,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azp : UnaryFunction {
+		public class Sketch3DConstraintParallelFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -79,7 +79,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azp(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintParallelFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -104,7 +104,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azq : UnaryFunction {
+		public class Sketch3DConstraintPerpendicularFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -115,7 +115,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azq(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintPerpendicularFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -140,7 +140,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azr : UnaryFunction {
+		public class Sketch3DConstraintTangentContinuousFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -152,7 +152,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azr(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintTangentContinuousFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -177,7 +177,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azs : UnaryFunction {
+		public class Sketch3DConstraintTangentFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -188,7 +188,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azs(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintTangentFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -213,7 +213,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azt : UnaryFunction {
+		public class Sketch3DConstraintCollinearFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -224,7 +224,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azt(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintCollinearFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -249,7 +249,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azu : UnaryFunction {
+		public class Sketch3DConstraintAnchorFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -260,7 +260,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azu(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintAnchorFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -285,7 +285,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azv : UnaryFunction {
+		public class Sketch3DConstraintDirectionFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -296,7 +296,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azv(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintDirectionFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -321,7 +321,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azw : UnaryFunction {
+		public class Sketch3DConstraintCoincidentFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -332,7 +332,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azw(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DConstraintCoincidentFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -357,7 +357,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azx : UnaryFunction {
+		public class Sketch3DLineFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object) {
@@ -367,7 +367,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azx(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DLineFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -392,7 +392,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azy : UnaryFunction {
+		public class Sketch3DReferenceLineFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			public virtual object execute(object @object) {
@@ -402,7 +402,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azy(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DReferenceLineFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -427,7 +427,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class azz : UnaryFunction {
+		public class Sketch3DSplineFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -438,7 +438,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public azz(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DSplineFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -463,7 +463,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class baa : UnaryFunction {
+		public class Sketch3DCirculearcCseFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -474,7 +474,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public baa(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DCirculearcCseFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -499,7 +499,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bab : UnaryFunction {
+		public class Sketch3DCirculearcTseFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -510,7 +510,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bab(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DCirculearcTseFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -535,7 +535,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bac : UnaryFunction {
+		public class Sketch3DCirculearcSerFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -546,7 +546,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bac(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DCirculearcSerFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -571,7 +571,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bad : UnaryFunction {
+		public class Sketch3DNodeFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -582,7 +582,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bad(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DNodeFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -607,7 +607,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bae : UnaryFunction {
+		public class Sketch3DFilletFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -618,7 +618,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bae(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DFilletFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -643,7 +643,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class baf : UnaryFunction {
+		public class Sketch3DSplineInsertInterpPntFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -654,7 +654,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public baf(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DSplineInsertInterpPntFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -679,7 +679,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bag : UnaryFunction {
+		public class Sketch3DDimensionFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -690,7 +690,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bag(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DDimensionFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -715,7 +715,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bah : UnaryFunction {
+		public class Sketch3DDceFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -726,7 +726,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bah(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DDceFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);
@@ -751,7 +751,7 @@ namespace com.renvonix.design.app {
 
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32), InnerAttribute()]
-		public class bai : UnaryFunction {
+		public class Sketch3DCcsFunction : UnaryFunction {
 			[JavaFlags(32770), EditorBrowsable(EditorBrowsableState.Never)]
 			private SheetMetalEditCommandMap commandMap;
 			/// <summary>
@@ -762,7 +762,7 @@ namespace com.renvonix.design.app {
 				return b;
 			}
 
-			public bai(SheetMetalEditCommandMap b) :  base() {
+			public Sketch3DCcsFunction(SheetMetalEditCommandMap b) :  base() {
 				this.commandMap = b;
 				if (b == null) {
 					ObjectImpl.getClass(b);

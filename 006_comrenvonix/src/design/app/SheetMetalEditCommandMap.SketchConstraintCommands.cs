@@ -7,7 +7,7 @@ namespace com.renvonix.design.app
 {
     public partial class SheetMetalEditCommandMap : SheetMetalViewCommandMap
     {
-		public partial class awf : UnaryFunction
+		public partial class InsertNoteFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Hides Object.MemberwiseClone with a Java-style clone entry point; ObjectImpl.clone
@@ -42,7 +42,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awg : UnaryFunction
+		public class SketchConstraintsHorizontalFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Holds the enclosing command map. execute never reads it, but it keeps the map
@@ -68,7 +68,7 @@ namespace com.renvonix.design.app
 			/// The outer map is required. A null map is caught here in the constructor instead of
 			/// later when the function runs.
 			/// </summary>
-			public awg(SheetMetalEditCommandMap map)
+			public SketchConstraintsHorizontalFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				// Dereferences map purely to raise the null reference error for a missing outer
@@ -98,7 +98,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awh : UnaryFunction
+		public class SketchConstraintsVerticalFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -115,7 +115,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awh(SheetMetalEditCommandMap map)
+			public SketchConstraintsVerticalFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				// A null outer map is rejected at construction time, just as in the other
@@ -143,7 +143,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awi : UnaryFunction
+		public class SketchConstraintsParallelFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -156,7 +156,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awi(SheetMetalEditCommandMap map)
+			public SketchConstraintsParallelFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -182,7 +182,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awj : UnaryFunction
+		public class SketchConstraintsPerpendicularFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -195,7 +195,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awj(SheetMetalEditCommandMap map)
+			public SketchConstraintsPerpendicularFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -221,7 +221,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awk : UnaryFunction
+		public class SketchConstraintsTangentFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -234,7 +234,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awk(SheetMetalEditCommandMap map)
+			public SketchConstraintsTangentFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -260,7 +260,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awl : UnaryFunction
+		public class SketchConstraintsEqualFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -273,7 +273,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awl(SheetMetalEditCommandMap map)
+			public SketchConstraintsEqualFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -299,7 +299,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awm : UnaryFunction
+		public class SketchConstraintsCollinearFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -312,7 +312,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awm(SheetMetalEditCommandMap map)
+			public SketchConstraintsCollinearFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -338,7 +338,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awn : UnaryFunction
+		public class SketchConstraintsConcentricFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -351,7 +351,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awn(SheetMetalEditCommandMap map)
+			public SketchConstraintsConcentricFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -377,7 +377,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awo : UnaryFunction
+		public class SketchConstraintsCoradialFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -391,7 +391,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awo(SheetMetalEditCommandMap map)
+			public SketchConstraintsCoradialFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -417,7 +417,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awp : UnaryFunction
+		public class SketchConstraintsMidpointFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -430,7 +430,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awp(SheetMetalEditCommandMap map)
+			public SketchConstraintsMidpointFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -456,7 +456,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awq : UnaryFunction
+		public class SketchConstraintsSymmetricFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -469,7 +469,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awq(SheetMetalEditCommandMap map)
+			public SketchConstraintsSymmetricFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -495,7 +495,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awr : UnaryFunction
+		public class SketchConstraintsIntersectionFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -508,7 +508,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awr(SheetMetalEditCommandMap map)
+			public SketchConstraintsIntersectionFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -534,7 +534,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class aws : UnaryFunction
+		public class SketchConstraintsCoincidentFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -547,7 +547,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public aws(SheetMetalEditCommandMap map)
+			public SketchConstraintsCoincidentFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -573,7 +573,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awt : UnaryFunction
+		public class SketchConstraintsFixedFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -586,7 +586,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awt(SheetMetalEditCommandMap map)
+			public SketchConstraintsFixedFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -612,7 +612,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awu : UnaryFunction
+		public class SketchQuickDimensionFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -626,7 +626,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awu(SheetMetalEditCommandMap map)
+			public SketchQuickDimensionFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -652,7 +652,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awv : UnaryFunction
+		public class SketchOrdinateDimensionFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -665,7 +665,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awv(SheetMetalEditCommandMap map)
+			public SketchOrdinateDimensionFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -691,7 +691,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class aww : UnaryFunction
+		public class SelectSketchFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -705,7 +705,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public aww(SheetMetalEditCommandMap map)
+			public SelectSketchFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -731,7 +731,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awx : UnaryFunction
+		public class SketchModeFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -744,7 +744,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awx(SheetMetalEditCommandMap map)
+			public SketchModeFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -770,7 +770,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awy : UnaryFunction
+		public class SketchNodeFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -783,7 +783,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awy(SheetMetalEditCommandMap map)
+			public SketchNodeFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -809,7 +809,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class awz : UnaryFunction
+		public class SketchRectangleTwoPointFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -827,7 +827,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public awz(SheetMetalEditCommandMap map)
+			public SketchRectangleTwoPointFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)
@@ -853,7 +853,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
         [JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class axa : UnaryFunction
+		public class SketchRectangleThreePointFunction : UnaryFunction
 		{
 			[EditorBrowsable(EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -874,7 +874,7 @@ namespace com.renvonix.design.app
 			/// Same constructor rule as the other factories: a null outer map fails here during
 			/// construction.
 			/// </summary>
-			public axa(SheetMetalEditCommandMap map)
+			public SketchRectangleThreePointFunction(SheetMetalEditCommandMap map)
 			{
 				commandMap = map;
 				if (map == null)

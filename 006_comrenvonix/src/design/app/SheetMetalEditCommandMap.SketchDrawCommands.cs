@@ -16,7 +16,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axb : UnaryFunction
+		public class SketchEllipseFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -40,7 +40,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axb(SheetMetalEditCommandMap owner) : base()
+			public SketchEllipseFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				// The owner is stored before the null test, so the field holds the argument even
 				// when it is null.
@@ -82,7 +82,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axc : UnaryFunction
+		public class SketchEllipseArcFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -98,7 +98,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axc(SheetMetalEditCommandMap owner) : base()
+			public SketchEllipseArcFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -131,7 +131,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axd : UnaryFunction
+		public class SketchPolygonFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -149,7 +149,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axd(SheetMetalEditCommandMap owner) : base()
+			public SketchPolygonFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -181,7 +181,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class axe : UnaryFunction
+		public class SketchDragCircleFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -197,7 +197,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axe(SheetMetalEditCommandMap owner) : base()
+			public SketchDragCircleFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -229,7 +229,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class axf : UnaryFunction
+		public class SketchCircleArcCenterStartEndFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -245,7 +245,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axf(SheetMetalEditCommandMap owner) : base()
+			public SketchCircleArcCenterStartEndFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -277,7 +277,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class axg : UnaryFunction
+		public class SketchCircleArcThreePointFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -293,7 +293,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axg(SheetMetalEditCommandMap owner) : base()
+			public SketchCircleArcThreePointFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -325,7 +325,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axh : UnaryFunction
+		public class SketchCircleArcTangentFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -341,7 +341,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axh(SheetMetalEditCommandMap owner) : base()
+			public SketchCircleArcTangentFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -374,7 +374,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axi : UnaryFunction
+		public class SketchLineFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -390,7 +390,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axi(SheetMetalEditCommandMap owner) : base()
+			public SketchLineFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -423,7 +423,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
-		public class axj : UnaryFunction
+		public class SketchBSplineCpFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -439,7 +439,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axj(SheetMetalEditCommandMap owner) : base()
+			public SketchBSplineCpFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -472,7 +472,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class axk : UnaryFunction
+		public class SketchBSplineInterpFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -488,7 +488,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axk(SheetMetalEditCommandMap owner) : base()
+			public SketchBSplineInterpFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -521,7 +521,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class axl : UnaryFunction
+		public class SketchSplineRefFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -537,7 +537,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axl(SheetMetalEditCommandMap owner) : base()
+			public SketchSplineRefFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -570,7 +570,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class axm : UnaryFunction
+		public class SketchRefRectangleTwoPointFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -588,7 +588,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axm(SheetMetalEditCommandMap owner) : base()
+			public SketchRefRectangleTwoPointFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -620,7 +620,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class axn : UnaryFunction
+		public class SketchRefRectangleThreePointFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -636,7 +636,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axn(SheetMetalEditCommandMap owner) : base()
+			public SketchRefRectangleThreePointFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -668,7 +668,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class axo : UnaryFunction
+		public class SketchRefEllipseFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -684,7 +684,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axo(SheetMetalEditCommandMap owner) : base()
+			public SketchRefEllipseFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -716,7 +716,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class axp : UnaryFunction
+		public class SketchRefEllipseArcFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -732,7 +732,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axp(SheetMetalEditCommandMap owner) : base()
+			public SketchRefEllipseArcFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -764,7 +764,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axq : UnaryFunction
+		public class SketchRefCircleFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -780,7 +780,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axq(SheetMetalEditCommandMap owner) : base()
+			public SketchRefCircleFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -812,7 +812,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axr : UnaryFunction
+		public class SketchRefCircleArcCenterStartEndFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -828,7 +828,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axr(SheetMetalEditCommandMap owner) : base()
+			public SketchRefCircleArcCenterStartEndFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -860,7 +860,7 @@ namespace com.renvonix.design.app
 		[InnerAttribute]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
-		public class axs : UnaryFunction
+		public class SketchRefCircleArcThreePointFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -876,7 +876,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axs(SheetMetalEditCommandMap owner) : base()
+			public SketchRefCircleArcThreePointFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -908,7 +908,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axt : UnaryFunction
+		public class SketchRefCircleArcTangentFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -924,7 +924,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axt(SheetMetalEditCommandMap owner) : base()
+			public SketchRefCircleArcTangentFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -956,7 +956,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[JavaFlags(32)]
 		[InnerAttribute]
-		public class axu : UnaryFunction
+		public class SketchRefLineFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -972,7 +972,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axu(SheetMetalEditCommandMap owner) : base()
+			public SketchRefLineFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -1006,7 +1006,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public class axv : UnaryFunction
+		public class SketchRefLinePopupToolbarFunction : UnaryFunction
 		{
 			[JavaFlags(32770)]
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
@@ -1023,7 +1023,7 @@ namespace com.renvonix.design.app
 
 			
 			
-			public axv(SheetMetalEditCommandMap owner) : base()
+			public SketchRefLinePopupToolbarFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)
@@ -1052,7 +1052,7 @@ namespace com.renvonix.design.app
 		[JavaFlags(32)]
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
-		public partial class axw : UnaryFunction
+		public partial class SketchRefBSplineCpFunction : UnaryFunction
 		{
 			[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 			[JavaFlags(32770)]
@@ -1076,7 +1076,7 @@ namespace com.renvonix.design.app
 			/// The constructor follows the same order as the other factories: it stores the owner
 			/// first, then checks for null.
 			/// </summary>
-			public axw(SheetMetalEditCommandMap owner) : base()
+			public SketchRefBSplineCpFunction(SheetMetalEditCommandMap owner) : base()
 			{
 				this.owner = owner;
 				if (owner == null)

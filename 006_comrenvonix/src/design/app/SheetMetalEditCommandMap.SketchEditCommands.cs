@@ -14,7 +14,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ays : UnaryFunction
+		public class SketchLinearPatternFunction : UnaryFunction
 		{
 			/// <summary>
 			/// The argument must be a DesignEditor. Anything else throws InvalidCastException here,
@@ -30,7 +30,7 @@ namespace com.renvonix.design.app
 			/// Every function object in this map has this same constructor. The reference is stored
 			/// first, so the field is set before the null check runs.
 			/// </summary>
-			public ays(SheetMetalEditCommandMap enclosingInstance)
+			public SketchLinearPatternFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				// The check runs only when no enclosing map is given. It is the one step here that
@@ -80,7 +80,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayt : UnaryFunction
+		public class SketchCircularPatternFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -90,7 +90,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayt(SheetMetalEditCommandMap enclosingInstance)
+			public SketchCircularPatternFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -127,7 +127,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayu : UnaryFunction
+		public class SketchAnalyzeFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -138,7 +138,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayu(SheetMetalEditCommandMap enclosingInstance)
+			public SketchAnalyzeFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -174,7 +174,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayv : UnaryFunction
+		public class SketchAutoDimensionFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -182,7 +182,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayv(SheetMetalEditCommandMap enclosingInstance)
+			public SketchAutoDimensionFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -218,7 +218,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayw : UnaryFunction
+		public class PolarSnapAndConstraintSettingsFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -226,7 +226,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayw(SheetMetalEditCommandMap enclosingInstance)
+			public PolarSnapAndConstraintSettingsFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -263,7 +263,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayx : UnaryFunction
+		public class SketchBSplineModCtrlPtFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -273,7 +273,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayx(SheetMetalEditCommandMap enclosingInstance)
+			public SketchBSplineModCtrlPtFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -309,7 +309,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayy : UnaryFunction
+		public class SketchBSplineModCrvPtFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -319,7 +319,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayy(SheetMetalEditCommandMap enclosingInstance)
+			public SketchBSplineModCrvPtFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -355,7 +355,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class ayz : UnaryFunction
+		public class SketchBSplineModInsKnotFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -364,7 +364,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public ayz(SheetMetalEditCommandMap enclosingInstance)
+			public SketchBSplineModInsKnotFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -401,7 +401,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class aza : UnaryFunction
+		public class SketchBSplineModRemKnotFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -410,7 +410,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public aza(SheetMetalEditCommandMap enclosingInstance)
+			public SketchBSplineModRemKnotFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -447,7 +447,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azb : UnaryFunction
+		public class EquationFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -455,7 +455,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azb(SheetMetalEditCommandMap enclosingInstance)
+			public EquationFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -491,7 +491,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azc : UnaryFunction
+		public class DirectCoordinateEntryFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -499,7 +499,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azc(SheetMetalEditCommandMap enclosingInstance)
+			public DirectCoordinateEntryFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -535,7 +535,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azd : UnaryFunction
+		public class SketchTranslationFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -543,7 +543,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azd(SheetMetalEditCommandMap enclosingInstance)
+			public SketchTranslationFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -579,7 +579,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class aze : UnaryFunction
+		public class SketchRotationFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -587,7 +587,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public aze(SheetMetalEditCommandMap enclosingInstance)
+			public SketchRotationFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -624,7 +624,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azf : UnaryFunction
+		public class EditDimensionFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -632,7 +632,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azf(SheetMetalEditCommandMap enclosingInstance)
+			public EditDimensionFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -668,7 +668,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azg : UnaryFunction
+		public class EngineeringPropertiesFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -676,7 +676,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azg(SheetMetalEditCommandMap enclosingInstance)
+			public EngineeringPropertiesFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -712,7 +712,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azh : UnaryFunction
+		public class SetLayerFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -720,7 +720,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azh(SheetMetalEditCommandMap enclosingInstance)
+			public SetLayerFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -757,7 +757,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azi : UnaryFunction
+		public class ToggleRealTimeDimensionFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -765,7 +765,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azi(SheetMetalEditCommandMap enclosingInstance)
+			public ToggleRealTimeDimensionFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -801,7 +801,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azj : UnaryFunction
+		public class SnapGridFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -809,7 +809,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azj(SheetMetalEditCommandMap enclosingInstance)
+			public SnapGridFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -845,7 +845,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azk : UnaryFunction
+		public class CreateCustomSymbolFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -853,7 +853,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azk(SheetMetalEditCommandMap enclosingInstance)
+			public CreateCustomSymbolFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -889,7 +889,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azl : UnaryFunction
+		public class CreateTextnoteFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -897,7 +897,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azl(SheetMetalEditCommandMap enclosingInstance)
+			public CreateTextnoteFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -933,7 +933,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public class azm : UnaryFunction
+		public class DefineTaggedFieldsFunction : UnaryFunction
 		{
 			public virtual System.Object execute(System.Object @object)
 			{
@@ -941,7 +941,7 @@ namespace com.renvonix.design.app
 				return result;
 			}
 			
-			public azm(SheetMetalEditCommandMap enclosingInstance)
+			public DefineTaggedFieldsFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)
@@ -974,7 +974,7 @@ namespace com.renvonix.design.app
 		[JavaInterfaces("1;com/fenvovio/jgl/UnaryFunction;")]
 		[InnerAttribute]
 		[JavaFlags(32)]
-		public partial class azn : UnaryFunction
+		public partial class Sketch3DModeFunction : UnaryFunction
 		{
 			/// <summary>
 			/// Switches the editor into 3D sketch mode through the XYZ sketch factory. The argument
@@ -990,7 +990,7 @@ namespace com.renvonix.design.app
 			/// Same constructor rule as the other entries: the reference is stored first, then a
 			/// null map is checked.
 			/// </summary>
-			public azn(SheetMetalEditCommandMap enclosingInstance)
+			public Sketch3DModeFunction(SheetMetalEditCommandMap enclosingInstance)
 			{
 				this.commandMap = enclosingInstance;
 				if (enclosingInstance == null)

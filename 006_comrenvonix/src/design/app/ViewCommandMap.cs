@@ -169,9 +169,7 @@ namespace com.renvonix.design.app
         public class NewWorkspaceAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.ui.BrowserCommandFactory.newNewWorkspace((DesignEditor) o);
-                return result;
+                return com.renvonix.ui.BrowserCommandFactory.newNewWorkspace((DesignEditor) o);
             }
             public NewWorkspaceAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -190,9 +188,7 @@ namespace com.renvonix.design.app
         public class OpenDesignAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newOpenDesign((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newOpenDesign((DesignEditor) o);
             }
             public OpenDesignAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -208,9 +204,7 @@ namespace com.renvonix.design.app
         public class CloseWindowAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.ui.BrowserCommandFactory.newCloseWindowCommand((DesignEditor) o);
-                return result;
+                return com.renvonix.ui.BrowserCommandFactory.newCloseWindowCommand((DesignEditor) o);
             }
             public CloseWindowAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -226,9 +220,7 @@ namespace com.renvonix.design.app
         public class ImportFileAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = new ImportFileCommand((DesignEditor) o);
-                return result;
+                return new ImportFileCommand((DesignEditor) o);
             }
             public ImportFileAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -244,9 +236,7 @@ namespace com.renvonix.design.app
         public class AssemblyImportFileAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = new ImportFileCommand((DesignEditor) o);
-                return result;
+                return new ImportFileCommand((DesignEditor) o);
             }
             public AssemblyImportFileAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -262,9 +252,7 @@ namespace com.renvonix.design.app
         public class ExportFileAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = new ExportFileCommand((DesignEditor) o);
-                return result;
+                return new ExportFileCommand((DesignEditor) o);
             }
             public ExportFileAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -284,9 +272,7 @@ namespace com.renvonix.design.app
         public class SaveDesignAsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = new SaveDesignCommand((DesignEditor) o, true, false);
-                return result;
+                return new SaveDesignCommand((DesignEditor) o, true, false);
             }
             public SaveDesignAsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -302,9 +288,7 @@ namespace com.renvonix.design.app
         public class SaveAllAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = new SaveDesignCommand((DesignEditor) o, true, true);
-                return result;
+                return new SaveDesignCommand((DesignEditor) o, true, true);
             }
             public SaveAllAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -320,9 +304,7 @@ namespace com.renvonix.design.app
         public class PublishToPdfAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.ui.PublishPDFCommandFactory.newPublishToPDFCommand((com.renvonix.ui.StandardBrowser) o);
-                return result;
+                return com.renvonix.ui.PublishPDFCommandFactory.newPublishToPDFCommand((com.renvonix.ui.StandardBrowser) o);
             }
             public PublishToPdfAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -338,9 +320,7 @@ namespace com.renvonix.design.app
         public class ContinuePublishingAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.ui.PublishPDFCommandFactory.newContinuePublishingCommand((com.renvonix.ui.StandardBrowser) o);
-                return result;
+                return com.renvonix.ui.PublishPDFCommandFactory.newContinuePublishingCommand((com.renvonix.ui.StandardBrowser) o);
             }
             public ContinuePublishingAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -356,9 +336,7 @@ namespace com.renvonix.design.app
         public class PublishHtmlAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.ui.PublishPDFCommandFactory.newPublishHTMLCommand((com.renvonix.ui.StandardBrowser) o);
-                return result;
+                return com.renvonix.ui.PublishPDFCommandFactory.newPublishHTMLCommand((com.renvonix.ui.StandardBrowser) o);
             }
             public PublishHtmlAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -375,9 +353,7 @@ namespace com.renvonix.design.app
         public class DesignPropertiesAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newDesignProperties((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newDesignProperties((DesignEditor) o);
             }
             public DesignPropertiesAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -393,11 +369,9 @@ namespace com.renvonix.design.app
         public class ExitApplicationAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // Both casts must succeed before the exit command is created. A DesignEditor that
                 // is not also a StandardBrowser makes the second cast throw.
-                result = new com.renvonix.app.ApplicationExitCommand((com.renvonix.ui.StandardBrowser) (DesignEditor) o);
-                return result;
+                return new com.renvonix.app.ApplicationExitCommand((com.renvonix.ui.StandardBrowser) (DesignEditor) o);
             }
             public ExitApplicationAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -413,9 +387,7 @@ namespace com.renvonix.design.app
         public class CopyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.ui.RoutedCommandFactory.newCopy((DesignEditor) o);
-                return result;
+                return com.renvonix.ui.RoutedCommandFactory.newCopy((DesignEditor) o);
             }
             public CopyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -431,9 +403,7 @@ namespace com.renvonix.design.app
         public class RotateModeAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newRotateMode((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newRotateMode((DesignEditor) o);
             }
             public RotateModeAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -449,9 +419,7 @@ namespace com.renvonix.design.app
         public class SelectModeAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newSetDefaultListener((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newSetDefaultListener((DesignEditor) o);
             }
             public SelectModeAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -467,9 +435,7 @@ namespace com.renvonix.design.app
         public class ZoomSelectionAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newZoomToSelection((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newZoomToSelection((DesignEditor) o);
             }
             public ZoomSelectionAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -485,9 +451,7 @@ namespace com.renvonix.design.app
         public class PanModeAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newPanMode((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newPanMode((DesignEditor) o);
             }
             public PanModeAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -503,9 +467,7 @@ namespace com.renvonix.design.app
         public class ToggleDesignExplorerAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newToggleDesignExplorer((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newToggleDesignExplorer((DesignEditor) o);
             }
             public ToggleDesignExplorerAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -521,9 +483,7 @@ namespace com.renvonix.design.app
         public class NoSplitAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newUnSplitViewer((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newUnSplitViewer((DesignEditor) o);
             }
             public NoSplitAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -539,9 +499,7 @@ namespace com.renvonix.design.app
         public class SplitHorizontalAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newSplitViewerHorizontally((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newSplitViewerHorizontally((DesignEditor) o);
             }
             public SplitHorizontalAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -557,9 +515,7 @@ namespace com.renvonix.design.app
         public class SplitVerticalAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newSplitViewerVertically((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newSplitViewerVertically((DesignEditor) o);
             }
             public SplitVerticalAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -575,9 +531,7 @@ namespace com.renvonix.design.app
         public class SplitBothWaysAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newSplitViewerFourWays((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newSplitViewerFourWays((DesignEditor) o);
             }
             public SplitBothWaysAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -593,9 +547,7 @@ namespace com.renvonix.design.app
         public class ProfileOptionsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newEditProfileOptions((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newEditProfileOptions((DesignEditor) o);
             }
             public ProfileOptionsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -611,9 +563,7 @@ namespace com.renvonix.design.app
         public class GridOptionsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newEditGridOptions((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newEditGridOptions((DesignEditor) o);
             }
             public GridOptionsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -629,9 +579,7 @@ namespace com.renvonix.design.app
         public class CustomToolbarsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newCustomToolbars((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newCustomToolbars((DesignEditor) o);
             }
             public CustomToolbarsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -647,9 +595,7 @@ namespace com.renvonix.design.app
         public class SelectToolbarsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newSelectToolbars((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newSelectToolbars((DesignEditor) o);
             }
             public SelectToolbarsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -665,9 +611,7 @@ namespace com.renvonix.design.app
         public class ShowArrowsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleArrowStatus((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newToggleArrowStatus((DesignEditor) o);
             }
             public ShowArrowsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -682,9 +626,7 @@ namespace com.renvonix.design.app
         public class AdvancedPickAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.engineering.app.EngineeringCommandFactory.newAdvancedPick((DesignEditor) o);
-                return result;
+                return com.renvonix.engineering.app.EngineeringCommandFactory.newAdvancedPick((DesignEditor) o);
             }
             public AdvancedPickAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -700,9 +642,7 @@ namespace com.renvonix.design.app
         public class RedlineCircleAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newInsertRedlineEllipse((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newInsertRedlineEllipse((DesignEditor) o);
             }
             public RedlineCircleAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -718,9 +658,7 @@ namespace com.renvonix.design.app
         public class RedlineRectangleAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newInsertRedlineRectangle((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newInsertRedlineRectangle((DesignEditor) o);
             }
             public RedlineRectangleAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -736,9 +674,7 @@ namespace com.renvonix.design.app
         public class RedlineFreehandAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newInsertRedlineFreehand((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newInsertRedlineFreehand((DesignEditor) o);
             }
             public RedlineFreehandAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -754,9 +690,7 @@ namespace com.renvonix.design.app
         public class RedlineNoteAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newInsertRedlineNote((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newInsertRedlineNote((DesignEditor) o);
             }
             public RedlineNoteAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -772,9 +706,7 @@ namespace com.renvonix.design.app
         public class RedlineColorAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newRedlineColor((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newRedlineColor((DesignEditor) o);
             }
             public RedlineColorAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -790,9 +722,7 @@ namespace com.renvonix.design.app
         public class RedlineWidthAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newRedlineWidth((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newRedlineWidth((DesignEditor) o);
             }
             public RedlineWidthAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -808,9 +738,7 @@ namespace com.renvonix.design.app
         public class ViewSelectionAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.engineering.app.EngineeringCommandFactory.newViewSelection((DesignEditor) o);
-                return result;
+                return com.renvonix.engineering.app.EngineeringCommandFactory.newViewSelection((DesignEditor) o);
             }
             public ViewSelectionAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -825,9 +753,7 @@ namespace com.renvonix.design.app
         public class ViewDesignSectionAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newViewSectioning((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newViewSectioning((DesignEditor) o);
             }
             public ViewDesignSectionAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -843,9 +769,7 @@ namespace com.renvonix.design.app
         public class DesignSectionViewAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newSectioningView((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newSectioningView((DesignEditor) o);
             }
             public DesignSectionViewAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -861,9 +785,7 @@ namespace com.renvonix.design.app
         public class ShowSelectionFiltersAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSelectionFilter((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newSelectionFilter((DesignEditor) o);
             }
             public ShowSelectionFiltersAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -879,9 +801,7 @@ namespace com.renvonix.design.app
         public class FilterAssemblyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 1);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 1);
             }
             public FilterAssemblyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -897,9 +817,7 @@ namespace com.renvonix.design.app
         public class FilterPartAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 4);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 4);
             }
             public FilterPartAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -915,9 +833,7 @@ namespace com.renvonix.design.app
         public class FilterFeatureAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 8);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 8);
             }
             public FilterFeatureAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -933,11 +849,9 @@ namespace com.renvonix.design.app
         public class FilterTopologyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // 622624 = 32 + 32768 + 65536 + 524288. It therefore combines the face, edge and
                 // vertex bits used by the adapters below, plus the 65536 bit.
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 622624);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 622624);
             }
             public FilterTopologyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -953,11 +867,9 @@ namespace com.renvonix.design.app
         public class FilterDefaultTopologyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // 98336 = 32 + 32768 + 65536. This is the face and edge bits plus the 65536 bit,
                 // without the vertex bit.
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 98336);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 98336);
             }
             public FilterDefaultTopologyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -973,9 +885,7 @@ namespace com.renvonix.design.app
         public class FilterFaceAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 32);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 32);
             }
             public FilterFaceAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -991,9 +901,7 @@ namespace com.renvonix.design.app
         public class FilterEdgeAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 32768);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 32768);
             }
             public FilterEdgeAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1009,9 +917,7 @@ namespace com.renvonix.design.app
         public class FilterVertexAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 524288);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 524288);
             }
             public FilterVertexAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1027,10 +933,8 @@ namespace com.renvonix.design.app
         public class FilterSolidNoneAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // A mask of 0 clears the solid-topology filter.
-                result = DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 0);
-                return result;
+                return DesignCommandFactory.newSetTopologySelectionFilter((DesignEditor) o, 0);
             }
             public FilterSolidNoneAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1046,9 +950,7 @@ namespace com.renvonix.design.app
         public class FilterSurfaceAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 2);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 2);
             }
             public FilterSurfaceAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1064,11 +966,9 @@ namespace com.renvonix.design.app
         public class FilterSurfaceTopologyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // 278544 = 16 + 16384 + 262144. This is exactly the surface face, edge and vertex
                 // values set by the three adapters below.
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 278544);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 278544);
             }
             public FilterSurfaceTopologyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1084,11 +984,9 @@ namespace com.renvonix.design.app
         public class FilterDefaultSurfaceTopologyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // 16400 = 16 + 16384, which is the surface face and edge values without the vertex
                 // value.
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 16400);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 16400);
             }
             public FilterDefaultSurfaceTopologyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1104,9 +1002,7 @@ namespace com.renvonix.design.app
         public class FilterSurfaceFaceAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 16);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 16);
             }
             public FilterSurfaceFaceAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1122,9 +1018,7 @@ namespace com.renvonix.design.app
         public class FilterSurfaceEdgeAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 16384);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 16384);
             }
             public FilterSurfaceEdgeAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1140,9 +1034,7 @@ namespace com.renvonix.design.app
         public class FilterSurfaceVertexAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 262144);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 262144);
             }
             public FilterSurfaceVertexAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1158,10 +1050,8 @@ namespace com.renvonix.design.app
         public class FilterSurfaceNoneAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // A mask of 0 clears the surface filter.
-                result = DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 0);
-                return result;
+                return DesignCommandFactory.newSetSurfaceSelectionFilter((DesignEditor) o, 0);
             }
             public FilterSurfaceNoneAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1177,11 +1067,9 @@ namespace com.renvonix.design.app
         public class FilterSketchAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // This goes through the toggle factory. Each invocation flips this one bit rather
                 // than replacing the whole mask, so invoking it twice restores the previous state.
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 8192);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 8192);
             }
             public FilterSketchAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1197,9 +1085,7 @@ namespace com.renvonix.design.app
         public class FilterSketchXyzAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 4096);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 4096);
             }
             public FilterSketchXyzAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1215,9 +1101,7 @@ namespace com.renvonix.design.app
         public class FilterDimensionAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 1024);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 1024);
             }
             public FilterDimensionAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1233,9 +1117,7 @@ namespace com.renvonix.design.app
         public class FilterAnnotationAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 512);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 512);
             }
             public FilterAnnotationAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1251,9 +1133,7 @@ namespace com.renvonix.design.app
         public class FilterAxisAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 256);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 256);
             }
             public FilterAxisAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1269,9 +1149,7 @@ namespace com.renvonix.design.app
         public class FilterPlaneAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 128);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 128);
             }
             public FilterPlaneAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1287,9 +1165,7 @@ namespace com.renvonix.design.app
         public class FilterPointAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 131072);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 131072);
             }
             public FilterPointAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1305,9 +1181,7 @@ namespace com.renvonix.design.app
         public class FilterRedlineAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 1048576);
-                return result;
+                return DesignCommandFactory.newToggleSelectionFilter((DesignEditor) o, 1048576);
             }
             public FilterRedlineAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1322,9 +1196,7 @@ namespace com.renvonix.design.app
         public class ToggleDofCalloutsAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.design.ui.ViewCommandFactory.newToggleDOFCallouts((DesignEditor) o);
-                return result;
+                return com.renvonix.design.ui.ViewCommandFactory.newToggleDOFCallouts((DesignEditor) o);
             }
             public ToggleDofCalloutsAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1340,9 +1212,7 @@ namespace com.renvonix.design.app
         public class ToggleDofColorAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = com.renvonix.design.ui.ViewCommandFactory.newToggleDOFColor((DesignEditor) o);
-                return result;
+                return com.renvonix.design.ui.ViewCommandFactory.newToggleDOFColor((DesignEditor) o);
             }
             public ToggleDofColorAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1358,9 +1228,7 @@ namespace com.renvonix.design.app
         public class PropertiesAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newShowProperties((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newShowProperties((DesignEditor) o);
             }
             public PropertiesAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1376,9 +1244,7 @@ namespace com.renvonix.design.app
         public class StatusAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newShowProperties((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newShowProperties((DesignEditor) o);
             }
             public StatusAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1393,9 +1259,7 @@ namespace com.renvonix.design.app
         public class MeasurementToolAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newMeasurementTool((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newMeasurementTool((DesignEditor) o);
             }
             public MeasurementToolAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1411,9 +1275,7 @@ namespace com.renvonix.design.app
         public class MeasurementPropertiesAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newMeasurementTool((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newMeasurementTool((DesignEditor) o);
             }
             public MeasurementPropertiesAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1429,9 +1291,7 @@ namespace com.renvonix.design.app
         public class SurfacePropertiesAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newSurfaceMeasurementTool((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newSurfaceMeasurementTool((DesignEditor) o);
             }
             public SurfacePropertiesAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1447,9 +1307,7 @@ namespace com.renvonix.design.app
         public class ShowFeatureAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newShowFeature((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newShowFeature((DesignEditor) o);
             }
             public ShowFeatureAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1465,9 +1323,7 @@ namespace com.renvonix.design.app
         public class PreviousViewAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newPreviousView((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newPreviousView((DesignEditor) o);
             }
             public PreviousViewAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1483,9 +1339,7 @@ namespace com.renvonix.design.app
         public class NextViewAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newNextView((DesignEditor) o);
-                return result;
+                return ViewCommandFactory.newNextView((DesignEditor) o);
             }
             public NextViewAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1500,9 +1354,7 @@ namespace com.renvonix.design.app
         public class LookAtViewAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newLookAtView((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newLookAtView((DesignEditor) o);
             }
             public LookAtViewAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1518,9 +1370,7 @@ namespace com.renvonix.design.app
         public class SnapToWorkingAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newReorientToWrkPlane((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newReorientToWrkPlane((DesignEditor) o);
             }
             public SnapToWorkingAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1536,9 +1386,7 @@ namespace com.renvonix.design.app
         public class SnapToIsoWorkingAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newIsoReorientToWrkPlane((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newIsoReorientToWrkPlane((DesignEditor) o);
             }
             public SnapToIsoWorkingAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1553,9 +1401,7 @@ namespace com.renvonix.design.app
         public class CheckBodyAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newCheckBody((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newCheckBody((DesignEditor) o);
             }
             public CheckBodyAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1571,9 +1417,7 @@ namespace com.renvonix.design.app
         public class CheckSurfaceAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = FeatureCommandFactory.newCheckSurfaceBody((DesignEditor) o);
-                return result;
+                return FeatureCommandFactory.newCheckSurfaceBody((DesignEditor) o);
             }
             public CheckSurfaceAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1588,9 +1432,7 @@ namespace com.renvonix.design.app
         public class PhysicalPropertiesAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newPhysicalProperties((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newPhysicalProperties((DesignEditor) o);
             }
             public PhysicalPropertiesAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1606,11 +1448,9 @@ namespace com.renvonix.design.app
         public class CollapseChildrenAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // Passing false collapses the children, and ExpandChildrenAdapter passes true to
                 // expand them.
-                result = ViewCommandFactory.newCollapseChildren((DesignEditor) o, false);
-                return result;
+                return ViewCommandFactory.newCollapseChildren((DesignEditor) o, false);
             }
             public CollapseChildrenAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1626,9 +1466,7 @@ namespace com.renvonix.design.app
         public class ExpandChildrenAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newCollapseChildren((DesignEditor) o, true);
-                return result;
+                return ViewCommandFactory.newCollapseChildren((DesignEditor) o, true);
             }
             public ExpandChildrenAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1644,12 +1482,10 @@ namespace com.renvonix.design.app
         public class OrientFrontAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // The orientation name is passed as a string. It must match a name that
                 // newOrientView accepts, and the other orientation adapters use BACK, LEFT, RIGHT,
                 // TOP, BOTTOM and ISOMETRIC.
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "FRONT");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "FRONT");
             }
             public OrientFrontAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1665,9 +1501,7 @@ namespace com.renvonix.design.app
         public class OrientBackAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "BACK");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "BACK");
             }
             public OrientBackAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1683,9 +1517,7 @@ namespace com.renvonix.design.app
         public class OrientLeftAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "LEFT");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "LEFT");
             }
             public OrientLeftAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1701,9 +1533,7 @@ namespace com.renvonix.design.app
         public class OrientRightAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "RIGHT");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "RIGHT");
             }
             public OrientRightAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1719,9 +1549,7 @@ namespace com.renvonix.design.app
         public class OrientTopAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "TOP");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "TOP");
             }
             public OrientTopAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1737,9 +1565,7 @@ namespace com.renvonix.design.app
         public class OrientBottomAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "BOTTOM");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "BOTTOM");
             }
             public OrientBottomAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1755,9 +1581,7 @@ namespace com.renvonix.design.app
         public class OrientIsometricAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newOrientView((DesignEditor) o, "ISOMETRIC");
-                return result;
+                return ViewCommandFactory.newOrientView((DesignEditor) o, "ISOMETRIC");
             }
             public OrientIsometricAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1774,11 +1598,9 @@ namespace com.renvonix.design.app
         public class RollClockwiseAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
                 // The flag gives the roll direction. true is used for clockwise and false for
                 // counter-clockwise.
-                result = ViewCommandFactory.newRollCamera((DesignEditor) o, true);
-                return result;
+                return ViewCommandFactory.newRollCamera((DesignEditor) o, true);
             }
             public RollClockwiseAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1794,9 +1616,7 @@ namespace com.renvonix.design.app
         public class RollCounterClockwiseAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = ViewCommandFactory.newRollCamera((DesignEditor) o, false);
-                return result;
+                return ViewCommandFactory.newRollCamera((DesignEditor) o, false);
             }
             public RollCounterClockwiseAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1811,9 +1631,7 @@ namespace com.renvonix.design.app
         public class FastDisplayModeAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.newBigAssemblyMode((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.newBigAssemblyMode((DesignEditor) o);
             }
             public FastDisplayModeAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;
@@ -1832,9 +1650,7 @@ namespace com.renvonix.design.app
         public class ActivateConfigurationAdapter : UnaryFunction
         {
             public virtual object execute(object o) {
-                object result;
-                result = DesignCommandFactory.activateConfiguration((DesignEditor) o);
-                return result;
+                return DesignCommandFactory.activateConfiguration((DesignEditor) o);
             }
             public ActivateConfigurationAdapter(ViewCommandMap enclosing_instance) {
                 this.enclosing_instance = enclosing_instance;

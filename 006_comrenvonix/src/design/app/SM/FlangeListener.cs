@@ -252,22 +252,22 @@ namespace com.renvonix.design.app.SM
 					return;
 				}
 				double radians = angle.getRadians();
-				double doubleValue = ((IParameter) ((DesignMediator) this.mediator).getSession().getSheetMetalAnchor().getThickness()).getDoubleValue();
-				double doubleValue2 = ((IParameter) this.mediator.getBendRadius()).getDoubleValue();
+				double thickness = ((IParameter) ((DesignMediator) this.mediator).getSession().getSheetMetalAnchor().getThickness()).getDoubleValue();
+				double bendRadius = ((IParameter) this.mediator.getBendRadius()).getDoubleValue();
 				// Outer bend radius, which is the inner radius plus the sheet thickness.
-				double num = doubleValue2 + doubleValue;
+				double outerRadius = bendRadius + thickness;
 				// A unit placeholder for building the leg direction; it is replaced by the dragged
 				// length further down.
-				double num2 = 1.0;
+				double legLength = 1.0;
 				PointXYZ endPoint = edge.getEndPoint();
-				double num3 = Math.sin(radians);
-				double num4 = Math.cos(radians);
+				double sinAngle = Math.sin(radians);
+				double cosAngle = Math.cos(radians);
 				// Points in the bend's UV plane, where v runs along the face normal: the inner arc
 				// end, the outer arc end (radius plus thickness), and a point one unit along the
 				// leg. These are used only to build the leg axes.
-				PointUV point = new PointUV(num3 * doubleValue2, doubleValue2 - num4 * doubleValue2);
-				PointUV point2 = new PointUV(num3 * num, doubleValue2 - num4 * num);
-				PointUV point3 = new PointUV(point.u + num4 * num2, point.v + num3 * num2);
+				PointUV point = new PointUV(sinAngle * bendRadius, bendRadius - cosAngle * bendRadius);
+				PointUV point2 = new PointUV(sinAngle * outerRadius, bendRadius - cosAngle * outerRadius);
+				PointUV point3 = new PointUV(point.u + cosAngle * legLength, point.v + sinAngle * legLength);
 				VectorXYZ normal = nonLayerFace.getNormal();
 				VectorXYZ v = edge.getDirection();
 				VectorXYZ normal2 = nonLayerFace.getNormal();
@@ -279,10 +279,10 @@ namespace com.renvonix.design.app.SM
 				// before reversing.
 				if (!vectorXYZ2.Equals(normalize))
 				{
-					double num5 = normalize.dotProduct(v);
+					double alongEdge = normalize.dotProduct(v);
 					// A nonzero dot product means the start-to-end vector is not perpendicular to
 					// the edge, so the pairing of endpoints is wrong for this orientation.
-					if (Math.abs(num5) > 1E-06)
+					if (Math.abs(alongEdge) > 1E-06)
 					{
 						normalize = new VectorXYZ(edge2.getEndPoint(), edge.getEndPoint()).normalize();
 						if (!vectorXYZ2.Equals(normalize))
@@ -316,20 +316,20 @@ namespace com.renvonix.design.app.SM
 				// When the ray is close to the leg plane normal (cosine above 0.9063, about 25
 				// degrees), the UV axes of the intersect plane are swapped, so the sign of v is
 				// flipped below to keep the leg length measured along the same direction.
-				bool flag = Math.abs(axisXYZ.direction.normalize().dotProduct(vectorXYZ3.normalize())) > 0.9063;
-				PlaneXYZ planeXYZ2 = (!flag)?new PlaneXYZ(pointXYZ, normalize3, vectorXYZ3):new PlaneXYZ(pointXYZ, vectorXYZ3, normalize3);
+				bool swapAxes = Math.abs(axisXYZ.direction.normalize().dotProduct(vectorXYZ3.normalize())) > 0.9063;
+				PlaneXYZ planeXYZ2 = (!swapAxes)?new PlaneXYZ(pointXYZ, normalize3, vectorXYZ3):new PlaneXYZ(pointXYZ, vectorXYZ3, normalize3);
 				PointUV rayIntersectUV = getDesign().getTransform().transform(planeXYZ2).getRayIntersectUV(selectionRay);
 				// The leg length as measured from the end of the bend arc; it is then converted to
 				// the convention set by the leg length type, mirroring the amounts updatePreview
 				// subtracts.
-				num2 = ((!flag)?(- rayIntersectUV.v):rayIntersectUV.v);
+				legLength = ((!swapAxes)?(- rayIntersectUV.v):rayIntersectUV.v);
 				int legLengthType = this.mediator.getLegLengthType();
 				if (legLengthType == 0)
 				{
 					// Type 0 adds the distance from the arc end back to the tangent line of the
 					// inner surface. For example, a 90 degree bend with radius 2 gives point.v = 2
 					// and sin = 1, so 2 is added.
-					num2 += point.v / num3;
+					legLength += point.v / sinAngle;
 				}
 				else if (legLengthType == 1)
 				{
@@ -338,14 +338,14 @@ namespace com.renvonix.design.app.SM
 					// rise before dividing.
 					if (radians < 1.5707963267948966)
 					{
-						num2 += point.v / num3 + doubleValue * num3;
+						legLength += point.v / sinAngle + thickness * sinAngle;
 					}
 					else
 					{
-						num2 += (point.v + doubleValue) / num3;
+						legLength += (point.v + thickness) / sinAngle;
 					}
 				}
-				this.mediator.setLegLength(new Double(num2));
+				this.mediator.setLegLength(new Double(legLength));
 			}
 		}
 
@@ -392,15 +392,15 @@ namespace com.renvonix.design.app.SM
 				{
 					return;
 				}
-				double doubleValue = ((IParameter) ((DesignMediator) this.mediator).getSession().getSheetMetalAnchor().getThickness()).getDoubleValue();
+				double thickness = ((IParameter) ((DesignMediator) this.mediator).getSession().getSheetMetalAnchor().getThickness()).getDoubleValue();
 				VectorXYZ v = edge.getDirection();
 				VectorXYZ normal = nonLayerFace.getNormal();
 				VectorXYZ vectorXYZ = v.crossProduct(normal).normalize();
 				VectorXYZ normalize = new VectorXYZ(edge2.getEndPoint(), edge.getStartPoint()).normalize();
 				if (!vectorXYZ.Equals(normalize))
 				{
-					double num = normalize.dotProduct(v);
-					if (Math.abs(num) > 1E-06)
+					double alongEdge = normalize.dotProduct(v);
+					if (Math.abs(alongEdge) > 1E-06)
 					{
 						normalize = new VectorXYZ(edge2.getEndPoint(), edge.getEndPoint()).normalize();
 						if (!vectorXYZ.Equals(normalize))
@@ -421,16 +421,16 @@ namespace com.renvonix.design.app.SM
 				LineXYZ wireMeshProducer2 = new LineXYZ(endPoint2, startPoint2);
 				this.baseFlangeFrameAdapter.newWireMesh(wireMeshProducer);
 				this.baseFlangeFrameAdapter.newWireMesh(wireMeshProducer2);
-				double doubleValue2 = ((IParameter) this.mediator.getBendRadius()).getDoubleValue();
+				double bendRadius = ((IParameter) this.mediator.getBendRadius()).getDoubleValue();
 				double radians = this.mediator.getBendAngle().getAngle().getRadians();
 				// The supplement of the bend angle. The pre-V9.1 formulas below use it for the
 				// outer-mold-line offset terms.
-				double num2 = 3.141592653589793 - radians;
-				double num3 = ((IParameter) this.mediator.getLegLength()).getDoubleValue();
-				double num4 = Math.sin(radians);
-				double num5 = Math.cos(radians);
-				PointUV point = new PointUV(0.0, doubleValue2);
-				PointUV point2 = new PointUV(num4 * doubleValue2, doubleValue2 - num5 * doubleValue2);
+				double supplement = Math.PI - radians;
+				double legLength = ((IParameter) this.mediator.getLegLength()).getDoubleValue();
+				double sinAngle = Math.sin(radians);
+				double cosAngle = Math.cos(radians);
+				PointUV point = new PointUV(0.0, bendRadius);
+				PointUV point2 = new PointUV(sinAngle * bendRadius, bendRadius - cosAngle * bendRadius);
 				int legLengthType = this.mediator.getLegLengthType();
 				// Older flanges store the leg length against the selected alignment, so the extra
 				// amount beyond the bend tangent is removed here to get the straight leg length to
@@ -442,58 +442,58 @@ namespace com.renvonix.design.app.SM
 					{
 						if (alignmentType == 3)
 						{
-							num3 -= (doubleValue2 + doubleValue) * Math.tan(radians / 2.0) - doubleValue / Math.sin(num2);
+							legLength -= (bendRadius + thickness) * Math.tan(radians / 2.0) - thickness / Math.sin(supplement);
 						}
 						else if (alignmentType == 1)
 						{
-							num3 -= point2.v / num4;
+							legLength -= point2.v / sinAngle;
 						}
 						else
 						{
-							num3 -= doubleValue2 * num4;
+							legLength -= bendRadius * sinAngle;
 						}
 					}
 					else if (legLengthType == 1)
 					{
 						if (alignmentType == 3)
 						{
-							num3 -= (doubleValue2 + doubleValue) * Math.tan(radians / 2.0) - doubleValue * Math.cos(num2) / Math.tan(num2);
+							legLength -= (bendRadius + thickness) * Math.tan(radians / 2.0) - thickness * Math.cos(supplement) / Math.tan(supplement);
 						}
 						else if (alignmentType == 1)
 						{
 							if (radians < 1.5707963267948966)
 							{
-								num3 -= point2.v / num4 + doubleValue * num4;
+								legLength -= point2.v / sinAngle + thickness * sinAngle;
 							}
 							else
 							{
-								num3 -= (point2.v - doubleValue * num5) / num4;
+								legLength -= (point2.v - thickness * cosAngle) / sinAngle;
 							}
 						}
 						else
 						{
-							num3 -= (doubleValue2 + doubleValue) * num4;
+							legLength -= (bendRadius + thickness) * sinAngle;
 						}
 					}
 				}
 				else if (legLengthType == 0)
 				{
-					num3 -= doubleValue2 * Math.tan(radians / 2.0);
+					legLength -= bendRadius * Math.tan(radians / 2.0);
 				}
 				else if (legLengthType == 1)
 				{
-					num3 -= (doubleValue2 + doubleValue) * Math.tan(radians / 2.0);
+					legLength -= (bendRadius + thickness) * Math.tan(radians / 2.0);
 				}
 				// Clamps the straight leg at zero, so a short leg draws only the bend arcs and
 				// never flips backward.
-				if (num3 <= 0.0)
+				if (legLength <= 0.0)
 				{
-					num3 = 0.0;
+					legLength = 0.0;
 				}
-				PointUV point3 = new PointUV(point2.u + num5 * num3, point2.v + num4 * num3);
-				double num6 = doubleValue2 + doubleValue;
-				PointUV point4 = new PointUV(num4 * num6, doubleValue2 - num5 * num6);
-				PointUV point5 = new PointUV(point4.u + num5 * num3, point4.v + num4 * num3);
+				PointUV point3 = new PointUV(point2.u + cosAngle * legLength, point2.v + sinAngle * legLength);
+				double outerRadius = bendRadius + thickness;
+				PointUV point4 = new PointUV(sinAngle * outerRadius, bendRadius - cosAngle * outerRadius);
+				PointUV point5 = new PointUV(point4.u + cosAngle * legLength, point4.v + sinAngle * legLength);
 				CircularArcUV circularArcUV = null;
 				LineUV lineUV = null;
 				CircularArcUV circularArcUV2 = null;
@@ -504,19 +504,19 @@ namespace com.renvonix.design.app.SM
 				{
 					circularArcUV = new CircularArcUV(point, new PointUV(0.0, 0.0), point2, true);
 					lineUV = new LineUV(point2, point3);
-					circularArcUV2 = new CircularArcUV(point, new PointUV(0.0, - doubleValue), point4, true);
+					circularArcUV2 = new CircularArcUV(point, new PointUV(0.0, - thickness), point4, true);
 					lineUV2 = new LineUV(point4, point5);
 				}
 				else
 				{
 					circularArcUV = new CircularArcUV(point, point2, new PointUV(0.0, 0.0), false);
 					lineUV = new LineUV(point2, point3);
-					circularArcUV2 = new CircularArcUV(point, point4, new PointUV(0.0, - doubleValue), false);
+					circularArcUV2 = new CircularArcUV(point, point4, new PointUV(0.0, - thickness), false);
 					lineUV2 = new LineUV(point4, point5);
 				}
 				// Closing lines: the thickness at the bend start, the leg tip, and the bend-to-leg
 				// seam.
-				LineUV figure = new LineUV(new PointUV(0.0, 0.0), new PointUV(0.0, - doubleValue));
+				LineUV figure = new LineUV(new PointUV(0.0, 0.0), new PointUV(0.0, - thickness));
 				LineUV figure2 = new LineUV(point3, point5);
 				LineUV figure3 = new LineUV(point2, point4);
 				CompositeFigureUV compositeFigureUV = new CompositeFigureUV();
@@ -568,26 +568,26 @@ namespace com.renvonix.design.app.SM
 				// The preview is shifted inward along the face normal by an amount that depends on
 				// the alignment type, so the drawn flange sits where that alignment places the
 				// real one; any other alignment type leaves it unshifted.
-				double num7 = 0.0;
+				double previewOffset = 0.0;
 				int alignmentType2 = this.mediator.getAlignmentType();
 				if (alignmentType2 == 0)
 				{
-					double num9 = Math.tan((3.141592653589793 - radians) / 2.0);
-					num7 = (doubleValue2 + doubleValue) / num9;
+					double tanHalfSupplement = Math.tan((Math.PI - radians) / 2.0);
+					previewOffset = (bendRadius + thickness) / tanHalfSupplement;
 				}
 				else if (alignmentType2 == 3)
 				{
-					double num10 = Math.tan(3.141592653589793 - radians);
-					double num11 = Math.tan(radians / 2.0);
-					num7 = (doubleValue2 + doubleValue) * num11 - doubleValue / num10;
+					double tanSupplement = Math.tan(Math.PI - radians);
+					double tanHalfAngle = Math.tan(radians / 2.0);
+					previewOffset = (bendRadius + thickness) * tanHalfAngle - thickness / tanSupplement;
 				}
 				else if (alignmentType2 == 1)
 				{
-					double num12 = Math.tan((3.141592653589793 - radians) / 2.0);
-					num7 = doubleValue2 / num12;
+					double tanHalfSupplement = Math.tan((Math.PI - radians) / 2.0);
+					previewOffset = bendRadius / tanHalfSupplement;
 				}
 				// The offset is applied before the design transform, so it is in model units.
-				TransformXYZ transformXYZ7 = TransformXYZ.newTranslation(nonLayerFace.getNormal().reverse().scale(num7));
+				TransformXYZ transformXYZ7 = TransformXYZ.newTranslation(nonLayerFace.getNormal().reverse().scale(previewOffset));
 				TransformXYZ[] transform3 = new TransformXYZ[]{transformXYZ7, getDesign().getTransform()};
 				TransformXYZ transformXYZ8 = TransformXYZ.newConcatenation(transform3);
 				this.previewFrame.setTransform(transformXYZ8);

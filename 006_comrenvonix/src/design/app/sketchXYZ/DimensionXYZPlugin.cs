@@ -230,8 +230,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         private com.renvonix.constraint.IReferencePointXYZ createReferencePoint(com.renvonix.constraint.IReferenceFigureXYZ figure, com.renvonix.geometry.PointXYZ pointOnTheFigure)
         {
-            com.renvonix.constraint.IReferencePointXYZ result = ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getListener().getSession()).newCoincidentPoint(figure, (com.renvonix.constraint.IReferenceFigureXYZ)null, pointOnTheFigure, true);
-            return result;
+            return ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.getListener().getSession()).newCoincidentPoint(figure, (com.renvonix.constraint.IReferenceFigureXYZ)null, pointOnTheFigure, true);
         } //createReferencePoint
         
         private void excludeObject(object item)
@@ -264,8 +263,7 @@ namespace com.renvonix.design.app.sketchXYZ
         
         private com.renvonix.geometry.PointXYZ getOffsetPoint(com.renvonix.constraint.IReferencePointXYZ refCenter, com.renvonix.geometry.VectorXYZ direction, double distance)
         {
-            com.renvonix.geometry.PointXYZ offsetPoint = refCenter.getPoint().add(direction.scale(distance).asPoint());
-            return offsetPoint;
+            return refCenter.getPoint().add(direction.scale(distance).asPoint());
         } //getOffsetPoint
         
         private bool isPickedObjectInvalid(object candidate)
@@ -389,8 +387,7 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public com.renvonix.constraint.IReferencePointXYZ findNearestReferencePoint(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ result = this.primitive.findNearestReferencePoint(targetPoint);
-                return result;
+                return this.primitive.findNearestReferencePoint(targetPoint);
             } //findNearestReferencePoint
             
             public com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.DimensionContext createContext()
@@ -477,8 +474,7 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public bool getAllowEditing()
             {
-                bool answer = this.allowEditing;
-                return answer;
+                return this.allowEditing;
             } //getAllowEditing
             
             public bool hasConcentricArc(com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo that)
@@ -536,8 +532,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 this.plugin.clearPreview();
                 this.plugin.resetDimensionStatus();
                 this.plugin.resetTransaction();
-                com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.DimensionContext answer = null;
-                return answer;
+                return null;
             } //cancel
             
             /// <summary>
@@ -556,16 +551,14 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public virtual com.renvonix.geometry.PlaneXYZ createDimensionPlane()
             {
-                com.renvonix.geometry.PlaneXYZ answer = this.currentDimension != null ? this.currentDimension.getPlane() : null;
-                return answer;
+                return this.currentDimension != null ? this.currentDimension.getPlane() : null;
             } //createDimensionPlane
             
             public com.renvonix.engineering.DimensionXYZ start(com.renvonix.geometry.PointXYZ textPoint)
             {
                 com.renvonix.engineering.DimensionXYZ dimension = this.setupDimension(textPoint);
                 this.setupDimensionPreview(dimension, true, true);
-                com.renvonix.engineering.DimensionXYZ result = this.currentDimension;
-                return result;
+                return this.currentDimension;
             } //start
             
             public com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.DimensionContext stop()
@@ -617,14 +610,12 @@ namespace com.renvonix.design.app.sketchXYZ
                     this.listener.getContext().setWorkingPlane(this.plugin.oldWorkingPlane);
                     this.plugin.oldWorkingPlane = null;
                 }
-                com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.DimensionContext answer = null;
-                return answer;
+                return null;
             } //stop
             
             public virtual com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.DimensionContext transition(com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.PickInfo next)
             {
-                com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.DimensionContext answer = this.stop();
-                return answer;
+                return this.stop();
             } //transition
             
             public void update(com.renvonix.geometry.PointXYZ textPoint)
@@ -652,8 +643,7 @@ namespace com.renvonix.design.app.sketchXYZ
             public virtual com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
             {
                 currentDimension.setTextPoint(textPoint);
-                com.renvonix.engineering.DimensionXYZ updatedDimension = currentDimension;
-                return updatedDimension;
+                return currentDimension;
             } //updateDimension
             
             private void setupDimensionPreview(com.renvonix.engineering.DimensionXYZ currentDimension, bool checkDrivingStatus, bool recreateBitmap)
@@ -723,20 +713,17 @@ namespace com.renvonix.design.app.sketchXYZ
                 // contains both axes and is based at their intersection.
                 com.renvonix.geometry.VectorXYZ nvector = this.firstAxis.direction.crossProduct(this.secondAxis.direction);
                 com.renvonix.geometry.PointXYZ origin = this.firstAxis.getIntersection(this.secondAxis);
-                com.renvonix.geometry.PlaneXYZ result = new com.renvonix.geometry.PlaneXYZ(origin, nvector, this.firstAxis.direction);
-                return result;
+                return new com.renvonix.geometry.PlaneXYZ(origin, nvector, this.firstAxis.direction);
             } //createDimensionPlane
             
             public override bool isDrivingDimension(com.renvonix.engineering.DimensionXYZ currentDimension)
             {
-                bool answer = this.plugin.session.canConstrainAngle(this.first.refAxis, this.second.refAxis);
-                return answer;
+                return this.plugin.session.canConstrainAngle(this.first.refAxis, this.second.refAxis);
             } //isDrivingDimension
             
             public override com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ newDimension(com.renvonix.engineering.DimensionXYZ currentDimension, bool isDriving)
             {
-                com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ answer = ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.session).newAngularDimension((com.renvonix.engineering.AngularDimensionXYZ)currentDimension, this.firstRefAxis, this.secondRefAxis, this.firstAnchor, this.secondAnchor, isDriving);
-                return answer;
+                return ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.session).newAngularDimension((com.renvonix.engineering.AngularDimensionXYZ)currentDimension, this.firstRefAxis, this.secondRefAxis, this.firstAnchor, this.secondAnchor, isDriving);
             } //newDimension
             
             public override com.renvonix.engineering.DimensionXYZ setupDimension(com.renvonix.geometry.PointXYZ textPoint)
@@ -756,8 +743,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 annotation.setShowDimensionUnits(true);
                 annotation.setUnitOptions(this.plugin.getContext().getUnitOptions());
                 com.renvonix.engineering.AngularDimensionUV angularDimension_UV = new com.renvonix.engineering.AngularDimensionUV(dimensionStyle, annotation, this.plugin.getHeaderProperties(), 0, firstAxis_UV, secondAxis_UV, point1, point2, textPoint_UV);
-                com.renvonix.engineering.DimensionXYZ answer = new com.renvonix.engineering.AngularDimensionXYZ(angularDimension_UV, dimensionPlane, (com.renvonix.parametrics.IParameter)null);
-                return answer;
+                return new com.renvonix.engineering.AngularDimensionXYZ(angularDimension_UV, dimensionPlane, (com.renvonix.parametrics.IParameter)null);
             } //setupDimension
             
             public override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
@@ -767,8 +753,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     this.isReversed = shifting;
                 }
-                com.renvonix.engineering.DimensionXYZ angularDimension = this.setupDimension(textPoint);
-                return angularDimension;
+                return this.setupDimension(textPoint);
             } //updateDimension
             
             private void setupActuals(com.renvonix.geometry.PointXYZ targetPoint)
@@ -907,14 +892,12 @@ namespace com.renvonix.design.app.sketchXYZ
             public override com.renvonix.geometry.PlaneXYZ createDimensionPlane()
             {
                 // Circular dimensions lie in the circle's own base plane.
-                com.renvonix.geometry.PlaneXYZ answer = ((com.renvonix.geometry.PlanarFigureXYZ)this.info.refCircle.getCircle()).getBasePlane();
-                return answer;
+                return ((com.renvonix.geometry.PlanarFigureXYZ)this.info.refCircle.getCircle()).getBasePlane();
             } //createDimensionPlane
             
             public override bool isDrivingDimension(com.renvonix.engineering.DimensionXYZ currentDimension)
             {
-                bool answer = this.plugin.session.canConstrainRadius(this.info.refCircle);
-                return answer;
+                return this.plugin.session.canConstrainRadius(this.info.refCircle);
             } //isDrivingDimension
             
             public override com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ newDimension(com.renvonix.engineering.DimensionXYZ currentDimension, bool isDriving)
@@ -923,8 +906,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     return null;
                 }
-                com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ answer = ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.session).newCircularDimension((com.renvonix.engineering.CircularDimensionXYZ)currentDimension, this.info.refCircle, this.info.refCenter, isDriving);
-                return answer;
+                return ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.session).newCircularDimension((com.renvonix.engineering.CircularDimensionXYZ)currentDimension, this.info.refCircle, this.info.refCenter, isDriving);
             } //newDimension
             
             public override com.renvonix.engineering.DimensionXYZ setupDimension(com.renvonix.geometry.PointXYZ textPoint)
@@ -967,8 +949,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     annotation_UV.setDualDimToPrimaryDimPosition(unitOptions.getDefaultDualPlacement());
                 }
                 primaryMeasurement.setTolerance(new com.renvonix.engineering.Tolerance(dimensionStyle, false));
-                com.renvonix.engineering.DimensionXYZ answer = new com.renvonix.engineering.CircularDimensionXYZ(circularDimension, this.info.refCircle, this.info.refCenter, (com.renvonix.parametrics.IParameter)null);
-                return answer;
+                return new com.renvonix.engineering.CircularDimensionXYZ(circularDimension, this.info.refCircle, this.info.refCenter, (com.renvonix.parametrics.IParameter)null);
             } //setupDimension
             
             public override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
@@ -1061,8 +1042,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 // across that direction. Example: a direction of 47° gives 47 / 5 = 9.4, which
                 // rounds to 9, so 45°; adding HALF_PI gives a line angle of 135°.
                 double adjustedAngle = java.lang.Math.round(degreesAngle / com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.ANGLE_SNAP_IN_DEGREES) * com.renvonix.design.app.sketchXYZ.DimensionXYZPlugin.ANGLE_SNAP_IN_DEGREES;
-                com.renvonix.geometry.AngleUV angle = com.renvonix.geometry.AngleUV.fromDegrees(adjustedAngle).add(com.renvonix.geometry.AngleUV.HALF_PI);
-                return angle;
+                return com.renvonix.geometry.AngleUV.fromDegrees(adjustedAngle).add(com.renvonix.geometry.AngleUV.HALF_PI);
             } //getDimensionLineAngle
             
             public bool displayLinearDiametricMode(com.renvonix.engineering.CircularDimensionUV circularDimension)
@@ -1095,8 +1075,7 @@ namespace com.renvonix.design.app.sketchXYZ
             {
                 // Only sketch figure primitives can carry a circular dimension. Other picks give
                 // no preview and no dimension.
-                bool answer = this.info.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ;
-                return answer;
+                return this.info.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ;
             } //isValid
         } //CircularContext
         
@@ -1127,8 +1106,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 com.renvonix.engineering.DimensionStyle dimensionStyle = ((com.renvonix.engineering.client.EngineeringContext)this.plugin.getListener().getContext()).getDefaultDimensionStyle();
                 com.renvonix.engineering.UnitOptions unitOptions = this.plugin.getListener().getContext().getUnitOptions();
                 com.renvonix.engineering.DimensionAnnotation dimensionAnnotation = new com.renvonix.engineering.DimensionAnnotation(dimensionStyle, unitOptions, this.plugin.getHeaderProperties(), dimensionMeasurement, textBundle);
-                com.renvonix.engineering.DimensionAnnotation answer = dimensionAnnotation;
-                return answer;
+                return dimensionAnnotation;
             } //createDimensionAnnotation
             
             public override com.renvonix.geometry.PlaneXYZ createDimensionPlane()
@@ -1160,14 +1138,12 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public virtual bool makeParallel()
             {
-                bool answer = false;
-                return answer;
+                return false;
             } //makeParallel
             
             public sealed override bool isDrivingDimension(com.renvonix.engineering.DimensionXYZ currentDimension)
             {
-                bool answer = this.plugin.getSession().canConstrainDistance(this.getFirstFigure(), this.getSecondFigure());
-                return answer;
+                return this.plugin.getSession().canConstrainDistance(this.getFirstFigure(), this.getSecondFigure());
             } //isDrivingDimension
             
             public override com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ newDimension(com.renvonix.engineering.DimensionXYZ currentDimension, bool isDriving)
@@ -1188,8 +1164,7 @@ namespace com.renvonix.design.app.sketchXYZ
                 {
                     this.secondAnchor = null;
                 }
-                com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ answer = ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.getSession()).newCartesianDimension((com.renvonix.engineering.LinearDimensionXYZ)currentDimension, firstFigure, secondFigure, this.firstAnchor, this.secondAnchor, isDriving);
-                return answer;
+                return ((com.renvonix.design.sketchXYZ.ISketchXYZSessionReplicated)this.plugin.getSession()).newCartesianDimension((com.renvonix.engineering.LinearDimensionXYZ)currentDimension, firstFigure, secondFigure, this.firstAnchor, this.secondAnchor, isDriving);
             } //newDimension
             
             public void setOrientation(bool isHorizontal, bool isVertical, com.renvonix.geometry.AxisXYZ parallelAxis)
@@ -1224,8 +1199,7 @@ namespace com.renvonix.design.app.sketchXYZ
                     dimensionAnnotation.setDualDimToPrimaryDimPosition(unitOptions.getDefaultDualPlacement());
                 }
                 measurement.setTolerance(new com.renvonix.engineering.Tolerance(dimensionStyle, false));
-                com.renvonix.engineering.DimensionXYZ answer = new com.renvonix.engineering.LinearDimensionXYZ(linearDimension_UV, dimensionPlane, this.getDimensionAxisSource(), this.makeParallel(), (com.renvonix.parametrics.IParameter)null);
-                return answer;
+                return new com.renvonix.engineering.LinearDimensionXYZ(linearDimension_UV, dimensionPlane, this.getDimensionAxisSource(), this.makeParallel(), (com.renvonix.parametrics.IParameter)null);
             } //setupDimension
             
             public sealed override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
@@ -1294,14 +1268,12 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public sealed override com.renvonix.constraint.IReferenceFigureXYZ getFirstFigure()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = this.first.refFigure;
-                return answer;
+                return this.first.refFigure;
             } //getFirstFigure
             
             public sealed override com.renvonix.constraint.IReferenceFigureXYZ getSecondFigure()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = this.second.refFigure;
-                return answer;
+                return this.second.refFigure;
             } //getSecondFigure
             
             public virtual com.renvonix.geometry.PlaneXYZ getAxisDimensionPlane()
@@ -1317,38 +1289,32 @@ namespace com.renvonix.design.app.sketchXYZ
                     if (staticPick.refAxis != null) 
                     {
                         // Two axes: the plane runs through the axis and the other axis's origin.
-                        com.renvonix.geometry.PlaneXYZ axisPlane_1 = com.renvonix.geometry.PlaneXYZ.fromThreePoints(axis.origin, staticPick.refAxis.getAxis().origin, axis.origin.add(axis.direction.asPoint()));
-                        return axisPlane_1;
+                        return com.renvonix.geometry.PlaneXYZ.fromThreePoints(axis.origin, staticPick.refAxis.getAxis().origin, axis.origin.add(axis.direction.asPoint()));
                     }
                     if (staticPick.refPlane != null) 
                     {
                         // Axis and plane: the plane contains the axis and the plane's normal, so
                         // the distance is measured square to the plane.
-                        com.renvonix.geometry.PlaneXYZ axisPlane_2 = new com.renvonix.geometry.PlaneXYZ(axis.origin, axis.direction.crossProduct(staticPick.refPlane.getPlane().normal));
-                        return axisPlane_2;
+                        return new com.renvonix.geometry.PlaneXYZ(axis.origin, axis.direction.crossProduct(staticPick.refPlane.getPlane().normal));
                     }
                     if (staticPick.refPoint != null) 
                     {
-                        com.renvonix.geometry.PlaneXYZ axisPlane_3 = com.renvonix.geometry.PlaneXYZ.fromThreePoints(axis.origin, staticPick.refPoint.getPoint(), axis.origin.add(axis.direction.asPoint()));
-                        return axisPlane_3;
+                        return com.renvonix.geometry.PlaneXYZ.fromThreePoints(axis.origin, staticPick.refPoint.getPoint(), axis.origin.add(axis.direction.asPoint()));
                     }
                 }
-                com.renvonix.geometry.PlaneXYZ answer = this.getDimensionPlane();
-                return answer;
+                return this.getDimensionPlane();
             } //getAxisDimensionPlane
             
             public override com.renvonix.constraint.IReferenceFigureXYZ getDimensionAxisSource()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = this.first.refAxis == null ? this.second.refAxis : this.first.refAxis;
-                return answer;
+                return this.first.refAxis == null ? this.second.refAxis : this.first.refAxis;
             } //getDimensionAxisSource
             
             public override bool isValid()
             {
                 // Valid when either pick is a sketch figure primitive or a reference point,
                 // matching the rule in secondClickPickSomething.
-                bool answer = this.first.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ || this.first.pickedObject is com.renvonix.constraint.IReferencePointXYZ || this.second.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ || this.second.pickedObject is com.renvonix.constraint.IReferencePointXYZ;
-                return answer;
+                return this.first.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ || this.first.pickedObject is com.renvonix.constraint.IReferencePointXYZ || this.second.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ || this.second.pickedObject is com.renvonix.constraint.IReferencePointXYZ;
             } //isValid
         } //LinearPairContext
         
@@ -1378,26 +1344,22 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public override com.renvonix.geometry.PlaneXYZ createDimensionPlane()
             {
-                com.renvonix.geometry.PlaneXYZ parallelPlane = this.getAxisDimensionPlane();
-                return parallelPlane;
+                return this.getAxisDimensionPlane();
             } //createDimensionPlane
             
             public override bool makeParallel()
             {
-                bool answer = true;
-                return answer;
+                return true;
             } //makeParallel
             
             public override com.renvonix.constraint.IReferencePointXYZ getFirstAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.first.refPoint == null ? this.first.findNearestReferencePoint(targetPoint) : this.first.refPoint;
-                return answer;
+                return this.first.refPoint == null ? this.first.findNearestReferencePoint(targetPoint) : this.first.refPoint;
             } //getFirstAnchor
             
             public override com.renvonix.constraint.IReferencePointXYZ getSecondAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.second.refPoint == null ? this.second.findNearestReferencePoint(targetPoint) : this.second.refPoint;
-                return answer;
+                return this.second.refPoint == null ? this.second.findNearestReferencePoint(targetPoint) : this.second.refPoint;
             } //getSecondAnchor
         } //ParallelContext
         
@@ -1427,20 +1389,17 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public override com.renvonix.geometry.PlaneXYZ createDimensionPlane()
             {
-                com.renvonix.geometry.PlaneXYZ forcedPlane = this.getAxisDimensionPlane();
-                return forcedPlane;
+                return this.getAxisDimensionPlane();
             } //createDimensionPlane
             
             public override com.renvonix.constraint.IReferencePointXYZ getFirstAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.first.refPoint == null ? this.first.findNearestReferencePoint(targetPoint) : this.first.refPoint;
-                return answer;
+                return this.first.refPoint == null ? this.first.findNearestReferencePoint(targetPoint) : this.first.refPoint;
             } //getFirstAnchor
             
             public override com.renvonix.constraint.IReferencePointXYZ getSecondAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.second.refPoint == null ? this.second.findNearestReferencePoint(targetPoint) : this.second.refPoint;
-                return answer;
+                return this.second.refPoint == null ? this.second.findNearestReferencePoint(targetPoint) : this.second.refPoint;
             } //getSecondAnchor
         } //RotatedLinearContext
         
@@ -1495,20 +1454,17 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public override com.renvonix.constraint.IReferencePointXYZ getFirstAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.first.refPoint == null ? this.first.findNearestReferencePoint(targetPoint) : this.first.refPoint;
-                return answer;
+                return this.first.refPoint == null ? this.first.findNearestReferencePoint(targetPoint) : this.first.refPoint;
             } //getFirstAnchor
             
             public override com.renvonix.constraint.IReferencePointXYZ getSecondAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.second.refPoint == null ? this.second.findNearestReferencePoint(targetPoint) : this.second.refPoint;
-                return answer;
+                return this.second.refPoint == null ? this.second.findNearestReferencePoint(targetPoint) : this.second.refPoint;
             } //getSecondAnchor
             
             public override com.renvonix.constraint.IReferenceFigureXYZ getDimensionAxisSource()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = this.first.refPlane == null ? this.second.refPlane : this.first.refPlane;
-                return answer;
+                return this.first.refPlane == null ? this.second.refPlane : this.first.refPlane;
             } //getDimensionAxisSource
         } //PlanePointContext
         
@@ -1524,20 +1480,17 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public override com.renvonix.constraint.IReferencePointXYZ getFirstAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.first.refPoint;
-                return answer;
+                return this.first.refPoint;
             } //getFirstAnchor
             
             public override com.renvonix.constraint.IReferencePointXYZ getSecondAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
-                com.renvonix.constraint.IReferencePointXYZ answer = this.second.refPoint;
-                return answer;
+                return this.second.refPoint;
             } //getSecondAnchor
             
             public override com.renvonix.constraint.IReferenceFigureXYZ getDimensionAxisSource()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = null;
-                return answer;
+                return null;
             } //getDimensionAxisSource
         } //PointPointContext
         
@@ -1607,8 +1560,7 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public override com.renvonix.constraint.IReferenceFigureXYZ getDimensionAxisSource()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = null;
-                return answer;
+                return null;
             } //getDimensionAxisSource
             
             public override com.renvonix.constraint.IReferencePointXYZ getFirstAnchor(com.renvonix.geometry.PointXYZ targetPoint)
@@ -1616,34 +1568,29 @@ namespace com.renvonix.design.app.sketchXYZ
                 // The line's end points serve as anchors whatever the cursor position, so the
                 // dimension measures the length of the line.
                 com.renvonix.geometry.LineXYZ lineXYZToUse = (com.renvonix.geometry.LineXYZ)this.info.figure;
-                com.renvonix.constraint.IReferencePointXYZ answer = this.info.findNearestReferencePoint(lineXYZToUse.getStart());
-                return answer;
+                return this.info.findNearestReferencePoint(lineXYZToUse.getStart());
             } //getFirstAnchor
             
             public sealed override com.renvonix.constraint.IReferenceFigureXYZ getFirstFigure()
             {
                 // The two end anchors also act as the constrained figures.
-                com.renvonix.constraint.IReferenceFigureXYZ answer = this.getFirstAnchor((com.renvonix.geometry.PointXYZ)null);
-                return answer;
+                return this.getFirstAnchor((com.renvonix.geometry.PointXYZ)null);
             } //getFirstFigure
             
             public override com.renvonix.constraint.IReferencePointXYZ getSecondAnchor(com.renvonix.geometry.PointXYZ targetPoint)
             {
                 com.renvonix.geometry.LineXYZ lineXYZToUse = (com.renvonix.geometry.LineXYZ)this.info.figure;
-                com.renvonix.constraint.IReferencePointXYZ answer = this.info.findNearestReferencePoint(lineXYZToUse.getEnd());
-                return answer;
+                return this.info.findNearestReferencePoint(lineXYZToUse.getEnd());
             } //getSecondAnchor
             
             public sealed override com.renvonix.constraint.IReferenceFigureXYZ getSecondFigure()
             {
-                com.renvonix.constraint.IReferenceFigureXYZ answer = this.getSecondAnchor((com.renvonix.geometry.PointXYZ)null);
-                return answer;
+                return this.getSecondAnchor((com.renvonix.geometry.PointXYZ)null);
             } //getSecondFigure
             
             public override bool isValid()
             {
-                bool answer = this.info.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ;
-                return answer;
+                return this.info.pickedObject is com.renvonix.design.sketchXYZ.IFigurePrimitiveXYZ;
             } //isValid
         } //SingleAxisContext
         
@@ -1698,26 +1645,22 @@ namespace com.renvonix.design.app.sketchXYZ
                 // Single plane and single point contexts build no dimension: setupDimension
                 // returns null, so there is no preview, and stop on this state only closes the
                 // transaction.
-                bool answer = true;
-                return answer;
+                return true;
             } //isDrivingDimension
             
             public override com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ newDimension(com.renvonix.engineering.DimensionXYZ currentDimension, bool isDriving)
             {
-                com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ answer = null;
-                return answer;
+                return null;
             } //newDimension
             
             public override com.renvonix.engineering.DimensionXYZ setupDimension(com.renvonix.geometry.PointXYZ textPoint)
             {
-                com.renvonix.engineering.DimensionXYZ answer = null;
-                return answer;
+                return null;
             } //setupDimension
             
             public override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
             {
-                com.renvonix.engineering.DimensionXYZ answer = null;
-                return answer;
+                return null;
             } //updateDimension
         } //SinglePlaneContext
         
@@ -1776,26 +1719,22 @@ namespace com.renvonix.design.app.sketchXYZ
             
             public override bool isDrivingDimension(com.renvonix.engineering.DimensionXYZ currentDimension)
             {
-                bool answer = true;
-                return answer;
+                return true;
             } //isDrivingDimension
             
             public override com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ newDimension(com.renvonix.engineering.DimensionXYZ currentDimension, bool isDriving)
             {
-                com.renvonix.design.sketchXYZ.IDimensionPrimitiveXYZ answer = null;
-                return answer;
+                return null;
             } //newDimension
             
             public override com.renvonix.engineering.DimensionXYZ setupDimension(com.renvonix.geometry.PointXYZ textPoint)
             {
-                com.renvonix.engineering.DimensionXYZ answer = null;
-                return answer;
+                return null;
             } //setupDimension
             
             public override com.renvonix.engineering.DimensionXYZ updateDimension(com.renvonix.engineering.DimensionXYZ currentDimension, com.renvonix.geometry.PointXYZ textPoint)
             {
-                com.renvonix.engineering.DimensionXYZ answer = null;
-                return answer;
+                return null;
             } //updateDimension
         } //SinglePointContext
     } //DimensionXYZPlugin

@@ -44,8 +44,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				{
 					num = 1;
 				}
-				bool flag = num != 0;
-				return flag;
+				return num != 0;
 			}
 
 			
@@ -129,15 +128,13 @@ namespace com.renvonix.design.app.sketchXYZ
 						}
 					}
 				}
-				bool flag3 = flag;
-				return flag3;
+				return flag;
 			}
 
 			
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = this.editor.getViewer().getAlerter();
-				return alerter;
+				return this.editor.getViewer().getAlerter();
 			}
 
 
@@ -198,22 +195,19 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			public override bool isStateful()
 			{
-				bool flag = true;
-				return flag;
+				return true;
 			}
 
 			
 			public override bool isAvailable()
 			{
-				bool flag = this.editor.isSketchingXYZ();
-				return flag;
+				return this.editor.isSketchingXYZ();
 			}
 
 			
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = this.editor.getViewer().getAlerter();
-				return alerter;
+				return this.editor.getViewer().getAlerter();
 			}
 
 
@@ -256,8 +250,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			[vjsharp.JavaFlags(0x4)]
 			public override int getMinPrimitiveCount()
 			{
-				int num = 2;
-				return num;
+				return 2;
 			}
 
 
@@ -283,8 +276,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			[vjsharp.JavaFlags(0x4)]
 			public override int getMinPrimitiveCount()
 			{
-				int num = 1;
-				return num;
+				return 1;
 			}
 
 
@@ -295,8 +287,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public static MenuCommand newEditSplineEndConditions(
 			DesignEditor editor)
 		{
-			MenuCommand menuCommand = new EditSplineEndConditionsCommand(editor);
-			return menuCommand;
+			return new EditSplineEndConditionsCommand(editor);
 		}
 
 		public static MenuCommand newInsertSplineInterpolationPnt(
@@ -314,8 +305,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			[vjsharp.JavaFlags(0x4)]
 			public override int getMinPrimitiveCount()
 			{
-				int num = 1;
-				return num;
+				return 1;
 			}
 
 
@@ -347,8 +337,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			[vjsharp.JavaFlags(0x4)]
 			public override int getMinPrimitiveCount()
 			{
-				int num = 1;
-				return num;
+				return 1;
 			}
 		}
 
@@ -506,8 +495,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public static MenuCommand newSketchFromFile(DesignEditor editor)
 		{
-			MenuCommand menuCommand = new SketchFromFilePluginCommand(editor);
-			return menuCommand;
+			return new SketchFromFilePluginCommand(editor);
 		}
 
 		/// <summary>
@@ -527,14 +515,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override bool isStateful()
 			{
-				bool flag = true;
-				return flag;
+				return true;
 			}
 
 			public override com.renvonix.utils.Alerter getAlerter()
 			{
-				com.renvonix.utils.Alerter alerter = this.editor.getViewer().getAlerter();
-				return alerter;
+				return this.editor.getViewer().getAlerter();
 			}
 		}
 
@@ -569,8 +555,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			public override bool isActive()
 			{
-				bool flag = this.editor.isSketchingXYZ();
-				return flag;
+				return this.editor.isSketchingXYZ();
 			}
 
 			
@@ -626,8 +611,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			public override bool isStateful()
 			{
-				bool flag = true;
-				return flag;
+				return true;
 			}
 
 
@@ -639,8 +623,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public static MenuCommand newSketchMode(DesignEditor editor)
 		{
-			MenuCommand menuCommand = new SketchModeCommand(editor);
-			return menuCommand;
+			return new SketchModeCommand(editor);
 		}
 
 		/// <summary>
@@ -739,8 +722,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			
 			public override bool isAvailable()
 			{
-				bool flag = this.editor.isSketchingXYZ();
-				return flag;
+				return this.editor.isSketchingXYZ();
 			}
 
 			
@@ -770,8 +752,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public static MenuCommand newRotatePlane(DesignEditor editor)
 		{
-			MenuCommand menuCommand = new RotatePlaneCommand(editor);
-			return menuCommand;
+			return new RotatePlaneCommand(editor);
 		}
 
 		/// <summary>
@@ -838,14 +819,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public static MenuCommand newShowGuideLines(DesignEditor editorIn)
 		{
-			MenuCommand menuCommand = new ShowGuideLinesCommand(editorIn, editorIn);
-			return menuCommand;
+			return new ShowGuideLinesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newShowCCSGlyph(DesignEditor editorIn)
 		{
-			MenuCommand menuCommand = new ShowCcsGlyphCommand(editorIn, editorIn);
-			return menuCommand;
+			return new ShowCcsGlyphCommand(editorIn, editorIn);
 		}
 	}
 	[vjsharp.JavaFlags(0x20)]

@@ -274,8 +274,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual IFigurePrimitiveXYZ findFirstPrimitive(int screenX, int screenY)
 		{
-			IFigurePrimitiveXYZ figurePrimitiveXyz = findFirstPrimitive(findObjectsAtLocation(screenX, screenY));
-			return figurePrimitiveXyz;
+			return findFirstPrimitive(findObjectsAtLocation(screenX, screenY));
 		}
 
 		public virtual IFigurePrimitiveXYZ findFirstPrimitive(Container objects)
@@ -403,8 +402,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual ColorScheme getColorScheme()
 		{
-			ColorScheme colorScheme = getSceneBuilder().getColorScheme();
-			return colorScheme;
+			return getSceneBuilder().getColorScheme();
 		}
 
 		/// <summary>
@@ -465,27 +463,23 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual ConstraintSymbolConsort getConstraintSymbolConsort()
 		{
-			ConstraintSymbolConsort constraintSymbolConsort = getContext().getConstraintSymbolConsort();
-			return constraintSymbolConsort;
+			return getContext().getConstraintSymbolConsort();
 		}
 
 		public virtual SketchXYZContext getContext()
 		{
-			SketchXYZContext sketchXyzContext = context;
-			return sketchXyzContext;
+			return context;
 		}
 
 		public virtual Sequence getConstraintHotSpots()
 		{
 			SketchXYZListener sketchXyzListener = this;
-			Sequence constraintHotSpots = sketchXyzListener.getSubSceneForCanvas(sketchXyzListener.getActiveCanvas()).getConstraintHotSpots();
-			return constraintHotSpots;
+			return sketchXyzListener.getSubSceneForCanvas(sketchXyzListener.getActiveCanvas()).getConstraintHotSpots();
 		}
 
 		public virtual Alerter getConstraintSymbolAlerter()
 		{
-			Alerter alerter = constraintSymbolAlerter;
-			return alerter;
+			return constraintSymbolAlerter;
 		}
 
 		public virtual FrameAdapter getCurrentHotSpotFrame()
@@ -497,21 +491,18 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual Sequence getDisplayPrimitives()
 		{
-			Sequence normalPrimitives = getNormalPrimitives();
-			return normalPrimitives;
+			return getNormalPrimitives();
 		}
 
 		public virtual Sequence getNormalPrimitives()
 		{
-			Sequence normalPrimitives = getSession().getSketch().getNormalPrimitives();
-			return normalPrimitives;
+			return getSession().getSketch().getNormalPrimitives();
 		}
 
 		[JavaFlags(4)]
 		public virtual double getDistanceSpinnerIncrement()
 		{
-			double defaultDistanceIncrement = getContext().getUnitOptions().getDefaultDistanceIncrement();
-			return defaultDistanceIncrement;
+			return getContext().getUnitOptions().getDefaultDistanceIncrement();
 		}
 
 		public virtual DesignEditor getEditor()
@@ -523,8 +514,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			for (parent = ((Control) activeCanvas).getParent(); !(parent is DesignEditor); parent = parent.getParent())
 			{
 			}
-			DesignEditor designEditor = (DesignEditor) parent;
-			return designEditor;
+			return (DesignEditor) parent;
 		}
 
 		/// <summary>
@@ -556,52 +546,44 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual Alerter getInferenceAlerter()
 		{
-			Alerter alerter = inferenceAlerter;
-			return alerter;
+			return inferenceAlerter;
 		}
 
 		public virtual Sequence getGuidePrimitives()
 		{
-			Sequence constructionPrimitives = getConstructionPrimitives();
-			return constructionPrimitives;
+			return getConstructionPrimitives();
 		}
 
 		public virtual Sequence getConstructionPrimitives()
 		{
-			Sequence constructionPrimitives = getSession().getSketch().getConstructionPrimitives();
-			return constructionPrimitives;
+			return getSession().getSketch().getConstructionPrimitives();
 		}
 
 		public virtual PointXYZ getLastPoint()
 		{
-			PointXYZ pointXyz = lastPoint;
-			return pointXyz;
+			return lastPoint;
 		}
 
 		public virtual MeasurementToolMediator getMeasurementToolMediator()
 		{
-			MeasurementToolMediator toolMediator = measurementToolMediator;
-			return toolMediator;
+			return measurementToolMediator;
 		}
 
 		public virtual ConstraintSymbolFrameBuilder getConstraintSymbolFrameBuilder()
 		{
-			ConstraintSymbolFrameBuilder symbolFrameBuilder = constraintSymbolFrameBuilder;
-			return symbolFrameBuilder;
+			return constraintSymbolFrameBuilder;
 		}
 
 		public virtual Alerter getModeAlerter()
 		{
-			Alerter alerter = modeAlerter;
-			return alerter;
+			return modeAlerter;
 		}
 
 		public virtual double getMaximumExtents()
 		{
 			// Screen height plus width, converted to world units. For example, an 800 by 600
 			// canvas at a scale factor of 2 gives (600 + 800) / 2 = 700.
-			double num = (getActiveCanvas().getScreenExtents().getHeight() + getActiveCanvas().getScreenExtents().getWidth()) / getActiveCanvas().getScaleFactor();
-			return num;
+			return (getActiveCanvas().getScreenExtents().getHeight() + getActiveCanvas().getScreenExtents().getWidth()) / getActiveCanvas().getScaleFactor();
 		}
 
 		public virtual bool getMultiselectFlag()
@@ -729,8 +711,7 @@ namespace com.renvonix.design.app.sketchXYZ
 						double d = sketchXyzListener.calculateElevation(pointXyz1, true);
 						elevationPage.updatePage(new java.lang.Double(d));
 					}
-					PointXYZ pointXyz2 = pointXyz1;
-					return pointXyz2;
+					return pointXyz1;
 				}
 				pointXyz1 = getElevationPoint(screenX, screenY);
 				// XOR: holding Ctrl reverses the grid snap setting. With snapping on, Ctrl turns
@@ -741,8 +722,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// Clears the elevation page value when no object fixed the point.
 			if (isShowingElevationPage())
 				elevationPage.updatePage(null);
-			PointXYZ pointXyz3 = pointXyz1;
-			return pointXyz3;
+			return pointXyz1;
 		}
 
 		/// <summary>
@@ -756,14 +736,12 @@ namespace com.renvonix.design.app.sketchXYZ
 				num = 0;
 			else
 				num = 1;
-			bool flag = num != 0;
-			return flag;
+			return num != 0;
 		}
 
 		public virtual double getElevation()
 		{
-			double d = elevation;
-			return d;
+			return elevation;
 		}
 
 		public virtual PointXYZ getElevationModeBasePoint(PointXYZ currentPoint)
@@ -832,32 +810,27 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual Alerter getPositionAlerter()
 		{
-			Alerter alerter = positionAlerter;
-			return alerter;
+			return positionAlerter;
 		}
 
 		public virtual FrameAdapter getPreviewFrame()
 		{
-			FrameAdapter subScenePreviewFrame = getSubScenePreviewFrame();
-			return subScenePreviewFrame;
+			return getSubScenePreviewFrame();
 		}
 
 		public virtual int getLightPreviewColor()
 		{
-			int color = getColorScheme().getColor(22);
-			return color;
+			return getColorScheme().getColor(22);
 		}
 
 		public virtual int getDarkPreviewColor()
 		{
-			int color = getColorScheme().getColor(23);
-			return color;
+			return getColorScheme().getColor(23);
 		}
 
 		public virtual int getBlockSelectPreviewColor()
 		{
-			int color = getColorScheme().getColor(24);
-			return color;
+			return getColorScheme().getColor(24);
 		}
 
 		/// <summary>
@@ -871,14 +844,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			Sequence sequence = new Array(1, refPoint);
 			sequence.add(referencePointXyz);
 			((ISketchXYZSessionReplicated)session).addSketchRelations(64, sequence, true);
-			IReferencePointXYZ referencePointXyz1 = referencePointXyz;
-			return referencePointXyz1;
+			return referencePointXyz;
 		}
 
 		public virtual double getDisplayUnitConversionFactorFromListener()
 		{
-			double conversionFactor = displayUnitConversionFactorInListener;
-			return conversionFactor;
+			return displayUnitConversionFactorInListener;
 		}
 
 		/// <summary>
@@ -916,8 +887,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual IReferencePointXYZ getReferencePoint(PointXYZ targetPoint)
 		{
 			IReferencePointXYZ referencePointXyz2 = session.newReferencePoint(targetPoint);
-			IReferencePointXYZ referencePointXyz3 = referencePointXyz2;
-			return referencePointXyz3;
+			return referencePointXyz2;
 		}
 
 		/// <summary>
@@ -1035,32 +1005,27 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual object getContextRollover()
 		{
-			object rollover = ((EngineeringContext) context).getRollover();
-			return rollover;
+			return ((EngineeringContext) context).getRollover();
 		}
 
 		public virtual int getSelectionFilter()
 		{
-			int selectionFilter = ((SceneViewer) sceneViewer).getSelectionFilter();
-			return selectionFilter;
+			return ((SceneViewer) sceneViewer).getSelectionFilter();
 		}
 
 		public virtual ISketchXYZSession getSession()
 		{
-			ISketchXYZSession sketchXyzSession = session;
-			return sketchXyzSession;
+			return session;
 		}
 
 		public virtual ISketchConstraintSession getSketchConstraintSession()
 		{
-			ISketchConstraintSession sketchConstraintSession = (ISketchConstraintSession) session;
-			return sketchConstraintSession;
+			return (ISketchConstraintSession) session;
 		}
 
 		public virtual bool getSuspendUpdates()
 		{
-			bool flag = suspendUpdates;
-			return flag;
+			return suspendUpdates;
 		}
 
 		/// <summary>
@@ -1102,14 +1067,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual bool getIncludeReferencePointsInSelectionArea()
 		{
-			bool flag = includeReferencePointsInArea;
-			return flag;
+			return includeReferencePointsInArea;
 		}
 
 		public virtual bool sketchHasNormalBSplinePrimitives()
 		{
-			bool flag = session.getSketch().hasBSplineNormalPrimitives();
-			return flag;
+			return session.getSketch().hasBSplineNormalPrimitives();
 		}
 
 		public virtual void includeReferencePointsInSelectionArea(bool include)
@@ -1119,14 +1082,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual bool isPluginAvailable(java.lang.Class pluginClass)
 		{
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		public virtual bool isSketching()
 		{
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		/// <summary>
@@ -1137,8 +1098,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			PointXYZ pointXyz = getContext().getTransform().transform(hotSpotPoint);
 			HotSpotXYZ hotSpotXyz = new HotSpotXYZ(getActiveCanvas(), source, pointXyz, 536870912);
 			hotSpotXyz.setColor(getLightPreviewColor());
-			HotSpotXYZ hotSpotXyz1 = hotSpotXyz;
-			return hotSpotXyz1;
+			return hotSpotXyz;
 		}
 
 		public virtual void onStartChangingView()
@@ -1178,8 +1138,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		public object rolloverLocation(int currentX, int currentY)
 		{
 			getRolloverHelper().rolloverLocation(currentX, currentY);
-			object rollover = ((EngineeringContext) context).getRollover();
-			return rollover;
+			return ((EngineeringContext) context).getRollover();
 		}
 
 		[JavaFlags(17)]
@@ -1433,15 +1392,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		public virtual bool showCCSGlyph()
 		{
 			MenuCommand command = getEditor().getCommandMap().getCommand(getEditor(), "CMD_SKETCH3D_SHOW_CCS_GLYPH");
-			bool flag = command != null && command.isAvailable() && command.isActive();
-			return flag;
+			return command != null && command.isAvailable() && command.isActive();
 		}
 
 		public virtual bool showGuides()
 		{
 			MenuCommand command = getEditor().getCommandMap().getCommand(getEditor(), "CMD_SKETCH3D_SHOW_GUIDES");
-			bool flag = command != null && command.isAvailable() && command.isActive();
-			return flag;
+			return command != null && command.isAvailable() && command.isActive();
 		}
 
 		public virtual bool isShowingPointPage()
@@ -1451,8 +1408,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				num = 0;
 			else
 				num = 1;
-			bool flag = num != 0;
-			return flag;
+			return num != 0;
 		}
 
 		public virtual bool isShowingElevationPage()
@@ -1462,8 +1418,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				num = 0;
 			else
 				num = 1;
-			bool flag = num != 0;
-			return flag;
+			return num != 0;
 		}
 
 		/// <summary>
@@ -1766,8 +1721,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public virtual IAdapter adaptObject(object source)
 		{
-			IAdapter iAdapter = selector.forceAdapter(source);
-			return iAdapter;
+			return selector.forceAdapter(source);
 		}
 
 		[JavaFlags(0)]
@@ -1785,15 +1739,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public virtual PointXYZ getHelperPoint(object selectedObject)
 		{
-			PointXYZ helperPoint = context.getHelperPoint(selectedObject);
-			return helperPoint;
+			return context.getHelperPoint(selectedObject);
 		}
 
 		[JavaFlags(0)]
 		public virtual double getPickThreshold()
 		{
-			double d = worldThreshold;
-			return d;
+			return worldThreshold;
 		}
 
 		[JavaFlags(0)]
@@ -1850,8 +1802,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			SceneBuilder sceneBuilderForCanvas = getSceneBuilderForCanvas(getLastCanvas());
 			if (!ignoreGridSnapping && isControlling() ^ sceneBuilderForCanvas.snapToGrid())
 				lastElevationPoint = sceneBuilderForCanvas.findClosestGridPoint(lastElevationPoint);
-			double num = context.getWorkingPlane().distance(lastElevationPoint) * context.getWorkingPlane().side(lastElevationPoint);
-			return num;
+			return context.getWorkingPlane().distance(lastElevationPoint) * context.getWorkingPlane().side(lastElevationPoint);
 		}
 
 		[JavaFlags(4)]
@@ -1936,8 +1887,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				}
 				((EngineeringContext) context).popupObject(obj, new PopupMenu.Context(getActiveCanvas(), new WFCPoint(currentX, currentY)));
 			}
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		[JavaFlags(4)]
@@ -1964,43 +1914,37 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public override AdapterSelector getAdapterSelector()
 		{
-			AdapterSelector adapterSelector = selector;
-			return adapterSelector;
+			return selector;
 		}
 
 		[JavaFlags(4)]
 		public virtual double getArrowScaleFactor()
 		{
-			double num = !overrideArrowScale ? getSceneBuilderForCanvas(getActiveCanvas()).getDimensionArrowScale() : arrowScaleFactor;
-			return num;
+			return !overrideArrowScale ? getSceneBuilderForCanvas(getActiveCanvas()).getDimensionArrowScale() : arrowScaleFactor;
 		}
 
 		[JavaFlags(4)]
 		public override Sequence getClipperSet()
 		{
-			Sequence clipperSet = base.getClipperSet();
-			return clipperSet;
+			return base.getClipperSet();
 		}
 
 		[JavaFlags(4)]
 		public override Cursor getCurrentCursor()
 		{
-			Cursor localizedCursor = (Cursor) LImage.getLocalizedImage(getCurrentCursorId() != null ? getCurrentCursorId() : "EDITSKETCH_CURSOR");
-			return localizedCursor;
+			return (Cursor) LImage.getLocalizedImage(getCurrentCursorId() != null ? getCurrentCursorId() : "EDITSKETCH_CURSOR");
 		}
 
 		[JavaFlags(4)]
 		public virtual string getCurrentCursorId()
 		{
-			string s = currentCursorId;
-			return s;
+			return currentCursorId;
 		}
 
 		[JavaFlags(4)]
 		public virtual EntityLayerManager getEntityLayerManager()
 		{
-			EntityLayerManager layerManager = getSceneBuilder().getContext().getLayerManager();
-			return layerManager;
+			return getSceneBuilder().getContext().getLayerManager();
 		}
 
 		[JavaFlags(4)]
@@ -2024,8 +1968,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual TransformXYZ getTransform()
 		{
-			TransformXYZ transform = context.getCurrentDesignInstance().getTransform();
-			return transform;
+			return context.getCurrentDesignInstance().getTransform();
 		}
 
 		[JavaFlags(4)]
@@ -2123,14 +2066,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual SketchXYZPlugin getInitialPlugin()
 		{
-			SketchXYZPlugin sketchXyzPlugin = new DefaultPlugin();
-			return sketchXyzPlugin;
+			return new DefaultPlugin();
 		}
 
 		public virtual bool isSketchXYZEvent(object @event)
 		{
-			bool flag = @event is ISketchXYZEvent;
-			return flag;
+			return @event is ISketchXYZEvent;
 		}
 
 		[JavaFlags(4)]
@@ -2357,14 +2298,12 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private IReferencePointXYZ createIntersectionPoint(IFigurePrimitiveXYZ pickedObject1, IFigurePrimitiveXYZ pickedObject2, int screenX, int screenY, bool leaveConstrained)
 		{
-			IReferencePointXYZ intersectionPoint = null;
-			return intersectionPoint;
+			return null;
 		}
 
 		private IReferencePointXYZ createMidpoint(IFigurePrimitiveXYZ pickedObject, int screenX, int screenY, bool leaveConstrained)
 		{
-			IReferencePointXYZ midpoint = null;
-			return midpoint;
+			return null;
 		}
 
 		private void deactivateSubScenes()
@@ -2375,8 +2314,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private int detectValidCoincidenceOnPrimitives(Sequence primitives, int screenX, int screenY, Sequence hitPrimitives)
 		{
-			int count = 0;
-			return count;
+			return 0;
 		}
 
 		/// <summary>
@@ -2399,14 +2337,12 @@ namespace com.renvonix.design.app.sketchXYZ
 			// The balance between constraints and degrees of freedom, shown as the remaining
 			// count.
 			int constraintBalance = getSession().getConstraintBalance();
-			string text = LString.getLocalizedString("RENVONIX_DOF_REMAINING__0", java.lang.Integer.toString(constraintBalance));
-			return text;
+			return LString.getLocalizedString("RENVONIX_DOF_REMAINING__0", java.lang.Integer.toString(constraintBalance));
 		}
 
 		private string getProfileOptionsKey()
 		{
-			string key = com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY;
-			return key;
+			return com.renvonix.client.IUserProfileKeys.GENERAL_OPTIONS_PROFILE_KEY;
 		}
 
 		/// <summary>
@@ -2433,14 +2369,12 @@ namespace com.renvonix.design.app.sketchXYZ
 		private LineXYZ getScreenHelperLine(PointXYZ startPoint, PointXYZ endPoint)
 		{
 			GeometryCanvas activeCanvas = getActiveCanvas();
-			LineXYZ line = null;
-			return line;
+			return null;
 		}
 
 		private FigureXYZ getScreenHelper(FigureXYZ sourceFigure)
 		{
-			FigureXYZ helper = null;
-			return helper;
+			return null;
 		}
 
 		/// <summary>
@@ -2461,8 +2395,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		private bool isValidOrientation()
 		{
-			bool flag = true;
-			return flag;
+			return true;
 		}
 
 		private void orientViewToDisplayPlane()
@@ -2594,8 +2527,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		private string updateLocationText(PointXYZ location)
 		{
 			PointXYZ ccsLocation = context.worldToCCS().transform(location);
-			string text = LString.getLocalizedString("RENVONIX_LOCATIONXYZ_TEXT", getFormattedMeasurement(ccsLocation.x, false), getFormattedMeasurement(ccsLocation.y, false), getFormattedMeasurement(ccsLocation.z, false));
-			return text;
+			return LString.getLocalizedString("RENVONIX_LOCATIONXYZ_TEXT", getFormattedMeasurement(ccsLocation.x, false), getFormattedMeasurement(ccsLocation.y, false), getFormattedMeasurement(ccsLocation.z, false));
 		}
 
 		private void updateSegmentFormat()
@@ -2719,8 +2651,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				CreateParams createParams1 = base.getCreateParams();
 				// classStyle 2048 is the Win32 CS_SAVEBITS class style.
 				createParams1.classStyle = 2048;
-				CreateParams createParams2 = createParams1;
-				return createParams2;
+				return createParams1;
 			}
 
 			[JavaFlags(0)]
@@ -2930,8 +2861,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 				public override IParameter getParameter()
 				{
-					IParameter parameter = window.listener.editingDimension.getParameter();
-					return parameter;
+					return window.listener.editingDimension.getParameter();
 				}
 
 				public override void setParameterValue(object value)
@@ -3346,8 +3276,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 				public override LineStyle getLineStyle(object @object)
 				{
-					LineStyle lineStyle = function.dimension.getDimension().getHeaderProperties().getLineStyle(function.listener.getEntityLayerManager());
-					return lineStyle;
+					return function.dimension.getDimension().getHeaderProperties().getLineStyle(function.listener.getEntityLayerManager());
 				}
 
 				public override void initialize(FrameAdapter frame, object @object)
@@ -3482,8 +3411,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual object execute(object argument)
 			{
 				listener.selector.forceAdapter(argument);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 		    public AdaptObjectFunction(SketchXYZListener listener)
@@ -3502,8 +3430,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			public virtual object execute(object argument)
 			{
 				listener.selector.forceAdapter(argument);
-				object obj = null;
-				return obj;
+				return null;
 			}
 
 			public AdaptSequenceFunction(SketchXYZListener listener)
@@ -3604,8 +3531,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override object newInstance(object source)
 			{
-				object obj = listener.constraintSymbolFrameBuilder.getCursorXYZ((ConstraintSymbol) source);
-				return obj;
+				return listener.constraintSymbolFrameBuilder.getCursorXYZ((ConstraintSymbol) source);
 			}
 
 			public ConstraintSymbolCursorFactory(SketchXYZListener listener, java.lang.Class sourceClass) : base(sourceClass)
@@ -3622,8 +3548,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 			public override object newInstance(object source)
 			{
-				object obj = listener.rolloverHelper.getCursor(((IFigurePrimitiveXYZ) source).getFigure());
-				return obj;
+				return listener.rolloverHelper.getCursor(((IFigurePrimitiveXYZ) source).getFigure());
 			}
 
 			public FigurePrimitiveCursorFactory(SketchXYZListener listener, java.lang.Class sourceClass) : base(sourceClass)

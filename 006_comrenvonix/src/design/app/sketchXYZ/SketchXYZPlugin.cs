@@ -48,7 +48,7 @@ namespace com.renvonix.design.app.sketchXYZ
         private Measurement distanceForCursor;
         private DimensionXYZ previewDimension;
 
-		private bool dpr = false;
+		private bool draggingLasso = false;
 		private bool isReadyToCloseTransaction = false;
 
 		private com.ms.wfc.ui.Point startLassoPoint;
@@ -91,8 +91,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
         public virtual System.Boolean getMultiSelect()
         {
-            System.Boolean rv = false;
-            return rv;
+            return false;
         }
 
 		public virtual PlaneXYZ getElevatedPlane()
@@ -111,8 +110,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		
         public virtual DisplaySymbolXYZ getPreviewDashedSymbol(FigureXYZ figure)
 		{
-			DisplaySymbolXYZ rv = getPreviewSymbol(figure, LString.getLocalizedString("RENVONIX_DASHED"), listener.getLightPreviewColor(), PREVIEW_PENWIDTH);
-			return rv;
+			return getPreviewSymbol(figure, LString.getLocalizedString("RENVONIX_DASHED"), listener.getLightPreviewColor(), PREVIEW_PENWIDTH);
 		}
 
 		public virtual DisplaySymbolXYZ getPreviewSymbol(FigureXYZ figure, System.String patternName, System.Int32 Color, System.Int32 penWidth)
@@ -153,8 +151,7 @@ namespace com.renvonix.design.app.sketchXYZ
 
 		public virtual System.Boolean isDirectCoordinateEntryAllowed()
 		{
-            System.Boolean rv = false;
-            return rv;
+            return false;
         }
 
 		public virtual System.Boolean isSelectAllAllowed()
@@ -167,32 +164,27 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			// With no current area the hint is an empty string; an area without a registered hint
 			// gives whatever the cast makes of a missing map entry.
-			System.String rv = currentInterestArea == null ? "" : (string) interestAreaHintsMap.get(currentInterestArea);
-			return rv;
+			return currentInterestArea == null ? "" : (string) interestAreaHintsMap.get(currentInterestArea);
 		}
 
         public virtual System.Boolean getRestrictPick()
         {
-            System.Boolean rv = true;
-            return rv;
+            return true;
         }
 
         public virtual System.Boolean isInPickStartMode()
         {
-            System.Boolean rv = inInitialPluginMode;
-            return rv;
+            return inInitialPluginMode;
         }
 
         public virtual System.Boolean isInPointPickMode()
         {
-            System.Boolean rv = false;
-            return rv;
+            return false;
         }
 
         public virtual System.Boolean isInVectorPickMode()
         {
-            System.Boolean rv = false;
-            return rv;
+            return false;
         }
 
 		public virtual void onEscape()
@@ -265,8 +257,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public virtual System.String getDefaultCursorID()
 		{
-            System.String rv = "";
-            return rv;
+            return "";
 		}
 
 		[JavaFlags(0)]
@@ -329,8 +320,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public virtual PointXYZ inferRelations(PointXYZ pickPoint, System.Double worldThreshold, IFigurePrimitiveXYZ coincidencePrimitive, Sequence alignmentHints)
 		{
-            PointXYZ rv = pickPoint;
-            return rv;
+            return pickPoint;
 		}
 
 		[JavaFlags(0)]
@@ -342,8 +332,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(0)]
 		public virtual System.Boolean processKeyPress(com.ms.wfc.ui.KeyEvent @event)
 		{
-            System.Boolean rv = false;
-            return rv;
+            return false;
 		}
 
 		[JavaFlags(0)]
@@ -424,21 +413,20 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
             // Does nothing unless a lasso drag was started; it also cancels any open transaction
             // through privateInitialize.
-            if (dpr)
+            if (draggingLasso)
             {
                 listener.clearSelectionPreview();
                 listener.updateAll();
                 privateInitialize();
                 startLassoPoint = null;
-                dpr = false;
+                draggingLasso = false;
             }
 		}
 
         [JavaFlags(4)]
 		public virtual System.Boolean clearPreviewOnTerminate()
 		{
-            System.Boolean rv = true;
-            return rv;
+            return true;
 		}
 
 		[JavaFlags(4)]
@@ -555,8 +543,7 @@ namespace com.renvonix.design.app.sketchXYZ
 			// The same Measurement is reused, so the value is overwritten on each call and the
 			// string must be taken before the next call.
 			angle.setValue(value);
-			System.String rv = angle.getLineString(showUnits);
-			return rv;
+			return angle.getLineString(showUnits);
 		}
 
 		[JavaFlags(4)]
@@ -564,8 +551,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		{
 			System.Boolean showUnits = getContext().getUnitOptions().getDefaultShowDimensionUnits();
 			distanceForCursor.setValue(value);
-			System.String rv = distanceForCursor.getLineString(showUnits);
-			return rv;
+			return distanceForCursor.getLineString(showUnits);
 		}
 
 		[JavaFlags(4)]
@@ -578,15 +564,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual System.Int32 getSelectionFilter()
 		{
-			System.Int32 rv = 2131673490;
-			return rv;
+			return 2131673490;
 		}
 
 		[JavaFlags(4)]
 		public virtual ISketchXYZSession getSession()
 		{
-			ISketchXYZSession rv = listener.getSession();
-			return rv;
+			return listener.getSession();
 		}
 
 		[JavaFlags(4)]
@@ -607,14 +591,13 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual System.Boolean isDraggingDimension()
 		{
-			System.Boolean rv = dragDimension != null;
-			return rv;
+			return dragDimension != null;
 		}
 
 		[JavaFlags(4)]
 		public virtual System.Boolean isDraggingLasso()
 		{
-            System.Boolean rv = dpr;
+            System.Boolean rv = draggingLasso;
 			return rv;
 		}
 
@@ -628,8 +611,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual System.Boolean isMovingDimension()
 		{
-			System.Boolean rv = getListener().isShifting();
-			return rv;
+			return getListener().isShifting();
 		}
 
 		[JavaFlags(4)]
@@ -713,12 +695,11 @@ namespace com.renvonix.design.app.sketchXYZ
             if (canLassoDrag)
             {
                 privateInitialize();
-                dpr = true;
+                draggingLasso = true;
                 startLassoPoint = new com.ms.wfc.ui.Point(currentX, currentY);
                 PointXYZ sketchPoint = listener.getPointXYZ(currentX, currentY);
             }
-            System.Boolean rv = dpr;
-            return rv;
+            return draggingLasso;
 		}
 
 		[JavaFlags(4)]
@@ -738,7 +719,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual void stopLassoDragging(System.Int32 currentX, System.Int32 currentY)
 		{
-			if (dpr)
+			if (draggingLasso)
 			{
 				cancelLassoDragging();
 			}
@@ -747,8 +728,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		[JavaFlags(4)]
 		public virtual System.String updateCursorHint(PointXYZ location)
 		{
-            System.String cursorHint = null;
-            return cursorHint;
+            return null;
 		}
 
 		[JavaFlags(4)]
@@ -778,7 +758,7 @@ namespace com.renvonix.design.app.sketchXYZ
 		private System.Boolean privateInitialize()
 		{
 			cancelChangeTransaction();
-			dpr = false;
+			draggingLasso = false;
 			inStartLassoDragMode = true;
 			inEndLassoDragMode = false;
 			startPoint = null;
@@ -800,15 +780,13 @@ namespace com.renvonix.design.app.sketchXYZ
         public virtual System.Object MemberwiseClone()
         {
             ObjectImpl.clone(this);
-            System.Object rv = base.MemberwiseClone();
-            return rv;
+            return base.MemberwiseClone();
         }
 
         [JavaFlags(4227073)]
         public override System.String ToString()
         {
-            System.String rv = ObjectImpl.jloToString(this);
-            return rv;
+            return ObjectImpl.jloToString(this);
         }
 
 		[JavaInterfaces("1;java/util/Observer;")]
@@ -850,15 +828,13 @@ namespace com.renvonix.design.app.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 		}
 
@@ -877,8 +853,7 @@ namespace com.renvonix.design.app.sketchXYZ
 				// XOR with true negates Equals, so every candidate except the dimension being
 				// dragged passes; while a label is dragged it cannot be picked as its own rollover
 				// target.
-				System.Boolean rv = candidate.Equals(plugin.dragDimension) ^ flag;
-				return rv;
+				return candidate.Equals(plugin.dragDimension) ^ flag;
 			}
 
 			public DragDimensionFilter(SketchXYZPlugin plugin)
@@ -895,15 +870,13 @@ namespace com.renvonix.design.app.sketchXYZ
             public virtual System.Object MemberwiseClone()
             {
                 ObjectImpl.clone(this);
-                System.Object rv = base.MemberwiseClone();
-                return rv;
+                return base.MemberwiseClone();
             }
 
             [JavaFlags(4227073)]
             public override System.String ToString()
             {
-                System.String rv = ObjectImpl.jloToString(this);
-                return rv;
+                return ObjectImpl.jloToString(this);
             }
 		}
 
