@@ -125,20 +125,17 @@ namespace com.renvonix.design.ui
 
 		public static DesignAdapterSponsorFactory.CategoryTreeAdapter adaptCategory(DesignAdapterSelector selector, string text, int imageIndex, bool isExpanded, com.renvonix.engineering.ui.Category category)
 		{
-			DesignAdapterSponsorFactory.CategoryTreeAdapter returnValue = adaptCategory(selector, text, imageIndex, false, isExpanded, category, false);
-			return returnValue;
+			return adaptCategory(selector, text, imageIndex, false, isExpanded, category, false);
 		}
 
 		public static DesignAdapterSponsorFactory.CategoryTreeAdapter adaptCategory(DesignAdapterSelector selector, string text, int imageIndex, bool isExpanded, com.renvonix.engineering.ui.Category category, bool inputCollapseChildren)
 		{
-			DesignAdapterSponsorFactory.CategoryTreeAdapter returnValue = adaptCategory(selector, text, imageIndex, false, isExpanded, category, inputCollapseChildren);
-			return returnValue;
+			return adaptCategory(selector, text, imageIndex, false, isExpanded, category, inputCollapseChildren);
 		}
 
 		public static DesignAdapterSponsorFactory.CategoryTreeAdapter adaptCategory(DesignAdapterSelector selector, string text, int imageIndex, bool forceImageIndex, bool isExpanded, com.renvonix.engineering.ui.Category category, bool inputCollapseChildren)
 		{
-			DesignAdapterSponsorFactory.CategoryTreeAdapter returnValue = new DesignCategoryTreeAdapter(selector, text, imageIndex, isExpanded, category, inputCollapseChildren, forceImageIndex);
-			return returnValue;
+			return new DesignCategoryTreeAdapter(selector, text, imageIndex, isExpanded, category, inputCollapseChildren, forceImageIndex);
 		}
 
 		public static int getIconIndexForClass(java.lang.Class classIdentifier)
@@ -150,8 +147,7 @@ namespace com.renvonix.design.ui
 			{
 				key = "FEATURE_ICON_PART";
 			}
-			int returnValue = com.renvonix.executive.locale.LInteger.getLocalizedInteger((string)key);
-			return returnValue;
+			return com.renvonix.executive.locale.LInteger.getLocalizedInteger((string)key);
 		}
 
 		public static int getSuppressedIconIndexForClass(java.lang.Class classIdentifier)
@@ -162,8 +158,7 @@ namespace com.renvonix.design.ui
 			{
 				key = "FEATURE_ICON_PART_SUPPRESSED";
 			}
-			int returnValue = com.renvonix.executive.locale.LInteger.getLocalizedInteger((string)key);
-			return returnValue;
+			return com.renvonix.executive.locale.LInteger.getLocalizedInteger((string)key);
 		}
 
 		public static int getHiddenIconIndexForClass(java.lang.Class classIdentifier)
@@ -174,14 +169,12 @@ namespace com.renvonix.design.ui
 			{
 				key = "HIDDEN_PART_ICON";
 			}
-			int returnValue = com.renvonix.executive.locale.LInteger.getLocalizedInteger((string)key);
-			return returnValue;
+			return com.renvonix.executive.locale.LInteger.getLocalizedInteger((string)key);
 		}
 
 		public static string getString(string identifier)
 		{
-			string returnValue = com.renvonix.executive.locale.LString.getLocalizedString(identifier);
-			return returnValue;
+			return com.renvonix.executive.locale.LString.getLocalizedString(identifier);
 		}
 
 		private static int getIconIndexForDesignBooleanFeature(int booleanOperator, bool isSuppressed)
@@ -201,8 +194,7 @@ namespace com.renvonix.design.ui
 					key = isSuppressed ? "FEATURE_ICON_BOOLEAN_UNITE_SUPPRESSED" : "FEATURE_ICON_BOOLEAN_UNITE";
 					break;
 			}
-			int returnValue = com.renvonix.executive.locale.LInteger.getLocalizedInteger(key);
-			return returnValue;
+			return com.renvonix.executive.locale.LInteger.getLocalizedInteger(key);
 		}
 
 		private static int getIconIndexForBooleanSketchFeature(IDesignOperation operation, bool isSuppressed)
@@ -284,8 +276,7 @@ namespace com.renvonix.design.ui
 					key = isSuppressed ? "FEATURE_ICON_LOFT_CUT_SUPPRESSED" : "FEATURE_ICON_LOFT_CUT";
 					break;
 			}
-			int returnValue = com.renvonix.executive.locale.LInteger.getLocalizedInteger(key);
-			return returnValue;
+			return com.renvonix.executive.locale.LInteger.getLocalizedInteger(key);
 		}
 
 		private static string getParameterString(com.renvonix.parametrics.IParameter parameter, com.renvonix.design.client.DesignContext context)
@@ -318,363 +309,291 @@ namespace com.renvonix.design.ui
 
 		private static com.renvonix.utils.FactorySponsor newAnnotationSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), selector);
-			return sponsor;
+			return new DefaultTreeAdapterSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IAnnotationHolder)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newRedlineSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RedlineSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IRedlineHolder)), selector);
-			return sponsor;
+			return new RedlineSponsor(java.lang.Class.FromType(typeof(com.renvonix.engineering.IRedlineHolder)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newAxisSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ReferenceAxisSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.AxisInstance)), selector);
-			return sponsor;
+			return new ReferenceAxisSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.AxisInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newAssemblySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new AssemblySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.AssemblyInstance)), selector);
-			return sponsor;
+			return new AssemblySponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.AssemblyInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newChamferDDPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ChamferPropertiesSponsor(java.lang.Class.FromType(typeof(IChamferDDOperation)), selector);
-			return sponsor;
+			return new ChamferPropertiesSponsor(java.lang.Class.FromType(typeof(IChamferDDOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newExternalCosmeticThreadPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ExternalThreadPropertiesSponsor(java.lang.Class.FromType(typeof(IExternalCosmeticThreadOperation)), selector);
-			return sponsor;
+			return new ExternalThreadPropertiesSponsor(java.lang.Class.FromType(typeof(IExternalCosmeticThreadOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newChamferVertexPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new VertexChamferPropertiesSponsor(java.lang.Class.FromType(typeof(IChamferVertexOperation)), selector);
-			return sponsor;
+			return new VertexChamferPropertiesSponsor(java.lang.Class.FromType(typeof(IChamferVertexOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newCircularPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CircularPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ICircularPatternOperation)), selector);
-			return sponsor;
+			return new CircularPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ICircularPatternOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newTopologyCircularPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TopologyCircularPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ITopologyCircularPatternOperation)), selector);
-			return sponsor;
+			return new TopologyCircularPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ITopologyCircularPatternOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newDesignConfigurationSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignConfigurationSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.DesignConfigurationInstance)), selector);
-			return sponsor;
+			return new DesignConfigurationSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.DesignConfigurationInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newTrimModelPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TrimModelPropertiesSponsor(java.lang.Class.FromType(typeof(ITrimModelOperation)));
-			return sponsor;
+			return new TrimModelPropertiesSponsor(java.lang.Class.FromType(typeof(ITrimModelOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newThickenSurfacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ThickenSurfacePropertiesSponsor(java.lang.Class.FromType(typeof(IThickenSurfaceOperation)), selector);
-			return sponsor;
+			return new ThickenSurfacePropertiesSponsor(java.lang.Class.FromType(typeof(IThickenSurfaceOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newClosedCornerPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ClosedCornerPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IClosedCornerOperation)));
-			return sponsor;
+			return new ClosedCornerPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IClosedCornerOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newDimplePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DimplePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IDimpleOperation)), selector);
-			return sponsor;
+			return new DimplePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IDimpleOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPunchPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PunchPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IPunchOperation)), selector);
-			return sponsor;
+			return new PunchPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IPunchOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newFlangePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlangeOperation)));
-			return sponsor;
+			return new FlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlangeOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newContourFlangePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ContourFlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IContourFlangeOperation)));
-			return sponsor;
+			return new ContourFlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IContourFlangeOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newLoftedFlangePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new LoftedFlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ILoftedFlangeOperation)));
-			return sponsor;
+			return new LoftedFlangePropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ILoftedFlangeOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newUnbendPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new UnbendPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IUnbendOperation)));
-			return sponsor;
+			return new UnbendPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IUnbendOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newRebendPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RebendPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IRebendOperation)));
-			return sponsor;
+			return new RebendPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IRebendOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newFlattenPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FlattenPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlattenOperation)));
-			return sponsor;
+			return new FlattenPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.IFlattenOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newEdgeDraftPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DraftFacesPropertiesSponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
-			return sponsor;
+			return new DraftFacesPropertiesSponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newFaceDraftPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DraftAnglePropertiesSponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
-			return sponsor;
+			return new DraftAnglePropertiesSponsor(java.lang.Class.FromType(typeof(IDraftOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newRemoveFacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RemoveFacePropertiesSponsor(java.lang.Class.FromType(typeof(IRemoveFaceOperation)));
-			return sponsor;
+			return new RemoveFacePropertiesSponsor(java.lang.Class.FromType(typeof(IRemoveFaceOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newMoveFacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new MoveFacePropertiesSponsor(java.lang.Class.FromType(typeof(IMoveFaceOperation)));
-			return sponsor;
+			return new MoveFacePropertiesSponsor(java.lang.Class.FromType(typeof(IMoveFaceOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newOffsetFacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new OffsetFacePropertiesSponsor(java.lang.Class.FromType(typeof(IOffsetFaceOperation)));
-			return sponsor;
+			return new OffsetFacePropertiesSponsor(java.lang.Class.FromType(typeof(IOffsetFaceOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newEdgeSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor2(java.lang.Class.FromType(typeof(com.renvonix.design.client.EdgeInstance)), selector);
-			return sponsor;
+			return new DefaultTreeAdapterSponsor2(java.lang.Class.FromType(typeof(com.renvonix.design.client.EdgeInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newExtrudePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ExtrudePropertiesSponsor(java.lang.Class.FromType(typeof(IExtrudeSketchOperation)), selector);
-			return sponsor;
+			return new ExtrudePropertiesSponsor(java.lang.Class.FromType(typeof(IExtrudeSketchOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newHelixPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new HelixPropertiesSponsor(java.lang.Class.FromType(typeof(IHelixOperation)), selector);
-			return sponsor;
+			return new HelixPropertiesSponsor(java.lang.Class.FromType(typeof(IHelixOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newBaseCatalogFeaturePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CatalogFeaturePropertiesSponsor(java.lang.Class.FromType(typeof(IBaseCatalogFeatureOperation)));
-			return sponsor;
+			return new CatalogFeaturePropertiesSponsor(java.lang.Class.FromType(typeof(IBaseCatalogFeatureOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newHolePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new HolePropertiesSponsor(java.lang.Class.FromType(typeof(IHoleOperation)));
-			return sponsor;
+			return new HolePropertiesSponsor(java.lang.Class.FromType(typeof(IHoleOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newFaceSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor3(java.lang.Class.FromType(typeof(com.renvonix.design.client.FaceInstance)), selector);
-			return sponsor;
+			return new DefaultTreeAdapterSponsor3(java.lang.Class.FromType(typeof(com.renvonix.design.client.FaceInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newIDesignPlaneSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new NamedPlaneSponsor(java.lang.Class.FromType(typeof(IDesignPlane)), selector);
-			return sponsor;
+			return new NamedPlaneSponsor(java.lang.Class.FromType(typeof(IDesignPlane)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newFilletPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new FilletPropertiesSponsor(java.lang.Class.FromType(typeof(IFilletOperation)), selector);
-			return sponsor;
+			return new FilletPropertiesSponsor(java.lang.Class.FromType(typeof(IFilletOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newImportPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new EmptyPropertiesSponsor(java.lang.Class.FromType(typeof(IImportFileOperation)));
-			return sponsor;
+			return new EmptyPropertiesSponsor(java.lang.Class.FromType(typeof(IImportFileOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newInsertSurfacePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new EmptyPropertiesSponsor2(java.lang.Class.FromType(typeof(IInsertSurfaceOperation)));
-			return sponsor;
+			return new EmptyPropertiesSponsor2(java.lang.Class.FromType(typeof(IInsertSurfaceOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newDesignBooleanSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignBooleanPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignBooleanOperation)));
-			return sponsor;
+			return new DesignBooleanPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignBooleanOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newDesignBooleanToolSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ToolInfoSponsor(java.lang.Class.FromType(typeof(ToolInfoHolder)), selector);
-			return sponsor;
+			return new ToolInfoSponsor(java.lang.Class.FromType(typeof(ToolInfoHolder)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newInclusionSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new InclusionSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.InclusionInstance)), selector);
-			return sponsor;
+			return new InclusionSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.InclusionInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newLinearPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new LinearPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ILinearPatternOperation)), selector);
-			return sponsor;
+			return new LinearPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ILinearPatternOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newTopologyLinearPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TopologyLinearPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ITopologyLinearPatternOperation)), selector);
-			return sponsor;
+			return new TopologyLinearPatternPropertiesSponsor(java.lang.Class.FromType(typeof(ITopologyLinearPatternOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newLoftPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new LoftPropertiesSponsor(java.lang.Class.FromType(typeof(ILoftOperation)));
-			return sponsor;
+			return new LoftPropertiesSponsor(java.lang.Class.FromType(typeof(ILoftOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newAssemblyExplodedViewSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ExplodedViewSponsor(java.lang.Class.FromType(typeof(IAssemblyExplodedView)), selector);
-			return sponsor;
+			return new ExplodedViewSponsor(java.lang.Class.FromType(typeof(IAssemblyExplodedView)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newConstraintMateTargetSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ConstraintMateTargetSponsor(java.lang.Class.FromType(typeof(DesignAdapterSponsorFactory.ConstraintMateTargetWrapper)), selector);
-			return sponsor;
+			return new ConstraintMateTargetSponsor(java.lang.Class.FromType(typeof(DesignAdapterSponsorFactory.ConstraintMateTargetWrapper)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPartInstanceFullPathSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PartInstanceFullPathSponsor(java.lang.Class.FromType(typeof(PartInstanceFullPathWrapper)), selector);
-			return sponsor;
+			return new PartInstanceFullPathSponsor(java.lang.Class.FromType(typeof(PartInstanceFullPathWrapper)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newConstraintMatingSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new MatingSponsor(java.lang.Class.FromType(typeof(IConstraintMating)), selector);
-			return sponsor;
+			return new MatingSponsor(java.lang.Class.FromType(typeof(IConstraintMating)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newMirrorPatternSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new MirrorPatternPropertiesSponsor(java.lang.Class.FromType(typeof(IMirrorPatternOperation)));
-			return sponsor;
+			return new MirrorPatternPropertiesSponsor(java.lang.Class.FromType(typeof(IMirrorPatternOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newPartSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PartSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PartInstance)), selector);
-			return sponsor;
+			return new PartSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PartInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPathSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor4(java.lang.Class.FromType(typeof(com.renvonix.geometry.PathXYZ)), selector);
-			return sponsor;
+			return new DefaultTreeAdapterSponsor4(java.lang.Class.FromType(typeof(com.renvonix.geometry.PathXYZ)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPatternMatingSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new PatternMatingSponsor(java.lang.Class.FromType(typeof(IPatternMating)), selector);
-			return sponsor;
+			return new PatternMatingSponsor(java.lang.Class.FromType(typeof(IPatternMating)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPlaneSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ReferencePlaneSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PlaneInstance)), selector);
-			return sponsor;
+			return new ReferencePlaneSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PlaneInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newSurfaceSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ReferenceSurfaceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.SurfaceInstance)), selector);
-			return sponsor;
+			return new ReferenceSurfaceSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.SurfaceInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPointSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ReferencePointSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PointInstance)), selector);
-			return sponsor;
+			return new ReferencePointSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.client.PointInstance)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newPlanePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignPlanePropertiesSponsor(java.lang.Class.FromType(typeof(IDesignPlaneOperation)));
-			return sponsor;
+			return new DesignPlanePropertiesSponsor(java.lang.Class.FromType(typeof(IDesignPlaneOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newAxisPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignAxisPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignAxisOperation)));
-			return sponsor;
+			return new DesignAxisPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignAxisOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newPointPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignPointPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignPointOperation)));
-			return sponsor;
+			return new DesignPointPropertiesSponsor(java.lang.Class.FromType(typeof(IDesignPointOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newRevolvePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new RevolvePropertiesSponsor(java.lang.Class.FromType(typeof(IRevolveSketchOperation)), selector);
-			return sponsor;
+			return new RevolvePropertiesSponsor(java.lang.Class.FromType(typeof(IRevolveSketchOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newCornerRoundPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CornerRoundPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerRoundOperation)), selector);
-			return sponsor;
+			return new CornerRoundPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerRoundOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newCornerChamferPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new CornerChamferPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerChamferOperation)), selector);
-			return sponsor;
+			return new CornerChamferPropertiesSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.SM.ICornerChamferOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newSectionViewSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SectionViewSponsor(java.lang.Class.FromType(typeof(DesignSectionView)), selector);
-			return sponsor;
+			return new SectionViewSponsor(java.lang.Class.FromType(typeof(DesignSectionView)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newShellPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ShellPropertiesSponsor(java.lang.Class.FromType(typeof(IShellOperation)), selector);
-			return sponsor;
+			return new ShellPropertiesSponsor(java.lang.Class.FromType(typeof(IShellOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newScalePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new ScalePropertiesSponsor(java.lang.Class.FromType(typeof(IScaleOperation)));
-			return sponsor;
+			return new ScalePropertiesSponsor(java.lang.Class.FromType(typeof(IScaleOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefineSketchPropertiesSponsor(java.lang.Class.FromType(typeof(IDefineSketchOperation)));
-			return sponsor;
+			return new DefineSketchPropertiesSponsor(java.lang.Class.FromType(typeof(IDefineSketchOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchXYZPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefineSketchXYZPropertiesSponsor(java.lang.Class.FromType(typeof(IDefineSketchXYZOperation)));
-			return sponsor;
+			return new DefineSketchXYZPropertiesSponsor(java.lang.Class.FromType(typeof(IDefineSketchXYZOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SketchSponsor(java.lang.Class.FromType(typeof(IDesignSketch)), selector);
-			return sponsor;
+			return new SketchSponsor(java.lang.Class.FromType(typeof(IDesignSketch)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newSketchXYZSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SketchXYZSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)), selector);
-			return sponsor;
+			return new SketchXYZSponsor(java.lang.Class.FromType(typeof(com.renvonix.design.sketchXYZ.IDesignSketchXYZ)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newSolidPrimitivePropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SolidPrimitivePropertiesSponsor(java.lang.Class.FromType(typeof(ISolidPrimitiveOperation)));
-			return sponsor;
+			return new SolidPrimitivePropertiesSponsor(java.lang.Class.FromType(typeof(ISolidPrimitiveOperation)));
 		}
 		private static com.renvonix.utils.FactorySponsor newStateSponsor(DesignAdapterSelector selector, com.renvonix.utils.SponsoredFactory factory)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DesignStateSponsor(java.lang.Class.FromType(typeof(IDesignState)), selector, factory);
-			return sponsor;
+			return new DesignStateSponsor(java.lang.Class.FromType(typeof(IDesignState)), selector, factory);
 		}
 		private static com.renvonix.utils.FactorySponsor newSweepPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new SweepPropertiesSponsor(java.lang.Class.FromType(typeof(ISweepSketchOperation)), selector);
-			return sponsor;
+			return new SweepPropertiesSponsor(java.lang.Class.FromType(typeof(ISweepSketchOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newTabPropertySponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TabPropertiesSponsor(java.lang.Class.FromType(typeof(ITabOperation)), selector);
-			return sponsor;
+			return new TabPropertiesSponsor(java.lang.Class.FromType(typeof(ITabOperation)), selector);
 		}
 		private static com.renvonix.utils.FactorySponsor newTimeLineSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new TimeLineBarSponsor(java.lang.Class.FromType(typeof(PlaceHolder)));
-			return sponsor;
+			return new TimeLineBarSponsor(java.lang.Class.FromType(typeof(PlaceHolder)));
 		}
 		private static com.renvonix.utils.FactorySponsor newVertexSponsor(DesignAdapterSelector selector)
 		{
-			com.renvonix.utils.FactorySponsor sponsor = new DefaultTreeAdapterSponsor5(java.lang.Class.FromType(typeof(com.renvonix.design.client.VertexInstance)), selector);
-			return sponsor;
+			return new DefaultTreeAdapterSponsor5(java.lang.Class.FromType(typeof(com.renvonix.design.client.VertexInstance)), selector);
 		}
 
 		public class CategoryTreeAdapter : com.renvonix.ui.TreeAdapter
@@ -705,8 +624,7 @@ namespace com.renvonix.design.ui
 			}
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode)
 			{
-				bool returnValue = this.sourceCategory.hasSubSources();
-				return returnValue;
+				return this.sourceCategory.hasSubSources();
 			}
 			public override com.fenvovio.jgl.Container getSubSources()
 			{
@@ -749,8 +667,7 @@ namespace com.renvonix.design.ui
 			public override com.ms.wfc.ui.Color getTextColor()
 			{
 				// A hidden category is drawn light gray. Otherwise the base colour is used.
-				com.ms.wfc.ui.Color returnValue = !this.sourceCategory.isVisible() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
-				return returnValue;
+				return !this.sourceCategory.isVisible() ? com.ms.wfc.ui.Color.LIGHTGRAY : base.getTextColor();
 			}
 		}
 
@@ -767,8 +684,7 @@ namespace com.renvonix.design.ui
 			}
 			public virtual bool isOnCurrentDesign()
 			{
-				bool returnValue = owningDesignInstance.isCurrent();
-				return returnValue;
+				return owningDesignInstance.isCurrent();
 			}
 		}
 
@@ -785,8 +701,7 @@ namespace com.renvonix.design.ui
 			{
 				// The arguments match when the first class is the same as the second or a
 				// supertype of it.
-				bool returnValue = ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
-				return returnValue;
+				return ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
 			}
 		}
 
@@ -794,8 +709,7 @@ namespace com.renvonix.design.ui
 		{
 			public virtual bool execute(object first, object second)
 			{
-				bool returnValue = ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
-				return returnValue;
+				return ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
 			}
 		}
 
@@ -803,8 +717,7 @@ namespace com.renvonix.design.ui
 		{
 			public virtual bool execute(object first, object second)
 			{
-				bool returnValue = ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
-				return returnValue;
+				return ((java.lang.Class)first).isAssignableFrom((java.lang.Class)second);
 			}
 		}
 
@@ -816,8 +729,7 @@ namespace com.renvonix.design.ui
 			public virtual bool execute(object first, object second)
 			{
 				// Only TransformXYZ values can match, and they match within float precision.
-				bool returnValue = (first is com.renvonix.geometry.TransformXYZ) && (second is com.renvonix.geometry.TransformXYZ) && ((com.renvonix.geometry.TransformXYZ)first).equalsFloatPrecision((com.renvonix.geometry.TransformXYZ)second);
-				return returnValue;
+				return (first is com.renvonix.geometry.TransformXYZ) && (second is com.renvonix.geometry.TransformXYZ) && ((com.renvonix.geometry.TransformXYZ)first).equalsFloatPrecision((com.renvonix.geometry.TransformXYZ)second);
 			}
 		}
 
@@ -840,9 +752,7 @@ namespace com.renvonix.design.ui
 			public override string getText()
 			{
 				DesignSectionView section = (DesignSectionView)this.getSource();
-				string text;
-				text = section.getName();
-				return text;
+				return section.getName();
 			}
 			public override int getIconIndex()
 			{
@@ -892,8 +802,7 @@ namespace com.renvonix.design.ui
 				{
 					// The exploded views node is expandable only when the assembly has at least
 					// one exploded view.
-					bool returnValue = (assembly.getAssembly().getAssemblyExplodedViews().size() > 0) ? true : false;
-					return returnValue;
+					return (assembly.getAssembly().getAssemblyExplodedViews().size() > 0) ? true : false;
 				}
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
@@ -916,8 +825,7 @@ namespace com.renvonix.design.ui
 				public readonly DesignAdapterSelector selector;
 				public override bool hasSubSources()
 				{
-					bool returnValue = true;
-					return returnValue;
+					return true;
 				}
 
 				public override com.fenvovio.jgl.Container getSubSources()
@@ -980,8 +888,7 @@ namespace com.renvonix.design.ui
 			/// </returns>
 			public override com.fenvovio.jgl.Container getDescendants()
 			{
-				com.fenvovio.jgl.Container returnContainer = this.getDescendants(false, false);
-				return returnContainer;
+				return this.getDescendants(false, false);
 			}
 			public override com.fenvovio.jgl.Container getDescendants(bool inclusionSuppressed, bool inclusionIsBlankPart)
 			{
@@ -1170,8 +1077,7 @@ namespace com.renvonix.design.ui
 					baseList.add(booleanToolsAdapter);
 				}
 
-				com.fenvovio.jgl.Container returnValue = baseList;
-				return returnValue;
+				return baseList;
 			}
 			/// <summary>
 			/// Get name of the node instance. This is used in the labelEdit operation
@@ -1396,8 +1302,7 @@ namespace com.renvonix.design.ui
 			}
 			public override com.fenvovio.jgl.Container getDescendants()
 			{
-				com.fenvovio.jgl.Container returnValue = this.getDescendants(false, false);
-				return returnValue;
+				return this.getDescendants(false, false);
 			}
 			//: in an inclusion, get the design attributes and descendants
 			public virtual com.fenvovio.jgl.Container getDescendants(bool inclusionSuppressed, bool inclusionIsBlankPart)
@@ -1443,16 +1348,14 @@ namespace com.renvonix.design.ui
 						}
 					}
 				}
-				com.fenvovio.jgl.Container returnValue = returnContainer;
-				return returnValue;
+				return returnContainer;
 			}
 			public virtual string getBaseText()
 			{
 				// The owner's name wins. The adapter's stored text is used only when the owner has
 				// no name.
 				string returnVal = this.design.getDesign().getOwner().getName();
-				string text = (returnVal == null) ? base.getText() : returnVal;
-				return text;
+				return (returnVal == null) ? base.getText() : returnVal;
 			}
 			/// <summary>
 			/// get name of the design instance.  If it doen't exist, then name used then it looks to the configuration properties
@@ -1512,37 +1415,27 @@ namespace com.renvonix.design.ui
 			}
 			public virtual string getName()
 			{
-				string returnValue = this.getText();
-				return returnValue;
+				return this.getText();
 			}
 			public override bool hasDescendants(com.renvonix.ui.AdaptedTreeNode parentNode)
 			{
-				bool returnValue = true;
-				return returnValue;
+				return true;
 			}
 			public virtual bool isCurrent()
 			{
-				bool returnValue;
-				returnValue = this.design.isCurrent();
-				return returnValue;
+				return this.design.isCurrent();
 			}
 			public virtual bool isDedicatedAssembly()
 			{
-				bool returnValue;
-				returnValue = this.design.isDedicatedAssembly();
-				return returnValue;
+				return this.design.isDedicatedAssembly();
 			}
 			public virtual bool isDedicatedAssemblyOwner()
 			{
-				bool returnValue;
-				returnValue = this.design.isDedicatedAssemblyOwner();
-				return returnValue;
+				return this.design.isDedicatedAssemblyOwner();
 			}
 			public virtual bool isRoot()
 			{
-				bool returnValue;
-				returnValue = this.design.isRoot();
-				return returnValue;
+				return this.design.isRoot();
 			}
 			//: ** shared methods down here that are specified in the subclasses
 			public virtual void initDescendants()
@@ -1619,15 +1512,13 @@ namespace com.renvonix.design.ui
 
 				public override bool hasSubSources()
 				{
-					bool returnValue = true;
-					return returnValue;
+					return true;
 				}
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
 					// Configurations are requested with true. This node always reports children.
-					com.fenvovio.jgl.Container returnValue = design.getConfigurations(true);
-					return returnValue;
+					return design.getConfigurations(true);
 				}
 				public override Boolean isVisible()
 				{
@@ -1665,8 +1556,7 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container returnValue = this.design.getPlanes();
-					return returnValue;
+					return this.design.getPlanes();
 				}
 
 				public override Boolean isVisible()
@@ -1701,8 +1591,7 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container returnValue = this.design.getPoints();
-					return returnValue;
+					return this.design.getPoints();
 				}
 
 				public override Boolean isVisible()
@@ -1737,8 +1626,7 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container returnValue = this.design.getAxes();
-					return returnValue;
+					return this.design.getAxes();
 				}
 
 				public override Boolean isVisible()
@@ -1828,8 +1716,7 @@ namespace com.renvonix.design.ui
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container returnValue = this.divid.redlines;
-					return returnValue;
+					return this.divid.redlines;
 				}
 
 				public override Boolean isVisible()
@@ -1850,13 +1737,11 @@ namespace com.renvonix.design.ui
 				public override bool hasSubSources()
 				{
 					// Section views are expandable only when the design has at least one.
-					bool returnValue = (design.getDesign().countSectionViews() > 0) ? true : false;
-					return returnValue;
+					return (design.getDesign().countSectionViews() > 0) ? true : false;
 				}
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
-					com.fenvovio.jgl.Container returnValue = design.getDesign().getSectionViews();
-					return returnValue;
+					return design.getDesign().getSectionViews();
 				}
 				public sectionViewCategory(DesignTreeAdapter divid, com.renvonix.design.client.DesignInstance design)
 				{
@@ -2269,8 +2154,7 @@ namespace com.renvonix.design.ui
 				{
 					ret = 1;
 				}
-				bool returnValue = (ret == 0 ? false : true);
-				return returnValue;
+				return (ret == 0 ? false : true);
 			}
 			/// <summary>
 			/// indicates if this node can be selected along with other nodes, true indicates it can
@@ -2279,8 +2163,7 @@ namespace com.renvonix.design.ui
 			/// </returns>
 			public override bool isMultiSelectable()
 			{
-				bool isMultiSelectable = true;
-				return isMultiSelectable;
+				return true;
 			}
 		}
 
@@ -2360,8 +2243,7 @@ namespace com.renvonix.design.ui
 				IComponentPatternOperation op = (IComponentPatternOperation)patternMating.getOperation();
 				// The node is expandable when the pattern has at least one element. This is
 				// decided from the operation's count, not from the inclusions found.
-				bool returnValue = (op.getNumberOfElements() > 0);
-				return returnValue;
+				return (op.getNumberOfElements() > 0);
 			}
 			public override int getIconIndex()
 			{
@@ -2369,13 +2251,11 @@ namespace com.renvonix.design.ui
 				IComponentPatternOperation op = (IComponentPatternOperation)patternMating.getOperation();
 				// The icon follows the runtime class of the pattern operation, so each pattern
 				// kind maps to its own icon.
-				int returnValue = DesignAdapterSponsorFactory.getIconIndexForClass(java.lang.Class.FromType(((object)op).GetType()));
-				return returnValue;
+				return DesignAdapterSponsorFactory.getIconIndexForClass(java.lang.Class.FromType(((object)op).GetType()));
 			}
 			public override string getText()
 			{
-				string text = ((com.renvonix.utils.INameProducer)this.getSource()).getName();
-				return text;
+				return ((com.renvonix.utils.INameProducer)this.getSource()).getName();
 			}
 			public virtual void setOwner(com.renvonix.design.client.AssemblyInstance owningAssembly)
 			{
@@ -2391,8 +2271,7 @@ namespace com.renvonix.design.ui
 			public override com.ms.wfc.ui.Color getTextColor()
 			{
 				// Markups are gray while "Show Markups" is off.
-				com.ms.wfc.ui.Color c = !((EngineeringContext)((DesignAdapterSelector)this.getSelector()).getContext()).getShowStatus("Show Markups") ? com.ms.wfc.ui.Color.LIGHTGRAY : com.renvonix.ui.StyleSheet.getSingleton().getStandardTextColor();
-				return c;
+				return !((EngineeringContext)((DesignAdapterSelector)this.getSelector()).getContext()).getShowStatus("Show Markups") ? com.ms.wfc.ui.Color.LIGHTGRAY : com.renvonix.ui.StyleSheet.getSingleton().getStandardTextColor();
 			}
 		}
 
@@ -2413,8 +2292,7 @@ namespace com.renvonix.design.ui
 			{
 				com.renvonix.design.client.PlaneInstance plane = (com.renvonix.design.client.PlaneInstance)this.getSource();
 				// A plane is primary when its design plane is a primary plane.
-				bool returnValue = plane.getDesignPlane() is IDesignPrimaryPlane;
-				return returnValue;
+				return plane.getDesignPlane() is IDesignPrimaryPlane;
 			}
 		}
 
@@ -2433,8 +2311,7 @@ namespace com.renvonix.design.ui
 			public override bool isPrimary()
 			{
 				com.renvonix.design.client.AxisInstance axis = (com.renvonix.design.client.AxisInstance)this.getSource();
-				bool returnValue = axis.getDesignAxis() is IDesignPrimaryAxis;
-				return returnValue;
+				return axis.getDesignAxis() is IDesignPrimaryAxis;
 			}
 		}
 
@@ -2455,8 +2332,7 @@ namespace com.renvonix.design.ui
 			public override bool isPrimary()
 			{
 				com.renvonix.design.client.PointInstance point = (com.renvonix.design.client.PointInstance)this.getSource();
-				bool returnValue = point.getDesignPoint() is IDesignPrimaryPoint;
-				return returnValue;
+				return point.getDesignPoint() is IDesignPrimaryPoint;
 			}
 		}
 
@@ -2506,8 +2382,7 @@ namespace com.renvonix.design.ui
 						ret = 1;
 					}
 				}
-				bool singleRet = (ret == 0 ? false : true);
-				return singleRet;
+				return (ret == 0 ? false : true);
 			}
 			public override com.fenvovio.jgl.Container getDescendants()
 			{
@@ -2625,8 +2500,7 @@ namespace com.renvonix.design.ui
 			public virtual bool isPrimary()
 			{
 				// Surfaces always report themselves as primary.
-				bool returnValue = true;
-				return returnValue;
+				return true;
 			}
 			public virtual bool isVisible()
 			{
@@ -2634,8 +2508,7 @@ namespace com.renvonix.design.ui
 				bool showSurfaces = ((EngineeringContext)((DesignAdapterSelector)this.getSelector()).getContext()).getShowStatus("Show Surfaces");
 				// A surface is visible only when it is visible itself and the "Show Surfaces"
 				// setting is on.
-				bool ret = ((filter) && (showSurfaces)) ? true : false;
-				return ret;
+				return ((filter) && (showSurfaces)) ? true : false;
 			}
 			public virtual IDesignState getState()
 			{
@@ -2679,8 +2552,7 @@ namespace com.renvonix.design.ui
 				{
 					// When the selector returns null, the surface's own edges are used as sources.
 					com.fenvovio.jgl.Container ret = this.selector.updateSurfaceInstanceEdgeAdapters(instance);
-					com.fenvovio.jgl.Container returnValue = (ret == null) ? instance.getEdges() : ret;
-					return returnValue;
+					return (ret == null) ? instance.getEdges() : ret;
 				}
 
 				public override Boolean canSelect()
@@ -2718,8 +2590,7 @@ namespace com.renvonix.design.ui
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
 					com.fenvovio.jgl.Container ret = this.selector.updateSurfaceInstanceFaceAdapters(instance);
-					com.fenvovio.jgl.Container returnValue = (ret == null) ? instance.getFaces() : ret;
-					return returnValue;
+					return (ret == null) ? instance.getFaces() : ret;
 				}
 
 				public override Boolean canSelect()
@@ -2757,8 +2628,7 @@ namespace com.renvonix.design.ui
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
 					com.fenvovio.jgl.Container ret = this.selector.updateSurfaceInstanceVertexAdapters(instance);
-					com.fenvovio.jgl.Container returnValue = (ret == null) ? instance.getVertices() : ret;
-					return returnValue;
+					return (ret == null) ? instance.getVertices() : ret;
 				}
 
 				public override Boolean canSelect()
@@ -2798,8 +2668,7 @@ namespace com.renvonix.design.ui
 			}
 			public override com.fenvovio.jgl.Container getDescendants()
 			{
-				com.fenvovio.jgl.Container returnValue = this.getDescendants(false, false);
-				return returnValue;
+				return this.getDescendants(false, false);
 			}
 			public override com.fenvovio.jgl.Container getDescendants(bool inclusionSuppressed, bool inclusionIsBlankPart)
 			{
@@ -2857,8 +2726,7 @@ namespace com.renvonix.design.ui
 						returnContainer.add(this.verticesAdapter);
 					}
 				}
-				com.fenvovio.jgl.Container returnValue = returnContainer;
-				return returnValue;
+				return returnContainer;
 			}
 			public override string getText()
 			{
@@ -2877,8 +2745,7 @@ namespace com.renvonix.design.ui
 				public readonly DesignAdapterSelector selector;
 				public override bool hasSubSources()
 				{
-					bool returnValue = this.part.hasTopology();
-					return returnValue;
+					return this.part.hasTopology();
 				}
 
 				public override com.fenvovio.jgl.Container getSubSources()
@@ -2886,8 +2753,7 @@ namespace com.renvonix.design.ui
 					// The selector may return refreshed edge adapters. When it returns null, the
 					// part's own edges are used.
 					com.fenvovio.jgl.Container ret = this.selector.updateEdgeAdapters(part);
-					com.fenvovio.jgl.Container returnValue = (ret == null) ? part.getEdges() : ret;
-					return returnValue;
+					return (ret == null) ? part.getEdges() : ret;
 				}
 				/// <summary>
 				/// Is node's adapter selectable
@@ -2912,15 +2778,13 @@ namespace com.renvonix.design.ui
 				public readonly DesignAdapterSelector selector;
 				public override bool hasSubSources()
 				{
-					bool returnValue = this.part.hasTopology();
-					return returnValue;
+					return this.part.hasTopology();
 				}
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
 					com.fenvovio.jgl.Container ret = this.selector.updateFaceAdapters(part);
-					com.fenvovio.jgl.Container returnValue = (ret == null) ? part.getFaces() : ret;
-					return returnValue;
+					return (ret == null) ? part.getFaces() : ret;
 				}
 				public override Boolean canSelect()
 				{
@@ -2940,15 +2804,13 @@ namespace com.renvonix.design.ui
 				public readonly DesignAdapterSelector selector;
 				public override bool hasSubSources()
 				{
-					bool returnValue = this.part.hasTopology();
-					return returnValue;
+					return this.part.hasTopology();
 				}
 
 				public override com.fenvovio.jgl.Container getSubSources()
 				{
 					com.fenvovio.jgl.Container ret = this.selector.updateVertexAdapters(part);
-					com.fenvovio.jgl.Container returnValue = (ret == null) ? part.getVertices() : ret;
-					return returnValue;
+					return (ret == null) ? part.getVertices() : ret;
 				}
 				public override Boolean canSelect()
 				{
@@ -2976,18 +2838,15 @@ namespace com.renvonix.design.ui
 			}
 			public virtual object getTarget()
 			{
-				object returnValue = this.target;
-				return returnValue;
+				return this.target;
 			}
 			public virtual com.renvonix.ui.TreeAdapter getSourceAdapter()
 			{
-				com.renvonix.ui.TreeAdapter returnValue = this.adapter;
-				return returnValue;
+				return this.adapter;
 			}
 			public virtual com.renvonix.design.client.DesignInstance getOwner()
 			{
-				com.renvonix.design.client.DesignInstance returnValue = this.ownerInstance;
-				return returnValue;
+				return this.ownerInstance;
 			}
 		}
 
@@ -3006,28 +2865,23 @@ namespace com.renvonix.design.ui
 			}
 			public override com.renvonix.utils.ErrorState[] getErrors()
 			{
-				com.renvonix.utils.ErrorState[] returnValue = mateTarget.getSourceAdapter().getErrors();
-				return returnValue;
+				return mateTarget.getSourceAdapter().getErrors();
 			}
 			public override com.ms.wfc.ui.Font getFont()
 			{
-				com.ms.wfc.ui.Font returnValue = mateTarget.getSourceAdapter().getFont();
-				return returnValue;
+				return mateTarget.getSourceAdapter().getFont();
 			}
 			public override int getIconIndex()
 			{
-				int returnValue = mateTarget.getSourceAdapter().getIconIndex();
-				return returnValue;
+				return mateTarget.getSourceAdapter().getIconIndex();
 			}
 			public override int getSelectedIconIndex()
 			{
-				int returnValue = mateTarget.getSourceAdapter().getSelectedIconIndex();
-				return returnValue;
+				return mateTarget.getSourceAdapter().getSelectedIconIndex();
 			}
 			public override int getStateIconIndex()
 			{
-				int returnValue = mateTarget.getSourceAdapter().getStateIconIndex();
-				return returnValue;
+				return mateTarget.getSourceAdapter().getStateIconIndex();
 			}
 			public override string getText()
 			{
@@ -3056,8 +2910,7 @@ namespace com.renvonix.design.ui
 			}
 			public override com.ms.wfc.ui.Color getTextColor()
 			{
-				com.ms.wfc.ui.Color returnValue = this.mateTarget.getSourceAdapter().getTextColor();
-				return returnValue;
+				return this.mateTarget.getSourceAdapter().getTextColor();
 			}
 		}
 
@@ -3072,37 +2925,32 @@ namespace com.renvonix.design.ui
 			}
 			public override com.renvonix.utils.ErrorState[] getErrors()
 			{
-				com.renvonix.utils.ErrorState[] returnValue = fullPathWrapper.getSourceAdapter().getErrors();
-				return returnValue;
+				return fullPathWrapper.getSourceAdapter().getErrors();
 			}
 			public override com.ms.wfc.ui.Font getFont()
 			{
-				com.ms.wfc.ui.Font returnValue = fullPathWrapper.getSourceAdapter().getFont();
-				return returnValue;
+				return fullPathWrapper.getSourceAdapter().getFont();
 			}
 			public override int getIconIndex()
 			{
-				int returnValue = fullPathWrapper.getSourceAdapter().getIconIndex();
-				return returnValue;
+				return fullPathWrapper.getSourceAdapter().getIconIndex();
 			}
 			public override int getSelectedIconIndex()
 			{
-				int returnValue = fullPathWrapper.getSourceAdapter().getSelectedIconIndex();
-				return returnValue;
+				return fullPathWrapper.getSourceAdapter().getSelectedIconIndex();
 			}
 			public override int getStateIconIndex()
 			{
-				int returnValue = fullPathWrapper.getSourceAdapter().getStateIconIndex();
-				return returnValue;
+				return fullPathWrapper.getSourceAdapter().getStateIconIndex();
 			}
 			public override string getText()
 			{
 				com.renvonix.utils.IAdapter adapter = this.fullPathWrapper.getSourceAdapter();
-				string text1 = null; // adapter name
-				string text2 = null; // grandparent Name
+				string adapterName = null;
+				string path = null; // the adapter's text, then each owner's name, joined by ':'
 				if(adapter != null)
 				{
-					text1 = adapter.getText();
+					adapterName = adapter.getText();
 				}
 				object source = this.getSource();
 				object itrSource = this.getOwner(source); // first parent
@@ -3112,14 +2960,14 @@ namespace com.renvonix.design.ui
 				// adds a name only when another owner follows it.
 				while(itrSource != null)
 				{
-					if(text2 == null)
+					if(path == null)
 					{
 						// The first pass seeds the path with the adapter's own text.
-						text2 = text1;
+						path = adapterName;
 					}
 					else if(nextAdapterName != null)
 					{
-						text2 = text2 + ":" + nextAdapterName;
+						path = path + ":" + nextAdapterName;
 					}
 					if(itrSource is com.renvonix.design.client.InclusionInstance)
 					{
@@ -3141,13 +2989,13 @@ namespace com.renvonix.design.ui
 				}
 				string returnValue;
 				// A source with no owner shows just its own text.
-				if(text2 == null)
+				if(path == null)
 				{
-					returnValue = text1;
+					returnValue = adapterName;
 				}
 				else
 				{
-					returnValue = text2;
+					returnValue = path;
 				}
 				return returnValue;
 			}
@@ -3164,13 +3012,11 @@ namespace com.renvonix.design.ui
 				{
 					owner = ((com.renvonix.design.client.InclusionInstance)source).getOwner();
 				}
-				object returnValue = owner;
-				return returnValue;
+				return owner;
 			}
 			public override com.ms.wfc.ui.Color getTextColor()
 			{
-				com.ms.wfc.ui.Color returnValue = fullPathWrapper.getSourceAdapter().getTextColor();
-				return returnValue;
+				return fullPathWrapper.getSourceAdapter().getTextColor();
 			}
 		}
 	}

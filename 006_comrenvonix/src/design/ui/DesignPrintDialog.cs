@@ -71,31 +71,28 @@ namespace com.renvonix.design.ui
 
         public virtual int getPrinterDC()
         {
-            int num = printerDC;
-            return num;
+            return printerDC;
         }
 
         public virtual bool getPrintWhiteBackground()
         {
-            bool flag = printWhiteBackground;
-            return flag;
+            return printWhiteBackground;
         }
 
         public virtual int showDialog(Form parent)
         {
             ExtentUV extentUV = null;
-            int num = showPrintDialog(parent, extentUV);
+            int dialogResult = showPrintDialog(parent, extentUV);
             DesignPrintOptionsMediator designPrintOptionsMediator;
             // Options are saved only when the dialog returns 1; any other result leaves them as
             // they were.
-            if (num == 1)
+            if (dialogResult == 1)
             {
                 designPrintOptionsMediator = new DesignPrintOptionsMediator();
                 designPrintOptionsMediator.setPrintWhiteBackground(printWhiteBackground);
                 ((Mediator)designPrintOptionsMediator).commit();
             }
-            int num1 = num;
-            return num1;
+            return dialogResult;
         }
 
         public virtual int showPrintDialog(Form parent, ExtentUV extents)
@@ -103,15 +100,14 @@ namespace com.renvonix.design.ui
             PrintDialog printDialog = new PrintDialog();
             PrintHookProc printHookProc = new DesignPrintDialog.DesignPrintHookProc(this, printDialog);
             // Passing null extents gives no print area, and every printer dialog uses this hook.
-            int num = printDialog.showDialog(parent, "DESIGNPRINT", extents, 1, false, printHookProc, null);
-            if (num == 1)
+            int dialogResult = printDialog.showDialog(parent, "DESIGNPRINT", extents, 1, false, printHookProc, null);
+            if (dialogResult == 1)
             {
                 // The printer DC is updated only on a result of 1. Otherwise it stays at 0 or at
                 // the value from an earlier accepted run.
                 printerDC = printDialog.getPrinterDC();
             }
-            int num1 = num;
-            return num1;
+            return dialogResult;
         }
     }
 }

@@ -93,50 +93,43 @@ namespace com.renvonix.design.ui
 		public FrameAdapter getHiddenSetForPart(PartInstance part)
 		{
 			DesignSceneBuilder.DesignPartInstanceWrapper partWrapper = (DesignSceneBuilder.DesignPartInstanceWrapper) getCanvas().findFrameForObject(part);
-			FrameAdapter hiddenSet = partWrapper.getPrimaryHighlightFrame(); 
-			return hiddenSet;
+			return partWrapper.getPrimaryHighlightFrame();
 		}
 		
 		public FrameAdapter getHiddenSetForSurface(SurfaceInstance surface)
 		{
 			DesignSceneBuilder.SurfaceInstanceWrapper surfaceWrapper = (DesignSceneBuilder.SurfaceInstanceWrapper) getCanvas().findFrameForObject(surface);
-			FrameAdapter hiddenSet = surfaceWrapper.getPrimaryHighlightFrame();
-			return hiddenSet;
+			return surfaceWrapper.getPrimaryHighlightFrame();
 		}
 		
 		public FrameAdapter getVisibleSetForPart(PartInstance part)
 		{
 			DesignSceneBuilder.DesignPartInstanceWrapper partWrapper = (DesignSceneBuilder.DesignPartInstanceWrapper) getCanvas().findFrameForObject(part);
-			FrameAdapter hoverSet = partWrapper.getSecondaryHighlightFrame(); 
-			return hoverSet;
+			return partWrapper.getSecondaryHighlightFrame();
 		}
 		
 		public FrameAdapter getVisibleEdgeSetForPart(PartInstance part)
 		{
 			DesignSceneBuilder.DesignPartInstanceWrapper partWrapper = (DesignSceneBuilder.DesignPartInstanceWrapper) getCanvas().findFrameForObject(part);
-			FrameAdapter edgeHoverSet = partWrapper.getPrimaryHighlightFrame(); 
-			return edgeHoverSet;
+			return partWrapper.getPrimaryHighlightFrame();
 		}
 		
 		public long getTopologyCountForPart(PartInstance part)
 		{
 			DesignSceneBuilder.DesignPartInstanceWrapper partWrapper = (DesignSceneBuilder.DesignPartInstanceWrapper) getCanvas().findFrameForObject(part);
-			long topologyCount = partWrapper.getTopologyCount();
-			return topologyCount;
+			return partWrapper.getTopologyCount();
 		}
 		
 		public FrameAdapter getExtentSetForPart(PartInstance part)
 		{
 			DesignSceneBuilder.DesignPartInstanceWrapper partWrapper = (DesignSceneBuilder.DesignPartInstanceWrapper) getCanvas().findFrameForObject(part);
-			FrameAdapter extentSet = partWrapper.getExtentSet(); 
-			return extentSet;
+			return partWrapper.getExtentSet();
 		}
 		
 		public FrameAdapter getVisibleSetForSurface(SurfaceInstance surface)
 		{
 			DesignSceneBuilder.SurfaceInstanceWrapper surfaceWrapper = (DesignSceneBuilder.SurfaceInstanceWrapper) getCanvas().findFrameForObject(surface);
-			FrameAdapter hoverSet = surfaceWrapper.getSecondaryHighlightFrame();
-			return hoverSet;
+			return surfaceWrapper.getSecondaryHighlightFrame();
 		}
 		
 		public  void  setCoarseDisplay(bool coarseDisplay)
@@ -302,22 +295,19 @@ namespace com.renvonix.design.ui
 
 		public override int getArrowPriority()
 		{
-			int retVal = ARROW_MESH_PRIORITY;
-			return retVal;
+			return ARROW_MESH_PRIORITY;
 		}
 
 		public override double getUnitConversionFactor()
 		{
-			double retVal = ((DesignContext) getContext()).getCurrentToRootSessionModelUnitRatio();
-			return retVal;
+			return ((DesignContext) getContext()).getCurrentToRootSessionModelUnitRatio();
 		}
 
 		public override double getPhysicalToDisplayUnitConversionFactor()
 		{
 			// Display units over the default distance format's factor; with a display factor of
 			// 25.4 and a format factor of 1.0 this gives 25.4.
-			double retVal = getDisplayUnitConversionFactor() / getContext().getDefaultDistanceFormat().getConversionFactor();
-			return retVal;
+			return getDisplayUnitConversionFactor() / getContext().getDefaultDistanceFormat().getConversionFactor();
 		}
 
 		public override void  noteCameraPositionChange()
@@ -699,8 +689,7 @@ namespace com.renvonix.design.ui
 	
 		private bool getDefaultSizeReferenceGeometry()
 		{
-			bool retVal = defaultSizeReferenceGeometry;
-			return retVal;
+			return defaultSizeReferenceGeometry;
 		}
 	
 		private void hideTaggedText(Sequence taggedFieldDefinitions)
@@ -766,8 +755,7 @@ namespace com.renvonix.design.ui
 			int selectionFilter = getSelectionFilter();
 			// A set bit 8 selects features only if no bit of the default topology mesh filter is
 			// set and the current design is a part.
-			bool select = ((selectionFilter & 8) == 8) && ((selectionFilter & DEFAULT_TOPOLOGY_MESH_FILTER) == 0) && ((DesignContext)getContext()).getCurrentDesign().isPart();
-			return select;
+			return ((selectionFilter & 8) == 8) && ((selectionFilter & DEFAULT_TOPOLOGY_MESH_FILTER) == 0) && ((DesignContext)getContext()).getCurrentDesign().isPart();
 		}
 	
 		// does this assembly selection filter include selection of parts?
@@ -776,16 +764,14 @@ namespace com.renvonix.design.ui
 			int selectionFilter = getSelectionFilter();
 			// Parts are selectable only with bit 4 set, no bit of mask 98344 set, and an assembly
 			// as the current design.
-			bool select = ((selectionFilter & 4) == 4) && ((selectionFilter & 98344) == 0) && ((DesignContext)getContext()).getCurrentDesign().isAssembly();
-			return select;
+			return ((selectionFilter & 4) == 4) && ((selectionFilter & 98344) == 0) && ((DesignContext)getContext()).getCurrentDesign().isAssembly();
 		}
 	
 		// does this part selection filter include selection of surfaces?
 		private bool selectSurfaces()
 		{
 			int selectionFilter = getSelectionFilter();
-			bool select = ((selectionFilter & 2) == 2) && ((selectionFilter & SURFACE_DEFAULT_TOPOLOGY_MESH_FILTER) == 0);
-			return select;
+			return ((selectionFilter & 2) == 2) && ((selectionFilter & SURFACE_DEFAULT_TOPOLOGY_MESH_FILTER) == 0);
 		}
 		
 		private void setDefaultSizeReferenceGeometry(bool newValue)
@@ -799,8 +785,7 @@ namespace com.renvonix.design.ui
 			int selectionFilter = getSelectionFilter();
 			// Subassemblies use mask 98340, which leaves bit 4 free, so the parts bit may be set
 			// at the same time.
-			bool select = ((selectionFilter & 1) == 1) && ((selectionFilter & 98340) == 0) && ((DesignContext)getContext()).getCurrentDesign().isAssembly();
-			return select;
+			return ((selectionFilter & 1) == 1) && ((selectionFilter & 98340) == 0) && ((DesignContext)getContext()).getCurrentDesign().isAssembly();
 		}
 		
 		private void showTaggedText(Sequence taggedFieldDefinitions, FrameAdapter frame)

@@ -80,7 +80,7 @@ namespace com.renvonix.design.ui
 	public abstract class TimeStampedTopology
 	{
 		public readonly int vertexMeshType;
-		public readonly bool dqx;
+		public readonly bool valid;
 		public readonly com.renvonix.topology.ITopologyObject topology;
 		
 		public readonly long timeStamp;
@@ -92,7 +92,7 @@ namespace com.renvonix.design.ui
 			this.topology = topology;
 			this.producer = producer;
 			this.vertexMeshType = vertexMeshType;
-			this.dqx = isValid;
+			this.valid = isValid;
 			if (topology is com.renvonix.topology.ILightTopology)
 			{
 				// Light topologies take processForDrawing when giving their stamp; other
@@ -211,7 +211,7 @@ namespace com.renvonix.design.ui
 
 		public virtual bool isValid()
 		{
-			bool result = this.dqx;
+			bool result = this.valid;
 			return result;
 		} //isValid
 		

@@ -23,21 +23,18 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newAutoAssemblyMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new AutoAssemblyCommand(editorIn, editorIn);
-			return command;
+			return new AutoAssemblyCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newQuickConstraintMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new QuickConstraintsCommand(editorIn, editorIn);
-			return command;
+			return new QuickConstraintsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newCollapseChildren(DesignEditor editorIn, bool expandFlag)
 		{
-			MenuCommand command = new CollapseChildrenCommand(editorIn, expandFlag);
-			return command;
+			return new CollapseChildrenCommand(editorIn, expandFlag);
 		}
 
 		private class CollapseChildrenCommand : MenuCommand
@@ -113,8 +110,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newRollCamera(IDesignSceneOwner editorIn, bool clockWise)
 		{
-			MenuCommand command = new RollCameraCommand(editorIn, clockWise);
-			return command;
+			return new RollCameraCommand(editorIn, clockWise);
 		}
 
 		private class RollCameraCommand : MenuCommand
@@ -142,8 +138,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newOrientView(IDesignSceneOwner editorIn, string orientation)
 		{
-			MenuCommand command = new OrientViewCommand(editorIn, orientation);
-			return command;
+			return new OrientViewCommand(editorIn, orientation);
 		}
 
 		private class OrientViewCommand : MenuCommand
@@ -192,8 +187,7 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newSetDefaultListener(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new DefaultListenerCommand(editorIn, editorIn);
-			return command;
+			return new DefaultListenerCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSplitViewerFourWays(DesignEditor editorIn)
@@ -213,8 +207,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newEditGridOptions(DesignEditor editorIn)
 		{
-			MenuCommand command = new EditGridOptionsCommand(editorIn);
-			return command;
+			return new EditGridOptionsCommand(editorIn);
 		}
 
 		private class EditGridOptionsCommand : MenuCommand
@@ -241,8 +234,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newEditProfileOptions(DesignEditor editorIn)
 		{
-			MenuCommand command = new EditProfileOptionsCommand(editorIn);
-			return command;
+			return new EditProfileOptionsCommand(editorIn);
 		}
 
 		private class EditProfileOptionsCommand : MenuCommand
@@ -264,14 +256,12 @@ namespace com.renvonix.design.ui
 		{
 			editorIn.getFeatureViewer();
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new FeatureTreeCommand(editorIn, editorIn);
-			return command;
+			return new FeatureTreeCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newRename(DesignEditor editorIn)
 		{
-			MenuCommand command = new RenameCommand(editorIn);
-			return command;
+			return new RenameCommand(editorIn);
 		}
 
 		private class RenameCommand : MenuCommand
@@ -407,8 +397,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newCustomToolbars(DesignEditor editorIn)
 		{
-			MenuCommand command = new CustomToolbarsCommand(editorIn);
-			return command;
+			return new CustomToolbarsCommand(editorIn);
 		}
 
 		private class CustomToolbarsCommand : MenuCommand
@@ -432,8 +421,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newSelectToolbars(DesignEditor editorIn)
 		{
-			MenuCommand command = new SelectToolbarsCommand(editorIn);
-			return command;
+			return new SelectToolbarsCommand(editorIn);
 		}
 
 		private class SelectToolbarsCommand : MenuCommand
@@ -461,119 +449,102 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newPanMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new PanCommand(editorIn, editorIn);
-			return command;
+			return new PanCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newRotateMode(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new RotateCommand(editorIn, editorIn);
-			return command;
+			return new RotateCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSaveJPGSnapshot(IDesignSceneOwner editorIn)
 		{
-			MenuCommand command = new CaptureScreenCommand(editorIn, editorIn);
-			return command;
+			return new CaptureScreenCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSetOrthographic(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new OrthographicCommand(editorIn, editorIn);
-			return command;
+			return new OrthographicCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSetPerspective(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new PerspectiveCommand(editorIn, editorIn);
-			return command;
+			return new PerspectiveCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleAllReferences(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowReferenceGeometryCommand(editorIn, editorIn);
-			return command;
+			return new ShowReferenceGeometryCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newTogglePlanes(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowPlanesCommand(editorIn, editorIn);
-			return command;
+			return new ShowPlanesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleSurfaces(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowSurfacesCommand(editorIn, editorIn);
-			return command;
+			return new ShowSurfacesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleAxes(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowAxesCommand(editorIn, editorIn);
-			return command;
+			return new ShowAxesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newTogglePoints(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowPointsCommand(editorIn, editorIn);
-			return command;
+			return new ShowPointsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleMatingsAll(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowAllMatingsCommand(editorIn, editorIn);
-			return command;
+			return new ShowAllMatingsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleMatingsByConstituent(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowMatingsByConstituentCommand(editorIn, editorIn);
-			return command;
+			return new ShowMatingsByConstituentCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleSuppressedAssmConstraints(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowSuppressedConstraintsCommand(editorIn, editorIn);
-			return command;
+			return new ShowSuppressedConstraintsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleSuppressedAssmComponents(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowSuppressedComponentsCommand(editorIn, editorIn);
-			return command;
+			return new ShowSuppressedComponentsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleSuppressedFeatures(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowSuppressedFeaturesCommand(editorIn, editorIn);
-			return command;
+			return new ShowSuppressedFeaturesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newSetViewMode(IDesignSceneOwner editorIn, int viewMode)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ViewModeCommand(editorIn, editorIn, viewMode);
-			return command;
+			return new ViewModeCommand(editorIn, editorIn, viewMode);
 		}
 
 		public static MenuCommand newSetViewModeForParts(IDesignSceneOwner editorIn, int viewMode)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new SelectedPartsViewModeCommand(editorIn, editorIn, viewMode);
-			return command;
+			return new SelectedPartsViewModeCommand(editorIn, editorIn, viewMode);
 		}
 
 		public static MenuCommand newSetFlatShading(IDesignSceneOwner editorIn)
@@ -594,28 +565,24 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newToggle3DAnnotations(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new Show3DAnnotationsCommand(editorIn, editorIn);
-			return command;
+			return new Show3DAnnotationsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleConstraints(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowConstraintsCommand(editorIn, editorIn);
-			return command;
+			return new ShowConstraintsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleCoordinatSystem(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowCoordinateSystemCommand(editorIn, editorIn);
-			return command;
+			return new ShowCoordinateSystemCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleDOFCallouts(DesignEditor editorIn)
 		{
-			MenuCommand command = new ToggleDOFCalloutsCommand(editorIn);
-			return command;
+			return new ToggleDOFCalloutsCommand(editorIn);
 		}
 
 		private class ToggleDOFCalloutsCommand : MenuCommand
@@ -700,8 +667,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newToggleDOFColor(DesignEditor editorIn)
 		{
-			MenuCommand command = new ToggleDOFColorCommand(editorIn);
-			return command;
+			return new ToggleDOFColorCommand(editorIn);
 		}
 
 		private class ToggleDOFColorCommand : MenuCommand
@@ -747,28 +713,24 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newToggleMarkups(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowMarkupsCommand(editorIn, editorIn);
-			return command;
+			return new ShowMarkupsCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleOrientationGlyph(IDesignSceneOwner editorIn)
 		{
-			MenuCommand command = new ShowOrientationGlyphCommand(editorIn, editorIn);
-			return command;
+			return new ShowOrientationGlyphCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleSketches(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ShowSketchesCommand(editorIn, editorIn);
-			return command;
+			return new ShowSketchesCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newToggleSketchDimensions(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ToggleSketchDimensionsCommand(editorIn, owner);
-			return command;
+			return new ToggleSketchDimensionsCommand(editorIn, owner);
 		}
 
 		private class ToggleSketchDimensionsCommand : ViewerCommand
@@ -810,22 +772,19 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newToggleWireframeShaded(IDesignSceneOwner editorIn)
 		{
-			MenuCommand command = new ToggleWireframeCommand(editorIn, editorIn);
-			return command;
+			return new ToggleWireframeCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newZoomMode(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ZoomCommand(editorIn, editorIn);
-			return command;
+			return new ZoomCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newZoomToFit(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ZoomToFitCommand(owner);
-			return command;
+			return new ZoomToFitCommand(owner);
 		}
 
 		private class ZoomToFitCommand : MenuCommand
@@ -848,8 +807,7 @@ namespace com.renvonix.design.ui
 
 		public static MenuCommand newZoomToSelection(DesignEditor editorIn)
 		{
-			MenuCommand command = new ZoomToSelectionCommand(editorIn);
-			return command;
+			return new ZoomToSelectionCommand(editorIn);
 		}
 
 		private class ZoomToSelectionCommand : MenuCommand
@@ -988,15 +946,13 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newZoomToRectangle(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new ZoomRectangleCommand(editorIn, editorIn);
-			return command;
+			return new ZoomRectangleCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newPreviousView(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new PreviousViewCommand(owner);
-			return command;
+			return new PreviousViewCommand(owner);
 		}
 
 		private class PreviousViewCommand : MenuCommand
@@ -1029,8 +985,7 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newNextView(IDesignSceneOwner editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new NextViewCommand(owner);
-			return command;
+			return new NextViewCommand(owner);
 		}
 
 		private class NextViewCommand : MenuCommand
@@ -1061,14 +1016,12 @@ namespace com.renvonix.design.ui
 		public static MenuCommand newRotatePart(DesignEditor editorIn)
 		{
 			IDesignSceneOwner owner = editorIn;
-			MenuCommand command = new PartInstanceRotationCommand(editorIn, editorIn);
-			return command;
+			return new PartInstanceRotationCommand(editorIn, editorIn);
 		}
 
 		public static MenuCommand newMeasurement(DesignEditor editorIn)
 		{
-			MenuCommand command = new MeasurementCommand(editorIn, editorIn);
-			return command;
+			return new MeasurementCommand(editorIn, editorIn);
 		}
 
 		/// <summary>
